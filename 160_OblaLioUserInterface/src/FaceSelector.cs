@@ -14,6 +14,8 @@ namespace OblaLio.UserInterface
     using System.Text;
     using System.Windows.Forms;
     using OblaLio;
+    using Box = OblaLio.Geometry.Box;
+    using Matrix = OblaLio.Geometry.Matrix;
 
     /// <summary>
     /// FaceSelector is used to select Models Faces in OblaLio
@@ -363,7 +365,7 @@ namespace OblaLio.UserInterface
             // if the object isn't contained in a single connected face group, it may be partially hidden and be contained in multiple
             // connected groups. This is to handle just that case, check if object's connected face groups are contained in a single
             // connected pickbox face group.
-            var objectConnectedFaceGroups = objNomFaces.GetConnectedFaceGroups();
+            var objectConnectedFaceGroups = ConnectivityHelper.GetConnectedFaceGroups(objNomFaces);
             // With a single connected group, the ContainsAll test above already covered the
             // object, so there is no second chance.
             if (objectConnectedFaceGroups.Count < 2) return false;
@@ -373,7 +375,7 @@ namespace OblaLio.UserInterface
             // connectivity.
             if (pickboxNomFaceGroups == null)
             {
-                pickboxNomFaceGroups = pickboxNomFaces.GetConnectedFaceGroups();
+                pickboxNomFaceGroups = ConnectivityHelper.GetConnectedFaceGroups(pickboxNomFaces);
             }
             foreach (var objectConnectedGroup in objectConnectedFaceGroups)
             {
@@ -616,7 +618,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                groups = rawSelection.GetConnectedFaceGroups();
+                groups = ConnectivityHelper.GetConnectedFaceGroups(rawSelection);
             }
 
             int nVisibleGroups = 0;
@@ -881,7 +883,7 @@ namespace OblaLio.UserInterface
                     stringBuilder.Append(": ");
                     string prefix = Environment.NewLine + "    ";
                     stringBuilder.Append(prefix);
-                    stringBuilder.AppendFormat(newSelectionList.CreateList(prefix));
+                    stringBuilder.AppendFormat(StringHelper.CreateList(newSelectionList, prefix));
                 }
             }
             catch (Exception)

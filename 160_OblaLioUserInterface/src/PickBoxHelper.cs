@@ -457,7 +457,7 @@ namespace OblaLio.UserInterface
                 // With no section plane, every curve of the container is tested; otherwise only
                 // the curves lying on that plane.
                 foreach(ISketchCurve sketchCurve in (sectionPlane == null) ? container.SketchCurves :
-                    container.GetCurvesOnPlane(sectionPlane))
+                    SectionPlaneInfo.GetCurvesOnPlane(container, sectionPlane))
                 {
                     //make sure that we ignore section curves if sectionPlane is null
                     if (sectionPlane == null && sketchCurve is ISectionCurve)
@@ -485,7 +485,7 @@ namespace OblaLio.UserInterface
             foreach (ISketchCurveContainer container in sketches)
             {
                 IEnumerable<ISketchCurve> sketchCurves =
-                    ((sectionPlane == null) ? container.SketchCurves : container.GetCurvesOnPlane(sectionPlane));
+                    ((sectionPlane == null) ? container.SketchCurves : SectionPlaneInfo.GetCurvesOnPlane(container, sectionPlane));
                 
                 retval.AddRange(SelectSketchPoints(pickBoxInfo, sketchCurves));
             }
@@ -501,7 +501,7 @@ namespace OblaLio.UserInterface
                     continue;
                 // Only sketch points are returned here; the end points of ordinary curves are left
                 // out.
-                if (curve.IsSketchPoint() && SelectPoint(pickBoxInfo, curve.StartPoint))
+                if (SketchHelper.IsSketchPoint(curve) && SelectPoint(pickBoxInfo, curve.StartPoint))
                     returnList.Add(curve);
             }
             return returnList;
@@ -535,7 +535,7 @@ namespace OblaLio.UserInterface
             {
                 IEnumerable<ISketchCurve> sketchCurves = ((sectionPlane == null)
                     ? container.SketchCurves
-                    : container.GetCurvesOnPlane(sectionPlane));
+                    : SectionPlaneInfo.GetCurvesOnPlane(container, sectionPlane));
 
                 retval.AddRange(SelectSketchVertices(pickBoxInfo, sketchCurves));
             }
@@ -648,7 +648,7 @@ namespace OblaLio.UserInterface
                     sb.Append(": ");
                     string indent = System.Environment.NewLine + "    ";
                     sb.Append(indent);
-                    sb.AppendFormat(newSelectionList.CreateList(indent));
+                    sb.AppendFormat(StringHelper.CreateList(newSelectionList, indent));
                 }
             } catch (System.Exception)
             {

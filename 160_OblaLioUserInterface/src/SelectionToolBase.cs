@@ -1,25 +1,13 @@
 using System;
 using System.Collections.Generic;
-using BriveVik.Properties;
-using BriveVik.Selection;
-using Custom;
-using Nom;
 using OblaLio;
-using OblaLio.AddIn;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Modeler;
-using OblaLio.Api.V211.Scripting;
-using OblaLio.Application.Shared.Components;
 using OblaLio.Collections;
-using OblaLio.CustomObjects;
 using OblaLio.Display;
 using OblaLio.Drawing;
-using OblaLio.Drawing.Analytics;
 using OblaLio.Geometry;
-using OblaLio.Mesh;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
-using UserInterface;
+using LineSegment = OblaLio.Geometry.LineSegment;
 
 namespace OblaLio.UserInterface {
     /// <summary>
@@ -334,7 +322,7 @@ namespace OblaLio.UserInterface {
         private static ICollection<IEvaluation> SelectMeshSections(PickBoxInfo pickBoxInfo, MeshSectionManager manager, IEnumerable<IMesh> meshes) {
             List<IEvaluation> result = new List<IEvaluation>();
             foreach (IMesh mesh in meshes) {
-                if (AppearanceHelper.IsVisible(mesh, PickBoxHelper.GetVisualOverride(pickBoxInfo.Window)) && manager.TryGetMeshSectionDisplay(mesh, out MeshSectionDisplay meshSectionDisplay) && (pickBoxInfo.Type == PickBoxInfo.PickBoxType.Box)) {
+                if (AppearanceHelper.IsVisible(mesh, PickBoxHelper.GetVisualOverride(pickBoxInfo.Window)) && manager.TryGetMeshSectionDisplay(mesh, out MeshSectionDisplay meshSectionDisplay) && (pickBoxInfo.Type == PickBoxInfo.PickBoxType.Rectangle)) {
                     result.AddRange(SelectMeshSections(pickBoxInfo.BoundingPlanes, mesh, meshSectionDisplay.PolyList, meshSectionDisplay.BodyDisplay, pickBoxInfo.PartialSelect));
                 }
             }

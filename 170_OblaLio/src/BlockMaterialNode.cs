@@ -115,7 +115,7 @@ namespace OblaLio
 			{
 				// In this mode the material is checked only when its parent node is checked; a
 				// missing parent counts as hidden.
-				if (blockMaterial.IsActive && Parent != null && Parent.State != CustomTreeNode.CheckState.No)
+				if (blockMaterial.IsActive && Parent != null && ((CustomTreeNode)Parent).State != CustomTreeNode.CheckState.No)
 				{
 					bool hasHiddenBlockVolume = false;
 
@@ -275,7 +275,7 @@ namespace OblaLio
 		}
 
 		// Drag N Drop Stuff
-		public override bool AllowDrop(TreeNode draggedNode, Drawing.Point? targetPoint)
+		public override bool AllowDrop(TreeNode draggedNode, System.Drawing.Point? targetPoint)
 		{
 			if (draggedNode == this || !targetPoint.HasValue)
 			{
@@ -301,7 +301,7 @@ namespace OblaLio
 				return false;
 			}
 
-			Drawing.Point target = targetPoint.Value;
+			System.Drawing.Point target = targetPoint.Value;
 
 			// Drops inside the node body, more than 3 pixels from its top and bottom edges, are
 			// refused; only the thin edge bands are drop targets.
@@ -312,7 +312,7 @@ namespace OblaLio
 
 			// Midpoint example: bounds 100 to 120 give 110; a point above it means before, below
 			// it means after.
-			Drawing.Point mid = new Drawing.Point(0, (Bounds.Top + Bounds.Bottom) / 2);
+			System.Drawing.Point mid = new System.Drawing.Point(0, (Bounds.Top + Bounds.Bottom) / 2);
 
 			// when the drop point is before the mid point of the node
 			if (target.Y < mid.Y)
@@ -367,11 +367,11 @@ namespace OblaLio
 		}
 
 		// Drag n Drop with block volume
-		public override bool Drop(TreeNode draggedNode, ICollection<TreeNode> selectedNodes, Drawing.Point? targetPoint)
+		public override bool Drop(TreeNode draggedNode, ICollection<TreeNode> selectedNodes, System.Drawing.Point? targetPoint)
 		{
 			// AllowDrop rejects a missing point first, so Value is assumed present here.
-			Drawing.Point target = targetPoint.Value;
-			Drawing.Point mid = new Drawing.Point(0, (Bounds.Top + Bounds.Bottom) / 2);
+			System.Drawing.Point target = targetPoint.Value;
+			System.Drawing.Point mid = new System.Drawing.Point(0, (Bounds.Top + Bounds.Bottom) / 2);
 
 			// determine the drop code for moving the nodes
 			DragDropCode dropCode = DragDropCode.None;

@@ -584,7 +584,7 @@ namespace OblaLio
 			bool windowOpen = activeSheet == sheet;
 			// The sheet counts as open if it is the active sheet or any interaction window shows
 			// it.
-			windowOpen = windowOpen || !InteractionWindow.WalkInteractionWindows(sheet).IsEmpty();
+			windowOpen = windowOpen || !CollectionHelper.IsEmpty(InteractionWindow.WalkInteractionWindows(sheet));
 			State = windowOpen ? CustomTreeNode.CheckState.No : CustomTreeNode.CheckState.Yes;
 
 			ICollection<IPart> rootPartMasters = sheet.RootPartMasters;

@@ -101,7 +101,7 @@ namespace OblaLio
                                                                      select p)
                                                         select ((ITransformOcc)occ).ImmediateInstance).OfType<IPartComponent>());
             
-            Presentation rootPresentation = Presentation.GetPresentation(this.part);
+            IPresentation rootPresentation = Presentation.GetPresentation(this.part);
             IAttributeTable attributeTable = ((IHasAttributeTable)rootPresentation).AttributeTable;
             foreach (IPartComponent addedComponent in addedComponents)
             {

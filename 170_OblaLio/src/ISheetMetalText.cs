@@ -39,7 +39,7 @@ namespace OblaLio
                     body = Occurrence.GetEquivalentOccurrence<INominalBody>(smtOcc, smt.GetFoldedMasterBody());
                 }
             }
-            return new SheetMetalTextNode(structureTreeView, smt.Note, body, smt.Type);
+            return new SheetMetalTextNode(structureTreeView, smt.Note as OblaLio.Annotations.INote, body, smt.Type);
         }
 
         /// <summary>
@@ -188,7 +188,7 @@ namespace OblaLio
         IEnumerable<OblaLio.Annotations.INote> WalkNotes(ISheetMetalTextFolder folder)
         {
             foreach (ISheetMetalText note in folder.SmtNotes)
-                yield return note.Note;
+                yield return note.Note as OblaLio.Annotations.INote;
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace OblaLio
             // when the body thickness is above the fit tolerance, and the plain name when it is
             // not.
             if (evaluation != null && evaluation.TryGetCommonThickness(out thickness))
-                DisplayText = String.Format("{0} ({1})", Text, Length.Format(thickness));
+                DisplayText = String.Format("{0} ({1})", Text, Length.Format(thickness, Units.Default));
             else if (evaluation != null)
             {
                 // in case the common thickness couldn't be found (this happens if the midsurface is a plane or cylinder)
@@ -147,7 +147,7 @@ namespace OblaLio
                 // The clipped overlay needs cut planes and a body that does not skip clipping; the
                 // lock overlay and suppress overlay that follow take its place.
                 if ((InteractionWindow.ActiveWindow != null) &&
-                     !InteractionWindow.ActiveWindow.IsCutPlanesListEmpty() &&
+                     !InteractionWindow.ActiveWindow.IsCutPlanesListEmpty(false) &&
                      !AppearanceHelper.GetSkipClip(currentDesignNode))
                 {
                     overlayImage =(this.State == CheckState.No)
@@ -155,7 +155,7 @@ namespace OblaLio
                                                      : StructureViewImages.ClippedOverlay;
                 }
 
-                if (currentDesignNode.IsLocked())
+                if (currentDesignNode.IsLocked)
                     overlayImage = StructureViewImages.LockOverlay;
 
                 AddSuppressOverlay(ref overlayImage);

@@ -1069,7 +1069,7 @@ public class MultiSelectTreeView : TreeView
       IPart part = node.Tag as IPart;
       if (part != null && !part.IsDeleted)
       {
-        if (part.IsMirror())
+        if (PartHelper.IsMirror(part))
         {
           // Mirrored parts get the localised mirror suffix in brackets before any unsaved marker.
           text = string.Format("{0} ({1})", text, Resources.MirrorComponentSuffix);

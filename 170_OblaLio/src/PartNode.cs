@@ -96,7 +96,7 @@ namespace OblaLio
             // adding dependent evaluations for the unloaded components part.
             foreach (IPart part in Evaluation.WalkParts)
             {
-                if (!part.Master.Context.Document.IsComplete)
+                if (!part.Master().Context.Document.IsComplete)
                     ret.Add(part);
             }
 
@@ -188,7 +188,7 @@ namespace OblaLio
                     if ((this.Evaluation.Type == PartType.BeamProfile) || (this.Evaluation.Type == PartType.BeamProfileLW))
                         return false;
                 }
-                return this.Evaluation.Master.Definition.ChildIds.Count > 0;
+                return this.Evaluation.Master().Definition.ChildIds.Count > 0;
             }
         }
 
@@ -218,7 +218,7 @@ namespace OblaLio
                     IPartOcc fp = part as IPartOcc;
                     if (fp != null)
                     {
-                        ISheetMetalUnfoldInfo smui = fp.Master.GetUnfoldInfo();
+                        ISheetMetalUnfoldInfo smui = SheetMetalUnfoldInfo.GetUnfoldInfo(fp.Master);
                         // An unfolded sheet metal occurrence whose folded part differs from the
                         // master of its instance's parent is treated as visible.
                         if (smui != null && smui.FoldedPart != (fp.ImmediateInstance.Parent as IPart).GetMaster())
@@ -226,7 +226,7 @@ namespace OblaLio
                     }
 
                     // Keep the visibility unchanged if the p is concealed
-                    return part.IsConcealedInside(part.GetModelSpace());
+                    return part.IsConcealedInside(Part.GetModelSpace(part));
                 }
                 catch (EvaluationDeletedException)
                 {
@@ -418,7 +418,7 @@ namespace OblaLio
             if (partOcc != null)
             {
                 // Show 'Import Groups' for components that have stored selection sets.
-                IStoredSelectionTable storeSetTable = StoredSelectionHelper.GetStoredSelectionTable(part.Master);
+                IStoredSelectionTable storeSetTable = StoredSelectionHelper.GetStoredSelectionTable(part.Master());
                 if (storeSetTable != null && storeSetTable.GetChildren<INamedSelection>().Count > 0)
                 {
                     e.InsertMenuItem(index++, "ImportComponentGroups");
@@ -456,7 +456,7 @@ namespace OblaLio
                     IComponent component = eval as IComponent;
                     if (component != null)
                     {
-                        ICustomBoolAttribute legacyAttrInbom = component.Master.GetCustomAttribute<ICustomBoolAttribute>(ReservedAttributeName.InBom);
+                        ICustomBoolAttribute legacyAttrInbom = component.Master().GetCustomAttribute<ICustomBoolAttribute>(ReservedAttributeName.InBom);
                         if (legacyAttrInbom != null)
                         {
                             legacyValue = legacyAttrInbom.Value;
@@ -556,7 +556,7 @@ namespace OblaLio
 
             if (part is IOccurrence)
             {
-                foreach (var attr in part.Master.GetChildren<ICustomUserAttribute>())
+                foreach (var attr in part.Master().GetChildren<ICustomUserAttribute>())
                 {
                     // Imported beam profiles, and profiles that are not occurrences, cannot be
                     // edited.
@@ -827,7 +827,7 @@ namespace OblaLio
             base.UpdateCore(updateChildren, evaluation, nativeContext);
 
             IPartOcc partOcc = evaluation as IPartOcc;
-            IPart master = this.Evaluation.Master;
+            IPart master = this.Evaluation.Master();
 
             IDocument doc = master.Context.Document;
             bool blockingExists = false;
@@ -1004,7 +1004,7 @@ namespace OblaLio
                 // rest.
                 if (LegacyBehavior.IsCurrent(1.331))
                 {
-                    IList<OblaLio.Modeler.IDesignBody> childrenbodies = evaluation.GetChildren<OblaLio.Modeler.IDesignBody>();
+                    IList<IDesignBody> childrenbodies = evaluation.GetChildren<IDesignBody>();
                     if (childrenbodies.Count == 0)
                     {
                         bodyChildren = Collections.EmptyCollection<IEvaluation>.Default;
@@ -1022,7 +1022,7 @@ namespace OblaLio
                 }
                 else
                 {
-                    bodyChildren = new Collections.CollectionConverter<IDesignBody, IEvaluation>(evaluation.GetChildren<OblaLio.Modeler.IDesignBody>());
+                    bodyChildren = new Collections.CollectionConverter<IDesignBody, IEvaluation>(evaluation.GetChildren<IDesignBody>());
                 }
                 // The two branches differ only in the analysis mesh control collections, which
                 // this branch leaves out. The order of the collections sets the order of the child

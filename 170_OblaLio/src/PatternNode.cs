@@ -1,6 +1,7 @@
 using Resources = OblaLio.Properties.Resources;
 using OblaLio.Collections;
 using OblaLio.UICommands;
+using OblaLio.UserInterface;
 
 using System.Collections.Generic;
 using System.Windows.Forms;

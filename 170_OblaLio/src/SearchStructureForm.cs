@@ -265,8 +265,8 @@ namespace OblaLio
             if (lookIn == LookIn.ActiveComponents)
             {
                 IInteractionWindow window = InteractionWindow.ActiveWindow;
-                IPart root = window.GetRootPart();
-                IPart activePart = window.GetCurrentPart();
+                IPart root = CurrentPartHelper.GetRootPart((IHostWindow)window);
+                IPart activePart = CurrentPartHelper.GetCurrentPart((IHostWindow)window);
                 if (activePart != root)
                 {
                     parentNode = structureView.FindNode(activePart, false, false);

@@ -1036,7 +1036,7 @@ namespace OblaLio
 				{
 					path.Add((IInstance)component);
 					CheckPartVisibilityState(subMaster, path, ref childStates);
-					path.RemoveTail();
+					ListHelper.RemoveTail(path);
 				}
 			}
 		}

@@ -368,7 +368,7 @@ namespace OblaLio
                 }
                 else
                 {
-                    nativeContext = NativeContextHelper.GetContext(activeWindow.RootContext, windowEval);
+                    nativeContext = NativeContextHelper.GetContext<IInteractionContext>(activeWindow.RootContext, windowEval);
                     // No matching native context: the unconverted tag is returned, with
                     // nativeContext left null.
                     if (nativeContext == null)

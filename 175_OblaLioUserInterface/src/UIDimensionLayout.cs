@@ -966,7 +966,7 @@ namespace OblaLio.UserInterface
 			{
 				if (Faces.Count < 2)
 				{
-					return TryGetHelper.FailedCollection(out faceSurvivors, out edgeSurvivors);
+					return TryGetHelper.Failed(out faceSurvivors, out edgeSurvivors);
 				}
 				FakeFace baseFace = null;
 				faceSurvivors = new List<KeyValuePair<FakeFace, FakeFace>>(1);
@@ -1020,7 +1020,7 @@ namespace OblaLio.UserInterface
 				{
 					possibleLayouts.AddRange(edge.UsedByLayouts);
 				}
-				baseFace.UsedByLayouts.RemoveItems(l => !possibleLayouts.Contains(l));
+				baseFace.UsedByLayouts.RemoveWhere(l => !possibleLayouts.Contains(l));
 				return true;
 			}
 		}

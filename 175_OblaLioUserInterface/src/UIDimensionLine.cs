@@ -326,7 +326,7 @@ namespace OblaLio.UserInterface
                 Parent.DimensionAppearance.ArrowPixelLength * render.PixelSize,
                 Parent.DimensionAppearance.ArrowPixelWidth / 2 * render.PixelSize,
                 LeaderTerminatorFillStyle.Solid,
-                false);
+                false, 0, dimensionPlane.DirZ);
         }
 
 

@@ -29,6 +29,22 @@ namespace OblaLio.UserInterface
         protected UITextField(UIObject parent)
             : base(parent)
         {
+            Animator.OnWindowsMessage += Animator_OnWindowsMessage;
+        }
+
+        /// <summary>
+        /// Sees each window message that arrives while an animation runs; a field sets
+        /// <c>JumpToEnd</c> to end the animation at once. This base sees none as such.
+        /// </summary>
+        public virtual void Animator_OnWindowsMessage(object sender, Animator.OnWindowsMessageEventArgs e)
+        {
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Animator.OnWindowsMessage -= Animator_OnWindowsMessage;
+            base.Dispose(disposing);
         }
 
         /// <summary>
