@@ -45,7 +45,7 @@ namespace OblaLio.UserInterface
                 }
                 else if (!((IHasSectionSite)activeWindow).ShowSection)
                 {
-                    IPart part = ((IHostWindow)activeWindow).CurrentPart();
+                    IPart part = CurrentPartHelper.GetCurrentPart((IHostWindow)activeWindow);
                     if (part != null)
                     {
                         ((IHasSelection)context).Selection = SelectAllFaces(((IHostWindow)activeWindow).ActiveView, part, ((IHasSelection)context).Selection);
@@ -368,7 +368,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                return window.CurrentPart();
+                return CurrentPartHelper.GetCurrentPart((IHostWindow)window);
             }
         }
 
@@ -488,7 +488,7 @@ namespace OblaLio.UserInterface
                             {
                                 // A curve that carries a beam is selected as the beam rather than
                                 // as the curve.
-                                IBeam beam = curve.GetBeamFromEval();
+                                IBeam beam = BeamReferenceHelper.GetBeamFromEval(curve);
                                 if (CanSelect(window, curve))
                                 {
                                     if (beam != null)

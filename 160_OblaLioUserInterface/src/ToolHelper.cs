@@ -647,7 +647,7 @@ namespace OblaLio.UserInterface
         {
             // Dead objects are removed first, so the count checks below apply only to living
             // objects.
-            objects = objects.GetAliveObjects();
+            objects = NominalHelper.GetAliveObjects(objects);
             if (context == null || objects.Count == 0)
             {
                 return null;
@@ -665,7 +665,7 @@ namespace OblaLio.UserInterface
 
                 // In a sketch, a single edge that has an axis is turned into an axis through its
                 // cross-section point, normal to the sketch plane.
-                if (objects.GetFirstMember() is INominalEdge sketchEdge && sketchEdge.GetAxisFromObject() != null && TryGetCrossSectionPoint(context, sketchEdge, out var point))
+                if (objects.GetFirstMember() is INominalEdge sketchEdge && LineFactory.GetAxisFromObject((IEvaluation)sketchEdge) != null && TryGetCrossSectionPoint(context, sketchEdge, out var point))
                 {
                     return TrimmedCurve.Create(new Line(point, plane.DirZ));
                 }
