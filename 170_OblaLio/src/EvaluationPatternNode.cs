@@ -30,7 +30,7 @@ namespace OblaLio
                 // toggled as cutouts; other patterns can only be removed.
                 if (eval.IsLightweight)
                 {
-                    if (PatternGeneratorHelper.GetStoredGenerator<FillPatternGenerator>(eval) != null)
+                    if (PatternBaseHelper.GetStoredGenerator<FillPatternGenerator>(eval) != null)
                         e.InsertMenuItem(index++, "UpdatePattern");
 
                     e.InsertMenuItem(index++, "ToggleCutoutPattern");

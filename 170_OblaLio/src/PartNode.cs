@@ -456,7 +456,7 @@ namespace OblaLio
                     IComponent component = eval as IComponent;
                     if (component != null)
                     {
-                        ICustomBoolAttribute legacyAttrInbom = component.Master().GetCustomAttribute<ICustomBoolAttribute>(ReservedAttributeName.InBom);
+                        ICustomBoolAttribute legacyAttrInbom = CustomAttributeHelper.GetCustomAttribute<ICustomBoolAttribute>(component.Master(), ReservedAttributeName.InBom);
                         if (legacyAttrInbom != null)
                         {
                             legacyValue = legacyAttrInbom.Value;
