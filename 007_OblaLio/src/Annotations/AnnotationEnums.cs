@@ -103,7 +103,12 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Text fitted to both the width and the height of its box, as Fit.
         /// </summary>
-        AutoFitBoth = WidthAndHeightIsotropic
+        AutoFitBoth = WidthAndHeightIsotropic,
+        /// <summary>
+        /// Width is fixed and the height shrinks to the smallest that holds the text, so the box
+        /// does not grow with the text (table cells). A value of its own, as the name is saved.
+        /// </summary>
+        Smallest = 4
     }
 
     /// <summary>
