@@ -45,6 +45,8 @@ namespace OblaLio.Numeric
         bool DualDimensionDisplay { get; }
         /// <summary>The unit text heights are shown and entered in.</summary>
         TextHeightUnits TextHeightUnits { get; set; }
+        /// <summary>Whether these units follow the unit system of the Workbench project rather than their own.</summary>
+        bool UseWorkbenchProjectUnit { get; }
         /// <summary>Metres (the modeler's length unit) per one of the given length units.</summary>
         double LengthConversionFactorToModeler(LengthType type);
         Units CreateLocalCopy();

@@ -41,6 +41,9 @@ namespace OblaLio.Numeric
         private ExtendedDimensionDisplay extendedDisplay;
         private TextHeightUnits textHeightUnits;
         private int lengthPower = 1;
+        /// <summary>Set while the program runs in a Workbench project; not kept in documents.</summary>
+        [NonSerialized]
+        private bool useWorkbenchProjectUnit;
 
         /// <summary>For the document serializer, which sets the fields.</summary>
         private Units()
@@ -237,6 +240,9 @@ namespace OblaLio.Numeric
 
         public TextHeightUnits TextHeightUnits { get { return textHeightUnits; } set { textHeightUnits = value; } }
 
+        /// <summary>Whether these units follow the unit system of the Workbench project rather than their own.</summary>
+        public bool UseWorkbenchProjectUnit { get { return useWorkbenchProjectUnit; } set { useWorkbenchProjectUnit = value; } }
+
         /// <summary>Moves the dual display flag of a file up to version 280 into <see cref="ExtendedDisplay"/>.</summary>
         public void UpgradeDualDimensionDisplayToExtendedDisplay()
         {
@@ -267,6 +273,7 @@ namespace OblaLio.Numeric
             DerivedDensity = other.DerivedDensity;
             ExtendedDisplay = other.ExtendedDisplay;
             TextHeightUnits = other.TextHeightUnits;
+            UseWorkbenchProjectUnit = other.UseWorkbenchProjectUnit;
             var units = other as Units;
             LengthPower = units == null ? 1 : units.LengthPower;
         }
