@@ -15,5 +15,7 @@ namespace OblaLio.UserInterface
         Removed,
         Changed,
         UndoRedo = Undo,
+        /// <summary>The preselection (the item under the cursor) changed; a value of its own after Changed.</summary>
+        Preselect = 8,
     }
 }
