@@ -396,6 +396,18 @@ namespace OblaLio
 		StructuralMoment = Moment,
 		ThermalConvection = Convection,
 		ThermalInsulated = InsulatedFace,
+		/// <summary>
+		/// The calculation kinds (CJ_) that the V19 live API lists beside the conditions and maps to no script
+		/// kind: each its own value, the next free ones after ThermalRadiationSurface (51), in the callers' order.
+		/// </summary>
+		CJ_FocusedWindow = 52,
+		CJ_PointEvaluation = 53,
+		CJ_PointHistory = 54,
+		CJ_PointProgress = 55,
+		CJ_Reach = 56,
+		CJ_SurfaceAverage = 57,
+		CJ_SurfaceEvaluation = 58,
+		CJ_Unknown = 59,
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it
