@@ -200,7 +200,16 @@ namespace OblaLio
         SemiMapped = 6,
         Hexahedral2 = 7,
         PrimeQuadDominant = 8,
-        PrimeTriangle = 9
+        PrimeTriangle = 9,
+        /// <summary>
+        /// The V19 API's names for the shapes above: mapped (all quad), free (quad dominant), free
+        /// triangles, free tetrahedrons and mapped hexahedra.
+        /// </summary>
+        Mapped = AllQuad,
+        Free = QuadDominant,
+        FreeTriangles = Triangle,
+        FreeTetrahedrons = Tetrahedral,
+        MappedHexa = Hexahedral
     }
 
     public enum MeshBasedDefeaturingType

@@ -355,6 +355,14 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         None = 11,
         PlaneOnly = 12,
         Minip = 13,
+        /// <summary>
+        /// The V19 live API's names for modes above: the maximum intensity projection (Mip), the
+        /// iso-surface (IsoSurface) and the two composite modes (Composite, CompositeSurface).
+        /// </summary>
+        MaxIntensityProjection = Mip,
+        DualIso = IsoSurface,
+        DualComposite = Composite,
+        QuadComposite = CompositeSurface,
     }
     /// <summary>
     /// Specifies that the conversion should occur as if the result were from a specific solution.
