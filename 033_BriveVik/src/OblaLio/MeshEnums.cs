@@ -209,7 +209,17 @@ namespace OblaLio
         Free = QuadDominant,
         FreeTriangles = Triangle,
         FreeTetrahedrons = Tetrahedral,
-        MappedHexa = Hexahedral
+        MappedHexa = Hexahedral,
+        /// <summary>
+        /// The mesh options' names: all quad (meshing), all triangles and tetrahedron are the shapes
+        /// above; prism, hex dominant and tetrahedron dominant are shapes of their own, appended.
+        /// </summary>
+        AllQuadMeshing = AllQuad,
+        AllTriangles = Triangle,
+        Tetrahedron = Tetrahedral,
+        Prism = 10,
+        HexDominant = 11,
+        TetrahedronDominant = 12
     }
 
     public enum MeshBasedDefeaturingType
