@@ -200,7 +200,26 @@ namespace OblaLio
         SemiMapped = 6,
         Hexahedral2 = 7,
         PrimeQuadDominant = 8,
-        PrimeTriangle = 9
+        PrimeTriangle = 9,
+        /// <summary>
+        /// The V19 API's names for the shapes above: mapped (all quad), free (quad dominant), free
+        /// triangles, free tetrahedrons and mapped hexahedra.
+        /// </summary>
+        Mapped = AllQuad,
+        Free = QuadDominant,
+        FreeTriangles = Triangle,
+        FreeTetrahedrons = Tetrahedral,
+        MappedHexa = Hexahedral,
+        /// <summary>
+        /// The mesh options' names: all quad (meshing), all triangles and tetrahedron are the shapes
+        /// above; prism, hex dominant and tetrahedron dominant are shapes of their own, appended.
+        /// </summary>
+        AllQuadMeshing = AllQuad,
+        AllTriangles = Triangle,
+        Tetrahedron = Tetrahedral,
+        Prism = 10,
+        HexDominant = 11,
+        TetrahedronDominant = 12
     }
 
     public enum MeshBasedDefeaturingType
