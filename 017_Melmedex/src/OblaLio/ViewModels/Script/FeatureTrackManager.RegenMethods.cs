@@ -437,5 +437,29 @@ namespace OblaLio.ViewModels.Script
         public void CommandUpdate( object sender, EventArgs args )
         {
         }
+
+        /// <summary>
+        /// The start block is inert: it cannot be suppressed, run, dropped onto or edited, so these
+        /// throw NotSupportedException.
+        /// </summary>
+        public void ProcessStateChange( bool signalNext ) { throw new NotSupportedException(); }
+        public void Suppress() { throw new NotSupportedException(); }
+        public void UnSuppress() { throw new NotSupportedException(); }
+        public void DoFocus() { throw new NotSupportedException(); }
+        public void OnDeserialize( UndoState state ) { throw new NotSupportedException(); }
+        public void OnChildStateChange() { throw new NotSupportedException(); }
+        public bool IsAncestor( IFeatureTrackBlockViewModel block ) { throw new NotSupportedException(); }
+        public void Drop( IList<IFeatureTrackBlockViewModel> item, bool copy ) { throw new NotSupportedException(); }
+        public bool CanDrop( IList<IFeatureTrackBlockViewModel> item ) { throw new NotSupportedException(); }
+        public void Edit() { throw new NotSupportedException(); }
+        public bool CompleteInitialize() { throw new NotSupportedException(); }
+        public void OnScriptChanged( ScriptChangedArgs args ) { throw new NotSupportedException(); }
+        public void UpdateAfterRun() { throw new NotSupportedException(); }
+        public void SetTempStep( string modelState, IFeatureTrackUndoStep step ) { throw new NotSupportedException(); }
+        public void OnRunComplete( IFeatureTrackUndoStep temp, IFeatureTrackUndoStep step, bool onCreate ) { throw new NotSupportedException(); }
+        public void SetComplete() { throw new NotSupportedException(); }
+        public void RecordProgenitors( IProgenitorInfo progenitors, bool clear = false ) { throw new NotSupportedException(); }
+        public void SetEditParameter( IScriptParameter parameter ) { throw new NotSupportedException(); }
+        public void SetError( string errorMessage ) { throw new NotSupportedException(); }
     }
 }
