@@ -93,7 +93,5 @@ namespace OblaLio
     public interface IAutoUpdateMesh
     {
         bool Disable { get; }
-
-        bool MergeUndo { get; }
     }
 }

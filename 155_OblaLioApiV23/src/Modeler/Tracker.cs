@@ -269,9 +269,9 @@ namespace OblaLio.Api.V23.Modeler
             [Conditional("DUMP")]
             private static void DumpSplitFace(IFace original, ICollection<IFace> fragments)
             {
-                Dump.WriteLine("SplitFace {0}", original.DebugTag);
+                Dump.WriteLine("SplitFace {0}", original.DebugToString());
                 foreach (IFace frag in fragments)
-                    Dump.WriteLine("    {0}", frag.DebugTag);
+                    Dump.WriteLine("    {0}", frag.DebugToString());
                 Dump.WriteLine("");
             }
 
@@ -309,9 +309,9 @@ namespace OblaLio.Api.V23.Modeler
             [Conditional("DUMP")]
             private static void DumpMergeFace(ICollection<IFace> consumed, IFace result)
             {
-                Dump.WriteLine("MergeFace {0}", result.DebugTag);
+                Dump.WriteLine("MergeFace {0}", result.DebugToString());
                 foreach (IFace consumed_ in consumed)
-                    Dump.WriteLine("    {0}", consumed_.DebugTag);
+                    Dump.WriteLine("    {0}", consumed_.DebugToString());
                 Dump.WriteLine("");
             }
 
@@ -345,9 +345,9 @@ namespace OblaLio.Api.V23.Modeler
             [Conditional("DUMP")]
             private static void DumpSplitEdge(IEdge original, ICollection<IEdge> fragments)
             {
-                Dump.WriteLine("SplitEdge {0}", original.DebugTag);
+                Dump.WriteLine("SplitEdge {0}", original.DebugToString());
                 foreach (IEdge frag in fragments)
-                    Dump.WriteLine("    {0}", frag.DebugTag);
+                    Dump.WriteLine("    {0}", frag.DebugToString());
                 Dump.WriteLine("");
             }
 
@@ -381,9 +381,9 @@ namespace OblaLio.Api.V23.Modeler
             [Conditional("DUMP")]
             private static void DumpMergeEdge(ICollection<IEdge> consumed, IEdge result)
             {
-                Dump.WriteLine("MergeEdge {0}", result.DebugTag);
+                Dump.WriteLine("MergeEdge {0}", result.DebugToString());
                 foreach (IEdge consumed_ in consumed)
-                    Dump.WriteLine("    {0}", consumed_.DebugTag);
+                    Dump.WriteLine("    {0}", consumed_.DebugToString());
                 Dump.WriteLine("");
             }
 
