@@ -30,10 +30,22 @@ namespace OblaLio.Scripting
         CoordinateSystem = 0x1000,
         Sketch = 0x2000,
         StandardHole = 0x4000,
+        HoleFeature = StandardHole,
 
         /// <summary>
         /// Every single type above; adding a member needs adding it here too.
         /// </summary>
-        All = Part | Body | Face | Edge | Point | Curve | Datum | DatumPoint | DatumAxis | Component | Mesh | MeshPoint | CoordinateSystem | Sketch | StandardHole
+        All = Part | Body | Face | Edge | Point | Curve | Datum | DatumPoint | DatumAxis | Component | Mesh | MeshPoint | CoordinateSystem | Sketch | StandardHole,
+
+        /// <summary>
+        /// Spellings of All the script commands use: any kind of object is accepted. Written by
+        /// number ((int) Type), so the names don't matter.
+        /// </summary>
+        Any = All,
+        AllTypes = All,
+        AllObjects = All,
+        AnyObject = All,
+        AllModel = All,
+        AnyEvalEntity = All
     }
 }
