@@ -82,6 +82,17 @@ namespace OblaLio.Scripting
             this.Inclusive = inclusive;
         }
 
+        public IntValidationAttribute(string name, int min, int max) : this(name, min, max, true, null, null)
+        {
+        }
+
+        /// <summary>
+        /// No bounds: every integer passes.
+        /// </summary>
+        public IntValidationAttribute(string name, bool inclusive, string displayName) : this(name, int.MinValue, int.MaxValue, inclusive, displayName, null)
+        {
+        }
+
         public override bool IsValid(string value)
         {
             // A reversed range disables the check, so every value passes.
@@ -150,6 +161,27 @@ namespace OblaLio.Scripting
             Comparer = comparer;
             ErrorMessage = errorMessage;
         }
+
+        public SelectionValidationAttribute(string featureName, string parameterName, SelectionType type) : this(featureName, parameterName, null, type, 0, default(ValidationComparer), null)
+        {
+        }
+
+        /// <summary>
+        /// Any kind of object; displayName and errorMessage are resource keys.
+        /// </summary>
+        public SelectionValidationAttribute(string featureName, string parameterName, string displayName, string errorMessage) : this(featureName, parameterName, displayName, SelectionType.All, 0, default(ValidationComparer), errorMessage)
+        {
+            DisplayName = displayName;
+        }
+
+        /// <summary>
+        /// The secondary type is accepted as well as type (None adds nothing); displayName is a
+        /// resource key.
+        /// </summary>
+        public SelectionValidationAttribute(string featureName, string parameterName, SelectionType type, SelectionType secondaryType, ValidationComparer comparer, string displayName, string hint, string errorMessage) : this(featureName, parameterName, displayName, type | secondaryType, 0, comparer, errorMessage)
+        {
+            DisplayName = displayName;
+        }
     }
 
     [DataContract]
@@ -197,6 +229,17 @@ namespace OblaLio.Scripting
             Count = count;
             Comparer = comparer;
             _errorMessage = errorMessage;
+        }
+
+        /// <summary>
+        /// At least one object (Count 0, GreaterThan) of the type, with the usual selection resource keys.
+        /// </summary>
+        public SelectionValidationAttribute2(string featureName, string parameterName, SelectionType type) : this(featureName, parameterName, type, 0)
+        {
+        }
+
+        public SelectionValidationAttribute2(string featureName, string parameterName, SelectionType type, int count) : this(featureName, parameterName, type, count, default(ValidationComparer), "ScriptSelection", null, "ScriptSelectionError")
+        {
         }
 
         /// <summary>
@@ -249,6 +292,21 @@ namespace OblaLio.Scripting
             this.Min = min;
             this.Max = max;
             this.Inclusive = inclusive;
+        }
+
+        public ValueParameterAttribute(string parameterName, ScriptValueType type) : this(parameterName, type, double.MinValue, double.MaxValue, true, null)
+        {
+        }
+
+        public ValueParameterAttribute(string parameterName, ScriptValueType type, double min, double max) : this(parameterName, type, min, max, true, null)
+        {
+        }
+
+        /// <summary>
+        /// No bounds: every number passes.
+        /// </summary>
+        public ValueParameterAttribute(string parameterName, ScriptValueType type, bool inclusive, string localParameterName) : this(parameterName, type, double.MinValue, double.MaxValue, inclusive, localParameterName)
+        {
         }
 
         public override bool IsValid(string value)
