@@ -770,6 +770,10 @@ namespace OblaLio
 		Integer = 25,
 		Boolean = 26,
 		Selection = 27,
+		/// <summary>
+		/// A lambda (a function value): script code writes it as its own text.
+		/// </summary>
+		Lambda = 28,
 		Percent = Percentage,
 		Scalar = Double,
 		ModelPhysicalLength = Length

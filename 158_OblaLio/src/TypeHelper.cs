@@ -124,6 +124,15 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The name the feature track shows for a type (a block named after its return type, the type before a
+        /// parameter's name): the simple name.
+        /// </summary>
+        public static string GetNameFeatureTrack(Type type)
+        {
+            return type.GetSimpleName();
+        }
+
+        /// <summary>
         /// True for a type that can have instances of its own: a class or struct that is not abstract
         /// and not an open generic.
         /// </summary>

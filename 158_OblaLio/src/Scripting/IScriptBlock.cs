@@ -1,13 +1,20 @@
+using System;
 using System.Collections.Generic;
 
 
 namespace OblaLio.Scripting
 {
     /// <summary>
-    /// A block of script text; blocks form a chain through NextScriptBlock.
+    /// A block of script text; blocks form a chain through NextScriptBlock. As a block of the feature track it
+    /// has its moniker and error (IBlockBase) and can be run in the debugger.
     /// </summary>
-    public interface IScriptBlock
+    public interface IScriptBlock : IBlockBase
     {
+        /// <summary>
+        /// Begin and end a debug run of the block; the run's exception (null when it ended well) sets __Error.
+        /// </summary>
+        void __StartDebug();
+        void __EndDebug(Exception exception);
         /// <summary>
         /// Update and Combine return a block, which may be a new instance rather than this one.
         /// </summary>
