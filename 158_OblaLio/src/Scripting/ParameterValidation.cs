@@ -75,7 +75,7 @@ namespace OblaLio.Scripting
         public int? Max { get; }
         public bool Inclusive { get; }
 
-        public IntValidationAttribute(string name, int min, int max, bool inclusive, string displayName, string hint) : base(name, displayName, hint)
+        public IntValidationAttribute(string name, int min, int max, bool inclusive, string displayName, string hint = null) : base(name, displayName, hint)
         {
             this.Min = min;
             this.Max = max;
@@ -222,7 +222,7 @@ namespace OblaLio.Scripting
                 ?? Properties.Resources.ResourceManager;
         }
 
-        public SelectionValidationAttribute2(string featureName, string parameterName, SelectionType type, int count, ValidationComparer comparer, string displayName, string hint, string errorMessage) : base(parameterName, displayName, hint)
+        public SelectionValidationAttribute2(string featureName, string parameterName, SelectionType type, int count, ValidationComparer comparer, string displayName, string hint = null, string errorMessage = "ScriptSelectionError") : base(parameterName, displayName, hint)
         {
             FeatureName = featureName;
             Type = type;
