@@ -126,6 +126,18 @@ namespace OblaLio
                 ((GraphicsWindow)window).UpdateDisplayName();
         }
 
+        /// <summary>
+        /// Renames the windows of each context (a save can give its documents new names) and sets
+        /// the title bar, which names the active window.
+        /// </summary>
+        public static void UpdateWindowsAndTitle(IEnumerable<IEvalContext> contexts)
+        {
+            foreach (var context in contexts)
+                UpdateWindowNames(context);
+            if (Instance != null)
+                Instance.SetWindowTitle();
+        }
+
         public bool UpdateWindowNameSuffices(IEvaluation scene)
         {
             // Only visible windows showing the same scene are numbered, in tab order, and the
