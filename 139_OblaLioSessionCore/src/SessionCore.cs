@@ -124,6 +124,14 @@ namespace OblaLio.SessionCore
 
 		protected Flag runningDeferredCommands = new Flag(false);
 
+		/// <summary>
+		/// True while the commands appended during CommandCompleted are being run.
+		/// </summary>
+		public bool IsDeferredCommand
+		{
+			get { return this.runningDeferredCommands; }
+		}
+
 		protected Flag inCommandCompleted = new Flag(false);
 
 		protected readonly List<Action> whenCompletedActions = new List<Action>();

@@ -34,7 +34,15 @@ namespace OblaLio.UserInterface
             CommandCompleted += delegate { interrupted = false; };
             // The document property helpers run their edits as commands of the session.
             DocumentPropertyHelper.ExecuteCommand = ExecuteCommand;
+            // Each document a save writes is passed on to the session's listeners.
+            SaveDocumentWorker.DocumentSaved += (sender, e) => DocumentSaved?.Invoke(this, e);
         }
+
+        /// <summary>
+        /// Raised after a save has written a document (once for each document the save writes); the
+        /// arguments are the save's <see cref="SaveDocumentEventArgs"/>.
+        /// </summary>
+        public event EventHandler DocumentSaved;
 
         /// <summary>
         /// The current session (the core session's instance), made on first use.
@@ -835,6 +843,27 @@ namespace OblaLio.UserInterface
             finally
             {
                 EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+            }
+            UpdateWorld();
+        }
+
+        /// <summary>
+        /// Runs a feature track's undo or redo (the action) as one committed roll, so that the roll
+        /// events bracket it as for Undo and Redo, and shows the result. Every direction but Redo
+        /// and Indeterminate goes back through the undo steps.
+        /// </summary>
+        public void RollFeatureTrackAction(RollDirection direction, Action action)
+        {
+            var coreDirection = direction == RollDirection.Redo ? SessionCore.RollDirection.Redo
+                : direction == RollDirection.Indeterminate ? SessionCore.RollDirection.Indeterminate : SessionCore.RollDirection.Undo;
+            StartRoll(SessionCore.RollEventType.Commit, coreDirection);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                EndRoll(SessionCore.RollEventType.Commit, coreDirection);
             }
             UpdateWorld();
         }
