@@ -52,10 +52,11 @@ namespace OblaLio.Commands
         {
             IPresentation presentation = window.RootContext.Presentation;
             IAttributeTable table = presentation == null ? null : presentation.AttributeTable;
-            if (table == null)
+            IAttributeTableDef tableDef = table == null ? null : table.Definition as IAttributeTableDef;
+            if (tableDef == null)
                 return;
-            table.RemoveAttributesForDeletedComponents();
-            table.RemoveAttributesForDeletedIds();
+            tableDef.RemoveAttributesForDeletedComponents();
+            tableDef.RemoveAttributesForDeletedIds();
         }
 
         public void Complete()
