@@ -129,6 +129,8 @@ namespace OblaLio.Commands
 
         public bool ForceUpdate { get; set; }
 
+        public bool UpdateParameters { get; set; } = true;
+
         public WorkbenchSettings Settings { get; set; }
 
         public string FilePersistenceId { get; set; }

@@ -439,5 +439,7 @@ namespace OblaLio.Commands
         public string UpdateError { get; set; }
 
         public bool ForceUpdate { get; set; }
+
+        public bool UpdateParameters { get; set; } = true;
     }
 }

@@ -16,5 +16,11 @@ namespace OblaLio.Translator
         string UpdateError { get; set; }
 
         bool ForceUpdate { get; set; }
+
+        /// <summary>
+        /// Whether an update of the imported file takes its tracked parameters along; true unless
+        /// the user turned it off.
+        /// </summary>
+        bool UpdateParameters { get; set; }
     }
 }
