@@ -77,6 +77,10 @@ namespace OblaLio.Inference
       /// Bodies with same length.
       /// </summary>
       BeamLength,
+
+      // Other spellings callers use for the values above.
+      AllSolid = AllSolidBodies,
+      AllSurface = AllSurfaceBodies,
     }
     /// <summary>
     /// Fixed at construction; Name, Category, ImageType, SingleItemName, SelectSeedItem and

@@ -84,9 +84,15 @@ namespace OblaLio.Inference
             FacesWithMatchControl,
             #endregion
 
+            // Faces lying on the seed face's surface.
+            Coincident,
+
             // Other spellings callers use for the pattern relations above.
             PatternFace = PatternMember,
             PatternFaceAll = AllPatternMembers,
+            // Other spellings callers use for the same size relations above.
+            SameDiameterProtrusion = EqualRadiusProtrusion,
+            SameDiameterCylinder = EqualRadiusCylinder,
         }
 
         //This is a unified constructor being used to create a group or a single item. The expansion will be dictated by the

@@ -65,7 +65,7 @@ namespace OblaLio.Inference
 		/// <summary>
 		/// Query all loops and creates a relation for them.
 		/// </summary>
-		public ICollection<IInferredRelation> ExecuteFindGroup(IRelationSyncEvents relationSyncEvents)
+		public ICollection<IInferredRelation> ExecuteFindGroup(IRelationSyncEvents relationSyncEvents = null)
 		{
 			ICollection<IInferredRelation> key = new List<IInferredRelation>();
 			// A single-edge seed loop is not grouped as a seed relation.

@@ -13,7 +13,7 @@ namespace OblaLio.Inference
 		{
 		}
 
-		public ICollection<IInferredRelation> ExecuteFindGroup(IRelationSyncEvents relationSyncEvents)
+		public ICollection<IInferredRelation> ExecuteFindGroup(IRelationSyncEvents relationSyncEvents = null)
 		{
 			ICollection<IInferredRelation> collection = new List<IInferredRelation>();
 			foreach (INominalBody nominalBody in SearchInfo.GetSearchBodies())
