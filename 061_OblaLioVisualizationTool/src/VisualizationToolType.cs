@@ -13,6 +13,8 @@ namespace OblaLio.VisualizationTool {
         Particle,
         LIC,
         SurfaceAnimation,
-        Vector
+        Vector,
+        // The deformed-shape display of the results, shown or hidden with the Apollo display.
+        Deformation
     }
 }

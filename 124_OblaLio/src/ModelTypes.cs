@@ -391,7 +391,9 @@ namespace OblaLio
         ReferenceConicalSurface = 18,
         ReferenceAxis = 19,
         ContourSlice = 20,
-        ClipPlane = 21
+        ClipPlane = 21,
+        /// <summary>A sketch plane placed on geometry (170 DatumNode offers it no clip commands).</summary>
+        GeometricSketchPlane = 25
     }
 
     public enum DegreeOfFreedom

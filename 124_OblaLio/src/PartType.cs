@@ -199,6 +199,13 @@ namespace OblaLio
         /// that under Mono every value keeps the name Enum.ToString gave it before (ExtensibleEnum
         /// writes that name).
         /// </summary>
-        VirtualSharpBody = 0x1B
+        VirtualSharpBody = 0x1B,
+        // Callers' spellings (170), each a kind of its own: Imprint, a part that only imprints (always
+        // active, never suppressed); MasterPart, the master part an occurrence flattens from;
+        // SingleBody and SingleBodyLW, a single-body part whose sheet metal can be suspended.
+        Imprint = 0x1C,
+        MasterPart = 0x1D,
+        SingleBody = 0x1E,
+        SingleBodyLW = 0x1F
     }
 }

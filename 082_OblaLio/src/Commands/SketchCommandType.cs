@@ -122,6 +122,9 @@ namespace OblaLio.Commands
         /// </summary>
         ThreePointCircle = 22,
 
+        // A spline drawn through four points, over several commands.
+        FourPoints = 23,
+
         /// <summary>
         /// The spelling callers use for the round (fillet) command.
         /// </summary>

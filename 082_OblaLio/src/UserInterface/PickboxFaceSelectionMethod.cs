@@ -12,6 +12,14 @@ namespace OblaLio.UserInterface
         /// <summary>A box takes every facet it crosses (GraphicsScene mesh paint and box selection).</summary>
         Crossing,
         /// <summary>Facets picked from the rendered facet-region texture (GraphicsScene paint selection).</summary>
-        FacetRegion2
+        FacetRegion2,
+        // Callers' spellings, each a method of its own: AllVertexNodes, a polygon pick that takes a mesh
+        // facet only with all its vertex nodes inside; VisibleFaceGroupLit, which keeps the visible
+        // connected face groups; UnlitVisibleFaces, which keeps the visible faces; Legacy, which keeps
+        // every face picked.
+        AllVertexNodes,
+        VisibleFaceGroupLit,
+        UnlitVisibleFaces,
+        Legacy
     }
 }

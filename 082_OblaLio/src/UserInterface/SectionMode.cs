@@ -58,6 +58,14 @@ namespace OblaLio.UserInterface
         // The scene's spelling of the 3D mode (no section shown).
         Site3dGraphics = ThreeD,
         // The area section view, which draws the clippings instead of running the closest visible point.
-        Area = 1 << 20
+        Area = 1 << 20,
+        // Callers' spellings, each its own bit: Projection, the interaction mode in which a tool only
+        // projects (the API's ProjectionOnly); Sweep, the sweep section view, in which mesh sections are
+        // picked as in the plane section; EditSectionPlane, the mode of editing the section plane, in
+        // which a 2D pick selects cross sections; Stretch, the sketch mode that is not sketching.
+        Projection = 1 << 21,
+        Sweep = 1 << 22,
+        EditSectionPlane = 1 << 23,
+        Stretch = 1 << 24
   };
 }
