@@ -93,6 +93,9 @@ namespace OblaLio.Inference
             // Other spellings callers use for the same size relations above.
             SameDiameterProtrusion = EqualRadiusProtrusion,
             SameDiameterCylinder = EqualRadiusCylinder,
+            // Other spellings callers use for the thin face relations above.
+            AdjacentThin = AdjacentThinFaces,
+            AdjacentThinSameOffset = AdjacentThinFacesSameOffset,
         }
 
         //This is a unified constructor being used to create a group or a single item. The expansion will be dictated by the
