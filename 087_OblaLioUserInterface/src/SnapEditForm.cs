@@ -36,6 +36,28 @@ namespace OblaLio.UserInterface
     private SnapTextBox snapTextBox;
     private ErrorProvider errorProvider1;
 
+    /// <summary>
+    /// An edit box over the scene at bounds (scene client coordinates); selectText selects the
+    /// initial text, otherwise the caret goes to its end.
+    /// </summary>
+    public SnapEditForm(GraphicsScene scene, string text, Rectangle bounds, bool selectText)
+    {
+      this.scene = scene;
+      this.text = text;
+      this.selectText = selectText;
+      // Where Windows offers per-monitor awareness (-4, per monitor v2), the form is created in it
+      // and OnFormClosed restores the thread's previous context.
+      if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 10)
+      {
+        this.context = UnsafeNativeMethods.SetThreadDpiAwarenessContext(new IntPtr(-4));
+        this.useDpiCtx = this.context != IntPtr.Zero;
+      }
+      this.InitializeComponent();
+      this.editCtrlBorder = SystemColors.ControlDark;
+      this.location = scene.PointToScreen(bounds.Location);
+      this.size = bounds.Size;
+    }
+
     protected override void OnLoad(EventArgs e)
     {
       base.OnLoad(e);
