@@ -486,6 +486,14 @@ namespace OblaLio.UserInterface
 			customRendererAfterSelection = customRenderer;
 		}
 
+		/// <summary>
+		/// Requests a full redraw of the scene on the next paint.
+		/// </summary>
+		public void UpdateScene()
+		{
+			UpdateScene(UpdateSceneType.RedrawAll);
+		}
+
 		public void UpdateScene(UpdateSceneType updateSceneType, bool clearRenderList = false, bool now = false)
 		{
 			while (true)
