@@ -99,7 +99,9 @@ namespace OblaLio
 
         bool GetBoxIntersection(Point3D center, double width, double height, double depth, ILine ray, out double distance);
 
-        void DrawSphere(Point3D center, double radius, Color color, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite, bool enableAlpha);
+        // Defaults as GraphicsScene's short forms draw (main depth buffer, depth tested and written);
+        // blending is on, which leaves an opaque colour as it is and blends a translucent one.
+        void DrawSphere(Point3D center, double radius, Color color, DepthBuffer useDepthBuffer = DepthBuffer.Main, bool enableZBuffer = true, bool enableZBufferWrite = true, bool enableAlpha = true);
 
         bool GetSphereIntersection(Point3D center, double radius, ILine ray, out double distance);
 
@@ -111,7 +113,8 @@ namespace OblaLio
 
         bool GetConeIntersection(Point3D start, Point3D end, double startRadius, double endRadius, ILine ray, out double distance);
 
-        void DrawTorus(Point3D center, Direction dirX, Direction dirZ, double bigRadius, double smallRadius, double startAngle, double spanAngle, Color color, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite, bool enableAlpha);
+        // Defaults as for DrawSphere.
+        void DrawTorus(Point3D center, Direction dirX, Direction dirZ, double bigRadius, double smallRadius, double startAngle, double spanAngle, Color color, DepthBuffer useDepthBuffer = DepthBuffer.Main, bool enableZBuffer = true, bool enableZBufferWrite = true, bool enableAlpha = true);
 
         void DrawHelix(Point3D center, Direction dirX, Direction dirZ, double bigRadius, double smallRadius, double startAngle, double spanAngle, double height, bool rightHanded, Color color, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite, bool enableAlpha);
 
