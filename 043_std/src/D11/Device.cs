@@ -36,7 +36,7 @@ public class Device : DxWrapper.Device
 			m_primitiveType = 0;
 			m_runCount = 0;
 			facetsStride = 0;
-			m_fonts = new Dictionary<GxFontInfo, GxFontProxy>();
+			m_fonts = new Dictionary<KeyValuePair<int, float>, DxWrapper.Font>();
 			m_surfaces = new HashSet<nint>();
 			m_textures = new HashSet<nint>();
 			m_cubeTextures = new HashSet<nint>();
