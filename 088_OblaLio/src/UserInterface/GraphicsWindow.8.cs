@@ -259,6 +259,8 @@ namespace OblaLio.UserInterface
         protected override void Dispose(bool disposing)
         {
             deleting = true;
+            if (disposing && specialResultsBodyOverlayManager != null)
+                specialResultsBodyOverlayManager.Dispose();
             base.Dispose(disposing);
             if (!windows.Remove(this))
                 return;

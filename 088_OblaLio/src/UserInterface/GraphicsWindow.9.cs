@@ -1699,6 +1699,33 @@ namespace OblaLio.UserInterface
             get { return GraphicsSceneContext.SpecialResultsActive && !TemporarilyDisableResults; }
         }
 
+        /// <summary>
+        /// Makes the bodies under the special results transparent, or not, as the results are now
+        /// shown or hidden (TemporarilyDisableResults, OverrideTransparency, flashlight), and redraws.
+        /// The overlay manager is made on first use; making it applies it.
+        /// </summary>
+        public void ForceUpdateSrTransparency()
+        {
+            if (specialResultsBodyOverlayManager == null)
+            {
+                specialResultsBodyOverlayManager = new SpecialResultsBodyOverlayManager(this);
+                return;
+            }
+            specialResultsBodyOverlayManager.Update();
+            UpdateScenes();
+        }
+
+        /// <summary>
+        /// Keeps the bodies transparent whatever else holds while transparent is true.
+        /// </summary>
+        public void ForceTransparent(bool transparent)
+        {
+            if (specialResultsBodyOverlayManager == null)
+                specialResultsBodyOverlayManager = new SpecialResultsBodyOverlayManager(this);
+            specialResultsBodyOverlayManager.ForceTransparent(transparent);
+            UpdateScenes();
+        }
+
         #endregion
 
         #region Markup

@@ -122,7 +122,7 @@ namespace OblaLio.UserInterface
             Update();
         }
 
-        void Update()
+        internal void Update()
         {
             // Exits silently when there is no window or no solution; existing overlays are left in
             // place in that case.
