@@ -214,6 +214,14 @@ namespace DxWrapper
 		}
 
 		/// <summary>
+		/// The geometry matrix as a transform (160's selectors cast a matrix to it).
+		/// </summary>
+		public static explicit operator Transform4(OblaLio.Geometry.Matrix m)
+		{
+			return new Transform4(m);
+		}
+
+		/// <summary>
 		/// The direction turned by the transform (its translation and W left out).
 		/// </summary>
 		public static Direction operator *(Transform4 t, Direction d)
