@@ -97,6 +97,20 @@ namespace OblaLio.UserInterface
         }
         #endregion UndoCloseWindowWithHiddenFaces
 
+        /// <summary>
+        /// Called as a window's close is applied: the faces hidden in that window leave with it, through an undo
+        /// action that gives them back to the window when the close is undone.
+        /// </summary>
+        public static void OnApplyCloseWindowCommand(IHostWindow window)
+        {
+            Dictionary<INominalBody, HashSet<INominalFace>> hiddenFaces;
+            if (window == null || !HiddenFacesInternal.TryGetValue(window, out hiddenFaces))
+                return;
+
+            Session.Current.AddUndoAction(new UndoCloseWindowWithHiddenFaces(false, window.Id, hiddenFaces), UndoActionType.AddAction);
+            HiddenFacesInternal.Remove(window);
+        }
+
         #region BodyStlWriter
         /// <summary>
         /// Writes one modeled body's facets as STL, MSH or OpenVDB. The body is tessellated once,
