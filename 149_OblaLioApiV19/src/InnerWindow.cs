@@ -230,7 +230,7 @@ namespace OblaLio.Api.V19
         {
             get
             {
-                return Result(Access.Read, UseThread.Main, () =>
+                return Result<WindowSplit>(Access.Read, UseThread.Main, () =>
                 {
                     var window = (GraphicsWindow)Subject;
                     // The index of the active view decides both which pane is active and, in
