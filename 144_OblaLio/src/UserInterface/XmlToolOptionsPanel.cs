@@ -107,7 +107,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Same as ReadV14 but with the version 15 panel reader.
+        /// Same as ReadV14: version 15 has no panel reader of its own and keeps the version 14 format.
         /// </summary>
         private void ReadV15(XmlDocument doc)
         {
@@ -126,7 +126,7 @@ namespace OblaLio.UserInterface
                 {
                     if (child.Name == "panel")
                     {
-                        var panel = new Ribbon.V15.PanelXml();
+                        var panel = new Ribbon.V14.PanelXml();
                         panel.Read(this, child);
                     }
                 }
@@ -137,7 +137,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Same as ReadV14 but with the version 16 panel reader.
+        /// Same as ReadV14: version 16 has no panel reader of its own and keeps the version 14 format.
         /// </summary>
         private void ReadV16(XmlDocument doc)
         {
@@ -156,7 +156,7 @@ namespace OblaLio.UserInterface
                 {
                     if (child.Name == "panel")
                     {
-                        var panel = new Ribbon.V16.PanelXml();
+                        var panel = new Ribbon.V14.PanelXml();
                         panel.Read(this, child);
                     }
                 }
@@ -317,7 +317,7 @@ namespace OblaLio.UserInterface
 		}
 
 		/// <summary>
-		/// Same as ReadV14 but with the version 22 panel reader.
+		/// Same as ReadV14 but with the version 21 panel reader, which the version 22 readers share.
 		/// </summary>
 		private void ReadV22(XmlDocument doc)
 		{
@@ -336,7 +336,7 @@ namespace OblaLio.UserInterface
 				{
 					if (child.Name == "panel")
 					{
-						var panel = new Ribbon.V22.PanelXml();
+						var panel = new Ribbon.V21.PanelXml();
 						panel.Read(this, child);
 					}
 				}
@@ -347,7 +347,7 @@ namespace OblaLio.UserInterface
 		}
 
 		/// <summary>
-		/// Same as ReadV14 but with the version 23 panel reader.
+		/// Same as ReadV14 but with the version 21 panel reader, the nearest version that has one.
 		/// </summary>
 		private void ReadV23(XmlDocument doc)
 		{
@@ -366,7 +366,7 @@ namespace OblaLio.UserInterface
 				{
 					if (child.Name == "panel")
 					{
-						var panel = new Ribbon.V23.PanelXml();
+						var panel = new Ribbon.V21.PanelXml();
 						panel.Read(this, child);
 					}
 				}

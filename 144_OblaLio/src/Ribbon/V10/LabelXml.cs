@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 using OblaLio.UICommands;
 using System.Drawing;
 

@@ -1,5 +1,6 @@
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

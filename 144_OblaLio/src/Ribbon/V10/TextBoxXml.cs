@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 using OblaLio.UICommands;
 using DevComponents.DotNetBar.Controls;
 using System.Windows.Forms;

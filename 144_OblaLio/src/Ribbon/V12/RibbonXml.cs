@@ -4,6 +4,7 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 
 namespace OblaLio.Ribbon.V12
 {

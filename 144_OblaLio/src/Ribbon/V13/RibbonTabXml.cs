@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 
 using OblaLio.UICommands;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 using Environment = System.Environment;
 #endregion
 

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Serialization;
 
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 #endregion
 
 namespace OblaLio.Ribbon.V13

@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
-using OblaLio.Api.V14.UI.Ribbon.Customization;
-using OblaLio.Application.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
-using OblaLio.Api.V15.UI;
-using OblaLio.Api.V15.UI.Ribbon;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Ribbon.V14;

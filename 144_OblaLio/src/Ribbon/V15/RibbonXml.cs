@@ -2,11 +2,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
-using OblaLio.Application.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Ribbon.V14;
 using OblaLio.UserInterface;
-using Melmedex.OblaLio.Api.V15.RibbonCustomization;
 
 namespace OblaLio.Ribbon.V15
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.UICommands;
+using OblaLio.Ribbon.V14;
 
 namespace OblaLio.Ribbon.V16
 {
@@ -25,7 +26,7 @@ namespace OblaLio.Ribbon.V16
     public void Read(XmlNode node)
     {
       RibbonPanel tabPanel = CreateTab(node);
-      using (new SuspendLayout(tabPanel))
+      using (new SuspendLayout(tabPanel, false))
       {
         RibbonGroupXml.GroupIndex = 1;
         foreach (XmlNode child in node.ChildNodes)
@@ -133,7 +134,7 @@ namespace OblaLio.Ribbon.V16
       }
 
       // Always update the command because the position of the tab may have changed:
-      using (new SuspendLayout(tabPanel))
+      using (new SuspendLayout(tabPanel, false))
       {
         tabPanel.Name = id;
 

@@ -2,6 +2,7 @@ using System.Xml;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V14;
 
 namespace OblaLio.Ribbon.V16
 {

@@ -3,12 +3,9 @@ using System.Xml;
 
 using DevComponents.DotNetBar; // NOTE: resolves ButtonItem
 using OblaLio.Api.V18.Extensibility;
-using OblaLio.AppFramework.UI.UiCommands;
 using OblaLio.UICommands;
-using OblaLio.Ribbon.V18.UserInterface;
 using System;
 using System.Windows.Forms;
-using OblaLio.Interop.UserInterface;
 using System.Drawing;
 #endregion
 
@@ -211,6 +208,6 @@ namespace OblaLio.Ribbon.V18
         /// The cast throws InvalidCastException if the application's main form is not this MainForm
         /// type.
         /// </summary>
-        static MainForm MainForm => (OblaLio.Ribbon.V18.MainForm)ApplicationHelper.Instance.MainForm;
+        static MainForm MainForm => (MainForm)ApplicationHelper.Instance.MainForm;
     }
 }

@@ -25,7 +25,7 @@ namespace OblaLio.Ribbon.V18
     public void Read(XmlNode node)
     {
       RibbonPanel tabPanel = CreateTab(node);
-      using (new SuspendLayout(tabPanel))
+      using (new SuspendLayout(tabPanel, false))
       {
         RibbonGroupXml.GroupIndex = 1;
         foreach (XmlNode child in node.ChildNodes)
@@ -133,7 +133,7 @@ namespace OblaLio.Ribbon.V18
       }
 
       // Always update the command because the position of the tab may have changed:
-      using (new SuspendLayout(tabPanel))
+      using (new SuspendLayout(tabPanel, false))
       {
         tabPanel.Name = id;
 

@@ -26,7 +26,7 @@ namespace OblaLio.Ribbon.V20
 		{
 			ButtonItem button = CreateAppButton(node);
 			((BaseItem)button).MouseUp += button_MouseUp;
-			((Component)button).Disposed += delegate
+			((System.ComponentModel.Component)button).Disposed += delegate
 			{
 				((BaseItem)button).MouseUp -= button_MouseUp;
 			};

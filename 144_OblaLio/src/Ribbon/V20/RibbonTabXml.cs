@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Xml;
 using System.Windows.Forms;
-using OblaLio.UI;
 using OblaLio.UICommands;
 using DevComponents.DotNetBar;
 using System.Drawing;

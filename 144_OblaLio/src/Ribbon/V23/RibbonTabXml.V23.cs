@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V21;
 using System;
 
 namespace OblaLio.Ribbon.V23

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V8;
 using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio.Ribbon.V7

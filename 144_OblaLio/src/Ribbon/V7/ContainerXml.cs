@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Xml;
 
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V8;
 
 namespace OblaLio.Ribbon.V7
 {

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Xml;
 
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V8;
 
 namespace OblaLio.Ribbon.V7
 {

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V8;
 using OblaLio.UICommands;
 using System.Windows.Forms;
 using System.Drawing;
@@ -16,7 +17,7 @@ namespace OblaLio.Ribbon.V7
         public void Read(XmlNode node)
         {
             RibbonPanel item = CreateTab(node);
-            using (new SuspendLayout(item))
+            using (new SuspendLayout(item, false))
             {
                 // Group numbering restarts at 1 for every tab read.
                 RibbonGroupXml.GroupIndex = 1;
@@ -99,7 +100,7 @@ namespace OblaLio.Ribbon.V7
                 // receives -1.
                 parent.Items.Insert(tabIndex, tabButton);
             }
-            using (new SuspendLayout(item))
+            using (new SuspendLayout(item, false))
             {
                 item.Name = name;
                 UICommand command = ReadCommandAttributes(node, tabButton);

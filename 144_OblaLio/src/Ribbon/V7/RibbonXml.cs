@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V8;
 
 namespace OblaLio.Ribbon.V7
 {

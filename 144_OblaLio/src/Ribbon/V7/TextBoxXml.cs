@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Xml;
 
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V8;
 using DevComponents.DotNetBar.Controls;
 
 namespace OblaLio.Ribbon.V7

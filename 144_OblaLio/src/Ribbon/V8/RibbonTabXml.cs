@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml;
 using DevComponents.DotNetBar;
+using OblaLio.Ribbon.V9;
 using OblaLio.UICommands;
 using System.Windows.Forms;
 using System.Drawing;
@@ -18,7 +19,7 @@ namespace OblaLio.Ribbon.V8
         public void Read(XmlNode node)
         {
             RibbonPanel item = CreateTab(node);
-            using (new SuspendLayout(item))
+            using (new SuspendLayout(item, false))
             {
                 // Group numbering restarts at 1 for every tab read.
                 RibbonGroupXml.GroupIndex = 1;
@@ -118,7 +119,7 @@ namespace OblaLio.Ribbon.V8
                 // receives -1.
                 parent.Items.Insert(tabIndex, tabButton);
             }
-            using (new SuspendLayout(item))
+            using (new SuspendLayout(item, false))
             {
                 item.Name = name;
                 UICommand command = ReadCommandAttributes(node, tabButton);

@@ -44,7 +44,7 @@ namespace OblaLio.Ribbon.V8
       if (multiline)
         return;
       ((Control) textBoxX).KeyPress += new KeyPressEventHandler(textBox_KeyPress);
-      ((Component) textBoxX).Disposed += (EventHandler) ((a, b) => ((Control) textBoxX).KeyPress -= new KeyPressEventHandler(textBox_KeyPress));
+      ((System.ComponentModel.Component) textBoxX).Disposed += (EventHandler) ((a, b) => ((Control) textBoxX).KeyPress -= new KeyPressEventHandler(textBox_KeyPress));
     }
 
     private static void textBox_KeyPress(object sender, KeyPressEventArgs e)
