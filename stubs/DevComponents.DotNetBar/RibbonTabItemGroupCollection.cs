@@ -8,6 +8,22 @@ namespace DevComponents.DotNetBar
     {
         public RibbonTabItemGroup this[int index] => (RibbonTabItemGroup)List[index];
 
+        /// <summary>
+        /// The group of that name, or null.
+        /// </summary>
+        public RibbonTabItemGroup this[string name]
+        {
+            get
+            {
+                foreach (RibbonTabItemGroup group in List)
+                {
+                    if (group.Name == name)
+                        return group;
+                }
+                return null;
+            }
+        }
+
         public int Add(RibbonTabItemGroup group) => List.Add(group);
 
         public void Remove(RibbonTabItemGroup group) => List.Remove(group);
