@@ -10,7 +10,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Writes the moniker as an XML fragment under the "SnippetV1" element, with no XML
         /// declaration.
         /// </summary>
-        public static string MonikerToString(IMoniker moniker)
+        public static string MonikerToString(this IMoniker moniker)
         {
             StringBuilder xmlBuilder = new StringBuilder();
             XmlWriterSettings settings = new XmlWriterSettings { OmitXmlDeclaration = true };
@@ -27,7 +27,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Malformed XML, a missing root element and deserialization failures all surface as
         /// ArgumentException.
         /// </summary>
-        public static IMoniker MonikerFromString(string monikerString)
+        public static IMoniker MonikerFromString(this string monikerString)
         {
             XmlDocument document = new XmlDocument();
             try

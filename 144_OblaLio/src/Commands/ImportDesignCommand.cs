@@ -414,7 +414,7 @@ namespace OblaLio.Commands
                             }
                             foreach (INominalBody nomBody in bodyEntityId.GetValues(entityId))
                             {
-                                nomBody.SetLayer(layer);
+                                AppearanceHelper.SetLayer(nomBody, layer);
                             }
                         }
                     }
@@ -497,7 +497,7 @@ namespace OblaLio.Commands
         {
             string layerName = GetBodyLayerName(nomBody.Form.Body, fileType, defaultLayerName);
             ILayer layer = GetLayer(defaultLayers, layerNameToLayers, nomBody.Context, layerName);
-            nomBody.SetLayer(layer);
+            AppearanceHelper.SetLayer(nomBody, layer);
         }
 
         private static string SavePart(IPart part)

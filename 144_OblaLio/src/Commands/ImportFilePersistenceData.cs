@@ -241,7 +241,7 @@ namespace OblaLio.Commands
 
             // Labeling (edges too) must happen before the lookups below, because the Get*UniqueName calls rely
             // on the labels it sets.
-            TranslatorLabeler.LabelEntities(datas, true, appendPartNameForPName);
+            TranslatorLabeler.LabelEntities((System.Collections.IList)datas, true, appendPartNameForPName);
 
             // A set, so a body shared by several data entries is visited only once.
             var modelerBodies = new Collections.Set<ISolidBody>();

@@ -42,7 +42,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.BeamDerivedLine; }
+            get { return eTopologyLabelType.BeamDerivedLineLabel; }
         }
 
         public override bool IsResolveable

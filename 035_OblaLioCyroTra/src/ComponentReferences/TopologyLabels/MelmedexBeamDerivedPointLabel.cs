@@ -54,7 +54,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.BeamDerivedPoint; }
+            get { return eTopologyLabelType.BeamDerivedPointLabel; }
         }
 
         public override bool IsResolveable

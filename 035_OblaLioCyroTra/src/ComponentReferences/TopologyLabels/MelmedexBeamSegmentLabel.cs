@@ -23,7 +23,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.BeamSegment; }
+            get { return eTopologyLabelType.BeamSegmentLabel; }
         }
 
         public override string GetReferenceString()

@@ -26,7 +26,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.BeamSegmentPoint; }
+            get { return eTopologyLabelType.BeamSegmentPointLabel; }
         }
         #endregion IMelmedexTopologyLabel Implementation
 

@@ -44,7 +44,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.DegenerativeVertex; }
+            get { return eTopologyLabelType.DegenerativeVertexLabel; }
         }
 
         /// <summary>

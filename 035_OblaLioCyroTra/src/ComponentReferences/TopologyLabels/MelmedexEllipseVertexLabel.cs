@@ -40,7 +40,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.EllipseVertex; }
+            get { return eTopologyLabelType.EllipseVertexLabel; }
         }
         
         public override string GetReferenceString()

@@ -68,7 +68,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.HostedPoint; }
+            get { return eTopologyLabelType.HostedPointLabel; }
         }
 
         public override bool IsResolveable

@@ -35,7 +35,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.MeshFace; }
+            get { return eTopologyLabelType.MeshFaceLabel; }
         }
 
         public override bool IsResolveable

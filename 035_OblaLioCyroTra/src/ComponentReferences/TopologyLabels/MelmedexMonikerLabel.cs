@@ -40,7 +40,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         #region IMelmedexTopologyLabel Implementation
         public override eTopologyLabelType TopologyLabelType
         {
-            get { return eTopologyLabelType.Moniker; }
+            get { return eTopologyLabelType.MonikerLabel; }
         }
 
         public override bool IsResolveable

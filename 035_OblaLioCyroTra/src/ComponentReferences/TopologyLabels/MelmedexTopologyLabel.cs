@@ -78,25 +78,25 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         {
             switch (type)
             {
-                case eTopologyLabelType.eMoniker:
+                case eTopologyLabelType.MonikerLabel:
                     return new MelmedexMonikerLabel();
-                case eTopologyLabelType.eVertexConnectionSet:
+                case eTopologyLabelType.VertexConnectionSetLabel:
                     return new MelmedexVertexConnectionSetLabel();
-                case eTopologyLabelType.eDegenerativeVertex:
+                case eTopologyLabelType.DegenerativeVertexLabel:
                     return new MelmedexDegenerativeVertexLabel();
-                case eTopologyLabelType.eBeamSegment:
+                case eTopologyLabelType.BeamSegmentLabel:
                     return new MelmedexBeamSegmentLabel();
-                case eTopologyLabelType.eBeamSegmentPoint:
+                case eTopologyLabelType.BeamSegmentPointLabel:
                     return new MelmedexBeamSegmentPointLabel();
-                case eTopologyLabelType.eBeamDerivedLine:
+                case eTopologyLabelType.BeamDerivedLineLabel:
                     return new MelmedexBeamDerivedLineLabel();
-                case eTopologyLabelType.eBeamDerivedPoint:
+                case eTopologyLabelType.BeamDerivedPointLabel:
                     return new MelmedexBeamDerivedPointLabel();
-                case eTopologyLabelType.eHostedPoint:
+                case eTopologyLabelType.HostedPointLabel:
                     return new MelmedexHostedPointLabel();
-                case eTopologyLabelType.eMeshFace:
+                case eTopologyLabelType.MeshFaceLabel:
                     return new MelmedexMeshFaceLabel();
-                case eTopologyLabelType.eEllipseVertex:
+                case eTopologyLabelType.EllipseVertexLabel:
                     return new MelmedexEllipseVertexLabel();
                 default:
                     return null;

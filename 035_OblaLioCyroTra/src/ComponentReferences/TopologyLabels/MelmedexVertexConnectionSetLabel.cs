@@ -44,7 +44,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         {
             get
             {
-                return eTopologyLabelType.VertexConnectionSet;
+                return eTopologyLabelType.VertexConnectionSetLabel;
             }
         }
 
