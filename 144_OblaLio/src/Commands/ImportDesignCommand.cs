@@ -749,9 +749,9 @@ namespace OblaLio.Commands
                     {
                         // The root context layer of the window is used when a window is set;
                         // otherwise the part's default layer is used.
-                        var layer = window is { } ? ((IHasRootContext)Window).RootContext.GetLayer() : Presentation.GetPresentation(part.Context).DefaultLayer;
+                        var layer = window is { } ? ((IHasRootContext)Window).RootContext.CurrentLayer : Presentation.GetPresentation(part.Context).DefaultLayer;
 
-                        IDatum datum = Datum.CreateComplete(part, plane, DatumType.WorkPlane, layer, string.IsNullOrEmpty(cSystemName) ? ObjectNameFactory.Instance.GetName(ObjectNameType.WorkPlane) : cSystemName);
+                        IDatum datum = Datum.CreateComplete(part, plane, DatumType.WorkPlane, layer, string.IsNullOrEmpty(cSystemName) ? ObjectNameFactory.Instance.GetName(ObjectNameType.Plane) : cSystemName);
                         if (!visible)
                         {
                             datum.SetVisible(false);
@@ -784,9 +784,9 @@ namespace OblaLio.Commands
                     OblaLioGeo.ILine line = edges.GetFirstMember().GetCurve<OblaLioGeo.ILine>();
                     if (line is { })
                     {
-                        var layer = window is { } ? ((IHasRootContext)Window).RootContext.GetLayer() : Presentation.GetPresentation(part.Context).DefaultLayer;
+                        var layer = window is { } ? ((IHasRootContext)Window).RootContext.CurrentLayer : Presentation.GetPresentation(part.Context).DefaultLayer;
 
-                        IDatumLine dLine = DatumLine.CreateComplete(part, line, layer, string.IsNullOrEmpty(axisName) ? DatumLine.DefaultName : axisName, AxisType.Custom);
+                        IDatumLine dLine = DatumLine.CreateComplete(part, line, layer, string.IsNullOrEmpty(axisName) ? DatumLine.DefaultName : axisName, AxisType.None);
                         if (!visible)
                         {
                             dLine.SetVisible(false);

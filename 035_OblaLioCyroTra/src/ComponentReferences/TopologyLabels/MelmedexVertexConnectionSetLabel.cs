@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.Document;
 
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Geometry;
