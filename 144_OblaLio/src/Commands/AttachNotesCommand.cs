@@ -67,7 +67,7 @@ namespace OblaLio.Commands
           {
             if (list2.Count == 0)
               break;
-            list2 = list2.Filter<Annotations.INote>((Predicate<Annotations.INote>) (note =>
+            list2 = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
             {
               // Notes that have no definition, are occurrences, are implicit, or belong to a
               // dimension are skipped. All notes are also rejected when the view's bounding box is
@@ -98,7 +98,7 @@ namespace OblaLio.Commands
             // Selection order decides which note is the master, because the first note is
             // list2[0].
             Annotations.INote note1 = list2[0];
-            list2 = list2.Filter<Annotations.INote>((Predicate<Annotations.INote>) (note =>
+            list2 = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
             {
               // The master is removed from the list so it is never attached to itself.
               if (note == note1 || note is IImplicitAnnotation || note.GetParent<IDimensionPresentation>() != null)
@@ -115,7 +115,7 @@ namespace OblaLio.Commands
         {
           // Detaching from a view only applies to notes whose parent is a plane and whose frame is
           // currently view-relative.
-          IList<Annotations.INote> list3 = list2.Filter<Annotations.INote>((Predicate<Annotations.INote>) (note =>
+          IList<Annotations.INote> list3 = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
           {
             if (!(note is IImplicitAnnotation) && note.Parent is IPlanarEvaluation)
               return note.Definition.EvaluatedFrame is IEvaluatedAnnotationFrameRelativeToView;
@@ -138,7 +138,7 @@ namespace OblaLio.Commands
           }
           // Detaching from a frame master is a separate pass, so a single detach can remove both
           // kinds of attachment.
-          IList<Annotations.INote> notes = list2.Filter<Annotations.INote>((Predicate<Annotations.INote>) (note =>
+          IList<Annotations.INote> notes = ListHelper.Filter<Annotations.INote>(list2, (Predicate<Annotations.INote>) (note =>
           {
             if (!(note is IImplicitAnnotation))
               return note.Definition.FrameMaster != null;

@@ -161,7 +161,7 @@ namespace OblaLio.Commands
                 if (evaluation.IsImplicit)
                 {
                     Annotations.INote note = (Annotations.INote)evaluation;
-                    string text = note.NoteText;
+                    var text = note.NoteText;
                 }
             }
         }

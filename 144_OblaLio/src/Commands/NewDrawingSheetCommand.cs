@@ -7,7 +7,6 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 
-using InfoBarContainer;
 
 namespace OblaLio.Commands
 {
@@ -117,7 +116,7 @@ namespace OblaLio.Commands
             // In case an assembly component is active (the master evaluates in the owner), we need to evaluate
             // the master within its context so we get a component relative master.
             if (master.Context.SourceConfiguration != null)
-                master = master.Moniker.Resolve(master.Context.SourceConfiguration.SourceDocument.GetEvalContext());
+                master = master.Moniker.Resolve(DocManager.GetEvalContext(master.Context.SourceConfiguration.SourceDocument));
 
             IDesign masterDesign = Design.GetDesign(master.Context);
             if (masterDesign == null)
@@ -133,7 +132,7 @@ namespace OblaLio.Commands
             // being walked, and they are removed from the last one back.
             if (wantEmpty == true && drawingSheet != null)
             {
-                drawingSheet.SetFormat(null, null, SetFormatOption.Blank, false, false, false);
+                drawingSheet.SetFormat(null, null, SetFormatOption.CurrentSheet, false, false, false);
 
                 IList<IDrawingView> views = new List<IDrawingView>(drawingSheet.Views);
                 for (int i = views.Count - 1; i >= 0; i--)

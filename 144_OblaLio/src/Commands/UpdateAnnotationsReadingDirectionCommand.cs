@@ -481,7 +481,7 @@ namespace OblaLio.Commands
                                     // are tested first, ahead of the reorientable case.
                                     if (itemOne is ImplicitExtremaOfBoundedGeometric)
                                     {
-                                        itemOne = itemOne.GetReversedCopy();
+                                        itemOne = ((ImplicitExtremaOfBoundedGeometric)itemOne).GetReversedCopy();
                                         changed = true;
                                     }
                                     else
@@ -496,7 +496,7 @@ namespace OblaLio.Commands
 
                                     if (itemTwo is ImplicitExtremaOfBoundedGeometric)
                                     {
-                                        itemTwo = itemTwo.GetReversedCopy();
+                                        itemTwo = ((ImplicitExtremaOfBoundedGeometric)itemTwo).GetReversedCopy();
                                         forceChanged = true;
                                     }
                                     else
