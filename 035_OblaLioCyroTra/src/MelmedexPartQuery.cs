@@ -105,7 +105,7 @@ namespace OblaLio.CyroTra
 
             for (uint i = 0; i < count; ++i)
             {
-                WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM asdfas = rawModelerReferenceCollection[i];
+                WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM asdfas = rawModelerReferenceCollection.get_Item(i);
                 componentReferenceCollection.Add(new MelmedexTopologyReference(_modelManagerQuery, asdfas));
 
             }

@@ -81,7 +81,7 @@ namespace OblaLio.CyroTra.ComponentReferences
             var coll = new Collection<OblaLio.ElroNia.ComponentReferences.IMelmedexTopologyReference>();
             for (uint i = 0; i<topoRefCOMCollection.Count; i++)
             {
-                var markTopoRef = new MelmedexTopologyReference(_modelManagerQuery, topoRefCOMCollection[i]);
+                var markTopoRef = new MelmedexTopologyReference(_modelManagerQuery, topoRefCOMCollection.get_Item(i));
                 coll.Add(markTopoRef);
             }
             return coll;

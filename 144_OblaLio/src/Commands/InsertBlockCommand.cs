@@ -7,7 +7,7 @@ using System.Drawing;
 
 namespace OblaLio.Commands
 {
-  public sealed class InsertBlockCommand : OblaLio.UICommands.ICommand
+  public sealed class InsertBlockCommand : ICommand
   {
     /// <summary>
     /// Command that inserts a block instance. Prepare creates the instance and Apply places and
@@ -21,6 +21,16 @@ namespace OblaLio.Commands
     private IFrame frame;
     private AttachmentMethod attachmentMethod;
     private IBlockInstance blockInstance;
+
+    public InsertBlockCommand(IBlock block, double scale, IFramedEvaluation parent, Color? color, double? textHeight, AttachmentMethod attachmentMethod)
+    {
+      this.block = block;
+      this.scale = scale;
+      this.parent = parent;
+      this.color = color;
+      this.textHeight = textHeight;
+      this.attachmentMethod = attachmentMethod;
+    }
 
     public IBlockInstance CreatedInstance
     {
@@ -74,7 +84,7 @@ namespace OblaLio.Commands
       double? textHeight,
       AttachmentMethod attachmentMethod)
     {
-      return Session.Current.ExecuteCommand((OblaLio.UICommands.ICommand) new InsertBlockCommand(block, scale, parent, color, textHeight, attachmentMethod));
+      return Session.Current.ExecuteCommand((ICommand) new InsertBlockCommand(block, scale, parent, color, textHeight, attachmentMethod));
     }
 
     public string Name

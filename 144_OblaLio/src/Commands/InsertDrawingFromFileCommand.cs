@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.Drawing;
 using OblaLio.Journal;
 using OblaLio.Properties;
 using OblaLio.TranslatorUtilities;
