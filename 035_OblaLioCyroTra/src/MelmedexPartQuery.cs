@@ -55,7 +55,7 @@ namespace OblaLio.CyroTra
         public bool IsPartSuppressed(IMelmedexPartReference partReference)
         {           
             bool retVal = _modelManagerQuery.ComponentQuery.GetComponentState(partReference) ==
-                Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityStateSuppressed;
+                Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.kEntityStateSuppressed;
 
             return retVal;
         }

@@ -206,6 +206,11 @@ namespace OblaLio
         Imprint = 0x1C,
         MasterPart = 0x1D,
         SingleBody = 0x1E,
-        SingleBodyLW = 0x1F
+        SingleBodyLW = 0x1F,
+        /// <summary>
+        /// A midsurface set part (144 EmbeddedOpenDesignCommand retypes it, as surface and beam
+        /// parts, to a solid part when the document is embedded): a kind of its own, next number.
+        /// </summary>
+        MSetSurface = 0x20
     }
 }

@@ -36,7 +36,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             var attributeRef =
                 _modelManager.ModelManagerEngine.CreatePartAttribute(partReference,
                                                                      Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType
-                                                                         .PM_ATTR_STANDARD_BODY_NAME, "Body Name:",
+                                                                         .kpmAttriType_BODY_NAME, "Body Name:",
                                                                      bodyReference, CaptionHelper.GetName(nominalBody, true));
             _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, attributeRef);
         }
@@ -46,7 +46,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             var attributeRef =
                 _modelManager.ModelManagerEngine.CreatePartAttribute(partReference,
                                                                      Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType
-                                                                         .PM_ATTR_STANDARD_BODY_NAME, "Body Name:",
+                                                                         .kpmAttriType_BODY_NAME, "Body Name:",
                                                                      bodyReference, CaptionHelper.GetName(meshBody, true));
             _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, attributeRef);
         }
@@ -57,7 +57,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             var attributeRef =
                 _modelManager.ModelManagerEngine.CreatePartAttribute(partReference,
                                                                      Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType
-                                                                         .PM_ATTR_STANDARD_BODY_NAME, "Body Name:",
+                                                                         .kpmAttriType_BODY_NAME, "Body Name:",
                                                                      bodyReference, displayName);
             _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, attributeRef);
         }

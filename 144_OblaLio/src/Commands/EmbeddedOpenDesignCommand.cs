@@ -78,7 +78,7 @@ namespace OblaLio.Commands
                     // Runs outside the traversal lock, after the window exists and before zooming
                     // to extents.
                     if (UserSettings.Default.LightweightAssemblies)
-                        rootPart.CompletePart(false);
+                        PartHelper.CompletePart(rootPart, false);
 
                     using (new OblaLio.Document.TraversalLock())
                     {
@@ -155,7 +155,7 @@ namespace OblaLio.Commands
                         window = MainForm.MainFormManager.CreateDesignWindow(new CreateDesignWindowInfo(rootPart), false);
 
                     if (UserSettings.Default.LightweightAssemblies)
-                        rootPart.CompletePart(false);
+                        PartHelper.CompletePart(rootPart, false);
 
                     using (new OblaLio.Document.TraversalLock())
                     {
