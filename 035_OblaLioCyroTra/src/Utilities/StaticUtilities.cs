@@ -1,9 +1,8 @@
 using Melmedex.Common.Interop.AnsCoreObjects;
-using Melmedex.ModelManager.Interop;
 using OblaLio.ElroNia.ComponentReferences;
+using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.Geometry;
-using OblaLio.GraphicsSystem;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,14 +11,11 @@ using OblaLio.ElroNia.Synchronization;
 using OblaLio.ElroNia;
 using System.Xml.Serialization;
 using Melmedex.Common.Interop.AnsXMLCOMWrapper;
-using Ans.XML.Components;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
 
 using ModelerBody = OblaLio.Modeler.IBody;
-using ModelerTransform = OblaLio.Modeler.ITransform;
 using OblaLio.ElroNia.SupplementalDataReferences;
-using OblaLio.ElroNia.Snippets;
 
 namespace OblaLio.CyroTra.Utilities
 {
