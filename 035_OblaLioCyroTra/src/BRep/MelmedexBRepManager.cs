@@ -1209,7 +1209,7 @@ namespace OblaLio.CyroTra.BRep
                                 // are dereferenced without a null check.
                                 if (Point3D.GetDistanceOfTwoPoints(vertex.Position, nominalEdgeMaster.ModelerEdge.Start.Position) < Point3D.GetDistanceOfTwoPoints(vertex.Position, nominalEdgeMaster.ModelerEdge.End.Position))
                                 {
-                                    MelmedexTopologyLabel vertexTopoLabel = StaticUtilities.GetVertexLabel(nominalEdgeMaster.ModelerEdge.Start, nominalEdgeMaster.Parent);
+                                    MelmedexTopologyLabel vertexTopoLabel = (MelmedexTopologyLabel)StaticUtilities.GetVertexLabel(nominalEdgeMaster.ModelerEdge.Start, nominalEdgeMaster.Parent);
                                     classicVertexReference = ConnectivityManager.TopologyReferenceDictionary.GetTopologyReferenceByEntity(vertexTopoLabel);
                                     if (classicVertexReference != null)
                                         ConnectivityManager.TopologyReferenceDictionary.RemoveByTopologyReference(classicVertexReference);
@@ -1217,7 +1217,7 @@ namespace OblaLio.CyroTra.BRep
                                 }
                                 else
                                 {
-                                    MelmedexTopologyLabel vertexTopoLabel = StaticUtilities.GetVertexLabel(nominalEdgeMaster.ModelerEdge.End, nominalEdgeMaster.Parent);
+                                    MelmedexTopologyLabel vertexTopoLabel = (MelmedexTopologyLabel)StaticUtilities.GetVertexLabel(nominalEdgeMaster.ModelerEdge.End, nominalEdgeMaster.Parent);
                                     classicVertexReference = ConnectivityManager.TopologyReferenceDictionary.GetTopologyReferenceByEntity(vertexTopoLabel);
                                     if (classicVertexReference != null)
                                         ConnectivityManager.TopologyReferenceDictionary.RemoveByTopologyReference(classicVertexReference);

@@ -8,7 +8,6 @@ using Melmedex.Common.Interop.MelmedexBRep;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.BRep;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.ComponentReferences.TopologyLabels;
 using OblaLio.ElroNia.Utilities;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;

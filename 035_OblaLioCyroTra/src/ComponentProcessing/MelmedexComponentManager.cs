@@ -10,7 +10,6 @@ using CyroTra.Utilities;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.BRep;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.ComponentReferences.TopologyLabels;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.BRep;
 using OblaLio.CyroTra.ComponentReferences;

@@ -25,7 +25,7 @@ namespace OblaLio.CyroTra.Utilities
     /// </summary>
     public static class StaticUtilities
     {
-        public static IMelmedexTopologyLabel GetVertexLabel(OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
+        public static IMelmedexTopologyLabel GetVertexLabel(this OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
         {
             // A vertex with no edges and a single face is degenerate, so it is labelled by its
             // face and UV position instead of by connected edges.
@@ -46,7 +46,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Builds a label from every edge meeting the vertex; edges with no nominal equivalent are
         /// skipped, so the set may come back empty.
         /// </summary>
-        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
+        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(this OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
         {
             MelmedexVertexConnectionSetLabel vertexConnSetLabel = new MelmedexVertexConnectionSetLabel();
             foreach (OblaLio.Modeler.IEdge edge in vertex.Edges)
@@ -77,7 +77,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Every edge at the vertex gets the moniker of the one sketch curve, with its own sense,
         /// so the set holds one entry per edge.
         /// </summary>
-        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(OblaLio.Modeler.IVertex vertex, ISketchCurve sketchCurve)
+        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(this OblaLio.Modeler.IVertex vertex, ISketchCurve sketchCurve)
         {
             MelmedexVertexConnectionSetLabel vertexConnSetLabel = new MelmedexVertexConnectionSetLabel();
             foreach (OblaLio.Modeler.IEdge edge in vertex.Edges)
