@@ -106,25 +106,25 @@ namespace OblaLio.CyroTra
         public eTopologyType GetTopologyType(IMelmedexTopologyReference topologyReference)
         {
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
-            if (topologyRefImpl == null) return eTopologyType.NULL_TOPOLOGY;
+            if (topologyRefImpl == null) return eTopologyType.TopoNone;
 
             IMelvirenModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
-            if (rawTopologyReference == null) return eTopologyType.NULL_TOPOLOGY;
+            if (rawTopologyReference == null) return eTopologyType.TopoNone;
             
             // Only face, edge, vertex and body map across; every other COM topology type reports
             // NULL_TOPOLOGY.
             switch (_topologyQueryCOM.GetAnsTopologyType(rawTopologyReference))
             {
                 case ansTopologyType.FACE_TOPOLOGY:
-                    return eTopologyType.FACE_TOPOLOGY;
+                    return eTopologyType.TopoFace;
                 case ansTopologyType.EDGE_TOPOLOGY:
-                    return eTopologyType.EDGE_TOPOLOGY;
+                    return eTopologyType.TopoEdge;
                 case ansTopologyType.VERTEX_TOPOLOGY:
-                    return eTopologyType.VERTEX_TOPOLOGY;
+                    return eTopologyType.TopoVertex;
                 case ansTopologyType.BODY_TOPOLOGY:
-                    return eTopologyType.BODY_TOPOLOGY;
+                    return eTopologyType.TopoBody;
                 default:
-                    return eTopologyType.NULL_TOPOLOGY;
+                    return eTopologyType.TopoNone;
             }
         }
 

@@ -77,7 +77,7 @@ namespace OblaLio.CyroTra.BRep
             // type set below follows the same test.
             eABrTopoType topologyType = isClosedBody ? eABrTopoType.kABrVolume : eABrTopoType.kABrSheet;
 
-            parentPartReference.PartBodyType = isClosedBody ? ePartBodyType.SOLID : ePartBodyType.SHEET;
+            parentPartReference.PartBodyType = isClosedBody ? ePartBodyType.Solid : ePartBodyType.Surface;
 
             // Add the root cell and root frame
             Matrix matrix = CalculateBRepTransformation(parentPartReference, component);
@@ -304,7 +304,7 @@ namespace OblaLio.CyroTra.BRep
         public void ProcessMeshBody(IMelmedexPartReference parentPartReference, IMesh meshBody)
         {
             // Set the PartBodyType attribute on the partReference
-            parentPartReference.PartBodyType = ePartBodyType.MESH;
+            parentPartReference.PartBodyType = ePartBodyType.Mesh;
 
             // Create N-lists for Mesh Conditions.
             var namedSelectionsNLists = ProcessMeshNamedSelections(meshBody);
@@ -343,7 +343,7 @@ namespace OblaLio.CyroTra.BRep
         /// <inheritdoc/>
         public void ProcessBeamBody(IMelmedexPartReference parentPartReference, IBeam beamBody, IComponent componenet)
         {
-            parentPartReference.PartBodyType = ePartBodyType.LINE;
+            parentPartReference.PartBodyType = ePartBodyType.Line;
 
             IBeam beamMaster = (IBeam)beamBody.GetMaster();
 
@@ -851,7 +851,7 @@ namespace OblaLio.CyroTra.BRep
             // resolved label and recreated.
             foreach (var changedTopology in resultantChangeTopology.ModifiedReferences)
             {
-                if (changedTopology.TopologyType == eTopologyType.Edge)
+                if (changedTopology.TopologyType == eTopologyType.TopoEdge)
                 {
                     IMelmedexTopologyLabel masterEntity = ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(changedTopology);
                     if (masterEntity != null)
@@ -1372,16 +1372,16 @@ namespace OblaLio.CyroTra.BRep
                 // References of any other topology type are left out of the published collection.
                 switch (topologyRef.TopologyType)
                 {
-                    case eTopologyType.Face:
+                    case eTopologyType.TopoFace:
                         faces.Add(topologyRef);
                         break;
-                    case eTopologyType.Edge:
+                    case eTopologyType.TopoEdge:
                         edges.Add(topologyRef);
                         break;
-                    case eTopologyType.Vertex:
+                    case eTopologyType.TopoVertex:
                         vertices.Add(topologyRef);
                         break;
-                    case eTopologyType.TopologyCell:
+                    case eTopologyType.TopoBody:
                         topologyCells.Add(topologyRef);
                         break;
                 }

@@ -310,7 +310,7 @@ namespace OblaLio.CyroTra.BRep
 
             MelmedexTopologyReference topologyRef = new MelmedexTopologyReference(_modelManager.ModelManagerQuery, entityId);
 
-            if (topologyRef.TopologyType == eTopologyType.Face)
+            if (topologyRef.TopologyType == eTopologyType.TopoFace)
             {
                 INominalFace nomFace = MonikerUtilities.MonikerResolve(ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(new MelmedexTopologyReference(_modelManager.ModelManagerQuery, entityId)).GetMoniker(_modelManager), _document) as INominalFace;
                 if (nomFace != null)
@@ -341,7 +341,7 @@ namespace OblaLio.CyroTra.BRep
                     }
                 }
             }
-            else if (topologyRef.TopologyType == eTopologyType.Edge)
+            else if (topologyRef.TopologyType == eTopologyType.TopoEdge)
             {
                 IMoniker entityMoniker = ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(new MelmedexTopologyReference(_modelManager.ModelManagerQuery, entityId)).GetMoniker(_modelManager);
 
@@ -407,7 +407,7 @@ namespace OblaLio.CyroTra.BRep
                         out iArray, out iSizeDblArray, out dArray, out piEval);
                 }
             }
-            else if (topologyRef.TopologyType == eTopologyType.Vertex)
+            else if (topologyRef.TopologyType == eTopologyType.TopoVertex)
             {
                 // A vertex label's location is already taken relative to the part transformation.
                 // A location with no value leaves the type at its default and dArray null.

@@ -34,20 +34,20 @@ namespace OblaLio.CyroTra.BRep
             {
                 switch (topologyReference.TopologyType)
                 {
-                    case eTopologyType.Vertex:
+                    case eTopologyType.TopoVertex:
                         Vertices.Add(topologyReference);
                         break;
-                    case eTopologyType.Edge:
+                    case eTopologyType.TopoEdge:
                         Edges.Add(topologyReference);
                         break;
-                    case eTopologyType.Face:
+                    case eTopologyType.TopoFace:
                         Faces.Add(topologyReference);
                         break;
-                    case eTopologyType.Body:
+                    case eTopologyType.TopoBody:
                         Bodies.Add(topologyReference);
                         break;
                     // Empty references are dropped silently instead of raising an error.
-                    case eTopologyType.Empty:
+                    case eTopologyType.TopoNone:
                         break;
                     // Any other topology type throws, so a new enum member must get its own case
                     // here.

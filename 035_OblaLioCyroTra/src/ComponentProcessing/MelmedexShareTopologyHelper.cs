@@ -503,16 +503,16 @@ namespace OblaLio.CyroTra.ComponentProcessing
                 {
                     switch (topoRef.TopologyType)
                     {
-                        case eTopologyType.VERTEX:
+                        case eTopologyType.TopoVertex:
                             conpointcollection.Add(topoRef);
                             break;
-                        case eTopologyType.EDGE:
+                        case eTopologyType.TopoEdge:
                             coneincollection.Add(topoRef);
                             break;
-                        case eTopologyType.FACE:
+                        case eTopologyType.TopoFace:
                             confacecollection.Add(topoRef);
                             break;
-                        case eTopologyType.BODY:
+                        case eTopologyType.TopoBody:
                             nondesigncollection.Add(topoRef);
                             break;
                     }
@@ -550,19 +550,19 @@ namespace OblaLio.CyroTra.ComponentProcessing
                 {
                     switch (topoRef.TopologyType)
                     {
-                        case eTopologyType.VERTEX:
+                        case eTopologyType.TopoVertex:
                             conpointcollection.Add(topoRef);
                             break;
 
-                        case eTopologyType.EDGE:
+                        case eTopologyType.TopoEdge:
                             coneincollection.Add(topoRef);
                             break;
 
-                        case eTopologyType.FACE:
+                        case eTopologyType.TopoFace:
                             confacecollection.Add(topoRef);
                             break;
 
-                        case eTopologyType.BODY:
+                        case eTopologyType.TopoBody:
                             nondesigncollection.Add(topoRef);
                             break;
                     }

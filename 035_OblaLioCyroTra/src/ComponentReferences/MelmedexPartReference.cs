@@ -17,13 +17,13 @@ namespace OblaLio.CyroTra.ComponentReferences
         internal MelmedexPartReference()
         {
             // Defaults to a solid body; Load then overwrites it from the stream.
-            PartBodyType = ePartBodyType.SOLID;
+            PartBodyType = ePartBodyType.Solid;
         }
 
         public MelmedexPartReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM partRefCOM)
             : base(partRefCOM)
         {
-            PartBodyType = ePartBodyType.SOLID;
+            PartBodyType = ePartBodyType.Solid;
             _modelManagerQuery = modelManagerQuery;
         }
 
@@ -75,7 +75,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         /// </summary>
         public uint Id { get { return _cachedPartId ?? (_cachedPartId = _modelManagerQuery.PartQuery.GetPartId(this)).Value; } }
 
-        public ePartBodyType PartBodyType { get; set; } = ePartBodyType.SOLID;
+        public ePartBodyType PartBodyType { get; set; } = ePartBodyType.Solid;
 
         private uint? _cachedPartId;
 

@@ -426,7 +426,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             foreach (var topologyReference in _modelManager.ConnectivityManager.TopologyReferenceDictionary.GetTopologyReferencesByPartReference(partReference))
             {               
                 // Returns only the first vertex topology that matches the attribute's topology.
-                if (spotWeldAttributeReference.TopologyReference.Equals(topologyReference) && topologyReference.TopologyType == eTopologyType.VERTEX_TOPOLOGY)
+                if (spotWeldAttributeReference.TopologyReference.Equals(topologyReference) && topologyReference.TopologyType == eTopologyType.TopoVertex)
                 {
                     return topologyReference;
                 }

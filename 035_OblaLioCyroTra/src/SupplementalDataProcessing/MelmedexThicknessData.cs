@@ -277,7 +277,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         public void PropogateThicknessAttributesAfterUnShare(IMelmedexTopologyReference sharedTopologyReference, ICollection<IMelmedexTopologyLabel> unsharedTopoLabels)
         {
             // Only face attributes need to be handled, because body attributes remain on the body.
-            if (sharedTopologyReference.TopologyType != eTopologyType.Face) // Only face attributes need to be handled. The body attributes are on the body.
+            if (sharedTopologyReference.TopologyType != eTopologyType.TopoFace) // Only face attributes need to be handled. The body attributes are on the body.
             {
                 return;
             }
