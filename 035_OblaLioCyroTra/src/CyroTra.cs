@@ -248,13 +248,13 @@ namespace OblaLio.CyroTra
 			// Exports the assembly at index 1 of the part manager's assembly collection.
 			export.ExportAssembly(PartManager.Assemblies[1], Melmedex.Common.Interop.exportTypes.eXpExpOut.eXpExpOutGPart, 0);
 
-			PartManager.SaveToFile(directoryPath + "exported.pmdb", 0, Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityStateAll);
+			PartManager.SaveToFile(directoryPath + "exported.pmdb", 0, Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.kEntityStateAllStates);
 		}
 		public void Save(string directoryPath)
 		{
 			// The file name written here must match the one Load attaches, together with the
 			// connectivity data saved in the same directory.
-			this.PartManager.SaveToFile(Path.Combine(directoryPath, "PartManager.pmdb"), 0, Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityStateAll);
+			this.PartManager.SaveToFile(Path.Combine(directoryPath, "PartManager.pmdb"), 0, Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.kEntityStateAllStates);
 			this._connectivityManager.Save(directoryPath);
 		}
 
