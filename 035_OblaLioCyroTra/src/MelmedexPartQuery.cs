@@ -55,7 +55,7 @@ namespace OblaLio.CyroTra
         public bool IsPartSuppressed(IMelmedexPartReference partReference)
         {           
             bool retVal = _modelManagerQuery.ComponentQuery.GetComponentState(partReference) ==
-                Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityStateSuppressed;
+                Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.kEntityStateSuppressed;
 
             return retVal;
         }
@@ -105,7 +105,7 @@ namespace OblaLio.CyroTra
 
             for (uint i = 0; i < count; ++i)
             {
-                WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM asdfas = rawModelerReferenceCollection[i];
+                WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM asdfas = rawModelerReferenceCollection.get_Item(i);
                 componentReferenceCollection.Add(new MelmedexTopologyReference(_modelManagerQuery, asdfas));
 
             }

@@ -1,9 +1,8 @@
 using Melmedex.Common.Interop.AnsCoreObjects;
-using Melmedex.ModelManager.Interop;
 using OblaLio.ElroNia.ComponentReferences;
+using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.Geometry;
-using OblaLio.GraphicsSystem;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -12,14 +11,11 @@ using OblaLio.ElroNia.Synchronization;
 using OblaLio.ElroNia;
 using System.Xml.Serialization;
 using Melmedex.Common.Interop.AnsXMLCOMWrapper;
-using Ans.XML.Components;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
 
 using ModelerBody = OblaLio.Modeler.IBody;
-using ModelerTransform = OblaLio.Modeler.ITransform;
 using OblaLio.ElroNia.SupplementalDataReferences;
-using OblaLio.ElroNia.Snippets;
 
 namespace OblaLio.CyroTra.Utilities
 {
@@ -29,7 +25,7 @@ namespace OblaLio.CyroTra.Utilities
     /// </summary>
     public static class StaticUtilities
     {
-        public static IMelmedexTopologyLabel GetVertexLabel(OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
+        public static IMelmedexTopologyLabel GetVertexLabel(this OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
         {
             // A vertex with no edges and a single face is degenerate, so it is labelled by its
             // face and UV position instead of by connected edges.
@@ -50,7 +46,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Builds a label from every edge meeting the vertex; edges with no nominal equivalent are
         /// skipped, so the set may come back empty.
         /// </summary>
-        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
+        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(this OblaLio.Modeler.IVertex vertex, INominalBody nominalBody)
         {
             MelmedexVertexConnectionSetLabel vertexConnSetLabel = new MelmedexVertexConnectionSetLabel();
             foreach (OblaLio.Modeler.IEdge edge in vertex.Edges)
@@ -81,7 +77,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Every edge at the vertex gets the moniker of the one sketch curve, with its own sense,
         /// so the set holds one entry per edge.
         /// </summary>
-        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(OblaLio.Modeler.IVertex vertex, ISketchCurve sketchCurve)
+        public static MelmedexVertexConnectionSetLabel GetVertexConnectionSetLabel(this OblaLio.Modeler.IVertex vertex, ISketchCurve sketchCurve)
         {
             MelmedexVertexConnectionSetLabel vertexConnSetLabel = new MelmedexVertexConnectionSetLabel();
             foreach (OblaLio.Modeler.IEdge edge in vertex.Edges)

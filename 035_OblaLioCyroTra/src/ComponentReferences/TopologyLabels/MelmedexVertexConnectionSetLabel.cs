@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.Document;
 
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Geometry;
@@ -44,7 +43,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         {
             get
             {
-                return eTopologyLabelType.VertexConnectionSet;
+                return eTopologyLabelType.VertexConnectionSetLabel;
             }
         }
 
