@@ -774,6 +774,17 @@ namespace OblaLio
 		/// A lambda (a function value): script code writes it as its own text.
 		/// </summary>
 		Lambda = 28,
+		/// <summary>
+		/// The value kinds the V17 script writer names (V23 names Dimensionless for a proportion);
+		/// appended with numbers of their own. Length3 is the V17 writer's plain length.
+		/// </summary>
+		Force = 29,
+		Pressure = 30,
+		Density = 31,
+		Dimensionless = 32,
+		Time = 33,
+		Velocity = 34,
+		Length3 = 35,
 		Percent = Percentage,
 		Scalar = Double,
 		ModelPhysicalLength = Length

@@ -26,6 +26,7 @@ using IPlane = OblaLio.Geometry.IPlane;
 using Line = OblaLio.Geometry.Line;
 using Plane = OblaLio.Geometry.Plane;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+using ScriptingHelperFacets = OblaLio.Api.V18.Scripting.Internal.ScriptingHelperFacets;
 
 namespace OblaLio.Api.V17.Scripting.Internal
 {
@@ -992,7 +993,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
 
         public static ISmartVariable ToOccurrenceObject(IEvaluation eval)
         {
-            return UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateOccurrenceSmartVariable(eval);
+            return UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateOccurrenceSmartVariable(eval, null);
         }
 
         public static ISmartVariable ToOccurrenceObject(ISelectionPoint point)
@@ -1003,17 +1004,17 @@ namespace OblaLio.Api.V17.Scripting.Internal
                 if (meshPoint.Code == MeshPointCode.Region)
                 {
                     return UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.
-                        GetCreateOccurrenceSmartVariable(new MeshRegion(point));
+                        GetCreateOccurrenceSmartVariable(new MeshRegion(point), null);
                 }
 
                 if (meshPoint.Code == MeshPointCode.EdgeCollection)
                 {
                     return UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.
-                        GetCreateOccurrenceSmartVariable(new MeshLoop(point));
+                        GetCreateOccurrenceSmartVariable(new MeshLoop(point), null);
                 }
             }
 
-            return UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateOccurrenceSmartVariable(point);
+            return UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateOccurrenceSmartVariable(point, null);
         }
         /// <summary>
         /// Object-mode writer that returns the smart variables themselves. The script text around
@@ -1116,7 +1117,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                     if (con != null)
                     {
                         var conSmart = UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.
-                            GetCreateOccurrenceSmartVariable(con);
+                            GetCreateOccurrenceSmartVariable(con, null);
                         if (conSmart != null)
                         {
                             targets.Add(conSmart);
@@ -1674,10 +1675,11 @@ namespace OblaLio.Api.V17.Scripting.Internal
             foreach (ICollection<ISelectionPoint> points in groups)
             {
                 ISelectionInfo info = points.First().SelectionInfo;
+                string add;
 
                 if (info != null && info.SelectionType == SelectType.Power)
                 {
-                    string add = GetPowerSelection(points);
+                    add = GetPowerSelection(points);
                     if (groups.Count == 1)
                         return add;
 
@@ -1693,7 +1695,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
 
                 if (info != null && info.SelectionType == SelectType.Named)
                 {
-                    string add = GetNamedSelection(points);
+                    add = GetNamedSelection(points);
                     if (groups.Count == 1)
                         return add;
 
@@ -1712,8 +1714,8 @@ namespace OblaLio.Api.V17.Scripting.Internal
                 Point3D? origin = null;
                 Direction? dir = null;
 
-                double tolerance = CursorSelection.Default.PixelSize;
-                double hitRadius = CursorSelection.Default.HitRadius;
+                double tolerance = ((IHostWindow)InteractionWindow.ActiveWindow).ActiveView.CursorRay.PixelSize;
+                double hitRadius = ((IHostWindow)InteractionWindow.ActiveWindow).ActiveView.CursorRay.HitRadius;
                 ClickType clickType = ClickType.None;
 
                 // Several points in one group mean a two-point connection pick. A lone part or
@@ -1743,7 +1745,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                     var mesh = point.Target as IMesh;
                     if (mesh != null)
                     {
-                        ConnectedMesh m = mesh.GetMeshDisplay().ConnectedMesh;
+                        ConnectedMesh m = GraphicsSceneContext.GetMeshDisplay(mesh).ConnectedMesh;
                         if (m != null && m.Faces.Count > 0)
                         {
                             origin = m.Vertices[m.Faces[0].V0].Position;
@@ -1780,7 +1782,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
 
                 var evals = RayFireHelper.RayFire(origin.Value, dir.Value, tolerance, hitRadius);
                 int index = -1;
-                string add = string.Empty;
+                add = string.Empty;
 
                 if (point.SelectionInfo != null && point.SelectionInfo.MergedPoint != null)
                 {
@@ -2032,7 +2034,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
         public static string GenerateCodeForAngle(double angle)
         {
             AngularUnits units =
-                UserInterface.InteractionWindow.ActiveWindow.RootContext.Units.AngularUnits.Value;
+                UserInterface.InteractionWindow.ActiveWindow.RootContext.Units.AngularUnits;
             return GenerateCodeForAngle(angle, units);
         }
 
@@ -2099,7 +2101,6 @@ namespace OblaLio.Api.V17.Scripting.Internal
                         Length.ConvertTo(len, LengthType.Mil).ToString(CultureInfo.InvariantCulture));
                 }
                 case LengthType.Inch:
-                case LengthType.EngineeringInch:
                 {
                     return string.Format("IN({0})",
                         Length.ConvertTo(len, LengthType.Inch).ToString(CultureInfo.InvariantCulture));
@@ -2163,7 +2164,6 @@ namespace OblaLio.Api.V17.Scripting.Internal
                         Area.ConvertTo(area, LengthType.Mil).ToString(CultureInfo.InvariantCulture));
                 }
                 case LengthType.Inch:
-                case LengthType.EngineeringInch:
                 {
                     return string.Format("IN2({0})",
                         Area.ConvertTo(area, LengthType.Inch).ToString(CultureInfo.InvariantCulture));
@@ -2217,7 +2217,6 @@ namespace OblaLio.Api.V17.Scripting.Internal
                         Volume.ConvertTo(volume, LengthType.Mil).ToString(CultureInfo.InvariantCulture));
                 }
                 case LengthType.Inch:
-                case LengthType.EngineeringInch:
                 {
                     return string.Format("IN3({0})",
                         Volume.ConvertTo(volume, LengthType.Inch).ToString(CultureInfo.InvariantCulture));

@@ -84,7 +84,7 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
                 case EdgeCategoryToProject.AllEdges:
                     return OblaLio.Commands.EdgeCategoryToProject.AllEdges;
                 case EdgeCategoryToProject.AllEdgesExceptExcluded:
-                    return OblaLio.Commands.EdgeCategoryToProject.AllEdgesExceptExcluded;
+                    return OblaLio.Commands.EdgeCategoryToProject.AllEdgesExceptOccluded;
                 case Commands.CommandOptions.EdgeCategoryToProject.VisibleEdges:
                     return OblaLio.Commands.EdgeCategoryToProject.VisibleEdges;
                 default:
@@ -100,7 +100,7 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
             {
                 case OblaLio.Commands.EdgeCategoryToProject.AllEdges:
                     return EdgeCategoryToProject.AllEdges;
-                case OblaLio.Commands.EdgeCategoryToProject.AllEdgesExceptExcluded:
+                case OblaLio.Commands.EdgeCategoryToProject.AllEdgesExceptOccluded:
                     return EdgeCategoryToProject.AllEdgesExceptExcluded;
                 case OblaLio.Commands.EdgeCategoryToProject.VisibleEdges:
                     return Commands.CommandOptions.EdgeCategoryToProject.VisibleEdges;
@@ -660,61 +660,61 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
             switch (type)
             {
                 case IcepakObjectsType.Unknown:
-                    return OblaLio.IcepakObjectType.Unknown;
+                    return OblaLio.IcepakObjectType.IcepakUnknown;
                 case IcepakObjectsType.Cabinet:
-                    return OblaLio.IcepakObjectType.Cabinet;
+                    return OblaLio.IcepakObjectType.IcepakCabinet;
                 case IcepakObjectsType.Network2D:
-                    return OblaLio.IcepakObjectType.Network2D;
+                    return OblaLio.IcepakObjectType.IcepakNetwork2D;
                 case IcepakObjectsType.Network3D:
-                    return OblaLio.IcepakObjectType.Network3D;
+                    return OblaLio.IcepakObjectType.IcepakNetwork3D;
                 case IcepakObjectsType.SimplifiedHeatSink:
-                    return OblaLio.IcepakObjectType.SimplifiedHeatSink;
+                    return OblaLio.IcepakObjectType.IcepakSimplifiedHeatSink;
                 case IcepakObjectsType.DetailedHeatSink:
-                    return OblaLio.IcepakObjectType.DetailedHeatSink;
+                    return OblaLio.IcepakObjectType.IcepakDetailedHeatSink;
                 case IcepakObjectsType.HeatExchanger:
-                    return OblaLio.IcepakObjectType.HeatExchanger;
+                    return OblaLio.IcepakObjectType.IcepakHeatExchanger;
                 case IcepakObjectsType.Wire:
-                    return OblaLio.IcepakObjectType.Wire;
+                    return OblaLio.IcepakObjectType.IcepakWire;
                 case IcepakObjectsType.Opening:
-                    return OblaLio.IcepakObjectType.Opening;
+                    return OblaLio.IcepakObjectType.IcepakOpening;
                 case IcepakObjectsType.Grille:
-                    return OblaLio.IcepakObjectType.Grille;
+                    return OblaLio.IcepakObjectType.IcepakGrille;
                 case IcepakObjectsType.Source:
-                    return OblaLio.IcepakObjectType.Source;
+                    return OblaLio.IcepakObjectType.IcepakSource;
                 case IcepakObjectsType.PCB:
-                    return OblaLio.IcepakObjectType.PCB;
+                    return OblaLio.IcepakObjectType.IcepakPCB;
                 case IcepakObjectsType.Enclosure:
-                    return OblaLio.IcepakObjectType.Enclosure;
+                    return OblaLio.IcepakObjectType.IcepakEnclosure;
                 case IcepakObjectsType.Plate:
-                    return OblaLio.IcepakObjectType.Plate;
+                    return OblaLio.IcepakObjectType.IcepakPlate;
                 case IcepakObjectsType.Wall:
-                    return OblaLio.IcepakObjectType.Wall;
+                    return OblaLio.IcepakObjectType.IcepakWall;
                 case IcepakObjectsType.PeriodicBoundaries:
-                    return OblaLio.IcepakObjectType.PeriodicBoundaries;
+                    return OblaLio.IcepakObjectType.IcepakPeriodicBoundaries;
                 case IcepakObjectsType.Block:
-                    return OblaLio.IcepakObjectType.Block;
+                    return OblaLio.IcepakObjectType.IcepakBlock;
                 case IcepakObjectsType.Fan:
-                    return OblaLio.IcepakObjectType.Fan;
+                    return OblaLio.IcepakObjectType.IcepakFan;
                 case IcepakObjectsType.Blower:
-                    return OblaLio.IcepakObjectType.Blower;
+                    return OblaLio.IcepakObjectType.IcepakBlower;
                 case IcepakObjectsType.Resistance:
-                    return OblaLio.IcepakObjectType.Resistance;
+                    return OblaLio.IcepakObjectType.IcepakResistance;
                 case IcepakObjectsType.Package:
-                    return OblaLio.IcepakObjectType.Package;
+                    return OblaLio.IcepakObjectType.IcepakPackage;
                 case IcepakObjectsType.CAD:
-                    return OblaLio.IcepakObjectType.CAD;
+                    return OblaLio.IcepakObjectType.IcepakCAD;
                 case IcepakObjectsType.CADSource:
-                    return OblaLio.IcepakObjectType.CADSource;
+                    return OblaLio.IcepakObjectType.IcepakCADSource;
                 case IcepakObjectsType.CADOpening:
-                    return OblaLio.IcepakObjectType.CADOpening;
+                    return OblaLio.IcepakObjectType.IcepakCADOpening;
                 case IcepakObjectsType.CADWall:
-                    return OblaLio.IcepakObjectType.CADWall;
+                    return OblaLio.IcepakObjectType.IcepakCADWall;
                 case IcepakObjectsType.CADGrille:
-                    return OblaLio.IcepakObjectType.CADGrille;
+                    return OblaLio.IcepakObjectType.IcepakCADGrille;
                 case IcepakObjectsType.Vent:
-                    return OblaLio.IcepakObjectType.Vent;
+                    return OblaLio.IcepakObjectType.IcepakVent;
                 case IcepakObjectsType.None:
-                    return OblaLio.IcepakObjectType.None;
+                    return OblaLio.IcepakObjectType.IcepakNone;
                 default:
                     throw new ArgumentOutOfRangeException("type", type, null);
             }
@@ -724,61 +724,61 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
         {
             switch (type)
             {
-                case OblaLio.IcepakObjectType.Unknown:
+                case OblaLio.IcepakObjectType.IcepakUnknown:
                     return IcepakObjectsType.Unknown;
-                case OblaLio.IcepakObjectType.Cabinet:
+                case OblaLio.IcepakObjectType.IcepakCabinet:
                     return IcepakObjectsType.Cabinet;
-                case OblaLio.IcepakObjectType.Network2D:
+                case OblaLio.IcepakObjectType.IcepakNetwork2D:
                     return IcepakObjectsType.Network2D;
-                case OblaLio.IcepakObjectType.Network3D:
+                case OblaLio.IcepakObjectType.IcepakNetwork3D:
                     return IcepakObjectsType.Network3D;
-                case OblaLio.IcepakObjectType.SimplifiedHeatSink:
+                case OblaLio.IcepakObjectType.IcepakSimplifiedHeatSink:
                     return IcepakObjectsType.SimplifiedHeatSink;
-                case OblaLio.IcepakObjectType.DetailedHeatSink:
+                case OblaLio.IcepakObjectType.IcepakDetailedHeatSink:
                     return IcepakObjectsType.DetailedHeatSink;
-                case OblaLio.IcepakObjectType.HeatExchanger:
+                case OblaLio.IcepakObjectType.IcepakHeatExchanger:
                     return IcepakObjectsType.HeatExchanger;
-                case OblaLio.IcepakObjectType.Wire:
+                case OblaLio.IcepakObjectType.IcepakWire:
                     return IcepakObjectsType.Wire;
-                case OblaLio.IcepakObjectType.Opening:
+                case OblaLio.IcepakObjectType.IcepakOpening:
                     return IcepakObjectsType.Opening;
-                case OblaLio.IcepakObjectType.Grille:
+                case OblaLio.IcepakObjectType.IcepakGrille:
                     return IcepakObjectsType.Grille;
-                case OblaLio.IcepakObjectType.Source:
+                case OblaLio.IcepakObjectType.IcepakSource:
                     return IcepakObjectsType.Source;
-                case OblaLio.IcepakObjectType.PCB:
+                case OblaLio.IcepakObjectType.IcepakPCB:
                     return IcepakObjectsType.PCB;
-                case OblaLio.IcepakObjectType.Enclosure:
+                case OblaLio.IcepakObjectType.IcepakEnclosure:
                     return IcepakObjectsType.Enclosure;
-                case OblaLio.IcepakObjectType.Plate:
+                case OblaLio.IcepakObjectType.IcepakPlate:
                     return IcepakObjectsType.Plate;
-                case OblaLio.IcepakObjectType.Wall:
+                case OblaLio.IcepakObjectType.IcepakWall:
                     return IcepakObjectsType.Wall;
-                case OblaLio.IcepakObjectType.PeriodicBoundaries:
+                case OblaLio.IcepakObjectType.IcepakPeriodicBoundaries:
                     return IcepakObjectsType.PeriodicBoundaries;
-                case OblaLio.IcepakObjectType.Block:
+                case OblaLio.IcepakObjectType.IcepakBlock:
                     return IcepakObjectsType.Block;
-                case OblaLio.IcepakObjectType.Fan:
+                case OblaLio.IcepakObjectType.IcepakFan:
                     return IcepakObjectsType.Fan;
-                case OblaLio.IcepakObjectType.Blower:
+                case OblaLio.IcepakObjectType.IcepakBlower:
                     return IcepakObjectsType.Blower;
-                case OblaLio.IcepakObjectType.Resistance:
+                case OblaLio.IcepakObjectType.IcepakResistance:
                     return IcepakObjectsType.Resistance;
-                case OblaLio.IcepakObjectType.Package:
+                case OblaLio.IcepakObjectType.IcepakPackage:
                     return IcepakObjectsType.Package;
-                case OblaLio.IcepakObjectType.CAD:
+                case OblaLio.IcepakObjectType.IcepakCAD:
                     return IcepakObjectsType.CAD;
-                case OblaLio.IcepakObjectType.CADSource:
+                case OblaLio.IcepakObjectType.IcepakCADSource:
                     return IcepakObjectsType.CADSource;
-                case OblaLio.IcepakObjectType.CADOpening:
+                case OblaLio.IcepakObjectType.IcepakCADOpening:
                     return IcepakObjectsType.CADOpening;
-                case OblaLio.IcepakObjectType.CADWall:
+                case OblaLio.IcepakObjectType.IcepakCADWall:
                     return IcepakObjectsType.CADWall;
-                case OblaLio.IcepakObjectType.CADGrille:
+                case OblaLio.IcepakObjectType.IcepakCADGrille:
                     return IcepakObjectsType.CADGrille;
-                case OblaLio.IcepakObjectType.Vent:
+                case OblaLio.IcepakObjectType.IcepakVent:
                     return IcepakObjectsType.Vent;
-                case OblaLio.IcepakObjectType.None:
+                case OblaLio.IcepakObjectType.IcepakNone:
                     return IcepakObjectsType.None;
                 default:
                     throw new ArgumentOutOfRangeException("type", type, null);

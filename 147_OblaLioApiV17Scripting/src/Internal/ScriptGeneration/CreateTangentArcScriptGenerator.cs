@@ -56,7 +56,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                 // V are correct only when the plane's origin projects to 0, 0.
                 var tangentDirAlongSectionPlane = sectionPlane.ProjectPoint(new Point3D(
                     initializer.TangentDir.X, initializer.TangentDir.Y, initializer.TangentDir.Z));
-                sb.AppendLine($"tangentDir = {ScriptingHelper.GenerateCodeForParameter(DirectionUV.Create(tangentDirAlongSectionPlane.Param.U, tangentDirAlongSectionPlane.Param.V))}");
+                sb.AppendLine($"tangentDir = {ScriptingHelper.GenerateCodeForParameter(Geometry.DirectionUV.Create(tangentDirAlongSectionPlane.Param.U, tangentDirAlongSectionPlane.Param.V))}");
 
                 startPointFromSecondVertex = true;
             }
