@@ -1,4 +1,3 @@
-using OblaLio.Capabilities;
 
 
 
@@ -46,7 +45,7 @@ namespace OblaLio.Api.V17.Analysis
 				case BlockingDecomposition.Load: return BlockingDecompositionType.Load;
 				// Unlike ToExternal, an unlisted public value maps to None, not Automatic;
 				// converting None back gives Automatic, so the round trip changes it.
-				default: return BlockingDecompositionType.None;
+				default: return BlockingDecompositionType.Unknown;
 			}
 		}
 
