@@ -2,40 +2,26 @@ using Melmedex.HistoryTracking.Actions;
 using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
-using RalvoLio.ViewModels.ScriptWindows;
 using OblaLio.Api.V18.Scripting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using OblaLio.GeometryBase;
-using OblaLio.Graphics;
-using OblaLio.UserInterface.Dialogs;
 using OblaLio.Scripting;
 using BlockList = System.Collections.Generic.IList<OblaLio.Scripting.IBlockBase>;
-using SpaceScript.Regions;
-using SpaceScript;
 using OblaLio;
 
 using InterpreterContracts.Results;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts.Expressions;
-using IronPythonDerivation.Expressions.Statements;
 using PythonDerivationContracts.Expressions;
-using OblaLio.Application.ScriptModules;
-using RalvoLio.ViewModels.ScriptWindows.CodeCompletion;
 using OblaLio.UserInterface;
-using RalvoLio.ViewModels.Python;
 using System.Collections;
-using Melmedex.HistoryTracking.ScriptParsing;
 using Melmedex.HistoryTracking.Commands;
-using Melmedex.HistoryTracking.Commands.BulkActions;
 using Melmedex.HistoryTracking;
 using OblaLio.Commands;
 using OblaLio.SessionCore;
-using OblaLio.UserInterface.DialogsBase;
-using Melmedex.Reflection;
 
 namespace Melmedex.HistoryTracking.Managers
 {

@@ -10,6 +10,7 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Scripting.Helpers;
 using OblaLio.Scripting;
+using OblaLio.Commands.Scripting.Helpers;
 using OblaLio.UserInterface;
 
 namespace Melmedex.HistoryTracking.Managers

@@ -11,6 +11,7 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Scripting.Helpers;
 using OblaLio.Scripting;
+using OblaLio.Commands.Scripting.Helpers;
 using Melmedex.Tracking.Managers;
 
 namespace Melmedex.HistoryTracking.Managers

@@ -16,7 +16,7 @@ using OblaLio.Modeler;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using CommandFinalizedEventArgs = OblaLio.SessionCore.CommandFinalizedEventArgs;
-using RollDirection = OblaLio.SessionCore.RollDirection;
+using RollDirection = OblaLio.UserInterface.RollDirection;
 using Task = OblaLio.Task;
 
 namespace Melmedex.HistoryTracking.Managers
@@ -83,7 +83,7 @@ namespace Melmedex.HistoryTracking.Managers
             // user needs to be able to contiune editing geometry
             if ((!AllowFeatureTrackCommand() || recordFailed))
             {
-                Session.Current.RollFeatureTrackAction(RollDirection.Backward,
+                Session.Current.RollFeatureTrackAction(RollDirection.Undo,
                    () =>
                    {
                        UndoManagerBase.Instance.FeatureTrackPrepareBranch();
@@ -166,7 +166,7 @@ namespace Melmedex.HistoryTracking.Managers
                     System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.No;
                     if (_currentStep != null)
                     {
-                        Session.Current.RollFeatureTrackAction(RollDirection.Backward,
+                        Session.Current.RollFeatureTrackAction(RollDirection.Undo,
                        () =>
                        {
                            UndoManagerBase.Instance.FeatureTrackPrepareBranch();
@@ -199,7 +199,7 @@ namespace Melmedex.HistoryTracking.Managers
                 if (!ApplicationHelper.Instance.IsDisco || ScriptEnvironment.TrackingState == FeatureTrackTrackingState.Suspended)
                 {
                     // after the comparison above, we know there is a problem...
-                    Session.Current.RollFeatureTrackAction(RollDirection.Backward,
+                    Session.Current.RollFeatureTrackAction(RollDirection.Undo,
                    () =>
                    {
                        UndoManagerBase.Instance.FeatureTrackPrepareBranch();
@@ -273,7 +273,7 @@ namespace Melmedex.HistoryTracking.Managers
                     else if (_sketchingCommands != null)
                     {
                         // We're a MultiGeometry block.
-                        Session.Current.RollFeatureTrackAction(RollDirection.Backward,
+                        Session.Current.RollFeatureTrackAction(RollDirection.Undo,
                        () =>
                        {
                            UndoManagerBase.Instance.FeatureTrackPrepareBranch();
@@ -361,7 +361,7 @@ namespace Melmedex.HistoryTracking.Managers
                             // that's the comparison
                             if (deletions.All(e1 => !(e1 is IUntracked)) && creations.All(e2 => !(e2 is IUntracked)) && updates.All(e3 => !(e3 is IUntracked)) && deletions.Count() + creations.Count() + updates.Count() > 0)
                             {
-                                Session.Current.RollFeatureTrackAction(RollDirection.Backward,
+                                Session.Current.RollFeatureTrackAction(RollDirection.Undo,
                                () =>
                                {
                                    UndoManagerBase.Instance.FeatureTrackPrepareBranch();
@@ -458,7 +458,7 @@ namespace Melmedex.HistoryTracking.Managers
                     if (ScriptEnvironment.TrackingState == FeatureTrackTrackingState.Replay)
                     {
                         // Can't be doing this during replay.
-                        Session.Current.RollFeatureTrackAction(RollDirection.Backward,
+                        Session.Current.RollFeatureTrackAction(RollDirection.Undo,
                        () =>
                        {
                            UndoManagerBase.Instance.FeatureTrackPrepareBranch();

@@ -343,7 +343,7 @@ namespace Melmedex.HistoryTracking.Managers
 
             IFeatureTrackBlockViewBase viewModel;
             IBlockBase blockBase;
-            Context.BlockFactory.TryCreateStartBlock(out viewModel, out blockBase, createModel: false);
+            Context.BlockFactory.TryCreateStartBlock(out viewModel, out blockBase, false);
             StartBlock = viewModel as IFeatureTrackBlockViewModel;
             // The start block is followed by its drop zone, so blocks can be dropped directly
             // after the start.

@@ -13,26 +13,19 @@ using Melmedex.Tracking;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 
-using ApplicationUI;
-
 using ScriptFoundation.Services;
 
 using OblaLio.Scripting;
 using OblaLio.Translator;
 using OblaLio.UserInterface;
 
-using ValueModel;
-
 using IScriptEnvironment = OblaLio.UserInterface.IScriptEnvironment;
-using Paths = OblaLio.UserInterface.Script.Paths;
-using IScriptObject = OblaLio.UserInterface.IScriptObject;
-using ScriptChangedEventArgs = OblaLio.UserInterface.ScriptChangedEventArgs;
 using Image = System.Drawing.Image;
-using Properties = Melmedex.HistoryTracking.Properties;
+using Properties = OblaLio.Properties;
 using OblaLio.ViewModels.Script.ReplayData.V2;
 using ScriptFoundation;
 
-using Oblalio.Api.V18.Scripting;
+using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.ViewModels.Script
 {
@@ -149,7 +142,7 @@ namespace OblaLio.ViewModels.Script
         /// </summary>
         private IFeatureTrackBlockViewModel _nextBlock;
         
-        public Thickness Margin { get; set; } = new Thickness( 2, 2, 2, 2 );
+        public System.Windows.Thickness Margin { get; set; } = new System.Windows.Thickness( 2, 2, 2, 2 );
         /// <summary>
         /// The alpha byte is 1 out of 255, so this brush is almost fully transparent.
         /// </summary>
@@ -168,7 +161,7 @@ namespace OblaLio.ViewModels.Script
             Manager = manager;
 
             Block = new EmptyBlock(id.GetScriptMoniker(), "__startParam__");
-            DropZone = new FeatureTrackDropBlockViewModel(manager, this);
+            DropZone = new Melmedex.HistoryTracking.ViewModels.FeatureTrackDropBlockViewModel(manager, this);
         }
         
         public ICommand CancelSketchCommand => null;
@@ -357,7 +350,7 @@ namespace OblaLio.ViewModels.Script
         public IFeatureTrackBlockViewMoniker NextBlockId { get; set; }
         public IFeatureTrackBlockViewMoniker PreviousBlockId { get; set; }
         public IFeatureTrackBlockViewMoniker ParentId { get; set; }
-        public IParameterTracker ImportData { get; set; }
+        public Commands.ImportFilePersistenceData ImportData { get; set; }
         public bool HasData { get; }
 
         public Image Image { get; set; }
