@@ -323,7 +323,7 @@ namespace Melmedex.HistoryTracking.Managers
                     if (valueType != null)
                     {
                         if (!(parameterBlock.Block is IParameterBlock paramBlock) || paramBlock.__ValueType == null ||
-                            ScriptValueTypeHelper.GetInternal(paramBlock.__ValueType.Value) != valueType)
+                            OblaLio.ViewModels.Script.ScriptValueTypeHelper.GetInternal(paramBlock.__ValueType.Value) != valueType)
                         {
                             continue;
                         }
@@ -359,7 +359,7 @@ namespace Melmedex.HistoryTracking.Managers
                     // bound numeric parameter has a matching value type or none.
                     if (!(((IFeatureTrackBlockViewBase) item2).Block is IExpressionBlock block) ||
                         (block.__ValueTypeOverride != valueType && (!(block.__Parameter?.Parameter?.Value is INumericalExpressionValue value) ||
-                                                           (value.ValueType != null && ScriptValueTypeHelper.GetInternal(value.ValueType.Value) != valueType))))
+                                                           (value.ValueType != null && OblaLio.ViewModels.Script.ScriptValueTypeHelper.GetInternal(value.ValueType.Value) != valueType))))
                     {
                         continue;
                     }

@@ -21,7 +21,6 @@ using OblaLio.UserInterface;
 
 using IScriptEnvironment = OblaLio.UserInterface.IScriptEnvironment;
 using Image = System.Drawing.Image;
-using Properties = OblaLio.Properties;
 using OblaLio.ViewModels.Script.ReplayData.V2;
 using ScriptFoundation;
 
@@ -29,6 +28,8 @@ using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.ViewModels.Script
 {
+    using Properties = global::OblaLio.Properties;
+
     /// <summary>
     /// Maps between internal script value types and published units, one to one for each listed
     /// case.
