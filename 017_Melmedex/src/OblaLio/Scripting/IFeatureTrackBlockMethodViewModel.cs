@@ -8,5 +8,7 @@ namespace OblaLio.Scripting
     /// </summary>
     public interface IFeatureTrackBlockMethodViewModel : IOblaLioFeatureTrackBlockViewModel
     {
+        /// <summary>True for a view-only method block of the toolbox (the factory's viewOnly argument).</summary>
+        bool FromToolbox { get; }
     }
 }

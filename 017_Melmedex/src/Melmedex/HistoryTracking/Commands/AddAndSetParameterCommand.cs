@@ -58,7 +58,9 @@ namespace Melmedex.HistoryTracking.Commands
                 _previousParameterBlock,
                 false,
                 _manager,
-                _context);
+                _context,
+                false,
+                false);
             insertAction.Apply();
 
             if (_type == OverrideType.RuntimeParameter)

@@ -58,6 +58,12 @@ namespace Melmedex.Tracking.Managers
 
     IOptimizationControl GetOptimizationControl(IBlockBase block);
     IOptimizationState GetCurrentState();
+
+    /// <summary>
+    /// Records what a command created on the active block, in place of what the track found itself.
+    /// </summary>
+    void RecordCreatedOverride(ICollection<IEvaluation> created);
+
     /// <summary>
     /// Collects blocks of a given type around startBlock. The three include flags choose the
     /// previous blocks, startBlock itself and the following blocks.

@@ -17,7 +17,7 @@ namespace OblaLio.Replay.V1
         [DataMember]
         string _preScript;
 
-        public ReplaySketchData(IFeatureTrackSketchBlockViewModel model)
+        public ReplaySketchData(Melmedex.HistoryTracking.ViewModels.IFeatureTrackSketchBlockViewModel model)
             : base(model)
         {
             // The default applies only when the object is constructed in code. Loading keeps

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Melmedex.Core.Internal;
 using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Scripting;
 using OblaLio.ViewModels.Script.ReplayData;

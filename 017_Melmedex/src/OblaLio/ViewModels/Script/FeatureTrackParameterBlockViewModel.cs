@@ -9,7 +9,7 @@ namespace OblaLio.ViewModels.Script
     /// <summary>
     ///     Wrapper for Expression Block.
     /// </summary>
-    internal sealed class FeatureTrackParameterBlockViewModel : FeatureTrackVariableBlockViewModel<CAENominal.VariableBlock>,
+    internal sealed class FeatureTrackParameterBlockViewModel : FeatureTrackVariableBlockViewModel,
         IFeatureTrackBlockParameterViewModel, RalvoLio.ViewModels.Script.IFeatureTrackParameterBlockViewModel
     {
         private IImportedParameterViewModel _importedParameter;
