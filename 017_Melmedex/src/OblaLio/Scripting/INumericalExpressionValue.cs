@@ -10,5 +10,8 @@ namespace OblaLio.Scripting
     {
         /// <summary>The unit of the number; null when it has none.</summary>
         PublishedUnits? ValueType { get; }
+
+        /// <summary>The expression in the form the user sees and edits (units shown as the document displays them).</summary>
+        string ExpressionDisplay { get; }
     }
 }
