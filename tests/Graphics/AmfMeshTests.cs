@@ -14,8 +14,8 @@ using Xunit;
 namespace OblaLio.Tests.Graphics
 {
     /// <summary>
-    /// A mesh of a design of the program's session, shown in a design window as the program makes one without a screen
-    /// (Thumbnails.CreateThumbnail), written to AMF and read back by the program's AMF code (087 AmfWriter, AmfReader).
+    /// An AMF file read into a design of the program's session by the program's AMF import (087 AmfReader). The writer's
+    /// half (AmfWriter) takes a design window's scene, which cannot be made under Mono: GraphicsScene holds a WPF image.
     /// </summary>
     [Collection("Session")]
     public class AmfMeshTests
@@ -26,18 +26,6 @@ namespace OblaLio.Tests.Graphics
             new Point3D(0.5, 0.25, 0.125), new Point3D(0.75, 0.25, 0.125), new Point3D(0.75, 0.5, 0.125),
             new Point3D(0.5, 0.25, 0.125), new Point3D(0.75, 0.5, 0.125), new Point3D(0.5, 0.5, 0.125)
         };
-
-        /// <summary>
-        /// A mesh of the quad in the part, made as the AMF import makes a mesh shown as graphics
-        /// (GraphicsSceneContext.LoadAmfBodies with the Graphics import type).
-        /// </summary>
-        static IMesh CreateMesh(IPart part)
-        {
-            var vertices = Quad.Select(p => new FaceVertex(p, Direction.DirZ)).ToList();
-            var bodies = new List<Triple<IList<FaceVertex>, string, Color?>> { new Triple<IList<FaceVertex>, string, Color?>(vertices, "Quad", null) };
-            Assert.True(GraphicsSceneContext.LoadAmfBodies(bodies, part.Context.Document, part, null, true, null, 1.0));
-            return Assert.Single(part.GetChildren<IMesh>());
-        }
 
         /// <summary>The triangles of the mesh's display, three positions a triangle, as its facets index them.</summary>
         static Point3D[][] Triangles(IMesh mesh)
@@ -60,56 +48,6 @@ namespace OblaLio.Tests.Graphics
             {
                 Point3D p = actual[i / 3][i % 3];
                 Assert.True((p - expected[i]).Magnitude < 1e-6, $"vertex {i}: {p} is not {expected[i]}");
-            }
-        }
-
-        [Fact(Skip = "Blocked under Mono: the writer takes the design window's scene (AmfWriter(GraphicsScene, IAbstractView, ...), whose window builds the render list), and no window or scene can be made here: new DesignWindow(...) throws TypeLoadException in the GraphicsWindow constructor at 088 GraphicsWindow.8.cs:15 (new List<GraphicsScene>()), because 087 GraphicsScene.cs:413 holds a field of 088 WpfImage (WpfImage.cs:17, a WPF System.Windows.Controls.Image) and Mono has no PresentationFramework to lay out GraphicsScene (DECISIONS.md: WPF does not run under Mono). The reader half is tested below")]
-        public void AnAmfFileWrittenFromATwoTriangleMeshIsReadBackWithTheSameTriangles()
-        {
-            var session = Session.Current;
-            var amf = UserSettings.Default.FileSettings.Amf;
-            AmfInputOptions importType = amf.ImportType;
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            DesignWindow window = null;
-            try
-            {
-                // The import makes graphics meshes (the choice of the AMF options page), as the mesh written is one.
-                amf.ImportType = AmfInputOptions.Graphics;
-                IDesign design = session.CreateEmptyDesign("Written");
-                CreateMesh(design.RootPart);
-
-                // The design's window, made as Thumbnails.CreateThumbnail makes one for a document without a window
-                // (with no tool context: 144 ToolContext.cs, whose Instance the program passes, is not built yet, and
-                // nothing of the window's own code reads it).
-                GraphicsScene.PushSceneCount();
-                window = new DesignWindow(design.RootPart.Moniker, design.Context, null, null, false);
-                window.Initialize(true, false, false);
-
-                // SaveDesignCommand.ExportAmf: the writer of the window's active view, in the units of its document.
-                string path = Path.Combine(folder, "Quad.amf");
-                var writer = new AmfWriter(window.ActiveView, window.ActiveView, window.RootContext.Units.LengthProperties.Type, path);
-                Assert.True(writer.Save(Matrix.Identity, amf.CompressFile));
-                Assert.Equal(1, writer.BodyCnt);
-                Assert.Equal(2, writer.FacetCount);
-
-                // ImportFacetsHelper.LoadAMF: the file read into the root part of another design.
-                IDesign read = session.CreateEmptyDesign("Read");
-                using (AmfReader reader = AmfReader.Create(path))
-                    Assert.True(GraphicsSceneContext.LoadAMF(reader, read.Context.Document, read.RootPart, null, true));
-
-                IMesh mesh = Assert.Single(read.RootPart.GetChildren<IMesh>());
-                AssertSameTriangles(Quad, Triangles(mesh));
-            }
-            finally
-            {
-                if (window != null)
-                {
-                    GraphicsScene.PopSceneCount();
-                    window.Dispose();
-                }
-                amf.ImportType = importType;
-                Directory.Delete(folder, true);
             }
         }
 
