@@ -4,26 +4,34 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite line through an origin along a direction.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Line and OblaLio.Geometry.ILine(internal).</remarks>
-    public class Line
+    public class Line : Curve
     {
         /// <summary>The wrapped internal line.</summary>
-        readonly ILine subject;
+        ILine subject { get { return Unwrap("this", this); } }
 
-        internal Line(ILine subject)
+        internal Line(ILine subject) : base(subject)
         {
-            this.subject = subject;
         }
 
         internal static Line Wrap(ILine subject)
         {
-            // A null line wraps to null, so an absent result stays absent.
-            return subject == null ? null : new Line(subject);
+            // Goes through Curve.Wrap, so the Creator below makes the wrapper; null stays null.
+            return (Line)Curve.Wrap(subject);
         }
 
         internal static ILine Unwrap(string argName, Line wrapper)
         {
-            // A null wrapper unwraps to null; argName is not read here.
-            return wrapper == null ? null : wrapper.subject;
+            return (ILine)Curve.Unwrap(argName, wrapper);
+        }
+
+        /// <summary>Registers this creator for ILine subjects, so base wrapping produces Line instances.</summary>
+        [Extension(typeof(ILine))]
+        internal class Creator : WrapperCreator<object, Base>
+        {
+            public override Base CreateWrapper(object subject)
+            {
+                return new Line((ILine)subject);
+            }
         }
 
         /// <summary>Creates a line through origin along dir.</summary>

@@ -4,26 +4,34 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite plane, placed by its frame.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Plane and OblaLio.Geometry.IPlane(internal).</remarks>
-    public class Plane
+    public class Plane : Surface
     {
         /// <summary>The wrapped internal plane.</summary>
-        readonly IPlane subject;
+        IPlane subject { get { return Unwrap("this", this); } }
 
-        internal Plane(IPlane subject)
+        internal Plane(IPlane subject) : base(subject)
         {
-            this.subject = subject;
         }
 
         internal static Plane Wrap(IPlane subject)
         {
-            // A null plane wraps to null, so an absent result stays absent.
-            return subject == null ? null : new Plane(subject);
+            // Goes through Surface.Wrap, so the Creator below makes the wrapper; null stays null.
+            return (Plane)Surface.Wrap(subject);
         }
 
         internal static IPlane Unwrap(string argName, Plane wrapper)
         {
-            // A null wrapper unwraps to null; argName is not read here.
-            return wrapper == null ? null : wrapper.subject;
+            return (IPlane)Surface.Unwrap(argName, wrapper);
+        }
+
+        /// <summary>Registers this creator for IPlane subjects, so base wrapping produces Plane instances.</summary>
+        [Extension(typeof(IPlane))]
+        internal class Creator : WrapperCreator<object, Base>
+        {
+            public override Base CreateWrapper(object subject)
+            {
+                return new Plane((IPlane)subject);
+            }
         }
 
         /// <summary>
@@ -52,7 +60,7 @@ namespace OblaLio.Api.V23.Geometry
         }
 
         /// <summary>A copy of the plane moved by a transformation.</summary>
-        public Plane CreateTransformedCopy(Matrix trans)
+        public new Plane CreateTransformedCopy(Matrix trans)
         {
             return Plane.Wrap(subject.CreateTransformedCopy(Matrix.Unwrap(nameof (trans), trans)));
         }
