@@ -25,6 +25,38 @@ namespace OblaLio.Api.V23
                 });
         }
 
+        public bool AllowRemoteAccess
+        {
+            get { return null != TcpHelper.GetServerChannel(); }
+            set
+            {
+                var channel = TcpHelper.GetServerChannel();
+                if (value)
+                {
+                    if (null == channel)
+                    {
+                        TcpHelper.RegisterServerChannel();
+                        OblaLio.Api.V23.Internal.SessionManager.StartSessionManager();
+                    }
+                }
+                else
+                {
+                    if (null != channel)
+                        System.Runtime.Remoting.Channels.ChannelServices.UnregisterChannel(channel);
+                }
+            }
+        }
+
+        public int TcpPort
+        {
+            get
+            {
+                var channel = TcpHelper.GetServerChannel();
+                // This returns 0 when no server channel is registered.
+                return null != channel ? TcpHelper.GetPortNumber(channel) : 0;
+            }
+        }
+
         /// <summary>
         /// Undo history is not changed while a command is running, that is while the session's
         /// nesting level is above zero.

@@ -132,6 +132,13 @@ namespace OblaLio.Api.V23
             get { return true; }
         }
         /// <summary>
+        ///  Gets a value indicating whether the custom object is shown in the design tree; true unless the wrapper says otherwise.
+        /// </summary>
+        public virtual bool ShowInDesignTree
+        {
+            get { return true; }
+        }
+        /// <summary>
         /// Fields are refreshed first so that Determinants sees the latest stored state.
         /// </summary>
         internal ICollection<IDocObject> GetDeterminants()

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using OblaLio.Api.V20.Scripting;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.Sketch;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Commands;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23

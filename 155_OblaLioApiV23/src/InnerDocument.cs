@@ -3,8 +3,6 @@ namespace OblaLio.Api.V23
 	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	using OblaLio.Modeler;
-	using OblaLio.ModelData;
-	using OblaLio.ModelData.Evaluator;
 	using OblaLio.UserInterface;
 	using System;
 	using System.Collections.Generic;
@@ -352,7 +350,7 @@ namespace OblaLio.Api.V23
 					{
 						var cleared = MetaData.GetStringMetaData(rootPart, "Name");
 						if (cleared == null)
-							MetaData.SetStringMetaData(rootPart, "Name", rootPart.Name);
+							MetaData.SetStringMetaData(rootPart, "Name", OblaLio.Part.GetPartName(rootPart));
 					}
 				});
 			}

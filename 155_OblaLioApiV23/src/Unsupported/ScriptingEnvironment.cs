@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Application;
-using OblaLio.Application.Operations;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Document;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.Application.CircularReferenceDetection;
 
 namespace OblaLio.Api.V23.Unsupported
 {
@@ -189,13 +185,13 @@ namespace OblaLio.Api.V23.Unsupported
                             Subject.ApiVersion,
                             false).GenerateSelection(false);
                 case ScriptSelectionType.Index:
-                    var i = new InsertSelectionScripter(ScriptSelectionMode.SelectionIndex, objects, false);
+                    var i = new InsertSelectionScripter(ScriptSelectionMode.Index, objects, false);
                     // The script is read from the scripter after GenerateScript runs, so the
                     // Script read below depends on this call having happened first.
                     Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(i, 0, false);
                     return i.Script;
                 case ScriptSelectionType.Id:
-                    var j = new InsertSelectionScripter(ScriptSelectionMode.SelectionId, objects, false);
+                    var j = new InsertSelectionScripter(ScriptSelectionMode.Id, objects, false);
                     Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(j, 0, false);
                     return j.Script;
                 default:
@@ -725,14 +721,12 @@ namespace OblaLio.Api.V23.Unsupported
             switch (mode)
             {
                 case ScriptSelectionMode.SmartVariable:
-                case ScriptSelectionMode.SmartVariable_NoMesh:
-                case ScriptSelectionMode.SmartVariable_MeshNeighor:
                     return ScriptSelectionType.SmartVariable;
-                case ScriptSelectionMode.SelectionId:
+                case ScriptSelectionMode.Id:
                     return ScriptSelectionType.Id;
-                case ScriptSelectionMode.SelectionIndex:
+                case ScriptSelectionMode.Index:
                     return ScriptSelectionType.Index;
-                case ScriptSelectionMode.SelectionRay:
+                case ScriptSelectionMode.Ray:
                     return ScriptSelectionType.Ray;
             }
             throw new ArgumentOutOfRangeException(nameof(mode), mode, null);
@@ -749,11 +743,11 @@ namespace OblaLio.Api.V23.Unsupported
                 case ScriptSelectionType.SmartVariable:
                     return OblaLio.ScriptSelectionMode.SmartVariable;
                 case ScriptSelectionType.Index:
-                    return OblaLio.ScriptSelectionMode.SelectionIndex;
+                    return OblaLio.ScriptSelectionMode.Index;
                 case ScriptSelectionType.Id:
-                    return OblaLio.ScriptSelectionMode.SelectionId;
+                    return OblaLio.ScriptSelectionMode.Id;
                 case ScriptSelectionType.Ray:
-                    return OblaLio.ScriptSelectionMode.SelectionRay;
+                    return OblaLio.ScriptSelectionMode.Ray;
             }
             throw new ArgumentOutOfRangeException(nameof(mode), mode, null);
         }

@@ -1,0 +1,42 @@
+namespace OblaLio.Api.V23
+{
+    /// <summary>
+    /// Host application features of this API version; each static member forwards to the one
+    /// ApplicationStatic instance. Holds the members this version's callers use (remote access for
+    /// the session manager, status messages).
+    /// </summary>
+    public static class Application
+    {
+        private static ApplicationStatic Static
+        {
+            get { return ApplicationStatic.Instance; }
+        }
+
+        /// <summary>
+        /// If true, another application can make a tcp connection and add the add-ins installed for
+        /// that other application to this application.
+        /// </summary>
+        public static bool AllowRemoteAccess
+        {
+            get { return Static.AllowRemoteAccess; }
+            set { Static.AllowRemoteAccess = value; }
+        }
+
+        /// <summary>
+        /// Internal only; this is the port used for the remote access enabled by AllowRemoteAccess.
+        /// </summary>
+        internal static int TcpPort
+        {
+            get { return Static.TcpPort; }
+        }
+
+        /// <summary>
+        /// Reports a status message; the handler, if any, is called when the user clicks the message.
+        /// </summary>
+        public static void ReportStatus(string message, StatusMessageType messageType = StatusMessageType.Information, Task messageHandler = null)
+        {
+            // A null handler is replaced by an empty task, so the shim always wraps a task.
+            Static.ReportStatus(message, messageType, new TaskShim(messageHandler ?? new Task(OblaLio.SessionCore.EmptyTask.Default)));
+        }
+    }
+}
