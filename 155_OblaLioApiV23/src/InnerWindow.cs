@@ -195,7 +195,7 @@ namespace OblaLio.Api.V23
 							// row holding the selected view: views 0 and 1 for the top row,
 							// otherwise 3 (left) and 2 (right). Pane value 0 stands for the left
 							// view.
-							case ViewArrangement.TopLeft:
+							case ViewArrangement.RightTwo:
 								if (((sceneIndex == 0) 
 											|| (sceneIndex == 1))) {
 									return new LeftRightSplit(leftProportion) {
@@ -210,7 +210,7 @@ namespace OblaLio.Api.V23
 							// Here the pair is the column holding the selected view: views 0 (top)
 							// and 3 (bottom) for the left column, otherwise 1 and 2. Pane value 0
 							// stands for the top view.
-							case ViewArrangement.TopRight:
+							case ViewArrangement.BottomTwo:
 								if (((sceneIndex == 0) 
 											|| (sceneIndex == 3))) {
 									return new TopBottomSplit(topProportion) {
@@ -253,7 +253,7 @@ namespace OblaLio.Api.V23
 						if ((y != null)) {
 							// Only the horizontal proportion comes from the value; the current
 							// vertical one is kept.
-							window.Split(ViewArrangement.TopRight, ((float)(y.LeftProportion)), window.VSplit);
+							window.Split(ViewArrangement.BottomTwo, ((float)(y.LeftProportion)), window.VSplit);
 							if (((index == 0) 
 										|| (index == 1))) {
 								window.Views[0].Projection = Matrix.Unwrap("Projections", y.Projections[LeftRightSplit.Pane.Left]);
@@ -272,7 +272,7 @@ namespace OblaLio.Api.V23
 						if ((z != null)) {
 							// Only the vertical proportion comes from the value; the current
 							// horizontal one is kept.
-							window.Split(ViewArrangement.TopLeft, window.HSplit, ((float)(z.TopProportion)));
+							window.Split(ViewArrangement.RightTwo, window.HSplit, ((float)(z.TopProportion)));
 							if (((index == 0) 
 										|| (index == 3))) {
 								window.Views[0].Projection = Matrix.Unwrap("Projections", z.Projections[TopBottomSplit.Pane.Top]);
@@ -948,10 +948,10 @@ new InteractionContext(this);
 				GetValue<Display.Graphic> get =
 					delegate {
 						SceneGraph graph = Subject.Rendering;
-						// Only graphs stored with the RenderingIntent version count, which matches
+						// Only graphs stored with the Basic version count, which matches
 						// what the setter stores. Anything else reads as null.
 						if (((graph == null) 
-									|| (graph.Version != SceneGraphVersion.RenderingIntent))) {
+									|| (graph.Version != SceneGraphVersion.Basic))) {
 							return null;
 						}
 						return Display.Graphic.Wrap(graph.Root);
@@ -963,7 +963,7 @@ new InteractionContext(this);
 					delegate {
 						// Null clears the rendering.
 						Subject.Rendering = ((value != null) ? 
-							new SceneGraph(Display.Graphic.Unwrap("value", value), SceneGraphVersion.RenderingIntent) : 
+							new SceneGraph(Display.Graphic.Unwrap("value", value), SceneGraphVersion.Basic) : 
 							null);
 					};
 				RemoteObject.Execute(Access.PermittedWrite, UseThread.Any, set);

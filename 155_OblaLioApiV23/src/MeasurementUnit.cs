@@ -29,6 +29,14 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Gets an instance of <see cref="MeasurementUnit"/> for handling dimensionless calculations.
+        /// </summary>
+        public static MeasurementUnit System
+        {
+            get { return new MeasurementUnit(); }
+        }
+
+        /// <summary>
         /// Formats the supplied value into a localized string that corresponds to this <see cref="MeasurementUnit"/>.
         /// </summary>
         /// <param name="systemValue">

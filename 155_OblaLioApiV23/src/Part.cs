@@ -6,7 +6,6 @@ using OblaLio.Api.V23.Extensibility;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Collections;
 using SC = OblaLio.Api.V23;
-using SCCC = OblaLio.Commands.CompoundCommands;
 using SCCS = OblaLio.Commands.SheetMetal;
 using SCExtensibility = OblaLio.Api.V23.Extensibility;
 using SCG = OblaLio.Geometry;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using OblaLio.Annotations;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
-using OblaLio.Graphics.Styles;
 using Point = OblaLio.Api.V23.Geometry.Point;
 
 namespace OblaLio.Api.V23

@@ -3,7 +3,6 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Unsupported;
 using System;
 using System.Collections.Generic;
-using SCMarshalling = global::OblaLio.Delivery.Marshalling;
 using Modeler = OblaLio.Api.V23.Modeler;
 using ModelerLocal = OblaLio.Modeler;
 using System.Numerics;

@@ -4,9 +4,6 @@ using OblaLio.Collections;
 
 using SCGeometry = OblaLio.Geometry;
 using SCModeler = OblaLio.Modeler;
-using SCGeometry2D = OblaLio.Geometry2D;
-using SCRuntimeMarshalling = OblaLio.Delivery.Marshalling;
-using SCMarshalling = global::OblaLio.Delivery.Marshalling;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;

@@ -7,13 +7,9 @@ using OblaLio.Collections;
 using System.Linq;
 using SCGeometry = OblaLio.Geometry;
 using SCModeler = OblaLio.Modeler;
-using SCGeometry2D = OblaLio.Geometry2D;
-using SCRuntimeMarshalling = OblaLio.Delivery.Marshalling;
-using SCMarshalling = global::OblaLio.Delivery.Marshalling;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Geometry;
-using SCMDTC = OblaLio.Delivery.Marshalling.DataTransferConstants;
 
 
 namespace OblaLio.Api.V23.Unsupported

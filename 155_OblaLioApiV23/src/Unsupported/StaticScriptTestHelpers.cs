@@ -3,7 +3,6 @@ using System.IO;
 using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Geometry;
-using ANST = AnsE3D.ScriptTesting;
 
 namespace OblaLio.Api.V23.Unsupported
 {

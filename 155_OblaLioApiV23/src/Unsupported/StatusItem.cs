@@ -1,13 +1,8 @@
 using System;
-using ANSB = Ans.Forte.Baselib;
-using ANSU = AnsE3D;
-using AnsOM = Ans.Forte.OM;
-using AnsMat = Ans.Forte.Matrix;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Unsupported;
-using SRMelmedex = OblaLio.Api.V23.Results.Melmedex;
 
 
 

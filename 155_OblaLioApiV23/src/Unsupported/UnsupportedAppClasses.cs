@@ -9,10 +9,8 @@ using OblaLio.Api.V23.Unsupported;
 using Modeler = OblaLio.Api.V23.Modeler;
 
 using Geometry = OblaLio.Api.V23.Geometry;
-using Geometry2D = OblaLio.Geometry2D;
 using Geometry3D = OblaLio.Geometry;
 
-using Point2D = OblaLio.Geometry2D.Point;
 using Point3D = OblaLio.Geometry.Point3D;
 using OblaLio.UICommands;
 using System.Linq.Expressions;

@@ -190,13 +190,13 @@ namespace OblaLio.Api.V23.Unsupported.Internal
         /// Only Error and Warning have a public counterpart. Any other value throws
         /// ArgumentOutOfRangeException that names the type argument.
         /// </summary>
-        public static FeatureTrackMessageType ToExternal(this APIHelper.FeatureTrackMessageType type)
+        public static FeatureTrackMessageType ToExternal(this Commands.Scripting.Helpers.APIHelper.FeatureTrackMessageType type)
         {
             switch (type)
             {
-                case APIHelper.FeatureTrackMessageType.Error:
+                case Commands.Scripting.Helpers.APIHelper.FeatureTrackMessageType.Error:
                     return FeatureTrackMessageType.Error;
-                case APIHelper.FeatureTrackMessageType.Warning:
+                case Commands.Scripting.Helpers.APIHelper.FeatureTrackMessageType.Warning:
                     return FeatureTrackMessageType.Warning;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);

@@ -1,0 +1,24 @@
+namespace OblaLio.Api.V23.Analysis
+{
+    /// <summary>
+    /// Static entry points for meshing; each call forwards to one shared MeshMethodsStatic instance
+    /// (as V19's MeshMethods). Holds the member this version's callers use.
+    /// </summary>
+    public class MeshMethods
+    {
+        private static MeshMethodsStatic factory;
+
+        private static MeshMethodsStatic Static
+        {
+            get { return factory ?? (factory = SingleCall.Create<MeshMethodsStatic>()); }
+        }
+
+        /// <summary>Enables meshing.</summary>
+        public static void EnableMeshing()
+        {
+            // The public name differs from the forwarded member, which initializes meshing that is
+            // loaded on demand.
+            Static.InitializeDelayedLoadedMeshing();
+        }
+    }
+}
