@@ -215,7 +215,7 @@ namespace OblaLio.Api.V23
    
             // Only full containment with coinciding faces counts; no tolerance is applied to this
             // check.
-            return result == OblaLio.Modeler.CollisionType.ContainAndCoincide;
+            return result == OblaLio.Modeler.CollisionType.ContainedTouch;
         }
         #endregion
 

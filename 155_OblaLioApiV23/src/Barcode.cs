@@ -319,7 +319,7 @@ namespace OblaLio.Api.V23
                     IPlane plane;
                     // The location is measured in the plane of the parent. Without a parent plane
                     // there is no UV space, so the call fails.
-                    if (!note.TryGetParentPlane(out plane))
+                    if (!global::OblaLio.DimensionHelper.TryGetParentPlane(note, out plane))
                         throw Error.OperationFailed;
                     var point3d = note.GetAnchorPoint(locationPoint.ToNoteAnchor());
                     return PointUV.Wrap(plane.ProjectPoint(point3d).Param);
@@ -338,7 +338,7 @@ namespace OblaLio.Api.V23
             {
                 var note = (OblaLio.Annotations.Annotation) Subject;
                 IPlane plane;
-                if (!note.TryGetParentPlane(out plane))
+                if (!global::OblaLio.DimensionHelper.TryGetParentPlane(note, out plane))
                     throw Error.OperationFailed;
                 // The anchor is switched before the old position is measured. The translation then
                 // moves the chosen anchor, not the previous one, onto the requested plane point.
@@ -469,7 +469,7 @@ namespace OblaLio.Api.V23
                     IFrame parentFrame;
                     // A barcode without a parent frame reports an angle of zero rather than
                     // failing.
-                    if (!note.TryGetParentFrame(out parentFrame))
+                    if (!global::OblaLio.DimensionHelper.TryGetParentFrame(note, out parentFrame))
                         return 0.0;
                     var noteVec = note.Frame.DirX;
                     // The angle is measured in radians from the X axis of the parent toward its Y
@@ -484,7 +484,7 @@ namespace OblaLio.Api.V23
                     var note = Subject;
                     IFrame parentFrame;
                     // Without a parent frame, the setter does nothing and raises no error.
-                    if (!note.TryGetParentFrame(out parentFrame))
+                    if (!global::OblaLio.DimensionHelper.TryGetParentFrame(note, out parentFrame))
                         return;
                     var noteFrame = note.Frame;
                     Direction dirX, dirY;

@@ -73,7 +73,7 @@ namespace OblaLio.Api.V23
                             return new SmoothRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Radius));
 
                         case SheetMetalCornerReliefType.Square:
-                            return new SquareRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Length));
+                            return new SquareRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Width));
 
                         case SheetMetalCornerReliefType.Diagonal:
                             return new DiagonalRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Width), subject.GetParameter(SheetMetalCornerReliefParameterType.Height));
@@ -82,7 +82,7 @@ namespace OblaLio.Api.V23
                             return new RectangularRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Width), subject.GetParameter(SheetMetalCornerReliefParameterType.Height));
 
                         case SheetMetalCornerReliefType.Triangular:
-                            return new TriangularRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Length), subject.GetParameter(SheetMetalCornerReliefParameterType.Depth));
+                            return new TriangularRelief(subject.GetParameter(SheetMetalCornerReliefParameterType.Width), subject.GetParameter(SheetMetalCornerReliefParameterType.Height));
                     }
                     return null;
                 });

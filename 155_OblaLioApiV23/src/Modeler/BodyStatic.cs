@@ -283,7 +283,7 @@ namespace OblaLio.Api.V23.Modeler
                 {
                     // Crossing guide curves are reported as a problem with the guides argument;
                     // every other failure is a general operation failure.
-                    if (result.Outcome == OblaLio.Modeler.UILoftOp.OutcomeType.GuideCurveIntersect)
+                    if (result.Outcome == OblaLio.Modeler.UILoftOp.OutcomeType.BadGuidesFailure)
                     {
                         throw new System.ArgumentException("Invalid guide curves.", "guides");
                     }

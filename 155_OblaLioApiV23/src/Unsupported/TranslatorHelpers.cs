@@ -28,10 +28,10 @@ namespace OblaLio.Api.V23.Unsupported
         {
             switch (external)
             {
-                // CatiaV5 maps to CatiaV5R6 and Creo to ProE; any value not listed maps to
+                // CatiaV5 maps to CATIAV5 and Creo to ProE; any value not listed maps to
                 // Unknown.
                 case FileType.CatiaV5:
-                    return FileTypes.CatiaV5R6;
+                    return FileTypes.CATIAV5;
                 case FileType.Step:
                     return FileTypes.STEP;
                 case FileType.Iges:
