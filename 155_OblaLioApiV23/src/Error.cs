@@ -19,6 +19,14 @@ namespace OblaLio.Api.V23
             return OperationFailed;
         }
 
+        /// <summary>
+        /// The member called is not supported by this object's type (an event the API does not expose).
+        /// </summary>
+        public static Exception NotSupportedException(object derivedObject)
+        {
+            return new System.NotSupportedException(string.Format("The operation is not supported by {0}.", derivedObject == null ? "null object" : derivedObject.GetType().Name));
+        }
+
         public static Exception ReadOnly
         {
             get { return new InvalidOperationException("Object is read-only."); }

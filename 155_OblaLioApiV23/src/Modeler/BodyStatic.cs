@@ -836,7 +836,7 @@ namespace OblaLio.Api.V23.Modeler
             // are left out. The quality flags are passed in as none and overwritten with the
             // returned value.
             OblaLio.Modeler.DefaultModeler.Modeler.CreateWire(
-                RenderingMode.SilhouetteAndCreases,
+                RenderingMode.WireframeWithVisibleSilhouettes,
                 flags,
                 matrix,
                 drawVisibleSilhouette: true,

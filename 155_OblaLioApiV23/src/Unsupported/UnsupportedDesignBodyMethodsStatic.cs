@@ -117,7 +117,7 @@ namespace OblaLio.Api.V23.Unsupported
 
                         // Edges are grouped by face, so each face is offset once with all of its
                         // edges.
-                        ok = OffsetEdgesCommand.DoOffsetEdges(solidBody, OblaLio.Api.V23.DesignBodyType.Solid, faceEdgeLookup,
+                        ok = OffsetEdgesCommand.DoOffsetEdges(solidBody, OblaLio.DesignBodyType.Solid, faceEdgeLookup,
                             distance, naturalExtensions, null, null);
 
                         // The transaction commits only when the command reports success; otherwise
