@@ -52,7 +52,7 @@ namespace OblaLio.Api.V23
             RemoteObject.Result<Lettering>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => LetteringHelper.ToExternal(this.Subject.Type));
 
         public LocationPoint AnchorPoint =>
-            RemoteObject.Result<LocationPoint>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => LocationPointHelper.ToExternal(this.Subject.GetNote().AnchorPosition));
+            RemoteObject.Result<LocationPoint>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => LocationPointHelper.ToExternal(((OblaLio.Annotations.INote)this.Subject.Note).AnchorPosition));
 
         /// <summary>
         /// Runs outside RemoteObject.Result, unlike the other reads. The result is null unless the
@@ -66,13 +66,13 @@ namespace OblaLio.Api.V23
         /// first). This assumes the note has at least one such run.
         /// </summary>
         public HorizontalAlignment HorizontalAlignment =>
-            RemoteObject.Result<HorizontalAlignment>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => TextAlignmentHelper.ToExternal(this.Subject.GetNote().NoteText.GetNextRegularTextRun((OblaLio.Annotations.IRegularTextRun) null).Parent.Properties.TextAlign));
+            RemoteObject.Result<HorizontalAlignment>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => TextAlignmentHelper.ToExternal(((OblaLio.Annotations.INote)this.Subject.Note).NoteText.GetNextRegularTextRun((OblaLio.Annotations.IRegularTextRun) null).Parent.Properties.TextAlign));
 
         /// <summary>
         /// Unlike most reads, this one and TextOutline require the main thread.
         /// </summary>
         public string Text =>
-            RemoteObject.Result<string>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => OblaLio.Annotations.TextHelper.GetString(this.Subject.GetNote().NoteText));
+            RemoteObject.Result<string>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => OblaLio.Annotations.TextHelper.GetString(((OblaLio.Annotations.INote)this.Subject.Note).NoteText));
 
         public OblaLio.Api.V23.Geometry.Point Location
         {
@@ -80,7 +80,7 @@ namespace OblaLio.Api.V23
             {
                 // The cast is taken outside the lambda, so a note that is not an Annotation yields
                 // null here and fails only when the lambda runs.
-                OblaLio.Annotations.Annotation annotation = this.Subject.GetNote() as OblaLio.Annotations.Annotation;
+                OblaLio.Annotations.Annotation annotation = this.Subject.Note as OblaLio.Annotations.Annotation;
                 return RemoteObject.Result<OblaLio.Api.V23.Geometry.Point>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => OblaLio.Api.V23.Geometry.Point.Wrap(annotation.GetAnchorPoint(annotation.AnchorPosition)));
             }
         }

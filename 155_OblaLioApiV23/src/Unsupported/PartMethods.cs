@@ -48,7 +48,7 @@ namespace OblaLio.Api.V23.Unsupported
       RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, new Task(
         delegate
       {
-        ((OblaLio.UserInterface.IConfigurable)OblaLio.Api.V23.Part.Unwrap("part", part)).SuppressActiveConfiguration = suppress;
+        ((OblaLio.IConfigurable)OblaLio.Api.V23.Part.Unwrap("part", part)).SuppressActiveConfiguration = suppress;
       }));
     }
     public bool HasGroups(Part part)
@@ -58,16 +58,16 @@ namespace OblaLio.Api.V23.Unsupported
       return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, new GetValue<bool>(
         delegate
       {
-        OblaLio.UserInterface.IStoredSelectionTable table;
-        if (!CollectionHelper.TryGetSingleMember<OblaLio.UserInterface.IStoredSelectionTable>(OblaLio.Api.V23.Part.Unwrap("part", part).GetChildren<OblaLio.UserInterface.IStoredSelectionTable>(), out table))
+        OblaLio.IStoredSelectionTable table;
+        if (!CollectionHelper.TryGetSingleMember<OblaLio.IStoredSelectionTable>(OblaLio.Api.V23.Part.Unwrap("part", part).GetChildren<OblaLio.IStoredSelectionTable>(), out table))
         {
           return false;
         }
 
-        LazyList<OblaLio.UserInterface.IStoredSelection> temp = new LazyList<IStoredSelection>();
-        temp.AddRange(CollectionHelper.Filter<OblaLio.UserInterface.INamedSelection>(table.GetChildren<OblaLio.UserInterface.INamedSelection>(),
-          delegate(OblaLio.UserInterface.INamedSelection selection) { return !(selection is OblaLio.UserInterface.INamedFilletSelection); }));
-        temp.AddRange(table.GetChildren<OblaLio.UserInterface.INamedScriptParameter>());
+        LazyList<OblaLio.IStoredSelection> temp = new LazyList<IStoredSelection>();
+        temp.AddRange(CollectionHelper.Filter<OblaLio.INamedSelection>(table.GetChildren<OblaLio.INamedSelection>(),
+          delegate(OblaLio.INamedSelection selection) { return !(selection is OblaLio.INamedFilletSelection); }));
+        temp.AddRange(table.GetChildren<OblaLio.INamedScriptParameter>());
 
         return !temp.IsEmpty;
       })

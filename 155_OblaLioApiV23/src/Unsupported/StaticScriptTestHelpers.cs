@@ -51,7 +51,7 @@ namespace OblaLio.Api.V23.Unsupported
     {
       // The main form is read on the calling thread, and only the editor opening runs on the main
       // thread.
-      IMainForm mainForm = OblaLio.UserInterface.ApplicationHelper.Instance.IMainForm;
+      IMainForm mainForm = OblaLio.ApplicationHelper.Instance.IMainForm;
       RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Main,
         delegate()
         {
@@ -74,7 +74,7 @@ namespace OblaLio.Api.V23.Unsupported
 
     public void RunReplayFromFileScript(string fileName)
     {
-      IMainForm mainForm = OblaLio.UserInterface.ApplicationHelper.Instance.IMainForm;
+      IMainForm mainForm = OblaLio.ApplicationHelper.Instance.IMainForm;
       RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Main,
         delegate()
         {
@@ -88,7 +88,7 @@ namespace OblaLio.Api.V23.Unsupported
       // Turns script validation on before the replay opens; RunReplayFromFileFeatureTree turns it
       // off again at the end.
       IncubatorOptions.SetOption("ScriptValidation", true);
-      IMainForm mainForm = OblaLio.UserInterface.ApplicationHelper.Instance.IMainForm;
+      IMainForm mainForm = OblaLio.ApplicationHelper.Instance.IMainForm;
       RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Main,
          delegate()
          {
