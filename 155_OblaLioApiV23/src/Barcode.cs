@@ -260,7 +260,7 @@ namespace OblaLio.Api.V23
         {
             get
             {
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+                return RemoteObject.Result<BarcodeProperties>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
                 {
                     // Only the DataMatrix and QRCode types have a properties object. Every other
                     // type returns null.

@@ -27,6 +27,11 @@ namespace OblaLio.Api.V23
             }
         }
 
+        internal static ISection Wrap(Sketch.ISectionSketch subject)
+        {
+            return (ISection)DocObjectGeneral.Wrap(subject);
+        }
+
         internal static Sketch.ISectionSketch Unwrap(string argName, ISection wrapper)
         {
             return (Sketch.ISectionSketch)DocObjectGeneral.Unwrap(argName, wrapper);

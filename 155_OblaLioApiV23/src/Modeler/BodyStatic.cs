@@ -832,19 +832,19 @@ namespace OblaLio.Api.V23.Modeler
             var modelerTransformedBodies = sourceBodies.ToArray(transBody => new OblaLio.Modeler.BodyWithTransformation(Body.Unwrap("Body", transBody.Body), Geometry.Matrix.Unwrap("Transform", transBody.Transform)));
             var matrix = GetProjectionFromViewDir(Geometry.Direction.Unwrap("viewDir", viewDir));
             OblaLio.Modeler.RenderingModeQualityFlags flags = OblaLio.Modeler.RenderingModeQualityFlags.None;
-            // Only visible silhouettes and creases are drawn; smooth edges and hidden silhouettes
-            // are left out. The quality flags are passed in as none and overwritten with the
-            // returned value.
+            // As V19's GetHiddenLineImage: the modeler's wire rendering with intervals (the
+            // visibility of each piece), written into each body's WireRendering. The quality flags
+            // are passed in as none and overwritten with the returned value.
             OblaLio.Modeler.DefaultModeler.Modeler.CreateWire(
-                RenderingMode.WireframeWithVisibleSilhouettes,
+                RenderingMode.Transparent,
                 flags,
                 matrix,
-                drawVisibleSilhouette: true,
-                drawSmoothEdgesAsCreases: false,
-                drawHiddenSilhouette: false,
-                hlrFilter: null,
-                transformedBodies: modelerTransformedBodies,
-                flags: out flags);
+                true,
+                false,
+                false,
+                null,
+                modelerTransformedBodies,
+                out flags);
 
             var result = new Dictionary<TransformedBody, BodyRendering>(count);
 
