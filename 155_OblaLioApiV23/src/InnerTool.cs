@@ -47,7 +47,7 @@ namespace OblaLio.Api.V23
             // The Tool is handed to the mouse and interaction handlers, so input reaches its
             // overrides.
             addInTool = ApplicationManager.Application.CreateTool(win, name, Array.ConvertAll(modes, mode => mode.GetInternalMode()), this,
-                new MouseHandler(tool, this), new InteractionHandler(tool, this, win), optionsXml, RibbonVersion.V19);
+                new MouseHandler(tool, this), new InteractionHandler(tool, this, win), optionsXml, RibbonVersion.V23);
             // Starts with the window's active context; selection mapping depends on it.
             InteractionContext = window.ActiveContext;
         }
