@@ -96,6 +96,14 @@ namespace OblaLio.Api.V9
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return OblaLio.Drawing.DrawingViewNameHelper.GetShortName(Subject); }); }
         }
 
+        /// <summary>
+        /// The detail-view aspect of the view; null when it is not a detail view.
+        /// </summary>
+        public DetailViewAspect DetailView
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return DetailViewAspect.GetAspect(Subject); }); }
+        }
+
         [Extension(typeof(OblaLio.Drawing.IDrawingView))]
         internal new class Creator : WrapperCreator<IEvaluation, IDocObject>
         {

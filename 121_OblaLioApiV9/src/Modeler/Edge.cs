@@ -58,6 +58,12 @@ namespace OblaLio.Api.V9.Modeler
 			get { return Unwrap("this", this); }
 		}
 
+		/// <summary>Gets whether the faces either side of the edge meet smoothly (tangent) along it.</summary>
+		public bool IsSmooth
+		{
+			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Subject.IsSmooth; }); }
+		}
+
 		#region ITrimmedCurve Members
 
 		/// <summary>Gets the evaluation of the curve at the point closest to the given point.</summary>

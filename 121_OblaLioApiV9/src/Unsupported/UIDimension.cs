@@ -4,6 +4,102 @@ using OblaLio.Api.V9.Geometry;
 namespace OblaLio.Api.V9.Unsupported
 {
   /// <summary>
+  /// Public handle for a dimension shown in a window; each member goes to the inner wrapper, and
+  /// two handles over the same inner wrapper are equal (after V19's UIDimension).
+  /// </summary>
+  public class UIDimension : System.IEquatable<UIDimension>, IKeepAliveWrapper, IKeepAliveObject
+  {
+    private readonly InnerUIDimension innerWrapper;
+
+    private UIDimension(InnerUIDimension innerWrapper)
+    {
+      this.innerWrapper = innerWrapper;
+    }
+
+    internal static UIDimension Wrap(OblaLio.UserInterface.UIDimension subject)
+    {
+      InnerUIDimension inner = InnerUIDimension.Wrap(subject);
+      return inner == null ? null : new UIDimension(inner);
+    }
+
+    public static bool operator ==(UIDimension a, UIDimension b)
+    {
+      if ((object) a == (object) b)
+        return true;
+      if ((object) a == null || (object) b == null)
+        return false;
+      return a.innerWrapper == b.innerWrapper;
+    }
+
+    public static bool operator !=(UIDimension a, UIDimension b) { return !(a == b); }
+    public bool Equals(UIDimension other) { return this == other; }
+    public override bool Equals(object other) { return this == (other as UIDimension); }
+    public override int GetHashCode() { return innerWrapper.GetHashCode(); }
+
+    private static UIDimensionStatic factory;
+    internal static UIDimensionStatic Static
+    {
+      get { return factory ?? (factory = SingleCall.Create<UIDimensionStatic>()); }
+    }
+
+    public static UIDimension Add(Window window, UIDimensionGeometry geometry)
+    {
+      return Static.Add(window, geometry);
+    }
+
+    public static UIDimension Add(Window window, UIDimensionGeometry geometry, ValueInfo specialValueInfo, bool isCalloutDimension)
+    {
+      return Static.Add(window, geometry, specialValueInfo, isCalloutDimension);
+    }
+
+    public Point TargetPoint
+    {
+      get { return innerWrapper.TargetPoint; }
+      set { innerWrapper.TargetPoint = value; }
+    }
+
+    public bool IsInformational
+    {
+      get { return innerWrapper.IsInformational; }
+      set { innerWrapper.IsInformational = value; }
+    }
+
+    public bool AllowKeyboardInput
+    {
+      get { return innerWrapper.AllowKeyboardInput; }
+      set { innerWrapper.AllowKeyboardInput = value; }
+    }
+
+    /// <summary>
+    /// Raised when the value of the dimension changes.
+    /// </summary>
+    public event System.EventHandler<ValueChangedEventArgs<double>> ValueChanged
+    {
+      add { innerWrapper.Add_ValueChanged(new EventHandlerShim<ValueChangedEventArgs<double>>(value)); }
+      remove { innerWrapper.Remove_ValueChanged(new EventHandlerShim<ValueChangedEventArgs<double>>(value)); }
+    }
+
+    public UIDimensionGeometry Geometry
+    {
+      get { return innerWrapper.Geometry; }
+    }
+
+    public void Remove() { innerWrapper.Remove(); }
+
+    public void EnterTextEditing() { innerWrapper.EnterTextEditing(); }
+
+    IKeepAliveObject IKeepAliveWrapper.Subject
+    {
+      get { return innerWrapper; }
+    }
+
+    public System.Runtime.Remoting.Lifetime.ILease LifetimeLease
+    {
+      get { return innerWrapper.LifetimeLease; }
+    }
+  }
+
+  /// <summary>
   /// Wrapper that carries an on-screen dimension over the API boundary; every member except Remove
   /// and EnterTextEditing reads the subject through Subject, so a disposed dimension fails with an
   /// argument error instead of acting on a dead object.
@@ -292,7 +388,7 @@ namespace OblaLio.Api.V9.Unsupported
                                                                                             true);
                                    // Only the dimension values can be selected, so clicks hit the
                                    // value text and not the dimension lines.
-                                   dimension.SelectableMode = OblaLio.UserInterface.UIDimension.SelectableModes.DimensionValues;
+                                   dimension.SelectableMode = OblaLio.UserInterface.UIDimension.SelectableModes.Text;
                                    window_.RootUIObject.Add(dimension);
                                    return UIDimension.Wrap(dimension);
                                  });
@@ -317,7 +413,7 @@ namespace OblaLio.Api.V9.Unsupported
                                    // Set before the Add so the dimension enters the window already
                                    // in its callout or non-callout form.
                                    dimension.IsCalloutDimension = isCalloutDimension;
-                                   dimension.SelectableMode = OblaLio.UserInterface.UIDimension.SelectableModes.DimensionValues;
+                                   dimension.SelectableMode = OblaLio.UserInterface.UIDimension.SelectableModes.Text;
                                    window_.RootUIObject.Add(dimension);
                                    return UIDimension.Wrap(dimension);
                                  });
