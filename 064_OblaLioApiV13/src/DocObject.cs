@@ -106,6 +106,35 @@ namespace OblaLio.Api.V13
         }
 
         /// <summary>
+        /// Gets the update state of this object: that of the definition of the object or of its
+        /// nearest ancestor with one; Empty for section sketches and section curves, and when no
+        /// ancestor has a definition.
+        /// </summary>
+        public UpdateState UpdateState
+        {
+            get
+            {
+                return RemoteObject.Result(Access.Read, UseThread.Any,
+                    delegate
+                    {
+                        OblaLio.IEvaluation e = Subject;
+                        if (e is OblaLio.Sketch.ISectionSketch || e is OblaLio.Sketch.ISectionCurve)
+                            return UpdateState.Empty;
+                        for (; e != null; e = e.Parent)
+                        {
+                            OblaLio.IDefinition definition = e.Definition;
+                            if (definition != null)
+                            {
+                                OblaLio.ObjectId objectId = definition.UpdateState;
+                                return new UpdateState(objectId.VersionIndex, objectId.Value);
+                            }
+                        }
+                        return UpdateState.Empty;
+                    });
+            }
+        }
+
+        /// <summary>
         /// Returns the parent of the object, if any.
         /// </summary>
         public DocObject Parent

@@ -4,9 +4,6 @@ using OblaLio.Api.V13.Unsupported;
 using SC = OblaLio.Api.V13;
 using OblaLio.Api.V13;
 using System;
-using Bearing2D =OblaLio.Api.V13.Geometry.Bearing2D;
-using Circle = OblaLio.Api.V13.Geometry.Circle;
-using Interval2D = OblaLio.Api.V13.Geometry.Interval2D;
 
 namespace OblaLio.Api.V13.Unsupported
 {
@@ -53,7 +50,7 @@ namespace OblaLio.Api.V13.Unsupported
         {
             // shortcut for when they are the same
             if (spaceA == spaceB)
-                return OblaLio.Modeler.CollisionType.Equal;
+                return OblaLio.Modeler.CollisionType.Coincident;
             // determine the collision between the two bodies
             return spaceA.Data.GetCollisionType(spaceB.Data, spaceA.Transform, spaceB.Transform);
         }
