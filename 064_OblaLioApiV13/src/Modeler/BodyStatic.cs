@@ -107,7 +107,7 @@ namespace OblaLio.Api.V13.Modeler
                     // Guides are merged into smooth composite curves using squared length accuracy
                     // and the interface's angular threshold. They are checked against the sections
                     // before the loft is attempted.
-                    IList<OblaLio.Modeler.CompositeCurve> guides3 = OblaLio.Modeler.SmoothCompositeCurveHelper.Create(guides2, tolerance, angularTolerance).ToList();
+                    IList<OblaLio.Modeler.CompositeCurve> guides3 = OblaLio.Modeler.SmoothCompositeCurveHelper.Create(guides2, tolerance, angularTolerance).ToList<OblaLio.Modeler.CompositeCurve>();
                     if (!loftUnit.CheckGuideCurves(guides3, out errorMessage, false)) throw new ArgumentException("Invalid guide curves.", "guides");
                 }
 
@@ -226,7 +226,7 @@ namespace OblaLio.Api.V13.Modeler
             });
         }
 
-        public Body Import(ForeignBody foreignBody, out IDictionary<string, Face> idToFace, out IDictionary<string, Edge> idToEdge)
+        public Body Import(OblaLio.Modeler.ForeignBody foreignBody, out IDictionary<string, Face> idToFace, out IDictionary<string, Edge> idToEdge)
         {
             Argument.ObjectIsNotNull("foreignBody", foreignBody);
 
@@ -247,7 +247,7 @@ namespace OblaLio.Api.V13.Modeler
                 // The importer fills FaceTable and EdgeTable with the string ids of the foreign
                 // body's faces and edges. These are then rewrapped as API objects keyed by the
                 // same ids.
-                OblaLio.Modeler.ISolidBody solidBody = OblaLio.Modeler.DefaultModeler.Modeler.CreateModel().ImportBody(WrapperMethods.Wrap(foreignBody), null, options);
+                OblaLio.Modeler.ISolidBody solidBody = OblaLio.Modeler.DefaultModeler.Modeler.CreateModel().ImportBody(foreignBody, null, options);
                 if (solidBody == null) throw Error.OperationFailed;
 
                 mapIdToFace = new Dictionary<string, Face>(options.FaceTable.Count);
@@ -276,7 +276,7 @@ namespace OblaLio.Api.V13.Modeler
             Argument.ObjectIsNotNull("profile", profile);
             // A zero distance is rejected within length accuracy. A negative distance extrudes
             // against the plane normal.
-            if (Geometry.Accuracy.LengthIsZero(distance)) throw new ArgumentException("Distance cannot be zero.", "distance");
+            if (OblaLio.Geometry.Accuracy.LengthIsZero(distance)) throw new ArgumentException("Distance cannot be zero.", "distance");
 
             return Result(Access.Write, UseThread.Any, () =>
             {
@@ -464,7 +464,7 @@ namespace OblaLio.Api.V13.Modeler
             OblaLio.Modeler.RenderingModeQualityFlags quality = 0;
             // The call fills the wire rendering of each element in bwt. The returned quality
             // overwrites the requested zero and is not used afterwards.
-            OblaLio.Modeler.DefaultModeler.Modeler.CreateWire(OblaLio.Modeler.RenderingMode.HiddenLineRemoval, quality, xf, true, false, false, null, bwt, out quality);
+            OblaLio.Modeler.DefaultModeler.Modeler.CreateWire(OblaLio.RenderingMode.HiddenLineRemoved, quality, xf, true, false, false, null, bwt, out quality);
 
             // Visibility is treated as a bit field, and any of the bits in this mask counts as
             // visible.

@@ -50,6 +50,19 @@ namespace OblaLio.Api.V13.Modeler
             return (Face)Base.CreateWrapper(subject);
         }
 
+        /// <summary>
+        /// A null wrapper gives null; a face that has been deleted throws, naming the argument.
+        /// </summary>
+        internal static OblaLio.Modeler.IFace Unwrap(string argName, Face wrapper)
+        {
+            if (wrapper == null)
+                return null;
+            var subject = (OblaLio.Modeler.IFace)wrapper.RawSubject;
+            if (subject.IsDeleted)
+                throw Argument.ObjectIsNotDeletedViolation(argName);
+            return subject;
+        }
+
         #region ITrimmedSurface Members
 
         /// <summary>Gets a parametrization of the point projected onto this face's surface</summary>
