@@ -192,7 +192,7 @@ namespace OblaLio.UserInterface
 
 		protected override string GenerateOptionalDatumName(IDatum datum)
 		{
-			return AnnotationHelper.AnnotationPlaneDefaultName;
+			return Annotations.AnnotationHelper.AnnotationPlaneDefaultName;
 		}
 		#endregion
 

@@ -324,7 +324,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         protected override string GenerateOptionalDatumName(IDatum datum)
         {
-            return AnnotationHelper.AnnotationPlaneDefaultName;
+            return Annotations.AnnotationHelper.AnnotationPlaneDefaultName;
         }
 
         public void InitializeToolGuideDialog(IToolGuideDialog dialog)

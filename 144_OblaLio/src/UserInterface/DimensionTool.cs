@@ -444,7 +444,7 @@ namespace OblaLio.UserInterface
 
         protected override string GenerateOptionalDatumName(IDatum datum)
         {
-            return AnnotationHelper.AnnotationPlaneDefaultName;
+            return Annotations.AnnotationHelper.AnnotationPlaneDefaultName;
         }
 
         /// <summary>

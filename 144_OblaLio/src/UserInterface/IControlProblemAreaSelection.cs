@@ -1,7 +1,3 @@
-using OblaLio.Drawing.Tools;
-using OblaLio.GraphicsScene;
-using static OblaLio.Drawing.Tools.ControlSelectionTool;
-
 namespace OblaLio.UserInterface
 {
     /// <summary>

@@ -20,7 +20,7 @@ namespace OblaLio.UserInterface
 
         protected override string GenerateOptionalDatumName( IDatum datum )
         {
-          return AnnotationHelper.AnnotationPlaneDefaultName;
+          return Annotations.AnnotationHelper.AnnotationPlaneDefaultName;
         }
 
         public override bool IsEnabled

@@ -813,8 +813,8 @@ namespace OblaLio.UserInterface
         {
             switch (result)
             {
-                case SnapEditFormResult.Apply:
-                case SnapEditFormResult.QuietApply:
+                case SnapEditFormResult.OK:
+                case SnapEditFormResult.Next:
                     double value;
                     if (!this.ParseValue(snapText, out value))
                     {

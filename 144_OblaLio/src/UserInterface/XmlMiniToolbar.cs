@@ -93,6 +93,7 @@ namespace OblaLio.UserInterface
             catch (System.IO.FileNotFoundException) { }
         }
 
+        // Version 15 has no mini toolbar reader of its own and keeps the version 14 format.
         private void ReadV15(XmlDocument doc)
         {
             try
@@ -104,7 +105,7 @@ namespace OblaLio.UserInterface
                     {
                         if (node.Name == "miniToolbar")
                         {
-                            Ribbon.V15.MiniToolbarXml toolbarBuilder = new Ribbon.V15.MiniToolbarXml();
+                            Ribbon.V14.MiniToolbarXml toolbarBuilder = new Ribbon.V14.MiniToolbarXml();
                             toolbarBuilder.Read(this, node);
                             break;
                         }
@@ -114,6 +115,7 @@ namespace OblaLio.UserInterface
             catch (System.IO.FileNotFoundException) { }
         }
 
+        // Version 16 has no mini toolbar reader of its own and keeps the version 14 format.
         private void ReadV16(XmlDocument doc)
         {
             try
@@ -125,7 +127,7 @@ namespace OblaLio.UserInterface
                     {
                         if (node.Name == "miniToolbar")
                         {
-                            Ribbon.V16.MiniToolbarXml toolbarBuilder = new Ribbon.V16.MiniToolbarXml();
+                            Ribbon.V14.MiniToolbarXml toolbarBuilder = new Ribbon.V14.MiniToolbarXml();
                             toolbarBuilder.Read(this, node);
                             break;
                         }
@@ -240,6 +242,7 @@ namespace OblaLio.UserInterface
             catch (System.IO.FileNotFoundException) { }
         }
 
+        // Version 22 has no mini toolbar reader of its own and keeps the version 21 format.
         private void ReadV22(XmlDocument doc)
         {
             try
@@ -251,7 +254,7 @@ namespace OblaLio.UserInterface
                     {
                         if (node.Name == "miniToolbar")
                         {
-                            Ribbon.V22.MiniToolbarXml toolbarBuilder = new Ribbon.V22.MiniToolbarXml();
+                            Ribbon.V21.MiniToolbarXml toolbarBuilder = new Ribbon.V21.MiniToolbarXml();
                             toolbarBuilder.Read(this, node);
                             break;
                         }
@@ -261,6 +264,7 @@ namespace OblaLio.UserInterface
             catch (System.IO.FileNotFoundException) { }
         }
 
+        // Version 23 has no mini toolbar reader of its own and keeps the version 21 format.
         private void ReadV23(XmlDocument doc)
         {
             try
@@ -272,7 +276,7 @@ namespace OblaLio.UserInterface
                     {
                         if (node.Name == "miniToolbar")
                         {
-                            Ribbon.V23.MiniToolbarXml toolbarBuilder = new Ribbon.V23.MiniToolbarXml();
+                            Ribbon.V21.MiniToolbarXml toolbarBuilder = new Ribbon.V21.MiniToolbarXml();
                             toolbarBuilder.Read(this, node);
                             break;
                         }
