@@ -29,6 +29,27 @@ namespace OblaLio.UserInterface
 
         private readonly ICollection<UICommand> toolGuideCommands = new List<UICommand>(2);
 
+        /// <summary>
+        /// Places the image of a file path, or places again an existing reference image: its picture,
+        /// opacity and colour keys carry over, and it is drawn nearly transparent while the preview shows.
+        /// </summary>
+        public RefImageInsertTool(IInteractionWindow window, object param)
+            : base(window)
+        {
+            IRefImage refImage = param as IRefImage;
+            if (refImage != null)
+            {
+                imageFile = refImage.MediaSource;
+                info = new CreateImageCommandInfo(refImage.Image, null, refImage.Transparency) { imageFile = imageFile, isVideo = refImage.IsVideo, colorKeys = refImage.ColorKeys, refImage = refImage };
+            }
+            else
+            {
+                imageFile = (string)param;
+                info = new CreateImageCommandInfo(imageFile);
+            }
+            handler = new RefImageInsertInteractionHandler(window, this);
+        }
+
         private void PostDeactivate()
         {
             OnCancel(EventArgs.Empty);

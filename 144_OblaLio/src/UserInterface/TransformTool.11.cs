@@ -375,6 +375,9 @@ namespace OblaLio.UserInterface {
 			private const string commandName = "TransformToolHandles";
 			private JournaledOrientation lastOrientation;
 
+			// The action the tools journal their handle placement with unless they are given another.
+			public static readonly JournalPlaceHandlesAction Standard = new JournalPlaceHandlesAction();
+
 			public JournalPlaceHandlesAction()
 				: base(commandName, false) {
 				JournalManager.Instance.JournalActionManager.Add(this);

@@ -688,12 +688,19 @@ namespace OblaLio.UserInterface
         #endregion
         #region Private methods
 
-        private TransformTool(TransformToolContext baseContext, TransformToolContextFactory contextFactory, IFrame previewOrientation, TransformTool.JournalPlaceHandlesAction action = TransformTool.JournalPlaceHandlesAction.Standard)
-            : base(baseContext)
+        public TransformTool(IInteractionWindow window, TransformToolMode mode)
+            : this(window, mode, null)
         {
-            this.contextFactory = contextFactory;
+        }
+
+        private TransformTool(IInteractionWindow window, TransformToolMode mode, IFrame previewOrientation, TransformTool.JournalPlaceHandlesAction action = null)
+            : base(window)
+        {
+            this.mode = mode;
+            this.contextFactory = new TransformToolContextFactory(this);
             this.previewOrientation = previewOrientation;
-            this.editHandlesAction = action;
+            this.editHandlesAction = action ?? TransformTool.JournalPlaceHandlesAction.Standard;
+            selectionCache = new TransformSelectionCache();
 
             // The selected scene comes from the shared UI selection root rather than from the
             // context passed in.
