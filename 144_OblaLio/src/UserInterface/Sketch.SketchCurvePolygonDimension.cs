@@ -5,8 +5,6 @@ using OblaLio.Sketch;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RalvoLio.FeatureTrackViewModels;
-using RalvoLio.Immersive;
 using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface
