@@ -1,6 +1,5 @@
 namespace OblaLio.UserInterface
 {
-    using DesignWindow;
     using Geometry;
     using OblaLio.Geometry;
     using System.Collections.Generic;
@@ -146,7 +145,7 @@ namespace OblaLio.UserInterface
 
         public override MouseOperation MouseOperation
         {
-            get { return DesignWindow.MouseOperation.None; }
+            get { return MouseOperation.None; }
         }
 
         public override void MouseDown(ILine cursorRay) {}

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Drawing;
 

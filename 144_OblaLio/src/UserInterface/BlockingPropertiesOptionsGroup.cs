@@ -124,12 +124,12 @@ namespace OblaLio.UserInterface
       this.elementShapeLabel.Hint = Resources.ElementShapeHint;
       shapeLabelContainer.SubItems.Add(this.elementShapeLabel);
 
-      this.shapeQuadDominant = this.CreateButton("AmiBlockingTopology2DShapeQuad", OptionButtonStyle.Standard, null);
-      this.shapeAllQuad = this.CreateButton("AmiBlockingTopology2DShapeAllQuad", OptionButtonStyle.Standard, null);
-      this.shapeTriangle = this.CreateButton("AmiBlockingTopology2DShapeTri", OptionButtonStyle.Standard, null);
+      this.shapeQuadDominant = this.CreateButton("AmiBlockingTopology2DShapeQuad", OptionButtonStyle.Default, null);
+      this.shapeAllQuad = this.CreateButton("AmiBlockingTopology2DShapeAllQuad", OptionButtonStyle.Default, null);
+      this.shapeTriangle = this.CreateButton("AmiBlockingTopology2DShapeTri", OptionButtonStyle.Default, null);
 
-      this.shapeHexahedral = this.CreateButton("AmiBlockingTopology3DShapeHex", OptionButtonStyle.Standard, null);
-      this.shapeTetrahedral = this.CreateButton("AmiBlockingTopology3DShapeTet", OptionButtonStyle.Standard, null);
+      this.shapeHexahedral = this.CreateButton("AmiBlockingTopology3DShapeHex", OptionButtonStyle.Default, null);
+      this.shapeTetrahedral = this.CreateButton("AmiBlockingTopology3DShapeTet", OptionButtonStyle.Default, null);
 
       shapeLabelContainer.SubItems.AddRange(this.shapeQuadDominant,
                                             this.shapeAllQuad,
@@ -160,8 +160,8 @@ namespace OblaLio.UserInterface
       this.elementOrderLabel.Hint = Resources.ElementOrderHint;
       orderLabelContainer.SubItems.Add(this.elementOrderLabel);
 
-      this.orderLinear = this.CreateButton("AmiBlockingTopologyOrderLinear", OptionButtonStyle.Standard, null);
-      this.orderQuadratic = this.CreateButton("AmiBlockingTopologyOrderQuadratic", OptionButtonStyle.Standard, null);
+      this.orderLinear = this.CreateButton("AmiBlockingTopologyOrderLinear", OptionButtonStyle.Default, null);
+      this.orderQuadratic = this.CreateButton("AmiBlockingTopologyOrderQuadratic", OptionButtonStyle.Default, null);
 
       orderLabelContainer.SubItems.AddRange(this.orderLinear, this.orderQuadratic);
 

@@ -157,7 +157,7 @@ namespace OblaLio.UserInterface
             while (true)
             {
                 // In Legacy mode an AddInTool is recorded but gets no panel.
-                if (enabling && Mode == ProviderMode.Legacy && tool is AddInTool)
+                if (enabling && Mode == ProviderMode.Form && tool is AddInTool)
                 {
                     Fallback(tool);
                     return;
@@ -217,7 +217,7 @@ namespace OblaLio.UserInterface
                                     }
                                     break;
 
-                                case ProviderMode.Legacy:
+                                case ProviderMode.Form:
                                     selectFacetPanel = OptionsPanel = new DynamicToolOptionsPanel();
                                     tool.InitializeToolOptions(OptionsPanel, true);
                                     break;
@@ -279,7 +279,7 @@ namespace OblaLio.UserInterface
                                     }
                                     break;
 
-                                case ProviderMode.Legacy:
+                                case ProviderMode.Form:
                                     tool.InitializeToolOptions(OptionsPanel, false);
                                     break;
 
