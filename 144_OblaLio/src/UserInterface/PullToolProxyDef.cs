@@ -1,5 +1,6 @@
 using System;
 using OblaLio.Commands;
+using OblaLio.Geometry;
 using OblaLio.Serialization;
 
 namespace OblaLio.UserInterface
@@ -16,6 +17,20 @@ namespace OblaLio.UserInterface
 		ExtensibleEnum<PullMode> pullMode;
 		bool? isHandleInEdgeLeftSide = null;
 		bool thickenSurfaces = false;
+
+		/// <summary>
+		/// The definition PullToolProxy.Create builds from the pull's settings.
+		/// </summary>
+		public PullToolProxyDef(IStoredSelectionDef parent, IMoniker<IEvaluation> anchor, Point3D? anchorPoint, IMoniker<IEvaluation> endMoniker, Point3D? endPoint,
+			IDerivedValue derivedValue, PullSelectMode mode, ExtrudeType extrudeType, PullMode pullMode, bool? isHandleInEdgeLeftSide, bool thickenSurfaces)
+			: base(parent, anchor, anchorPoint, endMoniker, endPoint, derivedValue)
+		{
+			this.mode = mode;
+			this.extrudeType = extrudeType;
+			this.pullMode = pullMode;
+			this.isHandleInEdgeLeftSide = isHandleInEdgeLeftSide;
+			this.thickenSurfaces = thickenSurfaces;
+		}
 
 		/// <summary>
 		/// Copy constructor used by Clone; every field must be copied here or a cloned definition

@@ -35,6 +35,38 @@ namespace OblaLio.UserInterface
         Frame principalFrame = null;
 
         /// <summary>
+        /// The definition TransformToolProxy.Create builds. Frames are stored as new Frames built from
+        /// the values given, as the frame setters store them, so later changes to the caller's frames
+        /// do not reach the definition.
+        /// </summary>
+        public TransformToolProxyDef(IStoredSelectionDef parent, IMoniker<IEvaluation> anchor, Point3D? anchorPoint, IMoniker<IEvaluation> endMoniker, Point3D? endPoint, IDerivedValue derivedValue,
+            HandleAxis handleAxis, bool rotate, IFrame selectionFrame, IFrame handleFrame, bool flipX, bool flipY,
+            bool moveSymmetric, IPlane symmetricPlaneInTranslate, IFrame symmetricFrameInFrontSide,
+            int? rotateEvaluationId, IFrame rotateEvaluationFrame, bool isRadialMove, bool userSetDirection, IFrame principalFrame)
+            : base(parent, anchor, anchorPoint, endMoniker, endPoint, derivedValue)
+        {
+            this.handleAxis = handleAxis;
+            this.rotate = rotate;
+            this.selectionFrame = CopyFrame(selectionFrame);
+            this.handleFrame = CopyFrame(handleFrame);
+            this.flipX = flipX;
+            this.flipY = flipY;
+            this.moveSymmetric = moveSymmetric;
+            this.symmetricPlaneInTranslate = symmetricPlaneInTranslate;
+            this.symmetricFrameInFrontSide = CopyFrame(symmetricFrameInFrontSide);
+            this.rotateEvaluationId = rotateEvaluationId;
+            this.rotateEvaluationFrame = CopyFrame(rotateEvaluationFrame);
+            this.isRadialMove = isRadialMove;
+            this.userSetDirection = userSetDirection;
+            this.principalFrame = CopyFrame(principalFrame);
+        }
+
+        static Frame CopyFrame(IFrame frame)
+        {
+            return frame == null ? null : new Frame(frame.Origin, frame.DirX, frame.DirY);
+        }
+
+        /// <summary>
         /// Copy constructor used by Clone. Frames and the plane are shared by reference, not
         /// copied. A field left out here is lost on clone.
         /// </summary>
