@@ -6,8 +6,6 @@ using System.Collections;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
 using Design = OblaLio.Core.Design;
-using ICursor = OblaLio.UI.ICursor;
-using Graphics = OblaLio.Graphics.Graphics;
 using System.Drawing;
 #endregion
 
@@ -517,6 +515,17 @@ namespace OblaLio.UserInterface
         Point3D outerPoint;
         Point3D attachmentPoint;
 
+        public TagReference(IAnnotationConnectPointTag tag, IAnnotationConnectPointTag disambiguityTag, IAnnotation annotation, Point3D innerPoint, Point3D outerPoint, Point3D attachmentPoint, INoteHandleBox handleBox)
+        {
+            this.tag = tag;
+            this.disambiguityTag = disambiguityTag;
+            this.annotation = annotation;
+            this.innerPoint = innerPoint;
+            this.outerPoint = outerPoint;
+            this.attachmentPoint = attachmentPoint;
+            this.handleBox = handleBox;
+        }
+
         /// <summary>
         /// Makes a tagReference with the given tag.  This function exemplifies how tags can be used appropriately.
         /// </summary>
@@ -658,6 +667,44 @@ namespace OblaLio.UserInterface
         IDictionary<IAnnotationConnectPointTag, TagReference> tagsDictionary;
         bool useInnerPoint;
         #endregion
+
+        /// <summary>
+        /// The references of every connect point tag of the annotation (attached at the tag's outer
+        /// point, or its inner point when useInnerPoint), with their disambiguation tags and pairs linked.
+        /// </summary>
+        public AnnotationData(IAnnotation annotation, bool useInnerPoint = false)
+        {
+            this.annotation = annotation;
+            this.useInnerPoint = useInnerPoint;
+            this.tagsDictionary = new Dictionary<IAnnotationConnectPointTag, TagReference>();
+            foreach (IAnnotationConnectPointTag tag in annotation.ConnectPointTags)
+            {
+                TagReference tagReference = TagReference.CreateTagReference(tag, annotation, 0, useInnerPoint);
+                if (tagReference == null)
+                    continue;
+                IAnnotationConnectPointTag disambiguationTag;
+                if (annotation.TryGetDisambiguationTag(tag, out disambiguationTag))
+                    tagReference.DisambiguityTag = disambiguationTag;
+                this.tagsDictionary[tag] = tagReference;
+            }
+            LinkPairedTagReferences();
+        }
+
+        /// <summary>
+        /// Only the given references, already linked, of the annotation of the first of them.
+        /// </summary>
+        public AnnotationData(IList<TagReference> tagReferences)
+        {
+            this.tagsDictionary = new Dictionary<IAnnotationConnectPointTag, TagReference>();
+            foreach (TagReference tagReference in tagReferences)
+            {
+                if (tagReference == null)
+                    continue;
+                if (this.annotation == null)
+                    this.annotation = tagReference.Annotation;
+                this.tagsDictionary[tagReference.Tag] = tagReference;
+            }
+        }
 
         public bool UseInnerPoint
         {
