@@ -20,6 +20,25 @@ namespace OblaLio.UserInterface
         ICurvePoint curvePoint;
         SketchDragContext dragContext;
 
+        /// <summary>
+        /// A dimension of the vertex at curvePoint; it follows the session's updates and edits move
+        /// the vertex, solving the other dimensions on the same parent with it.
+        /// </summary>
+        public SketchVertexDimension(UIObject parent, ICurvePoint curvePoint, bool noOffset, IUIDimensionGeometry geometry, SketchDragContext dragContext)
+            : base(parent, noOffset, geometry)
+        {
+            this.curvePoint = curvePoint;
+            this.dragContext = dragContext;
+            Session.Current.HandleUpdated(this, OnSessionUpdated);
+            SetValue += dimensionSetValue;
+        }
+
+        public SketchVertexDimension(UIObject parent, ICurvePoint curvePoint, ValueInfo specialValueInfo, bool noOffset, IUIDimensionGeometry geometry, SketchDragContext dragContext)
+            : this(parent, curvePoint, noOffset, geometry, dragContext)
+        {
+            SpecialValueInfo = specialValueInfo;
+        }
+
         public ICurvePoint CurvePoint
         {
             get { return curvePoint; }
