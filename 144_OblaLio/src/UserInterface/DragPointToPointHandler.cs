@@ -33,6 +33,16 @@ namespace OblaLio.UserInterface
         private DragPointToPointCommand command;
         private bool shiftKeyPressed;
 
+        private DragPointToPointHandler(IInteractionWindow window, DragPointToPointCommand command, bool detachCurve, bool copyCurve)
+            : base(window)
+        {
+            this.command = command;
+            this.detachCurve = detachCurve;
+            this.copyCurve = copyCurve;
+            // The 3D host: it draws the drag handles, gives their snap providers and shift-snaps.
+            dragHost = new DragHost3D(window);
+        }
+
         /// <summary>
         /// Only the pixel threshold is set, so the time threshold keeps whatever the caller passed
         /// in.
