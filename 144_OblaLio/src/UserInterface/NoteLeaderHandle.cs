@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Collections;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
+using OblaLio.Collections;
 using Design = OblaLio.Core.Design;
 using System.Drawing;
 #endregion
@@ -31,6 +32,19 @@ namespace OblaLio.UserInterface
         List<TagReference> preselectedTagList; 
         AnnotationData noteData;
         IToolManager manager;
+
+        /// <summary>
+        /// A handle on the tags of annotation (noteData), shown by handleSite once enabled.
+        /// </summary>
+        public NoteLeaderHandle(IHandleSite handleSite, IInteractionContext currentContext, IAnnotation annotation, AnnotationData noteData, IToolManager manager)
+        {
+            this.handleSite = handleSite;
+            this.currentContext = currentContext;
+            this.annotation = annotation;
+            this.noteData = noteData;
+            this.manager = manager;
+            this.preselectedTagList = new List<TagReference>();
+        }
 
         /// <summary>
         /// Returns the current interaction context.

@@ -250,7 +250,7 @@ namespace OblaLio.UserInterface
 
                 // The loop takes the nearest part up the owner chain. If none is found, parent
                 // stays null and TryComplete will not insert.
-                SelectionPoint sp = PreselectionPoint;
+                SelectionPoint sp = CurrentContext.PreselectionPoint;
 
                 if (!sp.IsEmpty)
                 {
@@ -342,9 +342,9 @@ namespace OblaLio.UserInterface
                         }
                     }
                 }
-                else if (Selection.Count == 1 && Selection.GetFirstMember() is IDatum)
+                else if (CurrentContext.Selection.Count == 1 && CurrentContext.Selection.GetFirstMember() is IDatum)
                 {
-                    IDatum datum = Selection.GetFirstMember() as IDatum;
+                    IDatum datum = CurrentContext.Selection.GetFirstMember() as IDatum;
 
                     //find the part that contains this doc
                     for (IEvaluation activeOwner = datum.Parent; activeOwner != null; activeOwner = activeOwner.Parent)
@@ -658,7 +658,7 @@ namespace OblaLio.UserInterface
         {
             // After a view drag with something preselected, the cursor goes back to the press
             // point so the preview does not jump.
-            if (Preselection != null)
+            if (CurrentContext.Preselection != null)
                 Cursor.Position = Window.ActiveView.PointToScreen(GraphicsScene.ScreenPoint(this.downScreenPoint));
 
             if (ModifierKeyHelper.IsPressed(Keys.Alt))
@@ -681,7 +681,7 @@ namespace OblaLio.UserInterface
         }
         public bool RotateViewMouseUp()
         {
-            if (Preselection != null)
+            if (CurrentContext.Preselection != null)
                 Cursor.Position = Window.ActiveView.PointToScreen(GraphicsScene.ScreenPoint(this.downScreenPoint));
 
             return true;
