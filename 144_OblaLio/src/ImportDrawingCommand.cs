@@ -4,6 +4,7 @@ using System.Collections;
 using System.Globalization;
 using OblaLio.Geometry;
 using OblaLio.TranslatorUtilities;
+using static OblaLio.TranslatorUtilities.TranUtil;
 using OblaLio.UserInterface;
 using System.IO;
 
