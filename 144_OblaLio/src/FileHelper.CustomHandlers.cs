@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.TranslatorUtilities;
+using OblaLio.UserInterface;
 
 namespace OblaLio
 {
@@ -66,6 +67,42 @@ namespace OblaLio
                 null, true, out string _, out options, FileOpenType.Normal, false);
             customFileOpenHandlers = GetCustomHandlers(fileNames, out ICollection<string> _);
             return fileNames;
+        }
+
+        /// <summary>
+        /// Fills in an open dialog as the program's open dialog stands: the file types of
+        /// fileOpenType (for Normal, with those the add-ins open), one or several files, files or
+        /// folders, and the title when one is given.
+        /// </summary>
+        public static void SetupDefaultOpenFileDialog(OpenFileDialogEx dialog, bool multiselect, bool pickFolders, string title, FileOpenType fileOpenType)
+        {
+            dialog.Multiselect = multiselect;
+            dialog.PickFolders = pickFolders;
+            if (title != null)
+                dialog.Title = title;
+            dialog.Filter = GetOpenFilter(fileOpenType);
+            if (fileOpenType == FileOpenType.Normal)
+            {
+                foreach (ICustomFileOpenHandler handler in ApplicationManager.Application.CustomFileOpenHandlers)
+                    dialog.Filter += "|" + GetCustomFilter(handler);
+            }
+        }
+
+        /// <summary>
+        /// Fills in a save dialog as the program's save-as dialog stands for the document of
+        /// saveAsInfo: the program's own document type, then the types the add-ins save, and the
+        /// title when one is given. An archive is saved as the program's document only.
+        /// </summary>
+        public static void CustomizeSaveAsDialog(IInteractionWindow window, SaveFileDialogEx dialog, SaveAsInfo saveAsInfo, string title)
+        {
+            dialog.Filter = GetSaveFilter(FileSaveType.Normal);
+            if (saveAsInfo == null || !saveAsInfo.IsArchiving)
+            {
+                foreach (ICustomFileSaveHandler handler in ApplicationManager.Application.CustomFileSaveHandlers)
+                    dialog.Filter += "|" + GetCustomFilter(handler);
+            }
+            if (title != null)
+                dialog.Title = title;
         }
     }
 }
