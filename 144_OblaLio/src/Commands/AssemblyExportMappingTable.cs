@@ -330,7 +330,7 @@ namespace OblaLio.Commands
                             }
 
                             // create named bodies, add attributes and transforms
-                            foreach (ISolidBody wireBody in wireBodies)
+                            foreach (ISolidBody namedWireBody in wireBodies)
                             {
                                 Color? color = AppearanceHelper.GetColorOverride(shellCurve);
                                 if (color == null)
@@ -340,9 +340,9 @@ namespace OblaLio.Commands
 
                                 // Keeps only the RGB bits: for example ARGB 0xFF336699 becomes
                                 // 0x336699.
-                                wireBody.RGB = color.Value.ToArgb() & 0xFFFFFF;
+                                namedWireBody.RGB = color.Value.ToArgb() & 0xFFFFFF;
 
-                                INominalBody nominalBody = NominalBody.Create(partToExport, wireBody);
+                                INominalBody nominalBody = NominalBody.Create(partToExport, namedWireBody);
                                 CaptionHelper.SetName(nominalBody, name, false, true);
 
                                 ILayer layer = AppearanceHelper.GetLayer(datum);

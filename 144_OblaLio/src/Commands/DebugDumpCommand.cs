@@ -29,6 +29,18 @@ namespace OblaLio.Commands {
         public void Prepare() {
         }
 
+        /// <summary>
+        /// Writes the debug dump of the window's active drawing sheet context to the trace; the
+        /// dump exists in debug builds only, so elsewhere nothing is written.
+        /// </summary>
+        public void Apply() {
+#if DEBUG || DEBUG_PRINT_BASIC
+            var context = window == null ? null : window.GetActiveContext<DrawingSheetContextBase>();
+            if (context != null)
+                System.Diagnostics.Trace.WriteLine(context.DebugToString());
+#endif
+        }
+
         public void Complete() {
         }
 

@@ -188,7 +188,7 @@ namespace OblaLio.Commands
                         // currently held is used.
                         if (TrimmedCurve.IsPlanarTrimmedCurve(item, out planeOfCurve))
                         {
-                            sketch = SketchHelper.DemandSketch(part, planeOfCurve);
+                            sketch = SketchHelper.DemandSketch(part, planeOfCurve, SketchCurveContainerType.Generic);
                         }
 
                         var scurve = SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, layer), item);

@@ -105,7 +105,7 @@ namespace OblaLio.Commands
                     // skipped.
                     if (!License.Instance.IsTorbeFen && !License.Instance.IsVallalia && 
                         ImportHelper.TryImportStrideFile(fileName, entry, componentName, importOntoThisPart, melmedexIdToObjectId, 
-                        design, strictImport, part => SavePart(part), ref importedPart))
+                        design, strictImport, part => SavePart(part), out importedPart))
                         break;
                     
                     ValidateMode validateMode = InitImportValidation();
@@ -354,7 +354,7 @@ namespace OblaLio.Commands
                         {
                             foreach (UdaData udaData in list)
                             {
-                                this.CreateCustomUserAttribute(this.importedPart, udaData);
+                                CreateCustomUserAttribute(this.importedPart, udaData);
                             }
                             userDefinedAttributes.Remove(fileName);
                         }

@@ -49,7 +49,7 @@ namespace OblaLio.Commands
 				{
 					progressTracker.Step(Resources.PostProcessing);
 				}
-				string visibleName = this.GetVisibleName(data[j], this.entry, importedPartName, j);
+				string visibleName = GetVisibleName(data[j], this.entry, importedPartName, j);
 				if (ImportHelper.ReImportingComponentAsHeavyWeight(this.componentName) && this.entry.IsAssembly && !string.IsNullOrEmpty(visibleName))
 				{
 					if (this.componentName == visibleName)
@@ -164,7 +164,7 @@ namespace OblaLio.Commands
 					// = -4, so entry 8 takes its part from entry 4.
 					if (flag4 || num4 >= 0)
 					{
-						this.CreateComponent(this.importedPart, data, j, part, set, visibleName);
+						CreateComponent(this.importedPart, data, j, part, set, visibleName);
 						int num5 = num4 - j;
 						int depth = data[j].Depth;
 						while (j + 1 < data.Count && data[j + 1].Depth > depth)
@@ -186,14 +186,14 @@ namespace OblaLio.Commands
 				{
 					foreach (UdaData udaData in list4)
 					{
-						this.CreateCustomUserAttribute(part, udaData);
+						CreateCustomUserAttribute(part, udaData);
 					}
 					userDefinedAttributes.Remove(data[j].RefLink);
 				}
 				// The imported part is the root and cannot be a component of itself.
 				if (!object.ReferenceEquals(data[j].Part, this.ImportedPart))
 				{
-					this.CreateComponent(this.ImportedPart, data, j, data[j].Part, set, visibleName);
+					CreateComponent(this.ImportedPart, data, j, data[j].Part, set, visibleName);
 				}
 				// For LightOnly, each node's body loading and lightweight conversion run inside
 				// their own transaction; in other modes no transaction is opened here.
@@ -323,7 +323,7 @@ namespace OblaLio.Commands
 						// LightOnly saves here.
 						if ((flag3 && UserSettings.Default.SaveAfterImport) || flag6)
 						{
-							this.SavePart(data[j].Part);
+							SavePart(data[j].Part);
 						}
 						if (flag6)
 						{
@@ -357,7 +357,7 @@ namespace OblaLio.Commands
 		{
 			if (UserSettings.Default.SaveAfterImport && !(bool)ImportDesignCommand.SkipSaveAfterImport)
 			{
-				this.SavePart(this.importedPart);
+				SavePart(this.importedPart);
 			}
 			for (int i = 0; i < data.Count; i++)
 			{
@@ -476,7 +476,7 @@ namespace OblaLio.Commands
 				importFileInformation.AddPartInfo(fileNameWithoutExtension, flag, geometryContainer.Bodies);
 			}
 			Dictionary<ITopology, IPart> dictionary = new Dictionary<ITopology, IPart>();
-			this.CreateImportedCrossSectionLibrary(part, geometryContainer.ImportedBeamProfileData, dictionary);
+			CreateImportedCrossSectionLibrary(part, geometryContainer.ImportedBeamProfileData, dictionary);
 			bool flag2 = geometryContainer.ImportedMaterials != null && geometryContainer.ImportedMaterials.Count > 0;
 			if (flag2)
 			{
@@ -496,20 +496,20 @@ namespace OblaLio.Commands
 			}
 			this.CreateAxes(part, geometryContainer.AxisWireBodies);
 			this.CreateWorkPlanes(part, geometryContainer.WorkPlaneBodies);
-			this.CreateCoordinateSystems(part, geometryContainer.WcsFrames);
+			CreateCoordinateSystems(part, geometryContainer.WcsFrames);
 			// Named selections and welds are made unless the facet-mesh creation succeeded and
 			// solidToNominal is still empty.
 			if (!ImportFacetsHelper.CreateConnectedMeshFromFacetData(part, solidToNominal, geometryContainer.ImportedFacetDataList) || solidToNominal.Count != 0)
 			{
-				this.CreateNamedSelections(part, solidToNominal, geometryContainer.NamedSelectionAttributeData);
-				this.CreateWelds(part, solidToNominal, geometryContainer.WeldData);
+				CreateNamedSelections(part, solidToNominal, geometryContainer.NamedSelectionAttributeData);
+				CreateWelds(part, solidToNominal, geometryContainer.WeldData);
 			}
 			using (IEnumerator<UdaData> enumerator4 = geometryContainer.UserDefinedAttributeData.GetEnumerator())
 			{
 				while (enumerator4.MoveNext())
 				{
 					UdaData data2 = enumerator4.Current;
-					this.CreateCustomUserAttribute(part, data2);
+					CreateCustomUserAttribute(part, data2);
 				}
 			}
 			if (documentImportType == DocumentImportType.FullWithPmi || documentImportType == DocumentImportType.LightOnly)

@@ -285,7 +285,7 @@ namespace OblaLio.Commands
                     {
                         polylineLayer = LayerHelper.DemandLayer(rootPres, Resources.ImportedPolylineAnnotations, System.Drawing.Color.Empty);
                     }
-                    PmiAnnotationsHelper.InsertPMIAnnotations(part, pmiImporter, annotationLayer, hiddenLayer, polylineLayer, layer, AnnotationHelper.AnnotationPlaneDefaultName);
+                    PmiAnnotationsHelper.InsertPMIAnnotations(part, pmiImporter, annotationLayer, hiddenLayer, polylineLayer, layer, Annotations.AnnotationHelper.AnnotationPlaneDefaultName);
 
                 }
 

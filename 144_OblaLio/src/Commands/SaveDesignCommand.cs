@@ -213,7 +213,7 @@ namespace OblaLio.Commands
                             throw Error.UnexpectedCaseException("Trying to export 3D geometry with no design context.");
                         }
 
-                        IPart rootPart = designContext.RootPart.Master;
+                        IPart rootPart = designContext.RootPart.Master();
                         ILayer defaultLayer = designContext.Presentation.DefaultLayer;
                         ILayer currentLayer = designContext.CurrentLayer;
 
