@@ -45,6 +45,34 @@ namespace OblaLio.Commands
 			: this(window, fileName, targetPart, journal, strictImport, enableSelection, switchTo3D, default(bool), melmedexIdToObjectId)
 		{ }
 
+		/// <summary>
+		/// Inserts the file into the window's current part, not journaled (the command that runs it
+		/// is), with the inserted component selected afterwards.
+		/// </summary>
+		public InsertFromFileCommand(IInteractionWindow window, string fileName)
+			: this(window, fileName, null, false, false, true, null)
+		{ }
+
+		/// <summary>
+		/// targetPart null inserts into the window's current part; fromAPI marks an insert an add-in
+		/// or script asked for. The file is read with the insert's own save/load options.
+		/// </summary>
+		public InsertFromFileCommand(IInteractionWindow window, string fileName, IPart targetPart, bool journal,
+									 bool strictImport, bool enableSelection, bool switchTo3D, bool fromAPI, ImportFilePersistenceData melmedexIdToObjectId)
+			: base(window)
+		{
+			Argument.IsNotNull("fileName", fileName);
+			this.fileName = fileName;
+			this.incomingTargetPart = targetPart;
+			this.journal = journal;
+			this.strictImport = strictImport;
+			this.enableSelection = enableSelection;
+			this.switchTo3D = switchTo3D;
+			this.fromAPI = fromAPI;
+			this.melmedexIdToObjectId = melmedexIdToObjectId;
+			this.options = new InsertSaveLoadOptions(fileName);
+		}
+
         public IComponent Component
         {
             get { return component; }
