@@ -7,6 +7,7 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.UserInterface;
+using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;
 
 namespace OblaLio.Api.V23.Scripting.Extensions
 {

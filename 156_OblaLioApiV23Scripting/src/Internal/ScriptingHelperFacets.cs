@@ -3,6 +3,7 @@ using System.Linq;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
+using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {

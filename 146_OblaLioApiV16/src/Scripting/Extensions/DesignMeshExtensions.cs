@@ -8,6 +8,7 @@ namespace OblaLio.Api.V16.Scripting.Extensions
     using Api.V16.Geometry;
     using OblaLio.Commands.Scripting;
     using UserInterface;
+    using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;
 
     /// <summary>
     /// General extension methods for API Copies of IDesignMesh

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Scripting_Legacy;
+using OblaLio.Commands.Scripting;
 using StatusMessageType = OblaLio.StatusMessageType;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks

@@ -5,6 +5,7 @@ using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Scripting_Legacy;
+using OblaLio.Commands.Scripting;
 using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks

@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
+using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;
 namespace OblaLio.Api.V18.Scripting.Internal
 {
     public static class ScriptingHelperFacets
