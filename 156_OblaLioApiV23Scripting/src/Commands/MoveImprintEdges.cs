@@ -12,6 +12,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Scripting;
