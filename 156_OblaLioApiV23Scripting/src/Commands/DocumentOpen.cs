@@ -4,6 +4,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

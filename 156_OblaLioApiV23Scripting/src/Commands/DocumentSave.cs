@@ -2,6 +2,7 @@ using System;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Scripting;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

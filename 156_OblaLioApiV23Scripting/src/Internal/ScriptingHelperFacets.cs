@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Collections;
+using OblaLio.Commands.Scripting;
 using OblaLio.UserInterface;
 using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;
 

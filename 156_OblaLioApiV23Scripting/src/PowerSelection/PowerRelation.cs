@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Collections;
+using OblaLio.Commands.Scripting;
 using OblaLio.Inference;
 using OblaLio.UserInterface;
 

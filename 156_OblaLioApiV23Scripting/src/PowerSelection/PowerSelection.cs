@@ -9,6 +9,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
     using OblaLio.Api.V23.Scripting.Selection;
     using OblaLio.Api.V23.Scripting.Internal;
     using OblaLio.Collections;
+    using OblaLio.Commands.Scripting;
     using OblaLio.Inference;
     using OblaLio.Modeler;
     using OblaLio.UserInterface;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ScriptFoundation.Source;
 using OblaLio.Api.V23.Unsupported;
+using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;

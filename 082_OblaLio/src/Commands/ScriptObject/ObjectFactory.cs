@@ -2,7 +2,7 @@ namespace OblaLio.Commands.ScriptObject
 {
     /// <summary>
     /// Makes the plain objects that script objects wrap (the open, insert and save script writers
-    /// wrap the user's file settings here).
+    /// wrap the user's file settings here, the validate-selection writer its validation info).
     /// </summary>
     public class ObjectFactory
     {
@@ -16,6 +16,14 @@ namespace OblaLio.Commands.ScriptObject
             return new ScriptFileSettings(settings);
         }
 
+        /// <summary>
+        /// Validation info for a script, holding the given info (the validate-selection script writer).
+        /// </summary>
+        public IValidationInfo CreateValidationInfo(ValidationInfo info)
+        {
+            return new ScriptValidationInfo(info);
+        }
+
         class ScriptFileSettings : IFileSettings
         {
             public ScriptFileSettings(FileSettings settings)
@@ -24,6 +32,16 @@ namespace OblaLio.Commands.ScriptObject
             }
 
             public FileSettings Settings { get; }
+        }
+
+        class ScriptValidationInfo : IValidationInfo
+        {
+            public ScriptValidationInfo(ValidationInfo info)
+            {
+                Info = info;
+            }
+
+            public ValidationInfo Info { get; }
         }
     }
 }

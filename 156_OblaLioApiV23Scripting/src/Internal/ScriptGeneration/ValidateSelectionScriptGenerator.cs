@@ -1,5 +1,6 @@
 using System;
 using OblaLio.Api.Scripting;
+using OblaLio.Commands.ScriptObject;
 using System.Text;
 using OblaLio.UserInterface;
 

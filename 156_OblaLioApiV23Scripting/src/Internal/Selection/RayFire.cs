@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.UserInterface;
+using OblaLio.Commands.Scripting;
 using OblaLio.Api.V23.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Internal.Selection
