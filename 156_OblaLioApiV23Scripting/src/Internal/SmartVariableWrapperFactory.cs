@@ -1,5 +1,6 @@
 using OblaLio;
 using OblaLio.Api.V23.Scripting.Selection;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
