@@ -6,6 +6,7 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V23.Unsupported;
 using OblaLio.Commands;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 using Color = System.Drawing.Color;
 

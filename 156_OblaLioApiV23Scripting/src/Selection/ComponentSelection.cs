@@ -5,6 +5,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
   using System.Linq;
   using OblaLio.Api.V23.Scripting.Extensions;
   using OblaLio.Commands;
+  using OblaLio.Commands.ScriptObject;
   using OblaLio.Scripting;
 
   /// <summary>

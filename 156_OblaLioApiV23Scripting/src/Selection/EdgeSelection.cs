@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Selection

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Selection

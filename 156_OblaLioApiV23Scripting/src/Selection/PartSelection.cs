@@ -4,6 +4,7 @@ using OblaLio.Scripting;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands;
+using OblaLio.Commands.ScriptObject;
 
 namespace OblaLio.Api.V23.Scripting.Selection
 {

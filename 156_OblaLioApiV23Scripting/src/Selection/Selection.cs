@@ -15,6 +15,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
     using OblaLio.Api.V23.Modeler;
     using OblaLio.Collections;
     using OblaLio.Commands;
+    using OblaLio.Commands.ScriptObject;
     using OblaLio.Commands.Scripting;
     using OblaLio.Scripting;
     using OblaLio.Scripting.Legacy;
