@@ -90,7 +90,7 @@ namespace OblaLio.Commands.ScriptObject.V1
         /// </summary>
         public string ToXml()
         {
-            return new System.Xml.Linq.XElement(TypeName, new System.Xml.Linq.XAttribute("Id", Id)).ToString();
+            return string.Format("<{0} Id=\"{1}\" />", TypeName, Id);
         }
     }
 }
