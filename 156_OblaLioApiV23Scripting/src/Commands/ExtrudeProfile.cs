@@ -9,6 +9,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 	using OblaLio.Api.V23.Scripting;
 	using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 	using OblaLio.Api.V23.Scripting.Commands.CommandResults;
+	using OblaLio.Commands.ScriptObject.V1;
 	using OblaLio.Api.V23.Scripting.Helpers;
 	using OblaLio.Api.V23.Scripting.Internal;
 	using OblaLio.Api.V23.Scripting.Selection;

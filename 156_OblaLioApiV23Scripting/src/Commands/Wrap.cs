@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
+using OblaLio.Commands.ScriptObject.V1;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Commands;

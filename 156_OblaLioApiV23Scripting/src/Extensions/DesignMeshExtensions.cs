@@ -8,6 +8,7 @@ using OblaLio.Api.V23.Modeler;
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.UserInterface;
 using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;
+using OblaLio.Commands.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Extensions
 {

@@ -15,7 +15,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
     using OblaLio.UserInterface;
     using ScriptFoundation.Source;
 
-    public class PowerSelection : IPowerSelection
+    public class PowerSelection : IPowerSelection, IScriptEvaluationSelection
     {
         #region Protected
 

@@ -4,7 +4,7 @@ namespace OblaLio.Commands.ScriptObject
     /// The context one run of smart variable resolves shares (SmartVariableResolveManager.CurrentContext);
     /// a new one starts a run with nothing carried over from earlier runs.
     /// </summary>
-    public class SearchContext
+    public class SearchContext : ISmartVariableSearchContext
     {
     }
 }

@@ -8,6 +8,6 @@ namespace OblaLio.Commands.ScriptObject
     {
         public static SmartVariableResolveManager Instance { get; } = new SmartVariableResolveManager();
 
-        public SearchContext CurrentContext { get; set; } = new SearchContext();
+        public ISmartVariableSearchContext CurrentContext { get; set; } = new SearchContext();
     }
 }
