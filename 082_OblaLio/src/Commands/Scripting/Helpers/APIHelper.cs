@@ -36,6 +36,22 @@ namespace OblaLio.Commands.Scripting.Helpers
             Deleted?.Invoke(null, new SubjectEventArgs<ICollection<IEvaluation>>(evals));
         }
 
+        /// <summary>
+        /// Raised by the feature track manager when a block reports an error or warning.
+        /// </summary>
+        public static void OnFeatureTrackMessage(string message, FeatureTrackMessageType type)
+        {
+            FeatureTrackMessage?.Invoke(null, new FeatureTrackMessageArgs(message, type));
+        }
+
+        /// <summary>
+        /// Raised by the feature track manager after a command it recorded has completed.
+        /// </summary>
+        public static void OnFeatureTrackStateCommandComplete()
+        {
+            FeatureTrackStateCommandComplete?.Invoke(null, new FeatureTrackCommandCompleteArgs());
+        }
+
         public enum FeatureTrackMessageType
         {
             Error,
