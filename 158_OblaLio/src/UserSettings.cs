@@ -1174,10 +1174,20 @@ namespace OblaLio
             set { this["FileSaveDialogInitialDirectory"] = value; }
         }
 
+        /// <summary>
+        /// The file settings; new ones take the workbench import keys the API's import options start from (V19
+        /// WorkbenchImportOptions), as WorkbenchSettings hashes and compares its keys and so cannot be saved without them.
+        /// </summary>
         [UserScopedSetting, SettingsSerializeAs(SettingsSerializeAs.Xml)]
         public FileSettings FileSettings
         {
-            get { return GetOrCreate<FileSettings>("FileSettings"); }
+            get
+            {
+                return GetOrCreate("FileSettings", () => new FileSettings
+                {
+                    WorkbenchSettings = { ParameterKey = "ANS;DS", AttributeKey = "SDFEA;DDM", NamedSelectionsKey = "NS", CoordinateSystemKey = "" }
+                });
+            }
             set { this["FileSettings"] = value; }
         }
 
