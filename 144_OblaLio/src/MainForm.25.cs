@@ -741,11 +741,13 @@ namespace OblaLio
                 if (handler.HandlesType(evals.First()))
                 {
                     xml = handler.GetToolbarLayout(evals, out version);
+#if INTERNAL_BUILD && !MAIA_BUILD
                     if (!String.IsNullOrEmpty(xml))
                     {
                         miniToolbar = new AddInXmlMiniToolbar(xml, version);
                         break;
                     }
+#endif
                 }
             }
 

@@ -207,6 +207,23 @@ namespace OblaLio
             UICommandHelper.SetCommandHandlers(commandContainer.specialResultsShowWelcomeScreenCommand, SpecialResultsShowWelcomeScreen_Execute, null, true);
         }
 
+        // Set once the Discovery welcome has been gone through (its Start button) in this session.
+        private static bool discoveryWelcomeShown;
+
+        private static bool HaveShownDiscoveryWelcome()
+        {
+            return discoveryWelcomeShown;
+        }
+
+        // The Discovery welcome's Start button: the welcome has been shown, so the special-results
+        // welcome screen that waited on it comes up.
+        internal static void DiscoveryWelcomeStartCommand_Execute(object sender, UICommandEventArgs e)
+        {
+            discoveryWelcomeShown = true;
+            if (Instance?.ViewModels.SpecialResults.SpecialResultsWelcome != null)
+                Instance.ViewModels.SpecialResults.SpecialResultsWelcome.Visible = true;
+        }
+
         private void InitializeWpfSrWelcome()
         {
             this.ViewModels.SpecialResults.SpecialResultsWelcome.Title = Properties.Resources.SrWelcomeScreenTitle;

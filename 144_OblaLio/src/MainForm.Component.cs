@@ -168,6 +168,60 @@ namespace OblaLio
 			tw.WriteLine("    </other-info>");
 		}
 
+		// The store's stock number of the part: the first of the store's part number properties
+		// (Allied's or RS's, as the store URL says) that the part's master holds; empty if none.
+		private static string GetKeyAttribute(IDocument doc, IPartOcc occ, bool trace)
+		{
+			if (occ == null) return string.Empty;
+			string[] names = IsAlliedLocale() ? AlliedPartNumberStrings : RSPartNumberStrings;
+			foreach (string name in names)
+			{
+				string value;
+				if (BillOfMaterials.TryGetPropertyValueByName(occ.Master, name, out value) && !string.IsNullOrEmpty(value))
+				{
+					if (trace)
+						Trace.WriteLine("Key attribute " + name + " = " + value + " in " + doc);
+					return value;
+				}
+			}
+			return string.Empty;
+		}
+
+		// The manufacturer part number: the first manufacturer part number property of the part,
+		// else the /MPN: tag of its IDF part number.
+		private static string WriteManufacturerPartNumber(TextWriter tw, KeyValuePair<string, PartInfo> entry, IDocument doc, IPart part)
+		{
+			string mpn = string.Empty;
+			IPart master = part is IPartOcc occ ? occ.Master : part;
+			foreach (string name in ManufacturerPartNumberStrings)
+			{
+				if (BillOfMaterials.TryGetPropertyValueByName(master, name, out mpn) && !string.IsNullOrEmpty(mpn))
+					break;
+				mpn = string.Empty;
+			}
+			if (string.IsNullOrEmpty(mpn) && !string.IsNullOrEmpty(entry.Value.PartNumber))
+				mpn = ParseIdfPartNumber(entry, idfMpnTag);
+			if (tw != null && !string.IsNullOrEmpty(mpn))
+				tw.WriteLine("      <manufacturer-part-number>" + mpn + "</manufacturer-part-number>");
+			return mpn;
+		}
+
+		// Which enquiry-info form an entry is written in: 4 with both the store's article id and a
+		// manufacturer part number, 1 with the article id only, 2 with the part number only,
+		// 3 with only its description; -1 (left out) when it has none of these.
+		private static int DecideInfoNumber(KeyValuePair<string, PartInfo> entry)
+		{
+			IPart part = entry.Value.part;
+			if (part == null) return -1;
+			IDocument doc = part is IPartOcc occ ? ((IEvaluation)occ.Master).Context.Document : ((IEvaluation)part).Context.Document;
+			bool hasArticleId = WriteRSArticleID(null, entry, doc).Length >= 5;
+			bool hasMpn = !string.IsNullOrEmpty(WriteManufacturerPartNumber(null, entry, doc, part));
+			if (hasArticleId && hasMpn) return 4;
+			if (hasArticleId) return 1;
+			if (hasMpn) return 2;
+			return string.IsNullOrEmpty(entry.Key) ? -1 : 3;
+		}
+
 		private static ICustomUserAttribute FindComponentProperty(IPart p,
 	   string[] propertyNames)
 		{

@@ -188,6 +188,16 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// After a language change, puts the OEM's own branding back where the new language's texts replaced it:
+        /// the application icon and the title bar (its product title goes through OEMConfig.AdjustTitle).
+        /// </summary>
+        private void UpdateOEMResources()
+        {
+            Icon = OEMConfig.Instance.AdjustOEMApplicationIcon(Icon);
+            SetWindowTitle();
+        }
+
+        /// <summary>
         /// Turns the incubator options on and off that the command line names (/Incubator and /NoIncubator, each a
         /// comma-separated list of option names), before anything reads them.
         /// </summary>

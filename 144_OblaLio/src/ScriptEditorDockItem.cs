@@ -8,6 +8,13 @@ namespace OblaLio
     {
 		ElementHost host;
 
+        public ScriptEditorDockItem(MainForm mainForm)
+            : base("scriptEditorDockItem")
+        {
+            host = new ElementHost { Dock = DockStyle.Fill, Child = mainForm.Views.ScriptEditor.Control };
+            Control = host;
+        }
+
         public void FormClosing(object sender, System.ComponentModel.CancelEventArgs args)
         {
             bool visible = Visible;
