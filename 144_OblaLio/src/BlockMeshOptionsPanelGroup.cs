@@ -54,6 +54,19 @@ namespace OblaLio
         internal INumericInputOptionWithDefault _maxQualityFilter;
         #endregion
         
+        /// <summary>
+        /// The group in the panel: the metric combo, then the min and max quality filters, shown as the
+        /// blocking settings say.
+        /// </summary>
+        public BlockMeshOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+            InitMetricSelectionModule();
+            InitMaxMinFilters();
+            UpdateBlockingMetricsModules();
+            UpdateVisibility();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -6,6 +6,15 @@ namespace OblaLio
     partial class BoundaryConditionsDockItem : PanelDockItem
     {
         /// <summary>
+        /// The dock item named "boundaryConditionsDockItem", holding a boundary conditions panel of the session.
+        /// </summary>
+        public BoundaryConditionsDockItem(MainForm mainForm)
+            : base("boundaryConditionsDockItem")
+        {
+            Control = new BoundaryConditionsPanel(OblaLio.UserInterface.Session.Current) { Dock = System.Windows.Forms.DockStyle.Fill };
+        }
+
+        /// <summary>
         /// Gets the title text for the boundary conditions dock item.
         /// </summary>
         protected override string TitleText

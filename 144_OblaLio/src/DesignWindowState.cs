@@ -16,6 +16,16 @@ namespace OblaLio
         readonly IMoniker<IPart> currentPartMoniker;
         readonly Projection[] homeViewsFirstAngle;
         readonly Projection[] homeViewsThirdAngle;
+
+        public DesignWindowState(DesignWindow window)
+            : base(window)
+        {
+            rootPartMoniker = window.RootPart.Moniker;
+            IDesignContext designContext = window.GetActiveContext<IDesignContext>();
+            currentPartMoniker = designContext.CurrentPart.Moniker;
+            homeViewsFirstAngle = window.FirstAngleViews;
+            homeViewsThirdAngle = window.ThirdAngleViews;
+        }
         
         public override IInteractionWindow CreateWindow(IEvalContext context)
         {

@@ -43,6 +43,21 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// A reader of the renderer's material folders (see Read), one category a folder, that hands what it
+        /// read to the host. Fuzz, the one category the reader names that the built-in set lacks, is the
+        /// premium one (chosen): Pro and HD licenses see it.
+        /// </summary>
+        public KeyShot3MaterialsReader(MainForm host, string materialsFolder, Image defaultImage)
+        {
+            this.host = host;
+            this.materialsFolder = materialsFolder;
+            this.defaultImage = defaultImage;
+            premiumMaterials = new HashSet<string> { "fuzz" };
+            Materials = new Dictionary<string, Dictionary<string, IColorMaterial>>();
+            Images = new Dictionary<string, Image>();
+        }
+
+        /// <summary>
         /// Rebuilds both dictionaries from embedded resources. defaultCategories and
         /// defaultCategoryImages are read by the same index, so they must match in length and
         /// order.

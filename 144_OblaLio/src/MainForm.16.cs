@@ -278,7 +278,7 @@ namespace OblaLio
                 if (createDefaultWindow)
                 {
                     Session.Current.StatusQueue.ReportStatus(
-                        string.Format(Properties.Resources.StatusAutomaticallyOpenedWindowForRootPart, rootPart.GetPartName()),
+                        string.Format(Properties.Resources.StatusAutomaticallyOpenedWindowForRootPart, Part.GetPartName(rootPart)),
                         StatusMessageType.Information);
                     CreateAutoscaledDesignWindow(new CreateDesignWindowInfo(rootPart), false);
                 }

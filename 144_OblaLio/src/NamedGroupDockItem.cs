@@ -2,6 +2,17 @@ namespace OblaLio
 {
     class NamedGroupDockItem : PanelDockItem
     {
+        // The dock item named "namedGroupDockItem", holding the named group panel set up as
+        // RestoreOldNamedGroupSelection sets up the old one.
+        public NamedGroupDockItem(MainForm mainForm)
+            : base("namedGroupDockItem")
+        {
+            var groupPanel = new OblaLio.UserInterface.NamedGroupPanel(OblaLio.UserInterface.Session.Current);
+            groupPanel.ToolBar.Font = mainForm.RibbonControl.Font;
+            groupPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            Control = groupPanel;
+        }
+
         protected override string TitleText
         {
             get { return Properties.Resources.DockingBarNamedGroupTitle; }

@@ -7,6 +7,15 @@ namespace OblaLio
     /// </summary>
     internal class NamedViewsDockItem : PanelDockItem
     {
+        /// <summary>
+        /// The dock item named "namedViewsDockItem", holding the named views tree.
+        /// </summary>
+        public NamedViewsDockItem(MainForm mainForm)
+            : base("namedViewsDockItem")
+        {
+            Control = new NamedViewsTree { Dock = System.Windows.Forms.DockStyle.Fill };
+        }
+
         /// <summary>Gets the title.</summary>
         protected override string TitleText =>
             Resources.DockingBarNamedViewsTitle;
