@@ -7,6 +7,7 @@ using OblaLio.ElroNia.StateManagement;
 using OblaLio.CyroTra;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Commands;
+using OblaLio.Core;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.Modules.Melmedex_Modeling.Interfaces;

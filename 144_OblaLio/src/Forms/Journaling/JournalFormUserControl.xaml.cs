@@ -101,6 +101,19 @@ namespace OblaLio.Forms.Journaling
 		JournalRunnerWindowReader journalReader;
 
 		/// <summary>
+		/// Routes trace output into the output box and follows the replay state on idle, until unloaded
+		/// (UserControl_Unloaded undoes both).
+		/// </summary>
+		public JournalFormUserControl()
+		{
+			InitializeComponent();
+			traceListener = new JournalFormTraceListener( outputView );
+			Trace.Listeners.Add( traceListener );
+			ComponentDispatcher.ThreadIdle += ThreadIdleEventHandler;
+			Unloaded += UserControl_Unloaded;
+		}
+
+		/// <summary>
 		/// No lines loaded enables only Open. Lines loaded with no active reader enable Open and
 		/// Start. At a break line, Start and Step are enabled. Otherwise only Pause is enabled.
 		/// </summary>
