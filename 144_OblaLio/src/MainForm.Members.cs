@@ -93,7 +93,7 @@ namespace OblaLio
         /// Forgets the help file's name (the UI culture changed), so the next help shown opens the
         /// new culture's file.
         /// </summary>
-        private static void InvalidateHelpFileName()
+        internal void InvalidateHelpFileName()
         {
             helpFileName = null;
         }
