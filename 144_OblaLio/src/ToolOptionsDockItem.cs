@@ -1,7 +1,6 @@
 namespace OblaLio
 {
     using Unity;
-    using NAS.Infrastructure.Presentation.Common.OblaLio.Extensions;
     using OblaLio.Framework.Components;
     using OblaLio.IoC;
     using OblaLio.Plugins;
