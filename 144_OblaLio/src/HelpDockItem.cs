@@ -11,7 +11,7 @@ namespace OblaLio
         public HelpDockItem()
             : base("helpDockItem")
         {
-            Control = new Panel { Dock = DockStyle.Fill };
+            Control = new System.Windows.Forms.Panel { Dock = DockStyle.Fill };
         }
 
         protected override string TitleText => "Help";

@@ -162,7 +162,7 @@ namespace OblaLio
 				    Log("An error occurred while copying to '{0}': {1}", newLocalHelpFileName, exc.Message);
 				    return;
 			    }
-			    InvokeHelper.ExecuteOnMainThread(new System.Threading.Tasks.Task(() =>
+			    InvokeHelper.ExecuteOnMainThread(new OblaLio.Task(() =>
 			    {
 					Session.Current.StatusQueue.ReportStatus(Properties.Resources.HelpUpdaterFinishedStatusMessage, StatusMessageType.Information);
                     mainForm.InvalidateHelpFileName();

@@ -35,7 +35,9 @@ namespace OblaLio
         {
             PostSetupUI();
             PostSetupGeneral();
+            canUpdateOptionsPanelCommands = true;
             base.OnLoad(e);
+            Ready?.Invoke(this, EventArgs.Empty);
         }
     }
 }

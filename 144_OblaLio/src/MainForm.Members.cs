@@ -188,6 +188,81 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Raised once the window's UI and commands are set up (at the end of its load).
+        /// </summary>
+        public event EventHandler Ready;
+
+        /// <summary>
+        /// The color scheme and base color of the user's settings, which the ribbon shows while no scheme is
+        /// previewed over them.
+        /// </summary>
+        internal void GetDefaultColorScheme(out RibbonColorScheme scheme, out Color baseColor)
+        {
+            scheme = (RibbonColorScheme)UserSettings.Default.ColorScheme;
+            baseColor = UserSettings.Default.ColorSchemeBaseColor;
+        }
+
+        /// <summary>
+        /// Drops a previewed style and color scheme: the ribbon goes back to the user's settings.
+        /// </summary>
+        internal void SetDefaultColorScheme()
+        {
+            SetRibbonStyleAndColorScheme(null, null, null, null, true);
+        }
+
+        /// <summary>
+        /// F1 from an embedding host: the help of the command whose tooltip shows, else the help request of
+        /// the window at that point.
+        /// </summary>
+        public void RequestHelp(System.Windows.Forms.HelpEventArgs e)
+        {
+            UICommand command = GetUICommandFromSuperTooltip();
+            if (command != null)
+                ShowHelp(command);
+            else
+                OnHelpRequested(e);
+        }
+
+        /// <summary>
+        /// Plays the help video of the command.
+        /// </summary>
+        public void ShowHelpVideo(UICommand command)
+        {
+            helpVideoManager.ShowVideo(command);
+        }
+
+        /// <summary>
+        /// Feature tracking is checked while it is on (as trackFeaturesCommand_Execute tests it), and offered
+        /// while a window is open.
+        /// </summary>
+        internal static void trackFeaturesCommand_Update(object sender, EventArgs e)
+        {
+            UICommand command = (UICommand)sender;
+            command.Enabled = InteractionWindow.ActiveWindow != null;
+            command.Checked = _replayInitialized && (OblaLio.ViewModels.Script.FeatureTrackEditorViewModel.Instance?.FeatureTrackEnvironment?.IsActive ?? false);
+        }
+
+        /// <summary>
+        /// The sheet metal and sketch ribbon tabs are switched by the ribbon itself; their tab commands do
+        /// nothing more (as the redline tab's).
+        /// </summary>
+        internal static void SheetMetalRibbonTabCommand_Execute(object sender, UICommandEventArgs e)
+        {
+        }
+
+        internal static void EditSketchRibbonTabCommand_Execute(object sender, UICommandEventArgs e)
+        {
+        }
+
+        private bool canUpdateOptionsPanelCommands;
+
+        /// <summary>
+        /// Whether the options panels' commands may be updated: the window's UI and commands are set up (its load
+        /// has run). The host container reports it as IsReady.
+        /// </summary>
+        internal bool CanUpdateOptionsPanelCommands => canUpdateOptionsPanelCommands;
+
+        /// <summary>
         /// After a language change, puts the OEM's own branding back where the new language's texts replaced it:
         /// the application icon and the title bar (its product title goes through OEMConfig.AdjustTitle).
         /// </summary>

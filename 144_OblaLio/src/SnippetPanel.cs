@@ -5,7 +5,7 @@ namespace OblaLio
     /// <summary>
     /// The panel of the snippet tab's dock item (SnippetDockItem); the main window hands it out as SnippetControl.
     /// </summary>
-    internal class SnippetPanel : UserControl
+    public class SnippetPanel : UserControl
     {
     }
 }
