@@ -338,7 +338,7 @@ namespace OblaLio
 				// The mesh display panel, the blocking filter and the structure tree all depend on
 				// EnableAdvancedTools, so each is refreshed. Each step is skipped when its window,
 				// panel or view is absent.
-				if (MainForm.Instance.GetPanelItem(Panel.MeshingDisplayOptions) is MeshingDisplayOptionsDockItem meshingDisplayOptionsDockItem)
+				if (MainForm.Instance.GetPanelItem(Panel.MeshDisplay) is MeshingDisplayOptionsDockItem meshingDisplayOptionsDockItem)
 				{
 					meshingDisplayOptionsDockItem.BlockMeshGroup.UpdateVisibility();
 				}
