@@ -26,6 +26,45 @@ namespace OblaLio
       private IContainer components;
 
       /// <summary>
+      /// The options dialog, its pages in the order of OptionsFormCategories (the debug page when debug tools
+      /// are on), the add-ins' own pages after them and the file type pages last; it opens at the category named,
+      /// else (on load) at the one shown last. validatePanelSnapshots: the debug command's options-panel snapshot
+      /// validation; no page here reads it.
+      /// </summary>
+      public ApplicationOptionsForm(string categoryName, bool validatePanelSnapshots)
+      {
+        this.InitializeComponent();
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Popular, (BaseOptionsPanelControl) new PopularOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Appearance, (BaseOptionsPanelControl) new AppearanceOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Selection, (BaseOptionsPanelControl) new SelectionOptionsControl(this));
+        this.AddDetailingTypeOptions();
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Advanced, (BaseOptionsPanelControl) new AdvancedOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.SheetMetal, (BaseOptionsPanelControl) new SheetMetalOptionsControl(this));
+        if (IncubatorOptions.MelmedexMeshingIntegration)
+          this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.AnalysisMesh, (BaseOptionsPanelControl) new AnalysisMeshOptionsControl(this));
+        this.AddCustomizeOptions();
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Navigation, (BaseOptionsPanelControl) new NavigationOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.MultiTouch, (BaseOptionsPanelControl) new MultiTouchOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.AddIns, (BaseOptionsPanelControl) new AddInsOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Resources, (BaseOptionsPanelControl) new ResourcesOptionsControl());
+        this.unitsOptionsControl = new UnitsOptionsControl();
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Units, (BaseOptionsPanelControl) this.unitsOptionsControl);
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.License, (BaseOptionsPanelControl) new LicenseOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Connect, (BaseOptionsPanelControl) new ConnectOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Labs, (BaseOptionsPanelControl) new LabsOptionsControl());
+        if (ApplicationHelper.Instance.DebugToolsEnabled)
+          this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Debug, (BaseOptionsPanelControl) new DebugOptionsControl());
+        foreach (ICustomOptionsPage customOptionsPage in ApplicationManager.Application.CustomOptionsPages)
+        {
+          if (!customOptionsPage.IsFileOptionsPage && UICommandManager.Instance.GetUICommand(customOptionsPage.CommandName) != null)
+            this.AddSubCategory(customOptionsPage.CommandName, (BaseOptionsPanelControl) new CustomOptionsControl(customOptionsPage));
+        }
+        this.AddFileTypeOptions();
+        if (!string.IsNullOrEmpty(categoryName))
+          this.InitializeCategory(categoryName);
+      }
+
+      /// <summary>
       /// Builds a throwaway form that is shown, captured and disposed in one go. No panel name is
       /// given.
       /// </summary>

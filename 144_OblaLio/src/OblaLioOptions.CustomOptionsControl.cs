@@ -15,6 +15,27 @@ namespace OblaLio {
         private IContainer components;
         private Panel panel;
 
+        /// <summary>
+        /// The page's control in the panel under the header: filling it, or the whole page for FillAll, when the
+        /// page asks to fill; at its own size otherwise.
+        /// </summary>
+        public CustomOptionsControl(ICustomOptionsPage page) {
+            InitializeComponent();
+            this.page = page;
+            pageControl = page.GetPageControl();
+            if (pageControl == null)
+                return;
+            if (page.AutoSize == AutoSizeStyle.FillAll) {
+                panel.Location = new Point(0, 0);
+                panel.Size = Size;
+            }
+            if (page.AutoSize != AutoSizeStyle.None) {
+                panel.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+                pageControl.Dock = DockStyle.Fill;
+            }
+            panel.Controls.Add(pageControl);
+        }
+
         protected override void OnLoad(System.EventArgs e) {
             base.OnLoad(e);
             // Stops before calling the page while the control is open in the designer.
