@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using OblaLio.ViewModels.Script;
 
 namespace OblaLio.Api.V19
 {
@@ -182,17 +183,15 @@ namespace OblaLio.Api.V19
         /// <summary>
         /// Converts an internal value (the type used internally in OblaLio) into an external (API) value.
         /// </summary>
-        public static DimensionType GetExternal(this OptionValueType type)
+        public static DimensionType GetExternal(this PublishedUnits type)
         {
             switch (type)
             {
-                case OptionValueType.Angular:
+                case PublishedUnits.Angle:
                     return DimensionType.Angular;
-                case OptionValueType.Area:
+                case PublishedUnits.Area:
                     return DimensionType.Area;
-                case OptionValueType.Arc:
-                    return DimensionType.Arc;
-                case OptionValueType.Linear:
+                case PublishedUnits.Length:
                     return DimensionType.Linear;
                 // Any internal type without an API counterpart maps to Unitless.
                 default:

@@ -119,6 +119,12 @@ namespace OblaLio.Geometry
         public bool NoPolesOnSphere { get; set; }
 
         /// <summary>
+        /// Set when a face that fails to facet is to come back as a face without facets rather than fail the
+        /// faceting (the API's tessellation options set it).
+        /// </summary>
+        public bool ReturnEmptyErrorFaces { get; set; }
+
+        /// <summary>
         /// The diameter of the body being faceted, set by the display that asks for the facets.
         /// </summary>
         public double BodyDiameter { get; set; }

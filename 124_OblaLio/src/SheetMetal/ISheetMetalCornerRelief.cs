@@ -53,5 +53,9 @@ namespace OblaLio.SheetMetal
         /// <summary>Gets or sets the diameter of the relief.</summary>
         /// <remarks>When not applicable, returns zero.</remarks>
         double Diameter { get; set; }
+
+        /// <summary>Gets the numeric value of the given size of the relief.</summary>
+        /// <remarks>Throws when the relief has no numeric value of that size.</remarks>
+        double GetParameter(SheetMetalCornerReliefParameterType paramType);
     }
 }

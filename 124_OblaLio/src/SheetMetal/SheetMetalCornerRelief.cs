@@ -381,6 +381,19 @@ namespace OblaLio.SheetMetal
             }
         }
 
+        /// <summary>
+        /// Unlike Offset, Width and Diameter, an absent or non-numeric size throws rather than
+        /// reading as 0.
+        /// </summary>
+        public double GetParameter(SheetMetalCornerReliefParameterType paramType)
+        {
+            if (this.TryGetParameter(paramType, out var param) && param is ISheetMetalObjectNumericParameterValue reliefParam)
+            {
+                return reliefParam.Value;
+            }
+            throw new System.InvalidOperationException($"The corner relief has no numeric {paramType} parameter.");
+        }
+
         public double Diameter
         {
             get

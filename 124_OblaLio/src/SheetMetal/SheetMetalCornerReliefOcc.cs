@@ -81,6 +81,8 @@ namespace OblaLio.SheetMetal
             set => this.Master.Diameter = value;
         }
 
+        public double GetParameter(SheetMetalCornerReliefParameterType paramType) => this.Master.GetParameter(paramType);
+
         public bool? Is2DCorner
         {
             get => this.Master.Is2DCorner;

@@ -469,7 +469,7 @@ namespace OblaLio.UserInterface
                 optionGroup12.SubItems.Add(dynamicToolOptionsPanelGroup.CreateCheckBox("ReverseChamferStop", false));
                 // The apex offset is a linear length that starts hidden at zero; it cannot go
                 // below zero.
-                apexOffsetInputHud = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup12.SubItems, OblaLio.OptionValueType.Linear, () => OblaLio.Properties.Resources.PullChamferApexOffsetLabel, this, 1, 0, false, false, null, null);
+                apexOffsetInputHud = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup12.SubItems, OptionValueType.Length, () => OblaLio.Properties.Resources.PullChamferApexOffsetLabel, this, 1, 0, false, false, null, null);
                 apexOffsetInputHud.MinimumValue = 0.0;
                 ((IOption)apexOffsetInputHud).Visible = false;
                 ((IValueOption<double>)apexOffsetInputHud).Value = 0.0;
@@ -502,7 +502,7 @@ namespace OblaLio.UserInterface
                 advancedSmtOptions.SubItems.Add(optionGroup16);
                 // The sheet-metal angle input is added inside the advanced sheet-metal group, so
                 // it shows and hides with that group.
-                angleInputHud = dynamicToolOptionsPanelGroup.CreateTextInput(advancedSmtOptions.SubItems, OblaLio.OptionValueType.Angular, () => OblaLio.Properties.Resources.SmtPullAngleLabel, this, 0, 0, false, false, null, null);
+                angleInputHud = dynamicToolOptionsPanelGroup.CreateTextInput(advancedSmtOptions.SubItems, OptionValueType.Angle, () => OblaLio.Properties.Resources.SmtPullAngleLabel, this, 0, 0, false, false, null, null);
                 // Starts at zero degrees each time the panel is built.
                 angleInputHud.SetValue(0.0);
                 ((IOption)advancedSmtOptions).Visible = false;
@@ -513,7 +513,7 @@ namespace OblaLio.UserInterface
                 var optionGroup19 = dynamicToolOptionsPanelGroup.CreateItemContainer(OptionGroupOrientation.Vertical);
                 // The proportional radius uses curvature units and is placed in its own container
                 // so it can be indented under its checkbox.
-                proportionalRadiusInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup19.SubItems, OblaLio.OptionValueType.Curvature, () => OblaLio.Properties.NameResources.Radius, this, 0, 0, false, false, null, null);
+                proportionalRadiusInput = dynamicToolOptionsPanelGroup.CreateTextInput(optionGroup19.SubItems, OptionValueType.Curvature, () => OblaLio.Properties.NameResources.Radius, this, 0, 0, false, false, null, null);
                 ((IValueOption<double>)proportionalRadiusInput).Value = UserSettings.Default.SubDProportionalRadius;
                 ((IOption)proportionalRadiusInput).Enabled = UserSettings.Default.SubDProportionalMode;
                 ((IValueOption<double>)proportionalRadiusInput).ValueChanged += ProportionalRadiusInput_ValueChanged;

@@ -47,8 +47,18 @@ namespace OblaLio.UICommands
         long idleTotalMilliseconds;
         long idleLongestMilliseconds;
 
+        /// <summary>
+        /// A debugging switch: while set, the message loop going idle runs no idle pass (DoOnIdle called by code
+        /// still runs). Unlike TakeAwayIdle it can be cleared again.
+        /// </summary>
+        public bool DebugSuspendIdleProcessing { get; set; }
+
         void ApplicationIdle(object sender, EventArgs e)
         {
+            if (DebugSuspendIdleProcessing)
+            {
+                return;
+            }
             DoOnIdle(false, false);
         }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     public class InsertActiveSelection : ScriptGenerator<InsertSelectionScripter>
