@@ -630,8 +630,8 @@ namespace OblaLio.Api.V9
       // The hem parameters depend on the current sheet thickness.
       InternalSheetMetalHemType hemType = HemBend.GetTypeAndParameters(style, "style", Thickness, out hemParameters);
 
-      // Complete creation option with no bend relief.
-      return HemBend.Wrap(CreateSheetMetalHemCommand.CreateHem(hemEdges, start, end, hemType, hemParameters, HemCreationOption.Complete, SheetMetalBendReliefType.None));
+      // One hem along the whole edge (the single-edge creation option), with no bend relief.
+      return HemBend.Wrap(CreateSheetMetalHemCommand.CreateHem(hemEdges, start, end, hemType, hemParameters, HemCreationOption.SingleEdge, SheetMetalBendReliefType.None));
     }
 
     #endregion

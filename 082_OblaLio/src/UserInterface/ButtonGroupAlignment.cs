@@ -11,6 +11,8 @@ namespace OblaLio.UserInterface
         None,
         Vertical,
         Horizontal,
-        Grid
+        Grid,
+        // Callers' spelling of a group centred in its tool guide row; takes the next free number (4).
+        Center
     }
 }

@@ -127,6 +127,16 @@ namespace OblaLio.UserInterface
         // The scene's spellings: a curve's control points (the spline control points), a body's face
         // points and edge midpoints.
         CurveControlPoints = SplineControlPoints,
-        SelectFaceEdgePoints = FacePointsAndEdgeCenters
+        SelectFaceEdgePoints = FacePointsAndEdgeCenters,
+
+        // Callers' kinds, each its own (after BlockOrAssembly = 29): a pull on a selected handle, a mirror
+        // pick, a point-to-point drag, the status bar's question, the live (per-click) pick of a tool, and
+        // a tool's first click.
+        Pull = 30,
+        Mirror = 31,
+        DragPointToPoint = 32,
+        StatusBarQuery = 33,
+        Live = 34,
+        FirstClick = 35
     }
 }

@@ -105,7 +105,7 @@ namespace OblaLio.UserInterface
             bool isSelected = ((IHasSelection)((IHasRootContext)window).RootContext).Selection.Contains(preselection);
             // Apart from the view mode, only the global coordinate system section mode allows the
             // move cursor, and then only for a selected point or one that can move at once.
-            return LegacyHelper.NewSectionModes && sectionMode != SectionMode.Sketch && sectionMode != SectionMode.Planes && (sectionMode == SectionMode.GlobalCoordinateSystem && (isSelected || DragPointToPointCommand.CanImmedaiteMove(preselection, sectionMode)));
+            return LegacyHelper.NewSectionModes && sectionMode != SectionMode.Sketch && sectionMode != SectionMode.Plane && (sectionMode == SectionMode.ThreeD && (isSelected || DragPointToPointCommand.CanImmedaiteMove(preselection, sectionMode)));
         }
 
         public bool DetachCurve

@@ -102,6 +102,22 @@ namespace OblaLio.Commands.SheetMetal
             return EmbossSheetMetalCommand.Emboss(info.Window, info.DesignContext, info.Location.Face, curveTypes, CreateCenterBossOptions(height), out faces);
         }
 
+        /// <summary>
+        /// Punches a thread punch of <paramref name="threadSize"/> (a key of the thread table) through
+        /// the sheet at <paramref name="location"/>: the circle the form preview draws for that size.
+        /// False for an unknown size or when the punch fails.
+        /// </summary>
+        public static bool CreateThreadPunch(IDesignContext designContext, FormLocation location, SheetMetalFormShape shape, string threadSize, out ICollection<INominalFace> faces)
+        {
+            faces = new List<INominalFace>();
+            SheetMetalFormThreadTable.ThreadPunchParameters thread;
+            if (location == null || location.Face == null || location.Frame == null || threadSize == null
+                || !SheetMetalFormThreadTable.Instance.ThreadPunchTable.TryGetValue(threadSize, out thread))
+                return false;
+            IList<ITrimmedCurve> curves = CreateTransformedTrimmedCurves(location, () => FormShapeFactory.CreateCircle(2 * thread.Size, 1));
+            return PunchSheetMetalCommand.Punch(location.Face, curves, true, 0, null, null, out faces);
+        }
+
         private static bool TryCreateOutline(SheetMetalFormShape shape, SheetMetalObjectParameterList<SheetMetalFormParameterType> parameters, out ICollection<ITrimmedCurve> outline)
         {
             outline = new List<ITrimmedCurve>();
