@@ -297,7 +297,7 @@ namespace OblaLio.Api.V9
                     }
                     // The incubator option chooses between partial and full unfold mode. The same
                     // dictionary is applied either way.
-                    SheetMetalUnfoldUpdater.ApplyUpdate(this.UnfoldInfo, (IDictionary<global::OblaLio.SheetMetal.ISheetMetalBase, double?>) values, this.IncubatorOptions.PartialUnfold ? global::OblaLio.SheetMetal.SheetMetalUnfoldMode.PartialUnfold : global::OblaLio.SheetMetal.SheetMetalUnfoldMode.Unfold, false);
+                    SheetMetalUnfoldUpdater.ApplyUpdate(this.UnfoldInfo, (IDictionary<global::OblaLio.SheetMetal.ISheetMetalBase, double?>) values, global::OblaLio.IncubatorOptions.PartialUnfold ? global::OblaLio.SheetMetal.SheetMetalUnfoldMode.PartialUnfold : global::OblaLio.SheetMetal.SheetMetalUnfoldMode.Unfold, false);
                 }));
             }
         }
