@@ -59,6 +59,22 @@ namespace OblaLio.UserInterface
             numStates = maxStates;
         }
 
+        /// <summary>
+        /// A handler that takes over the sketch in progress of other: its vertices, curves and state.
+        /// </summary>
+        protected SketchHandler(SketchHandler other)
+            : base(other.Window)
+        {
+            numStates = other.numStates;
+            vertices.AddRange(other.vertices);
+            selectionPoints.AddRange(other.selectionPoints);
+            foreach (KeyValuePair<int, Pair<IEvaluation, ParamPoint>> pair in other.associatedCurves)
+                associatedCurves.Add(pair.Key, pair.Value);
+            CurrentState = other.CurrentState;
+            mouseOperation = other.mouseOperation;
+            previousSketchCurveInPolylineChain = other.previousSketchCurveInPolylineChain;
+        }
+
         public int CurrentState { get; protected set; }
 
         protected int NumStates
@@ -178,7 +194,10 @@ namespace OblaLio.UserInterface
             get { return SketchCommandType.Other; }
         }
 
-        protected abstract IList<ITrimmedCurve> GetCurves();
+        protected virtual IList<ITrimmedCurve> GetCurves()
+        {
+            return EmptyList<ITrimmedCurve>.Default;
+        }
 
         protected virtual bool IsConstruction
         {
@@ -303,7 +322,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Sets vertex index (adding it when it is the next one) and the curve it lies on.
         /// </summary>
-        protected void SetPoint(int index, Point3D point, IEvaluation evaluation)
+        protected internal void SetPoint(int index, Point3D point, IEvaluation evaluation)
         {
             if (index < vertices.Count)
                 vertices[index] = point;
@@ -500,7 +519,10 @@ namespace OblaLio.UserInterface
 
         #region Dimensions
 
-        protected abstract void InitializeCreationDimensions();
+        protected virtual void InitializeCreationDimensions()
+        {
+            RemoveSketchDimensions();
+        }
 
         protected void InitializeCreationDimensionsWithDefault()
         {
