@@ -102,16 +102,6 @@ namespace OblaLio.UserInterface
             get { return selectionPoints; }
         }
 
-        public SelectionPoint StartPoint
-        {
-            get { return selectionPoints.Count > 0 ? selectionPoints[0] : SelectionPoint.Empty; }
-        }
-
-        public SelectionPoint EndPoint
-        {
-            get { return selectionPoints.Count > 0 ? selectionPoints[selectionPoints.Count - 1] : SelectionPoint.Empty; }
-        }
-
         /// <summary>
         /// The curve, and the point on it, that each vertex (by index) lies on.
         /// </summary>
@@ -322,7 +312,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Sets vertex index (adding it when it is the next one) and the curve it lies on.
         /// </summary>
-        protected internal void SetPoint(int index, Point3D point, IEvaluation evaluation)
+        protected internal void SetPoint(int index, Point3D point, IEvaluation evaluation = null)
         {
             if (index < vertices.Count)
                 vertices[index] = point;
