@@ -570,6 +570,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The polyline that renders a trimmed curve of the context as a rubber band line.
+        /// </summary>
+        public static ICollection<Point3D[]> GetTrimmedCurveRendering(IInteractionContext context, IGraphics render, ITrimmedCurve curve)
+        {
+            return new[] { curve.GetPolyline() };
+        }
+
+        /// <summary>
         /// Draws the curves being sketched, in the color given.
         /// </summary>
         protected void DrawAutoExtrudePreview(IGraphics render, Color color)
