@@ -10,8 +10,8 @@ namespace OblaLio.CyroTra.BRep
     /// </summary>
     public class MelmedexTopologyCollection : IMelmedexTopologyCollection
     {
-        public MelmedexTopologyCollection(List<IMelmedexTopologyReference> bodies, List<IMelmedexTopologyReference> faces, List<IMelmedexTopologyReference> edges,
-                                       List<IMelmedexTopologyReference> vertices)
+        public MelmedexTopologyCollection(List<IMelmedexTopologyReference> faces, List<IMelmedexTopologyReference> edges, List<IMelmedexTopologyReference> vertices,
+                                       List<IMelmedexTopologyReference> bodies)
         {
             Bodies = bodies;
             Faces = faces;
