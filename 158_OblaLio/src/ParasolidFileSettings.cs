@@ -5,7 +5,7 @@ namespace OblaLio
     /// </summary>
     public class ParasolidFileSettings : SettingsBase
     {
-        private ParasolidVersion exportVersion;
+        private ParasolidVersion exportVersion = ParasolidVersion.V31;
         public ParasolidVersion ExportVersion
         {
             get { return exportVersion; }

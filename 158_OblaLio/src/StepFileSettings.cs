@@ -21,7 +21,7 @@ namespace OblaLio
                 ExportVersion = version;
         }
 
-        private StepVersion exportVersion;
+        private StepVersion exportVersion = StepVersion.V214;
         public StepVersion ExportVersion
         {
             get { return exportVersion; }
