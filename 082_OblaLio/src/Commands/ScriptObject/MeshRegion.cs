@@ -31,23 +31,5 @@ namespace OblaLio.Commands.ScriptObject
                 return master;
             }
         }
-
-        /// <summary>
-        /// The selection point moved onto the master of its target.
-        /// </summary>
-        class MasterPoint : ISelectionPoint
-        {
-            public MasterPoint(ISelectionPoint point)
-            {
-                Target = Occurrence.GetMaster(point.Target);
-                SelectionInfo = point.SelectionInfo;
-            }
-
-            public IEvaluation Target { get; }
-
-            public Point3D? RefinedPoint => null;
-
-            public ISelectionInfo SelectionInfo { get; set; }
-        }
     }
 }
