@@ -198,7 +198,17 @@ namespace OblaLio
         Ray = 4,
         RegionSelect = 5,
         Unspecified = 6,
-        PointSelect = Single
+        PointSelect = Single,
+        // A replayed script pick: no particular click, a pick of connected points, a pick of a whole
+        // part or mesh (the next values); the other versions' spellings of the same kinds, and a
+        // released button, which is a single click.
+        None = 7,
+        TwoPoints = 8,
+        Model = 9,
+        Direct = None,
+        AdjustCursor = TwoPoints,
+        Indirect = Model,
+        Up = Single
     }
 
     public enum CompositeSegmentType
