@@ -47,15 +47,6 @@ namespace OblaLio.Commands
         {
         }
 
-        /// <summary>
-        /// A segment that crosses the cutter; a segment of the document (a sketch curve) is itself
-        /// the target.
-        /// </summary>
-        public FaceSplitter(ISegment segment, Point3D point, RenderingStyle rendering)
-            : this(null, segment as IEvaluation, point, rendering)
-        {
-        }
-
         public FaceSplitter(ISelectionPoint selectionPoint, IEvaluation target, Point3D point)
             : this(selectionPoint, target, point, RenderingStyle.Preview)
         {
