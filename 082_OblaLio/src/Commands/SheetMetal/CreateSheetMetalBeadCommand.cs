@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.SheetMetal;
+
+namespace OblaLio.Commands.SheetMetal
+{
+    /// <summary>
+    /// Creates circular beads along curves on sheet faces: a partial bead runs along its path inside
+    /// the face; a full bead crosses the face through the path's position in its direction.
+    /// </summary>
+    public class CreateSheetMetalBeadCommand
+    {
+        /// <summary>
+        /// One circular bead for each curve of each face, of the given height, radius and round
+        /// (edge) radius. Faces that are gone are skipped.
+        /// </summary>
+        public static ICollection<ISheetMetalBead> CreatePartialBeads(IPart parent, IMultiValueDictionary<INominalFace, BeadCurve> faceToCurves, double height, double radius, double roundRadius)
+        {
+            List<ISheetMetalBead> beads = new List<ISheetMetalBead>();
+            if (parent == null || faceToCurves == null)
+                return beads;
+            foreach (KeyValuePair<INominalFace, ICollection<BeadCurve>> pair in faceToCurves)
+            {
+                if (pair.Key == null || pair.Key.IsDeleted)
+                    continue;
+                foreach (BeadCurve curve in pair.Value)
+                {
+                    if (curve == null || curve.Path == null)
+                        continue;
+                    ISheetMetalBead bead = SheetMetalBead.CreateCircular(parent, new List<ITrimmedCurve> { curve.Path }, new List<INominalFace> { pair.Key }, radius, height, roundRadius);
+                    if (bead != null)
+                        beads.Add(bead);
+                }
+            }
+            return beads;
+        }
+
+        /// <summary>
+        /// One circular bead for each curve of each face, whose path is the curve's line carried
+        /// across the whole face (the face's box in the line's direction, both ways).
+        /// </summary>
+        public static ICollection<ISheetMetalBead> CreateFullBeads(IPart parent, IMultiValueDictionary<INominalFace, BeadCurve> faceToCurves, double height, double radius, double roundRadius)
+        {
+            MultiValueDictionary<INominalFace, BeadCurve> fullCurves = new MultiValueDictionary<INominalFace, BeadCurve>();
+            if (faceToCurves != null)
+            {
+                foreach (KeyValuePair<INominalFace, ICollection<BeadCurve>> pair in faceToCurves)
+                {
+                    if (pair.Key == null || pair.Key.IsDeleted)
+                        continue;
+                    Box faceBox = ((IBounded)pair.Key).GetBoundingBox(Matrix.Identity);
+                    double reach = faceBox.IsEmpty ? 0 : faceBox.Size.Magnitude;
+                    foreach (BeadCurve curve in pair.Value)
+                    {
+                        if (curve == null || curve.Path == null)
+                            continue;
+                        Point3D startPoint = curve.Path.StartPoint;
+                        Vector along = curve.Path.EndPoint - startPoint;
+                        if (reach <= 0 || along.Magnitude < Accuracy.LengthAccuracy)
+                        {
+                            fullCurves.Add(pair.Key, curve);
+                            continue;
+                        }
+                        Vector span = reach / along.Magnitude * along;
+                        fullCurves.Add(pair.Key, new BeadCurve
+                        {
+                            Direction = curve.Direction,
+                            Path = new LineSegment(startPoint + (-1 * span), curve.Path.EndPoint + span)
+                        });
+                    }
+                }
+            }
+            return CreatePartialBeads(parent, fullCurves, height, radius, roundRadius);
+        }
+    }
+}
