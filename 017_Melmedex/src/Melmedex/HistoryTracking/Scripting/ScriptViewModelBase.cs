@@ -19,6 +19,7 @@ using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
 using IronPythonTypeDerivationEngine.Expressions;
 using InterpreterContracts.Results;
+using OptionValueType = OblaLio.OptionValueType;
 
 namespace Melmedex.HistoryTracking.Scripting
 {
