@@ -4,6 +4,7 @@ using System.Linq;
 
 using OblaLio.Api.V18.Scripting;
 using OblaLio.Commands;
+using OblaLio.Commands.Scripting;
 using OblaLio.Commands.UserCommands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;

@@ -10,6 +10,7 @@ using JetBrains.Annotations;
 using ScriptEditorContracts.ViewModels;
 using ScriptFoundation.Source;
 using OblaLio.Commands;
+using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.Implementation;
 using OblaLio.Scripting.Helpers;
