@@ -1,0 +1,52 @@
+using System.Runtime.CompilerServices;
+
+namespace OblaLio.Api.V18
+{
+    /// <summary>
+    /// Wraps the program's evaluations for V18 callers: an occurrence in a DocObjectGeneral, any
+    /// other evaluation in a master DocObject, reusing the wrapper made for
+    /// the same subject.
+    /// </summary>
+    internal static class DocObjectHelper
+    {
+        private static readonly ConditionalWeakTable<IEvaluation, IDocObject> wrappers = new ConditionalWeakTable<IEvaluation, IDocObject>();
+
+        internal static IDocObject CreateWrapper(IEvaluation subject)
+        {
+            if (subject == null)
+                return null;
+            lock (wrappers)
+            {
+                return wrappers.GetValue(subject, Create);
+            }
+        }
+
+        /// <summary>
+        /// The wrapper of the kind TWrapper for the subject: the one made before if it is of that
+        /// kind, else a new one made by create, which then stands for the subject.
+        /// </summary>
+        internal static TWrapper CreateWrapper<TWrapper>(IEvaluation subject, System.Func<IEvaluation, TWrapper> create)
+            where TWrapper : class, IDocObject
+        {
+            if (subject == null)
+                return null;
+            lock (wrappers)
+            {
+                IDocObject wrapper;
+                if (wrappers.TryGetValue(subject, out wrapper) && wrapper is TWrapper)
+                    return (TWrapper)wrapper;
+                wrappers.Remove(subject);
+                TWrapper created = create(subject);
+                wrappers.Add(subject, created);
+                return created;
+            }
+        }
+
+        private static IDocObject Create(IEvaluation subject)
+        {
+            if (subject is IOccurrence)
+                return new DocObjectGeneral(subject);
+            return new DocObject(subject);
+        }
+    }
+}
