@@ -17,6 +17,7 @@ using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UIFoundation;
 using Point = System.Drawing.Point;
+using StandardMenuId = OblaLio.MenuId;
 
 namespace OblaLio.UserInterface
 {

@@ -2484,4 +2484,23 @@ namespace OblaLio.Translator
         }
     }
 #pragma warning restore SC1013 // missing exception conditions
+
+    public static partial class TranslatorHelper
+    {
+        /// <summary>
+        /// Writes the Icepak model file of the active window's design (its root part, in its
+        /// length unit and scale).
+        /// </summary>
+        public static bool ExportToIcepakModelFile(string fileName)
+        {
+            var designContext = InteractionWindow.ActiveWindow?.RootContext as IDesignContext;
+            if (designContext == null)
+            {
+                return false;
+            }
+
+            var units = designContext.Units;
+            return new IcepakTranslator(designContext, units.LengthProperties.Type, units.IsLengthScaleSmall, fileName, designContext.RootPart).ExportIcepakModelFile();
+        }
+    }
 }

@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
 using TranUtil = OblaLio.TranslatorUtilities.TranUtil;
 
@@ -10,7 +14,7 @@ namespace OblaLio.Translator
     /// The translators' shared file helpers: removing the temporary files and folders a
     /// translation leaves.
     /// </summary>
-    public static class TranslatorHelper
+    public static partial class TranslatorHelper
     {
         /// <summary>The folder the translators are installed in (see ModelerUtilities.LocateTranslatorDirectory).</summary>
         public static string GetTranslatorDirectory()
@@ -113,6 +117,117 @@ namespace OblaLio.Translator
         public static void AttachObjectIdsAsPNameAttributes(INominalBody nomBody, string index, FileTypes fileType)
         {
             AttributeHelper.AttachObjectIdsAsPNameAttributes(nomBody, index);
+        }
+
+        /// <summary>
+        /// Export with no groups, no temporary folder of the caller's and no version information
+        /// (see the full form).
+        /// </summary>
+        public static bool Export(Translator translator, string fileName, TranUtil.SuffixAndType entry, List<TranUtil.DataArray> data, IModel model,
+            string modelerVersion, string exportUnits, bool convertComponentsToLayers, bool exportHiddenParts)
+        {
+            return Export(translator, fileName, entry, data, model, modelerVersion, exportUnits, convertComponentsToLayers, exportHiddenParts,
+                null, false, null, null);
+        }
+
+        /// <summary>
+        /// Writes the elements of data to fileName. A file of the running kernel's own kind is
+        /// saved by the modeler itself (at the export version of the settings). Otherwise each
+        /// element's bodies go to a body file of the modeler's format in the temporary folder
+        /// (tempFileDir, else the translator's), an assembly (more than one element, or groups) is
+        /// passed as the assembly file that lists them, and the entry's translator writes the file
+        /// in the format, version (modelerVersion) and units (exportUnits) asked for. Elements that
+        /// are hidden are left out unless exportHiddenParts. The temporary files are deleted
+        /// afterwards. False when there is nothing to write, a body file cannot be written or the
+        /// translator fails.
+        /// </summary>
+        public static bool Export(Translator translator, string fileName, TranUtil.SuffixAndType entry, List<TranUtil.DataArray> data, IModel model,
+            string modelerVersion, string exportUnits, bool convertComponentsToLayers, bool exportHiddenParts,
+            IList<TranUtil.Group> groups, bool lhtItemInGroup, string tempFileDir, string versionInfo)
+        {
+            bool parasolid = model.Type == ModelerImplementation.Parasolid;
+            if (entry.ExeType == ExeType.Parasolid && parasolid)
+            {
+                List<ISolidBody> bodies = data.Where(element => element.PartGeometryContainer != null && (element.Visibility || exportHiddenParts))
+                    .SelectMany(element => element.PartGeometryContainer.Bodies).ToList();
+                if (bodies.Count == 0)
+                {
+                    return false;
+                }
+
+                var options = new ModelerFileSaveOptions(entry.Binary, (int)UserSettings.Default.FileSettings.Parasolid.ExportVersion, 0, 0);
+                return model.SaveBody(fileName, bodies, options);
+            }
+
+            string folder = string.IsNullOrEmpty(tempFileDir) ? translator.TempFilesFolder : tempFileDir;
+            string bodyExtension = parasolid ? ".x_b" : ".sab";
+            string baseName = Path.GetFileNameWithoutExtension(fileName);
+            string inputFile = null;
+            string xmlFile = null;
+            TranslatorExitCode exitCode = TranslatorExitCode.Failed;
+            try
+            {
+                for (int i = 0; i < data.Count; i++)
+                {
+                    GeometryContainer container = data[i].PartGeometryContainer;
+                    if (container == null || container.Bodies.Count == 0 || !(data[i].Visibility || exportHiddenParts))
+                    {
+                        continue;
+                    }
+
+                    string bodyFile = Path.Combine(folder, baseName + "_" + i.ToString(CultureInfo.InvariantCulture) + bodyExtension);
+                    if (!model.SaveEntities(bodyFile, container, new ModelerFileSaveOptions(true), false, false))
+                    {
+                        return false;
+                    }
+
+                    data[i].BodyFile = bodyFile;
+                    data[i].TranslatedFile = bodyFile;
+                    inputFile = bodyFile;
+                }
+
+                if (inputFile == null)
+                {
+                    return false;
+                }
+
+                if (data.Count > 1 || (groups != null && groups.Count > 0))
+                {
+                    xmlFile = Path.Combine(folder, baseName + ".xml");
+                    var properties = new Dictionary<string, string>();
+                    properties["ConvertComponentsToLayers"] = convertComponentsToLayers.ToString(CultureInfo.InvariantCulture);
+                    properties["LhtItemInGroup"] = lhtItemInGroup.ToString(CultureInfo.InvariantCulture);
+                    if (!string.IsNullOrEmpty(versionInfo))
+                    {
+                        properties["VersionInfo"] = versionInfo;
+                    }
+
+                    if (!new TranUtil.TranslatorXml().Write(entry, xmlFile, data, baseName, true, 1.0, groups, true, true, properties))
+                    {
+                        return false;
+                    }
+
+                    inputFile = xmlFile;
+                }
+
+                var transArgs = new TranslatorArguments(TranUtil.TranslationType.EXPORT, translator)
+                {
+                    InputFile = inputFile,
+                    InputFormat = model.Type.ToString(),
+                    OutputFile = fileName,
+                    OutputFormat = entry.Type.ToString(),
+                    OutputFileVersion = modelerVersion,
+                    DestinationUnits = exportUnits,
+                    OblaLioVersionInfo = versionInfo
+                };
+                exitCode = translator.Run(transArgs);
+            }
+            finally
+            {
+                translator.DeleteTempFiles(xmlFile, entry, data, fileName, null);
+            }
+
+            return exitCode == TranslatorExitCode.Success && File.Exists(fileName);
         }
     }
 }
