@@ -428,7 +428,7 @@ namespace OblaLio
         /// </summary>
         /// <param name="eval"></param>
         /// <returns></returns>
-        public static IBeam GetBeamFromEval(IEvaluation eval)
+        public static IBeam GetBeamFromEval(this IEvaluation eval)
         {
             // A beam is returned as it is; a segment is mapped to its beam; anything else gives
             // null.

@@ -17,5 +17,10 @@ namespace OblaLio
         /// [Disabled] BeamCache is disabled: no lookups or add operations are allowed
         /// </summary>
         Disabled = 2,
+        /// <summary>
+        /// [Clearing] While the structure tree is rebuilt (170 StructureViewPanel): lookups are
+        /// allowed, nothing is added and the cache is not cleared
+        /// </summary>
+        Clearing = 3,
     }
 }

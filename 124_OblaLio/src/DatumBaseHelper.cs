@@ -26,7 +26,7 @@ namespace OblaLio
             }
         }
 
-        public static bool HasCaption(IDatumBase datum)
+        public static bool HasCaption(this IDatumBase datum)
         {
             // Axes never show a caption, whatever caption they hold.
             if (datum is IDatumAxis)

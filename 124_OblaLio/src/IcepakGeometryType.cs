@@ -32,6 +32,27 @@ namespace OblaLio
         TetMeshCoarse,
         TetMeshFine,
         TetMeshVeryFine,
-        Fan
+        Fan,
+
+        // 171 IcepakTranslator's spellings of the same shapes; its CAD mesh kinds are the TetMesh
+        // finenesses by the facet quality it writes for each (1 very coarse to 5 very fine).
+        AxisAlgnRect = AxisAlignedRectangle,
+        InclRect = InclinedRectangle,
+        Polygon = TwoDimensionalPolygon,
+        AxisAlgnBox = AxisAlignedBox,
+        EllipticCylinder = EllipticalCylinder,
+        ThreeDPlnr = ThreeDimensionalPolygon,
+        ThickBox = ShelledBox,
+        CADSheetMetal = TetMeshVeryCoarse,
+        SheetMetal = TetMeshCoarse,
+        CADModel = TetMesh,
+        ENCrect = TetMeshFine,
+        SQUareENCrect = TetMeshVeryFine,
+        Invalid = UnknownGeometry,
+
+        // Cylinders with holes, written as cylinders (171 IcepakTranslator): kinds of their own, next numbers.
+        RoundHole = Fan + 1,
+        HoleFilletAllEdges,
+        HoleTapered
     }
 }

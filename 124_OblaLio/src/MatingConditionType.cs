@@ -20,6 +20,11 @@ namespace OblaLio
         Cyclic,
         Frame = FrameAlignment,
         Align = Alignment,
-        Orient = Orientation
+        Orient = Orientation,
+        // 170 MatingConditionNode's spellings of the same conditions.
+        AlignPlanes = Alignment,
+        OrientDirections = Orientation,
+        AssemblyGear = Gear,
+        AlignFrames = FrameAlignment
     }
 }

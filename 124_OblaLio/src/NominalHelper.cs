@@ -94,7 +94,7 @@ namespace OblaLio
         /// At present this tests exactly the same condition as IsLocked(IEvaluation), so both
         /// answer true only for DefinitionLocked.
         /// </summary>
-        public static bool IsLockedForPresentationModification(IEvaluation eval)
+        public static bool IsLockedForPresentationModification(this IEvaluation eval)
         {
             if (eval == null)
             {
@@ -493,7 +493,7 @@ namespace OblaLio
             return true;
         }
 
-        public static ICollection<TEvaluation> GetAliveObjects<TEvaluation>(IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
+        public static ICollection<TEvaluation> GetAliveObjects<TEvaluation>(this IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
             if (evals == null)
             {

@@ -211,6 +211,20 @@ namespace OblaLio
         /// A midsurface set part (144 EmbeddedOpenDesignCommand retypes it, as surface and beam
         /// parts, to a solid part when the document is embedded): a kind of its own, next number.
         /// </summary>
-        MSetSurface = 0x20
+        MSetSurface = 0x20,
+        /// <summary>
+        /// A section part, shown as a suspended sheet metal component (170 PartPresenter): the
+        /// suspended sheet metal part.
+        /// </summary>
+        Section = SuspendedSheetMetalFolded,
+        /// <summary>
+        /// 170's spellings, each a kind of its own, next numbers: BeamProfileLW and
+        /// AnalyticSurfaceLW, the lightweight beam profile and analytic surface parts a component
+        /// does not list as its own; BodyOps, the part of a body operation, whose folders carry
+        /// their own visibility.
+        /// </summary>
+        BeamProfileLW = 0x21,
+        AnalyticSurfaceLW = 0x22,
+        BodyOps = 0x23
     }
 }

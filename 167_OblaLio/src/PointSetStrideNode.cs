@@ -72,6 +72,12 @@ namespace OblaLio
         ConstructionPlane,
         ConstructionAxis,
         PointSet,
+        // 168 StrideTranslator's spellings of the same node types.
+        Body = Item,
+        Group = Set,
+        CoordinateSys = CoordinateSystem,
+        Plane = ConstructionPlane,
+        Axis = ConstructionAxis,
     }
 
 }

@@ -221,6 +221,100 @@ namespace OblaLio
             return StrideUtils.LoadSolutionStructure(fileName, reportFile);
         }
 
+        /// <summary>
+        /// Imports the Stride solution file into importOntoThisPart: the first pass gathers an entry
+        /// per package, part and body, the second builds the parts, components, curves, points,
+        /// datums and groups, and then each body entry becomes a design body of its part (with the
+        /// ids persistenceData keeps when enableIdPersistence, its name, layer, materials and
+        /// visibility), and each group a named selection of the target part. A solution the kernel
+        /// cannot read gives null, or throws when strictImport. Bodies are read as Parasolid bodies
+        /// directly when the modeler is Parasolid.
+        /// </summary>
+        public static IPart LoadStrideSolution(string fileName, IPart importOntoThisPart, Commands.ImportFilePersistenceData persistenceData,
+            bool strictImport, bool enableIdPersistence, TranUtil.SuffixAndType entry, bool smallUnits, bool largeUnits)
+        {
+            transCounter++;
+            string applicationDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            string logPath = Path.Combine(applicationDataPath + Path.DirectorySeparatorChar + ApplicationHelper.Instance.ExeNameWithoutExtension, "StrideJournals") + Path.DirectorySeparatorChar;
+            string reportFile = logPath + "SCTranslationReport" + DateTime.Now.ToShortDateString().Replace("/", "_") + "_" + Process.GetCurrentProcess().Id + "_" + transCounter + ".log";
+
+            IStrideNode root = StrideUtils.LoadSolution(fileName, reportFile);
+            if (root == null)
+            {
+                if (strictImport)
+                {
+                    throw CommandException.Create("Unable to read the Stride solution " + fileName);
+                }
+                return null;
+            }
+
+            bool directToPS = DefaultModeler.IsParasolid;
+            bool flatten = Flatten(root);
+            var datas = new List<TranUtil.DataArray>();
+            var dataMap = new Dictionary<IStrideNode, TranUtil.DataArray>();
+            UnpackBodies(root, -1, datas, flatten, directToPS, fileName, null, dataMap, new HashSet<IStrideNode>(new NodeComparer()));
+
+            var partDictionary = new Dictionary<IStrideNode, IPart>(new NodeComparer());
+            var groupDictionary = new Dictionary<uint, Pair<string, IList<IEvaluation>>>();
+            UnpackNodes(root, importOntoThisPart, ref partDictionary, flatten, directToPS, fileName, ref groupDictionary, null, dataMap);
+
+            GetBodyObjectId bodyObjectId = null;
+            GetFaceObjectId faceObjectId = null;
+            GetEdgeObjectId edgeObjectId = null;
+            if (enableIdPersistence && persistenceData != null)
+            {
+                bodyObjectId = persistenceData.GetBodyObjectId;
+                faceObjectId = persistenceData.GetFaceObjectId;
+                edgeObjectId = persistenceData.GetEdgeObjectId;
+            }
+
+            using (new SetFlag(UndoManagerBase.Instance.ModelerImportContext, true, true))
+            {
+                foreach (KeyValuePair<IStrideNode, TranUtil.DataArray> pair in dataMap)
+                {
+                    TranUtil.DataArray data = pair.Value;
+                    ISolidBody masterBody = data.PartGeometryContainer?.Bodies.FirstOrDefault();
+                    if (pair.Key.Type != StrideNodeType.Body || masterBody == null || data.Part == null)
+                    {
+                        continue;
+                    }
+
+                    if (directToPS)
+                    {
+                        DoHealOperations(masterBody);
+                    }
+
+                    INominalBody nomBody = CreateNominalBody(data.Part, masterBody, bodyObjectId, faceObjectId, edgeObjectId, data.Visibility,
+                        data.PartGeometryContainer.ImportedMaterials, entry);
+                    CreateNominalBodyCaption(data.Part, nomBody, false, data.Name);
+                    if (data.Layer != null)
+                    {
+                        AppearanceHelper.SetLayer(nomBody, data.Layer);
+                    }
+
+                    foreach (NamedSelectionData selection in data.PartGeometryContainer.NamedSelectionAttributeData)
+                    {
+                        Pair<string, IList<IEvaluation>> group;
+                        if (selection.Tag.HasValue && groupDictionary.TryGetValue(selection.Tag.Value, out group))
+                        {
+                            group.Second.Add(nomBody);
+                        }
+                    }
+                }
+
+                IStoredSelectionTable selectionTable = StoredSelectionHelper.DemandStoredSelectionTable(importOntoThisPart);
+                foreach (Pair<string, IList<IEvaluation>> group in groupDictionary.Values)
+                {
+                    if (group.Second.Count > 0)
+                    {
+                        NamedSelection.Create(selectionTable, group.Second, group.First);
+                    }
+                }
+            }
+
+            return importOntoThisPart;
+        }
+
         public static void SaveToStrideRecipes(IPart rootPart, string path)
         {
             string rootPath = PathHelper.StripExtension(path);
@@ -753,6 +847,7 @@ namespace OblaLio
                         IList<IInstance> path = (currentPart as IPartOcc)?.PathToMaster ?? new List<IInstance>();
 
                         data.Path = path;
+                        data.Part = currentPart;
                         data.PartGeometryContainer = new GeometryContainer(bodyList, namedSelections, leastBody1, lightSolidPortions, csysData, dimensionData, userData, namedSelectionData, parameterData, weldData, importedBeamProfileData, importedProfileOrientData, facetedData, latticeDensityData, subbodyMaterialData);
 
                         data.Name = node.Name;

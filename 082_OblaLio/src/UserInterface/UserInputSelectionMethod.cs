@@ -9,6 +9,8 @@ namespace OblaLio.UserInterface
         DoubleClick,
         Tree,
         PickBox,
-        Unknown
+        Unknown,
+        // A selection made by the program rather than picked (170 StructureViewPanel).
+        Other = Unknown
     }
 }

@@ -64,5 +64,9 @@ namespace OblaLio.Modeler
         /// and edges to the new ones).
         /// </summary>
         Interior = EdgesAndFaces | IncludeInternal,
+        /// <summary>
+        /// Faces and edges are tracked through a composite operation (171 IcepakTranslator's facet trackers).
+        /// </summary>
+        Composite = EdgesAndFaces,
     }
 }

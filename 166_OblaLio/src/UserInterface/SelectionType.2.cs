@@ -48,6 +48,8 @@ namespace OblaLio.UserInterface
         QuickView = 524288,
         Near = 1048576,
         Normal = Primary,
+        // Picked by the user (170 StructureViewPanel lights up tree nodes of such selections): the primary selection.
+        Mouse = Primary,
         PreviewSelectionHighlight = Highlight,
         NominalFace = 2097152,
         NominalEdge = 4194304,

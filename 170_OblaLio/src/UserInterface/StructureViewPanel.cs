@@ -1542,7 +1542,7 @@ namespace OblaLio.UserInterface
 			{
 				this.HandlePendingRebuild();
 			}
-			IRootContext rootContext = this.RootContext;
+			IRootContext rootContext = RootContext;
 			if (rootContext == null)
 				return;
 			IEvaluation obj = (IEvaluation) null;

@@ -5,6 +5,7 @@ namespace OblaLio.Translator
     using System.IO;
     using System.Linq;
 
+    using Collections;
     using Modeler;
     using Numeric;
     using Geometry;
