@@ -17,6 +17,7 @@ using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UIFoundation;
 using Point = System.Drawing.Point;
+using StandardMenuId = OblaLio.MenuId;
 
 namespace OblaLio.UserInterface
 {
@@ -1541,7 +1542,7 @@ namespace OblaLio.UserInterface
 			{
 				this.HandlePendingRebuild();
 			}
-			IRootContext rootContext = this.RootContext;
+			IRootContext rootContext = RootContext;
 			if (rootContext == null)
 				return;
 			IEvaluation obj = (IEvaluation) null;
