@@ -8,13 +8,13 @@ using OblaLio.Controls;
 using PropertyGridResources = OblaLio.Properties.Resources;
 using PropertyGridImageResources = OblaLio.Properties.ImageResources;
 
-using OblaLio.Api.V231.Graphics;
+using OblaLio.Api.V23.Graphics;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
 using OblaLio.Datums;
 
-using OblaLio.Api.V231.Selection;
-using OblaLio.Api.V231;
+using OblaLio.Api.V23.Selection;
+using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Components;
@@ -23,7 +23,7 @@ using OblaLio.SMP;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using GraphicsDevice = OblaLio.Api.V231.Graphics.GraphicsDevice;
+using GraphicsDevice = OblaLio.Api.V23.Graphics.GraphicsDevice;
 using Font = System.Drawing.Font;
 using Image = System.Drawing.Image;
 

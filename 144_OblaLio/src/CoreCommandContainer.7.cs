@@ -8,7 +8,7 @@ namespace OblaLio
     using System.IO;
     using System.Windows.Forms;
     using global::OblaLio.Annotations;
-    using global::OblaLio.Api.V231;
+    using global::OblaLio.Api.V23;
     using global::OblaLio.Collections;
     using global::OblaLio.Commands;
     using global::OblaLio.Geometry;

@@ -5,8 +5,8 @@ using DevComponents.DotNetBar;
 using OblaLio.Controls;
 using OblaLio.Properties;
 using OblaLio.ServiceRegistration;
-using OblaLio.UI.Dialogs;
-using OblaLio.UI.Dialogs.Options;
+using OblaLio.UserInterface.Dialogs;
+using OblaLio.UserInterface.Dialogs.Options;
 
 namespace OblaLio
 {

@@ -15,7 +15,7 @@ using OblaLio.PathAnalyzer;
 using OblaLio.FacetedGeometry;
 using Command = OblaLio.Commands.Command;
 using OblaLio.Graphics;
-using OblaLio.UI;
+using OblaLio.UserInterface;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.SessionCore;

@@ -4,7 +4,7 @@ namespace OblaLio
 {
 	static class SpecialResultsNodeHelper
 	{
-		public static Image AddImageOverlay(Image image, Image overlayImage)
+		public static Image AddImageOverlay(this Image image, Image overlayImage)
 		{
 			// The copy sets the canvas size to the base image; overlay pixels beyond it are
 			// clipped. The caller owns the returned bitmap.

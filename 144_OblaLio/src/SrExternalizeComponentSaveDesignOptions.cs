@@ -1,5 +1,5 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Extensibility;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Extensibility;
 using OblaLio.UserInterface;
 using OblaLio.Utilities;
 

@@ -7,7 +7,7 @@ using DevComponents.DotNetBar;
 
 using OblaLio.Controls;
 using OblaLio.Numeric;
-using OblaLio.UI;
+using OblaLio.UserInterface;
 
 namespace OblaLio
 {

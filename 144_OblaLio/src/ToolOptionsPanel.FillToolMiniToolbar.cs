@@ -1,9 +1,9 @@
 using System.Drawing;
-using OblaLio.Api.V231.Geometry;
+using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Utilities;
-using Color=OblaLio.Api.V231.Color;
+using Color=OblaLio.Api.V23.Color;
 
 namespace OblaLio
 {

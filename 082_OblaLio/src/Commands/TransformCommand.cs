@@ -9,6 +9,11 @@ namespace OblaLio.Commands
     public partial class TransformCommand : ITransformCommand
     {
         /// <summary>
+        /// The move, copy and mirror settings the command runs with; a handler may change them while it runs.
+        /// </summary>
+        public TransformCommandOptions Options { get; set; }
+
+        /// <summary>
         /// A pattern generator over a given list of member transforms, in no regular arrangement:
         /// member i is placed by transform i (the template's own, usually the identity, first).
         /// </summary>

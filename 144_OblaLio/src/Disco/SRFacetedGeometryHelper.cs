@@ -12,7 +12,7 @@ using Line=OblaLio.Geometry.Line;
 using CurrentPartHelper = OblaLio.DocumentModel.CurrentPartHelper;
 using IMeshPoint = OblaLio.Core.IMeshPoint;
 using IPartDef = OblaLio.Core.IPartDef;
-using IPersistentMeshPoint = Melmedex.OblaLio.Api.V231.Meshing.IPersistentMeshPoint;
+using IPersistentMeshPoint = Melmedex.OblaLio.Api.V23.Meshing.IPersistentMeshPoint;
 
 namespace OblaLio.Disco
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.IO.Packaging;
 
 using OblaLio.UserInterface;
-using public_api = OblaLio.Api.V231.UserInterface;
+using public_api = OblaLio.Api.V23.UserInterface;
 using OblaLio.UserInterface;
 
 

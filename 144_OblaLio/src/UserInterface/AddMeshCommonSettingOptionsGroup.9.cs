@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 
-using OblaLio.Api.V231.Meshing;
+using OblaLio.Api.V23.Meshing;
 
 using OblaLio.Commands;
 using OblaLio.Geometry;

@@ -11,7 +11,7 @@ using OblaLio.ApplicationLibrary;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.MeasureTool;
-using OblaLio.UI;
+using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.UserInterface.Controls;
 

@@ -11,7 +11,7 @@ using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.GraphicsScene;
-using OblaLio.UI.ActiveDocument.Visual;
+using OblaLio.UserInterface.ActiveDocument.Visual;
 using OblaLio.UserInterface.UIActiveDocument;
 using OblaLio.Utilities.XmlSerialization;
 using DocumentSerialization = OblaLio.Utilities.XmlSerialization.DocumentSerialization;

@@ -26,17 +26,17 @@ using System.Windows.Forms;
 using System.Windows;
 using Melmedex.UI.Toolkit;
 using System.Linq.Expressions;
-using OblaLio.Api.V231.Connect;
-using OblaLio.Api.V231.Modeler;
-using OblaLio.Api.V231.Modeler.Structure;
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Geometry;
+using OblaLio.Api.V23.Connect;
+using OblaLio.Api.V23.Modeler;
+using OblaLio.Api.V23.Modeler.Structure;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
 using OblaLio.UserInterface.Mouse;
 using OblaLio.UserInterface.Views;
 using OblaLio.UserInterface.Wpf;
 using Server;
 using OblaLio.UserInterface.Interaction.ToolMessage;
-using OblaLio.Api.V231.Graphics;
+using OblaLio.Api.V23.Graphics;
 using OblaLio.UserInterface.Tools;
 
 namespace OblaLio.UserInterface

@@ -4,7 +4,7 @@ namespace OblaLio.UserInterface
     using OblaLio.Api.V190;
     using OblaLio.Api.V190.Graphics;
     using OblaLio.Api.V190.Scene;
-    using OblaLio.UI;
+    using OblaLio.UserInterface;
     using OblaLio.UICommands;
     using OblaLio.UserInterface.Native;
     using System;

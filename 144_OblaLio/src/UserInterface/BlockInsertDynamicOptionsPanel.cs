@@ -1,5 +1,5 @@
 using Unity;
-using OblaLio.UI;
+using OblaLio.UserInterface;
 using OblaLio.XTab;
 using System.Windows.Forms;
 namespace OblaLio.UserInterface

@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using IProblemArea = OblaLio.Api.V231.Extensibility.IProblemArea;
+using IProblemArea = OblaLio.Api.V23.Extensibility.IProblemArea;
 using TypeConverter = OblaLio.Utilities.TypeConverters.TypeConverter;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,7 @@
 using System;
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.UI.OverlayHelp;
+using OblaLio.UserInterface.OverlayHelp;
 using OblaLio.UICommands;
 using OblaLio.Hud;
 

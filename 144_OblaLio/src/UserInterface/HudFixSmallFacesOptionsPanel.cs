@@ -1,6 +1,6 @@
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.UI.OverlayHelp;
+using OblaLio.UserInterface.OverlayHelp;
 
 namespace OblaLio.UserInterface
 {

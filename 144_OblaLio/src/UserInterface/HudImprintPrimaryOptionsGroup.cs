@@ -1,7 +1,7 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Display;
-using OblaLio.Api.V231.Extensibility;
-using OblaLio.Api.V231.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Display;
+using OblaLio.Api.V23.Extensibility;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Application.OblaLio.Commands.FindFix;
 using OblaLio.Attributes;
 using OblaLio.Commands;

@@ -1,7 +1,7 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Display;
-using OblaLio.Api.V231.Extensibility;
-using OblaLio.Api.V231.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Display;
+using OblaLio.Api.V23.Extensibility;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Application.OblaLio.Commands.FindFix;
 using OblaLio.Attributes;
 using OblaLio.Commands;
@@ -15,7 +15,7 @@ using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.Utilities.TypeConverters;
 using SpaceMath.Geometry;
-using IProblemArea = OblaLio.Api.V231.Extensibility.IProblemArea;
+using IProblemArea = OblaLio.Api.V23.Extensibility.IProblemArea;
 using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.UserInterface

@@ -17,6 +17,8 @@ namespace OblaLio.UserInterface
 
         AviController AviController { get; }
 
+        IScriptingContextImplementation ScriptingContext { get; }
+
         bool GraphicsSuspended { get; }
 
         bool InCommandAndWorldIsOutOfDate { get; }

@@ -1,5 +1,5 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.UI.Commands;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.UI.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 

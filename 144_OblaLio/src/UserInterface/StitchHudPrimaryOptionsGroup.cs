@@ -1,7 +1,7 @@
-using OblaLio.Api.V231;
-using OblaLio.Api.V231.Display;
-using OblaLio.Api.V231.Extensibility;
-using OblaLio.Api.V231.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Display;
+using OblaLio.Api.V23.Extensibility;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Application.OblaLio.Commands.FindFix;
 using OblaLio.Attributes;
 using OblaLio.Commands;
@@ -17,7 +17,7 @@ using OblaLio.Utilities.TypeConverters;
 using SpaceMath.Geometry;
 using SpaceMath.ParasolidMath;
 using System;
-using IProblemArea = OblaLio.Api.V231.Extensibility.IProblemArea;
+using IProblemArea = OblaLio.Api.V23.Extensibility.IProblemArea;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,5 @@
 using Melmedex.ApplicationInterfaces;
-using OblaLio.Api.V231.Annotations;
+using OblaLio.Api.V23.Annotations;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

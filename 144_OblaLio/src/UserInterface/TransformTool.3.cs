@@ -14,7 +14,7 @@ using OblaLio.Scripting;
 using OblaLio.Serialization;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
-using VisualOverride = OblaLio.UI.VisualOverride;
+using VisualOverride = OblaLio.UserInterface.VisualOverride;
 using OblaLio.SheetMetal;
 using OblaLio.Modeler;
 

@@ -1,5 +1,5 @@
 using System;
-using OblaLio.UI.Wpf.Extensions;
+using OblaLio.UserInterface.Wpf.Extensions;
 using OblaLio.UICommands;
 using OblaLio.Xsd;
 using OblaLio.Journal;

@@ -8,7 +8,7 @@ using RalvoLio.Controls.Immersive.Input;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Extensions.DerivedValue;
 using RalvoLio.ViewModels.Options;
-using OblaLio.UI.Design;
+using OblaLio.UserInterface.Design;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Wpf.Controls;

@@ -14,7 +14,7 @@ using OblaLio.ViewModels.Icons;
 using OblaLio.ViewModels.Toolkit;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using static OblaLio.Api.V231.Colors;
+using static OblaLio.Api.V23.Colors;
 using Brushes = System.Windows.Media.Brushes;
 using Color = System.Windows.Media.Color;
 using ColorConverter = System.Windows.Media.ColorConverter;

@@ -14,7 +14,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.UICommands;
-using OblaLio.UI;
+using OblaLio.UserInterface;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script.ReplayData.V2;
 using OblaLio.ViewModels.Toolkit.Options;

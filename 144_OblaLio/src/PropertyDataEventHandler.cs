@@ -1,0 +1,4 @@
+namespace OblaLio
+{
+    public delegate void PropertyDataEventHandler(object sender, PropertyDataEventArgs e);
+}
