@@ -53,7 +53,7 @@ namespace OblaLio.CyroTra
         /// <param name="configuration">
         /// The configuration.
         /// </param>
-        internal CyroTraEngine(ICyroTraQuery modelManagerQuery, OblaLio.ElroNia.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
+        internal CyroTraEngine(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
         {
             _modelManagerQuery = modelManagerQuery;
 

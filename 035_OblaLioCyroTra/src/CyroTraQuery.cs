@@ -8,7 +8,7 @@ namespace OblaLio.CyroTra
     /// </summary>
     public class CyroTraQuery : ICyroTraQuery
     {
-        private OblaLio.ElroNia.ICyroTra _modelManager;
+        private Melmedex.Modeling.ModelManager.ICyroTra _modelManager;
         private Melmedex.Modeling.ModelManager.IMelmedexConfiguration _rootConfigurationAPI;
 
         private IMelmedexAssemblyQuery _assemblyQuery;
@@ -24,7 +24,7 @@ namespace OblaLio.CyroTra
         /// The wrappers receive this object so they can reach sibling queries, for example part
         /// queries asking the component query for state.
         /// </summary>
-        internal CyroTraQuery(OblaLio.ElroNia.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
+        internal CyroTraQuery(Melmedex.Modeling.ModelManager.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
         {
             _modelManager = modelManager;
             _rootConfigurationAPI = configuration;

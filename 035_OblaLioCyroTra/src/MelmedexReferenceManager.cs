@@ -20,7 +20,7 @@ namespace OblaLio.CyroTra
         private readonly IMelvirenReferenceManagerCOM _referenceManagerCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 
-        public MelmedexReferenceManager(ICyroTraQuery modelManagerQuery, OblaLio.ElroNia.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
+        public MelmedexReferenceManager(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.ICyroTra modelManager, Melmedex.Modeling.ModelManager.IMelmedexConfiguration configuration)
         {
             _referenceManager = configuration.ReferenceManager;
             _modelManagerQuery = modelManagerQuery;

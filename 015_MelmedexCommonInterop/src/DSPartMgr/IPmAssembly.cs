@@ -18,5 +18,15 @@ namespace Melmedex.Common.Interop.DSPartMgr
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IPmPartColl get_Parts([In] int bRecursive);
+        /// <summary>
+        /// The assembly's name, as on IPmPart.
+        /// </summary>
+        string Name { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        /// <summary>
+        /// Every attribute of class eAttriType on the assembly with the given name, as on IPmPart.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IPmAttributeColl get_AttributesByName([In] Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType eAttriType, [In, MarshalAs(UnmanagedType.BStr)] string bsName);
     }
 }

@@ -127,6 +127,13 @@ public enum eParameterType
     kParameterType_Distance,
     kParameterType_Offset,
     kParameterType_Thickness,
+    REALNUMBER,
+    INVALID_PARAMETER = kParameterType_Unknown,
+    INTEGERNUMBER = kParameterType_Integer,
+    PM_PT_INTEGER = kParameterType_Integer,
+    LENGTH = kParameterType_Length,
+    ANGLE = kParameterType_Angle,
+    INPUT = kParameterType_Offset,
 }
 public enum eSurfaceOffsetType
 {

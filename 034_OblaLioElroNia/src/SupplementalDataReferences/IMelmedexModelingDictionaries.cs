@@ -103,7 +103,8 @@ namespace OblaLio.ElroNia.SupplementalDataReferences
         /// </summary>
         CrossSectionData,
         MaterialData,
-        NSData
+        NSData,
+        FacetedNamedSelection
     };
 
     /// <summary>

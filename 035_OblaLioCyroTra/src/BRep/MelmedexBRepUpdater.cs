@@ -5,6 +5,7 @@ using WelsaFen.Engine.COM;
 using WelsaFen.ReferenceManager.COM;
 using Melmedex.Common.Interop;
 using Melmedex.Common.Interop.MelmedexBRep;
+using MelmedexBRepTypes = Melmedex.Common.Interop.MelmedexBRepTypes;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.BRep;
 using OblaLio.ElroNia.ComponentReferences;
