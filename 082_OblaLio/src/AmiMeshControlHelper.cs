@@ -150,13 +150,14 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// The number of divisions of the selected edges at the calculated element size.
+        /// The number of divisions of the selected edges at the calculated element size; 0 when
+        /// it cannot be found.
         /// </summary>
-        public static int? GetCalculatedEdgeDivision(IEnumerable<IEvaluation> selection)
+        public static int GetCalculatedEdgeDivision(IEnumerable<IEvaluation> selection)
         {
             var size = GetCalculatedElementSize(selection);
             if (size == null || size.Value <= 0)
-                return null;
+                return 0;
             double length = 0;
             foreach (var eval in selection)
             {
@@ -171,7 +172,7 @@ namespace OblaLio.Commands
                     length = Math.Max(length, box.Diameter);
             }
             if (length <= 0)
-                return null;
+                return 0;
             return Math.Max(1, (int)Math.Ceiling(length / size.Value));
         }
     }

@@ -110,6 +110,13 @@ namespace OblaLio.Commands
             return modelManager.QueryHelper.GetTopologyReferenceFromEvaluation(eval);
         }
 
+        public static IMelmedexTopologyReference GetTopologyReferenceFromModelManager(ICyroTra modelManager, IEvaluation eval)
+        {
+            if (modelManager == null || modelManager.QueryHelper == null || eval == null)
+                return null;
+            return modelManager.QueryHelper.GetTopologyReferenceFromEvaluation(eval);
+        }
+
         static ICollection<IMelmedexTopologyReference> GetTopologyReferences(IEnumerable<IEvaluation> evals)
         {
             var refs = new List<IMelmedexTopologyReference>();

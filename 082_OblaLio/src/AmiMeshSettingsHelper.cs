@@ -72,6 +72,11 @@ namespace OblaLio.Commands
             return selection != null && selection.Any(eval => eval is IBeam || eval is IAnalysisMeshBeamSizeControl);
         }
 
+        public static bool isBeamSelected(IHasSelection selected)
+        {
+            return selected != null && isBeamSelected(selected.Selection);
+        }
+
         public static bool isBeamSelectOnly(ICollection<IEvaluation> selection)
         {
             return selection != null && selection.Any() && selection.All(eval => eval is IBeam || eval is IAnalysisMeshBeamSizeControl);

@@ -9,7 +9,7 @@ namespace OblaLio.Commands
     /// per setting, the settings whose values differ over the selection (Conflicts), the defaults
     /// shown as watermarks and the settings the user changed, each by setting name.
     /// </summary>
-    public class AnalysisMeshValidationSettings
+    public class AnalysisMeshValidationSettings : IMelmedexMeshSettingsParameters
     {
         readonly Dictionary<string, string> currentSettings = new Dictionary<string, string>();
 
@@ -59,6 +59,21 @@ namespace OblaLio.Commands
         public bool? AssociateInner { get; set; }
         public bool? NormalProjection { get; set; }
         public double? SplitAngle { get; set; }
+        public bool? RetryOnMeshFailure { get; set; }
+        public bool? UseAllProcessors { get; set; }
+        public uint? ProcessorLimit { get; set; }
+        public double? AdaptiveResolution { get; set; }
+        public bool? AutomaticElementSize { get; set; }
+        public double? ElementSeedSize { get; set; }
+        public double? MaximumFaceSize { get; set; }
+        public double? GrowthHeight { get; set; }
+        public SmoothingType? Smoothing { get; set; }
+        public ShapeCheckingType? ShapeChecking { get; set; }
+        public bool? ForceStraightEdgeSides { get; set; }
+        public PatchConformingTriangleSurfaceMesherType? PatchConformingTriangleSurfaceMesher { get; set; }
+        public bool? CreateOGridInflation { get; set; }
+        public double? CharacteristicLength { get; set; }
+        public double? ElementQuality { get; set; }
 
         /// <summary>
         /// The name of the property an expression reads (() => settings.MaximumSize gives

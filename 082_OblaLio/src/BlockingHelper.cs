@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Melmedex.Common.Interop.HydraMesh;
 using Melmedex.Common.Interop.IcemGateway;
 using OblaLio.BlockModeler;
 using OblaLio.ElroNia;
@@ -95,12 +96,21 @@ namespace OblaLio.Commands
             return blocking != null ? blocking.GetHexaBlocking() : null;
         }
 
-        public static ICollection<IDocument> GetAllExternalDocuments(IDocument doc)
+        /// <summary>
+        /// The documents the document refers to (its external documents), without the document
+        /// itself.
+        /// </summary>
+        public static ICollection<Document> GetAllExternalDocuments(IDocument doc)
         {
-            var docs = new List<IDocument>();
+            var docs = new List<Document>();
             if (doc == null)
                 return docs;
-            docs.Add(doc);
+            foreach (var relationship in doc.Relationships)
+            {
+                var target = relationship.Target as Document;
+                if (target != null && target != doc && !docs.Contains(target))
+                    docs.Add(target);
+            }
             return docs;
         }
 
@@ -239,34 +249,18 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// Edges of the composite group of an edge: the chain of edges that continue it through
-        /// block vertices with only two edges. includeSelf keeps the edge itself.
+        /// The edges composited with an edge for blocking (the block modeler's composite groups);
+        /// includeSelf keeps the edge itself in the result.
         /// </summary>
-        public static ICollection<IEvaluation> GetEdgesInCompositeGroup(IDocument doc, IBlockEdge edge, bool includeSelf)
+        public static ICollection<IEvaluation> GetEdgesInCompositeGroup(IDocument doc, IEvaluation edge, bool includeSelf)
         {
             var group = new List<IEvaluation>();
             if (edge == null)
                 return group;
-            var pending = new Queue<IBlockEdge>();
-            var visited = new HashSet<IBlockEdge> { edge };
-            pending.Enqueue(edge);
-            while (pending.Count > 0)
-            {
-                var current = pending.Dequeue();
-                foreach (var vertex in new[] { current.StartVertex, current.EndVertex })
-                {
-                    if (vertex == null || vertex.BlockEdges.Count != 2)
-                        continue;
-                    foreach (var next in vertex.BlockEdges)
-                    {
-                        if (visited.Add(next))
-                        {
-                            group.Add(next);
-                            pending.Enqueue(next);
-                        }
-                    }
-                }
-            }
+            var blockModeler = GetBlockModeler(doc);
+            var composite = blockModeler != null ? blockModeler.CachedEdgesToComposite.FirstOrDefault(item => item.Contains(edge)) : null;
+            if (composite != null)
+                group.AddRange(composite.Where(item => item != edge));
             if (includeSelf)
                 group.Insert(0, edge);
             return group;
@@ -399,7 +393,7 @@ namespace OblaLio.Commands
         /// Adds, moves or removes a shape point of block edges; the edges' curves are set to the
         /// new points and the blocking is updated.
         /// </summary>
-        public static void ModifyBlockEdgeShape(ICollection<IBlockEdge> edges, Point3D point, int pointIndex, EdgeShapeOrLinkEdgeMode mode, CurveType curveType, bool splitEdgeAutomatic, bool fromUndo)
+        public static void ModifyBlockEdgeShape(ICollection<IBlockEdge> edges, Point3D point, int pointIndex, EdgeShapeOrLinkEdgeMode mode, HexaEdgeCurveType curveType, bool splitEdgeAutomatic, bool fromUndo)
         {
             foreach (var edge in edges)
             {
@@ -513,12 +507,12 @@ namespace OblaLio.Commands
         /// <summary>
         /// Loads a stored blocking into the document's block modeler from its files.
         /// </summary>
-        public static void InitializeBlocking(IDocument doc, SCObjectId id, string tetinFileName, string blockingFileName, string blockingMeshFileName, string asfMeshFileName, bool isTempFile)
+        public static void InitializeBlocking(IDocument doc, ObjectId id, string tetinFileName, string blockingFileName, string blockingMeshFileName, string asfMeshFileName, bool isTempFile)
         {
             var blockModeler = GetBlockModeler(doc);
             if (blockModeler == null)
                 return;
-            var hexaBlocking = blockModeler.GetHexaBlocking(id);
+            var hexaBlocking = blockModeler.GetHexaBlocking(new SCObjectId(id.VersionIndex, id.Value));
             if (hexaBlocking == null)
                 return;
             if (!string.IsNullOrEmpty(tetinFileName))
@@ -607,7 +601,7 @@ namespace OblaLio.Commands
         {
         }
 
-        public static void UpdateBlocking(IInteractionWindow window, ICollection<INominalBody> bodies, BlockingInitType? convertType, ElementShapeType? elementShape)
+        public static void UpdateBlocking(IInteractionWindow window, ICollection<INominalBody> bodies, ConvertBlockType? convertType, ElementShapeType? elementShape)
         {
             foreach (var blocking in GetBlockings(AmiMeshHelper.GetDocument(window)).Where(item => item.Bodies.Any(bodies.Contains)))
                 blocking.UpdateBlockEntities();
@@ -764,7 +758,7 @@ namespace OblaLio.Commands
             return blockings.Any() && blockings.All(blocking => blocking.GetHexaBlocking() != null && blocking.GetHexaBlocking().WriteBlockingMesh(filePath));
         }
 
-        public static bool SaveUnstructMeshForEngineeringTopologyViaExportAMM(ICollection<IDocument> documents, string unsFile, ref ICollection<uint> partIds, bool exportInactiveBlockings)
+        public static bool SaveUnstructMeshForEngineeringTopologyViaExportAMM(IEnumerable<IDocument> documents, string unsFile, ref ICollection<uint> partIds, bool exportInactiveBlockings)
         {
             partIds = new List<uint>();
             bool written = false;
