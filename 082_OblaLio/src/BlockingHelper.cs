@@ -797,6 +797,36 @@ namespace OblaLio.Commands
             modeler.MeshMetrics.GetMeshMetrics(refs, out maxMetric, out minMetric, out avgMetric, out stdDeviation);
         }
 
+        /// <summary>
+        /// Makes sure each blocking of the documents has its block mesh, so that the region mesh
+        /// the mesh engine exports holds it; false when a blocking has none afterwards.
+        /// </summary>
+        public static bool TransferBlockMesh(IEnumerable<IDocument> documents, IRegionMeshConfig regionMeshConfig, bool transferAssemblyMesh)
+        {
+            foreach (var doc in documents)
+            {
+                var blockings = GetBlockings(doc);
+                BlockingMeshAutoUpdate(blockings.Where(blocking => !HasRegionMeshOnBlockings(doc, new[] { blocking })).ToList(), true);
+                if (blockings.Any(blocking => !HasRegionMeshOnBlockings(doc, new[] { blocking })))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The blockings exported as engineering topology take their mesh from the unstructured
+        /// export instead of the region mesh: their graphics are no longer updated from it.
+        /// </summary>
+        public static void RemoveEngineeringTopologyBlockingMeshFromRegionMesh(IRegionMeshConfig regionMeshConfig, IEnumerable<IBlocking> blockings)
+        {
+            foreach (var blocking in blockings.Where(item => item.ExportAsEngineeringTopology))
+            {
+                var blockModeler = GetBlockModeler(AmiMeshHelper.GetDocument(blocking));
+                if (blockModeler != null)
+                    blockModeler.BlockingToUpdateGraphics.Remove(blocking);
+            }
+        }
+
         #region Clip planes
 
         static readonly List<IPlane> activeClipPlanes = new List<IPlane>();
