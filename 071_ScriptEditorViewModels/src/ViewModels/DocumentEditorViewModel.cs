@@ -29,7 +29,7 @@ namespace ScriptEditorViewModels.ViewModels
             IInterpreter interpreter,
             IScriptEditorViewModel parent,
             IApiContext context,
-            int index) : base(interpreter, parent, context)
+            int index = -1) : base(interpreter, parent, context)
         {
             Index = index;
             // The default name uses the index to tell untitled tabs apart, e.g. index 3 gives "New
