@@ -74,7 +74,7 @@ namespace OblaLio
 		/// white space counts as missing; with useDefaultName a missing caption gives the default
 		/// name registered for the evaluation's type.
 		/// </summary>
-		public static bool TryGetName(IEvaluation eval, out string name, out string description, bool ignoreBlank, bool useDefaultName)
+		public static bool TryGetName(this IEvaluation eval, out string name, out string description, bool ignoreBlank, bool useDefaultName)
 		{
 			IEvaluation evalWithName;
 			return TryGetName(eval, out name, out description, out evalWithName, ignoreBlank, useDefaultName);

@@ -32,6 +32,15 @@ namespace OblaLio.Commands
             return new CommandArrayCommand(list, name ?? list.Select(c => c.Name).FirstOrDefault());
         }
 
+        /// <summary>
+        /// Runs the commands as one command of that name (a single command runs as it is); false
+        /// when it did not run.
+        /// </summary>
+        public static bool Execute(IEnumerable<ICommand> commands, string name)
+        {
+            return UserInterface.Session.Current.ExecuteCommand(MakeCommandFromCommands(commands, name));
+        }
+
         public string Name
         {
             get { return name; }
