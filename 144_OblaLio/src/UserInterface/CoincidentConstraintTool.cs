@@ -16,5 +16,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     class CoincidentConstraintTool : ConstraintTool
     {
+        public CoincidentConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintCoincident)
+        {
+            Handler = new CoincidentConstraintHandler(window);
+            SetHandler(Handler);
+        }
     }
 }

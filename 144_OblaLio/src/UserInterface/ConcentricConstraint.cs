@@ -1,3 +1,4 @@
+using OblaLio.DCMSketch;
 namespace OblaLio.UserInterface
 {
     using System.Collections.Generic;
@@ -210,5 +211,11 @@ namespace OblaLio.UserInterface
 
     class ConcentricConstraintTool : ConstraintTool
     {
+        public ConcentricConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintConcentric)
+        {
+            Handler = new ConcentricConstraintHandler(window);
+            SetHandler(Handler);
+        }
     }
 }

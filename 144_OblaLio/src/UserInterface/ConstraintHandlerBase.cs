@@ -32,6 +32,26 @@ namespace OblaLio.UserInterface
         protected readonly Flag changingSelection;
         protected override bool IsDragSupported => false;
 
+        protected ConstraintHandlerBase(IInteractionWindow window, DCMConstraintType constraintType, int numStates)
+            : base(window, numStates)
+        {
+            this.ConstraintType = constraintType;
+            this._sketchSelections = new List<SketchSelection>();
+            this._hitPoints = new List<Point3D>();
+            this.changingSelection = new Flag(false);
+        }
+
+        /// <summary>
+        /// Accepts any curve-proxy holder while a datum is active for sketching; each handler
+        /// narrows this to what its constraint takes.
+        /// </summary>
+        public virtual bool IsValid(IEvaluation eval, bool preselection)
+        {
+            return this.Window.ActiveDatumForSketching != null && eval is IHasCurveProxy;
+        }
+
+        public List<IEvaluation> CurrentEvaluations => this._sketchSelections.Select(s => s.Evaluation).ToList();
+
         protected override void IncrementState(MouseOperation operation)
         {
             base.IncrementState(operation);

@@ -10,6 +10,13 @@ namespace OblaLio.UserInterface
 {
 	internal class EqualDistanceConstraintTool : ConstraintTool, IHasToolHints, ICustomSelectionBucket
 	{
+		public EqualDistanceConstraintTool(IInteractionWindow window)
+			: base(window, DCMConstraintType.dcmConstraintEqualDistance)
+		{
+			Handler = new EqualDistanceConstraintHandler(window);
+			SetHandler(Handler);
+		}
+
 		private static UICommand GetUICommand(string commandName)
 		{
 			return UICommandManager.Instance.GetUICommand(commandName);

@@ -17,6 +17,12 @@ namespace OblaLio.UserInterface
     internal class EqualRadiusConstraintTool : ConstraintTool
     {
         #region CodeFromConstructor
+        public EqualRadiusConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintEqualRadius)
+        {
+            Handler = new EqualRadiusConstraintHandler(window);
+            SetHandler(Handler);
+        }
         #endregion
     }
 

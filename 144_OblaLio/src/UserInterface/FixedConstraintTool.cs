@@ -15,6 +15,13 @@ namespace OblaLio.UserInterface
     internal class FixedConstraintTool : ConstraintTool
     {
         #region CodeFromConstructor
+        public FixedConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintFixed)
+        {
+            Handler = new FixedConstraintHandler(window);
+            SetHandler(Handler);
+            RegisterPlugin(new ConstraintToolPickboxPlugin(this, PickBoxFilter.Sketches, null));
+        }
         #endregion
     }
 

@@ -16,6 +16,13 @@ namespace OblaLio.UserInterface
     internal class HorizontalConstraintTool : ConstraintTool
     {
         #region CodeFromConstructor
+        public HorizontalConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintHorizontal)
+        {
+            Handler = new HorizontalConstraintHandler(window);
+            SetHandler(Handler);
+            RegisterPlugin(new ConstraintToolPickboxPlugin(this, PickBoxFilter.Sketches, null));
+        }
         #endregion
     }
 

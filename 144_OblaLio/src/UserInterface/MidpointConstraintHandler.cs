@@ -16,6 +16,12 @@ namespace OblaLio.UserInterface
     internal class MidpointConstraintTool : ConstraintTool
     {
         #region CodeFromConstructor
+        public MidpointConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintMidpoint)
+        {
+            Handler = new MidpointConstraintHandler(window);
+            SetHandler(Handler);
+        }
         #endregion
     }
 

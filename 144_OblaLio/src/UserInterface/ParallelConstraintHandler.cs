@@ -17,6 +17,12 @@ namespace OblaLio.UserInterface
     internal class ParallelConstraintTool : ConstraintTool
     {
         #region CodeFromConstructor
+        public ParallelConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintParallel)
+        {
+            Handler = new ParallelConstraintHandler(window);
+            SetHandler(Handler);
+        }
         #endregion
     }
 

@@ -15,6 +15,12 @@ namespace OblaLio.UserInterface
     internal class PerpendicularConstraintTool : ConstraintTool
     {
         #region CodeFromConstructor
+        public PerpendicularConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintPerpendicular)
+        {
+            Handler = new PerpendicularConstraintHandler(window);
+            SetHandler(Handler);
+        }
         #endregion
     }
     #endregion

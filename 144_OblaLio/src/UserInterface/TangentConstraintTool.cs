@@ -1,3 +1,4 @@
+using OblaLio.DCMSketch;
 using OblaLio.Commands;
 using OblaLio.Properties;
 
@@ -8,5 +9,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class TangentConstraintTool : ConstraintTool
     {
+        public TangentConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintTangent)
+        {
+            Handler = new TangentConstraintHandler(window);
+            SetHandler(Handler);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using OblaLio.DCMSketch;
 using OblaLio.Commands;
 using OblaLio.Properties;
 
@@ -8,5 +9,12 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class VerticalConstraintTool : ConstraintTool
     {
+        public VerticalConstraintTool(IInteractionWindow window)
+            : base(window, DCMConstraintType.dcmConstraintVertical)
+        {
+            Handler = new VerticalConstraintHandler(window);
+            SetHandler(Handler);
+            RegisterPlugin(new ConstraintToolPickboxPlugin(this, PickBoxFilter.Sketches, null));
+        }
     }
 }
