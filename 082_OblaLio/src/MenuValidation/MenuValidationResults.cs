@@ -1,8 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-using System.Text;
-
 namespace OblaLio.MenuValidation
 {
     /// <summary>
@@ -10,84 +5,11 @@ namespace OblaLio.MenuValidation
     /// missing from the menu, items it has beyond the journal's, and items whose enabled state
     /// differs.
     /// </summary>
-    public class MenuValidationResults
+    public class MenuValidationResults : MiniToolbarValidation.MiniToolbarValidationResults
     {
-        public enum ComparisonResult
-        {
-            Same,
-            Different
-        }
-
-        private readonly MenuValidationInfo actual;
-        private readonly MenuValidationInfo journal;
-        private readonly List<string> missing = new List<string>();
-        private readonly List<string> extra = new List<string>();
-        private readonly List<string> changed = new List<string>();
-
         public MenuValidationResults(MenuValidationInfo actual, MenuValidationInfo journal)
+            : base(actual?.Items, journal?.Items, "Context menu validation (" + actual?.MenuName + "):", "Context menu validation: no context menu is shown.")
         {
-            this.actual = actual;
-            this.journal = journal;
-            var actualItems = actual == null ? new List<KeyValuePair<string, bool>>() : actual.Items.ToList();
-            var journalItems = journal == null ? new List<KeyValuePair<string, bool>>() : journal.Items.ToList();
-            foreach (var item in journalItems)
-            {
-                int index = actualItems.FindIndex(a => a.Key == item.Key);
-                if (index < 0)
-                    missing.Add(item.Key);
-                else if (actualItems[index].Value != item.Value)
-                    changed.Add(item.Key);
-            }
-            foreach (var item in actualItems)
-            {
-                if (!journalItems.Any(j => j.Key == item.Key))
-                    extra.Add(item.Key);
-            }
-        }
-
-        public ComparisonResult Compare()
-        {
-            if ((actual == null) != (journal == null))
-                return ComparisonResult.Different;
-            return missing.Count == 0 && extra.Count == 0 && changed.Count == 0 ? ComparisonResult.Same : ComparisonResult.Different;
-        }
-
-        public string GenerateBriefErrorMessage()
-        {
-            if (actual == null)
-                return "Context menu validation: no context menu is shown.";
-            var text = new StringBuilder("Context menu validation (" + actual.MenuName + "):");
-            if (missing.Count > 0)
-                text.Append(" missing " + string.Join(", ", missing) + ";");
-            if (extra.Count > 0)
-                text.Append(" not in the journal " + string.Join(", ", extra) + ";");
-            if (changed.Count > 0)
-                text.Append(" enabled state differs " + string.Join(", ", changed) + ";");
-            return text.ToString();
-        }
-
-        /// <summary>
-        /// The journal's items and the replayed menu's, one line each: journal | actual.
-        /// </summary>
-        public string GetSideBySideComparison()
-        {
-            var journalItems = journal == null ? new List<string>() : journal.Items.Select(Format).ToList();
-            var actualItems = actual == null ? new List<string>() : actual.Items.Select(Format).ToList();
-            int width = Math.Max("Journal".Length, journalItems.Count == 0 ? 0 : journalItems.Max(s => s.Length));
-            var text = new StringBuilder();
-            text.AppendLine("Journal".PadRight(width) + " | Actual");
-            for (int i = 0; i < Math.Max(journalItems.Count, actualItems.Count); i++)
-            {
-                string left = i < journalItems.Count ? journalItems[i] : string.Empty;
-                string right = i < actualItems.Count ? actualItems[i] : string.Empty;
-                text.AppendLine(left.PadRight(width) + " | " + right);
-            }
-            return text.ToString();
-        }
-
-        private static string Format(KeyValuePair<string, bool> item)
-        {
-            return item.Key + (item.Value ? "" : " (disabled)");
         }
     }
 }

@@ -18,18 +18,31 @@ namespace OblaLio.MiniToolbarValidation
             Different
         }
 
-        private readonly MiniToolbarValidationInfo actual;
-        private readonly MiniToolbarValidationInfo journal;
+        private readonly IList<KeyValuePair<string, bool>> actual;
+        private readonly IList<KeyValuePair<string, bool>> journal;
+        private readonly string heading;
+        private readonly string nothingShown;
         private readonly List<string> missing = new List<string>();
         private readonly List<string> extra = new List<string>();
         private readonly List<string> changed = new List<string>();
 
         public MiniToolbarValidationResults(MiniToolbarValidationInfo actual, MiniToolbarValidationInfo journal)
+            : this(actual?.Items.ToList(), journal?.Items.ToList(), "Mini toolbar validation:", "Mini toolbar validation: no mini toolbar is shown.")
+        {
+        }
+
+        /// <summary>
+        /// Compares the shown items with the journal's (null where nothing is shown or journaled); the context menu's
+        /// validation compares its items the same way under its own heading.
+        /// </summary>
+        protected MiniToolbarValidationResults(IList<KeyValuePair<string, bool>> actual, IList<KeyValuePair<string, bool>> journal, string heading, string nothingShown)
         {
             this.actual = actual;
             this.journal = journal;
-            var actualItems = actual == null ? new List<KeyValuePair<string, bool>>() : actual.Items.ToList();
-            var journalItems = journal == null ? new List<KeyValuePair<string, bool>>() : journal.Items.ToList();
+            this.heading = heading;
+            this.nothingShown = nothingShown;
+            var actualItems = actual == null ? new List<KeyValuePair<string, bool>>() : actual.ToList();
+            var journalItems = journal == null ? new List<KeyValuePair<string, bool>>() : journal.ToList();
             foreach (var item in journalItems)
             {
                 int index = actualItems.FindIndex(a => a.Key == item.Key);
@@ -55,8 +68,8 @@ namespace OblaLio.MiniToolbarValidation
         public string GenerateBriefErrorMessage()
         {
             if (actual == null)
-                return "Mini toolbar validation: no mini toolbar is shown.";
-            var text = new StringBuilder("Mini toolbar validation:");
+                return nothingShown;
+            var text = new StringBuilder(heading);
             if (missing.Count > 0)
                 text.Append(" missing " + string.Join(", ", missing) + ";");
             if (extra.Count > 0)
@@ -71,8 +84,8 @@ namespace OblaLio.MiniToolbarValidation
         /// </summary>
         public string GetSideBySideComparison()
         {
-            var journalItems = journal == null ? new List<string>() : journal.Items.Select(Format).ToList();
-            var actualItems = actual == null ? new List<string>() : actual.Items.Select(Format).ToList();
+            var journalItems = journal == null ? new List<string>() : journal.Select(Format).ToList();
+            var actualItems = actual == null ? new List<string>() : actual.Select(Format).ToList();
             int width = Math.Max("Journal".Length, journalItems.Count == 0 ? 0 : journalItems.Max(s => s.Length));
             var text = new StringBuilder();
             text.AppendLine("Journal".PadRight(width) + " | Actual");
