@@ -126,7 +126,7 @@ namespace OblaLio
                     // length also leaves it as it is, and a null optional length removes it. Here
                     // only the main value changes.
                     ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(result1), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-                    ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                    ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                     {
                         if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                         {
@@ -170,7 +170,7 @@ namespace OblaLio
                     IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
                     IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
                     ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(result1), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-                    ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                    ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                     {
                         if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                         {
@@ -210,7 +210,7 @@ namespace OblaLio
                     IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
                     IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
                     ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(result1), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-                    ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                    ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                     {
                         if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                         {
@@ -249,7 +249,7 @@ namespace OblaLio
                     IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
                     IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
                     ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(result1), new bool?());
-                    ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                    ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                     {
                         if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                         {
@@ -297,7 +297,7 @@ namespace OblaLio
                     IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
                     IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
                     ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), value2, new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-                    ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                    ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                     {
                         if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                         {
@@ -418,7 +418,7 @@ namespace OblaLio
                 if (Accuracy.EqualDoubles(toleranceValue1.Value, result))
                     return;
                 ToleranceValue newToleranceValue = new ToleranceValue(frame.Standard, valueHandle.ToleranceValue, new double?(result), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-                ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                 {
                     if (valueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                     {
@@ -474,7 +474,7 @@ namespace OblaLio
             if (toleranceValue1.Value2.HasValue && Accuracy.EqualDoubles(toleranceValue1.Value2.Value, result))
                 return;
             ToleranceValue newToleranceValue = new ToleranceValue(frame.Standard, valueHandle.ToleranceValue, new double?(), new double?(result), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (valueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -535,7 +535,7 @@ namespace OblaLio
             if (Accuracy.EqualDoubles(toleranceValue1.UnequallyDisposedProfileValue.Value, result))
                 return;
             ToleranceValue newToleranceValue = new ToleranceValue(frame.Standard, valueHandle.ToleranceValue, new double?(), new double?(double.NaN), new double?(result), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (valueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -600,7 +600,7 @@ namespace OblaLio
             if (toleranceValue1.MinimumProjectedToleranceZoneHeight.HasValue && Accuracy.EqualDoubles(toleranceValue1.MinimumProjectedToleranceZoneHeight.Value, result))
                 return;
             ToleranceValue newToleranceValue = new ToleranceValue(frame.Standard, valueHandle.ToleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(result), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (valueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -659,7 +659,7 @@ namespace OblaLio
             if (toleranceValue1.UnitValue.HasValue && Accuracy.EqualDoubles(toleranceValue1.UnitValue.Value, result))
                 return;
             ToleranceValue newToleranceValue = new ToleranceValue(frame.Standard, valueHandle.ToleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(result), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (valueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -809,7 +809,7 @@ namespace OblaLio
             // The label is chosen from the state before the toggle, since the task runs inside
             // Execute.
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(!toleranceValue.NonCylindricalToleranceZone), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -878,7 +878,7 @@ namespace OblaLio
             IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
             IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(MaterialConditionModifier.LeastMaterialCondition), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -902,7 +902,7 @@ namespace OblaLio
             IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
             IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(MaterialConditionModifier.MaximumMaterialCondition), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -926,7 +926,7 @@ namespace OblaLio
             IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
             IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(MaterialConditionModifier.RegardlessOfFeatureSize), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -950,7 +950,7 @@ namespace OblaLio
             IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
             IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(!toleranceValue.FreeState), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -980,7 +980,7 @@ namespace OblaLio
             // The new flag can only be true under ASME. On any other standard, a click always
             // clears the flag.
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(featureControlFrame.Standard == GDTStandard.ASME && !toleranceValue.StatisticalTolerance), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -1010,7 +1010,7 @@ namespace OblaLio
             // Median feature can only be set under ISO GPS. On other standards, a click always
             // clears it.
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(featureControlFrame.Standard == GDTStandard.ISOGPS && !toleranceValue.MedianFeature), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -1040,7 +1040,7 @@ namespace OblaLio
             // Tangent plane can only be set under ASME. On other standards, a click always clears
             // it.
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(featureControlFrame.Standard == GDTStandard.ASME && !toleranceValue.TangentPlane), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -1084,7 +1084,7 @@ namespace OblaLio
             // The task has not run yet, so this still reads the state before the change, and the
             // label names the action being taken.
             disposedProfileValue = toleranceValue.UnequallyDisposedProfileValue;
-            OblaLio.Commands.ModifyCommand.Execute(task, disposedProfileValue.HasValue ? OblaLio.Properties.Resources.RemoveUnequallyDisposedProfile : OblaLio.Properties.Resources.AddUnequallyDisposedProfile);
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)task, disposedProfileValue.HasValue ? OblaLio.Properties.Resources.RemoveUnequallyDisposedProfile : OblaLio.Properties.Resources.AddUnequallyDisposedProfile);
         }
 
         /// <summary>
@@ -1143,7 +1143,7 @@ namespace OblaLio
             // UpdateMinimumProjectedToleranceZoneHeight sends for a blank box. It differs from
             // NaN, which keeps the height, and from any accepted height, which is never negative.
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(!toleranceValue.ProjectedToleranceZone), new double?(-1.0), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -1205,7 +1205,7 @@ namespace OblaLio
             // instead.
             if (featureControlFrame.AllAround)
             {
-                OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+                OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
                 {
                     featureControlFrame.AllAround = false;
                     featureControlFrame.TryPopFeature(out IFeature _);
@@ -1236,7 +1236,7 @@ namespace OblaLio
             if (!FeatureControlFrameToleranceValueMiniToolbar.TryGetCommandWindowAndToleranceValueHandle(sender, out UICommand uiCommand, out IInteractionWindow window, out IToleranceValueHandle toleranceValueHandle))
                 return;
             IFeatureControlFrame featureControlFrame = toleranceValueHandle.Parent.FeatureControlFrame;
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (!(featureControlFrame.Feature is IAllOverFeature) && featureControlFrame.AllOver)
                 {
@@ -1296,7 +1296,7 @@ namespace OblaLio
                 return;
             IFeatureControlFrame featureControlFrame = toleranceValueHandle.Parent.FeatureControlFrame;
             if (featureControlFrame.TryGetDesignatedExtremities(out IDesignatedExtremity _, out IDesignatedExtremity _))
-                OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.SetDesignatedExtremities((IDesignatedExtremity)null, (IDesignatedExtremity)null))), OblaLio.Properties.Resources.RemoveLimitedRegionOrGroupOfFeaturesCommand);
+                OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.SetDesignatedExtremities((IDesignatedExtremity)null, (IDesignatedExtremity)null))), OblaLio.Properties.Resources.RemoveLimitedRegionOrGroupOfFeaturesCommand);
             else if (featureControlFrame.Feature is IBetweenFeature)
             {
                 double? value2 = featureControlFrame.ToleranceValue.Value2;
@@ -1305,10 +1305,10 @@ namespace OblaLio
                     ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, featureControlFrame.ToleranceValue, new double?(), new double?(), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?());
                     // This writes the frame's main tolerance value directly, not a framework's.
                     ModifyCommandTask task = new ModifyCommandTask((Action)(() => featureControlFrame.ToleranceValue = (IToleranceValue)newToleranceValue));
-                    OblaLio.Commands.ModifyCommand.Execute(task, OblaLio.Properties.Resources.ModifyToleranceValueCommand, false, FeatureControlFrameToleranceValueMiniToolbar.ModifyToleranceValuePrefix + featureControlFrame.ToleranceValue.Value.ToString());
+                    OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)task, OblaLio.Properties.Resources.ModifyToleranceValueCommand, false, FeatureControlFrameToleranceValueMiniToolbar.ModifyToleranceValuePrefix + featureControlFrame.ToleranceValue.Value.ToString());
                 }
                 else
-                    OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.TryPopFeature(out IFeature _))), OblaLio.Properties.Resources.RemoveLimitedRegionOrGroupOfFeaturesCommand);
+                    OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.TryPopFeature(out IFeature _))), OblaLio.Properties.Resources.RemoveLimitedRegionOrGroupOfFeaturesCommand);
             }
             else
                 window.PushTool((IInteractionTool)new SetBetweenTool(window, featureControlFrame, OblaLio.Properties.Resources.SetLimitedRegionOrGroupOfFeaturesCommand));
@@ -1336,7 +1336,7 @@ namespace OblaLio
             // Cleared designated extremities end from-to as well as between, since both commands
             // share this first branch.
             if (featureControlFrame.TryGetDesignatedExtremities(out IDesignatedExtremity _, out IDesignatedExtremity _))
-                OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.SetDesignatedExtremities((IDesignatedExtremity)null, (IDesignatedExtremity)null))), OblaLio.Properties.Resources.RemoveLimitedRegionOrGroupOfFeaturesCommand);
+                OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.SetDesignatedExtremities((IDesignatedExtremity)null, (IDesignatedExtremity)null))), OblaLio.Properties.Resources.RemoveLimitedRegionOrGroupOfFeaturesCommand);
             else if (featureControlFrame.Feature is IBetweenFeature)
             {
                 // From-to toggles the second value. With none present, it starts equal to the main
@@ -1386,7 +1386,7 @@ namespace OblaLio
                 // NaN stands for "no second value" in the journal text, which
                 // TryOnJournalStepModifyToleranceValue2Command turns back into a removal.
                 string str = value2.HasValue ? value2.Value.ToString() : double.NaN.ToString();
-                OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.ToleranceValue = (IToleranceValue)newToleranceValue)), OblaLio.Properties.Resources.ModifyToleranceValue2Command, false, commandName + str);
+                OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.ToleranceValue = (IToleranceValue)newToleranceValue)), OblaLio.Properties.Resources.ModifyToleranceValue2Command, false, commandName + str);
             }
             else
                 window.PushTool((IInteractionTool)new SetBetweenTool(window, featureControlFrame, OblaLio.Properties.Resources.SetLimitedRegionOrGroupOfFeaturesCommand));
@@ -1426,7 +1426,7 @@ namespace OblaLio
             // The new framework starts at tolerance 0.0001 with every modifier unset. This
             // constructor builds a fresh value instead of copying one.
             FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework((IToleranceValue)new ToleranceValue(featureControlFrame.Standard, 0.0001, new double?(), new double?(), new MaterialConditionModifier?(), new bool?(), new double?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(), new bool?()), repeatedDatumReferences);
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.AddFeatureRelatingToleranceZoneFramework((IFeatureRelatingToleranceZoneFramework)newValue))), uiCommand.Text);
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.AddFeatureRelatingToleranceZoneFramework((IFeatureRelatingToleranceZoneFramework)newValue))), uiCommand.Text);
         }
 
         private static void AddFeatureRelatingToleranceZoneFramework_Update(
@@ -1460,7 +1460,7 @@ namespace OblaLio
             if (!FeatureControlFrameToleranceValueMiniToolbar.TryGetCommandWindowAndToleranceValueHandle(sender, out UICommand uiCommand, out IInteractionWindow window, out IToleranceValueHandle toleranceValueHandle) || !(toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle))
                 return;
             IFeatureControlFrame featureControlFrame = toleranceValueHandle.Parent.FeatureControlFrame;
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.RemoveFeatureRelatingToleranceZoneFramework(featureControlFrame[relatingToleranceZoneFrameworkHandle.FeatureRelatingToleranceZoneFramework]))), uiCommand.Text);
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.RemoveFeatureRelatingToleranceZoneFramework(featureControlFrame[relatingToleranceZoneFrameworkHandle.FeatureRelatingToleranceZoneFramework]))), uiCommand.Text);
             // The handle that was just removed is what the toolbar edits, so the toolbar is closed
             // after removal.
             if (FeatureControlFrameToleranceValueMiniToolbar.currentFeatureControlFrameToleranceValueMiniToolbar == null)
@@ -1487,7 +1487,7 @@ namespace OblaLio
             // picked on the first become [1, 1, 1], and picking "2" again on the second of [3, 2,
             // 2] gives [3, 0, 0].
             int num = toleranceZoneFramework.RepeatedDatumReferences == 1 ? 0 : 1;
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => {
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => {
                 for (int index1 = index; index1 < featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount; ++index1)
                 {
                     if (index1 == index || num < featureControlFrame[index1].RepeatedDatumReferences)
@@ -1517,7 +1517,7 @@ namespace OblaLio
             IFeatureRelatingToleranceZoneFramework toleranceZoneFramework = relatingToleranceZoneFrameworkHandle.FeatureRelatingToleranceZoneFramework;
             int index = featureControlFrame[toleranceZoneFramework];
             int num = toleranceZoneFramework.RepeatedDatumReferences == 2 ? 0 : 2;
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 for (int index1 = index; index1 < featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount; ++index1)
                 {
@@ -1546,7 +1546,7 @@ namespace OblaLio
             IFeatureRelatingToleranceZoneFramework toleranceZoneFramework = relatingToleranceZoneFrameworkHandle.FeatureRelatingToleranceZoneFramework;
             int index = featureControlFrame[toleranceZoneFramework];
             int num = toleranceZoneFramework.RepeatedDatumReferences == 3 ? 0 : 3;
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 for (int index1 = index; index1 < featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount; ++index1)
                 {
@@ -1589,7 +1589,7 @@ namespace OblaLio
             }));
             // Read before the task runs, so the label describes the toggle about to happen.
             unitValue = toleranceValue.UnitValue;
-            OblaLio.Commands.ModifyCommand.Execute(task, unitValue.HasValue ? OblaLio.Properties.Resources.DoNotApplyOnUnitBasis : OblaLio.Properties.Resources.ApplyOnUnitBasis);
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)task, unitValue.HasValue ? OblaLio.Properties.Resources.DoNotApplyOnUnitBasis : OblaLio.Properties.Resources.ApplyOnUnitBasis);
         }
 
         private static void AppliedOnUnitBasis_Update(object sender, EventArgs e)
@@ -1631,7 +1631,7 @@ namespace OblaLio
             // The undo label is chosen from the state before the toggle, since the task runs
             // inside Execute.
             ToleranceValue newToleranceValue = new ToleranceValue(featureControlFrame.Standard, toleranceValue, new double?(), new double?(double.NaN), new double?(double.NaN), new MaterialConditionModifier?(), new bool?(), new double?(double.NaN), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new bool?(), new double?(double.NaN), new bool?(!toleranceValue.CircularUnitArea));
-            ModifyCommand.Execute(new ModifyCommandTask((Action)(() =>
+            ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 if (toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle relatingToleranceZoneFrameworkHandle)
                 {
@@ -1674,7 +1674,7 @@ namespace OblaLio
             // The same flag is labelled "separate requirements" under ASME and "simultaneous
             // requirements" otherwise. The label reflects the state before the toggle.
             string commandName = featureControlFrame.Standard != GDTStandard.ASME ? (featureControlFrame.SpecialSimultaneousRequirements ? OblaLio.Properties.Resources.RemoveSimultaneousRequirements : OblaLio.Properties.Resources.SetSimultaneousRequirements) : (featureControlFrame.SpecialSimultaneousRequirements ? OblaLio.Properties.Resources.RemoveSeparateRequirements : OblaLio.Properties.Resources.SetSeparateRequirements);
-            OblaLio.Commands.ModifyCommand.Execute(new ModifyCommandTask((Action)(() => featureControlFrame.SpecialSimultaneousRequirements = !featureControlFrame.SpecialSimultaneousRequirements)), commandName);
+            OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => featureControlFrame.SpecialSimultaneousRequirements = !featureControlFrame.SpecialSimultaneousRequirements)), commandName);
         }
 
         private static void SpecialSimultaneousRequirements_Update(object sender, EventArgs e)
