@@ -337,6 +337,11 @@ namespace OblaLio.UserInterface
             return group.CreateComboInput(subItems, labelTextDelegate, values, hasIsActive, index, indent);
         }
 
+        public IComboOption<string> CreateComboInput(ICollection<IOption> subItems, OptionTextDelegate labelTextDelegate, IList<string> values, IHasIsActive hasIsActive)
+        {
+            return group.CreateComboInput(subItems, labelTextDelegate, values, hasIsActive, 0);
+        }
+
         /// <summary>
         /// Every button gets the same style and no group name. The list is built eagerly, so all
         /// buttons exist once the call returns.

@@ -179,7 +179,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// When canDeselect is true, the user can clear the chosen command.
         /// </summary>
-        IComboExtendedOption<UICommands.UICommand> CreateCommandListInput(ICollection<IOption> subItems, OptionTextDelegate labelTextDelegate, IList<UICommands.UICommand> commands, IHasIsActive hasIsActive, int index, int indent = 0, bool canDeselect = false);
+        IComboExtendedOption<UICommands.UICommand> CreateCommandListInput(ICollection<IOption> subItems, OptionTextDelegate labelTextDelegate, IList<UICommands.UICommand> commands, IHasIsActive hasIsActive, int index = 0, int indent = 0, bool canDeselect = false);
         /// <summary>
         /// Each tuple pairs a display label with a value.
         /// </summary>
