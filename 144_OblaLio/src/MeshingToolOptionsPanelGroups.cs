@@ -5,6 +5,11 @@ namespace OblaLio
     /// </summary>
     class GeneralOptionsPanelGroup : UserInterface.DynamicToolOptionsPanelGroupBuilder
     {
+        public GeneralOptionsPanelGroup(UserInterface.IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+        }
+
         /// <summary>
         /// Header caption for the general meshing options group, read from the localized resources
         /// on each access.
@@ -31,6 +36,11 @@ namespace OblaLio
     /// </summary>
     class DirectMeshOptionsPanelGroup : UserInterface.DynamicToolOptionsPanelGroupBuilder
     {
+        public DirectMeshOptionsPanelGroup(UserInterface.IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+        }
+
         protected override string HeaderText
         {
             get

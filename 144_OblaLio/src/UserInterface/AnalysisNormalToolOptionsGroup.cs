@@ -45,6 +45,30 @@ namespace OblaLio.UserInterface
 
 		private bool _IsDefaultBackSideColor = true;
 
+		public AnalysisNormalToolOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive, IInteractionWindow window)
+			: base(panel)
+		{
+			Window = window;
+			AnalysisNormalToolArrow = UICommandManager.Instance.GetUICommand(nameof(AnalysisNormalToolArrow));
+			AnalysisNormalToolColor = UICommandManager.Instance.GetUICommand(nameof(AnalysisNormalToolColor));
+			AnalysisNormalToolArrow.Execute += AnalysisNormalToolArrow_Execute;
+			AnalysisNormalToolArrow.Update += AnalysisNormalToolArrow_Update;
+			AnalysisNormalToolColor.Execute += AnalysisNormalToolColor_Execute;
+			AnalysisNormalToolColor.Update += AnalysisNormalToolColor_Update;
+
+			SubItems.Add(CreateRadioButton(AnalysisNormalToolArrow.CommandName));
+			SubItems.Add(CreateRadioButton(AnalysisNormalToolColor.CommandName));
+
+			int index = 0;
+			ColorOptions = CreateItemContainer(OptionGroupOrientation.Vertical);
+			FrontColor = CreateColorDropdown(ColorOptions.SubItems, () => Resources.AnalysisNormalToolFrontColorLabel, hasIsActive, index++);
+			FrontColor.Value = Color.Empty;
+			BackColor = CreateColorDropdown(ColorOptions.SubItems, () => Resources.AnalysisNormalToolBackColorLabel, hasIsActive, index++);
+			BackColor.Value = Color.Empty;
+			ColorOptions.Enabled = Mode == AnalysisNormalShowFaceNormalAs.Color;
+			SubItems.Add(CreateIndentedContainer(ColorOptions));
+		}
+
 		/// <summary>
 		/// Only a change raised by one of the colour options clears its flag; any change redraws
 		/// the scenes.

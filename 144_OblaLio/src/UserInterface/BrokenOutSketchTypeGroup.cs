@@ -15,6 +15,19 @@ namespace OblaLio.UserInterface
 
         #endregion Fields
 
+        #region Constructors
+
+        public BrokenOutSketchTypeGroup(IDynamicToolOptionsPanel panel, IHasIsActive manager)
+            : base(panel)
+        {
+            splineRadio = CreateRadioButton("BrokenOutSectionToolCreateSplineSketch");
+            circleRadio = CreateRadioButton("BrokenOutSectionToolCreateCircleSketch");
+            SubItems.Add(splineRadio);
+            SubItems.Add(circleRadio);
+        }
+
+        #endregion Constructors
+
         #region Properties
 
         /// <summary>

@@ -19,6 +19,16 @@ namespace OblaLio.UserInterface
 
         private readonly IDynamicToolOptionsPanel Panel;
 
+        public CaeIcepakSimplifyOptionsPanel(IDynamicToolOptionsPanel panel, BaseToolHandler handler)
+        {
+            this.Panel = panel;
+            this.typeGroup = new SimplifyTypePanelGroup(panel, handler);
+            this.levelZeroGroup = new LevelZeroPanelGroup(panel, handler);
+            this.levelOneGroup = new LevelOnePanelGroup(panel, handler);
+            this.levelTwoGroup = new LevelTwoPanelGroup(panel, handler);
+            this.levelThreeGroup = new LevelThreePanelGroup(panel, handler);
+        }
+
         /// <summary>
         /// Forwarded to the level-two group, so it reads and writes the control even while that
         /// group is hidden.
@@ -50,6 +60,12 @@ namespace OblaLio.UserInterface
         {
             private readonly IComboOption<string> levelInput;
 
+            public SimplifyTypePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+            {
+                var levels = new System.Collections.Generic.List<string> { LevelNames.Level0, LevelNames.Level1, LevelNames.Level2, LevelNames.Level3 };
+                this.levelInput = this.CreateComboInput(this.SubItems, () => global::OblaLio.Properties.Resources.IcepakSimplifyTypeComboMenuTitle, levels, handler, 0);
+            }
+
             protected override string HeaderText => global::OblaLio.Properties.Resources.IcepakSimplifyOptionsGroupTitle;
 
             protected override Image HeaderImage => ImageResources.ToolOptionsHeader16;
@@ -77,6 +93,10 @@ namespace OblaLio.UserInterface
 
         internal sealed class LevelOnePanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public LevelOnePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+            {
+            }
+
             protected override string HeaderText => global::OblaLio.Properties.Resources.IcepakSimplifyLevelOneOptionsGroupTitle;
 
             protected override Image HeaderImage => ImageResources.ToolOptionsHeader16;
@@ -86,6 +106,13 @@ namespace OblaLio.UserInterface
         {
             private INumericInputOption pointsOnArc;
             private INumericInputOption lengthThreshold;
+
+            public LevelTwoPanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+            {
+                int index = 0;
+                this.pointsOnArc = this.CreateTextInput(this.SubItems, OptionValueType.PositiveInteger, () => global::OblaLio.Properties.Resources.IcepakSimplifyPointsOnArc, handler, index++);
+                this.lengthThreshold = this.CreateTextInput(this.SubItems, OptionValueType.Percentage, () => global::OblaLio.Properties.Resources.IcepakSimplifyLengthThreshold, handler, index++);
+            }
 
             protected override string HeaderText => global::OblaLio.Properties.Resources.IcepakSimplifyLevelTwoOptionsGroupTitle;
 
@@ -104,6 +131,14 @@ namespace OblaLio.UserInterface
         {
             private ISliderOption<int> facetQualitySlider;
             private ILabelOption facetQualityLabel;
+
+            public LevelThreePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+            {
+                this.facetQualityLabel = this.CreateLabel(() => global::OblaLio.Properties.Resources.IcepakSimplifyFacetQualityOption);
+                this.facetQualitySlider = this.CreateSlider(handler, 0);
+                this.SubItems.Add(this.facetQualityLabel);
+                this.SubItems.Add(this.facetQualitySlider);
+            }
 
             protected override string HeaderText => global::OblaLio.Properties.Resources.IcepakSimplifyLevelThreeOptionsGroupTitle;
 

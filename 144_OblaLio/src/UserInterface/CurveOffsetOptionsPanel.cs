@@ -11,6 +11,11 @@ namespace OblaLio.UserInterface
 
 		private partial class CurveOffsetOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
 		{
+			public CurveOffsetOptionsPanelGroup(IDynamicToolOptionsPanel panel, int? index = null)
+				: base(panel, index)
+			{
+			}
+
 			protected override string HeaderText
 			{
 				get { return Properties.Resources.GeneralOptionsGroup; }

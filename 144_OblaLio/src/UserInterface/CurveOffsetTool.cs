@@ -19,6 +19,16 @@ namespace OblaLio.UserInterface
         private readonly UICommand curveOffsetNatural;
         private IDynamicToolOptionsPanelGroup expandedOptions;
 
+        public CurveOffsetTool(IInteractionWindow window)
+            : base(window)
+        {
+            SetHandler(new CurveOffsetHandler(window));
+            curveOffsetCornerCommand = UICommandManager.Instance.GetUICommand("CurveOffsetCorner");
+            curveOffsetArcCommand = UICommandManager.Instance.GetUICommand("CurveOffsetArc");
+            curveOffsetNatural = UICommandManager.Instance.GetUICommand("CurveOffsetNatural");
+            RegisterPlugin(new CurveOffsetPickboxPlugin(this, PickBoxFilter.Sketches, IsAllowInitialPreselection));
+        }
+
         public OffsetCurveGapType OffsetGapMode
         {
             get

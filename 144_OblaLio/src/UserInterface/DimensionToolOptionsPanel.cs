@@ -27,6 +27,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         sealed class DimensionOrientationGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public DimensionOrientationGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+            }
+
             #region Overrides
 
             protected override string HeaderText
@@ -48,6 +53,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         sealed class FirstReferenceGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public FirstReferenceGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+            }
+
             #region Overrides
 
             protected override string HeaderText
@@ -69,6 +79,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         sealed class SecondReferenceGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SecondReferenceGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+            }
+
             #region Overrides
 
             protected override string HeaderText

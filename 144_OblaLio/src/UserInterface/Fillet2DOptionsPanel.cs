@@ -17,6 +17,11 @@ namespace OblaLio.UserInterface
 
         private partial class Fillet2DOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public Fillet2DOptionsPanelGroup(IDynamicToolOptionsPanel panel, int? index = null)
+                : base(panel, index)
+            {
+            }
+
             /// <summary>
             /// The header uses the general options text with the fillet icon, not a fillet-specific
             /// title.

@@ -8,6 +8,12 @@ namespace OblaLio.UserInterface
     {
         FitCurvesTool tool;
 
+        public FitMethodsPanelGroup(IDynamicToolOptionsPanel panel, FitCurvesTool tool)
+            : base(panel)
+        {
+            this.tool = tool;
+        }
+
         #region UI
 
         protected override string HeaderText => (Properties.Resources.CaeToolPanelGroupFix);

@@ -18,6 +18,13 @@ namespace OblaLio.UserInterface
 		public readonly UICommand CommandNormalArrow;
 		public readonly UICommand CommandNormalColor;
 
+		public HudAnalysisNormalToolOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel)
+			: base(extendedOptionsPanel)
+		{
+			CommandNormalArrow = UICommandManager.Instance.GetUICommand("AnalysisNormalToolArrow");
+			CommandNormalColor = UICommandManager.Instance.GetUICommand("AnalysisNormalToolColor");
+		}
+
 		public void AddInputControls(IDynamicToolOptionsPanel extendedOption, AnalysisNormalTool tool)
 		{
 			var group1 = extendedOption.CreateGroup(true);

@@ -13,6 +13,21 @@ namespace OblaLio.UserInterface
         private readonly ICheckBoxOption createLine;
         private readonly ICheckBoxOption createAxis;
 
+        public InsertDatumTargetPlacementPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            this.createPoint = this.CreateRadioButton("InsertDatumTargetPointOption");
+            this.createCircularArea = this.CreateRadioButton("InsertDatumTargetCircularAreaOption");
+            this.createRectangularArea = this.CreateRadioButton("InsertDatumTargetRectangularAreaOption");
+            this.createLine = this.CreateRadioButton("InsertDatumTargetLineOption");
+            this.createAxis = this.CreateRadioButton("InsertDatumTargetAxisOption");
+            this.SubItems.Add(this.createPoint);
+            this.SubItems.Add(this.createCircularArea);
+            this.SubItems.Add(this.createRectangularArea);
+            this.SubItems.Add(this.createLine);
+            this.SubItems.Add(this.createAxis);
+        }
+
         public ICheckBoxOption CreatePoint => this.createPoint;
 
         public ICheckBoxOption CreateCircularArea => this.createCircularArea;

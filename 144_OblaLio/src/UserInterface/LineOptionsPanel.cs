@@ -20,6 +20,11 @@ namespace OblaLio.UserInterface
 
         private partial class LineOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public LineOptionsPanelGroup(IDynamicToolOptionsPanel panel, int? index = null)
+                : base(panel, index)
+            {
+            }
+
             protected override string HeaderText
             {
                 // The header reuses the validated "Line" command text, so the panel title matches

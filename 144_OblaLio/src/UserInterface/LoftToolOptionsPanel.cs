@@ -47,6 +47,59 @@ namespace OblaLio.UserInterface
       int startMagnitudeValue;
       int endMagnitudeValue;
 
+      public BlendOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+        : base(panel)
+      {
+        int index = 0;
+        this.rotationalBlendCheckBoxItem = this.CreateCheckBox("RotationalBlend");
+        this.sweptBlendCheckBoxItem = this.CreateCheckBox("BlendCreateSweptBlend");
+        this.periodicBlendCheckBoxItem = this.CreateCheckBox("PeriodicBlend");
+        this.ruledSurfacesCheckBoxItem = this.CreateCheckBox("BlendCreateRuledSurfaces");
+        this.clockItCheckBoxItem = this.CreateCheckBox("BlendClockIt");
+        this.topoFormTextBoxItem = this.CreateCheckBox("BlendTopoForm");
+        this.sheetMetalBlendCheckBoxItem = this.CreateCheckBox("BlendSheetMetal");
+        this.normalToCenterlineCheckBoxItem = this.CreateCheckBox("NormalToCenterline");
+        this.SubItems.Add(this.rotationalBlendCheckBoxItem);
+        this.SubItems.Add(this.sweptBlendCheckBoxItem);
+        this.SubItems.Add(this.periodicBlendCheckBoxItem);
+        this.SubItems.Add(this.ruledSurfacesCheckBoxItem);
+        this.SubItems.Add(this.clockItCheckBoxItem);
+        this.SubItems.Add(this.topoFormTextBoxItem);
+        this.SubItems.Add(this.sheetMetalBlendCheckBoxItem);
+        this.SubItems.Add(this.normalToCenterlineCheckBoxItem);
+
+        IOptionGroup uvRow = this.CreateRowContainer();
+        this.showUVCheckBoxItem = this.CreateCheckBox("BlendShowUVgrid");
+        this.uvSliderDropDown = this.CreateSliderDropdownButton(hasIsActive, index++);
+        uvRow.SubItems.Add(this.showUVCheckBoxItem);
+        uvRow.SubItems.Add(this.uvSliderDropDown);
+        this.SubItems.Add(uvRow);
+
+        IOptionGroup depthStartRow = this.CreateRowContainer();
+        this.blendDepthStartCheckBoxItem = this.CreateCheckBox("BlendDepthStartValue");
+        this.blendDepthStartDropDown = this.CreateSliderDropdownButton(hasIsActive, index++);
+        depthStartRow.SubItems.Add(this.blendDepthStartCheckBoxItem);
+        depthStartRow.SubItems.Add(this.blendDepthStartDropDown);
+        this.SubItems.Add(depthStartRow);
+
+        IOptionGroup depthEndRow = this.CreateRowContainer();
+        this.blendDepthEndCheckBoxItem = this.CreateCheckBox("BlendDepthEndValue");
+        this.blendDepthEndDropDown = this.CreateSliderDropdownButton(hasIsActive, index++);
+        depthEndRow.SubItems.Add(this.blendDepthEndCheckBoxItem);
+        depthEndRow.SubItems.Add(this.blendDepthEndDropDown);
+        this.SubItems.Add(depthEndRow);
+
+        this.uvSliderDropDown.ValueBeforeChange += this.UvSliderDropDown_ValueBeforeChange;
+        this.uvSliderDropDown.ValueChanging += this.UvSliderDropDown_ValueChanging;
+        this.uvSliderDropDown.ValueChanged += this.UvSliderDropDown_ValueChanged;
+        this.blendDepthStartDropDown.ValueBeforeChange += this.blendDepthStartDropDown_ValueBeforeChange;
+        this.blendDepthStartDropDown.ValueChanging += this.blendDepthStartDropDown_ValueChanging;
+        this.blendDepthStartDropDown.ValueChanged += this.blendDepthStartDropDown_ValueChanged;
+        this.blendDepthEndDropDown.ValueBeforeChange += this.blendDepthEndDropDown_ValueBeforeChange;
+        this.blendDepthEndDropDown.ValueChanging += this.blendDepthEndDropDown_ValueChanging;
+        this.blendDepthEndDropDown.ValueChanged += this.blendDepthEndDropDown_ValueChanged;
+      }
+
       /// <summary>
       /// Records the scale before dragging starts so every step of the drag scales from this base
       /// value rather than compounding.
@@ -188,6 +241,11 @@ namespace OblaLio.UserInterface
 
     internal sealed partial class BlockMeshOptionsGroup : DynamicToolOptionsPanelGroupBuilder
     {
+      public BlockMeshOptionsGroup(IDynamicToolOptionsPanel panel)
+        : base(panel)
+      {
+      }
+
       protected override string HeaderText
       {
         get

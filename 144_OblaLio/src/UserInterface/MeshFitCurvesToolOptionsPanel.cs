@@ -15,6 +15,13 @@ namespace OblaLio.UserInterface
 		{
 			private readonly INumericInputOption tolerance;
 
+			public SettingsOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+				: base(panel)
+			{
+				this.tolerance = this.CreateTextInput(this.SubItems, OptionValueType.PositiveInteger, () => Resources.MeshFitCurvesToleranceLabel, handler, 0, 0, true);
+				this.tolerance.Hint = Resources.MeshFitCurvesToleranceHint;
+			}
+
 			public INumericInputOption Tolerance
 			{
 				get { return this.tolerance; }

@@ -28,6 +28,17 @@ namespace OblaLio.UserInterface
 
          #endregion Fields
 
+         public MeshShrinkwrapOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+         {
+            int index = 0;
+            this.maxGapInput = this.CreateTextInputWithDefault(this.SubItems, OptionValueType.Length, () => Resources.MeshShrinkwrapMaxGapOption, handler, index++);
+            this.angleThresholdInput = this.CreateTextInput(this.SubItems, OptionValueType.Angle, () => Resources.MeshShrinkwrapAngleThresholdOption, handler, index++);
+            this.secondarySizeInput = this.CreateSelfContainedCheckBoxTextInput(this.SubItems, OptionValueType.Double, handler, index++, "MeshShrinkwrapSecondarySize");
+            this.curvatureDependentInput = this.CreateSelfContainedCheckBoxTextInput(this.SubItems, OptionValueType.Double, handler, index++, "MeshShrinkwrapCurvatureDependent");
+            this.curvatureNormalAngleInput = this.CreateTextInput(this.SubItems, OptionValueType.Angle, () => Resources.MeshShrinkwrapCurvatureNormalAngleOption, handler, index++);
+         }
+
          #region Properties
 
          public INumericInputOptionWithDefault MaxGapInput => maxGapInput;

@@ -47,6 +47,11 @@ namespace OblaLio.UserInterface
 
         partial class ProjectOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public ProjectOptionsGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+            }
+
             public bool ProjectThroughSolids { get; set; }
             public bool ProjectSilhouetteEdges { get; set; }
             public bool ExtendProjectedEdges { get; set; }

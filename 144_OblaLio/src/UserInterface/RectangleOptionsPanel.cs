@@ -12,6 +12,11 @@ namespace OblaLio.UserInterface
 
         private class RectangleOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public RectangleOptionsPanelGroup(IDynamicToolOptionsPanel panel, int? index = null)
+                : base(panel, index)
+            {
+            }
+
             protected override string HeaderText
             {
                 get { return Properties.Resources.RectangleToolOptionsGroup; }

@@ -46,6 +46,17 @@ namespace OblaLio.UserInterface
         private readonly INumericInputOption widthInput;
         private readonly BaseRemoveHandler handler;
 
+        public RemoveFilletsPanelGroup(IDynamicToolOptionsPanel panel, BaseRemoveHandler handler)
+            : base(panel)
+        {
+            this.handler = handler;
+            SubItems.Add(CreateCheckBox("FillToolAutoExtend"));
+            widthInput = CreateTextInput(SubItems, OptionValueType.PositiveDouble, () => Resources.FindFixWidthProportionLabel, handler, 0);
+            widthInput.MinimumValue = 0;
+            widthInput.MaximumValue = 1;
+            SetCommandHandlers(true);
+        }
+
         protected override string HeaderText
         {
             get { return Resources.CaeToolPanelGroupFix; }

@@ -21,6 +21,12 @@ namespace OblaLio.UserInterface
         {
             private readonly Sketch3dGeometryOptionsPanel panel;
 
+            public Sketch3dGeometryOptionsPanelGroup(Sketch3dGeometryOptionsPanel owner, IDynamicToolOptionsPanel panel, int? index = null)
+                : base(panel, index, owner.ItemText, null, owner.ItemImage)
+            {
+                this.panel = owner;
+            }
+
             protected override string HeaderText
             {
                 // Returns null rather than throwing when no owning panel is set.

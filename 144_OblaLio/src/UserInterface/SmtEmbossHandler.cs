@@ -366,6 +366,18 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption draftAngleInput;
             private readonly INumericInputOption filletRadiusInput;
 
+            public EmbossToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, SmtEmbossHandler handler)
+                : base(panel)
+            {
+                int index = 0;
+                this.distanceInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Properties.Resources.SmtEmbossDistanceLabel, handler, index++);
+                this.distanceInput.SetValue(SmtEmbossHandler.persistentDistance);
+                this.draftAngleInput = this.CreateTextInput(this.SubItems, OptionValueType.Angle, () => Properties.Resources.SmtEmbossDraftAngleLabel, handler, index++);
+                this.draftAngleInput.SetValue(SmtEmbossHandler.persistentDraftAngle);
+                this.filletRadiusInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Properties.Resources.SmtEmbossRoundRadiusLabel, handler, index++);
+                this.filletRadiusInput.SetValue(SmtEmbossHandler.persistentFilletRadius);
+            }
+
             protected override string HeaderText
             {
                 get { return Properties.Resources.GeneralOptionsGroup; }

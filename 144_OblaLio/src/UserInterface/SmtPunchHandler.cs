@@ -361,6 +361,16 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption countersinkDiameterInput;
             private readonly INumericInputOption distanceInput;
 
+            public PunchToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, SmtPunchHandler handler)
+                : base(panel)
+            {
+                int index = 0;
+                distanceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.SmtPunchDepthFieldLabel, handler, index++);
+                distanceInput.SetValue(persistentDistance);
+                countersinkDiameterInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.SmtPunchDiameterFieldLabel, handler, index++);
+                countersinkDiameterInput.SetValue(persistentCountersinkDiameter);
+            }
+
             protected override string HeaderText
             {
                 get { return Properties.Resources.GeneralOptionsGroup; }

@@ -18,6 +18,11 @@ namespace OblaLio.UserInterface
 
     internal sealed class SmtSketchOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        public SmtSketchOptionsPanelGroup(IDynamicToolOptionsPanel panel, int? index = null)
+            : base(panel, index)
+        {
+        }
+
         protected override string HeaderText
         {
             get { return Properties.Resources.SmtSketchOptionsGroup; }

@@ -31,6 +31,11 @@ namespace OblaLio.UserInterface
 
         private sealed partial class SplitBodyToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SplitBodyToolOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+            }
+
             protected override string HeaderText => Resources.GeneralOptionsGroup;
 
             protected override System.Drawing.Image HeaderImage => ImageResources.SplitBodies;
@@ -38,6 +43,11 @@ namespace OblaLio.UserInterface
 
         private sealed partial class SplitMeshToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SplitMeshToolOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+            }
+
             protected override string HeaderText => Resources.GeneralOptionsGroup;
 
             protected override System.Drawing.Image HeaderImage => ImageResources.SplitBodies;

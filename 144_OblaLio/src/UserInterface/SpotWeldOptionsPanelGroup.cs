@@ -19,6 +19,18 @@ namespace OblaLio.UserInterface
         readonly IInputOptionWithCheck increment;
         readonly IInputOptionWithCheck numberOfPoints;
 
+        public SpotWeldOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            int index = 0;
+            startOffset = CreateTextInput(SubItems, OptionValueType.Length, () => SpotWeldPropertiesProxy.StartOffsetResourceString, handler, index++);
+            endOffset = CreateTextInput(SubItems, OptionValueType.Length, () => SpotWeldPropertiesProxy.EndOffsetResourceString, handler, index++);
+            edgeOffset = CreateTextInput(SubItems, OptionValueType.Length, () => SpotWeldPropertiesProxy.EdgeOffsetResourceString, handler, index++);
+            increment = CreateSelfContainedRadioButtonTextInput(SubItems, OptionValueType.Length, handler, index++, "CaeSpotWeldIncrementOption");
+            numberOfPoints = CreateSelfContainedRadioButtonTextInput(SubItems, OptionValueType.PositiveInteger, handler, index++, "CaeSpotWeldNumberOfPointsOption");
+            searchRange = CreateTextInput(SubItems, OptionValueType.Length, () => SpotWeldPropertiesProxy.SearchRangeResourceString, handler, index++);
+        }
+
         protected override string HeaderText
         {
             get { return Resources.GeneralOptionsGroup; }
