@@ -2,6 +2,10 @@ using System;
 
 partial class AnimationStyle3DObj : DictionaryObj
 {
+    public AnimationStyle3DObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     /// <summary>
     /// The animation style is linear, with /TM 1.0 and /PC -1.
     /// </summary>

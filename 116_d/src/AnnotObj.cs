@@ -2,6 +2,10 @@ using System;
 
 partial class AnnotObj : DictionaryObj
 {
+    public AnnotObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     /// <summary>
     /// The references resolve by object name, so objects named "Contents3D", "3DView" and "Page"
     /// must exist in the list, otherwise GetId gives -1.

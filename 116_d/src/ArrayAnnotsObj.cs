@@ -2,6 +2,10 @@ using System.Collections.Generic;
 
 internal class ArrayAnnotsObj : ArrayObj
 {
+    public ArrayAnnotsObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     public override void Write()
     {
         string line;

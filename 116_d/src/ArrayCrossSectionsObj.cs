@@ -2,6 +2,10 @@ using System.Collections.Generic;
 
 internal class ArrayCrossSectionsObj : ArrayObj
 {
+    public ArrayCrossSectionsObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     public override void Write()
     {
         string line;

@@ -4,6 +4,10 @@ using OblaLio.TranslatorUtilities;
 
 internal class CurrentViewObj : DictionaryObj
 {
+    public CurrentViewObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
 
     public override void Write()
     {

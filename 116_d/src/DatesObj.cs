@@ -1,5 +1,9 @@
 internal class DatesObj : DictionaryObj
 {
+    public DatesObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     public override void Write()
     {
         string createDateStr;

@@ -4,6 +4,11 @@ using System.Globalization;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Pmi;
+using OblaLio;
+using DimensionType = OblaLio.Pmi.DimensionType;
+using WeldSymbol = OblaLio.Annotations.WeldSymbol;
+using ContourSymbol = OblaLio.Annotations.ContourSymbol;
+using FinishingSymbol = OblaLio.Annotations.FinishingSymbol;
 
 class PdfPMIHelper
 {

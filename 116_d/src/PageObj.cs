@@ -2,6 +2,10 @@ using System;
 
 internal class PageObj : DictionaryObj
 {
+    public PageObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     public override void Write()
     {
         int rotation = 0;

@@ -3,6 +3,10 @@ using System.Collections.Generic;
 
 internal class PagesObj : DictionaryObj
 {
+    public PagesObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     public IList<int> m_kidId; //kids array
 
     public override void Write()

@@ -1,5 +1,4 @@
 using A3DCLEnumsExternal;
-using A3DCLStructsExternal;
 
 /// <summary>
 /// Keeps unmanaged pointers without owning them; the native memory must outlive this object, since

@@ -2,6 +2,10 @@ using System;
 
 internal class RootObj : DictionaryObj
 {
+    public RootObj(Writer writer, string name) : base(writer, name)
+    {
+    }
+
     public override void Write()
     {
         string line;

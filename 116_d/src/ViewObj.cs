@@ -6,6 +6,12 @@ using OblaLio.TranslatorUtilities;
 internal class ViewObj : DictionaryObj
 {
     private int m_viewIndex;
+
+    public ViewObj(Writer writer, string name, int viewIndex) : base(writer, name)
+    {
+        m_viewIndex = viewIndex;
+    }
+
     public override void Write()
     {
         ModelView[] views = m_writer.GetViews();

@@ -97,6 +97,30 @@ partial class Programs
     }
 
     /// <summary>
+    /// Inflates a FlateDecode stream (zlib: two header bytes, deflate data, Adler-32) of length bytes
+    /// into outputStream; false when the data is not a valid zlib stream.
+    /// </summary>
+    internal static bool UncompressToFileStream(byte[] buffer, int length, System.IO.FileStream outputStream)
+    {
+        if (length < 2 || (buffer[0] & 0x0f) != 8)
+            return false;
+
+        try
+        {
+            using (var input = new System.IO.MemoryStream(buffer, 2, length - 2))
+            using (var inflater = new System.IO.Compression.DeflateStream(input, System.IO.Compression.CompressionMode.Decompress))
+            {
+                inflater.CopyTo(outputStream);
+            }
+        }
+        catch (System.IO.InvalidDataException)
+        {
+            return false;
+        }
+        return true;
+    }
+
+    /// <summary>
     /// Gives each distinct ARGB value a global id equal to the table size when first seen (0, 1, 2,
     /// ...) and a per-part local id the same way; empty colors are ignored.
     /// </summary>
