@@ -9,6 +9,14 @@ namespace OblaLio.UserInterface
 {
     public class AnalysisGridTool : WindowTool, IHasHudViewModelInfo, IHasToolOptions, ISelectionPostFilter, ICustomRender, IAnalysisTool, IHasToolHints
     {
+        public AnalysisGridTool(IInteractionWindow window)
+            : base(window)
+        {
+            faces = new Dictionary<IDesignBody, Dictionary<IDesignFace, AnalysisGridFaceDrawInfo>>();
+            handler = new AnalysisGridToolHandler(window, this);
+            RegisterPlugin(new GridPickboxPlugin(this, PickBoxFilter.Faces | PickBoxFilter.Bodies, null));
+        }
+
         public string CommandName
         {
             get { return "AnalysisGrid"; }

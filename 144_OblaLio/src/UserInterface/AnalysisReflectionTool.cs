@@ -24,6 +24,15 @@ namespace OblaLio.UserInterface
         private AnalysisReflectionToolHandler handler;
         private bool needsUpdate;
 
+        public AnalysisReflectionTool(IInteractionWindow window)
+            : base(window)
+        {
+            selection = new Dictionary<IEvaluation, SelectionPoint>();
+            faces = new Dictionary<INominalBody, IList<IDesignFace>>();
+            handler = new AnalysisReflectionToolHandler(window, this);
+            RegisterPlugin(new ReflectionPickboxPlugin(this, PickBoxFilter.Faces | PickBoxFilter.Bodies, null));
+        }
+
         public string CommandName => "AnalysisReflection";
 
         public string ToolState => string.Empty;

@@ -5,6 +5,15 @@ namespace OblaLio.UserInterface
     internal class BackToCADTool : BaseTool<BackToCADToolHandler>, ICustomSelectionBucket, ITreeHandler
     {
         private readonly PickboxPlugin pickboxPlugin;
+
+        public BackToCADTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new BackToCADToolHandler(window, this);
+            pickboxPlugin = new BackToCADPickboxPlugin(this, PickBoxFilter.Mesh | PickBoxFilter.Bodies, Handler);
+            RegisterPlugin(pickboxPlugin);
+        }
+
         SelectionBucket ICustomSelectionBucket.NextSelectionBucket
         {
             get

@@ -88,6 +88,21 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        public BackToCADToolHandler(IInteractionWindow window, BackToCADTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            badEdges = new List<Point3D[]>();
+            badEdgesEvals = new List<IEvaluation>();
+            badEdgesBoxes = new List<Box>();
+            badEdgesParentBoxes = new List<Box>();
+            badVertices = new List<Point3D>();
+            badVerticesEvals = new List<IEvaluation>();
+            badVerticesBoxes = new List<Box>();
+            badVerticesParentBoxes = new List<Box>();
+            selectMeshes = true;
+        }
+
         /// <summary>
         /// This property dynamically updates the the Enable state of the Tool. In addition to base functionality
         /// It also sets up command handlers for the tool's command UCs and listens to preselection changes.

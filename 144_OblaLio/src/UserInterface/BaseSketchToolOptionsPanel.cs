@@ -17,10 +17,33 @@ namespace OblaLio.UserInterface
         protected readonly IDynamicToolOptionsPanel Panel;
 
         /// <summary>
+        /// The dimension and mesh-section groups are always built; the snap group only when
+        /// showSnapOptions is set, and without the dynamic constraints check box for tools that
+        /// support no constraints.
+        /// </summary>
+        public BaseSketchToolOptionsPanel(IDynamicToolOptionsPanel panel, IHasIsActive handler, bool showSnapOptions, bool constraintsUnsupported)
+        {
+            this.Panel = panel;
+            if (showSnapOptions)
+                this.snapOptionsGroup = new SnapOptionsPanelGroup(panel, !constraintsUnsupported);
+            this.sketchDimensionOptionsGroup = new SketchDimensionOptionsGroup(panel);
+            this.meshSectionOptionsGroup = new MeshSectionOptionsGroup(panel, handler);
+        }
+
+        /// <summary>
         /// This class handles building the Enhanced Snap Rules Options group.
         /// </summary>
         protected class SnapOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SnapOptionsPanelGroup(IDynamicToolOptionsPanel panel, bool showConstraintOptions)
+                : base(panel)
+            {
+                if (showConstraintOptions)
+                    SubItems.Add(CreateCheckBox("AdvSkEnableDynamicConstraints"));
+                SubItems.Add(CreateCheckBox("SnapGridOnOff"));
+                SubItems.Add(CreateCheckBox("SnapAngleOnOff"));
+            }
+
             /// <summary>
             /// Returns a localized string to use as the group's header
             /// </summary>
@@ -45,6 +68,13 @@ namespace OblaLio.UserInterface
         /// </summary>
         private class SketchDimensionOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SketchDimensionOptionsGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+                SubItems.Add(CreateRadioButton("UIDimensionCartesian", "SketchDimensionCartesianPolar"));
+                SubItems.Add(CreateRadioButton("UIDimensionPolar", "SketchDimensionCartesianPolar"));
+            }
+
             /// <summary>
             /// Returns a localized string to use as the group's header
             /// </summary>
@@ -74,6 +104,29 @@ namespace OblaLio.UserInterface
             private const int defaultSliderValue = 10;
             private readonly IInteractionWindow originalWindow;
             private readonly TextInputPersistentToolOption toleranceValue;
+
+            /// <summary>
+            /// Built for the window active now; the commands answer only while that window is
+            /// active (see IsActive).
+            /// </summary>
+            public MeshSectionOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+                : base(panel)
+            {
+                this.originalWindow = InteractionWindow.ActiveWindow;
+                this.toleranceValue = new TextInputPersistentToolOption("MeshSectionFitCurvesTolerance", defaultSliderValue);
+                int index = 0;
+                SubItems.Add(CreateCheckBox("MeshSectionEnableFitCurves"));
+                index++;
+                this.tolerance = CreateTextInput(SubItems, OptionValueType.Double, () => Resources.MeshFitCurvesToleranceLabel, hasIsActive, index++);
+                this.tolerance.Hint = Resources.MeshFitCurvesToleranceHint;
+                this.tolerance.MinimumValue = 1;
+                this.tolerance.MaximumValue = 20;
+                this.toleranceValue.TransferValue(this, this.tolerance, true);
+                ((IValueOption<double>)this.tolerance).ValueChanged += new EventHandler(tolerance_ValueChanged);
+                SubItems.Add(CreateCheckBox("MeshSectionFitCurvesAutoMerge"));
+                SetCommandHandlers(true);
+                UpdateControls();
+            }
 
             /// <summary>
             /// Unhooks the value event and the command handlers before disposing the sub-items, so

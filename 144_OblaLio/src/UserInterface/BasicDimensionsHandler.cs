@@ -16,6 +16,18 @@ namespace OblaLio.UserInterface
     {
         private readonly BasicDimensionsTool basicDimensionsTool;
 
+        public BasicDimensionsHandler(IInteractionWindow window, IFeature feature, BasicDimensionsTool basicDimensionsTool)
+            : base(window)
+        {
+            this.basicDimensionsTool = basicDimensionsTool;
+            this.Feature = feature;
+            this.IsCompositeFeature = feature.IsCompositeFeature();
+            this.DatumTargetSetFeature = feature as IDatumTargetSetFeature;
+            this.drf = feature.BestDatumReferenceFrame as IDatumReferenceFrameEval;
+            this.SheetContext = window.GetActiveContext<Drawing.IDrawingSheetContext>();
+            SetFirstStep();
+        }
+
         /// <summary>
         /// Gets a value indicating whether updated selection should be processed prior to executing this handler.
         /// </summary>

@@ -10,6 +10,15 @@ namespace OblaLio.UserInterface
 	internal class BlockingAlignTool : BaseTool<BlockingAlignToolHandler>
 	{
 		private readonly BlockingAlignPickboxPlugin _pickboxPlugin;
+
+		public BlockingAlignTool(IInteractionWindow window)
+			: base(window)
+		{
+			this.Handler = new BlockingAlignToolHandler(window);
+			_pickboxPlugin = new BlockingAlignPickboxPlugin(this, PickBoxFilter.BlockPoints, null);
+			this.RegisterPlugin(_pickboxPlugin);
+		}
+
 		public void OnPickBoxSelect(ICollection<IEvaluation> selection)
 		{
 			this.Handler.HandlePickboxOrKeyboardSelection(selection);

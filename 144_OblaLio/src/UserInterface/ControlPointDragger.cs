@@ -124,6 +124,18 @@ namespace OblaLio.UserInterface
 
 		#endregion
 
+		private ControlPointDragger(IInteractionWindow window, ICollection<ICurveControlPoint> controlPoints, ICurveControlPoint preSelectedPoint, ILine startRay, IPlane guidePlane)
+		{
+			this.window = window;
+			this.controlPoints = controlPoints;
+			this.startRay = startRay;
+			this.guidePlane = guidePlane;
+			IEvaluation contextEval = preSelectedPoint;
+			if (contextEval == null)
+				contextEval = controlPoints.First();
+			this.nativeContext = NativeContextHelper.GetNativeContext(window.RootContext, contextEval) as INativeSpaceInteractionContext;
+		}
+
 		#region Private fields
 		readonly ICollection<ICurveControlPoint> controlPoints;
 		readonly IInteractionWindow window;

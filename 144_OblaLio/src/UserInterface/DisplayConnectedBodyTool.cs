@@ -15,6 +15,15 @@ namespace OblaLio.UserInterface
         private ColorCursor targetCursor;
         private ColorCursor targetCursorDisabled;
 
+        public DisplayConnectedBodyTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new DisplayConnectedBodyToolHandler(window);
+            pickboxPlugin = new PickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Sketches, null, true);
+            RegisterPlugin(pickboxPlugin);
+            InitializeCursors();
+        }
+
         /// <summary>
         /// Method to handle tree click command when selecting Caebodies or Coincidence
         /// </summary>

@@ -29,6 +29,21 @@ namespace OblaLio.UserInterface
         HashSet<IBeam> connectedBeams;
         readonly OverlayAppearanceTracker overlayAppearanceTracker;
 
+        public DisplayConnectedBodyToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            selectedBodies = new HashSet<INominalBody>();
+            selectedBeams = new HashSet<IBeam>();
+            connectedBodies = new HashSet<INominalBody>();
+            connectedBeams = new HashSet<IBeam>();
+            overlayAppearanceTracker = new OverlayAppearanceTracker();
+        }
+
+        public bool IsValid(IEvaluation target, bool preselection)
+        {
+            return IsValid(target, preselection, false);
+        }
+
         public override bool IsEnabled
         {
             get

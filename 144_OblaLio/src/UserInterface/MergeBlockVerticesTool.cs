@@ -13,6 +13,15 @@ namespace OblaLio.UserInterface
 		private static ColorCursor targetVertexCursor;
 		private static ColorCursor sourceVertexCursor;
 
+		public MergeBlockVerticesTool(IInteractionWindow window)
+			: base(window)
+		{
+			this.Handler = new MergeBlockVerticesToolHandler(window);
+			_pickboxPlugin = new MergeBlockVerticesPickboxPlugin(this, PickBoxFilter.BlockVolumes | PickBoxFilter.BlockFaces, ShowPickbox);
+			this.RegisterPlugin(_pickboxPlugin);
+			InitializeCursors();
+		}
+
 	    /// <summary>
 	    /// Cursors are static and built once for every instance; the target cursor doubles as the
 	    /// "already loaded" flag, so both must be assigned together.

@@ -16,6 +16,13 @@ namespace OblaLio.UserInterface
         private readonly IPart rootPart;
         private IList<Pair<INominalFace, INominalFace>> nomContactFaces;
 
+        public SearchContactsToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            rootPart = CurrentPartHelper.GetRootPartMaster(window);
+            nomContactFaces = new List<Pair<INominalFace, INominalFace>>();
+        }
+
         /// <summary>
         /// Lets a long contact search stop when the session is interrupted.
         /// </summary>

@@ -13,6 +13,22 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	internal class SetBetweenToolHandler : AbstractInteractionHandler, IMouseHandler, IKeyboardHandler, IEscapeHandler
 	{
+		public SetBetweenToolHandler(IInteractionWindow window, IFeatureControlFrame featureControlFrame, string commandName)
+			: base(window)
+		{
+			this.featureControlFrame = featureControlFrame;
+			this.commandName = commandName;
+			// The between indicator is anchored on the frame's first face.
+			foreach (INominalFace face in featureControlFrame.NominalFaces)
+			{
+				this.anchoreNominalFace = face;
+				break;
+			}
+			this.lastMouseUpX = 1073741823;
+			this.lastMouseUpY = 1073741823;
+			this.step = SetBetweenToolStep.SelectBetweenFromEdge;
+		}
+
 		public void OnMouseDown(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
 		{
 			// Far-off sentinel so the next release is never mistaken for a repeat of the previous

@@ -11,6 +11,14 @@ namespace OblaLio.UserInterface
         private ColorCursor targetCursor;
         private ColorCursor targetCursorDisabled;
 
+        public SharePrepTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new SharePrepToolHandler(window);
+            RegisterPlugin(new SharePrepPickboxPlugin(this, PickBoxFilter.Bodies, null));
+            InitializeCursors();
+        }
+
         /// <summary>
         /// resolves the selection when a box is used for preselection
         /// </summary>

@@ -28,6 +28,22 @@ namespace OblaLio.UserInterface
         private readonly PersistentToolOption<bool> removeSlivers;
         private readonly PersistentToolOption<bool> stitchBodies;
 
+        public SharePrepToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            rootPart = CurrentPartHelper.GetRootPartMaster(window);
+            modifiedFaces = new HashSet<INominalFace>();
+            intersectBodies = new PersistentToolOption<bool>("IntersectBodies", false, true);
+            removeShortEdges = new PersistentToolOption<bool>("RemoveShortEdges", false, true);
+            removeSlivers = new PersistentToolOption<bool>("RemoveSlivers", false, true);
+            stitchBodies = new PersistentToolOption<bool>("StitchBodies", false, true);
+        }
+
+        public bool IsValid(IEvaluation target, bool preselection)
+        {
+            return IsValid(target, preselection, false);
+        }
+
         private void optionsGroup_ValueChanged(object sender, EventArgs e)
         {
             // An input that fails validation keeps the last accepted tolerance, so a bad entry

@@ -14,6 +14,14 @@ namespace OblaLio.UserInterface {
     internal class SpecialResultsNewSolutionTool : WindowTool, ISelectionPostFilter, IHasToolHints, IHasHudViewModelInfo, IToolGuide, ISupportToolComplete, ISpecialResultsTool {
         private INewSolutionFormResults results;
 
+        public SpecialResultsNewSolutionTool(IInteractionWindow window, INewSolutionFormResults results)
+            : base(window)
+        {
+            this.results = results;
+            InteractionHandler = new SpecialResultsNewSolutionHandler(window, results, this);
+            RegisterPlugin(new SpecialResultsNewSolutionToolPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Mesh, CanFinishSelection));
+        }
+
         public event EventHandler Reset;
 
         public SpecialResultsNewSolutionHandler Handler { get { return InteractionHandler as SpecialResultsNewSolutionHandler; } }

@@ -63,6 +63,14 @@ namespace OblaLio.UserInterface
             this.Initialize();
         }
 
+        /// <summary>
+        /// An unknown direction adds knot lines in both U and V.
+        /// </summary>
+        public SurfacePointAdder(INominalFace face, UorV direction)
+            : this(face, direction != UorV.V, direction != UorV.U)
+        {
+        }
+
         #endregion Constructors 
 
 

@@ -25,6 +25,28 @@ namespace OblaLio.UserInterface
 
         readonly AnnotationsDragger dragger = new AnnotationsDragger();
 
+        public TableEditInteractionHandler(IInteractionWindow window, bool createNewTable)
+            : base(window)
+        {
+            this.createNewTable = createNewTable;
+        }
+
+        /// <summary>
+        /// The table shown for the data source is built on the first click; hole tables and
+        /// manufacturing curve tables mark it with their chart type, a bill of materials leaves
+        /// the type unset.
+        /// </summary>
+        public TableEditInteractionHandler(IInteractionWindow window, IEvaluation dataSource, BOMTableTemplate bomTableTemplate)
+            : base(window)
+        {
+            this.dataSource = dataSource;
+            this.bomTableTemplate = bomTableTemplate;
+            if (dataSource is IHoleTable)
+                this.dataSourceType = HoleTable.HoleChartDataSourceType;
+            else if (dataSource is IMfgCurveTable)
+                this.dataSourceType = MfgCurveTable.MfgCurveTableChartDataSourceType;
+        }
+
         Point3D StartPoint;
         Point3D EndPoint;
         #region Class to manage selected tables and mouse ppsitiont info

@@ -26,6 +26,24 @@ namespace OblaLio.UserInterface
     private bool markedForAbort;
     private IntPtr menuStripHandle;
 
+    public TableEditTool(IInteractionWindow window)
+      : this(window, false)
+    {
+    }
+
+    public TableEditTool(IInteractionWindow window, bool createNewTable)
+      : base(window, new TableEditInteractionHandler(window, createNewTable))
+    {
+    }
+
+    public TableEditTool(IInteractionWindow window, IEvaluation dataSource, bool creatingNew, BOMTableTemplate template)
+      : base(window, new TableEditInteractionHandler(window, dataSource, template))
+    {
+      this.creatingNewBillOfMaterials = creatingNew && dataSource is IBillOfMaterials;
+      this.creatingNewHoleTable = creatingNew && dataSource is IHoleTable;
+      this.creatingNewMfgCurveTable = creatingNew && dataSource is IMfgCurveTable;
+    }
+
     #region Bill Of Materials
 
     private TableEditToolBOMOptionsPanel optionsPanel;

@@ -35,6 +35,12 @@ namespace OblaLio.UserInterface
             private readonly TableEditToolBOMOptionsPanel panel;
             private readonly DrawingModelSelectionTree partsTree;
 
+            public TableEditToolBOMOptionsPanelGroup(TableEditToolBOMOptionsPanel panel)
+            {
+                this.panel = panel;
+                SubItems.Add(CreateTree(200, out this.partsTree));
+            }
+
             public DrawingModelSelectionTree PartsTree
             {
                 get

@@ -19,6 +19,25 @@ internal class TranslateHandle : TransformBaseHandle, IMinimalMoveGizmo
 
     private double? specificHitRadius;
 
+    public TranslateHandle(IInteractionWindow window, IPlane snapPlane, Point3D location, ILine linearTrack, double length, HandleAxis handleAxis)
+        : base("TranslateHandle" + handleAxis, window, location, handleAxis)
+    {
+        this.snapPlane = snapPlane;
+        this.length = length;
+        SetTrack(TrimmedCurve.Create(linearTrack), true);
+        Snapped = false;
+    }
+
+    public TranslateHandle(IInteractionWindow window, IPlane snapPlane, Point3D location, CurvedPatternGenerator curvedPatternGenerator, double length, HandleAxis handleAxis)
+        : base("TranslateHandle" + handleAxis, window, location, handleAxis)
+    {
+        this.snapPlane = snapPlane;
+        this.length = length;
+        this.curvedPatternGenerator = curvedPatternGenerator;
+        SetTrack(curvedPatternGenerator.FullCurve, true);
+        Snapped = false;
+    }
+
     public ILine LinearTrack
     {
         get

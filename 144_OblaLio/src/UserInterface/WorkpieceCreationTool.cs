@@ -14,6 +14,13 @@ namespace OblaLio.UserInterface
     {
 		readonly WorkpieceCreationHandler handler;
 
+		public WorkpieceCreationTool(IInteractionWindow window)
+			: base(window)
+		{
+			handler = new WorkpieceCreationHandler(window);
+			completeCommandName = "ToolGuideMfgWorkpieceCreationComplete";
+		}
+
         public override bool IsEnabled
         {
             get => base.IsEnabled;

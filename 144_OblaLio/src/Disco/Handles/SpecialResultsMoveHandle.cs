@@ -20,6 +20,13 @@ namespace OblaLio.Disco.Handles
             get { return handleGroup; }
         }
 
+        public SpecialResultsMoveHandle(SpecialResultsHandleGroup handleGroup, IInteractionWindow window, Point3D origin, double length)
+            : base(window, new Circle(origin, handleGroup.Frame.DirX, handleGroup.Frame.DirY, length), HandleAxis.Z)
+        {
+            this.handleGroup = handleGroup;
+            this.length = length;
+        }
+
         public bool MouseInHandle { get; set; }
 
         #region Preselection

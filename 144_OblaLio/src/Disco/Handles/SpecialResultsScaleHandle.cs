@@ -27,6 +27,13 @@ namespace OblaLio.Disco.Handles
 
 		public SpecialResultsHandleGroup HandleGroup => handleGroup;
 
+		public SpecialResultsScaleHandle(SpecialResultsHandleGroup handleGroup, IInteractionWindow window, Point3D origin, double length)
+			: base(window, new Circle(origin, handleGroup.Frame.DirX, handleGroup.Frame.DirY, length), HandleAxis.Z)
+		{
+			this.handleGroup = handleGroup;
+			this.length = length;
+		}
+
 		public bool MouseInHandle { get; set; }
 
 		public bool AllowPreselection => false;

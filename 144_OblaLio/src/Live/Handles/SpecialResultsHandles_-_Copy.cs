@@ -229,6 +229,13 @@ namespace OblaLio.Live.Handles
         ISpecialResultsHandleGroup handleGroup;
         public ISpecialResultsHandleGroup HandleGroup { get { return handleGroup; } }
 
+        public SpecialResultsMoveHandle(ISpecialResultsHandleGroup handleGroup, IInteractionWindow window, Point3D origin, double length)
+            : base(window, new Circle(origin, handleGroup.Frame.DirX, handleGroup.Frame.DirY, length), OblaLio.UserInterface.HandleAxis.Z)
+        {
+            this.handleGroup = handleGroup;
+            this.length = length;
+        }
+
         public bool MouseInHandle { get; set; }
 
         public bool AllowPreselection { get { return false; } }

@@ -13,6 +13,14 @@ namespace OblaLio.Live.Handles
         #region HandleGroup
 
         private ISpecialResultsHandleGroup handleGroup;
+
+        public SpecialResultsScaleHandle(ISpecialResultsHandleGroup handleGroup, IInteractionWindow window, Point3D origin, double length)
+            : base(window, new Circle(origin, handleGroup.Frame.DirX, handleGroup.Frame.DirY, length), OblaLio.UserInterface.HandleAxis.Z)
+        {
+            this.handleGroup = handleGroup;
+            this.length = length;
+        }
+
          public ISpecialResultsHandleGroup HandleGroup
          {
             get { return handleGroup; }
