@@ -8,6 +8,12 @@ namespace OblaLio
         {
         }
 
+        private BcTimeInterval(double startTime, double endTime)
+        {
+            StartTime = startTime;
+            EndTime = endTime;
+        }
+
         /// <summary>
         /// No ordering is checked; start may exceed end.
         /// </summary>

@@ -14,6 +14,17 @@ namespace OblaLio
     {
         public BodyManagerBase() { }
 
+
+        public BodyManagerBase(IDocument document)
+        {
+            this.document = document;
+            tracker = SrChangeTracker.Instance;
+            trackedBodies = new Dictionary<IEvaluation, ISrFacetedBody>();
+            modelEnclosures = new List<IEvaluation>();
+            ((ISessionCore)UserInterface.Session.Current).Updated += SessionUpdated;
+            ((ISessionCore)UserInterface.Session.Current).CommandCompleted += CommandCompleted;
+        }
+
         /// <summary>
         /// This is shared across all documents and keyed by document.
         /// </summary>

@@ -32,8 +32,24 @@ namespace OblaLio
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Initialize separate editing form
+        /// </summary>
+        /// <param name="index">Index of equation [0=X, 1=Y, 2=Z]</param>
+        /// <param name="equationStr">Equation string</param>
+        public EditEquationForm(int index, string equationStr, Action<int, string> updateAction)
+            : this()
+        {
+            this.index = index;
+            this.updateAction = updateAction;
+            Initialize();
+            editBox.Text = equationStr;
+            editBox.KeyPress += editBox_KeyPress;
+        }
+
         private void Initialize()
         {
+
             SuspendLayout();
             //
             // editBox

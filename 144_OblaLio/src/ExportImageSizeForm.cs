@@ -23,8 +23,40 @@ namespace OblaLio
         private bool updatingWidth, updatingHeight, updatingPercent;
 
         /// <summary>
+        /// imageSize is the size chosen so far; viewSize is the source size that 100 percent
+        /// stands for.
+        /// </summary>
+        public ExportImageSizeForm(System.Drawing.Size imageSize, System.Drawing.Size viewSize)
+        {
+            InitializeComponent();
+
+            width = viewSize.Width;
+            height = viewSize.Height;
+            maxWidth = maxHeight = 16384;
+            minPercent = 100.0 * Math.Max(1.0 / width, 1.0 / height);
+            maxPercent = 100.0 * Math.Min((double)maxWidth / width, (double)maxHeight / height);
+
+            widthNumericUpDown.Maximum = maxWidth;
+            heightNumericUpDown.Maximum = maxHeight;
+            percentNumericUpDown.Minimum = (decimal)minPercent;
+            percentNumericUpDown.Maximum = (decimal)maxPercent;
+
+            previousWidth = newWidth = imageSize.Width;
+            previousHeight = newHeight = imageSize.Height;
+            updatingWidth = true;
+            widthNumericUpDown.Value = newWidth;
+            updatingWidth = false;
+            updatingHeight = true;
+            heightNumericUpDown.Value = newHeight;
+            updatingHeight = false;
+            UpdatePercent();
+            previousPercent = (double)percentNumericUpDown.Value;
+        }
+
+        /// <summary>
         /// Gets the new image size.
         /// </summary>
+
         public System.Drawing.Size ImageSize
         {
             get { return new System.Drawing.Size(newWidth, newHeight); }

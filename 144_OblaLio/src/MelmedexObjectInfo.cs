@@ -18,7 +18,15 @@ namespace OblaLio
         /// </summary>
         private string InstanceSuffix { get; set; }
 
+        public MelmedexObjectInfo(IPart part)
+        {
+            UpdateState = part.UpdateState;
+            Name = CaptionHelper.GetName(part, true);
+            IsSuppressed = GetSuppressionSate(part);
+        }
+
         public MelmedexObjectInfo(IPart part, IComponent ownerComponent)
+
             : this(part)
         {
             // A null owner gives an empty suffix, so a top-level part and one whose owner caption

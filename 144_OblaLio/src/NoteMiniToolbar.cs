@@ -12,7 +12,29 @@ namespace OblaLio
     {
         private System.ComponentModel.IContainer components;
 
+        public NoteMiniToolbar(OblaLio.Annotations.INote[] notes)
+        {
+            InitializeComponent();
+
+            SetUICharacterSpacingCommand("VeryTightCharacterSpacing", veryTightCharacterSpacingButtonItem.Text, veryTightCharacterSpacingButtonItem, true);
+            SetUICharacterSpacingCommand("TightCharacterSpacing", tightCharacterSpacingButtonItem.Text, tightCharacterSpacingButtonItem, true);
+            SetUICharacterSpacingCommand("NormalCharacterSpacing", normalCharacterSpacingButtonItem.Text, normalCharacterSpacingButtonItem, true);
+            SetUICharacterSpacingCommand("LooseCharacterSpacing", looseCharacterSpacingButtonItem.Text, looseCharacterSpacingButtonItem, true);
+            SetUICharacterSpacingCommand("VeryLooseCharacterSpacing", veryLooseCharacterSpacingButtonItem.Text, veryLooseCharacterSpacingButtonItem, true);
+            SetUICharacterSpacingCommand("CustomCharacterSpacing", customCharacterSpacingButtonItem.Text, customCharacterSpacingButtonItem, true);
+            SetUICharacterSpacingCommand("CustomTextBoxCharacterSpacing", customCharacterSpacingTextBoxItem.Text, customCharacterSpacingTextBoxItem, true);
+
+            SetUILineSpacingCommand("LineSpacing10", lineSpacing_1_0_ButtonItem.Text, lineSpacing_1_0_ButtonItem, true);
+            SetUILineSpacingCommand("LineSpacing15", lineSpacing_1_5_ButtonItem.Text, lineSpacing_1_5_ButtonItem, true);
+            SetUILineSpacingCommand("LineSpacing20", lineSpacing_2_0_ButtonItem.Text, lineSpacing_2_0_ButtonItem, true);
+            SetUILineSpacingCommand("LineSpacing25", lineSpacing_2_5_ButtonItem.Text, lineSpacing_2_5_ButtonItem, true);
+            SetUILineSpacingCommand("LineSpacing30", lineSpacing_3_0_ButtonItem.Text, lineSpacing_3_0_ButtonItem, true);
+            SetUILineSpacingCommand("CustomLineSpacing", customLineSpacingButtonItem.Text, customLineSpacingButtonItem, true);
+            SetUILineSpacingCommand("CustomTextBoxLineSpacing", customLineSpacingTextBoxItem.Text, customLineSpacingTextBoxItem, true);
+        }
+
         public override ItemPanel ItemPanel => itemPanel1;
+
 
         private ItemPanel itemPanel1;
 

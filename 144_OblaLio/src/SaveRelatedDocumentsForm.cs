@@ -38,7 +38,14 @@ namespace OblaLio
         /// The extension is stripped here and later replaced by the OblaLio extension. A path such
         /// as "x.tmp" therefore comes back as x plus that extension.
         /// </summary>
+        public SaveRelatedDocumentsForm(IDictionary<IDocument, string> docPaths, bool saveAsCopy) {
+            InitializeComponent();
+            InitializeViewFiles(docPaths);
+            checkBoxSavAsCopy.Checked = saveAsCopy;
+        }
+
         void InitializeViewFiles(IDictionary<IDocument, string> docPaths) {
+
             foreach (KeyValuePair<IDocument, string> kvp in docPaths) {
                 ListViewItem item = new ListViewItem();
                 item.Tag = kvp.Key;

@@ -11,8 +11,15 @@ namespace OblaLio
     /// </summary>
     internal class SelectionDockItem : PanelDockItem
     {
+        public SelectionDockItem()
+            : base("selectionDockItem")
+        {
+            Control = new PowerSelectionPanel(Session.Current) { Dock = System.Windows.Forms.DockStyle.Fill };
+        }
+
         protected override string TitleText =>
             Properties.Resources.DockingBarSelectionTitle;
+
 
         /// <summary>
         /// Gets the PowerSelectionPanel.

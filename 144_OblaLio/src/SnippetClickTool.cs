@@ -6,6 +6,14 @@ namespace OblaLio
 {
     internal class SnippetClickTool : BaseTool<SnippetClickToolHandler>
     {
+
+        public SnippetClickTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new SnippetClickToolHandler(window);
+            RegisterPlugin(new SnippetPickboxPlugin(this, PickBoxFilter.Face, null));
+        }
+
         /// <summary>
         /// Only nominal faces are passed on; a pick with no faces is ignored and runs no command.
         /// </summary>

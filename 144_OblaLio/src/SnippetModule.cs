@@ -26,7 +26,16 @@ namespace OblaLio
             return new SnippetModule(designManager, commandContainer);
         }
 
+        private SnippetModule(DesignManager designManager, CoreCommandContainer commandContainer)
+            : base(designManager, commandContainer)
+        {
+            UICommandHelper.SetCommandHandlers("SnippetColorizeTool", SnippetColorizeTool_Execute, SnippetColorizeTool_Update);
+            UICommandHelper.SetCommandHandlers("SnippetDeleteTool", SnippetDeleteTool_Execute, SnippetDeleteTool_Update);
+            UICommandHelper.SetCommandHandlers("SnippetProgress", SnippetProgress_Execute, SnippetProgress_Update);
+        }
+
         public override string RibbonXml => Resources.SnippetRibbon;
+
 
         private void SnippetColorizeTool_Execute(object sender, UICommandEventArgs e)
         {

@@ -10,6 +10,12 @@ namespace OblaLio
     {
         protected readonly IEvaluation subject;
 
+
+        public SrBodyNode(IEvaluation subject)
+        {
+            this.subject = subject;
+        }
+
         public IEvaluation Subject
         {
             get { return this.subject; }

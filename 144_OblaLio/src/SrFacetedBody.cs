@@ -17,7 +17,14 @@ namespace OblaLio {
         private Matrix lastTransform;
         private Box cachedBoundingBox;
 
+        public SrFacetedBody(IEvaluation body, bool activeInSolution, bool inverted) {
+            this.body = body;
+            ActiveInSolution = activeInSolution;
+            Inverted = inverted;
+        }
+
         public IEvaluation Body => body;
+
         public bool Inverted { get; set; }
         public bool ActiveInSolution { get; set; }
 

@@ -17,6 +17,13 @@ namespace OblaLio
     {
         private IList<ISpecialResultsSolution> currentSelectedSolutions;
 
+
+        public TopoOptSolutionSelectionForm(IList<ISpecialResultsSolution> currentSelectedSolutions)
+        {
+            InitializeComponent();
+            this.currentSelectedSolutions = currentSelectedSolutions;
+        }
+
         private IContainer components = null;
         private SpecialResultsStyledButton okButton;
         private SpecialResultsStyledButton cancelButton;

@@ -115,6 +115,11 @@ namespace OblaLio
     /// </summary>
     internal class TopologyOptimizationResultMeshNode : TopologyOptimizationNodeBase
     {
+
+        public TopologyOptimizationResultMeshNode(ITopologyOptimizationData settings) : base(settings, false)
+        {
+        }
+
         public override string GetLabel()
         {
             return Properties.Resources.TopologyOptimizationResultMeshNode;

@@ -15,6 +15,12 @@ namespace OblaLio
         private Cell selectionBodiesCell;
         private ButtonItem selectBtn;
 
+
+        public TopologyOptimizationExcludedBodiesNode(ITopologyOptimizationData settings) : base(settings, false)
+        {
+            CreateSelectBodiesCell();
+        }
+
         // Implementation of GetLabel
         public override string GetLabel()
         {

@@ -17,7 +17,14 @@ namespace OblaLio.Geometry
                 TessellationInfo.GetCurrentModelerTessellationInfo(modeler));
         }
 
+        public ModelerTessellationInfoProxy()
+            : this(TessellationInfo.GetOverrideModelerTessellationInfo(OblaLio.Modeler.DefaultModeler.Type) != null,
+                TessellationInfo.GetCurrentModelerTessellationInfo(OblaLio.Modeler.DefaultModeler.Type))
+        {
+        }
+
         public ModelerTessellationInfoProxy(bool isOverridden, IModelerTessellationInfo modelerTessellationInfo)
+
         {
             IsOverridden = isOverridden;
 

@@ -229,7 +229,7 @@ namespace OblaLio
             }
         }
 
-        public static void PositionControlsToRight(Control[] controls, Control[] rightControls, int spacing)
+        public static void PositionControlsToRight(Control[] controls, Control[] rightControls, int spacing = ControlSpacing)
         {
             var maxRight = 0;
             foreach (var control in controls)

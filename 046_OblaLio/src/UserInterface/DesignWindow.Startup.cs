@@ -20,7 +20,13 @@ namespace OblaLio.UserInterface
     /// only created if the moniker resolves. When it does not, the constructor returns before
     /// Complete, leaving the window incomplete and RootPart null.
     /// </summary>
+    public DesignWindow(IMoniker<IPart> rootPartMoniker, IEvalContext context, IToolContext toolContext)
+      : this(rootPartMoniker, context, toolContext, null, false)
+    {
+    }
+
     public DesignWindow(IMoniker<IPart> rootPartMoniker, IEvalContext context, IToolContext toolContext, PersistentId? pid, bool visible)
+
       : base(OblaLio.UserInterface.Session.Current, context, toolContext, pid, true, visible)
     {
       this.rootPartMoniker = rootPartMoniker;

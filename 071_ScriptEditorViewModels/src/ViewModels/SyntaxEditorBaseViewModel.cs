@@ -224,6 +224,8 @@ namespace ScriptEditorViewModels.ViewModels
 
         public ICommand GetCommand(string name) => Parent?.GetCommand(name);
 
+        public Task<IContext> GetContextAsync(CancellationToken cancellationToken, ISourceLocation location) => GetContextAsync(cancellationToken, location, false);
+
         public Task<IContext> GetContextAsync(CancellationToken cancellationToken, ISourceLocation location, bool isMember)
         {
             // Returns a null task, not a completed task, so callers must check for null.

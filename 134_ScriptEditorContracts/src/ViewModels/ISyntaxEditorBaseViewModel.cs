@@ -55,6 +55,7 @@ namespace ScriptEditorContracts.ViewModels
         /// dot.
         /// </summary>
         Task<IContext> GetContextAsync(CancellationToken cancellationToken, ISourceLocation location, bool isMember);
+        Task<IContext> GetContextAsync(CancellationToken cancellationToken, ISourceLocation location);
         /// <summary>
         /// wait is an optional bound on waiting for the scope; null uses the implementation
         /// default.

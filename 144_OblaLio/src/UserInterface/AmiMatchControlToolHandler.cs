@@ -41,6 +41,19 @@ namespace OblaLio.UserInterface
         /// Selection point
         /// </summary>
         public Point3D selectionPoint;
+
+
+        public AmiMatchControlToolHandler(IInteractionWindow window, AmiMatchControlTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            highFaces = new HashSet<INominalFace>();
+            lowFaces = new HashSet<INominalFace>();
+            highBlockFaces = new HashSet<IBlockFace>();
+            lowBlockFaces = new HashSet<IBlockFace>();
+            allHighVertices = new HashSet<VertexKey>();
+            allLowVertices = new HashSet<VertexKey>();
+        }
         /// <summary>
         /// Get matchToolOptions value
         /// </summary>

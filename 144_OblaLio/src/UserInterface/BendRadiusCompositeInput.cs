@@ -21,11 +21,33 @@ namespace OblaLio.UserInterface
 			return new BendRadiusCompositeInput(optionPanelGroup, parentSubItemsCollection, handler, index);
 		}
 
+		BendRadiusCompositeInput(DynamicToolOptionsPanelGroupBuilder optionPanelGroup, System.Collections.Generic.ICollection<IOption> parentSubItemsCollection, WindowTool tool, int index)
+			: this(optionPanelGroup, parentSubItemsCollection, (IHasIsActive)tool, index)
+		{
+		}
+
+		BendRadiusCompositeInput(DynamicToolOptionsPanelGroupBuilder optionPanelGroup, System.Collections.Generic.ICollection<IOption> parentSubItemsCollection, AbstractInteractionHandler handler, int index)
+			: this(optionPanelGroup, parentSubItemsCollection, (IHasIsActive)handler, index)
+		{
+		}
+
+		BendRadiusCompositeInput(DynamicToolOptionsPanelGroupBuilder optionPanelGroup, System.Collections.Generic.ICollection<IOption> parentSubItemsCollection, IHasIsActive hasIsActive, int index)
+		{
+			optionsPanelGroup = optionPanelGroup;
+			bendRadiusInput = optionPanelGroup.CreateTextInput(parentSubItemsCollection, OptionValueType.Length, () => Resources.SmtBendRadiusLabel, hasIsActive, index);
+			bendRadiusComboInput = optionPanelGroup.CreateNumericComboInput(parentSubItemsCollection, NumericComboValueType.Length, () => Resources.SmtBendRadiusLabel, new System.Collections.Generic.List<double?>(), hasIsActive, index + 1);
+			bendRadiusComboInput.Visible = false;
+			visible = true;
+			enabled = true;
+			optionsPanelGroup.ValueChanged += optionsPanelGroup_ValueChanged;
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
 				optionsPanelGroup.ValueChanged -= optionsPanelGroup_ValueChanged;
+
 			}
 			base.Dispose(disposing);
 		}

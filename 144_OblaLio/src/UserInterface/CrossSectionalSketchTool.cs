@@ -252,6 +252,24 @@ namespace OblaLio.UserInterface
         private GetValue<CrossSectionViewToolViewPlacementMode> viewPlacementModeGetDelegate;
         private SetValue<CrossSectionViewToolViewPlacementMode> viewPlacementModeSetDelegate;
 
+
+        public ToolMakeCrossSectionWorkflowManager(IInteractionWindow window, IEvaluation eval, bool enable,
+            GetValue<bool> makeTotalCrossSectionGetDelegate, SetValue<bool> makeTotalCrossSectionSetDelegate,
+            GetValue<CrossSectionViewToolSelectionMode> selectionModeGetDelegate, SetValue<CrossSectionViewToolSelectionMode> selectionModeSetDelegate,
+            GetValue<CrossSectionViewToolArrowPlacementMode> arrowPlacementModeGetDelegate, SetValue<CrossSectionViewToolArrowPlacementMode> arrowPlacementModeSetDelegate,
+            GetValue<CrossSectionViewToolViewPlacementMode> viewPlacementModeGetDelegate, SetValue<CrossSectionViewToolViewPlacementMode> viewPlacementModeSetDelegate)
+            : base(window, eval, enable)
+        {
+            this.makeTotalCrossSectionGetDelegate = makeTotalCrossSectionGetDelegate;
+            this.makeTotalCrossSectionSetDelegate = makeTotalCrossSectionSetDelegate;
+            this.selectionModeGetDelegate = selectionModeGetDelegate;
+            this.selectionModeSetDelegate = selectionModeSetDelegate;
+            this.arrowPlacementModeGetDelegate = arrowPlacementModeGetDelegate;
+            this.arrowPlacementModeSetDelegate = arrowPlacementModeSetDelegate;
+            this.viewPlacementModeGetDelegate = viewPlacementModeGetDelegate;
+            this.viewPlacementModeSetDelegate = viewPlacementModeSetDelegate;
+        }
+
         public override CrossSectionViewToolSelectionMode SelectionMode
         {
             // Unlike the other options, this property has no try/catch, so delegate exceptions

@@ -8,7 +8,13 @@ namespace OblaLio.UserInterface
         private IDerivedPlanarGeometry planarGeom;
         private IDerivedGeometry pointGeom;
 
+        public DerivedCuttingGeometry(IDerivedPlanarGeometry planarGeom)
+            : this(planarGeom, null)
+        {
+        }
+
         public DerivedCuttingGeometry(IDerivedPlanarGeometry planarGeom, IDerivedGeometry pointGeom)
+
         {
             this.planarGeom = planarGeom;
             this.pointGeom = pointGeom;

@@ -13,6 +13,14 @@ namespace OblaLio.UserInterface
     {
         ICollection<IOption> _SubItems;
 
+
+        public DynamicToolOptionsButtonOption(ButtonItem item) : base(item)
+        {
+            var items = new DynamicToolOptionsSubItemCollection(item);
+            items.CollectionChanged += SubItems_CollectionChanged;
+            _SubItems = items;
+        }
+
         /// <summary>
         /// Mirrors added options onto the button by adding each wrapper's underlying item to the
         /// button's SubItems.

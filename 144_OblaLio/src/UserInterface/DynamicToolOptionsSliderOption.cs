@@ -14,6 +14,14 @@ namespace OblaLio.UserInterface
         public event EventHandler ValueChanging;
         public event EventHandler ValueChanged;
 
+
+        public DynamicToolOptionsSliderOption(SliderItem item) : base(item)
+        {
+            item.ValueChanged += OnValueChanged;
+            item.ValueChanging += OnValueChanging;
+            item.MouseDown += OnValueBeforeChange;
+        }
+
         public int Minimum
         {
             get => item.Minimum;

@@ -88,6 +88,14 @@ namespace OblaLio.UserInterface
     /// </summary>
     class DynamicToolOptionsTextInputOption<T> : DynamicToolOptionsInputBaseOption<T>, INumericInputOption, IOverlayHelpId where T : TextInput
     {
+
+        public DynamicToolOptionsTextInputOption(DynamicToolOptionsPanelGroupForm parent, T item)
+            : base(parent, item)
+        {
+            item.OnValueChanged += TextInputOption_ValueChanged;
+            item.PreValidate += TextInputOption_PreValidate;
+        }
+
         public double Value
         {
             get

@@ -157,6 +157,13 @@ namespace OblaLio.UserInterface
         private readonly double imprintTolerance;
         private readonly ICollection<IEvaluation> definingEvals;
 
+        public ImprintEdgeProblemArea(UIObject parent, ICollection<INominalEdge> edges, Point3D point, ICollection<IEvaluation> definingEvals)
+            : base(parent, edges, null)
+        {
+            this.point = point;
+            this.definingEvals = definingEvals;
+        }
+
         public double ImprintTolerance
         {
             get { return imprintTolerance; }
@@ -384,6 +391,14 @@ namespace OblaLio.UserInterface
         private readonly ICollection<ITrimmedCurve> projectedCurves;
         private readonly double imprintTolerance;
         private const int minSphereRadiusPixels = 15;
+
+
+        public ImprintSketchCurveProblemArea(UIObject parent, ICollection<ISketchCurve> sketchCurves, ICollection<IEvaluation> others, Point3D point)
+            : base(parent, sketchCurves, null)
+        {
+            this.others = others;
+            this.point = point;
+        }
 
         /// <summary>
         /// Builds a new list on each call, in the order others, then Evals, then superEval; null

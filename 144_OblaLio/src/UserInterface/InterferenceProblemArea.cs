@@ -17,6 +17,21 @@ namespace OblaLio.UserInterface
         private readonly ICollection<BodyDisplayTmp> displays;
         private readonly Dictionary<ISolidBody, BodyDisplay> bodiesToDisplays;
 
+
+        public InterferenceProblemArea(UIObject parent, ICollection<ISolidBody> bodies, ICollection<INominalBody> evals)
+            : base(parent, evals, null)
+        {
+            this.bodies = bodies;
+            displays = new List<BodyDisplayTmp>();
+            bodiesToDisplays = new Dictionary<ISolidBody, BodyDisplay>();
+            foreach (ISolidBody body in bodies)
+            {
+                var display = new BodyDisplayTmp(body);
+                displays.Add(display);
+                bodiesToDisplays.Add(body, display);
+            }
+        }
+
         /// <summary>
         /// Disposes the resources associated with this problem area.
         /// </summary>

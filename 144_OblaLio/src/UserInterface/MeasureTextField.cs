@@ -20,6 +20,21 @@ namespace OblaLio.UserInterface
         private readonly Point3D? maxCurvatureLocation;
         private readonly Point3D? minCurvatureLocation;
 
+
+        public MeasureTextField(UIObject parent, IDerivedValue value, IEvalContext context, string alternateName = null, LineSegment lineSegment = null,
+                                Color color = default(Color), Point3D? maxCurvatureLocation = null, Point3D? minCurvatureLocation = null)
+            : base(parent)
+        {
+            this.value = value;
+            this.context = context;
+            this.alternateName = alternateName;
+            this.selectable = true;
+            this.lineSegment = lineSegment;
+            this.color = color;
+            this.maxCurvatureLocation = maxCurvatureLocation;
+            this.minCurvatureLocation = minCurvatureLocation;
+        }
+
         public IDerivedValue DerivedValue
         {
             get { return value; }

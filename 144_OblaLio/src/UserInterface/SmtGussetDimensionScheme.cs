@@ -135,6 +135,14 @@ namespace OblaLio.UserInterface {
 	}
 
 	internal partial class TrimmedCurveDimension : UIDimension {
+
+		public TrimmedCurveDimension(UIObject parent, int offset, Point3D basePoint, Point3D targetPoint)
+			: base(parent, new ShortestDistanceUIDimensionGeometry(basePoint)) {
+			this.offset = offset;
+			this.appearance = base.DimensionAppearance;
+			TargetPoint = targetPoint;
+		}
+
 		/// <summary>
 		/// Builds the plane from three points on the curve. If any two of them coincide, as on a
 		/// closed curve, it takes points at 0, 0.3 and 0.6 instead. For a straight curve the cross

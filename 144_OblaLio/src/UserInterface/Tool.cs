@@ -39,7 +39,13 @@ namespace OblaLio.UserInterface
         public event EventHandler MouseOperationCompleted;
         public event EventHandler MouseOperationAborted;
 
+        protected Tool(IInteractionWindow window)
+            : base(window)
+        {
+        }
+
         protected abstract void SetupHandles();
+
 
         string DebugString
         {

@@ -24,7 +24,14 @@ namespace OblaLio.ViewModels.Options
         public ICollection<IOption> SubItems { get { return _SubItems; } }
         protected readonly ObservableCollection<IOption> _SubItems = new ObservableCollection<IOption>();
 
+        public ToolOptionsContainerViewModel(Orientation orientation, bool isIndented = false)
+        {
+            Orientation = orientation;
+            Indented = isIndented;
+        }
+
         protected ToolOptionsContainerViewModel(string uiCommandName)
+
             : base(uiCommandName)
         {
         }

@@ -24,9 +24,16 @@ namespace OblaLio.Scripting.Replay.Commands
             this._newScript = script;
         }
 
+        public ChangeBlockScriptCommand(IFeatureTrackBlockViewModel block, string newScript, string oldScript)
+            : this(block, newScript)
+        {
+            this._oldScript = oldScript;
+        }
+
         public static void ExecuteCommand(
           IFeatureTrackBlockViewModel block,
           string script)
+
         {
             OblaLio.UserInterface.Session.Current.ExecuteCommand(new ChangeBlockScriptCommand(block, script));
         }
