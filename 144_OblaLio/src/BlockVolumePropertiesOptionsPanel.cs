@@ -9,6 +9,16 @@ namespace OblaLio
     private readonly BlockingPropertiesOptionsGroup blockingPropetiesOptionsGroup;
     
 
+    public BlockVolumePropertiesOptionsPanel(IDynamicToolOptionsPanel panel, IInteractionWindow window)
+    {
+      this.window = window;
+      blockingPropetiesOptionsGroup = new BlockingPropertiesOptionsGroup(panel, window, this);
+      blockingPropetiesOptionsGroup.InitializeElementShapeType();
+      blockingPropetiesOptionsGroup.InitializeElementOrderType();
+      blockingPropetiesOptionsGroup.SetupCommandHandlers(true);
+    }
+
+
     #region Implements IHasIsActive
 
     public bool IsActive

@@ -21,6 +21,12 @@ namespace OblaLio
         private readonly IInteractionWindow _window;
         private readonly MeshStatisticsOptionsGroup _basicMeshStatisticsGroup;
 
+
+        public BlockingPropertiesOptionsPanel(IDynamicToolOptionsPanel panel, IInteractionWindow window)
+        {
+            _window = window;
+        }
+
         /// <summary>
         /// True only while the window this panel was made for is the active one. False when no
         /// window is active.

@@ -962,8 +962,21 @@ namespace OblaLio
 			base.Dispose(disposing);
 		}
 
+		public OldPowerSelectionPanel(ISession session, IRibbonPresentation ribbonPresentation)
+		{
+			InitializeComponent();
+			this.session = session;
+			this._ribbonPresentation = ribbonPresentation;
+			this.watchSelection = new WatchSelection(watchSelection_SelectionChanged);
+			this.session.Updated += this.session_Updated;
+			this._ribbonPresentation.PresentationChanged += this.OnRibbonPresentationChanged;
+			Application.Instance.ApplicationForm.FormClosed += this.ApplicationForm_FormClosed;
+			InitializeCommands();
+		}
+
 		IRibbonPresentation _ribbonPresentation;
 		#region Component Designer generated code
+
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.ImageList imageList1;
 		private DevComponents.DotNetBar.RibbonBar selectionRibbonBar;

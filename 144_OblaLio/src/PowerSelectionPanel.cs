@@ -319,9 +319,24 @@ namespace OblaLio
 
 		private bool searchAllBodies;
 
+		public PowerSelectionPanel(ISession session)
+		{
+			InitializeComponent();
+			this.session = session;
+			this._ribbonPresentation = Unity.UnityContainerExtensions.Resolve<IRibbonPresentation>(OblaLio.IoC.ContainerRepository.RootContainer);
+			this.powerSelectionPanelThread = new RelationSearchThread(ShowMessage, CalculateListItems);
+			this.watchSelection = new WatchSelection(WatchSelection_Changed);
+			this.advTree.ProcessSelectionChange += ProcessSelectionChanged;
+			this._ribbonPresentation.PresentationChanged += OnRibbonPresentationChanged;
+			session.Updated += session_Updated;
+			Application.Instance.ApplicationForm.FormClosed += ApplicationForm_FormClosed;
+			InitializeCommands();
+		}
+
 		private readonly WatchSelection watchSelection;
 		private RelationCategoryWrapper relationCategory;
 		private readonly ISession session;
+
 
         private Collections.Set<IEvaluation> seedItems = new Collections.Set<IEvaluation>();
         private readonly RelationSearchThread powerSelectionPanelThread;

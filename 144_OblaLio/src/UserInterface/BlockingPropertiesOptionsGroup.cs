@@ -53,10 +53,19 @@ namespace OblaLio.UserInterface
 
     #endregion
 
+    public BlockingPropertiesOptionsGroup(IDynamicToolOptionsPanel panel, IInteractionWindow window, IHasIsActive hasIsActive)
+      : base(panel)
+    {
+      this.window = window;
+      this.hasIsActive = hasIsActive;
+      this.handler = new BlockingPropertiesOptionsHandler(window);
+    }
+
     #region Properties
 
     /// <summary>
     /// Gets the interaction window associated with the options panel.
+
     /// </summary>
     protected IInteractionWindow Window
     {

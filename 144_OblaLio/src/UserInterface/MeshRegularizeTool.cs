@@ -14,7 +14,15 @@ namespace OblaLio.UserInterface
 
         private readonly MeshRegularizePickboxPlugin pickboxPlugin;
 
+        public MeshRegularizeTool(IInteractionWindow window) : base(window)
+        {
+            Handler = new MeshRegularizeHandler(window);
+            pickboxPlugin = new MeshRegularizePickboxPlugin(this, PickBoxFilter.Mesh);
+            RegisterPlugin(pickboxPlugin);
+        }
+
         protected bool IsExtendedInitialized { get; set; }
+
 
         public override string CommandName
         {
