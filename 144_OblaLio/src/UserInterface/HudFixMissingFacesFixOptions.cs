@@ -15,6 +15,15 @@ namespace OblaLio.UserInterface
 
         private readonly UICommand HudCaeFixingMethodPatchBlend;
 
+
+        public HudFixMissingFacesFixOptions(IDynamicToolOptionsPanel extendPanel)
+            : base(extendPanel)
+        {
+            // The fixing-methods group handles these commands by these names.
+            HudCaeFixingMethodNormal = UICommandManager.Instance.GetUICommand("CaeFixingMethodNormal");
+            HudCaeFixingMethodPatchBlend = UICommandManager.Instance.GetUICommand("CaeFixingMethodPatchBlend");
+        }
+
         public void AddInputControls(IDynamicToolOptionsPanel extend, FixMissingFacesHandler handler)
         {
             IDynamicToolOptionsPanelGroup group = extend.CreateGroup();

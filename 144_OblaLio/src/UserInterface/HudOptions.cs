@@ -65,6 +65,15 @@ namespace OblaLio.UserInterface
         private readonly UICommand detachPiecesOverConnectedCommand;
         private readonly UICommand detachPiecesConnectedLocalCommand;
 
+
+        public HudMeshDetachPiecesToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, MeshDetachPiecesHandler handler)
+            : base(extendedOptionsPanel, null, null, null, null)
+        {
+            this.handler = handler;
+            detachPiecesOverConnectedCommand = UICommandManager.Instance.GetUICommand("MeshDetachManifold");
+            detachPiecesConnectedLocalCommand = UICommandManager.Instance.GetUICommand("MeshDetachConnected");
+        }
+
         public void AddInputControls(IDynamicToolOptionsPanel extendedOptionsPanel)
         {
             // Dropdown of the two detach modes; picking an entry runs that command, which sets the

@@ -58,8 +58,17 @@ namespace OblaLio.UserInterface
             }
         }
 
+        public MeshDetachPiecesHandler(IInteractionWindow window)
+            : base(window)
+        {
+            // Connected is the detach option a new handler starts with, so its option starts true.
+            detachMeshManifold = new PersistentToolOption<bool>("MeshDetachManifold", false);
+            detachMeshConnected = new PersistentToolOption<bool>("MeshDetachConnected", true);
+        }
+
         MeshDetachOptionsGroup optionsGroup;
         public override void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable)
+
         {
             if (enable)
                 optionsGroup = new MeshDetachOptionsGroup(optionsPanel, this);

@@ -347,6 +347,15 @@ namespace OblaLio.UserInterface
         private readonly UICommand hudRegularizeMaxEdgeLength;
         private readonly UICommand hudRegularizeDeviation;
 
+
+        public HudMeshRegularizeToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, MeshRegularizeHandler handler)
+            : base(extendedOptionsPanel, null, null, null, null)
+        {
+            this.handler = handler;
+            hudRegularizeMaxEdgeLength = UICommandManager.Instance.GetUICommand("MeshRegularizeMaxEdgeLength");
+            hudRegularizeDeviation = UICommandManager.Instance.GetUICommand("MeshRegularizeMaxDeviation");
+        }
+
         [System.Diagnostics.CodeAnalysis.SuppressMessage(
         "Microsoft.MaintainabilityRules",
         "CA1506:AvoidExcessiveClassCoupling")]

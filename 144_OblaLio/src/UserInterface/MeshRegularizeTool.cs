@@ -16,7 +16,7 @@ namespace OblaLio.UserInterface
 
         public MeshRegularizeTool(IInteractionWindow window) : base(window)
         {
-            Handler = new MeshRegularizeHandler(window);
+            Handler = new MeshRegularizeHandler(window, this);
             pickboxPlugin = new MeshRegularizePickboxPlugin(this, PickBoxFilter.Mesh);
             RegisterPlugin(pickboxPlugin);
         }

@@ -155,7 +155,18 @@ namespace OblaLio.UserInterface
         private readonly TextInputPersistentToolOption meshMaxError;
         private readonly PersistentToolOption<bool> curvatureDependentSmoothing;
 
+        public MeshRegularizeHandler(IInteractionWindow window, MeshRegularizeTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            meshSmoothAngleTolerance = new TextInputPersistentToolOption("MeshRegularizeAngleThreshold", DefaultAngleTolerance);
+            meshMaxEdgeLength = new TextInputPersistentToolOption("MeshRegularizeMaxEdgeLength", DefaultMaxEdgeLength);
+            meshMaxError = new TextInputPersistentToolOption("MeshRegularizeMaxError", DefaultMaxError);
+            curvatureDependentSmoothing = new PersistentToolOption<bool>("MeshRegularizeCurvatureDependent", false);
+        }
+
         private bool showZoomLegendBefore;
+
 
         public override bool IsEnabled
         {
