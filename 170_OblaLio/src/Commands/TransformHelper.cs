@@ -51,5 +51,31 @@ namespace OblaLio.Commands
             }
             return best;
         }
+
+        /// <summary>
+        /// The direction an object gives: along a line-like object or axis (straight edge, datum
+        /// axis, cylinder), else the normal of a planar object (planar face, datum plane, sketch),
+        /// with a point on it; null, with no point, for anything else.
+        /// </summary>
+        public static Direction? GetDirectionFromObject(object obj, out Point3D? point)
+        {
+            point = null;
+            IEvaluation eval = obj as IEvaluation;
+            if (eval == null)
+                return null;
+            ILine axis = LineFactory.GetAxisFromObject(eval);
+            if (axis != null)
+            {
+                point = axis.Origin;
+                return axis.Direction;
+            }
+            IPlane plane = PlaneFactory.GetPlaneFromObject(eval);
+            if (plane != null)
+            {
+                point = plane.Frame.Origin;
+                return plane.Frame.DirZ;
+            }
+            return null;
+        }
     }
 }
