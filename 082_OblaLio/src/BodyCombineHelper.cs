@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
 {
@@ -63,6 +64,49 @@ namespace OblaLio.Commands
                 }
             }
             return toolBodies;
+        }
+
+        /// <summary>
+        /// Widens the picks to every instance of their bodies in the design: each body that shares
+        /// a master with a picked body, in the window's root part, comes once. Faces and edges
+        /// become their bodies when convertToBodies is set; otherwise a pick that is no body stays
+        /// as it is.
+        /// </summary>
+        public static ICollection<IEvaluation> UpSelectToAllInstances(IInteractionWindow window, IDesignContext context, IEnumerable<IEvaluation> evals, bool convertToBodies)
+        {
+            var result = new Set<IEvaluation>();
+            if (evals == null)
+            {
+                return result;
+            }
+            IPart rootPart = context != null ? context.RootPart : null;
+            foreach (IEvaluation eval in evals)
+            {
+                if (eval == null || eval.IsDeleted)
+                {
+                    continue;
+                }
+                INominalBody body = convertToBodies ? GetNominalBody(eval) : eval as INominalBody;
+                if (body == null)
+                {
+                    result.Add(eval);
+                    continue;
+                }
+                result.Add(body);
+                if (rootPart == null)
+                {
+                    continue;
+                }
+                INominalBody master = Occurrence.GetMaster(body);
+                foreach (INominalBody instance in rootPart.WalkAllBodies)
+                {
+                    if (!instance.IsDeleted && Occurrence.GetMaster(instance) == master)
+                    {
+                        result.Add(instance);
+                    }
+                }
+            }
+            return result;
         }
     }
 }

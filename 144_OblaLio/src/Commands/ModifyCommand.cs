@@ -23,6 +23,14 @@ namespace OblaLio.Commands
             return Session.Current.ExecuteCommand(new ModifyCommand(task, name, compressible, journalOptionsString, journalBuildOptionStrFunc));
         }
 
+        /// <summary>
+        /// Runs the task as a command named name; false when the session did not execute it.
+        /// </summary>
+        public static bool Execute(IModifyCommandTask task, string name, bool compressible = false, string journalOptionsString = null, Func<string, string> journalBuildOptionStrFunc = null)
+        {
+            return Execute(task == null ? null : new ModifyCommandTask(task.Invoke), name, compressible, journalOptionsString, journalBuildOptionStrFunc);
+        }
+
         public ModifyCommand(ModifyCommandTask task, string name, bool compressible = false, string journalOptionsString = null, Func<string, string> journalBuildOptionStrFunc = null)
         {
             // The name becomes the command's name (undo list, journal); the task may be null.
