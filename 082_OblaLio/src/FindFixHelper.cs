@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
 {
@@ -261,6 +262,413 @@ namespace OblaLio.Commands
                 }
             }
             return direction;
+        }
+
+        public static IEnumerable<INominalFace> FindNoDisplayFaces(INominalBody nomBody, FindInterruptor interruptor)
+        {
+            foreach (INominalFace face in nomBody.Faces)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                if (HasNoDisplay(face))
+                {
+                    yield return face;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The faces that have nothing to display: no area to draw.
+        /// </summary>
+        public static ICollection<INominalFace> FindNoDisplayFaces(IEnumerable<INominalFace> faces)
+        {
+            var found = new List<INominalFace>();
+            foreach (INominalFace face in faces)
+            {
+                if (face != null && !face.IsDeleted && HasNoDisplay(face))
+                {
+                    found.Add(face);
+                }
+            }
+            return found;
+        }
+
+        static bool HasNoDisplay(INominalFace face)
+        {
+            return face.Area <= Accuracy.LengthAccuracySquared;
+        }
+
+        public static IEnumerable<INominalFace> FindSliverFacesUsingAcisDetect(INominalBody nomBody, double maxWidth)
+        {
+            return FindSliverFacesUsingAcisDetect(nomBody, maxWidth, null);
+        }
+
+        /// <summary>
+        /// The faces of the body narrower than the width: a face's width is taken as its area over
+        /// half the length of its boundary.
+        /// </summary>
+        public static IEnumerable<INominalFace> FindSliverFacesUsingAcisDetect(INominalBody nomBody, double maxWidth, FindInterruptor interruptor)
+        {
+            foreach (INominalFace face in nomBody.Faces)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                double perimeter = 0;
+                foreach (IEdge edge in face.ModelerFace.Edges)
+                {
+                    perimeter += edge.Length;
+                }
+                if (perimeter > 0 && 2 * face.Area / perimeter < maxWidth)
+                {
+                    yield return face;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The faces and edges of the body whose geometry the modeler finds faulty; empty when none.
+        /// </summary>
+        public static void FindBadFaces(INominalBody nomBody, out ICollection<INominalFace> problemFaces, out ICollection<INominalEdge> problemEdges, FindInterruptor interruptor)
+        {
+            problemFaces = new List<INominalFace>();
+            problemEdges = new List<INominalEdge>();
+            string message;
+            foreach (INominalFace face in nomBody.Faces)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    return;
+                }
+                if (face.ModelerFace.CheckFaults(out message) != 0)
+                {
+                    problemFaces.Add(face);
+                }
+            }
+            foreach (INominalEdge edge in nomBody.Edges)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    return;
+                }
+                if (edge.ModelerEdge.CheckFaults(out message) != 0)
+                {
+                    problemEdges.Add(edge);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The edges whose faces meet nearly tangent: within the angle at the edge's middle, yet
+        /// not tangent.
+        /// </summary>
+        public static IEnumerable<INominalEdge> FindNearTangentFaces(INominalBody nomBody, double maxAngle, FindInterruptor interruptor)
+        {
+            foreach (INominalEdge edge in nomBody.Edges)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                IEdge modelerEdge = edge.ModelerEdge;
+                if (modelerEdge.Faces.Count == 2 && !modelerEdge.IsSmooth && modelerEdge.IsSmoothAtMidPoint(maxAngle)
+                    && !modelerEdge.IsSmoothAtMidPoint(Accuracy.TangentToleranceRadians))
+                {
+                    yield return edge;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The edges whose faces meet tangent.
+        /// </summary>
+        public static IEnumerable<INominalEdge> FindTangentFaces(INominalBody nomBody)
+        {
+            foreach (INominalEdge edge in nomBody.Edges)
+            {
+                if (edge.ModelerEdge.IsSmooth)
+                {
+                    yield return edge;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The edges that can be made exact: tolerant edges (coarser than the modeler's length
+        /// accuracy) and edges whose faces meet within the angle of tangent without being tangent.
+        /// </summary>
+        public static IEnumerable<INominalEdge> FindImprovableEdges(INominalBody nomBody, double angle, FindInterruptor interruptor)
+        {
+            foreach (INominalEdge edge in nomBody.Edges)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                IEdge modelerEdge = edge.ModelerEdge;
+                bool tolerant = modelerEdge.HasPrecision && modelerEdge.Precision > Accuracy.LengthAccuracy;
+                bool nearTangent = modelerEdge.Faces.Count == 2 && !modelerEdge.IsSmooth && modelerEdge.IsSmoothAtMidPoint(angle);
+                if (tolerant || nearTangent)
+                {
+                    yield return edge;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sharp edges a blip is put on: the inside (concave) corners, and the outside ones too
+        /// when asked.
+        /// </summary>
+        public static IEnumerable<INominalEdge> FindEdgesForBlipTool(INominalBody nomBody, bool includeExternalCorners, FindInterruptor interruptor)
+        {
+            foreach (INominalEdge edge in nomBody.Edges)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                IEdge modelerEdge = edge.ModelerEdge;
+                if (modelerEdge.Faces.Count != 2 || modelerEdge.IsSmooth)
+                {
+                    continue;
+                }
+                if (modelerEdge.IsConcave || includeExternalCorners)
+                {
+                    yield return edge;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The groups of faces that lie on top of each other within the gap: faces whose boxes meet
+        /// within the gap, of about the same area, and whose middles each lie within the gap of the
+        /// other's surface. Each group holds at least two faces.
+        /// </summary>
+        public static IList<IList<INominalFace>> FindDuplicateFaces(IInteractionWindow window, IEnumerable<INominalBody> nomBodies, double maxGap, FindInterruptor interruptor)
+        {
+            var faces = new List<INominalFace>();
+            foreach (INominalBody nomBody in nomBodies)
+            {
+                foreach (INominalFace face in nomBody.Faces)
+                {
+                    if (!face.IsDeleted)
+                    {
+                        faces.Add(face);
+                    }
+                }
+            }
+            var boxes = new Box[faces.Count];
+            for (int i = 0; i < faces.Count; i++)
+            {
+                boxes[i] = faces[i].GetBoundingBox(Matrix.Identity);
+            }
+            var groupOf = new Dictionary<INominalFace, List<INominalFace>>();
+            var groups = new List<IList<INominalFace>>();
+            for (int i = 0; i < faces.Count; i++)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    break;
+                }
+                for (int j = i + 1; j < faces.Count; j++)
+                {
+                    if (ShareTopologyHelper.BoxDoesnotOverlap(boxes[i], boxes[j], maxGap) || !AreDuplicates(faces[i], faces[j], maxGap))
+                    {
+                        continue;
+                    }
+                    List<INominalFace> groupI, groupJ;
+                    groupOf.TryGetValue(faces[i], out groupI);
+                    groupOf.TryGetValue(faces[j], out groupJ);
+                    if (groupI == null && groupJ == null)
+                    {
+                        var group = new List<INominalFace> { faces[i], faces[j] };
+                        groups.Add(group);
+                        groupOf[faces[i]] = group;
+                        groupOf[faces[j]] = group;
+                    }
+                    else if (groupI == null)
+                    {
+                        groupJ.Add(faces[i]);
+                        groupOf[faces[i]] = groupJ;
+                    }
+                    else if (groupJ == null)
+                    {
+                        groupI.Add(faces[j]);
+                        groupOf[faces[j]] = groupI;
+                    }
+                    else if (groupI != groupJ)
+                    {
+                        foreach (INominalFace face in groupJ)
+                        {
+                            groupI.Add(face);
+                            groupOf[face] = groupI;
+                        }
+                        groups.Remove(groupJ);
+                    }
+                }
+            }
+            return groups;
+        }
+
+        static bool AreDuplicates(INominalFace first, INominalFace second, double maxGap)
+        {
+            double larger = System.Math.Max(first.Area, second.Area);
+            if (larger <= 0 || System.Math.Abs(first.Area - second.Area) > larger * 0.01 + maxGap * maxGap)
+            {
+                return false;
+            }
+            return MiddleLiesOn(first, second, maxGap) && MiddleLiesOn(second, first, maxGap);
+        }
+
+        static bool MiddleLiesOn(INominalFace face, INominalFace other, double maxGap)
+        {
+            Point3D middle = TransformOcc.GetTransformFromMaster(face) * FaceGeometry.MidPoint(face.ModelerFace);
+            Point3D onOtherMaster = TransformOcc.GetTransformFromMaster(other).Inverse * middle;
+            ISurfaceEvaluation evaluation = other.ModelerFace.ProjectPointToSurface(onOtherMaster);
+            return evaluation != null && (evaluation.Point - onOtherMaster).Magnitude <= maxGap;
+        }
+
+        /// <summary>
+        /// A face that can be rebuilt on fewer control points: the grid of NumU by NumV points on it.
+        /// </summary>
+        public class FaceReduceInfo
+        {
+            public FaceReduceInfo(INominalFace face, Point3D[] controlPoints, int numU, int numV)
+            {
+                Face = face;
+                ControlPoints = controlPoints;
+                NumU = numU;
+                NumV = numV;
+            }
+
+            public INominalFace Face { get; private set; }
+
+            public Point3D[] ControlPoints { get; private set; }
+
+            public int NumU { get; private set; }
+
+            public int NumV { get; private set; }
+        }
+
+        /// <summary>
+        /// The spline faces with more knots in U or V than allowed, or with knots closer together
+        /// than the knot distance (on the face's parameters): each with a grid of at most the allowed
+        /// number of points in each direction that it can be rebuilt on.
+        /// </summary>
+        public static IEnumerable<FaceReduceInfo> FindFacesToReduce(INominalBody nomBody, double maxKnotDistance, int maxKnots, FindInterruptor interruptor)
+        {
+            foreach (INominalFace face in nomBody.Faces)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                IFace modelerFace = face.ModelerFace;
+                if (!modelerFace.IsNurbs)
+                {
+                    continue;
+                }
+                IList<double> uKnots, vKnots;
+                modelerFace.GetUVKnots(out uKnots, out vKnots);
+                int numU = CountDistinctKnots(uKnots, maxKnotDistance);
+                int numV = CountDistinctKnots(vKnots, maxKnotDistance);
+                if (numU == uKnots.Count && numV == vKnots.Count && numU <= maxKnots && numV <= maxKnots)
+                {
+                    continue;
+                }
+                numU = System.Math.Max(2, System.Math.Min(numU, maxKnots));
+                numV = System.Math.Max(2, System.Math.Min(numV, maxKnots));
+                var controlPoints = new Point3D[numU * numV];
+                for (int i = 0; i < numU; i++)
+                {
+                    for (int j = 0; j < numV; j++)
+                    {
+                        controlPoints[i * numV + j] = modelerFace.EvalProportion((double)i / (numU - 1), (double)j / (numV - 1)).Point;
+                    }
+                }
+                yield return new FaceReduceInfo(face, controlPoints, numU, numV);
+            }
+        }
+
+        static int CountDistinctKnots(IList<double> knots, double minDistance)
+        {
+            if (knots == null || knots.Count == 0)
+            {
+                return 0;
+            }
+            int count = 1;
+            double last = knots[0];
+            for (int i = 1; i < knots.Count; i++)
+            {
+                if (knots[i] - last > minDistance)
+                {
+                    count++;
+                    last = knots[i];
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// The faces of the body that lie on top of another face of it; null when there are none.
+        /// The faces checked and the pairs compared are counted out (the caller steps the progress).
+        /// </summary>
+        public static void FindOverlapFaces(INominalBody nomBody, FindInterruptor interruptor, ProgressTrackerTask progressTask, int weightPerFace,
+            out int numProcessed, out int numIterations, out ICollection<INominalFace> nomFaces)
+        {
+            numProcessed = 0;
+            numIterations = 0;
+            var found = new List<INominalFace>();
+            var faces = new List<INominalFace>(nomBody.Faces);
+            var boxes = new Box[faces.Count];
+            for (int i = 0; i < faces.Count; i++)
+            {
+                boxes[i] = faces[i].GetBoundingBox(Matrix.Identity);
+            }
+            for (int i = 0; i < faces.Count; i++)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    break;
+                }
+                for (int j = i + 1; j < faces.Count; j++)
+                {
+                    numIterations++;
+                    if (ShareTopologyHelper.BoxDoesnotOverlap(boxes[i], boxes[j], Accuracy.FitTolerance)
+                        || !MiddleLiesOn(faces[i], faces[j], Accuracy.FitTolerance))
+                    {
+                        continue;
+                    }
+                    if (!found.Contains(faces[i]))
+                    {
+                        found.Add(faces[i]);
+                    }
+                    if (!found.Contains(faces[j]))
+                    {
+                        found.Add(faces[j]);
+                    }
+                }
+                numProcessed++;
+            }
+            nomFaces = found.Count > 0 ? found : null;
+        }
+
+        /// <summary>
+        /// Where the bodies' volumes overlap: each overlap with the bodies that make it.
+        /// </summary>
+        public static IEnumerable<IntersectHelper.VolumeIntersectionResult> FindInterferenceBodies(IEnumerable<INominalBody> nomBodies, FindInterruptor interruptor)
+        {
+            foreach (IntersectHelper.VolumeIntersectionResult result in IntersectHelper.ComputeVolumeIntersection(nomBodies, false))
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                yield return result;
+            }
         }
     }
 }

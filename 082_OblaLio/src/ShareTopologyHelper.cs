@@ -1,0 +1,209 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Geometry;
+using OblaLio.UserInterface;
+
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// What the share topology tools share between the tools and the problem areas: which entity
+    /// took the place of one a command replaced, box tests, the instanced bodies of a design and the
+    /// state of legacy share topology (from releases before 17.2's share topology fixup).
+    /// </summary>
+    public static class ShareTopologyHelper
+    {
+        /// <summary>
+        /// The entity that stands for eval now: itself while it lives, else the first living one of
+        /// those that replaced it, found in the map by the old entity's hash code; itself when
+        /// nothing replaced it.
+        /// </summary>
+        public static IEvaluation GetModifiedEntity(IEvaluation eval, Dictionary<int, List<IEvaluation>> idToEvalsInfo)
+        {
+            if (eval == null || !eval.IsDeleted || idToEvalsInfo == null)
+            {
+                return eval;
+            }
+            List<IEvaluation> replacements;
+            if (idToEvalsInfo.TryGetValue(eval.GetHashCode(), out replacements) && replacements != null)
+            {
+                foreach (IEvaluation replacement in replacements)
+                {
+                    if (replacement != null && !replacement.IsDeleted)
+                    {
+                        return replacement;
+                    }
+                }
+            }
+            return eval;
+        }
+
+        /// <summary>
+        /// True when any of the bodies is hidden.
+        /// </summary>
+        public static bool CheckHiddenEntities(IEnumerable<INominalBody> bodies)
+        {
+            if (bodies == null)
+            {
+                return false;
+            }
+            foreach (INominalBody body in bodies)
+            {
+                if (body != null && !body.IsDeleted && !AppearanceHelper.IsVisible(body))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// True when the boxes stay apart by more than the tolerance along some axis.
+        /// </summary>
+        public static bool BoxDoesnotOverlap(Box first, Box second, double tolerance)
+        {
+            if (first.IsEmpty || second.IsEmpty)
+            {
+                return true;
+            }
+            return first.Min.X > second.Max.X + tolerance || second.Min.X > first.Max.X + tolerance
+                || first.Min.Y > second.Max.Y + tolerance || second.Min.Y > first.Max.Y + tolerance
+                || first.Min.Z > second.Max.Z + tolerance || second.Min.Z > first.Max.Z + tolerance;
+        }
+
+        /// <summary>
+        /// True when the boxes overlap along each of X, Y and Z, within the fit tolerance.
+        /// </summary>
+        public static bool BoxOverlapInXYZ(Box first, Box second)
+        {
+            return !BoxDoesnotOverlap(first, second, Accuracy.FitTolerance);
+        }
+
+        /// <summary>
+        /// True when legacy share topology is forced, or the part of the active design holds legacy
+        /// share topology.
+        /// </summary>
+        public static bool IsLegacyShareTopology()
+        {
+            if (IncubatorOptions.ForceLegacyShareTopo)
+            {
+                return true;
+            }
+            IInteractionWindow window = InteractionWindow.ActiveWindow;
+            IDesignContext context = window != null ? window.GetActiveContext<IDesignContext>() : null;
+            IPart rootPart = context != null ? context.RootPart : null;
+            return rootPart != null && rootPart.HasLegacyShareTopology;
+        }
+
+        /// <summary>
+        /// After a document is read: a part saved before 17.2 that shares topology holds legacy share
+        /// topology.
+        /// </summary>
+        public static void SetLegacyShareTopology(IDictionary<Guid, int> highestSavedFromReleaseVersionTableOriginal, IDocument doc, DocumentObsoleteFields obsoleteFields, IDocPackage docPackage, bool isLightweight, BuildVersion.MajorReleaseVersions lastSavedVersion)
+        {
+            if (doc == null || lastSavedVersion >= BuildVersion.MajorReleaseVersions.Release172Dev)
+            {
+                return;
+            }
+            foreach (IPartDef partDef in doc.Definitions.OfType<IPartDef>().ToList())
+            {
+                if (partDef.ShareTopology != ShareTopologyType.None)
+                {
+                    partDef.HasLegacyShareTopology = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// After a command updated the document: a part that no longer shares topology holds no
+        /// legacy share topology either.
+        /// </summary>
+        public static void UpdateShareTopologyData(IDocument doc)
+        {
+            if (doc == null)
+            {
+                return;
+            }
+            foreach (IPartDef partDef in doc.Definitions.OfType<IPartDef>().ToList())
+            {
+                if (partDef.HasLegacyShareTopology && partDef.ShareTopology == ShareTopologyType.None)
+                {
+                    partDef.HasLegacyShareTopology = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tolerance the share tools start from: a ten-thousandth of the size of the active
+        /// design's bodies, at least the fit tolerance.
+        /// </summary>
+        public static double SuggestMaxTol()
+        {
+            IInteractionWindow window = InteractionWindow.ActiveWindow;
+            IDesignContext context = window != null ? window.GetActiveContext<IDesignContext>() : null;
+            IPart rootPart = context != null ? context.RootPart : null;
+            Box box = Box.Empty;
+            if (rootPart != null)
+            {
+                foreach (INominalBody body in rootPart.WalkAllBodies)
+                {
+                    if (!body.IsDeleted)
+                    {
+                        box = Box.Unite(box, body.GetBoundingBox(Matrix.Identity));
+                    }
+                }
+            }
+            if (box.IsEmpty)
+            {
+                return Accuracy.FitTolerance;
+            }
+            return Math.Max(box.Size.Magnitude * 1e-4, Accuracy.FitTolerance);
+        }
+
+        /// <summary>
+        /// True for a target the unshare command can take: a living edge, face or beam.
+        /// </summary>
+        public static bool IsValidTargetForUnShare(IEvaluation target)
+        {
+            return target != null && !target.IsDeleted
+                && (target is INominalEdge || target is INominalFace || target is IBeam);
+        }
+
+        /// <summary>
+        /// The bodies under the root part whose master stands in it more than once (instanced
+        /// components).
+        /// </summary>
+        public static ICollection<INominalBody> GetInstancedBodies(IInteractionWindow window, IPart rootPart)
+        {
+            var result = new HashSet<INominalBody>();
+            if (rootPart == null)
+            {
+                return result;
+            }
+            var byMaster = new Dictionary<INominalBody, List<INominalBody>>();
+            foreach (INominalBody body in rootPart.WalkAllBodies)
+            {
+                if (body.IsDeleted)
+                {
+                    continue;
+                }
+                INominalBody master = Occurrence.GetMaster(body);
+                List<INominalBody> instances;
+                if (!byMaster.TryGetValue(master, out instances))
+                {
+                    instances = new List<INominalBody>();
+                    byMaster.Add(master, instances);
+                }
+                instances.Add(body);
+            }
+            foreach (List<INominalBody> instances in byMaster.Values)
+            {
+                if (instances.Count > 1)
+                {
+                    result.UnionWith(instances);
+                }
+            }
+            return result;
+        }
+    }
+}
