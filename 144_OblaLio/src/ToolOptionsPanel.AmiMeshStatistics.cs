@@ -14,6 +14,11 @@ namespace OblaLio
     private DynamicItemContainer container1;
     private DynamicItemContainer container2;
 
+    public AmiMeshStatisticsMiniToolbar(AmiMeshStatisticsHandler handler)
+    {
+      this.handler = handler;
+    }
+
     /// <summary>
     /// Does nothing once the toolbar is disposed; a live toolbar also takes no action here on any
     /// input change.

@@ -6,7 +6,7 @@ namespace OblaLio.Api.V23 {
 	/// A null colour means no colour is set in that appearance context.
 	/// </summary>
 	public interface IHasColor : IDocObject {
-        Color? GetColor(IAppearanceContext context);
+        Color? GetColor(IAppearanceContext context = null);
         void SetColor(IAppearanceContext context, Color? color);
 	}
 }

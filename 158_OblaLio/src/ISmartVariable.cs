@@ -29,7 +29,7 @@ namespace OblaLio {
 		/// temp reports whether the match is temporary; onOpen is for document open.
 		/// </summary>
 		ISmartVariableMatch GetLastMatch( out bool temp, bool onOpen = false );
-		ISmartVariableMatch Match( ISmartVariableAcceptanceCriteria criteria );
+		ISmartVariableMatch Match( ISmartVariableAcceptanceCriteria criteria = null );
 		/// <summary>
 		/// Clears the binding to the matched object.
 		/// </summary>

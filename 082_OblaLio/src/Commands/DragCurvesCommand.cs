@@ -140,6 +140,11 @@ namespace OblaLio.Commands
             Session.Current.ExecuteCommand(command);
         }
 
+        public void Update(bool newDoCopy, IGeometryMapping newTransform, IList<SketchCurveSnapRequestData> newSnapPoints)
+        {
+            Update(newDoCopy, newTransform, newSnapPoints, null, false);
+        }
+
         public void Update(bool newDoCopy, IGeometryMapping newTransform, IList<SketchCurveSnapRequestData> newSnapPoints, Converter<Vector, Vector> newDragPredicate, bool newSnapToMouse)
         {
             doCopy = newDoCopy;

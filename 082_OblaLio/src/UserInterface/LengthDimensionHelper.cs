@@ -207,6 +207,12 @@ namespace OblaLio.UserInterface
         }
         #region Length dimension drawing
         public static DimensionInformation DrawDimensionImpl(IGraphics graphicsView, IUnits units,
+            Point3D startPoint, Point3D endPoint, Direction dirZ, DimensionAppearance appear)
+        {
+            return DrawDimensionImpl(graphicsView, units, startPoint, endPoint, dirZ, appear, false, false);
+        }
+
+        public static DimensionInformation DrawDimensionImpl(IGraphics graphicsView, IUnits units,
             Point3D startPoint, Point3D endPoint, Direction dirZ, DimensionAppearance appear,
             bool selectText, bool hideText)
         {

@@ -15,6 +15,15 @@ namespace OblaLio.UserInterface
         private readonly List<string> baselineLabels;
         private readonly BaselineOptionsConverter converter;
 
+        public BaselineComboBoxDriver(int windowId)
+            : base(windowId, "EditThinBaseline")
+        {
+            converter = new BaselineOptionsConverter();
+            baselineLabels = new List<string>();
+            foreach (BaselineOptions option in System.Enum.GetValues(typeof(BaselineOptions)))
+                baselineLabels.Add(converter.ConvertToString(option));
+        }
+
         protected override bool Enabled
         {
             // Enabled whenever any thin face is selected.

@@ -17,6 +17,23 @@ namespace OblaLio.UserInterface
         private readonly IPattern pattern;
         private IFeature newFeature;
 
+        public CreateFeatureCommand(IEnumerable<INominalFace> faces, CompositeFeatureType compositeFeatureType)
+            : this(new INominalEdge[0], faces, compositeFeatureType)
+        {
+        }
+
+        public CreateFeatureCommand(IEnumerable<INominalEdge> edges, CompositeFeatureType compositeFeatureType)
+            : this(edges, new INominalFace[0], compositeFeatureType)
+        {
+        }
+
+        public CreateFeatureCommand(IEnumerable<INominalEdge> edges, IEnumerable<INominalFace> faces, CompositeFeatureType compositeFeatureType)
+        {
+            this.edges = new List<INominalEdge>(edges);
+            this.faces = new List<INominalFace>(faces);
+            this.compositeFeatureType = compositeFeatureType;
+        }
+
         public IFeature Feature
         {
             get { return newFeature; }

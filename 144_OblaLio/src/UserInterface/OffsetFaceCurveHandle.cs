@@ -10,6 +10,23 @@ namespace OblaLio.UserInterface
 
         public IDictionary<ISketchCurve, INominalFace> FaceCurvesToOffset => faceCurvesToOffset;
 
+        public OffsetFaceCurveHandle(IInteractionWindow window, IDictionary<ISketchCurve, INominalFace> faceCurvesToOffset)
+            : base(window, GetHandleLocation(faceCurvesToOffset))
+        {
+            this.faceCurvesToOffset = faceCurvesToOffset;
+            // The handle pulls across the first curve, in its face and perpendicular to the curve.
+            KeyValuePair<ISketchCurve, INominalFace> first = System.Linq.Enumerable.First(faceCurvesToOffset);
+            Geometry.Direction tangent = first.Key.TrimmedCurve.ProjectPoint(Location).Tangent;
+            Geometry.Direction normal = first.Value.ModelerFace.ProjectPoint(Location).Normal;
+            SetTrack(Geometry.TrimmedCurve.Create(new Geometry.Line(Location, Geometry.Vector.Cross(normal, tangent).Direction)), true);
+        }
+
+        private static Geometry.Point3D GetHandleLocation(IDictionary<ISketchCurve, INominalFace> faceCurvesToOffset)
+        {
+            Geometry.ITrimmedCurve curve = System.Linq.Enumerable.First(faceCurvesToOffset.Keys).TrimmedCurve;
+            return curve.ProjectPoint(curve.StartPoint + (curve.EndPoint - curve.StartPoint) * 0.5).Point;
+        }
+
         /// <summary>
         /// Returns null whenever any selected item cannot be paired with a containing face, so the
         /// handle is offered only when every selected curve can be offset.

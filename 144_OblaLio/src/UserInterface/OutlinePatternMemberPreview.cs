@@ -13,6 +13,23 @@ namespace OblaLio.UserInterface
 		private readonly RenderStyle renderStyle;
 		private bool isDisco;
 
+		public OutlinePatternMemberPreview(UIObject parent, ICollection<ITrimmedCurve> trimmedCurves, RenderStyle renderStyle)
+			: base(parent)
+		{
+			this.trimmedCurves = trimmedCurves;
+			this.renderStyle = renderStyle;
+			this.isDisco = ApplicationHelper.Instance.IsDisco;
+			this.points = new List<Point3D>();
+			this.lines = new List<Point3D[]>();
+			foreach (var curve in trimmedCurves)
+			{
+				if (curve.IsGeometry<IPointCurve>())
+					this.points.Add(curve.StartPoint);
+				else
+					this.lines.Add(curve.GetPolyline(PolylineAccuracy.High));
+			}
+		}
+
 		public enum RenderStyle
 		{
 			Valid,

@@ -8,6 +8,16 @@ namespace OblaLio.UserInterface
     private Point3D endPoint;
     private Point3D axisPoint;
 
+    public PivotAngleDimension(RootUIObject rootObject, Direction dirZ, Point3D axisPoint, Point3D startPoint, Point3D endPoint, bool informational)
+      : base(rootObject, new AngleUIDimensionGeometry(axisPoint, (startPoint - axisPoint).Direction, true, false, true, dirZ))
+    {
+      this.axisPoint = axisPoint;
+      this.startPoint = startPoint;
+      this.endPoint = endPoint;
+      TargetPoint = endPoint;
+      IsInformational = informational;
+    }
+
     /// <summary>
     /// Returns the pull distance along the line from the pivot to the selected end that gives the
     /// angle newAngle at the moved pivot between the two ends. Returns null for an unknown end, or

@@ -16,6 +16,17 @@ namespace OblaLio.UserInterface
     private PivotAngleDimension angularDimension;
     private PullTool tool;
 
+    private PivotEdgePullerDimensioningScheme(RootUIObject rootObject, Point3D end1, Point3D end2, Point3D movingPoint, Matrix dragTransformation, PullTool tool, SelectablePullEdgeHandle selectedHandle)
+      : base(rootObject)
+    {
+      this.end1 = end1;
+      this.end2 = end2;
+      this.movingPoint = movingPoint;
+      this.dragTransformation = dragTransformation;
+      this.tool = tool;
+      this.selectedHandle = selectedHandle;
+    }
+
     /// <summary>
     /// Builds a scheme only when the focused handle and two handles with an OtherEnd exist, and the
     /// two far ends plus the moving point span a plane. Returns null for collinear points or if no

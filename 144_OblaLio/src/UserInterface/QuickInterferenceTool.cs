@@ -14,6 +14,11 @@ namespace OblaLio.UserInterface
         private readonly DoubleKeyDictionary<INominalBody, IList<Point3D[]>> intersectDict = new DoubleKeyDictionary<INominalBody, IList<Point3D[]>>();
         private readonly List<IList<Point3D[]>> polylines = new List<IList<Point3D[]>>();
 
+        public QuickInterferenceTool(IInteractionWindow window)
+            : base(window)
+        {
+        }
+
         public string CommandName
         {
             get { return "QuickInterferenceTool"; }

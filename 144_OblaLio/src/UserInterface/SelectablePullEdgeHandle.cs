@@ -23,6 +23,19 @@ namespace OblaLio.UserInterface
             this(name, window, info.GetSnapPlane(window, window.ActiveTool.CurrentContext, nomEdge), nomEdge, info, selectable)
         {
         }
+
+        public SelectablePullEdgeHandle(string name, IInteractionWindow window, IPlane snapPlane, INominalEdge nomEdge,
+            PullEdgeHandleInfo info, bool selectable) :
+            base(name, window, info.Location, snapPlane)
+        {
+            this.nomEdge = nomEdge;
+            this.info = info;
+            this.selectable = selectable;
+            PullTool pullTool = window.ActiveTool as PullTool;
+            if (pullTool != null)
+                this.pullAction = pullTool.Action;
+            SetTrack(TrimmedCurve.Create(new OblaLio.Geometry.Line(info.Location, info.Direction)), true);
+        }
         /// <summary>
         /// A new handle replaces this one only when it pulls the same edge along the same tangent
         /// face, so several handles on one edge stay distinct.

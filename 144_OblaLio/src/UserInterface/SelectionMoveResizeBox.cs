@@ -21,6 +21,13 @@ namespace OblaLio.UserInterface
         ICollection<IEvaluation> nativeEvals;
         IInteractionContext nativeContext;
 
+        public SelectionMoveResizeBox(RootUIObject parent)
+            : base(parent)
+        {
+            Window.SessionUpdated += SessionUpdated;
+            Window.HandleSelectionChanged(this, SelectionChanged);
+        }
+
         void SessionUpdated(object sender, EventArgs e)
         {
             Invalidate();

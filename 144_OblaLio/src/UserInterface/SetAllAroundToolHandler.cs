@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -13,6 +14,13 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	internal class SetAllAroundToolHandler : AbstractInteractionHandler, IMouseHandler, IKeyboardHandler, IEscapeHandler
 	{
+		public SetAllAroundToolHandler(IInteractionWindow window, IFeatureControlFrame featureControlFrame, string commandName) : base(window)
+		{
+			this.featureControlFrame = featureControlFrame;
+			this.commandName = commandName;
+			this.anchoreNominalFace = CollectionHelper.GetFirstMember(featureControlFrame.NominalFaces);
+		}
+
 		public void OnMouseDown(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
 		{
 			// Reset to a far-off sentinel so the next mouse-up is never taken as a repeat of the
@@ -55,7 +63,7 @@ namespace OblaLio.UserInterface
 			this.CurrentContext.Preselection = null;
 			try
 			{
-				if (this.Step == SetAllAroundToolStep.SelectEdge)
+				if (this.Step == SetAllAroundToolStep.SelectAllAroundEdge)
 				{
 					INominalEdge nominalEdge = currentContextPreselection as INominalEdge;
 					this.selectedEdge = (NominalHelper.IsAlive(nominalEdge) ? nominalEdge : null);

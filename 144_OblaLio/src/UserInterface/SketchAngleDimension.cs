@@ -11,5 +11,11 @@ namespace OblaLio.UserInterface
             : this(sketchHandler, parent, vertexPoint, baseLine, false)
         {
         }
+
+        public SketchAngleDimension(SketchHandler sketchHandler, UIObject parent, Point3D vertexPoint, Direction baseLine, bool wrapAround)
+            : base(sketchHandler, parent)
+        {
+            Geometry = new AngleUIDimensionGeometry(vertexPoint, baseLine, false, wrapAround, sketchHandler.SectionPlane.DirZ);
+        }
     }
 }

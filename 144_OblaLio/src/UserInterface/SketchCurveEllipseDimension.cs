@@ -41,6 +41,15 @@ namespace OblaLio.UserInterface
         /// </summary>
         private bool? isMajorAxis;
 
+        public SketchCurveEllipseDimension(UIObject parent, SketchDragContext context, ISketchCurve curve, bool? isMajorAxis)
+            : base(parent, curve, null, null, false)
+        {
+            this.context = context;
+            this.curve = curve;
+            this.isMajorAxis = isMajorAxis;
+            UpdateDimensionFromEval();
+        }
+
         public override ISketchCurve Curve
         {
             get { return curve; }

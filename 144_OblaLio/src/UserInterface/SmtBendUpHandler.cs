@@ -2596,6 +2596,10 @@ namespace OblaLio.UserInterface
 		/// Starting values for the first activation: a 90-degree bend angle, and the default bend
 		/// radius for the bend and bead round radii.
 		/// </summary>
+		public SmtBendUpHandler(SmtBaseSplitTool tool) : base(tool)
+		{
+		}
+
 		static SmtBendUpHandler()
 		{
 			persistentBendAngle = DefaultBendAngle;

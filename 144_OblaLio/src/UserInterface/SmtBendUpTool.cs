@@ -3,6 +3,12 @@ namespace OblaLio.UserInterface {
 
   internal class SmtBendUpTool : SmtBaseSplitTool, ISupportToolComplete, ICustomSelectionBucket {
     private string completeCommandName;
+
+    public SmtBendUpTool(IInteractionWindow window) : base(window) {
+      this.Handler = new SmtBendUpHandler(this);
+      this.completeCommandName = "ToolGuideSmtBendUpComplete";
+    }
+
     /// <summary>
     /// Completion is delegated to a UI command whose name is held in completeCommandName, so
     /// completion is unavailable while that name is unset.

@@ -20,6 +20,15 @@ namespace OblaLio.UserInterface
         protected Point3D origin;
         protected Vector lastNoneZeroVector;
 
+        public SrMultiFieldDimensioningScheme(RootUIObject rootObject, BoundaryConditionType dimensionSchemeType, Point3D? startPoint, Vector? currentVector, double? magnitudeIn, Vector lastNoneZeroVector)
+            : base(rootObject, dimensionSchemeType)
+        {
+            this.startPoint = startPoint;
+            this.currentVector = currentVector;
+            this.magnitudeIn = magnitudeIn;
+            this.lastNoneZeroVector = lastNoneZeroVector;
+        }
+
         /// <summary>
         /// The base version does nothing and returns false. Subclasses supply the behaviour.
         /// </summary>

@@ -31,6 +31,11 @@ namespace OblaLio.UserInterface
         private FindStandardHolesCommand Command;
         private readonly OverlayAppearanceTracker overlayAppearanceTracker;
 
+        public StandardHoleIdentifyHandler(IInteractionWindow window) : base(window)
+        {
+            overlayAppearanceTracker = new OverlayAppearanceTracker();
+        }
+
         // The user can choose one of two ways to work
         public enum ToolMode
         {

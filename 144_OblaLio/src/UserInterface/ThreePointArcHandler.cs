@@ -22,6 +22,14 @@ namespace OblaLio.UserInterface
 
         private Pair<Point3D, Line> initialTangentSnap;
 
+        public ThreePointArcHandler(IInteractionWindow window)
+            : base(window, 3)
+        {
+            snapProvider = new ThreePointArcTangentNeighborSnapProvider(this);
+            radiusSnapProvider = new ThreePointArcSnapRadiusProvider(this);
+            cursorTangentSnapProvider = new ThreePointArcSnapCursorTangentProvider(this);
+        }
+
         #region Overrides of SketchHandler
         protected override string CreationCommandName => Resources.SketchThreePointArcCommandName;
         protected override SketchCommandType CreationCommandType => SketchCommandType.ThreePointArc;

@@ -8,6 +8,16 @@ namespace OblaLio.UserInterface {
   internal class ThreePtRectangleRatioSnapProvider : ISnapProvider {
     private readonly ThreePtRectangleHandler handler;
     private readonly Pair<double,string>[] snapRatios;
+
+    public ThreePtRectangleRatioSnapProvider (ThreePtRectangleHandler handler)
+    {
+      this.handler = handler;
+      snapRatios = new[]
+      {
+        new Pair<double, string>(1.0, Properties.Resources.SnapToSquare),
+        new Pair<double, string>(2.0 / (1.0 + System.Math.Sqrt(5.0)), Properties.Resources.SnapToGoldenRatio)
+      };
+    }
       
     /// <summary>
     /// Offers points along the rectangle normal through the second vertex, at each preset ratio of

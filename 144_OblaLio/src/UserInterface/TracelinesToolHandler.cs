@@ -230,6 +230,20 @@ namespace OblaLio.UserInterface
         private TracelinesToolStep step;
         private static bool abortTracelinesToolInProgress = false;
 
+        public TracelinesToolHandler(IInteractionWindow window) : base(window)
+        {
+            references = new List<IEvaluation>();
+            tracelinesRefCandidates = GetTracelinesRefCandidates();
+            facesAndColors = new List<Dictionary<INominalFace, Color>>();
+            foreach (List<INominalFace> candidatesList in tracelinesRefCandidates)
+            {
+                Dictionary<INominalFace, Color> sameAxisFacesDictionary = new Dictionary<INominalFace, Color>();
+                foreach (INominalFace candidate in candidatesList)
+                    sameAxisFacesDictionary[candidate] = Color.FromArgb(128, Color.Orange);
+                facesAndColors.Add(sameAxisFacesDictionary);
+            }
+        }
+
         private IEnumerable<ITraceline> Tracelines
         {
             get

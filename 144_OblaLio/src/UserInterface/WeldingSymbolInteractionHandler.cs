@@ -31,6 +31,12 @@ namespace OblaLio.UserInterface
 		private ILeader leader;
 		private bool skipNextStartClick;
 
+		public WeldingSymbolInteractionHandler(IInteractionWindow window) : base(window)
+		{
+			this.terminalLeaderHandlerData = new ExternalHandlerData<NoteLeaderWorkflowManager>(LeaderHandlerInitialize, true);
+			this.jogHandlerData = new ExternalHandlerData<NoteLeaderWorkflowManager>(JogHandlerInitialize, true);
+		}
+
 		/// <summary> On Mouse Down </summary>
 		/// <param name="cursorRay">The cursor ray.</param>
 		public override void MouseDown(ILine cursorRay)

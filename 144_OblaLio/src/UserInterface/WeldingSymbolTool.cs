@@ -298,6 +298,19 @@ namespace OblaLio.UserInterface
     {
       private List<UICommandNode> children;
 
+      public UICommandNode(ButtonItem baseItem, HashSet<ButtonItem> buttons)
+      {
+        this.Command = UICommandManager.Instance.GetComponentCommand(baseItem.Name);
+        this.children = new List<UICommandNode>();
+        foreach (ButtonItem button in Enum(baseItem, buttons))
+        {
+          if (UICommandManager.Instance.GetComponentCommand(button.Name) != null)
+          {
+            this.children.Add(new UICommandNode(button, buttons));
+          }
+        }
+      }
+
       public UICommand Command { get; private set; }
 
       public IEnumerable<UICommandNode> Children

@@ -20,6 +20,14 @@ namespace OblaLio.ViewModels
         {
         }
 
+        public InterrupterViewModel(IThreadedUIContext context) : base(context)
+        {
+            _interrupt = UICommandManager.Instance.GetUICommand("Interrupt");
+            Interrupt = CommandViewModel.Create(_interrupt, null);
+            Session.Current.BeginInterruptibleOperation += Current_BeginInterruptibleOperation;
+            Session.Current.EndInterruptibleOperation += Current_EndInterruptibleOperation;
+        }
+
         private AppearanceSkinKey _SkinId;
         public AppearanceSkinKey SkinId
         {

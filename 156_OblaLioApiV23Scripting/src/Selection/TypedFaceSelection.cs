@@ -22,6 +22,11 @@ namespace OblaLio.Api.V23.Scripting.Selection
         private ICollection<IDocObject> _docObjects;
         private ICollection<IDesignFace> _facesObjects;
 
+        protected TypedFaceSelection(IList<TItem> list)
+            : this(list, 0)
+        {
+        }
+
         protected TypedFaceSelection(IList<TItem> list, int index)
         {
             this.index = index;

@@ -83,7 +83,7 @@ namespace OblaLio.UserInterface
         /// forceCreate is true by default, so a new variable is made even when a matching one is
         /// already present.
         /// </summary>
-        IOccurrenceSmartVariable CreateOccurrenceSmartVariable(IEvaluation eval, ushort? searchLevel, bool forceCreate = true);
+        IOccurrenceSmartVariable CreateOccurrenceSmartVariable(IEvaluation eval, ushort? searchLevel = null, bool forceCreate = true);
         IScriptSmartVariable GetCreateScriptSmartVariable(IOccurrenceSmartVariable sv);
         IScriptSmartVariable GetCreateScriptSmartVariable(IEvaluation eval);
         IScriptSmartVariable GetCreateScriptSmartVariable(ISelectionPoint selectionPoint);

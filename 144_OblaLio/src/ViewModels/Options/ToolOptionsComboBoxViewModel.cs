@@ -41,6 +41,14 @@ namespace OblaLio.ViewModels.Options
 		{
 		}
 
+		protected ToolOptionsComboBoxViewModel(string label, string journalActionName, IHasIsActive hasIsActive)
+		{
+			this.hasIsActive = hasIsActive;
+			Label = new ToolOptionsLabelViewModel(label);
+			enterTextAction = new JournalExecutableAction(journalActionName);
+			enterTextAction.Execute += EnterTextAction_Execute;
+		}
+
 		#endregion Constructors
 
 		#region Initialization

@@ -11,6 +11,18 @@ namespace OblaLio.ViewModels.Options
 	{
 		private readonly TypeConverter typeConverter;
 
+		public ToolOptionsEnumComboBoxViewModel(string label, TypeConverter typeConverter, string journalActionName, IHasIsActive hasIsActive)
+			: base(label, journalActionName, hasIsActive)
+		{
+			this.typeConverter = typeConverter;
+			var values = new System.Collections.Generic.List<string>();
+			foreach (TEnum value in Enum.GetValues(typeof(TEnum)))
+			{
+				values.Add(typeConverter.ConvertToString(value));
+			}
+			Initialize(values);
+		}
+
 		public TEnum EnumValue
 		{
 			get

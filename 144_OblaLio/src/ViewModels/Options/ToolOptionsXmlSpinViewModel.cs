@@ -1,5 +1,6 @@
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
+using OblaLio.Xsd;
 
 namespace OblaLio.ViewModels.Options
 {
@@ -8,6 +9,11 @@ namespace OblaLio.ViewModels.Options
     /// </summary>
     internal class ToolOptionsXmlSpinViewModel : ToolOptionsSpinViewModel
     {
+        public ToolOptionsXmlSpinViewModel(CT_SpinBox xsd)
+            : base(xsd)
+        {
+        }
+
         /// <summary>
         /// Control-state changes are handled exactly like command updates.
         /// </summary>

@@ -23,6 +23,12 @@ namespace OblaLio.ViewModels.Script
             Session.Current.ScriptingContext.ScriptFileManager.OpenFile(file, out secondaryExports, this);
         }
 
+        public PublishedScriptEnvironment(ScriptingContext.Api.IApiContext api)
+        {
+            CreateNewInterpreter(api);
+            _interpreter = base.Interpreter;
+        }
+
         private IOblaLioInterpreter _interpreter;
 
         /// <summary>

@@ -29,6 +29,10 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
         /// Both properties stay null when info is null. CreatedBody is the first of CreatedBodies,
         /// or null for an empty result.
         /// </summary>
+        public SurfaceBodyResult(bool success) : this(success, null)
+        {
+        }
+
         public SurfaceBodyResult(bool success, ICommandInfo info) : base(success, info)
         {
             if (info != null)

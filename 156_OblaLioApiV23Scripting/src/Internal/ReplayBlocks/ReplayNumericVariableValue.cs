@@ -10,6 +10,10 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
         [DataMember]
         private ScriptValueType? _valueType;
 
+        public ReplayNumericVariableValue(string valueString) : this(valueString, null)
+        {
+        }
+
         public ReplayNumericVariableValue(string valueString, ScriptValueType? valueType) : base(valueString)
         {
             this.ValueType = valueType;

@@ -16,6 +16,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
     {
         private string _id;
 
+        public ReplayParameter(string name, IReplayCommandBase command)
+            : this(name, command, false)
+        {
+        }
+
         public ReplayParameter(string name, IReplayCommandBase command, bool isOutput)
         {
             Command = command;

@@ -20,6 +20,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
         /// The value type only controls how the number is written as script text; the stored value
         /// is always a double.
         /// </summary>
+        public ReplayPureNumericParameterValue(double value)
+            : this(value, null)
+        {
+        }
+
         public ReplayPureNumericParameterValue(double value, ScriptValueType? type)
         {
             _value = value;

@@ -6,6 +6,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     public class PowerSelectionScriptGeneratorHelper
     {
+        public static string GenerateSearchInfoScript(SearchInfo info, ICollection<IEvaluation> seedItems)
+        {
+            return GenerateSearchInfoScript(info, seedItems, false);
+        }
+
         /// <summary>
         /// Builds the options argument for a power-selection call. True means every body is
         /// searched, and False is followed by a selection of bodies that limits the search.

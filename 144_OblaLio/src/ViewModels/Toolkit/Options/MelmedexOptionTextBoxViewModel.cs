@@ -27,6 +27,19 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly IHasIsActive _hasIsActive;
         protected bool _disposed;
 
+        public MelmedexOptionTextBoxViewModel(string label, string journalActionName, IHasIsActive hasIsActive)
+        {
+            this._hasIsActive = hasIsActive;
+            this._settingValue = new Flag();
+            this._writingJournal = new Flag();
+            this._journalAction = new JournalExecutableAction(journalActionName);
+            this._journalAction.Execute += this.JournalAction_Execute;
+            this._label = new Melmedex.Toolkit.Wpf.ViewModels.Options.OptionLabelViewModel { Text = label };
+            this._textBox = new Melmedex.Toolkit.Wpf.ViewModels.Options.OptionTextBoxViewModel();
+            this._textBox.PropertyChanged += this.TextBoxPropertyChanged;
+            this.Options = new System.Collections.ObjectModel.ObservableCollection<IOptionBaseViewModel> { this._label, this._textBox };
+        }
+
         private void JournalAction_Execute(object sender, JournalActionEventArgs e)
         {
             while (true)

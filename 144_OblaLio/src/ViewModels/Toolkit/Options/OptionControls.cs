@@ -36,6 +36,13 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private OptionLayoutPosition _caratPosition;
         private bool _expanded;
 
+        public MelmedexOptionSplitButtonViewModel(string commandName, bool showText = false, bool showImage = true, bool hideOnDisabled = false)
+            : base(commandName, showText, showImage, hideOnDisabled)
+        {
+            _SubItems = new ObservableCollection<IOption>();
+            _SubItems.CollectionChanged += _SubItems_CollectionChanged;
+        }
+
         private void _SubItems_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             // Every change rebuilds Options as a new collection, and an empty SubItems gives null.
@@ -111,6 +118,14 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly ObservableCollection<IOption> _SubItems;
         private ObservableCollection<IOptionBaseViewModel> _persistent;
         private ObservableCollection<IOptionBaseViewModel> _expandable;
+
+        public MelmedexOptionRolloverContainerViewModel()
+        {
+            _SubItems = new ObservableCollection<IOption>();
+            _SubItems.CollectionChanged += SubItemsCollectionChanged;
+            _ExpandableSubItems = new ObservableCollection<IOption>();
+            _ExpandableSubItems.CollectionChanged += ExpandableSubItemsCollectionChanged;
+        }
 
         private void OptionPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
