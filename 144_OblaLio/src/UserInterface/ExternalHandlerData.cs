@@ -15,6 +15,12 @@ namespace OblaLio.UserInterface
         private readonly ExternalHandlerInitializer<T> initializer;
         private readonly bool doHandleSelectionOnClick;
 
+        public ExternalHandlerData(ExternalHandlerInitializer<T> initializer, bool doHandleSelectionOnClick)
+        {
+            this.initializer = initializer;
+            this.doHandleSelectionOnClick = doHandleSelectionOnClick;
+        }
+
         /// <summary>
         /// Provides an endpoint to get and set the underlying handler with the required type.
         /// </summary>
