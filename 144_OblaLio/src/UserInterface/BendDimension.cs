@@ -19,6 +19,16 @@ namespace OblaLio.UserInterface
 	{
         private ISketchCurve draggedCurve;
 
+        public BendDimension(IInteractionWindow window, ISketchCurve draggedCurve, bool isAngle)
+            : base(window.RootUIObject, isAngle
+                ? (IUIDimensionGeometry)new ThreePointArcAngleGeometry(draggedCurve.StartPoint, draggedCurve.EndPoint)
+                : new ThreePointArcRadiusGeometry(draggedCurve.StartPoint, draggedCurve.EndPoint), true)
+        {
+            this.draggedCurve = draggedCurve;
+            SetValue += dimensionSetValue;
+            Session.Current.HandleUpdated(this, OnSessionUpdated);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

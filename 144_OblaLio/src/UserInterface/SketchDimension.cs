@@ -26,6 +26,14 @@ namespace OblaLio.UserInterface
 
       this.handler = handler;
     }
+
+    public SketchDimension(SketchHandler handler, UIObject parent, ValueInfo specialValueInfo, bool initialize) : base(parent, (IUIDimensionGeometry)null, specialValueInfo, initialize)
+    {
+      SelectableMode = SelectableModes.None;
+      SetValue += new EventHandler<DimensionChangedEventArgs>(NewSketchDimension_SetValue);
+
+      this.handler = handler;
+    }
     // ----------------------------------------------------------------------------------------------
     public override bool IsInformational
     {
