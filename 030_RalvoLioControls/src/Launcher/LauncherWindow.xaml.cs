@@ -1,4 +1,5 @@
 using RalvoLio.Controls.Command;
+using RalvoLio.Controls.Generic;
 using System;
 using System.Windows;
 using System.Windows.Data;
