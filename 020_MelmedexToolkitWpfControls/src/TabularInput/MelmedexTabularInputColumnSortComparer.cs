@@ -27,6 +27,11 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
             BuildSortProperty();
         }
 
+        public MelmedexTabularInputColumnSortComparer(IEnumerable itemsSource, DataGridColumn column, ListSortDirection? sortDirection, List<object> newItems)
+            : this(itemsSource, column, sortDirection, newItems, null)
+        {
+        }
+
         /// <summary>
         /// Gets the items source to sort.
         /// </summary>
