@@ -154,6 +154,16 @@ namespace OblaLio.DCMSketch
 		POINT_TO_POINT = dcmConstraintCoincident,
 		PERPENDICULAR = dcmConstraintPerpendicular,
 		Symmetry = dcmConstraintSymmetric,
+		// Callers' spellings: Tangency is Tangent; EqualDistanceMeasured (the four-pick equal distance tool) is
+		// EqualDistance; PerpendicularLines is Perpendicular; PerpendicularLinesRefPoint, a line perpendicular to a
+		// curve at a point, is the solver's Normal; EqualRadiusOrCurvature is EqualRadius; CircularPattern is
+		// Patterned, as the solver identifies every pattern.
+		Tangency = dcmConstraintTangent,
+		EqualDistanceMeasured = dcmConstraintEqualDistance,
+		PerpendicularLines = dcmConstraintPerpendicular,
+		PerpendicularLinesRefPoint = dcmConstraintNormal,
+		EqualRadiusOrCurvature = dcmConstraintEqualRadius,
+		CircularPattern = dcmConstraintPatterned,
 	}
 
 	/// <summary>

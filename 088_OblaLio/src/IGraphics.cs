@@ -85,7 +85,7 @@ namespace OblaLio
 
         void DrawPoints(IList<Point3D> points, double diameter, Color color);
 
-        void HighLightLine(IList<Point3D> points, Color baseColor, RenderingType renderingType);
+        void HighLightLine(IList<Point3D> points, Color baseColor, RenderingType renderingType = RenderingType.Neutral);
 
         void DrawPlane(IPlane plane, BoxUV planeExtent, Color color);
 

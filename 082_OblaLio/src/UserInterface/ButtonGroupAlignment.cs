@@ -13,6 +13,8 @@ namespace OblaLio.UserInterface
         Horizontal,
         Grid,
         // Callers' spelling of a group centred in its tool guide row; takes the next free number (4).
-        Center
+        Center,
+        // Callers' spelling of a group set at the right of its tool guide row; the next free number (5).
+        Right
     }
 }

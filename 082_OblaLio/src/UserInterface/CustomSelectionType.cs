@@ -137,6 +137,9 @@ namespace OblaLio.UserInterface
         DragPointToPoint = 32,
         StatusBarQuery = 33,
         Live = 34,
-        FirstClick = 35
+        FirstClick = 35,
+        // A band pick box (the sketch tools take line, face, box and polygon pick boxes, not this one): its own
+        // kind after FirstClick = 35.
+        SelectBand = 36
     }
 }

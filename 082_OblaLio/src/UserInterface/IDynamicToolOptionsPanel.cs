@@ -83,7 +83,7 @@ namespace OblaLio.UserInterface
         /// hasIsActive decides whether the input is selectable. A non-null journalActionName names
         /// the action recorded for value changes.
         /// </summary>
-        INumericInputOption CreateTextInput(ICollection<IOption> subItems, OptionValueType valueType, OptionTextDelegate labelTextDelegate, IHasIsActive hasIsActive, int index, int indent = 0, bool showSlider = false, bool updateOnSlide = false, string journalActionName = null, UICommands.UICommand imageAssociatedUiCommand = null);
+        INumericInputOption CreateTextInput(ICollection<IOption> subItems, OptionValueType valueType, OptionTextDelegate labelTextDelegate, IHasIsActive hasIsActive, int index = 0, int indent = 0, bool showSlider = false, bool updateOnSlide = false, string journalActionName = null, UICommands.UICommand imageAssociatedUiCommand = null);
         /// <summary>
         /// rightOffset, height, fontSize and fontName are optional; null leaves the control's
         /// defaults in place.

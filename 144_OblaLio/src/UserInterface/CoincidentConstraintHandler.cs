@@ -128,9 +128,9 @@ namespace OblaLio.UserInterface
                 var activeSketch = this.Window.ActiveDatumForSketching;
                 // Both picks are taken from the context: the committed first selection and the
                 // current preselection, which is the second pick.
-                var SelectionOneSelection = new SelectionPoint(CurrentContext.SingleSelection, CurrentContext.SingleSelectionPoint.ApproximatePoint);
+                var SelectionOneSelection = new SelectionPoint(CurrentContext.SingleSelection, CurrentContext.SingleSelectionPoint.ApproximatePoint, null);
                 var PreSelectionData = new SelectionPoint(CurrentContext.Preselection,
-                    CurrentContext.PreselectionPoint.ApproximatePoint);
+                    CurrentContext.PreselectionPoint.ApproximatePoint, null);
                 DCMSketchCurveProxyHelper.GetSketchSelectionData(activeSketch, SelectionOneSelection, out var selection1);
                 DCMSketchCurveProxyHelper.GetSketchSelectionData(activeSketch, PreSelectionData, out var selection2);
                 if (NumStates == 2)

@@ -9,8 +9,6 @@ namespace OblaLio.UserInterface
     using Drawing;
     using DCMSketch;
     using Geometry;
-    using Graphics.Renderer;
-    using Graphics.Scene;
     using Unity;
     using Properties;
     using Sketch;
@@ -62,7 +60,7 @@ namespace OblaLio.UserInterface
 
                 // The anchor cursor shows only while waiting for the first pick. Every later state
                 // shows the target cursor.
-                return this.CurrentState == InputState.First
+                return (InputState)this.CurrentState == InputState.First
                     ? concentricAnchorCursor.Cursor
                     : concentricTargetCursor.Cursor;
             }
@@ -70,7 +68,7 @@ namespace OblaLio.UserInterface
 
         protected override void StateTransition()
         {
-            if (this.CurrentState == InputState.First)
+            if ((InputState)this.CurrentState == InputState.First)
             {
                 // The changingSelection guard stops SetSelection from calling back into this
                 // transition while it is already changing the selection.
@@ -82,7 +80,7 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
-            else if (this.CurrentState == InputState.Second)
+            else if ((InputState)this.CurrentState == InputState.Second)
             {
                 // The list is a copy, so adding the second pick does not change the context's
                 // collection until SetSelections is called.
@@ -134,7 +132,7 @@ namespace OblaLio.UserInterface
         public override bool IsValid(IEvaluation eval, bool preselection)
         {
             // Once both picks are in, no further picks are accepted.
-            if (this.CurrentState >= InputState.Second)
+            if ((InputState)this.CurrentState >= InputState.Second)
             {
                 return false;
             }
@@ -147,12 +145,12 @@ namespace OblaLio.UserInterface
             }
 
             // With nothing selected yet, the candidate is checked as a possible anchor.
-            if (this.CurrentState == default(InputState) && this.CurrentContext.SingleSelection == null)
+            if ((InputState)this.CurrentState == default(InputState) && this.CurrentContext.SingleSelection == null)
             {
                 return DCMConstraintValidationHelper.IsValidFirstSelectionForConcentric(eval);
             }
 
-            if (this.CurrentState != InputState.First || this.CurrentContext.SingleSelection == null)
+            if ((InputState)this.CurrentState != InputState.First || this.CurrentContext.SingleSelection == null)
             {
                 return false;
             }

@@ -106,7 +106,7 @@ namespace OblaLio.UserInterface
                 // second pick.
                 if (!ReferenceEquals(this.Window.RootContext.Preselection, newSelection)) return;
                 selectionChangingEventArgs.Cancel = true;
-                this.IncrementState(MouseOperation.DragEnd);
+                this.IncrementState(MouseOperation.Drag);
                 return;
             }
         }
@@ -210,7 +210,7 @@ namespace OblaLio.UserInterface
                 {
                     otherSelections.Add(this._sketchSelections[ii]);
                 }
-                var result = DCMConstraintCreationData.CreateConstraintCreationData(firstSelection, otherSelections, this.ConstraintType);
+                var result = DCMConstraintCreationData.CreateConstraintCreationData(firstSelection, otherSelections, (OblaLio.Sketch.ConstraintType)this.ConstraintType);
                 // The constrained evaluations are kept for the cursor state until ResetCursor
                 // clears them.
                 this.LastEvaluations = _sketchSelections.Select(s => s.Evaluation).ToList();
@@ -308,8 +308,8 @@ namespace OblaLio.UserInterface
                             otherSelections.Add(this._sketchSelections[ii]);
                         }
                         var result = otherSelections.Count == 0 ?
-                                     DCMConstraintCreationData.CreateSingleSinglectionConstraintData(firstSelection, this.ConstraintType) :
-                                     DCMConstraintCreationData.CreateConstraintCreationData(firstSelection, otherSelections, this.ConstraintType);
+                                     DCMConstraintCreationData.CreateSingleSinglectionConstraintData(firstSelection, (OblaLio.Sketch.ConstraintType)this.ConstraintType) :
+                                     DCMConstraintCreationData.CreateConstraintCreationData(firstSelection, otherSelections, (OblaLio.Sketch.ConstraintType)this.ConstraintType);
                         CreateDCMConstraintsCommand.Execute(this.Window.RootContext, this.CurrentContext, result);
                     }
                 }

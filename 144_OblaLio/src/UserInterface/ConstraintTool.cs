@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
 
         public DCMConstraintType ConstraintType { get; private set; }
 
-        public override SectionMode SupportedModes => SectionMode.Sketch | SectionMode.Edit | SectionMode.Create;
+        public override SectionMode SupportedModes => SectionMode.Sketch | SectionMode.Section | SectionMode.ThreeD;
 
         /// <summary>
         /// Keeps the requested mode when every flag in it is supported; otherwise falls back to the
@@ -43,7 +43,7 @@ namespace OblaLio.UserInterface
             // The loop body always returns, so this runs at most once and acts as an if.
             while ((SupportedModes & sectionMode) != sectionMode)
             {
-                foreach (var supportedMode in Walk.Over(SectionMode.Sketch, SectionMode.Edit, SectionMode.Create))
+                foreach (var supportedMode in Walk.Over(SectionMode.Sketch, SectionMode.Section, SectionMode.ThreeD))
                 {
                     if ((SupportedModes & supportedMode) == supportedMode)
                     {

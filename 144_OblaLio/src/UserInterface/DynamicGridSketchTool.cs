@@ -3,9 +3,6 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using Annotations;
     using Drawing;
-#if !__MELMEDEX__
-    using Documents;
-#endif
     using Sketch;
 
     public abstract class DynamicGridSketchTool : WindowTool, ICustomSelection, ISelectionPostFilter, ICustomCursor
@@ -79,7 +76,7 @@ namespace OblaLio.UserInterface
                 return DynamicPlanePlugin.IsValid(target);
             }
 
-            if (target is OblaLio.Drawing.IDrawingView && this.Window.SectionMode != SectionMode.Exit3DPlaconeOnDefaultApply)
+            if (target is OblaLio.Drawing.IDrawingView && this.Window.SectionMode != SectionMode.ThreeD)
             {
                 return false;
             }

@@ -281,7 +281,7 @@ namespace OblaLio.UserInterface
         protected override void StateTransition()
         {
             IDatum datum = Window.ActiveDatumForSketching;
-            if (CurrentState == SelectionState.Preview)
+            if ((SelectionState)CurrentState == SelectionState.Preview)
             {
                 // The guard stops the selection changes below from re-entering this method while
                 // it is updating the selection.

@@ -82,7 +82,7 @@ namespace OblaLio.UserInterface
         protected override void StateTransition()
         {
             // This acts only in the first state of this single-pick tool.
-            if (this.CurrentState != InputState.First || NumStates != 1)
+            if ((InputState)this.CurrentState != InputState.First || NumStates != 1)
             {
                 return;
             }
@@ -217,7 +217,7 @@ namespace OblaLio.UserInterface
         {
             // DCMPointType.Unknown is passed as the point type. The result is true if any
             // constraint returned for this evaluation is Fixed.
-            return DCMConstraintHelper.GetSketchConstraints(sketchSelection.Datum, sketchSelection.Evaluation, DCMPointType.Unknown).Any(dcmConstraint => dcmConstraint.ConstraintType == DCMConstraintType.Fixed);
+            return DCMConstraintHelper.GetSketchConstraints(sketchSelection.Datum, sketchSelection.Evaluation, DCMPointType.Unknown).Any(dcmConstraint => (DCMConstraintType)dcmConstraint.ConstraintType == DCMConstraintType.Fixed);
         }
     }
 }

@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using Collections;
     using DCMSketch;
     using Drawing;
-    using Graphics.Scene;
     using Sketch;
 
     /// <summary>
@@ -45,7 +44,7 @@ namespace OblaLio.UserInterface
         protected override void StateTransition()
         {
             // This acts only in the first state of this single-pick tool.
-            if (this.CurrentState != InputState.First || NumStates != 1)
+            if ((InputState)this.CurrentState != InputState.First || NumStates != 1)
             {
                 return;
             }

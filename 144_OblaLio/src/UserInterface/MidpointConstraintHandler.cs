@@ -131,7 +131,7 @@ namespace OblaLio.UserInterface
                 // hit point, so a point on the curve can be resolved.
                 if (!DCMSketchCurveProxyHelper.GetSketchSelectionData(datum, 
                     new SelectionPoint(CurrentContext.SingleSelection,
-                        CurrentContext.SingleSelectionPoint.ApproximatePoint), out anchorSelection))
+                        CurrentContext.SingleSelectionPoint.ApproximatePoint, null), out anchorSelection))
                 {
                     // If either pick cannot be resolved, no constraint is made and the base
                     // transition after the branch is skipped.
@@ -141,7 +141,7 @@ namespace OblaLio.UserInterface
                 SketchSelection targetSelection;
                 if (!DCMSketchCurveProxyHelper.GetSketchSelectionData(datum, 
                     new SelectionPoint(CurrentContext.Preselection,
-                        CurrentContext.PreselectionPoint.ApproximatePoint), out targetSelection))
+                        CurrentContext.PreselectionPoint.ApproximatePoint, null), out targetSelection))
                 {
                     return;
                 }

@@ -5,9 +5,6 @@ namespace OblaLio.UserInterface
     using UICommands;
     using Collections;
     using Drawing;
-#if !__MELMEDEX__
-    using Documents;
-#endif
     using Properties;
     using Sketch;
 
@@ -34,21 +31,21 @@ namespace OblaLio.UserInterface
             get
             {
                 if (smtPersonality != null && smtPersonality.IsSheetMetal)
-                    return SectionMode.Disabled;
+                    return SectionMode.ThreeD;
 
                 if (!License.Instance.IsSuperSketcherEnabled || Session.ApplicationContext.SuperSketchContext.ShouldAutoExtrudeInSectionHappen)
                     return base.SupportedModes;
 
-                return Sketch.DCMProviderManager.Instance.ThreeDSketchEnabled
-                    ? SectionMode.Exit3DPlaconeOnDefaultApply
-                    : SectionMode.Exit2DPlanarOrPlaconeOnHitTest;
+                return DCMProviderManager.Instance.ThreeDSketchEnabled
+                    ? SectionMode.ThreeD
+                    : SectionMode.Sketch;
             }
         }
 
         public override SectionMode GetInitialMode(SectionMode sectionMode, ToolChangeInfo changeInfo)
         {
             if (smtPersonality != null && smtPersonality.IsSheetMetal)
-                return SectionMode.Exit2DPlanarOrPlaconeOnHitTest;
+                return SectionMode.Sketch;
 
             return base.GetInitialMode(sectionMode, changeInfo);
         }
@@ -80,7 +77,7 @@ namespace OblaLio.UserInterface
 
         public override bool? IsSelectionAllowed(CustomSelectionType customSelectionType)
         {
-            if (!DynamicPlaneMode && customSelectionType == CustomSelectionType.SelectFace)
+            if (!DynamicPlaneMode && customSelectionType == CustomSelectionType.NominalFace)
                 return true;
 
             return base.IsSelectionAllowed(customSelectionType);

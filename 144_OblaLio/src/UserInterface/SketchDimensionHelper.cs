@@ -268,7 +268,7 @@ namespace OblaLio.UserInterface
             while (true)
             {
                 // Line sections get no dimension buttons.
-                if (sectionMode == SectionMode.Line) return;
+                if (sectionMode == SectionMode.ThreeD) return;
                 dialog.AddButtonGroup(
                     new UICommand[]
                     {

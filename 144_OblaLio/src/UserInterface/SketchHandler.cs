@@ -15,7 +15,7 @@ namespace OblaLio.UserInterface
     /// the handler's number of states is reached the curves from GetCurves are created through the sketch
     /// commands and the state goes back to 0. While the mouse moves the last vertex follows the cursor.
     /// </summary>
-    public abstract class SketchHandler : AbstractClickInteractionHandler, ICustomRender, IUndoableState<SketchHandlerState>, IDisposable
+    public abstract class SketchHandler : AbstractClickInteractionHandler, ICancelClickInteractionHandler, ICustomRender, IUndoableState<SketchHandlerState>, IDisposable
     {
         /// <summary>
         /// Set by a handler when its next start should continue from the end of the curve it made last.
@@ -489,6 +489,22 @@ namespace OblaLio.UserInterface
             return base.AbortMouseOperation();
         }
 
+        /// <summary>
+        /// Ends the sketch operation in progress as AbortMouseOperation does; false when none is running.
+        /// </summary>
+        public virtual bool CancelInteraction()
+        {
+            if (CurrentState == 0 && vertices.Count == 0)
+                return false;
+            AbortMouseOperation();
+            return true;
+        }
+
+        public virtual bool CancelMode()
+        {
+            return false;
+        }
+
         public override bool IsEnabled
         {
             get { return base.IsEnabled; }
@@ -498,6 +514,42 @@ namespace OblaLio.UserInterface
                 if (!value)
                     Cleanup();
             }
+        }
+
+        /// <summary>
+        /// The tool that makes the curves sheet metal (extruded to its thickness); null for plain curves.
+        /// </summary>
+        public ISheetMetalController SheetMetalController { get; private set; }
+
+        public void SetSheetMetalController(ISheetMetalController controller)
+        {
+            SheetMetalController = controller;
+        }
+
+        /// <summary>
+        /// Whether the sheet metal commands answer while this handler sketches.
+        /// </summary>
+        public bool SheetMetalCommandHandlers { get; private set; }
+
+        public void SetSheetMetalCommandHandlers(bool enable)
+        {
+            SheetMetalCommandHandlers = enable;
+        }
+
+        /// <summary>
+        /// The curve of eval (an edge visited with Shift) that lies in the sketch plane, or null;
+        /// reverseOrientedCurve tells that it runs from its end toward the last vertex given.
+        /// </summary>
+        public ITrimmedCurve GetVisitedCurveFromEval(IEvaluation eval, out bool reverseOrientedCurve)
+        {
+            reverseOrientedCurve = false;
+            IPlane plane = SectionPlane;
+            if (eval == null || plane == null)
+                return null;
+            ITrimmedCurve curve = ToolPlaneFactory.GetCurvesFromObjectRespectingSectioning(CurrentContext, eval).FirstOrDefault(plane.ContainsCurve);
+            if (curve != null && vertices.Count > 0)
+                reverseOrientedCurve = (curve.EndPoint - EndVertex).Magnitude < (curve.StartPoint - EndVertex).Magnitude;
+            return curve;
         }
 
         protected void WarpCursor(Point3D point)
@@ -540,6 +592,30 @@ namespace OblaLio.UserInterface
                 if (force || !dimension.IsLocked)
                     dimension.UpdateFields();
             }
+        }
+
+        /// <summary>
+        /// Whether the creation dimensions measure the vertices in x and y (true) or by distance and angle.
+        /// </summary>
+        protected bool CartesianDimensions { get; private set; } = true;
+
+        /// <summary>
+        /// Once a first point is given there are creation dimensions to set up.
+        /// </summary>
+        public bool CanSetupDimensions
+        {
+            get { return CurrentState > 0; }
+        }
+
+        /// <summary>
+        /// Builds the creation dimensions again in the Cartesian or the polar scheme; with force, the
+        /// locked ones are refreshed too.
+        /// </summary>
+        public void SetupDimensions(bool cartesian, bool force)
+        {
+            CartesianDimensions = cartesian;
+            InitializeCreationDimensions();
+            UpdateCreationDimensions(force);
         }
 
         /// <summary>

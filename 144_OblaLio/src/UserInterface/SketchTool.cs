@@ -96,7 +96,7 @@ namespace OblaLio.UserInterface
 
         protected void InitializeSketchDimensionToolGuideButtons(IToolGuideDialog dialog)
         {
-            SketchDimensionHelper.InitializeToolGuideButtons(dialog, Window == null ? SectionMode.ThreeDSketch : Window.SectionMode);
+            SketchDimensionHelper.InitializeToolGuideButtons(dialog, Window == null ? SectionMode.ThreeD : Window.SectionMode);
         }
 
         public override bool IsEnabled
@@ -181,6 +181,8 @@ namespace OblaLio.UserInterface
                 return handler as SketchHandler;
             }
         }
+
+        public UserControl OptionsPanel => null;
 
         public virtual string OptionsPanelName
         {
@@ -317,8 +319,8 @@ namespace OblaLio.UserInterface
             try
             {
                 local = Matrix.CreateTransformToFrame(plane.Frame).Inverse * point.Value;
-                x = Length.ConvertTo(local.X, context);
-                y = Length.ConvertTo(local.Y, context);
+                x = Length.ConvertTo(local.X, context.Units);
+                y = Length.ConvertTo(local.Y, context.Units);
                 if (double.IsInfinity(x) || double.IsInfinity(y))
                     return String.Empty;
             }
@@ -403,7 +405,7 @@ namespace OblaLio.UserInterface
         {
             if (enable)
             {
-                IDynamicToolOptionsPanelGroup hudGroup = extended.CreateGroup(useDefaultGroupHeader: true);
+                IDynamicToolOptionsPanelGroup hudGroup = extended.CreateGroup(true);
                 foreach (string command in GetSpecificOptions())
                 {
                     hudGroup.SubItems.Add(hudGroup.CreateButton(command, OptionButtonStyle.GroupButton));
@@ -531,7 +533,7 @@ namespace OblaLio.UserInterface
         private IDynamicToolOptionsPanelGroup expandedOptions;
         private INumericInputOption hudMeshFitCurvesToleranceSlider;
         private readonly TextInputPersistentToolOption toleranceValue = new TextInputPersistentToolOption(
-            "MeshSectionFitCurvesTolerance", MeshFitTolerance, dynamic: true);
+            "MeshSectionFitCurvesTolerance", MeshFitTolerance, true);
 
         private void tolerance_ValueChanged(object sender, EventArgs e)
         {
@@ -582,7 +584,7 @@ namespace OblaLio.UserInterface
 
             bool notSelectNotPosition = selectionToolMode != SelectionToolMode.SelectComponents;
 
-            expandedOptions.Visible = sectionMode != SectionMode.ThreeDSketch && notSelectNotPosition;
+            expandedOptions.Visible = sectionMode != SectionMode.ThreeD && notSelectNotPosition;
         }
 
         protected virtual bool Is3DSketchingTool
@@ -600,11 +602,11 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                SectionMode supportedModes = SectionMode.Profile;
+                SectionMode supportedModes = SectionMode.Sketch;
                 if (UserSettings.Default.EnableAutoExtrude)
-                    supportedModes |= SectionMode.AutoExtrude;
+                    supportedModes |= SectionMode.Section;
                 if (Is3DSketchingTool)
-                    supportedModes |= SectionMode.ThreeDSketch;
+                    supportedModes |= SectionMode.ThreeD;
                 return supportedModes;
             }
         }
@@ -616,11 +618,11 @@ namespace OblaLio.UserInterface
                 if (DCMProviderManager.Instance.ThreeDSketchEnabled)
                 {
                     DCMProviderManager.Instance.WriteDebugLine("Three D sketch mode is active");
-                    return SectionMode.ThreeDSketch;
+                    return SectionMode.ThreeD;
                 }
-                else if (sectionMode == SectionMode.ThreeDSketch || (sectionMode == SectionMode.AutoExtrude && (SupportedModes & SectionMode.AutoExtrude) != SectionMode.AutoExtrude))
+                else if (sectionMode == SectionMode.ThreeD || (sectionMode == SectionMode.Section && (SupportedModes & SectionMode.Section) != SectionMode.Section))
                 {
-                    return SectionMode.Profile;
+                    return SectionMode.Sketch;
                 }
             }
 
@@ -630,13 +632,13 @@ namespace OblaLio.UserInterface
             if ((SupportedModes & sectionMode) == sectionMode)
                 return sectionMode;
 
-            foreach (SectionMode mode in Walk.Over(SectionMode.Profile, SectionMode.ThreeDSketch, SectionMode.AutoExtrude))
+            foreach (SectionMode mode in Walk.Over(SectionMode.Sketch, SectionMode.ThreeD, SectionMode.Section))
             {
                 if ((SupportedModes & mode) == mode)
                     return mode;
             }
 
-            return SectionMode.ThreeDSketch;
+            return SectionMode.ThreeD;
         }
 
         public virtual void CleanupInitialSelection()

@@ -135,7 +135,7 @@ namespace OblaLio.UserInterface
                     if (newDcmConstraint != null && !newDcmConstraint.Owner.Satisfied)
                     {
                         var scList = new List<IEvaluation> { firstSelectionEval, secondSelectionEval };
-                        Session.Current.StatusQueue.ReportStatus<IEvaluation>(OblaLio.Modeler.Properties.Resources.UnsatisfiedDCMConstraintWarning, StatusMessageType.Notify, scList);
+                        Session.Current.StatusQueue.ReportStatus<IEvaluation>(OblaLio.Modeler.Properties.Resources.UnsatisfiedDCMConstraintWarning, StatusMessageType.Warning, scList);
                     }
 
                 }
