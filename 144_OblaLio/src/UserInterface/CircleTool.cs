@@ -22,7 +22,7 @@ namespace OblaLio.UserInterface {
     public override SectionMode SupportedModes {
       get {
         if (isConstruction) {
-          return SectionMode.Draw;
+          return SectionMode.Sketch;
         }
         return base.SupportedModes;
       }

@@ -40,6 +40,20 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A line handler that takes over the sketch in progress of other (an arc or a line handler).
+        /// </summary>
+        public LineHandler(SketchHandler other, bool isConstruction)
+            : base(other)
+        {
+            this.isConstruction = isConstruction;
+            this.perpendicularProvider = new LineEndPerpendicularSnapProvider(this);
+            if (IncubatorOptions.CurveGroups)
+            {
+                this.CreateAsGroup = true;
+            }
+        }
+
+        /// <summary>
         /// Determines if the created line should be a centerline.
         /// </summary>
         public bool CenterLine

@@ -102,7 +102,7 @@ namespace OblaLio.UserInterface
         if (isConstruction)
         {
           // Construction lines drop tangent mode.
-          return base.SupportedModes & ~SectionMode.Tangent;
+          return base.SupportedModes & ~SectionMode.Section;
         }
         return base.SupportedModes;
       }

@@ -268,7 +268,7 @@ namespace OblaLio.UserInterface
             while (true)
             {
                 // Line sections get no dimension buttons.
-                if (sectionMode == SectionMode.ThreeD) return;
+                if (sectionMode == SectionMode.Sketch) return;
                 dialog.AddButtonGroup(
                     new UICommand[]
                     {
