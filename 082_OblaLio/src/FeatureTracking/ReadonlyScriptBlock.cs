@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.Serialization;
+
+using OblaLio.Commands.Script;
+using OblaLio.Scripting;
+
+namespace OblaLio.Commands.FeatureTracking
+{
+    /// <summary>
+    /// A recorded command block: its script comes from the recording, and it keeps the command
+    /// information of the command it replays while tracking is enabled.
+    /// </summary>
+    [DataContract]
+    public class ReadonlyScriptBlock : ScriptBlock, IReadonlyScriptBlock
+    {
+        [DataMember]
+        bool _trackingEnabled = true;
+
+        public ReadonlyScriptBlock(IFeatureTrackScriptMoniker moniker, string name, IFeatureTrackBlockContext context = null)
+            : base(moniker, name, context)
+        {
+        }
+
+        public Type __ReturnType { get; set; }
+
+        public IFeatureTrackCommandInfo __CommandInfo { get; set; }
+
+        public bool __TrackingEnabled
+        {
+            get => _trackingEnabled;
+            set => _trackingEnabled = value;
+        }
+
+        public override void __ClearCommandData()
+        {
+            base.__ClearCommandData();
+            __CommandInfo = null;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+using OblaLio.Scripting;
+using OblaLio.UserInterface;
+
+namespace OblaLio.Commands.FeatureTracking
+{
+    /// <summary>
+    /// A block holding free script: a recorded command or code the user typed. Blocks can be chained
+    /// through <see cref="NextScriptBlock"/> and combined into one.
+    /// </summary>
+    [DataContract]
+    public class ScriptBlock : BlockBase, IScriptBlock
+    {
+        bool _debugging;
+
+        public ScriptBlock(IFeatureTrackScriptMoniker moniker, string name, IFeatureTrackBlockContext context = null)
+            : base(moniker, name, context)
+        {
+        }
+
+        public IScriptContext Context => Session.Current?.ScriptingContext;
+
+        public int BlockStart { get; set; } = 1;
+
+        public string ScriptBlockText => __Script ?? string.Empty;
+
+        public ICollection<string> Lines => ScriptBlockText.Replace("\r\n", "\n").Split('\n');
+
+        public IScriptBlock NextScriptBlock { get; set; }
+
+        public bool IsDebugging => _debugging;
+
+        public void __StartDebug()
+        {
+            _debugging = true;
+            __Error = null;
+        }
+
+        public void __EndDebug(Exception exception)
+        {
+            _debugging = false;
+            if (exception != null)
+                __Error = exception.Message;
+        }
+
+        /// <summary>
+        /// Parses the current script again and returns this block.
+        /// </summary>
+        public IScriptBlock Update()
+        {
+            if (__Script != null)
+                __TrySetScript(__Script, false, false, BlockContext);
+            return this;
+        }
+
+        /// <summary>
+        /// Joins this block and every block chained after it into one block holding all their lines.
+        /// </summary>
+        public IScriptBlock Combine()
+        {
+            if (NextScriptBlock == null)
+                return this;
+            var combined = new ScriptBlock(__ScriptMoniker, __Name, BlockContext) { BlockStart = BlockStart };
+            string script = ScriptBlockText;
+            for (IScriptBlock next = NextScriptBlock; next != null; next = next.NextScriptBlock)
+                script += Environment.NewLine + next.ScriptBlockText;
+            combined.__TrySetScript(script, false, false, BlockContext);
+            return combined;
+        }
+    }
+}
