@@ -9,6 +9,8 @@ using OblaLio.Commands.UserCommands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
+using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;

@@ -24,6 +24,7 @@ using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Replay.V1;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.Scripting.Helpers;
 using OblaLio.Scripting.Legacy;
 using OblaLio.UICommands;

@@ -5,6 +5,7 @@ using System.Threading;
 using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 using Melmedex.HistoryTracking.Properties;
 using Melmedex.HistoryTracking.ViewModels;

@@ -241,7 +241,7 @@ namespace Melmedex.HistoryTracking.Commands
                     }
 
                     // For DelimitedFormat expressions
-                    if (featureTrackUpdateable.Block is OblaLio.Commands.FeatureTracking.IExpressionBlock expressionBlock && expressionBlock is not OblaLio.Scripting.IMethodBlock && !context.BlockDependencyTracker.GetChildrenBlocks(featureTrackUpdateable.Block.__ScriptMoniker, context).Any())
+                    if (featureTrackUpdateable.Block is OblaLio.Scripting.IExpressionBlock expressionBlock && expressionBlock is not OblaLio.Scripting.IMethodBlock && !context.BlockDependencyTracker.GetChildrenBlocks(featureTrackUpdateable.Block.__ScriptMoniker, context).Any())
                     {
                         string baseName = expressionBlock.__Name;
                         string name = baseName;

@@ -7,6 +7,7 @@ using System.Linq;
 using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 
 namespace Melmedex.HistoryTracking.Commands

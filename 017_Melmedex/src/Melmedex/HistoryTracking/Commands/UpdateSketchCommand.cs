@@ -2,6 +2,7 @@ using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using System.Linq;

@@ -15,6 +15,7 @@ using ScriptFoundation.Services;
 using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
 using IronPythonTypeDerivationEngine.Expressions;

@@ -3,6 +3,7 @@ using RalvoLio.ViewModels.Script;
 using RalvoLio.ViewModels.Toolbox;
 using PythonDerivationContracts.Expressions;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 using System;
 using System.Linq;

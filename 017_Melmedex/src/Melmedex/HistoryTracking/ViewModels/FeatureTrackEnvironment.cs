@@ -18,6 +18,7 @@ using OblaLio;
 using OblaLio.Api.V18;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.UserInterface;
 using FeatureTrackManager = Melmedex.HistoryTracking.Managers.FeatureTrackManager;
 using ReplayBlockManager = Melmedex.HistoryTracking.Managers.ReplayBlockManager;

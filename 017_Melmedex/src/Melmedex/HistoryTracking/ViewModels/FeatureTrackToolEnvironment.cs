@@ -4,6 +4,7 @@ using Melmedex.HistoryTracking.Scripting;
 using RalvoLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using ScriptEditorDocument = Melmedex.HistoryTracking.Scripting.ScriptEditorDocument;

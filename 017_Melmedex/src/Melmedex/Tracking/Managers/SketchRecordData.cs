@@ -7,6 +7,7 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Sketch;

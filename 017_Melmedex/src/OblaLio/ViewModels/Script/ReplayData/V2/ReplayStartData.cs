@@ -4,6 +4,7 @@ using Melmedex.HistoryTracking.Managers;
 using Melmedex.Tracking.Managers;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.Translator;
 using OblaLio.UserInterface;
 
