@@ -117,10 +117,10 @@ namespace OblaLio.Commands.FeatureTracking
         internal static IExpression Parse(string script)
         {
             var environment = global::OblaLio.UserInterface.Session.Current?.ScriptingContext?.ActiveEnvironment;
-            var scope = environment?.ParseScript(script);
-            if (scope == null || scope.GetErrors().Count > 0)
+            var parsed = environment?.ParseScript(script);
+            if (parsed == null || parsed.GetErrors().Count > 0)
                 return null;
-            return scope.GetExpression(1) as IExpression;
+            return parsed.GetExpression(1) as IExpression;
         }
     }
 }

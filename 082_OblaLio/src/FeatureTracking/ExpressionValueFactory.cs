@@ -1,5 +1,7 @@
 using OblaLio.Scripting;
 
+using TypeDerivationContracts.Namespace;
+
 namespace OblaLio.Commands.FeatureTracking
 {
     /// <summary>
@@ -16,23 +18,24 @@ namespace OblaLio.Commands.FeatureTracking
         }
 
         /// <summary>
-        /// False when the code does not parse as an expression.
+        /// False when the code does not parse as an expression. The code is parsed as a line of its
+        /// own; scope, the scope of the block that holds the parameter, may be null.
         /// </summary>
-        public bool TryCreate(IScriptParameter parameter, string code, IBlockBase block, out IExpressionValue value)
+        public bool TryCreate(IScriptParameter parameter, string code, IScope scope, out IExpressionValue value)
         {
             value = null;
             if (string.IsNullOrWhiteSpace(code))
                 return false;
-            if (NumericalExpressionValue.TryCreate(parameter, code, null, out value, block))
+            if (NumericalExpressionValue.TryCreate(parameter, code, scope, out value, null))
                 return true;
             var expression = ExpressionHelper.Parse(code);
             if (expression == null)
                 return false;
             string text = code.Trim();
             if (TryGetLiteral(text, out object literal))
-                value = new PrimitiveExpressionValue(parameter, text, expression, block, literal);
+                value = new PrimitiveExpressionValue(parameter, text, expression, null, literal);
             else
-                value = new ExpressionValue(parameter, text, expression, block);
+                value = new ExpressionValue(parameter, text, expression, null);
             return true;
         }
 

@@ -4,6 +4,7 @@ using OblaLio.Scripting;
 using OblaLio.ViewModels.Script;
 
 using TypeDerivationContracts.Expressions;
+using TypeDerivationContracts.Namespace;
 
 namespace OblaLio.Commands.FeatureTracking
 {
@@ -28,7 +29,7 @@ namespace OblaLio.Commands.FeatureTracking
         /// <summary>
         /// False when the code is not a number or a unit function of a number.
         /// </summary>
-        internal static bool TryCreate(IScriptParameter parent, string code, PublishedUnits? valueType, out IExpressionValue value, IBlockBase block)
+        public static bool TryCreate(IScriptParameter parent, string code, IScope scope, out IExpressionValue value, IBlockBase block)
         {
             value = null;
             var expression = ExpressionHelper.Parse(code);
@@ -43,7 +44,7 @@ namespace OblaLio.Commands.FeatureTracking
                 number /= 1000.0;
             else if (displayType == OptionValueType.Angle)
                 number *= System.Math.PI / 180.0;
-            value = new NumericalExpressionValue(parent, code.Trim(), expression, block, number, display) { ValueType = valueType };
+            value = new NumericalExpressionValue(parent, code.Trim(), expression, block, number, display);
             return true;
         }
     }

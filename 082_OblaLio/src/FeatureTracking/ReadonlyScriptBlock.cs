@@ -31,6 +31,14 @@ namespace OblaLio.Commands.FeatureTracking
             set => _trackingEnabled = value;
         }
 
+        /// <summary>
+        /// Forgets the return type found at the last run, so the next run finds it again.
+        /// </summary>
+        public void __ClearPropertyCache()
+        {
+            __ReturnType = null;
+        }
+
         public override void __ClearCommandData()
         {
             base.__ClearCommandData();

@@ -21,6 +21,18 @@ namespace OblaLio.Commands.FeatureTracking
         {
         }
 
+        /// <summary>
+        /// The name a block shows for the type of its result: the type's name without generic
+        /// arity, or "None" when there is none.
+        /// </summary>
+        public static string TypeName(Type type)
+        {
+            if (type == null)
+                return "None";
+            int tick = type.Name.IndexOf('`');
+            return tick < 0 ? type.Name : type.Name.Substring(0, tick);
+        }
+
         public IScriptContext Context => Session.Current?.ScriptingContext;
 
         public int BlockStart { get; set; } = 1;

@@ -15,5 +15,7 @@ namespace OblaLio.Scripting
         IFeatureTrackCommandInfo __CommandInfo { get; }
 
         bool __TrackingEnabled { get; set; }
+
+        void __ClearPropertyCache();
     }
 }

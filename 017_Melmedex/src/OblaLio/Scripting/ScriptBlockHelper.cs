@@ -22,5 +22,14 @@ namespace OblaLio.Scripting
             }
             return null;
         }
+
+        /// <summary>
+        /// The parameter of the block with the given name, from the block's parsed script.
+        /// </summary>
+        public static bool TryGetParameter(this IBlockBase block, string name, out IScriptBlockParameterBase parameter)
+        {
+            parameter = null;
+            return block.__ScriptInfo != null && block.__ScriptInfo.TryGetParameter(name, out parameter);
+        }
     }
 }

@@ -9,6 +9,7 @@ using ScriptFoundation.Services;
 
 using OblaLio.Numeric;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script.ReplayData.V2;
 
