@@ -132,7 +132,7 @@ namespace OblaLio.Commands.FeatureTracking
             _script = script;
             __Error = null;
             if (__DoParseScript && BlockContext != null)
-                _info = new ScriptBlockInfo(BlockContext, script, this);
+                _info = CreateInfo(BlockContext, script);
             __ScriptUpdated?.Invoke(this, new ScriptChangedArgs(script, ScriptState));
             return true;
         }
@@ -172,7 +172,15 @@ namespace OblaLio.Commands.FeatureTracking
         {
             BlockContext = context;
             if (_script != null && context != null)
-                _info = new ScriptBlockInfo(context, _script, this);
+                _info = CreateInfo(context, _script);
+        }
+
+        /// <summary>
+        /// Parses the script in the context into the block's script info.
+        /// </summary>
+        protected virtual ScriptBlockInfo CreateInfo(IFeatureTrackBlockContext context, string script)
+        {
+            return new ScriptBlockInfo(context, script, this);
         }
 
         protected void OnExecuteStarted(IFeatureTrackExecutingContext executingContext)

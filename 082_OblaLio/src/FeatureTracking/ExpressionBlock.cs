@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Runtime.Serialization;
 
 using OblaLio.Scripting;
@@ -11,7 +10,7 @@ namespace OblaLio.Commands.FeatureTracking
     /// expression in the block context and keeps the value.
     /// </summary>
     [DataContract]
-    public class ExpressionBlock : BlockBase, IExpressionBlock
+    public class ExpressionBlock : BlockBase, IExpressionBlock, IExecutableBlock
     {
         /// <summary>
         /// The interpreter variable a command run assigns the value to.
@@ -26,7 +25,7 @@ namespace OblaLio.Commands.FeatureTracking
         {
         }
 
-        public IScriptBlockParameterBase __Parameter => __ScriptInfo?.Parameters.FirstOrDefault();
+        public IScriptBlockParameterBase __Parameter => (__ScriptInfo as IExpressionBlockInfo)?.Parameter;
 
         public Type __Type => __Value?.GetType();
 
@@ -49,6 +48,11 @@ namespace OblaLio.Commands.FeatureTracking
                 return false;
             __UpdateRequired = true;
             return true;
+        }
+
+        protected override ScriptBlockInfo CreateInfo(IFeatureTrackBlockContext context, string script)
+        {
+            return new ExpressionBlockInfo(context, script, this);
         }
 
         public IBlockResult __Run()

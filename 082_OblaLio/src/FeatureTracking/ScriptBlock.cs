@@ -12,7 +12,7 @@ namespace OblaLio.Commands.FeatureTracking
     /// through <see cref="NextScriptBlock"/> and combined into one.
     /// </summary>
     [DataContract]
-    public class ScriptBlock : BlockBase, IScriptBlock
+    public class ScriptBlock : BlockBase, IScriptBlock, IExecutableBlock
     {
         bool _debugging;
 
@@ -56,6 +56,23 @@ namespace OblaLio.Commands.FeatureTracking
             _debugging = false;
             if (exception != null)
                 __Error = exception.Message;
+        }
+
+        /// <summary>
+        /// Runs the block's script through the interpreter of its context.
+        /// </summary>
+        public IBlockResult __Run()
+        {
+            var context = BlockContext;
+            if (context == null || __Script == null)
+                return new BlockResult(false, "The block has no script to run.");
+            var executing = new FeatureTrackExecutingContext(context);
+            OnExecuteStarted(executing);
+            bool success = context.TryRunCode(__Script, out string error);
+            __Error = error;
+            var result = new BlockResult(success, error) { WarningMessage = __Warning };
+            OnExecuteComplete(executing);
+            return result;
         }
 
         /// <summary>
