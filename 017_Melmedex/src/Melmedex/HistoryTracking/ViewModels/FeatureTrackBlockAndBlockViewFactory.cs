@@ -178,7 +178,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             }
             // A failed final initialization also removes the registration, matching the script
             // failure path.
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 this._manager.Context.BlockTracker.RemoveBlock(viewModel);
             return flag;
@@ -208,7 +208,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -234,7 +234,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             // The title is applied after initialization here. Group blocks set it before
             // initialization instead.
             viewModel.Title = description;
@@ -266,7 +266,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             // The title is set before initialization, so initialization already sees the
             // description.
             viewModel.Title = description;
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -324,7 +324,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -352,7 +352,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
             return flag;
@@ -391,7 +391,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             }
             viewModel.ImageKey = "PhysicsIcon2";
             viewModel.Title = description;
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -436,7 +436,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             // The temp flag is set after the script succeeds, so it is never applied to an entry
             // that gets removed.
             viewModel.Temp = temp;
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -496,7 +496,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
             return flag;
@@ -557,7 +557,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -599,7 +599,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
