@@ -1,6 +1,5 @@
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
-using RalvoLio.ViewModels.Toolbox;
 using PythonDerivationContracts.Expressions;
 using OblaLio.Scripting;
 using OblaLio.Commands.FeatureTracking;
