@@ -8,6 +8,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
+// The JT translator's modeler engine, in the JT translator's namespace: the global ModelerEngine is 122's.
+namespace JTOpen;
+
 /// <summary>
 /// One modeler session for a JT import. Call StartModeler before using m_modeler or m_model, and
 /// StopModeler to end it; Dispose does not stop the modeler.

@@ -10,6 +10,9 @@ using OblaLio.Geometry;
 using OblaLio.Foundation;
 using OblaLio.TranslatorUtilities;
 
+// The JT translator's writer, in the JT translator's namespace: the global Writer is 116's PDF writer.
+namespace JTOpen;
+
 /// <summary>
 /// Class contains base implementation of the worker to write file that
 /// will perform conversion from one of the modeler internal representation to

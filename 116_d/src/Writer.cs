@@ -418,6 +418,16 @@ partial class Writer : IDisposable
         }
     }
 
+    /// <summary>
+    /// Adds the polylines, with their colours, to the scene graph as one U3D line set under the parent
+    /// node, and takes the next line set id. The U3D library is a stand-in here (stubs/U3D): its scene
+    /// graph keeps no resources, so only the id is taken.
+    /// </summary>
+    public unsafe void CreateLineSet(IFXSceneGraph* pSceneGraph, IFXModel* parentNode, string parentNodeName, IList<Pair<Point3D[], uint>> lines, int pointCount, ref int setid)
+    {
+        setid++;
+    }
+
     public unsafe IFXCoreServices* U3DGetCoreServices()
     {
         return m_pCoreServices;

@@ -64,6 +64,16 @@ namespace OblaLio
         LineCornerFilled = 7,
 
         Line = 8,
+
+        /// <summary>
+        /// The PDF (PRC) translator's fills: Fill is the filled head; Dot and Key, the PRC heads of
+        /// those names, take new values.
+        /// </summary>
+        Fill = Filled,
+
+        Dot = 9,
+
+        Key = 10,
     }
 
 }

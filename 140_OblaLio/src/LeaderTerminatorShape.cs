@@ -64,6 +64,8 @@ namespace OblaLio
 
         Tick = 15,
         // A full-bladed arrowhead is the plain arrow.
-        FullBladed = Arrow
+        FullBladed = Arrow,
+        // The PDF (PRC) translator's open arrowhead: the arrow shape, its fill style telling the look.
+        Open = Arrow
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the JT Open toolkit's JtkEnvironment, as far as the translator glue names it: the type of the toolkit
-// property the glue sets (128 passes option 12).
+// property the glue sets (128 passes option 12). 099 reads JTK_CURRENT_TOOLKIT_VERSION (value 0, before 128's
+// option): with no toolkit here there is no version, so GetJtkProperty gives null.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -9,5 +10,11 @@ public struct JtkEnvironment
 {
     public enum Options
     {
+        JTK_CURRENT_TOOLKIT_VERSION = 0
+    }
+
+    public static void GetJtkProperty(Options option, out string value)
+    {
+        value = null;
     }
 }

@@ -629,7 +629,15 @@ namespace OblaLio.Annotations
         AwsFlushOrFlatContour = FlushOrFlat,
         AwsConvexContour = Convex,
         AwsConcaveContour = Concave,
-        IsoSmoothBlendedContour = SmoothBlended
+        IsoSmoothBlendedContour = SmoothBlended,
+
+        /// <summary>
+        /// The PDF (PRC) translator's names: Undefined is no contour; a convex contour with a back
+        /// sealing run, and one convex on both sides.
+        /// </summary>
+        Undefined = None,
+        ConvexBackSealing = 5,
+        ConvexBothSides = 6
     }
 
     /// <summary>
@@ -890,7 +898,13 @@ namespace OblaLio.Annotations
         AwsMachined = Machining,
         AwsPlanished = Planishing,
         AwsRolled = Rolling,
-        AwsUnspecified = Unspecified
+        AwsUnspecified = Unspecified,
+
+        /// <summary>
+        /// The PDF (PRC) translator's names alias the finishing methods above.
+        /// </summary>
+        Undefined = None,
+        Chiselling = Chipping
     }
 
     /// <summary>

@@ -119,5 +119,27 @@ namespace OblaLio.Annotations
         IsoInclinedJoint = InclinedJoint,
         IsoFoldJoint = FoldJoint,
         IsoBackingStripUsed = BackingStripUsed,
+
+        /// <summary>
+        /// The PDF (PRC) translator's names: those of a symbol above alias it; the joints and passes
+        /// no symbol above draws use the 30000 range.
+        /// </summary>
+        Undefined = None,
+        SquareGroove = GrooveSquare,
+        Scarf = GrooveScarf,
+        FlareBevel = GrooveFlareBevel,
+        SpotProjection = SpotOrProjection,
+        HalfVee = GrooveBevel,
+        BackSealingPass = BackingRun,
+        AngleGroove = 30001,
+        SquareDoubleGroove = 30002,
+        AngleDoubleGroove = 30003,
+        Tee = 30004,
+        UnequalAngle = 30005,
+        AngleFlange = 30006,
+        EdgeFlange = 30007,
+        FillingPass = 30008,
+        ScarfJoint = 30009,
+        TackWeld = 30010,
     }
 }
