@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 
 // The JT translator's modeler engine, in the JT translator's namespace: the global ModelerEngine is 122's.
 namespace JTOpen;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
+using DimensionType = OblaLio.Pmi.DimensionType;
 using OblaLio.Collections;
 
 internal partial class PmiDimensionHelper

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
+using DimensionType = OblaLio.Pmi.DimensionType;
 using OblaLio.Collections;
 
 #endregion

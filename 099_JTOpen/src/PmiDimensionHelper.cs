@@ -3,9 +3,11 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
+using DimensionType = OblaLio.Pmi.DimensionType;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using Debug = System.Diagnostics.Debug;
 using System.Globalization;
 
 

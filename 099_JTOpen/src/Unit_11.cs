@@ -119,7 +119,7 @@ internal struct JtkEllipseCurve
 }
 [StructLayout(LayoutKind.Sequential, Size = 32)]
 [NativeCppClass]
-internal struct JtkEntity
+internal partial struct JtkEntity
 {
 	private long storage;
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
+using Debug = System.Diagnostics.Debug;
 using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
