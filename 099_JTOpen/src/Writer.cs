@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
+using Debug = System.Diagnostics.Debug;
 using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
 using OblaLio.Geometry;
 using OblaLio.Foundation;
 using OblaLio.TranslatorUtilities;
+
+// The JT translator's writer, in the JT translator's namespace: the global Writer is 116's PDF writer.
+namespace JTOpen;
 
 /// <summary>
 /// Class contains base implementation of the worker to write file that

@@ -1,8 +1,8 @@
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
-using RalvoLio.ViewModels.Toolbox;
 using PythonDerivationContracts.Expressions;
 using OblaLio.Scripting;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.UserInterface;
 using System;
 using System.Linq;
@@ -177,7 +177,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             }
             // A failed final initialization also removes the registration, matching the script
             // failure path.
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 this._manager.Context.BlockTracker.RemoveBlock(viewModel);
             return flag;
@@ -207,7 +207,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -233,7 +233,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             // The title is applied after initialization here. Group blocks set it before
             // initialization instead.
             viewModel.Title = description;
@@ -265,7 +265,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             // The title is set before initialization, so initialization already sees the
             // description.
             viewModel.Title = description;
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -323,7 +323,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -351,7 +351,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
             return flag;
@@ -390,7 +390,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             }
             viewModel.ImageKey = "PhysicsIcon2";
             viewModel.Title = description;
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -435,7 +435,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             // The temp flag is set after the script succeeds, so it is never applied to an entry
             // that gets removed.
             viewModel.Temp = temp;
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -495,7 +495,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
             return flag;
@@ -556,7 +556,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
@@ -598,7 +598,7 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackObject)viewModel).CompleteInitialize();
+            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             if (!flag)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
             return flag;
