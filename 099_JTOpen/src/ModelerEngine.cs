@@ -1,6 +1,5 @@
 using JTOpen;
 using OblaLio;
-using OblaLio.Json;
 using OblaLio.Modeler;
 using OblaLio.TranslatorUtilities;
 using System;
@@ -107,6 +106,14 @@ internal class ModelerEngine : IDisposable
     public JtBrepConversionMethod ConversionMethod()
     {
         return this.m_conversionMethod;
+    }
+
+    /// <summary>
+    /// Writes a line of the translator's log (the trace, which the translator's log file listens to).
+    /// </summary>
+    public static void Log(string message)
+    {
+        Trace.WriteLine(message);
     }
 
 

@@ -8,7 +8,6 @@ using OblaLio;
 using OblaLio.Modeler;
 using OblaLio.Pmi;
 using OblaLio.Geometry;
-using OblaLio.Foundation;
 using OblaLio.TranslatorUtilities;
 
 // The JT translator's writer, in the JT translator's namespace: the global Writer is 116's PDF writer.

@@ -22,5 +22,8 @@ namespace OblaLio {
 		// The main window's spellings of the two solid modeler kernels its title names.
 		SMB_Parasolid = Parasolid,
 		SMB_Acis = Acis,
+		// The JT translator's spellings (099 ModelerEngine): no modeler chosen, and the Parasolid kernel alone.
+		Undefined = Unknown,
+		ParasolidOnly = Parasolid,
 	}
 }

@@ -14,7 +14,8 @@ namespace OblaLio.TranslatorUtilities
     public enum PdfDataStorage
     {
         PRC,
-        U3D
+        U3D,
+        File
     }
 
     /// <summary>
