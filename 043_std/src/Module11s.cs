@@ -24,9 +24,6 @@ internal unsafe partial class Module1
     internal static Progress StartupProgress;
 
     [FixedAddressValueType]
-    internal static int UnloadRegistered;
-
-    [FixedAddressValueType]
     internal static bool IsInitialized;
 
     [FixedAddressValueType]
@@ -40,9 +37,6 @@ internal unsafe partial class Module1
 
     [FixedAddressValueType]
     internal static unsafe void* ExitTableHandle;
-
-    [FixedAddressValueType]
-    internal static int LockDepth;
 
     [FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
@@ -849,11 +843,9 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe void Destruct(CNativeVertexBuffer* buffer) => ReleaseBuffer(buffer);
+    internal static unsafe void Destruct(CNativeVertexBuffer* buffer) => bsj(buffer);
 
-    internal static unsafe void Destruct(CNativeIndexBuffer* buffer) => ReleaseBuffer(buffer);
-
-    internal static unsafe void Destruct(CNativeMesh* mesh) => ReleaseMesh(mesh);
+    internal static unsafe void Destruct(CNativeIndexBuffer* buffer) => bsm(buffer);
 
     internal static unsafe CNativeEffect* InitEffect(CNativeEffect* effect, CNativeDevice* ptDevice)
     {
@@ -2050,11 +2042,6 @@ internal unsafe partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool HasLockObject() => GetLockObject() != null;
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
     internal static void EnsureLockObject()
     {
         // The lock object is created once, and its depth starts at 0. Every call then adds one
@@ -2080,14 +2067,6 @@ internal unsafe partial class Module1
             return;
         FreeLockObject();
     }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void EnterLock() => Monitor.Enter(GetLockObject());
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void ExitLock() => Monitor.Exit(GetLockObject());
 
     [DebuggerStepThrough]
     [SecurityCritical]

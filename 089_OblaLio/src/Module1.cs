@@ -4,22 +4,6 @@ using System.Security;
 
 internal partial class Module1
 {
-  /// <summary>
-  /// Stores the pointer into the first pointer-sized field of the struct and returns the same
-  /// address so calls can be chained. The other Init methods follow the same rule.
-  /// </summary>
-  internal static unsafe OblaLio.PositionNormalData* InitPositionNormalData(OblaLio.PositionNormalData* data, DxWrapper.CustomVertex.PositionNormal* ptData)
-  {
-    *(DxWrapper.CustomVertex.PositionNormal**)data = ptData;
-    return data;
-  }
-
-  internal static unsafe OblaLio.PositionNormalTexturedData* InitPositionNormalTexturedData(OblaLio.PositionNormalTexturedData* data, DxWrapper.CustomVertex.PositionNormalTextured* ptData)
-  {
-    *(DxWrapper.CustomVertex.PositionNormalTextured**)data = ptData;
-    return data;
-  }
-
   internal static DxWrapper.Device CreateD11Device(IntPtr handle, OblaLio.Renderer type, int width, int height, int quality)
   {
     return D11.Device.Create(handle, type, width, height, quality);
@@ -43,31 +27,9 @@ internal partial class Module1
     return block;
   }
 
-  /// <summary>
-  /// The struct receives a pointer to a pointer, not the index array itself, so later changes to
-  /// *ptData are seen through it.
-  /// </summary>
-  internal static unsafe OblaLio.IndicesLongInternal* InitIndicesLong(OblaLio.IndicesLongInternal* data, int** ptData)
-  {
-    *(int***)data = ptData;
-    return data;
-  }
-
   internal static unsafe OblaLio.FacetsVerticesLongInternal* InitFacetsVerticesLong(OblaLio.FacetsVerticesLongInternal* data, OblaLio.Modeler.FaceVertex** ptData)
   {
     *(OblaLio.Modeler.FaceVertex***)data = ptData;
-    return data;
-  }
-
-  internal static unsafe OblaLio.EdgesRangesLongInternal* InitEdgesRangesLong(OblaLio.EdgesRangesLongInternal* data, OblaLio.Modeler.EdgeRange** ptData)
-  {
-    *(OblaLio.Modeler.EdgeRange***)data = ptData;
-    return data;
-  }
-
-  internal static unsafe OblaLio.PositionData* InitPositionData(OblaLio.PositionData* data, DxWrapper.CustomVertex.PositionOnly* ptData)
-  {
-    *(DxWrapper.CustomVertex.PositionOnly**)data = ptData;
     return data;
   }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Threading;
 
 /// <summary>
 /// The start-up and shutdown state of this module that Module1's start-up glue reads by its native names. The
@@ -100,5 +101,17 @@ internal unsafe partial class Module1
     internal static bool HasLockObject()
     {
         return GetStoredValue() != null;
+    }
+
+    /// <summary>Takes the module's lock (the object stored by cjm); the lock object must exist.</summary>
+    internal static void EnterLock()
+    {
+        Monitor.Enter(((GCHandle)GetStoredValue()).Target);
+    }
+
+    /// <summary>Leaves the module's lock taken by EnterLock.</summary>
+    internal static void ExitLock()
+    {
+        Monitor.Exit(((GCHandle)GetStoredValue()).Target);
     }
 }

@@ -1,0 +1,38 @@
+/// <summary>
+/// The native destructors that the Direct3D 11 wrappers (D11) call by their native names. No Direct3D 11 device
+/// runs here: what a native D11 object would let go of is not there, except the index buffer's Direct3D 9 buffer
+/// (CNativeIndexBuffer, 123), which is released.
+/// </summary>
+internal unsafe partial class Module1
+{
+	/// <summary>
+	/// The destructor of the native D11 vertex buffer; it holds no buffer of the stand-in device.
+	/// </summary>
+	internal static void hry(D11.CNativeVertexBuffer* buffer)
+	{
+	}
+
+	/// <summary>
+	/// The destructor of the native index buffer: its Direct3D 9 buffer is let go.
+	/// </summary>
+	internal static void hsb(CNativeIndexBuffer* buffer) => CNativeIndexBuffer.Release(buffer);
+
+	/// <summary>
+	/// The destructor of the native occlusion query; the stand-in device runs no queries, so it holds nothing.
+	/// </summary>
+	internal static void Destruct(CNativeOcclusionQuery* query)
+	{
+	}
+
+	/// <summary>
+	/// The destructor of the native font; no native font object is made here, so it holds nothing.
+	/// </summary>
+	internal static void Destruct(CNativeFont* font)
+	{
+	}
+
+	/// <summary>
+	/// The destructor of the native mesh: the same as the Direct3D 9 mesh's (bsp, 123).
+	/// </summary>
+	internal static void Destruct(CNativeMesh* mesh) => bsp(mesh);
+}
