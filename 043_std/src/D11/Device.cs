@@ -14,6 +14,44 @@ namespace D11;
 public class Device : DxWrapper.Device
 {
 	internal static DxWrapper.EffectHandle ShaderCosmeticLine;
+	internal static DxWrapper.EffectHandle ShaderPhongInstanced;
+	internal static DxWrapper.EffectHandle ShaderFlatInstancedClip;
+	internal static DxWrapper.EffectHandle ShaderCylInst;
+	internal static DxWrapper.EffectHandle ShaderLineColor;
+	internal static DxWrapper.EffectHandle ShaderLineWeight;
+	internal static DxWrapper.EffectHandle ShaderMinLineWeight;
+	internal static DxWrapper.EffectHandle ShaderLineColorIndex;
+	internal static DxWrapper.EffectHandle ShaderLineAlphaScale;
+	internal static DxWrapper.EffectHandle ShaderRay;
+	internal static DxWrapper.EffectHandle ShaderFacetCount;
+	internal static DxWrapper.EffectHandle ShaderMeshCount;
+	internal static DxWrapper.EffectHandle ShaderPaintSelectSegment;
+	internal static DxWrapper.EffectHandle ShaderSelectRadius;
+	internal static DxWrapper.EffectHandle ShaderTranslateBox;
+	internal static DxWrapper.EffectHandle ShaderEnvTexture;
+	internal static DxWrapper.EffectHandle ShaderSpriteTexture;
+	internal static DxWrapper.EffectHandle ShaderDeviationLimit;
+	internal static DxWrapper.EffectHandle ShaderMeshDeviationInfo;
+	internal static DxWrapper.EffectHandle ShaderMeshThicknessInfo;
+	internal static DxWrapper.EffectHandle ShaderOutlineMtx;
+	internal static DxWrapper.EffectHandle ShaderGlowMtx;
+	internal static DxWrapper.EffectHandle ShaderPeriscopeInfo;
+	internal static DxWrapper.EffectHandle ShaderMeshVolumeExtractCount;
+	internal static DxWrapper.EffectHandle ShaderTexture;
+	internal static DxWrapper.EffectHandle ShaderImageAlpha;
+	internal static DxWrapper.EffectHandle ShaderAlphaScale;
+	internal static DxWrapper.EffectHandle ShaderImageScale;
+	internal static DxWrapper.EffectHandle ShaderClipViewData;
+	internal static DxWrapper.EffectHandle ShaderHitPoint;
+	internal static DxWrapper.EffectHandle ShaderThreadbox;
+	internal static DxWrapper.EffectHandle ShaderThreadColor;
+	internal static DxWrapper.EffectHandle ShaderThreadScale;
+	internal static DxWrapper.EffectHandle ShaderSelectedTexture;
+	internal static DxWrapper.EffectHandle ShaderHighlightedTexture;
+	internal static DxWrapper.EffectHandle ShaderHighlightedSelectedTexture;
+	internal static DxWrapper.EffectHandle ShaderHighLightMeshed;
+	internal static DxWrapper.EffectHandle ShaderGyroidInfo;
+	internal static DxWrapper.EffectHandle ShaderGradientInfo;
 
 	private double debugDb0;
 	private double debugDb1;
@@ -260,14 +298,14 @@ public class Device : DxWrapper.Device
 	public unsafe override DxWrapper.Texture CreateTexture(Bitmap image, [MarshalAs(UnmanagedType.U1)] bool mipmap, Usage usage)
 	{
 		CNativeDevice* ptNative = (CNativeDevice*)m_ptNative;
-		CNativeTexture* handle = Module1.CreateTexture(image, ptNative, mipmap);
+		CNativeTexture* handle = Module1.bzu(image, ptNative, mipmap);
 		return new Texture(this, handle, image.Width, image.Height);
 	}
 
 	public unsafe override DxWrapper.Texture CreateTexture(Bitmap image)
 	{
 		CNativeDevice* ptNative = (CNativeDevice*)m_ptNative;
-		CNativeTexture* handle = Module1.CreateTexture(image, ptNative, mipmap: false);
+		CNativeTexture* handle = Module1.bzu(image, ptNative, mipmap: false);
 		return new Texture(this, handle, image.Width, image.Height);
 	}
 
@@ -278,7 +316,7 @@ public class Device : DxWrapper.Device
 	public override bool IsCubeTextureValidFormat(string file)
 	{
 		FileStream fileStream = new FileStream(file, FileMode.Open, FileAccess.Read);
-		bool result = Module1.IsCubeTextureValidFormat(fileStream);
+		bool result = Module1.CanCreateTexture(fileStream);
 		fileStream.Close();
 		fileStream?.Dispose();
 		return result;
