@@ -1,7 +1,7 @@
 /// <summary>
-/// The native destructors that the Direct3D 11 wrappers (D11) call by their native names. No Direct3D 11 device
-/// runs here: what a native D11 object would let go of is not there, except the index buffer's Direct3D 9 buffer
-/// (CNativeIndexBuffer, 123), which is released.
+/// The native functions that the Direct3D 11 wrappers (D11) call by their native names: destructors and the texture
+/// loader. No Direct3D 11 device runs here: what a native D11 object would let go of is not there, except the index
+/// buffer's Direct3D 9 buffer (CNativeIndexBuffer, 123), which is released; the loader reads no textures.
 /// </summary>
 internal unsafe partial class Module1
 {
@@ -35,4 +35,23 @@ internal unsafe partial class Module1
 	/// The destructor of the native mesh: the same as the Direct3D 9 mesh's (bsp, 123).
 	/// </summary>
 	internal static void Destruct(CNativeMesh* mesh) => bsp(mesh);
+
+	/// <summary>
+	/// Whether the native loader reads the bytes as a texture: it reads none here (as 123's device, which reads no
+	/// cube textures).
+	/// </summary>
+	internal static bool CanCreateTexture(byte[] data)
+	{
+		return false;
+	}
+
+	/// <summary>
+	/// The cube texture the native loader makes of the bytes: none here, with the size 0 × 0.
+	/// </summary>
+	internal static CNativeCubeTexture* CreateCubeTextureFromBytes(CNativeDevice* ptDev, byte[] data, int* width, int* height, bool mipmap)
+	{
+		*width = 0;
+		*height = 0;
+		return null;
+	}
 }

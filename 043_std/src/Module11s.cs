@@ -1575,49 +1575,6 @@ internal unsafe partial class Module1
         return texture;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CanCreateTexture(Stream stream)
-    {
-        int length = (int)stream.Length;
-        bool flag = false;
-        try
-        {
-            byte[] data = new byte[length];
-            stream.Read(data, 0, length);
-            // Failure only reports false after tracing. Nothing is thrown to the caller.
-            flag = CanCreateTexture(data);
-        }
-        catch (Exception ex)
-        {
-            Trace.WriteLine(string.Format("CreateTexture failed: {0}", (object)ex.Message));
-        }
-        return flag;
-    }
-
-    internal static unsafe CNativeCubeTexture* CreateCubeTextureFromStream(
-        CNativeDevice* ptDev,
-        Stream stream,
-        int* width,
-        int* height,
-        [MarshalAs(UnmanagedType.U1)] bool mipmap)
-    {
-        CNativeCubeTexture* cubeTexture = null;
-        int length = (int)stream.Length;
-        try
-        {
-            byte[] data = new byte[length];
-            stream.Read(data, 0, length);
-            cubeTexture = CreateCubeTextureFromBytes(ptDev, data, width, height, mipmap);
-        }
-        catch (Exception ex)
-        {
-            *width = 0;
-            *height = 0;
-            Trace.WriteLine(string.Format("CreateTexture failed: {0}", (object)ex.Message));
-        }
-        return cubeTexture;
-    }
-
     internal static unsafe ComPtrArrowBitmapLock* ComPtrArrow(ComPtrBaseBitmapLock* ptr) => *(ComPtrArrowBitmapLock**)ptr;
 
     internal static unsafe IWICBitmapLock** ComPtrAddress(ComPtrBaseBitmapLock* ptr) => (IWICBitmapLock**)ptr;
