@@ -1994,7 +1994,7 @@ internal unsafe partial class Module1
         // The table handle is cleared before the new lock object is stored, so
         // GetExitTableGCHandle returns null rather than a stale handle.
         ExitTableHandle = (void*)0;
-        StoreLockObject(value);
+        cjm(value);
     }
 
     [DebuggerStepThrough]
@@ -2022,7 +2022,7 @@ internal unsafe partial class Module1
         // release would take the depth below zero and never free it.
         if (LockDepth != 0)
             return;
-        FreeLockObject();
+        cjo();
     }
 
     [DebuggerStepThrough]
