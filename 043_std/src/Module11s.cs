@@ -24,9 +24,6 @@ internal unsafe partial class Module1
     internal static Progress StartupProgress;
 
     [FixedAddressValueType]
-    internal static int UnloadRegistered;
-
-    [FixedAddressValueType]
     internal static bool IsInitialized;
 
     [FixedAddressValueType]
@@ -40,9 +37,6 @@ internal unsafe partial class Module1
 
     [FixedAddressValueType]
     internal static unsafe void* ExitTableHandle;
-
-    [FixedAddressValueType]
-    internal static int LockDepth;
 
     [FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
@@ -849,11 +843,9 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe void Destruct(CNativeVertexBuffer* buffer) => ReleaseBuffer(buffer);
+    internal static unsafe void Destruct(CNativeVertexBuffer* buffer) => bsj(buffer);
 
-    internal static unsafe void Destruct(CNativeIndexBuffer* buffer) => ReleaseBuffer(buffer);
-
-    internal static unsafe void Destruct(CNativeMesh* mesh) => ReleaseMesh(mesh);
+    internal static unsafe void Destruct(CNativeIndexBuffer* buffer) => bsm(buffer);
 
     internal static unsafe CNativeEffect* InitEffect(CNativeEffect* effect, CNativeDevice* ptDevice)
     {
@@ -1583,49 +1575,6 @@ internal unsafe partial class Module1
         return texture;
     }
 
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CanCreateTexture(Stream stream)
-    {
-        int length = (int)stream.Length;
-        bool flag = false;
-        try
-        {
-            byte[] data = new byte[length];
-            stream.Read(data, 0, length);
-            // Failure only reports false after tracing. Nothing is thrown to the caller.
-            flag = CanCreateTexture(data);
-        }
-        catch (Exception ex)
-        {
-            Trace.WriteLine(string.Format("CreateTexture failed: {0}", (object)ex.Message));
-        }
-        return flag;
-    }
-
-    internal static unsafe CNativeCubeTexture* CreateCubeTextureFromStream(
-        CNativeDevice* ptDev,
-        Stream stream,
-        int* width,
-        int* height,
-        [MarshalAs(UnmanagedType.U1)] bool mipmap)
-    {
-        CNativeCubeTexture* cubeTexture = null;
-        int length = (int)stream.Length;
-        try
-        {
-            byte[] data = new byte[length];
-            stream.Read(data, 0, length);
-            cubeTexture = CreateCubeTextureFromBytes(ptDev, data, width, height, mipmap);
-        }
-        catch (Exception ex)
-        {
-            *width = 0;
-            *height = 0;
-            Trace.WriteLine(string.Format("CreateTexture failed: {0}", (object)ex.Message));
-        }
-        return cubeTexture;
-    }
-
     internal static unsafe ComPtrArrowBitmapLock* ComPtrArrow(ComPtrBaseBitmapLock* ptr) => *(ComPtrArrowBitmapLock**)ptr;
 
     internal static unsafe IWICBitmapLock** ComPtrAddress(ComPtrBaseBitmapLock* ptr) => (IWICBitmapLock**)ptr;
@@ -2045,13 +1994,8 @@ internal unsafe partial class Module1
         // The table handle is cleared before the new lock object is stored, so
         // GetExitTableGCHandle returns null rather than a stale handle.
         ExitTableHandle = (void*)0;
-        StoreLockObject(value);
+        cjm(value);
     }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool HasLockObject() => GetLockObject() != null;
 
     [DebuggerStepThrough]
     [SecurityCritical]
@@ -2078,16 +2022,8 @@ internal unsafe partial class Module1
         // release would take the depth below zero and never free it.
         if (LockDepth != 0)
             return;
-        FreeLockObject();
+        cjo();
     }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static void EnterLock() => Monitor.Enter(GetLockObject());
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static void ExitLock() => Monitor.Exit(GetLockObject());
 
     [DebuggerStepThrough]
     [SecurityCritical]
