@@ -42,6 +42,19 @@ namespace OblaLio.UserInterface
         {
         }
 
+        /// <summary>
+        /// Overlay with the given fill style, color and visibility (null leaves each unchanged), shown
+        /// through the given body display, as a ghost if ghost is set.
+        /// </summary>
+        public OverlayAppearance(FillStyle? fillStyle, Color? color, bool? isVisible = null, IBodyDisplay bodyDisplay = null, bool ghost = false)
+        {
+            this.FillStyle = fillStyle;
+            this.Color = color;
+            this.IsVisible = isVisible;
+            this.BodyDisplay = bodyDisplay;
+            this.Ghost = ghost;
+        }
+
 
 
         /// <summary>

@@ -66,6 +66,9 @@ namespace OblaLio.UserInterface
         Projection = 1 << 21,
         Sweep = 1 << 22,
         EditSectionPlane = 1 << 23,
-        Stretch = 1 << 24
+        Stretch = 1 << 24,
+        // The selection tool's Reference mode, in which its options panel hides the sketch dimension and
+        // mesh section groups; its own bit.
+        Reference = 1 << 25
   };
 }
