@@ -74,6 +74,9 @@ namespace OblaLio
 
         // The rocker gesture's spelling: show the first radial menu at the cursor, or the next
         // one if it is already showing.
-        AutoFit = ShowOrNext
+        AutoFit = ShowOrNext,
+
+        // Holding the left mouse button in a pickbox tool shows the radial menu at the cursor.
+        LeftMouseHold = ShowOrNext
     }
 }

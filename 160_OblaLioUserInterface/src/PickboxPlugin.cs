@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface
 				{
 					IPlane screenPlane = activeView.ScreenPlane;
 					PickboxFaceSelectionMethod faceSelectionMethod = overrideFaceSelectionMethod ?? PickboxSettingsManager.Instance.FaceSelectionMethod;
-					pickBox = PickBoxFactory.CreatePolygonPickBox(window, window.RootContext, ConvertPoints(activeView, orderedPoints), screenPlane, activeView, snap: true, faceSelectionMethod, MergeType);
+					pickBox = PickBoxFactory.CreatePolygonPickBox(window, window.RootContext, ConvertPoints(activeView, orderedPoints), screenPlane, activeView, true, faceSelectionMethod, MergeType);
 				}
 				activeView.UpdateScene();
 				eventArgs.Cancel = true;
@@ -754,7 +754,7 @@ namespace OblaLio.UserInterface
 				isReplace = false;
 				return updatedOriginalSelection;
 			}
-			return SelectionHelper.IncrementSelection(originalSelection, autoSubtract: true, pickboxSelection, out isReplace);
+			return SelectionHelper.IncrementSelection(originalSelection, true, pickboxSelection, out isReplace);
 		}
 
 		private static ICollection<SelectionPoint> HandleAddSelection(ICollection<SelectionPoint> originalSelection, ICollection<SelectionPoint> pickboxSelection, out bool isReplace)
@@ -780,8 +780,8 @@ namespace OblaLio.UserInterface
 		private static bool MergeMeshPoints(ICollection<SelectionPoint> originalSelection, ICollection<SelectionPoint> newSelection, MeshPoint.MergeType mergeType, out ICollection<SelectionPoint> updatedOriginalSelection)
 		{
 			updatedOriginalSelection = EmptyCollection<SelectionPoint>.Default;
-			IEnumerable<IMeshPoint> enumerable = SelectionPoint.Evaluations(originalSelection).Filter((IMeshPoint originalMeshPoint) => (originalMeshPoint.Code == MeshPointCode.Face) | (originalMeshPoint.Code == MeshPointCode.Node));
-			IEnumerable<IMeshPoint> enumerable2 = SelectionPoint.Evaluations(newSelection).Filter((IMeshPoint newMeshPoint) => (newMeshPoint.Code == MeshPointCode.Face) | (newMeshPoint.Code == MeshPointCode.Node));
+			IEnumerable<IMeshPoint> enumerable = SelectionPoint.Evaluations(originalSelection).Filter<IMeshPoint>().Filter((IMeshPoint originalMeshPoint) => (originalMeshPoint.Code == MeshPointCode.Face) | (originalMeshPoint.Code == MeshPointCode.Node));
+			IEnumerable<IMeshPoint> enumerable2 = SelectionPoint.Evaluations(newSelection).Filter<IMeshPoint>().Filter((IMeshPoint newMeshPoint) => (newMeshPoint.Code == MeshPointCode.Face) | (newMeshPoint.Code == MeshPointCode.Node));
 			if (!enumerable.Any() || !enumerable2.Any())
 			{
 				return false;
@@ -904,7 +904,7 @@ namespace OblaLio.UserInterface
 				// ClearSkippedObjects can restore it.
 				if (selection.Contains(eval))
 				{
-					Window.SetSkipDrawSelection(eval, skip: true);
+					Window.SetSkipDrawSelection(eval, true);
 					skippedObjects.Add(eval);
 				}
 			}
@@ -914,7 +914,7 @@ namespace OblaLio.UserInterface
 		{
 			foreach (IEvaluation skippedObject in skippedObjects)
 			{
-				Window.SetSkipDrawSelection(skippedObject, skip: false);
+				Window.SetSkipDrawSelection(skippedObject, false);
 			}
 			skippedObjects.Clear();
 		}
@@ -923,7 +923,7 @@ namespace OblaLio.UserInterface
 		{
 			SelectionPointSet newSelection2 = new SelectionPointSet(newSelection);
 			SelectionPointSet oldSelection2 = new SelectionPointSet(oldSelection);
-			SelectionChangingEventArgs selectionChangingEventArgs = new SelectionChangingEventArgs(SelectionAction.Change, UserInputSelectionMethod.Pickbox, newSelection2, oldSelection2, isReplace);
+			SelectionChangingEventArgs selectionChangingEventArgs = new SelectionChangingEventArgs(SelectionAction.Changed, UserInputSelectionMethod.PickBox, newSelection2, oldSelection2, isReplace);
 			if (window.OnSelectingChanged(selectionChangingEventArgs))
 			{
 				return selectionChangingEventArgs.Cancel;
@@ -1060,7 +1060,7 @@ namespace OblaLio.UserInterface
 			{
 				stickySelectionMethod = selectionMethod;
 				StickySelectionMethodChanged?.Invoke(this, selectionMethod);
-				GraphicsScene[] views = Window.Views;
+				IList<GraphicsScene> views = Window.Views;
 				foreach (GraphicsScene graphicsScene in views)
 				{
 					// The previous custom cursor is stored so ResetStickySelectionMethod can
@@ -1080,7 +1080,7 @@ namespace OblaLio.UserInterface
 				StickySelectionMethodChanged?.Invoke(this, PickboxSelectionMode.Uninitialized);
 				if (normalCustomCursor != null)
 				{
-					GraphicsScene[] views = Window.Views;
+					IList<GraphicsScene> views = Window.Views;
 					foreach (GraphicsScene graphicsScene in views)
 					{
 						graphicsScene.SetCustomCursor(normalCustomCursor);
@@ -1497,9 +1497,9 @@ namespace OblaLio.UserInterface
 			case PickboxSelectionMode.Rectangle:
 				return PickBoxFactory.CreateRectanglePickBox(window, window.RootContext, snappedStartVertex, SnapPointToGrid(endVertex), plane, view, matchMethod, faceSelectionMethod, mergeType);
 			case PickboxSelectionMode.Lasso:
-				return PickBoxFactory.CreatePolygonPickBox(window, window.RootContext, CollectionHelper.Create(startVertex), plane, view, snap: false, faceSelectionMethod, mergeType);
+				return PickBoxFactory.CreatePolygonPickBox(window, window.RootContext, CollectionHelper.Create(startVertex), plane, view, false, faceSelectionMethod, mergeType);
 			case PickboxSelectionMode.Polygon:
-				return PickBoxFactory.CreatePolygonPickBox(window, window.RootContext, CollectionHelper.Create(startVertex), plane, view, snap: false, faceSelectionMethod, mergeType);
+				return PickBoxFactory.CreatePolygonPickBox(window, window.RootContext, CollectionHelper.Create(startVertex), plane, view, false, faceSelectionMethod, mergeType);
 			case PickboxSelectionMode.Paint:
 			{
 				IPickBox pickBox = PickBoxFactory.CreatePaintPickBox(window, window.RootContext, faceSelectionMethod, mergeType);
