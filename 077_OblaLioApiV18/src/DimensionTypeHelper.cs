@@ -1,7 +1,7 @@
 #pragma warning disable 1591 // do not require xml doc comments
 namespace OblaLio.Api.V18
 {
-  using Commands.FeatureTracking.Script;
+  using OblaLio.Scripting;
   static class DimensionTypeHelper
   {
     /// <summary>

@@ -2,7 +2,6 @@
 using System;
 using OblaLio.Numeric;
 using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
 

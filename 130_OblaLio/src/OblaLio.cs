@@ -1641,7 +1641,31 @@ namespace OblaLio
         /// <summary>
         /// The view-independent visibility overrides only (the structure tree's plain mode).
         /// </summary>
-        Visibility = ViewIndependent
+        Visibility = ViewIndependent,
+        /// <summary>
+        /// A replay parameter is overridden by a shared parameter block.
+        /// </summary>
+        Parameter = 4,
+        /// <summary>
+        /// A replay parameter is overridden by a variable block set at run time.
+        /// </summary>
+        RuntimeParameter = 8,
+        /// <summary>
+        /// A global parameter: a parameter block after the last shared parameter.
+        /// </summary>
+        Global = Parameter,
+        /// <summary>
+        /// A local parameter: a variable block just before the step.
+        /// </summary>
+        Local = RuntimeParameter,
+        /// <summary>
+        /// The numeric value as a parameter block.
+        /// </summary>
+        ValueNumeric = Parameter,
+        /// <summary>
+        /// The value by name as a variable block.
+        /// </summary>
+        ValueName = RuntimeParameter
     }
 
     /// <summary>

@@ -30,5 +30,6 @@ namespace OblaLio {
 		Ratio = 27,
 		Distance = Length,
 		Integer = Int,
+		NoneString = 28,
 	}
 }

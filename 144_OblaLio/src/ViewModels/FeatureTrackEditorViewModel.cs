@@ -22,7 +22,6 @@ using ScriptFoundation.Source;
 using ScriptingContext.Api;
 using OblaLio.Commands;
 using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Commands.Interpreters;
 using OblaLio.Commands.Scripting;
 using OblaLio.Core;

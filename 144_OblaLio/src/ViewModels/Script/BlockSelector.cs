@@ -7,7 +7,6 @@ using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Tracking.Managers;
 using PythonDerivationContracts.Expressions;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Scripting;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

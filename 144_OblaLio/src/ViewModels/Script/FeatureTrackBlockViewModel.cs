@@ -20,7 +20,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.FeatureTracking;
 using OblaLio.Commands.FeatureTracking.Context;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Commands.Script;
 using OblaLio.Components;
 using OblaLio.Environments;

@@ -6,8 +6,6 @@ using Melmedex.Toolkit.Wpf.ViewModels.Primitives;
 using RalvoLio.ViewModels.Immersive.Script;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
-using OblaLio.Commands.FeatureTracking.Serializable;
 using OblaLio.Commands.Scripting;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

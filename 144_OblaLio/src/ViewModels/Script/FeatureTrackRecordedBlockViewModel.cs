@@ -5,7 +5,6 @@ namespace OblaLio.ViewModels.Script
     using Melmedex.Toolkit.Wpf.ViewModels.Options;
     using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
     using OblaLio.ViewModels.Toolkit.Options;
-    using OblaLio.Commands.FeatureTracking.Script;
     using OblaLio.Commands.Scripting;
     using OblaLio.Scripting;
     using OblaLio.ViewModels.Script.ReplayData.V2;

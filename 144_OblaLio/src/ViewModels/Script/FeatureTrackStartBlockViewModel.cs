@@ -9,7 +9,6 @@ using RalvoLio.ViewModels.Script;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using OblaLio.Commands;
 using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Commands.Script;
 using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;

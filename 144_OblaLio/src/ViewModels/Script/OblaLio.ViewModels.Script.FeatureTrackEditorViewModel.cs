@@ -26,7 +26,6 @@ using ScriptFoundation.Services;
 using ScriptFoundation.Source;
 using OblaLio;
 using OblaLio.Commands;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Commands.Scripting;
 using OblaLio.Properties;
 using OblaLio.Scripting;

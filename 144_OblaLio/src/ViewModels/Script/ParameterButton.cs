@@ -12,7 +12,6 @@ using RalvoLio.ViewModels.Script;
 using Microsoft.Scripting.Utils;
 using PythonDerivationContracts.Expressions;
 using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Scripting;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

@@ -12,8 +12,6 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.Models.Expressions;
 using RalvoLio.MVVM.Commands;
 using OblaLio.Commands.FeatureTracking;
-using OblaLio.Commands.FeatureTracking.Parameters;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Drawing.Controls;
 using OblaLio.Drawing.Styles;
 using OblaLio.Scripting;

@@ -17,7 +17,6 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using PythonDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Journal;
 using OblaLio.Scripting;
 using System.Windows.Forms;

@@ -10,7 +10,6 @@ using BriveVik;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
-using OblaLio.Commands.FeatureTracking.Script;
 using OblaLio.Geometry;
 using OblaLio.Modelers;
 using OblaLio.Scripting;

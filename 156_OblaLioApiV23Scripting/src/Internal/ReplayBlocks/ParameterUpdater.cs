@@ -1,4 +1,5 @@
 using OblaLio.Api.V23.Scripting.ReplayBlocks;
+using OblaLio.Commands.FeatureTracking;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 

@@ -5,8 +5,8 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using IFeatureTrackBlockContext = OblaLio.Commands.FeatureTracking.IFeatureTrackBlockContext;
-using IScriptParameter = OblaLio.Commands.FeatureTracking.IScriptParameter;
+using IFeatureTrackBlockContext = OblaLio.Scripting.IFeatureTrackBlockContext;
+using IScriptParameter = OblaLio.Scripting.IScriptParameter;
 using IOblaLioFeatureTrackManger = OblaLio.Commands.Scripting.IOblaLioFeatureTrackManger;
 
 namespace OblaLio.Scripting.Replay.Commands
