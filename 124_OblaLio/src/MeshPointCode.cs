@@ -144,5 +144,11 @@ namespace OblaLio
         Vertex = 20,
         FacetArea = Region,
         Space = Edge2,
+        /// <summary>
+        /// A profile and a bead on the mesh, each a run of facets rebuilt from its facets when a selection
+        /// widens (160 SelectAllHelper). After Arbitrary, next free values.
+        /// </summary>
+        Profile = 40,
+        Bead = 41,
     }
 }

@@ -525,7 +525,10 @@ namespace OblaLio
         EditInPlace = 3,
         Modifying = 4,
         GeometryOnly = 5,
-        DiscoPreview = 6
+        DiscoPreview = 6,
+        // Being edited: a physics condition whose contact pairs a pick box takes (160
+        // PhysicsContactPairSelector); its own value, next free.
+        Edit = 7
     }
 
     /// <summary>

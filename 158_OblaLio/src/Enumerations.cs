@@ -323,7 +323,11 @@ namespace OblaLio
 		/// <summary>
 		/// Nothing drawn. The last mode: the modes below it draw body vertices (087 GraphicsScene).
 		/// </summary>
-		Blank = 27
+		Blank = 27,
+		// The mesh tools' modes, next free values: in MeshEdit and above, facets are pickable only with the
+		// mesh edges shown; in MeshStudy and above, not at all (160 SelectionToolBase).
+		MeshEdit = 28,
+		MeshStudy = 29
 	}
 
 	/// <summary>

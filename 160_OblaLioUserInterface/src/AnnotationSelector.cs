@@ -101,7 +101,7 @@ namespace OblaLio.UserInterface
 							{
 								// Under a transformed occurrence, only annotations with a zero
 								// cosmetic space are mapped; others are skipped.
-								if (annotation.CosmeticSpace != CosmeticSpaceType.Zero)
+								if (annotation.CosmeticSpace != CosmeticSpaceType.ViewSpace)
 								{
 									continue;
 								}

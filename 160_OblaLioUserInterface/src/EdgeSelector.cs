@@ -22,7 +22,7 @@ namespace OblaLio.UserInterface
             LazyList<IEvaluation> result = new LazyList<IEvaluation>();
 
             // In 2D, nothing is returned unless the section is drawn in 2D.
-            if (((IHostWindow)pickBoxInfo.Window).SectionMode == SectionMode.Draw2d)
+            if (((IHostWindow)pickBoxInfo.Window).SectionMode == SectionMode.Section)
             {
                 if (IsAllowed(pickBoxInfo.Filter, PickBoxFilter.Section) && pickBoxInfo.Part != null)
                     result.AddRange(SelectEdgeCrossSections(pickBoxInfo));
@@ -76,7 +76,7 @@ namespace OblaLio.UserInterface
                 foreach (INominalBody nomBody in pickBoxInfo.Part.WalkUnConcealedBodies)
                 {
                     //ignore sheet metal bodies unless we are in a sheet metal doc.
-                    if (pickBoxInfo.Part.Type != PartType.DesignSheetMetal && nomBody.Parent.Type == PartType.DesignSheetMetal)
+                    if (pickBoxInfo.Part.Type != PartType.SheetMetalFolded && nomBody.Parent.Type == PartType.SheetMetalFolded)
                         continue;
 
                     // With this incubator option on, bodies carrying an enclosure aspect cannot be

@@ -780,8 +780,8 @@ namespace OblaLio.UserInterface
 		private static bool MergeMeshPoints(ICollection<SelectionPoint> originalSelection, ICollection<SelectionPoint> newSelection, MeshPoint.MergeType mergeType, out ICollection<SelectionPoint> updatedOriginalSelection)
 		{
 			updatedOriginalSelection = EmptyCollection<SelectionPoint>.Default;
-			IEnumerable<IMeshPoint> enumerable = SelectionPoint.Evaluations(originalSelection).Filter<IMeshPoint>().Filter((IMeshPoint originalMeshPoint) => (originalMeshPoint.Code == MeshPointCode.Face) | (originalMeshPoint.Code == MeshPointCode.Node));
-			IEnumerable<IMeshPoint> enumerable2 = SelectionPoint.Evaluations(newSelection).Filter<IMeshPoint>().Filter((IMeshPoint newMeshPoint) => (newMeshPoint.Code == MeshPointCode.Face) | (newMeshPoint.Code == MeshPointCode.Node));
+			IEnumerable<IMeshPoint> enumerable = SelectionPoint.Evaluations(originalSelection).Filter<IMeshPoint>().Filter((IMeshPoint originalMeshPoint) => (originalMeshPoint.Code == MeshPointCode.Face) | (originalMeshPoint.Code == MeshPointCode.MeshVertex));
+			IEnumerable<IMeshPoint> enumerable2 = SelectionPoint.Evaluations(newSelection).Filter<IMeshPoint>().Filter((IMeshPoint newMeshPoint) => (newMeshPoint.Code == MeshPointCode.Face) | (newMeshPoint.Code == MeshPointCode.MeshVertex));
 			if (!enumerable.Any() || !enumerable2.Any())
 			{
 				return false;

@@ -135,14 +135,14 @@ namespace OblaLio.UserInterface
                             bool contains = !partial;
                             for (int i = 0; i < points.Length;)
                             {
-                                Point3D p1 = transform * points[i++].Position;
+                                Point3D p1 = transform * points[i++].Point;
                                 // In partial mode the points are read three at a time as
                                 // triangles, so their count must be a multiple of three. One
                                 // triangle touching the box is enough.
                                 if (partial)
                                 {
-                                    Point3D p2 = transform * points[i++].Position;
-                                    Point3D p3 = transform * points[i++].Position;
+                                    Point3D p2 = transform * points[i++].Point;
+                                    Point3D p3 = transform * points[i++].Point;
                                     if (pickBox.IntersectsTriangle2D(p1, p2, p3))
                                     {
                                         result.Add(image);
@@ -260,7 +260,7 @@ namespace OblaLio.UserInterface
                     bool contains = points.Length > 0;
                     for (int i = 0; i < points.Length && contains; ++i)
                     {
-                        Point3D p1 = mx * points[i].Position;
+                        Point3D p1 = mx * points[i].Point;
                         contains = false;
                         // The first point picks the polygon that holds it. Later points are tested
                         // only against that polygon; a first point inside no polygon rejects the

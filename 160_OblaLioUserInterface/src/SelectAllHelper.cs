@@ -165,7 +165,7 @@ namespace OblaLio.UserInterface
                     case SectionMode.Section:
                         SelectAllSection(window, context, newSelection);
                         break;
-                    case SectionMode.Model3D:
+                    case SectionMode.ThreeD:
                         SelectAll3D(window, context, newSelection);
                         break;
                 }
@@ -216,7 +216,7 @@ namespace OblaLio.UserInterface
                     {
                         // A section outline widens to every outline the window's mesh section
                         // manager reports for it.
-                        if (meshPoint.Code == MeshPointCode.SectionOutline)
+                        if (meshPoint.Code == MeshPointCode.Section)
                         {
                             MeshSectionManager section = window.MeshSectionManager;
                             newSelection.AddRange(section.GetMeshSectionOutlines(meshPoint));
@@ -266,7 +266,7 @@ namespace OblaLio.UserInterface
                         // and from every walked part that is not a master.
                         foreach (IPart part in parentPart.WalkParts)
                         {
-                            if (part == parentPart || part.Type != PartType.Master)
+                            if (part == parentPart || part.Type != PartType.MasterPart)
                             {
                                 newSelection.AddRange(GetSiblingChildren(window, part, curEval, type));
                             }

@@ -215,9 +215,9 @@ namespace OblaLio.UserInterface
             var previewMode = UserSettings.Default.PreviewMode;
             switch (previewMode)
             {
-                case PreviewMode.Never:
+                case PreviewMode.Off:
                     return false;
-                case PreviewMode.Always:
+                case PreviewMode.On:
                     return true;
                 case PreviewMode.Auto:
                     {

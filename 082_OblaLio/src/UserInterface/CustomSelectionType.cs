@@ -140,6 +140,9 @@ namespace OblaLio.UserInterface
         FirstClick = 35,
         // A band pick box (the sketch tools take line, face, box and polygon pick boxes, not this one): its own
         // kind after FirstClick = 35.
-        SelectBand = 36
+        SelectBand = 36,
+        // The sketch points (curve end points) a box pick takes beside the curves (160 SketchSelector): its own
+        // kind after SelectBand = 36.
+        SketchPoint = 37
     }
 }

@@ -129,6 +129,7 @@ namespace OblaLio.BlockModeler
         // above, in the same order.
         Full = SuperBlock,
         Periodic = 13,          // A face matched to another by a periodic condition (the scene gives it no render item)
+        Fillet = 14,            // A fillet face of a blocking, never box selected (160 BlockingSelector)
     }
 
     public enum HexaEdgeCurveType
