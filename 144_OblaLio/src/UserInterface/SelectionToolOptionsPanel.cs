@@ -23,9 +23,9 @@ namespace OblaLio.UserInterface
 
             // Sketch options are hidden when the super sketcher license is on unless a sheet metal
             // sketch is to be created.
-            this.sketchOptionsGroup.Visible = sectionMode != SectionMode.Disabled && isComponentMode && (!License.Instance.IsSuperSketcherEnabled || Session.ApplicationContext.SuperSketchContext.ShouldCreateSheetMetalSketch);
+            this.sketchOptionsGroup.Visible = sectionMode != SectionMode.ThreeD && isComponentMode && (!License.Instance.IsSuperSketcherEnabled || Session.ApplicationContext.SuperSketchContext.ShouldCreateSheetMetalSketch);
             this.sectionOptionsGroup.Visible = sectionMode == SectionMode.Section && isComponentMode;
-            this.snapOptionsGroup.Visible = sectionMode != SectionMode.Disabled && isComponentMode;
+            this.snapOptionsGroup.Visible = sectionMode != SectionMode.ThreeD && isComponentMode;
             
             // Visibility is set before the base call so the base update sees the final state of
             // these groups.
