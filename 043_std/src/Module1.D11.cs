@@ -37,12 +37,40 @@ internal unsafe partial class Module1
 	internal static void Destruct(CNativeMesh* mesh) => bsp(mesh);
 
 	/// <summary>
+	/// The destructor of a native shader, the base of every CNative*Shader: the same as 123's (btb).
+	/// </summary>
+	internal static void Destruct(CNativeShader* shader) => btb(shader);
+
+	/// <summary>
+	/// The destructor of the native device: the same as 123's (brb), which lets its device go.
+	/// </summary>
+	internal static void Destruct(CNativeDevice* device) => brb(device);
+
+	/// <summary>
+	/// Unbinds what a native shader set on the device after drawing; the stand-in device binds no shaders, so there
+	/// is nothing to unbind.
+	/// </summary>
+	internal static void ReleaseShaderState(CNativeShader* shader, CNativeDevice* ptDevice)
+	{
+	}
+
+	/// <summary>
 	/// Whether the native loader reads the bytes as a texture: it reads none here (as 123's device, which reads no
 	/// cube textures).
 	/// </summary>
 	internal static bool CanCreateTexture(byte[] data)
 	{
 		return false;
+	}
+
+	/// <summary>
+	/// The texture the native loader makes of the bytes: none here (no Direct3D 11 device), with the size 0 × 0.
+	/// </summary>
+	internal static CNativeTexture* CreateTextureFromBytes(byte[] data, CNativeDevice* ptDev, int* width, int* height, bool mipmap)
+	{
+		*width = 0;
+		*height = 0;
+		return null;
 	}
 
 	/// <summary>

@@ -11,6 +11,69 @@ using System.Threading;
 using ATL;
 using b;
 using D11;
+using Exception = System.Exception;
+using LanguageSupport = l.LanguageSupport;
+using GcStringRoot = oq;
+using GcByteArrayRoot = oc;
+using GcStreamRoot = od;
+using AtlModuleState = ATL.gs;
+using ComPtrBaseMultithread = ATL.ds;
+using ComPtrArrowMultithread = ATL.dt;
+using ComPtrBaseAdapter = ATL.du;
+using ComPtrArrowAdapter = ATL.dv;
+using ComPtrAdapter = ATL.dq;
+using ComPtrBaseDxgiDevice = ATL.dw;
+using ComPtrArrowDxgiDevice = ATL.dx;
+using ComPtrDxgiDevice = ATL.dp;
+using ComPtrBaseInfoQueue = ATL.dy;
+using ComPtrArrowInfoQueue = ATL.dz;
+using ComPtrInfoQueue = ATL.dn;
+using ComPtrBaseDebug = ATL.ea;
+using ComPtrArrowDebug = ATL.eb;
+using ComPtrDebug = ATL.dm;
+using ComPtrBaseDeviceContext = ATL.ec;
+using ComPtrArrowDeviceContext = ATL.ed;
+using ComPtrDeviceContext = ATL.dl;
+using ComPtrBaseDevice = ATL.ee;
+using ComPtrArrowDevice = ATL.ef;
+using ComPtrDevice = ATL.dk;
+using ComPtrBaseFactory = ATL.eg;
+using ComPtrBaseBitmapLock = ATL.nn;
+using ComPtrArrowBitmapLock = ATL.no;
+using ComPtrBaseBitmap = ATL.np;
+using ComPtrArrowBitmap = ATL.nq;
+using ComPtrBaseFormatConverter = ATL.nr;
+using ComPtrArrowFormatConverter = ATL.ns;
+using ComPtrBaseFrameDecode = ATL.nt;
+using ComPtrArrowFrameDecode = ATL.nu;
+using ComPtrBaseDecoder = ATL.nv;
+using ComPtrArrowDecoder = ATL.nw;
+using ComPtrBaseWicStream = ATL.oa;
+using ComPtrArrowWicStream = ATL.ob;
+using ComPtrWicStream = ATL.nh;
+using TraceCategory1 = ATL.gz;
+using TraceCategory2 = ATL.hb;
+using TraceCategory3 = ATL.hd;
+using TraceCategory4 = ATL.hf;
+using TraceCategory5 = ATL.hh;
+using TraceCategory6 = ATL.hj;
+using TraceCategory7 = ATL.hl;
+using TraceCategory8 = ATL.hn;
+using TraceCategory9 = ATL.hp;
+using TraceCategory10 = ATL.hs;
+using TraceCategory11 = ATL.hu;
+using TraceCategory12 = ATL.hw;
+using TraceCategory13 = ATL.hy;
+using TraceCategory14 = ATL.ia;
+using TraceCategory15 = ATL.ie;
+using TraceCategory16 = ATL.ih;
+using TraceCategory17 = ATL.ij;
+using TraceCategory18 = ATL.il;
+using TraceCategory19 = ATL.ip;
+using TraceCategory20 = ATL.ir;
+using TraceCategory21 = ATL.iu;
+using TraceCategory22 = ATL.iw;
+using TraceCategory23 = ATL.iy;
 
 internal unsafe partial class Module1
 {
@@ -49,21 +112,6 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     [SecurityCritical]
     public static extern unsafe void* DecodePointer([In] void* _Ptr);
-
-    [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
-    [SecurityCritical]
-    [SuppressUnmanagedCodeSecurity]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    public static extern unsafe void* EncodePointer([In] void* _Ptr);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
-        MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* @new(ulong p0);
-
-    [DllImport("VCRUNTIME140.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
 
     [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -253,14 +301,6 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int DeleteDC(HDC__* p0);
 
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
-        MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DeleteArray(void* p0);
-
-    [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
-        MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void* NewArray(ulong p0);
-
     [SuppressUnmanagedCodeSecurity]
     [DllImport("USER32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -309,44 +349,10 @@ internal unsafe partial class Module1
         MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void ComModuleRelease(CAtlComModule* p0);
 
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void DeleteCriticalSection([In] _RTL_CRITICAL_SECTION* p0);
-
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     [DllImport("USER32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     internal static extern unsafe int UnregisterClassW([In] char* p0, HINSTANCE__* p1);
-
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    internal static extern unsafe void RaiseException(
-        uint p0,
-        uint p1,
-        uint p2,
-        [In] ulong* p3);
-
-    [DllImport("OLEAUT32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint SysStringByteLen([In] char* p0);
-
-    [DllImport("OLEAUT32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe char* SysAllocStringByteLen([In] sbyte* p0, uint p1);
-
-    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern uint GetLastError();
-
-    [SuppressUnmanagedCodeSecurity]
-    [DllImport("OLEAUT32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe int VariantCopy([In] tagVARIANT* p0, [In] tagVARIANT* p1);
 
     [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -356,11 +362,6 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged,
         MethodCodeType = MethodCodeType.Native), SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* _getFiberPtrId();
-
-    [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern void _cexit();
 
     [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -495,7 +496,7 @@ internal unsafe partial class Module1
 
     internal static unsafe MaterialBuffer* InitBuffer(MaterialBuffer* buffer)
     {
-        InitMaterialData((MaterialData*)buffer);
+        bmn((MaterialData*)buffer);
         return buffer;
     }
 
@@ -1473,7 +1474,7 @@ internal unsafe partial class Module1
     /// StaticCleanup runs through the managed atexit list, which is torn down along with the
     /// module.
     /// </summary>
-    internal static unsafe void RegisterStaticCleanup() => _atexit_m(&StaticCleanup);
+    internal static unsafe void RegisterStaticCleanup() => _atexit_m(&bxf);
 
     internal static unsafe TraceCategory1* InitTraceCategory(TraceCategory1* category, char* pszCategoryName) => category;
 
@@ -1521,7 +1522,7 @@ internal unsafe partial class Module1
 
     internal static unsafe TraceCategory23* InitTraceCategory(TraceCategory23* category, char* pszCategoryName) => category;
 
-    internal static unsafe void DestroyAtlModule(AtlModuleState* module) => TerminateAtlModule(module);
+    internal static unsafe void DestroyAtlModule(AtlModuleState* module) => bxm(module);
 
     /// <summary>
     /// All writing and stream-management calls return E_NOTIMPL, so this proxy can only be read
@@ -1658,24 +1659,6 @@ internal unsafe partial class Module1
         return root;
     }
 
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeByteArrayHandle(GcByteArrayRoot* root)
-    {
-        // Freeing the handle and then zeroing the root keeps a later read from using a freed
-        // handle value.
-        GCHandle.FromIntPtr(new IntPtr((void*)*(long*)root)).Free();
-        *(long*)root = 0L;
-    }
-
-    [SecuritySafeCritical]
-    [DebuggerStepThrough]
-    internal static unsafe GcByteArrayRoot* AllocByteArrayHandle(GcByteArrayRoot* root)
-    {
-        *(void**)root = GCHandle.ToIntPtr(GCHandle.Alloc((object)null)).ToPointer();
-        return root;
-    }
-
     [SecuritySafeCritical]
     internal static unsafe Stream GetStreamFromHandle(GcStreamRoot* root) => (Stream)GCHandle.FromIntPtr(new IntPtr((void*)*(long*)root)).Target;
 
@@ -1685,23 +1668,6 @@ internal unsafe partial class Module1
     {
         GCHandle handle = GCHandle.FromIntPtr(new IntPtr((void*)*(long*)root));
         handle.Target = (object)value;
-        return root;
-    }
-
-    [DebuggerStepThrough]
-    [SecurityCritical]
-    internal static unsafe void FreeStreamHandle(GcStreamRoot* root)
-    {
-        // The same free-then-zero rule as for the byte-array handle.
-        GCHandle.FromIntPtr(new IntPtr((void*)*(long*)root)).Free();
-        *(long*)root = 0L;
-    }
-
-    [DebuggerStepThrough]
-    [SecuritySafeCritical]
-    internal static unsafe GcStreamRoot* AllocStreamHandle(GcStreamRoot* root)
-    {
-        *(void**)root = GCHandle.ToIntPtr(GCHandle.Alloc((object)null)).ToPointer();
         return root;
     }
 
@@ -1783,12 +1749,12 @@ internal unsafe partial class Module1
         // Native init is needed in two cases. One is managed startup with the native module not
         // yet active. The other is native startup that is neither running nor past the
         // uninitialized state.
-        return CheckManagedStartup() && !NativeModuleActive
-            || CheckNativeStartup() && !NativeStartupRunning && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized;
+        return cie() && !bds
+            || cif() && !bdy && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsUnloadPending() => UnloadPending;
+    internal static bool IsUnloadPending() => bdq;
 
     internal static void ResetUnloadRegistered() => UnloadRegistered = 0;
 
@@ -1810,17 +1776,7 @@ internal unsafe partial class Module1
         // The message is set first, so a failure in the initializer is reported against this
         // stage.
         SetErrorMessage((GcStringRoot*)support, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        RunDefaultAppDomainInitializer();
-    }
-
-    [SecurityCritical]
-    [DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadEvents(LanguageSupport* support)
-    {
-        // The message is set before the handler is added, so a registration failure names this
-        // stage.
-        SetErrorMessage((GcStringRoot*)support, "The C++ module failed to load during registration for the unload events.\n");
-        RegisterUnloadHandler(new EventHandler(OnAppDomainUnload));
+        cii();
     }
 
     [SecurityCritical]
@@ -1832,16 +1788,16 @@ internal unsafe partial class Module1
         // The exit callbacks run first. After that the module is marked inactive, and the CRT is
         // torn down only if it was initialized, so a second call skips _cexit.
         _exit_callback();
-        NativeModuleActive = false;
-        if (NativeCrtInitialized)
+        bds = false;
+        if (bdv)
         {
             _cexit();
             // The startup state goes back to uninitialized together with the CRT flag, so a later
             // ShouldInitializeNative can start native init again.
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            NativeCrtInitialized = false;
+            bdv = false;
         }
-        NativeStartupRunning = false;
+        bdy = false;
         return 0;
     }
 
@@ -1858,12 +1814,12 @@ internal unsafe partial class Module1
         // The count is decremented before the exit callbacks run, so only the caller that takes it
         // to zero goes on to FinishUnload. Other callers still run their own exit callbacks but
         // leave the shared teardown alone.
-        bool isLast = Interlocked.Decrement(ref AppDomainRefCount) == 0;
+        bool isLast = Interlocked.Decrement(ref bdt) == 0;
         RunAppExitCallbacks();
         // Only the last unload continues to the full unload sequence.
         if (!isLast)
             return;
-        FinishUnload();
+        ciz();
     }
 
     [SecurityCritical]
@@ -1875,10 +1831,10 @@ internal unsafe partial class Module1
         {
             // This mirrors OnAppDomainUnload. A load that failed after its increment must give
             // that count back, or the last real unload would never see zero.
-            bool isLast = Interlocked.Decrement(ref AppDomainRefCount) == 0;
+            bool isLast = Interlocked.Decrement(ref bdt) == 0;
             RunAppExitCallbacks();
             if (isLast)
-                FinishUnload();
+                ciz();
         }
         catch (Exception ex)
         {
@@ -1925,10 +1881,10 @@ internal unsafe partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref AppDomainRefCount);
+                Interlocked.Increment(ref bdt);
                 lockTaken = true;
             }
-            InitializeModule(support);
+            ciw(support);
         }
         catch (Exception ex)
         {

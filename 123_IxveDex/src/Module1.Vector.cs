@@ -3,7 +3,8 @@ using System;
 /// <summary>
 /// The std::vector instances of the mesh glue that Module1 calls by their native names: the face, edge, vertex
 /// and position vectors (NativeLayouts.BlockC, BlockB, BlockD, BlockA: first, last and end of storage) with
-/// elements of 36, 32, 40 and 12 bytes. Their storage is a block of the process heap, as @new gives.
+/// elements of 36, 32, 40 and 12 bytes, and 043's vector of 2-byte elements. Their storage is a block of the process
+/// heap, as @new gives.
 /// </summary>
 internal unsafe partial class Module1
 {
@@ -44,6 +45,17 @@ internal unsafe partial class Module1
 
     internal static Position* cgc(Position* _First, Position* _Last, Position* _Dest, NativeLayouts.cs* allocator)
         => (Position*)MoveElements(_First, _Last, _Dest);
+
+    /// <summary>
+    /// The vector of 2-byte elements of the Direct3D 11 glue (043's std.ExceptionBlock: first, last and end of
+    /// storage), by the names 043's Module11s.cs gives its _Tidy, emplace_back and _Uninitialized_move.
+    /// </summary>
+    internal static void TidyBlock(std.ExceptionBlock* block) => TidyVector(block);
+
+    internal static void EmplaceBack(std.ExceptionBlock* block, short* _Val) => PushBackElement(block, _Val, 2UL);
+
+    internal static short* UninitializedMove(short* _First, short* _Last, short* _Dest, std.ElementAllocator* allocator)
+        => (short*)MoveElements(_First, _Last, _Dest);
 
     /// <summary>
     /// Takes a block of 4096 bytes or more (the allocator's large-block path); here it is a block of the process

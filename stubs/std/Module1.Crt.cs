@@ -6,8 +6,8 @@
 // No native entry point of the module is ever called here, so the reason the CRT records stays at its "no reason"
 // value (uint.MaxValue), and managed code is always safe to run. EncodePointer encodes nothing: the pointer is kept
 // as it is (its DecodePointer is the same identity). __ehvec_dtor destroys the array's elements for real, last first.
-// Like the stand-ins in stubs/std/Module1.Runtime.cs, EncodePointer takes one optional parameter more, so it is
-// another overload beside 043's import of it.
+// 043's Module11s.cs imported EncodePointer from KERNEL32; that import is dropped and this one is kept, so the exit
+// lists it sets up are stored as the exit list functions here read them (not encoded).
 internal unsafe partial class Module1
 {
     /// <summary>The reason of the native entry call in progress: none (uint.MaxValue).</summary>

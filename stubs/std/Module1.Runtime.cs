@@ -7,10 +7,9 @@
 // list, last registered first, once; _app_exit_callback runs the application domain's list, on which nothing here
 // registers (_atexit_m_appdomain is never called). __scrt_current_native_startup_state is the native start-up
 // state that the module glue reads and resets; no native start-up runs here, so it stays uninitialized.
-// 043's Module11s.cs declares new, new[], delete[] and memmove itself (its extern imports of these runtime functions).
-// These stand-ins take one optional parameter more, so they are other overloads and no call is ambiguous: while
-// Module11s.cs is not built every call binds here; once it is, calls bind to 043's declarations (the overload that
-// needs no default argument is the better one) and these four can go.
+// 043's Module11s.cs declared new, new[], delete[] and memmove itself (extern imports of the in-image and VCRUNTIME140
+// runtime, which do not load here); those imports are dropped, these stand-ins are kept once and every call binds
+// here. The optional parameter more that new, new[], delete[] and memmove take is left from then.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;

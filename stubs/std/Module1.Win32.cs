@@ -1,14 +1,14 @@
 // Stand-in for the Win32, COM and C runtime functions that 123's glue calls directly (KERNEL32's RaiseException,
 // GetLastError and DeleteCriticalSection, OLEAUT32's SysAllocStringByteLen, SysStringByteLen and VariantCopy,
-// ucrtbase's _cexit) and for winerror.h's HRESULT_FROM_WIN32 macro.
+// ucrtbase's _cexit) and for winerror.h's HRESULT_FROM_WIN32 macro and guiddef.h's IsEqualGUID (a compare of the
+// GUIDs' 16 bytes, which 043's Module11s.cs calls).
 // RaiseException throws a managed SEHException carrying the code (the exception a native raise surfaces as);
 // GetLastError reads the last Win32 error the runtime kept. The critical section is the native code's, which is not
 // here, so there is nothing to delete. The BSTR functions work on real BSTRs (the runtime's BSTR allocator, the
 // 4-byte byte-length prefix before the characters); VariantCopy copies through the runtime's VARIANT marshaling.
 // No native C runtime is started here, so _cexit has nothing to end.
-// 043's Module11s.cs imports these functions itself. Like the stand-ins in Module1.Runtime.cs, these take one
-// optional parameter more, so they are other overloads and no call is ambiguous: while Module11s.cs is not built every
-// call binds here; once it is, calls bind to 043's declarations and these can go.
+// 043's Module11s.cs imported these functions itself (KERNEL32, OLEAUT32, ucrtbase); those imports are dropped, these
+// stand-ins are kept once and every call binds here (the optional parameter more they take is left from then).
 using System;
 using System.Runtime.InteropServices;
 
@@ -45,4 +45,9 @@ internal unsafe partial class Module1
     }
 
     internal static void _cexit(int notImported = 0) { }
+
+    internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
+    {
+        return ((long*)rguid1)[0] == ((long*)rguid2)[0] && ((long*)rguid1)[1] == ((long*)rguid2)[1] ? 1 : 0;
+    }
 }

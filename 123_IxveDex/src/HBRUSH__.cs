@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Stands in for a GDI brush handle (HBRUSH, windef.h), which the native text code holds by pointer. Opaque; it is used only by pointer.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal unsafe struct HBRUSH__
+{
+    int unused;
+}

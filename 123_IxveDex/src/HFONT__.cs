@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+/// <summary>
+/// Stands in for a GDI font handle (HFONT, windef.h), which the native text code holds by pointer. Opaque; it is used only by pointer.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+internal unsafe struct HFONT__
+{
+    int unused;
+}
