@@ -11,6 +11,8 @@ namespace OblaLio
     {
         None = 0,
         OblaLio = 1,
+        // The native document (.scdoc, the "scdocFiles" row of TranUtil's table), as SaveDesignOptions spells it.
+        SCDOC = OblaLio,
         Inventor = 2,
         SolidWorks = 3,
         SolidEdge = 4,

@@ -14,7 +14,6 @@ using System.Linq;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using System.Collections.Concurrent;
-using ApplicationUtility;
 using OblaLio.Properties;
 using OblaLio.ElroNia;
 

@@ -7,15 +7,9 @@ using System.Windows.Interop;
 
 
 
-using om = OblaLio.ObjectModel;
-using attr = OblaLio.ObjectModel.Attributes;
 using OblaLio.Drawing;
 using Geom = OblaLio.Geometry;
-using RalvoLio.Localization;
-using RalvoLio.ViewModels.Immersive;
-using RalvoLio.ViewModels.Immersive.VmInterfaces;
 using Melmedex.HistoryTracking;
-using RalvoLio.OblaLio.Integration.Authentication;
 using OblaLio.SpecialResultsFoundation;
 
 namespace OblaLio

@@ -3,25 +3,15 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using Microsoft.Win32;
-using Architect.CoreCommands;
-using Invariant = XmlPersist.Invariant;
 using OblaLio.UserInterface;
 using SaveOptions = OblaLio.UserInterface.Session.SaveOptions;
 using OblaLio.DocumentArchive;
 using OblaLio.Commands;
 using OblaLio.Collections;
-using OblaLio.CoreCommands;
-using OblaLio.PathAnalyzer;
-using OblaLio.FacetedGeometry;
-using Command = OblaLio.Commands.Command;
-using OblaLio.Graphics;
 using OblaLio.UserInterface;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.SessionCore;
-using OblaLio.ExtensionProvider;
-using Melmedex.ModalInterface.OblaLio.AssemblyInterface;
-using Melmedex.IRM.Utilities;
 
 namespace OblaLio
 {

@@ -1,7 +1,4 @@
-using OblaLio.Api.V221;
-using OblaLio.Api.V221.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.Api.V221.Extensibility;
 using System.Windows.Forms;
 
 namespace OblaLio
@@ -16,7 +13,7 @@ namespace OblaLio
         /// Saving through these options uses a SpecialResultsExternalComponentSaveLoadManager built
         /// from the inherited serializationOptions.
         /// </summary>
-        public override OblaLio.Serialization.Data.PackagePartArchiverManager CreatePartManager(Document doc)
+        public override PackagePartArchiverManager CreatePartManager(Document doc)
         {                    
             return new SpecialResultsExternalComponentSaveLoadManager(serializationOptions, doc);
         }
