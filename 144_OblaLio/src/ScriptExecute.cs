@@ -5,7 +5,6 @@ using GxIL.Tools;
 using HostApplication.Configuration;
 using InterpreterContracts.Results;
 using JetBrains.Annotations;
-using ScriptEnvironment;
 using ScriptFoundation.Language;
 using OblaLio.Journal;
 using OblaLio.Scripting;

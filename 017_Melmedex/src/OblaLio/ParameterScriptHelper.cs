@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio.Api.V18.Scripting;
 using OblaLio.Commands;
 using OblaLio.Commands.Scripting;
-using OblaLio.Commands.UserCommands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Scripting;

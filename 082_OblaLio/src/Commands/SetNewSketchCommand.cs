@@ -12,6 +12,7 @@ namespace OblaLio.Commands
         /// Defaults to true so GetExecutableCommand returns the initializer if Apply never ran.
         /// </summary>
         private bool _wasNotSketching = true;
+        private IDatum _newOrBestDatum;
 
         public SetNewSketchCommand(UserInterface.IRootContext context) : base(context){}
 
@@ -29,7 +30,9 @@ namespace OblaLio.Commands
             // the result would then always be false.
             _wasNotSketching = UserInterface.Session.ApplicationContext.SuperSketchContext.GetActiveSketchContainer(null) as IDCMSketchCurveContainer == null;
         
-            UserInterface.Session.ApplicationContext.SuperSketchContext.SetNewOrBestSuperSketch(false, false, null);
+            _newOrBestDatum = UserInterface.Session.ApplicationContext.SuperSketchContext.SetNewOrBestSuperSketch(false, false, null);
+            if (_initializer != null)
+                _initializer.NewOrBestDatum = _newOrBestDatum;
             
         }
 
@@ -39,7 +42,7 @@ namespace OblaLio.Commands
 
         public IHasExecutableCommand StartExecutableCommand()
         {
-            return _initializer = new SetNewSketchCommandInitializer(Context);
+            return _initializer = new SetNewSketchCommandInitializer(Context) { NewOrBestDatum = _newOrBestDatum };
         }
 
         public IHasExecutableCommand GetExecutableCommand()
@@ -67,6 +70,8 @@ namespace OblaLio.Commands
         {
             get { return true; }
         }
+
+        public IDatum NewOrBestDatum { get; set; }
 
         public override ICommand GetCommand()
         {

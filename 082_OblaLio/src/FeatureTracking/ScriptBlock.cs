@@ -45,6 +45,16 @@ namespace OblaLio.Commands.FeatureTracking
 
         public bool IsDebugging => _debugging;
 
+        public IBlockResult __Result { get; private set; }
+
+        public T __GetParameter<T>(IScriptContext context, string name)
+        {
+            if (!this.TryGetParameter(name, out IScriptBlockParameterBase parameter) || parameter.Parameter == null)
+                return default(T);
+            object value = (parameter.Parameter.Value as IPrimitiveExpressionValue)?.Value ?? parameter.Parameter.LastRunValue;
+            return value is T typed ? typed : default(T);
+        }
+
         public void __StartDebug()
         {
             _debugging = true;
@@ -71,6 +81,7 @@ namespace OblaLio.Commands.FeatureTracking
             bool success = context.TryRunCode(__Script, out string error);
             __Error = error;
             var result = new BlockResult(success, error) { WarningMessage = __Warning };
+            __Result = result;
             OnExecuteComplete(executing);
             return result;
         }

@@ -25,5 +25,14 @@ namespace OblaLio.Scripting
         ICollection<string> Lines { get; }
         IScriptBlock NextScriptBlock { get; }
         IScriptBlock Combine();
+        /// <summary>
+        /// The result of the block's last run; null before it has run.
+        /// </summary>
+        IBlockResult __Result { get; }
+        /// <summary>
+        /// The value of the block's named parameter as T; default(T) when the block has no such parameter or its
+        /// value is not a T.
+        /// </summary>
+        T __GetParameter<T>(IScriptContext context, string name);
     }
 }

@@ -31,5 +31,6 @@ namespace OblaLio.UserInterface
         void RefreshEnabled();
         void RemoveEnvironment();
         void ToggleShowHide();
+        void InitializeToolboxEnvironment(IFeatureTrackToolboxEnvironment environment);
     }
 }

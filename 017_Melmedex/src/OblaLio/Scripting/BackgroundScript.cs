@@ -12,10 +12,8 @@ using ScriptFoundation.Source;
 using OblaLio.Commands;
 using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
-using OblaLio.Implementation;
 using OblaLio.Scripting.Helpers;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
 using OblaLio.ViewModels.Script;
 using TypeDerivationContracts.Namespace;
 

@@ -31,5 +31,15 @@ namespace OblaLio.Scripting
             parameter = null;
             return block.__ScriptInfo != null && block.__ScriptInfo.TryGetParameter(name, out parameter);
         }
+
+        /// <summary>
+        /// The same, for callers that take the parameter as a feature track object.
+        /// </summary>
+        public static bool TryGetParameter(this IBlockBase block, string name, out IFeatureTrackObject parameter)
+        {
+            bool found = block.TryGetParameter(name, out IScriptBlockParameterBase blockParameter);
+            parameter = blockParameter;
+            return found;
+        }
     }
 }

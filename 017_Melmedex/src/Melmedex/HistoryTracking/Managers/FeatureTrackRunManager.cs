@@ -1,11 +1,9 @@
-using Melmedex.AddinFramework.ExceptionReport;
 using Melmedex.HistoryTracking.Properties;
 using Melmedex.HistoryTracking.ViewModels;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Api.V18.Scripting;
-using OblaLio.DatasetApplication.Commands.Annotations;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.SessionCore;

@@ -11,7 +11,6 @@ using InterpreterContracts.Interpreter;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio;
-using OblaLio.Common;
 using OblaLio.Scripting;
 using OblaLio.Commands.Script;
 using static OblaLio.Commands.ScriptObject.SmartVariableFactories;

@@ -8,7 +8,6 @@ using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Journal;
 using OblaLio.Journal.Validation;
-using OblaLio.ScriptingContext;
 using OblaLio.UserInterface;
 using ScriptingContext.Api;
 using InterpreterContracts.Results;

@@ -9,11 +9,9 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
 using OblaLio.Api.V18.Scripting;
-using OblaLio.Commands.CompositeItems;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.FeatureTracking;
 using OblaLio.ViewModels.Script.ReplayData.V2;
 
 namespace Melmedex.HistoryTracking.ViewModels

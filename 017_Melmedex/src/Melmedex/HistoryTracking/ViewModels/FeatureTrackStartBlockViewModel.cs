@@ -5,7 +5,6 @@ using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using OblaLio.ViewModels.Script.ReplayData.V2;
-using OblaLio.ViewModels.Script.Repository;
 using System;
 using System.IO;
 

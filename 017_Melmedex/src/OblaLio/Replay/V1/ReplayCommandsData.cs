@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using Melmedex.Core.Internal;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
