@@ -15,7 +15,7 @@ namespace OblaLio.Commands
         /// <summary>
         /// The first nominal face of the selection, in selection order; null when it holds none.
         /// </summary>
-        public static INominalFace GetFirstNominalFace(ICollection<IEvaluation> selection)
+        public static INominalFace GetFirstNominalFace(this ICollection<IEvaluation> selection)
         {
             if (selection == null)
             {

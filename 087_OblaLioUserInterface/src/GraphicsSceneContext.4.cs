@@ -163,6 +163,15 @@ namespace OblaLio.UserInterface
             return GetBodyDisplay(body);
         }
 
+        /// <summary>
+        /// The number of facets the body's display holds (0 when the body has no display).
+        /// </summary>
+        public static int GetFacetCount(INominalBody body)
+        {
+            IBodyDisplay display = GetBodyDisplay(body);
+            return display == null ? 0 : display.FacetCount;
+        }
+
         public static IBodyDisplay GetBodyDisplay(IDesignBody body)
         {
             IBodyDisplay display;

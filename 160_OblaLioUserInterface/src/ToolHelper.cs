@@ -201,6 +201,11 @@ namespace OblaLio.UserInterface
             view.DrawLines(connectingLines, 1.0f, -858993460, 1.0f, color); //50% look
             view.DrawLines(lineChain, 3.0f, color);
         }
+
+        private static void DrawPreviewLines(IGraphics view, ICollection<Point3D[]> connectingLines, ICollection<Point3D> lineChain, Color color)
+        {
+            DrawPreviewLines(view, connectingLines, new List<Point3D[]> { lineChain.ToArray() }, color);
+        }
         #endregion
 
         #region Preview or not
@@ -1240,7 +1245,7 @@ namespace OblaLio.UserInterface
             var dw = window as OblaLio.Drawing.DrawingWindow;
             if (dw != null)
             {
-                dw.TrySetSectionPlaneOntoXsecViewSelection(window.RootContext.Selection.SingleSelection);
+                dw.TrySetSectionPlaneOntoXsecViewSelection(window.RootContext.SingleSelection);
             }
         }
 
@@ -1576,6 +1581,24 @@ namespace OblaLio.UserInterface
 
             e.Hitlist.Clear();
             e.Hitlist.AddRange(upselectList);
+        }
+
+        /// <summary>
+        /// The nearest component above the object: the component whose occurrence holds it; null
+        /// when no part occurrence above it comes from a component.
+        /// </summary>
+        private static IEvaluation GetUpselectedComponent(IEvaluation eval)
+        {
+            IEvaluation parent = eval.Parent;
+            while (parent != null)
+            {
+                if (parent is IPart && parent is IOccurrence occ && occ.ImmediateInstance is IComponent component)
+                {
+                    return component;
+                }
+                parent = parent.Parent;
+            }
+            return null;
         }
 
         /// <summary>

@@ -1,3 +1,8 @@
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.UserInterface;
+
 namespace OblaLio.Commands
 {
     /// <summary>
@@ -49,6 +54,58 @@ namespace OblaLio.Commands
             Both,
             Edges,
             Vertices,
+        }
+
+        /// <summary>
+        /// The boundary loops through the picked mesh edges (a facet side, Edge0 to Edge2), each as one
+        /// edge-loop mesh point on the picked mesh. Picks that are not on a boundary edge add nothing;
+        /// a loop picked through several of its edges is given once. False when no loop is found.
+        /// </summary>
+        public static bool GetBoundaryLoopFromSelection(ICollection<IMeshPoint> meshPoints, out ICollection<IMeshPoint> boundaryLoops)
+        {
+            List<IMeshPoint> loops = new List<IMeshPoint>();
+            List<Pair<IMesh, HashSet<int>>> foundLoops = new List<Pair<IMesh, HashSet<int>>>();
+            foreach (IMeshPoint meshPoint in meshPoints)
+            {
+                int edgeIndex;
+                switch (meshPoint.Code)
+                {
+                    case MeshPointCode.Edge0: edgeIndex = 0; break;
+                    case MeshPointCode.Edge1: edgeIndex = 1; break;
+                    case MeshPointCode.Edge2: edgeIndex = 2; break;
+                    default: continue;
+                }
+
+                IMesh mesh = meshPoint.Parent;
+                MeshDisplay display = mesh == null ? null : GraphicsSceneContext.GetMeshDisplay(mesh);
+                if (display == null || display.ConnectedMesh == null)
+                    continue;
+
+                Pair<int[], Point3D[]> loop;
+                if (!display.ConnectedMesh.SelectBoundaryEdgeLoop(meshPoint.FacetIndex, edgeIndex, out loop) || loop.First == null || loop.First.Length == 0)
+                    continue;
+
+                IMesh master = mesh.GetMaster();
+                HashSet<int> edges = new HashSet<int>(loop.First);
+                bool known = false;
+                foreach (Pair<IMesh, HashSet<int>> found in foundLoops)
+                {
+                    if (found.First == master && found.Second.SetEquals(edges))
+                    {
+                        known = true;
+                        break;
+                    }
+                }
+                if (known)
+                    continue;
+                foundLoops.Add(new Pair<IMesh, HashSet<int>>(master, edges));
+
+                IMeshPoint loopPoint = MeshPoint.Create(mesh, loop.First, loop.Second);
+                loops.Add(Occurrence.GetEquivalentOccurrence<IMeshPoint>(mesh, loopPoint));
+            }
+
+            boundaryLoops = loops;
+            return loops.Count > 0;
         }
     }
 }

@@ -142,5 +142,77 @@ namespace OblaLio.UserInterface
                 new Frame(frameOrigin, dirX, dirY));
             return true;
         }
+
+        /// <summary>
+        /// The box of one object; see the collection form.
+        /// </summary>
+        public static OrientedBox GetSelectionBox(IInteractionContext context, IEvaluation obj, IFrame frame = null, bool tight = false)
+        {
+            return GetSelectionBox(context, new[] { obj }, frame, tight);
+        }
+
+        /// <summary>
+        /// The box of the bounded objects, measured along the frame's axes. Without a frame, the
+        /// plane of the first object that gives one is used, else the context's sketching plane,
+        /// else the world frame. When tight, an object that reports extreme points is measured
+        /// through them along the frame's axes; other objects by their bounding box. Objects that
+        /// are not bounded add nothing; with none, the box is empty.
+        /// </summary>
+        public static OrientedBox GetSelectionBox(IInteractionContext context, IEnumerable<IEvaluation> objects, IFrame frame, bool tight)
+        {
+            if (frame == null)
+            {
+                foreach (IEvaluation obj in objects)
+                {
+                    IPlane plane = obj == null ? null : PlaneFactory.GetPlaneFromObject(obj);
+                    if (plane != null)
+                    {
+                        frame = plane.Frame;
+                        break;
+                    }
+                }
+                if (frame == null && context != null && context.SketchingPlane != null)
+                    frame = context.SketchingPlane.Frame;
+                if (frame == null)
+                    frame = Geometry.Frame.World;
+            }
+
+            Matrix toFrame = Matrix.CreateTransformToFrame(frame).Inverse;
+            Box box = Geometry.Box.Empty;
+            foreach (IEvaluation obj in objects)
+            {
+                IBounded bounded = obj as IBounded;
+                if (bounded == null)
+                    continue;
+                Box objectBox;
+                if (!(tight && TryGetExtremeBox(bounded as IHasExtremePoints, frame, toFrame, out objectBox)))
+                    objectBox = bounded.GetBoundingBox(toFrame);
+                box += objectBox;
+            }
+            return new OrientedBox(box, frame);
+        }
+
+        static bool TryGetExtremeBox(IHasExtremePoints hasExtremePoints, IFrame frame, Matrix toFrame, out Box box)
+        {
+            box = Geometry.Box.Empty;
+            if (hasExtremePoints == null)
+                return false;
+            Direction[] dirs = { frame.DirX, frame.DirY, frame.DirZ };
+            List<Point3D> points = new List<Point3D>(6);
+            for (int i = 0; i < 3; i++)
+            {
+                Direction dir = dirs[i];
+                Direction tie1 = dirs[(i + 1) % 3];
+                Direction tie2 = dirs[(i + 2) % 3];
+                Point3D high, low;
+                if (!hasExtremePoints.TryGetExtremePoint(dir, tie1, tie2, out high) ||
+                    !hasExtremePoints.TryGetExtremePoint(-dir, -tie1, -tie2, out low))
+                    return false;
+                points.Add(high);
+                points.Add(low);
+            }
+            box = new Box(toFrame, points);
+            return true;
+        }
     }
 }
