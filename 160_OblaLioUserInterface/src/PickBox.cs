@@ -19,6 +19,10 @@ namespace OblaLio.UserInterface
             Inferred = 0,
             Full = 1,
             Partial = 2,
+            /// <summary>
+            /// The polygon and lasso tools' spelling: only what lies fully inside is picked.
+            /// </summary>
+            Inclusive = Full,
         }
 
         private const PickBoxFilter default3DFilter =

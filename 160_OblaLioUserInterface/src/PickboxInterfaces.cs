@@ -18,13 +18,27 @@ namespace OblaLio.UserInterface
         Rectangle,
         Lasso,
         Polygon,
-        Paint
+        Paint,
+        /// <summary>
+        /// The spellings other tools use: Never a sticky method that is not set; DisjointRectangle
+        /// and DisjointPolygon the click-by-click rectangle and polygon pick boxes; FacetPaint and
+        /// Face the paint pick box (a fix tool paints faces or problem areas with it).
+        /// </summary>
+        Never = Uninitialized,
+        DisjointRectangle = Rectangle,
+        DisjointPolygon = Polygon,
+        FacetPaint = Paint,
+        Face = Paint
     }
 
     public enum SmtToolPersonalityType
     {
         Normal,
-        SheetMetal
+        SheetMetal,
+        /// <summary>
+        /// 144 SmtToolHelper's spelling of the ordinary (not sheet-metal) personality.
+        /// </summary>
+        Default = Normal
     }
 
     /// <summary>
@@ -37,7 +51,26 @@ namespace OblaLio.UserInterface
         RectangleFull = 1,
         RectanglePartial = 2,
         Lasso = 4,
-        Paint = 8
+        Paint = 8,
+        /// <summary>
+        /// What a tool's radial menu offers besides the box modes, each its own bit: the kinds it
+        /// picks (bodies, faces, edges, vertices) and the move, rotate and scale modes. A box drawn
+        /// left to right selects what lies fully inside (RectangleFull), right to left what it
+        /// touches (RectanglePartial); corner to corner allows both.
+        /// </summary>
+        Bodies = 16,
+        Faces = 32,
+        Edges = 64,
+        Vertex = 128,
+        Move = 256,
+        Rotate = 512,
+        Scale = 1024,
+        Body = Bodies,
+        Face = Faces,
+        Edge = Edges,
+        LeftToRight = RectangleFull,
+        RightToLeft = RectanglePartial,
+        CornerToCorner = RectangleFull | RectanglePartial
     }
 
     public enum PickboxSelectionMergeType

@@ -13,6 +13,14 @@ namespace OblaLio.UserInterface
 	{
 		#region Interface
 
+		public PolygonPickboxTool(IInteractionWindow window)
+			: base(window)
+		{
+			pickboxPlugin = new ClickClickPickboxPlugin(this, GetFilterFromActiveTool(window), delegate { return true; });
+			RegisterPlugin(pickboxPlugin);
+			handler = new Handler(this);
+		}
+
 		/// <summary>
 		/// Enabling also switches the double-click handler, so a double click closes the polygon
 		/// only while the tool is enabled.
@@ -100,7 +108,7 @@ namespace OblaLio.UserInterface
 			protected override bool TryGetSelectionMethod(Point3D cursorPoint, out PickboxSelectionMode newSelectionMethod, out PickBox.MatchMethod newMatchMethod)
 			{
 				newSelectionMethod = PickboxSelectionMode.Polygon;
-				newMatchMethod = PickBox.MatchMethod.Inclusive;
+				newMatchMethod = global::OblaLio.UserInterface.PickBox.MatchMethod.Inclusive;
 				return true;
 			}
 

@@ -12,6 +12,12 @@ namespace OblaLio.UserInterface
 	{
 		#region Implementation
 
+		public RectangleClickClickPickboxTool(IInteractionWindow window)
+			: base(window)
+		{
+			RegisterPlugin(new ClickClickPickboxPlugin(this, GetFilterFromActiveTool(window), delegate { return true; }));
+		}
+
         public override string Hint
         {
             get { return HintResources.RectanglePickboxClickDrag; }
@@ -120,7 +126,7 @@ namespace OblaLio.UserInterface
             protected override bool TryGetSelectionMethod(Point3D cursorPoint, out PickboxSelectionMode newSelectionMethod, out PickBox.MatchMethod newMatchMethod)
 			{
                 newSelectionMethod = PickboxSelectionMode.DisjointRectangle;
-				newMatchMethod = PickBox.MatchMethod.Inclusive;
+				newMatchMethod = global::OblaLio.UserInterface.PickBox.MatchMethod.Inclusive;
 				return true;
 			}
 
