@@ -50,5 +50,38 @@ namespace OblaLio.UserInterface
         ThermalHeatTransferCoefficient,
 
         TotalPower,
+
+        // Callers' spellings of members: Distance is a length; Percent is a percentage; the text input's
+        // Option*Type spellings: a real range is a percentage (a fraction on a 1..100 slider), a squared
+        // real an area (length² suffix), the rest the integer, non-negative double and string. New
+        // members are numbered on from TotalPower; the lines are in the order that keeps every member's
+        // own name under Mono's Enum.GetName.
+        OptionNonNegativeDoubleType = NonNegativeDouble,
+
+        OptionIntType = Integer,
+
+        OptionStringType = String,
+
+        OptionRealRangeType = Percentage,
+
+        Integer = 22,
+
+        Distance = Length,
+
+        LargeDistance = 23,
+
+        ModelDistance = 24,
+
+        OptionSquaredRealType = Area,
+
+        DoubleFixedPoint = 25,
+
+        Ratio = 26,
+
+        Percent = Percentage,
+
+        Diameter = 27,
+
+        Volume = 28,
     }
 }

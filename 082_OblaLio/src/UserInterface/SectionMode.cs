@@ -9,7 +9,11 @@ namespace OblaLio.UserInterface
   public enum SectionMode
   {
         Sketch = 1,
+        // A tool's supported modes: Supports2D is both 2D modes (sketch and section), Supports3D the 3D
+        // mode; placed here so that Mono's Enum.GetName keeps the names it gave before.
+        Supports2D = Sketch | Section,
         Section = 1 << 1,
+        Supports3D = ThreeD,
         Solid = ThreeD,
         ThreeD = 1 << 2,
         Drawing = 1 << 3,

@@ -342,7 +342,7 @@ namespace OblaLio.UserInterface
     class TextInputWithDefault : TextInput
     {
         public static TextInputWithDefault Create(IInputBaseParent parent,
-         DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OblaLio.OptionValueType valueType, OptionTextDelegate labelTextDelegate,
+         DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OptionValueType valueType, OptionTextDelegate labelTextDelegate,
          IHasIsActive hasIsActive, int index, int indent = 0)
         {
             TextInputWithDefault result = new TextInputWithDefault(parent,
@@ -352,7 +352,7 @@ namespace OblaLio.UserInterface
         }
 
         protected TextInputWithDefault(IInputBaseParent parent,
-    DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OblaLio.OptionValueType valueType, IHasIsActive hasIsActive, int index, int indent, OptionTextDelegate labelTextDelegate)
+    DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OptionValueType valueType, IHasIsActive hasIsActive, int index, int indent, OptionTextDelegate labelTextDelegate)
             : base(parent, parentSubItemsCollection, valueType, hasIsActive, index, indent, labelTextDelegate, false, false, null)
         {
             ValidateIsCleared = false;

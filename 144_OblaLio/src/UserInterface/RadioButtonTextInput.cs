@@ -17,7 +17,7 @@ namespace OblaLio.UserInterface
         private readonly string checkboxUICommandName;
 
         public static RadioButtonTextInput Create(IInputBaseParent parent,
-            DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OblaLio.OptionValueType valueType,
+            DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OptionValueType valueType,
             IHasIsActive handler, int index, string checkboxUICommandName)
         {
             UICommandManager manager = UICommandManager.Instance;
@@ -33,7 +33,7 @@ namespace OblaLio.UserInterface
             return result;
         }
 
-        private RadioButtonTextInput(IInputBaseParent parent, DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OblaLio.OptionValueType valueType,
+        private RadioButtonTextInput(IInputBaseParent parent, DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, OptionValueType valueType,
             IHasIsActive handler, int index, string checkboxUICommandName, OptionTextDelegate labelTextDelegate)
             : base(parent, parentSubItemsCollection, valueType, handler, index, labelTextDelegate, false, true)
         {
@@ -73,7 +73,7 @@ namespace OblaLio.UserInterface
 
         protected CheckBoxTextInputBase(IInputBaseParent parent,
             DevComponents.DotNetBar.SubItemsCollection parentSubItemsCollection, 
-            OblaLio.OptionValueType valueType,
+            OptionValueType valueType,
             IHasIsActive hasIsActive, int index, OptionTextDelegate labelTextDelegate, bool isCheckBoxTextVisible,
             bool isRadio)
             : base(parent, parentSubItemsCollection, valueType, hasIsActive, index, 0, labelTextDelegate)

@@ -15,6 +15,11 @@ namespace OblaLio.UserInterface
         private bool fixAspectRatio;
         private bool reorientBox;
 
+        public ScaleBoxTool(IInteractionWindow window)
+            : base(window)
+        {
+        }
+
         string IHasHudViewModelInfo.CommandName
         {
             get
@@ -170,6 +175,8 @@ namespace OblaLio.UserInterface
         }
 
         #region IHasToolOptions members
+        public System.Windows.Forms.UserControl OptionsPanel => null;
+
         public virtual string OptionsPanelName
         {
             get { return Properties.Resources.SnapOptionsGroup; }
@@ -273,6 +280,11 @@ namespace OblaLio.UserInterface
 
             private partial class ScaleBoxOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
             {
+                public ScaleBoxOptionsPanelGroup(IDynamicToolOptionsPanel panel, int index)
+                    : base(panel, index)
+                {
+                }
+
                 protected override string HeaderText
                 {
                     get { return Properties.Resources.ScaleBoxToolOptionsGroup; }

@@ -4,7 +4,6 @@ using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Structure;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using OblaLio.Win32;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
+using FormatOptions = OblaLio.Numeric.Length.FormatOptions;
 
 namespace OblaLio.UserInterface
 {

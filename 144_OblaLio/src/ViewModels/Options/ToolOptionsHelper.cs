@@ -5,6 +5,9 @@ using OblaLio.Geometry;
 
 namespace OblaLio.ViewModels.Options
 {
+    using NumericComboValueType = OblaLio.UserInterface.NumericComboValueType;
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
     /// <summary>
     /// Turns option values into display text and back, according to OptionValueType.
     /// </summary>
