@@ -1,6 +1,10 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
+using OblaLio.Sketch;
 
 namespace OblaLio.Commands.SheetMetal
 {
@@ -87,6 +91,212 @@ namespace OblaLio.Commands.SheetMetal
                     return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// Bends the sheet of the face along each specification's bend line, the side of the line
+        /// that holds the anchor point staying in place. The bend line is the middle of the flat
+        /// stretch the bend takes (its flattened width, as the extent lines show it): that stretch is
+        /// cut out, a bend of the inner radius is put in its place, turned by the angle (positive:
+        /// up, toward the face's normal; negative: down), and the far side is carried onto its end.
+        /// Lines farther from the anchor bend first, so nearer ones still lie where they were given.
+        /// With <paramref name="moveCurves"/>, the sketch curves of <paramref name="curvesToMove"/>
+        /// that lie on a bent side move with it. Returns the junction made for each specification;
+        /// null, with nothing changed, when a bend cannot be made.
+        /// </summary>
+        public static IDictionary<BendSpecification, ISheetMetalJunction> CreateBends(INominalFace face, Point3D anchorPoint, ICollection<BendSpecification> bendSpecs, ICollection<ISketchCurve> curvesToMove, bool moveCurves)
+        {
+            if (face == null || face.IsDeleted || bendSpecs == null)
+                return null;
+            INominalFace masterFace = Occurrence.GetMaster<INominalFace>(face);
+            Matrix toMaster = TransformOcc.GetTransformFromMaster(face).Inverse;
+            Point3D anchor = toMaster * anchorPoint;
+            INominalBody body = masterFace.Parent;
+            IPart part = masterFace.GetParent<IPart>();
+            ISheetMetalBehavior behavior = part == null ? null : SheetMetalBehavior.GetBehavior(part);
+            if (behavior == null)
+                return null;
+            double thickness = behavior.Thickness;
+
+            // Each bend's line, the face's normal there and the side of the line away from the anchor,
+            // taken before anything changes.
+            List<BendSpecification> specs = new List<BendSpecification>();
+            Dictionary<BendSpecification, ITrimmedCurve> lines = new Dictionary<BendSpecification, ITrimmedCurve>();
+            Dictionary<BendSpecification, Direction> normals = new Dictionary<BendSpecification, Direction>();
+            Dictionary<BendSpecification, Direction> sides = new Dictionary<BendSpecification, Direction>();
+            Dictionary<BendSpecification, double> distances = new Dictionary<BendSpecification, double>();
+            foreach (BendSpecification spec in bendSpecs)
+            {
+                if (spec == null || spec.BendLine == null || spec.BendLine.GetCurve<ILine>() == null)
+                    return null;
+                ITrimmedCurve line = TrimmedCurve.Create(spec.BendLine, toMaster);
+                Direction normal = FaceGeometry.Normal(masterFace.ModelerFace, line.MidPoint);
+                Vector across = Vector.Cross(normal, line.GetCurve<ILine>().Direction);
+                if (across.Magnitude < Accuracy.LengthAccuracy)
+                    return null;
+                Direction side = across.Direction;
+                double distance = Vector.Dot(line.MidPoint - anchor, side);
+                if (distance < 0)
+                {
+                    side = -side;
+                    distance = -distance;
+                }
+                specs.Add(spec);
+                lines[spec] = line;
+                normals[spec] = normal;
+                sides[spec] = side;
+                distances[spec] = distance;
+            }
+            specs.Sort((a, b) => distances[b].CompareTo(distances[a]));
+
+            // The curves to move, by where they lie before any bend: each moves with every bend it
+            // lies beyond.
+            Dictionary<ISketchCurve, Point3D> middles = new Dictionary<ISketchCurve, Point3D>();
+            if (moveCurves && curvesToMove != null)
+            {
+                foreach (ISketchCurve curve in curvesToMove)
+                {
+                    if (curve != null && !curve.IsDeleted)
+                        middles[Occurrence.GetMaster<ISketchCurve>(curve)] = toMaster * curve.TrimmedCurve.MidPoint;
+                }
+            }
+
+            Dictionary<BendSpecification, ISheetMetalJunction> junctions = new Dictionary<BendSpecification, ISheetMetalJunction>();
+            using (Transaction transaction = new Transaction())
+            {
+                foreach (BendSpecification spec in specs)
+                {
+                    double width;
+                    if (!TryGetFlattenedBendWidth(behavior, spec, out width) || !Accuracy.LengthIsPositive(width))
+                        return null;
+                    Matrix moving;
+                    ISheetMetalJunction junction = CreateBend(part, behavior, ref body, lines[spec], normals[spec], sides[spec], spec, width, thickness, out moving);
+                    if (junction == null)
+                        return null;
+                    junctions[spec] = junction;
+
+                    foreach (KeyValuePair<ISketchCurve, Point3D> curve in middles)
+                    {
+                        if (Vector.Dot(curve.Value - lines[spec].MidPoint, sides[spec]) > width / 2 - Accuracy.LengthAccuracy)
+                            curve.Key.Transform(moving);
+                    }
+                }
+                transaction.Commit();
+            }
+            return junctions;
+        }
+
+        /// <summary>
+        /// One bend of the body along the line: the strip of the flattened width about the line is
+        /// cut out, the side away from the anchor is carried onto the end of a bend body swept about
+        /// the bend's axis, and all is united into the anchor's body (which <paramref name="body"/>
+        /// becomes). The junction of the bend's cylindrical faces is returned, with the
+        /// specification's bend allowance and vee die width; <paramref name="moving"/> is the
+        /// placement of the bent side.
+        /// </summary>
+        private static ISheetMetalJunction CreateBend(IPart part, ISheetMetalBehavior behavior, ref INominalBody body, ITrimmedCurve line, Direction normal, Direction side, BendSpecification spec, double width, double thickness, out Matrix moving)
+        {
+            moving = Matrix.Identity;
+            Point3D start = line.StartPoint;
+            Point3D end = line.EndPoint;
+            Direction along = (end - start).Direction;
+
+            // The strip about the line, a thickness past its ends and through the sheet.
+            Point3D cornerA = start - thickness * along - width / 2 * side + thickness * normal;
+            Point3D cornerB = end + thickness * along - width / 2 * side + thickness * normal;
+            ISolidBody strip = SweepRectangle(cornerA, cornerB, width * side, LineSegment.Create(cornerA, cornerA - 3 * thickness * normal));
+            if (strip == null)
+                return null;
+            INominalBody cutter = NominalBody.Create(part, strip);
+            List<INominalBody> pieces = new List<INominalBody>();
+            bool split = NominalBooleanHelper.SplitBody(body, cutter, pieces, false, true, false, null);
+            if (!cutter.IsDeleted)
+                cutter.Delete();
+            if (!split)
+                return null;
+            if (!body.IsDeleted)
+                pieces.Add(body);
+
+            INominalBody anchorBody = null;
+            List<INominalBody> movingBodies = new List<INominalBody>();
+            foreach (INominalBody piece in pieces)
+            {
+                Point3D center = ((IBounded)piece).GetBoundingBox(Matrix.Identity).Center;
+                if (Vector.Dot(center - line.MidPoint, side) > 0)
+                    movingBodies.Add(piece);
+                else if (anchorBody == null)
+                    anchorBody = piece;
+                else
+                    movingBodies.Add(piece);
+            }
+            if (anchorBody == null || movingBodies.Count == 0)
+                return null;
+
+            // The axis lies the inner radius off the face for a bend up, and the inner radius off the
+            // other side of the sheet for a bend down; the bent side turns about it onto the bend's end.
+            double angle = spec.Angle;
+            Point3D bendStart = start - width / 2 * side;
+            Point3D center3D = angle > 0 ? bendStart + spec.InnerRadius * normal : bendStart - (spec.InnerRadius + thickness) * normal;
+            Direction axisDirection = Vector.Cross(side, normal).Direction;
+            moving = Matrix.CreateRotationAboutAxis(new Line(center3D, axisDirection), angle) * Matrix.CreateTranslation(-width * side);
+
+            double radius = (bendStart - center3D).Magnitude;
+            ITrimmedCurve arc = TrimmedCurve.Create(new Circle(center3D, (bendStart - center3D).Direction, side, radius), new Interval(0, Math.Abs(angle)));
+            ISolidBody bendSolid = SweepRectangle(bendStart, end - width / 2 * side, -thickness * normal, arc);
+            if (bendSolid == null)
+                return null;
+            INominalBody bendBody = NominalBody.Create(part, bendSolid);
+            foreach (INominalBody movingBody in movingBodies)
+                movingBody.Transform(moving);
+
+            if (!FaceRelationship.UniteTwoBodiesToClosedBody(anchorBody, bendBody, false, null))
+                return null;
+            foreach (INominalBody movingBody in movingBodies)
+            {
+                if (!FaceRelationship.UniteTwoBodiesToClosedBody(anchorBody, movingBody, false, null))
+                    return null;
+            }
+            body = anchorBody;
+
+            ILine axis = new Line(center3D, axisDirection);
+            List<INominalFace> bendFaces = new List<INominalFace>();
+            foreach (INominalFace bodyFace in anchorBody.Faces)
+            {
+                ICylinder cylinder = bodyFace.ModelerFace.GetSurface<ICylinder>();
+                if (cylinder != null && axis.ContainsPoint(cylinder.Axis.Origin) && axis.ContainsPoint(cylinder.Axis.Origin + cylinder.Axis.Direction.UnitVector))
+                    bendFaces.Add(bodyFace);
+            }
+            ISheetMetalJunction junction;
+            if (!CollectionHelper.TryGetFirstMember(CreateSheetMetalJunctionCommand.RepairBends(behavior, bendFaces), out junction))
+                return null;
+            junction.OverrideBendAllowance = spec.BendAllowanceOverride;
+            junction.VeeDieWidth = spec.VeeDieWidth;
+            return junction;
+        }
+
+        /// <summary>
+        /// The solid swept along the trajectory from the rectangle with the edge from
+        /// <paramref name="first"/> to <paramref name="second"/> and the given other side; null when
+        /// the modeler makes none.
+        /// </summary>
+        private static ISolidBody SweepRectangle(Point3D first, Point3D second, Vector otherSide, ITrimmedCurve trajectory)
+        {
+            List<ITrimmedCurve> profile = new List<ITrimmedCurve>
+            {
+                LineSegment.Create(first, second),
+                LineSegment.Create(second, second + otherSide),
+                LineSegment.Create(second + otherSide, first + otherSide),
+                LineSegment.Create(first + otherSide, first)
+            };
+            IModel model = DefaultModeler.Modeler.CreateModel();
+            IPlane plane = new Plane(first, (second - first).Direction, otherSide.Direction);
+            ISolidBody sheet = model.CreateTrimmedSheet(plane, profile, Accuracy.LengthAccuracy);
+            if (sheet == null)
+                return null;
+            ISolidBody solid = model.ExtrudeSketch(new List<ITrimmedCurve> { trajectory }, sheet, null, true, 1e-08, true, null);
+            if (solid != null && !ReferenceEquals(solid, sheet))
+                ((IDisposable)sheet).Dispose();
+            return solid;
         }
     }
 }
