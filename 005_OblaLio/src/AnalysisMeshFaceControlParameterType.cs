@@ -17,6 +17,7 @@ namespace OblaLio
         NumCellsAcrossGaps = 8,
         ProximityDirection = 9,
         ProximitySizeFunctionSource = 10,
-        GrowthHeight = 11
+        GrowthHeight = 11,
+        PriorityParameter = 12
     }
 }

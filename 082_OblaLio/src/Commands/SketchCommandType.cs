@@ -126,6 +126,11 @@ namespace OblaLio.Commands
         FourPoints = 23,
 
         /// <summary>
+        /// New extents from a table applied to sketch curves (fixing gaps).
+        /// </summary>
+        ApplyExtent = 24,
+
+        /// <summary>
         /// The spelling callers use for the round (fillet) command.
         /// </summary>
         Fillet = Round

@@ -5,7 +5,6 @@ namespace OblaLio.Api.V19.Analysis
     using System.Collections.Generic;
     using System.Linq;
     using Melmedex.Common.Interop.HydraMesh;
-    using Melmedex.Common.Interop.HydraMesh.Fluent;
     using OblaLio.Api.V19.Geometry;
     using OblaLio.Collections;
     using Point = OblaLio.Api.V19.Geometry.Point;
@@ -102,7 +101,7 @@ namespace OblaLio.Api.V19.Analysis
             {
                 // Read on the main thread through RemoteObject, like every other property of this
                 // wrapper.
-                return RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => this.Subject._ElementType);
+                return RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => (ElementType)this.Subject._ElementType);
             }
         }
     }

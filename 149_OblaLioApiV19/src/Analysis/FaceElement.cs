@@ -101,7 +101,7 @@ namespace OblaLio.Api.V19.Analysis
             {
                 // The type is read on the main thread like the id, so both reads see the same
                 // threading rules.
-                return RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => this.Subject._ElementType);
+                return RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => (ElementType)this.Subject._ElementType);
             }
         }
     }

@@ -669,7 +669,7 @@ namespace OblaLio.Api.V19.Analysis
                 // Meshing is enabled before the lookup, so that the settings query and the default
                 // calculation have a mesher to work with.
                 OblaLio.Api.V19.Analysis.MeshMethods.EnableMeshing();
-                var existingMeshBodySettings = OblaLio.MelmedexModeling.Analysis.Auxiliary.MeshParametersHelpers.AnalysisMeshBodySettings.GetSettings(internalBody);
+                var existingMeshBodySettings = OblaLio.AnalysisMeshBodySettings.GetSettings(internalBody);
                 // New settings are created only when the body has none. A second Create on the
                 // same body returns the existing settings unchanged.
                 if (existingMeshBodySettings == null)
@@ -681,7 +681,7 @@ namespace OblaLio.Api.V19.Analysis
                     // The command runs through the session, and the settings are then read back
                     // from the body instead of being taken from the command.
                     OblaLio.UserInterface.Session.Current.ExecuteCommand(createMeshModelingSettingsCommand);
-                    existingMeshBodySettings = OblaLio.MelmedexModeling.Analysis.Auxiliary.MeshParametersHelpers.AnalysisMeshBodySettings.GetSettings(internalBody);
+                    existingMeshBodySettings = OblaLio.AnalysisMeshBodySettings.GetSettings(internalBody);
                 }
 
                 // The master settings are mapped into the occurrence context of the body that was

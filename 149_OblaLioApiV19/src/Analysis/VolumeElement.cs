@@ -65,7 +65,7 @@ namespace OblaLio.Api.V19.Analysis
         /// <summary>
         /// Gets the type of element.
         /// </summary>
-        public ElementType Type => RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => Subject._ElementType);
+        public ElementType Type => RemoteObject.Result<ElementType>(RemoteObject.Access.Read, RemoteObject.UseThread.Main, () => (ElementType)Subject._ElementType);
 
         #region CreateWrapper
         [Extension(typeof(VolElementInfo))]

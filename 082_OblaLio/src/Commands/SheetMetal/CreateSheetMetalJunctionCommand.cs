@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.Geometry;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.Commands.SheetMetal
@@ -33,6 +34,63 @@ namespace OblaLio.Commands.SheetMetal
                     bends.Add(junction);
             }
             return bends;
+        }
+
+        /// <summary>
+        /// Makes a cylindrical bend of each given crease (a sharp edge between two walls): the
+        /// concave edges are rounded by the inner radius (none when it is zero) and the convex ones by
+        /// the inner radius plus the thickness, and a bend junction is made of the round faces
+        /// (RepairBends). The callers ask for no relief or for rips only, which the rounds' ends are,
+        /// so no relief shape is cut. Returns the new bends.
+        /// </summary>
+        public static ICollection<ISheetMetalJunction> CreateCylindricalBends(ISheetMetalBehavior behavior, ICollection<INominalEdge> edges, SheetMetalBendReliefType reliefType, double innerRadius)
+        {
+            if (behavior == null || edges == null)
+                return new List<ISheetMetalJunction>();
+            Dictionary<INominalBody, List<INominalEdge>> concaveEdges = new Dictionary<INominalBody, List<INominalEdge>>();
+            Dictionary<INominalBody, List<INominalEdge>> convexEdges = new Dictionary<INominalBody, List<INominalEdge>>();
+            foreach (INominalEdge edge in edges)
+            {
+                if (edge == null || edge.IsDeleted || edge.ModelerEdge.IsSmooth)
+                    continue;
+                Dictionary<INominalBody, List<INominalEdge>> byBody = edge.ModelerEdge.IsConcave ? concaveEdges : convexEdges;
+                List<INominalEdge> bodyEdges;
+                if (!byBody.TryGetValue(edge.Parent, out bodyEdges))
+                    byBody[edge.Parent] = bodyEdges = new List<INominalEdge>();
+                bodyEdges.Add(edge);
+            }
+
+            List<INominalFace> roundFaces = new List<INominalFace>();
+            if (Accuracy.LengthIsPositive(innerRadius))
+            {
+                foreach (KeyValuePair<INominalBody, List<INominalEdge>> pair in concaveEdges)
+                    Round(pair.Key, pair.Value, innerRadius, roundFaces);
+            }
+            foreach (KeyValuePair<INominalBody, List<INominalEdge>> pair in convexEdges)
+                Round(pair.Key, pair.Value, innerRadius + behavior.Thickness, roundFaces);
+            return RepairBends(behavior, roundFaces);
+        }
+
+        /// <summary>
+        /// Rounds the edges of the body by the radius; the round faces made are added to
+        /// <paramref name="roundFaces"/>. Nothing changes when the round fails.
+        /// </summary>
+        private static void Round(INominalBody body, ICollection<INominalEdge> edges, double radius, ICollection<INominalFace> roundFaces)
+        {
+            if (body == null || body.IsDeleted)
+                return;
+            using (Transaction transaction = new Transaction())
+            {
+                NominalFilletChain chain = new NominalFilletChain(edges, radius);
+                if (!chain.Apply(body.Form, new ReusableLabelTracker(body)))
+                    return;
+                foreach (INominalFace face in chain.AllFaces)
+                {
+                    if (!face.IsDeleted && !roundFaces.Contains(face))
+                        roundFaces.Add(face);
+                }
+                transaction.Commit();
+            }
         }
     }
 }

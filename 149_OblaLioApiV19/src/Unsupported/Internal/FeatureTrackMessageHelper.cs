@@ -1,6 +1,7 @@
 using System;
 using OblaLio.Api.V19;
 using OblaLio.Api.V19.Geometry;
+using OblaLio.Commands.Scripting.Helpers;
 
 namespace OblaLio.Api.V19.Unsupported.Internal
 {

@@ -1,6 +1,7 @@
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
 using OblaLio.Collections;
+using OblaLio.Commands.Scripting.Helpers;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -8,11 +9,9 @@ using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLioSessionContext.Implementations;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing.Win32;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -492,7 +491,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                 APIHelper.Deleted += ApiHelperOnDeleted;
             }
 
-            private void ApiHelperOnDeleted(object sender, SubjectEventArgs<ICollection<Evaluation.IEvaluation>> e)
+            private void ApiHelperOnDeleted(object sender, global::OblaLio.SubjectEventArgs<ICollection<global::OblaLio.IEvaluation>> e)
             {
                 ForwardEvent(new EventHandlerArgs<SubjectEventArgs<ICollection<IDocObject>>>("Deleted",
                     new SubjectEventArgs<ICollection<IDocObject>>(DocObjectGeneral.Wrap(e.Subject))));
