@@ -8,6 +8,7 @@ using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using Direction = OblaLio.Api.V18.Geometry.Direction;
 using Point = OblaLio.Api.V18.Geometry.Point;
 using OblaLio.Commands;

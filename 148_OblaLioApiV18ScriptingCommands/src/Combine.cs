@@ -13,6 +13,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Body = OblaLio.UserInterface.Body;
 using Component = OblaLio.UserInterface.Component;

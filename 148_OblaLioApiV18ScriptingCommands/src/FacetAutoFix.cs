@@ -10,6 +10,7 @@ using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Scripting.Commands

@@ -10,6 +10,7 @@ using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Selection = OblaLio.Api.V18.Scripting.Selection.Selection;
 using OblaLio.Api.V18.Scripting;

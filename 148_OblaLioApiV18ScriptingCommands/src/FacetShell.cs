@@ -8,6 +8,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Scripting.Commands

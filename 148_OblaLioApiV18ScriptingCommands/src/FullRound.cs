@@ -6,6 +6,7 @@ using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;

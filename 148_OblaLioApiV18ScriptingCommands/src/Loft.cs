@@ -6,6 +6,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Attributes;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

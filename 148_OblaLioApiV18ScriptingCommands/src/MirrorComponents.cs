@@ -12,6 +12,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Structure;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;

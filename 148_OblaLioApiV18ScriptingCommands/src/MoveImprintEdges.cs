@@ -16,6 +16,7 @@ using OblaLio.Commands.ScriptObject;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Modeler;
 using OblaLio.Sketch;

@@ -13,6 +13,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Owners;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using DirectionFactory = OblaLio.Api.V18.Geometry.Direction;
 using OffsetMode = OblaLio.OffsetMode;

@@ -11,6 +11,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Owners;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using Commands = OblaLio.Commands;

@@ -13,6 +13,7 @@ using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Geometry;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Commands.Sketch.SketchEdit;
 using OblaLio.Commands.ModelActions;

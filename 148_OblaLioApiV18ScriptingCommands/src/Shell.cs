@@ -11,6 +11,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;

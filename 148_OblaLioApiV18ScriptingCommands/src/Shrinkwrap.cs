@@ -9,6 +9,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Api.V18.Scripting.Internal;

@@ -4,6 +4,7 @@ using System.Reflection;
 using OblaLio.Commands;
 using OblaLio.Collections;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Scripting.Commands

@@ -11,6 +11,7 @@ using OblaLio.Commands.Intersect;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Plane = OblaLio.Api.V18.Geometry.Plane;
 

@@ -11,6 +11,7 @@ using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

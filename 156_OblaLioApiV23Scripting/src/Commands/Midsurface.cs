@@ -6,6 +6,7 @@ using OblaLio.Api.V23.Unsupported;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;
+using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands

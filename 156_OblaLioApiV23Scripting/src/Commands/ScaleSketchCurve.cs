@@ -11,6 +11,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Commands.Script;
     using OblaLio.Geometry;
     using OblaLio.Scripting;
+    using SelectionType = OblaLio.Scripting.SelectionType;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
     using System;

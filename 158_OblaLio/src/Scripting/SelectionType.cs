@@ -31,11 +31,17 @@ namespace OblaLio.Scripting
         Sketch = 0x2000,
         StandardHole = 0x4000,
         HoleFeature = StandardHole,
+        InfiniteEdge = 0x8000,
+        CurveType = 0x10000,
+        Beam = 0x20000,
+        Profile = 0x40000,
+        Dimension = 0x80000,
+        Depth = 0x100000,
 
         /// <summary>
         /// Every single type above; adding a member needs adding it here too.
         /// </summary>
-        All = Part | Body | Face | Edge | Point | Curve | Datum | DatumPoint | DatumAxis | Component | Mesh | MeshPoint | CoordinateSystem | Sketch | StandardHole,
+        All = Part | Body | Face | Edge | Point | Curve | Datum | DatumPoint | DatumAxis | Component | Mesh | MeshPoint | CoordinateSystem | Sketch | StandardHole | InfiniteEdge | CurveType | Beam | Profile | Dimension | Depth,
 
         /// <summary>
         /// Spellings of All the script commands use: any kind of object is accepted. Written by
@@ -46,6 +52,97 @@ namespace OblaLio.Scripting
         AllObjects = All,
         AnyObject = All,
         AllModel = All,
-        AnyEvalEntity = All
+        AnyEvalEntity = All,
+        Anything = All,
+        Applicable = All,
+        Primary = All,
+        AllInteractive = All,
+        MovableDocumentAnything = All,
+
+        /// <summary>
+        /// Other spellings of the single types above.
+        /// </summary>
+        Unknown = None,
+        Filter = None,
+        Bodies = Body,
+        DesignBodies = Body,
+        SheetBody = Body,
+        SimpleBody = Body,
+        ToolingBody = Body,
+        Faces = Face,
+        DesignFace = Face,
+        DesignFaces = Face,
+        Edges = Edge,
+        ModelEdges = Edge,
+        Points = Point,
+        CurvePoint = Point,
+        ConstraintPoint = Point,
+        Curves = Curve,
+        DesignCurves = Curve,
+        Line = Curve,
+        Segment = Curve,
+        Datums = Datum,
+        Plane = Datum,
+        Sketches = Sketch,
+        SketchPlane = Sketch,
+        Instance = Component,
+        Group = Component,
+        MeshNode = MeshPoint,
+        CoordSys = CoordinateSystem,
+        Hole = StandardHole,
+        CompoundFace = Face,
+        DatumPlane = Datum,
+        MeshBody = Mesh,
+        DesignComponent = Component,
+        DesignBody = Body,
+        Documents = Part,
+
+        /// <summary>
+        /// Spellings of several types together.
+        /// </summary>
+        CurvesAndEdges = Curve | Edge,
+        CurveOrEdge = Curve | Edge,
+        EdgeFace = Edge | Face,
+        EdgeCurveFace = Edge | Curve | Face,
+        Direction = Curve | Edge,
+        CurveOrFace = Curve | Face,
+        FacesEdgesAndCurves = Face | Edge | Curve,
+        AllCurveEdgeFaces = Curve | Edge | Face,
+        BodyFace = Body | Face,
+        DesignBodyAndDesignFaces = Body | Face,
+        Design = Body | Face | Edge | Curve | Point,
+
+        /// <summary>
+        /// Selection filter mask spellings, each the type it filters.
+        /// </summary>
+        PartMask = Part,
+        AssemblyMask = Component,
+        ComponentMask = Component,
+        BodyMask = Body,
+        ShellMask = Body,
+        FaceMask = Face,
+        FlaggedFaceMask = Face,
+        RegionMask = Face,
+        ToriconMask = Face,
+        EdgeMask = Edge,
+        MatedEdgeMask = Edge,
+        BoundaryMask = Edge,
+        VertexMask = Point,
+        CurveVertexMask = Point,
+        CurveMask = Curve,
+        CurveSegmentMask = Curve,
+        DesignCurveMask = Curve,
+        DesignAxisMask = DatumAxis,
+        DesignAxisDatumMask = DatumAxis,
+        DesignPlaneMask = Datum,
+        DesignPlaneDatumMask = Datum,
+        DesignDatumMask = Datum,
+        ReferenceCoordinateSystemMask = CoordinateSystem,
+        MatedFrameMask = CoordinateSystem,
+        TriangleMask = Mesh,
+        GridMask = Sketch,
+        GeometryMask = All,
+        PersistentIdMask = All,
+        ExtractedPersistentIdMask = All
     }
 }

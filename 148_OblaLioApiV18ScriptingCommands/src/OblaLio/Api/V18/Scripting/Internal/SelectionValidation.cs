@@ -1,10 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V18.Scripting.Extensions;
+using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V18.Scripting.Internal
 {
