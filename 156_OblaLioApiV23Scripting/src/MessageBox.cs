@@ -1,6 +1,8 @@
 using OblaLio.Api.V23.Scripting.Helpers;
 using OblaLio.UserInterface;
 using System.Windows.Forms;
+using DialogResult = OblaLio.Api.V23.Scripting.Helpers.DialogResult;
+using MessageBoxIcon = OblaLio.Api.V23.Scripting.Helpers.MessageBoxIcon;
 
 namespace OblaLio.Api.V23.Scripting
 {

@@ -21,8 +21,15 @@ public static class SelectionValidation {
     	/// <summary>
     	/// Converts to the interface list and delegates; attributes must not be null.
     	/// </summary>
-    	public static System.Collections.Generic.ICollection<IEvaluation> SelectionValid(System.Collections.Generic.ICollection<SelectionValidationAttribute2> attributes, OblaLio.Api.V23.Scripting.Selection.ISelection selection, string name = null) {
+    	public static System.Collections.Generic.ICollection<IEvaluation> SelectionValid(this System.Collections.Generic.ICollection<SelectionValidationAttribute2> attributes, OblaLio.Api.V23.Scripting.Selection.ISelection selection, string name = null) {
     		return SelectionValidation.SelectionValid(attributes.Cast<ISelectionValidationAttribute>().ToList(), selection, name); 
+    	} 
+
+    	/// <summary>
+    	/// The attributes as GetCustomAttributes gives them.
+    	/// </summary>
+    	public static System.Collections.Generic.ICollection<IEvaluation> SelectionValid(SelectionValidationAttribute2[] attributes, OblaLio.Api.V23.Scripting.Selection.ISelection selection, string name = null) {
+    		return SelectionValidation.SelectionValid((System.Collections.Generic.ICollection<SelectionValidationAttribute2>) attributes, selection, name); 
     	} 
 
     	/// <summary>
