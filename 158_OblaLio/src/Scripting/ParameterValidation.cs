@@ -147,7 +147,12 @@ namespace OblaLio.Scripting
         public ValidationComparer Comparer { get; }
 
         [DataMember]
-        public string ErrorMessage { get; }
+        public string ErrorMessage { get; private set; }
+
+        /// <summary>
+        /// The error message, set by name.
+        /// </summary>
+        public string Name { get { return ErrorMessage; } set { ErrorMessage = value; } }
 
         public override string Comment => "Select";
 
@@ -163,6 +168,10 @@ namespace OblaLio.Scripting
         }
 
         public SelectionValidationAttribute(string featureName, string parameterName, SelectionType type) : this(featureName, parameterName, null, type, 0, default(ValidationComparer), null)
+        {
+        }
+
+        public SelectionValidationAttribute(string featureName, string parameterName, string description, SelectionType type) : this(featureName, parameterName, description, type, 0, default(ValidationComparer), null)
         {
         }
 
