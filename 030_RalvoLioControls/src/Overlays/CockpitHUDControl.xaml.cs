@@ -19,7 +19,7 @@ namespace RalvoLio.Controls.Overlays
 
             // The path is resolved by name against whatever DataContext is set at runtime. Any
             // object with an Enabled property drives BracketEnabled.
-            var binding = new Binding(nameof(CockpitViewModel.Enabled));
+            var binding = new Binding(nameof(ICockpitViewModel.Enabled));
             SetBinding(BracketEnabledProperty, binding);
         }
 
