@@ -304,13 +304,13 @@ namespace RalvoLio.Controls.Overlays
         {
             var vm = (IModeViewModel)e.Item;
             // A mode whose Location is neither Left nor Right shows in no column.
-            e.Accepted = vm.Location is ModeControlLocation.Right && vm.Enabled;
+            e.Accepted = vm.Location is ModeControlLocation.TopRight && vm.Enabled;
         }
 
         private void Left_Filter(object sender, FilterEventArgs e)
         {
             var vm = (IModeViewModel)e.Item;
-            e.Accepted = vm.Location is ModeControlLocation.Left && vm.Enabled;
+            e.Accepted = vm.Location is ModeControlLocation.TopLeft && vm.Enabled;
         }
 
         public ObservableCollection<IModeViewModel> ItemsSource
