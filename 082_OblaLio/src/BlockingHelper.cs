@@ -59,7 +59,7 @@ namespace OblaLio.Commands
                 .ToArray();
         }
 
-        public static bool HasBlocking(IDocument doc)
+        public static bool HasBlocking(this IDocument doc)
         {
             return GetBlockings(doc).Any();
         }

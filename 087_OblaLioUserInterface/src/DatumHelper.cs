@@ -11,7 +11,7 @@ namespace OblaLio.UserInterface
 {
     public static class DatumHelper
     {
-        public static bool HasContent(IDatum datum)
+        public static bool HasContent(this IDatum datum)
         {
             if (datum == null)
                 return false;

@@ -7,6 +7,7 @@ namespace OblaLio
     { 
         Resolvable,
         All,
-        ComponentsOnly = Resolvable
+        ComponentsOnly = Resolvable,
+        None = All
     }
 }

@@ -9,6 +9,9 @@ namespace OblaLio
         Share,
         Merge,
         Groups,
-        Mixed
+        Mixed,
+        // Spellings of an ordinary component that shares no topology.
+        Normal = None,
+        Default = None
     }
 }

@@ -1597,6 +1597,10 @@ namespace OblaLio
         ReferencePlane = 34,
         /// <summary>NamedSelection name.</summary>
         NamedSelection = 35,
+        /// <summary>SuperSketch name.</summary>
+        SuperSketch = 36,
+        /// <summary>NoteFolder name.</summary>
+        NoteFolder = 37,
     }
 
     /// <summary>

@@ -1080,6 +1080,8 @@ namespace OblaLio
             set => _shouldSuperSketchDimensionFilter = value;
         }
 
+        public bool ShouldSuperSketchForceRootPart { get; set; }
+
         public bool ShouldSuperSketchCreateLayout
         {
             get => _shouldSuperSketchCreateLayout;

@@ -114,7 +114,7 @@ namespace OblaLio
             // must not be empty.
             IBlocking blockingObject = evals.FirstOrDefault().Parent;
             ICollection<IPlane> clippingPlanePlanes = BlockingHelper.GetActiveClipPlanes();
-            blockingObject.SetBlocksActive(evals, show, failIfLockedOrPartial: true, clipPlanes: clippingPlanePlanes);
+            blockingObject.SetBlocksActive(evals, show, updateMesh: true, clipPlanes: clippingPlanePlanes);
 
             bool visible = show;
             // When hiding, the blocking object stays visible while any of its volumes is still

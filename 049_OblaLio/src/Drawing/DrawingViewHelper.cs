@@ -3072,7 +3072,7 @@ namespace OblaLio.Drawing
             return obj;
         }
 
-        public static bool TryGetRootPart(IEvaluation obj, out IPart rootPart)
+        public static bool TryGetRootPart(this IEvaluation obj, out IPart rootPart)
         {
             if (obj == null || obj.IsDeleted)
             {
@@ -3105,7 +3105,7 @@ namespace OblaLio.Drawing
             return ConvertToModelSpace<TEvaluation>(obj, false, out path);
         }
 
-        public static TEvaluation ConvertToModelSpace<TEvaluation>(TEvaluation obj, out IList<IInstance> pathToMaster)
+        public static TEvaluation ConvertToModelSpace<TEvaluation>(this TEvaluation obj, out IList<IInstance> pathToMaster)
             where TEvaluation : class, IEvaluation
         {
             return ConvertToModelSpace<TEvaluation>(obj, true, out pathToMaster);

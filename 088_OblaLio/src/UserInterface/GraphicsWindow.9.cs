@@ -468,6 +468,15 @@ namespace OblaLio.UserInterface
         }
 
         public event EventHandler VisibilityChanged;
+
+        /// <summary>
+        /// Raises <see cref="VisibilityChanged"/>; called when the visibility of objects shown in this window was changed.
+        /// </summary>
+        public void OnVisibilityChanged(EventArgs e)
+        {
+            VisibilityChanged?.Invoke(this, e);
+        }
+
         public event SelectionChangingEventHandler SelectionChanging;
         public event OnPreselectionHitListChangedEventHandler PreselectionHitListChanged;
         public event EventHandler SelectionReset;

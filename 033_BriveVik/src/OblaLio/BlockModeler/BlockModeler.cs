@@ -109,6 +109,7 @@ namespace OblaLio.BlockModeler
         UBlockSuperFace = 4,    // A virtual face block in an uns. block with TGrid constraints
         UBlockSweptFace = 5,    // A virtual face block in a swept block
         SuperFace = 6,          // A 2D face block in an Unstructured mesh
+        Sheet = SuperFace,
         UBlock = 7,             // A block with TGrid constrained faces (ublock)
         UBlockSuper = UBlockSuperFace,
         // Other spellings callers use for the types above.
@@ -446,6 +447,10 @@ namespace OblaLio.BlockModeler
         /// </summary>
         void SetBlocksLocked(int[] superb, int[] ublocks, bool locked, bool addUndo = false);
         void SetBlockMaterialsActive(String[] matlNames, bool active);
+        /// <summary>
+        /// Moves the volumes into the material; returns the kernel's error code, 0 on success.
+        /// </summary>
+        int AddToBlockMaterial(IBlockMaterial blkMatl, ICollection<IBlockVolume> blkVolumes);
         /// <summary>
         /// The color and override flag use ref, not out, so the callee may leave the caller's
         /// values as they were.
