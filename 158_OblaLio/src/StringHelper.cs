@@ -450,7 +450,7 @@ namespace OblaLio {
         }
 
         // Copy object's properties and member data to output StringBuilder
-        public static void DebugAppendPropertiesAndMembers(StringBuilder sb, object obj, string prefix, bool includeMembers, bool recurse) {
+        public static void DebugAppendPropertiesAndMembers(this StringBuilder sb, object obj, string prefix, bool includeMembers, bool recurse) {
             // A fresh set per top-level call, so objects already printed in an earlier dump are
             // printed again.
             Set<object> done = new Set<object>();

@@ -202,7 +202,7 @@ namespace OblaLio.UserInterface
 		/// <summary>
 		/// Walks the path of the evaluation to find the native context, and the native evaluation.
 		/// </summary>
-		public static IInteractionContext GetNativeContextAndNativeEval<T>(IHasRootContext rootContext, T eval,
+		public static IInteractionContext GetNativeContextAndNativeEval<T>(this IHasRootContext rootContext, T eval,
 			out T nativeEval) where T : class, IEvaluation
 		{
 			if (rootContext == null)

@@ -376,7 +376,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="eval"></param>
         /// <returns></returns>
-        public static bool IsFoldedSheetMetal(IEvaluation eval)
+        public static bool IsFoldedSheetMetal(this IEvaluation eval)
         {
             IPart part;
             // For a component, the source occurrence's part is checked instead of the component's
@@ -393,7 +393,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="eval"></param>
         /// <returns></returns>
-        public static bool IsUnfoldedSheetMetal(IEvaluation eval)
+        public static bool IsUnfoldedSheetMetal(this IEvaluation eval)
         {
             IPart part;
             IComponent component = eval as IComponent;
