@@ -40,6 +40,31 @@ namespace OblaLio.Api.V23
       }
     }
 
+    /// <summary>
+    /// The enlargement factor: the view's scale over its source view's scale.
+    /// </summary>
+    public double Enlargement
+    {
+      get
+      {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+        {
+          var view = Subject;
+          return view.Scale / view.Orientation.SingleDeterminantView.Scale;
+        });
+      }
+      set
+      {
+        if (value < 0.01)
+          throw new ArgumentException("Invalid enlargement factor.", "value");
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, () =>
+        {
+          var view = Subject;
+          OblaLio.Drawing.DrawingViewHelper.SetDrawingViewScaleIndependentCommand(view, value * view.Orientation.SingleDeterminantView.Scale);
+        });
+      }
+    }
+
     private static bool IsDetailView(OblaLio.Drawing.IDrawingView view)
     {
       var type = view.OrientationType;
