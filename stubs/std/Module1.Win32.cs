@@ -1,7 +1,7 @@
 // Stand-in for the Win32, COM and C runtime functions that 123's glue calls directly (KERNEL32's RaiseException,
 // GetLastError and DeleteCriticalSection, OLEAUT32's SysAllocStringByteLen, SysStringByteLen and VariantCopy,
-// ucrtbase's _cexit) and for winerror.h's HRESULT_FROM_WIN32 macro and guiddef.h's IsEqualGUID (a compare of the
-// GUIDs' 16 bytes, which 043's Module11s.cs calls).
+// ucrtbase's _cexit) and for winerror.h's HRESULT_FROM_WIN32 macro (guiddef.h's IsEqualGUID is in
+// Module1.Guid.cs: the translators that compile this file have no _GUID of their own).
 // RaiseException throws a managed SEHException carrying the code (the exception a native raise surfaces as);
 // GetLastError reads the last Win32 error the runtime kept. The critical section is the native code's, which is not
 // here, so there is nothing to delete. The BSTR functions work on real BSTRs (the runtime's BSTR allocator, the
@@ -45,9 +45,4 @@ internal unsafe partial class Module1
     }
 
     internal static void _cexit(int notImported = 0) { }
-
-    internal static int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
-    {
-        return ((long*)rguid1)[0] == ((long*)rguid2)[0] && ((long*)rguid1)[1] == ((long*)rguid2)[1] ? 1 : 0;
-    }
 }

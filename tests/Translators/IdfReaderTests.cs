@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Idf.Reader;
+using OblaLio.UserInterface;
 using Xunit;
 
 namespace OblaLio.Tests.Translators
