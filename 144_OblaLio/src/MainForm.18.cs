@@ -606,7 +606,7 @@ namespace OblaLio
             }
         }
 
-        internal void SetRibbonStyleAndColorScheme(RibbonStyle? style, RibbonColorScheme? colorScheme, Color? tintColor, RibbonColorGenerator? colorGenerator = null, bool force = false)
+        internal void SetRibbonStyleAndColorScheme(RibbonStyle? style, RibbonColorScheme? colorScheme = null, Color? tintColor = null, RibbonColorGenerator? colorGenerator = null, bool force = false)
         {
             // Set returns false when nothing changed. Only then, and only with force, is
             // ForceUpdate called, so an unchanged style with force still re-applies the

@@ -175,7 +175,7 @@ namespace OblaLio
 
             UICommandHelper.SetCommandHandlers(CreateSrWelcomeCommand("SrWelcomeNewDesign", () => Properties.Resources.SrWelcomeNewText, null, () => MainForm.commandContainer.newCommand.Hint), new UICommandEventHandler(MainForm.commandContainer.OnNew), null, true);
             // The main help hint is reused with the product name swapped in.
-            UICommandHelper.SetCommandHandlers(CreateSrWelcomeCommand("SrWelcomeHelp", () => Properties.Resources.SrWelcomeHelpText, null, () => MainForm.commandContainer.helpCommand.Hint.Replace("OblaLio", "Discovery Live")), new UICommandEventHandler(this.helpCommand_Execute), null, true);
+            UICommandHelper.SetCommandHandlers(CreateSrWelcomeCommand("SrWelcomeHelp", () => Properties.Resources.SrWelcomeHelpText, null, () => MainForm.commandContainer.helpCommand.Hint.Replace("OblaLio", "Discovery Live")), new UICommandEventHandler(helpCommand_Execute), null, true);
 
             string helpUrl = "DiscoveryLive/";
             UICommand openSampleModel1 = CreateSrWelcomeCommand("SrSampleSrModel1", () => Properties.Resources.SrWelcomeSampleModel1, imageLoader("SampleModel1.png"), null);

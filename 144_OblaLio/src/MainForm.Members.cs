@@ -76,7 +76,7 @@ namespace OblaLio
         /// The support help file: OblaLioSupport.chm in the common application data's help folder,
         /// in the UI culture's name where that file exists. Kept until InvalidateHelpFileName.
         /// </summary>
-        private static string HelpFileName
+        internal static string HelpFileName
         {
             get
             {
@@ -128,9 +128,9 @@ namespace OblaLio
         /// <summary>
         /// The Help command: the help of the command whose tooltip shows, else the contents.
         /// </summary>
-        internal void helpCommand_Execute(object sender, UICommandEventArgs e)
+        internal static void helpCommand_Execute(object sender, UICommandEventArgs e)
         {
-            UICommand command = GetUICommandFromSuperTooltip();
+            UICommand command = Instance?.GetUICommandFromSuperTooltip();
             if (command != null)
                 ShowHelp(command);
             else
