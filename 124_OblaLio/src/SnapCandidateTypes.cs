@@ -10,6 +10,10 @@ namespace OblaLio
         WithAxis,
         WithAxisAndPlanes,
         /// <summary>Every candidate: WithAxisAndPlanes rejects none (082 SnapHelper).</summary>
-        All = WithAxisAndPlanes
+        All = WithAxisAndPlanes,
+        // A handle's snap kinds (144 Tool), combined with |: planar faces are the all-planes pick (1), the
+        // other candidates the with-axis pick (2), so both together give WithAxisAndPlanes (3).
+        PlanarFaces = AllPlanes,
+        Vertices = WithAxis
     };
 }

@@ -143,6 +143,10 @@ namespace OblaLio.UserInterface
         SelectBand = 36,
         // The sketch points (curve end points) a box pick takes beside the curves (160 SketchSelector): its own
         // kind after SelectBand = 36.
-        SketchPoint = 37
+        SketchPoint = 37,
+        // A tool's pick of a plane to work in (a tool being dragged refuses it), and a pull's direction pick
+        // (a move handle takes it): their own kinds after SketchPoint = 37.
+        SelectionPlane = 38,
+        PullDirection = 39
     }
 }

@@ -505,7 +505,7 @@ namespace OblaLio.UserInterface
             }
         }
 
-        protected virtual void Session_Updated(object sender, UpdatedEventArgs e)
+        protected virtual void Session_Updated(object sender, SessionCore.UpdatedEventArgs e)
         {
             if (IsDragging)
                 Window.CloseMiniToolbar(null);
@@ -1459,8 +1459,8 @@ namespace OblaLio.UserInterface
                         // typed value still has a target.
                         if (DimActiveHandle == null && dimScheme != null)
                         {
-                            this.SelectedHandle = dimScheme.Handle.GetSurvior();
-                            this.InteractionHandler = dimScheme.Handle.GetSurvior();
+                            this.SelectedHandle = dimScheme.Handle.GetSurvivor();
+                            this.InteractionHandler = dimScheme.Handle.GetSurvivor();
                         }
                         else
                             UpdateRulerDimension(null);
@@ -1599,7 +1599,7 @@ namespace OblaLio.UserInterface
                     TrackHandleUIDimension trackDim = sender as TrackHandleUIDimension;
                     if (trackDim == null)
                         return;
-                    if (trackDim.Type != TrackHandlePosition.CustomGeometry && handle.Track != null)
+                    if (trackDim.Type != TrackHandleUIDimensionType.CustomGeometry && handle.Track != null)
                     {
                         double trackLength = handle.Track.Length;
                         if (Accuracy.LengthIsZero(trackLength))

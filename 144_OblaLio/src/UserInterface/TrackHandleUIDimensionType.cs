@@ -9,6 +9,8 @@ namespace OblaLio.UserInterface
         /// Whether the track handle dimension is shown as a percentage or a length.
         /// </summary>
         Percentage,
-        Length
+        Length,
+        // A dimension on geometry of its own, not measured along the track (144 Tool).
+        CustomGeometry
     }
 }
