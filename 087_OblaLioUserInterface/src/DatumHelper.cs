@@ -20,7 +20,7 @@ namespace OblaLio.UserInterface
             return Occurrence.GetMaster(datum).GetChildren<IEvaluation>().Count > 0;
         }
 
-        public static bool HasCurves(IDatum datum)
+        public static bool HasCurves(this IDatum datum)
         {
             if (datum == null)
                 return false;

@@ -340,6 +340,11 @@ namespace OblaLio
 
             #endregion
 
+            public static bool TryFlipDimensionArrows(IInteractionWindow window, IInteractionContext context)
+            {
+                return TryFlipDimensionArrows(window, context, 1);
+            }
+
             public static bool TryFlipDimensionArrows(IInteractionWindow window, IInteractionContext context, int numFlips)
             {
                 if (context.Preselection != null)

@@ -38,6 +38,8 @@ public enum eEntityState
     kEntityStateDisabled = 4,
     kEntityStateAllStates = 7,
     psDisplay = 8,
+    // The simulation labeler's save: the entities a simulation keeps; its own bit.
+    Simulation = 16,
 }
 public enum ePMAttributeType
 {

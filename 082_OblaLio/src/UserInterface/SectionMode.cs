@@ -73,6 +73,9 @@ namespace OblaLio.UserInterface
         Stretch = 1 << 24,
         // The selection tool's Reference mode, in which its options panel hides the sketch dimension and
         // mesh section groups; its own bit.
-        Reference = 1 << 25
+        Reference = 1 << 25,
+        // A sketch curve offset drag's spelling: the window showing the section of the existing design,
+        // whose section curves it drags; the section mode.
+        SectionExisting = Section
   };
 }

@@ -112,6 +112,33 @@ namespace OblaLio.UserInterface
 
         private readonly ExternalHandlerData<ConstraintTool.ConstraintHighlightManager> highlightManagerData;
 
+        public Selection2DHandler(IInteractionWindow window)
+            : base(window)
+        {
+            this.leaderHandlerData = new ExternalHandlerData<NoteLeaderWorkflowManager>(LeaderHandlerInitialize, false);
+            this.leaderShoulderHandlerData = new ExternalHandlerData<NoteLeaderWorkflowManager>(LeaderShoulderHandlerInitialize, false);
+            this.leaderSegmentHandlerData = new ExternalHandlerData<NoteLeaderWorkflowManager>(LeaderSegmentHandlerInitialize, false);
+            this.dimensionSegmentHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(DimensionSegmentHandlerInitialize, false);
+            this.newDimensionHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(NewDimensionHandlerInitialize, true);
+            this.newDimensionShoulderHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(NewDimensionShoulderHandlerInitialize, false);
+            this.newDimensionCurveHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(NewDimensionCurveHandlerInitialize, false);
+            this.newDimensionExtensionPointHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(NewDimensionExtensionPointHandlerInitialize, false);
+            this.newDimensionJogPointHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(NewDimensionJogPointHandlerInitialize, false);
+            this.dimensionZigZagHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(DimensionZigZagHandlerInitialize, false);
+            this.newVirtualSharpExtensionPointHandlerData = new ExternalHandlerData<DimensionTool.DimensionWorkflowManager>(NewVirtualSharpExtensionPointHandlerInitialize, false);
+            this.newCrossSectionArrowHandlerData = new ExternalHandlerData<MakeCrossSectionWorkflowManager>(NewCrossSectionArrowHandlerInitialize, true);
+            this.detailViewBoundaryHandlerData = new ExternalHandlerData<PartialDetailViewWorkflowManager>(PartialDetailViewBoundaryHandlerInitialize, false);
+            this.brokenOutSectionHandlerData = new ExternalHandlerData<BrokenOutSectionViewWorkflowManager>(BrokenOutBoundaryHandlerInitialize, false);
+            this.detailViewNoteHandlerData = new ExternalHandlerData<PartialDetailViewWorkflowManager>(PartialDetailViewNoteHandlerInitialize, true);
+            this.carGridHandlerData = new ExternalHandlerData<CarGridWorkflowManager>(CarGridHandlerInitialize, false);
+            this.projectionArrowHandlerData = new ExternalHandlerData<ProjectionArrowWorkflowManager>(ProjectionArrowHandlerInitialize, true);
+            this.dragBlockHandlerData = new ExternalHandlerData<InsertBlockTool.InsertBlockWorkflowManager>(BlockInstanceHandlerInitialize, true);
+            this.dragDatumTargetHandlerData = new ExternalHandlerData<InsertDatumTargetTool.InsertDatumTargetWorkflowManager>(DatumTargetHandlerInitialize, true);
+            this.centerLineHandlerData = new ExternalHandlerData<CenterLineWorkflowManager>(CenterLineHandlerInitialize, false);
+            this.highlightManagerData = new ExternalHandlerData<ConstraintTool.ConstraintHighlightManager>(NewHighlightManagerHandlerInitialize, false);
+            this.dragHost = new DragHost2D(window, false);
+        }
+
         private NoteShoulderPointsHandle noteHandle;
 
         private bool clearSelectionSet = false;

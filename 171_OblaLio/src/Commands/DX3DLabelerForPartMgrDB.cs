@@ -854,7 +854,7 @@ namespace OblaLio.Commands
             var blockManager = Session.Current.ScriptingContext?.FeatureTrackEnvironment?.FeatureTrackManager;
             if (blockManager == null)
                 return;
-            var block = blockManager.ReplayParameters.FirstOrDefault(b => b.__Name == this.ParameterName) as FeatureTracking.IExpressionBlock;
+            var block = blockManager.ReplayParameters.FirstOrDefault(b => b.__Name == this.ParameterName) as OblaLio.Scripting.IExpressionBlock;
             if (block?.__Parameter?.Parameter?.Value == null)
                 return;
             object result;
