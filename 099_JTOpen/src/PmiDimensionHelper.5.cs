@@ -133,9 +133,9 @@ partial class PmiDimensionHelper
             return false;
     }
 
-    static OblaLio.Pmi.DimensionToleranceType ConvertDimensionToleranceType(string tolType)
+    static OblaLio.DimensionToleranceType ConvertDimensionToleranceType(string tolType)
     {
-        OblaLio.Pmi.DimensionToleranceType type = OblaLio.Pmi.DimensionToleranceType.None;
+        OblaLio.DimensionToleranceType type = OblaLio.DimensionToleranceType.None;
         // A null or empty string maps to None rather than failing.
         if (string.IsNullOrEmpty(tolType))
         {
@@ -145,7 +145,7 @@ partial class PmiDimensionHelper
         {
             // The parse ignores case. A name that is not a member of DimensionToleranceType throws
             // ArgumentException.
-            type = (OblaLio.Pmi.DimensionToleranceType)Enum.Parse(typeof(OblaLio.Pmi.DimensionToleranceType), tolType, true);
+            type = (OblaLio.DimensionToleranceType)Enum.Parse(typeof(OblaLio.DimensionToleranceType), tolType, true);
             return type;
         }
     }

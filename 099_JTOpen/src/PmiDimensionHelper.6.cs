@@ -161,4 +161,23 @@ internal partial class PmiDimensionHelper {
 		#endregion
 
 		#endregion
+
+		private static string GetProperityFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps, string key)
+		{
+			string value = null;
+			if (attrProps.ContainsKey(key))
+			{
+				value = attrProps[key];
+			}
+			return value;
+		}
+
+		private static void AddProperityToAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps, string key, string value)
+		{
+			if (string.IsNullOrEmpty(value))
+			{
+				return;
+			}
+			attrProps.Add(key, value);
+		}
 	}

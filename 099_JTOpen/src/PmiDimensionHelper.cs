@@ -878,7 +878,7 @@ partial class PmiDimensionHelper
             // The position must be a member name or number of LeaderTerminatorPosition, matched
             // without regard to case. Other text throws ArgumentException.
             retLeaderTerminatorState.LeaderTerminatorPosition =
-                (OblaLio.Pmi.LeaderTerminatorPosition)Enum.Parse(typeof(OblaLio.Pmi.LeaderTerminatorPosition),
+                (OblaLio.LeaderTerminatorPosition)Enum.Parse(typeof(OblaLio.LeaderTerminatorPosition),
                 strLeaderTerminatorPosition, true);
         }
         strEnforceDimensionLine = GetProperityFromAttrProperities(attrProps, EnforceDimensionLine);

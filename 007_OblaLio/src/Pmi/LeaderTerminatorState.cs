@@ -8,6 +8,10 @@ namespace OblaLio.Pmi
     [Serializable]
     public class LeaderTerminatorState
     {
+        public LeaderTerminatorState()
+        {
+        }
+
         public LeaderTerminatorState(LeaderTerminatorPosition leaderTerminatorPosition, bool enforceDimensionLine, bool oneLeaderTerminator)
         {
             LeaderTerminatorPosition = leaderTerminatorPosition;

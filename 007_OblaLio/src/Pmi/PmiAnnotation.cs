@@ -121,6 +121,12 @@ namespace OblaLio.Pmi
                 polylineLists.Add(polylineList);
         }
 
+        public void AddLeader(PmiLeader leader)
+        {
+            if (leader != null)
+                leaders.Add(leader);
+        }
+
         public List<PmiLeader> Leaders
         {
             get { return leaders; }

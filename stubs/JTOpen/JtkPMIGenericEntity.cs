@@ -1,0 +1,11 @@
+// Stand-in for the JT Open toolkit's JtkPMIGenericEntity (the base of every PMI entity: name, id and attributes), as far as 099's glue names it: an opaque native object
+// reached only through pointers; the toolkit is not here.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Size = 32)]
+[NativeCppClass]
+internal struct JtkPMIGenericEntity
+{
+    private long storage;
+}
