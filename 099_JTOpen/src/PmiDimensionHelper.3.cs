@@ -525,7 +525,7 @@ internal partial class PmiDimensionHelper
     {
         IPlane annPlane = null;
         Matrix transform = null;
-        Direction annPlaneNorm = null;
+        Direction annPlaneNorm = default(Direction);
         ITopology linkedTopo = null;
         IFace linkedFace = null;
         IEdge linkedEdge = null;
@@ -567,7 +567,7 @@ internal partial class PmiDimensionHelper
                 // The looser tolerance, 100 × LengthAccuracy, lets a NURBS face be recognised as
                 // an analytic cylinder or torus. If simplifying fails, the face's own surface is
                 // used.
-                isSuccess = PmiDimensionHelper.SimPlifyFaceGeometry(linkedFace, 100*Accuracy.LengthAccuracy, out untrimSurface);
+                isSuccess = PmiDimensionHelper.SimPlifyFaceGeometry(linkedFace, 100*Accuracy.LengthAccuracy, ref untrimSurface);
                 if (isSuccess)
                 {
                     nurbsSurface = untrimSurface;
