@@ -649,12 +649,6 @@ internal partial class Module1
 		return Module1.AsAllocatorRef((CompressedPairBase*)i);
 	}
 
-	internal unsafe static void* AllocateBytes(ulong _Bytes)
-	{
-		void* result = Module1.@new(_Bytes);
-		return result;
-	}
-
 	/// <summary>
 	/// Requests of 4096 bytes or more go to the aligned allocator and smaller ones to plain new. A
 	/// zero-byte request returns null without allocating, so callers must accept null for an empty
