@@ -15,7 +15,6 @@ using global::OblaLio.Api.V18.Annotation;
 using global::OblaLio.Api.V18.Geometry;
 using global::OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using global::OblaLio.Api.V18.Scripting.Commands.CommandResults;
-using global::OblaLio.Api.V18.Geometry.Collections;
 using global::OblaLio.Api.V18.Scripting.Collections;
 
 namespace OblaLio.Api.V18.Scripting.Commands

@@ -10,6 +10,7 @@ using OblaLio.SpecialResultsFoundation.Commands.Calculators;
 using OblaLio.Api.V18.Unsupported.Live.Extensions;
 using OblaLio.UserInterface;
 using Point = OblaLio.Api.V18.Geometry.Point;
+using Direction = OblaLio.Api.V18.Geometry.Direction;
 using ScResultType = OblaLio.SpecialResultsFoundation.Commands.ScResultType;
 
 namespace OblaLio.Api.V18.Unsupported.Live
