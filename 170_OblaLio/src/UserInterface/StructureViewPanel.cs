@@ -722,7 +722,7 @@ namespace OblaLio.UserInterface
 					return false;
 				// activeWindow is dereferenced here, so this property assumes an active window
 				// once suppression is enabled.
-				DocContext docContext = DocManager.Instance.GetContext(activeWindow.Document);
+				IEvalContext docContext = DocManager.Instance.GetContext(activeWindow.Document);
 
 				return !(Design.GetDesign(docContext) is IRedlineDesign);
 			}
