@@ -7,9 +7,10 @@ namespace OblaLio.Commands
     /// Makes a part (the root part or a component's part) the current part of the window's design
     /// context, so that new objects go into it.
     /// </summary>
-    public class ActivatePartCommand : ContextCommand, ICommand
+    public class ActivatePartCommand : ContextCommand, ICommand, ICommandReplayable
     {
         private readonly IPart part;
+        public ActivatePartCommandInitializer Initializer;
 
         public ActivatePartCommand(IRootContext context, IPart part)
             : base(context)
@@ -38,6 +39,16 @@ namespace OblaLio.Commands
 
         public void Finally(bool succeeded)
         {
+        }
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            return Initializer = new ActivatePartCommandInitializer(Context, part);
+        }
+
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            return Initializer;
         }
     }
 }

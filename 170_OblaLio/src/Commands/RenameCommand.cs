@@ -7,11 +7,12 @@ namespace OblaLio.Commands
     /// Gives one name to each of the objects (parts, bodies, components...), through their
     /// captions. oldName is the name shown before the edit.
     /// </summary>
-    public class RenameCommand : ICommand
+    public class RenameCommand : ICommand, ICommandReplayable
     {
         private readonly ICollection<IEvaluation> evals;
         private readonly string oldName;
         private readonly string newName;
+        public RenameCommandInitializer Initializer;
 
         public RenameCommand(IEvaluation eval, string oldName, string newName)
             : this(new List<IEvaluation> { eval }, oldName, newName)
@@ -53,5 +54,15 @@ namespace OblaLio.Commands
         }
 
         public bool IsAborted => false;
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            return Initializer = new RenameCommandInitializer(evals, oldName, newName);
+        }
+
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            return Initializer;
+        }
     }
 }

@@ -1,22 +1,29 @@
+using System.Collections.Generic;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
 {
     /// <summary>
-    /// Updates a fill pattern after the region it fills has changed: the fill generator is made
-    /// again from the pattern's fill settings over the current seed faces and stored on the
+    /// Updates fill patterns after the regions they fill have changed: each fill generator is made
+    /// again from the pattern's fill settings over its current seed faces and stored on the
     /// pattern, whose members follow it. A pattern that is no fill pattern, or whose fill cannot
     /// be made again, fails the command.
     /// </summary>
-    public class UpdateFillPatternCommand : WindowCommand, ICommand
+    public class UpdateFillPatternCommand : WindowCommand, ICommand, ICommandReplayable
     {
-        private readonly IPatternBase pattern;
+        private readonly ICollection<IPatternBase> patterns;
+        public UpdateFillPatternCommandInitializer Initializer;
 
         public UpdateFillPatternCommand(IInteractionWindow window, IPatternBase pattern)
+            : this(window, new List<IPatternBase> { pattern })
+        {
+        }
+
+        public UpdateFillPatternCommand(IInteractionWindow window, ICollection<IPatternBase> patterns)
             : base(window)
         {
-            this.pattern = pattern;
+            this.patterns = patterns;
             Name = UICommandManager.Instance.GetUICommand("UpdatePattern")?.Text ?? "Update Pattern";
         }
 
@@ -24,16 +31,24 @@ namespace OblaLio.Commands
 
         public void Prepare()
         {
-            if (pattern == null || pattern.IsDeleted || !(pattern.PatternBase.DerivedPatternGenerator is DerivedFillPatternGenerator))
+            if (patterns.Count == 0)
                 throw CommandException.Create(Properties.Resources.FailedToMaintainPattern);
+            foreach (IPatternBase pattern in patterns)
+            {
+                if (pattern == null || pattern.IsDeleted || !(pattern.PatternBase.DerivedPatternGenerator is DerivedFillPatternGenerator))
+                    throw CommandException.Create(Properties.Resources.FailedToMaintainPattern);
+            }
         }
 
         public void Apply()
         {
-            FillPatternGenerator generator = pattern.GetGenerator<FillPatternGenerator>();
-            if (generator == null)
-                throw CommandException.Create(Properties.Resources.FailedToMaintainPattern);
-            PatternBase.SetPatternBase(pattern, generator);
+            foreach (IPatternBase pattern in patterns)
+            {
+                FillPatternGenerator generator = pattern.GetGenerator<FillPatternGenerator>();
+                if (generator == null)
+                    throw CommandException.Create(Properties.Resources.FailedToMaintainPattern);
+                PatternBase.SetPatternBase(pattern, generator);
+            }
         }
 
         public void Complete()
@@ -42,6 +57,18 @@ namespace OblaLio.Commands
 
         public void Finally(bool succeeded)
         {
+        }
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            Initializer = new UpdateFillPatternCommandInitializer(Window.RootContext);
+            Initializer.Target = new List<IEvaluation>(patterns);
+            return Initializer;
+        }
+
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            return Initializer;
         }
     }
 }
