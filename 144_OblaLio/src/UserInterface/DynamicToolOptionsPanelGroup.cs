@@ -8,7 +8,6 @@ using Melmedex.Common.Interop;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using OblaLio.Commands;
-using OblaLio.Diagnostics;
 using OblaLio.Properties;
 using OblaLio.Ribbon;
 
@@ -345,7 +344,7 @@ namespace OblaLio.UserInterface
 
         public NumericComboInput CreateNumericComboInput(
             SubItemsCollection parentSubItemsCollection,
-            NumericComboInput.ValueType valueType,
+            NumericComboValueType valueType,
             OptionTextDelegate labelTextDelegate,
             IList<double?> values,
             IHasIsActive hasIsActive,

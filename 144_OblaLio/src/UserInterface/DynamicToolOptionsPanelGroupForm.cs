@@ -5,10 +5,7 @@ using DevComponents.DotNetBar;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using DevComponents.DotNetBar.Design;
-using OblaLio.Internal.UI.DotNetBarPanel;
-using OblaLio.Foundation.Application;
 using OblaLio.Core.Design;
-using OblaLio.UserInterface.Frameworks.Immersive;
 using System.Drawing;
 using System.Linq;
 
@@ -162,7 +159,7 @@ namespace OblaLio.UserInterface
 
 		public IOptionGroup CreateItemContainer(OptionGroupOrientation orientation = OptionGroupOrientation.Vertical, bool isLayoutIndependent = false)
 		{
-			var nItemContainer = base.CreateItemContainer(orientation);
+			var nItemContainer = base.CreateItemContainer(orientation == OptionGroupOrientation.Horizontal ? eOrientation.Horizontal : eOrientation.Vertical);
 			// The isLayoutIndependent flag is stored on the container as IsLayoutPass.
 			nItemContainer.IsLayoutPass = isLayoutIndependent;
 
@@ -201,7 +198,7 @@ namespace OblaLio.UserInterface
 				return new DynamicToolOptionsButtonOption(item);
 			}
 			else if (style < OptionButtonStyle.CheckBox)
-				return new DynamicToolOptionsButtonOption(base.CreateButton(uiCommandName, style));
+				return new DynamicToolOptionsButtonOption(base.CreateButton(uiCommandName, (eButtonStyle)style));
 			else
 				throw new NotImplementedException();
 		}

@@ -10,6 +10,13 @@ namespace OblaLio.UserInterface
     /// </summary>
     class DynamicToolOptionsSliderDropDownButtonOption : DynamicToolOptionsBaseItemOption<SliderDropDownButton>, ISliderOption<int>
     {
+        public DynamicToolOptionsSliderDropDownButtonOption(SliderDropDownButton item) : base(item)
+        {
+            item.OnValueChanged += SliderDropDownButtonItem_ValueChanged;
+            item.OnValueChanging += SliderDropDownButtonItem_ValueChanging;
+            item.MouseDown += SliderDropDownButtonItem_SliderInteractionBegin;
+        }
+
         #region ISliderOption<int> Members
 
         public event EventHandler ValueBeforeChange;
@@ -20,13 +27,21 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                return item.Value;
+                // The drop-down slider itself is unbounded (each drag adds to the value set last);
+                // the value read is held within Minimum and Maximum.
+                return Math.Max(Minimum, Math.Min(Maximum, item.Value));
             }
             set
             {
                 item.Value = value;
             }
         }
+
+        public int Minimum { get; set; } = int.MinValue;
+
+        public int Maximum { get; set; } = int.MaxValue;
+
+        public string OverlayHelpId { get; set; }
 
         /// <summary>
         /// Writes item.Value directly, the same as the Value setter.

@@ -133,7 +133,7 @@ namespace OblaLio.UserInterface
             {
                 // Empty text with the watermark hidden is replaced by the default value, so the
                 // input never stays empty in that state.
-                base.ValueChanged(Length.Format(_defaultValue));
+                base.ValueChanged(_defaultValue.ToString());
             }
             else
             {

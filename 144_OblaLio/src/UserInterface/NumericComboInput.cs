@@ -12,7 +12,7 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class NumericComboInput : ComboInput
     {
-        readonly ValueType valueType;
+        readonly NumericComboValueType valueType;
 
         public enum ValueType
         {
@@ -23,7 +23,7 @@ namespace OblaLio.UserInterface
         }
 
         public static NumericComboInput Create(IInputBaseParent parent, SubItemsCollection parentSubItemsCollection,
-                                               ValueType valueType, OptionTextDelegate labelTextDelegate, 
+                                               NumericComboValueType valueType, OptionTextDelegate labelTextDelegate, 
                                                IList<double?> values, IHasIsActive hasIsActive, int index, int indent = 0)
         {
             var input = new NumericComboInput(parent, parentSubItemsCollection, valueType, hasIsActive, index, indent, labelTextDelegate, values);
@@ -31,7 +31,7 @@ namespace OblaLio.UserInterface
             return input;
         }
 
-        protected NumericComboInput(IInputBaseParent parent, SubItemsCollection parentSubItemsCollection, ValueType valueType,
+        protected NumericComboInput(IInputBaseParent parent, SubItemsCollection parentSubItemsCollection, NumericComboValueType valueType,
             IHasIsActive hasIsActive, int index, int indent, OptionTextDelegate labelTextDelegate, IList<double?> values)
             : base(parent, parentSubItemsCollection, hasIsActive, index, indent, labelTextDelegate, ConvertToStrings(values, valueType))
         {
@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Keeps one string per input value, in order, so string positions match value positions.
         /// </summary>
-        static IList<string> ConvertToStrings(ICollection<double?> values, ValueType valueType)
+        static IList<string> ConvertToStrings(ICollection<double?> values, NumericComboValueType valueType)
         {
             List<string> items = new List<string>();
             foreach (var value in values)
@@ -52,7 +52,7 @@ namespace OblaLio.UserInterface
                     // An empty entry lets "no value" be listed and selected.
                     items.Add(string.Empty);
                 }
-                else if (valueType == ValueType.Length)
+                else if (valueType == NumericComboValueType.Length)
                 {
                     items.Add(Length.Format(value.Value, Units.Default, false));
                 }
