@@ -24,6 +24,18 @@ namespace OblaLio.UserInterface
 		public readonly Dictionary<IToolOptionsPanelInput, IOption> Options;
 		private readonly ICollection<IOption> _SubItems;
 
+		public DynamicToolOptionsPanelGroupForm(string header, Image image) : base(header, image)
+		{
+			Options = new Dictionary<IToolOptionsPanelInput, IOption>();
+			// Options added to SubItems have their DotNetBar items added to this group, as in
+			// DynamicToolOptionsContainer.
+			var items = new DynamicToolOptionsSubItemCollection(this);
+			items.CollectionChanged += SubItems_CollectionChanged;
+			_SubItems = items;
+			// The inputs report to the base group; the handler re-raises with the wrapping option.
+			base.ValueChanged += DynamicToolOptionsPanelGroupForm_ValueChanged;
+		}
+
 		private void DynamicToolOptionsPanelGroupForm_ValueChanged(object sender, InputValueChangedEventArgs e)
 		{
 			// The event source is a panel input, get a reference to the dynamic option and raise an event on it.
