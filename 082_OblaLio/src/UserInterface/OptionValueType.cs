@@ -83,5 +83,11 @@ namespace OblaLio.UserInterface
         Diameter = 27,
 
         Volume = 28,
+
+        // A positive distance is a positive length; Length2 is the linear snap increment of the align-faces
+        // tool, a length.
+        PositiveDistance = PositiveLength,
+
+        Length2 = Length,
     }
 }

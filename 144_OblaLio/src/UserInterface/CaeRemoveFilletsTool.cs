@@ -128,7 +128,7 @@ namespace OblaLio.UserInterface
               
                 this.widthInputHud = group.CreateTextInput(
                     group.SubItems,
-                    OblaLio.OptionValueType.PositiveDouble,
+                    OptionValueType.PositiveDouble,
                     () => OblaLio.Properties.Resources.FindFixWidthProportionLabel,
                     (IHasIsActive)this.handler,
                     0,

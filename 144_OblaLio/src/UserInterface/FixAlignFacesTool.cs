@@ -50,7 +50,7 @@ namespace OblaLio.UserInterface
                 // The linear snap increment is a length input with a checkbox, stored in the
                 // handler's option named by the key.
                 hudlinearSnapInput = extendedGroup.CreateSelfContainedCheckBoxTextInput(input.SubItems,
-                        OblaLio.OptionValueType.Length2, Handler, 2, "CaeFixAlignFacesSnapLinear");
+                        OptionValueType.Length2, Handler, 2, "CaeFixAlignFacesSnapLinear");
                 hudlinearSnapInput.Hint = OblaLio.Properties.Resources.StraightenToolSnapIncrementOptionHint;
                 extendedGroup.SubItems.Add(input);
                 // Seeded from the solids linear snap increment in the current units, so the HUD

@@ -74,7 +74,7 @@ namespace OblaLio.UserInterface
                 // Positive-distance input that holds the maximum edge length. It is seeded from
                 // the handler's Distance.
                 distanceInputHud = group.CreateTextInput(group.SubItems,
-                    OblaLio.OptionValueType.PositiveDistance,
+                    OptionValueType.PositiveDistance,
                     () => Properties.Resources.FindFixMaximumLengthLabel1, Handler, 0, 0, false, false);
                 distanceInputHud.OverlayHelpId = "FixShortEdgesToolMaximumDistance";
                 distanceInputHud.SetValue(Handler.Distance);

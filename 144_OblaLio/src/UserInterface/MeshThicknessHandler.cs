@@ -648,7 +648,7 @@ namespace OblaLio.UserInterface
             IDynamicToolOptionsPanelGroup group = extendedOptionsPanel.CreateGroup();
             IOptionGroup horStack = group.CreateItemContainer(OptionGroupOrientation.Horizontal, false);
             int i = 0;
-            this.sampleSpacingInput = CreateSelfContainedCheckBoxTextInput(horStack.SubItems, OblaLio.OptionValueType.Length, this.handler, i++, "MeshThicknessEnableMaxEdgeLength");
+            this.sampleSpacingInput = CreateSelfContainedCheckBoxTextInput(horStack.SubItems, OptionValueType.Length, this.handler, i++, "MeshThicknessEnableMaxEdgeLength");
             this.sampleSpacingInput.OverlayHelpId = "MeshThicknessEnableMaxEdgeLength";
             group.SubItems.Add(horStack);
         }
