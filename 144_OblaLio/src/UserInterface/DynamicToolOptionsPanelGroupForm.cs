@@ -5,10 +5,7 @@ using DevComponents.DotNetBar;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using DevComponents.DotNetBar.Design;
-using OblaLio.Internal.UI.DotNetBarPanel;
-using OblaLio.Foundation.Application;
 using OblaLio.Core.Design;
-using OblaLio.UserInterface.Frameworks.Immersive;
 using System.Drawing;
 using System.Linq;
 
@@ -26,6 +23,18 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public readonly Dictionary<IToolOptionsPanelInput, IOption> Options;
 		private readonly ICollection<IOption> _SubItems;
+
+		public DynamicToolOptionsPanelGroupForm(string header, Image image) : base(header, image)
+		{
+			Options = new Dictionary<IToolOptionsPanelInput, IOption>();
+			// Options added to SubItems have their DotNetBar items added to this group, as in
+			// DynamicToolOptionsContainer.
+			var items = new DynamicToolOptionsSubItemCollection(this);
+			items.CollectionChanged += SubItems_CollectionChanged;
+			_SubItems = items;
+			// The inputs report to the base group; the handler re-raises with the wrapping option.
+			base.ValueChanged += DynamicToolOptionsPanelGroupForm_ValueChanged;
+		}
 
 		private void DynamicToolOptionsPanelGroupForm_ValueChanged(object sender, InputValueChangedEventArgs e)
 		{
@@ -162,7 +171,7 @@ namespace OblaLio.UserInterface
 
 		public IOptionGroup CreateItemContainer(OptionGroupOrientation orientation = OptionGroupOrientation.Vertical, bool isLayoutIndependent = false)
 		{
-			var nItemContainer = base.CreateItemContainer(orientation);
+			var nItemContainer = base.CreateItemContainer(orientation == OptionGroupOrientation.Horizontal ? eOrientation.Horizontal : eOrientation.Vertical);
 			// The isLayoutIndependent flag is stored on the container as IsLayoutPass.
 			nItemContainer.IsLayoutPass = isLayoutIndependent;
 
@@ -201,7 +210,7 @@ namespace OblaLio.UserInterface
 				return new DynamicToolOptionsButtonOption(item);
 			}
 			else if (style < OptionButtonStyle.CheckBox)
-				return new DynamicToolOptionsButtonOption(base.CreateButton(uiCommandName, style));
+				return new DynamicToolOptionsButtonOption(base.CreateButton(uiCommandName, (eButtonStyle)style));
 			else
 				throw new NotImplementedException();
 		}
