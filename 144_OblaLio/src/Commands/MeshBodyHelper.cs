@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using OblaLio.Modeler;
+using OblaLio.Numeric;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
@@ -106,6 +108,199 @@ namespace OblaLio.Commands
 
             boundaryLoops = loops;
             return loops.Count > 0;
+        }
+
+        /// <summary>
+        /// A mesh body in the mesh model holding the facets of the mesh as its display holds them,
+        /// placed by the transform. Null when the mesh has no facets shown.
+        /// </summary>
+        public static IMeshBody CreateMeshBody(IMeshModel meshModel, IMesh mesh, Matrix transform)
+        {
+            MeshDisplay display = mesh == null ? null : GraphicsSceneContext.GetMeshDisplay(mesh);
+            if (display == null || display.ConnectedMesh == null)
+                return null;
+            return CreateMeshBodyFromConnectedMesh(meshModel, display.ConnectedMesh, transform);
+        }
+
+        /// <summary>
+        /// A mesh body in the mesh model holding the facets of the connected mesh, its vertices moved
+        /// by the transform. With a selection (facet indices) the body is made with those facets
+        /// selected.
+        /// </summary>
+        public static IMeshBody CreateMeshBodyFromConnectedMesh(IMeshModel meshModel, ConnectedMesh connectedMesh, Matrix transform, int[] selection = null)
+        {
+            double[] points;
+            int[] triangles;
+            connectedMesh.IndexedMeshData(out points, out triangles);
+
+            float[] vertices = new float[points.Length];
+            for (int i = 0; i + 2 < points.Length; i += 3)
+            {
+                Point3D point = transform * new Point3D(points[i], points[i + 1], points[i + 2]);
+                vertices[i] = (float)point.X;
+                vertices[i + 1] = (float)point.Y;
+                vertices[i + 2] = (float)point.Z;
+            }
+            return selection == null
+                ? meshModel.CreateSolidFromIndexMesh(triangles, vertices)
+                : meshModel.CreateSolidFromIndexMesh(triangles, vertices, selection);
+        }
+
+        /// <summary>
+        /// How the two meshes, each where it stands in the world, lie to each other within the
+        /// tolerance: apart (None), touching, overlapping in volume, or one inside the other. None
+        /// also when the mesh modeler can't clash them.
+        /// </summary>
+        public static CollisionType ClashMeshes(IMesh meshA, IMesh meshB, double tolerance)
+        {
+            using (IMeshModel meshModel = DefaultModeler.MeshModeler.CreateModel())
+            using (IMeshBody bodyA = CreateMeshBody(meshModel, meshA, GetMasterToGlobal(meshA)))
+            using (IMeshBody bodyB = CreateMeshBody(meshModel, meshB, GetMasterToGlobal(meshB)))
+            {
+                if (bodyA == null || bodyB == null)
+                    return CollisionType.None;
+
+                CollisionType collisionType;
+                IMeshModelerError error = bodyA.ClashBodies(bodyB, tolerance, out collisionType);
+                if (error != null && error.Type != MeshModelerErrorType.None)
+                    return CollisionType.None;
+                return collisionType;
+            }
+        }
+
+        /// <summary>
+        /// A new mesh beside the mesh that compensates the deformation given by deformedX, deformedY
+        /// and deformedZ: expressions in the vertex coordinates x, y and z for where a vertex goes.
+        /// Each vertex is moved against its displacement, scaled by percentage (0 to 1) and
+        /// spread over the vertices near it within epsilon (-1: the mesh's own choice). Null when
+        /// there is no mesh or no deformation (an expression missing or not readable).
+        /// </summary>
+        public static IMesh DisplacementCompensationMesh(IMesh mesh, string deformedX, string deformedY, string deformedZ, double percentage, double epsilon)
+        {
+            if (mesh == null || string.IsNullOrEmpty(deformedX) || string.IsNullOrEmpty(deformedY) || string.IsNullOrEmpty(deformedZ))
+                return null;
+
+            MeshDisplay display = GraphicsSceneContext.GetMeshDisplay(mesh);
+            if (display == null || display.ConnectedMesh == null)
+                return null;
+            ConnectedMesh connectedMesh = display.ConnectedMesh;
+
+            double[] coordinates;
+            int[] triangles;
+            connectedMesh.IndexedMeshData(out coordinates, out triangles);
+
+            int count = coordinates.Length / 3;
+            Point3D[] points = new Point3D[count];
+            Vector[] compensations = new Vector[count];
+            try
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    points[i] = new Point3D(coordinates[3 * i], coordinates[3 * i + 1], coordinates[3 * i + 2]);
+                    VariableExpressionParser parser = new VariableExpressionParser(new[]
+                    {
+                        new KeyValuePair<string, double>("x", points[i].X),
+                        new KeyValuePair<string, double>("y", points[i].Y),
+                        new KeyValuePair<string, double>("z", points[i].Z),
+                    });
+                    Point3D deformed = new Point3D(parser.Parse(deformedX).Value, parser.Parse(deformedY).Value, parser.Parse(deformedZ).Value);
+                    compensations[i] = points[i] - deformed;
+                }
+            }
+            catch (ExpressionException)
+            {
+                return null;
+            }
+
+            Point3D[] warped = new Point3D[count];
+            connectedMesh.WarpPoints(compensations, points, warped, percentage, epsilon);
+
+            ConnectedMesh compensated = connectedMesh.Clone(true);
+            compensated.SetFromIndexedMesh(warped, triangles);
+            return GraphicsSceneContext.CreateMesh(mesh.Parent, compensated, mesh);
+        }
+
+        /// <summary>
+        /// The CAD body warped onto the mesh: the mesh is the body's deformed shape. Each mesh vertex
+        /// is taken back to the nearest point of the body; the body then follows the displacement
+        /// of those points to the vertices (reversed with negateDeformation), fitted within fitTol
+        /// (-1: the modeler's own). The warped bodies are new bodies beside the CAD body; faceMap
+        /// maps each face of the CAD body to its warped face.
+        /// </summary>
+        public static IList<INominalBody> WarpBodyNew(INominalBody cadBody, IMesh mesh, bool negateDeformation, double fitTol, out IDictionary<IFace, IFace> faceMap)
+        {
+            faceMap = null;
+            INominalBody master = Occurrence.GetMaster(cadBody);
+            ISolidBody body = master.Form.Body;
+            MeshDisplay display = GraphicsSceneContext.GetMeshDisplay(mesh);
+            if (display == null || display.ConnectedMesh == null)
+                return new List<INominalBody>();
+            ConnectedMesh deformed = display.ConnectedMesh;
+
+            double[] coordinates;
+            int[] triangles;
+            deformed.IndexedMeshData(out coordinates, out triangles);
+
+            int count = coordinates.Length / 3;
+            Point3D[] onBody = new Point3D[count];
+            List<Vector> displacements = new List<Vector>(count);
+            for (int i = 0; i < count; i++)
+            {
+                Point3D vertex = new Point3D(coordinates[3 * i], coordinates[3 * i + 1], coordinates[3 * i + 2]);
+                ITopology topology;
+                onBody[i] = body.ProjectPoint(vertex, out topology);
+                displacements.Add(vertex - onBody[i]);
+            }
+
+            ConnectedMesh original = deformed.Clone(true);
+            original.SetFromIndexedMesh(onBody, triangles);
+
+            ICollection<ISolidBody> warped = DefaultModeler.Modeler.Warp(body, original, displacements, negateDeformation, fitTol, out faceMap, null, null, null);
+            return CreateBodies(master.Parent, warped);
+        }
+
+        /// <summary>
+        /// The CAD body warped by the deformation of the original mesh into the deformed mesh (the
+        /// same facets, moved), reversed with negateDeformation and fitted within fitTol (-1: the
+        /// modeler's own). The warped bodies are new bodies beside the CAD body; faceMap maps each
+        /// face of the CAD body to its warped face.
+        /// </summary>
+        public static IList<INominalBody> WarpBodyNew(INominalBody cadBody, IMesh originalMesh, IMesh deformedMesh, bool negateDeformation, double fitTol, out IDictionary<IFace, IFace> faceMap)
+        {
+            faceMap = null;
+            INominalBody master = Occurrence.GetMaster(cadBody);
+            MeshDisplay originalDisplay = GraphicsSceneContext.GetMeshDisplay(originalMesh);
+            MeshDisplay deformedDisplay = GraphicsSceneContext.GetMeshDisplay(deformedMesh);
+            if (originalDisplay == null || originalDisplay.ConnectedMesh == null || deformedDisplay == null || deformedDisplay.ConnectedMesh == null)
+                return new List<INominalBody>();
+
+            ICollection<ISolidBody> warped = DefaultModeler.Modeler.Warp(master.Form.Body, originalDisplay.ConnectedMesh, deformedDisplay.ConnectedMesh,
+                negateDeformation, fitTol, out faceMap, null, null, null);
+            return CreateBodies(master.Parent, warped);
+        }
+
+        private static IList<INominalBody> CreateBodies(IPart parent, ICollection<ISolidBody> bodies)
+        {
+            List<INominalBody> created = new List<INominalBody>();
+            if (bodies != null)
+            {
+                foreach (ISolidBody body in bodies)
+                    created.Add(NominalBody.Create(parent, body));
+            }
+            return created;
+        }
+
+        /// <summary>
+        /// The transform from the mesh's master space to the world: its master transform, and for
+        /// an occurrence the occurrence's placement as well.
+        /// </summary>
+        private static Matrix GetMasterToGlobal(IMesh mesh)
+        {
+            Matrix masterToGlobal = mesh.MasterTransform;
+            IMeshOcc meshOcc = mesh as IMeshOcc;
+            if (meshOcc != null)
+                masterToGlobal = masterToGlobal * meshOcc.TransformFromMaster;
+            return masterToGlobal;
         }
     }
 }
