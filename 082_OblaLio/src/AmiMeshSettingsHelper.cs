@@ -304,7 +304,7 @@ namespace OblaLio.Commands
         /// A command that creates mesh settings, with defaults from the bodies' diagonal, for the
         /// bodies that have none; null when all have settings.
         /// </summary>
-        public static ICommand CalculateDefaultsAndInitializeBodySettings(IInteractionWindow window, ICollection<INominalBody> bodies)
+        public static ICommand CalculateDefaultsAndInitializeBodySettings(this IInteractionWindow window, ICollection<INominalBody> bodies)
         {
             var part = AmiMeshHelper.GetRootPart(AmiMeshHelper.GetDocument(window));
             if (part == null || bodies == null)

@@ -72,6 +72,33 @@ namespace OblaLio.Commands.SheetMetal
         }
 
         /// <summary>
+        /// Makes junctions of the given type at the crease edges: a bend (or an unknown type) is a
+        /// cylindrical bend (CreateCylindricalBends, with the relief and inner radius); any other
+        /// type (a rip, a sharp or overlap junction) is made as a junction of that type between the
+        /// two faces of the crease, the edge on both sides and the faces of the crease as its faces,
+        /// with no gap. Returns the new junctions.
+        /// </summary>
+        public static ICollection<ISheetMetalJunction> CreateSheetMetalJunctions(ISheetMetalBehavior behavior, ICollection<INominalEdge> edges, SheetMetalJunctionType junctionType, SheetMetalBendReliefType reliefType, double innerRadius)
+        {
+            if (junctionType == SheetMetalJunctionType.Bend || junctionType == SheetMetalJunctionType.Unknown)
+                return CreateCylindricalBends(behavior, edges, reliefType, innerRadius);
+
+            List<ISheetMetalJunction> junctions = new List<ISheetMetalJunction>();
+            IPart parent = behavior == null ? null : behavior.Parent as IPart;
+            if (parent == null || edges == null)
+                return junctions;
+            foreach (INominalEdge edge in edges)
+            {
+                if (edge == null || edge.IsDeleted || edge.Faces.Count != 2)
+                    continue;
+                ISheetMetalJunction junction = SheetMetalJunction.Create(parent, edge, edge, edge.Faces, junctionType, 0.0, null);
+                if (junction != null)
+                    junctions.Add(junction);
+            }
+            return junctions;
+        }
+
+        /// <summary>
         /// Rounds the edges of the body by the radius; the round faces made are added to
         /// <paramref name="roundFaces"/>. Nothing changes when the round fails.
         /// </summary>

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using OblaLio.Geometry;
+using OblaLio.Modeler;
+
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// A cylinder enclosure: the cylinder about an axis around the bodies and meshes, grown at
+    /// its two ends and in radius by the cylinder cushion.
+    /// </summary>
+    public class CylinderEnclosure : IEnclosure
+    {
+        /// <summary>The ends of the cylinder along its axis.</summary>
+        public enum End
+        {
+            Negative,
+            Positive,
+        }
+
+        private readonly IFrame frame;
+        private readonly double tightLow;
+        private readonly double tightHigh;
+        private readonly double tightRadius;
+
+        private CylinderEnclosure(IFrame frame, double tightLow, double tightHigh, double tightRadius, CylinderEnclosureCushion cushion)
+        {
+            this.frame = frame;
+            this.tightLow = tightLow;
+            this.tightHigh = tightHigh;
+            this.tightRadius = tightRadius;
+            CylinderCushion = cushion;
+        }
+
+        /// <summary>
+        /// The cylinder enclosure of the bodies and meshes about the axis. Without a cushion the
+        /// ends are grown by cushionProportion of the length along the axis and the radius by
+        /// cushionProportion of the tight radius. Null when there is nothing to enclose.
+        /// </summary>
+        public static CylinderEnclosure Create(ICollection<INominalBody> bodies, ICollection<IMesh> meshes, CylinderEnclosureCushion cushion,
+            double cushionProportion, ILine axis, IProgressTrackerTask progressTask = null)
+        {
+            IFrame frame = new Frame(axis.Origin, axis.Direction);
+            List<Point3D> points = EnclosureExtents.GetLocalPoints(bodies, meshes, Matrix.CreateTransformToFrame(frame).Inverse, progressTask);
+            if (points.Count == 0)
+                return null;
+
+            double low = double.MaxValue, high = double.MinValue, radius = 0;
+            foreach (Point3D point in points)
+            {
+                low = Math.Min(low, point.Z);
+                high = Math.Max(high, point.Z);
+                radius = Math.Max(radius, Math.Sqrt(point.X * point.X + point.Y * point.Y));
+            }
+            if (cushion == null)
+                cushion = new CylinderEnclosureCushion(cushionProportion * (high - low), cushionProportion * (high - low), cushionProportion * radius);
+            return new CylinderEnclosure(frame, low, high, radius, cushion);
+        }
+
+        public EnclosureType EnclosureType
+        {
+            get { return EnclosureType.Cylinder; }
+        }
+
+        public IFrame Frame
+        {
+            get { return frame; }
+        }
+
+        public IEnclosureCushion Cushion
+        {
+            get { return CylinderCushion; }
+        }
+
+        public INominalBody CustomShape
+        {
+            get { return null; }
+        }
+
+        /// <summary>The cushion at the ends and around the radius.</summary>
+        public CylinderEnclosureCushion CylinderCushion { get; set; }
+
+        /// <summary>The radius of the cylinder just around the bodies and meshes.</summary>
+        public double TightRadius
+        {
+            get { return tightRadius; }
+        }
+
+        /// <summary>The radius of the enclosure cylinder.</summary>
+        public double Radius
+        {
+            get { return tightRadius + CylinderCushion.Radius; }
+        }
+
+        /// <summary>The axis of the enclosure cylinder, from end to end.</summary>
+        public ITrimmedCurve Axis
+        {
+            get
+            {
+                var line = new Line(frame.Origin, frame.DirZ);
+                return TrimmedCurve.Create(line, new Interval(tightLow - CylinderCushion.Axis.Low, tightHigh + CylinderCushion.Axis.High));
+            }
+        }
+
+        /// <summary>
+        /// The line from the middle of the cylinder's end face, along the axis outward.
+        /// </summary>
+        public ILine GetAxisNormalLine(End end)
+        {
+            ITrimmedCurve axis = Axis;
+            return end == End.Positive
+                ? new Line(axis.EndPoint, frame.DirZ)
+                : new Line(axis.StartPoint, -frame.DirZ);
+        }
+
+        public ISolidBody CreateBody(IProgressTrackerTask progressTask = null)
+        {
+            ITrimmedCurve axis = Axis;
+            return ModelerHelper.CreateSolidCylinder(new Cylinder(frame.Origin, frame.DirZ, Radius), axis.EndPoint, axis.StartPoint);
+        }
+    }
+}
