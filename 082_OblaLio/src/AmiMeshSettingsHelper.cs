@@ -298,6 +298,43 @@ namespace OblaLio.Commands
 
         #endregion
 
+        #region Meshing method
+
+        /// <summary>
+        /// The bodies that are meshed directly (not by blocking): those whose mesh settings set no
+        /// blocking decomposition.
+        /// </summary>
+        public static ICollection<INominalBody> GetBodiesforDirectMeshing(this IEnumerable<INominalBody> bodies)
+        {
+            return bodies.Where(body => body != null && !IsBlockMeshed(body)).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The bodies that are meshed by blocking: those whose mesh settings set a blocking
+        /// decomposition.
+        /// </summary>
+        public static ICollection<INominalBody> GetBodiesforBlockMeshing(this IEnumerable<INominalBody> bodies)
+        {
+            return bodies.Where(body => body != null && IsBlockMeshed(body)).Distinct().ToList();
+        }
+
+        /// <summary>
+        /// The bodies of the faces: faces are picked as inputs of blocking (faces kept from hole
+        /// removal, sweep sources), so their bodies are meshed by blocking.
+        /// </summary>
+        public static ICollection<INominalBody> GetBodiesforBlockMeshing(this IEnumerable<INominalFace> faces)
+        {
+            return faces.Where(face => face != null && face.Parent != null).Select(face => face.Parent).Distinct().ToList();
+        }
+
+        static bool IsBlockMeshed(INominalBody body)
+        {
+            var settings = AnalysisMeshBodySettings.GetSettings(body);
+            return settings != null && settings.BlockingDecomposition.HasValue;
+        }
+
+        #endregion
+
         #region Initializing settings
 
         /// <summary>
