@@ -97,5 +97,13 @@ namespace RalvoLio.ViewModels
         /// Special Results
         /// </summary>
         SpecialResults,
+        /// <summary>
+        /// No skin chosen: the value a skinned control holds until its skin is set (no skin's style applies)
+        /// </summary>
+        Default,
+        /// <summary>
+        /// Minimal (glass): the name the skin definitions give the minimal skin
+        /// </summary>
+        MinimalGlass = Minimal,
     }
 }

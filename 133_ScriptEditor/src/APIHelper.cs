@@ -23,7 +23,7 @@ public static class APIHelper
             }
             try
             {
-                return _scriptingApiAssemblies = Session.ScriptingContext.AllApiScriptingAssemblies;
+                return _scriptingApiAssemblies = Session.Current.ScriptingContext.AllApiScriptingAssemblies;
             }
             catch
             {
@@ -43,7 +43,7 @@ public static class APIHelper
             }
             try
             {
-                return _apiAssemblies = Session.ScriptingContext.AllApiAssemblies;
+                return _apiAssemblies = Session.Current.ScriptingContext.AllApiAssemblies;
             }
             catch
             {

@@ -1,6 +1,7 @@
 using ActiproSoftware.SyntaxEditor;
 using OblaLio;
 using OblaLio.Scripting;
+using OblaLio.Api.V23.Unsupported;
 using System.Collections;
 
 namespace ScriptEditor

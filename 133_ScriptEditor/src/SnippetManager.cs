@@ -10,6 +10,7 @@ using ActiproSoftware.SyntaxEditor;
 using OblaLio;
 using OblaLio.Api.Scripting;
 using OblaLio.UserInterface;
+using Snippet = ScriptEditorContracts.Snippet;
 
 namespace ScriptEditor
 {

@@ -22,7 +22,7 @@ namespace OblaLio.ViewModels
         public void Localize(System.Globalization.CultureInfo culture)
         {
             // Parents are tried, so a missing culture falls back toward the neutral resources.
-            var resourceset = Properties.ImageResources.ResourceManager.GetResourceSet(culture, true, true);
+            var resourceset = OblaLio.Properties.ImageResources.ResourceManager.GetResourceSet(culture, true, true);
 
             // Throws when images is null; names missing from the set, or not bitmaps, keep their
             // earlier entry.
@@ -33,10 +33,10 @@ namespace OblaLio.ViewModels
                     Resources[name] = CommandViewModel.Convert(image);
             }
 
-            foreach (System.Collections.DictionaryEntry item in Properties.Resources.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.InvariantCulture, true, true))
+            foreach (System.Collections.DictionaryEntry item in OblaLio.Properties.Resources.ResourceManager.GetResourceSet(System.Globalization.CultureInfo.InvariantCulture, true, true))
                 Resources[item.Key] = item.Value;
 
-            foreach (System.Collections.DictionaryEntry item in Properties.Resources.ResourceManager.GetResourceSet(culture, true, true))
+            foreach (System.Collections.DictionaryEntry item in OblaLio.Properties.Resources.ResourceManager.GetResourceSet(culture, true, true))
                 Resources[item.Key] = item.Value;
         }
     }

@@ -17,6 +17,8 @@ using Window = System.Windows.Window;
 
 namespace ScriptEditorControls.ActiproExtensions.Editors
 {
+    using CustomCommand = Melmedex.Toolkit.Wpf.Extensions.Helpers.DelegateCommand;
+
     /// <summary>
     /// The custom document editor.
     /// </summary>

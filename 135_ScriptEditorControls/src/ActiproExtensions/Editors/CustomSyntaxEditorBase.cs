@@ -35,6 +35,8 @@ using ScriptFoundation.Source;
 
 namespace ScriptEditorControls.ActiproExtensions.Editors
 {
+    using CustomCommand = Melmedex.Toolkit.Wpf.Extensions.Helpers.DelegateCommand;
+
     public abstract class CustomSyntaxEditorBase : SyntaxEditor, IFocusControl
     {
         private CustomCompletionProvider _completionProvider;

@@ -7,6 +7,7 @@ using System.ComponentModel;
 
 namespace OblaLio.ViewModels.Options
 {
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
 
 	/// <summary>
 	/// Tool options numeric input with a checkbox.

@@ -6,6 +6,8 @@ using RalvoLio.ViewModels;
 
 namespace OblaLio.ViewModels.Overlay
 {
+    using Thickness = System.Windows.Thickness;
+
     /// <summary>
     /// Welcome overlay for special results. Its panel layout depends on whether any recent
     /// documents exist.

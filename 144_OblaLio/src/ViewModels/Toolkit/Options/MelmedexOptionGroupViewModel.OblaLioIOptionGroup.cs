@@ -8,6 +8,8 @@ using OblaLio.UICommands;
 
 namespace OblaLio.ViewModels.Toolkit.Options
 {
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
     internal partial class MelmedexOptionGroupViewModel : OblaLio.UserInterface.IOptionGroup
     {
         /// <summary>

@@ -10,6 +10,8 @@ using Melmedex.Toolkit.Wpf.ViewModels.Options;
 
 namespace OblaLio.ViewModels.Toolkit.Options
 {
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
     /// <summary>
     /// A numeric option row that links a text box, an optional slider and journal recording.
     /// Programmatic and user changes are kept apart through _settingValue.

@@ -144,6 +144,11 @@ namespace OblaLio.ViewModels.Toolkit.Options
         public event EventHandler ValueChanged;
 
         /// <summary>
+        /// The display width the tool asks for; kept here, as the toolkit's text box takes no width.
+        /// </summary>
+        public int Width { get; set; }
+
+        /// <summary>
         /// Only marks the object; afterwards SetValue and journal replay do nothing.
         /// </summary>
         public void Dispose()
