@@ -18,6 +18,35 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
         /// </summary>
         public Func<bool> GetMenuDropAlignment { get; set; } = () => SystemParameters.MenuDropAlignment;
 
+        /// <summary>
+        /// Gives the control's placement of the option's placement (the same numbers). While menus drop
+        /// right-aligned (<see cref="GetMenuDropAlignment"/> true) the system mirrors popup sides, so the left and right
+        /// sides are swapped to keep the side the option names.
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            var mode = (OptionPlacementMode)value;
+
+            if (GetMenuDropAlignment())
+            {
+                switch (mode)
+                {
+                    case OptionPlacementMode.Left: mode = OptionPlacementMode.Right; break;
+                    case OptionPlacementMode.Right: mode = OptionPlacementMode.Left; break;
+                    case OptionPlacementMode.BottomLeft: mode = OptionPlacementMode.BottomRight; break;
+                    case OptionPlacementMode.BottomRight: mode = OptionPlacementMode.BottomLeft; break;
+                    case OptionPlacementMode.TopLeft: mode = OptionPlacementMode.TopRight; break;
+                    case OptionPlacementMode.TopRight: mode = OptionPlacementMode.TopLeft; break;
+                    case OptionPlacementMode.LeftCentered: mode = OptionPlacementMode.RightCentered; break;
+                    case OptionPlacementMode.RightCentered: mode = OptionPlacementMode.LeftCentered; break;
+                    case OptionPlacementMode.ForceLeft: mode = OptionPlacementMode.ForceRight; break;
+                    case OptionPlacementMode.ForceRight: mode = OptionPlacementMode.ForceLeft; break;
+                }
+            }
+
+            return (MelmedexPlacementMode)mode;
+        }
+
         /// <inheritdoc />
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {

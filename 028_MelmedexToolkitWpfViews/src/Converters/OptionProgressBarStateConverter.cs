@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Data;
 
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Progress;
+using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 
-using MelmedexProgress = Melmedex.Toolkit.Wpf.Controls.Progress;
+using MelmedexProgress = Melmedex.Toolkit.Wpf.Controls;
 
 namespace Melmedex.Toolkit.Wpf.Views.Converters
 {

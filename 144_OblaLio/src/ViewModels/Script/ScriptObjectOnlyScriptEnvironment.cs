@@ -130,6 +130,16 @@ namespace OblaLio.ViewModels.Script
             return null;
         }
 
+        public InterpreterContracts.Results.IScriptResult RunScriptNoCommand()
+        {
+            return null;
+        }
+
+        public InterpreterContracts.Results.IScriptResult RunScriptNoCommand(string script)
+        {
+            return null;
+        }
+
         public System.Threading.Tasks.Task<InterpreterContracts.Results.IScriptResult> DebugScript()
         {
             return null;

@@ -2,7 +2,6 @@ namespace Melmedex.Toolkit.Wpf.Extensions
 {
     using System.Drawing.Imaging;
     using System.IO;
-    using System.Windows.Media;
     using System.Windows.Media.Imaging;
 
     /// <summary>
@@ -11,13 +10,13 @@ namespace Melmedex.Toolkit.Wpf.Extensions
     public static class BitmapExtensions
     {
         /// <summary>
-        /// Gives a WPF image source holding the pixels of a drawing bitmap (alpha kept). The image
+        /// Gives a WPF bitmap source holding the pixels of a drawing bitmap (alpha kept). The image
         /// is a frozen copy, so later changes to the bitmap do not show in it and it may be used
         /// from any thread.
         /// </summary>
         /// <param name="bitmap">The drawing bitmap.</param>
-        /// <returns>The image source.</returns>
-        public static ImageSource ToImageSource(this System.Drawing.Bitmap bitmap)
+        /// <returns>The bitmap source.</returns>
+        public static BitmapSource ToImageSource(this System.Drawing.Bitmap bitmap)
         {
             using (var stream = new MemoryStream())
             {
