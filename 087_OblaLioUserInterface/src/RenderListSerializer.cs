@@ -9,9 +9,9 @@ namespace OblaLio.UserInterface
 {
 	public class RenderListWriter : IRenderListWriter
 	{
-		private List<ViewIdWithRenderList> viewsToStream;
+		private IList<ViewIdWithRenderList> viewsToStream;
 
-		public RenderListWriter(List<ViewIdWithRenderList> views)
+		public RenderListWriter(IList<ViewIdWithRenderList> views)
 		{
             viewsToStream = views;
         }

@@ -16,6 +16,14 @@ namespace OblaLio
     internal static partial class FileHelper
     {
         /// <summary>
+        /// The Melmedex install root (the release's AWP_ROOT), null where Melmedex is not installed.
+        /// </summary>
+        public static string MelmedexInstallDir
+        {
+            get { return BuildVersion.Instance.AWPRoot; }
+        }
+
+        /// <summary>
         /// Which file types an open dialog lists.
         /// </summary>
         public enum FileOpenType

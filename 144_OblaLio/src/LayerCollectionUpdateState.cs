@@ -52,5 +52,24 @@ namespace OblaLio
 
             return true;
         }
+
+        /// <summary>
+        /// The snapshot equals the live dictionary when both hold the same documents with equal update states
+        /// (an empty state equals nothing).
+        /// </summary>
+        private static bool EqualDictionaries(KeyValuePair<RuntimeDocumentKey, DefinitionGlobalUpdateState>[] snapshot, Dictionary<RuntimeDocumentKey, DefinitionGlobalUpdateState> live)
+        {
+            if (snapshot == null || live == null || snapshot.Length != live.Count)
+                return false;
+
+            foreach (KeyValuePair<RuntimeDocumentKey, DefinitionGlobalUpdateState> pair in snapshot)
+            {
+                DefinitionGlobalUpdateState state;
+                if (!live.TryGetValue(pair.Key, out state) || !state.Equals(pair.Value))
+                    return false;
+            }
+
+            return true;
+        }
     }
 }

@@ -321,7 +321,7 @@ namespace OblaLio.UserInterface
                     }
                     if (bodiesInComp.Count > 0)
                     {
-                        nomBodyGroups.Add(ListHelper.Create(bodiesInComp));
+                        nomBodyGroups.Add(ListHelper.Create<INominalBody>(bodiesInComp));
                         nomBodies.AddRange(bodiesInComp);
                     }
                 }

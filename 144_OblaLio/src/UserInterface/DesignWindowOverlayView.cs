@@ -254,6 +254,14 @@ namespace OblaLio.UserInterface
 
         public Control Control { get; private set; }
 
+        /// <summary>
+        /// The overlay lives in the one window it covers, so no second instance is made.
+        /// </summary>
+        public Control NewInstance(out IBaseViewModel viewModel)
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion // View Member (IView Interface)
     }
 }  // namespace OblaLio.UserInterface

@@ -67,5 +67,13 @@ namespace OblaLio.UserInterface
             get;
             private set;
         }
+
+        /// <summary>
+        /// The overlay lives in the one window it covers, so no second instance is made.
+        /// </summary>
+        public System.Windows.Controls.Control NewInstance(out IBaseViewModel viewModel)
+        {
+            throw new NotSupportedException();
+        }
     }
 }
