@@ -10,6 +10,7 @@ using OblaLio.Core;
 using OblaLio.Sketch;
 using OblaLio.Collections;
 using OblaLio.Scripting;
+using CommandSTUpdateEventArgs = OblaLio.SessionCore.CommandSTUpdateEventArgs;
 
 namespace OblaLio
 {

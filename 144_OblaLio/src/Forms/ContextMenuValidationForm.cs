@@ -3,8 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Journal;
-using OblaLio.UserInterface.Session;
-using JournalReader = OblaLio.UserInterface.Session.JournalReader;
+using OblaLio.UserInterface;
 
 
 namespace OblaLio.Forms
@@ -64,6 +63,21 @@ namespace OblaLio.Forms
         /// </summary>
         private readonly string journalFixupString;    // our tail journal line
 
+        /// <summary>
+        /// Shows the error summary under the instruction, the menu comparison in the text box, and
+        /// the journal step the validation ran at.
+        /// </summary>
+        private ContextMenuValidationForm(string errorSummary, string menuErrorString, string journalFixupString, long step)
+        {
+            InitializeComponent();
+            this.journalFixupString = journalFixupString;
+            mainImage.Image = SystemIcons.Error.ToBitmap();
+            mainInstructionLabel.Text = string.Format("A validation error occurred at step {0}", step);
+            detailsLabel.Text = errorSummary;
+            textBox1.Text = menuErrorString;
+            ValidationFormHelper.InitializeUpdateButton(updateJournalButton, toolTip1);
+        }
+
         private IContainer components;
         private Button continueButton;
         private Button copyJournalLineButton;
@@ -80,7 +94,7 @@ namespace OblaLio.Forms
         {
             // Without auto-updating the journal cannot be rewritten, so the dialog stays open and
             // the tester can still stop, continue or copy.
-            if (!JournalReader.AutoUpdating)
+            if (!Session.JournalReader.AutoUpdating)
             {
                 ValidationFormHelper.ShowUpdateButtonError(this);
                 return;
@@ -88,9 +102,9 @@ namespace OblaLio.Forms
 
             // Registers an update of one line at the reader's current position, pairing the
             // current line text with the fixup text.
-            JournalReader.AddOneUpdateInformation(JournalReader.LineNumber, 1,
+            Session.JournalReader.AddOneUpdateInformation(Session.JournalReader.LineNumber, 1,
                                                   JournalUpdater.UpdatingType.KILL,
-                                                  JournalReader.CurrentLine, journalFixupString);
+                                                  Session.JournalReader.CurrentLine, journalFixupString);
 
             result = FormResult.Continue;
             Close();

@@ -6,8 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Journal;
-using OblaLio.UserInterface.Session;
-using JournalReader = OblaLio.UserInterface.Session.JournalReader;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Forms
 {
@@ -47,6 +46,19 @@ namespace OblaLio.Forms
         private readonly List<JournalMassPropertiesInfo> actualList;
 
         private string journalFixupString;
+
+        /// <summary>
+        /// The copy button copies the actual mass properties as journal steps, numbered from the
+        /// validation step as Update and Continue numbers them.
+        /// </summary>
+        public MassPropertiesValidationErrorForm(List<JournalMassPropertiesInfo> originalList, List<JournalMassPropertiesInfo> actualList)
+        {
+            InitializeComponent();
+            this.originalList = originalList;
+            this.actualList = actualList;
+            journalFixupString = MakeJournalStrings(JournalManager.Instance.JournalReplayingStepNumber - originalList.Count, actualList);
+            ValidationFormHelper.InitializeUpdateButton(updateJournalButton, toolTip1);
+        }
 
         private IContainer components;
         private Label label1;
@@ -100,7 +112,7 @@ namespace OblaLio.Forms
 
         private void updateJournalButton_Click(object sender, EventArgs e)
         {
-            if (!JournalReader.AutoUpdating)
+            if (!Session.JournalReader.AutoUpdating)
             {
                 ValidationFormHelper.ShowUpdateButtonError(this);
                 return;
@@ -130,7 +142,7 @@ namespace OblaLio.Forms
                 /// then during ExplicitValidationCommand._Validate(), we'll re-run the kill again, which the VM NRE on.
                 long start = originalList[0].lineNumberInJournalFile;
                 long end = CollectionHelper.GetLastMember(originalList).lineNumberInJournalFile;
-                JournalReader.AddOneUpdateInformation(start, (int)(end - start + 1), JournalUpdater.UpdatingType.KILL,
+                Session.JournalReader.AddOneUpdateInformation(start, (int)(end - start + 1), JournalUpdater.UpdatingType.KILL,
                     original, actual, false, originalList[0].journalLineState);
 
                 result = FormResult.Continue;
