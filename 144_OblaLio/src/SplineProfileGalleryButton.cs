@@ -1,4 +1,5 @@
 using System;
+using OblaLio.Forms;
 
 namespace OblaLio
 {

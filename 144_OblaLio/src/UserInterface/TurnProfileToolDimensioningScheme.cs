@@ -77,9 +77,9 @@ namespace OblaLio.UserInterface
     public static bool GetOffsetPoints(IFace firstFace, IFace secondFace, double expectedOffset, out Point3D p1, out Point3D p2)
     {
       Point3D firstMidPoint = firstFace.MidPoint();
-      Point onFirstSurfaceOnSecondSurface = firstFace.ProjectPoint(firstMidPoint);
-      Point onFirstSurfaceOnSecondSurfaceOnFirst = secondFace.ProjectPoint(onFirstSurfaceOnSecondSurface.Point);
-      Point onSecondSurfaceOnFirstSurface = firstFace.ProjectPoint(onFirstSurfaceOnSecondSurfaceOnFirst.Point);
+      ISurfaceEvaluation onFirstSurfaceOnSecondSurface = firstFace.ProjectPoint(firstMidPoint);
+      ISurfaceEvaluation onFirstSurfaceOnSecondSurfaceOnFirst = secondFace.ProjectPoint(onFirstSurfaceOnSecondSurface.Point);
+      ISurfaceEvaluation onSecondSurfaceOnFirstSurface = firstFace.ProjectPoint(onFirstSurfaceOnSecondSurfaceOnFirst.Point);
       p1 = onSecondSurfaceOnFirstSurface.Point;
       p2 = onFirstSurfaceOnSecondSurfaceOnFirst.Point;
       var diffSq = (onFirstSurfaceOnSecondSurfaceOnFirst.Point - onSecondSurfaceOnFirstSurface.Point).MagnitudeSquared; ;
