@@ -1,5 +1,6 @@
 using DxWrapper;
 using System;
+using OblaLio.Geometry;
 
 namespace BrasaLia
 {

@@ -1,6 +1,7 @@
 using DxWrapper;
 using System;
 using System.Drawing;
+using OblaLio.Geometry;
 
 namespace BrasaLia {
 	public class CursorRay {

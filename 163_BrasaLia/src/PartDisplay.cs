@@ -1,5 +1,7 @@
 using System;
 using DxWrapper;
+using Preview;
+using IPart = OblaLio.IPart;
 
 namespace BrasaLia
 {

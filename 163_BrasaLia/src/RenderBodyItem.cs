@@ -1,5 +1,7 @@
 using System.Drawing;
 using DxWrapper;
+using Preview;
+using ColorValue = OblaLio.ColorValue;
 
 namespace BrasaLia
 {
