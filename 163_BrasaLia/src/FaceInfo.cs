@@ -1,4 +1,5 @@
 using DxWrapper;
+using FaceInfoInternal = OblaLio.FaceInfoInternal;
 
 namespace BrasaLia
 {
