@@ -25,6 +25,10 @@ namespace OblaLio.UserInterface
         /// </summary>
         bool IsTransformPending { get; }
         Matrix PendingTransform { get; }
+        /// <summary>
+        /// Draws the body moved by trans until it is set again (identity draws it unmoved).
+        /// </summary>
+        void SetOverrideTransform(Matrix trans);
 
         void DrawBodyBox();
         void DrawWire(EdgeDisplayOptions options, LineWeightInfo lineWeightInfo);

@@ -77,6 +77,8 @@ namespace OblaLio.Api.V23
             factory.AddCreator(new Graphic.Creator());
             factory.AddCreator(new Primitive.Creator());
             factory.AddCreator(new CurvePrimitive.Creator());
+            factory.AddCreator(new PointPrimitive.Creator());
+            factory.AddCreator(new TextPrimitive.Creator());
         }
 
         /// <summary>

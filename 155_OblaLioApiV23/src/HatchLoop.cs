@@ -20,6 +20,12 @@ namespace OblaLio.Api.V23
     private readonly OblaLio.Geometry.IPlane plane;
     private readonly OblaLio.Hatching.Loop loop;
 
+    public IList<Point> Points
+    {
+      // The loop's 2D points lifted to 3D on the plane; a new list on every read.
+      get { return Point.Wrap (HatchingHelper.To3D (loop.Polyline.Points, plane)); }
+    }
+
     public IList<PointUV> PointsUV
     {
       // Returns the raw planar coordinates without going through the plane.

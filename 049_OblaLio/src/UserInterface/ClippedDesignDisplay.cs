@@ -1697,6 +1697,14 @@ namespace OblaLio.UserInterface
             }
 
             /// <summary>
+            /// The override transform is kept by the display of the unclipped body.
+            /// </summary>
+            public void SetOverrideTransform(Matrix trans)
+            {
+                UnclippedBodyDisplay.SetOverrideTransform(trans);
+            }
+
+            /// <summary>
             /// the pending transform on my parent part.  
             /// </summary>
             public Matrix PendingTransform

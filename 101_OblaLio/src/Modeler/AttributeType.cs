@@ -60,6 +60,9 @@ namespace OblaLio.Modeler
 
     ID = Id,
 
+    /// <summary>The persistent name of a topology entity, as PName</summary>
+    Topology = PName,
+
     CmFaceName = 17,
 
     CustomAttribute = 18,

@@ -60,5 +60,11 @@ namespace OblaLio.Modeler
 
     None = NoFailure,
 
+    /// <summary>An input body is not manifold (an edge with more than two faces)</summary>
+    ProblemBody = 22,
+
+    /// <summary>The united body is not manifold (an edge with more than two faces)</summary>
+    PostUnionBody = 23,
+
   }
 }

@@ -32,6 +32,9 @@ namespace OblaLio.Modeler
 
     ContainedBy = Contained,
 
+    /// <summary>The target covers the tool: the tool solid is entirely inside the target solid</summary>
+    Covers = Contained,
+
     Enclosing = ContainedTouch + 1,
 
     OnlyEdgesAndFacesAreCoincident,

@@ -14,6 +14,8 @@ namespace OblaLio.Modeler
     Undefined = 3,
     SMOOTH = Smooth,
     CONCAVE = Concave,
+    /// <summary>Edges of any convexity: value 3, which the modeler reads as G0</summary>
+    Mixed = Undefined,
     Any = Undefined + 1,
     All,
     Straight,

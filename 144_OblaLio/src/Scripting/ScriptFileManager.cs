@@ -1748,7 +1748,7 @@ namespace OblaLio.Scripting
             }
         }
 
-        public bool OpenSCDocDocument(string file, OblaLio.Commands.ICommandBinaryData maps)
+        public bool OpenSCDocDocument(string file, OblaLio.Commands.ICommandBinaryData maps = null)
         {
             while (true)
             {

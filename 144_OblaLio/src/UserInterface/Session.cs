@@ -814,20 +814,33 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// True while Undo or Redo runs: its roll and the world update that shows the result.
+        /// </summary>
+        public bool UpdateFromUndoRedo { get; private set; }
+
+        /// <summary>
         /// Undoes steps and shows the result.
         /// </summary>
         public void Undo(int steps)
         {
-            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+            UpdateFromUndoRedo = true;
             try
             {
-                UndoManagerBase.Instance.Undo(steps);
+                StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+                try
+                {
+                    UndoManagerBase.Instance.Undo(steps);
+                }
+                finally
+                {
+                    EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+                }
+                UpdateWorld();
             }
             finally
             {
-                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
+                UpdateFromUndoRedo = false;
             }
-            UpdateWorld();
         }
 
         /// <summary>
@@ -835,16 +848,24 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void Redo(int steps)
         {
-            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+            UpdateFromUndoRedo = true;
             try
             {
-                UndoManagerBase.Instance.Redo(steps);
+                StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+                try
+                {
+                    UndoManagerBase.Instance.Redo(steps);
+                }
+                finally
+                {
+                    EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+                }
+                UpdateWorld();
             }
             finally
             {
-                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
+                UpdateFromUndoRedo = false;
             }
-            UpdateWorld();
         }
 
         /// <summary>

@@ -19,6 +19,24 @@ namespace OblaLio.Api.V23.Display
       );
     }
 
+    public PointPrimitive CreatePointPrimitive(Point point, float radius)
+    {
+      return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
+        PointPrimitive.Wrap(new OblaLio.Display.PointPrimitive(Point.Unwrap("point", point), radius)));
+    }
+
+    /// <summary>
+    /// Empty text is rejected; the text gets no padding around it.
+    /// </summary>
+    public TextPrimitive CreateTextPrimitive(string text, LocationPoint anchorPoint, Point location, int offsetX, int offsetY)
+    {
+      Argument.StringIsNotEmpty("text", text);
+
+      return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
+        TextPrimitive.Wrap(new OblaLio.Display.TextPrimitive(text, LocationPointHelper.ToDisplayAnchor(anchorPoint),
+        Point.Unwrap("location", location), offsetX, offsetY, new OblaLio.Display.Padding())));
+    }
+
     public static PrimitiveStatic Instance
     {
       // Lazily created on first use with no locking, so concurrent first calls may each create an

@@ -503,7 +503,7 @@ namespace OblaLio.Api.V23.Unsupported
 
         private static void ReportTime(string s, int timeTicks)
         {
-            Application.ReportStatus($"{s}: {timeTicks}ms", StatusMessageType.Information);
+            V23.Application.ReportStatus($"{s}: {timeTicks}ms", StatusMessageType.Information);
         }
     }
 }

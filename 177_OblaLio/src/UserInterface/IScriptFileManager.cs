@@ -32,6 +32,6 @@ namespace OblaLio.UserInterface
 
         IPart AssociativeImport(IPart part, string fileName, ref byte[] table, IList<IEvaluation> forceId, out IList<IEvaluation> heuristicResolve, bool ignoreUnmodified = false);
 
-        bool OpenSCDocDocument(string file, OblaLio.Commands.ICommandBinaryData maps);
+        bool OpenSCDocDocument(string file, OblaLio.Commands.ICommandBinaryData maps = null);
     }
 }

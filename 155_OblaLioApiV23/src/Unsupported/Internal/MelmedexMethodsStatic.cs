@@ -106,7 +106,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
                 apiPointes[i++] = pt;
             }
 
-            new OblaLio.MelmedexModeling.Import.MelmedexMeshProxy(apiPointes, CollectionHelper.ToArray(polygons), CollectionHelper.ToArray(edges), null);
+            new OblaLio.MelmedexMeshProxy(apiPointes, CollectionHelper.ToArray(polygons), CollectionHelper.ToArray(edges), null);
         }
 
         public void RepairBodyVerticesInXYPlane(DesignBody desBody, Matrix transform, double cutoffTol)
@@ -240,7 +240,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
                     // This assumes one of the two sets is always metric.
                     units = UserSettings.Default.DefaultAlternateUnits;
                 }
-                return new MetricUnits(units.LengthProperties.Type, units.MassType.Value, units.AngularUnits.Value);
+                return new MetricUnits(units.LengthProperties.Type, units.MassType, units.AngularUnits);
             });
         }
 
@@ -290,7 +290,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
                     // values come from the alternate set.
                     units = UserSettings.Default.DefaultAlternateUnits;
                 }
-                return new ImperialUnits(units.LengthProperties.Type, units.MassType.Value, units.AngularUnits.Value);
+                return new ImperialUnits(units.LengthProperties.Type, units.MassType, units.AngularUnits);
             });
         }
 
