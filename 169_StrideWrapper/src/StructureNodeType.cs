@@ -8,6 +8,26 @@ namespace OblaLio
         /// <summary>
         /// The top node of the tree, standing for the exchange file itself.
         /// </summary>
-        Exchange
+        Exchange,
+
+        /// <summary>
+        /// A Stride solution: the top node of a solution file.
+        /// </summary>
+        Solution,
+
+        /// <summary>
+        /// A project of a Stride solution.
+        /// </summary>
+        Project,
+
+        /// <summary>
+        /// A package (subassembly) of a Stride project.
+        /// </summary>
+        Package,
+
+        /// <summary>
+        /// A part of a Stride package or project.
+        /// </summary>
+        Part
     }
 }

@@ -27,6 +27,36 @@ namespace OblaLio.Modeler
             ImportedBeamProfileData = new List<ImportedBeamProfileData>();
             ImportedProfileOrientDataList = new List<ImportedProfileOrientData>();
             ImportedFacetDataList = new List<FacetData>();
+            ParameterData = new List<ParametersData>();
+        }
+
+        /// <summary>
+        /// A container over the lists a translator filled, in the order of the container's lists:
+        /// the solid and sheet, wire, axis and work-plane bodies, the frames and points, then the
+        /// data read with them. The lists are held, not copied.
+        /// </summary>
+        public GeometryContainer(IList<ISolidBody> bodies, IList<ISolidBody> wireBodies, IList<ISolidBody> axisWireBodies,
+            IList<ISolidBody> workPlaneBodies, IList<KeyValuePair<IFrame, string>> wcsFrames, IList<Point3D> points,
+            IList<UdaData> userDefinedAttributeData, IList<NamedSelectionData> namedSelectionAttributeData,
+            IList<ParametersData> parameterData, IList<IWeldData> weldData, IList<ImportedBeamProfileData> importedBeamProfileData,
+            IList<ImportedProfileOrientData> importedProfileOrientDataList, IList<FacetData> importedFacetDataList,
+            IDictionary<ISolidBody, LatticeDensityData> latticeDensityMap, IList<IList<Triple<string, string, string>>> importedMaterials)
+        {
+            Bodies = bodies;
+            WireBodies = wireBodies;
+            AxisWireBodies = axisWireBodies;
+            WorkPlaneBodies = workPlaneBodies;
+            Points = points;
+            WcsFrames = wcsFrames;
+            LatticeDensityMap = latticeDensityMap;
+            ImportedMaterials = importedMaterials;
+            NamedSelectionAttributeData = namedSelectionAttributeData;
+            WeldData = weldData;
+            UserDefinedAttributeData = userDefinedAttributeData;
+            ImportedBeamProfileData = importedBeamProfileData;
+            ImportedProfileOrientDataList = importedProfileOrientDataList;
+            ImportedFacetDataList = importedFacetDataList;
+            ParameterData = parameterData;
         }
 
         public IList<ISolidBody> Bodies { get; }
@@ -59,6 +89,11 @@ namespace OblaLio.Modeler
         public IList<ImportedProfileOrientData> ImportedProfileOrientDataList { get; }
 
         public IList<FacetData> ImportedFacetDataList { get; }
+
+        /// <summary>
+        /// The parameters (name and value) read with the bodies.
+        /// </summary>
+        public IList<ParametersData> ParameterData { get; }
 
         /// <summary>
         /// Every body the container holds, of all kinds: solids and sheets first, then wire, axis

@@ -356,7 +356,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal.Test.Analysis
             // other name falls through to the unknown-test report.
             if (name.StartsWith("Blocking.Test") || name == "all")
             {
-                IDesign design = OblaLio.Api.V23.Design.GetDesign(
+                IDesign design = OblaLio.Design.GetDesign(
                     DocManager.Instance.GetContext(internalDoc));
 
                 // run tests and display the results
