@@ -90,7 +90,9 @@ namespace OblaLio
         /// <summary>A datum line with two handles, none of the axes (082 SubdivideSketchCommand).</summary>
         TwoHandle = None,
         /// <summary>A datum line the API V19 user creates, none of the axes (V19 DatumLine.Create).</summary>
-        NormalDimension = None
+        NormalDimension = None,
+        /// <summary>An imported construction axis, none of the axes (168 StrideTranslator).</summary>
+        Other = None
     }
 
     public enum BillOfMaterialsType

@@ -1601,6 +1601,18 @@ namespace OblaLio
         SuperSketch = 36,
         /// <summary>NoteFolder name.</summary>
         NoteFolder = 37,
+        /// <summary>Selection name (a group of imported objects).</summary>
+        Selection = 38,
+        /// <summary>ControlPoint name (a point of an imported point set).</summary>
+        ControlPoint = 39,
+        /// <summary>DatumPlane name (an imported construction plane).</summary>
+        DatumPlane = 40,
+        /// <summary>DatumAxis name (an imported construction axis).</summary>
+        DatumAxis = 41,
+        /// <summary>ClosedBody name (an imported closed body, a solid).</summary>
+        ClosedBody = 42,
+        /// <summary>OpenBody name (an imported open body, a surface).</summary>
+        OpenBody = 43,
     }
 
     /// <summary>

@@ -93,6 +93,8 @@ namespace OblaLio
         Phoenix = 77,
         StrideAcis = 78,
         Stride = 79,
+        // The Stride translator's own spelling of the Stride format.
+        StrideTranslator = Stride,
         FMD = 80,
         Discovery = 81,
         All = 82,

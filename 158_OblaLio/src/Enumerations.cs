@@ -649,6 +649,10 @@ namespace OblaLio
 		Deep,
 		Recursive = Deep,
 		///<summary>
+		/// The entity and everything it holds (its faces and edges), as Deep.
+		/// </summary>
+		Inclusive = Deep,
+		///<summary>
 		/// Search scopes of a relation search, from the smallest: one element, its faces, its
 		/// body, the instances of the body, the active component.
 		/// </summary>
