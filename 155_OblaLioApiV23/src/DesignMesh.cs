@@ -489,7 +489,7 @@ namespace OblaLio.Api.V23
                                            // Wrapping the compensation in a named command makes it
                                            // one command step in the session.
                                            OblaLio.UserInterface.Session.Current.ExecuteCommand("Warp Mesh",
-                                               new Task(() =>
+                                               new OblaLio.Task(() =>
                                                {
                                                   // The displacement strings, percentage and epsilon
                                                   // are passed unchanged. Epsilon defaults to -1 when

@@ -4,26 +4,28 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite line through an origin along a direction.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Line and OblaLio.Geometry.ILine(internal).</remarks>
-    public class Line
+    public class Line : Curve
     {
-        /// <summary>The wrapped internal line.</summary>
-        readonly ILine subject;
-
         internal Line(ILine subject)
+          : base((ICurve) subject)
         {
-            this.subject = subject;
+        }
+
+        /// <summary>The wrapped internal line.</summary>
+        ILine subject
+        {
+            get { return Unwrap("this", this); }
         }
 
         internal static Line Wrap(ILine subject)
         {
-            // A null line wraps to null, so an absent result stays absent.
-            return subject == null ? null : new Line(subject);
+            // Goes through Curve.Wrap so the wrapper comes from the Creator registered for ILine.
+            return (Line) Curve.Wrap((ICurve) subject);
         }
 
         internal static ILine Unwrap(string argName, Line wrapper)
         {
-            // A null wrapper unwraps to null; argName is not read here.
-            return wrapper == null ? null : wrapper.subject;
+            return (ILine) Curve.Unwrap(argName, (Curve) wrapper);
         }
 
         /// <summary>Creates a line through origin along dir.</summary>
@@ -42,6 +44,16 @@ namespace OblaLio.Api.V23.Geometry
         public Direction Direction
         {
             get { return Direction.Wrap(((IHasDirection)subject).Direction); }
+        }
+
+        /// <summary>Registered for ILine subjects, so that Curve.Wrap makes a Line of them.</summary>
+        [Extension(typeof(ILine))]
+        internal class Creator : WrapperCreator<object, Base>
+        {
+            public override Base CreateWrapper(object subject)
+            {
+                return new Line((ILine) subject);
+            }
         }
     }
 }

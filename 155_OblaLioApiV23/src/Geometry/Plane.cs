@@ -4,26 +4,33 @@ namespace OblaLio.Api.V23.Geometry
 {
     /// <summary>Represents an infinite plane, placed by its frame.</summary>
     /// <remarks>Use the Wrap and Unwrap methods to convert between OblaLio.Api.V23.Geometry.Plane and OblaLio.Geometry.IPlane(internal).</remarks>
-    public class Plane
+    public class Plane : Surface
     {
-        /// <summary>The wrapped internal plane.</summary>
-        readonly IPlane subject;
-
         internal Plane(IPlane subject)
+          : base((ISurface) subject)
         {
-            this.subject = subject;
+        }
+
+        /// <summary>The wrapped internal plane.</summary>
+        IPlane subject
+        {
+            get { return Unwrap("this", this); }
         }
 
         internal static Plane Wrap(IPlane subject)
         {
-            // A null plane wraps to null, so an absent result stays absent.
-            return subject == null ? null : new Plane(subject);
+            // Goes through Surface.Wrap so the wrapper comes from the Creator registered for IPlane.
+            return (Plane) Surface.Wrap((ISurface) subject);
         }
 
         internal static IPlane Unwrap(string argName, Plane wrapper)
         {
-            // A null wrapper unwraps to null; argName is not read here.
-            return wrapper == null ? null : wrapper.subject;
+            return (IPlane) Surface.Unwrap(argName, (Surface) wrapper);
+        }
+
+        internal static System.Collections.Generic.ICollection<IPlane> Unwrap(string argName, System.Collections.Generic.ICollection<Plane> wrappers)
+        {
+            return OblaLio.Collections.CollectionHelper.ToArray<Plane, IPlane>(wrappers, wrapper => Unwrap(argName, wrapper));
         }
 
         /// <summary>
@@ -74,6 +81,16 @@ namespace OblaLio.Api.V23.Geometry
         public Frame Frame
         {
             get { return Frame.Wrap(((OblaLio.Geometry.IHasFrame)subject).Frame); }
+        }
+
+        /// <summary>Registered for IPlane subjects, so that Surface.Wrap makes a Plane of them.</summary>
+        [Extension(typeof(IPlane))]
+        internal class Creator : WrapperCreator<object, Base>
+        {
+            public override Base CreateWrapper(object subject)
+            {
+                return new Plane((IPlane) subject);
+            }
         }
     }
 }
