@@ -388,7 +388,12 @@ namespace Melmedex.Common.Interop.HydraMesh
         ELEM_INFO_NODELIST,
         ELEM_INFO_ATTELEMLIST,
         ELEM_INFO_TYPE,
-        ELEM_INFO_NODELIST_TYPE
+        ELEM_INFO_NODELIST_TYPE,
+        // The spellings the V19 mesh API uses: ID asks for the element's id and type (what its
+        // element wrappers read), the node-list spellings for its node numbers.
+        ID = ELEM_INFO_TYPE,
+        LIST_NODES = ELEM_INFO_NODELIST,
+        AnsElemInfoNodeNums = ELEM_INFO_NODELIST
     }
 
     public enum ClearMeshEnum
@@ -429,7 +434,8 @@ namespace Melmedex.Common.Interop.HydraMesh
         EDGE_ELEM_LINEAR,         /// First order elements only - Line 2, Beam 3, Edge 2
         EDGE_ELEM_HIGH_ORD,       /// Second order elements only - Line 3, Beam 4, Edge 3
         EDGE_ELEM_ALL_EXT,        /// All edge element types
-        EDGE_ELEM_EDGE            /// Edge elememts only
+        EDGE_ELEM_EDGE,           /// Edge elememts only
+        SYSTEM_EDGE_ELEMS = EDGE_ELEM_ALL // The V19 mesh API's spelling: every edge element of the mesh
     }
 
     public enum FaceElemTypeEnum
@@ -468,7 +474,8 @@ namespace Melmedex.Common.Interop.HydraMesh
         FACE_ELEM_QUAD_SHELL_8,    /// QUAD order surface Quad Shells
         FACE_ELEM_NON_CONFORMAL, /// Non-conformal meshing boundary face elements (both 1st and 2nd neighbors)
         FACE_ELEM_SHARED_INTF_REG,     /// FACE elements that has at least one other SOLID element sharing the same global nodes
-        FACE_ELEM_NOT_SHARED_INTF_REG  /// FACE elements that does not  have at least one other SOLID element sharing the same global nodes. Used to access mesh faces in two FEGs created from the same mesh database and sharing different global nodes 
+        FACE_ELEM_NOT_SHARED_INTF_REG, /// FACE elements that does not  have at least one other SOLID element sharing the same global nodes. Used to access mesh faces in two FEGs created from the same mesh database and sharing different global nodes 
+        SYSTEM_FACE_ELEMS = FACE_ELEM_ALL // The V19 mesh API's spelling: every face element of the mesh
     }
 
     public enum AuxElemTypeEnum
@@ -536,8 +543,8 @@ namespace Melmedex.Common.Interop.HydraMesh
         [MethodImpl(MethodImplOptions.InternalCall), DispId(4)]
         void Clear();
 
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(5)]
-        ulong get_Item([In] ulong index);
+        [DispId(5)]
+        ulong this[[In] ulong index] { [MethodImpl(MethodImplOptions.InternalCall)] [DispId(5)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall), DispId(6)]
         void Sort();

@@ -506,6 +506,10 @@ namespace Melmedex.Common.Interop.HydraMesh
         NODE_INFO_ATTFACEELEM  =  5, 
         NODE_INFO_ATTEDGEELEM  =  6, 
         NODE_INFO_COORD_TOPOLOGY  =  7, 
+        // The V19 mesh API's spellings. ID: the id and the coordinates, which its MeshNode reads;
+        // AnsNodeInfoElemNums: every attached element list (volume, face and edge) with the rest.
+        ID  =  NODE_INFO_COORD, 
+        AnsNodeInfoElemNums  =  NODE_INFO_ALL, 
     } // NodeInfoEnum
 
     /// <summary>
@@ -581,6 +585,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         NODE_TYPE_HIDDEN  =  101, 
         NODE_TYPE_VISIBLE  =  102, 
         NODE_TYPE_CORNER_MID  =  103, 
+        SYSTEM_NODES  =  NODE_TYPE_ALL, // the V19 mesh API's spelling: every node of the mesh
     } // NodeTypeEnum
 
     /// <summary>
@@ -705,6 +710,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         VOL_ELEM_PYRAMID  =  104, 
         VOL_ELEM_LINEAR  =  105, 
         VOL_ELEM_HIGH_ORD  =  106, 
+        SYSTEM_VOL_ELEMS  =  VOL_ELEM_ALL, // the V19 mesh API's spelling: every volume element of the mesh
     } // VolElemTypeEnum
 
     /// <summary>

@@ -93,9 +93,8 @@ namespace Melmedex.Common.Interop.HydraMesh
         [DispId(4)]
         public extern virtual void Clear();
 
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(5)]
-        public extern virtual ulong get_Item([In] ulong index);
+        public extern virtual ulong this[[In] ulong index] { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] [DispId(5)] get; }
 
         /// <summary>
         /// Sorting reorders the ids in place. Positions returned by get_FindItem before the call

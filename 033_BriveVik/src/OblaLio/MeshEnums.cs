@@ -154,7 +154,9 @@ namespace OblaLio
         StandardSwept = 8,
         Cartesian = 9,
         ThinSweep = 10,
-        DirectAutomatic = 11
+        DirectAutomatic = 11,
+        // The hex blocking default (no decomposition chosen yet).
+        Hex = 12
     }
 
     public enum BlockingMeshingType

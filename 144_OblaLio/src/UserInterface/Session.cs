@@ -848,6 +848,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// True while the documents are updated by an undo or redo (a roll of the undo manager).
+        /// </summary>
+        public bool UpdateFromUndoRedo
+        {
+            get { return UndoManagerBase.Instance.IsRolling; }
+        }
+
+        /// <summary>
         /// Runs a feature track's undo or redo (the action) as one committed roll, so that the roll
         /// events bracket it as for Undo and Redo, and shows the result. Every direction but Redo
         /// and Indeterminate goes back through the undo steps.

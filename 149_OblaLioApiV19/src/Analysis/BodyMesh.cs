@@ -7,7 +7,6 @@ namespace OblaLio.Api.V19.Analysis
     using Melmedex.Common.Interop;
     using Melmedex.Common.Interop.AnsCoreObjects;
     using Melmedex.Common.Interop.HydraMesh;
-    using Melmedex.Common.Interop.MechanicalEnums;
     using OblaLio.Api.V19.Geometry;
     using OblaLio.Api.V19.Modeler;
     using OblaLio.Collections;

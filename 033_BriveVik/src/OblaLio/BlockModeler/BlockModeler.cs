@@ -51,7 +51,11 @@ namespace OblaLio.BlockModeler
         InsertExternal,
         Automatic,
         Create,
-        TopDown
+        TopDown,
+        // The hex (prototype) blocking a new blocking body starts from, and its automatic form
+        // chosen when faces are picked or no solid body is.
+        ProtoType,
+        AutoBlocking
     }
     public enum BlockingOperation
     {
