@@ -1,6 +1,5 @@
 using ApolloEngineManaged;
 using OblaLio.Commands;
-using OblaLio.SpecialResultsFoundation.Rendering;
 using OblaLio.UserInterface;
 
 namespace OblaLio.SpecialResultsFoundation.Commands
@@ -10,7 +9,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     /// </summary>
     public class SetDisplayModeCommand : ICommand
     {
-        private DisplayMode mode;
+        private ApolloAdapter.DisplayMode mode;
         private IInteractionWindow window;
 
         /// <summary>
@@ -18,7 +17,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         /// </summary>
         /// <param name="m">Display Mode</param>
         /// <param name="window">Command interaction window</param>
-        public SetDisplayModeCommand(DisplayMode m, IInteractionWindow window)
+        public SetDisplayModeCommand(ApolloAdapter.DisplayMode m, IInteractionWindow window)
         {
             mode = m;
             this.window = window;
@@ -30,7 +29,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         /// <param name="window">Command interaction window</param>
         public SetDisplayModeCommand(ScDisplayMode m, IInteractionWindow window)
         {
-            mode = m;
+            mode = (ApolloAdapter.DisplayMode)m;
             this.window = window;
         }
         #region ICommand Members
