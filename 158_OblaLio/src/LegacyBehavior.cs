@@ -265,6 +265,14 @@ namespace OblaLio
 		}
 
 		/// <summary>
+		/// The version given as its major number and its three-digit minor number: (1, 248) is 1.248.
+		/// </summary>
+		public static bool IsCurrent(int major, int minor)
+		{
+			return IsCurrent(major + minor / 1000.0);
+		}
+
+		/// <summary>
 		/// Returns true if legacy behavior needs to be supported
 		/// </summary>
 		public static bool IsLegacy(double version)

@@ -8,6 +8,10 @@ namespace OblaLio.SheetMetal
         Cylinder,
         Cone,
         GeneralizedCone,
-        Spline
+        Spline,
+        /// <summary>
+        /// A sharp bend: the walls meet at an edge, with no bend face.
+        /// </summary>
+        Sharp
     }
 }

@@ -548,7 +548,7 @@ namespace OblaLio.SheetMetal
             return true;
         }
 
-        public static bool IsSharpEdge(INominalEdge nomEdge, bool rejectInsideEdges = false, IPart part = null)
+        public static bool IsSharpEdge(this INominalEdge nomEdge, bool rejectInsideEdges = false, IPart part = null)
         {
             if (!nomEdge.IsAlive())
                 return false;

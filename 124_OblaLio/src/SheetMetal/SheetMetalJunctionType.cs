@@ -63,5 +63,15 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
 		Fillet = 11,
+		/// <summary>
+		/// Not a junction kind: the choice to remove the junction (the UI's junction "None" button).
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		Remove = 12,
+		/// <summary>
+		/// A bend given by a radius (rounded), as opposed to a sharp bend.
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		BendRadius = 13,
 	}
 }

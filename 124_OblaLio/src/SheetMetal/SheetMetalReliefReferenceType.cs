@@ -13,6 +13,10 @@ namespace OblaLio.SheetMetal
 		Corner = 1,
 		Middle = 2,
 		/// <summary>
+		/// The relief fills the corner with the material that remains (a water tight corner).
+		/// </summary>
+		RemainingMaterial = 3,
+		/// <summary>
 		/// API V19's spellings: the relief placed from the corner or from the middle.
 		/// </summary>
 		FromCorner = Corner,

@@ -10,7 +10,7 @@ using OblaLio.Ribbon;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
 
-using Session = OblaLio.Application.Session;
+using Session = OblaLio.UserInterface.Session;
 
 namespace OblaLio.UserInterface
 {

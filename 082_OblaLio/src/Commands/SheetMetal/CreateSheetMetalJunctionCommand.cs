@@ -1,14 +1,124 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Commands.SheetMetal
 {
     /// <summary>
     /// Creates sheet metal junctions (bends) on a sheet metal part.
     /// </summary>
-    public class CreateSheetMetalJunctionCommand
+    public class CreateSheetMetalJunctionCommand : ICommand
     {
+        private readonly IInteractionContext context;
+        private readonly GeometryCommandOptions options;
+        private readonly IEnumerable<IEvaluation> evals;
+        private readonly SheetMetalJunctionType junctionType;
+        private readonly SheetMetalBendReliefType reliefType;
+        private readonly PullResults results;
+        private readonly bool create2DCorners;
+        private readonly bool fixBendFace;
+
+        /// <summary>
+        /// Makes junctions of the given type of the faces and sharp edges among evals (with
+        /// fixBendFace, of the faces only): faces on a bend of the sheet become bend junctions;
+        /// sharp edges become cylindrical bends of the sheet's inner radius for a bend type
+        /// (Bend, BendRadius), else a junction of the type on the edge and its faces.
+        /// </summary>
+        public CreateSheetMetalJunctionCommand(IInteractionContext context, GeometryCommandOptions options, IEnumerable<IEvaluation> evals, SheetMetalJunctionType junctionType,
+            SheetMetalBendReliefType reliefType, PullResults results, bool create2DCorners, bool fixBendFace)
+        {
+            Argument.IsNotNull("evals", evals);
+            this.context = context;
+            this.options = options;
+            this.evals = evals;
+            this.junctionType = junctionType;
+            this.reliefType = reliefType;
+            this.results = results;
+            this.create2DCorners = create2DCorners;
+            this.fixBendFace = fixBendFace;
+        }
+
+        public string Name
+        {
+            get { return Properties.Resources.AssignJunctions; }
+        }
+
+        public void Prepare()
+        {
+        }
+
+        public void Apply()
+        {
+            bool isBend = junctionType == SheetMetalJunctionType.Bend || junctionType == SheetMetalJunctionType.BendRadius;
+            Dictionary<ISheetMetalBehavior, List<INominalFace>> facesByBehavior = new Dictionary<ISheetMetalBehavior, List<INominalFace>>();
+            Dictionary<ISheetMetalBehavior, List<INominalEdge>> edgesByBehavior = new Dictionary<ISheetMetalBehavior, List<INominalEdge>>();
+            foreach (IEvaluation eval in evals)
+            {
+                if (eval == null || eval.IsDeleted)
+                    continue;
+                ISheetMetalBehavior behavior = SheetMetalBehavior.GetBehavior(eval);
+                if (behavior == null)
+                    continue;
+                INominalFace face = eval as INominalFace;
+                if (face != null)
+                {
+                    List<INominalFace> faces;
+                    if (!facesByBehavior.TryGetValue(behavior, out faces))
+                        facesByBehavior[behavior] = faces = new List<INominalFace>();
+                    faces.Add(face);
+                    continue;
+                }
+                INominalEdge edge = eval as INominalEdge;
+                if (edge != null && !fixBendFace && edge.IsSharpEdge(false, null))
+                {
+                    List<INominalEdge> edges;
+                    if (!edgesByBehavior.TryGetValue(behavior, out edges))
+                        edgesByBehavior[behavior] = edges = new List<INominalEdge>();
+                    edges.Add(edge);
+                }
+            }
+
+            foreach (KeyValuePair<ISheetMetalBehavior, List<INominalFace>> pair in facesByBehavior)
+            {
+                foreach (ISheetMetalJunction junction in RepairBends(pair.Key, pair.Value))
+                {
+                    if (!isBend && junction.Type != junctionType)
+                        junction.Type = junctionType;
+                }
+            }
+
+            foreach (KeyValuePair<ISheetMetalBehavior, List<INominalEdge>> pair in edgesByBehavior)
+            {
+                if (isBend)
+                {
+                    CreateCylindricalBends(pair.Key, pair.Value, reliefType, pair.Key.InnerRadius);
+                    continue;
+                }
+                IPart parent = pair.Key.Parent as IPart;
+                if (parent == null)
+                    continue;
+                foreach (INominalEdge edge in pair.Value)
+                {
+                    if (!edge.IsDeleted)
+                        SheetMetalJunction.Create(parent, edge, edge, new List<INominalFace>(edge.Faces), junctionType, null, null);
+                }
+            }
+        }
+
+        public void Complete()
+        {
+        }
+
+        public void Finally(bool succeeded)
+        {
+        }
+
+        public bool IsAborted
+        {
+            get { return false; }
+        }
+
         /// <summary>
         /// Makes a bend junction of each given face that lies on a bend of the sheet and is not yet
         /// one: its bend geometry is repaired (inner radius from the faces, else the part's) and a

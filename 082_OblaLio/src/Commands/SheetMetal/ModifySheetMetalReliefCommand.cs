@@ -12,11 +12,11 @@ namespace OblaLio.Commands.SheetMetal
     public class ModifySheetMetalReliefCommand : ICommand
     {
         private readonly IInteractionWindow window;
-        private readonly ICollection<IEvaluation> evals;
+        private readonly IEnumerable<IEvaluation> evals;
         private readonly SheetMetalCornerReliefInfo info;
         private readonly bool create2DCorners;
 
-        public ModifySheetMetalReliefCommand(IInteractionWindow window, ICollection<IEvaluation> evals, SheetMetalCornerReliefInfo info, bool create2DCorners)
+        public ModifySheetMetalReliefCommand(IInteractionWindow window, IEnumerable<IEvaluation> evals, SheetMetalCornerReliefInfo info, bool create2DCorners)
         {
             Argument.IsNotNull("evals", evals);
             Argument.IsNotNull("info", info);
