@@ -14,15 +14,9 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static b.Progress perAppDomainProgress;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe void* lockHandle;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int lockRefCount;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static ulong __exit_list_size_app_domain;
-    [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -124,16 +118,6 @@ internal partial class Module1 {
         return long.MaxValue;
     }
 
-    internal static unsafe void DestroyExceptionPtr(std.exception_ptr* self) {
-        __ExceptionPtrDestroy((void*)self);
-    }
-
-    [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.exception_ptr* AssignExceptionPtr(std.exception_ptr* self, std.exception_ptr* _Rhs) {
-        __ExceptionPtrCopy((void*)self, (void*)_Rhs);
-        return self;
-    }
-
     internal static unsafe void* AllocateRaw(ulong _Bytes) {
         return @new(_Bytes);
     }
@@ -142,23 +126,8 @@ internal partial class Module1 {
         return _Len;
     }
 
-    internal static unsafe void OrphanAll(std._Container_base0* self) {
-    }
-
-    internal static unsafe void AllocateProxy(std._Container_base0* self, std._Fake_allocator* allocator) {
-    }
-
-    internal static unsafe void AdoptContainer(std._Iterator_base0* self, void* parent) {
-    }
-
     internal static unsafe std._Container_base0* GetContainer(std._Iterator_base0* self) {
         return null;
-    }
-
-    [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std._Container_base12* AssignContainerBase(std._Container_base12* self, std._Container_base12* other) {
-        *(long*)self = 0L;
-        return self;
     }
 
     internal static unsafe void AdoptParent(std._Iterator_base12* self, std._Container_base12* _Parent) {
@@ -1225,10 +1194,6 @@ internal partial class Module1 {
 
     internal static unsafe std.ap* PassBucket(std.ap* _Arg) {
         return _Arg;
-    }
-
-    internal static unsafe void* @new(ulong _Size, void* _Where) {
-        return _Where;
     }
 
     internal static double Epsilon() {
@@ -2786,28 +2751,8 @@ internal partial class Module1 {
         throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
-    internal static void ThrowModuleLoadException(string errorMessage) {
-        throw new b.ModuleLoadException(errorMessage);
-    }
-
-    internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException) {
-        throw new b.ModuleLoadException(errorMessage, innerException);
-    }
-
     internal static void RegisterModuleUninitializer(System.EventHandler handler) {
         b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
-    }
-
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool __scrt_is_safe_for_managed_code() {
-        int result;
-        // Returns true only when the recorded native entry reason is above 1.
-        if (__scrt_native_dllmain_reason > 1u) {
-            result = 1;
-        } else {
-            result = 0;
-        }
-        return result != 0;
     }
 
     [System.Security.SecuritySafeCritical]
@@ -2882,11 +2827,6 @@ internal partial class Module1 {
         // step.
         SetHandleString((mo*)self, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
-    }
-
-    [System.Security.SecurityCritical]
-    internal static void RunAppExitCallbacks() {
-        _app_exit_callback();
     }
 
     [System.Security.SecurityCritical]
@@ -3015,13 +2955,6 @@ internal partial class Module1 {
         return self;
     }
 
-    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    [System.Security.SecurityCritical]
-    internal static unsafe void __ehvec_dtor(void* ptr, ulong size, int count, delegate*<void*, void> destructor) {
-        // Widens count to ulong and forwards to the overload that takes that type.
-        __ehvec_dtor(ptr, size, (ulong)count, destructor);
-    }
-
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
     internal static unsafe System.ValueType GetLockHandle() {
@@ -3079,45 +3012,6 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static void EnterLock() {
-        // Monitor.Enter needs a non-null object. Use TryEnterLock when the lock may not exist yet.
-        System.Threading.Monitor.Enter(czf());
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static void ExitLock() {
-        System.Threading.Monitor.Exit(czf());
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TryEnterLock() {
-        // Takes the lock only if it exists, and reports whether it did. The caller must call
-        // TryExitLock only when this returned true.
-        bool entered = false;
-        if (IsLockInitialized()) {
-            EnterLock();
-            entered = true;
-        }
-        return entered;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool TryExitLock() {
-        bool exited = false;
-        if (IsLockInitialized()) {
-            ExitLock();
-            exited = true;
-        }
-        return exited;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool InitializeLock() {
         // Adds a reference, then reports whether the lock exists afterwards.
@@ -3129,45 +3023,6 @@ internal partial class Module1 {
     [System.Security.SecurityCritical]
     internal static void ReleaseLock() {
         RemoveLockReference();
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe int _initatexit_m() {
-        // Creates the process exit list only when the lock can be set up. The 256-byte block holds
-        // 32 eight-byte function pointers, which is why the capacity is 32.
-        bool expected = true;
-        int result = 0;
-        if (InitializeLock() == expected) {
-            System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            // The list start is stored encoded, so it has to go through DecodePointer before
-            // anyone reads it. Begin and end start out equal, which means the list is empty.
-            ExitListBegin = (delegate*<void>*)EncodePointer(table.ToPointer());
-            ExitListEnd = ExitListBegin;
-            ExitListSize = 32ul;
-            result = 1;
-        }
-        return result;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.Security.SecurityCritical]
-    internal static unsafe int _initatexit_app_domain() {
-        // Same layout as the process list: 256 bytes hold 32 pointers. This version returns 1 even
-        // when the lock could not be set up, and then the list is left untouched.
-        bool expected = true;
-        if (InitializeLock() == expected) {
-            System.IntPtr table = System.Runtime.InteropServices.Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(table.ToPointer());
-            __onexitend_app_domain = __onexitbegin_app_domain;
-            __exit_list_size_app_domain = 32ul;
-        }
-        return 1;
-    }
-
-    [System.Diagnostics.DebuggerStepThrough]
-    internal static System.ModuleHandle GetThisModuleHandle() {
-        return typeof(b.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough]

@@ -210,13 +210,13 @@ internal partial class Module1
 		*(dp **)self = _Parg;
 		return self;
 	}
-	internal static unsafe dp **bhn(std.dq *self) => (dp **)self;
+	internal static unsafe dp **DqFirst(std.dq *self) => (dp **)self;
 	internal static unsafe std.ew *bho(std.dq *self) => (std.ew *)self;
-	internal static unsafe std.ex *bhp(std.dq *self) => (std.ex *)self;
-	internal static unsafe void bhq(std.dq *self, dp *_First, dp *_Last) {}
+	internal static unsafe std.ex *DqPair(std.dq *self) => (std.ex *)self;
+	internal static unsafe void DqDestroyRange(std.dq *self, dp *_First, dp *_Last) {}
 	internal static unsafe std.fe *bht(std.fd *self) => (std.fe *)self;
 	internal static unsafe std.et *bhu(std.fd *self) => (std.et *)self;
-	internal static unsafe std.er *bhv(std.fe *self) => (std.er *)self;
+	internal static unsafe std.er *FeNodeAllocator(std.fe *self) => (std.er *)self;
 	internal static unsafe std.es *bhw(std.fe *self) => (std.es *)self;
 	internal static unsafe std.bp *bhx(std.bp *self, std.eq *_Pnode, std.er *_Plist)
 	{
