@@ -46,7 +46,7 @@ namespace ZaltaVex.Licensing.v4
             this.SidePanel.Dock = System.Windows.Forms.DockStyle.Left;
             this.SidePanel.GradientOffset = new System.Drawing.Point(0, 30);
             this.SidePanel.GradientScale = new System.Drawing.Point(200, 75);
-            this.SidePanel.GradientStyle = ZaltaVex.Licensing.v4.GradientStyle.Radial;
+            this.SidePanel.GradientStyle = ZaltaVex.Licensing.v3.GradientStyle.Radial;
             this.SidePanel.Image = null;
             this.SidePanel.ImageOffset = new System.Drawing.Point(15, 45);
             this.SidePanel.Location = new System.Drawing.Point(8, 8);
@@ -84,7 +84,7 @@ namespace ZaltaVex.Licensing.v4
             this._sideSplitter.GradientAngle = 90F;
             this._sideSplitter.GradientOffset = new System.Drawing.Point(0, 25);
             this._sideSplitter.GradientScale = new System.Drawing.Point(100, 75);
-            this._sideSplitter.GradientStyle = ZaltaVex.Licensing.v4.GradientStyle.Reflected;
+            this._sideSplitter.GradientStyle = ZaltaVex.Licensing.v3.GradientStyle.Reflected;
             this._sideSplitter.Image = null;
             this._sideSplitter.ImageOffset = new System.Drawing.Point(0, 0);
             this._sideSplitter.Location = new System.Drawing.Point(169, 0);

@@ -186,7 +186,7 @@ namespace ZaltaVex.Licensing.v4
 			this._headerPanel.Dock = System.Windows.Forms.DockStyle.Top;
 			this._headerPanel.GradientAngle = 90F;
 			this._headerPanel.GradientOffset = new System.Drawing.Point(0, 10);
-			this._headerPanel.GradientStyle = ZaltaVex.Licensing.v4.GradientStyle.Reflected;
+			this._headerPanel.GradientStyle = ZaltaVex.Licensing.v3.GradientStyle.Reflected;
 			this._headerPanel.Location = new System.Drawing.Point(0, 0);
 			this._headerPanel.Name = "_headerPanel";
 			this._headerPanel.Size = new System.Drawing.Size(684, 59);
@@ -205,7 +205,7 @@ namespace ZaltaVex.Licensing.v4
 			this._headerPanelSplitter.BackColor2 = System.Drawing.Color.FromArgb(183, 213, 251);
 			this._headerPanelSplitter.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
 			this._headerPanelSplitter.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this._headerPanelSplitter.GradientStyle = ZaltaVex.Licensing.v4.GradientStyle.Reflected;
+			this._headerPanelSplitter.GradientStyle = ZaltaVex.Licensing.v3.GradientStyle.Reflected;
 			this._headerPanelSplitter.Location = new System.Drawing.Point(0, 57);
 			this._headerPanelSplitter.Name = "_headerPanelSplitter";
 			this._headerPanelSplitter.Size = new System.Drawing.Size(684, 2);
