@@ -36,6 +36,12 @@ namespace ZaltaVex.Licensing.v4
 			get { return _requestInfo.SupportInfo; }
 		}
 
+		/// <summary>Whether the licensing form shows its help button: only when someone handles help requests.</summary>
+		public bool ShowHelpButton
+		{
+			get { return SecureLicenseManager.HasHelpHandler; }
+		}
+
 		public ValidationRecordCollection ValidationRecords
 		{
 			get { return _validationRecords; }

@@ -23,5 +23,21 @@ namespace ZaltaVex.Licensing.v4
 			get { return _currentContext; }
 			internal set { _currentContext = value; }
 		}
+
+		/// <summary>Raised when the user asks for help on the licensing form.</summary>
+		public static event ValidationHelpEventHandler HelpRequested;
+
+		/// <summary>Whether anyone listens for help requests; the form shows its help button only then.</summary>
+		internal static bool HasHelpHandler
+		{
+			get { return HelpRequested != null; }
+		}
+
+		internal static void OnHelpRequested(ValidationHelpEventArgs e)
+		{
+			ValidationHelpEventHandler handler = HelpRequested;
+			if (handler != null)
+				handler(null, e);
+		}
 	}
 }

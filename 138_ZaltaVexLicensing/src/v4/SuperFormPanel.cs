@@ -1,0 +1,106 @@
+using System;
+using System.Windows.Forms;
+using ZaltaVex.Licensing.v3;
+
+namespace ZaltaVex.Licensing.v4
+{
+	/// <summary>
+	/// A page of the licensing form (SuperForm): the form hosts one panel at a time, loads it once
+	/// (LoadPanel), initializes it on every show (InitializePanel) and tells it when it is shown
+	/// (PanelShown). A panel ends with Return, which hands its result to the form.
+	/// </summary>
+	internal class SuperFormPanel : UserControl
+	{
+		private readonly Limit _limit;
+
+		/// <summary>The form that hosts the panel; set by SuperForm.ShowPanel.</summary>
+		internal SuperForm _superForm;
+
+		/// <summary>True until the panel has been shown once.</summary>
+		internal bool _firstInitialization = true;
+
+		/// <summary>Called with the panel's result when a panel stacked over it returns.</summary>
+		internal PanelResultHandler _callBack;
+
+		/// <summary>When set, a Success returned to this panel leaves the current view in place.</summary>
+		internal bool _skipPopOnSuccess;
+
+		protected SuperFormPanel()
+		{
+		}
+
+		protected SuperFormPanel(Limit limit)
+		{
+			_limit = limit;
+		}
+
+		/// <summary>The limit the panel was made for.</summary>
+		public Limit Limit
+		{
+			get { return _limit; }
+		}
+
+		public SuperForm SuperForm
+		{
+			get { return _superForm; }
+		}
+
+		public bool FirstInitialization
+		{
+			get { return _firstInitialization; }
+		}
+
+		/// <summary>Whether the form keeps its support panel shown while this panel is.</summary>
+		public virtual bool KeepSupportVisible
+		{
+			get { return false; }
+		}
+
+		/// <summary>Whether the form may close while this panel is shown.</summary>
+		public virtual bool CanClose
+		{
+			get { return true; }
+		}
+
+		/// <summary>Runs once per panel, when the form first hosts it.</summary>
+		protected internal virtual void LoadPanel(SecureLicenseContext context)
+		{
+		}
+
+		/// <summary>Runs each time the form shows the panel, before it is visible.</summary>
+		protected internal virtual void InitializePanel()
+		{
+		}
+
+		/// <summary>Runs when the panel is shown: first with false, then with true once it is safe to change it.</summary>
+		protected internal virtual void PanelShown(bool safeToChange)
+		{
+		}
+
+		/// <summary>Runs when the form is activated while the panel is shown.</summary>
+		protected internal virtual void FormActivated()
+		{
+		}
+
+		protected internal virtual void HandleKeyDown(object sender, KeyEventArgs e)
+		{
+		}
+
+		/// <summary>Applies the form's theme to the panel's controls.</summary>
+		protected internal virtual void UpdateFromTheme()
+		{
+		}
+
+		protected internal virtual void OnThemeChanged(EventArgs e)
+		{
+			UpdateFromTheme();
+		}
+
+		/// <summary>Ends the panel: the hosting form takes the result.</summary>
+		protected internal void Return(FormResult result)
+		{
+			if (_superForm != null)
+				_superForm.Return(result);
+		}
+	}
+}
