@@ -96,6 +96,53 @@ namespace ZaltaVex.Licensing.v4
 			UpdateFromTheme();
 		}
 
+		/// <summary>Paints the panel's background; a child panel calls it to continue the background under itself.</summary>
+		protected internal void PaintPanelBackground(PaintEventArgs e)
+		{
+			OnPaintBackground(e);
+		}
+
+		/// <summary>Adds a button with the text of the given SR id to the form's bottom bar, 8 px from the previous one.</summary>
+		protected internal Button AddBottomButton(string text)
+		{
+			return AddBottomButton(text, -1);
+		}
+
+		/// <summary>Adds a button with the text of the given SR id to the form's bottom bar, buffer px from the previous one.</summary>
+		protected internal Button AddBottomButton(string text, int buffer)
+		{
+			SkinnedButton button = new SkinnedButton();
+			button.Text = SR.GetString(text);
+			button.Size = new System.Drawing.Size(75, 23);
+			_superForm.AddBottomControl(button, buffer);
+			return button;
+		}
+
+		protected internal void ClearBottomControls()
+		{
+			_superForm.ClearBottomControls();
+		}
+
+		protected internal void ShowControlsWithEffects(TriBool show, params Control[] controls)
+		{
+			_superForm.ShowControlsWithEffects(show, controls);
+		}
+
+		/// <summary>
+		/// Shows another panel over this one; when it returns, handler gets its result and this panel is shown again.
+		/// </summary>
+		protected internal void ShowPanel(SuperFormPanel panel, PanelResultHandler handler)
+		{
+			_callBack = handler;
+			_superForm.ShowPanel(panel, true);
+		}
+
+		/// <summary>Shows a message box over the form; text and caption are SR ids or texts.</summary>
+		protected internal DialogResult ShowMessageBox(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+		{
+			return MessageBox.Show(_superForm, SR.GetString(text), caption == null ? null : SR.GetString(caption), buttons, icon);
+		}
+
 		/// <summary>Ends the panel: the hosting form takes the result.</summary>
 		protected internal void Return(FormResult result)
 		{
