@@ -22,7 +22,7 @@ namespace ZaltaVex.Licensing.v3
 			this._registeringNotice = new ShadowLabel();
 			this._errorPanel = new System.Windows.Forms.Panel();
 			this._errorImage = new System.Windows.Forms.PictureBox();
-			this._details = new ZaltaVex.Licensing.v3.SkinnedButton();
+			this._details = new ZaltaVex.Licensing.v4.SkinnedButton();
 			this._errorNotice = new ShadowLabel();
 			this._successLabel = new ShadowLabel();
 			this._errorPanel.SuspendLayout();

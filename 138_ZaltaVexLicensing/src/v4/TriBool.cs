@@ -164,6 +164,11 @@ namespace ZaltaVex.Licensing.v4
 		{
 			return value.Value;
 		}
+		/// <summary>v3's TriBoolValue has the same numbers (No 0, Yes 1, Default 2).</summary>
+		public static implicit operator TriBool(ZaltaVex.Licensing.v3.TriBoolValue value)
+		{
+			return new TriBool((TriBoolValue)(int)value);
+		}
 
 		/// <summary>
 		/// Null, empty, "Default" and "D" mean unset. Words match case-insensitively, but single
