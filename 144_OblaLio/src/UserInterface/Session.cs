@@ -814,33 +814,20 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// True while Undo or Redo runs: its roll and the world update that shows the result.
-        /// </summary>
-        public bool UpdateFromUndoRedo { get; private set; }
-
-        /// <summary>
         /// Undoes steps and shows the result.
         /// </summary>
         public void Undo(int steps)
         {
-            UpdateFromUndoRedo = true;
+            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
             try
             {
-                StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
-                try
-                {
-                    UndoManagerBase.Instance.Undo(steps);
-                }
-                finally
-                {
-                    EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
-                }
-                UpdateWorld();
+                UndoManagerBase.Instance.Undo(steps);
             }
             finally
             {
-                UpdateFromUndoRedo = false;
+                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Undo);
             }
+            UpdateWorld();
         }
 
         /// <summary>
@@ -848,24 +835,16 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void Redo(int steps)
         {
-            UpdateFromUndoRedo = true;
+            StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
             try
             {
-                StartRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
-                try
-                {
-                    UndoManagerBase.Instance.Redo(steps);
-                }
-                finally
-                {
-                    EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
-                }
-                UpdateWorld();
+                UndoManagerBase.Instance.Redo(steps);
             }
             finally
             {
-                UpdateFromUndoRedo = false;
+                EndRoll(SessionCore.RollEventType.Commit, SessionCore.RollDirection.Redo);
             }
+            UpdateWorld();
         }
 
         /// <summary>
