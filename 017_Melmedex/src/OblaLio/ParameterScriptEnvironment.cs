@@ -1,4 +1,7 @@
+using System;
 using ScriptingContext.Api;
+using ScriptEditorContracts.ViewModels;
+using OblaLio.UserInterface;
 
 namespace OblaLio
 {
@@ -8,7 +11,7 @@ namespace OblaLio
     /// knows it by reference (IsParameterRecord). CurrentParameterDocument is the document whose parameters
     /// are being scripted, swapped in and out by ParameterScriptLock.
     /// </summary>
-    public class ParameterScriptEnvironment : Melmedex.HistoryTracking.Scripting.ScriptEnvironment
+    public class ParameterScriptEnvironment : Melmedex.HistoryTracking.Scripting.ScriptEnvironment, IBackgroundScriptEnvironment
     {
         public ParameterScriptEnvironment(IApiContext api)
         {
@@ -16,6 +19,32 @@ namespace OblaLio
         }
 
         public IDocument CurrentParameterDocument { get; set; }
+
+        public IStoredScript Script { get; set; }
+
+        public IDocumentEditorViewModel DocumentEditor { get; set; }
+
+        public bool Debugging => DocumentEditor != null;
+
+        public Func<IConsoleViewModel> ActiveConsoleGetter { get; set; }
+
+        public bool ContainsInteractiveCode()
+        {
+            return Interpreter.ContainsInteractiveCode(Script.Code);
+        }
+
+        public void Activate()
+        {
+            // No panel of its own: only an editor already bound is made the active document.
+            if (DocumentEditor != null)
+                Session.Current.ScriptingContext.ScriptEditorViewModel.ActiveDocument = DocumentEditor;
+        }
+
+        public void UpdateCode(string code)
+        {
+            if (Script.Update(code) && DocumentEditor != null)
+                DocumentEditor.Text = code;
+        }
 
         public override void ClearOutput()
         {

@@ -308,7 +308,7 @@ namespace Melmedex.HistoryTracking.Managers
         /// Handles clicks only on smart-variable identifiers. Names that do not resolve to an
         /// IScriptSmartVariable are ignored.
         /// </summary>
-        private class ClickHandler : IIdentifierClickHandler
+        private class ClickHandler : IIdentifierClickHandler, IService
         {
             public void Handle(IdentifierType type, string name)
             {
