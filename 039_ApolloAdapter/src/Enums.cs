@@ -59,6 +59,8 @@ namespace ApolloAdapter
         UpdateLight = 1 << 5,
         // What 164 asks the scene to draw: the outline of the solution's bodies, and the legend.
         kDrawSolutionOutline = 1 << 6,
-        Legend = 1 << 7
+        Legend = 1 << 7,
+        // The scene's text labels, redrawn when the language changes.
+        LABELS = 1 << 8
     }
 }

@@ -41,6 +41,14 @@ namespace OblaLio
             /// Identifies either the X high end, Y high end, or Z high end
             /// </summary>
             High = 1,
+            /// <summary>
+            /// The same end as <see cref="Low"/>.
+            /// </summary>
+            Negative = Low,
+            /// <summary>
+            /// The same end as <see cref="High"/>.
+            /// </summary>
+            Positive = High,
         }
 
         private readonly AxisCushion x;

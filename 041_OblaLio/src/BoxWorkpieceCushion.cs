@@ -39,7 +39,9 @@ namespace OblaLio
         public enum End
         {
             Low,
-            High
+            High,
+            Negative = Low,
+            Positive = High
         }
 
         /// <summary>

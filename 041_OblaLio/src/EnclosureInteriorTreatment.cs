@@ -12,6 +12,10 @@ namespace OblaLio
     /// <summary>
     /// In this treatment, the entire enclosure body is treated as a volume, not just the exterior. The interior'of the enclosure body is therefore used to detect collisions with external bodies, and to generate the enclosure cushion.
     /// </summary>
-    Filled = 1
+    Filled = 1,
+    /// <summary>
+    /// The same treatment as <see cref="Filled"/>.
+    /// </summary>
+    Fill = Filled
   }
 }

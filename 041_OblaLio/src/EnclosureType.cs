@@ -26,6 +26,13 @@ namespace OblaLio
     ///Enclosure body is the same shape as the contributing body.
     /// </summary>
     [EnumMember(Value = "CustomShape")]
-    CustomShape = 3
+    CustomShape = 3,
+    // Other names the enclosure tool uses for the same shapes. ClearCAD is the custom shape
+    // entry in the tool's combo.
+    BoxEnclosure = Box,
+    CylinderEnclosure = Cylinder,
+    SphereEnclosure = Sphere,
+    CustomShapeEnclosure = CustomShape,
+    ClearCAD = CustomShape
   }
 }

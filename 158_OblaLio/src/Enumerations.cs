@@ -206,6 +206,10 @@ namespace OblaLio
 		/// </summary>
 		ShadedPerspective,
 		/// <summary>
+		/// The last shaded mode; the modes after it are wireframe, which turn enhanced shading off.
+		/// </summary>
+		Enhanced = ShadedPerspective,
+		/// <summary>
 		/// Faces are not rendered (silhouettes are determined but nonfunctional). Visible edges are rendered as lines in their respective <see cref="BodyGraphics"/>.
 		/// </summary>
 		WireframeNoSilhouette,

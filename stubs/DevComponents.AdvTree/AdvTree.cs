@@ -122,6 +122,16 @@ namespace DevComponents.AdvTree
             if (updating > 0 && --updating == 0) Invalidate();
         }
 
+        /// <summary>Ends an update; the tree is laid out and repainted only when asked.</summary>
+        public void EndUpdate(bool performLayoutAndRefresh)
+        {
+            if (updating > 0 && --updating == 0 && performLayoutAndRefresh)
+            {
+                PerformLayout();
+                Invalidate();
+            }
+        }
+
         public void ExpandAll()
         {
             foreach (Node node in Nodes) node.ExpandAll();

@@ -239,6 +239,12 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kABrFrameClass_Winding = 8,
         kABrFrameClass_InnerSing = 32,
         kABrFrameClass_Degen = 64,
+        // Other names of the classes above: an outer loop is external, an inner loop internal,
+        // an open frame a sheet.
+        kABrFrameClassOuterLoop = kABrFrameClass_External,
+        kABrFrameClassInnerLoop = kABrFrameClass_Internal,
+        kABrFrameClassOpen = kABrFrameClass_Sheet,
+        kABrFrameClassDegenerate = kABrFrameClass_Degen,
     }
     
     /// <summary>
@@ -319,6 +325,10 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kABrNoGeometryCurve = 25600,
         kABrExternalSurface = 4736,
         kABrExternalCurve = 9568,
+        // The body types under other names: a solid is a volume.
+        kABrTopoTypeSolid = kABrVolume,
+        kABrTopoTypeSheet = kABrSheet,
+        kABrTopoTypeWire = kABrWire,
     }
     
     /// <summary>
@@ -332,6 +342,14 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kABrUseClass_HardPoint = 128,
         kABrUseClass_Face = 256,
         kABrUseClass_Edge = 512,
+        // The use classes the B-rep creator passes: a face used in its frame (Real), an edge
+        // used by a wire body (Wire), and the vertex uses Start, Inner and Embedding. They take
+        // the free bits 1, 2, 4, 8 and 0x20.
+        kABrUseClassReal = 1,
+        kABrUseClassWire = 2,
+        kABrUseClassStart = 4,
+        kABrUseClassInner = 8,
+        kABrUseClassEmbedding = 0x20,
     }
     
     /// <summary>

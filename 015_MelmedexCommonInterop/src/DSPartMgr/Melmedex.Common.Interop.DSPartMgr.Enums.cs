@@ -80,6 +80,9 @@ public enum eAnalysisType
     kAnalysisType_2D,
     e3D = kAnalysisType_3D,
     eMeshData = kAnalysisType_2D + 1,
+    eThreeD = kAnalysisType_3D,
+    // No analysis type chosen yet.
+    eATYPUnknown = -1,
 }
 public enum eAttachWeightClass
 {
@@ -106,6 +109,11 @@ public enum eEntityDim
     kEntityDim_Wire = 2,
     kEntityDim_Sheet = 4,
     kEntityDim_Solid = 8,
+    eEntity_Line = kEntityDim_Wire,
+    eEntity_Surface = kEntityDim_Sheet,
+    eEntity_Solid = kEntityDim_Solid,
+    // Every body dimension: wires, sheets and solids.
+    eEntityDim_All = kEntityDim_Wire | kEntityDim_Sheet | kEntityDim_Solid,
 }
 /// <summary>
 /// These are bit flags; BoxSelComplete (16) is a modifier bit that can be OR'd with the entity

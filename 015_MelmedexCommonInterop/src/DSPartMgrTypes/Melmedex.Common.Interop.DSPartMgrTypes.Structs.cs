@@ -112,11 +112,32 @@ public enum ePMAttributeType
     kpmAttriType_GRANTA_MATRL_PROP,
     kpmAttriType_CAD_WELD_DEFN,
     kpmAttriType_BODY_SOURCE,
+    // Attributes that carry one value of a plain type: a string, an integer, a double, a vector.
+    ePMAttributeTypeCharStr,
+    ePMAttributeTypeInt,
+    ePMAttributeTypeScalarDbl,
+    ePMAttributeTypeVector,
     /// <summary>
     /// The final member is a sentinel count that follows the last real attribute type, so new types
     /// must be added above it to keep its meaning.
     /// </summary>
     kpmAttri_PM_MAX_Attri,
+    // Other names of the attribute types above.
+    ePMAttributeTypeGeneric = kpmAttriType_Generic,
+    ePMAttributeTypeMaterialProperty = kpmAttriType_MATRL_PROP,
+    ePMAttributeTypeCrossSectionDefinition = kpmAttriType_CROSS_SEC,
+    ePMAttributeTypeCrossSectionOffset = kpmAttriType_OFFSET,
+    ePMAttributeTypeCrossSectionAlignment = kpmAttriType_ALIGNMENT,
+    ePMAttributeTypeSheetThickness = kpmAttriType_SHEET_THICK,
+    ePMAttributeTypeThicknessOffset = kpmAttriType_SHEET_THICK_OFFSET,
+    ePMAttributeTypeSharedTopology = kpmAttriType_SHARED_TOPO,
+    ePMAttributeTypeFaceThickness = kpmAttriType_FACE_THICKNESS,
+    ePMAttributeTypeFluidEnclosure = kpmAttriType_ENCLOSURE,
+    ePMAttributeTypeBaffleBodyFlag = kpmAttriType_BAFFLE,
+    ePMAttributeTypeAxialOffsetFlag = kpmAttriType_AXIAL_OFFSET,
+    ePMAttributeTypeLineModelType = kpmAttriType_LINE_MODELTYPE,
+    ePMAttributeTypeSmartWeldString = kpmAttriType_CAD_WELD_DEFN,
+    ePMAttributeTypePointAttribute = kpmAttriType_WORKPOINT,
 }
 public enum eParameterType
 {
@@ -136,6 +157,15 @@ public enum eParameterType
     LENGTH = kParameterType_Length,
     ANGLE = kParameterType_Angle,
     INPUT = kParameterType_Offset,
+    eInt = kParameterType_Integer,
+    eLength = kParameterType_Length,
+    eAngle = kParameterType_Angle,
+    eDimensionlessDouble = REALNUMBER,
+    ePositiveLength = REALNUMBER + 1,
+    eNonNegativeLength,
+    eLengthVector,
+    ePointCoordinate,
+    eDesignPoint,
 }
 public enum eSurfaceOffsetType
 {

@@ -864,7 +864,17 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Medium = 16,
 
-        Large = 20
+        Large = 20,
+
+        Huge = 24,
+
+        Gigantc = 28,
+
+        Tiny = Smallest,
+
+        Small = Smaller,
+
+        Big = Large
     }
 
     public enum OptionTextTrimming
@@ -913,7 +923,19 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
         Large,
 
         [AssociatedData("Melmedex_TickFreqVeryLarge")]
-        VeryLarge
+        VeryLarge,
+
+        None = Default,
+
+        TopLeft = VerySmall,
+
+        Top = Small,
+
+        Center = Medium,
+
+        Bottom = Large,
+
+        BottomRight = VeryLarge
     }
 
     public enum OptionTickPlacement

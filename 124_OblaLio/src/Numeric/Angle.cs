@@ -23,6 +23,12 @@ namespace OblaLio.Numeric
             return radians * 180.0 / Math.PI;
         }
 
+        /// <summary>The angle as <see cref="Units.Default"/> shows angles.</summary>
+        public static string Format(double radians)
+        {
+            return Format(radians, Units.Default);
+        }
+
         /// <summary>The angle in the angular units, precision and trailing zeros of <paramref name="units"/>.</summary>
         public static string Format(double radians, IUnits units)
         {

@@ -128,6 +128,12 @@ namespace OblaLio.Numeric
             return includeLabel ? text + properties.Symbol + PowerSuffix(power) : text;
         }
 
+        /// <summary>The length with its unit symbol, in the units of <see cref="Units.Default"/>.</summary>
+        public static string Format(double value)
+        {
+            return Format(value, Units.Default);
+        }
+
         /// <summary>The length with its unit symbol, as <paramref name="options"/> say.</summary>
         public static string Format(double value, IUnits units, FormatOptions options)
         {

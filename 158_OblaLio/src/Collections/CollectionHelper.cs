@@ -63,7 +63,7 @@ namespace OblaLio.Collections
             return ListHelper.Filter<TInput, TOutput>(inputs);
         }
 
-        public static ICollection<T> Filter<T>(this IEnumerable<T> inputs, Predicate<T> filter)
+        public static IList<T> Filter<T>(this IEnumerable<T> inputs, Predicate<T> filter)
         {
             return ListHelper.Filter(inputs, filter);
         }

@@ -149,7 +149,7 @@ namespace OblaLio.Collections
         /// <summary>
         /// A new list holding the items of the first list followed by those of the second.
         /// </summary>
-        public static IList<T> Concatenate<T>(IList<T> first, IList<T> second)
+        public static IList<T> Concatenate<T>(this IList<T> first, IList<T> second)
         {
             var result = new List<T>(first.Count + second.Count);
             result.AddRange(first);
