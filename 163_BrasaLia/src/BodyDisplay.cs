@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Xml;
 using DxWrapper;
 using Preview;
+using OblaLio;
+using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
 using EdgeByType = OblaLio.EdgeByType;
 using static DxWrapper.D3DHelper;
 #pragma warning disable CS1591  // missing xmldoc
@@ -704,27 +707,27 @@ namespace BrasaLia {
                 FacetsVertices verArray = fii.GetFacetsVertices(0);
 
                 for (i = 0; i < verArray.Count; i++) {
-                    vtx.P.X = reader.ReadSingle();
-                    vtx.P.Y = reader.ReadSingle();
-                    vtx.P.Z = reader.ReadSingle();
-                    vtx.N.X = reader.ReadSingle();
-                    vtx.N.Y = reader.ReadSingle();
-                    vtx.N.Z = reader.ReadSingle();
-                    vtx.U = reader.ReadSingle();
-                    vtx.V = reader.ReadSingle();
+                    vtx.PositionVector.X = reader.ReadSingle();
+                    vtx.PositionVector.Y = reader.ReadSingle();
+                    vtx.PositionVector.Z = reader.ReadSingle();
+                    vtx.NormalVector.X = reader.ReadSingle();
+                    vtx.NormalVector.Y = reader.ReadSingle();
+                    vtx.NormalVector.Z = reader.ReadSingle();
+                    vtx.TextureU = reader.ReadSingle();
+                    vtx.TextureV = reader.ReadSingle();
                     verArray[i] = vtx;
-                    if (minX > vtx.P.X)
-                        minX = vtx.P.X;
-                    if (minY > vtx.P.Y)
-                        minY = vtx.P.Y;
-                    if (minZ > vtx.P.Z)
-                        minZ = vtx.P.Z;
-                    if (maxX < vtx.P.X)
-                        maxX = vtx.P.X;
-                    if (maxY < vtx.P.Y)
-                        maxY = vtx.P.Y;
-                    if (maxZ < vtx.P.Z)
-                        maxZ = vtx.P.Z;
+                    if (minX > vtx.PositionVector.X)
+                        minX = vtx.PositionVector.X;
+                    if (minY > vtx.PositionVector.Y)
+                        minY = vtx.PositionVector.Y;
+                    if (minZ > vtx.PositionVector.Z)
+                        minZ = vtx.PositionVector.Z;
+                    if (maxX < vtx.PositionVector.X)
+                        maxX = vtx.PositionVector.X;
+                    if (maxY < vtx.PositionVector.Y)
+                        maxY = vtx.PositionVector.Y;
+                    if (maxZ < vtx.PositionVector.Z)
+                        maxZ = vtx.PositionVector.Z;
                 }
                 Box b1 = new Box(minX, minY, minZ,
                     maxX, maxY, maxZ);

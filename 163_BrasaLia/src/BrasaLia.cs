@@ -10,6 +10,11 @@ using System.Windows.Forms;
 using System.IO;
 using DxWrapper;
 using Preview;
+using OblaLio;
+using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using Point = System.Drawing.Point;
 using BrasaLia;
 namespace BrasaLia
 {

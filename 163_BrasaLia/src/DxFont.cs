@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using DxWrapper.Direct3D;
+using DrawStringFormat = DxWrapper.DrawStringFormat;
 
 namespace BrasaLia
 {

@@ -16,6 +16,15 @@ using System.Runtime.InteropServices;
 
 using DxWrapper;
 using Preview;
+using OblaLio;
+using OblaLio.Geometry;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
+using Vector = OblaLio.Geometry.Vector;
+using Plane = OblaLio.Geometry.Plane;
+using Line = OblaLio.Geometry.Line;
+using Point = System.Drawing.Point;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace BrasaLia
 {
