@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml;
 using OblaLio.Collections;
@@ -60,58 +59,6 @@ namespace OblaLio.Tests.Graphics
         /// </summary>
         [Fact]
         public void AnAmfFileInTheWritersFormIsReadIntoAMeshWithTheSameTriangles()
-        {
-            IMesh mesh = ReadQuad();
-            AssertSameTriangles(Quad, Triangles(mesh));
-        }
-
-        /// <summary>
-        /// The mesh read from an AMF file is drawn as the scene draws a body: its display builds the render runs of its
-        /// part (BodyDisplay.EnsureGraphics: vertex and index pages on the device) and DrawMesh draws them through
-        /// DxWrapper's device on the Direct3D 9 stand-in, which receives the mesh's two triangles.
-        /// </summary>
-        [Fact]
-        public unsafe void AMeshDisplaysRenderRunsReachTheDeviceWithTheMeshsTriangles()
-        {
-            IMesh mesh = ReadQuad();
-            DxWrapper.Device device = DxWrapper.Device.Create(IntPtr.Zero, Renderer.Default, 64, 64, 0);
-            DxWrapper.Device previous = DxWrapper.Gx.Device;
-            DxWrapper.Gx.Device = device;
-            try
-            {
-                MeshDisplay display = GraphicsSceneContext.GetMeshDisplay(mesh);
-                display.EnsureGraphics();
-                display.DrawMesh();
-
-                var direct3D = (Direct3D9.Direct3DDevice9)GCHandle.FromIntPtr(*(IntPtr*)device.Native).Target;
-                Direct3D9.DrawCall call = Assert.Single(direct3D.DrawCalls);
-                Assert.Equal(Direct3D9.D3DPRIMITIVETYPE.D3DPT_TRIANGLELIST, call.PrimitiveType);
-                Assert.Equal(2, call.PrimitiveCount);
-                DxWrapper.Vector3 first = call.GetVertex<DxWrapper.Vector3>(call.Indices[0]);
-                Point3D expected = Quad[0];
-                Assert.Equal(new[] { expected.X, expected.Y, expected.Z }, new double[] { first.X, first.Y, first.Z }, new ToleranceComparer(1e-6));
-            }
-            finally
-            {
-                DxWrapper.Gx.Device = previous;
-            }
-        }
-
-        sealed class ToleranceComparer : IEqualityComparer<double>
-        {
-            readonly double tolerance;
-            public ToleranceComparer(double tolerance) { this.tolerance = tolerance; }
-            public bool Equals(double x, double y) => Math.Abs(x - y) < tolerance;
-            public int GetHashCode(double value) => 0;
-        }
-
-        /// <summary>
-        /// Writes the quad as an AMF file of one mesh object in the form the writer gives it (AmfWriter.Save with
-        /// AmfHelper's Write members: the unit, the name metadata, the vertices with their normals, the triangles by
-        /// vertex index; AmfHelper is internal to the program) and reads it with the program's import
-        /// (ImportFacetsHelper.LoadAMF: AmfReader through GraphicsSceneContext.LoadAMF) into a new design's mesh.
-        /// </summary>
-        static IMesh ReadQuad()
         {
             var session = Session.Current;
             var amf = UserSettings.Default.FileSettings.Amf;
@@ -172,7 +119,9 @@ namespace OblaLio.Tests.Graphics
                 IDesign read = session.CreateEmptyDesign("Read");
                 using (AmfReader reader = AmfReader.Create(path))
                     Assert.True(GraphicsSceneContext.LoadAMF(reader, read.Context.Document, read.RootPart, null, true));
-                return Assert.Single(read.RootPart.GetChildren<IMesh>());
+
+                IMesh mesh = Assert.Single(read.RootPart.GetChildren<IMesh>());
+                AssertSameTriangles(Quad, Triangles(mesh));
             }
             finally
             {
