@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows;
 using System.Xml;
 using Melmedex.Toolkit.Common.Extensions.Attributes;
+using Melmedex.Toolkit.Wpf.Extensions.Attributes;
 
 namespace Melmedex.Toolkit.Wpf.Images
 {

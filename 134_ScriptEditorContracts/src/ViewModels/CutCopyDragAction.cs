@@ -7,6 +7,8 @@ namespace ScriptEditorContracts.ViewModels
     {
         Cut,
         Copy,
-        Drag
+        Drag,
+        // No operation: the editor's CutCopyDragAction.None, mapped here by CopyPasteEnumHelper.
+        None
     }
 }

@@ -11,6 +11,13 @@ namespace ScriptEditorContracts.ViewModels
         PasteComplete,
         DragEnter,
         DragOver,
-        DragDrop
+        DragDrop,
+        // The editor's own actions, which CopyPasteEnumHelper maps here by name.
+        None,
+        Delete,
+        Insert,
+        InsertOvertype,
+        Overtype,
+        Replace
     }
 }

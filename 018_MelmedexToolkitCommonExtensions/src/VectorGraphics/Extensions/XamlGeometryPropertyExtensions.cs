@@ -1,4 +1,3 @@
-using Melmedex.Toolkit.Common.Extensions.Strings;
 using Melmedex.Toolkit.Common.Extensions.VectorGraphics.Svg;
 using Melmedex.Toolkit.Common.Extensions.VectorGraphics.Xaml;
 

@@ -16,7 +16,7 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
         /// </summary>
         /// <param name="data">Path data.</param>
         /// <returns>Converted path data.</returns>
-        public static string ConvertPathData(string data) => Regex.Replace(Regex.Replace(data, "F0", string.Empty), "F1", string.Empty).Trim();
+        public static string ConvertPathData(this string data) => Regex.Replace(Regex.Replace(data, "F0", string.Empty), "F1", string.Empty).Trim();
 
         /// <summary>
         /// XamlPathGeometry Convert extension.

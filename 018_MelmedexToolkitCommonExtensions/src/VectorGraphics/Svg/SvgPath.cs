@@ -1,0 +1,25 @@
+namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Svg {
+    
+    /// <summary>
+    /// The "path" element. d is the path data text, kept unparsed.
+    /// </summary>
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.w3.org/2000/svg")]
+    public partial class SvgPath : SvgShapeBase {
+        
+        private string dField;
+        
+        [global::System.Xml.Serialization.XmlAttributeAttribute()]
+        public string d {
+            get {
+                return this.dField;
+            }
+            set {
+                this.dField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Svg {
+    
+    /// <summary>
+    /// The "use" element.
+    /// </summary>
+    [global::System.Diagnostics.DebuggerStepThroughAttribute()]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.8.3928.0")]
+    [global::System.SerializableAttribute()]
+    [global::System.ComponentModel.DesignerCategoryAttribute("code")]
+    [global::System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.w3.org/2000/svg")]
+    public partial class SvgReuse : SvgShapeBase {
+    }
+}
