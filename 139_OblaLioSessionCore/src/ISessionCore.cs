@@ -239,7 +239,8 @@ namespace OblaLio.SessionCore
         /// Default is false.
         /// </param>
         /// <param name="branchCommand">Is it a branch command?</param>
-        void StartCommand(string name, bool isCalledFromApi = false, bool branchCommand = false);
+        /// <param name="startFeatureTrack">True to mark the command as a feature-tracking command.</param>
+        void StartCommand(string name, bool isCalledFromApi = false, bool branchCommand = false, bool startFeatureTrack = false);
 
         /// <summary>
         /// Completes and plays a PlayCommand begun with <see cref="StartCommand"/>.
@@ -249,7 +250,8 @@ namespace OblaLio.SessionCore
         /// <see cref="EndCommand"/> cannot report status due to implementation restrictions. This means that error
         /// status already reported through <see cref="ICommand.CallApply"/> will be ignored.
         /// </remarks>
-        void EndCommand(bool addToLastCommand);
+        /// <param name="startFeatureTrack">True to end the feature-tracking command as well.</param>
+        void EndCommand(bool addToLastCommand = false, bool startFeatureTrack = false);
 
         /// <summary>
         /// Eliminates a command in its entirety. <see cref="CommandState.Cancelling"/> and <see cref="CommandState.Cancelled"/> will be

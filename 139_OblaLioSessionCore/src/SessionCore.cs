@@ -538,7 +538,7 @@ namespace OblaLio.SessionCore
 		/// recovery marks and sets CurrentCommand; nested calls only raise NestingLevel. Each call
 		/// must be matched by EndCommand.
 		/// </summary>
-		public void StartCommand(string name, bool isCalledFromApi = false, bool branchCommand = false)
+		void StartCommandCore(string name, bool isCalledFromApi, bool branchCommand)
 		{
 			CustomCommand command = new CustomCommand(name, new Task(EmptyTask.Default), true, branchCommand);
 			if (isCalledFromApi && !this.ApiCommandIsInProgress)
@@ -565,13 +565,14 @@ namespace OblaLio.SessionCore
 		}
 
 		/// <summary>
-		/// StartCommand that, with startFeatureCommand, also marks the frame as a feature-tracking
-		/// command; EndCommand or AbortCommand with endFeatureCommand clears the mark.
+		/// StartCommand that, with startFeatureTrack, also marks the frame as a feature-tracking
+		/// command; EndCommand or AbortCommand with startFeatureTrack clears the mark. allowFail (a
+		/// script's command, whose failure goes back to the script) opens the frame as an API call.
 		/// </summary>
-		public void StartCommand(string name, bool isCalledFromApi, bool branchCommand, bool startFeatureCommand)
+		public void StartCommand(string name, bool allowFail = false, bool branchCommand = false, bool startFeatureTrack = false)
 		{
-			this.StartCommand(name, isCalledFromApi, branchCommand);
-			if (startFeatureCommand)
+			this.StartCommandCore(name, allowFail, branchCommand);
+			if (startFeatureTrack)
 			{
 				this.FromFeatureTracking = true;
 				this.CurrentFeatureCommand = this.CurrentCommand;
@@ -602,14 +603,14 @@ namespace OblaLio.SessionCore
 			}
 		}
 
-		public void EndCommand(bool addToLastCommand, bool endFeatureCommand)
+		public void EndCommand(bool addToLastCommand = false, bool startFeatureTrack = false)
 		{
-			if (endFeatureCommand)
+			if (startFeatureTrack)
 			{
 				this.FromFeatureTracking = false;
 				this.CurrentFeatureCommand = null;
 			}
-			this.EndCommand(addToLastCommand);
+			this.EndCommandCore(addToLastCommand);
 		}
 
 		/// <summary>
@@ -617,7 +618,7 @@ namespace OblaLio.SessionCore
 		/// CommandCompleted and then CommandFinalized. An early return after a failed update leaves
 		/// CurrentCommand set.
 		/// </summary>
-		public void EndCommand(bool addToLastCommand = false)
+		void EndCommandCore(bool addToLastCommand)
 		{
 			int nestingLevel = this.NestingLevel;
 			this.NestingLevel = nestingLevel - 1;
@@ -669,7 +670,7 @@ namespace OblaLio.SessionCore
 		/// Returns false while undo/redo is rolling or when no command is current. Otherwise it
 		/// finalizes the command as failed, recovers, and raises CommandAborted.
 		/// </summary>
-		public bool AbortCommand(bool isCalledFromApi = false, bool endFeatureCommand = false)
+		public bool AbortCommand(bool isCalledFromApi = false, bool startFeatureTrack = false)
 		{
 			if (UndoManagerBase.Instance.IsRolling)
 			{
@@ -682,7 +683,7 @@ namespace OblaLio.SessionCore
 				int nestingLevel = this.NestingLevel;
 				this.NestingLevel = nestingLevel - 1;
 			}
-			if (endFeatureCommand)
+			if (startFeatureTrack)
 			{
 				this.FromFeatureTracking = false;
 				CurrentFeatureCommand = null;

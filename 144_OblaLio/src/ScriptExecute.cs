@@ -1,11 +1,6 @@
 using RalvoLio.ViewModels;
-using GalaSoft.MvvmLight.Command;
-using GxIL;
-using GxIL.Tools;
-using HostApplication.Configuration;
 using InterpreterContracts.Results;
 using JetBrains.Annotations;
-using ScriptFoundation.Language;
 using OblaLio.Journal;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
@@ -13,10 +8,6 @@ using OblaLio.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ApplicationID = Melmedex.Common.Application.ApplicationID;
-using MelmedexApplicationbase = Melmedex.Common.Application.MelmedexApplicationBase;
-using MelmedexApplicationGui = Melmedex.Common.Application.MelmedexApplicationGui;
-using ApplicationParameters = Melmedex.Common.Application.ApplicationParameters;
 
 namespace OblaLio
 {

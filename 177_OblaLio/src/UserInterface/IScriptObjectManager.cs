@@ -76,9 +76,9 @@ namespace OblaLio.UserInterface
         IMasterSmartVariable GetCreateFeatureSmartVariable(IEvaluation eval, Guid commandId);
         bool UpgradeSmartVariable(IMasterSmartVariable smartVariable, ushort? searchLevel, bool fullReinitialize);
         IOccurrenceSmartVariable GetOccurrenceSmartVariable(Guid id);
-        IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(IEvaluation eval, ushort? searchLevel);
-        IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(ISelectionPoint selectionPoint, ushort? searchLevel);
-        IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(ISmartVariableObject evalConnection, ushort? searchLevel);
+        IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(IEvaluation eval, ushort? searchLevel = null);
+        IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(ISelectionPoint selectionPoint, ushort? searchLevel = null);
+        IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(ISmartVariableObject evalConnection, ushort? searchLevel = null);
         /// <summary>
         /// forceCreate is true by default, so a new variable is made even when a matching one is
         /// already present.

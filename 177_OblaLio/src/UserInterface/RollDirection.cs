@@ -11,6 +11,18 @@ namespace OblaLio.UserInterface
 		Undo = 0,
 		Redo = 1,
 		Indeterminate = 2,
+
+		/// <summary>
+		/// The feature track's spellings: forward is redo, backward and previous go back as undo does.
+		/// </summary>
+		Forward = Redo,
+		Backward = Undo,
+		Previous = Undo,
+
+		/// <summary>
+		/// A feature track rolled to a block to regenerate it from there.
+		/// </summary>
+		Rolling = 3,
 	}
 
 	public enum RollEventType

@@ -172,9 +172,9 @@ namespace OblaLio.Scripting
                     // Unlike RunAsync, an empty script yields an error result rather than null.
                     if (string.IsNullOrEmpty(Code))
                         return new ScriptResult(
-                            scope: null,
+                            code: null,
                             error: new ScriptError(
-                                sourceSpan: null,
+                                span: null,
                                 message: "Empty Script"), null);
                     if (ScriptEnvironment.Debugging)
                     {
@@ -197,9 +197,9 @@ namespace OblaLio.Scripting
                 {
                     if (string.IsNullOrEmpty(Code))
                         return new ScriptResult(
-                            scope: null,
+                            code: null,
                             error: new ScriptError(
-                                sourceSpan: null,
+                                span: null,
                                 message: "Empty Script"), null);
 
                     // Same as Run, but without the Debugging activation and through
@@ -335,7 +335,7 @@ namespace OblaLio.Scripting
             try
             {
                 //Had to execute on main thread; since the script editor already launces it's debug script on main thread
-                _ = ScriptHelper.ExecuteAllOnMainThread(new Task(() =>
+                ScriptHelper.ExecuteAllOnMainThread(new Task(() =>
                 {
                     var vmOblaLioBackgroundScriptEnvironment = ScriptEnvironment as ViewModels.Script.IOblaLioBackgroundScriptEnvironment;
                     vmOblaLioBackgroundScriptEnvironment?.DocumentEditor.RunCommand("DebugScript", null);
@@ -346,7 +346,7 @@ namespace OblaLio.Scripting
                 // Only exceptions thrown while queueing the command land here; in that case the
                 // handler stays subscribed and the wait is skipped.
                 return new ScriptResult(
-                    scope: null,
+                    code: null,
                     error: new ScriptError(new NullSpan(), e.Message), null);
             }
 

@@ -17,6 +17,11 @@ namespace OblaLio.Commands.ScriptObject
         public static IList<Type> SupportedSmartVariableTypesOrdered { get; } = new List<Type>();
 
         /// <summary>
+        /// The smart variable types registered, by the display name their context proxy gives them.
+        /// </summary>
+        public static IDictionary<string, Type> SupportedSmartVariableTypes { get; } = new Dictionary<string, Type>();
+
+        /// <summary>
         /// The registered type of that full or simple name (the first one), else the type of that
         /// name in the program or by its assembly-qualified name; null when there is none.
         /// </summary>

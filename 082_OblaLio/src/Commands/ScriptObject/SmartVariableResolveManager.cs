@@ -9,5 +9,15 @@ namespace OblaLio.Commands.ScriptObject
         public static SmartVariableResolveManager Instance { get; } = new SmartVariableResolveManager();
 
         public ISmartVariableSearchContext CurrentContext { get; set; } = new SearchContext();
+
+        /// <summary>
+        /// Searches for the variable's object again: its earlier search is cleared and it is matched
+        /// under the criteria, so its search info and matches are those of the model as it is now.
+        /// </summary>
+        public ISmartVariableMatch Resolve(ISmartVariable variable, ISmartVariableAcceptanceCriteria criteria)
+        {
+            variable.ClearSearchInfo();
+            return variable.Match(criteria);
+        }
     }
 }

@@ -32,13 +32,13 @@ using OblaLio.UserInterface.Commands;
 using OblaLio.ViewModels;
 using OblaLio.ViewModels.Toolkit;
 using OblaLio.ViewModels.Toolkit.Options;
-using BaseViewModel = RalvoLio.ViewModels.BaseViewModel;
+using BaseViewModel = OblaLio.ViewModels.BaseViewModel;
 using ICommandViewModel = RalvoLio.ViewModels.ICommandViewModel;
 using IFeatureTrackBlockViewModel = RalvoLio.ViewModels.Script.IFeatureTrackBlockViewModel;
 using IFeatureTrackDropZoneBlockViewModel = RalvoLio.ViewModels.Script.IFeatureTrackDropZoneBlockViewModel;
 using IFeatureTrackGroupBlockViewModel = RalvoLio.ViewModels.Script.IFeatureTrackGroupBlockViewModel;
-using IFeatureTrackManager = RalvoLio.ViewModels.IFeatureTrackManager;
-using IImportedParameterViewModel = RalvoLio.ViewModels.IImportedParameterViewModel;
+using IFeatureTrackManager = RalvoLio.ViewModels.Script.IFeatureTrackManager;
+using IImportedParameterViewModel = RalvoLio.ViewModels.Script.IImportedParameterViewModel;
 using Image = System.Drawing.Image;
 using UndoState = RalvoLio.ViewModels.Script.UndoState;
 

@@ -17,7 +17,7 @@ namespace OblaLio.Api.Scripting
         IScriptSelectionObject GenerateScriptSelection(string script);
 
         /// <summary>A recorded selection of points given as evaluations with their parameters.</summary>
-        IScriptSelectionObject GenerateScriptSelectionPoint(List<Tuple<IEvaluation, double?[]>> evalParams, ScriptSelectionMode? mode, bool force = true);
+        IScriptSelectionObject GenerateScriptSelectionPoint(IList<Tuple<IEvaluation, double?[]>> evalParams, ScriptSelectionMode? mode, bool force = true);
 
         /// <summary>The script text of a parameter value of the kind given; with a name, an assignment to it.</summary>
         string GenerateCodeForScriptParameter(object parameter, ScriptValueType? type, string paramName = null);

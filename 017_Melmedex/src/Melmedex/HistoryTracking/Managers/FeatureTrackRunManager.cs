@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
+using RollDirection = OblaLio.UserInterface.RollDirection;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -5,6 +5,8 @@ using OblaLio.Scripting;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
+using OblaLio.Commands.ScriptObject;
+using OblaLio.Commands.ScriptObject.V2;
 
 namespace Melmedex.HistoryTracking.Managers
 {

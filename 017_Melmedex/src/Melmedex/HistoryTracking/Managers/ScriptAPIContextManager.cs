@@ -1137,7 +1137,7 @@ namespace Melmedex.HistoryTracking.Managers
                         value = "Custom";
                     }
 
-                    ScriptObjectHelper.SupportedSmartVariableTypes.Add(value, key);
+                    OblaLio.Commands.ScriptObject.ScriptObjectHelper.SupportedSmartVariableTypes.Add(value, key);
                 }
             }
 
