@@ -40,6 +40,16 @@ namespace OblaLio.Api.V17
         }
 
         [DebuggerStepThrough]
+        public static void LengthIsNotNegative(string argName, double length)
+        {
+            // Lengths within tolerance of zero are accepted (as V19's).
+            if (Accuracy.LengthIsNegative(length))
+            {
+                throw new ArgumentException("The length is negative.", argName);
+            }
+        }
+
+        [DebuggerStepThrough]
         public static void LengthIsPositive(string argName, double length)
         {
             // Uses Accuracy's length tolerance, so a length treated as zero fails.

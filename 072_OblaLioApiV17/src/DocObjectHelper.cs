@@ -47,7 +47,14 @@ namespace OblaLio.Api.V17
         {
             if (subject is IMesh)
                 return new DesignMeshGeneral((IMesh)subject);
-            if (subject is IOccurrence)
+            bool occurrence = subject is IOccurrence;
+            if (subject is INominalBody)
+                return occurrence ? (IDocObject)new DesignBodyGeneral((INominalBody)subject) : new DesignBody((INominalBody)subject);
+            if (subject is INominalFace)
+                return occurrence ? (IDocObject)new DesignFaceGeneral((INominalFace)subject) : new DesignFace((INominalFace)subject);
+            if (subject is INominalEdge)
+                return new DesignEdgeGeneral((INominalEdge)subject);
+            if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);
         }

@@ -18,5 +18,13 @@ namespace OblaLio.Api.V17
         {
             return OperationFailed;
         }
+
+        /// <summary>
+        /// A change asked of a read-only object (as V23's).
+        /// </summary>
+        public static Exception ReadOnly
+        {
+            get { return new InvalidOperationException("Object is read-only."); }
+        }
     }
 }

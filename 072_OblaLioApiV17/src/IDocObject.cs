@@ -4,13 +4,8 @@ namespace OblaLio.Api.V17
     /// Base of every V17 document object: what the V17 scripting holds, passes and returns for
     /// bodies, faces, edges, curves, datums and components.
     /// </summary>
-    public interface IDocObject
+    public interface IDocObject : IDeletable
     {
-        /// <summary>
-        /// Whether the object behind the wrapper is deleted.
-        /// </summary>
-        bool IsDeleted { get; }
-
         /// <summary>
         /// The wrapper of the object's parent; null at the top of the document.
         /// </summary>

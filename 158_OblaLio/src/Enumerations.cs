@@ -797,6 +797,19 @@ namespace OblaLio
 		Time = 33,
 		Velocity = 34,
 		Length3 = 35,
+		/// <summary>
+		/// The kinds V17's replay parameters switch on (and the script writer's Complex, a value
+		/// written as its own text); appended with numbers of their own. ArcLength is a length
+		/// along an arc; BinaryResult2 a two-valued result; Unknown a kind not known (apart from
+		/// None, no kind).
+		/// </summary>
+		ArcLength = 36,
+		BinaryResult2 = 37,
+		Complex = 38,
+		DoubleArray = 39,
+		Enumeration = 40,
+		Plane = 41,
+		Unknown = 42,
 		Percent = Percentage,
 		Scalar = Double,
 		ModelPhysicalLength = Length

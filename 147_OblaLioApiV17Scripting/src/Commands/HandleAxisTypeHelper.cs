@@ -9,15 +9,15 @@ namespace OblaLio.Api.V17.Scripting.Commands
 	/// </summary>
 	internal static class HandleAxisTypeHelper
 	{
-		public static HandleAxis GetExternal(this OblaLio.Commands.HandleAxisInternal axis)
+		public static HandleAxis GetExternal(this OblaLio.UserInterface.HandleAxis axis)
 		{
 			switch(axis)
 			{
-				case OblaLio.Commands.HandleAxisInternal.X:
+				case OblaLio.UserInterface.HandleAxis.X:
 					return HandleAxis.X;
-				case OblaLio.Commands.HandleAxisInternal.Y:
+				case OblaLio.UserInterface.HandleAxis.Y:
 					return HandleAxis.Y;
-				case OblaLio.Commands.HandleAxisInternal.Z:
+				case OblaLio.UserInterface.HandleAxis.Z:
 					return HandleAxis.Z;
 				default:
 					// Any value outside the three axes, such as an undefined cast integer, throws
@@ -26,16 +26,16 @@ namespace OblaLio.Api.V17.Scripting.Commands
 			}
 		}
 
-		public static OblaLio.Commands.HandleAxisInternal GetInternal(this HandleAxis axis)
+		public static OblaLio.UserInterface.HandleAxis GetInternal(this HandleAxis axis)
 		{
 			switch(axis)
 			{
 				case HandleAxis.X:
-					return OblaLio.Commands.HandleAxisInternal.X;
+					return OblaLio.UserInterface.HandleAxis.X;
 				case HandleAxis.Y:
-					return OblaLio.Commands.HandleAxisInternal.Y;
+					return OblaLio.UserInterface.HandleAxis.Y;
 				case HandleAxis.Z:
-					return OblaLio.Commands.HandleAxisInternal.Z;
+					return OblaLio.UserInterface.HandleAxis.Z;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(axis), axis, null);
 			}

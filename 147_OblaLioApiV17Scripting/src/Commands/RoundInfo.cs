@@ -1,7 +1,6 @@
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Util;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -149,7 +149,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
         /// Writes one SelectionPoint.Create call. Any exception in any mode turns into the "#
         /// Unable to record selection" comment.
         /// </summary>
-        public static string GenerateSelectionPoint(IEvaluation eval, double?[] parameters,
+        public static string GenerateSelectionPoint(IEvaluation eval, double?[] parameters = null,
             ScriptSelectionMode? scriptSelectionMode = null)
         {
             scriptSelectionMode = GetEffectiveScriptSelectionMode(scriptSelectionMode);

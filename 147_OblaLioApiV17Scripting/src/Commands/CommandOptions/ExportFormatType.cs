@@ -8,6 +8,7 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
     public enum ExportFormatType
     {
         Binary,
-        ASCII
+        ASCII,
+        Ascii = ASCII
     }
 }
