@@ -8,17 +8,15 @@ namespace OblaLio.Api.V18
     /// Any option type without a case here, such as one added later, reads as Unitless instead of
     /// throwing.
     /// </summary>
-    public static DimensionType GetExternal(this OptionValueType type)
+    public static DimensionType GetExternal(this OblaLio.ViewModels.Script.PublishedUnits type)
     {
       switch (type)
       {
-        case OptionValueType.Angular:
+        case OblaLio.ViewModels.Script.PublishedUnits.Angle:
           return DimensionType.Angular;
-        case OptionValueType.Area:
+        case OblaLio.ViewModels.Script.PublishedUnits.Area:
           return DimensionType.Area;
-        case OptionValueType.Arc:
-          return DimensionType.Arc;
-        case OptionValueType.Linear:
+        case OblaLio.ViewModels.Script.PublishedUnits.Length:
           return DimensionType.Linear;
       }
       return DimensionType.Unitless;

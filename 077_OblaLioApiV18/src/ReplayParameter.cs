@@ -91,7 +91,7 @@ namespace OblaLio.Api.V18
         if (prim == null)
           return DimensionType.Unitless;
 
-        OptionValueType? type = RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, ()
+        OblaLio.ViewModels.Script.PublishedUnits? type = RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, ()
           => prim.ValueType);
 
         return type.HasValue ? type.Value.GetExternal() : DimensionType.Unitless;
@@ -153,9 +153,9 @@ namespace OblaLio.Api.V18
             INumericalExpressionValue numerical = scriptParameter.Value as INumericalExpressionValue;
             // Without a numeric value type, null is passed and the code generator picks its own
             // form for the value.
-            OptionValueType? optionType = numerical == null ? null : numerical.ValueType;
+            OblaLio.ViewModels.Script.PublishedUnits? optionType = numerical == null ? null : numerical.ValueType;
             ScriptValueType? valueType = optionType.HasValue
-              ? ScriptValueTypeHelper.GetInternal(optionType.Value)
+              ? OblaLio.ViewModels.Script.ScriptValueTypeHelper.GetInternal(optionType.Value)
               : (ScriptValueType?)null;
             // Regenerates the parameter's source text from the double and tries to swap it in; the
             // result of the attempt is ignored.

@@ -15,6 +15,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using System.Reflection;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -11,6 +11,7 @@ using OblaLio.Commands.Script;
 using System.Reflection;
 using System.Collections.Generic;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

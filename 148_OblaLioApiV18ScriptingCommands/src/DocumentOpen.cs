@@ -9,6 +9,8 @@ using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using ApplyOptions = OblaLio.Api.V23.ApplyOptions;
+using ImportOptions = OblaLio.Api.V23.ImportOptions;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -5,6 +5,9 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Scripting;
+using ApplyOptions = OblaLio.Api.V23.ApplyOptions;
+using ExportOptions = OblaLio.Api.V23.ExportOptions;
+using Window = OblaLio.Api.V23.Window;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -17,6 +17,7 @@ using ICommandInfo = OblaLio.Commands.Script.ICommandInfo;
 using OblaLio.Api.V18.Scripting.Internal;
 using ExtrudeEdgesCommandResult = OblaLio.Api.V18.Scripting.Commands.CommandResults.ExtrudeEdgesResult;
 using ExtrudeEdgesUpToBodyCommandResult = OblaLio.Api.V18.Scripting.Commands.CommandResults.ExtrudeEdgesResult;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 namespace OblaLio.Api.V18.Scripting.Commands
 {
 	/// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Selection;
@@ -12,6 +13,7 @@ using OblaLio.Geometry;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Commands.Script;

@@ -14,6 +14,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Selection = OblaLio.Api.V18.Scripting.Selection.Selection;
 using OblaLio.Api.V18.Scripting;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -20,6 +20,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Structure;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Tools;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

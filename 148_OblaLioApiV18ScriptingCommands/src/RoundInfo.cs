@@ -1,5 +1,6 @@
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Modeler;
+using DesignFace = OblaLio.Api.V23.DesignFace;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -7,6 +7,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.UserInterface;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+using STLExportOptions = OblaLio.Api.V17.Scripting.Commands.CommandOptions.STLExportOptions;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -3,6 +3,10 @@ using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
+using ImportOptions = OblaLio.Api.V23.ImportOptions;
+using ExportOptions = OblaLio.Api.V23.ExportOptions;
+using STLImportOptions = OblaLio.Api.V17.Scripting.Commands.CommandOptions.STLImportOptions;
+using STLExportOptions = OblaLio.Api.V17.Scripting.Commands.CommandOptions.STLExportOptions;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -9,6 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.Sketch;
 using Plane = OblaLio.Api.V18.Geometry.Plane;
 using Point = OblaLio.Api.V18.Geometry.Point;
+using InteractionMode = OblaLio.Api.V23.InteractionMode;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

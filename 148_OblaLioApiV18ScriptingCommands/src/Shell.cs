@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
@@ -16,6 +17,7 @@ using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 using OblaLio.UserInterface.Dialogs;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
@@ -13,6 +14,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Api.V18.Scripting.Internal;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -17,6 +17,7 @@ using Plane = OblaLio.Api.V18.Geometry.Plane;
 using Frame = OblaLio.Api.V18.Geometry.Frame;
 using Circle = OblaLio.Api.V18.Geometry.Circle;
 using DirectionUV = OblaLio.Api.V18.Geometry.DirectionUV;
+using InteractionMode = OblaLio.Api.V23.InteractionMode;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

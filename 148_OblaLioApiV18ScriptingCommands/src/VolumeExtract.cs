@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using OblaLio.Api.V18.Scripting;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
@@ -12,6 +13,7 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -25,6 +25,12 @@ namespace OblaLio.Api.V18.Geometry
 		/// </summary>
 		/// <param name="frame">Frame of the circle</param>
 		/// <param name="radius">Radius of the circle</param>
+		/// <summary>The plane the circle lies in (the plane of its frame).</summary>
+		public Plane Plane
+		{
+			get { return Plane.Wrap(subject.Plane); }
+		}
+
 		public static Circle Create(Frame frame, double radius)
 		{
 			var frame2 = Frame.Unwrap("frame", frame);

@@ -131,6 +131,12 @@ namespace OblaLio.Commands
         ApplyExtent = 24,
 
         /// <summary>
+        /// The V18 scripting's spelling for a sketch of the curves a script gives: no tool of its
+        /// own, so the generic (other) sketch command.
+        /// </summary>
+        Sketch = Other,
+
+        /// <summary>
         /// The spelling callers use for the round (fillet) command.
         /// </summary>
         Fillet = Round

@@ -15,10 +15,12 @@ namespace OblaLio.Numeric
         GramMass = Gram,
         Pound,
         Pounds = Pound,
+        Imperial_Pound = Pound,
         PoundMass = Pound,
         lbf_sec2_in = Pound,
         Ounce,
         Ounces = Ounce,
+        Imperial_Ounce = Ounce,
         ozf_sec2_in = Ounce,
         Mass = Kilogram,
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Api.V20.Modeler;
+using Topology = OblaLio.Api.V23.Modeler.Topology;
 
 namespace OblaLio.Api.V20.Scripting.Helpers
 {

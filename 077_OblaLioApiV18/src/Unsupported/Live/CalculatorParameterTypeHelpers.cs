@@ -229,30 +229,30 @@ namespace OblaLio.Api.V18.Unsupported.Live
     /// <summary>
     /// Only Chart and Probe exist; null and anything else read back as Chart.
     /// </summary>
-    public static CalculatorDisplayType ToExternal(this OblaLio.CalculatorDisplayType? internaCalculationDisplayType)
+    public static CalculatorDisplayType ToExternal(this global::ApolloAdapter.CalculatorDisplayType? internaCalculationDisplayType)
     {
       if (internaCalculationDisplayType == null)
         return CalculatorDisplayType.Chart;
       switch (internaCalculationDisplayType)
       {
-        case OblaLio.CalculatorDisplayType.Chart:
+        case global::ApolloAdapter.CalculatorDisplayType.Chart:
           return CalculatorDisplayType.Chart;
-        case OblaLio.CalculatorDisplayType.Probe:
+        case global::ApolloAdapter.CalculatorDisplayType.Probe:
           return CalculatorDisplayType.Probe;
         default:
           return CalculatorDisplayType.Chart;
       }
     }
-    public static OblaLio.CalculatorDisplayType ToInternal(this CalculatorDisplayType calculatorDisplayType)
+    public static global::ApolloAdapter.CalculatorDisplayType ToInternal(this CalculatorDisplayType calculatorDisplayType)
     {
       switch (calculatorDisplayType)
       {
         case CalculatorDisplayType.Chart:
-          return OblaLio.CalculatorDisplayType.Chart;
+          return global::ApolloAdapter.CalculatorDisplayType.Chart;
         case CalculatorDisplayType.Probe:
-          return OblaLio.CalculatorDisplayType.Probe;
+          return global::ApolloAdapter.CalculatorDisplayType.Probe;
         default:
-          return OblaLio.CalculatorDisplayType.Chart;
+          return global::ApolloAdapter.CalculatorDisplayType.Chart;
       }
     }
   }

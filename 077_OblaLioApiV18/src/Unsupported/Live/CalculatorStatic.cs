@@ -34,7 +34,7 @@ namespace OblaLio.Api.V18.Unsupported.Live
         QuickCalcType internalCalcType = calcType.ToInternal();
         CalculationDomainType internalDomainType = domainType.ToInternal();
         ISpecialResultsSolution internalSolution = Solution.Unwrap("solution", solution);
-        OblaLio.CalculatorDisplayType internalDisplayType = displayType.ToInternal();
+        global::ApolloAdapter.CalculatorDisplayType internalDisplayType = displayType.ToInternal();
         ICollection<ISpecialResultsCalculation> res = new List<ISpecialResultsCalculation>();
         // Each location must be a DocObject; Cast throws InvalidCastException for any other
         // IDocObject implementation.
@@ -92,7 +92,7 @@ namespace OblaLio.Api.V18.Unsupported.Live
         Vector3 internalDirectionType = CalculationDirectionTypeHelper.ToInternal(directionType);
         ScDiscreteOperatorType internalDiscreteType = discreteType.ToInternal();
         ScStatisticalOperatorType internalStatisticalType = statisticalType.ToInternal();
-        OblaLio.CalculatorDisplayType internalDisplayType = displayType.ToInternal();
+        global::ApolloAdapter.CalculatorDisplayType internalDisplayType = displayType.ToInternal();
         ISpecialResultsSolution internalSolution = Solution.Unwrap("solution", solution);
 
         var internalEvaluations = DocObject.Unwrap("locations", locations.Cast<DocObject>().ToList());

@@ -22,6 +22,7 @@ using Line = OblaLio.Geometry.Line;
 using Circle = OblaLio.Geometry.Circle;
 using Ellipse = OblaLio.Geometry.Ellipse;
 using ITrimmedCurve = OblaLio.Geometry.ITrimmedCurve;
+using WireCurveGeneral = OblaLio.Api.V23.WireCurveGeneral;
 
 namespace OblaLio.Api.V18.Scripting.Internal.ScriptGeneration
 {
@@ -519,6 +520,23 @@ namespace OblaLio.Api.V18.Scripting.Internal.ScriptGeneration
         }
 
         #region Generate constraint
+
+        /// <summary>
+        /// The script that sets a dimension to an expression, written as the double form below is,
+        /// with the expression text as the parameter's value. V18's script parameters carry no
+        /// validation comment (the double form writes none), so the unit is not written.
+        /// </summary>
+        public string GenerateScriptForSetDimension(IDimension dimension, string value, int count, OblaLio.OptionValueType? unit)
+        {
+            StringBuilder result = new StringBuilder();
+            result.AppendLine(String.Format("dimSel{1} = {0}",
+                ScriptingHelper.GenerateSelection(new List<IEvaluation> { dimension }), count));
+            result.AppendLine("# Start Parameters");
+            result.AppendLine(String.Format("dim{1} = {0}", value, count));
+            result.AppendLine("# End Parameters");
+            result.AppendLine(String.Format("result = Dimension.Modify(dimSel{0}, dim{1})\n", count, count));
+            return result.ToString();
+        }
 
         public string GenerateScriptForSetDimension(IDimension dimension, double value, int count)
         {
