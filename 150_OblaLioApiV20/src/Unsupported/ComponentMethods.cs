@@ -1,5 +1,9 @@
 namespace OblaLio.Api.V20.Unsupported
 {
+    using ComponentGeneral = OblaLio.Api.V23.ComponentGeneral;
+    using IComponent = OblaLio.Api.V23.IComponent;
+    using SingleCall = OblaLio.Api.V23.SingleCall;
+
     /// <summary>
     /// <para>By using this class you acknowledge that you are accessing unsupported APIs. 
     /// Please be aware that the implementation of these APIs may be changed or the APIs may be removed in the 

@@ -5,6 +5,10 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V20.Unsupported
 {
+    using JournalResults = OblaLio.Api.V23.Unsupported.JournalResults;
+    using JournalResultsHelper = OblaLio.Api.V23.Unsupported.JournalResultsHelper;
+    using SingleCall = OblaLio.Api.V23.SingleCall;
+
     /// <summary>
     /// <para>By using this class you acknowledge that you are accessing unsupported APIs. 
     /// Please be aware that the implementation of these APIs may be changed or the APIs may be removed in the 

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V20.Modeler;
 using Topology = OblaLio.Api.V23.Modeler.Topology;
 
 namespace OblaLio.Api.V20.Scripting.Helpers
 {
-    using Modeler;
-
     /// <summary>
     /// Now an External CheckMessage object is created with external enums.
     /// </summary>

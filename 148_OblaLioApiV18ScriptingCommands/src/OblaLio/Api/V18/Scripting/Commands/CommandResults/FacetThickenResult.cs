@@ -1,0 +1,19 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V18.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// The result of thickening meshes: whether it succeeded, and the command info it ran with.
+    /// </summary>
+    public class FacetThickenResult : CommandResult
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="success">Success state of the command</param>
+        /// <param name="info">The command info the script passed, if any</param>
+        public FacetThickenResult(bool success, ICommandInfo info) : base(success, info)
+        {
+        }
+    }
+}
