@@ -3,6 +3,8 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
 using System.Linq;
+using Vector = OblaLio.Api.V23.Geometry.Vector;
+using DocumentHelper = OblaLio.Api.V23.Scripting.Helpers.DocumentHelper;
 
 namespace OblaLio.Api.V23.Scripting
 {

@@ -751,6 +751,7 @@ namespace OblaLio
 		/// </summary>
 		Percentage = 9,
 		String = 10,
+		Text = String,
 		Volume = 11,
 		/// <summary>
 		/// Not a numeric kind. The enumeration also tags non-numeric script values.

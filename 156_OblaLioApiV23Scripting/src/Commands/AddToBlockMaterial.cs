@@ -1,5 +1,7 @@
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IBlockMaterial = OblaLio.IBlockMaterial;
+    using IBlockVolume = OblaLio.IBlockVolume;
     using System.Linq;
 
     using OblaLio.Api.V23.Scripting.Selection;

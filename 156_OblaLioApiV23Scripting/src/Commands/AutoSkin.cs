@@ -6,6 +6,7 @@ using Script = OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using License = OblaLio.License;
 	/// <summary>
 	/// Contains commands for Auto Skin Bodies.
 	/// </summary>

@@ -18,6 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 	using OblaLio.Geometry;
 	using OblaLio.Scripting;
 	using OblaLio.UserInterface;
+	using Accuracy = OblaLio.Geometry.Accuracy;
 
 	/// <summary>
 	/// Creates a cube between the two points provided. The coordinates supplied can be used to modify the box in any axis, with the exception the points supplied cannot have the same x, y, or z coordinate. This would constitute a flat region which is not supported at this time. If creating a virtual body, the cube is only for visual representation. The virtual region created must have a non-zero volume, or the command will fail.

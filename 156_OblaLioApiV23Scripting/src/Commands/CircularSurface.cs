@@ -20,6 +20,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
 	using OblaLio.Scripting;
 	using OblaLio.Modeler;
 	using OblaLio.UserInterface;
+	using Argument = OblaLio.Api.V23.Argument;
+	using Task = OblaLio.Task;
 
 	/// <summary>
 	/// Creates a surface of a given radius around a specified direction axis.

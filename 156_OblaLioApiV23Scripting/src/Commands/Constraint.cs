@@ -20,6 +20,7 @@ using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using ConstraintType = OblaLio.Sketch.ConstraintType;
     /// <summary>
     /// Static entry points that turn script selections into sketch constraints. Every method reads
     /// the active window, so none of them can run without an open interaction window.

@@ -11,6 +11,7 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

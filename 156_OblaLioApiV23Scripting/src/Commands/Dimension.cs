@@ -12,9 +12,12 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
 using OblaLio.Threading;
+using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using ConstraintType = OblaLio.Sketch.ConstraintType;
+    using ICircle = OblaLio.Geometry.ICircle;
     /// <summary>
     /// Contains methods that create, modify or delete dimensions.
     /// </summary>

@@ -18,6 +18,7 @@ using System.Reflection;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
     public class Enclosure
     {
         private readonly ICollection<INominalBody> _nomBodies;

@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
     /// <summary>
     /// The API for extruding block edges
     /// </summary>

@@ -24,6 +24,8 @@ using ExtrudeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ExtrudeTyp
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+    using Accuracy = OblaLio.Geometry.Accuracy;
     public class ExtrudeEdges
     {
         private ExtrudeEdges() { }

@@ -16,6 +16,9 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.UserInterface;
+using Accuracy = OblaLio.Geometry.Accuracy;
+using ExtrudeType = OblaLio.Commands.ExtrudeType;
+using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -12,6 +12,8 @@ using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using System.Reflection;
 using OblaLio.Api.V23.Geometry;
+using Accuracy = OblaLio.Geometry.Accuracy;
+using Direction = OblaLio.Api.V23.Geometry.Direction;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

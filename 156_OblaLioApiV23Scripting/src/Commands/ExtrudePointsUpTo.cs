@@ -12,6 +12,7 @@ using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using System.Reflection;
 using OblaLio.Api.V23.Geometry;
+using Direction = OblaLio.Api.V23.Geometry.Direction;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -14,6 +14,7 @@ using OblaLio.Api.V23.Scripting.Internal;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
 	using Session = OblaLio.UserInterface.Session;
+	using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 	/// <summary>
 	/// Command to create facet segments where two faceted bodies intersect
 	/// </summary>

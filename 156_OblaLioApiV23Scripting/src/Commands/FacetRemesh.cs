@@ -6,6 +6,7 @@ using Script = OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using License = OblaLio.License;
 	/// <summary>
 	/// Remesh commands; both overloads require the additive-manufacturing licence.
 	/// </summary>

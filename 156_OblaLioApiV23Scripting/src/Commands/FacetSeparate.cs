@@ -17,6 +17,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
 	using Session = OblaLio.UserInterface.Session;
+	using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 	/// <summary>
 	/// Script entry points that detach a mesh into separate pieces, either from one selected mesh
 	/// or mesh point, or across every mesh at once.

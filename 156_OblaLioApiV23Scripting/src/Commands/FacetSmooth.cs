@@ -16,6 +16,7 @@ using IDocObject = OblaLio.IDocObject;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using License = OblaLio.License;
 	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Mesh command to smooth selected meshes and mesh points

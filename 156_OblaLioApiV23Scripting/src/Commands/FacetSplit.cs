@@ -17,6 +17,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
 	using Session = OblaLio.UserInterface.Session;
+	using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 	/// <summary>
 	/// Meshcommand to Split facet body by one of two ways.
 	/// One is using plane second option is using other mesh objects

@@ -17,6 +17,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
 	using Session = OblaLio.UserInterface.Session;
+	using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 	/// <summary>
 	/// Mesh command to convert selected objects into shell mesh with given thicknes
 	/// </summary>

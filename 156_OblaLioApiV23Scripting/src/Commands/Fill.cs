@@ -15,6 +15,7 @@ using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.FillResult;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
 	using Session = OblaLio.UserInterface.Session;
+	using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 	/// <summary>
 	/// Maps the scripting FillMode to the command FillMode and back, one member to one member; any
 	/// value outside the four known modes throws ArgumentOutOfRangeException.

@@ -12,6 +12,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
 using System.Reflection;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

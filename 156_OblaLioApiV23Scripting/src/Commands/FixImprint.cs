@@ -24,6 +24,7 @@ using Point = OblaLio.Api.V23.Geometry.Point;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
     /// <summary>
     /// Scripting class for fixing imprint problems.
     /// </summary>

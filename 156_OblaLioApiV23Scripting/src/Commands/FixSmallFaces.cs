@@ -10,6 +10,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

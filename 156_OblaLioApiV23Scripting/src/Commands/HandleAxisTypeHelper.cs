@@ -2,6 +2,7 @@ using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.Api.V23;
 using System;
+using HandleAxisInternal = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

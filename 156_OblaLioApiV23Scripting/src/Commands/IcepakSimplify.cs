@@ -10,6 +10,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using Options = OblaLio.Api.V23.Scripting.Commands.CommandOptions;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands 
 {

@@ -16,6 +16,7 @@ using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using IPlane = OblaLio.Geometry.IPlane;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

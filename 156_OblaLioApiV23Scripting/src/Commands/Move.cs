@@ -21,6 +21,7 @@ using OblaLio.Api.V23.Scripting.Helpers;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Geometry = OblaLio.Geometry;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
     public class Move
     {

@@ -12,6 +12,7 @@ using System.Reflection;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
+using ExtrudeType = OblaLio.Commands.ExtrudeType;
 
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -21,6 +21,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
 	using OblaLio.Modeler;
 	using OblaLio.UserInterface;
 	using ITrimmedCurve = OblaLio.Geometry.ITrimmedCurve;
+	using Argument = OblaLio.Api.V23.Argument;
+	using Task = OblaLio.Task;
+	using LineSegment = OblaLio.Geometry.LineSegment;
 
 	/// <summary>
 	/// Creates a rectangular surface.

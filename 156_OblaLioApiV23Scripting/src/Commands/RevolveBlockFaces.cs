@@ -11,6 +11,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Geometry;
     using OblaLio.Scripting;
     using OblaLio.UserInterface;
+    using Line = OblaLio.Api.V23.Geometry.Line;
 
     /// <summary>
     /// This class contains scripting access for the RevolveBlockFaces command.

@@ -18,6 +18,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using System.Linq;
     using System.Reflection;
     using ClaimGeometry = OblaLio.Geometry;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+    using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 
     /// <summary>
     /// Script entry points that revolve faces by an angle, up to a target, or along a helix. Each

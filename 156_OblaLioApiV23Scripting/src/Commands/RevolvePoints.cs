@@ -12,6 +12,8 @@ using OblaLio.Geometry;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Geometry;
+using Accuracy = OblaLio.Geometry.Accuracy;
+using Line = OblaLio.Api.V23.Geometry.Line;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -8,6 +8,7 @@ using OblaLio.Commands.Script;
 using System.Linq;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.CommandResult;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 
 namespace OblaLio.Api.V23.Scripting.Commands

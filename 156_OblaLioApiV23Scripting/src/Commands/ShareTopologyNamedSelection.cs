@@ -21,6 +21,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
     /// <summary>
     /// Script command that finds where bodies, faces, edges or beam curves touch within a tolerance
     /// and turns each contact group into a named selection.

@@ -13,6 +13,7 @@ using System.Reflection;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
   using Session = OblaLio.UserInterface.Session;
+  using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
   /// <summary>
   /// The Shrinkwrap command
   /// </summary>

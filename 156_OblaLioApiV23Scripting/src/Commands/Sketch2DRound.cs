@@ -18,6 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Commands;
     using UserInterface;
     using Sketch = Geometry.Sketch;
+    using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
     #endregion
 
     /// <summary>

@@ -23,6 +23,8 @@ using Interval = OblaLio.Api.V23.Geometry.Interval;
 using DirectionUV = OblaLio.Api.V23.Geometry.DirectionUV;
 using System.Collections;
 using System.Drawing;
+using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
+using SketchHelper = OblaLio.Api.V23.Scripting.Helpers.SketchHelper;
 
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -14,6 +14,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using SketchHelper = OblaLio.Api.V23.Scripting.Helpers.SketchHelper;
+using TrimmedCurve = OblaLio.Geometry.TrimmedCurve;
+using Interval = OblaLio.Geometry.Interval;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -10,6 +10,7 @@ using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
+using SketchHelper = OblaLio.Api.V23.Scripting.Helpers.SketchHelper;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

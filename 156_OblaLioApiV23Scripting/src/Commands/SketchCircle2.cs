@@ -11,6 +11,13 @@ using System.Linq;
 using System;
 using OblaLio.Api.V23.Scripting.Helpers;
 using OblaLio.Commands.Script;
+using Accuracy = OblaLio.Geometry.Accuracy;
+using SketchHelper = OblaLio.Api.V23.Scripting.Helpers.SketchHelper;
+using Plane = OblaLio.Api.V23.Geometry.Plane;
+using Frame = OblaLio.Api.V23.Geometry.Frame;
+using Circle = OblaLio.Api.V23.Geometry.Circle;
+using TrimmedCurve = OblaLio.Geometry.TrimmedCurve;
+using Interval = OblaLio.Geometry.Interval;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
@@ -115,7 +122,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var radiusPoint = sketchPlane.Evaluate(new ParamUV(center.X, center.Y)).Point;
 
             var modifiedCurves = new ModifiedCurveTable();
-            modifiedCurves.Add(null, TrimmedCurve.Create(new Circle(radiusPoint, sketchPlane.DirZ, radius)));
+            modifiedCurves.Add(null, TrimmedCurve.Create(new OblaLio.Geometry.Circle(radiusPoint, sketchPlane.DirZ, radius)));
 
             var commandInitializer = new SketchCurveModificationCommandInitializer(
                 InteractionWindow.ActiveWindow.RootContext,
@@ -174,7 +181,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             modifiedCurves.Add(
                 selectAll,
                 TrimmedCurve.Create(
-                    new Circle(
+                    new OblaLio.Geometry.Circle(
                         center.RemoveWrapper(),
                         sketchPlane.RemoveWrapper().DirX,
                         sketchPlane.RemoveWrapper().DirY,

@@ -13,6 +13,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using Point=OblaLio.Api.V23.Geometry.Point;
+using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -9,6 +9,7 @@ using System;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
 using OblaLio.Api.V23.Geometry;
+using Matrix = OblaLio.Api.V23.Geometry.Matrix;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -14,6 +14,7 @@ using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using LineSegment = OblaLio.Api.V23.Geometry.LineSegment;
+using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

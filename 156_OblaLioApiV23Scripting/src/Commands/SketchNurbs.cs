@@ -8,6 +8,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -17,6 +17,7 @@ using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using Point = OblaLio.Api.V23.Geometry.Point;
+using ITrimmedCurve = OblaLio.Geometry.ITrimmedCurve;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     /// <summary>

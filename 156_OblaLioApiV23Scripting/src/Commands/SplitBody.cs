@@ -14,6 +14,7 @@ using OblaLio.Collections;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.UserInterface;
 using OblaLio.Api.V23.Geometry;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 #endregion
 

@@ -16,6 +16,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using System.Linq;
     using System.Reflection;
     using Point = OblaLio.Api.V23.Geometry.Point;
+    using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
     /// <summary>
     /// Split edges by count, by reference point or by proportion.

@@ -17,6 +17,8 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Api.V23.Unsupported;
+using SplitterType = OblaLio.Commands.SplitterType;
+using TrimmedCurve = OblaLio.Api.V23.Geometry.TrimmedCurve;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -18,6 +18,7 @@ using SG = OblaLio.Geometry;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using ExtrudeType = OblaLio.Commands.ExtrudeType;
     /// <unsafe/>
     [ScriptGeneratorType(typeof(SweepFacesCommandInitializer))]
     public class Sweep

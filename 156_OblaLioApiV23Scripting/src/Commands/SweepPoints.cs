@@ -11,6 +11,7 @@ using OblaLio.Geometry;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Api.V23.Geometry;
+using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -21,6 +21,7 @@ using OblaLio.UserInterface;
 // ReSharper disable once CheckNamespace
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
     public partial class Unshare : FixCommand
     {
         private readonly FixUnshareOptions _opts;

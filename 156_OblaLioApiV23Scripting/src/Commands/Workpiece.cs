@@ -15,6 +15,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using Frame = OblaLio.Api.V23.Geometry.Frame;
 using IWorkpieceCushion = OblaLio.Api.V23.Scripting.Commands.CommandOptions.IWorkpieceCushion;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

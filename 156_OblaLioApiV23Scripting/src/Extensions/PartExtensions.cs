@@ -1,5 +1,7 @@
 namespace OblaLio.Api.V23.Scripting.Extensions
 {
+    using Task = OblaLio.Task;
+    using IComponent = OblaLio.Api.V23.IComponent;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.ComponentModel;

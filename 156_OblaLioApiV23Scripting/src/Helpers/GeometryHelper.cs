@@ -26,6 +26,9 @@ namespace OblaLio.Api.V23.Scripting.Helpers
   using Direction = OblaLio.Api.V23.Geometry.Direction;
   using TrimmedCurve = OblaLio.Api.V23.Geometry.TrimmedCurve;
   using Interval = OblaLio.Geometry.Interval;
+  using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+  using CurveHelper = OblaLio.Api.V23.Geometry.CurveHelper;
+  using IHasPosition = OblaLio.Api.V23.Geometry.IHasPosition;
 
   public static class GeometryHelper
   {

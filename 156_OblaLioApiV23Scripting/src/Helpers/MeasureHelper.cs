@@ -14,6 +14,10 @@ using OblaLio.Api.V23.Scripting.Selection;
 using EdgeHelper = OblaLio.Modeler.EdgeHelper;
 using OblaLio.Api.V23.Scripting.Extensions;
 using OblaLio.Api.V23.Geometry;
+using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
+using ICircle = OblaLio.Geometry.ICircle;
+using LineSegment = OblaLio.Geometry.LineSegment;
+using ITrimmedCurve = OblaLio.Geometry.ITrimmedCurve;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {

@@ -3,14 +3,13 @@ using OblaLio.Scripting;
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
     /// <summary>
-    /// Returns the filter unchanged, relying on an implicit conversion from SelectionFilter to
-    /// SelectionType.
+    /// Returns the filter unchanged as a SelectionType: the two enums share their flag bits.
     /// </summary>
     internal static class SelectionTypeConverter
     {
         public static SelectionType GetInternal(this SelectionFilter filter)
         {
-            return filter;
+            return (SelectionType)filter;
         }
     }
 }

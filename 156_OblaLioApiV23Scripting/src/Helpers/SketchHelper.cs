@@ -10,6 +10,7 @@ using OblaLio.Api.V23.Scripting.Selection;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
+    using License = OblaLio.License;
     /// <summary>
     /// Contains methods for interacting with the design.
     /// </summary>

@@ -21,7 +21,10 @@ using Frame = OblaLio.Api.V23.Geometry.Frame;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
+    using Task = OblaLio.Task;
     using Session = OblaLio.UserInterface.Session;
+    using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+    using HandleAxis = OblaLio.Api.V23.Scripting.Commands.HandleAxis;
     /// <summary>
     /// Provides methods of enumerating visibility states and the ability to hide and show items in the view.
     /// </summary>

@@ -14,6 +14,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
     using OblaLio.Geometry;
     using OblaLio.UserInterface;
     using OblaLio.Api.V23.Geometry;
+    using IDesignBody = OblaLio.Api.V23.IDesignBody;
 
     public static partial class CustomMethods
     {

@@ -12,6 +12,7 @@ using OblaLio.Modeler;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Task = OblaLio.Task;
     using Session = OblaLio.UserInterface.Session;
     public static partial class CustomMethods
     {

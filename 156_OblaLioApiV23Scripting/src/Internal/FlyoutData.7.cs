@@ -9,6 +9,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
     using OblaLio.UserInterface;
     using System;
     using System.Collections.Generic;
+    using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
     public partial class FlyoutData : OblaLio.Api.Scripting.IFlyoutData
     {

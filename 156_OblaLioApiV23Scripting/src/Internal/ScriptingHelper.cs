@@ -1,5 +1,12 @@
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using IComponent = OblaLio.IComponent;
+    using IDatumLine = OblaLio.IDatumLine;
+    using IBlocking = OblaLio.IBlocking;
+    using ICoordinateSystem = OblaLio.ICoordinateSystem;
+    using IDatumPoint = OblaLio.IDatumPoint;
+    using IBeam = OblaLio.IBeam;
+    using IPart = OblaLio.IPart;
     #region UsingDirectives
 
     using OblaLio.Api.V23.Scripting.Internal.Selection;
@@ -19,6 +26,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
     using SelectionInfo = OblaLio.SelectionInfo;
     using Session = OblaLio.UserInterface.Session;
     using UserSettings = OblaLio.UserSettings;
+    using SelectionType = OblaLio.Api.V23.Scripting.Selection.SelectionType;
 
     #endregion UsingDirectives
 

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Selection
 {
+  using IComponent = OblaLio.Api.V23.IComponent;
   using System.Collections.Generic;
   using System.ComponentModel;
   using OblaLio.Api.V23.Geometry;

@@ -20,7 +20,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
     /// The item list is built from the same components that _components holds, so the two stay
     /// parallel. A null collection fails here, before any field is set.
     /// </summary>
-    internal ComponentSelection(ICollection<IComponent> components) : base(components.Select(f => (IComponentItem)new ComponentItem(f)).ToList())
+    internal ComponentSelection(ICollection<IComponent> components) : base(components.Select(f => (IComponentItem)new ComponentItem(f)).ToList(), 0)
     {
       _components = components;
     }

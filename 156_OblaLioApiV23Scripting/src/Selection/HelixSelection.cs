@@ -24,7 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         /// while the map only keeps true helices.
         /// </summary>
         internal HelixSelection(ICollection<IHasTrimmedCurve> helices)
-            : base(helices.Select(f => new HelixCurveItem(f, f.Shape.Geometry as Helix)).ToList(), 0)
+            : base(helices.Select(f => new HelixCurveItem(f, f.Shape.Geometry as Helix)).ToList<IHelixCurveItem>(), 0)
         {
             foreach (var htc in helices)
             {

@@ -26,7 +26,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         /// the filters.
         /// </summary>
         internal LineSelection(ICollection<IHasTrimmedCurve> lines)
-            : base(lines.Select(f => new LineCurveItem(f, f.Shape.Geometry as Line)).ToList(), 0)
+            : base(lines.Select(f => new LineCurveItem(f, f.Shape.Geometry as Line)).ToList<ILineCurveItem>(), 0)
         {
             foreach (var htc in lines)
             {

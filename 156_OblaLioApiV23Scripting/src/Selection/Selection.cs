@@ -32,6 +32,8 @@ namespace OblaLio.Api.V23.Scripting.Selection
     using Point = Geometry.Point;
     using Profile = Geometry.Profile;
     using Sphere = Geometry.Sphere;
+    using DocumentHelper = OblaLio.Api.V23.Scripting.Helpers.DocumentHelper;
+    using Group = OblaLio.Api.V23.Group;
 
     /// <summary>
     /// Represents a collection of <see cref="IDocObject"/> instances.

@@ -12,6 +12,7 @@ using Collections = OblaLio.Collections;
 
 namespace OblaLio.Api.V23.Scripting.Selection
 {
+	using Task = OblaLio.Task;
 	public abstract class SelectionPoint : ISelection, IScriptEvaluationSelection
 	{
 		private readonly IDocObject _docObject;
@@ -559,6 +560,14 @@ namespace OblaLio.Api.V23.Scripting.Selection
 		{
 			_docObject = docObject;
 			_params = parameters;
+		}
+
+		/// <summary>
+		/// One parameter, as the curve kinds pass it (see the edge selection point).
+		/// </summary>
+		internal SelectionPoint(IDocObject docObject, double? u)
+			: this(docObject, Collections.ArrayHelper.Array(u))
+		{
 		}
 
 		[ScriptIntellisenseCustomUsage("Convert")]

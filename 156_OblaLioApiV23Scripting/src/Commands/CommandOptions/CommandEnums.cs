@@ -204,6 +204,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// Export as human readable.
         /// </summary>
         ASCII,
+        Normal = ASCII,
     }
     /// <summary>
     /// This specifies the type of extrude operation to be performed.

@@ -1,5 +1,6 @@
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
+using CurveEvaluation = OblaLio.Api.V23.Geometry.CurveEvaluation;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 {

@@ -1,5 +1,6 @@
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
+using SurfaceEvaluation = OblaLio.Api.V23.Geometry.SurfaceEvaluation;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 {

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using Task = OblaLio.Task;
     using Session = OblaLio.UserInterface.Session;
     public static class ReplayInputHelper
     {

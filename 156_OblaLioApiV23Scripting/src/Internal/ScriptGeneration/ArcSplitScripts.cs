@@ -13,6 +13,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using SplitterType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.SplitterType;
     #region Split Face By Edge Point
     /// <summary>
     /// Records a face split driven by picked edge points: the pre-script captures the selection and

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Selection = OblaLio.Api.V23.Scripting.Selection;
     using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a face pull as script lines. GeneratePreScript builds the selection and reference

@@ -9,6 +9,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using MeshInfillType = OblaLio.UserInterface.MeshInfillType;
     /// <summary>
     /// Records a mesh shell. Each option is written only when verbose or when it differs from its
     /// default.

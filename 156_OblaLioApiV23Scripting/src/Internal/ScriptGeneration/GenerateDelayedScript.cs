@@ -15,6 +15,7 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
     using Session = OblaLio.UserInterface.Session;
+    using ConstraintType = OblaLio.Sketch.ConstraintType;
     /// <summary>
     /// Contains logic to generate scripts based upon currently selected sketch child items (sketch curves and constraints).
     /// </summary>

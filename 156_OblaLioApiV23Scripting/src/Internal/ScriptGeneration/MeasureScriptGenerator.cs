@@ -9,6 +9,8 @@ using OblaLio.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using Selection = OblaLio.Api.V23.Scripting.Selection;
+    using ICoordinateSystem = OblaLio.ICoordinateSystem;
     public partial class MeasureScriptGenerator : ScriptGenerator<MeasureCommandInitializer>
     {
         /// <summary>

@@ -11,6 +11,7 @@ using OblaLio.Collections;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using ExtrudeType = OblaLio.Commands.ExtrudeType;
     /// <summary>
     /// GeneratePreScript builds the selection, direction and reference lines and decides
     /// DimensionDriven; GenerateScript adds options and the call, and relies on that state.

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using Accuracy = OblaLio.Geometry.Accuracy;
     /// <summary>
     /// Records a move-up-to command as script lines: the selection variables and start frame are
     /// captured before the command runs, and the call line for the chosen method is built

@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
   using Session = OblaLio.UserInterface.Session;
+  using EdgeCategoryToProject = OblaLio.Api.V23.Scripting.Commands.CommandOptions.EdgeCategoryToProject;
   /// <summary>
   /// Records edge projection onto the current sketch plane in a single pass, with no pre-script.
   /// </summary>

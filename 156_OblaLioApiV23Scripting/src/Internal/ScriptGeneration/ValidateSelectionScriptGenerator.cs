@@ -1,6 +1,7 @@
 using System;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands.ScriptObject;
+using OblaLio.Command;
 using System.Text;
 using OblaLio.UserInterface;
 

@@ -1,0 +1,7 @@
+namespace OblaLio {
+	/// <summary>
+	/// A line parameter of a recorded script block.
+	/// </summary>
+	public interface IScriptLineParameterObject : IScriptParameterObject {
+	}
+}
