@@ -1,0 +1,34 @@
+namespace OblaLio.Api.V17.Geometry
+{
+    /// <summary>
+    /// A trimmed curve of the program wrapped for V17 (as V16's is written); two wrappers of the
+    /// same curve are equal.
+    /// </summary>
+    public class CurveSegment : Base, ITrimmedCurve
+    {
+        internal CurveSegment(OblaLio.Geometry.ITrimmedCurve subject)
+            : base(subject)
+        {
+        }
+
+        private OblaLio.Geometry.ITrimmedCurve Subject
+        {
+            get { return (OblaLio.Geometry.ITrimmedCurve)RawSubject; }
+        }
+
+        public Interval Bounds
+        {
+            get { return Interval.Wrap(Subject.Interval); }
+        }
+
+        public Point StartPoint
+        {
+            get { return Point.Wrap(Subject.StartPoint); }
+        }
+
+        public Point EndPoint
+        {
+            get { return Point.Wrap(Subject.EndPoint); }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace OblaLio.Api.V17.Geometry
+{
+    /// <summary>
+    /// A curve bounded by an interval of its parameter (as V16's is written): its parameter range
+    /// and end points.
+    /// </summary>
+    public interface ITrimmedCurve
+    {
+        /// <summary>The parameter range of the trimmed curve.</summary>
+        Interval Bounds { get; }
+
+        /// <summary>The start point.</summary>
+        Point StartPoint { get; }
+
+        /// <summary>The end point.</summary>
+        Point EndPoint { get; }
+    }
+}
