@@ -3,8 +3,8 @@ using System.Runtime.CompilerServices;
 namespace OblaLio.Api.V16
 {
     /// <summary>
-    /// Wraps the program's evaluations for V16 callers: a mesh body, a body, a face or an edge
-    /// in its own wrapper, a mesh region or a sketch curve in the wrapper its caller asks for,
+    /// Wraps the program's evaluations for V16 callers: a mesh body, a body, a face, an edge or a
+    /// stored selection (a Group) in its own wrapper, a mesh region or a sketch curve in the wrapper its caller asks for,
     /// another occurrence in a DocObjectGeneral, any other evaluation in a master DocObject,
     /// reusing the wrapper made for the same subject.
     /// </summary>
@@ -53,6 +53,8 @@ namespace OblaLio.Api.V16
                 return new DesignFaceGeneral((INominalFace)subject);
             if (subject is INominalEdge)
                 return new DesignEdgeGeneral((INominalEdge)subject);
+            if (subject is IStoredSelection)
+                return new Group((IStoredSelection)subject);
             if (subject is IOccurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Api.V16.Geometry;
 using OblaLio.UserInterface;
 
@@ -99,6 +101,27 @@ namespace OblaLio.Api.V16
         public InteractionMode InteractionMode
         {
             get { return OnMainThread(() => subject.SectionMode.GetExteralMode()); }
+        }
+
+        /// <summary>
+        /// The named selections and named script parameters of the window's design (its stored
+        /// selection table), as V19's; named fillet selections are left out.
+        /// </summary>
+        public ICollection<Group> Groups
+        {
+            get
+            {
+                return OnMainThread(() =>
+                {
+                    IStoredSelectionTable table = StoredSelectionHelper.GetStoredSelectionTable((IEvalSpace)subject.RootPart);
+                    if (table == null)
+                        return (ICollection<Group>)new Group[0];
+                    var selections = new List<IStoredSelection>();
+                    selections.AddRange(table.GetChildren<INamedSelection>().Where(selection => !(selection is INamedFilletSelection)));
+                    selections.AddRange(table.GetChildren<INamedScriptParameter>());
+                    return selections.Select(Group.Wrap).ToArray();
+                });
+            }
         }
     }
 }

@@ -23,6 +23,10 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Everything, for the first graphics a live review session is set up with.
         /// </summary>
-        SetupLiveReview = BodyDisplays | CurveDisplays | RenderList
+        SetupLiveReview = BodyDisplays | CurveDisplays | RenderList,
+        /// <summary>
+        /// Every kind: body displays, curve displays and the render list.
+        /// </summary>
+        Full = BodyDisplays | CurveDisplays | RenderList
     }
 }

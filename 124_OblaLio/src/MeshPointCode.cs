@@ -150,5 +150,17 @@ namespace OblaLio
         /// </summary>
         Profile = 40,
         Bead = 41,
+        /// <summary>
+        /// The V18 scripting's pick codes of a mesh's boundaries and splits (its ray-fire writer
+        /// matches them): a split point, a boundary (a run of boundary edges, matched through its
+        /// facets), a boundary edge, a split on a boundary, a key point, and a split of a boundary
+        /// (matched through its hit edges). After Bead, next free values.
+        /// </summary>
+        Split = 42,
+        Boundary = 43,
+        BoundaryEdge = 44,
+        SplitBoundary = 45,
+        KeyPoint = 46,
+        BoundarySplit = 47,
     }
 }

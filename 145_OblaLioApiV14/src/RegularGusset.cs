@@ -1,6 +1,23 @@
 namespace OblaLio.Api.V14
 {
     /// <summary>
+    /// The sizes flat and round gussets share, as V19's RegularGusset holds them.
+    /// </summary>
+    [System.Serializable()]
+    public abstract class RegularGusset
+    {
+        protected RegularGusset(double width, double depth)
+        {
+            this.Width = width;
+            this.Depth = depth;
+        }
+
+        public double Width { get; set; }
+
+        public double Depth { get; set; }
+    }
+
+    /// <summary>
     /// Marked serializable so instances can be serialized; the base class must be serializable too.
     /// </summary>
     [System.Serializable()]

@@ -381,7 +381,7 @@ namespace OblaLio.SpecialResultsFoundation
             // Any other magnitude, including 0, returns the bare abbreviation.
             if (unitModExp == 3)
             {
-                return string.Format(template, abbrev, unitDisplay, Volume.GetAbbreviation(ApolloUnits.VolumeResultUnit));
+                return string.Format(template, abbrev, unitDisplay, UnitsNet.Volume.GetAbbreviation(ApolloUnits.VolumeResultUnit));
             }
 
             else if (unitModExp == 2)
@@ -393,7 +393,7 @@ namespace OblaLio.SpecialResultsFoundation
                     return Force.GetAbbreviation(ApolloUnits.ForceResultUnit);
                 }
 
-                return string.Format(template, abbrev, unitDisplay, Area.GetAbbreviation(ApolloUnits.AreaResultUnit));
+                return string.Format(template, abbrev, unitDisplay, UnitsNet.Area.GetAbbreviation(ApolloUnits.AreaResultUnit));
             }
             else if (unitModExp == 1)
             {

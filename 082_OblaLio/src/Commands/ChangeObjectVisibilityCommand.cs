@@ -30,7 +30,7 @@ namespace OblaLio.Commands
         {
         }
 
-        private ChangeObjectVisibilityCommand(IInteractionWindow window, bool? visibility, ICollection<IEvaluation> evals, bool toggle, bool inSelectedView, bool faceLevel)
+        internal ChangeObjectVisibilityCommand(IInteractionWindow window, bool? visibility, ICollection<IEvaluation> evals, bool toggle, bool inSelectedView, bool faceLevel)
         {
             Argument.IsNotNull("evals", evals);
             this.window = window;

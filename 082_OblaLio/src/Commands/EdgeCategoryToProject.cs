@@ -16,6 +16,10 @@ namespace OblaLio.Commands
         /// <summary>
         /// Projects only those edges that are visible.
         /// </summary>
-        VisibleEdges
+        VisibleEdges,
+        /// <summary>
+        /// The scripting APIs' name for AllEdgesExceptOccluded.
+        /// </summary>
+        AllEdgesExceptExcluded = AllEdgesExceptOccluded
     }
 }

@@ -133,6 +133,21 @@ namespace OblaLio.Commands
         /// <summary>
         /// The spelling callers use for the round (fillet) command.
         /// </summary>
-        Fillet = Round
+        Fillet = Round,
+
+        /// <summary>
+        /// The V16 scripting's spelling for the arc by center and end points.
+        /// </summary>
+        Sketch3PointArc = ArcEndPoints,
+
+        /// <summary>
+        /// The V16 scripting's spelling for the point command.
+        /// </summary>
+        SketchPoint = Point,
+
+        /// <summary>
+        /// The V16 scripting's spelling for the circle command.
+        /// </summary>
+        SketchCircle = Circle
     }
 }

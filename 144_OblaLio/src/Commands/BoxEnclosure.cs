@@ -48,6 +48,11 @@ namespace OblaLio.Commands
             get { return EnclosureType.Box; }
         }
 
+        public EnclosureType Type
+        {
+            get { return EnclosureType; }
+        }
+
         public IFrame Frame
         {
             get { return frame; }

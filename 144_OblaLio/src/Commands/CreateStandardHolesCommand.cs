@@ -44,6 +44,15 @@ namespace OblaLio.Commands
             public Point3D? PlanePoint { get; }
 
             public Direction? OverrideDirection { get; }
+
+            /// <summary>
+            /// The scripting's name for <see cref="PlanePoint"/>: the point the hole's top lies at
+            /// when it starts off the face.
+            /// </summary>
+            public Point3D? OverridePlanePoint
+            {
+                get { return PlanePoint; }
+            }
         }
 
         private readonly MultiValueDictionary<INominalFace, HoleLocation> locations;

@@ -30,6 +30,11 @@ namespace OblaLio.Commands
             get { return EnclosureType.CustomShape; }
         }
 
+        public EnclosureType Type
+        {
+            get { return EnclosureType; }
+        }
+
         public IFrame Frame
         {
             get { return null; }

@@ -62,6 +62,11 @@ namespace OblaLio.Commands
             get { return EnclosureType.Cylinder; }
         }
 
+        public EnclosureType Type
+        {
+            get { return EnclosureType; }
+        }
+
         public IFrame Frame
         {
             get { return frame; }

@@ -12,6 +12,9 @@ namespace OblaLio.Commands
         /// <summary>The kind of shape.</summary>
         EnclosureType EnclosureType { get; }
 
+        /// <summary>The scripting's name for <see cref="EnclosureType"/>.</summary>
+        EnclosureType Type { get; }
+
         /// <summary>The frame the shape is placed in; null for a custom shape.</summary>
         IFrame Frame { get; }
 

@@ -47,6 +47,11 @@ namespace OblaLio.Commands
             get { return EnclosureType.Sphere; }
         }
 
+        public EnclosureType Type
+        {
+            get { return EnclosureType; }
+        }
+
         public IFrame Frame
         {
             get { return new Frame(origin, Direction.DirZ); }

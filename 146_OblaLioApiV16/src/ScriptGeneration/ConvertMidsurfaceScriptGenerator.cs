@@ -1,11 +1,9 @@
 using OblaLio.Api.Commands.InternalCommands;
 using OblaLio.Api.Scripting;
-using OblaLio.Api.Scripting.Filters;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Persistence;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 

@@ -4,7 +4,6 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Api.V16.Scripting.Commands;
 using OblaLio.Api.V16.Scripting.Internal;
-using OblaLio.Api.V16.Scripting.Parameters;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;

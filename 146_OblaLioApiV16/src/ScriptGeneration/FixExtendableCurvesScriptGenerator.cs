@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using OblaLio.Api.Commands.InternalCommands;
 using OblaLio.Api.Scripting;
-using OblaLio.Api.Scripting.Filters;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Collections;
 using OblaLio.Commands;

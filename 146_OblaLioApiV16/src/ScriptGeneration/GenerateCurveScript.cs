@@ -7,12 +7,10 @@ using OblaLio.Api.V16.Scripting;
 using OblaLio.Api.V16.Scripting.Commands;
 using OblaLio.Api.V16.Scripting.Helpers;
 using OblaLio.Api.V16.Scripting.Internal;
-using OblaLio.Api.V16.Scripting.Parameters;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.Sketch;
-using OblaLio.Storage;
 using OblaLio.UserInterface;
 using ModeledCurveTable = OblaLio.Sketch.ModifiedCurveTable;
 

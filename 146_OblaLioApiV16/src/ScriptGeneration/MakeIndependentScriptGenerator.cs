@@ -1,7 +1,6 @@
 using System.Text;
 
 using OblaLio.Api.Scripting;
-using OblaLio.Api.V16.Internals;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Commands;
 using OblaLio.UserInterface;

@@ -10,11 +10,11 @@ namespace OblaLio.Api.V16.ScriptGeneration
     /// </summary>
     public static void BuildSnippets()
     {
-      OblaLio.Api.Scripting.SnippetGenerator.Snippets = (System.Collections.Generic.ICollection<OblaLio.Api.Scripting.Snippet>) new System.Collections.Generic.List<OblaLio.Api.Scripting.Snippet>()
+      OblaLio.Api.Scripting.SnippetGenerator.Snippets = (System.Collections.Generic.ICollection<ScriptEditorContracts.Snippet>) new System.Collections.Generic.List<ScriptEditorContracts.Snippet>()
       {
-        new OblaLio.Api.Scripting.Snippet("Find and Fix", "Repair Tools\\Missing Faces", "result = FixMissingFaces.FindAndFix()", "Finds and fixes missing faces"),
-        new OblaLio.Api.Scripting.Snippet("Fix", "Repair Tools\\Missing Faces", "result = FixMissingFaces.FixSpecific(Selection.GetActive())", "Fixes missing faces given as input"),
-        new OblaLio.Api.Scripting.Snippet("Fix Object", "Repair Tools\\Missing Faces", "command = FixMissingFaces()\n" +
+        new ScriptEditorContracts.Snippet("Find and Fix", "Repair Tools\\Missing Faces", "result = FixMissingFaces.FindAndFix()", "Finds and fixes missing faces"),
+        new ScriptEditorContracts.Snippet("Fix", "Repair Tools\\Missing Faces", "result = FixMissingFaces.FixSpecific(Selection.GetActive())", "Fixes missing faces given as input"),
+        new ScriptEditorContracts.Snippet("Fix Object", "Repair Tools\\Missing Faces", "command = FixMissingFaces()\n" +
 "problemAreas = command.FindProblemAreas()\n" +
 "command.ExcludeProblemArea(problemArea)\n" +
 "result = command.Fix()\n", "Uses a multi-step fix object to find and fix missing faces"),

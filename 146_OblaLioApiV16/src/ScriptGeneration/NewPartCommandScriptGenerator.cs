@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using OblaLio.Api.Scripting;
 
-using OblaLio.Api.V16.Internals;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Helpers;
 using OblaLio.Api.V16.Scripting.Internal;

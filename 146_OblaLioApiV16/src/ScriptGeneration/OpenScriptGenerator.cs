@@ -1,4 +1,3 @@
-using ScalarMath;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Scripts;
 using OblaLio.Commands;

@@ -4,7 +4,6 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.DirectModel;
 using OblaLio.Geometry;
 
 namespace OblaLio.Api.V16.ScriptGeneration

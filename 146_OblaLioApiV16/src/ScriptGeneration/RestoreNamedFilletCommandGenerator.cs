@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
-using OblaLio.DirectModel;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration

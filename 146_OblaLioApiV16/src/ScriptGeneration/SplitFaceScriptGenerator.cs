@@ -5,7 +5,6 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting;
 using OblaLio.Api.V16.Scripting.Commands;
 using OblaLio.Api.V16.Scripting.Internal;
-using OblaLio.Api.V16.Scripting.Parameters;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

@@ -4,9 +4,7 @@ using System.Text;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting;
-using OblaLio.Api.V16.Common;
 using OblaLio.Commands;
-using OblaLio.Api.V16.Commands;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 

@@ -8,7 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Tagging;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands

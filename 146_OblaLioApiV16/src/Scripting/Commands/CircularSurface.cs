@@ -4,7 +4,6 @@ using OblaLio.Api.V16.Modeler;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Collections;
 using OblaLio.Modeler;
-using OblaLio.Tagging;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands

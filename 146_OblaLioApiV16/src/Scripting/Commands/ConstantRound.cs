@@ -8,7 +8,6 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.CoreModel;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands

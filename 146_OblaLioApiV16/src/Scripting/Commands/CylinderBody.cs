@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Modeler;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Helpers;

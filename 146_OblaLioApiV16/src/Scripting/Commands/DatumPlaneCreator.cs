@@ -107,13 +107,13 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 return null;
             }
 
-            List<ICoordinateSystem> coordinateSystems = new List<ICoordinateSystem>();
+            List<OblaLio.ICoordinateSystem> coordinateSystems = new List<OblaLio.ICoordinateSystem>();
             bool hasOnlyCoordinateSystems = true;
             // The scan stops at the first target that is not a coordinate system, so one other
             // object disqualifies the coordinate-system case.
             foreach (SelectionPoint sel in selections)
             {
-                ICoordinateSystem system = sel.Target as ICoordinateSystem;
+                OblaLio.ICoordinateSystem system = sel.Target as OblaLio.ICoordinateSystem;
                 if (system != null)
                 {
                     coordinateSystems.Add(system);

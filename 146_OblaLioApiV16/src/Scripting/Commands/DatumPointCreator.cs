@@ -1,5 +1,4 @@
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Modeler;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Extensions;
 using OblaLio.Api.V16.Scripting.Selection;

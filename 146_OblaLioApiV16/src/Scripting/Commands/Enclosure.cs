@@ -8,12 +8,12 @@ using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
-using OblaLio.Api.V16.Geometry.Extensions;
-using OblaLio.UserInterface.Extensions;
 
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+  using EnclosureType = OblaLio.Api.V16.Scripting.Commands.CommandOptions.EnclosureType;
+
   /// <summary>
   /// A class used for creating an enclosure.
   /// </summary>

@@ -4,8 +4,6 @@ using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Extensions;
-using OblaLio.Api.V16.Geometry.Extensions;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

@@ -5,7 +5,6 @@ using OblaLio.Commands;
 using System.Linq;
 using OblaLio;
 using System.Collections.Generic;
-using OblaLio.Util;
 using System;
 using OblaLio.UserInterface;
 

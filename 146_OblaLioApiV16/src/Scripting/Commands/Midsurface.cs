@@ -8,9 +8,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
-using OblaLio.Core.Extensions;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Extensions;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

@@ -6,7 +6,6 @@ using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Helpers;
 using OblaLio.Api.V16.Scripting.Selection;
-using OblaLio.ApplicationFramework;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

@@ -10,7 +10,6 @@ using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.CoreModel;
 using OblaLio.UserInterface;
 using static OblaLio.Commands.MoveImprintEdgesCommand;
 

@@ -7,7 +7,6 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.CoreModel;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands

@@ -7,7 +7,6 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.CoreModel;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

@@ -1,10 +1,8 @@
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Modeler;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Tagging;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands

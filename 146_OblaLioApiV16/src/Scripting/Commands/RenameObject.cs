@@ -34,7 +34,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // The same name is given to every selected object, with an empty string passed as the
             // second argument.
             RenameCommand rename = new RenameCommand(evals, "", name);
-            ICommandResult result = Session.Current.ExecuteCommand(rename);
+            bool result = Session.Current.ExecuteCommand(rename);
             return new CommandResult(result);
         }
     }

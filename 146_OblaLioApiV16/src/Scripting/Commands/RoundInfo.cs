@@ -6,7 +6,6 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.CoreModel;
 using OblaLio.UserInterface;
 using OblaLio.Modeler;
 

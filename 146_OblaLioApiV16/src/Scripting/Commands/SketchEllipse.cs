@@ -11,7 +11,6 @@ using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Helpers;
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Modeler;
 using DirectionUV = OblaLio.Api.V16.Geometry.DirectionUV;
 using InteractionWindow = OblaLio.UserInterface.InteractionWindow;
 

@@ -7,7 +7,6 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
     using OblaLio.Api.V16;
     using OblaLio.Api.V16.Geometry;
-    using OblaLio.Api.V16.Modeler;
     using OblaLio.Api.V16.ScriptGeneration;
     using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V16.Scripting.Internal;

@@ -12,7 +12,6 @@ using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Helpers;
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Modeler;
 using Plane = OblaLio.Api.V16.Geometry.Plane;
 using Line = OblaLio.Api.V16.Geometry.Line;
 using InteractionWindow = OblaLio.UserInterface.InteractionWindow;

@@ -1,15 +1,12 @@
 using System.Linq;
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Geometry.Extensions;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Core.Extensions;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Extensions;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

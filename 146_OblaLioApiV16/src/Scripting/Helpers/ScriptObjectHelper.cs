@@ -27,7 +27,7 @@ namespace OblaLio.Api.V16.Scripting.Helpers
             string temp = string.Empty;
             // The XML is wrapped as a one-item list, and only the first loaded object is returned;
             // null if nothing loaded.
-            return Session.Current.ScriptingContext.ActiveEnvironment.Document.LoadScriptObjectXML(ListHelper.List<string>(data), out temp).FirstOrDefault();
+            return Session.Current.ScriptingContext.ActiveEnvironment.Document.LoadScriptObjectXML(ListHelper.List<string>(data), ref temp).FirstOrDefault();
         }
 
         /// <summary>

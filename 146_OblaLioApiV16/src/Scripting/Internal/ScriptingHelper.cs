@@ -15,7 +15,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// <summary>
         /// Writes a selection of plain evaluations in the given mode (the recorder's mode when null).
         /// </summary>
-        public static string GenerateSelection(IEnumerable<IEvaluation> evals, ScriptSelectionMode? scriptSelectionMode = null)
+        public static string GenerateSelection(this IEnumerable<IEvaluation> evals, ScriptSelectionMode? scriptSelectionMode = null)
         {
             return V17Helper.GenerateSelection(evals, scriptSelectionMode);
         }
@@ -26,7 +26,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// point it is given, so shouldTokenize and filterRecordable, which callers set to false
         /// to ask for exactly that, change nothing.
         /// </summary>
-        public static string GenerateSelection(IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode = null, bool force = false,
+        public static string GenerateSelection(this IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode = null, bool force = false,
             bool shouldTokenize = true, bool filterRecordable = true)
         {
             return V17Helper.GenerateSelection(points, scriptSelectionMode, force);
@@ -59,7 +59,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// <summary>
         /// The index path of an evaluation from the root part.
         /// </summary>
-        public static string ToIndex(IEvaluation value)
+        public static string ToIndex(this IEvaluation value)
         {
             return V17Helper.ToIndex(value);
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V16.Geometry;
-using OblaLio.Api.V16.Scripting.PowerSelection;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Selection

@@ -234,7 +234,8 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
     public enum ExportFormatType
     {
         Binary = 0,
-        ASCII = 1
+        ASCII = 1,
+        Text = ASCII
     }
 
     /// <summary>

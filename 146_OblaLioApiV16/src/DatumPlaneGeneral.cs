@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// Wrapper for a datum plane, as V19's is written: the same subject always gives
+    /// the same wrapper.
+    /// </summary>
+    internal class DatumPlaneGeneral : DocObjectGeneral, IDatumPlane
+    {
+        internal DatumPlaneGeneral(OblaLio.IDatum subject)
+            : base(subject)
+        {
+        }
+
+        internal static IDatumPlane Wrap(OblaLio.IDatum subject)
+        {
+            return DocObjectHelper.CreateWrapper<DatumPlaneGeneral>(subject, created => new DatumPlaneGeneral((OblaLio.IDatum)created));
+        }
+
+        internal static ICollection<IDatumPlane> Wrap(ICollection<OblaLio.IDatum> subjects)
+        {
+            return subjects.Select(subject => Wrap(subject)).ToArray();
+        }
+
+        internal static OblaLio.IDatum Unwrap(string argName, IDatumPlane wrapper)
+        {
+            return (OblaLio.IDatum)DocObjectGeneral.Unwrap(argName, wrapper);
+        }
+    }
+}
