@@ -35,6 +35,19 @@ namespace OblaLio.ElroNia
         SuppressionChanged = 7,
         Cache = 8,
         MeshingAttributeChanged = 9,
-        ScriptParameterChanged = 10
+        ScriptParameterChanged = 10,
+        // The kinds CyroTra's synchronizers (035) also tell apart, appended with numbers of their own:
+        // a model changed below a child, a beam part's instance or type set on the component tab, an
+        // assembly (re)created (undo of a part deletion), a move, a named selection's scoping, a model
+        // pushed, a refresh, and geometry resized.
+        ChildModelChange = 11,
+        ComponentTab_PartInstance = 12,
+        ComponentTab_SetPartType = 13,
+        CreateAssembly = 14,
+        Move = 15,
+        NamedSelectionScoping = 16,
+        PushModel = 17,
+        Refresh = 18,
+        ResizeGeometry = 19
     }
 }

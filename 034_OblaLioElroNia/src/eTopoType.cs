@@ -68,5 +68,20 @@ namespace OblaLio.ElroNia
         GeomEdgeFacetedCurve = 18,
         GeomEdgeNoGeometryCurve = 19,
         GeomEdgeExternalCurve = 20,
+        // The kinds CyroTra's topology query (035) also reports from the engine's geometry flags,
+        // appended with numbers of their own: surfaces of revolution, composite, split, reflected and
+        // iso-parametric curves, the ephemeral (derived) geometries, and geometry evaluated later.
+        REVOLVE_GEOMETRY = 21,
+        COMPOSITE_GEOMETRY = 22,
+        SPLIT_GEOMETRY = 23,
+        REFLECT_GEOMETRY = 24,
+        ISO_PARAMETRIC_GEOMETRY = 25,
+        EPHEMERAL_SKIN = 26,
+        EPHEMERAL_SWEPT = 27,
+        EPHEMERAL_LOFT = 28,
+        EPHEMERAL_SURFACE = 29,
+        EPHEMERAL_INTERSECTONS = 30,
+        EPHEMERAL_CONTACT_RGN = 31,
+        EVALUATE_LATER = 32,
     }
 }

@@ -13,7 +13,7 @@ namespace OblaLio.CyroTra
         /// <summary>
         /// Initialize the environment and start the ModelingAPI.
         /// </summary>
-        public CyroTraCore()
+        public CyroTraCore(IMelmedexNativeModelManager nativeModelManager)
         {
             // The environment has to be initialized before the modeling API is started, and every
             // instance repeats both steps.
@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra
 
                 // The "as" cast yields null for a different model manager implementation, and the
                 // next line then throws NullReferenceException.
-                var modelManagerImpl = modelManager as OblaLio.CyroTra.CyroTra;
+                var modelManagerImpl = modelManager as Melmedex.Modeling.ModelManager.MelmedexModelManager;
 
                 return modelManagerImpl.ModelManager;
             }

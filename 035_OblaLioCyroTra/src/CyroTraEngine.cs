@@ -85,7 +85,7 @@ namespace OblaLio.CyroTra
             // Uses != against the unsigned COM count, so a count of zero yields an empty list.
             for (uint i = 0; i != assemblyReferenceColl.Count; ++i)
             {
-                var assemblyReference = assemblyReferenceColl[i];
+                var assemblyReference = assemblyReferenceColl.get_Item(i);
                 // Each COM assembly reference is wrapped in a new object. None are cached or
                 // reused.
                 provisionalAssemblyReferences.Add(new MelmedexAssemblyReference(_modelManagerQuery, assemblyReference));
@@ -139,7 +139,7 @@ namespace OblaLio.CyroTra
             var evaluatorCOM = (evaluator as MelmedexBRepEvaluator)?.EvaluatorCOM;
             // Only the first element of the COM result is used. Indexing assumes the returned
             // collection is not null.
-            var topoRef = _modelManagerEngineCOM.CreateTopoCell(partRef.PartCOM, (uint)refKeyBytes.Length, refKeyBytes, eType, iSizeIntArray, iArray, iSizeDblArray, dArray, evaluatorCOM)[0];
+            var topoRef = _modelManagerEngineCOM.CreateTopoCell(partRef.PartCOM, (uint)refKeyBytes.Length, refKeyBytes, eType, iSizeIntArray, iArray, iSizeDblArray, dArray, evaluatorCOM).get_Item(0);
 
             if (topoRef == null)
             {
@@ -407,7 +407,7 @@ namespace OblaLio.CyroTra
                 return null;
             }
 
-            var newPartReferenceCOM = _modelManagerEngineCOM.CreateEmptyPart(unitType, internalName, displayName, parentAssemblyRef.AssemblyReferenceCOM);
+            var newPartReferenceCOM = _modelManagerEngineCOM.CreateEmptyPart((Melmedex.Common.Interop.DSPartMgr.eUnitType)unitType, internalName, displayName, parentAssemblyRef.AssemblyReferenceCOM);
             return new MelmedexPartReference(_modelManagerQuery, newPartReferenceCOM);
         }
 
@@ -1070,13 +1070,13 @@ namespace OblaLio.CyroTra
                 // Attribute references come back through the same map as topology. They are split
                 // out by family type so callers get them as attribute wrappers with empty names
                 // and no topology.
-                if (srcTopoRef.FamilyType == eModelerReferenceFamilyType.PM_REF_FAMILY_ATTRIBUTE)
+                if (srcTopoRef.FamilyType == WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_ATTRIBUTE)
                 {
-                    aCopyBodiesMapping.SrcToDestAttributeReferences.Add(new MelmedexAttributeReference(_modelManagerQuery, srcTopoRef, string.Empty, null), new MelmedexAttributeReference(_modelManagerQuery, destTopoRefColl[0], string.Empty, null));
+                    aCopyBodiesMapping.SrcToDestAttributeReferences.Add(new MelmedexAttributeReference(_modelManagerQuery, srcTopoRef, string.Empty, null), new MelmedexAttributeReference(_modelManagerQuery, destTopoRefColl.get_Item(0), string.Empty, null));
                 }
                 else
                 {
-                    aCopyBodiesMapping.SrcToDestTopoReferences.Add(new MelmedexTopologyReference(_modelManagerQuery, srcTopoRef), new MelmedexTopologyReference(_modelManagerQuery, destTopoRefColl[0]));
+                    aCopyBodiesMapping.SrcToDestTopoReferences.Add(new MelmedexTopologyReference(_modelManagerQuery, srcTopoRef), new MelmedexTopologyReference(_modelManagerQuery, destTopoRefColl.get_Item(0)));
                 }
             }
 
@@ -1246,7 +1246,7 @@ namespace OblaLio.CyroTra
             // Each COM entry is wrapped in a new object, in COM order, including any null entries.
             for (uint i = 0; i < topologyReferenceCollCOM.Count; i++)
             {
-                var topoRef = topologyReferenceCollCOM[i];
+                var topoRef = topologyReferenceCollCOM.get_Item(i);
                 topologyReferenceColl.Add(new MelmedexTopologyReference(_modelManagerQuery, topoRef));
             }
 

@@ -1,4 +1,3 @@
-using OblaLio.CyroTra.Interop;
 using OblaLio.ElroNia;
 
 namespace OblaLio.CyroTra

@@ -4,6 +4,7 @@ using Melmedex.Common.Interop.DSPartMgrTypes;
 using Melmedex.Modeling.ModelManager;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
+using IMelmedexComponentReference = OblaLio.ElroNia.ComponentReferences.IMelmedexComponentReference;
 using OblaLio.CyroTra.ComponentReferences;
 using System.Collections.Generic;
 
@@ -15,6 +16,14 @@ namespace OblaLio.CyroTra
         private OblaLio.ElroNia.IMelmedexAssemblyQuery _assemblyQuery;
 
         private readonly ICyroTraQuery _modelManagerQuery;
+
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal IAnsAssemblyQueryCOM RawAssemblyQuery
+        {
+            get { return _assemblyQueryCOM; }
+        }
 
         private IAnsAssemblyQueryCOM _assemblyQueryCOM;
         #endregion

@@ -4,6 +4,7 @@ using Melmedex.Common.Interop.DSPartMgrTypes;
 using Melmedex.Modeling.ModelManager;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
+using IMelmedexComponentReference = OblaLio.ElroNia.ComponentReferences.IMelmedexComponentReference;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.SupplementalDataProcessing;
 using OblaLio.ElroNia.SupplementalDataReferences;
@@ -15,6 +16,14 @@ namespace OblaLio.CyroTra
     {
         #region Fields
         private OblaLio.ElroNia.IMelmedexAttributeQuery _attributeQuery;
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal IAnsAttributeQueryCOM RawAttributeQuery
+        {
+            get { return _attributeQueryCOM; }
+        }
+
         private IAnsAttributeQueryCOM _attributeQueryCOM;
         private ICyroTraQuery _modelManagerQuery;
         #endregion
@@ -72,7 +81,7 @@ namespace OblaLio.CyroTra
             MelmedexAttributeReference attributeReferenceObj = attributeReference as MelmedexAttributeReference;
             if (attributeReferenceObj == null)
             {
-                return ePMAttributeType.PM_ATTRIBUTE_T_UNDEFINED;
+                return ePMAttributeType.kpmAttriType_UNKNOWN;
             }
             // Unlike GetAttributeId, a null COM reference is passed on to the COM query here
             // instead of being checked.

@@ -7,7 +7,6 @@ using System.Linq;
 
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.SupplementalDataProcessing;
-using Melmedex.ModelManager.Contracts;
 using WelsaFen.ReferenceManager;
 using WelsaFen.Engine.COM;
 
@@ -21,6 +20,14 @@ namespace OblaLio.CyroTra
     /// </summary>
     public class MelmedexComponentQuery : IMelmedexComponentQuery
     {
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal IMimeLixonentQueryCOM RawComponentQuery
+        {
+            get { return _componentQueryCOM; }
+        }
+
         IMimeLixonentQueryCOM _componentQueryCOM;
 
         /// <summary>
@@ -58,7 +65,7 @@ namespace OblaLio.CyroTra
             MelmedexComponentReference componentReference = compReference as MelmedexComponentReference;
             if (componentReference == null)
             {
-                return mimeLixonentType.mimeLixonentTypeUnknown;
+                return mimeLixonentType.COMP_TYPE_UNKNOWN;
             }
             else
             {

@@ -199,7 +199,7 @@ namespace OblaLio.CyroTra
 
             //Native code.
             string qt5Folder = Qt5Folder;
-            if (RuntimeHelper.Current == RuntimeEnvironment.Process && String.IsNullOrEmpty(qt5Folder))
+            if (RuntimeHelper.Current == RuntimeEnvironment.Service && String.IsNullOrEmpty(qt5Folder))
             {
                 return false;
             }

@@ -9,6 +9,14 @@ namespace OblaLio.CyroTra
     /// </summary>
     public class MelmedexExtColorAttributeQuery : OblaLio.ElroNia.IMelmedexExtColorAttributeQuery
     {
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal RawColorAttr RawExtColorAttributeQuery
+        {
+            get { return _extColorAttributeQueryCOM; }
+        }
+
         private RawColorAttr _extColorAttributeQueryCOM;
 	    private OblaLio.ElroNia.ICyroTraQuery _modelManagerQuery;
         public MelmedexExtColorAttributeQuery(OblaLio.ElroNia.IMelmedexExtColorAttributeQuery namedSelectionQuery, OblaLio.ElroNia.ICyroTraQuery modelManagerQuery)

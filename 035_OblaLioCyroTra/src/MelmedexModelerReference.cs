@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra
             _modelerReference = (rawModelerReferenceAPI as Melmedex.Modeling.ModelManager.MelmedexModelReference).RawModelerReference;
         }
 
-        public FamilyType FamilyType { get { return _modelerReference.FamilyType; } }
+        public FamilyType FamilyType { get { return (FamilyType)_modelerReference.FamilyType; } }
         public uint FamilyId { get { return _modelerReference.FamilyId; } }
 
         protected WelsaFen.ReferenceManager.COM.IMelvirenModelerReferenceCOM RawCOMReference

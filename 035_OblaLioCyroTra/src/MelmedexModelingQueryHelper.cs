@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using CAECore.History.Evaluations.SharedObjectAPI.Melmedex.Modeler.LineXAPI;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.CyroTra.Utilities;
-using IMoniker = OblaLio.Api.V21.IMoniker;
-using OblaLio.CyroTra.Utilities.Monikers;
 using OblaLio.ElroNia;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.Api.V21;
@@ -26,7 +23,7 @@ namespace OblaLio.CyroTra
         {
             _modelManager = modelManager;
         }
-        public IMelmedexTopologyReference GetTopologyReferenceFromMoniker(Api.V21.IMoniker moniker)
+        public IMelmedexTopologyReference GetTopologyReferenceFromMoniker(IMoniker moniker)
         {
             return _modelManager.ConnectivityManager.TopologyReferenceDictionary.GetTopologyReferenceByEntity(new MelmedexMonikerLabel(moniker));
         }
@@ -106,7 +103,7 @@ namespace OblaLio.CyroTra
 
             var modelerEdge = edge.ModelerEdge;
             // Any target other than StartVertex selects the edge's end point.
-            var endPoint = target == eEdgeVertexTarget.StartVertex ? modelerEdge.Start : modelerEdge.End;
+            var endPoint = target == eEdgeVertexTarget.Start ? modelerEdge.Start : modelerEdge.End;
             var body = edge.Parent;
 
             var vertexLabel = StaticUtilities.GetVertexLabel(endPoint, body);

@@ -8,6 +8,14 @@ namespace OblaLio.CyroTra
 {
     public class MelmedexParameterQuery : OblaLio.ElroNia.IMelmedexParameterQuery
     {
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal IAnsParameterQueryCOM RawParameterQuery
+        {
+            get { return _parameterQueryCOM; }
+        }
+
         private IAnsParameterQueryCOM _parameterQueryCOM;
         private OblaLio.ElroNia.IMelmedexParameterQuery _parameterQuery;
         private ICyroTraQuery _modelManagerQuery;

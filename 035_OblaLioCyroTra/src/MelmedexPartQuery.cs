@@ -11,6 +11,14 @@ namespace OblaLio.CyroTra
     public class MelmedexPartQuery : OblaLio.ElroNia.IMelmedexPartQuery
     {
         private OblaLio.ElroNia.IMelmedexPartQuery _partQuery;
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal WelsaFen.Engine.COM.IAnsPartQueryCOM RawPartQuery
+        {
+            get { return _partQueryCOM; }
+        }
+
         private WelsaFen.Engine.COM.IAnsPartQueryCOM _partQueryCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 

@@ -9,6 +9,14 @@ namespace OblaLio.CyroTra
     public class MelmedexPlaneQuery : OblaLio.ElroNia.IMelmedexPlaneQuery
     {
         private ICyroTraQuery _modelManagerQuery;
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal WelsaFen.Engine.COM.IAnsPlaneQueryCOM RawPlaneQuery
+        {
+            get { return _planeQueryCOM; }
+        }
+
         private WelsaFen.Engine.COM.IAnsPlaneQueryCOM _planeQueryCOM;
         private OblaLio.ElroNia.IMelmedexPlaneQuery _planeQuery;
 

@@ -16,7 +16,7 @@ namespace OblaLio.CyroTra
     /// </summary>
     public class MelmedexReferenceManager : OblaLio.ElroNia.IMelmedexReferenceManager
     {
-        private readonly OblaLio.ElroNia.IMelmedexReferenceManager _referenceManager;
+        private readonly Melmedex.Modeling.ModelManager.IMelmedexReferenceManager _referenceManager;
         private readonly IMelvirenReferenceManagerCOM _referenceManagerCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
 
@@ -33,19 +33,19 @@ namespace OblaLio.CyroTra
 
         public IMelmedexTopologyReference GetTopologyReference(ulong referenceId)
         {
-            var innerType = (Melmedex.Modeling.ModelManager.IMelmedexModelReference)(_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetTopologyReference(referenceId);
+            var innerType = (Melmedex.Modeling.ModelManager.IMelmedexModelReference)(_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetTopologyReference(referenceId);
             return new MelmedexTopologyReference(_modelManagerQuery, innerType);
         }
 
         public IMelmedexAssemblyReference GetAssemblyReference(ulong assemblyId)
         {
-            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetAssemblyReference(assemblyId);
+            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetAssemblyReference(assemblyId);
             return new MelmedexAssemblyReference(_modelManagerQuery, innerType);
         }
 
         public IMelmedexPartReference GetPartReference(ulong partId)
         {
-            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetPartReference(partId);
+            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetPartReference(partId);
             return new MelmedexPartReference(_modelManagerQuery, innerType);
         }
 
@@ -60,8 +60,8 @@ namespace OblaLio.CyroTra
                 return null;
             }
 
-            var barebonesParentComponent = _referenceManager.GetReference(Melmedex.Modeling.ModelManager.ReferenceFamilyType.Component, parentComponent.FamilyId) as Melmedex.Modeling.ModelManager.IMelmedexComponentReference;
-            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetAttributeReference(attributeId, barebonesParentComponent);
+            var barebonesParentComponent = _referenceManager.GetReference(Melmedex.Modeling.ModelManager.ReferenceFamilyType.Component, ((MelmedexComponentReference)parentComponent).FamilyId) as Melmedex.Modeling.ModelManager.IMelmedexComponentReference;
+            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetAttributeReference(attributeId, barebonesParentComponent);
             return new MelmedexAttributeReference(_modelManagerQuery, innerType);
         }
 
@@ -81,9 +81,38 @@ namespace OblaLio.CyroTra
                 return null;
             }
 
-            var barebonesParentComponent = _referenceManager.GetReference(Melmedex.Modeling.ModelManager.ReferenceFamilyType.Component, parentComponent.FamilyId) as Melmedex.Modeling.ModelManager.IMelmedexComponentReference;
-            var innerType = (_referenceManager as OblaLio.CyroTra.MelmedexReferenceManager).GetPlaneReference(planeId, barebonesParentComponent);
+            var barebonesParentComponent = _referenceManager.GetReference(Melmedex.Modeling.ModelManager.ReferenceFamilyType.Component, ((MelmedexComponentReference)parentComponent).FamilyId) as Melmedex.Modeling.ModelManager.IMelmedexComponentReference;
+            var innerType = (_referenceManager as Melmedex.Modeling.ModelManager.MelmedexReferenceManager).GetPlaneReference(planeId, barebonesParentComponent);
             return new MelmedexPlaneReference(_modelManagerQuery, innerType);
+        }
+
+        /// <summary>
+        /// The reference of a family and id, wrapped as the reference of its kind: a part, an assembly, an
+        /// attribute, a parameter or a plane; a vertex, edge, face or body as a topology reference.
+        /// </summary>
+        public IMelmedexModelerReference GetReference(FamilyType familyType, uint familyId)
+        {
+            IMelvirenModelerReferenceCOM rawReference = _referenceManagerCOM.GetReference((WelsaFen.ReferenceManager.melvirenFamilyType)familyType, familyId);
+            if (rawReference == null)
+            {
+                return null;
+            }
+
+            switch (familyType)
+            {
+                case FamilyType.Part:
+                    return MelmedexReferenceManagerFactory.CreatePartReference(_modelManagerQuery, rawReference);
+                case FamilyType.Assembly:
+                    return MelmedexReferenceManagerFactory.CreateAssemblyReference(_modelManagerQuery, rawReference);
+                case FamilyType.Attribute:
+                    return new MelmedexAttributeReference(_modelManagerQuery, rawReference);
+                case FamilyType.Parameter:
+                    return new MelmedexParameterReference(rawReference, null);
+                case FamilyType.Plane:
+                    return new MelmedexPlaneReference(_modelManagerQuery, rawReference);
+                default:
+                    return new MelmedexTopologyReference(_modelManagerQuery, rawReference);
+            }
         }
 
         internal WelsaFen.ReferenceManager.COM.IMelvirenReferenceManagerCOM RawReferenceManager

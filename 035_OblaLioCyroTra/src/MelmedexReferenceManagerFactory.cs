@@ -29,9 +29,9 @@ namespace OblaLio.CyroTra
         {
             switch (reference.FamilyType)
             {
-                case WelsaFen.ReferenceManager.ansFamilyType.Component:
+                case WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_PART:
                     return CreatePartReference(modelManagerQuery, reference);
-                case WelsaFen.ReferenceManager.ansFamilyType.Assembly:
+                case WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_ASSEMBLY:
                     return CreateAssemblyReference(modelManagerQuery, reference);
                 default:
                     return null;
@@ -50,7 +50,7 @@ namespace OblaLio.CyroTra
 
             for (uint i = 0; i < count; ++i)
             {
-                IMelvirenModelerReferenceCOM asdfas = rawReferenceCollection[i];
+                IMelvirenModelerReferenceCOM asdfas = rawReferenceCollection.get_Item(i);
                 componentReferenceCollection.Add(CreateComponentReference(modelManagerQuery, asdfas));
 
             }

@@ -1,8 +1,6 @@
 using OblaLio.ElroNia;
-using OblaLio.ElroNia.MelmedexNames;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
-using OblaLio.CyroTra.ReferenceManager;
 using OblaLio.CyroTra.SupplementalDataProcessing.ExtensionData;
 using OblaLio.CyroTra.Utilities;
 
@@ -126,7 +124,7 @@ namespace OblaLio.CyroTra
                 // dropped and the topology link stays unset.
                 if (dummyId != 0 && parenttype != 0)
                 {
-                    IPart part = modelManager.PartManager.get_PartById(parentId);
+                    Melmedex.Common.Interop.DSPartMgr.IPmPart part = modelManager.PartManager.get_PartById(parentId);
                     // set ID back as its parent and parent's part id may be changed during loading
                     associatedTopoRefId = part.GetReferenceId(dummyId);
                 }

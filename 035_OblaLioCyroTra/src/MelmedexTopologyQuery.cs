@@ -115,13 +115,13 @@ namespace OblaLio.CyroTra
             // NULL_TOPOLOGY.
             switch (_topologyQueryCOM.GetAnsTopologyType(rawTopologyReference))
             {
-                case ansTopologyType.FACE_TOPOLOGY:
+                case melvirenTopologyType.TOPO_TYPE_FACE:
                     return eTopologyType.TopoFace;
-                case ansTopologyType.EDGE_TOPOLOGY:
+                case melvirenTopologyType.TOPO_TYPE_EDGE:
                     return eTopologyType.TopoEdge;
-                case ansTopologyType.VERTEX_TOPOLOGY:
+                case melvirenTopologyType.TOPO_TYPE_VERTEX:
                     return eTopologyType.TopoVertex;
-                case ansTopologyType.BODY_TOPOLOGY:
+                case melvirenTopologyType.TOPO_TYPE_BODY:
                     return eTopologyType.TopoBody;
                 default:
                     return eTopologyType.TopoNone;
@@ -140,10 +140,10 @@ namespace OblaLio.CyroTra
         public eGeomertyType GetGeometryType(IMelmedexTopologyReference topologyReference)
         {
             var topologyRefImpl = topologyReference as MelmedexTopologyReference;
-            if (topologyRefImpl == null) return eGeomertyType.NULL_GEOMETRY;
+            if (topologyRefImpl == null) return eGeomertyType.GeomNone;
 
             IMelvirenModelerReferenceCOM rawTopologyReference = topologyRefImpl.TopologyReferenceCOM;
-            if (rawTopologyReference == null) return eGeomertyType.NULL_GEOMETRY;
+            if (rawTopologyReference == null) return eGeomertyType.GeomNone;
 
             // The returned value is a flag set. The checks run in a fixed order and the first flag
             // found wins, so reordering them changes the result for values that have several flags
@@ -152,14 +152,14 @@ namespace OblaLio.CyroTra
 
             // Each test requires all bits of the mask, so a mask made of several bits only matches
             // when every one of those bits is set.
-            if ((topoType & eAnsABrTopoType.GEOM_SPHERE_1) == eAnsABrTopoType.GEOM_SPHERE_1)
-                return eGeomertyType.SPHERE_GEOMETRY;
-            else if ((topoType & eAnsABrTopoType.GEOM_TORUS_1) == eAnsABrTopoType.GEOM_TORUS_1)
-                return eGeomertyType.TORUS_GEOMETRY;
+            if ((topoType & eAnsABrTopoType.kAnsABrSphere) == eAnsABrTopoType.kAnsABrSphere)
+                return eGeomertyType.GeomFaceSphere;
+            else if ((topoType & eAnsABrTopoType.kAnsABrTorus) == eAnsABrTopoType.kAnsABrTorus)
+                return eGeomertyType.GeomFaceTorus;
             else if ((topoType & eAnsABrTopoType.GEOM_REVOLVE_1) == eAnsABrTopoType.GEOM_REVOLVE_1)
                 return eGeomertyType.REVOLVE_GEOMETRY;
-            else if ((topoType & eAnsABrTopoType.GEOM_BSURFACE_1) == eAnsABrTopoType.GEOM_BSURFACE_1)
-                return eGeomertyType.BSURFACE_GEOMETRY;
+            else if ((topoType & eAnsABrTopoType.kAnsABrNurbSurf) == eAnsABrTopoType.kAnsABrNurbSurf)
+                return eGeomertyType.GeomFaceNurbSurf;
             else if ((topoType & eAnsABrTopoType.GEOM_CURVE_COMPOSITE_1) == eAnsABrTopoType.GEOM_CURVE_COMPOSITE_1)
                 return eGeomertyType.COMPOSITE_GEOMETRY;
             else if ((topoType & eAnsABrTopoType.GEOM_SPLIT_1) == eAnsABrTopoType.GEOM_SPLIT_1)
@@ -168,14 +168,14 @@ namespace OblaLio.CyroTra
                 return eGeomertyType.REFLECT_GEOMETRY;
             else if ((topoType & eAnsABrTopoType.GEOM_ISO_PARAMETRIC_1) == eAnsABrTopoType.GEOM_ISO_PARAMETRIC_1)
                 return eGeomertyType.ISO_PARAMETRIC_GEOMETRY;
-            else if ((topoType & eAnsABrTopoType.GEOM_CURVE_BSPLINE) == eAnsABrTopoType.GEOM_CURVE_BSPLINE)
-                return eGeomertyType.BSPLINE_GEOMETRY;
-            else if ((topoType & eAnsABrTopoType.GEOM_CIRCLE) == eAnsABrTopoType.GEOM_CIRCLE)
-                return eGeomertyType.ARC_GEOMETRY;
-            else if ((topoType & eAnsABrTopoType.GEOM_LINE) == eAnsABrTopoType.GEOM_LINE)
-                return eGeomertyType.LINE_GEOMETRY;
-            else if ((topoType & eAnsABrTopoType.GEOM_ELLIPSE) == eAnsABrTopoType.GEOM_ELLIPSE)
-                return eGeomertyType.ELLIPSE_GEOMETRY;
+            else if ((topoType & eAnsABrTopoType.kAnsABrNurbCurve) == eAnsABrTopoType.kAnsABrNurbCurve)
+                return eGeomertyType.GeomEdgeNurbCurve;
+            else if ((topoType & eAnsABrTopoType.kAnsABrCircle) == eAnsABrTopoType.kAnsABrCircle)
+                return eGeomertyType.GeomEdgeCircle;
+            else if ((topoType & eAnsABrTopoType.kAnsABrLine) == eAnsABrTopoType.kAnsABrLine)
+                return eGeomertyType.GeomEdgeLine;
+            else if ((topoType & eAnsABrTopoType.kAnsABrEllipse) == eAnsABrTopoType.kAnsABrEllipse)
+                return eGeomertyType.GeomEdgeEllipse;
             else if ((topoType & eAnsABrTopoType.GEOM_EPHEMERAL_SKIN) == eAnsABrTopoType.GEOM_EPHEMERAL_SKIN)
                 return eGeomertyType.EPHEMERAL_SKIN;
             else if ((topoType & eAnsABrTopoType.GEOM_EPHEMERAL_SWEPT) == eAnsABrTopoType.GEOM_EPHEMERAL_SWEPT)
@@ -192,7 +192,7 @@ namespace OblaLio.CyroTra
                 return eGeomertyType.EVALUATE_LATER;
 
             // Reached when none of the listed geometry flags is present.
-            return eGeomertyType.NULL_GEOMETRY;
+            return eGeomertyType.GeomNone;
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace OblaLio.CyroTra
             // selection names.
             for (uint i = 0; i < rawReferenceCollection.Count; i++)
             {
-                refObjectCollection.Add(new MelmedexTopologyReference(_modelManagerQuery, rawReferenceCollection[i]));
+                refObjectCollection.Add(new MelmedexTopologyReference(_modelManagerQuery, rawReferenceCollection.get_Item(i)));
             }
 
             return refObjectCollection;
@@ -385,13 +385,21 @@ namespace OblaLio.CyroTra
             {
                 // Attribute wrappers are created with an empty name; the name is not read from the
                 // COM reference here.
-                refObjectCollection.Add(new MelmedexAttributeReference(_modelManagerQuery, rawReferenceCollection[i], string.Empty));
+                refObjectCollection.Add(new MelmedexAttributeReference(_modelManagerQuery, rawReferenceCollection.get_Item(i), string.Empty));
             }
 
             return refObjectCollection;
         }
 
         private OblaLio.ElroNia.IMelmedexTopologyQuery _topologyQuery;
+        /// <summary>
+        /// The COM query this query wraps (another query of this kind takes it from this one).
+        /// </summary>
+        internal IAnsTopologyQueryCOM RawTopologyQuery
+        {
+            get { return _topologyQueryCOM; }
+        }
+
         private IAnsTopologyQueryCOM _topologyQueryCOM;
         private readonly ICyroTraQuery _modelManagerQuery;
     }

@@ -37,6 +37,15 @@ namespace OblaLio
     /// <summary>
     /// The thermo-fluid conduit, as <see cref="ThermalFluid"/> (149 BeamTypeHelper).
     /// </summary>
-    Fluid = ThermalFluid
+    Fluid = ThermalFluid,
+    /// <summary>
+    /// The kinds CyroTra (035) sends as the simulation's wire body types: no valid type, and beams of
+    /// elliptic, rectangular, annular and circular section; numbered after ThermalFluid.
+    /// </summary>
+    Invalid = -1,
+    Ellipse = 6,
+    Rectangular = 7,
+    Annular = 8,
+    Circular = 9
   }
 }

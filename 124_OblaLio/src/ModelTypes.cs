@@ -380,6 +380,8 @@ namespace OblaLio
         ReferencePlane = Reference,
         /// <summary>A plain datum plane (060 IDF import names it so).</summary>
         Plane = Reference,
+        /// <summary>A datum of no special kind, the plain reference datum (035 MelmedexPlaneData sends only these).</summary>
+        Unknown = Reference,
         /// <summary>Made for a note whose parent is another datum (007 CreateNoteCommand).</summary>
         Auto = 10,
         /// <summary>An imported PMI annotation view's plane (007 PmiAnnotationsHelper).</summary>

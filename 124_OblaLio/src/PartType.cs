@@ -225,6 +225,11 @@ namespace OblaLio
         /// </summary>
         BeamProfileLW = 0x21,
         AnalyticSurfaceLW = 0x22,
-        BodyOps = 0x23
+        BodyOps = 0x23,
+        // CyroTra's (035) kinds, each its own: a part that only references an external model (its
+        // components are not sent to the simulation model), and a part that comes from the simulation
+        // suite itself (its coordinate systems are not sent back).
+        ExternalReference = 0x24,
+        Melmedex = 0x25
     }
 }

@@ -799,7 +799,20 @@ namespace OblaLio
 		Length3 = 35,
 		Percent = Percentage,
 		Scalar = Double,
-		ModelPhysicalLength = Length
+		ModelPhysicalLength = Length,
+		/// <summary>
+		/// The value kinds CyroTra's (035) parameter transfer switches on: Bool, Int32 and GeometryCurvature
+		/// name Boolean, Integer and Curvature; the rest are kinds of their own, numbered after 42.
+		/// </summary>
+		Bool = Boolean,
+		Int32 = Integer,
+		GeometryCurvature = Curvature,
+		BooleanValue = 43,
+		Color = 44,
+		ColorUI8 = 45,
+		Frame = 46,
+		Int64 = 47,
+		Quaternion = 48
 	}
 
 	/// <summary>

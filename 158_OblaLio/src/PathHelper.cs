@@ -27,6 +27,22 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// True when a search path list (folders separated by the path separator, as in PATH) holds the
+        /// folder, compared as EqualPaths compares.
+        /// </summary>
+        public static bool ContainsPath(string pathList, string path)
+        {
+            if (string.IsNullOrEmpty(pathList))
+                return false;
+            foreach (string entry in pathList.Split(Path.PathSeparator))
+            {
+                if (!IsPathEmpty(entry) && EqualPaths(entry.Trim(), path))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// A rooted path without its '.\' and '..\' steps; a relative or invalid path is returned
         /// as it is.
         /// </summary>

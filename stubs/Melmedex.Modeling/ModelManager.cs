@@ -21,7 +21,7 @@ namespace Melmedex.Modeling.ModelManager
     {
         IMelmedexModelReference RootAssembly { get; }
 
-        OblaLio.ElroNia.IMelmedexReferenceManager ReferenceManager { get; }
+        IMelmedexReferenceManager ReferenceManager { get; }
 
         OblaLio.ElroNia.ICyroTraQuery Query { get; }
 
@@ -46,6 +46,110 @@ namespace Melmedex.Modeling.ModelManager
         Plane
     }
 
+    /// <summary>
+    /// The API's reference manager: references of a configuration by id (or family and id), over the engine's
+    /// reference manager.
+    /// </summary>
+    public interface IMelmedexReferenceManager
+    {
+        IMelmedexModelReference GetTopologyReference(ulong referenceId);
+
+        IMelmedexModelReference GetAssemblyReference(ulong assemblyId);
+
+        IMelmedexModelReference GetPartReference(ulong partId);
+
+        IMelmedexModelReference GetAttributeReference(ulong attributeId, IMelmedexComponentReference parentComponent);
+
+        IMelmedexModelReference GetPlaneReference(ulong planeId, IMelmedexComponentReference parentComponent);
+
+        IMelmedexModelReference GetReference(ReferenceFamilyType familyType, uint familyId);
+    }
+
+    /// <summary>
+    /// The API's reference manager over the engine's (COM) reference manager: each reference the engine gives is
+    /// wrapped as a model reference, a part's or assembly's as a component reference.
+    /// </summary>
+    public class MelmedexReferenceManager : IMelmedexReferenceManager
+    {
+        private readonly IMelvirenReferenceManagerCOM _referenceManagerCOM;
+
+        public MelmedexReferenceManager(IMelvirenReferenceManagerCOM referenceManagerCOM)
+        {
+            _referenceManagerCOM = referenceManagerCOM;
+        }
+
+        public IMelmedexModelReference GetTopologyReference(ulong referenceId)
+        {
+            return Wrap(_referenceManagerCOM.GetTopologyReference(referenceId), false);
+        }
+
+        public IMelmedexModelReference GetAssemblyReference(ulong assemblyId)
+        {
+            return Wrap(_referenceManagerCOM.GetAssemblyReference(assemblyId), true);
+        }
+
+        public IMelmedexModelReference GetPartReference(ulong partId)
+        {
+            return Wrap(_referenceManagerCOM.GetPartReference(partId), true);
+        }
+
+        public IMelmedexModelReference GetAttributeReference(ulong attributeId, IMelmedexComponentReference parentComponent)
+        {
+            return Wrap(_referenceManagerCOM.GetAttributeReference(RawReference(parentComponent), attributeId), false);
+        }
+
+        public IMelmedexModelReference GetPlaneReference(ulong planeId, IMelmedexComponentReference parentComponent)
+        {
+            return Wrap(_referenceManagerCOM.GetPlaneReference(RawReference(parentComponent), planeId), false);
+        }
+
+        public IMelmedexModelReference GetReference(ReferenceFamilyType familyType, uint familyId)
+        {
+            WelsaFen.ReferenceManager.melvirenFamilyType family;
+            switch (familyType)
+            {
+                case ReferenceFamilyType.Component: family = WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_PART; break;
+                case ReferenceFamilyType.Assembly: family = WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_ASSEMBLY; break;
+                case ReferenceFamilyType.Attribute: family = WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_ATTRIBUTE; break;
+                case ReferenceFamilyType.Parameter: family = WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_PARAMETER; break;
+                case ReferenceFamilyType.Plane: family = WelsaFen.ReferenceManager.melvirenFamilyType.FAMILY_PLANE; break;
+                default:
+                    // A topology reference is asked for by its own family (vertex, edge, face or body).
+                    throw new System.ArgumentException("A topology reference has no single family.", "familyType");
+            }
+
+            bool isComponent = familyType == ReferenceFamilyType.Component || familyType == ReferenceFamilyType.Assembly;
+            return Wrap(_referenceManagerCOM.GetReference(family, familyId), isComponent);
+        }
+
+        private static IMelvirenModelerReferenceCOM RawReference(IMelmedexModelReference reference)
+        {
+            var modelReference = reference as MelmedexModelReference;
+            return modelReference == null ? null : modelReference.RawModelerReference;
+        }
+
+        private static IMelmedexModelReference Wrap(IMelvirenModelerReferenceCOM rawReference, bool isComponent)
+        {
+            if (rawReference == null)
+            {
+                return null;
+            }
+
+            return isComponent ? new MelmedexComponentModelReference(rawReference) : new MelmedexModelReference(rawReference);
+        }
+    }
+
+    /// <summary>
+    /// A model reference to a component (a part or an assembly).
+    /// </summary>
+    public class MelmedexComponentModelReference : MelmedexModelReference, IMelmedexComponentReference
+    {
+        public MelmedexComponentModelReference(IMelvirenModelerReferenceCOM rawModelerReference)
+            : base(rawModelerReference)
+        {
+        }
+    }
+
     public class MelmedexModelReference : IMelmedexModelReference
     {
         public MelmedexModelReference(IMelvirenModelerReferenceCOM rawModelerReference)
@@ -67,7 +171,7 @@ namespace Melmedex.Modeling.ModelManager
 
         public IMelmedexModelReference RootAssembly { get; set; }
 
-        public OblaLio.ElroNia.IMelmedexReferenceManager ReferenceManager { get; set; }
+        public IMelmedexReferenceManager ReferenceManager { get; set; }
 
         public OblaLio.ElroNia.ICyroTraQuery Query { get; set; }
 
@@ -78,9 +182,17 @@ namespace Melmedex.Modeling.ModelManager
     /// The model manager that MelmedexModelingAPI.Start gives: it keeps the configurations it created until they
     /// are deleted.
     /// </summary>
-    internal class MelmedexModelManager : ICyroTra
+    public class MelmedexModelManager : ICyroTra
     {
         private readonly List<IMelmedexConfiguration> _configurations = new List<IMelmedexConfiguration>();
+
+        /// <summary>
+        /// The native model manager (the WelsaFen COM server) this API drives; no engine is here, so none.
+        /// </summary>
+        public WelsaFen.Engine.COM.IWelsaFenCOM ModelManager
+        {
+            get { return null; }
+        }
 
         public IMelmedexConfiguration CreateConfiguration()
         {

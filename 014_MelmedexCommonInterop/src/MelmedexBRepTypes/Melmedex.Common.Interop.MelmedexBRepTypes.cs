@@ -245,6 +245,10 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kABrFrameClassInnerLoop = kABrFrameClass_Internal,
         kABrFrameClassOpen = kABrFrameClass_Sheet,
         kABrFrameClassDegenerate = kABrFrameClass_Degen,
+        // The frames CyroTra (035) also opens: one holding a lone vertex (a vertex use on a shell or
+        // face) and a beam's shell; free bits above Degen (16 stays unassigned).
+        cABrFrameVertex = 128,
+        cABrFrameShell = 256,
     }
     
     /// <summary>
@@ -329,6 +333,9 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kABrTopoTypeSolid = kABrVolume,
         kABrTopoTypeSheet = kABrSheet,
         kABrTopoTypeWire = kABrWire,
+        // CyroTra (035) marks an edge whose data gave no topology type: no cell is made for it. A value
+        // the kernel never gives.
+        eABrTopoType_Invalid = -1,
     }
     
     /// <summary>
@@ -413,6 +420,22 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kAnsABrWire = 2097152,
         kAnsABrUntrimmedNurbSurf = 4194304,
         kAnsABrSolid = 8388608,
+        // The geometry flags CyroTra's topology query (035) also tests, on bits above Solid: five
+        // kinds of one bit each, then the ephemeral (derived) geometries and geometry evaluated later
+        // on the three top bits. The query tests them in the order listed with (type & flag) == flag
+        // and takes the first match, so no flag here holds an earlier-tested one.
+        GEOM_REVOLVE_1 = 0x01000000,
+        GEOM_CURVE_COMPOSITE_1 = 0x02000000,
+        GEOM_SPLIT_1 = 0x04000000,
+        GEOM_REFLECT_1 = 0x08000000,
+        GEOM_ISO_PARAMETRIC_1 = 0x10000000,
+        GEOM_EPHEMERAL_SKIN = unchecked((int)0xE0000000),
+        GEOM_EPHEMERAL_SWEPT = 0x60000000,
+        GEOM_EPHEMERAL_LOFT = unchecked((int)0xA0000000),
+        GEOM_EPHEMERAL_SURFACE = unchecked((int)0xC0000000),
+        GEOM_EPHEMERAL_INTERSECTONS = 0x20000000,
+        GEOM_EPHEMERAL_CONTACT_RGN = 0x40000000,
+        GEOM_EVALUATE_LATER = unchecked((int)0x80000000),
     }
     
     /// <summary>

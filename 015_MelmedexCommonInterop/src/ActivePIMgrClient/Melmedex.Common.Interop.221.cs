@@ -264,6 +264,9 @@ namespace Melmedex.Common.Interop.ActivePIMgrClient
         kDirectExportFormat_AMM,
         kDirectExportFormat_MSH,
         kDirectExportFormat_MMDOC,
+        // The workbench's formats CyroTra's plugin manager (035) tells apart, after the three above.
+        esWB,
+        cdb,
     }
 }
 

@@ -28,5 +28,15 @@ namespace Melmedex.Common.Interop.DSPartMgr
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IPmAttributeColl get_AttributesByName([In] Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType eAttriType, [In, MarshalAs(UnmanagedType.BStr)] string bsName);
+        /// <summary>
+        /// The assembly's entity state, as on IPmPart.
+        /// </summary>
+        Melmedex.Common.Interop.DSPartMgrTypes.eEntityState EntityState { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        /// <summary>
+        /// The assembly's sub-assemblies; bRecursive is an int flag, as get_Parts takes it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        IPmAssemblyColl get_Assemblies([In] int bRecursive);
     }
 }

@@ -40,6 +40,10 @@ public enum eEntityState
     psDisplay = 8,
     // The simulation labeler's save: the entities a simulation keeps; its own bit.
     Simulation = 16,
+    // The component states CyroTra's component query (035) also tells: none known (no state bit), and
+    // deleted, its own bit after Simulation.
+    eEntityState_UNKNOWN = 0,
+    eEntityState_DELETED = 32,
 }
 public enum ePMAttributeType
 {
@@ -182,4 +186,12 @@ public enum eWireBodyType
     eWireBody_Link,
     eWireBody_Spring,
     eWireBody_Cable,
+    // The wire body kinds CyroTra's beam data (035) sends: no kind, round hollow and rectangular bars,
+    // a pipe (eWireBody_Pipe), round hollow and solid cables; numbered after the kinds above.
+    PM_WIRE_BODY_UNDEFINED = -1,
+    PM_WIRE_BODY_PIPE = eWireBody_Pipe,
+    PM_WIRE_BODY_BAR_ROUND_HOLLOW = 6,
+    PM_WIRE_BODY_BAR_RECTANGULAR = 7,
+    PM_WIRE_BODY_CABLE_ROUND_HOLLOW = 8,
+    PM_WIRE_BODY_CABLE_ROUND_SOLID = 9,
 }

@@ -43,7 +43,11 @@ namespace Melmedex.Common.Interop.exportTypes
         UnknownExport = eXpOutUnknown,
         eXpExpOut_Acis = eXpOutAC,
         eXpExpOut_patranBinary = eXpOutXMLEBOM + 1,
-        eXpExpOut_Parasolid = eXpOutPS
+        eXpExpOut_Parasolid = eXpOutPS,
+        // CyroTra's (035) spellings: its model exported as the XML of the part manager's geometry
+        // (eXpOutXML), and the B-rep dumper's XML file (the same).
+        eXpExpOutGPart = eXpOutXML,
+        BRep_XML_File = eXpOutXML
     }
 
     /// <summary>

@@ -15,7 +15,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using OblaLio.CyroTra.SupplementalDataProcessing.NamedSelectionData;
 
 namespace OblaLio.CyroTra.BRep
 {
@@ -216,7 +215,7 @@ namespace OblaLio.CyroTra.BRep
                     {
                         try
                         {
-                            eABrFrameClass frameClass = loop.IsOuter ? eABrFrameClass.cABrFrameFaceOuter : eABrFrameClass.cABrFrameFaceInner;
+                            eABrFrameClass frameClass = loop.IsOuter ? eABrFrameClass.kABrFrameClass_External : eABrFrameClass.kABrFrameClass_Internal;
                             IMelmedexTopologyFrame loopFrame = _modelManager.ModelManagerEngine.CreateTopoFrame(parentPartReference, shellReference, frameClass);
 
                             foreach (IFin fin in loop.Fins)
@@ -324,7 +323,7 @@ namespace OblaLio.CyroTra.BRep
             ConnectivityManager.TopologyReferenceDictionary.Add(new MelmedexMonikerLabel(meshBody.Moniker), rootCell);
 
             // All mesh faces share one outer frame on the root cell.
-            var rootFrame = _modelManager.ModelManagerEngine.CreateTopoFrame(parentPartReference, rootCell, eABrFrameClass.cABrFrameFaceOuter);
+            var rootFrame = _modelManager.ModelManagerEngine.CreateTopoFrame(parentPartReference, rootCell, eABrFrameClass.kABrFrameClass_External);
 
             foreach (var connectedBody in connectedBodies)
             {
@@ -370,7 +369,7 @@ namespace OblaLio.CyroTra.BRep
 
                     // Add the root cell and root frame
                     var bodyEvaluator = new MelmedexBodyEvaluator(body, matrix);
-                    rootCell = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, beamMaster.Moniker.ToString(), eABrTopoType.cABrTopoBeam, 0, EmptyArray<int>.Default, 0, EmptyArray<double>.Default, bodyEvaluator);
+                    rootCell = _modelManager.ModelManagerEngine.CreateTopoCell(parentPartReference, beamMaster.Moniker.ToString(), eABrTopoType.kABrWire, 0, EmptyArray<int>.Default, 0, EmptyArray<double>.Default, bodyEvaluator);
 
                     ProcessBeamBodyLevelAttributes(parentPartReference, rootCell, beamBody);
 
@@ -613,7 +612,7 @@ namespace OblaLio.CyroTra.BRep
                     // Each vertex of a deleted edge is deleted unless its registered entity is a
                     // connection-set label. Such a vertex may still be used by other edges, so
                     // those edges are checked one by one.
-                    IList<IMelmedexTopologyReference> vertices = _modelManager.ModelManagerQuery.TopologyQuery.GetEdgeVertices(edgeReference);
+                    ICollection<IMelmedexTopologyReference> vertices = _modelManager.ModelManagerQuery.TopologyQuery.GetEdgeVertices(edgeReference);
                     foreach (var vertexReference in vertices)
                     {
                         var entity = ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(vertexReference); //if this vertexReference is shared by a vertex label
@@ -621,7 +620,7 @@ namespace OblaLio.CyroTra.BRep
                             UpdateChangedEntityMap(vertexReference, 0);
                         else //if it is shared by a connection set label then determine whether it is shared by an edge connected with this edge
                         {
-                            IList<IMelmedexTopologyReference> edges = _modelManager.ModelManagerQuery.TopologyQuery.GetVertexEdges(vertexReference);
+                            ICollection<IMelmedexTopologyReference> edges = _modelManager.ModelManagerQuery.TopologyQuery.GetVertexEdges(vertexReference);
                             foreach (var tr in edges)
                             {
                                 var monikerOfeMasterEntity = ConnectivityManager.TopologyReferenceDictionary.GetMasterEntityByTopologyReference(tr).GetMoniker(_modelManager);
@@ -1045,7 +1044,7 @@ namespace OblaLio.CyroTra.BRep
             }
 
             var offsetType = nominalMidsurfaceBody.BodyOffsetType;
-            _modelManager.SupplementalDataManager.MelmedexThicknessData.CreateSheetThicknessOffsetAttribute(parentPartReference, bodyReference, offsetType);
+            _modelManager.SupplementalDataManager.MelmedexThicknessData.CreateSheetThicknessOffsetAttribute(parentPartReference, bodyReference, (MelmedexThicknessData.eOffsetType)offsetType);
         }
 
         /// <summary>
@@ -1095,7 +1094,7 @@ namespace OblaLio.CyroTra.BRep
             ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
             // The vertex is attached to the edge as a shell boundary vertex with the reverse flag
             // (false). It has no evaluator, so it keeps the given coordinates.
-            _modelManager.ModelManagerEngine.CreateTopoUse(partReference, edgeReference, vertexReference, null, false, eABrUseClass.cABrUseShellBoundaryVertex);
+            _modelManager.ModelManagerEngine.CreateTopoUse(partReference, edgeReference, vertexReference, null, false, eABrUseClass.kABrUseClass_Vertex);
 
             return vertexReference;
         }
@@ -1113,7 +1112,7 @@ namespace OblaLio.CyroTra.BRep
             ConnectivityManager.TopologyReferenceDictionary.Add(vertexLabel, vertexReference);
             // Each vertex on a face gets its own vertex frame.
             var vertexFrame = _modelManager.ModelManagerEngine.CreateTopoFrame(partReference, faceReference, eABrFrameClass.cABrFrameVertex);
-            _modelManager.ModelManagerEngine.CreateTopoUse(partReference, faceReference, vertexReference, vertexFrame, true, eABrUseClass.cABrUseShellBoundaryVertex);
+            _modelManager.ModelManagerEngine.CreateTopoUse(partReference, faceReference, vertexReference, vertexFrame, true, eABrUseClass.kABrUseClass_Vertex);
 
             return vertexReference;
         }
@@ -1406,12 +1405,12 @@ namespace OblaLio.CyroTra.BRep
 
         private eABrFrameClass GetFrameClassFromShell(IShell shell)
         {
-            eABrFrameClass frameClass = eABrFrameClass.cABrFrameNone;
+            eABrFrameClass frameClass = eABrFrameClass.kABrFrameClass_Unknown;
 
             if (shell.Type == ShellType.Enclosure)
-                frameClass = eABrFrameClass.cABrFrameFaceInner;
+                frameClass = eABrFrameClass.kABrFrameClass_Internal;
             else if (shell.Type == ShellType.Void)
-                frameClass = eABrFrameClass.cABrFrameFaceOuter;
+                frameClass = eABrFrameClass.kABrFrameClass_External;
 
             return frameClass;
         }

@@ -9,7 +9,6 @@ using MelmedexBRepTypes = Melmedex.Common.Interop.MelmedexBRepTypes;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.BRep;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.Utilities;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.CyroTra.Utilities;
@@ -50,7 +49,7 @@ namespace OblaLio.CyroTra.BRep
             INominalBody nominalBody = MonikerUtilities.MonikerResolve(moniker, _document) as INominalBody;
             if (nominalBody == null)
             {
-                return MelmedexBRepTypes.eABrTopoType.eABrTopoTypeUnknown;
+                return MelmedexBRepTypes.eABrTopoType.kABrUnknown;
             }
 
             // Classification reads the master's raw form template body, so every instance of the
@@ -61,15 +60,15 @@ namespace OblaLio.CyroTra.BRep
             {
                 if (body.Faces.Count > 0)
                 {
-                    return MelmedexBRepTypes.eABrTopoType.eABrTopoTypeOpenSolid; // open solid
+                    return MelmedexBRepTypes.eABrTopoType.kABrSheet; // open solid
                 }
 
                 // A body that is not closed and has no faces is a wire body, yet it is still
                 // reported as ClosedSolid, the same value as a real closed solid.
-                return MelmedexBRepTypes.eABrTopoType.eABrTopoTypeClosedSolid; // wirebody
+                return MelmedexBRepTypes.eABrTopoType.kABrVolume; // wirebody
             }
 
-            return MelmedexBRepTypes.eABrTopoType.eABrTopoTypeClosedSolid; // closed solid
+            return MelmedexBRepTypes.eABrTopoType.kABrVolume; // closed solid
         }
 
         /// <summary>
@@ -421,7 +420,7 @@ namespace OblaLio.CyroTra.BRep
                     // The vertex is passed as a single X, Y, Z triple, so iSizeDblArray is 3.
                     dArray = new[] { point.Value.X, point.Value.Y, point.Value.Z };
                     iSizeDblArray = (uint)dArray.Length;
-                    eType = MelmedexBRepTypes.eABrTopoType.eABrTopoTypeVertex;
+                    eType = MelmedexBRepTypes.eABrTopoType.kABrVertex;
                     iSizeIntArray = 0;
                 }
             }

@@ -78,12 +78,12 @@ namespace OblaLio.CyroTra.BRep
         public void GetFrameClassification(out eABrFrameClass classifications)
         {
             classifications = _faceLoop.IsOuter
-                                  ? eABrFrameClass.eABrFrameClass_Outer
-                                  : eABrFrameClass.eABrFrameClass_Void;
+                                  ? eABrFrameClass.kABrFrameClass_External
+                                  : eABrFrameClass.kABrFrameClass_Internal;
             // Overrides the outer or void result, so a vertex-only loop is always Isolated,
             // matching the single-vertex branch of GetEntityInfo.
             if (_faceLoop.Fins.Count == 0 && _faceLoop.Vertices.Count != 0)
-                classifications = eABrFrameClass.eABrFrameClass_Isolated;
+                classifications = eABrFrameClass.kABrFrameClass_InnerSing;
         }
 
 

@@ -74,10 +74,10 @@ namespace OblaLio.CyroTra.BRep
         {
             // Shell types other than Outer or Void are reported as Invalid rather than guessed.
             classifications = _volumeShell.Type == ShellType.Outer
-                                  ? eABrFrameClass.eABrFrameClass_Outer
+                                  ? eABrFrameClass.kABrFrameClass_External
                                   : _volumeShell.Type == ShellType.Void
-                                        ? eABrFrameClass.eABrFrameClass_Void
-                                        : eABrFrameClass.eABrFrameClass_Invalid;
+                                        ? eABrFrameClass.kABrFrameClass_Internal
+                                        : eABrFrameClass.kABrFrameClass_Unknown;
         }
 
 
@@ -132,10 +132,10 @@ namespace OblaLio.CyroTra.BRep
         public void GetFrameClassification(out eABrFrameClass classifications)
         {
             classifications = _volumeShell.Type == ShellType.Outer
-                                  ? eABrFrameClass.eABrFrameClass_Outer
+                                  ? eABrFrameClass.kABrFrameClass_External
                                   : _volumeShell.Type == ShellType.Void
-                                        ? eABrFrameClass.eABrFrameClass_Void
-                                        : eABrFrameClass.eABrFrameClass_Invalid;
+                                        ? eABrFrameClass.kABrFrameClass_Internal
+                                        : eABrFrameClass.kABrFrameClass_Unknown;
         }
 
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Common.Interop.MelmedexBRep;
-using OblaLio.Api.V23.ModelSetup;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 
@@ -63,7 +62,7 @@ namespace OblaLio.CyroTra.BRep
 
         public INominalBody NominalBodyMaster
         {
-            get { return OblaLio.Api.V23.ModelSetup.Occurrence.GetMaster(NominalBody); }
+            get { return OblaLio.Occurrence.GetMaster(NominalBody); }
         }
 
         /// <summary>
@@ -288,7 +287,7 @@ namespace OblaLio.CyroTra.BRep
             foreach (var obj in objects)
             {
                 // See if obj is an occurrence
-                var masterObj = OblaLio.Api.V23.ModelSetup.Occurrence.GetMaster(obj);
+                var masterObj = OblaLio.Occurrence.GetMaster((IEvaluation)obj);
                 // If an occurrence use the master object's update state
                 this.Add(obj, masterObj.Definition.UpdateState);
             }
@@ -310,7 +309,7 @@ namespace OblaLio.CyroTra.BRep
                 // If items found in updateState's baseline
                 if (this.TryGetValue(item, out prevState))
                 {
-                    if (OblaLio.Api.V23.ModelSetup.Occurrence.GetMaster((IEvaluation)item).Definition.UpdateState != prevState)
+                    if (OblaLio.Occurrence.GetMaster((IEvaluation)item).Definition.UpdateState != prevState)
                     {
                         oTopoChanges.ModifedTopology.Add(item);
                         // Removing the modified item keeps it out of the deletion pass below; no

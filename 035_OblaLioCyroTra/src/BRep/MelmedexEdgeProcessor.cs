@@ -50,6 +50,42 @@ namespace OblaLio.CyroTra.BRep
             return GetEdgeData(edge, tessellation, toWorldFromLocal, false, out topoType, out ints, out doubles, out eval);
         }
 
+        /// <summary>
+        /// Fills the topology type, data and evaluator of an edge from its curve, as GetFaceData does
+        /// for a face: lines, circles and NURBS curves by their own data, any other curve (or
+        /// a NURBS curve whose data cannot be taken) by its interval only, as an unknown type.
+        /// </summary>
+        public static bool GetEdgeData(IEdge edge, IBodyFaceting tessellation, Matrix toWorldFromLocal, bool isReversedOverride, out eABrTopoType topoType, out int[] ints, out double[] doubles, out IMelmedexBRepEvaluator eval)
+        {
+            using (GeomGuard geomGuard = new GeomGuard(edge.Curve))
+            {
+                var line = geomGuard.Geom as ILine;
+                if (line != null)
+                {
+                    topoType = eABrTopoType.kABrLine;
+                    return GetLineEdgeData(edge, tessellation, toWorldFromLocal, line, isReversedOverride, out ints, out doubles, out eval);
+                }
+
+                var circle = geomGuard.Geom as ICircle;
+                if (circle != null)
+                {
+                    topoType = eABrTopoType.kABrCircle;
+                    return GetCircleEdgeData(edge, tessellation, toWorldFromLocal, circle, isReversedOverride, out ints, out doubles, out eval);
+                }
+
+                var nurbsCurve = geomGuard.Geom as IModelerCurve;
+                if (nurbsCurve != null)
+                {
+                    topoType = eABrTopoType.kABrNurbCurve;
+                    if (GetNurbsEdgeData(edge, tessellation, toWorldFromLocal, nurbsCurve, isReversedOverride, out ints, out doubles, out eval))
+                        return true;
+                }
+
+                topoType = eABrTopoType.kABrUnknown;
+                return GetGenericEdgeData(edge, tessellation, toWorldFromLocal, geomGuard.Geom as ICurve, isReversedOverride, out ints, out doubles, out eval);
+            }
+        }
+
         private static bool GetLineEdgeData(IEdge edge, IBodyFaceting tessellation, Matrix toWorldFromLocal, ILine line, bool isReversedOverride, out int[] ints, out double[] doubles, out IMelmedexBRepEvaluator eval)
         {
             bool processReverse = edge.IsReversed;
@@ -107,7 +143,7 @@ namespace OblaLio.CyroTra.BRep
             Point3D start = (edge.Start == null) ? edge.Evaluate(edge.Interval.Start).Point : edge.Start.Position;
             Point3D end = (edge.End == null) ? edge.Evaluate(edge.Interval.End).Point : edge.End.Position;
 
-            Frame frame = circle.Frame;
+            IFrame frame = circle.Frame;
             Direction dir = frame.DirZ;
             Point3D origin = frame.Origin;
 

@@ -8,7 +8,6 @@ using OblaLio.ElroNia.BRep;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Tessellation;
 using Plane = OblaLio.Geometry.Plane;
 
 namespace OblaLio.CyroTra.BRep
@@ -45,7 +44,7 @@ namespace OblaLio.CyroTra.BRep
             double[] faceLimits = new double[] { 0, 1, 0, 1 }; //face limits irrelevant here as it is MeshFace
 
             return modelManagerEngine.CreateTopoCell(parentPartReference, entityLabel,
-                                                    Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrMeshFace,
+                                                    Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrFacetedSurface,
                                                     (uint)faceIndicator.Length, faceIndicator, (uint)faceLimits.Length, faceLimits, meshFaceEvaluator);
         }
 
@@ -61,42 +60,42 @@ namespace OblaLio.CyroTra.BRep
                 var plane = geomGuard.Geom as Plane;
                 if (plane != null)
                 {
-                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrPlanar;
+                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrPlane;
                     return GetPlaneFaceData(face, plane, tessellation, toWorldFromLocal, out ints, out doubles, out eval);
                 }
 
                 var cylinder = geomGuard.Geom as Cylinder;
                 if (cylinder != null)
                 {
-                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrCyl;
+                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrCirCyl;
                     return GetCylinderFaceData(face, cylinder, tessellation, toWorldFromLocal, out ints, out doubles, out eval);
                 }
 
                 var cone = geomGuard.Geom as Cone;
                 if (cone != null)
                 {
-                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrCone;
+                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrCirCone;
                     return GetConeFaceData(face, cone, tessellation, toWorldFromLocal, out ints, out doubles, out eval);
                 }
 
                 var sphere = geomGuard.Geom as Sphere;
                 if (sphere != null)
                 {
-                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrSphere;
+                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrSphere;
                     return GetSphereFaceData(face, sphere, tessellation, toWorldFromLocal, out ints, out doubles, out eval);
                 }
 
                 var tor = geomGuard.Geom as Torus;
                 if (tor != null)
                 {
-                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrTor;
+                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrTorus;
                     return GetTorusFaceData(face, tor, tessellation, toWorldFromLocal, out ints, out doubles, out eval);
                 }
 
                 var nurbsSurface = geomGuard.Geom as IModelerSurface;
                 if (nurbsSurface != null)
                 {
-                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrNSurf;
+                    geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrNurbSurf;
 
                     // A procedural surface whose NURBS form does not fit the face vertices fails
                     // here and is sent as an unknown type with only a UV box.
@@ -106,7 +105,7 @@ namespace OblaLio.CyroTra.BRep
                     // Proceed to "generic data" treatment below
                 }
 
-                geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.eABrUnknown;
+                geomType = Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrUnknown;
 
                 GetGenericFaceData(face, geomGuard.Geom as ISurface, tessellation, toWorldFromLocal, out ints, out doubles, out eval);
             }

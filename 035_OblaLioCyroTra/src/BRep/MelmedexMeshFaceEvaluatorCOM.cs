@@ -57,6 +57,29 @@ namespace OblaLio.CyroTra.BRep
             _connectedMesh.Tessellation(out piIndexArraySize, out piIndexArray, out piPointsSize, out pdPoints, out pdNormals);
         }
 
+        // A mesh face is faceted: it has no (s,t) parameterization to evaluate or project onto, and
+        // no curve length. Its geometry reaches the engine through Tessellation, as its topology cell
+        // says (a faceted surface with a unit parameter box that does not matter).
+        void IABrEvaluator.Position(double[] st, double[] dPnt)
+        {
+            throw new Exception("Not applicable for mesh faces.");
+        }
+
+        void IABrEvaluator.Normal(double[] st, double[] dNormal)
+        {
+            throw new Exception("Not applicable for mesh faces.");
+        }
+
+        void IABrEvaluator.Project(double[] dPnt, double[] st, double[] dSurfPnt)
+        {
+            throw new Exception("Not applicable for mesh faces.");
+        }
+
+        void IABrEvaluator.Length(double s1, double s2, out double dLen)
+        {
+            throw new Exception("Not applicable for faces.");
+        }
+
         void IABrEvaluator.MassProp(out double dVol)
         {
             // Volume is reported as zero here rather than computed from the mesh.

@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.BRep;
 using OblaLio.CyroTra.Utilities;
-using OblaLio.Api.V23.ModelSetup;
 
 namespace OblaLio.CyroTra.BRep
 {
@@ -130,7 +129,7 @@ namespace OblaLio.CyroTra.BRep
                 if (!_modelManager.Document.IsComplete)
                     return;
 
-                IEvalContext iContext = OblaLio.Api.V23.DocManager.Instance.GetContext(_modelManager.Document);
+                IEvalContext iContext = OblaLio.DocManager.Instance.GetContext(_modelManager.Document);
 
                 foreach (var id in _pendingBodiesToTrack)
                 {

@@ -30,7 +30,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
         private readonly MelmedexBRepManager _brepManager;
 
         private int progressStep;
-        private Task progressThrottle;
+        private System.Threading.Tasks.Task progressThrottle;
 
         /// <summary>
         /// Interface for component manager.
@@ -71,7 +71,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
         {
             // Only Studio gets a progress tracker and timing. Other runtimes import with no
             // tracker, and every progress call then becomes a no-op.
-            if (RuntimeHelper.Current == RuntimeEnvironment.Studio)
+            if (RuntimeHelper.Current == RuntimeEnvironment.OblaLio)
             {
                 var importStopwatch = new Stopwatch();
                 importStopwatch.Start();
@@ -488,7 +488,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
         /// <param name="part">Part.</param>
         public bool UpdateComponentSuppressionState(IPart part)
         {
-            if (part.IsRootPart())
+            if (Part.IsRootPart(part))
             {
                 return false;
             }
@@ -802,7 +802,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
         private void UpdateProgress(int index, int total, string message)
         {
             var progressTracker = ProgressTracker.Instance;
-            if (progressTracker == null || !progressTracker.IsRunning || RuntimeHelper.Current != RuntimeEnvironment.Studio)
+            if (progressTracker == null || !progressTracker.IsRunning || RuntimeHelper.Current != RuntimeEnvironment.OblaLio)
             {
                 return;
             }
@@ -812,7 +812,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
             {
                 // The first call in a window only starts the delay and returns. The next call
                 // after the delay has completed reports and opens a new window.
-                progressThrottle = Task.Delay(TimeSpan.FromMilliseconds(250));
+                progressThrottle = System.Threading.Tasks.Task.Delay(TimeSpan.FromMilliseconds(250));
             }
 
             if (!progressThrottle.IsCompleted)
@@ -992,7 +992,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
                 {
                     // The passed-in part is filled without a parent assembly or owner part,
                     // because the shared part lives directly under the root.
-                    var bodyPartReference = _modelManager.ModelManagerEngine.CreatePart(rootAssembly, ePartUnitType.Mechanical, "ShareTopology", "ShareTopology");
+                    var bodyPartReference = _modelManager.ModelManagerEngine.CreatePart(rootAssembly, ePartUnitType.UnitNMM, "ShareTopology", "ShareTopology");
 
                     foreach (var nomBodyOwnerMoniker in sharingInfo.OwnerBodyTopologyLabels)
                     {
@@ -1212,7 +1212,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
         /// </summary>
         private bool IsSuppressedAssembly(IPart part)
         {
-            if (part.IsRootPart())
+            if (Part.IsRootPart(part))
             {
                 return false;
             }
@@ -1274,10 +1274,10 @@ namespace OblaLio.CyroTra.ComponentProcessing
         {
             var bodyOcc = component.SourceOccurrence;
 
-            var internalName = bodyOcc.Moniker.ToString();
+            var internalName = ((IPart)bodyOcc).Moniker.ToString();
             var displayName = StaticUtilities.GetPartDisplayName(_modelManager.Document, bodyOcc, component);
             var assemblyReference = _modelManager.ModelManagerEngine.CreateAssembly(parentAssembly, internalName, displayName);
-            ConnectivityManager.AssemblyReferenceDictionary.Add(bodyOcc.Moniker, assemblyReference);
+            ConnectivityManager.AssemblyReferenceDictionary.Add(((IPart)bodyOcc).Moniker, assemblyReference);
             return assemblyReference;
         }
 
@@ -1325,7 +1325,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
         /// </summary>
         private ePartUnitType GetUnits(IPart part)
         {
-            var unit = ePartUnitType.Mechanical;
+            var unit = ePartUnitType.UnitNMM;
             if (!IncubatorOptions.DiscoSmallUnits)
             {
                 return unit;
@@ -1335,7 +1335,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
             {
                 return unit;
             }
-            return ePartUnitType.Microns;
+            return ePartUnitType.UnitUKS;
         }
 
         /// <summary>

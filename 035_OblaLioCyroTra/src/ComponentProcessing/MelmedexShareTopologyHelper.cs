@@ -3,12 +3,9 @@ using OblaLio.ElroNia;
 using OblaLio.ElroNia.BRep;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
-using OblaLio.CyroTra.BodyTopologies;
 using OblaLio.CyroTra.BRep;
-using OblaLio.CyroTra.ComponentQueries;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
-using OblaLio.CyroTra.Query;
 using OblaLio.CyroTra.SupplementalDataProcessing;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Collections;
@@ -157,7 +154,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
                     {
                         // None of the owner parts could serve as the target, so a new body part is
                         // created under the root assembly and recorded on the group.
-                        targetPartReference = _modelManagerEngine.CreatePart(rootAssemblyReference, ePartUnitType.ePARTUNIT_BODYPART, "ShareTopology", "ShareTopology");
+                        targetPartReference = _modelManagerEngine.CreatePart(rootAssemblyReference, ePartUnitType.UnitNMM, "ShareTopology", "ShareTopology");
                         sharedTopoInfo.PartReference = targetPartReference;
                     }
                     else
@@ -227,14 +224,14 @@ namespace OblaLio.CyroTra.ComponentProcessing
             {
                 IDictionary<ePMAttributeType, ICollection<IMelmedexAttributeReference>> allAttributesByType = GetAllAttributesByType(modelManager, pair.Value);
                 modelManager.SupplementalDataManager.MelmedexNamedSelectionData.PropogateNSAttributes(partReference, pair.Key, pair.Value);
-                if (allAttributesByType.ContainsKey(ePMAttributeType.ePM_ATTRIBUTETYPE_ELEMENT_ORIENTATION))
+                if (allAttributesByType.ContainsKey(ePMAttributeType.kpmAttriType_ALIGNMENT))
                 {
-                    modelManager.SupplementalDataManager.MelmedexCrossSectionData.PropogateAllignmentAttributes(partReference, pair.Key, allAttributesByType[ePMAttributeType.ePM_ATTRIBUTETYPE_ELEMENT_ORIENTATION]);
+                    modelManager.SupplementalDataManager.MelmedexCrossSectionData.PropogateAllignmentAttributes(partReference, pair.Key, allAttributesByType[ePMAttributeType.kpmAttriType_ALIGNMENT]);
                 }
 
-                if (allAttributesByType.ContainsKey(ePMAttributeType.ePM_ATTRIBUTETYPE_ELEMENT_THICKNESS))
+                if (allAttributesByType.ContainsKey(ePMAttributeType.kpmAttriType_FACE_THICKNESS))
                 {
-                    modelManager.SupplementalDataManager.MelmedexThicknessData.PropogateAttributes(partReference, pair.Key, allAttributesByType[ePMAttributeType.ePM_ATTRIBUTETYPE_ELEMENT_THICKNESS]);
+                    modelManager.SupplementalDataManager.MelmedexThicknessData.PropogateAttributes(partReference, pair.Key, allAttributesByType[ePMAttributeType.kpmAttriType_FACE_THICKNESS]);
                 }
             }
         }

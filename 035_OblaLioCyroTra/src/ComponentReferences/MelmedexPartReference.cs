@@ -27,6 +27,13 @@ namespace OblaLio.CyroTra.ComponentReferences
             _modelManagerQuery = modelManagerQuery;
         }
 
+        public MelmedexPartReference(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.IMelmedexModelReference partRefAPI)
+            : base(partRefAPI)
+        {
+            PartBodyType = ePartBodyType.Solid;
+            _modelManagerQuery = modelManagerQuery;
+        }
+
         public void Save(BinaryWriter writer)
         {
             writer.Write(CURRENTVERSION);

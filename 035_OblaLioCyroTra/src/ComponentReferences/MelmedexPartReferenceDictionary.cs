@@ -1,13 +1,9 @@
 using WelsaFen.ReferenceManager.COM;
-using Melmedex.OblaLio.Geometry;
 using CyroTra.Utilities;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Collections;
-using OblaLio.Foundation;
-using OblaLio.Foundation.Math;
-using OblaLio.Foundation.Utilities;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -43,9 +43,25 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             _cachedAttributeId = modelManagerQuery.AttributeQuery.GetAttributeId(this);
         }
 
+        /// <summary>
+        /// An existing attribute given by the modeling API's reference (its COM reference is read as for the COM form).
+        /// </summary>
+        internal MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.IMelmedexModelReference attributeReferenceAPI)
+            : this(modelManagerQuery, (attributeReferenceAPI as Melmedex.Modeling.ModelManager.MelmedexModelReference).RawModelerReference)
+        {
+        }
+
         public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM attributeReferenceCom, string name,
                                        IMelmedexTopologyReference topologyReference)
             : this(modelManagerQuery, attributeReferenceCom, name, topologyReference, null)
+        {
+        }
+
+        /// <summary>
+        /// An attribute named as given, on no topology (the topology query lists a topology's attributes so).
+        /// </summary>
+        public MelmedexAttributeReference(ICyroTraQuery modelManagerQuery, IMelvirenModelerReferenceCOM attributeReferenceCom, string name)
+            : this(modelManagerQuery, attributeReferenceCom, name, null)
         {
         }
 

@@ -7,12 +7,8 @@ using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.Utilities;
 using Melmedex.Common.Interop.DSPartMgrTypes;
-using OblaLio.CyroTra.REMCore.CyroTra.ComponentReferences;
-using OblaLio.CyroTra.REMCore.CyroTra.Utilities;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.UserInterface;
-using OblaLio.ElroNia.ModelProcessing;
-using OblaLio.CyroTra.AssemblyAttributeProcessing;
 using OblaLio.CyroTra.SupplementalDataProcessing.ExtensionData;
 using OblaLio.Geometry;
 
@@ -101,7 +97,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // the Value of this coordinate system will be its vector representation. (Origin, XDir and ZDir)
             IMelmedexAttributeReference attributeReference = _modelManager.ModelManagerEngine.CreateAssemblyAttribute(
                                                                           rootAssemblyReference,
-                                                                          ePMAttributeType.ePMAToper,
+                                                                          ePMAttributeType.kpmAttriType_COORD_SYS,
                                                                           coordinateSystemName,
                                                                           GetCoordinateSystemVectorRepresentation(coordinateSystem));
 

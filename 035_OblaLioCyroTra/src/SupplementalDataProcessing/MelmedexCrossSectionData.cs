@@ -10,7 +10,6 @@ using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.CyroTra.Utilities;
-using OblaLio.ElroNia.ModelProcessing;
 using OblaLio.Collections;
 using Melmedex.Common.Interop.AnsXMLCOMWrapper;
 using OblaLio.CyroTra.SupplementalDataProcessing.ExtensionData;
@@ -134,7 +133,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // create a definition attribute, setting its value to the xml fragment
             IMelmedexAttributeReference attributeReference = _modelManager.ModelManagerEngine.CreateAssemblyAttribute(
                                                                          rootAssemblyReference,
-                                                                         ePMAttributeType.ePMAToxsec,
+                                                                         ePMAttributeType.kpmAttriType_CROSS_SEC,
                                                                          sectionName,
                                                                          xmlDefinition);
 
@@ -162,7 +161,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // create a beam section attribute, associate to the body reference, and set it to represent the beam section
             IMelmedexAttributeReference attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(
                                                                          partReference,
-                                                                         ePMAttributeType.ePMAToxsec,
+                                                                         ePMAttributeType.kpmAttriType_CROSS_SEC,
                                                                          "CrossSection:" + sectionID.ToString(),
                                                                          bodyReference,
                                                                          null);
@@ -178,7 +177,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // create an attribute to represent the beam section offset2
             IMelmedexAttributeReference attributeReferenceOffset = _modelManager.ModelManagerEngine.CreatePartAttribute(
                                                                                partReference,
-                                                                               ePMAttributeType.ePMAToffsets,
+                                                                               ePMAttributeType.kpmAttriType_OFFSET,
                                                                                "Offset2:",
                                                                                bodyReference,
                                                                                propertyData.SectionOffset2);
@@ -188,7 +187,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // create an attribute to represent the beam edge alignment
             IMelmedexAttributeReference attributeReferenceAlignment = _modelManager.ModelManagerEngine.CreatePartAttribute(
                                                                                   partReference,
-                                                                                  ePMAttributeType.ePMAValign,
+                                                                                  ePMAttributeType.kpmAttriType_ALIGNMENT,
                                                                                   "Alignment2:",
                                                                                   edgeReference,
                                                                                   propertyData.SectionAlignment2);
@@ -263,7 +262,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                 // create a beam section attribute, associate to the body reference, and set it to represent the beam section
                 attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(
                                                                          partReference,
-                                                                         ePMAttributeType.ePMAToxsec,
+                                                                         ePMAttributeType.kpmAttriType_CROSS_SEC,
                                                                          name,
                                                                          bodyReference,
                                                                          null);
@@ -288,7 +287,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             {
                 attributeReferenceOffset = _modelManager.ModelManagerEngine.CreatePartAttribute(
                                                                                partReference,
-                                                                               ePMAttributeType.ePMAToffsets,
+                                                                               ePMAttributeType.kpmAttriType_OFFSET,
                                                                                "Offset2:",
                                                                                bodyReference,
                                                                                propertyData.SectionOffset2);
@@ -318,7 +317,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                         // create an attribute to represent the beam edge alignment
                         attributeReferenceAlignment = _modelManager.ModelManagerEngine.CreatePartAttribute(
                                                                                               partReference,
-                                                                                              ePMAttributeType.ePMAValign,
+                                                                                              ePMAttributeType.kpmAttriType_ALIGNMENT,
                                                                                               "Alignment2:",
                                                                                               edgeReference,
                                                                                               propertyData.SectionAlignment2);
@@ -420,7 +419,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// </summary>
         public void PropogateAllignmentAttributesAfterUnShare(IMelmedexTopologyReference sharedTopologyReference, ICollection<IMelmedexTopologyLabel> unsharedTopoLabels)
         {
-            ICollection<IMelmedexAttributeReference> attributesToPropagate = _modelManager.ModelManagerQuery.TopologyQuery.GetAttributesByType(sharedTopologyReference, ePMAttributeType.ePMAValign);
+            ICollection<IMelmedexAttributeReference> attributesToPropagate = _modelManager.ModelManagerQuery.TopologyQuery.GetAttributesByType(sharedTopologyReference, ePMAttributeType.kpmAttriType_ALIGNMENT);
             if (attributesToPropagate.IsEmpty())
             {
                 return;
@@ -445,7 +444,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                 // Only the first owning body decides the geometry type.
                 IMelmedexTopologyReference unsharedBodyReference = _modelManager.ModelManagerQuery.TopologyQuery.GetOwnerBodies(unsharedTopoReference).GetFirstMember();
 
-                if (_modelManager.ModelManagerQuery.TopologyQuery.GetGeometryType(unsharedBodyReference) == eGeomertyType.eGeomertyType_Surface)
+                if (_modelManager.ModelManagerQuery.TopologyQuery.GetGeometryType(unsharedBodyReference) == eGeomertyType.GeomVolumeSheet)
                 {
                     IMelmedexPartReference partReference = _modelManager.ReferenceManager.GetPartReference(unsharedTopoReference.PartId);
                     IMelmedexAttributeReference propogatedAttributeReference = _modelManager.ModelManagerEngine.CopyPartAttribute(partReference, propagatedAttributeReference, unsharedTopoReference);
@@ -470,7 +469,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // The id is keyed by the master part, so occurrences of one section part share a
             // single id. The dictionary's Add is used here to return an id for that moniker.
             IPart sectionParent = Occurrence.GetMaster(sectionSource);
-            return _modelManager.ConnectivityManager.CrossSectionIdDictionary.Add((sectionParent as IDesignElement).Moniker);
+            return _modelManager.ConnectivityManager.CrossSectionIdDictionary.Add(sectionParent.Moniker);
         }
 
         /// <summary>

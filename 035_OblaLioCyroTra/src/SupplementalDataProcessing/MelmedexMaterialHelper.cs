@@ -1,12 +1,7 @@
 using System;
 using Melmedex.Common.Interop.CIMaterialProcessing;
-using Melmedex.Common.Interop.PIDProcessing;
-using CyroTra.ComponentReferences;
 using CyroTra.SupplementalDataProcessing;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.ComponentReferences.Enums;
-using OblaLio.ElroNia.Extensions;
-using OblaLio.Application.Interfaces;
 
 using SCGeometry = OblaLio.Geometry;
 

@@ -6,7 +6,6 @@ using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
-using OblaLio.CyroTra.SupplementalData;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Collections;
 using OblaLio.Sketch;

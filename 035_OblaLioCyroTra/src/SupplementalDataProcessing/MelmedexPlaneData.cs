@@ -1,11 +1,9 @@
-using Melmedex.ModelManager.Contracts;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.Geometry;
-using OblaLio.Tool;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Melmedex.Common.Interop.DSPartMgrTypes;
 using Melmedex.Modeling.ModelManager;
-using Melmedex.ModelManager.Contracts;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
@@ -60,7 +59,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 		/// </summary>
 		/// <param name="modelManagerQuery"></param>
 		/// <param name="planeReferenceAPI"></param>
-		internal MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, OblaLio.ElroNia.SupplementalDataReferences.IMelmedexPlaneReference planeReferenceAPI)
+		internal MelmedexPlaneReference(ICyroTraQuery modelManagerQuery, Melmedex.Modeling.ModelManager.IMelmedexModelReference planeReferenceAPI)
 			: base(planeReferenceAPI)
 		{
 			_componentReference = modelManagerQuery.PlaneQuery.GetOwnerComponent(this);

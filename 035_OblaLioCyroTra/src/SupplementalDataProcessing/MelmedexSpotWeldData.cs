@@ -5,10 +5,7 @@ using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.ComponentReferences;
-using OblaLio.CyroTra.ComponentReferences.Bodies;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
-using OblaLio.CyroTra.Extensions;
-using OblaLio.CyroTra.Features.SpotWeld;
 using OblaLio.CyroTra.SupplementalDataProcessing.PinnedDatumPoints;
 using OblaLio.CyroTra.SupplementalDataProcessing.SpotWelds;
 using OblaLio.CyroTra.Utilities;
@@ -84,7 +81,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                 // two attributes on the same vertex.
                 foreach (uint locationID in weldPoint.LocationIds)
                 {
-                    IMelmedexAttributeReference attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.ePMAttributeTypePoint, "Spot Weld", vertexReference, locationID);
+                    IMelmedexAttributeReference attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.kpmAttriType_SPOT_WELD, "Spot Weld", vertexReference, locationID);
                     attributeReference.Moniker = weldPoint.SpotWeld.Moniker;
                     _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, attributeReference);
                 }

@@ -20,6 +20,9 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         // Tolerance used when comparing thickness values.
         private const double doubleCompare = 1e-06;
 
+        // The same tolerance, as the B-rep manager compares a face's thickness with its body's.
+        internal const double ValueDifferenceTolerance = doubleCompare;
+
         // The reference to the model manager.
         private readonly ICyroTra _modelManager;
 
@@ -41,7 +44,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// <param name="thickness">The thickness.</param>
         public void CreateFaceThicknessAttribute(IMelmedexPartReference partReference, IMelmedexTopologyReference faceReference, double thickness)
         {
-            IMelmedexAttributeReference newAttribute = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.PMFaceThickness, "FaceThickness", faceReference, thickness);
+            IMelmedexAttributeReference newAttribute = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.kpmAttriType_FACE_THICKNESS, "FaceThickness", faceReference, thickness);
 
             // Add the thickness reference to the part.
             _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, newAttribute);
@@ -56,7 +59,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         /// <param name="thickness">The thickness.</param>
         public void CreateSurfaceBodyThicknessAttribute(IMelmedexPartReference partReference, IMelmedexTopologyReference bodyReference, double thickness)
         {
-            IMelmedexAttributeReference newAttribute = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.PMShellGenericFaceThickness, "Sheet Thickness", bodyReference, thickness);
+            IMelmedexAttributeReference newAttribute = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.kpmAttriType_SHEET_THICK, "Sheet Thickness", bodyReference, thickness);
 
             // Add the thickness reference to the part.
             _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, newAttribute);
@@ -76,7 +79,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // numeric value (Middle 0, Top 1, Bottom 2).
             IAnsDoubleColl thicknessOffsetData = GetDoubleCollWrapper(new double[] { (double)offsetType });
 
-            IMelmedexAttributeReference newAttribute = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.PMSheetThicknessOffset,
+            IMelmedexAttributeReference newAttribute = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.kpmAttriType_SHEET_THICK_OFFSET,
                 "Sheet Thickness Offset", topologyReference, thicknessOffsetData);
 
             _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, newAttribute);
@@ -115,7 +118,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             }
 
             double bodyThickness = nominalMidsurfaceBody.BodyThickness;
-            eOffsetType bodyOffsetType = nominalMidsurfaceBody.BodyOffsetType;
+            eOffsetType bodyOffsetType = (eOffsetType)nominalMidsurfaceBody.BodyOffsetType;
 
             // The body thickness attribute is reused if one already sits on this body's topology,
             // so repeated updates never add a second "Sheet Thickness" attribute for the same
@@ -284,7 +287,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 
             ICollection<IMelmedexAttributeReference> attributesOnSharedBody =
                 _modelManager.ModelManagerQuery.TopologyQuery.GetAttributesByType(
-                    sharedTopologyReference, ePMAttributeType.PMFaceThickness);
+                    sharedTopologyReference, ePMAttributeType.kpmAttriType_FACE_THICKNESS);
 
             if (attributesOnSharedBody.IsEmpty())
             {

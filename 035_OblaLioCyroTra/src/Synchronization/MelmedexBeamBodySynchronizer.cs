@@ -7,7 +7,6 @@ using OblaLio.ElroNia.Synchronization;
 using System.Linq;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using Melmedex.Common.Interop.AnsCoreObjects;
-using Melmedex.Common.Interop.AnsConnectivityObject;
 using System;
 
 namespace OblaLio.CyroTra.Synchronization
@@ -36,17 +35,17 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 ProcessNameChange(changedBeamBody);
 
-                if (updateHint == eUpdateHint.TwoD_BodyColor)
+                if (updateHint == eUpdateHint.ColorChanged)
                 {
                     ProcessColorChange(changedBeamBody);
                 }
 
-                if(updateHint == eUpdateHint.Body_BodyMaterial)
+                if(updateHint == eUpdateHint.MaterialAssignmentChanged)
                 {
                     ProcessMaterialChange(changedBeamBody);
                 }
 
-                if(updateHint == eUpdateHint.Body_BodySuppression)
+                if(updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.ComponentManager.UpdateBeamBodySuppressionState(changedBeamBody);
                 }
@@ -164,7 +163,7 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 return null;
             }
-            IMelmedexAttributeReferenceCollection attributeReferenceGroup = _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.GetAttributesByPartReferenceAndType(partReference, attributeType);
+            ICollection<IMelmedexAttributeReference> attributeReferenceGroup = _modelManager.ConnectivityManager.PartAttributeReferencesDictionary.GetAttributesByPartReferenceAndType(partReference, attributeType);
 
             List<IMelmedexAttributeReference> matchingAttributes = new List<IMelmedexAttributeReference>();
             foreach (IMelmedexAttributeReference attributeReference in attributeReferenceGroup)

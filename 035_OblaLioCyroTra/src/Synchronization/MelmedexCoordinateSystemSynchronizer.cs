@@ -35,17 +35,17 @@ namespace OblaLio.CyroTra.Synchronization
             // Each changed system is updated only for the aspect its hint names.
             foreach(ICoordinateSystem changedCoordSys in coordSysChangeSet.ChangedEntities)
             {
-                if (updateHint == eUpdateHint.CoordSys_CoordSysName)
+                if (updateHint == eUpdateHint.NameChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexCoordinateSystemData.UpdateCoordinateSystemName(changedCoordSys);
                 }
 
-                if (updateHint == eUpdateHint.CoordSys_Position) 
+                if (updateHint == eUpdateHint.TransformChanged) 
                 {
                     _modelManager.SupplementalDataManager.MelmedexCoordinateSystemData.UpdateCoordinateSystemTransform(changedCoordSys);
                 }
 
-                if (updateHint == eUpdateHint.CoordSys_Suppressed)
+                if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexCoordinateSystemData.UpdateCoordinateSystemSuppressionState(changedCoordSys);
                 }

@@ -1,12 +1,9 @@
-using Melmedex.Common.Interop.SettingsObjects;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.ElroNia.Synchronization;
-using OblaLio.CyroTra.CyroTra.Utilities.Attribute;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
-using OblaLio.CyroTra.SupplementalDataReferences;
 using OblaLio.CyroTra.Utilities;
 using System;
 using System.Collections.Generic;
@@ -48,7 +45,7 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 // Layer changes only matter for colour, since a body without its own colour shows
                 // the colour of its layer; other hints do nothing.
-                if (updateHint == eUpdateHint.Color)
+                if (updateHint == eUpdateHint.ColorChanged)
                 {
                     //  Get all parts in the document
                     IEnumerable<IPart> allParts = StaticUtilities.GetAllPartsFromRoot(_modelManager.Document, true);
@@ -92,7 +89,7 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 // A changed layer colour reaches every body on that layer, so the whole document
                 // is scanned again for each changed layer.
-                if (updateHint == eUpdateHint.Color)
+                if (updateHint == eUpdateHint.ColorChanged)
                 {
                     //  Get all parts in the document
                     IEnumerable<IPart> allParts = StaticUtilities.GetAllPartsFromRoot(_modelManager.Document, true);
@@ -132,7 +129,7 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 // The layer object is gone, so bodies cannot be matched to it; every body is
                 // checked instead and the colour comparison skips the unaffected ones.
-                if (updateHint == eUpdateHint.Color)
+                if (updateHint == eUpdateHint.ColorChanged)
                 {
                     //  Get all parts in the document
                     IEnumerable<IPart> allParts = StaticUtilities.GetAllPartsFromRoot(_modelManager.Document, true);

@@ -3,10 +3,8 @@ using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.ElroNia.Synchronization;
-using OblaLio.CyroTra.CyroTra.Utilities.Attribute;
 using OblaLio.CyroTra.ComponentReferences;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
-using OblaLio.CyroTra.SupplementalDataReferences;
 using OblaLio.CyroTra.Utilities;
 using System;
 using System.Collections.Generic;
@@ -47,15 +45,15 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 ProcessNameChange(changedMeshBody);
 
-                if (updateHint == eUpdateHint.Color)
+                if (updateHint == eUpdateHint.ColorChanged)
                 {
                     ProcessColorChange(changedMeshBody);
                 }
-                else if (updateHint == eUpdateHint.Material)
+                else if (updateHint == eUpdateHint.MaterialAssignmentChanged)
                 {
                     ProcessMaterialChange(changedMeshBody);
                 }
-                else if (updateHint == eUpdateHint.Suppression)
+                else if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.ComponentManager.UpdateMeshBodySuppressionState(changedMeshBody);
                 }

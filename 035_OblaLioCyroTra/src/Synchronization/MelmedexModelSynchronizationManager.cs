@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.Synchronization;
+using OblaLio.ElroNia.SupplementalDataReferences;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.Sketch;
 using OblaLio.Api.V19.Modeler;
-using OblaLio.Api.V19.Place;
-using OblaLio.Api.V19.Sketch;
 using OblaLio.Api.V19;
 using OblaLio.Collections;
-using OblaLio.MelmedexSessionModelManager;
 
 namespace OblaLio.CyroTra.Synchronization
 {

@@ -54,7 +54,7 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 switch (updateHint)
                 {
-                    case eUpdateHint.ChangeNamedSelectionName:
+                    case eUpdateHint.NameChanged:
                         _modelManager.SupplementalDataManager.MelmedexNamedSelectionData.UpdateNamedSelectionName(namedSelection);
                         break;
                     default:

@@ -6,9 +6,7 @@ using System.Linq;
 using OblaLio.CyroTra.Utilities;
 using OblaLio.CyroTra.ComponentReferences.TopologyLabels;
 using OblaLio.ElroNia.SupplementalDataReferences;
-using OblaLio.ElroNia.QueryRequestResponse;
 using System;
-using OblaLio.CyroTra.SupplementalData;
 using Melmedex.Common.Interop.AnsCoreObjects;
 
 namespace OblaLio.CyroTra.Synchronization
@@ -42,7 +40,7 @@ namespace OblaLio.CyroTra.Synchronization
                 // whatever the hint. Colour, face colour removal and material depend on the hint.
                 ProcessNameChange(nominalBody);
 
-                if(updateHint == eUpdateHint.BodyColor)
+                if(updateHint == eUpdateHint.ColorChanged)
                 {
                     ProcessColorChange(nominalBody);
                 }
@@ -53,7 +51,7 @@ namespace OblaLio.CyroTra.Synchronization
                     _modelManager.SupplementalDataManager.MelmedexColorData.RemoveFaceColorAttributes(nominalBody);
                 }
 
-                if (updateHint == eUpdateHint.BodyMaterial)
+                if (updateHint == eUpdateHint.MaterialAssignmentChanged)
                 {
                     ProcessMaterialChange(nominalBody);
                 }

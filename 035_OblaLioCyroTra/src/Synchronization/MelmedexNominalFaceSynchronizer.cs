@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra.Synchronization
                 return;
 
             // Faces carry only colour data here, so every other update hint does nothing.
-            if (updateHint == eUpdateHint.Color)
+            if (updateHint == eUpdateHint.ColorChanged)
             {
                 //  We have changed
                 foreach (INominalFace face in specificChangeSet.ChangedEntities)

@@ -38,7 +38,7 @@ namespace OblaLio.CyroTra.Synchronization
                 // A rename hint updates only the name. Any other hint pushes the value.
                 switch (updateHint)
                 {
-                    case eUpdateHint.ChangeNamedSelectionName:
+                    case eUpdateHint.NameChanged:
                         _modelManager.SupplementalDataManager.MelmedexParameterData.UpdateDrivenParameterName(_modelManager.RootAssembly, parameter);
                         break;
                     default:

@@ -70,12 +70,12 @@ namespace OblaLio.CyroTra.Synchronization
                 // get their cross section refreshed.
                 _modelManager.ComponentManager.UpdateAssemblyName(part); //If the name is the same it skips
 
-                if (updateHint == eUpdateHint.AssemblyTransform || updateHint == eUpdateHint.PushModel)
+                if (updateHint == eUpdateHint.TransformChanged || updateHint == eUpdateHint.PushModel)
                 {
                     _modelManager.ComponentManager.UpdateComponentTransform(part);
                 }
 
-                if (updateHint == eUpdateHint.AssemblySuppressionState)
+                if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.ComponentManager.UpdateComponentSuppressionState(part);
                 }

@@ -36,11 +36,11 @@ namespace OblaLio.CyroTra.Synchronization
             // Other hints leave it untouched.
             foreach (var datumPoint in datumPointSynchronization.ChangedEntities)
             {
-                if (updateHint == eUpdateHint.AssemblySuppressionState)
+                if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.SupplementalDataManager.UpdatePinnedDatumPointSuppressionState(datumPoint);
                 }
-                if (updateHint == eUpdateHint.NodeLocation)
+                if (updateHint == eUpdateHint.TransformChanged)
                 {
                     _modelManager.SupplementalDataManager.UpdatePinnedDatumPointLocation(datumPoint);
                 }

@@ -37,15 +37,15 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 // Each hint is tested on its own, so a changed plane gets exactly the one update
                 // its hint calls for. Other hints do nothing.
-                if (updateHint == eUpdateHint.ChangeNamedSelectionName)
+                if (updateHint == eUpdateHint.NameChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexPlaneData.UpdatePlaneName(plane);
                 }
-                if (updateHint == eUpdateHint.AssemblyTransform)
+                if (updateHint == eUpdateHint.TransformChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexPlaneData.UpdatePlaneTransform(plane);
                 }
-                if (updateHint == eUpdateHint.AssemblySuppressionState)
+                if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexPlaneData.UpdatePlaneSuppressionState(plane);
                 }

@@ -39,11 +39,11 @@ namespace OblaLio.CyroTra.Synchronization
             // leave it as is.
             foreach(var spotWeld in spotWeldSynchronization.ChangedEntities)
             {
-                if (updateHint == eUpdateHint.AssemblySuppressionState)
+                if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexSpotWeldData.UpdateSpotWeldSuppressionState(spotWeld);
                 }
-                if (updateHint == eUpdateHint.NodeLocation)
+                if (updateHint == eUpdateHint.TransformChanged)
                 {
                     _modelManager.SupplementalDataManager.MelmedexSpotWeldData.UpdateSpotWeldLocations(spotWeld);
                 }

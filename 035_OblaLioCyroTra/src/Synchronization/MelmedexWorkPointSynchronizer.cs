@@ -45,15 +45,15 @@ namespace OblaLio.CyroTra.Synchronization
             {
                 // Each hint triggers a single update. Hints other than name, suppression state and
                 // node location do nothing.
-                if (updateHint == eUpdateHint.ChangeNamedSelectionName)
+                if (updateHint == eUpdateHint.NameChanged)
                 {
                     _modelManager.SupplementalDataManager.UpdateWorkPointName(workPoint);
                 }
-                if (updateHint == eUpdateHint.AssemblySuppressionState)
+                if (updateHint == eUpdateHint.SuppressionChanged)
                 {
                     _modelManager.SupplementalDataManager.UpdateWorkPointSuppressionState(workPoint);
                 }
-                if (updateHint == eUpdateHint.NodeLocation)
+                if (updateHint == eUpdateHint.TransformChanged)
                 {
                     _modelManager.SupplementalDataManager.UpdateWorkPointLocation(workPoint);
                 }

@@ -61,7 +61,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Beam body
         /// </param>
         /// <returns></returns>
-        public static String GetBeamDisplayName(IBeam beamBody)
+        public static String GetBeamDisplayName(this IBeam beamBody)
         {
             // The section name is appended in parentheses so that beams sharing a name can be told
             // apart. For example, "Beam1" becomes "Beam1 (L-Section)".

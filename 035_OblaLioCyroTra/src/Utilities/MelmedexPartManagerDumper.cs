@@ -1,7 +1,6 @@
 using Ans.XML.Components;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.DSPartMgr;
-using OblaLio.CyroTra.ModelInterface;
 using System;
 using System.Collections.Generic;
 
@@ -113,7 +112,7 @@ namespace OblaLio.CyroTra.Utilities
 
         private void WriteAssemblyData( IPmAssembly assembly, int hierarchyLevel )
         {
-            if ( assembly.EntityState == Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.pmHIDDEN_DELETED )
+            if ( assembly.EntityState == Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityState_DELETED )
             {
                 return;
             }
@@ -123,7 +122,7 @@ namespace OblaLio.CyroTra.Utilities
 
         private void WritePartData( IPmPart part, int hierarchyLevel )
         {
-            if ( part.EntityState == Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.pmHIDDEN_DELETED )
+            if ( part.EntityState == Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityState_DELETED )
             {
                 return;
             }
@@ -141,7 +140,7 @@ namespace OblaLio.CyroTra.Utilities
                 var body = bodies[ n ];
                 var name = "";
                 var nameAttributes = part.get_AttributesByTopoAndName(
-                      Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_BODY_ATTRIBUTES
+                      Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_BODY_NAME
                     , body.Id
                     , "Body Name:" );
                 // If the body has no name attribute, the name stays empty and prints as "||".
@@ -191,7 +190,7 @@ namespace OblaLio.CyroTra.Utilities
                 // The same attribute list is read twice: first for materials, then for cross
                 // sections. This keeps all material lines above all cross-section lines for each
                 // body.
-                var attributes = part.get_AttributesByTopo( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_GENERAL, body.Id );
+                var attributes = part.get_AttributesByTopo( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_Generic, body.Id );
                 for ( uint m = 1; m <= attributes.Count; m++ )
                 {
                     var attribute = attributes[ m ];
@@ -233,7 +232,7 @@ namespace OblaLio.CyroTra.Utilities
             var parts = GetAllParts();
             foreach ( var part in parts )
             {
-                if ( part.EntityState != Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.pmHIDDEN_DELETED )
+                if ( part.EntityState != Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.eEntityState_DELETED )
                 {
                     WritePaddedString( "PART |" + part.Name + "|", 2 );
 
@@ -259,7 +258,7 @@ namespace OblaLio.CyroTra.Utilities
 
                 // The "*" pattern asks for every custom attribute; the filter for "EnclosureBody"
                 // is then applied by substring here.
-                var attributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_CUSTOM, "*" );
+                var attributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_ENCLOSURE, "*" );
                 for ( uint n = 1; n <= attributes.Count; n++ )
                 {
                     var attribute = attributes[ n ];
@@ -358,7 +357,7 @@ namespace OblaLio.CyroTra.Utilities
 
                 var firstAssembly = true;
 
-                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_COORDINATE_SYSTEM, "*" );
+                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_COORD_SYS, "*" );
                 for ( uint m = 1; m <= attributes.Count; m++ )
                 {
                     var attribute = attributes[ m ];
@@ -407,7 +406,7 @@ namespace OblaLio.CyroTra.Utilities
                 if ( component != null )
                 {
                     // Only planes in the real-entity state are listed.
-                    var planes = component.PlaneContainer.get_PlaneColl( Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.pmREAL_ENTITY );
+                    var planes = ((IHasPlaneContainer)component).PlaneContainer.get_PlaneColl( Melmedex.Common.Interop.DSPartMgrTypes.eEntityState.kEntityStateActive );
                     for ( uint m = 1; m <= planes.Count; m++ )
                     {
                         var plane = planes[ m ];
@@ -443,7 +442,7 @@ namespace OblaLio.CyroTra.Utilities
 
                 var firstAssembly = true;
 
-                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_GENERAL, "*" );
+                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_Generic, "*" );
                 for ( uint m = 1; m <= attributes.Count; m++ )
                 {
                     var attribute = attributes[ m ];
@@ -479,7 +478,7 @@ namespace OblaLio.CyroTra.Utilities
 
                 var firstAssembly = true;
 
-                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_DESCRIPTION, "*" );
+                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_CROSS_SEC, "*" );
                 for ( uint m = 1; m <= attributes.Count; m++ )
                 {
                     var attribute = attributes[ m ];
@@ -518,7 +517,7 @@ namespace OblaLio.CyroTra.Utilities
             var parts = GetAllParts();
             foreach ( var part in parts )
             {
-                var attributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_STICKY_DATA, "Spot Weld" );
+                var attributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_SPOT_WELD, "Spot Weld" );
                 if ( attributes.Count > 0 )
                 {
                     WritePaddedString( "PART |" + part.Name + "|", 2 );
@@ -542,9 +541,9 @@ namespace OblaLio.CyroTra.Utilities
             var parts = GetAllParts();
             foreach ( var part in parts )
             {
-                var sheetThicknessAttributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_SHEET_THICKNESS, "Sheet Thickness" );
-                var faceThicknessAttributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_VERTEX_SHELL_NORMAL,  "FaceThickness" );
-                var sheetThicknessOffsetAttributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_SHEET_THICKNESS_OFFSET, "Sheet Thickness Offset" );
+                var sheetThicknessAttributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_SHEET_THICK, "Sheet Thickness" );
+                var faceThicknessAttributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_FACE_THICKNESS,  "FaceThickness" );
+                var sheetThicknessOffsetAttributes = part.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_SHEET_THICK_OFFSET, "Sheet Thickness Offset" );
 
                 // The PART header appears only if at least one of the three thickness kinds is
                 // present, and each sub-heading appears only when its own list is non-empty.
@@ -619,7 +618,7 @@ namespace OblaLio.CyroTra.Utilities
                         // A colour attribute can cover cells of any kind; only the face cells are
                         // reported here.
                         var cell = brep.get_Cell( topoIds[ m ] );
-                        if ( ( null!= cell ) && ( cell.CellClass == Melmedex.Common.Interop.MelmedexBRepTypes.eABrCellClass.kAabFace ) )
+                        if ( ( null!= cell ) && ( cell.CellClass == Melmedex.Common.Interop.MelmedexBRepTypes.eABrCellClass.kABrCellClass_Face ) )
                         {
                             if ( firstPart )
                             {
@@ -646,7 +645,7 @@ namespace OblaLio.CyroTra.Utilities
 
                 var firstAssembly = true;
 
-                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.pmATTR_REFPOINT , "*" );
+                var attributes = assembly.get_AttributesByName( Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType.kpmAttriType_REFERENCE_POINT , "*" );
                 for ( uint m = 1; m <= attributes.Count; m++ )
                 {
                     var attribute = attributes[ m ];

@@ -236,7 +236,7 @@ namespace OblaLio.CyroTra.Utilities
         /// Returns null for the root part and for parts not reached through any component with a
         /// source occurrence.
         /// </summary>
-        public static IComponent GetOwnerComponentForPart(IDocument document, IPart part)
+        public static IComponent GetOwnerComponentForPart(this IDocument document, IPart part)
         {
             IPart rootPart = GetRootPartFromDocument(document);
             if (part == rootPart)
@@ -367,7 +367,7 @@ namespace OblaLio.CyroTra.Utilities
         /// A null component stands for the root, which has no transform, so the identity matrix is
         /// used.
         /// </summary>
-        public static Matrix GetComponentTransform(IComponent component)
+        public static Matrix GetComponentTransform(this IComponent component)
         {
             if (component == null)
             {

@@ -10,7 +10,12 @@ namespace ElroNia.Plugin
     {
         AMMFormat,
         MSHFormat,
-        MMDOCFormat
+        MMDOCFormat,
+        // The formats CyroTra's plugin manager (035) asks a modeling plugin for, after the three above:
+        // FMD (its default), the workbench's data stream (WBDSTR) and CDB.
+        FMD,
+        WBDSTR,
+        CDB
     };
     public interface IModelingPluginManager
     {

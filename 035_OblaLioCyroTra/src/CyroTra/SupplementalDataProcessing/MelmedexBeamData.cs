@@ -48,7 +48,7 @@ namespace CyroTra.SupplementalDataProcessing
             var beamType = this.ConvertToWireBodyType(beamBody.BeamType);
             // The attribute name "Line ModelType" must match the name searched for in
             // UpdateBeamBodyTypeAttribute, or later updates will not find it.
-            var attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.PM_ATTRIBUTE_T_LINE, "Line ModelType",
+            var attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.kpmAttriType_LINE_MODELTYPE, "Line ModelType",
                 bodyReference, beamType);
             // Registering the attribute against the part is what lets the update methods look it
             // up again; the engine attribute alone is not searched.
@@ -143,7 +143,7 @@ namespace CyroTra.SupplementalDataProcessing
             // the name "AxialOffset", which GetAxialAttributeByBody searches for.
             if (beamBody.IsRigid == true)
             {
-                var attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.PM_ATTRIBUTE_T_STRING, "AxialOffset",
+                var attributeReference = _modelManager.ModelManagerEngine.CreatePartAttribute(partReference, ePMAttributeType.ePMAttributeTypeCharStr, "AxialOffset",
                     bodyReference, null);
                 ConnectivityManager.PartAttributeReferencesDictionary.Add(partReference, attributeReference);
             }
