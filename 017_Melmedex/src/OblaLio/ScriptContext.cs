@@ -36,8 +36,6 @@ using OblaLio.Collections;
 using TypeDerivationContracts;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
-using Parameter = OblaLio.Commands.Utility.Models.Parameter;
-using HorizontalAlignment = OblaLio.Annotation.HorizontalAlignment;
 
 namespace OblaLio
 {
@@ -1224,8 +1222,11 @@ namespace OblaLio
         /// <param name="value"></param>
         /// <param name="type"></param>
         /// <returns></returns>
-        public string ConvertValueToDisplay(double value, OptionValueType? type)
+        public string ConvertValueToDisplay(double value, UserInterface.OptionValueType? optionType)
         {
+            // The option's type is the expression's value type of the same name (none when it has none).
+            OptionValueType? type = optionType.HasValue && Enum.TryParse(optionType.Value.ToString(), out OptionValueType valueType)
+                ? valueType : (OptionValueType?)null;
             var valueString = value.ToString(CultureInfo.InvariantCulture);
             // The value is formatted with the invariant culture so that the script parser always
             // sees a '.' decimal separator. It is then read as the first expression of the parsed

@@ -13,7 +13,7 @@ namespace OblaLio.Commands.ScriptObject
         /// The matched object when it is an evaluation, the evaluations among it when it is a
         /// collection, else none.
         /// </summary>
-        public static ICollection<IEvaluation> GetEvaluations(ISmartVariableMatch match)
+        public static ICollection<IEvaluation> GetEvaluations(this ISmartVariableMatch match)
         {
             var obj = match?.Object;
             if (obj is IEvaluation eval)

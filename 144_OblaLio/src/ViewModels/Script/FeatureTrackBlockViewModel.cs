@@ -1691,7 +1691,7 @@ namespace OblaLio.ViewModels.Script
                 return prev?.DocumentState
                        ?? _documentState;
             }
-            protected set
+            set
             {
                 _documentState = value;
             }

@@ -198,7 +198,7 @@ namespace OblaLio.ViewModels.Script
 
         public override void OnEscape()
         {
-            RalvoLio.ViewModels.IFeatureTrackManager manager = this.FeatureTrackManager as RalvoLio.ViewModels.IFeatureTrackManager;
+            RalvoLio.ViewModels.Script.IFeatureTrackManager manager = this.FeatureTrackManager as RalvoLio.ViewModels.Script.IFeatureTrackManager;
             if (manager == null)
                 return;
             manager.OnEscape();

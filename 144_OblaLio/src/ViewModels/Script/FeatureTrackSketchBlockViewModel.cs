@@ -9,7 +9,7 @@ using OblaLio.Scripting;
 using OblaLio.Scripting.Replay.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using IFeatureTrackBlockManager = RalvoLio.ViewModels.IFeatureTrackManager;
+using IFeatureTrackBlockManager = RalvoLio.ViewModels.Script.IFeatureTrackManager;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -14,6 +14,7 @@ using OblaLio;
 using OblaLio.Scripting;
 using OblaLio.Commands.Script;
 using static OblaLio.Commands.ScriptObject.SmartVariableFactories;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.Commands.ScriptObject.V1;
 using OblaLio.Commands.ScriptObject.V2;
 
