@@ -14,12 +14,12 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree
         /// <summary>
         /// Occurs after the source changed.
         /// </summary>
-        event EventHandler<MelmedexVirtualizedDataSourceUpdatedEventArgs<T>> SourceChanged;
+        event MelmedexVirtualizedDataSourceUpdatedEventArgs<T>.TreeSourceUpdatedEventHandler SourceChanged;
 
         /// <summary>
         /// Occurs when the source asks the tree to scroll to a node.
         /// </summary>
-        event EventHandler<MelmedexVirtualizedDataSourceRequestScrollEventArgs<T>> RequestScroll;
+        event MelmedexVirtualizedDataSourceRequestScrollEventArgs<T>.RequestScrollEventHandler RequestScroll;
 
         /// <summary>
         /// Gets the number of root nodes.
@@ -42,14 +42,14 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree
         T GetChild(T node, int index);
 
         /// <summary>
-        /// Gets the node at <paramref name="path"/>: the root index, then the child index at each level.
-        /// </summary>
-        T GetNode(List<int> path);
-
-        /// <summary>
         /// Gets whether <paramref name="node"/> is expanded.
         /// </summary>
         bool GetExpanded(T node);
+
+        /// <summary>
+        /// Gets whether <paramref name="node"/> matches the search text <paramref name="searchStr"/>.
+        /// </summary>
+        bool MeetsSearchCriteria(T node, string searchStr);
 
         /// <summary>
         /// Expands or collapses <paramref name="node"/>.
@@ -61,21 +61,6 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree
         /// shows now (null the first time), which the source may update and return.
         /// </summary>
         object GetItem(T node, object existing);
-
-        /// <summary>
-        /// Gives the node at <paramref name="path"/> and moves <paramref name="path"/> to the next node in
-        /// depth-first order, into expanded nodes only unless <paramref name="includeCollapsed"/> (by default, only
-        /// the visible rows).
-        /// </summary>
-        /// <returns>false when there was no node at <paramref name="path"/>.</returns>
-        bool IterateNext(ref List<int> path, out T element, bool includeCollapsed = false);
-
-        /// <summary>
-        /// Finds the next node from <paramref name="path"/> on that matches <paramref name="criteria"/> and
-        /// moves <paramref name="path"/> past it.
-        /// </summary>
-        /// <returns>false when no further node matches.</returns>
-        bool SearchNext(ref List<int> path, string criteria, out T node);
 
         /// <summary>
         /// Gets whether <paramref name="item"/> can be dropped onto <paramref name="target"/>.

@@ -10,6 +10,7 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes
     using Melmedex.Toolkit.Common.Themes;
     using Melmedex.Toolkit.Common.Themes.Xml;
     using Melmedex.Toolkit.Wpf.Controls;
+    using Melmedex.Toolkit.Wpf.Images;
     using Melmedex.Toolkit.Wpf.Images.Dynamic;
     using Melmedex.Toolkit.Wpf.Styles.ResourceKeys;
     using Melmedex.Toolkit.Wpf.Styles.Themes.Xml;
