@@ -38,12 +38,12 @@ namespace OblaLio.Api.V20.Unsupported
         {
             // The flag is set on the master component's definition, so every occurrence sharing
             // that definition sees the same value.
-            Occurrence.GetMaster<OblaLio.IComponent>(ComponentGeneral.Unwrap("comp", comp)).Definition.IsApiSticky = isLocked;
+            ((OblaLio.ComponentDef)Occurrence.GetMaster<OblaLio.IComponent>(ComponentGeneral.Unwrap("comp", comp)).Definition).IsApiSticky = isLocked;
         }
         [Private]
         public bool IsComponentSticky(IComponent comp)
         {
-            return Occurrence.GetMaster<OblaLio.IComponent>(ComponentGeneral.Unwrap("comp", comp)).Definition.IsApiSticky;
+            return ((OblaLio.ComponentDef)Occurrence.GetMaster<OblaLio.IComponent>(ComponentGeneral.Unwrap("comp", comp)).Definition).IsApiSticky;
         }
     }
 }
