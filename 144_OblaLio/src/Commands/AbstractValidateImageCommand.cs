@@ -116,7 +116,15 @@ namespace OblaLio.Commands
         /// </summary>
         public JournalImageInfo ValidateImage()
         {
-            return new JournalImageInfo(imageName);
+            return CreateImageInfo(imageName);
+        }
+
+        /// <summary>
+        /// The image info of a written image, as replay compares it.
+        /// </summary>
+        protected virtual JournalImageInfo CreateImageInfo(string name)
+        {
+            return new JournalImageInfo(name);
         }
     }
 }
