@@ -32,7 +32,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         public static CommandResult Execute(ISelection selectObject, double offset)
         {
             // Only edges are kept; an empty result after filtering throws before any command runs.
-            List<INominalEdge> enumerable = selectObject.GetEvaluations().Filter<INominalEdge>().ToList();
+            IList<INominalEdge> enumerable = selectObject.GetEvaluations().Filter<INominalEdge>().ToList();
             if (!enumerable.Any())
                 throw new ArgumentException("No edges selected");
             // The offset is negated before it is passed to the command. For example, a script

@@ -1,0 +1,30 @@
+namespace OblaLio.Api.V16.Geometry
+{
+    /// <summary>The result of evaluating a surface at a parameter, as CurveEvaluation is for curves.</summary>
+    public class SurfaceEvaluation
+    {
+        readonly OblaLio.Geometry.ISurfaceEvaluation subject;
+
+        internal SurfaceEvaluation(OblaLio.Geometry.ISurfaceEvaluation subject)
+        {
+            this.subject = subject;
+        }
+
+        /// <summary>A copy of another evaluation, for results that extend it.</summary>
+        internal SurfaceEvaluation(SurfaceEvaluation other)
+            : this(other.subject)
+        {
+        }
+
+        internal static SurfaceEvaluation Wrap(OblaLio.Geometry.ISurfaceEvaluation subject)
+        {
+            return subject == null ? null : new SurfaceEvaluation(subject);
+        }
+
+        /// <summary>The point on the surface.</summary>
+        public Point Point
+        {
+            get { return Point.Wrap(subject.Point); }
+        }
+    }
+}
