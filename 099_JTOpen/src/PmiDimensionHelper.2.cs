@@ -1,5 +1,7 @@
 using OblaLio.Geometry;
 using OblaLio.Pmi;
+using Stagger = OblaLio.Annotations.Stagger;
+using DatumTargetPointType = OblaLio.DatumTargetPointType;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

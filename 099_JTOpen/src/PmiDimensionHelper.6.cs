@@ -172,6 +172,78 @@ internal partial class PmiDimensionHelper {
 			return value;
 		}
 
+		/// <summary>
+		/// A point stored under the key as "x,y,z" (invariant culture), scaled by the unit scale, as the terminator is
+		/// read; null when the key is absent or empty.
+		/// </summary>
+		private static Point3D? GetPointFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps, string key, double unitScale)
+		{
+			string value = GetProperityFromAttrProperities(attrProps, key);
+			if (string.IsNullOrEmpty(value))
+			{
+				return null;
+			}
+			string[] vectorValues = value.Trim().Split(new char[] { ',' });
+			return new Point3D(Convert.ToDouble(vectorValues[0], System.Globalization.CultureInfo.InvariantCulture) * unitScale,
+			                   Convert.ToDouble(vectorValues[1], System.Globalization.CultureInfo.InvariantCulture) * unitScale,
+			                   Convert.ToDouble(vectorValues[2], System.Globalization.CultureInfo.InvariantCulture) * unitScale);
+		}
+
+		/// <summary>
+		/// The key of a value of one item of a list (a leader, a text): the item's prefix and the key, joined with '_' as
+		/// the item's numbered points are ("leader0_numleaderpoints", "leader0_leaderpoint_2").
+		/// </summary>
+		private static string AddPrefixString(string prefix, string key)
+		{
+			return prefix + "_" + key;
+		}
+
+		// The surface finish and datum target values, each read under its own key (null when absent).
+		private static string GetMachiningAllowanceFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, MachiningAllowance);
+		}
+
+		private static string GetMaxRoughnessFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, MaxRoughness);
+		}
+
+		private static string GetMinRoughnessFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, MinRoughness);
+		}
+
+		private static string GetRoughnessFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, Roughness);
+		}
+
+		private static string GetSpacingFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, Spacing);
+		}
+
+		private static string GetWavinessHeightFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, WavinessHeight);
+		}
+
+		private static string GetLayFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, Lay);
+		}
+
+		private static string GetDiameterFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, Diameter);
+		}
+
+		private static string GetDiameterValueFromAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps)
+		{
+			return GetProperityFromAttrProperities(attrProps, DiameterValue);
+		}
+
 		private static void AddProperityToAttrProperities(System.Collections.Generic.IDictionary<string, string> attrProps, string key, string value)
 		{
 			if (string.IsNullOrEmpty(value))
