@@ -589,7 +589,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
         /// other modes reuse the string writers.
         /// </summary>
         public IScriptSelectionObject GenerateScriptSelectionPoint(
-            List<Tuple<IEvaluation, double?[]>> evalParams,
+            IList<Tuple<IEvaluation, double?[]>> evalParams,
             ScriptSelectionMode? mode, bool force = true)
         {
             if (!evalParams.Any())
@@ -632,7 +632,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                     {
                         scriptSelection = evalParams.Count == 1
                             ? new ScriptSelectionPointObject(GenerateSelectionPoint(evalParams.First().Item1, evalParams.First().Item2, mode))
-                            : new ScriptSelectionPointObject(GenerateSelectionPoint(evalParams, mode));
+                            : new ScriptSelectionPointObject(GenerateSelectionPoint(evalParams.ToList(), mode));
 
                         break;
                     }
