@@ -338,6 +338,16 @@ namespace ZaltaVex.Licensing.v3
 			public AsyncValidationRequest Request;
 			public v4.ValidationResult Result;
 			private EventHandler _completed;
+
+			/// <summary>
+			/// Starts the limit's own server extension in the background; errors are reported to
+			/// the context, so the details button shows them.
+			/// </summary>
+			public RequestEntry(IExtendableLimit limit, SecureLicenseContext context, EventHandler completed)
+			{
+				this._completed = completed;
+				this.Request = limit.ExtendAtServerAsync(context, true, new EventHandler(this.Completed));
+			}
 			
 			/// <summary>
 			/// Stores the result before forwarding, so the panel's Completed handler reads this
@@ -345,6 +355,8 @@ namespace ZaltaVex.Licensing.v3
 			/// </summary>
 			public void Completed(object sender, EventArgs e)
 			{
+				if (this.Request == null)
+					this.Request = (AsyncValidationRequest)sender;
 				this.Result = this.Request.GetResult();
 				if (this._completed != null)
 					this._completed(sender, e);

@@ -4,6 +4,15 @@ namespace ZaltaVex.Licensing.v3
     {
         Closed = 6,
         /// <summary>
+        /// The panel has finished; which button ended it is OR'ed on as IncludeAcceptButton or
+        /// IncludeCancelButton. Neither combination equals Success, so it never passes a check.
+        /// </summary>
+        Complete = 7,
+        /// <summary>High bit: the panel was ended with its accept (OK) button.</summary>
+        IncludeAcceptButton = 0x400000,
+        /// <summary>High bit: the panel was ended with its cancel button.</summary>
+        IncludeCancelButton = 0x800000,
+        /// <summary>
         /// A high bit meant to be OR'ed onto another result, although the enum is not marked Flags.
         /// </summary>
         DontReshowPanel = 0x80000,
