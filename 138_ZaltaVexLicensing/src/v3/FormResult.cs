@@ -25,6 +25,14 @@ namespace ZaltaVex.Licensing.v3
         NotShown = 4,
         Retry = 5,
         Success = 1,
+        /// <summary>
+        /// Alias of Success: v4 panels return it only after their request or code proved valid.
+        /// </summary>
+        Valid = Success,
+        /// <summary>High bit: the panel validated the licence itself. OR'ed onto Valid.</summary>
+        Validated = 0x1000000,
+        /// <summary>High bit: the form should go on to its next page. OR'ed onto another result.</summary>
+        Next = 0x2000000,
         Unknown = 0
     }
 }
