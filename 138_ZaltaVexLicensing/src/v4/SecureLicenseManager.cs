@@ -39,5 +39,15 @@ namespace ZaltaVex.Licensing.v4
 			if (handler != null)
 				handler(null, e);
 		}
+
+		/// <summary>Raised before the licensing form shows an error report; a handler that sets Handled shows its own.</summary>
+		public static event ZaltaVex.Licensing.v3.LicenseEventHandler ErrorOccurred;
+
+		internal static void OnErrorOccurred(LicenseEventArgs e)
+		{
+			ZaltaVex.Licensing.v3.LicenseEventHandler handler = ErrorOccurred;
+			if (handler != null)
+				handler(null, e);
+		}
 	}
 }
