@@ -138,6 +138,10 @@ namespace OblaLio
 		/// The renderer of the null device, which renders nothing.
 		/// </summary>
 		Null = Disabled,
+		/// <summary>
+		/// The Direct3D9 renderer with hardware vertex processing, as the preview scene's graphics device names it.
+		/// </summary>
+		HardwareVertexProcessing = Direct3D9,
 		SpecialResults = Vulkan + 1,
 		/// <summary>
 		/// The Direct3D11 and Direct3D12 renderers, as the scene names them.

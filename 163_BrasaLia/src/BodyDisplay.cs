@@ -7,7 +7,18 @@ using OblaLio;
 using OblaLio.Geometry;
 using Box = OblaLio.Geometry.Box;
 using EdgeByType = OblaLio.EdgeByType;
-using static DxWrapper.D3DHelper;
+using static OblaLio.D3DHelper;
+using D3DHelper = OblaLio.D3DHelper;
+using TriangleIndexMesh = OblaLio.ConnectedMesh;
+using ObjReader = DxWrapper.ObjReader;
+using BinaryStreamReader = OblaLio.BinaryStreamReader;
+using IFace = OblaLio.Modeler.IFace;
+using IEdge = OblaLio.Modeler.IEdge;
+using FacetsIndices = OblaLio.Modeler.FacetsIndices;
+using FacetsVertices = OblaLio.Modeler.FacetsVertices;
+using EdgesIndices = OblaLio.Modeler.EdgesIndices;
+using EdgesRanges = OblaLio.Modeler.EdgesRanges;
+using EdgeRange = OblaLio.Modeler.EdgeRange;
 #pragma warning disable CS1591  // missing xmldoc
 #pragma warning disable CS0436  // type conflicts with imported type
 namespace BrasaLia {

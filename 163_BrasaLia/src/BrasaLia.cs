@@ -15,6 +15,12 @@ using OblaLio.Geometry;
 using Box = OblaLio.Geometry.Box;
 using Matrix = OblaLio.Geometry.Matrix;
 using Point = System.Drawing.Point;
+using IDocument = Preview.IDocument;
+using IComponent = OblaLio.IComponent;
+using FinishStyle = Preview.FinishStyle;
+using DesignBodyType = Preview.DesignBodyType;
+using FillStyle = Preview.FillStyle;
+using RenderingStyle = Preview.RenderingStyle;
 using BrasaLia;
 namespace BrasaLia
 {
@@ -818,6 +824,52 @@ namespace BrasaLia
 
 
 		}
+
+		/// <summary>
+		/// Loads the shaders of the effects stream into the device, as CreateShader loads the built-in ones.
+		/// </summary>
+		public void LoadEffects(Stream effectsStream)
+		{
+			Gx.Device.LoadShaders(effectsStream);
+		}
+
+		/// <summary>
+		/// Runs on each timer tick until a reset succeeds. A device still lost waits for the next tick; any other
+		/// result than the three handled codes waits too.
+		/// </summary>
+		private void Recover()
+		{
+			if ((object)Gx.Device == null || !Gx.Device.IsValid)
+				return;
+
+			ResultCode ccl = Gx.Device.CheckCooperativeLevelResult();
+			if ((int)ccl == -2005530520) // D3DERR_DEVICELOST
+			{
+				if (traceDeviceLost)
+				{
+					Trace.WriteLine("DeviceLost");
+					traceDeviceLost = false;
+				}
+				return;
+			}
+			if (ccl == ResultCode.Success || (int)ccl == -2005530519) // D3DERR_DEVICENOTRESET
+			{
+				try
+				{
+					if (Gx.Device.Reset(DeviceResetType.Recover, Gx.Device.Width, Gx.Device.Height, multiSampleQuality))
+					{
+						recoverDeviceTimer.Stop();
+						isDeviceLost = false;
+						// Re-arms the one-time "DeviceLost" trace for the next loss.
+						traceDeviceLost = true;
+					}
+				}
+				catch (Exception ex)
+				{
+					Trace.WriteLine("· " + ex.Message);
+				}
+			}
+		}
 	}
 }
 namespace BrasaLia
@@ -825,6 +877,8 @@ namespace BrasaLia
 	using System;
 	using System.Collections.Generic;
 	using DxWrapper;
+	using Box = OblaLio.Geometry.Box;
+	using Matrix = OblaLio.Geometry.Matrix;
     
     public class RenderPartItem
     {
@@ -949,6 +1003,8 @@ namespace BrasaLia
 	using System;
 	using System.Collections.Generic;
 	using DxWrapper;
+	using Box = OblaLio.Geometry.Box;
+	using Matrix = OblaLio.Geometry.Matrix;
 	using System.Xml;
 
 	internal class ExternalComponent

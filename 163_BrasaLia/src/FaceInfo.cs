@@ -18,6 +18,28 @@ namespace BrasaLia
             ClearInternal();
         }
 
+        // The views of the face's blocks by index, as the scene reads them (always block 0): a face info holds one
+        // block of each kind, so the index passes through to the views FaceInfoInternal gives.
+        internal OblaLio.Modeler.FacetsIndices GetFacetsIndices(int index)
+        {
+            return GetFacetsIndices();
+        }
+
+        internal OblaLio.Modeler.FacetsVertices GetFacetsVertices(int index)
+        {
+            return GetFacetsVertices();
+        }
+
+        internal OblaLio.Modeler.EdgesIndices GetEdgesIndices(int index)
+        {
+            return GetEdgesIndices();
+        }
+
+        internal OblaLio.Modeler.EdgesRanges GetEdgesRanges(int index)
+        {
+            return GetEdgesRanges();
+        }
+
         /// <summary>
         /// Creates a new BrasaLia.FaceInfo object.
         /// </summary>

@@ -25,6 +25,11 @@ using Plane = OblaLio.Geometry.Plane;
 using Line = OblaLio.Geometry.Line;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
+using D3DHelper = OblaLio.D3DHelper;
+using ObjReader = DxWrapper.ObjReader;
+using BinaryStreamReader = OblaLio.BinaryStreamReader;
+using IDocument = Preview.IDocument;
+using FinishStyle = Preview.FinishStyle;
 
 namespace BrasaLia
 {

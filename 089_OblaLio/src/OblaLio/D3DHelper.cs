@@ -24,6 +24,17 @@ public partial class D3DHelper : IDisposable {
   static unsafe internal uint* m_counts;
   static internal int m_indicesSize;
 
+  /// <summary>
+  /// Every instance replaces the static buffers, as DxWrapper.D3DHelper's does: the vertex buffer holds
+  /// D3DHelperIndexBufferLength (32768) vertices at the PositionNormalTextured stride, the index array as many
+  /// ushorts.
+  /// </summary>
+  public D3DHelper()
+  {
+    graphicsBuffer = new DxWrapper.GraphicsBuffer(DxWrapper.Device.D3DHelperIndexBufferLength * DxWrapper.CustomVertex.PositionNormalTextured.StrideSize);
+    indexBuffer = new ushort[DxWrapper.Device.D3DHelperIndexBufferLength];
+  }
+
   private void Destruct()
   {
     Unload();

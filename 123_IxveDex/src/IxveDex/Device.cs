@@ -302,6 +302,17 @@ public partial class Device
 		return new IndexBuffer(this, CNativeIndexBuffer.Create(size, false), size);
 	}
 
+	/// <summary>
+	/// An index buffer of size bytes of 16-bit indices, filled with the size bytes at data.
+	/// </summary>
+	public virtual unsafe IndexBuffer CreateIndexBuffer(int size, short* data)
+	{
+		IndexBuffer buffer = CreateIndexBuffer(size, Usage.WriteOnly);
+		buffer.Lock(size, LockFlags.None).Write(new GraphicsBuffer(data, size, 0), size);
+		buffer.Unlock();
+		return buffer;
+	}
+
 	public virtual unsafe int SetBlendState(int index)
 	{
 		int blendState = m_blendState;

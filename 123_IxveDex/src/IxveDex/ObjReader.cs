@@ -53,6 +53,53 @@ namespace DxWrapper {
 
     #endregion
 
+    /// <summary>
+    /// Reads the OBJ file at path into the native model, through the native model's text query (Module1's
+    /// QueryObjectText, which takes the path's characters and their count). False when nothing could be read.
+    /// </summary>
+    public bool ReadObj(string path) {
+      if (m_ptObj == null || path == null)
+        return false;
+      fixed (char* ptPath = path)
+        return Module1.QueryObjectText(m_ptObj, ptPath, path.Length);
+    }
+
+    /// <summary>
+    /// The vertices of the model as the facets use them: three a facet, one a corner, in facet order.
+    /// </summary>
+    public int VertexCount {
+      get {
+        return m_ptObj == null ? 0 : ObjVertexCount(m_ptObj);
+      }
+    }
+
+    public int FacetCount {
+      get {
+        return m_ptObj == null ? 0 : ObjFacetCount(m_ptObj);
+      }
+    }
+
+    /// <summary>
+    /// The i-th facet corner (0 to VertexCount - 1): position, normal and texture coordinates.
+    /// </summary>
+    public Vertex GetVertex(int i) {
+      Vertex vertex = new Vertex();
+      if (m_ptObj != null)
+        ObjGetVertex(m_ptObj, i, &vertex);
+      return vertex;
+    }
+
+    // The native OBJ model's counts and facet corners: entry points of the program's native code, declared as
+    // Module1's in-image natives are.
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
+    static extern int ObjVertexCount(ObjNative* obj);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
+    static extern int ObjFacetCount(ObjNative* obj);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
+    static extern void ObjGetVertex(ObjNative* obj, int index, Vertex* vertex);
+
     [IndexerName("Indices")]
     public int this[int i] {
       get {

@@ -26,5 +26,23 @@ namespace DxWrapper
             NormalVector.X = (float)nx; NormalVector.Y = (float)ny; NormalVector.Z = (float)nz;
             TextureU=u;TextureV=v;
         }
+
+        /// <summary>
+        /// A vertex at position with normal, texture coordinates 0 (the facets of a body read without them).
+        /// </summary>
+        public Vertex(Point3D position, Direction normal)
+            : this(position.X, position.Y, position.Z, normal.X, normal.Y, normal.Z, 0, 0)
+        {
+        }
+
+        /// <summary>
+        /// The same vertex as a face mesh's vertex (FaceInfoInternal's vertex block): position, normal, texture
+        /// coordinates.
+        /// </summary>
+        public static implicit operator OblaLio.Modeler.FaceVertex(Vertex vertex)
+        {
+            return new OblaLio.Modeler.FaceVertex(vertex.PositionVector.X, vertex.PositionVector.Y, vertex.PositionVector.Z,
+                vertex.NormalVector.X, vertex.NormalVector.Y, vertex.NormalVector.Z, vertex.TextureU, vertex.TextureV);
+        }
     }
 }
