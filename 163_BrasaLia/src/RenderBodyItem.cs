@@ -2,6 +2,7 @@ using System.Drawing;
 using DxWrapper;
 using Preview;
 using ColorValue = OblaLio.ColorValue;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace BrasaLia
 {
