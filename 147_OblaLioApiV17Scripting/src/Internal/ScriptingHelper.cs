@@ -632,7 +632,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                     {
                         scriptSelection = evalParams.Count == 1
                             ? new ScriptSelectionPointObject(GenerateSelectionPoint(evalParams.First().Item1, evalParams.First().Item2, mode))
-                            : new ScriptSelectionPointObject(GenerateSelectionPoint(evalParams.ToList(), mode));
+                            : new ScriptSelectionPointObject(GenerateSelectionPoint(Enumerable.ToList(evalParams), mode));
 
                         break;
                     }
