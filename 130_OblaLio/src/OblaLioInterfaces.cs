@@ -237,7 +237,13 @@ namespace OblaLio
     // The creation fill style that applies none, as the unset value.
     Unfilled = Empty,
     // A force-cut tool body kept as a preview, drawn transparent (the pull code's transparent temp body).
-    Feature = Transparent }
+    Feature = Transparent,
+    // The "apply to" value that selects every object whatever its fill (SetStyleCommand treats Empty so).
+    All = Empty,
+    // The fill that takes the default color, as Default does.
+    UseDefaultColor = Default,
+    // A transparent fill that overrides the objects' own fill (the Transparent(Override) ribbon button).
+    TransparentOverride = 16 }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

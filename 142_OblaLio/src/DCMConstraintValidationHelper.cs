@@ -142,7 +142,7 @@ namespace OblaLio
         #endregion
 
         #region Coincident
-        public static bool IsValidFirstSelectionForCoincident(IEvaluation eval)
+        public static bool IsValidFirstSelectionForCoincident(this IEvaluation eval)
         {
             return IsValidFirstSelectionForGeneralConstraint(eval);
         }
@@ -151,7 +151,7 @@ namespace OblaLio
         /// The second selection is checked alone here and again inside the general second-selection
         /// check. Both calls must pass.
         /// </summary>
-        public static bool IsValidSecondSelectionForCoincident(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForCoincident(this IEvaluation firstEval, IEvaluation secondEval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(secondEval))
             {
@@ -189,7 +189,7 @@ namespace OblaLio
         #endregion
 
         #region Horizontal Vertical
-        public static bool IsValidForHorizontalOrVertical(IEvaluation eval)
+        public static bool IsValidForHorizontalOrVertical(this IEvaluation eval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(eval))
             {
@@ -203,7 +203,7 @@ namespace OblaLio
         #endregion
 
         #region Concentric
-        public static bool IsValidFirstSelectionForConcentric(IEvaluation eval)
+        public static bool IsValidFirstSelectionForConcentric(this IEvaluation eval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(eval))
             {
@@ -251,7 +251,7 @@ namespace OblaLio
                    curveEval.ProxyTrimmedCurve.IsGeometry<IPointCurve>());
         }
 
-        public static bool IsValidSecondSelectionForConcentric(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForConcentric(this IEvaluation firstEval, IEvaluation secondEval)
         {
             if (!IsValidFirstSelectionForConcentric(secondEval))
             {
@@ -299,7 +299,7 @@ namespace OblaLio
         #endregion
 
         #region Equal Radius
-        public static bool IsValidFirstSelectionForEqualRadius(IEvaluation eval)
+        public static bool IsValidFirstSelectionForEqualRadius(this IEvaluation eval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(eval))
             {
@@ -311,7 +311,7 @@ namespace OblaLio
             return curveEval != null && curveEval.ProxyTrimmedCurve.Curve.IsGeometry<ICircle>();
         }
 
-        public static bool IsValidSecondSelectionForEqualRadius(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForEqualRadius(this IEvaluation firstEval, IEvaluation secondEval)
         {
             if (!IsValidFirstSelectionForEqualRadius(secondEval))
             {
@@ -327,7 +327,7 @@ namespace OblaLio
         #endregion
 
         #region Parallel
-        public static bool IsValidFirstSelectionForParallel(IEvaluation eval)
+        public static bool IsValidFirstSelectionForParallel(this IEvaluation eval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(eval))
             {
@@ -337,7 +337,7 @@ namespace OblaLio
             return curveEval != null && (curveEval.ProxyTrimmedCurve.IsGeometry<ILine>() || curveEval.ProxyTrimmedCurve.IsGeometry<IEllipse>());
         }
 
-        public static bool IsValidSecondSelectionForParallel(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForParallel(this IEvaluation firstEval, IEvaluation secondEval)
         {
             if (!IsValidFirstSelectionForParallel(secondEval))
             {
@@ -353,7 +353,7 @@ namespace OblaLio
         #endregion
 
         #region Perpendicular
-        public static bool IsValidFirstSelectionForPerpendicular(IEvaluation eval)
+        public static bool IsValidFirstSelectionForPerpendicular(this IEvaluation eval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(eval))
             {
@@ -366,7 +366,7 @@ namespace OblaLio
                                        curveEval.ProxyTrimmedCurve.Curve.IsGeometry<ISpline>());
         }
 
-        public static bool IsValidSecondSelectionForPerpendicular(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForPerpendicular(this IEvaluation firstEval, IEvaluation secondEval)
         {
             if (!IsValidFirstSelectionForPerpendicular(secondEval))
             {
@@ -387,7 +387,7 @@ namespace OblaLio
         /// sketch curve also qualifies. A null eval is passed on through the null-conditional
         /// operator.
         /// </summary>
-        public static bool IsValidForFixed(IEvaluation eval)
+        public static bool IsValidForFixed(this IEvaluation eval)
         {
             // only allow to constrain individual features not parent curves
             var curve = Occurrence.GetMaster(eval) as SketchCurve;
@@ -406,7 +406,7 @@ namespace OblaLio
         #endregion
 
         #region Midpoint
-        public static bool IsValidFirstSelectionForMidpoint(IEvaluation eval)
+        public static bool IsValidFirstSelectionForMidpoint(this IEvaluation eval)
         {
             // Midpoint constraints do not work on datums; 
             if (eval is IDatumLine)
@@ -426,7 +426,7 @@ namespace OblaLio
             return true;
         }
 
-        public static bool IsValidSecondSelectionForMidpoint(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForMidpoint(this IEvaluation firstEval, IEvaluation secondEval)
         {      
             if (!IsValidFirstSelectionForMidpoint(secondEval))
             {
@@ -469,7 +469,7 @@ namespace OblaLio
         #endregion
 
         #region tangent
-        public static bool IsValidFirstSelectionForTangent(IEvaluation eval)
+        public static bool IsValidFirstSelectionForTangent(this IEvaluation eval)
         {
             if (!IsValidFirstSelectionForGeneralConstraint(eval))
             {
@@ -486,7 +486,7 @@ namespace OblaLio
                    curveEval.ProxyTrimmedCurve.IsGeometry<ISpline>();
         }
 
-        public static bool IsValidSecondSelectionForTangent(IEvaluation firstEval, IEvaluation secondEval)
+        public static bool IsValidSecondSelectionForTangent(this IEvaluation firstEval, IEvaluation secondEval)
         {
             if (!IsValidFirstSelectionForTangent(secondEval))
             {

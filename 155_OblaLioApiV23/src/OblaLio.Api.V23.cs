@@ -323,6 +323,10 @@ public enum ImprintInstanceType : int
     IgnoreInstances = 0,
     ImprintAcrossInstances = 1,
     ImprintAndBreakInstances = 2,
+    // The scripting default: one general search over every body, instances included as they stand.
+    All = IgnoreInstances,
+    // Instances share their imprints (FixImprint runs its per-instance pass).
+    Shared = ImprintAcrossInstances,
 }
 
 public enum InteractionMode : int
@@ -451,6 +455,9 @@ public enum MidSurfaceOffsetType : int
     Bottom = 2,
     Variable = 3,
     Custom = 4,
+    // The scripting default: the offset calculated midway between the faces.
+    Calculated = Middle,
+    FaceCenter = Middle,
 }
 
 /// <summary>

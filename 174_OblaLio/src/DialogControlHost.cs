@@ -26,7 +26,10 @@ namespace OblaLio
         SameAsLayer = 3,
         None = Undefined,
         SelectedFace = Face,
-        BodyOverFace = Body
+        BodyOverFace = Body,
+        SelectedFaces = Face,
+        Area = Face,
+        WholeBody = Body
     }
 
     public enum EdgeColorTarget
@@ -37,6 +40,10 @@ namespace OblaLio
         SameAsLayer = 3,
         None = Undefined,
         SelectedEdge = Edge,
-        BodyOverEdge = Body
+        BodyOverEdge = Body,
+        SelectedEdges = Edge,
+        TangentEdges = Edge,
+        BothVertices = Edge,
+        WholeBody = Body
     }
 }

@@ -6,7 +6,7 @@ using OblaLio.Numeric;
 
 namespace OblaLio.Annotations
 {
-    public class AnnotationHelper
+    public static class AnnotationHelper
     {
        /// <summary>
        /// Gets the new rotation increment.
@@ -291,7 +291,7 @@ namespace OblaLio.Annotations
         /// predicate visits everything. An explicit stack of enumerators is used instead of
         /// recursion so deep hierarchies cannot overflow the call stack.
         /// </summary>
-        public static IEnumerable<TChild> WalkEvaluationHierarchy<TChild>(IEvaluation root, Predicate<IEvaluation> shouldWalkIntoChildren) where TChild : class, IEvaluation
+        public static IEnumerable<TChild> WalkEvaluationHierarchy<TChild>(this IEvaluation root, Predicate<IEvaluation> shouldWalkIntoChildren) where TChild : class, IEvaluation
         { 
             if (root == null) yield break;
 

@@ -22,7 +22,7 @@ namespace OblaLio.Sketch
     /// <summary>
     /// Helper class containing supporting methods for working with sketches in DCM
     /// </summary>
-    public class DCMSketchCurveProxyHelper
+    public static class DCMSketchCurveProxyHelper
     {
         /// <summary>
         /// Creates the sketch curve proxy for the sketch evaluation on the datum and adds it to the solver
@@ -341,7 +341,7 @@ namespace OblaLio.Sketch
         /// <param name="selectionInfo"></param>
         /// <param name="sketchSelection"></param>
         /// <returns></returns>
-        public static bool GetSketchSelectionData(IDatum datum, ISelectionPoint selectionInfo, out SketchSelection sketchSelection)
+        public static bool GetSketchSelectionData(this IDatum datum, ISelectionPoint selectionInfo, out SketchSelection sketchSelection)
         {
             sketchSelection = null;
             if (SketchHelper.IsDCubed(selectionInfo.Target))

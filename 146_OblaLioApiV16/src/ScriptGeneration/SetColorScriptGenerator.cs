@@ -11,6 +11,9 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    // OblaLio.ColorHelper of the enclosing namespace would otherwise hide the scripting ColorHelper's colors.
+    using ColorHelper = OblaLio.Api.V16.Scripting.Helpers.ColorHelper;
+
     /// <summary>
     /// Generates sceipt for SetColor command on the V17
     /// scripting "helper" class
