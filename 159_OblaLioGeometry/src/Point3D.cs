@@ -36,19 +36,19 @@ namespace OblaLio.Geometry
         public double X
         {
             get { return x; }
-            internal set { x = value; }
+            set { x = value; }
         }
 
         public double Y
         {
             get { return y; }
-            internal set { y = value; }
+            set { y = value; }
         }
 
         public double Z
         {
             get { return z; }
-            internal set { z = value; }
+            set { z = value; }
         }
 
         public double this[int i]

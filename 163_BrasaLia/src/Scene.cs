@@ -426,7 +426,7 @@ namespace BrasaLia
 		private float farPlane;
 		protected double pixelSize;
 		private bool updateSceneBox;
-		private LightInfo[] lights;
+		private DxWrapper.LightInfo[] lights;
 		public static int SelectedLight;
 		public static Direction[] DefaultLight = new Direction[] {
 			new Direction(-0.239, -0.87, -0.431),
@@ -2460,7 +2460,7 @@ namespace BrasaLia
 					worldProjection.A12, worldProjection.A13,
 					worldProjection.A20, worldProjection.A21,
 					worldProjection.A22, worldProjection.A23,
-					Matrix.A30, Matrix.A31, Matrix.A32, worldScale);
+					DxWrapper.Matrix.A30, DxWrapper.Matrix.A31, DxWrapper.Matrix.A32, worldScale);
 				SetupCameraInternal(Vector.Zero);
 			}
 		}
@@ -2489,6 +2489,12 @@ namespace BrasaLia
 		internal void SetProjectionInternal(Matrix proj, bool keepZoom,
 			bool updateScene)
 		{
+			SetProjectionInternal(proj, keepZoom, updateScene, false);
+		}
+
+		internal void SetProjectionInternal(Matrix proj, bool keepZoom,
+			bool updateScene, bool now)
+		{
 			if (proj != projection)
 			{
 				projection = proj;
@@ -2498,12 +2504,12 @@ namespace BrasaLia
 					projection.A02, projection.A03, projection.A10,
 					projection.A11, projection.A12, projection.A13,
 					projection.A20, projection.A21, projection.A22,
-					projection.A23, Matrix.A30, Matrix.A31, Matrix.A32,
+					projection.A23, DxWrapper.Matrix.A30, DxWrapper.Matrix.A31, DxWrapper.Matrix.A32,
 					worldScale);
 				zoom = projection.A33 / worldScale;
 				SetupCameraInternal(Vector.Zero);
 				if (updateScene)
-					UpdateScene(UpdateSceneType.RedrawAll, false, false);
+					UpdateScene(UpdateSceneType.RedrawAll, false, now);
             }
         }
 
@@ -2515,7 +2521,7 @@ namespace BrasaLia
 				projection.A02, projection.A03, projection.A10,
 				projection.A11, projection.A12, projection.A13,
 				projection.A20, projection.A21, projection.A22,
-				projection.A23, Matrix.A30, Matrix.A31, Matrix.A32,
+				projection.A23, DxWrapper.Matrix.A30, DxWrapper.Matrix.A31, DxWrapper.Matrix.A32,
 				worldScale);
 		}
 
@@ -2541,7 +2547,7 @@ namespace BrasaLia
 
 		private void SetupDefaultLights(Matrix trans)
 		{
-			lights = new LightInfo[4];
+			lights = new DxWrapper.LightInfo[4];
 			for (int i = 0; i < 3; i++)
 				SetupLight(i, trans, 0.0f, 0.0f, 0.75f);
 			SetupLight(3, trans, 0.7f, 0.75f, 0.3f);

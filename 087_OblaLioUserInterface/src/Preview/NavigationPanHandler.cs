@@ -31,8 +31,8 @@ namespace Preview
             Point3D p1;
             Point3D p2;
             CursorRay cursorRayTmp = new CursorRay(scene, prevCursorPoint);
-            plane.TryGetPointInPlane(cursorRayTmp.Ray, out p1);
-            plane.TryGetPointInPlane(cursorRay.Ray, out p2);
+            plane.TryGetPointInPlane((Line)cursorRayTmp.Ray, out p1);
+            plane.TryGetPointInPlane((Line)cursorRay.Ray, out p2);
             // The model moves by the difference between the previous and current cursor hits on
             // that plane.
             Matrix translation = Matrix.CreateTranslation(p2 - p1);

@@ -1109,6 +1109,14 @@ public partial class Device
 	{
 	}
 
+	/// <summary>
+	/// Shows the frame drawn in rect on the window of handle (no WPF image).
+	/// </summary>
+	public void Present(IntPtr handle, Rectangle rect, string noGraphicsMessage)
+	{
+		Present(handle, null, rect, noGraphicsMessage);
+	}
+
 	internal float[] m_quadColors;
 
 	/// <summary>

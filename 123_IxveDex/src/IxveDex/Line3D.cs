@@ -24,5 +24,13 @@ namespace DxWrapper
         {
             return Origin + t * Direction;
         }
+
+        /// <summary>
+        /// The same line as the geometry's Line, for the geometry's queries that take an ILine (Plane.TryGetPointInPlane).
+        /// </summary>
+        public static implicit operator Line(Line3D line)
+        {
+            return new Line(line.Origin, line.Direction);
+        }
     }
 }
