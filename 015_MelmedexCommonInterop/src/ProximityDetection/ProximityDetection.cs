@@ -212,6 +212,9 @@ namespace Melmedex.Common.Interop.ProximityDetection {
         kProximityPartGrouping = 2,
         
         kProximityFaceGrouping = 3,
+        
+        /// <summary>Each connection pair on its own (042 ContactDetectionHelper's spelling): no grouping.</summary>
+        eProximityGroupIndividual = kProximityNoGrouping,
     }
     
     public enum eContactGroupingType {

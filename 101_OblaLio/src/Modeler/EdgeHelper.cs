@@ -14,6 +14,16 @@ namespace OblaLio.Modeler
     public static class EdgeHelper
     {
         /// <summary>
+        /// The point of the trimmed curve that is extreme along dir1 (dir2, then dir3, break ties), found by the
+        /// geometry services with the given release's algorithm. The search keeps to the curve's bounds, the only
+        /// search the services have, so trimmed (true at the loft's call) passes nothing further.
+        /// </summary>
+        public static bool TryGetExtremePoint(ITrimmedCurve curve, Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, bool trimmed, out Point3D extremePoint)
+        {
+            return GeometryServicesBinding.Services.TryGetExtremePoint(curve, dir1, dir2, dir3, modelerBehavior, out extremePoint);
+        }
+
+        /// <summary>
         /// The parameter moved onto the edge's interval (by whole periods first when periodic).
         /// </summary>
         public static double Clamp(this IEdge edge, double param)
