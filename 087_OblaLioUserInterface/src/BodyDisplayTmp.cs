@@ -16,6 +16,12 @@ namespace OblaLio.UserInterface
         {
             this.solidBody = solidBody;
         }
+        /// <summary>
+        /// createBodyCopy shows a copy of the body, so the caller may go on changing or dispose its own.
+        /// </summary>
+        public BodyDisplayTmp(OblaLio.Modeler.ISolidBody solidBody, bool buildEdgeRendering = false, bool createBodyCopy = false)
+          : this(createBodyCopy && solidBody != null ? solidBody.Copy() : solidBody, buildEdgeRendering)
+        { }
         public override bool IsUpToDate()
         {
             // Always reports up to date.

@@ -413,7 +413,10 @@ namespace OblaLio.UserInterface
 
     public enum LegendDirection
     {
-        Decending, Assending, Mirror
+        Decending, Assending, Mirror,
+        // The mesh quality legend's spellings: a normal legend ascends, an inverted one descends, and
+        // the maximum corner angle's legend (bad at both ends) is the mirrored one.
+        Normal = Assending, Inverted = Decending, MaxAngle = Mirror
     }
 
     public enum SizeLegendDlgHitTest

@@ -6,6 +6,8 @@ namespace OblaLio
     public enum HoleDepthMeasurementType
     {
         ToShoulder,
-        ToTip
+        ToTip,
+        // The hole ribbon's spelling: the depth to the drill point's tip.
+        ToDrillPointTip = ToTip
     }
 }

@@ -11,6 +11,11 @@ namespace OblaLio
         Nominal,
         Close,
         Medium,
-        Free
+        Free,
+        // The hole ribbon's spellings: the basic (nominal) size and the close, medium and free fits.
+        Basic = Nominal,
+        CloseFit = Close,
+        MediumFit = Medium,
+        FreeFit = Free
     }
 }

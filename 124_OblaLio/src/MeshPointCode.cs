@@ -162,5 +162,22 @@ namespace OblaLio
         SplitBoundary = 45,
         KeyPoint = 46,
         BoundarySplit = 47,
+        // The mesh tools' spellings: Undef is Undefined; a node is a vertex; a hole's edge loop is a loop;
+        // a vertex picked for reduction is a mesh vertex; the measure tool's axes between triangle corners
+        // 0-1, 1-2 and 2-0, and the overhang tool's original, modified and reference picks (the triangle
+        // sides from P0, P1 and P2), are the sides Edge0, Edge1 and Edge2. A port and a volume of a mesh
+        // are kinds of their own (60, 61, clear of the numbers above).
+        Undef = Undefined,
+        Node = Vertex,
+        MeshEdgeLoop = Loop,
+        VertexReduce = MeshVertex,
+        MeshAxis01 = Edge0,
+        MeshAxis12 = Edge1,
+        MeshAxis20 = Edge2,
+        Original = Edge0,
+        Modified = Edge1,
+        Reference = Edge2,
+        Port = 60,
+        Volume = 61,
     }
 }

@@ -16,6 +16,16 @@ namespace OblaLio
         StatisticalToleranceSymbol,
         ProjectedToleranceZone,
         MedianFeatureSymbol,
-        ProjectedToleranceZoneSymbol = ProjectedToleranceZone
+        // A positional modifier of the frame and a tolerance value tied to the datum system: their own
+        // kinds after MedianFeatureSymbol.
+        PositionalModifierType,
+        DatumBasedToleranceValue,
+        ProjectedToleranceZoneSymbol = ProjectedToleranceZone,
+        // The tolerance-zone display's spellings of the kinds above.
+        ToleranceValueType = ToleranceValue,
+        Modifier = MaterialConditionModifier,
+        FreeStateType = FreeStateSymbol,
+        TangentPlaneType = TangentPlaneSymbol,
+        StatisticalToleranceType = StatisticalToleranceSymbol
     }
 }

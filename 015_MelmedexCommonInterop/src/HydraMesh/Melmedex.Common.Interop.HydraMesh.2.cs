@@ -453,6 +453,18 @@ namespace Melmedex.Common.Interop.HydraMesh
         METRIC_TYPE_EXPLICIT_CHAR_LENGTH  =  19, 
         METRIC_TYPE_CHARACTERISTIC_LENGTH  =  20, 
         METRIC_TYPE_MAX_EDGE_LENGTH  =  21, 
+        // The mesh quality legend's spellings of the metrics above.
+        EquiQuality  =  METRIC_TYPE_ELEM_QUALITY, 
+        AspectRatio  =  METRIC_TYPE_ASPECT_RATIO, 
+        Jacobian  =  METRIC_TYPE_JACOBIAN_RATIO, 
+        JacobianCornerNodes  =  METRIC_TYPE_JACOBIAN_RATIO_CORNER_NODES, 
+        JacobianForGaussLocations  =  METRIC_TYPE_JACOBIAN_RATIO_GAUSS_POINTS, 
+        WarpingFactor  =  METRIC_TYPE_WARPING_FACTOR, 
+        ParallelDev  =  METRIC_TYPE_PARALLEL_DEVIATION, 
+        MaxAngle  =  METRIC_TYPE_MAX_CORNER_ANGLE, 
+        Skew  =  METRIC_TYPE_SKEWNESS, 
+        Orthogonal  =  METRIC_TYPE_ORTHO_ANGLE, 
+        EdgeLength  =  METRIC_TYPE_MIN_EDGE_LENGTH, 
     } // MetricTypeEnum
 
     /// <summary>

@@ -30,5 +30,17 @@ namespace OblaLio.Commands
         /// A forced extrude whose mode is not one of the specific Force values.
         /// </summary>
         Force = 7,
+        /// <summary>
+        /// An extrude that makes a circular face (the edge pull's circular mode): its own kind after Force.
+        /// </summary>
+        CircularFace = 8,
+        // The pull and loft tools' spellings: no mode chosen is the default; their merge, cut,
+        // independent and new-surface buttons apply that mode outright.
+        Default = None,
+        MergeBodies = ForceAdd,
+        CutMaterial = ForceCut,
+        IndependentBody = ForceIndependent,
+        Independent = ForceIndependent,
+        NewSurface = ForceNewSurface,
     }
 }

@@ -379,7 +379,7 @@ namespace OblaLio.Modeler
     /// Offsets every face by the same signed amount.
     /// </summary>
     bool Offset(double offset,
-      bool allowNonManifold, ITracker tracker, IModelerStatus status);
+      bool allowNonManifold, ITracker tracker = null, IModelerStatus status = null);
 
     /// <summary>
     /// Each face gets its own offset; doRBI is passed on to the offset.
@@ -405,7 +405,7 @@ namespace OblaLio.Modeler
     /// <summary>
     /// bothSides thickens in both directions; the result and face-face checks are on by default.
     /// </summary>
-    bool Thicken(double distance, bool bothSides, ITracker tracker, IModelerStatus status, bool checkRemoteFaceFaceIntersections = true, bool checkResult = true);
+    bool Thicken(double distance, bool bothSides, ITracker tracker = null, IModelerStatus status = null, bool checkRemoteFaceFaceIntersections = true, bool checkResult = true);
 
     /// <summary>
     /// Null options, tracker and status are all allowed; errorInfo receives failure details when

@@ -86,7 +86,7 @@ namespace OblaLio.Modeler
 
         ISolidBody ExtrudeSketch(ICollection<ITrimmedCurve> trajectory,
             ICollection<ITrimmedCurve> curves,
-            CopyTracker tracker, bool sweepNormalTrajectory, bool merge = true,
+            CopyTracker tracker = null, bool sweepNormalTrajectory = false, bool merge = true,
             ICollection<ITrimmedCurve> guides = null);
 
         ISolidBody ExtrudeSketch(ICollection<ITrimmedCurve> trajectory,

@@ -1,15 +1,5 @@
 namespace OblaLio.UserInterface
 {
-    using ExtPl.File.Structured;
-    using ExtPl.System;
-    using ExtPl.UI;
-    using ExtPl.UI.Automation;
-    using SKM.Geometry;
-    using SKM.TAM.Client;
-    using SKM.ThreeDeeDetail;
-    using SKM.TightTolerance.Support;
-    using SKM.TightTolerance.SupportOblaLioDotNet;
-    using SKM.Tolerances;
     using OblaLio;
     using OblaLio.Annotations;
     using OblaLio.Collections;
@@ -21,13 +11,11 @@ namespace OblaLio.UserInterface
     using OblaLio.Tools;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
-    using SPI.Colors;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using static SKM.TightTolerance.SupportOblaLioDotNet.Constants;
 
     public class DatumFeatureSymbolTool : DynamicDatumTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, IHasToolOptions, ISelectionPostFilter, IHasToolProperties, ITool, IHasToolHints, IToolGuide
     {

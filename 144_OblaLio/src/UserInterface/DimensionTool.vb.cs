@@ -18,6 +18,37 @@ namespace OblaLio.UserInterface
 
         private sealed partial class TwoReferenceCreation
         {
+            // The state of one two-reference creation: the inputs, pools and outputs that
+            // ApplyCreateDimensionCommandForTwoReferences keeps in locals, held here as fields.
+            private IInteractionWindow window;
+            private IRootContext context;
+            private DimensionTool.IDimensionWorkflowManager manager;
+            private Commands.CreateDimensionCommand command;
+            private IEvaluation displayRootModel;
+            private IFramedEvaluation presentationParent;
+            private IPlane plane;
+            private Point3D cursorPosition;
+            private ILine cursorRay;
+            private double? hitRadius;
+            private bool fixTextPos;
+            private AlignmentDirection? dimensionOrientation;
+            private bool? firstRefOrientation;
+            private bool? secondRefOrientation;
+            private bool isSecondRefState;
+            private bool isPlacementState;
+            private bool isRubberBand;
+            private bool commandResult;
+            private ICollection<DerivedGeometryPickResult> firstPool;
+            private ICollection<DerivedGeometryPickResult> secondPool;
+            private ICollection<DerivedGeometryPickResult> placementPool;
+            private IEvaluation secondStatePreselection;
+            private IEvaluation placementStatePreselection;
+            private LineSegment tmpSegment;
+            private LineSegment innerPreviewSegment;
+            private DerivedGeometryPickResult? innerLineSegmentPickRes;
+            private ICollection<DerivedGeometryPickResult> innerVirtualSharpPool;
+            private ICollection<DerivedGeometryPickResult> innerOutputSecondPool;
+
             /// <summary>
             /// Builds the dimension for the current two picks and reports whether one was made.
             /// Outputs are reset first, so on a false return the presentation and virtual sharp are
@@ -196,7 +227,7 @@ namespace OblaLio.UserInterface
                 this.secondPool = DimensionUIHelper.ProcessSelectionPools(this.presentationParent, this.secondPool, this.secondRefOrientation, this.plane);
                 this.placementPool = DimensionUIHelper.ProcessSelectionPools(this.presentationParent, this.placementPool, this.secondRefOrientation, this.plane);
                 // Control requests a virtual sharp, except while super-sketching.
-                bool controlPressed = ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Control) && !OblaLio.Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null);
+                bool controlPressed = ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Control) && !Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null);
                 ICollection<DerivedGeometryPickResult> secondPool;
                 secondPool = this.secondPool;
                 // In placement, a non-empty placement pool stands in for the second pool when

@@ -428,7 +428,7 @@ namespace OblaLio.UserInterface
             };
 
             // we use a modify dimension command to have track a preview until resume command is complete
-            ModifyDimensionCommand command2 = new ModifyDimensionCommand(window, (IDimensionPresentation dimPres, DerivedGeometryPickResult pickRes, LineSegment measurePoints, Point3D cursorPos, Vector2D offset, bool onLeftside, LineSegment previewSegment) =>
+            ModifyDimensionCommand command2 = new ModifyDimensionCommand(window, (IDimensionPresentation dimPres, DerivedGeometryPickResult pickRes, LineSegment measurePoints, Point3D cursorPos, VectorUV offset, bool onLeftside, LineSegment previewSegment) =>
                                                                          {
                                                                              // no-op, just want the preview
                                                                          }, commonCommand.Name);
@@ -760,7 +760,7 @@ namespace OblaLio.UserInterface
                 }
             });
 
-            ModifyDimensionCommand command2 = new ModifyDimensionCommand(window, (IDimensionPresentation dimPres, DerivedGeometryPickResult pickRes, LineSegment measurePoints, Point3D cursorPos, Vector2D offset, bool onLeftside, LineSegment previewLine) =>
+            ModifyDimensionCommand command2 = new ModifyDimensionCommand(window, (IDimensionPresentation dimPres, DerivedGeometryPickResult pickRes, LineSegment measurePoints, Point3D cursorPos, VectorUV offset, bool onLeftside, LineSegment previewLine) =>
             {
                 // no-op, just want the preview
             }, command.Name);

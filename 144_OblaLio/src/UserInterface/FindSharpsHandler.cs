@@ -518,6 +518,18 @@ namespace OblaLio.UserInterface
         /// </summary>
         private sealed partial class FindSharpsOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            /// <summary>
+            /// One row: the maximum edge angle, starting at the handler's persistent value.
+            /// </summary>
+            public FindSharpsOptionsGroup(IDynamicToolOptionsPanel optionsPanel, FindSharpsHandler handler)
+                : base(optionsPanel)
+            {
+                IOptionGroup itemContainer = CreateItemContainer();
+                this.maxEdgeAngle = CreateTextInput(itemContainer.SubItems, OptionValueType.Angle, () => Resources.FindSharpMaxEdgeAngleLabel, handler, 0);
+                this.maxEdgeAngle.Value = handler.PersistentMaxEdgeAngle;
+                SubItems.Add(itemContainer);
+            }
+
             protected override string HeaderText
             {
                 get

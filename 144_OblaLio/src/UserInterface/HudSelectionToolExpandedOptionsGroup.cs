@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Properties;
 using OblaLio.ViewModels.Properties;
+using Resources = OblaLio.Properties.Resources;
 
 namespace OblaLio.UserInterface
 {

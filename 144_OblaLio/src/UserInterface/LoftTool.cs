@@ -17,6 +17,9 @@ using OblaLio.Tools;
 using OblaLio.UICommands;
 using Point3D = OblaLio.Geometry.Point3D;
 using Vector = OblaLio.Geometry.Vector;
+using Matrix = OblaLio.Geometry.Matrix;
+using LineSegment = OblaLio.Geometry.LineSegment;
+using Facet = OblaLio.Display.Facet;
 using System.Windows.Forms;
 
 

@@ -15,6 +15,8 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
+using LineSegment = OblaLio.Geometry.LineSegment;
+using Facet = OblaLio.Display.Facet;
 
 namespace OblaLio.UserInterface
 {

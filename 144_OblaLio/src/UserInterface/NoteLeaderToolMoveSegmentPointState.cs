@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
 using Point = OblaLio.Geometry.Point3D;
+using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface
 {

@@ -112,7 +112,11 @@ namespace OblaLio.UserInterface
         internal enum EditMode
         {
             Drag,
-            Edit
+            Edit,
+            // No edit under way, a note being created, a note being revised: their own kinds after Edit.
+            None,
+            Create,
+            Revise
         }
 
         /// <summary>Default edit modes for different note objects</summary>
