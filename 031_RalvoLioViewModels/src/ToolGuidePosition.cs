@@ -28,6 +28,12 @@ namespace RalvoLio.ViewModels
         /// <summary>
         /// Do not show tool guides
         /// </summary>
-        None
+        None,
+
+        Middle,
+
+        Float,
+
+        Hidden = None
     }
 }

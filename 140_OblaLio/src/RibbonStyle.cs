@@ -32,5 +32,22 @@ namespace OblaLio
         Silver = 22,
         Black = 23,
         SyreVexOffice2007Blue = 24,
+        Modern = 25,
+        Material = 26,
+        MediumLegacy = 27,
+        LargeLegacy = 28,
+        Simplified = 29,
+        Minimal = 30,
+        UserDefined = 31,
+        High = 32,
+        Top = 33,
+        LightBlue = 34,
+        DarkBlue = 35,
+        SilverBlue = 36,
+        /// <summary>
+        /// The Office 2007 colour schemes under their full names.
+        /// </summary>
+        Office2007Black = Black,
+        Office2007Silver = Silver,
     }
 }

@@ -21,6 +21,13 @@ namespace OblaLio
         Disabled = NotShown,
         // The main form's spellings: the lower left corner, the first (default) position.
         LowerLeftCorner = BottomLeft,
-        Position1 = Right
+        Position1 = Right,
+        // A guide floating free of the window's edges: a position of its own, after BottomLeft.
+        Float = BottomLeft + 1,
+        // The overlay's and the cockpit's spellings: the middle of the right side, the top
+        // (below the menu), and the default position the cockpit restores.
+        Middle = Right,
+        BelowMenu = Top,
+        BehindDirect = Right
     }
 }

@@ -25,6 +25,12 @@ namespace OblaLio
             return new AdditiveMfgModule(designManager, commandContainer);
         }
 
+        private AdditiveMfgModule(DesignManager designManager, CoreCommandContainer commandContainer)
+            : base(designManager, commandContainer)
+        {
+            AddUICommandHandlers();
+        }
+
         public override string RibbonXml
         {
             get

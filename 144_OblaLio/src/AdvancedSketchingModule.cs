@@ -76,6 +76,12 @@ namespace OblaLio
             return new AdvancedSketchingModule(designManager, commandContainer);
         }
 
+        private AdvancedSketchingModule(DesignManager designManager, CoreCommandContainer commandContainer)
+            : base(designManager, commandContainer)
+        {
+            AddUICommands();
+        }
+
         /// <summary>
         /// Adds the ui commands
         /// </summary>

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Windows.Forms.Design;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 using OblaLio.Commands;
 using Unity;
 

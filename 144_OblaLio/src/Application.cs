@@ -1344,7 +1344,7 @@ namespace OblaLio
             }
 
             //Create a blank design (to create the named document ourselves, not a copy of a default document)
-            using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, set:true, delayed:true))
+            using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true))
             {
                 MainForm.CreateEmptyDesignWindow(null, true, true, false);
             }

@@ -60,6 +60,42 @@ namespace OblaLio
         public static bool AllowChangingOfDwgTranslatorOptions = true;
 
         /// <summary>
+        /// Shows UserSettings.Default.FileSettings.Autocad: the radios and lists are set from it,
+        /// the plain check boxes are bound to it.
+        /// </summary>
+        public AutoCadFileOptionsControl(FileTypes fileType)
+            : base(fileType)
+        {
+            InitializeComponent();
+
+            AutocadFileSettings temp = UserSettings.Default.FileSettings.Autocad;
+            importOpenDWGRadioButton.Checked = temp.DwgImport == DwgImplementation.OpenDWG;
+            importRealDWGRadioButton.Checked = temp.DwgImport == DwgImplementation.RealDWG;
+            exportOpenDWGRadioButton.Checked = temp.DwgExport == DwgImplementation.OpenDWG;
+            exportRealDWGRadioButton.Checked = temp.DwgExport == DwgImplementation.RealDWG;
+            insertPolyface3DNothingRadioButton.Checked = temp.Polyface3DOptions == AutocadInsertPolyfaceInto3DOptions.DoNothing;
+            insertPolyface3DWireframeRadioButton.Checked = temp.Polyface3DOptions == AutocadInsertPolyfaceInto3DOptions.AsWireframe;
+            insertPolyface3DLightweightRadioButton.Checked = temp.Polyface3DOptions == AutocadInsertPolyfaceInto3DOptions.AsLightweight;
+            insertPolyface3DSolidModelRadioButton.Checked = temp.Polyface3DOptions == AutocadInsertPolyfaceInto3DOptions.AsSolidModel;
+            insertPolyface2DNothingRadioButton.Checked = temp.Polyface2DOptions == AutocadInsertPolyfaceInto2DOptions.DoNothing;
+            insertPolyface2DSketchCurvesRadioButton.Checked = temp.Polyface2DOptions == AutocadInsertPolyfaceInto2DOptions.AsSketchCurves;
+            exportAsSolidsRadioButton.Checked = temp.ExportSolidsOption == AutocadExportSolidsOption.Solid;
+            exportAsHLCurvesRadioButton.Checked = temp.ExportSolidsOption != AutocadExportSolidsOption.Solid;
+            assocDimOnImportCheckBox.Checked = temp.AssociateDimsOnImport;
+
+            saveAsBlackAndWhite.DataBindings.Add("Checked", temp, "BlackAndWhite");
+            includeDrawingFormatCheckBox.DataBindings.Add("Checked", temp, "IncludeDrawingFormat");
+            scaleOutputCheckBox.DataBindings.Add("Checked", temp, "ScaleDWGOutput");
+            allowCPConversion.DataBindings.Add("Checked", temp, "AllowCPConversion");
+            centerImportedModel.DataBindings.Add("Checked", temp, "CenterImportedModel");
+
+            AcadExportOptionsControl.InitializeVersionComboBox(versionComboBox);
+            InitializeReplacementFontCombo(substituteFontComboBox);
+            UpdateAssociateToGeometryCheckBox();
+            UpdateHatchCheckBox();
+        }
+
+        /// <summary>
         /// AssociateDimsOnExport is bound only while the export translator is OpenDWG.
         /// </summary>
         private void TryAddAssociateDimsBinding() 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ActiproSoftware.Windows.Extensions;
 using OblaLio.Collections;
 
 namespace OblaLio

@@ -7,6 +7,8 @@ using OblaLio.Geometry;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
 using Box = OblaLio.Geometry.Box;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
+using UpdatedOriginator = OblaLio.SessionCore.UpdatedOriginator;
 
 namespace OblaLio
 {

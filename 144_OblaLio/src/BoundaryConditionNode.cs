@@ -207,7 +207,7 @@ namespace OblaLio
             else if (!this.HasTimeDataDataDefinition)
             {
                 this.linkLabel = MinimalHelper.Instance.IsMinimalSr ? this.minimalLinkLabelFormatString : linkLabelFormatString;
-                string valueString = SpecialResultsModule.GetValueInfoForBCType(this.Subject.Type, subNodeType).Format(bcValue, this.Units);
+                string valueString = SpecialResultsModule.GetValueInfoForBCType(this.Subject.Type, subNodeType).Format(bcValue, Units);
                 bcSymbol = string.Format(this.linkLabel, linkLabelUrl, valueString);
             }
                 
@@ -503,7 +503,7 @@ namespace OblaLio
         public virtual bool TrySetValue(string hyperlinkName, string value)
         {
             var vi = SpecialResultsModule.GetValueInfoForBCType(this.Subject.Type, property);
-            var valueUnits = this.Units;
+            var valueUnits = Units;
             Variant val;
             if (vi.TryParse(value, valueUnits, out val))
             {

@@ -67,6 +67,21 @@ namespace OblaLio
 
     private Timer timer;
 
+    public CheckGeometryForm(bool showWarnings)
+    {
+      this.showWarnings = showWarnings;
+      InitializeComponent();
+      lvwColumnSorter = new ListViewColumnSorter();
+      leftListView.ListViewItemSorter = lvwColumnSorter;
+      InitializeLeftListView();
+      InitializeRightListView();
+      SetColumnHeaderWidths();
+      timer = new Timer();
+      timer.Interval = 500;
+      timer.Tick += TimerFormCheck;
+      timer.Start();
+    }
+
     /// <summary>
     /// Turns off both action buttons while the cursor is outside the dialog, so they are not used
     /// against a selection changed elsewhere.
@@ -716,6 +731,17 @@ namespace OblaLio
     public class LeftListViewItem : ListViewItem
     {
       private readonly BodyCheckResultBase result;
+
+      /// <summary>
+      /// One row for one body: name, errors, warnings. The warnings column shows only where the
+      /// list has it.
+      /// </summary>
+      public LeftListViewItem(BodyCheckResultBase result)
+        : base(new[] { result.BodyName, result.ErrorCount.ToString(), result.WarningCount.ToString() })
+      {
+        this.result = result;
+        Tag = result;
+      }
 
       /// <summary>
       /// Columns follow the header order: name, errors, warnings. Other columns compare equal.

@@ -1288,6 +1288,12 @@ namespace OblaLio
 
         class DetailNode : Node
         {
+            public DetailNode(BodyCheckResultDetail detail)
+                : base(detail.DisplayText)
+            {
+                this.detail = detail;
+            }
+
             BodyCheckResultDetail detail;
             public BodyCheckResultDetail Detail
             {
@@ -1297,6 +1303,15 @@ namespace OblaLio
 
         class DetailIDNode : Node
         {
+            /// <summary>
+            /// Heads the details of one message ID; its text is that message's text.
+            /// </summary>
+            public DetailIDNode(BodyCheckResultDetail detail)
+                : base(detail.DisplayText)
+            {
+                this.detail = detail.checkMessage.MessageID;
+            }
+
             CheckMessageID detail;
             public CheckMessageID MessageID
             {
@@ -1306,6 +1321,17 @@ namespace OblaLio
 
         class DetailEntityNode : Node
         {
+            /// <summary>
+            /// Shows the entity the detail refers to. expanded opens the node on its details.
+            /// </summary>
+            public DetailEntityNode(BodyCheckResultDetail detail, bool expanded)
+            {
+                this.detail = detail;
+                IEvaluation entity = Entity;
+                Text = entity != null ? CaptionHelper.GetName(entity, true) : detail.DisplayText;
+                Expanded = expanded;
+            }
+
             BodyCheckResultDetail detail;
             public BodyCheckResultDetail Detail
             {

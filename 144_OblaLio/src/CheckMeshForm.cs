@@ -32,6 +32,18 @@ namespace OblaLio
         ListView leftListView;
         ListView rightListView;
 
+        public CheckMeshForm(bool showWarnings)
+        {
+            this.showWarnings = showWarnings;
+            problemAreas = new List<IProblemArea>();
+            InitializeComponent();
+            lvwColumnSorter = new ListViewColumnSorter();
+            leftListView.ListViewItemSorter = lvwColumnSorter;
+            InitializeLeftListView();
+            InitializeRightListView();
+            SetColumnHeaderWidths();
+        }
+
         public static void Show(IList<MeshCheckResult> results, bool showWarnings)
         {
             // A closed form is disposed, so a new instance is created. showWarnings only takes
@@ -723,6 +735,16 @@ namespace OblaLio
         partial class LeftListViewItem : ListViewItem
         {
             readonly MeshCheckResult result;
+
+            /// <summary>
+            /// One row for one mesh: name, errors, warnings.
+            /// </summary>
+            public LeftListViewItem(MeshCheckResult result)
+                : base(new[] { result.MeshName, result.ErrorCount.ToString(), result.WarningCount.ToString() })
+            {
+                this.result = result;
+                Tag = result;
+            }
 
             /// <summary>
             /// Column 0 compares names, 1 error counts and 2 warning counts. Any other column

@@ -1,4 +1,3 @@
-using Application.UserInterface;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

@@ -179,6 +179,12 @@ namespace OblaLio
             BodyCheckResult result;
             public BodyCheckResult Result { get { return result; } }
 
+            public BodyNode(BodyCheckResult result)
+                : base(result.BodyName)
+            {
+                this.result = result;
+            }
+
             /// <summary>
             /// A higher error count sorts first. For example, with 5 errors here and 2 in the other
             /// node, 2 - 5 = -3, so this body comes earlier. Equal counts fall back to a
@@ -203,6 +209,12 @@ namespace OblaLio
         {
             public BodyCheckResultDetail Detail { get { return detail; } }
             BodyCheckResultDetail detail;
+
+            public DetailNode(BodyCheckResultDetail detail)
+                : base(detail.DisplayText)
+            {
+                this.detail = detail;
+            }
         }
 
 		#region Boilerplate

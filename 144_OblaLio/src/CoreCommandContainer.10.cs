@@ -540,10 +540,10 @@ namespace OblaLio
 			// A null or empty name means the user cancelled the open dialog.
 			if (string.IsNullOrEmpty(filename)) return;
 
-			CoreCommandContainer.BeamProfileInfo info = CoreCommandContainer.LoadBeamProfileInfo(filename);
+			CoreCommandContainer.BeamProfileInfo info = this.LoadBeamProfileInfo(filename);
 			// A null result from loading the file ends the command without inserting anything.
 			if (info == null) return;
-			CoreCommandContainer.InsertBeamProfile((IInteractionWindow)iw, info, true);
+			this.InsertBeamProfile((IInteractionWindow)iw, info, true);
 		}
 
 		private void caeLoadBeamProfileCommand_Update(object sender, EventArgs e)

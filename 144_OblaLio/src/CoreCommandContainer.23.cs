@@ -18,6 +18,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Media;
+using LineSegment = OblaLio.Geometry.LineSegment;
 using System.IO;
 using System.Diagnostics.Eventing.Reader;
 using System.Windows.Media.Effects;

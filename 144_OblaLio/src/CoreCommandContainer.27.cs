@@ -23,30 +23,30 @@ namespace OblaLio
         /// Update handlers compare against these same references, so reusing them lets
         /// "u.LargeImage != ..." skip reassigning an image that is already shown.
         /// </summary>
-        private static readonly Image CachedImageViewIsometric48 = Resources.Properties.Resources.ImageViewIsometric48;
-        private static readonly Image CachedImageViewIsometricY48 = Resources.Properties.Resources.ImageViewIsometricY48;
-        private static readonly Image CachedImageViewIsometricX48 = Resources.Properties.Resources.ImageViewIsometricX48;
-        private static readonly Image CachedImageViewTrimetric48 = Resources.Properties.Resources.ImageViewTrimetric48;
-        private static readonly Image CachedImageViewTrimetricY48 = Resources.Properties.Resources.ImageViewTrimetricY48;
-        private static readonly Image CachedImageViewTrimetricX48 = Resources.Properties.Resources.ImageViewTrimetricX48;
-        private static readonly Image CachedImageViewTop48 = Resources.Properties.Resources.ImageViewTop48;
-        private static readonly Image CachedImageViewTopY48 = Resources.Properties.Resources.ImageViewTopY48;
-        private static readonly Image CachedImageViewTopX48 = Resources.Properties.Resources.ImageViewTopX48;
-        private static readonly Image CachedImageViewBottom48 = Resources.Properties.Resources.ImageViewBottom48;
-        private static readonly Image CachedImageViewBottomY48 = Resources.Properties.Resources.ImageViewBottomY48;
-        private static readonly Image CachedImageViewBottomX48 = Resources.Properties.Resources.ImageViewBottomX48;
-        private static readonly Image CachedImageViewFront48 = Resources.Properties.Resources.ImageViewFront48;
-        private static readonly Image CachedImageViewFrontY48 = Resources.Properties.Resources.ImageViewFrontY48;
-        private static readonly Image CachedImageViewFrontX48 = Resources.Properties.Resources.ImageViewFrontX48;
-        private static readonly Image CachedImageViewBack48 = Resources.Properties.Resources.ImageViewBack48;
-        private static readonly Image CachedImageViewBackY48 = Resources.Properties.Resources.ImageViewBackY48;
-        private static readonly Image CachedImageViewBackX48 = Resources.Properties.Resources.ImageViewBackX48;
-        private static readonly Image CachedImageViewRight48 = Resources.Properties.Resources.ImageViewRight48;
-        private static readonly Image CachedImageViewRightY48 = Resources.Properties.Resources.ImageViewRightY48;
-        private static readonly Image CachedImageViewRightX48 = Resources.Properties.Resources.ImageViewRightX48;
-        private static readonly Image CachedImageViewLeft48 = Resources.Properties.Resources.ImageViewLeft48;
-        private static readonly Image CachedImageViewLeftY48 = Resources.Properties.Resources.ImageViewLeftY48;
-        private static readonly Image CachedImageViewLeftX48 = Resources.Properties.Resources.ImageViewLeftX48;
+        private static readonly Image CachedImageViewIsometric48;
+        private static readonly Image CachedImageViewIsometricY48;
+        private static readonly Image CachedImageViewIsometricX48;
+        private static readonly Image CachedImageViewTrimetric48;
+        private static readonly Image CachedImageViewTrimetricY48;
+        private static readonly Image CachedImageViewTrimetricX48;
+        private static readonly Image CachedImageViewTop48;
+        private static readonly Image CachedImageViewTopY48;
+        private static readonly Image CachedImageViewTopX48;
+        private static readonly Image CachedImageViewBottom48;
+        private static readonly Image CachedImageViewBottomY48;
+        private static readonly Image CachedImageViewBottomX48;
+        private static readonly Image CachedImageViewFront48;
+        private static readonly Image CachedImageViewFrontY48;
+        private static readonly Image CachedImageViewFrontX48;
+        private static readonly Image CachedImageViewBack48;
+        private static readonly Image CachedImageViewBackY48;
+        private static readonly Image CachedImageViewBackX48;
+        private static readonly Image CachedImageViewRight48;
+        private static readonly Image CachedImageViewRightY48;
+        private static readonly Image CachedImageViewRightX48;
+        private static readonly Image CachedImageViewLeft48;
+        private static readonly Image CachedImageViewLeftY48;
+        private static readonly Image CachedImageViewLeftX48;
         /// <summary>
         /// Only stored and returned by CheckEnableViewOntoSection. Nothing here reads it when
         /// deciding whether view-onto-section is enabled.

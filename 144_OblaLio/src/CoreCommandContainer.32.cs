@@ -68,11 +68,11 @@ namespace OblaLio
                 // This command has three states. None means unchecked, All means checked, and any
                 // other value means indeterminate.
                 if (window.ShareTopoShowFreeBeamConnectivity == ShareTopoColorType.None)
-                    command.CheckState = UICommands.CheckState.Unchecked;
+                    command.CheckState = System.Windows.Forms.CheckState.Unchecked;
                 else if (window.ShareTopoShowFreeBeamConnectivity == ShareTopoColorType.All)
-                    command.CheckState = UICommands.CheckState.Checked;
+                    command.CheckState = System.Windows.Forms.CheckState.Checked;
                 else
-                    command.CheckState = UICommands.CheckState.Indeterminate;
+                    command.CheckState = System.Windows.Forms.CheckState.Indeterminate;
                 command.Enabled = true;
             }
             else

@@ -426,7 +426,7 @@ namespace OblaLio
 			MainForm.ApplySelectedFill( fill, backFill );
 			// Command states are refreshed after the fill is applied so the ribbon buttons match
 			// the new fill.
-			this.UpdateFillStyleCommands( context );
+			UpdateFillStyleCommands( context );
 		}
 		/// <summary>
         /// This is the callback method for Transparent(Override) button on the Style ribbon
@@ -450,7 +450,7 @@ namespace OblaLio
             }
 
             MainForm.ApplySelectedFill(fill, FillStyle.Opaque);
-            this.UpdateFillStyleCommands(context);
+            UpdateFillStyleCommands(context);
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ namespace OblaLio
 			}
 
 			MainForm.ApplySelectedFill( fill, backFill );
-			this.UpdateFillStyleCommands( context );
+			UpdateFillStyleCommands( context );
 		}
 
 		private void ExecuteRenderingStylePlastic(object sender, UICommandEventArgs e)
@@ -500,7 +500,7 @@ namespace OblaLio
 			var renderingStyle = RenderingStyle.Plastic;
 			var renderingSubstyle = RenderingStyle.None;
 			SetRenderingStyleCommand.Execute( InteractionWindow.ActiveWindow, renderingStyle, renderingSubstyle );
-			this.UpdateFillStyleCommands( context );
+			UpdateFillStyleCommands( context );
 		}
 
 		private void ExecuteRenderingStyleMetallic(object sender, UICommandEventArgs e)
@@ -513,7 +513,7 @@ namespace OblaLio
 			var renderingStyle = RenderingStyle.Metallic;
 			var renderingSubstyle = RenderingStyle.None;
 			SetRenderingStyleCommand.Execute( InteractionWindow.ActiveWindow, renderingStyle, renderingSubstyle );
-			this.UpdateFillStyleCommands( context );
+			UpdateFillStyleCommands( context );
 		}
 
 		private void ExecuteRenderingStyleSketch(object sender, UICommandEventArgs e)
@@ -526,7 +526,7 @@ namespace OblaLio
 			var renderingStyle = RenderingStyle.Sketch;
 			var renderingSubstyle = RenderingStyle.None;
 			SetRenderingStyleCommand.Execute( InteractionWindow.ActiveWindow, renderingStyle, renderingSubstyle );
-			this.UpdateFillStyleCommands( context );
+			UpdateFillStyleCommands( context );
 		}
 
 		private void renderingSketchCommand_Update(object sender, System.EventArgs e)
@@ -545,7 +545,7 @@ namespace OblaLio
 			var renderingStyle = RenderingStyle.Hatch;
 			var renderingSubstyle = RenderingStyle.None;
 			SetRenderingStyleCommand.Execute( InteractionWindow.ActiveWindow, renderingStyle, renderingSubstyle );
-			this.UpdateFillStyleCommands( context );
+			UpdateFillStyleCommands( context );
 		}
 
 		private void renderingHatchCommand_Update(object sender, System.EventArgs e)

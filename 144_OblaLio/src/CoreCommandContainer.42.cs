@@ -17,6 +17,7 @@ using OblaLio.UserInterface;
 using Constants = OblaLio.Journal.Constants;
 using Dimension = OblaLio.Drawing.Dimension;
 using Application = OblaLio.Application.Application;
+using AnnotationHelper = OblaLio.UserInterface.AnnotationHelper;
 
 namespace OblaLio
 {

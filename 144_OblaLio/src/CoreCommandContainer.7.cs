@@ -18,6 +18,8 @@ namespace OblaLio
     using global::OblaLio.UserInterface;
     using DevComponents.DotNetBar;
     using global::OblaLio.Sketch;
+    using Image = System.Drawing.Image;
+    using Session = global::OblaLio.UserInterface.Session;
 
     public partial class CoreCommandContainer : Component
     { // Command manager

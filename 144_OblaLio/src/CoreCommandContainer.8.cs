@@ -488,7 +488,7 @@ namespace OblaLio
 		private void caeGapsCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixGapsTool);
 		}
 
@@ -501,7 +501,7 @@ namespace OblaLio
 		private void caeCurveGapsCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixCurveGapsTool);
 		}
 
@@ -514,7 +514,7 @@ namespace OblaLio
 		private void caeSmallCurvesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixSmallCurvesTool);
 		}
 
@@ -527,7 +527,7 @@ namespace OblaLio
 		private void caeDuplicateCurvesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixDuplicateCurvesTool);
 		}
 
@@ -540,7 +540,7 @@ namespace OblaLio
 		private void caeFitCurvesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FitCurvesTool);
 		}
 
@@ -553,7 +553,7 @@ namespace OblaLio
 		private void caeTangencyCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixTangencyTool);
 		}
 
@@ -566,7 +566,7 @@ namespace OblaLio
 		private void caeSplitEdgesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixSplitEdgesTool);
 		}
 
@@ -579,7 +579,7 @@ namespace OblaLio
 		private void caeSplitFacesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixSplitFacesTool);
 		}
 
@@ -592,7 +592,7 @@ namespace OblaLio
 		private void caeTolerantEdgesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixTolerantEdgesTool);
 		}
 
@@ -605,7 +605,7 @@ namespace OblaLio
 		private void caeMissingFacesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixMissingFacesTool);
 		}
 
@@ -618,7 +618,7 @@ namespace OblaLio
 		private void caeSmallFacesCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixSmallFacesTool);
 		}
 
@@ -642,7 +642,7 @@ namespace OblaLio
 		private void caeInterferenceCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is FixInterferenceTool);
 		}
 
@@ -655,7 +655,7 @@ namespace OblaLio
 		private void caeSliceCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = CoreCommandContainer.IsCaeToolEnabled();
+			uICommand.Enabled = this.IsCaeToolEnabled();
 			uICommand.Checked = (this.ActiveTool is CaeSplitBodyTool);
 		}
 

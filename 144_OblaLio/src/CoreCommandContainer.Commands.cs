@@ -7,6 +7,7 @@ namespace OblaLio
     using OblaLio.UserInterface;
     using System.ComponentModel;
     using OblaLio.Properties;
+    using CheckState = System.Windows.Forms.CheckState;
 
     public partial class CoreCommandContainer : Component
     {
@@ -404,21 +405,21 @@ namespace OblaLio
             {
                 // The shared-edge group command is tri-state. ShowGraphics means no shared-edge
                 // kind is shown, SharedEdge shows all of them as Checked, and any other value (one
-                // of the double, triple or multiple kinds) shows as Pressed, marking a partial
+                // of the double, triple or multiple kinds) shows as Indeterminate, marking a partial
                 // selection.
-                if (((IHostWindow)window).ShareTopoShowSharedEdgeConnectivity == ShareTopoGraphics.ShowGraphics)
+                if (((IHostWindow)window).ShareTopoShowSharedEdgeConnectivity == (int)ShareTopoGraphics.ShowGraphics)
                 {
                     command.CheckState = CheckState.Unchecked;
                 }
-                else if (((IHostWindow)window).ShareTopoShowSharedEdgeConnectivity == ShareTopoGraphics.SharedEdge)
+                else if (((IHostWindow)window).ShareTopoShowSharedEdgeConnectivity == (int)ShareTopoGraphics.SharedEdge)
                 {
                     command.CheckState = CheckState.Checked;
                 }
                 else
                 {
-                    // Pressed covers every value other than the two tested above, including values
+                    // Indeterminate covers every value other than the two tested above, including values
                     // that are not shared-edge kinds at all.
-                    command.CheckState = CheckState.Pressed;
+                    command.CheckState = CheckState.Indeterminate;
                 }
 
                 command.Enabled = true;
@@ -440,7 +441,7 @@ namespace OblaLio
             if (window != null)
             {
                 // Per-kind check marks come from the window's booleans, not from the group value.
-                // A kind can therefore be checked while the group shows Pressed.
+                // A kind can therefore be checked while the group shows Indeterminate.
                 command.Checked = ((IHostWindow)window).ShareTopoShowDoubleSharedEdgeConnectivity;
                 command.Enabled = true;
 
@@ -494,18 +495,18 @@ namespace OblaLio
             {
                 // This follows the same three-way mapping as the shared-edge group. Here the fully
                 // checked value is ShareTopoGraphics.Edges, so a stored FreeEdge or any single
-                // free kind maps to Pressed.
-                if (((IHostWindow)window).ShareTopoShowFreeEdgeConnectivity == ShareTopoGraphics.ShowGraphics)
+                // free kind maps to Indeterminate.
+                if (((IHostWindow)window).ShareTopoShowFreeEdgeConnectivity == (int)ShareTopoGraphics.ShowGraphics)
                 {
                     command.CheckState = CheckState.Unchecked;
                 }
-                else if (((IHostWindow)window).ShareTopoShowFreeEdgeConnectivity == ShareTopoGraphics.Edges)
+                else if (((IHostWindow)window).ShareTopoShowFreeEdgeConnectivity == (int)ShareTopoGraphics.Edges)
                 {
                     command.CheckState = CheckState.Checked;
                 }
                 else
                 {
-                    command.CheckState = CheckState.Pressed;
+                    command.CheckState = CheckState.Indeterminate;
                 }
                 // Enabled is set after the check state, whichever branch ran.
                 command.Enabled = true;

@@ -12,6 +12,14 @@ namespace OblaLio
         private static readonly Dictionary<string, Action> HandlerMap = new Dictionary<string, Action>();
         private static readonly Dictionary<string, Action<UICommand>> UpdateMap = new Dictionary<string, Action<UICommand>>();
 
+        /// <summary>
+        /// The parameter of the block with the given name, from the block's parsed script.
+        /// </summary>
+        public static bool TryGetParameter(OblaLio.Scripting.IBlockBase block, string name, out OblaLio.Scripting.IScriptBlockParameterBase parameter)
+        {
+            return OblaLio.Scripting.ScriptBlockHelper.TryGetParameter(block, name, out parameter);
+        }
+
         public static void ExecuteHandle(object sender, EventArgs args)
         {
             while (true)

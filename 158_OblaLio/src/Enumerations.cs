@@ -542,6 +542,28 @@ namespace OblaLio
 		/// it changes its number and that of every member after it.
 		/// </summary>
 		FailedShareFaceConnectivity,
+
+		/// <summary>
+		/// The names the sharing commands use for the kinds above. ShowGraphics is the connectivity
+		/// display as a whole; as the state of a group of kinds it is 0, none of them shown.
+		/// </summary>
+		ShowGraphics = Connectivity,
+		Vertices = VertexConnectivity,
+		Edges = EdgeConnectivity,
+		ObscuredEdges = ObscuredEdgeConnectivity,
+		Faces = FaceConnectivity,
+		DimTopology = DimShaded,
+		SharedEdge = SharedEdgeConnectivity,
+		SharedDoubleEdge = DoubleSharedEdgeConnectivity,
+		SharedTripleEdge = TripleSharedEdgeConnectivity,
+		SharedMultiEdge = MultipleSharedEdgeConnectivity,
+		FreeEdge = FreeEdgeConnectivity,
+		FreeSingleEdge = FreeSingleEdgeConnectivity,
+		FreeDoubleEdge = FreeDoubleEdgeConnectivity,
+		FreeBeam = FreeBeamConnectivity,
+		SingleBeam = SingleBeamConnectivity,
+		OnePointBeam = OnePointBeamConnectivity,
+		TwoPointBeam = TwoPointBeamConnectivity,
 	}
 
 	/// <summary>
@@ -639,7 +661,22 @@ namespace OblaLio
 		/// <summary>
 		/// A message that reports a success, shown as information.
 		/// </summary>
-		Positive = Information
+		Positive = Information,
+		/// <summary>
+		/// Other names the callers give the three kinds: successes, reports and plain messages
+		/// (and the clearing of the status) are information, a critical message is an error, a
+		/// problem is a warning.
+		/// </summary>
+		Success = Information,
+		Report = Information,
+		Standard = Information,
+		Normal = Information,
+		Plain = Information,
+		Default = Information,
+		Answer = Information,
+		ClearStatus = Information,
+		Critical = Error,
+		Problem = Warning
 	}
 
 	/// <summary>

@@ -33,7 +33,11 @@ namespace OblaLio
         Hinged = 1,
         Cylindrical = 2,
         Planar = 3,
-        Ball = 4
+        Ball = 4,
+        /// <summary>
+        /// A pin support is the hinged one.
+        /// </summary>
+        Pin = Hinged
     }
 
     /// <summary>

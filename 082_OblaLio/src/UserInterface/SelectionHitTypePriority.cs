@@ -68,6 +68,30 @@ namespace OblaLio.UserInterface
         Default,
         Feature,
         LegacyEdgePoint,
-        DrawingView
+        DrawingView,
+
+        // The names the priority table of the application uses for the members above.
+        SpotWeld = SpotWeldPoint,
+        DimensionAttachment = DimensionLeaderPoint,
+        DimensionLeaderParentTerminal = ParentTerminalLeaderPoint,
+        DimensionLeaderTerminal = TerminalLeaderPoint,
+        DimensionLeaderJogPoint = AbstractJogLeaderPoint,
+        DimensionExtensionLineJogHandle = DimensionExtensionJogHandle,
+        DimensionBreakZigZagHandle = DimensionBreakLineHandle,
+        TransientGeometry = TransientGeometryBase,
+        Pen = PenStroke,
+        ProjectionArrow = DrawingViewProjectionArrow,
+        BrokenViewCut = BrokenViewCutHandle,
+        CenterLineExtension = CenterLineExtensionHandle,
+        DetailViewGraphicsHandle = DetailViewPresentationBoundarySegmentHandle,
+        CarGridExtents = CarGridPresentationExtentsHandle,
+        CarGridLine = CarGridPresentationLineHandle,
+        BlockInstance = BlockInstanceHandle,
+        VirtualSharpPresentation = VirtualSharp,
+        DrawingViewFullCover = DrawingView,
+        SheetMetalMarker = SheetMetalMarkerBase,
+        DatumTargetRectangleSideHandle = DatumTargetPresentationRectangleSide,
+        BrokenOutBoundaryHandle = BrokenOutSectionHandle,
+        BrokenOutBoundaryInnerHandle = BrokenOutSectionInnerHandle
     }
 }

@@ -165,7 +165,11 @@ namespace OblaLio.Sketch
 		{
 			PurgeAndSolidify,
 			PurgeAndNoSolidify,
-			NoPurgeAndNoSolidify
+			NoPurgeAndNoSolidify,
+			// The sketch module's names for the three modes.
+			Purge = PurgeAndSolidify,
+			NoPurge = PurgeAndNoSolidify,
+			Wire = NoPurgeAndNoSolidify
 		}
 	}
 }

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using Melmedex.HistoryTracking.ActionTypes.Scripting;
 using Melmedex.HistoryTracking.Managers;
 using Melmedex.HistoryTracking.Scripting;
@@ -35,6 +36,7 @@ using RuntimeHelper = ScriptFoundation.Common.RuntimeHelper;
 using SessionContext = OblaLio.UserInterface.SessionContext;
 using TokenStoreSpan = ScriptFoundation.Services.TokenStoreSpan;
 using ScriptEditorViewModels.ViewModels;
+using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 
 namespace OblaLio.ViewModels
 {

@@ -296,7 +296,35 @@ namespace OblaLio
 		SwirlInletAngular,
 		SwirlInletAngularVelocity,
 		Force,
-		TorqueForce
+		TorqueForce,
+
+		// The properties the condition nodes, the design parameters and the value table name.
+		// They follow the members above so that stored values keep their numbers.
+		Undefined,
+		None,
+		Magnitude,
+		Location,
+		RotationCenter,
+		Tanget,
+		Primary,
+		Secondary,
+		Turbulence,
+		Velocity,
+		Ratio,
+		Film,
+		Ambient,
+		Farfield,
+		FarfieldTemperature,
+		Temperature,
+		GradientTemperature,
+		EmbeddingFactor,
+		ViewFactor,
+		Displacement,
+		HeatFlow,
+		RadiantHeatFlux,
+		HeatGeneration,
+		Pressure,
+		MassFlowRate
 	}
 	/// <summary>
 	/// Members with explicit values pin their numbers and restart the count for the members that
@@ -408,6 +436,26 @@ namespace OblaLio
 		CJ_SurfaceAverage = 57,
 		CJ_SurfaceEvaluation = 58,
 		CJ_Unknown = 59,
+
+		// The condition nodes' and tools' names for the types above.
+		FixedTemperature = Temperature,
+		InitialFixedTemperature = InitialTemperature,
+		InsulatedFlowFace = InsulatedFace,
+		ConvectionWall = Convection,
+		ConvectionFluid = FullConvection,
+		ConvectionRadiation = FullConvectionRadiation,
+		TransverseDisplacement = Displacement,
+		SlipSymmetry = Symmetry,
+		RemoteMass = Mass,
+		MassProperties = Mass,
+		TerminalCurrentDensity = CurrentDensity,
+		TerminalCurrent = ElectricCurrent,
+		Support = StructuralSupport,
+		ElectrostaticVoltage = ElectricPotential,
+		// Types of their own, numbered on from the last number used.
+		LinearVelocity = 60,
+		FEDisplacement = 61,
+		DisplacementEX = 62,
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it

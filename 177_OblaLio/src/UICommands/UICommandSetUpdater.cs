@@ -30,6 +30,20 @@ namespace OblaLio.UICommands
             commands.Add(commandName);
         }
 
+        /// <summary>
+        /// Takes a command out of the set, so this updater leaves it alone.
+        /// </summary>
+        public void RemoveInitialCommand(string commandName)
+        {
+            commands.Remove(commandName);
+        }
+
+        public void RemoveInitialCommands(IEnumerable<string> commandNames)
+        {
+            foreach (string commandName in commandNames)
+                RemoveInitialCommand(commandName);
+        }
+
         public bool ContainsCommand(string commandName)
         {
             return commandName != null && commands.Contains(commandName);

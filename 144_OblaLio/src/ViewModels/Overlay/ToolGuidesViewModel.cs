@@ -169,15 +169,15 @@ namespace OblaLio.ViewModels.Overlay
         /// <summary>
         /// Any value not listed falls back to Hidden.
         /// </summary>
-        ToolGuidePosition Convert(OblaLio.UserInterface.ToolGuidePosition value)
+        ToolGuidePosition Convert(OblaLio.ToolGuidePosition value)
         {
             switch (value)
             {
-                case OblaLio.UserInterface.ToolGuidePosition.Top: return ToolGuidePosition.Top;
-                case OblaLio.UserInterface.ToolGuidePosition.Middle: return ToolGuidePosition.Middle;
-                case OblaLio.UserInterface.ToolGuidePosition.Bottom: return ToolGuidePosition.Bottom;
-                case OblaLio.UserInterface.ToolGuidePosition.Float: return ToolGuidePosition.Float;
-                case OblaLio.UserInterface.ToolGuidePosition.Hidden: return ToolGuidePosition.Hidden;
+                case OblaLio.ToolGuidePosition.Top: return ToolGuidePosition.Top;
+                case OblaLio.ToolGuidePosition.Middle: return ToolGuidePosition.Middle;
+                case OblaLio.ToolGuidePosition.Bottom: return ToolGuidePosition.Bottom;
+                case OblaLio.ToolGuidePosition.Float: return ToolGuidePosition.Float;
+                case OblaLio.ToolGuidePosition.Hidden: return ToolGuidePosition.Hidden;
                 default: return ToolGuidePosition.Hidden;
             }
         }

@@ -13,6 +13,7 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Toolkit.Options;
 using IFeatureTrackBlockViewModel = RalvoLio.ViewModels.Script.IFeatureTrackBlockViewModel;
 using IFeatureTrackManager = RalvoLio.ViewModels.Script.IFeatureTrackManager;
+using ExpressionValueFactory = OblaLio.Commands.FeatureTracking.ExpressionValueFactory;
 
 namespace OblaLio.ViewModels.Script
 {

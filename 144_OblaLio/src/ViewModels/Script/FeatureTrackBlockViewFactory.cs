@@ -68,7 +68,7 @@ namespace OblaLio.ViewModels.Script
             // point removes it again, so a failed creation leaves no entry in the tracker.
             _manager.Context.BlockTracker.AddBlock(viewModel, block);
             // The placeholder script "pass" gives an empty block valid Python content.
-            if (block.TrySetScript("pass", false, false,_manager.Context))
+            if (block.__TrySetScript("pass", false, false,_manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 if (!res)
@@ -92,7 +92,7 @@ namespace OblaLio.ViewModels.Script
             blockname = _manager.Context.BlockTracker.GetFreeName(blockname);
             block = FeatureTrackBlockFactory.Instance.CreateScriptBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             _manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript("pass", false, false,_manager.Context))
+            if (block.__TrySetScript("pass", false, false,_manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 if (!res)
@@ -114,7 +114,7 @@ namespace OblaLio.ViewModels.Script
             blockname = _manager.Context.BlockTracker.GetFreeName(blockname);
             block = FeatureTrackBlockFactory.Instance.CreateScriptBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             _manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript("pass", false, false,_manager.Context))
+            if (block.__TrySetScript("pass", false, false,_manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 // Here the title is set after CompleteInitialize; in TryCreateGroupBlock it is set
@@ -140,7 +140,7 @@ namespace OblaLio.ViewModels.Script
             blockname = _manager.Context.BlockTracker.GetFreeName(blockname);
             block = FeatureTrackBlockFactory.Instance.CreateScriptBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             _manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript("pass", false, false, _manager.Context))
+            if (block.__TrySetScript("pass", false, false, _manager.Context))
             {
                 viewModel.Title = description;
                 var res = viewModel.CompleteInitialize();
@@ -197,7 +197,7 @@ namespace OblaLio.ViewModels.Script
             blockname = _manager.Context.BlockTracker.GetFreeName(blockname);
             block = FeatureTrackBlockFactory.Instance.CreateScriptBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript(script, false, true,manager.Context))
+            if (block.__TrySetScript(script, false, true,manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 if (!res)
@@ -220,7 +220,7 @@ namespace OblaLio.ViewModels.Script
             blockname = _manager.Context.BlockTracker.GetFreeName(blockname);
             block = FeatureTrackBlockFactory.Instance.CreateScriptBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript(script, recorded, true, manager.Context))
+            if (block.__TrySetScript(script, recorded, true, manager.Context))
             {
                 viewModel.Title = description;
                 var res = viewModel.CompleteInitialize();
@@ -272,7 +272,7 @@ namespace OblaLio.ViewModels.Script
             block = FeatureTrackBlockFactory.Instance.CreateVariableBlock(viewModel.ViewMoniker.GetScriptMoniker(), name);
             manager.Context.BlockTracker.AddBlock(viewModel, block);
             // Only the value expression's text becomes the block script, not the whole assignment.
-            if (block.TrySetScript(exp.Text, true, true,manager.Context))
+            if (block.__TrySetScript(exp.Text, true, true,manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 if (!res)
@@ -319,7 +319,7 @@ namespace OblaLio.ViewModels.Script
             methBlock.ForceDouble = forceDouble;
             block = methBlock;
             manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript(script, true, true,manager.Context))
+            if (block.__TrySetScript(script, true, true,manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 if (!res)
@@ -349,7 +349,7 @@ namespace OblaLio.ViewModels.Script
             block = FeatureTrackBlockFactory.Instance.CreateParameterBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             viewModel.Title = title;
             manager.Context.BlockTracker.AddBlock(viewModel, block);
-            if (block.TrySetScript(script, true, true,manager.Context))
+            if (block.__TrySetScript(script, true, true,manager.Context))
             {
                 var res = viewModel.CompleteInitialize();
                 if (!res)

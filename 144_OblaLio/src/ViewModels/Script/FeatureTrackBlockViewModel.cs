@@ -294,7 +294,7 @@ namespace OblaLio.ViewModels.Script
         {
             get
             {
-                return Block.Error ?? string.Empty;
+                return Block.__Error ?? string.Empty;
             }
         }
 
@@ -1375,7 +1375,7 @@ namespace OblaLio.ViewModels.Script
                     case IHasValueBlock hasValueBlock:
                         var scopeNameless = Session.Current.ScriptingContext
                             .FeatureTrackEnvironment
-                            ?.ParseScript(Block.Name);
+                            ?.ParseScript(Block.__Name);
                         // The reflected type is preferred. The runtime type is used when both
                         // exist and the reflected type is not a script selection.
                         var pt = hasValueBlock.ReflectedType ?? hasValueBlock.RuntimeType;
@@ -1725,14 +1725,14 @@ namespace OblaLio.ViewModels.Script
 
         public virtual bool CompleteInitialize()
         {
-            Block.ScriptUpdated += (s, a) =>
+            Block.__ScriptUpdated += (s, a) =>
             {
                 OnScriptChanged(a);
             };
-            Block.ExecuteStarted += BlockOnExecuteStarted;
+            Block.__ExecuteStarted += BlockOnExecuteStarted;
             // Handlers are attached on every call.
-            Block.ExecuteComplete += BlockOnExecuteComplete;
-            BlockIdText = "(" + Block.Name + ")";
+            Block.__ExecuteComplete += BlockOnExecuteComplete;
+            BlockIdText = "(" + Block.__Name + ")";
             InitializeInfo();
 
             if (PreviousBlock != null)
@@ -1782,7 +1782,7 @@ namespace OblaLio.ViewModels.Script
         {
             HasError = true;
             // The error flag is raised before the message is stored, so parents are flagged first.
-            Block.Error = errorMessage;
+            Block.__Error = errorMessage;
         }
 
         public virtual void CommandUpdate(object sender, EventArgs args)
@@ -1888,7 +1888,7 @@ namespace OblaLio.ViewModels.Script
 
         protected virtual void InitializeParameters()
         {
-            var scriptInfo = Block?.ScriptInfo;
+            var scriptInfo = Block?.__ScriptInfo;
             if (scriptInfo == null)
             {
                 return;
@@ -1947,7 +1947,7 @@ namespace OblaLio.ViewModels.Script
 
             expander.Options.Add(new OptionLabelViewModel
             {
-                Text = Block.Name,
+                Text = Block.__Name,
                 ToolTip = toolTip
             });
             StatusOptions.Add(expander);
@@ -1977,19 +1977,19 @@ namespace OblaLio.ViewModels.Script
             // An import update error overrides whatever error the run left on the block.
             if (Block != null && ImportData != null && !string.IsNullOrEmpty(ImportData.UpdateError))
             {
-                Block.Error = ImportData.UpdateError;
+                Block.__Error = ImportData.UpdateError;
             }
-            HasError = !string.IsNullOrEmpty(Block?.Error);
+            HasError = !string.IsNullOrEmpty(Block?.__Error);
             if (HasError)
             {
                 // An aborted script clears the error flag, but it is still reported and the
                 // post-run update is skipped.
-                if (Block?.Error == "Script Aborted")
+                if (Block?.__Error == "Script Aborted")
                 {
                     HasError = false;
                 }
-                Session.Current.ScriptingContext.FeatureTrackEnvironment.ErrorMessage(Block?.Error);
-                ApplicationManager.Application.ReportStatus("Feature Track update failed: " + Block?.Error, StatusMessageType.Information, null);
+                Session.Current.ScriptingContext.FeatureTrackEnvironment.ErrorMessage(Block?.__Error);
+                ApplicationManager.Application.ReportStatus("Feature Track update failed: " + Block?.__Error, StatusMessageType.Information, null);
                 return;
             }
 
@@ -2078,12 +2078,12 @@ namespace OblaLio.ViewModels.Script
 
         protected void UnbindSmartVariables()
         {
-            if (Block.InputScriptObjects == null)
+            if (Block.__InputScriptObjects == null)
             {
                 return;
             }
 
-            foreach (var item in Block.InputScriptObjects.OfType<IScriptSmartVariable>())
+            foreach (var item in Block.__InputScriptObjects.OfType<IScriptSmartVariable>())
             {
                 item.Unbind();
             }

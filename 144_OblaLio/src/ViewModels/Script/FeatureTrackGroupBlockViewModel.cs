@@ -48,7 +48,7 @@ namespace OblaLio.ViewModels.Script
         {
             // A "pass" body has nothing to run. Its state is taken from the nearest earlier block
             // instead.
-            if (this.Block.Script == "pass")
+            if (this.Block.__Script == "pass")
             {
                 IOblaLioFeatureTrackBlockViewModel previousBlock = this.GetPreviousBlockFlattened(true, false) as IOblaLioFeatureTrackBlockViewModel;
                 if (previousBlock == null)

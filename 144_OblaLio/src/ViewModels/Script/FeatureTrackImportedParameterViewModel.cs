@@ -68,7 +68,7 @@ namespace OblaLio.ViewModels.Script
         private void InitializeParameterBlock()
         {
             ((IFeatureTrackParameterBlockViewModel)_parameterBlock).ImportedParameter = this;
-            _parameterBlock.Block.ScriptUpdated += (sender, o) =>
+            _parameterBlock.Block.__ScriptUpdated += (sender, o) =>
             {
                 if (!(_parameterBlock.Block is IParameterBlock parameterBlock))
                     return;
@@ -201,7 +201,7 @@ namespace OblaLio.ViewModels.Script
             InsertBlockCommand.UndoThenExecuteCommand(vm, node,
                 _manager.StartParameter.GetForwardFlattened(false, false, true).LastOrDefault(), false, _manager, false);
             // Takes the name from the created block, which may differ from Name.
-            _parameter.ParameterName = block.Block.Name;
+            _parameter.ParameterName = block.__Name;
             MainForm.SelectReplayParameterPanel();
         }
 

@@ -22,7 +22,7 @@ namespace OblaLio.ViewModels.Script
         {
         }
 
-        public string Script => this.Block.Script;
+        public string Script => this.Block.__Script;
 
         public void OverrideDocumentState(IScriptObjectTracker<IEvaluation> state)
         {
@@ -37,7 +37,7 @@ namespace OblaLio.ViewModels.Script
         protected override void InitializeParameters()
         {
             // Blocks without script block info keep their existing options untouched.
-            if (!(this.Block.ScriptInfo is IScriptBlockInfo blockInfo))
+            if (!(this.Block.__ScriptInfo is IScriptBlockInfo blockInfo))
             {
                 return;
             }

@@ -190,7 +190,7 @@ namespace OblaLio.ViewModels.Script
                 IFeatureTrackBlockViewBase blockViewNew;
                 IBlockBase blockNew;
 
-                if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock(scripter.Script, scripter.Name, out blockViewNew, out blockNew, true, Block.Name + "_S1")
+                if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock(scripter.Script, scripter.Name, out blockViewNew, out blockNew, true, Block.__Name + "_S1")
                     || !(blockViewNew is IOblaLioFeatureTrackBlockViewModel sketchScriptNew))
                 {
                     // A step that fails to become a block is reported and skipped, and its pending
@@ -317,7 +317,7 @@ namespace OblaLio.ViewModels.Script
         public bool CompleteSketchInitialize()
         {
             // Add end marker
-            if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock("pass", "End Sketch", out var blockView, out var block, true, Block.Name + "_End"))
+            if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock("pass", "End Sketch", out var blockView, out var block, true, Block.__Name + "_End"))
             {
                 return false;
             }
@@ -331,7 +331,7 @@ namespace OblaLio.ViewModels.Script
             Session.Current.AddUndoAction(insertAction.GetRedoAction(), UndoActionType.Normal);
 
             // Set dimension block
-            if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock("pass", "Set Dimensions", out blockView, out block, true, Block.Name + "_Dimension"))
+            if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock("pass", "Set Dimensions", out blockView, out block, true, Block.__Name + "_Dimension"))
             {
                 return false;
             }
@@ -346,7 +346,7 @@ namespace OblaLio.ViewModels.Script
             Session.Current.AddUndoAction(insertAction.GetRedoAction(), UndoActionType.Normal);
 
             // add the sketch block to update the state of the sketch block
-            if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock("pass", "Sketch", out blockView, out block, true, Block.Name + "_Sketch"))
+            if (!FeatureTrackManager.Context.BlockFactory.TryCreateScriptBlock("pass", "Sketch", out blockView, out block, true, Block.__Name + "_Sketch"))
             {
                 return false;
             }

@@ -180,7 +180,7 @@ namespace OblaLio.ViewModels.Script
             }
             else
             {
-                var scriptInfo = Block?.ScriptInfo;
+                var scriptInfo = Block?.__ScriptInfo;
                 // Without script info this returns before Options is cleared, so any options
                 // already shown stay in place.
                 if (scriptInfo is null)

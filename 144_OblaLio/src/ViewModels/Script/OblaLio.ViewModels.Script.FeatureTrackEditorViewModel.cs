@@ -7,6 +7,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Input;
+using ICommand = System.Windows.Input.ICommand;
 using Melmedex.HistoryTracking.Actions;
 using Melmedex.HistoryTracking.Commands;
 using Melmedex.HistoryTracking.Managers;
@@ -33,6 +34,7 @@ using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using TypeDerivationContracts.Namespace;
 using System.Text.RegularExpressions;
+using ExpressionValueFactory = OblaLio.Commands.FeatureTracking.ExpressionValueFactory;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -23,6 +23,7 @@ using System.Windows.Forms;
 using OblaLio.ViewModels.Toolkit.Options;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using ExpressionValueFactory = OblaLio.Commands.FeatureTracking.ExpressionValueFactory;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -30,6 +30,8 @@ using OblaLio.Scripting;
 using OblaLio.Scripting.Helpers;
 using OblaLio.UserInterface;
 using TypeDerivationContracts.Types;
+using ApiVersion = ScriptingContext.Api.ApiVersion;
+using APICommandInfo = OblaLio.AddIns.APICommandInfo;
 
 namespace OblaLio.ViewModels.Script
 {

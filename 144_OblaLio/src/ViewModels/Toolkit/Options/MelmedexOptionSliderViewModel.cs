@@ -25,6 +25,15 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private string _overlayHelpId;
         #endregion Fields
 
+        #region Constructors
+        public MelmedexOptionSliderViewModel(string journalActionName, IHasIsActive hasIsActive)
+        {
+            _hasIsActive = hasIsActive;
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+        }
+        #endregion Constructors
+
         #region Events
 
         public event EventHandler ValueChanged;
