@@ -48,6 +48,18 @@ namespace OblaLio.ElroNia
         NamedSelectionScoping = 16,
         PushModel = 17,
         Refresh = 18,
-        ResizeGeometry = 19
+        ResizeGeometry = 19,
+        // The update request processor's spellings of the kinds above: colors, a rename, a transform, a
+        // suppression, a material, the meshing settings; inserted files reset all parts, a script
+        // parameter change resets the assembly tree.
+        ColorUpdate = ColorChanged,
+        BodyColorUpdate = ColorChanged,
+        ComponentRenameUpdate = NameChanged,
+        BodyTransformUpdate = TransformChanged,
+        SuppressionChange = SuppressionChanged,
+        MaterialChange = MaterialAssignmentChanged,
+        MeshingSettingsUpdate = MeshingAttributeChanged,
+        ResetAllParts = InsertFile,
+        ResetAssemblyTree = ScriptParameterChanged
     }
 }

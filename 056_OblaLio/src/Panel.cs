@@ -89,5 +89,36 @@ namespace OblaLio
         /// Indicates the script output panel.
         /// </summary>
         ScriptOutput,
+        // Aliases: the structure (model) tree and the groups panel under other spellings.
+        StructureTree = Structure,
+        ModelTree = Structure,
+        Group = Groups,
+        // Panels of the embedded and cockpit layouts; GetPanelItem maps those it has no item for to the structure item.
+        Tools = 20,
+        Scripting,
+        ImportExport,
+        Measure,
+        Clean,
+        AmiDisplayCtrls,
+        AmiMeshQualityTool,
+        PullTool,
+        Repair,
+        ChatMessages,
+        CommandParameters,
+        Console,
+        DataModel,
+        FileBrowser,
+        FiltersPanel,
+        InfoBrowse,
+        LeftButtonBarPanel,
+        MasterModel,
+        Materials,
+        MiniInspector,
+        SelectionFilter,
+        SelectionManager,
+        Sidecar,
+        SimulationTree,
+        Sketch,
+        WindowsManager,
     }
 }

@@ -95,5 +95,29 @@ namespace OblaLio
 		/// </summary>
 		Version,
 
+		/// <summary>
+		/// The file statistics, path and size, and the general save options (the insert field form's list):
+		/// new numbers, following on without a gap.
+		/// </summary>
+		FileAllStats,
+		FilePath,
+		FileSize,
+		GenSaveCompiled,
+		GenSaveDxf,
+		GenSaveJpeg,
+		GenSaveTiff,
+
+		/// <summary>
+		/// The file-info spellings of the dates, the comments and the summary information: aliases of the members above.
+		/// </summary>
+		FileCreateDate = Created,
+		FileModifyDate = Modified,
+		GenComments = Description,
+		SumAuthor = Creator,
+		SumKeywords = Keywords,
+		SumLastModifiedBy = LastModifiedBy,
+		SumRevision = Revision,
+		SumSubject = Subject,
+		SumTitle = Title,
 	}
 }

@@ -279,6 +279,10 @@ namespace OblaLio.UserInterface
         Paused,
         /// <summary>The mesher is not running (GraphicsScene draws no mesher button then).</summary>
         Off = Inactive,
+        /// <summary>The meshing module's spellings: updating on its own, kept from updating on its own, switched off.</summary>
+        AutoEnable = Updating,
+        ProhibitAutoUpdate = Paused,
+        Disable = Inactive,
     };
 
     /// <summary>

@@ -14,6 +14,16 @@ namespace OblaLio
         FileName,
         FileLocation,
         FileNameAndExtension,
-        FileLocationAndNameAndExtension
+        FileLocationAndNameAndExtension,
+        /// <summary>
+        /// The date, the time, the page number, the page count and "page N of M" (the insert field form's list).
+        /// </summary>
+        Date,
+        Time,
+        Page,
+        Pages,
+        PageNofPages,
+        /// <summary>The full path of the file: the location, name and extension.</summary>
+        FilePath = FileLocationAndNameAndExtension
     }
 }

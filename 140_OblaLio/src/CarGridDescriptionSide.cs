@@ -13,5 +13,10 @@ namespace OblaLio
         PositiveExterior = Bigger,
         Both,
         BiDirectionnel = Both,
+        // The options page's spellings: the bottom and left outside are the smaller (negative) side, the top and right the bigger.
+        Top = Bigger,
+        Left = Smaller,
+        Bottom = Smaller,
+        Right = Bigger,
     }
 }

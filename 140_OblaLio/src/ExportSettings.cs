@@ -187,6 +187,10 @@ namespace OblaLio
         Ansi = ASME,
         Gdt2009 = ASME,
         ISO1101 = ISO,
+        ISO1101_2004 = ISO,
+        /// <summary>The 2017 edition of ISO 1101, of the ISO GPS system.</summary>
+        ISO1101_2017 = 4,
+        ISOGPS = ISO1101_2017,
     }
 
     public enum JTDataInputOptions

@@ -8,5 +8,7 @@ namespace OblaLio
         Hatch = 0,
         None = 1,
         Solid = 2,
+        // The boundary representation's section fill: the hatch.
+        BoundaryRepresentation = Hatch,
     }
 }

@@ -74,6 +74,8 @@ namespace OblaLio
         Dot = 9,
 
         Key = 10,
+
+        Lines = Line,
     }
 
 }

@@ -66,6 +66,13 @@ namespace OblaLio
         // A full-bladed arrowhead is the plain arrow.
         FullBladed = Arrow,
         // The PDF (PRC) translator's open arrowhead: the arrow shape, its fill style telling the look.
-        Open = Arrow
+        Open = Arrow,
+        // The detailing options' arrowheads: the closed arrow is the arrow; the open, half and reversed open arrows take new numbers.
+        ClosedArrow = Arrow,
+        OpenArrow = 16,
+        HalfArrow = 17,
+        OpenArrowReversed = 18,
+        // The welding symbol's leader end: the filled datum triangle.
+        FilledTriangle = DatumTriangle
     }
 }

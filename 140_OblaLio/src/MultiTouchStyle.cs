@@ -9,5 +9,8 @@ namespace OblaLio
         /// </summary>
         Default = 0,
         Alternative = 1,
+        // The options page's spellings: the program's own style is the default, the other the alternative.
+        OblaLio = Default,
+        Respec = Alternative,
     }
 }

@@ -26,5 +26,10 @@ namespace OblaLio
         /// (046 DesignWindow).
         /// </summary>
         FirstAngleWithParametricIcons = 4,
+        // The options page's spellings of the projection angles; the second and fourth angles take new numbers.
+        First = FirstAngle,
+        Third = ThirdAngle,
+        Second = 5,
+        Fourth = 6,
     }
 }

@@ -24,5 +24,19 @@ namespace OblaLio
         ShiftAndMiddle = MMBandShift,
         ControlAndMiddle = MMBandCtrl,
         ControlAndRight = RMBandCtrl,
+        // The navigation schemas' spellings. Default: spin with the middle button, pan with shift, zoom
+        // with control. The alternatives: orbit with the right button and dolly with shift and right;
+        // rotate with control and right, move and magnify with the middle button sequences; turn and
+        // scale with F3 and F4 then the left button.
+        Spin = MMB,
+        Pan = MMBandShift,
+        Zoom = MMBandCtrl,
+        Orbit = RMB,
+        Dolly = RMBandShift,
+        Rotate = RMBandCtrl,
+        Move = MMBthenCtrl_MMBthenLMBorRMB,
+        Magnify = MMBthenLMBclickOrRMBclick_CtrlThenMMB,
+        Turn = F3thenLMB,
+        Scale = F4thenLMB,
     }
 }

@@ -14,5 +14,10 @@ namespace OblaLio
         SingleArrow = Single,
 
         DoubleArrow = Double,
+
+        /// <summary>A plain line without a head (new number); Arrow is the single arrow.</summary>
+        Line = 2,
+
+        Arrow = Single,
     }
 }

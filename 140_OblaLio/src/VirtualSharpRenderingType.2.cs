@@ -22,6 +22,11 @@ namespace OblaLio
         // The styles that render extension lines.
         SpaceLine = 8,
         FixFlushLine = 9,
-        FixPoints = 10
+        FixPoints = 10,
+        WitnessLine = Witness,
+        // The options page's display choices: as the desktop is configured, always shown, never shown (None).
+        DesktopConfiguration = 11,
+        AlwaysOn = 12,
+        AlwaysOff = None
     };
 }

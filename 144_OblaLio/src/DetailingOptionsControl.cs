@@ -8,14 +8,15 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
-using OblaLio.Api.V211;
+using OblaLio.Api.V21;
 using OblaLio.Controls;
 using OblaLio.Drawing;
 
 using DevComponents.DotNetBar.Controls;
 using System.Windows.Forms.Integration;
 
-using Frame = OblaLio.Api.V211.Geometry.Frame;
+using Frame = OblaLio.Api.V23.Geometry.Frame;
+using CosmeticSpaceType = OblaLio.Annotations.CosmeticSpaceType;
 
 namespace OblaLio
 {

@@ -21,6 +21,8 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DragEventArgs = OblaLio.UserInterface.DragEventArgs;
 using Resources = OblaLio.Properties.Resources;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
+using HandleAxis = OblaLio.VisualizationTool.HandleAxis;
 
 namespace OblaLio
 {

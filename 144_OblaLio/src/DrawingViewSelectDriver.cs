@@ -165,7 +165,7 @@ namespace OblaLio
                 };
                 pairs.Add(new Pair<SetterDelegate, object>(setter, drawingView));
             }
-            this.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().ScaleTypePropertyData.UndoTag);
+            Commands.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().ScaleTypePropertyData.UndoTag);
             PropertyGridJournaler.JournalPropertyValueChanged(this.GetFirstPropertyProxy().ScaleTypePropertyData, options);
         }
 
@@ -189,7 +189,7 @@ namespace OblaLio
                 };
                 pairs.Add(new Pair<SetterDelegate, object>(setter, drawingView));
             }
-            this.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().ScaleValuePropertyData.UndoTag);
+            Commands.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().ScaleValuePropertyData.UndoTag);
             PropertyGridJournaler.JournalPropertyValueChanged(this.GetFirstPropertyProxy().ScaleValuePropertyData, scaleValue);
         }
 
@@ -306,7 +306,7 @@ namespace OblaLio
                 };
                 pairs.Add(new Pair<SetterDelegate, object>(setter, drawingView));
             }
-            this.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().OrientationModePropertyData.UndoTag);
+            Commands.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().OrientationModePropertyData.UndoTag);
             PropertyGridJournaler.JournalPropertyValueChanged(this.GetFirstPropertyProxy().OrientationModePropertyData, orientationMode);
         }
 
@@ -325,7 +325,7 @@ namespace OblaLio
                 };
                 pairs.Add(new Pair<SetterDelegate, object>(setter, drawingView));
             }
-            this.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().RenderingModePropertyData.UndoTag);
+            Commands.ExecuteSetterDelegateListCommand.Execute(pairs, this.GetFirstPropertyProxy().RenderingModePropertyData.UndoTag);
             PropertyGridJournaler.JournalPropertyValueChanged(this.GetFirstPropertyProxy().RenderingModePropertyData, renderMode);
         }
 

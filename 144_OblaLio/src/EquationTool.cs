@@ -22,7 +22,9 @@ namespace OblaLio
 		{
 			SketchCurve,
 			Surface,
-			Solid
+			Solid,
+			// The handler's spelling of the sketch curve mode.
+			Curve = SketchCurve
 		}
 
 		public string CommandName

@@ -70,7 +70,7 @@ namespace OblaLio{
             this.ResumeLayout(false);
 
         }
-        private Panel panel1;
+        private System.Windows.Forms.Panel panel1;
         private Button optionsButton;
         #endregion
     }

@@ -3,6 +3,7 @@ namespace OblaLio
     using DevComponents.AdvTree;
     using DevComponents.DotNetBar;
     using Microsoft.Win32;
+    using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
     using OblaLio.Controls;
     using System;
     using System.Collections.Generic;

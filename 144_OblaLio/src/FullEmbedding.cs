@@ -33,18 +33,17 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Overlay;
 using OblaLio.Win32;
-using DocManager = OblaLio.Application.DocManager;
+using DocManager = OblaLio.DocManager;
 using IoC = OblaLio.IoC;
 using Numeric = OblaLio.Numeric;
-using ProgressTrackerTask = OblaLio.Application.ProgressTrackerTask;
+using ProgressTrackerTask = OblaLio.ProgressTrackerTask;
 using Session = OblaLio.UserInterface.Session;
-using IPart = OblaLio.ElroNia.IPart;
-using EnclosureCushion = OblaLio.Commands.EnclosureCushion;
-using IBodyForm = OblaLio.ElroNia.IBodyForm;
+using IPart = OblaLio.IPart;
+using IBodyForm = OblaLio.IBodyForm;
 using IEnclosure = OblaLio.Commands.IEnclosure;
-using IEnclosureCushion = OblaLio.ElroNia.IEnclosureCushion;
-using EnclosureInteriorTreatment = ElroNia.EnclosureInteriorTreatment;
-using StatusMessageType = OblaLio.UserInterface.StatusMessageType;
+using IEnclosureCushion = OblaLio.IEnclosureCushion;
+using EnclosureInteriorTreatment = OblaLio.EnclosureInteriorTreatment;
+using StatusMessageType = OblaLio.StatusMessageType;
 using AngularUnits = OblaLio.Numeric.AngularUnits;
 using IMelmedexModelingQueryHelper = OblaLio.ElroNia.IMelmedexModelingQueryHelper;
 using ICyroTra = OblaLio.ElroNia.ICyroTra;
@@ -56,23 +55,18 @@ using Box = OblaLio.Geometry.Box;
 using Direction = OblaLio.Geometry.Direction;
 using IMelmedexNativeConfiguration = global::ElroNia.IMelmedexNativeConfiguration;
 using ILine = OblaLio.Geometry.ILine;
-using IMesh = OblaLio.ElroNia.IMesh;
-using INominalBody = OblaLio.ElroNia.INominalBody;
-using INominalFace = OblaLio.ElroNia.INominalFace;
+using IMesh = OblaLio.IMesh;
+using INominalBody = OblaLio.INominalBody;
+using INominalFace = OblaLio.INominalFace;
 using ISketch = OblaLio.Sketch.ISketch;
 using Line = OblaLio.Geometry.Line;
 using Matrix = OblaLio.Geometry.Matrix;
-using NamedSelection = OblaLio.Commands.NamedSelection;
+using NamedSelection = OblaLio.NamedSelection;
 using IDesign = OblaLio.IDesign;
-using IDocument = OblaLio.Application.IDocument;
-using IEvalContext = OblaLio.Application.IEvalContext;
-using IEvaluation = OblaLio.Application.IEvaluation;
-using IHasName = OblaLio.Application.IHasName;
-using IHasPart = OblaLio.Application.IHasPart;
-using IHasPropertyDescriptors = OblaLio.Application.IHasPropertyDescriptors;
-using ObjectPropertyDescriptor = OblaLio.Application.ObjectPropertyDescriptor;
-using PropertyDescriptorFlags = OblaLio.Application.PropertyDescriptorFlags;
-using TempObject = OblaLio.Application.TempObject;
+using IDocument = OblaLio.IDocument;
+using IEvalContext = OblaLio.IEvalContext;
+using IEvaluation = OblaLio.IEvaluation;
+using IHasName = OblaLio.IHasName;
 
 namespace OblaLio
 {
@@ -475,22 +469,22 @@ namespace OblaLio
         // the custom shape path.
         switch (oldEnclosureAspect.EnclosureType)
         {
-          case OblaLio.ElroNia.EnclosureType.Box:
+          case OblaLio.EnclosureType.Box:
             newEnclosureCommand = OblaLio.Commands.BoxEnclosure.Create(contributingBodies,
                 contributingMeshes, (BoxEnclosureCushion)oldEnclosureAspect.Cushion, 0, oldEnclosureAspect.Frame);
             break;
-          case OblaLio.ElroNia.EnclosureType.Cylinder:
+          case OblaLio.EnclosureType.Cylinder:
             newEnclosureCommand = CylinderEnclosure.Create(
                 contributingBodies, contributingMeshes,
                 (CylinderEnclosureCushion)oldEnclosureAspect.Cushion,
                 0,
                 new Line(oldEnclosureAspect.Frame.Origin, oldEnclosureAspect.Frame.DirZ));
             break;
-          case OblaLio.ElroNia.EnclosureType.Sphere:
+          case OblaLio.EnclosureType.Sphere:
             newEnclosureCommand = OblaLio.Commands.SphereEnclosure.Create(contributingBodies, contributingMeshes,
                 (SphereEnclosureCushion)oldEnclosureAspect.Cushion, 0);
             break;
-          case OblaLio.ElroNia.EnclosureType.CustomShape:
+          case OblaLio.EnclosureType.CustomShape:
             break;
         }
 
@@ -1842,8 +1836,8 @@ namespace OblaLio
     {
       using (new DisableCommandCompletedDisposer())
       {
-        IPart rootPart = OblaLio.Application.Design.GetDesign(DocManager.Instance.GetContext(document)).RootPart;
-        string partName = OblaLio.Application.Part.GetPartName(rootPart, true);
+        IPart rootPart = OblaLio.Design.GetDesign(DocManager.Instance.GetContext(document)).RootPart;
+        string partName = OblaLio.Part.GetPartName(rootPart, true);
         Session.Current.ExecuteCommand(new OblaLio.Commands.RenameCommand(rootPart, partName, displayName));
       }
     }
@@ -2782,7 +2776,7 @@ namespace OblaLio
 
     public static IPart GetRootPartFromDocument(IDocument document)
     {
-      return OblaLio.Application.Design.GetDesign(DocManager.Instance.GetContext(document)).RootPart;
+      return OblaLio.Design.GetDesign(DocManager.Instance.GetContext(document)).RootPart;
     }
 
     /// <summary>
@@ -3017,12 +3011,12 @@ namespace OblaLio
 
       if (context == null)
         return;
-      var part = OblaLio.Application.Design.GetDesign(context).RootPart;
+      var part = OblaLio.Design.GetDesign(context).RootPart;
 
       if (part == null)
         return;
 
-      OblaLio.Application.IDocumentUnits docUnits = DocumentUnitHelper.GetDocumentUnits(context);
+      OblaLio.IDocumentUnits docUnits = DocumentUnitHelper.GetDocumentUnits(context);
 
       if (docUnits == null)
         return;
@@ -3081,12 +3075,12 @@ namespace OblaLio
 
         if (context == null)
           continue;
-        var part = OblaLio.Application.Design.GetDesign(context).RootPart;
+        var part = OblaLio.Design.GetDesign(context).RootPart;
 
         if (part == null)
           continue;
 
-        OblaLio.Application.IDocumentUnits docUnits = DocumentUnitHelper.GetDocumentUnits(context);
+        OblaLio.IDocumentUnits docUnits = DocumentUnitHelper.GetDocumentUnits(context);
 
         if (docUnits == null)
           continue;

@@ -201,7 +201,7 @@ namespace OblaLio
             return bitmap;
         }
 
-        public static void UpdateCompositeImage(Bitmap actual, Bitmap expected, Bitmap difference, DisplayMode mode, bool dim, bool highlight, double? requestedZoomFactor, Panel panel, PictureBox pictureBox, ref Rectangle? cachedHighlightRect)
+        public static void UpdateCompositeImage(Bitmap actual, Bitmap expected, Bitmap difference, DisplayMode mode, bool dim, bool highlight, double? requestedZoomFactor, System.Windows.Forms.Panel panel, PictureBox pictureBox, ref Rectangle? cachedHighlightRect)
         {
             if (actual == null)
                 return;

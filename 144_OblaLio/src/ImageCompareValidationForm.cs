@@ -69,7 +69,7 @@ namespace OblaLio
         CheckBox actualButton;
         CheckBox comparisonButton;
         CheckBox expectedButton;
-        Panel compositePanel;
+        System.Windows.Forms.Panel compositePanel;
         TextBox userTextBox;
         Label userLabel;
         Button updateAndContinueButton;
@@ -361,7 +361,7 @@ namespace OblaLio
             actualButton = new CheckBox();
             comparisonButton = new CheckBox();
             expectedButton = new CheckBox();
-            compositePanel = new Panel();
+            compositePanel = new System.Windows.Forms.Panel();
             statusStrip = new StatusStrip();
             toolStripStatusLabel = new ToolStripStatusLabel();
             compareGroupBox2 = new GroupBox();

@@ -1807,9 +1807,9 @@ namespace OblaLio
 		private System.Windows.Forms.Label stringExample;
 		private RichTextBox formulaTextBox;
 		private System.Windows.Forms.Label formulaLabel;
-		private Panel numberFormatPanel;
-		private Panel dateFormatPanel;
-		private Panel stringFormatPanel;
+		private System.Windows.Forms.Panel numberFormatPanel;
+		private System.Windows.Forms.Panel dateFormatPanel;
+		private System.Windows.Forms.Panel stringFormatPanel;
 		#endregion
 	}
 }

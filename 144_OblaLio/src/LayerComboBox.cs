@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Collections;
+using UpdatedEventHandler = OblaLio.SessionCore.UpdatedEventHandler;
 
 namespace OblaLio
 {

@@ -12,6 +12,7 @@ using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using UICommand = OblaLio.UICommands.UICommand;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
 namespace OblaLio
 {

@@ -11,6 +11,9 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
+using UpdatedOriginator = OblaLio.SessionCore.UpdatedOriginator;
+using NominalBodyTrackingEventArgs = OblaLio.SessionCore.NominalBodyTrackingEventArgs;
 
 namespace OblaLio
 {

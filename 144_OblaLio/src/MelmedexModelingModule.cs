@@ -20,6 +20,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
 using UndoManager = OblaLio.ElroNia.StateManagement.UndoManager;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
 namespace OblaLio
 {

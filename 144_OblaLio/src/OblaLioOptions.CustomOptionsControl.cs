@@ -13,7 +13,7 @@ namespace OblaLio {
         private readonly ICustomOptionsPage page;
         private readonly Control pageControl;
         private IContainer components;
-        private Panel panel;
+        private System.Windows.Forms.Panel panel;
 
         /// <summary>
         /// The page's control in the panel under the header: filling it, or the whole page for FillAll, when the
@@ -69,7 +69,7 @@ namespace OblaLio {
         }
 
         private void InitializeComponent() {
-            panel = new Panel();
+            panel = new System.Windows.Forms.Panel();
             SuspendLayout();
             // 
             // panel

@@ -16,6 +16,7 @@ using OblaLio.UICommands;
 using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
 using Utility;
+using UpdatedEventHandler = OblaLio.SessionCore.UpdatedEventHandler;
 
 namespace OblaLio
 {

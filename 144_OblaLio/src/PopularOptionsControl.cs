@@ -14,6 +14,7 @@ using DevComponents.DotNetBar;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
+using Control = System.Windows.Forms.Control;
 namespace OblaLio
 {
     internal partial class PopularOptionsControl : BaseOptionsPanelControl
@@ -334,6 +335,18 @@ namespace OblaLio
             {
                 this.AddMapping(GridGuideSize.Small, Properties.Resources.GridGuideSizeSmall);
                 this.AddMapping(GridGuideSize.Large, Properties.Resources.GridGuideSizeLarge);
+            }
+        }
+
+        public class ToolGuidePositionTypeConverter : MappedEnumConverter
+        {
+            public ToolGuidePositionTypeConverter()
+            {
+                this.AddMapping(ToolGuidePosition.Right, Properties.Resources.ToolGuidePositionRight);
+                this.AddMapping(ToolGuidePosition.Left, Properties.Resources.ToolGuidePositionLeft);
+                this.AddMapping(ToolGuidePosition.Top, Properties.Resources.ToolGuidePositionTop);
+                this.AddMapping(ToolGuidePosition.Bottom, Properties.Resources.ToolGuidePositionBottom);
+                this.AddMapping(ToolGuidePosition.NotShown, Properties.Resources.ToolGuidePositionNotShown);
             }
         }
 

@@ -10,6 +10,7 @@ using OblaLio.Components;
   using OblaLio.Journal;
 using OblaLio.Properties;
 using OblaLio.ViewModels.Properties;
+using Resources = OblaLio.Properties.Resources;
 using OblaLio.ViewModels.Options;
 using RalvoLio.Controls.Generic;
 using System.Windows.Forms.Integration;

@@ -421,7 +421,7 @@ namespace OblaLio
                 pageContent.EndInit();
                 ((System.Windows.Markup.IAddChild)fixedDoc).AddChild(pageContent);
             }
-            DocumentReference docRef = new DocumentReference();
+            System.Windows.Documents.DocumentReference docRef = new System.Windows.Documents.DocumentReference();
             docRef.BeginInit();
             docRef.SetDocument(fixedDoc);
             docRef.EndInit();

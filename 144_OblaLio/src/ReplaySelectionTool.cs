@@ -9,6 +9,7 @@ using OblaLio.Scripting;
 using OblaLio.Serialization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio
 {

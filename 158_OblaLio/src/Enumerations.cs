@@ -335,7 +335,40 @@ namespace OblaLio
 		// The mesh tools' modes, next free values: in MeshEdit and above, facets are pickable only with the
 		// mesh edges shown; in MeshStudy and above, not at all (160 SelectionToolBase).
 		MeshEdit = 28,
-		MeshStudy = 29
+		MeshStudy = 29,
+		/// <summary>
+		/// The options page's graphics styles: the shaded, wireframe, hidden-line and hidden-line-removed modes.
+		/// </summary>
+		Style_Shaded = Shaded,
+		Style_Wireframe = WireframeNoSilhouette,
+		Style_HiddenLine = HiddenLine,
+		Style_HiddenLineRemoved = HiddenLineRemoved,
+		/// <summary>
+		/// Other spellings: normal shading is Shaded, orthographic the shaded mode without perspective, x-ray the
+		/// transparent mode, hidden (dashed) the hidden-line modes, wireframe with or without hidden-line removal,
+		/// shaded with shaded edges, and the drawing sheet's mode taken from the default.
+		/// </summary>
+		NormalShading = Shaded,
+		Orthographic = Shaded,
+		XrayShading = Transparent,
+		Hidden = HiddenLineRemoved,
+		HiddenDashed = HiddenLine,
+		WireframeHlr = HiddenLineRemoved,
+		WireframeNoHlr = WireframeNoSilhouette,
+		ShadedEdgesShaded = ShadedWithEdges,
+		Absorb = Default,
+		/// <summary>
+		/// Modes the journal, the graphics-mode button and the assembly animation name, new numbers: shaded without
+		/// thickness, quick shading, the drawing view mode, monochrome, outline, and shaded with edges with and
+		/// without hidden-line removal.
+		/// </summary>
+		ZeroThicknessShaded = 30,
+		QuickShading = 31,
+		DrawingView = 32,
+		Monochrome = 33,
+		Outline = 34,
+		ShadedEdgesHLR = 35,
+		ShadedEdgesNoHLR = 36
 	}
 
 	/// <summary>

@@ -48,7 +48,17 @@ namespace OblaLio.Annotations
         /// <summary>
         /// The (document / part) model connected to this Drawing Sheet.
         /// </summary>
-        SheetModel
+        SheetModel,
+
+        /// <summary>
+        /// The drawing number, its description, who approved and who drew it, and its revision
+        /// level (the title block fields the insert field form offers).
+        /// </summary>
+        DrawingNumber,
+        DrawingDescription,
+        ApprovedBy,
+        DrawnBy,
+        RevisionLevel
     }
 
     /// <summary>

@@ -2,6 +2,7 @@
 
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using Renderer = OblaLio.Renderer;
 
 namespace DxWrapper
@@ -29,6 +30,56 @@ namespace DxWrapper
 			Gx.Stopwatch = new Stopwatch();
 			Gx.Stopwatch.Start();
 		}
+		/// <summary>
+		/// Compares two images pixel by pixel. A pixel differs when one of its color channels differs by more than
+		/// colorTolerance (0 to 255); the images differ in their pixels when more than pixelTolerance pixels differ.
+		/// result shows the differing pixels in red over a faded copy of the actual image.
+		/// </summary>
+		public static ImageCompareResult CompareBitmaps(Bitmap actual, Bitmap baseline, double colorTolerance, int pixelTolerance, out Bitmap result, out int diffPixelCount)
+		{
+			diffPixelCount = 0;
+			ImageCompareResult compareResult = ImageCompareResult.Equal;
+			int width = Math.Max(actual.Width, baseline.Width);
+			int height = Math.Max(actual.Height, baseline.Height);
+			if (actual.Width != baseline.Width || actual.Height != baseline.Height)
+				compareResult |= ImageCompareResult.DifferentSize;
+			result = new Bitmap(width, height);
+			for (int y = 0; y < height; y++)
+			{
+				for (int x = 0; x < width; x++)
+				{
+					bool inActual = x < actual.Width && y < actual.Height;
+					bool inBaseline = x < baseline.Width && y < baseline.Height;
+					Color a = inActual ? actual.GetPixel(x, y) : Color.Empty;
+					bool differs = inActual != inBaseline;
+					if (inActual && inBaseline)
+					{
+						Color b = baseline.GetPixel(x, y);
+						int delta = Math.Max(Math.Max(Math.Abs(a.R - b.R), Math.Abs(a.G - b.G)), Math.Max(Math.Abs(a.B - b.B), Math.Abs(a.A - b.A)));
+						differs = delta > colorTolerance;
+					}
+					if (differs)
+					{
+						diffPixelCount++;
+						result.SetPixel(x, y, Color.Red);
+					}
+					else if (inActual)
+						result.SetPixel(x, y, Color.FromArgb(255, (a.R + 510) / 3, (a.G + 510) / 3, (a.B + 510) / 3));
+				}
+			}
+			if (diffPixelCount > pixelTolerance)
+				compareResult |= ImageCompareResult.DifferentPixels;
+			return compareResult;
+		}
+
+		/// <summary>
+		/// Compares two analysis images with the tolerances given (see CompareBitmaps).
+		/// </summary>
+		public static ImageCompareResult CompareAnalysisBitmaps(Bitmap actual, Bitmap baseline, ref AnalysisImageCompareTolerance tolerance, out Bitmap result, out int diffPixelCount)
+		{
+			return CompareBitmaps(actual, baseline, tolerance.ColorTolerance, tolerance.PixelCountTolerance, out result, out diffPixelCount);
+		}
+
 		public static event EventHandler DeviceCreated;
 		public static void OnDeviceCreated()
 		{

@@ -23,5 +23,6 @@ namespace OblaLio.Numeric
         Imperial_Ounce = Ounce,
         ozf_sec2_in = Ounce,
         Mass = Kilogram,
+        Metric = Kilogram,
     }
 }

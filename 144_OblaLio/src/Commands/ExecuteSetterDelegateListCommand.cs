@@ -24,6 +24,19 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// Runs the setters, each with the object paired with it, as one command named by the undo tag.
+        /// </summary>
+        public static bool Execute(IList<Pair<SetterDelegate, object>> setterList, string undoTag)
+        {
+            var pairs = new List<Pair<SetterDelegate, object>>(setterList);
+            return Session.Current.ExecuteCommand(new ModifyCommand(() =>
+            {
+                foreach (Pair<SetterDelegate, object> pair in pairs)
+                    pair.First?.Invoke(pair.Second);
+            }, undoTag));
+        }
+
+        /// <summary>
         /// Calls each property's setter with its new value, in list order.
         /// </summary>
         public static void CallSetterDelegates(IList<Pair<PropertyData, object>> delegateList)

@@ -32,6 +32,19 @@ namespace DevComponents.DotNetBar.Controls
         /// <summary>The colors the items' text is drawn with; null for the system colors.</summary>
         public Rendering.Office2007ButtonItemColorTable ComboItemColors { get; set; }
 
+        /// <summary>Whether the focus rectangle is drawn on the focused item.</summary>
+        public bool FocusCuesEnabled { get; set; } = true;
+
+        /// <summary>The colors the items are drawn with: ComboItemColors, else the renderer's for combo items.</summary>
+        protected Rendering.Office2007ButtonItemColorTable GetComboItemColor()
+        {
+            if (ComboItemColors != null) return ComboItemColors;
+            if (Rendering.GlobalManager.Renderer is Rendering.Office2007Renderer renderer && renderer.ColorTable != null
+                && renderer.ColorTable.ButtonItemColors.Count > 0)
+                return renderer.ColorTable.ButtonItemColors[0];
+            return new Rendering.Office2007ButtonItemColorTable();
+        }
+
         /// <summary>Fills the list with the names of the installed font families.</summary>
         public void LoadFonts()
         {
