@@ -18,6 +18,11 @@ namespace OblaLio
         ProximityDirection = 9,
         ProximitySizeFunctionSource = 10,
         GrowthHeight = 11,
-        PriorityParameter = 12
+        PriorityParameter = 12,
+        // The add-mesh panel's spellings of the parameters above.
+        DefeaturingSize = DefeatureSize,
+        CurvatureMinSize = CurvatureMinimumSize,
+        ProximityMinSize = ProximityMinimumSize,
+        NumberOfCellsAcrossGap = NumCellsAcrossGaps
     }
 }

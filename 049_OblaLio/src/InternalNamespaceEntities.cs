@@ -229,7 +229,15 @@ namespace OblaLio
   {
     North, South, East, West,
     NorthFree ,
-    SouthFree
+    SouthFree,
+    // The drag extension handle's offsets, each its own: a screw hole's center line, and the full-length
+    // extensions to the north (and beyond it), south, west and east.
+    ScrewHole = 6,
+    FullLongNorth = 7,
+    FullLongNorthNorth = 8,
+    FullLongSouth = 9,
+    FullLongWest = 10,
+    FullLongEast = 11
   }
 
   public interface ICenterLinesTable : IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, IHasMoniker<ICenterLinesTable>

@@ -3,7 +3,12 @@ namespace OblaLio.UserInterface
     public enum AnalysisDeviationGraphicsMode
     {
         Shaded,
-        Porcupine
+        Porcupine,
+        // The analysis panels' spellings; wire (wireframe) graphics is its own mode (appended).
+        Shading = Shaded,
+        Porcupines = Porcupine,
+        Wire = 2,
+        Wireframe = Wire
     }
     /// <summary>
     /// Undefined is -1 so the others keep the default 0-based values.
@@ -13,6 +18,11 @@ namespace OblaLio.UserInterface
         Undefined = -1,
         Body,
         Percentage,
-        Length
+        Length,
+        // The analysis panels' spellings: no sampling mode set (none, off, the default), sampling by percentage.
+        None = Undefined,
+        Off = Undefined,
+        Default = Undefined,
+        Percent = Percentage
     }
 }

@@ -435,7 +435,13 @@ namespace OblaLio.UserInterface
         OKNext = Next,
         Escape = Cancel,
         Reanchor = 4,
-        OKMouseEnter = 5
+        OKMouseEnter = 5,
+        // The dimension editors' spellings: cancelled is Cancel, confirming the value is OK; invalid text and an
+        // unknown result are their own (after OKMouseEnter = 5).
+        Cancelled = Cancel,
+        ConfirmValue = OK,
+        InValidText = 6,
+        Unknown = 7
     }
 
     public enum ZoomLegendDlgHitTest

@@ -58,6 +58,18 @@ namespace OblaLio
         /// <summary>
         /// Latest is an alias with the same value as V23, so switches cannot have cases for both.
         /// </summary>
-        Latest = V23
+        Latest = V23,
+        // The add-in ribbons' minor releases, each its own value after V23 in release order (an add-in tool
+        // maps each to the API version of its options XML).
+        v191 = V23 + 1,
+        v192,
+        v193,
+        v194,
+        v195,
+        v201,
+        v211,
+        v212,
+        v221,
+        v231
     }
 }

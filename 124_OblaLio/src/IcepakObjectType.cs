@@ -83,6 +83,17 @@ namespace OblaLio
         VolumeAreaGrille,
         VolumeAreaOpening,
         VolumeAreaSimpleSurface,
-        VolumeAreaResistance
+        VolumeAreaResistance,
+        // The simplify and grille tools' object types of their own, appended with the next values.
+        InternalOpening,
+        BlockageImpedance,
+        AllObjects,
+        VelocityInlet,
+        PressureOutlet,
+        Symmetry,
+        Interior,
+        ReplaceOpeningsWithGrilles,
+        Nobject,
+        Periodic = IcepakPeriodicBoundaries
     }
 }

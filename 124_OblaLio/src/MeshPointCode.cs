@@ -162,5 +162,18 @@ namespace OblaLio
         SplitBoundary = 45,
         KeyPoint = 46,
         BoundarySplit = 47,
+        // The triangle's edges P1-P2 and P2-P0 and its vertices P1 and P2, as the mesh checks spell them.
+        Edge12 = Edge1,
+        Edge20 = Edge2,
+        Vertex12 = Vertex1,
+        Vertex20 = Vertex2,
+        // Codes of their own after BoundarySplit = 47: a triangle's vertices, edges and faces as a pick
+        // direction source; crease, corner and border points of a mesh boundary.
+        TriangleVertices = 48,
+        TriangleEdges = 49,
+        TriangleFaces = 50,
+        Crease = 51,
+        Corner = 52,
+        Border = 53
     }
 }

@@ -582,7 +582,7 @@ namespace OblaLio
         }
         #endregion
         public enum ElementOrderType { Quadratic, Linear };
-        public enum FreeMeshType { HexCore, HexDominant, Tetra };
+        public enum FreeMeshType { HexCore, HexDominant, Tetra, Hexa = HexCore, TetrahedronOnly = Tetra };
     }
     #endregion
 

@@ -20,6 +20,13 @@ namespace OblaLio
 		PosY = Y,
 		PosZ = Z,
 		AXIS_X = X,
-		AXIS_Y = Y
+		AXIS_Y = Y,
+		// Axes of their own (appended after None): a diameter and an axis direction, second axes and an angle.
+		Diameter = 4,
+		Axis = 5,
+		X2 = 6,
+		Y2 = 7,
+		Z2 = 8,
+		AngleCoordinate = 9
 	}
 }

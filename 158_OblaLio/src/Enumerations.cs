@@ -188,7 +188,15 @@ namespace OblaLio
 		/// <summary>
 		/// DO NOT USE
 		/// </summary>
-		Manual
+		Manual,
+		// The choose-direction tool's spellings: select is the general select, specify is manual.
+		Select = GeneralSelect,
+		SpecializedSelect = SpecialSelect,
+		Specify = Manual,
+		// Modes of their own (appended): picking by a method, by points, by a direction.
+		Method = 3,
+		Points = 4,
+		Direction = 5
 	}
 
 	/// <summary>

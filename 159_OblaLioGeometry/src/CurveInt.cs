@@ -884,7 +884,12 @@ namespace OblaLio.Geometry
         UpperLeft = TopLeft,
         UpperRight = TopRight,
         LowerLeft = BottomLeft,
-        LowerRight = BottomRight
+        LowerRight = BottomRight,
+        // The grid boundary drag's compass spellings of the side centers.
+        North = TopCenter,
+        South = BottomCenter,
+        West = LeftCenter,
+        East = RightCenter
     }
 
     /// <summary>

@@ -34,5 +34,13 @@ namespace OblaLio.Annotations
         BillOfMaterialsPartNumber,
         Thickness,
         BendTableName,
+        // The balloon tools' spellings of the bill of materials fields: the item number (a standard part's
+        // item), the part number and the quantity (the components here).
+        ItemNumber = BillOfMaterialsItemNumber,
+        PartNumber = BillOfMaterialsPartNumber,
+        Quantity = BillOfMaterialsQuantity,
+        StandardPartlrgItem = BillOfMaterialsItemNumber,
+        StandardPartnumber = BillOfMaterialsPartNumber,
+        StandardComponentsHere = BillOfMaterialsQuantity
     }
 }

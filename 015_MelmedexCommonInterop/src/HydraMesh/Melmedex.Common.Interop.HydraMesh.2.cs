@@ -229,7 +229,21 @@ namespace Melmedex.Common.Interop.HydraMesh
         MESH_COLOR_BY_DYNA_TRI_MAX_ANGLE  =  19, 
         MESH_COLOR_BY_DYNA_QUAD_MIN_ANGLE  =  20, 
         MESH_COLOR_BY_DYNA_QUAD_MAX_ANGLE  =  21, 
-        MESH_COLOR_BY_DYNA_WARP_ANGLE  =  22, 
+        MESH_COLOR_BY_DYNA_WARP_ANGLE  =  22,
+        // The mesh quality panel's spellings of the colourings above (appearance is the default colouring);
+        // colouring by condition number is its own, after the last code.
+        eAppearance = MESH_COLOR_DEFAULT,
+        eQuality = MESH_COLOR_BY_ELEM_QUALITY,
+        eAspectRatio = MESH_COLOR_BY_ASPECT_RATIO,
+        eJacobianRatioCornerNodes = MESH_COLOR_BY_JACOBIAN_RATIO_CORNER_NODES,
+        eJacobianRatioGaussPoints = MESH_COLOR_BY_JACOBIAN_RATIO_GAUSS_POINTS,
+        eWarpingFactor = MESH_COLOR_BY_WARPING_FACTOR,
+        eParallelDeviation = MESH_COLOR_BY_PARALLEL_DEVIATION,
+        eMaximumCornerAngle = MESH_COLOR_BY_MAX_CORNER_ANGLE,
+        eSkewness = MESH_COLOR_BY_SKEWNESS,
+        eOrthogonalQuality = MESH_COLOR_BY_ORTHO_ANGLE,
+        eEdgeLength = MESH_COLOR_BY_MIN_EDGE_LENGTH,
+        eConditionNumber = 23
     } // MeshColoringEnum
 
     /// <summary>

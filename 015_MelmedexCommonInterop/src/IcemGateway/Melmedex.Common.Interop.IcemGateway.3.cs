@@ -1977,6 +1977,31 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 148
         /// </summary>
         kORTHOGONAL_QUALITY = 148,
+        // The mesh quality panels' spellings of the criteria above: the Jacobian ratio at the 8 corners is the
+        // determinant, over 27 points the 27-point determinant; the angle, warpage, length ratio (aspect ratio),
+        // volume, skewness, element and orthogonal quality.
+        JACOBIAN_RATIO_8Point = kDETERMINANT,
+        JACOBIAN_RATIO = kDETERMINANT_27,
+        MAX_ANGLE = kELEM_ANGLE,
+        WARPING_FACTOR = kWARPAGE,
+        LENGTH_RATIO = kASPECT_RATIO,
+        Hex_JacobianRatioAtCorners = kDETERMINANT,
+        Hex_JacobianRatioAtPoints = kDETERMINANT_27,
+        Hex_MinAngle = kELEM_ANGLE,
+        Hex_Volume = kVOLUME,
+        Hex_Warpage = kWARPAGE,
+        Hex_RatioLtoW = kASPECT_RATIO,
+        Hex_Skewness = kSKEWNESS,
+        Hex_Quality = kELEMENT_QUALITY,
+        Hex_OrthogonalQuality = kORTHOGONAL_QUALITY,
+        // Criteria of their own the panels name, after the last code (148): the distortion measures and the
+        // minimum edge length.
+        DISTORTION = 149,
+        DISTORTION_PSI = 150,
+        DISTORTION_MAX_CELL = 151,
+        DISTORTION_LARGEST_3X3_SCALED = 152,
+        EDGE_LENGTH = 153,
+        Hex_MinEdgeLength = EDGE_LENGTH
     }
 
     /// <summary>

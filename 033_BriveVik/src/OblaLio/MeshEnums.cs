@@ -10,7 +10,14 @@ namespace OblaLio
     public enum AddMeshToolMode
     {
         GenerateMesh = 0,
-        EditSettings = 1
+        EditSettings = 1,
+        MeshSettings = EditSettings,
+        // The add-mesh tool's modes of their own (appended).
+        Global = 2,
+        MeshControl = 3,
+        Tools = 4,
+        SizingTool = 5,
+        UpdateSelected = 6
     }
 
     /// <summary>
@@ -90,7 +97,43 @@ namespace OblaLio
         EdgesAreNormalProjections = NormalProjection,
         DiagonalsOfChildrenOfPinnedVertex = CharacteristicLength,
         QualityOfResultingTetrahedra = ElementQuality,
-        GeometryLoopRemovalTolerance = RemoveLoopTolerance
+        GeometryLoopRemovalTolerance = RemoveLoopTolerance,
+        // The add-mesh and size-control panels' spellings of the parameters above.
+        SIZE_FUNCTION = SizeFunction,
+        PROXIMITY_SFSOURCE = ProximitySizeFunctionSources,
+        PROXIMITY_DIRECTION = ProximityDirection,
+        ProximityDirectionState = ProximityDirection,
+        PROXIMITY_MIN_SIZE = ProximityMinimumSize,
+        CurvatureMinimumSize = MinimumSize,
+        CURV_MIN_SIZE = MinimumSize,
+        ElementSize = ElementSeedSize,
+        MIN_SIZE = ElementSeedSize,
+        Shape = ElementShape,
+        SurfaceElementShape = ElementShape,
+        SurfaceMeshFaceMeshElementShape = ElementShape,
+        SurfaceMeshSolidMeshElementShape = SolidElementShape,
+        SheetSizingMode = UseFixedSizeFunctionForSheets,
+        VolumeMeshGrowthRate = GrowthRate,
+        DefeaturingSize = DefeaturingTolerance,
+        DefeatureSize = DefeaturingTolerance,
+        DefeatureToleranceCoefficxient = DefeaturingTolerance,
+        PreferredCartesianElementSize = CartesianSize,
+        UseNormalProjection = NormalProjection,
+        AssociateInnerVertex = AssociateInner,
+        BlockMaterialAssignment = BlockMaterialOption,
+        // Parameters of their own the panels read and write, appended with the next free values.
+        ProximityMaximumSize = 51,
+        TransitionRatio = 52,
+        MeshingAlgorithm = 53,
+        GeneralMeshingLevel = 54,
+        FreeMeshType = 55,
+        AbortOnMaxSkewnessExceeded = 56,
+        AbortOnMaxAspectRatioExceeded = 57,
+        BlockingMaterials = 58,
+        NumberOfDivisionsSelection = 59,
+        AdvancedBlockingMethod = 60,
+        OptimizeSurfaceMesh = 61,
+        BlockMeshConvertToBlockType = 62
     }
 
     /// <summary>
@@ -113,6 +156,12 @@ namespace OblaLio
         NotSet = 11,
         Unmeshable = 12,
         // Other spellings callers use for the states above.
+        NoMesh = UnMeshed,
+        Generated = Meshed,
+        // The generation steps the add-mesh panel tells apart (appended).
+        Generating = 13,
+        Output = 14,
+        DataModel = 15
     }
 
     public enum MelmedexRefType
@@ -134,7 +183,13 @@ namespace OblaLio
     public enum BlockMaterialOptionType
     {
         Body = 0,
-        Component = 1
+        Component = 1,
+        // The block material options of the add-mesh panel (each an option of its own, appended).
+        SimpleGeometry = 2,
+        DetailedGeometry = 3,
+        InsideCylinder = 4,
+        Exact = 5,
+        SingleBlock = 6
     }
 
     /// <summary>
@@ -156,26 +211,70 @@ namespace OblaLio
         ThinSweep = 10,
         DirectAutomatic = 11,
         // The hex blocking default (no decomposition chosen yet).
-        Hex = 12
+        Hex = 12,
+        // Other spellings callers use for the decompositions above.
+        None = Unknown,
+        BlockingAutomatic = Automatic,
+        Swept = StandardSwept,
+        Mapped = StandardMapped,
+        Thinsolid = ThinSweep,
+        Loads = Load,
+        // The add-mesh panel's decompositions of their own, appended with the next free values.
+        Standard_Depth2 = 13,
+        Standard_Depth3 = 14,
+        MultiZone = 15,
+        LinkedAuto = 16,
+        BlockModel = 17,
+        LinkedAggressive = 18,
+        LinkedBlocking = 19,
+        BiggestBoundingBoxGap = 20,
+        HexagonalCreatePlane = 21,
+        HexagonalCreateLine = 22,
+        TriangularCreatePlane = 23,
+        NonConforming = 24,
+        MappedFace = 25,
+        HybridAutoBlock = 26,
+        HybridHierarchicalBlock = 27,
+        ShrinkwrapEntireRegion = 28,
+        AssistedBlock = 29,
+        External = 30,
+        NonManifoldDecomposition = 31
     }
 
     public enum BlockingMeshingType
     {
         HexaBlocking = 0,
-        TetraBlocking = 1
+        TetraBlocking = 1,
+        // The add-mesh panel's blocking kinds of their own (appended).
+        GeometryBased = 2,
+        Ami = 3,
+        PentraHex = 4,
+        HexDominant = 5,
+        OnlySpecifiedComponents = 6
     }
 
     public enum CartesianGridSpacingType
     {
         Uniform = 0,
-        KeyPointSplits = 1
+        KeyPointSplits = 1,
+        // Other spellings callers use: fixed is uniform spacing, key point and variable spacing split at key
+        // points; a user-defined spacing is its own (appended).
+        Fixed = Uniform,
+        KeyPoint = KeyPointSplits,
+        Keypoint = KeyPointSplits,
+        Variable = KeyPointSplits,
+        UserDefined = 2
     }
 
     public enum CartesianSizeType
     {
         AutomaticallyDetermined = 0,
         UserDefined = 1,
-        Off = 2
+        Off = 2,
+        // Other spellings callers use.
+        Auto = AutomaticallyDetermined,
+        Automatic = AutomaticallyDetermined,
+        User = UserDefined
     }
 
     public enum DeleteMeshSetting
@@ -184,7 +283,12 @@ namespace OblaLio
         DeleteAllSetting = 1,
         DeleteBodySettingsOnly = 2,
         DeleteLocalSettingsAndControlsOnly = 3,
-        DeleteBodySettingsWithNoUserDefined = 4
+        DeleteBodySettingsWithNoUserDefined = 4,
+        // Nothing is None; the unified mesh deletions and keeping a preserved blocking mesh are their own (appended).
+        Nothing = None,
+        DeleteUnifiedMesh = 5,
+        DeleteUnifiedMeshAndAllMeshControls = 6,
+        DoNotOverridePreservedBlockingMesh = 7
     }
 
     /// <summary>
@@ -221,14 +325,46 @@ namespace OblaLio
         Tetrahedron = Tetrahedral,
         Prism = 10,
         HexDominant = 11,
-        TetrahedronDominant = 12
+        TetrahedronDominant = 12,
+        // The mesh panels' spellings of the shapes above: quad is the quad-dominant free face mesh (it pairs with
+        // PrimeQuad as Triangle pairs with PrimeTriangle), quad/triangle the semi-mapped one.
+        Quad = QuadDominant,
+        QuadrilateralDom = QuadDominant,
+        Quadrilateral = AllQuad,
+        QuadTriangle = SemiMapped,
+        Hexa = Hexahedral,
+        Hex = Hexahedral,
+        Hexahederal = Hexahedral,
+        Tetra = Tetrahedral,
+        Tet = Tetrahedral,
+        PrimeQuad = PrimeQuadDominant,
+        Auto = Automatic,
+        // Shapes of their own, appended; Unknown (no shape resolved) is -1.
+        All = 13,
+        Mixed = 14,
+        QuadTree = 15,
+        FreeQuadTree = 16,
+        ShellQuad = 17,
+        ShellTri = 18,
+        Fill = 19,
+        Unknown = -1
     }
 
     public enum MeshBasedDefeaturingType
     {
         AutomaticallyDetermined = 0,
         UserDefined = 1,
-        Off = 2
+        Off = 2,
+        // Other spellings callers use: automatic, on with a user tolerance, off.
+        Auto = AutomaticallyDetermined,
+        Automatic = AutomaticallyDetermined,
+        On = UserDefined,
+        DefeaturingTolerance = UserDefined,
+        DoNotDefeaturize = Off,
+        PreBasedDefeaturing = Off,
+        // Defeaturing modes of their own (appended).
+        Actual = 3,
+        Merge = 4
     }
 
     public enum MeshContext
@@ -251,14 +387,37 @@ namespace OblaLio
     public enum MeshingType
     {
         Direct = 0,
-        Blocking = 1
+        Blocking = 1,
+        // Other spellings callers use: free meshing is direct meshing, the block method is blocking.
+        Free = Direct,
+        BlockMethod = Blocking,
+        // The add-mesh tool's meshing types of their own, appended with the next free values.
+        ExplicitMethod = 2,
+        Global = 3,
+        Swept = 4,
+        Automatic = 5,
+        AutomatedVolume = 6,
+        Tetrahedral = 7,
+        Structured = 8,
+        HPC = 9,
+        Coarse = 10,
+        AutomatedSurface = 11,
+        AutoPilot = 12,
+        MESH_THICK = 13,
+        volume = AutomatedVolume
     }
 
     public enum MidsideNodesType
     {
         Dropped = 0,
         Kept = 1,
-        BasedOnPhysics = 2
+        BasedOnPhysics = 2,
+        // The element order spellings: linear drops midside nodes, quadratic keeps them, variable follows physics.
+        DropMidsideNodes = Dropped,
+        KeepMidsideNodes = Kept,
+        None = Dropped,
+        VariableQuad = Kept,
+        Variable = BasedOnPhysics
     }
 
     public enum PatchConformingTriangleSurfaceMesherType
@@ -271,7 +430,18 @@ namespace OblaLio
     {
         Structural = 0,
         FluidDynamics = 1,
-        Explicit = 2
+        Explicit = 2,
+        // Other spellings callers use for the physics above.
+        Mechanical = Structural,
+        Fluids = FluidDynamics,
+        Fluid = FluidDynamics,
+        Cfd = FluidDynamics,
+        ExplicitDynamics = Explicit,
+        // Physics of their own (appended).
+        Electromagnetic = 3,
+        Electromagnetics = Electromagnetic,
+        Magnetic = Electromagnetic,
+        Thermal = 4
     }
 
     /// <summary>

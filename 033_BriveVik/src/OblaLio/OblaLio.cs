@@ -9,14 +9,20 @@ namespace OblaLio
         Automatic = 0,
         Outwards = 1,
         Inwards = 2,
-        Both = 3
+        Both = 3,
+        // Other spelling callers use.
+        Inout = Both
     }
     
     public enum ProximitySizeFunctionSourcesType
     {
         FacesAndEdges = 0,
         Faces = 1,
-        Edges = 2
+        Edges = 2,
+        // Other spellings callers use.
+        FacesOnly = Faces,
+        EdgesOnly = Edges,
+        EdgesFaces = FacesAndEdges
     }
     
     /// <summary>
@@ -40,13 +46,23 @@ namespace OblaLio
         CurvatureAndProximity = 1,
         Curvature = 2,
         Proximity = 3,
-        Fixed = 4
+        Fixed = 4,
+        // Other spellings callers use for the size functions above.
+        CurvatureOnly = Curvature,
+        ProximityOnly = Proximity,
+        ProximityAndCurvature = CurvatureAndProximity,
+        Uniform = Fixed,
+        None = Fixed,
+        On = Adaptive
     }
     
     public enum SizingType
     {
         Uniform = 0,
-        SizeFunction = 1
+        SizeFunction = 1,
+        UniformSizing = Uniform,
+        SizeFunctionSizing = SizeFunction,
+        SizingFunction = SizeFunction
     }
     
     public enum SmoothingType

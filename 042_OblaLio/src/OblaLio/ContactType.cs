@@ -9,6 +9,12 @@ namespace OblaLio
         FaceFace,
         FaceEdge,
         EdgeFace,
-        EdgeEdge
+        EdgeEdge,
+        // The contact detection handler's spellings: face (both sides faces), edge (source faces, target
+        // edges), node (source edges, target faces), vertex (both sides edges).
+        Face = FaceFace,
+        Edge = FaceEdge,
+        Node = EdgeFace,
+        Vertex = EdgeEdge
     };
 }

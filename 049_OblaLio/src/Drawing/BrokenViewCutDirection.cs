@@ -16,6 +16,8 @@ namespace OblaLio.Drawing
         /// <summary>
         /// Cut direction follows the geometry.
         /// </summary>
-        AlignedToGeometry
+        AlignedToGeometry,
+        // The broken view tool's spelling.
+        Aligned = AlignedToGeometry
     }
 }

@@ -169,6 +169,13 @@ namespace OblaLio.Drawing
         AsSpecifiedByUser = Independent,
         FormedFromOtherViews = LinkedToSheet,
         AsOther = LinkedToView,
+        // The view tools' spellings: the sheet's scale (the default, and the automatic scale) or a scale of its own.
+        UseSheetScale = LinkedToSheet,
+        Default = LinkedToSheet,
+        AutoScale = LinkedToSheet,
+        UseCustomScale = Independent,
+        ScaleValue = Independent,
+        Scaled = Independent
     }
 
     #endregion // Enumerations

@@ -154,6 +154,14 @@ namespace OblaLio.Commands
         /// <summary>
         /// The V16 scripting's spelling for the circle command.
         /// </summary>
-        SketchCircle = Circle
+        SketchCircle = Circle,
+        /// <summary>
+        /// The sketch tools' spellings: a two-point circle is the circle command, trimming a corner the corner
+        /// command, a curve offset the offset command; modifying sketch curves (no command of its own) is Other.
+        /// </summary>
+        TwoPointCircle = Circle,
+        TrimCorner = Corner,
+        CurveOffset = Offset,
+        ModifySketchCurves = Other
     }
 }

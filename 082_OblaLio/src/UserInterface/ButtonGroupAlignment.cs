@@ -15,6 +15,13 @@ namespace OblaLio.UserInterface
         // Callers' spelling of a group centred in its tool guide row; takes the next free number (4).
         Center,
         // Callers' spelling of a group set at the right of its tool guide row; the next free number (5).
-        Right
+        Right,
+        // Callers' spellings: a free group has no alignment, a stacked group is vertical; a group set at the
+        // left of its row, a choice group and a group in the middle left take the next free numbers (6-8).
+        Free = None,
+        Stacked = Vertical,
+        Left = 6,
+        Choice = 7,
+        MiddleLeft = 8
     }
 }

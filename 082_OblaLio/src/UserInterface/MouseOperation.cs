@@ -17,6 +17,17 @@ namespace OblaLio.UserInterface
         // preview, or a handler that holds the mouse while it shows one); its own bit.
         Hover = 8,
         Dragging = Drag,
-        Clicking = Click
+        Clicking = Click,
+        // The tools' modes, each its own bit: selecting (and a selection that overrides the tool's own), drawing,
+        // rotating the view in 3D, a box drag; the default is no operation, a left drag is a drag.
+        Select = 16,
+        Selection = Select,
+        OverrideSelect = 32,
+        Draw = 64,
+        Rotate3D = 128,
+        Rotation = Rotate3D,
+        DragBox = 256,
+        Default = None,
+        Leftdrag = Drag
     }
 }

@@ -89,5 +89,14 @@ namespace OblaLio.UserInterface
         PositiveDistance = PositiveLength,
 
         Length2 = Length,
+        // The mesh and analysis panels' spellings: a positive number (and a decimal tolerance, also positive),
+        // a floating point number, distances and lengths; a non-negative integer is its own kind after Volume.
+        Positive = PositiveDouble,
+        DecimalTolerance = PositiveDouble,
+        FloatingPoint = Double,
+        NumericDistance = Length,
+        Length4 = Length,
+        AnalysisSecondaryLength = Length,
+        NonNegativeInteger = 29
     }
 }

@@ -103,6 +103,26 @@ namespace OblaLio.UserInterface
         Section = SectionCurves,
         LayoutCurve = LayoutSketches,
         Datums = Datum,
-        Customization = CustomObjects
+        Customization = CustomObjects,
+        // The tools' kinds, each its own bit after MeshFacet: bodies picked up from their faces (and the base
+        // form of it), target bodies, the active modeler's objects, nominal objects, points on edges, polygon
+        // selection, graphics, and the remove-rounds pick box.
+        UpSelectBodies = 1L << 50,
+        BaseUpSelectBodies = 1L << 51,
+        TargetBodies = 1L << 52,
+        ActiveModeler = 1L << 53,
+        NominalObjects = 1L << 54,
+        EdgePoint = 1L << 55,
+        PolygonSelection = 1L << 56,
+        Graphics = 1L << 57,
+        RemoveRoundsPickBox = 1L << 58,
+        // The tools' spellings of kinds above.
+        NominalFaces = Faces,
+        AllBlockFaces = BlockFaces,
+        BlockVertices = BlockPoints,
+        NominalVertices = Vertex,
+        Beam = Beams,
+        Sketch = Sketches,
+        SolidBody = Bodies
     }
 }

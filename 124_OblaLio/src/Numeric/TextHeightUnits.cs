@@ -11,5 +11,10 @@ namespace OblaLio.Numeric
         Millimeters,
         MILLIMETERS = Millimeters,
         Inches,
+        // The annotation editor's standards: ANSI sizes are whole points, ISO sizes millimeters; metric sizes
+        // (rounded to two decimals) are their own (appended).
+        Ansi = IntPoints,
+        Iso = Millimeters,
+        Metric = 4
     }
 }

@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using System;
     using System.Collections.Generic;
     using Geometry;
-    using UndoTracker;
 
     /// <summary>
     /// Wraps the original interaction handler for an add-in tool. It intercepts only StartClick and

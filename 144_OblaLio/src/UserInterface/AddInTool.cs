@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Geometry;
+using OblaLio.Scripting;
 using OblaLio.Sketch;
 using OblaLio.ViewModels.Options;
 

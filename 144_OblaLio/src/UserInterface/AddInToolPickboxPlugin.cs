@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using System.Collections.Generic;
     using Geometry;
     using UserInterface;
-    using UndoTracker;
 
     /// <summary>
     /// Pickbox plugin for add-in tools: the add-in tool sees each pickbox selection first and the

@@ -332,7 +332,7 @@ namespace OblaLio.UserInterface
                     return;
                 else if (!File.Exists(fullExternalFilePath))
                 {
-                    Session.Current.StatusQueue.ReportStatus(Resources.AmiAddToolCannotFindBlockingFile, StatusMessageType.Error, null);
+                    Session.Current.StatusQueue.ReportStatus(Resources.AmiAddToolCannotFindBlockingFile, StatusMessageType.Error, (ICollection<IEvaluation>)null);
                     return;
                 }
             }

@@ -7,6 +7,7 @@ namespace OblaLio.UserInterface
     using BriveVik.MeshModeler;
     using OblaLio;
     using OblaLio.BlockModeler;
+    using BlockModeler = OblaLio.BlockModeler;
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.UICommands;

@@ -104,7 +104,12 @@ namespace OblaLio.UserInterface
             None,
             ToMapped,
             ToSwept,
-            ToFree
+            ToFree,
+            // The handler's other choices: the default (no conversion, as the namespace's UIConvertBlockType has it),
+            // keeping the current type, and assigning a mesher type.
+            ToDefault = None,
+            ToCurrent = 4,
+            AssignMesherType = 5
         }
     }
 }

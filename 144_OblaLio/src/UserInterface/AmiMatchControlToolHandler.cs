@@ -12,6 +12,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Point3D = OblaLio.Geometry.Point3D;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

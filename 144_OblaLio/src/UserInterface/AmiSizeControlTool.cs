@@ -10,6 +10,8 @@ using OblaLio.Geometry;
 using OblaLio.MiniToolbar;
 using OblaLio.Numeric;
 using OblaLio.UserInterface.Options;
+using OblaLio.Collections;
+using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface
 {

@@ -18,6 +18,7 @@ namespace OblaLio.UserInterface
   using SessionCore;
   using Sketch;
   using UICommands;
+  using OblaLio.Collections;
 
   /// <summary>
   /// Handler for the control size tool.

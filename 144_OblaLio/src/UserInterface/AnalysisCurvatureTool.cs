@@ -17,6 +17,7 @@ using DxWrapper;
 using OblaLio;
 using OblaLio.Properties;
 using OblaLioXmlTypes.GapAnalysis;
+using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface
 {

@@ -18,6 +18,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Meshing_Tool3;
 using Mesh_Editing;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using Geometry;
     using Graphics;
     using UserInterface;
-    using UndoTracker;
 
     /// <summary>
     /// A click runs the clearance tool immediately; box dragging is turned off.

@@ -4,7 +4,6 @@ namespace OblaLio.UserInterface
     using System.Linq;
     using Collections;
     using Geometry;
-    using UndoTracker;
 
     /// <summary>
     /// Pickbox plugin for fix tools. Depending on the handler's selection mode it selects problem

@@ -34,5 +34,7 @@ namespace OblaLio.UserInterface
         PlaceV,
         PlaceW,
         Complete,
+        // The tool's starting step, before any placement (its own, after Complete).
+        Init
     }
 }

@@ -10,6 +10,7 @@ using OblaLio.UICommands;
 using System.Windows.Forms;
 using Keys = System.Windows.Forms.Keys;
 using JetBrains.Annotations;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using OblaLio.UserInterface;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

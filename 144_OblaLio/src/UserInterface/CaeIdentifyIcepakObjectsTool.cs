@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 
 using OblaLio.UICommands;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

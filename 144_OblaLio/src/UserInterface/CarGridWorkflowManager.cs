@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
+using OblaLio.ViewModels.Properties;
 
 namespace OblaLio.UserInterface
 {

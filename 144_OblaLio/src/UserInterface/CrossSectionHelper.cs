@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using OblaLio.Geometry;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

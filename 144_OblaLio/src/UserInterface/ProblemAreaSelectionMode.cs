@@ -7,6 +7,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         Problems,
         ExcludedProblems,
-        Geometry
+        Geometry,
+        // Picking nothing (the add-in and fix pick boxes' starting mode); its own value.
+        None
     }
 }

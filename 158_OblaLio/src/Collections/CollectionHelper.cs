@@ -981,7 +981,7 @@ namespace OblaLio.Collections
 
         #endregion GetModifier
 
-        public static void RemoveItems<T>(ICollection<T> collection, Predicate<T> removePredicate )
+        public static void RemoveItems<T>(this ICollection<T> collection, Predicate<T> removePredicate )
         {
             // Removals are queued and applied on Dispose, after the foreach ends, so the
             // collection is not changed while it is being enumerated.

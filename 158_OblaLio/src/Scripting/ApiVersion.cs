@@ -38,6 +38,19 @@ namespace OblaLio.Scripting
         public static readonly ApiVersion V22 = new ApiVersion(22);
         public static readonly ApiVersion V23 = new ApiVersion(23);
 
+        // The add-in options XML's spellings of the releases: each minor release is the API version of its
+        // major release (v191-v195 are V19, v211 and v212 are V21).
+        public static readonly ApiVersion v191 = V19;
+        public static readonly ApiVersion v192 = V19;
+        public static readonly ApiVersion v193 = V19;
+        public static readonly ApiVersion v194 = V19;
+        public static readonly ApiVersion v195 = V19;
+        public static readonly ApiVersion v201 = V20;
+        public static readonly ApiVersion v211 = V21;
+        public static readonly ApiVersion v212 = V21;
+        public static readonly ApiVersion v221 = V22;
+        public static readonly ApiVersion v231 = V23;
+
         /// <summary>
         /// Indicates if the <see cref="IApiVersion"/> represents a beta version.
         /// </summary>

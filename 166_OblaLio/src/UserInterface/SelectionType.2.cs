@@ -65,5 +65,12 @@ namespace OblaLio.UserInterface
         Face = 67108864,
         /// <summary>Drawn as a selected item's parent: the same bit as ByParent.</summary>
         Parent = ByParent,
+        // The tools' styles: a mirror is the sketch mirror style; a draft base face, wire drawn over shading and a
+        // suppressed pre-highlight each take the next free bit; All is every style.
+        Mirror = SketchMirror,
+        DraftBaseFace = 268435456,
+        WireOnShaded = 536870912,
+        PreHighlightSup = 1073741824,
+        All = -1
     }
 }

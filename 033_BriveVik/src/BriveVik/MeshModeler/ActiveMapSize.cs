@@ -7,6 +7,14 @@ namespace BriveVik.MeshModeler
 	{
 		No  = 0,
 		Yes = 1,
+		// The face style tool's spellings: no size, a size (the element size) is active.
+		None = No,
+		On = Yes,
+		Size = Yes,
+		ElementSize = Yes,
+		// The maximum size and an automatic map size (appended).
+		Max = 2,
+		AutoMapSize = 3
 	}
 
 	/// <summary>
@@ -34,6 +42,11 @@ namespace BriveVik.MeshModeler
 		/// </summary>
 		BySize = ElementSize,
 		ByDivision = Division,
+		EdgeDivision = Division,
+		Divisions = Division,
+		NUMBER_DIVISIONS = Division,
+		ELEMENT_SIZE = ElementSize,
+		MeshSizeControl = ElementSize
 	}
 
 	public enum AnalysisFaceStyleControlParameterType
@@ -44,6 +57,14 @@ namespace BriveVik.MeshModeler
 		ConstrainBoundary,
 		MapMeshMethod,
 		MapMeshType,
+		// Other spellings callers use for the parameters above.
+		Size = ElementSize,
+		NumberDivisions = NumberOfDivisions,
+		MeshType = MapMeshType,
+		MapSize = SizeIsActive,
+		// Parameters of their own (appended).
+		ElementShape = 6,
+		RadialDivision = 7
 	}
 
 	/// <summary>
@@ -79,7 +100,13 @@ namespace BriveVik.MeshModeler
 	public enum AnalysisSizeControlBehavior
 	{
 		Soft = 0,
-		Hard
+		Hard,
+		// Soft inflation is the soft behaviour; the size tools' other behaviours are appended.
+		SoftInflation = Soft,
+		ProgramControlled = 2,
+		MoveNode = 3,
+		Locked = 4,
+		Inflate = 5
 	}
 
 	/// <summary>
@@ -94,7 +121,17 @@ namespace BriveVik.MeshModeler
 		BiasType,
 		BiasOption,
 		BiasFactor,
-		BiasGrowthRate
+		BiasGrowthRate,
+		// The edge size control's spellings of the parameters above.
+		EdgeControlSizeMode = SizeMode,
+		EdgeDivision = NumberDivision,
+		NUMBER_DIVISIONS = NumberDivision,
+		ELEMENT_SIZE = ElementSize,
+		BehaviorMode = Behavior,
+		EdgeBiasType = BiasType,
+		EdgeBiasMethods = BiasOption,
+		EdgeBiasFactor = BiasFactor,
+		EdgeBiasGrowthRate = BiasGrowthRate
 	}
 
 	public enum BiasOptions
@@ -104,13 +141,21 @@ namespace BriveVik.MeshModeler
 		GrowthLaw,
 		// The drawing code's spelling of the bias set by the left and right heights and growth ratios.
 		Advanced = SmoothTransition,
+		// The size tool's spellings: the bias by heights and ratios is the advanced one; a bias by initial
+		// distance (sent with a factor of 1) is its own (appended).
+		HeightAndRatio = SmoothTransition,
+		InitialDistance = 3
 	}
 
 	public enum ExplodeType
 	{
 		Off = 0,
 		ExplodeToFaces,
-		ExplodeToEdges
+		ExplodeToEdges,
+		// The add-mesh tool's spellings: exploding to faces (surfaces); exploding to volumes is its own (appended).
+		Faces = ExplodeToFaces,
+		Surfaces = ExplodeToFaces,
+		Volumes = 3
 	}
 
 	public enum InflationOptions

@@ -14,7 +14,21 @@ namespace BriveVik.MeshModeler
         QuadDominant = 5,
         MappedTriangles = 6,
         TrisPrime = 7,
-        QuadsPrime = 8
+        QuadsPrime = 8,
+        // The face style tool's spellings of the methods above.
+        AllQuad = Quadrilaterals,
+        AllTriangle = Triangles,
+        PrimeQuadrilaterals = QuadsPrime,
+        PrimeTriangles = TrisPrime,
+        MixedElement = SemiMapped,
+        // Methods of their own, appended with the next free values.
+        QuadTree = 9,
+        MappedBlock = 10,
+        Prime3D = 11,
+        DeltaPrime3D = 12,
+        TriangleToQuad = 13,
+        MeshedTriFill = 14,
+        MapMeshTriMixed = 15
     }
 
     public enum MapMeshType
@@ -22,7 +36,14 @@ namespace BriveVik.MeshModeler
         Mapped = 0,
         Free = 1,
         // A free mesh of quadrilaterals; no corner vertices are picked for it.
-        Quad = 2
+        Quad = 2,
+        // The face style tool's spellings: a mapped mesh is structured, a free mesh unstructured.
+        MappedMesh = Mapped,
+        Structured = Mapped,
+        FreeMesh = Free,
+        Unstructured = Free,
+        // A hexahedral map (appended).
+        Hex = 3
     }
 
     public enum MatchTransformationOptions

@@ -13,13 +13,19 @@ namespace OblaLio.BlockModeler
     public enum AlignVerticesType
     {
         Line,
-        Plane
+        Plane,
+        // The align tool's spellings: align to a reference line or plane.
+        ReferenceLine = Line,
+        ReferencePlane = Plane
     }
 
     public enum BlockEdgeCopyToParallel
     {
         No,
-        Yes
+        Yes,
+        // The size tool's toggle spellings.
+        On = Yes,
+        Off = No
     }
 
     /// <summary>
@@ -55,7 +61,14 @@ namespace OblaLio.BlockModeler
         // The hex (prototype) blocking a new blocking body starts from, and its automatic form
         // chosen when faces are picked or no solid body is.
         ProtoType,
-        AutoBlocking
+        AutoBlocking,
+        // The add-mesh panel's spellings: a 3D multizone, a blocking loaded from an external document, an empty start.
+        MultiZone3D = MultiZone,
+        ExternalDocument = InsertExternal,
+        LoadBlocking = InsertExternal,
+        Empty = Create,
+        // Starting from the block model (appended).
+        BlockModel = 9
     }
     public enum BlockingOperation
     {
@@ -83,7 +96,31 @@ namespace OblaLio.BlockModeler
         ToFreeAllQuad,
         ToFreeQuadDom,
         ToFreeTri,
-        ToFreeSemiMapped
+        ToFreeSemiMapped,
+        // Other spellings callers use for the conversions above.
+        Mapped = ToMapped,
+        FaceMapped = ToMapped,
+        FaceMappedQuad = ToMapped,
+        Swept = ToSwept,
+        SWEEP = ToSwept,
+        Free = ToFree,
+        QuadDominant = ToFreeQuadDom,
+        ToMixed = ToFreeSemiMapped,
+        // Conversions of their own, appended with the next free values.
+        HexagonalMapped = 9,
+        FreeFormMesh = 10,
+        PrismSweep = 11,
+        PolyhedralQuadDominant = 12,
+        HexaDominant = 13,
+        Defeature = 14,
+        AutomaticMesh = 15,
+        SweepConstrained = 16,
+        SolidSheet = 17,
+        MappedToSwept = 18,
+        MappedToFree = 19,
+        Imprint = 20,
+        All_Tet = 21,
+        AXIAL = 22
     }
 
     public enum EdgeShapeOrLinkEdgeMode
@@ -92,7 +129,18 @@ namespace OblaLio.BlockModeler
         MovePoint,
         SourceLink,
         TargetLink,
-        RemovePointOrUnlink
+        RemovePointOrUnlink,
+        // The edge shape tool's spellings: shaping an edge adds points and drags one, the link modes pick the source,
+        // the target or the link to remove.
+        EdgeShape = AddPoint,
+        BlockEdgeShape = AddPoint,
+        ModifyEdgeShape = AddPoint,
+        MoveBlockEdgeShapePoint = MovePoint,
+        LinkEdgeSource = SourceLink,
+        LinkEdgeTarget = TargetLink,
+        LinkEdgeRemove = RemovePointOrUnlink,
+        // Linking edges as a whole (a mode of its own).
+        LinkEdge = 5
     }
 
     /// <summary>
@@ -135,6 +183,16 @@ namespace OblaLio.BlockModeler
         Full = SuperBlock,
         Periodic = 13,          // A face matched to another by a periodic condition (the scene gives it no render item)
         Fillet = 14,            // A fillet face of a blocking, never box selected (160 BlockingSelector)
+        // The face style tool's spellings: no type, a sweepable block.
+        None = Unknown,
+        Sweepable = SweptBlock,
+        // Block and block face kinds of their own, appended with the next free values.
+        Solid = 15,
+        CylinderFace = 16,
+        DiskFace = 17,
+        Rectangular = 18,
+        SemiStructured = 19,
+        Extruded = 20
     }
 
     public enum HexaEdgeCurveType
@@ -142,7 +200,10 @@ namespace OblaLio.BlockModeler
         EdgeLinear,
         EdgeSmooth,
         EdgeInterpolate,
-        EdgeBspline
+        EdgeBspline,
+        // The edge shape tool's spellings.
+        Linear = EdgeLinear,
+        Spline = EdgeBspline
     }
 
     #endregion
@@ -578,7 +639,10 @@ namespace OblaLio.BlockModeler
     {
         Copy,
         Link,
-        LinkIfPossible
+        LinkIfPossible,
+        // The size tool's toggle: on copies the source edge's bunching, off takes none (appended).
+        On = Copy,
+        Off = 3
     }
 
     public enum SplitFreeBlockMethodType

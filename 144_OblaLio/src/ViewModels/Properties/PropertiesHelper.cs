@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
@@ -21,6 +22,15 @@ namespace OblaLio.ViewModels.Properties
     /// </summary>
     internal static class PropertiesHelper
     {
+        /// <summary>
+        /// The value every item gives, or null when the items give different values or there are none.
+        /// </summary>
+        public static object GetCommonValue<T>(IEnumerable<T> items, Converter<T, object> getValue)
+        {
+            object commonValue;
+            return items.TryGetCommonValue(getValue, out commonValue) ? commonValue : null;
+        }
+
         /// <summary>
         /// Groups selected objects by type and returns the DynamicPropertyList[] representing our selections.
         /// </summary>
