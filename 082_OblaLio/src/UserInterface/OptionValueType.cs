@@ -114,5 +114,11 @@ namespace OblaLio.UserInterface
         NonNegativeInteger = Integer,
         Magnitude = PositiveInteger,
         PositiveIntegerCount = PositiveInteger,
+        // The mesh and analysis panels' spellings: a decimal tolerance is positive, a floating point number a
+        // double, a numeric distance and an analysis secondary length are lengths.
+        DecimalTolerance = PositiveDouble,
+        FloatingPoint = Double,
+        NumericDistance = Length,
+        AnalysisSecondaryLength = Length,
     }
 }
