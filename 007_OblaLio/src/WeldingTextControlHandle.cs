@@ -36,6 +36,8 @@ namespace OblaLio
         Bottom = S,
         Rotate = Rotation,
         Rotator = Rotation,
+        // The table edit tool's spelling of None: the cursor is on the body, on no handle.
+        Body = None,
     }
 
     public delegate void UserStringAcceptedHandler(object sender, string userString);

@@ -9,5 +9,10 @@ namespace RalvoLio.ViewModels
         /// Emphasized command
         /// </summary>
         Emphasis = 0,
+        /// <summary>
+        /// A command shown with an arrow pointing up and right at 45 degrees (the pull tool's
+        /// up-to and pull-direction options)
+        /// </summary>
+        RightArrowFortyFive = 1,
     }
 }

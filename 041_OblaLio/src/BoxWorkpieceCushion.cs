@@ -41,7 +41,9 @@ namespace OblaLio
             Low,
             High,
             Negative = Low,
-            Positive = High
+            Positive = High,
+            Min = Low,
+            Max = High
         }
 
         /// <summary>

@@ -435,7 +435,15 @@ namespace OblaLio.UserInterface
         OKNext = Next,
         Escape = Cancel,
         Reanchor = 4,
-        OKMouseEnter = 5
+        OKMouseEnter = 5,
+        // More callers' spellings: Accept and Enter are OK (the value accepted), Canceled is Cancel;
+        // Dismissed (the field closed without accepting or cancelling) and Finished (editing ended
+        // after the values were taken) take the next values.
+        Accept = OK,
+        Enter = OK,
+        Canceled = Cancel,
+        Dismissed = 6,
+        Finished = 7
     }
 
     public enum ZoomLegendDlgHitTest

@@ -72,7 +72,7 @@ namespace OblaLio
 
         void DrawScreenLine(Point3D[] points, float width, int pattern, float patternScale, Color color);
 
-        void DrawLine(IList<Point3D> points, float width, Color color, bool useZBuffer);
+        void DrawLine(IList<Point3D> points, float width, Color color, bool useZBuffer = false);
 
         void DrawLines(IList<Point3D> points, float width, Color color, bool useZBuffer = false);
 
@@ -105,11 +105,11 @@ namespace OblaLio
 
         bool GetSphereIntersection(Point3D center, double radius, ILine ray, out double distance);
 
-        void DrawCylinder(Point3D start, Point3D end, double radius, Color color, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite, bool enableAlpha);
+        void DrawCylinder(Point3D start, Point3D end, double radius, Color color, DepthBuffer useDepthBuffer = DepthBuffer.Main, bool enableZBuffer = true, bool enableZBufferWrite = true, bool enableAlpha = true);
 
         bool GetCylinderIntersection(Point3D start, Point3D end, double radius, ILine ray, out double distance);
 
-        void DrawCone(Point3D start, Point3D end, double startRadius, double endRadius, Color color, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite, bool enableAlpha);
+        void DrawCone(Point3D start, Point3D end, double startRadius, double endRadius, Color color, DepthBuffer useDepthBuffer = DepthBuffer.Main, bool enableZBuffer = true, bool enableZBufferWrite = true, bool enableAlpha = true);
 
         bool GetConeIntersection(Point3D start, Point3D end, double startRadius, double endRadius, ILine ray, out double distance);
 
@@ -120,7 +120,7 @@ namespace OblaLio
 
         void DrawRectangle(IPlane plane, BoxUV rect, Color color);
 
-        void DrawPolyline(Point3D[] points, bool isConstruction, Color color, float width);
+        void DrawPolyline(Point3D[] points, bool isConstruction, Color color, float width = 1f);
 
         void DrawPolyline(Point3D[] points, bool isConstruction, Color color, float width, bool enableZBuffer);
 
@@ -146,7 +146,7 @@ namespace OblaLio
 
         void DrawDoubleArrow(Point3D center, double lineLength, double radius, Color color, Point3D[] points, bool ghost);
 
-        void DrawPullDirection(Point3D location, Direction dir, double scale, CursorHintFlags flags, Color? color);
+        void DrawPullDirection(Point3D location, Direction dir, double scale, CursorHintFlags flags, Color? color = null);
 
         void DrawRoundelPart(ICircle circle, double startInterval, double endInterval, Color color);
 

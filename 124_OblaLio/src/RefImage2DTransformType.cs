@@ -122,6 +122,10 @@ namespace OblaLio
         ScaleMasterNegativeY = RotationW,
         ScaleMasterYPlusX = RotationNW,
         Rotate = Rotation,
-        ChangeAngle = Rotation
+        ChangeAngle = Rotation,
+        // The reference image edit tool's spelling of no handle under the cursor.
+        NoHandle = None,
+        // The selection tool's spelling of Move: the image is dragged as a whole.
+        Translate = Move
     }
 }

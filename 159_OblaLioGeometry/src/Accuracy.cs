@@ -314,7 +314,7 @@ namespace OblaLio.Geometry {
         /// DEPRECATED. Will be removed in a future release.
         /// Determine if angle is zero.
         /// </summary>
-        public static bool AngleIsZero(double angle) {
+        public static bool AngleIsZero(this double angle) {
             return Math.Abs(angle) < Accuracy.AngleAccuracy;
         }
         /// <summary>

@@ -22,6 +22,14 @@ namespace OblaLio.Geometry
             return TrimmedCurve.IsClosed(trimmedCurve);
         }
 
+        /// <summary>
+        /// A copy of the trimmed curve moved by the transform (TrimmedCurve.Create).
+        /// </summary>
+        public static ITrimmedCurve Create(this ITrimmedCurve trimmedCurve, Matrix trans)
+        {
+            return TrimmedCurve.Create(trimmedCurve, trans);
+        }
+
         public static bool IsBelowMinimumUISize(this ITrimmedCurve trimmedCurve)
         {
             return TrimmedCurve.IsBelowMinimumUISize(trimmedCurve);

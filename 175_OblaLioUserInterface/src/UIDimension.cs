@@ -158,7 +158,9 @@ namespace OblaLio.UserInterface
 			MassFlow = 1 << 13,
 			ElectricPotential = 1 << 14,
 			ElectricCurrent = 1 << 15,
-			CurrentDensity = 1 << 16
+			CurrentDensity = 1 << 16,
+			// The special results dimensions' spelling of AngularVelocity.
+			RotationalVelocity = AngularVelocity
 		}
 
 		/// <summary>

@@ -174,7 +174,12 @@ namespace OblaLio.Commands
 			NW,
 			NE,
 			SE,
-			SW
+			SW,
+			// The table edit tool's names of the same corners.
+			TopLeft = NW,
+			TopRight = NE,
+			BottomRight = SE,
+			BottomLeft = SW
 		}
     }
 }

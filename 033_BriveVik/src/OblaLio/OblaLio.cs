@@ -9,14 +9,20 @@ namespace OblaLio
         Automatic = 0,
         Outwards = 1,
         Inwards = 2,
-        Both = 3
+        Both = 3,
+        // The size control tool's spellings.
+        Outward = Outwards,
+        Inward = Inwards
     }
     
     public enum ProximitySizeFunctionSourcesType
     {
         FacesAndEdges = 0,
         Faces = 1,
-        Edges = 2
+        Edges = 2,
+        // The size control tool's spellings: Both is faces and edges; None is no proximity source.
+        Both = FacesAndEdges,
+        None = 3
     }
     
     /// <summary>
@@ -40,7 +46,14 @@ namespace OblaLio
         CurvatureAndProximity = 1,
         Curvature = 2,
         Proximity = 3,
-        Fixed = 4
+        Fixed = 4,
+        // The size control tool's spellings (its curvature and proximity check boxes): Both is
+        // curvature and proximity, Enhanced curvature only, Standard neither (adaptive), Off no
+        // size function (fixed).
+        Both = CurvatureAndProximity,
+        Enhanced = Curvature,
+        Standard = Adaptive,
+        Off = Fixed
     }
     
     public enum SizingType

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface
@@ -12,6 +13,14 @@ namespace OblaLio.UserInterface
         {
             double hitDistance = radius + cursorRay.HitRadius;
             return PointHelper.SelectPoint(center, cursorRay.Ray, hitDistance * hitDistance);
+        }
+
+        /// <summary>
+        /// Whether the ray passes within its hit radius of the polyline, as CursorRay.IsSelectPolyline.
+        /// </summary>
+        public static bool IsSelectPolyline(this ICursorRay cursorRay, IList<Point3D> polyline, out Point3D hitPoint)
+        {
+            return CursorRay.IsSelectPolyline(cursorRay, polyline, out hitPoint);
         }
     }
 }

@@ -20,6 +20,11 @@ namespace OblaLio.Commands
         /// <summary>
         /// The scripting APIs' name for AllEdgesExceptOccluded.
         /// </summary>
-        AllEdgesExceptExcluded = AllEdgesExceptOccluded
+        AllEdgesExceptExcluded = AllEdgesExceptOccluded,
+        /// <summary>
+        /// Projects only the outline of a body as seen along the sketch plane's normal (the
+        /// project-to-sketch tool's outline option).
+        /// </summary>
+        Outline = 3
     }
 }

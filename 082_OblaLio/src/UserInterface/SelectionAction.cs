@@ -17,5 +17,7 @@ namespace OblaLio.UserInterface
         UndoRedo = Undo,
         /// <summary>The preselection (the item under the cursor) changed; a value of its own after Changed.</summary>
         Preselect = 8,
+        // The tools' spelling of UserInput: a selection the user made.
+        User = UserInput,
     }
 }

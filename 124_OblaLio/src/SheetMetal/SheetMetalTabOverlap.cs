@@ -11,5 +11,7 @@ namespace OblaLio.SheetMetal
 		Full = 0,
 		PartialOneSided = 1,
 		PartialTwoSided = 2,
+		// The tab tool's spelling of Full: the tab overlaps fully (its height input is off).
+		Overlap = Full,
 	}
 }

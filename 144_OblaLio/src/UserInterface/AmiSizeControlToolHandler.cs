@@ -86,6 +86,10 @@ namespace OblaLio.UserInterface
       /// Select source edges for block edge bunching.
       /// </summary>
       SelectSourceEdge,
+      /// <summary>
+      /// Select edges and faces together (the size control options group's advanced sizing).
+      /// </summary>
+      SelectEdgesAndFaces,
     }
 
     #endregion

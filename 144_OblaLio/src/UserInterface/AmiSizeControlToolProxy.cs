@@ -60,6 +60,21 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The three types in the order given (the first is the most recently set), each with its
+        /// lock flag (unlocked unless given).
+        /// </summary>
+        public LockOrder(ExtensibleEnum<LockableDimensionType> first, ExtensibleEnum<LockableDimensionType> second, ExtensibleEnum<LockableDimensionType> third,
+            bool firstLocked = false, bool secondLocked = false, bool thirdLocked = false)
+        {
+            Order = new[]
+            {
+                new Pair<ExtensibleEnum<LockableDimensionType>, bool>(first, firstLocked),
+                new Pair<ExtensibleEnum<LockableDimensionType>, bool>(second, secondLocked),
+                new Pair<ExtensibleEnum<LockableDimensionType>, bool>(third, thirdLocked)
+            };
+        }
+
+        /// <summary>
         /// Moves the given type to the front by swapping it forward one step at a time, which keeps
         /// the relative order of the other two; this assumes the type is already one of the three
         /// entries.

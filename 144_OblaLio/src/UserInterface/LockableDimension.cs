@@ -10,5 +10,18 @@ namespace OblaLio.UserInterface
         public LockableDimensionType Type;
         public UICommand Command;
         public UIDimension Dimension;
+
+        public LockableDimension()
+        {
+        }
+
+        /// <summary>
+        /// The dimension of the given type; its command is set later (null until then).
+        /// </summary>
+        public LockableDimension(UIDimension dimension, LockableDimensionType type)
+        {
+            Dimension = dimension;
+            Type = type;
+        }
     }
 }

@@ -44,5 +44,9 @@ namespace OblaLio.UserInterface
 	{
 		Objects,
 		SectionPlane,
+		// The move tool's other spellings of its objects mode (the mode every caller starts it in):
+		// Normal as against SectionPlane, Advanced where it offers components and drafts.
+		Normal = Objects,
+		Advanced = Objects,
 	}
 }

@@ -22,6 +22,20 @@ namespace OblaLio.UserInterface
 		bool isRotation = false;
 		double rotFlip = 1;
 
+		/// <summary>
+		/// A straight arrow along the line, or for a rotation an arc about it; the label shows the
+		/// axis when showLabel is set.
+		/// </summary>
+		public PatternDirectionHandle(UIObject parent, ILine line, AxisId axis, bool showLabel, bool selected, bool isRotation)
+			: base(parent)
+		{
+			this.line = line;
+			this.axis = axis;
+			this.showLabel = showLabel;
+			this.selected = selected;
+			this.isRotation = isRotation;
+		}
+
 		public override IInteractionContext CurrentContext
 		{
 			get

@@ -620,7 +620,7 @@ namespace OblaLio.UserInterface
                 {
                     // Curves landing on a locked body use the disabled look, since that body will
                     // not take the result.
-                    LineAppearance appearance = !sourceFace.IsDeleted && sourceFace.Parent.IsLocked() ? LineAppearance.ProjectedCurvePreviewDisabled : LineAppearance.ProjectedCurvePreview;
+                    LineAppearance appearance = !sourceFace.IsDeleted && NominalHelper.IsLocked(sourceFace.Parent) ? LineAppearance.ProjectedCurvePreviewDisabled : LineAppearance.ProjectedCurvePreview;
 
                     ITrimmedCurve trimmedCurve = pair.Key;
 

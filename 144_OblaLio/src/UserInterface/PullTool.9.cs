@@ -45,6 +45,14 @@ namespace OblaLio.UserInterface
         IHasMinimalInfo
     {
         /// <summary>
+        /// The window's root context, which the up-to commands of the block pullers are made in.
+        /// </summary>
+        private IRootContext RootContext
+        {
+            get { return ((IHasRootContext)Window).RootContext; }
+        }
+
+        /// <summary>
         /// Reports whether the dimension action button should show. Fillet and hole-chamfer pulls
         /// always show it and helix pulls never do; every other action falls through to the anchor
         /// and selection checks below.

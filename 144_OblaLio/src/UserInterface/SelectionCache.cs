@@ -344,7 +344,7 @@ namespace OblaLio.UserInterface
                         if ( refe.IsAlive() )
                         {
                             INominalBody body = refe.GetParentOrSelf<INominalBody>();
-                            if ( body != null && body.IsLocked() )
+                            if ( body != null && NominalHelper.IsLocked(body) )
                             {
                                 anyLockedBodies = true;
                                 break;

@@ -9,6 +9,8 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Modeler;
+using Box = OblaLio.Geometry.Box;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

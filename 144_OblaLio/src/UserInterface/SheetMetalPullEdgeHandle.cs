@@ -290,7 +290,11 @@ namespace OblaLio.UserInterface
             NormalToEndFace = 0,
             TangentToEndFace = 1,
             CustomAngle = 2,
-            UpTo = 3
+            UpTo = 3,
+            // The edge puller's spellings: Normal is normal to the end face (the sheet carried on),
+            // NormalToAdjacentFace is normal to the sheet face beside the edge (tangent to the end face).
+            Normal = NormalToEndFace,
+            NormalToAdjacentFace = TangentToEndFace
         }
     }
 }

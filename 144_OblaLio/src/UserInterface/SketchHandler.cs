@@ -15,7 +15,7 @@ namespace OblaLio.UserInterface
     /// the handler's number of states is reached the curves from GetCurves are created through the sketch
     /// commands and the state goes back to 0. While the mouse moves the last vertex follows the cursor.
     /// </summary>
-    public abstract class SketchHandler : AbstractClickInteractionHandler, ICancelClickInteractionHandler, ICustomRender, IUndoableState<SketchHandlerState>, IDisposable
+    public abstract partial class SketchHandler : AbstractClickInteractionHandler, ICancelClickInteractionHandler, ICustomRender, IUndoableState<SketchHandlerState>, IDisposable
     {
         /// <summary>
         /// Set by a handler when its next start should continue from the end of the curve it made last.

@@ -9,6 +9,7 @@ using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

@@ -8,6 +8,7 @@ using OblaLio.Commands.SheetMetal;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using OblaLio.Properties;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
 

@@ -15,6 +15,16 @@ namespace OblaLio.UserInterface
 {
     internal class SmtSplitHandler : SmtBaseSplitHandler
     {
+        /// <summary>
+        /// The values of CurrentState: the splitter slot being picked, the first split point (slot 0)
+        /// or the second (slot 1).
+        /// </summary>
+        private static class State
+        {
+            public const int FirstSplit = 0;
+            public const int SecondSplit = 1;
+        }
+
         public SmtSplitHandler(SmtBaseSplitTool tool) : 
             base(tool)
         {

@@ -7,6 +7,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using System.Windows;
+using Vector = OblaLio.Geometry.Vector;
 
 namespace OblaLio.UserInterface
 {

@@ -779,7 +779,7 @@ namespace OblaLio.UserInterface
 
 			// A locked body reports true so callers treat it as already taken and never add it.
 			// Note that AddOrRemoveTargets will then try to remove it instead.
-			if (eval is INominalBody && ((INominalBody)eval).IsLocked())
+			if (eval is INominalBody && NominalHelper.IsLocked((INominalBody)eval))
 				return true;
 
 			// Unless IsDisco is set, bodies are matched by master, so two occurrences of one

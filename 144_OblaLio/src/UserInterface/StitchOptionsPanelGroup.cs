@@ -11,6 +11,7 @@ using OblaLio.Controls.Options.Inputs;
 using OblaLio.Utilities.TypeConverters;
 using OblaLio.Controls.Options.Buttons;
 using System.Drawing;
+using Image = System.Drawing.Image;
 using OblaLio.Attributes;
 using OblaLio.Commands.FindFix;
 using SpaceMath;

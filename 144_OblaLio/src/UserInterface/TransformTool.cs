@@ -64,22 +64,22 @@ namespace OblaLio.UserInterface
                 // falls through to the no-handle-selected wording rather than failing.
                 Func<TranslateHandle, string> ResolveHandleState = delegate(TranslateHandle handle)
                 {
-                    if (handle.HandleAxis == OblaLio.HandleAxis.X)
+                    if (handle.HandleAxis == OblaLio.UserInterface.HandleAxis.X)
                         return toolStatePrefix + SubToolHintResources.MoveToolStateTranslatingX;
-                    if (handle.HandleAxis == OblaLio.HandleAxis.Y)
+                    if (handle.HandleAxis == OblaLio.UserInterface.HandleAxis.Y)
                         return toolStatePrefix + SubToolHintResources.MoveToolStateTranslatingY;
-                    if (handle.HandleAxis == OblaLio.HandleAxis.Z)
+                    if (handle.HandleAxis == OblaLio.UserInterface.HandleAxis.Z)
                         return toolStatePrefix + SubToolHintResources.MoveToolStateTranslatingZ;
                     return toolStatePrefix + SubToolHintResources.MoveToolStateNoHandleSelected;
                 };
 
                 Func<RotateHandle, string> ResolveRotateHandleState = delegate(RotateHandle handle)
                 {
-                    if (handle.HandleAxis == OblaLio.HandleAxis.X)
+                    if (handle.HandleAxis == OblaLio.UserInterface.HandleAxis.X)
                         return toolStatePrefix + SubToolHintResources.MoveToolStateRotatingX;
-                    if (handle.HandleAxis == OblaLio.HandleAxis.Y)
+                    if (handle.HandleAxis == OblaLio.UserInterface.HandleAxis.Y)
                         return toolStatePrefix + SubToolHintResources.MoveToolStateRotatingY;
-                    if (handle.HandleAxis == OblaLio.HandleAxis.Z)
+                    if (handle.HandleAxis == OblaLio.UserInterface.HandleAxis.Z)
                         return toolStatePrefix + SubToolHintResources.MoveToolStateRotatingZ;
                     return toolStatePrefix + SubToolHintResources.MoveToolStateNoHandleSelected;
                 };

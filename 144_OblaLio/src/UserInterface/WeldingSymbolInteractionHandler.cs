@@ -2,6 +2,7 @@ namespace OblaLio.UserInterface
 {
 	using OblaLio.Annotations;
 	using OblaLio.Commands;
+	using OblaLio.Collections;
 	using OblaLio.Geometry;
 	using Sketch;
 	using System.Collections.Generic;

@@ -5,6 +5,7 @@ namespace OblaLio.UserInterface
     using DesignWindow;
     using OblaLio.Annotations;
     using OblaLio.Geometry;
+    using OblaLio.Collections;
     using System.Collections.Generic;
     using System.Linq;
     using global::System.Windows;

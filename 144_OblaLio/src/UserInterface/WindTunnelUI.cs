@@ -11,6 +11,7 @@ namespace OblaLio.UserInterface
     using System.Collections.Generic;
     using System.Drawing;
     using System.Drawing.Drawing2D;
+    using Matrix = OblaLio.Geometry.Matrix;
     using System.Linq;
     using System.Runtime.CompilerServices;
     using OverlayOptions;

@@ -665,7 +665,11 @@ namespace OblaLio.UICommands {
             Click,
             DoubleClick,
             TripleClick,
-            FollowOnClick
+            FollowOnClick,
+            // A click with a modifier key held: shift (the selection tool's range and datum hints),
+            // or the alternate (ctrl or alt) click of the pull tool's hints.
+            ShiftClick,
+            Alternate
         }
 
         [Category("Appearance")]

@@ -14,6 +14,15 @@ namespace OblaLio.UserInterface
             UndoManagerBase.Instance.AddUndoAction(new UIStateUndoAction<TState>(target, oldState, newState));
         }
 
+        /// <summary>
+        /// Records a change of the state made while a tool works (not after a command completed),
+        /// in the current undo step: undo restores oldState on target, redo restores newState.
+        /// </summary>
+        public static void RecordUIStateUndoAction<TState>(IUndoableState<TState> target, TState oldState, TState newState) where TState : IUIState
+        {
+            UndoManagerBase.Instance.AddUndoAction(new UIStateUndoAction<TState>(target, oldState, newState), UndoActionType.Command);
+        }
+
         private sealed class UIStateUndoAction<TState> : IUndoAction where TState : IUIState
         {
             private readonly IUndoableState<TState> target;

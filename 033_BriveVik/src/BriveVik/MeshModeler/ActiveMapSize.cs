@@ -104,6 +104,12 @@ namespace BriveVik.MeshModeler
 		GrowthLaw,
 		// The drawing code's spelling of the bias set by the left and right heights and growth ratios.
 		Advanced = SmoothTransition,
+		// The size control tool's spellings: a bias by number of divisions and factor, by end heights
+		// and growth rates, and a bias in one direction only (sent on as number of divisions with a
+		// factor of 1).
+		NumberOfDivisions = BiasFactor,
+		HeightAndGrowthRate = SmoothTransition,
+		BiasOneDirection = 3,
 	}
 
 	public enum ExplodeType

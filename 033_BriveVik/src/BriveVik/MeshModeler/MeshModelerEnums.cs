@@ -50,7 +50,9 @@ namespace BriveVik.MeshModeler
     public enum OptionsGroupMode
     {
         ToolMode = 0,
-        EnhancedPropertyMode = 1
+        EnhancedPropertyMode = 1,
+        // The size control options group's mode for planar (face) sizing: its inputs are numbered from 103.
+        PlanarSize = 2
     }
 
     public enum ToolMode
