@@ -448,7 +448,15 @@ namespace OblaLio.UserInterface
         Cancelled = Cancel,
         ConfirmValue = OK,
         InValidText = 6,
-        Unknown = 7
+        Unknown = 7,
+        // More callers' spellings: Accept and Enter are OK (the value accepted), Canceled is Cancel;
+        // Dismissed (the field closed without accepting or cancelling) and Finished (editing ended
+        // after the values were taken) take the next values (after Unknown = 7).
+        Accept = OK,
+        Enter = OK,
+        Canceled = Cancel,
+        Dismissed = 8,
+        Finished = 9
     }
 
     public enum ZoomLegendDlgHitTest

@@ -11,7 +11,10 @@ namespace OblaLio
         Inwards = 2,
         Both = 3,
         // Other spelling callers use.
-        Inout = Both
+        Inout = Both,
+        // The size control tool's spellings.
+        Outward = Outwards,
+        Inward = Inwards
     }
     
     public enum ProximitySizeFunctionSourcesType
@@ -22,7 +25,10 @@ namespace OblaLio
         // Other spellings callers use.
         FacesOnly = Faces,
         EdgesOnly = Edges,
-        EdgesFaces = FacesAndEdges
+        EdgesFaces = FacesAndEdges,
+        // The size control tool's spellings: Both is faces and edges; None is no proximity source.
+        Both = FacesAndEdges,
+        None = 3
     }
     
     /// <summary>
@@ -53,7 +59,14 @@ namespace OblaLio
         ProximityAndCurvature = CurvatureAndProximity,
         Uniform = Fixed,
         None = Fixed,
-        On = Adaptive
+        On = Adaptive,
+        // The size control tool's spellings (its curvature and proximity check boxes): Both is
+        // curvature and proximity, Enhanced curvature only, Standard neither (adaptive), Off no
+        // size function (fixed).
+        Both = CurvatureAndProximity,
+        Enhanced = Curvature,
+        Standard = Adaptive,
+        Off = Fixed
     }
     
     public enum SizingType

@@ -144,7 +144,13 @@ namespace BriveVik.MeshModeler
 		// The size tool's spellings: the bias by heights and ratios is the advanced one; a bias by initial
 		// distance (sent with a factor of 1) is its own (appended).
 		HeightAndRatio = SmoothTransition,
-		InitialDistance = 3
+		InitialDistance = 3,
+		// The size control tool's spellings: a bias by number of divisions and factor, by end heights
+		// and growth rates, and a bias in one direction only (sent on as number of divisions with a
+		// factor of 1: the bias by initial distance).
+		NumberOfDivisions = BiasFactor,
+		HeightAndGrowthRate = SmoothTransition,
+		BiasOneDirection = InitialDistance,
 	}
 
 	public enum ExplodeType
