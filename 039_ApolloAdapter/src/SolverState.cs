@@ -9,6 +9,8 @@ namespace ApolloAdapter
         NotStarted,
         Running,
         Paused,
-        Converged
+        Converged,
+        // The special results module's spelling of Paused: a suspended solve.
+        Suspend = Paused
     }
 }

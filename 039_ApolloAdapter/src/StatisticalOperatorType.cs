@@ -20,5 +20,11 @@ namespace ApolloAdapter
         SummationOperatorTypeAverage = Mean,
         DifferenceOperatorTypeAverage = Mean,
         SummationOperatorTypeSummation = Integral,
+        // The calculator form's and design parameters' spellings: no operator, the total (the
+        // integral over the domain), the average and the standard deviation.
+        NoOperator = None,
+        Total = Integral,
+        Average = Mean,
+        StandardDeviation = Std,
     }
 }

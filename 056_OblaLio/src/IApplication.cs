@@ -284,7 +284,7 @@ namespace OblaLio
         /// <param name="message">A message to report to the user.</param>
         /// <param name="type">The type of message.</param>
         /// <param name="task">A delegate task to execute dyanmically. Use null if no delegate is to be invoked.</param>
-        void ReportStatus(string message, StatusMessageType type, Task task);
+        void ReportStatus(string message, StatusMessageType type, Task task = null);
 
         /// <summary>
         /// List of status tab information.

@@ -6,6 +6,16 @@ namespace OblaLio.VisualizationTool {
         SUM = 0,
         X,
         Y,
-        Z
+        Z,
+
+        /// <summary>
+        /// The result proxy's spellings: the magnitude (the sum, shown with the Sum label) and each
+        /// single component.
+        /// </summary>
+        Magnitude = SUM,
+        ScComponentTypeMaximum = SUM,
+        ScComponentTypeX = X,
+        ScComponentTypeY = Y,
+        ScComponentTypeZ = Z
     }
 }

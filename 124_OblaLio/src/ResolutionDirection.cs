@@ -6,6 +6,12 @@ namespace OblaLio
     public enum ResolutionDirection
     {
         Same,
-        Opposite
+        Opposite,
+
+        /// <summary>
+        /// The derived-geometry spelling of Same: the side along the normal (axis cross plane
+        /// normal), as against Opposite.
+        /// </summary>
+        Normal = Same
     }
 }

@@ -13,5 +13,11 @@ namespace OblaLio
             this.angle = angle;
             this.resolutionType = resolutionType;
         }
+
+        /// <summary>The stored TGF settings the user last saved (UserSettings' file settings).</summary>
+        public static TGFFileSettings Default
+        {
+            get { return UserSettings.Default.FileSettings.Tgf; }
+        }
     }
 }

@@ -8,7 +8,12 @@ namespace OblaLio
         ObjectPerDesign = 2,
         ObjectPerAssembly,
         ObjectPerPart,
-        ObjectPerBody
+        ObjectPerBody,
+        // The TGF options page's spellings: one object per design, assembly, part or body.
+        Design = ObjectPerDesign,
+        Assembly = ObjectPerAssembly,
+        Part = ObjectPerPart,
+        Body = ObjectPerBody
     }
 
     public enum TGFResolutionType

@@ -6,10 +6,9 @@ using System.IO;
 using System.Windows.Forms;
 
 using OblaLio.Api.V19;
-using OblaLio.Api.V19.Structure;
 using OblaLio.Properties;
-using OblaLio.RuleEngine;
 using OblaLio.UserInterface;
+using Session = OblaLio.UserInterface.Session;
 
 
 namespace OblaLio

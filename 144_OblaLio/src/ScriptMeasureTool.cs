@@ -5,7 +5,7 @@ using OblaLio.Journal;
 using OblaLio.Numeric;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using Structure;
+using OblaLio.Structure;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,6 +10,7 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 
 using Task = System.Threading.Tasks.Task;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio;
 

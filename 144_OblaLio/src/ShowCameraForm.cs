@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.UserInterface;
+using Scene = OblaLio.UserInterface.GraphicsScene;
 
 namespace OblaLio
 {

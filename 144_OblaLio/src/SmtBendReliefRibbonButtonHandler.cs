@@ -9,7 +9,6 @@ namespace OblaLio
     using OblaLio.SheetMetal;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
-    using OblaLio.UserInterfaceResources;
 
     /// <summary>
     /// The Assign Bend Reliefs tool ribbon button handler.

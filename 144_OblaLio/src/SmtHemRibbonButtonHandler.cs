@@ -10,7 +10,6 @@ namespace OblaLio
     using UserInterface;
     using SheetMetal;
     using UICommands;
-    using UICommands.Binding;
     using Collections;
 
     /// <summary>

@@ -11,6 +11,7 @@ using OblaLio.Ribbon;
 using OblaLio.Numeric;
 using OblaLio.Geometry;
 using Trace = System.Diagnostics.Trace;
+using RollEventType = OblaLio.SessionCore.RollEventType;
 using OblaLio.Properties;
 using System.ComponentModel;
 using RalvoLio.ViewModels;

@@ -15,6 +15,7 @@ using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Materials;
 using UnitsNet;
 using UnitsNet.Units;
+using Density = UnitsNet.Density;
 using OblaLio.UserInterface;
 
 #endregion

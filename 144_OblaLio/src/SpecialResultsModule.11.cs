@@ -28,7 +28,6 @@ using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.VisualizationTool;
-using SpecialResultsFoundation.BoundaryCondition;
 
 namespace OblaLio
 {

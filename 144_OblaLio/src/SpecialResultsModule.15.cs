@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using EvalCollection = System.Collections.Generic.ICollection<OblaLio.Api.V19.IEvaluation>;
 
 using SRAPI = OblaLio.SpecialResultsFoundation;
 using OblaLio.Api.V19;
@@ -12,23 +11,15 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Toolkit.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
-using MelmedexIntegration.Assets;
-using MelmedexIntegration.Stream;
 using System.Windows.Markup;
 using System.Collections.ObjectModel;
-using MelmedexIntegration.Service;
-using MelmedexIntegration.Service.JouleLogger;
 using System.IO;
 using System.Windows;
-using MelmedexIntegration.AisToJournalCommonInterrogator;
-using MelmedexIntegration.AisToJournalCommonInterrogator.V193;
 using Unity;
-using MelmedexIntegrationLoggingService;
 using System.Windows.Interop;
-using SRAdaptor = OblaLio.SpecialResultsUI.Adaptor;
 using System.Threading;
-using Execution;
 using System.Diagnostics.Eventing.Reader;
+using Session = OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {

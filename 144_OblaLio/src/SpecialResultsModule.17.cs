@@ -12,9 +12,6 @@ using System.Windows.Interop;
 using System.Windows.Input;
 using Melmedex.HistoryTracking;
 using ElroNia;
-using Microsoft.ApplicationShared.LifeCycle;
-using Microsoft.ApplicationShared.Framework.Diagnostics;
-using Microsoft.ApplicationShared.Framework.UnityCommands;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Tools;
@@ -27,10 +24,11 @@ using System.Xml.Serialization;
 using Point = System.Windows.Point;
 using System.ComponentModel;
 using OblaLio.VisualizationTool;
-using UnityModel;
 using OblaLio.SpecialResultsFoundation;
 using Size = System.Windows.Size;
 using Task = System.Threading.Tasks.Task;
+using VectorToolCullingMode = OblaLio.VisualizationTool.VectorToolCullingMode;
+using DisplayColorMode = OblaLio.VisualizationTool.DisplayColorMode;
 
 namespace OblaLio
 {
@@ -273,6 +271,20 @@ namespace OblaLio
 
         internal partial class ResultProxy : VisToolProxy, ISrResultProxy
         {
+            /// <summary>
+            /// The proxy of one ISrResultData, over SrResult.Instance. During post-document load
+            /// the visibility is left to be set later from the data, as for the other tool proxies.
+            /// </summary>
+            public ResultProxy(ISrResultData toolData)
+                : base(toolData, ApolloUnits.IsSmallUnits(((IEvaluation)toolData).Context.Document))
+            {
+                VisTool = SrResult.Instance;
+                // The handlers Dispose removes are attached here.
+                SetEventHandlers();
+                if (!IsInPostDocumentLoad)
+                    SetVisibleFromData();
+            }
+
             private ISrResultData ResultData => ToolData as ISrResultData;
             private ISrResult Result => VisTool as ISrResult;
             private IDatum cutPlaneDatum;

@@ -78,16 +78,16 @@ namespace OblaLio
                 {
                     case VisualizationToolType.Streamline:
                         var streamlineData = toolData as ISrStreamlineToolData;
-                        if (streamlineData != null) { streamlineData.Delete(); }
+                        if (streamlineData != null) { ((IEvaluation)streamlineData).Delete(); }
                         break;
                     case VisualizationToolType.Particle:
                         var particleData = toolData as ISrParticleToolData;
                         // Only emitters are deleted; the non-emitter particle tool is kept.
-                        if (particleData != null && particleData.IsEmitter) { particleData.Delete(); }
+                        if (particleData != null && particleData.IsEmitter) { ((IEvaluation)particleData).Delete(); }
                         break;
                     case VisualizationToolType.LIC:
                         var licData = toolData as ISrLICToolData;
-                        if (licData != null) { licData.Delete(); }
+                        if (licData != null) { ((IEvaluation)licData).Delete(); }
                         break;
                     default: break;
                 }

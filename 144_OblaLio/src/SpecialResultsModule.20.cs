@@ -7,6 +7,7 @@ using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
 using SF = OblaLio.SpecialResultsFoundation;
+using HandleAxis = OblaLio.VisualizationTool.HandleAxis;
 
 namespace OblaLio
 {
@@ -349,6 +350,19 @@ namespace OblaLio
 
         internal class ParticleToolProxy : VisToolProxy, IParticleToolProxy
         {
+            /// <summary>
+            /// The proxy of one ISrParticleToolData, over new SrParticleTool(toolData.IsEmitter).
+            /// During post-document load the visibility is left to be set later from the data, as
+            /// for the other tool proxies.
+            /// </summary>
+            public ParticleToolProxy(ISrParticleToolData toolData)
+                : base(toolData, ApolloUnits.IsSmallUnits(((IEvaluation)toolData).Context.Document))
+            {
+                VisTool = new SrParticleTool(toolData.IsEmitter);
+                if (!IsInPostDocumentLoad)
+                    SetVisibleFromData();
+            }
+
             private double emitterStartRadius;
             private int emitterStartRate;
 
@@ -678,6 +692,18 @@ namespace OblaLio
 
         internal partial class LICToolProxy : VisToolProxy, ILICToolProxy
         {
+            /// <summary>
+            /// The proxy of one ISrLICToolData, over new SrLICTool(). During post-document load the
+            /// visibility is left to be set later from the data, as for the other tool proxies.
+            /// </summary>
+            public LICToolProxy(ISrLICToolData toolData)
+                : base(toolData, ApolloUnits.IsSmallUnits(((IEvaluation)toolData).Context.Document))
+            {
+                VisTool = new SrLICTool();
+                if (!IsInPostDocumentLoad)
+                    SetVisibleFromData();
+            }
+
             private double minSize;
 
             private ISrLICToolData LICToolData

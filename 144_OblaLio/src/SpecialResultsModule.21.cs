@@ -6,22 +6,21 @@ using OblaLio.SpecialResultsFoundation;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using SrNominal;
-using Structure;
+using OblaLio.Structure;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using ApolloAdapter;
 using System.Windows;
-using Transactions;
-using SessionCore;
-using JournalInfrastructure;
 using System.Windows.Input;
 using RalvoLio.ViewModels;
 using RalvoLio.Controls.Immersive.Controls;
 using RalvoLio.FeatureTrackViewModels;
 using static OblaLio.SpecialResultsFoundation.MaterialUtils;
+using HandleAxis = OblaLio.VisualizationTool.HandleAxis;
+using VectorToolCullingMode = OblaLio.VisualizationTool.VectorToolCullingMode;
+using VectorToolSizingMode = OblaLio.VisualizationTool.VectorToolSizingMode;
 using ScPerVortexToolData = OblaLio.SpecialResultsFoundation.ScPerVortexToolData; 
 
 namespace OblaLio
@@ -308,6 +307,19 @@ namespace OblaLio
 
         internal class SurfaceAnimationToolProxy : VisToolProxy, ISurfaceAnimationToolProxy
         {
+            /// <summary>
+            /// The proxy of one ISrSurfaceAnimationToolData, over SrSurfaceAnimationTool.Instance.
+            /// During post-document load the visibility is left to be set later from the data, as
+            /// for the other tool proxies.
+            /// </summary>
+            public SurfaceAnimationToolProxy(ISrSurfaceAnimationToolData toolData)
+                : base(toolData, ApolloUnits.IsSmallUnits(((IEvaluation)toolData).Context.Document))
+            {
+                VisTool = SrSurfaceAnimationTool.Instance;
+                if (!IsInPostDocumentLoad)
+                    SetVisibleFromData();
+            }
+
             /// <summary>
             /// Records whether the tool was animating when the display was disabled, so
             /// EnableApolloDisplay resumes it only in that case.

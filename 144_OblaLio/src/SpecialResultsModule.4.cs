@@ -15,6 +15,8 @@ using OblaLio.SpecialResultsFoundation;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using RalvoLio.ViewModels;
+using LICToolTracingMode = OblaLio.VisualizationTool.LICToolTracingMode;
+using LICToolOrientationMode = OblaLio.VisualizationTool.LICToolOrientationMode;
 
 namespace OblaLio
 {

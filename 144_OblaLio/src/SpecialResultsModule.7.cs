@@ -13,6 +13,9 @@ namespace OblaLio
     using OblaLio.UserInterface;
     using OblaLio.VisualizationTool;
     using UnitsNet;
+    using VectorToolCullingMode = OblaLio.VisualizationTool.VectorToolCullingMode;
+    using VectorToolSizingMode = OblaLio.VisualizationTool.VectorToolSizingMode;
+    using DisplayColorMode = OblaLio.VisualizationTool.DisplayColorMode;
 
     /// <summary>
     /// Defines the Melmedex Special Results based module and related OblaLio Commands.
@@ -274,7 +277,7 @@ namespace OblaLio
                 if (cullingRange.Item1.HasValue)
                 {
                     proxy.CullingMode = cullingRange.Item1.Value;
-                    vectorCullingSlider.Hint = proxy.CullingMode == VectorToolCullingMode.CullMagnitude ? Properties.Resources.CullingModeMagnitude : Properties.Resources.CullingModeGradient;
+                    vectorCullingSlider.Hint = proxy.CullingMode == VectorToolCullingMode.Magnitude ? Properties.Resources.CullingModeMagnitude : Properties.Resources.CullingModeGradient;
                 }
 
                 // Setting the low bound before the high bound matters if the slider clamps each

@@ -17,7 +17,6 @@ using RalvoLio.Controls.Immersive.Palette;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Immersive.Palette;
-using CADFeatures;
 using Unity;
 using Microsoft.Win32;
 using OblaLio.Core;
@@ -35,7 +34,6 @@ using OblaLio.VisualizationTool;
 using Application = System.Windows.Application;
 using Color = System.Drawing.Color;
 using MessageBox = System.Windows.Forms.MessageBox;
-using ThermalLoadType = OblaLio.Api.V211.Structure.Integration.ThermalLoadType;
 
 namespace OblaLio
 {

@@ -8,7 +8,6 @@ namespace OblaLio
 	using OblaLio.Properties;
 	using OblaLio.SpecialResultsFoundation;
 	using OblaLio.SpecialResultsFoundation.Commands.Calculators;
-	using OblaLio.SpecialResultsFoundation.SpecialResults;
 	using OblaLio.UserInterface;
 
 	using System;
@@ -19,6 +18,7 @@ namespace OblaLio
 	using System.Numerics;
 	using System.Text;
 	using System.Windows.Forms;
+	using Panel = System.Windows.Forms.Panel;
 
 	#endregion
 
@@ -221,7 +221,7 @@ namespace OblaLio
 			this.componentTypes.Add(new CalcInfo<ComponentType>(Resources.SrCalcFormComponentX, ComponentType.X));
 			this.componentTypes.Add(new CalcInfo<ComponentType>(Resources.SrCalcFormComponentY, ComponentType.Y));
 			this.componentTypes.Add(new CalcInfo<ComponentType>(Resources.SrCalcFormComponentZ, ComponentType.Z));
-			this.componentTypes.Add(new CalcInfo<ComponentType>(Resources.SrCalcFormComponentSum, ComponentType.Sum));
+			this.componentTypes.Add(new CalcInfo<ComponentType>(Resources.SrCalcFormComponentSum, ComponentType.SUM));
 
 			// Direction axes
 			this.directionTypes.Add(new CalcInfo<System.Numerics.Vector3>(Resources.SrCalcFormDirectionX, System.Numerics.Vector3.UnitX));
@@ -702,7 +702,7 @@ namespace OblaLio
 			// Results with several components default to Sum, and single-component results default
 			// to X. QueryNumberOfComponents returns -1 when no result or discrete operator is
 			// selected, which also gives X.
-			var componentType = this.QueryNumberOfComponents() > 1 ? ComponentType.Sum : ComponentType.X;
+			var componentType = this.QueryNumberOfComponents() > 1 ? ComponentType.SUM : ComponentType.X;
 			if (this.editCalculator != null)
 			{
 				componentType = this.DataCalculator.Component;

@@ -315,7 +315,7 @@ namespace OblaLio
         {
             SpecialResultsModule.ResultProxy resultProxy = MainForm.Instance.SpecialResults.ActiveResultProxy;
             // Without an active result, Norm is reported.
-            return resultProxy != null ? resultProxy.Component : ComponentType.Norm;
+            return resultProxy != null ? resultProxy.Component : ComponentType.SUM;
         }
 
 

@@ -5,31 +5,15 @@ using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Immersive.Options;
 using DevComponents.DotNetBar;
-using OblaLio.Acis;
-using OblaLio.Annotation;
-using OblaLio.Asm;
 using OblaLio.Collections;
-using OblaLio.CommandLine;
-using OblaLio.DocumentModel.Designs;
-using OblaLio.DocumentModel.Evaluation;
-using OblaLio.DocumentModel.Selection;
 using OblaLio.Drawing;
-using OblaLio.FacetedGeometry;
 using OblaLio.Geometry;
-using OblaLio.Graphics;
-using OblaLio.Ipt;
-using OblaLio.Mesh;
 using OblaLio.Modules.SpecialResults;
-using OblaLio.Options;
 using OblaLio.Sketch;
 using OblaLio.Structure;
 using OblaLio.UICommands;
 using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
-using OblaLio.Utility;
-using OblaLio.Visualization;
-using OblaLio.VisualProgramming;
-using OblaLioNominal;
 
 namespace OblaLio
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using RalvoLio.ViewModels;
 using ApolloAdapter;
-using ApolloSimulation;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

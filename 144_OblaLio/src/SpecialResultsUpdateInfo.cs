@@ -5,7 +5,8 @@ using OblaLio.Core;
 using OblaLio.SessionCore;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
-using Solution = OblaLio.SpecialResultsFoundation.ISpecialResultsSolution;
+using Solution = OblaLio.ISpecialResultsSolution;
+using UpdatedEventArgs = OblaLio.UserInterface.UpdatedEventArgs;
 
 namespace OblaLio
 {

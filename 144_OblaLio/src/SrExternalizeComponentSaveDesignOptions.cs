@@ -1,7 +1,6 @@
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Extensibility;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio
 {

@@ -1,11 +1,8 @@
 namespace OblaLio
 {
     using Unity;
-    using OblaLio.Framework.Components;
     using OblaLio.IoC;
-    using OblaLio.Plugins;
     using OblaLio.Properties;
-    using OblaLio.Telemetry;
     using OblaLio.UserInterface;
     using System;
     using System.Drawing;

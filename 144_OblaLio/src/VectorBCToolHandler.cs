@@ -13,7 +13,6 @@ namespace OblaLio
     using OblaLio.SpecialResultsFoundation.Commands;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
-    using SpecialResults.Foundation;
 
     #region BaseBCToolHandler->VectorBCToolHandler
 

@@ -10,6 +10,7 @@ using System.Linq;
 using RalvoLio.ViewModels;
 using Unity;
 using OblaLio.IoC;
+using OblaLio.Collections;
 namespace OblaLio
 {
     /// <summary>

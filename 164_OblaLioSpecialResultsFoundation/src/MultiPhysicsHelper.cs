@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace OblaLio.SpecialResultsFoundation
+namespace OblaLio.SpecialResultsFoundation.Commands
 {
     /// <summary>
     /// Maps boundary condition types to the solution types that can create them and finds the

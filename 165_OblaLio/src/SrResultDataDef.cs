@@ -97,5 +97,11 @@ namespace OblaLio
         Transient = 1,
         Static = 0,
         Undefined = -1,
+
+        /// <summary>
+        /// The solution settings' spelling of Static: a steady (not time-dependent) solution, as
+        /// against Transient.
+        /// </summary>
+        Steady = Static,
     }
 }

@@ -1053,7 +1053,12 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Bottom,
 
-        Stretch
+        Stretch,
+
+        /// <summary>
+        /// The special results options' spelling of Center.
+        /// </summary>
+        Middle = Center
     }
 
     /// <summary>

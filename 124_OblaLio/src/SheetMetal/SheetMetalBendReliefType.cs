@@ -33,6 +33,14 @@ namespace OblaLio.SheetMetal
 		/// <summary>
 		/// API V19's spelling: bends made with rips only, no notch.
 		/// </summary>
-		RipsOnly = Rip
+		RipsOnly = Rip,
+		/// <summary>
+		/// The bend relief ribbon's spellings, each the relief its command names: Round the rounded
+		/// notch, Box the square notch, SlitBox the rip, Circular the circle.
+		/// </summary>
+		Round = RoundedNotch,
+		Box = SquareNotch,
+		SlitBox = Rip,
+		Circular = Circle
 	}
 }

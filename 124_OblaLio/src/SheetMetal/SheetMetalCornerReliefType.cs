@@ -87,7 +87,19 @@ namespace OblaLio.SheetMetal
 		/// API V19's spellings: Simple is its square relief (one width), Remainder its diagonal relief.
 		/// </summary>
 		Simple = Square,
-		Remainder = Diagonal
+		Remainder = Diagonal,
+		/// <summary>
+		/// The corner relief ribbon's spellings, each the relief its command names: Linear the
+		/// square relief, Arc the rectangular, Straight the oblong, LaserSymmetricEdge the laser
+		/// symmetric, Rectangle the punch. A triangular relief whose last edge runs along the corner
+		/// is a new kind, appended (the ribbon shows it as triangular).
+		/// </summary>
+		Linear = Square,
+		Arc = Rectangular,
+		Straight = Oblong,
+		LaserSymmetricEdge = LaserSymmetric,
+		Rectangle = Punch,
+		TriangularWithFinalEdgeAlongCorner = 26
 
 	}
 }

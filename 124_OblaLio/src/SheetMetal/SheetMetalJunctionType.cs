@@ -73,5 +73,11 @@ namespace OblaLio.SheetMetal
 		/// </summary>
 		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
 		BendRadius = 13,
+		/// <summary>
+		/// The junction ribbon's spellings of the overlap kinds.
+		/// </summary>
+		OverlapNone = NoOverlap,
+		OverlapPartial = PartialOverlap,
+		OverlapFull = FullOverlap,
 	}
 }

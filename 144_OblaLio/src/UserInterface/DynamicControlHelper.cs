@@ -58,6 +58,19 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A button that does not begin a group.
+        /// </summary>
+        public static ButtonItem CreateButton(string uiCommandName, eButtonStyle style)
+        {
+            return CreateButton(uiCommandName, style, false);
+        }
+
+        public static ButtonItem CreateButton(UICommand uiCommand, eButtonStyle style)
+        {
+            return CreateButton(uiCommand, style, false);
+        }
+
+        /// <summary>
         /// The result has one slot per name, in the order the list enumerates them; an empty list
         /// gives an empty array.
         /// </summary>

@@ -143,6 +143,14 @@ namespace OblaLio.UserInterface
             altShiftClick.ClickGesture = UICommand.ClickGestureType.ShiftClick;
         }
 
+        /// <summary>
+        /// A selection tool in the normal mode.
+        /// </summary>
+        public SelectionTool(IInteractionWindow window)
+            : this(window, SelectionToolMode.Normal)
+        {
+        }
+
         public SelectionTool(IInteractionWindow window, SelectionToolMode mode)
             : base(window)
         {

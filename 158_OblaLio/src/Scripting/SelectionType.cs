@@ -98,6 +98,19 @@ namespace OblaLio.Scripting
         Documents = Part,
 
         /// <summary>
+        /// Spellings of the script selection tool (ScriptSelectToolHandler): Nothing sets no
+        /// filter (every target is valid), Default takes any kind of object, MeshRegion a mesh,
+        /// Assembly a component, DatumAxesPlanes a datum axis or plane, Faceted faceted (mesh)
+        /// geometry.
+        /// </summary>
+        Nothing = None,
+        Default = All,
+        MeshRegion = Mesh,
+        Assembly = Component,
+        DatumAxesPlanes = DatumAxis | Datum,
+        Faceted = Mesh,
+
+        /// <summary>
         /// Spellings of several types together.
         /// </summary>
         CurvesAndEdges = Curve | Edge,

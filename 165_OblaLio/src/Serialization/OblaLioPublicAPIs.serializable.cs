@@ -458,7 +458,28 @@ namespace OblaLio
 		Face = Surface,
 		Line = Curve,
 		SelectedElements = 28,
-		Edge = 29
+		Edge = 29,
+		/// <summary>
+		/// 144's special-results calculator spellings of the kinds above: no (secondary) domain is
+		/// Undefined; picked bodies the body domain and picked faces the face domain (Surface), the
+		/// faces of a body FacesOfBody, every outlet face AllOutletFaces; a path of edges or curves
+		/// from a start point the curve domain; a vertex or a probe a point. A probe on a surface and
+		/// a cut through the faces (the calculator's surface difference domains), and a calculation
+		/// at one picked coordinate, are new kinds, appended.
+		/// </summary>
+		None = Undefined,
+		Nothing = Undefined,
+		Bodies = Body,
+		Faces = Surface,
+		BodyFaces = FacesOfBody,
+		BodySurface = FacesOfBody,
+		OutletFaces = AllOutletFaces,
+		Path = Curve,
+		Vertex = Point,
+		Probe = Point,
+		ProbeOnSurface = 30,
+		FaceCut = 31,
+		Coordinate = 32
 	}
 	/// <summary>
 	/// Kinds of geometry constraint for topology optimisation. PercentVolumeReduction is zero, so
