@@ -105,5 +105,11 @@ namespace RalvoLio.ViewModels
         /// Minimal (glass): the name the skin definitions give the minimal skin
         /// </summary>
         MinimalGlass = Minimal,
+        // The cockpit themes, after the skins above.
+        Light = Default + 1,
+        Medium,
+        Dark,
+        MediumLight,
+        MediumDark,
     }
 }

@@ -266,7 +266,7 @@ namespace OblaLio
 
             _minQualityFilter = CreateTextInputWithDefault(
                 optionContainer.SubItems
-                , OptionValueType.Double
+                , OblaLio.UserInterface.OptionValueType.Double
                 , () => Properties.Resources.AmiMeshMetricMinimum
                 , this, MinFilterId);
                 
@@ -281,7 +281,7 @@ namespace OblaLio
 
             _maxQualityFilter = CreateTextInputWithDefault(
                 optionContainer.SubItems 
-                , OptionValueType.Double
+                , OblaLio.UserInterface.OptionValueType.Double
                 , () => Properties.Resources.AmiMeshMetricMaximum
                 , this, MaxFilterId);
 

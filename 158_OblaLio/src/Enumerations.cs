@@ -877,7 +877,11 @@ namespace OblaLio
 	public enum PublishedScriptType
 	{
 		Group,
-		Button
+		Button,
+		/// <summary>
+		/// Published as a tool (the next value).
+		/// </summary>
+		Tool
 	}
 
 	/// <summary>

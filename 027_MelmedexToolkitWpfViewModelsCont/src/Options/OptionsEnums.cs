@@ -328,7 +328,10 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         Size32X32 = Medium,
 
-        MediumMedium = Medium
+        MediumMedium = Medium,
+        // The tool guide's and the command tooltip's spellings: 24 px, and the medium image.
+        Large_24x24 = Smaller,
+        MediumImA = Medium
     }
 
     public enum OptionImageSizeConstraint
@@ -373,7 +376,12 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options
 
         ItalicizedContent,
 
-        Active
+        Active,
+
+        /// <summary>
+        /// The italicized content label under its short name.
+        /// </summary>
+        Italic = ItalicizedContent
     }
 
     public enum OptionLayoutOrientation

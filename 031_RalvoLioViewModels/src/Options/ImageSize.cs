@@ -24,5 +24,10 @@ namespace RalvoLio.ViewModels.Options
         /// Extra large image.
         /// </summary>
         XLarge = 3,
+
+        /// <summary>
+        /// The extra large image under its long name.
+        /// </summary>
+        ExtraLarge = XLarge,
     }
 }

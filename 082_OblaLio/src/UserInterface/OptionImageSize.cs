@@ -10,6 +10,11 @@ namespace OblaLio.UserInterface
         Large,
         XLarge,
         Normal = Medium,
-        ExtraLarge = XLarge
+        ExtraLarge = XLarge,
+        // The sizes in pixels, smallest to largest.
+        Size16x16 = Small,
+        Size24x24 = Medium,
+        Size28x28 = Large,
+        Size32x32 = XLarge
     }
 }

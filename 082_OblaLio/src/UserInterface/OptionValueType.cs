@@ -84,6 +84,14 @@ namespace OblaLio.UserInterface
 
         Volume = 28,
 
+        // The numeric input's spellings: a positive length, a positive real; a time is its own kind
+        // (30: 29 is taken by the non-negative integer).
+        LengthPositive = PositiveLength,
+
+        RealNumberPositive = PositiveDouble,
+
+        Time = 30,
+
         // A positive distance is a positive length; Length2 is the linear snap increment of the align-faces
         // tool, a length.
         PositiveDistance = PositiveLength,

@@ -44,7 +44,10 @@ namespace BriveVik.MeshModeler
         Information = 1,
         Warning = 3,
         Ignored = 4,
-        TimeInformation = 5
+        TimeInformation = 5,
+        // An unset type is unknown (0); internal messages (progress) take the next value.
+        Unknown = 0,
+        Internal = 6
     }
 
     public enum OptionsGroupMode

@@ -16,6 +16,8 @@ using DrawingImage = System.Drawing.Image;
 
 namespace OblaLio.ViewModels.Options
 {
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
     internal class ToolOptionsGroupViewModel : ToolOptionsContainerViewModel, IToolOptionsGroupViewModel, IDynamicToolOptionsPanelGroup, IOptionGroup, IOption
     {
         private string _Name;

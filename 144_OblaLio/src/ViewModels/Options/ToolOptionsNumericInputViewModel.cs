@@ -10,6 +10,8 @@ using OblaLio.Journal;
 
 namespace OblaLio.ViewModels.Options
 {
+	using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
 	internal class ToolOptionsNumericInputViewModel : ToolOptionsBaseViewModel, IToolOptionsNumericInputViewModel, INumericInputOptionWithDefault
 	{
 		private bool _ReadOnly;
@@ -124,7 +126,6 @@ namespace OblaLio.ViewModels.Options
 					{
 						case OptionValueType.Length:
 						case OptionValueType.LengthPositive:
-						case OptionValueType.Distance:
 							factor = Units.Default.LengthProperties.Factor;
 							break;
 					}

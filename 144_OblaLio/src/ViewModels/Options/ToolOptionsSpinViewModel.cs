@@ -10,6 +10,8 @@ using OblaLio.Xsd;
 
 namespace OblaLio.ViewModels.Options
 {
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
     /// <summary>
     /// Provides a data context for spin input option items
     /// </summary>

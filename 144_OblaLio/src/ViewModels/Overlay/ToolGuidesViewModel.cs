@@ -9,10 +9,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Data;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
-using ToolGuidePosition = RalvoLio.ViewModels.ToolGuidePosition;
 namespace OblaLio.ViewModels.Overlay
 {
     using Toolkit.Options;
+    using ToolGuidePosition = RalvoLio.ViewModels.ToolGuidePosition;
 
     /// <summary>
     /// Tool guide panel: the active tool fills NewGroups through the IToolGuideDialog calls, and

@@ -44,6 +44,8 @@ using UndoState = RalvoLio.ViewModels.Script.UndoState;
 
 namespace OblaLio.ViewModels.Script
 {
+    using Thickness = System.Windows.Thickness;
+
     internal abstract partial class FeatureTrackBlockViewModel : BaseViewModel, IOblaLioFeatureTrackBlockViewModel
     {
         /// <summary>
@@ -109,7 +111,7 @@ namespace OblaLio.ViewModels.Script
             {
                 if (Block is IReadonlyScriptBlock readonlyScriptBlock)
                 {
-                    return readonlyScriptBlock.TrackingEnabled;
+                    return readonlyScriptBlock.__TrackingEnabled;
                 }
 
                 return _trackChanges;
@@ -118,7 +120,7 @@ namespace OblaLio.ViewModels.Script
             {
                 if (Block is IReadonlyScriptBlock readonlyScriptBlock2)
                 {
-                    readonlyScriptBlock2.TrackingEnabled = value;
+                    readonlyScriptBlock2.__TrackingEnabled = value;
                 }
                 _trackChanges = value;
             }

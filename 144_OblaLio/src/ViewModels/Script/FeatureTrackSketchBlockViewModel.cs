@@ -45,7 +45,7 @@ namespace OblaLio.ViewModels.Script
         {
             if (Block is IReadonlyScriptBlock readonlyBlock)
             {
-                readonlyBlock.TrackingEnabled = false;
+                readonlyBlock.__TrackingEnabled = false;
             }
 
             return base.CompleteInitialize();

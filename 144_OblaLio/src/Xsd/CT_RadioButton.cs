@@ -1,0 +1,83 @@
+namespace OblaLio.Xsd
+{
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System;
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+
+
+    /// <summary>
+    /// A radio button of the custom UI XML (element radioButton).
+    /// </summary>
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://schemas.ribbon-ui.example/customui")]
+    public class CT_RadioButton : IRibbonItem
+    {
+        
+        private string idField;
+        
+        private string textField;
+        
+        private string commandField;
+        
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public string id
+        {
+            get
+            {
+                return this.idField;
+            }
+            set
+            {
+                this.idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public string text
+        {
+            get
+            {
+                return this.textField;
+            }
+            set
+            {
+                this.textField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [XmlAttributeAttribute()]
+        public string command
+        {
+            get
+            {
+                return this.commandField;
+            }
+            set
+            {
+                this.commandField = value;
+            }
+        }
+
+        public string UICommand
+        {
+            get{ return command; }
+        }
+        
+        public object[] Children
+        {
+            get { return null; }
+        }
+
+        public string Id
+        {
+            get{ return id; }
+        }
+    }
+}
