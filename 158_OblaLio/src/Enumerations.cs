@@ -918,7 +918,11 @@ namespace OblaLio
 	public enum PublishedScriptType
 	{
 		Group,
-		Button
+		Button,
+		/// <summary>
+		/// Published as a tool (the next value).
+		/// </summary>
+		Tool
 	}
 
 	/// <summary>
