@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Collections;
 
 using SyreNor.TransferObjects;
@@ -274,7 +274,7 @@ namespace SyreNor.Processing
                     if (GeneralUtilities.IsMirror(this._designBody.TransformToMaster))
                         return this._designBody.TransformToMaster.Inverse;
                     else
-                        return OblaLio.Api.V18.Geometry.Matrix.Identity;
+                        return OblaLio.Api.V23.Geometry.Matrix.Identity;
                 }
                 else
                 {

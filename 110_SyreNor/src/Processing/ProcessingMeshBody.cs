@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Collections;
 
 using SyreNor.Utilities;
@@ -97,7 +97,7 @@ namespace SyreNor.Processing
                 {
                     // With no parent part, no transform applies, and a mirror on the mesh itself
                     // is not handled here.
-                    return OblaLio.Api.V18.Geometry.Matrix.Identity;
+                    return OblaLio.Api.V23.Geometry.Matrix.Identity;
                 }
                 else
                 {

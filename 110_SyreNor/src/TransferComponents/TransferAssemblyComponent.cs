@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using OblaLio.Api.V18;
+using OblaLio.Api.V23;
 using SyreNor.TransferObjects;
 
 namespace SyreNor.TransferComponents

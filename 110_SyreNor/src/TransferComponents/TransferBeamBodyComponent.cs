@@ -12,12 +12,12 @@ using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.MelmedexBRep;
 using RenbeNo;
 using Melmedex.Utilities;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Collections;
 using System.Linq;
-using OblaLio.Api.V18.Extensibility;
+using OblaLio.Api.V23.Extensibility;
 
 namespace SyreNor.TransferComponents
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using SyreNor.TransferObjects;
-using OblaLio.Api.V18;
+using OblaLio.Api.V23;
 
 namespace SyreNor.TransferComponents
 {

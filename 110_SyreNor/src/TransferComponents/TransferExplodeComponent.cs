@@ -1,4 +1,4 @@
-using OblaLio.Api.V18;
+using OblaLio.Api.V23;
 
 namespace SyreNor.TransferComponents
 {

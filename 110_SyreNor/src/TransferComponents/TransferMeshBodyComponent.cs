@@ -7,12 +7,12 @@ using SyreNor.BRepObjects;
 using SyreNor.Processing;
 using SyreNor.TransferObjects;
 using SyreNor.Utilities;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Collections;
-using MeshFace = OblaLio.Api.V18.Modeler.MeshFace;
-using DesignMesh = OblaLio.Api.V18.DesignMesh;
+using MeshFace = OblaLio.Api.V23.Modeler.MeshFace;
+using DesignMesh = OblaLio.Api.V23.DesignMesh;
 
 namespace SyreNor.TransferComponents
 {

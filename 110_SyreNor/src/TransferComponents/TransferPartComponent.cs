@@ -7,10 +7,10 @@ using SyreNor.Processing;
 using SyreNor.Processing.Timestamps;
 using SyreNor.TransferObjects;
 using SyreNor.Utilities;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
-using Matrix = OblaLio.Api.V18.Geometry.Matrix;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
+using Matrix = OblaLio.Api.V23.Geometry.Matrix;
 
 namespace SyreNor.TransferComponents
 {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
 using SyreNor.TransferObjects;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Modeler;
 
 namespace SyreNor.TransferComponents
 {
@@ -31,15 +31,15 @@ namespace SyreNor.TransferComponents
     /// cross section definitions.
     /// </summary>
     /// <returns>The erroneous edges.</returns>
-    public List<OblaLio.Api.V18.Modeler.Edge> GetInvalidSharedEdges()
+    public List<OblaLio.Api.V23.Modeler.Edge> GetInvalidSharedEdges()
     {
-      List<OblaLio.Api.V18.Modeler.Edge> edges = new List<OblaLio.Api.V18.Modeler.Edge>();
-      Dictionary<OblaLio.Api.V18.Modeler.Edge, List<TransferCrossSection>> edgeToCrossSection = new Dictionary<OblaLio.Api.V18.Modeler.Edge, List<TransferCrossSection>>();
+      List<OblaLio.Api.V23.Modeler.Edge> edges = new List<OblaLio.Api.V23.Modeler.Edge>();
+      Dictionary<OblaLio.Api.V23.Modeler.Edge, List<TransferCrossSection>> edgeToCrossSection = new Dictionary<OblaLio.Api.V23.Modeler.Edge, List<TransferCrossSection>>();
       // Gathers every cross-section assigned to each edge across all beam children, so an edge
       // shared by two beams collects both.
       foreach (TransferBeamBodyComponent beamBody in this.BeamBodyChildren)
       {
-        foreach (KeyValuePair<OblaLio.Api.V18.Modeler.Edge, TransferCrossSection> kvp in beamBody.EdgeToCrossSectionCollection)
+        foreach (KeyValuePair<OblaLio.Api.V23.Modeler.Edge, TransferCrossSection> kvp in beamBody.EdgeToCrossSectionCollection)
         {
           List<TransferCrossSection> crossSecs = null;
           if (!edgeToCrossSection.TryGetValue(kvp.Key, out crossSecs))
@@ -52,7 +52,7 @@ namespace SyreNor.TransferComponents
         }
       }
 
-      foreach (KeyValuePair<OblaLio.Api.V18.Modeler.Edge, List<TransferCrossSection>> kvp in edgeToCrossSection)
+      foreach (KeyValuePair<OblaLio.Api.V23.Modeler.Edge, List<TransferCrossSection>> kvp in edgeToCrossSection)
       {      
         var crossSecs = kvp.Value;
         // An edge with only one cross-section cannot conflict.

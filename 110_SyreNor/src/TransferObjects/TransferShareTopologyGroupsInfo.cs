@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SyreNor.Processing;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Extensibility;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
-using Point = OblaLio.Api.V18.Geometry.Point;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Extensibility;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
+using Point = OblaLio.Api.V23.Geometry.Point;
 
 namespace SyreNor.TransferObjects
 {

@@ -1,5 +1,5 @@
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
 
 namespace SyreNor.TransferObjects
 {

@@ -1,5 +1,5 @@
 using Melmedex.Common.Interop.AnsCoreObjects;
-using OblaLio.Api.V18;
+using OblaLio.Api.V23;
 
 namespace SyreNor.TransferObjects
 {

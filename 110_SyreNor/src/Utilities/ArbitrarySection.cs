@@ -4,10 +4,10 @@ using System.Globalization;
 using System.Linq;
 
 using OblaLio.Collections;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
-using OblaLio.Api.V18.Unsupported.Internal;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
+using OblaLio.Api.V23.Unsupported.Internal;
 
 namespace SyreNor.Utilities
 {
@@ -73,7 +73,7 @@ namespace SyreNor.Utilities
         public FaceTessellation GetSectionTessellation()
         {
 
-            Body sectionBody = OblaLio.Api.V18.Unsupported.Internal.BeamMethods.GetSectionBody(_beam);
+            Body sectionBody = OblaLio.Api.V23.Unsupported.Internal.BeamMethods.GetSectionBody(_beam);
             if (sectionBody == null)
                 return null;
            

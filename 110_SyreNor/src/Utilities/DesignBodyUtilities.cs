@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using OblaLio.Api.V18;
+using OblaLio.Api.V23;
 using OblaLio.Collections;
 
 namespace SyreNor.Utilities
@@ -35,16 +35,16 @@ namespace SyreNor.Utilities
         /// <summary>
         /// Same flood as the design face version, applied to mesh faces.
         /// </summary>
-        public static MeshFaceCollection GetConnectedFaces(this OblaLio.Api.V18.Modeler.MeshFace seedFace)
+        public static MeshFaceCollection GetConnectedFaces(this OblaLio.Api.V23.Modeler.MeshFace seedFace)
         {
-            Set<OblaLio.Api.V18.Modeler.MeshFace> set = new Set<OblaLio.Api.V18.Modeler.MeshFace> { seedFace };
-            Queue<OblaLio.Api.V18.Modeler.MeshFace> queue = new Queue<OblaLio.Api.V18.Modeler.MeshFace>();
+            Set<OblaLio.Api.V23.Modeler.MeshFace> set = new Set<OblaLio.Api.V23.Modeler.MeshFace> { seedFace };
+            Queue<OblaLio.Api.V23.Modeler.MeshFace> queue = new Queue<OblaLio.Api.V23.Modeler.MeshFace>();
             queue.Enqueue(seedFace);
 
             while (queue.Count > 0)
             {
-                OblaLio.Api.V18.Modeler.MeshFace face = queue.Dequeue();
-                foreach (OblaLio.Api.V18.Modeler.MeshFace adjacent in face.AdjacentFaces)
+                OblaLio.Api.V23.Modeler.MeshFace face = queue.Dequeue();
+                foreach (OblaLio.Api.V23.Modeler.MeshFace adjacent in face.AdjacentFaces)
                 {
                     if (!set.Contains(adjacent))
                     {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using OblaLio.Api.V18;
+using OblaLio.Api.V23;
 namespace SyreNor.Utilities
 {
     /// <summary>

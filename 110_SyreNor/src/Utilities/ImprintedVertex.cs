@@ -1,6 +1,6 @@
 using SyreNor.TransferObjects;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
 
 namespace SyreNor.Utilities
 {

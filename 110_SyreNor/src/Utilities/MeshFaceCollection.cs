@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23.Modeler;
 namespace SyreNor.Utilities
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using SyreNor.TransferComponents;
 using OblaLio;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Collections;
 
 namespace SyreNor.Utilities

@@ -2,8 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using OblaLio;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Modeler;
 
 namespace SyreNor.Utilities
 {

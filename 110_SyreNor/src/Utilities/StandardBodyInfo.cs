@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using Melmedex.Common.Interop.DSPartMgr;
 using SyreNor.TransferComponents;
 using SyreNor.TransferObjects;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
 using OblaLio.Collections;
 
 namespace SyreNor.Utilities

@@ -4,10 +4,10 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using OblaLio;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Display;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Display;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
 
 namespace SyreNor.Utilities
 {

@@ -1,8 +1,8 @@
 #region Melmedex.Net using statements
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Extensibility;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Extensibility;
 using System.Collections.Generic;
 using System.Globalization;
 

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using SyreNor.TransferComponents;
 using SyreNor.Utilities;
-using OblaLio.Api.V18;
-using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Modeler;
-using OblaLio.Api.V18.Extensibility;
-using OblaLio.Api.V18.Unsupported.Internal;
+using OblaLio.Api.V23;
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Modeler;
+using OblaLio.Api.V23.Extensibility;
+using OblaLio.Api.V23.Unsupported.Internal;
 using OblaLio.Collections;
-using Modeler = OblaLio.Api.V18.Modeler;
+using Modeler = OblaLio.Api.V23.Modeler;
 
 namespace SyreNor.Processing.Operations
 {
@@ -20,7 +20,7 @@ namespace SyreNor.Processing.Operations
     {
         private List<ProcessingDesignBody> _surfaceProcessingBodies;
         private List<ProcessingDesignBody> _solidProcessingBodies;
-        private Dictionary<OblaLio.Api.V18.Modeler.Face, OblaLio.Api.V18.Modeler.Face> _oldSubtractedSolidFaceToNewSubtractedSolidFace;
+        private Dictionary<OblaLio.Api.V23.Modeler.Face, OblaLio.Api.V23.Modeler.Face> _oldSubtractedSolidFaceToNewSubtractedSolidFace;
         private Dictionary<Edge, Edge> _oldSubtractedSolidEdgeToNewSubtractedSolidEdge;
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace SyreNor.Processing.Operations
             _solidProcessingBodies = new List<ProcessingDesignBody>();
             _surfaceProcessingBodies = new List<ProcessingDesignBody>();
             _processingBeamBodies = new List<ProcessingBeamBody>();
-            _oldSubtractedSolidFaceToNewSubtractedSolidFace = new Dictionary<OblaLio.Api.V18.Modeler.Face, OblaLio.Api.V18.Modeler.Face>();
+            _oldSubtractedSolidFaceToNewSubtractedSolidFace = new Dictionary<OblaLio.Api.V23.Modeler.Face, OblaLio.Api.V23.Modeler.Face>();
             _oldSubtractedSolidEdgeToNewSubtractedSolidEdge = new Dictionary<Edge, Edge>();
         }
 
@@ -68,7 +68,7 @@ namespace SyreNor.Processing.Operations
 
             // Populate the beam processing bodies
             bool mergeBeams = false;
-            ImportOptions importOptions = OblaLio.Api.V18.Application.UserOptions?.Import;
+            ImportOptions importOptions = OblaLio.Api.V23.Application.UserOptions?.Import;
             if (importOptions != null)
             {
                 // When the Workbench MergeBeams option is cleared, each beam gets its own
@@ -472,7 +472,7 @@ namespace SyreNor.Processing.Operations
                 if (processingBody.IsSubtractedSolid)
                 {
                     // Handle the subtracted solid body
-                    var transferStandardBodyComponentFaceUsageInfo = new Dictionary<OblaLio.Api.V18.Modeler.Face, FaceUsageInfo>();
+                    var transferStandardBodyComponentFaceUsageInfo = new Dictionary<OblaLio.Api.V23.Modeler.Face, FaceUsageInfo>();
                     foreach (var originalFace in processingBody.Body.Faces)
                     {
                         // The indexer throws if a face has no entry. This relies on
@@ -599,7 +599,7 @@ namespace SyreNor.Processing.Operations
                 else if (processingBody.IsBaffleSystem)
                 {
                     // Handle the baffle solid body
-                    var transferStandardBodyComponentFaceUsageInfo = new Dictionary<OblaLio.Api.V18.Modeler.Face, FaceUsageInfo>();
+                    var transferStandardBodyComponentFaceUsageInfo = new Dictionary<OblaLio.Api.V23.Modeler.Face, FaceUsageInfo>();
                     // For a baffle system, the body's own faces are labelled through the general
                     // face and edge maps.
                     foreach (var faceMapping in processingBody.FaceMappings)
@@ -688,7 +688,7 @@ namespace SyreNor.Processing.Operations
                     // Handle the surface bodies
                     foreach (var connectedFace in processingBody.WalkConnectedFaces())
                     {
-                        var transferStandardBodyComponentFaceUsageInfo = new Dictionary<OblaLio.Api.V18.Modeler.Face, FaceUsageInfo>();
+                        var transferStandardBodyComponentFaceUsageInfo = new Dictionary<OblaLio.Api.V23.Modeler.Face, FaceUsageInfo>();
                         foreach (var originalOccurrence in connectedFace.Faces)
                         {
                             // The face from the connected walk is converted to this body's

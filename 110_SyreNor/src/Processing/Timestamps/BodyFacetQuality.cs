@@ -1,8 +1,8 @@
 namespace SyreNor.Processing.Timestamps
 {
-    using OblaLio.Api.V18;
+    using OblaLio.Api.V23;
     using TransferObjects;
-    using OblaLio.Api.V18.Unsupported.Internal;
+    using OblaLio.Api.V23.Unsupported.Internal;
 
     /// <summary>
     /// Class used to store data for comparison

@@ -1,6 +1,6 @@
 namespace SyreNor.Processing.Timestamps
 {
-    using OblaLio.Api.V18;
+    using OblaLio.Api.V23;
 
     /// <summary>
     /// Class used to store data for comparison

@@ -2,8 +2,8 @@ namespace SyreNor.Processing.Timestamps
 {
     using System;
     using System.Xml.Serialization;
-    using OblaLio.Api.V18;
-    using OblaLio.Api.V18.Geometry;
+    using OblaLio.Api.V23;
+    using OblaLio.Api.V23.Geometry;
     using SyreNor;
 
     /// <summary>
@@ -51,10 +51,10 @@ namespace SyreNor.Processing.Timestamps
             {
                 // Setting false gives None and setting true gives Share; Equals compares the enum
                 // this setter writes.
-                this._shareTopology = OblaLio.Api.V18.ShareTopology.None;
+                this._shareTopology = OblaLio.Api.V23.ShareTopology.None;
                 if (value)
                 {
-                    this._shareTopology = OblaLio.Api.V18.ShareTopology.Share;
+                    this._shareTopology = OblaLio.Api.V23.ShareTopology.Share;
                 }
             }
         }

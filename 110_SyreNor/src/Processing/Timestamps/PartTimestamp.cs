@@ -4,10 +4,10 @@ namespace SyreNor.Processing.Timestamps
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using OblaLio.Api.V18;
-    using OblaLio.Api.V18.Extensibility;
-    using OblaLio.Api.V18.Modeler;
-    using OblaLio.Api.V18.Unsupported.Internal;
+    using OblaLio.Api.V23;
+    using OblaLio.Api.V23.Extensibility;
+    using OblaLio.Api.V23.Modeler;
+    using OblaLio.Api.V23.Unsupported.Internal;
     using OblaLio.Collections;
     using System.Xml.Serialization;
     using TransferObjects;

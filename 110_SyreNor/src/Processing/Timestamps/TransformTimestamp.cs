@@ -1,4 +1,4 @@
-using OblaLio.Api.V18.Geometry;
+using OblaLio.Api.V23.Geometry;
 using System;
 using System.Xml.Serialization;
 
