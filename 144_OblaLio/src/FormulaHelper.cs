@@ -398,6 +398,15 @@ namespace OblaLio
         private ICollection<IEvaluation> evals;
 
         /// <summary>
+        /// The field fieldName of the objects evals.
+        /// </summary>
+        public SelectedObjectWrapper(ICollection<IEvaluation> evals, ObjectFieldName fieldName)
+        {
+            this.evals = evals;
+            this.fieldName = fieldName;
+        }
+
+        /// <summary>
         /// Each parameter has the form "mid:id". If there is no ':', Substring throws. Every open
         /// design is searched, so an id found in several designs adds one evaluation per design,
         /// and an id found in none adds nothing.

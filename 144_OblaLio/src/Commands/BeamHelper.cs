@@ -44,5 +44,22 @@ namespace OblaLio.Commands
             }
             return false;
         }
+
+        /// <summary>
+        /// The beam's anchor location: where the origin of its section lies on the section.
+        /// </summary>
+        public static Geometry.ParamUV GetCurrentAnchorLocation(IBeam beam)
+        {
+            return beam.AnchorLocation;
+        }
+
+        /// <summary>
+        /// Moves the beam's anchor location by deltaU and deltaV.
+        /// </summary>
+        public static void ChangeAnchorLocation(IBeam beam, double deltaU, double deltaV)
+        {
+            Geometry.ParamUV location = beam.AnchorLocation;
+            beam.AnchorLocation = new Geometry.ParamUV(location.U + deltaU, location.V + deltaV);
+        }
     }
 }

@@ -28,6 +28,11 @@ namespace OblaLio.UserInterface
         private int currentProblemAreaIndex = 0;
         private bool clipView = false;
         private IFrame clipViewFrame = null;
+
+        protected BaseFixHandler(IInteractionWindow window)
+            : base(window)
+        {
+        }
         private double clipViewRadius = 1.0;
         private SelectMode mode = SelectMode.FixProblems;
         protected readonly WorkingField workField = UserSettings.Default.FixWorkingField;
@@ -1380,6 +1385,14 @@ namespace OblaLio.UserInterface
 
             // Post the status message.
             Session.Current.StatusQueue.ReportStatus(sStatus, smt);
+        }
+
+        /// <summary>
+        /// Updates the problem areas without forcing a rebuild.
+        /// </summary>
+        protected void UpdateProblemAreas()
+        {
+            UpdateProblemAreas(false);
         }
 
         protected virtual void UpdateProblemAreas(bool forceRebuild)

@@ -49,6 +49,10 @@ namespace OblaLio.UserInterface
         CutAligned,
         [Description("Pivot Mode")]
         PlacePivot,
+        [Description("Composite Mode")]
+        Composite,
+        [Description("Select Mode")]
+        Select,
     }
 
 }

@@ -12,6 +12,19 @@ namespace OblaLio.UserInterface
         readonly bool overridden;
 
         /// <summary>
+        /// Holds key (Shift or Control) down until disposed, unless it is already down.
+        /// </summary>
+        public KeyOverrider(Keys key)
+        {
+            this.key = key;
+            if (!ModifierKeyHelper.IsPressed(key))
+            {
+                OverrideKey(key, true);
+                overridden = true;
+            }
+        }
+
+        /// <summary>
         /// Only Shift and Control are handled; any other key is ignored without error.
         /// </summary>
         private static void OverrideKey(Keys key, bool value)

@@ -22,6 +22,19 @@ namespace OblaLio.UserInterface
 		bool isRotation = false;
 		double rotFlip = 1;
 
+		/// <summary>
+		/// A handle along line for the given axis; isRotation draws it as an arc around the line.
+		/// </summary>
+		public PatternDirectionHandle(UIObject parent, ILine line, AxisId axis, bool showLabel, bool selected, bool isRotation)
+			: base(parent)
+		{
+			this.line = line;
+			this.axis = axis;
+			this.showLabel = showLabel;
+			this.selected = selected;
+			this.isRotation = isRotation;
+		}
+
 		public override IInteractionContext CurrentContext
 		{
 			get

@@ -25,6 +25,22 @@ namespace OblaLio.UserInterface
         /// </summary>
         public IEnumerable<IProblemArea> ProblemAreas => UIObjects.OfType<IProblemArea>();
 
+        /// <summary>
+        /// Adds a problem area (a UI object) as a child.
+        /// </summary>
+        public void Add(IProblemArea problemArea)
+        {
+            base.Add((UIObject)problemArea);
+        }
+
+        /// <summary>
+        /// Removes a problem area (a UI object) from the children.
+        /// </summary>
+        public void Remove(IProblemArea problemArea)
+        {
+            base.Remove((UIObject)problemArea);
+        }
+
         public override SelectionHit GetFirstHit(IGraphics renderer, ICursorRay cursorRay)
         {
             // Always returns no hit, so the container itself can never be picked; only its
