@@ -154,6 +154,19 @@ namespace OblaLio.Commands
         /// <summary>
         /// The V16 scripting's spelling for the circle command.
         /// </summary>
-        SketchCircle = Circle
+        SketchCircle = Circle,
+        // The sketch tools' spellings: no particular command is Other; line and ellipse creation are
+        // Line and Ellipse; a 2D fillet or chamfer is a round; an extend-curve update is a trim, an
+        // extend of sketch curves applies an extent; the spline tool's arc modification is a spline;
+        // the loft's one-edge-per-curve split is Other.
+        None = Other,
+        CreateLine = Line,
+        LineCreation = Line,
+        CreateEllipse = Ellipse,
+        FilletOrChamfer = Round,
+        UpdateCurve = Trim,
+        Extend = ApplyExtent,
+        ModifySketchArcs = Spline,
+        MakeOneEdgePerCurve = Other
     }
 }

@@ -103,6 +103,26 @@ namespace OblaLio.UserInterface
         Section = SectionCurves,
         LayoutCurve = LayoutSketches,
         Datums = Datum,
-        Customization = CustomObjects
+        Customization = CustomObjects,
+        // The fix, mesh and measure tools' spellings: a facet body is a mesh; surfaces and solids are
+        // faces and bodies; curves (trimmed curves) are sketch curves; a component is picked through its
+        // bodies; the 3D pick boxes take any object; a datum plane or a unit plane is a plane; the basic
+        // pick takes faces, edges, vertices and bodies. Gaps and mesh boundaries (which the mirror tool
+        // leaves out of the default filter) are kinds of their own, on the top bits.
+        FacetBody = Mesh,
+        Surface = Faces,
+        Surfaces = Faces,
+        Solid = Bodies,
+        Curves = Sketches,
+        TrimmedCurve = Sketches,
+        Component = Bodies,
+        Pickboxes3D = AnyObject,
+        DatumPlane = Planes,
+        UnitPlane = Planes,
+        Unshaded = Edges,
+        Basic = Faces | Edges | Vertex | Bodies,
+        Gap = 1L << 62,
+        Gaps = Gap,
+        MeshBoundary = 1L << 61
     }
 }

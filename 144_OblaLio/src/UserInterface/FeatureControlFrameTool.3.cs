@@ -17,7 +17,9 @@ namespace OblaLio.UserInterface
     {
         CreateNewFeatureControlFrameAndSymbol,
         CreateNewFeatureControlFrameSymbolOnly,
-        ShowSizeDimensionOnly
+        ShowSizeDimensionOnly,
+        // The interaction handler's spelling of the tool's usual mode, the frame with its symbol.
+        Normal = CreateNewFeatureControlFrameAndSymbol
     }
 
     /// <summary>

@@ -11,6 +11,18 @@ namespace OblaLio.UserInterface
 {
   public class LoftHelper
   {
+    /// <summary>
+    /// What a change of the loft is for: a preview while dragging, an adjustment of the shape, its
+    /// commit, or a loft that cuts.
+    /// </summary>
+    public enum ChangeType
+    {
+      Preview,
+      Adjust,
+      Commit,
+      Cut
+    }
+
     public enum BlendPointType
     {
       Hard,
