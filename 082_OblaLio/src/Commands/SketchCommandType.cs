@@ -162,6 +162,19 @@ namespace OblaLio.Commands
         TwoPointCircle = Circle,
         TrimCorner = Corner,
         CurveOffset = Offset,
-        ModifySketchCurves = Other
+        ModifySketchCurves = Other,
+        // The sketch tools' spellings: no particular command is Other; line and ellipse creation are
+        // Line and Ellipse; a 2D fillet or chamfer is a round; an extend-curve update is a trim, an
+        // extend of sketch curves applies an extent; the spline tool's arc modification is a spline;
+        // the loft's one-edge-per-curve split is Other.
+        None = Other,
+        CreateLine = Line,
+        LineCreation = Line,
+        CreateEllipse = Ellipse,
+        FilletOrChamfer = Round,
+        UpdateCurve = Trim,
+        Extend = ApplyExtent,
+        ModifySketchArcs = Spline,
+        MakeOneEdgePerCurve = Other
     }
 }
