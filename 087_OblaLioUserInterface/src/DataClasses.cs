@@ -443,7 +443,13 @@ namespace OblaLio.UserInterface
         Enter = OK,
         Canceled = Cancel,
         Dismissed = 6,
-        Finished = 7
+        Finished = 7,
+        // Accepted, Updated and the misspelt Accpet callers write are OK too; Preview (a value shown
+        // while it is typed, not yet accepted) takes the next value.
+        Accepted = OK,
+        Accpet = OK,
+        Updated = OK,
+        Preview = 8
     }
 
     public enum ZoomLegendDlgHitTest

@@ -41,6 +41,11 @@ namespace OblaLio.UserInterface
         SlotAxis,
         ExtendCurve,
         Loft,
-        SheetMetalFold
+        SheetMetalFold,
+        // The pull tool's fillet and chamfer actions on a hole's edge and on a full-round fillet
+        // (its middle face, or an end face).
+        HoleChamfer,
+        FilletFull,
+        FilletFullEnd
     }
 }

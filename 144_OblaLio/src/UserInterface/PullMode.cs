@@ -22,6 +22,8 @@ namespace OblaLio.UserInterface
         Sweep,
         Draft,
         Scale,
-        Blend
+        Blend,
+        // The plain pull, with no edge or face mode chosen.
+        Pull = None
     }
 }

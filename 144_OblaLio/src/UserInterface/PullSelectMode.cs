@@ -19,6 +19,9 @@ namespace OblaLio.UserInterface
         /// UpTo pulls up to a target.
         /// </summary>
         UpTo,
-        Scale
+        Scale,
+        // The base point position pick of an enclosure edit; Default is the plain selection (None).
+        Position,
+        Default = None
     }
 }

@@ -2186,10 +2186,10 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
-                        var nomFace = target as INominalFace;
-                        if (nomFace != null && this.targetFaces.Contains(nomFace))
+                        var pointFace = target as INominalFace;
+                        if (pointFace != null && this.targetFaces.Contains(pointFace))
                         {
-                            if (nomFace.ModelerFace is ISubDivFace)
+                            if (pointFace.ModelerFace is ISubDivFace)
                             {
                                 // Subdivision face is not completely supported yet.
                                 return false;

@@ -21,6 +21,16 @@ namespace OblaLio.UserInterface
     internal sealed class ThreePointCircleHandler : SketchHandler
     {
         /// <summary>
+        /// The indices of the associated points: the first and second tangent picks and the third point.
+        /// </summary>
+        public enum CreatePointType
+        {
+            Tangent1 = 0,
+            Tangent2 = 1,
+            Third = 2
+        }
+
+        /// <summary>
         /// The 3 passed to the base is the number of picks this tool collects.
         /// </summary>
         public ThreePointCircleHandler(IInteractionWindow window)

@@ -459,7 +459,7 @@ namespace OblaLio.UserInterface
                 UICommand validatedUiCommand = UICommandHelper.GetValidatedUICommand("ImportComponentGroups");
                 this.Session.ExecuteCommand(validatedUiCommand.Text, delegate
                 {
-                    this.session.JournalWaitForTask();
+                    this.Session.JournalWaitForTask();
                 });
             }
 

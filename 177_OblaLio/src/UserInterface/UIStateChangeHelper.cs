@@ -9,7 +9,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Undo restores oldState on target; its redo restores newState.
         /// </summary>
-        public static void AddUIStateUndoAction<TState>(IUndoableState<TState> target, TState oldState, TState newState) where TState : IUIState
+        public static void AddUIStateUndoAction<TState>(this IUndoableState<TState> target, TState oldState, TState newState) where TState : IUIState
         {
             UndoManagerBase.Instance.AddUndoAction(new UIStateUndoAction<TState>(target, oldState, newState));
         }
@@ -18,7 +18,7 @@ namespace OblaLio.UserInterface
         /// Records a change of the state made while a tool works (not after a command completed),
         /// in the current undo step: undo restores oldState on target, redo restores newState.
         /// </summary>
-        public static void RecordUIStateUndoAction<TState>(IUndoableState<TState> target, TState oldState, TState newState) where TState : IUIState
+        public static void RecordUIStateUndoAction<TState>(this IUndoableState<TState> target, TState oldState, TState newState) where TState : IUIState
         {
             UndoManagerBase.Instance.AddUndoAction(new UIStateUndoAction<TState>(target, oldState, newState), UndoActionType.Command);
         }

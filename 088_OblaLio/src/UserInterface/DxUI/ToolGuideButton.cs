@@ -17,7 +17,9 @@ namespace OblaLio.UserInterface.DxUI
         public enum ButtonEffects
         {
             None,
-            OutlineEmphasis
+            OutlineEmphasis,
+            // The split face tool's spelling: the button it wants picked next is emphasized.
+            FlashHighlight = OutlineEmphasis
         }
 
         public static ToolGuideButton AddButton(Dialog dialog, UICommand command, int id, int x, int y, int width, int height)

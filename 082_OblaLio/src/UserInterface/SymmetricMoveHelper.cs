@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
 
-namespace OblaLio.Commands
+namespace OblaLio.UserInterface
 {
     /// <summary>
     /// The sides of the mirror plane of a symmetric move: which side a handle points to or a
