@@ -456,7 +456,13 @@ namespace OblaLio.UserInterface
         Enter = OK,
         Canceled = Cancel,
         Dismissed = 8,
-        Finished = 9
+        Finished = 9,
+        // Accepted, Updated and the misspelt Accpet callers write are OK too; Preview (a value shown
+        // while it is typed, not yet accepted) takes the next value.
+        Accepted = OK,
+        Accpet = OK,
+        Updated = OK,
+        Preview = 10
     }
 
     public enum ZoomLegendDlgHitTest
