@@ -7,6 +7,13 @@ namespace OblaLio.VisualizationTool {
         Results,
         Parts,
         Density,
-        Surfaces
+        Surfaces,
+
+        /// <summary>
+        /// The special results module's spellings of the result colouring: the result colours (on
+        /// leaving the deviation view) and the result display's colour map.
+        /// </summary>
+        ResultColor = Results,
+        Web = Results
     }
 }

@@ -5,5 +5,13 @@ namespace OblaLio.VisualizationTool {
     public enum RayCasterMode {
         Uniform = 0,
         UniformFacetedHybrid = 1,
+
+        /// <summary>
+        /// The special results module's spellings: the engine's (Apollo's) own uniform ray casting
+        /// alone, the same on the CPU, and the hybrid with the faceted geometry.
+        /// </summary>
+        ApolloOnly = Uniform,
+        CPU = Uniform,
+        Hybrid = UniformFacetedHybrid,
     }
 }

@@ -407,7 +407,9 @@ namespace OblaLio
         ContourSlice = 20,
         ClipPlane = 21,
         /// <summary>A sketch plane placed on geometry (170 DatumNode offers it no clip commands).</summary>
-        GeometricSketchPlane = 25
+        GeometricSketchPlane = 25,
+        /// <summary>The special results' analysis slice plane (the result cut plane's datum in the root part); a new kind, appended.</summary>
+        AnalysisSlicePlane = 26
     }
 
     public enum DegreeOfFreedom

@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
+using InternalAcceptanceCriteria = OblaLio.Commands.ScriptObject.V1.InternalAcceptanceCriteria;
+using ExternalAcceptanceCriteria = OblaLio.Commands.ScriptObject.V2.ExternalAcceptanceCriteria;
+using IEvalConnection = OblaLio.Commands.IEvalConnection;
 
 namespace OblaLio
 {

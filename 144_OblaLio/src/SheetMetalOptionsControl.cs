@@ -763,6 +763,23 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Maps each BendAnnotationType to its resource text. The combo shows these strings in
+        /// Enum.GetValues order.
+        /// </summary>
+        [CLSCompliant(false)]
+        public class BendAnnotationsTypeConverter : MappedEnumConverter
+        {
+            public BendAnnotationsTypeConverter()
+            {
+                AddMapping(SheetMetalSettings.BendAnnotationType.None, OblaLio.Properties.Resources.SheetMetalSettingsBendAnnotationNone);
+                AddMapping(SheetMetalSettings.BendAnnotationType.PlusMinusAngle, OblaLio.Properties.Resources.SheetMetalSettingsBendAnnotationPlusMinusAngle);
+                AddMapping(SheetMetalSettings.BendAnnotationType.PlusMinusAngleAndRadius, OblaLio.Properties.Resources.SheetMetalSettingsBendAnnotationPlusMinusAngleAndRadius);
+                AddMapping(SheetMetalSettings.BendAnnotationType.UpDownAngle, OblaLio.Properties.Resources.SheetMetalSettingsBendAnnotationUpDownAngle);
+                AddMapping(SheetMetalSettings.BendAnnotationType.UpDownAngleAndRadius, OblaLio.Properties.Resources.SheetMetalSettingsBendAnnotationUpDownAngleAndRadius);
+            }
+        }
+
+        /// <summary>
         /// Maps each ValueType to its resource text. Ratio is labelled with the thickness-ratio
         /// text.
         /// </summary>

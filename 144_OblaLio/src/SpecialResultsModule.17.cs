@@ -17,7 +17,6 @@ using OblaLio.Geometry;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using ApolloAdapter;
-using Canvas = Melmedex.WpfControls.Canvas;
 using System.IO.Compression;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using ApolloAdapter;
-using RalvoLio.Unity;
 using Unity;
 using OblaLio.Geometry;
 using OblaLio.Live.Handles;
@@ -12,7 +11,6 @@ using OblaLio.Properties;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using VisualizationDataType = OblaLio.SpecialResultsFoundation.VisualizationDataType;
 
 namespace OblaLio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using IMeshPoint = OblaLio.Meshing.IMeshPoint;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;

@@ -16,6 +16,7 @@ namespace OblaLio
     using VectorToolCullingMode = OblaLio.VisualizationTool.VectorToolCullingMode;
     using VectorToolSizingMode = OblaLio.VisualizationTool.VectorToolSizingMode;
     using DisplayColorMode = OblaLio.VisualizationTool.DisplayColorMode;
+    using RayCasterMode = OblaLio.VisualizationTool.RayCasterMode;
 
     /// <summary>
     /// Defines the Melmedex Special Results based module and related OblaLio Commands.
@@ -467,7 +468,7 @@ namespace OblaLio
             // otherwise it goes only to the active one, or to none when there is no active proxy.
             if (this.UpdateAllStreamlines)
             {
-                toReturn = this.GetToolProxies(VisualizationToolType.Vector).Cast<IVectorToolProxy>().ToList();
+                toReturn = GetToolProxies(VisualizationToolType.Vector).Cast<IVectorToolProxy>().ToList();
             }
             else
             {
@@ -603,15 +604,15 @@ namespace OblaLio
         {
             var cmd = (UICommand)sender;
 
-            var animatables = this.GetAnimatables(VisualizationToolType.Vector);
+            var animatables = GetAnimatables(VisualizationToolType.Vector);
             // The same command toggles animation: it stops when running and starts otherwise.
             if (VectorAnimationOn)
             {
-                this.StopAnimation(InteractionWindow.ActiveWindow, animatables);
+                StopAnimation(InteractionWindow.ActiveWindow, animatables);
             }
             else
             {
-                this.StartAnimation(InteractionWindow.ActiveWindow, animatables);
+                StartAnimation(InteractionWindow.ActiveWindow, animatables);
             }
         }
 

@@ -1,5 +1,6 @@
 using RalvoLio.ViewModels;
 using OblaLio.Commands;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Live.Handles;
 using OblaLio.Modules.SpecialResults;

@@ -18,7 +18,6 @@ namespace OblaLio
 	using System.Numerics;
 	using System.Text;
 	using System.Windows.Forms;
-	using Panel = System.Windows.Forms.Panel;
 
 	#endregion
 
@@ -340,7 +339,7 @@ namespace OblaLio
 			// from a panel's empty area or from the form itself, not from inner controls.
 			foreach (var c in this.Controls)
 			{
-				if (c is Panel panel)
+				if (c is System.Windows.Forms.Panel panel)
 				{
 					panel.MouseEnter += this.panel_MouseEnter;
 					panel.MouseDown += this.panel_MouseDown;
@@ -1282,7 +1281,7 @@ namespace OblaLio
 			{
 				// Panels span the whole form and the link label may sit at the edge, so counting
 				// them would stop the width from ever shrinking.
-				if (item is Panel || item == this.moreLessLinkLabel)
+				if (item is System.Windows.Forms.Panel || item == this.moreLessLinkLabel)
 				{
 					continue;
 				}
@@ -1297,7 +1296,7 @@ namespace OblaLio
 			this.calcNameTextBox.Width = this.Width - this.calcNameTextBox.Location.X - padding;
 
 			// This order is the top-to-bottom stacking order. Hidden panels take no space.
-			var panels = new Panel[] { this.namePanel, this.quickCalcPanel, this.calcPanel, this.domainTypePanel, this.displayTypePanel, this.buttonPanel };
+			var panels = new System.Windows.Forms.Panel[] { this.namePanel, this.quickCalcPanel, this.calcPanel, this.domainTypePanel, this.displayTypePanel, this.buttonPanel };
 
 			// adjust height first, then readjust each panel's height
 			int height = 0;

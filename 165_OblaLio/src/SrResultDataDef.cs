@@ -38,7 +38,9 @@ namespace OblaLio
         X = 0,
         Y = 1,
         Z = 2,
-        SUM = 3
+        SUM = 3,
+        // The result proxy's spelling of SUM: the magnitude of the components.
+        Magnitude = SUM
     }
 
     // Do not change this order.
@@ -59,6 +61,18 @@ namespace OblaLio
         None,
         PlaneOnly,
         Minip,
+
+        // Spellings the special results module and results manager use: the continuous surface,
+        // the iso surface, the composite, the inverse surface and the maximum and minimum
+        // intensity projections of the volume.
+        SR_VIS_RENDER_CONT_SURFACE = Surface,
+        SR_VIS_RENDER_COMPOSITE = Composite,
+        SR_VIS_RENDER_INVSURFACE = InverseSurface,
+        SR_VIS_RENDER_ISOSURFACE = IsoSurface,
+        SR_VIS_RENDER_MIP_VOLUME = MIP,
+        SR_VIS_RENDER_MINIP_VOLUME = Minip,
+        Continuous = Surface,
+        ISO = IsoSurface,
     };
 
     [Flags]

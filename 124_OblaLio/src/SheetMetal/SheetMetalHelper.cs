@@ -112,7 +112,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="bendReliefType">The input <see cref="SheetMetalSettings.BendReliefType"/> value.</param>
         /// <returns>The corresponding <see cref="SheetMetalBendReliefType"/> value.</returns>
-        public static SheetMetalBendReliefType ConvertBendReliefEnumFromSettings(SheetMetalSettings.BendReliefType bendReliefType)
+        public static SheetMetalBendReliefType ConvertBendReliefEnumFromSettings(this SheetMetalSettings.BendReliefType bendReliefType)
         {
             switch (bendReliefType)
             {
@@ -133,7 +133,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         /// <param name="cornerReliefType">The input <see cref="SheetMetalSettings.CornerReliefType"/> value.</param>
         /// <returns>The corresponding <see cref="SheetMetalCornerReliefType"/> value.</returns>
-        public static SheetMetalCornerReliefType ConvertCornerReliefEnumFromSettings(SheetMetalSettings.CornerReliefType cornerReliefType)
+        public static SheetMetalCornerReliefType ConvertCornerReliefEnumFromSettings(this SheetMetalSettings.CornerReliefType cornerReliefType)
         {
             switch (cornerReliefType)
             {

@@ -377,6 +377,26 @@ namespace OblaLio.Collections
     public static class DictionaryHelper
     {
         /// <summary>
+        /// The values, under the given keys, that match the predicate: each key's collection in
+        /// the keys' order (a key the dictionary lacks gives nothing), lazily.
+        /// </summary>
+        public static IEnumerable<TValue> Filter<TKey, TCollection, TValue>(this IDictionary<TKey, TCollection> dict, Func<TValue, bool> predicate, IEnumerable<TKey> keys)
+            where TCollection : IEnumerable<TValue>
+        {
+            foreach (TKey key in keys)
+            {
+                TCollection values;
+                if (!dict.TryGetValue(key, out values) || values == null)
+                    continue;
+                foreach (TValue value in values)
+                {
+                    if (predicate(value))
+                        yield return value;
+                }
+            }
+        }
+
+        /// <summary>
         /// Convert an <see cref="IDictionary{TKey, TValue}"/> to a read-only
         /// view (via <see cref="DictionaryConverter{TInputKey, TInputValue, TOutputKey, TOutputValue}"/>)
         /// If the dictionary is already read-only itself, the dictionary itself is
