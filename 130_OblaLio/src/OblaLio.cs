@@ -1757,7 +1757,9 @@ namespace OblaLio
         /// <summary>Lit styles: the default shaded look, lit by the scene lights.</summary>
         Lit = Default,
         /// <summary>Flat styles: faces drawn without lighting.</summary>
-        Flat = 8
+        Flat = 8,
+        /// <summary>No style (no substyle): the empty style.</summary>
+        None = Empty
     }
 
     /// <summary>

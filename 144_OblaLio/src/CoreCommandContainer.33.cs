@@ -110,7 +110,7 @@ namespace OblaLio
             }
             // This reads window without a null check; the matching Update handler keeps the
             // command disabled unless an active window with a clip view exists.
-            if (!(window.RootContext.Selection.SingleSelection is IClipView))
+            if (!(window.RootContext.SingleSelection is IClipView))
                 window.SelectClipView();
         }
 
@@ -134,7 +134,7 @@ namespace OblaLio
                 var tool = new PullTool(ActiveWindow);
                 SetToolCommand.Execute(ActiveWindow, tool, command.Text, SetToolOperation.ToolEnabled);
             }
-            if (!(window.RootContext.Selection.SingleSelection is IClipView))
+            if (!(window.RootContext.SingleSelection is IClipView))
                 window.SelectClipView();
         }
 
@@ -159,7 +159,7 @@ namespace OblaLio
             var enabled = false;
             var window = InteractionWindow.ActiveWindow;
             if (window != null)
-                enabled = window.IsClipViewSet && !(window.RootContext.Selection.SingleSelection is IClipView);
+                enabled = window.IsClipViewSet && !(window.RootContext.SingleSelection is IClipView);
             ((UICommand)sender).Enabled = enabled;
         }
 

@@ -40,7 +40,7 @@ namespace OblaLio
         {
             UICommand uiCommand = (UICommand)sender;
             IInteractionContext context = ActiveRootContext;
-            uiCommand.Enabled = context != null && ( context.Selection.SingleSelection is IOccurrence || context.Selection.SingleSelection is IComponent );
+            uiCommand.Enabled = context != null && ( context.SingleSelection is IOccurrence || context.SingleSelection is IComponent );
         }
 
         #endregion

@@ -20,6 +20,7 @@ namespace OblaLio
     using global::OblaLio.Sketch;
     using Image = System.Drawing.Image;
     using Session = global::OblaLio.UserInterface.Session;
+    using INote = global::OblaLio.Annotations.INote;
 
     public partial class CoreCommandContainer : Component
     { // Command manager

@@ -22,7 +22,8 @@ namespace OblaLio
         public enum Alignment
         {
             Left,
-            Right
+            Right,
+            LeftSide = Left
         }
 
         /// <summary>
