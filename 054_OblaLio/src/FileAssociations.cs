@@ -15,7 +15,9 @@ namespace OblaLio
             PathTooLong,
             InvalidCharactersError,
             InvalidTypeError,
-            UnknownError
+            UnknownError,
+            // The sheet options' spelling of no error.
+            ValidFileName = NoError
         }
 
         /// <summary>

@@ -174,6 +174,17 @@ namespace OblaLio
         /// </summary>
         DiscoMetaData,
 
-
+        /// <summary>
+        /// The archivers' spellings of the parts above (after them, so a part's name stays its first name): the
+        /// blockings, the meshing and modeling integration parts, the replay, the add-in and persistence map parts,
+        /// and the windows part that holds the workspace's window states.
+        /// </summary>
+        MelmedexBlockingData = Blockings,
+        MelmedexMeshingState = MelmedexMeshingIntegration,
+        MelmedexModelingIntegrationPart = MelmedexModelingIntegration,
+        ModelerReplay = Replay,
+        AddIn = Addin,
+        CommandPersistenceMap = PersistenceMap,
+        Workspace = Windows,
     }
 }

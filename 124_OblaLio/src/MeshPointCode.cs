@@ -162,5 +162,15 @@ namespace OblaLio
         SplitBoundary = 45,
         KeyPoint = 46,
         BoundarySplit = 47,
+        // The measure tool's spellings: a triangle's corners and sides (P0 to P1 is side 0, P1 to P2 side 1,
+        // P2 to P0 side 2), a triangle point, and a pick inside the triangle (the facet).
+        P0Point = Vertex0,
+        P1Point = Vertex1,
+        P2Point = Vertex2,
+        P0P1Segment = Edge0,
+        P1P2Segment = Edge1,
+        P0P2Segment = Edge2,
+        Tri0Point = TriPt,
+        TriangleMidpoint = Facet,
     }
 }

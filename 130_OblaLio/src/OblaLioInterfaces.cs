@@ -243,7 +243,10 @@ namespace OblaLio
     // The fill that takes the default color, as Default does.
     UseDefaultColor = Default,
     // A transparent fill that overrides the objects' own fill (the Transparent(Override) ribbon button).
-    TransparentOverride = 16 }
+    TransparentOverride = 16,
+    // The fill style swatches' spellings: the metal fill, and the mixed (no single) fill as the unset value.
+    Metal = OpaqueMetal,
+    Indeterminate = Empty }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

@@ -11,5 +11,9 @@ namespace OblaLio
         ArcBall = 1,
         Spin = 2,
         LocalY = 3,
+        // The journal's spellings: the traditional style is the turntable; after a replay the default (ArcBall)
+        // comes back.
+        Traditional = TurnTable,
+        IndependentFlip = ArcBall,
     }
 }

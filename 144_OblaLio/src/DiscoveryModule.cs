@@ -1788,7 +1788,7 @@ namespace OblaLio
 
                 // The flag is raised before the pause check. Because the flag is saved and
                 // restored, an early return still leaves it as it was on entry.
-                using (new SetFlag(UpdatingVisToolProxies, on: true, saveAndRestore: true))
+                using (new SetFlag(UpdatingVisToolProxies, true, true))
                 {
                     if (pauseUpdateProxies)
                     {
@@ -2957,7 +2957,7 @@ namespace OblaLio
                     {
                         // The flag is raised so this internal visibility change does not feed
                         // CommandCompleted and the datum change tracker.
-                        using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, on: true, saveAndRestore: true))
+                        using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, true, true))
                         {
                             ChangeObjectVisibilityCommand.Execute(ActiveWindow, false, targetVis);
                         }
@@ -2976,7 +2976,7 @@ namespace OblaLio
                 }
                 if (needsShowVis.Any())
                 {
-                    using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, on: true, saveAndRestore: true))
+                    using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, true, true))
                     {
                         ChangeObjectVisibilityCommand.Execute(ActiveWindow, true, needsShowVis);
                     }
@@ -2992,7 +2992,7 @@ namespace OblaLio
             if (on)
             {
                 var plane = new Plane(CutPlane.Frame.Origin, CutPlane.Frame.DirZ);
-                using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, on: true, saveAndRestore: true))
+                using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, true, true))
                 {
                     CreateDatumPlanesCommand.Execute(ActiveWindow, CurrentPartHelper.GetRootPart(InteractionWindow.ActiveWindow), plane, DatumType.Planar, false);
                 }

@@ -156,13 +156,13 @@ namespace OblaLio
 
 			// The per-user layout folder is the company/product folder under local app data, with
 			// a trailing separator because file names are appended by plain concatenation.
-			layoutFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.CompanyName, Application.ProductName) + Path.DirectorySeparatorChar;
+			layoutFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), System.Windows.Forms.Application.CompanyName, System.Windows.Forms.Application.ProductName) + Path.DirectorySeparatorChar;
 			layoutFileName = layoutFilePath + BarLayoutFilename;
 			WriteTraceInfo(string.Format("LoadDockingSettings 1: layoutFileName={0}  exists={1}", layoutFileName, File.Exists(layoutFileName)));
 
 			dotNetBarManager.IgnoreF10Key = true;
 
-			string globalLayoutFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Application.CompanyName, BarLayoutFilename);
+			string globalLayoutFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), System.Windows.Forms.Application.CompanyName, BarLayoutFilename);
 			string defaultLayoutFileName = layoutFilePath + DefaultBarLayoutFilename;
 			WriteTraceInfo(string.Format("LoadDockingSettings 2: globalLayoutFileName={0} exists={1}", globalLayoutFileName, File.Exists(globalLayoutFileName)));
 			WriteTraceInfo(string.Format("LoadDockingSettings 3: defaultLayoutFileName={0} exists={1}", defaultLayoutFileName, File.Exists(defaultLayoutFileName)));

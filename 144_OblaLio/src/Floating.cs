@@ -495,7 +495,7 @@ namespace OblaLio
                 if (control is Bar)
                 {
                     Bar bar = control as Bar;
-                    bar.ColorScheme = new ColorScheme();
+                    bar.ColorScheme = new DevComponents.DotNetBar.ColorScheme();
                     bar.BackColor = bar.ColorScheme.BarBackground =
                         bar.ColorScheme.BarBackground2 =
                         bar.ColorScheme.ExplorerBarBackground =
@@ -511,7 +511,7 @@ namespace OblaLio
                 {
                     DevComponents.DotNetBar.PanelEx panel = control as DevComponents.DotNetBar.PanelEx;
 
-                    panel.ColorScheme = new ColorScheme();
+                    panel.ColorScheme = new DevComponents.DotNetBar.ColorScheme();
                     panel.BackColor = panel.ColorScheme.PanelBackground = panel.ColorScheme.PanelBackground2 = panel.ColorScheme.PanelBorder = panel.CanvasColor = transparentColor;
                     panel.Style.BackColor1.Alpha = panel.Style.BackColor2.Alpha = panel.Style.BorderColor.Alpha = (byte)0;
 

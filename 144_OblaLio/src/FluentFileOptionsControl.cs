@@ -27,11 +27,11 @@ namespace OblaLio
 
             if (this.filePerComponentRadioButton.Checked)
             {
-                file.OutputOption = FluentFileSettings.FluentOutputOption.SeparateDesigns;
+                file.OutputOption = FluentOutputOption.FilePerComponent;
             }
             else if (this.filePerDesignRadioButton.Checked)
             {
-                file.OutputOption = FluentFileSettings.FluentOutputOption.OneDesign;
+                file.OutputOption = FluentOutputOption.FilePerDesign;
             }
 
             // The output option is set before the base save runs, and the base result is what the

@@ -27,11 +27,11 @@ namespace OblaLio
 
             if (this.filePerComponentRadioButton.Checked)
             {
-                file.OutputOption = IcemcfdFileSettings.IcemcfdOutputOption.SeparateDesigns;
+                file.OutputOption = IcemcfdOutputOption.FilePerComponent;
             }
             else if (this.filePerDesignRadioButton.Checked)
             {
-                file.OutputOption = IcemcfdFileSettings.IcemcfdOutputOption.OneDesign;
+                file.OutputOption = IcemcfdOutputOption.FilePerDesign;
             }
 
             // The output option is set before the base save runs, and the base result is what the

@@ -415,7 +415,7 @@ string[] args)
             JournalManager.Instance.CurrentRunningJournalFile = dialogName;
 
             // add a quene to the right lines executed from journal.
-            Application.Idle += ExecuteNextEchoQueueItem;
+            System.Windows.Forms.Application.Idle += ExecuteNextEchoQueueItem;
 
             var executionTimer = new System.Windows.Forms.Timer();
             executionTimer.Interval = 500;

@@ -45,8 +45,8 @@ public partial class JournalRunner
     startJournalDateTime = DateTime.Now.ToUniversalTime();
     var tickCountForDoOnIdle = startJournalTickCount;
 
-    if(Application.MessageLoop)
-      Application.DoEvents();
+    if(System.Windows.Forms.Application.MessageLoop)
+      System.Windows.Forms.Application.DoEvents();
 
     JournalManager.Instance.EchoJournalStream = null;
 
@@ -150,7 +150,7 @@ public partial class JournalRunner
             {
             JournalCursor2.Show();
             }
-          Application.DoEvents();
+          System.Windows.Forms.Application.DoEvents();
           if(journalSleepValue > 1)
             {
             System.Threading.Thread.Sleep(journalSleepValue);

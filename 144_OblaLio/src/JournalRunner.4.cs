@@ -258,7 +258,7 @@ namespace OblaLio
 									MethodInfo method = validateTarget.GetType().GetMethod(commandName);
 									if (method == null)
 									{
-										this.BuildOperationInfo(commandName, string.Empty, out className, out operation, out subject, out property, out action);
+										BuildOperationInfo(commandName, string.Empty, out className, out operation, out subject, out property, out action);
 										OblaLio.Journal.JournalManager.ShowValidationError(string.Format("Validation error: step#{0:D5}# During replay validation, {1} {2} did not successfully occur.", OblaLio.Journal.JournalManager.Instance.JournalReplayingStepNumber, subject, property));
 										return OblaLio.Journal.ReplayOutcome.ReplayValidationFailure;
 									}
@@ -544,7 +544,7 @@ namespace OblaLio
 											{
 												journalClassName = OblaLio.Journal.JournalManager.Instance.JournalValidateClass.GetType().Name;
 											}
-											this.BuildOperationInfo(commandName, journalClassName, out className, out operation, out subject, out property, out action);
+											BuildOperationInfo(commandName, journalClassName, out className, out operation, out subject, out property, out action);
 											errorMessages += string.Format("Validation error: step#{0:D5}# while {1} of {2}.\nExpected {3} of {4}:{5}\nReturned {6} of {7}:{8}\n", new object[]
 											{
 												OblaLio.Journal.JournalManager.Instance.JournalReplayingStepNumber,
@@ -570,7 +570,7 @@ namespace OblaLio
 							}
 							else
 							{
-								this.BuildOperationInfo(commandName, string.Empty, out className, out operation, out subject, out property, out action);
+								BuildOperationInfo(commandName, string.Empty, out className, out operation, out subject, out property, out action);
 								OblaLio.Journal.JournalManager.ShowValidationError(string.Format("Validation error: step#{0:D5}# During replay, {1} did not occur which prevented the {2} of the {3} to be validated.", OblaLio.Journal.JournalManager.Instance.JournalReplayingStepNumber, action, property, subject));
 								return OblaLio.Journal.ReplayOutcome.ReplayValidationFailure;
 							}
@@ -610,11 +610,11 @@ namespace OblaLio
 				}
 				else if (hasSelection && !hasArea && !hasLength && !hasMassProperties)
 				{
-					return this.ComputeSelectionDifferences(selectionData);
+					return ComputeSelectionDifferences(selectionData);
 				}
 				else if (hasUVGrid && !hasArea && !hasLength && !hasAutoScale)
 				{
-					return this.CompareUVGridInfo(uvGridData);
+					return CompareUVGridInfo(uvGridData);
 				}
 				else if (hasFindFix && !hasArea && !hasLength && !hasAutoScale)
 				{

@@ -57,7 +57,7 @@ namespace OblaLio
 
             Int32.Parse(e.Parameters[0]);
 
-            if (!Session.Current.ScriptingContext.HasEnvironment)
+            if (!VIS.Session.Current.ScriptingContext.HasEnvironment)
                 return;
 
             ScriptChangeAction.GetJournalExecutable().ExecuteLine();

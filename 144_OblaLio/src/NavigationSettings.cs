@@ -291,6 +291,107 @@ namespace OblaLio
     }
 
     /// <summary>
+    /// Shows a schema by the name it has in the settings' list (the custom label for one in no preset), offers
+    /// the listed schemas in the grid dropdown, and expands to the schema's styles.
+    /// </summary>
+    internal class SchemaConverter : ExpandableObjectConverter
+    {
+        static Dictionary<Schema, string> GetSchemas(ITypeDescriptorContext context)
+        {
+            var settings = context == null ? null : context.Instance as NavigationSettings;
+            return settings == null ? null : settings.schemas;
+        }
+
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destinationType)
+        {
+            if (destinationType == typeof(string) && value is Schema)
+            {
+                var schemas = GetSchemas(context);
+                string name;
+                if (schemas != null && schemas.TryGetValue((Schema)value, out name))
+                    return name;
+                return Properties.Resources.NavigationSchemaCustom;
+            }
+            return base.ConvertTo(context, culture, value, destinationType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
+        {
+            var text = value as string;
+            if (text != null)
+            {
+                var schemas = GetSchemas(context);
+                if (schemas != null)
+                {
+                    foreach (KeyValuePair<Schema, string> pair in schemas)
+                    {
+                        if (pair.Value == text)
+                            return pair.Key;
+                    }
+                }
+                var settings = context == null ? null : context.Instance as NavigationSettings;
+                if (settings != null)
+                    return settings.Schema;
+            }
+            return base.ConvertFrom(context, culture, value);
+        }
+
+        public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+        {
+            return GetSchemas(context) != null;
+        }
+
+        public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+        {
+            return true;
+        }
+
+        public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+        {
+            var schemas = GetSchemas(context);
+            return new StandardValuesCollection(schemas == null ? new List<Schema>() : new List<Schema>(schemas.Keys));
+        }
+    }
+
+    /// <summary>
+    /// Supplies the localized text of each mouse and key combination a navigation (spin, pan or zoom) can be
+    /// bound to.
+    /// </summary>
+    internal abstract class NavigationStyleConverter : MappedEnumConverter
+    {
+        protected NavigationStyleConverter()
+        {
+            AddMapping(NavigationStyle.MMB, Properties.Resources.NavigationStyleMMB);
+            AddMapping(NavigationStyle.RMB, Properties.Resources.NavigationStyleRMB);
+            AddMapping(NavigationStyle.MMBandShift, Properties.Resources.NavigationStyleMMBandShift);
+            AddMapping(NavigationStyle.RMBandShift, Properties.Resources.NavigationStyleRMBandShift);
+            AddMapping(NavigationStyle.MMBandCtrl, Properties.Resources.NavigationStyleMMBandCtrl);
+            AddMapping(NavigationStyle.RMBandCtrl, Properties.Resources.NavigationStyleRMBandCtrl);
+            AddMapping(NavigationStyle.MMBthenCtrl_MMBthenLMBorRMB, Properties.Resources.NavigationStyleMMBthenCtrl_MMBthenLMBorRMB);
+            AddMapping(NavigationStyle.MMBthenLMBclickOrRMBclick_CtrlThenMMB, Properties.Resources.NavigationStyleMMBthenLMBclickOrRMBclick_CtrlThenMMB);
+            AddMapping(NavigationStyle.F3thenLMB, Properties.Resources.NavigationStyleF3thenLMB);
+            AddMapping(NavigationStyle.F4thenLMB, Properties.Resources.NavigationStyleF4thenLMB);
+        }
+    }
+
+    internal class SpinStyleConverter : NavigationStyleConverter
+    {
+    }
+
+    internal class PanStyleConverter : NavigationStyleConverter
+    {
+    }
+
+    internal class ZoomStyleConverter : NavigationStyleConverter
+    {
+    }
+
+    /// <summary>
     /// Supplies the localized text shown in the grid dropdown for each zoom direction.
     /// </summary>
     internal class ZoomInDirectionConverter : MappedEnumConverter

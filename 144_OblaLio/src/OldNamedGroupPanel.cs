@@ -717,9 +717,9 @@ namespace OblaLio
             {
                 // Lets pending messages run so replayed moves see the same list state as a live
                 // session.
-                if (Application.MessageLoop)
+                if (System.Windows.Forms.Application.MessageLoop)
                 {
-                    Application.DoEvents();
+                    System.Windows.Forms.Application.DoEvents();
                 }
 
                 ListViewItem item = namedGroupListView.GetItemAt(x, y);

@@ -590,7 +590,7 @@ namespace OblaLio
 
             graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
-            StringFormat format = StringFormat.GenericDefault;
+            System.Drawing.StringFormat format = System.Drawing.StringFormat.GenericDefault;
 
             Rectangle clientRectangle = startButtonX.ClientRectangle;
 

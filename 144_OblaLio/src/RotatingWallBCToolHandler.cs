@@ -99,7 +99,7 @@ namespace OblaLio
         {
             // Focus stays off the max-value field while the dimension is rebuilt here. The flag
             // resets when the using block ends.
-            using (new SetFlag(SrMultiFieldDimensioningScheme.SetFocusToMaxValueField, false, reentryAllowed: true))
+            using (new SetFlag(SrMultiFieldDimensioningScheme.SetFocusToMaxValueField, false))
             {
                 // Changes in dimension scheme get reflected by a change in current values
                 var scheme = (sender as SpecialResultsRotatingWallDimensioningScheme);
@@ -185,7 +185,7 @@ namespace OblaLio
             if (CurrentVectorValue == null) CurrentVectorValue = originalVector;
             var newVector = CurrentVectorValue.Value;
 
-            using (new SetFlag(isSettingValueBySelection, true, reentryAllowed: true))
+            using (new SetFlag(isSettingValueBySelection, true))
             {
                 dimSchemeRotWall_ValueChanged(scheme, new ValueChangedEventArgs<Tuple<Vector, Point3D?>>(
                       new Tuple<Vector, Point3D?>(originalVector, originalOrigin),

@@ -53,7 +53,7 @@ namespace OblaLio
         // value.
         if (!HasTimeDataDataDefinition)
         {
-          this.linkLabel = (MinimalHelper.Instance.IsMinimalSr) ? this.minimalLinkLabelFormatString : this.linkLabelFormatString;
+          this.linkLabel = (MinimalHelper.Instance.IsMinimalSr) ? this.minimalLinkLabelFormatString : linkLabelFormatString;
           // Formatting uses the value info for this node's property, so the angular velocity and
           // the origin coordinates are each shown in their own units.
           string valueString = SpecialResultsModule.GetValueInfoForBCType(Subject.Type, subNodeType).Format(value, BoundaryConditionNode.Units);

@@ -409,6 +409,7 @@ namespace OblaLio
 		/// </summary>
 		ExchangeDesktop = 7,
 		Headless = Service,
+		Discovery = Disco,
 		StandaloneAutomation = AutomationAPI
 	}
 

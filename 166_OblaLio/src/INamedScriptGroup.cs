@@ -8,7 +8,9 @@ namespace OblaLio
     public enum NamedScriptGroupState
     {
         Active,
-        Paused
+        Paused,
+        // Waiting to run (new number).
+        Pending
     }
 
     /// <summary>

@@ -11,7 +11,19 @@ namespace OblaLio
         HandlePlacement,
         MeshSizing,
         Blend,
-        Extracted
+        Extracted,
+        // The named selection panel's kinds of proxy: none is unknown, a transform (pull or move) handle is a
+        // handle placement, a selection tool proxy is the selection tool; the others take new numbers.
+        None = Unknown,
+        TransformTool = HandlePlacement,
+        SelectionTool = 6,
+        SelectionToolProxy = SelectionTool,
+        ScaleTool = 7,
+        ScriptToolProxy = 8,
+        BaseObject = 9,
+        Contacts = 10,
+        HoleSketch = 11,
+        Path = 12
     }
 
     /// <summary>

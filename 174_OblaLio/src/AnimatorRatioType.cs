@@ -8,6 +8,8 @@ namespace OblaLio
 		SoftLanding,
 		HardLanding,
 		Linear,
-		Quadratic = SoftLanding
+		Quadratic = SoftLanding,
+		// The flyouts' smooth show and hide: the soft landing.
+		Smooth = SoftLanding
 	}
 }

@@ -33,6 +33,8 @@ namespace OblaLio.UserInterface
     {
         Form,
         ViewModel,
-        Toolkit
+        Toolkit,
+        // The WPF options panel is the view model's.
+        WPF = ViewModel
     }
 }
