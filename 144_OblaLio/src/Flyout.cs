@@ -520,7 +520,7 @@ namespace OblaLio
         {
             var shapePath = new GraphicsPath();
             shapePath.AddPolygon(GetRegionPoints(animationRatio));
-            Region = new Region(shapePath);
+            Region = new System.Drawing.Region(shapePath);
 
             if (outerClipPath != null)
             {
@@ -543,7 +543,7 @@ namespace OblaLio
                 {
                     controlClipPath = new GraphicsPath();
                     controlClipPath.AddPolygon(GetRegionPoints(animationRatio, 2));
-                    control.Region = new Region(controlClipPath);
+                    control.Region = new System.Drawing.Region(controlClipPath);
                 }
             }
         }

@@ -5,7 +5,7 @@ using OblaLio.Commands;
 using OblaLio.Core;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using Settings = OblaLio.Settings.Settings;
+using Settings = OblaLio.Settings;
 
 namespace OblaLio
 {
