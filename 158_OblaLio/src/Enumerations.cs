@@ -417,6 +417,7 @@ namespace OblaLio
 		/// </summary>
 		ExchangeDesktop = 7,
 		Headless = Service,
+		Discovery = Disco,
 		StandaloneAutomation = AutomationAPI
 	}
 
