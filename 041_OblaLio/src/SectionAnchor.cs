@@ -10,6 +10,8 @@ namespace OblaLio
         /// </summary>
         Centroid,
         ShearCenter,
-        Location
+        Location,
+        // The beam importer's spelling: the frame anchored at a location the file gives.
+        UserDefined = Location
     }
 }

@@ -8,6 +8,13 @@ namespace OblaLio
     {
         Normal = 0,
         Hidden = 1,
-        AlwaysOnTop = 2
+        AlwaysOnTop = 2,
+        // The handles' spellings: Default and Plain are the plain depth-tested line (Normal); Shaded,
+        // the wide faint halo line drawn under a handle, and RoundCap, a line with round ends, take
+        // new numbers.
+        Default = Normal,
+        Plain = Normal,
+        Shaded = 3,
+        RoundCap = 4
     }
 }

@@ -16,6 +16,25 @@ namespace RalvoLio.ViewModels.Script
         NoModelState,
         ModelState,
         Error,
-        RegenerationRequired
+        RegenerationRequired,
+
+        // Other spellings the history-tracking files use for the states above (their 017
+        // counterparts, where one is there, spell the same test with the member named here).
+        Active = Redo,
+        ActiveState = Redo,
+        Done = Redo,
+        Posted = Redo,
+        Undone = Undo,
+        UnDone = Undo,
+        NotRan = Undo,
+        NotPosted = Undo,
+        Mixed = RegenerationRequired,
+        Disabled = Suppressed,
+        FirstError = Error,
+        Complete = Valid,
+        Unused = Valid,
+        Ready = Normal,
+        Registered = Normal,
+        Skipped = Normal
     }
 }

@@ -562,5 +562,13 @@ namespace OblaLio.UserInterface
         GraphicsOnly,
         Solid,
         Lightweight,
+
+        // The facet importer's spellings (ImportFacetsHelper): Ignore loads no facet bodies (what
+        // a lightweight import forces), Facets the plain facets, Normal facets with edges, Highline
+        // the finer set; each is the member its input option names.
+        Ignore = Lightweight,
+        Facets = GraphicsOnly,
+        Normal = ConnectedMesh,
+        Highline = Solid,
     }
 }

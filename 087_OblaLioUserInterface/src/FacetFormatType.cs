@@ -10,6 +10,9 @@ namespace OblaLio.UserInterface
         MSH,
 
         OpenVDB,
-        Binary = STL
+        Binary = STL,
+        // The export's spellings: the Fluent facet output (.msh) and the OpenVDB output.
+        MixLog = MSH,
+        VDB = OpenVDB
     }
 }

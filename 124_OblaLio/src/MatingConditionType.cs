@@ -25,6 +25,13 @@ namespace OblaLio
         AlignPlanes = Alignment,
         OrientDirections = Orientation,
         AssemblyGear = Gear,
-        AlignFrames = FrameAlignment
+        AlignFrames = FrameAlignment,
+        // The replace-components command's conditions that no member above is (new numbers after
+        // Cyclic): a contact, an offset, a cylindrical, a helical and a coincident condition.
+        Contact = 11,
+        Offset = 12,
+        Cylindrical = 13,
+        Helical = 14,
+        Coincident = 15
     }
 }

@@ -17,6 +17,8 @@ namespace OblaLio
         /// <summary>Bodies are not modification locked (the lock command's spelling)</summary>
         Unlocked = None,
         /// <summary>Bodies are modification locked (146 LockBodiesScriptGenerator's spelling)</summary>
-        Active = DefinitionLocked
+        Active = DefinitionLocked,
+        /// <summary>Bodies are not modification locked (modification allowed; the export mapping's spelling)</summary>
+        Allow = None
     }
 }

@@ -230,6 +230,10 @@ namespace OblaLio
         // components are not sent to the simulation model), and a part that comes from the simulation
         // suite itself (its coordinate systems are not sent back).
         ExternalReference = 0x24,
-        Melmedex = 0x25
+        Melmedex = 0x25,
+        /// <summary>
+        /// A part of no particular kind: the indeterminate type (144 UpdateSourceCommand's spelling).
+        /// </summary>
+        Other = Undefined
     }
 }

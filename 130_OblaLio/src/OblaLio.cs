@@ -1613,6 +1613,8 @@ namespace OblaLio
         ClosedBody = 42,
         /// <summary>OpenBody name (an imported open body, a surface).</summary>
         OpenBody = 43,
+        /// <summary>The importer's spelling of Group (the named selection it makes for imported groups).</summary>
+        Groups = Group,
     }
 
     /// <summary>

@@ -153,7 +153,107 @@ namespace OblaLio
         RECEMO = 126,
         CGXI = 127,
 
+        // Kinds of file the import, export and options code names that no member above is: new
+        // numbers after CGXI, in alphabetical order.
+        Arc = 128,
+        AsdmTxt = 129,
+        AsdmXml = 130,
+        Assembly = 131,
+        AutoCADGroup = 132,
+        AutocadR2018 = 133,
+        CATFileType = 134,
+        CATIA5FacetJT = 135,
+        CATPartFileType = 136,
+        CATProductFileType = 137,
+        CGR = 138,
+        CNT = 139,
+        CatiaV5V6Direct = 140,
+        CatiaV6Files = 141,
+        Catpart = 142,
+        Catproduct = 143,
+        Collection = 144,
+        Con3D = 145,
+        ConstellationObj = 146,
+        ConstellationObjArchive = 147,
+        Csv = 148,
+        DXF = 149,
+        Dll = 150,
+        Drawing = 151,
+        Drw = 152,
+        Fluent = 153,
+        ICO = 154,
+        IGES_Igw = 155,
+        INSTANCES = 156,
+        Icemcfd = 157,
+        IcemcfdMeshUns = 158,
+        Idw = 159,
+        ImportDesign = 160,
+        JTFacetBody = 161,
+        JTFacetPart = 162,
+        KeyShotLiveLink = 163,
+        MelmedexAssemmblyDirMesh = 164,
+        MelmedexAssemmblyMesh = 165,
+        MelmedexFlatFilesZippedMesh = 166,
+        MelmedexMmAssembly = 167,
+        MelmedexMmDatasource = 168,
+        Model = 169,
+        MshMixLog = 170,
+        OblaLioPart = 171,
+        OblaLioXml = 172,
+        OpenVdb = 173,
+        Parasolid11Text = 174,
+        Part = 175,
+        PartNX = 176,
+        PdfSc = 177,
+        ProtectedSCDoc = 178,
+        Prt = 179,
+        RhinoMesh = 180,
+        RhinoString = 181,
+        STEPMelmedexLightWeight = 182,
+        StepText = 183,
+        StrXml = 184,
+        Synchronous_Xi_XT = 185,
+        TEXT_INSTANCES = 186,
+        ThreeDXMLFileType = 187,
+        Thumbnail = 188,
+        U3DPdfPrc = 189,
+        U3DU3D = 190,
+        Udtf_Xaml = 191,
+        Unrecognized = 192,
+        Vrml2 = 193,
+        XmlDataExchange_XML = 194,
+        ZIP = 195,
+        igrXaml = 196,
+
         // Other spellings the translators use for the members above.
+        Catia = CATIAV5,
+        CATIA = CATIAV5,
+        CatiaV4 = CATIAV4,
+        CatiaV5 = CATIAV5,
+        CatiaV6 = CATIAV6,
+        PRO = PROE,
+        ProEngineer = PROE,
+        ProEPart = PROE,
+        AutoCAD = ACAD,
+        acad = ACAD,
+        DWG = ACAD,
+        NX = UG,
+        Ply = PLY,
+        Jt = JT,
+        JTFormat = JT,
+        Jpeg = JPEG,
+        Osdm = OSDM,
+        Fmd = FMD,
+        Pov = POV,
+        Tgf = TGF,
+        plmXml = PlmXml,
+        ObjFile = OBJ,
+        GL_Transmission = GLTF,
+        LSDYNA = DYNA,
+        Xmt = Parasolid,
+        xmt_bin = Parasolid,
+        xmt_txt = ParasolidText,
+        Zip = ZIP,
     }
 
     public enum FluentMeshFormat
@@ -167,12 +267,16 @@ namespace OblaLio
         FacetedMesh = 0,
         AssemblyMesh = 1,
         BlockingMesh = 2,
+        // The mesh of the program's own meshing kernel, which the Fluent export writes as .msh (a new number).
+        MelmedexMeshing = 3,
     }
 
     public enum FluentOutputOption
     {
         FilePerDesign = 0,
         FilePerComponent = 1,
+        // The Fluent blocking-mesh writer's choice of a compressed binary file (a new number).
+        CompressedBinary = 2,
     }
 
     public enum GDTStandard
@@ -200,6 +304,11 @@ namespace OblaLio
         ConnectedMesh = 0,
         GraphicsOnly = 1,
         Solid = 2,
+        // The facet importer's spellings (ImportFacetsHelper): plain facets are the graphics-only
+        // mesh, facets with edges the connected mesh, the finer or preview set the solid.
+        LoadFacets = GraphicsOnly,
+        LoadFacetsAndEdges = ConnectedMesh,
+        LoadHighResolutionFacets = Solid,
     }
 
     public enum JTOpenImportMethod
@@ -268,6 +377,11 @@ namespace OblaLio
         ConnectedMesh = 0,
         GraphicsOnly = 1,
         Solid = 2,
+        // The facet importer's spellings (ImportFacetsHelper): plain facets are the graphics-only
+        // mesh, facets with edges the connected mesh, the finer or preview set the solid.
+        LoadFacets = GraphicsOnly,
+        LoadFacetsAndEdges = ConnectedMesh,
+        LoadPreviewFacetsAndPTC = Solid,
     }
 
     public enum RhinoMeshInputOptions
@@ -275,6 +389,11 @@ namespace OblaLio
         ConnectedMesh = 0,
         GraphicsOnly = 1,
         Solid = 2,
+        // The facet importer's spellings (ImportFacetsHelper): plain facets are the graphics-only
+        // mesh, facets with edges the connected mesh, the finer or preview set the solid.
+        LoadMeshAsFacets = GraphicsOnly,
+        ConvertMeshToLinework = ConnectedMesh,
+        LoadMeshAsHighDensityFacets = Solid,
     }
 
     public enum STLInputOptions

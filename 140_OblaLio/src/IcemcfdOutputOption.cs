@@ -7,5 +7,7 @@ namespace OblaLio
     {
         FilePerDesign = 0,
         FilePerComponent = 1,
+        // The ICEM mesh writer's choice of a compressed file (a new number).
+        Compressed = 2,
     }
 }

@@ -29,6 +29,9 @@ namespace OblaLio
         AboveText = 5,
         AboveTextNoExtension = 6,
         DimensionOnly = 7,
-        NoteOnly = 8
+        NoteOnly = 8,
+        // The feature control frame's placement: the terminator on the dimension line, at its end
+        // nearer the sketch's base plane (a new number after NoteOnly).
+        OnDimensionLineNearerSketchBasePlane = 9
     }
 }

@@ -11,5 +11,7 @@ namespace OblaLio
         Black = 1,
         Silver = 2,
         White = 3,
+        // The ribbon presentation's spelling of the first (default) scheme.
+        Scheme1 = Blue,
     }
 }

@@ -29,6 +29,8 @@ namespace OblaLio
             YesPartial = Mixed,
             SomeByLayer = MixedByLayer,
             YesByLayerPartial = MixedByLayer,
+            // The save command's spelling of No (the node's box not checked: hidden).
+            Unchecked = No,
         }
 
         protected StructureTreeView treeView;

@@ -79,6 +79,15 @@ namespace OblaLio.TranslatorUtilities
             }
         }
 
+        /// <summary>
+        /// Which translator reads SolidWorks (and the other interop) files. No setting chooses
+        /// another, so it is the default one, SpatialInterop.
+        /// </summary>
+        public static SwTranslatorType GetSwTranslatorType()
+        {
+            return SwTranslatorType.SpatialInterop;
+        }
+
         /// <summary>As CanImportIopPmi of the type the file's suffix gives.</summary>
         public static bool CanImportIopPmi(string fileName)
         {

@@ -26,6 +26,12 @@ namespace OblaLio.TranslatorUtilities
         SpatialInterop,
         HoopsAcis,
         HoopsPrc,
+        // The import command's other choices: no translator, the translators of the V19 and V21
+        // releases, and the beta of the new translator (new numbers after HoopsPrc).
+        None,
+        V19,
+        V21,
+        NewTranslatorBeta,
     }
 
     /// <summary>

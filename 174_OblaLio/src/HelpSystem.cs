@@ -14,7 +14,11 @@ namespace OblaLio
 		/// <summary>
 		/// Hosted by the additive manufacturing program (the next value).
 		/// </summary>
-		DiscoveryAdditive = 3
+		DiscoveryAdditive = 3,
+		/// <summary>
+		/// The open command's spelling of the lightweight viewer embedding.
+		/// </summary>
+		Viewer = LightweightView
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

@@ -14,6 +14,8 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Terminate
         /// </summary>
-        Terminating
+        Terminating,
+        // The run manager's spelling of Continue: no stop requested, the run goes on.
+        None = Continue
     }
 }

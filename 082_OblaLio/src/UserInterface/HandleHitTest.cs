@@ -36,6 +36,13 @@ namespace OblaLio.UserInterface
         Translate = TranslateHandleAxis,
         Orient = TranslateHandleUpTo,
         Offset = TranslateHandleRuler,
-        MoveToOtherAxis = TranslateHandleSymmetry
+        MoveToOtherAxis = TranslateHandleSymmetry,
+        // The results handles' spellings (Disco SpecialResultsTranslateHandle/RotateHandle): Hit, the
+        // gizmo drawn as hit; the measure, flip and cursor handles of the minimal move gizmo. New
+        // numbers after TranslateHandleSymmetry.
+        Hit = 5,
+        MeasureHandle = 6,
+        FlipHandle = 7,
+        CursorHandle = 8
     }
 }

@@ -76,6 +76,17 @@ namespace OblaLio.UserInterface
         Reference = 1 << 25,
         // A sketch curve offset drag's spelling: the window showing the section of the existing design,
         // whose section curves it drags; the section mode.
-        SectionExisting = Section
+        SectionExisting = Section,
+        // The tool modes the replay icons test (SetTool/ShowSection initializers): Fixed and Planar
+        // are the 3D mode (their icon is the isometric box, every other mode's the sketch grid).
+        Fixed = ThreeD,
+        Planar = ThreeD,
+        // Callers' spellings, each its own bit: AxisSystem, the mode of editing a coordinate system's
+        // axes, in which sketch curves offer no construction or group items; Dynamic and
+        // OutdatedCameraLight, the cut plane's dynamic section shown with the camera light not yet
+        // updated (the cut plane handle tests for both together).
+        AxisSystem = 1 << 26,
+        Dynamic = 1 << 27,
+        OutdatedCameraLight = 1 << 28
   };
 }

@@ -134,6 +134,12 @@ namespace OblaLio.Numeric
             return Format(value, Units.Default);
         }
 
+        /// <summary>As Format with the units of the context (a window's root context) that holds them.</summary>
+        public static string Format(double value, IHasUnits hasUnits)
+        {
+            return Format(value, hasUnits.Units);
+        }
+
         /// <summary>The length with its unit symbol, as <paramref name="options"/> say.</summary>
         public static string Format(double value, IUnits units, FormatOptions options)
         {
@@ -184,6 +190,12 @@ namespace OblaLio.Numeric
         public static bool Parse(string text, IUnits units, out double value)
         {
             return Parse(text, units, CultureInfo.CurrentCulture, out value);
+        }
+
+        /// <summary>As Parse with the units of the context (a window's root context) that holds them.</summary>
+        public static bool Parse(string text, IHasUnits hasUnits, out double value)
+        {
+            return Parse(text, hasUnits.Units, out value);
         }
 
         /// <summary>

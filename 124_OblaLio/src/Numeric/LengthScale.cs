@@ -21,5 +21,7 @@ namespace OblaLio.Numeric
         Macro = Large,
         Auto,
         None,
+        // The open command's spelling: a range only the modeler's small-units modelling handles.
+        ModelerOnly = Small,
     }
 }

@@ -26,6 +26,7 @@ using OblaLio.ViewModels.Script;
 using OblaLio.Scripting;
 using OblaLio.Core.Design;
 using System.Diagnostics;
+using IOblaLioFeatureTrackBlockViewModel = OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel;
 namespace OblaLio.Commands
 {
     public sealed partial class OpenDocumentCommand : ICommand, ICommandBase, IJournalCommand, ICustomInterruptibleCommand, ISkipDCMSolveCommand, IOverrideStlLengthType, ICommandReplayable, IAutoUpdateMesh, IOpenCommand

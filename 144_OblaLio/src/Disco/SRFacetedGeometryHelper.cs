@@ -9,10 +9,10 @@ using Matrix = OblaLio.Geometry.Matrix;
 using System.Linq;
 using OblaLio.Collections;
 using Line=OblaLio.Geometry.Line;
-using CurrentPartHelper = OblaLio.DocumentModel.CurrentPartHelper;
-using IMeshPoint = OblaLio.Core.IMeshPoint;
-using IPartDef = OblaLio.Core.IPartDef;
-using IPersistentMeshPoint = Melmedex.OblaLio.Api.V23.Meshing.IPersistentMeshPoint;
+using CurrentPartHelper = OblaLio.CurrentPartHelper;
+using IMeshPoint = OblaLio.IMeshPoint;
+using IPartDef = OblaLio.IPartDef;
+using IPersistentMeshPoint = OblaLio.IPersistentMeshPoint;
 
 namespace OblaLio.Disco
 {

@@ -16,6 +16,33 @@ namespace OblaLio.Disco
         private INominalBody body;
         private IMesh mesh;
 
+        // Constructors.
+        public SrFacetedBody(INominalBody body)
+        {
+            this.body = body;
+            this.id = GetBodyId(body);
+        }
+
+        public SrFacetedBody(IMesh mesh)
+        {
+            this.mesh = mesh;
+            this.id = GetBodyId(mesh);
+        }
+
+        /// <summary>
+        /// The body's id in the root part's body table, as SrFacetedGeometryHelper looks it up;
+        /// zero when there is no root part or the table holds no id for it.
+        /// </summary>
+        static uint GetBodyId(IEvaluation eval)
+        {
+            uint bodyId = 0;
+            OblaLio.UserInterface.IInteractionWindow window;
+            IPart rootPart;
+            if (!SrFacetedGeometryHelper.IsNullWindowOrRootPart(out window, out rootPart))
+                SpecialResultsBodyTable.TryGetBodyId(rootPart.Definition, eval, out bodyId);
+            return bodyId;
+        }
+
         // Properties.
         public uint Id => id;
         /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using Tool;
-using Nom;
 using System.Collections;
 using FacetedGeometry;
 using OblaLio.Collections;

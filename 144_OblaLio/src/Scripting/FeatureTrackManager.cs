@@ -26,6 +26,7 @@ using OblaLio.ViewModels.Script;
 using OblaLio.UserInterface;
 using TypeDerivationContracts;
 using Task = OblaLio.Task;
+using InsertBlockCommand = OblaLio.Scripting.Replay.Commands.InsertBlockCommand;
 
 namespace OblaLio.Scripting
 {

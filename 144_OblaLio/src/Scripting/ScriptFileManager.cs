@@ -32,6 +32,9 @@ using RalvoLio.ViewModels.Script;
 using Ionic.Zip;
 using OblaLio.Collections;
 using DR = OblaLio.Drawing;
+using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
+using IOblaLioFeatureTrackBlockViewModel = OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel;
+using InsertBlockCommand = OblaLio.Scripting.Replay.Commands.InsertBlockCommand;
 #endregion
 
 namespace OblaLio.Scripting

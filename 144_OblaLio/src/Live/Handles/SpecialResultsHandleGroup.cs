@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.VisualizationTool;
 
 using OblaLio.UserInterface;
+using HandleAxis = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Live.Handles
 {

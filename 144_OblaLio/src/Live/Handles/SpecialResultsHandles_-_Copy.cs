@@ -12,6 +12,7 @@ using CoreColors = OblaLio.UserInterface.Colors;
 using GraphicsFontStyle = OblaLio.UserInterface.GraphicsFontStyle;
 using Matrix = OblaLio.Geometry.Matrix;
 using TextOptions = OblaLio.UserInterface.TextOptions;
+using HandleAxis = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Live.Handles
 {

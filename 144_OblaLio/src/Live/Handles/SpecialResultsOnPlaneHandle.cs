@@ -3,6 +3,7 @@ using OblaLio.Numeric;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
 using DxWrapper;
+using HandleAxis = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Live.Handles
 {

@@ -4,6 +4,7 @@ using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
+using HandleAxis = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Live.Handles
 {

@@ -27,6 +27,10 @@ namespace OblaLio.Scripting.Managers
 
     using ReplayTypeHelper = OblaLio.Replay.V1.ReplayTypeHelper;
     using ReplayTypeHelperV2 = OblaLio.ViewModels.Script.ReplayData.V2.ReplayTypeHelper;
+    using InsertBlockCommand = OblaLio.Scripting.Replay.Commands.InsertBlockCommand;
+    using ReplayGroupData = OblaLio.Replay.V1.ReplayGroupData;
+    using ReplayParameterData = OblaLio.Replay.V1.ReplayParameterData;
+    using ReplayStartData = OblaLio.Replay.V1.ReplayStartData;
 
     /// <summary>
     /// Manager the serialization of feature track data

@@ -21,6 +21,16 @@ namespace OblaLio.Scripting.Replay.Commands
         public string Name { get; }
 
         /// <summary>
+        /// As the six-argument form, keeping the model state on undo (as a file load inserts).
+        /// </summary>
+        public static void UndoThenExecuteCommand(IFeatureTrackBlockViewModel item,
+          IBlockBase block, IFeatureTrackBlockViewModel toItem, bool prepend,
+          IFeatureTrackManager manager)
+        {
+            UndoThenExecuteCommand(item, block, toItem, prepend, manager, false);
+        }
+
+        /// <summary>
         /// Rolls back to toItem, then inserts through the session so that the insertion goes
         /// through the command pipeline.
         /// </summary>
