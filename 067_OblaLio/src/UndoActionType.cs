@@ -64,6 +64,10 @@ namespace OblaLio
 		/// Last evaluated data kept for undo, as <see cref="Internal"/>.
 		/// </summary>
 		Forward = Internal,
+		/// <summary>
+		/// Feature-track state (the sketch mode and edit a replay edit-sketch command changes) that undo restores, as <see cref="Internal"/>.
+		/// </summary>
+		Backward = Internal,
 
 		/// <summary>
 		/// Last evaluated data kept for undo, as <see cref="Internal"/>.
