@@ -18,7 +18,11 @@ namespace OblaLio
 		/// <summary>
 		/// Hosted through the text API, with no user interface (the next value).
 		/// </summary>
-		Native = 4
+		Native = 4,
+		/// <summary>
+		/// The open command's spelling of the lightweight viewer embedding.
+		/// </summary>
+		Viewer = LightweightView
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name
