@@ -1,5 +1,4 @@
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Melmedex;
 using OblaLio.Api.V23.Modeler;
 
 namespace SyreNor

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Melmedex;
 using OblaLio.Api.V23.Modeler;
 using System;
 

@@ -1,6 +1,6 @@
 using System;
 
-using ComDefinedInterfacesLib;
+using Melmedex.Common.Interop.ComDefinedInterfacesLib;
 
 namespace SyreNor.Utilities
 {

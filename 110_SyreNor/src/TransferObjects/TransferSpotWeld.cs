@@ -33,7 +33,7 @@ namespace SyreNor.TransferObjects
         /// </summary>
         public string Moniker
         {
-            get { return (WeldPoint.SourcePoint != null ? WeldPoint.Master.SourcePoint.Moniker : WeldPoint.Master.Face.Moniker).ToString(); }
+            get { return WeldPoint.SourcePoint != null ? WeldPoint.Master.SourcePoint.Moniker.ToString() : WeldPoint.Master.Face.Moniker.ToString(); }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using OblaLio;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Modeler;
+using Beam = OblaLio.Api.V23.Beam;
 
 namespace SyreNor.Utilities
 {

@@ -64,6 +64,19 @@ namespace OblaLio.Api.V23.Geometry
             get { return Unwrap("this", this).Scale; }
         }
 
+        /// <summary>
+        /// Compares the unwrapped matrices, so a default Matrix equals the identity.
+        /// </summary>
+        public static bool operator ==(Matrix a, Matrix b)
+        {
+            return Unwrap("a", a) == Unwrap("b", b);
+        }
+
+        public static bool operator !=(Matrix a, Matrix b)
+        {
+            return !(a == b);
+        }
+
         /// <summary>Transforms a length: the length times the scale of the matrix.</summary>
         public static double operator *(Matrix matrix, double length)
         {

@@ -78,6 +78,12 @@ namespace OblaLio.Api.V23.Geometry
             return OblaLio.Geometry.Vector.Dot(Unwrap("vecA", vecA), Unwrap("vecB", vecB));
         }
 
+        /// <summary>The cross product of two vectors.</summary>
+        public static Vector Cross(Vector vecA, Vector vecB)
+        {
+            return Wrap(OblaLio.Geometry.Vector.Cross(Unwrap("vecA", vecA), Unwrap("vecB", vecB)));
+        }
+
         /// <summary>The sum of two vectors.</summary>
         public static Vector operator +(Vector vecA, Vector vecB)
         {
