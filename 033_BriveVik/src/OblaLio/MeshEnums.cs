@@ -375,7 +375,9 @@ namespace OblaLio
         Edge = 3,
         Vertex = 4,
         // Other spelling callers use for the context above.
-        AutoDetect = Automatic
+        AutoDetect = Automatic,
+        // A context given by a face id (its own).
+        FaceId = 5
     }
 
     public enum MeshMethod

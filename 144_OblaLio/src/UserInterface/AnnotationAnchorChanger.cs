@@ -52,9 +52,9 @@ namespace OblaLio.UserInterface
 			// The handle moves with the cursor on every drag, even when no command comes out of
 			// it.
 			handle.AnchorPoint = endPoint;
-			AnnotationHelper.GetSelectionHandlePoints(handled, window.ActiveView.PixelSize, out var points, out var _, out var _);
-			AnchorPosition nearestAnchor = AnnotationHelper.GetNearestAnchor(point, points);
-			AnchorPosition nearestAnchor2 = AnnotationHelper.GetNearestAnchor(endPoint, points);
+			OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(handled, window.ActiveView.PixelSize, out var points, out var _, out var _);
+			AnchorPosition nearestAnchor = OblaLio.Annotations.AnnotationHelper.GetNearestAnchor(point, points);
+			AnchorPosition nearestAnchor2 = OblaLio.Annotations.AnnotationHelper.GetNearestAnchor(endPoint, points);
 			// A command is made only when the drag crosses into a different nearest anchor than
 			// the one at the start point.
 			if (nearestAnchor2 != nearestAnchor)

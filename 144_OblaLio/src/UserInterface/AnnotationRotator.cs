@@ -43,7 +43,7 @@ namespace OblaLio.UserInterface
                 {
                     annotations.Add(annotation);
                     Point3D[] hotPoints, cursorPoints, rotationPoints;
-                    AnnotationHelper.GetSelectionHandlePoints(annotation, window.ActiveView.PixelSize, out hotPoints, out cursorPoints, out rotationPoints);
+                    OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(annotation, window.ActiveView.PixelSize, out hotPoints, out cursorPoints, out rotationPoints);
                     // Index 1 of the rotation points is the pivot stored for each annotation.
                     points.Add(rotationPoints[1]);
                 }

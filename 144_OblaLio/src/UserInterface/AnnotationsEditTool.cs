@@ -734,7 +734,7 @@ namespace OblaLio.UserInterface
 					fontSizeCommandComponentAddingInProgress = true;
 
 					// Always show default sizes until we are inside of an _evaluation_
-					fontSizeComboBox.ComboBoxEx.DataSource = AnnotationHelper.DefaultFontSizes(null);
+					fontSizeComboBox.ComboBoxEx.DataSource = OblaLio.Annotations.AnnotationHelper.DefaultFontSizes(null);
 
 					fontSizeCommandComponentAddingInProgress = false;
 
@@ -843,9 +843,9 @@ namespace OblaLio.UserInterface
 						// Only the first entries are compared to tell whether a different size set
 						// applies. This avoids reassigning the DataSource, which resets the list,
 						// on every pass.
-						if (source != null && source[0] != AnnotationHelper.DefaultFontSizes(interactionWindow.Object)[0])
+						if (source != null && source[0] != OblaLio.Annotations.AnnotationHelper.DefaultFontSizes(interactionWindow.Object)[0])
 						{
-							fontSizeComboBox.ComboBoxEx.DataSource = AnnotationHelper.DefaultFontSizes(interactionWindow.Object);
+							fontSizeComboBox.ComboBoxEx.DataSource = OblaLio.Annotations.AnnotationHelper.DefaultFontSizes(interactionWindow.Object);
 						}
 
 						// the method to get the SelectionFontPropeProperties while running MiniToolbar is different
@@ -948,7 +948,7 @@ namespace OblaLio.UserInterface
 					widthFactorComboBox.DropDownStyle = ComboBoxStyle.DropDown;
 					// Fill the drop down list on first action injection
 					widthFactorCommandComponentAddingInProgress = true;
-					widthFactorComboBox.ComboBoxEx.DataSource = AnnotationHelper.DefaultWidthFactors();
+					widthFactorComboBox.ComboBoxEx.DataSource = OblaLio.Annotations.AnnotationHelper.DefaultWidthFactors();
 					widthFactorCommandComponentAddingInProgress = false;
 
 					widthFactorComboBox.ComboBoxEx.KeyPress += WidthFactorComboBoxKeyPressEventHandler;

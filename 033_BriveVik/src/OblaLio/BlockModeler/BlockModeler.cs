@@ -120,7 +120,9 @@ namespace OblaLio.BlockModeler
         MappedToFree = 19,
         Imprint = 20,
         All_Tet = 21,
-        AXIAL = 22
+        AXIAL = 22,
+        ToQuadDominant = ToFreeQuadDom,
+        ToSemiMapped = ToFreeSemiMapped
     }
 
     public enum EdgeShapeOrLinkEdgeMode
@@ -621,6 +623,11 @@ namespace OblaLio.BlockModeler
         Cartesian,
         ThinSweep,
         Automatic,
+        // The add-mesh panel's spellings: no geometry mapping, automatic mapping of edges, the standard
+        // sweep and remapping.
+        NoGeometryMapping = None,
+        AutoMappingEdges = Automatic,
+        SweepAndRemapping = Standard
     }
 
     public enum OGridLayerMethod
