@@ -89,17 +89,14 @@ namespace OblaLio.UserInterface
         PositiveDistance = PositiveLength,
 
         Length2 = Length,
-        // The tool option panels' spellings: lengths (a dimension, a tolerance range, a mesh grid length,
-        // Length4), positive lengths (a positive maximum opening, tolerance or deviation), plain doubles
-        // (a number, any double, a real, a unitless value, a scale in original units), a non-negative
+        // The tool option panels' spellings: lengths (a dimension, a tolerance range, a mesh grid length),
+        // plain doubles (a number, any double, a real, a unitless value, a scale in original units), a non-negative
         // double, a positive double (greater than zero), angles (in radians, a positive angle), a
-        // percentage without limits, integers (a numeric cut count, a non-negative count, a magnitude and a
+        // percentage without limits, integers (a numeric cut count, a magnitude and a
         // positive count of points).
         Dimension1D = Length,
-        Length4 = Length,
         Range = Length,
         MesherMeshGridCharacteristicLength = Length,
-        Positive = PositiveLength,
         Number = Double,
         AnyDouble = Double,
         Real = Double,
@@ -111,7 +108,6 @@ namespace OblaLio.UserInterface
         PositiveAngle = Angle,
         PercentWithoutLimits = Percentage,
         Numeric = Integer,
-        NonNegativeInteger = Integer,
         Magnitude = PositiveInteger,
         PositiveIntegerCount = PositiveInteger,
     }

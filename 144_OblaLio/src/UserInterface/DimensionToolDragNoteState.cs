@@ -386,16 +386,16 @@ namespace OblaLio.UserInterface
 					return false;
 				if (display is IAngularDimensionDisplay || display is IArcLengthRadialDimensionDisplay)
 				{
-					cmd = new ModifyDimensionCommand(Window, DragAngularText, Properties.Resources.DragDimensionText);
+					cmd = new ModifyDimensionCommand(Window, DragAngularText, OblaLio.Properties.Resources.DragDimensionText);
 				}
 				else if (display is ILinearDimensionDisplay)
 				{
-					cmd = new ModifyDimensionCommand(Window, DragLinearText, Properties.Resources.DragDimensionText);
+					cmd = new ModifyDimensionCommand(Window, DragLinearText, OblaLio.Properties.Resources.DragDimensionText);
 				}
 				else if (display is IDiaRadDimensionDisplay)
-					cmd = new ModifyDimensionCommand(Window, DragDiameterText, Properties.Resources.DragDimensionText);
+					cmd = new ModifyDimensionCommand(Window, DragDiameterText, OblaLio.Properties.Resources.DragDimensionText);
 				else if (display is IChamferDimensionDisplay)
-					cmd = new ModifyDimensionCommand(Window, DragLinearText, Properties.Resources.DragDimensionText);
+					cmd = new ModifyDimensionCommand(Window, DragLinearText, OblaLio.Properties.Resources.DragDimensionText);
 				return cmd != null && Window.Session.ApplyCommand(cmd);
 			}
 			bool CompleteCommand()

@@ -168,7 +168,7 @@ namespace OblaLio.UserInterface
 
 			bool ApplyCommand()
 			{
-				return Window.Session.ApplyCommand(new ModifyDimensionCommand(Window, DragLinearText, Properties.Resources.DragDimensionText));
+				return Window.Session.ApplyCommand(new ModifyDimensionCommand(Window, DragLinearText, OblaLio.Properties.Resources.DragDimensionText));
 			}
 
 			bool CompleteCommand()

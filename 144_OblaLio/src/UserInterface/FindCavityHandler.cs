@@ -34,6 +34,17 @@ namespace OblaLio.UserInterface
 
             readonly IInputOptionWithCheck maxOpeningDistance;
             public INumericInputOption MaxOpeningDistance { get { return maxOpeningDistance; } }
+
+            /// <summary>
+            /// One row: the maximum opening, a positive length switched on and off by its check box.
+            /// </summary>
+            public FindCavityOptionsGroup(IDynamicToolOptionsPanel optionsPanel, FindCavityHandler handler)
+                : base(optionsPanel)
+            {
+                IOptionGroup itemContainer = CreateItemContainer();
+                this.maxOpeningDistance = CreateSelfContainedCheckBoxTextInput(itemContainer.SubItems, OptionValueType.Positive, handler, 0, "FindCavityOptionMaxOpening");
+                SubItems.Add(itemContainer);
+            }
         }
 
         FindCavityOptionsGroup optionsGroup;

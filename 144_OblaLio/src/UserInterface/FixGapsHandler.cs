@@ -207,6 +207,19 @@ internal sealed class FindGapsOptionsPanelGroup : DynamicToolOptionsPanelGroupBu
     private readonly INumericInputOption angleInput;
     private readonly INumericInputOption distanceInput;
 
+    /// <summary>
+    /// The maximum angle and the maximum distance of a gap, one row each.
+    /// </summary>
+    public FindGapsOptionsPanelGroup(IDynamicToolOptionsPanel optionsPanel, FixGapsHandler handler)
+        : base(optionsPanel)
+    {
+        IOptionGroup itemContainer = CreateItemContainer();
+        int index = 0;
+        this.angleInput = CreateTextInput(itemContainer.SubItems, OptionValueType.Angle, () => Resources.FindFixMaximumAngleLabel, handler, index++);
+        this.distanceInput = CreateTextInput(itemContainer.SubItems, OptionValueType.Length, () => Resources.FindFixMaximumDistanceLabel, handler, index++);
+        SubItems.Add(itemContainer);
+    }
+
     protected override string HeaderText
     { get { return Resources.FindFixToolFindOptionsGroup; } }
 

@@ -198,6 +198,18 @@ internal class FindTangencyOptionsPanelGroup : DynamicToolOptionsPanelGroupBuild
     }
 
     INumericInputOption input;
+
+    /// <summary>
+    /// One row: the maximum angle between faces that count as tangent.
+    /// </summary>
+    public FindTangencyOptionsPanelGroup(IDynamicToolOptionsPanel optionsPanel, FixTangencyHandler handler)
+        : base(optionsPanel)
+    {
+        IOptionGroup itemContainer = CreateItemContainer();
+        this.input = CreateTextInput(itemContainer.SubItems, OptionValueType.Angle, () => Resources.FindFixMaximumAngleLabel, handler, 0);
+        SubItems.Add(itemContainer);
+    }
+
     /// <summary>
     /// MaxAngleInput and Input share one field. Setting one changes what the other returns.
     /// </summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using OblaLio.Properties;
 using OblaLio.ViewModels.Properties;
 using Resources = OblaLio.Properties.Resources;
+using BooleanConverter = System.ComponentModel.BooleanConverter;
 
 namespace OblaLio.UserInterface
 {

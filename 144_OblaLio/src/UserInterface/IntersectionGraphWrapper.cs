@@ -61,10 +61,13 @@ namespace OblaLio.UserInterface
       point = Point3D.Origin;
       if (bWireSection)
         return null;
-      return SelectFaceInternal();
+      IFace found = SelectFaceInternal(out Point3D facePoint);
+      point = facePoint;
+      return found;
 
-      IFace SelectFaceInternal()
+      IFace SelectFaceInternal(out Point3D hitPoint)
       {
+        hitPoint = Point3D.Origin;
         IFace selectedFace = null;
         double closestDistSq = double.MaxValue;
         foreach (ISelectedGeometry selectedGeom in Graph.Section.SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false))
@@ -77,7 +80,7 @@ namespace OblaLio.UserInterface
             closestDistSq = distSq;
             // Each nearer hit resets the result first, so a nearer hit on another face hides a
             // farther hit on the slice face.
-            point = Point3D.Origin;
+            hitPoint = Point3D.Origin;
             selectedFace = null;
             IEdge selectedEdge = selectedGeom.Target as IEdge;
             if (selectedEdge != null)
@@ -87,7 +90,7 @@ namespace OblaLio.UserInterface
               {
                 if (face == sliceFace)
                 {
-                  point = selectedGeom.Point;
+                  hitPoint = selectedGeom.Point;
                   selectedFace = face;
                   break;
                 }
@@ -98,7 +101,7 @@ namespace OblaLio.UserInterface
               IFace face = selectedGeom.Target as IFace;
               if (face == sliceFace)
               {
-                point = selectedGeom.Point;
+                hitPoint = selectedGeom.Point;
                 selectedFace = face;
               }
             }
@@ -117,10 +120,13 @@ namespace OblaLio.UserInterface
       point = Point3D.Origin;
       if (!bWireSection)
         return null;
-      return SelectHelper();
+      IEdge found = SelectHelper(out Point3D edgePoint);
+      point = edgePoint;
+      return found;
 
-      IEdge SelectHelper()
+      IEdge SelectHelper(out Point3D hitPoint)
       {
+        hitPoint = Point3D.Origin;
         IEdge selectedEdge = null;
         double closestDistSq = double.MaxValue;
         foreach (ISelectedGeometry selectedGeom in Graph.Section.SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false))
@@ -129,12 +135,12 @@ namespace OblaLio.UserInterface
           if (closestDistSq > distSq)
           {
             closestDistSq = distSq;
-            point = Point3D.Origin;
+            hitPoint = Point3D.Origin;
             selectedEdge = null;
             IEdge currentEdge = selectedGeom.Target as IEdge;
             if (sliceEdges.Contains(currentEdge))
             {
-              point = selectedGeom.Point;
+              hitPoint = selectedGeom.Point;
               selectedEdge = currentEdge;
             }
           }

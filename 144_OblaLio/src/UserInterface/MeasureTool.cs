@@ -17,6 +17,7 @@ using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Scripting;
 using OblaLio.SessionCore;
+using UpdatedEventHandler = OblaLio.SessionCore.UpdatedEventHandler;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

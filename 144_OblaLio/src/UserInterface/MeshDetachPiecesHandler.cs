@@ -49,6 +49,18 @@ namespace OblaLio.UserInterface
                 get { return Properties.Resources.MeshDetachOptionsTitle; }
             }
 
+            /// <summary>
+            /// The two ways to detach, one of them chosen: the connected pieces or the manifold pieces.
+            /// </summary>
+            public MeshDetachOptionsGroup(IDynamicToolOptionsPanel optionsPanel, MeshDetachPiecesHandler handler)
+                : base(optionsPanel)
+            {
+                foreach (ICheckBoxOption radioButton in CreateRadioButtons(new[] { "MeshDetachConnected", "MeshDetachManifold" }))
+                {
+                    SubItems.Add(radioButton);
+                }
+            }
+
             protected override System.Drawing.Image HeaderImage
             {
                 get

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DxWrapper;
 using OblaLio.SessionCore;
+using UpdatedEventHandler = OblaLio.SessionCore.UpdatedEventHandler;
 using OblaLio.Collections;
 using OblaLio.UICommands;
 using OblaLio.Geometry;

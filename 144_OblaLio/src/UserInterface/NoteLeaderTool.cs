@@ -6,6 +6,7 @@ using OblaLio.Commands;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.SessionCore;
+using UpdatedEventHandler = OblaLio.SessionCore.UpdatedEventHandler;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

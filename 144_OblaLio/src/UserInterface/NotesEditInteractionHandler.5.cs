@@ -621,10 +621,10 @@ namespace OblaLio.UserInterface
 				position = this.caret.TextPosition.Position; //reset in case it has been changed
 			}
 
-			if (this.insertFieldForm != null)
+			if (insertFieldForm != null)
 			{
 				// Only one form is open at a time; any earlier one is closed.
-				this.insertFieldForm.Close();
+				insertFieldForm.Close();
 			}
 
 			// Implicit reference notes and tables get no fields. This check comes after the edit
@@ -634,14 +634,14 @@ namespace OblaLio.UserInterface
 				return;
 			}
 
-			this.insertFieldForm = new InsertFieldForm(note, position);
+			insertFieldForm = new InsertFieldForm(note, position);
 			if (fieldReference != null)
 			{
-				this.insertFieldForm.Init(fieldReference);
+				insertFieldForm.Init(fieldReference);
 			}
 			// While a journal is replaying, the form is created and set up but not shown.
 			if (!JournalManager.Instance.IsJournalRunning)
-				this.insertFieldForm.Show(null);
+				insertFieldForm.Show(null);
 		}
 
 		public void InsertGeometricToleranceAtCurrentPosition()
