@@ -150,6 +150,9 @@ namespace OblaLio.UserInterface
         Print,
         Preview,
         Settings,
+        // The print commands' names: the print preview, the page setup.
+        PrintPreview = Preview,
+        PageSetup = Settings,
         /// <summary>
         /// DebugPrint is a separate action from the user-facing print actions.
         /// </summary>

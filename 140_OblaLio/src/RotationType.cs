@@ -10,5 +10,9 @@ namespace OblaLio
         AroundCenter = 0,
         AroundPoint = 1,
         TurnTable = 2,
+        // The spin commands' names: spinning about a picked point is AroundPoint; spinning about
+        // the manipulator is a kind of its own (the next value).
+        SpinAboutPoint = AroundPoint,
+        SpinAboutManipulator = 3,
     }
 }

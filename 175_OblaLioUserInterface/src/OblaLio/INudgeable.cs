@@ -22,5 +22,6 @@ namespace OblaLio
         Normal = 0,
         Small = 1,
         Big = 2,
+        Large = Big,
     }
 }
