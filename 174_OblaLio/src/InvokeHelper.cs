@@ -92,6 +92,14 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// As ExecuteOnMainThread(Task), for a task not started yet: it runs on the main thread, synchronously there.
+        /// </summary>
+        public static void ExecuteOnMainThread(System.Threading.Tasks.Task task)
+        {
+            ExecuteOnMainThread(() => task.RunSynchronously());
+        }
+
+        /// <summary>
         /// Allows at most one queued run per PendingState; calls made while one is queued are
         /// dropped. Even on the UI thread the task is queued rather than run inline. Without a main
         /// form it runs inline at once.
@@ -129,6 +137,15 @@ namespace OblaLio
         /// Requires a non-null MainForm. The disposed check is repeated when the queued task runs,
         /// because the object may be disposed while queued.
         /// </summary>
+        /// <summary>
+        /// As ExecuteOnMainThreadIfNotPending with a Task delegate, for a task not started yet: it runs on the main
+        /// thread, synchronously there.
+        /// </summary>
+        public static void ExecuteOnMainThreadIfNotPending(PendingState pending, INotifyDisposed disposable, System.Threading.Tasks.Task task)
+        {
+            ExecuteOnMainThreadIfNotPending(pending, disposable, () => task.RunSynchronously());
+        }
+
         public static void ExecuteOnMainThreadIfNotPending(PendingState pending, INotifyDisposed disposable, Task task)
         {
             for (; ; )

@@ -19,5 +19,14 @@ namespace DevComponents.DotNetBar
         {
             foreach (PopupItem item in open.ToArray()) item.ClosePopup();
         }
+
+        /// <summary>Closes the open popups of the items the control holds.</summary>
+        public static void CloseAllPopups(System.Windows.Forms.Control owner)
+        {
+            foreach (PopupItem item in open.ToArray())
+            {
+                if (item.ContainerControl == owner) item.ClosePopup();
+            }
+        }
     }
 }
