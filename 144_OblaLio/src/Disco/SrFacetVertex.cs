@@ -3,7 +3,7 @@ using FacetedGeometry;
 namespace OblaLio.Disco
 {
     /// <summary>
-    /// Normals are never set by the constructor, so Nx, Ny and Nz always read as zero.
+    /// The four-argument constructor sets no normal, so Nx, Ny and Nz then read as zero.
     /// </summary>
     internal class SrFacetVertex : IFacetVertex
     {
@@ -25,6 +25,14 @@ namespace OblaLio.Disco
             this.x = x;
             this.y = y;
             this.z = z;
+        }
+
+        public SrFacetVertex(uint id, double x, double y, double z, double nx, double ny, double nz)
+            : this(id, x, y, z)
+        {
+            this.nx = nx;
+            this.ny = ny;
+            this.nz = nz;
         }
     }
 }
