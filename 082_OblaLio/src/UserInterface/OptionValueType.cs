@@ -118,11 +118,14 @@ namespace OblaLio.UserInterface
         Numeric = Integer,
         Magnitude = PositiveInteger,
         PositiveIntegerCount = PositiveInteger,
-        // The mesh and analysis panels' spellings: a decimal tolerance is positive, a floating point number a
-        // double, a numeric distance and an analysis secondary length are lengths.
+        // The mesh and analysis panels' spellings: a positive number (and a decimal tolerance, also positive),
+        // a floating point number, distances and lengths; a non-negative integer is its own kind after Volume.
+        Positive = PositiveDouble,
         DecimalTolerance = PositiveDouble,
         FloatingPoint = Double,
         NumericDistance = Length,
+        Length4 = Length,
         AnalysisSecondaryLength = Length,
+        NonNegativeInteger = 29,
     }
 }
