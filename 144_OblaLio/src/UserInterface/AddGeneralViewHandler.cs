@@ -26,6 +26,12 @@ namespace OblaLio.UserInterface
         private IPart lastPartForScaleCalculation;
         private IPart cachedRootPart;
 
+        public AddGeneralViewHandler(IInteractionWindow window, AddGeneralViewTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+        }
+
         public IDrawingView NewView
         {
             get

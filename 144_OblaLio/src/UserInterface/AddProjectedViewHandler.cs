@@ -46,6 +46,12 @@ namespace OblaLio.UserInterface
         private readonly ProjectedDrawingViewPropertiesProxy properties;
         private readonly AddProjectedViewTool tool;
         private AddProjectedViewCommand cmd;
+
+        public AddProjectedViewHandler(IInteractionWindow window, AddProjectedViewTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+        }
         public AddProjectedViewTool Tool
         {
             get { return tool; }

@@ -115,6 +115,15 @@ namespace OblaLio.UserInterface
 
 		private readonly AnalysisCurvatureToolHandler handler;
 
+		public AnalysisCurvatureTool(IInteractionWindow window)
+			: base(window)
+		{
+			faceDrawInfoTable = new FacesDrawInfo();
+			edgeDrawInfoTable = new EdgesDrawInfo();
+			handler = new AnalysisCurvatureToolHandler(window, this);
+			RegisterPlugin(new InterferencePickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.Edges | PickBoxFilter.Sketches, null));
+		}
+
 		private SelectionUpdateState selectionUpdateState;
 
 		public string CommandName

@@ -290,6 +290,12 @@ namespace OblaLio.UserInterface
         private AnalysisDeviationData deviationData;
         private AnalysisDeviationToolHandler handler;
 
+        public AnalysisDeviationTool(IInteractionWindow window)
+            : base(window)
+        {
+            handler = new AnalysisDeviationToolHandler(window, this);
+        }
+
         /// <summary>
         /// Enabling creates this window's deviation data and event hooks. Disabling restores the
         /// appearance of the source and target and removes every hook. The early return keeps the

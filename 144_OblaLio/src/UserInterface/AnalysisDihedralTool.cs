@@ -70,9 +70,17 @@ namespace OblaLio.UserInterface
 
 		private readonly EdgesDrawInfo edgesDrawInfoTable;
 
-		private readonly AnalysisDihedralToolHandler handler = new AnalysisDihedralToolHandler();
+		private readonly AnalysisDihedralToolHandler handler;
 
 		private readonly ICollection<UICommand> toolGuideCommands = new LinkedList<UICommand>();
+
+		public AnalysisDihedralTool(IInteractionWindow window)
+			: base(window)
+		{
+			edgesDrawInfoTable = new EdgesDrawInfo();
+			handler = new AnalysisDihedralToolHandler(window, this);
+			RegisterPlugin(new InterferencePickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Edges, null));
+		}
 
 		private SelectionUpdateState selectionUpdateState;
 

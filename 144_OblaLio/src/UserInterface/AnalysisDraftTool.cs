@@ -127,6 +127,15 @@ namespace OblaLio.UserInterface
         private readonly AnalysisDraftToolHandler handler;
         private readonly ICollection<UICommand> toolGuideCommands = new List<UICommand>();
 
+        public AnalysisDraftTool(IInteractionWindow window)
+            : base(window)
+        {
+            hotProbe = -1;
+            probes = new Dictionary<int, DraftProbe>();
+            handler = new AnalysisDraftToolHandler(window, this);
+            RegisterPlugin(new DraftPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces, null));
+        }
+
         #endregion Constructor
 
         #region Analysis Draft Tool Options

@@ -83,6 +83,12 @@ namespace OblaLio.UserInterface
 
         private AnalysisMeshClearanceToolHandler handler;
 
+        public AnalysisMeshClearanceTool(IInteractionWindow window)
+            : base(window)
+        {
+            handler = new AnalysisMeshClearanceToolHandler(window, this);
+        }
+
         
         public override bool IsEnabled
         {

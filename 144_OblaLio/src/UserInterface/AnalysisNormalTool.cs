@@ -34,6 +34,13 @@ namespace OblaLio.UserInterface
 		private readonly AnalysisNormalToolHandler handler;
 		private bool canReverseFaces;
 
+		public AnalysisNormalTool(IInteractionWindow window)
+			: base(window)
+		{
+			faces = new Dictionary<INominalBody, IAnalysisNormalFaceDrawInfo>();
+			handler = new AnalysisNormalToolHandler(window, this);
+		}
+
 		#endregion
 
 		#region IMultiCommandTool Members

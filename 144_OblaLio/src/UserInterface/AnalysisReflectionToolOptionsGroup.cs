@@ -29,6 +29,34 @@ namespace OblaLio.UserInterface
 
 		private double lastScaleValue;
 
+		public AnalysisReflectionToolOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisReflectionTool tool, IInteractionWindow window)
+			: base(panel)
+		{
+			Window = window;
+			// White and black stripes at a density of 20; the slider bias is the 10 of the example
+			// in ScaleSlider_ValueChange, and the density never falls below 1.
+			DefaultLightColor = Color.White;
+			DefaultDarkColor = Color.Black;
+			DefaultScaleValue = 20;
+			MinimumScaleValue = 1;
+			SliderBias = 10;
+
+			IOptionGroup container = CreateItemContainer();
+			int row = 0;
+			LightColor = CreateColorDropdown(container.SubItems, () => Resources.AnalysisStripesToolLightColorLabel, tool, row++);
+			DarkColor = CreateColorDropdown(container.SubItems, () => Resources.AnalysisStripesToolDarkColorLabel, tool, row++);
+			Scale = CreateTextInput(container.SubItems, OptionValueType.Double, () => Resources.AnalysisStripesToolDensityLabel, tool, row++);
+			Scale.MinimumValue = MinimumScaleValue;
+			Scale.SetValue(DefaultScaleValue);
+			ScaleSlider = CreateSlider(tool, row++);
+			container.SubItems.Add(ScaleSlider);
+			SubItems.Add(container);
+
+			ScaleSlider.ValueBeforeChange += ScaleSlider_ValueBeforeChange;
+			ScaleSlider.ValueChanging += ScaleSlider_ValueChange;
+			ScaleSlider.ValueChanged += ScaleSlider_ValueChange;
+		}
+
 		
 		public ISliderOption<int> ReflectionScaleSlider => ScaleSlider;
 

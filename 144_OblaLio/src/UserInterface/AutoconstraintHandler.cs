@@ -39,6 +39,21 @@ namespace OblaLio.UserInterface
         /// </summary>
         private IList<ISketchCurve> ExcludedCurves { get; set; }
 
+        public AutoconstraintHandler(IInteractionWindow window)
+            : base(window)
+        {
+            // Every kind of constraint is allowed at first.
+            isAllowPoints = new PersistentToolOption<bool>("AutoconstraintAllowPoints", true);
+            isAllowAxes = new PersistentToolOption<bool>("AutoconstraintAllowAxes", true);
+            isAllowCoincident = new PersistentToolOption<bool>("AutoconstraintAllowCoincident", true);
+            isAllowTangent = new PersistentToolOption<bool>("AutoconstraintAllowTangent", true);
+            isAllowParallel = new PersistentToolOption<bool>("AutoconstraintAllowParallel", true);
+            isAllowPerpendicular = new PersistentToolOption<bool>("AutoconstraintAllowPerpendicular", true);
+            isAllowEqualRadius = new PersistentToolOption<bool>("AutoconstraintAllowEqualRadius", true);
+            isAllowConcentric = new PersistentToolOption<bool>("AutoconstraintAllowConcentric", true);
+            ExcludedCurves = new List<ISketchCurve>();
+        }
+
         public bool IsAllowPoints
         {
             get

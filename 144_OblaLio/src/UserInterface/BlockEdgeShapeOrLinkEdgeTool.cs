@@ -28,6 +28,13 @@ namespace OblaLio.UserInterface
 	    /// Minus one means no segment or vertex is chosen; both are reset to this on mouse up.
 	    /// </summary>
 	    int edgeSegment    = -1;
+
+		public BlockEdgeShapeOrLinkEdgeTool(IInteractionWindow window)
+			: base(window)
+		{
+			this.Handler = new BlockEdgeShapeOrLinkEdgeToolHandler(window, this);
+			this.RegisterPlugin(new EdgeShapeOrLinkPickboxPlugin(this, PickBoxFilter.BlockEdges, null));
+		}
 		int editVertex     = -1;
 
 		bool DraggingEdgePoint = false;

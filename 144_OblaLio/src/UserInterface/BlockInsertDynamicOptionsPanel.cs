@@ -12,6 +12,15 @@ namespace OblaLio.UserInterface
         private readonly ICheckBoxOption modelSpaceCheckBox;
         private readonly ICheckBoxOption sheetSpaceCheckBox;
 
+        public InsertBlockCreationPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            this.sheetSpaceCheckBox = CreateRadioButton("InsertSymbolOnSheet");
+            this.modelSpaceCheckBox = CreateRadioButton("InsertSymbolInsideView");
+            SubItems.Add(this.sheetSpaceCheckBox);
+            SubItems.Add(this.modelSpaceCheckBox);
+        }
+
         protected override string HeaderText
         {
             get { return Properties.Resources.CreationOptions; }
@@ -58,6 +67,19 @@ namespace OblaLio.UserInterface
         private readonly ICheckBoxOption allowAttachToGeometry;
         private readonly ICheckBoxOption orientPlacementToGeometry;
         private readonly ICheckBoxOption maintainUpwardDirection;
+
+        public InsertBlockPlacementPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            this.useOverrideSettings = CreateCheckBox("OverrideSymbolAttachment");
+            this.allowAttachToGeometry = CreateCheckBox("InsertBlockAllowAttachToGeometry");
+            this.orientPlacementToGeometry = CreateCheckBox("InsertBlockOrientPlacementNormalToGeometry");
+            this.maintainUpwardDirection = CreateCheckBox("InsertBlockMaintainUpwardOrientation");
+            SubItems.Add(this.useOverrideSettings);
+            SubItems.Add(CreateIndentedContainer(this.allowAttachToGeometry));
+            SubItems.Add(CreateIndentedContainer(this.orientPlacementToGeometry));
+            SubItems.Add(CreateIndentedContainer(this.maintainUpwardDirection));
+        }
 
         protected override string HeaderText { get { return Properties.Resources.InsertSymbolToolPlacementOptions; } }
         protected override System.Drawing.Image HeaderImage { get { return null; } }

@@ -16,6 +16,18 @@ namespace OblaLio.UserInterface
 		protected PickBoxFilter pickBoxFilterBlocking;
 		protected PickBoxFilter pickBoxFilterGeom;
 
+		public BlockingAssocTool(IInteractionWindow window)
+			: base(window)
+		{
+			this.Handler = new BlockingAssocToolHandler(window);
+			// The handler starts in blocking mode, so the pickbox starts with the blocking filter.
+			pickBoxFilterBlocking = PickBoxFilter.BlockPoints | PickBoxFilter.BlockEdges | PickBoxFilter.BlockFaces;
+			pickBoxFilterGeom = PickBoxFilter.Points | PickBoxFilter.Edges | PickBoxFilter.Faces;
+			pickboxPlugin = new PickboxPlugin(this, pickBoxFilterBlocking, null, true);
+			this.RegisterPlugin(pickboxPlugin);
+			InitializeCursors();
+		}
+
 		public void SwitchPickboxPluginFilterToBlocking()
 		{
 			pickboxPlugin.Filter = pickBoxFilterBlocking;

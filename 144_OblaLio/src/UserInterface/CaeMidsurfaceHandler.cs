@@ -61,6 +61,19 @@ namespace OblaLio.UserInterface
         private Flag ignoreValueChanged;
         private bool allowDoubleClick;
 
+        public CaeMidsurfaceHandler(IInteractionWindow window, CaeMidsurfaceTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            items = new List<MidsurfaceBodyItem>();
+            affectedBodies = new List<INominalBody>();
+            midsurfaceBodies = new List<INominalBody>();
+            problemAreas = new List<IEvaluation>();
+            validInitialSelectableFaces = new Dictionary<INominalFace, bool>();
+            overlayAppearanceTracker = new OverlayAppearanceTracker();
+            ignoreValueChanged = new Flag();
+        }
+
         /// <summary>
         /// Options are static so they stay across activations of the tool during a session.
         /// </summary>

@@ -33,6 +33,20 @@ namespace OblaLio.UserInterface
     /// </summary>
     private readonly CaeMidsurfaceHandler handler;
     readonly DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback contextFactory;
+
+    public CaeMidsurfaceTool(IInteractionWindow window)
+      : base(window)
+    {
+      this.HudCaeMidsurfaceSelectFaces = UICommandManager.Instance.GetUICommand("CaeMidsurfaceSelectFaces");
+      this.HudCaeMidsurfaceUseRange = UICommandManager.Instance.GetUICommand("CaeMidsurfaceUseRange");
+      this.HudCaeMidsurfaceCreateInSamePart = UICommandManager.Instance.GetUICommand("CaeMidsurfaceCreateInSamePart");
+      this.HudCaeMidsurfaceCreateInActivePart = UICommandManager.Instance.GetUICommand("CaeMidsurfaceCreateInActivePart");
+      this.HudCaeMidsurfaceBottomLocation = UICommandManager.Instance.GetUICommand("CaeMidsurfaceBottomLocation");
+      this.HudCaeMidsurfaceMidLocation = UICommandManager.Instance.GetUICommand("CaeMidsurfaceMidLocation");
+      this.HudCaeMidsurfaceTopLocation = UICommandManager.Instance.GetUICommand("CaeMidsurfaceTopLocation");
+      this.handler = new CaeMidsurfaceHandler(window, this);
+      this.contextFactory = new DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback(this, false);
+    }
     /// <summary>
     /// Set only while the tool pushes itself as the selection post-filter, so that IsValid calls
     /// made during that push can be told apart from later ones.

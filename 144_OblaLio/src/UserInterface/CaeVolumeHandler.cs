@@ -27,6 +27,12 @@ namespace OblaLio.UserInterface
 
         private readonly CaeVolumeTool tool;
 
+        public CaeVolumeHandler(IInteractionWindow window, CaeVolumeTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+        }
+
         public enum ToolMode { PickingSealingLoops, PickingSealingFaces, PickingCapFaces, PickingSeed }
         private ToolMode mode;
 

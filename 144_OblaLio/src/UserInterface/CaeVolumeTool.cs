@@ -198,6 +198,14 @@ namespace OblaLio.UserInterface
         private readonly CaeVolumeHandler handler;
         private OblaLio.Flag creatingSelectionFilter;
         private readonly DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback contextFactory;
+
+        public CaeVolumeTool(IInteractionWindow window)
+            : base(window)
+        {
+            handler = new CaeVolumeHandler(window, this);
+            creatingSelectionFilter = new OblaLio.Flag();
+            contextFactory = new DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback(this, false);
+        }
         #endregion
         protected override IContextFactory CurrentContextFactory
         {

@@ -29,6 +29,16 @@ namespace OblaLio.UserInterface
 
         private CircularPatternHandler handler;
 
+        public CircularPatternTool(IInteractionWindow window)
+            : base(window)
+        {
+            circularPatternOneDimensionalCommand = UICommandManager.Instance.GetUICommand("CircularPatternOneDimensional");
+            circularPatternTwoDimensionalCommand = UICommandManager.Instance.GetUICommand("CircularPatternTwoDimensional");
+            handler = new CircularPatternHandler(this);
+            Handler = handler;
+            RegisterPickboxPlugin(handler, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.Sketches);
+        }
+
 
         // Tool Guide
         public string CommandName { get { return "PatternTool"; } }

@@ -6,6 +6,12 @@ namespace OblaLio.UserInterface
     {
         private readonly ExtractBeamFromSolidHandler handler;
 
+        public ExtractBeamFromSolidTool(IInteractionWindow window)
+            : base(window)
+        {
+            handler = new ExtractBeamFromSolidHandler(window);
+        }
+
         public void Select(ICollection<SelectionPoint> nomBodies)
         {
             handler.Select(nomBodies);

@@ -40,6 +40,14 @@ namespace OblaLio.UserInterface
 
 		private readonly NativeContextFactoryWithDefiningEvaluationsSelectionsAndFallback<IInteractionContext> contextFactory;
 
+		public ExtractCurvesTool(IInteractionWindow window)
+			: base(window)
+		{
+			pickboxPlugin = new PickboxPlugin(this, PickBoxFilter.Mesh, null, true);
+			RegisterPlugin(pickboxPlugin);
+			contextFactory = new NativeContextFactoryWithDefiningEvaluationsSelectionsAndFallback<IInteractionContext>(this, true);
+		}
+
 		private string completeCommandName;
 
 		public override bool Require3DContext

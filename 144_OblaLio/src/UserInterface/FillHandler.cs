@@ -24,6 +24,12 @@ namespace OblaLio.UserInterface
         private FillTool tool;
         public FillToolOptionsGroup optionsGroup { get; private set; }
 
+        public FillHandler(IInteractionWindow window, FillTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+        }
+
         /// <summary>
         /// With enable set, a new options group replaces the field. With it cleared, the existing
         /// group is disposed and the field is nulled, so calling this twice with false is harmless.

@@ -23,6 +23,17 @@ namespace OblaLio.UserInterface
 
         private FillPatternHandler handler;
 
+        public FillPatternTool(IInteractionWindow window)
+            : base(window)
+        {
+            fillPatternGridCommand = UICommandManager.Instance.GetUICommand("FillPatternGrid");
+            fillPatternOffsetCommand = UICommandManager.Instance.GetUICommand("FillPatternOffset");
+            fillPatternSkewedCommand = UICommandManager.Instance.GetUICommand("FillPatternSkewed");
+            handler = new FillPatternHandler(this);
+            Handler = handler;
+            RegisterPickboxPlugin(handler, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.Sketches);
+        }
+
 
         // Tool Guide
         public string CommandName { get { return "PatternTool"; } }

@@ -146,6 +146,16 @@ namespace OblaLio.UserInterface
 		private IInputOptionWithCheck scaleTextBox;
 		private readonly FillHandler handler;
 
+		public FillTool(IInteractionWindow window)
+			: base(window)
+		{
+			fillToolPatchBlend = UICommandManager.Instance.GetUICommand("FillToolPatchBlend");
+			fillToolShowDeviation = UICommandManager.Instance.GetUICommand("FillToolShowDeviation");
+			fillToolDeviationScaleHint = UICommandManager.Instance.GetUICommand("FillToolDeviationScaleHint");
+			handler = new FillHandler(window, this);
+			RegisterPlugin(new FillToolPickboxPlugin(this, handler, PickBoxFilter.Edges | PickBoxFilter.Sketches, null));
+		}
+
         /// <summary>
         /// Enabling subscribes the panel refresh and the command update handlers. Disabling must
         /// remove exactly the same handlers, or the tool stays referenced and refreshes after it is

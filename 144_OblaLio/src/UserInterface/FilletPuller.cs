@@ -13,6 +13,10 @@ namespace OblaLio.UserInterface {
         private bool isCopyOffset;
         private bool isForceNewSurface;
 
+        public FilletPuller(PullTool tool)
+            : base(tool) {
+        }
+
         public OblaLio.Commands.ConstantFilletCommand FilletCommand {
             get { return filletCommand; }
         }

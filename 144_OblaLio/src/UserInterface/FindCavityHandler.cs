@@ -61,6 +61,15 @@ namespace OblaLio.UserInterface
         /// </summary>
         List<Pair<BodyDisplay, Color>> tempMeshes;
 
+        public FindCavityHandler(IInteractionWindow window)
+            : base(window)
+        {
+            // The opening limit starts off, at 10 mm.
+            persistentMaxCavityOpening = new TextInputPersistentToolOption("FindCavityMaxOpening", 0.01);
+            persistentMaxCavityOpeningEnabled = new PersistentToolOption<bool>("FindCavityMaxOpeningEnabled", false);
+            tempMeshes = new List<Pair<BodyDisplay, Color>>();
+        }
+
         /// <summary> Initialize the tool option panel for the Cavity Detection Tool </summary>
         public override void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable)
         {

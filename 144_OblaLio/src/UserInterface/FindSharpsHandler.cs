@@ -37,6 +37,20 @@ namespace OblaLio.UserInterface
 
         private FindSharpsTool tool;
 
+        public FindSharpsHandler(IInteractionWindow window, FindSharpsTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            // Edges bending more than 30 degrees count as sharp; both convex and concave are found.
+            persistentMaxEdgeAngle = new TextInputPersistentToolOption("FindSharpsMaxEdgeAngle", Math.PI / 6);
+            persistentFindConcave = new PersistentToolOption<bool>("FindSharpsFindConcave", true);
+            persistentFindConvex = new PersistentToolOption<bool>("FindSharpsFindConvex", true);
+            sharpEdges = new List<Point[]>();
+            sharpEdgeEvals = new List<IEvaluation>();
+            sharpEdgeBoxes = new List<Box>();
+            sharpEdgeParentBoxes = new List<Box>();
+        }
+
         public double PersistentMaxEdgeAngle
         {
             get { return persistentMaxEdgeAngle.CurrentValue; }

@@ -86,6 +86,16 @@ namespace OblaLio.UserInterface
 
         private readonly NativeContextFactoryWithDefiningEvaluationsSelectionsAndFallback<IInteractionContext> contextFactory;
 
+        public FitCurvesTool(IInteractionWindow window)
+            : base(window)
+        {
+            approximatedCurves = new Dictionary<IList<ITrimmedCurve>, ICollection<ITrimmedCurve>>();
+            tangentPoints = new List<Tuple<Point3D, Direction>>();
+            pickboxPlugin = new PickboxPlugin(this, PickBoxFilter.Sketches, null, true);
+            RegisterPlugin(pickboxPlugin);
+            contextFactory = new NativeContextFactoryWithDefiningEvaluationsSelectionsAndFallback<IInteractionContext>(this, true);
+        }
+
         public void InitializeExtendedOptions(IDynamicToolOptionsPanel extended, bool enable)
         {
             if (enable)

@@ -27,6 +27,16 @@ namespace OblaLio.UserInterface
         private TextInputPersistentToolOption maxLength;
         private TextInputPersistentToolOption minAngle;
 
+        public FixSplitEdgesHandler(IInteractionWindow window)
+            : base(window)
+        {
+            // Both bounds start off; their values start at 1 mm and 5 degrees.
+            maxLengthEnabled = new PersistentToolOption<bool>("FixSplitEdgesMaxLengthEnabled", false);
+            minAngleEnabled = new PersistentToolOption<bool>("FixSplitEdgesMinAngleEnabled", false);
+            maxLength = new TextInputPersistentToolOption("FixSplitEdgesMaxLength", 0.001);
+            minAngle = new TextInputPersistentToolOption("FixSplitEdgesMinAngle", Math.PI / 36);
+        }
+
         public override bool IsEnabled
         {
             get { return base.IsEnabled; }

@@ -15,6 +15,18 @@ namespace OblaLio.UserInterface
         private bool allowMultiPatch;
         private readonly IOptionGroup patchOptionsContainer;
 
+        public FixingMethodsPanelGroup(IDynamicToolOptionsPanel panel, FixMissingFacesCommand.FixMethods fixMethod)
+            : base(panel)
+        {
+            this.fixMethod = fixMethod;
+            SubItems.Add(CreateRadioButton("CaeFixingMethodNormal"));
+            SubItems.Add(CreateRadioButton("CaeFixingMethodPatchBlend"));
+            SubItems.Add(CreateRadioButton("CaeFixingMethodTryBoth"));
+            patchOptionsContainer = CreateIndentedContainer(CreateCheckBox("CaeFixingMethodMultiPatch"));
+            SubItems.Add(patchOptionsContainer);
+            SetCommandHandlers(true);
+        }
+
         protected override string HeaderText
         {
             get { return Properties.Resources.CaeToolPanelGroupFix; }

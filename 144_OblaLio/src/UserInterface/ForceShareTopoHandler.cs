@@ -26,6 +26,14 @@ namespace OblaLio.UserInterface
 
         private double maxTolerance = 0.0;
 
+        public ForceShareTopoHandler(IInteractionWindow window)
+            : base(window)
+        {
+            rootPart = CurrentPartHelper.GetRootPart(window);
+            selection = new List<IEvaluation>();
+            createContactGroups = new PersistentToolOption<bool>("ForceShareTopoCreateContactGroups", false);
+        }
+
         #endregion Internal Fields
 
         #region Public Properties
