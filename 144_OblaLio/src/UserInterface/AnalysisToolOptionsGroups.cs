@@ -90,6 +90,15 @@ namespace OblaLio.UserInterface
     /// </summary>
     private readonly double DefaultSamplingPercent = 0.02;
 
+    public HudAnalysisDeviationToolCommonOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisDeviationTool tool)
+      : base(panel)
+    {
+      this.tool = tool;
+      this.hudAnalysisDeviationToolSamplingBody = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolSamplingBody");
+      this.hudAnalysisDeviationToolSamplingPercent = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolSamplingPercent");
+      this.hudAnalysisDeviationToolSamplingLength = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolSamplingLength");
+    }
+
     private IInputOptionWithCheck hudSamplingPercentInput;
     private IInputOptionWithCheck hudSamplingLengthInput;
     public IInputOptionWithCheck HudSamplingPercentInput { get => this.hudSamplingPercentInput; }
