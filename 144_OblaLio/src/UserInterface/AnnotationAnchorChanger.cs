@@ -18,6 +18,16 @@ namespace OblaLio.UserInterface
 		private readonly ILine startRay;
 		private Point3D endPoint;
 
+		public AnnotationAnchorChanger(IInteractionWindow window, IAnnotationSelectionHandle handle, IPlane annotationPlane, ILine startRay)
+		{
+			this.window = window;
+			this.handle = handle;
+			this.handled = handle.Parent;
+			this.annotationPlane = annotationPlane;
+			this.startRay = startRay;
+			this.nativeContext = NativeContextHelper.GetContext<INativeSpaceInteractionContext>(window.RootContext, handled);
+		}
+
 		/// <summary>
 		/// Returns null unless there is a window and a dimension handle and exactly one evaluation
 		/// is given; a null evaluations collection throws.

@@ -27,6 +27,20 @@ namespace OblaLio.UserInterface
         private AnnotationSnapper noteSnapper;
 
         /// <summary>
+        /// The plane and the start ray may be null when the caller drags only by a vector.
+        /// </summary>
+        public AnnotationDragger(IInteractionWindow window, ICollection<IEvaluation> selected, IPlane annotationPlane = null, ILine startRay = null)
+        {
+            this.annotationPlane = annotationPlane;
+            this.startRay = startRay;
+            AddSelected(selected, ref handled);
+            if (selected != null && selected.Count > 0)
+            {
+                nativeContext = NativeContextHelper.GetContext<INativeSpaceInteractionContext, IEvaluation>(window.RootContext, selected);
+            }
+        }
+
+        /// <summary>
         /// Only baseline handles can be dragged; the drag plane passes through the parent frame
         /// origin and is normal to its Z axis. Other handle types return null.
         /// </summary>

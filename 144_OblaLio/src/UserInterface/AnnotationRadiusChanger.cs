@@ -18,6 +18,17 @@ namespace OblaLio.UserInterface
         private readonly IPlane annotationPlane;
         private readonly ILine startRay;
 
+        public AnnotationRadiusChanger(IInteractionWindow window, ICollection<IEvaluation> selected, IPlane annotationPlane, ILine startRay)
+        {
+            this.annotationPlane = annotationPlane;
+            this.startRay = startRay;
+            AddSelected(selected, ref handled);
+            if (selected != null && selected.Count > 0)
+            {
+                nativeContext = NativeContextHelper.GetContext<INativeSpaceInteractionContext, IEvaluation>(window.RootContext, selected);
+            }
+        }
+
         /// <summary>
         /// Only a text block radius handle yields a changer; any other handle type returns null.
         /// The drag plane passes through the annotation frame origin, with the frame's Z direction

@@ -90,5 +90,15 @@ namespace OblaLio.UserInterface
         private readonly IAnnotation selectedAnnotation;
         private readonly ILine startRay;
         private readonly IPlane annotationPlane;
+
+        public AnnotationRotator(IList<IAnnotation> handled, IList<Point3D> rotationPoints, Vector dragStartOffset, IAnnotation selectedAnnotation, IPlane annotationPlane, ILine startRay)
+        {
+            this.handled = handled;
+            this.rotationPoints = rotationPoints;
+            this.dragStartOffset = dragStartOffset;
+            this.selectedAnnotation = selectedAnnotation;
+            this.annotationPlane = annotationPlane;
+            this.startRay = startRay;
+        }
     }
 }
