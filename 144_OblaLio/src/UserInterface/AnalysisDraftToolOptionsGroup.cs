@@ -36,6 +36,42 @@ namespace OblaLio.UserInterface
             UICommandHelper.CreateTemporaryCommand("AnalysisDraftToolDirectionLines", Properties.Resources.AnalysisDraftToolDirectionLinesLabel);
         }
 
+        public AnalysisDraftToolOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisDraftTool tool, IInteractionWindow window)
+            : base(panel)
+        {
+            Tool = tool;
+            Window = window;
+            AnalysisDraftToolDirectionOne = UICommandManager.Instance.GetUICommand("AnalysisDraftToolDirectionOne");
+            AnalysisDraftToolDirectionBoth = UICommandManager.Instance.GetUICommand("AnalysisDraftToolDirectionBoth");
+            AnalysisDraftToolDirectionLines = UICommandManager.Instance.GetUICommand("AnalysisDraftToolDirectionLines");
+            AnalysisDraftToolDirectionBoth.Execute += new UICommandEventHandler(AnalysisDraftToolDirectionBoth_Execute);
+            AnalysisDraftToolDirectionBoth.Update += new EventHandler(AnalysisDraftToolDirectionBoth_Update);
+            AnalysisDraftToolDirectionOne.Execute += new UICommandEventHandler(AnalysisDraftToolDirectionOne_Execute);
+            AnalysisDraftToolDirectionOne.Update += new EventHandler(AnalysisDraftToolDirectionOne_Update);
+            AnalysisDraftToolDirectionLines.Execute += new UICommandEventHandler(AnalysisDraftToolDirectionLines_Execute);
+            AnalysisDraftToolDirectionLines.Update += new EventHandler(AnalysisDraftToolDirectionLines_Update);
+
+            SubItems.Add(CreateRadioButton("AnalysisDraftToolDirectionOne"));
+            SubItems.Add(CreateRadioButton("AnalysisDraftToolDirectionBoth"));
+            SubItems.Add(CreateCheckBox("AnalysisDraftToolDirectionLines"));
+
+            IOptionGroup container = CreateItemContainer();
+            int row = 0;
+            Angle = CreateTextInput(container.SubItems, OptionValueType.Angle, () => Resources.AnalysisDraftToolColorAngleLabel, tool, row++);
+            FadePercent = CreateTextInput(container.SubItems, OptionValueType.Percentage, () => Resources.AnalysisDraftToolColorFadeLabel, tool, row++);
+            PositiveColor = CreateColorDropdown(container.SubItems, () => Resources.AnalysisDraftToolPositiveColorLabel, tool, row++);
+            NegativeColor = CreateColorDropdown(container.SubItems, () => Resources.AnalysisDraftToolNegativeColorLabel, tool, row++);
+            SubItems.Add(container);
+
+            // Positive draft green, negative draft red, until the user picks other colours.
+            DefaultDraftPositiveColor = Color.Green;
+            DefaultDraftNegativeColor = Color.Red;
+            PositiveColor.Value = DefaultDraftPositiveColor;
+            NegativeColor.Value = DefaultDraftNegativeColor;
+            IsDefaultDraftPositiveColor = true;
+            IsDefaultDraftNegativeColor = true;
+        }
+
         #region IAnalysisDraftOptions
 
         /// <summary>
