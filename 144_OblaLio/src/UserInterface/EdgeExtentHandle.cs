@@ -22,6 +22,14 @@ namespace OblaLio.UserInterface
         private readonly bool isStart;
         private bool modified;
 
+        public EdgeExtentHandle(IInteractionWindow window, INominalEdge nomEdge, Geometry.Point3D location, HandleType handleType, bool selectable)
+            : base(window, location)
+        {
+            this.nomEdge = nomEdge;
+            this.isStart = handleType == HandleType.Start;
+            this.selectable = selectable;
+        }
+
         public bool Modified { get { return this.modified; } }
 
         public bool IsStart { get { return this.isStart; } }

@@ -26,6 +26,17 @@ namespace OblaLio.UserInterface
       if (allLaminarEdges)
         copyEdgeMode = true;
     }
+
+    /// <summary>
+    /// Copy mode asked for by the pull mode (copy edge, or Ctrl in pivot mode); laminar edges
+    /// switch it on in any case.
+    /// </summary>
+    public ExtrudeEdgePuller(PullTool tool, bool copyEdgeMode)
+      : this(tool)
+    {
+      if (copyEdgeMode)
+        this.copyEdgeMode = true;
+    }
     readonly bool allLaminarEdges;
     bool copyEdgeMode;
 
