@@ -55,6 +55,17 @@ namespace OblaLio.UserInterface
         private bool isInavlidTolerance = false;
         private readonly IList<IList<INominalBody>> nomBodyGroups;
 
+        public CaeImprintHandler(IInteractionWindow window)
+            : base(window)
+        {
+            // Faces, edges and beams or curves are all imprinted at first.
+            faceImprint = new PersistentToolOption<bool>("CaeImprintFaces", true);
+            edgeImprint = new PersistentToolOption<bool>("CaeImprintEdges", true);
+            beamOrCurveImprint = new PersistentToolOption<bool>("CaeImprintBeamsOrCurves", true);
+            maxTolerance = FindMaxTolerance();
+            nomBodyGroups = new List<IList<INominalBody>>();
+        }
+
         private static ImprintInstanceType imprintInstanceType = ImprintInstanceType.IgnoreInstances;
 
         /// <summary>

@@ -26,6 +26,15 @@ namespace OblaLio.UserInterface
         private readonly UICommand HudCaeImprintAcrossInstances;
         private readonly UICommand HudCaeImprintAndBreakInstances;
 
+
+        public CaeImprintTool(IInteractionWindow window)
+            : base(window)
+        {
+            HudCaeIgnoreInstances = UICommandManager.Instance.GetUICommand("CaeIgnoreInstances");
+            HudCaeImprintAcrossInstances = UICommandManager.Instance.GetUICommand("CaeImprintAcrossInstances");
+            HudCaeImprintAndBreakInstances = UICommandManager.Instance.GetUICommand("CaeImprintAndBreakInstances");
+        }
+
         #endregion Constructor and Member Variables
 
         #region IHasExpandedHudViewModelInfo Implementation
