@@ -19,6 +19,14 @@ namespace OblaLio.UserInterface
     {
         #region Methods
 
+        public AmiSizeControlTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new AmiSizeControlToolHandler(window, this);
+            RegisterPlugin(new AddSizeControlPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.Edges | PickBoxFilter.BlockEdges | PickBoxFilter.Beams, null));
+        }
+
+
         protected override string CompleteCommandNameInternal
         {
             get { return "ToolGuideSizeControlComplete"; }

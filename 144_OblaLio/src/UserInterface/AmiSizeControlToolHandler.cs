@@ -39,6 +39,13 @@ namespace OblaLio.UserInterface
 
     private ICollection<AnalysisSizeControlParameterType> conflictsList;
 
+    public AmiSizeControlToolHandler(IInteractionWindow window, AmiSizeControlTool tool)
+      : base(window)
+    {
+      this.tool = tool;
+      conflictsList = new List<AnalysisSizeControlParameterType>();
+    }
+
     private Point3D selectionPoint;
 
     // show the dimension based on the position of the selection point

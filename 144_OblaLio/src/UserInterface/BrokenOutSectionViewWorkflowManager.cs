@@ -343,6 +343,14 @@ namespace OblaLio.UserInterface
     {
         readonly INumericInputOption depth;
 
+        public BrokenOutDepthGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            IOptionGroup itemContainer = CreateItemContainer();
+            depth = CreateTextInput(itemContainer.SubItems, OptionValueType.Length, () => HeaderText, handler, 0);
+            SubItems.Add(itemContainer);
+        }
+
         protected override string HeaderText
         {
             get { return BaseDrawingViewProperties.Depth; }
