@@ -15,6 +15,13 @@ namespace OblaLio.UserInterface
         ICollection<INominalFace> revolveFaces4;
         ILine revolveAxisLine;
 
+        public HelixPuller(PullTool tool)
+            : base(tool)
+        {
+            revolveFaces4 = new List<INominalFace>();
+            firstDrag = true;
+        }
+
         public override bool IgnorePreselection
         {
             // Preselection is ignored as long as anything is selected, so hovering cannot change

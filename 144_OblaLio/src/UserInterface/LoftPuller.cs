@@ -10,6 +10,11 @@ namespace OblaLio.UserInterface
     {
         private LoftAggregator loftAggr;
 
+        public LoftPuller(PullTool tool)
+            : base(tool)
+        {
+        }
+
         protected override void Dispose(bool disposing)
         {
             try

@@ -44,6 +44,16 @@ namespace OblaLio.UserInterface
 
             readonly IInputOptionWithCheck maxEdgeLength;
             public IInputOptionWithCheck MaxEdgeLength { get { return maxEdgeLength; } }
+
+            public MeshConvertOptionsGroup(IDynamicToolOptionsPanel panel, MeshConvertHandler handler)
+                : base(panel)
+            {
+                int index = 0;
+                maxDeviation = CreateTextInput(SubItems, OptionValueType.Distance, () => Properties.Resources.AdditiveMfgConvertMaxDeviation, handler, index++);
+                maxAngle = CreateTextInput(SubItems, OptionValueType.Angle, () => Properties.Resources.AdditiveMfgConvertMaxAngle, handler, index++);
+                aspectRatio = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Double, handler, index++, "MeshConvertAspectRatio");
+                maxEdgeLength = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Distance, handler, index++, "MeshConvertMaxEdgeLength");
+            }
         }
 
         MeshConvertOptionsGroup optionsGroup;

@@ -18,6 +18,16 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption maxFaceCountPercent;
             private readonly INumericInputOption maxError;
 
+            public MeshReduceOptionsGroup(IDynamicToolOptionsPanel panel, MeshReduceHandler handler)
+                : base(panel)
+            {
+                int index = 0;
+                maxFaceCountPercent = CreateTextInput(SubItems, OptionValueType.RealNonNegative, () => OblaLio.Properties.Resources.AdditiveMfgReduceMaxFaceCountReduction, handler, index++);
+                maxFaceCountPercent.Hint = OblaLio.Properties.Resources.AdditiveMfgReduceMaxFaceCountPercentHint;
+                maxError = CreateTextInput(SubItems, OptionValueType.RealNonNegative, () => OblaLio.Properties.Resources.AdditiveMfgReduceMaxError, handler, index++);
+                maxError.Hint = OblaLio.Properties.Resources.AdditiveMfgReduceMaxErrorHint;
+            }
+
             protected override string HeaderText
             {
                 [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.MaintainabilityRules", "CA1506:AvoidExcessiveClassCoupling")]
@@ -67,6 +77,14 @@ namespace OblaLio.UserInterface
         /// </summary>
         public const double DefaultMaxError = 0;
         private readonly OblaLio.UserInterface.TextInputPersistentToolOption persistentMaxError;
+
+        public MeshReduceHandler(IInteractionWindow window, MeshReduceTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            persistentMaxFaceCountPercent = new TextInputPersistentToolOption("MeshReduceMaxFaceCountPercent", DefaultMaxFaceCountPercent);
+            persistentMaxError = new TextInputPersistentToolOption("MeshReduceMaxError", DefaultMaxError);
+        }
 
         public double MaxFaceCountPercent
         {

@@ -39,6 +39,12 @@ namespace OblaLio.UserInterface
         /// </value>
         private readonly PickboxPlugin pickboxPlugin;
 
+        public MeshReduceTool(IInteractionWindow window) : base(window)
+        {
+            Handler = new MeshReduceHandler(window, this);
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Mesh);
+        }
+
         /// <summary>
         /// This is true only while the extended group exists, which guards PanelSetValues.
         /// </summary>

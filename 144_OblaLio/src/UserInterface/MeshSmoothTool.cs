@@ -44,6 +44,12 @@ namespace OblaLio.UserInterface
         /// </value>
         private readonly PickboxPlugin pickboxPlugin;
 
+        public MeshSmoothTool(IInteractionWindow window) : base(window)
+        {
+            Handler = new MeshSmoothHandler(window, this);
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Mesh);
+        }
+
         #endregion HUD Control Variables
 
         #region Accessors

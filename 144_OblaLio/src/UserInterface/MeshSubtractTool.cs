@@ -134,5 +134,12 @@ namespace OblaLio.UserInterface
         /// The handler for the subtract operation.
         /// </value>
         public readonly MeshSubtractHandler SubtractHandler;
+
+        public MeshSubtractTool(IInteractionWindow window) : base(window)
+        {
+            SubtractHandler = new MeshSubtractHandler(window);
+            Handler = SubtractHandler;
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Mesh);
+        }
     }
 }

@@ -62,6 +62,15 @@ namespace OblaLio.UserInterface
             private readonly IInputOptionWithCheck meshRegularizeMaxErrorInput;
             public MeshRegularizeMode RegularizeMode { get; set; }
 
+            public MeshSmoothOptionsGroup(IDynamicToolOptionsPanel panel, MeshRegularizeHandler handler)
+                : base(panel)
+            {
+                int index = 0;
+                meshRegularizeAngleToleranceInput = CreateTextInput(SubItems, OptionValueType.Angle, () => OblaLio.Properties.Resources.MeshRegularizeAngleThreshold, handler, index++);
+                meshRegularizeMaxEdgeLengthInput = CreateSelfContainedRadioButtonTextInput(SubItems, OptionValueType.MesherMeshGridCharacteristicLength, handler, index++, "MeshRegularizeMaxEdgeLength");
+                meshRegularizeMaxErrorInput = CreateSelfContainedRadioButtonTextInput(SubItems, OptionValueType.MesherMeshGridCharacteristicLength, handler, index++, "MeshRegularizeMaxDeviation");
+            }
+
             public INumericInputOption MeshSmoothAngleToleranceInput
             {
                 get { return meshRegularizeAngleToleranceInput; }

@@ -89,6 +89,17 @@ namespace OblaLio.UserInterface
 
         protected MeshSmoothTool tool;
 
+        public MeshSmoothHandler(IInteractionWindow window, MeshSmoothTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            meshSmoothAngleTolerance = new TextInputPersistentToolOption("MeshSmoothAngleThreshold", DefaultAngleTolerence);
+            // Local is the method chosen at the start, as the extended options show it.
+            meshSmoothApproximate = new PersistentToolOption<bool>("MeshSmoothApproximate", false);
+            meshSmoothLocal = new PersistentToolOption<bool>("MeshSmoothLocal", true);
+            meshSmoothBilateral = new PersistentToolOption<bool>("MeshSmoothBilateral", false);
+        }
+
 
         #region OPTIONS
 
@@ -351,6 +362,12 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption meshSmoothAngleToleranceInput;
 
             public INumericInputOption MeshSmoothAngleToleranceInput => meshSmoothAngleToleranceInput;
+
+            public MeshSmoothOptionsGroup(IDynamicToolOptionsPanel panel, MeshSmoothHandler handler)
+                : base(panel)
+            {
+                meshSmoothAngleToleranceInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Resources.MeshSmoothAngleThreshold, handler, tabAngleToleranceIndex);
+            }
 
             protected override string HeaderText => Resources.MeshSmoothOptionsTitle;
 

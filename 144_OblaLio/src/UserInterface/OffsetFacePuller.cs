@@ -28,6 +28,23 @@ namespace OblaLio.UserInterface
         private readonly Point3D? hintPoint;
         private bool copy;
 
+        public OffsetFacePuller(PullTool tool, PullToolOptions options, Point3D? hintPoint = null)
+            : base(tool)
+        {
+            this.options = options;
+            this.hintPoint = hintPoint;
+            // The kind of the first selected face names the action and the hint texts.
+            INominalFace face = tool.SelectionCache.FirstSelectedFace;
+            if (ToolHelper.IsCylinder(face))
+                surfaceType = SurfaceType.Cylinder;
+            else if (ToolHelper.IsCone(face))
+                surfaceType = SurfaceType.Cone;
+            else if (ToolHelper.IsSphere(face))
+                surfaceType = SurfaceType.Sphere;
+            else if (ToolHelper.IsTorus(face))
+                surfaceType = SurfaceType.Torus;
+        }
+
         private ICollection<INominalFace> Faces
         {
             get { return SelectionCache.SelectedOrPreselectedFaces; }

@@ -17,6 +17,22 @@ namespace OblaLio.UserInterface
 
         private ICollection<double> snapPhis;
 
+        public PhiHandle(IInteractionWindow window, SphericalCoordinatesVector spherical, ICollection<Direction> snapDirections, double size)
+            : base(window, spherical.Frame.Origin)
+        {
+            this.spherical = spherical;
+            this.size = size;
+            // Each snap direction is turned into its Phi, measured in the Phi plane as
+            // UpdateDragLocation measures the cursor.
+            snapPhis = new List<double>();
+            IPlane plane = spherical.PhiPlane;
+            foreach (Direction direction in snapDirections)
+            {
+                ParamUV param = plane.ProjectPoint(spherical.Frame.Origin + direction).Param;
+                snapPhis.Add(Math.Atan2(param.V, param.U));
+            }
+        }
+
         public override Point3D HandleLocation
         {
             get

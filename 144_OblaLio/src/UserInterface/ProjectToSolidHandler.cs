@@ -28,6 +28,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         readonly Flag ignoreSelectionChanged = new Flag();
 
+        public ProjectToSolidHandler(IInteractionWindow window)
+            : base(window)
+        {
+            targetNomFaces.CollectionChanged += targetNomFaces_CollectionChanged;
+        }
+
         public enum ToolMode
         {
             PickSourceCurves,

@@ -13,6 +13,12 @@ namespace OblaLio.UserInterface
     /// </summary>
     private readonly ProjectToSolidHandler handler;
 
+    public ProjectToSolidTool(IInteractionWindow window)
+      : base(window)
+    {
+      this.handler = new ProjectToSolidHandler(window);
+    }
+
     /// <summary>
     /// Defines the completeCommandName
     /// </summary>

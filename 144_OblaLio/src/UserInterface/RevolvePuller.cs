@@ -31,6 +31,18 @@ namespace OblaLio.UserInterface
         private bool copy;
         private double pixelSize;
 
+        public RevolvePuller(PullTool tool)
+            : base(tool)
+        {
+            revolveFaces1 = new List<INominalFace>();
+            revolveFaces2 = new List<INominalFace>();
+            revolveFaces3 = new List<INominalFace>();
+            revolveFaces4 = new List<INominalFace>();
+            selectedPointsExtended = new List<SelectionPoint>();
+            selectedFacesExtended = new List<INominalFace>();
+            firstDrag = true;
+        }
+
         public void ReverseDirection()
         {
             revolveAxisLine = revolveAxisLine.Reverse;
