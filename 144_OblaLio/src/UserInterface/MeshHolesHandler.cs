@@ -43,6 +43,16 @@ namespace OblaLio.UserInterface
         private readonly PersistentToolOption<bool> fixHolesTogether;
         private readonly PersistentToolOption<bool> fixHolesSeparately;
 
+        public MeshHolesHandler(IInteractionWindow window)
+            : base(window)
+        {
+            // Patch and Together are the starting fill options, as the fields above start.
+            fixHolesCap = new PersistentToolOption<bool>("MeshHolesCap", false);
+            fixHolesPatch = new PersistentToolOption<bool>("MeshHolesPatch", true);
+            fixHolesTogether = new PersistentToolOption<bool>("MeshHolesTogether", true);
+            fixHolesSeparately = new PersistentToolOption<bool>("MeshHolesSeparately", false);
+        }
+
         #region Helper methods: Tool-specific methods
 
         protected void SetToolOptionCommandHandlers(bool add)
@@ -722,6 +732,15 @@ namespace OblaLio.UserInterface
 
         private sealed class MeshHolesOptionsGroup1 : DynamicToolOptionsPanelGroupBuilder
         {
+            public MeshHolesOptionsGroup1(IDynamicToolOptionsPanel optionsPanel, MeshHolesHandler handler)
+                : base(optionsPanel)
+            {
+                foreach (ICheckBoxOption radioButton in CreateRadioButtons(new[] { "MeshHolesPatch", "MeshHolesCap" }))
+                {
+                    SubItems.Add(radioButton);
+                }
+            }
+
             protected override string HeaderText
             {
                 get { return Resources.MeshHolesOptionsTitle; }
@@ -735,6 +754,15 @@ namespace OblaLio.UserInterface
 
         private sealed class MeshHolesOptionsGroup2 : DynamicToolOptionsPanelGroupBuilder
         {
+            public MeshHolesOptionsGroup2(IDynamicToolOptionsPanel optionsPanel, MeshHolesHandler handler)
+                : base(optionsPanel)
+            {
+                foreach (ICheckBoxOption radioButton in CreateRadioButtons(new[] { "MeshHolesTogether", "MeshHolesSeparately" }))
+                {
+                    SubItems.Add(radioButton);
+                }
+            }
+
             protected override string HeaderText
             {
                 get { return Resources.MeshHolesOptionsTitle; }

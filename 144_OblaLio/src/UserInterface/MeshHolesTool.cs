@@ -13,6 +13,14 @@ namespace OblaLio.UserInterface
 		private readonly UICommand holesTogetherCommand;
 		private readonly UICommand holesSeparatelyCommand;
 
+		public MeshHolesTool(IInteractionWindow window) : base(window)
+		{
+			holesPatchCommand = UICommandManager.Instance.GetUICommand("MeshHolesPatch");
+			holesCapCommand = UICommandManager.Instance.GetUICommand("MeshHolesCap");
+			holesTogetherCommand = UICommandManager.Instance.GetUICommand("MeshHolesTogether");
+			holesSeparatelyCommand = UICommandManager.Instance.GetUICommand("MeshHolesSeparately");
+		}
+
 		#region PropertyView Guide implementation
 
 		public string CommandName

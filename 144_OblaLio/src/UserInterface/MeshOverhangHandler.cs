@@ -18,6 +18,14 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption angle;
             private readonly IInputOptionWithCheck ignoreSmallArea;
 
+            public MeshOverhangOptionsGroup(IDynamicToolOptionsPanel panel, MeshOverhangHandler handler)
+                : base(panel)
+            {
+                int index = 0;
+                angle = CreateTextInput(SubItems, OptionValueType.Angle, () => Properties.Resources.AdditiveMfgOverhangAngle, handler, index++);
+                ignoreSmallArea = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Real, handler, index++, "MeshOverhangIgnoreSmallArea");
+            }
+
             protected override string HeaderText => Properties.Resources.MeshOverhangOptionsTitle;
             protected override Image HeaderImage => Properties.ImageResources.ToolOptionsHeader16;
             public INumericInputOption Angle => angle;
@@ -38,6 +46,15 @@ namespace OblaLio.UserInterface
         private readonly Point3D defaultHandleLocation = new Point3D(0, 0, 0);
 
         private readonly MeshOverhangTool tool;
+
+        public MeshOverhangHandler(IInteractionWindow window, MeshOverhangTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            persistentOverhangAngle = new TextInputPersistentToolOption("AdditiveMfgOverhangAngle", Math.PI / 4);
+            persistentMaxSmallAreaToIgnore = new TextInputPersistentToolOption("MeshOverhangIgnoreSmallAreaValue", 0.0);
+            persistentIgnoreSmallAreaEnabled = new PersistentToolOption<bool>("MeshOverhangIgnoreSmallArea", false);
+        }
         #endregion
         #region constructor / accessors
         public MeshOverhangOptionsGroup OptionsGroup => optionsGroup;

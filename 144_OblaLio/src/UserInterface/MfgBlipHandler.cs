@@ -28,6 +28,14 @@ namespace OblaLio.UserInterface
         private readonly PersistentToolOption<bool> includeExternalCorners;
         private readonly TextInputPersistentToolOption cutRadius;
         private readonly TextInputPersistentToolOption clearance;
+
+        public MfgBlipHandler(IInteractionWindow window)
+            : base(window)
+        {
+            includeExternalCorners = new PersistentToolOption<bool>("MfgBlipIncludeExternalCorners", false);
+            cutRadius = new TextInputPersistentToolOption("MfgBlipCutRadius", initialRadius);
+            clearance = new TextInputPersistentToolOption("MfgBlipClearance", initialClearance);
+        }
         #endregion
 
         #region Public properties

@@ -368,6 +368,17 @@ namespace OblaLio.UserInterface
             private readonly MirrorOptionsGroup _mirrorOptionsGroup;
             private class MirrorOptionsGroup : DynamicToolOptionsPanelGroupBuilder
             {
+                public MirrorOptionsGroup(IDynamicToolOptionsPanel panel)
+                    : base(panel)
+                {
+                    SubItems.Add(CreateCheckBox("MirrorMerge"));
+                    SubItems.Add(CreateCheckBox("MirrorCreateRelationships"));
+                    // The SubD option sits in its own container, which UpdateVisibility shows or hides.
+                    _subDContainer = CreateItemContainer();
+                    _subDContainer.SubItems.Add(CreateCheckBox("SubDReverseMirror"));
+                    SubItems.Add(_subDContainer);
+                }
+
                 protected override String HeaderText
                 {
                     get { return Properties.Resources.GeneralOptionsGroup; }
@@ -428,6 +439,18 @@ namespace OblaLio.UserInterface
         #region Tool
 
         readonly HashSet<IEvaluation> mirrorObjects;
+
+        public MirrorTool(IInteractionWindow window, MirrorToolMode mode)
+            : base(window)
+        {
+            toolGuideMirrorBodyFaceGroupCommands = new List<UICommand>();
+            toolGuideAddRemoveMirrorGroupCommands = new List<UICommand>();
+            mirrorObjects = new HashSet<IEvaluation>();
+            this.mode = mode;
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, mode == MirrorToolMode.MirrorFaceMode
+                                                                              ? DefaultFaceModeFilter
+                                                                              : DefaultBodyModeFilter);
+        }
 
         GraphicsScene.MirrorDetails gxCache;
 

@@ -33,6 +33,15 @@ namespace OblaLio.UserInterface
         /// </summary>
         private MirrorAddRemoveMode mode;
 
+        public RemoveMirrorTool(IInteractionWindow window, MirrorAddRemoveMode mode)
+            : base(window)
+        {
+            this.mode = mode;
+            handler = new RemoveMirrorToolHandler(window);
+            handler.Mode = mode;
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, DefaultFaceModeFilter);
+        }
+
         protected override void InitializeToolGuideCommands(bool enable)
         {
             base.InitializeToolGuideCommands(enable);

@@ -51,6 +51,15 @@ namespace OblaLio.UserInterface
         bool modified;
         int oldNumSelected;
 
+        public RemoveMirrorToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            nomFaces = new Set<INominalFace>();
+            otherFaces = new Set<INominalFace>();
+            selectedFaces = new Set<INominalFace>();
+            selectedBodies = new Set<INominalBody>();
+        }
+
         #endregion
 
         #region Properties
