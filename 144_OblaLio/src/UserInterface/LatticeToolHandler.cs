@@ -15,6 +15,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         LatticeToolOptionsGroup _optionsGroup;
 
+        public LatticeToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+        }
+
         /// <summary>
         /// Defaults used until the tool has been disabled once and its values remembered.
         /// </summary>

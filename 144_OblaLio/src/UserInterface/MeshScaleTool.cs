@@ -137,6 +137,17 @@ namespace OblaLio.UserInterface
             private readonly ICheckBoxOption checkBoxItemY;
             private readonly ICheckBoxOption checkBoxItemZ;
 
+            public MeshScaleOptionsGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+                checkBoxItemX = CreateCheckBox("ScaleXDirectionCheckBox");
+                checkBoxItemY = CreateCheckBox("ScaleYDirectionCheckBox");
+                checkBoxItemZ = CreateCheckBox("ScaleZDirectionCheckBox");
+                SubItems.Add(checkBoxItemX);
+                SubItems.Add(checkBoxItemY);
+                SubItems.Add(checkBoxItemZ);
+            }
+
             public ICheckBoxOption CheckBoxItemX => checkBoxItemX;
             public ICheckBoxOption CheckBoxItemY => checkBoxItemY;
             public ICheckBoxOption CheckBoxItemZ => checkBoxItemZ;
@@ -853,6 +864,15 @@ namespace OblaLio.UserInterface
         PersistentToolOption<bool> scaleXDirectionCheckBox;
         PersistentToolOption<bool> scaleYDirectionCheckBox;
         PersistentToolOption<bool> scaleZDirectionCheckBox;
+
+        public MeshScaleTool(IInteractionWindow window)
+            : base(window)
+        {
+            // All three axes start enabled; the tool never has zero active axes.
+            scaleXDirectionCheckBox = new PersistentToolOption<bool>("ScaleXDirectionCheckBox", true);
+            scaleYDirectionCheckBox = new PersistentToolOption<bool>("ScaleYDirectionCheckBox", true);
+            scaleZDirectionCheckBox = new PersistentToolOption<bool>("ScaleZDirectionCheckBox", true);
+        }
 
         MeshScaleOptionsGroup optionsGroup;
 

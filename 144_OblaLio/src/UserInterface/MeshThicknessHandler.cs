@@ -36,6 +36,16 @@ namespace OblaLio.UserInterface
         private Direction? printDir = null;
         private MeshThicknessTool tool = ToolManager.Instance.GetClientTool<MeshThicknessTool>();
         private ToolMode mode = ToolMode.SelectMesh;
+
+        public MeshThicknessHandler(IInteractionWindow window, MeshThicknessTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            minThickness = new TextInputPersistentToolOption("MeshThicknessToolOptionMinThickness", InitialMinThickness);
+            maxThickness = new TextInputPersistentToolOption("MeshThicknessToolOptionMaxThickness", InitialMaxThickness);
+            maxEdgeLength = new TextInputPersistentToolOption("MeshThicknessMaxEdgeLength", InitialMaxEdgeLength);
+            maxEdgeLengthEnabled = new PersistentToolOption<bool>("MeshThicknessEnableMaxEdgeLength", false);
+        }
         #endregion
 
         #region Tool properties

@@ -11,6 +11,11 @@ namespace OblaLio.UserInterface
     {
         OrientBodyToWorldOriginOptionsGroup optionsGroup;
         IFrame previewFrame = null;
+
+        public OrientBodyToWorldOriginToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+        }
         bool transformSnapRotateOrientationRadioButtonState = true;
         bool transformMoveToWorldOriginRadioButtonState;
 
@@ -485,6 +490,11 @@ namespace OblaLio.UserInterface
         #region OrientBodyToWorldOrigin options panel group
         sealed partial class OrientBodyToWorldOriginOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public OrientBodyToWorldOriginOptionsGroup(IDynamicToolOptionsPanel panel, OrientBodyToWorldOriginToolHandler handler)
+                : base(panel)
+            {
+            }
+
             protected override string HeaderText
             {
                 get
