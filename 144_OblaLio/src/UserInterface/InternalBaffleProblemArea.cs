@@ -29,6 +29,16 @@ namespace OblaLio.UserInterface
         private readonly ICollection<INominalBody> bodies;
         private readonly bool containsHiddenEntities;
 
+        public InternalBaffleProblemArea(UIObject parent, ICollection<INominalBody> bodies, List<IFaceRendering> facets, double imprintTolerance)
+            : base(parent, bodies)
+        {
+            this.bodies = new List<INominalBody>(bodies);
+            this.facets = facets;
+            this.imprintTolerance = imprintTolerance;
+            // As the coincident problem areas do: hidden bodies block the collection.
+            this.containsHiddenEntities = ShareTopologyHelper.CheckHiddenEntities(this.bodies);
+        }
+
         /// <summary>
         /// Adds only the bodies not already in the list, so merging the same area twice leaves no
         /// duplicates. The beams argument is ignored because this area holds no beams.

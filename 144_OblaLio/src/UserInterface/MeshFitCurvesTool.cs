@@ -96,6 +96,14 @@ namespace OblaLio.UserInterface
         private readonly MeshFitCurvesHandler handler;
         private readonly PersistentToolOption<bool> autoMerge;
 
+        public MeshFitCurvesTool(IInteractionWindow window)
+            : base(window)
+        {
+            previewObjects = new List<UIObject>();
+            handler = new MeshFitCurvesHandler(this);
+            autoMerge = new PersistentToolOption<bool>("MeshSectionFitCurvesAutoMerge", false);
+        }
+
         /// <summary>
         /// Colours for curves already added: line green, arc cyan, ellipse dark orange, spline
         /// magenta, any other type dark red. They are darker than the preview colours so added

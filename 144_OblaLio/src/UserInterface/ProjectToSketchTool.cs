@@ -68,6 +68,19 @@ namespace OblaLio.UserInterface
       ProjectionFunctions.AddExtension(typeof(INominalBody), BodyProjection);
     }
 
+    public ProjectToSketchTool(IInteractionWindow window)
+      : base(window)
+    {
+      cachedSilhouetteEdges = new Dictionary<INominalFace, Pair<Direction, ICollection<ITrimmedCurve>>>();
+      silhouetteEdges = new MultiValueDictionary<INominalFace, ITrimmedCurve>();
+      preselectedFaces = new List<INominalFace>();
+      projectToSketchAllBodyEdgesCommand = UICommandManager.Instance.GetUICommand("ProjectToSketchAllBodyEdges");
+      projectToSketchVisibleBodyEdgesCommand = UICommandManager.Instance.GetUICommand("ProjectToSketchVisibleBodyEdges");
+      projectToSketchBodyOutlineCommand = UICommandManager.Instance.GetUICommand("ProjectToSketchBodyOutline");
+      pickBoxPlugin = new ProjectToSketchPickboxPlugin(this);
+      RegisterPlugin(pickBoxPlugin);
+    }
+
     protected override IContextFactory CurrentContextFactory
     {
       get { return NativeSketchingContextFactory.Instance; }

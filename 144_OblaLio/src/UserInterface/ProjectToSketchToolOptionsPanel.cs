@@ -18,6 +18,13 @@ namespace OblaLio.UserInterface
         private ProjectOptionsGroup projectOptionsGroup;
         private SketchOptionsGroup sketchOptionsGroup;
         private BaseSketchToolOptionsPanel.MeshSectionOptionsGroup meshSectionOptionsGroup;
+
+        public ProjectToSketchToolOptionsPanel(IDynamicToolOptionsPanel panel, ProjectToSketchTool tool)
+        {
+            this.projectOptionsGroup = new ProjectOptionsGroup(panel);
+            this.sketchOptionsGroup = new SketchOptionsGroup(panel);
+            this.meshSectionOptionsGroup = new BaseSketchToolOptionsPanel.MeshSectionOptionsGroup(panel, tool);
+        }
         protected override void Dispose(bool disposing)
         {
             // Groups are released only on an explicit dispose; each field is cleared after
@@ -50,6 +57,16 @@ namespace OblaLio.UserInterface
         /// </summary>
         private sealed class ProjectOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public ProjectOptionsGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+                // The edge categories the tool projects, one at a time.
+                foreach (ICheckBoxOption radioButton in CreateRadioButtons(new[] { "ProjectToSketchAllBodyEdges", "ProjectToSketchVisibleBodyEdges", "ProjectToSketchBodyOutline" }))
+                {
+                    SubItems.Add(radioButton);
+                }
+            }
+
             protected override string HeaderText
             {
                 get { return Resources.GeneralOptionsGroup; }
@@ -64,6 +81,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         private sealed class SketchOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SketchOptionsGroup(IDynamicToolOptionsPanel panel)
+                : base(panel)
+            {
+                SubItems.Add(CreateCheckBox("MaintainSketchConnectivity", false));
+            }
+
             protected override string HeaderText
             {
                 get { return Resources.SketchOptionsGroup; }
