@@ -221,6 +221,12 @@ namespace OblaLio.UserInterface
         private readonly Dictionary<string, StoredSetting> storedSettings =
             new Dictionary<string, StoredSetting>();
 
+        // Made once through Singleton<HoleRibbonManager>.Instance.
+        private HoleRibbonManager()
+            : base("ShtTab")
+        {
+        }
+
         private class StoredSetting
         {
             public string SelectedFastenerName;

@@ -28,6 +28,15 @@ namespace OblaLio.UserInterface
         private readonly PersistentToolOption<bool> makeAllRegions;
         private readonly PersistentToolOption<bool> extendEdges;
 
+        public IntersectHandler(IInteractionWindow window)
+            : base(window)
+        {
+            keepCutters = new PersistentToolOption<bool>("IntersectKeepCutters", false);
+            imprintAsEdges = new PersistentToolOption<bool>("IntersectImprintAsEdges", false);
+            makeAllRegions = new PersistentToolOption<bool>("IntersectMakeAllRegions", false);
+            extendEdges = new PersistentToolOption<bool>("IntersectExtendEdges", false);
+        }
+
 
         /// <summary>
         /// Raised for the whole of SelectTools through SetFlag, so the work that SelectTools starts

@@ -26,6 +26,12 @@ namespace OblaLio.UserInterface {
 		private readonly UICommand intersectMakeSolidsCommand;
 		private readonly UICommand intersectMakeCurvesCommand;
 
+		public IntersectTool(IInteractionWindow window)
+			: base(window, new IntersectHandler(window)) {
+			this.intersectMakeSolidsCommand = UICommandManager.Instance.GetUICommand("IntersectMakeSolids");
+			this.intersectMakeCurvesCommand = UICommandManager.Instance.GetUICommand("IntersectMakeCurves");
+		}
+
 		/// <summary>
 		/// Creates the click gesture hint once per type, so the lookup of
 		/// "GestureHintIntersectClick" in InitGestureHints can find it.

@@ -149,6 +149,16 @@ namespace OblaLio.UserInterface
 
         private double offset;
 
+        public LegacyShellThicknessComboBoxDriver(int windowId, double offset)
+            : base(windowId, "EditShellThickness")
+        {
+            this.offset = offset;
+            // ApplyValue does its work through this action, so it runs when recorded.
+            this.shellThicknessJournalAction = new JournalExecutableAction(ShellThicknessActionName);
+            this.shellThicknessJournalAction.Execute += new JournalActionEventHandler(shellThicknessJournalAction_Execute);
+            JournalManager.Instance.JournalActionManager.Add(this.shellThicknessJournalAction);
+        }
+
         #endregion Private Fields 
 
 

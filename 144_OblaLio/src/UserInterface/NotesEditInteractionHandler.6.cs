@@ -37,6 +37,18 @@ namespace OblaLio.UserInterface
             private List<Pair<List<IReferenceTextRun>, Point3D[]>> editableReferenceRunBoxes;
             private List<Pair<List<IReferenceTextRun>, Point3D[]>> fieldReferenceRunBoxes;
 
+            public SelectedNote(INote note, NotesEditInteractionHandler notesEditInteractionHandler)
+            {
+                this.note = note;
+                this.notesEditInteractionHandler = notesEditInteractionHandler;
+                editStack = new Stack<IReferenceTextRun>();
+                referenceRunBoxes = new List<Point3D[]>();
+                editableReferenceRunBoxes = new List<Pair<List<IReferenceTextRun>, Point3D[]>>();
+                fieldReferenceRunBoxes = new List<Pair<List<IReferenceTextRun>, Point3D[]>>();
+                // The cached geometry is computed on first use.
+                needsUpdate = true;
+            }
+
             public Point3D TopEditTextNoteOrigin
             {
                 get

@@ -10,6 +10,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class OldSplitBodyTool : SplitIntersectBaseTool, IToolGuide
     {
+        public OldSplitBodyTool(IInteractionWindow window)
+            : base(window, new OldSplitBodyHandler(window))
+        {
+        }
+
         public override MiniToolbarBase MiniToolbarInstance
         {
             get { return new SplitBodyToolMiniToolbar(); }
