@@ -11,6 +11,14 @@ namespace OblaLio.UserInterface
         readonly UICommand HudAnalysisDraftToolDirectionBoth;
         AnalysisDraftTool tool;
 
+        public HudAnalysisDraftToolCommonOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, AnalysisDraftTool tool)
+            : base(extendedOptionsPanel)
+        {
+            this.tool = tool;
+            HudAnalysisDraftToolDirectionOne = UICommandManager.Instance.GetUICommand("AnalysisDraftToolDirectionOne");
+            HudAnalysisDraftToolDirectionBoth = UICommandManager.Instance.GetUICommand("AnalysisDraftToolDirectionBoth");
+        }
+
         /// <summary>
         /// Builds the HUD list of direction commands and selects the entry matching the tool's
         /// current direction mode.

@@ -12,6 +12,14 @@ namespace OblaLio.UserInterface
     {
         private readonly OblaLio.UICommands.UICommand areaUiCommand;
         private readonly OblaLio.UICommands.UICommand widthUiCommand;
+
+        public HudFixSmallFacesOptionsPanel(IDynamicToolOptionsPanel extendedOptionsPanel)
+            : base(extendedOptionsPanel)
+        {
+            // The labels show the texts of the handler's area and sliver commands.
+            areaUiCommand = OblaLio.UICommands.UICommandManager.Instance.GetUICommand("CaeFixSmallFacesFindByArea");
+            widthUiCommand = OblaLio.UICommands.UICommandManager.Instance.GetUICommand("CaeFixSmallFacesFindSlivers");
+        }
         private IInputOptionWithCheck hudMaxAreaTextBox;
         private IInputOptionWithCheck hudMaxWidthTextBox;
 
