@@ -25,6 +25,11 @@ namespace OblaLio.UserInterface
   /// </summary>
   internal class SimplifyTool : WindowTool, IToolGuide, ISelectionPostFilter, IHasToolHints, ISupportToolComplete, ICustomSelectionBucket
   {
+    public SimplifyTool(IInteractionWindow window) : base(window)
+    {
+      this.completeCommandName = "ToolGuideSimplifyComplete";
+    }
+
     public enum ToolMode
     {
       PickingTargets,

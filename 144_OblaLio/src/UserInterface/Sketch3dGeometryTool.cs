@@ -10,6 +10,13 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal abstract class Sketch3dGeometryTool : SketchTool, ISketch3dGeometryTool
     {
+        protected Sketch3dGeometryTool(IInteractionWindow window) : base(window)
+        {
+            this.contextFactory = new Sketch3dGeometryToolContextFactory(this);
+            this.pullAddCommand = UICommandManager.Instance.GetUICommand("PullAdd");
+            this.pullCutCommand = UICommandManager.Instance.GetUICommand("PullCut");
+            this.pullIndependentCommand = UICommandManager.Instance.GetUICommand("PullIndependent");
+        }
 
         /// <summary>
         /// Per-instance pull mode. Each toggle flips between its own mode and

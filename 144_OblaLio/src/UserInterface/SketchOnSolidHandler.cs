@@ -21,6 +21,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal class SketchOnSolidHandler : AbstractClickInteractionHandler, IUndoableState<SketchOnSolidHandlerState>, IToolGuide, ICustomRender, ISelectionPostFilter, IMouseHandler, IKeyboardHandler
     {
+        public SketchOnSolidHandler(IInteractionWindow window) : base(window)
+        {
+            this.vertices = new List<KeyValuePair<Point3D, IEvaluation>>();
+        }
+
         /// <summary>
         /// This is the snapshot from the last recorded undo step. RecordUndoState pairs it with the
         /// new snapshot, so it has to be refreshed after every recorded change.

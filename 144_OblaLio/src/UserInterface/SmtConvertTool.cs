@@ -12,6 +12,11 @@ namespace OblaLio.UserInterface
 {
     internal class SmtConvertTool : AbstractSmtBaseTool, ICustomRenderAfterSelection
     {
+        public SmtConvertTool(IInteractionWindow window) : base(window)
+        {
+            base.Handler = new SmtConvertHandler(window);
+        }
+
         protected SmtConvertHandler Handler
         {
             get

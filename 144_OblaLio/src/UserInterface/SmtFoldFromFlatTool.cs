@@ -9,6 +9,13 @@ namespace OblaLio.UserInterface
     /// </summary>
     class SmtFoldFromFlatTool : AbstractSmtBaseTool, IHasToolHints
     {
+        public SmtFoldFromFlatTool(IInteractionWindow window) : base(window)
+        {
+            var handler = new SmtFoldFromFlatHandler(this);
+            base.Handler = handler;
+            RegisterPlugin(new SmtFoldPickboxPlugin(this, handler, PickBoxFilter.Face, null));
+        }
+
         public override SectionMode SupportedModes { get { return SectionMode.SmtProcess; } }
         string IHasToolHints.Hint => this.Handler.Hint;
 

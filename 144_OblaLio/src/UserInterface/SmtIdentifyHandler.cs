@@ -360,6 +360,11 @@ namespace OblaLio.UserInterface
       set => ignoreCutouts.CurrentValue = value;
     }
 
+    public SmtIdentifyHandler(IInteractionWindow window, ToolMode mode) : base(window)
+    {
+      this.mode = mode;
+    }
+
     public ToolMode Mode
     {
       get => mode;

@@ -34,6 +34,13 @@ namespace OblaLio.UserInterface
         /// </summary>
         protected CalculationDomainType secondaryMode;
 
+        public SpecialResultsCalculationsBaseTool(IInteractionWindow window, CalculationDomainType mode, CalculationDomainType secondaryMode)
+            : base(window)
+        {
+            this.mode = mode;
+            this.secondaryMode = secondaryMode;
+        }
+
         protected virtual SpecialResultsCalculationsBaseHandler InitializeHandler(IInteractionWindow window)
         {
             return new SpecialResultsCalculationsBaseHandler(window, this);

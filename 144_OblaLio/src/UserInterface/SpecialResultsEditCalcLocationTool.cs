@@ -6,6 +6,13 @@ namespace OblaLio.UserInterface
     {
         private ISpecialResultsCalculation calc;
 
+        public SpecialResultsEditCalcLocationTool(IInteractionWindow window, ISpecialResultsCalculation calc)
+            : base(window, calc.DomainType, CalculationDomainType.Undefined)
+        {
+            this.calc = calc;
+            InteractionHandler = InitializeHandler(window);
+        }
+
         protected override SpecialResultsCalculationsBaseHandler InitializeHandler(IInteractionWindow window)
         {
             return new SpecialResultsEditCalcLocationHandler(window, calc, this);

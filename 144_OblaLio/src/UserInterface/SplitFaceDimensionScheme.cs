@@ -126,6 +126,15 @@ namespace OblaLio.UserInterface
         private SplitFaceDimension[] dimensionForFace;
         private List<SplitCountDimension> countdimensionForSegments;
 
+        public SplitFaceDimensionScheme(ISupportSplitFaceDimensionScheme splitFaceHandler, RootUIObject rootObject)
+            : base(rootObject)
+        {
+            this.splitFaceHandler = splitFaceHandler;
+            this.dimensionForEdge = new SplitFaceDimension[2];
+            this.dimensionForFace = new SplitFaceDimension[2];
+            this.countdimensionForSegments = new List<SplitCountDimension>();
+        }
+
         public SplitEdgeDimensionInfoStruct DimensionInfo
         {
             get { return dimensionInfo; }

@@ -20,6 +20,17 @@ namespace OblaLio.UserInterface
         private double maxMagnitude;
         private bool allowRotate;
 
+        public ThetaHandle(IInteractionWindow window, SphericalCoordinatesVector spherical, ICollection<Direction> snapDirections, ICollection<Direction> snapNormals, double maxMagnitude, Color color, bool allowRotate)
+            : base(window, spherical.Frame.Origin)
+        {
+            this.spherical = spherical;
+            this.snapDirections = snapDirections;
+            this.snapNormals = snapNormals;
+            this.maxMagnitude = maxMagnitude;
+            this.color = color;
+            this.allowRotate = allowRotate;
+        }
+
         public override Point3D HandleLocation
         {
             get

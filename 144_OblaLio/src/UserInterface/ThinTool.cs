@@ -11,6 +11,17 @@ namespace OblaLio.UserInterface
 
     internal partial class ThinTool : WindowTool, IHasHudViewModelInfo, IHasToolOptions, ICustomRender, ICustomCursor, IToolGuide, IHasToolHints, ISelectionPostFilter
     {
+        public ThinTool(IInteractionWindow window) : base(window)
+        {
+            handler = new ThinToolHandler(window, this);
+            toolGuideCommands = new List<UICommand>
+            {
+                UICommandManager.Instance.GetUICommand("ToolGuideThinPickFacePair"),
+                UICommandManager.Instance.GetUICommand("ToolGuideThinPickBaselines")
+            };
+            validInitialSelectableFaces = new Dictionary<INominalFace, bool>();
+        }
+
         /// <summary>
         /// Null while the tool options are disabled; set or cleared only by InitializeToolOptions.
         /// </summary>

@@ -24,6 +24,11 @@ namespace OblaLio.UserInterface
     {
         #region Constructors and Destructors
 
+        public TurnProfileTool(IInteractionWindow window) : base(window)
+        {
+            handler = new TurnProfileToolHandler(window, this);
+        }
+
         #endregion
         private OblaLio.DynamicPropertyList[] proxyProperties;
         private ICollection<OblaLio.Geometry.ITrimmedCurve> turnProfileCurves;

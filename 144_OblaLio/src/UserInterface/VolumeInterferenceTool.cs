@@ -22,6 +22,11 @@ namespace OblaLio.UserInterface
     /// </summary>
     class VolumeInterferenceTool : BaseInterferenceTool, IHasToolHints, IToolGuide, ICustomSelector, IMiniToolbar, IHasUnits, IHasHudViewModelInfo
     {
+        public VolumeInterferenceTool(IInteractionWindow window)
+            : base(window)
+        {
+        }
+
         #region Properties
         /// <summary>
         /// The key by which this tool is represented in scripting.

@@ -15,6 +15,12 @@ namespace OblaLio.UserInterface
     /// </summary>
     class WeldingSymbolLeaderToolHandler : AbstractClickInteractionHandler, IMouseHandler
     {
+        public WeldingSymbolLeaderToolHandler(IInteractionWindow window, ILeader leader) : base(window)
+        {
+            this.leader = leader;
+            this.leaderHandlerData = new ExternalHandlerData<NoteLeaderWorkflowManager>(LeaderHandlerInitialize, true);
+        }
+
         ExternalHandlerData<NoteLeaderWorkflowManager> leaderHandlerData;
         ILeader leader;
 
