@@ -12,6 +12,13 @@ namespace OblaLio.UserInterface
         /// back this same instance.
         /// </summary>
         readonly INumericInputOption toleranceInput;
+
+        public ShareTopoOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            toleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.ShareToleranceLabel, handler, 0);
+        }
+
         /// <summary>
         /// Header title and icon come from resources, so they follow the resource files, including
         /// any localisation.

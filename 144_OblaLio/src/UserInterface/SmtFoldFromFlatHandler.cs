@@ -186,6 +186,12 @@ namespace OblaLio.UserInterface
         {
             private readonly INumericInputOption proportionInput;
 
+            public OptionsGroup(IDynamicToolOptionsPanel panel, SmtFoldFromFlatHandler handler)
+                : base(panel)
+            {
+                this.proportionInput = this.CreateTextInput(this.SubItems, OptionValueType.NonNegativeDouble, () => global::OblaLio.Properties.Resources.SmtBendFromFlatProportionLabel, handler, 0);
+            }
+
 
             protected override string HeaderText
             {

@@ -137,6 +137,16 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption pinDiameterInput;
             private readonly INumericInputOption pitchInput;
 
+            public OptionsGroup(IDynamicToolOptionsPanel panel, SmtHingeHandler handler)
+                : base(panel)
+            {
+                pinDiameterInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtHingePinDiameterLabel, handler, 0);
+                knuckleLengthInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtHingeKnuckleLengthLabel, handler, 1);
+                pitchInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtHingePitchLabel, handler, 2);
+                endPlayInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtHingeEndPlayLabel, handler, 3);
+                paintClearanceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtHingePaintClearanceLabel, handler, 4);
+            }
+
             protected override string HeaderText => Resources.GeneralOptionsGroup;
             public INumericInputOption PinDiameterInput => pinDiameterInput;
             public INumericInputOption PitchInput => pitchInput;

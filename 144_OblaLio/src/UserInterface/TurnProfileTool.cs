@@ -1553,6 +1553,14 @@ namespace OblaLio.UserInterface
 
             private readonly IDynamicToolOptionsPanel panel;
 
+            public TurnProfileToolOptionsGroup(IDynamicToolOptionsPanel panel, TurnProfileTool tool)
+                : base(panel)
+            {
+                this.panel = panel;
+                this.considerSpunProtrusions = CreateCheckBox("TurnProfileToolConsiderSpunProtrusions");
+                SubItems.Add(this.considerSpunProtrusions);
+            }
+
             public void UpdateInputs()
             {
                 this.panel.Refresh();

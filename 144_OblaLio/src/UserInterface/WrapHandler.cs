@@ -720,6 +720,13 @@ namespace OblaLio.UserInterface
 
         private sealed partial class WrapOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public WrapOptionsGroup(IDynamicToolOptionsPanel panel, WrapHandler handler)
+                : base(panel)
+            {
+                SubItems.Add(CreateCheckBox("WrapImprint"));
+                SubItems.Add(CreateCheckBox("WrapRemoveSource"));
+            }
+
             protected override string HeaderText
             {
                 get { return Resources.WrapOptionsTitle; }
