@@ -24,6 +24,11 @@ namespace OblaLio.UserInterface
     {
         #region Constructors and Destructors
 
+        public TurnProfileTool(IInteractionWindow window) : base(window)
+        {
+            handler = new TurnProfileToolHandler(window, this);
+        }
+
         #endregion
         private OblaLio.DynamicPropertyList[] proxyProperties;
         private ICollection<OblaLio.Geometry.ITrimmedCurve> turnProfileCurves;
@@ -1547,6 +1552,14 @@ namespace OblaLio.UserInterface
             private readonly ICheckBoxOption considerSpunProtrusions;
 
             private readonly IDynamicToolOptionsPanel panel;
+
+            public TurnProfileToolOptionsGroup(IDynamicToolOptionsPanel panel, TurnProfileTool tool)
+                : base(panel)
+            {
+                this.panel = panel;
+                this.considerSpunProtrusions = CreateCheckBox("TurnProfileToolConsiderSpunProtrusions");
+                SubItems.Add(this.considerSpunProtrusions);
+            }
 
             public void UpdateInputs()
             {
