@@ -14,6 +14,14 @@ namespace OblaLio.UserInterface
 {
   internal class AmiFaceStyleControlTool : BaseTool<AmiFaceStyleControlToolHandler>, ICustomCursor, IMiniToolbar, ICustomSortSelectionPostFilter, ISelectionPostFilter, IAmiBaseMeshTool
   {
+    public AmiFaceStyleControlTool(IInteractionWindow window)
+      : base(window)
+    {
+      Handler = new AmiFaceStyleControlToolHandler(window);
+      RegisterPlugin(new AddMapFaceControlPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.BlockFaces | PickBoxFilter.BlockVolumes, null));
+      InitializeCursors();
+    }
+
     #region Member Classes
     /// <summary>
     /// A pickbox plugin that sends pickbox hits straight to the tool's handler and uses the

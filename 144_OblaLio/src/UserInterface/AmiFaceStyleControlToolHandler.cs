@@ -56,6 +56,29 @@ namespace OblaLio.UserInterface
         private FaceStyleToolOptionsGroup faceStyleToolOptionsGroup;
         private ConvertBlockTypeOptions convertBlockTypeOptionsGroup;
 
+        public AmiFaceStyleControlToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            blockVolumes = new HashSet<IBlockVolume>();
+            blockFaces = new HashSet<IBlockFace>();
+            sweepBlockFaces = new HashSet<IBlockFace>();
+            sweepFaces = new HashSet<INominalFace>();
+            nomFaces = new HashSet<INominalFace>();
+            blkSidePoints = new HashSet<IBlockVertex>();
+            blkEndPoints = new HashSet<IBlockVertex>();
+            cornerPoints = new HashSet<IEdgePoint>();
+            endPoints = new HashSet<IEdgePoint>();
+            sidePoints = new HashSet<IEdgePoint>();
+            allVertices = new HashSet<VertexKey>();
+            cornerVertices = new HashSet<VertexKey>();
+            endVertices = new HashSet<VertexKey>();
+            sideVertices = new HashSet<VertexKey>();
+            ctrlSelectedVertices = new HashSet<VertexKey>();
+            selectedFaceStyleControls = new HashSet<IAnalysisMeshFaceStyleControl>();
+            conflictsList = new List<AnalysisFaceStyleControlParameterType>();
+            usePrime = new PersistentToolOption<bool>("AmiFaceStyleUsePrime", false);
+        }
+
 		/// <summary>
 		/// Orders hits so block entities win over the nominal geometry they overlay: a block vertex
 		/// sorts before an edge point, a block face before a nominal face, and a block volume
