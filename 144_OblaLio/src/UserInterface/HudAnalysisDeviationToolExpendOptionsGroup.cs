@@ -35,6 +35,18 @@ namespace OblaLio.UserInterface
 
         private AnalysisDeviationTool tool;
 
+        public HudAnalysisDeviationToolExpendOptionsGroup(IDynamicToolOptionsPanel expandedOptionsPanel, AnalysisDeviationTool tool)
+            : base(expandedOptionsPanel)
+        {
+            this.tool = tool;
+            // The command names are those of the labels (<name>Label), as the draft tool's are.
+            hudAnalysisDeviationToolGraphicsShading = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolGraphicsShading");
+            hudAnalysisDeviationToolGraphicsPorcupine = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolGraphicsPorcupine");
+            hudAnalysisDeviationToolSamplePoints = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolSamplePoints");
+            hudAnalysisDeviationToolTargetShow = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolTargetShow");
+            hudAnalysisDeviationToolTargetTransparent = UICommandManager.Instance.GetUICommand("AnalysisDeviationToolTargetTransparent");
+        }
+
         public IColorOption HudInsideColor
         {
             get
