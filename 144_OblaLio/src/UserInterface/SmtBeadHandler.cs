@@ -411,6 +411,14 @@ namespace OblaLio.UserInterface
 
             private readonly INumericInputOption roundRadiusInput;
 
+            public BeadOptionsGroup(IDynamicToolOptionsPanel panel, SmtBeadHandler handler)
+                : base(panel)
+            {
+                this.radiusInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => global::OblaLio.Properties.Resources.SmtBeadRadiusLabel, handler, 0);
+                this.roundRadiusInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => global::OblaLio.Properties.Resources.SmtBeadRoundRadiusLabel, handler, 1);
+            }
+
+
 
             protected override string HeaderText
             {

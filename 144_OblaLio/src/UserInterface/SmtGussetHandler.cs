@@ -437,6 +437,17 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption radiusInput;
             private readonly INumericInputOption roundRadiusInput;
             private readonly INumericInputOption widthInput;
+
+            public GussetOptionsGroup(IDynamicToolOptionsPanel panel, SmtGussetHandler handler)
+                : base(panel)
+            {
+                this.depthInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Resources.SmtGussetDepthLabel, handler, 0);
+                this.widthInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Resources.SmtGussetWidthLabel, handler, 1);
+                this.radiusInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Resources.SmtGussetRadiusLabel, handler, 2);
+                this.roundRadiusInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Resources.SmtGussetRoundRadiusLabel, handler, 3);
+                this.angleInput = this.CreateTextInput(this.SubItems, OptionValueType.Angle, () => Resources.SmtGussetAngleLabel, handler, 4);
+            }
+
             protected override string HeaderText
             {
                 get

@@ -20,6 +20,14 @@ namespace OblaLio.UserInterface
         private sealed partial class VolumeToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
             private readonly ISliderOption<int> previewSliderItem;
+
+            public VolumeToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+                : base(panel)
+            {
+                previewSliderItem = CreateSlider(hasIsActive, 0);
+                SubItems.Add(previewSliderItem);
+            }
+
             public ISliderOption<int> PreviewSlider
             {
                 get { return previewSliderItem; }

@@ -129,6 +129,16 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption thresholdInput;
             private readonly INumericInputOption smoothingInput;
             private int index;
+
+            public VectorizeImageToolOptionsGroup(IDynamicToolOptionsPanel panel, VectorizeImageToolHandler handler)
+                : base(panel)
+            {
+                thresholdInput = CreateTextInput(SubItems, OptionValueType.Double, () => Properties.Resources.VectorizeImageOptionThreshold, handler, index++);
+                thresholdInput.Hint = Properties.Resources.VectorizeImageOptionThresholdHint;
+                smoothingInput = CreateTextInput(SubItems, OptionValueType.Double, () => Properties.Resources.VectorizeImageOptionSmoothing, handler, index++);
+                smoothingInput.Hint = Properties.Resources.VectorizeImageOptionSmoothingHint;
+            }
+
             protected override string HeaderText { get { return Properties.Resources.VectorizeImageOptionsHeader; } }
             protected override Image HeaderImage { get { return Properties.ImageResources.ToolOptionsHeader16; } }
 
