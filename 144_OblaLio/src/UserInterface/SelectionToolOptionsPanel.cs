@@ -34,6 +34,11 @@ namespace OblaLio.UserInterface
 
         private class SectionModeOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            public SectionModeOptionsGroup(IDynamicToolOptionsPanel panel, int? index = null)
+                : base(panel, index)
+            {
+            }
+
             protected override string HeaderText
             {
                 get

@@ -429,6 +429,17 @@ namespace OblaLio.UserInterface
             private readonly INumericInputOption paintRadius;
             private PickboxSelectionMode pickboxStickySelectionMethod;
 
+            public SelectFacetsOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+                : base(panel)
+            {
+                paintRadius = CreateTextInput(SubItems, OptionValueType.PositiveInteger, () => Properties.Resources.PaintSelectionRadius, hasIsActive, 0);
+                paintRadius.Hint = Properties.Resources.PaintSelectionRadiusHint;
+                paintRadius.SetValue(UserSettings.Default.MeshPaintSelectionRadius);
+                paintRadius.ValueChanged += tolerance_ValueChanged;
+                PickboxPlugin.StickySelectionMethodChanged += StickySelectionMethodChanged;
+                System.Windows.Forms.Application.Idle += Application_Idle;
+            }
+
             protected override void Dispose(bool disposing)
             {
                 if (disposing)
