@@ -14,6 +14,18 @@ namespace OblaLio.UserInterface
 	{
 		private sealed partial class IntersectToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
 		{
+			public IntersectToolOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+				: base(panel)
+			{
+				SubItems.Add(CreateCheckBox("IntersectMakeCurves"));
+				SubItems.Add(CreateCheckBox("IntersectKeepSurfaces"));
+				SubItems.Add(CreateCheckBox("IntersectImprintAsEdges"));
+				SubItems.Add(CreateCheckBox("IntersectMakeSolids"));
+				SubItems.Add(CreateCheckBox("IntersectExtendEdges"));
+				SubItems.Add(CreateCheckBox("IntersectMakeAllRegions"));
+				SubItems.Add(CreateCheckBox("IntersectMergeBodies"));
+			}
+
 			protected override string HeaderText => Resources.GeneralOptionsGroup;
 
 			protected override Image HeaderImage => ImageResources.ToolOptionsHeader16;
