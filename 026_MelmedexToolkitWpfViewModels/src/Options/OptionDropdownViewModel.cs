@@ -10,7 +10,6 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
     public class OptionDropdownViewModel : OptionBaseViewModel, IOptionDropdownViewModel
     {
         private string _text;
-        private object _imageKey;
         private OptionLayoutOrientation _orientation;
         /// <summary>
         /// Starts closed. Expanded is a settable open state that a view can bind two-way.
@@ -43,15 +42,6 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
         {
             get => _text;
             set => SetProperty(ref _text, value);
-        }
-
-        /// <summary>
-        /// The key of the header image.
-        /// </summary>
-        public object ImageKey
-        {
-            get => _imageKey;
-            set => SetProperty(ref _imageKey, value);
         }
 
         /// <summary>

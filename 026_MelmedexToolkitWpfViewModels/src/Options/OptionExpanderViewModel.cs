@@ -10,12 +10,6 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
     public class OptionExpanderViewModel : OptionBaseViewModel, IOptionExpanderViewModel
     {
         private string _text;
-        private object _imageKey;
-        private OptionLayoutOrientation _orientation;
-        /// <summary>
-        /// Starts closed. Expanded is a settable open state that a view can bind two-way.
-        /// </summary>
-        private bool _expanded;
         private ObservableCollection<IOptionBaseViewModel> _options = new ObservableCollection<IOptionBaseViewModel>();
 
         /// <summary>
@@ -28,39 +22,12 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
         }
 
         /// <summary>
-        /// The layout of the options.
-        /// </summary>
-        public OptionLayoutOrientation Orientation
-        {
-            get => _orientation;
-            set => SetProperty(ref _orientation, value);
-        }
-
-        /// <summary>
         /// The header text.
         /// </summary>
         public string Text
         {
             get => _text;
             set => SetProperty(ref _text, value);
-        }
-
-        /// <summary>
-        /// The key of the header image.
-        /// </summary>
-        public object ImageKey
-        {
-            get => _imageKey;
-            set => SetProperty(ref _imageKey, value);
-        }
-
-        /// <summary>
-        /// Whether the options are shown.
-        /// </summary>
-        public bool Expanded
-        {
-            get => _expanded;
-            set => SetProperty(ref _expanded, value);
         }
     }
 }
