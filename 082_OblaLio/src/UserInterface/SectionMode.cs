@@ -87,6 +87,36 @@ namespace OblaLio.UserInterface
         // updated (the cut plane handle tests for both together).
         AxisSystem = 1 << 26,
         Dynamic = 1 << 27,
-        OutdatedCameraLight = 1 << 28
+        OutdatedCameraLight = 1 << 28,
+        // The modeling and repair tools' spellings (their supported, start and tested modes): Open2d (the
+        // bend tool's 2D mode without a sketch plane), Site (the extract tool's section selection) and
+        // SketchEdge (the sketch on the section's edges) are the section mode; Model, NotSectioned and the
+        // repair tools' Create, FaceAll, BodyAll, Generic, Repair, Cad, PartMeshing, EditGeometry and Concept
+        // are the 3D mode; Neither is no mode; All and Enabled are the sketch, section and 3D modes and
+        // Elevation (a face-on view) the sketch mode. The placement tool's Cylinder (free placement) is
+        // the 3D mode and its Cone (grid placement, as the plane) the sketch mode; a cap is a closed
+        // section (Cap the section mode, SketchCap the sketch mode, each with Closed).
+        Open2d = Section,
+        Site = Section,
+        SketchEdge = Section,
+        Model = ThreeD,
+        NotSectioned = ThreeD,
+        Create = ThreeD,
+        FaceAll = ThreeD,
+        BodyAll = ThreeD,
+        Generic = ThreeD,
+        Repair = ThreeD,
+        Cad = ThreeD,
+        PartMeshing = ThreeD,
+        EditGeometry = ThreeD,
+        Concept = ThreeD,
+        Neither = None,
+        All = Sketch | Section | ThreeD,
+        Enabled = All,
+        Elevation = Sketch,
+        Cylinder = ThreeD,
+        Cone = Sketch,
+        Cap = Section | Closed,
+        SketchCap = Sketch | Closed
   };
 }

@@ -4,13 +4,10 @@ using System.Linq;
 using BriveVik.MeshModeler;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
-using OblaLio.Utilities;
 using OblaLio.Commands;
 using OblaLio.Journal;
 using OblaLio.Collections;
-using OblaLio.LicenseCommands;
 using System.Windows;
-using RalvoLio.ViewModels.CoreUI;
 
 namespace OblaLio.UserInterface
 {

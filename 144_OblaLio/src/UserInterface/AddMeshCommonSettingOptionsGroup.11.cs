@@ -5,9 +5,6 @@ using System.Linq;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
-using OblaLio.Integration;
-using OblaLio.Interactive;
-using OblaLio.UserInterface.Geometry.Design;
 
 namespace OblaLio.UserInterface
 {

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RalvoLio.ViewModels.Services;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Journal;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using AmiToolsInterfaces=Melmedex.ACT.Automation.Interfaces.Mesh.Tools;
 
 namespace OblaLio.UserInterface
 {

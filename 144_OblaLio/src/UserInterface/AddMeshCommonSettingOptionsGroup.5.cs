@@ -1,13 +1,8 @@
 using Unity;
-using OblaLio.AmiMesh;
-using OblaLio.Assemblies;
 using OblaLio.Commands;
-using OblaLio.EditorHelpers;
 using OblaLio.Geometry;
 using OblaLio.Geometry.Internal;
-using OblaLio.Meshing;
 using OblaLio.UICommands;
-using OblaLioInternal.HistoryTracking;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Windows.Threading;
-using Melmedex.Core.Units;
-using Melmedex.Mesh;
-using Melmedex.Platform.DataModel.Utils;
-using Melmedex.Platform.Framework.Utilities;
-using Melmedex.Platform.VisualizationTool;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Scene;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

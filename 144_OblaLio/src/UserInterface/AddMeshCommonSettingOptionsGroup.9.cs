@@ -3,16 +3,12 @@
 using System;
 using System.Collections.Generic;
 
-using OblaLio.Api.V23.Meshing;
 
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Telemetry;
 using OblaLio.Collections;
-using OblaLio.Framework;
 
-using LorneVan.V231.Geometry.Interaction.MeshHealing;
 
 using System.ComponentModel;
 

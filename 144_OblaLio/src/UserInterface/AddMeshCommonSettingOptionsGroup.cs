@@ -6,14 +6,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using BriveVik.MeshModeler;
-using OblaLio.AnalysisAutomation;
-using OblaLio.ApplicationLibrary;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.MeasureTool;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Controls;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using OblaLio.Drawing;
 using DevComponents.DotNetBar;
-using InfoBarContainer;
 
 using Command = OblaLio.UICommands.UICommand;
 using OblaLio.UICommands;

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V222;
 using OblaLio.Application.Mesher;
 
 namespace OblaLio.UserInterface

@@ -5,14 +5,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows;
 using System.Windows.Forms;
-using RalvoLio.Controls.Immersive;
-using RalvoLio.ViewModels.Common;
-using RalvoLio.ViewModels.Immersive;
-using MelmedexConfigurations.MeshSettings;
 using BriveVik;
 using OblaLio;
-using BriveVikMesh =  BriveVik.Mesh;
-using LogHelpers;
 using OblaLio.Geometry;
 using DocumentUnsaved = OblaLio.Document;
 using OblaLio.BlockModeler;
@@ -20,11 +14,6 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 
-using static OblaLio.AmiCSHelper.AmiMeshConstants;
-using EngineType = OblaLio.Commands.MeshModeling.EngineType;
-using BriveVikBlockedMesh = BriveVik.BlockModeler.BlockedMesh;
-using BriveVikModel = BriveVik.Model;
-using BriveVikModeler = BriveVik.Modeler;
 
 namespace OblaLio.UserInterface
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.SceneModel;
-using OblaLio.VisualizationTools;
 using OblaLio.Commands;
 
 namespace OblaLio.UserInterface

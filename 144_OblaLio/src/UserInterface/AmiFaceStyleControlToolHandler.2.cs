@@ -1,6 +1,3 @@
-using RalvoLio.ViewModels.Immersive.Dialogs;
-using AnsJournal;
-using OblaLio.MelmedexMesher;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.BlockModeler;
@@ -20,10 +17,6 @@ using System.Linq;
 
 using System.Windows.Forms;
 using OblaLio.Commands;
-using OblaLio.Transactions;
-using OblaLio.UserInterface.DialogueBars.Options;
-using Melmedex.Settings.Interfaces;
-using OblaLio.Graphics.Utility;
 
 #pragma warning disable 1591
 namespace OblaLio.UserInterface

@@ -1,5 +1,4 @@
 using BriveVik.MeshModeler;
-using RalvoLio.ViewModels.Immersive;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -10,14 +9,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Geometry;
-using OblaLio.GraphicsScene;
-using OblaLio.UserInterface.ActiveDocument.Visual;
-using OblaLio.UserInterface.UIActiveDocument;
-using OblaLio.Utilities.XmlSerialization;
-using DocumentSerialization = OblaLio.Utilities.XmlSerialization.DocumentSerialization;
-using static OblaLio.Utilities.XmlSerialization.DocumentSerialization;
 using EvaluationFilter = System.Predicate<OblaLio.IEvaluation>;
-using BriveVik.Bhdm;
 using OblaLio.BlockModeler;
 
 namespace OblaLio.UserInterface

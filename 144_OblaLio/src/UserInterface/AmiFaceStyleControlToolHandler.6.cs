@@ -9,13 +9,9 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Core.Design;
 using OblaLio.Core.Design.Properties;
-using OblaLio.Core.Design.Visitors;
-using OblaLio.Editor;
 using OblaLio.Geometry;
-using OblaLio.GraphicDataModel;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.UndoEngine;
 
 namespace OblaLio.UserInterface
 {

@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V211;
-using OblaLio.AppFramework.Services;
 using OblaLio.BlockModeler;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Ides;
-using OblaLio.Ides.OptionsPanel;
-using OblaLio.Inference.Filters;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
-using OblaLioNominal;
 using BriveVik = OblaLio.ElroNia;
 namespace OblaLio.UserInterface
 {

@@ -22,15 +22,11 @@ using OblaLio.Numeric;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.Commands;
-using OblaLio.DCS;
 using OblaLio.Journal;
-using OblaLio.IcemInteropWrapper;
-using OblaLio.InteropWrapper.IcemGateway;
 
 using OblaLio.Serialization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utils;
 
 using DevComponents.Tree;
 

@@ -7,7 +7,6 @@ using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio.UserInterface
 {

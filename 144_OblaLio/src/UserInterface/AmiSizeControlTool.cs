@@ -4,12 +4,10 @@ using System.Linq;
 using BriveVik.MeshModeler;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Display;
-using OblaLio.Api.V23.HistoryObjects.Sketch;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.MiniToolbar;
 using OblaLio.Numeric;
-using OblaLio.UserInterface.Options;
 using OblaLio.Collections;
 using OblaLio.Sketch;
 

@@ -13,7 +13,6 @@ namespace OblaLio.UserInterface
   using Commands;
   using Geometry;
   using Modeler;
-  using PostProcessing;
   using Properties;
   using SessionCore;
   using Sketch;
@@ -589,7 +588,7 @@ namespace OblaLio.UserInterface
           this.Window.PreselectionChanged += this.Window_PreselectionChanged;
           this.Window.PreselectionHitListChanged += this.Window_PreselectionHitListChanged;
 
-          OblaLio.Session.Current.CommandCompleted += Current_CommandCompleted;
+          Session.Current.CommandCompleted += Current_CommandCompleted;
         }
         else
         {
@@ -597,7 +596,7 @@ namespace OblaLio.UserInterface
           this.Window.PreselectionChanged -= this.Window_PreselectionChanged;
           this.Window.PreselectionHitListChanged -= this.Window_PreselectionHitListChanged;
 
-          OblaLio.Session.Current.CommandCompleted -= Current_CommandCompleted;
+          Session.Current.CommandCompleted -= Current_CommandCompleted;
         }
 
 

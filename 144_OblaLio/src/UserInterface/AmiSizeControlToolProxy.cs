@@ -8,36 +8,16 @@ using System.Xml.Serialization;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UserInterface.Commands;
-using OblaLio.UserInterface.MenuLayout;
-using OblaLio.Graphics;
-using OblaLio.PartData;
 using OblaLio.UserInterface;
-using Melmedex.Graphics;
 using OblaLio.Properties;
-using ContextMenuCommand = Melmedex.ACT.Automation.OblaLio.UserInterface.ContextMenuCommand;
-using KeyboardKey = OblaLio.UserInterface.KeyboardKey;
-using MouseEvent = OblaLio.UserInterface.MouseEvent;
 using Point = OblaLio.Geometry.Point3D;
-using SelectionProxyType = OblaLio.SelectionProxyType;
 using ToolProxyType = OblaLio.ToolProxyType;
-using WindowAlert = OblaLio.UserInterface.WindowAlert;
 using System.Windows.Forms;
 using System.Windows;
-using Melmedex.UI.Toolkit;
 using System.Linq.Expressions;
-using OblaLio.Api.V23.Connect;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Api.V23.Modeler.Structure;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
-using OblaLio.UserInterface.Mouse;
-using OblaLio.UserInterface.Views;
-using OblaLio.UserInterface.Wpf;
-using Server;
-using OblaLio.UserInterface.Interaction.ToolMessage;
-using OblaLio.Api.V23.Graphics;
-using OblaLio.UserInterface.Tools;
 
 namespace OblaLio.UserInterface
 {

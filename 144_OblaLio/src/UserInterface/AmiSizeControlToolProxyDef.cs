@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using OblaLio.DataModel;
 using OblaLio.Geometry;
 using OblaLio.Serialization;
 using OblaLio.Xml.Serialization;
-using OblaLio.Xml.Serialization.Factory.Attributes;
 
 namespace OblaLio.UserInterface
 {

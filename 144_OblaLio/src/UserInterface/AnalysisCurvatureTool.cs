@@ -11,12 +11,9 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using RalvoLio.Controls.Immersive;
-using RalvoLio.ViewModels.Immersive;
 using DxWrapper;
 using OblaLio;
 using OblaLio.Properties;
-using OblaLioXmlTypes.GapAnalysis;
 using OblaLio.Sketch;
 
 namespace OblaLio.UserInterface

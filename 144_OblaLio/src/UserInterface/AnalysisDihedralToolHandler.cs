@@ -1,4 +1,3 @@
-using RalvoLio.ViewModels.Immersive.Base;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

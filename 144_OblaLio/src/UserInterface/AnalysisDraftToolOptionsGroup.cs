@@ -1,10 +1,8 @@
 using OblaLio.UserInterface;
 using System;
 using System.Drawing;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.DrawingTools;
 using OblaLio.UICommands;
 using OblaLio.Inference;
 

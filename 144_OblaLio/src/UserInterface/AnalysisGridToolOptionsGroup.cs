@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using OblaLio.DrawingTools;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

@@ -1,7 +1,5 @@
 using System.Linq;
-using RalvoLio.ViewModels.Immersive;
 using Melmedex;
-using RalvoLio.Controls.Immersive;
 using OblaLio;
 using OblaLio.Commands;
 using OblaLio.Drawing;
@@ -16,8 +14,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using Meshing_Tool3;
-using Mesh_Editing;
 using OblaLio.Collections;
 
 namespace OblaLio.UserInterface

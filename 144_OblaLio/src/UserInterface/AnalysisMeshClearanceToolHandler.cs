@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using Commands;
     using Geometry;
-    using Graphics;
     using UserInterface;
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using Color = System.Drawing.Color;
 

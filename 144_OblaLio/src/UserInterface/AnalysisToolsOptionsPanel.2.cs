@@ -6,16 +6,11 @@ using DevComponents.DotNetBar;
 using Drawing = System.Drawing;
 
 using Unity;
-using RalvoLio.ViewModels.Immersive;
-using RalvoLio.Controls.Immersive;
-using RalvoLio.FeatureTrackViewModels;
 
 using OblaLio.Geometry;
 using OblaLio.Nominal;
 using OblaLio.Numeric;
 using OblaLio.Commands;
-using OblaLio.GraphicsCore;
-using OblaLio.Graphics;
 
 namespace OblaLio.UserInterface
 {

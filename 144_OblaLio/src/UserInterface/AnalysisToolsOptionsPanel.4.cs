@@ -1,12 +1,8 @@
 namespace OblaLio.UserInterface
 {
     using DevComponents.DotNetBar;
-    using OblaLio.Api.V190;
-    using OblaLio.Api.V190.Graphics;
-    using OblaLio.Api.V190.Scene;
     using OblaLio.UserInterface;
     using OblaLio.UICommands;
-    using OblaLio.UserInterface.Native;
     using System;
     using System.Drawing;
     using System.Windows.Forms;

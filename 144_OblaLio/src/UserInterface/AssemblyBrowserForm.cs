@@ -7,9 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.TranslatorUtilities;
-using OblaLio.Logging;
 using OblaLio.Properties;
-using OblaLio.Utilities;
 using DevComponents.AdvTree;
 
 namespace OblaLio.UserInterface

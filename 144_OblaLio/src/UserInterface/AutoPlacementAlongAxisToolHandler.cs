@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using RalvoLio.Controls.Immersive;
 
-using RalvoLio.FeatureTrackViewModels;
 
 using OblaLio;
 using OblaLio.Collections;

@@ -5,27 +5,6 @@ using Unity;
 using System.Windows.Forms;
 using OblaLio.UICommands;
 using OblaLio.Core;
-using Formulas = OblaLio.Internal.Formulas;
-using ControlPlotEditor = OblaLio.UserInterface.ControlPlotEditor;
-using TextEditCtrl = OblaLio.UserInterface.TextEditCtrl;
-using ChangeMaterialOverrideBehavior = OblaLio.UserInterface.ChangeMaterialOverrideBehavior;
-using HoopsLoader = OblaLio.HoopsInterop.HoopsLoader;
-using DesignView2D = OblaLio.UserInterface.DesignView2D;
-using ColorInputOption = OblaLio.UserInterface.ColorInputOption;
-using Tools = OblaLio.UserInterface.Tools;
-using ToolBarPanel = OblaLio.UserInterface.ToolBarPanel;
-using TranslationRequest = OblaLio.TranslationRequest;
-using RevolveFace = OblaLio.UserInterface.Commands.RevolveFace;
-using OptionComboBox = OblaLio.UserInterface.OptionComboBox;
-using GraphicalProperty = OblaLio.UserInterface.GraphicalProperty;
-using OptionDateTimePicker = OblaLio.UserInterface.OptionDateTimePicker;
-using IButtonOptionList = OblaLio.UserInterface.IButtonOptionList;
-using ConnectAppletOptions = OblaLio.Connect.ConnectAppletOptions;
-using PlotEditor = OblaLio.UserInterface.PlotEditor;
-using EditPlot = OblaLio.UserInterface.EditPlot;
-using EditMaterialPropertiesData = OblaLio.UserInterface.EditMaterialPropertiesData;
-using DesignView3D = OblaLio.UserInterface.DesignView3D;
-using XTabFilePart = OblaLio.XTab.XTabFilePart;
 #endregion
 
 namespace OblaLio.UserInterface

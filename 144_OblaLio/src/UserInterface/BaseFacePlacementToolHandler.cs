@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using Core.Design;
     using Geometry;
     using Modeler;
-    using Multiphysics.DataProcessCore;
     using Nominal;
     using Sketch;
     using System.Collections.Generic;

@@ -5,7 +5,6 @@ using OblaLio.UICommands;
 using OblaLio.Commands;
 using OblaLio.Collections;
 
-using ModelerQueryAccessor = OblaLio.Modeler.IQueryAccessor;
 
 namespace OblaLio.UserInterface
 {

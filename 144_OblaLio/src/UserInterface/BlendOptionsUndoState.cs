@@ -1,7 +1,6 @@
 namespace OblaLio.UserInterface;
 
 using OblaLio.Commands;
-using RalvoLio.ViewModels.Immersive;
 
 /// <summary>
 /// State object for Blend Options.

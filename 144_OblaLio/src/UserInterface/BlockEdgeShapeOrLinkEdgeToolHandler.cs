@@ -7,7 +7,7 @@ using OblaLio.BlockModeler;
 using System.Drawing;
 using System.Collections.Generic;
 using OblaLio.Collections;
-using SelP = OblaLio.SelectionPoint;
+using SelP = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,5 @@
 using Unity;
 using OblaLio.UserInterface;
-using OblaLio.XTab;
 using System.Windows.Forms;
 namespace OblaLio.UserInterface
 {

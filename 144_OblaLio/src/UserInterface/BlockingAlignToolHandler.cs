@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RalvoLio.Controls.Immersive;
 using OblaLio.BlockModeler;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface
     using BlockModeler;
     using Commands;
     using ElementShapeType = OblaLio.ElementShapeType;
-    using Interaction;
     using System.Linq;
 
     /// <summary>

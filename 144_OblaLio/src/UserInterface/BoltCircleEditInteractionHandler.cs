@@ -4,8 +4,6 @@ using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using Points = OblaLio.UserInterface.Drawing.PointsAndCurvesSetting;
-using Rectangles = OblaLio.UserInterface.Drawing.PolygonSetting;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;

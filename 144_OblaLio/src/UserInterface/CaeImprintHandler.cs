@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RalvoLio.ViewModels.Immersive.Commands.TaskExecutor;
 using OblaLio.Annotations;
 using OblaLio.Api.V20;
 using OblaLio.Commands;
@@ -20,9 +19,8 @@ using OblaLio.Api.V20.Extensibility;
 using OblaLio.Sketch;
 using OblaLio.Properties;
 using Line = OblaLio.Geometry.Line;
-using AppearanceHelper = OblaLio.Appearance.AppearanceHelper;
+using AppearanceHelper = OblaLio.UserInterface.AppearanceHelper;
 using CheckBox = System.Windows.Forms.CheckBox;
-using RalvoLio.Controls.Immersive;
 
 #endregion
 

@@ -501,7 +501,7 @@ namespace OblaLio.UserInterface
       get { return ToolSectionRequirement.None; }
     }
 
-    public override OblaLio.SectionMode SupportedModes
+    public override SectionMode SupportedModes
     {
       get { return SectionMode.Plane; }
     }
@@ -852,7 +852,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Gets the section requirement for this tool. This limits the modes that can be chosen.
         /// </summary>
-        public override OblaLio.SectionMode SupportedModes
+        public override SectionMode SupportedModes
         {
             get { return SectionMode.Plane; }
         }

@@ -2,16 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using RalvoLio.ViewModels.Immersive.Core.Units;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions.Interfaces;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Primitives;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Widgets;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLioHud = RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions.LayoutHud;
-using DesignWindowViewModelLayer;
 using OblaLio;
 
 namespace OblaLio.UserInterface
@@ -264,7 +256,7 @@ namespace OblaLio.UserInterface
             return cancel;
         }
 
-        bool OblaLio.ISelectionPostFilter.IsValid(OblaLio.IEvaluation selection, bool preselection)
+        bool ISelectionPostFilter.IsValid(OblaLio.IEvaluation selection, bool preselection)
         {
             // Null or deleted selections are always rejected before the handler is asked.
             if (selection is null || selection.IsDeleted)

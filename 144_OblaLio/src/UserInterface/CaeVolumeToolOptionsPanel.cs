@@ -1,7 +1,6 @@
 using System.Drawing;
 using OblaLio.Design;
 using OblaLio.Geometry;
-using OblaLio.InferenceTools;
 
 namespace OblaLio.UserInterface
 {

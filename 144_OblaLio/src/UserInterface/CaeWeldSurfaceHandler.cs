@@ -4,15 +4,12 @@ using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using OblaLio.Collections;
-using SpaceMath;
-using SpaceMath.Geometry;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using IProblemArea = OblaLio.Api.V23.Extensibility.IProblemArea;
-using TypeConverter = OblaLio.Utilities.TypeConverters.TypeConverter;
+using IProblemArea = OblaLio.UserInterface.IProblemArea;
 
 namespace OblaLio.UserInterface
 {
@@ -134,9 +131,9 @@ namespace OblaLio.UserInterface
             // Subscribe and unsubscribe must happen in the same order as create and dispose, so
             // the handler is never attached to a disposed group.
             if ((enable))
-                this.optionsGroup.ValueChanged += new OblaLio.Controls.Options.InputValueChangedEventHandler(optionsGroup_ValueChanged);
+                this.optionsGroup.ValueChanged += new InputValueChangedEventHandler(optionsGroup_ValueChanged);
             else
-                this.optionsGroup.ValueChanged -= new OblaLio.Controls.Options.InputValueChangedEventHandler(optionsGroup_ValueChanged);
+                this.optionsGroup.ValueChanged -= new InputValueChangedEventHandler(optionsGroup_ValueChanged);
             if (!enable)
                 this.optionsGroup.Dispose();
         }

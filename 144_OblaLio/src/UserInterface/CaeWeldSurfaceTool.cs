@@ -3,7 +3,6 @@ using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using System.Collections.Generic;
-using System.Windows.Controls.WpfPropertyGrid.Attributes;
 
 namespace OblaLio.UserInterface
 {

@@ -7,8 +7,6 @@ using OblaLio.Sketch;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static OblaLio.Drawing.CrossSection;
-using static OblaLio.Drawing.DrawingClipboard;
 
 namespace OblaLio.UserInterface
 {

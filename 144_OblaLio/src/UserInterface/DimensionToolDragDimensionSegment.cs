@@ -5,8 +5,6 @@ using OblaLio.SessionCore;
 using OblaLio.Sketch;
 using System;
 using System.Windows.Forms;
-using static OblaLio.Drawing.CrossSection;
-using static OblaLio.Drawing.DrawingClipboard;
 
 namespace OblaLio.UserInterface
 {

@@ -6,8 +6,6 @@ using OblaLio.Sketch;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using static OblaLio.Drawing.CrossSection;
-using static OblaLio.Drawing.DrawingClipboard;
 
 namespace OblaLio.UserInterface
     {

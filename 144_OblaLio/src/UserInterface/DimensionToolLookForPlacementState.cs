@@ -4,8 +4,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static OblaLio.Drawing.CrossSection;
-using static OblaLio.Drawing.DrawingClipboard;
 
 namespace OblaLio.UserInterface
 {

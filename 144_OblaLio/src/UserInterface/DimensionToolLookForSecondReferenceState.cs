@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using static OblaLio.Drawing.CrossSection;
-using static OblaLio.Drawing.DrawingClipboard;
 
 namespace OblaLio.UserInterface
 {

@@ -3,7 +3,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
-using Structure;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Graphics = OblaLio.Graphics.Graphics;
 using Point = System.Windows.Point;
 
 namespace OblaLio.UserInterface

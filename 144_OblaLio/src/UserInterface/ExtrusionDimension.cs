@@ -87,7 +87,7 @@ namespace OblaLio.UserInterface
             }
         }
 
-        public override OblaLio.DimensionAppearance DimensionAppearance
+        public override DimensionAppearance DimensionAppearance
         {
             get
             {

@@ -1,4 +1,4 @@
-using DimensionTool;
+using static OblaLio.UserInterface.DimensionTool;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -8,7 +8,6 @@ using OblaLio.Journal;
 using OblaLio.UICommands;
 using OblaLio.Sketch;
 using OblaLio.Design;
-using OblaLio.Extensibility;
 
 namespace OblaLio.UserInterface
 { 

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
-using Melmedex.OblaLio.Drawing;
 using OblaLio;
-using OblaLio.Commands.Tools.Fills;
 using OblaLio.Numeric;
 using OblaLio.Properties;
 using OblaLio.UICommands;

@@ -3,7 +3,6 @@ using OblaLio.Numeric;
 using OblaLio.UICommands;
 using System;
 using System.Collections.Generic;
-using System.Windows.Controls.WpfPropertyGrid.Attributes;
 
 namespace OblaLio.UserInterface
 {

@@ -1,7 +1,6 @@
 using OblaLio.Collections;
 using OblaLio.UICommands;
 using System.Collections.Generic;
-using System.Windows.Controls.WpfPropertyGrid.Attributes;
 
 namespace OblaLio.UserInterface
 {

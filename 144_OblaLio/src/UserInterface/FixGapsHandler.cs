@@ -7,7 +7,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using ModelerQueryAccessor = OblaLio.Modeler.IQueryAccessor;
 using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Composites;
-using DesignWindowViewModelLayer.Immersive.ViewModel.Contexts.PartContext.BodySelectionOptions;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

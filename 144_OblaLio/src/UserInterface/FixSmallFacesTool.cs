@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Composites;
-using RalvoLio.ViewModels.Immersive.ImmersiveControls.Specializations.Primitives;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLioHud = RalvoLio.ViewModels.Immersive.ImmersiveControls.Regions.LayoutHud;
 
 namespace OblaLio.UserInterface
 {

@@ -5,7 +5,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.Modeler;
-using ModelerQueryAccessor = OblaLio.Modeler.IQueryAccessor;
 using JetBrains.Annotations;
 
 namespace OblaLio.UserInterface
