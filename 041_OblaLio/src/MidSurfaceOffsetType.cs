@@ -21,5 +21,7 @@ namespace OblaLio
         Bottom = 2,
         Variable = 3,
         Custom = 4,
+        // The mid-surface tool's spelling of the middle (144 CaeMidsurfaceHandler).
+        Mid = Middle,
     }
 }

@@ -38,5 +38,13 @@ namespace OblaLio
         /// The replaced faces are offset onto their replacement and the faces around them extended to meet them (082 ReplaceFacesCommand).
         /// </summary>
         FaceOffsetExtend = 0x06,
+        /// <summary>
+        /// The pull tools' spellings (144 ExtrudePuller, FilletPuller): Maintain keeps a thin body's offset relationship, its
+        /// faces moving together; Reverse, for a relationship based on its bottom face, moves them apart; Offset is
+        /// plain offset semantics.
+        /// </summary>
+        Maintain = MoveFacesTogether,
+        Reverse = MoveFacesApart,
+        Offset = IgnoreRelationships,
     }
 }

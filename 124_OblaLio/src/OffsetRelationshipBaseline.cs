@@ -24,5 +24,7 @@ namespace OblaLio
         FirstFace = First,
         SecondFace = Second,
         MidplaneCenter = Center,
+        // The thin pull's spelling of the second (bottom) face (144 ExtrudePuller).
+        Bottom = Second,
     }
 }

@@ -126,6 +126,11 @@ namespace OblaLio
         // The reference image edit tool's spelling of no handle under the cursor.
         NoHandle = None,
         // The selection tool's spelling of Move: the image is dragged as a whole.
-        Translate = Move
+        Translate = Move,
+        // The 2D drag host's spellings, read by their order (144 DragHost2D): Undefined is no handle (None); the
+        // compass handles after it resize, BoundingBoxEdge (the image box, the center handle) moves the image,
+        // and every type after it rotates.
+        Undefined = None,
+        BoundingBoxEdge = RotationCenter
     }
 }

@@ -9,6 +9,11 @@ namespace OblaLio
         Right,
         Inner,
         Center,
-        Outer
+        Outer,
+        // The torus dimension's spellings of the rings it picks on (144 DimensionUIHelper): the hole
+        // is the inner ring, the top the center ring, the outside the outer ring.
+        Hole = Inner,
+        Top = Center,
+        Outside = Outer
     }
 }

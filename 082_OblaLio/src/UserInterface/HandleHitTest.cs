@@ -43,6 +43,8 @@ namespace OblaLio.UserInterface
         Hit = 5,
         MeasureHandle = 6,
         FlipHandle = 7,
-        CursorHandle = 8
+        CursorHandle = 8,
+        // The direction handle's spelling of its drag (144 DirectionHandle): the translate arrow.
+        Move = TranslateHandleAxis
     }
 }

@@ -20,6 +20,8 @@ namespace OblaLio.UserInterface
         AllVertexNodes,
         VisibleFaceGroupLit,
         UnlitVisibleFaces,
-        Legacy
+        Legacy,
+        // The add-mesh tool's spelling, when a box targets bodies: every face picked is taken whole, as Legacy.
+        FullFaces = Legacy
     }
 }

@@ -9,6 +9,7 @@ using OblaLio.Display;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
+using Facet = OblaLio.Display.Facet;
 
 
 namespace OblaLio.UserInterface

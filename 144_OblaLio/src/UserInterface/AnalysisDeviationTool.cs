@@ -12,6 +12,7 @@ using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.Nominal;
 using OblaLio.UICommands;
+using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.UserInterface
 {

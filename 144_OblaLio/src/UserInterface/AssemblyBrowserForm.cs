@@ -9,6 +9,7 @@ using OblaLio.Collections;
 using OblaLio.TranslatorUtilities;
 using OblaLio.Properties;
 using DevComponents.AdvTree;
+using ColumnHeader = DevComponents.AdvTree.ColumnHeader;
 
 namespace OblaLio.UserInterface
 {

@@ -1902,7 +1902,12 @@ namespace OblaLio.UserInterface
         {
             FixProblems = 0,	// Fixing actual problems
             ExcludeProblems,    // Toggle exclusion on problem areas
-            SelectGeometry		// Selecting geometry bodies or entities to pull into the find fix context
+            SelectGeometry,		// Selecting geometry bodies or entities to pull into the find fix context
+            // The fix handlers' spellings: Home and SelectProblem are the problem mode (fixing problems),
+            // ProblemSelect the picking of problem areas to toggle their exclusion.
+            Home = FixProblems,
+            SelectProblem = FixProblems,
+            ProblemSelect = ExcludeProblems
         }
 
         public enum WorkingField

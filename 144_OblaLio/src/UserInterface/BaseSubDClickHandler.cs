@@ -6,7 +6,6 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;

@@ -8,6 +8,7 @@ using OblaLio.Api.V18;
 using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Geometry;
 using OblaLio.Api.V19.Modeler;
+using Accuracy = OblaLio.Geometry.Accuracy;
 
 
 namespace OblaLio.UserInterface

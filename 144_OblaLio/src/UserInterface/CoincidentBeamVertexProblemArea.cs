@@ -7,6 +7,7 @@ namespace OblaLio.UserInterface
     using System.Collections.Generic;
     using System.Drawing;
     using DxWrapper;
+    using Box = OblaLio.Geometry.Box;
 
     /// <summary>
     /// Problem area at a single point where beams meet a vertex. It is drawn as a fixed-size spot

@@ -8,6 +8,7 @@ namespace OblaLio.UserInterface
     using System.Drawing;
     using System.Linq;
     using DxWrapper;
+    using Matrix = OblaLio.Geometry.Matrix;
 
     /// <summary>
     /// Problem area for coincident contacts, shown as up to two faces and two curves. Each of these

@@ -11,6 +11,8 @@ namespace OblaLio.UserInterface
         Percentage,
         Length,
         // A dimension on geometry of its own, not measured along the track (144 Tool).
-        CustomGeometry
+        CustomGeometry,
+        // The extrusion dimension's spelling of Percentage (144 ExtrusionDimension).
+        Percent = Percentage
     }
 }
