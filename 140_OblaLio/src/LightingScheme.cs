@@ -14,5 +14,7 @@ namespace OblaLio
         /// Body colours used as given, with no clamp of their value (087 GraphicsScene.SetBodyMaterial).
         /// </summary>
         SolidWorksTriad = 3,
+        FourLight = 4,
+        SixLight = 5,
     }
 }

@@ -18,5 +18,8 @@ namespace OblaLio
         /// The light background (the display code tests for it by name); stored by name, so it has its own value.
         /// </summary>
         Light = 4,
+        BackgroundGradient = Gradient,
+        // A local background that follows the global setting.
+        Default = 5,
     }
 }

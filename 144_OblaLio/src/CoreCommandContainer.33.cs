@@ -324,6 +324,7 @@ namespace OblaLio
             // Ctrl+Enter completes the current operation.
             completeCommand.Shortcuts.Add(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Enter);
             showDebugMenuCommand.Visible = false;
+            sketchCommandHelper = new SketchUICommandHelper(this);
 
             // set up the command updaters
             UICommandManager.Instance.AddCommandUpdater(new BackgroundLoadingCommandUpdater());

@@ -669,6 +669,6 @@ namespace OblaLio
 		private JournalExecutableAction insertSymbolLibraryAction;
 
 
-		private CachedRibbonItemUsingCommand<RibbonBar> caeBeamsRibbonBar;
+		private CachedRibbonItemUsingCommand<RibbonBar> caeBeamsRibbonBar = new CachedRibbonItemUsingCommand<RibbonBar>("CaeBeamsRibbonBar");
 	}
 }

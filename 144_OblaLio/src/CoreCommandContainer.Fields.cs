@@ -1,3 +1,5 @@
+using System.Drawing;
+using DevComponents.DotNetBar;
 using OblaLio.Modules.SpecialResults;
 using OblaLio.UICommands;
 
@@ -427,6 +429,46 @@ namespace OblaLio
         /// The profile command the beam profile gallery showed last; null until the gallery is first updated.
         /// </summary>
         private UICommand prevProfileGalleryCommand;
+
+        // The ribbon items of the beam profile gallery and of the standard profile library, looked up
+        // by the name of the command each item carries.
+        private CachedRibbonItemUsingCommand<ItemContainer> beamProfileGalleryItemContainer = new CachedRibbonItemUsingCommand<ItemContainer>("CaeBeamProfileGalleryContainer");
+        private CachedRibbonItemUsingCommand<ControlContainerItem> profileGalleryControlContainerItem = new CachedRibbonItemUsingCommand<ControlContainerItem>("CaeBeamProfileGalleryPanel");
+        private CachedRibbonItemUsingCommand<LabelItem> profileGalleryLabelItem = new CachedRibbonItemUsingCommand<LabelItem>("CaeBeamProfileGalleryLabel");
+        private CachedRibbonItemUsingCommand<ItemContainer> standardProfilesItemContainer = new CachedRibbonItemUsingCommand<ItemContainer>("CaeBeamStandardProfiles");
+        private CachedRibbonItemUsingCommand<ItemContainer> standardProfilesTopItemContainer = new CachedRibbonItemUsingCommand<ItemContainer>("CaeBeamStandardProfilesTop");
+        private CachedRibbonItemUsingCommand<ItemContainer> standardProfilesBottomItemContainer = new CachedRibbonItemUsingCommand<ItemContainer>("CaeBeamStandardProfilesBottom");
+
+        /// <summary>
+        /// The gallery image shown while no profile is selected; read from the image resources on first use.
+        /// </summary>
+        private Image profileGalleryImage;
+
+        /// <summary>
+        /// Set once the standard profiles have been found and their buttons built.
+        /// </summary>
+        private bool standardBeamsInitialized;
+
+        /// <summary>
+        /// Traces the first load of the standard beam profiles; switched off after it.
+        /// </summary>
+        private bool enableBeamProfileLogging = true;
+
+        /// <summary>
+        /// The sketch tool handlers, created with the commands (InitializeCommands).
+        /// </summary>
+        private SketchUICommandHelper sketchCommandHelper;
+
+        // Pages opened by the add-in and partner commands.
+        private const string downloadAlgoryxAddinUrl = "https://www.algoryx.se/download/";
+        private const string aboutAlgoryxAddinUrl = "https://www.algoryx.se/";
+        private const string KabukuUrl = "https://www.kabuku.io/";
+        private const string curaURL = "https://ultimaker.com/software/ultimaker-cura";
+
+        /// <summary>
+        /// The uninstall entries of 32-bit programs on a 64-bit Windows.
+        /// </summary>
+        private const string UninstallKey32On64 = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall";
 
         // The boundary-condition commands carry the condition type they set (the special results module's
         // boundary-condition palette reads it from them).

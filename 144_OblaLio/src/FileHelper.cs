@@ -24,6 +24,19 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The folder of Melmedex's geometry interface (aisol) under the install root, null where
+        /// Melmedex is not installed.
+        /// </summary>
+        public static string MelmedexAisolFolder
+        {
+            get
+            {
+                string root = MelmedexInstallDir;
+                return string.IsNullOrEmpty(root) ? null : Path.Combine(root, "aisol");
+            }
+        }
+
+        /// <summary>
         /// Which file types an open dialog lists.
         /// </summary>
         public enum FileOpenType
@@ -288,6 +301,68 @@ namespace OblaLio
         {
             path = InvokeSaveFileDialog<SaveFileDialogEx>(fileName, null, true, out string _, FileSaveType.Normal);
             return !string.IsNullOrEmpty(path);
+        }
+
+        /// <summary>
+        /// Shows the save-as dialog for the document of saveAsInfo, starting at fileName, in the file
+        /// type of fileSaveType (the program's document with the add-ins' types for Normal). When
+        /// inFileNameFolder is set, fileName holds the document's folder and the dialog starts there
+        /// rather than in the folder last browsed to. Returns the chosen path, or null when the user
+        /// cancels.
+        /// </summary>
+        public static string ShowSaveAsDialog(IInteractionWindow window, string fileName, SaveAsInfo saveAsInfo, bool inFileNameFolder, FileSaveType fileSaveType = FileSaveType.Normal)
+        {
+            string folder = null;
+            string name = fileName;
+            if (inFileNameFolder && !string.IsNullOrEmpty(fileName))
+            {
+                folder = Path.GetDirectoryName(fileName);
+                name = Path.GetFileName(fileName);
+            }
+
+            return InvokeSaveFileDialog<SaveFileDialogEx>(name,
+                dialog =>
+                {
+                    if (fileSaveType == FileSaveType.Normal)
+                        CustomizeSaveAsDialog(window, dialog, saveAsInfo, null);
+                    if (!string.IsNullOrEmpty(folder))
+                        FileDialogHelper.SetInitialDirectory(dialog, folder);
+                },
+                true, out string _, fileSaveType);
+        }
+
+        /// <summary>
+        /// Shows the open dialog of the insert commands over the file types of fileOpenType, several
+        /// files at a time. Returns the chosen files, none when the user cancels.
+        /// </summary>
+        public static string[] ShowInsertFileDialog(FileOpenType fileOpenType)
+        {
+            return InvokeOpenFileDialog<OpenFileDialogEx>(
+                dialog => SetupDefaultOpenFileDialog(dialog, true, false, null, fileOpenType),
+                null, true, out string _, out IDictionary<string, string> _, fileOpenType, false);
+        }
+
+        /// <summary>
+        /// Shows the open dialog of the insert-drawing command over the files the program opens;
+        /// setup may change it. Returns the chosen files, none when the user cancels.
+        /// </summary>
+        public static string[] ShowInsertDrawingFromFileDialog(Action<OpenFileDialogEx> setup)
+        {
+            return InvokeOpenFileDialog<OpenFileDialogEx>(
+                dialog => SetupDefaultOpenFileDialog(dialog, false, false, null, FileOpenType.Normal),
+                setup, true, out string _, out IDictionary<string, string> _, FileOpenType.Normal, false);
+        }
+
+        /// <summary>
+        /// True when the source file of an imported document is there and of a type the program
+        /// reads, so that the document can be completed by importing it again.
+        /// </summary>
+        public static bool IsImportDataCompletable(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+                return false;
+            TranUtil.SuffixAndType entry;
+            return TranUtil.SuffixAndType.FindType(path, TranUtil.TranslationType.Import, out entry) != FileTypes.None;
         }
     }
 }

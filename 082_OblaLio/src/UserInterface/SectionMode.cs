@@ -20,6 +20,15 @@ namespace OblaLio.UserInterface
         // The datum render item's spelling: the section mode of the current section plane.
         CurrentSection = Section,
         Closed = 1 << 6,
+        // The main window's spellings: a section on the XZ plane or a datum plane is a section, the
+        // plain view is the 3D mode, sketching on a plane or an entity is the sketch mode, and
+        // planning (choosing the plane dynamically) is the editing of the section plane.
+        XZ = Section,
+        DiscoveryDatumPlanar = Section,
+        View = ThreeD,
+        SketchOnPlane = Sketch,
+        SketchOnEntity = Sketch,
+        Planning = EditSectionPlane,
 
         // The window's section display: Off is the 3D mode (no section shown), the one a tool
         // falls back to; Surface and SurfaceHatching show the section plain or hatched; Closed

@@ -24,6 +24,9 @@ namespace OblaLio.UserInterface
         /// Four quadrent views.
         /// </summary>
         Four,
+        // Four views in one row across, and in one column down.
+        FourAcross = 4,
+        FourDown = 5,
         Single = One,
         SingleView = One,
         TwoUp = TwoVertical,

@@ -22,6 +22,7 @@ namespace OblaLio.Numeric
         Millimetres = Millimeter,
         MM = Millimeter,
         MetricSmallMillimeters = Millimeter,
+        Mechanical = Millimeter,
         Micrometer,
         Micrometers = Micrometer,
         Micron = Micrometer,

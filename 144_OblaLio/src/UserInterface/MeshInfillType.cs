@@ -53,6 +53,18 @@ namespace OblaLio.UserInterface
         ZWalls = 38,
         XYZWalls = 39,
 
+        // The regular lattices of the lattice test command, each with a wide (and a very wide) cell.
+        PyramidLattice = 40,
+        PyramidWideLattice = 41,
+        StelliferousAsymmetricLattice = 42,
+        StelliferousAsymmetricWideLattice = 43,
+        StelliferousAsymmetricVeryWideLattice = 44,
+        StraightLattice = 45,
+        StraightWideLattice = 46,
+        StellarSkewedLattice = 47,
+        StellarSkewedWideLattice = 48,
+        StellarSkewedVeryWideLattice = 49,
+
         // The preview's spellings: each takes the shader of the surface it is aliased to.
         Schwarz = SchwarzD,
         Diamond = SchwarzP,
