@@ -7,7 +7,8 @@ namespace ApolloAdapter
     /// Chooses what a calculator does with earlier data.
     /// </summary>
     public enum CalcBehavior { AlwaysClear, Append, StartNew }
-    public enum CalculatorDisplayType { Chart, Probe, None }
+    // Digital (the value as a number) and MaxOnly (the maximum alone) are the results module's displays, appended.
+    public enum CalculatorDisplayType { Chart, Probe, None, Digital, MaxOnly }
 
     public enum ComponentType
     {
@@ -15,7 +16,10 @@ namespace ApolloAdapter
         Y,
         Z,
         SUM,
-        None
+        None,
+        // The results module's spellings: the norm is the magnitude (SUM); the composite is a kind of its own.
+        Norm = SUM,
+        Composite = 5
     }
 
     public enum DisplayColorMode { Default, Results, Parts, Density, Surfaces }
@@ -32,7 +36,10 @@ namespace ApolloAdapter
         Curl,
         Unity,
         None,
-        DiscreteOperatorTypeNone = None
+        DiscreteOperatorTypeNone = None,
+        // The results module's operators: the maximum and the magnitude of the field, appended.
+        Maximum = 7,
+        Magnitude = 8
     }
 
     /// <summary>
@@ -61,6 +68,9 @@ namespace ApolloAdapter
         kDrawSolutionOutline = 1 << 6,
         Legend = 1 << 7,
         // The scene's text labels, redrawn when the language changes.
-        LABELS = 1 << 8
+        LABELS = 1 << 8,
+        // The results module's requests: redraw the calculators' evaluations, and draw (a plain redraw).
+        CalculatorEvaluations = 1 << 9,
+        DoDraw = 1 << 10
     }
 }

@@ -75,5 +75,15 @@ namespace ApolloAdapter
         ElectricCurrentDensityGradientJouleHeat,
         // The frequency of a mode of a modal solution, which 164's modal frequency calculator reads.
         ModalFrequency,
+        // The results module's own kinds, appended: the error estimation and the contact pressure results (no field
+        // visualization tool for them) and a volume (the volume calculator's result).
+        ErrorEstimation,
+        ContactPressure,
+        Volume,
+        // The results module's spellings of kinds above: the displacement (its vector) is the deformation; an unknown
+        // result is Undefined.
+        Displacement = Deformation,
+        DisplacementVector = Deformation,
+        Unknown = Undefined,
     }
 }

@@ -173,6 +173,11 @@ namespace OblaLio
 		/// <summary>
 		/// Window state (a design window's current part), as <see cref="Internal"/>.
 		/// </summary>
-		Undoable = Internal
+		Undoable = Internal,
+		// The results and sketch modules' spellings: a rename and the original step of a change are commands; an
+		// action appended to the step before it (not a step of its own) merges into it.
+		Rename = Command,
+		Original = Command,
+		Append = Mergeable
 	};
 }

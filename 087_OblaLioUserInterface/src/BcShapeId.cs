@@ -33,6 +33,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         BcCylRadialArrowSolid,
         BcCylRotationArrowBiDirectionalSolid,
-        BcCylRotationArrowBiDirectionalHollow
+        BcCylRotationArrowBiDirectionalHollow,
+        /// <summary>
+        /// The direction flip handle's spellings: the rotation arrow and the plain arrow.
+        /// </summary>
+        Rotation = BcRotationArrow,
+        Arrow = BcArrow
     }
 }

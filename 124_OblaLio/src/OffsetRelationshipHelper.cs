@@ -13,7 +13,14 @@ namespace OblaLio
         {
             Outward,
             Inward,
-            Same
+            Same,
+            // The thin-face helper's spellings: both faces outward, both inward, and the same face (identity) are
+            // the directions above; an outward face against an inward one (either way round) is its own direction.
+            OutOutFace = Outward,
+            InInFace = Inward,
+            CCIdentity = Same,
+            OutInFace = 3,
+            InOutFace = 4
         }
 
         public const double OffsetAngularAccuracy = 0.035;

@@ -6,7 +6,7 @@ namespace OblaLio.SessionCore
     /// <summary>
     /// Specifies the originator of the <see cref="UpdatedEventHandler"/>.
     /// </summary>
-    public enum UpdatedOriginator { Do, Undo, Redo }
+    public enum UpdatedOriginator { Do, Undo, Redo, Commands = Do }
     /// <summary>
     /// Event handler for <see cref="ISessionCore.Updated"/> event.
     /// </summary>

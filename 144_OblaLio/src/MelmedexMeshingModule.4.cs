@@ -11,7 +11,6 @@ namespace OblaLio
     using OblaLio.ElroNia.ComponentReferences;
     using OblaLio.ElroNia.BRep;
     using OblaLio.UICommands;
-    using RalvoLio.ViewModels.Immersive;
     using OblaLio.Commands;
     using OblaLio.Collections;
     using Melmedex.Common.Interop.HydraMesh;

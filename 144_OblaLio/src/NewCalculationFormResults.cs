@@ -23,6 +23,23 @@ namespace OblaLio
         private readonly Vector3 direction;
         private readonly ApolloAdapter.CalculatorDisplayType calcDisplayType;
 
+        private NewCalculationFormResults(string calcName, QuickCalcType quickCalcType, int frequencyIndex, bool customSelected, ApolloAdapter.ResultType result, CalculationDomainType domainType, CalculationDomainType diffDomainType, ApolloAdapter.StatisticalOperatorType statOperator, ApolloAdapter.DiscreteOperatorType discreteOperator, ApolloAdapter.IntegrantType integrantType, ApolloAdapter.ComponentType componentType, Vector3 direction, ApolloAdapter.CalculatorDisplayType calcDisplayType)
+        {
+            this.calcName = calcName;
+            this.quickCalcType = quickCalcType;
+            this.frequencyIndex = frequencyIndex;
+            this.customSelected = customSelected;
+            this.result = result;
+            this.domainType = domainType;
+            this.diffDomainType = diffDomainType;
+            this.statOperator = statOperator;
+            this.discreteOperator = discreteOperator;
+            this.integrantType = integrantType;
+            this.componentType = componentType;
+            this.direction = direction;
+            this.calcDisplayType = calcDisplayType;
+        }
+
         public string CalcName
         {
             get { return calcName; }

@@ -4,6 +4,7 @@ namespace OblaLio
     using Journal;
     using UserInterface;
     using ViewModels;
+    using FeatureTrackEditorViewModel = OblaLio.ViewModels.Script.FeatureTrackEditorViewModel;
 
     /// <summary>
     /// Journal action for changes to the parameter line

@@ -6,6 +6,7 @@ namespace OblaLio
     using Journal;
     using UserInterface;
     using ViewModels;
+    using FeatureTrackEditorViewModel = OblaLio.ViewModels.Script.FeatureTrackEditorViewModel;
 
     /// <summary>
     /// Journal action for script IDE script insertion.

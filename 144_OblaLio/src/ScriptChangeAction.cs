@@ -5,6 +5,8 @@ namespace OblaLio
     using Journal;
     using UserInterface;
     using ViewModels;
+    using FeatureTrackEditorViewModel = OblaLio.ViewModels.Script.FeatureTrackEditorViewModel;
+    using IScriptJournalExecutable = RalvoLio.ViewModels.Script.IScriptJournalExecutable;
 
     /// <summary>
     /// Journal action for line edits to the scripting panel

@@ -2,6 +2,7 @@ using OblaLio.Journal;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;
 using OblaLio.Commands;
+using FeatureTrackEditorViewModel = OblaLio.ViewModels.Script.FeatureTrackEditorViewModel;
 
 namespace OblaLio
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
-using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Core;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Collections;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;

@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using FileFilters = OblaLio.TranslatorUtilities.FileFilters;
 
 namespace OblaLio
 {
@@ -1333,7 +1334,7 @@ namespace OblaLio
             // CreateSheetMetalUnfoldedPart resource text. The inner command must finish before
             // NewPart is read, which is why the window is created inside the same task.
             if (CreateSheetMetalUnfoldedPartCommand.TryGetArguments(ActiveWindow, out var partMaster, out var nomFace, out var nomEdge))
-                Session.Current.ExecuteCommand(Properties.Resources.CreateSheetMetalUnfoldedPart, new System.Threading.Tasks.Task(() =>
+                Session.Current.ExecuteCommand(Properties.Resources.CreateSheetMetalUnfoldedPart, new Task(() =>
                 {
                     // ActiveWindow is read again inside the task rather than captured beforehand,
                     // so the command is built against whatever window is active when the task

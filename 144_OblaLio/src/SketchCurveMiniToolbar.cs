@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using RalvoLio.ViewModels.Immersive.Models;
 using DevComponents.DotNetBar;
 using OblaLio.Collections;
 using OblaLio.Commands;

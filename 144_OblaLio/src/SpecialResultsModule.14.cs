@@ -1,4 +1,3 @@
-using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels;
 using Unity;
 using OblaLio.Collections;

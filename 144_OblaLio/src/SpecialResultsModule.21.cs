@@ -15,7 +15,6 @@ using ApolloAdapter;
 using System.Windows;
 using System.Windows.Input;
 using RalvoLio.ViewModels;
-using RalvoLio.Controls.Immersive.Controls;
 using RalvoLio.FeatureTrackViewModels;
 using static OblaLio.SpecialResultsFoundation.MaterialUtils;
 using HandleAxis = OblaLio.VisualizationTool.HandleAxis;

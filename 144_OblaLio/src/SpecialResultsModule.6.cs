@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Linq;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
-using RalvoLio.ViewModels.Immersive;
 using ApolloAdapter;
 using OblaLio.Geometry;
 using OblaLio.UICommands;

@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Melmedex.HistoryTracking;
-using RalvoLio.Controls.Immersive;
-using RalvoLio.ViewModels.Immersive;
-using RalvoLio.ViewModels.Immersive.Options;
 using DevComponents.DotNetBar;
 using OblaLio.Collections;
 using OblaLio.Drawing;

@@ -1,8 +1,6 @@
 using System.Windows;
 using LiveCharts.Wpf;
-using RalvoLio.Controls.Immersive;
 using LiveCharts.Defaults;
-using Nom;
 using Point = System.Drawing.Point;
 using System;
 using System.Collections.Generic;

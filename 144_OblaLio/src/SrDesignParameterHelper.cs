@@ -37,6 +37,14 @@ namespace OblaLio
             return outValue;
         }
 
+        /// <summary>
+        /// A stored value shown to the user (the chart's axes and tooltips): as the form above, not from a user value.
+        /// </summary>
+        public static double ValueConverter(double inValue, IEvaluation eval, DimensionValueType? valueType, SrDesignParameterValueId? valueId, IUnits units)
+        {
+            return ValueConverter(inValue, eval, valueType, valueId, units, false);
+        }
+
         public static double ValueConverter(double inValue, DimensionValueType? valueType, IUnits units, bool fromUserValue, ValueInfo valueInfoParam = null)
         {
             var outValue = inValue;

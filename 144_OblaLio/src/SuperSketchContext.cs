@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Shapes;
-using Nom;
 using OblaLio.Api.V20.Extensibility;
 using OblaLio.Annotations;
 using OblaLio.Commands;

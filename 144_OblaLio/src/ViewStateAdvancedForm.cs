@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
-using OblaLio.Api.V221;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Commands;
 using System.Drawing;
-using OblaLio.Api.V221.Geometry;
 using OblaLio;
-using OblaLio.Api.V221.Modeler;
-using OblaLio.Api.V221.Extensibility;
 
 namespace OblaLio
 {
@@ -111,6 +107,42 @@ namespace OblaLio
                 }
             }
             catch(Exception) { }
+        }
+
+        /// <summary>
+        /// Shows the arguments at the given screen location: the name, shortcut (none above index 9), what
+        /// is stored and the restore behavior (the combo lists the behaviors in their enum order). A
+        /// replace keeps the view's name; the properties of a standard view (no index) change only its
+        /// shortcut.
+        /// </summary>
+        public ViewStateAdvancedForm(IInteractionWindow window, Point location, CreateOrModifyNamedViewCommandArgs args, bool isCustom)
+        {
+            InitializeComponent();
+            this.window = window;
+            this.args = args;
+            this.isCustom = isCustom;
+            this.StartPosition = FormStartPosition.Manual;
+            this.Location = location;
+
+            this.nameTextBox.Text = args.Name;
+            this.shortcutComboBox.SelectedIndex = (args.Shortcut < 0 || args.Shortcut > 9) ? 10 : args.Shortcut;
+            this.storeOrientationCheckBox.Checked = args.StoreOrientation;
+            this.storeEntityVisibilityCheckBox.Checked = args.StoreEntityVisibility;
+            this.storeEntityAppearanceCheckBox.Checked = args.StoreEntityAppearance;
+
+            this.visibilityBehaviorComboBox.Items.Clear();
+            foreach (RestoreVisibilityBehavior value in new[] { RestoreVisibilityBehavior.Default, RestoreVisibilityBehavior.Visible, RestoreVisibilityBehavior.Hidden })
+                this.visibilityBehaviorComboBox.Items.Add(GetVisibilityBehavior(value));
+            this.visibilityBehaviorComboBox.SelectedIndex = Math.Max(0, Math.Min((int)args.RestoreBehavior, this.visibilityBehaviorComboBox.Items.Count - 1));
+
+            UpdateVisibilityBehaviorControls();
+            if (args.Operation == ViewStateFormMode.Replace)
+                this.nameTextBox.Enabled = false;
+            if (args.Operation == ViewStateFormMode.Properties && args.ViewIndex < 0)
+            {
+                DisableStorageOptions();
+                this.nameTextBox.Enabled = false;
+            }
         }
 
         private static string GetVisibilityBehavior(RestoreVisibilityBehavior value)

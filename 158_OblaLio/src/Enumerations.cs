@@ -672,7 +672,10 @@ namespace OblaLio
 		/// <summary>
 		/// Describes the state of the variable when it is not bound.
 		/// </summary>
-		Unbound
+		Unbound,
+		// The script object manager's spellings: a live variable is bound, a dead one bound and deleted.
+		Alive = Bound,
+		Dead = BoundDeleted
 	}
 
 	/// <summary>

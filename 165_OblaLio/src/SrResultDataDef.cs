@@ -40,7 +40,12 @@ namespace OblaLio
         Z = 2,
         SUM = 3,
         // The result proxy's spelling of SUM: the magnitude of the components.
-        Magnitude = SUM
+        Magnitude = SUM,
+        // The results option mapping's spellings (as the visualization tool's enum has them).
+        ScComponentTypeMaximum = SUM,
+        ScComponentTypeX = X,
+        ScComponentTypeY = Y,
+        ScComponentTypeZ = Z
     }
 
     // Do not change this order.
@@ -73,6 +78,21 @@ namespace OblaLio
         SR_VIS_RENDER_MINIP_VOLUME = Minip,
         Continuous = Surface,
         ISO = IsoSurface,
+        // The voxel results' spellings (the rendering methods the module offers): the volume is the composite,
+        // the maximum projection the MIP, the clipping plane the plane cut; the voxel iso surface, vectors, the
+        // difference colouring, edges, points, points and edges, the slice and feature detection are new, appended.
+        Volume = Composite,
+        MaxProjection = MIP,
+        ClippingPlane = PlaneCut,
+        Isosurface = IsoSurface,
+        VoxelIso = 14,
+        Vectors = 15,
+        DiffMagnitudeColor = 16,
+        Edges = 17,
+        Points = 18,
+        PointsAndEdges = 19,
+        Slice = 20,
+        FeatureDetection = 21,
     };
 
     [Flags]

@@ -37,7 +37,12 @@ namespace OblaLio
         /// <summary>
         /// A pin support is the hinged one.
         /// </summary>
-        Pin = Hinged
+        Pin = Hinged,
+        /// <summary>
+        /// The results module's spellings of no support type.
+        /// </summary>
+        None = Unknown,
+        NONE = Unknown
     }
 
     /// <summary>

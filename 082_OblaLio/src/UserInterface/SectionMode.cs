@@ -87,6 +87,17 @@ namespace OblaLio.UserInterface
         // updated (the cut plane handle tests for both together).
         AxisSystem = 1 << 26,
         Dynamic = 1 << 27,
-        OutdatedCameraLight = 1 << 28
+        OutdatedCameraLight = 1 << 28,
+        // The results and meshing modules' spellings: the slice and cut section views, a custom section plane and
+        // the named-group ditch plane are the section mode; Disabled (no section, as the grid clipping tests it) and
+        // Full (the whole model, as the blocking test sets it) are the 3D mode; InPlace, the window's in-place
+        // editing mode that scene clipping with the grid leaves out, is its own bit.
+        Slice = Section,
+        Cut = Section,
+        Custom = Section,
+        DitchPlane = Section,
+        Disabled = ThreeD,
+        Full = ThreeD,
+        InPlace = 1 << 29
   };
 }

@@ -25,7 +25,7 @@ namespace OblaLio
     /// </summary>
     /// <param name="window">The considered window.</param>
     /// <returns>The considered part.</returns>
-    public static IPart GetCurrentPart(UserInterface.IHostWindow window)
+    public static IPart GetCurrentPart(this UserInterface.IHostWindow window)
     {
       return window == null ? null : GetCurrentPart(window.RootContext);
     }
@@ -90,7 +90,7 @@ namespace OblaLio
     /// </summary>
     /// <param name="window">The considered window</param>
     /// <returns>The root part.</returns>
-    public static IPart GetRootPart(UserInterface.IHostWindow window)
+    public static IPart GetRootPart(this UserInterface.IHostWindow window)
     {
       if (window == null)
         return null;

@@ -152,6 +152,14 @@ namespace OblaLio.UserInterface
 			get { return Window.RootContext; }
 		}
 
+		/// <summary>
+		/// The window's root context (the boundary-condition tools read its selection).
+		/// </summary>
+		protected IRootContext RootContext
+		{
+			get { return Window.RootContext; }
+		}
+
 		public IInteractionHandler GetSurvivor()
 		{
 			return null;

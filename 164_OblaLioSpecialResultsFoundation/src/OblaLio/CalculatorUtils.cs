@@ -74,6 +74,32 @@ namespace OblaLio
         MaxDeformation,
         MaxVoltage,
         TotalVolume,
+        // The module's preset names for the calculators above (the texts they show are those above).
+        ForceAtXAxis = ForceX,
+        ForceAtYAxis = ForceY,
+        ForceAtZAxis = ForceZ,
+        CfdMaxVelocity = MaxVelocity,
+        CfdMaxPressure = MaxPressure,
+        CfdMinPressure = MinPressure,
+        CfdVolumeFlowRate = VolumeFlowRate,
+        CfdPressureDrop = PressureDrop,
+        CfdMaxTemperature = MaxFluidTemperature,
+        CfdMinTemperature = MinFluidTemperature,
+        CfdMeanTemperature = MeanTemperature,
+        CfdMaxFaceTemperature = MaxTemperature,
+        CfdMinFaceTemperature = MinTemperature,
+        CfdHeatTransferOnFace = HeatTransferOnFace,
+        StressSafety = MaxStress,
+        Deformation = MaxDeformation,
+        Volume = TotalVolume,
+        ModeFrequencies = Frequency,
+        NaturalFrequency = Frequency,
+        Voltage = MaxVoltage,
+        // Calculators of their own, after the last stored value; None is no preset (a custom calculator).
+        MassFlowAverage = 19,
+        FlowRate = 20,
+        Topologyoptimizationvolume = 21,
+        None = -1,
     }
 }
 namespace OblaLio.SpecialResultsFoundation

@@ -456,6 +456,43 @@ namespace OblaLio
 		LinearVelocity = 60,
 		FEDisplacement = 61,
 		DisplacementEX = 62,
+		// The special-results module's names for types above (its tools, wind tunnel and solution checks).
+		Fixed = FixedSupport,
+		Frictionless = FrictionlessSupport,
+		VelocityInlet = Inlet,
+		PressureOutlet = Outlet,
+		Radiation = ThermalRadiation,
+		AngularVelocity = RotationalVelocity,
+		MassFlowInlet = MassFlow,
+		DisplacementFixed = StructuralFixedDisplacement,
+		ForceGravity = Gravity,
+		// The special-results solver's own condition types (its value-info table, vector tools and thermal list),
+		// numbered from 200 so they stand apart from the types above.
+		Power = 200,
+		HeatGeneration = 201,
+		Screw = 202,
+		Bearing = 203,
+		NormalEndloadStress = 204,
+		ForceDistributed = 205,
+		ForceNode = 206,
+		Debug = 207,
+		VolumePenaltyFactor = 208,
+		BulkModulusPenaltyFactor = 209,
+		MaxVolumeFractionLastLayer = 210,
+		ForceRotational = 211,
+		MomentDistributed = 212,
+		FluidMassSource = 213,
+		ApplyCurrentDensity = 214,
+		ApplyCurrentStrap = 215,
+		MagneticVectorPotential = 216,
+		ElementSize = 217,
+		MgCurrentLoad = 218,
+		MgFluidDynamicsBodyForces = 219,
+		PlasticStrainScaling = 220,
+		HfFluidDynamicsBodyForces = 221,
+		CfdFluidDynamicsBodyForces = 222,
+		CfdAdditionalFluidGradient = 223,
+		BodyTemperature = 224,
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it
@@ -527,7 +564,28 @@ namespace OblaLio
 		Probe = Point,
 		ProbeOnSurface = 30,
 		FaceCut = 31,
-		Coordinate = 32
+		Coordinate = 32,
+		/// <summary>
+		/// 144's preset and dialog spellings: a part's body is the body domain; a fluid body, the inlet, outlet and
+		/// opening faces of a flow, a transform boundary, an enclosure's volume and curve, the force and face balance
+		/// of the outlets, the domain between inlet and outlet, face pairs, mesh points, a probe face and the whole
+		/// document (the topology optimization volume) are new kinds, appended.
+		/// </summary>
+		PartBody = Body,
+		FluidBody = 33,
+		FluidInlet = 34,
+		FluidOutlet = 35,
+		FluidOpening = 36,
+		TransformBoundary = 37,
+		EnclosureVolume = 38,
+		EnclosureCurve = 39,
+		ForceBalance = 40,
+		FaceBalance = 41,
+		BetweenInletAndOutlet = 42,
+		FacePairs = 43,
+		MeshPoints = 44,
+		ProbeFace = 45,
+		DocumentN = 46
 	}
 	/// <summary>
 	/// Kinds of geometry constraint for topology optimisation. PercentVolumeReduction is zero, so
@@ -545,7 +603,14 @@ namespace OblaLio
 		/// bound on the thickness (its upper bound is MaximumThickness). Appended, so no stored value moves.
 		/// </summary>
 		BoundMaxMass,
-		BoundMinThickness
+		BoundMinThickness,
+		/// <summary>
+		/// The constraint selection form's loads and fixings (fixtures or supports, forces or pressure loads), appended.
+		/// </summary>
+		Fixtures,
+		Supports,
+		Forces,
+		PressureLoads
 	}
 	/// <summary>
 	/// Solution item that carries acceleration as three UnitsNet Acceleration components, one per
