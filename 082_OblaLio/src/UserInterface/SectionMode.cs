@@ -126,6 +126,17 @@ namespace OblaLio.UserInterface
         Cylinder = ThreeD,
         Cone = Sketch,
         Cap = Section | Closed,
-        SketchCap = Sketch | Closed
+        SketchCap = Sketch | Closed,
+        // The results and meshing modules' spellings: the slice and cut section views, a custom section plane and
+        // the named-group ditch plane are the section mode; Disabled (no section, as the grid clipping tests it) and
+        // Full (the whole model, as the blocking test sets it) are the 3D mode; InPlace, the window's in-place
+        // editing mode that scene clipping with the grid leaves out, is its own bit.
+        Slice = Section,
+        Cut = Section,
+        Custom = Section,
+        DitchPlane = Section,
+        Disabled = ThreeD,
+        Full = ThreeD,
+        InPlace = 1 << 29
   };
 }
