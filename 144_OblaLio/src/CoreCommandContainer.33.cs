@@ -24,6 +24,10 @@ namespace OblaLio
         internal UICommand showDebugMenuCommand;
         internal UICommand completeCommand;
         /// <summary>
+        /// The sketch tool handlers, created with the commands (InitializeCommands).
+        /// </summary>
+        private SketchUICommandHelper sketchCommandHelper;
+        /// <summary>
         /// The -1 sentinel matches no real mode, so the first update after startup always differs
         /// from the cached value.
         /// </summary>
