@@ -173,6 +173,9 @@ namespace OblaLio
 		/// <summary>
 		/// Window state (a design window's current part), as <see cref="Internal"/>.
 		/// </summary>
-		Undoable = Internal
+		Undoable = Internal,
+		// The cross section drag's spelling of the undo action that runs on undo and redo, as the broken-out
+		// section tool adds the same action with Undo (144 CrossSectionViewToolDragCrossSectionFeature).
+		UndoOrRedo = Undo
 	};
 }

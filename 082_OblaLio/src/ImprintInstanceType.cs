@@ -13,6 +13,10 @@ namespace OblaLio.Commands
         // The CAE imprint handler's spellings: its commands "CaeImprintAcrossInstances" and
         // "CaeImprintAndBreakInstances" set these.
         ImprintInstances = ImprintAcrossInstances,
-        ImprintInstancesAndSplit = ImprintAndBreakInstances
+        ImprintInstancesAndSplit = ImprintAndBreakInstances,
+        // The imprint tool's spellings (144 CaeImprintTool).
+        DoNotImprint = IgnoreInstances,
+        Imprint = ImprintAcrossInstances,
+        ImprintAndBreak = ImprintAndBreakInstances
     }
 }

@@ -10,7 +10,12 @@ namespace OblaLio.UserInterface
         /// Arrow draws normal arrows; Color tints the front and back sides.
         /// </summary>
         Arrow,
-        Color
+        Color,
+        // The normal tool's and its options panel's spellings (144 AnalysisNormalTool, AnalysisToolsOptionsPanel):
+        // Arrows and ColorFaces are the two above; Lines, normals drawn as plain lines, is its own value.
+        Arrows = Arrow,
+        ColorFaces = Color,
+        Lines = 2
     }
   
     public interface IAnalysisNormalOptions

@@ -69,6 +69,8 @@ namespace OblaLio
     /// </summary>
     public enum AssociationTypes
     {
+        // No association (the zero value; 144 BlockingAssocToolHandler tests block edges for it).
+        None = 0,
         Curve = 1,
         Surface = 2,
         Deleted = 3

@@ -234,6 +234,13 @@ namespace OblaLio
         /// <summary>
         /// A part of no particular kind: the indeterminate type (144 UpdateSourceCommand's spelling).
         /// </summary>
-        Other = Undefined
+        Other = Undefined,
+        /// <summary>
+        /// Kinds of their own, the next numbers (144 BaseFixHandler, BasePatternHandler, CaeImprintHandler): a sweep's part,
+        /// whose bodies the fix tools leave out; a sheet metal form tool's part; a mirrored copy's part.
+        /// </summary>
+        Sweep = 0x26,
+        SheetMetalForm = 0x27,
+        MirrorCopy = 0x28
     }
 }

@@ -246,7 +246,11 @@ namespace OblaLio
     TransparentOverride = 16,
     // The fill style swatches' spellings: the metal fill, and the mixed (no single) fill as the unset value.
     Metal = OpaqueMetal,
-    Indeterminate = Empty }
+    Indeterminate = Empty,
+    // The analysis overlays' spellings (144 AnalysisDeviationTool, CaeVolumeHandler): the hidden-line-removed
+    // wireframe, and the transparent fill under which the edges show.
+    HiddenLineRemoved = HiddenWireframe,
+    TransparentWithWireframe = Transparent }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

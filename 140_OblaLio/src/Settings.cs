@@ -581,7 +581,8 @@ namespace OblaLio
             }
         }
         #endregion
-        public enum ElementOrderType { Quadratic, Linear };
+        // QuadraticSm: the mesh settings group's spelling of the quadratic order (144 AddMeshCommonSettingOptionsGroup).
+        public enum ElementOrderType { Quadratic, Linear, QuadraticSm = Quadratic };
         public enum FreeMeshType { HexCore, HexDominant, Tetra, Hexa = HexCore, TetrahedronOnly = Tetra };
     }
     #endregion

@@ -23,7 +23,9 @@ namespace OblaLio
         BaseObject = 9,
         Contacts = 10,
         HoleSketch = 11,
-        Path = 12
+        Path = 12,
+        // The size control tool proxy's spelling of a proxy of no listed kind (144 AmiSizeControlToolProxy).
+        Other = Unknown
     }
 
     /// <summary>

@@ -16,5 +16,9 @@ namespace OblaLio.Commands
         /// creation mode)
         /// </summary>
         RemoveSplinePoint,
+
+        // The spline point tool's spellings (144 AddSplinePoint).
+        AddSplineVertex = AddSplinePoint,
+        RemoveSplineVertex = RemoveSplinePoint,
     }
 }

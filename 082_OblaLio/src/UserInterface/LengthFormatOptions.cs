@@ -12,6 +12,8 @@ namespace OblaLio.UserInterface
         AllowNegative = 1,
         ForceSpaceFractionSeparator = 2,
         AddDelimiters = 4,
-        RoundDecimalValue = 8
+        RoundDecimalValue = 8,
+        // Trailing zeros trimmed; its own bit (144 FixNearFacesTool clears it to show the input's precision).
+        TrimZeros = 16
     }
 }

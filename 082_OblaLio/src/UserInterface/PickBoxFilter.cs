@@ -122,6 +122,8 @@ namespace OblaLio.UserInterface
         BlockVertices = BlockPoints,
         NominalVertices = Vertex,
         Beam = Beams,
+        // The mesh settings groups' spelling (144 AddMeshCommonSettingOptionsGroup).
+        BeamBody = Beams,
         Sketch = Sketches,
         SolidBody = Bodies,
         // The fix, mesh and measure tools' spellings: a facet body is a mesh; surfaces and solids are

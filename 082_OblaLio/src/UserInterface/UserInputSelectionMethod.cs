@@ -11,6 +11,8 @@ namespace OblaLio.UserInterface
         PickBox,
         Unknown,
         // A selection made by the program rather than picked (170 StructureViewPanel).
-        Other = Unknown
+        Other = Unknown,
+        // The constraint handlers' spelling of a single click (144 DCMRemoveConstraintHandler).
+        Click = SingleClick
     }
 }

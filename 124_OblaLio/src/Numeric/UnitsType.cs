@@ -9,5 +9,7 @@ namespace OblaLio.Numeric
         English,
         Imperial = English,
         USCustomary = English,
+        // The dimension tool's spelling: mechanical units pick the metric standard (144 DimensionTool).
+        Mechanical = Metric,
     }
 }

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Enumerable = System.Linq.Enumerable;
 using Math = System.Math;
+using InteractionFilter = OblaLio.UserInterface.PickBoxFilter;
 
 namespace OblaLio.UserInterface
 {

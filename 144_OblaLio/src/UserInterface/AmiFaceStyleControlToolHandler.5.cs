@@ -321,7 +321,7 @@ namespace OblaLio.UserInterface
 			{
 				dimScheme.Reset();
 			}
-			faceStyleToolOptionsGroup.ResetVisibility(goEnable: false);
+			faceStyleToolOptionsGroup.ResetVisibility(isActive: false);
 			convertBlockTypeOptionsGroup.ResetDefaults();
 			convertBlockTypeOptionsGroup.UpdateConvertBlockTypeOptionsGroupPanel();
 			base.Window.UpdateScenes();

@@ -90,7 +90,10 @@ namespace OblaLio.UserInterface
         {
             Side,
             Corner,
-            End
+            End,
+            // The vertex modes of block faces (their block topology's vertices) and of no vertex picking; each its own value.
+            Topology,
+            None
         }
         public enum UIConvertBlockType
         {

@@ -159,7 +159,7 @@ namespace OblaLio.UserInterface
             // again straight away.
             areaEnabled = !areaEnabled;
             EnableToolOptionsControls();
-            UpdateProblemAreas(forceUpdate: true);
+            UpdateProblemAreas(forceRebuild: true);
         }
         public void CaeFixSmallFacesFindByArea_Update(object sender, EventArgs e)
         {
@@ -172,7 +172,7 @@ namespace OblaLio.UserInterface
             if (!IsActive) return;
             widthEnabled = !widthEnabled;
             EnableToolOptionsControls();
-            UpdateProblemAreas(forceUpdate: true);
+            UpdateProblemAreas(forceRebuild: true);
         }
 
         void CaeFixSmallFacesFindSlivers_Update(object sender, EventArgs e)
@@ -257,7 +257,7 @@ namespace OblaLio.UserInterface
                     // Also passes the area to the separate tool when one is attached.
                     FixSmallFacesTool?.UpdateMaxArea(nomFace.ModelerFace.Area);
                     selectingSample = false;
-                    UpdateProblemAreas(forceUpdate: true);
+                    UpdateProblemAreas(forceRebuild: true);
                 }
                 return;
             }

@@ -10,6 +10,8 @@ namespace OblaLio.UserInterface
         Body,
         Face,
         Vertex,
-        SweepFaces
+        SweepFaces,
+        // The face style tool's spelling of Body (144 AmiFaceStyleControlToolHandler).
+        Bodies = Body
     };
 }

@@ -52,7 +52,11 @@ namespace BriveVik.MeshModeler
         /// <summary>
         /// The member name is spelled this way; renaming it breaks any code that parses enum names.
         /// </summary>
-        Arbitry = 1
+        Arbitry = 1,
+        // The match tool's spellings (144 AmiMatchControlToolHandler): a match about a chosen axis, rigid body
+        // with rotation, is the cyclic one; without an axis, the plain rigid body match is the arbitrary one.
+        RigidBodyWithRotation = Cyclic,
+        RigidBody = Arbitry
     }
 
     /// <summary>

@@ -122,7 +122,13 @@ namespace OblaLio.BlockModeler
         All_Tet = 21,
         AXIAL = 22,
         ToQuadDominant = ToFreeQuadDom,
-        ToSemiMapped = ToFreeSemiMapped
+        ToSemiMapped = ToFreeSemiMapped,
+        // The face style tool's spellings (144 AmiFaceStyleControlToolHandler): a body found sweepable converts
+        // to swept; its free all-quad face style (the mapped block method) is the free all-quad conversion and
+        // its free quad-dominant style (the quad tree method) the free quad-dominant one.
+        Sweepable = ToSwept,
+        Mapped_Block = ToFreeAllQuad,
+        QuadTree_ChangeToBlock = ToFreeQuadDom
     }
 
     public enum EdgeShapeOrLinkEdgeMode
