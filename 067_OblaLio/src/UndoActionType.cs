@@ -178,6 +178,9 @@ namespace OblaLio
 		// action appended to the step before it (not a step of its own) merges into it.
 		Rename = Command,
 		Original = Command,
-		Append = Mergeable
+		Append = Mergeable,
+		// The cross section drag's spelling of the undo action that runs on undo and redo, as the broken-out
+		// section tool adds the same action with Undo (144 CrossSectionViewToolDragCrossSectionFeature).
+		UndoOrRedo = Undo
 	};
 }
