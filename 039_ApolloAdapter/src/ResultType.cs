@@ -75,5 +75,18 @@ namespace ApolloAdapter
         ElectricCurrentDensityGradientJouleHeat,
         // The frequency of a mode of a modal solution, which 164's modal frequency calculator reads.
         ModalFrequency,
+        // Results the legend lists in its single sub-menu (section, fatigue, bolt and bearing,
+        // thermal strain and user defined results).
+        ZAxisSectionStress,
+        PseudoTotalStrain,
+        Bearing,
+        Bolt,
+        FatigueSafetyFactor,
+        FatigueSensitivity,
+        FatigueDamage,
+        ZAxisSectionTotalStrain,
+        FatigueLifeUsage,
+        ThermalStrainIntensity,
+        UserDefinedResults,
     }
 }

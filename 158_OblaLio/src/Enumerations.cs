@@ -947,6 +947,10 @@ namespace OblaLio
 		ByActiveContext = Active,
 		ByPrimaryInteractiveSelection = Interactive,
 		InteractiveSelection = Interactive,
+		SelectionId = Id,
+		SelectionIndex = Index,
+		SelectionRay = Ray,
+		SelectionObject = SmartVariable,
 		ById = 6,
 		ByQuery = 7
 	}

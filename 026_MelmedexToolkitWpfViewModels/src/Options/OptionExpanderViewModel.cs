@@ -10,6 +10,8 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
     public class OptionExpanderViewModel : OptionBaseViewModel, IOptionExpanderViewModel
     {
         private string _text;
+        private OptionLayoutOrientation _orientation;
+        private bool _expanded;
         private ObservableCollection<IOptionBaseViewModel> _options = new ObservableCollection<IOptionBaseViewModel>();
 
         /// <summary>
@@ -19,6 +21,24 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
         {
             get => _options;
             set => SetProperty(ref _options, value);
+        }
+
+        /// <summary>
+        /// The layout of the options.
+        /// </summary>
+        public OptionLayoutOrientation Orientation
+        {
+            get => _orientation;
+            set => SetProperty(ref _orientation, value);
+        }
+
+        /// <summary>
+        /// Whether the options are shown.
+        /// </summary>
+        public bool Expanded
+        {
+            get => _expanded;
+            set => SetProperty(ref _expanded, value);
         }
 
         /// <summary>

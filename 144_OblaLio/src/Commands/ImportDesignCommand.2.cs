@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Collections;
+using OblaLio.Commands.CAE.Beams;
 
 namespace OblaLio.Commands
 {

@@ -12,7 +12,6 @@ namespace OblaLio.Commands
     using OblaLio.UserInterface;
     using OblaLio.Commands;
     using OblaLio.Collections;
-    using Files;
     using static OblaLio.TranslatorUtilities.TranUtil;
 
     /// <summary>

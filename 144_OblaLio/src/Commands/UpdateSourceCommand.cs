@@ -5,7 +5,6 @@ namespace OblaLio.Commands
     using System.IO;
     using System.Linq;
     using Annotations;
-    using Evaluation;
     using Geometry;
     using Journal;
     using Properties;

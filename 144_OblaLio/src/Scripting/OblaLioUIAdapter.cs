@@ -24,6 +24,8 @@ using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using RalvoLio.Controls.Generic;
 using System.Windows.Input;
+using OblaLio.Commands.FeatureTracking;
+using IBaseViewModel = Melmedex.Toolkit.Wpf.ViewModels.Contracts.Base.IBaseViewModel;
 
 namespace OblaLio.Scripting
 {

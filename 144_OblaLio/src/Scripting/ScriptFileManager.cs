@@ -31,6 +31,11 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using Ionic.Zip;
 using OblaLio.Collections;
+using OblaLio.Commands.ScriptObject.V2;
+using OblaLio.Commands.FeatureTracking;
+using OblaLio.Commands.Scripting;
+using OblaLio.Commands.ScriptObject;
+using OblaLio.Commands.ScriptObject.Legacy;
 using DR = OblaLio.Drawing;
 using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 using IOblaLioFeatureTrackBlockViewModel = OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel;
@@ -965,7 +970,7 @@ namespace OblaLio.Scripting
 
 
 
-        private class ClearUndo : ICommand, IReplayCommand, ISkipDCMSolveCommand
+        private class ClearUndo : ICommand, OblaLio.IReplayCommand, ISkipDCMSolveCommand
         {
             public string Name => "Clear Undo";
             public void Prepare() { }

@@ -1,6 +1,4 @@
 using Melmedex.Toolkit.Wpf.ViewModels;
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Bar;
-using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Button;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using RalvoLio.ViewModels;

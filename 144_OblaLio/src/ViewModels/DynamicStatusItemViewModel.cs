@@ -13,7 +13,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Utils;
 using Color = System.Drawing.Color;
 
 namespace OblaLio.ViewModels

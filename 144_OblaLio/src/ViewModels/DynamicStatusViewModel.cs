@@ -1,5 +1,4 @@
 using LorlaLin;
-using RalvoLio.BusinessLibrary.Integrations.MeshModeler;
 using OblaLio.Commands;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
@@ -10,7 +9,6 @@ using RalvoLio.ViewModels;
 using System.Collections.ObjectModel;
 using OblaLio.Collections;
 using BriveVik.MeshModeler;
-using OblaLio.Messages;
 
 namespace OblaLio.ViewModels
 {

@@ -3,18 +3,11 @@ using OblaLio.ViewModels.Options;
 using OblaLio.Xsd;
 using RalvoLio.ViewModels;
 using OblaLio.Journal;
-using OblaLio.Options;
 using System.Windows;
-using OblaLio.DesignWindow;
-using OblaLio.FileDialog;
-using OblaLio.Graphics;
-using OblaLio.Core.Database;
-using OblaLio.Xsd.Interfaces;
-using OblaLio.ProgressTracking;
 using OblaLio.UserInterface;
-using OblaLio.Xsd.OblaLio;
 using OblaLio.UICommands;
 using OblaLio.Scripting;
+using RalvoLio.ViewModels.Options;
 
 namespace OblaLio.ViewModels {
     class RibbonMenuViewModel : ToolOptionsBaseViewModel, IRibbonMenuViewModel

@@ -2,13 +2,10 @@ using System.Collections.ObjectModel;
 using OblaLio.ViewModels.Options;
 using RalvoLio.ViewModels.Options;
 using OblaLio.UICommands;
-using OblaLio.Analytics;
-using OblaLio.Xsd.OblaLio;
 using OblaLio.Xsd;
 using System.Diagnostics.CodeAnalysis;
 using OblaLio.Geometry;
 using OblaLio.Journal;
-using OblaLio.Options;
 
 namespace OblaLio.ViewModels {
     class RibbonTabViewModel : ToolOptionsBaseViewModel, IRibbonTabViewModel

@@ -5,10 +5,6 @@ using System.ComponentModel;
 
 using OblaLio.UICommands;
 using OblaLio.Xsd;
-using OblaLio.UICommands.Canvases;
-using OblaLio.UserInterface.Menus;
-using OblaLio.UserInterface.Ribbon;
-using OblaLio.ViewModels.Commands;
 using OblaLio.ViewModels.Options;
 using OblaLio.ViewModels.Ribbon;
 using RalvoLio.ViewModels;
@@ -16,11 +12,6 @@ using RalvoLio.ViewModels.Options;
 
 using BC = OblaLio.UserInterface.Ribbon.ButtonScheme;
 using SC = OblaLio.UICommands.ControlTypeClasses;
-using OblaLio.Api.V241.Extensibility;
-using OblaLio.Api.V241.Ui.Ribbon.TabGroups;
-using OblaLio.Services.Extensibility.Implementation.Path;
-using OblaLio.DiagnosticsUI;
-using OblaLio.ViewModels.Entities;
 
 namespace OblaLio.ViewModels
 {

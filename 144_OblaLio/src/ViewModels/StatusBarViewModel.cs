@@ -7,16 +7,11 @@ using System.Windows.Input;
 using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.ViewModels.Commands;
-using OblaLio.ViewModels.Entities;
 using RalvoLio.ViewModels;
-using OblaLio.UICommands.Canvases;
 using OblaLio.ViewModels.Status;
 using RalvoLio.ViewModels.Status;
 using OblaLio.Properties;
-using OblaLio.Api.V241.Extensibility;
 using OblaLio.Threading;
-using OblaLio.Api.V241;
 
 namespace OblaLio.ViewModels
 {

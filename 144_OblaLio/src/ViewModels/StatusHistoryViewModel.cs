@@ -2,7 +2,6 @@ namespace OblaLio.ViewModels
 {
     using RalvoLio.ViewModels;
     using OblaLio.Commands;
-    using OblaLio.Common;
     using OblaLio.Properties;
     using OblaLio.SessionCore;
 using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;

@@ -1,9 +1,5 @@
 using System.Linq;
-using IoC;
-using IoC.Presentation;
 using RalvoLio.ViewModels;
-using OblaLio.Themes;
-using OblaLio.Extensions;
 using OblaLio.ViewModels.Generic;
 using OblaLio.ViewModels.Overlay;
 

@@ -10,9 +10,7 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Generic;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Commands.Options;
 using OblaLio.Properties;
-using OblaLio.UserInterface.WPF;
 
 namespace OblaLio.ViewModels
 {

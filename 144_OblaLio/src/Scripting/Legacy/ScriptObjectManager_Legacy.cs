@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
-using Tool;
+using OblaLio.Commands.ScriptObject.Legacy;
 using Match = System.Text.RegularExpressions.Match;
 
 

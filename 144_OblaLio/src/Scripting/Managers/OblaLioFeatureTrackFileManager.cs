@@ -1,8 +1,6 @@
 using System.Threading.Tasks;
 
-using RalvoLio.Controls.Immersive;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Immersive;
 using RalvoLio.ViewModels.Script;
 
 using OblaLio.UserInterface;

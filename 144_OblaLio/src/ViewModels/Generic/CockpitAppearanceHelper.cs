@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Immersive;
 using OblaLio.UserInterface;
 namespace OblaLio.ViewModels.Generic
 {

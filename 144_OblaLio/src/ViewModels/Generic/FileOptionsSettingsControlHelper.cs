@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using OblaLio.ApplicationServices;
 using DevComponents.DotNetBar;
 using System.Drawing;
 using System.Diagnostics;

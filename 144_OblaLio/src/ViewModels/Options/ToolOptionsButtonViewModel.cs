@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
-using OblaLio.UserInterface.Options;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Xsd;

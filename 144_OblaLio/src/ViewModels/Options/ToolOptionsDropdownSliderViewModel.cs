@@ -1,5 +1,4 @@
 using System;
-using OblaLio.UserInterface.Wpf.Extensions;
 using OblaLio.UICommands;
 using OblaLio.Xsd;
 using OblaLio.Journal;

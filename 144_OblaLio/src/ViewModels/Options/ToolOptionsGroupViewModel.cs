@@ -4,14 +4,10 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
-using RalvoLio.Controls.Immersive.Input;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Extensions.DerivedValue;
 using RalvoLio.ViewModels.Options;
-using OblaLio.UserInterface.Design;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.Wpf.Controls;
 using DrawingImage = System.Drawing.Image;
 
 namespace OblaLio.ViewModels.Options

@@ -5,7 +5,6 @@ using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Options;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Options;
 using OblaLio.Xsd;
 
 namespace OblaLio.ViewModels.Options

@@ -1,4 +1,3 @@
-using OblaLio.ApplicationModules.SpecialResults;
 using System.Collections.Generic;
 using System;
 using OblaLio.SpecialResultsFoundation;

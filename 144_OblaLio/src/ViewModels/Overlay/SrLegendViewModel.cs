@@ -20,18 +20,14 @@ using RalvoLio.ViewModels;
 
 using ApolloAdapter;
 
-using MELMEDEX.ApolloInterop;
 
 using OblaLio;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.SessionCore;
-using OblaLio.SessionManagement;
-using OblaLio.SessionManagement.Options;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.Tools;
-using OblaLio.Tools.MenuItems;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
@@ -42,7 +38,6 @@ using Color = System.Windows.Media.Color;
 using Point = System.Windows.Point;
 using Brush = System.Windows.Media.Brush;
 using Brushes = System.Windows.Media.Brushes;
-using OblaLio.SpecialResultsFoundation.SpecialResultsSetup;
 using Media = System.Windows.Media;
 
 namespace OblaLio.ViewModels.Overlay

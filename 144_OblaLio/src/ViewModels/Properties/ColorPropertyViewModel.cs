@@ -1,4 +1,3 @@
-using OblaLio.Api.V212;
 using System;
 using System.Windows.Media;
 

@@ -2,18 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Melmedex.OblaLio.Interop.v231;
 using Unity;
 using OblaLio.Annotations;
-using OblaLio.Api.V22.Structure;
-using OblaLio.Bridge;
 using OblaLio.Collections;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 
 namespace OblaLio.ViewModels.Properties
 {

@@ -1,4 +1,3 @@
-using OblaLio.Api.V212;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;

@@ -22,13 +22,10 @@ using OblaLio.Commands.FeatureTracking;
 using OblaLio.Commands.FeatureTracking.Context;
 using OblaLio.Commands.Script;
 using OblaLio.Components;
-using OblaLio.Environments;
 using OblaLio.Scripting;
-using OblaLio.Toolkit;
 using OblaLio.Translator;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Commands;
 using OblaLio.ViewModels;
 using OblaLio.ViewModels.Toolkit;
 using OblaLio.ViewModels.Toolkit.Options;
@@ -41,6 +38,7 @@ using IFeatureTrackManager = RalvoLio.ViewModels.Script.IFeatureTrackManager;
 using IImportedParameterViewModel = RalvoLio.ViewModels.Script.IImportedParameterViewModel;
 using Image = System.Drawing.Image;
 using UndoState = RalvoLio.ViewModels.Script.UndoState;
+using FeatureTrackDropBlockViewModel = Melmedex.HistoryTracking.ViewModels.FeatureTrackDropBlockViewModel;
 
 namespace OblaLio.ViewModels.Script
 {
@@ -1041,7 +1039,7 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public ICommandViewModel Cancel
+        public System.Windows.Input.ICommand Cancel
         {
             get
             {
@@ -1049,7 +1047,7 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public ICommandViewModel Continue
+        public System.Windows.Input.ICommand Continue
         {
             get
             {
@@ -1057,7 +1055,7 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public ICommandViewModel Ok
+        public System.Windows.Input.ICommand Ok
         {
             get
             {
@@ -1065,7 +1063,7 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public ICommandViewModel Step
+        public System.Windows.Input.ICommand Step
         {
             get
             {
@@ -1081,7 +1079,7 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public ICommandViewModel Selection
+        public System.Windows.Input.ICommand Selection
         {
             get
             {
@@ -1097,13 +1095,41 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public ICommandViewModel Help
+        public System.Windows.Input.ICommand Help
         {
             get
             {
                 return FeatureTrackEditorViewModel.Instance.Help;
             }
         }
+
+        // The block interface asks for plain WPF commands and object option lists; these hand out
+        // the view models' own (a copy of the option lists, for reading).
+        System.Windows.Input.ICommand IFeatureTrackBlockViewModel.AcceptSketchCommand => AcceptSketchCommand;
+        System.Windows.Input.ICommand IFeatureTrackBlockViewModel.CancelSketchCommand => CancelSketchCommand;
+        System.Windows.Input.ICommand IFeatureTrackBlockViewModel.EditSketchCommand => EditSketchCommand;
+        System.Windows.Input.ICommand IFeatureTrackBlockViewModel.FindReplace => FindReplace;
+        System.Windows.Input.ICommand IFeatureTrackBlockViewModel.Snippet => Snippet;
+        ObservableCollection<object> IFeatureTrackBlockViewModel.Options => new ObservableCollection<object>(Options);
+        ObservableCollection<object> IFeatureTrackBlockViewModel.OutputParameterOptions => new ObservableCollection<object>(OutputParameterOptions);
+
+        public Func<bool?> SaveScriptDialogCallback { get; set; }
+        public IFeatureTrackBlockViewModel LinkedMethod { get; set; }
+        public System.Windows.Media.Brush Color { get; set; }
+        public bool Temp { get; set; }
+        public bool Hidden { get; set; }
+        public bool CanHide { get; set; }
+        public bool HasWarning { get; set; }
+        public virtual string WarningMessage => string.Empty;
+        public string DragHint => OblaLio.Properties.Resources.BlockDragHint;
+        public string SketchExpandedText => OblaLio.Properties.Resources.BlockSketchExpandedText;
+        public string InEditText => OblaLio.Properties.Resources.BlockInEditText;
+        public string EditText => OblaLio.Properties.Resources.BlockEditText;
+        public string EditSketchText => OblaLio.Properties.Resources.BlockEditSketchText;
+        public string EditScriptText => OblaLio.Properties.Resources.BlockEditScriptText;
+        public string AcceptChangesText => OblaLio.Properties.Resources.BlockAcceptChangesText;
+        public string CancelChangesText => OblaLio.Properties.Resources.BlockCancelChangesText;
+        public string ShowOutputParametersText => OblaLio.Properties.Resources.BlockShowOutputParametersText;
 
         public IList<IFeatureTrackBlockViewMoniker> ChildrenIds { get; set; }
         public IFeatureTrackBlockViewMoniker NextBlockId { get; set; }
@@ -1550,7 +1576,7 @@ namespace OblaLio.ViewModels.Script
 
                         break;
                     case IReadonlyScriptBlock readonlyScriptBlock:
-                        foreach (var parameter in readonlyScriptBlock.ParameterNames)
+                        foreach (var parameter in readonlyScriptBlock.__ParameterNames)
                         {
                             if (readonlyScriptBlock.TryGetParameter(parameter, out IFeatureTrackObject feature))
                             {
@@ -1872,6 +1898,16 @@ namespace OblaLio.ViewModels.Script
             }
 
             documentState.Progenitors.Merge(progenitors);
+        }
+
+        public void RecordCreatedOverride(ICollection<IEvaluation> created)
+        {
+            DocumentState.CreatedOverride = created;
+        }
+
+        public IBlockBase GetParentBlock()
+        {
+            return Block?.__Parent;
         }
 
         public void SetComplete()

@@ -8,9 +8,9 @@ namespace OblaLio.ViewModels.Script
     using OblaLio.Commands.Scripting;
     using OblaLio.Scripting;
     using OblaLio.Scripting.Replay.Commands;
-    using OblaLio.Scripting.Replay.Steps;
     using OblaLio.UserInterface;
     using OblaLio.ViewModels.Script.ReplayData.V2;
+    using FeatureTrackDropBlockViewModel = Melmedex.HistoryTracking.ViewModels.FeatureTrackDropBlockViewModel;
 
     #region Using Directives
     using System;

@@ -357,7 +357,7 @@ namespace OblaLio.ViewModels.Script
             sketchSketchView.Title = "Sketch";
             sketchSketchView.ImageKey = "GridIconWithPen";
             sketchSketchView.TrackChanges = false;
-            sketchmBlock.DoParseScript = false;
+            sketchmBlock.__DoParseScript = false;
             insertAction = new InsertBlockAction(sketchSketchView, block, this, true, this.FeatureTrackManager, this.Context, false, false);
             insertAction.Apply();
             Session.Current.AddUndoAction(insertAction.GetRedoAction(), UndoActionType.Normal);

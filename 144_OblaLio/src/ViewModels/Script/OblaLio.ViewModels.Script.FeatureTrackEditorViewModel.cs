@@ -446,6 +446,142 @@ namespace OblaLio.ViewModels.Script
 
   public bool IsSolving { get; set; }
 
+  public static bool LegacyBehavior { get; set; } = false;
+  public static bool LegacyDocBehavior { get; set; } = OblaLio.Journal.JournalManager.Instance.IsJournalRunning;
+
+  /// <summary>
+  /// Turns a typed line into a block. The manager's direct creation is tried first. Otherwise, an
+  /// existing expression variable gets an update block, a dotted assignment to a tracked block
+  /// gets a property update block, and anything else becomes a new variable block. It returns
+  /// false after reporting to the status bar.
+  /// </summary>
+  public bool TryAddVariable(string line)
+  {
+   if (string.IsNullOrEmpty(line))
+    return false;
+
+   FeatureTrackManager.CloseAll();
+
+   if (FeatureTrackManager.TryCreateBlock(line, out var result))
+    return true;
+
+   if (result.HasError)
+   {
+    ApplicationManager
+     .Application.ReportStatus(result?.Error?.Message ?? "Unknown error in script");
+    return false;
+   }
+
+   var doc = Session.Current.ScriptingContext.FeatureTrackEnvironment
+    ?.ParseScript(line);
+
+   if (doc == null || doc.GetErrors().Count > 0)
+   {
+    ApplicationManager
+     .Application.ReportStatus(doc?.GetErrors().FirstOrDefault()?.Message ?? "Unknown error in script");
+    return false;
+   }
+
+   // Expression 1 is the first statement of the parsed line. For "a.b = 5", displayName is "a",
+   // propertyName is "a.b" and node becomes "5".
+   var node = doc.GetExpression(1);
+
+   string displayName = "Variable";
+   string propertyName = null;
+   if (node is PythonDerivationContracts.Expressions.IAssignmentStatement an)
+   {
+    displayName = an.Names.FirstOrDefault() ?? "Variable";
+
+    node = an.Right;
+
+    if (an.DottedNames != null && an.DottedNames.Count > 0)
+    {
+     displayName = an.DottedNames[0].FirstOrDefault() ?? "Variable";
+     propertyName = an.DottedNames[0].Aggregate((acc, n) => acc + "." + n);
+    }
+   }
+   else if (node is PythonDerivationContracts.Expressions.INameExpression name)
+   {
+    displayName = name.Name;
+   }
+
+   if (FeatureTrackEnvironment.FeatureTrackContext.BlockTracker.TryGetBlock(displayName, out var block) && block is IExpressionBlock expressionBlock)
+   {
+    // Parameter blocks cannot be redefined through a typed line.
+    if (block is IParameterBlock)
+    {
+     ApplicationManager.Application.ReportStatus("Unable to create block");
+     return false;
+    }
+
+    // The generated block recomputes the global. For "x = 5", the block body is "xNewValue =
+    // 5" followed by "x = xNewValue", with the new value exposed as a parameter.
+    var insertScript = new System.Text.StringBuilder();
+    insertScript.AppendLine($"# Block Name Update {displayName}");
+    insertScript.AppendLine("# Block Image EditTableIcon");
+    insertScript.AppendLine($"global {displayName}");
+    insertScript.AppendLine("# Start Parameters");
+    insertScript.AppendLine($"{displayName}NewValue = {node.Text.Trim()}");
+    insertScript.AppendLine("# End Parameters");
+    insertScript.AppendLine($"{displayName} = {displayName}NewValue");
+
+    InsertCustomBlockCommand.UndoAndExecute(FeatureTrackManager.ActiveBlock, insertScript.ToString(), FeatureTrackManager);
+    return true;
+   }
+
+   if (propertyName != null && FeatureTrackEnvironment.FeatureTrackContext.BlockTracker.TryGetBlock(displayName, out var sketchBlock))
+   {
+    var insertScript = new System.Text.StringBuilder();
+    insertScript.AppendLine($"# Block Name Update {propertyName}");
+    insertScript.AppendLine("# Block Image EditTableIcon");
+    insertScript.AppendLine("# Start Parameters");
+    insertScript.AppendLine($"{displayName}NewValue = {node.Text.Trim()}");
+    insertScript.AppendLine("# End Parameters");
+    insertScript.AppendLine($"{propertyName} = {displayName}NewValue");
+
+    InsertCustomBlockCommand.UndoAndExecute(FeatureTrackManager.ActiveBlock, insertScript.ToString(), FeatureTrackManager);
+    return true;
+   }
+
+   // Undo variable
+   if (node.Text != displayName)
+   {
+    FeatureTrackEnvironment
+     .Interpreter
+     .RemoveVariable(displayName);
+   }
+
+   if (!FeatureTrackEnvironment.FeatureTrackContext.BlockFactory.TryCreateVariableBlock(line, displayName, out var viewVar, out var undoVar))
+   {
+    ApplicationManager.Application.ReportStatus("Unable to create block");
+    return false;
+   }
+
+   InsertBlockCommand.UndoThenExecuteCommand(
+    viewVar as IFeatureTrackBlockViewModel,
+    undoVar,
+    FeatureTrackManager.ActiveBlock,
+    false,
+    FeatureTrackManager);
+
+   if (!(viewVar is IOblaLioFeatureTrackBlockViewModel vm))
+   {
+    ApplicationManager.Application.ReportStatus("Unable to create block");
+    return false;
+   }
+
+   vm.SetComplete();
+   (FeatureTrackManager.RunManager as IOblaLioReplayRunManager)?.Regenerate(vm, true, true);
+
+   // Blocks holding a selection value are selected so the selection shows right away.
+   if (undoVar is IHasValueBlock {Value: IScriptSelectionBase _})
+   {
+    vm.Selected = true;
+   }
+
+   return true;
+  }
+
   /// <summary>
   /// Spins on the lock in 10 ms attempts. On the UI thread it pumps messages between attempts, so
   /// marshalled calls can still finish while it waits. For an existing instance, the active
@@ -1390,7 +1526,7 @@ namespace OblaLio.ViewModels.Script
      this._vm._scriptEnvironments.Clear();
      Session.Current.ScriptingContext.ActiveEnvironment = (Session.Current.ScriptingContext.ScriptingEnvironment as IScriptEnvironment) ?? Session.Current.ScriptingContext.StandAloneEnvironment;
      Session.Current.ScriptingContext.FeatureTrackEnvironment = null;
-     ScriptAPIContextManager.HistoryTrackContextProxy?.CloseFeatureTracking();
+     Melmedex.HistoryTracking.Managers.ScriptAPIContextManager.HistoryTrackContextProxy?.CloseFeatureTracking();
     }
     else
     {
@@ -1419,7 +1555,7 @@ namespace OblaLio.ViewModels.Script
          OblaLio.MainForm.OpenReplayPanel();
          return;
         }
-        ScriptAPIContextManager.HistoryTrackContextProxy?.OpenFeatureTracking();
+        Melmedex.HistoryTracking.Managers.ScriptAPIContextManager.HistoryTrackContextProxy?.OpenFeatureTracking();
         return;
        }
        else
@@ -1431,7 +1567,7 @@ namespace OblaLio.ViewModels.Script
         else
         {
          FeatureTrackEditorViewModel.Instance.IsVisible = false;
-         ScriptAPIContextManager.HistoryTrackContextProxy?.CloseFeatureTracking();
+         Melmedex.HistoryTracking.Managers.ScriptAPIContextManager.HistoryTrackContextProxy?.CloseFeatureTracking();
         }
         this._vm._scriptEnvironments.Remove(document.Id);
        }

@@ -12,7 +12,6 @@ using Melmedex.HistoryTracking.Commands;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Base;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
-using Melmedex.Toolkit.Wpf.ViewModels.Script;
 using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels.Script;
 using PythonDerivationContracts.Expressions;
@@ -71,6 +70,20 @@ namespace OblaLio.ViewModels.Script
             return CreateParameterViewModel(obj, vm as IFeatureTrackUpdateable, isParameterizable, context, parent as OptionDropdownViewModel, addCustom);
         }
 
+
+        /// <summary>
+        /// A block view model is both a block and an updateable; this form takes it as the updateable.
+        /// </summary>
+        public static OptionContainerViewModel CreateParameterViewModel(
+            IFeatureTrackObject obj,
+            IOblaLioFeatureTrackBlockViewModel block,
+            bool isParameterizable,
+            IFeatureTrackBlockContext context,
+            OptionDropdownViewModel parent = null,
+            bool addCustom = false)
+        {
+            return CreateParameterViewModel(obj, (IFeatureTrackUpdateable)block, isParameterizable, context, parent, addCustom);
+        }
 
         /// <summary>
         /// Picks the control for one parameter from the runtime type of its value. Returns null

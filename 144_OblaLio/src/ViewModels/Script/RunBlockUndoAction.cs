@@ -21,7 +21,7 @@ namespace OblaLio.ViewModels.Script
             BlockTitle = block.Title;
         }
 
-        public IFeatureTrackBlockViewBase Block => _block as IFeatureTrackBlockViewBase;
+        public OblaLio.Scripting.IFeatureTrackBlockViewBase Block => _block as OblaLio.Scripting.IFeatureTrackBlockViewBase;
 
         public string BlockTitle { get; }
 

@@ -1,17 +1,10 @@
 using System;
 using Melmedex.Core;
-using Melmedex.Common.Interop.DSApi;
-using Melmedex.EXT;
-using Melmedex.Definition;
-using Melmedex.Mechanical.EXT;
-using Melmedex.ModelData;
-using Melmedex.Utilities;
 using BriveVik;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using OblaLio.Geometry;
-using OblaLio.Modelers;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using RalvoLio.ViewModels.Script;
@@ -20,13 +13,8 @@ using Melmedex.HistoryTracking.Actions;
 using Melmedex.HistoryTracking.Commands;
 using Melmedex.HistoryTracking.ViewModels;
 using IDataModelObject = Melmedex.EXT.IDataModelObject;
-using Melmedex.HistoryTracking.Modeler;
 using OblaLio.Commands;
-using OblaLio.Journaling;
-using Melmedex.HistoryTracking.Model;
-using OblaLio.Scripting.Context;
 using OblaLio.ViewModels.Toolkit.Options;
-using RalvoLio.ViewModels.UnitConversion;
 
 namespace OblaLio.ViewModels.Script
 {

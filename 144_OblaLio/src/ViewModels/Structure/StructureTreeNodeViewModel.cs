@@ -9,9 +9,7 @@ using RalvoLio.ViewModels.Structure;
 using OblaLio.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Journal;
 using OblaLio.Journal;
-using OblaLio.UserInterface.ToolkitAdapter;
 
 namespace OblaLio.ViewModels.Structure
 {
@@ -23,6 +21,21 @@ namespace OblaLio.ViewModels.Structure
         internal EvaluationNodeBase EvaluationNode { get { return Node as EvaluationNodeBase; } }
 
         private readonly bool constructing;
+
+        /// <summary>
+        /// Wraps one WinForms tree node; its state and children are read in at once, without
+        /// notifications while constructing.
+        /// </summary>
+        public StructureTreeNodeViewModel(System.Windows.Forms.TreeNode node)
+        {
+            constructing = true;
+            Node = node;
+            IsEmpty = node is EmptyNode;
+            _Children = new ObservableCollection<IStructureTreeNodeViewModel>();
+            Update();
+            UpdateChildren();
+            constructing = false;
+        }
 
         private bool _AltPressed;
 

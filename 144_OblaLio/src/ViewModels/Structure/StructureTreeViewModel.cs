@@ -2,7 +2,6 @@ using RalvoLio.ViewModels.Structure;
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using OblaLio.Api.V212.Themes.Internal.Icons;
 using OblaLio.UserInterface;
 
 namespace OblaLio.ViewModels.Structure

@@ -1,18 +1,13 @@
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Ribbon;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Radial;
 using DevComponents.DotNetBar;
 using Unity;
 using OblaLio.IoC;
-using OblaLio.ViewModels.Toolkit.Layout;
 using OblaLio.ViewModels.Toolkit.Options;
 using OblaLio.ViewModels.Toolkit.Radial;
-using OblaLio.ViewModels.Main;
-using Melmedex.ACT.Interfaces.Analysis;
 using OblaLio.ViewModels.Overlay;
 using System.Windows;
-using OblaLio.ViewModels.Toolkit.Views;
 
 namespace OblaLio.ViewModels.Toolkit
 {

@@ -10,7 +10,7 @@ namespace OblaLio.Scripting.Replay.Commands
     /// <summary>
     /// Class for performing the ActivateBlockCommand. 
     /// </summary>
-    public partial class ActivateBlockCommand : ICommand, IReplayCommand
+    public partial class ActivateBlockCommand : ICommand, OblaLio.IReplayCommand
     {
         /// <summary>
         /// The block.

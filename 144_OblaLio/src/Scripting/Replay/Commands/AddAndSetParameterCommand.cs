@@ -10,8 +10,10 @@ namespace OblaLio.Scripting.Replay.Commands
     using RalvoLio.ViewModels;
     using RalvoLio.ViewModels.Script;
     using TypeDerivationContracts.Expressions;
+    using OblaLio.Commands.FeatureTracking;
+    using ScriptValueTypeHelper = OblaLio.ViewModels.Script.ScriptValueTypeHelper;
 
-    public partial class AddAndSetParameterCommand : ICommand, ICommandBase, IReplayCommand
+    public partial class AddAndSetParameterCommand : ICommand, ICommandBase, OblaLio.IReplayCommand
     {
         public bool IsAborted => false;
         public string Name { get; }
@@ -228,7 +230,7 @@ namespace OblaLio.Scripting.Replay.Commands
     /// Sets the parameter to a new variable, then adds a custom block after the top level ancestor
     /// that steps that variable through an updater.
     /// </summary>
-    public class CreateUpdateLoopCommand : ICommand, ICommandBase, IReplayCommand
+    public class CreateUpdateLoopCommand : ICommand, ICommandBase, OblaLio.IReplayCommand
     {
         public string Name { get; } = "Create Update Loop";
 

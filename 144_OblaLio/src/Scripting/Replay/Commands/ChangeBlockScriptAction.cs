@@ -24,7 +24,7 @@ namespace OblaLio.Scripting.Replay.Commands
 
             // Captures the script at construction, so this constructor must run before the block's
             // script is changed.
-            _oldScript = block.Block.Script;
+            _oldScript = block.Block.__Script;
         }
 
         private ChangeBlockScriptAction(IFeatureTrackUpdateable block, string newScript,
@@ -50,7 +50,7 @@ namespace OblaLio.Scripting.Replay.Commands
         {
             //If the block failed to parse and/or was never added to the model,
             //we need to force it to go ahead and add
-            _block.Block.TrySetScript(_newScript, false, true, _context);
+            _block.Block.__TrySetScript(_newScript, false, true, _context);
             (_block as IFeatureTrackBlockViewModel)?.OnStateChange(true);
         }
 

@@ -1,19 +1,17 @@
 using RalvoLio.ViewModels.Script;
 using RalvoLio.ViewModels;
-using Commands.FeatureTracking.Core;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using Core = OblaLio.Scripting.FeatureTracking.Core;
 using OblaLio.ViewModels.Script;
-using TypeDerivation;
 
 namespace OblaLio.Scripting.Replay.Commands
 {
     /// <summary>
     /// Class for performing the ChangeParameterValueCommand. 
     /// </summary>
-    public partial class ChangeParameterValueCommand : ICommand, IReplayCommand
+    public partial class ChangeParameterValueCommand : ICommand, OblaLio.IReplayCommand
     {
         /// <summary>
         /// The ParameterMoniker.

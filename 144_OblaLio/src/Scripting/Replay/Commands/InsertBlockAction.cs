@@ -4,9 +4,9 @@ using System.Linq;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 
-using Oblalio.Scripting;
 
 using OblaLio.UserInterface;
+using OblaLio.Commands.Scripting;
 
 namespace OblaLio.Scripting.Replay.Commands
 {

@@ -5,7 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Scripting.Replay.Commands
 {
-    public partial class InsertBlockCommand : ICommand, IReplayCommand
+    public partial class InsertBlockCommand : ICommand, OblaLio.IReplayCommand
     {
         private readonly IFeatureTrackBlockViewModel _view;
         private readonly IBlockBase _block;

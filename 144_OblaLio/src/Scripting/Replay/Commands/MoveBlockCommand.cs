@@ -5,15 +5,15 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
-using ScriptEditorContracts.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using OblaLio.Commands.FeatureTracking;
 
 namespace OblaLio.Scripting.Replay.Commands
 {
-    public partial class MoveBlockCommand : ICommand, ICommandBase, IReplayCommand
+    public partial class MoveBlockCommand : ICommand, ICommandBase, OblaLio.IReplayCommand
     {
         /// <summary>
         /// The blocks being moved, kept in the order the caller gave them.
@@ -120,7 +120,7 @@ namespace OblaLio.Scripting.Replay.Commands
             foreach (var viewModel in toolBlocks)
             {
                 IFeatureTrackViewFactory blockFactory = sparm.Context.BlockFactory;
-                string script = viewModel.Block.Script;
+                string script = viewModel.Block.__Script;
                 // The title with whitespace removed, with "1" appended; "My Tool" becomes
                 // "MyTool1".
                 string blockName = Regex.Replace(viewModel.BlockTitle, "\\s+", string.Empty) + 1;

@@ -1,6 +1,7 @@
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 using OblaLio.UserInterface;
+using OblaLio.Commands.Scripting;
 
 namespace OblaLio.Scripting.Replay.Commands
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 
-using Oblalio.Scripting;
 
 using OblaLio.Commands;
 using OblaLio.UserInterface;

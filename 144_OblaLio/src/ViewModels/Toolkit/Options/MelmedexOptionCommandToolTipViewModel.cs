@@ -1,11 +1,8 @@
-using Melmedex.Toolkit.Wpf.ViewModels.Core;
-using Melmedex.Toolkit.Wpf.ViewModels.Core.Helpers;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Base;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using OblaLio.Properties;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Ribbon;
 
 namespace OblaLio.ViewModels.Toolkit.Options
 {

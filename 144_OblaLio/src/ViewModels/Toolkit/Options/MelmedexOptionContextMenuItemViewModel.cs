@@ -1,5 +1,4 @@
 using System.Windows.Media;
-using Melmedex.Toolkit.Cockpit.ViewModels.Contracts.Options;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using OblaLio.UserInterface;
 

@@ -1,8 +1,6 @@
-using Melmedex.Toolkit.Wpf.Base;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLio.ViewModels.Toolkit.Commands;
 using System;
 using System.Collections.ObjectModel;
 using System.Drawing;

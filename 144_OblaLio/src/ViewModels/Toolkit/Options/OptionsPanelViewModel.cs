@@ -4,9 +4,7 @@ using System.Linq;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using Melmedex.Toolkit.Cockpit.ViewModels.Toolkit;
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
-using OblaLio.Ribbon.CustomToolsRibbonPage;
 using Button = System.Windows.Controls.Button;
 
 namespace OblaLio.ViewModels.Toolkit.Options
