@@ -31,6 +31,13 @@ namespace OblaLio
             YesByLayerPartial = MixedByLayer,
             // The save command's spelling of No (the node's box not checked: hidden).
             Unchecked = No,
+            // The structure tree view model's visibility spellings: shown and hidden are Yes and
+            // No; the mixed body/evaluation states and a suppressed node are states of their own.
+            Visible = Yes,
+            Hidden = No,
+            BodyVisibleEvalInvisible = 8,
+            BodiesHiddenEvalVisible = 9,
+            Suppressed = 10,
         }
 
         protected StructureTreeView treeView;

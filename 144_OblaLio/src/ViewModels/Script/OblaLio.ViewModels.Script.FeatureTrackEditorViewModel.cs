@@ -81,6 +81,74 @@ namespace OblaLio.ViewModels.Script
   public ICommand ScriptStep { get; private set; }
 
   /// <summary>
+  /// Made once, through Instance or InitializeForDocumentOpen. It wires the panel's commands to
+  /// their handlers; the window handlers and the first environment are CompleteInitialize's.
+  /// </summary>
+  private FeatureTrackEditorViewModel(IScriptingContext context, bool initialize) : base(context, initialize)
+  {
+   _scriptEnvironments = new Dictionary<Guid, IFeatureTrackEnvironment>();
+   _environmentOverride = new Stack<IFeatureTrackEnvironment>();
+   _workbenchDoc = new HashSet<Guid>();
+   _selectionMode = ScriptSelectionMode.SmartVariable;
+   ParameterExpressionLine = new LineEditorViewModel(null, this, context.DefaultApiContext);
+   PropertyChanged += OnPropertyChanged;
+
+   _scriptStep = UICommandManager.Instance.GetUICommand("FeatureTrackScriptStep");
+   _scriptContinue = UICommandManager.Instance.GetUICommand("FeatureTrackScriptDebug");
+   _scriptStep.Execute += StepScriptOnExecute;
+   _scriptContinue.Execute += ContScriptOnExecute;
+
+   UICommand ucOk = UICommandManager.Instance.GetUICommand("ReplayEditorOk");
+   UICommand ucCancel = UICommandManager.Instance.GetUICommand("ReplayEditorCancel");
+   UICommand ucContinue = UICommandManager.Instance.GetUICommand("ScriptEditorContinue_1000");
+   UICommand ucHelp = UICommandManager.Instance.GetUICommand("ScriptingHelp_0");
+   UICommand ucSelection = UICommandManager.Instance.GetUICommand("FeatureTrackScriptSelection");
+   UICommand ucSelRay = UICommandManager.Instance.GetUICommand("FeatureTrackScriptSelectionRay");
+   UICommand ucSelIndex = UICommandManager.Instance.GetUICommand("FeatureTrackScriptSelectionIndex");
+   UICommand ucSelSmart = UICommandManager.Instance.GetUICommand("FeatureTrackScriptSelectionSmartVariables");
+
+   ucOk.Execute += (sender, args) => AcceptChange(true);
+   // Cancel drops the change flag and closes the open parameter or script; it does nothing
+   // unless a script block is being edited.
+   ucCancel.Execute += (sender, args) =>
+   {
+    if (_editBlock is IScriptBlockViewModel)
+    {
+     _editBlock.HasScriptChange = false;
+     if (_editParameter != null)
+     {
+      OblaLioFeatureTrackManger.OpenParameter(null, null);
+     }
+     else
+     {
+      FeatureTrackManager.OpenScript(null);
+     }
+    }
+   };
+   ucContinue.Execute += ContScriptOnExecute;
+   ucHelp.Execute += DoHelpExecute;
+   ucSelection.Execute += DoInsertSelection;
+   ucSelIndex.Execute += DoIndexExecute;
+   ucSelIndex.Update += DoIndexUpdate;
+   ucSelRay.Execute += DoRayExecute;
+   ucSelRay.Update += DoRayUpdate;
+   ucSelSmart.Execute += DoSmartVariableExecute;
+   ucSelSmart.Update += SmartVariable_Update;
+
+   Ok = CommandViewModel.Create(ucOk);
+   Cancel = CommandViewModel.Create(ucCancel);
+   Help = CommandViewModel.Create(ucHelp);
+   var selection = CommandViewModel.Create(ucSelection);
+   selection.Children.Add(CommandViewModel.Create(ucSelSmart));
+   selection.Children.Add(CommandViewModel.Create(ucSelIndex));
+   selection.Children.Add(CommandViewModel.Create(ucSelRay));
+   Selection = selection;
+   Continue = CommandViewModel.Create(ucContinue);
+   ScriptContinue = CommandViewModel.Create(_scriptContinue);
+   ScriptStep = CommandViewModel.Create(_scriptStep);
+  }
+
+  /// <summary>
   /// Applies the edited text of the open block or parameter. When no block is open, it only reopens
   /// the section view, and only if the panel is disabled while a sketch block is active. With close
   /// set, the open script or parameter is cleared after the change is applied, or when there was

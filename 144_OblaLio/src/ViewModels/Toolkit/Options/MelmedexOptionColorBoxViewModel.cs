@@ -24,6 +24,19 @@ namespace OblaLio.ViewModels.Toolkit.Options
 
         private string _hint, _overlayHelpId;
 
+        public MelmedexOptionColorBoxViewModel(string journalActionName, IHasIsActive hasIsActive, string label)
+        {
+            _hasIsActive = hasIsActive;
+            _settingValue = new Flag();
+            _writingJournal = new Flag();
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+            _label = new OptionLabelViewModel { Text = label };
+            _colorBox = new OptionColorBoxViewModel();
+            _colorBox.PropertyChanged += ColorBoxPropertyChanged;
+            Options = new System.Collections.ObjectModel.ObservableCollection<IOptionBaseViewModel> { _label, _colorBox };
+        }
+
         #region From older MelmedexOptionColorBoxViewModel which had color property directly
 
         /// <summary>

@@ -22,6 +22,17 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly IHasIsActive _hasIsActive;
         private string _overlayHelpId;
 
+        public MelmedexOptionComboBoxViewModel(string journalActionName, IHasIsActive hasIsActive, string label, string[] values, int selectedIndex)
+        {
+            _hasIsActive = hasIsActive;
+            _settingValue = new Flag();
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+            _label = new OptionLabelViewModel { Text = label };
+            _combo = new OptionComboBoxViewModel { Values = new ObservableCollection<string>(values), SelectedValueIndex = selectedIndex };
+            _combo.PropertyChanged += ComboPropertyChanged;
+            Options = new ObservableCollection<IOptionBaseViewModel> { _label, _combo };
+        }
 
         /// <summary>
         /// Ignored while inactive. Value is set under _settingValue, so replay writes no new entry,

@@ -28,6 +28,19 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly Flag _writingJournal = new Flag();
         private List<double?> _items;
 
+        public MelmedexOptionNumericComboBoxViewModel(string journalActionName, IHasIsActive hasIsActive, string label, double?[] values, int selectedIndex)
+        {
+            _hasIsActive = hasIsActive;
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+            _label = new OptionLabelViewModel { Text = label };
+            _combo = new OptionComboBoxViewModel();
+            Items = values;
+            SelectedIndex = selectedIndex;
+            _combo.PropertyChanged += ComboPropertyChanged;
+            Options = new ObservableCollection<Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel> { _label, _combo };
+        }
+
         private void JournalAction_Execute(object sender, JournalActionEventArgs e)
         {
             if (!_hasIsActive.IsActive)

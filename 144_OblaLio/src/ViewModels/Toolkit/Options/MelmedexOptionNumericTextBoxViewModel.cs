@@ -32,6 +32,36 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private string _hint;
         private double? _defaultValue;
 
+        /// <summary>
+        /// A label (CreateLabelColumn) and a numeric text box, with a drop-down slider after them
+        /// when showSlider is set; with updateOnSlide the value follows the slider while it is
+        /// dragged, otherwise only when the drag ends. The slider journals under the row's action
+        /// name with "Slider" appended.
+        /// </summary>
+        public MelmedexOptionNumericTextBoxViewModel(string journalActionName, IHasIsActive hasIsActive, string label, OptionValueType valueType, bool showSlider, bool updateOnSlide)
+        {
+            _hasIsActive = hasIsActive;
+            _valueType = valueType;
+            _settingValue = new Flag();
+            _writingJournal = new Flag();
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+            _column = CreateLabelColumn(label);
+            _textBox = new Melmedex.Toolkit.Wpf.ViewModels.Options.OptionNumericTextBoxViewModel();
+            _textBox.PropertyChanged += TextBoxPropertyChanged;
+            var options = new System.Collections.ObjectModel.ObservableCollection<IOptionBaseViewModel> { _column, _textBox };
+            if (showSlider)
+            {
+                _slider = new MelmedexOptionDropdownSliderViewModel(journalActionName + "Slider", hasIsActive);
+                _slider.ValueBeforeChange += SliderValueBeforeChange;
+                if (updateOnSlide)
+                    _slider.ValueChanging += SliderValueChanging;
+                _slider.ValueChanged += SliderValueChanged;
+                options.Add(_slider);
+            }
+            Options = options;
+        }
+
         protected IOptionNumericTextBoxViewModel TextBox => _textBox;
 
         public event EventHandler EnterPreview;
