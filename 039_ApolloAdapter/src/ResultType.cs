@@ -80,6 +80,19 @@ namespace ApolloAdapter
         ErrorEstimation,
         ContactPressure,
         Volume,
+        // Results the legend lists in its single sub-menu (section, fatigue, bolt and bearing,
+        // thermal strain and user defined results).
+        ZAxisSectionStress,
+        PseudoTotalStrain,
+        Bearing,
+        Bolt,
+        FatigueSafetyFactor,
+        FatigueSensitivity,
+        FatigueDamage,
+        ZAxisSectionTotalStrain,
+        FatigueLifeUsage,
+        ThermalStrainIntensity,
+        UserDefinedResults,
         // The results module's spellings of kinds above: the displacement (its vector) is the deformation; an unknown
         // result is Undefined.
         Displacement = Deformation,

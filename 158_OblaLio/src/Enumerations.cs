@@ -950,6 +950,10 @@ namespace OblaLio
 		ByActiveContext = Active,
 		ByPrimaryInteractiveSelection = Interactive,
 		InteractiveSelection = Interactive,
+		SelectionId = Id,
+		SelectionIndex = Index,
+		SelectionRay = Ray,
+		SelectionObject = SmartVariable,
 		ById = 6,
 		ByQuery = 7
 	}
