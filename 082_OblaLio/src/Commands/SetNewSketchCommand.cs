@@ -16,6 +16,9 @@ namespace OblaLio.Commands
 
         public SetNewSketchCommand(UserInterface.IRootContext context) : base(context){}
 
+        // The tools pass their window: the command works in the window's root context.
+        public SetNewSketchCommand(UserInterface.IInteractionWindow window) : this(((UserInterface.IHasRootContext)window).RootContext){}
+
         public string Name
         {
             get { return Properties.Resources.SetNewSketch; }

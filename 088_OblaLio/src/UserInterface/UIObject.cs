@@ -15,7 +15,7 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	public abstract class UIObject : Disposable, IClickInteractionHandler, IMouseHandler, ISelectable, ICustomRender, INotifyDisposed
 	{
-		private readonly UIObject parent;
+		protected readonly UIObject parent;
 		private readonly bool isScreenSpace;
 		private readonly List<UIObject> uiObjects = new List<UIObject>();
 		private bool enabled = true;

@@ -467,6 +467,12 @@ namespace OblaLio.UserInterface
             }
         }
 
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get { return Properties.Resources.AssemblyToolsOptionsTitle; }

@@ -125,6 +125,12 @@ namespace OblaLio.UserInterface
 
         #region IHasToolOptions Members
 
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get { return Resources.AutoPlacementAlongAxisToolOptions; }

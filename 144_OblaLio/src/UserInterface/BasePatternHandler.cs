@@ -14,6 +14,7 @@ using OblaLio.SessionCore;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
 namespace OblaLio.UserInterface
 {

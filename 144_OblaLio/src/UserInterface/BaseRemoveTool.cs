@@ -152,6 +152,12 @@ internal abstract class BaseRemoveTool : WindowTool, ISelectionPostFilter, ITool
 
     #region IToolOptions Members
 
+    // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+    public UserControl OptionsPanel
+    {
+        get { return null; }
+    }
+
     public string OptionsPanelName
     {
         get { return Properties.Resources.FindFixToolOptionsTitle; }

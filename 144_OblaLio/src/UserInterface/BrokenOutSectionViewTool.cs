@@ -5,6 +5,7 @@ using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.SessionCore;
 using OblaLio.Commands;
+using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
 namespace OblaLio.UserInterface
 {

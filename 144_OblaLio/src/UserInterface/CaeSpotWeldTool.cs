@@ -475,6 +475,12 @@ namespace OblaLio.UserInterface
 
         #region IHasToolOptions
 
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get

@@ -351,6 +351,12 @@ namespace OblaLio.UserInterface
             if (PanelChanged != null)
                 PanelChanged(this, e);
         }
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public System.Windows.Forms.UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get { return Resources.VolumeExtractOptionsTitle; }

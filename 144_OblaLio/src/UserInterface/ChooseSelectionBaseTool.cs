@@ -265,6 +265,12 @@ namespace OblaLio.UserInterface
 
         public abstract void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable);
 
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public System.Windows.Forms.UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public abstract string OptionsPanelName { get; }
 
         public event System.EventHandler PanelChanged;

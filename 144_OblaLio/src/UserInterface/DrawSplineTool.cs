@@ -239,6 +239,12 @@ namespace OblaLio.UserInterface
         }
 
         #region IHasToolOptions members
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public virtual string OptionsPanelName
         {
             get { return Properties.Resources.SnapOptionsGroup; }

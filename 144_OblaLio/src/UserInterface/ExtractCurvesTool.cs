@@ -217,6 +217,12 @@ namespace OblaLio.UserInterface
 			this.meshSectionOptionsGroup.Dispose();
 		}
 
+		// The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+		public System.Windows.Forms.UserControl OptionsPanel
+		{
+			get { return null; }
+		}
+
 		public string OptionsPanelName
 		{
 			get

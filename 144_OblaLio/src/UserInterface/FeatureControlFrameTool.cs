@@ -209,6 +209,12 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// The name of the options panel.
         /// </summary>
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get { return OblaLio.Properties.Resources.GeometricToleranceOptionsPanelName; }

@@ -13,6 +13,7 @@ namespace OblaLio.UserInterface
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
     using Color = System.Drawing.Color;
+    using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
     /// <summary>
     /// Fits the selected sketch curves, joined into chains, to lines, arcs or splines within a
@@ -287,6 +288,12 @@ namespace OblaLio.UserInterface
                 this.optionsGroup.Dispose();
                 this.methodsGroup.Dispose();
             }
+        }
+
+        // The options are dynamic panel groups (InitializeToolOptions); there is no Windows Forms panel.
+        public System.Windows.Forms.UserControl OptionsPanel
+        {
+            get { return null; }
         }
 
         public string OptionsPanelName
