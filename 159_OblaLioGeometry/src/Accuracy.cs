@@ -291,7 +291,7 @@ namespace OblaLio.Geometry {
         /// DEPRECATED. Will be removed in a future release.
         /// Determine if square of length is zero.
         /// </summary>
-        public static bool LengthSquaredIsZero(double lengthSquared) {
+        public static bool LengthSquaredIsZero(this double lengthSquared) {
             // Comparison against 1e-16, the square of LengthAccuracy, so a squared length below
             // that counts as zero.
             return Math.Abs(lengthSquared) < Accuracy.LengthAccuracySquared;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using OblaLio.Collections;
 
 namespace OblaLio.UserInterface
 {

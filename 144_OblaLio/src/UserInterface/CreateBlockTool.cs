@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using OblaLio.Annotations;
 using OblaLio.Commands;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.SessionCore;
