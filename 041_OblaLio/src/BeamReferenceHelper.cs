@@ -388,7 +388,7 @@ namespace OblaLio
         /// </summary>
         /// <param name="segment"></param>
         /// <returns></returns>
-        public static IBeam GetBeamForSegment(ISegment segment)
+        public static IBeam GetBeamForSegment(this ISegment segment)
         {
             // A deleted segment gives null without touching the cache.
             if (segment != null && !segment.IsDeleted)

@@ -130,6 +130,14 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The form without a length (the fillet handle's): true when the vector has a length, that is, is not zero.
+        /// </summary>
+        public bool IsLength()
+        {
+            return !IsZero;
+        }
+
+        /// <summary>
         /// The signed length of this vector along the direction.
         /// </summary>
         public double GetProjection(Direction direction)
@@ -169,6 +177,14 @@ namespace OblaLio.Geometry
         public static double Dot(Direction first, Vector second)
         {
             return first.X * second.x + first.Y * second.y + first.Z * second.z;
+        }
+
+        /// <summary>
+        /// The instance form the pull tool calls: this vector dotted with a direction.
+        /// </summary>
+        public double Dot(Direction direction)
+        {
+            return Dot(this, direction);
         }
 
         public static Vector Cross(Vector first, Vector second)

@@ -3008,7 +3008,7 @@ namespace OblaLio.Drawing
         /// <summary>
         /// The occurrence's view is preferred, with the nearest parent view as a fallback.
         /// </summary>
-        public static IDrawingView TryGetView(IEvaluation eval)
+        public static IDrawingView TryGetView(this IEvaluation eval)
         {
             if (eval == null)
             {

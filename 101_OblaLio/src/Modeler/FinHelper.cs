@@ -114,7 +114,7 @@ namespace OblaLio.Modeler
         /// is negated when the fin and edge orientations differ, so the result follows the fin's
         /// direction of travel.
         /// </summary>
-        public static Direction OutwardNormal(IFin fin, Point3D point)
+        public static Direction OutwardNormal(this IFin fin, Point3D point)
         {
             IEdge edge = fin.Edge;
             ICurveEvaluation eval = edge.ProjectPointToCurve(point);

@@ -23,6 +23,17 @@ namespace OblaLio.UserInterface
             UndoManagerBase.Instance.AddUndoAction(new UIStateUndoAction<TState>(target, oldState, newState), UndoActionType.Command);
         }
 
+        /// <summary>
+        /// Makes a change of the state and records it in the current undo step: the state before the
+        /// change is what undo restores, the state after it what redo restores.
+        /// </summary>
+        public static void ApplyUIStateUndoAction<TState>(this IUndoableState<TState> target, System.Action change) where TState : IUIState
+        {
+            TState oldState = target.GetState();
+            change();
+            AddUIStateUndoAction(target, oldState, target.GetState());
+        }
+
         private sealed class UIStateUndoAction<TState> : IUndoAction where TState : IUIState
         {
             private readonly IUndoableState<TState> target;
