@@ -16,7 +16,9 @@ namespace OblaLio
   public enum DetailViewBoundaryPointHandleType
   {
     Attachment,
-    TranslationPoint
+    TranslationPoint,
+    // The detail view tool's spelling of the region's attachment point.
+    RegionAttachmentPoint = Attachment
   }
 
   public interface IBrokenOutBoundaryHandle : IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, ISelectable, IHasImplicitEvalIndex<int>, IHasImplicitEvalIndex, ISelectionHitComparable, IHighlightable, IDeleteParent

@@ -15,6 +15,8 @@ namespace OblaLio
         Default = Normal,
         Plain = Normal,
         Shaded = 3,
-        RoundCap = 4
+        RoundCap = 4,
+        // The tools' ghost line (a faint ring drawn through the model): the next number.
+        Ghost = 5
     }
 }

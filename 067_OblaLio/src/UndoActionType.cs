@@ -173,6 +173,10 @@ namespace OblaLio
 		/// <summary>
 		/// Window state (a design window's current part), as <see cref="Internal"/>.
 		/// </summary>
-		Undoable = Internal
+		Undoable = Internal,
+		/// <summary>
+		/// An action recorded whatever the command state (the detail view tool's clipping switch), as <see cref="Internal"/>.
+		/// </summary>
+		Always = Internal
 	};
 }

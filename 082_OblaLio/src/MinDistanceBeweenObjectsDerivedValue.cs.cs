@@ -27,7 +27,12 @@ namespace OblaLio
         {
             Axes,
             AxisObject,
-            Objects
+            Objects,
+            // The measure tool's reference measurements (between sphere centres, a plane and a sphere, a
+            // plane and a centre), each the next value.
+            BEWTEEN_REF_SPHERE_CENTERS,
+            BEWTEEN_REF_PLANE_AND_SPHERE,
+            BEWTEEN_REF_PLANE_AND_CENTER
         }
 
         public static MinDistanceMeasurement GetMinDistanceMeasurementType(MinDistanceBetweenObjectsDerivedValue value)

@@ -19,6 +19,10 @@ namespace OblaLio
         /// All takes in chamfers, fillets and full rounds.
         /// </summary>
         All,
-        None = Unknown
+        None = Unknown,
+        // The pull tool's spellings: side and corner faces of a fillet are fillet faces; a full fillet is a full round.
+        Side = OnlyFillet,
+        Corner = OnlyFillet,
+        Full = OnlyFullRound
     }
 }

@@ -202,5 +202,8 @@ namespace OblaLio
         P0P2Segment = Edge2,
         Tri0Point = TriPt,
         TriangleMidpoint = Facet,
+        // A non-manifold point (the mesh context menu makes persistent points from these): a code of its
+        // own (80, clear of the numbers above).
+        NonManifold = 80,
     }
 }

@@ -242,7 +242,9 @@ namespace OblaLio
         /// <summary>A segment of a composite arrow already processed: it cannot be dragged (144 CrossSectionViewToolInitialState).</summary>
         Processed = 13,
         /// <summary>A break line of the arrow, where a section view is split (049 DrawingViewHelper).</summary>
-        BreakLine = 14
+        BreakLine = 14,
+        /// <summary>A segment perpendicular to the cross-section line (the cross-section workflow's handles): the next value.</summary>
+        Perpendicular = 15
     }
 
     /// <summary>

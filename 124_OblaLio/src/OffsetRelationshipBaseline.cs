@@ -24,5 +24,7 @@ namespace OblaLio
         FirstFace = First,
         SecondFace = Second,
         MidplaneCenter = Center,
+        // A baseline both faces share (the thin puller expands such faces together): the next value.
+        Shared = 4,
     }
 }

@@ -129,6 +129,8 @@ namespace OblaLio
         /// A flexible component's part (144 OffsetBaselineRenderer).
         /// </summary>
         FlexibleComponent = 0x10,
+        // The offset baseline renderer's spelling of the flexible component.
+        FlexibleDeformation = FlexibleComponent,
         /// <summary>
         /// A part kept inside the document for another object, such as a beam's cross section:
         /// the same part as <see cref="BeamProfile"/>.

@@ -39,6 +39,10 @@ namespace OblaLio
         /// <summary>
         /// The white theme: fixed hint colours at half the alpha, no per-face colour overrides.
         /// </summary>
-        HintColors = 5
+        HintColors = 5,
+        /// <summary>
+        /// The dark theme (the intersect tool pre-selects in it with the preselect style): the next value.
+        /// </summary>
+        Dark = 6
     }
 }

@@ -453,7 +453,9 @@ namespace OblaLio.Geometry
         Tangent = 2,
         Periodic = 3,
         NotPeriodic = Open,
-        ClosedControlPoints = Closed
+        ClosedControlPoints = Closed,
+        /// <summary>Periodic with the seam hidden (the face edit tool reads it as closed, as Periodic): the next value.</summary>
+        PeriodicHidden = 4
     }
 
     public interface ISpatial

@@ -20,7 +20,9 @@ namespace OblaLio.UserInterface
 		{
 			None,
 			BodiesToComponents,
-			BodiesToComponentsExclusive
+			BodiesToComponentsExclusive,
+			// The tools' upselect of a body to its part or the body itself: the next value.
+			ToPartOrBody
 		}
 
 		private PickboxSelectionMode selectionMethod = PickboxSelectionMode.Rectangle;

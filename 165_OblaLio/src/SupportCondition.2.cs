@@ -37,7 +37,9 @@ namespace OblaLio
         /// <summary>
         /// A pin support is the hinged one.
         /// </summary>
-        Pin = Hinged
+        Pin = Hinged,
+        // The results mini toolbar's spelling of the support type not yet chosen.
+        Unspecified = Unknown
     }
 
     /// <summary>

@@ -22,7 +22,14 @@ namespace OblaLio
 		/// <summary>
 		/// The open command's spelling of the lightweight viewer embedding.
 		/// </summary>
-		Viewer = LightweightView
+		Viewer = LightweightView,
+		/// <summary>
+		/// The main form host's spellings: the full window is the full embedding; a bootstrapped host and a
+		/// full window not for the standard application are kinds of their own (the next values).
+		/// </summary>
+		FullWindow = Full,
+		Bootstrap = 5,
+		FullWindowNotForStandardApp = 6
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

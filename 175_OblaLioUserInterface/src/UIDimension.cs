@@ -113,7 +113,13 @@ namespace OblaLio.UserInterface
 			/// <summary>
 			/// The dimension is anchorable from its text, its line and its anchors.
 			/// </summary>
-			Always = Text | DimensionLine | Anchor
+			Always = Text | DimensionLine | Anchor,
+			/// <summary>
+			/// The tools' spellings, each its own bit: a dimension selectable only while it is not shown (the
+			/// move box's), and one selectable while it is dragged (the cylinder pull's).
+			/// </summary>
+			InvisibleOnly = 1 << 4,
+			SelectDynamic = 1 << 5
 		}
 
 		/// <summary>

@@ -761,7 +761,11 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Text will be placed outside the box
         /// </summary>
-        Outside
+        Outside,
+        /// <summary>
+        /// Text will be placed at the right of the box (the datum target tool's callout; the next value)
+        /// </summary>
+        Right
     }
     
     /// <summary>
@@ -1102,6 +1106,11 @@ namespace OblaLio.Annotations
         /// <summary>
         /// Frame is put at offset from reference geometry and projected
         /// </summary>
-        OffsetFromReferenceProject = OffsetFromReference + Project
+        OffsetFromReferenceProject = OffsetFromReference + Project,
+        /// <summary>
+        /// Frame is placed without a link to the reference geometry (the block insert tool's placement; the
+        /// next basic placement value)
+        /// </summary>
+        NoLink = 3
     }
 }

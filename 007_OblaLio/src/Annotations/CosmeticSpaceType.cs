@@ -30,6 +30,11 @@ namespace OblaLio.Annotations
         /// <summary>API V19's new symbols: sized by the ruler, in the model's lengths.</summary>
         Ruler = ModelSpace,
         /// <summary>Placed in no cosmetic space (087 TableDrawMethods picks an occurrence's table only then).</summary>
-        NoSpace = 2
+        NoSpace = 2,
+        // The block and note tools' spellings: a 2D model lies in the view (sheet) space, a 3D model and the
+        // universe in the model space.
+        Model2D = ViewSpace,
+        Model3D = ModelSpace,
+        Universe = ModelSpace
     }
 }

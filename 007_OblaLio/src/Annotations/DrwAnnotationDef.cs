@@ -23,6 +23,11 @@ namespace OblaLio.Annotations
         /// Normal to direction
         /// </summary>
         Normal,
+
+        /// <summary>
+        /// To the right (the note leader tool's spelling; the next free number)
+        /// </summary>
+        Right,
     }
 
     /// <summary>

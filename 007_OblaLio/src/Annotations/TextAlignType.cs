@@ -15,6 +15,8 @@ namespace OblaLio.Annotations
         TextAlignLeft = Left,
         TextAlignCenter = Center,
         TextAlignRight = Right,
-        CENTER = Center
+        CENTER = Center,
+        // No alignment set on the paragraph (the note editor tests for it): the next value.
+        None = 5
     }
 }

@@ -7,6 +7,8 @@ namespace OblaLio.Annotations
     {
         Top,
         Center,
-        Bottom
+        Bottom,
+        // The curve table's spelling of the centred alignment.
+        Middle = Center
     }
 }

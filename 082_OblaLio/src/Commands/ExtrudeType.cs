@@ -42,5 +42,28 @@ namespace OblaLio.Commands
         IndependentBody = ForceIndependent,
         Independent = ForceIndependent,
         NewSurface = ForceNewSurface,
+        // The pull tool's other spellings. A plain pull, an auto-detected mode and a standard
+        // extrude choose no mode; a new solid or surface body is the forced independent or
+        // new-surface mode; Solid and Surface are the unforced picks SetExtrudeMode makes from the
+        // face normal; the emboss, intersect, thicken, sided and create modes are kinds of their own.
+        Standard = None,
+        AutoDetect = None,
+        AddNew = ForceAdd,
+        NewSolidBody = ForceIndependent,
+        NewSurfaceBody = ForceNewSurface,
+        ForceSurface = ForceNewSurface,
+        AddEmboss = 9,
+        Intersect = 10,
+        ThickenThin = 11,
+        ThickenNoThin = 12,
+        SingleSided = 13,
+        DoubleSidedNoMidSurface = 14,
+        Solid = 15,
+        Surface = 16,
+        Create = 17,
+        // The default pull behaviours: always create is the forced independent body, always join the
+        // forced add (merge).
+        ForceCreate = ForceIndependent,
+        ForceMergeResult = ForceAdd,
     }
 }

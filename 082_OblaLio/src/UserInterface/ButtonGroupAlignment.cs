@@ -22,6 +22,11 @@ namespace OblaLio.UserInterface
         Stacked = Vertical,
         Left = 6,
         Choice = 7,
-        MiddleLeft = 8
+        MiddleLeft = 8,
+        // Callers' spellings: a group in the first direction is a row (horizontal), a middle group the centred
+        // one; a group set at the top of its tool guide takes the next free number (9).
+        Direction1 = Horizontal,
+        Middle = Center,
+        Top = 9
     }
 }

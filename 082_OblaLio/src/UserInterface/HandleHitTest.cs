@@ -43,6 +43,9 @@ namespace OblaLio.UserInterface
         Hit = 5,
         MeasureHandle = 6,
         FlipHandle = 7,
-        CursorHandle = 8
+        CursorHandle = 8,
+        // The results rotate handle's spelling: the minimal move gizmo drawn with its line hit; the next
+        // free number.
+        Line = 9
     }
 }

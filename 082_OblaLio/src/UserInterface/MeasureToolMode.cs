@@ -12,6 +12,8 @@ namespace OblaLio.UserInterface
     public enum MeasurementType
     {
         Normal,
-        AngleAtIntersection
+        AngleAtIntersection,
+        // The measure highlight handle's spelling of the angle measurement.
+        Angle = AngleAtIntersection
     }
 }

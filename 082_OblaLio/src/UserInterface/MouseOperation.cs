@@ -28,6 +28,12 @@ namespace OblaLio.UserInterface
         Rotation = Rotate3D,
         DragBox = 256,
         Default = None,
-        Leftdrag = Drag
+        Leftdrag = Drag,
+        // The handles' spellings: dragging a gizmo's value, a manual drag and the start of a drag are drags;
+        // a handle that follows the mouse to show a preview is the hover operation.
+        DragValue = Drag,
+        ManualDrag = Drag,
+        StartDragging = Drag,
+        Preview = Hover
     }
 }

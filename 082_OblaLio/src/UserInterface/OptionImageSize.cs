@@ -15,6 +15,10 @@ namespace OblaLio.UserInterface
         Size16x16 = Small,
         Size24x24 = Medium,
         Size28x28 = Large,
-        Size32x32 = XLarge
+        Size32x32 = XLarge,
+        // The mesh shell tool's spellings: small images, with standard or double spacing (no option lays out
+        // spacing, so both are the small size).
+        SmallWithStandardSpacing = Small,
+        SmallWithDoubleSpacing = Small
     }
 }

@@ -87,6 +87,24 @@ namespace OblaLio.UserInterface
         // updated (the cut plane handle tests for both together).
         AxisSystem = 1 << 26,
         Dynamic = 1 << 27,
-        OutdatedCameraLight = 1 << 28
+        OutdatedCameraLight = 1 << 28,
+        // The modeling tools' spellings: Normal (the window showing no section), Interactive and Parts
+        // are the 3D mode; Cross, FaceSection, Edit and OnlyInSectionMode the section mode; the 3D
+        // section view is the 3D mode, and the pull tool's press-pull in it supports that view and the
+        // cross section; the project tool's Draw is the sketch mode, its Intersect the 3D mode; the
+        // mirror tool's Bump and Datum are the sketch and the section mode beside its Normal.
+        Normal = ThreeD,
+        Interactive = ThreeD,
+        Parts = ThreeD,
+        Cross = Section,
+        FaceSection = Section,
+        Edit = Section,
+        OnlyInSectionMode = Section,
+        Section3DView = ThreeD,
+        Section3DViewSupportPressPull = ThreeD | Section,
+        Draw = Sketch,
+        Intersect = ThreeD,
+        Bump = Sketch,
+        Datum = Section
   };
 }

@@ -19,5 +19,7 @@ namespace OblaLio.UserInterface
         Preselect = 8,
         // The tools' spelling of UserInput: a selection the user made.
         User = UserInput,
+        // A selection made from outside the tool (the intersect handler ignores the others): the next value.
+        External = 9,
     }
 }

@@ -11,6 +11,12 @@ namespace OblaLio.UserInterface
         PickBox,
         Unknown,
         // A selection made by the program rather than picked (170 StructureViewPanel).
-        Other = Unknown
+        Other = Unknown,
+        // The project and mirror tools' spellings: a selection from a worksheet, by a command, by painting
+        // and by a click on a loop, each a kind of its own (the next values).
+        Worksheet = Unknown + 1,
+        Command,
+        Paint,
+        ClickOnLoop
     }
 }

@@ -68,5 +68,7 @@ namespace OblaLio.Modeler
         /// Faces and edges are tracked through a composite operation (171 IcepakTranslator's facet trackers).
         /// </summary>
         Composite = EdgesAndFaces,
+        // The loft tool's copy trackers: a copied profile or guide is tracked by its edges and faces.
+        CopyUnit = EdgesAndFaces,
     }
 }

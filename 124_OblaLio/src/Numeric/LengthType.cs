@@ -88,5 +88,9 @@ namespace OblaLio.Numeric
         /// the next value after Decimal.
         /// </summary>
         MillimeterCentimeter = 15,
+        // The measure tool's spellings of the small and extra small metric lengths (as MetricSmallMillimeters
+        // and MetricSmallMicrons above).
+        MetricSmallLength = Millimeter,
+        MetricExtraSmallLength = Micrometer,
     }
 }

@@ -41,6 +41,8 @@ namespace OblaLio.SheetMetal
 		Round = RoundedNotch,
 		Box = SquareNotch,
 		SlitBox = Rip,
-		Circular = Circle
+		Circular = Circle,
+		// The pull tool's spelling of the square notch.
+		SquaredNotch = SquareNotch
 	}
 }

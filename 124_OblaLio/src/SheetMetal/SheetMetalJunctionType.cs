@@ -79,5 +79,9 @@ namespace OblaLio.SheetMetal
 		OverlapNone = NoOverlap,
 		OverlapPartial = PartialOverlap,
 		OverlapFull = FullOverlap,
+		// The pull tool's junction modes: the bend over the flange is the bend junction, a flange on both
+		// sides the flange junction.
+		BendOverFlange = Bend,
+		BothFlange = Flange,
 	}
 }

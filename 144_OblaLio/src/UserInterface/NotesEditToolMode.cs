@@ -15,6 +15,8 @@ namespace OblaLio.UserInterface
         StartInDragMode,
         CreateAndEditGTOL,
         CreateAndEditDatumSymbol,
-        CreateAndEditField
+        CreateAndEditField,
+        // The interaction handler's spelling of the edit-only mode.
+        Edit = EditOnly
     }
 }

@@ -71,6 +71,11 @@ namespace OblaLio.UserInterface
         DraftBaseFace = 268435456,
         WireOnShaded = 536870912,
         PreHighlightSup = 1073741824,
-        All = -1
+        All = -1,
+        // The tools' spellings: a selected object is the primary selection, a preselected one the preselection
+        // style, and a pre-highlight the preview selection highlight.
+        Select = Primary,
+        Preselect = PreSelected,
+        Prehighlight = Highlight
     }
 }

@@ -15,7 +15,12 @@ namespace ElroNia.Plugin
         // FMD (its default), the workbench's data stream (WBDSTR) and CDB.
         FMD,
         WBDSTR,
-        CDB
+        CDB,
+        // The modeling plugin's spellings (144 ModelingPlugin): the native .amm format, the extra .msh
+        // format and the modeling mesh document .mmdoc.
+        Melmedex = AMMFormat,
+        Extra = MSHFormat,
+        ModelingMeshDoc = MMDOCFormat
     };
     public interface IModelingPluginManager
     {

@@ -28,6 +28,15 @@ namespace OblaLio.UserInterface.Snap
         SnapFaceHorizontal,
         SnapBulletIcon,
         SnapEntityLine,
-        SnapEntityPoint
+        SnapEntityPoint,
+        // The pull tool and its handles' spellings: a perpendicular snap is the face-perpendicular one, a
+        // radius snap the fillet radius; the inner co-face snap, the silhouette and solid model outline
+        // snaps and the projected constraint snap are kinds of their own (the next values).
+        Perpendicular = FacePerpendicular,
+        Radius = FilletRadius,
+        FaceCoFaceInner = SnapEntityPoint + 1,
+        Silhouette,
+        ModelOutlineSolid,
+        ProjectedConstraint
     }
 }

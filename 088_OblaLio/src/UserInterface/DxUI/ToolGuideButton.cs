@@ -19,7 +19,9 @@ namespace OblaLio.UserInterface.DxUI
             None,
             OutlineEmphasis,
             // The split face tool's spelling: the button it wants picked next is emphasized.
-            FlashHighlight = OutlineEmphasis
+            FlashHighlight = OutlineEmphasis,
+            // The pull tool's sticky up-to button, shown checked: emphasized.
+            Checked = OutlineEmphasis
         }
 
         public static ToolGuideButton AddButton(Dialog dialog, UICommand command, int id, int x, int y, int width, int height)

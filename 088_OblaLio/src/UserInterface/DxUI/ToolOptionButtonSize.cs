@@ -12,5 +12,9 @@ namespace OblaLio.UserInterface.DxUI
 
         /// <summary> Large Size Button. </summary>
         Large,
+
+        /// <summary> The dialogs' spellings: a normal button is small, a full one large. </summary>
+        Normal = Small,
+        Full = Large,
     }
 }
