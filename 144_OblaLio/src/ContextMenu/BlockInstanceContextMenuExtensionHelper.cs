@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using OblaLio.Api.V170.Extensibility;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 

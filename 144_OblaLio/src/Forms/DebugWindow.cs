@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using RalvoLio.ViewModels.Immersive;
 using System.Windows;
 
 using OblaLio.UserInterface;

@@ -2,7 +2,6 @@ using OblaLio.UserInterface;
 using ScriptingContext.Api;
 using System.IO;
 using System.IO.Packaging;
-using Geometry.Api;
 
 namespace OblaLio.Replay
 {

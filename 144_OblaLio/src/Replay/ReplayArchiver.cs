@@ -2,7 +2,6 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using System.IO;
 using System.IO.Packaging;
-using static _Melmedex.Core.Utilities.TempFile;
 
 namespace OblaLio.Replay
 {

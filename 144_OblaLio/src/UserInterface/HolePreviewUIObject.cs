@@ -4,7 +4,6 @@ using OblaLio.Drawing;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Nominal;
-using OblaLioPreferences.Customization;
 #endregion
 using System;
 using System.Collections.Generic;

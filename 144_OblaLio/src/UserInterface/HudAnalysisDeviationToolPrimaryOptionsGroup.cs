@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using RalvoLio.ViewModels.Immersive.Base;
 using OblaLio.UICommands;
-using RalvoLio.ViewModels.Immersive.Option;
 
 namespace OblaLio.UserInterface
 {

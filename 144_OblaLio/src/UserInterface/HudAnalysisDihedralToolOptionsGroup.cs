@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using RalvoLio.ViewModels.Immersive.Base;
 
 namespace OblaLio.UserInterface
 {

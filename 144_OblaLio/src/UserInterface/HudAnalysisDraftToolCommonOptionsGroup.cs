@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using OblaLio.DrawingTools;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

@@ -1,8 +1,5 @@
 using System;
-using OblaLio.DrawingTools;
-using OblaLio.Graphics;
 using OblaLio.Properties;
-using OblaLio.Symbols;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

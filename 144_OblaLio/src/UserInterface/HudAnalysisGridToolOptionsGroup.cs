@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Drawing;
-using OblaLio.Graphics;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 

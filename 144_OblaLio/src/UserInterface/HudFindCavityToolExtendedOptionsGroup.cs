@@ -1,9 +1,7 @@
-using OblaLio.AddInFramework.Options;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
-using OblaLio.Runtime;
 using OblaLio.UICommands;
 
 namespace OblaLio.UserInterface

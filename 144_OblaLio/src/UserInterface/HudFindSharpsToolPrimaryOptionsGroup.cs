@@ -1,4 +1,3 @@
-using OblaLio.AddInFramework.Options;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

@@ -1,9 +1,7 @@
 using System;
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.OverlayHelp;
 using OblaLio.UICommands;
-using OblaLio.Hud;
 
 namespace OblaLio.UserInterface
 {

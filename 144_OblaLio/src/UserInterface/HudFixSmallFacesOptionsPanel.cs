@@ -1,6 +1,5 @@
 using OblaLio;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.OverlayHelp;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,4 @@
 using OblaLio.Properties;
-using OblaLio.ToolRenderers;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using System;

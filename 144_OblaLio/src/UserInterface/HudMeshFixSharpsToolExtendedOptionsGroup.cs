@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using OblaLio.AddInFramework.Options;
 
 namespace OblaLio.UserInterface
 {

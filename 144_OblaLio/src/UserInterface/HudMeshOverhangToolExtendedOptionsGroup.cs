@@ -2,11 +2,7 @@
 using System;
 using System.Drawing.Imaging;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.Option;
-using OblaLio.Application.Design;
-using OblaLio.Application.Design.UI.Controls;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Wpf.Controls.OptionControls;
 #endregion
 
 namespace OblaLio.UserInterface

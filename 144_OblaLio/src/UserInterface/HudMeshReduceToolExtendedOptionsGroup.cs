@@ -1,12 +1,6 @@
 #region using directives
 using System;
-using OblaLio.Api.V211;
-using OblaLio.Api.V211.Extensibility;
-using OblaLio.Application.Design;
-using OblaLio.Application.Design.UI.Controls;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Wpf.Controls.OptionControls;
-using OblaLio.UserInterface.AdditiveMfgTools;
 #endregion
 
 namespace OblaLio.UserInterface

@@ -1,6 +1,5 @@
 using System;
 using OblaLio.UICommands;
-using OblaLio.UserInterface.Options;
 using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Commands;

@@ -2,21 +2,11 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Display;
 using OblaLio.Api.V23.Extensibility;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Application.OblaLio.Commands.FindFix;
-using OblaLio.Attributes;
 using OblaLio.Commands;
-using OblaLio.Commands.FindFix;
-using OblaLio.Controls.Options;
-using OblaLio.Controls.Options.Inputs;
-using OblaLio.Controls.Options.Sliders;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
-using OblaLio.Utilities.TypeConverters;
-using SpaceMath.Geometry;
-using IProblemArea = OblaLio.Api.V23.Extensibility.IProblemArea;
-using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.UserInterface
 {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.ObjectModel;
 
 using OblaLio;
-using OblaLio.DynamicTool;
 using OblaLio.UICommands;
 
 #endregion

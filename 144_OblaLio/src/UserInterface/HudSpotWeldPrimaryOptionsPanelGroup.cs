@@ -1,7 +1,6 @@
 #region Using directives
 
 using OblaLio;
-using OblaLio.DynamicTool;
 
 #endregion
 

@@ -3,7 +3,6 @@ using OblaLio.Geometry;
 using OblaLio.Inference;
 using OblaLio.Numeric;
 using OblaLio.Commands;
-using FeatureType = OblaLio.Api.V23.Annotations.FeatureType;
 
 namespace OblaLio.UserInterface
 {

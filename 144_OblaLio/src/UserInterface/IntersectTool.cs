@@ -206,6 +206,11 @@ namespace OblaLio.UserInterface {
 			dialog.AddButton(UICommandManager.Instance.GetUICommand("ToolGuideIntersectRegion"));
 		}
 
+		public override System.Windows.Forms.UserControl OptionsPanel
+		{
+		    get { return null; }
+		}
+
 		public override string OptionsPanelName
 		{
 		  get { return Properties.Resources.CombineOptionsTitle; }

@@ -423,6 +423,22 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The snapped point of the start vertex (what was picked there), empty when none was.
+        /// </summary>
+        private SelectionPoint StartPoint
+        {
+            get { return SelectionPoints.Count > 0 ? SelectionPoints[0] : SelectionPoint.Empty; }
+        }
+
+        /// <summary>
+        /// The snapped point of the end vertex, empty when none was picked.
+        /// </summary>
+        private SelectionPoint EndPoint
+        {
+            get { return SelectionPoints.Count > 0 ? SelectionPoints[SelectionPoints.Count - 1] : SelectionPoint.Empty; }
+        }
+
+        /// <summary>
         /// Creates the initial creation dimensions for the given handler and state
         /// by adding them to the window's RootUIObject.
         /// </summary>

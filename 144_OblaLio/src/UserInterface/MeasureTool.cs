@@ -2991,11 +2991,11 @@ namespace OblaLio.UserInterface
 
                 if (value)
                 {
-                    window.Session.Updated += new UpdatedEventHandler(Session_Updated);
+                    window.Session.Updated += new global::OblaLio.SessionCore.UpdatedEventHandler(Session_Updated);
                 }
                 else
                 {
-                    window.Session.Updated -= new UpdatedEventHandler(Session_Updated);
+                    window.Session.Updated -= new global::OblaLio.SessionCore.UpdatedEventHandler(Session_Updated);
                 }
 
                 // The origin is shown while active, or when the user setting asks for it.

@@ -301,7 +301,7 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Returning null means setting a value raises no journal action from this box.
         /// </summary>
-        protected override JournalActionEventHandler GetValueSetEventHandler() => null;
+        protected internal override JournalActionEventHandler GetValueSetEventHandler() => null;
 
         /// <summary>
         /// The text is anchored at the fixed model point with the X and Y axes, whatever the pixel

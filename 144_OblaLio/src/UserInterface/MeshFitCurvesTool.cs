@@ -25,6 +25,11 @@ namespace OblaLio.UserInterface
 
         private MeshFitCurvesToolOptionsPanel options;
 
+        System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get { return Properties.Resources.AnalysisToolsOptionsTitle; }

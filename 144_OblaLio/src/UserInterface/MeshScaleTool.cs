@@ -1,4 +1,3 @@
-using RalvoLio.Controls.Immersive;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
@@ -10,7 +9,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Collections;
-using Tool = OblaLio.Tool;
 
 namespace OblaLio.UserInterface
 {

@@ -1,5 +1,4 @@
 using RalvoLio.Controls;
-using RalvoLio.Controls.Native.Immersive;
 using DevComponents.DotNetBar;
 using OblaLio.Collections;
 using OblaLio.Drawing;

@@ -1,5 +1,4 @@
 using RalvoLio.Controls;
-using RalvoLio.Controls.Native.Immersive;
 using OblaLio.Collections;
 using OblaLio.UICommands;
 using System.Collections;

@@ -133,7 +133,7 @@ namespace OblaLio.UserInterface
                     analysisData = new AnalysisThicknessData();
                     analysisDataTable.Add(window, analysisData);
                     InteractionWindow.ActiveWindowChanged += InteractionWindow_ActiveWindowChanged;
-                    Session.Current.Updated += new UpdatedEventHandler(SessionUpdated);
+                    Session.Current.Updated += new global::OblaLio.SessionCore.UpdatedEventHandler(SessionUpdated);
                     Device.DeviceLost += Device_DeviceLost;
                     return;
                 }
@@ -156,7 +156,7 @@ namespace OblaLio.UserInterface
                 // Every handler attached on enable is detached here, so the tool holds no session
                 // or device subscriptions while disabled.
                 InteractionWindow.ActiveWindowChanged -= InteractionWindow_ActiveWindowChanged;
-                Session.Current.Updated -= new UpdatedEventHandler(SessionUpdated);
+                Session.Current.Updated -= new global::OblaLio.SessionCore.UpdatedEventHandler(SessionUpdated);
                 Device.DeviceLost -= Device_DeviceLost;
             }
         }

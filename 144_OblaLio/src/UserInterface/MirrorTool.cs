@@ -326,6 +326,11 @@ namespace OblaLio.UserInterface
         #endregion
 
         #region options
+        System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+        {
+            get { return null; }
+        }
+
         public string OptionsPanelName
         {
             get { return UICommandHelper.GetValidatedUICommand("Mirror").Text; }

@@ -5,7 +5,6 @@ namespace OblaLio.UserInterface
     using System.Windows.Forms;
     using Commands;
     using Annotation;
-    using Settings;
     using UserInterface;
     using Connect;
     using GeometryApp;

@@ -49,12 +49,12 @@ namespace OblaLio.UserInterface
         if (value)
         {
           this.Window.SelectionChanged += new SelectionEventHandler(this.SelectionChanged);
-          this.Window.Session.Updated += new UpdatedEventHandler(this.SessionUpdated);
+          this.Window.Session.Updated += new global::OblaLio.SessionCore.UpdatedEventHandler(this.SessionUpdated);
         }
         else
         {
           this.Window.SelectionChanged -= new SelectionEventHandler(this.SelectionChanged);
-          this.Window.Session.Updated -= new UpdatedEventHandler(this.SessionUpdated);
+          this.Window.Session.Updated -= new global::OblaLio.SessionCore.UpdatedEventHandler(this.SessionUpdated);
         }
         // The handler is enabled last, after the manager exists and the events are wired.
         this.EnableHandler((IInteractionHandler) this.manager, value);

@@ -1,4 +1,3 @@
-using TalnovoIntegration;
 using OblaLio.Commands;
 using OblaLio.SessionCore;
 using System.Collections.Generic;

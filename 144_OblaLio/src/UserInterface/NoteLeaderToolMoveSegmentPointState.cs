@@ -1,4 +1,3 @@
-using TalnovoIntegration;
 using OblaLio.Annotations;
 using OblaLio.Collections;
 using OblaLio.Commands;

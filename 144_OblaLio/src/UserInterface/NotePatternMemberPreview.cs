@@ -31,7 +31,7 @@ namespace OblaLio.UserInterface
 			graphics.PushTransform();
 			graphics.AddTransform(this.transform);
 
-			NoteDrawMethods.DrawNote(this.note, scene, null, OblaLio.SelectionStyle.None, Color.Gray);
+			NoteDrawMethods.DrawNote(this.note, scene, null, SelectionStyle.None, Color.Gray);
 
 			graphics.PopTransform();
 			return true;

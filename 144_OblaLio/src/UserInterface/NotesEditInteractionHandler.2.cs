@@ -8,7 +8,6 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using Point = System.Drawing.Point;
-using ITextView = OblaLio.Annotations.ITextView;
 
 namespace OblaLio.UserInterface
 {

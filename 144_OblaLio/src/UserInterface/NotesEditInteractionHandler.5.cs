@@ -845,7 +845,7 @@ namespace OblaLio.UserInterface
 				{
 					TableEditTool tableEditTool;
 
-					if (this.TryGetTableEditTool(out tableEditTool))
+					if (TryGetTableEditTool(out tableEditTool))
 					{
 						(tableEditTool.InteractionHandler as TableEditInteractionHandler).Render(render, pixelSize, highLight);
 					}

@@ -180,9 +180,9 @@ public void AbortNotesEditTool(bool mouseUp = false)
         // The table or welding tool is looked up before CancelTool runs. The welding lookup
         // happens only when no table edit tool was found, so at most one of the two is followed up
         // afterwards.
-        if (InteractionWindow.ActiveWindow != null && !this.TryGetTableEditTool(out tableEditTool))
+        if (InteractionWindow.ActiveWindow != null && !TryGetTableEditTool(out tableEditTool))
         {
-            this.TryGetWeldingSymbolTool(out weldingSymbolTool);
+            TryGetWeldingSymbolTool(out weldingSymbolTool);
         }
 
         ToolManager.Instance.CancelTool(this.Window.ActiveTool, this.Window);

@@ -988,6 +988,11 @@ namespace OblaLio.UserInterface
     {
     }
 
+    System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+    {
+        get { return null; }
+    }
+
     public string OptionsPanelName
     {
       get { return string.Empty; }

@@ -1,7 +1,6 @@
 namespace OblaLio.UserInterface
 {
     using Commands;
-    using Design;
     using Properties;
     using System;
     using System.Collections.Generic;

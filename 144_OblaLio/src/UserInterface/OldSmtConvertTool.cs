@@ -89,7 +89,7 @@ namespace OblaLio.UserInterface
             }
 
             OblaLio.SheetMetalSettings settings = OblaLio.UserSettings.Default.SheetMetalSettings;
-            return OblaLio.Session.Current.ExecuteCommand(new OblaLio.Commands.ConvertBodiesToSheetMetalAndCreatePartCommand(Window, new OblaLio.Collections.CollectionConverter<INominalBody, IEvaluation>(nominalBodies), settings.Create2DCorners));
+            return Session.Current.ExecuteCommand(new OblaLio.Commands.ConvertBodiesToSheetMetalAndCreatePartCommand(Window, new OblaLio.Collections.CollectionConverter<INominalBody, IEvaluation>(nominalBodies), settings.Create2DCorners));
         }
 
         public override ToolSectionRequirement SectionRequirement

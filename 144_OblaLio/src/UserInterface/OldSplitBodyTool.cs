@@ -27,6 +27,11 @@ namespace OblaLio.UserInterface
             dialog.AddButtons(toolGuideCommands);
         }
 
+        public override System.Windows.Forms.UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public override string OptionsPanelName
         {
             get { return Properties.Resources.SplitSolidOptionsTitle; }

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using RalvoLio.FeatureTrackViewModels;
-using RalvoLio.Immersive;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
@@ -12,7 +10,6 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.Numeric;
 using System.Linq;
-using IDatum = OblaLio.Topology.IDatum;
 
 namespace OblaLio.UserInterface
 {

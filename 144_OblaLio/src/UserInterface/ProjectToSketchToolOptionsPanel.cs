@@ -4,7 +4,6 @@ using OblaLio;
 using OblaLio.Sketch;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using OblaLio.Sketch.Commands;
 using OblaLio.SessionCore;
 using OblaLio.Nominal;
 

@@ -1,6 +1,5 @@
 namespace OblaLio.UserInterface
 {
-  using Interop.OblaLio;
   using OblaLio;
 
   /// <summary>
@@ -100,6 +99,11 @@ namespace OblaLio.UserInterface
     /// Gets the optionsPanel
     /// </summary>
     public ProjectToSolidToolOptionsPanel optionsPanel { get; private set; }
+
+    System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+    {
+        get { return null; }
+    }
 
     /// <summary>
     /// Gets the OptionsPanelName

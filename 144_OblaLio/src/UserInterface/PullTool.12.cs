@@ -5,14 +5,11 @@ namespace OblaLio.UserInterface
 	using System.Drawing;
 	using System.Windows.Forms;
 	using Collections;
-	using DesignWindow;
 	using Geometry;
 	using Numeric;
 	using Properties;
-	using Tool;
 	using Commands;
 	using Evaluations;
-	using Measurement;
 	using Modeler;
 	using SheetMetal;
 	using UICommands;

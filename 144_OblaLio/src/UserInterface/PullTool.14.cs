@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Application.UserInterface;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Commands;
@@ -9,7 +8,6 @@ using OblaLio.Modeler;
 using EndPoint=OblaLio.Geometry.EndPoint;
 using OblaLio.SheetMetal;
 using OblaLio.UserInterface;
-using Application.Editing;
 using OblaLio.Properties;
 
 namespace OblaLio.UserInterface

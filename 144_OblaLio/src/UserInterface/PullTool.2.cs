@@ -14,8 +14,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using OblaLio.Commands;
 using OblaLio.UICommands;
-using ExecutionContext = OblaLio.Wpf.ViewModel.ExecutionContext;
-using RalvoLio.ViewModels.Immersive.Hud.HudToolBar;
 using System.Windows;
 
 namespace OblaLio.UserInterface

@@ -278,6 +278,11 @@ namespace OblaLio.UserInterface
         #endregion
         #region Options bar
 
+        System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+        {
+            get { return null; }
+        }
+
         string IHasToolOptions.OptionsPanelName
         {
             get { return Properties.Resources.PullToolOptionsTitle; }

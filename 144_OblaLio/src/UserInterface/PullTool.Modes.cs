@@ -98,7 +98,7 @@ namespace OblaLio.UserInterface {
                                 tool.PullSelectMode != PullSelectMode.Direction && !tool.Options.RevolveHelix) {
                                 returnVal = RevolvePuller;
                             }
-                            returnVal = returnVal ?? SlotAxisPuller.TryCreate(tool) ?? ExtrudePuller;
+                            returnVal = returnVal ?? (BasePuller)SlotAxisPuller.TryCreate(tool) ?? ExtrudePuller;
                         } else if(IsSheetMetalBendAxis) {
                             returnVal = new SheetMetalFoldPuller(tool);
                         }
@@ -355,7 +355,7 @@ namespace OblaLio.UserInterface {
                                                 }
                                             }
                                         } else if(sketchCurveCount >= 1) {
-                                            returnVal = VariableSweepPuller.TryCreate(tool) ?? SweepPuller;
+                                            returnVal = (BasePuller)VariableSweepPuller.TryCreate(tool) ?? SweepPuller;
                                         } else if(revolveAxis == null && selectionOrPreselectionCount > 0) {
                                             // The thin-face puller applies only under this legacy
                                             // behavior, with maintain-thin on, every face movable

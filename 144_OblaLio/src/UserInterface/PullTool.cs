@@ -1,4 +1,3 @@
-using RalvoLio.ViewModels.Immersive;
 using Unity;
 using OblaLio.Commands;
 using OblaLio.Controls;

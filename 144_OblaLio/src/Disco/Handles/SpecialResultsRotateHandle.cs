@@ -104,7 +104,7 @@ namespace OblaLio.Disco.Handles
                     // pointing along its tangent.
                     var eval = circle.ProjectPoint(pts.Last());
                     var endPoint = transformation * eval.Point;
-                    transformation.TryGetRotation(out _, out _);
+                    transformation.TryGetRotation(out Direction _, out double _);
                     pts = circle.GetPolyline(new Interval(0, 2 * Math.PI), PolylineAccuracy.High);
                     for (int i = 0; i < pts.Length; i++)
                         pts[i] = transformation * pts[i];

@@ -7,11 +7,7 @@ using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
-using ArrowOptions = OblaLio.UserInterface.ArrowOptions;
-using CoreColors = OblaLio.UserInterface.Colors;
-using GraphicsFontStyle = OblaLio.UserInterface.GraphicsFontStyle;
 using Matrix = OblaLio.Geometry.Matrix;
-using TextOptions = OblaLio.UserInterface.TextOptions;
 using HandleAxis = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Live.Handles

@@ -81,7 +81,7 @@ namespace OblaLio.Live.Handles
                 // direction arrow is drawn.
                 ICurveEvaluation curveEvaluation = ((IHasCurve)circle).ProjectPoint(array[array.Length - 1]);
                 Point3D point3D = transformation * curveEvaluation.Point;
-                transformation.TryGetRotation(out var axis, out var _);
+                transformation.TryGetRotation(out Direction axis, out double _);
                 // The full-ring polyline is in local coordinates, so each point is transformed
                 // before drawing.
                 array = circle.GetPolyline(new Interval(0.0, Math.PI * 2.0), PolylineAccuracy.Chordal);
