@@ -16,7 +16,7 @@ namespace OblaLio
 		/// if the setting is not applicable to the <paramref name="annotation" />
 		/// passed in.
 		/// </returns>
-		public static bool SetEnableUpdateByOriginal(IAnnotation annotation, bool enabled)
+		public static bool SetEnableUpdateByOriginal(this IAnnotation annotation, bool enabled)
 		{
 			IImplicitAnnotation implicitAnnotation = annotation as IImplicitAnnotation;
 			// A non-implicit annotation is left unchanged and reports false, the same value as a

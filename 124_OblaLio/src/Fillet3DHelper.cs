@@ -1937,7 +1937,7 @@ namespace OblaLio
             }
         }
 
-        public static bool IsFilletFace(INominalFace nomFace, FilletSearchType seachType)
+        public static bool IsFilletFace(this INominalFace nomFace, FilletSearchType seachType)
         {
             bool constant = false;
             return Fillet3DHelper.IsFilletFace(nomFace, seachType, out constant);
@@ -1997,7 +1997,7 @@ namespace OblaLio
             return isFullRound && (seachType & FilletSearchType.OnlyFullRound) != 0;
         }
 
-        public static bool IsFilletFace(INominalFace nomFace)
+        public static bool IsFilletFace(this INominalFace nomFace)
         {
             return Fillet3DHelper.IsFilletFace(nomFace, FilletSearchType.OnlyFillet);
         }

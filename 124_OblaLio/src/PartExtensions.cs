@@ -1,8 +1,8 @@
 namespace OblaLio
 {
     /// <summary>
-    /// Extension forms of Part's static helpers: GetRootPartMaster (the root part master of an evaluation, or null) and
-    /// TryGetObjectInRootPartMasterSpace (the object as if it were in a part at the root level).
+    /// Extension forms of Part's static helpers: GetRootPartMaster (the root part master of an evaluation, or null),
+    /// TryGetObjectInRootPartMasterSpace (the object as if it were in a part at the root level) and GetModelSpace.
     /// </summary>
     public static class PartExtensions
     {
@@ -14,6 +14,11 @@ namespace OblaLio
         public static bool TryGetObjectInRootPartMasterSpace<TEvaluation>(this TEvaluation obj, out TEvaluation objInRootPartSpace) where TEvaluation : class, IEvaluation
         {
             return Part.TryGetObjectInRootPartMasterSpace(obj, out objInRootPartSpace);
+        }
+
+        public static IPart GetModelSpace(this IEvaluation obj)
+        {
+            return Part.GetModelSpace(obj);
         }
     }
 }

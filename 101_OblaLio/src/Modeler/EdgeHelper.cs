@@ -32,6 +32,14 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The edge under the transformation (TransformedEdge.GetTransformedEdge): the edge itself for the identity.
+        /// </summary>
+        public static IEdge GetTransformedEdge(this IEdge edge, Matrix trans)
+        {
+            return TransformedEdge.GetTransformedEdge(edge, trans);
+        }
+
+        /// <summary>
         /// The location of the start vertex, read from the curve.
         /// </summary>
         public static Point3D Start(this IEdge edge)

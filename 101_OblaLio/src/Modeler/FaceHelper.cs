@@ -56,6 +56,14 @@ namespace OblaLio.Modeler
       return FaceGeometry.Normal(face, point);
     }
 
+    /// <summary>
+    /// Whether the face is planar (FaceGeometry.IsPlanar).
+    /// </summary>
+    public static bool IsPlanar(this IFace face)
+    {
+      return FaceGeometry.IsPlanar(face);
+    }
+
     public static ILine NormalLine(this IFace face)
     {
       return FaceGeometry.NormalLine(face);

@@ -2,6 +2,7 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using System.IO;
 using System.IO.Packaging;
+using ScriptingContext.Api;
 
 namespace OblaLio.Replay
 {

@@ -287,7 +287,7 @@ namespace OblaLio.UserInterface
 						using (new SetPartition(Partition.Masters))
 						{
 							double num2 = (median.ProjectPoint(((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Point - ((IDesignFace)nominalFace).ModelerFace.GetCenterOfMass()).Magnitude;
-							ISolidBody solidBody = ((IDesignBody)nominalFace.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)nominalFace).ModelerFace });
+							ISolidBody solidBody = ((IBodyForm)nominalFace.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)nominalFace).ModelerFace });
 							if (isSlab)
 							{
 								solidBody.Offset(0.0 - num2, true);
@@ -707,7 +707,7 @@ namespace OblaLio.UserInterface
 					BoxUV boxUV = ((ITrimmedSurface)((IDesignFace)item).ModelerFace).BoxUV;
 					using (new SetPartition(Partition.Masters))
 					{
-						ISolidBody solidBody = ((IDesignBody)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
+						ISolidBody solidBody = ((IBodyForm)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
 						if (!item.TryGetGeometry(out geom))
 						{
 							return false;
@@ -1081,7 +1081,7 @@ namespace OblaLio.UserInterface
 						}
 						else
 						{
-							ISolidBody solidBody4 = ((IDesignBody)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
+							ISolidBody solidBody4 = ((IBodyForm)item.GetParent<INominalBody>().Form).Body.CopyFaces(new Collection<IFace> { ((IDesignFace)item).ModelerFace });
 							solidBody4.Thicken(value, true);
 							if (solidBody == null)
 							{

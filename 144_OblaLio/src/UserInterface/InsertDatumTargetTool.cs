@@ -518,7 +518,7 @@ namespace OblaLio.UserInterface
             /// </summary>
             public void Enter(IInsertDatumTargetWorkflowManager manager)
             {
-                Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+                System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
                 this.manager = manager;
                 manager.AttachmentGeometry = null;
                 manager.AttachmentTarget = null;
@@ -838,7 +838,7 @@ namespace OblaLio.UserInterface
             /// </summary>
             public void Enter(IInsertDatumTargetWorkflowManager manager)
             {
-                Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+                System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
                 this.manager = manager;
                 Window.PushSelectionPostFilter(this, true);
                 SetCommandHandlers(true);

@@ -218,7 +218,7 @@ namespace OblaLio.UserInterface
       if(markedForAbort)
       {
         InteractionHandler.AbortNotesEditTool( false ); window.ActiveView.UpdateScene(UpdateSceneType.Immediate);
-        Application.RaiseIdle( ForcedIdleEventArgs.Empty );
+        System.Windows.Forms.Application.RaiseIdle( ForcedIdleEventArgs.Empty );
         return false;
       }
 
@@ -238,7 +238,7 @@ namespace OblaLio.UserInterface
               InteractionHandler.AbortNotesEditTool( false );
             }
             window.ActiveView.UpdateScene( UpdateSceneType.Immediate );
-            Application.RaiseIdle( ForcedIdleEventArgs.Empty );
+            System.Windows.Forms.Application.RaiseIdle( ForcedIdleEventArgs.Empty );
             Session.WriteKeyUpKeyDown( true, m.WParam.ToInt32(), InteractionWindow.ActiveWindow.ActiveView.NameToJournal );
           }
         }
@@ -331,8 +331,8 @@ namespace OblaLio.UserInterface
 
       // DoEvents pumps pending messages after a handled key so the scene and caret update before
       // the next keystroke. It is skipped when no message loop is running.
-      if(processed && Application.MessageLoop)
-        Application.DoEvents();
+      if(processed && System.Windows.Forms.Application.MessageLoop)
+        System.Windows.Forms.Application.DoEvents();
       return processed;
     }
 

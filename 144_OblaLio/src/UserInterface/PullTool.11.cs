@@ -490,9 +490,9 @@ namespace OblaLio.UserInterface
                 return activePuller == null || activePuller.IsValidPullUpToTarget(target);
             }
 
-            if (!((IHostWindow)((this as ITool).Window)).NextSelectionAlt && base.Window.GetActiveContext<Drawing.IDrawingSheetContext>() == null)
+            if (!((IHostWindow)(this.Window)).NextSelectionAlt && base.Window.GetActiveContext<Drawing.IDrawingSheetContext>() == null)
             {
-                if (((IHostWindow)((this as ITool).Window)).SectionMode != SectionMode.Cross)
+                if (((IHostWindow)(this.Window)).SectionMode != SectionMode.Cross)
                 {
                     // Layout sketch curves can be pulled from any part, so they are accepted
                     // before the current-part check.
@@ -507,7 +507,7 @@ namespace OblaLio.UserInterface
                 // Targets outside the current part are rejected. The exception lets a face be
                 // picked with Control held under current behaviour, but only when symmetric
                 // pulling is off, because in that behaviour Control no longer means symmetric.
-                if (part != null && !CurrentPartHelper.GetCurrentPart((IHostWindow)((this as ITool).Window)).IsChildOfPart(part))
+                if (part != null && !CurrentPartHelper.GetCurrentPart((IHostWindow)(this.Window)).IsChildOfPart(part))
                 {
                     if (target is INominalFace && LegacyBehavior.IsCurrent(1.148) && ModifierKeyHelper.IsPressed(Keys.Control) && !options.PullSymetric)
                     {
@@ -544,7 +544,7 @@ namespace OblaLio.UserInterface
                     return true;
                 }
 
-                return ((IHostWindow)((this as ITool).Window)).NextSelectionAlt;
+                return ((IHostWindow)(this.Window)).NextSelectionAlt;
             }
 
             // IEdgePoint on OriginPoint should show that user cannot select it.
@@ -596,7 +596,7 @@ namespace OblaLio.UserInterface
 
         private bool IsValidSection(IEvaluation target)
         {
-            switch (((IHostWindow)((this as ITool).Window)).SectionMode)
+            switch (((IHostWindow)(this.Window)).SectionMode)
             {
                 case SectionMode.Section3DView:
                     return !(target is IComponent);

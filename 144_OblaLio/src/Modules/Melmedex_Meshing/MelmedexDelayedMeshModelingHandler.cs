@@ -8,15 +8,24 @@ namespace OblaLio.Modules.Melmedex_Meshing
 	{
 		private bool _isDelayLoadEnabled;
 		private Dictionary<IDocument, bool> _modelingEnabledTracker = new Dictionary<IDocument, bool>();
+		private readonly HashSet<string> _delayedLoadUICommandNames = new HashSet<string>();
 
 		public MelmedexDelayedMeshModelingHandler(bool isDelayLoadEnabled)
 		{
 			_isDelayLoadEnabled = isDelayLoadEnabled;
 		}
 
+		/// <summary>
+		/// The registered commands count as valid delayed-load commands, beside the two meshing ones.
+		/// </summary>
+		public void RegisterDelayedLoadUICommandName(string commandName)
+		{
+			_delayedLoadUICommandNames.Add(commandName);
+		}
+
 		public bool IsValidDelayedLoadUICommand(UICommands.UICommand command)
 		{
-			return command.CommandName.Equals("Ami.Connect") || command.CommandName.Equals("Ami.EnableMeshing");
+			return command.CommandName.Equals("Ami.Connect") || command.CommandName.Equals("Ami.EnableMeshing") || _delayedLoadUICommandNames.Contains(command.CommandName);
 		}
 
 		public bool IsModelingEnabled(IDocument document)
