@@ -181,6 +181,10 @@ namespace OblaLio
 		Append = Mergeable,
 		// The cross section drag's spelling of the undo action that runs on undo and redo, as the broken-out
 		// section tool adds the same action with Undo (144 CrossSectionViewToolDragCrossSectionFeature).
-		UndoOrRedo = Undo
+		UndoOrRedo = Undo,
+		/// <summary>
+		/// An action recorded whatever the command state (the detail view tool's clipping switch), as <see cref="Internal"/>.
+		/// </summary>
+		Always = Internal
 	};
 }

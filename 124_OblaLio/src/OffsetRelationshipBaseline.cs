@@ -26,5 +26,7 @@ namespace OblaLio
         MidplaneCenter = Center,
         // The thin pull's spelling of the second (bottom) face (144 ExtrudePuller).
         Bottom = Second,
+        // A baseline both faces share (the thin puller expands such faces together): the next value.
+        Shared = 4,
     }
 }

@@ -42,7 +42,9 @@ namespace OblaLio
         /// The results module's spellings of no support type.
         /// </summary>
         None = Unknown,
-        NONE = Unknown
+        NONE = Unknown,
+        // The results mini toolbar's spelling of the support type not yet chosen.
+        Unspecified = Unknown
     }
 
     /// <summary>

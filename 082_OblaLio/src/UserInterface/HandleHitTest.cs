@@ -45,6 +45,9 @@ namespace OblaLio.UserInterface
         FlipHandle = 7,
         CursorHandle = 8,
         // The direction handle's spelling of its drag (144 DirectionHandle): the translate arrow.
-        Move = TranslateHandleAxis
+        Move = TranslateHandleAxis,
+        // The results rotate handle's spelling: the minimal move gizmo drawn with its line hit; the next
+        // free number.
+        Line = 9
     }
 }

@@ -2,7 +2,7 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using System.IO;
 using System.IO.Packaging;
-using static _Melmedex.Core.Utilities.TempFile;
+using ScriptingContext.Api;
 
 namespace OblaLio.Replay
 {
