@@ -30,6 +30,9 @@ namespace OblaLio
             /// API V19's spelling: no side asked for, so the default side.
             /// </summary>
             Unspecified = Default,
+            // The bend up tool's spellings: a bend down keeps to the inside, a bend up to the outside.
+            Down = Inside,
+            Up = Outside,
         }
 
         /// <summary>

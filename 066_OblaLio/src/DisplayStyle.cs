@@ -15,6 +15,12 @@ namespace OblaLio
         Default = Normal,
         Plain = Normal,
         Shaded = 3,
-        RoundCap = 4
+        RoundCap = 4,
+        // The move handles' spellings: a solid line is Normal, a dashed one the hidden (dashed) style;
+        // the faint transparent line and the near-sighted halo are the shaded halo line.
+        SOLIDLINE = Normal,
+        DASHEDLINE = Hidden,
+        Transparent = Shaded,
+        HalosNearSighted = Shaded
     }
 }

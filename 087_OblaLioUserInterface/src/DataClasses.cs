@@ -462,7 +462,28 @@ namespace OblaLio.UserInterface
         Accepted = OK,
         Accpet = OK,
         Updated = OK,
-        Preview = 10
+        Preview = 10,
+        // More callers' spellings of an accepted value: Ok, Success, Default, Return, CheckMark, Post,
+        // KeyPost and NormalUpdate are OK; Tab moves on as Next; Discard is Cancel; STATUS_PREVIEW is
+        // Preview. Resetting the current value, an incomplete entry, an accept that creates several,
+        // the two lock kinds and an accept that also extrudes take the next values (after Preview = 10).
+        Ok = OK,
+        Success = OK,
+        Default = OK,
+        Return = OK,
+        CheckMark = OK,
+        Post = OK,
+        KeyPost = OK,
+        NormalUpdate = OK,
+        Tab = Next,
+        Discard = Cancel,
+        STATUS_PREVIEW = Preview,
+        ResetCurrentValue = 11,
+        STATUS_INCOMPLETE = 12,
+        CreateMultiple = 13,
+        EnForeverLocked = 14,
+        EnOnceLocked = 15,
+        AcceptAndExtrude = 16
     }
 
     public enum ZoomLegendDlgHitTest

@@ -179,6 +179,14 @@ namespace OblaLio
         Reference = Edge2,
         Port = 60,
         Volume = 61,
+        // A face's centroid (the skin surface pick box's mesh pick) is the Centroid code. The additive
+        // manufacturing picks of a sealing loop (a layer boundary, wall loops, the shell covering the
+        // domain, a region's layer boundary) are codes of their own (70 to 73, clear of the numbers above).
+        FaceCentroid = Centroid,
+        SelectLayerBoundary = 70,
+        SelectWallLoops = 71,
+        SelectShellConveringDomain = 72,
+        SelectRegionLayerBoundary = 73,
         // The triangle's edges P1-P2 and P2-P0 and its vertices P1 and P2, as the mesh checks spell them.
         Edge12 = Edge1,
         Edge20 = Edge2,

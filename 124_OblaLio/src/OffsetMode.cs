@@ -38,5 +38,10 @@ namespace OblaLio
         /// The replaced faces are offset onto their replacement and the faces around them extended to meet them (082 ReplaceFacesCommand).
         /// </summary>
         FaceOffsetExtend = 0x06,
+        // The pull tool's face offsets: the smart offset (of unfolded sheet metal faces), a sharp offset and
+        // one that keeps a thin body thin are modes of their own, after FaceOffsetExtend.
+        Smart = 0x07,
+        Sharp = 0x08,
+        MaintainThinBody = 0x09,
     }
 }

@@ -13,6 +13,9 @@ namespace OblaLio
         Perpendicular, 
         Rotate,
         Parallel,
-        Fixed
+        Fixed,
+        // The move tool's spellings: no freedom chosen yet is Free; a translation is along an axis.
+        None = Free,
+        Translate = Along
     }
 }

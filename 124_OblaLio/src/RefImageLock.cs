@@ -22,6 +22,8 @@ namespace OblaLio
         Rectangle = Size,
         RotateScaleSkew = Size,
         Anchor = Location,
-        Position = Location
+        Position = Location,
+        // The move tool's spelling: a locked placement is the locked location.
+        Placement = Location
     }
 }

@@ -12,6 +12,10 @@ namespace OblaLio
         Mixed,
         // Spellings of an ordinary component that shares no topology.
         Normal = None,
-        Default = None
+        Default = None,
+        // The share prep tool's spellings: Shared is Share; a component whose bodies keep shared internal
+        // faces is a type of its own, after Mixed.
+        Shared = Share,
+        InternalFaces = 5
     }
 }

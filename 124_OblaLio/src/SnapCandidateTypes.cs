@@ -14,6 +14,8 @@ namespace OblaLio
         // A handle's snap kinds (144 Tool), combined with |: planar faces are the all-planes pick (1), the
         // other candidates the with-axis pick (2), so both together give WithAxisAndPlanes (3).
         PlanarFaces = AllPlanes,
-        Vertices = WithAxis
+        Vertices = WithAxis,
+        // The move tool's spelling: datum candidates are the axes and the planes.
+        Datum = WithAxisAndPlanes
     };
 }

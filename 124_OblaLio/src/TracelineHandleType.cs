@@ -19,6 +19,15 @@ namespace OblaLio
         FirstLength = FirstSegmentLength,
         SecondToLastLength = SecondToLastSegmentLength,
         LastLength = LastSegmentLength,
-        End = LastSegmentExtremePoint
+        End = LastSegmentExtremePoint,
+        /// <summary>
+        /// The trace-line dragger's spellings: an end point is the segment's extreme point, a segment its length handle.
+        /// </summary>
+        FirstEndPoint = FirstSegmentExtremePoint,
+        FirstSegment = FirstSegmentLength,
+        SecondSegment = SecondSegmentLength,
+        SecondToLastSegment = SecondToLastSegmentLength,
+        LastSegment = LastSegmentLength,
+        LastEndPoint = LastSegmentExtremePoint
     }
 }

@@ -1683,7 +1683,9 @@ namespace OblaLio
         /// <summary>
         /// The value by name as a variable block.
         /// </summary>
-        ValueName = RuntimeParameter
+        ValueName = RuntimeParameter,
+        // The move tool's spelling: a component's visibility override is view independent, as Visibility.
+        Component = ViewIndependent
     }
 
     /// <summary>

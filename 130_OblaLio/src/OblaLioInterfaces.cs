@@ -246,7 +246,9 @@ namespace OblaLio
     TransparentOverride = 16,
     // The fill style swatches' spellings: the metal fill, and the mixed (no single) fill as the unset value.
     Metal = OpaqueMetal,
-    Indeterminate = Empty }
+    Indeterminate = Empty,
+    // The wrap tool's overlay spelling: a hidden fill is no fill.
+    Hidden = Empty }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

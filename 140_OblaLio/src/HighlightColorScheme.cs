@@ -39,6 +39,8 @@ namespace OblaLio
         /// <summary>
         /// The white theme: fixed hint colours at half the alpha, no per-face colour overrides.
         /// </summary>
-        HintColors = 5
+        HintColors = 5,
+        // The split body tool's scheme of darker regions on a dark background: its own, the next value.
+        DarkerRegionsDarkBackground = 6
     }
 }

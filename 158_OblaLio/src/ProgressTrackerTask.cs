@@ -84,6 +84,14 @@ namespace OblaLio
 		{
 		}
 
+		/// <summary>
+		/// A titled task that starts at once (no delay).
+		/// </summary>
+		public ProgressTrackerTask( string title, int numSteps )
+			: this( title, numSteps, false )
+		{
+		}
+
 		private ProgressTrackerTask( string title, ProgressPopupOptions popupOptions, int numSteps,
 			bool delay, int numParallelTasks )
 		{

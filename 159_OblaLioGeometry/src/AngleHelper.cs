@@ -21,6 +21,16 @@ namespace OblaLio.Geometry {
         public const double RADIANS_IN_0_DEGREES = 0.0;
 
         /// <summary>
+        /// A right angle (90 degrees) in radians.
+        /// </summary>
+        public const double HalfPi = Math.PI / 2;
+
+        /// <summary>
+        /// A full turn (360 degrees) in radians.
+        /// </summary>
+        public const double TwoPi = 2 * Math.PI;
+
+        /// <summary>
         ///  Handy utility to project Radian measurements into a Degree system.
         /// </summary>
         /// <param name="radians">the Geometry Lib radians as units for precise mathematics</param>

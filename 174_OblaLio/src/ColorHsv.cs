@@ -264,6 +264,8 @@ namespace OblaLio
         Blue = 240,
         Violet = 270,
         Magenta = 300,
-        Rose = 330
+        Rose = 330,
+        // The workpiece preview's light blue: the azure hue.
+        MelmedexLightBlue = Azure
     }
 }

@@ -22,7 +22,11 @@ namespace OblaLio
 		/// <summary>
 		/// The open command's spelling of the lightweight viewer embedding.
 		/// </summary>
-		Viewer = LightweightView
+		Viewer = LightweightView,
+		/// <summary>
+		/// Hosted in a single column beside another program's window (the move tool's layout); the next value.
+		/// </summary>
+		SingleColumn = 5
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

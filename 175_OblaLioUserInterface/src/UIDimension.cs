@@ -160,7 +160,9 @@ namespace OblaLio.UserInterface
 			ElectricCurrent = 1 << 15,
 			CurrentDensity = 1 << 16,
 			// The special results dimensions' spelling of AngularVelocity.
-			RotationalVelocity = AngularVelocity
+			RotationalVelocity = AngularVelocity,
+			// The special results dimensions' own type (rotating wall, swirl inlet): the next bit.
+			SpecialResults = 1 << 17
 		}
 
 		/// <summary>

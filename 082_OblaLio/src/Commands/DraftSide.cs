@@ -17,6 +17,8 @@ namespace OblaLio.Commands
         Shadow,
         Lead,
         Trim,
-        Split
+        Split,
+        // The pull tool's spelling of the second side (a both-sides draft drafted on one side): Other.
+        Side2 = Other
     }
 }

@@ -34,6 +34,13 @@ namespace OblaLio.Commands
         /// An extrude that makes a circular face (the edge pull's circular mode): its own kind after Force.
         /// </summary>
         CircularFace = 8,
+        // The 3D sketch tools' spellings: their unforced mode (the merge toggle's off state, and the
+        // sphere's change-face default) is Add; forced merging is ForceAdd. A blended sweep is a kind of
+        // its own (numbered apart, at 18, from the pull tool's kinds).
+        ForceIndependentMerge = Add,
+        ChangeFace = Add,
+        ForceMergeBodies = ForceAdd,
+        Blend = 18,
         // The pull and loft tools' spellings: no mode chosen is the default; their merge, cut,
         // independent and new-surface buttons apply that mode outright.
         Default = None,

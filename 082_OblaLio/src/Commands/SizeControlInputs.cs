@@ -49,5 +49,31 @@ namespace OblaLio.Commands
         public double LeftGrowthRate;
 
         public double RightGrowthRate;
+
+        /// <summary>
+        /// The face size control's advanced inputs (the size tools and the scripting's face size
+        /// controls fill them): the size function and its defeature size, growth rate and height;
+        /// the curvature function's minimum size and normal angle; the proximity function's
+        /// direction, source, minimum size and cells across a gap. Null leaves the mesher's default.
+        /// </summary>
+        public OblaLio.SizeFunctionType? SizeFunction;
+
+        public double? DefeatureSize;
+
+        public double? GrowthRate;
+
+        public double? GrowthHeight;
+
+        public double? CurvatureMinSize;
+
+        public double? CurvatureNormalAngle;
+
+        public OblaLio.ProximityDirectionType? ProximityDirection;
+
+        public OblaLio.ProximitySizeFunctionSourcesType? ProximitySizeFunctionSource;
+
+        public double? ProximityMinSize;
+
+        public int? NumCellsAcrossGap;
     }
 }

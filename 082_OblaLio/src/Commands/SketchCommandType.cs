@@ -175,6 +175,16 @@ namespace OblaLio.Commands
         UpdateCurve = Trim,
         Extend = ApplyExtent,
         ModifySketchArcs = Spline,
-        MakeOneEdgePerCurve = Other
+        MakeOneEdgePerCurve = Other,
+        // More sketch tools' spellings: arc and tangent arc creation are Arc, the three-point arc the
+        // arc by end points, rectangle creation Rectangle; the dimension edits named as a curve offset
+        // (polygon scale, diameter style) are Offset; the simplify tool's curve upgrade is Other.
+        CreateArc = Arc,
+        CreateTangentArc = Arc,
+        ThreePointArc = ArcEndPoints,
+        RectangleCreate = Rectangle,
+        Scale = Offset,
+        Style = Offset,
+        Upgrade = Other
     }
 }

@@ -22,6 +22,9 @@ namespace OblaLio.UserInterface
         Stacked = Vertical,
         Left = 6,
         Choice = 7,
-        MiddleLeft = 8
+        MiddleLeft = 8,
+        // The split face tool's spellings: the far side of the row is the right, the near side the left.
+        Far = Right,
+        Near = Left
     }
 }

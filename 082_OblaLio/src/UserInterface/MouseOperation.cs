@@ -28,6 +28,28 @@ namespace OblaLio.UserInterface
         Rotation = Rotate3D,
         DragBox = 256,
         Default = None,
-        Leftdrag = Drag
+        Leftdrag = Drag,
+        // More callers' spellings: a move, a left-button drag and a left-button press are a drag; a click
+        // and drag is both (3); Rotate is Rotate3D, BoxSelect the box drag, ContinuousSelection a
+        // selection and ContinuousClick click after click. A multi-click, a tool's custom operation, a view
+        // pan, a pop, no operation with the selection kept, and an operation's start each take their own bit.
+        Move = Drag,
+        LeftMouse = Drag,
+        LeftDown = Drag,
+        ClickDrag = Drag | ClickClick,
+        Rotate = Rotate3D,
+        BoxSelect = DragBox,
+        ContinuousSelection = Select,
+        ContinuousClick = ClickClick,
+        MultiClick = 512,
+        Custom = 1024,
+        Pan = 2048,
+        Pop = 4096,
+        NoneWithSelection = 8192,
+        Start = 16384,
+        // The trim-corner sketch handler's states (its CurrentState): Line the second pick (state 1),
+        // Dim the apply (state 2).
+        Line = 1,
+        Dim = 2
     }
 }

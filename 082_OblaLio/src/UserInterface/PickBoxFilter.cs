@@ -143,6 +143,12 @@ namespace OblaLio.UserInterface
         Basic = Faces | Edges | Vertex | Bodies,
         Gap = 1L << 62,
         Gaps = Gap,
-        MeshBoundary = 1L << 61
+        MeshBoundary = 1L << 61,
+        // The tools' spellings: 2D curves are sketch curves; the non-face pick takes edges, vertices and
+        // sketch curves; Minus, the kind the mirror tool's face mode leaves out of the default filter, is
+        // its own bit.
+        Curve2D = Sketches,
+        NonFace = Edges | Vertex | Sketches,
+        Minus = 1L << 59
     }
 }

@@ -20,6 +20,8 @@ namespace OblaLio.UserInterface
         AllVertexNodes,
         VisibleFaceGroupLit,
         UnlitVisibleFaces,
-        Legacy
+        Legacy,
+        // The identify tool's area pick: a face the box crosses is taken, as Crossing.
+        Area = Crossing
     }
 }

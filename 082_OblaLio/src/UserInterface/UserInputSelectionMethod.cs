@@ -11,6 +11,8 @@ namespace OblaLio.UserInterface
         PickBox,
         Unknown,
         // A selection made by the program rather than picked (170 StructureViewPanel).
-        Other = Unknown
+        Other = Unknown,
+        // A click that toggles the picked object in or out of the selection: its own, after Unknown.
+        ToggleClick = 5
     }
 }

@@ -215,8 +215,9 @@ namespace OblaLio.UserInterface
         /// </summary>
         /// <param name="filter">The <see cref="ISelectionPostFilter"/> to be pushed.</param>
         /// <param name="tryRefilter">if set to <see langword="true" />, then we issue a refilter on the selection if the current filter changes as a result of the push.</param>
+        /// <param name="shouldNotifyFilteredOutSelectionChange">if set to <see langword="true" />, the selection is refiltered as with <paramref name="tryRefilter"/>, so the change the filter makes to it is raised.</param>
         /// <returns><see langword="true" /> if the pushed filter is the current filter, <see langword="false" />, otherwise.</returns>
-        public bool PushSelectionPostFilter(ISelectionPostFilter filter, bool tryRefilter = true)
+        public bool PushSelectionPostFilter(ISelectionPostFilter filter, bool tryRefilter = true, bool shouldNotifyFilteredOutSelectionChange = false)
         {
             // The pushed filter becomes current only if the stack's top changes. Pushing the
             // filter that is already current, or pushing null over an empty stack, gives no
@@ -226,7 +227,7 @@ namespace OblaLio.UserInterface
             this.selectionPostFilters.Add(filter);
 
             bool wasRefiltered = false;
-            if (tryRefilter)
+            if (tryRefilter || shouldNotifyFilteredOutSelectionChange)
             {
                 wasRefiltered = (this.CurrentSelectionPostFilter != prevFilter);
                 if (wasRefiltered)
@@ -241,8 +242,9 @@ namespace OblaLio.UserInterface
         /// </summary>
         /// <param name="filter">The <see cref="ISelectionPostFilter"/> to be popped.</param>
         /// <param name="tryRefilter">if set to <see langword="true" />, then we issue a refilter on the selection if the current filter changes as a result of the pop.</param>
+        /// <param name="shouldNotifyFilteredOutSelectionChange">if set to <see langword="true" />, the selection is refiltered as with <paramref name="tryRefilter"/>.</param>
         /// <returns><see langword="true" /> if the popped filter becomes the current filter, <see langword="false" />, otherwise.</returns>
-        public bool PopSelectionPostFilter(ISelectionPostFilter filter, bool tryRefilter = true)
+        public bool PopSelectionPostFilter(ISelectionPostFilter filter, bool tryRefilter = true, bool shouldNotifyFilteredOutSelectionChange = false)
         {
             ISelectionPostFilter prevFilter = this.CurrentSelectionPostFilter;
 
@@ -260,7 +262,7 @@ namespace OblaLio.UserInterface
             }
 
             bool wasRefiltered = false;
-            if (tryRefilter)
+            if (tryRefilter || shouldNotifyFilteredOutSelectionChange)
             {
                 // The return value is true only when tryRefilter is set and the top actually
                 // changed. Popping a filter that was not found, or one that sat below the top,

@@ -68,5 +68,9 @@ namespace OblaLio.Modeler
         /// Faces and edges are tracked through a composite operation (171 IcepakTranslator's facet trackers).
         /// </summary>
         Composite = EdgesAndFaces,
+        /// <summary>
+        /// A quick import copy (the turn profile tool's copy tracker): nothing tracked.
+        /// </summary>
+        ImportQuick = None,
     }
 }

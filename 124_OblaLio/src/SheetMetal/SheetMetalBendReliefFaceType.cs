@@ -13,6 +13,10 @@ namespace OblaLio.SheetMetal
 		/// Numbering starts at 1, so the default value 0 is no named member.
 		/// </summary>
 		Width = 1,
-		Depth
+		Depth,
+		/// <summary>
+		/// The faces of a portion of the relief (the move tool walks them); the next value.
+		/// </summary>
+		Portion
 	}
 }

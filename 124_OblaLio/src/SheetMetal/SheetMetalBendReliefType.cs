@@ -41,6 +41,14 @@ namespace OblaLio.SheetMetal
 		Round = RoundedNotch,
 		Box = SquareNotch,
 		SlitBox = Rip,
-		Circular = Circle
+		Circular = Circle,
+		/// <summary>
+		/// The split tools' spellings: Rectangle and Perpendicular are the square notch, Rounded and
+		/// Radial the rounded notch.
+		/// </summary>
+		Rectangle = SquareNotch,
+		Perpendicular = SquareNotch,
+		Rounded = RoundedNotch,
+		Radial = RoundedNotch
 	}
 }

@@ -99,7 +99,13 @@ namespace OblaLio.SheetMetal
 		Straight = Oblong,
 		LaserSymmetricEdge = LaserSymmetric,
 		Rectangle = Punch,
-		TriangularWithFinalEdgeAlongCorner = 26
+		TriangularWithFinalEdgeAlongCorner = 26,
+		/// <summary>
+		/// The corner relief tool's cutting relief is the default relief (it tries the default one first);
+		/// a slip joint (the edge pull's corner, flanges meeting with a gap) is a kind of its own.
+		/// </summary>
+		SheetMetalCuttingCornerRelief = Default,
+		SlipJoint = 27
 
 	}
 }

@@ -79,5 +79,17 @@ namespace OblaLio.SheetMetal
 		OverlapNone = NoOverlap,
 		OverlapPartial = PartialOverlap,
 		OverlapFull = FullOverlap,
+		/// <summary>
+		/// The sheet metal tools' spellings: a continuous junction (material runs through it) is a bend, a
+		/// junction with exposed end faces has no overlap, a flange junction is a flange.
+		/// </summary>
+		Continuous = Bend,
+		ExposedEndFaces = NoOverlap,
+		FlangeJunction = Flange,
+		/// <summary>
+		/// A joggle: the sheet offset by two opposite bends (the identify tool's joggles); after BendRadius.
+		/// </summary>
+		[XmlFallbackEnumValue(SheetMetalJunctionType.Unknown)]
+		Joggle = 14,
 	}
 }

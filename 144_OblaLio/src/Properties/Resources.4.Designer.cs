@@ -512,6 +512,18 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static string MfgWorkpieceCreationCushionLabel {
+            get {
+                return ResourceManager.GetString("MfgWorkpieceCreationCushionLabel", resourceCulture);
+            }
+        }
+        
+        internal static string MfgWorkpieceCreationOptionsPanelRadioLabel {
+            get {
+                return ResourceManager.GetString("MfgWorkpieceCreationOptionsPanelRadioLabel", resourceCulture);
+            }
+        }
+        
         internal static string CaeExtendToolGuideCompleteHint {
             get {
                 return ResourceManager.GetString("CaeExtendToolGuideCompleteHint", resourceCulture);

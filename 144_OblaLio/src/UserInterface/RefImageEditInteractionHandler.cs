@@ -3,7 +3,6 @@ namespace OblaLio.UserInterface;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using RalvoLio.ViewModels.Immersive;
 
 /// <summary>
 /// Chooses a rotator, mover or resizer on mouse down from the handle the tool found under the

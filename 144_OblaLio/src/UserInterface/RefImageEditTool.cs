@@ -2,7 +2,6 @@ namespace OblaLio.UserInterface;
 
 using System;
 using System.Windows.Forms;
-using RalvoLio.ViewModels.Immersive;
 using OblaLio.Geometry;
 
 /// <summary>

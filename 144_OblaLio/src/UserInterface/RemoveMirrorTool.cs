@@ -9,7 +9,6 @@ using OblaLio.Api.V19.Modeler;
 using OblaLio.Api.V19.Display;
 using OblaLio.Api.V19.Extensibility;
 using ColorWPF = System.Windows.Media.Color;
-using ColorDisplay = OblaLio.Api.V19.Display.Color;
 
 namespace OblaLio.UserInterface
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
-using DrawingPrimitives = OblaLio.Drawing.Primitives;
 using OblaLio.UserInterface.Snap;
 using System.Drawing;
 namespace OblaLio.UserInterface

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
-using Microsoft.PowerTools.Collections;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface.Snap;
-using Drawing = System.Drawing;
 
 namespace OblaLio.UserInterface
 {
+    using Drawing = System.Drawing;
+
     internal partial class SelectablePullEdgeHandle : PullEdgeHandle
     {
         private readonly INominalEdge nomEdge;

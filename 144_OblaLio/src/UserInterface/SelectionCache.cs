@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
 

@@ -1,5 +1,4 @@
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.UI.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 

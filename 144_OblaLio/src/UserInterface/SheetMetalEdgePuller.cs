@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using RalvoLio.Controls.Immersive;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
 using OblaLio.Collections;

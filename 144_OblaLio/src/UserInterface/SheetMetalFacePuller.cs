@@ -1,6 +1,7 @@
 using OblaLio;
 using System;
 using System.Collections.Generic;
+using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Commands;
 using OblaLio.SheetMetal;

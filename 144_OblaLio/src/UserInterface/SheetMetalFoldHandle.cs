@@ -17,7 +17,6 @@ using Direction = OblaLio.Geometry.Direction;
 using Matrix = OblaLio.Geometry.Matrix;
 using Line = OblaLio.Geometry.Line;
 using IModelerEdge = OblaLio.Modeler.IEdge;
-using IModelerPart = OblaLio.Modeler.IPart;
 using IModelerFace = OblaLio.Modeler.IFace;
 using IModelerBody = OblaLio.Modeler.IBody;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using RalvoLio.FeatureTrackViewModels;
-using RalvoLio.Immersive;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

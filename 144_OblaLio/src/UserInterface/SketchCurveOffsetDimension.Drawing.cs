@@ -178,6 +178,21 @@ namespace OblaLio.UserInterface
     private double theta;
     private double phi;
 
+    /// <summary>
+    /// The vector in the frame's spherical coordinates: its length, its angle from the frame's Z and
+    /// the angle of its XY projection from the frame's X (zero for a vector along Z).
+    /// </summary>
+    public SphericalCoordinatesVector(IFrame frame, Vector vector)
+    {
+      this.frame = frame;
+      magnitude = vector.Magnitude;
+      double x = Vector.Dot(vector, frame.DirX);
+      double y = Vector.Dot(vector, frame.DirY);
+      double z = Vector.Dot(vector, frame.DirZ);
+      theta = magnitude > 0 ? Math.Acos(Math.Max(-1.0, Math.Min(1.0, z/magnitude))) : 0;
+      phi = (x == 0 && y == 0) ? 0 : Math.Atan2(y, x);
+    }
+
     public IFrame Frame
     {
       get { return frame; }

@@ -14,7 +14,6 @@ using ILine = OblaLio.Geometry.ILine;
 using Matrix = OblaLio.Geometry.Matrix;
 using IPlane = OblaLio.Geometry.IPlane;
 using Point3D = OblaLio.Geometry.Point3D;
-using Settings;
 using OblaLio.UserInterface;
 using Vector = OblaLio.Geometry.Vector;
 

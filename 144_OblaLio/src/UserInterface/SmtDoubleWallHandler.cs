@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using OblaLio.Collections;
 using OblaLio.Commands.SheetMetal;
+using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;

@@ -467,19 +467,19 @@ namespace OblaLio.UserInterface
         if (faces.Count == 0)
         {
           CurrentContext.SelectionPoints =
-            Tooling.Handler.SelectionHelper.IncrementSelection(CurrentContext.SelectionPoints,
+            SelectionHelper.IncrementSelection(CurrentContext.SelectionPoints,
               ModifierKeyHelper.IsPressed(Keys.Control), CurrentContext.PreselectionPoint.Collection(),
               out _);
         }
         else
         {
-          CurrentContext.SelectionPoints = Tooling.Handler.SelectionHelper.IncrementSelection(CurrentContext.SelectionPoints, ModifierKeyHelper.IsPressed(Keys.Control),
+          CurrentContext.SelectionPoints = SelectionHelper.IncrementSelection(CurrentContext.SelectionPoints, ModifierKeyHelper.IsPressed(Keys.Control),
             SelectionPoint.CreateCollection(faces.Convert(face => (IEvaluation)face)), out _);
         }
       }
       else
       {
-        CurrentContext.SelectionPoints = Tooling.Handler.SelectionHelper.IncrementSelection(CurrentContext.SelectionPoints, ModifierKeyHelper.IsPressed(Keys.Control),
+        CurrentContext.SelectionPoints = SelectionHelper.IncrementSelection(CurrentContext.SelectionPoints, ModifierKeyHelper.IsPressed(Keys.Control),
           CurrentContext.PreselectionPoint.Collection(), out _);
       }
 

@@ -281,6 +281,15 @@ namespace OblaLio.UserInterface
             DoComplete();
         }
 
+        /// <summary>
+        /// The UI command that completes the tool; each calculation tool names its own (the create
+        /// calculation tool's by default).
+        /// </summary>
+        internal virtual string CompleteCommandNameImpl
+        {
+            get { return "ToolGuideCreateCalcComplete"; }
+        }
+
         string ISupportToolComplete.CompleteCommandName
         {
             get { return CompleteCommandNameImpl; }

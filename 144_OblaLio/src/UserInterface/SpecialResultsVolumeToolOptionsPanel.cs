@@ -1,6 +1,4 @@
-using OblaLio.Sketch.Primitives;
 using OblaLio.Sketch;
-using SpecialResultsViewModels;
 
 namespace OblaLio.UserInterface
 {

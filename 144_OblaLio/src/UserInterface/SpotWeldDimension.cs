@@ -1,7 +1,5 @@
-extern alias Utils;
 using System;
 using System.Collections.Generic;
-using Utils::OblaLio.IronPythonNET;
 using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
@@ -86,6 +84,19 @@ namespace OblaLio.UserInterface
 		}
 		private DimensionAppearance appearance;
         private int offset;
+
+		/// <summary>
+		/// The dimension of one field of the weld, offset from the weld by offset times the pixel line
+		/// offset; it follows session updates and goes away when the selection changes.
+		/// </summary>
+		public SpotWeldDimension(ISpotWeld spotWeld, UIObject parent, IUIDimensionGeometry geometry, int offset, SpotWeldDimensionType dimType)
+			: base(spotWeld, parent, geometry, GetValueInfoByType(dimType))
+		{
+			this.offset = offset;
+			this.appearance = DimensionAppearance.Length;
+			Window.Session.Updated += Updated;
+			Window.SelectionChanged += OnSelectionChanged;
+		}
 		/// <summary>
 		/// Convenience overload; a null window becomes a null context and is passed on.
 		/// </summary>
@@ -470,6 +481,12 @@ namespace OblaLio.UserInterface
 		{
 			try
 			{
+				IInteractionWindow window = Window;
+				if (window != null)
+				{
+					window.Session.Updated -= Updated;
+					window.SelectionChanged -= OnSelectionChanged;
+				}
 			}
 			finally
 			{

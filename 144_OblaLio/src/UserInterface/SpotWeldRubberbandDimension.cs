@@ -31,5 +31,20 @@ namespace OblaLio.UserInterface
             Direction dirY = Vector.Cross(normal.Direction, dirX).Direction;
             return new Plane(start, dirX, dirY);
         }
+
+        /// <summary>
+        /// The level of each dimension of a weld, by which it multiplies the pixel line offset so that the
+        /// dimensions do not lie on each other: the start, end and edge offsets each measure a span of their
+        /// own and take the first level; the increment lies along the weld line beside the start offset and
+        /// takes the second; the search range the third.
+        /// </summary>
+        public static void GetSpotWeldGeomOffsets(ISpotWeldGeometry geometry, out int startOffset, out int endOffset, out int searchRange, out int edgeOffset, out int increment)
+        {
+            startOffset = 1;
+            endOffset = 1;
+            edgeOffset = 1;
+            increment = 2;
+            searchRange = 3;
+        }
     }
 }

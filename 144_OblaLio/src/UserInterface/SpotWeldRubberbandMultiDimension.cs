@@ -22,6 +22,20 @@ namespace OblaLio.UserInterface
         private double count;
         private double increment;
 		
+		/// <summary>
+		/// A preview dimension of a weld's fields at the target point, offset from the weld by offset
+		/// times the pixel line offset; the dimension line is drawn when showLinearDimension is set. The
+		/// fields take their labels from ValueInfos, so the field name passed is not kept.
+		/// </summary>
+		public SpotWeldRubberbandMultiDimension(UIObject parent, int offset, IUIDimensionGeometry geometry, Point3D targetPoint, string fieldName, bool showLinearDimension)
+			: base(parent, geometry)
+		{
+			this.offset = offset;
+			this.showLinearDimension = showLinearDimension;
+			this.appearance = DimensionAppearance.Length;
+			TargetPoint = targetPoint;
+		}
+
 		public override bool DrawDimensionLine
 		{
 			get

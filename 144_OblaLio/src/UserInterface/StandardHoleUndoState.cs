@@ -8,7 +8,6 @@ using OblaLio.Modeler;
 using OblaLio.Nominal;
 using OblaLio.Sketch;
 using OblaLio.Structure;
-using OblaLioPreferences.Customization;
 #endregion
 using System;
 using System.Collections.Generic;

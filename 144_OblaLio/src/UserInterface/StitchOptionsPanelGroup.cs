@@ -6,22 +6,10 @@ using OblaLio.Api.V23.Extensibility;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Journal;
-using OblaLio.Controls.Options;
-using OblaLio.Controls.Options.Inputs;
-using OblaLio.Utilities.TypeConverters;
-using OblaLio.Controls.Options.Buttons;
 using System.Drawing;
 using Image = System.Drawing.Image;
-using OblaLio.Attributes;
-using OblaLio.Commands.FindFix;
-using SpaceMath;
-using SpaceMath.Geometry;
 using OblaLio.Api.V23.Display;
-using SpaceMath.ParasolidMath;
 using OblaLio.Api.V23.Modeler;
-using OblaLio.Controls.Options.Sliders;
-using OblaLio.Controls.Options.Lists;
-using OblaLio.UserInterface.Utilities;
 
 namespace OblaLio.UserInterface
 {

@@ -418,7 +418,7 @@ namespace OblaLio.UserInterface
         {
           this.InteractionHandler.AbortTableEditTool(false);
           window.ActiveView.UpdateScene(UpdateSceneType.SceneOrCursor, false);
-          Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+          System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
         }
 
         // Messages for other windows are handled only for Escape, which aborts the tool unless it
@@ -437,7 +437,7 @@ namespace OblaLio.UserInterface
                 wasProcessed = true;
               }
               window.ActiveView.UpdateScene(UpdateSceneType.SceneOrCursor, false);
-              Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+              System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
 
               Session.WriteKeyUpKeyDown(true, m.WParam.ToInt32(), InteractionWindow.ActiveWindow.ActiveView.NameToJournal);
             }

@@ -1,10 +1,8 @@
-using RalvoLioControls;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using System.Windows;
 using System.Windows.Controls;
-using Server;
 using System.Windows.Forms;
 
 

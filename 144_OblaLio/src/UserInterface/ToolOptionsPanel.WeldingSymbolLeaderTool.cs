@@ -1,9 +1,6 @@
-using Melmedex.ApplicationInterfaces;
-using OblaLio.Api.V23.Annotations;
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Utilities;
 using LeaderPoint = OblaLio.Annotations.LeaderPoint;
 
 namespace OblaLio.UserInterface

@@ -731,7 +731,7 @@ namespace OblaLio.UserInterface
                         secondCandidate = firstCandidate = null;
                     }
                 }
-                Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+                System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
             }
         }
 

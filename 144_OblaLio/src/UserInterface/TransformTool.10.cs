@@ -566,7 +566,7 @@ namespace OblaLio.UserInterface
                             if (IsSketchObject(target)) return true;
 
                             var refImage = target as IRefImage;
-                            if (refImage != null && (refImage.Lock & RefLock.Position) == 0 && refImage.WrapData == null)
+                            if (refImage != null && (refImage.Lock & RefImageLock.Position) == 0 && refImage.WrapData == null)
                             {
                                 return true;
                             }
@@ -639,7 +639,7 @@ namespace OblaLio.UserInterface
                             }
 
                             var refImage = target as IRefImage;
-                            if (refImage != null && (refImage.Lock & RefLock.Position) == 0 && refImage.WrapData == null)
+                            if (refImage != null && (refImage.Lock & RefImageLock.Position) == 0 && refImage.WrapData == null)
                             {
                                 return true;
                             }

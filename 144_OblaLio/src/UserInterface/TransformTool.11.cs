@@ -433,7 +433,7 @@ namespace OblaLio.UserInterface {
 			}
 
 			private static bool UpdateJournalLine(string oldValue, string newValue) {
-				string oldLine = Session.JournalReader.CurrentLine;
+				string oldLine = OblaLio.UserInterface.Session.JournalReader.CurrentLine;
 				int index = oldLine.IndexOf(commandName);
 				if (index < 0) {
 					System.Windows.Forms.Clipboard.SetText(newValue);
@@ -447,8 +447,8 @@ namespace OblaLio.UserInterface {
 				string message = string.Format("Move Tool handle frame is different!\r\nUpdate the journal line with new values?\r\n\r\nThat is from:\r\n{0}\r\n\r\nto:\r\n{1}", oldValue, newValue);
 				if (UIMessageBox.Show(null, message, MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
 					System.Windows.Forms.DialogResult.Yes)
-					Session.JournalReader.AddOneUpdateInformation(Session.JournalReader.LineNumber, 1,
-						JournalUpdater.UpdatingType.Replace, Session.JournalReader.CurrentLine, newLine);
+					OblaLio.UserInterface.Session.JournalReader.AddOneUpdateInformation(OblaLio.UserInterface.Session.JournalReader.LineNumber, 1,
+						JournalUpdater.UpdatingType.Replace, OblaLio.UserInterface.Session.JournalReader.CurrentLine, newLine);
 				return true;
 			}
 

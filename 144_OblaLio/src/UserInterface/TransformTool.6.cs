@@ -9,12 +9,8 @@ using OblaLio.Collections;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Threading;
-using Tool;
 using System.ComponentModel;
-using RalvoLio.Controls.Immersive;
-using RalvoLio.ViewModels.Immersive;
 using System.Windows;
-using RalvoLio.FeatureTrackViewModels;
 using System.Linq;
 
 namespace OblaLio.UserInterface

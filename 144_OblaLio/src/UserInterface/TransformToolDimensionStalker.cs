@@ -206,7 +206,7 @@ namespace OblaLio.UserInterface
     OrientedBox GetDeterminantBox(IDerivedObject hasDeterminants)
     {
       return OrientedBox.GetSelectionBox(
-        parent.Window.RootContext,
+        Parent.Window.RootContext,
         ((IHasDeterminants)hasDeterminants).Determinants(Window.Object.Context), null, false);
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Geometry;
+using OblaLio.UICommands;
 using OblaLio.UserInterface.Snap;
 
 namespace OblaLio.UserInterface;

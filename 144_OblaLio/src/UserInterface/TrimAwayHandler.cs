@@ -75,7 +75,7 @@ namespace OblaLio.UserInterface
             {
                 ICommand command = new TrimAwayCommand(RootContext, CurrentContext, sketchCurve, startPoint,
                                                        InverseTrim);
-                OblaLio.Session.Current.ExecuteCommand(command);
+                OblaLio.UserInterface.Session.Current.ExecuteCommand(command);
             }
         }
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RalvoLio.ViewModels.Immersive.ToolWindow.ToolOptions.Tools;
-using RalvoLio.FeatureTrackViewModels.Immersive.ToolWindow.ToolOptions.Tools.MelmedexDimensionOptions.UpstreamReferenceOptions;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

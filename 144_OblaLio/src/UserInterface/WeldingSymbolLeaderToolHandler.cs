@@ -1,8 +1,5 @@
 namespace OblaLio.UserInterface
 {
-    using RalvoLio.Controls.Immersive;
-    using RalvoLio.ViewModels.Immersive;
-    using DesignWindow;
     using OblaLio.Annotations;
     using OblaLio.Geometry;
     using OblaLio.Collections;

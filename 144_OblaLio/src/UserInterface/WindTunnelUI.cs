@@ -1,8 +1,6 @@
 namespace OblaLio.UserInterface
 {
-    using Core.Nom;
     using Geometry;
-    using Immersive;
     using OblaLio;
     using OblaLio.Collections;
     using OblaLio.Numeric;
@@ -14,7 +12,6 @@ namespace OblaLio.UserInterface
     using Matrix = OblaLio.Geometry.Matrix;
     using System.Linq;
     using System.Runtime.CompilerServices;
-    using OverlayOptions;
     using OblaLio.SpecialResultsFoundation;
     using OblaLio.Properties;
     using OblaLio.Modeler;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using RalvoLio.FeatureTrackViewModels;
-using RalvoLio.Immersive;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Numeric;

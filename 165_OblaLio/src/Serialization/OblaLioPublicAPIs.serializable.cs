@@ -452,6 +452,27 @@ namespace OblaLio
 		TerminalCurrent = ElectricCurrent,
 		Support = StructuralSupport,
 		ElectrostaticVoltage = ElectricPotential,
+		// The wind tunnel and special-results tools' spellings (each maps to the command its name gives):
+		// Fixed_Temperature is Temperature, Heat the heat flux, HeatRate the heat flow, SimpleConvection the
+		// plain Convection, ConvectionRad convection with radiation, Input and Inflow the inlet, Output the
+		// outflow, FlowRate the mass flow, RemoteLoad the remote force, Fixed_Support and the misspelt
+		// Frictionaless_Support the supports, PressureSetBc and RotatingWallBc the pressure and rotating wall.
+		Fixed_Temperature = Temperature,
+		Heat = HeatFlux,
+		HeatRate = HeatFlow,
+		SimpleConvection = Convection,
+		ConvectionRad = FullConvectionRadiation,
+		Input = Inlet,
+		Inflow = Inlet,
+		Output = Outflow,
+		FlowRate = MassFlow,
+		RemoteLoad = RemoteForce,
+		Fixed_Support = FixedSupport,
+		Frictionaless_Support = FrictionlessSupport,
+		PressureSetBc = Pressure,
+		RotatingWallBc = RotatingWall,
+		// A load mapped onto faces or mesh points from another solution: its own type (after DisplacementEX).
+		Mapping = 63,
 		// Types of their own, numbered on from the last number used.
 		LinearVelocity = 60,
 		FEDisplacement = 61,
@@ -507,6 +528,14 @@ namespace OblaLio
 		Line = Curve,
 		SelectedElements = 28,
 		Edge = 29,
+		/// <summary>
+		/// The special-results calculation tools' spellings: a picked enclosure body is the body domain, a
+		/// probe plane the plane domain; a probe at the centroid of picked faces is a new kind (numbered
+		/// apart, at 60, from the kinds appended below).
+		/// </summary>
+		EnclosureBody = Body,
+		ProbePlane = Plane,
+		ProbeFacesCentroid = 60,
 		/// <summary>
 		/// 144's special-results calculator spellings of the kinds above: no (secondary) domain is
 		/// Undefined; picked bodies the body domain and picked faces the face domain (Surface), the

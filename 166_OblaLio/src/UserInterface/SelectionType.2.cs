@@ -71,6 +71,19 @@ namespace OblaLio.UserInterface
         DraftBaseFace = 268435456,
         WireOnShaded = 536870912,
         PreHighlightSup = 1073741824,
+        // More tools' styles: Preselected is PreSelected, FlashHighlight a highlight and BrighterRegions a
+        // highlight in the style's color; an edge style is the nominal edge's, a face rubber band the face's;
+        // the deleting, curves, entire-object and transparent-with-silhouette styles are drawn in the style's
+        // own color (Custom).
+        Preselected = PreSelected,
+        FlashHighlight = Highlight,
+        BrighterRegions = CustomHighlight,
+        Edge = NominalEdge,
+        FaceRubberBand = Face,
+        Deleting = Custom,
+        Curves = Custom,
+        Entire = Custom,
+        TransparentWithOpaqueSilhouette = Custom,
         All = -1
     }
 }

@@ -15,6 +15,9 @@ namespace OblaLio.UserInterface.Snap
         Endpoint,
         Curve,
         Tangent,
-        CardinalPoint
+        CardinalPoint,
+        // The rectangle ratio snap's spellings: its square snap (equal sides) is Square, any other adds none.
+        Equal = Square,
+        None = Unsupported
     }
 }

@@ -292,6 +292,8 @@ namespace OblaLio.UserInterface.Snap
             Unknown,
             Adjacent,
             NonAdjacent,
+            // The move tool's spelling of a candidate whose adjacency is not asked: Unknown.
+            Any = Unknown,
         }
 
         /// <summary>
@@ -303,6 +305,8 @@ namespace OblaLio.UserInterface.Snap
             FilletFace,
             NonFilletFace,
             Edge,
+            // The move tool's candidate at a face's end point: a type of its own.
+            Endpoint,
         }
     }
 }

@@ -28,6 +28,8 @@ namespace OblaLio.UserInterface.Snap
         SnapFaceHorizontal,
         SnapBulletIcon,
         SnapEntityLine,
-        SnapEntityPoint
+        SnapEntityPoint,
+        // Sending a point to a circle (the special results region handle leaves it out); the next value.
+        SendToCircle
     }
 }

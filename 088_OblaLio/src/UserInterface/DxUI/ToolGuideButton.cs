@@ -19,7 +19,14 @@ namespace OblaLio.UserInterface.DxUI
             None,
             OutlineEmphasis,
             // The split face tool's spelling: the button it wants picked next is emphasized.
-            FlashHighlight = OutlineEmphasis
+            FlashHighlight = OutlineEmphasis,
+            // The tools' spellings: a normal button has no effect; a locked (sticky) mode, a magnetic or
+            // pushed-in button and a control rectangle the tool wants used next are emphasized.
+            Normal = None,
+            Lock = OutlineEmphasis,
+            Magnetic = OutlineEmphasis,
+            PushButton = OutlineEmphasis,
+            ControlRectangle = OutlineEmphasis
         }
 
         public static ToolGuideButton AddButton(Dialog dialog, UICommand command, int id, int x, int y, int width, int height)
