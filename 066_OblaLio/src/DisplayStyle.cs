@@ -17,6 +17,12 @@ namespace OblaLio
         Shaded = 3,
         RoundCap = 4,
         // The tools' ghost line (a faint ring drawn through the model): the next number.
-        Ghost = 5
+        Ghost = 5,
+        // The move handles' spellings: a solid line is Normal, a dashed one the hidden (dashed) style;
+        // the faint transparent line and the near-sighted halo are the shaded halo line.
+        SOLIDLINE = Normal,
+        DASHEDLINE = Hidden,
+        Transparent = Shaded,
+        HalosNearSighted = Shaded
     }
 }

@@ -46,5 +46,10 @@ namespace OblaLio
         Maintain = MoveFacesTogether,
         Reverse = MoveFacesApart,
         Offset = IgnoreRelationships,
+        // The pull tool's face offsets: the smart offset (of unfolded sheet metal faces), a sharp offset and
+        // one that keeps a thin body thin are modes of their own, after FaceOffsetExtend.
+        Smart = 0x07,
+        Sharp = 0x08,
+        MaintainThinBody = 0x09,
     }
 }

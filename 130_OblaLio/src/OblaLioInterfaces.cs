@@ -250,7 +250,9 @@ namespace OblaLio
     // The analysis overlays' spellings (144 AnalysisDeviationTool, CaeVolumeHandler): the hidden-line-removed
     // wireframe, and the transparent fill under which the edges show.
     HiddenLineRemoved = HiddenWireframe,
-    TransparentWithWireframe = Transparent }
+    TransparentWithWireframe = Transparent,
+    // The wrap tool's overlay spelling: a hidden fill is no fill.
+    Hidden = Empty }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

@@ -43,6 +43,8 @@ namespace OblaLio
         /// <summary>
         /// The dark theme (the intersect tool pre-selects in it with the preselect style): the next value.
         /// </summary>
-        Dark = 6
+        Dark = 6,
+        // The split body tool's scheme of darker regions on a dark background: its own, the next value.
+        DarkerRegionsDarkBackground = 7
     }
 }

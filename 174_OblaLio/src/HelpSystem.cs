@@ -29,7 +29,11 @@ namespace OblaLio
 		/// </summary>
 		FullWindow = Full,
 		Bootstrap = 5,
-		FullWindowNotForStandardApp = 6
+		FullWindowNotForStandardApp = 6,
+		/// <summary>
+		/// Hosted in a single column beside another program's window (the move tool's layout); the next value.
+		/// </summary>
+		SingleColumn = 7
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

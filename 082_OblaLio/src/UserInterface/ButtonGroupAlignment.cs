@@ -27,6 +27,9 @@ namespace OblaLio.UserInterface
         // one; a group set at the top of its tool guide takes the next free number (9).
         Direction1 = Horizontal,
         Middle = Center,
-        Top = 9
+        Top = 9,
+        // The split face tool's spellings: the far side of the row is the right, the near side the left.
+        Far = Right,
+        Near = Left
     }
 }

@@ -22,6 +22,8 @@ namespace OblaLio.UserInterface
         UnlitVisibleFaces,
         Legacy,
         // The add-mesh tool's spelling, when a box targets bodies: every face picked is taken whole, as Legacy.
-        FullFaces = Legacy
+        FullFaces = Legacy,
+        // The identify tool's area pick: a face the box crosses is taken, as Crossing.
+        Area = Crossing
     }
 }

@@ -19,6 +19,8 @@ namespace OblaLio.UserInterface
         Worksheet = Unknown + 1,
         Command,
         Paint,
-        ClickOnLoop
+        ClickOnLoop,
+        // A click that toggles the picked object in or out of the selection: its own, after the kinds above.
+        ToggleClick
     }
 }

@@ -70,5 +70,9 @@ namespace OblaLio.Modeler
         Composite = EdgesAndFaces,
         // The loft tool's copy trackers: a copied profile or guide is tracked by its edges and faces.
         CopyUnit = EdgesAndFaces,
+        /// <summary>
+        /// A quick import copy (the turn profile tool's copy tracker): nothing tracked.
+        /// </summary>
+        ImportQuick = None,
     }
 }

@@ -17,6 +17,10 @@ namespace OblaLio.SheetMetal
 		/// <summary>
 		/// The relief's panel faces (the pull tool's spelling): the next value.
 		/// </summary>
-		Panel
+		Panel,
+		/// <summary>
+		/// The faces of a portion of the relief (the move tool walks them); the next value.
+		/// </summary>
+		Portion
 	}
 }

@@ -43,6 +43,14 @@ namespace OblaLio.SheetMetal
 		SlitBox = Rip,
 		Circular = Circle,
 		// The pull tool's spelling of the square notch.
-		SquaredNotch = SquareNotch
+		SquaredNotch = SquareNotch,
+		/// <summary>
+		/// The split tools' spellings: Rectangle and Perpendicular are the square notch, Rounded and
+		/// Radial the rounded notch.
+		/// </summary>
+		Rectangle = SquareNotch,
+		Perpendicular = SquareNotch,
+		Rounded = RoundedNotch,
+		Radial = RoundedNotch
 	}
 }

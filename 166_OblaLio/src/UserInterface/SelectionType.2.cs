@@ -76,6 +76,19 @@ namespace OblaLio.UserInterface
         // style, and a pre-highlight the preview selection highlight.
         Select = Primary,
         Preselect = PreSelected,
-        Prehighlight = Highlight
+        Prehighlight = Highlight,
+        // More tools' styles: Preselected is PreSelected, FlashHighlight a highlight and BrighterRegions a
+        // highlight in the style's color; an edge style is the nominal edge's, a face rubber band the face's;
+        // the deleting, curves, entire-object and transparent-with-silhouette styles are drawn in the style's
+        // own color (Custom).
+        Preselected = PreSelected,
+        FlashHighlight = Highlight,
+        BrighterRegions = CustomHighlight,
+        Edge = NominalEdge,
+        FaceRubberBand = Face,
+        Deleting = Custom,
+        Curves = Custom,
+        Entire = Custom,
+        TransparentWithOpaqueSilhouette = Custom
     }
 }

@@ -37,6 +37,8 @@ namespace OblaLio.UserInterface.Snap
         FaceCoFaceInner = SnapEntityPoint + 1,
         Silhouette,
         ModelOutlineSolid,
-        ProjectedConstraint
+        ProjectedConstraint,
+        // Sending a point to a circle (the special results region handle leaves it out); the next value.
+        SendToCircle
     }
 }
