@@ -4,6 +4,7 @@ using Melmedex.HistoryTracking.Managers;
 using JetBrains.Annotations;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
+using OblaLio.Scripting.Managers;
 
 namespace OblaLio.Scripting
 {

@@ -10,6 +10,7 @@ using OblaLio.ViewModels.Script;
 using OblaLio;
 using OblaLio.Journal;
 using OblaLio.Scripting;
+using OblaLio.Scripting.Managers;
 using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 
 namespace OblaLio.Scripting

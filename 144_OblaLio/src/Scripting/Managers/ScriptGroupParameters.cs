@@ -99,6 +99,10 @@ namespace OblaLio.Scripting.Managers
             
         }
 
+        public ScriptSetMemberBinder(string name) : this(name, false)
+        {
+        }
+
         /// <summary>
         /// Gives no binding of its own, so the caller's errorSuggestion decides the result.
         /// </summary>

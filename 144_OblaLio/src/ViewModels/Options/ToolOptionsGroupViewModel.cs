@@ -28,6 +28,18 @@ namespace OblaLio.ViewModels.Options
 
         private const string SliderJournalActionFormat = "SliderAction{0}";
 
+        /// <summary>
+        /// A panel group under the given header, its rows stacked vertically; the header image, if
+        /// any, is shown converted to a WPF image.
+        /// </summary>
+        public ToolOptionsGroupViewModel(string header, DrawingImage image, string imageKey)
+            : base(System.Windows.Controls.Orientation.Vertical)
+        {
+            Name = header;
+            Image = image is System.Drawing.Bitmap bitmap ? CommandViewModel.Convert(bitmap) : null;
+            ImageKey = imageKey;
+        }
+
         public string Name
         {
             get

@@ -84,7 +84,7 @@ namespace OblaLio.ViewModels.Script
   /// Made once, through Instance or InitializeForDocumentOpen. It wires the panel's commands to
   /// their handlers; the window handlers and the first environment are CompleteInitialize's.
   /// </summary>
-  private FeatureTrackEditorViewModel(IScriptingContext context, bool initialize) : base(context, initialize)
+  private FeatureTrackEditorViewModel(global::ScriptingContext.IScriptingContext context, bool initialize) : base(context, initialize)
   {
    _scriptEnvironments = new Dictionary<Guid, IFeatureTrackEnvironment>();
    _environmentOverride = new Stack<IFeatureTrackEnvironment>();
@@ -158,7 +158,7 @@ namespace OblaLio.ViewModels.Script
   {
    if (_editBlock == null)
    {
-    IFeatureTrackSketchBlockViewModel sketchBlock = OblaLioFeatureTrackManger?.ActiveSketchBlock;
+    var sketchBlock = OblaLioFeatureTrackManger?.ActiveSketchBlock;
     if (!Enabled && sketchBlock != null)
     {
      ShowSectionCommand.Execute(InteractionWindow.ActiveWindow, false);
@@ -536,7 +536,7 @@ namespace OblaLio.ViewModels.Script
    if (result.HasError)
    {
     ApplicationManager
-     .Application.ReportStatus(result?.Error?.Message ?? "Unknown error in script");
+     .Application.ReportStatus(result?.Error?.Message ?? "Unknown error in script", StatusMessageType.Information, (OblaLio.Task)null);
     return false;
    }
 
@@ -546,7 +546,7 @@ namespace OblaLio.ViewModels.Script
    if (doc == null || doc.GetErrors().Count > 0)
    {
     ApplicationManager
-     .Application.ReportStatus(doc?.GetErrors().FirstOrDefault()?.Message ?? "Unknown error in script");
+     .Application.ReportStatus(doc?.GetErrors().FirstOrDefault()?.Message ?? "Unknown error in script", StatusMessageType.Information, (OblaLio.Task)null);
     return false;
    }
 
@@ -578,7 +578,7 @@ namespace OblaLio.ViewModels.Script
     // Parameter blocks cannot be redefined through a typed line.
     if (block is IParameterBlock)
     {
-     ApplicationManager.Application.ReportStatus("Unable to create block");
+     ApplicationManager.Application.ReportStatus("Unable to create block", StatusMessageType.Information, (OblaLio.Task)null);
      return false;
     }
 
@@ -621,11 +621,11 @@ namespace OblaLio.ViewModels.Script
 
    if (!FeatureTrackEnvironment.FeatureTrackContext.BlockFactory.TryCreateVariableBlock(line, displayName, out var viewVar, out var undoVar))
    {
-    ApplicationManager.Application.ReportStatus("Unable to create block");
+    ApplicationManager.Application.ReportStatus("Unable to create block", StatusMessageType.Information, (OblaLio.Task)null);
     return false;
    }
 
-   InsertBlockCommand.UndoThenExecuteCommand(
+   Melmedex.HistoryTracking.Commands.InsertBlockCommand.UndoThenExecuteCommand(
     viewVar as IFeatureTrackBlockViewModel,
     undoVar,
     FeatureTrackManager.ActiveBlock,
@@ -634,15 +634,15 @@ namespace OblaLio.ViewModels.Script
 
    if (!(viewVar is IOblaLioFeatureTrackBlockViewModel vm))
    {
-    ApplicationManager.Application.ReportStatus("Unable to create block");
+    ApplicationManager.Application.ReportStatus("Unable to create block", StatusMessageType.Information, (OblaLio.Task)null);
     return false;
    }
 
    vm.SetComplete();
-   (FeatureTrackManager.RunManager as IOblaLioReplayRunManager)?.Regenerate(vm, true, true);
+   (FeatureTrackManager.RunManager as Melmedex.Tracking.Managers.IOblaLioReplayRunManager)?.Regenerate(vm, true, true);
 
    // Blocks holding a selection value are selected so the selection shows right away.
-   if (undoVar is IHasValueBlock {Value: IScriptSelectionBase _})
+   if (undoVar is IHasValueBlock {__Value: IScriptSelectionBase _})
    {
     vm.Selected = true;
    }

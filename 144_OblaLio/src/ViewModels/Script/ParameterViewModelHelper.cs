@@ -73,16 +73,17 @@ namespace OblaLio.ViewModels.Script
 
         /// <summary>
         /// A block view model is both a block and an updateable; this form takes it as the updateable.
+        /// allowExpressions (the start block's spelling) is the other forms' isParameterizable.
         /// </summary>
         public static OptionContainerViewModel CreateParameterViewModel(
             IFeatureTrackObject obj,
             IOblaLioFeatureTrackBlockViewModel block,
-            bool isParameterizable,
+            bool allowExpressions,
             IFeatureTrackBlockContext context,
             OptionDropdownViewModel parent = null,
             bool addCustom = false)
         {
-            return CreateParameterViewModel(obj, (IFeatureTrackUpdateable)block, isParameterizable, context, parent, addCustom);
+            return CreateParameterViewModel(obj, (IFeatureTrackUpdateable)block, allowExpressions, context, parent, addCustom);
         }
 
         /// <summary>

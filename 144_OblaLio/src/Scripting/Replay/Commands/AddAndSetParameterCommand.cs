@@ -12,6 +12,8 @@ namespace OblaLio.Scripting.Replay.Commands
     using TypeDerivationContracts.Expressions;
     using OblaLio.Commands.FeatureTracking;
     using ScriptValueTypeHelper = OblaLio.ViewModels.Script.ScriptValueTypeHelper;
+    using InsertCustomBlockCommand = Melmedex.HistoryTracking.Commands.InsertCustomBlockCommand;
+    using IOblaLioReplayRunManager = Melmedex.Tracking.Managers.IOblaLioReplayRunManager;
 
     public partial class AddAndSetParameterCommand : ICommand, ICommandBase, OblaLio.IReplayCommand
     {

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using OblaLio.Commands.FeatureTracking;
+using SuppressBlockCommand = Melmedex.HistoryTracking.Commands.SuppressBlockCommand;
 
 namespace OblaLio.Scripting.Replay.Commands
 {
