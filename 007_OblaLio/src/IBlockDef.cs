@@ -20,9 +20,9 @@ namespace OblaLio
 
         bool UseOriginalColor { get; set; }
 
-        PersistentId OriginalId { get; }
+        PersistentId OriginalId { get; set; }
 
-        PersistentId VersionId { get; }
+        PersistentId VersionId { get; set; }
 
         IList<IMoniker<INote>> VariableNoteOriginals { get; }
 

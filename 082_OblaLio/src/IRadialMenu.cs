@@ -54,6 +54,7 @@ namespace OblaLio
         /// Show the first radial menu unless it is already showing, in which case move to the second.
         /// </summary>
         ShowOrNext,
+        ShowMenu = ShowOrNext,
 
         /// <summary>
         /// Move to the previous radial menu. Only has an effect if already showing.

@@ -12,6 +12,7 @@ namespace OblaLio.UserInterface
         /// Return the IGraphics instances from IBodyDisplay.
         /// </summary>
         BodyDisplays = 1,
+        WebViewerLinkV2 = BodyDisplays | CurveDisplays | RenderList,
         /// <summary>
         /// Return the IGraphics instances from ICurveDisplay.
         /// </summary>

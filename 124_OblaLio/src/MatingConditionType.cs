@@ -32,6 +32,8 @@ namespace OblaLio
         Offset = 12,
         Cylindrical = 13,
         Helical = 14,
-        Coincident = 15
+        Coincident = 15,
+        // Centres one object on the other.
+        Center = 16,
     }
 }

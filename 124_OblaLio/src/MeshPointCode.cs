@@ -8,6 +8,17 @@ namespace OblaLio
         /// </summary>
         Undefined = -1,
         Facet = 0,
+        // The main window's spellings: a triangle is a facet, a point a mesh vertex; the check-mesh
+        // results mark the polylines of an episode (open, closing, closed) and the points of a
+        // step through it.
+        Tri = Facet,
+        Point = MeshVertex,
+        Episode = 100,
+        CloseEpisode = 101,
+        ClosedEpisode = 102,
+        SurfaceVertex = 103,
+        PreviousStep = 104,
+        NextStep = 105,
         /// <summary>
         /// The vertex codes run 1 to 3 and the edge codes 4 to 6, one per corner or side of a
         /// facet.

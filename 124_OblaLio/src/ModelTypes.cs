@@ -409,7 +409,10 @@ namespace OblaLio
         /// <summary>A sketch plane placed on geometry (170 DatumNode offers it no clip commands).</summary>
         GeometricSketchPlane = 25,
         /// <summary>The special results' analysis slice plane (the result cut plane's datum in the root part); a new kind, appended.</summary>
-        AnalysisSlicePlane = 26
+        AnalysisSlicePlane = 26,
+        // A temporary datum is one to be disposed of; the plane a drawing is imported on is a sketch plane.
+        Temporary = Dispose,
+        ImportDrawing = Sketch,
     }
 
     public enum DegreeOfFreedom

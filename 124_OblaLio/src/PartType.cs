@@ -13,6 +13,7 @@ namespace OblaLio
         /// Indeterminate type.
         /// </summary>
         Undefined = 0x0,
+        Beams = BeamProfile,
         /// <summary>
         /// Normal solid or surface part.
         /// </summary>

@@ -12,6 +12,7 @@ namespace OblaLio
         Mixed,
         // Spellings of an ordinary component that shares no topology.
         Normal = None,
+        SharedNo = None,
         Default = None
     }
 }

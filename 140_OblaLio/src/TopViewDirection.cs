@@ -32,6 +32,7 @@ namespace OblaLio
         UpIsZPositive = Z,
         UpIsYNegative = Y,
         // The top view looked at from below (the next value).
-        Bottom = 3
+        Bottom = 3,
+        ToScreen = X,
     }
 }

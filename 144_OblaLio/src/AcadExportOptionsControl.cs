@@ -4,12 +4,10 @@ using System.Windows.Forms;
 
 using OblaLio.UserInterface;
 using System;
-using OblaLio.Resource;
 
 
 using OblaLio.Document;
 using OblaLio.Properties;
-using OblaLio.UserInterface.Forms;
 
 namespace OblaLio
 {

@@ -11,7 +11,6 @@ using OblaLio;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.Groups;
 using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;

@@ -1,6 +1,5 @@
 using System;
 using RalvoLio.ViewModels.Immersive;
-using RalvoLio.FeatureTrackViewModels.StreamlinedModeling.Attributes.Base;
 using OblaLio.UserInterface;
 
 namespace OblaLio

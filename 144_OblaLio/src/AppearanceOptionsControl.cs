@@ -1,20 +1,14 @@
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using OblaLio.Api.V23.Graphics;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Datums;
-using OblaLio.Api.V23.Selection;
 using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Components;
-using OblaLio.Customization;
-using OblaLio.Graphics;
 using GraphicsDevice = OblaLio.Api.V23.Graphics.GraphicsDevice;
 using Font = System.Drawing.Font;
-using OblaLio.SMP;
 
 namespace OblaLio
 {

@@ -8,18 +8,13 @@ using OblaLio.Controls;
 using PropertyGridResources = OblaLio.Properties.Resources;
 using PropertyGridImageResources = OblaLio.Properties.ImageResources;
 
-using OblaLio.Api.V23.Graphics;
 using OblaLio.Geometry;
 using OblaLio.Annotations;
-using OblaLio.Datums;
 
-using OblaLio.Api.V23.Selection;
 using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Components;
-using OblaLio.Customization;
-using OblaLio.SMP;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

@@ -1,7 +1,5 @@
 using RalvoLio.Controls.Immersive;
-using OblaLio.Addins.Base.Helpers;
 using OblaLio.UserInterface;
-using OblaLio.Resources;
 using OblaLio.SessionCore;
 using OblaLio.UIFoundation;
 using OblaLio.Utilities;

@@ -97,6 +97,11 @@ namespace OblaLio
             }
             return configurable;
         }
+        private AssemblyConfigurationsModule(DesignManager designManager, CoreCommandContainer commandContainer)
+            : base(designManager, commandContainer)
+        {
+        }
+
         public static AssemblyConfigurationsModule TryCreate(DesignManager designManager, CoreCommandContainer commandContainer)
         {
             return new AssemblyConfigurationsModule(designManager, commandContainer);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
-using OblaLio.ApplicationSpecific.Block;
 using OblaLio.Properties;
 using OblaLio.Collections;
 using Melmedex.Common.Interop.IcemGateway;

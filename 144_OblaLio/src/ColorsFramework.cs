@@ -1,6 +1,5 @@
 namespace OblaLio
 {
-    using RalvoLio.ControlsExtended;
     using OblaLio.Api.V21;
     using OblaLio.Api.V21.Extensibility;
     using System;

@@ -5,7 +5,6 @@ namespace OblaLio
 	using System.Collections.Generic;
 	using OblaLio.UICommands;
 	using OblaLio.UserInterface;
-	using Ans.WPF.Controls.Core;
 	using System.Windows.Forms;
 	using System.Resources;
 	using DevComponents.DotNetBar;

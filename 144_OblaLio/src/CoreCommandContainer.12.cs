@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
-using AppCore.Commands;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
@@ -747,7 +746,7 @@ namespace OblaLio
                 var templateFilename = FileHelper.GetOpenFileNameFromUser(delegate (OpenFileDialogEx dialog)
             {
                 // The dialog starts in the folder used for file saves.
-                dialog.SetInitialDirectory(UserSettings.Default.FileSaveDialogInitialDirectory);
+                FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.FileSaveDialogInitialDirectory);
                 dialog.Title = Resources.BrowseForBomTemplate;
                 dialog.Filter = Resources.FileFilterBomTableOpen;
             });

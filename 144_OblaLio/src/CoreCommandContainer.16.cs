@@ -16,7 +16,6 @@ using OblaLio.Scripting;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using ElroNia;
-using MelmedexCommonInteropInterfaces;
 
 namespace OblaLio
 {

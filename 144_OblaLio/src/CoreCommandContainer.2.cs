@@ -338,6 +338,11 @@ public partial class CoreCommandContainer : Component {
               command.Enabled = isEnabled;
         }
         
+        /// <summary>
+        /// The sketch tool handlers, created with the commands (InitializeCommands).
+        /// </summary>
+        private SketchUICommandHelper sketchCommandHelper;
+
         private void meshPlaneFitCommand_Execute(object sender, UICommandEventArgs e) {
               IDesignContext context = this.UpdateInfo.DesignContext;
               if (context != null) {

@@ -6,10 +6,8 @@ using OblaLio.UserInterface;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Commands;
-using Tool;
 using OblaLio.Sketch;
 using System.Drawing;
-using DTO;
 
 
 

@@ -100,7 +100,7 @@ namespace OblaLio
 
       // Forces idle processing first so pending UI updates are drawn before the overlay image and
       // view snapshot are taken.
-      Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+      System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
       // The overlay is captured before the command executes and is handed to it with the "true"
       // flag; the plain snapshot passes false and null.
       Image overlayImage = JournalRunner.Instance.GetOverlayImageSnapshot();
@@ -127,7 +127,7 @@ namespace OblaLio
     {
       // validate if we have an active window
       if (OblaLio.UserInterface.InteractionWindow.ActiveWindow == null) return;
-      Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+      System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
 
       Session.Current.ExecuteCommand(new ValidateAnalysisViewSnapshotCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow));
     }

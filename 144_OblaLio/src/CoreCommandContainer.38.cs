@@ -398,7 +398,7 @@ namespace OblaLio
                      context.Selection));
                 // Pending window messages are handled here, so the highlight is drawn before the
                 // dock item is activated.
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 MainForm.MainFormManager.DockingManager.ActivateDockItem(MainForm.StructureDockItem);
                 // When special results are active, the model tree is shown explicitly.
                 if (ApplicationHelper.Instance.SpecialResultsActive)

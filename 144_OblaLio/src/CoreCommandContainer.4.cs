@@ -18,11 +18,9 @@ using DevComponents.DotNetBar;
 using OblaLio.Commands;
 using OblaLio.Connect;
 using OblaLio.Collections;
-using Commands.ActivityStatement.ConnectedClient;
 using System.Diagnostics;
 using MethodInvoker = System.Windows.Forms.MethodInvoker;
 using DevComponents.DotNetBar;
-using Commands.ActivityStatement.ConnectedClient;
 using OblaLio.Geometry;
 
 namespace OblaLio {

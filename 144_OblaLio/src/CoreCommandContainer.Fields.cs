@@ -454,11 +454,6 @@ namespace OblaLio
         /// </summary>
         private bool enableBeamProfileLogging = true;
 
-        /// <summary>
-        /// The sketch tool handlers, created with the commands (InitializeCommands).
-        /// </summary>
-        private SketchUICommandHelper sketchCommandHelper;
-
         // Pages opened by the add-in and partner commands.
         private const string downloadAlgoryxAddinUrl = "https://www.algoryx.se/download/";
         private const string aboutAlgoryxAddinUrl = "https://www.algoryx.se/";

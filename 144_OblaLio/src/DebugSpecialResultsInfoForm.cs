@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using OblaLio.ElroNia;
 using OblaLio.Collections;
-using OblaLio.DeckModels;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.UserInterface;
 

@@ -1,7 +1,5 @@
 using DevComponents.DotNetBar;
-using OblaLio.SpecialResults;
 using OblaLio.SpecialResultsFoundation;
-using OblaLio.SpecialResultsFoundation.ServerWrappers;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
@@ -12,7 +10,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using static OblaLio.SpecialResultsFoundation.SrDesignParameterHelper;
 using Resources = OblaLio.Properties.Resources;
 using ImageResources = OblaLio.Properties.ImageResources;
 using DimensionValueType = OblaLio.Geometry.DimensionValueType;

@@ -4,9 +4,6 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using OblaLio.Annotations;
-using OblaLio.Annotations.Scripting;
-using OblaLio.Annotations.Settings;
-using OblaLio.Attributes;
 using OblaLio.Commands;
 using OblaLio.Controls;
 using OblaLio.Geometry;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Annotations;
-using OblaLio.Tools.Dimensions;
 using System.Collections.Generic;
 using OblaLio.Utilities;
 using System.Drawing;

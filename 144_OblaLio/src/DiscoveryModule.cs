@@ -2863,6 +2863,13 @@ namespace OblaLio
             }
         }
 
+        private DiscoveryModule(DesignManager designManager, CoreCommandContainer commandContainer)
+            : base(designManager, commandContainer)
+        {
+            // The module follows the session and the active window from the start.
+            SetupDiscoveryEventHandlers();
+        }
+
         public static DiscoveryModule TryCreate(DesignManager designManager, CoreCommandContainer commandContainer)
         {
             return new DiscoveryModule(designManager, commandContainer);

@@ -2,7 +2,6 @@ using DevComponents.AdvTree;
 using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using OblaLio.AmiNominal;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;

@@ -94,6 +94,16 @@ namespace OblaLio
         private EquationTool _tool;
         #endregion
 
+        /// <summary>
+        /// The handler of an equation tool in a window; its equation cache starts empty.
+        /// </summary>
+        public EquationToolHandler(IInteractionWindow window, EquationTool tool)
+            : base(window)
+        {
+            _tool = tool;
+            _mainCache = new CompleteEquationCache();
+        }
+
         #region Serialization 
 
         private static readonly string SketchEquationPresetsFileName =

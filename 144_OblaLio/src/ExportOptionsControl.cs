@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using OblaLio.Api.V19;
-using OblaLio.RuleEngine;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
@@ -67,6 +68,32 @@ namespace OblaLio
                 null, true, out string _, out options, FileOpenType.Normal, false);
             customFileOpenHandlers = GetCustomHandlers(fileNames, out ICollection<string> _);
             return fileNames;
+        }
+
+        /// <summary>
+        /// Shows an open dialog over the file types of fileOpenType, one or several files, files or
+        /// folders, with the title when one is given and, when withCustomHandlers is set, the types
+        /// the add-ins open; setup and then prefill may change it. options gives the configuration
+        /// chosen for each file. Returns the chosen files, none when the dialog is cancelled.
+        /// </summary>
+        public static string[] ShowOpenFileDialog(Action<OpenFileDialogEx> setup, Action<OpenFileDialogEx> prefill, bool multiselect, bool pickFolders, string title,
+            out IDictionary<string, string> options, FileOpenType fileOpenType, bool withCustomHandlers)
+        {
+            return InvokeOpenFileDialog<OpenFileDialogEx>(
+                dialog =>
+                {
+                    dialog.Multiselect = multiselect;
+                    if (title != null)
+                        dialog.Title = title;
+                    if (withCustomHandlers)
+                    {
+                        foreach (ICustomFileOpenHandler handler in ApplicationManager.Application.CustomFileOpenHandlers)
+                            dialog.Filter += "|" + GetCustomFilter(handler);
+                    }
+                    if (setup != null)
+                        setup(dialog);
+                },
+                prefill, true, out string _, out options, fileOpenType, pickFolders);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.UserInterface;
-using OblaLio.PanelBuilders;
 using Structure;
 
 namespace OblaLio

@@ -10,7 +10,6 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Options;
 using OblaLio.ViewModels.Toolkit.Options;
 using System.Drawing;
-using OblaLio.Melmedex.Private.DesignWindow.Options;
 
 namespace OblaLio
 {

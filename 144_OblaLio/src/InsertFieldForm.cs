@@ -1,6 +1,5 @@
 using OblaLio.Annotations;
 using OblaLio.Collections;
-using OblaLio.DesignNotes;
 using OblaLio.Drawing;
 using OblaLio.Journal;
 using OblaLio.UserInterface;

@@ -10,7 +10,6 @@ using OblaLio.Journal;
 using OblaLio.Translator;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
-using RalvoLio.ViewModels.FeatureTracking;
 
 namespace OblaLio
 {

@@ -1013,7 +1013,11 @@ namespace OblaLio
 		/// <summary>
 		/// A Mac host (144 MainForm tells it apart from Windows).
 		/// </summary>
-		Mac = 3
+		Mac = 3,
+		/// <summary>
+		/// A Linux host.
+		/// </summary>
+		Linux = 4
 	}
 
 	/// <summary>

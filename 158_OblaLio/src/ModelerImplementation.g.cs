@@ -1,6 +1,7 @@
 namespace OblaLio {
 	public enum ModelerImplementation {
 		Unknown = -1,
+		FacetedGeometry = SubD,
 		Parasolid = 0,
 		Acis = 1,
 		Stride = 2,

@@ -30,6 +30,8 @@ namespace OblaLio {
 		Ratio = 27,
 		Distance = Length,
 		Integer = Int,
+		Real = Double,
+		Positive = PositiveDouble,
 		NoneString = 28,
 	}
 }

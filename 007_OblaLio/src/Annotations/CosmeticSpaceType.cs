@@ -30,6 +30,11 @@ namespace OblaLio.Annotations
         /// <summary>API V19's new symbols: sized by the ruler, in the model's lengths.</summary>
         Ruler = ModelSpace,
         /// <summary>Placed in no cosmetic space (087 TableDrawMethods picks an occurrence's table only then).</summary>
-        NoSpace = 2
+        NoSpace = 2,
+        // A block drawn in sketch space, and the two choices the detailing options offer for a
+        // note's default space.
+        Sketch = 3,
+        SpacePlus = 4,
+        Custom = 5,
     }
 }

@@ -290,6 +290,13 @@ namespace Melmedex.Common.Interop.HydraMesh
         LOG_FILE_FULL_TEXT = 2,
         LOG_FILE_EV_MESH = 3,
         LOG_FILE_SUMMARY = 4,
+
+        // The main window's debug commands' spellings: the full text of the mesher's log, its
+        // region mesh summary, its diagnostics and its EV mesh log.
+        LogFileType_HydraLog = LOG_FILE_FULL_TEXT,
+        LogFileType_RegionMeshSummary = LOG_FILE_SUMMARY,
+        LogFileType_Diagnostic = LOG_FILE_DIAGNOSTIC,
+        LogFileType_EVMESH = LOG_FILE_EV_MESH,
     }
     #endregion Enum LogFileTypeEnum
 

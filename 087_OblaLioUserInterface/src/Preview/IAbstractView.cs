@@ -68,6 +68,8 @@ namespace OblaLio
     public enum ViewRotateMode
     {
         Clockwise90,
-        CounterClockwise90
+        ClockWise90 = Clockwise90,
+        CounterClockwise90,
+        CounterClockWise90 = CounterClockwise90
     }
 }

@@ -14,6 +14,7 @@ namespace OblaLio.UserInterface
         /// be oriented so you would also be staring at the xy plane.
         /// </summary>
         Default,
+        HomeView = Default,
         /// <summary>
         /// The custom home view type has the home view set to the current view.  
         /// The setting does not change if the model changes or the window changes.

@@ -54,5 +54,8 @@ namespace OblaLio.Annotations
         /// Oblique line
         /// </summary>
         Oblique,
+        // No style chosen; and an open arrow drawn filled.
+        Undefined = -1,
+        OpenFilled = 10,
     }
 }
