@@ -16,6 +16,7 @@ namespace OblaLio
         // The share prep tool's spellings: Shared is Share; a component whose bodies keep shared internal
         // faces is a type of its own, after Mixed.
         Shared = Share,
-        InternalFaces = 5
+        InternalFaces = 5,
+        SharedNo = None
     }
 }

@@ -35,6 +35,11 @@ namespace OblaLio.Annotations
         // universe in the model space.
         Model2D = ViewSpace,
         Model3D = ModelSpace,
-        Universe = ModelSpace
+        Universe = ModelSpace,
+        // A block drawn in sketch space, and the two choices the detailing options offer for a
+        // note's default space.
+        Sketch = 3,
+        SpacePlus = 4,
+        Custom = 5,
     }
 }
