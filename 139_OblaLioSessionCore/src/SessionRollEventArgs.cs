@@ -20,7 +20,12 @@ namespace OblaLio.SessionCore
         /// <summary>
         /// API V19's spelling of the commit roll.
         /// </summary>
-        Committed = Commit
+        Committed = Commit,
+
+        /// <summary>
+        /// The results module's spelling of the (temporary) roll, as undo or redo moves through the steps.
+        /// </summary>
+        Roll = Temporary
     }
 
     /// <summary>

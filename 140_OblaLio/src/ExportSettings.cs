@@ -386,6 +386,9 @@ namespace OblaLio
         LoadFacets = GraphicsOnly,
         LoadFacetsAndEdges = ConnectedMesh,
         LoadPreviewFacetsAndPTC = Solid,
+        // The options panel's spellings (its connected, graphics-only and solid radio buttons).
+        Connected = ConnectedMesh,
+        Graphics = GraphicsOnly,
     }
 
     public enum RhinoMeshInputOptions
@@ -398,6 +401,10 @@ namespace OblaLio
         LoadMeshAsFacets = GraphicsOnly,
         ConvertMeshToLinework = ConnectedMesh,
         LoadMeshAsHighDensityFacets = Solid,
+        // The options panel's spellings (its connected, graphics-only and solid radio buttons).
+        ConnectGraphics = ConnectedMesh,
+        Graphics = GraphicsOnly,
+        MergeFaces = Solid,
     }
 
     public enum STLInputOptions
@@ -415,7 +422,10 @@ namespace OblaLio
         // A solid reconstructed from the mesh: Solid.
         ReconstructedSolid = Solid,
         // A mesh imported as a mesh (the connected mesh).
-        MeshToMesh = ConnectedMesh
+        MeshToMesh = ConnectedMesh,
+        // The options panel's spellings (its connected, graphics-only and solid radio buttons).
+        Separated = ConnectedMesh,
+        Graphics = GraphicsOnly
     }
 
     public enum ObjResolutionType

@@ -10,6 +10,7 @@ namespace OblaLio
         /// <summary>The DIN standard (new number); AWS A2.4 is the AWS standard, ISO 3098-1 the ISO one.</summary>
         DIN,
         AWS_A2_4 = AWS,
+        AWSA2FourPointZeroDotFour = AWS,
         ISO3098Dot1 = ISO
     }
 }

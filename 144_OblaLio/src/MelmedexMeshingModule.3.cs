@@ -14,7 +14,7 @@ using OblaLio.Properties;
 using OblaLio.SessionCore;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using CheckState = OblaLio.UICommands.CheckState;
+using CheckState = System.Windows.Forms.CheckState;
 namespace OblaLio
 {
 	internal partial class MelmedexMeshingModule : BaseModule, IMelmedexModelingNotifications, ICyroTraUpdateNotifications

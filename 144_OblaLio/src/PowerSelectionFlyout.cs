@@ -244,7 +244,7 @@ namespace OblaLio
 
         protected override void PopulateContents()
         {
-            panel = new OblaLio.UserInterface.PowerSelectionPanel(OblaLio.UserInterface.Session.Current);
+            panel = new OblaLio.PowerSelectionPanel(OblaLio.UserInterface.Session.Current);
             panel.Dock = DockStyle.Fill;
             // The top padding of 20 leaves room above the panel, the same as on the other
             // right-tab panels.
@@ -257,7 +257,7 @@ namespace OblaLio
         #region Variables
 
         MainForm mainForm;
-        OblaLio.UserInterface.PowerSelectionPanel panel;
+        OblaLio.PowerSelectionPanel panel;
 
         #endregion
     }

@@ -111,6 +111,17 @@ namespace OblaLio
         private Func<string> textProvider;
 
         /// <summary>
+        /// The text comes from the provider (the resource string of the current language).
+        /// </summary>
+        private QuickCalcItem(Func<string> textProvider, QuickCalcType type, CalculationDomainType[] allowableDomainTypes)
+        {
+            this.textProvider = textProvider;
+            Text = textProvider();
+            Type = type;
+            AllowableDomainTypes = allowableDomainTypes;
+        }
+
+        /// <summary>
         /// Builds every preset and registers it in AllCalculators. Call it only once, because a
         /// second call would add the same QuickCalcType keys again and Dictionary.Add would throw.
         /// Until it runs, every preset field is null.

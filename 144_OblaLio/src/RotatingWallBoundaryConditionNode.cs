@@ -179,7 +179,7 @@ namespace OblaLio
                 break;
             }
             SrEditUndoAction.AddUndoAction(rotWall, UndoActionType.Modify);
-          }, Resources.SrBcNodeModifyValue, false, null, null)))
+          }), Resources.SrBcNodeModifyValue, false, null, null))
           {
             return true;
           }

@@ -205,7 +205,7 @@ namespace OblaLio
             // Recorded for every branch, even when the component is NotApplicable and nothing was
             // set.
             SrEditUndoAction.AddUndoAction(rotVel, UndoActionType.Modify);
-          }, Resources.SrBcNodeModifyValue, false, null, null)))
+          }), Resources.SrBcNodeModifyValue, false, null, null))
           {
             return true;
           }

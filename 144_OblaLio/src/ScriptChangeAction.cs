@@ -6,7 +6,6 @@ namespace OblaLio
     using UserInterface;
     using ViewModels;
     using FeatureTrackEditorViewModel = OblaLio.ViewModels.Script.FeatureTrackEditorViewModel;
-    using IScriptJournalExecutable = RalvoLio.ViewModels.Script.IScriptJournalExecutable;
 
     /// <summary>
     /// Journal action for line edits to the scripting panel

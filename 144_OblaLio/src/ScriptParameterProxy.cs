@@ -159,7 +159,7 @@ namespace OblaLio
             {
                 // Command start and the interruptible-operation notice are posted to the main
                 // thread, paired with the end calls in the callback or the catch block.
-                ScriptHelper.ExecuteScriptOnMainThread(new System.Threading.Tasks.Task(
+                ScriptHelper.ExecuteScriptOnMainThread(new Task(
                     () =>
                     {
                         Session.Current.StartCommand("Set Script Parameter", true, false, false);
@@ -213,7 +213,7 @@ namespace OblaLio
                 // completion callback will never run. The exception itself is not rethrown.
                 if (startCommand)
                 {
-                    ScriptHelper.ExecuteScriptOnMainThread(new System.Threading.Tasks.Task(
+                    ScriptHelper.ExecuteScriptOnMainThread(new Task(
                         () =>
                         {
                             Session.Current.OnEndInterruptibleOperation(new EventArgs());
@@ -248,7 +248,7 @@ namespace OblaLio
         {
             if (startCommand)
             {
-                ScriptHelper.ExecuteScriptOnMainThread(new System.Threading.Tasks.Task(
+                ScriptHelper.ExecuteScriptOnMainThread(new Task(
                     () =>
                     {
                         Session.Current.OnEndInterruptibleOperation(new EventArgs());

@@ -76,7 +76,7 @@ namespace OblaLio
         /// <returns>
         /// An <see cref="IScriptParameterProxy"/> evaluation of this definition in the given context.
         /// </returns>
-        public override OblaLio.Api.V191.Extensibility.IEvaluation CreateEvaluation(OblaLio.Api.V191.Extensibility.IEvalContext context)
+        public override IEvaluation CreateEvaluation(IEvalContext context)
         {
             return new ScriptParameterProxy(context, this);
         }

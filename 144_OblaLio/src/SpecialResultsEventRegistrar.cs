@@ -196,7 +196,7 @@ namespace OblaLio
         /// Runs after every committed command. A pending undo purge is handled before the early
         /// returns below, so it still runs when no undo step was added.
         /// </summary>
-        private static void SpecialResultsEventSessionCommandCompleted(object sender, OblaLio.SessionCore.CommandCommittedEventArgs e)
+        private static void SpecialResultsEventSessionCommandCompleted(object sender, CommandCommittedEventArgs e)
         {
             // Debug code that prints solution items, boundary-condition-applications and their ApolloInfo.
             DebugCountSolutionItemsAndBcs(e.Name);

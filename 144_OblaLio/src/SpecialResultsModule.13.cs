@@ -10,7 +10,7 @@ using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using UserSettings = OblaLio.GraphicsScene.UserSettings;
+using UserSettings = OblaLio.UserSettings;
 
 namespace OblaLio
 {

@@ -16,6 +16,8 @@ namespace OblaLio
             Stopped = 0,
             Running = 1,
             Paused = 2,
+            // The solve command's spelling: a stopped solver is one not started (the command starts it).
+            NotStarted = Stopped,
         }
     }
 }

@@ -708,7 +708,7 @@ namespace OblaLio
         {
             // A toggle: deviation display is turned on unless DiffMagnitudeColor is already the
             // display mode.
-            EnabledDeviationDisplay(SrResult.Instance.DisplayMode != ResultsRenderMethod.DiffMagnitudeColor);
+            EnabledDeviationDisplay(SrResult.Instance.DisplayMode != (int)ResultsRenderMethod.DiffMagnitudeColor);
         }
 
         #endregion

@@ -34,7 +34,7 @@ namespace OblaLio
                 SrResult.Instance.RayCasterMode = RayCasterMode.ApolloOnly;
                 UseOriginalFacetsForRendering(true);
 
-                SrResult.Instance.DisplayMode = (int)OblaLio.VisualizationTool.RenderMethod.DensityDifference;
+                SrResult.Instance.DisplayMode = (int)ApolloAdapter.DisplayMode.DensityDifference;
 
                 // The voxel percentage is pushed once on entry; after that the slider handlers
                 // keep it in sync.
@@ -57,7 +57,7 @@ namespace OblaLio
         private void densityDifferenceDisplayModeCommand_Update(object sender, EventArgs e)
         {
             UICommand vis = (UICommand)sender;
-            vis.Checked = SrResult.Instance.DisplayMode == (int)OblaLio.VisualizationTool.RenderMethod.DensityDifference;
+            vis.Checked = SrResult.Instance.DisplayMode == (int)ApolloAdapter.DisplayMode.DensityDifference;
             // The slider is enabled only while the density difference mode is active, and it is
             // written only when its state changes.
             if (this.percentVoxelSlider.Enabled != vis.Checked)

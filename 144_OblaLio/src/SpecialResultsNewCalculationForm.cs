@@ -1382,20 +1382,20 @@ namespace OblaLio
 					resultType = metadata.Type;
 				}
 				return NewCalculationFormResults.Create(
-					name: this.calcName,
-					quickCalcType: ((QuickCalcItem)this.quickCalcCombobox.SelectedItem).Type,
+					calcName: this.calcName,
+					quickCalcIndex: ((QuickCalcItem)this.quickCalcCombobox.SelectedItem).Type,
 					frequencyIndex: ApolloCalculatorHelper.AllModalFrequencies,
-					isCustom: this.isCustom,
-					resultType: resultType.Value,
+					customSelected: this.isCustom,
+					result: resultType.Value,
 					domainType: ((CalcInfo<CalculationDomainType>)this.domainTypeComboBox.SelectedItem).Value,
 					diffDomainType: ((CalcInfo<CalculationDomainType>)this.diffDomainTypeComboBox.SelectedItem).Value,
-					optType: ((CalcInfo<StatisticalOperatorType>)this.statisticalOperatorComboBox.SelectedItem).Value,
-					discType: ((CalcInfo<DiscreteOperatorType>)this.discreteOperatorComboBox.SelectedItem).Value,
-					integType: ((CalcInfo<IntegrantType>)this.integralComboBox.SelectedItem).Value,
-					compType: ((CalcInfo<ComponentType>)this.resultComponentComboBox.SelectedItem).Value,
-					dirType: ((CalcInfo<System.Numerics.Vector3>)this.dirAxisComboBox.SelectedItem ?? (CalcInfo<System.Numerics.Vector3>)this.dirAxisComboBox.Items[0]).Value,
-					displayType: this.SelectedDisplayType.Value,
-					isDiffCalc: editCalculator != null);
+					statOperator: ((CalcInfo<StatisticalOperatorType>)this.statisticalOperatorComboBox.SelectedItem).Value,
+					discreteOperator: ((CalcInfo<DiscreteOperatorType>)this.discreteOperatorComboBox.SelectedItem).Value,
+					integrantType: ((CalcInfo<IntegrantType>)this.integralComboBox.SelectedItem).Value,
+					componentType: ((CalcInfo<ComponentType>)this.resultComponentComboBox.SelectedItem).Value,
+					direction: ((CalcInfo<System.Numerics.Vector3>)this.dirAxisComboBox.SelectedItem ?? (CalcInfo<System.Numerics.Vector3>)this.dirAxisComboBox.Items[0]).Value,
+					calcDisplayType: this.SelectedDisplayType.Value,
+					isEdit: editCalculator != null);
 			}
 		}
 

@@ -60,6 +60,11 @@ namespace OblaLio
             ResultType.ContactPressure
         };
 
+        private SpecialResultsResultsManager(SpecialResultsModule specialResultsModule)
+        {
+            this.specialResults = specialResultsModule;
+        }
+
         public static void Initialize(SpecialResultsModule specialResultsModule)
         {
             instance = new SpecialResultsResultsManager(specialResultsModule);
@@ -307,7 +312,7 @@ namespace OblaLio
             SpecialResultsModule.ResultProxy resultProxy = special.ActiveResultProxy;
             if (resultProxy != null)
             {
-                resultProxy.Component = component;
+                resultProxy.Component = (ScComponentType)component;
             }
         }
 
@@ -315,7 +320,7 @@ namespace OblaLio
         {
             SpecialResultsModule.ResultProxy resultProxy = MainForm.Instance.SpecialResults.ActiveResultProxy;
             // Without an active result, Norm is reported.
-            return resultProxy != null ? resultProxy.Component : ComponentType.SUM;
+            return resultProxy != null ? (ComponentType)resultProxy.Component : ComponentType.SUM;
         }
 
 

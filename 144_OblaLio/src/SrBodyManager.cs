@@ -30,6 +30,21 @@ namespace OblaLio
         private bool volumeUpdatePending;
         private bool isDisposed = false;
 
+        /// <summary>
+        /// Tracks the document's bodies for the results' solution manager (the one the module reads), listening
+        /// for solution switches and finished discretizations until it is disposed.
+        /// </summary>
+        public SrBodyManager(IDocument document)
+            : base(document)
+        {
+            this.solutionManager = SrSolutionManager.Manager;
+            this.cachedAllBodies = new List<IEvaluation>();
+            this.refreshCachedAllBodies = true;
+            this.volumesFailedUpdate = new Dictionary<INominalVolumeBody, bool>();
+            this.solutionManager.BeforeSwitchingSolution += this.BeforeSwitchingSolutions;
+            SpecialResultsAssemblyHelper.DiscretizeComplete += this.DiscretizeComplete;
+        }
+
         internal ISpecialResultsSolutionManager SolutionManager
         {
             get { return this.solutionManager; }

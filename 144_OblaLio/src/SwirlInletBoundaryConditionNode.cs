@@ -177,7 +177,7 @@ namespace OblaLio
             // step.
             swirlInlet.Velocity = doubleValue;
             SrEditUndoAction.AddUndoAction(swirlInlet, UndoActionType.Modify);
-          }, Resources.SrBcNodeModifyValue, false, null, null)))
+          }), Resources.SrBcNodeModifyValue, false, null, null))
           {
             return true;
           }
@@ -204,7 +204,7 @@ namespace OblaLio
                 break;
             }
             SrEditUndoAction.AddUndoAction(swirlInlet, UndoActionType.Modify);
-          }, Resources.SrBcNodeModifyValue, false, null, null)))
+          }), Resources.SrBcNodeModifyValue, false, null, null))
           {
             return true;
           }

@@ -123,7 +123,7 @@ namespace OblaLio
             IDocument document = InteractionWindow.ActiveWindow.Document;
             // The design must already be saved to a local path with no pending changes, because
             // the items are built from document paths on disk.
-            if (string.IsNullOrEmpty(OblaLio.DocumentArchive.DocManager.Instance.GetDocumentPath(document)) ||
+            if (string.IsNullOrEmpty(OblaLio.DocManager.Instance.GetDocumentPath(document)) ||
                 document.IsModified)
             {
                 Session.Current.StatusQueue.ReportStatus(Resources.TeamcenterSaveDesign, StatusMessageType.warning);

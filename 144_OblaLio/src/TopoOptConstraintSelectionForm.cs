@@ -49,6 +49,21 @@ namespace OblaLio
 			       CollectionHelper.Equals<SolutionConstraintType>(solutionConstraintTypesFromSettings, solutionConstraintTypes) == false;
 		}
 
+		/// <summary>
+		/// Keeps the settings and the constraint types they hold (PopulateItems checks those); the list's check and
+		/// click handlers are taken off again in Dispose.
+		/// </summary>
+		private TopoOptConstraintSelectionForm(ITopologyOptimizationData topoOptSettings,
+			ICollection<GeometryConstraintType> geometryConstraintTypes, ICollection<SolutionConstraintType> solutionConstraintTypes)
+		{
+			InitializeComponent();
+			this.topoOptSettings = topoOptSettings;
+			this.settingsGeometryConstraintTypes = geometryConstraintTypes;
+			this.settingstSolutionConstraintTypes = solutionConstraintTypes;
+			constraintCheckBoxList.ItemCheck += ConstraintCheckBoxList_ItemCheck;
+			constraintCheckBoxList.Click += constraintCheckBoxList_Click;
+		}
+
 		private static ICollection<GeometryConstraintType> GetGeometryConstraintsFromSettings(ITopologyOptimizationData topoOptSettings)
 		{
 			var geometryConstraints = new HashSet<GeometryConstraintType>();

@@ -79,15 +79,15 @@ namespace OblaLio
         Continuous = Surface,
         ISO = IsoSurface,
         // The voxel results' spellings (the rendering methods the module offers): the volume is the composite,
-        // the maximum projection the MIP, the clipping plane the plane cut; the voxel iso surface, vectors, the
-        // difference colouring, edges, points, points and edges, the slice and feature detection are new, appended.
+        // the maximum projection the MIP, the clipping plane the plane cut; the difference colouring is the display's density difference (14, after Minip there); the voxel iso surface, vectors,
+        // edges, points, points and edges, the slice and feature detection are new, appended.
         Volume = Composite,
         MaxProjection = MIP,
         ClippingPlane = PlaneCut,
         Isosurface = IsoSurface,
-        VoxelIso = 14,
-        Vectors = 15,
-        DiffMagnitudeColor = 16,
+        VoxelIso = 15,
+        Vectors = 16,
+        DiffMagnitudeColor = 14,
         Edges = 17,
         Points = 18,
         PointsAndEdges = 19,
@@ -120,6 +120,8 @@ namespace OblaLio
         CoupledFluid = 0x2000,
         Fatigue = 0x4000,
         EMag = 0x8000,
+        // The transient (time-dependent) fluid solution the results module filters time-averaged results for; the next bit.
+        Transient = 0x10000,
     }
 
     public enum SrTimeIntegrationType

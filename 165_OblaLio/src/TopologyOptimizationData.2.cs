@@ -95,6 +95,10 @@ namespace OblaLio
         MinimizeVolume,
         MaximizeStiffness,
         MaximizeFrequency,
+        // The objective node's: stiffness or frequency, the objective of a structural and modal combination (its
+        // own, appended); Undefined is None.
+        MaximizeStiffnessOrFrequency,
+        Undefined = None,
     }
 
     public enum SolutionConstraintType

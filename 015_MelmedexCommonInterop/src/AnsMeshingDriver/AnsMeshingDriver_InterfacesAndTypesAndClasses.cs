@@ -396,7 +396,10 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
         MeshingWarning = 2,
         MeshingError = 3,
         MeshingIgnored = 4,
-        MeshingTimeInfo = 5
+        MeshingTimeInfo = 5,
+        // The meshing module's spellings: OK is success, Error the error.
+        MessageSeverity_OK = MeshingSuccess,
+        MessageSeverity_Error = MeshingError
     }
 
     /// <summary>

@@ -6,7 +6,8 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// The context of a pick made in a window: the cursor ray with its pixel size and hit radius,
     /// the kind of click, and the picks merged into it (a chain through MergedPoint). A pick made
-    /// in the window is a normal selection, with no named selection, bucket or power script.
+    /// in the window is a normal selection, with no named selection, bucket or power script; one made
+    /// through a named selection or power selection carries the group and bucket names or the script.
     /// </summary>
     public class SelectionInfo : ISelectionInfo
     {
@@ -20,6 +21,36 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A point selected through a named selection (group): the group's name, its whole selection and the
+        /// bucket (the kind of objects) the point came from.
+        /// </summary>
+        public SelectionInfo(string namedSelectionName, IEnumerable<IEvaluation> fullSelection, string bucketName)
+        {
+            selectionType = SelectType.Named;
+            this.namedSelectionName = namedSelectionName;
+            this.bucketName = bucketName;
+            FullSelection = fullSelection;
+            UseGroup = true;
+        }
+
+        /// <summary>
+        /// A point selected through power selection: the relation's scripter (none without a relation) and
+        /// the selection it gave.
+        /// </summary>
+        public SelectionInfo(Inference.IInferredRelation relation, IEnumerable<IEvaluation> fullSelection)
+        {
+            selectionType = SelectType.Power;
+            powerSelectionScript = relation?.Scripter;
+            FullSelection = fullSelection;
+            UseGroup = true;
+        }
+
+        private readonly SelectType selectionType = SelectType.Normal;
+        private readonly string namedSelectionName;
+        private readonly string bucketName;
+        private readonly IScripter powerSelectionScript;
+
+        /// <summary>
         /// A new pick with the same ray, tolerances and click; merges, the full selection and the
         /// main point flag are not carried over.
         /// </summary>
@@ -30,17 +61,17 @@ namespace OblaLio.UserInterface
 
         public SelectType SelectionType
         {
-            get { return SelectType.Normal; }
+            get { return selectionType; }
         }
 
         public string NamedSelectionName
         {
-            get { return null; }
+            get { return namedSelectionName; }
         }
 
         public string BucketName
         {
-            get { return null; }
+            get { return bucketName; }
         }
 
         public IEnumerable<IEvaluation> FullSelection { get; set; }
@@ -51,7 +82,7 @@ namespace OblaLio.UserInterface
 
         public IScripter PowerSelectionScript
         {
-            get { return null; }
+            get { return powerSelectionScript; }
         }
 
         public ILine Ray { get; private set; }

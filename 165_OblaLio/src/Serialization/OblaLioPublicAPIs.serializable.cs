@@ -566,12 +566,11 @@ namespace OblaLio
 		FaceCut = 31,
 		Coordinate = 32,
 		/// <summary>
-		/// 144's preset and dialog spellings: a part's body is the body domain; a fluid body, the inlet, outlet and
-		/// opening faces of a flow, a transform boundary, an enclosure's volume and curve, the force and face balance
+		/// 144's preset and dialog spellings, new kinds, appended: a part's body (the edit tool tells it from a body), a
+		/// fluid body, the inlet, outlet and opening faces of a flow, a transform boundary, an enclosure's volume and curve, the force and face balance
 		/// of the outlets, the domain between inlet and outlet, face pairs, mesh points, a probe face and the whole
-		/// document (the topology optimization volume) are new kinds, appended.
+		/// document (the topology optimization volume).
 		/// </summary>
-		PartBody = Body,
 		FluidBody = 33,
 		FluidInlet = 34,
 		FluidOutlet = 35,
@@ -585,7 +584,8 @@ namespace OblaLio
 		FacePairs = 43,
 		MeshPoints = 44,
 		ProbeFace = 45,
-		DocumentN = 46
+		DocumentN = 46,
+		PartBody = 47
 	}
 	/// <summary>
 	/// Kinds of geometry constraint for topology optimisation. PercentVolumeReduction is zero, so
