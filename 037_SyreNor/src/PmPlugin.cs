@@ -1,13 +1,10 @@
 using System;
 using Ans.ComponentSystem.Interop;
-using Melviren.StructuredStorage.Interop;
 using Melmedex.Common.Interop.WBPlugInPM;
 using Melmedex.Common.Interop.ActivePIMgrClient;
-using Melmedex.Common.Interop.PmMsgLoggerClient;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using System.Runtime.InteropServices;
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Melmedex;
 using OblaLio.Collections;
 using System.Diagnostics;
 using SyreNor.Utilities;

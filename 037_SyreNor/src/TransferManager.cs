@@ -1,7 +1,6 @@
 using System;
 using SyreNor.Transfer;
 using OblaLio.Api.V23;
-using OblaLio.Api.V23.Melmedex;
 using OblaLio.Collections;
 using Melmedex.Common.Interop.DSPartMgr;
 using Melmedex.Common.Interop.DSPartMgrTypes;

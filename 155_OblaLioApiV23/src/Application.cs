@@ -31,6 +31,14 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Whether the program's licence covers the named feature; asks the program's own licence check.
+        /// </summary>
+        public static bool CheckLicense(string name)
+        {
+            return Static.CheckLicense(name);
+        }
+
+        /// <summary>
         /// Reports a status message; the handler, if any, is called when the user clicks the message.
         /// </summary>
         public static void ReportStatus(string message, StatusMessageType messageType = StatusMessageType.Information, Task messageHandler = null)

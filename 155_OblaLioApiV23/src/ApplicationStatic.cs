@@ -25,6 +25,11 @@ namespace OblaLio.Api.V23
                 });
         }
 
+        public bool CheckLicense(string name)
+        {
+            return Result(Access.Read, UseThread.Any, () => Subject.CheckLicense(name));
+        }
+
         public bool AllowRemoteAccess
         {
             get { return null != TcpHelper.GetServerChannel(); }

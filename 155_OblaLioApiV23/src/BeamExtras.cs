@@ -7,6 +7,41 @@ namespace OblaLio.Api.V23 {
   public partial class Beam {
 
     /// <summary>
+    /// This is null when the beam has no profile aspect or the aspect has no beam properties.
+    /// </summary>
+    public SectionProperties SectionProperties {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          var aspect = BeamProfileAspect.GetBeamProfileAspect(Subject.SectionSource);
+          if (aspect is null)
+            return (SectionProperties)null;
+
+          BeamProperties props = aspect.BeamProperties;
+          if (props is null)
+            return (SectionProperties)null;
+
+          return new SectionProperties(props, aspect.HasCustomBeamProperties);
+        });
+      }
+    }
+
+    public bool IsRigid {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return Subject.IsRigid;
+        });
+      }
+    }
+
+    public DocumentMaterial Material {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return DocumentMaterial.Wrap(((OblaLio.IHasMaterial)Subject).OverrideMaterial);
+        });
+      }
+    }
+
+    /// <summary>
     /// Setting this flips the direction reported by Shape, which is built through GetCorrectedPath.
     /// </summary>
     public bool IsReversed {

@@ -16,6 +16,14 @@ namespace OblaLio.Api.V23
         Mass,
         Angular,
         Count,
-        Unitless
+        Unitless,
+        // The names SyreNor's parameters spell: the dimension kinds above again; a gap is a plain
+        // number, as SyreNor sends it (eDimensionlessDouble).
+        DistanceDimension = Linear,
+        DiameterDimension = Diametric,
+        RadiusDimension = Radial,
+        AngleDimension = Angular,
+        CountDimension = Count,
+        GapDimension = Unitless
     }
 }

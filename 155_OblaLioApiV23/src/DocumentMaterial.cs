@@ -99,6 +99,14 @@ namespace OblaLio.Api.V23
     {
       return new ArgumentException(string.Format("A material already exists with the name {0}.", StringHelper.Quote(name)), argName);
     }
+    /// <summary>
+    /// Whether the material is a fluid.
+    /// </summary>
+    public bool IsFluid
+    {
+      get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Subject.IsFluid); }
+    }
+
     internal override string MaterialName
     {
       get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Subject.Name); }

@@ -37,6 +37,38 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Gets the conversion factor from the system unit to this <see cref="MeasurementUnit"/>.
+        /// </summary>
+        public double ConversionFactor
+        {
+            get
+            {
+                // Area and volume are derived from the length factor. For example, a length factor
+                // of 1000 gives 1,000,000 for area and 1,000,000,000 for volume.
+                switch (this.type)
+                {
+                    case UnitType.Length:
+                        return this.subject.LengthFactor;
+                    case UnitType.Area:
+                        double factor = this.subject.LengthFactor;
+                        return factor * factor;
+                    case UnitType.Volume:
+                        factor = this.subject.LengthFactor;
+                        return factor * factor * factor;
+                    case UnitType.Angle:
+                        return subject.AngleFactor;
+                    case UnitType.Mass:
+                        return subject.MassFactor;
+                    case UnitType.System:
+                        return 1.0;
+                    // Any unlisted unit type is treated as a length.
+                    default:
+                        return this.subject.LengthFactor;
+                }
+            }
+        }
+
+        /// <summary>
         /// Formats the supplied value into a localized string that corresponds to this <see cref="MeasurementUnit"/>.
         /// </summary>
         /// <param name="systemValue">

@@ -28,5 +28,13 @@ namespace Ans.ComponentSystem.Interop
         {
             throw new COMException("Class not registered: " + type.FullName + " {" + type.GUID + "}", REGDB_E_CLASSNOTREG);
         }
+
+        /// <summary>Creates the class <paramref name="clsid"/> and gives its interface <paramref name="iid"/>; returns an
+        /// HRESULT. No native class is registered here: it answers REGDB_E_CLASSNOTREG and a null pointer.</summary>
+        public static uint AnsCoCreateInstance(Guid clsid, object outer, uint clsContext, Guid iid, out IntPtr ppv)
+        {
+            ppv = IntPtr.Zero;
+            return unchecked((uint)REGDB_E_CLASSNOTREG);
+        }
     }
 }

@@ -47,6 +47,9 @@ namespace Melmedex.Common.Interop.MelmedexBRepTypes
         kABrBRepDoneSeamAllignment = 1,
         kABrBRepDoneReTesselation = 2,
         kABrBRepDoneDefault = 3,
+    // SyreNor's names: retessellate is ReTesselation; finalize is its own bit, combined with retessellate.
+    kABrBRepDoneRetessellate = kABrBRepDoneReTesselation,
+    kABrBRepDoneFinalize = 4,
     }
     
     /// <summary>

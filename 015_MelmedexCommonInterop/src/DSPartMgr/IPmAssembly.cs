@@ -21,7 +21,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
         /// <summary>
         /// The assembly's name, as on IPmPart.
         /// </summary>
-        string Name { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        string Name { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
         /// <summary>
         /// Every attribute of class eAttriType on the assembly with the given name, as on IPmPart.
         /// </summary>
@@ -38,5 +38,25 @@ namespace Melmedex.Common.Interop.DSPartMgr
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         IPmAssemblyColl get_Assemblies([In] int bRecursive);
+        /// <summary>
+        /// The CAD system the assembly comes from, as on IPmPart.
+        /// </summary>
+        string CADSource { [MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [MethodImpl(MethodImplOptions.InternalCall)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+        /// <summary>
+        /// Adds a parameter to the assembly, as on IPmPart.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        void AddParameter([In] [MarshalAs(UnmanagedType.Interface)] IPmParameter piParam);
+        /// <summary>
+        /// Creates an attribute of class eAttriType named bsName on the assembly itself and gives it
+        /// back through ppiAttri.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        void CreateAndAddAttribute([In] Melmedex.Common.Interop.DSPartMgrTypes.ePMAttributeType eAttriType, [In, MarshalAs(UnmanagedType.BStr)] string bsName, [MarshalAs(UnmanagedType.Interface)] out IPmAttribute ppiAttri);
+        /// <summary>
+        /// Sets the assembly's reference key (uiKeySize bytes), as on IPmPart.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        void SetRefKey([In] uint uiKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] pKey);
     }
 }

@@ -90,6 +90,15 @@ public enum eAttachWeightClass
     kAttachWeightClass_Middleweight,
     kAttachWeightClass_Lightweight,
     kAttachWeightClass_Featherweight,
+    // The names SyreNor's releases spell: the classes above again, then constraints only and all, numbered after them.
+    ATTACHWEIGHTCLASS_HEAVY = kAttachWeightClass_Heavyweight,
+    ATTACHWEIGHTCLASS_MIDDLEWEIGHT = kAttachWeightClass_Middleweight,
+    ATTACHWEIGHTCLASS_LIGHTWEIGHT = kAttachWeightClass_Lightweight,
+    ATTACHWEIGHTCLASS_FEATHERWEIGHT = kAttachWeightClass_Featherweight,
+    eAttachWeightClassMiddle = kAttachWeightClass_Middleweight,
+    eAttachWeightClassLight = kAttachWeightClass_Lightweight,
+    eConstraints = 4,
+    eAll = 5,
 }
 public enum eComparePartsMethod
 {
@@ -148,6 +157,13 @@ public enum eImportParameterType
     /// All is 3, which is Independent (1) plus bit 2, a value with no name of its own here.
     /// </summary>
     kImportParameterType_All = 3,
+    // The names SyreNor spells: none; dimensions is Independent; names only is bit 2; dimensions and replay
+    // parameters is All; unknown is -1, as the other unknowns of these enums.
+    IPT_None = kImportParameterType_None,
+    ipDimension = kImportParameterType_Independent,
+    ipName = 2,
+    ipDimensionAndReplay = kImportParameterType_All,
+    eImprtParmTypeUnknown = -1,
 }
 public enum eImportSource
 {
@@ -214,6 +230,16 @@ public enum eMixedPartImportType
     kMixedPartImportType_Solid_Sheet_Point = 13,
     kMixedPartImportType_Solid_Sheet_Wire = 14,
     kMixedPartImportType_All = 15,
+    // The names SyreNor spells: a preference for one kind or two is that combination; mixed dimension keeps all
+    // (SyreNor's V18 release spells the same default eMixed_All); multi-body takes the next number.
+    ePreferSolid = kMixedPartImportType_Solid,
+    ePreferSurface = kMixedPartImportType_Sheet,
+    ePreferBeam = kMixedPartImportType_Wire,
+    ePreferAssignSolidAndSurface = kMixedPartImportType_Solid_Sheet,
+    ePreferAssignSolidAndBeam = kMixedPartImportType_Solid_Wire,
+    ePreferAssignSurfaceAndBeam = kMixedPartImportType_Sheet_Wire,
+    eMixPartType_MixedDimension = kMixedPartImportType_All,
+    eMixPartType_MultiBody = 16,
 }
 public enum eParamUpdateMethod
 {
@@ -428,6 +454,19 @@ public enum ePlugInFacetQuality
     kPlugInFacetQuality_UserDefined,
     ePlugInFacetQuality_AllB,
     ePlugInFacetQuality_ForceNone,
+    // The names SyreNor spells: automatic to finer are 1-5 (its GLOBAL_MESH_* comments), the source's own facets
+    // kept are 6 ("ECOQUALITY6"), deviations given by the caller are 7 ("facet quality 7"); the preset's 3D grain
+    // size takes the next number.
+    ePlugInFacetAutomatic = kPlugInFacetQuality_VeryCoarse,
+    ePlugInFacetCoarse = kPlugInFacetQuality_Coarse,
+    ePlugInFacetNormal = kPlugInFacetQuality_Normal,
+    ePlugInFacetFine = kPlugInFacetQuality_Fine,
+    ePlugInFacetFiner = kPlugInFacetQuality_VeryFine,
+    ePlugInFacetMaintainExistingFacetQuality = kPlugInFacetQuality_Source,
+    ECOQUALITY6 = kPlugInFacetQuality_Source,
+    ePlugInFacetImportFromFile = kPlugInFacetQuality_UserDefined,
+    eCustomDeviation = kPlugInFacetQuality_UserDefined,
+    ePlugInFacetQualityProGrainSize3D = 10,
 }
 public enum ePlugInFilter
 {
@@ -551,6 +590,9 @@ public enum eUnitType
     kUnitBIN = 4,
     kUnitUKS = 9,
     kUnitNKS = 10,
+    // The names SyreNor spells: metres is MKS, millimetres NMM.
+    eMeter = kUnitMKS,
+    eMillimeter = kUnitNMM,
 }
 public enum eUpdateComparisonType
 {

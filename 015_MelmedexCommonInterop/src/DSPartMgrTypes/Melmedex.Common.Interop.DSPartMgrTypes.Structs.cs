@@ -44,6 +44,8 @@ public enum eEntityState
     // deleted, its own bit after Simulation.
     eEntityState_UNKNOWN = 0,
     eEntityState_DELETED = 32,
+    // SyreNor's save of the layout only: its own bit after eEntityState_DELETED.
+    OnlyLayoutRelated = 64,
 }
 public enum ePMAttributeType
 {
@@ -194,4 +196,12 @@ public enum eWireBodyType
     PM_WIRE_BODY_BAR_RECTANGULAR = 7,
     PM_WIRE_BODY_CABLE_ROUND_HOLLOW = 8,
     PM_WIRE_BODY_CABLE_ROUND_SOLID = 9,
+    // The ship-structure line model types SyreNor gives beams (girth, weak and strong axis stiffeners, side wall,
+    // base and link frames), numbered after the kinds above.
+    eNGardingCS = 10,
+    eSTiffener = 11,
+    eNStiffener = 12,
+    eRingFrameCS = 13,
+    eBottomPanelCS = 14,
+    eDeckPanelCS = 15,
 }

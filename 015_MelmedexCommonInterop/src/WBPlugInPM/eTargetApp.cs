@@ -9,6 +9,9 @@ namespace Melmedex.Common.Interop.WBPlugInPM {
         kTargetApp_FluentMeshing,
         kTargetApp_AIM,
         kTargetApp_OblaLio,
-        eTargetGenericMelmedex
+        eTargetGenericMelmedex,
+        // The consumers SyreNor names: the mechanical workbench and the electromagnetics one, numbered after the rest.
+        eAppMechanical,
+        Maxwell3D
     }
 }

@@ -144,7 +144,7 @@ namespace SyreNor.BRep
             PopulateImprintedVertexMaps(imprintedVertices);
             // Beam and weld bodies are wire volumes; -1 passes no mass-property value.
             uint volumeId = _newBrepCreator.CreateVolume(eABrTopoType.kABrTopoTypeWire, -1);
-            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).Cell[volumeId];
+            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).get_Cell(volumeId);
 
             if (_preferences.CadAssociativity)
             {
@@ -179,7 +179,7 @@ namespace SyreNor.BRep
             _vertexToImprintedVertices.Clear();
 
             uint volumeId = _newBrepCreator.CreateVolume(eABrTopoType.kABrTopoTypeWire, -1);
-            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).Cell[volumeId];
+            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).get_Cell(volumeId);
 
             if (_preferences.CadAssociativity)
             {
@@ -448,7 +448,7 @@ namespace SyreNor.BRep
             eABrTopoType cellType = masterMeshBodyInfo.IsClosed ? eABrTopoType.kABrTopoTypeSolid : eABrTopoType.kABrTopoTypeSheet;
 
             uint volumeId = _newBrepCreator.CreateVolume(cellType, -1);
-            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).Cell[volumeId];
+            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).get_Cell(volumeId);
             // AddAssertNotFound means each body label may be created only once per creator.
             _bodyDictionary.AddAssertNotFound(masterMeshBodyInfo.MeshLabel, bodyTopoCell);
 
@@ -458,7 +458,7 @@ namespace SyreNor.BRep
             }
 
             uint frameId = _newBrepCreator.CreateTopoFrame(bodyTopoCell.Id, eABrFrameClass.kABrFrameClassOpen);
-            IABrTopoFrame frame = ((MelmedexBRep)_brepCreator).TopoFrame[frameId];
+            IABrTopoFrame frame = ((MelmedexBRep)_brepCreator).get_TopoFrame(frameId);
 
             foreach (MeshBodyInfo meshBodyInfo in nsMeshedBodyInfo)
             {
@@ -491,7 +491,7 @@ namespace SyreNor.BRep
             // With CAD mass properties on, a closed body passes its volume and an open one its
             // surface area; otherwise -1.
             var volumeId = _preferences.UseCADMassProperties ? _newBrepCreator.CreateVolume(cellType, bodyInfo.IsClosed ? bodyInfo.Volume : bodyInfo.SurfaceArea) : _newBrepCreator.CreateVolume(cellType, -1);
-            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).Cell[volumeId];
+            IABrTopoCell bodyTopoCell = ((MelmedexBRep)_brepCreator).get_Cell(volumeId);
             _bodyDictionary.AddAssertNotFound(bodyInfo.BodyLabel, bodyTopoCell);
 
             // The cell is still built for an incomplete body; the user is only warned.
@@ -881,7 +881,7 @@ namespace SyreNor.BRep
                         {
                             uint frameId = _newBrepCreator.CreateTopoFrame(bodyTopoCell.Id,
                                 GetShellFrameClass(shell));
-                            frame = ((MelmedexBRep)_brepCreator).TopoFrame[frameId];
+                            frame = ((MelmedexBRep)_brepCreator).get_TopoFrame(frameId);
                         }
 
                         Face faceOccurrence = face;
@@ -1017,7 +1017,7 @@ namespace SyreNor.BRep
                     {
                         uint frameId = _newBrepCreator.CreateTopoFrame(bodyTopoCell.Id,
                             eABrFrameClass.kABrFrameClassOuterLoop);
-                        topoFrame = ((MelmedexBRep)_brepCreator).TopoFrame[frameId];
+                        topoFrame = ((MelmedexBRep)_brepCreator).get_TopoFrame(frameId);
                     }
 
                     Face faceOccurrence = face;
@@ -1302,7 +1302,7 @@ namespace SyreNor.BRep
             idlDSGePoint3d position = new idlDSGePoint3d() { m_xyz = new double[] { point.X, point.Y, point.Z } };
             _newBrepCreator.CreatePoint(vertexId, ref position);
 
-            return ((MelmedexBRep) _brepCreator).Cell[vertexId];
+            return ((MelmedexBRep) _brepCreator).get_Cell(vertexId);
         }
         
         private void ProcessVertices(Edge edge, IABrTopoCell edgeCell, TransferShareTopologyGroupsInfo shareTopologyGroupsInfo)
@@ -1584,7 +1584,7 @@ namespace SyreNor.BRep
                 if (edge.StartVertex != edge.EndVertex && SpansSeam(edgeTrimInterval, range))
                 {
                     ProcessGenericEdge(topoId, edge, nurbsCurve);
-                    return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                    return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
                 }
 
                 // From here on the curve is exported with the periodic flag off and a period of
@@ -1715,7 +1715,7 @@ namespace SyreNor.BRep
 
                 _newBrepCreator.CreateNurbsCurveByFitting(topoId, start, end, evaluator, isReversed ? 1 : 0);
             }
-            return ((MelmedexBRep)_brepCreator).Cell[topoId];
+            return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
         }
 
         private void ProcessGenericEdge(uint topoId, Edge edge, Curve curve)
@@ -1982,7 +1982,7 @@ namespace SyreNor.BRep
                 else
                 {
                     uint loopTopoId = _newBrepCreator.CreateTopoFrame(faceCell.Id, GetLoopFrameClass(loop));
-                    var loopFrame = ((MelmedexBRep) _brepCreator).TopoFrame[loopTopoId];
+                    var loopFrame = ((MelmedexBRep) _brepCreator).get_TopoFrame(loopTopoId);
 
                     foreach (Fin fin in fins)
                     {
@@ -2006,7 +2006,7 @@ namespace SyreNor.BRep
                         
                         IABrTopoCell edgeCell = CreateEdgeCell(edge, shareTopologyGroupsInfo, tessellationData);
                         var fintopoUse = _newBrepCreator.CreateTopoUse(faceCell.Id, edgeCell.Id, loopFrame.Id, edgeOrientation, eABrUseClass.kABrUseClassWire);
-                        var topoUse = ((MelmedexBRep)_brepCreator).TopoUse[fintopoUse];
+                        var topoUse = ((MelmedexBRep)_brepCreator).get_TopoUse(fintopoUse);
                     }
                 }
             }
@@ -2014,7 +2014,7 @@ namespace SyreNor.BRep
         public void AddDegenerateVertex(IABrTopoCell faceCell, IABrTopoCell vertexCell, eABrUseClass use, Face face, int degenerateVertexCount)
         {
             uint topoFrameId =_newBrepCreator.CreateTopoFrame(faceCell.Id, eABrFrameClass.kABrFrameClassDegenerate);
-            IABrTopoFrame topoFrame = ((MelmedexBRep) _brepCreator).TopoFrame[topoFrameId];
+            IABrTopoFrame topoFrame = ((MelmedexBRep) _brepCreator).get_TopoFrame(topoFrameId);
             var vertexLabel = CreateDegenerateVertexLabel(face, degenerateVertexCount);
             SetRefKey(vertexCell, vertexLabel);
             _newBrepCreator.CreateTopoUse(faceCell.Id, vertexCell.Id, topoFrame.Id, 1, use);
@@ -2160,38 +2160,38 @@ namespace SyreNor.BRep
             if (_weightClass == eAttachWeightClass.eAttachWeightClassMiddle)
             {
                 ProcessMiddleWeightFace(topoId, face, tessellation);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             Surface surface = face.Geometry;
             if (surface is Plane plane)
             {
                 ProcessPlaneFace(topoId, face, plane, tessellation);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             if (surface is Cylinder cylinder)
             {
                 ProcessCylinderFace(topoId, face, cylinder, tessellation);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             if (surface is Cone cone)
             {
                 ProcessConeFace(topoId, face, cone, tessellation);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             if (surface is Sphere sphere)
             {
                 ProcessSphereFace(topoId, face, sphere, tessellation);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             if (surface is Torus torus)
             {
                 ProcessTorusFace(topoId, face, torus, tessellation);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             if (surface is ProceduralSurface procSrf)
@@ -2203,28 +2203,28 @@ namespace SyreNor.BRep
                 if (nurbsSrf != null)
                 {
                     ProcessNurbsFace(topoId, face, nurbsSrf, tessellation, true, isTrimmed);
-                    return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                    return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
                 }
 
                 nurbsSrf = procSrf.AsSpline(face.BoxUV);
                 if ((nurbsSrf != null) && ProcessNurbsFace(topoId, face, nurbsSrf, tessellation, false, face.IsReversed, true))
                 {
-                    return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                    return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
                 }
 
                 ProcessGenericFace(topoId, face, surface, tessellation);
-                return ((MelmedexBRep) _brepCreator).Cell[topoId];
+                return ((MelmedexBRep) _brepCreator).get_Cell(topoId);
             }
 
             var nurbsSurface = surface as NurbsSurface;
             if ((nurbsSurface != null) && (nurbsSurface.DataU != null))
             {
                 ProcessNurbsFace(topoId, face, nurbsSurface, tessellation, false, face.IsReversed);
-                return ((MelmedexBRep)_brepCreator).Cell[topoId];
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
             }
 
             ProcessGenericFace(topoId, face, surface, tessellation);
-            return ((MelmedexBRep)_brepCreator).Cell[topoId];
+            return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
         }
 
         private IABrTopoCell ProcessFace(MeshBodyInfo meshBodyInfo)
@@ -2233,7 +2233,7 @@ namespace SyreNor.BRep
             SetTessellationForFace(topoId, meshBodyInfo);
             _newBrepCreator.CreateNoGeometrySurface(topoId);
 
-            return ((MelmedexBRep) _brepCreator).Cell[topoId];
+            return ((MelmedexBRep) _brepCreator).get_Cell(topoId);
         }
         
         private void ProcessPlaneFace(uint topoId, Face face, Plane plane, FaceTessellation tessellation)
@@ -2676,7 +2676,7 @@ namespace SyreNor.BRep
 
             _newBrepCreator.CreateNoGeometrySurface(surfaceId);
 
-            return ((MelmedexBRep) _brepCreator).Cell[surfaceId];
+            return ((MelmedexBRep) _brepCreator).get_Cell(surfaceId);
         }
 
         // This will create a surface without a geometry for the surface

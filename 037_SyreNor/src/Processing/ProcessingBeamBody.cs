@@ -10,11 +10,9 @@ using SyreNor.Utilities;
 using BeamIntersectionKey = System.Tuple<OblaLio.Api.V23.IBeam, OblaLio.Api.V23.IBeam>;
 using TopologyGroups = OblaLio.Collections.MultiValueDictionary<string, SyreNor.TransferObjects.EntityMapping>;
 using GeomModeler = OblaLio.Api.V23.Modeler.Modeler;
-using OblaLio.Extensions;
 using OblaLio.Api.V23;
 using OblaLio.Collections;
 using SyreNor.TransferObjects;
-using SyreNor.Tools;
 
 namespace SyreNor.Processing
 {

@@ -5,10 +5,8 @@ using System.IO;
 using System.Linq;
 
 using Melmedex.Common.Interop.AnsCoreObjects;
-using Melmedex.Common.Interop.AnsDispatch;
 using Melmedex.Common.Interop.DSPartMgr;
 using Melmedex.Common.Interop.MelmedexBRep;
-using AnsUtilities = Melmedex.Common.Interop.AnsUtilities;
 
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Extensibility;

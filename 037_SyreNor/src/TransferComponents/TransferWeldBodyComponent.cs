@@ -8,8 +8,6 @@ using SyreNor.TransferObjects;
 using SyreNor.Processing;
 
 using Melmedex.Common.Interop;
-using Melmedex.Common.Interop.MechanicalAPI;
-using Melmedex.Common.Interop.AnsBeamSectLib;
 using Melmedex.Common.Interop.MelmedexBRep;
 using Melmedex.Common.Interop.AnsCoreObjects;
 

@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
-using OblaLio.Geometry.GenPurpose.Algorithm;
-using OblaLio.Geometry.GenPurpose.Algorithm.DataStructures;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using Vector = OblaLio.Api.V23.Geometry.Vector;
-using Melmedex.Utilities;
 using OblaLio.Api.V23.Extensibility;
 using System.Windows.Forms;
-using OblaLio.Grounds.DocData;
 using OblaLio.Api.V23.Modeler;
 using System.Linq;
-using OblaLio.Serial;
-using Melmedex.Public.UI;
 using DM = Melmedex.PELRAVEX.AppFramework.DataModel;
 using SyreNor.Processing.Timestamps;
 

@@ -1,11 +1,9 @@
 using SyreNor.Properties;
 
 using OblaLio.Api.V23;
-using Melmedex.Utilities;
 
 namespace SyreNor.Utilities
 {
-    using Melmedex.Public.UI;
 
     /// <summary>
     /// Handles setting the cursor and restores the previous one on dispose.

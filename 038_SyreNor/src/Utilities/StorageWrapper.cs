@@ -1,6 +1,7 @@
 using System;
 
 using Melviren.StructuredStorage;
+using IAnsStorageEx = Melviren.StructuredStorage.IMelvirenStorageEx;
 using System.Runtime.InteropServices;
 
 namespace SyreNor.Utilities

@@ -30,6 +30,7 @@ namespace SyreNor.Processing
         private IDictionary<IDesignEdge, Edge> _oldEdgeToNewEdge;
 
         private IDictionary<Face, Face> _oldModelerFaceToNewModelerFace;
+        private IDictionary<Edge, Edge> _oldModelerEdgeToNewModelerEdge;
 
         private List<ProcessingDesignBody> _baffles = new List<ProcessingDesignBody>();
 
@@ -77,9 +78,11 @@ namespace SyreNor.Processing
                 this._oldModelerFaceToNewModelerFace.Add(pair.Key, pair.Value);
             }
             this._oldEdgeToNewEdge = new Dictionary<IDesignEdge, Edge>();
+            this._oldModelerEdgeToNewModelerEdge = new Dictionary<Edge, Edge>();
             foreach (KeyValuePair<Edge, Edge> pair in oldEdgeToNewEdge)
             {
                 this._oldEdgeToNewEdge.Add(this._designBody.Master.GetDesignEdge(pair.Key).GetOccurrence(this._designBody), pair.Value);
+                this._oldModelerEdgeToNewModelerEdge.Add(pair.Key, pair.Value);
             }
             this.SCParentPart = this._designBody.Parent;
             this.Name = this._designBody.Master.Name;
@@ -346,6 +349,15 @@ namespace SyreNor.Processing
                 // the first copy, since neither recopy method updates it.
                 return this._oldModelerFaceToNewModelerFace;
             }
+        }
+
+        /// <summary>
+        /// The master body's edges and their edges in the first copy, as ModelerFaceMappings holds
+        /// the faces.
+        /// </summary>
+        public IDictionary<Edge, Edge> ModelerEdgeMappings
+        {
+            get { return this._oldModelerEdgeToNewModelerEdge; }
         }
 
         /// <summary>

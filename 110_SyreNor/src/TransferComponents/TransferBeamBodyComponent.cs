@@ -11,7 +11,6 @@ using Melmedex.Common.Interop;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.MelmedexBRep;
 using RenbeNo;
-using Melmedex.Utilities;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;

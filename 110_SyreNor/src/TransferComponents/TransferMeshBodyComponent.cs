@@ -3,7 +3,6 @@ using System.Linq;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.MelmedexBRep;
 using SyreNor.BRep;
-using SyreNor.BRepObjects;
 using SyreNor.Processing;
 using SyreNor.TransferObjects;
 using SyreNor.Utilities;

@@ -241,11 +241,31 @@ namespace SyreNor.TransferComponents
       get { return this.ChildComponents.OfType<TransferBodyComponent>().ToList(); }
     }
 
+    public List<TransferWeldBodyComponent> WeldBodyChildren
+    {
+      get { return this.ChildComponents.OfType<TransferWeldBodyComponent>().ToList(); }
+    }
+
+    /// <summary>
+    /// True when every standard body child sent its own tessellation whole (its faces' facets and
+    /// its edges' polylines), so the bodies need not be tessellated again.
+    /// </summary>
+    public bool IsAllTessellationDataIncluded()
+    {
+      return StandardBodyChildren.All(body => body.TessellationDataIntact);
+    }
+
     #endregion
 
     #region Grouping Mechanics
 
     public List<IPart> CollapsedParts { get; private set; }
+
+    /// <summary>
+    /// The suppression state of each body the part was processed with, in processing order; two
+    /// occurrences are instances of one part only if these match.
+    /// </summary>
+    public List<bool> SuppressionStates { get; set; } = new List<bool>();
 
     public bool HasCollapsedParts
     {
@@ -422,7 +442,7 @@ namespace SyreNor.TransferComponents
     }
     public override bool UseInheritedNaming { get; set; }
 
-    public ShareTopology SharedTopologyAttribute
+    public ShareTopologyType SharedTopologyAttribute
     {
       get { return this.Part.ShareTopology; }
     }

@@ -21,7 +21,7 @@ namespace SyreNor.TransferComponents
     /// <summary>
     /// Hides the inherited property of the same name and returns the same value.
     /// </summary>
-    public ShareTopology SharedTopologyAttribute
+    public ShareTopologyType SharedTopologyAttribute
     {
       get { return this.Part.ShareTopology; }
     }

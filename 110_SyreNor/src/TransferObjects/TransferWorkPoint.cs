@@ -16,6 +16,17 @@ namespace SyreNor.TransferObjects
             Name = name;
         }
 
+        /// <summary>
+        /// The V23 add-in's form: the point's position (X, Y, Z) becomes the vector.
+        /// </summary>
+        public TransferWorkPoint(DesignCurve workPoint, string name, OblaLio.Api.V23.Geometry.Point position)
+            : this(workPoint, name, new AnsDoubleColl())
+        {
+            Vector.Add(position.X);
+            Vector.Add(position.Y);
+            Vector.Add(position.Z);
+        }
+
         public AnsDoubleColl Vector { get; private set; }
 
         public DesignCurve MasterPoint { get; private set; }

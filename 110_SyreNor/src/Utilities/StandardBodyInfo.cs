@@ -61,6 +61,30 @@ namespace SyreNor.Utilities
             this.Transform = transform;
         }
 
+        /// <summary>
+        /// The form the V23 add-in builds: the source tessellation comes with its edges' polylines,
+        /// and the body carries whether the CAD mass properties are used.
+        /// </summary>
+        public StandardBodyInfo(
+            TopologyLabel bodyLabel,
+            TessellationData sourceTessellationData,
+            IDictionary<Face, FaceUsageInfo> faceUsage,
+            IDictionary<Topology, TopologyLabel> topologyToLabel,
+            TransferShareTopologyGroupsInfo shareTopologyGroupsInfo,
+            FacetGenerationInfo facetGenerationInfo,
+            IDictionary<Face, List<ImprintedVertex>> imprintedVertices,
+            Matrix transform,
+            double volume,
+            double surfaceArea,
+            bool closed,
+            bool useCADMassProperties)
+            : this(bodyLabel, new Dictionary<Face, FaceTessellation>(sourceTessellationData.FaceTessellation), faceUsage, topologyToLabel,
+                  shareTopologyGroupsInfo, facetGenerationInfo, imprintedVertices, transform, volume, surfaceArea, closed)
+        {
+            this.SourceTessellationData = sourceTessellationData;
+            this.UseCADMassProperties = useCADMassProperties;
+        }
+
         public TopologyLabel BodyLabel { get; private set; }
 
         public IDictionary<Face, FaceUsageInfo> FaceUsage { get; private set; }
@@ -84,6 +108,10 @@ namespace SyreNor.Utilities
         public double SurfaceArea { get; private set; }
 
         public Dictionary<Face, FaceTessellation> SourceFaceTessellations { get; private set; }
+
+        public TessellationData SourceTessellationData { get; private set; }
+
+        public bool UseCADMassProperties { get; private set; }
 
         public Matrix Transform { get; private set; }
 

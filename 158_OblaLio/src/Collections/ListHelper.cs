@@ -269,6 +269,14 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
+        /// Compares the lists item by item in the items' own order.
+        /// </summary>
+        public static int Compare<T>(IList<T> listA, IList<T> listB)
+        {
+            return Compare(listA, listB, Comparer<T>.Default.Compare);
+        }
+
+        /// <summary>
         /// Compares the lists item by item; when one is a prefix of the other, the shorter comes
         /// first.
         /// </summary>

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using HRESULT = System.Int32;
 
-using AStream = ComDefinedInterfacesLib.IMelvirenStream;
+using AStream = Melmedex.Common.Interop.ComDefinedInterfacesLib.IAnsStream;
 
 namespace Melviren.StructuredStorage
 {

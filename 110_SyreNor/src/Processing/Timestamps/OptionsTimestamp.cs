@@ -17,7 +17,7 @@ namespace SyreNor.Processing.Timestamps
         /// returns false on every instance.
         /// </summary>
         private bool _oldShareTopology;
-        private ShareTopology _shareTopology;
+        private ShareTopologyType _shareTopology;
         private bool _tolerantStitching;
         private double _tolerance;
 
@@ -27,7 +27,7 @@ namespace SyreNor.Processing.Timestamps
         /// <param name="shareTopology">topology</param>
         /// <param name="tolerantStitching">tolerant stitching</param>
         /// <param name="tolerance">tolerance</param>
-        public OptionsTimestamp(ShareTopology shareTopology, bool tolerantStitching, double tolerance)
+        public OptionsTimestamp(ShareTopologyType shareTopology, bool tolerantStitching, double tolerance)
         {
             // Equals compares this field, not the bool ShareTopology property, so the Grouping
             // value decides equality.
@@ -51,10 +51,10 @@ namespace SyreNor.Processing.Timestamps
             {
                 // Setting false gives None and setting true gives Share; Equals compares the enum
                 // this setter writes.
-                this._shareTopology = OblaLio.Api.V23.ShareTopology.None;
+                this._shareTopology = OblaLio.Api.V23.ShareTopologyType.None;
                 if (value)
                 {
-                    this._shareTopology = OblaLio.Api.V23.ShareTopology.Share;
+                    this._shareTopology = OblaLio.Api.V23.ShareTopologyType.Share;
                 }
             }
         }
@@ -64,7 +64,7 @@ namespace SyreNor.Processing.Timestamps
         /// trip through XML.
         /// </summary>
         [XmlElement(ElementName = "Grouping")]
-        public ShareTopology Grouping
+        public ShareTopologyType Grouping
         {
             get
             {

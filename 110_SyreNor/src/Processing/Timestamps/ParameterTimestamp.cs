@@ -2,6 +2,7 @@ namespace SyreNor.Processing.Timestamps
 {
     using System;
     using Melmedex.Common.Interop.DSPartMgr;
+    using Melmedex.Common.Interop.DSPartMgrTypes;
     using TransferObjects;
 
     /// <summary>

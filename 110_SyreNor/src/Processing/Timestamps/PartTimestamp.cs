@@ -151,7 +151,7 @@ namespace SyreNor.Processing.Timestamps
             // Tolerant stitching and tolerance are recorded only when topology is shared.
             // Otherwise they are fixed to false and 0, so changes to those settings alone do not
             // mark an unshared part as changed.
-            _optionsTimestamp = part.ShareTopology == ShareTopology.Share
+            _optionsTimestamp = part.ShareTopology == ShareTopologyType.Share
                                     ? new OptionsTimestamp(part.ShareTopology, AnalysisSettings.Default.UseTolerantStitching, AnalysisSettings.Default.StitchingTolerance)
                                     : new OptionsTimestamp(part.ShareTopology, false, 0);
 
