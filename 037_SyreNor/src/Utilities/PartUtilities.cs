@@ -14,7 +14,7 @@ namespace SyreNor.Utilities
         /// The main part of the open document whose path (or, unsaved, whose main part's name) is
         /// documentName; the active window's main part when no document has that name.
         /// </summary>
-        public static IPart GetTopLevelPart(string documentName)
+        public static Part GetTopLevelPart(string documentName)
         {
             foreach (Window window in Window.AllWindows)
             {
