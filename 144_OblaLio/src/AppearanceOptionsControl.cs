@@ -7,7 +7,6 @@ using OblaLio.Api.V23;
 using OblaLio.UserInterface;
 using OblaLio.UICommands;
 using OblaLio.Components;
-using GraphicsDevice = OblaLio.Api.V23.Graphics.GraphicsDevice;
 using Font = System.Drawing.Font;
 
 namespace OblaLio

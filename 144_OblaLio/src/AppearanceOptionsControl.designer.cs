@@ -18,7 +18,6 @@ using OblaLio.Components;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using GraphicsDevice = OblaLio.Api.V23.Graphics.GraphicsDevice;
 using Font = System.Drawing.Font;
 using Image = System.Drawing.Image;
 

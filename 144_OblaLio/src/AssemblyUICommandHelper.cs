@@ -16,7 +16,6 @@ namespace OblaLio
 	using OblaLio.Journal;
 	using OblaLio.UICommands;
 	using OblaLio.UserInterface;
-	using Task = OblaLio.UserInterface.Task;
 
 	/// <summary>
 	/// Static helper that binds each assembly command name to an execute handler and an update

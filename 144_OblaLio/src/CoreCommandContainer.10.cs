@@ -14,9 +14,8 @@ namespace OblaLio
 	using System.Collections;
 	using OblaLio.Commands;
 	using UIObjects;
-	using Ex.Utility;
 
-	public partial class CoreCommandContainer : Component
+	public partial class CoreCommandContainer : System.ComponentModel.Component
 	{
 		private void caeFixBadFacesCommand_Execute(object sender, UICommandEventArgs e)
 		{

@@ -7,8 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using Win32 = OblaLio.HTML.Win32;
-using PathType = OblaLio.Literals.Api.Enums.PathType;
 
 namespace OblaLio
 {

@@ -14,9 +14,6 @@ using OblaLio.TranslatorUtilities;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 
-using Constants = OblaLio.Journal.Constants;
-using Dimension = OblaLio.Drawing.Dimension;
-using Application = OblaLio.Application.Application;
 using AnnotationHelper = OblaLio.UserInterface.AnnotationHelper;
 
 namespace OblaLio

@@ -5,17 +5,13 @@ using System.ComponentModel;
 using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using DL = OblaLio.DocumentationResources;
 using PR = OblaLio.Properties;
 using PL = OblaLio.Properties.Resources;
 
-using Camera = OblaLio.Graphics.Camera;
 using System.Windows.Forms;
-using CD = OblaLio.Conditions;
 using System.Linq;
 using System.Drawing;
 using AnnotationNote = OblaLio.Annotations.Note;
-using TextNote = OblaLio.Api.V221.Annotations.Note;
 using INote = OblaLio.Annotations.INote;
 
 #endregion

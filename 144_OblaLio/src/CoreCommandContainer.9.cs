@@ -7,7 +7,6 @@ using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UIControls = OblaLio.UserInterface.Controls;
 
 namespace OblaLio
 {

@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using OblaLio.Properties;
-using LiteralValue = OblaLio.MathParser.LiteralValue;
 using System.Linq;
 
 namespace OblaLio

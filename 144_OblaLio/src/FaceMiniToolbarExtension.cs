@@ -3,7 +3,6 @@ using OblaLio.Core;
 using OblaLio.Geometry;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
-using Command = OblaLio.Core.Command;
 
 namespace OblaLio
 {

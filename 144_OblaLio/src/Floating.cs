@@ -9,7 +9,6 @@ using DevComponents.DotNetBar;
 using OblaLio.Forms;
 using OblaLio.Geometry;
 using Color = System.Drawing.Color;
-using PopupType = OblaLio.UserInterface.PopupType;
 using Size = System.Drawing.Size;
 
 namespace OblaLio

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Property = OblaLio.UserInterface.SettingsPropertyInfo;
 using OblaLio.UserInterface;
 
 namespace OblaLio

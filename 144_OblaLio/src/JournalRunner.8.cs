@@ -29,12 +29,10 @@ namespace OblaLio
     using IUnits = Numeric.IUnits;
     using Keys = System.Windows.Forms.Keys;
     using Margins = System.Drawing.Printing.Margins;
-    using Matrix = GraphicsWindow.Design.Matrix;
     using MessageBox = System.Windows.MessageBox;
     using MessageBoxButton = System.Windows.MessageBoxButton;
     using MessageBoxResult = System.Windows.MessageBoxResult;
     using Panel = DevComponents.DotNetBar.Panel;
-    using View = System.Windows.Controls.View;
 
     #endregion
 
