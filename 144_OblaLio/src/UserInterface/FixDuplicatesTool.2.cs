@@ -138,6 +138,14 @@ namespace OblaLio.UserInterface
     {
         bool allowRemoveSolidFace = false;
 
+        // The group holds the remove-solid-face toggle; its command handlers are attached here and removed on Dispose.
+        public FixingDuplicatesPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+            SubItems.Add(CreateCheckBox("CaeFixingRemoveSolidFace"));
+            SetCommandHandlers(true);
+        }
+
         protected override string HeaderText
         {
             get
