@@ -457,6 +457,11 @@ namespace OblaLio.UserInterface
 
             internal sealed partial class EnclosurePanelGroup : DynamicToolOptionsPanelGroupBuilder
             {
+                // The enclosure tool's group holds no options of its own: its header only.
+                public EnclosurePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+                {
+                }
+
                 protected override string HeaderText
                 {
                     get { return "Icepak Enclosure"; }

@@ -683,6 +683,11 @@ namespace OblaLio.UserInterface
 
             internal sealed class LevelOnePanelGroup : DynamicToolOptionsPanelGroupBuilder
             {
+                // Level one takes no parameters: the group is its header only (shown while level one is chosen).
+                public LevelOnePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+                {
+                }
+
                 protected override string HeaderText
                 {
                     get { return Properties.Resources.IcepakSimplifyLevelOneOptionsGroupTitle; }
