@@ -22,6 +22,8 @@ namespace OblaLio
         Rectangle = Size,
         RotateScaleSkew = Size,
         Anchor = Location,
-        Position = Location
+        Position = Location,
+        // The 2D drag host's spelling of the size lock (144 DragHost2D).
+        Resize = Size
     }
 }

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Properties;
+using CollectionHelper = OblaLio.Collections.CollectionHelper;
 
 namespace OblaLio.UserInterface
 {

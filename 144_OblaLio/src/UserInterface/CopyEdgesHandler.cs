@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.UICommands;
+using CollectionHelper = OblaLio.Collections.CollectionHelper;
 
 namespace OblaLio.UserInterface
 {

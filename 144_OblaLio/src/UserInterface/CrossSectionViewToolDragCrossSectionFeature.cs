@@ -12,6 +12,7 @@ using OblaLio.Properties;
 using OblaLio.SessionCore;
 using OblaLio.UserInterface;
 using System.Windows.Forms;
+using ProjectionHelper = OblaLio.Modeler.ProjectionHelper;
 
 namespace OblaLio.UserInterface
 {

@@ -6,6 +6,7 @@ namespace OblaLio.UserInterface
     using OblaLio.Collections;
     using OblaLio.Drawing;
     using OblaLio.Geometry;
+    using MajorReleaseVersions = OblaLio.BuildVersion.MajorReleaseVersions;
 
     public partial class DimensionUIHelper
     {

@@ -12,6 +12,7 @@ using OblaLio.UserInterface.Snap;
 using OblaLio.Collections;
 using OblaLio.Modeler;
 using OblaLio.Annotations;
+using RefImage2DLock = OblaLio.RefImageLock;
 
 namespace OblaLio.UserInterface
 {
