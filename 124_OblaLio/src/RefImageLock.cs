@@ -24,6 +24,8 @@ namespace OblaLio
         Anchor = Location,
         Position = Location,
         // The move tool's spelling: a locked placement is the locked location.
-        Placement = Location
+        Placement = Location,
+        // The 2D drag host's spelling of the size lock (144 DragHost2D).
+        Resize = Size
     }
 }
