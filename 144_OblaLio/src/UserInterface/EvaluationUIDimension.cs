@@ -1,25 +1,18 @@
 using OblaLio.Geometry;
-using OblaLio.Numeric;
 
 namespace OblaLio.UserInterface
 {
 	/// <summary>
-	/// A dimension that shows a value of one evaluation (a spot weld, a beam, a thread, a broken-out
-	/// section). The evaluation it was made for is kept; its master, while it is not deleted, is the
-	/// native evaluation that Update reads and the value setters change.
+	/// A dimension that shows the values of one evaluation (a spot weld, a beam, a thread, a broken-out
+	/// section), a field a value. The evaluation it was made for is kept; its master, while it is not
+	/// deleted, is the native evaluation that Update reads and the value setters change.
 	/// </summary>
-	internal abstract class EvaluationUIDimension<T> : UIDimension where T : class, IEvaluation
+	internal abstract class EvaluationUIDimension<T> : MultiFieldUIDimension where T : class, IEvaluation
 	{
 		private readonly T definingEvaluation;
 
 		protected EvaluationUIDimension(T definingEvaluation, UIObject parent, IUIDimensionGeometry geometry)
 			: base(parent, geometry)
-		{
-			this.definingEvaluation = definingEvaluation;
-		}
-
-		protected EvaluationUIDimension(T definingEvaluation, UIObject parent, IUIDimensionGeometry geometry, ValueInfo specialValueInfo)
-			: base(parent, geometry, specialValueInfo)
 		{
 			this.definingEvaluation = definingEvaluation;
 		}

@@ -90,8 +90,9 @@ namespace OblaLio.UserInterface
 		/// offset; it follows session updates and goes away when the selection changes.
 		/// </summary>
 		public SpotWeldDimension(ISpotWeld spotWeld, UIObject parent, IUIDimensionGeometry geometry, int offset, SpotWeldDimensionType dimType)
-			: base(spotWeld, parent, geometry, GetValueInfoByType(dimType))
+			: base(spotWeld, parent, geometry)
 		{
+			SpecialValueInfo = GetValueInfoByType(dimType);
 			this.offset = offset;
 			this.appearance = DimensionAppearance.Length;
 			Window.Session.Updated += Updated;
