@@ -397,6 +397,23 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// A tool of the given type, shown once created (as the callers that say so ask).
+        /// </summary>
+        internal ISrVisualizationToolData CreateToolDataEval(ISpecialResultsSolution parentSolution, IFrame initialFrame, Box firstRefBBox,
+            VisualizationToolType toolType)
+        {
+            return CreateToolDataEval(parentSolution, initialFrame, firstRefBBox, toolType, true);
+        }
+
+        /// <summary>
+        /// The solution's result tool (the first visualization tool a new solution gets), shown once created.
+        /// </summary>
+        internal ISrVisualizationToolData CreateToolDataEval(ISpecialResultsSolution parentSolution, IFrame initialFrame, Box firstRefBBox)
+        {
+            return CreateToolDataEval(parentSolution, initialFrame, firstRefBBox, VisualizationToolType.Result, true);
+        }
+
+        /// <summary>
         /// Returns the existing tool for single-instance types (result, deformation, non-emitter
         /// particle) instead of making another one. In every other case a new tool is created
         /// inside an undoable command, and toolData is whatever the command task assigned by the
