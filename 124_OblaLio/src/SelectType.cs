@@ -7,6 +7,10 @@ namespace OblaLio
     {
         Power,
         Named,
-        Normal
+        Normal,
+        // The V23 scripting's spellings of the selection kinds V17 tests as Power and Named: a
+        // click-built (power) selection and the result of selecting a named selection.
+        ClickSelection = Power,
+        SelectNamedSelectionResult = Named
     }
 }

@@ -389,6 +389,8 @@ public enum LocationPoint : int
     BottomLeftCorner = 6,
     BottomRightCorner = 7,
     Center = 8,
+    MidRight = RightSide,
+    TopLeft = TopLeftCorner,
 }
 
 /// <summary>

@@ -81,5 +81,12 @@ namespace OblaLio.Api.V23 {
             }
             return some.Collection;
         }
+
+        /// <summary>
+        /// The list as a OneOrMany, for the calls that take one.
+        /// </summary>
+        public static OblaLio.Api.V23.OneOrMany<T> AsOneOrMany<T>(this System.Collections.Generic.List<T> items) where T : class {
+            return items;
+        }
     }
 }

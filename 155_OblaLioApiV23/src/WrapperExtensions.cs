@@ -57,5 +57,55 @@ namespace OblaLio.Api.V23
         {
             return Geometry.TrimmedCurve.Unwrap(argName, wrappers);
         }
+
+        public static OblaLio.Sketch.ISketchCurve Unwrap(this IDesignCurve wrapper, string argName)
+        {
+            return DesignCurveGeneral.Unwrap(argName, wrapper);
+        }
+
+        public static OblaLio.Geometry.Point3D Unwrap(this Geometry.Point wrapper, string argName)
+        {
+            return Geometry.Point.Unwrap(argName, wrapper);
+        }
+
+        public static OblaLio.Geometry.ICircle Unwrap(this Geometry.Circle wrapper, string argName)
+        {
+            return Geometry.Circle.Unwrap(argName, wrapper);
+        }
+
+        public static DocObject Wrap(this IEvaluation subject)
+        {
+            return DocObject.Wrap(subject);
+        }
+
+        public static IDesignCurve Wrap(this OblaLio.Sketch.ISketchCurve subject)
+        {
+            return DesignCurveGeneral.Wrap(subject);
+        }
+
+        public static Geometry.ITrimmedCurve Wrap(this OblaLio.Geometry.ITrimmedCurve subject)
+        {
+            return Geometry.TrimmedCurve.Wrap(subject);
+        }
+
+        public static ICollection<Geometry.ITrimmedCurve> Wrap(this ICollection<OblaLio.Geometry.ITrimmedCurve> subjects)
+        {
+            return Geometry.TrimmedCurve.Wrap(subjects);
+        }
+
+        public static IList<Geometry.ITrimmedCurve> Wrap(this IList<OblaLio.Geometry.ITrimmedCurve> subjects)
+        {
+            return Geometry.TrimmedCurve.Wrap(subjects);
+        }
+
+        public static Geometry.Point Wrap(this OblaLio.Geometry.Point3D subject)
+        {
+            return Geometry.Point.Wrap(subject);
+        }
+
+        public static Geometry.Direction Wrap(this OblaLio.Geometry.Direction subject)
+        {
+            return Geometry.Direction.Wrap(subject);
+        }
     }
 }

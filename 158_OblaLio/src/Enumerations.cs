@@ -763,7 +763,11 @@ namespace OblaLio
 		///<summary>
 		/// Only the location is compared.
 		/// </summary>
-		LocationOnly = 10
+		LocationOnly = 10,
+		///<summary>
+		/// The V23 power selection's spelling of Shallow: the direct dependents.
+		/// </summary>
+		Children = Shallow
 	}
 
 	/// <summary>
@@ -909,7 +913,15 @@ namespace OblaLio
 		ColorUI8 = 45,
 		Frame = 46,
 		Int64 = 47,
-		Quaternion = 48
+		Quaternion = 48,
+		// The V23 scripting's value types: a picked component and a value left out of the script
+		// are written as plain numbers beside Boolean, Integer and Selection; a length or slider
+		// value and an expression are kinds of their own; an extrusion's distance is a Distance.
+		ComponentSelection = 49,
+		Ignored = 50,
+		LengthOrSlider = 51,
+		Expression = 52,
+		ExtrudeDistance = Distance
 	}
 
 	/// <summary>
@@ -948,7 +960,25 @@ namespace OblaLio
 		ByPrimaryInteractiveSelection = Interactive,
 		InteractiveSelection = Interactive,
 		ById = 6,
-		ByQuery = 7
+		ByQuery = 7,
+		// The V23 scripting's spellings: ByIds is ById; Geometry, Smart, Full and
+		// ScriptInRecordPlayback name objects by their script variables (ByName);
+		// ScriptByIndexOrList and Evals are ByIndex, ScriptInlineSelectionRay is ByRay.
+		// SmartFull, SmartMinimal, ScriptInlineList, FirstStep and Selector are modes of their
+		// own (a switch tells them apart from Smart and ScriptByIndexOrList), appended.
+		ByIds = ById,
+		Geometry = ByName,
+		Smart = ByName,
+		Full = ByName,
+		ScriptInRecordPlayback = ByName,
+		ScriptByIndexOrList = ByIndex,
+		Evals = ByIndex,
+		ScriptInlineSelectionRay = ByRay,
+		SmartFull = 8,
+		SmartMinimal = 9,
+		ScriptInlineList = 10,
+		FirstStep = 11,
+		Selector = 12
 	}
 
 	/// <summary>

@@ -818,6 +818,9 @@ namespace OblaLio.Geometry
     {
         U = 1,
         V = 2,
+        // The lower-case spellings the V23 scripting passes.
+        u = U,
+        v = V,
         /// <summary>
         /// This is int.MinValue, so the all-bits pattern differs from U | V (3); test with
         /// equality, not bitwise masks.

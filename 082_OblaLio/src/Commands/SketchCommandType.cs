@@ -129,6 +129,23 @@ namespace OblaLio.Commands
         /// New extents from a table applied to sketch curves (fixing gaps).
         /// </summary>
         ApplyExtent = 24,
+        // The V23 scripting's spellings: a plain creation is Other; a spline from guides is a
+        // spline, a radii tangent arc an arc, a script line a line, offset curves created with
+        // their dimensions an offset, a blend corner a blend, an extended curve an extent. A
+        // B-spline, a chamfer and the curves from intersecting curves, faces or silhouettes are
+        // told apart from Spline, Round and Project by the script generator: new numbers.
+        Create = Other,
+        CreateFromGuides = Spline,
+        RadiiTangentArc = Arc,
+        SketchLine = Line,
+        CreateAndActivateDimensions = Offset,
+        BlendCorner = Blend,
+        Extended = ApplyExtent,
+        BSpline = 25,
+        Chamfer = 26,
+        IntersectCurves = 27,
+        IntersectFaces = 28,
+        SilhouetteCurves = 29,
 
         /// <summary>
         /// The V18 scripting's spelling for a sketch of the curves a script gives: no tool of its

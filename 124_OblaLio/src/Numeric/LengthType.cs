@@ -58,6 +58,7 @@ namespace OblaLio.Numeric
         /// <summary>A thousandth of an inch.</summary>
         Mil,
         Mils = Mil,
+        mils = Mil,
         Imperial_Mil = Mil,
         MILS = Mil,
         Millinch = Mil,

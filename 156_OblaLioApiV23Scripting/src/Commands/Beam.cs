@@ -23,6 +23,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using ICurvePoint = OblaLio.Sketch.ICurvePoint;
 	using Session = OblaLio.UserInterface.Session;
 	public static class Beam
 	{

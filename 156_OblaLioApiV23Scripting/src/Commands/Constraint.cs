@@ -20,7 +20,6 @@ using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
-    using ConstraintType = OblaLio.Sketch.ConstraintType;
     /// <summary>
     /// Static entry points that turn script selections into sketch constraints. Every method reads
     /// the active window, so none of them can run without an open interaction window.
@@ -61,7 +60,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             DCMConstraintCreationData dataFixed;
             if (list.Count == 1)
             {
-                dataFixed = DCMConstraintCreationData.CreateSingleSinglectionConstraintData(list[0], ConstraintType.Fixed);
+                dataFixed = DCMConstraintCreationData.CreateSingleSinglectionConstraintData(list[0], OblaLio.Sketch.ConstraintType.Fixed);
             }
             else
             {
@@ -69,7 +68,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // three resolved items give an anchor plus a list of two.
                 SketchSelection selectionFixed = list[0];
                 list.RemoveAt(0);
-                dataFixed = DCMConstraintCreationData.CreateConstraintCreationData(selectionFixed, list, ConstraintType.Fixed);
+                dataFixed = DCMConstraintCreationData.CreateConstraintCreationData(selectionFixed, list, OblaLio.Sketch.ConstraintType.Fixed);
             }
 
             // The Execute result is wrapped as it is, so a failed command returns a false result
@@ -134,7 +133,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
             // A false Execute is turned into an exception, so a successful return from this method
             // always carries true.
-            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, ConstraintType.Coincident, generalPoints).Execute())
+            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, OblaLio.Sketch.ConstraintType.Coincident, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
             return new SketchCurveResult(true);
         }
@@ -159,7 +158,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     list.Add(sketchSelection);
                     // The list holds exactly one selection per command and is cleared after each
                     // success.
-                    result = new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, ConstraintType.Vertical, generalPoints).Execute();
+                    result = new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, OblaLio.Sketch.ConstraintType.Vertical, generalPoints).Execute();
                     if (result == false)
                         break;
                     list.Clear();
@@ -188,7 +187,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 if (datum != null && datum.GetSketchSelectionData(new OblaLio.UserInterface.SelectionPoint(eval), out sketchSelection))
                 {
                     list.Add(sketchSelection);
-                    result = new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, ConstraintType.Horizontal, generalPoints).Execute();
+                    result = new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, OblaLio.Sketch.ConstraintType.Horizontal, generalPoints).Execute();
                     if (result == false) break;
                     list.Clear();
                 }
@@ -226,7 +225,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             if (!new DCMCreateConstraintCommandInitializer(
                 InteractionWindow.ActiveWindow.RootContext,
                 InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
-                    list, ConstraintType.EqualRadius, generalPoints).Execute())
+                    list, OblaLio.Sketch.ConstraintType.EqualRadius, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
 
             return new SketchCurveResult(true);
@@ -263,7 +262,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             if (!new DCMCreateConstraintCommandInitializer(
                 InteractionWindow.ActiveWindow.RootContext,
                 InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
-                    list, ConstraintType.Concentric, generalPoints).Execute())
+                    list, OblaLio.Sketch.ConstraintType.Concentric, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
 
             return new SketchCurveResult(true);
@@ -309,7 +308,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 Point3D targetPoint = ((list[1].CurveEval as IHasCurveProxy).ProxyTrimmedCurve).Evaluate(u2).Point;
                 generalPoints.Add(targetPoint);
             }
-            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, ConstraintType.Parallel, generalPoints).Execute())
+            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, OblaLio.Sketch.ConstraintType.Parallel, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
             return new SketchCurveResult(true);
         }
@@ -353,7 +352,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 Point3D targetPoint = ((list[1].CurveEval as IHasCurveProxy).ProxyTrimmedCurve).Evaluate(u2).Point;
                 generalPoints.Add(targetPoint);
             }
-            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, ConstraintType.Perpendicular, generalPoints).Execute())
+            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, OblaLio.Sketch.ConstraintType.Perpendicular, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
             return new SketchCurveResult(true);
         }
@@ -398,7 +397,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 Point3D targetPoint = ((list[1].CurveEval as IHasCurveProxy).ProxyTrimmedCurve).Evaluate(u2).Point;
                 generalPoints.Add(targetPoint);
             }
-            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, ConstraintType.Tangent, generalPoints).Execute())
+            if (!new DCMCreateConstraintCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), list, OblaLio.Sketch.ConstraintType.Tangent, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
             return new SketchCurveResult(true);
         }
@@ -434,7 +433,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             if (!new DCMCreateConstraintCommandInitializer(
                 InteractionWindow.ActiveWindow.RootContext,
                 InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
-                    list, ConstraintType.Midpoint, generalPoints).Execute())
+                    list, OblaLio.Sketch.ConstraintType.Midpoint, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
 
             return new SketchCurveResult(true);
@@ -548,7 +547,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             if (!new DCMCreateConstraintCommandInitializer(
                 InteractionWindow.ActiveWindow.RootContext,
                 InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
-                    list, ConstraintType.EqualDistance, generalPoints).Execute())
+                    list, OblaLio.Sketch.ConstraintType.EqualDistance, generalPoints).Execute())
                 throw new ArgumentException("Input\u00A0parameters\u00A0are not valid");
 
             return new SketchCurveResult(true);

@@ -26,8 +26,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         { }
 
         [SelectionValidationAttribute2("Delete", "selection", SelectionType.Any, 0,
-            ValidationComparer.Require, "ScriptSelection", resourceSource: null,
-            errorResourceKey: "ScriptSelectionError")]
+            ValidationComparer.Require, "ScriptSelection", hint: null,
+            errorMessage: "ScriptSelectionError")]
         public static CommandResults.CommandResult Execute(global::OblaLio.Api.V23.Scripting.Selection.ISelection selection)
         {
             // The active part is captured before deletion so it can be checked afterwards.
@@ -47,12 +47,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 {
                     if (activePart.IsDeleted)
                     {
-                        ComponentHelper.SetRootActive(null);
+                        Helpers.ComponentHelper.SetRootActive(null);
                     }
                 }
                 catch
                 {
-                    ComponentHelper.SetRootActive(null);
+                    Helpers.ComponentHelper.SetRootActive(null);
                 }
                 return new CommandResult(true);
             });

@@ -24,7 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
 
-        [SelectionValidationAttribute2("DetachFaces", "entitiesToDetach", SelectionType.DesignBodyAndDesignFaces, resourceIndex: "ScriptSelection", errorResourceIndex: "ScriptBodyFaceSelectionError")]
+        [SelectionValidationAttribute2("DetachFaces", "entitiesToDetach", SelectionType.DesignBodyAndDesignFaces, 0, default(ValidationComparer), displayName: "ScriptSelection", errorMessage: "ScriptBodyFaceSelectionError")]
         public static CommandResult Execute(
             ISelection entitiesToDetach, ICommandInfo info = null)
         {

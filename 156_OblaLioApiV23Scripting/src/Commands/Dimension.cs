@@ -16,7 +16,6 @@ using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
-    using ConstraintType = OblaLio.Sketch.ConstraintType;
     using ICircle = OblaLio.Geometry.ICircle;
     /// <summary>
     /// Contains methods that create, modify or delete dimensions.
@@ -191,7 +190,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // Horizontal and vertical distances are dimensioned between the two endpoints, not
                 // on the curve itself. When dimValue is null, the measured distance is used so
                 // creation does not move the geometry.
-                data = DimensionCreationData.Create(new List<SketchSelection>() {SketchSelection.Create(activeDatum, pt1), SketchSelection.Create(activeDatum, pt2)}, ConstraintType.DistHorz, dimValue ?? dist, ChiralityFlag.Left);
+                data = DimensionCreationData.Create(new List<SketchSelection>() {SketchSelection.Create(activeDatum, pt1), SketchSelection.Create(activeDatum, pt2)}, OblaLio.Sketch.ConstraintType.DistHorz, dimValue ?? dist, ChiralityFlag.Left);
             }
             else if (alignment == CommandOptions.DimensionAlignment.Vertical)
             {
@@ -202,7 +201,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // The same projection uses the sketch Y direction. For example, endpoints (0,0)
                 // and (3,4) give 4.
                 double dist = Math.Abs(OblaLio.Geometry.Vector.Dot(dx.UnitVector, v));
-                data = DimensionCreationData.Create(new List<SketchSelection>() {SketchSelection.Create(activeDatum, pt1), SketchSelection.Create(activeDatum, pt2)}, ConstraintType.DistVert, dimValue ?? dist, ChiralityFlag.Left);
+                data = DimensionCreationData.Create(new List<SketchSelection>() {SketchSelection.Create(activeDatum, pt1), SketchSelection.Create(activeDatum, pt2)}, OblaLio.Sketch.ConstraintType.DistVert, dimValue ?? dist, ChiralityFlag.Left);
             }
             else
             {
@@ -212,7 +211,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 };
                 // Without a requested value, the current trimmed length is used, so creating the
                 // dimension leaves the line unchanged.
-                data = DimensionCreationData.Create(list, ConstraintType.Length, dimValue ?? skCurve.TrimmedCurve.Length);
+                data = DimensionCreationData.Create(list, OblaLio.Sketch.ConstraintType.Length, dimValue ?? skCurve.TrimmedCurve.Length);
             }
             var cmd = new CreateDCMDimensionCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, data);
             OblaLio.UserInterface.Session.Current.ExecuteCommand(cmd);
@@ -331,7 +330,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 SketchSelection.Create(activeDatum, skCurve)
             };
 
-            ConstraintType type = ConstraintType.Radius;
+            OblaLio.Sketch.ConstraintType type = OblaLio.Sketch.ConstraintType.Radius;
 
             bool success = false;
             // The default value is the circle's current radius, so creation keeps the curve as it
@@ -452,7 +451,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // The diameter is first created as a radius constraint, defaulting to the current
             // radius. The presentation is switched to diameter afterwards.
-            ConstraintType type = ConstraintType.Radius;
+            OblaLio.Sketch.ConstraintType type = OblaLio.Sketch.ConstraintType.Radius;
 
             bool success = false;
             DimensionCreationData data = DimensionCreationData.Create(list, type, dimValue ?? skCurve.TrimmedCurve.GetGeometry<ICircle>().Radius);
@@ -574,7 +573,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 SketchSelection.Create(activeDatum, skCurve)
             };
 
-            ConstraintType type = ConstraintType.Arclength;
+            OblaLio.Sketch.ConstraintType type = OblaLio.Sketch.ConstraintType.Arclength;
 
             bool success = false;
             // When dimValue is null, the arc-length default is the trimmed curve's length, so the
@@ -801,7 +800,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // Aligned distance is passed as Unknown, leaving the solver to choose the constraint.
             // dimValue may be null here, and no measured default is supplied.
-            DimensionCreationData data = DimensionCreationData.Create(dimensionSelectionsListFake, isHorzForMaxMax == null ? ConstraintType.Unknown : isHorzForMaxMax.Value ? ConstraintType.DistHorz : ConstraintType.DistVert, dimValue, chirality);
+            DimensionCreationData data = DimensionCreationData.Create(dimensionSelectionsListFake, isHorzForMaxMax == null ? OblaLio.Sketch.ConstraintType.Unknown : isHorzForMaxMax.Value ? OblaLio.Sketch.ConstraintType.DistHorz : OblaLio.Sketch.ConstraintType.DistVert, dimValue, chirality);
 
             var cmd = new CreateDCMDimensionCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, data);
             bool success = OblaLio.UserInterface.Session.Current.ExecuteCommand(cmd);
@@ -1026,7 +1025,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 line1 = line2;
                 line2 = swap;
             }
-            ConstraintType type = ConstraintType.Angle;
+            OblaLio.Sketch.ConstraintType type = OblaLio.Sketch.ConstraintType.Angle;
 
             bool success = false;
             // The chirality flag follows flipped, so the solver keeps the alternative angle rather

@@ -23,6 +23,8 @@ using ExtrudeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ExtrudeTyp
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IDesignEdge = OblaLio.IDesignEdge;
+    using IDesignFace = OblaLio.IDesignFace;
     using Session = OblaLio.UserInterface.Session;
     using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
     using Accuracy = OblaLio.Geometry.Accuracy;

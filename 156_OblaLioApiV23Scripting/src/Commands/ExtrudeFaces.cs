@@ -22,6 +22,8 @@ using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IDesignFace = OblaLio.IDesignFace;
+
     public class ExtrudeFaces
     {
         private ExtrudeFaces() { }

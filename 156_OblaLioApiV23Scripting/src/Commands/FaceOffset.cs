@@ -26,7 +26,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         #region Public Methods
 
-        [SelectionValidationAttribute2("Offset", "selection", Allowed = SelectionType.Any, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidationAttribute2("Offset", "secondarySelection", Allowed = SelectionType.Any, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("SetBaselines", "ScriptSetBaselines", null), LocalizedParameter("ProcessAdjacentFaces", "ScriptProcessAdjacentFaces", null)]
+        [SelectionValidationAttribute2("Offset", "selection", SelectionType.Any, 0, default(ValidationComparer), "ScriptSelection", null, "ScriptSelectionError"), SelectionValidationAttribute2("Offset", "secondarySelection", SelectionType.Any, 0, default(ValidationComparer), "ScriptSecondarySelection", null, "ScriptSelectionError"), LocalizedParameter("SetBaselines", "ScriptSetBaselines", null), LocalizedParameter("ProcessAdjacentFaces", "ScriptProcessAdjacentFaces", null)]
         public static CommandResults.FaceOffsetResult Execute(OblaLio.Api.V23.Scripting.Selection.ISelection selection,
                                                             Selection.ISelection secondarySelection, bool SetBaselines,
                                                             bool ProcessAdjacentFaces,

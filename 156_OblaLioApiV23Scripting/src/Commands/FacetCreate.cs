@@ -29,7 +29,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // Part and points are unwrapped here, on the calling thread, so bad arguments fail
             // before any work is queued on the main thread.
-            OblaLio.IPart innerPart = OblaLio.Api.V23.Scripting.Commands.PartGeneral.Unwrap("part", part);
+            OblaLio.IPart innerPart = OblaLio.Api.V23.PartGeneral.Unwrap("part", part);
 
             var points = OblaLio.Api.V23.Geometry.Point.Unwrap("points", pts).ToArray();
 

@@ -133,7 +133,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                             // itself holds the whole wrapped mesh, one per mesh.
                             if (nonEvalProblems.Any())
                             {
-                                problemAreas.Add(new OblaLio.Api.V23.Scripting.Commands.ProblemAreas.ProblemArea(new List<OblaLio.Api.V23.IDocObject>(){OblaLio.Api.V23.Scripting.Commands.DesignMeshGeneral.Wrap(mesh)}));
+                                problemAreas.Add(new OblaLio.Api.V23.Scripting.Commands.ProblemAreas.ProblemArea(new List<OblaLio.Api.V23.IDocObject>(){OblaLio.Api.V23.DesignMeshGeneral.Wrap(mesh)}));
                             }
                         }
                     }

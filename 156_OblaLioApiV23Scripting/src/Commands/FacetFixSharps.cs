@@ -166,7 +166,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// <param name="specifics">The mesh items to process. This list may be modified during processing.</param>
 		/// <param name="opts">Object containing options for this command. If not supplied, defaults are used.</param>
 		[SelectionValidation("FacetFixSharps", "specifics", SelectionType.Any)]
-		[Localized("opts", "ScriptOptions")]
+		[LocalizedParameter("opts", "ScriptOptions")]
 		public static FacetFixSharpsResult FixSpecific(ISelection specifics, FacetFixSharpsOptions opts = null)
 		{
 			var specificsList = new Selection.Selection(DocObjectGeneral.Wrap(SelectionValidation.SelectionValid(specifics))).Items.OfType<IDesignMeshItem>().ToList();

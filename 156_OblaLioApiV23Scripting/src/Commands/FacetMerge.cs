@@ -28,7 +28,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// <param name="info">Object containing information about an executing script command, for logging</param>
 		/// <returns>A FacetMergeResult object</returns>
 		[SelectionValidation("FacetMerge", "selection", SelectionType.Any)]
-		[Localized("options", "ScriptOptions")]
+		[LocalizedParameter("options", "ScriptOptions")]
 		public static FacetMergeResult Create(ISelection selection, FacetMergeOptions options = null, ICommandInfo info = null)
 		{
 			// The selection is validated before the licence check, so a bad selection fails first.

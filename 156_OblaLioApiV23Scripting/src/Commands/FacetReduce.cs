@@ -28,7 +28,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// <param name="info">Object containing information about an executing script command, for logging</param>
 		/// <returns>A FacetReduceResult object</returns>
 		[SelectionValidation("FacetReduce", "selection", SelectionType.Any)]
-		[Localized("options", "ScriptOptions")]
+		[LocalizedParameter("options", "ScriptOptions")]
 		public static FacetReduceResult Create(ISelection selection, FacetReduceOptions options = null, ICommandInfo info = null)
 		{
 			var sel = SelectionValidation.SelectionValid(selection);

@@ -12,7 +12,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
-using IDocObject = OblaLio.IDocObject;
+using IDocObject = OblaLio.Api.V23.IDocObject;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

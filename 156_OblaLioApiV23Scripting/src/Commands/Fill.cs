@@ -10,10 +10,10 @@ using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
-using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.FillResult;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.FillResult;
 	using Session = OblaLio.UserInterface.Session;
 	using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 	/// <summary>
@@ -66,11 +66,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		}
 
 		[SelectionValidationAttribute2("Fill", "selection", SelectionType.Design,
-			validationErrorCommand: "ScriptSelection", labelResourceId: "ScriptFillSelection",
-			errorLabelResourceId: "ScriptFillErrorSelection")]
+			0, default(ValidationComparer), displayName: "ScriptSelection", hint: "ScriptFillSelection",
+			errorMessage: "ScriptFillErrorSelection")]
 		[SelectionValidationAttribute2("Fill", "secondarySelection", SelectionType.Edge, -1,
-			validationErrorCommand: "ScriptSecondarySelection", labelResourceId: "ScriptFillGuideSelection",
-			errorLabelResourceId: "ScriptFillGuideErrorSelection")]
+			default(ValidationComparer), displayName: "ScriptSecondarySelection", hint: "ScriptFillGuideSelection",
+			errorMessage: "ScriptFillGuideErrorSelection")]
 		[LocalizedParameter("mode", "ScriptFillMode"), LocalizedParameter("options", "ScriptOptions")]
 		public static Command Execute(ISelection selection, ISelection secondarySelection = null,
 			CommandOptions.FillOptions options = null, FillMode mode = FillMode.ThreeD, ICommandInfo info = null)

@@ -26,7 +26,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     {
         private readonly FixSmallCurvesOptions shortCurvesOptions;
 
-        [SelectionValidationAttribute2("FixSmallCurves", "selectObject", SelectionType.AllObjects, resourceIndex: "ScriptSelection", errorResourceIndex: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("FixSmallCurves", "selectObject", SelectionType.AllObjects, 0, default(ValidationComparer), displayName: "ScriptSelection", errorMessage: "ScriptSelectionError")]
         public static CommandResult FindAndFix(ISelection selectObject,
             [LocalizedParameter("options", "ScriptOptions")]
             FixSmallCurvesOptions options, ICommandInfo commandInfo = null)
@@ -36,7 +36,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return fix.Fix(commandInfo);
         }
 
-        [SelectionValidationAttribute2("FixSmallCurves", "selectObject", SelectionType.AllObjects, resourceIndex: "ScriptSelection", errorResourceIndex: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("FixSmallCurves", "selectObject", SelectionType.AllObjects, 0, default(ValidationComparer), displayName: "ScriptSelection", errorMessage: "ScriptSelectionError")]
         public static CommandResult FindAndFix(ISelection selectObject, ICommandInfo commandInfo = null)
         {
             return FindAndFix(selectObject,
@@ -158,8 +158,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("FixSmallCurves", "selectObject", SelectionType.DesignCurves,
-                            resourceIndex: "ScriptSelection",
-                            errorResourceIndex: "ScriptEdgeSelectionError")
+                            0, default(ValidationComparer), displayName: "ScriptSelection",
+                            errorMessage: "ScriptEdgeSelectionError")
         ]
         public static CommandResult FixSpecific(ISelection selectObject,
             

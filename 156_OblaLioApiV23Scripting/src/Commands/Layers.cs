@@ -54,9 +54,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return PresentationCommand.FindLayerByName(name);
         }
 
-        private static global::OblaLio.Api.V23.Scripting.Commands.ILayer GetLayerAPI(string name)
+        private static global::OblaLio.Api.V23.ILayer GetLayerAPI(string name)
         {
-            return global::OblaLio.Api.V23.Scripting.Commands.Layer.Wrap(GetLayerCore(name));
+            return global::OblaLio.Api.V23.Layer.Wrap(GetLayerCore(name));
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Reads the active layer of the active window, not of any layer passed in.
         /// </summary>
-        public static OblaLio.Api.V23.Scripting.Commands.Layer GetActive()
+        public static OblaLio.Api.V23.Layer GetActive()
         {
             return OblaLio.Api.V23.Window.ActiveWindow.ActiveLayer;
         }
@@ -195,7 +195,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <summary>
         /// Throws ArgumentException when no layer has this name; the info argument is not used.
         /// </summary>
-        public static OblaLio.Api.V23.Scripting.Commands.ILayer GetLayer(string name, ICommandInfo info = null)
+        public static OblaLio.Api.V23.ILayer GetLayer(string name, ICommandInfo info = null)
         {
             return GetLayerAPI(name);
         }
@@ -207,11 +207,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return OblaLio.Commands.PresentationCommand.GetAllLayers().Select(p => p.Name).ToList();
         }
         
-        public static List<global::OblaLio.Api.V23.Scripting.Commands.ILayer> GetAllLayers(ICommandInfo info = null)
+        public static List<global::OblaLio.Api.V23.ILayer> GetAllLayers(ICommandInfo info = null)
         {
             // Each core layer is wrapped in a new API object on every call; the info argument is
             // not used.
-            return OblaLio.Commands.PresentationCommand.GetAllLayers().Select(p => OblaLio.Api.V23.Scripting.Commands.Layer.Wrap(p)).ToList();
+            return OblaLio.Commands.PresentationCommand.GetAllLayers().Select(p => OblaLio.Api.V23.Layer.Wrap(p)).ToList<OblaLio.Api.V23.ILayer>();
         }
     }
 }

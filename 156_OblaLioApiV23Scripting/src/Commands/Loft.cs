@@ -9,10 +9,10 @@ using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
-using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.LoftResult;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.LoftResult;
 	using Session = OblaLio.UserInterface.Session;
 	public class Loft
 	{
@@ -26,13 +26,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		/// identical.
 		/// </summary>
 		[SelectionValidationAttribute2("Loft", "blendSelection", SelectionType.Design, 1,
-			validationErrorCommand: "ScriptSelection",
-			labelResourceId: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
-			errorLabelResourceId: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
+			default(ValidationComparer), displayName: "ScriptSelection",
+			hint: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
+			errorMessage: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
 		[SelectionValidationAttribute2("Loft", "guideSelection", SelectionType.Face | SelectionType.Curve | SelectionType.Edge, -1,
-			validationErrorCommand: "ScriptSecondarySelection",
-			labelResourceId: "Select a guide Curve, Edge, or Face",
-			errorLabelResourceId: "The Loft command must include an Edge, Curve or Face secondarySelection")]
+			default(ValidationComparer), displayName: "ScriptSecondarySelection",
+			hint: "Select a guide Curve, Edge, or Face",
+			errorMessage: "The Loft command must include an Edge, Curve or Face secondarySelection")]
 		[LocalizedParameter("options", "ScriptOptions")]
 		public static Command Create(ISelection blendSelection, ISelection guideSelection = null,
 			LoftOptions options = null, ICommandInfo info = null)
@@ -80,13 +80,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		}
 
 		[SelectionValidationAttribute2("Loft", "blendSelection", SelectionType.Design, 1,
-			validationErrorCommand: "ScriptSelection",
-			labelResourceId: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
-			errorLabelResourceId: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
+			default(ValidationComparer), displayName: "ScriptSelection",
+			hint: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
+			errorMessage: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
 		[SelectionValidationAttribute2("Loft", "guideSelection", SelectionType.Face | SelectionType.Curve | SelectionType.Edge, -1,
-			validationErrorCommand: "ScriptSecondarySelection",
-			labelResourceId: "Select a guide Curve, Edge, or Face",
-			errorLabelResourceId: "The Loft command must include an Edge, Curve or Face secondarySelection")]
+			default(ValidationComparer), displayName: "ScriptSecondarySelection",
+			hint: "Select a guide Curve, Edge, or Face",
+			errorMessage: "The Loft command must include an Edge, Curve or Face secondarySelection")]
 		[LocalizedParameter("options", "ScriptOptions")]
 		public static Command Create(ISelection blendSelection, ISelection guideSelection, double in_magnitude = 1,
 			double out_magnitude = 1, LoftOptions options = null, ICommandInfo info = null)
@@ -126,12 +126,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		}
 
 		[SelectionValidationAttribute2("Loft", "blendSelection", SelectionType.Design, 1,
-			validationErrorCommand: "ScriptSelection",
-			labelResourceId: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
-			errorLabelResourceId: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
+			default(ValidationComparer), displayName: "ScriptSelection",
+			hint: "Select Bodies, Faces, Curves, Edges, or Points to loft between",
+			errorMessage: "The Loft command must include Bodies, Faces, Edges, Curves, or Points selection")]
 		[SelectionValidationAttribute2("Loft", "centerLineSelection", SelectionType.Curve | SelectionType.Edge, -1,
-			validationErrorCommand: "ScriptSecondarySelection", labelResourceId: "Select a centerline Curve or Edge",
-			errorLabelResourceId: "The Loft command must include an Edge or Curve secondarySelection")]
+			default(ValidationComparer), displayName: "ScriptSecondarySelection", hint: "Select a centerline Curve or Edge",
+			errorMessage: "The Loft command must include an Edge or Curve secondarySelection")]
 		[LocalizedParameter("options", "ScriptOptions")]
 		public static Command CreateCenterLine(ISelection blendSelection, ISelection centerLineSelection = null,
 			LoftOptions options = null, ICommandInfo info = null)

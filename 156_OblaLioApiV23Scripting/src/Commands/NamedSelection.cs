@@ -36,15 +36,15 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="type">The type.</param>
         /// <param name="info">The information.</param>
         [SelectionValidationAttribute2("NamedSelection", "primarySelection", SelectionType.Any, 0,
-            ValidationComparer.Require, "ScriptSelection", resourceSource: null,
-            errorResourceKey: "ScriptSelectionError")]
+            ValidationComparer.Require, "ScriptSelection", hint: null,
+            errorMessage: "ScriptSelectionError")]
         [SelectionValidationAttribute2("NamedSelection", "secondarySelection", SelectionType.Any, 0,
-            ValidationComparer.Require, "ScriptSecondarySelection", resourceSource: null,
-            errorResourceKey: "ScriptSelectionError")]
+            ValidationComparer.Require, "ScriptSecondarySelection", hint: null,
+            errorMessage: "ScriptSelectionError")]
         [LocalizedParameter("type", "ScriptType", null)]
         public static CommandResults.CreateNamedSelectionGroupResult Create(ISelection primarySelection,
             ISelection secondarySelection,
-            OblaLio.Api.V23.PartLocation type = OblaLio.Api.V23.PartLocation.Root,
+            OblaLio.Api.V23.Scripting.Commands.PartLocation type = OblaLio.Api.V23.Scripting.Commands.PartLocation.Root,
             ICommandInfo info = null)
         {
             // A caller-supplied info is kept; otherwise a temporary one is created so the result
@@ -53,7 +53,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             ICollection<IEvaluation> primaryEvaluations, secondaryEvaluations;
             // Only for Active are occurrences mapped back to their originals, so the group refers
             // to the definition rather than to one placed instance.
-            if (type == OblaLio.Api.V23.PartLocation.Active)
+            if (type == OblaLio.Api.V23.Scripting.Commands.PartLocation.Active)
             {
                 primaryEvaluations = SelectionMethods.GetEvaluations(primarySelection).Select(e => e is IOccurrence ? (IEvaluation)((IOccurrence)e).Original : e).ToList();
                 secondaryEvaluations = SelectionMethods.GetEvaluations(secondarySelection).Select(e => e is IOccurrence ? (IEvaluation)((IOccurrence)e).Original : e).ToList();
@@ -65,7 +65,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
             // The last boolean is true only for Root, so Active and any other location are passed
             // as false.
-            return new CommandResults.CreateNamedSelectionGroupResult(new CreateNamedSelectionGroupCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>(), primaryEvaluations, secondaryEvaluations, type == OblaLio.Api.V23.PartLocation.Root, null, info).Execute(), info);
+            return new CommandResults.CreateNamedSelectionGroupResult(new CreateNamedSelectionGroupCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>(), primaryEvaluations, secondaryEvaluations, type == OblaLio.Api.V23.Scripting.Commands.PartLocation.Root, null, info).Execute(), info);
         }
 
         /// <summary>Merges the specified Named Selection names.</summary>
@@ -311,11 +311,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="primarySelection">The primary Selection.</param>
         /// <param name="secondarySelection">The secondary Selection.</param>
         [SelectionValidationAttribute2("NamedSelection", "primarySelection", SelectionType.Any, 0,
-            ValidationComparer.Require, "ScriptSelection", resourceSource: null,
-            errorResourceKey: "ScriptSelectionError")]
+            ValidationComparer.Require, "ScriptSelection", hint: null,
+            errorMessage: "ScriptSelectionError")]
         [SelectionValidationAttribute2("NamedSelection", "secondarySelection", SelectionType.Any, 0,
-            ValidationComparer.Require, "ScriptSecondarySelection", resourceSource: null,
-            errorResourceKey: "ScriptSelectionError")]
+            ValidationComparer.Require, "ScriptSecondarySelection", hint: null,
+            errorMessage: "ScriptSelectionError")]
         [LocalizedParameter("name", "ScriptName", null)]
         public static CreateNamedSelectionGroupResult Replace(string name, ISelection primarySelection, ISelection secondarySelection, ICommandInfo info = null)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;

@@ -11,6 +11,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Collections;
 using System.Linq;
+using System.Reflection;
 using OblaLio.Commands.Script;
 using OblaLio.Sketch;
 
@@ -34,7 +35,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // Validation reads this method's own SelectionValidationAttribute2 through reflection,
             // so the attribute must stay on this method.
-            var edValid = SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection);
+            var edValid = Internal.SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection);
 
             // A zero offset returns success before any curve or face lookup.
             if (Accuracy.EqualDoubles(offset, 0))

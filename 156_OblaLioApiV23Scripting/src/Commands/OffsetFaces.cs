@@ -35,7 +35,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // Validation reads this overload's attributes through reflection, so they must remain
             // on this method.
-            var editValid = SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selectObject);
+            var editValid = Internal.SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selectObject);
 
             //If offset is 0, tell command to do nothing
             if (Accuracy.EqualDoubles(offset, 0))
@@ -94,7 +94,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // This overload's validation attributes are read by reflection, so keep them the same
             // as the directed overload's.
-            var editValid = SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selectObject);
+            var editValid = Internal.SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selectObject);
 
             //If offset is 0, tell command to do nothing
             if (Accuracy.EqualDoubles(offset, 0))

@@ -24,8 +24,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
         }
 
-        [SelectionValidationAttribute2("Replace", "TargetSelection", SelectionType.DesignFaces, resourceIndex: "ScriptSelection", description: "ScriptReplaceSelection", errorResourceIndex: "ScriptReplaceErrorSelection")]
-        [SelectionValidationAttribute2("Replace", "ReplacementSelection", SelectionType.AnyObject, resourceIndex: "ScriptSecondarySelection", errorResourceIndex: "ScriptReplaceErrorSelection")]
+        [SelectionValidationAttribute2("Replace", "TargetSelection", SelectionType.DesignFaces, 0, default(ValidationComparer), displayName: "ScriptSelection", hint: "ScriptReplaceSelection", errorMessage: "ScriptReplaceErrorSelection")]
+        [SelectionValidationAttribute2("Replace", "ReplacementSelection", SelectionType.AnyObject, 0, default(ValidationComparer), displayName: "ScriptSecondarySelection", errorMessage: "ScriptReplaceErrorSelection")]
         public static ReplaceFaceResult Execute(ISelection TargetSelection, ISelection ReplacementSelection, ICommandInfo info = null)
         {
            

@@ -9,8 +9,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
   using OblaLio.Api.V23.Scripting.Internal;
   using Point3D = OblaLio.Geometry.Point3D;
   using OblaLio.Api.V23.Scripting;
-  using CommandResults = OblaLio.Api.V23.Scripting.Commands.CommandResults;
-  using CommandOptions = OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 
   /// <summary>
   /// Class containing CreateSolid RevolveEdges command

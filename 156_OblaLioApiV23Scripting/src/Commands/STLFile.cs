@@ -7,12 +7,12 @@ using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using System.Linq;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
-using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.CommandResult;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using Command = OblaLio.Api.V23.Scripting.Commands.CommandResults.CommandResult;
 	/// <summary>
 	/// Script entry points for triangle-mesh files. Each call writes the given options into the
 	/// user settings, runs the command against those settings, and always writes back the settings

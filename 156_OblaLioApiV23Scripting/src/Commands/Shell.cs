@@ -6,6 +6,7 @@ using OblaLio.Scripting;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using OblaLio.Api.V23.Scripting.Selection;
 
 namespace OblaLio.Api.V23.Scripting.Commands

@@ -155,7 +155,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="radius">The radius used to create the rounded corner. This parameter is only required if the options parameter is not set to the chamfer option.</param>
         /// <param name="options">Creates the 2D round options. Curves to trim options can be set.</param>
         [SelectionValidationAttribute2("Sketch2DRound", "selection1")]
-        [SelectionValidationAttribute2("Sketch2DRound", "selection2", error: "ScriptSelectionError", helpName: "ScriptSecondarySelection")]
+        [SelectionValidationAttribute2("Sketch2DRound", "selection2", errorKey = "ScriptSelectionError", validationDescription = "ScriptSecondarySelection")]
         [ValueParameter("radius", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptRadius", null)]
         [LocalizedParameter("options")]
         public static Commands.CommandResults.SketchCurveResult Create(ISelection selection1, ISelection selection2, double radius, CommandOptions.Sketch2DRoundOptions options = null)

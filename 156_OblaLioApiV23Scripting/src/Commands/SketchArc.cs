@@ -29,6 +29,8 @@ using SketchHelper = OblaLio.Api.V23.Scripting.Helpers.SketchHelper;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
+
     /// <summary>
     /// Arc commands on Sketch, such as
     /// Arc by Center and Endpoints,

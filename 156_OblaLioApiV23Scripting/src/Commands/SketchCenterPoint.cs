@@ -12,6 +12,7 @@ using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
+using NotNull = JetBrains.Annotations.NotNullAttribute;
 using System.Linq;
 using System.Text;
 using SketchHelper = OblaLio.Api.V23.Scripting.Helpers.SketchHelper;

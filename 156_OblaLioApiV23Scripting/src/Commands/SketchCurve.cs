@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NotNull = JetBrains.Annotations.NotNullAttribute;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Geometry;
 using OblaLio.Scripting;

@@ -18,6 +18,8 @@ using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
+
     /// <summary>
     /// Static entry points for scripts to draw sketch lines. Each call reports success together
     /// with the curves that the sketch command created or modified.
@@ -116,8 +118,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 
             // X and Y are read as the plane's U and V parameters. For example, (2, 3) becomes the
             // 3D point that the plane evaluates at U = 2, V = 3.
-            global::OblaLio.Geometry.Point3D startPoint = sketchPlane.Evaluate(new Geometry.ParamUV(start.X, start.Y)).Point;
-            global::OblaLio.Geometry.Point3D endPoint = sketchPlane.Evaluate(new Geometry.ParamUV(end.X, end.Y)).Point;
+            global::OblaLio.Geometry.Point3D startPoint = sketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(start.X, start.Y)).Point;
+            global::OblaLio.Geometry.Point3D endPoint = sketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(end.X, end.Y)).Point;
 
             CreateLineCommandInitializer initializer = new CreateLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
                 startPoint, endPoint, centerline, isConstruction);
@@ -303,7 +305,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
             // The end point's X and Y are used as the plane's U and V, just as in the Point2D line
             // overload.
-            OblaLio.Geometry.Point3D endPoint = sketchPlane.Evaluate(new Geometry.ParamUV(end.X, end.Y)).Point;
+            OblaLio.Geometry.Point3D endPoint = sketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(end.X, end.Y)).Point;
             
             IInteractionContext activeContext = InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>();
             // Only the start carries a tangent evaluation. Passing null for the end leaves that
@@ -329,7 +331,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 throw new ArgumentException("Must have an active sketch plane");
             }
-            OblaLio.Geometry.Point3D startPoint = sketchPlane.Evaluate(new Geometry.ParamUV(start.X, start.Y)).Point;
+            OblaLio.Geometry.Point3D startPoint = sketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(start.X, start.Y)).Point;
 
             OblaLio.Geometry.Point3D endPoint = new OblaLio.Geometry.Point3D(0d, 0d, 0d);
             switch (endSelection)

@@ -222,7 +222,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             OblaLio.Geometry.ISpline spline = geometry.AddKnot(param, 1);
             if (spline == null)
             {
-                return new SketchCurveResult(firedModification: false, null);
+                return new SketchCurveResult(success: false, null);
             }
 
             OblaLio.Sketch.ModifiedCurveTable modifiedCurveTable = new OblaLio.Sketch.ModifiedCurveTable();
@@ -286,7 +286,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // their curves are kept.
             SketchCurveModificationCommand.DeleteSketchCurvesAndCurvePoints(InteractionWindow.ActiveWindow.RootContext, OblaLio.Collections.EmptyCollection<OblaLio.Sketch.ISketchCurve>.Default, curvePoints);
             // Always reports a modification, and the result carries no curves.
-            return new SketchCurveResult(firedModification: true, null);
+            return new SketchCurveResult(success: true, null);
         }
     }
 }

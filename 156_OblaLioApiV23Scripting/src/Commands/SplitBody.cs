@@ -38,7 +38,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         #region Public Methods
 
 
-        [SelectionValidationAttribute2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidationAttribute2("SplitBody", "toolFaces", Allowed = SelectionType.ToolingBody | SelectionType.Face, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("extendSurfaces", "ScriptExtendSurfaces", null)]
+        [SelectionValidationAttribute2("SplitBody", "bodySelection", SelectionType.Body, 0, default(ValidationComparer), "ScriptSelection", null, "ScriptSelectionError"), SelectionValidationAttribute2("SplitBody", "toolFaces", SelectionType.ToolingBody | SelectionType.Face, 0, default(ValidationComparer), "ScriptSecondarySelection", null, "ScriptSelectionError"), LocalizedParameter("extendSurfaces", "ScriptExtendSurfaces", null)]
         public static CommandResults.SplitBodyResult ByCutter(OblaLio.Api.V23.Scripting.Selection.ISelection bodySelection, OblaLio.Api.V23.Scripting.Selection.ISelection toolFaces, bool extendSurfaces, ICommandInfo info = null)
         {
             // Validation rules are read from this method's own attributes, so renaming a parameter
@@ -70,7 +70,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return new CommandResults.SplitBodyResult(((CommandInitializer)new SliceBodyByFacesCommandInitializer(((IHostWindow)InteractionWindow.ActiveWindow).Document, nominalBodies, faces, extendSurfaces, new OblaLio.CommandResults(), info)).Execute(), info);
         }
 
-        [SelectionValidationAttribute2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), SelectionValidationAttribute2("SplitBody", "slicer", Allowed = SelectionType.ToolingBody | SelectionType.Face, AllowedCount = 0, Message = "ScriptSecondarySelection", Command = null, MessageKey = "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SplitBody", "bodySelection", SelectionType.Body, 0, default(ValidationComparer), "ScriptSelection", null, "ScriptSelectionError"), SelectionValidationAttribute2("SplitBody", "slicer", SelectionType.ToolingBody | SelectionType.Face, 0, default(ValidationComparer), "ScriptSecondarySelection", null, "ScriptSelectionError")]
         public static CommandResults.SplitBodyResult ByCutter(OblaLio.Api.V23.Scripting.Selection.ISelection bodySelection, OblaLio.Api.V23.Scripting.Selection.ISelection slicer, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             var attrs = MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();
@@ -114,7 +114,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return plane != null ? ByCutter(bodySelection, OblaLio.Api.V23.Geometry.Plane.Wrap(plane), info) : new CommandResults.SplitBodyResult(executed, info);
         }
 
-        [SelectionValidationAttribute2("SplitBody", "bodySelection", Allowed = SelectionType.Body, AllowedCount = 0, Message = "ScriptSelection", Command = null, MessageKey = "ScriptSelectionError"), LocalizedParameter("plane", "ScriptPlane", null)]
+        [SelectionValidationAttribute2("SplitBody", "bodySelection", SelectionType.Body, 0, default(ValidationComparer), "ScriptSelection", null, "ScriptSelectionError"), LocalizedParameter("plane", "ScriptPlane", null)]
         public static CommandResults.SplitBodyResult ByCutter(OblaLio.Api.V23.Scripting.Selection.ISelection bodySelection, OblaLio.Api.V23.Geometry.Plane plane, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             var attrs = MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();

@@ -50,9 +50,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="secondarySelection">Create a list of holes from all of the holes on a selected face.
         ///The selection must be 1 nominal face that contains holes.</param>
         /// <param name="options">Options</param>
-        [LocalizedParameter("nomFaceToLocations", literal: "ScriptNomFaceToLocations")]
-        [LocalizedParameter("options", literal: "ScriptOptions")]
-        [SelectionValidationAttribute2("StandardHoles", "secondarySelection", SelectionType.All, 0, ValidationComparer.Equal, "ScriptSecondarySelection", literal: "ScriptSelectionError")]
+        [LocalizedParameter("nomFaceToLocations", localParameterName: "ScriptNomFaceToLocations")]
+        [LocalizedParameter("options", localParameterName: "ScriptOptions")]
+        [SelectionValidationAttribute2("StandardHoles", "secondarySelection", SelectionType.All, 0, ValidationComparer.Equal, "ScriptSecondarySelection", errorMessage: "ScriptSelectionError")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.CreateStandardHolesResult Create(global::System.Collections.Generic.IList<HoleLocation> nomFaceToLocations, ISelection secondarySelection = null, OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = null, ICommandInfo info = null)
         {
             // Without a caller-supplied command info, a temporary one from the current scripting
@@ -117,8 +117,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// </summary>
         /// <param name="nomFaceToLocations">Map of faces to hole locations.</param>
         /// <param name="options">Options</param>
-        [LocalizedParameter("nomFaceToLocations", literal: "ScriptNomFaceToLocations")]
-        [LocalizedParameter("options", literal: "ScriptOptions")]
+        [LocalizedParameter("nomFaceToLocations", localParameterName: "ScriptNomFaceToLocations")]
+        [LocalizedParameter("options", localParameterName: "ScriptOptions")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.CreateStandardHolesResult Create(global::System.Collections.Generic.IList<HoleLocation> nomFaceToLocations, OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options, ICommandInfo info = null)
         {
             // This overload only fills in a null secondary selection, so it has the same
@@ -173,8 +173,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("GetHoleFaces", "selection", SelectionType.Component | SelectionType.Body, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptBodyComponentSelectionError")]
-        [LocalizedParameter("options", literal: "ScriptOptions")]
+            errorMessage: "ScriptBodyComponentSelectionError")]
+        [LocalizedParameter("options", localParameterName: "ScriptOptions")]
         public static System.Collections.Generic.ICollection<IDesignFace> GetHoleFaces(ISelection selection, FindStandardHoleOptions options)
         {
             // The validation attributes are read from this method by reflection. The attribute and
@@ -227,8 +227,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("FindStandardHoles", "selection", SelectionType.Component | SelectionType.Body, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptBodyComponentSelectionError")]
-        [LocalizedParameter("options", literal: "ScriptOptions")]
+            errorMessage: "ScriptBodyComponentSelectionError")]
+        [LocalizedParameter("options", localParameterName: "ScriptOptions")]
         public static System.Collections.Generic.ICollection<IdentifiedHole> Find(ISelection selection, FindStandardHoleOptions options, ICommandInfo info = null)
         {
             // This uses the same reflection lookup as GetHoleFaces, keyed to this method's own
@@ -257,7 +257,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return Find(Window.ActiveWindow.ActiveContext.Root.GetDescendants<IDesignBody>(), options, info);
         }
 
-        [LocalizedParameter("holes", literal: "ScriptHoles")]
+        [LocalizedParameter("holes", localParameterName: "ScriptHoles")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.ConvertStandardHolesResult Convert(System.Collections.Generic.ICollection<IdentifiedHole> holes, ICommandInfo info = null)
         {
             info = info ?? global::OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
@@ -271,7 +271,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ConvertByFaces", "selection", SelectionType.DesignFace, 0, ValidationComparer.Equal, "ScriptVertexSelection",
-            literal: "ScriptFaceSelectionError")]
+            errorMessage: "ScriptFaceSelectionError")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.ConvertStandardHolesResult ConvertByFaces(ISelection selection, ICommandInfo info = null)
         {
             // Selected design faces are wrapped and cast. An item that is not an IDesignFace
@@ -332,8 +332,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyStandardHoles", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("options", literal: "ScriptOptions")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("options", localParameterName: "ScriptOptions")]
         [ScriptGeneratorMethodId(0)]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.ModifyStandardHolesResult Modify(ISelection selection, StandardHolesOptions options, ICommandInfo info = null)
         {
@@ -362,8 +362,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifySeriesName", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("seriesName", literal: "ScriptSeriesName")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("seriesName", localParameterName: "ScriptSeriesName")]
         [ScriptGeneratorMethodId(1)]
         public static void ModifySeriesName(ISelection selection, string seriesName, ICommandInfo info = null)
         {
@@ -386,8 +386,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyFastenerName", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("fastenerName", literal: "ScriptFastenerName")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("fastenerName", localParameterName: "ScriptFastenerName")]
         [ScriptGeneratorMethodId(2)]
         public static void ModifyFastenerName(ISelection selection, string fastenerName, ICommandInfo info = null)
         {
@@ -410,8 +410,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyHoleFit", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("fit", literal: "ScriptFit")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("fit", localParameterName: "ScriptFit")]
         [ScriptGeneratorMethodId(3)]
         public static void ModifyHoleFit(ISelection selection, HoleFit? fit, ICommandInfo info = null)
         {
@@ -434,7 +434,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyHoleRadius", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("holeRadius", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptHoleRadius", null)]
         [ScriptGeneratorMethodId(4)]
         public static void ModifyHoleRadius(ISelection selection, double holeRadius, ICommandInfo info = null)
@@ -458,7 +458,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyHoleDepth", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("holeDepth", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptHoleDepth", null)]
         [ScriptGeneratorMethodId(5)]
         public static void ModifyHoleDepth(ISelection selection, double? holeDepth, ICommandInfo info = null)
@@ -482,8 +482,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyHoleDepthMeasurement", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("depthMeasurement", literal: "ScriptDepthMeasurement")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("depthMeasurement", localParameterName: "ScriptDepthMeasurement")]
         [ScriptGeneratorMethodId(6)]
         public static void ModifyHoleDepthMeasurement(ISelection selection, HoleDepthMeasurementType? depthMeasurement, ICommandInfo info = null)
         {
@@ -506,8 +506,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyDrillSize", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("drillSize", literal: "ScriptDrillSize")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("drillSize", localParameterName: "ScriptDrillSize")]
         [ScriptGeneratorMethodId(7)]
         public static void ModifyDrillSize(ISelection selection, string drillSize, ICommandInfo info = null)
         {
@@ -530,7 +530,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyDrillPointAngle", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("drillPointAngle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptDrillPointAngle", null)]
         [ScriptGeneratorMethodId(8)]
         public static void ModifyDrillPointAngle(ISelection selection, double drillPointAngle, ICommandInfo info = null)
@@ -554,7 +554,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyCountersinkRadius", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("countersinkRadius", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptCountersinkRadius", null)]
         [ScriptGeneratorMethodId(9)]
         public static void ModifyCountersinkRadius(ISelection selection, double? countersinkRadius, ICommandInfo info = null)
@@ -578,7 +578,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyCountersinkAngle", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("countersinkAngle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptCountersinkAngle", null)]
         [ScriptGeneratorMethodId(10)]
         public static void ModifyCountersinkAngle(ISelection selection, double? countersinkAngle, ICommandInfo info = null)
@@ -602,7 +602,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyCounterboreRadius", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("counterboreRadius", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptCounterboreRadius", null)]
         [ScriptGeneratorMethodId(11)]
         public static void ModifyCounterboreRadius(ISelection selection, double? counterboreRadius, ICommandInfo info = null)
@@ -626,7 +626,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyCounterboreDepth", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("counterboreDepth", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptCounterboreDepth", null)]
         [ScriptGeneratorMethodId(12)]
         public static void ModifyCounterboreDepth(ISelection selection, double? counterboreDepth, ICommandInfo info = null)
@@ -652,8 +652,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         // The generator id here is 14, while ModifyCosmeticThread uses 13. Ids are tied to
         // methods, not to their position in the file.
         [SelectionValidationAttribute2("ModifyTap", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("tapped", literal: "ScriptTapped")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("tapped", localParameterName: "ScriptTapped")]
         [ScriptGeneratorMethodId(14)]
         public static void ModifyTap(ISelection selection, bool tapped, ICommandInfo info = null)
         {
@@ -676,8 +676,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyCosmeticThread", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
-        [LocalizedParameter("cosmeticThread", literal: "ScriptCosmeticThread")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
+        [LocalizedParameter("cosmeticThread", localParameterName: "ScriptCosmeticThread")]
         [ScriptGeneratorMethodId(13)]
         public static void ModifyCosmeticThread(ISelection selection, bool cosmeticThread, ICommandInfo info = null)
         {
@@ -700,7 +700,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("ModifyTapDepth", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ValueParameter("tapDepth", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptTapDepth", null)]
         [ScriptGeneratorMethodId(15)]
         public static void ModifyTapDepth(ISelection selection, double tapDepth, ICommandInfo info = null)
@@ -717,7 +717,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// dimension and creation information that was previously associated.
         /// </summary>
         /// <param name="holes">user holes that contain standard hole features</param>
-        [LocalizedParameter("holes", literal: "ScriptHoles")]
+        [LocalizedParameter("holes", localParameterName: "ScriptHoles")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.RemoveStandardHoleAssociationsResult RemoveAssociations(ICollection<IHole> holes, ICommandInfo info = null)
         {
             info = info ?? global::OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
@@ -735,7 +735,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         [SelectionValidationAttribute2("RemoveStandardHoleAssociations", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ScriptGeneratorMethodId(16)]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.RemoveStandardHoleAssociationsResult RemoveAssociations(ISelection selection, ICommandInfo info = null)
         {
@@ -750,7 +750,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// Redefines the standard holes as different geometry objects.
         /// </summary>
         /// <param name="holes">Holes to reverse.  Only holes with standard hole definitions are considered.</param>
-        [LocalizedParameter("holes", literal: "ScriptHoles")]
+        [LocalizedParameter("holes", localParameterName: "ScriptHoles")]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.ReverseStandardHolesCommandResult Reverse(ICollection<global::OblaLio.INominalHole> holes, ICommandInfo info = null)
         {
             // The holes are already internal nominal holes, so they go to the command without
@@ -764,7 +764,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// </summary>
         /// <param name="selection">Selected holes to reverse.  Only holes with standard hole definitions are considered.</param>
         [SelectionValidationAttribute2("ReverseStandardHoles", "selection", SelectionType.HoleFeature, 0, ValidationComparer.Equal, "ScriptSelection",
-            literal: "ScriptStandardHoleSelectionError")]
+            errorMessage: "ScriptStandardHoleSelectionError")]
         [ScriptGeneratorMethodId(17)]
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.ReverseStandardHolesCommandResult Reverse(ISelection selection, ICommandInfo info = null)
         {

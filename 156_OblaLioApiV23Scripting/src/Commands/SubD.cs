@@ -36,9 +36,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="minorRadius">The minor radius of the torus.</param>
         /// <returns>Returns a SubDCreateTorusResult.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [LocalizedParameter("origin", ResourceNameDefault: "ScriptOrigin")]
-        [LocalizedParameter("majorRadius", ResourceNameDefault: "ScriptXLength")]
-        [LocalizedParameter("minorRadius", ResourceNameDefault: "ScriptYLength")]
+        [LocalizedParameter("origin", localParameterName: "ScriptOrigin")]
+        [LocalizedParameter("majorRadius", localParameterName: "ScriptXLength")]
+        [LocalizedParameter("minorRadius", localParameterName: "ScriptYLength")]
         public static SubDCreateTorusResult Create(Point origin, double majorRadius, double minorRadius, ICommandInfo info = null)
         {
             if (majorRadius <= Accuracy.LengthAccuracy || minorRadius <= Accuracy.LengthAccuracy)
@@ -70,7 +70,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SnapSubDToObjectResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidationAttribute2("SnapSubDToObject", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SnapSubDToObject", "selection", validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         public static SnapSubDToObjectResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -134,7 +134,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SubDBridgeResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidationAttribute2("SubDBridge", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDBridge", "selection", validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         public static SubDBridgeResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -183,8 +183,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SubDCreaseResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidationAttribute2("SubDCrease", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
-        [LocalizedParameter("creaseFactor", ResourceNameDefault: "ScriptCreaseFactor")]
+        [SelectionValidationAttribute2("SubDCrease", "selection", validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
+        [LocalizedParameter("creaseFactor", localParameterName: "ScriptCreaseFactor")]
         public static SubDCreaseResult Execute(ISelection selection, int creaseFactor, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -230,7 +230,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <returns>Returns a SubDSmoothResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
         /// <remarks>Available in OblaLio 2013 R2</remarks>
-        [SelectionValidationAttribute2("SubDSmooth", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDSmooth", "selection", validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         public static SubDSmoothResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -269,7 +269,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// <param name="selection">A selection that consists of one subD edge.</param>
         /// <returns>Returns a SubDSplitEdgeResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
-        [SelectionValidationAttribute2("SubDSplitEdge", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("SubDSplitEdge", "selection", validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
         public static SubDSplitEdgeResult Execute(ISelection selection, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");
@@ -306,8 +306,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// argument is 0 to 5).</param>
         /// <returns>Returns a SubDSubdivideResult that indicates whether there was a valid selection for the command 
         /// and whether the command modified the model.</returns>
-        [SelectionValidationAttribute2("SubDSubdivide", "selection", ResourceNameDefault: "ScriptSelection", ResourceNameDescription: "ScriptSelectionError")]
-        [LocalizedParameter("numSubDivisions", ResourceNameDefault: "ScriptNumSubDivisions")]
+        [SelectionValidationAttribute2("SubDSubdivide", "selection", validationDescription = "ScriptSelection", errorKey = "ScriptSelectionError")]
+        [LocalizedParameter("numSubDivisions", localParameterName: "ScriptNumSubDivisions")]
         public static SubDSubdivideResult Execute(ISelection selection, int numSubDivisions, ICommandInfo info = null)
         {
             var selectionObjects = SelectionValidation.SelectionValid(MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(), selection, "selection");

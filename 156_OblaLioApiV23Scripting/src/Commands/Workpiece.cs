@@ -76,7 +76,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 _nomFaces.Select(f => new SelectionPoint(f)).ToList(), workpiece, _options.CushionProportion, info).Execute(), info);
         }
 
-        [SelectionValidationAttribute2("WorkpieceCushion", "selection", SelectionType.AllObjects, resourceIndex: "ScriptSelection", errorResourceIndex: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("WorkpieceCushion", "selection", SelectionType.AllObjects, 0, default(ValidationComparer), displayName: "ScriptSelection", errorMessage: "ScriptSelectionError")]
         public static WorkpieceResult Create(ISelection selection,
             [LocalizedParameter("options", "ScriptOptions")]
             WorkpieceOptions options, ICommandInfo commandInfo = null)
@@ -85,7 +85,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return workpiece.Execute(commandInfo);
         }
 
-        [SelectionValidationAttribute2("WorkpieceCushion", "selection", SelectionType.AllObjects, resourceIndex: "ScriptSelection", errorResourceIndex: "ScriptSelectionError")]
+        [SelectionValidationAttribute2("WorkpieceCushion", "selection", SelectionType.AllObjects, 0, default(ValidationComparer), displayName: "ScriptSelection", errorMessage: "ScriptSelectionError")]
         public static WorkpieceResult Create(ISelection selection, ICommandInfo commandInfo = null)
         {
             return Create(selection, new WorkpieceOptions(), commandInfo);

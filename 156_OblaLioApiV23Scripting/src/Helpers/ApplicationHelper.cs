@@ -11,12 +11,12 @@ using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using static OblaLio.Api.V23.Scripting.Selection.SelectionMethods;
-using IDesignBody = OblaLio.Api.V23.Scripting.IDesignBody;
+using IDesignBody = OblaLio.Api.V23.IDesignBody;
 using InternalArrangeStructureTreeType = OblaLio.Commands.ArrangeStructureTreeType;
 using SC=OblaLio.Api.V23;
-using ArrangeStructureTreeType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ArrangeStructureTreeType;
+using ArrangeStructureTreeType = OblaLio.Api.V23.Scripting.Helpers.ArrangeStructureTreeType;
 using ISelection = OblaLio.Api.V23.Scripting.Selection.ISelection;
-using DesignBodyGeneral = OblaLio.Api.V23.Scripting.DesignBodyGeneral;
+using DesignBodyGeneral = OblaLio.Api.V23.DesignBodyGeneral;
 using StatusQueue = OblaLio.StatusQueue;
 using StructureTreeView = OblaLio.StructureTreeView;
 using StructureViewPanel = OblaLio.UserInterface.StructureViewPanel;
@@ -24,7 +24,7 @@ using CaCheckLevel = OblaLio.ModelerCheckLevel;
 using CaCheckMessage = OblaLio.CheckMessage;
 using CaCheckMessageType = OblaLio.CheckMessageType;
 using CheckMessage = OblaLio.Api.V23.Modeler.CheckMessage;
-using CheckMessageType = OblaLio.Api.V23.Modeler.CheckMessageType;
+using CheckMessageType = OblaLio.Api.V23.Modeler.CheckMessage.CheckMessageType;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
@@ -61,17 +61,17 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 
         public static void ReportError(string message)
         {
-            global::OblaLio.Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Error);
+            global::OblaLio.Api.V23.Application.ReportStatus(message, OblaLio.Api.V23.StatusMessageType.Error);
         }
 
         public static void ReportWarning(string message)
         {
-            global::OblaLio.Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Warning);
+            global::OblaLio.Api.V23.Application.ReportStatus(message, OblaLio.Api.V23.StatusMessageType.Warning);
         }
 
         public static void ReportInformation(string message)
         {
-            global::OblaLio.Api.V23.Scripting.Application.ReportStatus(message, OblaLio.Api.V23.Scripting.StatusMessageType.Information);
+            global::OblaLio.Api.V23.Application.ReportStatus(message, OblaLio.Api.V23.StatusMessageType.Information);
         }
 
         public static void ClearOutput()

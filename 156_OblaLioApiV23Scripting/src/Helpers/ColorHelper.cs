@@ -38,7 +38,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
         {
             // Uses only the first evaluation; an empty selection, or one whose first item is not
             // IHasColor, passes null to GetColorOverride.
-            return (selection.GetEvaluations().FirstOrDefault() as IHasColor).GetColorOverride();
+            return (selection.GetEvaluations().FirstOrDefault() as OblaLio.IHasColor).GetColorOverride();
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
         [LocalizedParameter("style", "ScriptStyle")]
         [LocalizedParameter("applyTo", "ScriptApplyTo")]
         public static CommandResult SetFillStyle(Scripting.Selection.ISelection selection,
-                                                    OblaLio.Api.V23.Scripting.FillStyle? style,
+                                                    OblaLio.Api.V23.Scripting.Helpers.FillStyle? style,
                                                     FillStyle applyTo = FillStyle.Empty)
         {
             // A null style is passed on as null, and applyTo defaults to Empty.

@@ -18,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             bool success = false;
 
             OblaLio.IEvaluation originalMesh = DocObjectGeneral.Unwrap("designMesh", (IDocObject)designMesh);
-            OblaLio.IEvaluation warpedMesh = OblaLio.Api.V23.Scripting.DocObjectGeneral.Unwrap("designMesh", displacementMesh);
+            OblaLio.IEvaluation warpedMesh = OblaLio.Api.V23.DocObjectGeneral.Unwrap("designMesh", displacementMesh);
 
             OblaLio.UserInterface.MeshDisplay md = OblaLio.UserInterface.GraphicsSceneContext.GetMeshDisplay(originalMesh as OblaLio.IMesh);
             OblaLio.UserInterface.MeshDisplay mdWarped = OblaLio.UserInterface.GraphicsSceneContext.GetMeshDisplay(warpedMesh as OblaLio.IMesh);

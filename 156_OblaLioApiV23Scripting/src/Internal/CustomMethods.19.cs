@@ -21,7 +21,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
             foreach (IDesignEdge dEdge in designEdges)
             {
-                OblaLio.INominalEdge nEdge = Internal.DesignEdgeGeneral.Unwrap("designEdge", dEdge);
+                OblaLio.INominalEdge nEdge = OblaLio.Api.V23.DesignEdgeGeneral.Unwrap("designEdge", dEdge);
 
                 // Only edges whose master modeler edge is a subdivision edge are kept. Everything
                 // else is ignored, and if none remain, no command runs and false is returned.
@@ -91,7 +91,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         public static global::OblaLio.Api.V23.Geometry.Point SubDCagePointPosition(IDesignBody designBody, int vertexIndex)
         {
             global::OblaLio.Api.V23.Geometry.Point cagePosition = default(global::OblaLio.Api.V23.Geometry.Point);
-            OblaLio.INominalBody nBody = Internal.DesignBodyGeneral.Unwrap(nameof(designBody), designBody);
+            OblaLio.INominalBody nBody = OblaLio.Api.V23.DesignBodyGeneral.Unwrap(nameof(designBody), designBody);
 
             if (nBody != null)
             {
@@ -122,7 +122,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
             using (OblaLio.Modeler.IMeshModel meshModel = OblaLio.Modeler.DefaultModeler.MeshModeler.CreateModel())
             {
-                OblaLio.IMesh sMesh = Internal.DocObjectGeneral.Unwrap("designMesh", tagetMesh) as OblaLio.IMesh;
+                OblaLio.IMesh sMesh = OblaLio.Api.V23.DocObjectGeneral.Unwrap("designMesh", tagetMesh) as OblaLio.IMesh;
                 // The transform starts as master-to-global. An occurrence adds its
                 // TransformFromMaster, so the body is built in the occurrence's global placement.
                 OblaLio.Geometry.Matrix meshMasterToGlobal = sMesh.MasterTransform;
@@ -143,7 +143,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 IList<OblaLio.Modeler.IMeshBody> protectedBodies = new List<OblaLio.Modeler.IMeshBody>();
                 for (int i = 0; i < protectedRegions.Count(); ++i)
                 {
-                    OblaLio.IMesh protecteddMesh = Internal.DocObjectGeneral.Unwrap("designMesh", protectedRegions[i]) as OblaLio.IMesh;
+                    OblaLio.IMesh protecteddMesh = OblaLio.Api.V23.DocObjectGeneral.Unwrap("designMesh", protectedRegions[i]) as OblaLio.IMesh;
                     OblaLio.Geometry.Matrix protectedMeshMasterToGlobal = protecteddMesh.MasterTransform;
 
                     if (protecteddMesh is OblaLio.IOccurrence protectedSoccu)
@@ -251,7 +251,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 {
                     newMesh = OblaLio.Occurrence.GetEquivalentOccurrence(destSOcc, newMesh);
                 }
-                Internal.DesignMeshGeneral.Wrap(newMesh);
+                OblaLio.Api.V23.DesignMeshGeneral.Wrap(newMesh);
             }
         }
         /// <summary>
@@ -260,7 +260,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// </summary>
         public static void GetMeshMassPropertiesV2(IDesignMesh designMesh, [System.Runtime.InteropServices.Out] double[] mp)
         {
-            OblaLio.UserInterface.MeshDisplay display = OblaLio.UserInterface.GraphicsSceneContext.GetMeshDisplay(OblaLio.Occurrence.GetMaster(Internal.DocObjectGeneral.Unwrap(nameof(designMesh), designMesh) as OblaLio.IMesh));
+            OblaLio.UserInterface.MeshDisplay display = OblaLio.UserInterface.GraphicsSceneContext.GetMeshDisplay(OblaLio.Occurrence.GetMaster(OblaLio.Api.V23.DocObjectGeneral.Unwrap(nameof(designMesh), designMesh) as OblaLio.IMesh));
             if (display != null && display.ConnectedMesh != null)
             {
                 display.ConnectedMesh.TryGetMassProperties(mp, false, false);
@@ -275,7 +275,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="radius">Radius of the lattice</param>
         public static void Stringer(IDesignMesh designMesh, bool voronoi, double radius)
         {
-            OblaLio.IMesh mesh = Internal.DocObjectGeneral.Unwrap(nameof(designMesh), designMesh) as OblaLio.IMesh;
+            OblaLio.IMesh mesh = OblaLio.Api.V23.DocObjectGeneral.Unwrap(nameof(designMesh), designMesh) as OblaLio.IMesh;
             OblaLio.UserInterface.MeshDisplay meshDis = OblaLio.UserInterface.GraphicsSceneContext.GetMeshDisplay(mesh);
             if (meshDis == null)
                 return;
@@ -388,9 +388,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <param name="profileCurve">Curve for profile.</param>
         public static void CreateSweepFromIso(IDesignMesh design_mesh, Modeler.IMeshPoint mp1, Modeler.IMeshPoint mp2, Modeler.IMeshPoint mp3, IDesignCurve profileCurve)
         {
-            OblaLio.IMesh mesh = Internal.DocObjectGeneral.Unwrap(nameof(design_mesh), design_mesh) as OblaLio.IMesh;
+            OblaLio.IMesh mesh = OblaLio.Api.V23.DocObjectGeneral.Unwrap(nameof(design_mesh), design_mesh) as OblaLio.IMesh;
 
-            OblaLio.Sketch.ISketchCurve profile = Internal.DesignCurveGeneral.Unwrap(nameof(profileCurve), profileCurve);
+            OblaLio.Sketch.ISketchCurve profile = OblaLio.Api.V23.DesignCurveGeneral.Unwrap(nameof(profileCurve), profileCurve);
             
             OblaLio.IMeshPoint mp1_ = Internal.MeshPointGeneral.Unwrap(nameof(mp1), mp1);
             OblaLio.IMeshPoint mp2_ = Internal.MeshPointGeneral.Unwrap(nameof(mp2), mp2);

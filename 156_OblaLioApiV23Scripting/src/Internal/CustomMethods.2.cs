@@ -534,7 +534,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// </summary>
         /// <param name="designBody"></param>
         /// <returns></returns>
-        public static bool QACheckBody( Scripting.IDesignBody designBody, int inCheckLevel )
+        public static bool QACheckBody( OblaLio.Api.V23.IDesignBody designBody, int inCheckLevel )
         {
             bool pass = false;
             INominalBody nomBody = DesignBodyGeneral.Unwrap( "designBody", designBody );
@@ -588,7 +588,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// </summary>
         /// <param name="designMesh"></param>
         /// <returns></returns>
-        public static double[] QAGetMassProperties( Scripting.IDesignMesh designMesh )
+        public static double[] QAGetMassProperties( OblaLio.Api.V23.IDesignMesh designMesh )
         {
             // The layout is 17 slots: slots 4-6 are centroid sums, 3, 7, 10 and 12-14 are inertia
             // sums, 15 is the face count and 16 is the vertex count. Slots 0-2, 8, 9 and 11 stay 0

@@ -5,7 +5,7 @@ using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 using Point = OblaLio.Api.V23.Geometry.Point;
-using Window = OblaLio.Api.V23.Scripting.Window;
+using Window = OblaLio.Api.V23.Window;
 using Matrix = OblaLio.Api.V23.Geometry.Matrix;
 using Vector = OblaLio.Api.V23.Geometry.Vector;
 

@@ -213,7 +213,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 		/// <param name="inputMesh"></param>
 		/// <param name="selections"></param>
 		/// <param name="edgeLength"></param>
-		public static IDesignMesh Offset(IDesignMesh inputMesh, IList<Selection.ISelection> selections, double edgeLength)
+		public static IDesignMesh Offset(IDesignMesh inputMesh, IList<Scripting.Selection.ISelection> selections, double edgeLength)
 		{
 			IMesh translatedMesh = DocObjectGeneral.Unwrap("designMesh", inputMesh) as IMesh;
 			IMesh translatedMaster = translatedMesh.GetMaster<IMesh>();

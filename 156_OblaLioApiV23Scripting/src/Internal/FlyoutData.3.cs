@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Linq;
 using System.Reflection;
+using IEvalSmartVariableMatch_Legacy = OblaLio.Commands.ScriptObject.Legacy.IEvalSmartVariableMatch_Legacy;
 using OblaLio.Scripting.Legacy;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Selection;
@@ -53,7 +54,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     txt.AppendLine("Bound To:\n    " + GetText((dynamic)RemoveWrapper(evals.First())));
                     return txt.ToString();
                 }
-                else if (Accuracy.EqualLengths(match.Weight, maxWeight))
+                else if (OblaLio.Api.V23.Geometry.Accuracy.EqualLengths(match.Weight, maxWeight))
                 {
                     txt.AppendLine("Full Match:\n    " + GetText((dynamic)RemoveWrapper(evals.First())));
                     return txt.ToString();
@@ -75,7 +76,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     // Variable" header built in txt.
                     return "Bound To:\n    " + string.Format("{0}:\n    ", smartVariable.BaseName) + firstItemText;
                 }
-                else if (Accuracy.EqualLengths(match.Weight, maxWeight))
+                else if (OblaLio.Api.V23.Geometry.Accuracy.EqualLengths(match.Weight, maxWeight))
                 {
                     return "Full Match:\n    " + string.Format("{0}:\n    ", smartVariable.BaseName) + firstItemText;
                 }

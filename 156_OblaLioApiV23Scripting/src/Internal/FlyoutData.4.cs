@@ -24,7 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             ICollection<IEvaluation> evaluations;
             try
             {
-                evaluations = Selection.SelectionMethods.GetEvaluations(selection);
+                evaluations = Scripting.Selection.SelectionMethods.GetEvaluations(selection);
             }
             catch
             {

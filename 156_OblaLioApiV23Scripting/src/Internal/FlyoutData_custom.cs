@@ -5,6 +5,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
   using OblaLio.Api.V23.Scripting;
   using OblaLio.Api.V23.Scripting.Commands;
   using OblaLio.Api.V23.Scripting.Commands.CommandResults;
+  using CommandResults = OblaLio.Api.V23.Scripting.Commands.CommandResults;
 
     public partial class FlyoutData : OblaLio.Api.Scripting.IFlyoutData
     {

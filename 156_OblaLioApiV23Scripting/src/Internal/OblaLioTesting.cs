@@ -131,7 +131,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
         public static void ValidateBodies(int numBodies, int bodyTolerance, string id)
         {
-            ValidateBodies(Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numBodies, bodyTolerance, id);
+            ValidateBodies(Scripting.Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numBodies, bodyTolerance, id);
         }
 
         public static IWritableValidation ValidateFaces(ISelection selection, int numFaces, int faceTolerance, string id)
@@ -157,7 +157,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
         public static void ValidateFaces(int numFaces, int faceTolerance, string id)
         {
-            ValidateFaces(Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numFaces, faceTolerance, id);
+            ValidateFaces(Scripting.Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numFaces, faceTolerance, id);
         }
 
         public static IWritableValidation ValidateEdges(ISelection selection, int numEdges, int edgeTolerance, string id)
@@ -182,7 +182,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
         public static void ValidateEdges(int numEdges, int edgeTolerance, string id)
         {
-            ValidateEdges(Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numEdges, edgeTolerance, id);
+            ValidateEdges(Scripting.Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numEdges, edgeTolerance, id);
         }
 
         public static IWritableValidation ValidateArea(ISelection selection, double area, double tolerance, string id)
@@ -388,7 +388,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// </summary>
         public static IWritableValidation ValidateAll(int numBodies, int bodyTolerance, int numFaces, int faceTolerance, int numEdges, int edgeTolerance, double targetVolume, double volumeTolerance, double targetSurfaceArea, double surfaceAreaTolerance, string id)
         {
-            ValidateAll(Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numBodies, bodyTolerance, numFaces, faceTolerance, numEdges, edgeTolerance, targetVolume, volumeTolerance, targetSurfaceArea, surfaceAreaTolerance, id);
+            ValidateAll(Scripting.Selection.Selection.Create(Window.ActiveWindow.ActiveContext.Root), numBodies, bodyTolerance, numFaces, faceTolerance, numEdges, edgeTolerance, targetVolume, volumeTolerance, targetSurfaceArea, surfaceAreaTolerance, id);
             return null;
         }
 

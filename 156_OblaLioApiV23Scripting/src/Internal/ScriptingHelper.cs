@@ -531,6 +531,17 @@ namespace OblaLio.Api.V23.Scripting.Internal
         }
 
         /// <summary>
+        /// A point on an object at its one parameter, for example t on a curve.
+        /// </summary>
+        public static string GenerateSelectionPoint(
+            IEvaluation eval,
+            double parameter,
+            ScriptSelectionMode? scriptSelectionMode = null)
+        {
+            return GenerateSelectionPoint(eval, new double?[] { parameter }, scriptSelectionMode);
+        }
+
+        /// <summary>
         /// Converts a model-space point into the parameters of the picked object by projecting onto
         /// it. Picks that are already point-like are written as plain selections, and unsupported
         /// kinds give an empty string.
@@ -799,6 +810,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
             }
 
             return $"SelectionPoint.CreateList({StringHelper.CreateList(lines)})";
+        }
+
+        /// <summary>
+        /// The selection-point generator in the recorder's current mode.
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points)
+        {
+            return GenerateSelection(points, null);
         }
 
         /// <summary>

@@ -9,9 +9,21 @@ using OblaLio.UserInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Box = OblaLio.Api.V23.Geometry.Box;
+using BoxUV = OblaLio.Api.V23.Geometry.BoxUV;
+using CurveEvaluation = OblaLio.Api.V23.Geometry.CurveEvaluation;
+using Interval = OblaLio.Api.V23.Geometry.Interval;
+using ITrimmedCurve = OblaLio.Api.V23.Geometry.ITrimmedCurve;
+using Line = OblaLio.Api.V23.Geometry.Line;
+using Matrix = OblaLio.Api.V23.Geometry.Matrix;
+using Plane = OblaLio.Api.V23.Geometry.Plane;
+using SurfaceEvaluation = OblaLio.Api.V23.Geometry.SurfaceEvaluation;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Face = OblaLio.Api.V23.Modeler.Face;
+    using IncubatorOptions = OblaLio.Api.V23.Unsupported.IncubatorOptions;
+
     public class ValdanoDebug
     {
         /// <summary>

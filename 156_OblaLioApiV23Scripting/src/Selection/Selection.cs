@@ -24,6 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
     using OblaLio.Api.V23.Scripting.Extensions;
     using OblaLio.Api.V23.Scripting.Helpers;
 
+    using Geometry = OblaLio.Api.V23.Geometry;
     using Helix = Geometry.Helix;
     using Line = Geometry.Line;
     using LineSegment = Geometry.LineSegment;

@@ -281,6 +281,13 @@ namespace OblaLio.Scripting
         {
         }
 
+        /// <summary>
+        /// No local name: the parameter's own name is shown.
+        /// </summary>
+        public LocalizedParameterAttribute(string parameterName) : this(parameterName, null, null)
+        {
+        }
+
         public override string Comment => $"Validation_Local, {DisplayName}, {Hint}";
     }
 

@@ -46,7 +46,9 @@ namespace OblaLio.Commands
     SortAscending,
     SortDescending,
     InsertBefore,
-    InsertAfter
+    InsertAfter,
+    // The V23 scripting's spelling of SortAscending.
+    Ascending = SortAscending
   }
 
   /// <summary>

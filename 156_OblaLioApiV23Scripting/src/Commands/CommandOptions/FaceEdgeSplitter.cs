@@ -10,7 +10,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 {
     using Session = OblaLio.UserInterface.Session;
     /// <exclude/>
-    [ScriptIntellisenseUsage(ScriptFoundation.Source.UsageFilter.ExternalOnly)]
+    [ScriptFoundation.Source.ScriptIntellisenseUsage(ScriptFoundation.Source.UsageFilter.ExternalOnly)]
     public class FaceEdgeSplitter
     {
         /// <summary>

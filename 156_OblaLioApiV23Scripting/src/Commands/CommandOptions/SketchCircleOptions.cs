@@ -1,4 +1,5 @@
 using OblaLio.Scripting;
+using OblaLio.Api.V23.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 {

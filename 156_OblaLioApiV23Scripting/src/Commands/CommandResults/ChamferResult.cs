@@ -34,6 +34,13 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
         public System.Collections.Generic.ICollection<IDesignBody> CreatedSurfaces { get; private set; }
 
 		/// <summary>
+		/// A result with no command info: nothing created is listed.
+		/// </summary>
+		public ChamferResult(bool success) : this(success, null)
+		{
+		}
+
+		/// <summary>
 		/// All three lists stay null when info is null.
 		/// </summary>
 		public ChamferResult(bool success, ICommandInfo info) : base(success, info)

@@ -21,6 +21,13 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 		public System.Collections.Generic.ICollection<IDesignEdge> CreatedEdges { get; private set; }
 
 		/// <summary>
+		/// A result with no command info: nothing created is listed.
+		/// </summary>
+		public ImprintEdgesResult(bool success) : this(success, null)
+		{
+		}
+
+		/// <summary>
 		/// Both lists stay null when info is null. Faces and edges are separate typed views of the
 		/// same created set.
 		/// </summary>

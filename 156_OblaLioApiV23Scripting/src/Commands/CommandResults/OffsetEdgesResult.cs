@@ -25,6 +25,13 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 		public System.Collections.Generic.ICollection<IDesignEdge> CreatedEdges { get; private set; }
 
 		/// <summary>
+		/// A result with no command info: nothing created is listed.
+		/// </summary>
+		public OffsetEdgesResult(bool success) : this(success, null)
+		{
+		}
+
+		/// <summary>
 		/// Both lists stay null when info is null. Faces and edges are filtered separately from the
 		/// same created set.
 		/// </summary>

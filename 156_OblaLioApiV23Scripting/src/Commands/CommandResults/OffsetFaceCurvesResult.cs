@@ -21,6 +21,13 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 		public System.Collections.Generic.ICollection<IDesignCurve> CreatedCurves { get; private set; }
 
 		/// <summary>
+		/// A result with no command info: nothing created is listed.
+		/// </summary>
+		public OffsetFaceCurvesResult(bool success) : this(success, null)
+		{
+		}
+
+		/// <summary>
 		/// CreatedCurves stays null when info is null. Otherwise it holds the created objects
 		/// filtered to IDesignCurve.
 		/// </summary>

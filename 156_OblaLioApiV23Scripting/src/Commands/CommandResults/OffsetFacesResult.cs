@@ -21,6 +21,13 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
 		public System.Collections.Generic.ICollection<IDesignFace> CreatedFaces { get; private set; }
 
 		/// <summary>
+		/// A result with no command info: nothing created is listed.
+		/// </summary>
+		public OffsetFacesResult(bool success) : this(success, null)
+		{
+		}
+
+		/// <summary>
 		/// CreatedFaces stays null when info is null. Otherwise it holds the created objects
 		/// filtered to IDesignFace.
 		/// </summary>

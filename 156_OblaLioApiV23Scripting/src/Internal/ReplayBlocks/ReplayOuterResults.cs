@@ -39,7 +39,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 // The first error event with a non-empty message is reported; other event types
                 // are ignored.
                 var firstError = StatusEvents.FirstOrDefault(e => !string.IsNullOrEmpty(e.Message) && 
-                                                                  e.Type == StatusMessageType.Error);
+                                                                  e.Type == OblaLio.StatusMessageType.Error);
                 return firstError == null ? string.Empty : firstError.Message;
             }
         }

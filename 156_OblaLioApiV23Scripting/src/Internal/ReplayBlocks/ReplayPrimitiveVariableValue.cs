@@ -63,7 +63,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 // dependent blocks.
                 if (_value == null)
                 {
-                    ApplicationHelper.ReportError("Parameter update failed");
+                    Helpers.ApplicationHelper.ReportError("Parameter update failed");
                     return;
                 }
                 OnParameterChanged(this, null);

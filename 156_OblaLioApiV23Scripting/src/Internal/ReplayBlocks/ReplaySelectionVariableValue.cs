@@ -65,7 +65,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             // after both succeed.
             if (!Initialize(guiltySelection))
             {
-                ApplicationHelper.ReportError("Unable to set selection");
+                Helpers.ApplicationHelper.ReportError("Unable to set selection");
                 return false;
             }
 

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
+using IReplayRunContext = OblaLio.Scripting.IReplayRunContext;
 using System.Threading;
 using ThreadState = System.Threading.ThreadState;
 

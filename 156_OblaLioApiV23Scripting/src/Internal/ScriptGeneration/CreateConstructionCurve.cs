@@ -17,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             sb.AppendLine($"selection = {ScriptingHelper.GenerateSelection(initializer.Curves.Cast<IEvaluation>().ToList())}");
 
             sb.AppendLine(
-                $"result = SketchHelper.SetConstructionCurve(selection, {initializer.Construction.GenerateCodeForParameter()})\n");
+                $"result = SketchHelper.SetConstructionCurve(selection, {ScriptingHelper.GenerateCodeForParameter(initializer.Construction)})\n");
             return sb.ToString();
         }
     }

@@ -88,8 +88,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         // ArcSense true maps to SmallArcLarge and false to LargeArcSmall; only the
                         // false case is written when recording is not verbose.
                         script.AppendLine(string.Format("options.ArcSense = {0}",
-                        ScriptingHelper.GenerateCodeForParameter(initializer.ArcSense ? CommandOptions.ArcSense.SmallArcLarge :
-                                    CommandOptions.ArcSense.LargeArcSmall)));
+                        ScriptingHelper.GenerateCodeForParameter(initializer.ArcSense ? Commands.CommandOptions.ArcSense.SmallArcLarge :
+                                    Commands.CommandOptions.ArcSense.LargeArcSmall)));
                         verbose = true;
                     }
                 }

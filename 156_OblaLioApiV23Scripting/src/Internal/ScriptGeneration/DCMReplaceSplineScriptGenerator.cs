@@ -3,6 +3,7 @@ using OblaLio.Api.V23.Scripting.Internal.ScriptGeneration;
 using OblaLio.Commands;
 using OblaLio.Collections;
 using System.Text;
+using ISketchCurve = OblaLio.Sketch.ISketchCurve;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

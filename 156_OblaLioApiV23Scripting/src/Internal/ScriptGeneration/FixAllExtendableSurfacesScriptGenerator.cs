@@ -24,14 +24,14 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 		{
 			var lines = new StringBuilder();
 			if (!UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord &&
-				Geometry.Accuracy.EqualDoubles(distance, FixExtendableSurfacesOptions.DefaultMaxEdgeDistance) &&
+				OblaLio.Geometry.Accuracy.EqualDoubles(distance, FixExtendableSurfacesOptions.DefaultMaxEdgeDistance) &&
 				!allowPartialIntersection && !merge && !trimSurface && !allowSameBody && !allowExtendToCurves)
 					return string.Empty;
 			
 			lines.AppendLine("options = FixExtendableSurfacesOptions()");
 			
 			if (UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
-				!Geometry.Accuracy.EqualDoubles(distance, FixExtendableSurfacesOptions.DefaultMaxEdgeDistance))
+				!OblaLio.Geometry.Accuracy.EqualDoubles(distance, FixExtendableSurfacesOptions.DefaultMaxEdgeDistance))
 			{
 				lines.AppendLine(string.Format("options.Distance = {0}", ScriptingHelper.GenerateCodeForLength(distance)));
 			}

@@ -8,6 +8,9 @@ using System.Text;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+	using IDesignEdge = OblaLio.IDesignEdge;
+	using IDesignFace = OblaLio.IDesignFace;
+
 	/// <summary>
 	/// <see cref="ScriptGenerator{T}"/> for <see cref="FixSpecificCurveOrPointImprintCommandInitializer"/>
 	/// </summary>

@@ -148,7 +148,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 if (!IdMap.TryGetValue(curve, out var curveInfo))
                 {
                     ISketchCurve apiCurve = WireCurveGeneral.Unwrap("curve", curve);
-                    curveInfos.Add(new RecordInfo(curve.Shape, apiCurve.ToSelection()));
+                    curveInfos.Add(new RecordInfo(curve.Shape, ScriptingHelper.ToSelection(apiCurve)));
                 }
                 else
                 {
@@ -233,7 +233,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 IWireCurve origin = startCurve.Key?.Wrap();
                 if (origin != null && !IdMap.ContainsKey(origin))
                 {
-                    IdMap.Add(origin, new RecordInfo(startCurve.Key.TrimmedCurve.Wrap(), WireCurveGeneral.Unwrap("curve", origin).ToSelection()));
+                    IdMap.Add(origin, new RecordInfo(startCurve.Key.TrimmedCurve.Wrap(), ScriptingHelper.ToSelection(WireCurveGeneral.Unwrap("curve", origin))));
                 }
 
                 foreach (var curve in startCurve.Value)
@@ -250,7 +250,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         Start.Add(origin, changed);
                         if (!IdMap.ContainsKey(changed))
                         {
-                            IdMap.Add(changed, new RecordInfo(curve.TrimmedCurve.Wrap(), curve.ToSelection()));
+                            IdMap.Add(changed, new RecordInfo(curve.TrimmedCurve.Wrap(), ScriptingHelper.ToSelection(curve)));
                         }
                     }
                 }
@@ -260,7 +260,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 IWireCurve origin = endCurve.Key?.Wrap();
                 if (origin != null && !IdMap.ContainsKey(origin))
                 {
-                    IdMap.Add(origin, new RecordInfo(endCurve.Key.TrimmedCurve.Wrap(), WireCurveGeneral.Unwrap("curve", origin).ToSelection()));
+                    IdMap.Add(origin, new RecordInfo(endCurve.Key.TrimmedCurve.Wrap(), ScriptingHelper.ToSelection(WireCurveGeneral.Unwrap("curve", origin))));
                 }
                 foreach (var curve in endCurve.Value)
                 {
@@ -274,7 +274,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         End.Add(origin, changed);
                         if (!IdMap.ContainsKey(changed))
                         {
-                            IdMap.Add(changed, new RecordInfo(curve.TrimmedCurve.Wrap(), curve.ToSelection()));
+                            IdMap.Add(changed, new RecordInfo(curve.TrimmedCurve.Wrap(), ScriptingHelper.ToSelection(curve)));
                         }
                     }
                 }
@@ -284,7 +284,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 IWireCurve origin = curvePair.Key?.Wrap();
                 if (origin != null && !IdMap.ContainsKey(origin))
                 { 
-                    IdMap.Add(origin, new RecordInfo(curvePair.Key.TrimmedCurve.Wrap(), WireCurveGeneral.Unwrap("curve", origin).ToSelection())); 
+                    IdMap.Add(origin, new RecordInfo(curvePair.Key.TrimmedCurve.Wrap(), ScriptingHelper.ToSelection(WireCurveGeneral.Unwrap("curve", origin)))); 
                 }
                 // Every changed curve is stored under its origin, including when the origin is
                 // null, which NullableKeyMultiValueDictionary allows.

@@ -968,7 +968,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// directions matter.
         /// </summary>
         private static bool GenerateScriptForAngleFlip(IList<IEvaluation> evaluations1, IList<IEvaluation> evaluations2, OblaLio.IDimension dimension, StringBuilder command) {
-            Argument.IsNotNull("Dimension cannot be null", dimension);
+            OblaLio.Argument.IsNotNull("Dimension cannot be null", dimension);
             if (!(dimension is IAngularDimension)) {
                 return false;
             }
@@ -1004,7 +1004,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// other than Horizontal or Vertical maps to Aligned.
         /// </summary>
         private static bool GenerateScriptForAlignment(OblaLio.IDimension dimension, StringBuilder command) {
-            Argument.IsNotNull("Dimension is null", dimension);
+            OblaLio.Argument.IsNotNull("Dimension is null", dimension);
             if (!(dimension is ILengthDimension) && !(dimension is ITwoPickLinearDimension)) {
                 return false;
             }
@@ -1029,7 +1029,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         private static bool GenerateScriptForChirality(
             OblaLio.IDimension dimension, IList<IEvaluation> selection1, IList<IEvaluation> selection2,
             Point3D? pick1, Point3D? pick2, StringBuilder command) {
-            Argument.IsNotNull("Dimension is null", dimension);
+            OblaLio.Argument.IsNotNull("Dimension is null", dimension);
             if (!(dimension is ITwoPickLinearDimension) || pick1 == null || pick2 == null) {
                 return false;
             }
@@ -1123,7 +1123,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// </summary>
         private static bool GetEvaluations(OblaLio.IDimension dimension, out IList<IEvaluation> evaluations, int selectionIdx = 0,
             bool allowPointSelection = false) {
-            Argument.IsNotNull("Dimension cannot be null", dimension);
+            OblaLio.Argument.IsNotNull("Dimension cannot be null", dimension);
             IOccurrence occ = dimension as IOccurrence;
             evaluations = new List<IEvaluation>();
             if (dimension.Items.Count < selectionIdx + 1) {
@@ -1269,7 +1269,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// double quotes without escaping.
         /// </summary>
         private static bool GenerateScriptForDimensionNameAndExpression(OblaLio.IDimension dimension, StringBuilder command) {
-            Argument.IsNotNull("Dimension cannot be null", dimension);
+            OblaLio.Argument.IsNotNull("Dimension cannot be null", dimension);
             command.AppendLine("name = \"" + dimension.Label + "\"\n");
             command.AppendLine("expression = \"" + dimension.Expression + "\"\n");
             return true;

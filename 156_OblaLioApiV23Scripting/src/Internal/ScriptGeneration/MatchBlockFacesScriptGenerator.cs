@@ -2,7 +2,7 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
 using OblaLio.Numeric;
-using ScriptingHelper = OblaLio.Commands.Script.ScriptingHelper;
+using ScriptingHelper = OblaLio.Api.V23.Scripting.Internal.ScriptingHelper;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -17,18 +17,18 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             // The block between the Start and End Parameters markers holds the editable inputs.
             // "#Ignore" marks the type line.
             builder.AppendLine("# Start Parameters");
-            builder.AppendLine($"type = {initializer.Type.GenerateCodeForParameter()} #Ignore");
+            builder.AppendLine($"type = {ScriptingHelper.GenerateCodeForParameter(initializer.Type)} #Ignore");
             // Origin coordinates are written as lengths, while the direction components below are
             // plain numbers.
-            builder.AppendLine($"originX = {initializer.Plane.Frame.Origin.X.GenerateCodeForParameter(ScriptValueType.Length)}");
-            builder.AppendLine($"originY = {initializer.Plane.Frame.Origin.Y.GenerateCodeForParameter(ScriptValueType.Length)}");
-            builder.AppendLine($"originZ = {initializer.Plane.Frame.Origin.Z.GenerateCodeForParameter(ScriptValueType.Length)}");
-            builder.AppendLine($"dirXX = {initializer.Plane.Frame.DirX.X.GenerateCodeForParameter()}");
-            builder.AppendLine($"dirXY = {initializer.Plane.Frame.DirX.Y.GenerateCodeForParameter()}");
-            builder.AppendLine($"dirXZ = {initializer.Plane.Frame.DirX.Z.GenerateCodeForParameter()}");
-            builder.AppendLine($"dirYX = {initializer.Plane.Frame.DirY.X.GenerateCodeForParameter()}");
-            builder.AppendLine($"dirYY = {initializer.Plane.Frame.DirY.Y.GenerateCodeForParameter()}");
-            builder.AppendLine($"dirYZ = {initializer.Plane.Frame.DirY.Z.GenerateCodeForParameter()}");
+            builder.AppendLine($"originX = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.Origin.X, ScriptValueType.Length)}");
+            builder.AppendLine($"originY = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.Origin.Y, ScriptValueType.Length)}");
+            builder.AppendLine($"originZ = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.Origin.Z, ScriptValueType.Length)}");
+            builder.AppendLine($"dirXX = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.DirX.X)}");
+            builder.AppendLine($"dirXY = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.DirX.Y)}");
+            builder.AppendLine($"dirXZ = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.DirX.Z)}");
+            builder.AppendLine($"dirYX = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.DirY.X)}");
+            builder.AppendLine($"dirYY = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.DirY.Y)}");
+            builder.AppendLine($"dirYZ = {ScriptingHelper.GenerateCodeForParameter(initializer.Plane.Frame.DirY.Z)}");
             // A null initializer or a null selection falls back to an empty selection, so the
             // selection variable is always defined.
             builder.AppendLine($"selection = {initializer?.Selection?.GenerateSelection() ?? "Selection.Empty()"}");

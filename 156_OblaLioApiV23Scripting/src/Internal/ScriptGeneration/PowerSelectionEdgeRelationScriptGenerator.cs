@@ -33,7 +33,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 
           // Equal comparison means the script finds edges whose length matches the seed length
           // exactly.
-          return $"PowerSelection.Edges.ByLength({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal})";
+          return $"PowerSelection.Edges.ByLength({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{(global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)})";
         case Inference.EdgeInferredRelation.RelationType.ParallelPlanarCurveEdges:
           // These relation kinds produce no script and return null.
           return null;
@@ -43,7 +43,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           searchInfoCode = PowerSelectionScriptGeneratorHelper.GenerateSearchInfoScript(initializer.SearchInfo, initializer.SeedItems, true);
 
           return
-            $"PowerSelection.Edges.ByLengthAndDirection({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal})";
+            $"PowerSelection.Edges.ByLengthAndDirection({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{(global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)})";
         case Inference.EdgeInferredRelation.RelationType.PlanarOrthogonalLinear:
           return null;
         case Inference.EdgeInferredRelation.RelationType.SplitEdgeOff:
@@ -66,7 +66,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           searchInfoCode = PowerSelectionScriptGeneratorHelper.GenerateSearchInfoScript(initializer.SearchInfo, initializer.SeedItems, true);
 
           return
-            $"PowerSelection.Edges.BySurfaceHoleRadius({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual})";
+            $"PowerSelection.Edges.BySurfaceHoleRadius({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{(global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)})";
         case Inference.EdgeInferredRelation.RelationType.MeshControlMember:
           // A null seed list is the only case that takes the seedless form; an empty but non-null
           // list still goes through the seeded call.

@@ -93,7 +93,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           searchInfoCode = PowerSelectionScriptGeneratorHelper.GenerateSearchInfoScript(initializer.SearchInfo, initializer.SeedItems, true);
 
           return
-            $"PowerSelection.Faces.ByChamferLength({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual})";
+            $"PowerSelection.Faces.ByChamferLength({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{(global::OblaLio.Api.V23.SearchCriteria.SizeComparison.SmallerOrEqual)})";
         case Inference.FaceInferredRelation.RelationType.ThinAdjacent:
           return $"PowerSelection.Faces.ThinAdjacent({ScriptingHelper.GenerateSelection(initializer.SeedItems)})";
         case Inference.FaceInferredRelation.RelationType.ThinAdjacentSameOffset:
@@ -127,7 +127,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           searchInfoCode = PowerSelectionScriptGeneratorHelper.GenerateSearchInfoScript(initializer.SearchInfo, initializer.SeedItems, true);
 
           return
-            $"PowerSelection.Faces.ByArea({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal})";
+            $"PowerSelection.Faces.ByArea({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{(global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)})";
         case Inference.FaceInferredRelation.RelationType.BySurfaceHoleRadius:
           var holeScripter = new Inference.HoleFaceScripter(Inference.HoleFaceRelation.HoleComparison.Less, initializer.SearchInfo)
           {

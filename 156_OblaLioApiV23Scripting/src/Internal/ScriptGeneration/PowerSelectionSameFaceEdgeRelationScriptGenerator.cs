@@ -18,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       // Face is wrapped in a one-item list because GenerateSelection takes a collection; the
       // comparison is always Equal here.
       return
-        $"PowerSelection.Edges.ByLengthSameFace({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{ScriptingHelper.GenerateSelection(initializer.Face.List())}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal})";
+        $"PowerSelection.Edges.ByLengthSameFace({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{ScriptingHelper.GenerateSelection(initializer.Face.List())}, \n\t{searchInfoCode}, \n\tSearchCriteria.SizeComparison.{(global::OblaLio.Api.V23.SearchCriteria.SizeComparison.Equal)})";
     }
   }
 }

@@ -24,7 +24,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             sb.AppendLine($"selection = {_selection}");
 
             sb.AppendLine(
-                $"result = SketchHelper.SetMirrorLine(selection, {initializer.Enable.GenerateCodeForParameter()})\n");
+                $"result = SketchHelper.SetMirrorLine(selection, {ScriptingHelper.GenerateCodeForParameter(initializer.Enable)})\n");
             return sb.ToString();
         }
 

@@ -32,6 +32,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.Selection
             End = end;
         }
 
+        /// <summary>
+        /// A selection text that names no script variables.
+        /// </summary>
+        public ScriptSelectionObject(string selection) : this(selection, null)
+        {
+        }
+
         [DataMember]
         public string End { get; set; }
 
