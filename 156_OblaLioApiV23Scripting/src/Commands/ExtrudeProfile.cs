@@ -61,7 +61,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // "Test" is only the label used for unwrapping. The unwrapped body is what goes into
             // the created list.
             var workingBody = DesignBody.Unwrap("Test", designBody);
-            commandInfo.Update(ListHelper.List(workingBody), new List<IEvaluation>(), new List<IEvaluation>(), null);
+            commandInfo.Update(ListHelper.List<IEvaluation>(workingBody), new List<IEvaluation>(), new List<IEvaluation>(), null);
             return new ExtrudeSolidBodyResult(true, commandInfo);
         }
     }

@@ -31,6 +31,12 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// Reverse direction thought to be opposite the forward direction.
         /// </summary>
         Reverse,
+        /// <summary>
+        /// The tangent arc recorder's spellings: SmallArcLarge is the default sense (Normal),
+        /// LargeArcSmall the other one (Reverse).
+        /// </summary>
+        SmallArcLarge = Normal,
+        LargeArcSmall = Reverse,
     }
     /// <summary>
     /// Axis for Pyramid surface
