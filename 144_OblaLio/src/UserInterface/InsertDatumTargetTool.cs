@@ -912,14 +912,14 @@ namespace OblaLio.UserInterface
 
                 // The pair selects compartment 0. True picks the upper note and false the lower
                 // one.
-                var upperCompartment = callout.GetNote(new Melmedex.Core.Collections.Pair<int, bool>(0, true));
+                var upperCompartment = callout.GetNote(new OblaLio.Collections.Pair<int, bool>(0, true));
                 if (upperCompartment == null)
                     return false;
                 var upperCompartmentText = upperCompartment.NoteText;
                 insertedRefUpper = new DatumTargetTextReference(datumTarget, DatumTargetTextReference.IdTagUpper);
                 var refRunUp = upperCompartmentText.InsertReference(1, insertedRefUpper);
 
-                var lowerCompartment = callout.GetNote(new Melmedex.Core.Collections.Pair<int, bool>(0, false));
+                var lowerCompartment = callout.GetNote(new OblaLio.Collections.Pair<int, bool>(0, false));
                 if (lowerCompartment == null)
                     return false;
                 var lowerCompartmentText = lowerCompartment.NoteText;

@@ -12,7 +12,6 @@ using OblaLio.Core;
 using OblaLio.Drawing;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
-using ToolState = OblaLio.Application.Shell.ToolState;
 
 
 namespace OblaLio.UserInterface {

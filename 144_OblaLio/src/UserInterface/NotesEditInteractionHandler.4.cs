@@ -142,7 +142,7 @@ namespace OblaLio.UserInterface
             bool flag = false;
             if (this.notes.Count == 0)
             {
-                flag = (((IHostWindow)((InteractionHandler)this).Window).ActiveTool as NotesEditTool).SetPlaneInDynamicDatumMode(e);
+                flag = (((IHostWindow)this.Window).ActiveTool as NotesEditTool).SetPlaneInDynamicDatumMode(e);
                 if (!flag && this.IsToolModeCreateAndEdit)
                 {
                     if (e.KeyCode == Keys.Escape)
@@ -463,7 +463,7 @@ namespace OblaLio.UserInterface
                     {
                         this.StartPoint = this.EndPoint = new Geometry.Point3D(0.0, 0.0, 0.0);
                         this.action = NotesEditInteractionHandler.NoteEditAction.Move;
-                        this.dragger.Dragger = new AnnotationDragger(((InteractionHandler)this).Window, this.INotesArray, null, null);
+                        this.dragger.Dragger = new AnnotationDragger(this.Window, this.INotesArray, null, null);
                     }
                     switch (e.KeyCode)
                     {
@@ -501,10 +501,10 @@ namespace OblaLio.UserInterface
                 default:
                     if (key == Keys.A && this.controlPressed)
                     {
-                        NotesEditTool activeTool = ((IHostWindow)((InteractionHandler)this).Window).ActiveTool as NotesEditTool;
+                        NotesEditTool activeTool = ((IHostWindow)this.Window).ActiveTool as NotesEditTool;
                         if (activeTool != null)
                         {
-                            NotesEditInteractionHandler.SelectAllNotes(((InteractionHandler)this).Window, ((AnnotationsEditInteractionHandler)this).CurrentContext, ((IHasSelection)((AnnotationsEditInteractionHandler)this).CurrentContext).Selection, activeTool);
+                            NotesEditInteractionHandler.SelectAllNotes(this.Window, ((AnnotationsEditInteractionHandler)this).CurrentContext, ((IHasSelection)((AnnotationsEditInteractionHandler)this).CurrentContext).Selection, activeTool);
                             flag = true;
                             break;
                         }
@@ -520,7 +520,7 @@ namespace OblaLio.UserInterface
             if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
             {
                 this.action = NotesEditInteractionHandler.NoteEditAction.None;
-                ((IHostWindow)((InteractionHandler)this).Window).Session.CompleteCommand(false, false);
+                ((IHostWindow)this.Window).Session.CompleteCommand(false, false);
                 this.dragger.Dragger = null;
             }
             return false;
@@ -656,7 +656,7 @@ namespace OblaLio.UserInterface
             // dependent scene updates; other notes redraw only independent parts.
             if (this.Notes.Count > 0 && (this.FirstSelectedNote.Note is IImplicitReferenceNote || ((IEvaluation)this.FirstSelectedNote.Note).Parent is IImplicitReferenceTable || this.FirstSelectedNote.Note is IHoleTableNote))
                 partsToUpdate = UpdateSceneType.None;
-            ((IHostWindow)((InteractionHandler)this).Window).ActiveView.UpdateScene(partsToUpdate, false, false);
+            ((IHostWindow)this.Window).ActiveView.UpdateScene(partsToUpdate, false, false);
         }
 
         private void UpdateDependeptGraphics()

@@ -214,8 +214,8 @@ namespace OblaLio.UserInterface
                     INominalFace nominalFace = iMaster as INominalFace;
                     if (nominalFace != null)
                     {
-                        Face face = nominalFace.ModelerFace;
-                        if (face is ISubDivFace)
+                        var face = nominalFace.ModelerFace;
+                        if (face is Modeler.ISubDivFace)
                         {
                             hasSubd = true;
                             break;
@@ -226,8 +226,8 @@ namespace OblaLio.UserInterface
                         var nominalEdge = iMaster as INominalEdge;
                         if (nominalEdge != null)
                         {
-                            Edge edge = nominalEdge.ModelerEdge;
-                            if (edge is ISubDivEdge)
+                            var edge = nominalEdge.ModelerEdge;
+                            if (edge is Modeler.ISubDivEdge)
                             {
                                 hasSubd = true;
                                 break;
@@ -239,8 +239,8 @@ namespace OblaLio.UserInterface
                             var nominalPoint = iMaster as EdgePoint;
                             if (nominalPoint != null)
                             {
-                                Vertex vertex = nominalPoint.Vertex;
-                                if (vertex is ISubDivVertex)
+                                var vertex = nominalPoint.Vertex;
+                                if (vertex is Modeler.ISubDivVertex)
                                 {
                                     hasSubd = true;
                                     break;
@@ -288,8 +288,8 @@ namespace OblaLio.UserInterface
                     INominalFace nominalFace = iMaster as INominalFace;
                     if (nominalFace != null)
                     {
-                        Face face = nominalFace.ModelerFace;
-                        if (face is ISubDivFace)
+                        var face = nominalFace.ModelerFace;
+                        if (face is Modeler.ISubDivFace)
                         {
                             hasSubd = true;
                             break;
@@ -300,8 +300,8 @@ namespace OblaLio.UserInterface
                         var nominalEdge = iMaster as INominalEdge;
                         if (nominalEdge != null)
                         {
-                            Edge edge = nominalEdge.ModelerEdge;
-                            if (edge is ISubDivEdge)
+                            var edge = nominalEdge.ModelerEdge;
+                            if (edge is Modeler.ISubDivEdge)
                             {
                                 hasSubd = true;
                                 break;
@@ -312,8 +312,8 @@ namespace OblaLio.UserInterface
                             var nominalPoint = iMaster as EdgePoint;
                             if (nominalPoint != null)
                             {
-                                Vertex vertex = nominalPoint.Vertex;
-                                if (vertex is ISubDivVertex)
+                                var vertex = nominalPoint.Vertex;
+                                if (vertex is Modeler.ISubDivVertex)
                                 {
                                     hasSubd = true;
                                     break;
