@@ -166,6 +166,14 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// The polyline over the interval at the default accuracy (the form the pattern direction handle calls).
+		/// </summary>
+		public Point3D[] GetPolyline(Interval interval)
+		{
+			return GetPolyline(interval, PolylineAccuracy.Default);
+		}
+
+		/// <summary>
 		/// Points at equal angle steps from the start to the end of the interval; the finer the
 		/// accuracy, the more steps (4 to 254).
 		/// </summary>

@@ -181,9 +181,9 @@ namespace OblaLio.UserInterface
         /// </summary>
         IComboExtendedOption<UICommands.UICommand> CreateCommandListInput(ICollection<IOption> subItems, OptionTextDelegate labelTextDelegate, IList<UICommands.UICommand> commands, IHasIsActive hasIsActive, int index = 0, int indent = 0, bool canDeselect = false);
         /// <summary>
-        /// Each tuple pairs a display label with a value.
+        /// Each tuple pairs a display label with a value; the values may be left out and set later through the option's Values.
         /// </summary>
-        IExpanderOption CreateExpanderOption(string header, IList<Tuple<string, object>> values);
+        IExpanderOption CreateExpanderOption(string header, IList<Tuple<string, object>> values = null);
 
         /// <summary>
         /// Each tuple holds two strings, an IDerivedValue and a flag, for each measure entry.

@@ -304,7 +304,7 @@ namespace OblaLio.UserInterface
 
             // The curve list and the status message are only updated when the command succeeds, so
             // a failed command leaves the selection and the rendered list unchanged.
-            if (Session.Current.ExecuteCommand(new SketchCurveModificationCommand(RootContext, Properties.Resources.FitCurvesCommandName, SketchCommandType.None, false, modifiedCurveTable, null)))
+            if (Session.Current.ExecuteCommand(new SketchCurveModificationCommand(Window.RootContext, Properties.Resources.FitCurvesCommandName, SketchCommandType.None, false, modifiedCurveTable, null)))
             {
                 // Created curves are kept for the life of the tool and drawn by Render in darker
                 // colours than the previews.

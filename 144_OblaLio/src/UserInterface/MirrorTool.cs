@@ -904,7 +904,7 @@ namespace OblaLio.UserInterface
                 // no datums below.
                 if (LegacyBehavior.IsCurrent(1.317) && !UserSettings.Default.EnableLefthandMirrorTransforms)
                 {
-                    commands.Add(new CopyMirroredComponentsCommand(RootContext, components, mirrorPlane, mirrorPlaneEval));
+                    commands.Add(new CopyMirroredComponentsCommand(Window.RootContext, components, mirrorPlane, mirrorPlaneEval));
                 }
                 else
                 {
@@ -934,7 +934,7 @@ namespace OblaLio.UserInterface
                         mirrorPlanes = ArrayHelper.Array(mirrorPlane.Reverse());
                     }
 
-                    commands.Add(new MirrorCommand(RootContext, body, mirrorPlanes, mirrorPlaneEval, false, Merge, CreateRelationships, result));
+                    commands.Add(new MirrorCommand(Window.RootContext, body, mirrorPlanes, mirrorPlaneEval, false, Merge, CreateRelationships, result));
                     commandResults.Add(result);
                     modifier.Remove(body);
                 }
@@ -967,7 +967,7 @@ namespace OblaLio.UserInterface
                 commands.Add(
                     new TransformCommand(
                         Window,
-                        RootContext,
+                        Window.RootContext,
                         mirrorObjects,
                         Matrix.CreateMirror(mirrorPlane),
                         new List<IEvaluation>(),

@@ -128,7 +128,7 @@ internal partial class PullTool : MoveableTool, IHasExpandedHudViewModelInfo, IH
 			ComboBoxEx comboBoxEx = comboBoxItem.ComboBoxEx;
 			((ComboBox)comboBoxEx).SelectionChangeCommitted += editOffsetComboBoxEx_SelectionChangeCommitted;
 			((Control)comboBoxEx).KeyPress += new KeyPressEventHandler(editOffsetComboBoxEx_KeyPress);
-			((Component)comboBoxEx).Disposed += delegate
+			((System.ComponentModel.Component)comboBoxEx).Disposed += delegate
 			{
 				((ComboBox)comboBoxEx).SelectionChangeCommitted -= editOffsetComboBoxEx_SelectionChangeCommitted;
 				((Control)comboBoxEx).KeyPress -= new KeyPressEventHandler(editOffsetComboBoxEx_KeyPress);

@@ -40,6 +40,21 @@ namespace OblaLio.Disco.Handles
 
 		private bool mouseInHandle = false;
 
+		/// <summary>
+		/// A translate handle on the track of its axis (as the group's translate handles are made); its
+		/// tooltip shows Hint after <see cref="SpecialResultsHandleHelper.ToolTipDelay"/> milliseconds of hovering.
+		/// </summary>
+		public SpecialResultsAuxHandle(SpecialResultsHandleGroup handleGroup, IInteractionWindow window, IPlane snapPlane,
+			Point3D center, ILine linearTrack, double length, HandleAxis handleAxis)
+			: base(window, snapPlane, center, linearTrack, length, handleAxis)
+		{
+			this.handleGroup = handleGroup;
+			this.length = length;
+			toolTip = new ToolTip();
+			ttDelayTimer = new Timer { Interval = SpecialResultsHandleHelper.ToolTipDelay };
+			ttDelayTimer.Tick += ttDelayTimer_Tick;
+		}
+
 		public SpecialResultsHandleGroup HandleGroup => handleGroup;
 
 		public bool MouseInHandle

@@ -27,6 +27,21 @@ namespace OblaLio.Disco.Handles
         public Action MouseDownAction;
         public Action MouseUpAction;
 
+        /// <summary>
+        /// The options handle at the origin of the group's frame (a move handle, not the pull tool's); its
+        /// tooltip shows Hint after <see cref="SpecialResultsHandleHelper.ToolTipDelay"/> milliseconds of hovering.
+        /// </summary>
+        public SpecialResultsOptionsHandle(SpecialResultsHandleGroup handleGroup, IInteractionWindow window, Point3D origin, double length, OblaLio.Geometry.IFrame frame)
+            : base(window, origin, length, false)
+        {
+            this.handleGroup = handleGroup;
+            this.length = length;
+            this.handleFrame = frame;
+            toolTip = new System.Windows.Forms.ToolTip();
+            ttDelayTimer = new System.Windows.Forms.Timer { Interval = SpecialResultsHandleHelper.ToolTipDelay };
+            ttDelayTimer.Tick += ttDelayTimer_Tick;
+        }
+
         public SpecialResultsHandleGroup HandleGroup => handleGroup;
 
         /// <summary>

@@ -23,6 +23,20 @@ namespace OblaLio.Live.Handles
         // A very tiny length, which is hardly visible
         double length = 0.01;
 
+        /// <summary>
+        /// A translate handle on the track of its axis, drawn at the tiny length above; its tooltip
+        /// shows Hint after <see cref="SpecialResultsHandleHelper.ToolTipDelay"/> milliseconds of hovering.
+        /// </summary>
+        public SpecialResultsAuxHandle(ISpecialResultsHandleGroup handleGroup, IInteractionWindow window, IPlane snapPlane,
+            Point3D center, ILine linearTrack, double handleLength, HandleAxis handleAxis)
+            : base(window, snapPlane, center, linearTrack, handleLength, handleAxis)
+        {
+            this.handleGroup = handleGroup;
+            toolTip = new ToolTip();
+            ttDelayTimer = new System.Windows.Forms.Timer { Interval = SpecialResultsHandleHelper.ToolTipDelay };
+            ttDelayTimer.Tick += ttDelayTimer_Tick;
+        }
+
         #region Properties
 
         public ISpecialResultsHandleGroup HandleGroup

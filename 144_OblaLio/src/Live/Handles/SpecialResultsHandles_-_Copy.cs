@@ -34,6 +34,21 @@ namespace OblaLio.Live.Handles
         ISpecialResultsHandleGroup handleGroup;
         public ISpecialResultsHandleGroup HandleGroup { get { return handleGroup; } }
 
+        /// <summary>
+        /// The options handle at the origin of the group's frame (a move handle, not the pull tool's); its
+        /// tooltip shows Hint after ToolTipDelay milliseconds of hovering.
+        /// </summary>
+        public SpecialResultsOptionsHandle(ISpecialResultsHandleGroup handleGroup, IInteractionWindow window, Point3D origin, double length, IFrame frame)
+            : base(window, origin, length, false)
+        {
+            this.handleGroup = handleGroup;
+            this.length = length;
+            this.handleFrame = frame;
+            toolTip = new ToolTip();
+            ttDelayTimer = new System.Windows.Forms.Timer { Interval = SpecialResultsHandleHelper.ToolTipDelay };
+            ttDelayTimer.Tick += ttDelayTimer_Tick;
+        }
+
         public IFrame HandleFrame
         {
             get { return handleFrame; }
