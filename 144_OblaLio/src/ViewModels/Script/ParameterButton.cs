@@ -18,7 +18,8 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Toolkit.Options;
 using IFeatureTrackBlockViewModel = RalvoLio.ViewModels.Script.IFeatureTrackBlockViewModel;
 using IFeatureTrackManager = RalvoLio.ViewModels.Script.IFeatureTrackManager;
-using IFeatureTrackBlockVariableViewModel = OblaLio.Commands.Scripting.IFeatureTrackBlockVariableViewModel;
+using IFeatureTrackBlockVariableViewModel = OblaLio.Scripting.IFeatureTrackBlockVariableViewModel;
+using CreateUpdateLoopCommand = OblaLio.Scripting.Replay.Commands.CreateUpdateLoopCommand;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -60,7 +60,7 @@ namespace OblaLio.Scripting.Replay.Commands
 
             // The parameter value becomes a reference to the new block by name, so the block must
             // already exist and be named before this runs.
-            if (!ExpressionValueFactory.Instance.TryCreate(_parameter, expressionBlock.Name, null, out IExpressionValue expressionValue))
+            if (!ExpressionValueFactory.Instance.TryCreate(_parameter, expressionBlock.__Name, null, out IExpressionValue expressionValue))
                 throw CommandException.Create("Failed to create expression value");
 
             ChangeParameterValueCommand.Execute(_parameter, expressionValue);
@@ -163,8 +163,8 @@ namespace OblaLio.Scripting.Replay.Commands
             var moniker = _parameter.Moniker;
             var blockBase = moniker == null ? null : ScriptBlockHelper.GetBlock(moniker, _context);
 
-            blockBase?.ScriptMoniker.GetBlockMoniker().Resolve(_context);
-            var blockName = blockBase?.Name;
+            blockBase?.__ScriptMoniker.GetBlockMoniker().Resolve(_context);
+            var blockName = blockBase?.__Name;
             // A parameter with no owning block, or one with an empty name, keeps references
             // written as "self".
             if (string.IsNullOrEmpty(blockName))
@@ -173,7 +173,7 @@ namespace OblaLio.Scripting.Replay.Commands
             // The display name is the owning block name, then ": " and the parameter name in title
             // case for the current culture, e.g. "Hole1: Depth"; with no owning block it starts
             // with ": ".
-            string name = (blockBase?.Name ?? string.Empty) + ": " + Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(_parameter.Name);
+            string name = (blockBase?.__Name ?? string.Empty) + ": " + Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(_parameter.Name);
 
             switch (_type)
             {
@@ -273,7 +273,7 @@ namespace OblaLio.Scripting.Replay.Commands
             var script = new System.Text.StringBuilder();
 
             // Label and icon
-            script.AppendLine($"# Block Name Update {expressionBlock.Block.Name}");
+            script.AppendLine($"# Block Name Update {expressionBlock.Block.__Name}");
             script.AppendLine("# Block Image ArrowClockwiseIcon");
             script.AppendLine("# Start Parameters");
 
@@ -292,9 +292,9 @@ namespace OblaLio.Scripting.Replay.Commands
             // The updater adds the step going forward and subtracts it going back, with 10 as a
             // numeric argument, targeting the updateable block's script name.
             script.AppendLine($"self.Updater = ReplayInputHelper.GetCreateParameterUpdater(self, " +
-                $"{expressionBlock.Block.ScriptName}, True, None, \"\", " +
-                $"\"{expressionBlock.Block.Name} + {value}\",  \"\", \"{expressionBlock.Block.Name} - {value}\", 10, " +
-                $"\"{expressionBlock.Block.Name} + {value}\", {(_updateable as IFeatureTrackUpdateable)?.Block.ScriptName})");
+                $"{expressionBlock.Block.__ScriptName}, True, None, \"\", " +
+                $"\"{expressionBlock.Block.__Name} + {value}\",  \"\", \"{expressionBlock.Block.__Name} - {value}\", 10, " +
+                $"\"{expressionBlock.Block.__Name} + {value}\", {(_updateable as IFeatureTrackUpdateable)?.Block.__ScriptName})");
 
             // Closing tags
             script.AppendLine("# End Parameters");
