@@ -878,6 +878,8 @@ namespace OblaLio
 		Pressure = 30,
 		Density = 31,
 		Dimensionless = 32,
+		// A parameter attribute's spelling of a value with no unit.
+		Unitless = Dimensionless,
 		Time = 33,
 		Velocity = 34,
 		Length3 = 35,

@@ -1406,17 +1406,17 @@ namespace OblaLio.ViewModels.Script
                             ?.ParseScript(Block.__Name);
                         // The reflected type is preferred. The runtime type is used when both
                         // exist and the reflected type is not a script selection.
-                        var pt = hasValueBlock.ReflectedType ?? hasValueBlock.RuntimeType;
+                        var pt = hasValueBlock.__ReflectedType ?? hasValueBlock.__RuntimeType;
                         if (pt == null)
                         {
                             return;
                         }
 
-                        if (hasValueBlock.ReflectedType != null
-                            && hasValueBlock.RuntimeType != null
+                        if (hasValueBlock.__ReflectedType != null
+                            && hasValueBlock.__RuntimeType != null
                             && !new ReflectedInstanceType(typeof(IScriptSelectionBase)).IsAssignableFrom(pt))
                         {
-                            pt = hasValueBlock.RuntimeType;
+                            pt = hasValueBlock.__RuntimeType;
                         }
 
                         var members = pt.GetMembers(scopeNameless?.DocumentNamespace).ToList();
