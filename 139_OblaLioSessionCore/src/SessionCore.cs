@@ -1164,7 +1164,7 @@ namespace OblaLio.SessionCore
 				}
 				// Commands that use background loading or replay are not given modeler or
 				// transaction marks here.
-				if (!SessionCore.CommandUsesBackgroundLoading && SessionCore.NonMergeableCommandIsInProgress && !(this.CurrentCommand is Scripting.IReplayCommand))
+				if (!SessionCore.CommandUsesBackgroundLoading && SessionCore.NonMergeableCommandIsInProgress && !(this.CurrentCommand is IReplayCommand))
 				{
 					if (SessionCore.CreateModelerUndoMark())
 					{
