@@ -689,6 +689,20 @@ namespace ZaltaVex.Licensing.v4
 			get { return _limits != null && _limits.Count > 0; }
 		}
 
+		/// <summary>Whether validating the limit may need the user (show a form): here, whether a child limit may.</summary>
+		public virtual bool IsGui
+		{
+			get
+			{
+				if (!HasChildLimits) return false;
+				foreach (Limit limit in _limits)
+				{
+					if (limit.IsGui) return true;
+				}
+				return false;
+			}
+		}
+
 		/// <summary>The validation states the limit can be in; none unless a limit has states.</summary>
 		public virtual IList<string> ValidationStates
 		{

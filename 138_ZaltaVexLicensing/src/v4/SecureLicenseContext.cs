@@ -42,6 +42,18 @@ namespace ZaltaVex.Licensing.v4
 			get { return SecureLicenseManager.HasHelpHandler; }
 		}
 
+		/// <summary>Whether this validation may show the licensing form: only in an interactive process outside a web request.</summary>
+		public bool CanShowWindowsForm
+		{
+			get { return Environment.UserInteractive && !Toolbox.IsWebRequest; }
+		}
+
+		/// <summary>Whether the licensing form is being shown for this validation.</summary>
+		public bool IsSuperFormVisible { get; internal set; }
+
+		/// <summary>Set when the user has already been shown why the validation fails: no failure report follows.</summary>
+		public bool CanSkipFailureReport { get; set; }
+
 		public ValidationRecordCollection ValidationRecords
 		{
 			get { return _validationRecords; }

@@ -103,6 +103,25 @@ namespace ZaltaVex.Licensing.v4
 
 		#region Creation
 
+		/// <summary>A licensing form for the validation <paramref name="context"/>, in the default theme.</summary>
+		internal SuperForm(SecureLicenseContext context)
+		{
+			_context = context;
+			_themeStack = new Stack();
+			_hostedPanels = new ArrayList();
+			_panelStack = new Stack();
+			_waitStack = new Stack();
+			_scaledImages = new List<Image>();
+			_blankPanel = new BlankPanel();
+			_fader = new CrossFadeControl();
+			_fader.Finished += _fader_Finished;
+			_theme = new SuperFormTheme();
+			_theme.Changed += _theme_Changed;
+			InitializeComponent();
+			_clientPanel.Controls.Add(_fader);
+			_fader.BringToFront();
+		}
+
 		private void InitializeComponent()
 		{
 			_logoImage = new PictureBox();
