@@ -77,6 +77,31 @@ namespace ZaltaVex.Licensing.v4
 			return System.Web.HttpContext.Current;
 		}
 
+		/// <summary>
+		/// Sends the transaction <paramref name="transaction"/> (REGISTER, EXTEND, VALIDATE...) of
+		/// <paramref name="limit"/> to the licence server <paramref name="serverUri"/>. No licence server is
+		/// reachable from this program: every call fails, so nothing is granted through a server.
+		/// </summary>
+		public ServerResult CallServer(string transaction, string serverUri, Limit limit, object state, LicenseValuesDictionary values, bool silent)
+		{
+			return ServerResult.Failed(new SecureLicenseException("E_CouldNotConnectToServer",
+				new System.Net.WebException(serverUri, System.Net.WebExceptionStatus.ConnectFailure), serverUri));
+		}
+
+		/// <summary>The licence file validation is to be retried with (RetryWith), or null.</summary>
+		public LicenseFile RetryLicenseFile { get; private set; }
+
+		/// <summary>The id of the licence validation is to be retried with (RetryWith), or null.</summary>
+		public string RetryLicenseId { get; private set; }
+
+		/// <summary>Asks that validation start again with the licence <paramref name="licenseId"/> of <paramref name="file"/>; answers Retry.</summary>
+		public ValidationResult RetryWith(LicenseFile file, string licenseId)
+		{
+			RetryLicenseFile = file;
+			RetryLicenseId = licenseId;
+			return ValidationResult.Retry;
+		}
+
 		public ValidationResult ReportError(ValidationRecord record)
 		{
 			Check.NotNull(record, "record");
