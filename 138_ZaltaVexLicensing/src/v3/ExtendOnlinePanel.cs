@@ -19,6 +19,24 @@ namespace ZaltaVex.Licensing.v3
 			base.Dispose(disposing);
 		}
 
+		/// <summary>Extends <paramref name="limits"/> (extendable limits) at their servers, one request each.</summary>
+		public ExtendOnlinePanel(Limit[] limits)
+			: base(limits != null && limits.Length > 0 ? limits[0] : null)
+		{
+			Check.NotNull(limits, "limits");
+			InitializeComponent();
+			_limits = limits;
+			foreach (Limit limit in limits)
+			{
+				IExtendableLimit extendable = limit as IExtendableLimit;
+				if (extendable != null && extendable.IsSubscription)
+					_isSubscription = true;
+			}
+			_timer = new System.Windows.Forms.Timer();
+			_timer.Interval = 100;
+			_timer.Tick += new EventHandler(_timer_Tick);
+		}
+
 		private void InitializeComponent()
 		{
 			this._progressing = new System.Windows.Forms.ProgressBar();

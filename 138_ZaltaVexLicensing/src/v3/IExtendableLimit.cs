@@ -39,6 +39,7 @@ namespace ZaltaVex.Licensing.v3
         bool InitializeFromSerialNumber(SecureLicenseContext context, string serialNumber, int index);
         bool IsSubscription { get; set; }
         SecureLicense License { get; }
+        string LimitId { get; }
         int MaxExtendableValue { get; }
         int MinExtendableValue { get; }
         bool AutoExtend { get; set; }

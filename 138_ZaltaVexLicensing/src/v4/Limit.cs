@@ -7,6 +7,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Reflection;
 using System.Threading;
+using Microsoft.Win32;
 using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
@@ -666,6 +667,86 @@ namespace ZaltaVex.Licensing.v4
 				if (_limitId == value) return;
 				_limitId = value;
 				OnChanged("LimitId");
+			}
+		}
+
+		/// <summary>The collection the limit is in, or null.</summary>
+		public LimitCollection ParentCollection
+		{
+			get { return _parentCollection; }
+		}
+
+		/// <summary>
+		/// The limit's id among all licences: the licence id and the limit id (or, without one, the limit's
+		/// ordinal in the licence, as #n). Values the limit keeps (context items, persistent data) go under it.
+		/// </summary>
+		public string UniqueId
+		{
+			get
+			{
+				string id = _limitId;
+				if (string.IsNullOrEmpty(id))
+					id = "#" + (_license == null ? -1 : _license.Limits.CalculateOrdinal(this)).ToString();
+				return _license == null || _license.LicenseId == null ? id : _license.LicenseId + "." + id;
+			}
+		}
+
+		/// <summary>The registry key, under the current user's or the machine's root, that holds the limits' persistent data.</summary>
+		const string PersistentDataKey = @"Software\ZaltaVex\Licensing\v4";
+
+		private string PersistentDataKeyName
+		{
+			get { return PersistentDataKey + "\\" + UniqueId.Replace('\\', '_'); }
+		}
+
+		/// <summary>The value <paramref name="name"/> the limit stored for the current user, or null.</summary>
+		protected object GetPersistentData(string name)
+		{
+			return GetPersistentData(name, null, PersistentDataLocationType.User);
+		}
+
+		/// <summary>
+		/// The value <paramref name="name"/> the limit stored, read from the machine's data (Shared), the
+		/// user's (User, NotSet) or the machine's and then the user's (SharedOrUser); <paramref name="defaultValue"/>
+		/// when none is stored or it cannot be read.
+		/// </summary>
+		protected object GetPersistentData(string name, object defaultValue, PersistentDataLocationType location)
+		{
+			RegistryKey[] roots;
+			if (location == PersistentDataLocationType.Shared) roots = new RegistryKey[] { Registry.LocalMachine };
+			else if (location == PersistentDataLocationType.SharedOrUser) roots = new RegistryKey[] { Registry.LocalMachine, Registry.CurrentUser };
+			else roots = new RegistryKey[] { Registry.CurrentUser };
+
+			foreach (RegistryKey root in roots)
+			{
+				try
+				{
+					using (RegistryKey key = root.OpenSubKey(PersistentDataKeyName, false))
+					{
+						object value = key == null ? null : key.GetValue(name);
+						if (value != null) return value;
+					}
+				}
+				catch (System.Security.SecurityException) { }
+				catch (UnauthorizedAccessException) { }
+				catch (System.IO.IOException) { }
+			}
+			return defaultValue;
+		}
+
+		/// <summary>Stores <paramref name="value"/> (an int, a long or a text) as <paramref name="name"/> for the current user; null removes it.</summary>
+		protected void SetPersistentData(string name, object value)
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(PersistentDataKeyName))
+			{
+				if (value == null)
+					key.DeleteValue(name, false);
+				else if (value is int)
+					key.SetValue(name, value, RegistryValueKind.DWord);
+				else if (value is long)
+					key.SetValue(name, value, RegistryValueKind.QWord);
+				else
+					key.SetValue(name, value.ToString(), RegistryValueKind.String);
 			}
 		}
 

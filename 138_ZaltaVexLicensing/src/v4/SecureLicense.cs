@@ -19,6 +19,27 @@ namespace ZaltaVex.Licensing.v4
 			set { _licenseId = value; }
 		}
 
+		/// <summary>
+		/// Whether the licence is being edited (by a licence-authoring tool): limits then show the values
+		/// configured in the licence, not those stored on this machine. Nothing in this program edits one.
+		/// </summary>
+		public bool IsEditing { get; internal set; }
+
+		/// <summary>The licence's signature, as read from (and written to) its XML.</summary>
+		public string Signature { get; set; }
+
+		private SerialNumberInfo _serialNumberInfo;
+
+		/// <summary>How the licence's serial numbers are made: their characters and the names of their flags.</summary>
+		public SerialNumberInfo SerialNumberInfo
+		{
+			get
+			{
+				if (_serialNumberInfo == null) _serialNumberInfo = new SerialNumberInfo();
+				return _serialNumberInfo;
+			}
+		}
+
 		/// <summary>The file the licence was read from, or null.</summary>
 		public LicenseFile LicenseFile
 		{

@@ -88,6 +88,27 @@ namespace ZaltaVex.Licensing.v4
 				new System.Net.WebException(serverUri, System.Net.WebExceptionStatus.ConnectFailure), serverUri));
 		}
 
+		/// <summary>
+		/// Checks an extension code entered for <paramref name="limit"/> and gives the amount it extends to. No
+		/// extension code is accepted by this program: the answer is always false (amount 0).
+		/// </summary>
+		public bool CheckLicenseExtension(string code, Limit limit, out int amount)
+		{
+			amount = 0;
+			return false;
+		}
+
+		/// <summary>
+		/// Checks a serial number against the licence's serial number rules and gives the amount and values it
+		/// carries. No serial number is accepted by this program: the answer is always false (nothing given).
+		/// </summary>
+		public bool CheckSerialNumber(string serialNumber, SerialNumberInfo info, out int amount, out byte[] values)
+		{
+			amount = 0;
+			values = null;
+			return false;
+		}
+
 		/// <summary>The licence file validation is to be retried with (RetryWith), or null.</summary>
 		public LicenseFile RetryLicenseFile { get; private set; }
 
