@@ -565,6 +565,20 @@ namespace ZaltaVex.Licensing.v3
 		}
 
         public abstract string GetUseDescription(SecureLicenseContext context);
+
+		/// <summary>
+		/// Forgets what was stored of the limit's extensions and use on this machine, so that the limit reads
+		/// them again (the licence's configured value). <paramref name="value"/> is what a derived limit resets
+		/// its own count to.
+		/// </summary>
+		public virtual void Reset(SecureLicenseContext context, int value)
+		{
+			_realExtendableValue = -1;
+			_minExtendableValue = -1;
+			_currentValue = -1;
+			SetPersistentData("ExtendableValue", null);
+			SetPersistentData("MinExtendableValue", null);
+		}
 	
 		protected override SuperFormPanel CreatePanel(string pageId, SecureLicenseContext context)
 		{

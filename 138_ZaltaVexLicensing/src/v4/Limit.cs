@@ -648,6 +648,12 @@ namespace ZaltaVex.Licensing.v4
 
 		public abstract string Description { get; }
 
+		/// <summary>A short text of the limit's own values (for lists of limits); none here.</summary>
+		public virtual string SummaryText
+		{
+			get { return String.Empty; }
+		}
+
 		public SecureLicense License
 		{
 			get { return _license; }

@@ -28,6 +28,34 @@ namespace ZaltaVex.Licensing.v4
 		/// <summary>The licence's signature, as read from (and written to) its XML.</summary>
 		public string Signature { get; set; }
 
+		private static readonly System.Collections.Generic.Dictionary<string, System.Collections.Hashtable> _runtimeStates = new System.Collections.Generic.Dictionary<string, System.Collections.Hashtable>();
+		[NonSerialized]
+		private System.Collections.Hashtable _runtimeState;
+
+		/// <summary>
+		/// Values the licence's limits keep while this process runs (use monitors, what was done once per
+		/// session). Every copy of the licence with the same id in the process shares them; a missing name reads
+		/// as null.
+		/// </summary>
+		public System.Collections.Hashtable RuntimeState
+		{
+			get
+			{
+				if (_runtimeState != null) return _runtimeState;
+				if (_licenseId == null) return _runtimeState = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
+				lock (_runtimeStates)
+				{
+					System.Collections.Hashtable state;
+					if (!_runtimeStates.TryGetValue(_licenseId, out state))
+					{
+						state = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
+						_runtimeStates.Add(_licenseId, state);
+					}
+					return _runtimeState = state;
+				}
+			}
+		}
+
 		private SerialNumberInfo _serialNumberInfo;
 
 		/// <summary>How the licence's serial numbers are made: their characters and the names of their flags.</summary>

@@ -15,6 +15,26 @@ namespace ZaltaVex.Licensing.v4
 		private readonly Hashtable _items = new Hashtable();
 		private readonly LicenseValidationRequestInfo _requestInfo = new LicenseValidationRequestInfo { SupportInfo = new SupportInfo() };
 
+		public SecureLicenseContext()
+		{
+		}
+
+		/// <summary>A context for the validation asked for by <paramref name="requestInfo"/> (a new one when null).</summary>
+		public SecureLicenseContext(LicenseValidationRequestInfo requestInfo)
+		{
+			if (requestInfo != null)
+			{
+				if (requestInfo.SupportInfo == null) requestInfo.SupportInfo = new SupportInfo();
+				_requestInfo = requestInfo;
+			}
+		}
+
+		/// <summary>The context of the validation running on this thread, or null.</summary>
+		public static SecureLicenseContext Current
+		{
+			get { return SecureLicenseManager.CurrentContext; }
+		}
+
 		/// <summary>The context resources are read with when none is given: the validation running on this thread.</summary>
 		public static SecureLicenseContext ResolveContext
 		{

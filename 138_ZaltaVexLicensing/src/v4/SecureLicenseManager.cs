@@ -24,6 +24,32 @@ namespace ZaltaVex.Licensing.v4
 			internal set { _currentContext = value; }
 		}
 
+		/// <summary>
+		/// Shows the page <paramref name="pageId"/> of <paramref name="limit"/> (a limit that shows forms) for the
+		/// validation asked for by <paramref name="info"/>, and gives the limit's licence when the page succeeded and
+		/// the licence then validates; otherwise null. <paramref name="instance"/> and <paramref name="licensedType"/>
+		/// name what the licence is asked for; <paramref name="state"/> is passed by callers as null.
+		/// </summary>
+		public static SecureLicense ShowForm(Limit limit, string pageId, object instance, Type licensedType, ZaltaVex.Licensing.v3.LicenseValidationRequestInfo info, object state)
+		{
+			Check.NotNull(limit, "limit");
+			SuperFormLimit formLimit = limit as SuperFormLimit;
+			if (formLimit == null || limit.License == null) return null;
+
+			SecureLicenseContext context = new SecureLicenseContext(info);
+			SecureLicenseContext previous = CurrentContext;
+			CurrentContext = context;
+			try
+			{
+				if (formLimit.ShowForm(context, pageId) != ZaltaVex.Licensing.v3.FormResult.Success) return null;
+				return limit.License.Limits.Validate(context) == ValidationResult.Valid ? limit.License : null;
+			}
+			finally
+			{
+				CurrentContext = previous;
+			}
+		}
+
 		/// <summary>Raised when the user asks for help on the licensing form.</summary>
 		public static event ValidationHelpEventHandler HelpRequested;
 

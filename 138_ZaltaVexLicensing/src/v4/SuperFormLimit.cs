@@ -49,7 +49,7 @@ namespace ZaltaVex.Licensing.v4
 		}
 
 		/// <summary>Shows the page <paramref name="pageId"/> and answers what the user did there.</summary>
-		protected FormResult ShowForm(SecureLicenseContext context, string pageId)
+		protected internal FormResult ShowForm(SecureLicenseContext context, string pageId)
 		{
 			Check.NotNull(context, "context");
 			if (!context.CanShowWindowsForm) return FormResult.NotShown;
