@@ -807,6 +807,13 @@ namespace ZaltaVex.Licensing.v4
 			get { return _isReadOnly; }
 		}
 
+		/// <summary>Throws when the licence is of a format older than <paramref name="version"/>, which the limit needs.</summary>
+		protected void AssertVersion(Version version)
+		{
+			if (_license != null && _license.Version < version)
+				throw new SecureLicenseException("E_LimitRequiresVersion", Name, version);
+		}
+
 		protected void AssertNotReadOnly()
 		{
 			if (_isReadOnly) throw new SecureLicenseException("E_ReadOnlyObject", Name);

@@ -56,6 +56,27 @@ namespace ZaltaVex.Licensing.v4
 			}
 		}
 
+		/// <summary>The licence format 4.0, the format this library writes.</summary>
+		public static readonly Version v4_0 = new Version(4, 0);
+
+		private Version _version = v4_0;
+
+		/// <summary>The format version of the licence.</summary>
+		public Version Version
+		{
+			get { return _version; }
+			set { _version = value ?? v4_0; }
+		}
+
+		/// <summary>
+		/// Whether the licence's serial number carries all of <paramref name="flags"/>. No serial number is
+		/// accepted by this program (SecureLicenseContext.CheckSerialNumber), so none of its flags is set: false.
+		/// </summary>
+		public bool GetFlag(SerialNumberFlags flags)
+		{
+			return false;
+		}
+
 		private SerialNumberInfo _serialNumberInfo;
 
 		/// <summary>How the licence's serial numbers are made: their characters and the names of their flags.</summary>
