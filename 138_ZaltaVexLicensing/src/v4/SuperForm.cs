@@ -103,7 +103,7 @@ namespace ZaltaVex.Licensing.v4
 
 		#region Creation
 
-		/// <summary>A licensing form for the validation <paramref name="context"/>, in the default theme.</summary>
+		/// <summary>A licensing form for the validation <paramref name="context"/>, in the default theme (DefaultBaseColor).</summary>
 		internal SuperForm(SecureLicenseContext context)
 		{
 			_context = context;
@@ -115,7 +115,7 @@ namespace ZaltaVex.Licensing.v4
 			_blankPanel = new BlankPanel();
 			_fader = new CrossFadeControl();
 			_fader.Finished += _fader_Finished;
-			_theme = new SuperFormTheme();
+			_theme = new SuperFormTheme(SuperFormTheme.DefaultBaseColor);
 			_theme.Changed += _theme_Changed;
 			InitializeComponent();
 			_clientPanel.Controls.Add(_fader);
