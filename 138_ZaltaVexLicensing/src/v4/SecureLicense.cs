@@ -19,6 +19,76 @@ namespace ZaltaVex.Licensing.v4
 			set { _licenseId = value; }
 		}
 
+		/// <summary>
+		/// Whether the licence is being edited (by a licence-authoring tool): limits then show the values
+		/// configured in the licence, not those stored on this machine. Nothing in this program edits one.
+		/// </summary>
+		public bool IsEditing { get; internal set; }
+
+		/// <summary>The licence's signature, as read from (and written to) its XML.</summary>
+		public string Signature { get; set; }
+
+		private static readonly System.Collections.Generic.Dictionary<string, System.Collections.Hashtable> _runtimeStates = new System.Collections.Generic.Dictionary<string, System.Collections.Hashtable>();
+		[NonSerialized]
+		private System.Collections.Hashtable _runtimeState;
+
+		/// <summary>
+		/// Values the licence's limits keep while this process runs (use monitors, what was done once per
+		/// session). Every copy of the licence with the same id in the process shares them; a missing name reads
+		/// as null.
+		/// </summary>
+		public System.Collections.Hashtable RuntimeState
+		{
+			get
+			{
+				if (_runtimeState != null) return _runtimeState;
+				if (_licenseId == null) return _runtimeState = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
+				lock (_runtimeStates)
+				{
+					System.Collections.Hashtable state;
+					if (!_runtimeStates.TryGetValue(_licenseId, out state))
+					{
+						state = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
+						_runtimeStates.Add(_licenseId, state);
+					}
+					return _runtimeState = state;
+				}
+			}
+		}
+
+		/// <summary>The licence format 4.0, the format this library writes.</summary>
+		public static readonly Version v4_0 = new Version(4, 0);
+
+		private Version _version = v4_0;
+
+		/// <summary>The format version of the licence.</summary>
+		public Version Version
+		{
+			get { return _version; }
+			set { _version = value ?? v4_0; }
+		}
+
+		/// <summary>
+		/// Whether the licence's serial number carries all of <paramref name="flags"/>. No serial number is
+		/// accepted by this program (SecureLicenseContext.CheckSerialNumber), so none of its flags is set: false.
+		/// </summary>
+		public bool GetFlag(SerialNumberFlags flags)
+		{
+			return false;
+		}
+
+		private SerialNumberInfo _serialNumberInfo;
+
+		/// <summary>How the licence's serial numbers are made: their characters and the names of their flags.</summary>
+		public SerialNumberInfo SerialNumberInfo
+		{
+			get
+			{
+				if (_serialNumberInfo == null) _serialNumberInfo = new SerialNumberInfo();
+				return _serialNumberInfo;
+			}
+		}
+
 		/// <summary>The file the licence was read from, or null.</summary>
 		public LicenseFile LicenseFile
 		{

@@ -15,6 +15,26 @@ namespace ZaltaVex.Licensing.v4
 		private readonly Hashtable _items = new Hashtable();
 		private readonly LicenseValidationRequestInfo _requestInfo = new LicenseValidationRequestInfo { SupportInfo = new SupportInfo() };
 
+		public SecureLicenseContext()
+		{
+		}
+
+		/// <summary>A context for the validation asked for by <paramref name="requestInfo"/> (a new one when null).</summary>
+		public SecureLicenseContext(LicenseValidationRequestInfo requestInfo)
+		{
+			if (requestInfo != null)
+			{
+				if (requestInfo.SupportInfo == null) requestInfo.SupportInfo = new SupportInfo();
+				_requestInfo = requestInfo;
+			}
+		}
+
+		/// <summary>The context of the validation running on this thread, or null.</summary>
+		public static SecureLicenseContext Current
+		{
+			get { return SecureLicenseManager.CurrentContext; }
+		}
+
 		/// <summary>The context resources are read with when none is given: the validation running on this thread.</summary>
 		public static SecureLicenseContext ResolveContext
 		{
@@ -42,6 +62,18 @@ namespace ZaltaVex.Licensing.v4
 			get { return SecureLicenseManager.HasHelpHandler; }
 		}
 
+		/// <summary>Whether this validation may show the licensing form: only in an interactive process outside a web request.</summary>
+		public bool CanShowWindowsForm
+		{
+			get { return Environment.UserInteractive && !Toolbox.IsWebRequest; }
+		}
+
+		/// <summary>Whether the licensing form is being shown for this validation.</summary>
+		public bool IsSuperFormVisible { get; internal set; }
+
+		/// <summary>Set when the user has already been shown why the validation fails: no failure report follows.</summary>
+		public bool CanSkipFailureReport { get; set; }
+
 		public ValidationRecordCollection ValidationRecords
 		{
 			get { return _validationRecords; }
@@ -63,6 +95,52 @@ namespace ZaltaVex.Licensing.v4
 		public System.Web.HttpContext GetHttpContext()
 		{
 			return System.Web.HttpContext.Current;
+		}
+
+		/// <summary>
+		/// Sends the transaction <paramref name="transaction"/> (REGISTER, EXTEND, VALIDATE...) of
+		/// <paramref name="limit"/> to the licence server <paramref name="serverUri"/>. No licence server is
+		/// reachable from this program: every call fails, so nothing is granted through a server.
+		/// </summary>
+		public ServerResult CallServer(string transaction, string serverUri, Limit limit, object state, LicenseValuesDictionary values, bool silent)
+		{
+			return ServerResult.Failed(new SecureLicenseException("E_CouldNotConnectToServer",
+				new System.Net.WebException(serverUri, System.Net.WebExceptionStatus.ConnectFailure), serverUri));
+		}
+
+		/// <summary>
+		/// Checks an extension code entered for <paramref name="limit"/> and gives the amount it extends to. No
+		/// extension code is accepted by this program: the answer is always false (amount 0).
+		/// </summary>
+		public bool CheckLicenseExtension(string code, Limit limit, out int amount)
+		{
+			amount = 0;
+			return false;
+		}
+
+		/// <summary>
+		/// Checks a serial number against the licence's serial number rules and gives the amount and values it
+		/// carries. No serial number is accepted by this program: the answer is always false (nothing given).
+		/// </summary>
+		public bool CheckSerialNumber(string serialNumber, SerialNumberInfo info, out int amount, out byte[] values)
+		{
+			amount = 0;
+			values = null;
+			return false;
+		}
+
+		/// <summary>The licence file validation is to be retried with (RetryWith), or null.</summary>
+		public LicenseFile RetryLicenseFile { get; private set; }
+
+		/// <summary>The id of the licence validation is to be retried with (RetryWith), or null.</summary>
+		public string RetryLicenseId { get; private set; }
+
+		/// <summary>Asks that validation start again with the licence <paramref name="licenseId"/> of <paramref name="file"/>; answers Retry.</summary>
+		public ValidationResult RetryWith(LicenseFile file, string licenseId)
+		{
+			RetryLicenseFile = file;
+			RetryLicenseId = licenseId;
+			return ValidationResult.Retry;
 		}
 
 		public ValidationResult ReportError(ValidationRecord record)
