@@ -44,6 +44,7 @@ namespace OblaLio.Inference
       /// Bodies with same color
       /// </summary>
       SameColor,
+      ByColor = SameColor,
 
       /// <summary>
       /// Size relationship between a mesh body element size and one or multiple mesh bodies.
@@ -53,6 +54,7 @@ namespace OblaLio.Inference
       /// Size relationship between a mesh body element size and some mesh regions.
       /// </summary>
       BodiesWithMeshControl,
+      WithMeshControl = BodiesWithMeshControl,
       /// <summary>
       /// All sheet bodies with no mid surface denoted as acting on a zero thickness condition.
       /// </summary>
@@ -65,6 +67,7 @@ namespace OblaLio.Inference
       /// All Bodies with a mesh option.
       /// </summary>
       BodiesWithMeshOptions,
+      WithMesh = BodiesWithMeshOptions,
       /// <summary>
       /// Size, State or Assignment relationship between a mesh body options and one or multiple mesh bodies.
       /// </summary>
@@ -77,6 +80,14 @@ namespace OblaLio.Inference
       /// Bodies with same length.
       /// </summary>
       BeamLength,
+      /// <summary>
+      /// Kinds the V16 scripting names and records no script line for: no relation, same model,
+      /// connected topologically, connected geometrically.
+      /// </summary>
+      None = BeamLength + 1,
+      ByModel = BeamLength + 2,
+      ConnectedTopologically = BeamLength + 3,
+      ConnectedGeometrically = BeamLength + 4,
 
       // Other spellings callers use for the values above.
       AllSolid = AllSolidBodies,

@@ -14,16 +14,28 @@ namespace OblaLio.Inference
         public enum RelationType
         {
             SurfaceEdgeLoops,
+            DefiningSurface = SurfaceEdgeLoops,
             SameLengthEdges,
+            SameLength = SameLengthEdges,
             SheetMetalSharpEdges,
             SheetMetalSharpCornerEdges,
             SameLengthEdgesWithSameOrientation,
+            SameLengthAndDirection = SameLengthEdgesWithSameOrientation,
             SameLengthEdgesInSameFace,
+            SameLengthSameFace = SameLengthEdgesInSameFace,
             SameLengthEdgesOnMatchingConnectedFaces,
+            MatchingConnectingFaces = SameLengthEdgesOnMatchingConnectedFaces,
             EqualOrSmallerRadiusSurfaceHole,
+            SurfaceHole = EqualOrSmallerRadiusSurfaceHole,
             EdgesWithMeshControl,
+            MeshControl = EdgesWithMeshControl,
             MeshEdgeElementSize,
             MeshEdgeDivision,
+            // Kinds the V16 scripting names and records no script line for.
+            SameLengthSameFaceConnectedEdges = MeshEdgeDivision + 1,
+            SameLengthAndDirectionSameFace = MeshEdgeDivision + 2,
+            BoundingLoop = MeshEdgeDivision + 3,
+            MeshInflation = MeshEdgeDivision + 4,
         }
 
         /// <summary>

@@ -29,30 +29,41 @@ namespace OblaLio.Inference
         {
             #region Coaxial Face related methods
             CoaxialHole,
+            CylindricalInternal = CoaxialHole,
             CoaxialProtrusion,
+            CylindricalExternal = CoaxialProtrusion,
             CoaxialCylinder,
+            Cylindrical = CoaxialCylinder,
             CoaxialSurfaces,
+            Coaxial = CoaxialSurfaces,
             #endregion
 
             #region Feature Related Relations
             Protrusion,
             Depression,
             InnerFaces,
+            Internal = InnerFaces,
             Enclosure,
             #endregion
 
             #region Fillet Related Relations
             EqualRadiusFillet,
+            CurvatureSetSame = EqualRadiusFillet,
             EqualOrSmallerRadiusFillet,
             RangeRadiusFillets,
             VariableRadiusFillet,
+            FilletVariableNormal = VariableRadiusFillet,
             FilletChain,
+            RoundChain = FilletChain,
             EqualOrSmallerSizedChamfer,
+            ThinAdjacent = EqualOrSmallerSizedChamfer,
             #endregion
 
             #region Thin Face Related Relations
             AdjacentThinFaces,
+            ThinAdjacentParallelOffset = AdjacentThinFaces,
             AdjacentThinFacesSameOffset,
+            ThinAdjacentSameOffset = AdjacentThinFacesSameOffset,
             AllThinBaselineFaces,
             SamePlane,
             #endregion
@@ -65,9 +76,12 @@ namespace OblaLio.Inference
 
             #region Same Size Relations
             EqualRadiusCylinder,
+            CylindricalSameDiameter = EqualRadiusCylinder,
             EqualRadiusProtrusion,
+            CylindricalSameDiameterExternal = EqualRadiusProtrusion,
             SameArea,
             EqualOrSmallerRadiusHole,
+            SurfaceHole = EqualOrSmallerRadiusHole,
             FaceAreaWithinRange,
             #endregion
 
@@ -76,8 +90,10 @@ namespace OblaLio.Inference
             #region Mesh Selection Relations
             MeshFaceElementSize,
             FacesWithMeshSizeControl,
+            MeshControl = FacesWithMeshSizeControl,
             FacesWithMeshStyleControl,
             FacesWithMeshBoundaryLayersControl,
+            MeshInflation = FacesWithMeshBoundaryLayersControl,
             FacesWithMeshOptions,
             MeshFaceOptionsElementSize,
             MeshFaceMeshState,
@@ -86,6 +102,17 @@ namespace OblaLio.Inference
 
             // Faces lying on the seed face's surface.
             Coincident,
+
+            // Kinds the V16 scripting names that no member above means.
+            External = Coincident + 1,
+            FilletConstantNormal = Coincident + 2,
+            Tangent = Coincident + 3,
+            PatternMemberCoaxial = Coincident + 4,
+            BranchInParent = Coincident + 5,
+            DefiningSurface = Coincident + 6,
+            CylindricalSameRadiusAxis = Coincident + 7,
+            Mold = Coincident + 8,
+            Symmetric = Coincident + 9,
 
             // Other spellings callers use for the pattern relations above.
             PatternFace = PatternMember,

@@ -201,7 +201,7 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		/// <param name="selection">a user selection</param>
 		/// <returns>a compressed version of the user selection</returns>
-		public static ICollection<IEvaluation> CompressSelection(ICollection<IEvaluation> selection)
+		public static ICollection<IEvaluation> CompressSelection(this ICollection<IEvaluation> selection)
 		{
 			Argument.IsNotNull("selection", selection);
 

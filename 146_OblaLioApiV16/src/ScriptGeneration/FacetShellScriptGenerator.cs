@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using System.Linq;
 using System.Text;
 using OblaLio.UserInterface;
+using MeshInfillType = OblaLio.UserInterface.MeshInfillType;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

@@ -9,6 +9,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using Session = OblaLio.UserInterface.Session;
+using ExtrudeType = OblaLio.Commands.ExtrudeType;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

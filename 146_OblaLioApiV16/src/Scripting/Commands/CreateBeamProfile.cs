@@ -4,7 +4,7 @@ using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Parts;
 using OblaLio.Commands;
 using OblaLio.Commands.CAE.Beams;
-using OblaLio.Commands.CAE.Beams.CrossSectionItem;
+using static OblaLio.Commands.CAE.Beams.CrossSectionItem;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 

@@ -12,6 +12,7 @@ using System.Collections.Generic;
 namespace OblaLio.Api.V16.Scripting.Commands
 {
     using Line = OblaLio.Api.V16.Geometry.Line;
+    using Direction = OblaLio.Api.V16.Geometry.Direction;
 
     /// <summary>
     /// Static helpers that build a reference line in the current part of the active window and

@@ -12,6 +12,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Plane = OblaLio.Api.V16.Geometry.Plane;
+using Direction = OblaLio.Api.V16.Geometry.Direction;
+using Frame = OblaLio.Api.V16.Geometry.Frame;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

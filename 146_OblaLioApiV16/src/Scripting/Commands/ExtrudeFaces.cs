@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using OblaLio.UserInterface;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
+using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 using OblaLio.Geometry;
 using DirectionE = OblaLio.Geometry.Direction;
 using ExtrudeTypeE = OblaLio.Commands.ExtrudeType;

@@ -5,6 +5,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using System;

@@ -17,6 +17,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
     using OblaLio.Modeler;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
+    using OffsetCurveGapType = OblaLio.Modeler.OffsetCurveGapType;
 
     using ITrimmedCurve = OblaLio.Api.V16.Geometry.ITrimmedCurve;
     using Plane = OblaLio.Api.V16.Geometry.Plane;

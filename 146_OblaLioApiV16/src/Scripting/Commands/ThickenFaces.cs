@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;
+using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 using OblaLio.Geometry;
 using System;
 using System.Collections.Generic;

@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16;
 using OblaLio.UserInterface;
+using IReplaySelectionObject = OblaLio.Api.Scripting.IReplaySelectionObject;
 namespace OblaLio.Api.V16.Scripting.Internal.Selection
 {
     [DataContract]
