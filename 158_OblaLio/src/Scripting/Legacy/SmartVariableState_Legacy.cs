@@ -12,6 +12,9 @@ namespace OblaLio.Scripting.Legacy
         BoundDeleted,
 
         // We do not have a good bound selection
-        Unbound
+        Unbound,
+
+        // Just created, before any selection is bound: no bound selection yet
+        Created = Unbound
     }
 }
