@@ -5,7 +5,7 @@ namespace OblaLio.Api.V18
     /// <summary>
     /// Wrapper for a master object (one that is no occurrence), as V19's is written.
     /// </summary>
-    public class DocObject : IDocObject
+    public class DocObject : RemoteObject, IDocObject
     {
         private readonly IEvaluation rawSubject;
 

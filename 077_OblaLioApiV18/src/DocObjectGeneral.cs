@@ -8,7 +8,7 @@ namespace OblaLio.Api.V18
     /// Wrapper for an occurrence that has no more specific V18 wrapper type, as V19's is written:
     /// it keeps the raw evaluation and rejects it once it is deleted.
     /// </summary>
-    internal class DocObjectGeneral : IDocObject
+    internal class DocObjectGeneral : RemoteObject, IDocObject
     {
         private readonly IEvaluation rawSubject;
 

@@ -38,7 +38,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// <returns>True if all the constraints are satisfied</returns>
         public static bool ModelSatisfied()
         {
-            InteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+            IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
             // When there is no active window, this evaluates to null and leads to the same
             // exception as having no sketch datum.
             IDatum activeDatum = activeWindow?.ActiveDatumForSketching;
@@ -66,7 +66,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// <returns>True if there is at least one item that's overdefined</returns>
         public static bool ModelOverDefined()
         {
-            InteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+            IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
             IDatum activeDatum = activeWindow?.ActiveDatumForSketching;
 
             if (activeDatum == null)
@@ -109,7 +109,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// <returns>True if every item is well defined</returns>
         public static bool ModelWellDefined()
         {
-            InteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+            IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
             IDatum activeDatum = activeWindow?.ActiveDatumForSketching;
 
             if (activeDatum == null)
@@ -189,7 +189,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// </summary>
         public static int GetConstraintCount()
         {
-            InteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+            IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
             IDatum activeDatum = activeWindow?.ActiveDatumForSketching;
 
             if (activeDatum == null)
@@ -203,7 +203,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 
         public static int GetCurveCount()
         {
-            InteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+            IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
             IDatum activeDatum = activeWindow?.ActiveDatumForSketching;
 
             if (activeDatum == null)
@@ -223,7 +223,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// </summary>
         public static ISelection GetConstraints(ISelection selection)
         {
-            InteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+            IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
             IDatum activeDatum = activeWindow?.ActiveDatumForSketching;
 
             if (activeDatum == null)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OblaLio.Commands.CAE.Beams
 {
     /// <summary>
@@ -5,6 +7,40 @@ namespace OblaLio.Commands.CAE.Beams
     /// </summary>
     public class CrossSectionItem
     {
+        private readonly Dictionary<string, KeyValuePair<string, double>> dimensions =
+            new Dictionary<string, KeyValuePair<string, double>>();
+
+        private eCrossSectionItemType itemType;
+        private string name;
+        private string code1;
+        private string code2;
+        private string sectionName;
+
+        /// <summary>
+        /// Makes a cross-section item of the given shape. The two codes are passed through as the
+        /// callers give them ("W", "F"); the section name is the profile's name or where it came from ("Imported").
+        /// </summary>
+        public static CrossSectionItem CreateItem(eCrossSectionItemType itemType, string name, string code1, string code2, string sectionName)
+        {
+            return new CrossSectionItem
+            {
+                itemType = itemType,
+                name = name,
+                code1 = code1,
+                code2 = code2,
+                sectionName = sectionName
+            };
+        }
+
+        /// <summary>
+        /// Sets the named dimension of the profile: its key ("D", "Base", "OD"...), its label and
+        /// its value. Setting a key again replaces its value.
+        /// </summary>
+        public void SetDimension(string key, string label, double value)
+        {
+            dimensions[key] = new KeyValuePair<string, double>(label, value);
+        }
+
         /// <summary>
         /// The shape of a cross-section. The spellings the API versions and the importer use for
         /// the same shape are aliases of one member.
