@@ -36,5 +36,13 @@ namespace OblaLio.Api.V17.Scripting
         {
             return OblaLio.Api.V17.Geometry.Direction.Unwrap("direction", direction);
         }
+
+        /// <summary>
+        /// The V17 wrapper of a face, the other way from RemoveWrapper.
+        /// </summary>
+        public static OblaLio.Api.V17.IDesignFace Wrap(this OblaLio.INominalFace face)
+        {
+            return OblaLio.Api.V17.DesignFaceGeneral.Wrap(face);
+        }
     }
 }

@@ -981,6 +981,10 @@ namespace OblaLio
 		ScriptByIndexOrList = ByIndex,
 		Evals = ByIndex,
 		ScriptInlineSelectionRay = ByRay,
+		// The V17 scripting's spellings: Fluent and ModelObject refer to objects through their
+		// script variables' Item, as ByName does.
+		Fluent = ByName,
+		ModelObject = ByName,
 		SmartFull = 8,
 		SmartMinimal = 9,
 		ScriptInlineList = 10,

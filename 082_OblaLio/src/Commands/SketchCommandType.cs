@@ -154,6 +154,16 @@ namespace OblaLio.Commands
         Sketch = Other,
 
         /// <summary>
+        /// The V17 scripting's spellings: AutomaticFillet, passed where it sketches the curves a
+        /// script gives (a circle, a curve; V18's same calls pass Sketch), and CreateCurve, a plain
+        /// curve creation, are the generic (other) sketch command; Sketch2DFillet, a 2D fillet or
+        /// chamfer between two curves, is the round command.
+        /// </summary>
+        AutomaticFillet = Other,
+        CreateCurve = Other,
+        Sketch2DFillet = Round,
+
+        /// <summary>
         /// The spelling callers use for the round (fillet) command.
         /// </summary>
         Fillet = Round,

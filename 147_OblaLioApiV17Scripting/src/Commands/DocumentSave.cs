@@ -3,6 +3,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.ScriptObject;
 using OblaLio.UserInterface;
 using System;
+using Window = OblaLio.Api.V23.Window;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -16,6 +16,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Document.Content;
 
 using Plane = OblaLio.Geometry.Plane;
+using PatternDimensionType = OblaLio.Commands.PatternDimensionType;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -4,6 +4,7 @@ using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Helpers;
+using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using OblaLio.Api.V17.Scripting.Internal.ScriptGeneration;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
@@ -11,6 +12,8 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using EdgeCategoryToProject = OblaLio.Commands.EdgeCategoryToProject;
+using ProjectToSketchOptions = OblaLio.Api.V17.Scripting.Commands.CommandOptions.ProjectToSketchOptions;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Scripting.Helpers;
+using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Geometry;

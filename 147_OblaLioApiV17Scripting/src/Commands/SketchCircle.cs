@@ -6,6 +6,7 @@ using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Helpers;
+using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using OblaLio.Api.V17.Scripting.Internal;
 using OblaLio.Api.V17.Scripting.Internal.ScriptGeneration;
 using OblaLio.Commands;

@@ -15,6 +15,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using ScriptFoundation.Source;
+using SplitterType = OblaLio.Commands.SplitterType;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

@@ -11,6 +11,8 @@ namespace OblaLio.Api.V17.Scripting.Helpers
 		On=0,
 		Off=1,
 		Inside=2,
+		Interior=Inside,
+		Exterior=Outside,
 		Outside=4
 	}
 }

@@ -9,6 +9,7 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
 	public enum SplitterType
 	{
 		EdgeOrFacePoint,
+		Default = EdgeOrFacePoint,
 		OneEdgePerpendicular,
 		TwoEdge,            
 		FaceOrCurves

@@ -5,6 +5,7 @@ using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using EdgeCategoryToProject = OblaLio.Api.V17.Scripting.Commands.CommandOptions.EdgeCategoryToProject;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {

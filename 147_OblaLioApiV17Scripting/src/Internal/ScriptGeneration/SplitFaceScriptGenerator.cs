@@ -10,6 +10,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     using OblaLio.UserInterface;
     using Api.V17.Scripting.Commands.CommandOptions;
     using System.Collections.Generic;
+    using SplitterType = OblaLio.Api.V17.Scripting.Commands.CommandOptions.SplitterType;
     using OblaLio.Collections;
     using System.Linq;
     using OblaLio.Commands.Script;

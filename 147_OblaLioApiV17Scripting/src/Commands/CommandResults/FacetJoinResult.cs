@@ -1,0 +1,21 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Managed CommandResult Object
+    /// Result of the FacetJoin command script Run: whether the command succeeded.
+    /// </summary>
+    public class FacetJoinResult : CommandResult
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FacetJoinResult"/> class.
+        /// </summary>
+        /// <param name="success">Whether the command succeeded.</param>
+        /// <param name="info">The command info the script passed, if any.</param>
+        public FacetJoinResult(bool success, ICommandInfo info = null)
+            : base(success, info)
+        {
+        } // end Constructor
+    } // end FacetJoinResult
+} // end OblaLio.Api.V17.Scripting.Commands.CommandResults namespace

@@ -1,0 +1,21 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Managed CommandResult Object
+    /// Result of the SplitFace command script Run: whether the command succeeded.
+    /// </summary>
+    public class SplitFaceResult : CommandResult
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SplitFaceResult"/> class.
+        /// </summary>
+        /// <param name="success">Whether the command succeeded.</param>
+        /// <param name="info">The command info the script passed, if any.</param>
+        public SplitFaceResult(bool success, ICommandInfo info = null)
+            : base(success, info)
+        {
+        } // end Constructor
+    } // end SplitFaceResult
+} // end OblaLio.Api.V17.Scripting.Commands.CommandResults namespace

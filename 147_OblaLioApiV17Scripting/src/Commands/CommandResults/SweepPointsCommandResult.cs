@@ -1,0 +1,21 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Managed CommandResult Object
+    /// Result of the SweepPoints command script Run: whether the command succeeded.
+    /// </summary>
+    public class SweepPointsCommandResult : CommandResult
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="SweepPointsCommandResult"/> class.
+        /// </summary>
+        /// <param name="success">Whether the command succeeded.</param>
+        /// <param name="info">The command info the script passed, if any.</param>
+        public SweepPointsCommandResult(bool success, ICommandInfo info = null)
+            : base(success, info)
+        {
+        } // end Constructor
+    } // end SweepPointsCommandResult
+} // end OblaLio.Api.V17.Scripting.Commands.CommandResults namespace

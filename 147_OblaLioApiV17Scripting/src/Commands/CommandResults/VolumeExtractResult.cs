@@ -1,0 +1,21 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Managed CommandResult Object
+    /// Result of the VolumeExtract command script Run: whether the command succeeded.
+    /// </summary>
+    public class VolumeExtractResult : CommandResult
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="VolumeExtractResult"/> class.
+        /// </summary>
+        /// <param name="success">Whether the command succeeded.</param>
+        /// <param name="info">The command info the script passed, if any.</param>
+        public VolumeExtractResult(bool success, ICommandInfo info = null)
+            : base(success, info)
+        {
+        } // end Constructor
+    } // end VolumeExtractResult
+} // end OblaLio.Api.V17.Scripting.Commands.CommandResults namespace

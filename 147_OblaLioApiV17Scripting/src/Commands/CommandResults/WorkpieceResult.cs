@@ -1,0 +1,21 @@
+using OblaLio.Commands.Script;
+
+namespace OblaLio.Api.V17.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// Managed CommandResult Object
+    /// Result of the Workpiece command script Run: whether the command succeeded.
+    /// </summary>
+    public class WorkpieceResult : CommandResult
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="WorkpieceResult"/> class.
+        /// </summary>
+        /// <param name="success">Whether the command succeeded.</param>
+        /// <param name="info">The command info the script passed, if any.</param>
+        public WorkpieceResult(bool success, ICommandInfo info = null)
+            : base(success, info)
+        {
+        } // end Constructor
+    } // end WorkpieceResult
+} // end OblaLio.Api.V17.Scripting.Commands.CommandResults namespace
