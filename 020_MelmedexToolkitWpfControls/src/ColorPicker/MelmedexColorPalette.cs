@@ -9,6 +9,7 @@ using Melmedex.Toolkit.Wpf.Controls.Converters;
 using Melmedex.Toolkit.Wpf.Extensions;
 using TimeSpan = System.TimeSpan;
 using Timer = System.Timers.Timer;
+using ColorConverter = System.Windows.Media.ColorConverter;
 
 namespace Melmedex.Toolkit.Wpf.Controls.ColorPicker
 {
