@@ -30,7 +30,7 @@ namespace OblaLio.Pmi
         Flag = FlagNote,
         Text = Note,
         FeatureControlFrame = GDT,
-        WitnessLine,
+        WitnessLine = DatumTargetSetDatumFeature + 1,
         Line3D,
         UserDefined,
         Cylinder,
