@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Drawing;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 
@@ -7,8 +9,109 @@ namespace OblaLio.Commands
     /// <summary>
     /// Creates beams along paths, with the cross section of a beam profile part.
     /// </summary>
-    public class CreateBeamsCommand
+    public class CreateBeamsCommand : ICommand
     {
+        /// <summary>The name of a command that orients one beam's profile.</summary>
+        public const string OrientBeamProfileCommandName = "Orient Beam Profile";
+
+        /// <summary>The name of a command that orients the profiles of several beams.</summary>
+        public const string OrientBeamProfilesCommandName = "Orient Beam Profiles";
+
+        private readonly IDesignContext context;
+        private readonly IPart profilePart;
+        private readonly ICollection<IDerivedTrimmedCurveGeometry> paths;
+        private readonly ICollection<IBeam> beams;
+        private readonly List<SelectionPoint> selectionPoints;
+
+        /// <summary>
+        /// Creates a beam along each path with the section of the profile part; beams are
+        /// beams already made for the same pick, kept with the new ones in the results.
+        /// </summary>
+        public CreateBeamsCommand(IDesignContext context, IPart profilePart, ICollection<IDerivedTrimmedCurveGeometry> paths, ICollection<IBeam> beams)
+        {
+            Argument.IsNotNull("context", context);
+            this.context = context;
+            this.profilePart = profilePart;
+            this.paths = paths ?? new List<IDerivedTrimmedCurveGeometry>();
+            this.beams = beams ?? new List<IBeam>();
+        }
+
+        private CreateBeamsCommand(IDesignContext context, IPart profilePart, ICollection<IDerivedTrimmedCurveGeometry> paths, List<SelectionPoint> selectionPoints)
+            : this(context, profilePart, paths, (ICollection<IBeam>)null)
+        {
+            this.selectionPoints = selectionPoints;
+        }
+
+        /// <summary>
+        /// The command for the segments (edges, curves) the selection points name, with the
+        /// section of the profile part; null when none of them is a segment.
+        /// </summary>
+        public static CreateBeamsCommand Create(IDesignContext context, ICollection<SelectionPoint> selectionPoints, IPart profilePart)
+        {
+            if (context == null || selectionPoints == null || profilePart == null)
+                return null;
+            var paths = new List<IDerivedTrimmedCurveGeometry>();
+            foreach (SelectionPoint point in selectionPoints)
+            {
+                CurveOfSegment curveOfSegment;
+                IDerivedPointGeometry pointGeometry;
+                IDrawingView drawingView;
+                if (BeamHelper.TryGetPointGeometryOrCurveOfSegmentFromEvaluation(point.Target, out curveOfSegment, out pointGeometry, out drawingView) && curveOfSegment != null)
+                    paths.Add(curveOfSegment);
+            }
+            if (paths.Count == 0)
+                return null;
+            return new CreateBeamsCommand(context, profilePart, paths, selectionPoints.ToList());
+        }
+
+        /// <summary>The beams made (with the beams given), once the command has run.</summary>
+        public ICollection<IBeam> CreatedBeams { get; private set; }
+
+        /// <summary>
+        /// The record of the command for the script: the picked segments and the profile. Null
+        /// for a command made from paths rather than picks.
+        /// </summary>
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            if (selectionPoints == null)
+                return null;
+            return new CreateBeamCommandInitializer(selectionPoints, profilePart);
+        }
+
+        public string Name
+        {
+            get { return Properties.NameResources.Beams; }
+        }
+
+        public void Prepare()
+        {
+        }
+
+        public void Apply()
+        {
+            var created = new List<IBeam>(beams.Where(beam => !beam.IsDeleted));
+            if (paths.Count > 0)
+            {
+                if (profilePart == null)
+                    throw CommandException.Create(Name);
+                created.AddRange(CreateBeams(context, profilePart, paths, null));
+            }
+            CreatedBeams = created;
+        }
+
+        public void Complete()
+        {
+        }
+
+        public void Finally(bool succeeded)
+        {
+        }
+
+        public bool IsAborted
+        {
+            get { return false; }
+        }
+
         /// <summary>
         /// Creates a beam along each path in the context's master part, its section from the
         /// profile part. The sketch curves made for the beams (none for paths along existing

@@ -1,0 +1,48 @@
+using OblaLio.Commands.CAE.Beams;
+using OblaLio.Commands.Script;
+using OblaLio.UserInterface;
+
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// Records and replays the making of a flat bar beam profile: the cross-section item made
+    /// from the dimensions, the dimensions themselves and the creation type. The profile part is
+    /// made by a <see cref="CreateBeamProfileFromLibraryCommand"/> in the given window.
+    /// </summary>
+    public class CreateBeamProfileFlatBarCommandInitializer : EvalTrackerCommandInitializer
+    {
+        private readonly IInteractionWindow window;
+
+        public CreateBeamProfileFlatBarCommandInitializer(IInteractionWindow window, CrossSectionItem crossSection, double baseWidth, double depth, double webRootRadius,
+            CrossSectionItem.eCreationType creationType, ICommandInfo info = null)
+            : base(true, info)
+        {
+            this.window = window;
+            CrossSection = crossSection;
+            BaseWidth = baseWidth;
+            Depth = depth;
+            WebRootRadius = webRootRadius;
+            CreationType = creationType;
+        }
+
+        /// <summary>The cross-section item the profile is made of.</summary>
+        public CrossSectionItem CrossSection { get; private set; }
+
+        /// <summary>The width.</summary>
+        public double BaseWidth { get; private set; }
+
+        /// <summary>The depth.</summary>
+        public double Depth { get; private set; }
+
+        /// <summary>The web root radius.</summary>
+        public double WebRootRadius { get; private set; }
+
+        /// <summary>How the profile is made.</summary>
+        public CrossSectionItem.eCreationType CreationType { get; private set; }
+
+        public override ICommand GetCommand()
+        {
+            return CreateBeamProfileFromLibraryCommand.Create(window, CrossSection, CreationType, false);
+        }
+    }
+}
