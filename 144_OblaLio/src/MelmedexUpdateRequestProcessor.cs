@@ -172,7 +172,7 @@ namespace OblaLio
             {
                 return true;
             }
-            if (command is AnimatedTransformCommand)
+            if (command is AssemblyTool.AnimatedTransformCommand)
             {
                 return true;
             }

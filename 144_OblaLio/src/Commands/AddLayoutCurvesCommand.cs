@@ -20,7 +20,7 @@ namespace OblaLio.Commands
             return Session.Current.ExecuteCommand(new AddLayoutCurvesCommand(window, datum, addLayoutCurves));
         }
 
-        private AddLayoutCurvesCommand(IInteractionWindow window, IDatum datum, bool addLayoutCurves)
+        internal AddLayoutCurvesCommand(IInteractionWindow window, IDatum datum, bool addLayoutCurves)
             : base(window)
         {
             Argument.IsNotNull("datum", datum);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
@@ -43,6 +44,47 @@ namespace OblaLio.Commands
             if (window == null || part == null || plane == null)
                 return false;
             return Session.Current.ExecuteCommand(new CreateDatumPlanesCommand(window, part, plane, references, type, select));
+        }
+
+        public static bool Execute(IInteractionWindow window, IPart part, ICollection<ISelectionPoint> selectionPoints)
+        {
+            return Execute(window, part, selectionPoints, default(DatumType), false);
+        }
+
+        /// <summary>
+        /// The datum planes of a selection: with nothing picked, the window's section plane; picked
+        /// coordinate systems give their XY, YZ and ZX planes; else the plane the picks define.
+        /// The picked objects are the references.
+        /// </summary>
+        public static bool Execute(IInteractionWindow window, IPart part, ICollection<ISelectionPoint> selectionPoints, DatumType type, bool select)
+        {
+            if (window == null || part == null || selectionPoints == null)
+                return false;
+            if (selectionPoints.Count == 0)
+                return Execute(window, part, window.SectionPlane, null, type, select);
+
+            ICollection<IEvaluation> references = selectionPoints.Select(p => p.Target).Where(t => t != null).ToList();
+            var planes = new List<IPlane>();
+            if (selectionPoints.All(p => p.Target is ICoordinateSystem))
+            {
+                foreach (ICoordinateSystem coord in selectionPoints.Select(p => p.Target).Cast<ICoordinateSystem>())
+                {
+                    planes.Add(new Plane(coord.Origin, coord.DirX, coord.DirY));
+                    planes.Add(new Plane(coord.Origin, coord.DirY, coord.DirZ));
+                    planes.Add(new Plane(coord.Origin, coord.DirZ, coord.DirX));
+                }
+            }
+            else
+            {
+                IPlane plane = ToolPlaneFactory.TryGetSectionPlane(selectionPoints.Select(p => p is SelectionPoint sp ? sp : new SelectionPoint(p.Target)).ToList());
+                if (plane != null)
+                    planes.Add(plane);
+            }
+
+            bool done = planes.Count > 0;
+            foreach (IPlane plane in planes)
+                done &= Execute(window, part, plane, references, type, select);
+            return done;
         }
 
         /// <summary>

@@ -29,6 +29,17 @@ namespace OblaLio.UserInterface
             private readonly IComponent alignToComponent;
             private IMatingCondition createdAnchorCondition;
 
+            public AnimatedTransformCommand(string name, Dictionary<ITransformable, Matrix> transformMap, ICollection<IComponent> components,
+                ICollection<MateCommand> mateCommands, IComponent alignToComponent, bool keepConditions)
+            {
+                this.name = name;
+                this.transformMap = transformMap;
+                this.components = components;
+                this.mateCommands = mateCommands;
+                this.alignToComponent = alignToComponent;
+                this.keepConditions = keepConditions;
+            }
+
             public string Name
             {
                 get { return name; }

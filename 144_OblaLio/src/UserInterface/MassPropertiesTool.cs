@@ -2488,18 +2488,6 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
-    /// How the projected area is computed for display: a complete calculation without preview images, a
-    /// complete one with them, or an interrupted one without the overlay (last, so the modes below it are
-    /// the complete calculations).
-    /// </summary>
-    private enum ProjectedAreaMode
-    {
-      NoOverlay,
-      FinalCalculation,
-      InterruptedNoOverlayCalculation
-    }
-
-    /// <summary>
     /// Computes the projected area of the currently selected evaluation
     /// </summary>
     /// <param name="previewMode">Mode for preview images (or NoOverlay for none)</param>
