@@ -851,6 +851,143 @@ namespace OblaLio
     /// Writes the indexed mesh: the vertex count, then x, y and z of each vertex as floats, then the
     /// triangle count and the three vertex indices of each triangle.
     /// </summary>
+    /// <summary>
+    /// Fills the holes whose boundary loops the edge index arrays give (each a closed chain of
+    /// boundary edges, in any order). A loop is capped by a fan over its own vertices with cap,
+    /// else patched by a fan around a new vertex at its centre; the new facets run against the
+    /// facets beside the hole. vertices takes x, y, z of every vertex of the mesh followed by the
+    /// new ones; indices takes the corners of the new facets (three a facet), one list for all loops,
+    /// or one a loop with separately. The fan fill does not follow the guide curves. False when no
+    /// loop could be filled.
+    /// </summary>
+    public bool FillHoles2A(IList<int[]> edges, IList<ITrimmedCurve> curves, bool cap, bool separately, ref IList<double> vertices, ref IList<IList<int>> indices, IProgressTrackerTask progressTracker)
+    {
+      int vertexCount = this.VertexCount();
+      List<double> allDoubles = new List<double>(3 * vertexCount);
+      for (int which = 0; which < vertexCount; ++which)
+      {
+        allDoubles.Add(this.IndexedMeshX(which));
+        allDoubles.Add(this.IndexedMeshY(which));
+        allDoubles.Add(this.IndexedMeshZ(which));
+      }
+      List<IList<int>> regions = new List<IList<int>>();
+      List<int> together = new List<int>();
+      foreach (int[] loopEdges in edges ?? (IList<int[]>) new List<int[]>())
+      {
+        progressTracker?.Step();
+        List<int> loop = this.ChainBoundaryLoop(loopEdges);
+        if (loop == null || loop.Count < 3)
+          continue;
+        List<int> facets = separately ? new List<int>() : together;
+        int count = loop.Count;
+        if (cap)
+        {
+          for (int i = 1; i + 1 < count; ++i)
+          {
+            facets.Add(loop[0]);
+            facets.Add(loop[i]);
+            facets.Add(loop[i + 1]);
+          }
+        }
+        else
+        {
+          double x = 0.0, y = 0.0, z = 0.0;
+          foreach (int vertex in loop)
+          {
+            x += allDoubles[3 * vertex];
+            y += allDoubles[3 * vertex + 1];
+            z += allDoubles[3 * vertex + 2];
+          }
+          int centre = allDoubles.Count / 3;
+          allDoubles.Add(x / count);
+          allDoubles.Add(y / count);
+          allDoubles.Add(z / count);
+          for (int i = 0; i < count; ++i)
+          {
+            facets.Add(loop[i]);
+            facets.Add(loop[(i + 1) % count]);
+            facets.Add(centre);
+          }
+        }
+        if (separately)
+          regions.Add(facets);
+      }
+      if (!separately && together.Count > 0)
+        regions.Add(together);
+      if (regions.Count == 0)
+        return false;
+      vertices = allDoubles;
+      indices = regions;
+      return true;
+    }
+
+    /// <summary>
+    /// The vertices of the boundary loop the edges make, in the order that runs against the facets
+    /// beside it; null when the edges do not close into one loop.
+    /// </summary>
+    private List<int> ChainBoundaryLoop(int[] loopEdges)
+    {
+      if (loopEdges == null || loopEdges.Length < 3)
+        return null;
+      Dictionary<int, List<int>> next = new Dictionary<int, List<int>>();
+      foreach (int edge in loopEdges)
+      {
+        int start = this.FacetBodyEdgeStartVertexIndex(edge);
+        int end = this.FacetBodyEdgeEndVertexIndex(edge);
+        if (!next.ContainsKey(start))
+          next[start] = new List<int>();
+        if (!next.ContainsKey(end))
+          next[end] = new List<int>();
+        next[start].Add(end);
+        next[end].Add(start);
+      }
+      int first = this.FacetBodyEdgeStartVertexIndex(loopEdges[0]);
+      List<int> loop = new List<int> { first };
+      int previous = -1;
+      int current = first;
+      while (true)
+      {
+        int following = -1;
+        foreach (int candidate in next[current])
+        {
+          if (candidate != previous)
+          {
+            following = candidate;
+            break;
+          }
+        }
+        if (following < 0)
+          return null;
+        if (following == first)
+          break;
+        if (loop.Count > loopEdges.Length)
+          return null;
+        loop.Add(following);
+        previous = current;
+        current = following;
+      }
+
+      // A facet beside the hole holding the edge from loop[0] to loop[1] in its own order means
+      // the fill must run the other way.
+      int firstEdge = this.GetEdgeIndex(loop[0], loop[1]);
+      int[] beside = firstEdge < 0 ? null : this.FacetsAdjacentToEdge(firstEdge, false);
+      if (beside != null && beside.Length > 0)
+      {
+        int i0, i1, i2;
+        this.IndexedMeshTriangle(beside[0], out i0, out i1, out i2);
+        int[] corners = new int[] { i0, i1, i2 };
+        for (int k = 0; k < 3; ++k)
+        {
+          if (corners[k] == loop[0] && corners[(k + 1) % 3] == loop[1])
+          {
+            loop.Reverse();
+            break;
+          }
+        }
+      }
+      return loop;
+    }
+
     public virtual void Write(BinaryStreamWriter binWriter)
     {
       int vertexCount = this.VertexCount();

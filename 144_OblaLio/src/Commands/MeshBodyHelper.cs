@@ -38,7 +38,8 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// Which sharp edges are found: convex, concave or both. Default keeps both kinds.
+        /// Which sharp edges are found: convex, concave or both. Default keeps both kinds; FindConvex
+        /// is the earlier scripting spelling of the default.
         /// </summary>
         public enum FixSharpsFindConvexConcaveOption
         {
@@ -46,16 +47,19 @@ namespace OblaLio.Commands
             Convex,
             Concave,
             Default = Both,
+            FindConvex = Default,
         }
 
         /// <summary>
-        /// Whether sharp edges, sharp vertices or both are found.
+        /// Whether sharp edges, sharp vertices or both are found. FindVertices is the earlier
+        /// scripting spelling of the default, Both (as the scripting options fall back to).
         /// </summary>
         public enum FixSharpsFindVerticesEdgesOption
         {
             Both,
             Edges,
             Vertices,
+            FindVertices = Both,
         }
 
         /// <summary>
@@ -279,6 +283,154 @@ namespace OblaLio.Commands
             return CreateBodies(master.Parent, warped);
         }
 
+        /// <summary>
+        /// The connected mesh of the mesh's display (in the mesh's master space), null when the mesh
+        /// has none.
+        /// </summary>
+        internal static ConnectedMesh GetConnectedMesh(IMesh mesh)
+        {
+            MeshDisplay display = mesh == null ? null : GraphicsSceneContext.GetMeshDisplay(mesh);
+            return display == null ? null : display.ConnectedMesh;
+        }
+
+        /// <summary>
+        /// A new mesh made of the connected mesh (in the master space of the mesh) beside the mesh:
+        /// in its part, at its placement, with its name and material. Gives the new mesh as seen
+        /// where the mesh is (the occurrence for an occurrence).
+        /// </summary>
+        internal static IMesh AddMesh(IMesh mesh, ConnectedMesh connectedMesh)
+        {
+            IMesh master = mesh.GetMaster();
+            IMesh created = GraphicsSceneContext.CreateMesh(master.Parent, connectedMesh.GetCopy(master.MasterTransform), master);
+            string name;
+            if (master.TryGetName(out name))
+                CaptionHelper.SetName(created, name);
+            return Occurrence.GetEquivalentOccurrence<IMesh>(mesh, created);
+        }
+
+        /// <summary>
+        /// As AddMesh, and the mesh is deleted: the new mesh takes its place.
+        /// </summary>
+        internal static IMesh ReplaceMesh(IMesh mesh, ConnectedMesh connectedMesh)
+        {
+            IMesh created = AddMesh(mesh, connectedMesh);
+            mesh.GetMaster().Delete();
+            return created;
+        }
+
+        /// <summary>
+        /// The mesh modeler's boolean of the target mesh with the tool meshes in turn, each tool
+        /// placed where it stands to the target, glued within tolerance; in the master space of the
+        /// target. Null when a mesh has no facets, the modeler fails or leaves no facets.
+        /// </summary>
+        internal static ConnectedMesh BooleanMeshes(IMesh target, IEnumerable<IMesh> tools, BooleanOperation operation, double tolerance)
+        {
+            Matrix worldToTarget = GetMasterToGlobal(target).Inverse;
+            using (IMeshModel meshModel = DefaultModeler.MeshModeler.CreateModel())
+            using (IMeshBody meshBody = CreateMeshBody(meshModel, target, Matrix.Identity))
+            {
+                if (meshBody == null)
+                    return null;
+                foreach (IMesh tool in tools)
+                {
+                    using (IMeshBody toolBody = CreateMeshBody(meshModel, tool, worldToTarget * GetMasterToGlobal(tool)))
+                    {
+                        if (toolBody == null || Failed(meshBody.Boolean(toolBody, operation, tolerance, null)))
+                            return null;
+                    }
+                }
+                return CreateConnectedMesh(meshBody);
+            }
+        }
+
+        /// <summary>
+        /// A connected mesh holding the facets of the mesh body; null when the mesh modeler gives
+        /// none.
+        /// </summary>
+        internal static ConnectedMesh CreateConnectedMesh(IMeshBody meshBody)
+        {
+            float[] vertices;
+            int[] facets;
+            if (Failed(meshBody.GetMesh(out vertices, out facets)) || vertices == null || facets == null || facets.Length == 0)
+                return null;
+
+            Point3D[] corners = new Point3D[facets.Length];
+            for (int i = 0; i < facets.Length; i++)
+            {
+                int vertex = 3 * facets[i];
+                corners[i] = new Point3D(vertices[vertex], vertices[vertex + 1], vertices[vertex + 2]);
+            }
+            return ConnectedMesh.Create(corners);
+        }
+
+        /// <summary>
+        /// Runs the operation on a mesh body of the mesh modeler holding the facets of the mesh (in
+        /// its master space) and puts a mesh of the result in place of the mesh. Null when the mesh
+        /// has no facets, the operation fails (gives false) or leaves no facets.
+        /// </summary>
+        internal static IMesh ApplyToMeshBody(IMesh mesh, System.Func<IMeshBody, bool> operation)
+        {
+            using (IMeshModel meshModel = DefaultModeler.MeshModeler.CreateModel())
+            using (IMeshBody meshBody = CreateMeshBody(meshModel, mesh, Matrix.Identity))
+            {
+                if (meshBody == null || !operation(meshBody))
+                    return null;
+                ConnectedMesh result = CreateConnectedMesh(meshBody);
+                return result == null ? null : ReplaceMesh(mesh, result);
+            }
+        }
+
+        /// <summary>
+        /// As ApplyToMeshBody(mesh, operation), on a mesh body whose facets given are selected (all
+        /// when null): the operation works on the selection. selectedFacets is the facets of the new
+        /// mesh the selection became (null without facets given).
+        /// </summary>
+        internal static IMesh ApplyToMeshBody(IMesh mesh, int[] facets, System.Func<IMeshBody, bool> operation, out int[] selectedFacets)
+        {
+            selectedFacets = null;
+            ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+            if (connectedMesh == null)
+                return null;
+
+            using (IMeshModel meshModel = DefaultModeler.MeshModeler.CreateModel())
+            using (IMeshBody meshBody = CreateMeshBodyFromConnectedMesh(meshModel, connectedMesh, Matrix.Identity, facets))
+            {
+                if (meshBody == null || !operation(meshBody))
+                    return null;
+
+                float[] vertices;
+                int[] triangles;
+                int[] selection;
+                if (Failed(meshBody.GetMeshWithSelection(out vertices, out triangles, out selection, facets != null, false))
+                    || vertices == null || triangles == null || triangles.Length == 0)
+                    return null;
+
+                Point3D[] corners = new Point3D[triangles.Length];
+                for (int i = 0; i < triangles.Length; i++)
+                {
+                    int vertex = 3 * triangles[i];
+                    corners[i] = new Point3D(vertices[vertex], vertices[vertex + 1], vertices[vertex + 2]);
+                }
+                if (facets != null && selection != null)
+                {
+                    List<int> selected = new List<int>();
+                    for (int i = 0; i < selection.Length; i++)
+                    {
+                        if (selection[i] != 0)
+                            selected.Add(i);
+                    }
+                    selectedFacets = selected.ToArray();
+                }
+                return ReplaceMesh(mesh, ConnectedMesh.Create(corners));
+            }
+        }
+
+        /// <summary>Whether the mesh modeler's answer is an error.</summary>
+        internal static bool Failed(IMeshModelerError error)
+        {
+            return error != null && error.Type != MeshModelerErrorType.None;
+        }
+
         private static IList<INominalBody> CreateBodies(IPart parent, ICollection<ISolidBody> bodies)
         {
             List<INominalBody> created = new List<INominalBody>();
@@ -294,12 +446,12 @@ namespace OblaLio.Commands
         /// The transform from the mesh's master space to the world: its master transform, and for
         /// an occurrence the occurrence's placement as well.
         /// </summary>
-        private static Matrix GetMasterToGlobal(IMesh mesh)
+        internal static Matrix GetMasterToGlobal(IMesh mesh)
         {
             Matrix masterToGlobal = mesh.MasterTransform;
             IMeshOcc meshOcc = mesh as IMeshOcc;
             if (meshOcc != null)
-                masterToGlobal = masterToGlobal * meshOcc.TransformFromMaster;
+                masterToGlobal = meshOcc.TransformFromMaster * masterToGlobal;
             return masterToGlobal;
         }
     }

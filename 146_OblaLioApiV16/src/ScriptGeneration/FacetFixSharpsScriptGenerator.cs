@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text;
 using OblaLio.Collections;
 using OblaLio.Commands.AdditiveManufacturing;
-using OblaLio.Commands.MeshBodyHelper;
+using static OblaLio.Commands.MeshBodyHelper;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;

@@ -7,6 +7,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Scripting;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

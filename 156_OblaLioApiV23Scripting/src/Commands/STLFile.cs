@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 using OblaLio.Commands.Script;
 using System.Linq;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
+using OblaLio.Commands.AdditiveManufacturing;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 

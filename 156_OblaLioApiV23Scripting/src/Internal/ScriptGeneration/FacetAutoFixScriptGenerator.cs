@@ -1,5 +1,6 @@
 using System.Linq;
 using OblaLio.Api.Scripting;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -5,6 +5,7 @@ using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

@@ -1,6 +1,7 @@
 using System.Linq;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

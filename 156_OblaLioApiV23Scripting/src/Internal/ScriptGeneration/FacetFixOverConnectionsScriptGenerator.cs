@@ -4,6 +4,7 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {

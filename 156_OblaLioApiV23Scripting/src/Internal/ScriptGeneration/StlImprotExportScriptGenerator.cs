@@ -10,6 +10,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.UserInterface;
+    using OblaLio.Commands.AdditiveManufacturing;
 
     /// <summary>
     /// Script generator for MeshExportCommand.
