@@ -14,6 +14,14 @@ namespace OblaLio.Api.V17.Geometry
         }
 
         /// <summary>
+        /// A copy of another evaluation of the same point; results that are evaluations use it.
+        /// </summary>
+        internal SurfaceEvaluation(SurfaceEvaluation other)
+        {
+            this.subject = other.subject;
+        }
+
+        /// <summary>
         /// Null gives null.
         /// </summary>
         internal static SurfaceEvaluation Wrap(OblaLio.Geometry.ISurfaceEvaluation subject)

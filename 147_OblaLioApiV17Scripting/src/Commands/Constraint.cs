@@ -13,6 +13,7 @@ using UserInterfaceSelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// Static class containing methods for creating sketch constraints
     /// </summary>

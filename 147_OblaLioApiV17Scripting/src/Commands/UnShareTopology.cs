@@ -12,6 +12,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// Methods for running the Unshare Topology command.
     /// </summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     using System.Linq;
     using System.Text;
 
