@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
+using OblaLio.SheetMetal;
+using OblaLio.UserInterface;
+
+namespace OblaLio.Commands.SheetMetal
+{
+    /// <summary>
+    /// Identifies each given group of faces as a notch of its sheet metal part.
+    /// </summary>
+    public class IdentifyNotchesCommand : ICommand
+    {
+        private readonly IInteractionWindow window;
+        private readonly ICollection<ICollection<INominalFace>> faceGroups;
+
+        public IdentifyNotchesCommand(IInteractionWindow window, ICollection<ICollection<INominalFace>> faceGroups)
+        {
+            Argument.IsNotNull("faceGroups", faceGroups);
+            this.window = window;
+            this.faceGroups = faceGroups;
+        }
+
+        public string Name
+        {
+            get { return Properties.NameResources.SheetMetalNotches; }
+        }
+
+        public void Prepare()
+        {
+        }
+
+        /// <summary>
+        /// Each group becomes a notch of no chosen shape (SheetMetalNotchType.None) and no parameters: the faces are recognized as a notch, not given a standard shape. A group that is empty or has a face that is gone is left out.
+        /// </summary>
+        public void Apply()
+        {
+            foreach (ICollection<INominalFace> group in faceGroups)
+            {
+                if (group == null || group.Count == 0 || !group.AreAlive())
+                    continue;
+                IPart parent = CollectionHelper.GetFirstMember(group).GetParent<IPart>();
+                if (parent == null)
+                    continue;
+                SheetMetalNotch.Create(parent, SheetMetalNotchType.None, group,
+                    new Dictionary<SheetMetalNotchParameterType, ISheetMetalObjectParameterValue>());
+            }
+        }
+
+        public void Complete()
+        {
+        }
+
+        public void Finally(bool succeeded)
+        {
+        }
+
+        public bool IsAborted
+        {
+            get { return false; }
+        }
+    }
+}
