@@ -8,11 +8,12 @@ namespace OblaLio.Commands
     /// are given, with the additional objects after them. Special is the copy-special form of the
     /// command, which copies the same objects.
     /// </summary>
-    public class CopyToClipboardCommand : ICommand
+    public class CopyToClipboardCommand : ICommand, ICommandReplayable
     {
         private readonly IRootContext context;
         private readonly ICollection<IEvaluation> evals;
         private readonly ICollection<IEvaluation> additionalEvals;
+        private CopyToClipboardCommandInitializer initializer;
 
         public CopyToClipboardCommand(IRootContext context, ICollection<IEvaluation> evals, ICollection<IEvaluation> additionalEvals, bool special)
         {
@@ -66,6 +67,26 @@ namespace OblaLio.Commands
         public bool IsAborted
         {
             get { return false; }
+        }
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            var objects = new List<IEvaluation>(evals ?? context.Selection);
+            if (additionalEvals != null)
+            {
+                foreach (IEvaluation eval in additionalEvals)
+                {
+                    if (!objects.Contains(eval))
+                        objects.Add(eval);
+                }
+            }
+            initializer = new CopyToClipboardCommandInitializer(context, objects);
+            return initializer;
+        }
+
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            return initializer;
         }
     }
 }

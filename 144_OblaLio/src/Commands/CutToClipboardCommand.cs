@@ -8,10 +8,11 @@ namespace OblaLio.Commands
     /// from the active window: the context's selection when none are given. Special is the
     /// cut-special form of the command, which cuts the same objects.
     /// </summary>
-    public class CutToClipboardCommand : ICommand
+    public class CutToClipboardCommand : ICommand, ICommandReplayable
     {
         private readonly IRootContext context;
         private readonly ICollection<IEvaluation> evals;
+        private CutToClipboardCommandInitializer initializer;
 
         public CutToClipboardCommand(IRootContext context, bool special, ICollection<IEvaluation> evals)
         {
@@ -55,6 +56,17 @@ namespace OblaLio.Commands
         public bool IsAborted
         {
             get { return false; }
+        }
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            initializer = new CutToClipboardCommandInitializer(context, new List<IEvaluation>(evals ?? context.Selection));
+            return initializer;
+        }
+
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            return initializer;
         }
     }
 }

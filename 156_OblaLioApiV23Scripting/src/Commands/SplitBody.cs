@@ -9,6 +9,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Commands;
+using OblaLio.Commands.Intersect;
 using OblaLio.Commands.Script;
 using OblaLio.Collections;
 using OblaLio.Api.V23.Scripting.Selection;

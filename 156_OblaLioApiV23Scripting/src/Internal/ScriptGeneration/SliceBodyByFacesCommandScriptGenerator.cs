@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;
+using OblaLio.Commands.Intersect;
 using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
