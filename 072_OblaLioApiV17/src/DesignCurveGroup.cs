@@ -3,7 +3,6 @@ namespace OblaLio.Api.V17
     using System;
     using System.Collections.Generic;
     using OblaLio.Collections;
-    using OblaLio.UserInterface.Creators;
     using ScriptFoundation.Source;
 
     /// <summary>

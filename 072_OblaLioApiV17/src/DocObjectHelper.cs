@@ -1,12 +1,13 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace OblaLio.Api.V17
 {
     /// <summary>
     /// Wraps the program's evaluations for V17 callers: a mesh body in its own wrapper, a mesh
-    /// region or a sketch curve in the wrapper its caller asks for, another occurrence in a
-    /// DocObjectGeneral, any other evaluation in a master DocObject, reusing the wrapper made for
-    /// the same subject.
+    /// region or a sketch curve in the wrapper its caller asks for, a master part in a Part, a
+    /// curve group in its master or occurrence wrapper, another occurrence in a DocObjectGeneral,
+    /// any other evaluation in a master DocObject, reusing the wrapper made for the same subject.
     /// </summary>
     internal static class DocObjectHelper
     {
@@ -43,6 +44,33 @@ namespace OblaLio.Api.V17
             }
         }
 
+        /// <summary>
+        /// The wrapper of the subject's occurrence under the instance path (outermost instance
+        /// first); an empty or null path gives the caller's own wrapper.
+        /// </summary>
+        internal static IDocObject GetOccurrence(IEvaluation subject, IDocObject wrapper, IList<Instance> instancePath)
+        {
+            if (instancePath == null || instancePath.Count == 0)
+                return wrapper;
+            return CreateWrapper(Occurrence.GetEquivalentOccurrence<IEvaluation, OblaLio.IInstance>(Instance.Unwrap("instancePath", instancePath), subject));
+        }
+
+        /// <summary>
+        /// The wrapper of the subject's occurrence under the instance.
+        /// </summary>
+        internal static IDocObject GetOccurrence(IEvaluation subject, Instance instance)
+        {
+            return CreateWrapper(Instance.Unwrap("instance", instance).GetOccurrence(subject));
+        }
+
+        /// <summary>
+        /// The wrapper of the subject's occurrence under the same instance path as the companion.
+        /// </summary>
+        internal static IDocObject GetOccurrence(IEvaluation subject, IDocObject companionOcc)
+        {
+            return CreateWrapper(Occurrence.GetEquivalentOccurrence(DocObjectGeneral.Unwrap("companionOcc", companionOcc), subject));
+        }
+
         private static IDocObject Create(IEvaluation subject)
         {
             if (subject is IMesh)
@@ -54,6 +82,10 @@ namespace OblaLio.Api.V17
                 return occurrence ? (IDocObject)new DesignFaceGeneral((INominalFace)subject) : new DesignFace((INominalFace)subject);
             if (subject is INominalEdge)
                 return new DesignEdgeGeneral((INominalEdge)subject);
+            if (subject is ISketchCurveGroup)
+                return occurrence ? new DesignCurveGroupGeneral.Creator().CreateWrapper(subject) : new DesignCurveGroup.Creator().CreateWrapper(subject);
+            if (subject is OblaLio.IPart && !occurrence)
+                return new Part((OblaLio.IPart)subject);
             if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

@@ -24,6 +24,10 @@ namespace OblaLio
         /// <summary>
         /// The group the user makes of selected curves (named GenericSketchCurveGroup): the general type.
         /// </summary>
-        Sketched = General
+        Sketched = General,
+        /// <summary>
+        /// A group the API makes of given curves (DesignCurveGroup.Create): the general type.
+        /// </summary>
+        Curves = General
     }
 }
