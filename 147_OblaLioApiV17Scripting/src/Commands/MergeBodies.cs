@@ -5,6 +5,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
   using OblaLio.Commands.Script;
   using System.Collections.Generic;
   using UserInterface;
+  using MergeBodiesCommandInitializer = OblaLio.Commands.MergeBodiesCommandInitializer;
 
   /// <summary>
   /// Merges the nominal bodies in the target selection into one.

@@ -13,6 +13,7 @@ using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
   using Session = OblaLio.UserInterface.Session;
+  using FixGapsOptions = OblaLio.Api.V23.Scripting.Commands.CommandOptions.FixGapsOptions;
   /// <summary>
   /// Records the gap repair as script lines. Options are emitted only when they differ from their
   /// defaults or verbose recording is on, and excluded problem areas are replayed through an
