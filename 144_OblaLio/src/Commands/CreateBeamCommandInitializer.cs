@@ -36,8 +36,7 @@ namespace OblaLio.Commands
 
         public override ICommand GetCommand()
         {
-            IDesignContext context = InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>();
-            return CreateBeamsCommand.Create(context, selectionPoints, Profile);
+            return CreateBeamsCommand.Create(InteractionWindow.ActiveWindow.RootContext, selectionPoints, Profile);
         }
     }
 }

@@ -17,7 +17,7 @@ namespace OblaLio.Commands
         /// <summary>The name of a command that orients the profiles of several beams.</summary>
         public const string OrientBeamProfilesCommandName = "Orient Beam Profiles";
 
-        private readonly IDesignContext context;
+        private readonly IRootContext context;
         private readonly IPart profilePart;
         private readonly ICollection<IDerivedTrimmedCurveGeometry> paths;
         private readonly ICollection<IBeam> beams;
@@ -27,7 +27,7 @@ namespace OblaLio.Commands
         /// Creates a beam along each path with the section of the profile part; beams are
         /// beams already made for the same pick, kept with the new ones in the results.
         /// </summary>
-        public CreateBeamsCommand(IDesignContext context, IPart profilePart, ICollection<IDerivedTrimmedCurveGeometry> paths, ICollection<IBeam> beams)
+        public CreateBeamsCommand(IRootContext context, IPart profilePart, ICollection<IDerivedTrimmedCurveGeometry> paths, ICollection<IBeam> beams)
         {
             Argument.IsNotNull("context", context);
             this.context = context;
@@ -36,7 +36,7 @@ namespace OblaLio.Commands
             this.beams = beams ?? new List<IBeam>();
         }
 
-        private CreateBeamsCommand(IDesignContext context, IPart profilePart, ICollection<IDerivedTrimmedCurveGeometry> paths, List<SelectionPoint> selectionPoints)
+        private CreateBeamsCommand(IRootContext context, IPart profilePart, ICollection<IDerivedTrimmedCurveGeometry> paths, List<SelectionPoint> selectionPoints)
             : this(context, profilePart, paths, (ICollection<IBeam>)null)
         {
             this.selectionPoints = selectionPoints;
@@ -46,7 +46,7 @@ namespace OblaLio.Commands
         /// The command for the segments (edges, curves) the selection points name, with the
         /// section of the profile part; null when none of them is a segment.
         /// </summary>
-        public static CreateBeamsCommand Create(IDesignContext context, ICollection<SelectionPoint> selectionPoints, IPart profilePart)
+        public static CreateBeamsCommand Create(IRootContext context, ICollection<SelectionPoint> selectionPoints, IPart profilePart)
         {
             if (context == null || selectionPoints == null || profilePart == null)
                 return null;
@@ -66,6 +66,9 @@ namespace OblaLio.Commands
 
         /// <summary>The beams made (with the beams given), once the command has run.</summary>
         public ICollection<IBeam> CreatedBeams { get; private set; }
+
+        /// <summary>The sketch curves made for the beams, once the command has run.</summary>
+        public ICollection<ISketchCurve> CreatedCurves { get; private set; }
 
         /// <summary>
         /// The record of the command for the script: the picked segments and the profile. Null
@@ -90,13 +93,16 @@ namespace OblaLio.Commands
         public void Apply()
         {
             var created = new List<IBeam>(beams.Where(beam => !beam.IsDeleted));
+            var curves = new List<ISketchCurve>();
             if (paths.Count > 0)
             {
-                if (profilePart == null)
+                IDesignContext designContext = context.GetActiveContext<IDesignContext>();
+                if (profilePart == null || designContext == null)
                     throw CommandException.Create(Name);
-                created.AddRange(CreateBeams(context, profilePart, paths, null));
+                created.AddRange(CreateBeams(designContext, profilePart, paths, curves));
             }
             CreatedBeams = created;
+            CreatedCurves = curves;
         }
 
         public void Complete()

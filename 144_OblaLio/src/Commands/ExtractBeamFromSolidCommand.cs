@@ -22,10 +22,10 @@ namespace OblaLio.Commands
         /// </summary>
         static readonly Color SectionFaceColor = Color.Orange;
 
-        private readonly IDesignContext context;
+        private readonly IRootContext context;
         private readonly ICollection<INominalBody> bodies;
 
-        private ExtractBeamFromSolidCommand(IDesignContext context, ICollection<INominalBody> bodies)
+        private ExtractBeamFromSolidCommand(IRootContext context, ICollection<INominalBody> bodies)
         {
             this.context = context;
             this.bodies = bodies;
@@ -34,7 +34,7 @@ namespace OblaLio.Commands
         /// <summary>
         /// The command for the bodies the selection points name; null when they name none.
         /// </summary>
-        public static ExtractBeamFromSolidCommand Create(IDesignContext context, ICollection<SelectionPoint> selectionPoints)
+        public static ExtractBeamFromSolidCommand Create(IRootContext context, ICollection<SelectionPoint> selectionPoints)
         {
             if (context == null || selectionPoints == null)
                 return null;
@@ -100,7 +100,10 @@ namespace OblaLio.Commands
                 return null;
 
             IPart parent = nomBody.Parent;
-            IPart rootPart = Occurrence.GetMaster(context.RootPart);
+            IDesignContext designContext = context.GetActiveContext<IDesignContext>();
+            if (designContext == null)
+                return null;
+            IPart rootPart = Occurrence.GetMaster(designContext.RootPart);
             ISolidBody sectionBody = ((ISolidBodyInternal)nomBody.Form.Body).CopyFacesIntoNewBody(new List<IFace> { section });
             if (sectionBody == null)
                 return null;
@@ -108,7 +111,7 @@ namespace OblaLio.Commands
             IPart profileMaster = Part.Create(rootPart.Parent, null, PartType.BeamProfile);
             IPart profilePart = Component.Create(rootPart, profileMaster).SourceOccurrence;
             IFrame frame;
-            if (CreateProfile(context, profilePart, sectionBody, out frame) == null)
+            if (CreateProfile(designContext, profilePart, sectionBody, out frame) == null)
                 return null;
 
             Point3D start = frame.Origin;

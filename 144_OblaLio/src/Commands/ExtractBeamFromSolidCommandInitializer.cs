@@ -26,7 +26,7 @@ namespace OblaLio.Commands
 
         public override ICommand GetCommand()
         {
-            return ExtractBeamFromSolidCommand.Create(InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>(), Points);
+            return ExtractBeamFromSolidCommand.Create(InteractionWindow.ActiveWindow.RootContext, Points);
         }
     }
 }

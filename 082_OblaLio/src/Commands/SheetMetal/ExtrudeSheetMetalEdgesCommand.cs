@@ -75,9 +75,15 @@ namespace OblaLio.Commands.SheetMetal
 
             /// <summary>Whether the pull goes to both sides (a symmetric pull).</summary>
             public bool BothSide { get; private set; }
+
+            /// <summary>How far the new wall's left side is set in from the edge's end; 0 unless set.</summary>
+            public double LeftOffset { get; set; }
+
+            /// <summary>How far the new wall's right side is set in from the edge's end; 0 unless set.</summary>
+            public double RightOffset { get; set; }
         }
 
-        private readonly IDesignContext context;
+        private readonly IRootContext context;
         private readonly ICollection<INominalEdge> edges;
         private readonly INominalEdge selectedEdge;
         private readonly Direction direction;
@@ -92,7 +98,7 @@ namespace OblaLio.Commands.SheetMetal
         /// <summary>
         /// Pulls the one edge (the pull limited to it, as when its extent handles were moved).
         /// </summary>
-        public ExtrudeSheetMetalEdgesCommand(IDesignContext context, INominalEdge edge, Direction direction, double distance, Info info,
+        public ExtrudeSheetMetalEdgesCommand(IRootContext context, INominalEdge edge, Direction direction, double distance, Info info,
             GeometryCommandOptions options, bool create2DCorner, PullResults pullResults)
             : this(context, new List<INominalEdge> { edge }, edge, direction, distance, info, options, false, create2DCorner, pullResults, true)
         {
@@ -102,13 +108,13 @@ namespace OblaLio.Commands.SheetMetal
         /// Pulls the edges; selectedEdge is the edge whose handle is dragged (null when none),
         /// preferBend asks for a bend rather than a flat extension.
         /// </summary>
-        public ExtrudeSheetMetalEdgesCommand(IDesignContext context, ICollection<INominalEdge> edges, INominalEdge selectedEdge, Direction direction,
+        public ExtrudeSheetMetalEdgesCommand(IRootContext context, ICollection<INominalEdge> edges, INominalEdge selectedEdge, Direction direction,
             double distance, Info info, GeometryCommandOptions options, bool preferBend, bool create2DCorner, PullResults pullResults)
             : this(context, edges, selectedEdge, direction, distance, info, options, preferBend, create2DCorner, pullResults, false)
         {
         }
 
-        private ExtrudeSheetMetalEdgesCommand(IDesignContext context, ICollection<INominalEdge> edges, INominalEdge selectedEdge, Direction direction,
+        private ExtrudeSheetMetalEdgesCommand(IRootContext context, ICollection<INominalEdge> edges, INominalEdge selectedEdge, Direction direction,
             double distance, Info info, GeometryCommandOptions options, bool preferBend, bool create2DCorner, PullResults pullResults, bool singleEdge)
         {
             Argument.IsNotNull("edges", edges);

@@ -13,19 +13,19 @@ namespace OblaLio.Commands.SheetMetal
     /// </summary>
     public class ExtrudeSheetMetalEdgesUpToCommand : ICommand
     {
-        private readonly IDesignContext context;
+        private readonly IRootContext context;
         private readonly ICollection<INominalEdge> edges;
         private readonly ICollection<IEvaluation> targets;
         private readonly ExtrudeSheetMetalEdgesCommand.Info info;
         private readonly PullResults pullResults;
 
-        public ExtrudeSheetMetalEdgesUpToCommand(IDesignContext context, INominalEdge edge, ICollection<IEvaluation> targets,
+        public ExtrudeSheetMetalEdgesUpToCommand(IRootContext context, INominalEdge edge, ICollection<IEvaluation> targets,
             ExtrudeSheetMetalEdgesCommand.Info info, PullResults pullResults)
             : this(context, new List<INominalEdge> { edge }, targets, info, pullResults)
         {
         }
 
-        public ExtrudeSheetMetalEdgesUpToCommand(IDesignContext context, ICollection<INominalEdge> edges, ICollection<IEvaluation> targets,
+        public ExtrudeSheetMetalEdgesUpToCommand(IRootContext context, ICollection<INominalEdge> edges, ICollection<IEvaluation> targets,
             ExtrudeSheetMetalEdgesCommand.Info info, PullResults pullResults)
         {
             Argument.IsNotNull("edges", edges);
