@@ -23,6 +23,22 @@ namespace OblaLio
 		private IComponent anchoredComponent = (IComponent) null;
 		private bool repairBodyIntersections = true;
 
+		/// <summary>
+		/// A move that copies nothing, shows the dragged fillets and keeps every relationship.
+		/// </summary>
+		public TransformCommandOptions()
+			: this(false, false, true)
+		{
+		}
+
+		/// <summary>
+		/// Keeps every relationship (mirror, connectivity, offset) and modifies in 3D.
+		/// </summary>
+		public TransformCommandOptions(bool makeCopy, bool makeSolid, bool showDraggedFillets)
+			: this(makeCopy, makeSolid, showDraggedFillets, new ModificationOptions(true, true, true, true))
+		{
+		}
+
 		public TransformCommandOptions(bool makeCopy, bool makeSolid, bool showDraggedFillets, ModificationOptions modificationOptions)
 		{
 			this.makeCopy = makeCopy;
