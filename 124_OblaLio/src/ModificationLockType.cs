@@ -18,6 +18,8 @@ namespace OblaLio
         Unlocked = None,
         /// <summary>Bodies are modification locked (146 LockBodiesScriptGenerator's spelling)</summary>
         Active = DefinitionLocked,
+        /// <summary>Bodies are modification locked (156 ViewHelper.LockBodies' spelling for locked)</summary>
+        OneWay = DefinitionLocked,
         /// <summary>Bodies are not modification locked (modification allowed; the export mapping's spelling)</summary>
         Allow = None
     }

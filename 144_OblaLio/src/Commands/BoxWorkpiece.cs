@@ -52,6 +52,18 @@ namespace OblaLio.Commands
         /// <summary>The cushion on each side of the box.</summary>
         public BoxWorkpieceCushion BoxCushion { get; set; }
 
+        /// <summary>A box.</summary>
+        public WorkpieceType Type
+        {
+            get { return WorkpieceType.Box; }
+        }
+
+        /// <summary>The box cushion.</summary>
+        public IWorkpieceCushion Cushion
+        {
+            get { return BoxCushion; }
+        }
+
         /// <summary>The box around the bodies or faces, in the frame's coordinates.</summary>
         public Box Box
         {

@@ -66,6 +66,18 @@ namespace OblaLio.Commands
         /// <summary>The cushion at the ends and around the radius.</summary>
         public CylinderWorkpieceCushion CylinderCushion { get; set; }
 
+        /// <summary>A cylinder.</summary>
+        public WorkpieceType Type
+        {
+            get { return WorkpieceType.Cylinder; }
+        }
+
+        /// <summary>The cylinder cushion.</summary>
+        public IWorkpieceCushion Cushion
+        {
+            get { return CylinderCushion; }
+        }
+
         /// <summary>The radius of the cylinder just around the bodies or faces.</summary>
         public double TightRadius
         {

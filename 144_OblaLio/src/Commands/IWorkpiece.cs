@@ -1,3 +1,4 @@
+using OblaLio.Geometry;
 using OblaLio.Modeler;
 
 namespace OblaLio.Commands
@@ -8,6 +9,15 @@ namespace OblaLio.Commands
     /// </summary>
     public interface IWorkpiece
     {
+        /// <summary>The shape: box, cylinder or sphere.</summary>
+        WorkpieceType Type { get; }
+
+        /// <summary>The frame the shape is placed in; null for a sphere, which has none.</summary>
+        IFrame Frame { get; }
+
+        /// <summary>The cushion around the bodies or faces.</summary>
+        IWorkpieceCushion Cushion { get; }
+
         /// <summary>
         /// A new solid body of the workpiece's shape, or null when the shape can't be made.
         /// </summary>

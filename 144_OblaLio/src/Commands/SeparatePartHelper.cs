@@ -143,7 +143,7 @@ namespace OblaLio.Commands
         /// Copies the bodies, datums, images and coordinate systems of one part into another, and
         /// places its components there at the same transforms.
         /// </summary>
-        private static void CopyContents(IPart from, IPart to, bool sameName)
+        internal static void CopyContents(IPart from, IPart to, bool sameName)
         {
             var mapTable = new CopyMappingTable();
             foreach (ICopyToNewParent<IPart> member in from.GetChildren<ICopyToNewParent<IPart>>())

@@ -45,6 +45,24 @@ namespace OblaLio.Commands
         /// <summary>The cushion around the radius.</summary>
         public SphereWorkpieceCushion SphereCushion { get; set; }
 
+        /// <summary>A sphere.</summary>
+        public WorkpieceType Type
+        {
+            get { return WorkpieceType.Sphere; }
+        }
+
+        /// <summary>A sphere is placed by its origin only: no frame.</summary>
+        public IFrame Frame
+        {
+            get { return null; }
+        }
+
+        /// <summary>The sphere cushion.</summary>
+        public IWorkpieceCushion Cushion
+        {
+            get { return SphereCushion; }
+        }
+
         /// <summary>The center of the sphere.</summary>
         public Point3D Origin
         {

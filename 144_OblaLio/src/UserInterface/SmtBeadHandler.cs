@@ -12,6 +12,7 @@ namespace OblaLio.UserInterface
     using OblaLio.SessionCore;
     using OblaLio.Sketch;
     using OblaLio.UICommands;
+    using ICommand = OblaLio.Commands.ICommand;
     /// <summary>  
     /// A tool which lets users add beads on sheet metal.  
     /// </summary>  

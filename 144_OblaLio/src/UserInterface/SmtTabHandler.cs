@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.UICommands;
 using OblaLio.Properties;
 using OblaLio.SheetMetal;
+using ICommand = OblaLio.Commands.ICommand;
 
 namespace OblaLio.UserInterface
 {

@@ -12,6 +12,7 @@ using OblaLio.Numeric;
 using System.Runtime.InteropServices;
 using OblaLio.Journal;
 using OblaLio.Collections;
+using MeasureCommandInitializer = OblaLio.Commands.MeasureCommandInitializer;
 
 namespace OblaLio.UserInterface
 {
