@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 namespace OblaLio.Api.V17.Scripting.Commands
 {
-  using Commands;
+  using OblaLio.Commands;
   using OblaLio.Commands.Script;
   using System.Linq;
   

@@ -2,7 +2,7 @@
 namespace OblaLio.Api.V17.Scripting.Commands
 {
   using System;
-  using Commands;
+  using OblaLio.Commands;
   using OblaLio.Commands.Script;
   using Geometry;
   using Collections;

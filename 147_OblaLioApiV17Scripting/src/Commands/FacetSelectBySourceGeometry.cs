@@ -5,7 +5,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
   using System.Collections.Generic;
   using Geometry;
   using UserInterface;
-  using Commands;
+  using OblaLio.Commands;
   using OblaLio.Commands.Script;
 
   /// <summary>
