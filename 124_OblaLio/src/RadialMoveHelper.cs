@@ -19,7 +19,7 @@ namespace OblaLio
             {
                 Argument.IsNotNull("axis", axis);
                 RootContext = rootContext;
-                Axis = axis;
+                RadialMoveAxis = axis;
                 MatchedMovingObjects = new List<IEvaluation>();
             }
 
@@ -27,7 +27,7 @@ namespace OblaLio
             public IRootContext RootContext { get; private set; }
 
             /// <summary>The axis the objects move radially from.</summary>
-            public ILine Axis { get; private set; }
+            public ILine RadialMoveAxis { get; private set; }
 
             /// <summary>The objects that move radially with the selection.</summary>
             public ICollection<IEvaluation> MatchedMovingObjects { get; set; }
@@ -38,7 +38,7 @@ namespace OblaLio
             /// </summary>
             public Direction? GetRadialDirection(Point3D point)
             {
-                Point3D onAxis = Axis.ProjectPoint(point).Point;
+                Point3D onAxis = RadialMoveAxis.ProjectPoint(point).Point;
                 Vector radius = point - onAxis;
                 if (Accuracy.LengthIsZero(radius.Magnitude))
                     return null;
