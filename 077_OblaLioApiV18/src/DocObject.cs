@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace OblaLio.Api.V18
 {
@@ -27,6 +28,31 @@ namespace OblaLio.Api.V18
         public IDocObject Parent
         {
             get { return DocObjectHelper.CreateWrapper(RawSubject.Parent); }
+        }
+
+        /// <summary>
+        /// The occurrence of this object under the instance path (outermost instance first); an
+        /// empty or null path gives this object.
+        /// </summary>
+        public IDocObject GetOccurrence(IList<Instance> instancePath)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), this, instancePath);
+        }
+
+        /// <summary>
+        /// The occurrence of this object under the instance.
+        /// </summary>
+        public IDocObject GetOccurrence(Instance instance)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), instance);
+        }
+
+        /// <summary>
+        /// The occurrence of this object under the same instance path as the companion occurrence.
+        /// </summary>
+        public IDocObject GetOccurrence(IDocObject companionOcc)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), companionOcc);
         }
 
         /// <summary>

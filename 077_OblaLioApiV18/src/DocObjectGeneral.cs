@@ -33,6 +33,51 @@ namespace OblaLio.Api.V18
         }
 
         /// <summary>
+        /// The object this occurrence was copied from; null for an object that is no occurrence.
+        /// </summary>
+        public IDocObject Original
+        {
+            get
+            {
+                IOccurrence occurrence = RawSubject as IOccurrence;
+                return occurrence == null ? null : Wrap(occurrence.Original);
+            }
+        }
+
+        /// <summary>
+        /// The master at the end of the chain of originals (the object itself if it is a master).
+        /// </summary>
+        public DocObject Master
+        {
+            get { return DocObject.Wrap(Occurrence.GetMaster(RawSubject)); }
+        }
+
+        /// <summary>
+        /// The occurrence of this object under the instance path (outermost instance first); an
+        /// empty or null path gives this object.
+        /// </summary>
+        public IDocObject GetOccurrence(IList<Instance> instancePath)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), this, instancePath);
+        }
+
+        /// <summary>
+        /// The occurrence of this object under the instance.
+        /// </summary>
+        public IDocObject GetOccurrence(Instance instance)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), instance);
+        }
+
+        /// <summary>
+        /// The occurrence of this object under the same instance path as the companion occurrence.
+        /// </summary>
+        public IDocObject GetOccurrence(IDocObject companionOcc)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), companionOcc);
+        }
+
+        /// <summary>
         /// Null in gives null out; the same subject always gives the same wrapper.
         /// </summary>
         internal static IDocObject Wrap(IEvaluation subject)

@@ -1,10 +1,13 @@
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using OblaLio.Sketch;
 
 namespace OblaLio.Api.V18
 {
     /// <summary>
-    /// Wraps the program's evaluations for V18 callers: an occurrence in a DocObjectGeneral, any
-    /// other evaluation in a master DocObject, reusing the wrapper made for
+    /// Wraps the program's evaluations for V18 callers: a curve group in its master or occurrence
+    /// wrapper, a master part in a Part, a master instance in an Instance, another occurrence in a
+    /// DocObjectGeneral, any other evaluation in a master DocObject, reusing the wrapper made for
     /// the same subject.
     /// </summary>
     internal static class DocObjectHelper
@@ -42,9 +45,44 @@ namespace OblaLio.Api.V18
             }
         }
 
+
+        /// <summary>
+        /// The wrapper of the subject's occurrence under the instance path (outermost instance
+        /// first); an empty or null path gives the caller's own wrapper.
+        /// </summary>
+        internal static IDocObject GetOccurrence(IEvaluation subject, IDocObject wrapper, IList<Instance> instancePath)
+        {
+            if (instancePath == null || instancePath.Count == 0)
+                return wrapper;
+            return CreateWrapper(Occurrence.GetEquivalentOccurrence<IEvaluation, OblaLio.IInstance>(Instance.Unwrap("instancePath", instancePath), subject));
+        }
+
+        /// <summary>
+        /// The wrapper of the subject's occurrence under the instance.
+        /// </summary>
+        internal static IDocObject GetOccurrence(IEvaluation subject, Instance instance)
+        {
+            return CreateWrapper(Instance.Unwrap("instance", instance).GetOccurrence(subject));
+        }
+
+        /// <summary>
+        /// The wrapper of the subject's occurrence under the same instance path as the companion.
+        /// </summary>
+        internal static IDocObject GetOccurrence(IEvaluation subject, IDocObject companionOcc)
+        {
+            return CreateWrapper(Occurrence.GetEquivalentOccurrence(DocObjectGeneral.Unwrap("companionOcc", companionOcc), subject));
+        }
+
         private static IDocObject Create(IEvaluation subject)
         {
-            if (subject is IOccurrence)
+            bool occurrence = subject is IOccurrence;
+            if (subject is ISketchCurveGroup)
+                return occurrence ? new DesignCurveGroupGeneral.Creator().CreateWrapper(subject) : new DesignCurveGroup.Creator().CreateWrapper(subject);
+            if (subject is OblaLio.IPart && !occurrence)
+                return new Part((OblaLio.IPart)subject);
+            if (subject is OblaLio.IInstance && !occurrence)
+                return new Instance((OblaLio.IInstance)subject);
+            if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);
         }

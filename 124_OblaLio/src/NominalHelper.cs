@@ -375,7 +375,7 @@ namespace OblaLio
             return null;
         }
 
-        public static bool TryGetCommonParent<TEvaluation, TParent>(IEnumerable<TEvaluation> objects, out TParent parent) where TEvaluation : class, IEvaluation where TParent : class, IEvaluation
+        public static bool TryGetCommonParent<TEvaluation, TParent>(this IEnumerable<TEvaluation> objects, out TParent parent) where TEvaluation : class, IEvaluation where TParent : class, IEvaluation
         {
             return CollectionHelper.TryGetCommonNonNullValue(objects, (TEvaluation o) => o.GetParent<TParent>(), out parent);
         }

@@ -4,6 +4,7 @@ using OblaLio.Api.V20.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V20.Scripting.Helpers
 {

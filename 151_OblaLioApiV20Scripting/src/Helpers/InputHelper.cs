@@ -15,6 +15,7 @@ using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using OblaLio.Api.V20.Scripting.Commands;
 using StringBuilder=System.Text.StringBuilder;
+using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V20.Scripting.Helpers
 {
