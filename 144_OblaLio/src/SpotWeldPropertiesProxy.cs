@@ -35,6 +35,14 @@ namespace OblaLio
 
         static string Category { get { return "Spot Weld"; } }
 
+        /// <summary>
+        /// The properties of spot welds picked in the design (not in the spot weld tool).
+        /// </summary>
+        public SpotWeldPropertiesProxy(ICollection<ISpotWeld> spotWelds)
+            : this(spotWelds, false)
+        {
+        }
+
         public SpotWeldPropertiesProxy(ICollection<ISpotWeld> spotWelds, bool fromTool)
         {
             this.spotWelds = spotWelds.Where(s => s != null).ToArray();
