@@ -1339,6 +1339,19 @@ namespace ScriptEditor
         }
 
         /// <summary>
+        /// The member list trigger (a '.' typed) opens the member list for the expression before
+        /// the caret.
+        /// </summary>
+        private void editor_TriggerActivated(object sender, SyntaxEditor.TriggerEventArgs e)
+        {
+            var editor = sender as SyntaxEditor.SyntaxEditor;
+            if (editor == null)
+                return;
+            if (e.TriggerKey == "MemberListTrigger")
+                Prompt(editor);
+        }
+
+        /// <summary>
         /// Shared key handling for both editors. Typing outside every snippet field cancels the
         /// active snippet. After that come the shortcuts, the parameter hint triggers, and a
         /// Backspace that removes indentation four spaces at a time.

@@ -1,0 +1,11 @@
+using System;
+
+namespace ScriptEditor
+{
+	/// <summary>
+	/// On a type: the script editor always hides it and its members, whatever the list shows.
+	/// </summary>
+	public class AlwaysHidIntellisenseAttribute : Attribute
+	{
+	}
+}
