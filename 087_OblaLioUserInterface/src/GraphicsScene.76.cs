@@ -236,6 +236,15 @@ namespace OblaLio.UserInterface
 		}
 
 		/// <summary>
+		/// The clip data of the window without a cursor ray (autoflip planes keep their direction);
+		/// the section plane counts when the window shows the section.
+		/// </summary>
+		public static HitTestClipInfo GetHitTestClipInfo(IHostWindow hostWindow)
+		{
+			return GetHitTestClipInfo(hostWindow, hostWindow.ShowSection, null);
+		}
+
+		/// <summary>
 		/// Builds the clip data for hit-testing from the cut planes and the clip view. Returns null
 		/// when neither is active, and callers pass that null on.
 		/// </summary>
