@@ -23,7 +23,7 @@ namespace OblaLio
         public static void AddThinBaselineMenuItems(IDesignContext context, ContextMenuStrip menuStrip)
         {
             int index = 0;
-            ICollection<IOffsetRelationship> offsets = ThinCommandHelper.GetSelectedThinFaceRelationships(context.FilterSelection<INominalFace>());
+            ICollection<IOffsetRelationship> offsets = ThinCommandHelper.GetSelectedThinFaceRelationships(context.FilterSelection<INominalFace>()).Keys;
 
             // The item is offered only when at least one selected face belongs to a thin
             // relationship. Otherwise the menu is left unchanged.
