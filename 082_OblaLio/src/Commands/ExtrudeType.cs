@@ -72,5 +72,9 @@ namespace OblaLio.Commands
         // forced add (merge).
         ForceCreate = ForceIndependent,
         ForceMergeResult = ForceAdd,
+        // The loft scripts' spellings: a new body is the forced independent mode; adding material
+        // is the forced add, as cutting material is the forced cut.
+        NewBody = ForceIndependent,
+        AddMaterial = ForceAdd,
     }
 }

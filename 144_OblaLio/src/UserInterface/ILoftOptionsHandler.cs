@@ -13,6 +13,9 @@ namespace OblaLio.UserInterface
 
         bool IsCenterLine { get; }
 
+        /// <summary>Whether a centerline loft keeps its profiles normal to the centerline.</summary>
+        bool NormalToCenterline { get; }
+
         bool IsLocalGuide { get; }
 
         bool IsClockIt { get; }

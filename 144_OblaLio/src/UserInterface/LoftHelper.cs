@@ -20,7 +20,16 @@ namespace OblaLio.UserInterface
       Preview,
       Adjust,
       Commit,
-      Cut
+      Cut,
+      // What a script or a recorded loft asks for: a loft added to the model, a blend, a new body,
+      // a change made from the context (the script generators record these), a loft created from a
+      // script, and a new body or a merge as the options' merge type says.
+      Add,
+      Blend,
+      Body,
+      Context,
+      Create,
+      NewSketchyBodyOrMerge
     }
 
     public enum BlendPointType

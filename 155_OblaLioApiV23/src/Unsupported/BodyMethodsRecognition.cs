@@ -10,6 +10,7 @@ using OblaLio.Modeler;
 namespace OblaLio.Api.V23.Unsupported
 {
     using OblaLio.Api.V23.Geometry;
+    using FillHelper = OblaLio.Commands.FillHelper;
     using OblaLio.Api.V23.Modeler;
 
     /// <summary>
