@@ -46,6 +46,8 @@ namespace OblaLio
         Maintain = MoveFacesTogether,
         Reverse = MoveFacesApart,
         Offset = IgnoreRelationships,
+        // No offset mode chosen (the scripts' default, which they leave unwritten): offset semantics.
+        None = IgnoreRelationships,
         // The pull tool's face offsets: the smart offset (of unfolded sheet metal faces), a sharp offset and
         // one that keeps a thin body thin are modes of their own, after FaceOffsetExtend.
         Smart = 0x07,

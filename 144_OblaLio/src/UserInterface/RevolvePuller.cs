@@ -8,6 +8,7 @@ namespace OblaLio.UserInterface
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Commands.SheetMetal;
+    using OblaLio.Commands.Pull3D;
     using OblaLio.Geometry;
     using OblaLio.Properties;
     #endregion
