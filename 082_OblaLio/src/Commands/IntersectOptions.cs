@@ -10,7 +10,11 @@ namespace OblaLio.Commands
         {
             IntersectTargetOnly,
             IntersectBothWays,
-            SubtractFromTarget
+            SubtractFromTarget,
+            // The script generators' spellings of the operation that makes all regions (target and
+            // tools both split): V23 SplitBodies, V17 CREATE_REGIONS.
+            SplitBodies = IntersectBothWays,
+            CREATE_REGIONS = IntersectBothWays
         }
         public IntersectOperationType Operation;
         public bool TwoWaySurfaceIntersection;
