@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using OblaLio.Commands.CAE.Beams;
+using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
@@ -8,7 +10,7 @@ namespace OblaLio.Commands
     /// a shape's dimensions) under the window's root part. With custom beam properties given,
     /// they are saved on the new profile, overriding the ones its section gives.
     /// </summary>
-    public sealed class CreateBeamProfileFromLibraryCommand : WindowCommand, ICommand
+    public sealed class CreateBeamProfileFromLibraryCommand : WindowCommand, ICommand, ICreatedTrackerCommand
     {
         private readonly CrossSectionItem item;
         private readonly CrossSectionItem.eCreationType creationType;
@@ -37,6 +39,22 @@ namespace OblaLio.Commands
         /// <summary>The profile part made, once the command has run.</summary>
         public IPart CreatedPart { get; private set; }
 
+        /// <summary>The profile part made (also when the script made it before the command ran), for the script's result.</summary>
+        public IEnumerable<IEvaluation> CreatedEvals
+        {
+            get { return CreatedPart == null ? new IEvaluation[0] : new IEvaluation[] { CreatedPart }; }
+        }
+
+        public IEnumerable<IEvaluation> ModifiedEvals
+        {
+            get { return new IEvaluation[0]; }
+        }
+
+        public IEnumerable<IEvaluation> DeletedEvals
+        {
+            get { return new IEvaluation[0]; }
+        }
+
         public string Name
         {
             get { return "Create Beam Profile"; }
@@ -48,7 +66,8 @@ namespace OblaLio.Commands
 
         public void Apply()
         {
-            IPart profilePart = item.CreateCrossSection(CurrentPartHelper.GetRootPart(Window), creationType);
+            // The scripts make the section (CreateCrossSection) before they run this command: that part is used.
+            IPart profilePart = item.CreatedPart != null && !item.CreatedPart.IsDeleted ? item.CreatedPart : item.CreateCrossSection(CurrentPartHelper.GetRootPart(Window), creationType);
             if (profilePart == null)
                 throw CommandException.Create(Name);
 

@@ -35,6 +35,24 @@ namespace OblaLio.Commands
         /// <summary>The proportion the cushion was made from.</summary>
         public double CushionProportion { get; private set; }
 
+        /// <summary>The cushion proportion, as the script generators read it.</summary>
+        public double Cushion
+        {
+            get { return CushionProportion; }
+        }
+
+        /// <summary>The picked bodies' points, as the script generators read them.</summary>
+        public ICollection<SelectionPoint> NomBodiesSelPoints
+        {
+            get { return BodyItems; }
+        }
+
+        /// <summary>The picked faces' points, as the script generators read them.</summary>
+        public ICollection<SelectionPoint> NomFacesSelPoints
+        {
+            get { return FaceItems; }
+        }
+
         /// <summary>The workpiece bodies made, once the command has run (empty before).</summary>
         public ICollection<INominalBody> CreatedNomBodies
         {

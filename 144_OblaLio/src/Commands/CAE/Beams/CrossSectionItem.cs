@@ -50,6 +50,9 @@ namespace OblaLio.Commands.CAE.Beams
         /// </summary>
         public bool CustomName { get; set; }
 
+        /// <summary>The profile part <see cref="CreateCrossSection"/> last made of this item (null before).</summary>
+        public IPart CreatedPart { get; private set; }
+
         /// <summary>
         /// Makes the beam profile part of this cross-section: a new beam profile part of the
         /// root part's design, placed under the root part as a component, whose one body is the
@@ -80,7 +83,7 @@ namespace OblaLio.Commands.CAE.Beams
                 IPart part = Part.Create(rootMaster.Parent, partName, PartType.BeamProfile);
                 IPart occurrence = Component.Create(rootMaster, part).SourceOccurrence;
                 IFrame frame;
-                return Commands.ExtractBeamFromSolidCommand.CreateProfile(null, occurrence, body, out frame);
+                return CreatedPart = Commands.ExtractBeamFromSolidCommand.CreateProfile(null, occurrence, body, out frame);
             }
         }
 
