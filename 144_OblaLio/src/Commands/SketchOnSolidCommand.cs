@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Geometry;
+using OblaLio.Sketch;
+using OblaLio.UserInterface;
+
+namespace OblaLio.Commands
+{
+    /// <summary>
+    /// Sketches a curve on a body: the curve through the points picked on the body (a spline,
+    /// closed when periodic) becomes a sketch curve of the body's part, on the window's creation
+    /// layer.
+    /// </summary>
+    public sealed class SketchOnSolidCommand : WindowCommand, ICommand, ICommandReplayable
+    {
+        private readonly ITrimmedCurve curve;
+        private readonly IList<KeyValuePair<Point3D, IEvaluation>> vertices;
+        private readonly INominalBody nomBody;
+        private readonly bool isPeriodic;
+        private readonly List<ISketchCurve> createdCurves = new List<ISketchCurve>();
+        private SketchOnSolidCommandInitializer initializer;
+
+        public SketchOnSolidCommand(IInteractionWindow window, ITrimmedCurve curve, IList<KeyValuePair<Point3D, IEvaluation>> vertices,
+            INominalBody nomBody, bool isPeriodic)
+            : base(window)
+        {
+            Argument.IsNotNull("curve", curve);
+            Argument.IsNotNull("nomBody", nomBody);
+            this.curve = curve;
+            this.vertices = vertices ?? new List<KeyValuePair<Point3D, IEvaluation>>();
+            this.nomBody = nomBody;
+            this.isPeriodic = isPeriodic;
+        }
+
+        /// <summary>The sketch curves made, once the command has run.</summary>
+        public ICollection<ISketchCurve> CreatedCurves
+        {
+            get { return createdCurves; }
+        }
+
+        public string Name
+        {
+            get { return "Sketch on Solid"; }
+        }
+
+        public void Prepare()
+        {
+            if (nomBody.IsDeleted)
+                throw CommandException.Create(Name);
+        }
+
+        public void Apply()
+        {
+            createdCurves.Clear();
+            INominalBody master = Occurrence.GetMaster(nomBody);
+            ITrimmedCurve masterCurve = curve;
+            if (nomBody is IOccurrence)
+                masterCurve = TrimmedCurve.Create(curve, TransformOcc.GetTransformFromMaster(nomBody).Inverse);
+
+            ISketchCurveContainer sketch = SketchHelper.DemandSketch(master.Parent, null, SketchCurveContainerType.Generic);
+            ISketchCurve created = SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, Window.RootContext.CreationLayer), masterCurve);
+            if (created == null)
+                throw CommandException.Create(Name);
+            createdCurves.Add(created);
+        }
+
+        public void Complete()
+        {
+        }
+
+        public void Finally(bool succeeded)
+        {
+        }
+
+        #region ICommandReplayable Members
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            initializer = new SketchOnSolidCommandInitializer(Window, curve, vertices, nomBody, isPeriodic);
+            return initializer;
+        }
+
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            return initializer;
+        }
+
+        #endregion
+    }
+}
