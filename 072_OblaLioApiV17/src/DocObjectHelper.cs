@@ -5,9 +5,11 @@ namespace OblaLio.Api.V17
 {
     /// <summary>
     /// Wraps the program's evaluations for V17 callers: a mesh body in its own wrapper, a mesh
-    /// region or a sketch curve in the wrapper its caller asks for, a master part in a Part, a
-    /// curve group in its master or occurrence wrapper, another occurrence in a DocObjectGeneral,
-    /// any other evaluation in a master DocObject, reusing the wrapper made for the same subject.
+    /// region or a sketch curve in the wrapper its caller asks for, a master part in a Part and a
+    /// part occurrence in a PartGeneral, a component in a ComponentGeneral, a beam in a
+    /// BeamGeneral, a stored selection in a Group, a curve group in its master or occurrence
+    /// wrapper, another occurrence in a DocObjectGeneral, any other evaluation in a master
+    /// DocObject, reusing the wrapper made for the same subject.
     /// </summary>
     internal static class DocObjectHelper
     {
@@ -84,8 +86,14 @@ namespace OblaLio.Api.V17
                 return new DesignEdgeGeneral((INominalEdge)subject);
             if (subject is ISketchCurveGroup)
                 return occurrence ? new DesignCurveGroupGeneral.Creator().CreateWrapper(subject) : new DesignCurveGroup.Creator().CreateWrapper(subject);
-            if (subject is OblaLio.IPart && !occurrence)
-                return new Part((OblaLio.IPart)subject);
+            if (subject is OblaLio.IPart)
+                return occurrence ? (IDocObject)new PartGeneral((OblaLio.IPart)subject) : new Part((OblaLio.IPart)subject);
+            if (subject is OblaLio.IComponent)
+                return new ComponentGeneral((OblaLio.IComponent)subject);
+            if (subject is OblaLio.IBeam)
+                return new BeamGeneral((OblaLio.IBeam)subject);
+            if (subject is IStoredSelection)
+                return new Group((IStoredSelection)subject);
             if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

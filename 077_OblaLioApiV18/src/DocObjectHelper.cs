@@ -6,9 +6,10 @@ namespace OblaLio.Api.V18
 {
     /// <summary>
     /// Wraps the program's evaluations for V18 callers: a curve group in its master or occurrence
-    /// wrapper, a master part in a Part, a master instance in an Instance, another occurrence in a
-    /// DocObjectGeneral, any other evaluation in a master DocObject, reusing the wrapper made for
-    /// the same subject.
+    /// wrapper, a body in a DesignBodyGeneral, a master part in a Part and a part occurrence in a
+    /// PartGeneral, a master instance in an Instance, a component occurrence in a
+    /// ComponentGeneral, a beam in a BeamGeneral, another occurrence in a DocObjectGeneral, any
+    /// other evaluation in a master DocObject, reusing the wrapper made for the same subject.
     /// </summary>
     internal static class DocObjectHelper
     {
@@ -78,10 +79,16 @@ namespace OblaLio.Api.V18
             bool occurrence = subject is IOccurrence;
             if (subject is ISketchCurveGroup)
                 return occurrence ? new DesignCurveGroupGeneral.Creator().CreateWrapper(subject) : new DesignCurveGroup.Creator().CreateWrapper(subject);
-            if (subject is OblaLio.IPart && !occurrence)
-                return new Part((OblaLio.IPart)subject);
+            if (subject is INominalBody)
+                return new DesignBodyGeneral((INominalBody)subject);
+            if (subject is OblaLio.IPart)
+                return occurrence ? (IDocObject)new PartGeneral((OblaLio.IPart)subject) : new Part((OblaLio.IPart)subject);
             if (subject is OblaLio.IInstance && !occurrence)
                 return new Instance((OblaLio.IInstance)subject);
+            if (subject is OblaLio.IComponent)
+                return new ComponentGeneral((OblaLio.IComponent)subject);
+            if (subject is OblaLio.IBeam)
+                return new BeamGeneral((OblaLio.IBeam)subject);
             if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

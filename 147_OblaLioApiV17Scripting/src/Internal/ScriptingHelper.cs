@@ -30,6 +30,11 @@ using ScriptingHelperFacets = OblaLio.Api.V18.Scripting.Internal.ScriptingHelper
 
 namespace OblaLio.Api.V17.Scripting.Internal
 {
+    // The program's part, component and beam, as this helper works on them (not the V17 wrappers).
+    using IPart = OblaLio.IPart;
+    using IComponent = OblaLio.IComponent;
+    using IBeam = OblaLio.IBeam;
+
     /// <summary>
     /// Turns interactive selections and command parameters into Python script text. Selections are
     /// written by id, index path, ray hit or script object, and values are formatted in the active
