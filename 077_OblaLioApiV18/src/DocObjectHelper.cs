@@ -6,10 +6,11 @@ namespace OblaLio.Api.V18
 {
     /// <summary>
     /// Wraps the program's evaluations for V18 callers: a curve group in its master or occurrence
-    /// wrapper, a body in a DesignBodyGeneral, a master part in a Part and a part occurrence in a
-    /// PartGeneral, a master instance in an Instance, a component occurrence in a
-    /// ComponentGeneral, a beam in a BeamGeneral, another occurrence in a DocObjectGeneral, any
-    /// other evaluation in a master DocObject, reusing the wrapper made for the same subject.
+    /// wrapper, a mesh body in a DesignMeshGeneral, a body in a DesignBodyGeneral, a master part
+    /// in a Part and a part occurrence in a PartGeneral, a master instance in an Instance, a
+    /// component occurrence in a ComponentGeneral, a beam in a BeamGeneral, a layer in a Layer, a
+    /// simulation solution in a Solution, another occurrence in a DocObjectGeneral, any other
+    /// evaluation in a master DocObject, reusing the wrapper made for the same subject.
     /// </summary>
     internal static class DocObjectHelper
     {
@@ -79,6 +80,8 @@ namespace OblaLio.Api.V18
             bool occurrence = subject is IOccurrence;
             if (subject is ISketchCurveGroup)
                 return occurrence ? new DesignCurveGroupGeneral.Creator().CreateWrapper(subject) : new DesignCurveGroup.Creator().CreateWrapper(subject);
+            if (subject is IMesh)
+                return new DesignMeshGeneral((IMesh)subject);
             if (subject is INominalBody)
                 return new DesignBodyGeneral((INominalBody)subject);
             if (subject is OblaLio.IPart)
@@ -89,6 +92,10 @@ namespace OblaLio.Api.V18
                 return new ComponentGeneral((OblaLio.IComponent)subject);
             if (subject is OblaLio.IBeam)
                 return new BeamGeneral((OblaLio.IBeam)subject);
+            if (subject is OblaLio.ILayer)
+                return new Layer((OblaLio.ILayer)subject);
+            if (subject is ISpecialResultsSolution)
+                return new Unsupported.Live.Solution.Creator().CreateWrapper(subject);
             if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

@@ -3,10 +3,12 @@ using OblaLio.Commands;
 using OblaLio.Commands.ScriptObject;
 using OblaLio.UserInterface;
 using System;
-using Window = OblaLio.Api.V23.Window;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    // Inside the namespace, so that it wins over the V17 Window of the enclosing namespace.
+    using Window = OblaLio.Api.V23.Window;
+
     /// <summary>
     /// Command for the Document.Save
     /// </summary>

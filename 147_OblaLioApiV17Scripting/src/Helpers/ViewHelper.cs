@@ -4,10 +4,12 @@ using OblaLio.UserInterface;
 using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using InteractionModeHelper = OblaLio.Api.V23.InteractionModeHelper;
 using Plane = OblaLio.Api.V17.Geometry.Plane;
-using Window = OblaLio.Api.V23.Window;
 
 namespace OblaLio.Api.V17.Scripting.Helpers
 {
+    // Inside the namespace, so that it wins over the V17 Window of the enclosing namespace.
+    using Window = OblaLio.Api.V23.Window;
+
     /// <summary>
     /// The view members the V17 sketch, projection and mirror commands call, as V16's and V18's
     /// ViewHelper write them: the active window's sketch plane and its view mode. V17's API holds

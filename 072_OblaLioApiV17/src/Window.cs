@@ -1,0 +1,40 @@
+namespace OblaLio.Api.V17
+{
+    /// <summary>
+    /// The V17 counterpart of a graphics window (as V19's Window, with the members the V17
+    /// scripting uses): the active window and its active interaction context.
+    /// </summary>
+    public class Window
+    {
+        private readonly OblaLio.UserInterface.IInteractionWindow subject;
+
+        private Window(OblaLio.UserInterface.IInteractionWindow subject)
+        {
+            this.subject = subject;
+        }
+
+        /// <summary>
+        /// Null gives null (no window is active).
+        /// </summary>
+        internal static Window Wrap(OblaLio.UserInterface.IInteractionWindow subject)
+        {
+            return subject == null ? null : new Window(subject);
+        }
+
+        /// <summary>
+        /// Gets the active window; null when no window is open.
+        /// </summary>
+        public static Window ActiveWindow
+        {
+            get { return Wrap(OblaLio.UserInterface.InteractionWindow.ActiveWindow); }
+        }
+
+        /// <summary>
+        /// Gets the active interaction context.
+        /// </summary>
+        public InteractionContext ActiveContext
+        {
+            get { return new InteractionContext(subject); }
+        }
+    }
+}
