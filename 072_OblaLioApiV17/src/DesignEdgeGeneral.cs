@@ -14,6 +14,16 @@ namespace OblaLio.Api.V17
         {
         }
 
+        public Modeler.Edge Shape
+        {
+            get { return Modeler.Edge.Wrap(Unwrap("this", this).ModelerEdge); }
+        }
+
+        public ICollection<IDesignFace> Faces
+        {
+            get { return DesignFaceGeneral.Wrap(Unwrap("this", this).Faces); }
+        }
+
         internal static IDesignEdge Wrap(INominalEdge subject)
         {
             return (IDesignEdge)DocObjectGeneral.Wrap(subject);

@@ -14,6 +14,16 @@ namespace OblaLio.Api.V17
         {
         }
 
+        public Modeler.Face Shape
+        {
+            get { return Modeler.Face.Wrap(Unwrap("this", this).ModelerFace); }
+        }
+
+        public ICollection<IDesignEdge> Edges
+        {
+            get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
+        }
+
         internal static INominalFace Unwrap(string argName, IDesignFace wrapper)
         {
             return (INominalFace)DocObjectGeneral.Unwrap(argName, wrapper);

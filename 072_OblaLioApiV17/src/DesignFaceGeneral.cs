@@ -14,6 +14,16 @@ namespace OblaLio.Api.V17
         {
         }
 
+        public Modeler.Face Shape
+        {
+            get { return Modeler.Face.Wrap(Unwrap("this", this).ModelerFace); }
+        }
+
+        public ICollection<IDesignEdge> Edges
+        {
+            get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
+        }
+
         internal static IDesignFace Wrap(INominalFace subject)
         {
             return (IDesignFace)DocObjectGeneral.Wrap(subject);

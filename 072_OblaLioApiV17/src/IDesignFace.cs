@@ -5,5 +5,14 @@ namespace OblaLio.Api.V17
     /// </summary>
     public interface IDesignFace : IDocObject
     {
+        /// <summary>
+        /// The face's modeler face, the trimmed surface it lies on.
+        /// </summary>
+        Modeler.Face Shape { get; }
+
+        /// <summary>
+        /// The edges that bound the face.
+        /// </summary>
+        System.Collections.Generic.ICollection<IDesignEdge> Edges { get; }
     }
 }

@@ -575,7 +575,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
             // Every property setter ends up here. It wraps the unwrapped part in a SelectionPoint
             // with no second argument and runs a single session command, so the command's Result
             // is what the caller sees.
-            Result result =
+            bool result =
                 Session.Current.ExecuteCommand(
                     OblaLio.Commands.SetBeamProfileAreaCommand.Create(new SelectionPoint(PartGeneral.Unwrap("part", part), null),
                         area));
@@ -657,7 +657,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
         public static CommandResult SetCentroid(IPart part, double? Xcentroid, double? Ycentroid) {
             // Both coordinates are passed as given, including null. What a null coordinate does is
             // decided by SetBeamProfileCentroidCommand.
-            Result result =
+            bool result =
                 Session.Current.ExecuteCommand(
                     OblaLio.Commands.SetBeamProfileCentroidCommand.Create(new SelectionPoint(PartGeneral.Unwrap("part", part), null),
                     Xcentroid, Ycentroid));
@@ -746,7 +746,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
         public static CommandResult SetMomentOfInertia(IPart part, double? Ixx, double? Ixy, double? Iyy) {
             // Ixx, Ixy and Iyy are forwarded in that order. Null values are passed through to the
             // command unchanged.
-            Result result =
+            bool result =
                 Session.Current.ExecuteCommand(
                     OblaLio.Commands.SetBeamProfileMomentOfInertiaCommand.Create(new SelectionPoint(PartGeneral.Unwrap("part", part), null),
                     Ixx,
@@ -810,7 +810,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
         /// <param name="Y_ShearCenter">Y shear center</param>
         public static CommandResult SetShearCenter(IPart part, double? X_ShearCenter, double? Y_ShearCenter) {
             // Both shear center coordinates are forwarded as given, including null.
-            Result result =
+            bool result =
                 Session.Current.ExecuteCommand(
                     OblaLio.Commands.SetBeamProfileShearCenterCommand.Create(new SelectionPoint(PartGeneral.Unwrap("part", part), null),
                         X_ShearCenter,
@@ -881,7 +881,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
         public static CommandResult SetTorsionalConstant(IPart part, double torsionalConstant) {
             // The torsional constant is a plain double, so every call sets a value. No null path
             // exists here.
-            Result result =
+            bool result =
                 Session.Current.ExecuteCommand(
                     OblaLio.Commands.SetBeamProfileTorsionalConstantCommand.Create(
                     new SelectionPoint(PartGeneral.Unwrap("part", part), null), torsionalConstant));
@@ -950,7 +950,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
         /// <param name="warpingConstant">warping constant</param>
         public static CommandResult SetWarpingConstant(IPart part, double warpingConstant) {
             // The warping constant is forwarded as a plain double, with no range check.
-            Result result =
+            bool result =
                 Session.Current.ExecuteCommand(
                     OblaLio.Commands.SetBeamProfileWarpingConstantCommand.Create(new SelectionPoint(PartGeneral.Unwrap("part", part), null), warpingConstant));
             CommandResult cmd = new CommandResult(result);

@@ -25,5 +25,21 @@ namespace OblaLio.Api.V17.Modeler
         {
             return (OblaLio.Modeler.IEdge)Topology.Unwrap(argName, wrapper);
         }
+
+        /// <summary>
+        /// The evaluation of the edge's curve at the point of it nearest to the given point.
+        /// </summary>
+        public Geometry.CurveEvaluation ProjectPoint(Geometry.Point point)
+        {
+            return Geometry.CurveEvaluation.Wrap(Unwrap("this", this).ProjectPointToCurve(Geometry.Point.Unwrap("point", point)));
+        }
+
+        /// <summary>
+        /// Whether the point lies on the edge.
+        /// </summary>
+        public bool ContainsPoint(Geometry.Point point)
+        {
+            return Unwrap("this", this).ContainsPoint(Geometry.Point.Unwrap("point", point));
+        }
     }
 }

@@ -25,5 +25,21 @@ namespace OblaLio.Api.V17.Modeler
         {
             return (OblaLio.Modeler.IFace)Topology.Unwrap(argName, wrapper);
         }
+
+        /// <summary>
+        /// The evaluation of the face's surface at the point of it nearest to the given point.
+        /// </summary>
+        public Geometry.SurfaceEvaluation ProjectPoint(Geometry.Point point)
+        {
+            return Geometry.SurfaceEvaluation.Wrap(((OblaLio.Geometry.IHasSurface)Unwrap("this", this)).ProjectPoint(Geometry.Point.Unwrap("point", point)));
+        }
+
+        /// <summary>
+        /// Whether the point lies on the face.
+        /// </summary>
+        public bool ContainsPoint(Geometry.Point point)
+        {
+            return Unwrap("this", this).ContainsPoint(Geometry.Point.Unwrap("point", point));
+        }
     }
 }
