@@ -987,6 +987,13 @@ namespace OblaLio
 		// script variables' Item, as ByName does.
 		Fluent = ByName,
 		ModelObject = ByName,
+		// The V16 scripting's spellings: Objects and CreateByType refer to objects through their
+		// script variables (ByName); Create and CreateByTypeAndIds write Selection.Create of a
+		// list, as ByIndex and ByRay do.
+		Objects = ByName,
+		CreateByType = ByName,
+		Create = ByIndex,
+		CreateByTypeAndIds = ByRay,
 		SmartFull = 8,
 		SmartMinimal = 9,
 		ScriptInlineList = 10,

@@ -131,6 +131,31 @@ namespace OblaLio.Api.V16.Scripting.Internal
         }
 
         /// <summary>
+        /// The selection mode and payload (id, index path or smart variable) that record an
+        /// evaluation; a null mode takes the recorder's.
+        /// </summary>
+        public static Tuple<ScriptSelectionMode, object> ToSelection(this IEvaluation eval, ScriptSelectionMode? mode = null)
+        {
+            return V17Helper.ToSelection(eval, mode);
+        }
+
+        /// <summary>
+        /// The same for a picked point, so the pick context is kept.
+        /// </summary>
+        public static Tuple<ScriptSelectionMode, object> ToSelection(this UserInterface.SelectionPoint point, ScriptSelectionMode? mode = null)
+        {
+            return V17Helper.ToSelection(point, mode);
+        }
+
+        /// <summary>
+        /// Writes "name = Selection..." for the recorded selections; an empty collection gives null.
+        /// </summary>
+        public static string RecordSelection(this ICollection<Tuple<ScriptSelectionMode, object>> selectionInfos, string name = "selection")
+        {
+            return V17Helper.RecordSelection(selectionInfos, name);
+        }
+
+        /// <summary>
         /// Converts between two enums by member name.
         /// </summary>
         public static T1 ConvertEnum<T1, T2>(T2 from)

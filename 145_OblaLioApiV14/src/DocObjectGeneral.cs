@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace OblaLio.Api.V14
+{
+    /// <summary>
+    /// Wrapper for an occurrence, and the wrapping of any evaluation for V14 callers, as V16's is
+    /// written: it keeps the raw evaluation and rejects it once it is deleted.
+    /// </summary>
+    internal class DocObjectGeneral : IDocObject
+    {
+        private readonly IEvaluation rawSubject;
+
+        internal DocObjectGeneral(IEvaluation subject)
+        {
+            this.rawSubject = subject;
+        }
+
+        internal IEvaluation RawSubject
+        {
+            get { return this.rawSubject; }
+        }
+
+        /// <summary>
+        /// Null in gives null out; the same subject always gives the same wrapper.
+        /// </summary>
+        internal static IDocObject Wrap(IEvaluation subject)
+        {
+            return DocObjectHelper.CreateWrapper(subject);
+        }
+
+        internal static ICollection<IDocObject> Wrap(ICollection<IEvaluation> subjects)
+        {
+            return subjects.Select(Wrap).ToArray();
+        }
+
+        internal static IEvaluation Unwrap(string argName, IDocObject wrapper)
+        {
+            if (wrapper == null)
+                return null;
+            IEvaluation innerSubject = wrapper is DocObject ? ((DocObject)wrapper).RawSubject : ((DocObjectGeneral)wrapper).RawSubject;
+            if (innerSubject.IsDeleted)
+                throw new ArgumentException("The object is deleted.", argName);
+            return innerSubject;
+        }
+
+        internal static ICollection<IEvaluation> Unwrap(string argName, ICollection<IDocObject> wrappers)
+        {
+            return wrappers.Select(wrapper => Unwrap(argName, wrapper)).ToArray();
+        }
+    }
+}
