@@ -675,7 +675,9 @@ namespace OblaLio
 		Unbound,
 		// The script object manager's spellings: a live variable is bound, a dead one bound and deleted.
 		Alive = Bound,
-		Dead = BoundDeleted
+		Dead = BoundDeleted,
+		// The scripting flyouts' spelling: a variable whose bound object was deleted.
+		Deleted = BoundDeleted
 	}
 
 	/// <summary>
