@@ -675,7 +675,9 @@ namespace OblaLio
 		Unbound,
 		// The script object manager's spellings: a live variable is bound, a dead one bound and deleted.
 		Alive = Bound,
-		Dead = BoundDeleted
+		Dead = BoundDeleted,
+		// The scripting flyouts' spelling: a variable whose bound object was deleted.
+		Deleted = BoundDeleted
 	}
 
 	/// <summary>
@@ -987,6 +989,13 @@ namespace OblaLio
 		// script variables' Item, as ByName does.
 		Fluent = ByName,
 		ModelObject = ByName,
+		// The V16 scripting's spellings: Objects and CreateByType refer to objects through their
+		// script variables (ByName); Create and CreateByTypeAndIds write Selection.Create of a
+		// list, as ByIndex and ByRay do.
+		Objects = ByName,
+		CreateByType = ByName,
+		Create = ByIndex,
+		CreateByTypeAndIds = ByRay,
 		SmartFull = 8,
 		SmartMinimal = 9,
 		ScriptInlineList = 10,
