@@ -51,5 +51,8 @@ namespace OblaLio
         Smart = 0x07,
         Sharp = 0x08,
         MaintainThinBody = 0x09,
+        // The pull tool's offset of a pattern member's face and its plain face offset (144 OffsetFacePuller): each face
+        // moves on its own, with plain offset semantics.
+        Independent = IgnoreRelationships,
     }
 }

@@ -11,5 +11,8 @@ namespace OblaLio {
 		Evaluation = Read,
 		// The document graph is only read while it is traversed (PartHelper gathers documents, a debug view reads an object).
 		Graph = Read,
+		// Held while a component's children are read and its selection set on insert (InsertFromFileCommand): a read
+		// lock, which keeps feature execution (a writer) out.
+		ExecuteFeatures = Read,
 	}
 }
