@@ -49,6 +49,11 @@ namespace OblaLio
 
         public bool? ImageBackgroundTransparent; // image export
 
+        /// <summary>
+        /// Caller data for the exporter (a KeyShot export passes the camera to use).
+        /// </summary>
+        public object Tag { get; set; }
+
 
         /// <summary>
         /// A null window passes a null document through to the overload.

@@ -86,6 +86,9 @@ namespace DevComponents.AdvTree
             }
         }
 
+        /// <summary>Redraws the node (its tree, which draws its nodes).</summary>
+        public void Invalidate() => TreeControl?.Invalidate();
+
         public void Expand() => Expanded = true;
 
         public void Collapse() => Expanded = false;

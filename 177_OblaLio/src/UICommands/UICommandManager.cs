@@ -161,6 +161,12 @@ namespace OblaLio.UICommands
             {
                 return false;
             }
+            bool ignore = false;
+            ProcessingMnemonic?.Invoke(this, ref ignore);
+            if (ignore)
+            {
+                return false;
+            }
             command.OnExecute();
             return true;
         }
@@ -249,6 +255,10 @@ namespace OblaLio.UICommands
         public event EventHandler ComponentDisposed;
         public event CancelEventHandler ComponentVisibilityChanging;
         public event EventHandler<FormatTextEventArgs> ComponentFormatText;
+        /// <summary>
+        /// Raised before a mnemonic character runs its command; a handler that sets ignore stops it.
+        /// </summary>
+        public event ProcessingMnemonicEventHandler ProcessingMnemonic;
 
         public UICommandCollection UICommands
         {
