@@ -19,6 +19,64 @@ namespace OblaLio.Annotations
             this.scaleText = scaleText;
         }
 
+        /// <summary>
+        /// The scale and scale text of a sheet or drawing view; none (null): the empty pair.
+        /// </summary>
+        public ScaleValuePair(IHasViewScale hasScale)
+        {
+            this.scale = hasScale == null ? 0.0 : hasScale.Scale;
+            this.scaleText = hasScale == null ? null : hasScale.ScaleText;
+        }
+
+        /// <summary>
+        /// A bare scale whose text is the number itself (as a pair made without a sheet or unit context).
+        /// </summary>
+        public static implicit operator ScaleValuePair(double scale)
+        {
+            return new ScaleValuePair(scale, scale.ToString());
+        }
+
+        /// <summary>
+        /// The default pair: no scale was given.
+        /// </summary>
+        public bool IsEmpty
+        {
+            get { return scaleText == null; }
+        }
+
+        public bool IsValid
+        {
+            get { return ScaleHelper.IsValidScale(scale); }
+        }
+
+        public bool EqualScales(double otherScale)
+        {
+            return ScaleHelper.EqualScales(scale, otherScale);
+        }
+
+        /// <summary>
+        /// Pairs are equal when their scales are equal (ScaleHelper.EqualScales) and their texts are the same.
+        /// </summary>
+        public static bool operator ==(ScaleValuePair left, ScaleValuePair right)
+        {
+            return ScaleHelper.EqualScales(left.scale, right.scale) && string.Equals(left.scaleText, right.scaleText);
+        }
+
+        public static bool operator !=(ScaleValuePair left, ScaleValuePair right)
+        {
+            return !(left == right);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is ScaleValuePair && this == (ScaleValuePair)obj;
+        }
+
+        public override int GetHashCode()
+        {
+            return scaleText == null ? 0 : scaleText.GetHashCode();
+        }
+
         public double Scale
         {
             get { return scale; }
@@ -62,6 +120,20 @@ namespace OblaLio.Annotations
         /// Reads a scale as the user typed it (a fraction, a decimal or an expression); the text is the one its format
         /// gives.
         /// </summary>
+        /// <summary>
+        /// A pair for the scale in the sheet's scale format, units and detail settings (see the full form).
+        /// </summary>
+        public static bool TryCreate(global::OblaLio.Drawing.IDrawingSheet sheet, double scale, double denominator, out ScaleValuePair pair)
+        {
+            if (sheet == null)
+            {
+                pair = default(ScaleValuePair);
+                return false;
+            }
+            return TryCreate(scale, denominator, ((IHasViewScale)sheet).ScaleFormat, null, DocumentUnitHelper.GetUnits((IEvaluation)sheet),
+                DetailSettingsHelper.GetSettings((IEvaluation)sheet) as IUserDetailSettings, out pair);
+        }
+
         public static bool TryParse(string text, out ScaleValuePair pair)
         {
             double parsedScale;
