@@ -4,12 +4,7 @@ using System.IO.Packaging;
 using System.Xml;
 
 using OblaLio.Api.V20;
-using OblaLio.Api.V20.Geometry;
-using OblaLio.Api.V20.Commands;
-using OblaLio.Api.V20.Validation;
-using OblaLio.UserInterface.Inference;
 
-using Decorator = OblaLio.Api.V20.Validation.Decorator;
 
 #endregion
 
