@@ -14,6 +14,7 @@ using OblaLio.Geometry;
 using OblaLio.Commands;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
+using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Commands.Sketch.SketchEdit;
 using OblaLio.Commands.ModelActions;

@@ -40,6 +40,9 @@ namespace OblaLio.Commands
         /// <summary>The bodies the fill made or changed, once it has run.</summary>
         public ICollection<INominalBody> ResultBodies { get; private set; }
 
+        /// <summary>What the modeler said of what it could not do (no message: the fill succeeded).</summary>
+        public ModificationResult ModificationResult { get; private set; }
+
         public string Name
         {
             get { return "Fill"; }
@@ -52,6 +55,7 @@ namespace OblaLio.Commands
         public void Apply()
         {
             ResultBodies = new List<INominalBody>();
+            ModificationResult = new ModificationResult(true);
             Action = FillHelper.DecideFillAction(selection, secondarySelection, options);
             List<IEvaluation> items = selection.Where(e => !e.IsDeleted).Select(e => Occurrence.GetMaster(e)).ToList();
             switch (Action)
@@ -140,8 +144,12 @@ namespace OblaLio.Commands
             {
                 INominalBody nomBody = group.Key;
                 var tracker = new BodyTracker(nomBody);
-                if (!nomBody.Form.Body.DeleteFaces(group.ToList().GetModelerFaces(), heal, tracker, new ModelerStatus(false)))
+                var status = new ModelerStatus(false);
+                if (!nomBody.Form.Body.DeleteFaces(group.ToList().GetModelerFaces(), heal, tracker, status))
+                {
+                    ModificationResult.AddMessage(nomBody, status);
                     throw CommandException.Create(Name, nomBody);
+                }
                 AddResults(nomBody, tracker);
             }
         }
@@ -154,7 +162,10 @@ namespace OblaLio.Commands
                 var tracker = new BodyTracker(nomBody);
                 ICollection<IEdge> modelerEdges = group.Select(e => ((IDesignEdge)e).ModelerEdge).ToList();
                 if (!((IBodyWithFacesInternal)nomBody.Form.Body).DeleteEdges(modelerEdges, tracker))
+                {
+                    ModificationResult.AddMessage(Name, new List<IEvaluation> { nomBody });
                     throw CommandException.Create(Name, nomBody);
+                }
                 AddResults(nomBody, tracker);
             }
         }
@@ -165,7 +176,10 @@ namespace OblaLio.Commands
             IPart part = curves[0].GetParentOrSelf<IPart>() ?? CurrentPartHelper.GetRootPart(Window);
             ISolidBody sheet = DefaultModeler.Modeler.CreateModel().CreateTrimmedSheet(null, FillHelper.GetCurves(curves), Accuracy.LengthAccuracy);
             if (sheet == null)
+            {
+                ModificationResult.AddMessage(Name, curves);
                 throw CommandException.Create(Name);
+            }
             ResultBodies.Add(NominalBody.Create(part, sheet));
         }
 
@@ -177,10 +191,16 @@ namespace OblaLio.Commands
                 INominalBody nomBody = group.Key;
                 ISolidBody sheet = DefaultModeler.Modeler.CreateModel().CreateTrimmedSheet(null, FillHelper.GetCurves(group.Cast<IEvaluation>()), Accuracy.LengthAccuracy);
                 if (sheet == null)
+                {
+                    ModificationResult.AddMessage(Name, new List<IEvaluation> { nomBody });
                     throw CommandException.Create(Name, nomBody);
+                }
                 INominalBody patch = NominalBody.Create(nomBody.Parent, sheet);
                 if (!PullHelper.MergeNomBody(Window.RootContext, patch, ExtrudeType.ForceAdd, null))
+                {
+                    ModificationResult.AddMessage(Name, new List<IEvaluation> { nomBody });
                     throw CommandException.Create(Name, nomBody);
+                }
                 ResultBodies.Add(patch.IsDeleted ? nomBody : patch);
             }
         }
