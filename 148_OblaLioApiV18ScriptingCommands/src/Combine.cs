@@ -162,7 +162,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // bodies is handled entirely by the branch for its first member.
             IEvaluation firstTool = tools.GetFirstMember();
             IDatum line = firstTool as IDatum;
-            IComponent component = firstTool as IComponent;
+            OblaLio.IComponent component = firstTool as OblaLio.IComponent;
             TransientPlane projectFace = firstTool as TransientPlane;
             OblaLio.CommandResults results = new OblaLio.CommandResults();
             IHasExecutableCommand commandInit = null;
@@ -180,7 +180,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 // A component tool is replaced by every body in its source part; the cast assumes
                 // SourceOccurrence is an IPart and throws otherwise.
-                ICollection<IEvaluation> all = ((IPart)component.SourceOccurrence).WalkAllBodies.Cast<IEvaluation>().ToList();
+                ICollection<IEvaluation> all = ((OblaLio.IPart)component.SourceOccurrence).WalkAllBodies.Cast<IEvaluation>().ToList();
 
                 // Targets are passed in so GetToolBodies can relate tool bodies to them; the empty
                 // middle argument stands in for a second group of evaluations.

@@ -7,10 +7,12 @@ using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Scripting;
 using ApplyOptions = OblaLio.Api.V23.ApplyOptions;
 using ExportOptions = OblaLio.Api.V23.ExportOptions;
-using Window = OblaLio.Api.V23.Window;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    // Inside the namespace, so that it wins over the V18 Window of the enclosing namespace.
+    using Window = OblaLio.Api.V23.Window;
+
     /// <summary>
     /// Script commands that save or export the active document on the main thread under export
     /// options or file settings.

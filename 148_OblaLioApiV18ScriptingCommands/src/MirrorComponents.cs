@@ -47,7 +47,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 
             // Only items that cast to IComponent are kept. An empty result is passed to the
             // initializer without an error.
-            ICollection<IComponent> selComponent = new List<IComponent>();
+            ICollection<OblaLio.IComponent> selComponent = new List<OblaLio.IComponent>();
             foreach (OblaLio.IEvaluation potentialSelected in wrappedSelection)
             {
                 OblaLio.IComponent component = potentialSelected as OblaLio.IComponent;

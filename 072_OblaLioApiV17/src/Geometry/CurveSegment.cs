@@ -30,5 +30,15 @@ namespace OblaLio.Api.V17.Geometry
         {
             get { return Point.Wrap(Subject.EndPoint); }
         }
+
+        public CurveEvaluation ProjectPoint(Point point)
+        {
+            return CurveEvaluation.Wrap(Subject.ProjectPointToCurve(Point.Unwrap("point", point)));
+        }
+
+        public bool ContainsPoint(Point point)
+        {
+            return Subject.ContainsPoint(Point.Unwrap("point", point));
+        }
     }
 }

@@ -14,5 +14,11 @@ namespace OblaLio.Api.V17.Geometry
 
         /// <summary>The end point.</summary>
         Point EndPoint { get; }
+
+        /// <summary>The evaluation of the curve at its point nearest to the given point.</summary>
+        CurveEvaluation ProjectPoint(Point point);
+
+        /// <summary>Whether the point lies on the trimmed curve.</summary>
+        bool ContainsPoint(Point point);
     }
 }

@@ -44,12 +44,12 @@ namespace OblaLio.Api.V17.Scripting.Commands
     public static BeamsResult Create(ISelection selection, IPart profile, ICommandInfo info = null)
     {
       // Unwrap the profile in case it is not an actual IOccurrence.
-      IPart part = PartGeneral.Unwrap("part", profile);
+      OblaLio.IPart part = PartGeneral.Unwrap("part", profile);
       // As in the pattern commands, a missing info is replaced by a temporary record.
       info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
       // A profile given as an occurrence is replaced by its master part.
       if (part is IPartOcc)
-        part = Occurrence.GetMaster<IPart>(part);
+        part = Occurrence.GetMaster<OblaLio.IPart>(part);
 
       // Each selected evaluation becomes one axis with no pick point.
       return new BeamsResult(new CreateBeamCommandInitializer(selection.GetEvaluations().Select(e => new SelectionPoint(e, null)).ToList(), part, info, true).Execute(), info);
@@ -65,7 +65,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
     {
       // The profile currently chosen in the active window is used, and unlike the overload above
       // it is neither unwrapped nor resolved to a master.
-      IPart profile = InteractionWindow.ActiveWindow.BeamProfileManager.CurrentProfile;
+      OblaLio.IPart profile = InteractionWindow.ActiveWindow.BeamProfileManager.CurrentProfile;
       info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
       return new BeamsResult(new CreateBeamCommandInitializer(selection.GetEvaluations().Select(e => new SelectionPoint(e, null)).ToList(), profile, info, true).Execute(), info);
     }

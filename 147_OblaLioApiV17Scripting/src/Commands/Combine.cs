@@ -130,7 +130,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             // The same first member is tested as component and as plane; the datum test runs
             // first, so a datum tool never reaches the plane branch.
             var toolEvaluation = CollectionHelper.GetFirstMember(toolBodies); // will be tool evaluation whether single or a group
-            var toolComponent = toolEvaluation as IComponent;
+            var toolComponent = toolEvaluation as OblaLio.IComponent;
             var toolPlane = toolEvaluation as TransientPlane;
             // One results object is shared by every initializer below, so all intersections report
             // into the same collection.

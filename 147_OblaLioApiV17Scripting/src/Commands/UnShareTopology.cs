@@ -37,7 +37,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 // Hash sets keep an entity that is reached both directly and through a parent from
                 // being passed twice.
                 var edges = new HashSet<INominalEdge>();
-                var beams = new HashSet<IBeam>();
+                var beams = new HashSet<OblaLio.IBeam>();
                 var faces = new HashSet<INominalFace>();
                 var edgepoints = new HashSet<IEdgePoint>();
                 var beampoints = new HashSet<IBeamPoint>();

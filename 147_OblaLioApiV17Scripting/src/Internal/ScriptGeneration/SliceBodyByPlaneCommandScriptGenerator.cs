@@ -439,7 +439,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             StringBuilder scriptCodeBuilder = new StringBuilder();
             // One Execute line is written per beam. In selection mode each beam reassigns "beam"
             // and "profile", so every line uses the most recent assignment.
-            foreach (IBeam beam in initializer.Beams)
+            foreach (OblaLio.IBeam beam in initializer.Beams)
             {
                 if (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode == ScriptSelectionMode.ModelObject)
                 {
@@ -467,7 +467,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
         {
             StringBuilder scriptCodeBuilder = new StringBuilder();
             // One Execute line is written per beam, each with the same rigidity value.
-            foreach (IBeam beam in initializer.Beams)
+            foreach (OblaLio.IBeam beam in initializer.Beams)
             {
                 if (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode == ScriptSelectionMode.ModelObject)
                 {

@@ -4,10 +4,12 @@ using OblaLio.UserInterface;
 using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using InteractionModeHelper = OblaLio.Api.V23.InteractionModeHelper;
 using Plane = OblaLio.Api.V18.Geometry.Plane;
-using Window = OblaLio.Api.V23.Window;
 
 namespace OblaLio.Api.V18.Scripting.Helpers
 {
+    // Inside the namespace, so that it wins over the V18 Window of the enclosing namespace.
+    using Window = OblaLio.Api.V23.Window;
+
     /// <summary>
     /// The view members the V18 sketch and mirror commands call, as V16's ViewHelper writes them:
     /// the active window's sketch plane and its view mode. V18's API holds no window or
