@@ -247,14 +247,14 @@ namespace OblaLio
 
             var solverEndTimeUnitLabel = CreateLabel(() => OblaLio.Properties.Resources.SrTransientSolverEndTimeUnit);
             // Default end time is 1; the unit comes from the label created above.
-            solverEndTime = new MelmedexOptionNumericTextBoxViewModel("SrTextInput0", new AlwaysActive(), "", OptionValueType.FloatingPoint, false, false) { DefaultValue = 1 };
+            solverEndTime = new MelmedexOptionNumericTextBoxViewModel("SrTextInput0", new AlwaysActive(), "", OblaLio.UserInterface.OptionValueType.FloatingPoint, false, false) { DefaultValue = 1 };
             solverEndTime.ValueChanged += solverEndTime_ValueChanged;
 
             var autoTimeStepButton = new MelmedexOptionButtonViewModel(CommandContainer.srTransientSolverAutoTimeStepCommand.CommandName);
 
             // The manual step defaults to 0.1, and its upper bound is float.MaxValue because the
             // value is cast to float for the solver.
-            manualTimeStep = new MelmedexOptionNumericTextBoxViewModel("TransientSolverTimeStepInput", new AlwaysActive(), OblaLio.Properties.Resources.TimeStepInputLabel, OptionValueType.FloatingPoint, false, false)
+            manualTimeStep = new MelmedexOptionNumericTextBoxViewModel("TransientSolverTimeStepInput", new AlwaysActive(), OblaLio.Properties.Resources.TimeStepInputLabel, OblaLio.UserInterface.OptionValueType.FloatingPoint, false, false)
             {
                 DefaultValue = 0.1,
                 MaximumValue = float.MaxValue
@@ -319,7 +319,7 @@ namespace OblaLio
 
             // Starts unchecked, which means the estimated multiplier is used until the user opts
             // into a custom value.
-            resolutionMultiplier = new MelmedexOptionNumericTextBoxWithCheckViewModel("SrResolutionMultiplierTextInput", new AlwaysActive(), "SrResolutionMultiplier", OptionValueType.FloatingPoint, true) { DefaultValue = 1, Checked = false };
+            resolutionMultiplier = new MelmedexOptionNumericTextBoxWithCheckViewModel("SrResolutionMultiplierTextInput", new AlwaysActive(), "SrResolutionMultiplier", OblaLio.UserInterface.OptionValueType.FloatingPoint, true) { DefaultValue = 1, Checked = false };
             resolutionMultiplier.Visible = IncubatorOptions.EnableApolloFidelityMultiplier;
 
             UICommandHelper.SetCommandHandlers("SrResolutionMultiplier",

@@ -33,7 +33,5 @@ namespace OblaLio {
 		Real = Double,
 		Positive = PositiveDouble,
 		NoneString = 28,
-		// A floating point number (the special results solver's time inputs) is a double, as in OblaLio.UserInterface.OptionValueType.
-		FloatingPoint = Double,
 	}
 }
