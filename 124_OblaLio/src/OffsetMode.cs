@@ -46,8 +46,11 @@ namespace OblaLio
         Maintain = MoveFacesTogether,
         Reverse = MoveFacesApart,
         Offset = IgnoreRelationships,
-        // No offset mode chosen (the scripts' default, which they leave unwritten): offset semantics.
+        // No offset mode chosen: the scripts' default (their options' zero, IgnoreRelationships), which
+        // the V16, V17 and V23 generators leave unwritten under these spellings.
         None = IgnoreRelationships,
+        FullRadii = IgnoreRelationships,
+        PreserveDistance = IgnoreRelationships,
         // The pull tool's face offsets: the smart offset (of unfolded sheet metal faces), a sharp offset and
         // one that keeps a thin body thin are modes of their own, after FaceOffsetExtend.
         Smart = 0x07,

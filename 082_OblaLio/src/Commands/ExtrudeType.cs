@@ -72,5 +72,7 @@ namespace OblaLio.Commands
         // forced add (merge).
         ForceCreate = ForceIndependent,
         ForceMergeResult = ForceAdd,
+        // The V16 edge pull's unwritten default (its options' zero, None).
+        ForceIntersect = None,
     }
 }
