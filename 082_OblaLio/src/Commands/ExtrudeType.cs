@@ -76,5 +76,7 @@ namespace OblaLio.Commands
         // is the forced add, as cutting material is the forced cut.
         NewBody = ForceIndependent,
         AddMaterial = ForceAdd,
+        // The V16 edge pull's unwritten default (its options' zero, None).
+        ForceIntersect = None,
     }
 }
