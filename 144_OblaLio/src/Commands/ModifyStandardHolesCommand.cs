@@ -56,7 +56,7 @@ namespace OblaLio.Commands
             var result = new List<INominalHole>();
             foreach (KeyValuePair<INominalHole, NominalHoleCreationInfo> pair in holeInfos)
             {
-                INominalHole hole = pair.Key;
+                INominalHole hole = Occurrence.GetMaster(pair.Key);
                 if (hole.IsDeleted || hole.ReferenceFace == null || hole.ReferenceFace.IsDeleted)
                     continue;
 
