@@ -175,6 +175,12 @@ namespace OblaLio.Commands
             if (passengers.Count > 0)
                 PullHelper.UpdatePassengersPosition(passengers, Matrix.CreateTranslation(direction * distance));
 
+            SelectResults(context, options, pullResults);
+        }
+
+        /// <summary>With the options' Select, the faces the pull made or moved become the context's selection.</summary>
+        internal static void SelectResults(IRootContext context, GeometryCommandOptions options, PullResults pullResults)
+        {
             if (options != null && options.Select && context is IHasSelection)
             {
                 var selection = pullResults.NominalFaces.Where(f => !f.IsDeleted).Cast<IEvaluation>().ToList();

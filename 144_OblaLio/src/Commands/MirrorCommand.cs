@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
@@ -53,23 +54,42 @@ namespace OblaLio.Commands
         public void Apply()
         {
             INominalBody master = Occurrence.GetMaster(body);
-            Matrix fromMaster = TransformOcc.GetTransformFromMaster(body);
             var changed = new List<INominalBody>();
+            MirrorImages(Name, master, TransformOcc.GetTransformFromMaster(body), () => master.Form.Body.Copy(), mirrorPlanes, mirrorPlaneEval, merge,
+                createRelationships, changed);
+
+            List<INominalBody> alive = changed.Where(b => !b.IsDeleted).Distinct().ToList();
+            results.AddBodies(alive);
+            if (select)
+                Context.Selection = alive.Cast<IEvaluation>().ToList();
+        }
+
+        /// <summary>
+        /// For each plane, the mirror image of what copy makes of master (an occurrence of it is seen
+        /// through fromMaster), in master's part, merged into master when asked; the bodies made or
+        /// changed are added to changed. With relationships the faces that mirror each other about a
+        /// mirror datum keep to it.
+        /// </summary>
+        internal static void MirrorImages(string name, INominalBody master, Matrix fromMaster, Func<ISolidBody> copy, ICollection<IPlane> mirrorPlanes,
+            IEvaluation mirrorPlaneEval, bool merge, bool createRelationships, List<INominalBody> changed)
+        {
+            var made = new List<INominalBody>();
             foreach (IPlane plane in mirrorPlanes)
             {
-                Matrix mirror = fromMaster.Inverse * Matrix.CreateMirror(plane) * fromMaster;
-                ISolidBody image = master.Form.Body.Copy();
-                image.Transform(mirror);
+                ISolidBody image = copy();
+                if (image == null)
+                    throw CommandException.Create(name, master);
+                image.Transform(fromMaster.Inverse * Matrix.CreateMirror(plane) * fromMaster);
                 INominalBody mirrored = NominalBody.Create(master.Parent, image);
                 if (merge)
                 {
                     if (!PullHelper.UniteNominalBodies(master, mirrored, true, null, null))
-                        throw CommandException.Create(Name, body);
-                    changed.Add(master);
+                        throw CommandException.Create(name, master);
+                    made.Add(master);
                 }
                 else
                 {
-                    changed.Add(mirrored);
+                    made.Add(mirrored);
                 }
             }
 
@@ -77,15 +97,11 @@ namespace OblaLio.Commands
             if (createRelationships && datum != null)
             {
                 var faces = new Set<INominalFace>();
-                foreach (INominalBody nomBody in changed.Concat(new[] { master }).Where(b => !b.IsDeleted).Distinct())
+                foreach (INominalBody nomBody in made.Concat(new[] { master }).Where(b => !b.IsDeleted).Distinct())
                     faces.AddRange(nomBody.Faces);
                 PullHelper.FindReflections(faces, datum);
             }
-
-            List<INominalBody> alive = changed.Where(b => !b.IsDeleted).Distinct().ToList();
-            results.AddBodies(alive);
-            if (select)
-                Context.Selection = alive.Cast<IEvaluation>().ToList();
+            changed.AddRange(made);
         }
 
         public void Complete()

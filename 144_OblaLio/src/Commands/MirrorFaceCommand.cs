@@ -58,33 +58,8 @@ namespace OblaLio.Commands
                 INominalBody master = group.Key;
                 Matrix fromMaster = TransformOcc.GetTransformFromMaster(group.First());
                 ICollection<IFace> modelerFaces = group.Select(f => Occurrence.GetMaster(f).ModelerFace).ToList();
-                foreach (IPlane plane in mirrorPlanes)
-                {
-                    ISolidBody image = ((ISolidBodyInternal)master.Form.Body).CopyFaces(modelerFaces, null);
-                    if (image == null)
-                        throw CommandException.Create(Name, master);
-                    image.Transform(fromMaster.Inverse * Matrix.CreateMirror(plane) * fromMaster);
-                    INominalBody mirrored = NominalBody.Create(master.Parent, image);
-                    if (merge)
-                    {
-                        if (!PullHelper.UniteNominalBodies(master, mirrored, true, null, null))
-                            throw CommandException.Create(Name, master);
-                        changed.Add(master);
-                    }
-                    else
-                    {
-                        changed.Add(mirrored);
-                    }
-                }
-
-                var datum = mirrorPlaneEval as IDatum;
-                if (createRelationships && datum != null)
-                {
-                    var related = new Set<INominalFace>();
-                    foreach (INominalBody nomBody in changed.Concat(new[] { master }).Where(b => !b.IsDeleted).Distinct())
-                        related.AddRange(nomBody.Faces);
-                    PullHelper.FindReflections(related, datum);
-                }
+                MirrorCommand.MirrorImages(Name, master, fromMaster, () => ((ISolidBodyInternal)master.Form.Body).CopyFaces(modelerFaces, null), mirrorPlanes,
+                    mirrorPlaneEval, merge, createRelationships, changed);
             }
 
             List<INominalBody> alive = changed.Where(b => !b.IsDeleted).Distinct().ToList();

@@ -109,12 +109,7 @@ namespace OblaLio.Commands
             if (alive.Count > 0)
                 PullHelper.UpdatePassengersPosition(alive, Matrix.CreateRotationAboutAxis(axis, angle));
 
-            if (options != null && options.Select && context is IHasSelection)
-            {
-                var selection = pullResults.NominalFaces.Where(f => !f.IsDeleted).Cast<IEvaluation>().ToList();
-                if (selection.Count > 0)
-                    ((IHasSelection)context).Selection = selection;
-            }
+            ExtrudeFacesCommand.SelectResults(context, options, pullResults);
         }
 
         public void Complete()

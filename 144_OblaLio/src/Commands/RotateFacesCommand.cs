@@ -106,12 +106,7 @@ namespace OblaLio.Commands
                     throw CommandException.Create(Name);
             }
 
-            if (options != null && options.Select && context is IHasSelection)
-            {
-                var selection = pullResults.NominalFaces.Where(f => !f.IsDeleted).Cast<IEvaluation>().ToList();
-                if (selection.Count > 0)
-                    ((IHasSelection)context).Selection = selection;
-            }
+            ExtrudeFacesCommand.SelectResults(context, options, pullResults);
         }
 
         public void Complete()
