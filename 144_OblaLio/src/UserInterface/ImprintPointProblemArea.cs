@@ -28,6 +28,12 @@ namespace OblaLio.UserInterface
             this.evals = evals;
         }
 
+        public ImprintPointProblemArea( UIObject parent, ICollection<IEvaluation> evals, Point3D point, ICollection<IEvaluation> targetEvals, double imprintTolerance )
+            : this( parent, evals, point, targetEvals )
+        {
+            this.imprintTolerance = imprintTolerance;
+        }
+
         /// <summary>
         /// Only targets whose parent is not itself one of the owning evaluations are offered as
         /// selection points.
