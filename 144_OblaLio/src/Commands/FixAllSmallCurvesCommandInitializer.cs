@@ -16,9 +16,10 @@ namespace OblaLio.Commands
         private List<IFixCommand> commands = new List<IFixCommand>();
 
         public FixAllSmallCurvesCommandInitializer(IInteractionWindow window, IList<IList<ISketchCurve>> curves, bool removeSmallCurves, bool diameterAveragingOverride,
-            double maxCurveLength, ICommandInfo info = null)
+            double maxCurveLength, ICommandInfo info = null, bool fromSelection = false)
             : base(true, info)
         {
+            FromSelection = fromSelection;
             Curves = curves ?? new List<IList<ISketchCurve>>();
             RemoveSmallCurves = removeSmallCurves;
             DiameterAveragingOverride = diameterAveragingOverride;
@@ -27,6 +28,9 @@ namespace OblaLio.Commands
 
         /// <summary>The curves of each fix.</summary>
         public IList<IList<ISketchCurve>> Curves { get; private set; }
+
+        /// <summary>Whether the fixes come from the selection rather than from found problem areas.</summary>
+        public bool FromSelection { get; private set; }
 
         /// <summary>Whether the small curves are removed.</summary>
         public bool RemoveSmallCurves { get; private set; }

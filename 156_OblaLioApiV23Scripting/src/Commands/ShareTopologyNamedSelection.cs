@@ -22,6 +22,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
     using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
+    using IBeam = OblaLio.IBeam;
     /// <summary>
     /// Script command that finds where bodies, faces, edges or beam curves touch within a tolerance
     /// and turns each contact group into a named selection.
