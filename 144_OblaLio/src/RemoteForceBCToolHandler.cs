@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using SetSelectionCommand = OblaLio.Properties.SetSelectionCommand;
 
 namespace OblaLio
 {

@@ -254,6 +254,14 @@ namespace OblaLio.BlockModeler
         /// </summary>
         int BlockingDimension { get; }
         /// <summary>
+        /// Converts a 3D blocking to 2D (the engine's threed_to_twod over the live families); the engine's error code, 0 when it worked.
+        /// </summary>
+        int Convert3DTo2D();
+        /// <summary>
+        /// Converts a 2D blocking to 3D into the named material (the engine's twod_to_threed); the engine's error code, 0 when it worked.
+        /// </summary>
+        int Convert2DTo3D(string matName);
+        /// <summary>
         /// Returns true if the underlying blocking object contains block entities having a dimension
         /// that does not agree with the dimension of the blocking object.
         /// </summary>
