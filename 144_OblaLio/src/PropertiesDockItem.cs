@@ -5,6 +5,7 @@ using System.Drawing;
 
 using OblaLio;
 using OblaLio.UserInterface;
+using ExecuteSetterDelegateListCommand = OblaLio.Commands.ExecuteSetterDelegateListCommand;
 using OblaLio.Collections;
 using OblaLio.Components;
   using OblaLio.Journal;

@@ -5,6 +5,7 @@ using OblaLio.Properties;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.Materials;
 using OblaLio.UserInterface;
+using SpecialResultsModifyCommand = OblaLio.Commands.SpecialResultsModifyCommand;
 
 namespace OblaLio
 {

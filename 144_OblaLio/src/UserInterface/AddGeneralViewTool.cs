@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using OblaLio.Annotations;
 using OblaLio.Collections;
+using ExecuteSetterDelegateListCommand = OblaLio.Commands.ExecuteSetterDelegateListCommand;
 using OblaLio.Drawing;
 
 #endregion

@@ -8,6 +8,7 @@ using DevComponents.DotNetBar;
 using Command = OblaLio.UICommands.UICommand;
 using OblaLio.UICommands;
 using OblaLio.Collections;
+using ExecuteSetterDelegateListCommand = OblaLio.Commands.ExecuteSetterDelegateListCommand;
 
 namespace OblaLio.UserInterface
 {

@@ -1,6 +1,7 @@
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
+using EvalTrackerCommandInitializer = OblaLio.Commands.Script.EvalTrackerCommandInitializer;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;

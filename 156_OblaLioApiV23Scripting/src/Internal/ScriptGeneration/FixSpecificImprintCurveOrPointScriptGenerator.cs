@@ -1,5 +1,6 @@
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
+using EvalTrackerCommandInitializer = OblaLio.Commands.Script.EvalTrackerCommandInitializer;
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using System.Collections.Generic;

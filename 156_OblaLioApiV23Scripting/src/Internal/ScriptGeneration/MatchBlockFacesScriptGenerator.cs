@@ -1,6 +1,7 @@
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
+using EvalTrackerCommandInitializer = OblaLio.Commands.Script.EvalTrackerCommandInitializer;
 using OblaLio.Numeric;
 using ScriptingHelper = OblaLio.Api.V23.Scripting.Internal.ScriptingHelper;
 
