@@ -102,7 +102,7 @@ namespace OblaLio.Commands
         }
 
         /// <summary>The distance between the faces, when they lie a distance apart.</summary>
-        private static bool TryGetThickness(INominalFace first, INominalFace second, out double thickness)
+        internal static bool TryGetThickness(INominalFace first, INominalFace second, out double thickness)
         {
             IFace firstFace = first.ModelerFace;
             IFace secondFace = second.ModelerFace;
