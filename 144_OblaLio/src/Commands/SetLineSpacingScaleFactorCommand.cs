@@ -2,6 +2,7 @@ namespace OblaLio.Commands
 {
     using OblaLio;
     using OblaLio.Annotations;
+    using OblaLio.Journal;
     using OblaLio.UserInterface;
 
     /// <summary>
