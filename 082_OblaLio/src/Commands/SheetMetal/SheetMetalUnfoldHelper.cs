@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using OblaLio.Journal;
 using OblaLio.SheetMetal;
 
 namespace OblaLio.Commands.SheetMetal
@@ -25,6 +26,15 @@ namespace OblaLio.Commands.SheetMetal
                 }
             }
             return bendFaces;
+        }
+
+        /// <summary>
+        /// Writes the sheet metal ribbon command run to the journal as a UI command step
+        /// (<c>UI_CMD=name</c>); an empty name is written as it is.
+        /// </summary>
+        public static void LogUnfoldToJournal(string commandName)
+        {
+            JournalManager.Instance.WriteJournalStepLine(null, string.Format("{0}={1}", JournalKeys.UI_CMD, commandName));
         }
     }
 }
