@@ -68,7 +68,9 @@ namespace OblaLio.Commands
                 foreach (INominalBody body in partBodies)
                     box = box + body.GetBoundingBox(Matrix.Identity);
                 double? diagonal = box.IsEmpty ? (double?)null : box.Diameter;
-                changed.Add(AnalysisMeshBodySettings.Create(partBodies.Key, partBodies.ToList(), AmiMeshFaceSettingsCommand.GetParameters(settings), diagonal));
+                IAnalysisMeshBodySettings created = AnalysisMeshBodySettings.Create(partBodies.Key, partBodies.ToList(), null, diagonal);
+                AmiMeshFaceSettingsCommand.SetParameters(created, settings);
+                changed.Add(created);
             }
             ChangedSettings = changed;
 

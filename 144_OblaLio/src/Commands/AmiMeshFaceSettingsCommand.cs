@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.UserInterface;
 
@@ -8,8 +10,8 @@ namespace OblaLio.Commands
 {
     /// <summary>
     /// Sets analysis mesh settings on faces: each setting is an AnalysisMeshSettingsParameterType
-    /// name and its value as a string (as the settings store them; a null value removes the
-    /// setting). Faces that have settings get the values on them; the rest of each part's faces get
+    /// name and its value as a string (an enum as its number, numbers in the invariant culture; an
+    /// empty value removes the setting). Faces that have settings get the values on them; the rest of each part's faces get
     /// new settings holding the values. Unless disableStateChange, the meshed faces (and with
     /// markBodiesDirty their bodies) are marked out of date, so that the next mesh update remeshes
     /// them. With no faces given, the faces selected in the window are taken.
@@ -67,7 +69,11 @@ namespace OblaLio.Commands
                 }
             }
             foreach (IGrouping<IPart, INominalFace> partFaces in withoutSettings.GroupBy(f => f.Parent.Parent))
-                changed.Add(AnalysisMeshFaceSettings.Create(partFaces.Key, partFaces.ToList(), GetParameters(settings)));
+            {
+                IAnalysisMeshFaceSettings created = AnalysisMeshFaceSettings.Create(partFaces.Key, partFaces.ToList());
+                SetParameters(created, settings);
+                changed.Add(created);
+            }
             ChangedSettings = changed;
 
             if (!disableStateChange)
@@ -88,24 +94,11 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// The settings as a parameter map: each name that is an AnalysisMeshSettingsParameterType
-        /// with a value (names of no parameter and null values are left out).
-        /// </summary>
-        internal static IDictionary<AnalysisMeshSettingsParameterType, IFlexibleParameterValue> GetParameters(IDictionary<string, string> settings)
-        {
-            var parameters = new Dictionary<AnalysisMeshSettingsParameterType, IFlexibleParameterValue>();
-            foreach (KeyValuePair<string, string> setting in settings)
-            {
-                AnalysisMeshSettingsParameterType parameterType;
-                if (setting.Value != null && Enum.TryParse(setting.Key, out parameterType))
-                    parameters[parameterType] = new FlexibleStringParameterValue(setting.Value);
-            }
-            return parameters;
-        }
-
-        /// <summary>
-        /// Sets the settings on the settings object: a value is stored as its string, a null value
-        /// removes the parameter; names of no parameter are left out.
+        /// Sets the settings on the settings object through its property of the parameter's name
+        /// (which stores the value in the parameter's kind: integer, length, angle...), the value
+        /// read as that property's type (an enum from its number or its name; numbers in the
+        /// invariant culture). An empty or null value removes the parameter; a value no property
+        /// takes is stored as a string; names of no parameter are left out.
         /// </summary>
         internal static void SetParameters(IObjectWithFlexibleParameters<AnalysisMeshSettingsParameterType> target, IDictionary<string, string> settings)
         {
@@ -114,11 +107,52 @@ namespace OblaLio.Commands
                 AnalysisMeshSettingsParameterType parameterType;
                 if (!Enum.TryParse(setting.Key, out parameterType))
                     continue;
-                if (setting.Value != null)
-                    target.SetParameter(parameterType, new FlexibleStringParameterValue(setting.Value));
-                else
+                if (string.IsNullOrEmpty(setting.Value))
+                {
                     target.RemoveParameter(parameterType);
+                    continue;
+                }
+                PropertyInfo property = target.GetType().GetProperty(parameterType.ToString(), BindingFlags.Public | BindingFlags.Instance);
+                object value;
+                if (property != null && property.CanWrite && TryConvert(setting.Value, property.PropertyType, out value))
+                    property.SetValue(target, value, null);
+                else
+                    target.SetParameter(parameterType, new FlexibleStringParameterValue(setting.Value));
             }
+        }
+
+        private static bool TryConvert(string text, Type type, out object value)
+        {
+            Type valueType = Nullable.GetUnderlyingType(type) ?? type;
+            value = null;
+            try
+            {
+                if (valueType == typeof(string))
+                    value = text;
+                else if (valueType.IsEnum)
+                {
+                    int number;
+                    value = int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out number)
+                        ? Enum.ToObject(valueType, number)
+                        : Enum.Parse(valueType, text, true);
+                }
+                else
+                    value = Convert.ChangeType(text, valueType, CultureInfo.InvariantCulture);
+                return true;
+            }
+            catch (ArgumentException)
+            {
+            }
+            catch (FormatException)
+            {
+            }
+            catch (InvalidCastException)
+            {
+            }
+            catch (OverflowException)
+            {
+            }
+            return false;
         }
 
         /// <summary>Marks the meshed ones of the topologies out of date in their mesh modeler.</summary>

@@ -58,7 +58,8 @@ namespace OblaLio.Commands
                     foreach (INominalBody body in part.WalkAllBodies)
                         box = box + body.GetBoundingBox(Matrix.Identity);
                     double? diagonal = box.IsEmpty ? (double?)null : box.Diameter;
-                    partSettings = AnalysisMeshPartSettings.Create(part, new List<IPart> { part }, AmiMeshFaceSettingsCommand.GetParameters(settings), diagonal);
+                    partSettings = AnalysisMeshPartSettings.Create(part, new List<IPart> { part }, null, diagonal);
+                    AmiMeshFaceSettingsCommand.SetParameters(partSettings, settings);
                 }
                 changed.Add(partSettings);
             }
