@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using DesignResult = System.Boolean;
 using OblaLio.Scripting;
 using OblaLio.Api.V23.Scripting.Selection;
 

@@ -15,6 +15,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Sketch;
     using Scripting.Commands;
     using OblaLio.Commands;
+    using SelectionValidationAttribute2 = OblaLio.Scripting.SelectionValidationAttribute2;
+    using LocalizedParameterAttribute = OblaLio.Scripting.LocalizedParameterAttribute;
     #endregion
 
     /// <summary>

@@ -19,6 +19,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using UserInterface;
     using Sketch = Geometry.Sketch;
     using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
+    using Point3D = OblaLio.Geometry.Point3D;
+    using SelectionValidationAttribute2 = OblaLio.Scripting.SelectionValidationAttribute2;
+    using ValueParameterAttribute = OblaLio.Scripting.ValueParameterAttribute;
+    using LocalizedParameterAttribute = OblaLio.Scripting.LocalizedParameterAttribute;
     #endregion
 
     /// <summary>
@@ -263,7 +267,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// parameter, and that parameter must evaluate to a point lying on the trimmed curve;
         /// otherwise an ArgumentException is thrown.
         /// </summary>
-        private static void GetSketchCurveDataFromSelections(ISelection selection1, ISelection selection2, out ISegment firstCurve, out ITrimmedCurve firstTrimmedCurve, out Point3D pointOnCurve1, out ISegment secondCurve, out ITrimmedCurve secondTrimmedCurve, out Point3D pointOnCurve2)
+        private static void GetSketchCurveDataFromSelections(ISelection selection1, ISelection selection2, out ISegment firstCurve, out OblaLio.Geometry.ITrimmedCurve firstTrimmedCurve, out Point3D pointOnCurve1, out ISegment secondCurve, out OblaLio.Geometry.ITrimmedCurve secondTrimmedCurve, out Point3D pointOnCurve2)
         {
             SelectionPoint sketchSelPoint1 = selection1 as SelectionPoint;
             if (sketchSelPoint1 == null || SelectionMethods.GetEvaluations(sketchSelPoint1).Count != 1)

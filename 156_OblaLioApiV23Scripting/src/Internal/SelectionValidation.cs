@@ -33,6 +33,15 @@ public static class SelectionValidation {
     	} 
 
     	/// <summary>
+    	/// The calling method's own selection rules (its selection validation attributes) applied to the selection.
+    	/// </summary>
+    	[MethodImpl(MethodImplOptions.NoInlining)]
+    	public static System.Collections.Generic.ICollection<IEvaluation> SelectionValid(OblaLio.Api.V23.Scripting.Selection.ISelection selection) {
+    		System.Reflection.MethodBase caller = new System.Diagnostics.StackFrame(1).GetMethod();
+    		return SelectionValidation.SelectionValid(caller.GetCustomAttributes(true).OfType<ISelectionValidationAttribute>().ToList(), selection); 
+    	} 
+
+    	/// <summary>
     	/// Returns the distinct selected items that match any rule's type, or an empty list when
     	/// selection is null. Throws ArgumentException with the rule's message on the first rule
     	/// whose count test fails.
