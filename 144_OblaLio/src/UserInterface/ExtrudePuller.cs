@@ -25,6 +25,13 @@ namespace OblaLio.UserInterface
         private readonly ExtrudeFacesCommand extrudeCommand;
         private readonly PullFaceApexesCommand pullApexesCommand;
 
+        public ExtrudePuller(PullTool tool) : base(tool)
+        {
+            // One command of each kind for the puller's life: StartPull resets them, Pull updates them.
+            extrudeCommand = new ExtrudeFacesCommand();
+            pullApexesCommand = new PullFaceApexesCommand();
+        }
+
         /// <summary>
         /// Reset the command immediately after completing. Do not wait for
         /// all drags to be completed.
