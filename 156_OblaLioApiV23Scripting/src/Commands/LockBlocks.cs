@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IBlockVolume = OblaLio.IBlockVolume;
     using System.Linq;
 
     using OblaLio.Api.V23.Scripting.Selection;

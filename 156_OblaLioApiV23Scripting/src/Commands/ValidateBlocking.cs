@@ -9,6 +9,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IBlocking = OblaLio.IBlocking;
     using Session = OblaLio.UserInterface.Session;
     //! <parameterdoc name="blocking">The blocking to set as the active one</parameterdoc>
     //! <parameterdoc name="nFree">The maximum number of free mesh elements allowed on a Hybrid blocking. Specify 0 for no limit.</parameterdoc>
