@@ -15,9 +15,5 @@ namespace OblaLio.Commands
         OtherFace = 2,
         /// <summary>The midplane between the two faces is the baseline.</summary>
         Center = 3,
-        /// <summary>The V16 scripting's spelling of None (baselines left as they are).</summary>
-        Unchanged = None,
-        /// <summary>The V23 scripting's spelling of None (baselines left as they are, as a shell keeps them).</summary>
-        Shell = None,
     }
 }

@@ -48,9 +48,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // uses only the thin faces.
             bool success = OblaLio.UserInterface.Session.Current.ExecuteCommand(new OblaLio.Commands.AssignThinBaselineCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow, faces, baselineSet));
 
-            // With the Shell baseline, the offset value is not applied, and success comes from the
+            // With the None baseline, the offset value is not applied, and success comes from the
             // baseline command alone.
-            if (baselineSet != OblaLio.Commands.BaselineOptions.Shell)
+            if (baselineSet != OblaLio.Commands.BaselineOptions.None)
             {
                 var relationFaces = OblaLio.Commands.ThinCommandHelper.GetSelectedThinFaceRelationships(uniqueFaces);                
                 

@@ -62,8 +62,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // below throws.
             bool successful = Session.Current.ExecuteCommand(new AssignThinBaselineCommand(InteractionWindow.ActiveWindow, listEvaluation, parsedOption));
 
-            // With Unchanged, only the baseline command runs and the offset argument is ignored.
-            if (parsedOption != OblaLio.Commands.BaselineOptions.Unchanged)
+            // With None, only the baseline command runs and the offset argument is ignored.
+            if (parsedOption != OblaLio.Commands.BaselineOptions.None)
             {
                 IDictionary<IOffsetRelationship, INominalFace> dictionary = ThinCommandHelper.GetSelectedThinFaceRelationships(set);
 
