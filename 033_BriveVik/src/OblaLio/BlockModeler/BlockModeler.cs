@@ -185,6 +185,9 @@ namespace OblaLio.BlockModeler
         UBlockSweep = UBlockSweptFace,
         Mapped = SuperBlock,
         Swept = SweptBlock,
+        // The block modeler's merge spellings (HexaBlocking.MergeBlocks): a mapped block, a swept block.
+        Block = SuperBlock,
+        Sweep = SweptBlock,
         Free = UnstructBlock,
         // The relation search's three kinds of block volume, named by the relation as the three
         // above, in the same order.
@@ -598,6 +601,24 @@ namespace OblaLio.BlockModeler
         /// to the returned int.
         /// </summary>
         int GetProgress(ref string message);
+
+        // The block modeler's operations on block entities (what HexaBlocking does for the blocking commands).
+        int DeleteBlocks(ICollection<OblaLio.IBlockVolume> blocks);
+        int InvertSelectedBlocks(ICollection<OblaLio.IBlockVolume> blocks);
+        int FixInvertedBlocks();
+        int CheckFixBlocks();
+        int MergeBlockings(OblaLio.IBlocking blk2, float rel_toler = 0.01f);
+        int MergeBlocks(ICollection<OblaLio.IBlockVolume> blocks, HexaBlockType blockType, bool mappedSwept);
+        int MergeBlockFaces(ICollection<OblaLio.IBlockFace> blkFaces);
+        int ConvertFaceToMapped(OblaLio.IBlockFace blkFace, ICollection<OblaLio.IBlockVertex> endVertices, ICollection<OblaLio.IBlockVertex> sideVertices);
+        int ConvertToSwept(OblaLio.IBlockFace blkFace);
+        int ConvertFaceToSemiMapped(OblaLio.IBlockFace blkFace);
+        int ConvertFaceToFree(OblaLio.IBlockFace blkFace, bool semiMapped = false);
+        int ConvertFaceElementShape(OblaLio.IBlockFace blkFace, string type);
+        int ConvertBlockToMapped(OblaLio.IBlockVolume blkVolume);
+        int ConvertBlockToFree(OblaLio.IBlockVolume blkVolume);
+        int ConvertBlockElementShape(OblaLio.IBlockVolume blkVolume, string type);
+        void SetBlockElementOrder(ICollection<OblaLio.IBlockVolume> blkVolumes, bool isQuadratic);
     }  // end of IHexaBlocking
 
     public enum InflationMode
