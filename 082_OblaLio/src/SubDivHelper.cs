@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Collections;
+using OblaLio.Geometry;
 using OblaLio.Modeler;
 
 namespace OblaLio.Commands
@@ -108,6 +109,183 @@ namespace OblaLio.Commands
             }
 
             return result.Count > 0 ? result : null;
+        }
+
+        /// <summary>
+        /// A SubD block: the control cage is the box from origin (its lowest corner) with the
+        /// lengths along X, Y and Z. With asControlCage the cage body is given instead of the SubD
+        /// body. Null when the modeler makes no body.
+        /// </summary>
+        public static ISolidBody CreateSubDivCubeBody(Point3D origin, double xLength, double yLength, double zLength, bool asControlCage)
+        {
+            Point3D[] corners = new Point3D[8];
+            for (int k = 0; k < 2; k++)
+                for (int j = 0; j < 2; j++)
+                    for (int i = 0; i < 2; i++)
+                        corners[i + 2 * j + 4 * k] = origin + new Vector(i * xLength, j * yLength, k * zLength);
+
+            // Each face counter-clockwise seen from outside: bottom, top, front, back, left, right.
+            int[][] faces =
+            {
+                new[] { 0, 2, 3, 1 }, new[] { 4, 5, 7, 6 }, new[] { 0, 1, 5, 4 },
+                new[] { 2, 6, 7, 3 }, new[] { 0, 4, 6, 2 }, new[] { 1, 3, 7, 5 },
+            };
+            return CreateSubDivBodyFromIndexMesh(corners, faces, asControlCage);
+        }
+
+        /// <summary>
+        /// A SubD pyramid: the control cage has the rectangle from origin (its lowest corner) with
+        /// the X and Y lengths as its base and its apex above the base's centre at the Z length.
+        /// Its triangular sides are each given as three quads (through the side's centre and the
+        /// middles of its edges). With asControlCage the cage body is given instead of the SubD
+        /// body. Null when the modeler makes no body.
+        /// </summary>
+        public static ISolidBody CreateSubDivPyramidBody(Point3D origin, double xLength, double yLength, double zLength, bool asControlCage)
+        {
+            Point3D[] corners =
+            {
+                origin, origin + new Vector(xLength, 0, 0), origin + new Vector(xLength, yLength, 0), origin + new Vector(0, yLength, 0),
+                origin + new Vector(xLength / 2.0, yLength / 2.0, zLength),
+            };
+            int[][] faces =
+            {
+                new[] { 0, 3, 2, 1 }, new[] { 0, 1, 4 }, new[] { 1, 2, 4 }, new[] { 2, 3, 4 }, new[] { 3, 0, 4 },
+            };
+            return CreateSubDivBodyFromIndexMesh(corners, faces, asControlCage);
+        }
+
+        /// <summary>
+        /// A SubD torus round the Z axis through origin (its centre): the control cage has its
+        /// points on the torus of the major and minor radius, 8 round the axis and 4 round the
+        /// tube. With asControlCage the cage body is given instead of the SubD body. Null when the
+        /// modeler makes no body.
+        /// </summary>
+        public static ISolidBody CreateSubDivTorusBody(Point3D origin, double majorRadius, double minorRadius, bool asControlCage)
+        {
+            const int around = 8;
+            const int tube = 4;
+            Point3D[] points = new Point3D[around * tube];
+            for (int i = 0; i < around; i++)
+            {
+                double u = 2.0 * System.Math.PI * i / around;
+                for (int j = 0; j < tube; j++)
+                {
+                    double v = 2.0 * System.Math.PI * j / tube;
+                    double radius = majorRadius + minorRadius * System.Math.Cos(v);
+                    points[i * tube + j] = origin + new Vector(radius * System.Math.Cos(u), radius * System.Math.Sin(u), minorRadius * System.Math.Sin(v));
+                }
+            }
+
+            // Round the axis, then round the tube: the normal points away from the tube's centre.
+            List<int[]> faces = new List<int[]>();
+            for (int i = 0; i < around; i++)
+            {
+                int nextI = (i + 1) % around;
+                for (int j = 0; j < tube; j++)
+                {
+                    int nextJ = (j + 1) % tube;
+                    faces.Add(new[] { i * tube + j, nextI * tube + j, nextI * tube + nextJ, i * tube + nextJ });
+                }
+            }
+            return CreateSubDivBodyFromIndexMesh(points, faces, asControlCage);
+        }
+
+        /// <summary>
+        /// A SubD body of the control cage given as polygons (indices into points, counter-clockwise
+        /// seen from outside). The modeler takes quads, four indices a face, counted from 1 as the
+        /// OBJ files give them: a quad is passed as it is, any other polygon as one quad a corner
+        /// (the corner, the middles of its two edges and the polygon's centre; an edge's middle is
+        /// shared by both polygons beside it). With asControlCage the cage body is given instead of
+        /// the SubD body. Null when the modeler makes no body.
+        /// </summary>
+        public static ISolidBody CreateSubDivBodyFromIndexMesh(IList<Point3D> points, IEnumerable<int[]> polygons, bool asControlCage)
+        {
+            List<Point3D> vertices = new List<Point3D>(points);
+            Dictionary<Pair<int, int>, int> middles = new Dictionary<Pair<int, int>, int>();
+            List<int> quads = new List<int>();
+            foreach (int[] polygon in polygons)
+            {
+                if (polygon.Length == 4)
+                {
+                    quads.AddRange(polygon.Select(i => i + 1));
+                    continue;
+                }
+
+                Vector sum = Vector.Zero;
+                foreach (int i in polygon)
+                    sum += points[i] - Point3D.Origin;
+                int centre = vertices.Count;
+                vertices.Add(Point3D.Origin + sum / polygon.Length);
+
+                int n = polygon.Length;
+                for (int k = 0; k < n; k++)
+                {
+                    int corner = polygon[k];
+                    int next = polygon[(k + 1) % n];
+                    int previous = polygon[(k + n - 1) % n];
+                    quads.Add(corner + 1);
+                    quads.Add(GetMiddle(vertices, middles, corner, next) + 1);
+                    quads.Add(centre + 1);
+                    quads.Add(GetMiddle(vertices, middles, previous, corner) + 1);
+                }
+            }
+
+            ISolidBody body = DefaultModeler.Modeler.CreateSubDivisionFromIndexMesh(vertices.ToArray(), quads.ToArray());
+            if (body == null || !asControlCage)
+                return body;
+            ICollection<ISolidBody> cages = DefaultModeler.Modeler.GetSubDivisonControlCageBodies(body);
+            return cages == null ? null : cages.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// A SubD body beside the mesh (in its part, where it stands) whose control cage is the
+        /// mesh's facets, each triangle given as three quads. Null when the mesh has no facets or
+        /// the modeler makes no body.
+        /// </summary>
+        public static INominalBody CreateSubDivBodyFromMesh(IMesh mesh)
+        {
+            return CreateSubDivBodyFromConnectedMesh(mesh, MeshBodyHelper.GetConnectedMesh(mesh));
+        }
+
+        /// <summary>
+        /// As CreateSubDivBodyFromMesh, with the facets of the connected mesh (in the master space
+        /// of the mesh) as the control cage.
+        /// </summary>
+        internal static INominalBody CreateSubDivBodyFromConnectedMesh(IMesh mesh, ConnectedMesh connectedMesh)
+        {
+            if (mesh == null || connectedMesh == null)
+                return null;
+            double[] points;
+            int[] triangles;
+            connectedMesh.IndexedMeshData(out points, out triangles);
+            if (points == null || triangles == null || triangles.Length < 3)
+                return null;
+
+            IMesh master = mesh.GetMaster();
+            Matrix toPart = master.MasterTransform;
+            Point3D[] vertices = new Point3D[points.Length / 3];
+            for (int i = 0; i < vertices.Length; i++)
+                vertices[i] = toPart * new Point3D(points[3 * i], points[3 * i + 1], points[3 * i + 2]);
+            List<int[]> faces = new List<int[]>();
+            for (int i = 0; i + 2 < triangles.Length; i += 3)
+                faces.Add(new[] { triangles[i], triangles[i + 1], triangles[i + 2] });
+
+            ISolidBody body = CreateSubDivBodyFromIndexMesh(vertices, faces, false);
+            return body == null ? null : NominalBody.Create(master.Parent, body);
+        }
+
+        /// <summary>The index of the middle of the edge between a and b, added the first time.</summary>
+        private static int GetMiddle(List<Point3D> vertices, Dictionary<Pair<int, int>, int> middles, int a, int b)
+        {
+            Pair<int, int> key = a < b ? new Pair<int, int>(a, b) : new Pair<int, int>(b, a);
+            int middle;
+            if (!middles.TryGetValue(key, out middle))
+            {
+                middle = vertices.Count;
+                vertices.Add(vertices[a] + (vertices[b] - vertices[a]) / 2.0);
+                middles.Add(key, middle);
+            }
+            return middle;
         }
     }
 }

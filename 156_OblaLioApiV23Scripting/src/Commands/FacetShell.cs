@@ -13,6 +13,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

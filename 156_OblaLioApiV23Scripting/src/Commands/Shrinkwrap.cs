@@ -9,6 +9,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using System.Linq;
 using System.Reflection;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

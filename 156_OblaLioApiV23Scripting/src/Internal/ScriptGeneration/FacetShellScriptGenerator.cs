@@ -6,6 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
+using OblaLio.Commands.AdditiveManufacturing;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;

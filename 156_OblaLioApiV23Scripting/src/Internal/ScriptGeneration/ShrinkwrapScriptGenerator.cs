@@ -4,6 +4,7 @@ using OblaLio.Api.Scripting;
 using System.Text;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using OblaLio.Commands.AdditiveManufacturing;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
