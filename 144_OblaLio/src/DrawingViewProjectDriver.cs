@@ -13,6 +13,20 @@ namespace OblaLio
     {
         private readonly ProjectedDrawingViewPropertiesProxy properties;
 
+        /// <summary>
+        /// A projected view takes its scale and orientation from its parent view, so the scale
+        /// combo, the trimetric orientation command and the scale label are hidden while this
+        /// driver drives the toolbar (Dispose shows them again).
+        /// </summary>
+        public DrawingViewProjectDriver(IInteractionWindow window, IDrawingSheet sheet, DrawingViewMiniToolbar drivenMiniToolbar, ProjectedDrawingViewPropertiesProxy properties)
+            : base(window, sheet, drivenMiniToolbar)
+        {
+            this.properties = properties;
+            DrawingViewMiniToolbarDriver.SafelySetVisible(this.DrawingViewScaleComboCommand, false);
+            DrawingViewMiniToolbarDriver.SafelySetVisible(this.DrawingViewOrientationModeTrimetricCommand, false);
+            DrawingViewMiniToolbarDriver.SafelySetVisible(this.DrawingViewScaleLabelCommand, false);
+        }
+
         public ProjectedDrawingViewPropertiesProxy Properties
         {
             get

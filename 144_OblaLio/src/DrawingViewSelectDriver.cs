@@ -19,6 +19,19 @@ namespace OblaLio
         private readonly List<DynamicPropertyList> propertyLists;
 
         /// <summary>
+        /// Drives the toolbar for the selected views: their properties go through one
+        /// existing-view proxy; the trimetric command is hidden when a view cannot be reoriented.
+        /// </summary>
+        public DrawingViewSelectDriver(IInteractionWindow window, IDrawingSheet sheet, DrawingViewMiniToolbar drivenMiniToolbar, ICollection<IDrawingView> drawingViews)
+            : base(window, sheet, drivenMiniToolbar)
+        {
+            this.drawingViews = drawingViews;
+            this.isReorientable = true;
+            this.propertyLists = new List<DynamicPropertyList> { new ExistingDrawingViewPropertiesProxy(System.Linq.Enumerable.ToArray(drawingViews)) };
+            RegisterListeners();
+        }
+
+        /// <summary>
         /// Shows the trimetric command again only if this driver hid it, and unhooks the
         /// render-mode handler so the shared command stops calling into a disposed driver.
         /// </summary>
