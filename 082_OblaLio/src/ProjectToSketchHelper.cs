@@ -150,7 +150,7 @@ namespace OblaLio.Commands
             }
         }
 
-        static ICollection<ITrimmedCurve> GetSilhouetteLines(INominalFace face, Direction view)
+        internal static ICollection<ITrimmedCurve> GetSilhouetteLines(INominalFace face, Direction view)
         {
             var lines = new List<ITrimmedCurve>();
             IFace modelerFace = face.ModelerFace;

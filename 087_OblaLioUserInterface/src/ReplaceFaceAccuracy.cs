@@ -59,6 +59,19 @@ namespace OblaLio.UserInterface
         internal double max;
         internal double actualDeviation;
 
+        /// <summary>
+        /// The replacement faces of the body (its occurrence placed by transformFromMaster) and
+        /// the bodies as they were before, which the deviations are measured against.
+        /// </summary>
+        protected AnalysisReplaceFaceAccuracyInfo(INominalBody body, Matrix transformFromMaster, IFace[] newFaces, ISolidBody[] oldBodies)
+        {
+            this.body = body;
+            this.transformFromMaster = transformFromMaster;
+            this.newFaces = newFaces;
+            this.oldBodies = oldBodies;
+            actualDeviation = -1;
+        }
+
         public bool IsDeleted
         {
             get { return body.IsDeleted; }

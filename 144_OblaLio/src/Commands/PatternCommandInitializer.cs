@@ -79,7 +79,7 @@ namespace OblaLio.Commands
             return new PatternCommand(window, Target.ToList(), generator, 0, null, null);
         }
 
-        private IPatternGenerator CreateGenerator(IInteractionWindow window)
+        protected IPatternGenerator CreateGenerator(IInteractionWindow window)
         {
             switch (PatternType)
             {

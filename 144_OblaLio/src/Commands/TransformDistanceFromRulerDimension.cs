@@ -87,6 +87,25 @@ namespace OblaLio.Commands
             return GetDistance(all, reference, dimension, commandType);
         }
 
+        /// <summary>The form along a direction for a dimension that may be unset (null then).</summary>
+        public static double? GetDistance(IEnumerable<IEvaluation> selection, IEvaluation reference, double? dimension, Direction direction, TransformCommandType commandType)
+        {
+            return dimension.HasValue ? GetDistance(selection, reference, dimension.Value, direction, commandType) : null;
+        }
+
+        /// <summary>The form without a direction for a dimension that may be unset (null then).</summary>
+        public static double? GetDistance(IEnumerable<IEvaluation> selection, IEvaluation reference, double? dimension, TransformCommandType commandType)
+        {
+            return dimension.HasValue ? GetDistance(selection, reference, dimension.Value, commandType) : null;
+        }
+
+        /// <summary>The form with a secondary selection for a dimension that may be unset (null then).</summary>
+        public static double? GetDistance(IEnumerable<IEvaluation> selection, IEnumerable<IEvaluation> secondarySelection, IEvaluation reference, double? dimension,
+            TransformCommandType commandType)
+        {
+            return dimension.HasValue ? GetDistance(selection, secondarySelection, reference, dimension.Value, commandType) : null;
+        }
+
         /// <summary>
         /// The offset that gives the first round face of the selection the radius.
         /// </summary>

@@ -769,6 +769,8 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         ExtrudeWithCutout,
         Imprint,
         ExtrudeOnly,
+        /// <summary>The default mode (the options' zero value): the same as FigureItOut.</summary>
+        Smart = FigureItOut,
     }
     /// <summary>
     /// An option for how to fill gaps created when extending a face using <seealso cref="OblaLio.Api.V23.Scripting.Commands.Face.OffsetBoundary"/>.

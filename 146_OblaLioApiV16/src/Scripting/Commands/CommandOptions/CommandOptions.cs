@@ -310,7 +310,9 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
         ExtrudeFull = 2,
         ExtrudeWithCutout = 3,
         Imprint = 4,
-        ExtrudeOnly = 5
+        ExtrudeOnly = 5,
+        /// <summary>The default mode (the options' zero value): the same as FigureItOut.</summary>
+        FullRelocate = FigureItOut
     }
 
     /// <summary>
