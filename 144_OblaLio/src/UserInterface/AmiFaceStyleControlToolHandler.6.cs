@@ -136,6 +136,15 @@ namespace OblaLio.UserInterface
 		{
 			private readonly AmiFaceStyleControlToolHandler handler;
 
+			public FaceStyleGeneralOptionsGroup(IDynamicToolOptionsPanel panel, AmiFaceStyleControlToolHandler handler)
+				: base(panel)
+			{
+				this.handler = handler;
+				// The buttons of the two commands SetCommandHandlers binds.
+				SubItems.Add(CreateButton("Ami.FaceStyleControlRemove"));
+				SubItems.Add(CreateButton("Ami.FaceStyleControlAutoMesh"));
+			}
+
 			protected override string HeaderText
 			{
 				get

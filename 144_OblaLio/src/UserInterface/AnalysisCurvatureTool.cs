@@ -179,6 +179,42 @@ namespace OblaLio.UserInterface
 			}
 		}
 
+		/// <summary>
+		/// As the other analysis tools: with WPF options the face and edge groups are made per
+		/// enable and disposed on disable; otherwise the shared panel gives both option sets.
+		/// </summary>
+		public void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable)
+		{
+			if (enable)
+			{
+				if (IncubatorOptions.UseWPFToolOptions)
+				{
+					faceOptions = new AnalysisFaceCurvatureToolOptionsGroup(optionsPanel, this, Window);
+					edgeOptions = new AnalysisEdgeCurvatureToolOptionsGroup(optionsPanel, this, Window);
+				}
+				else
+				{
+					AnalysisToolsOptionsPanel panel = AnalysisToolsOptionsPanel.Instance;
+					panel.Update(Window, this);
+					faceOptions = panel;
+					edgeOptions = panel;
+				}
+			}
+			else
+			{
+				if (faceOptions is AnalysisFaceCurvatureToolOptionsGroup faceGroup)
+				{
+					faceGroup.Dispose();
+					faceOptions = null;
+				}
+				if (edgeOptions is AnalysisEdgeCurvatureToolOptionsGroup edgeGroup)
+				{
+					edgeGroup.Dispose();
+					edgeOptions = null;
+				}
+			}
+		}
+
 		public void InitializePrimaryOptions(IDynamicToolOptionsPanel primaryOptionsPanel, bool enable)
 		{
 		}

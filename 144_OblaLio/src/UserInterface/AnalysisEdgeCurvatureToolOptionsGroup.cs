@@ -15,6 +15,34 @@ namespace OblaLio.UserInterface
         private readonly ISliderOption<int> CurveScale;
         private readonly ISliderOption<int> CurveDensity;
 
+        public AnalysisEdgeCurvatureToolOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisCurvatureTool tool, IInteractionWindow window)
+            : base(panel)
+        {
+            Window = window;
+            // Slider ranges and starting positions as the HUD copy of this group sets them: scale
+            // 50 (factor 1), density 70.
+            IOptionGroup container = CreateItemContainer();
+            int row = 0;
+            CurveColor = CreateColorDropdown(container.SubItems, () => Properties.Resources.AnalysisCurvatureToolEdgeColorLabel, tool, row++);
+            container.SubItems.Add(CreateLabel(() => Properties.Resources.AnalysisCurvatureToolScaleLabel));
+            CurveScale = CreateSlider(tool, row++);
+            CurveScale.Minimum = 0;
+            CurveScale.Maximum = 100;
+            CurveScale.Value = 50;
+            container.SubItems.Add(CurveScale);
+            container.SubItems.Add(CreateLabel(() => Properties.Resources.AnalysisCurvatureToolDensityLabel));
+            CurveDensity = CreateSlider(tool, row++);
+            CurveDensity.Minimum = 0;
+            CurveDensity.Maximum = 100;
+            CurveDensity.Value = 70;
+            container.SubItems.Add(CurveDensity);
+            SubItems.Add(container);
+            IsDefaultEdgeCurvatureColor = true;
+
+            CurveScale.ValueChanging += this.Slider_ValueChanging;
+            CurveDensity.ValueChanging += this.Slider_ValueChanging;
+        }
+
         #region Public properties
 
         public ISliderOption<int> CurveScaleSlider => this.CurveScale;

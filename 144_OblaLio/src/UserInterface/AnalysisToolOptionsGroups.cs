@@ -21,6 +21,25 @@ namespace OblaLio.UserInterface
     private readonly IColorOption MinColor;
     private readonly IColorOption MaxColor;
 
+    public AnalysisFaceCurvatureToolOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisCurvatureTool tool, IInteractionWindow window)
+      : base(panel)
+    {
+      this.Window = window;
+      // Light grey for minimum, pure red for maximum, as the HUD copy of this group starts.
+      this.DefaultFaceCurvMinColor = Color.FromArgb(191, 191, 191);
+      this.DefaultFaceCurvMaxColor = Color.FromArgb(255, 0, 0);
+      IOptionGroup container = this.CreateItemContainer();
+      int row = 0;
+      this.MinColor = this.CreateColorDropdown(container.SubItems, () => Resources.AnalysisCurvatureToolMinColorLabel, tool, row++);
+      this.MinColor.Value = this.DefaultFaceCurvMinColor;
+      this.MaxColor = this.CreateColorDropdown(container.SubItems, () => Resources.AnalysisCurvatureToolMaxColorLabel, tool, row++);
+      this.MaxColor.Value = this.DefaultFaceCurvMaxColor;
+      this.SubItems.Add(container);
+      this.IsDefaultFaceCurvMinColor = true;
+      this.IsDefaultFaceCurvMaxColor = true;
+    }
+
+
     /// <summary>
     /// Base handling runs first. A colour flag cleared here stays false, because nothing in this
     /// class sets it back to true.
@@ -225,6 +244,111 @@ namespace OblaLio.UserInterface
       CreateTemporaryCommand("AnalysisDeviationToolTargetSwap",
          Resources.AnalysisDeviationToolTargetSwapLabel,
          ImageResources.Swap16, null, null);
+    }
+
+    /// <summary>
+    /// Defaults: blue inside, red outside and the green within tolerance that the Windows Forms
+    /// analysis panel uses (0, 215, 0); a tolerance of 0.1 mm; a slider resolution of 100 (the
+    /// resolution the slider mapping's comments count in); sampling at 0.02 of the source diameter
+    /// as the HUD copy starts; no colour transition; 10 between the sections as the HUD spaces them.
+    /// </summary>
+    public AnalysisDeviationToolOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisDeviationTool tool, IInteractionWindow window)
+      : base(panel)
+    {
+      this.tool = tool;
+      this.window = window;
+      this.defaultInsideColor = Color.Blue;
+      this.defaultOutsideColor = Color.Red;
+      this.defaultToleranceColor = Color.FromArgb(0, 215, 0);
+      this.defaultColorTransition = 0;
+      this.defaultTolerance = 0.0001;
+      this.toleranceSliderResolution = 100;
+      this.defaultSamplingPercent = 0.02;
+      this.verticalSpacing = 10;
+
+      var commands = UICommandManager.Instance;
+      this.analysisDeviationToolSamplingBody = commands.GetUICommand("AnalysisDeviationToolSamplingBody");
+      this.analysisDeviationToolSamplingPercent = commands.GetUICommand("AnalysisDeviationToolSamplingPercent");
+      this.analysisDeviationToolSamplingLength = commands.GetUICommand("AnalysisDeviationToolSamplingLength");
+      this.analysisDeviationToolGraphicsShading = commands.GetUICommand("AnalysisDeviationToolGraphicsShading");
+      this.analysisDeviationToolGraphicsPorcupine = commands.GetUICommand("AnalysisDeviationToolGraphicsPorcupine");
+      this.analysisDeviationToolTargetShow = commands.GetUICommand("AnalysisDeviationToolTargetShow");
+      this.analysisDeviationToolTargetTransparent = commands.GetUICommand("AnalysisDeviationToolTargetTransparent");
+      this.analysisDeviationToolTargetSwap = commands.GetUICommand("AnalysisDeviationToolTargetSwap");
+      this.analysisDeviationToolSamplePoints = commands.GetUICommand("AnalysisDeviationToolSamplePoints");
+
+      int index = 0;
+      // Target: swap, show and, under show, transparent.
+      IOptionGroup targetContainer = CreateItemContainer();
+      targetContainer.SubItems.Add(CreateButton("AnalysisDeviationToolTargetSwap", OptionButtonStyle.ImageAndText));
+      targetContainer.SubItems.Add(CreateCheckBox("AnalysisDeviationToolTargetShow"));
+      targetContainer.SubItems.Add(CreateIndentedContainer(CreateCheckBox("AnalysisDeviationToolTargetTransparent")));
+
+      // Results: the largest deviations inside and outside are shown, not edited.
+      IOptionGroup resultContainer = CreateItemContainer();
+      this.insideDeviationtxt = CreateTextInput(resultContainer.SubItems, OptionValueType.Length, () => Resources.AnalysisDeviationToolMaxInsideDeviationLabel, tool, index++);
+      this.insideDeviationtxt.ReadOnly = true;
+      this.outsideDeviationTxt = CreateTextInput(resultContainer.SubItems, OptionValueType.Length, () => Resources.AnalysisDeviationToolMaxOutsideDeviationLabel, tool, index++);
+      this.outsideDeviationTxt.ReadOnly = true;
+      IOptionGroup toleranceRow = CreateItemContainer(OptionGroupOrientation.Horizontal);
+      this.deviationToleranceInput = CreateTextInput(toleranceRow.SubItems, OptionValueType.Length, () => Resources.AnalysisDeviationToolToleranceLabel, tool, index++);
+      this.deviationToleranceInput.SetValue(this.defaultTolerance);
+      this.toleranceSlider = CreateSliderDropdownButton(tool, index++, null, 8, false);
+      this.toleranceSlider.Minimum = 0;
+      this.toleranceSlider.Maximum = this.toleranceSliderResolution;
+      toleranceRow.SubItems.Add(this.toleranceSlider);
+      resultContainer.SubItems.Add(toleranceRow);
+
+      // Colours and the width of the transition between them.
+      IOptionGroup colorContainer = CreateItemContainer();
+      this.insideColor = CreateColorDropdown(colorContainer.SubItems, () => Resources.AnalysisDeviationToolInsideColorLabel, tool, index++);
+      this.insideColor.Value = this.defaultInsideColor;
+      this.outsideColor = CreateColorDropdown(colorContainer.SubItems, () => Resources.AnalysisDeviationToolOutsideColorLabel, tool, index++);
+      this.outsideColor.Value = this.defaultOutsideColor;
+      this.toleranceColor = CreateColorDropdown(colorContainer.SubItems, () => Resources.AnalysisDeviationToolTolerantColorLabel, tool, index++);
+      this.toleranceColor.Value = this.defaultToleranceColor;
+      this.transitionPercentInput = CreateTextInput(colorContainer.SubItems, OptionValueType.Percentage, () => Resources.AnalysisDeviationToolTransitionPercentLabel, tool, index++, 0, true, true);
+      this.transitionPercentInput.SetValue(this.defaultColorTransition);
+
+      // Sampling: whole body, a fraction of the source diameter or a length; then the graphics.
+      IOptionGroup samplingContainer = CreateItemContainer();
+      samplingContainer.SubItems.Add(CreateRadioButton("AnalysisDeviationToolSamplingBody", "AnalysisDeviationToolGroup"));
+      this.samplingPercentInput = CreateSelfContainedRadioButtonTextInput(samplingContainer.SubItems, OptionValueType.Percentage, tool, index++, "AnalysisDeviationToolSamplingPercent", "AnalysisDeviationToolGroup");
+      this.samplingPercentInput.SetValue(this.defaultSamplingPercent);
+      this.samplingLengthInput = CreateSelfContainedRadioButtonTextInput(samplingContainer.SubItems, OptionValueType.Length, tool, index++, "AnalysisDeviationToolSamplingLength", "AnalysisDeviationToolGroup");
+      samplingContainer.SubItems.Add(CreateCheckBox("AnalysisDeviationToolSamplePoints"));
+      samplingContainer.SubItems.Add(CreateRadioButton("AnalysisDeviationToolGraphicsShading", "AnalysisDeviationToolGraphics"));
+      samplingContainer.SubItems.Add(CreateRadioButton("AnalysisDeviationToolGraphicsPorcupine", "AnalysisDeviationToolGraphics"));
+
+      SubItems.Add(targetContainer);
+      SubItems.Add(CreateVerticalSpacer(this.verticalSpacing));
+      SubItems.Add(resultContainer);
+      SubItems.Add(CreateVerticalSpacer(this.verticalSpacing));
+      SubItems.Add(colorContainer);
+      SubItems.Add(CreateVerticalSpacer(this.verticalSpacing));
+      SubItems.Add(samplingContainer);
+
+      // Each of these is taken off again in Dispose.
+      this.analysisDeviationToolTargetSwap.Execute += AnalysisDeviationToolTargetSwap_Execute;
+      this.analysisDeviationToolTargetSwap.Update += AnalysisDeviationToolTargetSwap_Update;
+      this.analysisDeviationToolSamplingBody.Execute += this.AnalysisDeviationToolSamplingBody_Execute;
+      this.analysisDeviationToolSamplingBody.Update += this.AnalysisDeviationToolSamplingBody_Update;
+      this.analysisDeviationToolSamplingPercent.Execute += this.AnalysisDeviationToolSamplingPercent_Execute;
+      this.analysisDeviationToolSamplingPercent.Update += this.AnalysisDeviationToolSamplingPercent_Update;
+      this.analysisDeviationToolSamplingLength.Execute += this.AnalysisDeviationToolSamplingLength_Execute;
+      this.analysisDeviationToolSamplingLength.Update += this.AnalysisDeviationToolSamplingLength_Update;
+      this.analysisDeviationToolGraphicsShading.Execute += this.AnalysisDeviationToolGraphicsShading_Execute;
+      this.analysisDeviationToolGraphicsShading.Update += this.AnalysisDeviationToolGraphicsShading_Update;
+      this.analysisDeviationToolGraphicsPorcupine.Execute += this.AnalysisDeviationToolGraphicsPorcupine_Execute;
+      this.analysisDeviationToolGraphicsPorcupine.Update += this.AnalysisDeviationToolGraphicsPorcupine_Update;
+      this.analysisDeviationToolSamplePoints.Execute += this.AnalysisDeviationToolSamplePoints_Execute;
+      this.analysisDeviationToolSamplePoints.Update += this.AnalysisDeviationToolSamplePoints_Update;
+      this.analysisDeviationToolTargetShow.Execute += this.AnalysisDeviationToolTargetShow_Execute;
+      this.analysisDeviationToolTargetShow.Update += this.AnalysisDeviationToolTargetShow_Update;
+      this.analysisDeviationToolTargetTransparent.Execute += this.AnalysisDeviationToolTargetTransparent_Execute;
+      this.analysisDeviationToolTargetTransparent.Update += this.AnalysisDeviationToolTargetTransparent_Update;
+      this.toleranceSlider.ValueChanging += ToleranceSlider_ValueChange;
+      this.toleranceSlider.ValueChanged += ToleranceSlider_ValueChange;
     }
 
     public int DefaultToleranceSliderResolution => toleranceSliderResolution;

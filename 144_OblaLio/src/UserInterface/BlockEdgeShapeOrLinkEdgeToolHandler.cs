@@ -45,6 +45,27 @@ namespace OblaLio.UserInterface
         {
             private BlockEdgeShapeOrLinkEdgeToolHandler handler;
 
+            public BlockEdgeShapeOptionsPanelGroup(IDynamicToolOptionsPanel panel, BlockEdgeShapeOrLinkEdgeToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                // The check boxes and radio buttons of the commands SetCommandHandlers binds; all
+                // edges applies to automatic splitting, so it sits indented under it.
+                SubItems.Add(CreateRadioButton("Blk.EdgeCurveTypeLinear"));
+                SubItems.Add(CreateRadioButton("Blk.EdgeCurveTypeSpline"));
+                SubItems.Add(CreateCheckBox("Blk.EdgeSplitAutomatic"));
+                SubItems.Add(CreateIndentedContainer(CreateCheckBox("Blk.EdgeSplitAllEdges")));
+                SetCommandHandlers(true);
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                if (disposing)
+                {
+                    SetCommandHandlers(false);
+                }
+            }
+
             public override void OnValueChanged(IOption source)
             {
                 if (IsDisposed) return;
@@ -164,6 +185,13 @@ namespace OblaLio.UserInterface
         public sealed partial class BlockEdgeLinkOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
             private BlockEdgeShapeOrLinkEdgeToolHandler handler;
+
+            public BlockEdgeLinkOptionsPanelGroup(IDynamicToolOptionsPanel panel, BlockEdgeShapeOrLinkEdgeToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                factorInput = CreateTextInput(SubItems, OptionValueType.PositiveDouble, () => Properties.Resources.BlockEdgeLinkOptionsFactorOptionLabel, handler, 0);
+            }
 
             public override void OnValueChanged(IOption source)
             {

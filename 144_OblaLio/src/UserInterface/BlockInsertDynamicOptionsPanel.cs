@@ -43,6 +43,18 @@ namespace OblaLio.UserInterface
         private readonly IInputOptionWithCheck scaleField;
         private readonly ICheckBoxOption useCurrentTextHeightCheckBox;
 
+        public InsertBlockOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            // Rotation is an angle; the scale is a plain factor behind the InsertBlockScaleOption
+            // check box; the text height check box is the InsertBlockTextHeightOption command the
+            // tool hooks.
+            this.rotateField = CreateTextInput(SubItems, OptionValueType.Angle, () => Properties.Resources.Rotation, handler, 0);
+            this.scaleField = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Double, handler, 1, "InsertBlockScaleOption");
+            this.useCurrentTextHeightCheckBox = CreateCheckBox("InsertBlockTextHeightOption");
+            SubItems.Add(this.useCurrentTextHeightCheckBox);
+        }
+
         protected override string HeaderText
         {
             get { return Properties.Resources.GeneralOptionsGroup; }

@@ -738,6 +738,25 @@ namespace OblaLio.UserInterface
             private readonly ICheckBoxOption doAssociateClosestChkBox;
             private readonly ICheckBoxOption doComposeByAngleChkBox;
 
+            public BlockingAssocToolOptions(IDynamicToolOptionsPanel panel, BlockingAssocToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                // One check box for each command SetOptionCommandHandlers binds; the angle the
+                // edges are grouped by sits under the group-by-angle check box.
+                this.doDecomposeEdges = this.CreateCheckBox("Blk.DoDecomposeEdges");
+                this.doSnapAssociatedVertices = this.CreateCheckBox("Blk.DoSnapAssociatedVertices");
+                this.doAssociateClosestChkBox = this.CreateCheckBox("Blk.DoAssociateClosest");
+                this.doComposeByAngleChkBox = this.CreateCheckBox("Blk.DoComposeByAngle");
+                this.SubItems.Add(this.doDecomposeEdges);
+                this.SubItems.Add(this.doSnapAssociatedVertices);
+                this.SubItems.Add(this.doAssociateClosestChkBox);
+                this.SubItems.Add(this.doComposeByAngleChkBox);
+                IOptionGroup angleContainer = this.CreateItemContainer();
+                this.angleInput = this.CreateTextInput(angleContainer.SubItems, OptionValueType.Angle, () => Resources.Angle, handler, 0);
+                this.SubItems.Add(this.CreateIndentedContainer(angleContainer));
+            }
+
             static BlockingAssocToolOptions()
             {
                 BlockingAssocToolOptions.BlockingAssocToolCommands();

@@ -37,6 +37,25 @@ namespace OblaLio.UserInterface
         private readonly PersistentToolOption<bool> preserveOriginal;
 
         /// <summary>
+        /// The options persist under the names of the commands that toggle them. Defaults: no thin
+        /// boundaries on any side, and the original kept (the enclosure is made as a body of its
+        /// own).
+        /// </summary>
+        public CaeIcepakEnclosureHandler(IInteractionWindow window)
+            : base(window)
+        {
+            selectionList = new List<INominalBody>();
+            allowThinBoundaries = new PersistentToolOption<bool>("CaeIcepakEnclosureAllowThinBoundaries", false);
+            minXThick = new PersistentToolOption<bool>("CaeIcepakEnclosureThinXMin", false);
+            maxXThick = new PersistentToolOption<bool>("CaeIcepakEnclosureThinXMax", false);
+            minYThick = new PersistentToolOption<bool>("CaeIcepakEnclosureThinYMin", false);
+            maxYThick = new PersistentToolOption<bool>("CaeIcepakEnclosureThinYMax", false);
+            minZThick = new PersistentToolOption<bool>("CaeIcepakEnclosureThinZMin", false);
+            maxZThick = new PersistentToolOption<bool>("CaeIcepakEnclosureThinZMax", false);
+            preserveOriginal = new PersistentToolOption<bool>("CaeIcepakEnclosurePreserveOriginal", true);
+        }
+
+        /// <summary>
         /// Registers the handlers when enable is true and removes them when it is false. Every
         /// command named here must use the same flag, otherwise a handler stays attached after the
         /// tool is disabled.

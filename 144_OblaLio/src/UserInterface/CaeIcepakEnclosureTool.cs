@@ -72,6 +72,14 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        public CaeIcepakEnclosureTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new CaeIcepakEnclosureHandler(window);
+            RegisterPlugin(new IcepakEnclosurePickboxPlugin(this, PickBoxFilter.Bodies, null));
+            InitializeCursors();
+        }
+
         #region Public methods and properties
 
         /// <summary>

@@ -25,6 +25,14 @@ namespace OblaLio.UserInterface
 
         private CaeIcepakGrilleTool tool;
 
+        public CaeIcepakGrilleHandler(IInteractionWindow window, CaeIcepakGrilleTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            selectionList = new List<INominalBody>();
+            ignoredBodies = new List<IEvaluation>();
+        }
+
         public enum IcepakGrilleState
         {
             SelectOpenings,
@@ -672,6 +680,21 @@ namespace OblaLio.UserInterface
 
                 #endregion Fields
 
+                public GrilleOptionsPanelGroup(IDynamicToolOptionsPanel panel, CaeIcepakGrilleHandler handler)
+                    : base(panel)
+                {
+                    // The grille type commands and the preserve-openings check box, as the HUD
+                    // copy of this group lays them out.
+                    SubItems.Add(CreateRadioButton("CaeIcepakGrilleRectangular"));
+                    SubItems.Add(CreateRadioButton("CaeIcepakGrilleCircular"));
+                    SubItems.Add(CreateRadioButton("CaeIcepakGrillePolygonal"));
+                    SubItems.Add(CreateRadioButton("CaeIcepakGrilleInclinedRectangle"));
+                    SubItems.Add(CreateRadioButton("CaeIcepakGrilleAuto"));
+                    preserveOpeningsGroup = CreateItemContainer(OptionGroupOrientation.Vertical, false);
+                    preserveOpeningsGroup.SubItems.Add(CreateCheckBox("CaeIcepakGrillePreserveOpenings", false));
+                    SubItems.Add(preserveOpeningsGroup);
+                }
+
                 protected override string HeaderText
                 {
                     get { return Resources.IcepakGrilleOptionsHeader; }
@@ -704,6 +727,17 @@ namespace OblaLio.UserInterface
         private readonly UICommand polygonalCommand;
         private readonly UICommand inclinedCommand;
         private readonly UICommand autoCommand;
+
+        public HudCaeIcepakGrilleToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, CaeIcepakGrilleHandler handler)
+            : base(extendedOptionsPanel)
+        {
+            this.handler = handler;
+            rectangularCommand = UICommandManager.Instance.GetUICommand("CaeIcepakGrilleRectangular");
+            circularCommand = UICommandManager.Instance.GetUICommand("CaeIcepakGrilleCircular");
+            polygonalCommand = UICommandManager.Instance.GetUICommand("CaeIcepakGrillePolygonal");
+            inclinedCommand = UICommandManager.Instance.GetUICommand("CaeIcepakGrilleInclinedRectangle");
+            autoCommand = UICommandManager.Instance.GetUICommand("CaeIcepakGrilleAuto");
+        }
 
         protected override string HeaderText
         {

@@ -65,6 +65,14 @@ namespace OblaLio.UserInterface
         #region private variables
         private HudCaeIcepakGrilleToolExtendedOptionsGroup extendedOptions;
 
+        public CaeIcepakGrilleTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new CaeIcepakGrilleHandler(window, this);
+            RegisterPlugin(new IcepakGrillePickboxPlugin(this, PickBoxFilter.Bodies, IsPickboxEnabled));
+            InitializeCursors();
+        }
+
         /// <summary>
         /// This is the target cureor variables
         /// </summary>

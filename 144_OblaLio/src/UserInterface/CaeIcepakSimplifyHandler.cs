@@ -45,6 +45,25 @@ namespace OblaLio.UserInterface
         private readonly List<INominalBody> selectionList;
         private readonly PreviewSurface previewSurface;
 
+        /// <summary>
+        /// The options persist under the names of the commands that toggle them. Defaults: clean-up
+        /// on, split and random colours off, axis alignment automatic (0), original not kept (the
+        /// level-zero check box starts unchecked).
+        /// </summary>
+        public CaeIcepakSimplifyHandler(IInteractionWindow window)
+            : base(window)
+        {
+            cleanup = new PersistentToolOption<bool>("CaeIcepakSimplifyCleanUp", true);
+            split = new PersistentToolOption<bool>("CaeIcepakSimplifySplit", false);
+            randomizeColors = new PersistentToolOption<bool>("CaeIcepakSimplifyRandomizeColors", false);
+            enforceAxis = new PersistentToolOption<int>("CaeIcepakSimplifyAxisAlignment", 0);
+            preserveOriginal = new PersistentToolOption<bool>("CaeIcepakSimplifyPreserveOriginal", false);
+            overlayAppearanceTracker = new OverlayAppearanceTracker();
+            facetDisplays = new List<Level3Display>();
+            selectionList = new List<INominalBody>();
+            previewSurface = new PreviewSurface(window);
+        }
+
         public bool Cleanup
         {
             get { return cleanup.CurrentValue; }
@@ -492,6 +511,15 @@ namespace OblaLio.UserInterface
             private readonly LevelTwoPanelGroup levelTwoGroup;
             private readonly LevelThreePanelGroup levelThreeGroup;
 
+            public CaeIcepakSimplifyOptionsPanel(IDynamicToolOptionsPanel panel, BaseToolHandler handler)
+            {
+                typeGroup = new SimplifyTypePanelGroup(panel, handler);
+                levelZeroGroup = new LevelZeroPanelGroup(panel, handler);
+                levelOneGroup = new LevelOnePanelGroup(panel, handler);
+                levelTwoGroup = new LevelTwoPanelGroup(panel, handler);
+                levelThreeGroup = new LevelThreePanelGroup(panel, handler);
+            }
+
             #region Properties
             /// <summary>
             /// The value is stored as a double. Reading it uses Convert.ToInt32, which rounds
@@ -646,6 +674,12 @@ namespace OblaLio.UserInterface
             {
                 private readonly IComboOption<string> levelInput;
 
+                public SimplifyTypePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+                {
+                    var levels = new List<string> { LevelNames.Level0, LevelNames.Level1, LevelNames.Level2, LevelNames.Level3 };
+                    levelInput = CreateComboInput(SubItems, () => Properties.Resources.IcepakSimplifyTypeComboMenuTitle, levels, handler, 0);
+                }
+
                 protected override string HeaderText
                 {
                     get { return Properties.Resources.IcepakSimplifyOptionsGroupTitle; }
@@ -704,6 +738,13 @@ namespace OblaLio.UserInterface
                 private INumericInputOption pointsOnArc;
                 private INumericInputOption lengthThreshold;
 
+                public LevelTwoPanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+                {
+                    int index = 0;
+                    pointsOnArc = CreateTextInput(SubItems, OptionValueType.PositiveInteger, () => Properties.Resources.IcepakSimplifyPointsOnArc, handler, index++);
+                    lengthThreshold = CreateTextInput(SubItems, OptionValueType.Percentage, () => Properties.Resources.IcepakSimplifyLengthThreshold, handler, index++);
+                }
+
                 protected override string HeaderText
                 {
                     get { return Properties.Resources.IcepakSimplifyLevelTwoOptionsGroupTitle; }
@@ -731,6 +772,14 @@ namespace OblaLio.UserInterface
             {
                 private ISliderOption<int> facetQualitySlider;
                 private ILabelOption facetQualityLabel;
+
+                public LevelThreePanelGroup(IDynamicToolOptionsPanel panel, BaseToolHandler handler) : base(panel)
+                {
+                    facetQualityLabel = CreateLabel(() => Properties.Resources.IcepakSimplifyFacetQualityOption);
+                    facetQualitySlider = CreateSlider(handler, 0);
+                    SubItems.Add(facetQualityLabel);
+                    SubItems.Add(facetQualitySlider);
+                }
 
                 protected override string HeaderText
                 {

@@ -47,6 +47,14 @@ namespace OblaLio.UserInterface
         private ColorCursor targetCursorDisabled;
         #endregion
 
+        public CaeIcepakSimplifyTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new CaeIcepakSimplifyHandler(window);
+            RegisterPlugin(new IcepakSimplifyPickboxPlugin(this, PickBoxFilter.Bodies, null));
+            InitializeCursors();
+        }
+
         #region Public methods and properties
         /// <summary>
         /// This Method Initializes the extended options.

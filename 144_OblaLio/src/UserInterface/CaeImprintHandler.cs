@@ -1015,6 +1015,20 @@ namespace OblaLio.UserInterface
             private readonly ICheckBoxOption edgeImprintCheckBox;
             private readonly ICheckBoxOption beamOrCurveImprintCheckBox;
 
+            public CaeImprintToolOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+                : base(panel)
+            {
+                toleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.FindFixToleranceLabel, handler, 0);
+                // The check boxes of the commands the handler binds for face, edge and beam or
+                // curve imprints.
+                faceImprintCheckBox = CreateCheckBox("CaeImprintFace");
+                edgeImprintCheckBox = CreateCheckBox("CaeImprintEdge");
+                beamOrCurveImprintCheckBox = CreateCheckBox("CaeImprintBeamOrCurve");
+                SubItems.Add(faceImprintCheckBox);
+                SubItems.Add(edgeImprintCheckBox);
+                SubItems.Add(beamOrCurveImprintCheckBox);
+            }
+
             public INumericInputOption ToleranceInput
             {
                 get { return toleranceInput; }

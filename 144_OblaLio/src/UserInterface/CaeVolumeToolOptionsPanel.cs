@@ -27,10 +27,14 @@ namespace OblaLio.UserInterface
 
         private sealed partial class VolumeToolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
-           /// <summary>
-           /// This field is never assigned in the shown part of the class.
-           /// </summary>
            private readonly ISliderOption<int> previewSliderItem;
+
+            public VolumeToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+                : base(panel)
+            {
+                previewSliderItem = CreateSlider(hasIsActive, 0);
+                SubItems.Add(previewSliderItem);
+            }
             
             public ISliderOption<int> PreviewSlider
             {

@@ -78,6 +78,14 @@ namespace OblaLio.UserInterface
       private readonly INumericInputOption widthInput;
       private readonly IDynamicToolOptionsPanel panel;
 
+      public DeburringToolPathOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+        : base(panel)
+      {
+        this.panel = panel;
+        this.toolRadiusInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Resources.SmtToolRadiusLabel, handler, 0);
+        this.widthInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => Resources.Width, handler, 1);
+      }
+
       public void UpdateInputs()
       {
         this.panel.Refresh();

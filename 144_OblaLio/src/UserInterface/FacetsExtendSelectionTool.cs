@@ -326,6 +326,12 @@ namespace OblaLio.UserInterface
 		{
 			readonly INumericInputOption angleToleranceInput;
 
+			public FacetsExtendSelectionOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive tool)
+				: base(panel)
+			{
+				angleToleranceInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Resources.FacetsExtendSelectionAngleTolOptionLabel, tool, 0);
+			}
+
 			public INumericInputOption AngleToleranceInput
 			{
 				get { return angleToleranceInput; }

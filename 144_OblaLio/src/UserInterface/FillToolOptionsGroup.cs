@@ -71,6 +71,58 @@ namespace OblaLio.UserInterface
 			UICommandHelper.CreateTemporaryCommand("FillToolDeviationScaleHint", null, null, null, "StatusInfo");
 		}
 
+		public FillToolOptionsGroup(IDynamicToolOptionsPanel panel, FillHandler handler, IInteractionWindow window, FillTool tool)
+			: base(panel)
+		{
+			this.handler = handler;
+			this.window = window;
+			this.tool = tool;
+			fillToolPatchBlend = UICommandManager.Instance.GetUICommand("FillToolPatchBlend");
+			fillToolShowDeviation = UICommandManager.Instance.GetUICommand("FillToolShowDeviation");
+			fillToolDeviationScale = UICommandManager.Instance.GetUICommand("FillToolDeviationScale");
+			fillToolDeviationScaleHint = UICommandManager.Instance.GetUICommand("FillToolDeviationScaleHint");
+
+			// The layout of the tool's expanded options (FillTool.InitializeExpandedOptions): patch
+			// blend and its tangency, the UV grid with its scale slider, the deviation switch, and
+			// under it the deviation colour and scale with the scale hint.
+			SubItems.Add(CreateCheckBox("FillToolPatchBlend"));
+			patchOptionsContainer = CreateItemContainer(OptionGroupOrientation.Vertical);
+			int index = 0;
+			patchOptionsContainer.SubItems.Add(CreateCheckBox("FillToolPatchBlendTangentAllSides"));
+			IOptionGroup showUVcontainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+			showUVcontainer.SubItems.Add(CreateButton("PatchFillShowUVgrid", OptionButtonStyle.ImageSmall));
+			uVScaleDropSlider = CreateSliderDropdownButton(handler, index++, null, 8, true);
+			showUVcontainer.SubItems.Add(uVScaleDropSlider);
+			patchOptionsContainer.SubItems.Add(showUVcontainer);
+			patchOptionsContainer.SubItems.Add(CreateCheckBox("FillToolShowDeviation"));
+
+			deviationOptionsContainer = CreateItemContainer(OptionGroupOrientation.Vertical);
+			colorDropdown = CreateColorDropdown(deviationOptionsContainer.SubItems, () => Resources.FillToolOptionsColorSelectionLabel, handler, index++, null);
+			IOptionGroup scaleGroup = CreateItemContainer(OptionGroupOrientation.Horizontal);
+			scaleTextBox = CreateSelfContainedCheckBoxTextInput(scaleGroup.SubItems, OptionValueType.Length, handler, index++, "FillToolDeviationScale");
+			scaleGroup.SubItems.Add(CreateButton("FillToolDeviationScaleHint", OptionButtonStyle.Default, null));
+			deviationOptionsContainer.SubItems.Add(scaleGroup);
+			patchOptionsContainer.SubItems.Add(CreateIndentedContainer(deviationOptionsContainer));
+			SubItems.Add(CreateIndentedContainer(patchOptionsContainer));
+
+			colorDropdown.Value = tool.ToolDeviationColor;
+			scaleTextBox.SetValue(tool.ToolDeviation);
+			_UseEstimatedDeviation = tool.ToolUseEstimatedDeviation;
+			_UVscale = tool.ToolUVscale;
+			UpdateHint();
+
+			// Each of these is taken off again in Dispose.
+			tool.UpdateOptionPanels += UpdatePanel;
+			fillToolPatchBlend.Update += FillToolPatchBlend_Update;
+			fillToolShowDeviation.Update += FillToolShowDeviation_Update;
+			uVScaleDropSlider.ValueBeforeChange += UvScaleDropButtonItem_OnBeforeValueChange;
+			uVScaleDropSlider.ValueChanging += UvScaleDropButtonItem_OnValueChanging;
+			uVScaleDropSlider.ValueChanged += UvScaleDropButtonItem_OnValueChanged;
+			fillToolDeviationScale.Execute += FillToolDeviationScale_Execute;
+			fillToolDeviationScale.Update += FillToolDeviationScale_Update;
+			UICommandHelper.SetCommandHandlers("FillToolPatchBlendTangentAllSides", FillToolPatchBlendTangentToAllSides_Execute, FillToolPatchBlendTangentToAllSides_Update, true);
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			base.Dispose(disposing);

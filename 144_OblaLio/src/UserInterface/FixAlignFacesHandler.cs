@@ -25,6 +25,12 @@ namespace OblaLio.UserInterface
 
         private readonly INumericInputOption angleInput;
         public INumericInputOption AngleInput => angleInput;
+
+        public FixAlignFacesOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            angleInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Resources.FindFixMaximumAngleLabel, handler, 0);
+        }
     }
 
     internal sealed partial class FixAlignFacesFixOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
@@ -39,6 +45,14 @@ namespace OblaLio.UserInterface
 
         private readonly IInputOptionWithCheck linearSnapInput;
         public IInputOptionWithCheck LinearSnapInput => linearSnapInput;
+
+        public FixAlignFacesFixOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+            : base(panel)
+        {
+            // The same check box command and value type as the HUD copy in FixAlignFacesTool.
+            linearSnapInput = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Length2, handler, 0, "CaeFixAlignFacesSnapLinear");
+            linearSnapInput.Hint = Resources.StraightenToolSnapIncrementOptionHint;
+        }
     }
 
     internal partial class FixAlignFacesHandler : BaseFixHandler
