@@ -252,7 +252,9 @@ namespace OblaLio
     HiddenLineRemoved = HiddenWireframe,
     TransparentWithWireframe = Transparent,
     // The wrap tool's overlay spelling: a hidden fill is no fill.
-    Hidden = Empty }
+    Hidden = Empty,
+    // Faces drawn opaque in the colours the appearance overrides them with (the overlay of the faces a projection hits).
+    SolidColor = Opaque }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

@@ -18,7 +18,7 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	internal partial class HolePreviewUIObject : AbstractCurvePreviewUIObject, ICloneable<HolePreviewUIObject>, System.ICloneable
 	{
-		private NominalHoleCreationInfo creationInfo = null;
+		private NominalHoleCreationInfo creationInfo;
 		private INominalFace nomFace = null;
 		private Point3D point;
 		private Point3D? planePoint = null;
@@ -30,6 +30,23 @@ namespace OblaLio.UserInterface
 		public HolePreviewUIObject( UIObject parent, NominalHoleCreationInfo creationInfo )
 			: this( parent, creationInfo, null, Point3D.Origin, null, null, false )
 		{
+		}
+
+		/// <summary>
+		/// addToUIObject builds the preview curves at once (a placed hole); without it they are
+		/// built when a position is given.
+		/// </summary>
+		public HolePreviewUIObject( UIObject parent, NominalHoleCreationInfo creationInfo, INominalFace nomFace, Point3D point,
+			Point3D? planePoint, IPlane plane, bool addToUIObject )
+			: base( parent, new List<ITrimmedCurve>(), true )
+		{
+			this.creationInfo = creationInfo;
+			this.nomFace = nomFace;
+			this.point = point;
+			this.planePoint = planePoint;
+			this.plane = plane;
+			if( addToUIObject )
+				UpdatePreviewCurves();
 		}
 
 		/// <summary>

@@ -422,7 +422,7 @@ namespace OblaLio.UserInterface
             foreach (INominalFace face in CurrentContext.FilterSelection<INominalFace>())
             {
                 INominalBody body = face.Parent;
-                if (!bodies.Contains(body) && !body.IsLocked())
+                if (!bodies.Contains(body) && !body.IsLocked)
                 {
                     bodies.Add(body);
                 }
@@ -430,7 +430,7 @@ namespace OblaLio.UserInterface
 
             foreach (INominalBody body in CurrentContext.FilterSelection<INominalBody>())
             {
-                if (!bodies.Contains(body) && !body.IsLocked())
+                if (!bodies.Contains(body) && !body.IsLocked)
                 {
                     bodies.Add(body);
                 }

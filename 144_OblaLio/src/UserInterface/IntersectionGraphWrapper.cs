@@ -21,6 +21,18 @@ namespace OblaLio.UserInterface
     private readonly Dictionary<IEdge, Point3D[]> edgesPolylines;
 
     /// <summary>
+    /// A section with no faces (the cut of open sheet bodies) is a wire section. RefCount starts
+    /// at zero; each preview that shares the wrapper counts itself in.
+    /// </summary>
+    public IntersectionGraphWrapper(IBodyIntersectionGraph graph, Matrix transform)
+    {
+      Graph = graph;
+      Transform = transform;
+      bWireSection = graph.Section.Faces.IsEmpty();
+      edgesPolylines = new Dictionary<IEdge, Point3D[]>();
+    }
+
+    /// <summary>
     /// Builds render data lazily and only once: a solid section gets a body display, a wire section
     /// gets one cached polyline per edge, so later calls do nothing.
     /// </summary>

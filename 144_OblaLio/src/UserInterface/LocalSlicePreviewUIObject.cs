@@ -27,6 +27,41 @@ namespace OblaLio.UserInterface
 
         private readonly ICollection<IEdge> sliceEdges;
 
+        /// <summary>
+        /// A slice of one section face. The slice is picked and drawn through the graph wrapper
+        /// (it holds no curves of its own); its display is built on first use.
+        /// </summary>
+        public LocalSlicePreviewUIObject(UIObject parent, SplitBodyHandler handler, INominalBody nomBody,
+            IntersectionGraphWrapper wrapper, IFace sliceFace, ISurface slicePlaneOrCyl)
+            : this(parent, handler, nomBody, wrapper, sliceFace, new List<IEdge>(), slicePlaneOrCyl)
+        {
+        }
+
+        /// <summary>
+        /// A slice of one connected group of section edges (a section without faces).
+        /// </summary>
+        public LocalSlicePreviewUIObject(UIObject parent, SplitBodyHandler handler, INominalBody nomBody,
+            IntersectionGraphWrapper wrapper, ICollection<IEdge> sliceEdges, ISurface slicePlaneOrCyl)
+            : this(parent, handler, nomBody, wrapper, null, sliceEdges, slicePlaneOrCyl)
+        {
+        }
+
+        private LocalSlicePreviewUIObject(UIObject parent, SplitBodyHandler handler, INominalBody nomBody,
+            IntersectionGraphWrapper wrapper, IFace sliceFace, ICollection<IEdge> sliceEdges, ISurface slicePlaneOrCyl)
+            : base(parent, new List<ITrimmedCurve>(), true)
+        {
+            this.handler = handler;
+            this.nomBody = nomBody;
+            this.wrapper = wrapper;
+            // Each slice holds the shared wrapper once; Dispose gives it back.
+            if (wrapper != null)
+                wrapper.RefCount++;
+            this.sliceFace = sliceFace;
+            this.sliceEdges = sliceEdges;
+            this.slicePlaneOrCyl = slicePlaneOrCyl;
+            tryCreateSliceBody = true;
+        }
+
         public override IInteractionContext CurrentContext
         {
             get

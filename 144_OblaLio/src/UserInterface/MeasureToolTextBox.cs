@@ -7,6 +7,7 @@ namespace OblaLio.UserInterface
     using OblaLio.UserInterface;
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Drawing;
     using System.Text;
     using System.Windows.Forms;
@@ -27,6 +28,20 @@ namespace OblaLio.UserInterface
         internal Rectangle cellToCopy = Rectangle.Empty;
         internal Point toolBarLocation = Point.Empty;
         private int highlightedExpansionButton = -1;
+
+        /// <summary>
+        /// The text is anchored at the center of the combined bounding box of the measured items
+        /// (the world origin when none has a box).
+        /// </summary>
+        public MeasureToolTextBox(UIObject parent, IEnumerable<IEvaluation> selection, bool inPullMoveMeasure)
+            : base(parent)
+        {
+            this.inPullMoveMeasure = inPullMoveMeasure;
+            Box box = Box.Empty;
+            foreach (IBounded item in selection.OfType<IBounded>())
+                box += item.GetBoundingBox(Matrix.Identity);
+            this.point = box.IsEmpty ? Point3D.Origin : box.Center;
+        }
 
         protected override bool TopLeft => true;
 

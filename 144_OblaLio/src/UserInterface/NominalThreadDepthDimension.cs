@@ -6,6 +6,12 @@ namespace OblaLio.UserInterface
 {
     internal partial class NominalThreadDepthDimension : EvaluationUIDimension<INominalThread>
     {
+        private NominalThreadDepthDimension(INominalThread nomThread, UIObject parent, IUIDimensionGeometry geometry)
+            : base(nomThread, parent, geometry)
+        {
+            SetValue += NominalThreadDepthDimension_SetValue;
+        }
+
         /// <summary>
         /// Swallows any failure so that probing the selection can never stop the command state from
         /// being evaluated; an error simply reports that no dimension can be made.

@@ -16,6 +16,16 @@ namespace OblaLio.UserInterface
     readonly TextControlHandle textControlHandle;
     ILine startRay;
     /// <summary>
+    /// Resizes the annotations among the evaluations by the given box handle, measured from the
+    /// start ray.
+    /// </summary>
+    public NoteResizer(IEnumerable<IEvaluation> evaluations, TextControlHandle textControlHandle, ILine startRay)
+    {
+      handled = evaluations.OfType<IAnnotation>().ToList();
+      this.textControlHandle = textControlHandle;
+      this.startRay = startRay;
+    }
+    /// <summary>
     /// Returns null unless the handle belongs to a note or barcode label and is one of the eight
     /// box handles, so callers must treat null as "no resizer for this handle".
     /// </summary>

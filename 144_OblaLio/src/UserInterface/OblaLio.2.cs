@@ -20,6 +20,18 @@ namespace OblaLio.UserInterface {
 
         private MoveFilletPointHandle moveHandle = null;
 
+        // The handle pulls the fillet point along the outward normal there; the move handle is its
+        // companion that slides the point along the fillet.
+        public PullFilletPointHandle(IInteractionWindow window, INominalFace filletFace, Point3D location, double proportion,
+            Direction normal, bool end, MoveFilletPointHandle moveHandle)
+            : base(window, location) {
+            this.filletFace = filletFace;
+            this.proportion = proportion;
+            this.end = end;
+            this.moveHandle = moveHandle;
+            SetTrack(TrimmedCurve.Create(new OblaLio.Geometry.Line(location, normal)));
+        }
+
         protected override bool UnlockOnControlKey {
             get {
                 return false;

@@ -548,6 +548,28 @@ namespace OblaLio.UserInterface
     {
     }
 
+    /// <summary>
+    /// The count is shown on the line from start to end. With keepCenter the line is measured both
+    /// ways from its midpoint (edits resize about the centre), else from the start.
+    /// </summary>
+    public CountUIDimension(UIObject parent, int count, int offset, Point3D start, Point3D end, bool keepCenter)
+      : this(parent, count, offset, keepCenter
+          ? new DirectedDistanceUIDimensionGeometry(Point3D.GetMidPoint(start, end), (end - start).Direction, false, true, true)
+          : new DirectedDistanceUIDimensionGeometry(start, (end - start).Direction))
+    {
+      this.TargetPoint = end;
+    }
+
+    /// <summary>
+    /// A count shown on the given geometry; its text is a count, not a length.
+    /// </summary>
+    public CountUIDimension(UIObject parent, int count, int offset, IUIDimensionGeometry geometry)
+      : base(parent, geometry, OblaLio.Numeric.CountValueInfo.Instance)
+    {
+      this.count = count;
+      this.offset = offset;
+    }
+
     public override double Value
     {
       get { return this.count; }

@@ -47,7 +47,7 @@ namespace OblaLio.UserInterface
     #region public methods
 
     public void Update(IInteractionContext context, GraphicsScene view, bool createInformational,
-      ISelectionToolProxy curToolProxy, SelectionToolProxyAction patternDrivingDimensionAction = SelectionToolProxyAction.None)
+      ISelectionToolProxy curToolProxy = null, SelectionToolProxyAction patternDrivingDimensionAction = SelectionToolProxyAction.None)
     {
       // Schemes are tried in list order; once one reports an update, later schemes receive an
       // empty list, so at most one scheme gets the selected members.

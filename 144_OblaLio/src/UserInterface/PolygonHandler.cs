@@ -284,6 +284,18 @@ namespace OblaLio.UserInterface
         partial class SidesDimension : UIDimension
         {
             readonly PolygonHandler handler;
+
+            /// <summary>
+            /// The side count, measured from the polygon's centre (its start vertex) and shown at
+            /// the end vertex.
+            /// </summary>
+            public SidesDimension(PolygonHandler handler)
+                : base(handler.Window.RootUIObject, new ShortestDistanceUIDimensionGeometry(handler.StartVertex), new PolygonSidesCountValueInfo())
+            {
+                this.handler = handler;
+                SetValue += DimensionSetValue;
+            }
+
             public override double PixelLineOffset { get { return 3.0 * base.PixelLineOffset; } }
             /// <summary>
             /// The side count can only be edited while the second point is being placed.

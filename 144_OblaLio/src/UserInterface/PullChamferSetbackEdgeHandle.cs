@@ -18,6 +18,26 @@ namespace OblaLio.UserInterface
         private ILine curveForRuller;
         private HandleUIDimension angleDimension;
 
+        /// <summary>
+        /// The chamfer face is the face of the edge that is a chamfer; this side's and the other
+        /// side's setbacks are its reference distances (left or right after the handle's name).
+        /// </summary>
+        public PullChamferSetbackEdgeHandle(string name, IInteractionWindow window, IPlane snapPlane, INominalEdge nomEdge,
+            PullEdgeHandleInfo info, bool selectable)
+            : base(name, window, snapPlane, nomEdge, info, selectable)
+        {
+            chamferFace = nomEdge.Faces.FirstOrDefault(face => face.IsChamferFace());
+            IChamferInfo chamferInfo;
+            Chamfer3DHelper.ChamferInformation refInfo;
+            if (chamferFace != null &&
+                Chamfer3DHelper.TryGetRefPoints(chamferFace.GetMaster(), out chamferInfo, out refInfo, Chamfer3DHelper.CheckChamferOption.IgnoreFail))
+            {
+                bool left = name.Contains("Left");
+                thisSetback = left ? refInfo.LeftDist : refInfo.RightDist;
+                otherSetback = left ? refInfo.RightDist : refInfo.LeftDist;
+            }
+        }
+
         protected override bool UnlockOnControlKey
         {
             get { return false; }

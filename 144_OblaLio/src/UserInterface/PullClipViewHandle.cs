@@ -18,6 +18,15 @@ namespace OblaLio.UserInterface
         readonly ISphere sphere;
         readonly double startRadius;
 
+        private PullClipViewHandle(IInteractionWindow window, ClipViewPuller puller)
+            : base(window, window.ClipViewFrame.Origin)
+        {
+            this.puller = puller;
+            IFrame frame = window.ClipViewFrame;
+            this.startRadius = window.ClipViewRadius;
+            this.sphere = new Sphere(frame.Origin, frame.DirX, frame.DirY, this.startRadius);
+        }
+
         protected override string JournalCommandName
         {
             get

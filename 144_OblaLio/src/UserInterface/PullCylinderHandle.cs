@@ -26,6 +26,41 @@ namespace OblaLio.UserInterface
         private double? endRadius;
         private bool thicken = false;
 
+        private PullCylinderHandle(IInteractionWindow window, INominalFace nomFace, Point3D? hintPoint, bool showDimension)
+            : base(window, FaceGeometry.MidPoint(((IDesignFace)nomFace).ModelerFace))
+        {
+            this.nomFace = nomFace;
+            this.hintPoint = hintPoint;
+            Modeler.IFace face = ((IDesignFace)nomFace).ModelerFace;
+            surface = face.Surface;
+            faceGeometryReversed = face.IsReversed;
+            boxUV = face.BoxUV;
+            cylinder = surface as ICylinder;
+            torus = surface as ITorus;
+            sphere = surface as ISphere;
+            cone = surface as ICone;
+            IHasAxis hasAxis = surface as IHasAxis;
+            if (sphere == null && hasAxis != null)
+                plane = GetPlaneForAxialSurface(face, hasAxis);
+
+            // The radius pulled: the cylinder or sphere radius, the torus tube radius, and for a
+            // cone the distance from the axis to the picked point (the face midpoint without one).
+            if (cylinder != null)
+                startRadius = cylinder.Radius;
+            else if (torus != null)
+                startRadius = torus.MinorRadius;
+            else if (sphere != null)
+                startRadius = sphere.Radius;
+            else if (cone != null)
+            {
+                Point3D point = hintPoint ?? FaceGeometry.MidPoint(face);
+                startRadius = (point - cone.Axis.ProjectPoint(point).Point).Magnitude;
+            }
+
+            if (showDimension && Frame != null)
+                Add(new RadiusDimension(this));
+        }
+
         public bool Thicken
         {
             get => thicken;

@@ -20,6 +20,29 @@ namespace OblaLio.UserInterface
         private ITrimmedCurve longTrimmedCurve;
 
         /// <summary>
+        /// Drafting about anchor edges: the handle is placed on the longest of them.
+        /// </summary>
+        private PullDraftEdgesHandle(IInteractionWindow window, ISurface partingSurface, Direction draftRefDir, ICollection<INominalFace> facesToDraft, ICollection<INominalEdge> anchorEdges)
+            : base(window, CollectionHelper.GetFirstMember(facesToDraft))
+        {
+            this.partingSurface = partingSurface;
+            this.masterFaceToRefCurve = new MultiValueDictionary<INominalFace, ITrimmedCurve>();
+            HandleRefCircle = ComputeHandlePosition(draftRefDir, facesToDraft, anchorEdges);
+        }
+
+        /// <summary>
+        /// Drafting about parting faces: the handle is placed on the longest curve where the faces
+        /// to draft meet them.
+        /// </summary>
+        private PullDraftEdgesHandle(IInteractionWindow window, ICollection<INominalFace> partingFaces, Direction draftRefDir, ICollection<INominalFace> facesToDraft)
+            : base(window, CollectionHelper.GetFirstMember(facesToDraft))
+        {
+            this.partingFaces = partingFaces;
+            this.masterFaceToRefCurve = new MultiValueDictionary<INominalFace, ITrimmedCurve>();
+            HandleRefCircle = ComputeHandlePositionWhenDraftWithPartings(draftRefDir, facesToDraft);
+        }
+
+        /// <summary>
         /// Positions the handle at the midpoint of the longest live anchor edge, trying shorter
         /// edges in turn until one yields a usable reference frame; returns null if none does.
         /// </summary>

@@ -24,6 +24,17 @@ namespace OblaLio.UserInterface
         public DraftSide DraftSide { get; private set; }
 
         /// <summary>
+        /// The first draft face is the angle reference until the position search picks one; the
+        /// handle is initialized once that search finds its reference circle.
+        /// </summary>
+        private PullDraftHandle(IInteractionWindow window, IPlane partingPlane, bool shadowDraft, ICollection<INominalFace> draftFaces, ICollection<INominalFace> refFaces, DraftSide draftSide)
+            : base(window, draftFaces.Count > 0 ? OblaLio.Collections.CollectionHelper.GetFirstMember(draftFaces) : null)
+        {
+            DraftSide = draftSide;
+            HandleRefCircle = ComputeHandlePosition(partingPlane, shadowDraft, draftFaces, refFaces, draftSide);
+        }
+
+        /// <summary>
         /// Places the handle at the snap point from the reference-curve search and builds its angle
         /// reference; returns null when no reference curves were found.
         /// </summary>

@@ -185,6 +185,20 @@ namespace OblaLio.UserInterface
 
         private partial class DraftHandleDimension : HandleUIDimension
         {
+            /// <summary>
+            /// A draft angle about the axis of the handle's reference circle, measured from the
+            /// circle's point at parameter pi (where the target starts).
+            /// </summary>
+            public DraftHandleDimension(PullDraftHandleBase parent)
+                : base(parent,
+                      new AngleUIDimensionGeometry(
+                          parent.HandleRefCircle.Circle.Origin,
+                          (parent.HandleRefCircle.Circle.Evaluate(Math.PI).Point - parent.HandleRefCircle.Circle.Origin).Direction,
+                          false, false, false, parent.HandleRefCircle.Circle.Axis.Direction),
+                      parent.DimensionType, false)
+            {
+            }
+
             public override Point3D TargetPoint
             {
                 get

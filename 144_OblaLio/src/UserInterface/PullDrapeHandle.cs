@@ -57,6 +57,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         private class DrapeDimension : MultiFieldUIDimension
         {
+            public DrapeDimension(PullDrapeHandle parent)
+                : base(parent, new ShortestDistanceUIDimensionGeometry(parent.Location))
+            {
+                SetValue += DimensionValueSet;
+            }
+
             public override IList<ValueInfo> ValueInfos
             {
                 get

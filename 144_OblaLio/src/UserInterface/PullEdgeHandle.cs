@@ -30,6 +30,16 @@ namespace OblaLio.UserInterface
             this.snapPlane = snapPlane;
         }
 
+        /// <summary>
+        /// A handle that offsets the edge within its face: its track runs from the location along
+        /// the frame's DirY (the offset direction the puller builds the frame with).
+        /// </summary>
+        public PullEdgeHandle(IInteractionWindow window, Point3D location, IPlane snapPlane, INominalEdge nomEdge, IFrame frame)
+            : this("PullEdgeHandle", window, location, snapPlane)
+        {
+            SetTrack(TrimmedCurve.Create(new OblaLio.Geometry.Line(location, frame.DirY)), true);
+        }
+
         protected void InitializeSnapping()
         {
             snapped = false;

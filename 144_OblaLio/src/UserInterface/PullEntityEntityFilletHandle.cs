@@ -32,6 +32,22 @@ namespace OblaLio.UserInterface
         
         private bool quickFeedback = true;
 
+        /// <summary>
+        /// The supports come from the selection: its edges, and its faces grouped into smoothly
+        /// connected sets. The handle is then placed on the guide curve found for them.
+        /// </summary>
+        public PullEntityEntityFilletHandle(IInteractionWindow window, Point3D location, ICollection<IEvaluation> selection)
+            : base(window, location)
+        {
+            faces = new List<INominalFace>(selection.Filter<INominalFace>());
+            edges = new List<INominalEdge>(selection.Filter<INominalEdge>());
+            tangentFaceGroups = NominalFaceHelper.GetSmoothConnectedGroups(selection);
+            candidateGuideCurves = new List<ITrimmedCurve>();
+            handleEdge = TryFindHandleEdge();
+            CreateGuideCurves();
+            SetLocationAndTrack();
+        }
+
         public ITrimmedCurve GuideCurve
         {
             get { return guideCurve; }

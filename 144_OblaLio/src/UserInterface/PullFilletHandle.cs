@@ -26,6 +26,82 @@ namespace OblaLio.UserInterface
 		protected MiniToolbarBase miniToolbar;
 		public bool InvalidForParameter => nomEdge != null;
 
+		/// <summary>
+		/// The handle sits on the pulled edge, fillet (or chamfer) face or round sketch curve,
+		/// nearest the given location. Its track runs the way the radius shrinks: away from the
+		/// fillet's axis (from the face toward the sharp corner it replaced), and for an edge
+		/// along the bisector of its faces (out of the material on a convex edge, into it on a
+		/// concave one). An edge starts at radius zero, a fillet face at its radius, a chamfer at
+		/// its first setback (asymmetric when the two setbacks differ), a sketch round at its arc
+		/// radius.
+		/// </summary>
+		public PullFilletHandle(IInteractionWindow window, Point3D location, INominalEdge nomEdge, INominalFace nomFace,
+			Sketch.ISketchCurve curve)
+			: base(window, location)
+		{
+			this.nomEdge = nomEdge;
+			this.nomFace = nomFace;
+			edge = nomFace == null && nomEdge != null;
+			Direction direction = Direction.Zero;
+			if (nomFace != null)
+			{
+				nomBody = nomFace.Parent;
+				IFace face = nomFace.ModelerFace;
+				handleLocation = face.ProjectPoint(location).Point;
+				Direction outward = FaceGeometry.Normal(face, handleLocation);
+				isChamfer = Chamfer3DHelper.IsChamferFace(nomFace);
+				if (isChamfer)
+				{
+					IChamferInfo chamferInfo;
+					Chamfer3DHelper.ChamferInformation refInfo;
+					if (Chamfer3DHelper.TryGetRefPoints(nomFace.GetMaster(), out chamferInfo, out refInfo, Chamfer3DHelper.CheckChamferOption.IgnoreFail))
+					{
+						startRadius = refInfo.LeftDist;
+						isOffset = !Accuracy.LengthIsZero(refInfo.LeftDist - refInfo.RightDist);
+					}
+					direction = outward;
+				}
+				else
+				{
+					FilletFace filletFace;
+					if (FilletFace.GetFilletFace(face, out filletFace))
+					{
+						concave = filletFace.IsConcave;
+						double radius;
+						startRadius = filletFace.TryGetRadiusAtMid(handleLocation, out radius) ? radius : filletFace.Radius;
+					}
+					isVarRound = FilletPuller.IsVariable(nomFace);
+					direction = concave ? -outward : outward;
+				}
+			}
+			else if (nomEdge != null)
+			{
+				nomBody = nomEdge.Parent;
+				handleLocation = nomEdge.ModelerEdge.ProjectPoint(location).Point;
+				concave = nomEdge.ModelerEdge.IsConcave;
+				Vector normals = Vector.Zero;
+				foreach (INominalFace face in nomEdge.Faces)
+					normals += FaceGeometry.Normal(face.ModelerFace, handleLocation).UnitVector;
+				direction = concave ? -normals.Direction : normals.Direction;
+			}
+			else if (curve != null)
+			{
+				handleLocation = curve.TrimmedCurve.ProjectPoint(location).Point;
+				ICircle circle = curve.TrimmedCurve.GetGeometry<ICircle>();
+				if (circle != null)
+				{
+					startRadius = circle.Radius;
+					direction = (handleLocation - circle.Origin).Direction;
+				}
+			}
+			else
+				handleLocation = location;
+
+			Location = handleLocation;
+			if (!direction.IsZero)
+				SetTrack(TrimmedCurve.Create(new OblaLio.Geometry.Line(handleLocation, direction)), true);
+		}
+
 		public MiniToolbarBase MiniToolbar
 		{
 			get => miniToolbar;

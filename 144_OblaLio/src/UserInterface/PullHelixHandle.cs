@@ -83,6 +83,12 @@ namespace OblaLio.UserInterface
 
         private partial class HelixDimension : MultiFieldUIDimension
         {
+            public HelixDimension(PullHelixHandle parent)
+                : base(parent, new ShortestDistanceUIDimensionGeometry(parent.Location))
+            {
+                SetValue += DimensionValueSet;
+            }
+
             public PullHelixHandle Parent
             {
                 get
@@ -178,6 +184,33 @@ namespace OblaLio.UserInterface
         private ITrimmedCurve sweepPathTrimmedCurve;
 
         private readonly Point3D[] axisPolyline;
+
+        /// <summary>
+        /// The handle rides the revolve axis from the pivot; its circle lies around the axis at the
+        /// face's distance from it (the face centre is the pivot when no face is pulled). With
+        /// showAxis the axis curve is drawn as a wire.
+        /// </summary>
+        private PullHelixHandle(IInteractionWindow window, INominalFace nomFace, ITrimmedCurve curve, Point3D location, bool showAxis)
+            : base(window, location)
+        {
+            this.nomFace = nomFace;
+            ILine axisLine = curve.GetCurve<ILine>();
+            this.faceCenter = location;
+            if (nomFace != null)
+            {
+                Modeler.IFace face = ((IDesignFace)nomFace).ModelerFace;
+                this.surface = face.Surface;
+                this.faceCenter = FaceGeometry.MidPoint(face);
+                this.snapFaceNormal = FaceGeometry.Normal(face, this.faceCenter);
+            }
+            this.axisToObject = this.faceCenter - axisLine.ProjectPoint(this.faceCenter).Point;
+            Direction axisDirection = this.CircleDirection(axisLine.Direction);
+            Point3D pivot = axisLine.ProjectPoint(location).Point;
+            this.circle = new OblaLio.Geometry.Circle(pivot, axisDirection, this.axisToObject.Magnitude);
+            this.SetTrack(TrimmedCurve.Create(new OblaLio.Geometry.Line(pivot, axisDirection)));
+            if (showAxis)
+                this.axisPolyline = new Point3D[] { curve.StartPoint, curve.EndPoint };
+        }
 
         public override Matrix DraggingTransformation
         {

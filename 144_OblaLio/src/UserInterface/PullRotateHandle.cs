@@ -39,6 +39,37 @@ namespace OblaLio.UserInterface
         public bool ReverseDirection { get; private set; }
 
         /// <summary>
+        /// The handle sits at the start of its circular track. With showAxis the rotation axis is
+        /// drawn across the extent of the axis box (its corners projected onto the axis).
+        /// </summary>
+        public PullRotateHandle(IInteractionWindow window, INominalFace nomFace, ITrimmedCurve circle, Point3D center,
+            IPlane snapPlane, Box axisBox, bool showAxis)
+            : this(window, nomFace, circle, circle.StartPoint)
+        {
+            this.snapPlane = snapPlane;
+            if (showAxis && !axisBox.IsEmpty)
+            {
+                Direction axisDirection = circle.GetGeometry<ICircle>().Axis.Direction;
+                double min = double.MaxValue;
+                double max = double.MinValue;
+                foreach (Point3D corner in axisBox.Corners)
+                {
+                    double along = Vector.Dot(corner - center, axisDirection);
+                    min = Math.Min(min, along);
+                    max = Math.Max(max, along);
+                }
+                axisPolyline = new Point3D[] { center + axisDirection * min, center + axisDirection * max };
+            }
+        }
+
+        protected PullRotateHandle(IInteractionWindow window, INominalFace nomFace, ITrimmedCurve track, Point3D location)
+            : base(window, location)
+        {
+            this.nomFace = nomFace;
+            SetTrack(track);
+        }
+
+        /// <summary>
         /// Gets the list of snaps to ignore while sketching.
         /// </summary>
         public override ICollection<SnapType> SnapIgnoreList

@@ -141,6 +141,32 @@ namespace OblaLio.UserInterface
         private readonly ICollection<SweepTrajectory> trajectories;
         private readonly Point3D handleLocation;
 
+        /// <summary>
+        /// The handle sits at the end of the path nearer the profile face (the path's start without
+        /// a face) and its track runs from there into the path.
+        /// </summary>
+        public PullSweepHandle(IInteractionWindow window, INominalFace face, ITrimmedCurve sweepCurve)
+            : base(window, GetHandleLocation(face, sweepCurve))
+        {
+            handleLocation = Location;
+            trajectories = SweepTrajectory.ComputeAllTrajectories(new List<ITrimmedCurve> { sweepCurve });
+            totalDistance = GetTotalSweepDistance();
+            Direction along = sweepCurve.ProjectPoint(handleLocation).Tangent;
+            if (handleLocation != sweepCurve.StartPoint)
+                along = -along;
+            SetTrack(TrimmedCurve.Create(new Line(handleLocation, along)));
+        }
+
+        private static Point3D GetHandleLocation(INominalFace face, ITrimmedCurve sweepCurve)
+        {
+            if (face == null)
+                return sweepCurve.StartPoint;
+            Point3D faceCenter = face.GetBoundingBox(Matrix.Identity).Center;
+            return (sweepCurve.EndPoint - faceCenter).Magnitude < (sweepCurve.StartPoint - faceCenter).Magnitude
+                ? sweepCurve.EndPoint
+                : sweepCurve.StartPoint;
+        }
+
         protected override SnapInstance Snap(ILine cursorRay, ref double dragValue)
         {
             snapped = false;

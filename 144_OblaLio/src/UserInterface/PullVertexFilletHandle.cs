@@ -23,6 +23,29 @@ namespace OblaLio.UserInterface
         private readonly IEdgePoint edgePoint;
 
         /// <summary>
+        /// A new fillet on a sharp edge (start radius zero), at the edge point when one is given,
+        /// else at the edge's midpoint. The track bisects the edge's faces: it runs along the sum
+        /// of their normals at the handle (out of the material), reversed on a concave edge, so a
+        /// drag against it grows the radius.
+        /// </summary>
+        public PullVertexFilletHandle(IInteractionWindow window, INominalEdge nomEdge, IEdgePoint edgePoint)
+            : base(window, edgePoint != null ? edgePoint.Point : nomEdge.ModelerEdge.MidPoint)
+        {
+            this.nomEdge = nomEdge;
+            this.edgePoint = edgePoint;
+            nomBody = nomEdge.Parent;
+            isPoint = edgePoint != null;
+            concave = nomEdge.ModelerEdge.IsConcave;
+            startRadius = 0.0;
+            Vector normals = Vector.Zero;
+            foreach (INominalFace face in nomEdge.Faces)
+                normals += Modeler.FaceGeometry.Normal(face.ModelerFace, Location).UnitVector;
+            Direction direction = concave ? -normals.Direction : normals.Direction;
+            if (!direction.IsZero)
+                SetTrack(TrimmedCurve.Create(new OblaLio.Geometry.Line(Location, direction)));
+        }
+
+        /// <summary>
         /// The edge's starting fillet value.
         /// </summary>
         public double StartRadius

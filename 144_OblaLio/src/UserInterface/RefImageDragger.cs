@@ -24,6 +24,18 @@ public class RefImageDragger : IDragger, IRefImageDragger
     private ParamUV lastOrigin;
 
     /// <summary>
+    /// The dragged image is the one entity the dragger handles; the drag is a move, not a copy.
+    /// </summary>
+    public RefImageDragger(IInteractionWindow window, RefImage2DTransformType resizeControlHandle, IRefImage firstImage, ILine startRay)
+    {
+        this.window = window;
+        this.resizeControlHandle = resizeControlHandle;
+        this.firstImage = firstImage;
+        this.startRay = startRay;
+        list = new List<IEvaluation> { firstImage };
+    }
+
+    /// <summary>
     /// Gets the interaction window.
     /// </summary>
     public IInteractionWindow Window => window;

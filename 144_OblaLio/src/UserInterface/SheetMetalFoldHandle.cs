@@ -58,6 +58,18 @@ namespace OblaLio.UserInterface
             return new SheetMetalFoldHandle(window, nomFace, bendAxis, track, location, isSelectable, showDimension);
         }
 
+        private SheetMetalFoldHandle(IInteractionWindow window, INominalFace nomFace, ITrimmedCurve bendAxis, ITrimmedCurve track,
+            Point3D location, bool isSelectable, bool showDimension)
+            : base(window, nomFace, track, location)
+        {
+            this.nomFace = nomFace;
+            this.bendAxis = bendAxis;
+            this.isSelectable = isSelectable;
+            extentLines = new List<ITrimmedCurve>();
+            if (showDimension)
+                Add(new FoldDimension(this));
+        }
+
         /// <summary>
         /// Folding up angle.
         /// </summary>
@@ -196,6 +208,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         private class FoldDimension : MultiFieldUIDimension
         {
+            public FoldDimension(SheetMetalFoldHandle parent)
+                : base(parent, new ShortestDistanceUIDimensionGeometry(parent.Location))
+            {
+                SetValue += DimensionValueSet;
+            }
+
             public override IList<ValueInfo> ValueInfos
             {
                 get

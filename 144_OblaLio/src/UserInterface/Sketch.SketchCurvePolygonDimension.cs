@@ -57,6 +57,20 @@ namespace OblaLio.UserInterface
         private double radiusFactor;
 
         /// <summary>
+        /// The radius dimension, or with isSides the side count (a count value).
+        /// </summary>
+        public SketchCurvePolygonDimension(UIObject parent, ISketchCurve curve, bool isSides, SketchDragContext dragContext)
+            : base(parent, curve, null, isSides ? CountValueInfo.Instance : null, false)
+        {
+            this.curve = curve;
+            this.isSides = isSides;
+            this.dragContext = dragContext;
+            inFirstDrag = true;
+            polygon = curve.TrimmedCurve.GetGeometry<IPolygon>();
+            UpdateDimensionFromEval();
+        }
+
+        /// <summary>
         /// Recomputes the leader point from a ray through the view centre, mapped into the current
         /// context.
         /// </summary>

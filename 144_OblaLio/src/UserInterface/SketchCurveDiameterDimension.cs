@@ -35,6 +35,18 @@ namespace OblaLio.UserInterface
         private readonly SketchDragContext dragContext;
         private double radiusFactor;
 
+        /// <summary>
+        /// The flag is handed to the base as its callout flag (the only flag the base takes).
+        /// </summary>
+        public SketchCurveDiameterDimension(UIObject parent, ISketchCurve curve, bool isCallout, SketchDragContext dragContext)
+            : base(parent, curve, null, null, isCallout)
+        {
+            this.curve = curve;
+            this.dragContext = dragContext;
+            this.inFirstDrag = true;
+            UpdateDimensionFromEval();
+        }
+
         public override bool AllowReanchoring
         {
             get { return false; }

@@ -23,6 +23,14 @@ namespace OblaLio.UserInterface
 
         public event EventHandler Changed;
 
+        private SkinSurfaceCurveHandle(SkinSurfaceTool tool, IMesh constraint)
+            : base(tool.Window.RootUIObject)
+        {
+            this.tool = tool;
+            this.constraint = constraint;
+            Points = new List<SkinSurfacePointHandle>();
+        }
+
         /// <summary>
         /// Adds the curve handle to the tool before its points, so points appended with update true
         /// rebuild the curve as they come. The interval argument is not used.

@@ -25,6 +25,34 @@ namespace OblaLio.UserInterface
         private readonly Color SelectedHighlightCurveColor;
 
         public event EventHandler Changed;
+
+        /// <summary>
+        /// A closed edge as the one loop curve, constrained by the mesh it lies on, selected.
+        /// </summary>
+        public SkinSurfaceLoopHandle(SkinSurfaceTool tool, INominalEdge edge, IMesh mesh)
+            : this(tool, null, edge, new Dictionary<ITrimmedCurve, IMesh> { { edge.TrimmedCurve, mesh } }, edge.TrimmedCurve)
+        {
+        }
+
+        /// <summary>
+        /// Rebuilds a loop handle from its saved state; the selected curve is looked up among the
+        /// curves (none selected when it is not one of them).
+        /// </summary>
+        public SkinSurfaceLoopHandle(SkinSurfaceTool tool, IDatum plane, INominalEdge edge,
+                                     Dictionary<ITrimmedCurve, IMesh> curves, ITrimmedCurve selected)
+            : base(tool.Window.RootUIObject)
+        {
+            this.tool = tool;
+            Plane = plane;
+            Edge = edge;
+            Curves = new Dictionary<ITrimmedCurve, IMesh>(curves);
+            // The same colours as the skin surface curve handles.
+            CurveColor = Color.DarkRed;
+            SelectedHighlightCurveColor = Color.Yellow;
+            IMesh constraint;
+            if (selected != null && Curves.TryGetValue(selected, out constraint))
+                _Selection = new KeyValuePair<ITrimmedCurve, IMesh>(selected, constraint);
+        }
         public IDatum Plane { get; private set; }
         public INominalEdge Edge { get; private set; }
 

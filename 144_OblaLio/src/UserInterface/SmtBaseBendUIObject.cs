@@ -43,6 +43,22 @@ namespace OblaLio.UserInterface
       splitSegment.TryGetTrimmedCurve(out trimmedCurve);
     }
 
+    SmtBaseBendUIObject(UIObject parent, INominalFace nomFace, ITrimmedCurve trimmedCurve, ISegment splitSegment,
+      BendUpSheetMetalCommand.BendDirection bendDirection, double angle, double radius, double? bendAllowanceOverride,
+      double? veeDieWidth, SmtBendUpHandler.CreateObjectType createObjectType)
+      : base(parent)
+    {
+      this.nomFace = nomFace;
+      this.trimmedCurve = trimmedCurve;
+      this.splitSegment = splitSegment;
+      this.bendDirection = bendDirection;
+      this.angle = angle;
+      this.radius = radius;
+      this.bendAllowanceOverride = bendAllowanceOverride;
+      this.veeDieWidth = veeDieWidth;
+      this.createObjectType = createObjectType;
+    }
+
     public bool IsSelectable
     {
       get { return isSelectable; }

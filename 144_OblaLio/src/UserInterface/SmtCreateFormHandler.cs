@@ -30,6 +30,12 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        public SmtCreateFormHandler(IInteractionWindow window, SmtFormShapeBase shape)
+            : base(window)
+        {
+            this.shape = shape;
+        }
+
         #region IUndoableState<SmtFormUndoState> Members
 
         public SmtFormUndoState GetState()

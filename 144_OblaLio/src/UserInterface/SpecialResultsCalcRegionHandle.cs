@@ -15,6 +15,16 @@ namespace OblaLio.UserInterface
         private readonly double startRadius;
         private readonly ISpecialResultsCalculation calc;
 
+        private SpecialResultsCalcRegionHandle( IInteractionWindow window, SpecialResultsCalcRegionPuller puller, ISpecialResultsCalculation calc )
+            : base( window, calc.Region.RegionFrame.Origin )
+        {
+            this.puller = puller;
+            this.calc = calc;
+            IFrame frame = calc.Region.RegionFrame;
+            startRadius = calc.Region.Radius;
+            sphere = new Sphere( frame.Origin, frame.DirX, frame.DirY, startRadius );
+        }
+
         protected override string JournalCommandName => "SpecialResultsCalcRegionSpherePullEDIT_CMD";
 
         public static SpecialResultsCalcRegionHandle Create( IInteractionWindow window,

@@ -147,6 +147,20 @@ namespace OblaLio.UserInterface
 		{
 		}
 
+		/// <summary>
+		/// The material name is that of the fluid the extracted volume is solved with (empty for
+		/// the default fluid). Picking starts with the sealing loops, nothing picked.
+		/// </summary>
+		public SpecialResultsVolumeHandler(SpecialResultsVolumeTool tool, string materialName)
+			: base(tool.Window)
+		{
+			this.tool = tool;
+			this.materialName = materialName;
+			this.ports = new HashSet<Port>();
+			this.outsideFaces = new HashSet<INominalFace>();
+			this.mode = ToolMode.PickingSealingLoops;
+		}
+
 		private void Current_Rolled(object sender, EventArgs e)
 		{
 			this.overlayAppearanceTracker.Clear(this.Window);

@@ -14,6 +14,12 @@ namespace OblaLio.UserInterface
         IList<Point3D> vertices;
         bool isValid = false;
 
+        public SplineSketchEventArgs(ITrimmedCurve splineCandidate, IList<Point3D> vertices)
+        {
+            this.splineCandidate = splineCandidate;
+            this.vertices = vertices;
+        }
+
         public ITrimmedCurve SplineCandidate { get { return splineCandidate; } set { splineCandidate = value; } }
         public bool IsValid { get { return isValid; } set { isValid = value; } }
         public IList<Point3D> Vertices { get { return vertices; } set { vertices = value; } }

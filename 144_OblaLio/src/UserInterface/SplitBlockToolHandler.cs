@@ -149,6 +149,12 @@ namespace OblaLio.UserInterface
 
         private readonly SplitBlockToolDimensionScheme dimensionScheme;
 
+        public SplitBlockToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            dimensionScheme = new SplitBlockToolDimensionScheme(this, window.RootUIObject);
+        }
+
         #region IToolHandler methods
         public override void InitializeToolOptions( IDynamicToolOptionsPanel optionsPanel, bool enable )
         {

@@ -25,6 +25,24 @@ namespace OblaLio.UserInterface
         internal bool suspendGraphics;
         private readonly List<LocalSlicePreviewUIObject> slicePreviewObjects;
 
+        /// <summary>
+        /// The tool options persist under the names of their commands. Faces are extended (as the
+        /// old split handler does), slicing is global, no split surfaces are made, and a mesh is
+        /// split without caps (the first of the three exclusive mesh choices).
+        /// </summary>
+        public SplitBodyHandler(IInteractionWindow window)
+            : base(window)
+        {
+            previewSurface = new PreviewSurface(window);
+            slicePreviewObjects = new List<LocalSlicePreviewUIObject>();
+            extendFaces = new PersistentToolOption<bool>("SplitBodyExtendFaces", true);
+            localSlicing = new PersistentToolOption<bool>("IntersectLocalSlicing", false);
+            createSplitSurfaces = new PersistentToolOption<bool>("IntersectCreateSplitSurfaces", false);
+            splitMeshNoCap = new PersistentToolOption<bool>("SplitMeshNoCap", true);
+            splitMeshCap = new PersistentToolOption<bool>("SplitMeshCap", false);
+            splitMeshCapWithInteriorPoints = new PersistentToolOption<bool>("SplitMeshCapWithInteriorPoints", false);
+        }
+
         /// <summary>Get the state of the handler.</summary>
         public override HandlerUndoState GetState()
         {

@@ -21,6 +21,16 @@ namespace OblaLio.UserInterface
 		private static ColorCursor knifeCursor;
 		private readonly Flag changingSelection;
 
+		/// <summary>
+		/// One click on a curve splits it there.
+		/// </summary>
+		public SplitHandler(IInteractionWindow window)
+			: base(window, 1)
+		{
+			splitPoints = new Dictionary<ISketchCurve, List<ICurveEvaluation>>();
+			changingSelection = false;
+		}
+
 		protected override bool IsDragSupported => false;
 
 		public override bool IsEnabled

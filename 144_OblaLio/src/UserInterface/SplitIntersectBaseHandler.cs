@@ -115,6 +115,19 @@ namespace OblaLio.UserInterface
 
 		readonly SplitIntersectContextFactory contextFactory;
 
+		/// <summary>
+		/// The two tool options persist under the names of their commands (IntersectMakeCurves,
+		/// IntersectMergeBodies), both off at first: faces are made and slices stay apart.
+		/// </summary>
+		protected SplitIntersectBaseHandler(IInteractionWindow window)
+			: base(window)
+		{
+			contextFactory = CreateSplitIntersectContextFactory();
+			makeCurves = new PersistentToolOption<bool>("IntersectMakeCurves", false);
+			mergeBodies = new PersistentToolOption<bool>("IntersectMergeBodies", false);
+			overlayAppearanceTracker = new OverlayAppearanceTracker();
+		}
+
 		protected internal virtual IContextFactory CurrentContextFactory
 		{
 			get { return contextFactory; }

@@ -104,7 +104,7 @@ namespace OblaLio.UserInterface
                         // In grid mode the first vertex is the grid point. When it lies off any
                         // face, the point and section plane go with the hole so it can be placed
                         // off the face.
-                        SelectionPoint selectedFace = GetSelectedFace(Window, Vertices[0], SectionPlane, Collapsed: true, out offFace);
+                        SelectionPoint selectedFace = GetSelectedFace(Window, Vertices[0], SectionPlane, getNearest: true, out offFace);
                         Point3D? planePoint = (offFace ? new Point3D?(Vertices[0]) : ((Point3D?)null));
                         PlaceHole(selectedFace, planePoint, offFace ? SectionPlane : null);
                         break;
@@ -183,7 +183,7 @@ namespace OblaLio.UserInterface
                     }
                     {
                         bool offFace;
-                        SelectionPoint selectedFace = GetSelectedFace(Window, Vertices[0], SectionPlane, Collapsed: true, out offFace);
+                        SelectionPoint selectedFace = GetSelectedFace(Window, Vertices[0], SectionPlane, getNearest: true, out offFace);
                         if (!AllowOffFaceLocation() && offFace)
                         {
                             DragObject.UpdatePosition(null, Point3D.Origin);
@@ -229,7 +229,7 @@ namespace OblaLio.UserInterface
             if (entered)
             {
                 bool offFace;
-                SelectionPoint selectedFace = GetSelectedFace(Window, newDragPoint, SectionPlane, Collapsed: true, out offFace);
+                SelectionPoint selectedFace = GetSelectedFace(Window, newDragPoint, SectionPlane, getNearest: true, out offFace);
                 Point3D? planePoint = (offFace ? new Point3D?(newDragPoint) : ((Point3D?)null));
                 PlaceHole(selectedFace, planePoint, offFace ? SectionPlane : null);
                 // Clearing the focus and unlocking the creation dimensions leaves the next hole

@@ -335,6 +335,19 @@ namespace OblaLio.UserInterface {
 
 		#region XYZDimension Class
 		internal class XYZDimension : MultiFieldUIDimension {
+			// The fields start at the handle frame origin's coordinates along the frame's axes, so
+			// accepting them unchanged moves nothing.
+			public XYZDimension(UIObject parent, TransformTool tool)
+				: base(parent, new ShortestDistanceUIDimensionGeometry(tool.HandleFrame.Origin)) {
+				this.tool = tool;
+				this.handleFrame = tool.HandleFrame;
+				Vector fromWorldOrigin = this.handleFrame.Origin - Point3D.Origin;
+				this.x = Vector.Dot(fromWorldOrigin, this.handleFrame.DirX);
+				this.y = Vector.Dot(fromWorldOrigin, this.handleFrame.DirY);
+				this.z = Vector.Dot(fromWorldOrigin, this.handleFrame.DirZ);
+				this.SetValue += this.DimensionValueSet;
+			}
+
 			private void DimensionValueSet(object sender, DimensionChangedEventArgs e) {
 				if (e.FieldIndex == 0)
 					this.x = e.NewValue;
@@ -484,6 +497,21 @@ namespace OblaLio.UserInterface {
 				this.flipX = flipX;
 				this.flipY = flipY;
 				this.radius = radius;
+			}
+
+			// Reads back what ToStrings writes: the origin, the X, Y and Z directions and the radius
+			// (the trailing flag is not read). The directions are written already flipped, so the
+			// frame is taken as it is and the flips read back as false.
+			public JournaledOrientation(string[] parameters)
+				: this(new OblaLio.Geometry.Frame(
+						new Point3D(Read(parameters, 0), Read(parameters, 1), Read(parameters, 2)),
+						new Vector(Read(parameters, 3), Read(parameters, 4), Read(parameters, 5)).Direction,
+						new Vector(Read(parameters, 6), Read(parameters, 7), Read(parameters, 8)).Direction),
+					false, false, Read(parameters, 12)) {
+			}
+
+			private static double Read(string[] parameters, int index) {
+				return double.Parse(parameters[index], CultureInfo.InvariantCulture);
 			}
 
 			private string[] Format(params object[] parameters) {

@@ -28,6 +28,27 @@ namespace OblaLio.UserInterface
         public TrimModes TrimMode = TrimModes.TrimAway;
 
         /// <summary>
+        /// Each mode sketches with its own handler: trim-away, corner trim, or split.
+        /// </summary>
+        public TrimTool(IInteractionWindow window, TrimModes trimMode)
+            : base(window)
+        {
+            TrimMode = trimMode;
+            switch (trimMode)
+            {
+                case TrimModes.TrimAway:
+                    SetHandler(new TrimAwayHandler(window));
+                    break;
+                case TrimModes.TrimCorner:
+                    SetHandler(new TrimCornerHandler(window));
+                    break;
+                default:
+                    SetHandler(new SplitHandler(window));
+                    break;
+            }
+        }
+
+        /// <summary>
         /// An unknown mode falls back to the split command name.
         /// </summary>
         public override string CommandName 

@@ -34,6 +34,25 @@ namespace OblaLio.UserInterface
         /// </summary>
         bool wentToFallback;
 
+        /// <summary>
+        /// One point gives the tube's radius about the selected paths; the paths' curves are
+        /// joined into chains, to which the radius is measured.
+        /// </summary>
+        public TubeHandler(IInteractionWindow window, ICollection<ISegment> paths)
+            : base(window, 1)
+        {
+            this.paths = paths;
+            snapProvider = new SnapProvider3D(this);
+            curves = new List<ITrimmedCurve>();
+            foreach (ISegment path in paths)
+            {
+                ITrimmedCurve curve;
+                if (path.TryGetTrimmedCurve(out curve))
+                    curves.Add(curve);
+            }
+            chains = CurveChain.Create(curves, Accuracy.LengthAccuracy);
+        }
+
         public override bool IsEnabled
         {
             set
