@@ -92,6 +92,22 @@ namespace OblaLio.Inference
       // Other spellings callers use for the values above.
       AllSolid = AllSolidBodies,
       AllSurface = AllSurfaceBodies,
+
+      // The V23 scripting's spellings of the values above: solid and surface bodies, color, mesh
+      // control (the bodies with a mesh operation), volume, surface area and the mesh control size
+      // (the mesh body element size).
+      IsSolid = AllSolidBodies,
+      IsSurface = AllSurfaceBodies,
+      Color = SameColor,
+      ContainsMeshOperation = BodiesWithMeshControl,
+      Volume = BodyVolume,
+      SurfaceArea = BodySurfaceArea,
+      MeshControlSize = MeshBodyElementSize,
+      /// <summary>
+      /// Bodies of the same mid-surface thickness, as the V23 scripting names it (its own
+      /// generator records the script line).
+      /// </summary>
+      MidsurfaceThickness = BeamLength + 5,
     }
     /// <summary>
     /// Fixed at construction; Name, Category, ImageType, SingleItemName, SelectSeedItem and

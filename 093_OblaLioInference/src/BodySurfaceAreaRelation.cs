@@ -21,7 +21,11 @@ namespace OblaLio.Inference
         {
             SmallerOrEqual,
             Equal,
-            LargerOrEqual
+            LargerOrEqual,
+            // The V23 scripting's spellings: Match is Equal, Max is SmallerOrEqual, Min is LargerOrEqual.
+            Match = Equal,
+            Max = SmallerOrEqual,
+            Min = LargerOrEqual
         }
 
 

@@ -48,7 +48,11 @@ namespace OblaLio.Inference
             /// <summary>
             /// Body must have volume ≥ selected volume.
             /// </summary>
-            LargerOrEqual
+            LargerOrEqual,
+            // The V23 scripting's spellings: Match is Equal, Max is SmallerOrEqual, Min is LargerOrEqual.
+            Match = Equal,
+            Max = SmallerOrEqual,
+            Min = LargerOrEqual
         }
         #endregion
         #region Fields

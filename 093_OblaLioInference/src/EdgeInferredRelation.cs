@@ -36,6 +36,23 @@ namespace OblaLio.Inference
             SameLengthAndDirectionSameFace = MeshEdgeDivision + 2,
             BoundingLoop = MeshEdgeDivision + 3,
             MeshInflation = MeshEdgeDivision + 4,
+            // The V23 scripting's spellings of the relations above: the connected face loop is the
+            // surface edge loops, the parallel linear edges the same length edges, the planar
+            // parallel linear edges those of the same orientation, the split edge off those on
+            // matching connected faces, the isolated cap edge the surface hole and the mesh control
+            // member the edges with mesh control.
+            ConnectedFaceLoop = SurfaceEdgeLoops,
+            ParallelLinearEdges = SameLengthEdges,
+            PlanarParallelLinear = SameLengthEdgesWithSameOrientation,
+            SplitEdgeOff = SameLengthEdgesOnMatchingConnectedFaces,
+            SourceTargetIsolatedCapEdge = EqualOrSmallerRadiusSurfaceHole,
+            MeshControlMember = EdgesWithMeshControl,
+            // Kinds the V23 scripting names and records no script line for.
+            ParallelPlanarCurveEdges = MeshEdgeDivision + 5,
+            ParallelNonPlanarEdges = MeshEdgeDivision + 6,
+            PlanarOrthogonalLinear = MeshEdgeDivision + 7,
+            CylindricalRadiusEdge = MeshEdgeDivision + 8,
+            TangentPair = MeshEdgeDivision + 9,
         }
 
         /// <summary>

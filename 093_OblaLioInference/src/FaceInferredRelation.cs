@@ -123,6 +123,47 @@ namespace OblaLio.Inference
             // Other spellings callers use for the thin face relations above.
             AdjacentThin = AdjacentThinFaces,
             AdjacentThinSameOffset = AdjacentThinFacesSameOffset,
+
+            // The V23 scripting's spellings of the relations above: the concentric ones are the
+            // coaxial ones, the open end faces the inner faces, the constant parallel section the
+            // equal radius fillet (its script is ByEqualRadiusFillet), the non-preview round
+            // relations the variable and chain fillets, the pattern root face member the pattern
+            // member, constant area the same area, the surface hole radius the smaller radius hole,
+            // by color the same color and the mesh members the faces with mesh size control, element
+            // size and boundary layers.
+            ConcentricHole = CoaxialHole,
+            ConcentricProtrusion = CoaxialProtrusion,
+            ConcentricCylinder = CoaxialCylinder,
+            Concentric = CoaxialSurfaces,
+            OpenEnd = InnerFaces,
+            ConstantParallelSection = EqualRadiusFillet,
+            VariableRoundNonPreview = VariableRadiusFillet,
+            RoundChainNonPreview = FilletChain,
+            PatternRootFaceMember = PatternMember,
+            ConstantArea = SameArea,
+            BySurfaceHoleRadius = EqualOrSmallerRadiusHole,
+            ByColor = SameColor,
+            MeshControlMember = FacesWithMeshSizeControl,
+            MeshControlElementSize = MeshFaceElementSize,
+            MeshInflationMember = FacesWithMeshBoundaryLayersControl,
+            // The V23 power selection's names of the fillet relations (rounds).
+            Round = EqualRadiusFillet,
+            EqualOrSmallerRadiusRound = EqualOrSmallerRadiusFillet,
+            VariableRadiusRound = VariableRadiusFillet,
+
+            // Kinds the V23 scripting names that no member above means (the equal radius round
+            // that is not previewed, the constant chamfer, the circular pattern, the difference
+            // face, the linear pattern's root face member, the equivalent member, the round chain
+            // end, the vertex coincident faces and the contact region face).
+            ByEqualRadiusNonPreview = Coincident + 10,
+            ConstantChamfer = Coincident + 11,
+            CircularPattern = Coincident + 12,
+            DifferenceFace = Coincident + 13,
+            LinearPatternRootFaceMember = Coincident + 14,
+            DADEquivalentMember = Coincident + 15,
+            ByRoundChainEnd = Coincident + 16,
+            VertexCoincident = Coincident + 17,
+            ContactRegionFace = Coincident + 18,
         }
 
         //This is a unified constructor being used to create a group or a single item. The expansion will be dictated by the

@@ -18,13 +18,24 @@ namespace OblaLio.Inference {
             Range,
             Variable,
             Chain,
+            // The V23 scripting's spellings: Match is Equal and Max EqualOrSmaller; a round radius search
+            // is Greater (the seed's radius, as the equal radius relation runs it) or Less (that radius or
+            // smaller); VariableRound and RoundChain are the variable and chain searches.
+            Match = Equal,
+            Max = EqualOrSmaller,
+            Greater = Equal,
+            Less = EqualOrSmaller,
+            VariableRound = Variable,
+            RoundChain = Chain,
         }
 		
 		[TypeConverter(typeof(FilletFilterConverter))]
         public enum FilletFilter {
             All,
             Concave,
-            Convex
+            Convex,
+            // The V23 scripting's spelling of no convexity filter.
+            None = All
         }
 		
         private class FilletFilterConverter : MappedEnumConverter {

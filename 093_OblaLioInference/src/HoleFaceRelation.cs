@@ -13,7 +13,11 @@ namespace OblaLio.Inference {
         public enum HoleComparison
         {
             Equal,
-            EqualOrSmaller
+            EqualOrSmaller,
+            // The V23 scripting's spellings: Match is Equal; Max and Less are EqualOrSmaller.
+            Match = Equal,
+            Max = EqualOrSmaller,
+            Less = EqualOrSmaller
         }
         #endregion
 		#region Constructors

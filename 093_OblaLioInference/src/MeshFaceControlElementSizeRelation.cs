@@ -22,7 +22,11 @@ namespace OblaLio.Inference
         {
             SmallerOrEqual,
             Equal,
-            LargerOrEqual
+            LargerOrEqual,
+            // The V23 scripting's spellings: Match is Equal, Max is SmallerOrEqual, Min is LargerOrEqual.
+            Match = Equal,
+            Max = SmallerOrEqual,
+            Min = LargerOrEqual
         }
 
         private class MeshFaceControlElementSizeComparisonConverter : MappedEnumConverter

@@ -199,7 +199,11 @@ namespace OblaLio.Inference
             /// </summary>
             SmallerOrEqual  = 0,
             Equal           = 1,
-            LargerOrEqual   = 2
+            LargerOrEqual   = 2,
+            // The V23 scripting's spellings: Match is Equal, Max is SmallerOrEqual, Min is LargerOrEqual.
+            Match = Equal,
+            Max = SmallerOrEqual,
+            Min = LargerOrEqual
         }
 
         /// <summary>

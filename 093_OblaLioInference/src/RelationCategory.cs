@@ -11,7 +11,11 @@ namespace OblaLio.Inference
         SmallerOrEqual,
         Equal,
         LargerOrEqual,
-        Smaller = SmallerOrEqual
+        Smaller = SmallerOrEqual,
+        // The V23 scripting's spellings: Match is Equal, Max is SmallerOrEqual, Min is LargerOrEqual.
+        Match = Equal,
+        Max = SmallerOrEqual,
+        Min = LargerOrEqual
     }
 
     public enum SheetMetalSharpEdgesType

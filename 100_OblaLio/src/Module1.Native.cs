@@ -246,6 +246,14 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgm(NativeLayouts.GNodeRef* p0, NativeLayouts.GNodeRef* p1, NativeLayouts.GNodeRef* p2, NativeLayouts.SqHandle* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void tgo(AABB* p0, AABB* p1, AABB* p2, NativeLayouts.AabbAllocator* p3);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void uyh(ConnectedMeshInternal* p0);
+    // The volume code's conversions that the grid layer (OblaLio.Commands.Grid) calls: a mesh's facets as
+    // the volume library's index mesh and back, an implicit function's grid, and a density field applied
+    // to a grid.
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.IndexMesh* CreateVdbIndexMesh(ConnectedMeshInternal* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void DestroyVdbIndexMesh(VDBUtilsAPI.IndexMesh* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* CreateConnectedMeshFromVdbMesh(VDBUtilsAPI.Mesh* p0, bool p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe VDBUtilsAPI.Grid* CreateVdbImplicitGrid(VoxelGrid.Func3Callback p0, bool p1, float p2, float p3, float p4, float p5, VDBUtilsAPI.IndexMesh* p6, float p7);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe float VdbApplyField(VDBUtilsAPI.Grid* p0, float* p1, float* p2, int p3, float p4, VolumetricOp.Func1Callback p5);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wit(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wiv(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wje(VDBUtilsAPI.Grid* p0, VDBUtilsAPI.Grid* p1, void* p2);

@@ -224,5 +224,21 @@ namespace OblaLio
         // A non-manifold point (the mesh context menu makes persistent points from these): a code of its
         // own (80, clear of the numbers above).
         NonManifold = 80,
+        // The V23 scripting's spellings: a point on one facet (NormalPoint, the facet) and a point
+        // holding a set of facets (Id, the area of facets).
+        NormalPoint = Facet,
+        Id = Area,
+        // The V23 facet scripting's spellings of a facet's corners A, B, C (V0 to V2) and sides AB, BC, AC
+        // (side 0 from V0 to V1, side 1 from V1 to V2, side 2 from V2 back to V0), and of a run of edges
+        // (the edge collection). Its single triangle, told apart there from a facet set, takes a code
+        // of its own (81, after NonManifold).
+        CornerA = Vertex0,
+        CornerB = Vertex1,
+        CornerC = Vertex2,
+        EdgeAB = Edge0,
+        EdgeBC = Edge1,
+        EdgeAC = Edge2,
+        EdgeSet = EdgeCollection,
+        Triangle = 81,
     }
 }

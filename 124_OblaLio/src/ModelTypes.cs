@@ -188,7 +188,16 @@ namespace OblaLio
         /// <summary>The order of the references decides the side (082 DCMDimensionCommandHelper).</summary>
         SelectionOrder = 23,
         /// <summary>The shortest span between the references (082 ConstraintPropagationHandler).</summary>
-        Shortest = 24
+        Shortest = 24,
+        // The V23 dimension scripting's spellings: its span cases MaxMax, MinMin, MaxMin and MinMax are
+        // Left, Right, Bottom and Top; an angle's flipped and kept sides are Inverse (Flip) and Direct
+        // (NoFlip).
+        Left = MaxMax,
+        Right = MinMin,
+        Bottom = MaxMin,
+        Top = MinMax,
+        Inverse = Flip,
+        Direct = NoFlip
     }
 
     public enum ClickType

@@ -334,6 +334,11 @@ public enum InteractionMode : int
     Sketch = 0,
     Section = 1,
     Solid = 2,
+    // The scripts' spellings: Design is the sketch (designer) mode; Surface (the section shown as a
+    // surface) and Auto (the window chooses the mode) take the next numbers.
+    Design = Sketch,
+    Surface = 3,
+    Auto = 4,
 }
 
 public enum LayoutGridDisplay : int

@@ -677,7 +677,12 @@ namespace OblaLio
 		Alive = Bound,
 		Dead = BoundDeleted,
 		// The scripting flyouts' spelling: a variable whose bound object was deleted.
-		Deleted = BoundDeleted
+		Deleted = BoundDeleted,
+		/// <summary>
+		/// Describes the state of the variable when more than one selection matches it, so none is
+		/// bound (the scripting flyouts show no preview for it).
+		/// </summary>
+		Ambiguous = Unbound + 1
 	}
 
 	/// <summary>

@@ -23,6 +23,11 @@ namespace OblaLio.Geometry
             this.densityParam = densityParam;
         }
 
+        public DensityPoint(Point3D point, double densityParam)
+            : this(point.X, point.Y, point.Z, densityParam)
+        {
+        }
+
         public double X
         {
             get { return x; }

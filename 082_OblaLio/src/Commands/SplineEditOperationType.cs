@@ -20,5 +20,9 @@ namespace OblaLio.Commands
         // The spline point tool's spellings (144 AddSplinePoint).
         AddSplineVertex = AddSplinePoint,
         RemoveSplineVertex = RemoveSplinePoint,
+
+        // The V23 curve script generator's spellings: a point inserted into or deleted from the spline.
+        Insert = AddSplinePoint,
+        Delete = RemoveSplinePoint,
     }
 }

@@ -202,6 +202,9 @@ namespace OblaLio.UserInterface
         Draw = Sketch,
         Intersect = ThreeD,
         Bump = Sketch,
-        Datum = Section
+        Datum = Section,
+        // The V23 scripts' spellings: Auto is the Automatic mode; Unknown is no mode.
+        Auto = Automatic,
+        Unknown = None
   };
 }

@@ -7,7 +7,7 @@ namespace OblaLio
     /// Owns one native filter pointer, created over a grid's native pointer and freed at most once
     /// on disposal.
     /// </summary>
-    public class VolumetricFilter : IDisposable
+    public class VolumetricFilter : IDisposable, OblaLio.Commands.IVolumetricFilter
     {
         internal unsafe VDBUtilsAPI.Filter* mFilter;
 

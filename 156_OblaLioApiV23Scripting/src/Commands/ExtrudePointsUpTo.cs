@@ -16,6 +16,7 @@ using Direction = OblaLio.Api.V23.Geometry.Direction;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+  using IPart = OblaLio.IPart;
   [ScriptGeneratorType(typeof(ExtrudePointUpToCommandInitializer))]
   public class ExtrudePointsUpTo
   {

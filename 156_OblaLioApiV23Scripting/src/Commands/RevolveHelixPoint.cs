@@ -17,6 +17,7 @@ using Line = OblaLio.Api.V23.Geometry.Line;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+  using IPart = OblaLio.IPart;
   [ScriptGeneratorType(typeof(RevolveHelixPointCommandInitializer))]
   public class RevolveHelixPoint
   {

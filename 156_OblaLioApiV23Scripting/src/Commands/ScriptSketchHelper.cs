@@ -84,7 +84,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// Every curve is tessellated into polyline points, all collected into one list, and a
         /// plane is fitted through them.
         /// </summary>
-        internal static Geometry.Plane SketchPlaneFromCurves(ICollection<Geometry.ITrimmedCurve> curves, bool setView = true)
+        internal static Geometry.Plane SketchPlaneFromCurves(this ICollection<Geometry.ITrimmedCurve> curves, bool setView = true)
         {
             return SketchPlaneFromPoints(curves.Aggregate(new List<Geometry.Point>(),
                                                                         (list, curve) =>

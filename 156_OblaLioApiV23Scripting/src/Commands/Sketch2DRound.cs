@@ -20,6 +20,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Sketch = Geometry.Sketch;
     using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
     using Point3D = OblaLio.Geometry.Point3D;
+    using Geometry = OblaLio.Geometry;
+    using FilletHelper = OblaLio.Geometry.FilletHelper;
+    using ParamPoint = OblaLio.Geometry.ParamPoint;
     using SelectionValidationAttribute2 = OblaLio.Scripting.SelectionValidationAttribute2;
     using ValueParameterAttribute = OblaLio.Scripting.ValueParameterAttribute;
     using LocalizedParameterAttribute = OblaLio.Scripting.LocalizedParameterAttribute;
@@ -207,7 +210,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             IEnumerable<Geometry.ITrimmedCurve> sketchCurves = InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>().
                 CurvesInActiveSketches.Select(curve => curve.TrimmedCurve);
 
-            Plane plane = ScriptSketchHelper.SketchPlaneFromCurves(Geometry.TrimmedCurve.Wrap(new[] { firstTrimmedCurve, secondTrimmedCurve }), setView);
+            Plane plane = ScriptSketchHelper.SketchPlaneFromCurves(OblaLio.Api.V23.Geometry.TrimmedCurve.Wrap(new[] { firstTrimmedCurve, secondTrimmedCurve }), setView);
             ParamPoint startu = FilletHelper.GetCurveParamPoint(firstTrimmedCurve, pointOnFirstTrimmedCurve);
             ParamPoint endu = FilletHelper.GetCurveParamPoint(secondTrimmedCurve, pointOnSecondTrimmedCurve);
 

@@ -15,6 +15,7 @@ using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+  using IPart = OblaLio.IPart;
   [ScriptGeneratorType(typeof(SweepPointCommandInitializer))]
   public class SweepPoints
   {

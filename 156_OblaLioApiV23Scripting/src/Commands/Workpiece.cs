@@ -19,6 +19,11 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IWorkpieceCushion = OblaLio.Api.V23.Scripting.Commands.CommandOptions.IWorkpieceCushion;
+    using WorkpieceType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.WorkpieceType;
+    using BoxWorkpieceCushion = OblaLio.Api.V23.Scripting.Commands.CommandOptions.BoxWorkpieceCushion;
+    using CylinderWorkpieceCushion = OblaLio.Api.V23.Scripting.Commands.CommandOptions.CylinderWorkpieceCushion;
+    using SphereWorkpieceCushion = OblaLio.Api.V23.Scripting.Commands.CommandOptions.SphereWorkpieceCushion;
     /// <summary>
     /// Builds a box, cylinder or sphere stock shape around the selected bodies and faces, with a
     /// cushion around it.

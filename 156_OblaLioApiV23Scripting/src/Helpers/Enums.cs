@@ -35,6 +35,10 @@ namespace OblaLio.Api.V23.Scripting.Helpers
         /// The intersection is an overlap.
         /// </summary>
         Overlap,
+        /// <summary>
+        /// No intersection found (another name of NoIntersection).
+        /// </summary>
+        None = NoIntersection,
     }
     /// <summary>
     /// Describes the intersection.
@@ -53,6 +57,10 @@ namespace OblaLio.Api.V23.Scripting.Helpers
         /// The intersection is an overlap.
         /// </summary>
         Overlap,
+        /// <summary>
+        /// No intersection found (another name of NoIntersection).
+        /// </summary>
+        None = NoIntersection,
     }
     /// <summary>
     /// Options for the OblaLio MessageBox button.

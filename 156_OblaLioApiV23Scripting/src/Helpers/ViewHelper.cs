@@ -365,7 +365,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
         public static SetViewModeCommandResult SetViewMode(InteractionMode mode, ICommandInfo info = null)
         {
             info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
-            SetViewModeCommandResult result = new SetViewModeCommandResult(new ShowSectionCommandInitializer(InteractionWindow.ActiveWindow, InteractionModeHelper.GetInternal(mode), null, false, true, info).Execute(), info);
+            SetViewModeCommandResult result = new SetViewModeCommandResult(new ShowSectionCommandInitializer(InteractionWindow.ActiveWindow, InteractionModeHelper.GetInternalMode(mode), null, false, true, info).Execute(), info);
             return result;
         }
 
@@ -387,7 +387,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
             info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             // A null plane passes null to the initializer. Otherwise the plane is created on the
             // root part of the active design context.
-            SetViewModeCommandResult result = new SetViewModeCommandResult(new ShowSectionCommandInitializer(InteractionWindow.ActiveWindow, InteractionModeHelper.GetInternal(mode), 
+            SetViewModeCommandResult result = new SetViewModeCommandResult(new ShowSectionCommandInitializer(InteractionWindow.ActiveWindow, InteractionModeHelper.GetInternalMode(mode), 
                 sketchPlane == null ? null : OblaLio.UserInterface.SectionPlane.Create(InteractionWindow.ActiveWindow.GetActiveContext<OblaLio.UserInterface.IDesignContext> ().RootPart, Plane.Unwrap("plane", sketchPlane)), true, true, info).Execute(), info);
             return result;
         }

@@ -15,11 +15,13 @@ using DesignBody = OblaLio.Api.V23.DesignBody;
 using DesignFace = OblaLio.Api.V23.DesignFace;
 using DesignMesh = OblaLio.Api.V23.DesignMesh;
 using Point = OblaLio.Api.V23.Geometry.Point;
+using Func3Callback = OblaLio.VoxelGrid.Func3Callback;
+using Func1Callback = OblaLio.VolumetricOp.Func1Callback;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
     using Session = OblaLio.UserInterface.Session;
-    public static class CustomMethods
+    public static partial class CustomMethods
     {
         /// <summary>
         /// Converts the mesh into CAD on the main thread and, only when conversion reports success,

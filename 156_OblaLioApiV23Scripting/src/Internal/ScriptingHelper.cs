@@ -821,6 +821,16 @@ namespace OblaLio.Api.V23.Scripting.Internal
         }
 
         /// <summary>
+        /// The selection-point generator in the recorder's current mode, for callers that say
+        /// whether the order of the points matters. The written forms keep the points' order, which
+        /// serves both.
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points, bool orderDependent)
+        {
+            return GenerateSelection(points, null);
+        }
+
+        /// <summary>
         /// Selection-point version of the generator. Points keep their selection info, so click
         /// groups, named groups and rays can be recorded. ignoreSpecial is set by the
         /// special-selection check itself to stop it from being re-entered.

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands;
+using CommandOptions = OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;

@@ -133,7 +133,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           {
             SeedItems = initializer.SeedItems
           };
-          return new PowerSelectionRoundScriptGenerator().GenerateScript(holeScripter);
+          return new PowerSelectionSurfaceHoleScriptGenerator().GenerateScript(holeScripter);
         case Inference.FaceInferredRelation.RelationType.ByRoundChainEnd:
           return null;
         case Inference.FaceInferredRelation.RelationType.ByColor:

@@ -15,6 +15,9 @@ namespace OblaLio.Scripting.Legacy
         Unbound,
 
         // Just created, before any selection is bound: no bound selection yet
-        Created = Unbound
+        Created = Unbound,
+
+        // More than one selection matches, so none is bound
+        Ambiguous = Unbound + 1
     }
 }
