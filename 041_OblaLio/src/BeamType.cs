@@ -46,6 +46,10 @@ namespace OblaLio
     Ellipse = 6,
     Rectangular = 7,
     Annular = 8,
-    Circular = 9
+    Circular = 9,
+    /// <summary>
+    /// The V23 scripting's spelling of <see cref="Cable"/>.
+    /// </summary>
+    Hawser = Cable
   }
 }

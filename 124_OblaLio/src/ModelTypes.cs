@@ -94,7 +94,11 @@ namespace OblaLio
         /// <summary>A datum line the API V19 user creates, none of the axes (V19 DatumLine.Create).</summary>
         NormalDimension = None,
         /// <summary>An imported construction axis, none of the axes (168 StrideTranslator).</summary>
-        Other = None
+        Other = None,
+        /// <summary>The V23 scripting's spellings of the X, Y and Z axes.</summary>
+        AxisX = X,
+        AxisY = Y,
+        AxisZ = Z
     }
 
     public enum BillOfMaterialsType

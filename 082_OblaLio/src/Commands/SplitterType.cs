@@ -21,6 +21,14 @@ namespace OblaLio.Commands
         Offset = 5,
         LinearPerpendicularToEdge = 6,
         LinearExtendPoints = 7,
-        Tool = 8
+        Tool = 8,
+        // The V23 scripting's spellings: FaceEdge is the split through a point on the face or an edge
+        // along U and V, FaceEdgePerpendicular the split across the face from an edge point,
+        // FaceEdgeCurveSegment the split between two edge points, IntersectionSplitter the split by a
+        // cutter face or curves.
+        FaceEdge = EdgeOrFacePoint,
+        FaceEdgePerpendicular = OneEdgePerpendicular,
+        FaceEdgeCurveSegment = TwoEdge,
+        IntersectionSplitter = FaceOrCurves
     }
 }

@@ -890,6 +890,10 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// attribute.
         /// </summary>
         FaceOrCurves = 3,
+        /// <summary>
+        /// The split script generator's spelling of the split along U and V through a point.
+        /// </summary>
+        UV = EdgeOrFacePoint,
     }
     /// <summary>
     /// The StlInputOptions.
