@@ -94,7 +94,11 @@ namespace OblaLio
         /// <summary>A datum line the API V19 user creates, none of the axes (V19 DatumLine.Create).</summary>
         NormalDimension = None,
         /// <summary>An imported construction axis, none of the axes (168 StrideTranslator).</summary>
-        Other = None
+        Other = None,
+        /// <summary>The V23 scripting's spellings of the X, Y and Z axes.</summary>
+        AxisX = X,
+        AxisY = Y,
+        AxisZ = Z
     }
 
     public enum BillOfMaterialsType
@@ -188,7 +192,16 @@ namespace OblaLio
         /// <summary>The order of the references decides the side (082 DCMDimensionCommandHelper).</summary>
         SelectionOrder = 23,
         /// <summary>The shortest span between the references (082 ConstraintPropagationHandler).</summary>
-        Shortest = 24
+        Shortest = 24,
+        // The V23 dimension scripting's spellings: its span cases MaxMax, MinMin, MaxMin and MinMax are
+        // Left, Right, Bottom and Top; an angle's flipped and kept sides are Inverse (Flip) and Direct
+        // (NoFlip).
+        Left = MaxMax,
+        Right = MinMin,
+        Bottom = MaxMin,
+        Top = MinMax,
+        Inverse = Flip,
+        Direct = NoFlip
     }
 
     public enum ClickType
