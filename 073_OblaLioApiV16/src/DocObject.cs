@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace OblaLio.Api.V16
 {
@@ -22,6 +23,16 @@ namespace OblaLio.Api.V16
         public bool IsDeleted
         {
             get { return RawSubject.IsDeleted; }
+        }
+
+        public ICollection<TDocObject> GetChildren<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetChildren<TDocObject>(Unwrap("this", this));
+        }
+
+        public ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
         }
 
         /// <summary>

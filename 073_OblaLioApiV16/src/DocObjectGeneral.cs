@@ -27,6 +27,16 @@ namespace OblaLio.Api.V16
             get { return RawSubject.IsDeleted; }
         }
 
+        public ICollection<TDocObject> GetChildren<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetChildren<TDocObject>(Unwrap("this", this));
+        }
+
+        public ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
+        }
+
         /// <summary>
         /// Null in gives null out; the same subject always gives the same wrapper.
         /// </summary>

@@ -1,10 +1,13 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace OblaLio.Api.V16
 {
     /// <summary>
-    /// Wraps the program's evaluations for V16 callers: a mesh body, a body, a face, an edge or a
-    /// stored selection (a Group) in its own wrapper, a mesh region or a sketch curve in the wrapper its caller asks for,
+    /// Wraps the program's evaluations for V16 callers: a mesh body, a body, a face, an edge (a
+    /// master face or edge in a DesignFace or DesignEdge), a part, a component, a beam, a curve
+    /// point or a stored selection (a Group) in its own wrapper, a mesh region or a sketch curve in the wrapper its caller asks for,
     /// another occurrence in a DocObjectGeneral, any other evaluation in a master DocObject,
     /// reusing the wrapper made for the same subject.
     /// </summary>
@@ -43,6 +46,47 @@ namespace OblaLio.Api.V16
             }
         }
 
+        /// <summary>
+        /// The wrappers of the subject's immediate children that are of the kind TDocObject.
+        /// </summary>
+        internal static ICollection<TDocObject> GetChildren<TDocObject>(IEvaluation subject)
+            where TDocObject : class, IDocObject
+        {
+            return subject.GetChildren<IEvaluation>().Select(CreateWrapper).OfType<TDocObject>().ToArray();
+        }
+
+        /// <summary>
+        /// The wrappers of all the subject's descendants that are of the kind TDocObject: its
+        /// children, their children, and under a component the part occurrence it shows, each
+        /// object once.
+        /// </summary>
+        internal static ICollection<TDocObject> GetDescendants<TDocObject>(IEvaluation subject)
+            where TDocObject : class, IDocObject
+        {
+            var seen = new HashSet<IEvaluation> { subject };
+            var results = new List<TDocObject>();
+            var pending = new Stack<IEvaluation>();
+            pending.Push(subject);
+            while (pending.Count > 0)
+            {
+                IEvaluation parent = pending.Pop();
+                var children = new List<IEvaluation>(parent.GetChildren<IEvaluation>());
+                var component = parent as OblaLio.IComponent;
+                if (component != null && component.SourceOccurrence != null)
+                    children.Add(component.SourceOccurrence);
+                foreach (IEvaluation child in children)
+                {
+                    if (!seen.Add(child))
+                        continue;
+                    var wrapper = CreateWrapper(child) as TDocObject;
+                    if (wrapper != null)
+                        results.Add(wrapper);
+                    pending.Push(child);
+                }
+            }
+            return results;
+        }
+
         private static IDocObject Create(IEvaluation subject)
         {
             if (subject is IMesh)
@@ -50,9 +94,17 @@ namespace OblaLio.Api.V16
             if (subject is INominalBody)
                 return new DesignBodyGeneral((INominalBody)subject);
             if (subject is INominalFace)
-                return new DesignFaceGeneral((INominalFace)subject);
+                return subject is IOccurrence ? (IDocObject)new DesignFaceGeneral((INominalFace)subject) : new DesignFace((INominalFace)subject);
             if (subject is INominalEdge)
-                return new DesignEdgeGeneral((INominalEdge)subject);
+                return subject is IOccurrence ? (IDocObject)new DesignEdgeGeneral((INominalEdge)subject) : new DesignEdge((INominalEdge)subject);
+            if (subject is OblaLio.IPart)
+                return subject is IOccurrence ? (IDocObject)new PartGeneral((OblaLio.IPart)subject) : new Part((OblaLio.IPart)subject);
+            if (subject is OblaLio.IComponent)
+                return new ComponentGeneral((OblaLio.IComponent)subject);
+            if (subject is OblaLio.IBeam)
+                return new BeamGeneral((OblaLio.IBeam)subject);
+            if (subject is OblaLio.ISegmentPoint)
+                return new CurvePointGeneral((OblaLio.ISegmentPoint)subject);
             if (subject is IStoredSelection)
                 return new Group((IStoredSelection)subject);
             if (subject is IOccurrence)

@@ -10,5 +10,15 @@ namespace OblaLio.Api.V16
         /// Whether the object behind the wrapper is deleted.
         /// </summary>
         bool IsDeleted { get; }
+
+        /// <summary>
+        /// The immediate children of the object that are of the kind TDocObject.
+        /// </summary>
+        System.Collections.Generic.ICollection<TDocObject> GetChildren<TDocObject>() where TDocObject : class, IDocObject;
+
+        /// <summary>
+        /// All the descendants of the object that are of the kind TDocObject.
+        /// </summary>
+        System.Collections.Generic.ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject;
     }
 }

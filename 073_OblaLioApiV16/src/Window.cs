@@ -98,6 +98,14 @@ namespace OblaLio.Api.V16
             OnMainThread(() => subject.SelectedView.SetViewProjection(scaledProjection, false, false));
         }
 
+        /// <summary>
+        /// Gets the active interaction context.
+        /// </summary>
+        public InteractionContext ActiveContext
+        {
+            get { return new InteractionContext(subject); }
+        }
+
         public InteractionMode InteractionMode
         {
             get { return OnMainThread(() => subject.SectionMode.GetExteralMode()); }

@@ -54,5 +54,10 @@ namespace OblaLio.Api.V16
         {
             return DesignBodyGeneral.Wrap(subjects);
         }
+
+        public static ICollection<IBeam> Wrap(this ICollection<OblaLio.IBeam> subjects)
+        {
+            return BeamGeneral.Wrap(subjects);
+        }
     }
 }

@@ -47,5 +47,17 @@ namespace OblaLio.Api.V16.Geometry
         {
             return subject.GetPolyline(options.ToInternal()).Select(point => Point.Wrap(point)).ToArray();
         }
+
+        /// <summary>Orthogonal projection of the supplied point onto the segment.</summary>
+        public CurveEvaluation ProjectPoint(Point point)
+        {
+            return CurveEvaluation.Wrap(subject.ProjectPointToCurve(Point.Unwrap("point", point)));
+        }
+
+        /// <summary>Whether the segment contains the specified point.</summary>
+        public bool ContainsPoint(Point point)
+        {
+            return subject.ContainsPoint(Point.Unwrap("point", point));
+        }
     }
 }

@@ -19,5 +19,15 @@ namespace OblaLio.Api.V16.Geometry
 
         /// <summary>Points along the curve, from start to end, within the given deviations.</summary>
         IList<Point> GetPolyline(PolylineOptions options);
+
+        /// <summary>
+        /// The evaluation of the curve at the foot of the perpendicular from the point.
+        /// </summary>
+        CurveEvaluation ProjectPoint(Point point);
+
+        /// <summary>
+        /// Whether the point lies on the curve segment.
+        /// </summary>
+        bool ContainsPoint(Point point);
     }
 }

@@ -10,6 +10,7 @@ using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using IPart = OblaLio.IPart;
     /// <summary>
     /// Generates sceipt for ActivatePartCommand command on the V17
     /// scripting "helper" class

@@ -12,6 +12,7 @@ using Point3D = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// Records a datum point in one of three forms: a pre-selected curve or edge point, two edge or
     /// curve points, or a reference plus U/V parameters.

@@ -6,6 +6,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using IComponent = OblaLio.IComponent;
     /// <summary>
     /// Records hide-others for the current selection, or for a single preselected component.
     /// </summary>

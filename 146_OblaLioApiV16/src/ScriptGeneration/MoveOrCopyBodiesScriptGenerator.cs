@@ -7,6 +7,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using IComponent = OblaLio.IComponent;
     /// <summary>
     /// Generates sceipt for MoveOrCopyBodiesScriptGenerator command on the V17
     /// scripting "helper" class

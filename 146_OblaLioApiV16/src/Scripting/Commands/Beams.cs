@@ -6,6 +6,8 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
+    using Parts = OblaLio.Api.V16;
     /// <summary>
     /// Provides functionalities for processing beam commands.
     /// </summary>

@@ -8,10 +8,9 @@ using static OblaLio.Commands.CAE.Beams.CrossSectionItem;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 
-using IPart = OblaLio.IPart;
-
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
     /// <summary>
     /// Internal enumStep Helper
     /// </summary>

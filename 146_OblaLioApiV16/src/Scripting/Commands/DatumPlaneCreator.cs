@@ -17,6 +17,7 @@ using Frame = OblaLio.Api.V16.Geometry.Frame;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
     /// <summary>
     /// Static helpers that create reference planes in the current part; every overload ends in the
     /// origin and z-direction overload.

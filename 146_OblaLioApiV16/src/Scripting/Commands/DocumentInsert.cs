@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
     /// <summary>
     /// A command that inserts a file into the current design.
     /// </summary>

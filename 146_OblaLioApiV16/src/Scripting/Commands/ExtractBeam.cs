@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+  using IBeam = OblaLio.IBeam;
   /// <summary>
   /// A class used for extracting beam from solid part.
   /// </summary>

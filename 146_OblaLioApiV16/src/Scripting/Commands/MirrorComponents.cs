@@ -14,6 +14,7 @@ using System.Collections.ObjectModel;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IComponent = OblaLio.IComponent;
     /// <summary>
     /// Mirrors part/sub-assembly.
     /// </summary>

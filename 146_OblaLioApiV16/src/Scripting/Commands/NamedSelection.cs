@@ -14,6 +14,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IPart = OblaLio.IPart;
     /// <summary>This class contains the Named Selection commands.</summary>
     /// <intmlink target="T:OblaLio.Api.V16.Scripting.Commands.NamedSelection" />
     public class NamedSelection
@@ -66,7 +67,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// object's table when one exists, otherwise the current part's table, and returns null
         /// only if neither table exists.
         /// </summary>
-        private static OblaLio.Api.V16.Scripting.Selection.Group GetGroup(string name, bool isNamedFilletSelection = false)
+        private static OblaLio.Api.V16.Group GetGroup(string name, bool isNamedFilletSelection = false)
         {
             var storedSelectionTable = StoredSelectionHelper.GetStoredSelectionTable(InteractionWindow.ActiveWindow.Object);
             if (storedSelectionTable != null)
@@ -93,7 +94,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
                 // When nothing matches, FirstOrDefault gives null and the result is whatever
                 // Group.Wrap returns for null.
-                return OblaLio.Api.V16.Scripting.Selection.Group.Wrap(list.FirstOrDefault());
+                return OblaLio.Api.V16.Group.Wrap(list.FirstOrDefault());
 
             }
             else
@@ -121,7 +122,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             }
 
             list1.AddRange(storedSelectionTable.GetChildren<INamedScriptParameter>().Where(i => i.Name == name));
-            return OblaLio.Api.V16.Scripting.Selection.Group.Wrap(list1.FirstOrDefault());
+            return OblaLio.Api.V16.Group.Wrap(list1.FirstOrDefault());
 
             }
         }
@@ -144,7 +145,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
             // A script parameter found by name fails this cast, so only named selections can be
             // renamed.
-            var selection = OblaLio.Api.V16.Scripting.Selection.Group.Unwrap("group", group) as INamedSelection;
+            var selection = OblaLio.Api.V16.Group.Unwrap("group", group) as INamedSelection;
 
             if (selection == null)
             {
@@ -188,7 +189,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 return new CommandResults.CreateNamedSelectionGroupResult(false, null);
             }
 
-            var selection = OblaLio.Api.V16.Scripting.Selection.Group.Unwrap("group", group) as INamedSelection;
+            var selection = OblaLio.Api.V16.Group.Unwrap("group", group) as INamedSelection;
             if (selection == null)
             {
                 return new CommandResults.CreateNamedSelectionGroupResult(false, null);
@@ -248,7 +249,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                     return new CommandResults.CreateNamedSelectionGroupResult(false, null);
                 }
 
-                var selection = OblaLio.Api.V16.Scripting.Selection.Group.Unwrap("group", group) as INamedSelection;
+                var selection = OblaLio.Api.V16.Group.Unwrap("group", group) as INamedSelection;
                 if (selection == null)
                 {
                     return new CommandResults.CreateNamedSelectionGroupResult(false, null);
@@ -293,7 +294,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                     return new CommandResults.CreateNamedSelectionGroupResult(false, null);
                 }
 
-                var selection = OblaLio.Api.V16.Scripting.Selection.Group.Unwrap("group", group) as INamedSelection;
+                var selection = OblaLio.Api.V16.Group.Unwrap("group", group) as INamedSelection;
                 if (selection == null)
                 {
                     return new CommandResults.CreateNamedSelectionGroupResult(false, null);

@@ -2,6 +2,7 @@
 
 namespace OblaLio.Api.V16.Scripting.Internal
 {
+    using IPart = OblaLio.IPart;
 using OblaLio;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting;

@@ -1,0 +1,10 @@
+namespace OblaLio.Api.V16
+{
+    /// <summary>
+    /// A part, master or occurrence, as the V16 scripting's commands take and return it (the
+    /// content of a component, the profile of beams, the target part of a command).
+    /// </summary>
+    public interface IPart : IDocObject
+    {
+    }
+}
