@@ -25,6 +25,14 @@ namespace OblaLio.Api.V16
             get { return RawSubject.IsDeleted; }
         }
 
+        /// <summary>
+        /// The wrapper of the object's parent; null for an object without one.
+        /// </summary>
+        public IDocObject Parent
+        {
+            get { return DocObjectHelper.CreateWrapper(Unwrap("this", this).Parent); }
+        }
+
         public ICollection<TDocObject> GetChildren<TDocObject>() where TDocObject : class, IDocObject
         {
             return DocObjectHelper.GetChildren<TDocObject>(Unwrap("this", this));

@@ -12,6 +12,14 @@ namespace OblaLio.Api.V16
         }
 
         /// <summary>
+        /// A master part is its own master.
+        /// </summary>
+        public Part Master
+        {
+            get { return this; }
+        }
+
+        /// <summary>
         /// The program's part of a wrapper (master or occurrence); null gives null, a deleted
         /// part throws under argName.
         /// </summary>

@@ -15,6 +15,14 @@ namespace OblaLio.Api.V16
         {
         }
 
+        /// <summary>
+        /// The wrapper of the master part at the end of the occurrence's chain of originals.
+        /// </summary>
+        public Part Master
+        {
+            get { return (Part)DocObjectHelper.CreateWrapper(Occurrence.GetMaster(Unwrap("this", this))); }
+        }
+
         internal static IPart Wrap(OblaLio.IPart subject)
         {
             return (IPart)DocObjectGeneral.Wrap(subject);

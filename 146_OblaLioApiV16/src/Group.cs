@@ -11,6 +11,14 @@ namespace OblaLio.Api.V16
         {
         }
 
+        /// <summary>
+        /// The name of the stored selection.
+        /// </summary>
+        public string Name
+        {
+            get { return Unwrap("this", this).GetName(true); }
+        }
+
         internal static Group Wrap(IStoredSelection subject)
         {
             return (Group)DocObjectHelper.CreateWrapper(subject);

@@ -45,6 +45,11 @@ namespace OblaLio.Api.V16
             return TrimmedCurve.Unwrap(argName, wrappers);
         }
 
+        public static IEvaluation Unwrap(this IDocObject wrapper, string argName)
+        {
+            return DocObjectGeneral.Unwrap(argName, wrapper);
+        }
+
         public static IDesignFace Wrap(this INominalFace subject)
         {
             return DesignFaceGeneral.Wrap(subject);

@@ -1,4 +1,3 @@
-using OblaLio.Api.Commands.InternalCommands;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Collections;

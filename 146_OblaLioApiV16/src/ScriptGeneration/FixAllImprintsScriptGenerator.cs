@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
 using System.Text;
-using OblaLio.Api.Commands.InternalCommands;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Internal;

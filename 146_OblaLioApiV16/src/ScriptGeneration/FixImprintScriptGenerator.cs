@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using OblaLio.Api.Commands.InternalCommands;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Commands;
