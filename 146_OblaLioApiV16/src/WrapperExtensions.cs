@@ -45,6 +45,11 @@ namespace OblaLio.Api.V16
             return TrimmedCurve.Unwrap(argName, wrappers);
         }
 
+        public static IEvaluation Unwrap(this IDocObject wrapper, string argName)
+        {
+            return DocObjectGeneral.Unwrap(argName, wrapper);
+        }
+
         public static IDesignFace Wrap(this INominalFace subject)
         {
             return DesignFaceGeneral.Wrap(subject);
@@ -53,6 +58,11 @@ namespace OblaLio.Api.V16
         public static ICollection<IDesignBody> Wrap(this ICollection<INominalBody> subjects)
         {
             return DesignBodyGeneral.Wrap(subjects);
+        }
+
+        public static ICollection<IBeam> Wrap(this ICollection<OblaLio.IBeam> subjects)
+        {
+            return BeamGeneral.Wrap(subjects);
         }
     }
 }
