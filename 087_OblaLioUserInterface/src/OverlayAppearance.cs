@@ -55,6 +55,14 @@ namespace OblaLio.UserInterface
             this.Ghost = ghost;
         }
 
+        /// <summary>
+        /// Overlay with the given fill style only (no color, visibility unchanged).
+        /// </summary>
+        public OverlayAppearance(FillStyle fillStyle)
+            : this(fillStyle, null)
+        {
+        }
+
 
 
         /// <summary>

@@ -175,7 +175,7 @@ namespace OblaLio.UserInterface {
             // The new radius is the old radius less the signed travel along Direction, snapped to
             // the grid and clamped at zero. With radius 4 and a move of 1.5 along Direction, the
             // result is 2.5; a move of 6 gives 0, never a negative value.
-            double snappedRadius = ToolHelper.Snap(CurrentContext, radius - resultsLength);
+            double snappedRadius = ToolHelper.Snap(CurrentContext, radius - resultsLength, DimensionValueType.Length);
             return snappedRadius < 0 ? 0 : snappedRadius;
         }
 

@@ -26,6 +26,18 @@ namespace OblaLio.UserInterface
         private System.Drawing.Color color;
 
         /// <summary>
+        /// Nothing is shown until Update gives a plane; each update fades the plane in up to
+        /// endAlpha.
+        /// </summary>
+        public PreviewSurface(IInteractionWindow window)
+        {
+            this.window = window;
+            this.extent = BoxUV.Empty;
+            this.fadeAnimator = new FadeAnimator(endAlpha);
+            this.fadeAnimator.Step += this.fadeAnimatorStep;
+        }
+
+        /// <summary>
         /// Clears first, so an empty body collection leaves no plane drawn; nomFace must be
         /// non-null once bodies are present.
         /// </summary>

@@ -284,7 +284,7 @@ namespace OblaLio.UserInterface
 							double value = snap.SnapValue;
 							if (face != null && face.IsDeleted == false)
 							{
-								Vector faceNormal = face.ModelerFace.Normal(DragLocation);
+								Direction faceNormal = face.ModelerFace.Normal(DragLocation);
 								if (Vector.Dot(faceNormal, Direction) < 0)
 								{
 									value = -value;

@@ -1189,7 +1189,7 @@ namespace OblaLio.UserInterface
 			}
 			foreach (KeyValuePair<ISolidBody, BodyDisplayTmp> solidBody in port.SolidBodies)
 			{
-				render.DrawBodyDisplay((IBodyDisplayBase) solidBody.Value, DxWrapper.Technique.Shade, overColor, SelectionStyle.None, false, true, new Color?(overColor));
+				render.DrawBodyDisplay((IBodyDisplayBase) solidBody.Value, DxWrapper.Technique.Shade, overColor, SelectionStyle.None, false, true, overColor);
 				if (port.PortType == PortType.Inlet || port.PortType == PortType.Outlet)
 					this.DrawPortArrow(port.NomFace, solidBody.Key, port.PortType, overColor, render, pixelSize);
 			}

@@ -165,7 +165,7 @@ namespace OblaLio.UserInterface
 		{
 			get
 			{
-				return Collections.CollectionHelper.AsReadOnly(new Set<INominalBody>(Walk.Filter<INominalBody>(targets, eval => !eval.IsDeleted)));
+				return Collections.CollectionHelper.AsReadOnly(new Set<INominalBody>(Walk.Filter<INominalBody>(Walk.Filter<INominalBody>(targets), eval => !eval.IsDeleted)));
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace OblaLio.UserInterface
 		{
 			get
 			{
-				return Collections.CollectionHelper.AsReadOnly(new Set<IMesh>(Walk.Filter<IMesh>(targets, eval => !eval.IsDeleted)));
+				return Collections.CollectionHelper.AsReadOnly(new Set<IMesh>(Walk.Filter<IMesh>(Walk.Filter<IMesh>(targets), eval => !eval.IsDeleted)));
 			}
 		}
 

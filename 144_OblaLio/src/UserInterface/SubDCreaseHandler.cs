@@ -499,7 +499,7 @@ namespace OblaLio.UserInterface
             this.sharpenButton = this.CreateButton("SubDCreaseToolSharpen", OptionButtonStyle.ImageLeftTextBelow, null);
             // The buttons are bound to the same command ids the handler registers, so they enable
             // and disable through the handler's Update callbacks.
-            group1.SubItems.AddRange(this.sharpenButton, this.smoothOption);
+            OblaLio.Collections.CollectionHelper.AddRange(group1.SubItems, this.sharpenButton, this.smoothOption);
 
             this.SubItems.Add(group1);
         }

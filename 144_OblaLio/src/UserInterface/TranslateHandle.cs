@@ -74,7 +74,7 @@ internal class TranslateHandle : TransformBaseHandle, IMinimalMoveGizmo
             if (LegacyBehavior.IsLegacy(1.121))
                 return base.DragValue;
 
-            return ToolHelper.Snap(CurrentContext, AbsoluteDragValue - StartValue);
+            return ToolHelper.Snap(CurrentContext, AbsoluteDragValue - StartValue, DimensionValueType.Length);
         }
     }
 
