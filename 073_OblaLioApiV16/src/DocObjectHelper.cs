@@ -6,7 +6,7 @@ namespace OblaLio.Api.V16
 {
     /// <summary>
     /// Wraps the program's evaluations for V16 callers: a mesh body, a body, a face, an edge (a
-    /// master face or edge in a DesignFace or DesignEdge), a part, a component, a beam, a curve
+    /// master face or edge in a DesignFace or DesignEdge), a part, a component (a master one in a Component), a beam, a curve
     /// point or a stored selection (a Group) in its own wrapper, a mesh region or a sketch curve in the wrapper its caller asks for,
     /// another occurrence in a DocObjectGeneral, any other evaluation in a master DocObject,
     /// reusing the wrapper made for the same subject.
@@ -100,7 +100,7 @@ namespace OblaLio.Api.V16
             if (subject is OblaLio.IPart)
                 return subject is IOccurrence ? (IDocObject)new PartGeneral((OblaLio.IPart)subject) : new Part((OblaLio.IPart)subject);
             if (subject is OblaLio.IComponent)
-                return new ComponentGeneral((OblaLio.IComponent)subject);
+                return subject is IOccurrence ? (IDocObject)new ComponentGeneral((OblaLio.IComponent)subject) : new Component((OblaLio.IComponent)subject);
             if (subject is OblaLio.IBeam)
                 return new BeamGeneral((OblaLio.IBeam)subject);
             if (subject is OblaLio.ISegmentPoint)

@@ -32,6 +32,11 @@ namespace OblaLio.Api.V16
             return subjects.Select(Wrap).ToArray();
         }
 
+        internal static IList<IWireCurve> Wrap(IList<ISketchCurve> subjects)
+        {
+            return subjects.Select(Wrap).ToArray();
+        }
+
         internal static ISketchCurve Unwrap(string argName, IWireCurve wrapper)
         {
             return (ISketchCurve)DocObjectGeneral.Unwrap(argName, wrapper);

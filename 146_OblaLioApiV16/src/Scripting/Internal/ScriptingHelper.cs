@@ -24,10 +24,13 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// Writes a selection of picked points in the given mode (the recorder's mode when null);
         /// force is passed to the ray writer. The selection is always written inline with every
         /// point it is given, so shouldTokenize and filterRecordable, which callers set to false
-        /// to ask for exactly that, change nothing.
+        /// to ask for exactly that, change nothing; nor do makeCopy, includeTypeInCast and
+        /// visibleFaceIfRelatedFaceIsHidden, which callers name and no written form has: the
+        /// points are only read, and the selection text is the same whatever they ask.
         /// </summary>
         public static string GenerateSelection(this IList<ISelectionPoint> points, ScriptSelectionMode? scriptSelectionMode = null, bool force = false,
-            bool shouldTokenize = true, bool filterRecordable = true)
+            bool shouldTokenize = true, bool filterRecordable = true, bool makeCopy = false, bool includeTypeInCast = true,
+            bool visibleFaceIfRelatedFaceIsHidden = false)
         {
             return V17Helper.GenerateSelection(points, scriptSelectionMode, force);
         }
