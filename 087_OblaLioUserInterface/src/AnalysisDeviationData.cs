@@ -214,6 +214,26 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Deviation data holding the tool's settings; the source, target and results are filled
+        /// in by Create.
+        /// </summary>
+        public AnalysisDeviationData(AnalysisDeviationSamplingMode samplingMode, double samplingPercentage, double samplingLength, double tolerance,
+            System.Drawing.Color negColor, System.Drawing.Color posColor, System.Drawing.Color eqlColor, bool showSamplingPoints, bool showTarget, bool transparentTarget)
+        {
+            this.SamplingMode = samplingMode;
+            this.SamplingPercentage = samplingPercentage;
+            this.SamplingLength = samplingLength;
+            this.tolerance = tolerance;
+            this.Tolerance = tolerance;
+            this.NegColor = negColor;
+            this.PosColor = posColor;
+            this.EqlColor = eqlColor;
+            this.ShowSamplingPoints = showSamplingPoints;
+            this.ShowTarget = showTarget;
+            this.TransparentTarget = transparentTarget;
+        }
+
+        /// <summary>
         /// A function to update the tolerance of the deviation color range.
         /// </summary>
         public void UpdateTolerance()

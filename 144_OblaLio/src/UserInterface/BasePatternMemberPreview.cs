@@ -25,9 +25,9 @@ namespace OblaLio.UserInterface
             double pixelSizeAdjust = GetPixelSizeAdjust(scene);
             // update label values
             bool isLeftHanded = this.coordinateSystem.IsLeftHanded;
-            string xAxisLabel = this.coordinateSystem.GetAxisLabel(AxisId.X);
-            string yAxisLabel = this.coordinateSystem.GetAxisLabel(AxisId.Y);
-            string zAxisLabel = this.coordinateSystem.GetAxisLabel(AxisId.Z);
+            string xAxisLabel = CoordinateSystemDrawMethods.GetAxisLabel(this.coordinateSystem, AxisId.X);
+            string yAxisLabel = CoordinateSystemDrawMethods.GetAxisLabel(this.coordinateSystem, AxisId.Y);
+            string zAxisLabel = CoordinateSystemDrawMethods.GetAxisLabel(this.coordinateSystem, AxisId.Z);
             ICoordinateSystem parent = this.coordinateSystem.GetMaster<ICoordinateSystem>();
             Matrix parentTransform = this.coordinateSystem.GetTransformFromMaster();
 

@@ -268,6 +268,14 @@ namespace OblaLio.UserInterface
 			get { return tool.Window; }
 		}
 
+		/// <summary>
+		/// The window's root context, which the pull commands are made in.
+		/// </summary>
+		protected IRootContext RootContext
+		{
+			get { return tool.Window.RootContext; }
+		}
+
 		protected ICollection<INominalEdge> isolatedSelectedEdges;
 
 

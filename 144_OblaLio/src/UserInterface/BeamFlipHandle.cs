@@ -218,6 +218,22 @@ namespace OblaLio.UserInterface
     private readonly int offset;
     private readonly BeamDimensionType dimType;
 
+    /// <summary>
+    /// A length dimension of the beam's anchor offset along one section axis, made as
+    /// SpotWeldDimension is: it follows session updates and goes away when the selection changes
+    /// (Dispose unhooks both).
+    /// </summary>
+    public BeamUIDimension(IBeam beam, UIObject parent, IUIDimensionGeometry geometry, int offset, BeamDimensionType dimType)
+      : base(beam, parent, geometry)
+    {
+      SpecialValueInfo = GetValueInfoByType(dimType);
+      this.appearance = DimensionAppearance.Length;
+      this.offset = offset;
+      this.dimType = dimType;
+      Window.Session.Updated += Updated;
+      Window.SelectionChanged += OnSelectionChanged;
+    }
+
     public override bool DrawDimensionLine
     {
       get { return base.DrawDimensionLine; }
@@ -585,6 +601,12 @@ namespace OblaLio.UserInterface
     {
       try
       {
+        IInteractionWindow window = Window;
+        if (window != null)
+        {
+          window.Session.Updated -= Updated;
+          window.SelectionChanged -= OnSelectionChanged;
+        }
       }
       finally
       {

@@ -28,6 +28,12 @@ namespace OblaLio.UserInterface
         private ICollection<IEvaluation> pullerGuideObjects;
         private ICollection<INominalEdge> selOrPreselEdges;
         private bool isLoftProfileGuideSwap;
+
+        public BlendPuller(PullTool tool)
+            : base(tool)
+        {
+            this.handleToVectors = new MultiValueDictionary<SphericalCoordinatesVector, TakeOffId>();
+        }
         private Set<IEvaluation> selfIntersectingGuides;
         private IList<ITrimmedCurve> multiCurvesGuides;
         private string guideNumsStr;
@@ -913,6 +919,13 @@ namespace OblaLio.UserInterface
             public Point3D point;
             public List<Direction> tangents;
             public List<TakeOffId> ids;
+
+            public TangentAverager(Point3D point, Direction tangent, TakeOffId id)
+            {
+                this.point = point;
+                this.tangents = new List<Direction> { tangent };
+                this.ids = new List<TakeOffId> { id };
+            }
 
             public TakeOffId FirstId
             {

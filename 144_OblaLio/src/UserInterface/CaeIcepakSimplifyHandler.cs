@@ -61,7 +61,6 @@ namespace OblaLio.UserInterface
             overlayAppearanceTracker = new OverlayAppearanceTracker();
             facetDisplays = new List<Level3Display>();
             selectionList = new List<INominalBody>();
-            previewSurface = new PreviewSurface(window);
         }
 
         public bool Cleanup

@@ -1,5 +1,4 @@
 using System.Drawing;
-using OblaLio.Design;
 using OblaLio.Geometry;
 
 namespace OblaLio.UserInterface

@@ -977,7 +977,7 @@ namespace OblaLio.UserInterface
             if (manager.SelectionMode == CrossSectionViewToolSelectionMode.PlacePivot)
             {
                 Point3D pivotPt; IDerivedGeometry transferGeometry; IDrawingView pivotView;
-                if (TryGetPivotFromEvaluation(this.CurrentContext.RootContext,
+                if (TryGetPivotFromEvaluation(this.RootContext,
                                               this.CurrentContext.PreselectionPoint,
                                               this.CurrentContext.Preselection,
                                               out pivotPt,
@@ -1042,7 +1042,7 @@ namespace OblaLio.UserInterface
                 if (manager.SelectionMode == CrossSectionViewToolSelectionMode.CutAligned)
                 {
                     if (TryGetBreakPointFromEvaluation
-                                    (false, this.CurrentContext.RootContext, preselection,
+                                    (false, this.RootContext, preselection,
                                         out IDrawingView view, out pt, out transferGeometry,
                                         out arrow, out segmentHandle))
                     {
@@ -1195,7 +1195,7 @@ namespace OblaLio.UserInterface
             if (selectionMode == CrossSectionViewToolSelectionMode.PlacePivot)
             {
                 Point3D pivotPt; IDerivedGeometry transferGeometry; IDrawingView view;
-                return TryGetPivotFromEvaluation(this.CurrentContext.RootContext,
+                return TryGetPivotFromEvaluation(this.RootContext,
                                                        SelectionPoint.Empty,
                                                        target,
                                                        out pivotPt,
@@ -1208,7 +1208,7 @@ namespace OblaLio.UserInterface
             // instead of only the arrowheads/handles.
             Point3D pt; IDerivedGeometry breakTransferGeometry;
             if (selectionMode == CrossSectionViewToolSelectionMode.CutAligned
-                && TryGetBreakPointFromEvaluation(false, this.CurrentContext.RootContext, target,
+                && TryGetBreakPointFromEvaluation(false, this.RootContext, target,
                                                         out IDrawingView breakView, out pt,
                                                         out breakTransferGeometry,
                                                         out ICrossSectionArrow arr,
@@ -1291,7 +1291,7 @@ namespace OblaLio.UserInterface
             if (manager.SelectionMode == CrossSectionViewToolSelectionMode.PlacePivot)
             {
                 Point3D pivotPt; IDerivedGeometry transferGeometry; IDrawingView view;
-                if (TryGetPivotFromEvaluation(this.CurrentContext.RootContext,
+                if (TryGetPivotFromEvaluation(this.RootContext,
                                               this.CurrentContext.PreselectionPoint,
                                               this.CurrentContext.Preselection,
                                               out pivotPt,
@@ -1312,7 +1312,7 @@ namespace OblaLio.UserInterface
                 IDrawingView view;
 
                 if (TryGetBreakPointFromEvaluation
-                                                (false, this.CurrentContext.RootContext,
+                                                (false, this.RootContext,
                                                 this.CurrentContext.Preselection,
                                                 out view, out pt, out transferGeometry,
                                                 out arrow, out segmentHandle)

@@ -15,6 +15,22 @@ namespace OblaLio.UserInterface
         private readonly ILine startRay;
         private bool swapped;
 
+        /// <summary>
+        /// The drag starts from the axis's current swap state, so each crossing of the origin
+        /// toggles the state the frame shows.
+        /// </summary>
+        public DatumReferenceFrameAxisArrowDragger(IInteractionWindow window, IEvaluation eval, ILine cursorRay)
+        {
+            this.axisArrowHandle = (IDatumReferenceFrameAxisArrowHandle)eval;
+            this.startRay = cursorRay;
+            this.nativeContext = NativeContextHelper.GetContext<INativeSpaceInteractionContext>(window, eval);
+            IDatumReferenceFrameEval datumAnnotation = this.axisArrowHandle.Parent;
+            if (NominalHelper.IsAlive(datumAnnotation))
+            {
+                this.swapped = this.axisArrowHandle.AxisId == AxisId.Z ? datumAnnotation.SwapZ : datumAnnotation.SwapX;
+            }
+        }
+
         public ICommand Drag(Vector translation)
         {
             return this.CreateCommand(translation);

@@ -172,7 +172,7 @@ namespace OblaLio.UserInterface
                         return layoutContainer.IsDraftingSketch && layoutContainer.AddLayoutCurves;
                     }))
                         Session.Current.ExecuteCommand(new Commands.SetNewSketchCommand(Window));
-                    Commands.SketchCurveModificationCommand.DoModification(this.RootContext, CurrentContext,
+                    Commands.SketchCurveModificationCommand.DoModification(this.Window.RootContext, CurrentContext,
                         Properties.Resources.SketchSplineCommandName, Commands.SketchCommandType.ModifySketchArcs, table);
                     eventArgs.Cancel = true;
                 }

@@ -13,6 +13,26 @@ namespace OblaLio.UserInterface
         ILine startRay;
         bool allLocked;
 
+        /// <summary>
+        /// Locked views stay where they are: only the unlocked drawing views among the entities are
+        /// moved, and when every view is locked the host is told so and does not drag.
+        /// </summary>
+        public DrawingViewDragger(IEnumerable<IEvaluation> evals, ILine cursorRay)
+        {
+            handled = new List<IEvaluation>(evals);
+            views = new List<IDrawingView>();
+            allLocked = true;
+            foreach (IEvaluation eval in handled)
+            {
+                if (eval is IDrawingView view && !view.Locked)
+                {
+                    views.Add(view);
+                    allLocked = false;
+                }
+            }
+            startRay = cursorRay;
+        }
+
         public bool AllViewsLocked { get { return allLocked; } }
 
         public ICollection<IEvaluation> HandledEntities

@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.UICommands;
 using OblaLio.Sketch;
-using OblaLio.Design;
 
 namespace OblaLio.UserInterface
 { 
@@ -15,6 +14,20 @@ namespace OblaLio.UserInterface
     {
         readonly ICheckBoxOption sizeCallout;
         readonly ICheckBoxOption directedLeader;
+
+        /// <summary>
+        /// One radio button for each attachment technique command the tool binds. The flag the tool
+        /// passes (true) is read as whether the choice can be changed: it sets the group's Enabled.
+        /// </summary>
+        public FeatureControlFrameToolAttachmentTechniqueOptionsPanelGroup(IDynamicToolOptionsPanel panel, bool enabled)
+            : base(panel)
+        {
+            sizeCallout = CreateRadioButton("AttachmentTechniqueSizeCallout", "AttachmentTechnique");
+            directedLeader = CreateRadioButton("AttachmentTechniqueDirectedLeader", "AttachmentTechnique");
+            SubItems.Add(sizeCallout);
+            SubItems.Add(directedLeader);
+            Enabled = enabled;
+        }
 
         protected override string HeaderText => Properties.Resources.AttachmentTechniqueHeaderText;
 
@@ -53,6 +66,20 @@ namespace OblaLio.UserInterface
 
     class FeatureControlFrameToolGeometricCharacteristicSymbolOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
+        /// <summary>
+        /// One row per tolerance category with its symbol buttons, in the order and with the
+        /// commands of the tool's HUD copy (form, profile, orientation, location, runout).
+        /// </summary>
+        public FeatureControlFrameToolGeometricCharacteristicSymbolOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+            SubItems.Add(CreateRow(Properties.Resources.FormTolerancesLabel, new[] { "GtolStraightness", "GtolFlatness", "GtolCircularity", "GtolCylindricity" }));
+            SubItems.Add(CreateRow(Properties.Resources.ProfileTolerancesLabel, new[] { "GtolProfileLine", "GtolProfileSurface" }));
+            SubItems.Add(CreateRow(Properties.Resources.OrientationTolerancesLabel, new[] { "GtolAngularity", "GtolPerpendicularity", "GtolParallelism" }));
+            SubItems.Add(CreateRow(Properties.Resources.LocationTolerancesLabel, new[] { "GtolPosition", "GtolConcentricity", "GtolSymmetry" }));
+            SubItems.Add(CreateRow(Properties.Resources.RunoutTolerancesLabel, new[] { "GtolCircularRunout", "GtolTotalRunout" }));
+        }
+
         IOptionGroup CreateRow(string label, string[] commands)
         {
             IOptionGroup optionRow = CreateRowContainer();

@@ -720,7 +720,7 @@ namespace OblaLio.UserInterface
                 {
                     if (value)
                     {
-                        Window.PushSelectionPostFilter(this, replace: true);
+                        Window.PushSelectionPostFilter(this, true);
                         // Sharing the tool's own selection list with the context means the
                         // handler, which was given the same list in the constructor, sees the
                         // window's selection directly.
@@ -728,7 +728,7 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
-                        Window.PopSelectionPostFilter(this, replace: true);
+                        Window.PopSelectionPostFilter(this, true);
                     }
                 }
 
