@@ -28,7 +28,11 @@ namespace OblaLio.UserInterface.DxUI
             Lock = OutlineEmphasis,
             Magnetic = OutlineEmphasis,
             PushButton = OutlineEmphasis,
-            ControlRectangle = OutlineEmphasis
+            ControlRectangle = OutlineEmphasis,
+            // The split body tool's spellings: a button whose forced state is not the current one has no
+            // effect; the active one is emphasized.
+            EffectNone = None,
+            EffectActive = OutlineEmphasis
         }
 
         public static ToolGuideButton AddButton(Dialog dialog, UICommand command, int id, int x, int y, int width, int height)
