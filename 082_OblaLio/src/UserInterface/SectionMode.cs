@@ -205,6 +205,9 @@ namespace OblaLio.UserInterface
         Datum = Section,
         // The V23 scripts' spellings: Auto is the Automatic mode; Unknown is no mode.
         Auto = Automatic,
-        Unknown = None
+        Unknown = None,
+        // The V23 sketch script generators' mode in which sketch points are written in 3D (sketching in
+        // the volume, not on the section plane): the last free bit.
+        Volume2d = 1 << 31
   };
 }

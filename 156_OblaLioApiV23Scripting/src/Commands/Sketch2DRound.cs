@@ -236,7 +236,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             FilletHelper.TrimCurvesForFillet(fillet, startu, endu, sketchCurves.ToList(), out newTrimmedCurve1List, out newTrimmedCurve2List);
 
             if (chamfer)
-                fillet = new LineSegment(fillet.StartPoint, fillet.EndPoint);
+                fillet = new Geometry.LineSegment(fillet.StartPoint, fillet.EndPoint);
 
             modifiedCurveTable.Add(null, fillet);
             if (trim)

@@ -58,7 +58,11 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// <summary>
         /// The Z axis which uses the global orientation
         /// </summary>
-        Z
+        Z,
+        /// <summary>
+        /// The simplify generator's spelling of Automatic, the default (no axis enforced).
+        /// </summary>
+        Undefined = Automatic
     }
     /// <summary>
     /// These options are available when measuring horizontal, vertical, and aligned measurements.
