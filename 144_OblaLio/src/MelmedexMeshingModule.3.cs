@@ -608,7 +608,7 @@ namespace OblaLio
 			}
 			foreach (BodyDisplay item3 in hashSet)
 			{
-				item3.TrySetMelmedexMeshPending(newVal: false);
+				item3.TrySetMelmedexMeshPending(false);
 			}
 			window.UpdateScenes(UpdateSceneType.BodyDisplays, true, true);
 		}

@@ -68,6 +68,16 @@ namespace OblaLio
 		Image meshPlayImage;
 
 		/// <summary>
+		/// The meshing module beside the modeling module, which tells it of modeling changes.
+		/// </summary>
+		private MelmedexMeshingModule(MelmedexModelingModule modelingModule, Core.DesignManager designManager, CoreCommandContainer commandContainer)
+			: base(designManager, commandContainer)
+		{
+			this.modelingModule = modelingModule;
+			modelingModule.RegisterModelingNotificationHandler(this);
+		}
+
+		/// <summary>
 		/// Add blocking command to OblaLio 
 		/// to implement the blocking process functions.
 		/// </summary>

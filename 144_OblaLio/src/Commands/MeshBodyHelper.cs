@@ -52,7 +52,8 @@ namespace OblaLio.Commands
 
         /// <summary>
         /// Whether sharp edges, sharp vertices or both are found. FindVertices is the earlier
-        /// scripting spelling of the default, Both (as the scripting options fall back to).
+        /// scripting spelling of the default, Both (as the scripting options fall back to);
+        /// JustEdges is the find-sharps tool's spelling of Edges.
         /// </summary>
         public enum FixSharpsFindVerticesEdgesOption
         {
@@ -60,6 +61,7 @@ namespace OblaLio.Commands
             Edges,
             Vertices,
             FindVertices = Both,
+            JustEdges = Edges,
         }
 
         /// <summary>
@@ -453,6 +455,126 @@ namespace OblaLio.Commands
             if (meshOcc != null)
                 masterToGlobal = meshOcc.TransformFromMaster * masterToGlobal;
             return masterToGlobal;
+        }
+    
+
+        /// <summary>
+        /// A new mesh in the part of the lattice of struts given as pairs of points (each
+        /// consecutive pair one strut), every strut a tube of the radius. Null when there is no
+        /// strut or no tube is made.
+        /// </summary>
+        public static IMesh CreateMeshFromLattice(IPart part, Point3D[] points, double radius)
+        {
+            if (points == null)
+                return null;
+            List<Pair<Point3D, Point3D>> struts = new List<Pair<Point3D, Point3D>>();
+            List<double> radii = new List<double>();
+            for (int i = 0; i + 1 < points.Length; i += 2)
+            {
+                struts.Add(new Pair<Point3D, Point3D>(points[i], points[i + 1]));
+                radii.Add(radius);
+            }
+            return CreateMeshFromStruts(part, struts, radii);
+        }
+
+        /// <summary>
+        /// A new mesh in the part of the lattice of struts between the points, edgeIndices holding
+        /// a pair of point indices for each strut and radii a radius for each point: a strut is a
+        /// tube of the mean radius of its two ends. Null when there is no strut or no tube is made.
+        /// </summary>
+        public static IMesh CreateMeshFromLattice(IPart part, Point3D[] points, int[] edgeIndices, double[] radii)
+        {
+            if (points == null || edgeIndices == null || radii == null)
+                return null;
+            List<Pair<Point3D, Point3D>> struts = new List<Pair<Point3D, Point3D>>();
+            List<double> strutRadii = new List<double>();
+            for (int i = 0; i + 1 < edgeIndices.Length; i += 2)
+            {
+                int start = edgeIndices[i];
+                int end = edgeIndices[i + 1];
+                struts.Add(new Pair<Point3D, Point3D>(points[start], points[end]));
+                strutRadii.Add((radii[start] + radii[end]) / 2.0);
+            }
+            return CreateMeshFromStruts(part, struts, strutRadii);
+        }
+
+        /// <summary>
+        /// A new mesh in the part holding a tube (the mesh kernel's straight lattice strut) for each
+        /// strut of non-zero length, of the strut's radius.
+        /// </summary>
+        private static IMesh CreateMeshFromStruts(IPart part, IList<Pair<Point3D, Point3D>> struts, IList<double> radii)
+        {
+            List<Point3D> corners = new List<Point3D>();
+            for (int i = 0; i < struts.Count; i++)
+            {
+                if ((struts[i].Second - struts[i].First).Magnitude <= Accuracy.LinearResolution)
+                    continue;
+                ConnectedMesh tube = ConnectedMesh.CreateLatticeStructure(struts[i].First, struts[i].Second, 0.0, radii[i], true);
+                if (tube == null)
+                    continue;
+                double[] tubePoints;
+                int[] triangles;
+                tube.IndexedMeshData(out tubePoints, out triangles);
+                if (tubePoints == null || triangles == null)
+                    continue;
+                foreach (int index in triangles)
+                    corners.Add(new Point3D(tubePoints[3 * index], tubePoints[3 * index + 1], tubePoints[3 * index + 2]));
+            }
+            if (part == null || corners.Count == 0)
+                return null;
+            return GraphicsSceneContext.CreateMesh(part, ConnectedMesh.Create(corners.ToArray()));
+        }
+
+        /// <summary>
+        /// The sharps of the mesh the mesh finds (ConnectedMesh.FindSpikes, with the vertex and edge
+        /// angle limits; the convexity passed is the option's place: both 0, convex 1, concave 2):
+        /// each sharp vertex as a vertex point and each sharp edge as an edge point (its two ends),
+        /// as the option asks. Null when the mesh has no facets or none is found.
+        /// </summary>
+        public static ICollection<IMeshPoint> MeshFindSharps(IMesh mesh, FixSharpsFindVerticesEdgesOption geometryOption,
+            FixSharpsFindConvexConcaveOption concavityOption, double maxAngle, double maxEdgeAngle)
+        {
+            ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+            if (connectedMesh == null)
+                return null;
+            int[] spikingVertices = null;
+            int[] spikingEdges = null;
+            if (!connectedMesh.FindSpikes(maxAngle, maxEdgeAngle, (int)concavityOption, ref spikingVertices, ref spikingEdges))
+                return null;
+
+            List<IMeshPoint> sharps = new List<IMeshPoint>();
+            if (geometryOption != FixSharpsFindVerticesEdgesOption.Edges && spikingVertices != null && spikingVertices.Length > 0)
+            {
+                double[] points;
+                int[] triangles;
+                connectedMesh.IndexedMeshData(out points, out triangles);
+                Dictionary<int, int> corners = new Dictionary<int, int>();
+                for (int i = 0; i < triangles.Length; i++)
+                {
+                    if (!corners.ContainsKey(triangles[i]))
+                        corners.Add(triangles[i], i);
+                }
+                foreach (int vertex in spikingVertices)
+                {
+                    int corner;
+                    if (!corners.TryGetValue(vertex, out corner))
+                        continue;
+                    Point3D position = new Point3D(points[3 * vertex], points[3 * vertex + 1], points[3 * vertex + 2]);
+                    sharps.Add(Occurrence.GetEquivalentOccurrence<IMeshPoint>(mesh, MeshPoint.Create(mesh, corner / 3, corner % 3, position)));
+                }
+            }
+            if (geometryOption != FixSharpsFindVerticesEdgesOption.Vertices && spikingEdges != null)
+            {
+                foreach (int edge in spikingEdges)
+                {
+                    Point3D start = connectedMesh.Vertices[connectedMesh.FacetBodyEdgeStartVertexIndex(edge)].Position;
+                    Point3D end = connectedMesh.Vertices[connectedMesh.FacetBodyEdgeEndVertexIndex(edge)].Position;
+                    IMeshPoint edgePoint = MeshPoint.Create(mesh, new[] { edge }, new[] { start, end });
+                    if (edgePoint != null)
+                        sharps.Add(Occurrence.GetEquivalentOccurrence<IMeshPoint>(mesh, edgePoint));
+                }
+            }
+            return sharps.Count > 0 ? sharps : null;
         }
     }
 }

@@ -1882,6 +1882,15 @@ namespace OblaLio.Ribbon
       this.AddRibbonTabHistory(command);
     }
 
+    /// <summary>
+    /// As the full form, with the layout recalculated and no undo step (as the program's own
+    /// switches, such as the initial tab, are made).
+    /// </summary>
+    public void ActivateRibbonTab(UICommand tabCommand, bool active)
+    {
+      this.ActivateRibbonTab(tabCommand, active, true, false);
+    }
+
     public void ActivateRibbonTab(UICommand tabCommand, bool active, bool recalcLayout, bool undoable)
     {
       if (ApplicationHelper.Instance.IsDisco)
