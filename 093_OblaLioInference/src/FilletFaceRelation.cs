@@ -18,13 +18,19 @@ namespace OblaLio.Inference {
             Range,
             Variable,
             Chain,
+            // The V16 round script's spellings: NotEqual the size comparison SmallerOrEqual,
+            // RoundNext the round chain.
+            NotEqual = EqualOrSmaller,
+            RoundNext = Chain,
         }
 		
 		[TypeConverter(typeof(FilletFilterConverter))]
         public enum FilletFilter {
             All,
             Concave,
-            Convex
+            Convex,
+            // The same-direction filter of the V16 round relations: every round.
+            SameDirection = All
         }
 		
         private class FilletFilterConverter : MappedEnumConverter {

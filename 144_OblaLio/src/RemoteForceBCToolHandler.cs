@@ -7,6 +7,7 @@ using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using SetSelectionCommand = OblaLio.Properties.SetSelectionCommand;
+using TransformHelper = OblaLio.Commands.TransformHelper;
 
 namespace OblaLio
 {

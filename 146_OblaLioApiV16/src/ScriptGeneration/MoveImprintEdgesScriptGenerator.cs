@@ -3,6 +3,7 @@ using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Commands;
 using OblaLio.Api.Scripting;
+using ExtrudeType = OblaLio.Commands.ExtrudeType;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

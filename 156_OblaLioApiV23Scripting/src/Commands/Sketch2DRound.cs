@@ -20,6 +20,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Sketch = Geometry.Sketch;
     using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
     using Point3D = OblaLio.Geometry.Point3D;
+    using FilletHelper = OblaLio.Geometry.FilletHelper;
     using SelectionValidationAttribute2 = OblaLio.Scripting.SelectionValidationAttribute2;
     using ValueParameterAttribute = OblaLio.Scripting.ValueParameterAttribute;
     using LocalizedParameterAttribute = OblaLio.Scripting.LocalizedParameterAttribute;
