@@ -27,6 +27,10 @@ namespace OblaLio.Inference {
             Less = EqualOrSmaller,
             VariableRound = Variable,
             RoundChain = Chain,
+            // The V16 round script's spellings: NotEqual the size comparison SmallerOrEqual,
+            // RoundNext the round chain.
+            NotEqual = EqualOrSmaller,
+            RoundNext = Chain,
         }
 		
 		[TypeConverter(typeof(FilletFilterConverter))]
@@ -35,7 +39,9 @@ namespace OblaLio.Inference {
             Concave,
             Convex,
             // The V23 scripting's spelling of no convexity filter.
-            None = All
+            None = All,
+            // The same-direction filter of the V16 round relations: every round.
+            SameDirection = All
         }
 		
         private class FilletFilterConverter : MappedEnumConverter {
