@@ -276,6 +276,34 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// Reads the mesh parameters of a block edge from its blocking's block modeler into the size
+        /// inputs (size mode and size or divisions, behavior, bias, spacings and growth rates); the
+        /// inputs are left as they are for an edge without a live blocking.
+        /// </summary>
+        public static void GetEdgeMeshParams(IBlockEdge edge, ref SizeControlInputs inputs)
+        {
+            var hexaBlocking = edge != null && !edge.IsDeleted && edge.Parent != null && !edge.Parent.IsDeleted ? edge.Parent.GetHexaBlocking() : null;
+            if (hexaBlocking == null)
+                return;
+            hexaBlocking.GetEdgeMeshParams(edge, ref inputs.SizeMode, ref inputs.ElementSize, ref inputs.NumberDivision, ref inputs.Behavior,
+                ref inputs.Bias, ref inputs.BiasOption, ref inputs.BiasFactor, ref inputs.BiasGrowthRate, ref inputs.LeftSpacing,
+                ref inputs.RightSpacing, ref inputs.LeftGrowthRate, ref inputs.RightGrowthRate);
+        }
+
+        /// <summary>
+        /// Reads the size controls of a block face from its blocking's block modeler into the size
+        /// inputs (element size, growth height and growth rate); the inputs are left as they are for
+        /// a face without a live blocking.
+        /// </summary>
+        public static void GetFaceMeshParams(IBlockFace face, ref SizeControlInputs inputs)
+        {
+            var hexaBlocking = face != null && !face.IsDeleted && face.Parent != null && !face.Parent.IsDeleted ? face.Parent.GetHexaBlocking() : null;
+            if (hexaBlocking == null)
+                return;
+            hexaBlocking.GetFaceSizeControls(face, ref inputs.ElementSize, ref inputs.GrowthHeight, ref inputs.GrowthRate);
+        }
+
+        /// <summary>
         /// The point at a fraction of the edge's length along its polyline, and the tangent
         /// there.
         /// </summary>

@@ -214,7 +214,9 @@ namespace OblaLio.BlockModeler
         EdgeBspline,
         // The edge shape tool's spellings.
         Linear = EdgeLinear,
-        Spline = EdgeBspline
+        Spline = EdgeBspline,
+        // The block modeler's spelling of a linear (polyline) edge curve (HexaBlocking.AddEdgePoint).
+        Polyline = EdgeLinear
     }
 
     #endregion
@@ -619,6 +621,40 @@ namespace OblaLio.BlockModeler
         int ConvertBlockToFree(OblaLio.IBlockVolume blkVolume);
         int ConvertBlockElementShape(OblaLio.IBlockVolume blkVolume, string type);
         void SetBlockElementOrder(ICollection<OblaLio.IBlockVolume> blkVolumes, bool isQuadratic);
+        bool GroupCurvesByAngle(double angle = 10.0);
+        bool UpdateBlocking(bool reset_assoc = true, bool move_nodes = true, bool body_wise = true);
+        int BreakCompositeEdges(ICollection<OblaLio.INominalEdge> nomEdges, ref ICollection<OblaLio.INominalEdge> nomEdgesRemovedFromCompCurve);
+        bool ResetVertexDesignAssoc(OblaLio.IBlockVertex blkVert, int level = 0);
+        bool SetFaceDesignAssoc(OblaLio.IBlockFace blkFace, ICollection<IEvaluation> designEvals, bool deleteAssoc = false);
+        bool SetEdgeMeshParams(OblaLio.IBlockEdge blkEdge, BriveVik.MeshModeler.AnalysisEdgeControlSizeMode SizeMode, double elementSize, int numDiv, BriveVik.MeshModeler.AnalysisSizeControlBehavior behavior, BriveVik.MeshModeler.AnalysisMeshControlBiasType biasType, BriveVik.MeshModeler.BiasOptions biasOption, double biasFactor, double biasGrowthRate, double leftSpacing, double rightSpacing, double leftGrowthRate, double rightGrowthRate, bool copyToParallelEdges, OblaLio.IBlockEdge sourceBlkEdge, int linkSourceBlkEdge);
+        void GetEdgeMeshParams(OblaLio.IBlockEdge blkEdge, ref BriveVik.MeshModeler.AnalysisEdgeControlSizeMode SizeMode, ref double? elementSize, ref int numDiv, ref BriveVik.MeshModeler.AnalysisSizeControlBehavior behavior, ref BriveVik.MeshModeler.AnalysisMeshControlBiasType biasType, ref BriveVik.MeshModeler.BiasOptions biasOption, ref double biasFactor, ref double biasGrowthRate, ref double leftSpacing, ref double rightSpacing, ref double leftGrowthRate, ref double rightGrowthRate);
+        void SplitEdgeAutomatic(OblaLio.IBlockEdge blkEdge, HexaEdgeCurveType curveType);
+        void AddEdgePoint(OblaLio.IBlockEdge blkEdge, int seg, Point3D splitLoc, HexaEdgeCurveType curveType);
+        int ExtrudeBlockFaces(ICollection<OblaLio.IBlockFace> blkFaces, double distance, Direction direction, Point3D endPoint, Point3D center, Point3D OriginPl, Direction dirPl, IEvaluation edgeEval = null, bool do_projection = false, OblaLio.INominalFace upToFace = null, OblaLio.INominalEdge edgePath = null, int nSplits = 0);
+        int RevolveBlockFaces(ICollection<OblaLio.IBlockFace> blkFaces, double spinAngle, ILine revolveAxisLine, bool doProjection, int nSplits = 0);
+        int SplitUnstructBlockFace(ICollection<OblaLio.IBlockVertex> vertices);
+        int SplitEdge(OblaLio.IBlockEdge blkEdge, ICollection<OblaLio.IBlockVolume> blocks, Point3D splitLoc, bool snapVertices);
+        int ExtendSplit(OblaLio.IBlockEdge blockEdge, ICollection<OblaLio.IBlockVolume> blocks, bool snapVertices);
+        int UnshareEdge(OblaLio.IBlockEdge blockEdge, ICollection<OblaLio.IBlockVolume> blocks);
+        int SplitUnstructBlockByEdges(OblaLio.IBlockVolume blockVolume, ICollection<OblaLio.IBlockEdge> blockEdges);
+        int SplitUnstructBlockBlendFaces(OblaLio.IBlockVolume blockVolume, OblaLio.IBlockFace[] blockFaces);
+        int SplitUnstructBlockBlendAcrossLoops(OblaLio.IBlockVolume blockVolume, ICollection<OblaLio.IBlockEdge> edgeLoop1, ICollection<OblaLio.IBlockEdge> edgeLoop2);
+        int DeleteBlockVertices(ICollection<OblaLio.IBlockVertex> blkVerts, ref string errorMessage);
+        int DeleteStation(ICollection<OblaLio.IBlockVertex> blkVerts, bool mergeToAverage, ref string errorMessage);
+        int MergeVerticesTolerance(ICollection<OblaLio.IBlockVertex> blkVerts, double mergeTolerance, ref string errorMessage);
+        int MergeVertices(ICollection<OblaLio.IBlockVertex> blkVerts, bool mergeToAverage, bool propagateMerge, ref string errorMessage);
+        int AlignBlockVertices(ICollection<OblaLio.IBlockVertex> blockVertices, ICollection<IEvaluation> referenceObjects, AlignVerticesType alignType);
+        int SetPeriodicNodes(OblaLio.IBlockVertex node1, OblaLio.IBlockVertex node2);
+        void GetFaceSizeControls(OblaLio.IBlockFace blkFace, ref double? elementSize, ref double? growthHeight, ref double? growthRate);
+        void SetFaceSizeControls(OblaLio.IBlockFace blkFace, double elementSize, double growthHeight, double growthRate);
+        int CreateBlockMaterial(ICollection<OblaLio.IBlockVolume> blkVolumes, ref OblaLio.IBlockMaterial blkMatl);
+        int CreateBlockFromFaces(ICollection<OblaLio.IBlockFace> blockFaces, bool snapAssociation);
+        int CreateBlockFromVertices(OblaLio.IBlockVolume blockVolume, ICollection<OblaLio.IBlockVertex> blockVertices, bool snapAssociation = true);
+        int CreateOGrid(ICollection<IEvaluation> blkEvals, double offset = 1.0f, bool isAbsolute = false, bool linkShape = false);
+        int ModifyOGrid(ICollection<IEvaluation> blkEvals, double offset = 1.0, bool isAbsolute = false);
+        void SetVertexLocation(OblaLio.IBlockVertex blkVertex, Point3D newLoc, bool updateDisplay = true, bool moveDependent = true, bool doDirectedProj = false);
+        int SplitUnstructBlockImprintLoop(ICollection<OblaLio.IBlockFace> blkFaces, ICollection<OblaLio.IBlockEdge> blockEdges, OblaLio.IBlockVertex vtx1, OblaLio.IBlockVertex vtx2, Direction? specifiedDir, bool snapAssociations);
+        int ImprintLoop(ICollection<OblaLio.IBlockEdge> blkEdges, ICollection<OblaLio.IBlockFace> blkFaces, Direction? specifiedDir);
     }  // end of IHexaBlocking
 
     public enum InflationMode
@@ -668,7 +704,9 @@ namespace OblaLio.BlockModeler
     public enum OGridLayerMethod
     {
         Relative,
-        Absolute
+        Absolute,
+        // The O-grid script's spelling of an absolute offset: a layer thickness (a length).
+        LayerThickness = Absolute
     }
 
     public enum OGridMethodType
