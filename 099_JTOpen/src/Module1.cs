@@ -8,6 +8,11 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
+using AllocatorBase = std.WideCharAllocator;
+using BufferTypeBase = std.WideStringVal._Bxty;
+using CompressedPairBase = std.WideStringPair;
+using StringBase = std.WideStringVal;
+using StringContainer = std.WideString;
 
 internal partial class Module1
 {
@@ -650,29 +655,6 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Requests of 4096 bytes or more go to the aligned allocator and smaller ones to plain new. A
-	/// zero-byte request returns null without allocating, so callers must accept null for an empty
-	/// buffer.
-	/// </summary>
-	internal unsafe static void* AllocateBlock(ulong _Bytes)
-	{
-		void* result;
-		if (_Bytes >= 4096UL)
-		{
-			result = Module1.AllocateAlignedBlock(_Bytes);
-		}
-		else if (_Bytes != 0UL)
-		{
-			result = Module1.AllocateBytes(_Bytes);
-		}
-		else
-		{
-			result = null;
-		}
-		return result;
-	}
-
-	/// <summary>
 	/// Byte count for _Count two-byte chars. Any count above long.MaxValue would wrap when doubled,
 	/// so it is clamped to ulong.MaxValue, which the allocator cannot satisfy rather than returning
 	/// a small block.
@@ -831,7 +813,7 @@ internal partial class Module1
 	/// Accepts chars 0-255, which covers Latin-1 as well as ASCII.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool IsASCII(string name)
+	internal static bool IsLatin1(string name)
 	{
 		for (int i = 0; i < name.Length; i++)
 		{

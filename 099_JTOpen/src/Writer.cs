@@ -18,7 +18,7 @@ namespace JTOpen;
 /// will perform conversion from one of the modeler internal representation to
 /// one of the format of Parasolid or JT<p/>
 /// </summary>
-class Writer : ModelerEngine
+partial class Writer : ModelerEngine
 {
     /// <summary>
     /// Constructor

@@ -1,5 +1,4 @@
 using OblaLio;
-using OblaLio.Attributes;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -7,6 +6,7 @@ using OblaLio.TranslatorUtilities;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using Debug = System.Diagnostics.Debug;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
@@ -426,7 +426,7 @@ unsafe partial class Reader : IDisposable
             }
             else
             {
-                if (body.Check(ModelerCheckLevel.MinimumAutochecks, false))
+                if (body.Check(ModelerCheckLevel.MinimumAutochecks, false, null))
                 {
                     checkClosedAndLeakyBodies.Add(body);
                 }

@@ -350,6 +350,25 @@ namespace OblaLio
         V106 = 106,
         V107 = 107,
         V108 = 108,
+        // The JT translator's spellings (099 Writer.ConvertVersion): aliases of the releases above.
+        V8_0_DEPRECATED = V80,
+        V8_1_DEPRECATED = V81,
+        V8_2_DEPRECATED = V82,
+        V9_0 = V90,
+        V9_1 = V91,
+        V9_2 = V92,
+        V9_3 = V93,
+        V9_4 = V94,
+        V9_5 = V95,
+        V10_0 = V100,
+        V10_1 = V101,
+        V10_2 = V102,
+        V10_3 = V103,
+        V10_4 = V104,
+        V10_5 = V105,
+        V10_6 = V106,
+        V10_7 = V107,
+        V10_8 = V108,
     }
 
     public enum JtkConfigFileUnits

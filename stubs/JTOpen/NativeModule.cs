@@ -4,7 +4,7 @@
 // through it: AddRef (JtkRefCounted::ref, nothing counts here), GetNameFromPath (the file name without folder and
 // extension) and NewPoint / NewLineCurve (the toolkit's constructors: a zeroed native block of the entity's size,
 // which keeps no coordinates).
-internal static unsafe class NativeModule
+internal static unsafe partial class NativeModule
 {
     internal static void CopyString(void* target, void* source)
     {

@@ -21,5 +21,7 @@ namespace OblaLio.Pmi
         public bool AllAroundSymbol { get; set; }
 
         public double Angle { get; set; }
+
+        public RoughnessApplicabilityType RoughnessApplicabilityType { get; set; }
     }
 }
