@@ -670,5 +670,128 @@ namespace OblaLio.Commands
                 yield return result;
             }
         }
+
+        /// <summary>
+        /// The pairs of edges the bodies could be stitched along, each with the gap between its
+        /// edges: the modeler's sew preview (no sewing done) of each group of bodies - all bodies
+        /// in one group, or, within components, the bodies of each part - with a gap up to
+        /// maxGap; coincident surfaces are searched for as the sew's non-manifold option. The sew
+        /// handle is that of the preview when there is one group, to be applied by the stitch
+        /// command; otherwise null. bodySets are the sets of bodies joined by the pairs.
+        /// </summary>
+        public static System.Tuple<ICollection<OblaLio.Collections.Pair<OblaLio.Collections.Pair<INominalEdge, INominalEdge>, double>>, ISewHandle> FindStitchableEdges(IInteractionWindow window,
+            IEnumerable<INominalBody> nomBodies, double maxGap, bool findCoincidentSurfaces, bool stitchWithinComponents, out OblaLio.Collections.Set<OblaLio.Collections.Set<INominalBody>> bodySets)
+        {
+            var pairs = new List<OblaLio.Collections.Pair<OblaLio.Collections.Pair<INominalEdge, INominalEdge>, double>>();
+            bodySets = new OblaLio.Collections.Set<OblaLio.Collections.Set<INominalBody>>();
+            var bodies = new List<INominalBody>();
+            foreach (INominalBody nomBody in nomBodies ?? new List<INominalBody>())
+            {
+                if (nomBody != null && !nomBody.IsDeleted && !bodies.Contains(nomBody))
+                {
+                    bodies.Add(nomBody);
+                }
+            }
+            var groups = new List<List<INominalBody>>();
+            if (stitchWithinComponents)
+            {
+                var byPart = new Dictionary<IPart, List<INominalBody>>();
+                foreach (INominalBody nomBody in bodies)
+                {
+                    List<INominalBody> group;
+                    if (!byPart.TryGetValue(nomBody.Parent, out group))
+                    {
+                        group = new List<INominalBody>();
+                        byPart.Add(nomBody.Parent, group);
+                        groups.Add(group);
+                    }
+                    group.Add(nomBody);
+                }
+            }
+            else if (bodies.Count > 0)
+            {
+                groups.Add(bodies);
+            }
+
+            ISewHandle sewHandle = null;
+            var setOf = new Dictionary<INominalBody, OblaLio.Collections.Set<INominalBody>>();
+            foreach (List<INominalBody> group in groups)
+            {
+                var tools = new List<ISolidBody>();
+                for (int i = 1; i < group.Count; i++)
+                {
+                    tools.Add(group[i].Form.Body);
+                }
+                ISewHandle handle = group[0].Form.Body.SewInit(tools, maxGap, findCoincidentSurfaces, true, null, null);
+                if (handle == null)
+                {
+                    continue;
+                }
+                if (groups.Count == 1)
+                {
+                    sewHandle = handle;
+                }
+                foreach (ISewHandleEdgePair edgePair in handle.FindEdgePairs(maxGap))
+                {
+                    IEdgePair edges = edgePair.GetEdgePair();
+                    INominalBody targetBody;
+                    INominalBody toolBody;
+                    INominalEdge target = FindNominalEdge(group, edges.TargetEdge, out targetBody);
+                    INominalEdge tool = FindNominalEdge(group, edges.ToolEdge, out toolBody);
+                    if (target == null || tool == null)
+                    {
+                        continue;
+                    }
+                    pairs.Add(new OblaLio.Collections.Pair<OblaLio.Collections.Pair<INominalEdge, INominalEdge>, double>(new OblaLio.Collections.Pair<INominalEdge, INominalEdge>(target, tool), edgePair.GetTolerance()));
+
+                    OblaLio.Collections.Set<INominalBody> targetSet;
+                    OblaLio.Collections.Set<INominalBody> toolSet;
+                    setOf.TryGetValue(targetBody, out targetSet);
+                    setOf.TryGetValue(toolBody, out toolSet);
+                    OblaLio.Collections.Set<INominalBody> joined = targetSet ?? toolSet ?? new OblaLio.Collections.Set<INominalBody>();
+                    joined.Add(targetBody);
+                    joined.Add(toolBody);
+                    if (toolSet != null && toolSet != joined)
+                    {
+                        foreach (INominalBody member in toolSet)
+                        {
+                            joined.Add(member);
+                        }
+                    }
+                    foreach (INominalBody member in joined)
+                    {
+                        setOf[member] = joined;
+                    }
+                }
+            }
+            foreach (OblaLio.Collections.Set<INominalBody> set in setOf.Values)
+            {
+                if (!bodySets.Contains(set))
+                {
+                    bodySets.Add(set);
+                }
+            }
+            return System.Tuple.Create<ICollection<OblaLio.Collections.Pair<OblaLio.Collections.Pair<INominalEdge, INominalEdge>, double>>, ISewHandle>(pairs, sewHandle);
+        }
+
+        /// <summary>The edge of one of the bodies that the modeler edge is, and its body; null when none.</summary>
+        private static INominalEdge FindNominalEdge(IEnumerable<INominalBody> nomBodies, IEdge edge, out INominalBody owner)
+        {
+            owner = null;
+            if (edge == null)
+            {
+                return null;
+            }
+            foreach (INominalBody nomBody in nomBodies)
+            {
+                INominalEdge nomEdge = nomBody.GetNominalEdge(edge);
+                if (nomEdge != null)
+                {
+                    owner = nomBody;
+                    return nomEdge;
+                }
+            }
+            return null;
+        }
     }
 }

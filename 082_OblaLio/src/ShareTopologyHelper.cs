@@ -205,5 +205,56 @@ namespace OblaLio.Commands
             }
             return result;
         }
+
+        /// <summary>
+        /// The contacts the bodies miss: each group of faces of two or more bodies that lie on top
+        /// of each other within the tolerance and are not all in one shared topology face group of
+        /// the root part, made into a problem area by the factory. Unless instances are supported,
+        /// a group of faces of two occurrences of one master body is left out (instances are not
+        /// matched against each other). A factory that is an interruptible handler may interrupt
+        /// the search; interrupted then turns true, and the areas found so far are returned.
+        /// </summary>
+        public static ICollection<ICoincidentProblemArea> FindMissedContactAreas(IPart rootPart, ICollection<INominalBody> nomBodies,
+            ISTContactProblemAreaFactory factory, double tolerance, bool supportInstances, ref bool interrupted)
+        {
+            var areas = new List<ICoincidentProblemArea>();
+            if (nomBodies == null || factory == null || interrupted)
+            {
+                return areas;
+            }
+            var interruptor = new OblaLio.Modeler.FindInterruptor(factory as OblaLio.Modeler.IInterruptibleHandler);
+            List<INominalBody> bodies = nomBodies.Where(b => b != null && !b.IsDeleted).Distinct().ToList();
+            foreach (IList<INominalFace> group in FindFixHelper.FindDuplicateFaces(InteractionWindow.ActiveWindow, bodies, tolerance, interruptor))
+            {
+                if (interruptor.Check())
+                {
+                    break;
+                }
+                List<INominalBody> groupBodies = group.Select(f => f.Parent).Distinct().ToList();
+                if (groupBodies.Count < 2)
+                {
+                    continue;
+                }
+                if (!supportInstances && groupBodies.Select(b => Occurrence.GetMaster(b)).Distinct().Count() < groupBodies.Count)
+                {
+                    continue;
+                }
+                if (rootPart != null)
+                {
+                    List<ISharedTopologyFaceGroup> controls = group.Select(f => SharedTopologyFaceGroup.GetControl(rootPart, f)).Distinct().ToList();
+                    if (controls.Count == 1 && controls[0] != null)
+                    {
+                        continue;
+                    }
+                }
+                ICoincidentProblemArea area = factory.CreateCoincidentContactProblemArea(group.Cast<IEvaluation>().ToList(), tolerance);
+                if (area != null)
+                {
+                    areas.Add(area);
+                }
+            }
+            interrupted = interruptor.Interrupted;
+            return areas;
+        }
     }
 }
