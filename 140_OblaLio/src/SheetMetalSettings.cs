@@ -68,7 +68,23 @@ namespace OblaLio
             LaserEdge,
             LaserSymmetric,
             Punch,
-            Watertight
+            Watertight,
+            /// <summary>
+            /// The options page's reliefs (144 SheetMetalOptionsControl), appended in the order it lists them:
+            /// ReliefWithDefault gets no item in its combo; Miter keeps the relief sizes unsaved.
+            /// </summary>
+            ReliefWithDefault,
+            CircleRelief,
+            TearRelief,
+            Slot180Relief,
+            Slot90ExternalRelief,
+            Slot90InternalRelief,
+            Slot90PartialOnSideRelief,
+            Slot90PartialAcrossBendsRelief,
+            Slot90FromFlatEdgeRelief,
+            Slot90FromFlatAcrossBendsRelief,
+            RoundRelief,
+            Miter
         }
 
         #endregion

@@ -878,7 +878,7 @@ namespace OblaLio
 			ICollection<IComponent> components = GetComponentsOfObjects(context.Selection);
 			if (components.Count == 0)
 				return;
-			ImportComponentCommand.Execute(ActiveRootContext, components, ((UICommand)sender).Text);
+			Session.Current.ExecuteCommand(new ImportComponentGroupsCommand(ActiveRootContext, components));
 		}
 		
 		private static void importComponentGroupsCommand_Update(object sender, EventArgs e)

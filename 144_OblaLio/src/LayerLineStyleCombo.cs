@@ -8,6 +8,18 @@ namespace OblaLio
     internal class LayerLineStyleCombo : ButtonItem
     {
         private SystemLineStyleId.SystemLineStyleType type;
+
+        /// <summary>
+        /// A drop-down of every system line style, placed in the given panel.
+        /// </summary>
+        public LayerLineStyleCombo(ItemPanel panel)
+        {
+            ButtonStyle = eButtonStyle.ImageAndText;
+            AutoExpandOnClick = true;
+            foreach (SystemLineStyleId.SystemLineStyleType styleType in Enum.GetValues(typeof(SystemLineStyleId.SystemLineStyleType)))
+                AddSubItem(styleType);
+            panel.Items.Add(this);
+        }
         public SystemLineStyleId.SystemLineStyleType Type
         {
             get

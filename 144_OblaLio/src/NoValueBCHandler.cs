@@ -4,7 +4,7 @@ using OblaLio.UserInterface;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using SetSelectionCommand = OblaLio.Properties.SetSelectionCommand;
+using SetSelectionCommand = OblaLio.Commands.SetSelectionCommand;
 
 namespace OblaLio
 {

@@ -6,7 +6,7 @@ using OblaLio.Geometry;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using SetSelectionCommand = OblaLio.Properties.SetSelectionCommand;
+using SetSelectionCommand = OblaLio.Commands.SetSelectionCommand;
 using TransformHelper = OblaLio.Commands.TransformHelper;
 
 namespace OblaLio

@@ -6,7 +6,7 @@ namespace OblaLio.UserInterface
     using System.Collections.Generic;
     using System.Linq;
     using global::System.Windows;
-    using SetSelectionCommand = OblaLio.Properties.SetSelectionCommand;
+    using SetSelectionCommand = OblaLio.Commands.SetSelectionCommand;
     /// <summary>
     /// Places a weld annotation's leader: mouse moves go to the leader workflow while one is
     /// active, and a click ends it and cancels the tool.
