@@ -29,17 +29,25 @@ namespace OblaLio.Api.V17.Modeler
         /// <summary>
         /// The evaluation of the edge's curve at the point of it nearest to the given point.
         /// </summary>
-        public Geometry.CurveEvaluation ProjectPoint(Geometry.Point point)
+        public Api.V17.Geometry.CurveEvaluation ProjectPoint(Api.V17.Geometry.Point point)
         {
-            return Geometry.CurveEvaluation.Wrap(Unwrap("this", this).ProjectPointToCurve(Geometry.Point.Unwrap("point", point)));
+            return Api.V17.Geometry.CurveEvaluation.Wrap(Unwrap("this", this).ProjectPointToCurve(Api.V17.Geometry.Point.Unwrap("point", point)));
         }
 
         /// <summary>
         /// Whether the point lies on the edge.
         /// </summary>
-        public bool ContainsPoint(Geometry.Point point)
+        public bool ContainsPoint(Api.V17.Geometry.Point point)
         {
-            return Unwrap("this", this).ContainsPoint(Geometry.Point.Unwrap("point", point));
+            return Unwrap("this", this).ContainsPoint(Api.V17.Geometry.Point.Unwrap("point", point));
+        }
+
+        /// <summary>
+        /// The unbounded curve this edge lies on.
+        /// </summary>
+        public Api.V17.Geometry.Curve Geometry
+        {
+            get { return RemoteObject.Result<Api.V17.Geometry.Curve>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Api.V17.Geometry.Curve.Wrap(Unwrap("this", this).Curve)); }
         }
     }
 }

@@ -29,17 +29,25 @@ namespace OblaLio.Api.V17.Modeler
         /// <summary>
         /// The evaluation of the face's surface at the point of it nearest to the given point.
         /// </summary>
-        public Geometry.SurfaceEvaluation ProjectPoint(Geometry.Point point)
+        public Api.V17.Geometry.SurfaceEvaluation ProjectPoint(Api.V17.Geometry.Point point)
         {
-            return Geometry.SurfaceEvaluation.Wrap(((OblaLio.Geometry.IHasSurface)Unwrap("this", this)).ProjectPoint(Geometry.Point.Unwrap("point", point)));
+            return Api.V17.Geometry.SurfaceEvaluation.Wrap(((OblaLio.Geometry.IHasSurface)Unwrap("this", this)).ProjectPoint(Api.V17.Geometry.Point.Unwrap("point", point)));
         }
 
         /// <summary>
         /// Whether the point lies on the face.
         /// </summary>
-        public bool ContainsPoint(Geometry.Point point)
+        public bool ContainsPoint(Api.V17.Geometry.Point point)
         {
-            return Unwrap("this", this).ContainsPoint(Geometry.Point.Unwrap("point", point));
+            return Unwrap("this", this).ContainsPoint(Api.V17.Geometry.Point.Unwrap("point", point));
+        }
+
+        /// <summary>
+        /// The unbounded surface this face lies on.
+        /// </summary>
+        public Api.V17.Geometry.Surface Geometry
+        {
+            get { return RemoteObject.Result<Api.V17.Geometry.Surface>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Api.V17.Geometry.Surface.Wrap(Unwrap("this", this).Surface)); }
         }
     }
 }
