@@ -114,5 +114,14 @@ namespace OblaLio.Api.V17
         {
             return wrappers.Select(wrapper => Unwrap(argName, wrapper)).ToArray();
         }
+
+        /// <summary>
+        /// The transformation from this occurrence's space to its master's (as V19's): the
+        /// inverse of the transform the occurrence holds from its master.
+        /// </summary>
+        public Geometry.Matrix TransformToMaster
+        {
+            get { return RemoteObject.Result<Geometry.Matrix>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Geometry.Matrix.Wrap(TransformOcc.GetTransformFromMaster(RawSubject).Inverse); }); }
+        }
     }
 }

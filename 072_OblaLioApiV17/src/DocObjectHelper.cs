@@ -92,6 +92,8 @@ namespace OblaLio.Api.V17
                 return new ComponentGeneral((OblaLio.IComponent)subject);
             if (subject is OblaLio.IBeam)
                 return new BeamGeneral((OblaLio.IBeam)subject);
+            if (subject is OblaLio.IDatumPoint && !occurrence)
+                return new DatumPoint((OblaLio.IDatumPoint)subject);
             if (subject is IStoredSelection)
                 return new Group((IStoredSelection)subject);
             if (occurrence)

@@ -83,5 +83,11 @@ namespace OblaLio.Api.V17.Geometry
         {
             get { return Vector.Wrap(subject.UnitVector); }
         }
+
+        /// <summary>The opposite direction.</summary>
+        public static Direction operator -(Direction dir)
+        {
+            return Wrap(-Unwrap("dir", dir));
+        }
     }
 }

@@ -92,5 +92,17 @@ namespace OblaLio.Api.V17.Geometry
         {
             return Wrap(Unwrap("matrixA", matrixA) * Unwrap("matrixB", matrixB));
         }
+
+        /// <summary>The inverse transformation.</summary>
+        public Matrix Inverse
+        {
+            get { return Wrap(Unwrap("this", this).Inverse); }
+        }
+
+        /// <summary>The point transformed.</summary>
+        public static Point operator *(Matrix trans, Point point)
+        {
+            return Point.Wrap(Unwrap("trans", trans) * Point.Unwrap("point", point));
+        }
     }
 }

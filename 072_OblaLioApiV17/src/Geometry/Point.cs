@@ -68,5 +68,22 @@ namespace OblaLio.Api.V17.Geometry
         {
             get { return subject.Z; }
         }
+
+        /// <summary>Whether the two points are the same (as Point3D compares them).</summary>
+        public static bool operator ==(Point pointA, Point pointB)
+        {
+            return Unwrap("pointA", pointA) == Unwrap("pointB", pointB);
+        }
+
+        public static bool operator !=(Point pointA, Point pointB)
+        {
+            return !(pointA == pointB);
+        }
+
+        /// <summary>The vector from pointB to pointA.</summary>
+        public static Vector operator -(Point pointA, Point pointB)
+        {
+            return Vector.Wrap(Unwrap("pointA", pointA) - Unwrap("pointB", pointB));
+        }
     }
 }

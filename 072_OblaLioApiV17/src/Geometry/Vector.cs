@@ -61,5 +61,11 @@ namespace OblaLio.Api.V17.Geometry
         {
             return Wrap(scale * vec.subject);
         }
+
+        /// <summary>The dot product of the two vectors.</summary>
+        public static double Dot(Vector vectorA, Vector vectorB)
+        {
+            return OblaLio.Geometry.Vector.Dot(Unwrap("vectorA", vectorA), Unwrap("vectorB", vectorB));
+        }
     }
 }

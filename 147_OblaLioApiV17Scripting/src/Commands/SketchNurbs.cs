@@ -7,6 +7,8 @@ using OblaLio.Api.V17.Scripting.Internal.ScriptGeneration;
 
 namespace OblaLio.Api.V17.Scripting.Commands;
 
+using DatumPoint = OblaLio.DatumPoint;
+
 public class SketchNurbs
 {
     internal static string GenerateScriptSpline(IGenerateCurveScript generator)

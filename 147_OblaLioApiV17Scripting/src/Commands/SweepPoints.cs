@@ -10,6 +10,8 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using IDatumPoint = OblaLio.IDatumPoint;
+
     /// <summary>
     /// Sweeps datum points, curve points or sketch-curve start points along trajectories or by a
     /// distance.

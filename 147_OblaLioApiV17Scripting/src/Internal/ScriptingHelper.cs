@@ -34,6 +34,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
     using IPart = OblaLio.IPart;
     using IComponent = OblaLio.IComponent;
     using IBeam = OblaLio.IBeam;
+    using IDatumPoint = OblaLio.IDatumPoint;
 
     /// <summary>
     /// Turns interactive selections and command parameters into Python script text. Selections are
