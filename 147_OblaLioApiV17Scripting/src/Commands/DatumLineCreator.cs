@@ -1,5 +1,6 @@
 using OblaLio.Api.V17.Scripting;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
+using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Api.V17.Geometry;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;

@@ -1,4 +1,6 @@
 #pragma warning disable 1591
+using OblaLio.Api.V17.Scripting.Selection;
+
 namespace OblaLio.Api.V17.Scripting.Commands
 {
   using System;

@@ -65,10 +65,10 @@ public class SketchNurbs
             var proj = plane.ProjectPoint(point);
             var paramUv = proj.Param;
             s2.AppendLine(
-                $"points.Add({ScriptingHelper.GenerateCodeForParameter(Point2D.Create(paramUv.U, paramUv.V), null)})");
+                $"points.Add({ScriptingHelper.GenerateCodeForParameter(Point2D.Create(paramUv.U, paramUv.V), (string)null)})");
         }
         // Periodicity is copied from the source spline so the replayed curve closes the same way.
-        s2.AppendLine($"result = SketchNurbs.CreateFrom2DPoints({ScriptingHelper.GenerateCodeForParameter(splineCurve.GetSplineOptions().Periodic, null)}, points)");
+        s2.AppendLine($"result = SketchNurbs.CreateFrom2DPoints({ScriptingHelper.GenerateCodeForParameter(splineCurve.GetSplineOptions().Periodic, (string)null)}, points)");
         return s2.ToString();
     }
     /// <summary>

@@ -422,7 +422,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
         if (Mode == ReplaySelectionToolMode.Manual)
         {
           _point = ManualPoint;
-          _script = ScriptingHelper.GenerateCodeForParameter(_point, null);
+          _script = ScriptingHelper.GenerateCodeForParameter(_point, (string)null);
         }
         else
         {
@@ -569,7 +569,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
         if (Mode == ReplaySelectionToolMode.Manual)
         {
           _direction = ManualDirection;
-          _script = ScriptingHelper.GenerateCodeForParameter(_direction, null);
+          _script = ScriptingHelper.GenerateCodeForParameter(_direction, (string)null);
         }
         else
         {

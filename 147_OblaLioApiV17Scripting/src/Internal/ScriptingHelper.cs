@@ -404,6 +404,14 @@ namespace OblaLio.Api.V17.Scripting.Internal
         }
 
         /// <summary>
+        /// Point-based selection writer in the mode the session gives (the callers' form with the points only).
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points)
+        {
+            return GenerateSelection(points, null);
+        }
+
+        /// <summary>
         /// Point-based selection writer. The fallback chain is ByName to ByIndex to ByRay, and
         /// ByObject to ByIndex. force is only used by the ray writer.
         /// </summary>
