@@ -34,6 +34,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
     using IPart = OblaLio.IPart;
     using IComponent = OblaLio.IComponent;
     using IBeam = OblaLio.IBeam;
+    using IDatumPoint = OblaLio.IDatumPoint;
 
     /// <summary>
     /// Turns interactive selections and command parameters into Python script text. Selections are
@@ -400,6 +401,14 @@ namespace OblaLio.Api.V17.Scripting.Internal
                 meregStrings.Add(GetSelectionPointString(obj.Name, point.Item2));
             }
             return string.Format("SelectionPoint.CreateList({0})", StringHelper.CreateList(meregStrings));
+        }
+
+        /// <summary>
+        /// Point-based selection writer in the mode the session gives (the callers' form with the points only).
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points)
+        {
+            return GenerateSelection(points, null);
         }
 
         /// <summary>
