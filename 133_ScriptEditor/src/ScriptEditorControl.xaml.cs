@@ -77,11 +77,11 @@ namespace ScriptEditor
             {
                 if(link.KeyBinding != null && link.KeyBinding.Key == WindowsForms.Keys.I)
                 {
-                    if (link.KeyBinding.Modifiers == (ModifierKeys.Control | ModifierKeys.Shift) ||
-                        link.KeyBinding.Modifiers == ModifierKeys.Control)
+                    if (link.KeyBinding.Modifiers == (ActiproSoftware.WinUICore.Input.ModifierKeys.Control | ActiproSoftware.WinUICore.Input.ModifierKeys.Shift) ||
+                        link.KeyBinding.Modifiers == ActiproSoftware.WinUICore.Input.ModifierKeys.Control)
                     {
                         link.Enabled = false;
-                        link.KeyBinding = new KeyBinding(ModifierKeys.Alt, WindowsForms.Keys.I);
+                        link.KeyBinding = new KeyBinding(ActiproSoftware.WinUICore.Input.ModifierKeys.Alt, WindowsForms.Keys.I);
                     }
                     
                 }
@@ -89,7 +89,7 @@ namespace ScriptEditor
                 // run it directly.
                 if (link.Command.Name == "BackspaceCommand")
                 {
-                    link.KeyBinding = new KeyBinding(ModifierKeys.Control | ModifierKeys.Alt, WindowsForms.Keys.Back);
+                    link.KeyBinding = new KeyBinding(ActiproSoftware.WinUICore.Input.ModifierKeys.Control | ActiproSoftware.WinUICore.Input.ModifierKeys.Alt, WindowsForms.Keys.Back);
                     BackSpaceCommand = link.Command as EditCommand;
                 } 
             }

@@ -23,6 +23,7 @@ using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
 using FontStyle = System.Drawing.FontStyle;
 using TextRange = ActiproSoftware.SyntaxEditor.TextRange;
+using SelectionEventArgs = ActiproSoftware.SyntaxEditor.SelectionEventArgs;
 using ContextMenu = System.Windows.Forms.ContextMenu;
 using MenuItem = System.Windows.Forms.MenuItem;
 using System.Windows.Controls;
@@ -2018,7 +2019,7 @@ namespace ScriptEditor
             currentIndex = words.Count - 1;
             if (!string.IsNullOrEmpty(secondPart))
                 words.AddRange(Regex.Split(secondPart.Trim(), @"[^\w]+"));
-            return words.ToList();
+            return System.Linq.Enumerable.ToList(words);
         }
         private enum WordIntellisenseType
         {

@@ -1,5 +1,6 @@
 using OblaLio.Journal;
 using OblaLio.ViewModels;
+using FeatureTrackEditorViewModel = OblaLio.ViewModels.Script.FeatureTrackEditorViewModel;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
 

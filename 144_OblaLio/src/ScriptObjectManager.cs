@@ -417,10 +417,51 @@ namespace OblaLio
             return result as ISmartVariable;
         }
 
+        /// <summary>
+        /// Registered on both factories so feature and master variables search the same way.
+        /// </summary>
+        public void AddExternalSearch(ISearchCharacteristic characteristic, Type type)
+        {
+            SmartVariableFactories.FeatureFactory.AddExternalSearch(characteristic, type);
+            SmartVariableFactories.MasterFactory.AddExternalSearch(characteristic, type);
+        }
+
+        public void AddExternalRefinement(IRefineCharacteristic characteristic, Type type)
+        {
+            SmartVariableFactories.FeatureFactory.AddExternalRefinement(characteristic, type);
+            SmartVariableFactories.MasterFactory.AddExternalRefinement(characteristic, type);
+        }
+
         public void AddCustomRefinement(IRefineCharacteristic characteristic, Type type)
         {
             SmartVariableFactories.FeatureFactory.AddCustomRefinement(characteristic, type);
             SmartVariableFactories.MasterFactory.AddCustomRefinement(characteristic, type);
+        }
+
+        /// <summary>
+        /// Static, so redirects added through any instance apply to every manager.
+        /// </summary>
+        private static readonly List<Func<object, string>> _nameRedirects = new List<Func<object, string>>();
+
+        public void AddNameRedirect(Func<object, string> redirect)
+        {
+            _nameRedirects.Add(redirect);
+        }
+
+        /// <summary>
+        /// The first redirect that returns a non-null name gives the name; null when none applies.
+        /// </summary>
+        public string GetRedirectedSmartVariableName(object obj)
+        {
+            return _nameRedirects.FirstOrDefault(redirect => redirect(obj) != null)?.Invoke(obj);
+        }
+
+        /// <summary>
+        /// Also true for an occurrence Id that has a script variable registered under it.
+        /// </summary>
+        public bool HasId(Guid id)
+        {
+            return _idMap.ContainsKey(id) || _idScriptSmartVariableMap.ContainsKey(id);
         }
 
         /// <summary>

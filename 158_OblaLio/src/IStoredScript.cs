@@ -13,6 +13,6 @@ namespace OblaLio {
 		/// <summary>
 		/// formClosing is true when saving as the form closes.
 		/// </summary>
-		bool Save( bool formClosing );
+		bool Save( bool formClosing = false );
 	}
 }

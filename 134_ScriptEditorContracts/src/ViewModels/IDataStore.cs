@@ -6,9 +6,10 @@ namespace ScriptEditorContracts.ViewModels
     public interface IDataStore
     {
         /// <summary>
-        /// autoConvert follows the WPF DataObject meaning of allowing conversion to other formats.
+        /// autoConvert follows the WPF DataObject meaning of allowing conversion to other formats;
+        /// left out it is true, as in DataObject.SetData(string, object).
         /// </summary>
-        void SetData(string format, object data, bool autoConvert);
+        void SetData(string format, object data, bool autoConvert = true);
         bool TryGetData(string format, out object value);
     }
 }

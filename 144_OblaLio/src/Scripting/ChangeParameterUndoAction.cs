@@ -5,6 +5,8 @@ using JetBrains.Annotations;
 using OblaLio.UserInterface;
 using OblaLio.Commands;
 using OblaLio.Scripting.Managers;
+using ScriptGroupParameterManager = OblaLio.Scripting.Managers.ScriptGroupParameterManager;
+using ScriptGroupParameters = OblaLio.Scripting.Managers.ScriptGroupParameters;
 
 namespace OblaLio.Scripting
 {
@@ -51,7 +53,7 @@ namespace OblaLio.Scripting
                 parameters.TrySetMember(new ScriptSetMemberBinder(_oldName, false), _value);
                 parameters.TrySetMember(new ScriptSetMemberBinder(_name, false), null);
                 //Change the parameter name in the all script in a document.
-                IScriptGroup[] scriptGroups = OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptGroupManager.GetScriptGroups();
+                IScriptGroup[] scriptGroups = OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptGroupManager.GetScriptGroups().ToArray();
                 // Only groups whose code currently references Parameters._name are rewritten.
                 foreach (var scriptGroup in scriptGroups.Where(delegate(IScriptGroup g)
                                                                    {

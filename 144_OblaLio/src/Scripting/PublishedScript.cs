@@ -38,7 +38,7 @@ namespace OblaLio.Scripting
         /// stored information.
         /// </summary>
         /// <returns>True if the operation was successful.</returns>
-        public abstract bool Save(bool formClosing);
+        public abstract bool Save(bool formClosing = false);
         /// <summary>
         /// Receives a new script code value.
         /// </summary>

@@ -920,7 +920,7 @@ namespace OblaLio.Scripting
                     serializer.IdMap = idMap;
                     var doc = new XmlDocument();
                     doc.Load(part.GetStream());
-                    usedObjs = serializer.Parse(doc.DocumentElement.FirstChild).Cast<IPersistedScriptObject>().ToList();
+                    usedObjs = ((System.Collections.IEnumerable)serializer.Parse(doc.DocumentElement.FirstChild)).Cast<IPersistedScriptObject>().ToList();
 
 
                 }
@@ -931,7 +931,7 @@ namespace OblaLio.Scripting
                     serializer = new ScriptObjectSerializer {IdMap = idMap};
                     var doc = new XmlDocument();
                     doc.Load(part.GetStream());
-                    var scriptSerializer = serializer.Parse(doc.DocumentElement.FirstChild).Cast<IScriptObject>().ToList();
+                    var scriptSerializer = ((System.Collections.IEnumerable)serializer.Parse(doc.DocumentElement.FirstChild)).Cast<IScriptObject>().ToList();
                     if (usedObjs != null)
                     {
                         manager.LoadInternalObjects(usedObjs);
@@ -960,7 +960,7 @@ namespace OblaLio.Scripting
                 serializer = new ScriptObjectSerializer {IdMap = idMap};
                 XmlDocument doc2 = new XmlDocument();
                 doc2.Load(part.GetStream());
-                var commandObj = serializer.Parse(doc2.DocumentElement.FirstChild).Cast<IFeatureTrackCommandInfo>()
+                var commandObj = ((System.Collections.IEnumerable)serializer.Parse(doc2.DocumentElement.FirstChild)).Cast<IFeatureTrackCommandInfo>()
                                            .ToList();
                 Session.Current.ScriptingContext.ActiveContext.ScriptObjectTracker.AddCommandInfo(commandObj);
                 ((IScriptEnvironmentBase) Session.Current.ScriptingContext.FeatureTrackEnvironment).LoadScriptObjects();

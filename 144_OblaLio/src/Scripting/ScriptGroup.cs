@@ -39,6 +39,16 @@ namespace OblaLio.Scripting
         }
 
         public IDocument Document { get; private set; }
+
+        /// <summary>
+        /// A group belongs to the document of the window active when it is made (none without a
+        /// window), as GetScriptGroups reads it.
+        /// </summary>
+        public ScriptGroup(string name, string code, IPublishedScriptEnvironment environment)
+            : base(name, code, environment)
+        {
+            Document = InteractionWindow.ActiveWindow?.Document;
+        }
         
         public List<string> UsedParameters
         {

@@ -11,6 +11,7 @@ using OblaLio;
 using OblaLio.Journal;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Managers;
+using ScriptGroupParameterManager = OblaLio.Scripting.Managers.ScriptGroupParameterManager;
 using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 
 namespace OblaLio.Scripting

@@ -23,7 +23,11 @@ namespace OblaLio.Scripting
 		StepOut,
 		Continue,
 		Current,
-		Line
+		Line,
+		/// <summary>
+		/// The legacy script editor's name for a run that was stopped: the same state as Terminating.
+		/// </summary>
+		Stop = Terminating
 	}
 
 	/// <summary>
@@ -882,7 +886,7 @@ namespace OblaLio.Scripting
 		/// </summary>
 		/// <param name="file">The stream of the currently opened file.</param>
 		/// <param name="name">The name of the file.</param>
-		string CopyInitialFile(System.IO.Stream file, string name);
+		string CopyInitialFile(System.IO.Stream file, string name = null);
 		/// <summary>
 		/// Images are saved to and loaded from a stream. Each returns whether it succeeded.
 		/// </summary>

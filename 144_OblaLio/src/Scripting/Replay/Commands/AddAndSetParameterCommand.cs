@@ -27,6 +27,17 @@ namespace OblaLio.Scripting.Replay.Commands
         private readonly IFeatureTrackBlockViewModel _previousParameterBlock;
         private readonly OverrideType _type;
 
+        private AddAndSetParameterCommand(IScriptParameter parameter, IFeatureTrackBlockViewModel view, IFeatureTrackBlockViewModel previousParameterBlock, IFeatureTrackManager manager, IFeatureTrackBlockContext context, OverrideType type)
+        {
+            _parameter = parameter;
+            _view = view;
+            _previousParameterBlock = previousParameterBlock;
+            _manager = manager;
+            _context = context;
+            _type = type;
+            Name = Properties.Resources.BlockCreateParameter;
+        }
+
         public void Apply()
         {
             if (!TryCreateBlock(out IFeatureTrackBlockViewModel expressionBlockView,

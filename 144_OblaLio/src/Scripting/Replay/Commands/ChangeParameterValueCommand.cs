@@ -38,6 +38,17 @@ namespace OblaLio.Scripting.Replay.Commands
         /// </summary>
         private readonly IFeatureTrackBlockViewModel _regenerateTo;
 
+        private ChangeParameterValueCommand(IFeatureTrackMoniker<IScriptParameter> parameterMoniker, IExpressionValue oldValue, IExpressionValue newValue, IFeatureTrackBlockContext context, IFeatureTrackBlockViewModel model, IFeatureTrackBlockViewModel regenerateTo)
+        {
+            _parameterMoniker = parameterMoniker;
+            _oldValue = oldValue;
+            _newValue = newValue;
+            _context = context;
+            _model = model;
+            _regenerateTo = regenerateTo;
+            Name = Properties.Resources.BlockChangeParameter;
+        }
+
         /// <summary>
         /// Gets a value indicating whether it is aborted.
         /// </summary>

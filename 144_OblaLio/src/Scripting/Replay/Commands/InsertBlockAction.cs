@@ -27,6 +27,27 @@ namespace OblaLio.Scripting.Replay.Commands
         private readonly IFeatureTrackUndoStep _prevModelStep;
         private bool _clearState;
 
+        public InsertBlockAction(IFeatureTrackBlockViewModel item,
+                                 IBlockBase block,
+                                 IFeatureTrackBlockViewModel prevBlock,
+                                 bool prepend,
+                                 IFeatureTrackManager manager,
+                                 IFeatureTrackBlockContext context,
+                                 bool doUndo,
+                                 bool clearState)
+        {
+            _view = item;
+            _block = block;
+            _prevBlock = prevBlock;
+            _prepend = prepend;
+            _manager = manager;
+            _context = context;
+            _doUndo = doUndo;
+            _clearState = clearState;
+            // The target's model step at creation, compared in Apply to see if the model moved on.
+            _prevModelStep = (_prevBlock as IFeatureTrackUpdateable)?.GetUndoState()?.ModelStep;
+        }
+
         public void Apply()
         {
             if (!(_view is IFeatureTrackUpdateable update))

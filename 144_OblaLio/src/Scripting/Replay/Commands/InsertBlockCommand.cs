@@ -20,6 +20,33 @@ namespace OblaLio.Scripting.Replay.Commands
 
         public string Name { get; }
 
+        public InsertBlockCommand(IFeatureTrackBlockViewModel item, IBlockBase block, IFeatureTrackBlockViewModel toItem, bool prepend, IFeatureTrackManager manager, IFeatureTrackBlockContext context, bool clearStateOnUndo)
+        {
+            _view = item;
+            _block = block;
+            _toItem = toItem;
+            _prepend = prepend;
+            _manager = manager;
+            _context = context;
+            _clearStateOnUndo = clearStateOnUndo;
+            if (_view is IFeatureTrackParameterBlockViewModel)
+            {
+                Name = string.Format(Properties.Resources.BlockAddParameter1, _view.BlockIdText);
+            }
+            else if (_view is IFeatureTrackBlockVariableViewModel)
+            {
+                Name = string.Format(Properties.Resources.BlockAddExpression, _view.BlockIdText);
+            }
+            else
+            {
+                Name = string.Format(Properties.Resources.BlockAddBlock, _view.BlockIdText);
+            }
+
+            // The target stays collapsed while the command runs; Finally restores its state.
+            _expanded = toItem.Expanded;
+            toItem.Expanded = false;
+        }
+
         /// <summary>
         /// As the six-argument form, keeping the model state on undo (as a file load inserts).
         /// </summary>

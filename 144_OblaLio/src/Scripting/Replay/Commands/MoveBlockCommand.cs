@@ -28,6 +28,37 @@ namespace OblaLio.Scripting.Replay.Commands
         private readonly IFeatureTrackBlockViewModel _toItem;
         private readonly bool _undo;
 
+        private MoveBlockCommand(IList<IFeatureTrackBlockViewModel> item,
+                                 IFeatureTrackBlockViewModel toItem,
+                                 bool prepend,
+                                 bool undo,
+                                 IFeatureTrackManager manager,
+                                 IFeatureTrackBlockContext context)
+        {
+            _views = item;
+            _manager = manager;
+            _context = context;
+            _toItem = toItem;
+            _prepend = prepend;
+            _undo = undo;
+            // Captured before removal so each view is re-inserted with its own block.
+            _blockMap = _views.ToDictionary(v => v, v => (v as IFeatureTrackUpdateable)?.Block);
+
+            if (_views.Count == 0)
+            {
+                return;
+            }
+
+            if (_views.Count == 1)
+            {
+                Name = string.Format(Properties.Resources.BlockMoveS, _views.First().BlockIdText);
+            }
+            else
+            {
+                Name = string.Format(Properties.Resources.BlockMoveP, _views.Select(b => b.BlockIdText.ToString()).Aggregate((acc, id) => acc + ", " + id));
+            }
+        }
+
         public bool IsAborted
         {
             get

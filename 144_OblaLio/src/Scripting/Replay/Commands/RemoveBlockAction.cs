@@ -21,6 +21,53 @@ namespace OblaLio.Scripting.Replay.Commands
         private readonly IFeatureTrackBlockViewModel _toBlock;
         private readonly IFeatureTrackUndoStep _prevModelStep;
 
+        public RemoveBlockAction(IFeatureTrackBlockViewModel item,
+                                 IBlockBase block,
+                                 IFeatureTrackBlockViewModel toBlock,
+                                 bool prepend,
+                                 IFeatureTrackManager manager,
+                                 IFeatureTrackBlockContext context,
+                                 bool doUndo,
+                                 bool clearState)
+        {
+            _view = item;
+            _block = block;
+            _toBlock = toBlock;
+            _prepend = prepend;
+            _manager = manager;
+            _context = context;
+            _doUndo = doUndo;
+            _clearState = clearState;
+            // The target's model step at creation, compared in Apply to see if the model moved on.
+            _prevModelStep = (_toBlock as IFeatureTrackUpdateable)?.GetUndoState()?.ModelStep;
+        }
+
+        /// <summary>
+        /// Removes item from where it stands: undo re-inserts it after its previous block, or at the
+        /// start of its parent when it is the first child. Left out, doUndo and clearState are false
+        /// (a plain removal, as a file load removes its hidden simulation block).
+        /// </summary>
+        public RemoveBlockAction(IFeatureTrackBlockViewModel item, IBlockBase block, IFeatureTrackManager manager, IFeatureTrackBlockContext context, bool doUndo = false, bool clearState = false)
+        {
+            _view = item;
+            _block = block;
+            if (item.PreviousBlock is null)
+            {
+                _toBlock = item.Parent;
+                _prepend = true;
+            }
+            else
+            {
+                _toBlock = item.PreviousBlock;
+                _prepend = false;
+            }
+            _manager = manager;
+            _context = context;
+            _doUndo = doUndo;
+            _clearState = clearState;
+            _prevModelStep = (_toBlock as IFeatureTrackUpdateable)?.GetUndoState()?.ModelStep;
+        }
+
         public void Apply()
         {
             if (!(_view is IFeatureTrackUpdateable updateableBlock)) return;

@@ -23,6 +23,33 @@ namespace OblaLio.Scripting.Replay.Commands
 
         public string Name { get; }
 
+        public RemoveBlockCommand(IList<IFeatureTrackBlockViewModel> blocks, IFeatureTrackManager manager, IFeatureTrackBlockContext context, bool doUndo, IList<IFeatureTrackUndoAction> postActions)
+        {
+            _blocks = blocks;
+            _manager = manager;
+            _context = context;
+            _doUndo = doUndo;
+            _postActions = postActions;
+            // Script panes and expansion are closed on every block before the command runs.
+            foreach (var block in _blocks)
+            {
+                block.ScriptOpen = false;
+                block.Expanded = false;
+            }
+
+            switch (_blocks.Count)
+            {
+                case 0:
+                    return;
+                case 1:
+                    Name = string.Format(Properties.Resources.BlockRemoveS, _blocks.First().BlockIdText);
+                    break;
+                default:
+                    Name = string.Format(Properties.Resources.BlockRemoveP, _blocks.Select(b => b.BlockIdText.ToString()).Aggregate((acc, id) => acc + ", " + id));
+                    break;
+            }
+        }
+
         /// <summary>
         /// True when the blocks appear in the same relative order as the flattened forward walk
         /// from the first block; repeats or out-of-order entries run off the end and give false.
