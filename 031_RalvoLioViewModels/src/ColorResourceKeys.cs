@@ -29,5 +29,15 @@ namespace RalvoLio.ViewModels
         /// The key for the secondary selected face brush
         /// </summary>
         SecondarySelectedFaceBrush,
+        /// <summary>
+        /// The same keys under the names of the face highlight and selection color settings they
+        /// are filled from.
+        /// </summary>
+        FacePrimaryHighlightColor = PrimaryHighlightFaceBrush,
+        FacePrimaryHighlightSelectColor = PrimaryHighlightSelectedFaceBrush,
+        FacePrimarySelectColor = PrimarySelectedFaceBrush,
+        FaceSecondaryHighlightColor = SecondaryHighlightFaceBrush,
+        FaceSecondaryHighlightSelectColor = SecondaryHighlightSelectedFaceBrush,
+        FaceSecondarySelectColor = SecondarySelectedFaceBrush,
     }
 }

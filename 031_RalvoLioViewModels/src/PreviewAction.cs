@@ -16,6 +16,14 @@ namespace RalvoLio.ViewModels
         /// <summary>
         /// The main form's spelling of entering the preview.
         /// </summary>
-        Preview = Enter
+        Preview = Enter,
+        /// <summary>
+        /// The option view models' spellings of entering (Start, OnPreviewStart) and clearing
+        /// (Stop, OnPreviewEnd) the preview.
+        /// </summary>
+        Start = Enter,
+        OnPreviewStart = Enter,
+        Stop = Exit,
+        OnPreviewEnd = Exit
     }
 }

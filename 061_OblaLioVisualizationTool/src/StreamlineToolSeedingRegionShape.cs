@@ -23,5 +23,10 @@ namespace OblaLio.VisualizationTool {
         /// SeedCoordinates array and then call SetVectorFieldSeedCustom()
         /// </summary>
         Custom = 3,
+
+        /// <summary>
+        /// the equal scale circle (Disc), as the streamline spacing code names it
+        /// </summary>
+        Circle = Disc,
     }
 }

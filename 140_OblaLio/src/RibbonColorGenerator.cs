@@ -17,6 +17,8 @@ namespace OblaLio
         /// The generator used when the stored colours cannot be read; the options list enumerates this
         /// enum, so it takes the next value rather than an alias.
         /// </summary>
-        Default = 6
+        Default = 6,
+        // No generated ribbon colors: the default scheme (the cockpit appearance's choice outside an embedding).
+        None = Default
     }
 }

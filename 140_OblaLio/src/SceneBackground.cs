@@ -21,5 +21,7 @@ namespace OblaLio
         BackgroundGradient = Gradient,
         // A local background that follows the global setting.
         Default = 5,
+        // The cockpit theme's name for the gradient background (run bottom to top by a vertical GradientType).
+        BottomToTopGradient = Gradient,
     }
 }

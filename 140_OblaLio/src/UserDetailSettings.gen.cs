@@ -104,6 +104,10 @@ namespace OblaLio
         /// </summary>
         Lienar = 1,
         Radial = 2,
+        /// <summary>
+        /// The cockpit theme's name for the linear gradient it runs bottom to top.
+        /// </summary>
+        Vertical = Lienar,
     }
 
 }

@@ -193,6 +193,28 @@ namespace OblaLio
       DialogResult = DialogResult.OK;
     }
 
+    /// <summary>
+    /// The page of the given type added to this form, or null when the form has none.
+    /// </summary>
+    public T GetPanel<T>() where T : BaseOptionsPanelControl
+    {
+      foreach (BaseOptionsPanelControl page in pages.Values)
+      {
+        if (page is T found)
+          return found;
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Writes the edits of the pages shown so far into the settings, as OK does, without closing.
+    /// </summary>
+    public void UpdateSettings()
+    {
+      foreach (BaseOptionsPanelControl page in shownPages)
+        page.SaveChanges();
+    }
+
     private void CancelButton_Click(object sender, EventArgs e)
     {
       foreach (BaseOptionsPanelControl page in shownPages)

@@ -163,6 +163,18 @@ namespace OblaLio
             MainForm.Instance.BoundaryConditionsFloatingPanel.Disposed += BoundaryConditionsFloatingPanelOnDisposed;
         }
 
+        /// <summary>
+        /// A node for the condition, or for one component (vectorDir) or property (subNodeType) of
+        /// it; CreateNode sets its label, icon and cells.
+        /// </summary>
+        public BoundaryConditionNode(INominalBoundaryCondition boundaryCondition, BcNodeComponent vectorDir = BcNodeComponent.NotApplicable, BcProperty subNodeType = BcProperty.Value)
+        {
+            subject = boundaryCondition;
+            nodeComponent = vectorDir;
+            property = subNodeType;
+            CreateNode(vectorDir, subNodeType);
+        }
+
         public enum BcNodeComponent : int
 	    {
 		    NotApplicable,

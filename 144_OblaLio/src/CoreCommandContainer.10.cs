@@ -13,6 +13,7 @@ namespace OblaLio
 	using System.Linq;
 	using System.Collections;
 	using OblaLio.Commands;
+	using OblaLio.Commands.CAE.Beams;
 	using UIObjects;
 
 	public partial class CoreCommandContainer : System.ComponentModel.Component

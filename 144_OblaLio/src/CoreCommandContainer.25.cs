@@ -12,6 +12,7 @@ using System.ComponentModel;
 namespace OblaLio
 {
 	using Component = System.ComponentModel.Component;
+	using TreatmentsHelper = OblaLio.Commands.TreatmentsHelper;
 	public partial class CoreCommandContainer : Component
 	{
 		private void debugValidateOptionsPanelListCommand_Execute(object sender, OblaLio.UICommands.UICommandEventArgs e)

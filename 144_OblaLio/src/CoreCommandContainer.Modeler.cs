@@ -14,6 +14,7 @@ using OblaLio.UserInterface;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using OblaLio.Commands;
+using OblaLio.Commands.CAE.Beams;
 using System.Linq;  
 using OblaLio.Core;
 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Resources;
 using System.ComponentModel;
+using OblaLio.Commands.CAE.Beams;
 
 namespace OblaLio
 {
@@ -16,6 +17,23 @@ namespace OblaLio
     public class CrossSectionManagerDialog : UIBaseForm
     {
         private IContainer components;
+
+        /// <summary>
+        /// Shows the families of the manager's library; choosing one lists its cross-sections.
+        /// </summary>
+        public CrossSectionManagerDialog(CrossSectionLibraryManager manager)
+        {
+            InitializeComponent();
+            Manager = manager;
+            Library = manager.Library;
+            selFamily.SelectedIndexChanged += selFamily_SelectedIndexChanged;
+            addSelected.Click += addSelected_Click;
+            removeSelected.Click += removeSelected_Click;
+            foreach (string family in Library.Families)
+                selFamily.Items.Add(family);
+            if (selFamily.Items.Count > 0)
+                selFamily.SelectedIndex = 0;
+        }
 
         public Button cancelButton;
         public Button okButton;

@@ -19,6 +19,21 @@ namespace OblaLio
         private INote note;
 
         private string hyperlink;
+
+        /// <summary>
+        /// Opens on the note's hyperlink to edit it, or empty to insert one (insert); Remove is
+        /// offered only when editing.
+        /// </summary>
+        public EditHyperlinkForm(IInteractionWindow window, INote note, bool insert)
+        {
+            InitializeComponent();
+            this.window = window;
+            this.note = note;
+            if (!insert && note != null)
+                hyperlinkTextBox.Text = note.NoteText.Properties.Hyperlink;
+            removeHyperlinkButton.Enabled = !insert;
+        }
+
         /// <summary>
         /// Holds the text box contents after OK and is empty after Cancel. Remove does not reset
         /// it.
@@ -57,7 +72,7 @@ namespace OblaLio
             {
                 hyperlink = FileHelper.GetOpenFileNameFromUser(delegate(OpenFileDialogEx dialog)
                 {
-                    dialog.SetInitialDirectory(UserSettings.Default.FileSaveDialogInitialDirectory);
+                    FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.FileSaveDialogInitialDirectory);
                     dialog.Title = Properties.Resources.LinkToFile;
                     dialog.Filter = Properties.Resources.FileFilterAllFiles;
                 });

@@ -49,7 +49,7 @@ namespace OblaLio
                 // way.
                 var val = this.GetBcValue(out var isFreeTemperature);
 
-                this.linkLabel = MinimalHelper.Instance.IsMinimalSr ? BoundaryConditionNode.minimalLinkLabelFormatString : BoundaryConditionNode.linkLabelFormatString;
+                this.linkLabel = MinimalHelper.Instance.IsMinimalSr ? this.minimalLinkLabelFormatString : BoundaryConditionNode.linkLabelFormatString;
 
                 // Format the value using BC value settings
                 var valueString = SpecialResultsModule.GetValueInfoForBCType(this.Subject.Type, subNodeType)

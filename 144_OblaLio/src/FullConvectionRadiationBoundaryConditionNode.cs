@@ -47,7 +47,7 @@ namespace OblaLio
             {
                 // The link format is chosen per call, so switching the minimal mode takes effect
                 // the next time the node is created.
-                this.linkLabel = MinimalHelper.Instance.IsMinimalSr ? BoundaryConditionNode.minimalLinkLabelFormatString : BoundaryConditionNode.linkLabelFormatString;
+                this.linkLabel = MinimalHelper.Instance.IsMinimalSr ? this.minimalLinkLabelFormatString : BoundaryConditionNode.linkLabelFormatString;
 
                 // Format the value using BC value settings
                 var valueString = SpecialResultsModule.GetValueInfoForBCType(this.Subject.Type, subNodeType)

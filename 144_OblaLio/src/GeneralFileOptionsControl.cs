@@ -54,6 +54,16 @@ namespace OblaLio
         private System.Windows.Forms.CheckBox UseSpecialFoldersCheckbox;
 
         /// <summary>
+        /// The general file options page of the options form; the form gives it the JT page it
+        /// keeps in step with.
+        /// </summary>
+        public GeneralFileOptionsControl(ApplicationOptionsForm parentForm)
+        {
+            this.parentForm = parentForm;
+            InitializeComponent();
+        }
+
+        /// <summary>
         /// Called when the control is loaded.
         /// </summary>
         /// <param name="e">An <see cref="EventArgs"/> that contains the event data.</param>

@@ -682,7 +682,17 @@ namespace OblaLio
 		/// Describes the state of the variable when more than one selection matches it, so none is
 		/// bound (the scripting flyouts show no preview for it).
 		/// </summary>
-		Ambiguous = Unbound + 1
+		Ambiguous = Unbound + 1,
+		/// <summary>
+		/// Describes the state of the variable when no selection matches it, so none is bound (the
+		/// script editor words it as unbound).
+		/// </summary>
+		NotFound = Ambiguous + 1,
+		/// <summary>
+		/// Describes the state of the variable before it has been resolved (the script editor keeps
+		/// its last description).
+		/// </summary>
+		Undefined = NotFound + 1
 	}
 
 	/// <summary>

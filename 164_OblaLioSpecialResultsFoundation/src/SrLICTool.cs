@@ -2,6 +2,8 @@ using ApolloAdapter;
 using ApolloEngineManaged;
 using OblaLio.Geometry;
 using OblaLio.VisualizationTool;
+using LICToolOrientationMode = OblaLio.VisualizationTool.LICToolOrientationMode;
+using LICToolTracingMode = OblaLio.VisualizationTool.LICToolTracingMode;
 
 namespace OblaLio.SpecialResultsFoundation
 {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using ApolloAdapter.StandardHandlers;
 using System.Numerics;
 using System.Drawing;
+using ApolloGraphics = ApolloAdapter.ApolloGraphics;
 
 namespace OblaLio.SpecialResultsFoundation
 {

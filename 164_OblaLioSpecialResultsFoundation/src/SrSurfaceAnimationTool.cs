@@ -1,6 +1,7 @@
 using System;
 using ApolloAdapter;
 using ApolloEngineManaged;
+using ApolloGraphics = ApolloAdapter.ApolloGraphics;
 
 namespace OblaLio.SpecialResultsFoundation
 {

@@ -1,6 +1,8 @@
 using ApolloAdapter;
 using ApolloEngineManaged;
 using OblaLio.VisualizationTool;
+using VectorToolSizingMode = OblaLio.VisualizationTool.VectorToolSizingMode;
+using VectorToolCullingMode = OblaLio.VisualizationTool.VectorToolCullingMode;
 
 namespace OblaLio.SpecialResultsFoundation
 {

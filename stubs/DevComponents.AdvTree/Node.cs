@@ -135,6 +135,9 @@ namespace DevComponents.AdvTree
         /// <summary>Where the node's cells are drawn in its tree.</summary>
         public Rectangle CellsBounds { get; internal set; }
 
+        /// <summary>Where the node is drawn in its tree: its row from its image to its last cell.</summary>
+        public Rectangle Bounds => CellsBounds;
+
         private Node Sibling(int offset)
         {
             NodeCollection siblings = Parent?.Nodes ?? TreeControl?.Nodes;

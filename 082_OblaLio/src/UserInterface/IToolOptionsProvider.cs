@@ -35,6 +35,8 @@ namespace OblaLio.UserInterface
         ViewModel,
         Toolkit,
         // The WPF options panel is the view model's.
-        WPF = ViewModel
+        WPF = ViewModel,
+        // The cockpit appearance shows the options in the toolkit's panels.
+        Cockpit = Toolkit
     }
 }

@@ -13,6 +13,8 @@ namespace OblaLio.UserInterface
         ForceSpaceFractionSeparator = 2,
         AddDelimiters = 4,
         RoundDecimalValue = 8,
+        // The tool options' name of the same bit (ToolOptionsNumericInputViewModel maps it to FormatOptions.RoundDecimalValue).
+        RemoveLastIntDigit = RoundDecimalValue,
         // Trailing zeros trimmed; its own bit (144 FixNearFacesTool clears it to show the input's precision).
         TrimZeros = 16
     }

@@ -68,6 +68,11 @@ namespace ScriptingContext.Snippets
         /// <summary>
         /// Code snippet is expanded where it is typed (the name the history tracking uses).
         /// </summary>
-        Expansion = ExpandOnly
+        Expansion = ExpandOnly,
+        /// <summary>
+        /// Code snippet surrounds an expression that fills its whole line, offered among the completion
+        /// members (the name the script editor's for snippet uses).
+        /// </summary>
+        IntellisenseMember = SurroundForFullLineSelection
     }
 }

@@ -285,6 +285,20 @@ namespace OblaLio.ViewModels.Options
             : base(xsd.command)
         { }
 
+        /// <summary>
+        /// Constructor for an integer spin input made by a tool: its label, the journal action that
+        /// replays entered text, its owner, and its range (null: no bound).
+        /// </summary>
+        public ToolOptionsSpinViewModel(string label, string journalActionName, IHasIsActive hasIsActive, int? minVal, int? maxVal)
+        {
+            this.hasIsActive = hasIsActive;
+            Label = new ToolOptionsLabelViewModel(label);
+            MinimumValue = minVal;
+            MaximumValue = maxVal;
+            enterTextAction = new JournalExecutableAction(journalActionName);
+            enterTextAction.Execute += EnterTextAction_Execute;
+        }
+
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);

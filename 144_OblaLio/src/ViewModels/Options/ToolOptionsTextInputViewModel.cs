@@ -20,6 +20,18 @@ namespace OblaLio.ViewModels.Options
         {
         }
 
+        /// <summary>
+        /// Constructor for a text input made by a tool: its label, the journal action that replays
+        /// entered text, and its owner.
+        /// </summary>
+        public ToolOptionsTextInputViewModel(string label, string journalActionName, IHasIsActive hasIsActive)
+        {
+            this.hasIsActive = hasIsActive;
+            Label = new ToolOptionsLabelViewModel(label);
+            enterTextAction = new JournalExecutableAction(journalActionName);
+            enterTextAction.Execute += EnterTextAction_Execute;
+        }
+
         #region Disposal
 
         protected override void Dispose(bool disposing)

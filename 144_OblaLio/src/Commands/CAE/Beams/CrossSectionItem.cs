@@ -53,6 +53,12 @@ namespace OblaLio.Commands.CAE.Beams
         /// <summary>The profile part <see cref="CreateCrossSection"/> last made of this item (null before).</summary>
         public IPart CreatedPart { get; private set; }
 
+        /// <summary>The item as the section lists show it: its section name, else its name.</summary>
+        public override string ToString()
+        {
+            return string.IsNullOrEmpty(sectionName) ? name : sectionName;
+        }
+
         /// <summary>
         /// Makes the beam profile part of this cross-section: a new beam profile part of the
         /// root part's design, placed under the root part as a component, whose one body is the
