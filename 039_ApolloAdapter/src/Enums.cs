@@ -71,6 +71,8 @@ namespace ApolloAdapter
         LABELS = 1 << 8,
         // The results module's requests: redraw the calculators' evaluations, and draw (a plain redraw).
         CalculatorEvaluations = 1 << 9,
-        DoDraw = 1 << 10
+        DoDraw = 1 << 10,
+        // Every drawing pass of the scene: the static and the animated 3D, and the UI.
+        DRAW_ALL_PASSES = UpdateStatic3D | UpdateAnimated3D | UpdateUI
     }
 }

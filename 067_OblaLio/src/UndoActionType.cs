@@ -177,6 +177,8 @@ namespace OblaLio
 		// The results and sketch modules' spellings: a rename and the original step of a change are commands; an
 		// action appended to the step before it (not a step of its own) merges into it.
 		Rename = Command,
+		// The boundary condition node's spelling of its rename (a rename of a selection set item).
+		RenameSurfaceBodySelectionSetItem = Rename,
 		Original = Command,
 		Append = Mergeable,
 		// The cross section drag's spelling of the undo action that runs on undo and redo, as the broken-out

@@ -320,7 +320,7 @@ namespace OblaLio
             // from index 2. If that list also holds "en", GetLanguageIndex returns the first
             // match.
             languageComboBox.Items.Add(new LanguageComboBoxItem(CultureInfo.GetCultureInfo("en")));
-            CultureInfo[] availableCultures = Application.GetSupportedLanguages();
+            IList<CultureInfo> availableCultures = Application.GetSupportedLanguages();
             foreach (CultureInfo culture in availableCultures)
             {
                 languageComboBox.Items.Add(new LanguageComboBoxItem(culture));

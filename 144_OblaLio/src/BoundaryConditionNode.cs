@@ -309,7 +309,7 @@ namespace OblaLio
                 if (this.subject.Type == BoundaryConditionType.InitialFixedTemperature) // initial temperature BC and thermal solution
                     return false;
 
-                if (bc.IsAmbientTemperature()) // ambient temperature BC and thermal solution
+                if (NominalBoundaryConditionHelper.IsAmbientTemperature(bc)) // ambient temperature BC and thermal solution
                     return false;                
             }
 
@@ -395,7 +395,7 @@ namespace OblaLio
                 var x = subject.VectorValue.X;
                 var y = subject.VectorValue.Y;
                 var z = subject.VectorValue.Z;
-                var isDisp = subject.IsDisplacement();
+                var isDisp = DisplacementConditionHelper.IsDisplacement(subject);
 
                 switch (nodeComponent)
                 {
@@ -404,22 +404,22 @@ namespace OblaLio
                         // For the parent node, isFree is true if any axis is free, e.g. X fixed, Y
                         // free, Z fixed gives true.
                         if (isDisp)
-                            isFree = subject.IsXFree() || subject.IsYFree() || subject.IsZFree();
+                            isFree = DisplacementConditionHelper.IsXFree(subject) || DisplacementConditionHelper.IsYFree(subject) || DisplacementConditionHelper.IsZFree(subject);
                         break;
                     case BcNodeComponent.X:
                         bcValue = x;
                         if (isDisp)
-                            isFree = subject.IsXFree();
+                            isFree = DisplacementConditionHelper.IsXFree(subject);
                         break;
                     case BcNodeComponent.Y:
                         bcValue = y;
                         if (isDisp)
-                            isFree = subject.IsYFree();
+                            isFree = DisplacementConditionHelper.IsYFree(subject);
                         break;
                     case BcNodeComponent.Z:
                         bcValue = z;
                         if (isDisp)
-                            isFree = subject.IsZFree();
+                            isFree = DisplacementConditionHelper.IsZFree(subject);
                         break;
                     default:
                         bcValue = subject.VectorValue.Magnitude;
@@ -683,7 +683,7 @@ namespace OblaLio
             switch (boundaryCondition.Type)
             {
                 case BoundaryConditionType.FixedTemperature:
-                    if (boundaryCondition.IsAmbientTemperature())
+                    if (NominalBoundaryConditionHelper.IsAmbientTemperature(boundaryCondition))
                         return OblaLio.Properties.Resources.SrBcNodeAmbientTemp;
                     return OblaLio.Properties.Resources.SrBcNodeTemperature;
                 case BoundaryConditionType.HeatFlow:

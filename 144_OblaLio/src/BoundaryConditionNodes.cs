@@ -195,13 +195,13 @@ namespace OblaLio
                             switch (nodeComponent)
                             {
                                 case BcNodeComponent.X:
-                                    remoteForce.SetOrigin(new Point3D(doubleValue, remoteForce.Origin.Y, remoteForce.Origin.Z));
+                                    remoteForce.SetOrigin(new Point3D(doubleValue, remoteForce.Origin.Y, remoteForce.Origin.Z), true);
                                     break;
                                 case BcNodeComponent.Y:
-                                    remoteForce.SetOrigin(new Point3D(remoteForce.Origin.X, doubleValue, remoteForce.Origin.Z));
+                                    remoteForce.SetOrigin(new Point3D(remoteForce.Origin.X, doubleValue, remoteForce.Origin.Z), true);
                                     break;
                                 case BcNodeComponent.Z:
-                                    remoteForce.SetOrigin(new Point3D(remoteForce.Origin.X, remoteForce.Origin.Y, doubleValue));
+                                    remoteForce.SetOrigin(new Point3D(remoteForce.Origin.X, remoteForce.Origin.Y, doubleValue), true);
                                     break;
                             }
 
@@ -389,13 +389,13 @@ namespace OblaLio
                             switch (nodeComponent)
                             {
                                 case BcNodeComponent.X:
-                                    mass.SetOrigin(new Point3D(doubleValue, mass.Origin.Y, mass.Origin.Z));
+                                    mass.SetOrigin(new Point3D(doubleValue, mass.Origin.Y, mass.Origin.Z), true);
                                     break;
                                 case BcNodeComponent.Y:
-                                    mass.SetOrigin(new Point3D(mass.Origin.X, doubleValue, mass.Origin.Z));
+                                    mass.SetOrigin(new Point3D(mass.Origin.X, doubleValue, mass.Origin.Z), true);
                                     break;
                                 case BcNodeComponent.Z:
-                                    mass.SetOrigin(new Point3D(mass.Origin.X, mass.Origin.Y, doubleValue));
+                                    mass.SetOrigin(new Point3D(mass.Origin.X, mass.Origin.Y, doubleValue), true);
                                     break;
                             }
 

@@ -14,6 +14,7 @@ using Resources = OblaLio.Properties.Resources;
 using ImageResources = OblaLio.Properties.ImageResources;
 using DimensionValueType = OblaLio.Geometry.DimensionValueType;
 using Accuracy = OblaLio.Geometry.Accuracy;
+using static OblaLio.SrDesignParameterHelper;
 
 namespace OblaLio
 {

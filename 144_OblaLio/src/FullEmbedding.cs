@@ -1690,7 +1690,7 @@ namespace OblaLio
       {
         CommandName = "ReturnToAimButton",
         Text = Resources.EmbeddedReturnToAimOnscreenButtonText,
-        Hint = Resources.EmbeddedReturnToAimBeaconHint.StripHtml(),
+        Hint = StringHelper.StripHtml(Resources.EmbeddedReturnToAimBeaconHint),
         HelpId = "AIMGeometryModelingGuide",
         Image = ImageResources.aimClose,
         LargeImage = ImageResources.aimClose32
@@ -1702,7 +1702,7 @@ namespace OblaLio
       {
         CommandName = "ModelMenuReturnToAimButton",
         Text = Resources.EmbeddedReturnToAimModelMenuText,
-        Hint = Resources.EmbeddedReturnToAimModelMenuHint.StripHtml(),
+        Hint = StringHelper.StripHtml(Resources.EmbeddedReturnToAimModelMenuHint),
         HelpId = "AIMGeometryModelingGuide",
         Image = ImageResources.aimClose32
       };

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Journal;

@@ -23,6 +23,8 @@ using Session = OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {
+    using OptionValueType = OblaLio.UserInterface.OptionValueType;
+
     partial class SpecialResultsModule : BaseModule , ISpecialResultsModule
     {
         /// <summary>

@@ -19,7 +19,7 @@ namespace OblaLio
                 get => (IStreamlineTool)VisTool;
             }
 
-            public StreamlineToolProxy(IStreamlineToolData toolData, IStreamlineTool tool, IDocument document) : base(toolData, document.IsSmallUnits())
+            public StreamlineToolProxy(IStreamlineToolData toolData, IStreamlineTool tool, IDocument document) : base(toolData, OblaLio.SpecialResultsFoundation.ApolloUnits.IsSmallUnits(document))
             {
                 VisTool = tool;
                 // During post-document load, visibility is not applied here and is left to be set
@@ -299,7 +299,7 @@ namespace OblaLio
                         bool found = true;
                         foreach (var srHandleGroup in srHandleGroups)
                         {
-                            if (srHandleGroup.Frame.CompareFrames(t.Item1) == GeometryComparison.Same)
+                            if (FrameBase.CompareFrames(srHandleGroup.Frame, t.Item1) == GeometryComparison.Same)
                             {
                                 found = false;
                                 break;

@@ -127,5 +127,7 @@ namespace OblaLio.UserInterface
         Length4 = Length,
         AnalysisSecondaryLength = Length,
         NonNegativeInteger = 29,
+        // The topology optimization's iteration input: a non-negative whole number.
+        NonNegativeUint = NonNegativeInteger,
     }
 }

@@ -127,6 +127,8 @@ namespace OblaLio.UserInterface
         Tree = ThreeD,
         Mesh = 1 << 30,
         Mesh2D = Mesh,
+        // The intelligent toolbox's spelling of the mesh mode, in which meshes are faceted.
+        FacetPreview = Mesh,
         // The selection tool's Reference mode, in which its options panel hides the sketch dimension and
         // mesh section groups; its own bit.
         Reference = 1 << 25,
