@@ -30,6 +30,11 @@ namespace OblaLio.Api.V18
             get { return DocObjectHelper.CreateWrapper(RawSubject.Parent); }
         }
 
+        public ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
+        }
+
         /// <summary>
         /// The occurrence of this object under the instance path (outermost instance first); an
         /// empty or null path gives this object.

@@ -32,6 +32,11 @@ namespace OblaLio.Api.V18
             get { return DocObjectHelper.CreateWrapper(RawSubject.Parent); }
         }
 
+        public ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
+        }
+
         /// <summary>
         /// The object this occurrence was copied from; null for an object that is no occurrence.
         /// </summary>

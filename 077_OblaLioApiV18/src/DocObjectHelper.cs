@@ -75,6 +75,38 @@ namespace OblaLio.Api.V18
             return CreateWrapper(Occurrence.GetEquivalentOccurrence(DocObjectGeneral.Unwrap("companionOcc", companionOcc), subject));
         }
 
+        /// <summary>
+        /// The wrappers of all the subject's descendants that are of the kind TDocObject: its
+        /// children, their children, and under a component the part occurrence it shows, each
+        /// object once (as V16's).
+        /// </summary>
+        internal static ICollection<TDocObject> GetDescendants<TDocObject>(IEvaluation subject)
+            where TDocObject : class, IDocObject
+        {
+            var seen = new HashSet<IEvaluation> { subject };
+            var results = new List<TDocObject>();
+            var pending = new Stack<IEvaluation>();
+            pending.Push(subject);
+            while (pending.Count > 0)
+            {
+                IEvaluation parent = pending.Pop();
+                var children = new List<IEvaluation>(parent.GetChildren<IEvaluation>());
+                var component = parent as OblaLio.IComponent;
+                if (component != null && component.SourceOccurrence != null)
+                    children.Add(component.SourceOccurrence);
+                foreach (IEvaluation child in children)
+                {
+                    if (!seen.Add(child))
+                        continue;
+                    var wrapper = CreateWrapper(child) as TDocObject;
+                    if (wrapper != null)
+                        results.Add(wrapper);
+                    pending.Push(child);
+                }
+            }
+            return results;
+        }
+
         private static IDocObject Create(IEvaluation subject)
         {
             bool occurrence = subject is IOccurrence;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace OblaLio.Api.V18
 {
     /// <summary>
@@ -15,5 +17,11 @@ namespace OblaLio.Api.V18
         /// The wrapper of the object's parent; null at the top of the document.
         /// </summary>
         IDocObject Parent { get; }
+
+        /// <summary>
+        /// The wrappers of all the object's descendants of the kind TDocObject (children, their
+        /// children, and under a component the part occurrence it shows), each object once.
+        /// </summary>
+        ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject;
     }
 }

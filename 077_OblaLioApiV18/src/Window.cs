@@ -36,5 +36,13 @@ namespace OblaLio.Api.V18
         {
             get { return (Layer)Layer.Wrap(OblaLio.UserInterface.PresentationHelper.GetLayer(subject.RootContext)); }
         }
+
+        /// <summary>
+        /// Gets the active interaction context.
+        /// </summary>
+        public InteractionContext ActiveContext
+        {
+            get { return new InteractionContext(subject); }
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             ICollection<IEvaluation> validToolSelection = SelectionValidation.SelectionValid(selectionValidations, toolSelection);
             // Every command and the returned CombineResult share one info object, so a temporary
             // one is made when the caller gives none.
-            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo();
+            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             ICollection<INominalBody> nominalBodies = BodyCombineHelper.GetNominalBodies(validTargetSelection);
             // Only nominal bodies can be targets; a selection that passes validation but holds
             // none of them fails here, before any command is built.
@@ -77,7 +77,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // This overload carries a single rule that needs at least two bodies, because merging
             // with no tools only combines the targets with each other.
             ICollection<IEvaluation> validTargetSelection = SelectionValidation.SelectionValid(selectionValidations,targetSelection);
-            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo();
+            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             ICollection<INominalBody> nominalBodies = BodyCombineHelper.GetNominalBodies(validTargetSelection);
 
             if(!nominalBodies.Any())
@@ -101,7 +101,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         [SelectionValidation("Combine", "tool", "Select Bodies to intersect", SelectionType.Any, SelectionCardinality.AtLeastOne, ValidationComparer.Equal, "The Intersect command must include a Body selection")]
         public static OblaLio.Api.V18.Scripting.Commands.CommandResults.CombineResult Intersect(OblaLio.Api.V18.Scripting.Selection.ISelection target,OblaLio.Api.V18.Scripting.Selection.ISelection tool, MakeSolidsOptions options, ICommandInfo info = null)
         {
-            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo();
+            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             // Both public overloads meet in the private CombineOptions overload; the type of
             // options decides later whether curves or solids are made.
             return Intersect(target, tool, (CombineOptions)options, info);
@@ -117,7 +117,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// <param name="info">Defaulted to null.</param>
         public static OblaLio.Api.V18.Scripting.Commands.CommandResults.CombineResult Intersect(OblaLio.Api.V18.Scripting.Selection.ISelection target, OblaLio.Api.V18.Scripting.Selection.ISelection tool, MakeCurvesOptions options, ICommandInfo info = null)
         {
-            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo();
+            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             // Casting up to CombineOptions keeps the MakeCurvesOptions type, which the private
             // overload recovers with an as-cast.
             return Intersect(target, tool, (CombineOptions)options, info);
@@ -262,7 +262,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             MethodBase method = MethodBase.GetCurrentMethod();
             List<SelectionValidationAttribute> selectionValidations = method.GetCustomAttributes(typeof(SelectionValidationAttribute)).Cast<SelectionValidationAttribute>().ToList();
             ICollection<IEvaluation> validSelection = SelectionValidation.SelectionValid(selectionValidations, selection);
-            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo();
+            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             bool ans = false;
             // An empty valid selection skips the command and returns false instead of throwing.
             if(validSelection.Any())

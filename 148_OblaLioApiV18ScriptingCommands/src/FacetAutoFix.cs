@@ -59,7 +59,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 throw new Exception("Improper license");
             }
-            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo();
+            info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             bool ans = false;
             if (bodies == null)
             {

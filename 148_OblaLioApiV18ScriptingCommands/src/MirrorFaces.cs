@@ -2,6 +2,7 @@ using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Helpers;
 using OblaLio.Api.V18.Scripting.Internal;
+using OblaLio.Api.V18.Scripting.Selection;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
