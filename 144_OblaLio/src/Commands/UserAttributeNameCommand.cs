@@ -15,7 +15,7 @@ namespace OblaLio.Commands
     /// The journal step holds the arguments as XML (<see cref="Signature"/>); no command runs when
     /// no attribute of the name is found.
     /// </summary>
-    internal class UserAttributeNameCommand : ICommand, IJournalCommand
+    internal class UserAttributeNameCommand : AbstractUserAttributeCommand<UserAttributeNameCommand.Arguments>
     {
         public sealed class Arguments
         {
@@ -37,13 +37,9 @@ namespace OblaLio.Commands
             public string NewName { get; set; }
         }
 
-        private readonly ICollection<ICustomUserAttribute> attributes;
-        private readonly Arguments arguments;
-
         public UserAttributeNameCommand(ICollection<ICustomUserAttribute> attributes, Arguments arguments)
+            : base(attributes, arguments)
         {
-            this.attributes = attributes;
-            this.arguments = arguments;
         }
 
         /// <summary>
@@ -52,77 +48,25 @@ namespace OblaLio.Commands
         public static bool Execute(IEnumerable<IPart> parts, string xml)
         {
             Arguments arguments;
-            try
-            {
-                arguments = XmlNoNamespaceWriter.FromXmlString<Arguments>(xml);
-            }
-            catch (XmlException e)
-            {
-                Trace.WriteLine("Failed to parse UserAttributeNameCommand at journal line " + JournalManager.Instance.JournalReplayingStepNumber + "\n" + e.Message);
-                return false;
-            }
-            return Execute(parts, arguments);
+            return TryReadArguments(xml, "UserAttributeNameCommand", out arguments) && Execute(parts, arguments);
         }
 
         public static bool Execute(IEnumerable<IPart> parts, Arguments arguments)
         {
-            Argument.IsNotNull("parts", parts);
-            ICollection<ICustomUserAttribute> attributes = new List<ICustomUserAttribute>();
-            foreach (IPart part in parts)
-            {
-                foreach (ICustomUserAttribute attribute in part.GetChildren<ICustomUserAttribute>())
-                {
-                    if (attribute.Name == arguments.Name)
-                        attributes.Add(attribute);
-                }
-            }
+            ICollection<ICustomUserAttribute> attributes = FindAttributes(parts, arguments.Name);
             if (attributes.Count == 0)
                 return false;
             return Session.Current.ExecuteCommand(new UserAttributeNameCommand(attributes, arguments));
         }
 
-        public string Name
+        public override void Apply()
         {
-            get { return Properties.Resources.ChangeCustomComponentProperty; }
-        }
-
-        public void Prepare()
-        {
-        }
-
-        public void Apply()
-        {
-            foreach (ICustomUserAttribute attribute in attributes)
+            foreach (ICustomUserAttribute attribute in Attributes)
             {
                 if (!attribute.IsDeleted)
-                    attribute.Name = arguments.NewName;
+                    attribute.Name = CommandArguments.NewName;
             }
         }
 
-        public void Complete()
-        {
-        }
-
-        public void Finally(bool succeeded)
-        {
-        }
-
-        public bool IsAborted
-        {
-            get { return false; }
-        }
-
-        /// <summary>
-        /// The signature is the XML of the arguments, the form Execute(parts, string) reads back.
-        /// </summary>
-        public string Signature
-        {
-            get { return XmlNoNamespaceWriter.ToXmlString<Arguments>(arguments); }
-        }
-
-        public bool IsJournaledBeforeExecuted
-        {
-            get { return true; }
-        }
     }
 }
