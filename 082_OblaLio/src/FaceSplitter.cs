@@ -23,7 +23,9 @@ namespace OblaLio.Commands
             Stored,
             Force2D,
             Circle,
-            Point
+            Point,
+            // The bend-up handler's spelling for a split at a vertex: drawn as a point.
+            Position = Point
         }
 
         readonly IEvaluation target;

@@ -154,7 +154,7 @@ namespace OblaLio
 
         bool HitTestRoundelPart(ICircle circle, double startInterval, double endInterval, ICursorRay cursorRay, out Point3D hitPoint);
 
-        void DrawModelerFace(IFace face, Color color, bool enableZBuffer, bool enableZBufferWrite);
+        void DrawModelerFace(IFace face, Color color, bool enableZBuffer, bool enableZBufferWrite = true);
 
         void DrawFaces(IDictionary<INominalFace, Color> facesAndColors, bool enableZBuffer);
 

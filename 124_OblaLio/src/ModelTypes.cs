@@ -430,6 +430,9 @@ namespace OblaLio
         // A temporary datum is one to be disposed of; the plane a drawing is imported on is a sketch plane.
         Temporary = Dispose,
         ImportDrawing = Sketch,
+        /// <summary>The special results' base datum: preselecting it switches to the transform tool
+        /// in object mode (144 SelectionTool); a new kind, appended.</summary>
+        Base = 27,
     }
 
     public enum DegreeOfFreedom

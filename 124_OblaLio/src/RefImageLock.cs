@@ -26,6 +26,9 @@ namespace OblaLio
         // The move tool's spelling: a locked placement is the locked location.
         Placement = Location,
         // The 2D drag host's spelling of the size lock (144 DragHost2D).
-        Resize = Size
+        Resize = Size,
+        // The selection cache's spelling (144 SelectionCache): the image's geometry is locked when
+        // both its size and its location are.
+        Geometry = All
     }
 }

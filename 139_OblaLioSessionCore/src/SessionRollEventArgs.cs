@@ -25,7 +25,12 @@ namespace OblaLio.SessionCore
         /// <summary>
         /// The results module's spelling of the (temporary) roll, as undo or redo moves through the steps.
         /// </summary>
-        Roll = Temporary
+        Roll = Temporary,
+
+        /// <summary>
+        /// The transform tool's spelling of the commit roll (API V19: the rolled-back command cannot be redone).
+        /// </summary>
+        RolledBack = Commit
     }
 
     /// <summary>

@@ -177,7 +177,9 @@ namespace OblaLio.Geometry
         OK,
         Parallel,
         NonCoplanar,
-        Error
+        Error,
+        // The spelling of 144 ThreePointCircleHandler, for parallel tangent lines.
+        LinesDoNotIntersect = Parallel
     }
 
     public interface IModelerCurve : ICurve, IGeometry, IHasGeometry, ISpatial, ICloneable, IHasCurve, IDisposable

@@ -163,7 +163,7 @@ namespace OblaLio.Geometry
         /// <param name="quality">The required quality of the polyline.
         /// Since a Line is represented by a single line segment we can ignore the quality.</param>
         /// <returns>A list containing two points.</returns>
-		public Point3D[] GetPolyline(PolylineAccuracy quality)
+		public Point3D[] GetPolyline(PolylineAccuracy quality = default(PolylineAccuracy))
 		{
 			// A straight segment is exactly its two end points, so quality has no effect.
 			return new []{StartPoint,EndPoint};

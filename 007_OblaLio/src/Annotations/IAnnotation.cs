@@ -53,6 +53,12 @@ namespace OblaLio.Annotations
         /// </summary>
         None = 9,
         /// <summary>
+        /// Anchored to the page (the drawing sheet) rather than to a point of the annotation: the
+        /// table edit tool offers such an anchor for picking only while dragging. A new value
+        /// after None.
+        /// </summary>
+        Page = 10,
+        /// <summary>
         /// Center, as the spellings that name the middle of both sides call it
         /// </summary>
         MiddleCenter = Center,

@@ -5,5 +5,10 @@ namespace OblaLio.Commands
     /// </summary>
     public interface IHasRulerDimension
     {
+        /// <summary>
+        /// Shows the ruler dimension on the tool's handle (ToolManager's ruler command); with
+        /// startInReanchor it starts by picking the dimension's base point.
+        /// </summary>
+        void CreateRulerDimension(bool startInReanchor);
     }
 }

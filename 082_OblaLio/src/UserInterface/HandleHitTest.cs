@@ -48,6 +48,12 @@ namespace OblaLio.UserInterface
         Move = TranslateHandleAxis,
         // The results rotate handle's spelling: the minimal move gizmo drawn with its line hit; the next
         // free number.
-        Line = 9
+        Line = 9,
+        // The translate handle's spellings (144 TranslateHandle), after the commands it runs for each
+        // part of the gizmo: Arrow the ruler (CreateRulerDimension), Symmetry the mirror line
+        // (MoveToolMoveSymmetric), Axis the up-to line (ToolGuideUpTo).
+        Arrow = TranslateHandleRuler,
+        Symmetry = TranslateHandleSymmetry,
+        Axis = TranslateHandleUpTo
     }
 }

@@ -24,6 +24,11 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Display no bend relief.
         /// </summary>
-        None = 4
+        None = 4,
+        /// <summary>
+        /// A flat flange, an edge pulled with no hem (144 SheetMetalEdgePuller outside hem mode):
+        /// the same as None.
+        /// </summary>
+        Flat = None
     }
 }

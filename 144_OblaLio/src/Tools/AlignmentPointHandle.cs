@@ -17,6 +17,17 @@ namespace OblaLio.Tools
 
 	    private ICollection<IEvaluation> Constraints { get; set; }
 
+		/// <summary>
+		/// A handle in the window's UI tree that moves over the constraint objects. The wrap
+		/// handler makes one on the geometry (isGeometryHandle true) and one on the target (false);
+		/// both behave alike, the snapping flags the caller sets tell them apart.
+		/// </summary>
+		public AlignmentPointHandle(IInteractionWindow window, ICollection<IEvaluation> constraints, bool isGeometryHandle)
+			: base(window.RootUIObject)
+		{
+			Constraints = constraints;
+		}
+
 		public bool IsSelected { get; private set; }
 
 		public bool IsMouseOver { get; private set; }

@@ -244,6 +244,10 @@ namespace OblaLio.UserInterface
 		{
 			TextOnly,
 			TextAndCombo,
+			// The sheet-metal bend-up handler's spellings: a bend takes the nominal radius, offered
+			// from the bend table (text and combo); a joggle takes the effective radius as typed.
+			Nominal = TextAndCombo,
+			Effective = TextOnly,
 		}
 
 		readonly IComboOption<Double?> bendRadiusComboInput;

@@ -34,6 +34,46 @@ namespace OblaLio.UserInterface
         private BoxUV extent = default(BoxUV);
         private BoxUV highlightExtent = default(BoxUV);
 
+        /// <summary>
+        /// The form without plane corners: an inlet arrow, or an up direction that draws nothing
+        /// until corners exist.
+        /// </summary>
+        public DirectionHandle(IInteractionWindow window, IPlane snapPlane, Point3D location, ILine linearTrack, double length, HandleAxis handleAxis, bool isInletDir)
+            : this(window, snapPlane, location, linearTrack, length, handleAxis, isInletDir, null)
+        {
+        }
+
+        /// <summary>
+        /// The plane patch of the up direction spans the corners projected into the snap plane;
+        /// highlighted, it is drawn 5% larger.
+        /// </summary>
+        public DirectionHandle(IInteractionWindow window, IPlane snapPlane, Point3D location, ILine linearTrack, double length, HandleAxis handleAxis, bool isInletDir, Point3D[] planeCorners)
+            : base(window, snapPlane, location, linearTrack, length, handleAxis)
+        {
+            center = location;
+            this.linearTrack = linearTrack;
+            this.isInletDir = isInletDir;
+            plane = snapPlane;
+            if (planeCorners != null && planeCorners.Length > 0)
+            {
+                this.planeCorners = planeCorners;
+                cornersBBox = Box.Empty;
+                foreach (var corner in planeCorners)
+                    cornersBBox += corner;
+                extent = BoxUV.GetExtentFromPointsProjectedOntoPlane(planeCorners, plane, 0);
+                highlightExtent = BoxUV.GetExtentFromPointsProjectedOntoPlane(planeCorners, plane, 0.05);
+            }
+        }
+
+        /// <summary>
+        /// The lock of the handle (ILockableHandle): a locked handle is not hit.
+        /// </summary>
+        public bool IsLocked
+        {
+            get { return ((ILockableHandle)this).IsLocked; }
+            set { ((ILockableHandle)this).IsLocked = value; }
+        }
+
         public override bool MouseMoved(ILine cursorRay)
         {
             return false;

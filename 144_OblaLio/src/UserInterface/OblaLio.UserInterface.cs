@@ -15,7 +15,9 @@ namespace OblaLio.UserInterface
 	{
 		Inlet,
 		Outlet,
-		Cap
+		Cap,
+		// No pick kind chosen (SpecialResultsVolumeTool reads it as Outlet while Control is held); a new number.
+		Undefined
 	}
 
 	public enum WindTunnelToolSelectionFilterInternal
@@ -37,7 +39,10 @@ namespace OblaLio.UserInterface
 		Direction,
 		OrientTo,
 		Trajectory,
-		RadialAxis
+		RadialAxis,
+		// The select mode that lets section curves be picked (TransformTool.IsValid keeps them fixed
+		// under the new section modes); a new number.
+		AllowSectionCurves
 	}
 
 	internal enum TransformToolMode

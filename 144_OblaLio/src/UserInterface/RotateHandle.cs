@@ -210,7 +210,7 @@ namespace OblaLio.UserInterface
             if (GraphicsSceneContext.MinimalMoveWidget && this.Window.ActiveTool is TransformTool)
             {
                 var mode = MinimalMoveGizmoMode.Selected;
-                render.OriginalScene.DrawMoveGizmo(mode, highLight, isSelected, HandleHitTest.None, origin, torusNormal, handleDir, 1, false);
+                ((GraphicsScene)render.OriginalScene).DrawMoveGizmo(mode, highLight, isSelected, HandleHitTest.None, origin, torusNormal, handleDir, 1, false);
             }
             else
             {
@@ -255,7 +255,7 @@ namespace OblaLio.UserInterface
                     hls.Light = .85F;
                     render.DrawLine(polyline, new LineAppearance(Color.FromArgb(60, (Color)hls), 4, -1, 1, DisplayStyle.Transparent));
                     hls.Light = .15F;
-                    render.DrawLine(polyline, new LineAppearance(Color.FromArgb(30, (Color)hls), 2));
+                    render.DrawLine(polyline, new LineAppearance(Color.FromArgb(30, (Color)hls), 2, -1, 1));
                     // The arrow is ten minor radii long.
                     render.DrawArrow(tipDrawingSpace, tipDrawingSpace + minorRadius * 10 * (currentTransform * query.Tangent), minorRadius, color, false, false);
                 }
@@ -337,7 +337,7 @@ namespace OblaLio.UserInterface
                 var pixelSize = renderer.GetPixelSize(this.Circle.Origin);
                 // The minimal gizmo ring has a radius of 210 pixels, converted to model units.
                 var torus = new Circle(Circle.Origin, Circle.DirX, Circle.DirY, pixelSize * 100 * 2.1).CreateTransformedCopy(Transformation);
-                var trimmedTorus = TrimmedCurve.Create((FrameCurveBase)torus);
+                var trimmedTorus = TrimmedCurve.Create(torus);
                 Point3D hit;
                 if (trimmedTorus.Curve.TryIntersectLine(trimmedTorus.Interval, cursorRay.Ray, cursorRay.HitRadius, out hit))
                     return new SelectionHit(this, hit, cursorRay.Ray);

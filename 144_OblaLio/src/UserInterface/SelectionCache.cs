@@ -354,7 +354,7 @@ namespace OblaLio.UserInterface
                             // An image object counts as locked only when its Lock flags include
                             // the Geometry bit. Other lock bits are ignored here.
                             if ( refe is IRefImage
-                                && ( ( refImage.Lock & Lock.Geometry ) == Lock.Geometry ) )
+                                && ( ( refImage.Lock & RefImageLock.Geometry ) == RefImageLock.Geometry ) )
                             {
                                 anyLockedBodies = true;
                                 break;

@@ -20,6 +20,15 @@ namespace OblaLio.UserInterface
         [XmlCustomList(typeof(Pair<ExtensibleEnum<LockableDimensionType>, bool>))]
         List<Pair<ExtensibleEnum<LockableDimensionType>, bool>> lockOrderList = new List<Pair<ExtensibleEnum<LockableDimensionType>, bool>>();
         
+        /// <summary>
+        /// A proxy that holds only its action: no anchor, end or derived value.
+        /// </summary>
+        public SelectionToolProxyDef(IStoredSelectionDef parent, SelectionToolProxyAction action)
+            : base(parent, null, null, null, null, null)
+        {
+            this.action = action;
+        }
+
         protected SelectionToolProxyDef(SelectionToolProxyDef other)
             : base(other)
         {
@@ -68,7 +77,7 @@ namespace OblaLio.UserInterface
            set { this.lockOrderList = value; }
        }
 
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        public new void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("action", action);

@@ -157,7 +157,7 @@ namespace OblaLio.UserInterface
                 // native code still calls it.
                 KeyboardHookProcedure = new UnsafeNativeMethods.HookProc(KeyboardHookProc);
                 // Thread-local keyboard hook on the current UI thread, with no module handle.
-                keyboardHook = UnsafeNativeMethods.SetWindowsHookEx(WindowsHookCodes.WH_KEYBOARD,
+                keyboardHook = UnsafeNativeMethods.SetWindowsHookEx(UnsafeNativeMethods.WH_KEYBOARD,
                     KeyboardHookProcedure, IntPtr.Zero,
                     UnsafeNativeMethods.GetCurrentThreadId().ToInt32());
                 this.isVisible = true;
@@ -212,7 +212,7 @@ namespace OblaLio.UserInterface
                 }
 
                 // Detect the Escape key
-                if (wParam.ToInt32() == (int)VirtualKeys.VK_ESCAPE)
+                if (wParam.ToInt32() == (int)Keys.Escape)
                 {
                     // Capture is released after the hook returns, on the UI thread. Returning 1
                     // swallows the Escape key.

@@ -17,6 +17,16 @@ namespace OblaLio.UserInterface
     {
         private INominalBoundaryCondition bc;
 
+        /// <summary>
+        /// Re-picks the location of the given boundary condition; the handler does the picking.
+        /// </summary>
+        public SpecialResultsEditBcLocationTool(IInteractionWindow window, INominalBoundaryCondition bc)
+            : base(window)
+        {
+            this.bc = bc;
+            Handler = new SpecialResultsEditBcLocationHandler(window, bc, this);
+        }
+
         public override ToolSectionRequirement SectionRequirement
         {
             get { return ToolSectionRequirement.AtLeastOneObject; }

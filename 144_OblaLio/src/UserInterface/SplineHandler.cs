@@ -401,7 +401,7 @@ namespace OblaLio.UserInterface
             // plane's Y and X axes from the start vertex.
             if (CurrentState > 0)
             {
-                ((UIObject)Window.RootUIObject).Add((IComponent)CreateAutoExtrudeDimension());
+                ((UIObject)Window.RootUIObject).Add((UIObject)CreateAutoExtrudeDimension());
                 IPlane sectionPlane = ((IHasSectionSiteReadOnly)Window).SectionPlane.CreateTransformedCopy(CurrentContext.TransformToContext);
 
                 CreationDimensions.Add(new SketchDimension(this, (UIObject)Window.RootUIObject)

@@ -5,7 +5,7 @@ using OblaLio.Core;
 using OblaLio.UICommands;
 using System.Windows.Forms;
 using OblaLio.Properties;
-using ToolState = OblaLio.Application.Shell.ToolState;
+using ToolState = OblaLio.UserInterface.ToolState;
 using OblaLio.Drawing;
 using Keys = System.Windows.Forms.Keys;
 using Resources = OblaLio.Properties.Resources;
@@ -136,7 +136,7 @@ namespace OblaLio.UserInterface
         {
             // Invalid objects are ignored but still reported as handled, so the click goes no
             // further.
-            if (!Handler.IsValid(obj, isTargetSelection: false))
+            if (!Handler.IsValid(obj, preselection: false))
             {
                 return true;
             }

@@ -425,7 +425,7 @@ namespace OblaLio.UserInterface
         // came from the open context menu.
         if (window.ActiveView.Handle != m.HWnd)
         {
-          if (m.Msg == Win32.WM_KEYDOWN)
+          if (m.Msg == (int)Win32.WinMessage.WM_KEYDOWN)
           {
             Keys keyData = (Keys)m.WParam.ToInt32();
             if (keyData == Keys.Escape)   // this should happen only when we use resize control and then press escape
@@ -447,20 +447,20 @@ namespace OblaLio.UserInterface
 
         switch (m.Msg)
         {
-          case Win32.WM_KEYDOWN:
+          case (int)Win32.WinMessage.WM_KEYDOWN:
             Keys keyData = (Keys)m.WParam.ToInt32();
             wasProcessed = this.InteractionHandler.ProcessKeyDown(new KeyEventArgs(keyData));
             if (wasProcessed)
               Session.WriteKeyUpKeyDown(true, m.WParam.ToInt32(), InteractionWindow.ActiveWindow.ActiveView.NameToJournal);
             break;
 
-          case Win32.WM_KEYUP:
+          case (int)Win32.WinMessage.WM_KEYUP:
             keyData = (Keys)m.WParam.ToInt32();
             wasProcessed = this.InteractionHandler.ProcessKeyUp(new KeyEventArgs(keyData));
             if (wasProcessed)
               Session.WriteKeyUpKeyDown(false, m.WParam.ToInt32(), InteractionWindow.ActiveWindow.ActiveView.NameToJournal);
             break;
-          case Win32.WM_CHAR:
+          case (int)Win32.WinMessage.WM_CHAR:
             wasProcessed = this.InteractionHandler.ProcessKeyPress(new KeyPressEventArgs((char)m.WParam));
             // WM_CHAR is always reported as handled, so characters never reach the view while this
             // tool is active.
@@ -470,8 +470,8 @@ namespace OblaLio.UserInterface
         if (wasProcessed)
         {
           // Pending messages are pumped after a handled key so the view updates straight away.
-          if (Application.MessageLoop)
-            Application.DoEvents();
+          if (System.Windows.Forms.Application.MessageLoop)
+            System.Windows.Forms.Application.DoEvents();
         }
 
         return wasProcessed;

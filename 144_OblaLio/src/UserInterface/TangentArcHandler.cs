@@ -399,13 +399,13 @@ namespace OblaLio.UserInterface
             this.RemoveSketchDimensions();
             if (this.CurrentState != 1)
                 return;
-            ((UIObject)this.Window.RootUIObject).Add((IComponent)this.CreateAutoExtrudeDimension());
-            ((UIObject)this.Window.RootUIObject).Add((IComponent)new SketchDimension((SketchHandler)this, (UIObject)this.Window.RootUIObject, (ValueInfo)DiameterValueInfo.Instance, true)
+            ((UIObject)this.Window.RootUIObject).Add((UIObject)this.CreateAutoExtrudeDimension());
+            ((UIObject)this.Window.RootUIObject).Add((UIObject)new SketchDimension((SketchHandler)this, (UIObject)this.Window.RootUIObject, (ValueInfo)DiameterValueInfo.Instance, true)
             {
                 Geometry = (IUIDimensionGeometry)new TangentArcHandler.TangentArcDiameterGeometry(this.StartVertex, this.GetTangentDir()),
                 TargetPoint = this.StartVertex
             });
-            ((UIObject)this.Window.RootUIObject).Add((IComponent)new TangentArcHandler.SketchTangentArcAngleDimension(this, this.Window.RootUIObject, this.StartVertex, this.GetTangentDir()));
+            ((UIObject)this.Window.RootUIObject).Add((UIObject)new TangentArcHandler.SketchTangentArcAngleDimension(this, this.Window.RootUIObject, this.StartVertex, this.GetTangentDir()));
             // Moves keyboard focus into the new dimensions so a value can be typed at once.
             this.Window.RootUIObject.AdvanceFocus();
         }
@@ -641,7 +641,7 @@ namespace OblaLio.UserInterface
                 IUIDimensionGeometry dimensionGeometry = new AngleUIDimensionGeometry(((IHasOrigin)circle).Origin, ((IHasFrame)circle).DirX, true, false, true, ((IHasFrame)circle).DirZ);
                 SketchVertexDimension sketchVertexDimension = new SketchVertexDimension(this.Parent, item, this.NoOffset, dimensionGeometry, dragContext);
                 sketchVertexDimension.StartAnchorSelection = (IEvaluation)vertex;
-                this.Parent.Add((IComponent)sketchVertexDimension);
+                this.Parent.Add((UIObject)sketchVertexDimension);
             }
 
             class TangentArcAngleGeometry : IUIDimensionGeometry

@@ -74,7 +74,7 @@ namespace OblaLio.UserInterface
                     }
                     // This writes the shared handler ticket, so a solve here also seeds later
                     // ProcessPoint calls.
-                    if (handler.ticket.TangentDirection == TangencyDirection.None)
+                    if (handler.ticket.TangentDirection == 0)
                     {
                         handler.ticket = new TangencyHelper.TangentTicket(associatedParamPoint, targetPoint);
                     }
@@ -442,7 +442,7 @@ namespace OblaLio.UserInterface
                 // Re-project the start vertex onto its curve, because SetPoint may have moved it
                 // on an earlier pass.
                 second = FilletHelper.GetCurveParamPoint(second.TrimmedCurveOwner, StartVertex);
-                if (ticket.TangentDirection == TangencyDirection.None)
+                if (ticket.TangentDirection == 0)
                 {
                     // With the cursor on the start point, or with the start-to-cursor offset
                     // perpendicular to the curve tangent, no tangent direction can be chosen. The
@@ -573,7 +573,7 @@ namespace OblaLio.UserInterface
                 base.ShowCreatedCurveDimensions(createdCurves);
                 return null;
             }
-            SketchDimension sketchDimension;
+            UIDimension sketchDimension;
             if (CollectionHelper.TryGetSingleMember(CreationDimensions, out sketchDimension) && sketchDimension is SketchTangentLineLengthDimension)
             {
                 ISketchCurve sketchCurve = createdCurves[0];

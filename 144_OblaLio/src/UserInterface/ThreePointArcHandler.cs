@@ -179,9 +179,9 @@ namespace OblaLio.UserInterface
                             // the end of one the incoming tangent is reversed, so the direction
                             // points away from the picked vertex.
                             if (!isEnd && curve.ProjectPoint(cursorPoint).Point == curve.StartPoint)
-                                tangentDir = curve.StartTangentOut();
+                                tangentDir = TrimmedCurve.StartTangentOut(curve);
                             else if (isEnd && curve.ProjectPoint(cursorPoint).Point == curve.EndPoint)
-                                tangentDir = -curve.EndTangentOut();
+                                tangentDir = -TrimmedCurve.EndTangentOut(curve);
                             else
                                 tangentDir = curve.ProjectPoint(cursorPoint).Tangent;
 

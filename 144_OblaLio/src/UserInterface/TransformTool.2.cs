@@ -725,6 +725,15 @@ namespace OblaLio.UserInterface
             };
         }
 
+        /// <summary>
+        /// The options with no curve to transform along (the form used where no handle is the
+        /// sender).
+        /// </summary>
+        private TransformCommandOptions GetCommandOptions(bool isDriven)
+        {
+            return GetCommandOptions(isDriven, null);
+        }
+
         private bool GetCommandOptions(object sender, out TransformCommandOptions options)
         {
             // Default options are assigned even when false is returned, because an out parameter

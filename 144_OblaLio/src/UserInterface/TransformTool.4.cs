@@ -662,7 +662,7 @@ namespace OblaLio.UserInterface
                     .OfType<TransformTool.XYZDimension>().FirstOrDefault<TransformTool.XYZDimension>();
                 if (xyzDimension != null)
                 {
-                    ((UIObject)xyzDimension).Parent.Remove((IComponent)xyzDimension);
+                    ((UIObject)xyzDimension).Parent.Remove((UIObject)xyzDimension);
                     foreach (IInteractionHandler handle in this.Handles)
                         handle.IsEnabled = true;
                 }
@@ -728,7 +728,7 @@ namespace OblaLio.UserInterface
                 .OfType<TransformTool.XYZDimension>().FirstOrDefault<TransformTool.XYZDimension>();
             if (xyzDimension != null)
             {
-                ((UIObject)xyzDimension).Parent.Remove((IComponent)xyzDimension);
+                ((UIObject)xyzDimension).Parent.Remove((UIObject)xyzDimension);
             }
             // The focused handle is captured before removal so SetupHandles can restore focus on
             // the new handles.

@@ -253,7 +253,7 @@ namespace OblaLio.UserInterface
 				}
 			}
 
-			if (this.AltSelectMode == Commands.TransformSelectMode.Component)
+			if (this.AltSelectMode == TransformSelectMode.Component)
 			{
 				// While a ruler dimension exists and a mouse operation is under way, Component
 				// mode falls back to the base selection type.

@@ -361,9 +361,9 @@ namespace OblaLio.UserInterface
     private void MoveUpToInRotate(RotateHandle handle, bool allowRotateWithoutAnchor)
     {
       IEvaluation refEval;
-      // In mode None the rotation is measured from the first selected object; in any other mode it
+      // In objects mode the rotation is measured from the first selected object; in section plane mode it
       // is measured from the section datum.
-      if (Mode == TransformSelectMode.None)
+      if (Mode == TransformToolMode.Objects)
       {
         refEval = CurrentContext.Selection.FirstOrDefault();
       }
@@ -444,8 +444,8 @@ namespace OblaLio.UserInterface
 
       ICommand command;
       var commandOptions = GetCommandOptions(false);
-      // In mode None a new MoveUpToCommand is built for each call.
-      if (Mode == TransformSelectMode.None)
+      // In objects mode a new MoveUpToCommand is built for each call.
+      if (Mode == TransformToolMode.Objects)
       {
         //use a typed var incase we need to get vars off of it while recording the command.
         MoveUpToCommand moveUpToCommand = new MoveUpToCommand(Window, selection, trans, null, null,

@@ -129,7 +129,7 @@ namespace OblaLio.UserInterface
 
             // Get the preselected geometry and its direction
             var targetPoint = this.HandleFrame.Origin;
-            var target = this.CurrentContext.Preselection;
+            object target = this.CurrentContext.Preselection;
             // In a section view the pick is reduced first, so an edge acts as a point and a face
             // acts as its cut line before a direction is taken from it.
             if (this.Window.ShowSection)
@@ -597,7 +597,7 @@ namespace OblaLio.UserInterface
             context.SelectionPoints = GetUpselectedObjects(context.SelectionPoints);
         }
 
-        protected override void Session_Updated(object sender, UpdatedEventArgs eventArgs)
+        protected override void Session_Updated(object sender, SessionCore.UpdatedEventArgs eventArgs)
         {
             base.Session_Updated(sender, eventArgs);
             if (this.Window != null)
@@ -821,7 +821,7 @@ namespace OblaLio.UserInterface
                 }
                 if (radialAxis != null)
                 {
-                    this.radialMoveInformation = new RadialMoveInformation(this.Window.RootContext, radialAxis);
+                    this.radialMoveInformation = new RadialMoveHelper.RadialMoveInformation(this.Window.RootContext, radialAxis);
                 }
                 else
                 {

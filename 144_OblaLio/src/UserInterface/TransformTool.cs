@@ -440,13 +440,6 @@ namespace OblaLio.UserInterface
             UICommandHelper.SetCommandHandlers("AdvParamComplete", this.AdvParamCompleteCommand_Execute, this.AdvParamCompleteCommand_Update, enable);
         }
 
-        private enum JournalPlaceHandlesAction
-        {
-            Standard,
-            Direction,
-            Anchor
-        }
-
         private JournalPlaceHandlesAction editHandlesAction = JournalPlaceHandlesAction.Standard;
 
         public override void InitializeToolGuideDialog(IToolGuideDialog dialog)

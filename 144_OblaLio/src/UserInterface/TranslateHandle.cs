@@ -344,6 +344,15 @@ internal class TranslateHandle : TransformBaseHandle, IMinimalMoveGizmo
         return TrimmedCurve.Create(new PointGeometryCurve(currentLocation));
     }
 
+    /// <summary>
+    /// The length at the translate handle's own chain scale (DefaultLineChainScale, 1.85), so a
+    /// ghost of the handle is as long as the handle.
+    /// </summary>
+    public static double GetLineLength(double length, IGraphics view, double pixelSize)
+    {
+        return GetLineLength(length, view, pixelSize, 1.85f);
+    }
+
     public static double GetLineLength(double length, IGraphics view, double pixelSize, double scale)
     {
         return scale * TransformToolHelper.GetMaxLength(view, pixelSize, length);

@@ -341,7 +341,7 @@ namespace OblaLio.UserInterface
                         segmentsForCorner.Add(firstParamPoint.TrimmedCurveOwner);
                         Point3D firstOriginalPoint = _firstPair.Second.Point;
                         ICurveEvaluation newPosition =
-                            firstCurve.TrimmedCurve.ProjectPoint(firstParamPoint.TrimmedCurveOwner.Point);
+                            firstCurve.TrimmedCurve.ProjectPoint(firstParamPoint.Point);
                         IList<ITrimmedCurve> arcSplitCurves;
                         // For a closed periodic curve, the reversed interval of the kept segment
                         // is the complementary arc, which is what gets removed.
@@ -365,7 +365,7 @@ namespace OblaLio.UserInterface
                         {
                             Point3D secondOriginalPoint = _secondPair.Second.Point;
                             ICurveEvaluation newPosition =
-                                secondCurve.TrimmedCurve.ProjectPoint(secondParamPoint.TrimmedCurveOwner.Point);
+                                secondCurve.TrimmedCurve.ProjectPoint(secondParamPoint.Point);
                             IList<ITrimmedCurve> arcSplitCurves;
                             if (secondCurve.TrimmedCurve.IsClosed() && secondCurve.IsPeriodic)
                             {

@@ -1132,7 +1132,7 @@ namespace OblaLio.UserInterface
 
         #endregion
         #region Task Delay
-        private Task Delay(int milliseconds)
+        private System.Threading.Tasks.Task Delay(int milliseconds)
         {
             // The task completes once, after one timer tick, since AutoReset is false; the timer
             // is not disposed of.

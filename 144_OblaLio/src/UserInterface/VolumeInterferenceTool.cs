@@ -673,7 +673,7 @@ namespace OblaLio.UserInterface
             }
         }
 
-        public void UpdateSelectionHitList(SelectionHitList selectionHitList, OblaLio.ICursorRay cursorRay, SelectionHitListParams param)
+        public void UpdateSelectionHitList(SelectionHitList selectionHitList, ICursorRay cursorRay, SelectionHitListParams param)
         {
             // Adds mesh hits for the pending regions, which makes them pickable in Volume mode
             // even though IsValid rejects ordinary targets.
@@ -707,6 +707,14 @@ namespace OblaLio.UserInterface
             get
             {
                 return Window.RootContext.Units;
+            }
+        }
+
+        public IUnits UnitsSecondary
+        {
+            get
+            {
+                return ((IHasUnits)Window.RootContext).UnitsSecondary;
             }
         }
 

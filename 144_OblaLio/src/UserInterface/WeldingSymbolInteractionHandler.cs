@@ -435,7 +435,7 @@ namespace OblaLio.UserInterface
 
 		                IEvaluatedAnnotationFrame frame = AnnotationFrameFactory.CreateFreeFrame(planarParent, point);
 		                IWeldingSymbol weldingSymbol = WeldingSymbol.Create(planarParent, frame);
-		                weldingSymbol.SetLayer(((IHasRootContext)this.Window).RootContext.CurrentLayer);
+		                AppearanceHelper.SetLayer(weldingSymbol, ((IHasRootContext)this.Window).RootContext.CurrentLayer);
 
 		                Point3D refGeoPointOrigin = weldingSymbol.TransformFromModel * ((IHasOrigin)derivedEndPointGeometry.GetDerivedGeometry(weldingSymbol.Context, false)).Origin;
 		                Point3D inputRefPointOrigin = weldingSymbol.TransformFromModel * point;
@@ -473,7 +473,7 @@ namespace OblaLio.UserInterface
 		            leader.EndStyle = new LeaderTerminatorStyle(LeaderTerminatorShape.FilledTriangle, LeaderTerminatorFillStyle.None);
 
 		            command.CreatedLeader = leader;
-		            leader.SetLayer(((IHasRootContext)this.Window).RootContext.CurrentLayer);
+		            AppearanceHelper.SetLayer(leader, ((IHasRootContext)this.Window).RootContext.CurrentLayer);
 		        };
 
 		        ((IHostWindow)this.Window).Session.ApplyCommand(command);

@@ -265,7 +265,7 @@ namespace OblaLio.UserInterface
             // Contains check keeps it from being added to the tree twice.
             this.AddHandle(handle);
             if (!this.Window.RootUIObject.UIObjects.Contains(handle))
-                this.Window.RootUIObject.Add(handle);
+                this.Window.RootUIObject.Add((UIObject)handle);
         }
 
         public void ClearHandlesFromHandler()
@@ -273,7 +273,7 @@ namespace OblaLio.UserInterface
             foreach (var handle in this.Handles)
             {
                 if (!this.Window.RootUIObject.UIObjects.Contains(handle))
-                    this.Window.RootUIObject.Remove(handle);
+                    this.Window.RootUIObject.Remove((UIObject)handle);
             }
             this.ClearHandles();
         }
