@@ -791,6 +791,15 @@ namespace OblaLio.UserInterface
         #endregion
 
         #region Sheet metal render for derived topology highlight/selection
+        /// <summary>
+        /// The marker at the frame in model space as the scene draws an unselected one: no
+        /// selection style, the default size, depth tested, no layer colour.
+        /// </summary>
+        public void DrawSheetMetalMarkerGeometry(IEvalContext context, IFrame frame)
+        {
+            DrawSheetMetalMarkerGeometry(context, frame, SelectionStyle.None, null, true, Matrix.Identity, null);
+        }
+
         public void DrawSheetMetalMarkerGeometry(IEvalContext context, IFrame frame, SelectionStyle selectionStyle, double? optquadsize, bool useZBuffer, Matrix transform, System.Drawing.Color? layColor)
         {
             if (context == null)

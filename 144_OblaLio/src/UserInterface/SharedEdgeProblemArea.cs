@@ -16,6 +16,18 @@ namespace OblaLio.UserInterface
         private readonly double imprintTolerance;
         private readonly ITrimmedCurve trimmedCurve;
 
+        /// <summary>
+        /// The curve is the first evaluation's (an edge or a beam); the others are taken to share
+        /// it. It stays null when the first evaluation gives no trimmed curve.
+        /// </summary>
+        public SharedEdgeProblemArea(UIObject parent, System.Collections.Generic.ICollection<IEvaluation> evals, double imprintTolerance)
+            : base(parent, evals)
+        {
+            this.imprintTolerance = imprintTolerance;
+            if (System.Linq.Enumerable.FirstOrDefault(evals) is ISegment segment)
+                segment.TryGetTrimmedCurve(out trimmedCurve);
+        }
+
         public override bool ProvidesBoxSelection => true;
 
         /// <summary>

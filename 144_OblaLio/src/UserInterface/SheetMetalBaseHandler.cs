@@ -299,6 +299,14 @@ namespace OblaLio.UserInterface
 
 	internal sealed partial class SmtHemOptionsGroup : DynamicToolOptionsPanelGroupBuilder
 	{
+		/// <summary>
+		/// The hem handler's group: its header only; the handler reads no option from it.
+		/// </summary>
+		public SmtHemOptionsGroup(IDynamicToolOptionsPanel panel)
+			: base(panel)
+		{
+		}
+
 		protected override string HeaderText
 		{
 			get { return Properties.Resources.GeneralOptionsGroup; }

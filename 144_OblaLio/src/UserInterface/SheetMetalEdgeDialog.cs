@@ -88,7 +88,7 @@ namespace OblaLio.UserInterface
             {
                 if (face.IsSheetFace())
                 {
-                    return (face.ModelerFace.SurfaceType != Modeler.SurfaceType.Plane);
+                    return (face.ModelerFace.SurfaceType != Geometry.SurfaceType.Plane);
                 }
             }
 

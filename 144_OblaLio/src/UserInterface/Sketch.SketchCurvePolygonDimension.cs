@@ -163,7 +163,7 @@ namespace OblaLio.UserInterface
                 }
                 else
                 {
-                    ICommand cmd = new SketchCurveModificationCommand(Window.RootContext, Resources.CurveOffsetCommandName, SketchCommandType.Scale, false, modifiedCurveTable);
+                    ICommand cmd = new SketchCurveModificationCommand(Window.RootContext, Properties.Resources.CurveOffsetCommandName, SketchCommandType.Scale, false, modifiedCurveTable);
                     Session.Current.ExecuteCommand(cmd);
                 }
                 if (wasSectionMode) Window.SectionMode = SectionMode.Move;

@@ -266,7 +266,8 @@ namespace OblaLio.UserInterface
       if (Geometry.ValueInfo is AngleValueInfo)
       {
         // for the Three Point Arc snapping is handled quite differently, so it has its own method
-        if (Handler is ThreePointArcHandler && Handler.CurrentState == SketchState.ThreePtArcArc)
+        // (state 2: start and end placed, the arc itself is picked)
+        if (Handler is ThreePointArcHandler && Handler.CurrentState == 2)
         {
           return TryGetSnapTrackTPA(
             cursorPoint,

@@ -118,6 +118,12 @@ namespace OblaLio.UserInterface
             if (Reset != null) Reset(this, EventArgs.Empty);
         }
 
+        // No WinForms panel: the options come through InitializeToolOptions.
+        System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+        {
+            get { return null; }
+        }
+
         string IHasToolOptions.OptionsPanelName
         {
             get

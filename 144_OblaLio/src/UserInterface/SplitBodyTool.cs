@@ -127,6 +127,12 @@ namespace OblaLio.UserInterface
             dialog.AddButton(UICommandManager.Instance.GetUICommand("ToolGuideSplitBodyRegion"));
         }
 
+        // No WinForms panel: the options come through InitializeToolOptions, as in IntersectTool.
+        public override System.Windows.Forms.UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public override string OptionsPanelName
         {
             get { return Properties.Resources.SplitSolidOptionsTitle; }

@@ -513,7 +513,7 @@ namespace OblaLio.UserInterface
                     // is moved back afterwards. The candidates are checked in the order midpoint,
                     // end, start, with strict greater-than, so on a tie the earlier candidate is
                     // kept.
-                    var subDivEdge = ((IDesignEdge)nomEdge.Master).ModelerEdge as ISubDivEdge;
+                    var subDivEdge = ((IDesignEdge)nomEdge.Master()).ModelerEdge as ISubDivEdge;
                     if (subDivEdge != null)
                     {
                         Point3D approxPoint = hit.ApproximatePoint;

@@ -154,7 +154,7 @@ namespace OblaLio.UserInterface
             {
                 if (source != null)
                 {
-                    TrySetTarget(pointSet);
+                    TrySetTarget(pointSet.Evaluations);
                 }
 
                 // In Target mode the user pick never becomes the selection: it is cancelled here

@@ -23,11 +23,13 @@ namespace OblaLio.UserInterface
         string dataSourceType = null;
         BOMTableTemplate bomTableTemplate = null;
 
-        readonly AnnotationsDragger dragger = new AnnotationsDragger();
+        readonly AnnotationsDragger dragger;
 
         public TableEditInteractionHandler(IInteractionWindow window, bool createNewTable)
             : base(window)
         {
+            // The dragger applies its moves through the window's session.
+            dragger = new AnnotationsDragger(window);
             this.createNewTable = createNewTable;
         }
 
@@ -39,6 +41,7 @@ namespace OblaLio.UserInterface
         public TableEditInteractionHandler(IInteractionWindow window, IEvaluation dataSource, BOMTableTemplate bomTableTemplate)
             : base(window)
         {
+            dragger = new AnnotationsDragger(window);
             this.dataSource = dataSource;
             this.bomTableTemplate = bomTableTemplate;
             if (dataSource is IHoleTable)

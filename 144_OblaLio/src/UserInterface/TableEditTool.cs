@@ -72,6 +72,12 @@ namespace OblaLio.UserInterface
 
     #region IHasToolOptions Members
 
+    // No WinForms panel: the options come through InitializeToolOptions.
+    public System.Windows.Forms.UserControl OptionsPanel
+    {
+      get { return null; }
+    }
+
     public string OptionsPanelName
     {
       get
@@ -829,7 +835,7 @@ namespace OblaLio.UserInterface
           string dialogOutput;
           filename = FileHelper.InvokeSaveFileDialog<SaveFileDialogEx>(string.Empty, delegate(SaveFileDialogEx dialog)
           {
-            dialog.SetInitialDirectory(initialDirectory);
+            FileDialogHelper.SetInitialDirectory(dialog, initialDirectory);
 
             if (table.HasDataSource && (table.DataSource is IBillOfMaterials))
             {

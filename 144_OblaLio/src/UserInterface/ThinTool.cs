@@ -76,6 +76,9 @@ namespace OblaLio.UserInterface
         {
         }
 
+        // No WinForms panel: the options come through InitializeToolOptions.
+        System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel => null;
+
         string IHasToolOptions.OptionsPanelName => Properties.Resources.ThinToolOptionsTitle;
 
         public event EventHandler? PanelChanged;

@@ -26,8 +26,8 @@ namespace OblaLio.UserInterface {
     /// </summary>
     public virtual IEnumerable<SnapInstance> Snap (Point3D cursorPoint, SnapInfo snapInfo)
     {
-      // A zero normal gives no direction for the height line.
-      if (handler.CurrentState == RectangleHandler.RectangleState.PickingHeight && !handler.Normal.IsZero)
+      // A zero normal gives no direction for the height line. State 2 is the height pick.
+      if (handler.CurrentState == 2 && !handler.Normal.IsZero)
       {
         for (int i = 0; i < snapRatios.Length; i++)
         {

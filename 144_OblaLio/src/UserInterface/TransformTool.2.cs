@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface
                     // The ruler measures from the base point only for translate handles; rotate
                     // handles always measure from the handle itself.
                     bool isTranslatedFromBasePoint = transformHandle is TranslateHandle && basePoint.HasValue;
-                    CreateDimScheme(transformHandle, isTranslatedFromBasePoint, forReplay: false, position: basePoint);
+                    CreateDimScheme(transformHandle, isTranslatedFromBasePoint, startInReanchor: false, basePoint: basePoint);
                 }
             }
 

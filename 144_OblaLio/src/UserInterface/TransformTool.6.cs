@@ -929,6 +929,12 @@ namespace OblaLio.UserInterface
 
 		#region IHasToolOptions
 
+		// No WinForms panel: the options come through InitializeToolOptions.
+		System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+		{
+			get { return null; }
+		}
+
 		string IHasToolOptions.OptionsPanelName
 		{
 			get { return Properties.Resources.MoveToolOptionsTitle; }

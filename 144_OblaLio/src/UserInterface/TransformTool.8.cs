@@ -470,7 +470,7 @@ namespace OblaLio.UserInterface
             // recorded as a plain move to a coordinate.
             if (uptoMethodIDForRecord == MoveUptoMethodId.Historical)
               uptoMethodIDForRecord = MoveUptoMethodId.MoveToCoordinate;
-            moveUpToCommand.UpdateUpToParams(this.uptoEvalForRecord, this.anchorEvalForRecord, new Point3D(x, y, z), this.uptoMethodIDForRecord, this.HandleFrame,
+            moveUpToCommand.UpdateUpToParams(this.uptoEvalForRecord, this.anchorEvalForRecord, new Point3D(x, y, z), this.uptoMethodIDForRecord, Frame.Create(this.HandleFrame),
                 this.uptoHandleIntForRecord, this.uptoSecondarySelectionForRecord, commandOptions, maintainOrientation);
             // The recorded up-to parameters are used once per transform; clearing them here keeps
             // one operation's target, anchor or axis from leaking into the next recorded step.

@@ -537,7 +537,7 @@ namespace OblaLio.UserInterface
 
         void Session_Rolled(object sender, SessionRollEventArgs e)
         {
-            if (e.EventType == RollEventType.RolledBack)
+            if (e.EventType == SessionCore.RollEventType.RolledBack)
             {
                 // After a rollback, a selection made only of implicit custom objects drops the
                 // handle center, so it is recomputed from the rolled-back positions. An empty

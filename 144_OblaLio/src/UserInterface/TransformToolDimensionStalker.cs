@@ -132,7 +132,9 @@ namespace OblaLio.UserInterface
         VisibleFields.Add(new StalkerTextField(this));
       }
 
-      dimensionPresentation?.Notes.ForEach((note) => note.SortShoulders());
+      if (dimensionPresentation != null)
+        foreach (var note in dimensionPresentation.Notes)
+          note.SortShoulders();
     }
 
     private TransformToolDimensionStalker(UIObject parent, IDerivedValue<double> value, IHasExecutableCommand initializer):base(parent)
@@ -398,7 +400,7 @@ namespace OblaLio.UserInterface
     /// </value>
     public double? Value => derivedValue.GetValue(CurrentContext.Object.Context);
 
-    protected override JournalActionEventHandler GetValueSetEventHandler()
+    protected internal override JournalActionEventHandler GetValueSetEventHandler()
     {
       return SetValue;
     }

@@ -10,7 +10,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using Window = OblaLio.Application.Window;
 
 namespace OblaLio.UserInterface
 {
