@@ -556,7 +556,7 @@ namespace OblaLio.UserInterface {
 			private IInteractionContext GetPreferredContext(IInteractionWindow window) {
 				// Do this dynamically. If the tool starts with section plane transform enabled, this will be sketch.
 				if (this.tool.mode == TransformToolMode.SectionPlane)
-					return window.RootContext.GetNativeSketchingContext();
+					return NativeContextHelper.GetNativeSketchingContext((IInteractionContext)window.RootContext);
 
 				// We used to have ObjectModel InputWindows, nowadays the native window is the only implementation
 				// and we don't have to worry about the ancient behavior.

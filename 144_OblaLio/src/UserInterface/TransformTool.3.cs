@@ -14,7 +14,6 @@ using OblaLio.Scripting;
 using OblaLio.Serialization;
 using OblaLio.Sketch;
 using OblaLio.UserInterface.Snap;
-using VisualOverride = OblaLio.UserInterface.VisualOverride;
 using OblaLio.SheetMetal;
 using OblaLio.Modeler;
 

@@ -271,7 +271,7 @@ namespace OblaLio.UserInterface
         private IFrame GetEdgeFrame(OblaLio.Modeler.IEdge edge, Direction dirY)
         {
             // Uses the tangent at parameter 0.5, the middle of the edge's range.
-            var edgeTangent = edge.Tangent(0.5);
+            var edgeTangent = edge.EvalProportion(0.5).Tangent;
 
             // A Y direction parallel to the tangent cannot form a frame, so callers must handle
             // null.

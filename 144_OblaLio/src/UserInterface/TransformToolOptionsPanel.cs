@@ -25,6 +25,15 @@ namespace OblaLio.UserInterface
             subDOptionsGroup = new TransformSubDOptionsPanelGroup(panel);
         }
 
+        /// <summary>
+        /// The move tool's form: it offers the SubD selector tools (the tool runs the SubD
+        /// proportional command on its SubD options).
+        /// </summary>
+        public TransformToolOptionsPanel(IDynamicToolOptionsPanel panel, ITransformToolOptions options)
+            : this(panel, options, true)
+        {
+        }
+
         #endregion
 
         #region Inner Classes and Constructor
