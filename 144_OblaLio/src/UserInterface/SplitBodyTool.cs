@@ -5,7 +5,7 @@ using OblaLio.Core;
 using OblaLio.UICommands;
 using System.Windows.Forms;
 using OblaLio.Properties;
-using ToolState = OblaLio.Application.Shell.ToolState;
+using ToolState = OblaLio.UserInterface.ToolState;
 using OblaLio.Drawing;
 using Keys = System.Windows.Forms.Keys;
 using Resources = OblaLio.Properties.Resources;
@@ -127,6 +127,12 @@ namespace OblaLio.UserInterface
             dialog.AddButton(UICommandManager.Instance.GetUICommand("ToolGuideSplitBodyRegion"));
         }
 
+        // No WinForms panel: the options come through InitializeToolOptions, as in IntersectTool.
+        public override System.Windows.Forms.UserControl OptionsPanel
+        {
+            get { return null; }
+        }
+
         public override string OptionsPanelName
         {
             get { return Properties.Resources.SplitSolidOptionsTitle; }
@@ -136,7 +142,7 @@ namespace OblaLio.UserInterface
         {
             // Invalid objects are ignored but still reported as handled, so the click goes no
             // further.
-            if (!Handler.IsValid(obj, isTargetSelection: false))
+            if (!Handler.IsValid(obj, preselection: false))
             {
                 return true;
             }

@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface
                     // The ruler measures from the base point only for translate handles; rotate
                     // handles always measure from the handle itself.
                     bool isTranslatedFromBasePoint = transformHandle is TranslateHandle && basePoint.HasValue;
-                    CreateDimScheme(transformHandle, isTranslatedFromBasePoint, forReplay: false, position: basePoint);
+                    CreateDimScheme(transformHandle, isTranslatedFromBasePoint, startInReanchor: false, basePoint: basePoint);
                 }
             }
 
@@ -723,6 +723,15 @@ namespace OblaLio.UserInterface
                 ReverseMoveBeamGeometry = reverseMoveBeamGeometry,
                 SnapAssociatedVertices = snapAssociatedVertices
             };
+        }
+
+        /// <summary>
+        /// The options with no curve to transform along (the form used where no handle is the
+        /// sender).
+        /// </summary>
+        private TransformCommandOptions GetCommandOptions(bool isDriven)
+        {
+            return GetCommandOptions(isDriven, null);
         }
 
         private bool GetCommandOptions(object sender, out TransformCommandOptions options)

@@ -253,7 +253,7 @@ namespace OblaLio.UserInterface
 				}
 			}
 
-			if (this.AltSelectMode == Commands.TransformSelectMode.Component)
+			if (this.AltSelectMode == TransformSelectMode.Component)
 			{
 				// While a ruler dimension exists and a mouse operation is under way, Component
 				// mode falls back to the base selection type.
@@ -928,6 +928,12 @@ namespace OblaLio.UserInterface
 		}
 
 		#region IHasToolOptions
+
+		// No WinForms panel: the options come through InitializeToolOptions.
+		System.Windows.Forms.UserControl IHasToolOptions.OptionsPanel
+		{
+			get { return null; }
+		}
 
 		string IHasToolOptions.OptionsPanelName
 		{

@@ -129,7 +129,7 @@ namespace OblaLio.UserInterface
 
             // Get the preselected geometry and its direction
             var targetPoint = this.HandleFrame.Origin;
-            var target = this.CurrentContext.Preselection;
+            object target = this.CurrentContext.Preselection;
             // In a section view the pick is reduced first, so an edge acts as a point and a face
             // acts as its cut line before a direction is taken from it.
             if (this.Window.ShowSection)
@@ -537,7 +537,7 @@ namespace OblaLio.UserInterface
 
         void Session_Rolled(object sender, SessionRollEventArgs e)
         {
-            if (e.EventType == RollEventType.RolledBack)
+            if (e.EventType == SessionCore.RollEventType.RolledBack)
             {
                 // After a rollback, a selection made only of implicit custom objects drops the
                 // handle center, so it is recomputed from the rolled-back positions. An empty
@@ -597,7 +597,7 @@ namespace OblaLio.UserInterface
             context.SelectionPoints = GetUpselectedObjects(context.SelectionPoints);
         }
 
-        protected override void Session_Updated(object sender, UpdatedEventArgs eventArgs)
+        protected override void Session_Updated(object sender, SessionCore.UpdatedEventArgs eventArgs)
         {
             base.Session_Updated(sender, eventArgs);
             if (this.Window != null)
@@ -821,7 +821,7 @@ namespace OblaLio.UserInterface
                 }
                 if (radialAxis != null)
                 {
-                    this.radialMoveInformation = new RadialMoveInformation(this.Window.RootContext, radialAxis);
+                    this.radialMoveInformation = new RadialMoveHelper.RadialMoveInformation(this.Window.RootContext, radialAxis);
                 }
                 else
                 {
