@@ -970,7 +970,7 @@ namespace OblaLio.UserInterface
             {
                 bool showThreaderTable = false;
                 List<string> list = null;
-                OptionValueType? numericInputUnitType = null;
+                OblaLio.OptionValueType? numericInputUnitType = null;
                 switch (parameterType)
                 {
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.H:
@@ -982,11 +982,11 @@ namespace OblaLio.UserInterface
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.InnerRadius:
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.OuterRadius:
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.KnockoutHoleDiameter:
-                        numericInputUnitType = OptionValueType.Length;
+                        numericInputUnitType = OblaLio.OptionValueType.Length;
                         break;
 
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.Alpha:
-                        numericInputUnitType = OptionValueType.Angle;
+                        numericInputUnitType = OblaLio.OptionValueType.Angle;
                         break;
 
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.CutoutThreadSize:
@@ -997,10 +997,10 @@ namespace OblaLio.UserInterface
                         list = new List<string>(SheetMetalFormThreadTable.Instance.ThreadPunchTable.Keys);
                         break;
                     case OblaLio.SheetMetal.SheetMetalFormParameterType.FLowDirection:
-                        numericInputUnitType = OptionValueType.Length;
+                        numericInputUnitType = OblaLio.OptionValueType.Length;
                         break;
                     default:
-                        numericInputUnitType = OptionValueType.Length;
+                        numericInputUnitType = OblaLio.OptionValueType.Length;
                         break;
                 }
 
