@@ -38,6 +38,8 @@ namespace OblaLio
         Rotator = Rotation,
         // The table edit tool's spelling of None: the cursor is on the body, on no handle.
         Body = None,
+        // The note resizer's anchor handle: dragging it moves where the note is anchored.
+        Anchor,
     }
 
     public delegate void UserStringAcceptedHandler(object sender, string userString);

@@ -3,7 +3,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
 {
   using Commands;
   using OblaLio.Commands.Script;
-  using ProcessIntegrationCommands;
+  using CreateWorkpieceCommandInitializer = OblaLio.Commands.CreateWorkpieceCommandInitializer;
+  using IWorkpiece = OblaLio.Commands.IWorkpiece;
   using Collections;
   using System.Collections.Generic;
   using System.Linq;
