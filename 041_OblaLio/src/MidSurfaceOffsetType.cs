@@ -23,5 +23,7 @@ namespace OblaLio
         Custom = 4,
         // The mid-surface tool's spelling of the middle (144 CaeMidsurfaceHandler).
         Mid = Middle,
+        // The block modeler's spelling of the variable (value per body) offset (091 HexaBlocking, code 'V').
+        Value = Variable,
     }
 }

@@ -36,6 +36,9 @@ namespace OblaLio
 
 		/// <summary>The moniker can no longer be resolved: its target is not found.</summary>
 		Unresolvable = NotFoundError,
+
+		// The block modeler's status of a moniker that does not resolve in the given context (091 HexaBlocking), its own.
+		NotInContext = 4,
 	}
 
 }

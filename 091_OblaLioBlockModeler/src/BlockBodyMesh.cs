@@ -7,7 +7,7 @@ namespace OblaLio.BlockModeler
   /// Holds display mesh arrays and flags for one blocking mesh. updateState starts at zero, and
   /// Update raises it above zero.
   /// </summary>
-  public class BlockBodyMesh : IMelmedexBlockMesh
+  public class BlockBodyMesh : IMelmedexBlockMesh, IMelmedexRenderMesh
   {
     private static int updateStateCount = 0;
     private int updateState;

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.Icemcfd.Hex;
-using Melmedex.Common.Diagnostics.Debug;
-using Melmedex.Common.Diagnostics.Internal;
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.Diagnostics;
-using OblaLio.Storage;
 using OblaLio.Geometry;
-using Melmedex.Common.Interop.AnsCore;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using Melmedex.Common.Interop.IcemGateway;
 

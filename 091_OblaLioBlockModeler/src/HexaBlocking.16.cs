@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Melmedex.Common.Interop.FMDFileMgr;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using Melmedex.Common.Interop.IcemGateway;
-using Melmedex.Common.Interop.Framework;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using DSPartMgr = Melmedex.Common.Interop.DSPartMgr;
 

@@ -9,7 +9,6 @@ using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.UI.Dialogs;
 
 namespace OblaLio.BlockModeler
 {

@@ -1,5 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Services;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,8 +9,6 @@ using OblaLio.Collections;
 using Melmedex.Common.Interop.IcemGateway;
 using Melmedex.Common.Interop.AnsCoreObjects;
 using OblaLio;
-using Generators = OblaLio.Services.Generators;
-using qua = OblaLio.DirectModelBlockingItem.UI.QueryUtilities;
 using System.Collections;
 
 namespace OblaLio.BlockModeler

@@ -11,25 +11,16 @@ using System.Xml.XPath;
 using BriveVik.Progress;
 
 using Melmedex.Common.Interop;
-using Melmedex.Common.Interop.BlockMesher;
-using Melmedex.Common.Interop.DSApplication;
 using Melmedex.Common.Interop.IcemGateway;
-using Melmedex.Common.Interop.DSMath;
-using Melmedex.Common.Interop.PrirezaCommonData;
-using Melmedex.Common.Interop.MeshMatServ;
 using Melmedex.Common.Interop.HydraMesh;
 
 using OblaLio.ElroNia;
 using OblaLio.ElroNia.ComponentReferences;
-using OblaLio.ElroNia.BlockModeler;
-using OblaLio.ElroNia.SynchronousCommands;
 
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using Point = OblaLio.Geometry.Point3D;
 using OblaLio.Modeler;
-using OblaLio.Modeler.Entities;
-using OblaLio.Application.Melmedex;
 
 #pragma warning disable 618, 162, 108, 414
 

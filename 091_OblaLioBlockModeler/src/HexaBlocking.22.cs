@@ -18,14 +18,6 @@ namespace OblaLio.BlockModeler
             SizesAndTypes
         }
 
-        public enum HexaBlockingType
-        {
-            Unknown,
-            Topdown,
-            Multizone,
-            Count
-        }
-
         /// <summary>
         /// These collections are static, so they are shared by every HexaBlocking instance and
         /// persist between operations until they are cleared.

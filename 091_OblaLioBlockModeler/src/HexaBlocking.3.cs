@@ -88,7 +88,7 @@ namespace OblaLio.BlockModeler
                     {
                         faceNames += " " + faceName;
 
-                        AnalysisMeshBoundaryLayersControl facesMeshSettings = AnalysisMeshBoundaryLayersControl.GetControl(face);
+                        IAnalysisMeshBoundaryLayersControl facesMeshSettings = AnalysisMeshBoundaryLayersControl.GetControl(face);
                         if (facesMeshSettings != null)
                         {
                             // One face with a boundary layer control zeroes height and ratio for

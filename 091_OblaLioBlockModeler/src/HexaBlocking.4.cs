@@ -60,12 +60,12 @@ namespace OblaLio.BlockModeler
         bool sizeFunctionUsed = false;
 
         // The shared face lists to contain the new faces after a mesh settings update.
-        this.allSharedFaces.Clear();
-        this.allSharedEdges.Clear();
-        this.sharedFaceNameToMinMaxSize.Clear();
-        this.sharedFaceNameToMinMinSize.Clear();
-        this.sharedEdgeNameToMinMaxSize.Clear();
-        this.sharedEdgeNameToMinMinSize.Clear();
+        allSharedFaces.Clear();
+        allSharedEdges.Clear();
+        sharedFaceNameToMinMaxSize.Clear();
+        sharedFaceNameToMinMinSize.Clear();
+        sharedEdgeNameToMinMaxSize.Clear();
+        sharedEdgeNameToMinMinSize.Clear();
 
         // Mesh size fields.
         double maxSize = 0;

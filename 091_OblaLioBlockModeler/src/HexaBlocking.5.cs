@@ -4,17 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.ElroNia;
 using OblaLio.Geometry;
-using OblaLio.IO.Petite;
-using OblaLio.Melmedex.UI.Branches;
 using OblaLio.BlockModeler;
-using OblaLio.Blocking;
 using OblaLio.Core;
-using OblaLio.Services.Analysis;
-using OblaLio.BriveVik.MeshModeler;
+using BriveVik.MeshModeler;
 
 using OblaLio;
 using OblaLio.Collections;
-using OblaLio.MelmedexModeling;
 
 namespace OblaLio.BlockModeler
 {
@@ -644,7 +639,7 @@ namespace OblaLio.BlockModeler
 
                 if (faceControl != null)
                 {
-                    IEnumerator<INominalFace> faces = ((IParametricEvaluation<INominalFace>)faceControl).Faces.GetEnumerator();
+                    IEnumerator<INominalFace> faces = faceControl.Faces.GetEnumerator();
                     while (faces.MoveNext())
                     {
                         INominalFace face = faces.Current;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Melmedex.Common.Interop.CoreData;
 using Melmedex.Common.Interop.AnsCoreObjects;
 
 using Melmedex.Common.Interop.IcemGateway;
@@ -461,7 +460,7 @@ namespace OblaLio.BlockModeler
             if (ierr != 0)
                continue;
 
-            string projName = this.CNameToString(projNameCN.val); 
+            string projName = CNameToString(projNameCN.val); 
             IEvaluation designEval = null;
             if (docProjTopoMap.GetDocForProj(projName, out designEval) && (designEval != null))
                assocDesigns.Add(designEval);               

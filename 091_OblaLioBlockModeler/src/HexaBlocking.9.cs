@@ -553,7 +553,7 @@ namespace OblaLio.BlockModeler
                     {
                         return 1;
                     }
-                    eCurve = this.CNameToString(_sIcemEntityName.val);
+                    eCurve = CNameToString(_sIcemEntityName.val);
                     cmd = cmd + " -end " + endPoint.X + " " + endPoint.Y + " " + endPoint.Z;
                     cmd = cmd + " -curve { " + eCurve + " } -twist 0 -nsub " + nsub + " -type normal";
                 }
@@ -676,7 +676,7 @@ namespace OblaLio.BlockModeler
                 {
                     return 1;
                 }
-                eCurve = this.CNameToString(_sIcemEntityName2.val);
+                eCurve = CNameToString(_sIcemEntityName2.val);
                 cmd = cmd + " -end " + endPoint.X + " " + endPoint.Y + " " + endPoint.Z;
                 cmd = cmd + " -curve " + eCurve + " -twist 0 -type normal";
             }

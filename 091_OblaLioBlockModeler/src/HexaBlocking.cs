@@ -141,14 +141,6 @@ namespace OblaLio.BlockModeler
       // Used to determine what body refs are being pushed back into the fluid volume mesh
       private IDictionary<IMelmedexPartReference, Set<IMelmedexTopologyReference>> modifiedRegionMeshBodyRefsByPartRef;
 
-      public ILorlaLin MeshModeler { get; set; }
-
-      public IBlocking ScmBlocking { get; set; }
-
-      // This one is only used by OblaLio - it's simpler to streamline the code
-      // than have a BlockingDimension and a Blocking3D variable
-      public int BlockingDimension { get; set; }
-
       //----------------------------------------------------------------------------
       // Method declarations
       //----------------------------------------------------------------------------

@@ -58,5 +58,12 @@ namespace Melmedex.Common.Interop.DSPartMgr
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void SetRefKey([In] uint uiKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] pKey);
+        /// <summary>
+        /// The ids of the assembly's parts, as the block modeler asks for them (091 HexaBlocking); the flag says
+        /// which parts (GeomOutpuFlag), 1 all of them.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        [return: MarshalAs(UnmanagedType.Interface)]
+        Melmedex.Common.Interop.AnsCoreObjects.AnsUINTColl GetPartIds([In] int flag);
     }
 }

@@ -46,6 +46,8 @@ public enum eEntityState
     eEntityState_DELETED = 32,
     // SyreNor's save of the layout only: its own bit after eEntityState_DELETED.
     OnlyLayoutRelated = 64,
+    // The block modeler's save of the whole part manager (091 HexaBlocking): every entity state.
+    esAll = kEntityStateAllStates,
 }
 public enum ePMAttributeType
 {

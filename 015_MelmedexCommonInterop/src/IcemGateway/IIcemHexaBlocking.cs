@@ -825,6 +825,23 @@ namespace Melmedex.Common.Interop.IcemGateway
         void GetPeriodicData([MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] _base, [MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] axis, ref double angle, ref int stat);
 
         /// <summary>
+        /// The block modeler's association queries (091 HexaBlocking): the projection ids an edge, a face or a
+        /// vertex is associated with are added to the collection, the vertex's dimension written back; stat is
+        /// zero on success. SetTrackPoint writes one line to the track point log.
+        /// </summary>
+        [DispId(1044)]
+        void GetEdgeProjCrvAssocs(ref _sIcemHexaEdge hexa_edge, [MarshalAs(UnmanagedType.Interface)] IAnsUINTColl proj_ids, ref int stat);
+
+        [DispId(1045)]
+        void GetFaceProjSrfAssocs(ref _sIcemHexaFace hexa_face, [MarshalAs(UnmanagedType.Interface)] IAnsUINTColl proj_ids, ref int stat);
+
+        [DispId(1046)]
+        void GetVertexProjAssocs(int vnum, ref int dim, [MarshalAs(UnmanagedType.Interface)] IAnsUINTColl proj_ids, ref int stat);
+
+        [DispId(1047)]
+        void SetTrackPoint([MarshalAs(UnmanagedType.BStr)] string str);
+
+        /// <summary>
         /// Same as InitializeProjModelAssembly2 but without noOrient. The DispId sits at 2001, away
         /// from the main numbering, and the method is declared last, so its vtable slot is the
         /// second from the end.

@@ -891,6 +891,22 @@ namespace Melmedex.Common.Interop.IcemGateway {
         [MethodImpl(MethodImplOptions.InternalCall)] 
         public virtual extern void GetPeriodicData([MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] _base, [MarshalAs(UnmanagedType.LPArray, SizeConst = 3)] double[] axis, ref double angle, ref int stat);
 
+        [DispId(1044)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void GetEdgeProjCrvAssocs(ref _sIcemHexaEdge hexa_edge, [MarshalAs(UnmanagedType.Interface)] IAnsUINTColl proj_ids, ref int stat);
+
+        [DispId(1045)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void GetFaceProjSrfAssocs(ref _sIcemHexaFace hexa_face, [MarshalAs(UnmanagedType.Interface)] IAnsUINTColl proj_ids, ref int stat);
+
+        [DispId(1046)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void GetVertexProjAssocs(int vnum, ref int dim, [MarshalAs(UnmanagedType.Interface)] IAnsUINTColl proj_ids, ref int stat);
+
+        [DispId(1047)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
+        public virtual extern void SetTrackPoint([In, MarshalAs(UnmanagedType.BStr)] string str);
+
         [DispId(2001)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void InitializeProjModelAssembly([In, MarshalAs(UnmanagedType.IDispatch)] object pm, uint assemblyId, int nParts, IntPtr partIds);

@@ -556,6 +556,12 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// sweep_num_divisions field
         /// </summary>
         public int sweep_num_divisions;
+
+        /// <summary>
+        /// automatic field: 1 turns on the automatic decomposition (the block modeler sets it when a body asks
+        /// for it), 0 leaves it off; appended after the last field.
+        /// </summary>
+        public int automatic;
     }
 
     /// <summary>
@@ -1115,6 +1121,12 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// sblock_faces field
         /// </summary>
         public IntPtr sblock_faces;
+
+        /// <summary>
+        /// sheet field: nonzero for a sheet (2D) u-block, counted as locked is (sbyte, as active and locked);
+        /// appended after the last field.
+        /// </summary>
+        public sbyte sheet;
     }
 
     /// <summary>
@@ -1521,6 +1533,17 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 25
         /// </summary>
         kIcemElemTypes_N_ELEMENT_TYPES = 25,
+        // The block modeler's spellings (091 HexaBlocking.BlockingMeshInfo): it indexes the mesher's per-type
+        // counts (numElementsPerType, N_ELEMENT_TYPES entries) by element kind; each kind is its linear type.
+        eINode = kIcemElemTypes_NODE,
+        eIBar = kIcemElemTypes_BAR_2,
+        eITri = kIcemElemTypes_TRI_3,
+        eIQuad = kIcemElemTypes_QUAD_4,
+        eITetra = kIcemElemTypes_TETRA_4,
+        eIPyra = kIcemElemTypes_PYRA_5,
+        eIPrism = kIcemElemTypes_PENTA_6,
+        eIHexa = kIcemElemTypes_HEXA_8,
+        eIElem_count = kIcemElemTypes_N_ELEMENT_TYPES,
     }
 
     /// <summary>
@@ -1631,6 +1654,12 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 3
         /// </summary>
         kEdgeBspline = 3,
+        // The block modeler's spellings (091 HexaBlocking.GetHexaEdgeCurveType): no curve type is the linear edge,
+        // the spline the B-spline; perpendicular and arc curves take the next values.
+        kIcemCurveTypeNone = kEdgeLinear,
+        kIcemCurveTypeSpline = kEdgeBspline,
+        kIcemCurveTypePerpendicular = 4,
+        kIcemCurveTypeArc = 5,
     }
 
     /// <summary>
@@ -1657,6 +1686,17 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 3
         /// </summary>
         kEdgeMixed = 3,
+        // The block modeler's spellings (091 HexaBlocking), numbered as the projected edge shape flag that selects
+        // them (0 normal; 1 straight, on the associated geometry; 2 a 2D arc, on the extended geometry; 3 a 3D arc,
+        // on the extended geometry with even sub-edges); the control curve shape is the curve shape.
+        eIcemHexaEdgeShapeType_Normal = 0,
+        eIcemHexaEdgeShapeType_Straight = 1,
+        eIcemHexaEdgeShapeType_2D_Arc = 2,
+        eIcemHexaEdgeShapeType_3D_Arc = 3,
+        kIcemHexaEdgeAssocGeom = 1,
+        kIcemHexaEdgeExtendedGeom = 2,
+        kIcemHexaEdgeExtEvenSubEdgesGeom = 3,
+        kIcemHexaEdgeCBCurve = kEdgeCurve,
     }
 
     /// <summary>
@@ -1823,6 +1863,21 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 31
         /// </summary>
         kErrWarnCircularDependency,
+        // The block modeler's message types (091 HexaBlocking: skipped, downgraded to warnings, or naming edges by
+        // projection ids), after the last code, in the order it names them.
+        eIHexaMeshIOOption = 32,
+        eIHexaModelInfo = 33,
+        eIHexaProcNotAllowed = 34,
+        eIHexaMismatchingProjIds = 35,
+        eIHexaVertNotUpdated = 36,
+        eIHexaFaceNotUpdated = 37,
+        eIHexaEdgeNotUpdated = 38,
+        eIHexaMeshIOErr = 39,
+        eIHexaInitFailed = 40,
+        eIHexaBlkStrctOutDateWithModel = 41,
+        eIHexaIncompleteStrct = 42,
+        eIHexaMismatchingGeomIds = 43,
+        eIHexaCrvIdxMismatch = 44,
     }
 
     /// <summary>
@@ -1854,6 +1909,8 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 8
         /// </summary>
         kSBlockTop = 8,
+        // The block modeler's spelling of the super faces' count (the default face type, as CreateBlockFaces asks).
+        ICEM_HEXA_FACE_SUPER = kFaceDefault,
     }
 
     /// <summary>
@@ -1875,6 +1932,11 @@ namespace Melmedex.Common.Interop.IcemGateway
         /// Signed 2
         /// </summary>
         kBLOCK_MESH_FAILED = 2,
+        // The block modeler's spellings (091 HexaBlocking.GetMeshedState): no state is unmeshed, meshed locally is
+        // block meshed; meshed from an existing mesh is its own (appended).
+        ICEM_HEXA_STATE_NONE = kUNMESHED,
+        ICEM_HEXA_STATE_MESHED_LOCAL = kBLOCK_MESHED,
+        ICEM_HEXA_STATE_MESHED_EXISTING = 3,
     }
 
     /// <summary>
@@ -2001,7 +2063,18 @@ namespace Melmedex.Common.Interop.IcemGateway
         DISTORTION_MAX_CELL = 151,
         DISTORTION_LARGEST_3X3_SCALED = 152,
         EDGE_LENGTH = 153,
-        Hex_MinEdgeLength = EDGE_LENGTH
+        Hex_MinEdgeLength = EDGE_LENGTH,
+        // The block modeler's spellings (091 HexaBlocking.GetNormalizedValue): the determinant and the skewness are
+        // the criteria above; the worst pair, very skew, very collapsed, default, check mesh and bad file measures
+        // are their own, after the last code.
+        HEXA_QUAL_DET = kDETERMINANT,
+        HEXA_QUAL_SKEW = kSKEWNESS,
+        HEXA_QUAL_WORSTPAIR = 154,
+        HEXA_QUAL_VERYSKEW = 155,
+        HEXA_QUAL_VERYCOLLAPSED = 156,
+        HEXA_QUAL_DEFAULT = 157,
+        HEXA_QUAL_CHECK_MESH = 158,
+        HEXA_QUAL_BADFILE = 159,
     }
 
     /// <summary>

@@ -161,7 +161,16 @@ namespace OblaLio
         // The generation steps the add-mesh panel tells apart (appended).
         Generating = 13,
         Output = 14,
-        DataModel = 15
+        DataModel = 15,
+        // The block modeler's states (091 HexaBlocking, appended): a face meshed as designed, kept as the meshed
+        // region, left meshed as pre-mesh, and waiting on the blocking region mesh during recovery.
+        MeshAsDesigned = 16,
+        KeepMeshedRegion = 17,
+        LeaveAndMeshedAsPreMesh = 18,
+        RecoveryWaitForBlockingRegionMesh = 19,
+        // The flags the block meshes OR onto Meshed (BlockBodyMesh, BlockMeshProxy): bits above every state.
+        Modal = 0x100,
+        UpdateAvailable = 0x200
     }
 
     public enum MelmedexRefType
@@ -238,7 +247,10 @@ namespace OblaLio
         ShrinkwrapEntireRegion = 28,
         AssistedBlock = 29,
         External = 30,
-        NonManifoldDecomposition = 31
+        NonManifoldDecomposition = 31,
+        // The block modeler's spellings (091 HexaBlocking): multizone, and the helix decomposition of its own (appended).
+        Multizone = MultiZone,
+        Helix = 32
     }
 
     public enum BlockingMeshingType
@@ -347,7 +359,26 @@ namespace OblaLio
         ShellQuad = 17,
         ShellTri = 18,
         Fill = 19,
-        Unknown = -1
+        Unknown = -1,
+        // The block modeler's spellings (091 HexaBlocking): triangles, the wedge (prism), all quads, all tris and
+        // all tets are the shapes above; the mesher's several_tris (its default, mostly quads) is the quad-dominant
+        // shape and its prime forms the prime shapes; prevail (the unstructured mesh type 9) is hex dominant.
+        Tri = Triangle,
+        Tria = Triangle,
+        Wedge = Prism,
+        AllQuads = AllQuad,
+        AllTris = Triangle,
+        SeveralTris = QuadDominant,
+        AllTrisPrime = PrimeTriangle,
+        SeveralTrisPrime = PrimeQuadDominant,
+        AllTets = Tetrahedral,
+        Prevail = HexDominant,
+        // The free face mesh types of their own (the next free values): quad preferred, forced quads, forced
+        // quads and triangles, forced triangles.
+        QuadPreferred = 20,
+        QuadForce = 21,
+        QuadTriForce = 22,
+        TriForce = 23
     }
 
     public enum MeshBasedDefeaturingType
@@ -364,7 +395,9 @@ namespace OblaLio
         PreBasedDefeaturing = Off,
         // Defeaturing modes of their own (appended).
         Actual = 3,
-        Merge = 4
+        Merge = 4,
+        // The block modeler's spelling of defeaturing switched on (091 HexaBlocking).
+        Enabled = UserDefined
     }
 
     public enum MeshContext
@@ -419,7 +452,12 @@ namespace OblaLio
         KeepMidsideNodes = Kept,
         None = Dropped,
         VariableQuad = Kept,
-        Variable = BasedOnPhysics
+        Variable = BasedOnPhysics,
+        // The block modeler's spellings (091 HexaBlocking.GetElementOrder): program controlled drops them (linear),
+        // include keeps them, physics preference based follows the physics.
+        Manual_Program_Controlled = Dropped,
+        Include = Kept,
+        Physics_Preference_Based = BasedOnPhysics
     }
 
     public enum PatchConformingTriangleSurfaceMesherType
@@ -443,6 +481,11 @@ namespace OblaLio
         Electromagnetic = 3,
         Electromagnetics = Electromagnetic,
         Magnetic = Electromagnetic,
+        // The block modeler's spellings (091 HexaBlocking).
+        FluidFlow = FluidDynamics,
+        CFD = FluidDynamics,
+        StructuralMechanics = Structural,
+        ElectroMagnetics = Electromagnetic,
         Thermal = 4
     }
 

@@ -14,7 +14,11 @@ namespace OblaLio
         Inout = Both,
         // The size control tool's spellings.
         Outward = Outwards,
-        Inward = Inwards
+        Inward = Inwards,
+        // The block modeler's spellings (091 HexaBlocking): proximity on both face sides (2 sides), or on the open side (1).
+        BothFaceSides = Both,
+        BothSides = Both,
+        OpenSide = Outwards
     }
     
     public enum ProximitySizeFunctionSourcesType
@@ -28,7 +32,10 @@ namespace OblaLio
         EdgesFaces = FacesAndEdges,
         // The size control tool's spellings: Both is faces and edges; None is no proximity source.
         Both = FacesAndEdges,
-        None = 3
+        None = 3,
+        // The block modeler's spellings (091 HexaBlocking).
+        OnlyEdges = Edges,
+        OnlyFaces = Faces
     }
     
     /// <summary>
@@ -66,7 +73,16 @@ namespace OblaLio
         Both = CurvatureAndProximity,
         Enhanced = Curvature,
         Standard = Adaptive,
-        Off = Fixed
+        Off = Fixed,
+        // The block modeler's spellings (091 HexaBlocking): proximity and curvature is the combined function; the
+        // growth rate with curvature reads the curvature angle, the growth rate with layers the cells across a gap
+        // (the proximity function). A curvature normal angle function (no direct sizes) and one that only uses the
+        // maximum face size are their own (appended).
+        ProximityCurvature = CurvatureAndProximity,
+        GrowthRateAndCurvature = Curvature,
+        GrowthRateAndLayers = Proximity,
+        CurvatureNormalAngle = 5,
+        OnlyUseMaximumFaceSize = 6
     }
     
     public enum SizingType

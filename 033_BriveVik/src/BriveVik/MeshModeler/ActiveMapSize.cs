@@ -46,7 +46,10 @@ namespace BriveVik.MeshModeler
 		Divisions = Division,
 		NUMBER_DIVISIONS = Division,
 		ELEMENT_SIZE = ElementSize,
-		MeshSizeControl = ElementSize
+		MeshSizeControl = ElementSize,
+		// The block modeler's edge size modes (appended): the edge's own size, or the global one.
+		Local = 2,
+		Global = 3
 	}
 
 	public enum AnalysisFaceStyleControlParameterType
@@ -94,7 +97,25 @@ namespace BriveVik.MeshModeler
 		SPACE_RATIO = 14,
 		// Callers' bias laws with no value above (the next free values).
 		Exponential = 15,
-		BellCurve = 16
+		BellCurve = 16,
+		// The block modeler's edge laws (091 HexaBlocking Set/GetEdgeMeshParams): uniform spacing is "uniform", the
+		// geometric law with ratio is the mesher's "default" law (the Rightweight one), the bigeometric ratio
+		// "bigeometric2", the geometric ratio "geo2", the geometric first height "geo1", as 087 draws them; the
+		// plain geometric growth of face and body controls is the default law too.
+		UniformSpacing = Uniform,
+		GeometricWithRatio = Rightweight,
+		Geometric = Rightweight,
+		BiGeometricRatio = Bigeometric2,
+		GeometricRatio = Geometric2,
+		GeometricFirstHeight = Geometric1,
+		// Laws of their own (the next free values): the edge's meshing points ("from_edge_pnts"), and the
+		// preferential schemes of the curve parameters, in the order 091 lists them.
+		UseEdgeMeshingPoints = 17,
+		UseDefault = 18,
+		BiasFromOrigin10Division = 19,
+		BiasFromOrigin5Division = 20,
+		BiasToOrigin = 21,
+		BiasToOrigin5Division = 22
 	}
 
 	public enum AnalysisSizeControlBehavior
@@ -151,6 +172,11 @@ namespace BriveVik.MeshModeler
 		NumberOfDivisions = BiasFactor,
 		HeightAndGrowthRate = SmoothTransition,
 		BiasOneDirection = InitialDistance,
+		// The block modeler's spellings (091 HexaBlocking): the size given is the first element's, the second
+		// (average) element's, or the adjacent element's of the result; each its own (appended).
+		SizeAs1stElement = 4,
+		SizeAs2ndElement = 5,
+		SizeAsAdjacentResultElement = 6,
 	}
 
 	public enum ExplodeType
@@ -170,6 +196,8 @@ namespace BriveVik.MeshModeler
 		FirstLayerThickness,
 		SmoothTransition,
 		FirstAspectRatio,
-		LastAspectRatio
+		LastAspectRatio,
+		// The block modeler's option given by total thickness and first layer height (091 HexaBlocking, appended).
+		TotalThicknessAndFirstLayerHeight = 5
 	}
 }

@@ -28,7 +28,13 @@ namespace BriveVik.MeshModeler
         DeltaPrime3D = 12,
         TriangleToQuad = 13,
         MeshedTriFill = 14,
-        MapMeshTriMixed = 15
+        MapMeshTriMixed = 15,
+        // The block modeler's mapped-mesh methods (091 HexaBlocking, appended): cove node in edge, fill in/out
+        // (free), cove point (pave), wrap split quad (stitch).
+        CoveNodeInEdge = 16,
+        FillInOut = 17,
+        CovePoint = 18,
+        WrapSplitQuad = 19
     }
 
     public enum MapMeshType

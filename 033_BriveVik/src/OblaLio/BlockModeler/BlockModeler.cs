@@ -203,7 +203,27 @@ namespace OblaLio.BlockModeler
         DiskFace = 17,
         Rectangular = 18,
         SemiStructured = 19,
-        Extruded = 20
+        Extruded = 20,
+        // The block modeler's face and block spellings (091 HexaBlocking), on the kinds BlockFace/BlockVolume report:
+        // a super block's face is the structured core face, an unstructured face the unstructured one, a swept
+        // face the structured face of a 1D sweep strip, a u-block face the unstructured face of one.
+        Super = StructuredCore,
+        SuperBlockFace = StructuredCore,
+        eSuperBlock = StructuredCore,
+        eUnstructured = UnStructured,
+        eUnstructuredBlock = UnstructBlock,
+        SweptFace = Structured1DSweep,
+        U_Block = UnStructured1DSweep,
+        // Face kinds of their own (the next free values): a big (merged quad) face, a limited swept face, a
+        // merged super block face, an internal face, the O-grid face and the single, double and wedge cylinder faces.
+        Big = 21,
+        LimitedSweptFace = 22,
+        MergedSuperBlockFace = 23,
+        InternalFace = 24,
+        Ogrid = 25,
+        Scylinder = 26,
+        Dcylinder = 27,
+        Wcylinder = 28
     }
 
     public enum HexaEdgeCurveType
@@ -216,7 +236,13 @@ namespace OblaLio.BlockModeler
         Linear = EdgeLinear,
         Spline = EdgeBspline,
         // The block modeler's spelling of a linear (polyline) edge curve (HexaBlocking.AddEdgePoint).
-        Polyline = EdgeLinear
+        Polyline = EdgeLinear,
+        // The block modeler's spellings of the mesher's curve types (HexaBlocking.GetHexaEdgeCurveType): none is
+        // the straight edge, spline the B-spline; perpendicular and arc curves are their own (appended).
+        IcemCurveTypeNone = EdgeLinear,
+        IcemCurveTypeSpline = EdgeBspline,
+        IcemCurveTypePerpendicular = 4,
+        IcemCurveTypeArc = 5
     }
 
     #endregion
@@ -663,7 +689,14 @@ namespace OblaLio.BlockModeler
         Create,
         Update,
         Delete,
-        RemoveAll
+        RemoveAll,
+        // The block modeler's inflation modes (091 HexaBlocking.UpdateInflation): none only applies (validates) the
+        // parameters, creating 3D layers is Create; the 2D regrow and the regrow of the blocking first are their
+        // own (appended).
+        None = ApplyParams,
+        Create3D = Create,
+        Grow2D = 5,
+        RegrowBlockingFirst = 6
     }
 
     /// <summary>
@@ -698,7 +731,13 @@ namespace OblaLio.BlockModeler
         // sweep and remapping.
         NoGeometryMapping = None,
         AutoMappingEdges = Automatic,
-        SweepAndRemapping = Standard
+        SweepAndRemapping = Standard,
+        // The block modeler's mapping types (091 HexaBlocking.CreateMultiZoneBlocking, appended): multizone, swept
+        // from a sketch, swept volume, single.
+        MultiZone = 6,
+        SweptSketch = 7,
+        SweptVolume = 8,
+        Single = 9
     }
 
     public enum OGridLayerMethod
@@ -746,6 +785,11 @@ namespace OblaLio.BlockModeler
         MTQuadsAndTris,
         MTQuadsAndOneTri,
         MTSemiStructured = 6,
+        // The engine surface types the block modeler folds the mapped-mesh methods onto (091 HexaBlocking, appended).
+        Free = 7,
+        Pave = 8,
+        Stitch = 9,
+        Map = 10,
     }
 
     /// <summary>

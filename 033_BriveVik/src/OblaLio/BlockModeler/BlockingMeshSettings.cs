@@ -12,7 +12,24 @@ namespace OblaLio.BlockModeler
         INPROC_SERVER,
         SILENTINPROC_SERVER,
         OUTPROC_SERVER = 4,
-        REMOTE_SERVER = 0x10
+        REMOTE_SERVER = 0x10,
+        // The block modeler's spellings (091 HexaBlocking): the local server is the in-process one (the default
+        // BlkServerType, for which HexaBlocking creates its engine), the remote one the remote server (InitBlkServer's
+        // context 16). The kinds of their own take the next bits; OnCadDoc stands for "the configured default".
+        Local = INPROC_SERVER,
+        Remote = REMOTE_SERVER,
+        OnCadDoc = 0x20,
+        ToDisplay = 0x40,
+        eIcem = 0x80,
+        WB_IcemServer = 0x100,
+        Platform = 0x200,
+        Spacelaim = 0x400,
+        RemoteDiscovery = 0x800,
+        Lite = 0x1000,
+        InteractiveScm = 0x2000,
+        External = 0x4000,
+        BlockingGUI = 0x8000,
+        BladeGen = 0x10000
     }
 
     /// <summary>
