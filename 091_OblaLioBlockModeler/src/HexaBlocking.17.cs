@@ -210,7 +210,7 @@ namespace OblaLio.BlockModeler
                         ((blkServerPartMgr.get_PartById((uint)pRefIds[i])) as IPmComponent).IsMarked = 1;
                     }
                     int binaryToo = 1;
-                    blkServerPartMgr.SaveToFile(filePath, binaryToo, (int)eEntityState.esAll);
+                    blkServerPartMgr.SaveToFile(filePath, binaryToo, eEntityState.esAll);
 
                     for (int i = 0; i < count; i++)
                     {

@@ -49,7 +49,10 @@ namespace BriveVik.MeshModeler
 		MeshSizeControl = ElementSize,
 		// The block modeler's edge size modes (appended): the edge's own size, or the global one.
 		Local = 2,
-		Global = 3
+		Global = 3,
+		// The bias conversions' spellings (091 HexaBlocking): by size, by number of divisions.
+		SizeControl = ElementSize,
+		NumberOfDivisions = Division
 	}
 
 	public enum AnalysisFaceStyleControlParameterType
@@ -115,7 +118,14 @@ namespace BriveVik.MeshModeler
 		BiasFromOrigin10Division = 19,
 		BiasFromOrigin5Division = 20,
 		BiasToOrigin = 21,
-		BiasToOrigin5Division = 22
+		BiasToOrigin5Division = 22,
+		// The block modeler's bias directions (091 HexaBlocking.GetEdgeMeshParsFromBiasPars): a dual bias into the
+		// middle is In, out of the ends Out; a single bias into the start (its first spacing) Left, out of the end
+		// (its last spacing) Right.
+		DualBiasInto = In,
+		DualBiasOutOfEnds = Out,
+		SingleBiasInto = Left,
+		SingleBiasOutOfEnd = Right
 	}
 
 	public enum AnalysisSizeControlBehavior
@@ -177,6 +187,9 @@ namespace BriveVik.MeshModeler
 		SizeAs1stElement = 4,
 		SizeAs2ndElement = 5,
 		SizeAsAdjacentResultElement = 6,
+		// The bias conversions' spellings (091 HexaBlocking): a bias by factor, by growth rate (the growth law).
+		Factor = BiasFactor,
+		GrowthRate = GrowthLaw,
 	}
 
 	public enum ExplodeType
