@@ -168,6 +168,21 @@ namespace OblaLio.Modeler
             this._splineApproxCurve = ((EquationCurve)other).SplineApproxCurve.CreateTransformedCopy(trans) as IModelerCurve;
         }
 
+        /// <summary>
+        /// The curve of the bundle's equations over interval with the parameters set to the values
+        /// given, placed by transform; its approximation is built here.
+        /// </summary>
+        public EquationCurve(IExpressionBundle bundle, Interval interval, IList<Tuple<string, double>> parameters, Matrix transform)
+        {
+            this.equationCache = bundle;
+            this.interval = interval;
+            this.transform = transform ?? Matrix.Identity;
+            this.parameters = new List<ParameterItem>();
+            foreach (Tuple<string, double> paramValue in parameters ?? new List<Tuple<string, double>>())
+                this.parameters.Add(new ParameterItem(paramValue.Item1, paramValue.Item2));
+            BuildInternals();
+        }
+
         public bool ValidState()
         {
             // Either a spline approximation or an alternate form makes the curve usable.

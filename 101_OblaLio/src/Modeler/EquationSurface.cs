@@ -53,6 +53,22 @@ namespace OblaLio.Modeler
 		}
 
 		/// <summary>
+		/// The surface of the bundle's equations over intervalU x intervalV with the parameters set
+		/// to the values given, placed by transform; its approximation is built here.
+		/// </summary>
+		public EquationSurface(IExpressionBundle bundle, Interval intervalU, Interval intervalV, IList<Tuple<string, double>> parameters, Matrix transform)
+		{
+			this.equationCache = bundle;
+			this.intervalU = intervalU;
+			this.intervalV = intervalV;
+			this.parameters = new List<ParameterItem>();
+			foreach (Tuple<string, double> paramValue in parameters ?? new List<Tuple<string, double>>())
+				this.parameters.Add(new ParameterItem(paramValue.Item1, paramValue.Item2));
+			this.transform = transform ?? Matrix.Identity;
+			BuildInternals();
+		}
+
+		/// <summary>
 		/// Valid once either a spline approximation or a non-modeler alternate surface exists.
 		/// </summary>
 		public bool ValidState()

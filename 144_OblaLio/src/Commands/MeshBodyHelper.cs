@@ -499,6 +499,115 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// Meshes the zero set of an implicit function (inside where it is below zero) within the box
+        /// from minimum to maximum: the box is sampled on a grid of facetCount cells a side, each
+        /// cell split into six tetrahedra, each tetrahedron cut where the function crosses zero (by
+        /// linear interpolation), the triangles turned to face away from the inside. The mesh goes
+        /// in the part. The tracker steps after the sampling, the triangles and the mesh. False when
+        /// nothing crosses zero or no mesh is made.
+        /// </summary>
+        public static bool MeshImplicitSurface(IPart part, System.Func<float, float, float, float> field, Point3D minimum, Point3D maximum,
+            double facetCount, IProgressTrackerTask tracker)
+        {
+            int n = System.Math.Max(1, (int)facetCount);
+            if (part == null || field == null)
+                return false;
+            double dx = (maximum.X - minimum.X) / n, dy = (maximum.Y - minimum.Y) / n, dz = (maximum.Z - minimum.Z) / n;
+            var values = new float[n + 1, n + 1, n + 1];
+            for (int i = 0; i <= n; i++)
+                for (int j = 0; j <= n; j++)
+                    for (int k = 0; k <= n; k++)
+                        values[i, j, k] = field((float)(minimum.X + i * dx), (float)(minimum.Y + j * dy), (float)(minimum.Z + k * dz));
+            if (tracker != null)
+                tracker.Step();
+
+            // The six tetrahedra of a cell around its diagonal from corner 0 to corner 7; corner c
+            // is at (c & 1, (c >> 1) & 1, (c >> 2) & 1).
+            int[][] tetrahedra =
+            {
+                new[] { 0, 1, 3, 7 }, new[] { 0, 3, 2, 7 }, new[] { 0, 2, 6, 7 },
+                new[] { 0, 6, 4, 7 }, new[] { 0, 4, 5, 7 }, new[] { 0, 5, 1, 7 },
+            };
+            var corners = new List<Point3D>();
+            var cellPoints = new Point3D[8];
+            var cellValues = new float[8];
+            for (int i = 0; i < n; i++)
+                for (int j = 0; j < n; j++)
+                    for (int k = 0; k < n; k++)
+                    {
+                        for (int c = 0; c < 8; c++)
+                        {
+                            int ci = i + (c & 1), cj = j + ((c >> 1) & 1), ck = k + ((c >> 2) & 1);
+                            cellPoints[c] = new Point3D(minimum.X + ci * dx, minimum.Y + cj * dy, minimum.Z + ck * dz);
+                            cellValues[c] = values[ci, cj, ck];
+                        }
+                        foreach (int[] tetrahedron in tetrahedra)
+                            AddImplicitTriangles(tetrahedron, cellPoints, cellValues, corners);
+                    }
+            if (tracker != null)
+                tracker.Step();
+            if (corners.Count == 0)
+                return false;
+
+            IMesh mesh = GraphicsSceneContext.CreateMesh(part, ConnectedMesh.Create(corners.ToArray()));
+            if (tracker != null)
+                tracker.Step();
+            return mesh != null;
+        }
+
+        /// <summary>The triangles where the function crosses zero in one tetrahedron, facing away from its inside corners.</summary>
+        private static void AddImplicitTriangles(int[] tetrahedron, Point3D[] points, float[] values, List<Point3D> corners)
+        {
+            var inside = new List<int>();
+            var outside = new List<int>();
+            foreach (int c in tetrahedron)
+                (values[c] < 0 ? inside : outside).Add(c);
+            if (inside.Count == 0 || outside.Count == 0)
+                return;
+
+            var cut = new List<Point3D>();
+            foreach (int a in inside)
+                foreach (int b in outside)
+                {
+                    double t = values[a] / (double)(values[a] - values[b]);
+                    cut.Add(points[a] + (points[b] - points[a]) * t);
+                }
+            Vector insideSum = Vector.Zero;
+            foreach (int a in inside)
+                insideSum += points[a] - Point3D.Origin;
+            Point3D insideCentre = Point3D.Origin + insideSum / inside.Count;
+
+            // One or three corners inside cut three edges (one triangle); two cut four (a quad,
+            // whose cut points come in the order a0b0, a0b1, a1b0, a1b1).
+            if (cut.Count == 3)
+                AddFacingTriangle(cut[0], cut[1], cut[2], insideCentre, corners);
+            else if (cut.Count == 4)
+            {
+                AddFacingTriangle(cut[0], cut[1], cut[3], insideCentre, corners);
+                AddFacingTriangle(cut[0], cut[3], cut[2], insideCentre, corners);
+            }
+        }
+
+        private static void AddFacingTriangle(Point3D a, Point3D b, Point3D c, Point3D insideCentre, List<Point3D> corners)
+        {
+            Vector normal = Vector.Cross(b - a, c - a);
+            if (normal.Magnitude <= 0)
+                return;
+            Point3D centre = Point3D.Origin + ((a - Point3D.Origin) + (b - Point3D.Origin) + (c - Point3D.Origin)) / 3;
+            corners.Add(a);
+            if (Vector.Dot(normal, centre - insideCentre) >= 0)
+            {
+                corners.Add(b);
+                corners.Add(c);
+            }
+            else
+            {
+                corners.Add(c);
+                corners.Add(b);
+            }
+        }
+
+        /// <summary>
         /// A new mesh in the part holding a tube (the mesh kernel's straight lattice strut) for each
         /// strut of non-zero length, of the strut's radius.
         /// </summary>
