@@ -1747,6 +1747,75 @@ namespace OblaLio
             }
 
             private ICollection<string> hiddenEditorWindows;
+
+            /// <summary>
+            /// The preset combo box and save button, the rows of the X, Y and Z equations with their
+            /// edit buttons, the interval of t, the U and V ranges, the scale and the parameters
+            /// label (the parameters' own inputs come with UpdateParametersUI). isHud: the HUD panel
+            /// places the controls itself, so they are not added to this group.
+            /// </summary>
+            public EquationToolOptionsParametric(IDynamicToolOptionsPanel panel, EquationToolHandler handler, bool isHud)
+                : base(panel, handler)
+            {
+                equationX = new PersistentToolOption<string>("EquationToolEquationX", string.Empty);
+                equationY = new PersistentToolOption<string>("EquationToolEquationY", string.Empty);
+                equationZ = new PersistentToolOption<string>("EquationToolEquationZ", string.Empty);
+                scale = new TextInputPersistentToolOption("EquationToolScale", 1.0);
+                paramInputs = new Dictionary<string, InputWithSlider>();
+                hiddenEditorWindows = new List<string>();
+
+                var top = CreateItemContainer(OptionGroupOrientation.Vertical);
+                presetInput = CreateComboInput(top.SubItems,
+                    () => handler.EquationToolMode == EquationTool.ToolMode.Curve ? Properties.Resources.EquationToolOptionsCurveTypeLabel : Properties.Resources.EquationToolOptionsSurfaceTypeLabel,
+                    AllExpressionBundles.Select(b => b.Name).ToList(), handler, index++);
+                saveEquationButton = CreateButton("SaveEquation");
+                top.SubItems.Add(saveEquationButton);
+
+                var xContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                equationXInput = CreateStringTextInput(xContainer.SubItems, () => "X =", handler, index++);
+                editEquationXButtonItem = CreateButton("EditEquationX");
+                xContainer.SubItems.Add(editEquationXButtonItem);
+                var yContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                equationYInput = CreateStringTextInput(yContainer.SubItems, () => "Y =", handler, index++);
+                editEquationYButtonItem = CreateButton("EditEquationY");
+                yContainer.SubItems.Add(editEquationYButtonItem);
+                equationZContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                equationZInput = CreateStringTextInput(equationZContainer.SubItems, () => "Z =", handler, index++);
+                editEquationZButtonItem = CreateButton("EditEquationZ");
+                equationZContainer.SubItems.Add(editEquationZButtonItem);
+                top.SubItems.Add(xContainer);
+                top.SubItems.Add(yContainer);
+                top.SubItems.Add(equationZContainer);
+
+                intervalContainer = CreateItemContainer(OptionGroupOrientation.Vertical);
+                intervalContainer.SubItems.Add(CreateLabel(() => Properties.Resources.EquationToolOptionsIntervalLabel));
+                intervalStartInput = InputWithSlider.Create(() => Properties.Resources.EquationToolOptionsIntervalStartLabel, intervalContainer, this, handler, index++, Indent, sliderScale: 0.01);
+                intervalEndInput = InputWithSlider.Create(() => Properties.Resources.EquationToolOptionsIntervalEndLabel, intervalContainer, this, handler, index++, Indent, sliderScale: 0.01);
+                top.SubItems.Add(intervalContainer);
+
+                // Three options for U, then three for V (the HUD splits them so).
+                uvRangeContainer = CreateItemContainer(OptionGroupOrientation.Vertical);
+                uvRangeContainer.SubItems.Add(CreateLabel(() => Properties.Resources.EquationToolURangeLabel));
+                uStartInput = InputWithSlider.Create(() => Properties.Resources.EquationToolURangeStartLabel, uvRangeContainer, this, handler, index++, Indent, sliderScale: 0.01);
+                uEndInput = InputWithSlider.Create(() => Properties.Resources.EquationToolURangeEndLabel, uvRangeContainer, this, handler, index++, Indent, sliderScale: 0.01);
+                uvRangeContainer.SubItems.Add(CreateLabel(() => Properties.Resources.EquationToolVRangeLabel));
+                vStartInput = InputWithSlider.Create(() => Properties.Resources.EquationToolVRangeStartLabel, uvRangeContainer, this, handler, index++, Indent, sliderScale: 0.01);
+                vEndInput = InputWithSlider.Create(() => Properties.Resources.EquationToolVRangeEndLabel, uvRangeContainer, this, handler, index++, Indent, sliderScale: 0.01);
+                top.SubItems.Add(uvRangeContainer);
+
+                scaleContainer = CreateItemContainer(OptionGroupOrientation.Vertical);
+                scaleInput = InputWithSlider.Create(() => Properties.Resources.EquationToolOptionsScaleLabel, scaleContainer, this, handler, index++, 0, false, 0.01, OptionValueType.Positive);
+                top.SubItems.Add(scaleContainer);
+
+                parametersLabel = CreateLabel(() => Properties.Resources.EquationToolOptionsParametersLabel);
+                parametersLabel.Visible = false;
+                top.SubItems.Add(parametersLabel);
+                if (!isHud)
+                {
+                    SubItems.Add(top);
+                }
+            }
+
             /// <summary>
             /// Order shown in the combo box: customs by name, then Sine Wave and Cosine Wave, then
             /// the other presets by name, then Custom last. Missing special entries leave nulls,
@@ -2758,6 +2827,16 @@ namespace OblaLio
         #region ToolGroup
         private sealed class EquationToolOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            /// <summary>The buttons that switch the tool between surface and solid equations.</summary>
+            public EquationToolOptionsGroup(IDynamicToolOptionsPanel panel, EquationToolHandler handler)
+                : base(panel)
+            {
+                var container = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                container.SubItems.Add(CreateButton("EquationToolTypeSurface"));
+                container.SubItems.Add(CreateButton("EquationToolTypeSolid"));
+                SubItems.Add(container);
+            }
+
             protected override string HeaderText
             {
                 get { return Properties.Resources.EquationToolOptionsTypeGroupHeader; }
@@ -2774,6 +2853,27 @@ namespace OblaLio
             private double uvScale;
             internal readonly ICheckBoxOption showUVCheckBoxItem;
             internal readonly ISliderOption<int> uvSliderDropDown;
+
+            /// <summary>
+            /// The UV grid check box and the slider of the grid's line scale (from -200 to 200, zero
+            /// at rest).
+            /// </summary>
+            public EquationToolDisplayOptionsGroup(IDynamicToolOptionsPanel panel, EquationToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                var container = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                showUVCheckBoxItem = CreateCheckBox("EquationShowUVgrid");
+                uvSliderDropDown = CreateSliderDropdownButton(handler, 0);
+                uvSliderDropDown.Minimum = -200;
+                uvSliderDropDown.Maximum = 200;
+                uvSliderDropDown.ValueBeforeChange += UvSliderDropDown_ValueBeforeChange;
+                uvSliderDropDown.ValueChanging += UvSliderDropDown_ValueChanging;
+                uvSliderDropDown.ValueChanged += UvSliderDropDown_ValueChanged;
+                container.SubItems.Add(showUVCheckBoxItem);
+                container.SubItems.Add(uvSliderDropDown);
+                SubItems.Add(container);
+            }
 
             private void UvSliderDropDown_ValueBeforeChange(object sender, EventArgs e)
             {
@@ -2841,6 +2941,20 @@ namespace OblaLio
             private readonly PersistentToolOption<string> equationImplict;
             private int index;
             private bool wasEditorWindowOpen;
+
+            /// <summary>The preset combo box, the row of the implicit equation with its edit button.</summary>
+            public EquationToolOptionsImplicit(IDynamicToolOptionsPanel panel, EquationToolHandler handler)
+                : base(panel, handler)
+            {
+                equationImplict = new PersistentToolOption<string>("EquationToolEquationImplicit", string.Empty);
+                paramInputs = new Dictionary<string, InputWithSlider>();
+                presetInput = CreateComboInput(SubItems, () => Properties.Resources.EquationToolOptionsSurfaceTypeLabel,
+                    AllExpressionBundles.Select(b => b.Name).ToList(), handler, index++);
+                var container = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                equationImplictInput = CreateStringTextInput(container.SubItems, () => "F =", handler, index++);
+                container.SubItems.Add(CreateButton("EditEquationImplict"));
+                SubItems.Add(container);
+            }
 
             private string EquationImplicit
             {
@@ -3113,6 +3227,43 @@ namespace OblaLio
             {
                 return new InputWithSlider(labelTextDelegate, targetContainer, group, handler, index, indent, isConstant, sliderScale,
                                             valueType, snapToInteger);
+            }
+            /// <summary>
+            /// A row (in targetContainer, else in the group) of the numeric input and, unless the
+            /// value is a constant, the drop-down slider that moves it: sliderScale a slider step,
+            /// or with snapToInteger one unit every ten steps.
+            /// </summary>
+            private InputWithSlider(OptionTextDelegate labelTextDelegate, IOptionGroup targetContainer, EquationToolOptionsGroupBase group,
+                                    EquationToolHandler handler, int index, int indent, bool isConstant, double sliderScale,
+                                    OptionValueType valueType, bool snapToInteger)
+            {
+                this.valueType = valueType;
+                this.sliderScale = sliderScale;
+                this.snapToInteger = snapToInteger;
+                this.handler = handler;
+                this.group = group;
+                this.parentContainer = targetContainer;
+                container = group.CreateItemContainer(OptionGroupOrientation.Horizontal);
+                // The value type is OblaLio's copy of the option value types; the input takes the
+                // UserInterface one, whose members have the same names but other numbers.
+                var inputValueType = (global::OblaLio.UserInterface.OptionValueType)Enum.Parse(typeof(global::OblaLio.UserInterface.OptionValueType), valueType.ToString());
+                input = group.CreateTextInput(container.SubItems, inputValueType, labelTextDelegate, handler, index, indent);
+                if (!isConstant)
+                {
+                    sliderDropDown = group.CreateSliderDropdownButton(handler, index);
+                    sliderDropDown.ValueBeforeChange += SliderDropDown_MouseDown;
+                    sliderDropDown.ValueChanging += SliderDropDown_OnValueChanging;
+                    sliderDropDown.ValueChanged += SliderDropDown_OnValueChanged;
+                    container.SubItems.Add(sliderDropDown);
+                }
+                if (parentContainer != null)
+                {
+                    parentContainer.SubItems.Add(container);
+                }
+                else
+                {
+                    group.SubItems.Add(container);
+                }
             }
             public double Value
             {
