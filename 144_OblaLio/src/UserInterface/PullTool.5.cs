@@ -15,8 +15,6 @@ namespace OblaLio.UserInterface
     using OblaLio.Journal;
     using OblaLio.Properties;
     using OblaLio.UICommands;
-    using static OblaLio.Commands.MoveableCommand;
-    using static OblaLio.Commands.PullCommand;
     using static OblaLio.Collections.CollectionHelper;
     using RalvoLio.FeatureTrackViewModels;
     using OblaLio.Modeler;
