@@ -23,5 +23,7 @@ namespace OblaLio
         Custom = 4,
         // The mid-surface tool's spelling of the middle (144 CaeMidsurfaceHandler).
         Mid = Middle,
+        // The mid-surface script generator's spelling of the middle (as the V23 API reads FaceCenter).
+        FaceCenter = Middle,
     }
 }

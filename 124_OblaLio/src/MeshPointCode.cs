@@ -240,5 +240,18 @@ namespace OblaLio
         EdgeAC = Edge2,
         EdgeSet = EdgeCollection,
         Triangle = 81,
+        // The V23 scripting's spellings: Corner0 to Corner2 a facet's corners (V0 to V2, as its measure
+        // helper reads them). A mesh vertex and a mesh edge picked in a projected or an extended view of
+        // the mesh, a point on a mesh boundary and a point found on an edge (its ray-fire picks) are
+        // codes of their own (82 to 87, after Triangle).
+        Corner0 = Vertex0,
+        Corner1 = Vertex1,
+        Corner2 = Vertex2,
+        ProjectedViewVertex = 82,
+        ExtendedViewVertex = 83,
+        ProjectedViewEdge = 84,
+        ExtendedViewEdge = 85,
+        BoundaryPoint = 86,
+        DeterministicEdgePoint = 87,
     }
 }

@@ -244,6 +244,8 @@ namespace OblaLio
         /// </summary>
         Sweep = 0x26,
         SheetMetalForm = 0x27,
-        MirrorCopy = 0x28
+        MirrorCopy = 0x28,
+        // The V23 scripting's spelling of a part placed as an instance in another: a component.
+        Instance = Component
     }
 }

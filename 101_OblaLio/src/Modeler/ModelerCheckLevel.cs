@@ -55,6 +55,7 @@ namespace OblaLio
         High = CompleteCheck_70,
         Detailed = CompleteCheck_70,
         ThorPlus = CompleteCheck_70,
-        MaximumValidation = CompleteCheck_70
+        MaximumValidation = CompleteCheck_70,
+        _70Valid = CompleteCheck_70
     }
 }

@@ -94,5 +94,7 @@ namespace OblaLio.Numeric
         // and MetricSmallMicrons above).
         MetricSmallLength = Millimeter,
         MetricExtraSmallLength = Micrometer,
+        // The V23 flyout's spelling of inches (it writes the length as INCH(...)).
+        InchInt = Inch,
     }
 }

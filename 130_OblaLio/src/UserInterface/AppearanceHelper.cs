@@ -1090,6 +1090,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Shows the given evaluation under the overrides of its parent.
+        /// </summary>
+        public static void SetVisible(IHasVisibility eval)
+        {
+            SetVisible(eval, true);
+        }
+
+        /// <summary>
         /// Gets the color override of the given evaluation under the overrides of its parent.
         /// </summary>
         public static Color? GetColorOverride(IHasColor layered)

@@ -10,6 +10,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Scripting;
     using SelectionType = OblaLio.Scripting.SelectionType;
     using OblaLio.UserInterface;
+    using IBlockVertex = OblaLio.IBlockVertex;
 
     /// <summary>
     /// The command for aligning block vertices.
@@ -36,7 +37,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     InteractionWindow.ActiveWindow, 
                     blockVertices,
                     refObjs,
-                    type,
+                    (OblaLio.BlockModeler.AlignVerticesType)type,
                     info).Execute(),
                 info);
         }

@@ -396,7 +396,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			}
 		}
 
-		public static Beam.AnchorPosition GetExternal(this SectionAnchor position)
+		public static Beam.AnchorPosition GetExternal(this OblaLio.SectionAnchor position)
 		{
 			switch (position)
 			{

@@ -56,8 +56,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // options defaults to null in the signature but is dereferenced for every field, so
             // omitting it throws NullReferenceException.
             OblaLio.Commands.SizeControlInputs parms = new OblaLio.Commands.SizeControlInputs {
-                SizeMode = options.SizeMode, ElementSize = options.ElementSize, NumberDivision = options.NumberDivision,
-                Behavior = options.Behavior, Bias = options.Bias, BiasOption = options.BiasOption, BiasFactor = options.BiasFactor,
+                SizeMode = (BriveVik.MeshModeler.AnalysisEdgeControlSizeMode)options.SizeMode, ElementSize = options.ElementSize, NumberDivision = options.NumberDivision,
+                Behavior = (BriveVik.MeshModeler.AnalysisSizeControlBehavior)options.Behavior, Bias = (BriveVik.MeshModeler.AnalysisMeshControlBiasType)options.Bias, BiasOption = (BriveVik.MeshModeler.BiasOptions)options.BiasOption, BiasFactor = options.BiasFactor,
                 LeftSpacing = options.LeftSpacing, RightSpacing = options.RightSpacing, LeftGrowthRate = options.LeftGrowthRate,
                 RightGrowthRate = options.RightGrowthRate
 	        };

@@ -1,6 +1,7 @@
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using IBlocking = OblaLio.IBlocking;
     using System.Linq;
     using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
     using OblaLio.Api.V23.Scripting.Commands.CommandResults;

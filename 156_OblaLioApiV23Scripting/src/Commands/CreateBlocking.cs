@@ -55,20 +55,20 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Only set options are copied, so unset fields keep the option object's own defaults.
             var options2 = new OblaLio.AmiAddModifyMeshOptions();
 
-            if(options.SolidElementShape != null) options2.SolidElementShape = options.SolidElementShape.Value;
-            if(options.SurfaceElementShape != null) options2.SurfaceElementShape = options.SurfaceElementShape.Value;
-            if(options.BlockingType != null) options2.BlockingType = options.BlockingType;
+            if(options.SolidElementShape != null) options2.SolidElementShape = (OblaLio.ElementShapeType)options.SolidElementShape.Value;
+            if(options.SurfaceElementShape != null) options2.SurfaceElementShape = (OblaLio.ElementShapeType)options.SurfaceElementShape.Value;
+            if(options.BlockingType != null) options2.BlockingType = (OblaLio.BlockingDecompositionType?)options.BlockingType;
             if(options.ElementSize != null) options2.ElementSize = options.ElementSize;
             if(options.DefeatureSize != null) options2.DefeatureSize = options.DefeatureSize;
             if(options.ConnectTolerance != null) options2.ConnectTolerance = options.ConnectTolerance;
             if(options.GrowthRate != null) options2.GrowthRate = options.GrowthRate;
-            if(options.SizeFunctionType != null) options2.SizeFunctionType = options.SizeFunctionType;
+            if(options.SizeFunctionType != null) options2.SizeFunctionType = (OblaLio.SizeFunctionType?)options.SizeFunctionType;
             if(options.CurvatureMinimumSize != null) options2.CurvatureMinimumSize = options.CurvatureMinimumSize;
             if(options.CurvatureNormalAngle != null) options2.CurvatureNormalAngle = options.CurvatureNormalAngle;
             if(options.ProximityMinimumSize != null) options2.ProximityMinimumSize = options.ProximityMinimumSize;
             if(options.NumberOfCellsAcrossGap != null) options2.NumberOfCellsAcrossGap = options.NumberOfCellsAcrossGap;
-            if(options.ProximitySizeFunctionSources != null) options2.ProximitySizeFunctionSources = options.ProximitySizeFunctionSources.Value;
-            if(options.MidsideNodes != null) options2.MidsideNodes = options.MidsideNodes.Value;
+            if(options.ProximitySizeFunctionSources != null) options2.ProximitySizeFunctionSources = (OblaLio.ProximitySizeFunctionSourcesType)options.ProximitySizeFunctionSources.Value;
+            if(options.MidsideNodes != null) options2.MidsideNodes = (OblaLio.MidsideNodesType)options.MidsideNodes.Value;
 
 
             // The fixed false and null arguments hold the command's other choices constant for

@@ -48,13 +48,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // This dictionary is passed on empty; no option below writes to it.
             var userOptions = new Dictionary<string, string>();
 
-            if (options.SolidElementShape != null) options2.SolidElementShape = options.SolidElementShape.Value;
-            if (options.SurfaceElementShape != null) options2.ElementShape = options.SurfaceElementShape.Value;
+            if (options.SolidElementShape != null) options2.SolidElementShape = (OblaLio.ElementShapeType)options.SolidElementShape.Value;
+            if (options.SurfaceElementShape != null) options2.ElementShape = (OblaLio.ElementShapeType)options.SurfaceElementShape.Value;
             // Blocking type and size function are also recorded in UserModified as their integer
             // value in text, for example an enum value 2 is stored as "2".
             if (options.BlockingType != null)
             {
-                options2.BlockingDecomposition = options.BlockingType.Value;
+                options2.BlockingDecomposition = (OblaLio.BlockingDecompositionType)options.BlockingType.Value;
                 options2.UserModified["BlockingDecomposition"] = System.Convert.ToString((int)options2.BlockingDecomposition.Value);
             }
             if (options.ElementSize != null) options2.MaximumSize = options.ElementSize;
@@ -87,12 +87,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // Runs after the defeature size step, so an explicit MeshBasedDefeaturing overrides
             // the mode derived from the size's sign.
-            if (options.MeshBasedDefeaturing != null) options2.MeshBasedDefeaturing = options.MeshBasedDefeaturing.Value;
+            if (options.MeshBasedDefeaturing != null) options2.MeshBasedDefeaturing = (OblaLio.MeshBasedDefeaturingType)options.MeshBasedDefeaturing.Value;
             if (options.ConnectTolerance != null) options2.ConnectTolerance = options.ConnectTolerance;
             if (options.GrowthRate != null) options2.GrowthRate = options.GrowthRate;
             if (options.SizeFunctionType != null)
             {
-                options2.SizeFunction = options.SizeFunctionType;
+                options2.SizeFunction = (OblaLio.SizeFunctionType?)options.SizeFunctionType;
                 options2.UserModified["SizeFunction"] = System.Convert.ToString((int)options.SizeFunctionType.Value);
             }
             if (options.CurvatureMinimumSize != null) options2.MinimumSize = options.CurvatureMinimumSize;
@@ -101,20 +101,20 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The count is cast to unsigned, so a negative value wraps to a large number instead
             // of failing.
             if (options.NumberOfCellsAcrossGap != null) options2.NumberOfCellsAcrossGap = (uint?)options.NumberOfCellsAcrossGap;
-            if (options.ProximitySizeFunctionSources != null) options2.ProximitySizeFunctionSources = options.ProximitySizeFunctionSources.Value;
+            if (options.ProximitySizeFunctionSources != null) options2.ProximitySizeFunctionSources = (OblaLio.ProximitySizeFunctionSourcesType)options.ProximitySizeFunctionSources.Value;
             // One MidsideNodes option sets both the solid and the sheet midside node settings.
             if (options.MidsideNodes != null)
             {
-                options2.MidsideNodes = options.MidsideNodes.Value;
-                options2.SheetMidsideNodes = options.MidsideNodes.Value;
+                options2.MidsideNodes = (OblaLio.MidsideNodesType)options.MidsideNodes.Value;
+                options2.SheetMidsideNodes = (OblaLio.MidsideNodesType)options.MidsideNodes.Value;
             }
-            if (options.CartesianSizeType != null) options2.CartesianSizeType = options.CartesianSizeType.Value;
-            if (options.GridSpacing != null) options2.CartesianGridSpacing = options.GridSpacing.Value;
+            if (options.CartesianSizeType != null) options2.CartesianSizeType = (OblaLio.CartesianSizeType)options.CartesianSizeType.Value;
+            if (options.GridSpacing != null) options2.CartesianGridSpacing = (OblaLio.CartesianGridSpacingType)options.GridSpacing.Value;
             if (options.KeyPointTolerance != null) options2.KeyPointTolerance = options.KeyPointTolerance;
             if (options.CartesianSize != null) options2.CartesianSize = options.CartesianSize;
-            if (options.BlockMaterialOption != null) options2.BlockMaterialOption = options.BlockMaterialOption.Value;
+            if (options.BlockMaterialOption != null) options2.BlockMaterialOption = (OblaLio.BlockMaterialOptionType)options.BlockMaterialOption.Value;
             if (options.ImproveAssociation != null) options2.ImproveAssociation = options.ImproveAssociation;
-            if (options.MeshMethod != null) options2.MeshMethod = options.MeshMethod;
+            if (options.MeshMethod != null) options2.MeshMethod = (OblaLio.MeshMethod?)options.MeshMethod;
             if (options.Thickness != null) options2.Thickness = options.Thickness;
             if (options.SweepNumDivisions != null) options2.SweepNumDivisions = options.SweepNumDivisions;
             if (options.AssociateInner != null) options2.AssociateInner = options.AssociateInner;

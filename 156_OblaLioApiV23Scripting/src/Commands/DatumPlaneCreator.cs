@@ -15,6 +15,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using ICoordinateSystem = OblaLio.ICoordinateSystem;
     /// <summary>
     /// Ties this class to the datum plane command initializer for script generation.
     /// </summary>

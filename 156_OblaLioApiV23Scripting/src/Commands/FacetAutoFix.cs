@@ -14,6 +14,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IHasVisibility = OblaLio.IHasVisibility;
     /// <summary>
     /// AutoFix facets (triangles) on a mesh body.
     /// </summary>

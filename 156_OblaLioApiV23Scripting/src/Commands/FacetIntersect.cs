@@ -50,7 +50,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			// Every validated item is wrapped as a selection point; any filtering by type is left
 			// to the initializer.
 			var command = new MeshIntersectCommandInitializer(iw, sel.Select(p =>
-									new SelectionPoint(p)).ToList<OblaLio.ISelectionPoint>(), options.KeepOriginal, true, info);
+									(OblaLio.ISelectionPoint)new SelectionPoint(p)).ToList<OblaLio.ISelectionPoint>(), options.KeepOriginal, true, info);
 			// The result reports whatever Execute returns, together with the info used.
 			return new FacetIntersectResult(command.Execute(), info);
 		}

@@ -42,7 +42,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			}
 			// Join takes no options; every selected item is passed as a selection point.
 			var cmd = new MeshStitchCommandInitializer(InteractionWindow.ActiveWindow, sel.Select(
-				(p, i) => new SelectionPoint(p)).ToList<OblaLio.ISelectionPoint>(), true, info);
+				(p, i) => (OblaLio.ISelectionPoint)new SelectionPoint(p)).ToList<OblaLio.ISelectionPoint>(), true, info);
 			cmd.Execute();
 			// Success means only that a result mesh was produced. A join that runs without
 			// producing one reports failure.

@@ -48,7 +48,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
 			// KeepOriginal and UniteTolerance come from the options, so defaults apply when none
 			// are given.
-			var cmd = new MeshMergeCommandInitializer(iw, finalSelection.Select(p => new SelectionPoint(p)).ToList<OblaLio.ISelectionPoint>(),
+			var cmd = new MeshMergeCommandInitializer(iw, finalSelection.Select(p => (OblaLio.ISelectionPoint)new SelectionPoint(p)).ToList<OblaLio.ISelectionPoint>(),
 				options.KeepOriginal, options.UniteTolerance, true, info);
 			
 			cmd.Execute();

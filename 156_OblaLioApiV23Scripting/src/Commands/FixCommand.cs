@@ -14,6 +14,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using PartType = OblaLio.PartType;
     /// <summary>
     /// Abstract class for Repair and Optimize commands.
     /// </summary>

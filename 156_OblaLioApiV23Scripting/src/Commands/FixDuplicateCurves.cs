@@ -179,7 +179,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         public override IList<ProblemArea> FindProblemAreas()
         {
             //Loop through objects working field adding any sketches which are valid.
-            System.Collections.Generic.List<ISketchCurveContainer> sketches = GetSketches();
+            System.Collections.Generic.ICollection<ISketchCurveContainer> sketches = GetSketches();
 
             foreach (var sketch in sketches)
             {

@@ -11,6 +11,7 @@ using OblaLio.Commands.Script;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using IBlockVolume = OblaLio.IBlockVolume;
     //! <parameterdoc name="blocksVolumes">The block vertices to perform the invert. Only BlockVolume are heeded.</parameterdoc>
     //! <command sketchtoolresourceid="Bmp.InvertSelectedBlocks" img="synergy://Commands/sk_opt_SC_INVERT_BLOCK" caption="InvertSelectedBlocks" path="Blocking>BlockModification">
     //!     <icons>

@@ -27,8 +27,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // command.
             var element = new List<OblaLio.IBlockEdge>(from c in edges.GetEvaluations().OfType<OblaLio.IBlockEdge>() select c);
             info ??= Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
-            OblaLio.BlockModeler.EdgeShapeOrLinkEdgeMode mode = options.ModifyMode;
-            OblaLio.BlockModeler.HexaEdgeCurveType curveType = options.CurveType;
+            OblaLio.BlockModeler.EdgeShapeOrLinkEdgeMode mode = (OblaLio.BlockModeler.EdgeShapeOrLinkEdgeMode)options.ModifyMode;
+            OblaLio.BlockModeler.HexaEdgeCurveType curveType = (OblaLio.BlockModeler.HexaEdgeCurveType)options.CurveType;
             CommandInitializer command = new ModifyBlockEdgeShapeCommandInitializer(
                 InteractionWindow.ActiveWindow, 
                 element, 

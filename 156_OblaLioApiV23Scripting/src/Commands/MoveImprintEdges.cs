@@ -72,7 +72,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			info = info ?? UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
 			// Only nominal edges survive the filter; faces and curves that pass validation are
 			// dropped here.
-			List<OblaLio.INominalEdge> EdgeList = SelectionValidation.SelectionValid(ValidationAttributes, selectObject).Filter<OblaLio.INominalEdge>().ToList();
+			List<OblaLio.INominalEdge> EdgeList = System.Linq.Enumerable.ToList(SelectionValidation.SelectionValid(ValidationAttributes, selectObject).Filter<OblaLio.INominalEdge>());
 			if (!EdgeList.Any())
 				throw new ArgumentException("No edges selected");
 			// The script-level mode and extrude type are mapped to their internal counterparts
@@ -151,7 +151,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			ICollection<IEvaluation> validSelection = SelectionValidation.SelectionValid(((IEnumerable)MethodInfo.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2))).Cast<SelectionValidationAttribute2>().ToList(), selectObject);
 			if (Accuracy.EqualDoubles(distance, 0))
 				return new ImprintEdgesResult(true);
-			List<OblaLio.INominalEdge> edgeList = validSelection.Filter<OblaLio.INominalEdge>().ToList();
+			List<OblaLio.INominalEdge> edgeList = System.Linq.Enumerable.ToList(validSelection.Filter<OblaLio.INominalEdge>());
 			if (!edgeList.Any()) throw new ArgumentException("No edges selected");
 			// The raycast location is taken at parameter 0.5 of the first edge, the middle of its
 			// parameter range. The call then delegates to the overload that takes a location.
@@ -222,10 +222,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			if (Accuracy.EqualDoubles(distance, 0))
 				return new ImprintEdgesResult(true);
 			info = info ?? UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
-			List<OblaLio.INominalEdge> nominalEdgeList = validSelection1.Filter<OblaLio.INominalEdge>().ToList();
+			List<OblaLio.INominalEdge> nominalEdgeList = System.Linq.Enumerable.ToList(validSelection1.Filter<OblaLio.INominalEdge>());
 			if (!nominalEdgeList.Any())
 				throw new ArgumentException("No edges selected");
-			List<OblaLio.INominalFace> nominalFaceList = validSelection2.Filter<OblaLio.INominalFace>().ToList();
+			List<OblaLio.INominalFace> nominalFaceList = System.Linq.Enumerable.ToList(validSelection2.Filter<OblaLio.INominalFace>());
 			// Only the first face is used when several are supplied.
 			if (!nominalFaceList.Any() && nominalFaceList.Count != 1)
 				throw new ArgumentException("Single face not selected");
@@ -336,10 +336,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
 			// This method does not call SelectionValid; it filters the raw evaluations directly,
 			// so the attributes here serve replay and documentation only.
-			List<OblaLio.INominalEdge> EdgeList = selection.GetEvaluations().Filter<OblaLio.INominalEdge>().ToList();
+			List<OblaLio.INominalEdge> EdgeList = System.Linq.Enumerable.ToList(selection.GetEvaluations().Filter<OblaLio.INominalEdge>());
 			if (!EdgeList.Any())
 				throw new ArgumentException("No edges selected");
-			List<OblaLio.INominalFace> FaceList = secondarySelection.GetEvaluations().Filter<OblaLio.INominalFace>().ToList();
+			List<OblaLio.INominalFace> FaceList = System.Linq.Enumerable.ToList(secondarySelection.GetEvaluations().Filter<OblaLio.INominalFace>());
 			if (!FaceList.Any() && FaceList.Count != 1)
 				throw new ArgumentException("Single face not selected");
 			OblaLio.INominalFace Face = FaceList.FirstOrDefault();

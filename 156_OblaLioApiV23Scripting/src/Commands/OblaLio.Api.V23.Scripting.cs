@@ -6,6 +6,11 @@ using OblaLio.Api.V23.Scripting.Selection;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IBlocking = OblaLio.IBlocking;
+    using IBlockVolume = OblaLio.IBlockVolume;
+    using IBlockFace = OblaLio.IBlockFace;
+    using IBlockEdge = OblaLio.IBlockEdge;
+    using IBlockMaterial = OblaLio.IBlockMaterial;
     /// <summary>Sets the meshing method of solid bodies.</summary>
     public class SetBodyMeshType
     {
@@ -37,14 +42,14 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // unspecified rather than as the enum's default value. Only a value that is present is
             // rewrapped as the command-layer nullable.
             blockingType3 = ((blockingType2 != null) ?
-                new OblaLio.BlockingDecompositionType?(blockingType2.GetValueOrDefault()) :
+                new OblaLio.BlockingDecompositionType?((OblaLio.BlockingDecompositionType)blockingType2.GetValueOrDefault()) :
                 (default(OblaLio.BlockingDecompositionType?)));
             ElementShapeType? elementShape2 = elementShape;
             OblaLio.ElementShapeType? elementShape3;
             // Same rule as for the blocking type: a missing element shape stays null and is not
             // turned into the enum's default.
             elementShape3 = ((elementShape2 != null) ?
-                new OblaLio.ElementShapeType?(elementShape2.GetValueOrDefault()) :
+                new OblaLio.ElementShapeType?((OblaLio.ElementShapeType)elementShape2.GetValueOrDefault()) :
                 (default(OblaLio.ElementShapeType?)));
             var initializer = new OblaLio.Commands.AmiSetBodyMeshTypeCommandInitializer(interactionWindow, nominalBodies, blockingType3, elementShape3, collection, info);
             DesignResult designResult = initializer.Execute();
@@ -66,12 +71,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // whatever the size mode is, and decides which ones apply.
             var inputs = new OblaLio.Commands.SizeControlInputs
             {
-                SizeMode = options.@SizeMode,
+                SizeMode = (BriveVik.MeshModeler.AnalysisEdgeControlSizeMode)options.@SizeMode,
                 ElementSize = options.@ElementSize,
                 NumberDivision = options.@NumberDivision,
-                Behavior = options.@Behavior,
-                Bias = options.@Bias,
-                BiasOption = options.@BiasOption,
+                Behavior = (BriveVik.MeshModeler.AnalysisSizeControlBehavior)options.@Behavior,
+                Bias = (BriveVik.MeshModeler.AnalysisMeshControlBiasType)options.@Bias,
+                BiasOption = (BriveVik.MeshModeler.BiasOptions)options.@BiasOption,
                 BiasFactor = options.@BiasFactor,
                 LeftSpacing = options.@LeftSpacing,
                 RightSpacing = options.@RightSpacing,

@@ -23,7 +23,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		[global::OblaLio.Scripting.SelectionValidationAttribute2("PullCurvePoint", "selectObject", global::OblaLio.Scripting.SelectionType.Design | global::OblaLio.Scripting.SelectionType.Point, 0, global::OblaLio.Scripting.ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptPointCurveSelectionError")]
 		[global::OblaLio.Scripting.LocalizedParameterAttribute("options", "ScriptOptions", null)]
 		[global::OblaLio.Scripting.ValueParameterAttribute("distance", OblaLio.ScriptValueType.Number, Double.MinValue, Double.MaxValue, true, "ScriptDistance", null)]
-		[global::OblaLio.Commands.ScriptGeneratorMethodId(1U)]
+		[global::OblaLio.Commands.ScriptGeneratorMethodId(1)]
 		public static PullCurvePointCommandResult Execute(global::OblaLio.Api.V23.Scripting.Selection.ISelection selectObject, double distance, global::OblaLio.Api.V23.Scripting.Commands.CommandOptions.PullCurvePointOptions options, global::OblaLio.Commands.Script.ICommandInfo? info = null)
 		{
 			// Validation rules come from this method's own SelectionValidationAttribute2
@@ -56,7 +56,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		[global::OblaLio.Scripting.SelectionValidationAttribute2("PullCurvePoint", "selectObject", global::OblaLio.Scripting.SelectionType.All, 0, global::OblaLio.Scripting.ValidationComparer.GreaterThanOrEqual, "ScriptSecondarySelection", null, "ScriptSelectionError")]
 		[global::OblaLio.Scripting.LocalizedParameterAttribute("options", "ScriptOptions", null)]
 		[global::OblaLio.Scripting.ValueParameterAttribute("dimension", OblaLio.ScriptValueType.Number, Double.MinValue, Double.MaxValue, true, "ScriptDimension", null)]
-		[global::OblaLio.Commands.ScriptGeneratorMethodId(2U)]
+		[global::OblaLio.Commands.ScriptGeneratorMethodId(2)]
 		public static PullCurvePointCommandResult SetDimension(global::OblaLio.Api.V23.Scripting.Selection.ISelection selectObject, double dimension, global::OblaLio.Api.V23.Scripting.Selection.ISelection reference, global::OblaLio.Api.V23.Scripting.Commands.CommandOptions.PullCurvePointOptions options, global::OblaLio.Commands.Script.ICommandInfo? info = null)
 		{
 // The ruler dimension is turned into a pull distance. Only the first evaluation of reference is

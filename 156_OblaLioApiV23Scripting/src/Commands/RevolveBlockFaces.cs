@@ -12,6 +12,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Scripting;
     using OblaLio.UserInterface;
     using Line = OblaLio.Api.V23.Geometry.Line;
+    using IBlockFace = OblaLio.IBlockFace;
 
     /// <summary>
     /// This class contains scripting access for the RevolveBlockFaces command.

@@ -94,7 +94,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
       }
       // Keeps every validated up-to item. An empty list means the secondary selection resolved to
       // nothing.
-      List<OblaLio.IEvaluation> upToEnity = selUpToEnititiy.Filter<OblaLio.IEvaluation>().ToList();
+      List<OblaLio.IEvaluation> upToEnity = System.Linq.Enumerable.ToList(selUpToEnititiy.Filter<OblaLio.IEvaluation>());
 
       if (!upToEnity.Any())
       {

@@ -434,10 +434,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 as ICommandInfo;
             try
             {
-                var selFaces = validSelect.Filter<INominalFace>().ToList();
+                var selFaces = System.Linq.Enumerable.ToList(validSelect.Filter<INominalFace>());
                 // Edges are read from the raw selection, not from the validated one, so a
                 // selection made only of edges can still pass the check below.
-                var selEdges = selTargets.GetEvaluations().Filter<INominalEdge>().ToList();
+                var selEdges = System.Linq.Enumerable.ToList(selTargets.GetEvaluations().Filter<INominalEdge>());
                 if (!selFaces.Any() && !selEdges.Any())
                     throw new ArgumentException("No target selected");
                 ICollection<IEvaluation> selPassengers = new Collection<IEvaluation>();

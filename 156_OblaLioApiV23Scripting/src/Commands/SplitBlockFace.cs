@@ -11,6 +11,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using Session = OblaLio.UserInterface.Session;
+    using IBlockVertex = OblaLio.IBlockVertex;
     //! <parameterdoc name="blockVertices">The block vertices to perform the split.</parameterdoc>
     //! <command sketchtoolresourceid="Bmp.SplitBlock" img="synergy://Commands/sk_opt_SC_SPLIT_BLOCK" caption="SplitBlockFace" path="Blocking>BlockModification">
     //!     <icons>

@@ -22,6 +22,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using IPart = OblaLio.IPart;
+    using IBeam = OblaLio.IBeam;
     public partial class Unshare : FixCommand
     {
         private readonly FixUnshareOptions _opts;

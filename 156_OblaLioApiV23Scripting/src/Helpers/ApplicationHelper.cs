@@ -23,12 +23,12 @@ using StructureViewPanel = OblaLio.UserInterface.StructureViewPanel;
 using CaCheckLevel = OblaLio.ModelerCheckLevel;
 using CaCheckMessage = OblaLio.CheckMessage;
 using CaCheckMessageType = OblaLio.CheckMessageType;
-using CheckMessage = OblaLio.Api.V23.Modeler.CheckMessage;
-using CheckMessageType = OblaLio.Api.V23.Modeler.CheckMessage.CheckMessageType;
 
 namespace OblaLio.Api.V23.Scripting.Helpers
 {
     using Session = OblaLio.UserInterface.Session;
+    using CheckMessage = OblaLio.Api.V23.Modeler.CheckMessage;
+    using CheckMessageType = OblaLio.Api.V23.Modeler.CheckMessage.CheckMessageType;
     /// <summary>
     /// Immutable snapshot of one status entry, decoupled from the internal status queue so scripts
     /// cannot alter the history.
@@ -265,7 +265,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
                 {
                     CheckMessageType msgType = cakvp.MessageType.GetExternal();
                     var msgID = cakvp.MessageID.GetExternal();
-                    IList<global::OblaLio.Api.V23.Modeler.Topology> modeTopolgy = global::OblaLio.Api.V23.Modeler.Topology.Wrap(cakvp.ModelerEntities);
+                    ICollection<global::OblaLio.Api.V23.Modeler.Topology> modeTopolgy = global::OblaLio.Api.V23.Modeler.Topology.Wrap(cakvp.ModelerEntities);
                     string modelerMsg = cakvp.ModelerMessage;
 
                     messages.Add(new CheckMessage(msgType, msgID, modeTopolgy, modelerMsg));

@@ -9,7 +9,6 @@ using OblaLio.UserInterface;
 using Session = OblaLio.UserInterface.Session;
 using Grid = OblaLio.Commands.Grid;
 using Part = OblaLio.Api.V23.Part;
-using Task = OblaLio.Task;
 using System.IO;
 using DesignBody = OblaLio.Api.V23.DesignBody;
 using DesignFace = OblaLio.Api.V23.DesignFace;
@@ -20,6 +19,7 @@ using Func1Callback = OblaLio.VolumetricOp.Func1Callback;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using Task = OblaLio.Task;
     using Session = OblaLio.UserInterface.Session;
     public static partial class CustomMethods
     {

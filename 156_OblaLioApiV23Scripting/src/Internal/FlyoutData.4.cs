@@ -12,6 +12,7 @@ using OblaLio.Api.V23.Geometry;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using IPart = OblaLio.IPart;
     public partial class FlyoutData : OblaLio.Api.Scripting.IFlyoutData
     {
         /// <summary>

@@ -18,6 +18,7 @@ using OblaLio.BlockModeler;
 
 namespace OblaLio.Api.V23.Scripting.Internal
 {
+    using IBlocking = OblaLio.IBlocking;
     public class OblaLioTesting
     {
         private class APIJournalValidationException : JournalValidationException

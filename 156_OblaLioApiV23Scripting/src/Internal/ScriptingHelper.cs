@@ -3,6 +3,12 @@ namespace OblaLio.Api.V23.Scripting.Internal
     using IComponent = OblaLio.IComponent;
     using IDatumLine = OblaLio.IDatumLine;
     using IBlocking = OblaLio.IBlocking;
+    using IBlockVolume = OblaLio.IBlockVolume;
+    using IBlockEdge = OblaLio.IBlockEdge;
+    using IBlockVertex = OblaLio.IBlockVertex;
+    using IBlockFace = OblaLio.IBlockFace;
+    using IBlockMaterial = OblaLio.IBlockMaterial;
+    using IFacePoint = OblaLio.IFacePoint;
     using ICoordinateSystem = OblaLio.ICoordinateSystem;
     using IDatumPoint = OblaLio.IDatumPoint;
     using IBeam = OblaLio.IBeam;

@@ -294,7 +294,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
             {
                 IRootContext rootContext = InteractionWindow.ActiveWindow.RootContext;
                 List<OblaLio.IEvaluation> selection =
-                    GetEvaluations().ToList();
+                    System.Linq.Enumerable.ToList(GetEvaluations());
 
                 ICollection<OblaLio.IEvaluation> evaluations = selection;
                 rootContext.Selection = selection;

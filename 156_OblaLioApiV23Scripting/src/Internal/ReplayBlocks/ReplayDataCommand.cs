@@ -4,6 +4,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using IReplayCommand = OblaLio.Scripting.IReplayCommand;
     /// <summary>
     /// Marker types: they add nothing to ReplayCommand and ReplayParameter beyond the option and
     /// data interfaces.

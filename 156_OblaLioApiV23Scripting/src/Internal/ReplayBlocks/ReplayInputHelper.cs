@@ -11,6 +11,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
     using Task = OblaLio.Task;
     using Session = OblaLio.UserInterface.Session;
+    using WorkbenchSettings = OblaLio.Api.V23.Scripting.Commands.CommandOptions.WorkbenchSettings;
     public static class ReplayInputHelper
     {
         #region helper Methods

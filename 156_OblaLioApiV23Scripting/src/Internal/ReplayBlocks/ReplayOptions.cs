@@ -4,6 +4,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using IReplayCommand = OblaLio.Scripting.IReplayCommand;
     /// <summary>
     /// Marks a named script line as an options command, so parameters that refer to it become
     /// ReplayOptionsParameter.

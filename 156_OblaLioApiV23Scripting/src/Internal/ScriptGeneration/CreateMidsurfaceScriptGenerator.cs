@@ -12,6 +12,7 @@ using OblaLio.Collections;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using MidSurfaceOffsetType = OblaLio.MidSurfaceOffsetType;
     
 
     public class CreateMidsurfaceScriptGenerator : ScriptGenerator<CreateMidsurfaceCommandInitializer>

@@ -20,6 +20,7 @@ using IEdgePoint = OblaLio.IEdgePoint;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
   using Session = OblaLio.UserInterface.Session;
+  using IBeam = OblaLio.IBeam;
   /// <summary>
   /// Records a fix-specific share as script text; GeneratePreScript fills the cached selection and
   /// point lines that GenerateScript then reads.

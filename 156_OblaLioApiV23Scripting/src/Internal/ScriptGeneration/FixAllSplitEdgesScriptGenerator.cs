@@ -12,6 +12,7 @@ using OblaLio.Geometry;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
   using Session = OblaLio.UserInterface.Session;
+  using IDesignEdge = OblaLio.IDesignEdge;
   /// <summary>
   /// Script generator for finding and fixing all split edges
   /// </summary>

@@ -11,6 +11,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
 	using IDesignEdge = OblaLio.IDesignEdge;
 	using IDesignFace = OblaLio.IDesignFace;
+	using IBeam = OblaLio.IBeam;
 
 	/// <summary>
 	/// <see cref="ScriptGenerator{T}"/> for <see cref="FixSpecificCurveOrPointImprintCommandInitializer"/>

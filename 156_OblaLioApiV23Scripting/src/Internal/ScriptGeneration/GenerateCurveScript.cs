@@ -12,6 +12,7 @@ using OblaLio.Sketch;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
+    using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// Turns a curve modification command into replay script lines. GeneratePreScript must run
     /// first for the same initializer, since it fills IdMap, Start, End, Changes, Options and the

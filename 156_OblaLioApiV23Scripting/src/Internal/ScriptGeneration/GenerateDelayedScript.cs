@@ -422,7 +422,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
             // status message is not repeated once per constraint.
             foreach (var constraint in constraints) {
                 if (!constraint.Satisfied) {
-                    Session.Current.StatusQueue.ReportStatus(Resources.ModelNotSatisfiedOnRecord, StatusMessageType.Error);
+                    Session.Current.StatusQueue.ReportStatus(Resources.ModelNotSatisfiedOnRecord, OblaLio.StatusMessageType.Error);
                     break;
                 }
             }

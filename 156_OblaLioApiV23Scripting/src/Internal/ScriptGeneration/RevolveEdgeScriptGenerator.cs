@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using IDatumLine = OblaLio.IDatumLine;
     /// <summary>
     ///  Create a Script for the RevolveEdgesAndSketch Commands (RevolveEdge and RevolveSketch)
     /// </summary>

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     using Session = OblaLio.UserInterface.Session;
+    using IComponent = OblaLio.IComponent;
     /// <summary>
     /// Generate Beam.SetProfile
     /// </summary>
