@@ -5,6 +5,7 @@ using OblaLio.Api.V23.Unsupported;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+	using IClosestPointResult = OblaLio.Api.V23.Scripting.Commands.CommandResults.IClosestPointResult;
 	/// <summary>
 	/// This command attempts to find the closet point between a design curve and a point.
 	/// </summary>

@@ -22,6 +22,7 @@ using CurrentApplication = OblaLio.UserInterface.CurrentApplication;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
 	using Session = OblaLio.UserInterface.Session;
+	using Component = OblaLio.Component;
 	/// <summary>
 	/// Command to fix non-2-manifold faceted body problem areas
 	/// </summary>

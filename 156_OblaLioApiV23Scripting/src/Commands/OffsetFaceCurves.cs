@@ -17,6 +17,7 @@ using OblaLio.Sketch;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using Part = OblaLio.Part;
     /// <summary>
     /// Class containing extensions for Offset Face Curves command methods
     /// </summary>

@@ -17,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         /// Selects one or more parts.
         /// </summary>
         /// <param name="parts">The parts to select.</param>
-        internal PartSelection(ICollection<IPart> parts) : base(parts.Select(f => new PartItem(f)).ToList(),0)
+        internal PartSelection(ICollection<IPart> parts) : base(parts.Select(f => new PartItem(f)).ToList<IPartItem>(),0)
         {
             // Parts is filled with the items that are themselves IPart.
             Parts = Items.OfType<IPart>().ToList();
