@@ -187,6 +187,14 @@ namespace OblaLio.Geometry
             return Dot(this, direction);
         }
 
+        /// <summary>
+        /// The instance form: this vector crossed with another.
+        /// </summary>
+        public Vector Cross(Vector vector)
+        {
+            return Cross(this, vector);
+        }
+
         public static Vector Cross(Vector first, Vector second)
         {
             return new Vector(

@@ -89,6 +89,8 @@ namespace OblaLio
 
     public unsafe ConnectedMesh GetCopy(Matrix transform) => (ConnectedMesh) new TriangleIndexMeshTransformed(this.m_ptMesh, transform);
 
+    public static ConnectedMesh Create(float[] vertices, int[] triangleIndices) => ConnectedMesh.Create(vertices, triangleIndices, (IProgressTrackerTask) null);
+
     public static ConnectedMesh Create(
       float[] vertices,
       int[] triangleIndices,

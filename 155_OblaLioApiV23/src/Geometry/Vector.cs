@@ -26,6 +26,13 @@ namespace OblaLio.Api.V23.Geometry
             return wrapper.subject;
         }
 
+        internal static System.Collections.Generic.ICollection<OblaLio.Geometry.Vector> Unwrap(string argName, System.Collections.Generic.ICollection<Vector> wrappers)
+        {
+            return OblaLio.Collections.CollectionHelper.ToArray(
+                wrappers,
+                wrapper => Unwrap(argName, wrapper));
+        }
+
         /// <summary>Creates a vector with the designated X, Y and Z values.</summary>
         public static Vector Create(double x, double y, double z)
         {
