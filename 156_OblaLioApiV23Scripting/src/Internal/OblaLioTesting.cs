@@ -19,6 +19,8 @@ using OblaLio.BlockModeler;
 namespace OblaLio.Api.V23.Scripting.Internal
 {
     using IBlocking = OblaLio.IBlocking;
+    using IBlockVolume = OblaLio.IBlockVolume;
+    using IBlockFace = OblaLio.IBlockFace;
     public class OblaLioTesting
     {
         private class APIJournalValidationException : JournalValidationException

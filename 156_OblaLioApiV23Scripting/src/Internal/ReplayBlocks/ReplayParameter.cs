@@ -12,6 +12,7 @@ using TypeDerivationContracts.Namespace;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
+    using IReplayCommand = OblaLio.Scripting.IReplayCommand;
     public class ReplayParameter : IReplayParameter
     {
         private string _id;
