@@ -25,5 +25,7 @@ namespace OblaLio
         Mid = Middle,
         // The block modeler's spelling of the variable (value per body) offset (091 HexaBlocking, code 'V').
         Value = Variable,
+        // The mid-surface script generator's spelling of the middle (as the V23 API reads FaceCenter).
+        FaceCenter = Middle,
     }
 }
