@@ -275,7 +275,9 @@ namespace OblaLio.DCMSketch
 		DCMStatusUnderDefined = dcmNodeStatusUnderDefined,
 		DCMStatusOverDefined = dcmNodeStatusOverDefined,
 		DCMStatusFrozen = dcmNodeStatusFrozen,
-		DCMStatusFixed = dcmNodeStatusFixed
+		DCMStatusFixed = dcmNodeStatusFixed,
+		// The bend tool's spelling of a fully constrained (well defined) node.
+		FullyConstrained = dcmNodeStatusWellDefined
 	}
 
 	public enum DCMPointType

@@ -18,7 +18,9 @@ namespace OblaLio
     Attachment,
     TranslationPoint,
     // The detail view tool's spelling of the region's attachment point.
-    RegionAttachmentPoint = Attachment
+    RegionAttachmentPoint = Attachment,
+    // The broken-out section tool's spelling of the attachment point.
+    AttachmentPoint = Attachment
   }
 
   public interface IBrokenOutBoundaryHandle : IEvaluation, IDeleteStateProvider, IHasMoniker<IEvaluation>, ISelectable, IHasImplicitEvalIndex<int>, IHasImplicitEvalIndex, ISelectionHitComparable, IHighlightable, IDeleteParent

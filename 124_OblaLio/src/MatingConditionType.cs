@@ -35,5 +35,7 @@ namespace OblaLio
         Coincident = 15,
         // Centres one object on the other.
         Center = 16,
+        // The assembly tool's spelling of the tangent (mating) condition.
+        Mating = Tangent
     }
 }

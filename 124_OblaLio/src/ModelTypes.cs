@@ -361,7 +361,9 @@ namespace OblaLio
         Circle,
         Band,
         /// <summary>The plain circle target on a cone or cylinder face (144 DatumTargetHelper, 007 PmiAnnotationsHelper).</summary>
-        Standard = Circle
+        Standard = Circle,
+        // The dimension helper's spelling of the full (standard) circle.
+        Full = Circle
     }
 
     public enum DatumTargetPointType
@@ -430,6 +432,8 @@ namespace OblaLio
         // A temporary datum is one to be disposed of; the plane a drawing is imported on is a sketch plane.
         Temporary = Dispose,
         ImportDrawing = Sketch,
+        // The barcode label's spelling of a datum plane made from geometry: the reference plane.
+        Geometry = Reference
     }
 
     public enum DegreeOfFreedom
@@ -603,7 +607,10 @@ namespace OblaLio
     {
         ConeApex,
         SphereCenter,
-        SkewConeApex
+        SkewConeApex,
+        // The pull tool's face points: a face's corner and a control vertex of its surface, new numbers after SkewConeApex.
+        FaceCorner = 3,
+        FaceControlVertex = 4
     }
 
     public enum FillPatternType

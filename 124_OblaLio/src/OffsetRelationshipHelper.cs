@@ -20,7 +20,10 @@ namespace OblaLio
             InInFace = Inward,
             CCIdentity = Same,
             OutInFace = 3,
-            InOutFace = 4
+            InOutFace = 4,
+            // The center baseline's spellings: the far face lies against the first face's normal (Outward); a face centred between the two is its own direction (a new number after InOutFace).
+            Negative = Outward,
+            Centered = 5
         }
 
         public const double OffsetAngularAccuracy = 0.035;

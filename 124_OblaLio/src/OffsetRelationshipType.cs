@@ -21,7 +21,9 @@ namespace OblaLio
         /// <para> The thickness of those original faces is preserved unless the total
         /// additional thickness cannot be added any other way.</para>
         /// </summary>
-        Gap
+        Gap,
+        // A face moved as a copy of the other (no thickness or gap between them): a new number after Gap.
+        Translation = 3
 
     };
 }

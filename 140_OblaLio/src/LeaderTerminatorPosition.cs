@@ -32,6 +32,8 @@ namespace OblaLio
         NoteOnly = 8,
         // The feature control frame's placement: the terminator on the dimension line, at its end
         // nearer the sketch's base plane (a new number after NoteOnly).
-        OnDimensionLineNearerSketchBasePlane = 9
+        OnDimensionLineNearerSketchBasePlane = 9,
+        // The bolt circle's terminators on the side opposite the text: a new number after OnDimensionLineNearerSketchBasePlane.
+        Opposite = 10
     }
 }

@@ -596,6 +596,8 @@ namespace OblaLio.Geometry
         General = Modeler,
         /// <summary>A surface swept by a straight line along a curve, as the pull code names it (a new value after Invalid).</summary>
         RuledSurface = 17,
+        // The chamfer handle's spelling of a face with no surface to be had.
+        None = Invalid
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

@@ -80,7 +80,9 @@ namespace OblaLio.UserInterface
         Union = Add,
         Remove,
         Difference = Remove,
-        Toggle
+        Toggle,
+        // The fix handlers' Ctrl-click: the area is added to the selection.
+        DelayUpdate = Add
     }
 
     public interface IPickBox : ICustomRender

@@ -33,7 +33,9 @@ namespace OblaLio
 		/// <summary>
 		/// Hosted in a single column beside another program's window (the move tool's layout); the next value.
 		/// </summary>
-		SingleColumn = 7
+		SingleColumn = 7,
+		// The pattern handler's spelling of running fully embedded in the Melmedex host.
+		Melmedex = Full
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

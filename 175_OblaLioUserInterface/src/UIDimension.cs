@@ -119,7 +119,11 @@ namespace OblaLio.UserInterface
 			/// move box's), and one selectable while it is dragged (the cylinder pull's).
 			/// </summary>
 			InvisibleOnly = 1 << 4,
-			SelectDynamic = 1 << 5
+			SelectDynamic = 1 << 5,
+			/// <summary>
+			/// The mesh size dimensions' spelling of a dimension anchorable from everywhere: Always.
+			/// </summary>
+			Selectable = Always
 		}
 
 		/// <summary>
@@ -168,7 +172,9 @@ namespace OblaLio.UserInterface
 			// The special results dimensions' spelling of AngularVelocity.
 			RotationalVelocity = AngularVelocity,
 			// The special results dimensions' own type (rotating wall, swirl inlet): the next bit.
-			SpecialResults = 1 << 17
+			SpecialResults = 1 << 17,
+			// The mesh size dimensions' spelling of Length (a distance is a length).
+			Distance = Length
 		}
 
 		/// <summary>

@@ -1013,6 +1013,8 @@ namespace OblaLio.Annotations
         /// Datum target flagnote of a drawing
         /// </summary>
         DraftDatumTarget = 23,
+        // A balloon framed in the part's shape: a new number after DraftDatumTarget.
+        PartShape = 24
     }
 
     /// <summary>

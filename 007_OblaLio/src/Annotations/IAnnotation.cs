@@ -78,7 +78,9 @@ namespace OblaLio.Annotations
         NorthWest = LeftTop,
         NorthEast = RightTop,
         SouthWest = LeftBottom,
-        SouthEast = RightBottom
+        SouthEast = RightBottom,
+        // The note edit handler's spelling of a note anchored nowhere (free).
+        Free = None
     }
     
     /// <summary>

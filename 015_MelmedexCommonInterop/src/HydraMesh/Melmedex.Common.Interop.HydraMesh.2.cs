@@ -479,6 +479,20 @@ namespace Melmedex.Common.Interop.HydraMesh
         Skew  =  METRIC_TYPE_SKEWNESS, 
         Orthogonal  =  METRIC_TYPE_ORTHO_ANGLE, 
         EdgeLength  =  METRIC_TYPE_MIN_EDGE_LENGTH, 
+        // The mesh quality panel's spellings of the same metrics; the condition number is its own,
+        // after the last code (as MeshColoringEnum.eConditionNumber is).
+        MetricType_Unknown  =  METRIC_TYPE_UNKNOWN, 
+        eQuality  =  METRIC_TYPE_ELEM_QUALITY, 
+        eAspect_Ratio  =  METRIC_TYPE_ASPECT_RATIO, 
+        eJacobian_Ratio  =  METRIC_TYPE_JACOBIAN_RATIO, 
+        eJacobian_Ratio_Gauss  =  METRIC_TYPE_JACOBIAN_RATIO_GAUSS_POINTS, 
+        eWarping_Factor  =  METRIC_TYPE_WARPING_FACTOR, 
+        eParallel_Deviation  =  METRIC_TYPE_PARALLEL_DEVIATION, 
+        eMax_Angle  =  METRIC_TYPE_MAX_CORNER_ANGLE, 
+        eSkewness  =  METRIC_TYPE_SKEWNESS, 
+        eOrthogonal_Quality  =  METRIC_TYPE_ORTHO_ANGLE, 
+        eMin_EdgeLength  =  METRIC_TYPE_MIN_EDGE_LENGTH, 
+        eCondition_Number  =  22, 
     } // MetricTypeEnum
 
     /// <summary>

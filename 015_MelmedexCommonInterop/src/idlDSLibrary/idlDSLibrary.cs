@@ -66,7 +66,10 @@ namespace Melmedex.Common.Interop.idlDSLibrary
 		kDSRefFaceRegionMesh = 1073743872,
 		kDSRefEdgeRegionMesh = 1610612736,
 		kDSRefBodyRegionMesh = 1073750016,
-		kDSRefInvalid = int.MaxValue
+		kDSRefInvalid = int.MaxValue,
+		// The mesh quality panel's spellings of the body and face reference types.
+		kDSTypeBody = kDSRefBody,
+		kDSTypeFace = kDSRefFace
     };
 
     /// <summary>

@@ -12,7 +12,10 @@ namespace OblaLio.ElroNia.ComponentReferences
         TopoVertex = 1,
         TopoEdge   = 2,
         TopoFace   = 3,
-        TopoBody   = 4
+        TopoBody   = 4,
+        // The mesh quality panel's spellings.
+        Face = TopoFace,
+        Body = TopoBody
     }
 
     /// <summary>

@@ -78,5 +78,7 @@ namespace OblaLio.Commands
         AddMaterial = ForceAdd,
         // The V16 edge pull's unwritten default (its options' zero, None).
         ForceIntersect = None,
+        // The blend puller's forced solid: material added (merged) outright.
+        ForceSolid = ForceAdd
     }
 }

@@ -56,6 +56,8 @@ namespace OblaLio.UserInterface
         // The trim-corner sketch handler's states (its CurrentState): Line the second pick (state 1),
         // Dim the apply (state 2).
         Line = 1,
-        Dim = 2
+        Dim = 2,
+        // The constraint handlers' spelling of the primary pick (a click).
+        Primary = Click
     }
 }

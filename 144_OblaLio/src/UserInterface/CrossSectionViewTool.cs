@@ -31,6 +31,8 @@ namespace OblaLio.UserInterface
         VerticalToSheet,
         PerpendicularAtReference,
         StaticOrientation,
+        // Arrows horizontal to the cutting plane of a horizontal ortho view: a new member after StaticOrientation.
+        HorizontalToPlane
     }
 
     /// <summary>

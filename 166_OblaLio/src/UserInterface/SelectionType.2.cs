@@ -89,6 +89,9 @@ namespace OblaLio.UserInterface
         Deleting = Custom,
         Curves = Custom,
         Entire = Custom,
-        TransparentWithOpaqueSilhouette = Custom
+        TransparentWithOpaqueSilhouette = Custom,
+        // The problem areas' styles: a face's edges in the nominal edge style, the dashed outline in the style's own color.
+        FaceEdge = NominalEdge,
+        Dash = Custom
     }
 }

@@ -80,7 +80,10 @@ namespace BriveVik.MeshModeler
         ToolMode = 0,
         EnhancedPropertyMode = 1,
         // The size control options group's mode for planar (face) sizing: its inputs are numbered from 103.
-        PlanarSize = 2
+        PlanarSize = 2,
+        // The add-mesh options' spellings: the enhanced properties mode, and the shell mesh mode (a new number after PlanarSize).
+        EnhancedProperties = EnhancedPropertyMode,
+        Shell = 3
     }
 
     public enum ToolMode

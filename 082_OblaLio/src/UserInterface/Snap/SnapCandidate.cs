@@ -294,6 +294,8 @@ namespace OblaLio.UserInterface.Snap
             NonAdjacent,
             // The move tool's spelling of a candidate whose adjacency is not asked: Unknown.
             Any = Unknown,
+            // The cross section tool's candidate: the cutting geometry itself, an adjacency of its own.
+            Primary
         }
 
         /// <summary>
@@ -307,6 +309,8 @@ namespace OblaLio.UserInterface.Snap
             Edge,
             // The move tool's candidate at a face's end point: a type of its own.
             Endpoint,
+            // The cross section tool's candidate: the cutting geometry itself, a type of its own.
+            Primary
         }
     }
 }
