@@ -246,6 +246,15 @@ namespace OblaLio.UserInterface
                 : GetDesignContext(rootContext.RootContext, evals, eval);
         }
 
+        /// <summary>
+        /// The design context of the evaluations alone.
+        /// </summary>
+        [CanBeNull]
+        public static IDesignContext GetDesignContext([CanBeNull] IInteractionContext rootContext, IEnumerable<IEvaluation> evals)
+        {
+            return GetDesignContext(rootContext, evals, null);
+        }
+
         [CanBeNull]
         public static IDesignContext GetDesignContext([CanBeNull] IInteractionContext rootContext, IEnumerable<IEvaluation> evals, IEvaluation eval)
         {

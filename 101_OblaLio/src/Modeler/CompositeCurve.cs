@@ -825,6 +825,14 @@ namespace OblaLio.Modeler
       return false;
     }
 
+    /// <summary>
+    /// The drag handles' form: the transform follows the curve's turn, as the drag and pattern callers ask.
+    /// </summary>
+    public static Matrix GetTransformAlongCurve(ITrimmedCurve curve, Point3D startLocation, Point3D endLocation)
+    {
+      return GetTransformAlongCurve(curve, startLocation, endLocation, true);
+    }
+
     public static Matrix GetTransformAlongCurve(ITrimmedCurve curve, Point3D startLocation, Point3D endLocation, bool rotate)
     {
       ICurveEvaluation startEval = curve.ProjectPoint(startLocation);

@@ -38,7 +38,7 @@ namespace OblaLio.UserInterface
             _elementOrderQuadratic = CreateButton("Ami.SettingOptionsOrderQuadratic", OptionButtonStyle.Check, null);
             elementOrder.SubItems.AddRange(new IOption[] { _elementOrderLabel, _elementOrderLinear, _elementOrderQuadratic });
 
-            _elementOrderContainer.SubItems.AddRange(new[] { CreateVerticalSpacer(5), elementOrder });
+            _elementOrderContainer.SubItems.AddRange(new IOption[] { CreateVerticalSpacer(5), elementOrder });
 
             SubItems.Add(_elementOrderContainer);
 
@@ -260,7 +260,7 @@ namespace OblaLio.UserInterface
                 {_sizingBehaviorUniform, _sizingBehaviorSizeFunction});
             sizingBehavior.SubItems.AddRange(new IOption[]
                 {_sizingBehaviorLabel, CreateHorizontalSpacer(5), _sizingBehaviorButtonMenu});
-            _sizingBehaviorContainer.SubItems.AddRange(new[] {CreateVerticalSpacer(5), sizingBehavior});
+            _sizingBehaviorContainer.SubItems.AddRange(new IOption[] {CreateVerticalSpacer(5), sizingBehavior});
             SubItems.Add(_sizingBehaviorContainer);
 
             // isBody chooses which refresh handler drives the shared sizing-behavior controls.

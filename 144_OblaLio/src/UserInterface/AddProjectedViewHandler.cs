@@ -11,6 +11,7 @@ using OblaLio.Sketch;
 using OblaLio.Commands;
 using OblaLio.Collections;
 using OblaLio;
+using static OblaLio.Sounds;
 
 namespace OblaLio.UserInterface
 {

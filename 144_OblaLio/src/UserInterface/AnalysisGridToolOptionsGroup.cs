@@ -28,6 +28,56 @@ namespace OblaLio.UserInterface
         private static readonly double MinimumScaleValue = 0;
         private double lastValue;
 
+        /// <summary>
+        /// Builds the group as the HUD builds its own: the wire and shading commands, then an indented
+        /// shading group holding texture, scale and colour. The scale starts at the automatic scale.
+        /// </summary>
+        public AnalysisGridToolOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive, IInteractionWindow window)
+            : base(panel)
+        {
+            Window = window;
+            AnalysisGridToolWire = UICommandHelper.SetCommandHandlers("AnalysisGridToolWire", new UICommandEventHandler(AnalysisGridToolWire_Execute), new EventHandler(AnalysisGridToolWire_Update));
+            AnalysisGridToolShading = UICommandHelper.SetCommandHandlers("AnalysisGridToolShading", new UICommandEventHandler(AnalysisGridToolShading_Execute), new EventHandler(AnalysisGridToolShading_Update));
+            AnalysisGridToolResetScale = UICommandHelper.SetCommandHandlers("AnalysisGridToolResetScale", new UICommandEventHandler(AnalysisGridToolResetScale_Execute));
+
+            IOptionGroup modeCommands = CreateItemContainer(OptionGroupOrientation.Horizontal);
+            modeCommands.SubItems.Add(CreateButton(AnalysisGridToolWire.CommandName));
+            modeCommands.SubItems.Add(CreateButton(AnalysisGridToolShading.CommandName));
+
+            int index = 0;
+            IOptionGroup textureRow = CreateItemContainer(OptionGroupOrientation.Horizontal);
+            TextureCombo = CreateEnumComboInput<AnalysisGridShowFaceGridShadingAs>(textureRow.SubItems, () => Resources.AnalysisGridToolShadingTextureLabel, new TextureTypeConverter(), hasIsActive, index++, 0);
+            TextureImage = CreateImage(null);
+            textureRow.SubItems.Add(TextureImage);
+
+            IOptionGroup scaleRow = CreateItemContainer(OptionGroupOrientation.Horizontal);
+            ShadingScale = CreateTextInput(scaleRow.SubItems, OptionValueType.OriginalUnits, () => Resources.AnalysisGridToolShadingScaleLabel, hasIsActive, index++, 0, false);
+            ShadingScale.MinimumValue = MinimumScaleValue;
+            ShadingScale.SetValue(AutoScale(window));
+            ScaleDropdown = CreateSliderDropdownButton(hasIsActive, 0);
+            ScaleDropdown.ValueBeforeChange += new EventHandler(ScaleDropdown_ValueBeforeChange);
+            ScaleDropdown.ValueChanging += new EventHandler(ScaleDropdown_ValueChange);
+            ScaleDropdown.ValueChanged += new EventHandler(ScaleDropdown_ValueChange);
+            scaleRow.SubItems.Add(ScaleDropdown);
+            scaleRow.SubItems.Add(CreateButton(AnalysisGridToolResetScale.CommandName, OptionButtonStyle.Icon));
+
+            IOptionGroup colorRow = CreateItemContainer(OptionGroupOrientation.Vertical);
+            ShadingColor = CreateColorDropdown(colorRow.SubItems, () => Resources.AnalysisGridToolShadingColorLabel, hasIsActive, index++);
+            IsDefaultGridColor = true;
+
+            ShadingOptions = CreateItemContainer(OptionGroupOrientation.Vertical);
+            ShadingOptions.SubItems.Add(textureRow);
+            ShadingOptions.SubItems.Add(scaleRow);
+            ShadingOptions.SubItems.Add(colorRow);
+
+            SubItems.Add(modeCommands);
+            SubItems.Add(CreateIndentedContainer(ShadingOptions));
+
+            UpdateTextureImage();
+            ShadingColor.Enabled = TextureCombo.EnumValue == AnalysisGridShowFaceGridShadingAs.Checker;
+            ShadingOptions.Enabled = Mode == AnalysisGridShowFaceGridAs.ShadedSurface;
+        }
+
         public double GetGridToolDefaultScale => DefaultScaleValue;
         public double GetGridToolMinScale => MinimumScaleValue;
 

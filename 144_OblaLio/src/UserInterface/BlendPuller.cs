@@ -134,7 +134,7 @@ namespace OblaLio.UserInterface
                 flag2 = true;
                 this.selectedFaces = this.SelectionCache.SelectedOrPreselectedFaces;
             }
-            if (this.selectedPhysicalPoints == null || !CollectionHelper.Equals<IEvaluation>((IEnumerable<IEvaluation>)this.selectedPhysicalPoints.Keys, (IEnumerable<IEvaluation>)this.SelectionCache.SelectedPoints.Keys) || !CollectionHelper.Equals<Point3D>((IEnumerable<Point3D>)this.selectedPhysicalPoints.Values, (IEnumerable<Point3D>)this.SelectionCache.SelectedPoints.Values))
+            if (this.selectedPhysicalPoints == null || !CollectionHelper.Equals<IEvaluation>(this.selectedPhysicalPoints.Keys, this.SelectionCache.SelectedPoints.Keys) || !CollectionHelper.Equals<Point3D>(this.selectedPhysicalPoints.Values, this.SelectionCache.SelectedPoints.Values))
             {
                 flag1 = true;
                 flag2 = true;

@@ -17,8 +17,8 @@ namespace OblaLio.UserInterface
         private ICarGridStateHandle currentState;
         private ICarGridStateHandle previousState;
         private ICarGridPresentation draggedPresentation;
-        private Point3D anchorPointForDragging = null;
-        private Point3D firstProjectedPickPoint = null;
+        private Point3D anchorPointForDragging;
+        private Point3D firstProjectedPickPoint;
         private LocationUV draggedSide;
 
         public LocationUV DraggedSide

@@ -58,6 +58,21 @@ namespace OblaLio.UserInterface
 		private AxisFaceType axisFaceType;
 		private double apexOffset;
 		private NoLineDimension apexOffsetDimension;
+		// The pull handle this stop belongs to (the puller hands a stop kept for the same edge on to its new handle).
+		private new TrackTransformHandle parent;
+
+		/// <summary>
+		/// A chamfer stop at the location on the edge, on the given side of it, belonging to the parent handle.
+		/// </summary>
+		public ChamferEdgeExtentHandle(IInteractionWindow window, TrackTransformHandle parentHandle, INominalEdge nomEdge, AxisFaceType axisFaceType, Point3D location, HandleType handleType, bool selectable)
+			: base(window, location)
+		{
+			this.parent = parentHandle;
+			this.nomEdge = nomEdge;
+			this.axisFaceType = axisFaceType;
+			this.isStart = handleType == HandleType.Start;
+			this.selectable = selectable;
+		}
 		public AxisFaceType FaceType
 		{
 			get { return axisFaceType; }

@@ -25,6 +25,16 @@ namespace OblaLio.UserInterface
         private readonly ITrimmedCurve trimmedCurve1;
         private readonly ITrimmedCurve trimmedCurve2;
 
+        /// <summary>
+        /// An area of the contacting evaluations, found within the tolerance; no face renderings or
+        /// curves are given here.
+        /// </summary>
+        public CoincidentContactProblemArea(UIObject parent, ICollection<IEvaluation> contacts, double tolerance)
+            : base(parent, contacts)
+        {
+            this.tolerance = tolerance;
+        }
+
         public double Tol
         {
             get { return tolerance; }

@@ -55,7 +55,7 @@ internal class CreateDatumPointTool : CreateReferenceGeometryTool, IHasCommandIn
             
             // Resolves from the whole selection point, so the pick location can fix the point and
             // yield pin info.
-            if (DatumPoint.GetPointFromReferences(selection.Collection(), out var pinInfo) is { } point)
+            if (DatumPoint.GetPointFromReferences(((ISelectionPoint)selection).Collection(), out var pinInfo) is { } point)
             {
                 var singleSection = !Window.ShowSection && LegacyBehavior.IsLegacy(1.298);
                 var pointSelections = new Collection<SelectionPoint>();

@@ -316,6 +316,15 @@ namespace OblaLio.UserInterface
             return group;
         }
 
+        /// <summary>
+        /// A group without a caption bar, appended after the others. The panel's groups have no
+        /// hide-on-disabled state, so the flag changes nothing here.
+        /// </summary>
+        public IDynamicToolOptionsPanelGroup CreateGroup(bool hideOnCommandDisabled = false)
+        {
+            return CreateGroup(null, null, null, null);
+        }
+
         bool IDynamicToolOptionsPanel.Visible
         {
             get

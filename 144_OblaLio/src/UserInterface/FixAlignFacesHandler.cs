@@ -66,6 +66,33 @@ namespace OblaLio.UserInterface
 
             readonly UIDimension dimension;
 
+            /// <summary>
+            /// The misaligned faces, turned by angle about the axis; the informational angle dimension runs
+            /// at the axis from the bad direction to the nominal one, as long as half the faces' box, and shows
+            /// only while the area is highlighted.
+            /// </summary>
+            public AlignFacesProblemArea(UIObject parent, ICollection<INominalFace> faces, IControlProblemAreaSelection selectionController,
+                Line axis, double angle, Direction badDirection, Direction nominalDirection)
+                : base(parent, faces, selectionController)
+            {
+                this.axis = axis;
+                this.angle = angle;
+                this.badDirection = badDirection;
+                this.nominalDirection = nominalDirection;
+
+                var box = new Box();
+                foreach (INominalFace face in faces)
+                    box += face.GetBoundingBox(Matrix.Identity);
+                double length = box.Size.Magnitude / 2;
+
+                dimension = new UIDimension(this, new AngleUIDimensionGeometry(axis.Origin, badDirection))
+                {
+                    TargetPoint = axis.Origin + nominalDirection * length,
+                    IsInformational = true,
+                    IsEnabled = false
+                };
+            }
+
             public Line Axis
             {
                 get { return axis; }

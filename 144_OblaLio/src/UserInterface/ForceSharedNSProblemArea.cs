@@ -19,6 +19,14 @@ namespace OblaLio.UserInterface
         readonly Matrix transform2;
         readonly ITrimmedCurve trimmedCurve1;
         readonly ITrimmedCurve trimmedCurve2;
+        /// <summary>
+        /// An area of the evaluations of the named selection; no face renderings or curves are given here.
+        /// </summary>
+        public ForceSharedNSProblemArea( UIObject parent, System.Collections.Generic.ICollection<IEvaluation> evals, string name )
+            : base( parent, evals )
+        {
+            this.name = name;
+        }
         public string Name => name;
         public double Tol => Accuracy.FitTolerance;
         public bool IsFixed { get; set; }

@@ -23,6 +23,18 @@ namespace OblaLio.UserInterface
         public double? lastScaleValue;
 
         /// <summary>
+        /// The HUD's wire, shade and reset scale commands are the options group's commands of the same names,
+        /// so both show the same state; the controls are made by AddInputControls.
+        /// </summary>
+        public HudAnalysisGridToolOptionsGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+            CommandGridWire = UICommandHelper.GetValidatedUICommand("AnalysisGridToolWire") ?? UICommandHelper.CreateTemporaryCommand("AnalysisGridToolWire");
+            CommandGridShade = UICommandHelper.GetValidatedUICommand("AnalysisGridToolShading") ?? UICommandHelper.CreateTemporaryCommand("AnalysisGridToolShading");
+            hudAnalysisGridToolResetScale = UICommandHelper.GetValidatedUICommand("AnalysisGridToolResetScale") ?? UICommandHelper.CreateTemporaryCommand("AnalysisGridToolResetScale");
+        }
+
+        /// <summary>
         /// Builds the HUD grid controls: a wire or shade command list, then an indented shade group
         /// holding texture, scale and colour.
         /// </summary>

@@ -233,6 +233,11 @@ namespace OblaLio.UserInterface
             return new LineSegment(location - value / 2.0, location + value / 2.0);
         }
 
+        public static void DrawDoubleArrow(IGraphics view, IInteractionWindow window, Point3D location, Direction direction, Color color)
+        {
+            DrawDoubleArrow(view, window, location, direction, direction, color, CursorHintFlags.None, isLocked: false);
+        }
+
         public static void DrawDoubleArrow(IGraphics view, IInteractionWindow window, Point3D location, Direction direction, Color color, CursorHintFlags flags)
         {
             DrawDoubleArrow(view, window, location, direction, direction, color, flags, isLocked: false);

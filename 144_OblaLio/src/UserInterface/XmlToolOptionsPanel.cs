@@ -10,6 +10,17 @@ namespace OblaLio.UserInterface
     /// </summary>
     class XmlToolOptionsPanel : DynamicToolOptionsPanel
     {
+        /// <summary>
+        /// Builds the groups from the add-in's layout XML, read as the ribbon version says (as the XML mini
+        /// toolbar reads its layout).
+        /// </summary>
+        public XmlToolOptionsPanel(string xml, RibbonVersion ribbonVersion)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            Read(doc, ribbonVersion);
+        }
+
         public DynamicToolOptionsPanelGroup FindGroup(string name)
         {
             // Matches by exact name and returns the first match, or null when none exists.

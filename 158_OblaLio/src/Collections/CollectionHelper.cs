@@ -161,7 +161,7 @@ namespace OblaLio.Collections
                 collection.Add(item);
         }
 
-        public static void AddRange<T>(ICollection<T> collection, params T[] items)
+        public static void AddRange<T>(this ICollection<T> collection, params T[] items)
         {
             if (items == null)
                 return;
