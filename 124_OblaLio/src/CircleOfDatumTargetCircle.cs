@@ -60,7 +60,7 @@ namespace OblaLio
             return new CircleOfDatumTargetCircle(geometric, null);
         }
 
-        public CircleOfDatumTargetCircle(IDatumTargetCircle geometric, ResolutionInstruction? resolutionInstruction)
+        public CircleOfDatumTargetCircle(IDatumTargetCircle geometric, ResolutionInstruction? resolutionInstruction = null)
         {
             this.datumTargetCircleMoniker = geometric.Moniker;
             this.resolutionInstruction = resolutionInstruction;

@@ -64,7 +64,7 @@ namespace OblaLio
             }
         }
 
-        public CircleOfNominalHole(INominalHole nominalHole, ResolutionInstruction? resolutionInstruction)
+        public CircleOfNominalHole(INominalHole nominalHole, ResolutionInstruction? resolutionInstruction = null)
         {
             this.nominalHoleMoniker = nominalHole.Moniker;
             this.resolutionInstruction = resolutionInstruction.HasValue

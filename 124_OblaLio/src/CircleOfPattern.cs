@@ -64,7 +64,7 @@ namespace OblaLio
             set => this.resolutionInstruction = ToStored(value);
         }
 
-        public CircleOfPattern(IPattern pattern, ResolutionInstruction? resolutionInstruction)
+        public CircleOfPattern(IPattern pattern, ResolutionInstruction? resolutionInstruction = null)
         {
             this.patternMoniker = pattern.Moniker;
             this.resolutionInstruction = ToStored(resolutionInstruction);

@@ -87,7 +87,7 @@ namespace OblaLio
 		/// The moniker may be null when called directly; TryCreate never passes null, and
 		/// IsValidOrGetSurvivors and the context remap report failure for it.
 		/// </summary>
-		public CircleOfPatternMember(IMoniker<IPattern> boltCircleMoniker, int memberIndex, ResolutionInstruction? resolutionInstruction)
+		public CircleOfPatternMember(IMoniker<IPattern> boltCircleMoniker, int memberIndex, ResolutionInstruction? resolutionInstruction = null)
 		{
 			patternMoniker = boltCircleMoniker;
 			this.memberIndex = memberIndex;

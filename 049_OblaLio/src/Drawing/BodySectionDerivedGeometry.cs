@@ -70,7 +70,7 @@ namespace OblaLio.Drawing
     }
 
     /// <summary>Create a new <see cref="BodySectionDerivedGeometry"/></summary>
-    public static BodySectionDerivedGeometry TryCreate(IDrawingView drawingView, ICrossSection crossSection, INominalBody nominalBody, ResolutionInstruction? resolutionInstruction, MeasurementDirection? measurementDirection)
+    public static BodySectionDerivedGeometry TryCreate(IDrawingView drawingView, ICrossSection crossSection, INominalBody nominalBody, ResolutionInstruction? resolutionInstruction = null, MeasurementDirection? measurementDirection = null)
     {
       // Yields null, not an exception, when any of the three is missing; the constructors would
       // throw on the same input.

@@ -389,7 +389,7 @@ internal abstract partial class BasePatternHandler : BaseToolHandler, IUndoableS
         }
     }
 
-    private void Session_Updated(object sender, UpdatedEventArgs e)
+    private void Session_Updated(object sender, SessionCore.UpdatedEventArgs e)
     {
         featureCache.Clear();
     }

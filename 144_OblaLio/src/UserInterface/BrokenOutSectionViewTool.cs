@@ -404,7 +404,7 @@ namespace OblaLio.UserInterface
         /// After each session update, keeps the depth input showing the depth of the selected
         /// broken-out handle. Does nothing for any other selection or when no panel exists.
         /// </summary>
-        void Current_Updated(object sender, UpdatedEventArgs e)
+        void Current_Updated(object sender, SessionCore.UpdatedEventArgs e)
         {
             IInteractionWindow window = this.Window;
             if (window == null)

@@ -100,7 +100,7 @@ namespace OblaLio.UserInterface {
                 // point or curve is found, no handle is created at all.
                 if(Window.ShowSection) {
                     if(edge != null) {
-                        SelectionPoint selectionPoint = SelectionCache.GetSelectionPoint(CurrentContext,edge);
+                        SelectionPoint selectionPoint = OblaLio.UserInterface.SelectionCache.GetSelectionPoint(CurrentContext,edge);
                         // if we can determine a more appropriate cross section location, use it as the default
                         Point3D crossSectionPoint;
                         if(ToolHelper.TryGetCrossSectionPoint(this.CurrentContext,edge,selectionPoint.ApproximatePoint,out crossSectionPoint))
@@ -108,7 +108,7 @@ namespace OblaLio.UserInterface {
                         else
                             return;
                     } else if (filletFace != null) {
-                        SelectionPoint selectionPoint = SelectionCache.GetSelectionPoint(CurrentContext,filletFace);
+                        SelectionPoint selectionPoint = OblaLio.UserInterface.SelectionCache.GetSelectionPoint(CurrentContext,filletFace);
                         ITrimmedCurve crossSectionCurve;
                         if(ToolHelper.TryGetCrossSectionCurve(this.CurrentContext,filletFace,selectionPoint.ApproximatePoint,out crossSectionCurve))
                             handleLoc = crossSectionCurve.MidPoint;

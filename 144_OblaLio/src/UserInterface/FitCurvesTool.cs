@@ -13,7 +13,6 @@ namespace OblaLio.UserInterface
     using OblaLio.UICommands;
     using OblaLio.UserInterface;
     using Color = System.Drawing.Color;
-    using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
     /// <summary>
     /// Fits the selected sketch curves, joined into chains, to lines, arcs or splines within a
@@ -366,7 +365,7 @@ namespace OblaLio.UserInterface
             this.Update();
         }
 
-        private void SessionUpdated(object sender, UpdatedEventArgs e)
+        private void SessionUpdated(object sender, SessionCore.UpdatedEventArgs e)
         {
             this.invalidateCurveChains = true;
             this.Update();

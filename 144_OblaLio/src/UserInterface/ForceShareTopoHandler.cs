@@ -467,7 +467,7 @@ namespace OblaLio.UserInterface
                     if (singleOcc == null)
                         continue;
 
-                    if (singleOcc.WalkAllBodies.Any(body => body.IsLocked() == false && body.IsVisible(Window.VisualOverrides) && !body.IsSuppressed()))
+                    if (singleOcc.WalkAllBodies.Any(body => body.IsLocked == false && body.IsVisible(Window.VisualOverrides) && !body.IsSuppressed()))
                         hasUnSuppressedInstance = true;
 
                     if (hasUnSuppressedInstance)
@@ -480,7 +480,7 @@ namespace OblaLio.UserInterface
                     {
                         var singleOcc = instance.SourceOccurrence;
                         if (singleOcc != null)
-                            deactivateBodies.AddRange(singleOcc.WalkAllBodies.TakeWhile((body) => { return !body.IsLocked(); }));
+                            deactivateBodies.AddRange(singleOcc.WalkAllBodies.TakeWhile((body) => { return !body.IsLocked; }));
 
                     }
                 }
