@@ -31,7 +31,7 @@ namespace OblaLio.Commands
             return null;
         }
 
-        static Box GetBox(IEnumerable<IEvaluation> evals)
+        internal static Box GetBox(IEnumerable<IEvaluation> evals)
         {
             var box = Box.Empty;
             foreach (var bounded in evals.OfType<IBounded>())
@@ -43,7 +43,7 @@ namespace OblaLio.Commands
         /// The axis as a point and direction: a line-like axis (datum line, straight edge) along
         /// its extent; anything else gives no axis.
         /// </summary>
-        static bool TryGetAxis(IEvaluation axis, out Point3D origin, out Vector direction)
+        internal static bool TryGetAxis(IEvaluation axis, out Point3D origin, out Vector direction)
         {
             origin = Point3D.Origin;
             direction = Vector.Zero;

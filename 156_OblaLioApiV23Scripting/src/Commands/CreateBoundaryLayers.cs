@@ -64,7 +64,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // options defaults to null in the signature, yet every field is read from it here, so
             // a call without options throws NullReferenceException before any layers are created.
             OblaLio.Commands.BoundaryLayersControlInputs parms = new OblaLio.Commands.BoundaryLayersControlInputs {
-                InflationOptions = options.InflationOptions, NumLayers = options.NumLayers, MaxLayers = options.MaxLayers,
+                InflationOptions = (global::BriveVik.MeshModeler.InflationOptions)options.InflationOptions, NumLayers = options.NumLayers, MaxLayers = options.MaxLayers,
                 FirstLayerHeight = options.FirstLayerHeight, FirstAspectRatio = options.FirstAspectRatio,
 				InflationGrowthRate = options.InflationGrowthRate, TransitionRatio = options.TransitionRatio,
 				MaxThickness = options.MaxThickness, AspectRatio = options.AspectRatio

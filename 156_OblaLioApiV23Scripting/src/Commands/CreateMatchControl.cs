@@ -68,7 +68,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var matchInputs = new MatchControlInputs()
             {
                 MatchDefaultTolerance = options.Tolerance,
-                MatchTransformation = options.Transformation,
+                MatchTransformation = (global::BriveVik.MeshModeler.MatchTransformationOptions)options.Transformation,
                 RotationAngle = Angle.ToDegrees(options.RotationAngle),
                 HighPoint = highPoint,
                 LowPoint = lowPoint,

@@ -67,7 +67,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var matchInputs = new MatchControlInputs()
             {
                 MatchDefaultTolerance = options.Tolerance,
-                MatchTransformation = options.Transformation,
+                MatchTransformation = (global::BriveVik.MeshModeler.MatchTransformationOptions)options.Transformation,
                 RotationAngle = Angle.ToDegrees(options.Angle),
                 HighPoint = highPoint,
                 LowPoint = lowPoint,

@@ -655,6 +655,7 @@ namespace OblaLio.BlockModeler
         void SetVertexLocation(OblaLio.IBlockVertex blkVertex, Point3D newLoc, bool updateDisplay = true, bool moveDependent = true, bool doDirectedProj = false);
         int SplitUnstructBlockImprintLoop(ICollection<OblaLio.IBlockFace> blkFaces, ICollection<OblaLio.IBlockEdge> blockEdges, OblaLio.IBlockVertex vtx1, OblaLio.IBlockVertex vtx2, Direction? specifiedDir, bool snapAssociations);
         int ImprintLoop(ICollection<OblaLio.IBlockEdge> blkEdges, ICollection<OblaLio.IBlockFace> blkFaces, Direction? specifiedDir);
+        void SetFaceMatchParams(ICollection<OblaLio.IBlockFace> highFaces, ICollection<OblaLio.IBlockFace> lowFaces, double angle, Point3D basePoint, Vector axisVector);
     }  // end of IHexaBlocking
 
     public enum InflationMode
