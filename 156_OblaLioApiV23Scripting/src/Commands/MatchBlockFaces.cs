@@ -12,6 +12,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Numeric;
     using OblaLio.Scripting;
     using OblaLio.UserInterface;
+    using IBlockFace = OblaLio.IBlockFace;
 
     /// <summary>
     /// This class contains scripting access to the MatchBlockFaces command method.
