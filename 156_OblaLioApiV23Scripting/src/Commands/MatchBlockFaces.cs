@@ -12,6 +12,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using OblaLio.Numeric;
     using OblaLio.Scripting;
     using OblaLio.UserInterface;
+    using IBlockFace = OblaLio.IBlockFace;
 
     /// <summary>
     /// This class contains scripting access to the MatchBlockFaces command method.
@@ -67,7 +68,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var matchInputs = new MatchControlInputs()
             {
                 MatchDefaultTolerance = options.Tolerance,
-                MatchTransformation = options.Transformation,
+                MatchTransformation = (global::BriveVik.MeshModeler.MatchTransformationOptions)options.Transformation,
                 RotationAngle = Angle.ToDegrees(options.Angle),
                 HighPoint = highPoint,
                 LowPoint = lowPoint,
