@@ -576,5 +576,151 @@ namespace OblaLio.Commands
             }
             return sharps.Count > 0 ? sharps : null;
         }
+
+        /// <summary>
+        /// The largest turn of the guide normal per edge that the smoothing of the topology
+        /// optimisation results uses when the caller gives none (the value the results module passes).
+        /// </summary>
+        private const double DefaultApolloSmoothing = 0.001;
+
+        /// <summary>
+        /// Brings the result of a topology optimisation (the facets of the solver's grid, x, y, z of
+        /// each triangle corner one after the other, or a mesh) into the part, in world space: the
+        /// facets are made one mesh, smoothed (guided normal field smoothing, turning the guide at
+        /// most smoothing per edge; the default when smoothing is not above 0) when asked, and given
+        /// as a mesh, or, back to CAD, as the solid bodies the modeler makes of them, or, to SubD, as a
+        /// SubD body whose control cage is the mesh. Each body or mesh made is added to
+        /// createdBodies; each boundary condition object is mapped in referenceMap to what stands for
+        /// it in the result (the nearest face of the bodies made, or the mesh). Gives the first body
+        /// made, or the mesh; null when there are no facets or nothing could be made.
+        /// </summary>
+        public static IEvaluation CreateMeshFromApolloData(IPart part, ProgressTrackerTask progress, float[] facets, IMesh mesh,
+            ICollection<IEvaluation> createdBodies, IDictionary<IEvaluation, System.Tuple<double, bool>> boundaryConditions,
+            IDictionary<IEvaluation, IEvaluation> referenceMap, bool smooth, double smoothing = -1, bool backToCad = false,
+            string name = null, bool toSubD = false)
+        {
+            if (part == null)
+                return null;
+            ConnectedMesh connectedMesh = null;
+            if (facets != null && facets.Length >= 9)
+            {
+                Point3D[] corners = new Point3D[facets.Length / 9 * 3];
+                for (int i = 0; i < corners.Length; i++)
+                    corners[i] = new Point3D(facets[3 * i], facets[3 * i + 1], facets[3 * i + 2]);
+                connectedMesh = ConnectedMesh.Create(corners, 1.0, progress);
+            }
+            else if (mesh != null)
+            {
+                ConnectedMesh source = GetConnectedMesh(mesh.GetMaster());
+                connectedMesh = source == null ? null : source.GetCopy(GetMasterToGlobal(mesh));
+            }
+            if (progress != null)
+                progress.Step();
+            if (connectedMesh == null)
+                return null;
+
+            if (smooth)
+            {
+                ConnectedMesh smoothed = connectedMesh.GuidedNormalFieldSmoothing(smoothing > 0 ? smoothing : DefaultApolloSmoothing, null, null, progress);
+                if (smoothed != null)
+                    connectedMesh = smoothed;
+            }
+
+            var made = new List<IEvaluation>();
+            IMesh resultMesh = GraphicsSceneContext.CreateMesh(part, connectedMesh);
+            if (resultMesh != null && name != null)
+                CaptionHelper.SetName(resultMesh, name);
+
+            if (toSubD && resultMesh != null)
+            {
+                INominalBody subD = SubDivHelper.CreateSubDivBodyFromMesh(resultMesh);
+                resultMesh.Delete();
+                resultMesh = null;
+                if (subD != null)
+                    made.Add(subD);
+            }
+            else if (backToCad && resultMesh != null)
+            {
+                double[] points;
+                int[] triangles;
+                connectedMesh.IndexedMeshData(out points, out triangles);
+                resultMesh.Delete();
+                resultMesh = null;
+                if (points != null && triangles != null)
+                {
+                    Point3D[] corners = new Point3D[triangles.Length];
+                    for (int i = 0; i < triangles.Length; i++)
+                        corners[i] = new Point3D(points[3 * triangles[i]], points[3 * triangles[i] + 1], points[3 * triangles[i] + 2]);
+                    IBodyRendering[] renderings;
+                    ISolidBody[] solids = DefaultModeler.Modeler.CreateSolidFromFacets(corners, 1.0, true, progress, out renderings);
+                    if (solids != null)
+                    {
+                        foreach (ISolidBody solid in solids)
+                        {
+                            if (solid != null)
+                                made.Add(NominalBody.Create(part, solid));
+                        }
+                    }
+                }
+            }
+            else if (resultMesh != null)
+            {
+                made.Add(resultMesh);
+            }
+            if (progress != null)
+                progress.Step();
+            if (made.Count == 0)
+                return null;
+
+            foreach (IEvaluation eval in made)
+            {
+                if (name != null && eval is INominalBody)
+                    CaptionHelper.SetName(eval, name);
+                if (createdBodies != null)
+                    createdBodies.Add(eval);
+            }
+            if (boundaryConditions != null && referenceMap != null)
+            {
+                foreach (IEvaluation reference in boundaryConditions.Keys)
+                {
+                    IEvaluation replacement = NearestFace(reference, made) ?? made[0];
+                    referenceMap[reference] = replacement;
+                }
+            }
+            return made[0];
+        }
+
+        /// <summary>
+        /// The face of the bodies nearest the middle of the object (null for an object with no box
+        /// or bodies with no faces).
+        /// </summary>
+        private static IEvaluation NearestFace(IEvaluation reference, ICollection<IEvaluation> bodies)
+        {
+            IBounded bounded = reference as IBounded;
+            if (bounded == null)
+                return null;
+            Point3D middle = bounded.GetBoundingBox(Matrix.Identity).Center;
+            INominalFace nearest = null;
+            double best = double.MaxValue;
+            foreach (IEvaluation eval in bodies)
+            {
+                INominalBody body = eval as INominalBody;
+                if (body == null || body.Form.Body == null)
+                    continue;
+                foreach (IFace face in body.Form.Body.Faces)
+                {
+                    double distance = (face.ProjectPoint(middle).Point - middle).Magnitude;
+                    if (distance < best)
+                    {
+                        INominalFace designFace = body.Form.GetDesignFace(face);
+                        if (designFace == null)
+                            continue;
+                        best = distance;
+                        nearest = designFace;
+                    }
+                }
+            }
+            return nearest;
+        }
     }
 }
