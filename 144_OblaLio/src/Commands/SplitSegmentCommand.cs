@@ -136,7 +136,7 @@ namespace OblaLio.Commands
         /// <summary>
         /// Puts a vertex on the edge's master at each point.
         /// </summary>
-        private static bool SplitEdge(INominalEdge nomEdge, ICollection<Point3D> points)
+        internal static bool SplitEdge(INominalEdge nomEdge, ICollection<Point3D> points)
         {
             INominalEdge master = nomEdge.GetMaster();
             Matrix toMaster = TransformOcc.GetTransformFromMaster(nomEdge).Inverse;

@@ -72,7 +72,7 @@ namespace OblaLio.Commands
                 if (sketchCurve != null)
                     split |= SplitSegmentCommand.SplitCurve(sketchCurve, points, CreatedCurves);
                 else if (nomEdge != null)
-                    split |= SplitEdge(nomEdge, points);
+                    split |= SplitSegmentCommand.SplitEdge(nomEdge, points);
             }
             if (!split)
                 throw CommandException.Create(Name);
@@ -115,21 +115,6 @@ namespace OblaLio.Commands
 
             double tolerance = Accuracy.LengthAccuracy;
             return points.Where(p => (p - trimmedCurve.StartPoint).Magnitude > tolerance && (p - trimmedCurve.EndPoint).Magnitude > tolerance).ToList();
-        }
-
-        private static bool SplitEdge(INominalEdge nomEdge, ICollection<Point3D> points)
-        {
-            INominalEdge master = nomEdge.GetMaster();
-            Matrix toMaster = TransformOcc.GetTransformFromMaster(nomEdge).Inverse;
-            bool split = false;
-            foreach (Point3D point in points)
-            {
-                IEdge modelerEdge = master.ModelerEdge;
-                if (modelerEdge == null || modelerEdge.IsDeleted)
-                    break;
-                split |= modelerEdge.Split(toMaster * point, new BodyTracker(master.Parent)) != null;
-            }
-            return split;
         }
     }
 }
