@@ -59,5 +59,11 @@ namespace OblaLio
         // The pull tool's offset of a pattern member's face and its plain face offset (144 OffsetFacePuller): each face
         // moves on its own, with plain offset semantics.
         Independent = IgnoreRelationships,
+        // The thin pullers' spellings (144 ModifyThinPuller, OffsetFacePuller): faces sharing a thin body's baseline
+        // expand together with their siblings; a thin body's face of its own baseline is modified keeping the body
+        // thin; a free offset (thin off or not maintained) has plain offset semantics.
+        Expand = MoveFacesTogether,
+        Modify = MaintainThinBody,
+        Free = IgnoreRelationships,
     }
 }

@@ -151,6 +151,16 @@ namespace OblaLio.UserInterface
         // its own bit.
         Curve2D = Sketches,
         NonFace = Edges | Vertex | Sketches,
-        Minus = 1L << 59
+        Minus = 1L << 59,
+        // The project-to-sketch tool's spellings: its body mode picks the bodies that are shown
+        // (visible bodies, bodies of occurrences, components are all picked as bodies); the edges
+        // and faces of occurrences are kinds of their own on the free top bits, and display faces
+        // (faces shown but not of the design) are picked as faces of occurrences.
+        VisibleBodies = Bodies,
+        Components = Component,
+        OccBodies = Bodies,
+        OccEdges = 1L << 60,
+        OccFaces = 1L << 63,
+        DisplayFaces = OccFaces
     }
 }

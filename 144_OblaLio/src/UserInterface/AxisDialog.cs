@@ -94,5 +94,15 @@ namespace OblaLio.UserInterface
 
             SetButtonLocation(new System.Drawing.Point((int)curveMidPoint.X, (int)curveMidPoint.Y));
         }
+
+        /// <summary>
+        /// The buttons of the revolve options the pull tool serves: a full turn and a helix.
+        /// </summary>
+        public AxisDialog(GraphicsScene view, PullTool pullTool)
+            : base(view, pullTool)
+        {
+            AddButton(OblaLio.UICommands.UICommandManager.Instance.GetUICommand("Rotate360"));
+            AddButton(OblaLio.UICommands.UICommandManager.Instance.GetUICommand("RevolveHelix"));
+        }
     }
 }

@@ -14,6 +14,15 @@ namespace OblaLio.UserInterface
 
         private readonly UICommand shellThickenInsideCommand;
         private readonly UICommand shellThickenOutsideCommand;
+
+        public HudMeshShellToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, MeshShellHandler handler)
+            : base(extendedOptionsPanel, null, null, null, null)
+        {
+            _handler = handler;
+            shellThickenInsideCommand = MeshShellHandler.GetOrAddCommand("MeshShellThickenInside", Properties.Resources.AdditiveMfgMeshShellInside);
+            shellThickenOutsideCommand = MeshShellHandler.GetOrAddCommand("MeshShellThickenOutside", Properties.Resources.AdditiveMfgMeshShellOutside);
+        }
+
         /// <summary>
         /// Gets the header text. 
         /// </summary>
@@ -67,6 +76,23 @@ namespace OblaLio.UserInterface
         private readonly UICommand _removePartialSegmentsCommand;
         private readonly UICommand _boundaryConformingCommand;
         private readonly string[] _filters;
+
+        public HudMeshShellToolExpandedOptionsGroup(IDynamicToolOptionsPanel expandedOptionsPanel, MeshShellHandler handler)
+            : base(expandedOptionsPanel, null, null, null, null)
+        {
+            _handler = handler;
+            _noTrimLatticeCommand = MeshShellHandler.GetOrAddCommand("MeshInfillNoTrimLattice", "No trim");
+            _removePartialSegmentsCommand = MeshShellHandler.GetOrAddCommand("MeshInfillRemovePartialSegments", "Remove partial segments");
+            _boundaryConformingCommand = MeshShellHandler.GetOrAddCommand("MeshInfillConformLatticeToBounds", Properties.Resources.MeshInfillConformLatticeToBounds);
+            // The order matches the shape containers in UpdateVisibility: extrusions, lattices,
+            // minimal surfaces.
+            _filters = new[]
+            {
+                Properties.Resources.MeshShellShapeFilterThreeDShapes,
+                Properties.Resources.MeshShellShapeFilterLattices,
+                Properties.Resources.MeshShellShapeFilterMinimalSurf,
+            };
+        }
 
         private IDynamicToolOptionsPanelGroup _expandedOptions;
 

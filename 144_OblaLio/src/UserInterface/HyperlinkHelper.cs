@@ -170,7 +170,7 @@ namespace OblaLio.UserInterface
                 delegate (ModifyAnnotationCommand cmd)
                 {
                     INote note;
-                    if (!cmd.Window.TryGetFirstSelectedAsNote(out note)) return;
+                    if (!AnnotationHelper.TryGetFirstSelectedAsNote(cmd.Window, out note)) return;
                     string link = note.NoteText.Properties.Hyperlink;
                     if (string.IsNullOrWhiteSpace(link))
                     {
@@ -190,7 +190,7 @@ namespace OblaLio.UserInterface
                 delegate (ModifyAnnotationCommand cmd)
                 {
                     INote note;
-                    if (!cmd.Window.TryGetFirstSelectedAsNote(out note)) return;
+                    if (!AnnotationHelper.TryGetFirstSelectedAsNote(cmd.Window, out note)) return;
                     var parentTable = note.Parent as ITable;
                     if (parentTable != null)
                         (parentTable as IAnnotation).Backup();

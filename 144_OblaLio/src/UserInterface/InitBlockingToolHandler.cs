@@ -248,6 +248,25 @@ namespace OblaLio.UserInterface
                 CreateGeneralCommands();
             }
 
+            /// <summary>
+            /// The blocking kinds (bounding box, multi-zone 3D or 2D, loaded blocking) as radio
+            /// buttons, whose commands this group serves until it is disposed.
+            /// </summary>
+            public InitBlockingGeneralOptions(IDynamicToolOptionsPanel panel, InitBlockingToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                foreach (ICheckBoxOption option in CreateRadioButtons(new[] { "Blk.BoundingBox", "Blk.InitMultiZone3D", "Blk.InitMultiZone2D", "Blk.LoadBlocking" }))
+                    SubItems.Add(option);
+                SetGeneralCommandHandlers(true);
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                SetGeneralCommandHandlers(false);
+                base.Dispose(disposing);
+            }
+
             public override void OnValueChanged(IOption source)
             {
                 if (IsDisposed)
@@ -382,6 +401,25 @@ namespace OblaLio.UserInterface
             static InitBlockingMappingOptions()
             {
                 CreateCommands();
+            }
+
+            /// <summary>
+            /// The mapping kinds (none, standard, aggressive) as radio buttons, whose commands this
+            /// group serves until it is disposed.
+            /// </summary>
+            public InitBlockingMappingOptions(IDynamicToolOptionsPanel panel, InitBlockingToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                foreach (ICheckBoxOption option in CreateRadioButtons(new[] { "Blk.MappingNone", "Blk.MappingStandard", "Blk.MappingAggressive" }))
+                    SubItems.Add(option);
+                SetCommandHandlers(true);
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                SetCommandHandlers(false);
+                base.Dispose(disposing);
             }
 
             public override void OnValueChanged(IOption source)

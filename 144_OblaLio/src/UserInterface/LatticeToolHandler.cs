@@ -100,6 +100,21 @@ namespace OblaLio.UserInterface
             readonly INumericInputOption _tetDensityInput;
             readonly IDynamicToolOptionsPanel panel;
 
+            /// <summary>
+            /// The lattice radius, shell thickness and the inner and outer (tetrahedral) lattice
+            /// densities, in that order; the panel is kept to refresh the inputs.
+            /// </summary>
+            public LatticeToolOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+                : base(panel)
+            {
+                this.panel = panel;
+                int index = 0;
+                _latticeRaidusInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.AdditiveMfgShellLatticeRadius, handler, index++);
+                _shellThicknessInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.AdditiveMfgShellThickness, handler, index++);
+                _innerLatticeDensityInput = CreateTextInput(SubItems, OptionValueType.Unitless, () => Properties.Resources.AdditiveMfgShellInfillPercent, handler, index++);
+                _tetDensityInput = CreateTextInput(SubItems, OptionValueType.Unitless, () => Properties.Resources.AdditiveMfgShellInfillOuterPercent, handler, index++);
+            }
+
             public void UpdateInputs()
             {
                 panel.Refresh();

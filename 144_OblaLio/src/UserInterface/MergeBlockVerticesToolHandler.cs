@@ -32,6 +32,27 @@ namespace OblaLio.UserInterface
 				MergeBlockVerticesCommands();
 			}
 
+			/// <summary>
+			/// The merge tolerance (used in box mode) and the merge-to-average and propagate check
+			/// boxes, whose commands this group serves until it is disposed.
+			/// </summary>
+			public MergeBlockVerticesOptions(IDynamicToolOptionsPanel panel, MergeBlockVerticesToolHandler handler)
+				: base(panel)
+			{
+				this.handler = handler;
+				int index = 0;
+				this.MergeTolerance = this.CreateTextInputWithDefault(this.SubItems, OptionValueType.Length, () => Properties.Resources.MergeBlockVerticesOptionsToleranceLabel, handler, index++);
+				this.SubItems.Add(this.CreateCheckBox("Blk.MergeBlockVerticesToAverage"));
+				this.SubItems.Add(this.CreateCheckBox("Blk.MergeBlockVerticesPropagate"));
+				this.SetGeneralCommandHandlers(true);
+			}
+
+			protected override void Dispose(bool disposing)
+			{
+				this.SetGeneralCommandHandlers(false);
+				base.Dispose(disposing);
+			}
+
 			// Logic: do something when an option value is changed
 			public override void OnValueChanged(IOption source)
 			{

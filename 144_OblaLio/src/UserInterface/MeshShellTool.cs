@@ -31,6 +31,17 @@ namespace OblaLio.UserInterface
     /// </value>
     internal class MeshShellTool : BaseMeshTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, ICustomSelectionBucket, ITreeHandler, IControlSelection
     {
+        /// <summary>
+        /// The handler gets this tool, so option changes can bring the HUD in line.
+        /// </summary>
+        public MeshShellTool(IInteractionWindow window)
+            : base(window)
+        {
+            meshShellHandler = new MeshShellHandler(window, this);
+            Handler = meshShellHandler;
+            pickboxPlugin = new MeshShellPickboxPlugin(this, PickBoxFilter.Mesh, meshShellHandler);
+        }
+
         #region HUD Control Variables
 
         /// <value>
@@ -259,8 +270,8 @@ namespace OblaLio.UserInterface
         /// </value>
         bool? IControlSelection.IsControlSelection
         {
-            // This reads the public meshShellHandler field, not Handler; that field is never
-            // assigned here, so it stays null unless set from outside.
+            // This reads the public meshShellHandler field, which the constructor sets to the
+            // tool's Handler.
             get
             {
                 return (meshShellHandler.ControlSelection);

@@ -47,6 +47,28 @@ namespace OblaLio.UserInterface
 
       #endregion Fields
 
+      /// <summary>
+      /// The options start at the initial values (the angles at 30 degrees for the feature
+      /// threshold and 15 degrees for the curvature normal angle) unless stored values apply; the
+      /// tool starts in body mode.
+      /// </summary>
+      public MeshShrinkwrapHandler(IInteractionWindow window, MeshShrinkwrapTool tool)
+         : base(window)
+      {
+         this.tool = tool;
+         this.selectBody = true;
+         maxGap = new TextInputPersistentToolOption("MeshShrinkwrapMaxGap", initialMaxGap);
+         minGap = new TextInputPersistentToolOption("MeshShrinkwrapMinGap", initialMinGap);
+         angleThreshold = new TextInputPersistentToolOption("MeshShrinkwrapAngleThreshold", Math.PI / 6.0);
+         keepOriginalBodies = new PersistentToolOption<bool>("MeshShrinkwrapKeepOrigBodies", false);
+         preserveFeatures = new PersistentToolOption<bool>("MeshShrinkwrapPreserveFeatures", false);
+         secondarySize = new PersistentToolOption<bool>("MeshShrinkwrapSecondarySize", false);
+         secondarySizeValue = new TextInputPersistentToolOption("MeshShrinkwrapSecondarySizeValue", initialSecondaryGapSize);
+         curvatureDependent = new PersistentToolOption<bool>("MeshShrinkwrapCurvatureDependent", false);
+         curvatureDependentValue = new TextInputPersistentToolOption("MeshShrinkwrapCurvatureDependentValue", initialCurvatureDependentValue);
+         curvatureNormalAngle = new TextInputPersistentToolOption("MeshShrinkwrapCurvatureNormalAngle", Math.PI / 12.0);
+      }
+
       #region Properties
 
 
@@ -181,7 +203,7 @@ namespace OblaLio.UserInterface
                this.showZoomLegendBefore = Window.ShowZoomLegend;
                if (!GraphicsSceneContext.SpecialResultsActive)
                {
-                  Window.SetShowZoomLegend(true);
+                  Window.SetShowZoomLegend(true, true);
                }
             }
             else
@@ -193,7 +215,7 @@ namespace OblaLio.UserInterface
                // hid it meanwhile is not overridden.
                if ((this.Window.ShowZoomLegend != this.showZoomLegendBefore) && Window.ShowZoomLegend)
                {
-                  Window.SetShowZoomLegend(this.showZoomLegendBefore);
+                  Window.SetShowZoomLegend(this.showZoomLegendBefore, true);
                }
             }
 

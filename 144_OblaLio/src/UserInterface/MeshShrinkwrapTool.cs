@@ -18,6 +18,16 @@ namespace OblaLio.UserInterface
 
         private readonly PickboxPlugin pickboxPlugin;
 
+        /// <summary>
+        /// The handler gets this tool, so it can push its values into the HUD groups.
+        /// </summary>
+        public MeshShrinkwrapTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new MeshShrinkwrapHandler(window, this);
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Mesh | PickBoxFilter.Bodies | PickBoxFilter.Faces);
+        }
+
         protected bool IsExtendedInitialized { get; set; }
 
         protected bool IsExpandedInitialized { get; set; }

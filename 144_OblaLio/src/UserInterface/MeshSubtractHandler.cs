@@ -189,6 +189,16 @@ namespace OblaLio.UserInterface
 
         private sealed partial class MeshSubtractOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
+            /// <summary>
+            /// The keep-original and keep-cutter check boxes, bound to the commands the handler serves.
+            /// </summary>
+            public MeshSubtractOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+                : base(panel)
+            {
+                this.SubItems.Add(this.CreateCheckBox("KeepOriginalMeshBody"));
+                this.SubItems.Add(this.CreateCheckBox("KeepCutterMeshBodySubtract"));
+            }
+
             protected override string HeaderText => Resources.MeshSubtractOptionsTitle;
 
             protected override Image HeaderImage => ImageResources.ToolOptionsHeader16;

@@ -580,6 +580,31 @@ namespace OblaLio.UserInterface
             private double? initialValue = null;
             #endregion
 
+            /// <summary>
+            /// The minimum and maximum thickness inputs, each with a slider that offsets it while
+            /// dragged, and the max edge length input with its check box.
+            /// </summary>
+            public MeshThicknessOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+                : base(panel)
+            {
+                int index = 0;
+                this.minThicknessInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => OblaLio.Properties.Resources.MeshThicknessToolOptionMinThickness, handler, index++);
+                this.sliderDropDownMinThickness = this.CreateSliderDropdownButton(handler, index++);
+                this.sliderDropDownMinThickness.ValueBeforeChange += this.MinThicknessSliderDropDown_MouseDown;
+                this.sliderDropDownMinThickness.ValueChanging += this.MinThicknessSliderDropDown_OnValueChanging;
+                this.sliderDropDownMinThickness.ValueChanged += this.MinThicknessSliderDropDown_OnValueChanged;
+                this.SubItems.Add(this.sliderDropDownMinThickness);
+
+                this.maxThicknessInput = this.CreateTextInput(this.SubItems, OptionValueType.Length, () => OblaLio.Properties.Resources.MeshThicknessToolOptionMaxThickness, handler, index++);
+                this.sliderDropDownMaxThickness = this.CreateSliderDropdownButton(handler, index++);
+                this.sliderDropDownMaxThickness.ValueBeforeChange += this.MaxThicknessSliderDropDown_MouseDown;
+                this.sliderDropDownMaxThickness.ValueChanging += this.MaxThicknessSliderDropDown_OnValueChanging;
+                this.sliderDropDownMaxThickness.ValueChanged += this.MaxThicknessSliderDropDown_OnValueChanged;
+                this.SubItems.Add(this.sliderDropDownMaxThickness);
+
+                this.maxEdgeLength = this.CreateSelfContainedCheckBoxTextInput(this.SubItems, OptionValueType.Length, handler, index++, "MeshThicknessEnableMaxEdgeLength");
+            }
+
             private void UpdateValue(int sliderValue, INumericInputOption inputControl)
             {
                 // The new value is the input value captured on mouse down plus 0.0001 per slider

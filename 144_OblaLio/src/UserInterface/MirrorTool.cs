@@ -841,7 +841,7 @@ namespace OblaLio.UserInterface
                 // The plane pick must be one object; any other count yields null and no new plane
                 // is set. The picked object is stored even when it gives no plane, and it is
                 // passed on to every command as the plane's source.
-                mirrorPlaneEval = CollectionHelper.SingleMemberOrDefault(e.NewSelections);
+                mirrorPlaneEval = CollectionHelper.SingleMemberOrDefault(e.NewSelections).Target;
                 IPlane newPlane = SketchMirrorHelper.GetMirrorPlaneFromObject(mirrorPlaneEval, CurrentContext.SketchingPlane);
                 if (null != newPlane)
                 {

@@ -383,7 +383,7 @@ namespace OblaLio.UserInterface
 					// does not end the batch.
 					if (!IsValid(selectionPoint.Target, false))
 					{
-						Session.Current.StatusQueue.ReportStatus(Resources.InvalidCurveForSymmetry, StatusMessageType.Warning);
+						OblaLio.UserInterface.Session.Current.StatusQueue.ReportStatus(Resources.InvalidCurveForSymmetry, StatusMessageType.Warning);
 						continue;
 					}
 					// mirrorObjects is a set, so adding the same entity twice leaves the count
@@ -403,7 +403,7 @@ namespace OblaLio.UserInterface
 			{
 				// In axis mode only a single selection is taken. SingleMemberOrDefault yields null
 				// for several or none, and IsValid turns null away.
-				var newSelection = e.NewSelections.SingleMemberOrDefault();
+				var newSelection = e.NewSelections.SingleMemberOrDefault().Target;
 				if (IsValid(newSelection, false))
 				{
 					this.axisOfSymmetry = newSelection;
@@ -416,7 +416,7 @@ namespace OblaLio.UserInterface
 				}
 				else
 				{
-					Session.Current.StatusQueue.ReportStatus(Resources.InvalidAxisOfSymmetry, StatusMessageType.Warning);
+					OblaLio.UserInterface.Session.Current.StatusQueue.ReportStatus(Resources.InvalidAxisOfSymmetry, StatusMessageType.Warning);
 				}
 			}
 			

@@ -202,6 +202,43 @@ namespace OblaLio.UserInterface
             MoveToState(new NoteLeaderToolMoveJogPointState(window));
         }
 
+        /// <summary>
+        /// A terminal point dragged from outside the tool: the parent terminal point and the start
+        /// terminator move with the parent-point drag state, any other terminal point with the
+        /// ordinary point move (as the initial state chooses). The point becomes the single
+        /// selection first.
+        /// </summary>
+        private NoteLeaderWorkflowManager(IInteractionWindow window, ITerminalLeaderPoint draggedPoint) : this(window, (IHandleSite)((IHostWindow)window).ActiveTool)
+        {
+            CurrentContext.SingleSelection = draggedPoint;
+            ILeader parent = ((IAnnotationLeaderPoint)draggedPoint).Parent;
+            if (draggedPoint is IParentTerminalLeaderPoint || (parent != null && draggedPoint == parent.StartTerminator))
+            {
+                ParentTerminalLeaderPoint = draggedPoint;
+                MoveToState(new NoteLeaderToolDragLeaderParentPointState(window));
+            }
+            else
+            {
+                TerminalLeaderPoint = draggedPoint;
+                MoveToState(new NoteLeaderToolMoveLeaderPointState(window));
+            }
+        }
+
+        /// <summary>
+        /// A leader segment dragged from outside the tool: the segment move state starts from the
+        /// press ray (its point on the annotation plane is the first pick point) and then takes the
+        /// current ray, as the initial state starts it.
+        /// </summary>
+        private NoteLeaderWorkflowManager(IInteractionWindow window, ILeader leader, ILine ray, ILine firstRay, Point3D annotationPoint, int draggedSegmentEndPointIndex) : this(window, (IHandleSite)((IHostWindow)window).ActiveTool)
+        {
+            DraggedLeader = leader;
+            DraggedSegmentEndPointIndex = draggedSegmentEndPointIndex;
+            FirstPickPoint = annotationPoint;
+            MoveToState(new NoteLeaderToolMoveSegmentPointState(window));
+            ((IInteractionHandler)CurrentState).MouseDown(firstRay);
+            ((IInteractionHandler)CurrentState).MouseMoved(ray);
+        }
+
         public static NoteLeaderWorkflowManager TryCreate(IInteractionWindow window, ILeader leader, ILine ray, ILine firstRay)
         {
             if (window == null || leader == null || ray == null || firstRay == null)

@@ -12,6 +12,21 @@ internal partial class NotesEditInteractionHandler : AnnotationsEditInteractionH
 {
 private NotesEditToolMode notesEditToolMode;
 
+/// <summary>
+/// The tool mode says which notes a click creates and edits; the selected and deleted note lists,
+/// the caret, the mouse position info and the dragger start empty.
+/// </summary>
+public NotesEditInteractionHandler(IInteractionWindow window, NotesEditToolMode notesEditToolMode)
+    : base(window)
+{
+    this.notesEditToolMode = notesEditToolMode;
+    this.dragger = new AnnotationsDragger(window);
+    this.notes = new SelectedNotesList();
+    this.deletedNotes = new List<SelectedNote>();
+    this.caret = new NotesEditInteractionHandler.Caret(this);
+    this.mousePositionInfo = new NotesEditInteractionHandler.MousePositionInfo();
+}
+
 internal EditMode Mode
 {
 get

@@ -384,6 +384,19 @@ namespace OblaLio.UserInterface
         private readonly UICommand smoothLocalCommand;
         private readonly UICommand smoothBilateralCommand;
 
+        /// <summary>
+        /// The smoothing method commands the handler serves, looked up by name (made and registered
+        /// when the handler has not hung its handlers on them yet).
+        /// </summary>
+        public HudMeshSmoothToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, MeshSmoothHandler handler)
+            : base(extendedOptionsPanel)
+        {
+            this.handler = handler;
+            smoothLocalCommand = UICommandManager.Instance.GetUICommand("MeshSmoothLocal") ?? UICommandHelper.AddCommand("MeshSmoothLocal");
+            smoothApproximateCommand = UICommandManager.Instance.GetUICommand("MeshSmoothApproximate") ?? UICommandHelper.AddCommand("MeshSmoothApproximate");
+            smoothBilateralCommand = UICommandManager.Instance.GetUICommand("MeshSmoothBilateral") ?? UICommandHelper.AddCommand("MeshSmoothBilateral");
+        }
+
         protected override string HeaderText => string.Empty;
 
         /// <summary>

@@ -241,7 +241,9 @@ namespace OblaLio.UserInterface
 
             var offsetMode = GetOffsetMode( true, options.MaintainThin, SelectionCache );
 
-            var command = new OffsetFacesCommand( this.Tool.Window, distance, trackHandle.Direction, offsetMode,
+            // No mode means the thin body is maintained with neither a relationship nor a pattern
+            // choosing, so the offset keeps the body thin.
+            var command = new OffsetFacesCommand( this.Tool.Window, distance, trackHandle.Direction, offsetMode ?? OffsetMode.MaintainThinBody,
                 SelectionCache.SelectedOrPreselectedFaces, copy, this.Tool.Options.ExtrudeType );
             return command;
         }

@@ -458,7 +458,7 @@ namespace OblaLio.UserInterface
 		private partial class PullModeManager
 		{
 			private readonly PullTool tool;
-			private readonly Melmedex.Core.Session.ISession _session;
+			private readonly Session _session;
 
 			private BasePuller blendPuller;
 			private RevolvePuller revolvePuller;
@@ -637,7 +637,7 @@ namespace OblaLio.UserInterface
                 }
             }
             
-			public PullModeManager(PullTool tool, Melmedex.Core.Session.ISession session)
+			public PullModeManager(PullTool tool, Session session)
 			{
 				this.tool = tool;
 				_session = session;

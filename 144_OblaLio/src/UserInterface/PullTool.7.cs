@@ -14,6 +14,14 @@ namespace OblaLio.UserInterface
         /// entry whose before and after states are both the current state. Otherwise it is executed
         /// or applied on the session. The result is folded into commandResult.
         /// </summary>
+        /// <summary>
+        /// Runs an up-to pull as a command of its own on the session (executed, not driven).
+        /// </summary>
+        private void DoCommand(OblaLio.Commands.ICommand command)
+        {
+            DoCommand(command, true, false);
+        }
+
         private void DoCommand(OblaLio.Commands.ICommand command, bool execute, bool isDriven)
         {
             for (; ; )

@@ -503,7 +503,7 @@ namespace OblaLio.UserInterface
                 return false;
 
             // Get all the holes we're changing into a list of INominalHoles
-            List<INominalHole> selectedHoles = this.CurrentContext.Selection.Filter<INominalHole>().ToList();
+            List<INominalHole> selectedHoles = System.Linq.Enumerable.ToList(this.CurrentContext.Selection.Filter<INominalHole>());
             if (!selectedHoles.Any())
                 return false;
 
@@ -649,6 +649,35 @@ namespace OblaLio.UserInterface
         }
 
         // Methods
+
+        /// <summary>
+        /// Makes the tool's state; the event subscriptions, dialogs and renderers are made when the
+        /// tool is enabled. The option list commands are looked up by name (made and registered when
+        /// no command of that name is there yet), so the handlers InitializeUICommands hangs on them
+        /// reach the same commands.
+        /// </summary>
+        public PullTool(IInteractionWindow window) : base(window)
+        {
+            this.options = new PullToolOptions();
+            this.pullMode = new PullModeManager(this, OblaLio.UserInterface.Session.Current);
+            this.contextFactory = new PullToolContextFactory(this);
+            this.editOffsetValues = new List<string>();
+            this.toolGuideAltButtonGroupCommands = new List<OblaLio.UICommands.UICommand>();
+            this.refilteringSelection = new Flag();
+            this.rulerDimensionIgnoreSelectionChanged = new Flag();
+            this.handlingSelectionChanged = new Flag();
+            this.boxSelectedGroups = new List<ICollection<IEvaluation>>();
+            this.pullAddCommand = GetOrAddCommand("PullAdd");
+            this.pullCutCommand = GetOrAddCommand("PullCut");
+            this.pullIndependentCommand = GetOrAddCommand("PullIndependent");
+            this.pullNewSurfaceBodyCommand = GetOrAddCommand("PullNewSurfaceBody");
+            this.pullToolSubDProportionalCommand = GetOrAddCommand("PullToolSubDProportional");
+        }
+
+        private static OblaLio.UICommands.UICommand GetOrAddCommand(string commandName)
+        {
+            return OblaLio.UICommands.UICommandManager.Instance.GetUICommand(commandName) ?? OblaLio.UICommands.UICommandHelper.AddCommand(commandName);
+        }
 
         public PullTool(IInteractionWindow window, bool isSrEnclosureEdit) : this(window)
         {

@@ -148,5 +148,17 @@ namespace OblaLio.UserInterface
 
             return edgesInSelection.First().ModelerEdge;            
         }
+
+        /// <summary>
+        /// The sheet metal edge options the pull tool serves, in its order: extend the wall, a
+        /// straight joggle, a curved joggle (Buttons[2], shown for non-planar sheets only).
+        /// </summary>
+        public SheetMetalEdgeDialog(GraphicsScene view, PullTool pullTool)
+            : base(view, pullTool)
+        {
+            AddButton(OblaLio.UICommands.UICommandManager.Instance.GetUICommand("SmtPullExtendWall"));
+            AddButton(OblaLio.UICommands.UICommandManager.Instance.GetUICommand("SmtPullStraightJoggle"));
+            AddButton(OblaLio.UICommands.UICommandManager.Instance.GetUICommand("SmtPullCurvedJoggle"));
+        }
     }
 }
