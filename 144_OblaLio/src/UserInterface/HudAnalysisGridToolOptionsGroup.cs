@@ -23,6 +23,18 @@ namespace OblaLio.UserInterface
         public double? lastScaleValue;
 
         /// <summary>
+        /// The wire, shade and reset-scale commands the tool hangs its handlers on, looked up by
+        /// name (made and registered when none of that name is there yet).
+        /// </summary>
+        public HudAnalysisGridToolOptionsGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+            CommandGridWire = UICommandManager.Instance.GetUICommand("HudAnalysisGridToolWire") ?? UICommandHelper.AddCommand("HudAnalysisGridToolWire");
+            CommandGridShade = UICommandManager.Instance.GetUICommand("HudAnalysisGridToolShade") ?? UICommandHelper.AddCommand("HudAnalysisGridToolShade");
+            hudAnalysisGridToolResetScale = UICommandManager.Instance.GetUICommand("HudAnalysisGridToolResetScale") ?? UICommandHelper.AddCommand("HudAnalysisGridToolResetScale");
+        }
+
+        /// <summary>
         /// Builds the HUD grid controls: a wire or shade command list, then an indented shade group
         /// holding texture, scale and colour.
         /// </summary>

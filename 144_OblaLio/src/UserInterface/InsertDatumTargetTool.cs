@@ -710,10 +710,10 @@ namespace OblaLio.UserInterface
                         var parentDatumTarget = preselPoint.Target.GetParentOrSelf<IDatumTarget>();
                         if (parentDatumTarget != null)
                         {
-                            var geometry = DerivedPointGeometryFactory.TryCreatePointGeometry(preselPoint.Target, preselPoint.ApproximatePoint);
-                            if (geometry != null)
+                            var pointGeometry = DerivedPointGeometryFactory.TryCreatePointGeometry(preselPoint.Target, preselPoint.ApproximatePoint);
+                            if (pointGeometry != null)
                             {
-                                manager.AttachmentGeometry = geometry;
+                                manager.AttachmentGeometry = pointGeometry;
                                 manager.AttachmentTarget = parentDatumTarget;
                                 // Moving on exits this state; the attachment data was set on the
                                 // manager before the change so the new state reads it on its first

@@ -18,6 +18,16 @@ namespace OblaLio.UserInterface
         Dictionary<ToolOptionButton, LockableDimension> buttons;
 
         /// <summary>
+        /// The dialog is registered under the view it shows its lock buttons in.
+        /// </summary>
+        public LockDialog(GraphicsScene view, string name)
+            : base(view, name)
+        {
+            buttons = new Dictionary<ToolOptionButton, LockableDimension>();
+            SetView(view);
+        }
+
+        /// <summary>
         /// Rebuilds the buttons each time, and shows nothing unless at least three dimensions are
         /// live.
         /// </summary>

@@ -2,6 +2,7 @@ namespace OblaLio.UserInterface
 {
    using OblaLio;
    using OblaLio.Commands;
+   using OblaLio.Geometry;
    using OblaLio.Properties;
    using OblaLio.UICommands;
    using System;

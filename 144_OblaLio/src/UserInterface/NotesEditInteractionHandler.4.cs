@@ -504,7 +504,7 @@ namespace OblaLio.UserInterface
                         NotesEditTool activeTool = ((IHostWindow)this.Window).ActiveTool as NotesEditTool;
                         if (activeTool != null)
                         {
-                            NotesEditInteractionHandler.SelectAllNotes(this.Window, ((AnnotationsEditInteractionHandler)this).CurrentContext, ((IHasSelection)((AnnotationsEditInteractionHandler)this).CurrentContext).Selection, activeTool);
+                            this.SelectAllNotes(this.Window, ((AnnotationsEditInteractionHandler)this).CurrentContext, ((IHasSelection)((AnnotationsEditInteractionHandler)this).CurrentContext).Selection, activeTool);
                             flag = true;
                             break;
                         }

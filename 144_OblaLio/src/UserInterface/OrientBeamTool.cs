@@ -831,7 +831,7 @@ namespace OblaLio.UserInterface
                                 // The beam selection is restored explicitly after the abort, with
                                 // selection validation suspended so the post-filter does not
                                 // reject the beams.
-                                CurrentContext.Selection = beams.ConvertAll<IBeam, IEvaluation>();
+                                CurrentContext.Selection = CollectionHelper.ConvertAll<IBeam, IEvaluation>(beams);
                                 ResetHandles();
                                 commandApplied = false;
                                 //Reset alternate selection mode - it may be turned on when user press alt button

@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
 
         public void LockSpacing()
         {
-            this.lockOrder.SetLock(LockableDimensionType.Spacing, true);
+            this.lockOrder.SetLock(LockableDimensionType.Spacing, true, null);
         }
 
         /// <summary>

@@ -1369,6 +1369,14 @@ namespace OblaLio.UserInterface
             dimScheme = RulerDimensioningScheme.Create(this.Window, handle, createRulerDimension, startInReanchor, basePoint);
         }
 
+        /// <summary>
+        /// A new scheme for the handle with its ruler dimension, not started in re-anchoring.
+        /// </summary>
+        protected void CreateDimScheme(IInteractionHandler handle)
+        {
+            CreateDimScheme(handle, true, false);
+        }
+
         public void RemoveRulerDimension()
         {
             while (true)

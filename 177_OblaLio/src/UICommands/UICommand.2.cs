@@ -156,6 +156,15 @@ namespace OblaLio.UICommands
         }
 
         /// <summary>
+        /// Constructs an active instance for the named UI commands, as the example above does.
+        /// </summary>
+        /// <param name="commands">the names of the UI commands to activate</param>
+        protected UICommandSetUpdaterForTab(params string[] commands)
+            : this(true, commands)
+        {
+        }
+
+        /// <summary>
         /// Walks the item and all nested sub-items depth first, collecting every non-empty command
         /// bound to them. The same command may be collected more than once if it is bound to
         /// several items in the tree.
