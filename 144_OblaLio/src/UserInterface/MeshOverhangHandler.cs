@@ -244,7 +244,7 @@ namespace OblaLio.UserInterface
                 {
                     if (IsValidDirectionEval(p, out Direction direction, out Point3D origin))
                     {
-                        Window.HandleSelection(CurrentContext, false);
+                        Window.HandleSelection(CurrentContext, false, false);
                         reverseDir = false;
                         Window.NextSelectionAlt = false;
                         // The command runs before the handle is created, so for this pass

@@ -147,6 +147,13 @@ namespace OblaLio.UserInterface
         /// </value>
         private readonly PickboxPlugin pickboxPlugin;
 
+        public MeshSplitTool(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = new MeshSplitHandler(window);
+            pickboxPlugin = PickboxPlugin.RegisterStandardPickboxPlugin(this, PickBoxFilter.Mesh);
+        }
+
         #endregion
     }
 }

@@ -436,6 +436,19 @@ namespace OblaLio.UserInterface
         private readonly UICommand splitCapCommand;
         private readonly UICommand splitCapInternalCommand;
 
+        /// <summary>
+        /// The cap commands the handler serves (no cap, cap, cap with interior points), looked up
+        /// by name (made and registered when the handler has not hung its handlers on them yet).
+        /// </summary>
+        public HudMeshSplitToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, MeshSplitHandler handler)
+            : base(extendedOptionsPanel)
+        {
+            this.handler = handler;
+            splitDontCapCommand = UICommandManager.Instance.GetUICommand("SplitMeshNoCap") ?? UICommandHelper.AddCommand("SplitMeshNoCap");
+            splitCapCommand = UICommandManager.Instance.GetUICommand("SplitMeshCap") ?? UICommandHelper.AddCommand("SplitMeshCap");
+            splitCapInternalCommand = UICommandManager.Instance.GetUICommand("SplitMeshCapWithInteriorPoints") ?? UICommandHelper.AddCommand("SplitMeshCapWithInteriorPoints");
+        }
+
         protected override string HeaderText => string.Empty;
 
         /// <summary>
