@@ -15,6 +15,8 @@ using OblaLio.Properties;
 
 namespace OblaLio.UserInterface
 {
+    using StringFormat = System.Drawing.StringFormat;
+
     internal class HoleRibbonManager : AbstractRibbonContextTabManager<INominalHole, StandardHoleTool>
     {
         // Types
@@ -198,6 +200,11 @@ namespace OblaLio.UserInterface
             public string DisplayText
             {
                 get { return StringHelper.ConvertToString(this.fit); }
+            }
+
+            public string JournalText
+            {
+                get { return this.DisplayText; }
             }
         }
 
@@ -445,7 +452,7 @@ namespace OblaLio.UserInterface
                     newItems.AddRange(customItems);
                     newItems.Add(new SeriesItem(SeriesItem.SeriesType.DrillChart));
                     newItems.Add(new SeriesItem(SeriesItem.SeriesType.NoChart));
-                    this.seriesDriver.SetItems(newItems.ToArray(), defaultSelectionIndex: 0);
+                    this.seriesDriver.SetItems(newItems.ToArray(), 0);
                     SeriesItem selectedItem = this.seriesDriver.SelectedItem;
                     if (selectedItem != null) this.series = selectedItem.Series;
                 }

@@ -356,5 +356,17 @@ namespace OblaLio.UserInterface
         }
         #endregion Misc
 
+        /// <summary>
+        /// Drives the ribbon combo box: a user's pick is journaled under the journal name (the
+        /// combo's command name) and replayed through the journal action, which Dispose removes.
+        /// </summary>
+        public RibbonComboBoxDriver(ComboBoxItem comboBoxItem, string journalName)
+        {
+            this.comboBoxItem = comboBoxItem;
+            ConnectComponent(comboBoxItem);
+            journalAction = new JournalExecutableAction(journalName);
+            journalAction.Execute += journalAction_Execute;
+            JournalManager.Instance.JournalActionManager.Add(journalAction);
+        }
     }
 }
