@@ -9,6 +9,11 @@ namespace OblaLio
     partial class ObjFileOptionsControl : BaseFileOptionsPanel
     {
         private Numeric.LengthType? importObjUnits = null;
+        /// <summary>
+        /// The most segments the finest angle allows: asin(1/12) is about 4.8 degrees, the finest
+        /// angle the other mesh export options (AMF, about 5 degrees) offer.
+        /// </summary>
+        private const int MaxSegments = 12;
         private double minimumAngle = Math.Asin(1.0 / MaxSegments);
         private double maximumAngle = Math.PI / 3;
         private double minimumDeviation = 1e-7;

@@ -15,7 +15,6 @@ using OblaLio.Tools;
 using OblaLio.UICommands;
 using OblaLio.UIFoundation;
 using OblaLio.UserInterface;
-using Utility;
 using UpdatedEventHandler = OblaLio.SessionCore.UpdatedEventHandler;
 
 namespace OblaLio
@@ -28,6 +27,21 @@ namespace OblaLio
     public class OldNamedGroupPanel : BasePanel, INotifyDisposed
     {
         #region Construction
+        public OldNamedGroupPanel(OblaLio.UserInterface.ISession session)
+        {
+            this.session = session;
+            InitializeComponent();
+            SetupListView();
+            SetupCommands();
+            UICommandManager.Instance.SetUICommand(createGroupButtonItem, "CreateNamedSelection");
+            UICommandManager.Instance.SetUICommand(deleteGroupButtonItem, "DeleteNamedSelection");
+            session.Updated += new UpdatedEventHandler(session_Updated);
+            session.CommandCompleted += session_CommandCompleted;
+            InteractionWindow.HandleActiveWindowChanged(this, ActiveWindowChanged);
+            MenuManager.Instance.HandleContextMenuOpening(this, MenuManager_ContextMenuOpening);
+            MenuManager.Instance.HandleContextMenuClosing(this, MenuManager_ContextMenuClosing);
+        }
+
         public Bar ToolBar { get { return toolbar; } }
 
         /// <summary>
@@ -788,6 +802,7 @@ namespace OblaLio
             {
                 // Unsubscribing keeps the session from calling into a disposed panel.
                 session.Updated -= new UpdatedEventHandler(session_Updated);
+                session.CommandCompleted -= session_CommandCompleted;
 
                 if (components != null)
                 {

@@ -445,7 +445,7 @@ namespace OblaLio
 			RefreshList();
 		}
 
-		private readonly ISession session = UserInterface.Session.Instance;
+		private readonly ISession session = UserInterface.Session.Current;
 		void ActiveWindowChanged(object sender, ActiveWindowChangedEventArgs args)
 		{
 			// Results refer to objects in the previous window, so they are cleared only when the

@@ -66,11 +66,12 @@ namespace OblaLio
         {
             // Empty input counts as success but leaves the value unchanged, so clearing the field
             // does nothing.
+            double parsedValue;
             if (string.IsNullOrEmpty(value))
             {
                 return true;
             }
-            else if (!this.ValueInfo.TryParse(value, this.Units, out double parsedValue))
+            else if (!this.ValueInfo.TryParse(value, this.Units, out parsedValue))
             {
                 return false;
             }

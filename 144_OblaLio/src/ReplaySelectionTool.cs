@@ -155,6 +155,21 @@ namespace OblaLio
         private UICommand _acceptButton;
         private UICommand _cancelButton;
 
+        /// <summary>
+        /// The parameter's selection validation, if it has one, gives the kinds of object that
+        /// may be picked and the hint.
+        /// </summary>
+        public ReplaySelectionToolHandler(IInteractionWindow window, IScriptParameter parameter,
+            IFeatureTrackBlockViewModel active, IFeatureTrackBlockContext context)
+            : base(window)
+        {
+            _parameter = parameter;
+            _active = active;
+            _context = context;
+            _selectionValidation = parameter?.ValidationAttribute as SelectionValidationAttribute2;
+            LoadCommands();
+        }
+
         public override bool IsEnabled
         {
             get { return base.IsEnabled; }

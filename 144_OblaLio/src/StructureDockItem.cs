@@ -13,6 +13,18 @@ namespace OblaLio
     {
       public readonly StructureViewPanel structureViewPanelPanel;
 
+      /// <summary>
+      /// Hosts the structure tree, whose dropped files this item inserts or imports.
+      /// </summary>
+      public StructureDockItem()
+        : base("structureDockItem")
+      {
+        this.structureViewPanelPanel = new StructureViewPanel();
+        this.structureViewPanelPanel.Dock = DockStyle.Fill;
+        this.structureViewPanelPanel.DragOverFile += structureView_DragOverFile;
+        this.structureViewPanelPanel.DragDropFile += structureView_DragDropFile;
+        Control = this.structureViewPanelPanel;
+      }
 
       protected override string TitleText
       {

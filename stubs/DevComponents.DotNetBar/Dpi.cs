@@ -17,8 +17,8 @@ namespace DevComponents.DotNetBar
             factor = scale;
         }
 
-        /// <summary>A screen width back in design units.</summary>
-        public static int DescaleWidth(int width) => (int)(width / Factor.Width);
+        /// <summary>A screen width back in design units (also called as <c>width.DescaleWidth()</c>).</summary>
+        public static int DescaleWidth(this int width) => (int)(width / Factor.Width);
 
         public static int DescaleHeight(int height) => (int)(height / Factor.Height);
     }
