@@ -57,6 +57,9 @@ namespace OblaLio
             Normal,
             Direction,
             Origin,
+            // The vector and scalar handlers' names of Normal, where a pick places the condition.
+            Location = Normal,
+            SelectInModel = Normal,
         }
 
         public BoundaryConditionType BcType

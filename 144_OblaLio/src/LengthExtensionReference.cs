@@ -6,7 +6,7 @@ using OblaLio.Xml.Serialization;
 namespace OblaLio
 {
 	[Serializable]
-	public partial class LengthExtensionReference : DerivedGeometryBase, IDerivedProjectedTrimmedCurve
+	public partial class LengthExtensionReference : DerivedGeometryBase, IDerivedProjectedTrimmedCurve, IHasExtremes
 	{
 		private IDerivedGeometry item;
 		private int index;
@@ -47,6 +47,16 @@ namespace OblaLio
 		{
 			index = other.index;
 			this.item = item;
+			this.alignmentDirection = (ExtensibleEnum<AlignmentDirection>?)alignmentDirection;
+		}
+
+		/// <summary>
+		/// The extension reference of the item at the given index, with the given alignment.
+		/// </summary>
+		public LengthExtensionReference(IDerivedGeometry item, int index, AlignmentDirection? alignmentDirection)
+		{
+			this.item = item;
+			this.index = index;
 			this.alignmentDirection = (ExtensibleEnum<AlignmentDirection>?)alignmentDirection;
 		}
 

@@ -1,3 +1,5 @@
+using NamedGroupPanel = OblaLio.UserInterface.NamedGroupPanel;
+
 namespace OblaLio
 {
     class NamedGroupDockItem : PanelDockItem

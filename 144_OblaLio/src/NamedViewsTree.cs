@@ -23,6 +23,14 @@ namespace OblaLio
             Tag = view.Command;
         }
 
+        /// <summary>
+        /// For a node of a view that is no projection view (a custom named view, which its node
+        /// keeps in DataKey).
+        /// </summary>
+        protected ViewNode()
+        {
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

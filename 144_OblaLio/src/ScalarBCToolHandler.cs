@@ -22,7 +22,7 @@ namespace OblaLio
             //cleans the tool after escape from dimension editbox
             if (isPostCommandExecute) return;
 
-            if (ToolSelectionMode != ToolSelectionMode.SelectInModel) return;
+            if (ToolSelectionMode != SelectionMode.SelectInModel) return;
             // A change caused by clicking one of the tool's own selection points keeps the current
             // dimension.
             if (e.OldSelection != null && e.OldSelection.Intersect(CurrentContext.SelectionPoints).Any())

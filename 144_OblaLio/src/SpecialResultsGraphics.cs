@@ -62,6 +62,53 @@ namespace OblaLio
             _rhGraphicsApi.DrawComposite(bufferId, depthId, isMultiSampled);
         }
 
+        /// <summary>
+        /// The results engine draws its whole scene in this one composite pass; a sample count
+        /// above one means the buffer is multisampled.
+        /// </summary>
+        public void DrawComposite(uint bufferId, uint depthId, int sampleCount)
+        {
+            DrawComposite(bufferId, depthId, sampleCount > 1);
+        }
+
+        public bool UseDrawComposite => true;
+
+        public bool BeginScene()
+        {
+            return true;
+        }
+
+        public void EndScene()
+        {
+        }
+
+        /// <summary>
+        /// Nothing is drawn in the body passes: the results scene comes in the composite pass, so
+        /// it reports no opaque or transparent bodies of its own.
+        /// </summary>
+        public bool HasOpaqueBodies => false;
+
+        public bool HasTransparentBodies => false;
+
+        public void DrawOpaqueBodiesToGeometry(uint geomTarget, uint depthTarget, int sampleCount)
+        {
+        }
+
+        public void DrawOpaqueBodiesToColor(uint colorTarget, uint depthTarget, uint aoMap, int sampleCount)
+        {
+        }
+
+        public void DrawOpaqueBodiesToColor(uint colorTarget, uint depthTarget, int sampleCount)
+        {
+        }
+
+        public void DrawTransparentBodiesToColor(uint colorTarget, uint depth, int sampleCount)
+        {
+        }
+
+        /// <summary>The composite is drawn at the size of the buffer it is given.</summary>
+        public double ScaleFactor => 1.0;
+
         public void DrawUI(uint bufferId, uint depthId, bool isMultiSampled)
         {
             _rhGraphicsApi.DrawUI(bufferId, depthId, isMultiSampled);

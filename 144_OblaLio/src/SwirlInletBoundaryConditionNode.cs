@@ -46,7 +46,7 @@ namespace OblaLio
         if (!HasTimeDataDataDefinition)
         {
           double value = GetBcValue(out bool isFree);
-          this.linkLabel = (MinimalHelper.Instance.IsMinimalSr) ? this.minimalLinkLabelFormatString : this.linkLabelFormatString;
+          this.linkLabel = (MinimalHelper.Instance.IsMinimalSr) ? this.minimalLinkLabelFormatString : linkLabelFormatString;
           string valueString = SpecialResultsModule.GetValueInfoForBCType(Subject.Type, subNodeType).Format(value, BoundaryConditionNode.Units);
           hyperlink = string.Format(linkLabel, linkLabelUrl, valueString);
         }

@@ -65,11 +65,12 @@ namespace OblaLio
         bool IHyperlinkNode.TrySetValue(string hyperlinkName, string value)
         {
             // Empty input counts as success but leaves the frequency unchanged.
+            double parsedValue;
             if (string.IsNullOrEmpty(value))
             {
                 return true;
             }
-            else if (!FrequencyValueInfo.Instance.TryParse(value, this.Units, out double parsedValue))
+            else if (!FrequencyValueInfo.Instance.TryParse(value, this.Units, out parsedValue))
             {
                 return false;
             }

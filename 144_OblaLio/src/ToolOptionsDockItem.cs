@@ -25,6 +25,20 @@ namespace OblaLio
         private IToolOptionsProvider provider;
         private Control toolOptionsControl;
 
+        /// <summary>
+        /// Follows the active view, whose tool provider tells of tool changes. In embedded mode
+        /// Control is a plain host for the options UI.
+        /// </summary>
+        public ToolOptionsDockItem()
+            : base("toolOptionsDockItem")
+        {
+            watchView = new WatchActiveView(OnActiveSceneChanged);
+            if (ApplicationHelper.Instance.IsEmbedded)
+                Control = new System.Windows.Forms.Panel();
+            if (InteractionWindow.ActiveWindow != null)
+                OnActiveSceneChanged(this, null);
+        }
+
         public Control ToolOptionsControl
         {
             get

@@ -28,6 +28,14 @@ namespace OblaLio.UserInterface
       get { return this.bcValue; }
     }
 
+    /// <summary>
+    /// The form without a distance, which the other callers pass as 0.
+    /// </summary>
+    public bool Update(IEvaluation eval, INominalBoundaryCondition bc)
+    {
+      return Update(eval, bc, 0);
+    }
+
     public bool Update(IEvaluation eval, INominalBoundaryCondition bc, double distance)
     {
       // When nothing is selected, the edited condition's first evaluation decides where the
