@@ -131,7 +131,7 @@ namespace OblaLio
         {
         }
 
-        public SetFlag( Flag flag, bool newValue, bool autoDispose = true )
+        public SetFlag( Flag flag, bool value, bool autoDispose = true )
         {
             Argument.IsNotNull( "flag", flag );
             this.flag = flag;
@@ -139,7 +139,7 @@ namespace OblaLio
             // The old value is captured before the new value is applied, so disposing returns the
             // flag to its state before construction.
             this.oldValue = flag.Value;
-            flag.Value = newValue;
+            flag.Value = value;
         }
 
         /// <summary>

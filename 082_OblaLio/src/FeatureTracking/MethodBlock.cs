@@ -59,5 +59,16 @@ namespace OblaLio.Commands.FeatureTracking
                 value = Convert.ToDouble(value);
             return true;
         }
+
+        /// <summary>
+        /// The return type the parse of the script gives (none while no type derivation is made for a block).
+        /// </summary>
+        public TypeDerivationContracts.Types.IParsedType __ReflectedType => __ScriptInfo?.ReturnType;
+
+        /// <summary>
+        /// The .NET type of the value the method last gave, as a script instance type.
+        /// </summary>
+        public TypeDerivationContracts.Types.IParsedType __RuntimeType =>
+            __Value == null ? null : new IronPythonTypeDerivationEngine.Types.ReflectedInstanceType(__Value.GetType());
     }
 }

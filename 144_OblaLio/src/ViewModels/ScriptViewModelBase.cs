@@ -15,10 +15,6 @@ using System.Linq;
 using System.Windows.Controls.Ribbon;
 using System.Windows.Threading;
 using RalvoLio.ViewModels;
-using ApplicationID = Melmedex.Common.Application.ApplicationID;
-using MelmedexApplicationbase = Melmedex.Common.Application.MelmedexApplicationBase;
-using MelmedexApplicationGui = Melmedex.Common.Application.MelmedexApplicationGui;
-using ApplicationParameters = Melmedex.Common.Application.ApplicationParameters;
 
 namespace OblaLio.ViewModels
 {

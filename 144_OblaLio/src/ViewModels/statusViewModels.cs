@@ -326,7 +326,7 @@ namespace OblaLio.ViewModels
 
         public StatusHistoryItemType Type
         {
-            get { return status.Type; }
+            get { return (StatusHistoryItemType)status.Type; }
         }
 
         public StatusEventArgs Status

@@ -7,5 +7,11 @@ namespace OblaLio.Scripting
     public interface IHasValueBlock
     {
         object __Value { get; }
+
+        /// <summary>The type the block's script is derived to give, when type derivation knows it; else null.</summary>
+        TypeDerivationContracts.Types.IParsedType __ReflectedType { get; }
+
+        /// <summary>The type of the value the block gave when it last ran; null before it has a value.</summary>
+        TypeDerivationContracts.Types.IParsedType __RuntimeType { get; }
     }
 }

@@ -1106,6 +1106,78 @@ namespace OblaLio.ViewModels.Script
         }
 
         /// <summary>
+        /// The Custom button swaps the parameter's own controls for the raw-code text box that
+        /// BuildCustomControl gives a value type without a dedicated control, so any expression
+        /// can be typed in. Journal = false as the Open button: the value change itself is made
+        /// through ChangeParameterValueCommand by the text box.
+        /// </summary>
+        private static void AddCustomButton(IScriptParameter parameter, OptionContainerViewModel model, IFeatureTrackUpdateable updateable, IFeatureTrackBlockContext context)
+        {
+            var commandName = $"{parameter.Moniker}:Custom";
+            UICommandManager.Instance.RemoveUICommand(commandName);
+            var cmd = new UICommand
+            {
+                CommandName = commandName,
+                Hint = parameter.Doc,
+                Journal = false
+            };
+            UICommandManager.Instance.UICommands.Add(cmd);
+            cmd.Execute += (sender, args) =>
+            {
+                model.Options.Clear();
+                AddCustomTextBox(parameter, model, updateable, context);
+            };
+            cmd.Update += updateable.CommandUpdate;
+            var avm = new OptionButtonViewModel()
+            {
+                Command = CommandViewModel.Create(cmd),
+                Text = "Custom"
+            };
+            model.Options.Add(avm);
+        }
+
+        /// <summary>
+        /// A selection parameter shows a Select button: it adds the selection the parameter holds
+        /// to the active selection, as selecting a selection block does; a selection that cannot
+        /// be added is ignored.
+        /// </summary>
+        private static void AddSelectionViewModel(IScriptParameter parameter, OptionContainerViewModel model, IFeatureTrackUpdateable updateable, IFeatureTrackBlockContext context)
+        {
+            var commandName = $"{parameter.Moniker}:Selection";
+            UICommandManager.Instance.RemoveUICommand(commandName);
+            var cmd = new UICommand
+            {
+                ToolkitImageResource = "ArrowCursorIcon",
+                CommandName = commandName,
+                Hint = parameter.Doc,
+                Journal = false
+            };
+            UICommandManager.Instance.UICommands.Add(cmd);
+            cmd.Execute += (sender, args) =>
+            {
+                if (!parameter.Moniker.TryResolve(context, out IFeatureTrackObject obj))
+                    return;
+                if (!((obj as IScriptParameter)?.Value is IPrimitiveExpressionValue value) || !(value.Value is IScriptSelectionBase selection))
+                    return;
+                try
+                {
+                    selection.AddToActive();
+                }
+                catch
+                {
+                    // ignore
+                }
+            };
+            cmd.Update += updateable.CommandUpdate;
+            var avm = new OptionButtonViewModel()
+            {
+                Command = CommandViewModel.Create(cmd),
+                Text = "Select"
+            };
+            model.Options.Add(avm);
+        }
+
+        /// <summary>
         /// The drop-down is cached per moniker. On each call its children are rebuilt from the
         /// composite's sub-parameters, passing it as parent so nested composites fall back to text
         /// boxes.

@@ -1,5 +1,4 @@
 using System;
-using Melmedex.Core;
 using BriveVik;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;

@@ -28,7 +28,7 @@ namespace OblaLio.ViewModels.Structure
 
             // Assumes the structure panel item is a StructureDockItem; any other type makes the
             // cast yield null and the next access throw.
-            var structureViewPanelPanel = (MainForm.Instance.GetPanelItem(OblaLio.Api.V212.Panel.Structure) as StructureDockItem).structureViewPanelPanel;
+            var structureViewPanelPanel = (MainForm.Instance.GetPanelItem(OblaLio.Panel.Structure) as StructureDockItem).structureViewPanelPanel;
 
             if (enable)
             {

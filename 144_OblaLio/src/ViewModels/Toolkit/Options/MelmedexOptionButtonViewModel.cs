@@ -43,6 +43,23 @@ namespace OblaLio.ViewModels.Toolkit.Options
 
         public event EventHandler CheckedChanged;
 
+        /// <summary>
+        /// The check box runs the UI command checkBoxCommandName (passed where other inputs pass a
+        /// label) and takes the label column's place; the value follows the slider when the drag
+        /// ends.
+        /// </summary>
+        public MelmedexOptionNumericTextBoxWithCheckViewModel(string journalActionName, IHasIsActive hasIsActive, string checkBoxCommandName, OblaLio.UserInterface.OptionValueType valueType, bool showSlider)
+            : base(journalActionName, hasIsActive, checkBoxCommandName, valueType, showSlider, false)
+        {
+            _checkBox = new MelmedexOptionCheckBoxViewModel(checkBoxCommandName);
+            _column = new OptionContainerViewModel();
+            _column.Options.Add(_checkBox);
+            // The base asked for the label column before the check box was made.
+            Options[0] = _column;
+            _checkBox.CheckedChanged += CheckBoxCheckedChanged;
+            TextBox.Enabled = _checkBox.Checked;
+        }
+
         public bool Checked
         {
             get => _checkBox.Checked;
@@ -73,7 +90,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
         }
     }
 
-    internal class MelmedexOptionCheckBoxViewModel : MelmedexOptionCommandViewModel, IOptionCheckBoxViewModel
+    internal class MelmedexOptionCheckBoxViewModel : MelmedexOptionCommandViewModel, IOptionCheckBoxViewModel, ICheckBoxOption
     {
         private string _text;
         private ICommand _command;
