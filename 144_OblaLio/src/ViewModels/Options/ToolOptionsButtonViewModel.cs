@@ -79,6 +79,26 @@ namespace OblaLio.ViewModels.Options
         }
         #endregion
 
+        /// <summary>
+        /// A button for the UI command commandName. The styles that name text (text only, image
+        /// and text) show the text whatever the image; the others show it only while the command
+        /// has no image (see <see cref="ShowText"/>).
+        /// </summary>
+        public ToolOptionsButtonViewModel(string commandName, OptionButtonStyle style)
+            : base(commandName)
+        {
+            this.Command = CommandViewModel.Create(this.command);
+            this._SubItems = new ObservableCollection<IOption>();
+            this._SubItems.CollectionChanged += SubItems_CollectionChanged;
+            this.Items = new ObservableCollection<IToolOptionsBaseViewModel>();
+            this.ShowText = style == OptionButtonStyle.TextOnlyAlways || style == OptionButtonStyle.ImageAndText || style == OptionButtonStyle.NormalWithImageAndText;
+            if (Command != null)
+            {
+                this.ShowImage = Command.Image != null || !string.IsNullOrEmpty(Command.ImageKey);
+                Command.PropertyChanged += Command_PropertyChanged;
+            }
+        }
+
         private void Command_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             // ShowText depends on the command's Image and ImageKey, so changes to either must
@@ -97,7 +117,7 @@ namespace OblaLio.ViewModels.Options
                 // Detaches from the sub-item collection and the command after the base class is
                 // disposed.
                 this._SubItems.CollectionChanged -= SubItems_CollectionChanged;
-                Command.PropertyChanging -= Command_PropertyChanged;
+                Command.PropertyChanged -= Command_PropertyChanged;
                 this.Command = null;
             }
         }
@@ -323,11 +343,11 @@ namespace OblaLio.ViewModels.Options
         /// The CommandViewModel wraps the command resolved by the base constructor, so it must be
         /// created after base(commandName).
         /// </summary>
-        public ToolOptionsCheckBoxViewModel(string commandName, bool isRadio = false)
+        public ToolOptionsCheckBoxViewModel(string commandName, bool isRadioButton = false)
             : base(commandName)
         { 
             this.Command = CommandViewModel.Create(this.command); 
-            this.IsRadio = isRadio;
+            this.IsRadio = isRadioButton;
         }
 
         protected override void Dispose(bool disposing)

@@ -25,6 +25,31 @@ namespace OblaLio.ViewModels.Options
 
 		#endregion
 
+		/// <summary>
+		/// A numeric text box (as ToolOptionsNumericInputViewModel builds it) after a check box, or
+		/// a radio button with isRadioButton, for the UI command checkUICommandName; the text box is
+		/// enabled only while that command is checked.
+		/// </summary>
+		public ToolOptionsCheckedTextBoxViewModel(OptionValueType valueType, string label, bool showSlider, bool updateOnSlide, string checkUICommandName, string journalActionName, IHasIsActive hasIsActive, bool isRadioButton)
+		{
+			updating = new Flag();
+			_TextBox = new ToolOptionsNumericInputViewModel(valueType, label, showSlider, updateOnSlide, journalActionName, hasIsActive);
+			_TextBox.PropertyChanged += routed_PropertyChanged;
+			_TextBox.ValueChanged += routed_ValueChanged;
+			_TextBox.PreValidate += routed_PreValidate;
+			_TextBox.ValidationChange += routed_ValidationChange;
+			_TextBox.EnterPreview += routed_EnterPreview;
+			_TextBox.LeavePreview += routed_LeavePreview;
+			_CheckBox = new ToolOptionsCheckBoxViewModel(checkUICommandName, isRadioButton);
+			check = UICommandManager.Instance.GetUICommand(checkUICommandName);
+			if (check != null)
+			{
+				check.Execute += Check_Execute;
+				check.Update += Check_Update;
+				Check_Update(check, EventArgs.Empty);
+			}
+		}
+
 		#region Methods
 
 		/// <summary>

@@ -34,6 +34,38 @@ namespace OblaLio.ViewModels.Options
 		protected bool _IsUserModified;
 		private Flag validating;
 
+		/// <summary>
+		/// A label and a numeric text box of valueType; entered text is journaled under
+		/// journalActionName and replayed only while hasIsActive is active. With showSlider a
+		/// drop-down slider (journaled under the action name with "Slider" appended) moves the value:
+		/// while it is dragged with updateOnSlide, otherwise when the drag ends.
+		/// </summary>
+		public ToolOptionsNumericInputViewModel(OptionValueType valueType, string label, bool showSlider, bool updateOnSlide, string journalActionName, IHasIsActive hasIsActive)
+		{
+			_ValueType = valueType;
+			this.hasIsActive = hasIsActive;
+			userInitiated = new Flag();
+			validating = new Flag();
+			enterTextAction = new JournalExecutableAction(journalActionName);
+			enterTextAction.Execute += EnterTextAction_Execute;
+			Label = new ToolOptionsLabelViewModel(label);
+			if (showSlider)
+			{
+				ToolOptionsDropdownSliderViewModel<double> slider = new ToolOptionsDropdownSliderViewModel<double>(journalActionName + "Slider", hasIsActive);
+				slider.ValueBeforeChange += SliderValueBeforeChange;
+				if (updateOnSlide)
+				{
+					slider.ValueChanging += SliderValueChanging;
+				}
+				else
+				{
+					slider.ValueChanged += SliderValueChanging;
+				}
+				slider.ValueChanged += SliderValueChanged;
+				Slider = slider;
+			}
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			base.Dispose(disposing);

@@ -38,6 +38,17 @@ namespace OblaLio.ViewModels.Options
         {
         }
 
+        /// <summary>
+        /// A slider with no UI command of its own: each slide is journaled under journalActionName
+        /// and replayed only while hasIsActive is active.
+        /// </summary>
+        public ToolOptionsSliderViewModel(string journalActionName, IHasIsActive hasIsActive)
+        {
+            this.hasIsActive = hasIsActive;
+            this.journalAction = new JournalExecutableAction(journalActionName);
+            this.journalAction.Execute += journalAction_Execute;
+        }
+
         #region Disposal
 
         protected override void Dispose(bool disposing)

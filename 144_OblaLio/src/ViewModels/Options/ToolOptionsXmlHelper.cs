@@ -164,6 +164,11 @@ namespace OblaLio.ViewModels.Options
 
     internal class ToolOptionsXmlComboBoxViewModel : ToolOptionsComboBoxViewModel<string>
     {
+        public ToolOptionsXmlComboBoxViewModel(CT_Combobox xsd)
+            : base(xsd)
+        {
+        }
+
         protected override void CommandUpdated(UICommand sender)
         {
             // Item lists are compared as strings and in order. When the list changed, it is
@@ -232,6 +237,11 @@ namespace OblaLio.ViewModels.Options
 
     internal class ToolOptionsXmlSliderViewModel : ToolOptionsSliderViewModel<int>
     {
+        public ToolOptionsXmlSliderViewModel(CT_Slider xsd)
+            : base(xsd)
+        {
+        }
+
         protected override void CommandUpdated(UICommand sender)
         {
             // The command is expected to carry slider state.
@@ -288,6 +298,13 @@ namespace OblaLio.ViewModels.Options
 
     internal class ToolOptionsXmlButtonViewModel : ToolOptionsButtonViewModel
     {
+        /// <summary>
+        /// The button of a tool options XML entry: its command, in the style the entry names.
+        /// </summary>
+        public ToolOptionsXmlButtonViewModel(CT_Button xsd)
+            : base(xsd.command, GetStyle(xsd))
+        {
+        }
 
         /// <summary>
         /// Any style other than the two named ones falls back to ImageOnly.
