@@ -27,9 +27,7 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Script;
 using ScriptEditorContracts.ViewModels;
 using ScriptEditorControls.HelperTypes;
-using RuntimeHelper = ScriptFoundation.Common.RuntimeHelper;
-using SessionContext = OblaLio.UserInterface.SessionContext;
-using TokenStoreSpan = ScriptFoundation.Services.TokenStoreSpan;
+using RuntimeHelper = OblaLio.RuntimeHelper;
 using ScriptEditorViewModels.ViewModels;
 using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 

@@ -7,6 +7,26 @@ namespace OblaLio.ViewModels.Generic
 {
     internal class CockpitAppearanceHelper : IDisposable
     {
+        /// <summary>
+        /// Made by the view models instance with itself and its appearance manager. Outside
+        /// minimal mode it follows the skin and the cockpit incubator option (Dispose detaches
+        /// them again); the appearance is applied when the main form is ready.
+        /// </summary>
+        public CockpitAppearanceHelper(IViewModelsInstance viewModels, IAppearanceManagerViewModel appearance)
+        {
+            _viewModels = viewModels;
+            _appearance = appearance;
+            if (!MinimalHelper.Instance.IsMinimalSr)
+            {
+                _appearance.SkinIdChanged += this.Appearance_SkinIdChanged;
+                IncubatorOption.IncubatorOptionChanged += this.IncubatorOption_IncubatorOptionChanged;
+            }
+            if (MainForm.Instance != null)
+            {
+                MainForm.Instance.Ready += MainForm_Ready;
+            }
+        }
+
         public void Dispose()
         {
             // Handlers are detached only when not in minimal mode.
@@ -271,8 +291,8 @@ namespace OblaLio.ViewModels.Generic
             }
         }
         private AppearanceSkinKey _previous;
-        private readonly IAppearanceManagerViewModel _appearance = Container.Resolve<IAppearanceManagerViewModel>();
-        private readonly IViewModelsInstance _viewModels = Container.Resolve<IViewModelsInstance>();
+        private readonly IAppearanceManagerViewModel _appearance;
+        private readonly IViewModelsInstance _viewModels;
         private System.Drawing.Color? firstLayer;
         private System.Drawing.Color? background;
         private System.Drawing.Color? gridLine;

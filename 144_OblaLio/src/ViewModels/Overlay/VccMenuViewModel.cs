@@ -20,6 +20,7 @@ using Control = System.Windows.Controls.Control;
 using Image = System.Windows.Controls.Image;
 using DrawingColor = System.Drawing.Color;
 using Point = System.Windows.Point;
+using OptionBaseViewModel = Melmedex.Toolkit.Wpf.ViewModels.Options.OptionBaseViewModel;
 
 namespace OblaLio.ViewModels.Overlay
 {

@@ -1355,7 +1355,7 @@ namespace OblaLio.ViewModels.Script
         {
             // The focus event is always raised through the main-thread queue, whichever thread set
             // Executing.
-            ScriptHelper.ExecuteAllOnMainThread(new System.Threading.Tasks.Task(() =>
+            ScriptHelper.ExecuteAllOnMainThread(new OblaLio.Task(() =>
             {
                 FocusEvent?.Invoke(this, EventArgs.Empty);
             }));
@@ -2165,6 +2165,24 @@ namespace OblaLio.ViewModels.Script
         {
             private readonly FeatureTrackBlockViewModel _vm;
 
+            /// <summary>
+            /// The block's undo state as it stands now: its script state (the model state a run
+            /// gives it), its model state and undo step, the temporary step the previous block keeps
+            /// for that model state, and its neighbours.
+            /// </summary>
+            public FeatureTrackUndoState(FeatureTrackBlockViewModel vm)
+            {
+                _vm = vm;
+                Block = vm as IFeatureTrackUpdateable;
+                BlockState = vm.ScriptState;
+                ModelState = vm.ModelState;
+                ModelStep = vm.ModelUndoStep;
+                PreviousBlock = vm.GetPreviousBlockFlattened(true, false) as IFeatureTrackUpdateable;
+                NextBlock = vm.NextBlock as IFeatureTrackUpdateable;
+                ModelTemp = (PreviousBlock as IOblaLioFeatureTrackBlockViewModel)?.GetTempStep(vm.ModelState);
+                RegenerateRequired = vm.RegenerateRequired;
+            }
+
             public IFeatureTrackUpdateable Block { get; }
             public string BlockState { get; }
             public string ModelState { get; }
@@ -2226,6 +2244,26 @@ namespace OblaLio.ViewModels.Script
                     return;
                 }
                 undo(ListHelper.List<IFeatureTrackUndoStep>(step));
+            }
+
+            /// <summary>
+            /// The model step joins the block's undo step for its model state, and the temporary
+            /// step joins the one the previous block keeps for that state (an undoable step there is
+            /// merged, as OnRunComplete does; otherwise the new one takes its place).
+            /// </summary>
+            public void MergeToLast(IFeatureTrackUndoStep temp, IFeatureTrackUndoStep modelStep)
+            {
+                if (modelStep != null)
+                {
+                    var current = _vm.ModelUndoStep;
+                    _vm.StateUndoStep = new Tuple<string, IFeatureTrackUndoStep>(_vm.ModelState, current?.Undoable == true ? current.Merge(modelStep) : modelStep);
+                }
+
+                if (temp != null && PreviousBlock is IOblaLioFeatureTrackBlockViewModel prev)
+                {
+                    var step = prev.GetTempStep(_vm.ModelState);
+                    prev.SetTempStep(_vm.ModelState, step?.Undoable == true ? step.Merge(temp) : temp);
+                }
             }
 
             public void UpdateModel(string newModelState, bool keepUndo)

@@ -59,6 +59,22 @@ namespace OblaLio.ViewModels.Script
         private string _displayText;
 
         /// <summary>
+        /// An imported CAD parameter of block, listed under name: added as the parameter says,
+        /// its display text the name and value as UpdateOnRun gives it.
+        /// </summary>
+        public FeatureTrackImportedParameterViewModel(string name, ICADParameter parameter, IFeatureTrackManager manager, IFeatureTrackBlockViewModel block)
+        {
+            Name = name;
+            _parameter = parameter;
+            _manager = manager;
+            _block = block;
+            _added = parameter.Added;
+            DisplayText = _parameter.AllowEdit == 1
+                    ? $"{Name} ({Value})"
+                    : $"{Name} (Readonly {Value})";
+        }
+
+        /// <summary>
         /// Links the block back to this parameter and copies the script's value into Value whenever
         /// the block script changes.
         /// </summary>

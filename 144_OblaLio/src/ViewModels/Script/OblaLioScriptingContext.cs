@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using TypeDerivationContracts.Types;
+using OblaLioInterpreter = Melmedex.HistoryTracking.Scripting.OblaLioInterpreter;
 
 namespace OblaLio.ViewModels.Script
 {

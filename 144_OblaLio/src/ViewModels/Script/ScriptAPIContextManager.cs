@@ -243,7 +243,7 @@ namespace OblaLio.ViewModels.Script
         /// <summary>
         /// Opens an editor when a script variable that refers to a smart variable is clicked.
         /// </summary>
-        private class ClickHandler : IIdentifierClickHandler
+        private class ClickHandler : IIdentifierClickHandler, IService
         {
             private readonly IViewModelsInstance _viewModels;
 
