@@ -20,5 +20,15 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
             get { return _options; }
             set { SetProperty(ref _options, value); }
         }
+
+        private string _guidedHelpKey;
+        /// <summary>
+        /// The guided help entry shown for the row (the program's overlay help id).
+        /// </summary>
+        public string GuidedHelpKey
+        {
+            get { return _guidedHelpKey; }
+            set { SetProperty(ref _guidedHelpKey, value); }
+        }
     }
 }
