@@ -121,7 +121,7 @@ namespace OblaLio.ViewModels
         /// Instance_TrackingStep clamps before assigning, so the range holds for values set from
         /// there.
         /// </summary>
-        [Range(0, 100)]
+        [System.ComponentModel.DataAnnotations.Range(0, 100)]
         public int Value
         {
             get { return _Value; }
