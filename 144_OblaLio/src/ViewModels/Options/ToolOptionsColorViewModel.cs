@@ -99,6 +99,19 @@ namespace OblaLio.ViewModels.Options
         /// </summary>
         private static readonly WindowsColor[] paletteColors;
 
+        /// <summary>
+        /// A colour pick over the shared palette: picks are journaled under journalActionName and
+        /// replayed only while hasIsActive is active; customCommand, when given, is the Custom entry.
+        /// </summary>
+        public ToolOptionsColorViewModel(string journalActionName, UserInterface.IHasIsActive hasIsActive, OblaLio.UICommands.UICommand customCommand)
+        {
+            this.hasIsActive = hasIsActive;
+            this.journalAction = new Journal.JournalExecutableAction(journalActionName);
+            this.journalAction.Execute += JournalAction_Execute;
+            Palette = new ObservableCollection<WindowsColor>(paletteColors);
+            Custom = customCommand == null ? null : CommandViewModel.Create(customCommand);
+        }
+
         private readonly Journal.JournalExecutableAction journalAction;
 
         private readonly UserInterface.IHasIsActive hasIsActive;
