@@ -1,5 +1,4 @@
 using System;
-using RalvoLio.ViewModels.Immersive;
 using OblaLio.UserInterface;
 
 namespace OblaLio

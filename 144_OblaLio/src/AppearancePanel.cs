@@ -1,4 +1,3 @@
-using RalvoLio.Controls.Immersive;
 using OblaLio.UserInterface;
 using OblaLio.SessionCore;
 using OblaLio.UIFoundation;

@@ -692,6 +692,19 @@ namespace OblaLio
         partial class CommandAnimator : Animator<double>
         {
             readonly IAnimatedCommand command;
+
+            /// <summary>
+            /// Steps the command's ratio from 0 to 1 in numberSteps steps, one each animation tick;
+            /// Animate returns when the last step is done. With skipToEnd only the last step is
+            /// applied.
+            /// </summary>
+            public CommandAnimator(IAnimatedCommand command, int numberSteps, bool skipToEnd)
+                : base(0.0, 1.0, numberSteps, Animator.TickInterval, true, skipToEnd)
+            {
+                this.command = command;
+                Step += Animator_Step;
+            }
+
             /// <summary>
             /// Applies the command at the current ratio. A redraw is forced only for intermediate
             /// frames. The final frame at ratio 1 is left to the normal refresh.

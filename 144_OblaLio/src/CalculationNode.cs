@@ -29,6 +29,13 @@ namespace OblaLio
             }
         }
 
+        public CalculationNode(ISpecialResultsCalculation subject)
+            : base(subject.Name)
+        {
+            this.subject = subject;
+            this.Image = ImageResources.SrCalculation;
+        }
+
         public ISpecialResultsCalculation Subject
         {
             get

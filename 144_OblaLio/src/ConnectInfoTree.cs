@@ -21,6 +21,19 @@ namespace OblaLio
             set { id = value; }
         }
         /// <summary>
+        /// A row of the participant list: the participant's name (with the dot of its model status),
+        /// the flag column left empty, and its status as the action.
+        /// </summary>
+        public ParticipantNode(string id, ConnectParticipant participant)
+            : base(participant.Name)
+        {
+            this.id = id;
+            Image = participant.ModelStatus == ConnectParticipant.ModelStatusType.Good ? connectGreenDot : connectRedDot;
+            Cells.Add(new Cell(string.Empty));
+            Cells.Add(new Cell(participant.Status));
+        }
+
+        /// <summary>
         /// Static, so both images are shared by every ParticipantNode.
         /// </summary>
         private static System.Drawing.Image connectGreenDot = Properties.ImageResources.ConnectGreenDot;

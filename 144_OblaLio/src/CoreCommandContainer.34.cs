@@ -559,7 +559,7 @@ namespace OblaLio
 			if (this.ActiveRootContext == null)
 				return;
 
-			MainForm.ApplySelectedFill( FillStyle.MetalOpaque, FillStyle.Opaque );
+			MainForm.ApplySelectedFill( FillStyle.OpaqueMetal, FillStyle.Opaque );
 		}
 
 		private void OnClearColorAttribute( object sender, UICommandEventArgs e )

@@ -10,7 +10,6 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using RalvoLio.ViewModels.Immersive;
 
 namespace OblaLio
 {

@@ -484,7 +484,7 @@ namespace OblaLio {
                         if (ctrlCageBody != null) {
                            var layer = nominalBody.Layer;
                            NominalBody.CreateComplete(
-                              doc, ctrlCageBody, "SubDControlCage", layer, System.Drawing.Color.LightBlue, fillStyle: FillStyle.WireFrame
+                              doc, ctrlCageBody, "SubDControlCage", layer, System.Drawing.Color.LightBlue, fillStyle: FillStyle.Wireframe
                               );
                            // Section view is switched off whenever a cage is created so the
                            // wireframe cage is not clipped.

@@ -104,7 +104,7 @@ namespace OblaLio
 				}
 				// The note's frame is replaced by one tied to the derived point, placed off the
 				// anchor on the sheet and kept upright.
-				AnnotationConnectionFrame newFrame = AnnotationConnectionFrame.CreateAndShiftLocation(this.note, new AnnotationOnDatumAndGeometryFrame(null, derivedPointGeometry, Frame.World, FramePlacementOption.OffAnchor | FramePlacementOption.OnSheet, FrameOrientationOption.Upright, null), CenterConnectPointTag.StandardTag);
+				AnnotationConnectionFrame newFrame = AnnotationConnectionFrame.CreateAndShiftLocation(this.note, new AnnotationOnDatumAndGeometryFrame(null, derivedPointGeometry, Frame.World, FramePlacementOption.OffsetFromReferencePoint | FramePlacementOption.Project, FrameOrientationOption.Fixed, null), CenterConnectPointTag.StandardTag);
 				this.note.EvaluatedFrame = newFrame;
 			}
 

@@ -2784,6 +2784,17 @@ namespace OblaLio
             public partial class CutPlaneTranslateHandle : TranslateHandle, IClickInteractionHandler,
                 IMultipleClickInteractionHandler, IInteractionHandler, IDrag, ISpecialResultsHandle
             {
+                /// <summary>
+                /// The cut plane's handle: moves the plane along linearTrack (its normal through
+                /// location). The axis is this file's HandleAxis, of the same X, Y, Z values as the
+                /// transform handle's.
+                /// </summary>
+                public CutPlaneTranslateHandle(IInteractionWindow window, IPlane snapPlane, Point3D location,
+                    ILine linearTrack, double length, HandleAxis handleAxis)
+                    : base(window, snapPlane, location, linearTrack, length, (OblaLio.UserInterface.HandleAxis)handleAxis)
+                {
+                }
+
                 public bool MouseInHandle { get; set; }
 
                 public bool AllowPreselection

@@ -240,6 +240,39 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// The form of one condition: the grids and the chart are set up, then filled from the
+        /// condition (a condition without time data starts with its value at time 0). The form
+        /// follows solver, unit and command changes until it is disposed.
+        /// </summary>
+        private EditTimeVaryingBcValuesForm(INominalBoundaryCondition bc)
+        {
+            this.bc = bc;
+            this.bcQuantities = BcQuantityHelper.GetQuantitiesFromBc(bc);
+            this.uiInUpdate = new Flag();
+            this.chartInUpdate = new Flag();
+            this.ignoreValueChange = new Flag();
+
+            InitializeComponent();
+            titleFont = this.titleLabel.Font;
+            this.Text = this.titleLabel.Text = this.GetDialogTitle();
+
+            this.PopulateInterpolationTypeComboBox();
+            this.InitializeTimeValueDataGridView();
+            this.InitializeIntervalDataGridView();
+            this.InitializeChart();
+
+            if (!this.LoadDataFromBc())
+            {
+                this.InsertDefaultFirstRow();
+                this.OnDataChange();
+            }
+
+            MainForm.Instance.SpecialResults.SessionChanged += this.SolverChanged;
+            ApolloUnitsSettings.UnitsChanged += this.ApolloUnitsSettings_UnitsChanged;
+            OblaLio.UserInterface.Session.Current.CommandCompleted += this.Current_CommandCompleted;
+        }
+
         private string GetDialogTitle()
         {
             if (!string.IsNullOrEmpty(this.bc.Name))

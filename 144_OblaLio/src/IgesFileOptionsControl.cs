@@ -44,26 +44,26 @@ namespace OblaLio
             // If neither import option is checked, the stored method keeps its previous value.
             if (useFacewiseConnectionsRadioButton.Checked)
             {
-                settings.ImportIgesMethod =  ImportMethod.Facewise;
+                settings.ImportIgesMethod =  ImportMethod.UseFacewiseConnections;
             }
             else if (importFacesIndependentlyRadioButton.Checked)
             {
-                settings.ImportIgesMethod =  ImportMethod.Standalone;
+                settings.ImportIgesMethod =  ImportMethod.ImportFacesIndependently;
             }
 
             // Disabled buttons still report Checked, so the body type is saved even with the JAMA
             // subset on. If none is checked, the stored value stays unchanged.
             if (exportScBodyAsMSBORadioButton.Checked)
             {
-                settings.ExportBodyType = IgesExportBodyType.Msbo;
+                settings.ExportBodyType = IgesExportBodyType.MSBO;
             }
             else if (exportScBodyAsTrimmedSurfacesRadioButton.Checked)
             {
-                settings.ExportBodyType = IgesExportBodyType.Trimmed;
+                settings.ExportBodyType = IgesExportBodyType.TrimmedSurfaces144;
             }
             else if (exportScBodyAsBoundedSurfacesRadioButton.Checked)
             {
-                settings.ExportBodyType = IgesExportBodyType.Bounded;
+                settings.ExportBodyType = IgesExportBodyType.BoundedSurfaces143;
             }
 
             return base.SaveChanges();

@@ -77,6 +77,36 @@ namespace OblaLio
         ToolStripStatusLabel toolStripStatusLabel;
         GroupBox compareGroupBox2;
 
+        /// <summary>
+        /// The dialog over the three images, in the comparison view, with the default comment for
+        /// the expected image's file; the user name and the check-in choice are those of the last
+        /// dialog.
+        /// </summary>
+        ImageCompareValidationForm(Bitmap actual, string actualFile, Bitmap expected, string expectedFile,
+                                   Bitmap difference, string diffFile)
+        {
+            this.actual = actual;
+            this.actualFile = actualFile;
+            this.expected = expected;
+            this.expectedFile = expectedFile;
+            this.difference = difference;
+            this.diffFile = diffFile;
+
+            InitializeComponent();
+
+            using (new SetFlag(ignoreCheckBoxCheckedChanged))
+            {
+                checkInAutomaticallyCheckBox.Checked = checkinAutomatically;
+                userTextBox.Text = user;
+                Mode = DisplayMode.Comparison;
+            }
+
+            commentTextBox.Text = string.Format(comment, Path.GetFileName(expectedFile));
+            updateBaseLineButton.Enabled = !string.IsNullOrEmpty(commentTextBox.Text);
+            EnableZoomControls();
+            UpdateCompositeImage();
+        }
+
         public static FormResult Show(Bitmap actual, string actualFile, Bitmap expected, string expectedFile,
                                       Bitmap difference,
                                       string diffFile, string message)

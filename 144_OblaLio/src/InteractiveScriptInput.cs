@@ -1,5 +1,4 @@
 using System;
-using RalvoLio.Controls.Immersive.Shapes;
 using OblaLio.Commands;
 using OblaLio.Core;
 using OblaLio.UICommands;

@@ -416,6 +416,22 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The DWG library the session's imports use, as the AutoCAD file options set it.
+        /// </summary>
+        public DwgImplementation DwgImport
+        {
+            get { return UserSettings.Default.FileSettings.Autocad.DwgImport; }
+        }
+
+        /// <summary>
+        /// The DWG library the session's exports use, as the AutoCAD file options set it.
+        /// </summary>
+        public DwgImplementation DwgExport
+        {
+            get { return UserSettings.Default.FileSettings.Autocad.DwgExport; }
+        }
+
+        /// <summary>
         /// How a replay places recorded mouse positions: JournalKeys.Pixel or JournalKeys.Percentage (of the
         /// view), kept in the user settings the mouse replay reads.
         /// </summary>

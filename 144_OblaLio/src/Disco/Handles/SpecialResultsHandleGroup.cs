@@ -25,6 +25,19 @@ namespace OblaLio.Disco.Handles
         private Timer handleFadeTimer;
         #endregion
 
+        /// <summary>
+        /// The group of handles handleInfo asks for, at the frame of handleData, in the active
+        /// window; the handles are shown at once.
+        /// </summary>
+        public SpecialResultsHandleGroup(IFrame startFrame, SpecialResultsMoveHandleGroupConfig handleInfo, IHandleData handleData)
+        {
+            this.window = InteractionWindow.ActiveWindow;
+            this.handleInfo = handleInfo;
+            this.HandleData = handleData;
+            this.startHandleFrame = startFrame;
+            CreateHandles();
+        }
+
         #region Properties
         public IHandleData HandleData { get; set; }
 

@@ -27,6 +27,19 @@ namespace OblaLio.Live.Handles
         public IVisualizationToolProxy Proxy { get => handleProxy; set => handleProxy = value; }
 
         /// <summary>
+        /// The group of handles handleInfo asks for, at the frame of the visualization tool's
+        /// proxy, in the active window; the handles are built at once.
+        /// </summary>
+        public SpecialResultsHandleGroup(IVisualizationToolProxy proxy, SpecialResultsMoveHandleGroupConfig handleInfo)
+        {
+            this.handleProxy = proxy;
+            this.handleInfo = handleInfo;
+            this.window = InteractionWindow.ActiveWindow;
+            this.Visible = true;
+            CreateHandles();
+        }
+
+        /// <summary>
         /// Frame as it was when the current drag began. Drags and aborts work from this value.
         /// </summary>
         public IFrame StartFrame
