@@ -6,7 +6,6 @@ using OblaLio.UserInterface;
 using System;
 
 
-using OblaLio.Document;
 using OblaLio.Properties;
 
 namespace OblaLio

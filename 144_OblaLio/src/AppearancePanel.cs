@@ -1,7 +1,6 @@
 using OblaLio.UserInterface;
 using OblaLio.SessionCore;
 using OblaLio.UIFoundation;
-using OblaLio.Utilities;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -373,7 +372,7 @@ namespace OblaLio
                 return base.CanConvertFrom(context, sourceType);
             }
 
-            public override System.ComponentModel.PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
+            public override System.ComponentModel.PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, System.Attribute[] attributes)
             {
                 return base.GetProperties(context, value, attributes);
             }

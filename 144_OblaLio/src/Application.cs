@@ -1632,7 +1632,7 @@ namespace OblaLio
             AddInManager.Instance.Register(addIn, assemblyPath, typeName);
         }
 
-        private static readonly SectionMode[] sketchModeOnly = new[] { (SectionMode)SketchSectionMode.Sketching };
+        private static readonly SectionMode[] sketchModeOnly = new[] { SectionMode.Sketch };
 
         IAddInTool IApplication.CreateTool(IInteractionWindow window, string name, SectionMode[] modes, IAddInToolCallback callback, IMouseHandler mouseHandler, IClickInteractionHandler interactionHandler, string optionsXml, RibbonVersion ribbonVersion)
         {

@@ -49,13 +49,13 @@ namespace OblaLio
 
         /// <summary>
         /// Two nodes may be selected together only when both are BoundaryConditionNodes under the
-        /// same parent, both have component Result, and both share the same BcProperty.
+        /// same parent, both are the result (no X, Y or Z component: NotApplicable), and both share the same BcProperty.
         /// </summary>
         private bool IsAllowed(Node n, Node m)
         {
             BoundaryConditionNode bcnNode = n as BoundaryConditionNode;
             BoundaryConditionNode bcnNode1 = m as BoundaryConditionNode;
-            if (bcnNode1 == null || bcnNode == null || bcnNode1.Parent != bcnNode.Parent || (bcnNode.BcVectorComponent != BcVector.Result || bcnNode1.BcVectorComponent != BcVector.Result) || bcnNode.BcProperty != bcnNode1.BcProperty)
+            if (bcnNode1 == null || bcnNode == null || bcnNode1.Parent != bcnNode.Parent || (bcnNode.BcVectorComponent != BoundaryConditionNode.BcNodeComponent.NotApplicable || bcnNode1.BcVectorComponent != BoundaryConditionNode.BcNodeComponent.NotApplicable) || bcnNode.BcProperty != bcnNode1.BcProperty)
             {
                 return false;
             }

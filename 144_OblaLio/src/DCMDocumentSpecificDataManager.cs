@@ -10,6 +10,22 @@ namespace OblaLio
     /// </summary>
     public class DCMDocumentSpecificDataManager
     {
+        /// <summary>
+        /// The document's tables, all empty.
+        /// </summary>
+        public DCMDocumentSpecificDataManager(IDocument document)
+        {
+            Document = document;
+            InterProxyTable = new Association<IMoniker<IGenericSCProxy>, IGenericDCMProxy>();
+            CurveProxyTable = new Dictionary<IMoniker<IDatum>, Association<IMoniker<IHasCurveProxy>, IMoniker<IGenericCurveProxy>>>();
+            ShadowHelpPointTable = new Dictionary<IMoniker<IGenericConstraintProxy>, IList<Point3D?>>();
+            ShadowCurveTable = new Dictionary<IMoniker<IGenericCurveProxy>, ITrimmedCurve>();
+            ShadowPatternVectorTable = new Dictionary<Pair<IHasDCMPatternDirectionShadow, int?>, Vector?>();
+            ShadowPatternAngleTable = new Dictionary<IHasDCMPatternAngleShadow, double?>();
+            DimensionLabelCountTable = new Dictionary<IMoniker<IDatum>, int?>();
+            DimensionDependencyTable = new MultiValueDictionary<IDimension, IDimension>();
+        }
+
         public IDocument Document { get; }
         /// <summary>
         /// Every table has a public setter, so callers may replace any table as a whole.

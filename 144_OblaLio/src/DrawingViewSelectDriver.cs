@@ -163,9 +163,9 @@ namespace OblaLio
                     if (currentScale.HasValue && options == currentScale.Value)
                         return;
 
-                    // Parent is never applied from here, so picking it leaves the views as they
+                    // Parent (linked to the parent view) is never applied from here, so picking it leaves the views as they
                     // are.
-                    if (options == ViewScaleOptions.Parent)
+                    if (options == ViewScaleOptions.LinkedToView)
                         return;
 
                     IDrawingView determinantView = DrawingViewHelper.FindDeterminantView(view);

@@ -838,18 +838,18 @@ namespace OblaLio
         {
             get
             {
-                if (field == null)
+                if (this.field == null)
                     return null;
-                return field.RawValue;
+                return this.field.RawValue;
             }
         }
         public virtual Type Type
         {
             get
             {
-                if (field == null)
+                if (this.field == null)
                     return null;
-                return field.RawValue.GetType();
+                return this.field.RawValue.GetType();
             }
         }
         public virtual IFieldTextReference GetTextReference()

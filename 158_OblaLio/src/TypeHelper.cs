@@ -124,6 +124,15 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The type's name as a script writes it: without its namespace, generic arguments written out
+        /// in square brackets (List[Int32]).
+        /// </summary>
+        public static string GetSimpleNameScript(this Type type)
+        {
+            return type.GetSimpleName().Replace('<', '[').Replace('>', ']');
+        }
+
+        /// <summary>
         /// The name the feature track shows for a type (a block named after its return type, the type before a
         /// parameter's name): the simple name.
         /// </summary>

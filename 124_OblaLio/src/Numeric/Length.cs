@@ -271,6 +271,15 @@ namespace OblaLio.Numeric
             return true;
         }
 
+        /// <summary>
+        /// Reads an area or, failing that, a volume typed in the units (as the form with a power reads
+        /// it with power 2, then 3).
+        /// </summary>
+        public static bool ParsePowerofLength(string text, IUnits units, out double value)
+        {
+            return ParsePowerofLength(text, units, 2, out value) || ParsePowerofLength(text, units, 3, out value);
+        }
+
         private static bool TryParseNumber(string text, out double number)
         {
             return TryParseNumber(text, CultureInfo.CurrentCulture, out number);
