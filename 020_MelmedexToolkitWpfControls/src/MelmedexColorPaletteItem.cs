@@ -121,5 +121,25 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// </summary>
         private void SelectCommandExecuted(object sender, ExecutedRoutedEventArgs e) =>
             IsSelected = !IsSelected;
+
+        /// <summary>
+        /// Identifies the IsMouseOverChanged routed event: raised (bubbling) by an item whenever its IsMouseOver
+        /// changes, so that the palette holding the items can start or stop its colour preview.
+        /// </summary>
+        public static readonly RoutedEvent IsMouseOverChangedEvent = EventManager.RegisterRoutedEvent(
+            "IsMouseOverChanged",
+            RoutingStrategy.Bubble,
+            typeof(RoutedEventHandler),
+            typeof(MelmedexColorPaletteItem));
+
+        /// <summary>
+        /// Raises <see cref="IsMouseOverChangedEvent"/> after IsMouseOver changes.
+        /// </summary>
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == IsMouseOverProperty)
+                RaiseEvent(new RoutedEventArgs(IsMouseOverChangedEvent, this));
+        }
     }
 }

@@ -28,6 +28,10 @@ namespace OblaLio
         // (below the menu), and the default position the cockpit restores.
         Middle = Right,
         BelowMenu = Top,
-        BehindDirect = Right
+        BehindDirect = Right,
+        // The journal's spellings (its SOTG flag: true puts the guide in the status bar, false near the
+        // mouse): the bottom edge, where the status bar is, and the guide floating free of the edges.
+        Statusbar = Bottom,
+        NearMouse = Float
     }
 }

@@ -973,13 +973,13 @@ public partial class JournalRunner
             if(vallower == "true")
               {
 #if DEBUG
-              DebugKeys[key] = true;
+              DebugKeys.Set(key, true);
 #endif
               }
             else if(vallower == "false")
               {
 #if DEBUG
-              DebugKeys[key] = false;
+              DebugKeys.Set(key, false);
 #endif
               }
             }

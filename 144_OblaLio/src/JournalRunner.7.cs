@@ -516,7 +516,7 @@ namespace OblaLio
         {
             // Unlike the other steps there is no try/catch here, so an exception propagates to the
             // journal player.
-            IDocumentUnits unitsDocument = InteractionWindow.ActiveWindow.EvalContext.GetDocumentUnits();
+            IDocumentUnits unitsDocument = DocumentUnitHelper.GetDocumentUnits(InteractionWindow.ActiveWindow.EvalContext);
             // SKETCH-835: we need to create local copies
             Units units = unitsDocument.Units.CreateLocalCopy();
             Units altUnits = unitsDocument.AlternateUnits.CreateLocalCopy();
@@ -545,7 +545,7 @@ namespace OblaLio
         private void OnJournalStepSetUnitsCommand(params object[] parameters)
         {
             // As above, errors are not caught in this step.
-            IDocumentUnits unitsDocument = InteractionWindow.ActiveWindow.EvalContext.GetDocumentUnits();
+            IDocumentUnits unitsDocument = DocumentUnitHelper.GetDocumentUnits(InteractionWindow.ActiveWindow.EvalContext);
             // SKETCH-835: we need to create local copies
             Units units = unitsDocument.Units.CreateLocalCopy();
             Units altUnits = unitsDocument.AlternateUnits.CreateLocalCopy();

@@ -41,6 +41,14 @@ namespace OblaLio {
             return key != null && keys.ContainsKey(key);
         }
 
+        /// <summary>
+        /// Sets the key to the value (the journal's debug-key lines set true or false); a key set again takes the new value.
+        /// </summary>
+        public static void Set(string key, object value) {
+            if (key != null)
+                keys[key] = value;
+        }
+
         public static bool Remove(string key) {
             object value;
             return key != null && keys.TryRemove(key, out value);

@@ -254,5 +254,27 @@ namespace OblaLio
             get { return (double)this["RepairTolerance"]; }
             set { this["RepairTolerance"] = value; }
         }
+
+        /// <summary>
+        /// The tolerance, absolute and relative, within which a replayed journal's validated lengths must match
+        /// the recorded ones (a journal of the other modeler is held to a fixed 1E-04 instead).
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("1E-05")]
+        public double ValidationLengthAccuracy
+        {
+            get { return (double)this["ValidationLengthAccuracy"]; }
+            set { this["ValidationLengthAccuracy"] = value; }
+        }
+
+        /// <summary>
+        /// The tolerance, absolute and relative, within which a replayed journal's validated areas must match
+        /// the recorded ones (a journal of the other modeler is held to a fixed 1E-03 instead).
+        /// </summary>
+        [UserScopedSetting, DefaultSettingValue("1E-04")]
+        public double ValidationAreaAccuracy
+        {
+            get { return (double)this["ValidationAreaAccuracy"]; }
+            set { this["ValidationAreaAccuracy"] = value; }
+        }
     }
 }

@@ -18,6 +18,9 @@ namespace ScriptEditorContracts.ViewModels
         Insert,
         InsertOvertype,
         Overtype,
-        Replace
+        Replace,
+        // A code snippet put in by the snippet list (the script view model leaves its text unprocessed): a
+        // stage of its own, after the others.
+        PasteSnippet
     }
 }

@@ -3,7 +3,6 @@ using System.IO;
 using System.IO.Packaging;
 
 using OblaLio.UserInterface;
-using public_api = OblaLio.Api.V23.UserInterface;
 using OblaLio.UserInterface;
 
 

@@ -8,7 +8,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Scripting
 {
-    public class ScriptButton : PublishedScript, IScriptButton
+    public partial class ScriptButton : PublishedScript, IScriptButton
     {
         readonly object _saveLock = new object();
         int _saveCounter = 0;
@@ -60,10 +60,37 @@ namespace OblaLio.Scripting
         }
 
         /// <summary>
+        /// A new published script (the editor's "create tool"), kept in a file of its name in the published
+        /// scripts folder (written by the first Save). Attributes the caller gives set the tab and group
+        /// names and the protection; a button without an image shows the tool button icon.
+        /// </summary>
+        public ScriptButton(string name, string hint, Image image, string code, IPublishedScriptEnvironment environment, Image toolButtonIcon, Dictionary<string, object> attributes)
+            : base(name, code, environment)
+        {
+            _filePath = Path.Combine(GetScriptButtonDir(), name + (ApplicationHelper.Instance.IsDisco ? ".dscript" : ".scscript"));
+            Hint = hint;
+            Image = image ?? toolButtonIcon;
+            ReadAttributes(attributes);
+        }
+
+        private void ReadAttributes(Dictionary<string, object> attributes)
+        {
+            TabName = GetAttribute(attributes, TabName_key) as string;
+            GroupName = GetAttribute(attributes, GroupName_key) as string;
+            IsProtected = GetAttribute(attributes, Protected_key) as bool? ?? false;
+        }
+
+        private static object GetAttribute(Dictionary<string, object> attributes, string key)
+        {
+            object value;
+            return attributes != null && attributes.TryGetValue(key, out value) ? value : null;
+        }
+
+        /// <summary>
         /// The save is done from the countdown thread or when the form closes. On closing with
         /// nothing pending it returns without writing.
         /// </summary>
-        public override bool Save(bool formClosing)
+        public override bool Save(bool formClosing = false)
         {
             lock (_saveLock)
             {

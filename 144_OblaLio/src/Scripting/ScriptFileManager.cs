@@ -40,6 +40,7 @@ using DR = OblaLio.Drawing;
 using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 using IOblaLioFeatureTrackBlockViewModel = OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel;
 using InsertBlockCommand = OblaLio.Scripting.Replay.Commands.InsertBlockCommand;
+using RemoveBlockAction = OblaLio.Scripting.Replay.Commands.RemoveBlockAction;
 #endregion
 
 namespace OblaLio.Scripting

@@ -72,7 +72,7 @@ namespace OblaLio.Scripting
             ((IStoredScriptEnvironment)ScriptEnvironment).UpdateCode(Code);
         }
 
-        public override bool Save(bool formClosing)
+        public override bool Save(bool formClosing = false)
         {
             try
             {

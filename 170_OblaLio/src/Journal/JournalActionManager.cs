@@ -67,5 +67,69 @@ namespace OblaLio.Journal
             object control;
             return name != null && controls.TryGetValue(name, out control) ? control : null;
         }
+
+        private readonly Dictionary<string, string> viewDictionary = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> methodDictionary = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> classNounDictionary = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> classAdjectiveDictionary = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> opNounDictionary = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> opAdjectiveDictionary = new Dictionary<string, string>();
+
+        /// <summary>
+        /// The journal's name of the control a step names natively, or null when the view dictionary holds
+        /// none (replay then skips the step). The dictionaries of this manager map journal names to the
+        /// words replay uses; no file of the program fills them, so each lookup finds nothing and the
+        /// callers fall back to the raw names.
+        /// </summary>
+        public string FindViewDictionaryItem(string nativeControlName)
+        {
+            return Find(viewDictionary, nativeControlName);
+        }
+
+        /// <summary>
+        /// The method a journal step's action name stands for, or null.
+        /// </summary>
+        public string FindMethodDictionaryItem(string methodName)
+        {
+            return Find(methodDictionary, methodName);
+        }
+
+        /// <summary>
+        /// The noun a class is spoken of with in journal messages, or null.
+        /// </summary>
+        public string FindClassNounDictionaryItem(string className)
+        {
+            return Find(classNounDictionary, className);
+        }
+
+        /// <summary>
+        /// The adjective a class is spoken of with in journal messages, or null.
+        /// </summary>
+        public string FindClassAdjectiveDictionaryItem(string className)
+        {
+            return Find(classAdjectiveDictionary, className);
+        }
+
+        /// <summary>
+        /// The noun a property or method is spoken of with in journal messages, or null.
+        /// </summary>
+        public string FindOpNounDictionaryItem(string propertyMethodName)
+        {
+            return Find(opNounDictionary, propertyMethodName);
+        }
+
+        /// <summary>
+        /// The adjective (verb) a property or method is spoken of with in journal messages, or null.
+        /// </summary>
+        public string FindOpAdjectiveDictionaryItem(string propertyMethodName)
+        {
+            return Find(opAdjectiveDictionary, propertyMethodName);
+        }
+
+        private static string Find(Dictionary<string, string> dictionary, string name)
+        {
+            string item;
+            return name != null && dictionary.TryGetValue(name, out item) ? item : null;
+        }
     }
 }

@@ -132,6 +132,53 @@ namespace OblaLio.UICommands
             return report.ToString();
         }
 
+        /// <summary>
+        /// One update pass over every command, made by code (unattended: left out of the idle statistics), as the
+        /// UI report times it. With timeCommands each command's update is timed, and the result lists the
+        /// commands, the slowest first; without, the result is empty. After TakeAwayIdle nothing is done.
+        /// </summary>
+        public IList<UICommandPerformanceResultItem> CheckIdle(bool timeCommands)
+        {
+            List<UICommandPerformanceResultItem> results = new List<UICommandPerformanceResultItem>();
+            if (idleTakenAway)
+            {
+                return results;
+            }
+            OnBeginUpdate();
+            try
+            {
+                UICommandOnUpdateEventArgs e = UICommandOnUpdateEventArgs.CreateFromAllUpdaters();
+                foreach (UICommand command in new List<UICommand>(uiCommands))
+                {
+                    if (command.IsDisposed)
+                    {
+                        continue;
+                    }
+                    Stopwatch watch = timeCommands ? Stopwatch.StartNew() : null;
+                    command.OnUpdate(this, e);
+                    if (watch != null)
+                    {
+                        watch.Stop();
+                        results.Add(new UICommandPerformanceResultItem(command, watch.Elapsed.TotalSeconds));
+                    }
+                }
+            }
+            finally
+            {
+                OnEndUpdate();
+            }
+            results.Sort((a, b) => b.UpdateTime.CompareTo(a.UpdateTime));
+            return results;
+        }
+
+        /// <summary>
+        /// Puts the registered commands in order of their names (ordinal), as the UI report lists them.
+        /// </summary>
+        public void SortCommands()
+        {
+            uiCommands.Sort((a, b) => string.CompareOrdinal(a.CommandName, b.CommandName));
+        }
+
         bool altKeyDown;
 
         /// <summary>

@@ -20,6 +20,12 @@ namespace OblaLio.UserInterface
 
         bool OpenFile(string fileName, out Dictionary<string, object> attributes, IScriptEnvironment environment = null);
 
+        /// <summary>
+        /// The code of a script file, with the attributes and the API version it was saved with, read without
+        /// opening it in an editor.
+        /// </summary>
+        string ReadFile(string fileName, out Dictionary<string, object> attributes, out ScriptingContext.Api.IApiContext api, IScriptEnvironment environment = null);
+
         bool InsertReplayFile(string fileName, IFeatureTrackEnvironment environment);
 
         void LoadReplay(byte[] blocks, Dictionary<string, IEvaluation> evalMap);

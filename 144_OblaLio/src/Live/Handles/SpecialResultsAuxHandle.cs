@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
 using System.Windows.Forms;
 using Matrix = OblaLio.Geometry.Matrix;
+using HandleAxis = OblaLio.UserInterface.HandleAxis;
 
 namespace OblaLio.Live.Handles
 {

@@ -615,5 +615,42 @@ namespace OblaLio.ViewModels.Script
                 UpdateSearch ();
             }
         }
+
+        /// <summary>
+        /// The editor of a smart variable, titled <paramref name="title"/>: its criteria and the objects they
+        /// find, as the variable's last search left them (both empty before any search), judged by the internal
+        /// acceptance criteria until the view picks others. The characteristics are backed up and the search info
+        /// kept, so that Restore undoes the edits; openInternal opens the editor of a parent or internal variable.
+        /// </summary>
+        public ScriptEditorSmartVariableViewModel (ISmartVariable variable, string title, Action<ISmartVariable, string> openInternal)
+        {
+            _variable = variable;
+            _openInternal = openInternal;
+            _typeName = variable.TypeName;
+            _Title = title;
+            _HasParent = variable.Parent != null;
+            _Criterion = new Commands.ScriptObject.V1.InternalAcceptanceCriteria ();
+            _info = variable.GetSearchInfo ();
+            _infoOrig = _info;
+            _backups = variable.SearchCharacteristics.Cast<object> ().Concat (variable.RefineCharacteristics)
+                .OfType<IScriptCharacteristic> ().Select (c => c.Backup ()).ToList ();
+            Criteria = new System.Collections.ObjectModel.ObservableCollection<RalvoLio.ViewModels.Script.IScriptEditorSmartVariableCriteriaViewModel> ();
+            Results = new System.Collections.ObjectModel.ObservableCollection<RalvoLio.ViewModels.Script.IScriptEditorSmartVariableResultViewModel> ();
+            var state = variable.State (_Criterion);
+            SetResultString (state, true);
+            if (_info == null)
+                return;
+            Criteria.AddRange (CreateCriteria (_info));
+            Results.AddRange (CreateResults (_info, state == SmartVariableState.Bound ? variable.Match (_Criterion) : null));
+        }
+
+        /// <summary>
+        /// The editor of a script's smart variable: the occurrence variable it stands on, titled with the script
+        /// variable's name.
+        /// </summary>
+        public ScriptEditorSmartVariableViewModel (IScriptSmartVariable scriptVariable, Action<ISmartVariable, string> openInternal)
+            : this (scriptVariable.OccurrenceSmartVariable, scriptVariable.Name, openInternal)
+        {
+        }
     }
 }

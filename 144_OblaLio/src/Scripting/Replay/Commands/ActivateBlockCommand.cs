@@ -29,6 +29,19 @@ namespace OblaLio.Scripting.Replay.Commands
         /// </summary>
         private readonly bool _setSelectionTool;
         /// <summary>
+        /// Makes the block the active one of the manager's track (the block list's "move to block"); applying it
+        /// restores the projection taken before the track was regenerated and, if asked, the selection tool.
+        /// </summary>
+        public ActivateBlockCommand(IFeatureTrackBlockViewModel block, IFeatureTrackManager manager, Matrix projection, bool setSelectionTool)
+        {
+            _manager = manager;
+            _block = block;
+            Name = string.Format(Properties.Resources.BlockMoveToBlock, _block.BlockIdText);
+            _projection = projection;
+            _setSelectionTool = setSelectionTool;
+        }
+
+        /// <summary>
         /// Gets a value indicating whether it is aborted.
         /// </summary>
         public bool IsAborted => false;

@@ -151,13 +151,13 @@ namespace OblaLio.Scripting.Replay.Commands
                 .ToList();
             foreach (var viewModel in toolBlocks)
             {
-                IFeatureTrackViewFactory blockFactory = sparm.Context.BlockFactory;
+                IFeatureTrackBlockAndViewFactory blockFactory = sparm.Context.BlockFactory;
                 string script = viewModel.Block.__Script;
                 // The title with whitespace removed, with "1" appended; "My Tool" becomes
                 // "MyTool1".
                 string blockName = Regex.Replace(viewModel.BlockTitle, "\\s+", string.Empty) + 1;
                 IMethodBlock methodBlock = viewModel.Block as IMethodBlock;
-                bool forceDouble = methodBlock != null && methodBlock.ForceDouble;
+                bool forceDouble = methodBlock != null && methodBlock.__ForceDouble;
                 // A block whose recreation fails is skipped and stays in blocks, so it gets moved
                 // normally instead.
                 if (!blockFactory.TryCreateToolBlock(script, blockName, false, forceDouble, out var result, out var block2))
