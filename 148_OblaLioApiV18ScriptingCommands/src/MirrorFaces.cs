@@ -19,6 +19,7 @@ using OblaLio.Structure;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
 using OblaLio.Collections;
+using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -17,6 +17,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using DirectionFactory = OblaLio.Api.V18.Geometry.Direction;
 using OffsetMode = OblaLio.OffsetMode;
+using ExtrudeType = OblaLio.Commands.ExtrudeType;
 
 namespace OblaLio.Api.V18.Scripting.Commands {
     /// <summary>

@@ -47,7 +47,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
     global::OblaLio.Commands.ExtrudeType _extrudeType = global::OblaLio.Api.V18.Scripting.Commands.CommandOptions.ExtrudeTypeHelper.GetInternal(extrudeType);
     // The script-level axis is unwrapped to the internal line type; "line" is the name passed with
     // it.
-    global::OblaLio.Geometry.Line _line = Line.Unwrap("line", revolveAxis);
+    global::OblaLio.Geometry.ILine _line = Line.Unwrap("line", revolveAxis);
 			var retVal = new RevolveEdgesResult(new global::OblaLio.Commands.RevolveEdgesAndSketchCommandInitializer(global::OblaLio.UserInterface.InteractionWindow.ActiveWindow, global::OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, edges, curves, _line, angle, symmetric, 
             new global::OblaLio.Commands.PullResults(), 
             ScriptingHelper.ConvertEnum<global::OblaLio.Commands.ExtrudeType, global::OblaLio.Commands.ExtrudeType>(_extrudeType), 
@@ -107,7 +107,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			  else
 				  point = new Point3D(selectionPoint.Point.X, selectionPoint.Point.Y, selectionPoint.Point.Z);
     global::OblaLio.Commands.ExtrudeType _extrudeType = global::OblaLio.Api.V18.Scripting.Commands.CommandOptions.ExtrudeTypeHelper.GetInternal(extrudeType);
-    global::OblaLio.Geometry.Line _line = Line.Unwrap("line", revolveAxis);
+    global::OblaLio.Geometry.ILine _line = Line.Unwrap("line", revolveAxis);
 			// Only the first up-to entity is used, even if the selection holds several.
 			var retVal = new RevolveEdgesResult(new global::OblaLio.Commands.RotateEdgesUpToCommandInitializer(global::OblaLio.UserInterface.InteractionWindow.ActiveWindow, global::OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, edges, curves, new global::OblaLio.UserInterface.SelectionPoint(optionalObjects.First(), point, null), _line, 
             new global::OblaLio.Commands.PullResults(), 
@@ -133,7 +133,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 					var curves = objects.OfType<global::OblaLio.Sketch.ISketchCurve>().Cast<global::OblaLio.IEvaluation>().ToList();
 					
 					if(!curves.Any() && !edges.Any()) { throw new ArgumentException("No target selected");}
-    global::OblaLio.Geometry.Line _line = Line.Unwrap("line", revolveAxis);
+    global::OblaLio.Geometry.ILine _line = Line.Unwrap("line", revolveAxis);
 				// The helix overload always passes an angle of Math.PI, symmetric set to false and
 				// ExtrudeType.Add; height, pitch, taper and handedness are the only shape inputs
 				// the caller can set.

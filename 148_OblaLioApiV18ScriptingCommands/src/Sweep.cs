@@ -21,6 +21,7 @@ using GeoPoint = OblaLio.Geometry.Point3D;
 using GeoVector = OblaLio.Geometry.Vector;
 using ExtrudeType = OblaLio.Api.V18.Scripting.Commands.CommandOptions.ExtrudeType;
 using UnwrapHelper = OblaLio.Api.V18.Scripting.Helper.UnwrapHelper;
+using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
@@ -69,9 +70,9 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 // One selection may mix faces, sketch curves and edges; each kind goes to the
                 // initializer as its own list.
-                List<OblaLio.INominalFace> faces = coTargetEvals.Filter<OblaLio.INominalFace>().ToList();
-                List<OblaLio.Sketch.ISketchCurve> otherTargets = coTargetEvals.Filter<ISketchCurve>().ToList();
-                List<OblaLio.INominalEdge> edges = coTargetEvals.Filter<OblaLio.INominalEdge>().ToList();
+                List<OblaLio.INominalFace> faces = System.Linq.Enumerable.ToList(coTargetEvals.Filter<OblaLio.INominalFace>());
+                List<OblaLio.Sketch.ISketchCurve> otherTargets = System.Linq.Enumerable.ToList(coTargetEvals.Filter<ISketchCurve>());
+                List<OblaLio.INominalEdge> edges = System.Linq.Enumerable.ToList(coTargetEvals.Filter<OblaLio.INominalEdge>());
 
                 // Items of any other type are dropped by the filters, so a selection with only
                 // such items is rejected here.
@@ -79,7 +80,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     throw new ArgumentException("No target selected");
                 
                 // Only segments are kept from the trajectory selection.
-                List<ISegment> coTrajectories = coTrajEvals.Filter<ISegment>().ToList();
+                List<ISegment> coTrajectories = System.Linq.Enumerable.ToList(coTrajEvals.Filter<ISegment>());
 
                 // The API ExtrudeType maps to the command's ExtrudeType by name, so each API
                 // member needs a command member of the same name or Enum.Parse throws.
@@ -136,14 +137,14 @@ namespace OblaLio.Api.V18.Scripting.Commands
             try
             {
 
-                List<OblaLio.INominalFace> faces = coTargetEvals.Filter<OblaLio.INominalFace>().ToList();
-                List<OblaLio.Sketch.ISketchCurve> otherTargets = coTargetEvals.Filter<ISketchCurve>().ToList();
-                List<OblaLio.INominalEdge> edges = coTargetEvals.Filter<OblaLio.INominalEdge>().ToList();
+                List<OblaLio.INominalFace> faces = System.Linq.Enumerable.ToList(coTargetEvals.Filter<OblaLio.INominalFace>());
+                List<OblaLio.Sketch.ISketchCurve> otherTargets = System.Linq.Enumerable.ToList(coTargetEvals.Filter<ISketchCurve>());
+                List<OblaLio.INominalEdge> edges = System.Linq.Enumerable.ToList(coTargetEvals.Filter<OblaLio.INominalEdge>());
 
                 if (!faces.Any() && !otherTargets.Any() && !edges.Any())
                     throw new ArgumentException("No target selected");
                 
-                List<ISegment> coTrajectories = coTrajEvals.Filter<ISegment>().ToList();
+                List<ISegment> coTrajectories = System.Linq.Enumerable.ToList(coTrajEvals.Filter<ISegment>());
 
                 // The enum mapping by name is the same as in the distance overload.
                 SweepFaceCommandOptions sweepCmdOption = new SweepFaceCommandOptions((OblaLio.Commands.ExtrudeType)Enum.Parse(typeof(OblaLio.Commands.ExtrudeType), options.ExtrudeType.ToString()), options.SweepNormalTrajectory, options.KeepMirror, options.KeepLayoutSurfaces, false, options.KeepCompositeFaceRelationships);

@@ -16,6 +16,7 @@ using OblaLio.Sketch;
 using GeoDirection = OblaLio.Geometry.Direction;
 using GeoPoint = OblaLio.Geometry.Point3D;
 using GeoVector = OblaLio.Geometry.Vector;
+using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

@@ -599,7 +599,9 @@ namespace OblaLio.Geometry
         /// <summary>A surface swept by a straight line along a curve, as the pull code names it (a new value after Invalid).</summary>
         RuledSurface = 17,
         // The chamfer handle's spelling of a face with no surface to be had.
-        None = Invalid
+        None = Invalid,
+        // The scripting wrappers' spelling of a surface of no analytic kind.
+        Other = Modeler
     }
 
     public interface ISurface : IGeometry, IHasGeometry, ISpatial, ICloneable, IHasSurface

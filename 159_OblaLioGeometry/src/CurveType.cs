@@ -17,6 +17,8 @@ namespace OblaLio.Geometry
         Helix,
         ArcCircle = Circle,
         B_spline = Spline,
-        Nurbs = Spline
+        Nurbs = Spline,
+        // A curve of none of the analytic kinds (the scripting wrappers' procedural curve).
+        Procedural = Other
     }
 }

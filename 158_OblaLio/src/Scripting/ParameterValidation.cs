@@ -156,15 +156,15 @@ namespace OblaLio.Scripting
 
         public override string Comment => "Select";
 
-        public SelectionValidationAttribute(string featureName, string parameterName, string description, SelectionType type, int count, ValidationComparer comparer, string errorMessage) : base(parameterName, null, null)
+        public SelectionValidationAttribute(string featureName, string parameterName, string description, SelectionType selectionType, int parameterPosition, ValidationComparer type, string error) : base(parameterName, null, null)
         {
             FeatureName = featureName;
             ParameterName = parameterName;
             Description = description;
-            Type = type;
-            Count = count;
-            Comparer = comparer;
-            ErrorMessage = errorMessage;
+            Type = selectionType;
+            Count = parameterPosition;
+            Comparer = type;
+            ErrorMessage = error;
         }
 
         public SelectionValidationAttribute(string featureName, string parameterName, SelectionType type) : this(featureName, parameterName, null, type, 0, default(ValidationComparer), null)

@@ -8,6 +8,7 @@ namespace OblaLio.Api.V18.Scripting.Commands.CommandOptions
     public enum ThickenDirection
     {    
         Inward,
-        Outward
+        Outward,
+        Both
     }
 }

@@ -10,5 +10,10 @@ namespace OblaLio.Api.V18.Scripting.Commands.CommandResults
             : base(success)
         {
         }
+
+        internal CreateBeamProfileResult(bool success, OblaLio.Commands.Script.ICommandInfo info)
+            : base(success, info)
+        {
+        }
     }
 }
