@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using OblaLio.Api.V17.Collections;
 using OblaLio.Api.V17.Geometry;
 using Point = System.Windows.Point;
 using SpaceProperty.ServerCall;

@@ -24,6 +24,11 @@ namespace OblaLio.Api.V17
             return subjects.Select(Wrap).ToArray();
         }
 
+        internal static IList<IWireCurve> Wrap(IList<ISketchCurve> subjects)
+        {
+            return subjects.Select(Wrap).ToArray();
+        }
+
         internal static ISketchCurve Unwrap(string argName, IWireCurve wrapper)
         {
             return (ISketchCurve)DocObjectGeneral.Unwrap(argName, wrapper);

@@ -37,6 +37,11 @@ namespace OblaLio.Api.V17.Scripting
             return OblaLio.Api.V17.Geometry.Direction.Unwrap("direction", direction);
         }
 
+        public static OblaLio.Geometry.Matrix RemoveWrapper(this OblaLio.Api.V17.Geometry.Matrix matrix)
+        {
+            return OblaLio.Api.V17.Geometry.Matrix.Unwrap("matrix", matrix);
+        }
+
         /// <summary>
         /// The V17 wrapper of a face, the other way from RemoveWrapper.
         /// </summary>

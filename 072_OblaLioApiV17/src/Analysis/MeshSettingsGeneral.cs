@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Api.V17.Analysis;
-using OblaLio.Api.V17.Collections;
 using OblaLio.Api.V17.Geometry;
 using OblaLio.Collections;
 using Point = System.Windows.Point;

@@ -84,6 +84,13 @@ namespace OblaLio.Api.V17.Geometry
             get { return Vector.Wrap(subject.UnitVector); }
         }
 
+        /// <summary>
+        /// How the scripting made this direction (GeometryHelper.GetDirectionFromSelection sets it), so that a
+        /// replay can show and edit the selection it came from; null for a direction made any other way. Wrap,
+        /// Create and the operators give a direction without one.
+        /// </summary>
+        public OblaLio.UserInterface.IDirectionCreateMethod CreateMethod { get; set; }
+
         /// <summary>The opposite direction.</summary>
         public static Direction operator -(Direction dir)
         {

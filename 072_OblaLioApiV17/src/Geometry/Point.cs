@@ -20,6 +20,12 @@ namespace OblaLio.Api.V17.Geometry
             this.subject = subject;
         }
 
+        /// <summary>
+        /// How the scripting made this point (GeometryHelper.GetPointFromSelection sets it), so that a replay can
+        /// show and edit the selection it came from; null for a point made any other way.
+        /// </summary>
+        public OblaLio.UserInterface.IPointCreateMethod CreateMethod { get; set; }
+
         internal static Point Wrap(OblaLio.Geometry.Point3D subject)
         {
             return new Point(subject);

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+
 namespace OblaLio.Api.V17.Geometry
 {
     /// <summary>
@@ -11,9 +14,24 @@ namespace OblaLio.Api.V17.Geometry
             return subject == null ? null : new CurveSegment(subject);
         }
 
+        internal static ICollection<ITrimmedCurve> Wrap(ICollection<OblaLio.Geometry.ITrimmedCurve> subjects)
+        {
+            return subjects.Select(Wrap).ToArray();
+        }
+
+        internal static IList<ITrimmedCurve> Wrap(IList<OblaLio.Geometry.ITrimmedCurve> subjects)
+        {
+            return subjects.Select(Wrap).ToArray();
+        }
+
         internal static OblaLio.Geometry.ITrimmedCurve Unwrap(string argName, ITrimmedCurve wrapper)
         {
             return wrapper == null ? null : (OblaLio.Geometry.ITrimmedCurve)((CurveSegment)wrapper).RawSubject;
+        }
+
+        internal static ICollection<OblaLio.Geometry.ITrimmedCurve> Unwrap(string argName, ICollection<ITrimmedCurve> wrappers)
+        {
+            return wrappers.Select(wrapper => Unwrap(argName, wrapper)).ToArray();
         }
     }
 }

@@ -29,7 +29,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         public static CommandResult ToClipboard(ISelection selection)
         {
             bool commandExecuted = false;
-            List<IEvaluation> objects = selection.GetEvaluations().ToList();
+            List<IEvaluation> objects = System.Linq.Enumerable.ToList(selection.GetEvaluations());
 
             // The cut command takes no object list; it acts on the window selection, so this
             // assignment must happen first.

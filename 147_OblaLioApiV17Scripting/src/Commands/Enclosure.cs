@@ -30,7 +30,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         private readonly EnclosureOptions _options;
 
         [UsedImplicitly]
-        public CommandOptions.IEnclosureCushion EnclosureCushion { get; set; }
+        public OblaLio.IEnclosureCushion EnclosureCushion { get; set; }
 
         /// <summary>
         /// Builds the command from a selection. Bodies and meshes are taken from the selection and
@@ -133,7 +133,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         /// no custom body. Each cushion block sets the converted cushion only when the kind
         /// matches, so at most one of them applies.
         /// </summary>
-        private static IEnclosure GetEnclosure(ICollection<INominalBody> nomBodies, ICollection<IMesh> meshes, CommandOptions.EnclosureType enclosureType, double cushionProportion, CommandOptions.IEnclosureCushion enclosureCushion, IFrame frame = null, INominalBody customBody = null)
+        private static IEnclosure GetEnclosure(ICollection<INominalBody> nomBodies, ICollection<IMesh> meshes, CommandOptions.EnclosureType enclosureType, double cushionProportion, OblaLio.IEnclosureCushion enclosureCushion, IFrame frame = null, INominalBody customBody = null)
         {
             IEnclosure enclosure;
 

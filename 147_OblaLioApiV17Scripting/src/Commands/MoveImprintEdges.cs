@@ -296,7 +296,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             // When the caller passes no info, a temporary one is created so the command can still
             // record its results.
             info = info ?? (OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo);
-            List<OblaLio.INominalEdge> list = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selectObject).Filter<OblaLio.INominalEdge>().ToList();
+            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selectObject).Filter<OblaLio.INominalEdge>());
             if (!list.Any())
             {
                 throw new ArgumentException("No edges selected");
@@ -328,7 +328,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 return new ImprintEdgesResult(true, null);
             }
-            List<OblaLio.INominalEdge> list = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selectObject).Filter<OblaLio.INominalEdge>().ToList();
+            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selectObject).Filter<OblaLio.INominalEdge>());
             if (!list.Any())
             {
                 throw new ArgumentException("No edges selected");
@@ -360,12 +360,12 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 return new ImprintEdgesResult(true, null);
             }
             info = info ?? (OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo);
-            List<OblaLio.INominalEdge> list = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>().ToList();
+            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>());
             if (!list.Any())
             {
                 throw new ArgumentException("No edges selected");
             }
-            List<OblaLio.INominalFace> list2 = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>().ToList();
+            List<OblaLio.INominalFace> list2 = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
             // Only an empty face list raises this; when several faces are given, the first one is
             // used.
             if (!list2.Any() && list2.Count != 1)
@@ -431,12 +431,12 @@ namespace OblaLio.Api.V17.Scripting.Commands
         [OblaLio.Commands.ReplayCreateMethodAttribute]
         public static OblaLio.Api.V17.Geometry.Direction GetImprintDirection(OblaLio.Api.V17.Scripting.Selection.ISelection selection, OblaLio.Api.V17.Scripting.Selection.ISelection secondarySelection, bool reversed)
         {
-            List<OblaLio.INominalEdge> list = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>().ToList();
+            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>());
             if (!list.Any())
             {
                 throw new ArgumentException("No edges selected");
             }
-            List<OblaLio.INominalFace> list2 = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>().ToList();
+            List<OblaLio.INominalFace> list2 = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
             if (!list2.Any() && list2.Count != 1)
             {
                 throw new ArgumentException("Single face not selected");

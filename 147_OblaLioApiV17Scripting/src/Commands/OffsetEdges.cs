@@ -42,7 +42,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 return new OffsetEdgesResult(true, null);
             }
-            List<OblaLio.INominalEdge> list = OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selectObject).Filter<OblaLio.INominalEdge>().ToList();
+            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selectObject).Filter<OblaLio.INominalEdge>());
             if (!list.Any())
             {
                 throw new ArgumentException("No edges selected");

@@ -192,7 +192,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
       // The axis comes from the first evaluation only, and it must resolve to a line; otherwise
       // nothing is built.
       IEvaluation member = data.CircularAxis.GetEvaluations().GetFirstMember();
-      Line line = LineFactory.CreateLineFromObjects(CollectionHelper.Create(member));
+      ILine line = LineFactory.CreateLineFromObjects(CollectionHelper.Create(member));
       if (line == null) throw new ArgumentException("Illegal object for circular axis");
 
       PatternCommandInitializer create = null;

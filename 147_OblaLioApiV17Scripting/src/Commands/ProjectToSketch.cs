@@ -4,7 +4,6 @@ using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Helpers;
-using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using OblaLio.Api.V17.Scripting.Internal.ScriptGeneration;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
@@ -73,7 +72,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
             // Solid mode is set on the target plane before projecting, so the projection runs
             // against that plane.
-            ViewHelper.SetViewMode(InteractionMode.Solid, plane, null);
+            ViewHelper.SetViewMode(OblaLio.Api.V23.InteractionMode.Solid, plane, null);
 
             // This is a work-around for scripts to be reconstructable. Since the selection objects
             // that come from the script will reference some bodies or curves that are not in the

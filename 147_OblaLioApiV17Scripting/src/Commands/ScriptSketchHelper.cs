@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Scripting.Helpers;
-using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Geometry;
@@ -98,9 +97,9 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 {
                     // The view mode is changed only when the view is not already in sketch mode on
                     // this plane.
-                    if (ViewHelper.GetViewMode() != InteractionMode.Sketch)
+                    if (ViewHelper.GetViewMode() != OblaLio.Api.V23.InteractionMode.Sketch)
                     {
-                        ViewHelper.SetViewMode(InteractionMode.Sketch, sketchPlane);
+                        ViewHelper.SetViewMode(OblaLio.Api.V23.InteractionMode.Sketch, sketchPlane);
                     }
                 }
                 return sketchPlane;
@@ -117,7 +116,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             sketchPlane = Plane.Wrap(plane);
             if (setView)
             {
-                ViewHelper.SetViewMode(InteractionMode.Sketch, sketchPlane);
+                ViewHelper.SetViewMode(OblaLio.Api.V23.InteractionMode.Sketch, sketchPlane);
             }
             return sketchPlane;
         }

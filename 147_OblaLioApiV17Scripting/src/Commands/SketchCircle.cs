@@ -6,7 +6,6 @@ using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Helpers;
-using InteractionMode = OblaLio.Api.V23.InteractionMode;
 using OblaLio.Api.V17.Scripting.Internal;
 using OblaLio.Api.V17.Scripting.Internal.ScriptGeneration;
 using OblaLio.Commands;
@@ -192,7 +191,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         {
             // Puts the view into sketch mode on the given plane, or on the circle's own plane when
             // none is given, before the curve is added.
-            ViewHelper.SetViewMode((InteractionMode.Sketch), sketchPlane ?? circle.Plane);
+            ViewHelper.SetViewMode((OblaLio.Api.V23.InteractionMode.Sketch), sketchPlane ?? circle.Plane);
             ModifiedCurveTable curveTable = new ModifiedCurveTable();
             curveTable.Add(null, TrimmedCurve.Create(Circle.Unwrap("circle", circle)));
             SketchCurveModificationCommandInitializer creator = new SketchCurveModificationCommandInitializer(InteractionWindow.ActiveWindow.RootContext, SketchCommandType.AutomaticFillet, false, curveTable);

@@ -19,7 +19,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
     private ICollection<OblaLio.INominalBody> _nomBodies;
     private ICollection<OblaLio.INominalFace> _nomFaces;
     private CommandOptions.WorkpieceOptions _options;
-    public CommandOptions.IWorkpieceCushion WorkpieceCushion { get; set; }
+    public OblaLio.IWorkpieceCushion WorkpieceCushion { get; set; }
 
     public Workpiece(Selection.ISelection selection, CommandOptions.WorkpieceOptions options = null)
     {
@@ -84,7 +84,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
     /// null for an empty selection or an unknown type.
     /// </summary>
     private static IWorkpiece GetWorkpiece(ICollection<OblaLio.INominalBody> nomBodies, ICollection<OblaLio.INominalFace> nomFaces, Api.V17.Scripting.Commands.CommandOptions.WorkpieceType workpieceType,
-      double cushionProportion, CommandOptions.IWorkpieceCushion workpieceCushion, OblaLio.Geometry.IFrame frame = null)
+      double cushionProportion, OblaLio.IWorkpieceCushion workpieceCushion, OblaLio.Geometry.IFrame frame = null)
     {
       IWorkpiece workpiece;
       OblaLio.IWorkpieceCushion cushion = null;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
 using ApiGeometry = OblaLio.Api.V17.Geometry;
-using OblaLio.Api.V17.Scripting.Geometry;
 
 namespace OblaLio.Api.V17.Scripting.Helpers
 {

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using OblaLio.Api.V17.Scripting.UserInterface;
 using OblaLio.UserInterface;
 using System.Collections.Generic;
 using OblaLio.Api.V17.Scripting;
-using OblaLio.Api.V17.Scripting.Collections;
 
 namespace OblaLio.Api.V17.Scripting.Managers
 {

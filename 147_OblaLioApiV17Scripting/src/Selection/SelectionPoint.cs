@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using IronPython.Runtime;
-using OblaLio.Api.V17.Scripting.Collections;
-using OblaLio.Api.V17.Scripting.UserInterface;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
 

@@ -14,6 +14,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
     using OblaLio.Api.V17.Scripting.Commands;
+    using CommandOptions = OblaLio.Api.V17.Scripting.Commands.CommandOptions;
     
     public class SliceBodyByPlaneCommandScriptGenerator : ScriptGenerator<SliceBodyByPlaneCommandInitializer>
     {

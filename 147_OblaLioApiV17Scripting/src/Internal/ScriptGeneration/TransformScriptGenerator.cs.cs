@@ -6,6 +6,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
+using SectionMode = OblaLio.UserInterface.SectionMode;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
