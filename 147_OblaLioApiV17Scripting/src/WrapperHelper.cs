@@ -43,6 +43,22 @@ namespace OblaLio.Api.V17.Scripting
         }
 
         /// <summary>
+        /// The V17 wrappers of the program's objects, in order (DocObjectGeneral.Wrap: null gives null).
+        /// </summary>
+        public static System.Collections.Generic.ICollection<OblaLio.Api.V17.IDocObject> Wrap(this System.Collections.Generic.ICollection<OblaLio.IEvaluation> evaluations)
+        {
+            return OblaLio.Api.V17.DocObjectGeneral.Wrap(evaluations);
+        }
+
+        /// <summary>
+        /// The selection code's spelling of <see cref="Wrap(System.Collections.Generic.ICollection{OblaLio.IEvaluation})"/>.
+        /// </summary>
+        public static System.Collections.Generic.ICollection<OblaLio.Api.V17.IDocObject> CreateWrapper(this System.Collections.Generic.ICollection<OblaLio.IEvaluation> evaluations)
+        {
+            return Wrap(evaluations);
+        }
+
+        /// <summary>
         /// The V17 wrapper of a face, the other way from RemoveWrapper.
         /// </summary>
         public static OblaLio.Api.V17.IDesignFace Wrap(this OblaLio.INominalFace face)
