@@ -37,6 +37,27 @@ namespace OblaLio.Api.V17.Scripting
             return OblaLio.Api.V17.Geometry.Direction.Unwrap("direction", direction);
         }
 
+        public static OblaLio.Geometry.Matrix RemoveWrapper(this OblaLio.Api.V17.Geometry.Matrix matrix)
+        {
+            return OblaLio.Api.V17.Geometry.Matrix.Unwrap("matrix", matrix);
+        }
+
+        /// <summary>
+        /// The V17 wrappers of the program's objects, in order (DocObjectGeneral.Wrap: null gives null).
+        /// </summary>
+        public static System.Collections.Generic.ICollection<OblaLio.Api.V17.IDocObject> Wrap(this System.Collections.Generic.ICollection<OblaLio.IEvaluation> evaluations)
+        {
+            return OblaLio.Api.V17.DocObjectGeneral.Wrap(evaluations);
+        }
+
+        /// <summary>
+        /// The selection code's spelling of <see cref="Wrap(System.Collections.Generic.ICollection{OblaLio.IEvaluation})"/>.
+        /// </summary>
+        public static System.Collections.Generic.ICollection<OblaLio.Api.V17.IDocObject> CreateWrapper(this System.Collections.Generic.ICollection<OblaLio.IEvaluation> evaluations)
+        {
+            return Wrap(evaluations);
+        }
+
         /// <summary>
         /// The V17 wrapper of a face, the other way from RemoveWrapper.
         /// </summary>
