@@ -25,5 +25,7 @@ namespace OblaLio
         Mid = Middle,
         // The block modeler's spelling of the variable (value per body) offset (091 HexaBlocking, code 'V').
         Value = Variable,
+        // The V16 scripting's spelling for body items that bring offsets of their own: Variable.
+        Mixed = Variable,
     }
 }

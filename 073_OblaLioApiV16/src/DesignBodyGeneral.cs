@@ -12,6 +12,29 @@ namespace OblaLio.Api.V16
             : base(subject)
         {
         }
+        /// <summary>
+        /// The wrapper of the master body at the end of the occurrence's chain of originals.
+        /// </summary>
+        public DesignBody Master
+        {
+            get { return DesignBody.Wrap(Occurrence.GetMaster(Unwrap("this", this))); }
+        }
+
+        public string Name
+        {
+            get { return NominalHelper.GetName(Unwrap("this", this)); }
+        }
+
+        public ICollection<IDesignFace> Faces
+        {
+            get { return DesignFaceGeneral.Wrap(Unwrap("this", this).Faces); }
+        }
+
+        public ICollection<IDesignEdge> Edges
+        {
+            get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
+        }
+
         internal static IDesignBody Wrap(INominalBody subject)
         {
             return (IDesignBody)DocObjectGeneral.Wrap(subject);

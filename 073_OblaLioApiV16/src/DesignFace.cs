@@ -14,6 +14,11 @@ namespace OblaLio.Api.V16
         {
         }
 
+        public ICollection<IDesignEdge> Edges
+        {
+            get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
+        }
+
         internal static INominalFace Unwrap(string argName, IDesignFace wrapper)
         {
             return (INominalFace)DocObjectGeneral.Unwrap(argName, wrapper);

@@ -12,6 +12,11 @@ namespace OblaLio.Api.V16
             : base(subject)
         {
         }
+        public ICollection<IDesignEdge> Edges
+        {
+            get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
+        }
+
         internal static IDesignFace Wrap(INominalFace subject)
         {
             return (IDesignFace)DocObjectGeneral.Wrap(subject);

@@ -43,6 +43,11 @@ namespace OblaLio.Api.V16
             return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
         }
 
+        public void Delete()
+        {
+            OblaLio.Commands.DeleteHelper.DeleteObjects(OblaLio.Collections.Walk.Over<IEvaluation>(Unwrap("this", this)));
+        }
+
         /// <summary>
         /// Returns the inner evaluation; null gives null, a deleted subject throws under argName.
         /// </summary>
@@ -52,6 +57,15 @@ namespace OblaLio.Api.V16
             if (wrapper.RawSubject.IsDeleted)
                 throw new ArgumentException("The object is deleted.", argName);
             return wrapper.RawSubject;
+        }
+
+        /// <summary>
+        /// The inner evaluation of any V16 wrapper, master or occurrence; null gives null, a
+        /// deleted subject throws under argName.
+        /// </summary>
+        public static IEvaluation Unwrap(string argName, IDocObject wrapper)
+        {
+            return DocObjectGeneral.Unwrap(argName, wrapper);
         }
     }
 }

@@ -37,6 +37,11 @@ namespace OblaLio.Api.V16
             return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
         }
 
+        public void Delete()
+        {
+            OblaLio.Commands.DeleteHelper.DeleteObjects(OblaLio.Collections.Walk.Over<IEvaluation>(Unwrap("this", this)));
+        }
+
         /// <summary>
         /// Null in gives null out; the same subject always gives the same wrapper.
         /// </summary>

@@ -5,5 +5,24 @@ namespace OblaLio.Api.V16
     /// </summary>
     public interface IDesignBody : IDocObject
     {
+        /// <summary>
+        /// The master body (the body itself if it is no occurrence).
+        /// </summary>
+        DesignBody Master { get; }
+
+        /// <summary>
+        /// The body's name in the design.
+        /// </summary>
+        string Name { get; }
+
+        /// <summary>
+        /// The faces of the body.
+        /// </summary>
+        System.Collections.Generic.ICollection<IDesignFace> Faces { get; }
+
+        /// <summary>
+        /// The edges of the body.
+        /// </summary>
+        System.Collections.Generic.ICollection<IDesignEdge> Edges { get; }
     }
 }

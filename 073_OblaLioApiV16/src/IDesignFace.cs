@@ -5,5 +5,9 @@ namespace OblaLio.Api.V16
     /// </summary>
     public interface IDesignFace : IDocObject
     {
+        /// <summary>
+        /// The edges of the face.
+        /// </summary>
+        System.Collections.Generic.ICollection<IDesignEdge> Edges { get; }
     }
 }

@@ -20,5 +20,10 @@ namespace OblaLio.Api.V16
         /// All the descendants of the object that are of the kind TDocObject.
         /// </summary>
         System.Collections.Generic.ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject;
+
+        /// <summary>
+        /// Deletes the object behind the wrapper from its document.
+        /// </summary>
+        void Delete();
     }
 }

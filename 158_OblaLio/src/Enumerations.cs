@@ -1015,7 +1015,16 @@ namespace OblaLio
 		SmartMinimal = 9,
 		ScriptInlineList = 10,
 		FirstStep = 11,
-		Selector = 12
+		Selector = 12,
+		// More of the V16 scripting's spellings: Targets writes the objects by index (ByIndex), Pick
+		// by selection ray (ByRay), Variables by object (SmartVariable), Item through the script
+		// variable's Item (ByName); None, which a switch tells apart from Targets, is a mode of its
+		// own, appended.
+		Targets = ByIndex,
+		Pick = ByRay,
+		Variables = SmartVariable,
+		Item = ByName,
+		None = 13
 	}
 
 	/// <summary>

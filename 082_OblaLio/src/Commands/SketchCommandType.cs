@@ -212,6 +212,16 @@ namespace OblaLio.Commands
         RectangleCreate = Rectangle,
         Scale = Offset,
         Style = Offset,
-        Upgrade = Other
+        Upgrade = Other,
+        // The V16 scripting's spellings: a NURBS curve is a spline, a spline through points the
+        // spline through points (FourPoints, told apart from Spline by the script generator), a
+        // projection to the sketch plane a projection; the 2D round, offset and polygon of its
+        // sketch commands are Round, Offset and Polygon.
+        Nurbs = Spline,
+        SplineByPoints = FourPoints,
+        ProjectToPlane = Project,
+        Sketch2DRound = Round,
+        SketchOffset = Offset,
+        SketchPolygon = Polygon
     }
 }

@@ -71,5 +71,17 @@ namespace OblaLio.Api.V16.Geometry
         {
             get { return Vector.Wrap(subject.UnitVector); }
         }
+
+        /// <summary>The direction's unit vector scaled by a factor.</summary>
+        public static Vector operator *(double scale, Direction dir)
+        {
+            return Vector.Wrap(scale * dir.subject);
+        }
+
+        /// <summary>The direction's unit vector scaled by a factor.</summary>
+        public static Vector operator *(Direction dir, double scale)
+        {
+            return Vector.Wrap(dir.subject * scale);
+        }
     }
 }

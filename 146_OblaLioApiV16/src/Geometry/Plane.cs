@@ -27,6 +27,14 @@ namespace OblaLio.Api.V16.Geometry
         }
 
         /// <summary>
+        /// The program's plane of this wrapper (the instance form of Unwrap).
+        /// </summary>
+        internal IPlane Unwrap(string argName)
+        {
+            return Unwrap(argName, this);
+        }
+
+        /// <summary>
         /// The plane through the origin spanned by Z and X, so its normal points along Y. A new
         /// plane is created on every access.
         /// </summary>

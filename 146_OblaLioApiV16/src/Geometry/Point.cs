@@ -61,5 +61,17 @@ namespace OblaLio.Api.V16.Geometry
         {
             get { return subject.Z; }
         }
+
+        /// <summary>The point moved by a vector.</summary>
+        public static Point operator +(Point point, Vector vector)
+        {
+            return Wrap(point.subject + Vector.Unwrap("vector", vector));
+        }
+
+        /// <summary>The vector from the second point to the first.</summary>
+        public static Vector operator -(Point first, Point second)
+        {
+            return Vector.Wrap(first.subject - second.subject);
+        }
     }
 }

@@ -7,6 +7,7 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Api.V16.Scripting.Commands;
+using CommandOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

@@ -6,12 +6,14 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Modeler.CurveEdgeTable;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Edge = OblaLio.Modeler.CurveEdgeTable.Edge;
+	using Vertex = OblaLio.Modeler.CurveEdgeTable.Vertex;
+
 	/// <summary>
 	/// Records a fix of one beam gap as a FixBeamConnections.FixSpecific script line, using a
 	/// selection captured in the pre-script step.

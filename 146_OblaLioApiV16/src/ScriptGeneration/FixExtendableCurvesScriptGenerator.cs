@@ -7,6 +7,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
+using FixExtendableSurfacesOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions.FixExtendableSurfacesOptions;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

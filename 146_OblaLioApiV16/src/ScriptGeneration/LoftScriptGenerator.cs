@@ -10,6 +10,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using Session = OblaLio.UserInterface.Session;
 using ExtrudeType = OblaLio.Commands.ExtrudeType;
+using LoftHelper = OblaLio.UserInterface.LoftHelper;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

@@ -40,9 +40,9 @@ namespace OblaLio.Api.V16.ScriptGeneration
 				// set non-FullRadii mode appears.
 				if (!((offsetMode.GetValueOrDefault() == offsetMode2) & offsetMode.HasValue) || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
 				{
-					if (initializer.offsetMode.HasValue)
+					if (offsetMode.HasValue)
 					{
-						currenttext += string.Format("options.OffsetMode = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.offsetMode.Value));
+						currenttext += string.Format("options.OffsetMode = {0}\n", ScriptingHelper.GenerateCodeForParameter(offsetMode.Value));
 					}
 				}
 				if (initializer.copyFaces || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)

@@ -433,7 +433,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
                         SeedItems = initializer.SeedItems
                     };
 
-                    return new PowerSelectionRoundScriptGenerator().GenerateScript(scripter);
+                    return new PowerSelectionSurfaceHoleScriptGenerator().GenerateScript(scripter);
                 }
             
                 case FaceInferredRelation.RelationType.DefiningSurface:

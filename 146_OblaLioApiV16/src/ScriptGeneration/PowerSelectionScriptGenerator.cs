@@ -13,7 +13,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
     /// </summary>
     public class PowerSelectionScriptGeneratorHelper
     {
-        public static string GenerateSearchInfoScript(SearchInfo info, ICollection<IEvaluation> seedItems, bool bySeed)
+        public static string GenerateSearchInfoScript(SearchInfo info, ICollection<IEvaluation> seedItems, bool bySeed = false)
         {
             // Searching all bodies overrides every other option.
             if (info.SearchAllBodiesScripting)

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Helpers;
-using OblaLio.Api.V16.Scripting.Interaction;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;

@@ -11,6 +11,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using OblaLio.Scripting;
+using CommandOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {

@@ -13,6 +13,11 @@ using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using ImportType = OblaLio.Api.V16.Scripting.Commands.CommandOptions.StlInputOptions;
+    using STLExportFormat = OblaLio.Api.V16.Scripting.Commands.CommandOptions.ExportFormatType;
+    using StlOutputOption = OblaLio.Api.V16.Scripting.Commands.CommandOptions.StlOutputOption;
+    using StlResolutionType = OblaLio.Api.V16.Scripting.Commands.CommandOptions.StlResolutionType;
+
     /// <summary>
     /// Class that takes a STLImportOptions object and generates a Script string
     /// based off of its properties, and any declared selection

@@ -9,6 +9,8 @@ using OblaLio.Api.V16.Scripting;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using IDesignBody = OblaLio.IDesignBody;
+
     /// <summary>
     /// This class contains the Calculate Projected Area command.
     /// </summary>

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
-using OblaLio.Api.V16.Scripting.Parts;
 using OblaLio.Commands;
 using OblaLio.Commands.CAE.Beams;
 using static OblaLio.Commands.CAE.Beams.CrossSectionItem;

@@ -57,7 +57,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         public static Line CreateLineFromSelection(ISelection selection)
         {
             // The evaluations are copied into a list because the line factory takes a list.
-            List<IEvaluation> evaluationData = CollectionHelper.ToList(SelectionMethods.GetEvaluations(selection));
+            List<IEvaluation> evaluationData = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selection));
             OblaLio.Geometry.ILine l = LineFactory.CreateLineFromObjects(evaluationData);
 
             return Line.Wrap(l);

@@ -52,7 +52,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // meshes to intersect is left to the initializer.
             MeshIntersectCommandInitializer meshIntersectCommandInitializer = new MeshIntersectCommandInitializer(window,
                                                                                                        OblaLio.Api.V16.Scripting.Selection.SelectionMethods.GetEvaluations(selection)
-                                                                                                       .Select(p => new OblaLio.UserInterface.SelectionPoint(p))
+                                                                                                       .Select(p => (ISelectionPoint)new OblaLio.UserInterface.SelectionPoint(p))
                                                                                                        .ToList<ISelectionPoint>(), options.KeepOriginal);
 
             ((CommandInitializer)meshIntersectCommandInitializer).Execute();

@@ -41,7 +41,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // The last argument is fixed to false; this command takes no options.
             MeshStitchCommandInitializer meshStitchCommandInitializer = new MeshStitchCommandInitializer(window,
                                                                                                        OblaLio.Api.V16.Scripting.Selection.SelectionMethods.GetEvaluations(selection)
-                                                                                                       .Select(e => new OblaLio.UserInterface.SelectionPoint(e))
+                                                                                                       .Select(e => (ISelectionPoint)new OblaLio.UserInterface.SelectionPoint(e))
                                                                                                        .ToList<ISelectionPoint>(), false);
 
             ((CommandInitializer)meshStitchCommandInitializer).Execute();

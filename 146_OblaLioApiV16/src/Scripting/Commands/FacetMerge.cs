@@ -54,7 +54,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // source meshes remain.
             MeshMergeCommandInitializer meshMergeCommandInitializer = new MeshMergeCommandInitializer(window,
                 OblaLio.Api.V16.Scripting.Selection.SelectionMethods.GetEvaluations(selection)
-                                                                            .Select(e => new OblaLio.UserInterface.SelectionPoint(e))
+                                                                            .Select(e => (ISelectionPoint)new OblaLio.UserInterface.SelectionPoint(e))
                                                                             .ToList<ISelectionPoint>(), options.KeepOriginal);
             ((CommandInitializer)meshMergeCommandInitializer).Execute();
 

@@ -1,6 +1,5 @@
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.ProblemAreas;
-using OblaLio.Api.V16.Scripting.Sketch;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;

@@ -37,7 +37,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             {                
                 // Only faces from the selection are kept; edges and other selected items are
                 // dropped silently.
-                List<OblaLio.INominalFace> enumerable1 = SelectionMethods.GetEvaluations(selFaces).Filter<OblaLio.INominalFace>().ToList<OblaLio.INominalFace>();
+                List<OblaLio.INominalFace> enumerable1 = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selFaces).Filter<OblaLio.INominalFace>());
                 if (!enumerable1.Any<OblaLio.INominalFace>())
                     throw new ArgumentException("No faces selected");
                 result = new FullFilletCommandInitializer(InteractionWindow.ActiveWindow, enumerable1.Cast<OblaLio.IEvaluation>().ToList<OblaLio.IEvaluation>()).Execute();

@@ -49,7 +49,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             OblaLio.FamilyUpdateTracker<OblaLio.INominalBody> tracker = new OblaLio.FamilyUpdateTracker<OblaLio.INominalBody>(OblaLio.UserInterface.InteractionWindow.ActiveWindow.Document);
             tracker.Initialize();
 
-            List<IEvaluation> selections = SelectionMethods.GetEvaluations(selectObject).ToList();
+            List<IEvaluation> selections = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selectObject));
 
             if (!selections.Any())
             {
@@ -103,7 +103,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             OblaLio.FamilyUpdateTracker<OblaLio.INominalBody> tracker = new OblaLio.FamilyUpdateTracker<OblaLio.INominalBody>(OblaLio.UserInterface.InteractionWindow.ActiveWindow.Document);
             tracker.Initialize();
 
-            List<IEvaluation> selections = SelectionMethods.GetEvaluations(selectObject).ToList();
+            List<IEvaluation> selections = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selectObject));
 
             if (!selections.Any())
             {
@@ -154,7 +154,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             OblaLio.FamilyUpdateTracker<OblaLio.INominalBody> tracker = new OblaLio.FamilyUpdateTracker<OblaLio.INominalBody>(OblaLio.UserInterface.InteractionWindow.ActiveWindow.Document);
             tracker.Initialize();
 
-            List<IEvaluation> selections = SelectionMethods.GetEvaluations(selectObject).ToList();
+            List<IEvaluation> selections = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selectObject));
 
             if (!selections.Any())
             {

@@ -40,7 +40,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         public static CommandResult Execute(ISelection selectObject, Point location, Direction direction, double distance, MoveImprintEdgeOptions options)
         {
             // Non-edge evaluations are dropped; if no edges remain, an exception is thrown.
-            List<INominalEdge> enumerable = selectObject.GetEvaluations().Filter<INominalEdge>().ToList();
+            List<INominalEdge> enumerable = System.Linq.Enumerable.ToList(selectObject.GetEvaluations().Filter<INominalEdge>());
             if (!enumerable.Any())
                 throw new ArgumentException("No edges selected");
             // Mode and ExtrudeType are converted by member name, so both enum pairs must keep

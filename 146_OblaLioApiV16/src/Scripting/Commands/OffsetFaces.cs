@@ -38,7 +38,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // empty check.
             var selEvaluations = SelectionMethods.GetEvaluations(selectObject);
             List<INominalFace> selections;
-            selections = selEvaluations.Filter<INominalFace>().ToList();
+            selections = System.Linq.Enumerable.ToList(selEvaluations.Filter<INominalFace>());
 
             if (!selections.Any())
             {
@@ -76,7 +76,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         {
             var selEvaluations = SelectionMethods.GetEvaluations(selectObject);
             List<INominalFace> selections;
-            selections = selEvaluations.Filter<INominalFace>().ToList();
+            selections = System.Linq.Enumerable.ToList(selEvaluations.Filter<INominalFace>());
 
             if (!selections.Any())
             {

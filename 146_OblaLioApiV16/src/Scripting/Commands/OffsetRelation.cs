@@ -30,7 +30,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
         {
             // Faces are collected once as a list and copied into a set. The set is narrowed to
             // thin faces, while the list keeps every selected face.
-            List<INominalFace> listEvaluation = selection.GetEvaluations().Filter<INominalFace>().ToList<INominalFace>();
+            List<INominalFace> listEvaluation = System.Linq.Enumerable.ToList(selection.GetEvaluations().Filter<INominalFace>());
             Set<INominalFace> set = new Set<INominalFace>(listEvaluation);
 
             // An empty selection, or one with no faces, fails here before any thinness check.

@@ -85,9 +85,9 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 evals, tangentFaces, false, false, false, null).Execute();
 
             // Track changed objects to find the one to return
-            ICollection<OblaLio.IEvaluation> created = new List<OblaLio.IEvaluation>();
-            ICollection<OblaLio.IEvaluation> changed = new List<OblaLio.IEvaluation>();
-            ICollection<OblaLio.IEvaluation> deleted = new List<OblaLio.IEvaluation>();
+            List<OblaLio.IEvaluation> created = new List<OblaLio.IEvaluation>();
+            List<OblaLio.IEvaluation> changed = new List<OblaLio.IEvaluation>();
+            List<OblaLio.IEvaluation> deleted = new List<OblaLio.IEvaluation>();
             tracker.GetChanges(created, changed, deleted);
 
             // Success needs exactly one created evaluation; zero or several created objects give a

@@ -47,8 +47,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // The selection is resolved once, then split by type. Any evaluation that is neither
             // an edge nor a sketch curve is silently dropped.
             var selEvaluations = SelectionMethods.GetEvaluations(selectObject);
-            List<INominalEdge> selTargetsNominalEdges = selEvaluations.Filter<INominalEdge>().ToList();
-            List<ISketchCurve> selTargetsSketchCurves = selEvaluations.Filter<ISketchCurve>().ToList();
+            List<INominalEdge> selTargetsNominalEdges = System.Linq.Enumerable.ToList(selEvaluations.Filter<INominalEdge>());
+            List<ISketchCurve> selTargetsSketchCurves = System.Linq.Enumerable.ToList(selEvaluations.Filter<ISketchCurve>());
 
 
             // The command runs if either list is non-empty, so a mix of edges and curves, or only
@@ -97,8 +97,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
         )
         {
             var selEvaluations = SelectionMethods.GetEvaluations(selectObject);
-            List<INominalEdge> selTargetsNominalEdges = selEvaluations.Filter<INominalEdge>().ToList();
-            List<ISketchCurve> selTargetsSketchCurves = selEvaluations.Filter<ISketchCurve>().ToList();
+            List<INominalEdge> selTargetsNominalEdges = System.Linq.Enumerable.ToList(selEvaluations.Filter<INominalEdge>());
+            List<ISketchCurve> selTargetsSketchCurves = System.Linq.Enumerable.ToList(selEvaluations.Filter<ISketchCurve>());
 
             if (!selTargetsSketchCurves.Any()
                 && !selTargetsNominalEdges.Any())
@@ -109,7 +109,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // Only the first evaluation of the up-to selection is used as the target. Any further
             // ones are ignored.
             var selUpToEntityEvaluations = SelectionMethods.GetEvaluations(upToEntity);
-            List<IEvaluation> evaluationsForEntity = selUpToEntityEvaluations.Filter<IEvaluation>().ToList();
+            List<IEvaluation> evaluationsForEntity = System.Linq.Enumerable.ToList(selUpToEntityEvaluations.Filter<IEvaluation>());
             // An up-to selection that resolves to nothing is rejected before any command is built.
             if (!evaluationsForEntity.Any())
             {

@@ -34,8 +34,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
             try
             {
                 // get the selection
-                var faces = SelectionMethods.GetEvaluations(selTargets).Filter<INominalFace>().ToList();
-                var edges = SelectionMethods.GetEvaluations(selTargets).Filter<INominalEdge>().ToList();
+                var faces = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selTargets).Filter<INominalFace>());
+                var edges = System.Linq.Enumerable.ToList(SelectionMethods.GetEvaluations(selTargets).Filter<INominalEdge>());
                 if (!faces.Any() && !edges.Any())
                     throw new ArgumentException("No target selected");
 

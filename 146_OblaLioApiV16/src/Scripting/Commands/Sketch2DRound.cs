@@ -113,7 +113,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
 			// When trimming was off, no original curves appear in the changes, so the selection is
 			// rebuilt from the two curves stored in the options.
-			if (wireCurveResult.IsEmpty())
+			if (OblaLio.Collections.CollectionHelper.IsEmpty(wireCurveResult))
 			{
 				wireCurveResult = WireCurveGeneral.Wrap(
 					new List<ISketchCurve>

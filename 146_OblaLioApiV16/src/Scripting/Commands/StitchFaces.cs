@@ -1,6 +1,5 @@
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.ProblemAreas;
-using OblaLio.Api.V16.Scripting.Sketch;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;

@@ -38,7 +38,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // Only faces are thickened. Other selected items are dropped before the empty check.
             var selEvaluations = SelectionMethods.GetEvaluations(selectObject);
             List<INominalFace> selections;
-            selections = selEvaluations.Filter<INominalFace>().ToList();
+            selections = System.Linq.Enumerable.ToList(selEvaluations.Filter<INominalFace>());
 
             if (!selections.Any())
             {

@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 using OblaLio.Scripting.Legacy;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Commands;
+using CommandOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V16.Scripting.Internal
 {

@@ -36,6 +36,15 @@ namespace OblaLio.Api.V16.Scripting.Internal
         }
 
         /// <summary>
+        /// The selection of the points in the session's selection mode; force is passed on as
+        /// the form above takes it.
+        /// </summary>
+        public static string GenerateSelection(this IList<ISelectionPoint> points, bool force)
+        {
+            return GenerateSelection(points, null, force);
+        }
+
+        /// <summary>
         /// Writes the selection of the picked points as pick rays.
         /// </summary>
         public static string GetSelectionRay(IList<ISelectionPoint> sPoints, bool force = false, bool useObjects = false)

@@ -116,7 +116,9 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
         Automatic = 0,
         X = 1,
         Y = 2,
-        Z = 3
+        Z = 3,
+        // The Icepak script generator's spelling of the default (no axis enforced): Automatic.
+        None = Automatic
     }
     #endregion
 
@@ -353,7 +355,9 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
     {
         ConnectedMesh = 0,
         GraphicsOnly = 1,
-        Solid = 2
+        Solid = 2,
+        // The script generator's spelling of the default import (a mesh body): ConnectedMesh.
+        Body = ConnectedMesh
     }
 
     /// <summary>
@@ -363,7 +367,9 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
     {
         FilePerDesign = 0,
         FilePerComponent = 1,
-        FilePerBody = 2
+        FilePerBody = 2,
+        // The script generator's spelling of the default (one file for the whole design).
+        ExportWholeAssembly = FilePerDesign
     }
 
     /// <summary>
