@@ -210,6 +210,9 @@ namespace OblaLio.UserInterface
         Unknown = None,
         // The V23 sketch script generators' mode in which sketch points are written in 3D (sketching in
         // the volume, not on the section plane): the last free bit.
-        Volume2d = 1 << 31
+        Volume2d = 1 << 31,
+        // The V16 sketch script generators' spelling of the section (2D) mode, in which corners are
+        // written on the section plane: Section.
+        SectionView = Section
   };
 }

@@ -68,6 +68,18 @@ namespace OblaLio.Api.V16.Geometry
             return Wrap(point.subject + Vector.Unwrap("vector", vector));
         }
 
+        /// <summary>Whether the points are equal (the program's point comparison).</summary>
+        public static bool operator ==(Point first, Point second)
+        {
+            return first.subject == second.subject;
+        }
+
+        /// <summary>Whether the points differ.</summary>
+        public static bool operator !=(Point first, Point second)
+        {
+            return !(first == second);
+        }
+
         /// <summary>The vector from the second point to the first.</summary>
         public static Vector operator -(Point first, Point second)
         {

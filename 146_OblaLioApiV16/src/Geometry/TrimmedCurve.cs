@@ -14,7 +14,7 @@ namespace OblaLio.Api.V16.Geometry
             return subject == null ? null : new CurveSegment(subject);
         }
 
-        internal static ICollection<ITrimmedCurve> Wrap(ICollection<OblaLio.Geometry.ITrimmedCurve> subjects)
+        internal static ICollection<ITrimmedCurve> Wrap(this ICollection<OblaLio.Geometry.ITrimmedCurve> subjects)
         {
             return subjects.Select(subject => Wrap(subject)).ToArray();
         }

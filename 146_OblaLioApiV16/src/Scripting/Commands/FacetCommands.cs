@@ -247,7 +247,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                     return new FacetSplitResult(false, null);
                 }
 
-                return new FacetSplitResult(true, cmdInit.ResultMesh);
+                return new FacetSplitResult(true, new[] { cmdInit.ResultMesh });
             }
 
             

@@ -170,7 +170,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// <summary>
         /// Converts between two enums by member name.
         /// </summary>
-        public static T1 ConvertEnum<T1, T2>(T2 from)
+        public static T1 ConvertEnum<T1, T2>(this T2 from)
             where T1 : struct, IConvertible
             where T2 : struct, IConvertible
         {
