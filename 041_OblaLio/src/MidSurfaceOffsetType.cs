@@ -27,5 +27,7 @@ namespace OblaLio
         Value = Variable,
         // The mid-surface script generator's spelling of the middle (as the V23 API reads FaceCenter).
         FaceCenter = Middle,
+        // The V16 scripting's spelling for body items that bring offsets of their own: Variable.
+        Mixed = Variable,
     }
 }

@@ -36,6 +36,15 @@ namespace OblaLio.Api.V16.Scripting.Internal
         }
 
         /// <summary>
+        /// The selection of the points in the session's selection mode; force is passed on as
+        /// the form above takes it.
+        /// </summary>
+        public static string GenerateSelection(this IList<ISelectionPoint> points, bool force)
+        {
+            return GenerateSelection(points, null, force);
+        }
+
+        /// <summary>
         /// Writes the selection of the picked points as pick rays.
         /// </summary>
         public static string GetSelectionRay(IList<ISelectionPoint> sPoints, bool force = false, bool useObjects = false)
@@ -161,7 +170,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// <summary>
         /// Converts between two enums by member name.
         /// </summary>
-        public static T1 ConvertEnum<T1, T2>(T2 from)
+        public static T1 ConvertEnum<T1, T2>(this T2 from)
             where T1 : struct, IConvertible
             where T2 : struct, IConvertible
         {
