@@ -90,6 +90,14 @@ namespace OblaLio.Api.V18.Scripting.Selection
         }
 
         /// <summary>
+        /// True only when every parameter is set (as V17's selection point says it).
+        /// </summary>
+        public bool HasPoint
+        {
+            get { return _params.All(p => p.HasValue); }
+        }
+
+        /// <summary>
         /// False when the object has been deleted.
         /// </summary>
         public bool IsValid()
