@@ -36,5 +36,6 @@ namespace OblaLio.Inference
         InnerFaces = 22,
         SameLengthEdges = 23,
         SheetMetalSharpEdges = 24,
+        Pattern = 25,
     }
 }

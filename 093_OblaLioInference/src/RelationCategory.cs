@@ -26,10 +26,10 @@ namespace OblaLio.Inference
 
     /// <summary>
     /// Each member is a distinct power of two so categories can be combined with bitwise OR; the
-    /// highest used is 2^30.
+    /// highest used is 2^39, so the enum is a long.
     /// </summary>
     [Flags]
-    public enum RelationCategory
+    public enum RelationCategory : long
     {
         CoaxialFaces = 1,
         Edges = 2,
@@ -62,6 +62,15 @@ namespace OblaLio.Inference
         Bolts = 268435456,
         ShapeDetection = 536870912,
         Other = 1073741824,
+        Strongest = 1L << 31,
+        RecognizedPattern = 1L << 32,
+        Fillet = 1L << 33,
+        Chamfer = 1L << 34,
+        Hole = 1L << 35,
+        Boss = 1L << 36,
+        ThinFace = 1L << 37,
+        SharedFace = 1L << 38,
+        Pattern = 1L << 39,
 
         /// <summary>
         /// Uses all RelationCategory types
