@@ -29,5 +29,8 @@ namespace OblaLio
         FaceCenter = Middle,
         // The V16 scripting's spelling for body items that bring offsets of their own: Variable.
         Mixed = Variable,
+        // The V17 scripting's spelling of the plain mid-surface (the surface thinned to the middle
+        // between face pairs): Middle.
+        Thinning = Middle,
     }
 }

@@ -3,7 +3,6 @@ namespace OblaLio.Api.V17
     using System.Collections.Generic;
     using OblaLio.Collections;
     using OblaLio.Api.V17.Geometry;
-    using OblaLio.UserInterface.Creators;
     using OblaLio.UserInterface;
 
     using System.Linq;

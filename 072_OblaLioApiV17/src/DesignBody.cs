@@ -14,6 +14,24 @@ namespace OblaLio.Api.V17
         {
         }
 
+        /// <summary>
+        /// The modeler body that defines this body.
+        /// </summary>
+        public Modeler.Body Shape
+        {
+            get { return RemoteObject.Result<Modeler.Body>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Modeler.Body.Wrap(Unwrap("this", this).Form.Body)); }
+        }
+
+        public ICollection<IDesignFace> Faces
+        {
+            get { return DesignFaceGeneral.Wrap(Unwrap("this", this).Faces); }
+        }
+
+        public ICollection<IDesignEdge> Edges
+        {
+            get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
+        }
+
         internal static INominalBody Unwrap(string argName, IDesignBody wrapper)
         {
             return (INominalBody)DocObjectGeneral.Unwrap(argName, wrapper);

@@ -16,6 +16,14 @@ namespace OblaLio.Api.V17
         {
         }
 
+        /// <summary>
+        /// The trimmed curve of the sketch curve.
+        /// </summary>
+        public Geometry.ITrimmedCurve Shape
+        {
+            get { return RemoteObject.Result<Geometry.ITrimmedCurve>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Geometry.TrimmedCurve.Wrap(Unwrap("this", this).TrimmedCurve)); }
+        }
+
         internal static DesignCurve Wrap(ISketchCurve subject)
         {
             return DocObjectHelper.CreateWrapper<DesignCurve>(subject, s => new DesignCurve((ISketchCurve)s));

@@ -69,6 +69,16 @@ namespace OblaLio.Api.V17
             return DocObjectHelper.GetOccurrence(Unwrap("this", this), instance);
         }
 
+        public ICollection<TDocObject> GetChildren<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetChildren<TDocObject>(Unwrap("this", this));
+        }
+
+        public ICollection<TDocObject> GetDescendants<TDocObject>() where TDocObject : class, IDocObject
+        {
+            return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
+        }
+
         /// <summary>
         /// The occurrence of this object under the same instance path as the companion occurrence.
         /// </summary>

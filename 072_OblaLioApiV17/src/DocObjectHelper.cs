@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace OblaLio.Api.V17
@@ -71,6 +72,48 @@ namespace OblaLio.Api.V17
         internal static IDocObject GetOccurrence(IEvaluation subject, IDocObject companionOcc)
         {
             return CreateWrapper(Occurrence.GetEquivalentOccurrence(DocObjectGeneral.Unwrap("companionOcc", companionOcc), subject));
+        }
+
+        /// <summary>
+        /// The wrappers of the subject's immediate children that are of the kind TDocObject (as
+        /// V16's).
+        /// </summary>
+        internal static ICollection<TDocObject> GetChildren<TDocObject>(IEvaluation subject)
+            where TDocObject : class, IDocObject
+        {
+            return subject.GetChildren<IEvaluation>().Select(CreateWrapper).OfType<TDocObject>().ToArray();
+        }
+
+        /// <summary>
+        /// The wrappers of all the subject's descendants that are of the kind TDocObject: its
+        /// children, their children, and under a component the part occurrence it shows, each
+        /// object once (as V16's).
+        /// </summary>
+        internal static ICollection<TDocObject> GetDescendants<TDocObject>(IEvaluation subject)
+            where TDocObject : class, IDocObject
+        {
+            var seen = new HashSet<IEvaluation> { subject };
+            var results = new List<TDocObject>();
+            var pending = new Stack<IEvaluation>();
+            pending.Push(subject);
+            while (pending.Count > 0)
+            {
+                IEvaluation parent = pending.Pop();
+                var children = new List<IEvaluation>(parent.GetChildren<IEvaluation>());
+                var component = parent as OblaLio.IComponent;
+                if (component != null && component.SourceOccurrence != null)
+                    children.Add(component.SourceOccurrence);
+                foreach (IEvaluation child in children)
+                {
+                    if (!seen.Add(child))
+                        continue;
+                    var wrapper = CreateWrapper(child) as TDocObject;
+                    if (wrapper != null)
+                        results.Add(wrapper);
+                    pending.Push(child);
+                }
+            }
+            return results;
         }
 
         private static IDocObject Create(IEvaluation subject)

@@ -6,5 +6,9 @@ namespace OblaLio.Api.V17
     /// </summary>
     public interface IPart : IDocObject
     {
+        /// <summary>
+        /// The master part (the part itself if it is no occurrence).
+        /// </summary>
+        Part Master { get; }
     }
 }

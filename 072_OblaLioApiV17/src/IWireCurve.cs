@@ -5,5 +5,9 @@ namespace OblaLio.Api.V17
     /// </summary>
     public interface IWireCurve : IDocObject
     {
+        /// <summary>
+        /// The trimmed curve of the curve.
+        /// </summary>
+        Geometry.ITrimmedCurve Shape { get; }
     }
 }

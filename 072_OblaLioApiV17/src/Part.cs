@@ -10,5 +10,24 @@ namespace OblaLio.Api.V17
             : base(subject)
         {
         }
+
+        /// <summary>
+        /// A master part is its own master.
+        /// </summary>
+        public Part Master
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// Makes a new part of the given name in the document's design (as V19's Part.Create).
+        /// </summary>
+        public static Part Create(Document doc, string name)
+        {
+            Argument.ObjectIsNotNull("doc", doc);
+            if (string.IsNullOrEmpty(name) || name.Trim() != name)
+                throw new System.ArgumentException("The name must be non-empty and have no leading or trailing spaces.", "name");
+            return RemoteObject.Result<Part>(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => (Part)DocObjectHelper.CreateWrapper(OblaLio.Part.Create(Design.GetDesign(DocManager.Instance.GetContext(Document.Unwrap("doc", doc))), name)));
+        }
     }
 }

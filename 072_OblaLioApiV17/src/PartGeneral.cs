@@ -15,6 +15,14 @@ namespace OblaLio.Api.V17
         {
         }
 
+        /// <summary>
+        /// The master part's wrapper.
+        /// </summary>
+        public new Part Master
+        {
+            get { return (Part)base.Master; }
+        }
+
         internal static IPart Wrap(OblaLio.IPart subject)
         {
             return (IPart)DocObjectGeneral.Wrap(subject);

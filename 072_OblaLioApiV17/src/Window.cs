@@ -30,6 +30,14 @@ namespace OblaLio.Api.V17
         }
 
         /// <summary>
+        /// The document the window shows.
+        /// </summary>
+        public Document Document
+        {
+            get { return RemoteObject.Result<Document>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Document.Wrap(subject.Document)); }
+        }
+
+        /// <summary>
         /// Gets the active interaction context.
         /// </summary>
         public InteractionContext ActiveContext

@@ -14,6 +14,14 @@ namespace OblaLio.Api.V17
         {
         }
 
+        /// <summary>
+        /// The trimmed curve of the sketch curve.
+        /// </summary>
+        public Geometry.ITrimmedCurve Shape
+        {
+            get { return RemoteObject.Result<Geometry.ITrimmedCurve>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Geometry.TrimmedCurve.Wrap(Unwrap("this", this).TrimmedCurve)); }
+        }
+
         internal static IWireCurve Wrap(ISketchCurve subject)
         {
             return DocObjectHelper.CreateWrapper<IWireCurve>(subject, s => new WireCurveGeneral((ISketchCurve)s));

@@ -42,6 +42,14 @@ namespace OblaLio.Api.V16
             get { return MidSurfaceAspect.GetAspect(Unwrap("this", this)); }
         }
 
+        /// <summary>
+        /// The modeler body that defines this body.
+        /// </summary>
+        public Modeler.Body Shape
+        {
+            get { return Modeler.Body.Wrap(Unwrap("this", this).Form.Body); }
+        }
+
         public ICollection<IDesignFace> Faces
         {
             get { return DesignFaceGeneral.Wrap(Unwrap("this", this).Faces); }

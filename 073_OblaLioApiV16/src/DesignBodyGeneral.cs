@@ -25,6 +25,11 @@ namespace OblaLio.Api.V16
             get { return NominalHelper.GetName(Unwrap("this", this)); }
         }
 
+        public Modeler.Body Shape
+        {
+            get { return Modeler.Body.Wrap(Unwrap("this", this).Form.Body); }
+        }
+
         public ICollection<IDesignFace> Faces
         {
             get { return DesignFaceGeneral.Wrap(Unwrap("this", this).Faces); }

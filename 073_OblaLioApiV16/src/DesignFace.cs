@@ -14,6 +14,11 @@ namespace OblaLio.Api.V16
         {
         }
 
+        public Modeler.Face Shape
+        {
+            get { return Modeler.Face.Wrap(Unwrap("this", this).ModelerFace); }
+        }
+
         public ICollection<IDesignEdge> Edges
         {
             get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }

@@ -12,6 +12,11 @@ namespace OblaLio.Api.V16
             : base(subject)
         {
         }
+        public Modeler.Face Shape
+        {
+            get { return Modeler.Face.Wrap(Unwrap("this", this).ModelerFace); }
+        }
+
         public ICollection<IDesignEdge> Edges
         {
             get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }

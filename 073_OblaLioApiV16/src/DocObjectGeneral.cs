@@ -37,6 +37,14 @@ namespace OblaLio.Api.V16
             return DocObjectHelper.GetDescendants<TDocObject>(Unwrap("this", this));
         }
 
+        /// <summary>
+        /// The master at the end of the chain of originals (as V17's).
+        /// </summary>
+        public DocObject Master
+        {
+            get { return DocObjectHelper.CreateWrapper(Occurrence.GetMaster(RawSubject)) as DocObject; }
+        }
+
         public void Delete()
         {
             OblaLio.Commands.DeleteHelper.DeleteObjects(OblaLio.Collections.Walk.Over<IEvaluation>(Unwrap("this", this)));

@@ -16,6 +16,11 @@ namespace OblaLio.Api.V16
         string Name { get; }
 
         /// <summary>
+        /// The body's modeler body.
+        /// </summary>
+        Modeler.Body Shape { get; }
+
+        /// <summary>
         /// The faces of the body.
         /// </summary>
         System.Collections.Generic.ICollection<IDesignFace> Faces { get; }

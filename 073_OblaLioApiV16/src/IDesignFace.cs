@@ -6,6 +6,11 @@ namespace OblaLio.Api.V16
     public interface IDesignFace : IDocObject
     {
         /// <summary>
+        /// The face's modeler face, the trimmed surface it lies on.
+        /// </summary>
+        Modeler.Face Shape { get; }
+
+        /// <summary>
         /// The edges of the face.
         /// </summary>
         System.Collections.Generic.ICollection<IDesignEdge> Edges { get; }

@@ -21,6 +21,18 @@ namespace OblaLio.Api.V16
             get { return this; }
         }
 
+        /// <summary>
+        /// Makes a new part of the given name in the document's design (as V19's Part.Create).
+        /// </summary>
+        public static Part Create(Document doc, string name)
+        {
+            if (doc == null)
+                throw new System.ArgumentNullException("doc");
+            if (string.IsNullOrEmpty(name) || name.Trim() != name)
+                throw new System.ArgumentException("The name must be non-empty and have no leading or trailing spaces.", "name");
+            return (Part)DocObjectHelper.CreateWrapper(OblaLio.Part.Create(Design.GetDesign(DocManager.Instance.GetContext(Document.Unwrap("doc", doc))), name));
+        }
+
         public ICollection<IDesignBody> Bodies
         {
             get { return DesignBodyGeneral.Wrap(Unwrap("this", this).Bodies); }

@@ -99,6 +99,30 @@ namespace OblaLio.Api.V16
         }
 
         /// <summary>
+        /// The document the window shows.
+        /// </summary>
+        public Document Document
+        {
+            get { return OnMainThread(() => Document.Wrap(subject.Document)); }
+        }
+
+        /// <summary>
+        /// Zooms the view to the selected objects, as V19's ZoomSelection.
+        /// </summary>
+        public void ZoomSelection()
+        {
+            OnMainThread(() => OblaLio.Commands.ZoomExtents.Execute(subject, true, true, false));
+        }
+
+        /// <summary>
+        /// Closes the window.
+        /// </summary>
+        public void Close()
+        {
+            OnMainThread(() => ApplicationManager.Application.CloseWindow(subject));
+        }
+
+        /// <summary>
         /// Gets the active interaction context.
         /// </summary>
         public InteractionContext ActiveContext

@@ -253,5 +253,8 @@ namespace OblaLio
         ExtendedViewEdge = 85,
         BoundaryPoint = 86,
         DeterministicEdgePoint = 87,
+        // The V17 scripting's spelling of a mesh edge pick (as Segment): its selection treats facet
+        // and edge picks of one mesh alike.
+        Line = Edge,
     }
 }

@@ -223,7 +223,9 @@ namespace OblaLio
 
   public enum BinaryArrayType { NotBinary, Integer, Float, Double, Color };
 
-  public enum CaptionType { Mutable, Normal, Root, None, Feature, View, Informative, Name = Normal, Default = Mutable, Demand = Mutable, Temporary = Normal }
+  // Explicit and All are the V16 and V17 scriptings' spellings of a name written into an object's
+  // caption when it has no name of its own (their component renames): a name caption (Normal).
+  public enum CaptionType { Mutable, Normal, Root, None, Feature, View, Informative, Name = Normal, Default = Mutable, Demand = Mutable, Temporary = Normal, Explicit = Normal, All = Normal }
 
   /// <summary>
   /// Values are fixed explicitly so stored numbers keep their meaning if members are reordered.

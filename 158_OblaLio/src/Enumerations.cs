@@ -1024,7 +1024,12 @@ namespace OblaLio
 		Pick = ByRay,
 		Variables = SmartVariable,
 		Item = ByName,
-		None = 13
+		None = 13,
+		// The V17 volume extract recorder's spellings, which write the seed face by index: IronPython
+		// is ByIndex; VBScript, which a switch tells apart from IronPython, is a mode of its own,
+		// appended.
+		IronPython = ByIndex,
+		VBScript = 14
 	}
 
 	/// <summary>

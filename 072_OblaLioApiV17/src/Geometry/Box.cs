@@ -28,6 +28,14 @@ namespace OblaLio.Api.V17.Geometry
         /// <summary>
         /// Gets whether the box has no area.
         /// </summary>
+        /// <summary>
+        /// The corners of the box (they coincide for a degenerate box).
+        /// </summary>
+        public System.Collections.Generic.ICollection<Point> Corners
+        {
+            get { return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(subject.Corners, point => Point.Wrap(point))); }
+        }
+
         public bool IsEmpty
         {
             get { return subject.IsEmpty; }

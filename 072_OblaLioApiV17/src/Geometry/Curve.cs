@@ -23,6 +23,8 @@ namespace OblaLio.Api.V17.Geometry
         /// </summary>
         internal static Curve Wrap(OblaLio.Geometry.ICurve subject)
         {
+            if (subject is OblaLio.Geometry.Circle)
+                return new Circle((OblaLio.Geometry.Circle)subject);
             return subject == null ? null : new Curve(subject);
         }
 

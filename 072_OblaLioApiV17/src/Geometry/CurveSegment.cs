@@ -36,6 +36,21 @@ namespace OblaLio.Api.V17.Geometry
             return CurveEvaluation.Wrap(Subject.ProjectPointToCurve(Point.Unwrap("point", point)));
         }
 
+        public Curve Geometry
+        {
+            get { return Curve.Wrap(Subject.Curve); }
+        }
+
+        public Box GetBoundingBox(Matrix trans)
+        {
+            return Box.Wrap(Subject.GetBoundingBox(Matrix.Unwrap("trans", trans)));
+        }
+
+        public System.Collections.Generic.IList<Point> GetPolyline(PolylineOptions options)
+        {
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(Subject.GetPolyline(options.ToInternal()), point => Point.Wrap(point)));
+        }
+
         public bool ContainsPoint(Point point)
         {
             return Subject.ContainsPoint(Point.Unwrap("point", point));

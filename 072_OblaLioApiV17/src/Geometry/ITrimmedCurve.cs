@@ -20,5 +20,20 @@ namespace OblaLio.Api.V17.Geometry
 
         /// <summary>Whether the point lies on the trimmed curve.</summary>
         bool ContainsPoint(Point point);
+
+        /// <summary>
+        /// The unbounded curve the trimmed curve lies on.
+        /// </summary>
+        Curve Geometry { get; }
+
+        /// <summary>
+        /// The box around the trimmed curve, taken in the space the transformation maps it to.
+        /// </summary>
+        Box GetBoundingBox(Matrix trans);
+
+        /// <summary>
+        /// Points along the trimmed curve within the options' deviations.
+        /// </summary>
+        System.Collections.Generic.IList<Point> GetPolyline(PolylineOptions options);
     }
 }

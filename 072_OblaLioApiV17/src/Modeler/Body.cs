@@ -25,5 +25,13 @@ namespace OblaLio.Api.V17.Modeler
         {
             return (OblaLio.Modeler.IBody)Topology.Unwrap(argName, wrapper);
         }
+
+        /// <summary>
+        /// The point of the body nearest to the given point.
+        /// </summary>
+        public Api.V17.Geometry.Point ProjectPoint(Api.V17.Geometry.Point point)
+        {
+            return RemoteObject.Result<Api.V17.Geometry.Point>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Api.V17.Geometry.Point.Wrap(((OblaLio.Geometry.ISpatial)Unwrap("this", this)).ProjectPoint(Api.V17.Geometry.Point.Unwrap("point", point))));
+        }
     }
 }

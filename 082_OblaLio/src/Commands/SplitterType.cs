@@ -29,6 +29,14 @@ namespace OblaLio.Commands
         FaceEdge = EdgeOrFacePoint,
         FaceEdgePerpendicular = OneEdgePerpendicular,
         FaceEdgeCurveSegment = TwoEdge,
-        IntersectionSplitter = FaceOrCurves
+        IntersectionSplitter = FaceOrCurves,
+        // The V17 scripting's spellings (its split face command): Face the split across the face
+        // from an edge point, TrimmedFace the split along U and V through a point on the face,
+        // Cylindrical the split by a cutter (datum plane, face or curve), Uncurved2PointsTrimmedFace
+        // the split between two edge points of one face.
+        Face = OneEdgePerpendicular,
+        TrimmedFace = EdgeOrFacePoint,
+        Cylindrical = FaceOrCurves,
+        Uncurved2PointsTrimmedFace = TwoEdge
     }
 }

@@ -16,6 +16,13 @@ namespace OblaLio.Api.V16.Geometry
         {
         }
 
+        /// <summary>An evaluation made on the given surface (a face's, for results that name the
+        /// face as their parent); the evaluation carries its own point.</summary>
+        internal SurfaceEvaluation(Surface surface, OblaLio.Geometry.ISurfaceEvaluation subject)
+            : this(subject)
+        {
+        }
+
         internal static SurfaceEvaluation Wrap(OblaLio.Geometry.ISurfaceEvaluation subject)
         {
             return subject == null ? null : new SurfaceEvaluation(subject);

@@ -2,12 +2,12 @@ using OblaLio.Api.V17.Geometry;
 using OblaLio.Api.V17.Modeler;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Selection;
-using OblaLio.Api.V17.Scripting.Selection.SelectionFilters;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
 using System.Linq;
 using OblaLio.Internal.Scripting.Attributes;
+using CommandAttribute = OblaLio.Internal.Scripting.Attributes.CommandAttribute;
 using Plane = OblaLio.Api.V17.Geometry.Plane;
 
 namespace OblaLio.Api.V17.Scripting.Commands

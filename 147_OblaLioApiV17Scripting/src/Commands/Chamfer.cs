@@ -13,7 +13,6 @@ using OblaLio.UserInterface;
 using Point = OblaLio.Api.V17.Geometry.Point;
 using Direction = OblaLio.Api.V17.Geometry.Direction;
 using Accuracy = OblaLio.Geometry.Accuracy;
-using OblaLio.Util;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands

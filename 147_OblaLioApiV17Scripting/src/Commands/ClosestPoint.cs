@@ -1,5 +1,4 @@
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
-using OblaLio.Api.V17.Scripting.Selection.SelectionFilters;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Api.V17.Geometry;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using OblaLio.Api.V17.Scripting.Commands.CommandMethods;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Selection;
@@ -8,7 +7,6 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
-using OblaLio.Api.V17.Scripting.Commands.Enumerations;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.ScriptObject.V1;

@@ -1,11 +1,11 @@
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Selection;
-using OblaLio.Api.V17.Scripting.Selection.SelectionFilters;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 using OblaLio.Internal.Scripting.Attributes;
+using CommandAttribute = OblaLio.Internal.Scripting.Attributes.CommandAttribute;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

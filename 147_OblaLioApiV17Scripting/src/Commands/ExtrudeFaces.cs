@@ -192,7 +192,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
             // Only the first selected face decides the direction. If the selection holds no face,
             // FirstOrDefault yields null and dereferencing it throws.
-            IFace faceSel = ((IDesignFace)selectionFaceUses.FirstOrDefault().Target).ModelerFace;
+            IFace faceSel = ((OblaLio.IDesignFace)selectionFaceUses.FirstOrDefault().Target).ModelerFace;
             // A face whose midpoint lies on the face uses its own normal; faces where it does not,
             // such as rings or curved shapes, fall back to a box around all the selected faces.
             if (faceSel.ContainsPoint(faceSel.MidPoint()))

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Commands.Shape;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 #endregion
 

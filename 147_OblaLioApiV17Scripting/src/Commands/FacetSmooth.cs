@@ -6,11 +6,8 @@ using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Foundation.Math;
 using OblaLio.Geometry;
-using OblaLio.Script;
 using OblaLio.UserInterface;
-using OblaLio.Util;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {

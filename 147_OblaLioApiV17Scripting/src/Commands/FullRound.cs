@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using OblaLio.Api.V17.Scripting.Commands.CommandMethods;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Selection;
 using OblaLio.Collections;

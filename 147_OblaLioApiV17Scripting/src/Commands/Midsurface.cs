@@ -320,7 +320,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
 
             // Any creation location other than OriginalBody maps to NewBody.
-            CreateMidsurfaceCommand.CreationLocation location = Options.CreationLocation == Selection.CreationLocation.OriginalBody ? CreateMidsurfaceCommand.CreationLocation.OriginalBody : CreateMidsurfaceCommand.CreationLocation.NewBody;
+            CreateMidsurfaceCommand.CreationLocation location = Options.CreationLocation == CreationLocation.OriginalBody ? CreateMidsurfaceCommand.CreationLocation.OriginalBody : CreateMidsurfaceCommand.CreationLocation.NewBody;
 
             var initializer = new CreateMidsurfaceCommandInitializer(InteractionWindow.ActiveWindow, Options.AllowNonManifold, Options.ExtendSurfaces, Options.TrimSurfaces, location, false, bodyItems, Options.Group, null, 0, false, 0, 0, MidSurfaceOffsetType.Thinning, info);
             initializer.Execute();

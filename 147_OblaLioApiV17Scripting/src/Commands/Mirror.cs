@@ -97,7 +97,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
 
             // Build the options and execute the command:
-            ICommandResult commandResult =
+            bool commandResult =
                 new MirrorCommandInitializer(
                     InteractionWindow.ActiveWindow.RootContext,
                     new SelectionPoint(body),

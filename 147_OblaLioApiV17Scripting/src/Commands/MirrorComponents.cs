@@ -10,6 +10,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
     using OblaLio.Commands;
     using OblaLio.Commands.Script;
     using OblaLio.Geometry;
+    // The components taken from the selection are the program's, as the mirror command takes them.
+    using IComponent = OblaLio.IComponent;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
 
@@ -85,7 +87,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
 
             // Build the options and execute the command:
-            ICommandResult commandResult =
+            bool commandResult =
                 new MirrorComponentsCommandInitializer(
                     InteractionWindow.ActiveWindow,
                     componentSelections,

@@ -88,7 +88,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
 
             // Build the options and execute the command:
-            ICommandResult commandResult =
+            bool commandResult =
                 new MirrorFaceCommandInitializer(
                     InteractionWindow.ActiveWindow,
                     faceSelections,

@@ -9,8 +9,6 @@ using OblaLio.Commands.ScriptObject;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.CommandWindows;
-using OblaLio.Utils.IEnumerableHelpers;
 using System;
 using System.Collections;
 using System.Collections.Generic;

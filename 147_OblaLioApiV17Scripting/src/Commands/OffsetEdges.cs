@@ -6,8 +6,6 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.CommandWindows;
-using OblaLio.Utils.IEnumerableHelpers;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Linq;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Commands;
 using OblaLio.Commands.ScriptObject.V1;
-using OblaLio.Selection;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Commands

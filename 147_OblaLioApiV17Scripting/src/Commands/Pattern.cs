@@ -13,7 +13,6 @@ using OblaLio.Geometry;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Document.Content;
 
 using Plane = OblaLio.Geometry.Plane;
 using PatternDimensionType = OblaLio.Commands.PatternDimensionType;

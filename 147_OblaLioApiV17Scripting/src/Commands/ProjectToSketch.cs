@@ -78,7 +78,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             // that come from the script will reference some bodies or curves that are not in the
             // selection, projecting a body will return an empty collection of projected curves.
             var projectedEvaluations = SelectionMethods.GetEvaluations(selection)
-                .Select(e => e is ISectionCurve ? (e as ISectionCurve).Face.Edges.FirstOrDefault(edge => ((IDesignEdge)edge).TrimmedCurve.CompareGeometry(((ISketchCurve)e).TrimmedCurve) == GeometryComparison.Same) : e).ToList();
+                .Select(e => e is ISectionCurve ? (e as ISectionCurve).Face.Edges.FirstOrDefault(edge => ((OblaLio.IDesignEdge)edge).TrimmedCurve.CompareGeometry(((ISketchCurve)e).TrimmedCurve) == GeometryComparison.Same) : e).ToList();
 
             // Curves listed in options.CurvesToRemove go to the helper as sketch curves; other
             // kinds of items in that selection are dropped by OfType.

@@ -32,7 +32,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 // The command reads its options from UserSettings.Default rather than from the
                 // argument, so the options are written there first, on the main thread.
                 ScriptHelper.ExecuteScriptOnMainThread(options.WriteToUserSettings);
-                var importOptions = new Commands.ImportOptions(UserSettings.Default);
+                var importOptions = new ImportOptions(UserSettings.Default);
                 // Any exception becomes a false result instead of reaching the script, and the
                 // finally block still restores the settings.
                 return DocumentOpen.Execute(fileName, importOptions, maps);
@@ -66,7 +66,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 // Must run before ImportOptions is built, because that constructor reads
                 // UserSettings.Default.
                 ScriptHelper.ExecuteScriptOnMainThread(options.WriteToUserSettings);
-                var importOptions = new Commands.ImportOptions(UserSettings.Default);
+                var importOptions = new ImportOptions(UserSettings.Default);
                 return DocumentInsert.Execute(fileName, importOptions, maps);
             }
             catch
@@ -111,12 +111,12 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 // DocumentSave overload that takes no path.
                 if (fileName != null)
                 {
-                    var exportOptions = new Commands.ExportOptions(UserSettings.Default);
+                    var exportOptions = new ExportOptions(UserSettings.Default);
                     return DocumentSave.Execute(fileName, exportOptions);
                 }
                 else
                 {
-                    var exportOptions = new Commands.ExportOptions(UserSettings.Default);
+                    var exportOptions = new ExportOptions(UserSettings.Default);
                     return DocumentSave.Execute(exportOptions);
                 }
             }

@@ -30,6 +30,11 @@ namespace OblaLio.Api.V17.Scripting.Commands
         /// <summary>
         /// No file filtering is done.
         /// </summary>
-        User
+        User,
+        /// <summary>
+        /// The beam profile command's spelling of a file of the standard (supported) profile
+        /// library, looked up in the beam profile search paths: Supported.
+        /// </summary>
+        Standard = Supported
     }
 }

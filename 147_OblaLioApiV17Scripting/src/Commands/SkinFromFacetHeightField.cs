@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 using OblaLio.Api.V17.Scripting.Selection;
-using OblaLio.Api.V17.Scripting.Selection.SelectionFilters;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Internal.Scripting.Attributes;

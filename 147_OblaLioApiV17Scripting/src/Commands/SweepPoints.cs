@@ -46,7 +46,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 var curvePointEval = eval as ISegmentPoint;
                 if (curvePointEval != null)
                     points.Add(eval, curvePointEval.Point);
-                var sketchCurve = eval as SketchCurve;
+                var sketchCurve = eval as OblaLio.Sketch.SketchCurve;
                 var startPoint = new Point3D(0, 0, 0);
                 if (sketchCurve != null)
                 {

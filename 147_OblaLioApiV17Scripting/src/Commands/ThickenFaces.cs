@@ -20,7 +20,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
     public class ThickenFaces
     {
         private ThickenFaces() { }
-        public static ThickenFacesResult Execute(Selection.ISelection selectObject, Direction direction, double value, Command options, ICommandInfo info = null)
+        public static ThickenFacesResult Execute(Selection.ISelection selectObject, Direction direction, double value, ThickenFaceOptions options, ICommandInfo info = null)
         {
             // A zero thickness succeeds immediately with null info; the face check below is
             // skipped in that case.

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Api.V17.Scripting.UserInterface;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;

@@ -1,5 +1,4 @@
 using InterpreterContracts;
-using InterpreterContracts.Host;
 using IronPython.Runtime;
 using PythonDerivationContracts.Expressions;
 using OblaLio.Api.V17.Scripting.Commands.CommandResults;

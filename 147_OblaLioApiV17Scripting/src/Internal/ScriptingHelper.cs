@@ -412,6 +412,15 @@ namespace OblaLio.Api.V17.Scripting.Internal
         }
 
         /// <summary>
+        /// Point-based selection writer in the mode the session gives, in the facet fix recorders'
+        /// form: forFacetFixes passes through as force (the ray writer's option).
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points, bool forFacetFixes)
+        {
+            return GenerateSelection(points, null, forFacetFixes);
+        }
+
+        /// <summary>
         /// Point-based selection writer. The fallback chain is ByName to ByIndex to ByRay, and
         /// ByObject to ByIndex. force is only used by the ray writer.
         /// </summary>

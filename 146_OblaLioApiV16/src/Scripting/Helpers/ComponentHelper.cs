@@ -135,13 +135,13 @@ namespace OblaLio.Api.V16.Scripting.Helpers
         /// <returns>IComponent.</returns>
         public static IComponent CreateAtRoot(string name, ICommandInfo info=null)
         {
-            var part = OblaLio.Api.V16.Scripting.Part.Create(
-            OblaLio.Api.V16.Scripting.Window.ActiveWindow.Document, name);
+            var part = OblaLio.Api.V16.Part.Create(
+            OblaLio.Api.V16.Window.ActiveWindow.Document, name);
 
 
             // The new component is placed under the active context's root; if that root is not a
             // scripting Part the cast yields null.
-            var comp = OblaLio.Api.V16.Scripting.Component.Create(Window.ActiveWindow.ActiveContext.Root as Part, part);
+            var comp = OblaLio.Api.V16.Component.Create(Window.ActiveWindow.ActiveContext.Root as Part, part);
             // The command info is told only of the one created object, with empty lists for the
             // other two groups.
             if( comp!=null && info!=null)
@@ -174,13 +174,13 @@ namespace OblaLio.Api.V16.Scripting.Helpers
         /// <returns>IComponent.</returns>
         public static IComponent CreateAtComponent(IComponent comp, string name, ICommandInfo info=null)
         {
-            var part = OblaLio.Api.V16.Scripting.Part.Create(
-                OblaLio.Api.V16.Scripting.Window.ActiveWindow.Document, name);
+            var part = OblaLio.Api.V16.Part.Create(
+                OblaLio.Api.V16.Window.ActiveWindow.Document, name);
 
             // The component is created under the master of the target's content, then mapped back
             // to the occurrence under the target, so the caller gets the instance in the target's
             // own context.
-            var newinComp = OblaLio.Api.V16.Scripting.Component.Create(comp.Content.Master, part);
+            var newinComp = OblaLio.Api.V16.Component.Create(comp.Content.Master, part);
             var newComp = newinComp.GetOccurrence(comp.Content);
 
             if (newComp != null && info != null)
@@ -200,7 +200,7 @@ namespace OblaLio.Api.V16.Scripting.Helpers
         /// <returns></returns>
         public static IComponent CopyToComponent(Component comp, Component newComp)
         {
-            return OblaLio.Api.V16.Scripting.Component.Create(comp.Content.Master, newComp.Template);
+            return OblaLio.Api.V16.Component.Create(comp.Content.Master, newComp.Template);
         }
 
         /// <summary>

@@ -3,8 +3,7 @@ using OblaLio;
 using OblaLio.UserInterface;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Drawing;
-using OblaLio.Api.V16.Scripting.Extensions.Geometry;
-using ViewHelper = OblaLio.Api.V16.Scripting.ViewHelper;
+using ViewHelper = OblaLio.Api.V16.Scripting.Helpers.ViewHelper;
 
 namespace OblaLio.Api.V16.Scripting.Helpers
 {

@@ -194,13 +194,13 @@ namespace OblaLio.Api.V16.Scripting.Internal
 				String.Format("Max Edge Length = {0}<br/>", opts.MaxEdgeLength);
 		}
 
-		private string GetText(Selection.ISelection selection)
+		private string GetText(OblaLio.Api.V16.Scripting.Selection.ISelection selection)
 		{
 			ICollection<IEvaluation> evals;
 			try
 			{
 				// Any failure to resolve the selection is reported as a deleted object.
-				evals = Selection.SelectionMethods.GetEvaluations(selection);
+				evals = OblaLio.Api.V16.Scripting.Selection.SelectionMethods.GetEvaluations(selection);
 			}
 			catch
 			{

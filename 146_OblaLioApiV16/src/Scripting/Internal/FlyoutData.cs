@@ -7,13 +7,10 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
-using OblaLio.Api.V16.Scripting.Commands.ConstraintResults;
-using OblaLio.Api.V16.Scripting.Commands.ModifyResults;
 using OblaLio.Api.V16.Scripting.PowerSelection;
 using Matrix = OblaLio.Api.V16.Geometry.Matrix;
 using OblaLio.Geometry;
 using System.Runtime.CompilerServices;
-using OblaLio.Api.V16.UserFeatures.Design;
 
 namespace OblaLio.Api.V16.Scripting.Internal
 {

@@ -10,5 +10,9 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
     {
         Normal,
         Reverse,
+        // The tangent arc script generator's spellings: Positive the recorded default sense
+        // (Normal), Negative the other one (Reverse).
+        Positive = Normal,
+        Negative = Reverse,
     }
 }

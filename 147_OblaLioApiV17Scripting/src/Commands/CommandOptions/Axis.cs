@@ -11,5 +11,8 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
         X,
         Y,
         Z,
+        // The Icepak script generator's spelling of the default (no axis enforced): Automatic, as
+        // V16's Axis.
+        None = Automatic,
     }
 }

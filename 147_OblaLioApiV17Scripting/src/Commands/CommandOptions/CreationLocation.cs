@@ -9,5 +9,8 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
     {
         ActiveComponent,
         SameComponent,
+        // The mid-surface command's spelling of the location of the original body, as the
+        // program's CreateMidsurfaceCommand.CreationLocation reads it: SameComponent.
+        OriginalBody = SameComponent,
     }
 }

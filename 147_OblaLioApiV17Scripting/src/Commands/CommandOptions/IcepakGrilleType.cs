@@ -11,6 +11,8 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
         Circular,
         Polygonal,
         InclinedRectangular,
-        Automatic
+        Automatic,
+        // The Icepak script generator's spelling of the rectangular grille.
+        Rectangle = Rectangular
     }
 }

@@ -1,5 +1,4 @@
 using OblaLio.Api.Scripting;
-using OblaLio.Api.V17.Scripting.Utility;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;

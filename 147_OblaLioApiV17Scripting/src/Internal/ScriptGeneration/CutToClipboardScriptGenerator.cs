@@ -1,6 +1,5 @@
 using System.Text;
 using OblaLio.Api.Scripting;
-using OblaLio.Api.V17.Scripting.Utility;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;

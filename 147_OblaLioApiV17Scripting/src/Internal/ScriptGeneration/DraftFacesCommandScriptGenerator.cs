@@ -6,7 +6,6 @@ using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
-using OblaLio.Utils;
 using System.Globalization;
 using System.Text;
 

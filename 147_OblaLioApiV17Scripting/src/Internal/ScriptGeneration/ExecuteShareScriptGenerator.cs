@@ -2,13 +2,10 @@ using System;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
-using OblaLio.Api.V17.Scripting.Flatten;
-using OblaLio.Api.V17.Scripting.QuadReplace;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
 using OblaLio.Scripting;
-using OblaLio.Scripting.Platform;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration

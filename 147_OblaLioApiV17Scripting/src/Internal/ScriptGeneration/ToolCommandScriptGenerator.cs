@@ -13,9 +13,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
-using OblaLio.Api.V17.Scripting.Flatten;
-using OblaLio.Scripting.Platform;
-using OblaLio.Api.V17.Scripting.QuadReplace;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
