@@ -77,7 +77,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             // The frame is written only when verbose recording is on or the frame is not World, so
             // a World frame is left out of non-verbose scripts.
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
-                initializer.Workpiece.Frame != Geometry.Frame.World)
+                initializer.Workpiece.Frame != OblaLio.Geometry.Frame.World)
             {
                 // A null frame can only reach here in verbose mode or when it differs from World,
                 // and it is written as Frame.World.

@@ -227,7 +227,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                // A created mesh that a component in the updated list now owns is reported as that
                // component's child occurrence instead of the bare master. Otherwise the master
                // mesh itself is reported.
-               foreach (Component component in updated.OfType<Component>())
+               foreach (OblaLio.Component component in updated.OfType<OblaLio.Component>())
                {
                   IMesh mesh2 = component.SourceOccurrence.GetChildren<IMesh>().FirstOrDefault(m => Occurrence.GetMaster<IMesh>(m) == mesh);
                   if (mesh2 != null)

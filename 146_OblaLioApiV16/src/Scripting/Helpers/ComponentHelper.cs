@@ -88,7 +88,7 @@ namespace OblaLio.Api.V16.Scripting.Helpers
             var ie = comp.Source;
             // The name is set on the master, not the occurrence, so every occurrence of the same
             // master shows the new name.
-            ie = OblaLio.Occurrence.GetMaster<OblaLio.IEvaluation>(ie);
+            ie = OblaLio.Occurrence.GetMaster<OblaLio.IPart>(ie);
 
             var hasName = ie as OblaLio.IHasName;
             if (hasName != null)
