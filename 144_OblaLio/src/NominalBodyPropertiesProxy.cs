@@ -37,6 +37,12 @@ namespace OblaLio
             });
         }
 
+        /// <summary>The bodies whose properties are shown.</summary>
+        public INominalBody[] Bodies
+        {
+            get { return bodies; }
+        }
+
         public override string JournalIdentifier
         {
             get { return "Body"; }

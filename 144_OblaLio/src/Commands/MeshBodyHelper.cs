@@ -117,6 +117,41 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// Every boundary loop of the mesh (the open edges of its facets, loop by loop), each as its
+        /// edge indices and its points, in the mesh's own space. False when the mesh has no facets
+        /// shown or no boundary.
+        /// </summary>
+        public static bool GetAllBoundaryLoops(IMesh mesh, out ICollection<Pair<int[], Point3D[]>> boundaryLoops)
+        {
+            List<Pair<int[], Point3D[]>> loops = new List<Pair<int[], Point3D[]>>();
+            boundaryLoops = loops;
+            ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+            if (connectedMesh == null)
+                return false;
+
+            HashSet<int> loopEdges = new HashSet<int>();
+            int facetCount = connectedMesh.FaceCount();
+            for (int facet = 0; facet < facetCount; facet++)
+            {
+                if (connectedMesh.IsBoundaryTriangle(facet) == 0)
+                    continue;
+                for (int edgeIndex = 0; edgeIndex < 3; edgeIndex++)
+                {
+                    if (loopEdges.Contains(connectedMesh.FacetBodyFaceEdge(facet, edgeIndex)))
+                        continue;
+                    Pair<int[], Point3D[]> loop;
+                    if (!connectedMesh.SelectBoundaryEdgeLoop(facet, edgeIndex, out loop) || loop.First == null || loop.First.Length == 0)
+                        continue;
+                    if (loopEdges.Overlaps(loop.First))
+                        continue;
+                    loopEdges.UnionWith(loop.First);
+                    loops.Add(loop);
+                }
+            }
+            return loops.Count > 0;
+        }
+
+        /// <summary>
         /// A mesh body in the mesh model holding the facets of the mesh as its display holds them,
         /// placed by the transform. Null when the mesh has no facets shown.
         /// </summary>

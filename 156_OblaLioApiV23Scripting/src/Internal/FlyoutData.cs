@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using OblaLio.Api.V23.Geometry;
-using Command = OblaLio.UserInterface.Command;
+using Command = OblaLio.Api.V23.Command;
 using OblaLio.UserInterface;
 
 

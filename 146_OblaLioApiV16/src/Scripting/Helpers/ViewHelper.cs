@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V16.Scripting.Commands;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
-using OblaLio.Api.V16.Scripting.Helpers.Command;
 using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
