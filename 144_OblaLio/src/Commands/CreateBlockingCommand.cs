@@ -136,7 +136,7 @@ namespace OblaLio.Commands
 
             hexaBlocking.AddUndoAction();
             blocking.UpdateBlockEntities();
-            hexaBlocking.SetBlockMeshModified();
+            hexaBlocking.SetBlockMeshModified(-1);
             hexaBlocking.UpdateBlockMesh();
             CreatedBlocking = blocking;
         }

@@ -274,7 +274,7 @@ namespace OblaLio.UserInterface
                     {
                         checkInterrupt.Check();
                         var meshPoint = MeshPoint.Create(mesh, boundary.First, boundary.Second);
-                        var occurrencePoint = mesh.GetEquivalentOccurrence(meshPoint);
+                        var occurrencePoint = mesh.GetEquivalentOccurrence<IMeshPoint>(meshPoint);
                         IProblemArea problemArea = new MeshPolylineProblemArea(RootProblemArea, ListHelper.List(occurrencePoint), this);
                         MergeProblemArea(problemArea, result);
                         // Stops early once the problem limit is reached, reporting truncation

@@ -23,6 +23,39 @@ namespace OblaLio.UserInterface
         private static readonly Color boundaryColor = Color.FromArgb( 200, 100, 0, 0 );
         private static readonly Color selectedBoundaryColor = Color.FromArgb( 200, Color.DimGray );
 
+        /// <summary>
+        /// The region (its index among the filled regions) of the fill of the mesh edge loops, drawn from its
+        /// facet primitives placed by the transformation: filled red, dim grey while selected, its facet
+        /// boundary in the edge colours (orange while preselected), and the loops it fills in the boundary
+        /// colours.
+        /// </summary>
+        public MeshRegionProblemArea( UIObject parent, int regionIndex, ICollection<GeneralMeshPrimitive> meshPrimitives,
+            ICollection<IMeshPoint> meshEdgeLoops, IControlProblemAreaSelection selectionController, Matrix transformation )
+            : base( parent, meshEdgeLoops, selectionController )
+        {
+            this.regionIndex = regionIndex;
+            this.meshPrimitives = meshPrimitives ?? new List<GeneralMeshPrimitive>();
+
+            var facets = new List<Primitive>( this.meshPrimitives );
+            var loops = new List<Primitive>();
+            foreach ( IMeshPoint loop in meshEdgeLoops ?? new List<IMeshPoint>() )
+            {
+                Point3D[] poly = loop.Poly;
+                if ( poly != null && poly.Length > 1 )
+                    loops.Add( new PolylinePrimitive( poly ) );
+            }
+
+            var graphics = new List<Graphic>
+            {
+                new Graphic( new GraphicStyle { IsPrimarySelection = false, IsPreselection = false, FillColor = fillColor, LineColor = edgeColor }, facets, null, null, MeshEdgeDisplay.ExteriorBoundary ),
+                new Graphic( new GraphicStyle { IsPrimarySelection = true, FillColor = selectedFillColor, LineColor = selectedEdgeColor }, facets, null, null, MeshEdgeDisplay.ExteriorBoundary ),
+                new Graphic( new GraphicStyle { IsPreselection = true, FillColor = fillColor, LineColor = preselectedEdgeColor }, facets, null, null, MeshEdgeDisplay.ExteriorBoundary ),
+                new Graphic( new GraphicStyle { IsPrimarySelection = false, LineColor = boundaryColor }, loops ),
+                new Graphic( new GraphicStyle { IsPrimarySelection = true, LineColor = selectedBoundaryColor }, loops )
+            };
+            this.sceneGraph = new SceneGraph( new Graphic( new GraphicStyle(), new List<Primitive>(), graphics, transformation ), SceneGraphVersion.CurrentVersion );
+        }
+
         public int RegionIndex
         {
             get { return this.regionIndex; }

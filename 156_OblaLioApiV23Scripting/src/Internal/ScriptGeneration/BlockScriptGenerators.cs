@@ -414,6 +414,88 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     /// </summary>
     public class CreateMeshScriptGenerator : ScriptGenerator<AmiCreateEditMeshCommandInitializer>
     {
+        /// <summary>
+        /// Writes the CreateMesh call: each mesh setting the initializer holds becomes the CreateMeshOptions value
+        /// CreateMesh.Execute reads it from (the defeaturing mode only when it is not what the defeature size's sign
+        /// gives), then the body and sweep face selections.
+        /// </summary>
+        public override string GenerateScript(AmiCreateEditMeshCommandInitializer initializer)
+        {
+            AnalysisMeshValidationSettings settings = initializer.Settings;
+            StringBuilder sb = new StringBuilder();
+            sb.AppendLine("options = CreateMeshOptions()");
+            if (settings.BlockingDecomposition != null)
+                sb.AppendLine("options.BlockingType = " + ScriptingHelper.GenerateCodeForParameter(settings.BlockingDecomposition.Value));
+            if (settings.SolidElementShape != null)
+                sb.AppendLine("options.SolidElementShape = " + ScriptingHelper.GenerateCodeForParameter(settings.SolidElementShape.Value));
+            if (settings.ElementShape != null)
+                sb.AppendLine("options.SurfaceElementShape = " + ScriptingHelper.GenerateCodeForParameter(settings.ElementShape.Value));
+            if (settings.MaximumSize != null)
+                sb.AppendLine("options.ElementSize = " + ScriptingHelper.GenerateCodeForLength(settings.MaximumSize.Value));
+            if (settings.DefeaturingTolerance != null)
+                sb.AppendLine("options.DefeatureSize = " + ScriptingHelper.GenerateCodeForLength(settings.DefeaturingTolerance.Value));
+            if (settings.MeshBasedDefeaturing != null)
+            {
+                MeshBasedDefeaturingType? fromSize = null;
+                if (settings.DefeaturingTolerance != null)
+                    fromSize = settings.DefeaturingTolerance > 0 ? MeshBasedDefeaturingType.On
+                        : settings.DefeaturingTolerance < 0 ? MeshBasedDefeaturingType.Off : MeshBasedDefeaturingType.Automatic;
+                if (fromSize != settings.MeshBasedDefeaturing)
+                    sb.AppendLine("options.MeshBasedDefeaturing = " + ScriptingHelper.GenerateCodeForParameter(settings.MeshBasedDefeaturing.Value));
+            }
+            if (settings.ConnectTolerance != null)
+                sb.AppendLine("options.ConnectTolerance = " + ScriptingHelper.GenerateCodeForLength(settings.ConnectTolerance.Value));
+            if (settings.GrowthRate != null)
+                sb.AppendLine("options.GrowthRate = " + ScriptingHelper.GenerateCodeForDouble(settings.GrowthRate.Value));
+            if (settings.SizeFunction != null)
+                sb.AppendLine("options.SizeFunctionType = " + ScriptingHelper.GenerateCodeForParameter(settings.SizeFunction.Value));
+            if (settings.MinimumSize != null)
+                sb.AppendLine("options.CurvatureMinimumSize = " + ScriptingHelper.GenerateCodeForLength(settings.MinimumSize.Value));
+            if (settings.CurvatureNormalAngle != null)
+                sb.AppendLine("options.CurvatureNormalAngle = " + ScriptingHelper.GenerateCodeForDouble(settings.CurvatureNormalAngle.Value));
+            if (settings.ProximityMinimumSize != null)
+                sb.AppendLine("options.ProximityMinimumSize = " + ScriptingHelper.GenerateCodeForLength(settings.ProximityMinimumSize.Value));
+            if (settings.NumberOfCellsAcrossGap != null)
+                sb.AppendLine("options.NumberOfCellsAcrossGap = " + ScriptingHelper.GenerateCodeForParameter((int)settings.NumberOfCellsAcrossGap.Value));
+            if (settings.ProximitySizeFunctionSources != null)
+                sb.AppendLine("options.ProximitySizeFunctionSources = " + ScriptingHelper.GenerateCodeForParameter(settings.ProximitySizeFunctionSources.Value));
+            if (settings.MidsideNodes != null)
+                sb.AppendLine("options.MidsideNodes = " + ScriptingHelper.GenerateCodeForParameter(settings.MidsideNodes.Value));
+            if (settings.CartesianSizeType != null)
+                sb.AppendLine("options.CartesianSizeType = " + ScriptingHelper.GenerateCodeForParameter(settings.CartesianSizeType.Value));
+            if (settings.CartesianGridSpacing != null)
+                sb.AppendLine("options.GridSpacing = " + ScriptingHelper.GenerateCodeForParameter(settings.CartesianGridSpacing.Value));
+            if (settings.KeyPointTolerance != null)
+                sb.AppendLine("options.KeyPointTolerance = " + ScriptingHelper.GenerateCodeForLength(settings.KeyPointTolerance.Value));
+            if (settings.CartesianSize != null)
+                sb.AppendLine("options.CartesianSize = " + ScriptingHelper.GenerateCodeForLength(settings.CartesianSize.Value));
+            if (settings.BlockMaterialOption != null)
+                sb.AppendLine("options.BlockMaterialOption = " + ScriptingHelper.GenerateCodeForParameter(settings.BlockMaterialOption.Value));
+            if (settings.ImproveAssociation != null)
+                sb.AppendLine("options.ImproveAssociation = " + ScriptingHelper.GenerateCodeForBoolean(settings.ImproveAssociation.Value));
+            if (settings.MeshMethod != null)
+                sb.AppendLine("options.MeshMethod = " + ScriptingHelper.GenerateCodeForParameter(settings.MeshMethod.Value));
+            if (settings.Thickness != null)
+                sb.AppendLine("options.Thickness = " + ScriptingHelper.GenerateCodeForLength(settings.Thickness.Value));
+            if (settings.SweepNumDivisions != null)
+                sb.AppendLine("options.SweepNumDivisions = " + ScriptingHelper.GenerateCodeForParameter(settings.SweepNumDivisions.Value));
+            if (settings.AssociateInner != null)
+                sb.AppendLine("options.AssociateInner = " + ScriptingHelper.GenerateCodeForBoolean(settings.AssociateInner.Value));
+            if (settings.NormalProjection != null)
+                sb.AppendLine("options.NormalProjection = " + ScriptingHelper.GenerateCodeForBoolean(settings.NormalProjection.Value));
+            if (settings.SplitAngle != null)
+                sb.AppendLine("options.SplitAngle = " + ScriptingHelper.GenerateCodeForDouble(settings.SplitAngle.Value));
+            if (!string.IsNullOrEmpty(initializer.BlockFileName))
+                sb.AppendLine("options.BlockFileName = " + ScriptingHelper.GenerateCodeForParameter(initializer.BlockFileName));
+
+            string commandInfo = string.Empty;
+            if (initializer.CommandInfo != null)
+                commandInfo = ", " + initializer.CommandInfo.Name;
+            sb.AppendLine("bodySelection = " + initializer.BodySelection.GenerateSelection(false));
+            sb.AppendLine("sweepFaceSelection = " + initializer.SweepFaceSelection.GenerateSelection(false));
+            sb.AppendLine("result = CreateMesh.Execute(bodySelection, sweepFaceSelection, options" + commandInfo + ")");
+            return sb.ToString();
+        }
     }
 
     /// <summary>
