@@ -19,6 +19,15 @@ namespace OblaLio
             return moniker.IsDirectlyResolvable(doc, null);
         }
 
+        /// <summary>
+        /// The extension form of <see cref="Moniker.TryResolveDefinition"/>, as its callers write it
+        /// (<c>moniker.TryResolveDefinition(doc, out def)</c>).
+        /// </summary>
+        public static ExplicitMonikerResolveStatus TryResolveDefinition(this IMoniker moniker, IDocument doc, out IDefinition def)
+        {
+            return Moniker.TryResolveDefinition(moniker, doc, out def);
+        }
+
         public static ICollection<IMoniker<TEvaluation>> GetMonikers<TEvaluation>(this ICollection<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
             return Evaluation.GetMonikers(evals);

@@ -16,6 +16,8 @@ namespace OblaLio
         Fixed,
         // The move tool's spellings: no freedom chosen yet is Free; a translation is along an axis.
         None = Free,
-        Translate = Along
+        Translate = Along,
+        // The measure tool's spelling of a translation.
+        Translation = Along
     }
 }

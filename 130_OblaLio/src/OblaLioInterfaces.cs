@@ -254,7 +254,9 @@ namespace OblaLio
     // The wrap tool's overlay spelling: a hidden fill is no fill.
     Hidden = Empty,
     // Faces drawn opaque in the colours the appearance overrides them with (the overlay of the faces a projection hits).
-    SolidColor = Opaque }
+    SolidColor = Opaque,
+    // The wind tunnel enclosure's fill: its volume drawn transparent, so its outline shows round the model.
+    Outline = Transparent }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

@@ -313,6 +313,9 @@ namespace OblaLio
         LoadFacets = GraphicsOnly,
         LoadFacetsAndEdges = ConnectedMesh,
         LoadHighResolutionFacets = Solid,
+        // The JT options page's spellings: import as a connected mesh, or as graphics only.
+        Connected = ConnectedMesh,
+        Graphics = GraphicsOnly,
     }
 
     public enum JTOpenImportMethod
@@ -393,6 +396,10 @@ namespace OblaLio
         Fine = 3,
         Custom = 4,
         JtkConfigFile = 5,
+        // The JT options page's spellings: exporting the current graphics uses the system's own
+        // (default) tessellation, as the TGF options' System (0) does; Jtk is the JT toolkit config file.
+        System = Default,
+        Jtk = JtkConfigFile,
     }
 
     public enum PdfU3DInputOptions

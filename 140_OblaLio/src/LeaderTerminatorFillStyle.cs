@@ -76,6 +76,8 @@ namespace OblaLio
         Key = 10,
 
         Lines = Line,
+        // A head filled with the line's solid colour (the welding symbol's new leaders).
+        SolidColor = Filled,
     }
 
 }

@@ -73,6 +73,9 @@ namespace OblaLio
         HalfArrow = 17,
         OpenArrowReversed = 18,
         // The welding symbol's leader end: the filled datum triangle.
-        FilledTriangle = DatumTriangle
+        FilledTriangle = DatumTriangle,
+        // A new leader's closed, solid-filled end (the welding symbol's leaders): the arrow, its fill
+        // style telling the look.
+        ClosedFilled = Arrow
     }
 }

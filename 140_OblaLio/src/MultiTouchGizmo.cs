@@ -9,5 +9,9 @@ namespace OblaLio
         /// </summary>
         Right = 0,
         Left = 1,
+        // The options page's spellings: the default gizmo (its buttons select) and the switched
+        // one (its buttons change the dynamic render mode).
+        Selection = Right,
+        DynamicRenderMode = Left,
     }
 }

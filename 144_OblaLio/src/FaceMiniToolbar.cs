@@ -24,6 +24,22 @@ namespace OblaLio
         /// </summary>
         private readonly FilletChamferRadiusComboBoxDriver radiusDriver;
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="FaceMiniToolbar"/> class: the colour and style
+        /// buttons, and for a fillet or chamfer face the radius box that drives the selected faces.
+        /// </summary>
+        public FaceMiniToolbar(IInteractionWindow window, INominalFace face)
+        {
+            this.ItemContainer.AddColorButton();
+            this.ItemContainer.AddStyleButton();
+
+            if (window != null && (Fillet3DHelper.IsFilletFace(face) || Chamfer3DHelper.IsChamferFace(face)))
+            {
+                var radiusComboBox = this.ItemContainer.AddComboBox("MiniToolbarFilletChamferRadius", string.Empty);
+                this.radiusDriver = new FilletChamferRadiusComboBoxDriver(window.Id, radiusComboBox);
+            }
+        }
+
         /// <inheritdoc/>
         protected override void Dispose(bool disposing)
         {
@@ -68,7 +84,7 @@ namespace OblaLio
                 {
                     // Shows the first selected face that has a fillet radius or chamfer setback; a
                     // fillet radius is preferred over a setback on the same face.
-                    foreach (var face in this.Window.RootContext.Selection.FilterSelection<INominalFace>())
+                    foreach (var face in this.Window.RootContext.FilterSelection<INominalFace>())
                     {
                         double radius;
                         if (Fillet3DHelper.GetFilletRadius(face, out radius))
@@ -93,7 +109,7 @@ namespace OblaLio
             {
                 // Nothing happens for an empty face selection or text that does not parse as a
                 // length in the document's units.
-                var selection = this.Window.RootContext.Selection.FilterSelection<INominalFace>();
+                var selection = this.Window.RootContext.FilterSelection<INominalFace>();
 
                 if (!selection.Any())
                 {

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using OblaLio.Numeric;
 using OblaLio.Controls;
-using JTViz;
 using System.ComponentModel;
-using Tool;
 
 namespace OblaLio
 {

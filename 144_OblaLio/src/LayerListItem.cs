@@ -748,19 +748,19 @@ namespace OblaLio
 
                 IPresentation currentPresentation = null;
                 IEvalContext currentEvalContext = null;
-                AddOnlyOrderedSet<ILayer> layers = null;
+                OrderedSet<ILayer> layers = null;
                 foreach (IEvalContext context in evalContexts)
                 {
                     if (currentPresentation == null || context != currentEvalContext)
                     {
-                        currentPresentation = OblaLio.Core.Design.DesignHelper.GetPresentation(context);
+                        currentPresentation = Presentation.GetPresentation(context);
                         currentEvalContext = context;
                     }
                     ICollection<ILayer> contextLayers = currentPresentation.Layers;
                     // Layers from all contexts are appended in visit order into one ordered set.
                     // Null entries are dropped.
                     if (layers == null)
-                        layers = new AddOnlyOrderedSet<ILayer>(contextLayers.Count);
+                        layers = new OrderedSet<ILayer>(contextLayers.Count);
                     foreach (ILayer layer in contextLayers)
                     {
                         if (layer != null)

@@ -723,7 +723,7 @@ namespace OblaLio
             if (plane1.Direction.IsParallelTo(plane2.Direction))
             {
                 Point3D point1 = plane1.Origin;
-                SurfaceEvalInfo eval = plane2.ProjectPoint(point1);
+                ISurfaceEvaluation eval = plane2.ProjectPoint(point1);
                 return TryGetDistance(point1, eval.Point, units, out displayLabel);
             }
             else

@@ -268,6 +268,18 @@ namespace OblaLio
       private Dictionary<string, ClipViewShape> clipViewShapeLookup;
 
       /// <summary>
+      /// The lookup holds each shape under its display string.
+      /// </summary>
+      public ClipViewShapeTypeConverterEx()
+      {
+        clipViewShapeLookup = new Dictionary<string, ClipViewShape>();
+        foreach (var pair in Map)
+        {
+          clipViewShapeLookup[pair.Value] = (ClipViewShape)pair.Key;
+        }
+      }
+
+      /// <summary>
       /// Hides the base indexer. It throws KeyNotFoundException for a display string that is not in
       /// the lookup.
       /// </summary>

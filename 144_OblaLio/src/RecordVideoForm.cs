@@ -72,6 +72,55 @@ namespace OblaLio
             lastAviFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
         }
 
+        /// <summary>
+        /// The codecs are those installed; the pixel depths offered are 16, 24 and 32 bits (24 until
+        /// another is chosen). The settings of the last window come back; a given video file is the
+        /// file to write; showJournal shows the journal replay inputs.
+        /// </summary>
+        private RecordVideoForm(IWin32Window parent, string videoFile, bool showJournal)
+        {
+            InitializeComponent();
+
+            mainform = parent as MainForm;
+            superTooltip = new SuperTooltip();
+            codecs = Session.Current.AviController.GetInstalledVideoCodecs();
+            handleTable = new Dictionary<int, int>();
+            pixelDepthTable = new Dictionary<int, int>();
+            tsccHandle = AviController.FourCC.TSCC;
+            textStartStop = Properties.Resources.RecordVideoStart;
+            statusHeader = Properties.Resources.RecordVideoOutputFile + ": ";
+            pathDelimiters = new[] { '\\', '/' };
+
+            foreach (int depth in new[] { 16, 24, 32 })
+            {
+                pixelDepthTable.Add(pixelDepthComboBoxEx.Items.Add(new ComboItem(depth.ToString())), depth);
+            }
+
+            pixelDepthComboBoxEx.SelectedIndex = pixelDepthIndex >= 0 && pixelDepthIndex < pixelDepthTable.Count ? pixelDepthIndex : 1;
+
+            if (frameRate > 0)
+            {
+                frameRateIntegerInput.Value = frameRate;
+            }
+
+            if (stopAfter > 0)
+            {
+                stopAfterIntegerInput.Value = stopAfter;
+            }
+
+            compressVideoCheckBoxX.Checked = compressVideo;
+            stopAfterCheckBoxX.Checked = tryStop;
+
+            if (!string.IsNullOrEmpty(videoFile))
+            {
+                filePath = videoFile;
+            }
+
+            journalCheckBoxX.Visible = showJournal;
+            journalFileTextBoxX.Visible = showJournal;
+            journalFileButtonX.Visible = showJournal;
+        }
+
         public static bool IsVisible
         {
             get

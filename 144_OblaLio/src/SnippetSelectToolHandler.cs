@@ -291,6 +291,21 @@ namespace OblaLio
             private readonly INumericInputOption textLengthInput;
             private readonly IComboOption<double?> doubleInput;
 
+            /// <summary>
+            /// The sample options: the colour list (red first), a length list, a free length input
+            /// and a number list.
+            /// </summary>
+            public ColorOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+                : base(panel)
+            {
+                int index = 0;
+                colorInput = CreateComboInput(SubItems, () => "Color", ColorHelper.ColorNames, handler, index++);
+                colorInput.SelectedIndex = 0;
+                lengthInput = CreateNumericComboInput(SubItems, NumericComboValueType.Length, () => "Length", new double?[] { 0.001, 0.01, 0.1 }, handler, index++);
+                textLengthInput = CreateTextInput(SubItems, OptionValueType.Length, () => "Text length", handler, index++);
+                doubleInput = CreateNumericComboInput(SubItems, NumericComboValueType.Double, () => "Number", new double?[] { 1, 2, 5 }, handler, index++);
+            }
+
             protected override string HeaderText
             {
                 get
@@ -384,6 +399,20 @@ namespace OblaLio
         {
             private readonly SnippetSelectToolHandler handler;
             private readonly ComboInput colorInput;
+
+            /// <summary>
+            /// The toolbar's colour list, showing the options group's colour.
+            /// </summary>
+            public SnippetMiniToolbar(SnippetSelectToolHandler handler)
+            {
+                this.handler = handler;
+                this.colorInput = ComboInput.Create(this, ItemContainer.SubItems, () => "Color", ColorHelper.ColorNames, handler, 0);
+                if (handler.optionsGroup != null)
+                {
+                    this.colorInput.SelectedIndex = handler.optionsGroup.ColorInput.SelectedIndex;
+                }
+                AddInput(this.colorInput);
+            }
 
             // pass the selected color to our tool options
             public override void  OnValueChanged(IToolOptionsPanelInput source)

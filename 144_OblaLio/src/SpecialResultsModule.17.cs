@@ -536,11 +536,11 @@ namespace OblaLio
 
             public ResultsRenderMethod RenderMethod
             {
-                get => ResultData.IsAlive() ? ResultData.RenderMethod : ResultsRenderMethod.FeatureDetection;
+                get => ResultData.IsAlive() ? (ResultsRenderMethod)ResultData.RenderMethod : ResultsRenderMethod.FeatureDetection;
                 set
                 {
                     if (!ResultData.IsAlive()) return;
-                    ResultData.RenderMethod = value;
+                    ResultData.RenderMethod = (VisualizationTool.ResultsRenderMethod)value;
                     Result.DisplayMode = (int) value;
                     // Picking a render method also makes the result visible, then pushes all
                     // values again.
@@ -551,13 +551,43 @@ namespace OblaLio
 
             public ScComponentType Component
             {
-                get => ResultData.IsAlive() ? ResultData.Component : ScComponentType.Magnitude;
+                get => ResultData.IsAlive() ? ToScComponentType(ResultData.Component) : ScComponentType.Magnitude;
                 set
                 {
                     if (!ResultData.IsAlive()) return;
-                    Result.Component = ResultData.Component = value;
+                    Result.Component = ResultData.Component = ToVisualizationComponentType(value);
                     SyncUI();
                 }
+            }
+
+            /// <summary>
+            /// The proxy interface reads the visualization tool's render method, numbered as the
+            /// program's own (the same value).
+            /// </summary>
+            VisualizationTool.ResultsRenderMethod ISrResultProxy.RenderMethod
+            {
+                get => (VisualizationTool.ResultsRenderMethod)RenderMethod;
+                set => RenderMethod = (ResultsRenderMethod)value;
+            }
+
+            VisualizationTool.ScComponentType ISrResultProxy.Component
+            {
+                get => ToVisualizationComponentType(Component);
+                set => Component = ToScComponentType(value);
+            }
+
+            /// <summary>
+            /// The two component enums number their members apart (the visualization tool puts SUM
+            /// first), so a component passes between them by its name (X, Y, Z, SUM).
+            /// </summary>
+            private static VisualizationTool.ScComponentType ToVisualizationComponentType(ScComponentType component)
+            {
+                return (VisualizationTool.ScComponentType)Enum.Parse(typeof(VisualizationTool.ScComponentType), component.ToString());
+            }
+
+            private static ScComponentType ToScComponentType(VisualizationTool.ScComponentType component)
+            {
+                return (ScComponentType)Enum.Parse(typeof(ScComponentType), component.ToString());
             }
 
             public bool ShowMaxMin

@@ -708,7 +708,7 @@ namespace OblaLio
                 var resultProxy = SpecialResultsModule.GetToolProxies(VisualizationToolType.CutPlane).OfType<VisualizationTool.ISrResultProxy>().FirstOrDefault();
                 if (resultProxy == null)
                     return false;
-                renderMethod = resultProxy.RenderMethod;
+                renderMethod = (ResultsRenderMethod)resultProxy.RenderMethod;
                 return true;
             }
 

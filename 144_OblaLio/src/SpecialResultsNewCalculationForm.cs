@@ -62,6 +62,26 @@ namespace OblaLio
 			};
 		}
 
+		/// <summary>
+		/// calc is the calculator to edit, or null for a new one. The dialog is drawn at the default
+		/// opacity, follows the main form when it moves or resizes, and is cancelled when another
+		/// window becomes active, until it closes.
+		/// </summary>
+		private SpecialResultsNewCalculationForm(bool centerOnParent, ISpecialResultsCalculation calc)
+		{
+			this.centerOnParent = centerOnParent;
+			this.editCalculator = calc;
+			this.InitializeComponent();
+			this.Initialize();
+			this.NoDomain = new CalcInfo<CalculationDomainType>(Resources.SrCalcFormStatOpsNone, CalculationDomainType.None);
+			this.Opacity = defaultOpacity;
+
+			MainForm.Instance.Move += this.MainFormMovedOrResized;
+			MainForm.Instance.Resize += this.MainFormMovedOrResized;
+			InteractionWindow.ActiveWindowChanged += this.InteractionWindow_ActiveWindowChanged;
+			this.FormClosed += this.RemoveWindowHandlers;
+		}
+
 		private static void FormClosedHander(object sender, FormClosedEventArgs args)
 		{
 			if (!(sender is SpecialResultsNewCalculationForm form))

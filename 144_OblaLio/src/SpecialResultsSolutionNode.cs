@@ -31,6 +31,20 @@ namespace OblaLio
         private IList<LoadCaseDropDownItemBase> loadCaseDropDownItems;
 
         /// <summary>
+        /// The node shows the label with the solution's image; its second cell holds the solution's
+        /// time integration text and its third the active load case.
+        /// </summary>
+        private SpecialResultsSolutionNode(ISpecialResultsSolution solution, string label, bool isCurrentSolution)
+            : base(label, GetImage(solution))
+        {
+            this.solution = solution;
+            this.Text = label;
+            this.Image = GetImage(solution);
+            this.Cells.Add(new DevComponents.AdvTree.Cell(this.GetSolutionInfoLabel(isCurrentSolution)));
+            this.UpdateLoadCaseCell();
+        }
+
+        /// <summary>
         /// Create a Special Results solution
         /// </summary>
         /// <param name="solution">solution interface for data</param>

@@ -313,9 +313,9 @@ namespace OblaLio
                                                                 parentSymbol[oldIndex] = new ReferenceLine(referenceLine,
                                                                                                          null, null, null, null,
                                                                                                          null, null, null,
-                                                                                                         field: new FieldWeld(referenceLine.Field, autoPlacement: !referenceLine.Field.AutoPlacement),
-                                                                                                         reference: null,
-                                                                                                         staggered: null);
+                                                                                                         fieldWeld: new FieldWeld(referenceLine.Field, autoPlacement: !referenceLine.Field.AutoPlacement),
+                                                                                                         tail: null,
+                                                                                                         stagger: null);
 
                                                                 SelectNewReferenceLineHandle(parentSymbol, parentSymbol[oldIndex], window);
                                                             }), command.CommandName, false);
@@ -349,9 +349,9 @@ namespace OblaLio
                                                                 parentSymbol[oldIndex] = new ReferenceLine(referenceLine,
                                                                                                            null, null, null, null,
                                                                                                            null, null, null,
-                                                                                                           field: new FieldWeld(referenceLine.Field, top: !referenceLine.Field.Top),
-                                                                                                           reference: null,
-                                                                                                           staggered: null);
+                                                                                                           fieldWeld: new FieldWeld(referenceLine.Field, top: !referenceLine.Field.Top),
+                                                                                                           tail: null,
+                                                                                                           stagger: null);
 
                                                                 SelectNewReferenceLineHandle(parentSymbol, parentSymbol[oldIndex], window);
                                                             }), command.CommandName, false);
@@ -385,9 +385,9 @@ namespace OblaLio
                                                                 // is on.
                                                                 parentSymbol[oldIndex] = new ReferenceLine(referenceLine,
                                                                                                          null, null, null, null, null, null, null,
-                                                                                                         field: new FieldWeld(referenceLine.Field, pointsRight: !referenceLine.Field.PointsRight),
-                                                                                                         reference: null,
-                                                                                                         staggered: null);
+                                                                                                         fieldWeld: new FieldWeld(referenceLine.Field, pointsRight: !referenceLine.Field.PointsRight),
+                                                                                                         tail: null,
+                                                                                                         stagger: null);
 
                                                                 SelectNewReferenceLineHandle(parentSymbol, parentSymbol[oldIndex], window);
                                                             }), command.CommandName, false);
@@ -748,7 +748,7 @@ namespace OblaLio
             Point3D newPoint;
             // The starting end point is the current cursor line projected into the annotation
             // plane of the symbol's parent.
-            AnnotationPlane annotationPlane = weldingSymbol.Parent.GetPlanarParent();
+            IPlanarEvaluation annotationPlane = weldingSymbol.Parent.GetPlanarParent();
             annotationPlane.Plane.TryGetPointInPlane(InteractionWindow.ActiveWindow.ActiveView.CursorLine, out newPoint);
             IDerivedPointGeometry derivedEndPointGeometry = DerivedPointGeometryFactory.TryCreatePointGeometry(null, newPoint);
             // Captured by the task lambda, so it stays null unless the task body ran and created

@@ -692,7 +692,9 @@ namespace OblaLio
 		/// Describes the state of the variable before it has been resolved (the script editor keeps
 		/// its last description).
 		/// </summary>
-		Undefined = NotFound + 1
+		Undefined = NotFound + 1,
+		// The scripting flyouts' spelling: the state a variable starts in, before anything is bound to it.
+		Default = Unbound
 	}
 
 	/// <summary>

@@ -14,5 +14,7 @@ namespace OblaLio {
 		// Held while a component's children are read and its selection set on insert (InsertFromFileCommand): a read
 		// lock, which keeps feature execution (a writer) out.
 		ExecuteFeatures = Read,
+		// A lock tried for a time (the properties panel's update, with its timeout): a read lock.
+		Try = Read,
 	}
 }

@@ -69,6 +69,16 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// True for a mail address written as a mailto URL ("mailto:support@example.com").
+        /// </summary>
+        public static bool IsMailToUrl(string path)
+        {
+            Uri uri;
+            return !string.IsNullOrEmpty(path) && Uri.TryCreate(path, UriKind.Absolute, out uri)
+                && uri.Scheme == Uri.UriSchemeMailto;
+        }
+
+        /// <summary>
         /// True for an address written as a file URL ("file:///C:/a.chm"); a plain path is not one.
         /// </summary>
         public static bool IsFileUrl(string path)

@@ -35,7 +35,9 @@ namespace OblaLio
 		/// </summary>
 		SingleColumn = 7,
 		// The pattern handler's spelling of running fully embedded in the Melmedex host.
-		Melmedex = Full
+		Melmedex = Full,
+		// The full embedding's start (FullEmbedding.Start) names its host container's kind Embedded: the full embedding.
+		Embedded = Full
 	}
 	/// <summary>
 	/// The setup callback configures the dialog before it opens; the return value is a file name

@@ -89,6 +89,9 @@ namespace DevComponents.AdvTree
         /// <summary>Redraws the node (its tree, which draws its nodes).</summary>
         public void Invalidate() => TreeControl?.Invalidate();
 
+        /// <summary>Lays the node's tree out again (a cell was added or changed its width).</summary>
+        public void InvalidateLayout() => TreeControl?.PerformLayout();
+
         public void Expand() => Expanded = true;
 
         public void Collapse() => Expanded = false;

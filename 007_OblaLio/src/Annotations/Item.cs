@@ -378,6 +378,14 @@ namespace OblaLio.Annotations
         /// </summary>
         public static Weld EmptyOtherSide = new Weld(location: JointReference.OtherSide);
 
+        /// <summary>
+        /// The arrow-side symbols a reference line keeps on its side when the sides are swapped: the
+        /// spot or projection weld and the double radius (flare-V groove) symbol.
+        /// </summary>
+        public const WeldSymbol SpotProjectionWeldSymbol = Annotations.WeldSymbol.SpotOrProjection;
+
+        public const WeldSymbol DoubleRadiusWeldSymbol = Annotations.WeldSymbol.GrooveFlareV;
+
         // Privates
         readonly ExtensibleEnum<JointReference> location;
         readonly ExtensibleEnum<WeldSymbol> weldSymbol;

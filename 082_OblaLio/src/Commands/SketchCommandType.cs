@@ -222,6 +222,9 @@ namespace OblaLio.Commands
         ProjectToPlane = Project,
         Sketch2DRound = Round,
         SketchOffset = Offset,
-        SketchPolygon = Polygon
+        SketchPolygon = Polygon,
+        // The super sketch's solve: the curves the constraint solver moved, recorded as one command;
+        // a kind of its own, the next number.
+        Solve = 30
     }
 }

@@ -21,5 +21,7 @@ namespace OblaLio.UserInterface
         User = UserInput,
         // A selection made from outside the tool (the intersect handler ignores the others): the next value.
         External = 9,
+        // The properties panel's spelling: a selection changed by a data update.
+        Data = Update,
     }
 }

@@ -68,6 +68,10 @@ namespace OblaLio.Modeler
         /// Faces and edges are tracked through a composite operation (171 IcepakTranslator's facet trackers).
         /// </summary>
         Composite = EdgesAndFaces,
+        /// <summary>
+        /// Each new entity is mapped to the original it comes from (a split tracker's test).
+        /// </summary>
+        OriginalMapping = OldEntityParent,
         // The loft tool's copy trackers: a copied profile or guide is tracked by its edges and faces.
         CopyUnit = EdgesAndFaces,
         /// <summary>

@@ -57,5 +57,7 @@ namespace OblaLio.Annotations
         // No style chosen; and an open arrow drawn filled.
         Undefined = -1,
         OpenFilled = 10,
+        // The dimension arrow commands' spelling: no style specified is the smart style.
+        NotSpecified = Smart,
     }
 }

@@ -28,6 +28,14 @@ namespace OblaLio.Numeric
             return Length.Format(value, AreaUnits(units), true, Length.FormatOptions.DefaultAllowNegative);
         }
 
+        /// <summary>
+        /// The area in the given format; includeLabel adds the unit label, as Length.Format does.
+        /// </summary>
+        public string Format(double value, IUnits units, Length.FormatOptions options, bool includeLabel)
+        {
+            return Length.Format(value, AreaUnits(units), includeLabel, options);
+        }
+
         public override bool TryParse(string valueString, IUnits units, out double value)
         {
             return Length.ParsePowerofLength(valueString, units, 2, out value);

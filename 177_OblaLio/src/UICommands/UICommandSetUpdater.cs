@@ -25,9 +25,12 @@ namespace OblaLio.UICommands
             get { return initialCommands; }
         }
 
-        protected void AddCommand(string commandName)
+        /// <summary>
+        /// False when the command was already in the set.
+        /// </summary>
+        public virtual bool AddCommand(string commandName)
         {
-            commands.Add(commandName);
+            return commands.Add(commandName);
         }
 
         /// <summary>
@@ -44,7 +47,7 @@ namespace OblaLio.UICommands
                 RemoveInitialCommand(commandName);
         }
 
-        public bool ContainsCommand(string commandName)
+        public virtual bool ContainsCommand(string commandName)
         {
             return commandName != null && commands.Contains(commandName);
         }

@@ -244,5 +244,38 @@ namespace OblaLio.Modules.Teamcenter
             this.PerformLayout();
 
         }
+
+        /// <summary>
+        /// Lists the installation's servers (the first selected) and fills in the remembered user
+        /// name, group and role when the user chose to keep them.
+        /// </summary>
+        public TeamcenterLoginForm(System.Collections.Generic.IEnumerable<Server> servers)
+        {
+            this.InitializeComponent();
+
+            if (servers != null)
+            {
+                foreach (var server in servers)
+                {
+                    this.cmbServers.Items.Add(server);
+                }
+            }
+
+            if (this.cmbServers.Items.Count > 0)
+            {
+                this.cmbServers.SelectedIndex = 0;
+            }
+
+            var savedUser = UserSettings.Default.FileSettings.TeamcenterUser;
+            this.chkCredentials.Checked = savedUser.SaveUserInfo;
+            if (savedUser.SaveUserInfo)
+            {
+                this.txtUserName.Text = savedUser.UserName;
+                this.txtGroup.Text = savedUser.Group;
+                this.txtRole.Text = savedUser.Role;
+            }
+
+            this.txtUserName_TextChanged(this, EventArgs.Empty);
+        }
     }
 }

@@ -30,6 +30,30 @@ namespace OblaLio.Modules.Teamcenter
         #endregion
 
         /// <summary>
+        /// One row a document: its path, file name, item name, revision, and its first dataset's
+        /// name and description (the columns Items reads back).
+        /// </summary>
+        public TeamcenterSaveAssemblyForm(Dictionary<string, Item> items)
+        {
+            InitializeComponent();
+
+            foreach (var pair in items)
+            {
+                var revision = pair.Value.Revision;
+                var dataset = revision != null && revision.Datasets != null && revision.Datasets.Count > 0 ? revision.Datasets[0] : null;
+                dgvAssemblyInfo.Rows.Add(
+                    pair.Key,
+                    System.IO.Path.GetFileName(pair.Key),
+                    pair.Value.Name,
+                    revision != null ? revision.Name : string.Empty,
+                    dataset != null ? dataset.Name : string.Empty,
+                    dataset != null ? dataset.Description ?? string.Empty : string.Empty);
+            }
+
+            CheckForErrors();
+        }
+
+        /// <summary>
         /// Returns User's Input
         /// </summary>
         public Dictionary<string, Item> Items
