@@ -258,6 +258,30 @@ namespace OblaLio
       }
     }
 
+    /// <summary>
+    /// Gets the matrix that moves a point of the old space into the new one: out of the instances
+    /// removed (outermost first), then through the instances added.
+    /// </summary>
+    public OblaLio.Geometry.Matrix GetMatrix()
+    {
+      return GetPathMatrix(toAdd) * GetPathMatrix(toRemove).Inverse;
+    }
+
+    /// <summary>
+    /// The product of the instances' placements, outermost first, as an occurrence's transform
+    /// from its master is built.
+    /// </summary>
+    private static OblaLio.Geometry.Matrix GetPathMatrix(IList<IInstance> path)
+    {
+      OblaLio.Geometry.Matrix total = OblaLio.Geometry.Matrix.Identity;
+      foreach (IInstance instance in path)
+      {
+        if (instance is ITransformInstance transformInstance)
+          total = total * transformInstance.Transform;
+      }
+      return total;
+    }
+
     #endregion
 
     #region Equality members

@@ -34,6 +34,15 @@ namespace OblaLio.Commands
             this.isCompressible = isCompressible;
         }
 
+        /// <summary>
+        /// The form the table tools call: sizes left out are 0, and the new table is its own undo
+        /// step (not compressed with the previous command).
+        /// </summary>
+        public CreateTableCommand(IEvaluation parent, IEvaluatedAnnotationFrame frame, ILayer layer, int columns, int rows, double columnsWidth = 0, double rowsHeight = 0)
+            : this(parent, frame, layer, columns, rows, columnsWidth, rowsHeight, false)
+        {
+        }
+
 		public int Columns
 		{
 			get { return columns; }

@@ -10,6 +10,7 @@ using OblaLio.Collections;
 using System.Collections;
 using OblaLio.ViewModels.Script;
 using ScriptEditorViewModels.ViewModels;
+using ShellToolDimensioningScheme = OblaLio.UserInterface.TurnProfileToolDimensioningScheme;
 
 namespace OblaLio.UserInterface
 {
@@ -63,6 +64,26 @@ namespace OblaLio.UserInterface
 
         private readonly DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback contextFactory;
         protected override IContextFactory CurrentContextFactory { get { return contextFactory; } }
+
+        /// <summary>
+        /// Starts picking faces, with the thickness at the window's minor grid size (the value the
+        /// legacy thickness box also starts from).
+        /// </summary>
+        public ShellTool(IInteractionWindow window)
+            : base(window)
+        {
+            handler = new ShellToolHandler(window, this);
+            toolGuideCommands = new List<OblaLio.UICommands.UICommand>();
+            selectedFaces = new Set<INominalFace>();
+            originalFaces = new Set<INominalFace>();
+            nomFace2OriginFace = new MultiValueDictionary<INominalFace, INominalFace>();
+            relationshipCache = new Dictionary<INominalFace, IOffsetRelationship>();
+            protrusionCache = new Dictionary<INominalFace, ProtrusionData>();
+            hintNomFaces = new Set<INominalFace>();
+            contextFactory = new DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback(this, false);
+            state = ToolState.PickingFaces;
+            thickness = window.MinorGridSizeInUserUnits;
+        }
 
         /// <summary>
         /// True while the session's current command is a MakeShellCommand, meaning a shell preview

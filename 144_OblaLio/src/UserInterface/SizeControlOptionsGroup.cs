@@ -51,6 +51,35 @@ namespace OblaLio.UserInterface
         private bool _sizeControlChanged;
 
         /// <summary>
+        /// Builds the edge sizing inputs: the size mode buttons (element size or divisions) with the
+        /// behaviour buttons (soft or hard, one shown at a time), then the element size (index 0)
+        /// and the division count (index 1, at least 1). The face inputs come later, from
+        /// ChangeAdvancedSizingModuleVisibility.
+        /// </summary>
+        public SizeControlOptionsGroup(IDynamicToolOptionsPanel panel, IInteractionWindow window, ISizeControlOptionsGroupAdapter handler)
+            : base(panel)
+        {
+            this.window = window;
+            this.handler = handler;
+
+            buttonsContainer = CreateItemContainer(OptionGroupOrientation.HorizontalWrap);
+            elementSizeButtonItem = CreateButton("ElementSizeButtonItem");
+            edgeDivisionButtonItem = CreateButton("EdgeDivisionButtonItem");
+            behaviorButton = CreateButton("BehaviorButtonItem");
+            behaviorButtonHard = CreateButton("BehaviorButtonHard");
+            buttonsContainer.SubItems.AddRange(new IOption[] { elementSizeButtonItem, edgeDivisionButtonItem, CreateHorizontalSpacer(5), behaviorButton, behaviorButtonHard });
+            SubItems.Add(buttonsContainer);
+
+            elementSizeContainer = CreateItemContainer(OptionGroupOrientation.HorizontalWrap);
+            ElementSize = CreateTextInputWithDefault(elementSizeContainer.SubItems, OptionValueType.Length, () => OblaLio.Properties.Resources.AmiAddMeshElementSizeOptionLabel, handler, 0);
+            SubItems.Add(elementSizeContainer);
+
+            edgeDivisionContainer = CreateItemContainer(OptionGroupOrientation.HorizontalWrap);
+            EdgeDivision = CreateIntegerSpinInputWithDefault(edgeDivisionContainer.SubItems, () => OblaLio.Properties.Resources.AmiNumberOfDivisions, handler, 1, null, 1);
+            SubItems.Add(edgeDivisionContainer);
+        }
+
+        /// <summary>
         /// Gets or sets the OptionsMode.
         /// </summary>
         public BriveVik.MeshModeler.OptionsGroupMode OptionsMode { get; set; }

@@ -27,7 +27,7 @@ namespace OblaLio.UserInterface
 
             bool editing = this.handler.IsEditing;
             // Completing while editing applies the curve. Otherwise it switches into editing.
-            this.handler.ApplyOrEditFaceCurve(applyCur: editing, editCur: !editing);
+            this.handler.ApplyOrEditFaceCurve(editing, !editing);
         }
 
         private void endSketchOnSolidCommand_Update(object sender, System.EventArgs e)
@@ -148,7 +148,7 @@ namespace OblaLio.UserInterface
         bool ISupportToolComplete.CanComplete => this.handler.IsClicked;
 
         void ISupportToolComplete.Complete() =>
-            this.handler.ApplyOrEditFaceCurve(applyCur: this.handler.IsEditing, editCur: !this.handler.IsEditing);
+            this.handler.ApplyOrEditFaceCurve(this.handler.IsEditing, !this.handler.IsEditing);
 
         string ISupportToolComplete.CompleteCommandName => "";
 

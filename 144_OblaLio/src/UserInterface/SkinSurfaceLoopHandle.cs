@@ -53,6 +53,23 @@ namespace OblaLio.UserInterface
             if (selected != null && Curves.TryGetValue(selected, out constraint))
                 _Selection = new KeyValuePair<ITrimmedCurve, IMesh>(selected, constraint);
         }
+
+        /// <summary>
+        /// The loop curve of a picked mesh loop point, constrained by its mesh, selected.
+        /// </summary>
+        public SkinSurfaceLoopHandle(SkinSurfaceTool tool, IMeshPoint meshPoint)
+            : this(tool, null, null, new Dictionary<ITrimmedCurve, IMesh> { { meshPoint.HitPointCurve, meshPoint.Parent } }, meshPoint.HitPointCurve)
+        {
+        }
+
+        /// <summary>
+        /// A datum plane as the loop, with no curves yet.
+        /// </summary>
+        public SkinSurfaceLoopHandle(SkinSurfaceTool tool, IDatum plane)
+            : this(tool, plane, null, new Dictionary<ITrimmedCurve, IMesh>(), null)
+        {
+        }
+
         public IDatum Plane { get; private set; }
         public INominalEdge Edge { get; private set; }
 

@@ -17,7 +17,7 @@ namespace OblaLio.UserInterface
         public void SetLoop(ICollection<Tuple<Point3D, bool>> points, IMesh mesh)
         {
             Handler.SetHandles(points, mesh, true);
-            Handler.UpdateSkinPreview(transient: false);
+            Handler.UpdateSkinPreview(false);
         }
 
         internal void UpdateSkinPreview() => Handler.UpdateSkinPreview(false);

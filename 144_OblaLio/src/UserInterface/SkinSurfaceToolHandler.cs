@@ -31,6 +31,25 @@ namespace OblaLio.UserInterface
 
 			private readonly INumericInputOption fitToleranceInput;
 
+			public SkinSurfaceOptionsGroup(IDynamicToolOptionsPanel panel, SkinSurfaceToolHandler handler)
+				: base(panel)
+			{
+				this.handler = handler;
+				int index = 0;
+				samplesInput = CreateTextInput(SubItems, OptionValueType.PositiveInteger, () => Resources.SkinSurfaceSampleCount, handler, index++);
+				fitToleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SkinSurfaceFitTolerance, handler, index++);
+				fullPreviewCheckBox = CreateCheckBox("SkinSurfaceFullPreviewEnable");
+				SubItems.Add(fullPreviewCheckBox);
+				// The smoothing options are there only when smoothing is on the command line, as
+				// their commands are registered only then.
+				if (CommandLine.Instance.EnableSkinSurfaceSmoothing)
+				{
+					SubItems.Add(CreateCheckBox("SkinSurfaceUseLocalRelaxation"));
+					SubItems.Add(CreateCheckBox("SkinSurfaceSmoothingEnable"));
+					smoothToleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SkinSurfaceSmoothTolerance, handler, index++);
+				}
+			}
+
 			protected override string HeaderText => Resources.SkinSurfaceOptionsTitle;
 
 			protected override Image HeaderImage => ImageResources.ToolOptionsHeader16;
@@ -102,6 +121,23 @@ namespace OblaLio.UserInterface
 		private readonly List<SkinSurfaceLoopHandle> LoopHandles;
 
 		private readonly List<SkinSurfaceCurveHandle> CurveHandles;
+
+		/// <summary>
+		/// Stored options: 50 samples, a smoothing tolerance of 1 mm with smoothing off, no full
+		/// preview, and local relaxation on (the flattening incubator option is off by default).
+		/// </summary>
+		public SkinSurfaceToolHandler(SkinSurfaceTool tool)
+			: base(tool.Window)
+		{
+			this.tool = tool;
+			sampleCount = new TextInputPersistentToolOption("SkinSurfaceSampleCount", 50);
+			smoothTolerance = new TextInputPersistentToolOption("SkinSurfaceSmoothTolerance", 0.001);
+			smoothEnabled = new PersistentToolOption<bool>("SkinSurfaceSmoothingEnable", false);
+			fullPreview = new PersistentToolOption<bool>("SkinSurfaceFullPreviewEnable", false);
+			useLocalRelaxation = new PersistentToolOption<bool>("SkinSurfaceUseLocalRelaxation", true);
+			LoopHandles = new List<SkinSurfaceLoopHandle>();
+			CurveHandles = new List<SkinSurfaceCurveHandle>();
+		}
 
 		private void skinSurfaceUseLocalRelaxationCommand_Update(object sender, EventArgs e)
 		{
@@ -1266,7 +1302,7 @@ namespace OblaLio.UserInterface
 			{
 				// Appending a handle that is already in use, such as the first start point, closes
 				// the chain by sharing the handle rather than copying its position.
-				CurveHandles.Last().AppendHandle(handle, constraint: true);
+				CurveHandles.Last().AppendHandle(handle, true);
 			}
 			return handle;
 		}

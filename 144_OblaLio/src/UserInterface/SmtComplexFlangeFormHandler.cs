@@ -58,6 +58,19 @@ namespace OblaLio.UserInterface
 			private readonly INumericInputOption radiusInput;
 			private readonly INumericInputOptionWithDefault bendAllowanceInput;
 
+			/// <summary>
+			/// The bend allowance input starts disabled; a face pick enables it.
+			/// </summary>
+			public ComplexFlangeFormOptionsGroup(IDynamicToolOptionsPanel panel, SmtComplexFlangeFormHandler handler)
+				: base(panel)
+			{
+				int index = 0;
+				heightInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtComplexFlangeFormHeightLabel, handler, index++);
+				radiusInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtComplexFlangeFormRadiusLabel, handler, index++);
+				bendAllowanceInput = CreateTextInputWithDefault(SubItems, OptionValueType.Length, () => Resources.SmtBendAllowanceLabel, handler, index++);
+				bendAllowanceInput.Enabled = false;
+			}
+
 			protected override string HeaderText
 			{
 				get

@@ -5,7 +5,7 @@ using OblaLio.Properties;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 using System;
-using ComIDWPF = RalvoLio.ViewModels.Immersive.IDynamicToolOptionsPanel;
+using ComIDWPF = OblaLio.UserInterface.IDynamicToolOptionsPanel;
 
 namespace OblaLio.UserInterface
 {

@@ -56,6 +56,35 @@ namespace OblaLio.UserInterface
 
             public readonly IDynamicToolOptionsPanel Parent;
 
+            public OptionsGroup(IDynamicToolOptionsPanel panel, SmtTabHandler handler)
+                : base(panel)
+            {
+                Parent = panel;
+                tabLengthInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtTabLengthLabel, handler, tabLengthIndex);
+                tabSpacingInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtTabSpacingLabel, handler, tabSpacingIndex);
+                tabClearanceInput1 = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtTabClearanceLabel1, handler, tabClearanceIndex1);
+                tabClearanceInput2 = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtTabClearanceLabel2, handler, tabClearanceIndex2);
+                tabHeightInput = CreateTextInput(SubItems, OptionValueType.Length, () => Resources.SmtTabHeightLabel, handler, tabHeightIndex);
+                roundInput = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Length, handler, roundIndex, "SmtTabCreateRound");
+                chamferInput = CreateSelfContainedCheckBoxTextInput(SubItems, OptionValueType.Length, handler, chamferIndex, "SmtTabCreateChamfer");
+                overlapInput = CreateEnumComboInput<SheetMetalTabOverlap>(SubItems, () => Resources.SmtTabOverlapLabel, new OverlapTypeConverter(), handler, overlapIndex);
+                flipCheckBoxItem = CreateCheckBox("SmtTabReverse");
+                SubItems.Add(flipCheckBoxItem);
+            }
+
+            /// <summary>
+            /// The overlap combo's texts.
+            /// </summary>
+            public class OverlapTypeConverter : MappedEnumConverter
+            {
+                public OverlapTypeConverter()
+                {
+                    AddMapping(SheetMetalTabOverlap.Full, Resources.SmtTabOverlapFull);
+                    AddMapping(SheetMetalTabOverlap.PartialOneSided, Resources.SmtTabOverlapPartialOneSided);
+                    AddMapping(SheetMetalTabOverlap.PartialTwoSided, Resources.SmtTabOverlapPartialTwoSided);
+                }
+            }
+
             public IEnumComboOption<SheetMetalTabOverlap> OverlapInput { get { return overlapInput; } }
 
             public INumericInputOption TabLengthInput { get { return tabLengthInput; } }

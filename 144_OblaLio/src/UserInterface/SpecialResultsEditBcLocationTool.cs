@@ -96,7 +96,7 @@ namespace OblaLio.UserInterface
                 // A face is rejected if it already carries another condition of the same type in
                 // the current solution. The condition being edited is excluded, so its own faces
                 // can be picked again.
-                if (nominalFace.SpecialResultsGetAllBCInfo(solution, nominalFace.GetParent<IPart>()).Any(b => b != bc && b.Type == bc.Type))
+                if (NominalBoundaryConditionHelper.SpecialResultsGetAllBCInfo(nominalFace, solution, nominalFace.GetParent<IPart>()).Any(b => b != bc && b.Type == bc.Type))
                 {
                     return false;
                 }

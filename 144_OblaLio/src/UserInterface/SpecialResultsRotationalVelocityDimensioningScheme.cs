@@ -48,7 +48,7 @@ namespace OblaLio.UserInterface
 			this.distance = distanceIn;
 			this.expanded = expand;
 			IPart currentPart = CurrentPartHelper.GetCurrentPart(InteractionWindow.ActiveWindow);
-			ICurrentSolution currentSolution = MainForm.Instance.SpecialResults.SolutionManager.CurrentSolution;
+			var currentSolution = MainForm.Instance.SpecialResults.SolutionManager.CurrentSolution;
 			// A zero current vector is not used as the default, because its direction cannot scale
 			// a typed magnitude; the last non-zero vector is used instead.
 			if (this.currentVector.HasValue && !this.currentVector.Value.Direction.IsZero)

@@ -832,7 +832,10 @@ namespace OblaLio.UserInterface
 
 		#region ISelectionPostFilter Members
 
-		public abstract bool Allow(IEvaluation evaluation);
+		public virtual bool Allow(IEvaluation evaluation)
+		{
+			return IsValid(evaluation, false);
+		}
 
 		#endregion
 

@@ -882,6 +882,16 @@ namespace OblaLio.UserInterface
 
             private readonly INumericInputOption toleranceInput;
 
+            public FindOptionsGroup(IDynamicToolOptionsPanel panel, StandardHoleIdentifyHandler handler)
+                : base(panel)
+            {
+                SubItems.Add(CreateCheckBox("StandardHoleIdentifyToolOptionsMatchSeries"));
+                seriesInput = CreateComboInput(SubItems, () => Properties.Resources.ShtIdentifySeriesLabel, new List<string>(HoleParameterTable.TableNames), handler, 0);
+                toleranceInput = CreateTextInput(SubItems, OptionValueType.Length, () => Properties.Resources.ShtIdentifyToleranceLabel, handler, 1);
+                foreach (var checkBox in CreateCheckBoxes(new[] { "StandardHoleIdentifyToolOptionsAllHoles", "StandardHoleIdentifyToolOptionsThroughHoles", "StandardHoleIdentifyToolOptionsBlindHoles", "StandardHoleIdentifyToolOptionsCountersink", "StandardHoleIdentifyToolOptionsCounterbore" }))
+                    SubItems.Add(checkBox);
+            }
+
             protected override string HeaderText
             {
                 get { return Properties.Resources.ShtIdentifyToolFindOptionsGroup; }

@@ -8,7 +8,6 @@ using OblaLio.Journal;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using System;
-using IProblemArea = OblaLio.Api.V23.Extensibility.IProblemArea;
 
 namespace OblaLio.UserInterface
 {

@@ -12,6 +12,13 @@ namespace OblaLio.UserInterface
     /// </summary>
     class StylePainterTool : WindowTool, ISelectionPostFilter, ICustomRender, IToolGuide, ITreeHandler, IStylePainterTool, OblaLio.IContextMenu, IHasToolHints, IOverrideNoteToolActivation
     {
+        public StylePainterTool(IInteractionWindow window)
+            : base(window)
+        {
+            handler = new StylePainterToolHandler(window, this);
+            RegisterPlugin(new StylePainterPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.Edges | PickBoxFilter.Sketches, IsSelectingTarget));
+        }
+
         public void Click()
         {
             // In Target mode a click over empty space does nothing, so the current source survives

@@ -67,6 +67,26 @@ namespace OblaLio.UserInterface
 
         private bool showZoomLegendBefore;
 
+        /// <summary>
+        /// The stored options start at: mesh to SubD, a fit tolerance of 0.0001, originals not kept,
+        /// and the mesh settings' deviation, angle, aspect ratio and edge length (each of the last
+        /// two on when its setting is positive).
+        /// </summary>
+        public SubDConvertHandler(IInteractionWindow window, SubDConvertTool tool)
+            : base(window)
+        {
+            _tool = tool;
+            MeshSettings meshSettings = UserSettings.Default.MeshSettings;
+            _conversionTypeIndex = new PersistentToolOption<int>("SubDConvertConversionType", (int)ConvertState.MeshToSubD);
+            _meshToSubDConversionFitTol = new TextInputPersistentToolOption("SubDConvertFitTolerance", 0.0001);
+            _keepOriginal = new PersistentToolOption<bool>("SubDConvertKeepOriginalBodies", false);
+            _subDToMeshMaxDeviation = new TextInputPersistentToolOption("SubDConvertMaxDeviation", meshSettings.Deviation);
+            _subDToMeshMaxAngle = new TextInputPersistentToolOption("SubDConvertMaxAngle", Numeric.Angle.ToRadians(meshSettings.Angle));
+            _subDToMeshAspectRatio = new PersistentToolOption<bool>("SubDConvertMeshAspectRatio", meshSettings.AspectRatio > 0);
+            _subDToMeshMaxEdgeLength = new PersistentToolOption<bool>("SubDConvertMeshMaxEdgeLength", meshSettings.MaxEdgeLength > 0);
+            State = ConvertState.MeshToSubD;
+        }
+
         internal ConvertState State;
 
         /// <summary>

@@ -59,6 +59,33 @@ namespace OblaLio.UserInterface
 
             protected override string HeaderText => Properties.Resources.SubDCreaseOptionsGroupHeaderText;
             public ISpinInputOption CreaseFactor => creaseFactor;
+
+            /// <summary>
+            /// The crease factor with its slider over the handler's range, and the sharpen and
+            /// smooth buttons, as the heads-up copy lays them out.
+            /// </summary>
+            public SubDCreaseOptionsGroup(IDynamicToolOptionsPanel panel, SubDCreaseHandler handler)
+                : base(panel)
+            {
+                _handler = handler;
+                int inputOption = 0;
+                IOptionGroup group1 = CreateItemContainer();
+                creaseFactor = CreateIntegerSpinInput(group1.SubItems, () => Properties.Resources.SubDCreaseToolOptionsCreaseLabel, this, inputOption++, handler.creaseFactorMinimum, handler.creaseFactorMaximum, 0);
+                creaseFactor.OverlayHelpId = "SubDCreaseToolCreaseFactor";
+
+                creaseFactorSlider = CreateSliderDropdownButton(this, 0, null, 8, false);
+                creaseFactorSlider.Minimum = handler.creaseFactorMinimum;
+                creaseFactorSlider.Maximum = handler.creaseFactorMaximum;
+                creaseFactorSlider.ValueChanging += CreaseFactorSliderDropDown_OnValueChanging;
+                creaseFactorSlider.ValueChanged += CreaseFactorSliderDropDown_OnValueChanged;
+                group1.SubItems.Add(creaseFactorSlider);
+
+                smoothOption = CreateButton("SubDCreaseToolSmooth", OptionButtonStyle.ImageLeftTextBelow, null);
+                sharpenButton = CreateButton("SubDCreaseToolSharpen", OptionButtonStyle.ImageLeftTextBelow, null);
+                group1.SubItems.Add(sharpenButton);
+                group1.SubItems.Add(smoothOption);
+                SubItems.Add(group1);
+            }
         }
 
         #endregion
@@ -72,6 +99,20 @@ namespace OblaLio.UserInterface
         internal readonly int creaseFactorMinimum, creaseFactorMaximum;
         private readonly SubDCreaseTool _tool;
         private readonly CreateSubDPreview subDPreview;
+
+        /// <summary>
+        /// The crease factor runs from -7 (sharpest smoothing) to 7 (sharpest crease), the range the
+        /// crease command takes; the stored factor starts at the sharpest crease.
+        /// </summary>
+        public SubDCreaseHandler(IInteractionWindow window, SubDCreaseTool tool)
+            : base(window)
+        {
+            _tool = tool;
+            creaseFactorMinimum = -7;
+            creaseFactorMaximum = 7;
+            creaseFactor = new SpinInputPersistentToolOption("SubDCreaseFactor", creaseFactorMaximum);
+            subDPreview = new CreateSubDPreview();
+        }
 
         public SubDCreaseOptionsGroup OptionsGroup => optionsGroup;
 

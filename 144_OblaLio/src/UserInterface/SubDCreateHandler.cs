@@ -32,6 +32,30 @@ namespace OblaLio.UserInterface
         private SubDPrimitiveType _selectedPrimitiveType;
         private Point3D _lastHitPoint;
 
+        /// <summary>
+        /// The stored sizes start at those of the ribbon's create buttons: a cube and a pyramid
+        /// 0.02 on each side, a torus of radii 0.01 and 0.005, placed at the origin; the cube is
+        /// the first primitive.
+        /// </summary>
+        public SubDCreateHandler(IInteractionWindow window, SubDCreateTool tool)
+            : base(window)
+        {
+            _tool = tool;
+            _subDCreatePositionX = new TextInputPersistentToolOption("SubDCreatePositionX", 0);
+            _subDCreatePositionY = new TextInputPersistentToolOption("SubDCreatePositionY", 0);
+            _subDCreatePositionZ = new TextInputPersistentToolOption("SubDCreatePositionZ", 0);
+            _subDCreateCubeXLength = new TextInputPersistentToolOption("SubDCreateCubeXLength", 0.02);
+            _subDCreateCubeYLength = new TextInputPersistentToolOption("SubDCreateCubeYLength", 0.02);
+            _subDCreateCubeZLength = new TextInputPersistentToolOption("SubDCreateCubeZLength", 0.02);
+            _subDCreatePyramidXLength = new TextInputPersistentToolOption("SubDCreatePyramidXLength", 0.02);
+            _subDCreatePyramidYLength = new TextInputPersistentToolOption("SubDCreatePyramidYLength", 0.02);
+            _subDCreatePyramidZLength = new TextInputPersistentToolOption("SubDCreatePyramidZLength", 0.02);
+            _subDCreateTorusMajorRadius = new TextInputPersistentToolOption("SubDCreateTorusMajorRadius", 0.01);
+            _subDCreateTorusMinorRadius = new TextInputPersistentToolOption("SubDCreateTorusMinorRadius", 0.005);
+            subDPreview = new CreateSubDPreview();
+            _selectedPrimitiveType = SubDPrimitiveType.Cube;
+        }
+
         public override void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable)
         {
             if (enable)

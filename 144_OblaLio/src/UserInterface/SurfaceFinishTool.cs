@@ -24,6 +24,25 @@ namespace OblaLio.UserInterface
 
 		private bool calledAutoScale;
 
+		public SurfaceFinishTool(IInteractionWindow window, SurfaceFinishType type)
+			: base(window)
+		{
+			this.type = type;
+			derivedGeometries = new List<IDerivedPointGeometry>();
+			switch (type)
+			{
+				case SurfaceFinishType.MaterialRemovalRequired:
+					allowance = SurfaceFinishMaterialRemovalAllowance.Required;
+					break;
+				case SurfaceFinishType.MaterialRemovalProhibited:
+					allowance = SurfaceFinishMaterialRemovalAllowance.Prohibited;
+					break;
+				default:
+					allowance = SurfaceFinishMaterialRemovalAllowance.Undefined;
+					break;
+			}
+		}
+
 		public SurfaceFinishType SurfaceFinishType => type;
 
 		public override bool UpdateSelectionFirst => true;

@@ -119,7 +119,7 @@ namespace OblaLio.UserInterface
                         var endIncludeAngle = Math.Atan2(Vector.Dot(endVector, radiusDirection), Vector.Dot(endVector, StartVector.Direction));
                         // Compares the previous end angle with the cursor angle to flip the sweep
                         // direction when the cursor crosses over the start ray.
-                        clockWise = Options.ForeignPageProviders.UIDimensionHelper.CheckClockwiseChanged(clockWise, endIncludeAngle, cursorIncludeAngle);
+                        clockWise = UIDimensionHelper.CheckClockwiseChanged(clockWise, endIncludeAngle, cursorIncludeAngle);
 
                         isValidPickpoint = true;
                         // The end point is pulled onto the circle: same radius as the start, along

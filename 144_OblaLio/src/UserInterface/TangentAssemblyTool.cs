@@ -22,6 +22,11 @@ namespace OblaLio.UserInterface
 
 		private sealed class AssemblyOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
 		{
+			public AssemblyOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+				: base(panel)
+			{
+			}
+
 			protected override string HeaderText
 			{
 				get { return Properties.Resources.GeneralOptionsGroup; }

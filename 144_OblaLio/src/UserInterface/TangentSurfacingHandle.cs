@@ -2,7 +2,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using System.Collections.Generic;
-using Design;
 using OblaLio.UserInterface;
 using System;
 

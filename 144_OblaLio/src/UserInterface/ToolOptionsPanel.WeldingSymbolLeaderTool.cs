@@ -1,7 +1,6 @@
 using OblaLio.Annotations;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using LeaderPoint = OblaLio.Annotations.LeaderPoint;
 
 namespace OblaLio.UserInterface
 {

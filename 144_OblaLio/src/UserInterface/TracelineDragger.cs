@@ -18,6 +18,20 @@ namespace OblaLio.UserInterface
         readonly Matrix transformToMaster;
 
         /// <summary>
+        /// Drags the handle picked in the window: the traceline and its segments are taken from the
+        /// master, and the rays are moved into master space by the occurrence's transform.
+        /// </summary>
+        public TracelineDragger(IInteractionWindow window, IEvaluation handle, ILine startRay)
+        {
+            ITransformOcc occurrence = handle as ITransformOcc;
+            transformToMaster = occurrence != null ? occurrence.TransformFromMaster.Inverse : Matrix.Identity;
+            tracelineHandle = (ITracelineHandle)Occurrence.GetMaster(handle);
+            traceline = tracelineHandle.Parent;
+            this.startRay = startRay;
+            segments = new List<LineSegment>(traceline.Segments(traceline.Parent.ConfigurableRoot, true));
+        }
+
+        /// <summary>
         /// Creates a command to apply the drag outcome to its target
         /// </summary>
         /// <param name="translation">the translation to be made</param>

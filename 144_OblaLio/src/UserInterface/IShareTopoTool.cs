@@ -1,0 +1,10 @@
+
+namespace OblaLio.UserInterface
+{
+    /// <summary>
+    /// Marks the share topology tool.
+    /// </summary>
+    internal interface IShareTopoTool
+    {
+    }
+}
