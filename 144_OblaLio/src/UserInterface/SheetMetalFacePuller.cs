@@ -109,7 +109,7 @@ namespace OblaLio.UserInterface
             if ( Handles.Count == 0 )
                 return true;
 
-            Point3D? point = target.GetPointFromObject();
+            Point3D? point = PlaneFactory.GetPointFromObject( target );
             ILine line = LineFactory.GetLineFromObject( target );
             IPlane plane = PlaneFactory.GetPlaneFromObject( target );
             ICollection<ICommand> commands = new List<ICommand>();

@@ -645,7 +645,7 @@ namespace OblaLio.UserInterface
 
             ICollection<INominalFace> driverFaces = ToolHelper.GetSelectedFaces(SelectionCache.SecondarySelection);
 
-            return new DraftFacesCommand(Window, draftHandle.FacesToDraft, driverFaces,
+            return new DraftFacesCommand(Window, draftHandle.FacesToDraft.Keys, driverFaces,
                                          draftHandle.PartingPlane, draftAngle,
                                          CurrentContext.ModificationOptions, Tool.Options.DraftSide,
                                          Tool.Options.ExtrudeType);
