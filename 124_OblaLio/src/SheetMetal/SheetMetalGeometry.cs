@@ -1331,7 +1331,7 @@ namespace OblaLio.SheetMetal
             return true;
         }
 
-        public static bool IsEndEdge(INominalEdge nomEdge)
+        public static bool IsEndEdge(this INominalEdge nomEdge)
         {
             if (!nomEdge.IsAlive())
                 return false;

@@ -288,13 +288,23 @@ namespace OblaLio.SheetMetal
                 return junction;
             return null;
         }
+
+        /// <summary>
+        /// The sheet metal behavior of the part (SheetMetalBehavior.GetBehavior): null when the part
+        /// is not a folded sheet metal part or sheet metal is not licensed.
+        /// </summary>
+        public static ISheetMetalBehavior Behavior(this IPart part)
+        {
+            return SheetMetalBehavior.GetBehavior(part);
+        }
+
         /// <summary>
         /// Gets the sheet metal junction of type of "Bend".
         /// </summary>
         /// <param name="eval"></param>
         /// <param name="junction"></param>
         /// <returns></returns>
-        public static bool TryGetBendJunction(IEvaluation eval, out ISheetMetalJunction junction)
+        public static bool TryGetBendJunction(this IEvaluation eval, out ISheetMetalJunction junction)
         {
             if (TryGetJunction(eval, out junction))
             {
@@ -556,7 +566,7 @@ namespace OblaLio.SheetMetal
         /// <param name="nomFace"></param>
         /// <param name="part"></param>
         /// <returns></returns>
-        public static bool IsSheetMetalFeatureFace(INominalFace nomFace, IPart part = null)
+        public static bool IsSheetMetalFeatureFace(this INominalFace nomFace, IPart part = null)
         {
             ISheetMetalBase smtFeature;
             return TryGetSheetMetalFeature(nomFace, out smtFeature, part);
@@ -568,7 +578,7 @@ namespace OblaLio.SheetMetal
         /// <param name="nomFace"></param>
         /// <param name="part"></param>
         /// <returns></returns>
-        public static bool IsSheetMetalObjectFace(INominalFace nomFace, IPart part)
+        public static bool IsSheetMetalObjectFace(this INominalFace nomFace, IPart part = null)
         {
             var masterNomFace = nomFace.GetMaster();
             foreach (var feature in (part != null ? part.GetMaster() : masterNomFace.GetParent<IPart>()).GetChildren<ISheetMetalObject>())

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using OblaLio.Collections;
+using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.SheetMetal;
 
@@ -35,6 +37,33 @@ namespace OblaLio.Commands.SheetMetal
         public static void LogUnfoldToJournal(string commandName)
         {
             JournalManager.Instance.WriteJournalStepLine(null, string.Format("{0}={1}", JournalKeys.UI_CMD, commandName));
+        }
+
+        /// <summary>
+        /// The folded face an unfolded (flat) face comes from, or null when the face is not of an
+        /// unfolded sheet metal part or has no folded counterpart (the first, when there are several).
+        /// foldTransform maps the flat face's body onto the folded part: the inverse of the flat
+        /// body's placement in the unfold (identity when the unfold gives it none).
+        /// </summary>
+        public static INominalFace GetFoldedFace(this INominalFace unfoldedFace, out Matrix foldTransform)
+        {
+            foldTransform = Matrix.Identity;
+            if (unfoldedFace == null || unfoldedFace.IsDeleted)
+                return null;
+            INominalFace masterFace = Occurrence.GetMaster(unfoldedFace);
+            IPart part = ((IEvaluation)masterFace).GetParent<IPart>();
+            if (part == null || !part.IsUnfoldedSheetMetalPart())
+                return null;
+            ISheetMetalUnfoldInfo unfoldInfo = SheetMetalUnfoldInfo.GetUnfoldInfo(part);
+            if (unfoldInfo == null)
+                return null;
+            ICollection<INominalFace> foldedFaces = unfoldInfo.GetFoldedNominalFaces(masterFace);
+            if (foldedFaces == null || foldedFaces.Count == 0)
+                return null;
+            Matrix placement = unfoldInfo.GetTransform(masterFace.Parent);
+            if (placement != null)
+                foldTransform = placement.Inverse;
+            return CollectionHelper.GetFirstMember(foldedFaces);
         }
     }
 }

@@ -86,5 +86,56 @@ namespace OblaLio.Commands.SheetMetal
             }
             return groups;
         }
+
+        /// <summary>
+        /// The faces of the part's bodies that could be faces of a circular bead (cylinders, tori and
+        /// spheres: IdentifyBeadsCommand.CanBeBeadFace) and are neither walls, nor the side faces of
+        /// walls, nor faces of a sheet metal object or junction, grouped by adjacency: each group
+        /// with a cylinder is one bead.
+        /// </summary>
+        public static ICollection<ICollection<INominalFace>> FindUnidentifiedSheetMetalBeads(IInteractionWindow window, IPart part)
+        {
+            List<ICollection<INominalFace>> groups = new List<ICollection<INominalFace>>();
+            if (part == null || !part.IsFoldedSheetMetalPart())
+                return groups;
+
+            foreach (INominalBody body in part.Bodies)
+            {
+                HashSet<INominalFace> candidates = new HashSet<INominalFace>();
+                foreach (INominalFace face in body.Faces)
+                {
+                    if (face == null || face.IsDeleted || !IdentifyBeadsCommand.CanBeBeadFace(face.ModelerFace.SurfaceType))
+                        continue;
+                    if (SheetMetalHelper.IsWallFace(face, part) || SheetMetalHelper.IsWallSideFace(face, part))
+                        continue;
+                    if (SheetMetalHelper.IsSheetMetalFeatureFace(face, part))
+                        continue;
+                    candidates.Add(face);
+                }
+
+                HashSet<INominalFace> visited = new HashSet<INominalFace>();
+                foreach (INominalFace seed in candidates)
+                {
+                    if (!visited.Add(seed))
+                        continue;
+                    List<INominalFace> group = new List<INominalFace>();
+                    Stack<INominalFace> stack = new Stack<INominalFace>();
+                    stack.Push(seed);
+                    while (stack.Count > 0)
+                    {
+                        INominalFace face = stack.Pop();
+                        group.Add(face);
+                        foreach (INominalFace adjacent in face.AdjacentFaces)
+                        {
+                            if (candidates.Contains(adjacent) && visited.Add(adjacent))
+                                stack.Push(adjacent);
+                        }
+                    }
+                    if (group.Exists(f => f.ModelerFace.SurfaceType == SurfaceType.Cylinder))
+                        groups.Add(group);
+                }
+            }
+            return groups;
+        }
     }
 }
