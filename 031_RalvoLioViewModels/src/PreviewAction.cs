@@ -24,6 +24,10 @@ namespace RalvoLio.ViewModels
         Start = Enter,
         OnPreviewStart = Enter,
         Stop = Exit,
-        OnPreviewEnd = Exit
+        OnPreviewEnd = Exit,
+        /// <summary>
+        /// The text input's spelling of clearing the preview.
+        /// </summary>
+        Leave = Exit
     }
 }

@@ -108,6 +108,12 @@ namespace OblaLio
         /// The cockpit theme's name for the linear gradient it runs bottom to top.
         /// </summary>
         Vertical = Lienar,
+        /// <summary>
+        /// A linear gradient running left to right (the special results legend reads the first
+        /// colour as the one behind it); no drawing of this program gives it, so it has a number
+        /// of its own.
+        /// </summary>
+        HorizontalLeftToRight = 3,
     }
 
 }

@@ -52,5 +52,16 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
             get => _expanded;
             set => SetProperty(ref _expanded, value);
         }
+
+        private object _imageKey;
+
+        /// <summary>
+        /// The resource key of the header image.
+        /// </summary>
+        public object ImageKey
+        {
+            get => _imageKey;
+            set => SetProperty(ref _imageKey, value);
+        }
     }
 }

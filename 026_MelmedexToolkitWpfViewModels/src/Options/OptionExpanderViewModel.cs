@@ -49,5 +49,16 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
             get => _text;
             set => SetProperty(ref _text, value);
         }
+
+        private object _imageKey;
+
+        /// <summary>
+        /// The resource key of the header image.
+        /// </summary>
+        public object ImageKey
+        {
+            get => _imageKey;
+            set => SetProperty(ref _imageKey, value);
+        }
     }
 }

@@ -16,6 +16,10 @@ namespace OblaLio.UserInterface
         // The tool options' name of the same bit (ToolOptionsNumericInputViewModel maps it to FormatOptions.RoundDecimalValue).
         RemoveLastIntDigit = RoundDecimalValue,
         // Trailing zeros trimmed; its own bit (144 FixNearFacesTool clears it to show the input's precision).
-        TrimZeros = 16
+        TrimZeros = 16,
+        // The toolkit numeric text box's flags (MelmedexOptionNumericTextBoxViewModel reads them): bits of their own.
+        ShowUnits = 32,
+        ShowLength = 64,
+        InsertSpace = 128
     }
 }

@@ -141,7 +141,7 @@ namespace OblaLio.UserInterface
 		/// Calls <see cref="IHasSelection.ConvertToContext{TSelection}"/> on all evaluations in the specified collection 
 		/// and returns the context only if they all exist on the same context.
 		/// </summary>
-		public static TContext GetContext<TContext, TEval>(IInteractionContext rootContext, IEnumerable<TEval> evals)
+		public static TContext GetContext<TContext, TEval>(this IInteractionContext rootContext, IEnumerable<TEval> evals)
 			where TContext : class, IInteractionContext
 			where TEval : class, IEvaluation
 		{

@@ -21,6 +21,9 @@ namespace ScriptEditorContracts.ViewModels
         Replace,
         // A code snippet put in by the snippet list (the script view model leaves its text unprocessed): a
         // stage of its own, after the others.
-        PasteSnippet
+        PasteSnippet,
+        // Text dragged from one place to another inside the editor (the script view model leaves it
+        // unprocessed): a stage of its own.
+        Drag
     }
 }

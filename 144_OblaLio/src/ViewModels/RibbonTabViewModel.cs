@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using OblaLio.ViewModels.Options;
+using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Options;
 using OblaLio.UICommands;
 using OblaLio.Xsd;
@@ -17,6 +18,16 @@ namespace OblaLio.ViewModels {
         readonly CT_Tab tab;
 
         public ObservableCollection<IToolOptionsGroupViewModel> Groups { get; private set; }
+
+        /// <summary>
+        /// A tab of the ribbon markup, following its command; it starts with no groups.
+        /// </summary>
+        public RibbonTabViewModel(CT_Tab tab)
+            : base(tab.UICommand)
+        {
+            this.tab = tab;
+            Groups = new ObservableCollection<IToolOptionsGroupViewModel>();
+        }
 
         int _OrderIndex;
         /// <summary>
@@ -61,7 +72,6 @@ namespace OblaLio.ViewModels {
 
         public void Clear()
         {
-            // Throws when Groups has never been assigned, since nothing shown initialises it.
             Groups.Clear();
         }
     }

@@ -10,8 +10,6 @@ using OblaLio.ViewModels.Ribbon;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Options;
 
-using BC = OblaLio.UserInterface.Ribbon.ButtonScheme;
-using SC = OblaLio.UICommands.ControlTypeClasses;
 
 namespace OblaLio.ViewModels
 {

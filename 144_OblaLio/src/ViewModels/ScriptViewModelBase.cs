@@ -244,6 +244,16 @@ namespace OblaLio.ViewModels
             ScriptEnvironment.Interpreter.OnScriptFinished(result);
         }
 
+        /// <summary>
+        /// A debugger step over, into or out of the current call of the active document, through
+        /// the editor's own step commands (each continues the paused interpreter).
+        /// </summary>
+        protected void DoStep() => Step?.Execute(null);
+
+        protected void DoStepIn() => StepInto?.Execute(null);
+
+        protected void DoStepOut() => StepOutOf?.Execute(null);
+
         protected void ActiveDocumentOnPasteDropEvent(object sender, IPasteDropEventArgs e)
         {
             // Drags inside the editor are left unchanged; only pastes and drops from outside are

@@ -237,6 +237,19 @@ namespace OblaLio.ViewModels
         private readonly string selection;
 
         /// <summary>
+        /// One history entry for the given status message, recorded now; window is null when the
+        /// message has nothing to act on. The selection text lists the status objects.
+        /// </summary>
+        public StatusHistoryItemViewModel(StatusEventArgs status, IInteractionWindow window)
+        {
+            this.status = status;
+            this.window = window;
+            this.time = DateTime.Now;
+            this.selection = GetEvalString(status as SessionCore.CommandStatusEventArgs);
+            this.Visible = InActiveWindow;
+        }
+
+        /// <summary>
         /// Returns an empty string for a null status or a null object list, so non-command statuses
         /// still format without error. A status that is not CommandStatusEventArgs arrives here as
         /// null.

@@ -22,7 +22,7 @@ namespace OblaLio.Journal
 		{
 		}
 
-		public JournalDragEventArgs(TreeNode dragNode, TreeNode targetNode, Point? targetPoint)
+		public JournalDragEventArgs(TreeNode dragNode, TreeNode targetNode, Point? targetPoint = null)
 		{
 			this.dragNode = dragNode;
 			this.targetNode = targetNode;

@@ -1019,7 +1019,7 @@ namespace OblaLio.Journal
 		}
 
 		[JournalMethod("DragDrop")]
-		public void DoJournalDragDrop(TreeNode draggedNode, TreeNode targetNode, Point? targetPoint)
+		public void DoJournalDragDrop(TreeNode draggedNode, TreeNode targetNode, Point? targetPoint = null)
 		{
 			DoDragDrop(draggedNode, targetNode, targetPoint);
 		}

@@ -8,5 +8,14 @@ namespace OblaLio.Scripting
     /// </summary>
     public interface IFeatureTrackBlockVariableViewModel : IOblaLioFeatureTrackBlockViewModel
     {
+        /// <summary>
+        /// The text of the variable's value (its expression code).
+        /// </summary>
+        string ValueText { get; }
+
+        /// <summary>
+        /// The label the parameter lists show for the variable.
+        /// </summary>
+        string Description { get; }
     }
 }

@@ -19,5 +19,15 @@ namespace OblaLio.Commands.ScriptObject
             variable.ClearSearchInfo();
             return variable.Match(criteria);
         }
+
+        /// <summary>
+        /// The script editor's form: the three further arguments (passed null) carry nothing the
+        /// search uses; with clearSearchInfo the variable is searched again as above, otherwise it is
+        /// matched on its earlier search.
+        /// </summary>
+        public ISmartVariableMatch Resolve(ISmartVariable variable, ISmartVariableAcceptanceCriteria criteria, object arg3, object arg4, object arg5, bool clearSearchInfo)
+        {
+            return clearSearchInfo ? Resolve(variable, criteria) : variable.Match(criteria);
+        }
     }
 }

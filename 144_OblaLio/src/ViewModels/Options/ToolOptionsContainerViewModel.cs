@@ -28,6 +28,17 @@ namespace OblaLio.ViewModels.Options
         {
             Orientation = orientation;
             Indented = isIndented;
+            _SubItems.CollectionChanged += SubItems_CollectionChanged;
+        }
+
+        /// <summary>
+        /// A vertical container of the given options; elements that have no option (null) are left
+        /// out.
+        /// </summary>
+        protected ToolOptionsContainerViewModel(IEnumerable<IToolOptionsBaseViewModel> items)
+            : this(System.Windows.Controls.Orientation.Vertical)
+        {
+            Items = new ObservableCollection<IToolOptionsBaseViewModel>(items.Where(i => i != null));
         }
 
         protected ToolOptionsContainerViewModel(string uiCommandName)

@@ -40,6 +40,16 @@ namespace OblaLio.ViewModels.Options
             ImageKey = imageKey;
         }
 
+        /// <summary>
+        /// A panel group read from tool options markup: its label is the header and each element
+        /// becomes its option view model.
+        /// </summary>
+        public ToolOptionsGroupViewModel(OblaLio.Xsd.CT_Group group)
+            : this(group.label, null, null)
+        {
+            Items = new ObservableCollection<IToolOptionsBaseViewModel>((group.Items ?? new object[0]).Select(ToolOptionsXmlHelper.Convert).Where(i => i != null));
+        }
+
         public string Name
         {
             get
@@ -459,6 +469,20 @@ namespace OblaLio.ViewModels.Options
             return option;
         }
 
+        public IComboExtendedOption<UICommand> CreateCommandListInput(ICollection<IOption> subItems, OptionTextDelegate labelTextDelegate, IList<UICommand> commands, IHasIsActive hasIsActive, int index = 0, int indent = 0, bool canDeselect = false)
+        {
+            string journalActionName = string.Format("EnterComboAction{0}", index);
+            ToolOptionsCommandComboBoxViewModel option = new ToolOptionsCommandComboBoxViewModel(commands, labelTextDelegate(), journalActionName, hasIsActive);
+            option.ValueChanged += option_ValueChanged;
+            base.Disposed += delegate
+            {
+                option.ValueChanged -= option_ValueChanged;
+                option.Dispose();
+            };
+            subItems.Add(option);
+            return option;
+        }
+
         public IComboOption<double?> CreateNumericComboInput(ICollection<IOption> subItems, NumericComboValueType valueType, OptionTextDelegate labelTextDelegate, IList<double?> values, IHasIsActive hasIsActive, int index, int indent = 0)
         {
             string journalActionName = string.Format("EnterComboAction{0}", index);
@@ -563,6 +587,18 @@ namespace OblaLio.ViewModels.Options
             };
             subItems.Add(option);
             return option;
+        }
+
+        public IExpanderOption CreateExpanderOption(string header, IList<Tuple<string, object>> values = null)
+        {
+            // Like the external script option, the expander is returned to the caller, which places
+            // it; it is not hooked to the group's events.
+            return new ToolOptionsExpanderViewModel(header, values);
+        }
+
+        public IMeasureOption CreateMeasureOption(IList<Tuple<string, string, IDerivedValue, bool>> values)
+        {
+            return new ToolOptionsMeasureViewModel(values);
         }
 
         public IExternalScriptInputOption CreateExternalScriptInputOption(IInputHelperExternalOptions options)

@@ -15,6 +15,11 @@ namespace OblaLio.ViewModels.Options
 		/// Each XSD element is converted to its option view model by ToolOptionsXmlHelper.Convert,
 		/// in the order given.
 		/// </summary>
+		public ToolOptionsXmlContainerViewModel(CT_ItemContainer xsd)
+			: this(xsd.Items ?? new object[0])
+		{
+		}
+
 		public ToolOptionsXmlContainerViewModel(IEnumerable<object> xsd)
 			: base(xsd.Select(c => ToolOptionsXmlHelper.Convert(c)))
 		{

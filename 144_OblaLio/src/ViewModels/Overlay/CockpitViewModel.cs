@@ -69,6 +69,52 @@ namespace OblaLio.ViewModels.Overlay
         }
 
         /// <summary>
+        /// The cockpit's panels (tool options, tool guides, properties, shortcuts, gesture hints,
+        /// structure tree, ribbon, selection groups, view controls) and immediate commands, with the
+        /// watchers that keep its hint, targets and points of interest current. The status bar
+        /// gives the tool state; the modifier keys are polled every 100 ms.
+        /// </summary>
+        public CockpitViewModel(IStatusBarViewModel status)
+        {
+            this.status = status;
+            Options = MelmedexViewModelApi.CreateToolOptionsViewModel();
+            ToolGuides = MelmedexViewModelApi.CreateToolGuidesViewModel();
+            Properties = new OblaLio.ViewModels.Properties.PropertiesViewModel();
+            Shortcuts = new ToolShortcutsViewModel();
+            Hints = new ToolGestureHintsViewModel();
+            Structure = new OblaLio.ViewModels.Structure.StructureTreeViewModel();
+            Ribbon = new RibbonViewModel();
+            SelectionGroups = new OblaLio.ViewModels.Selection.SelectionGroupsViewModel();
+            _VccMenu = new VccMenuViewModel();
+            PointsOfInterest = new ObservableCollection<IPointOfInterestViewModel>();
+            ImmediateCommands = new ObservableCollection<ICommandViewModel>(immediate.Select(WrapCommand));
+            foreach (var item in ImmediateCommands)
+            {
+                item.PropertyChanged += ImmediateCommand_PropertyChanged;
+            }
+
+            Shortcuts.CommandChanged += Shortcuts_CommandChanged;
+            if (status != null)
+            {
+                status.PropertyChanged += Status_PropertyChanged;
+            }
+
+            watchSelection = new WatchSelection(SelectionChanged);
+            watchPreselection = new WatchPreselection(PreselectionChanged);
+            watchView = new WatchActiveView(ViewChanged);
+            watchKeys = new System.Timers.Timer(100);
+            watchKeys.Elapsed += PollKeys;
+            watchKeys.Start();
+
+            MainForm.Instance.RibbonControl.BeforeRibbonPanelPopup += RibbonControl_BeforeRibbonPanelPopup;
+            MainForm.Instance.RibbonControl.BeforeRibbonPanelPopupClose += RibbonControl_BeforeRibbonPanelPopupClose;
+            MainForm.Instance.Ready += MainForm_Ready;
+
+            EvaluateEnabled();
+            UpdateHint();
+        }
+
+        /// <summary>
         /// The names are command identifiers, so they have to match the registered command names
         /// exactly or the lookup will not find the command.
         /// </summary>

@@ -146,6 +146,13 @@ namespace OblaLio.ViewModels.Overlay
         /// </summary>
         private readonly ISrResultData resultToolData;
         private readonly ApolloAdapter.ResultType resultType;
+
+        private LegendSettings(ISrResultData resultToolData, ApolloAdapter.ResultType resultType)
+        {
+            this.resultToolData = resultToolData;
+            this.resultType = resultType;
+        }
+
         /// <summary>
         /// Generates a new <see cref="LegendSettings"/>
         /// </summary>

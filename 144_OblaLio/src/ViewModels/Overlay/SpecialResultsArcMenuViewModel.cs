@@ -93,6 +93,21 @@ namespace OblaLio.ViewModels.Overlay
             UICommandHelper.CreateTemporaryCommand("ArcMenuEmptyCommand", null, null, null, null);
         }  
         #endregion
+        /// <summary>
+        /// The arc with the streamlines, particles and rendering flyouts holding the given option
+        /// containers; a null container leaves its flyout to its setter.
+        /// </summary>
+        public SpecialResultsArcMenuViewModel(OptionContainerViewModel streamlineDispOptions, OptionContainerViewModel particlesDispOptions, OptionContainerViewModel resultsDispOptions)
+        {
+            if (streamlineDispOptions != null)
+                SetStreamlinesFlyoutOptions(streamlineDispOptions);
+            if (particlesDispOptions != null)
+                SetParticlesFlyoutOptions(particlesDispOptions);
+            if (resultsDispOptions != null)
+                SetRenderingFlyoutOptions(resultsDispOptions);
+            UpdateArcMenu();
+        }
+
         #region Functions
         /// <summary>
         /// Replaces the streamlines flyout with a fresh one that holds only the given option

@@ -27,6 +27,16 @@ namespace OblaLio.ViewModels.Overlay
         /// Chooses which output Populate builds: Options when true, Commands when false.
         /// </summary>
         readonly bool _useToolkit;
+
+        public ToolGuidesViewModel(bool useToolkit)
+        {
+            _useToolkit = useToolkit;
+            Position = Convert(UserSettings.Default.ToolGuidePosition);
+            UserSettings.Default.PropertyChanged += Settings_PropertyChanged;
+            WatchTool = new WatchActiveTool(HandleActiveToolChanged);
+            WatchSection = new WatchSectionMode(HandleSectionModeChanged);
+        }
+
         #region interface
 
         /// <summary>

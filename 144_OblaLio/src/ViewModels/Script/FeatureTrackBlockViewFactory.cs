@@ -316,7 +316,7 @@ namespace OblaLio.ViewModels.Script
             blockname = _manager.Context.BlockTracker.GetFreeName(blockname);
             var methBlock = FeatureTrackBlockFactory.Instance.CreateMethodBlock(viewModel.ViewMoniker.GetScriptMoniker(), blockname);
             // ForceDouble is set before the script so that it is in effect when TrySetScript runs.
-            methBlock.ForceDouble = forceDouble;
+            methBlock.__ForceDouble = forceDouble;
             block = methBlock;
             manager.Context.BlockTracker.AddBlock(viewModel, block);
             if (block.__TrySetScript(script, true, true,manager.Context))

@@ -11,6 +11,7 @@ namespace OblaLio.ViewModels.Script
     using OblaLio.UserInterface;
     using OblaLio.ViewModels.Script.ReplayData.V2;
     using FeatureTrackDropBlockViewModel = Melmedex.HistoryTracking.ViewModels.FeatureTrackDropBlockViewModel;
+    using IOblaLioGroupBlockViewModel = Melmedex.HistoryTracking.ViewModels.IOblaLioGroupBlockViewModel;
 
     #region Using Directives
     using System;

@@ -200,7 +200,7 @@ namespace OblaLio.ViewModels.Script
         {
             // Invariant culture keeps the decimal point the same whatever the user's locale.
             if (!Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackContext.BlockFactory
-                .TryCreateParameterBlock(Value.ToString(CultureInfo.InvariantCulture), Name, out var block,
+                .TryCreateParameterBlock(Value.ToString(CultureInfo.InvariantCulture), Name, null, out var block,
                     out var node))
                 return;
 

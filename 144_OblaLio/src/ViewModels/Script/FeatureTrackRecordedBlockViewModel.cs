@@ -9,6 +9,8 @@ namespace OblaLio.ViewModels.Script
     using OblaLio.Scripting;
     using OblaLio.ViewModels.Script.ReplayData.V2;
     using System.Collections.Generic;
+    using IFeatureTrackPersistenceData = OblaLio.UserInterface.IFeatureTrackPersistenceData;
+    using IScriptBlockInfo = OblaLio.Scripting.IScriptInfo;
 
     #region Using Directives
     using System;
@@ -24,7 +26,7 @@ namespace OblaLio.ViewModels.Script
 
         public string Script => this.Block.__Script;
 
-        public void OverrideDocumentState(IScriptObjectTracker<IEvaluation> state)
+        public void OverrideDocumentState(OblaLio.UserInterface.IScriptObjectTracker<IEvaluation> state)
         {
             base.DocumentState = state;
         }

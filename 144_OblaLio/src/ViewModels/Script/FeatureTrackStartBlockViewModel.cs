@@ -251,7 +251,7 @@ namespace OblaLio.ViewModels.Script
             fileBrowseContainerViewModel.Options.Add(_fileTextBox);
 
             var cmd = ScriptParameterHelper.GetCommand(JournalId, 1000, @"Browse", @"Replace initial state file.", Browse,
-                ParameterName: @"ReplayBlockBrowse_");
+                null, baseName: @"ReplayBlockBrowse_");
             cmd.ImageResource = @"FileOpenIcon";
             var browseButton = new MelmedexOptionButtonViewModel(cmd.CommandName, false, true, false)
             {

@@ -538,7 +538,7 @@ namespace OblaLio.ViewModels.Script
                 /// "Selection.Create(objs)".
                 /// </summary>
                 public ToSelection() : base("ToSelection", "python", "Selection.Create($selected$)", "Create Selection from selection.",
-                    SnippetSurroundType.Selection)
+                    SnippetSurroundType.Selection, null)
                 {
                 }
 
@@ -580,6 +580,16 @@ namespace OblaLio.ViewModels.Script
 
             private class ForSnippet : CodeSnippet
             {
+                /// <summary>
+                /// Expands to "for item in &lt;selection&gt;.Items:" with the loop variable as an
+                /// editable placeholder named "name", defaulting to "item".
+                /// </summary>
+                public ForSnippet() : base("For", "python", "for $name$ in $selected$.Items:\n    $end$",
+                    "Surround this expression in an for loop.", SnippetSurroundType.IntellisenseMember, null)
+                {
+                    Declarations.Add(new SnippetDeclaration("item", "name", null, null));
+                }
+
                 public override void OnCancel()
                 {
 

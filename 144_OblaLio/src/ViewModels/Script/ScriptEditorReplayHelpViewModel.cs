@@ -56,6 +56,14 @@ namespace OblaLio.ViewModels.Script
 
 
         /// <summary>
+        /// The help block shows guidance only and keeps nothing in the replay file.
+        /// </summary>
+        public override IFeatureTrackPersistenceData CreatePersistenceDataData()
+        {
+            return null;
+        }
+
+        /// <summary>
         /// Gets or sets the title of the block.
         /// </summary>
         public override string Title

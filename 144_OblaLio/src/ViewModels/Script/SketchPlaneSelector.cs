@@ -11,7 +11,6 @@ using Melmedex.HistoryTracking;
 using Melmedex.HistoryTracking.Actions;
 using Melmedex.HistoryTracking.Commands;
 using Melmedex.HistoryTracking.ViewModels;
-using IDataModelObject = Melmedex.EXT.IDataModelObject;
 using OblaLio.Commands;
 using OblaLio.ViewModels.Toolkit.Options;
 

@@ -323,6 +323,16 @@ namespace OblaLio.ViewModels.Toolkit.Options
             return option;
         }
 
+        public IExternalScriptInputOption CreateExternalScriptInputOption(IInputHelperExternalOptions options)
+        {
+            // As the tool options group does: returned to the caller, not added to a collection.
+            return new OblaLio.ViewModels.Options.ExternalScriptInputViewModel(options);
+        }
+
+        public void AddAlignmentGroup(params IOption[] inputs)
+        {
+        }
+
         public void Dispose()
         {
             // Runs every unhook handler added by the Create methods and notifies any outside

@@ -48,6 +48,20 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly bool _hideOnDisabled;
 
         /// <summary>
+        /// An empty group shown as an open expander; its sub-items fill both the expander and the
+        /// plain container.
+        /// </summary>
+        public MelmedexOptionGroupViewModel(bool hideOnDisabled)
+        {
+            _hideOnDisabled = hideOnDisabled;
+            _expander = new OptionExpanderViewModel { Expanded = true, Orientation = OptionLayoutOrientation.Vertical };
+            _container = new OptionContainerViewModel { Orientation = OptionLayoutOrientation.Vertical };
+            _SubItems = new ObservableCollection<OblaLio.UserInterface.IOption>();
+            _SubItems.CollectionChanged += SubItemsCollectionChanged;
+            Options = new ObservableCollection<IOptionBaseViewModel> { _expander };
+        }
+
+        /// <summary>
         /// Convert from OblaLio option image size to Toolkit option image size.
         /// </summary>
         private OptionImageSize Convert(OblaLio.UserInterface.OptionImageSize value)

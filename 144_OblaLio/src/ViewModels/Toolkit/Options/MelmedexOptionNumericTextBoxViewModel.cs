@@ -416,6 +416,15 @@ namespace OblaLio.ViewModels.Toolkit.Options
         {
         }
 
+        public void Focus()
+        {
+        }
+
+        public bool Validate()
+        {
+            return true;
+        }
+
         /// <summary>
         /// Marks the change as programmatic: no journal entry, no ValueChanged, and IsUserModified
         /// becomes false.

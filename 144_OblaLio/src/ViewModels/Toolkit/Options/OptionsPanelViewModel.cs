@@ -17,7 +17,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
     ///</summary>
     internal class OptionsPanelViewModel : OptionContainerViewModel
     {
-        readonly WatchActiveView watchView = new WatchActiveView();
+        readonly WatchActiveView watchView;
         IToolOptionsProvider _provider = null;
         
         private readonly MelmedexOptionPanelViewModel _extendedOptions; // Options for ItemDisplayTog.Extended
@@ -39,6 +39,29 @@ namespace OblaLio.ViewModels.Toolkit.Options
         {
             UICommandHelper.CreateTemporaryCommand("CockpitOptionsMode", "Option Mode", null, "Toggles between different options panels");
             UICommandHelper.CreateTemporaryCommand("CockpitOptionsShow", "Show/Hide", null, "Show/Hide Tool Options");
+        }
+
+        /// <summary>
+        /// Starts hidden, with the two toggle buttons ("CockpitOptionsShow", "CockpitOptionsMode")
+        /// in a row; the options follow the active view's tool options provider.
+        /// </summary>
+        public OptionsPanelViewModel()
+        {
+            _extendedOptions = new MelmedexOptionPanelViewModel();
+
+            var showCommand = UICommandManager.Instance.GetUICommand("CockpitOptionsShow");
+            showCommand.Execute += ShowToggleExecute;
+            showCommand.Update += ShowToggleUpdate;
+            var modeCommand = UICommandManager.Instance.GetUICommand("CockpitOptionsMode");
+            modeCommand.Execute += ModeToggleExecute;
+            modeCommand.Update += ModeToggleUpdate;
+
+            _toggles.Orientation = OptionLayoutOrientation.Horizontal;
+            _toggles.Options.Add(new MelmedexOptionButtonViewModel("CockpitOptionsShow", false, true, false));
+            _toggles.Options.Add(new MelmedexOptionButtonViewModel("CockpitOptionsMode", false, true, false));
+
+            watchView = new WatchActiveView(ViewChanged);
+            UpdateOptions();
         }
 
         /// <summary>
