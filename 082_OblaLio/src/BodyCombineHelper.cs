@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Collections;
+using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
@@ -107,6 +109,67 @@ namespace OblaLio.Commands
                 }
             }
             return result;
+        }
+            /// <summary>
+        /// The merge of the targets with the bodies of the tools (those that are no target), the
+        /// first target first, in the window's root context. With tryMergeDatum, one target and a
+        /// datum among the tools, the target is merged with the datum instead. A body that can't
+        /// be merged stops the merge, nothing changed; bodies of other parts may be made
+        /// independent.
+        /// </summary>
+        public static CommandInitializer MergeTargetsInitializerGetter(IInteractionWindow window, ICollection<INominalBody> targets, bool tryMergeDatum, ICollection<IEvaluation> additionalMergeEvals, ICommandInfo info)
+        {
+            CommandResults results = new CommandResults();
+            IDatum datum = additionalMergeEvals.OfType<IDatum>().FirstOrDefault();
+            if (tryMergeDatum && datum != null && targets.Count == 1)
+            {
+                return new MergeOpenFormWithDatumCommandInitializer(targets.GetFirstMember(), datum, results, info);
+            }
+            var bodies = new Set<INominalBody>(targets);
+            foreach (INominalBody body in GetNominalBodies(additionalMergeEvals))
+            {
+                bodies.Add(body);
+            }
+            ICollection<SelectionPoint> points = bodies.Select(body => new SelectionPoint(body, null)).ToList();
+            IRootContext rootContext = window != null ? window.RootContext : null;
+            return new MergeBodiesCommandInitializer(rootContext, points, results, true, true, info);
+        }
+
+        /// <summary>
+        /// The intersect of the targets with datums: the curves where the datums meet the targets
+        /// imprinted (as edges, if asked) when doMakeCurves is set, else the targets sliced by
+        /// the datums.
+        /// </summary>
+        public static CommandInitializer DoIntersectDatumInitializerGetter(IInteractionWindow window, ICollection<INominalBody> targets, ICollection<IDatum> tools, bool doMakeCurves, bool imprintAsEdges, CommandResults results, ICommandInfo info)
+        {
+            if (doMakeCurves)
+            {
+                return new ImprintCurvesFromDatumCommandInitializer(targets, tools, imprintAsEdges, info);
+            }
+            return new SliceBodyByDatumCommandInitializer(targets, tools, results, info);
+        }
+
+        /// <summary>
+        /// The curves where a tool body meets the targets, imprinted on the targets (as edges, if
+        /// asked; extended to the targets' edges, if asked). Callers pass one tool body a call;
+        /// the first is taken.
+        /// </summary>
+        public static CommandInitializer DoIntersectBodyForMakeCurvesInitializerGetter(IInteractionWindow window, ICollection<INominalBody> targets, ICollection<INominalBody> tools, bool imprintAsEdges, bool extendIntersections, CommandResults results, ICommandInfo info)
+        {
+            return new ImprintCurvesFromBodyCommandInitializer(targets, tools.GetFirstMember(), imprintAsEdges, extendIntersections, info);
+        }
+
+        /// <summary>
+        /// The intersect of the targets with the tool bodies into solids: the targets split by
+        /// the tools, both ways (all regions) when makeAllRegions is set, the tools kept when
+        /// keepCutter is set, the intersections extended when asked.
+        /// </summary>
+        public static CommandInitializer DoIntersectBodyForMakeSolidsInitializerGetter(IInteractionWindow window, ICollection<INominalBody> targets, ICollection<INominalBody> tools, bool makeAllRegions, bool keepCutter, bool extendIntersections, CommandResults results, ICommandInfo info)
+        {
+            var options = new IntersectOptions(keepCutter, false);
+            options.Operation = makeAllRegions ? IntersectOptions.IntersectOperationType.IntersectBothWays : IntersectOptions.IntersectOperationType.IntersectTargetOnly;
+            options.extendIntersections = extendIntersections;
+            return new IntersectBodiesCommandInitializer(targets, tools, options, info);
         }
     }
 }

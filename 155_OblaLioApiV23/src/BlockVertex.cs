@@ -109,6 +109,14 @@ namespace OblaLio.Api.V23
     }
 
     /// <summary>
+    /// The number the blocking gives this vertex.
+    /// </summary>
+    public int HexaNumber
+    {
+      get { return Subject.HexaNumber; }
+    }
+
+    /// <summary>
     /// Registered for the master interface, so master subjects get this wrapper rather than
     /// BlockVertexGeneral.
     /// </summary>

@@ -9,7 +9,7 @@ namespace OblaLio.Api.V23
 	/// <summary>
 	/// Represents the general <see cref="DesignMeshItemGeneral"/> class.
 	/// </summary>
-	internal abstract class DesignMeshItemGeneral : DocObjectGeneral, IDesignMeshItem
+	internal abstract class DesignMeshItemGeneral : DocObjectGeneral, IDesignMeshItem, Modeler.IMeshPoint
 	{
 		/// <summary>
 		/// Picks the wrapper type for a mesh point occurrence from its code, so one entry point
@@ -159,7 +159,7 @@ namespace OblaLio.Api.V23
 	/// <summary>
 	/// Represents the public <see cref="DesignMeshItem"/> class.
 	/// </summary>
-	public abstract class DesignMeshItem : DocObject, IDesignMeshItem
+	public abstract class DesignMeshItem : DocObject, IDesignMeshItem, Modeler.IMeshPoint
 	{
 		/// <summary>
 		/// Same dispatch as the occurrence creator, with one difference for facet areas.

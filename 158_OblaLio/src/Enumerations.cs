@@ -678,6 +678,8 @@ namespace OblaLio
 		Dead = BoundDeleted,
 		// The scripting flyouts' spelling: a variable whose bound object was deleted.
 		Deleted = BoundDeleted,
+		// The flyouts' spelling of a variable that is bound to a live object.
+		Valid = Bound,
 		/// <summary>
 		/// Describes the state of the variable when more than one selection matches it, so none is
 		/// bound (the scripting flyouts show no preview for it).

@@ -69,6 +69,9 @@ namespace OblaLio.Commands
             UserInterface.IRootContext context)
             : base(context) {}
 
+        public SetNewSketchCommandInitializer(UserInterface.IInteractionWindow window)
+            : this(window.RootContext) {}
+
         public bool AddToPreScript
         {
             get { return true; }

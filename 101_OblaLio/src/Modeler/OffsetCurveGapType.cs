@@ -15,5 +15,8 @@ namespace OblaLio.Modeler
         Tangent,
         None,
         GenerateCodeForParameter,
+        // The V23 offset-curve script generator's default gap mode: each gap filled as the
+        // youngest original curve beside it is; a new number.
+        OriginalYoungestParent,
     }
 }

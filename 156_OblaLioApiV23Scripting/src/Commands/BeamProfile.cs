@@ -13,7 +13,7 @@ namespace OblaLio.Api.V23.Scripting.Commands {
 	using OblaLio.Api.V23.Modeler;
 	using Point = OblaLio.Geometry.Point3D;
 	using Matrix = OblaLio.Geometry.Matrix;
-	using CommandCapsule = OblaLio.Api.V23.Commands.CommandCapsule;
+	using CommandCapsule = OblaLio.Api.V23.Extensibility.CommandCapsule;
 	
 	
 	/// <summary>

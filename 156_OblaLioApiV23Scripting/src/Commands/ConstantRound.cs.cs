@@ -17,6 +17,26 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		}
 
 		/// <summary>
+		/// Creates a constant round fillet on the selected edges with the given options. A radius
+		/// of zero or less does nothing and succeeds.
+		/// </summary>
+		[SelectionValidationAttribute2("ConstantRound", "selection", SelectionType.Edge, 0, ValidationComparer.GreaterThan, "ScriptSelection", null, "ScriptEdgeSelectionError")]
+		public static ConstantRoundResult Execute(ISelection selection, double radius, ConstantRoundOptions options, OblaLio.Commands.Script.ICommandInfo info = null)
+		{
+			var validations = System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();
+			if ((radius <= 0.0) || OblaLio.Geometry.Accuracy.EqualLengths(radius, 0.0))
+				return new ConstantRoundResult(true, null);
+			var roundingOptions = new OblaLio.ModificationOptions(options.MaintainMirrorRelationships,
+				options.MaintainConnectivity, options.MaintainOffsetRelationships, true);
+			info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
+			var selectedEvals = Internal.SelectionValidation.SelectionValid(validations, selection).Select(eval => new OblaLio.UserInterface.SelectionPoint(eval)).ToList();
+			var cr = new OblaLio.Commands.ConstantFilletCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, selectedEvals, roundingOptions, options.Copy, info);
+			// The radius is given with Update before Execute; the constructor does not take it.
+			cr.Update(radius);
+			return new ConstantRoundResult(cr.Execute(), info);
+		}
+
+		/// <summary>
 		/// Creates a constant round fillet.
 		/// </summary>
 		/// <param name="selectObject">The faces to round.</param>

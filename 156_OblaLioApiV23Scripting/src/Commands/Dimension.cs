@@ -1111,7 +1111,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     // curves. Throwing inside the task lets the whole "Set Dimension" step fail
                     // instead of leaving a silently changed sketch.
                     if (dimension.Parent.GetChildren<IDCMSketchCurveContainer>().SelectMany(p => p.SketchCurves).Count() != count)
-                        throw CommandException.Create("Dimension.Modify() caused one or more curves to degenerate");
+                        throw global::OblaLio.CommandException.Create("Dimension.Modify() caused one or more curves to degenerate");
                 }
             }));
 

@@ -5,7 +5,6 @@ using System.Linq;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.UserInterface;
-using DisplayInfo = OblaLio.Api.V23.Scripting.Commands.CommandResults.DisplayInfo;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -56,8 +56,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
 
             bool result = false;
-            List<OblaLio.ISelectionPoint> pts = global::OblaLio.Api.V23.
-                Scripting.Commands.DesignMeshGeneral.Unwrap("meshes",bodies).Select(m => (OblaLio.ISelectionPoint)new UserInterface.SelectionPoint(m, null)).ToList();
+            List<OblaLio.ISelectionPoint> pts = global::OblaLio.Api.V23.DesignMeshGeneral.Unwrap("meshes",bodies).Select(m => (OblaLio.ISelectionPoint)new UserInterface.SelectionPoint(m, null)).ToList();
             // The tracker must be initialized before the command runs so that GetChanges reports
             // only what this command created, modified or deleted.
             OblaLio.ObjectTracker<OblaLio.IEvaluation> changes = new OblaLio.ObjectTracker<OblaLio.IEvaluation>(OblaLio.UserInterface.InteractionWindow.ActiveWindow.Document);

@@ -15,9 +15,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Geometry;
 using OblaLio.Scripting.Helpers;
-using SelectionFactory = OblaLio.Api.V23.Scripting.Selection.SelectionFactory;
 using ISelection = OblaLio.Api.V23.Scripting.Selection.ISelection;
-using CurrentApplication = OblaLio.UserInterface.CurrentApplication;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {

@@ -111,7 +111,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                         {
                             // A visible, unsuppressed, unlocked body in any occurrence marks the
                             // whole group for per-instance checking.
-                            if (partOcc.WalkAllBodies.Any(body => !body.IsLocked() && body.IsVisible(window.VisualOverrides) && !body.IsSuppressed()))
+                            if (partOcc.WalkAllBodies.Any(body => !global::OblaLio.NominalHelper.IsLocked(body) && body.IsVisible(window.VisualOverrides) && !body.IsSuppressed()))
                             {
                                 foundUnlocked = true;
                             }
@@ -154,7 +154,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                             var master = instance.SourceOccurrence;
                             if (master != null)
                             {
-                                ignoredBodies.AddRange(master.WalkAllBodies.TakeWhile(body => !body.IsLocked()));
+                                ignoredBodies.AddRange(master.WalkAllBodies.TakeWhile(body => !global::OblaLio.NominalHelper.IsLocked(body)));
                                 ignoredCurves.AddRange(master.GetChildren<ISketchCurveContainer>());
                             }
                         }

@@ -60,6 +60,18 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         /// <summary>
+        /// Creates a layer under its default name and makes it the result's created layer.
+        /// </summary>
+        [ScriptGeneratorMethodId(2)]
+        public static NewLayerResult Create(ICommandInfo info = null)
+        {
+            ICommand cmd = new NewLayerCommandInitializer((ICommandInfo)null).GetCommand();
+            bool res = OblaLio.UserInterface.Session.Current.ExecuteCommand(cmd);
+            global::OblaLio.Api.V23.ILayer layer = global::OblaLio.Api.V23.Layer.Wrap((cmd as NewLayerCommand).CreatedLayer);
+            return new NewLayerResult(res, layer, info);
+        }
+
+        /// <summary>
         /// Creates a layer and gives it layerName; the returned result still refers to the layer
         /// created.
         /// </summary>

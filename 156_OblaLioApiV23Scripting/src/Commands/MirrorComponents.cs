@@ -17,6 +17,7 @@ using System.Collections;
 
 namespace OblaLio.Api.V23.Scripting.Commands
 {
+    using IComponent = OblaLio.IComponent;
     /// <summary>
     /// Provides methods to implment the Mirror Components command.
     /// </summary>

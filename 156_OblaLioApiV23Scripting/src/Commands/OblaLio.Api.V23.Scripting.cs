@@ -249,7 +249,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var interactionWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
             ICollection<IEvaluation> collection = evaluations;
             IBlockVolume value = evaluation;
-            string method = options.@Method;
+            string method = options.@Method.ToString();
             var initializer = new OblaLio.Commands.SplitBlockByEdgesCommandInitializer(interactionWindow, (System.Collections.Generic.ICollection<OblaLio.IEvaluation>)collection, value, method, info);
             DesignResult designResult = initializer.Execute();
             return new OblaLio.Api.V23.Scripting.Commands.CommandResults.SplitBlockByEdgesResult(designResult, info);

@@ -138,7 +138,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 				// one selection point.
 				MeshExportCommandInitializer init = new MeshExportCommandInitializer(InteractionWindow.ActiveWindow,
 					SelectionMethods.GetEvaluations(meshes).Select(m => new SelectionPoint(m)).ToList(), fileName);
-				CommandCapsule capsule = init.Execute();
+				bool capsule = init.Execute();
 				return new Command(capsule);
 			}
 			catch

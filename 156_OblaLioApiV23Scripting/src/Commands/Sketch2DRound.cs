@@ -17,7 +17,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using Sketch;
     using OblaLio.Commands;
     using UserInterface;
-    using Sketch = Geometry.Sketch;
     using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
     using Point3D = OblaLio.Geometry.Point3D;
     using Geometry = OblaLio.Geometry;

@@ -17,6 +17,52 @@ namespace OblaLio.Api.V23.Scripting.Commands
     public partial class SketchCircle
     {
         /// <summary>
+        /// Turns the first curve of the generator's table into the script that re-creates it:
+        /// SketchCircle.Create at its center with its radius for a full circle; otherwise with
+        /// options giving its axes in the section plane and its start and end parameters. Null
+        /// when the first curve is no circle.
+        /// </summary>
+        internal static string GenerateScriptCircle(Internal.ScriptGeneration.IGenerateCurveScript generator)
+        {
+            global::OblaLio.Geometry.ITrimmedCurve trimmedCurve = System.Linq.Enumerable.First(generator.Table.Values);
+            if (trimmedCurve == null)
+                return null;
+            global::OblaLio.Geometry.ICircle circle = trimmedCurve.Curve as global::OblaLio.Geometry.ICircle;
+            if (circle == null)
+                return null;
+
+            double paramStart = circle.ProjectPoint(trimmedCurve.StartPoint).Param;
+            // The end parameter is clamped to be no less than the start, so the interval never
+            // runs backwards.
+            double paramEnd = global::OblaLio.AngleExtensions.ClampMin(circle.ProjectPoint(trimmedCurve.EndPoint).Param, paramStart);
+
+            var scriptBuilder = new System.Text.StringBuilder();
+            scriptBuilder.AppendLine(string.Format("center = {0}", Internal.ScriptingHelper.GenerateCodeForParameter(circle.Origin, paramName: null)));
+            if (global::OblaLio.Geometry.Accuracy.EqualDoubles(trimmedCurve.Interval.Span, 2 * Math.PI) && trimmedCurve.StartPoint == trimmedCurve.EndPoint)
+            {
+                scriptBuilder.AppendLine(string.Format("result = SketchCircle.Create(center, {0})", Internal.ScriptingHelper.GenerateCodeForLength(circle.Radius)));
+            }
+            else
+            {
+                // The circle's axes are projected onto a plane through the world origin with the
+                // section plane's axes, which gives their components in the sketch plane.
+                global::OblaLio.Geometry.IPlane plane = InteractionWindow.ActiveWindow.SectionPlane;
+                var projPlane = new global::OblaLio.Geometry.Plane(Point3D.Origin, plane.DirX, plane.DirY);
+                var projDirU = projPlane.ProjectPoint(new Point3D(circle.DirX.X, circle.DirX.Y, circle.DirX.Z)).Param;
+                var projDirV = projPlane.ProjectPoint(new Point3D(circle.DirY.X, circle.DirY.Y, circle.DirY.Z)).Param;
+
+                scriptBuilder.AppendLine("options = SketchCircleOptions()");
+                scriptBuilder.AppendLine(string.Format("options.DirU = {0}", Internal.ScriptingHelper.GenerateCodeForParameter(global::OblaLio.Api.V23.Geometry.DirectionUV.Create(projDirU.U, projDirU.V), paramName: null)));
+                scriptBuilder.AppendLine(string.Format("options.DirV = {0}", Internal.ScriptingHelper.GenerateCodeForParameter(global::OblaLio.Api.V23.Geometry.DirectionUV.Create(projDirV.U, projDirV.V), paramName: null)));
+                scriptBuilder.AppendLine(string.Format("options.StartParam = {0}", Internal.ScriptingHelper.GenerateCodeForParameter(paramStart, paramName: null)));
+                scriptBuilder.AppendLine(string.Format("options.EndParam = {0}", Internal.ScriptingHelper.GenerateCodeForParameter(paramEnd, paramName: null)));
+                scriptBuilder.AppendLine(string.Format("result = SketchCircle.Create(center, options, {0})", Internal.ScriptingHelper.GenerateCodeForLength(circle.Radius)));
+            }
+
+            return scriptBuilder.ToString();
+        }
+
+        /// <summary>
         /// Create a circle using three points.
         /// </summary>
         /// <param name="point1">The first point on the circle.</param>

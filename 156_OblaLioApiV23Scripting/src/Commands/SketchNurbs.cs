@@ -19,6 +19,28 @@ namespace OblaLio.Api.V23.Scripting.Commands
     public class SketchNurbs
     {
         /// <summary>
+        /// Turns the first curve of the generator's table, a spline, into the script that
+        /// re-creates it through its points (SketchNurbs.CreateFrom3DPoints), periodic as the
+        /// spline is. Null when the first curve is no spline.
+        /// </summary>
+        internal static string GenerateScriptSpline(Internal.ScriptGeneration.IGenerateCurveScript generator)
+        {
+            var splineCurve = generator.Table.Values.First().Curve as OblaLio.Modeler.SplineCurve;
+            if (splineCurve is null)
+            {
+                return null;
+            }
+            var script = new System.Text.StringBuilder();
+            script.AppendLine("points = List[Point]()");
+            foreach (var point in splineCurve.GetPoints())
+            {
+                script.AppendLine($"points.Add({Internal.ScriptingHelper.GenerateCodeForParameter(point, paramName: null)})");
+            }
+            script.AppendLine($"result = SketchNurbs.CreateFrom3DPoints({Internal.ScriptingHelper.GenerateCodeForParameter(splineCurve.GetSplineOptions().Periodic, paramName: null)}, points)");
+            return script.ToString();
+        }
+
+        /// <summary>
         /// Wraps the given curve as a sketch curve on the active window. The sketch plane is
         /// derived from the control points before the modification command runs, so the new curve
         /// lands on a plane that holds those points.

@@ -13,7 +13,6 @@ using OblaLio.Api.V23.Scripting.Commands.CommandResults;
 using OblaLio.Api.V23.Scripting.Internal;
 using OblaLio.Api.V23.Scripting.Selection;
 
-using Selection_SelectionFilters = OblaLio.Api.V23.Scripting.Selection.SelectionFilters;
 
 using OblaLio.Collections;
 

@@ -12,7 +12,6 @@ using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Sketch;
-using DrawingMode = OblaLio.Api.V23.Scripting.Commands.CommandOptions.BoxOptions.DrawingMode;
 using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
 
 namespace OblaLio.Api.V23.Scripting.Commands

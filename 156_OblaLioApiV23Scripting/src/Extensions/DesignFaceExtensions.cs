@@ -61,7 +61,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         {
             // Only selected items that are nominal faces are kept; anything else in the selection
             // is dropped without error.
-            var nomFaces = selection.GetEvaluations().Select(eval => eval as OblaLio.INominalFace).Where(nomFace => nomFace != null).ToList();
+            var nomFaces = Selection.SelectionMethods.GetEvaluations(selection).Select(eval => eval as OblaLio.INominalFace).Where(nomFace => nomFace != null).ToList();
             if (nomFaces.Count == 0)
                 throw new ArgumentException( "need a desFace to split");
 

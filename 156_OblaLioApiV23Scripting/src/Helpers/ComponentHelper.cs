@@ -120,7 +120,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
             }
             else
             {
-                instance.SetNameInLinkedCaption(name);
+                global::OblaLio.CaptionHelper.SetNameInLinkedCaption(instance, name);
             }
 
             return true;

@@ -123,7 +123,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
             OblaLio.IDatum datum = eval as OblaLio.IDatum;
             if (datum != null)
             {
-                return SketchHelper.GetSketch(datum);
+                return global::OblaLio.Sketch.SketchHelper.GetSketch(datum);
             }
 
             // no valid container here

@@ -1728,7 +1728,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 					}
 					if (bodies.Count > 0)
 					{
-						bodyCollections.Add(ListHelper.Create(bodies));
+						bodyCollections.Add(ListHelper.Create<INominalBody>(bodies));
 					}
 				}
 

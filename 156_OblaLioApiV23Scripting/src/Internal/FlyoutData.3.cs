@@ -5,6 +5,7 @@ using System.Text;
 using System.Linq;
 using System.Reflection;
 using IEvalSmartVariableMatch_Legacy = OblaLio.Commands.ScriptObject.Legacy.IEvalSmartVariableMatch_Legacy;
+using IEvalSmartVariable_Legacy = OblaLio.Commands.ScriptObject.Legacy.IEvalSmartVariable_Legacy;
 using OblaLio.Scripting.Legacy;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Api.V23.Scripting.Selection;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using OblaLio.Api.V23.Geometry;
-using Command = OblaLio.UserInterface.Command;
 using OblaLio.UserInterface;
 
 
@@ -25,16 +24,13 @@ using Plane = OblaLio.Api.V23.Geometry.Plane;
 using Matrix = OblaLio.Api.V23.Geometry.Matrix;
 using Box = OblaLio.Api.V23.Geometry.Box;
 using Frame = OblaLio.Api.V23.Geometry.Frame;
-using PersistentId = OblaLio.Api.V23.Scripting.PersistentId;
 using System.Collections;
 using System.Windows.Forms;
 using Serialization = OblaLio.Serialization;
 using OblaLio.Api.V23.Scripting.Commands;
-using UserTask = OblaLio.Api.V23.Scripting.UserTask;
 using OblaLio.Geometry;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V23.Scripting.Commands.CommandResults;
-using OblaLio.Application.Collections;
 using OblaLio.Api.V23.Scripting.Internal;
 using Microsoft.Scripting;
 using Microsoft.Scripting.Runtime;

@@ -29,7 +29,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
     using Commands = OblaLio.Commands;
     using Geometry = OblaLio.Geometry;
     using Scripting = OblaLio.Scripting;
-    using SelectionInfo = OblaLio.SelectionInfo;
+    using SelectionInfo = OblaLio.UserInterface.SelectionInfo;
     using Session = OblaLio.UserInterface.Session;
     using UserSettings = OblaLio.UserSettings;
     using SelectionType = OblaLio.Api.V23.Scripting.Selection.SelectionType;
@@ -534,6 +534,22 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 // written.
                 return "# Unable to record selection";
             }
+        }
+
+        /// <summary>
+        /// A point on an object without parameters: the object itself as a selection point.
+        /// </summary>
+        public static string GenerateSelectionPoint(IEvaluation eval)
+        {
+            return GenerateSelectionPoint(eval, (double?[])null);
+        }
+
+        /// <summary>
+        /// A point on an object at a (u, v) pair, for example on a face.
+        /// </summary>
+        public static string GenerateSelectionPoint(IEvaluation eval, double u, double v)
+        {
+            return GenerateSelectionPoint(eval, new double?[] { u, v });
         }
 
         /// <summary>
@@ -1053,6 +1069,11 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// text. ByName builds occurrence smart variables, so the script can create temporary
         /// variables for them.
         /// </summary>
+        global::OblaLio.Api.Scripting.IScriptSelectionObject global::OblaLio.Api.Scripting.IScriptSelectionGenerator.GenerateScriptSelectionPoint(IList<Tuple<IEvaluation, double?[]>> evalParams, ScriptSelectionMode? mode, bool force)
+        {
+            return GenerateScriptSelectionPoint(System.Linq.Enumerable.ToList(evalParams), mode, force);
+        }
+
         public global::OblaLio.Api.Scripting.IScriptSelectionObject GenerateScriptSelectionPoint(List<Tuple<IEvaluation, double?[]>> evalParams, ScriptSelectionMode? mode, bool force = true)
         {
             if (!evalParams.Any())
@@ -4193,6 +4214,17 @@ namespace OblaLio.Api.V23.Scripting.Internal
             }
 
             return string.Format($".CoordinateSystems[{index}]");
+        }
+
+        /// <summary>
+        /// An axis of an implicit coordinate system is written as its place among the system's
+        /// axes, X, Y and Z in that order, as the axes of a coordinate system are.
+        /// </summary>
+        private static string IndexForImplicitCoordinateAxis(IEvaluation value)
+        {
+            if (!(value is IHasImplicitEvalIndex<global::OblaLio.AxisId> axis)) return string.Empty;
+
+            return string.Format($".Axes[{(int)axis.ImplicitEvalIndex}]");
         }
 
         private static string IndexForCoordinateAxis(

@@ -35,6 +35,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
     using Sphere = Geometry.Sphere;
     using DocumentHelper = OblaLio.Api.V23.Scripting.Helpers.DocumentHelper;
     using Group = OblaLio.Api.V23.Group;
+    using IMeshPoint = OblaLio.IMeshPoint;
 
     /// <summary>
     /// Represents a collection of <see cref="IDocObject"/> instances.

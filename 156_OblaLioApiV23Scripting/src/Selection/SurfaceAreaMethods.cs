@@ -13,7 +13,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         /// <summary>
         /// Script-facing entry point; the bounds are inclusive and a null max means no upper bound.
         /// </summary>
-        public static bool FilterSurf(IDocObject obj, double min, double? max)
+        public static bool FilterSurf(this IDocObject obj, double min, double? max)
         {
             return obj.CheckSurfaceArea(min, max);
         }
@@ -56,7 +56,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
             return area >= min && (!max.HasValue || area <= max.Value);
         }
 
-        public static ICollection<IDocObject> MaxSurf(ICollection<IDocObject> objects)
+        public static ICollection<IDocObject> MaxSurf(this ICollection<IDocObject> objects)
         {
             return objects.FindMaxSurf();
         }
@@ -118,7 +118,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
             return result;
         }
 
-        public static ICollection<IDocObject> MinSurf(ICollection<IDocObject> objects)
+        public static ICollection<IDocObject> MinSurf(this ICollection<IDocObject> objects)
         {
             return objects.FindMinSurf();
         }

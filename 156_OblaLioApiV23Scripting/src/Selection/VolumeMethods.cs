@@ -11,7 +11,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
   /// </summary>
   internal static class VolumeMethods
   {
-    public static bool FilterVol(IDocObject obj, double min, double? max)
+    public static bool FilterVol(this IDocObject obj, double min, double? max)
     {
       return CheckVolume(obj, min, max);
     }
@@ -48,7 +48,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         return false;
     }
 
-    public static ICollection<IDocObject> MaxVol(ICollection<IDocObject> objects)
+    public static ICollection<IDocObject> MaxVol(this ICollection<IDocObject> objects)
     {
       return FindMaxVol(objects);
     }
@@ -103,7 +103,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
       return docObjects;
     }
 
-    public static ICollection<IDocObject> MinVol(ICollection<IDocObject> objects)
+    public static ICollection<IDocObject> MinVol(this ICollection<IDocObject> objects)
     {
       return FindMinVol(objects);
     }

@@ -28,7 +28,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandResults
         /// </summary>
         public double AreaInDocumentUnits
         {
-            get { return Area.ConvertTo( InteractionWindow.ActiveWindow.RootContext.Units.LengthProperties.Type ); }
+            get { return OblaLio.Numeric.Area.ConvertTo(Area, InteractionWindow.ActiveWindow.RootContext.Units.LengthProperties.Type ); }
         }
 
         /// <summary>

@@ -16,6 +16,7 @@ using TypeDerivationContracts.Types;
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
     using Session = OblaLio.UserInterface.Session;
+    using IReplayCommand = OblaLio.Scripting.IReplayCommand;
     /// <summary>
     /// Holds a parsed replay script as ordered lines (plain text, commands, options, data and
     /// parameters) and indexes its parameters by Id for lookup and disposal.

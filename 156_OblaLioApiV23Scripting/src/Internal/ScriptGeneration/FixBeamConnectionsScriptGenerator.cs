@@ -8,7 +8,6 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.Modeler;
-    using OblaLio.Modeler.CurveEdgeTable;
     using OblaLio.Sketch;
     using OblaLio.UserInterface;
 

@@ -13,7 +13,6 @@ using OblaLio.Commands.Script;
 using OblaLio.Display;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
-using OblaLio.Presentation;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 using OblaLio;

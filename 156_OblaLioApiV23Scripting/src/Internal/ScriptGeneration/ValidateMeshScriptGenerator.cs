@@ -7,9 +7,7 @@ using OblaLio.Commands.Script;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
 using OblaLio.Display;
 using OblaLio.Inference;
-using OblaLio.Mesh;
 using OblaLio.Modeler;
-using OblaLio.Presentation;
 using OblaLio.Sketch;
 using OblaLio.UserInterface;
 

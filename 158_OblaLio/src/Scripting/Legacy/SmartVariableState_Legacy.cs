@@ -11,6 +11,9 @@ namespace OblaLio.Scripting.Legacy
         // A good match has been bound but has since been deleted
         BoundDeleted,
 
+        // The flyouts' spelling of a binding whose object was deleted
+        BindingFailure = BoundDeleted,
+
         // We do not have a good bound selection
         Unbound,
 
