@@ -272,6 +272,14 @@ namespace OblaLio
             return mainBodyTrans * mainProp.Value;
         }
 
+        /// <summary>
+        /// Properties at the objects' own densities, with or without the moments.
+        /// </summary>
+        public static MassProperties? TryCreate(IEvaluation eval, bool calculateMoments)
+        {
+            return TryCreate(eval, calculateMoments, null);
+        }
+
         public static MassProperties? TryCreate(INominalBody body, double density)
         {
             return TryCreate(body, false, density);

@@ -58,7 +58,7 @@ namespace OblaLio
     /// </summary>
     /// <param name="eval">The evaluation to be examined.</param>
     /// <returns>True if the closest ancestor (or self) design body of <paramref name="eval"/> is a thread, otherwise false.</returns>
-    public static bool IsThread(IEvaluation eval)
+    public static bool IsThread(this IEvaluation eval)
     {
       if (eval == null)
       {

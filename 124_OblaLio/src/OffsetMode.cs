@@ -49,6 +49,8 @@ namespace OblaLio
         // No offset mode chosen: the scripts' default (their options' zero, IgnoreRelationships), which
         // the V16, V17 and V23 generators leave unwritten under these spellings.
         None = IgnoreRelationships,
+        // The V23 offset-faces generator's spelling of the same default.
+        MoveFaces = IgnoreRelationships,
         FullRadii = IgnoreRelationships,
         PreserveDistance = IgnoreRelationships,
         // The pull tool's face offsets: the smart offset (of unfolded sheet metal faces), a sharp offset and

@@ -145,6 +145,11 @@ namespace OblaLio.Commands
             Update(newDoCopy, newTransform, newSnapPoints, null, false);
         }
 
+        public void Update(bool newDoCopy, IGeometryMapping newTransform, IList<SketchCurveSnapRequestData> newSnapPoints, Converter<Vector, Vector> newDragPredicate)
+        {
+            Update(newDoCopy, newTransform, newSnapPoints, newDragPredicate, false);
+        }
+
         public void Update(bool newDoCopy, IGeometryMapping newTransform, IList<SketchCurveSnapRequestData> newSnapPoints, Converter<Vector, Vector> newDragPredicate, bool newSnapToMouse)
         {
             doCopy = newDoCopy;

@@ -31,6 +31,14 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The same distance for a move (the V23 transform script generator's form).
+        /// </summary>
+        public static double? GetDistance(Point3D origin, IEvaluation reference, double dimension, Direction direction)
+        {
+            return GetDistance(origin, reference, dimension, direction, TransformCommandType.Move);
+        }
+
+        /// <summary>
         /// The distance to move the point along the direction so that its distance to the reference,
         /// measured along the direction, is the dimension; the point stays on its side.
         /// </summary>

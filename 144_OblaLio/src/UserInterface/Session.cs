@@ -231,6 +231,18 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Runs the action with graphics not suspended, so what it starts (an animation) draws
+        /// its frames; the suspension there was comes back after.
+        /// </summary>
+        public void OverrideSuspend(System.Action action)
+        {
+            using (new SetFlag(graphicsSuspended, false))
+            {
+                action();
+            }
+        }
+
+        /// <summary>
         /// Suspends graphics until the result is disposed; suspensions nest.
         /// </summary>
         public IGraphicsSuspended SuspendGraphics()

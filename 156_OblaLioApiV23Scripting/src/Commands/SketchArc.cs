@@ -18,6 +18,7 @@ using Curve = OblaLio.Api.V23.Geometry.Curve;
 using Direction = OblaLio.Api.V23.Geometry.Direction;
 using GeometryPoint = OblaLio.Api.V23.Geometry.Point;
 using Point = OblaLio.Api.V23.Geometry.Point;
+using ArcType = OblaLio.Api.V23.Scripting.Commands.CommandOptions.ArcSense;
 using Circle = OblaLio.Api.V23.Geometry.Circle;
 using Interval = OblaLio.Api.V23.Geometry.Interval;
 using DirectionUV = OblaLio.Api.V23.Geometry.DirectionUV;

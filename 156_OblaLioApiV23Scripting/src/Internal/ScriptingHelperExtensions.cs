@@ -12,5 +12,15 @@ namespace OblaLio.Api.V23.Scripting.Internal
         {
             return ScriptingHelper.GenerateCodeForBoolean(thing);
         }
+
+        /// <summary>
+        /// The selection of the objects in the recorder's current mode, for callers that say
+        /// whether the order of the objects matters; the written form keeps their order, which
+        /// serves both.
+        /// </summary>
+        public static string GenerateSelection(this System.Collections.Generic.ICollection<global::OblaLio.IEvaluation> evals, bool orderDependent)
+        {
+            return ScriptingHelper.GenerateSelection(evals);
+        }
     }
 }

@@ -37,6 +37,10 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// </summary>
         SmallArcLarge = Normal,
         LargeArcSmall = Reverse,
+        /// <summary>
+        /// The arc tools' minor-arc sense: the shorter of the two arcs is made.
+        /// </summary>
+        MinorArc = 2,
     }
     /// <summary>
     /// Axis for Pyramid surface
@@ -501,6 +505,12 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// The 'grille' material will be active in normal device creation dialog and user can choose any geometry features.
         /// </summary>
         Automatic,
+        /// <summary>
+        /// The grille script generator's spellings: a grille over the frame of an opening is the
+        /// default, rectangular one; a custom-area grille is the polygonal one.
+        /// </summary>
+        FrameOpening = Rectangular,
+        CustomArea = Polygonal,
     }
     /// <summary>
     /// An Icepak object type.

@@ -504,6 +504,92 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
         /// <summary>
         /// Generate the spline sketch script
         /// </summary>
+        /// <summary>
+        /// Generate the circle sketch script: a whole circle by its center and radius, a part of
+        /// one as the arc from its start to its end, all in the sketch plane's coordinates.
+        /// </summary>
+        private static string GenerateScriptForCircle(ITrimmedCurve tCurve, IPlane sketchPlane) {
+            StringBuilder builder = new StringBuilder();
+            var circle = tCurve.GetGeometry<ICircle>();
+            if (circle == null) {
+                return null;
+            }
+            ParamUV origin = sketchPlane.ProjectPoint(circle.Origin).Param;
+            if (global::OblaLio.Geometry.Accuracy.EqualDoubles(tCurve.Interval.Span, 2 * Math.PI) && tCurve.StartPoint == tCurve.EndPoint) {
+                builder.AppendLine("# Sketch Circle");
+                builder.AppendLine(String.Format("origin = {0}", ScriptingHelper.GenerateCodeForParameter(Point2D.Create(origin.U, origin.V))));
+                builder.AppendLine(String.Format("result = SketchCircle.Create(origin, {0})\n", ScriptingHelper.GenerateCodeForLength(circle.Radius)));
+                return builder.ToString();
+            }
+            ParamUV start = sketchPlane.ProjectPoint(tCurve.StartPoint).Param;
+            ParamUV end = sketchPlane.ProjectPoint(tCurve.EndPoint).Param;
+            // An arc turning against the sketch plane's normal is written from its end to its
+            // start, so the arc made in the plane's sense covers the same span.
+            if (circle.DirZ != sketchPlane.DirZ) {
+                ParamUV temp = end;
+                end = start;
+                start = temp;
+            }
+            builder.AppendLine("# Sketch Arc");
+            builder.AppendLine(String.Format("origin = {0}", ScriptingHelper.GenerateCodeForParameter(Point2D.Create(origin.U, origin.V))));
+            builder.AppendLine(String.Format("start = {0}", ScriptingHelper.GenerateCodeForParameter(Point2D.Create(start.U, start.V))));
+            builder.AppendLine(String.Format("end = {0}", ScriptingHelper.GenerateCodeForParameter(Point2D.Create(end.U, end.V))));
+            builder.AppendLine("result = SketchArc.Create(origin, start, end)\n");
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Generate the ellipse sketch script: its center, the directions of its axes and their
+        /// radii. SketchEllipse.Create makes whole ellipses, so a part of one is written whole.
+        /// </summary>
+        private static string GenerateScriptForEllipse(ITrimmedCurve tCurve, IPlane sketchPlane) {
+            StringBuilder builder = new StringBuilder();
+            var ellipse = tCurve.GetGeometry<IEllipse>();
+            if (ellipse == null) {
+                return null;
+            }
+            builder.AppendLine("# Sketch Ellipse");
+            builder.AppendLine(String.Format("center = {0}", ScriptingHelper.GenerateCodeForParameter(ellipse.Origin)));
+            builder.AppendLine(String.Format("majorDir = {0}", ScriptingHelper.GenerateCodeForParameter(ellipse.DirX)));
+            builder.AppendLine(String.Format("minorDir = {0}", ScriptingHelper.GenerateCodeForParameter(ellipse.DirY)));
+            builder.AppendLine(String.Format("result = SketchEllipse.Create(center, majorDir, minorDir, {0}, {1})\n",
+                ScriptingHelper.GenerateCodeForLength(ellipse.MajorRadius), ScriptingHelper.GenerateCodeForLength(ellipse.MinorRadius)));
+            return builder.ToString();
+        }
+
+        /// <summary>
+        /// Generate the polygon sketch script: its origin and axes in the sketch plane, its inner
+        /// radius and number of sides; a part of one with its start and end parameters.
+        /// </summary>
+        private static string GenerateScriptForPolygon(ITrimmedCurve tCurve, IPlane sketchPlane) {
+            StringBuilder builder = new StringBuilder();
+            var polygon = tCurve.GetGeometry<IPolygon>();
+            if (polygon == null) {
+                return null;
+            }
+            ParamUV origin = sketchPlane.ProjectPoint(polygon.Origin).Param;
+            // The axes are projected onto a plane through the world origin with the sketch
+            // plane's axes, which gives their components in the sketch plane.
+            var axesPlane = new global::OblaLio.Geometry.Plane(Point3D.Origin, sketchPlane.DirX, sketchPlane.DirY);
+            ParamUV dirX = axesPlane.ProjectPoint(new Point3D(polygon.DirX.X, polygon.DirX.Y, polygon.DirX.Z)).Param;
+            ParamUV dirY = axesPlane.ProjectPoint(new Point3D(polygon.DirY.X, polygon.DirY.Y, polygon.DirY.Z)).Param;
+            builder.AppendLine("# Sketch Polygon");
+            builder.AppendLine(String.Format("origin = {0}", ScriptingHelper.GenerateCodeForParameter(Point2D.Create(origin.U, origin.V))));
+            builder.AppendLine(String.Format("dirX = {0}", ScriptingHelper.GenerateCodeForParameter(global::OblaLio.Api.V23.Geometry.DirectionUV.Create(dirX.U, dirX.V))));
+            builder.AppendLine(String.Format("dirY = {0}", ScriptingHelper.GenerateCodeForParameter(global::OblaLio.Api.V23.Geometry.DirectionUV.Create(dirY.U, dirY.V))));
+            builder.AppendLine(String.Format("innerRadius = {0}", ScriptingHelper.GenerateCodeForLength(polygon.InnerRadius)));
+            builder.AppendLine(String.Format("numSides = {0}", ScriptingHelper.GenerateCodeForParameter(polygon.NumSides)));
+            if (global::OblaLio.Geometry.Accuracy.EqualDoubles(tCurve.Interval.Span, 2 * Math.PI) && tCurve.StartPoint == tCurve.EndPoint) {
+                builder.AppendLine("result = SketchPolygon.Create(origin, dirX, dirY, innerRadius, numSides)\n");
+            } else {
+                builder.AppendLine("options = SketchPolygonOptions()");
+                builder.AppendLine(String.Format("options.StartParam = {0}", ScriptingHelper.GenerateCodeForParameter(polygon.ProjectPoint(tCurve.StartPoint).Param)));
+                builder.AppendLine(String.Format("options.EndParam = {0}", ScriptingHelper.GenerateCodeForParameter(polygon.ProjectPoint(tCurve.EndPoint).Param)));
+                builder.AppendLine("result = SketchPolygon.Create(origin, dirX, dirY, innerRadius, numSides, options)\n");
+            }
+            return builder.ToString();
+        }
+
         private static string GenerateScriptForSpline(ITrimmedCurve tCurve, IPlane sketchPlane) {
             StringBuilder builder = new StringBuilder();
             var spline = tCurve.Curve as SplineCurve;

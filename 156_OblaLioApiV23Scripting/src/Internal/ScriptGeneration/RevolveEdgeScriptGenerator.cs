@@ -68,7 +68,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         }
                         else
                         {
-                            modelerRefPoint = trans * refPoint;
+                            modelerRefPoint = trans * refPoint.Value;
                         }
                     }
                     if (modelerRefPoint == null)
