@@ -52,7 +52,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var nomFace = CommandHelper.GetFirstNominalFace(nomFaces);
             if (nomFace is null)
                 return null;
-            var faceNormal = Modeler.FaceGeometry.Normal(nomFace.ModelerFace);
+            var faceNormal = global::OblaLio.Modeler.FaceGeometry.Normal(nomFace.ModelerFace);
             return
                 CommandHelper.GetRevolveAxis(
                     InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(), nomFaces, axisSelection,
