@@ -23,7 +23,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		[SelectionValidationAttribute2("ConstantRound", "selection", SelectionType.Edge, 0, ValidationComparer.GreaterThan, "ScriptSelection", null, "ScriptEdgeSelectionError")]
 		public static ConstantRoundResult Execute(ISelection selection, double radius, ConstantRoundOptions options, OblaLio.Commands.Script.ICommandInfo info = null)
 		{
-			var validations = System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();
+			var validations = System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2), false).Cast<SelectionValidationAttribute2>().ToList();
 			if ((radius <= 0.0) || OblaLio.Geometry.Accuracy.EqualLengths(radius, 0.0))
 				return new ConstantRoundResult(true, null);
 			var roundingOptions = new OblaLio.ModificationOptions(options.MaintainMirrorRelationships,

@@ -78,11 +78,11 @@ namespace OblaLio.Api.V23.Scripting.Extensions
                 // that member is an IDesignFace; the cast throws otherwise.
                 var point1 = faceOrEdgePoint1.HasValue
                                                           ? faceOrEdgePoint1.Value.Unwrap("faceOrEdgePoint1")
-                                                          : ((OblaLio.IDesignFace)nomFaces.GetFirstMember()).ModelerFace.MidPoint();
+                                                          : ((OblaLio.IDesignFace)OblaLio.Collections.CollectionHelper.GetFirstMember(nomFaces)).ModelerFace.MidPoint();
 
                 return
                 OblaLio.Commands.SplitFaceCommandHelper.GetPreviewCurvesForEdgeOrFacePointUV(new OblaLio.Commands.FaceSplitter(
-                                                                                                             nomFaces.GetFirstMember(),
+                                                                                                             OblaLio.Collections.CollectionHelper.GetFirstMember(nomFaces),
                                                                                                              point1,
                                                                                                              OblaLio.Commands.FaceSplitter.RenderingStyle.Preview), nomFaces).Wrap();
             }
