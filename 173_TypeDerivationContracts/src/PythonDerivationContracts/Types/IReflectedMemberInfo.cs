@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using TypeDerivationContracts.Types;
 
@@ -17,5 +18,10 @@ namespace PythonDerivationContracts.Types
         /// Gives what a call of the member calls: a type's constructors, else the member itself.
         /// </summary>
         IParsedType GetMethodInfo();
+
+        /// <summary>
+        /// Whether the member can be called with arguments of these types (as a method's).
+        /// </summary>
+        bool AreParametersValid(IList<IParsedType> parameterTypes);
     }
 }
