@@ -60,6 +60,14 @@ namespace OblaLio
             return Occurrence.GetEquivalentOccurrence(path, obj);
         }
 
+        /// <summary>
+        /// The occurrence of an evaluation along a path of instances (the path form with the evaluation first).
+        /// </summary>
+        public static IEvaluation GetEquivalentOccurrence(this IEvaluation obj, IList<IInstance> path)
+        {
+            return Occurrence.GetEquivalentOccurrence(path, obj);
+        }
+
         public static ICollection<TEvaluation> GetEquivalentOccurrences<TEvaluation>(this IEvaluation possibleOcc, IEnumerable<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
             return Occurrence.GetEquivalentOccurrences(possibleOcc, evals);

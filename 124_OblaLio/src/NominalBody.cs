@@ -266,6 +266,10 @@ namespace OblaLio
         {
             return CreateComplete(parent, bodyInMasterSpace, name, layer, color, null, null);
         }
+        public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, string name, ILayer layer, Color? color, FillStyle? fillStyle)
+        {
+            return CreateComplete(parent, bodyInMasterSpace, name, layer, color, null, fillStyle);
+        }
         public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, DesignBodyType bodyType, ILayer layer = null, Color? color = null)
         {
             INominalBody nomBody = Create(parent, bodyInMasterSpace, LabelOptions.LabelAll);

@@ -254,7 +254,9 @@ namespace OblaLio
     // The wrap tool's overlay spelling: a hidden fill is no fill.
     Hidden = Empty,
     // Faces drawn opaque in the colours the appearance overrides them with (the overlay of the faces a projection hits).
-    SolidColor = Opaque }
+    SolidColor = Opaque,
+    // The fill of the standard (default) style, whose colour's alpha decides how transparent it shows (144 fill style commands).
+    FromStandardStyle = Default }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that

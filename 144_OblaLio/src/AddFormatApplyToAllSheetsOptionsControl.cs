@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+using OblaLio.UserInterface;
 
 
 namespace OblaLio
@@ -9,6 +10,22 @@ namespace OblaLio
     {
         private IContainer components;
         private CheckBox applyToAllSheetsCheckButton;
+
+        /// <summary>
+        /// Shows ModifySheetOptions.ApplyPaperChangesToAllSheets; a click stores it back.
+        /// </summary>
+        public AddFormatApplyToAllSheetsOptionsControl(OpenFileDialogEx dialog)
+            : base(dialog)
+        {
+            InitializeComponent();
+            this.applyToAllSheetsCheckButton.Checked = ModifySheetOptions.Instance.ApplyPaperChangesToAllSheets;
+            this.applyToAllSheetsCheckButton.CheckedChanged += this.applyToAllSheetsCheckButton_CheckedChanged;
+        }
+
+        private void applyToAllSheetsCheckButton_CheckedChanged(object sender, System.EventArgs e)
+        {
+            ModifySheetOptions.Instance.ApplyPaperChangesToAllSheets = this.applyToAllSheetsCheckButton.Checked;
+        }
 
         protected override void Dispose(bool disposing)
         {

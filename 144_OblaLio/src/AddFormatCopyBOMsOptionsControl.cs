@@ -17,6 +17,17 @@ namespace OblaLio
         private CheckBox copyBomsCheckbox;
 
         /// <summary>
+        /// Shows ModifySheetOptions.CopyBoms; a click stores it back.
+        /// </summary>
+        public AddFormatCopyBOMsOptionsControl(OpenFileDialogEx dialog)
+            : base(dialog)
+        {
+            InitializeComponent();
+            this.copyBomsCheckbox.CheckedChanged += this.copyBomsCheckbox_CheckedChanged;
+            RefreshControls();
+        }
+
+        /// <summary>
         /// The option is stored before refreshing so the dialog sees the new value.
         /// </summary>
         private void copyBomsCheckbox_CheckedChanged(object sender, System.EventArgs e)

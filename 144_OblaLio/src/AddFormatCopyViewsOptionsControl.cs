@@ -17,6 +17,17 @@ namespace OblaLio
         private CheckBox copyViewsCheckbox;
 
         /// <summary>
+        /// Shows ModifySheetOptions.CopyViews; a click stores it back.
+        /// </summary>
+        public AddFormatCopyViewsOptionsControl(OpenFileDialogEx dialog)
+            : base(dialog)
+        {
+            InitializeComponent();
+            this.copyViewsCheckbox.CheckedChanged += this.copyBomsCheckbox_CheckedChanged;
+            RefreshControls();
+        }
+
+        /// <summary>
         /// Stores CopyViews and then refreshes so the dialog sees the new value.
         /// </summary>
         private void copyBomsCheckbox_CheckedChanged(object sender, System.EventArgs e)

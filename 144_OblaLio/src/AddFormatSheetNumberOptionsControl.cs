@@ -24,6 +24,18 @@ namespace OblaLio
         #region // Initializing
 
         /// <summary>
+        /// Shows ModifySheetOptions' sheet number choice; edits go back into ModifySheetOptions.
+        /// </summary>
+        public AddFormatSheetNumberOptionsControl(OpenFileDialogEx dialog)
+            : base(dialog)
+        {
+            InitializeComponent();
+            this.sheetNumberTextBox.TextChanged += this.sheetNumberTextBox_TextChanged;
+            this.useSpecificSheetNumberCheckBox.CheckedChanged += this.useSpecificSheetNumberCheckBox_CheckedChanged;
+            RefreshControls();
+        }
+
+        /// <summary>
         /// Copies ModifySheetOptions into the controls. When no specific sheet number is used, the
         /// text box is cleared and disabled.
         /// </summary>

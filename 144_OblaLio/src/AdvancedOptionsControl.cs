@@ -90,7 +90,7 @@ namespace OblaLio
             defaultPullBehaviorComboBoxEx.SelectedIndex = (int)UserSettings.Default.DefaultPullExtrudeBehavior;
 
             SuspendLayout();
-            FormHelper.PositionControlsToRight(new[] { rsLocaleLabel, languageLabel, maxUndoStepsLabel }, new[] { rsLocaleComboBox, languageComboBox, maxUndoStepsTextBox }, 10);
+            FormHelper.PositionControlsToRight(new[] { rsLocaleLabel, languageLabel, maxUndoStepsLabel }, new Control[] { rsLocaleComboBox, languageComboBox, maxUndoStepsTextBox }, 10);
             FormHelper.PositionControlToRight(maxUndoStepsTextBox, undoRestartLabel, 10);
             if (License.Instance.IsVallalia)
             {
@@ -142,7 +142,7 @@ namespace OblaLio
 
                 // Moves the undo and language rows by 50. The locale row placed later follows the
                 // language row's new position.
-                FormHelper.ShiftControlsVertically(new[]
+                FormHelper.ShiftControlsVertically(new Control[]
                 {
                     maxUndoStepsLabel,
                     maxUndoStepsTextBox,
@@ -431,7 +431,7 @@ namespace OblaLio
 
                 // Both groups move by the same amount, so the renderer block stays in step with
                 // the options above it.
-                FormHelper.ShiftControlsVertically(new[]
+                FormHelper.ShiftControlsVertically(new Control[]
                 {
                     panelEx3,
                     defaultPullBehaviorLabel,
@@ -450,7 +450,7 @@ namespace OblaLio
                     topViewRestartLabel,
                 }, -35);
                 
-                FormHelper.ShiftControlsVertically(new[]
+                FormHelper.ShiftControlsVertically(new Control[]
                 {
                     rendererComboBox,
                     rendererLabel,
@@ -1294,5 +1294,46 @@ namespace OblaLio
         SCCheckBoxX mtFacetingCheckBox;
         SCCheckBoxX preferEnhancedShadedCheckBox;
         #endregion
+
+        /// <summary>
+        /// Gives the preview modes their resource labels.
+        /// </summary>
+        public class PreviewModeTypeConverter : MappedEnumConverter
+        {
+            public PreviewModeTypeConverter()
+            {
+                this.AddMapping(PreviewMode.Off, Properties.Resources.Off);
+                this.AddMapping(PreviewMode.On, Properties.Resources.On);
+                this.AddMapping(PreviewMode.Auto, Properties.Resources.Auto);
+            }
+        }
+
+        /// <summary>
+        /// Gives the top view directions their resource labels.
+        /// </summary>
+        public class TopViewDirectionTypeConverter : MappedEnumConverter
+        {
+            public TopViewDirectionTypeConverter()
+            {
+                this.AddMapping(TopViewDirection.Z, Properties.Resources.TopViewDirectionZ);
+                this.AddMapping(TopViewDirection.Y, Properties.Resources.TopViewDirectionY);
+                this.AddMapping(TopViewDirection.X, Properties.Resources.TopViewDirectionX);
+            }
+        }
+
+        /// <summary>
+        /// Gives the default pull behaviours the pull behaviour labels: the option tab's choice is Automatic,
+        /// always create No merge, always cut Cut, always join Add. SketchStays has no label of its own and shows its name.
+        /// </summary>
+        public class DefaultPullExtrudeBehaviorTypeConverter : MappedEnumConverter
+        {
+            public DefaultPullExtrudeBehaviorTypeConverter()
+            {
+                this.AddMapping(DefaultPullExtrudeBehavior.OptionTab, Properties.Resources.PullBehaviorAutomatic);
+                this.AddMapping(DefaultPullExtrudeBehavior.AlwaysCreate, Properties.Resources.PullBehaviorNoMerge);
+                this.AddMapping(DefaultPullExtrudeBehavior.AlwaysCut, Properties.Resources.PullBehaviorCut);
+                this.AddMapping(DefaultPullExtrudeBehavior.AlwaysJoin, Properties.Resources.PullBehaviorAdd);
+            }
+        }
     }
 }

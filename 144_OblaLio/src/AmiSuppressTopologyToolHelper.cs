@@ -5,13 +5,11 @@ using System.Runtime.Remoting;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLioNominal;
-using BriveVik = OblaLio.ElroNia;
-using BlockInterfaces;
-using PolyCells;
 
 namespace OblaLio
 {
+    using BriveVik = OblaLio.ElroNia;
+
     public static class AmiSuppressTopologyToolHelper
     {
         /// <summary>

@@ -8,7 +8,6 @@ using OblaLio.Numeric;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using OblaLioNominal;
 
 namespace OblaLio
 {

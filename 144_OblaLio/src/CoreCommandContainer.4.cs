@@ -560,7 +560,7 @@ namespace OblaLio {
          bool enable = false;
          foreach (var item in window.RootContext.Selection.OfType<INominalBody>()) {
             // Enabled if at least one selected body's master is not already a subdivision body.
-            if (!(item.Master.Form.Body is ModelerStructure.ISubDivBody)) {
+            if (!(item.Master().Form.Body is ModelerStructure.ISubDivBody)) {
                enable = true;
                break;
             }

@@ -39,6 +39,7 @@ namespace OblaLio
 			public bool enableStyle;
 			public bool fillTransparent;
 			public bool fillOpaque;
+			public bool fillDefault;
 			public bool renderingPlastic;
 			public bool renderingMetallic;
 			public bool renderingHatch;

@@ -1,12 +1,13 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Panel = System.Windows.Forms.Panel;
 
 
 
 namespace OblaLio
 {
+	using Panel = System.Windows.Forms.Panel;
+
 	[ToolboxItem(false)]
 	internal class CustomFileHandlerOptionsControl : BaseFileDialogPanelControl
 	{

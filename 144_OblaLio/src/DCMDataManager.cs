@@ -43,7 +43,7 @@ namespace OblaLio
 		public bool AddProxyRelationship(IGenericDCMProxy dcmProxy, IGenericSCProxy scProxy)
 		{
 			IMoniker<IGenericSCProxy> scInst;
-			uint scProxyId;
+			PersistentId scProxyId;
 			IDocument scDoc;
 
 			// The SC proxy is stored by moniker rather than by reference, so GetSCProxy resolves
@@ -132,6 +132,37 @@ namespace OblaLio
 				return null;
 			specificDoc.InterProxyTable?.TryGetValue(proxyMoniker, out dcmProxy);
 			return dcmProxy;
+		}
+
+		//Adds / updates the curve proxy of a sketched curve, under the proxy's datum; false when the proxy is no sketch curve proxy of a datum
+		public bool UpdateCurveProxyRelationship(IGenericCurveProxy proxy)
+		{
+			ISketchCurveProxy curveProxy = proxy as ISketchCurveProxy;
+			IDatum datum = curveProxy?.Parent as IDatum;
+			if (datum == null)
+				return false;
+
+			IDatum datumDef = datum.Master<IDatum>();
+			IDocument doc = datumDef.Definition.Document;
+			if (doc.IsRemoved)
+				return false;
+
+			DCMDocumentSpecificDataManager specificDoc;
+			if (!documentDataManagers.TryGetValue(doc.RuntimeKey, out specificDoc) || specificDoc == null)
+			{
+				specificDoc = new DCMDocumentSpecificDataManager(doc);
+				documentDataManagers[doc.RuntimeKey] = specificDoc;
+			}
+
+			// One table per datum: the sketched curve's moniker maps to its curve proxy, a newer proxy replacing the older.
+			Association<IMoniker<IHasCurveProxy>, IMoniker<IGenericCurveProxy>> table;
+			if (!specificDoc.CurveProxyTable.TryGetValue(datumDef.Moniker, out table) || table == null)
+			{
+				table = new Association<IMoniker<IHasCurveProxy>, IMoniker<IGenericCurveProxy>>();
+				specificDoc.CurveProxyTable[datumDef.Moniker] = table;
+			}
+			table.Add(curveProxy.Definition.SketchEvalMoniker, proxy.Moniker);
+			return true;
 		}
 
 		//Returns the shadow datum proxy of the corresponding curve

@@ -9,8 +9,6 @@ using OblaLio.Controls;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
 using OblaLio.Properties;
-using OblaLio.Settings.Global;
-using OblaLio.Settings.UserPreferences;
 using OblaLio.UserInterface;
 
 using ComboItem = DevComponents.Editors.ComboItem;

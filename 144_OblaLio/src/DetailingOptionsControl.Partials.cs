@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.Controls;
-using OblaLio.Options.DetailingOptions;
 using OblaLio.UserInterface;
 using Style=DevComponents.DotNetBar.Style;
 

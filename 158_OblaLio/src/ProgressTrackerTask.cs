@@ -85,6 +85,14 @@ namespace OblaLio
 		}
 
 		/// <summary>
+		/// As the int form, with the step count given unsigned.
+		/// </summary>
+		public ProgressTrackerTask( string title, uint numSteps, bool delay )
+			: this( title, (int)numSteps, delay )
+		{
+		}
+
+		/// <summary>
 		/// A titled task that starts at once (no delay).
 		/// </summary>
 		public ProgressTrackerTask( string title, int numSteps )
@@ -143,6 +151,14 @@ namespace OblaLio
 				return new EmptyProgressTrackerSubTask();
 			subTask = new ProgressTrackerSubTask( this, this, defaultMessage, numberSteps );
 			return subTask;
+		}
+
+		/// <summary>
+		/// As the int form, with the step count given unsigned.
+		/// </summary>
+		public IProgressTrackerTask CreateSubTask( uint numberSteps )
+		{
+			return CreateSubTask( (int)numberSteps );
 		}
 
 		public void Step()

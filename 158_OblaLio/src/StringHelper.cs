@@ -264,6 +264,13 @@ namespace OblaLio {
             return ConvertFromStringTo<T>(value, true);
         }
 
+        /// <summary>
+        /// The string as a composite format filled with the arguments (string.Format in extension form).
+        /// </summary>
+        public static string FormatString(this string format, params object[] args) {
+            return string.Format(format, args);
+        }
+
         public static string Quote(this string value) {
             // Quotes already inside the value are not escaped.
             return string.Format("\"{0}\"", value);

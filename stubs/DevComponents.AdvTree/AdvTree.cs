@@ -334,5 +334,18 @@ namespace DevComponents.AdvTree
             if (e.KeyCode == Keys.Down && i + 1 < visible.Count) Select(visible[i + 1], eTreeAction.Keyboard, false);
             else if (e.KeyCode == Keys.Up && i > 0) Select(visible[i - 1], eTreeAction.Keyboard, false);
         }
+
+        /// <summary>Whether the vertical scroll bar may show (this stand-in draws no scroll bars; the flag is kept).</summary>
+        public bool VScrollBarVisible { get; set; } = true;
+
+        /// <summary>Whether the horizontal scroll bar may show (this stand-in draws no scroll bars; the flag is kept).</summary>
+        public bool HScrollBarVisible { get; set; } = true;
+
+        /// <summary>Lays the tree out again and repaints it.</summary>
+        public void RecalcLayout()
+        {
+            PerformLayout();
+            Invalidate();
+        }
     }
 }

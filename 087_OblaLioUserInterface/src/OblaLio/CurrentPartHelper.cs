@@ -108,7 +108,7 @@ namespace OblaLio
     /// </summary>
     /// <param name="window">The considered window</param>
     /// <returns>The root master part.</returns>
-    public static IPart GetRootPartMaster(UserInterface.IHostWindow window)
+    public static IPart GetRootPartMaster(this UserInterface.IHostWindow window)
     {
       return Occurrence.GetMaster(GetRootPart(window));
     }

@@ -1891,6 +1891,14 @@ namespace OblaLio.Ribbon
       this.ActivateRibbonTab(tabCommand, active, true, false);
     }
 
+    /// <summary>
+    /// As the full form, with no undo step (as the two-argument form).
+    /// </summary>
+    public void ActivateRibbonTab(UICommand tabCommand, bool active, bool recalcLayout)
+    {
+      this.ActivateRibbonTab(tabCommand, active, recalcLayout, false);
+    }
+
     public void ActivateRibbonTab(UICommand tabCommand, bool active, bool recalcLayout, bool undoable)
     {
       if (ApplicationHelper.Instance.IsDisco)

@@ -172,6 +172,30 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A new part of the redline design that marks up the base part (linked to it through its redline component).
+        /// </summary>
+        public static IRedlinePart CreateRedlinePart(IRedlineDesign design, IPart basePart)
+        {
+            return RedlinePart.Create(design, basePart);
+        }
+
+        /// <summary>
+        /// Makes a new redline design in its own document of this session, with no window, as CreateEmptyDesign makes
+        /// a design: its root part is a redline part marking up the base part.
+        /// </summary>
+        public IRedlineDesign CreateRedlineDesign(IPart basePart)
+        {
+            return Document.CreateDesignWithRoot<IRedlineDesign>(null, delegate(IEvalContext context)
+            {
+                var settings = new DocumentSettingsDef(context.Document, UserSettings.Default.TopViewDirection);
+                _ = ((DocumentSettings) settings.GetEvaluation(context)).DemandUnitsEval;
+                IRedlineDesign design = RedlineDesign.Create(context);
+                RedlinePart.Create(design, basePart);
+                return design;
+            });
+        }
+
+        /// <summary>
         /// Saves the context's document, and the documents it refers to that need it, to the path and format of
         /// the options; false when no path is found.
         /// </summary>

@@ -50,6 +50,15 @@ namespace OblaLio.UserInterface
                 this.dataSourceType = MfgCurveTable.MfgCurveTableChartDataSourceType;
         }
 
+        /// <summary>
+        /// As the data source form without a template, the table marked with the given data source type.
+        /// </summary>
+        public TableEditInteractionHandler(IInteractionWindow window, IEvaluation dataSource, string dataSourceType)
+            : this(window, dataSource, (BOMTableTemplate)null)
+        {
+            this.dataSourceType = dataSourceType;
+        }
+
         Point3D StartPoint;
         Point3D EndPoint;
         #region Class to manage selected tables and mouse ppsitiont info

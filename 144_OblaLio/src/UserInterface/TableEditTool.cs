@@ -44,6 +44,22 @@ namespace OblaLio.UserInterface
       this.creatingNewMfgCurveTable = creatingNew && dataSource is IMfgCurveTable;
     }
 
+    /// <summary>
+    /// Opens the data source's table without a bill of materials template.
+    /// </summary>
+    public TableEditTool(IInteractionWindow window, IEvaluation dataSource, bool creatingNew)
+      : this(window, dataSource, creatingNew, null)
+    {
+    }
+
+    /// <summary>
+    /// Opens the data source's table as the given data source type (e.g. HoleTable.HoleChartDataSourceType).
+    /// </summary>
+    public TableEditTool(IInteractionWindow window, IEvaluation dataSource, string dataSourceType)
+      : base(window, new TableEditInteractionHandler(window, dataSource, dataSourceType))
+    {
+    }
+
     #region Bill Of Materials
 
     private TableEditToolBOMOptionsPanel optionsPanel;

@@ -31,6 +31,14 @@ namespace OblaLio.UICommands
         }
 
         /// <summary>
+        /// Takes a command added to the set out again (as when the command is disposed); false when it was not in the set.
+        /// </summary>
+        public bool RemoveCommand(string commandName)
+        {
+            return commandName != null && commands.Remove(commandName);
+        }
+
+        /// <summary>
         /// Takes a command out of the set, so this updater leaves it alone.
         /// </summary>
         public void RemoveInitialCommand(string commandName)
