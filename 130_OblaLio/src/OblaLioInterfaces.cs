@@ -258,7 +258,9 @@ namespace OblaLio
     // Faces drawn opaque in the colours the appearance overrides them with (the overlay of the faces a projection hits).
     SolidColor = Opaque,
     // The wind tunnel enclosure's fill: its volume drawn transparent, so its outline shows round the model.
-    Outline = Transparent }
+    Outline = Transparent,
+    // The fill of the standard (default) style, whose colour's alpha decides how transparent it shows (144 fill style commands).
+    FromStandardStyle = Default }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that
