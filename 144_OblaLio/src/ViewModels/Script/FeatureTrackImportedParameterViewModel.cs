@@ -214,7 +214,7 @@ namespace OblaLio.ViewModels.Script
             InsertBlockCommand.UndoThenExecuteCommand(vm, node,
                 _manager.StartParameter.GetForwardFlattened(false, false, true).LastOrDefault(), false, _manager, false);
             // Takes the name from the created block, which may differ from Name.
-            _parameter.ParameterName = block.__Name;
+            _parameter.ParameterName = node.__Name;
             MainForm.SelectReplayParameterPanel();
         }
 
