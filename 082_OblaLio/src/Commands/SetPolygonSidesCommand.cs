@@ -9,7 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
 {
-    public class SetPolygonSidesCommand : ContextCommand
+    public class SetPolygonSidesCommand : ContextCommand, ICommand
     {
         private int newSides;
 
