@@ -40,6 +40,13 @@ namespace OblaLio
         Body = None,
         // The note resizer's anchor handle: dragging it moves where the note is anchored.
         Anchor,
+        // The notes edit handler's spellings: its handle loop runs from the first box handle
+        // (handle point 0) up to, not including, RotateCenter, one past the rotation grip (handle
+        // point 8), so the grip is tested too; a curved circular note's third handle point is its
+        // rotation grip (AnnotationHelper.GetSelectionHandlePoints).
+        TopLeftScale = SW,
+        RotateCenter = None,
+        ScaleCenter = Rotation,
     }
 
     public delegate void UserStringAcceptedHandler(object sender, string userString);

@@ -1279,6 +1279,27 @@ namespace OblaLio.UserInterface
     public static MouseDragEventHandler OnStartMouseDrag;
     public static MouseDragEventHandler OnEndMouseDrag;
 
+    /// <summary>
+    /// Marks a mouse drag of the window's scene as begun (IsMouseDrag) and tells the listeners
+    /// that hold back work while a drag runs.
+    /// </summary>
+    public static void StartMouseDrag(IInteractionWindow window)
+    {
+        IsMouseDrag = true;
+        if (OnStartMouseDrag != null)
+            OnStartMouseDrag();
+    }
+
+    /// <summary>
+    /// Marks the mouse drag as ended and lets the listeners catch up.
+    /// </summary>
+    public static void EndMouseDrag()
+    {
+        IsMouseDrag = false;
+        if (OnEndMouseDrag != null)
+            OnEndMouseDrag();
+    }
+
     #region - Parallel import support
     // Keep track of whether parallel import is actively in use
     public static bool IsParallelImporting = false;

@@ -161,6 +161,10 @@ namespace OblaLio.UserInterface
         OccBodies = Bodies,
         OccEdges = 1L << 60,
         OccFaces = 1L << 63,
-        DisplayFaces = OccFaces
+        DisplayFaces = OccFaces,
+        // The auto-constraint and imprint handlers' spellings: frame curves are the sketch curves
+        // (as Frame is), and the custom pick takes custom objects (as Customization does).
+        FrameCurves = Sketches,
+        Custom = CustomObjects
     }
 }

@@ -30,6 +30,52 @@ namespace OblaLio.Fonts
 			return fonts.GetOrAdd(key, k => new FontAndStyle(fontName, bold, italic));
 		}
 
+		/// <summary>
+		/// Tag of the font lists' items that name a stroke font, which tells them from the TrueType
+		/// fonts listed beside them.
+		/// </summary>
+		public const string StrokeFontTag = "StrokeFont";
+
+		/// <summary>
+		/// The outline fonts installed, by family name: the fonts GetFontAndStyle makes when a name
+		/// is no stroke font.
+		/// </summary>
+		public static string[] GetPostScriptFontNames()
+		{
+			using (var installedFonts = new System.Drawing.Text.InstalledFontCollection())
+			{
+				var names = new List<string>();
+				foreach (FontFamily family in installedFonts.Families)
+					names.Add(family.Name);
+				return names.ToArray();
+			}
+		}
+
+		/// <summary>
+		/// The stroke fonts the system lists: each .fon entry of the system's font list (its name up
+		/// to " (") whose file reads as a stroke font of that name.
+		/// </summary>
+		public static string[] GetStrokeFontNames()
+		{
+			var names = new List<string>();
+			using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts"))
+			{
+				if (key == null)
+					return names.ToArray();
+				foreach (string valueName in key.GetValueNames())
+				{
+					string file = key.GetValue(valueName, string.Empty) as string;
+					if (file == null || !file.EndsWith(".fon", StringComparison.InvariantCultureIgnoreCase))
+						continue;
+					int suffix = valueName.IndexOf(" (");
+					string name = suffix >= 0 ? valueName.Substring(0, suffix) : valueName;
+					if (!names.Contains(name) && GetFontAndStyle(name, false, false).IsStrokeFont)
+						names.Add(name);
+				}
+			}
+			return names.ToArray();
+		}
+
 		private partial class FontAndStyle
 		{
 			// Glyphs of these codes are kept in an array; all others in the dictionary.

@@ -16,6 +16,11 @@ namespace OblaLio.UserInterface
     {
         IInteractionWindow Window { get; }
 
+        /// <summary>
+        /// The name the add-in created the tool with; it titles the tool's options panel.
+        /// </summary>
+        string Name { get; }
+
         void Close();
 
         string StatusText { get; set; }

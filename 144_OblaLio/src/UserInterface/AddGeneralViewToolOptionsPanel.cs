@@ -12,6 +12,15 @@ namespace OblaLio.UserInterface
         {
             private readonly DrawingModelSelectionTree partsTree;
 
+            /// <summary>
+            /// The group holds the model tree only, built as the BOM table tool's group builds its
+            /// own.
+            /// </summary>
+            public AddGeneralViewToolOptionsPanelGroup(IInteractionWindow window)
+            {
+                SubItems.Add(CreateTree(200, out this.partsTree));
+            }
+
             public DrawingModelSelectionTree PartsTree
             {
                 get

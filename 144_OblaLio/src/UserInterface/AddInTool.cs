@@ -292,7 +292,7 @@ namespace OblaLio.UserInterface
         public void DeleteProblemArea(IProblemAreaBase problemArea)
         {
             var root = RootProblemArea;
-            root.Remove(problemArea);
+            root.Remove((IProblemArea)problemArea);
             ((IDisposable)problemArea).Dispose();
 
             // Removes the root once it holds no areas, so SelectionMode falls back to Geometry.
@@ -488,6 +488,29 @@ namespace OblaLio.UserInterface
                 if (viewModel != null)
                     viewModel.Clear();
             }
+        }
+
+        /// <summary>
+        /// The add-in's interaction handler is wrapped so add-in handles and problem areas see the
+        /// clicks first; enableStride is the tool's lightweight-faces support.
+        /// </summary>
+        public AddInTool(IInteractionWindow window, string name, SectionMode[] modes, IAddInToolCallback callback, IMouseHandler mouseHandler, IClickInteractionHandler interactionHandler, string optionsXml, RibbonVersion ribbonVersion, bool enableStride)
+            : base(window)
+        {
+            this.name = name;
+            this.modes = modes;
+            this.callback = callback;
+            this.mouseHandler = mouseHandler;
+            this.optionsXml = optionsXml;
+            this.ribbonVersion = ribbonVersion;
+            this.supportsLightweightFaces = enableStride;
+            this.meshTextures = new Dictionary<IMesh, MeshTexture>();
+
+            if (interactionHandler != null)
+                InteractionHandler = new AddInInteractionHandler(this, interactionHandler);
+
+            pickBoxPlugin = new AddInToolPickboxPlugin(this, this, PickBox.DefaultFilter);
+            RegisterPlugin(pickBoxPlugin);
         }
 
         private readonly string name;

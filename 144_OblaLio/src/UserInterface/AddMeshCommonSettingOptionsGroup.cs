@@ -19,6 +19,17 @@ namespace OblaLio.UserInterface
         private readonly IInteractionWindow _window;
         protected ISettingsOptionsGroupAdapter Handler => _handler;
         protected IInteractionWindow Window => _window;
+
+        /// <summary>
+        /// The group of the handler's mesh settings in the window; each settings module builds its
+        /// options when its Initialize...Module is first called with add set.
+        /// </summary>
+        protected AddMeshCommonSettingOptionsGroup(IDynamicToolOptionsPanel panel, ISettingsOptionsGroupAdapter handler, IInteractionWindow window)
+            : base(panel)
+        {
+            _handler = handler;
+            _window = window;
+        }
         protected SizeFunctionType? ActiveSizeFunction;
         protected BlockingDecompositionType? ActiveBlockingDecomposition;
         protected BlockMaterialOptionType? ActiveBlockMaterialOption;

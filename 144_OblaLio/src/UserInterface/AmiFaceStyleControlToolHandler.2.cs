@@ -328,6 +328,15 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The form the selection handlers call: drawGraphics is updateSelectedObjects. The panel
+        /// shows the element size only, so elementSizeOnly asks for what it shows anyway.
+        /// </summary>
+        public void UpdateDimensions(bool drawGraphics, bool elementSizeOnly, bool setfocus = true)
+        {
+            UpdateDimensions(drawGraphics, setfocus);
+        }
+
+        /// <summary>
         /// Updates the dimension size .
         /// </summary>
         /// <param name="sizeVal">The size value.</param>

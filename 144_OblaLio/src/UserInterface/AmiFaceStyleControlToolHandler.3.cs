@@ -15,7 +15,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// $NEW-V181$
     /// </summary>
-    internal partial class AmiFaceStyleControlToolHandler : BaseToolHandler, IComparer<SelectionHit>, IKeyboardHandler, IUndoableState<HandlerUndoState>
+    internal partial class AmiFaceStyleControlToolHandler : BaseToolHandler, IComparer<SelectionHit>, IKeyboardHandler, IUndoableState<AmiFaceStyleControlToolHandler.HandlerUndoState>
     {
         private void ToolGuideFaceStyleControlComplete_Execute(object sender, UICommandEventArgs e)
         {

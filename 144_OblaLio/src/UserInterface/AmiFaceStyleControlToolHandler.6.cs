@@ -240,6 +240,20 @@ namespace OblaLio.UserInterface
 		{
 			private readonly AmiFaceStyleControlToolHandler handler;
 
+			/// <summary>
+			/// The buttons of the shape commands SetCommandHandlers binds, then the element size and
+			/// the number of divisions the handler reads back.
+			/// </summary>
+			public FaceStyleToolOptionsGroup(IDynamicToolOptionsPanel panel, AmiFaceStyleControlToolHandler handler)
+				: base(panel)
+			{
+				this.handler = handler;
+				foreach (IButtonOption button in CreateButtons(new[] { "Ami.MapAllQuad", "Ami.FreeAllQuad", "Ami.FreeQuadDom", "Ami.MapTriangles", "Ami.FreeTriangles", "Ami.SemiMapped", "Ami.UsePrime" }))
+					SubItems.Add(button);
+				ElementSize = CreateTextInputWithDefault(SubItems, OptionValueType.Length, () => OblaLio.Properties.Resources.AmiElementSize, handler, 0);
+				NumberDivision = CreateIntegerSpinInputWithDefault(SubItems, () => OblaLio.Properties.Resources.AmiNumberOfDivisions, handler, 1, null, 1);
+			}
+
 			static FaceStyleToolOptionsGroup()
 			{
 				CreateCommands();

@@ -484,6 +484,17 @@ namespace OblaLio.UserInterface
         {
             private readonly AmiFaceStyleControlToolHandler handler;
 
+            /// <summary>
+            /// The buttons of the block and element shape commands SetCommandHandlers binds.
+            /// </summary>
+            public ConvertBlockTypeOptions(IDynamicToolOptionsPanel panel, AmiFaceStyleControlToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                foreach (IButtonOption button in CreateButtons(new[] { "Ami.FreeBlock", "Ami.MapBlock", "Ami.SweptBlock", "Ami.HexaElementShape", "Ami.TetraElementShape" }))
+                    SubItems.Add(button);
+            }
+
             /// <summary>Initializes the <see cref="ConvertBlockTypeOptions"/> class.</summary>
             static ConvertBlockTypeOptions()
             {

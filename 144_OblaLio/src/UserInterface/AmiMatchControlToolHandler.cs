@@ -1721,6 +1721,16 @@ namespace OblaLio.UserInterface
             private AmiMatchControlToolHandler handler;
             private INumericInputOptionWithDefault rotationAngleInput;
 
+            /// <summary>
+            /// The rotation angle input the handler reads and sets.
+            /// </summary>
+            public MatchControlToolOptionsGroup(IDynamicToolOptionsPanel panel, AmiMatchControlToolHandler handler)
+                : base(panel)
+            {
+                this.handler = handler;
+                rotationAngleInput = CreateTextInputWithDefault(SubItems, OptionValueType.Angle, () => Resources.AmiMatchAngleCaption, handler, 0);
+            }
+
             protected override void Dispose(bool disposing)
             {
                 base.Dispose(disposing);

@@ -407,7 +407,7 @@ namespace OblaLio.UserInterface
 
             var inputs = GetCurrentEdgeSizeInputs();
             inputs.Behavior = Handler.Behavior;
-            var copyBias = Handler.EdgeBiasToolOptionsGroup != null && Handler.EdgeBiasToolOptionsGroup.CopyToParallel == BlockEdgeCopyToParallel.Copy;
+            var copyBias = Handler.EdgeBiasToolOptionsGroup != null && Handler.EdgeBiasToolOptionsGroup.CopyToParallel == OblaLio.BlockModeler.BlockEdgeCopyToParallel.Copy;
             // Commands act on the master occurrences of the block edges, not on each occurrence.
             var master = Occurrence.GetMasters(blockEdges);
             return new BlockEdgeMeshParamsCommand(Window, master, inputs, copyBias, null, 0);

@@ -2498,6 +2498,58 @@ namespace OblaLio.UserInterface
       private bool linearBiasLeft = false;
       private bool exponentialBiasIn = false;
 
+      /// <summary>
+      /// Bias type buttons, the bias method combo (the two strings BiasMethodConverter reads), the
+      /// bias factor, the per-side heights and growth ratios, then the block edge and source edge
+      /// buttons; each button is a command SetCommandHandlers binds while the group lives.
+      /// </summary>
+      public EdgeSizeControlToolOptions(IDynamicToolOptionsPanel panel, AmiSizeControlToolHandler handler)
+        : base(panel)
+      {
+        this.handler = handler;
+        int index = 0;
+
+        this.biasTypeContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+        this.noneButton = CreateButton("Ami.BiasNone");
+        this.linearButton = CreateButton("Ami.BiasLinear");
+        this.linearLeftButton = CreateButton("Ami.BiasLinearReverse");
+        this.exponentialButton = CreateButton("Ami.BiasExponential");
+        this.bellCurveButton = CreateButton("Ami.BiasBellCurve");
+        this.biasTypeContainer.SubItems.AddRange(new IOption[] { this.noneButton, this.linearButton, this.linearLeftButton, this.exponentialButton, this.bellCurveButton });
+        SubItems.Add(this.biasTypeContainer);
+
+        this.biasMethodContainer = CreateItemContainer();
+        this.biasMethod = CreateComboInput(this.biasMethodContainer.SubItems, () => Resources.AmiSizeBiasMethod, new[] { Resources.AmiSizeByFactor, Resources.AmiSizeByHeightAndRatio }, handler, index++);
+        SubItems.Add(this.biasMethodContainer);
+
+        this.biasFactorContainer = CreateItemContainer();
+        this.biasFactorInput = CreateTextInputWithDefault(this.biasFactorContainer.SubItems, OptionValueType.PositiveDouble, () => Resources.AmiSizeControlBiasFactorLabel, handler, index++);
+        SubItems.Add(this.biasFactorContainer);
+
+        this.biasInputsContainer = CreateItemContainer();
+        this.rightHeightInput = CreateTextInputWithDefault(this.biasInputsContainer.SubItems, OptionValueType.PositiveLength, () => Resources.AmiSizeRightHeightLabel, handler, index++);
+        this.rightGrowthRatioInput = CreateTextInputWithDefault(this.biasInputsContainer.SubItems, OptionValueType.PositiveDouble, () => Resources.AmiSizeRightGrowthRatioLabel, handler, index++);
+        this.leftHeightInput = CreateTextInputWithDefault(this.biasInputsContainer.SubItems, OptionValueType.PositiveLength, () => Resources.AmiSizeLeftHeightLabel, handler, index++);
+        this.leftGrowthRatioInput = CreateTextInputWithDefault(this.biasInputsContainer.SubItems, OptionValueType.PositiveDouble, () => Resources.AmiSizeLeftGrowthRatioLabel, handler, index++);
+        SubItems.Add(this.biasInputsContainer);
+
+        this.blockEdgeInputContainer = CreateItemContainer();
+        this.blockEdgeInputContainer.SubItems.Add(CreateButton("BlockEdgeCopyToParallel"));
+        SubItems.Add(this.blockEdgeInputContainer);
+
+        this.sourceEdgeInputContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
+        this.sourceEdgeInputContainer.SubItems.AddRange(new IOption[] { CreateButton("BlockEdgeLinkSourcePars"), CreateButton("BlockEdgeCopySourcePars") });
+        SubItems.Add(this.sourceEdgeInputContainer);
+
+        SetCommandHandlers(true);
+      }
+
+      protected override void Dispose(bool disposing)
+      {
+        SetCommandHandlers(false);
+        base.Dispose(disposing);
+      }
+
 
       /// <summary>
       /// Apply settings when controls change value.

@@ -377,9 +377,9 @@ namespace OblaLio.UserInterface
 				return;
 			}
 			IHasSelection currentContext = base.CurrentContext;
-			IWindow window = base.Window;
-			IEnumerable<IEvaluation> second = new CollectionConverter<INominalFace, IEvaluation>(nominalBody.Faces);
-			IEnumerable<IEvaluation> second2 = new CollectionConverter<INominalEdge, IEvaluation>(nominalBody.Edges);
+			IHostWindow window = (IHostWindow)base.Window;
+			ICollection<IEvaluation> second = new CollectionConverter<INominalFace, IEvaluation>(nominalBody.Faces);
+			ICollection<IEvaluation> second2 = new CollectionConverter<INominalEdge, IEvaluation>(nominalBody.Edges);
 			currentContext.SelectionPoints = SelectionHelper.IncrementSelection(base.CurrentContext.SelectionPoints, window.ControlSelection, CompoundCollection<IEvaluation>.Create(second, second2), out var _);
 		}
 

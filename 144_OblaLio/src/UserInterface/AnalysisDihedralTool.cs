@@ -126,6 +126,30 @@ namespace OblaLio.UserInterface
 		{
 		}
 
+		/// <summary>
+		/// As the other analysis tools: with WPF options a group of this tool is made per enable and
+		/// disposed on disable; otherwise the shared panel gives the options.
+		/// </summary>
+		public void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable)
+		{
+			if (enable)
+			{
+				if (IncubatorOptions.UseWPFToolOptions)
+					options = new AnalysisDihedralToolOptionsGroup(optionsPanel, this, Window);
+				else
+				{
+					AnalysisToolsOptionsPanel panel = AnalysisToolsOptionsPanel.Instance;
+					panel.Update(Window, this);
+					options = panel;
+				}
+			}
+			else if (options is AnalysisDihedralToolOptionsGroup group)
+			{
+				group.Dispose();
+				options = null;
+			}
+		}
+
 		public IAnalysisDihedralOptions OptionsGroup => options;
 
 		public WinForms.UserControl OptionsPanel

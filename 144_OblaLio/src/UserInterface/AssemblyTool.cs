@@ -168,6 +168,19 @@ namespace OblaLio.UserInterface
             private readonly IAnimatedCommand command;
             private readonly ISession _session;
 
+            /// <summary>
+            /// Steps the command's ratio from 0 to 1 in 10 steps, one each animation tick, as the
+            /// configurations module's animator does; Animate returns when the last step is done.
+            /// </summary>
+            public CommandAnimator(Tool tool, IAnimatedCommand command, ISession session)
+                : base(0.0, 1.0, 10, Animator.TickInterval, true)
+            {
+                this.tool = tool;
+                this.command = command;
+                this._session = session;
+                Step += Animator_Step;
+            }
+
             private void Animator_Step(object sender, OblaLio.AnimatorEventArgs<double> e)
             {
                 // Steps arriving after the tool was deactivated are ignored so the command is not

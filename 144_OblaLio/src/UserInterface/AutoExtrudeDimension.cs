@@ -223,6 +223,20 @@ namespace OblaLio.UserInterface
         {
         }
 
+        /// <summary>
+        /// A dimension of the handler's window; initialValue, when given, is the default height
+        /// outside sheet metal profile mode. The sweep curve is found at once and the dimension
+        /// locks to a typed value (ValueSet).
+        /// </summary>
+        public AutoExtrudeDimension(SketchHandler handler, double? initialValue)
+            : base(handler.Window.RootUIObject, (IUIDimensionGeometry)null)
+        {
+            this.handler = handler;
+            this.initialValue = initialValue;
+            SetValue += ValueSet;
+            UpdateDimension();
+        }
+
         public INominalEdge Edge
         {
             get

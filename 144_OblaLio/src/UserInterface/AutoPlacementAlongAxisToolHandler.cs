@@ -695,7 +695,7 @@ namespace OblaLio.UserInterface
                 }
 
                 UnsafeNativeMethods.SetFocus(this.Window.ActiveView.Handle);
-                Application.RaiseIdle(ForcedIdleEventArgs.Empty);
+                System.Windows.Forms.Application.RaiseIdle(ForcedIdleEventArgs.Empty);
             }
         }
 

@@ -477,6 +477,14 @@ namespace OblaLio.UserInterface
         /// handler and the dialog button always refer to the same command.
         /// </summary>
         public string CompleteCommandName => "ToolGuideBackToCADComplete";
+
+        /// <summary>
+        /// Runs the tool's complete command, as the other tools' Complete does.
+        /// </summary>
+        public void Complete()
+        {
+            UICommandManager.Instance.ExecuteUICommand(CompleteCommandName, false);
+        }
         #endregion
 
         #region Render (from Base Tool Handler)

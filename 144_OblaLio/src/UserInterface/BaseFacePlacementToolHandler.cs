@@ -390,7 +390,7 @@ namespace OblaLio.UserInterface
 
             if (surfaceType != SurfaceType.Cone && surfaceType != SurfaceType.Cylinder)
                 return false;
-            if (helperAxis.GetNominalHole() != null)
+            if (NominalHole.GetNominalHole(helperAxis) != null)
                 return false;
 
             foreach (var neighborFace in helperAxis.AdjacentFaces)

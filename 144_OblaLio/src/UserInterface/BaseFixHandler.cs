@@ -287,7 +287,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <param name="updateClipView"></param>
-        protected void ClearSelection(bool updateClipView)
+        protected void ClearSelection(bool updateClipView = true)
         {
             // Set all problem areas unselected.
             foreach (IProblemArea selectedProblemArea in this.selectedProblemAreas)

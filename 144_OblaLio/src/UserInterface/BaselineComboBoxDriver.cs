@@ -43,7 +43,7 @@ namespace OblaLio.UserInterface
                 if (selectedFacesToRelationships.Count > 0)
                 {
                     // Just pick the first one, don't worry about consistency.
-                    var firstRelationship = selectedFacesToRelationships.GetFirstEntry();
+                    var firstRelationship = DictionaryHelper.GetFirstEntry(selectedFacesToRelationships);
                     var offsetRelationship = firstRelationship.Key;
                     var face = firstRelationship.Value;
                     

@@ -10,7 +10,7 @@ using OblaLio.SessionCore;
 
 namespace OblaLio.UserInterface
 {
-    internal class BendHandler : AbstractPointClickInteractionHandler, IThreePointArcLikeTool, ICustomRender, IHasSnapProviders
+    internal class BendHandler : AbstractPointClickInteractionHandler, IThreePointArcLikeTool, ICustomRender, IHasSnapProviders, ICancelClickInteractionHandler
     {
 		#region Fields
 
@@ -100,7 +100,7 @@ namespace OblaLio.UserInterface
                 // When the tool is enabled, the selection held before enabling is reused, so a
                 // single selected curve is ready to drag without another click.
                 if (value && CurrentContext.SingleSelection != null)
-                    selection = Window.RootContext.GetNativeEval<IEvaluation>(CurrentContext.SingleSelection);
+                    selection = NativeContextHelper.GetNativeEval<IEvaluation>(Window.RootContext, CurrentContext.SingleSelection);
 
                 if (value && selection != null)
                 {

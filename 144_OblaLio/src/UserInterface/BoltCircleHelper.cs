@@ -356,9 +356,9 @@ namespace OblaLio.UserInterface
             IText text = note.NoteText;
             // The tag may already sit at the start or end of the text separated by one space;
             // insertion then goes right after or right before that space.
-            const string numPlacesSpaceTag = PatternCountTextReference.NumberOfPlacesTag + " ";
-            const string spaceNumPlacesTag = " " + PatternCountTextReference.NumberOfPlacesTag;
-            string dimText = text.HumanReadableText;
+            string numPlacesSpaceTag = PatternCountTextReference.NumberOfPlacesTag + " ";
+            string spaceNumPlacesTag = " " + PatternCountTextReference.NumberOfPlacesTag;
+            string dimText = text.SimpleString;
             int insertionIndex = 0;
             if (dimText != null)
             {
@@ -366,7 +366,7 @@ namespace OblaLio.UserInterface
                 if (dimText.StartsWith(numPlacesSpaceTag))
                     insertionIndex = numPlacesSpaceTag.Length;
                 else if (dimText.EndsWith(spaceNumPlacesTag))
-                    insertionIndex = text.Length - spaceNumPlacesTag.Length;
+                    insertionIndex = text.TextLength - spaceNumPlacesTag.Length;
             }
             insertedRef = new PatternCountTextReference(pattern, PatternCountTextReference.NumberOfPlacesTag);
             // At index 0 a space is inserted first, then the reference at the same index lands in

@@ -8,6 +8,13 @@ namespace OblaLio.UserInterface
 {
     internal partial class BrokenOutSectionDepthDimension : EvaluationUIDimension<IBrokenOutBoundaryHandle> {
         /// <summary>
+        /// The depth dimension of the broken-out section whose boundary handle defines it.
+        /// </summary>
+        public BrokenOutSectionDepthDimension(IBrokenOutBoundaryHandle section, UIObject parent, IUIDimensionGeometry geometry)
+            : base(section, parent, geometry) {
+        }
+
+        /// <summary>
         /// Swallows any failure while probing the selection so the check only ever answers yes or
         /// no.
         /// </summary>

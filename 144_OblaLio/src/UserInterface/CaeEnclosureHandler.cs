@@ -564,7 +564,7 @@ namespace OblaLio.UserInterface
                 switch (enclosureType)
                 {
                     case EnclosureType.BoxEnclosure:
-                        var enclosureFrame = Frame.World;
+                        IFrame enclosureFrame = Frame.World;
                         // Orientation applies only to exactly one secondary pick. A line overrides
                         // a coordinate system if the object yields both. Otherwise the world frame
                         // is used.
@@ -587,7 +587,7 @@ namespace OblaLio.UserInterface
                     case EnclosureType.CylinderEnclosure:
                         // The default cylinder axis is world Z through the origin. It is used when
                         // the pick yields no line.
-                        var cylinderAxis = new Line(Point3D.Origin, Direction.DirZ);
+                        ILine cylinderAxis = new Line(Point3D.Origin, Direction.DirZ);
                         if (secondarySelection.Count == 1)
                         {
                             cylinderAxis = LineFactory.GetLineFromObject(secondarySelection.GetFirstMember()) ?? cylinderAxis;
@@ -805,7 +805,7 @@ namespace OblaLio.UserInterface
                 var meshSelection = CurrentContext.SelectionPoints.Where(p => p.Target is IMesh).ToList();
                 // The state resets only on success. A failed command keeps the enclosure and
                 // selection so the user can retry.
-                if (Session.Current.ExecuteCommand(CreateEnclosureCommand.Create(Window, enclosure, nominalSelection, meshSelection, createOptionsGroup.DefaultCushionInput.Value, doBoolean, createShareTopology, true, null)))
+                if (Session.Current.ExecuteCommand(CreateEnclosureCommand.Create(Window, enclosure, nominalSelection.Cast<ISelectionPoint>(), meshSelection.Cast<ISelectionPoint>(), createOptionsGroup.DefaultCushionInput.Value, doBoolean, createShareTopology, true, null)))
                 {
                     ResetState();
                 }

@@ -815,6 +815,21 @@ namespace OblaLio.UserInterface
             : this(window, true)
         {
         }
+
+        /// <summary>
+        /// As the midsurface tool: the HUD's shape choices are the commands the handler binds
+        /// (CaeEnclosureMake*); doBoolean goes to the handler, which subtracts the bodies from the
+        /// enclosure when it is set.
+        /// </summary>
+        public CaeEnclosureTool(IInteractionWindow window, bool doBoolean)
+            : base(window)
+        {
+            this.HudCaeEnclosureMakeBox = UICommandManager.Instance.GetUICommand("CaeEnclosureMakeBox");
+            this.HudCaeEnclosureMakeCylinder = UICommandManager.Instance.GetUICommand("CaeEnclosureMakeCylinder");
+            this.HudCaeEnclosureMakeSphere = UICommandManager.Instance.GetUICommand("CaeEnclosureMakeSphere");
+            this.HudCaeEnclosureMakeCustomShape = UICommandManager.Instance.GetUICommand("CaeEnclosureMakeCustomShape");
+            this.handler = new CaeEnclosureHandler(window, doBoolean, this);
+        }
         #endregion
 
         #region WindowTool Overrides

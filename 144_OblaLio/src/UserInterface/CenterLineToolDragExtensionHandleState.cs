@@ -149,7 +149,7 @@ namespace OblaLio.UserInterface
             // snap is triggered.
             double? radius = Window.ActiveView.CalculateHitRadius(currentCursorRay);
             IDetailSettings context = DetailSettingsHelper.GetSettings(annotation);
-            bool centerLinesExtend = context.CenterLinesExtend;
+            double centerLinesExtend = context.CenterLinesExtend;
 
             IGeometric referenceGeometry = annotation.ReferenceGeometry;
             if (referenceGeometry == null)

@@ -856,7 +856,7 @@ namespace OblaLio.UserInterface
             }
 
             Sketch.ISketchCurve skCurve = target as Sketch.ISketchCurve;
-            if (skCurve != null && skCurve.IsSketchPoint())
+            if (skCurve != null && Sketch.SketchHelper.IsSketchPoint(skCurve))
             {
                 IPlanarEvaluation pEval = skCurve.GetParent<IPlanarEvaluation>();
                 if (pEval != null)

@@ -26,6 +26,27 @@ namespace OblaLio.UserInterface
 
         private readonly bool containsHiddenEntities;
 
+        /// <summary>
+        /// An area at the location where the beams among the evaluations meet; the bodies and
+        /// beams it fixes are those among the evaluations.
+        /// </summary>
+        public CoincidentBeamVertexProblemArea(UIObject parent, ICollection<IEvaluation> evals, Point3D location, double tolerance)
+            : base(parent, evals)
+        {
+            imprintTolerance = tolerance;
+            pos = location;
+            bodies = new List<INominalBody>();
+            beams = new List<IBeam>();
+            foreach (IEvaluation eval in evals)
+            {
+                if (eval is INominalBody)
+                    bodies.Add((INominalBody)eval);
+                else if (eval is IBeam)
+                    beams.Add((IBeam)eval);
+            }
+            containsHiddenEntities = ShareTopologyHelper.CheckHiddenEntities(bodies);
+        }
+
         public double Tol
         {
             get { return imprintTolerance; }

@@ -156,11 +156,11 @@ namespace OblaLio.UserInterface
 		/// Create a coincident problem area from a nominal edge which shares material
 		/// with another nominal edge but does not have stitch topology over that area.
 		/// </summary>
-        public CoincidentEdgeProblemArea(IUnityContainer container, IEvaluation evaluation, ICollection<INominalBody> bodies, ICollection<IBeam> beams,
+        public CoincidentEdgeProblemArea(UIObject parent, ICollection<INominalEdge> evals, ICollection<INominalBody> bodies, ICollection<IBeam> beams,
 										 ITrimmedCurve trimmedCurve, Dictionary<INominalBody, Pair<ITrimmedCurve, double> > bodyPairDictionary,
                                          Dictionary<INominalEdge, List<Point3D>> edgeToPoints,
 										 Dictionary<IBeam, ITrimmedCurve> beamToTrimmedCurve, int finCount, double tolerance )
-            : base( container, evaluation )
+            : base( parent, evals )
         {
 			this.imprintTolerance = tolerance;
 

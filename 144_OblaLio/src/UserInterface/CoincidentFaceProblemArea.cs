@@ -112,9 +112,9 @@ namespace OblaLio.UserInterface
 		/// Create a coincident problem area from a nominal face which shares material
 		/// with another nominal face but does not have stitch topology over that area.
 		/// </summary>
-		public CoincidentFaceProblemArea( IUnityContainer container, IEvaluation evaluation, ICollection<INominalBody> bodies, Box faceBox, ICollection<ITrimmedCurve> trimCurves,
+		public CoincidentFaceProblemArea( UIObject parent, ICollection<INominalFace> evals, ICollection<INominalBody> bodies, Box faceBox, ICollection<ITrimmedCurve> trimCurves,
 										  IFaceRendering rendering, double area, double perimeter, double tolerance )
-			: base( container, evaluation )
+			: base( parent, evals )
         {
 			this.imprintTolerance = tolerance;
 			this.trimCurves = trimCurves;

@@ -91,7 +91,7 @@ namespace OblaLio.UserInterface
                 {
                     GraphicsScene graphicsScene = (GraphicsScene)render.OriginalScene;
                     double pixelSizeAdjust =
-                        CoordinateSystemAndAxisDrawMethods.GetPixelSizeAdjust(graphicsScene);
+                        CoordinateSystemAndAxisDrawMethods.GetPixelSizeAdjust(graphicsScene, false);
                     // Scales pixelSize by the scene adjustment before drawing, and also passes the
                     // factor on so the draw method can use it.
                     pixelSize *= pixelSizeAdjust;

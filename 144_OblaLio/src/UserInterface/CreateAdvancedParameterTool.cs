@@ -260,6 +260,20 @@ namespace OblaLio.UserInterface
         {
         }
 
+        /// <summary>
+        /// The tool keeps no proxy of its own: the script proxy it creates measures and sets its
+        /// value through its scripts, so there is no value here to read or set.
+        /// </summary>
+        public bool TryGetDimensionValue(out double value, out Numeric.ValueInfo valueInfo)
+        {
+            return TryGetHelper.Failed(out value, out valueInfo);
+        }
+
+        public bool SetDimensionValue(double value)
+        {
+            return false;
+        }
+
         public bool EnableDimensionActionButton { get; }
         public bool ShowDimensionActionButton { get; }
 

@@ -160,6 +160,20 @@ namespace OblaLio.UserInterface
 
 		#region construction
 
+		/// <summary>
+		/// The workflow manager reads and writes the tool's modes through the tool's get/set
+		/// methods; the tool enables it with itself.
+		/// </summary>
+		public CrossSectionalViewTool(IInteractionWindow window)
+			: base(window)
+		{
+			workflowManager = new ToolMakeCrossSectionWorkflowManager(window, null, false,
+				GetMakeTotalCrossSection, SetMakeTotalCrossSection,
+				GetSelectionMode, SetSelectionMode,
+				GetArrowPlacementMode, SetArrowPlacementMode,
+				GetViewPlacementMode, SetViewPlacementMode);
+		}
+
 		public override bool IsEnabled
 		{
 			get { return base.IsEnabled; }

@@ -37,6 +37,11 @@ namespace OblaLio.UserInterface
 
         static DirectMeshOptionsGroup() { }
 
+        public DirectMeshOptionsGroup(IDynamicToolOptionsPanel panel, ISettingsOptionsGroupAdapter handler, IInteractionWindow window)
+            : base(panel, handler, window)
+        {
+        }
+
         #endregion
 
         #region OVERRIDE

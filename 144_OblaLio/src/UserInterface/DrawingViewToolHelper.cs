@@ -98,7 +98,7 @@ namespace OblaLio.UserInterface
 			}
 
 			// Don't allow anonymous parts.
-			if ( string.IsNullOrEmpty( rootPart.GetPartName( true ) ) )
+			if ( string.IsNullOrEmpty( OblaLio.Part.GetPartName( rootPart, true ) ) )
 			{
 				return false;
 			}
@@ -122,7 +122,7 @@ namespace OblaLio.UserInterface
 				}
 			}
 
-			if ( !emptyOK && !rootPart.PartHasComponents() && !rootPart.PartHasGeometry() )
+			if ( !emptyOK && !PartTypeHelper.PartHasComponents( rootPart ) && !PartTypeHelper.PartHasGeometry( rootPart ) )
 			{
 				return false;
 			}
@@ -344,7 +344,7 @@ namespace OblaLio.UserInterface
 				return;
 			}
 
-			if ( !scene.EffectiveViewRenderingMode( view ).IsShadedMode() )
+			if ( !OblaLio.Modeler.RenderingModeHelper.IsShadedMode( scene.EffectiveViewRenderingMode( view ) ) )
 			{
 				if ( ( scene != null ) && ( view != null ) && !view.IsDeleted )
 				{

@@ -66,7 +66,7 @@ namespace OblaLio.UserInterface
 			if (disposing)
 			{
 				if (IncubatorOptions.MelmedexMeshingIntegration)
-					Application.Idle -= Application_Idle;
+					System.Windows.Forms.Application.Idle -= Application_Idle;
 
 				foreach (IToolOptionsPanelInput input in inputs)
 					input.Dispose();
@@ -528,7 +528,7 @@ namespace OblaLio.UserInterface
 			// Hooked only when the flag is on. Dispose checks the same flag to unhook, so the flag
 			// must not change during the panel's lifetime.
 			if (IncubatorOptions.MelmedexMeshingIntegration)
-				Application.Idle += Application_Idle;
+				System.Windows.Forms.Application.Idle += Application_Idle;
 		}
 
 		public event InputValueChangedEventHandler ValueChanged;

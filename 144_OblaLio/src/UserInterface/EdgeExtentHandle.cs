@@ -174,6 +174,16 @@ namespace OblaLio.UserInterface
 
         private partial class EdgeExtentDimension : UIDimension
         {
+            /// <summary>
+            /// Measures from the edge's end on the handle's side to the handle; a value typed in
+            /// moves the handle (DimensionChanged).
+            /// </summary>
+            public EdgeExtentDimension(EdgeExtentHandle parent, bool isStart)
+                : base(parent, new ShortestDistanceUIDimensionGeometry(isStart ? parent.SelectEdge.ModelerEdge.StartPoint : parent.SelectEdge.ModelerEdge.EndPoint))
+            {
+                this.SetValue += parent.DimensionChanged;
+            }
+
             protected override void Dispose(bool disposing)
             {
                 if (disposing)

@@ -212,7 +212,7 @@ namespace OblaLio.UserInterface
 
                     foreach (INominalBody nominalBody in SelectionCache.SelectedBodies)
                     {
-                        IBody body = (nominalBody.Form as IBodyForm).Body;
+                        ISolidBody body = (nominalBody.Form as IBodyForm).Body;
                         if (body.IsClosedBody)
                             continue;
                         // Normal folded sheet metal body is an open body.

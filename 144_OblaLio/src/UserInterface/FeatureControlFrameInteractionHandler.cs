@@ -61,6 +61,18 @@ namespace OblaLio.UserInterface
 
         private List<INominalFace> Faces { get => facesList.Selection; set => facesList.Selection = value; }
 
+        /// <summary>
+        /// The sheet of a drawing window is the plane symbols are placed on; in a 3D window there is
+        /// none and the annotation plane is picked instead.
+        /// </summary>
+        public FeatureControlFrameInteractionHandler(IInteractionWindow window, FeatureControlFrameToolMode featureControlFrameToolMode, List<IEvaluation> selection)
+            : base(window)
+        {
+            this.featureControlFrameToolMode = featureControlFrameToolMode;
+            drawingSheet = Drawing.DrawingWindowHelper.TryGetSheet(window);
+            Init();
+        }
+
         private void Init()
         {
             step = FeatureControlFrameToolStep.SelectFeature;

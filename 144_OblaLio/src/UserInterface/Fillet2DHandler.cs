@@ -121,7 +121,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         protected override bool TryGetAssociatedCurve(Point3D vertex, Pair<IEvaluation, ParamPoint> currentPair, out Pair<IEvaluation, ParamPoint> resultPair)
         {
-            if (!this.Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null))
+            if (!Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null))
             {
                 base.TryGetAssociatedCurve(vertex, currentPair, out resultPair);
                 // A DCubed result from the base lookup is rejected outright, without trying the

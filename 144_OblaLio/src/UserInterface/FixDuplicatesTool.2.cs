@@ -1,3 +1,4 @@
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;

@@ -97,8 +97,8 @@ namespace OblaLio.UserInterface
             }
             // The stored picks are merged into the incoming selection both ways, so the viewer
             // keeps highlighting earlier picks while the next one is made.
-            selection.AddUnique(nowSelection);
-            e.NewSelections.AddUnique(selection);
+            selection.AddUnique(nowSelection.Evaluations);
+            e.NewSelections.AddRange(selection);
 
             if (selection.Count == 2)
             {

@@ -138,6 +138,35 @@ namespace OblaLio.UserInterface
 
         #endregion  // Fields
 
+        /// <summary>
+        /// The colour, scale and density inputs the HUD group lays out (scale 50, density 70, no
+        /// colour chosen: the default colour), in this group's panel.
+        /// </summary>
+        public AnalysisDihedralToolOptionsGroup(IDynamicToolOptionsPanel panel, AnalysisDihedralTool tool, IInteractionWindow window)
+            : base(panel)
+        {
+            Tool = tool;
+            Window = window;
+            int index = 0;
+            CurveColor = CreateColorDropdown(SubItems, () => Properties.Resources.AnalysisDihedralToolColorLabel, tool, index++);
+            CurveColor.Value = Color.Empty;
+            IsDefaultEdgeDihedralColor = true;
+            SubItems.Add(CreateLabel(() => Properties.Resources.AnalysisDihedralToolScaleLabel));
+            CurveScale = CreateSlider(tool, index++);
+            CurveScale.Minimum = 0;
+            CurveScale.Maximum = 100;
+            CurveScale.Value = 50;
+            SubItems.Add(CurveScale);
+            SubItems.Add(CreateLabel(() => Properties.Resources.AnalysisDihedralToolDensityLabel));
+            CurveDensity = CreateSlider(tool, index++);
+            CurveDensity.Minimum = 0;
+            CurveDensity.Maximum = 100;
+            CurveDensity.Value = 70;
+            SubItems.Add(CurveDensity);
+            CurveScale.ValueChanging += Slider_ValueChanging;
+            CurveDensity.ValueChanging += Slider_ValueChanging;
+        }
+
         #region Properties
 
         #region IAnalysisDihedralOptions

@@ -24,6 +24,17 @@ namespace OblaLio.UserInterface
 		public INumericInputOption EndOffset;
 		public INumericInputOption EdgeOffset;
 		public INumericInputOption SearchRange;
+
+		/// <summary>
+		/// The combo offers the tool's two spacing commands (CaeSpotWeldNumberOfPointsOption,
+		/// CaeSpotWeldIncrementOption), the ones the tool's own radio buttons use.
+		/// </summary>
+		public HudSpotWeldCommonOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+			: base(panel)
+		{
+			HudCaeSpotWeldNumberOfPointsOption = UICommandManager.Instance.GetUICommand("CaeSpotWeldNumberOfPointsOption");
+			HudCaeSpotWeldIncrementOption = UICommandManager.Instance.GetUICommand("CaeSpotWeldIncrementOption");
+		}
 		public void AddInputControls(CaeSpotWeldTool.SpotWeldWorkflowManager handler)
 		{
 			IDynamicToolOptionsPanelGroup group = Panel.CreateGroup(true);

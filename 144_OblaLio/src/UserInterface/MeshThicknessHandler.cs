@@ -722,6 +722,16 @@ namespace OblaLio.UserInterface
         readonly ICheckBoxOption placeOnLeaderLine;
         #endregion
 
+        /// <summary>
+        /// One check box, bound to the tool's command that turns on "place the symbol on the leader line" (PlaceDatumFeatureSymbolOnLeader).
+        /// </summary>
+        public DatumFeatureSymbolOptionsPanelGroup(IDynamicToolOptionsPanel panel, bool isGroup)
+            : base(panel)
+        {
+            placeOnLeaderLine = CreateCheckBox("PlaceDatumFeatureSymbolOnLeader", isGroup);
+            SubItems.Add(placeOnLeaderLine);
+        }
+
         void SetUICommand(string commandName, string text, UICommandEventHandler execute, EventHandler update, BaseItem item)
         {
             object commandId = 0;
@@ -765,6 +775,16 @@ namespace OblaLio.UserInterface
 
         readonly ICheckBoxOption patternMemberOnly;
         #endregion
+
+        /// <summary>
+        /// One check box, bound to the tool's command that turns on "make the datum feature from one pattern member" (MakeDatumFeatureFromOnePatternMember).
+        /// </summary>
+        public DatumFeatureOfPatternOptionsPanelGroup(IDynamicToolOptionsPanel panel, bool isGroup)
+            : base(panel)
+        {
+            patternMemberOnly = CreateCheckBox("MakeDatumFeatureFromOnePatternMember", isGroup);
+            SubItems.Add(patternMemberOnly);
+        }
 
         void SetUICommand(string commandName, string text, UICommandEventHandler execute, EventHandler update, BaseItem item)
         {

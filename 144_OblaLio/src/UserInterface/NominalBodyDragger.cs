@@ -19,6 +19,21 @@ namespace OblaLio.UserInterface
         IPlane plane;
         readonly IInteractionContext nativeContext;
 
+        /// <summary>
+        /// As the datum dragger: the bodies move in the plane from where the start ray meets it;
+        /// the copy flag is kept for the caller (each step copies while Control is held).
+        /// </summary>
+        public NominalBodyDragger(IInteractionWindow window, ICollection<INominalBody> nomBodies,
+            ILine cursorRay, IPlane plane, bool copy)
+        {
+            this.window = window;
+            this.nomBodies = nomBodies;
+            this.startRay = cursorRay;
+            this.plane = plane;
+            this.copy = copy;
+            nativeContext = GetNativeContext(nomBodies, window);
+        }
+
         public IInteractionWindow Window { get { return window; } }
         public bool Copy { get { return copy; } }
         public ILine StartRay { get { return startRay; } }

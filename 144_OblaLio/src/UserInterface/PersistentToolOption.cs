@@ -25,6 +25,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// An option named by its PersistentOptionName number; it is kept under that member's name.
+        /// </summary>
+        public PersistentToolOption(uint optionName, T defaultValue, bool persist = true)
+            : this(((PersistentOptionName)optionName).ToString(), defaultValue, persist)
+        {
+        }
+
+        /// <summary>
         /// A parent type "Ns.Tool" and option "Width" give the key "Ns.Tool.Width". The key is
         /// fixed on the first call, so later parents do not change it.
         /// </summary>

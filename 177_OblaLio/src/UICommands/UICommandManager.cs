@@ -510,9 +510,10 @@ namespace OblaLio.UICommands
 
         /// <summary>
         /// Whether the command is enabled, after refreshing it through every active updater when update is set.
-        /// No command is not enabled.
+        /// No command is not enabled. A command without handlers is refreshed like any other, so
+        /// ignoreMissingCommandHandlers (the edge size tool's spelling) changes nothing here.
         /// </summary>
-        public bool IsUICommandEnabled(UICommand command, bool update = true)
+        public bool IsUICommandEnabled(UICommand command, bool update = true, bool ignoreMissingCommandHandlers = false)
         {
             if (command == null)
             {

@@ -25,7 +25,9 @@ namespace OblaLio.BlockModeler
         Yes,
         // The size tool's toggle spellings.
         On = Yes,
-        Off = No
+        Off = No,
+        // The size tool's spelling when it asks whether the bias is copied to the parallel edges.
+        Copy = Yes
     }
 
     /// <summary>
