@@ -488,7 +488,7 @@ namespace OblaLio.UserInterface
 
 				IInteractionWindow window = Window;
 				Drawing.IDrawingSheet sheet = Drawing.DrawingWindowHelper.TryGetSheet(window);
-				ImportOrientationDriver orientationDriver = null;
+				DrawingViewMiniToolbar orientationDriver = null;
 				drawingViewGeneralDriver = new DrawingViewGeneralDriver(window, sheet, orientationDriver, this.handler.Properties);
 				DrawingViewMiniToolbar miniToolBar = new DrawingViewMiniToolbar(drawingViewGeneralDriver);
 				drawingViewGeneralDriver.DrivenMiniToolbar = miniToolBar;

@@ -9,7 +9,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.Mesh;
 
 namespace OblaLio.UserInterface
 {

@@ -572,7 +572,7 @@ namespace OblaLio.UserInterface
                 return;
             // Assumes the window implements IHasRootContext; any other window makes this cast
             // throw.
-            IHasSelection selected = ((IHasRootContext)Window).RootContext.Selection;
+            IHasSelection selected = ((IHasRootContext)Window).RootContext;
             var command = (UICommand)sender;
 
             command.Enabled = CheckBeamButtonEnabled();

@@ -129,7 +129,7 @@ namespace OblaLio.UserInterface
 
         private void endProjectedViewChainCommand_Update(object sender, EventArgs e)
         {
-            (sender as Command).Enabled = this.handler != null && handler.IsClicked;
+            (sender as UICommand).Enabled = this.handler != null && handler.IsClicked;
         }
 
         private void endProjectedViewChainCommand_Execute(object sender, UICommandEventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using OblaLio.Application.Mesher;
 
 namespace OblaLio.UserInterface
 {

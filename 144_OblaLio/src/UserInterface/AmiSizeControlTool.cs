@@ -6,7 +6,6 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Display;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.MiniToolbar;
 using OblaLio.Numeric;
 using OblaLio.Collections;
 using OblaLio.Sketch;

@@ -173,7 +173,7 @@ namespace OblaLio.UserInterface
             /// configurations module's animator does; Animate returns when the last step is done.
             /// </summary>
             public CommandAnimator(Tool tool, IAnimatedCommand command, ISession session)
-                : base(0.0, 1.0, 10, Animator.TickInterval, true)
+                : base(0.0, 1.0, 10, Animator<double>.TickInterval, true)
             {
                 this.tool = tool;
                 this.command = command;

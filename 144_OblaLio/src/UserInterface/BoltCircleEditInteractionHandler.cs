@@ -116,8 +116,8 @@ namespace OblaLio.UserInterface
                 return;
             }
 
-            IFramedEvaluation parent = this.Window.GetAnnotationParentAsFramed(true);
-            IPlane plane = this.Window.GetAnnotationPlane();
+            IFramedEvaluation parent = DynamicDatumTool.GetAnnotationParentAsFramed(this.Window, true);
+            IPlane plane = DynamicDatumTool.GetAnnotationPlane(this.Window);
             IPattern pattern;
             if (BoltCircleHelper.TryGetBoltCirclePattern(CurrentContext.Preselection, plane, out pattern))
             {

@@ -250,7 +250,7 @@ namespace OblaLio.UserInterface
             {
                 splineEvents.Vertices.Add(splineEvents.Vertices[0]);
             }
-            ISpline splineCurve = SplineHandler.GetSplineCurve(splineEvents.Vertices);
+            ISpline splineCurve = SplineHandler.GetSplineCurve(splineEvents.Vertices, null, null);
             // Could not create spline curve.
             if ((splineCurve == null) || (splineCurve.FindSelfIntersections(splineCurve.GetInterval()).Count > 0))
             {

@@ -272,7 +272,7 @@ namespace OblaLio.UserInterface
       BrokenViewTool activeBrokenViewTool = BrokenViewTool.ActiveBrokenViewTool;
       if (activeBrokenViewTool == null)
         return;
-      OptionsPanelHelper.ExecuteSetValueCommand<SetBrokenViewToolDefaultGapCommand>((ITool) activeBrokenViewTool, sender, activeBrokenViewTool.DefaultGapText, BrokenViewTool.disableScaleCommandExecute);
+      OptionsPanelHelper.ExecuteSetValueCommand<SetBrokenViewToolDefaultGapCommand>(activeBrokenViewTool, sender, activeBrokenViewTool.DefaultGapText, BrokenViewTool.disableScaleCommandExecute);
     }
 
     private static void AttachHandlersToSetDefaultGapCombo()

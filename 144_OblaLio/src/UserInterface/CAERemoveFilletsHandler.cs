@@ -19,7 +19,7 @@ namespace OblaLio.UserInterface
     /// support edge is clicked.
     /// </summary>
     [UsedImplicitly]
-    [InteractionHandler(typeof(CAERemoveFilletsTool))]
+    [InteractionHandler(typeof(CaeRemoveFilletsTool))]
     class CaeRemoveFilletsHandler : BaseRemoveHandler, ICustomRender
     {
         public static readonly double DefaultWidthProportion = 0.6;

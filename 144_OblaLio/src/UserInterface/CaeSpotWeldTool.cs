@@ -1624,13 +1624,13 @@ namespace OblaLio.UserInterface
                         }
                         // validate the secondary and primary selections:
                         bool baseFacesHaveCommonViewAtModelContext =
-                                SpotWeldWorkflowManager.TryGetCommonSpotWeldReferenceSpace(
+                                SpotWeldToolInitialState.TryGetCommonSpotWeldReferenceSpace(
                                     secondarySelection,
                                     out IList<IEvaluation> normalizedSecondarySelections,
                                     out IDrawingView secondaryView);
 
                         bool matingFacesHaveCommonViewAtModelContext =
-                            SpotWeldWorkflowManager.TryGetCommonSpotWeldReferenceSpace(
+                            SpotWeldToolInitialState.TryGetCommonSpotWeldReferenceSpace(
                                 selections,
                                 out IList<IEvaluation> normalizedSelections,
                                 out IDrawingView primaryView);

@@ -15,7 +15,7 @@ namespace OblaLio.UserInterface
 	/// mouse move rebuilds the plane and reapplies the preview command.
 	/// </summary>
 	public class CrossSectionViewToolPositioningCuttingPlaneState : AbstractMouseInteractionHandler,
-		CalleLinCrossSectionStateHandle
+		CalleLinCrossSectionStateHandle, ISelectionPostFilter
 	{
 		CalleLinCrossSectionWorkflowManager manager;
 		private ILine cursorRay;

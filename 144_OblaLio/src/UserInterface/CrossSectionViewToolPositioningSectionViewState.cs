@@ -11,7 +11,7 @@ namespace OblaLio.UserInterface
 	/// sheet until a click places it.
 	/// </summary>
 	public class CrossSectionViewToolPositioningSectionViewState : AbstractMouseInteractionHandler,
-		CalleLinCrossSectionStateHandle, IDrawingInteractionHandler
+		CalleLinCrossSectionStateHandle, IDrawingInteractionHandler, ISelectionPostFilter
 	{
 		CalleLinCrossSectionWorkflowManager manager;
 		private Point3D cursorPosition;

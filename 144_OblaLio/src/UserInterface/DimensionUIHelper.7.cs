@@ -329,12 +329,12 @@ namespace OblaLio.UserInterface
                 // treated as a name. Later strings are evaluated as expressions.
                 Session.ApplicationContext.SuperSketchContext.IsDimensionNameOnEdit = false;
 
-                IInteractionContext context = ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext;
+                IRootContext context = ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext;
                 EditDimensionNameCommand.Execute(context, userString, dim);
             }
             else
             {
-                IInteractionContext context = ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext;
+                IRootContext context = ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext;
                 EvaluateDimensionExpressionCommand.Execute(context, userString, dim);
             }
         }

@@ -215,7 +215,7 @@ namespace OblaLio.UserInterface
             // from mouse movement are left to MouseMoved.
             if (preselectionBeforeMouseWheel != rootContext.Preselection && preselectionBeforeMouseWheel !=null && rootContext.Preselection != null)
             {
-                var preselection = rootContext.PreselectionPoint;
+                var preselection = rootContext.PreselectionPoint.Target;
                 if (command.SetDestination(preselection, null))
                     ((IHostWindow)Window).Session.ApplyCommand(command);
             }

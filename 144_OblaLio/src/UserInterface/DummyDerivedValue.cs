@@ -50,5 +50,55 @@ namespace OblaLio.UserInterface
         {
             return valueInfo;
         }
+
+        /// <summary>
+        /// Equal to another fixed value of the same value and value info.
+        /// </summary>
+        protected override bool EqualData(IDerivedValue<TValue> other)
+        {
+            var dummy = other as DummyDerivedValue<TValue>;
+            return dummy != null && EqualityComparer<TValue>.Default.Equals(value, dummy.value) && valueInfo == dummy.valueInfo;
+        }
+
+        /// <summary>
+        /// A fixed value is valid in any document.
+        /// </summary>
+        public override bool IsValid(IDocument doc)
+        {
+            return true;
+        }
+
+        public override bool IsDependentOn(IEvaluation eval)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Fixed values are not combined (as the geometry derived value).
+        /// </summary>
+        public override System.Func<TValue, TValue, TValue> Aggregator
+        {
+            get { return null; }
+        }
+
+        /// <summary>
+        /// Nothing to remap or freeze: the copy is this value.
+        /// </summary>
+        public override bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedValue<TValue> copy)
+        {
+            copy = this;
+            return true;
+        }
+
+        public override bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedValue<TValue> copy)
+        {
+            copy = this;
+            return true;
+        }
+
+        public override IDerivedValue<TValue> GetFrozenCopy(IEvalContext context, System.Predicate<IEvaluation> freezePredicate)
+        {
+            return this;
+        }
     }
 }

@@ -198,7 +198,7 @@ namespace OblaLio.UserInterface
                             // is dropped.
                             if (that is not {AllowSSDatum: false} || !Window.ActiveDatum.GetChildren<IDCMSketchCurveContainer>().Any())
                             {
-                                SectionPlane plane = SectionPlane.Create(NativeContextHelper.GetNativeEvalSpace(((IHasRootContext)this.Window).RootContext, (IEvaluation)this.Window.ActiveDatum),
+                                ISectionPlane plane = SectionPlane.Create(NativeContextHelper.GetNativeEvalSpace(((IHasRootContext)this.Window).RootContext, (IEvaluation)this.Window.ActiveDatum),
                                     ((IPlanarEvaluation)this.Window.ActiveDatum).Plane);
                                 ShowSectionCommand.Execute(Window, true, plane, false);
                             }

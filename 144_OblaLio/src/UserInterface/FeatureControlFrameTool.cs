@@ -14,7 +14,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// Represents a tool for adding a Feature Control Frame symbol to a drawing view, followed by two datum reference frames if required.
     /// </summary>
-    public class FeatureControlFrameTool : WindowTool, IHasExpandedHudViewModelInfo, IHasToolOptions, ISelectionPostFilter, IHasToolProperties, IToolGuide, IMiniToolbar, ICustomSelection
+    public class FeatureControlFrameTool : WindowTool, IHasExpandedHudViewModelInfo, IHasToolOptions, ISelectionPostFilter, IHasToolProperties, IToolGuide, IMiniToolbar, ICustomSelection, IHasToolHints
     {
         #region OptionsPanel
         FeatureControlFrameToolAttachmentTechniqueOptionsPanelGroup attachmentTechniqueOptionsGroup;

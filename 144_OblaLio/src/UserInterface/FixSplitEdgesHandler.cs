@@ -256,6 +256,15 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// A fix of picked geometry: the picked edge points are the split points (IsValidSelection
+        /// takes edge points and nominal edges).
+        /// </summary>
+        protected override IFixCommand Fix(ICollection<SelectionPoint> selectionPoints)
+        {
+            return Fix(selectionPoints, SelectionPoint.Evaluations(selectionPoints).OfType<IEdgePoint>().ToList());
+        }
+
+        /// <summary>
         /// Uses the current filters, so a fix matches what the search applied.
         /// </summary>
         public IFixCommand Fix(ICollection<SelectionPoint> selectionPoints, ICollection<IEdgePoint> edgePoint)

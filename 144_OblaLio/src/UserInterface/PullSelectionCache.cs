@@ -729,6 +729,14 @@ namespace OblaLio.UserInterface
             }
         }
 
+        /// <summary>
+        /// The edges of the secondary selection, as SecondarySelectedFaces gives its faces.
+        /// </summary>
+        public ICollection<INominalEdge> SecondarySelectedEdges
+        {
+            get { return ToolHelper.GetSelectedEdges(this.SecondarySelection); }
+        }
+
         public ICollection<INominalBody> SelectedBodies
         {
             get
