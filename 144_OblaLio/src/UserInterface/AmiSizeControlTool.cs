@@ -6,7 +6,6 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Display;
 using OblaLio.Commands;
 using OblaLio.Geometry;
-using OblaLio.MiniToolbar;
 using OblaLio.Numeric;
 using OblaLio.Collections;
 using OblaLio.Sketch;
@@ -407,7 +406,7 @@ namespace OblaLio.UserInterface
 
             var inputs = GetCurrentEdgeSizeInputs();
             inputs.Behavior = Handler.Behavior;
-            var copyBias = Handler.EdgeBiasToolOptionsGroup != null && Handler.EdgeBiasToolOptionsGroup.CopyToParallel == BlockEdgeCopyToParallel.Copy;
+            var copyBias = Handler.EdgeBiasToolOptionsGroup != null && Handler.EdgeBiasToolOptionsGroup.CopyToParallel == OblaLio.BlockModeler.BlockEdgeCopyToParallel.Copy;
             // Commands act on the master occurrences of the block edges, not on each occurrence.
             var master = Occurrence.GetMasters(blockEdges);
             return new BlockEdgeMeshParamsCommand(Window, master, inputs, copyBias, null, 0);
