@@ -930,5 +930,13 @@ namespace OblaLio
 
             return null;
         }
+
+        /// <summary>
+        /// The plane through the origin with the given normal.
+        /// </summary>
+        public static IPlane CreatePlane( Point3D origin, Direction normal )
+        {
+            return new Plane( origin, normal );
+        }
     }
 }

@@ -146,6 +146,12 @@ namespace OblaLio.Numeric
             return Format(value, units, true, options);
         }
 
+        /// <summary>As Format with the options, in the units of the context that holds them.</summary>
+        public static string Format(double value, IHasUnits hasUnits, FormatOptions options)
+        {
+            return Format(value, hasUnits.Units, options);
+        }
+
         /// <summary>
         /// The length as the first-commit callers of older documents' texts ask for it (dimension
         /// texts before V37, bill of materials values up to 16 R1): with the unit symbol when

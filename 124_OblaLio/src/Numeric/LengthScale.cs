@@ -23,5 +23,10 @@ namespace OblaLio.Numeric
         None,
         // The open command's spelling: a range only the modeler's small-units modelling handles.
         ModelerOnly = Small,
+        // The measure tool's spellings (144 MeasureToolOptionsPanelGroup): its English branch lists
+        // the small range's units (mils, nanometers, micrometers), its Metric branch the large
+        // range's (feet, miles, meters, kilometers).
+        English = Small,
+        Metric = Large,
     }
 }

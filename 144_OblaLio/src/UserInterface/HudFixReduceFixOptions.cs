@@ -24,10 +24,10 @@ namespace OblaLio.UserInterface
 
         public void AddInputControls(IDynamicToolOptionsPanel extend)
         {
-            IDynamicToolOptionsPanelGroup innerGroup = extend.CreateGroup(enableCriteria: true);
+            IDynamicToolOptionsPanelGroup innerGroup = extend.CreateGroup(true);
 
             IOptionGroup labelContainer =
-                CreateItemContainer(OptionGroupOrientation.Vertical, allowScroll: false);
+                CreateItemContainer(OptionGroupOrientation.Vertical, false);
 
             // The label container collects the title, a spacer and the slider row, so the title
             // sits above the slider.
@@ -36,7 +36,7 @@ namespace OblaLio.UserInterface
             labelContainer.SubItems.Add(CreateVerticalSpacer(3));
 
             IOptionGroup sliderContainer;
-            sliderContainer = innerGroup.CreateItemContainer(OptionGroupOrientation.Horizontal, allowScroll: false);
+            sliderContainer = innerGroup.CreateItemContainer(OptionGroupOrientation.Horizontal, false);
 
             // Starts at 19, which falls in the 10–19 band, so the initial image must be the Grid3
             // icon set just below.

@@ -31,10 +31,10 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void AddInputControls(IDynamicToolOptionsPanel extend, FixSmallFacesHandler handler)
         {
-            IDynamicToolOptionsPanelGroup innerGroup = extend.CreateGroup(enableCriteria: true);
+            IDynamicToolOptionsPanelGroup innerGroup = extend.CreateGroup(true);
 
             IOptionGroup container =
-                innerGroup.CreateItemContainer(OptionGroupOrientation.Vertical, allowScroll: false);
+                innerGroup.CreateItemContainer(OptionGroupOrientation.Vertical, false);
 
             //---MAX AREA---
             //"max area" label

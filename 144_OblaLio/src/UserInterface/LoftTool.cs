@@ -47,6 +47,20 @@ namespace OblaLio.UserInterface
         private readonly UICommand pullCutCommand;
         private readonly UICommand pullIndependentCommand;
 
+        /// <summary>
+        /// The blend starts with the default loft options, picking profiles; the merge choices are
+        /// the pull tool's add, cut and independent commands.
+        /// </summary>
+        public LoftTool(IInteractionWindow window)
+            : base(window)
+        {
+            this.loftOptions = new UILoftOptions();
+            this.mode = LoftTool.ToolMode.PickingProfiles;
+            this.pullAddCommand = UICommandManager.Instance.GetUICommand("PullAdd");
+            this.pullCutCommand = UICommandManager.Instance.GetUICommand("PullCut");
+            this.pullIndependentCommand = UICommandManager.Instance.GetUICommand("PullIndependent");
+        }
+
         internal void ResetGraphics()
         {
             if (this.graphics != null)
@@ -691,7 +705,7 @@ namespace OblaLio.UserInterface
 				if (targetEvaluation is ISketchCurve)
 				{
 					List<ISketchCurve> visitedCurves = new List<ISketchCurve>();
-					ISketchCurve[] tangentChain = SketchLoopHelper.GetTangentChain(targetEvaluation as ISketchCurve, visitedCurves, out int chainCount);
+					ICollection<ISketchCurve> tangentChain = SketchLoopHelper.GetTangentChain(targetEvaluation as ISketchCurve, visitedCurves, out int chainCount);
 					foreach (ISketchCurve targetEval in tangentChain)
 					{
 						selectionHitList.Add(new SelectionHit(targetEval, selectionHit.ApproximatePoint, selectionHit.DistanceAlong));
@@ -1490,7 +1504,7 @@ namespace OblaLio.UserInterface
                 int curveIndex = -1;
                 double param = 0.0;
                 Point3D projected = selectedPoint.Point;
-                List<BlendPoint> sectionPoints = section.Points;
+                IList<BlendPoint> sectionPoints = section.Points;
                 for (int i = 0; i < section.Profile.Count; i++)
                 {
                     ITrimmedCurve trimmedCurve = section.Profile[i];
@@ -1500,7 +1514,7 @@ namespace OblaLio.UserInterface
                     {
                         trimmedCurve = TrimmedCurve.Create(trimmedCurve, section.Matrix);
                     }
-                    List<Point3D> polyline = trimmedCurve.GetPolyline(PolylineAccuracy.Max);
+                    Point3D[] polyline = trimmedCurve.GetPolyline(PolylineAccuracy.Max);
                     CurveHelper.SelectClosestSegmentFromPolyline(polyline, ray, out point);
                     ICurveEvaluation curveEvaluation = trimmedCurve.ProjectPoint(point);
                     point = curveEvaluation.Point;

@@ -3015,7 +3015,7 @@ namespace OblaLio.UserInterface
       IEnumerable<SelectionPoint> firstFilter = selection.Where(eval => ((ISelectionPostFilter)this).IsValid(eval, false)).Select(eval => new SelectionPoint(eval));
       MassToolAltSelectMode? altSelectMode = CurrentContext.SecondarySelection.Count == 1 ? MassToolAltSelectMode.SelectDatumPlane : (MassToolAltSelectMode?)null;
 
-      return FilterSelections(firstFilter, CurrentContext, altSelectMode);
+      return SelectionPoint.Evaluations(FilterSelections(firstFilter, CurrentContext, altSelectMode));
     }
 
     /// <summary>

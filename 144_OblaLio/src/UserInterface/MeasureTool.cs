@@ -1335,7 +1335,7 @@ namespace OblaLio.UserInterface
 
                     if (sketchCurve.TrimmedCurve.IsGeometry<ICircle>() || sketchCurve.TrimmedCurve.IsGeometry<IEllipse>())
                     {
-                        point = sketchCurve.TrimmedCurve.Curve.Origin;
+                        point = ((IHasOrigin)sketchCurve.TrimmedCurve.Curve).Origin;
                         return true;
                     }
                 }

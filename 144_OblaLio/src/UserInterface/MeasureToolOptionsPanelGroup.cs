@@ -11,6 +11,46 @@ namespace OblaLio.UserInterface
         private ISpinInputOption lengthPrecisionOverride;
         private ISpinInputOption angularPrecisionOverride;
         private IComboOption<string> unitsOverride;
+
+        /// <summary>
+        /// Length and angular precision (0 to 8 digits) and the units of the document's length
+        /// range: the small range offers mils, nanometers, micrometers and millimeters, the large
+        /// one feet, miles, meters and kilometers, the standard one the units in the order
+        /// GetCurrentUnitOverride indexes them. The measure tool passes true for isMeasureTool and
+        /// the mass properties tool false; both get the same inputs.
+        /// </summary>
+        public MeasureToolOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive, bool isMeasureTool, bool isLengthScaleSmall, bool isLengthScaleLarge)
+            : base(panel)
+        {
+            unitSymbols.Clear();
+            if (isLengthScaleSmall)
+            {
+                unitSymbols.Add(Resources.UnitsMils);
+                unitSymbols.Add(Resources.UnitsNanometers);
+                unitSymbols.Add(Resources.UnitsMicrometers);
+                unitSymbols.Add(Resources.UnitsMillimeters);
+            }
+            else if (isLengthScaleLarge)
+            {
+                unitSymbols.Add(Resources.UnitsFeet);
+                unitSymbols.Add(Resources.UnitsMiles);
+                unitSymbols.Add(Resources.UnitsMeters);
+                unitSymbols.Add(Resources.UnitsKilometers);
+            }
+            else
+            {
+                unitSymbols.Add(Resources.UnitsInches);
+                unitSymbols.Add(Resources.UnitsFeet);
+                unitSymbols.Add(Resources.UnitsFeetAndInches);
+                unitSymbols.Add(Resources.UnitsMillimeters);
+                unitSymbols.Add(Resources.UnitsCentimeters);
+                unitSymbols.Add(Resources.UnitsMeters);
+            }
+
+            lengthPrecisionOverride = CreateIntegerSpinInput(SubItems, () => Resources.Precision, hasIsActive, 0, 0, 8);
+            angularPrecisionOverride = CreateIntegerSpinInput(SubItems, () => Resources.AngularPrecision, hasIsActive, 1, 0, 8);
+            unitsOverride = CreateComboInput(SubItems, () => Resources.Units, unitSymbols, hasIsActive, 2);
+        }
         protected override string HeaderText
         {
             get { return Resources.Display; }

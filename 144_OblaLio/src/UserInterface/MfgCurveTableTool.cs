@@ -44,6 +44,19 @@ namespace OblaLio.UserInterface
 
 		private MeasureHighlightHandle highlightHandle;
 
+		/// <summary>
+		/// Starts with the interactive table type, a largest chord deviation of 0.1 mm (0.0001 m) for
+		/// snapshot tables, and Z, the spindle axis of turning, as the turning axis.
+		/// </summary>
+		public MfgCurveTableTool(IInteractionWindow window)
+			: base(window)
+		{
+			this.lineFitTolerance = new TextInputPersistentToolOption("MfgCurveTableLineFitTolerance", 0.0001);
+			this.tableType = new PersistentToolOption<TableType>("MfgCurveTableType", TableType.Interactive);
+			this.turningAxis = new PersistentToolOption<MfgCurveTableTurningAxis>("MfgCurveTableTurningAxis", MfgCurveTableTurningAxis.Z);
+			this.mfgCurveTableHandler = new MfgCurveTableHandler(window, this);
+		}
+
 		internal double LineFitTolerance
 		{
 			get { return lineFitTolerance.CurrentValue; }
@@ -893,6 +906,23 @@ namespace OblaLio.UserInterface
 			private readonly INumericInputOption maxCordDeviation;
 			private readonly IEnumComboOption<MfgCurveTableTurningAxis> turningAxisInput;
 
+			/// <summary>
+			/// The table type choice (the tool's MfgTableTypeInteractive and MfgTableTypeSnapShot
+			/// commands), the largest chord deviation of a snapshot table and the turning axis of an
+			/// interactive one; the tool shows each input only for its table type.
+			/// </summary>
+			public MfgCurveTableTypeOptionsGroup(IDynamicToolOptionsPanel panel, MfgCurveTableTool tool)
+				: base(panel)
+			{
+				int index = 0;
+				SubItems.Add(CreateLabel(() => Resources.MfgCrvTableOptionsTableTypeLabel));
+				foreach (ICheckBoxOption radioButton in CreateRadioButtons(new[] { "MfgTableTypeInteractive", "MfgTableTypeSnapShot" }))
+					SubItems.Add(radioButton);
+				this.maxCordDeviation = CreateTextInput(SubItems, OptionValueType.Distance, () => Resources.MfgCrvTableOptionsDeviationLabel, tool, index++);
+				this.turningAxisInput = CreateEnumComboInput<MfgCurveTableTurningAxis>(SubItems, () => Resources.Axis,
+					new System.ComponentModel.EnumConverter(typeof(MfgCurveTableTurningAxis)), tool, index++);
+			}
+
 			protected override string HeaderText
 			{
 				get { return Resources.GeneralOptionsGroup; }
@@ -925,6 +955,19 @@ namespace OblaLio.UserInterface
 			private readonly IDynamicToolOptionsPanel panel;
 
 			private static readonly string[] unitSymbols;
+
+			/// <summary>
+			/// Length and angular precision (0 to 8 digits) and the units, as the measure tool's
+			/// display options give them.
+			/// </summary>
+			public MfgCurveTableToolOptionsGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+				: base(panel)
+			{
+				this.panel = panel;
+				this.lengthPrecisionOverride = CreateIntegerSpinInput(SubItems, () => Resources.Precision, hasIsActive, 0, 0, 8);
+				this.angularPrecisionOverride = CreateIntegerSpinInput(SubItems, () => Resources.AngularPrecision, hasIsActive, 1, 0, 8);
+				this.unitsOverride = CreateComboInput(SubItems, () => Resources.Units, unitSymbols, hasIsActive, 2);
+			}
 
 			static MfgCurveTableToolOptionsGroup()
 			{

@@ -41,6 +41,20 @@ namespace OblaLio.UserInterface
         private readonly bool referenceReversed;
 
         /// <summary>
+        /// The handle pulls along the face's normal. A first- or second-face baseline holds that
+        /// face still (a fixed reference); any other baseline moves both faces, so an entered
+        /// thickness is shared between them. The initial offset is the thickness when the pull starts.
+        /// </summary>
+        public ModifyThinHandle(IInteractionWindow window, Geometry.Point3D location, INominalFace nomFace, Geometry.IFrame frame, IOffsetRelationship relationship)
+            : base(window, location, nomFace, null, frame, null)
+        {
+            this.relationship = relationship;
+            referenceFixed = relationship.Baseline == OffsetRelationshipBaseline.FirstFace || relationship.Baseline == OffsetRelationshipBaseline.SecondFace;
+            referenceReversed = relationship.IsReversed;
+            initialOffset = System.Math.Abs(relationship.Offset);
+        }
+
+        /// <summary>
         /// Render handle
         /// </summary>
         public override bool Render(IGraphics render, double pixelSize, bool highLight)

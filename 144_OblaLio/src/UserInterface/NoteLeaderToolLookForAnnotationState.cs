@@ -15,7 +15,7 @@ using Sketch = OblaLio.Sketch;
 
 namespace OblaLio.UserInterface
 {
-    internal class NoteLeaderToolLookForAnnotationState : AbstractMouseInteractionHandler, IUIHandleState
+    internal class NoteLeaderToolLookForAnnotationState : AbstractMouseInteractionHandler, IUIHandleState, ISelectionPostFilter
     {
         public bool NeedsProtectionFromDisappearingPlane => true;
 
@@ -24,7 +24,7 @@ namespace OblaLio.UserInterface
             // State is reset before the command is aborted, so the abort never runs against this
             // state with its annotation plane gone.
             manager.MoveToState(new NoteLeaderToolInitialState(Window));
-            Session.Current.AbortCommand(recomputeEval: false, forceShowMessage: false);
+            Session.Current.AbortCommand();
         }
 
         #region IDragHandler
@@ -421,7 +421,7 @@ namespace OblaLio.UserInterface
             {
                 // With no bend points there is nothing to build, so the pending preview is
                 // discarded.
-                Session.Current.AbortCommand(recomputeEval: false, forceShowMessage: false);
+                Session.Current.AbortCommand();
             }
             if (manager.IsNested)
             {
@@ -454,7 +454,7 @@ namespace OblaLio.UserInterface
                 // that case the nested run still exits and does not abort.
                 if (this.clickPointList.Count == 0 && complete == false)
                 {
-                    Session.Current.AbortCommand(recomputeEval: false, forceShowMessage: false);
+                    Session.Current.AbortCommand();
                 }
                 else
                 {
@@ -466,7 +466,7 @@ namespace OblaLio.UserInterface
 
             if (this.clickPointList.Count == 0 && complete == false)
             {
-                Session.Current.AbortCommand(recomputeEval: false, forceShowMessage: false);
+                Session.Current.AbortCommand();
             }
             
             return true;

@@ -188,6 +188,14 @@ namespace OblaLio.UserInterface {
             private readonly IList<BlendPoint> colliders;
             private readonly IList<IUILoftSection> sections;
             private readonly IList<int> indexes;
+
+            // A collision point starts with the one blend point that found the location empty.
+            public CollisionPoint(BlendPoint point, int index, IUILoftSection section) {
+                colliders = new List<BlendPoint> { point };
+                indexes = new List<int> { index };
+                sections = new List<IUILoftSection> { section };
+            }
+
             public IList<IUILoftSection> Sections {
                 get { return sections; }
             }
@@ -213,6 +221,18 @@ namespace OblaLio.UserInterface {
         private readonly IList<IUILoftSection> loftSections;
         private BlendPoint selectedPoint;
         private static Point3D? projectedPoint = null;
+
+        // The handle works on the sections of the puller's loft set; their points' collisions are
+        // found at once, so the first render shows them.
+        public BlendHandle(IInteractionWindow window, LoftSet loftSet)
+            : base(window) {
+            this.loftSet = loftSet;
+            loftSections = loftSet.Sections;
+            collisionDictionary = new Dictionary<BlendPoint, CollisionPoint>();
+            collisionPoints = new List<CollisionPoint>();
+            CalculateCollisions();
+        }
+
         private IUILoftSection selectedSection;
         private static int prehilitedBlendPoint = -1;
         private static IUILoftSection prehilitedSection = null;

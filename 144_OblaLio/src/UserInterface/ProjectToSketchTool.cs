@@ -146,7 +146,7 @@ namespace OblaLio.UserInterface
       {
         if (skipPoints) return null;
       }
-      else if (curve.IsTiny(Accuracy.LengthAccuracy))
+      else if (TrimmedCurve.IsTiny(curve, Accuracy.LengthAccuracy))
         return null;
 
       return OblaLio.Modeler.ProjectionHelper.ProjectTrimmedCurve(TrimmedCurve.Create(curve, trans), projectionPlane);
@@ -310,7 +310,7 @@ namespace OblaLio.UserInterface
           BodyWithTransformation bodyAndTransformation = null;
 
           // Determine the view direction.
-          if ((-g.ScreenDirZ).Dot(curPlane.Direction) < 0.0)
+          if (Vector.Dot(-g.ScreenDirZ, curPlane.Direction) < 0.0)
             curPlane = curPlane.Reverse();
 
           Matrix planeOffset = Matrix.CreateTransformToFrame(
@@ -726,7 +726,7 @@ namespace OblaLio.UserInterface
           EmptyCollection<ISketchCurve>.Default, WantEdgeCategory, OutlineOnly, SkipEdgesThatProjectAsPoints);
         ProjectToSketchCommand dp = new ProjectToSketchCommand(this.Window.RootContext,
           this.CurrentContext, this,
-          selection, this.Options, EmptyCollection<ISketchCurve>.Default);
+          selection, (ProjectToSketchOptions)this.Options, EmptyCollection<ISketchCurve>.Default);
         Session.Current.ExecuteCommand(dp);
       }
       else if (selectionChangingEventArgs.SelectionMethod == UserInputSelectionMethod.ClickOnLoop)
@@ -767,7 +767,7 @@ namespace OblaLio.UserInterface
           options, WantEdgeCategory, OutlineOnly, SkipEdgesThatProjectAsPoints);
         ProjectToSketchCommand dp = new ProjectToSketchCommand(this.Window.RootContext,
           this.CurrentContext,
-          this, selectionChangingEventArgs.NewSelections.Evaluations.Copy(), this.Options, options);
+          this, selectionChangingEventArgs.NewSelections.Evaluations.Copy(), (ProjectToSketchOptions)this.Options, options);
         Session.Current.ExecuteCommand(dp);
 
         ICollection<ISketchCurve> results = dp.CreatedOrModifiedCurves;
@@ -810,7 +810,7 @@ namespace OblaLio.UserInterface
             ProjectToSketchCommand dp = new ProjectToSketchCommand(this.Window.RootContext,
               this.CurrentContext,
               this, selectionChangingEventArgs.NewSelections.Evaluations.Copy(),
-              this.Options, EmptyCollection<ISketchCurve>.Default);
+              (ProjectToSketchOptions)this.Options, EmptyCollection<ISketchCurve>.Default);
             Session.Current.ExecuteCommand(dp);
 
             this.previousResults = dp.CreatedOrModifiedCurves;
@@ -1076,7 +1076,7 @@ namespace OblaLio.UserInterface
             WantEdgeCategory, OutlineOnly, SkipEdgesThatProjectAsPoints);
           ProjectToSketchCommand dp = new ProjectToSketchCommand(this.Window.RootContext,
             this.CurrentContext, this, this.Window.RootContext.Selection,
-            this.Options, EmptyCollection<ISketchCurve>.Default);
+            (ProjectToSketchOptions)this.Options, EmptyCollection<ISketchCurve>.Default);
           Session.Current.ExecuteCommand(dp);
           firstActivation = false;
         }

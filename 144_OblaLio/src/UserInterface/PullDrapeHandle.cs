@@ -25,6 +25,17 @@ namespace OblaLio.UserInterface
         private static double draftAngle = Angle.ToRadians(10);
         double distance;
 
+        /// <summary>
+        /// The handle pulls along the face's track like any pull handle and shows the distance and
+        /// draft angle fields. The target body is the puller's: it reads it again when it builds
+        /// the draft command.
+        /// </summary>
+        public PullDrapeHandle(IInteractionWindow window, Point3D location, INominalFace nomFace, INominalBody body, IFrame frame, Direction? direction, double? forcedDistanceSnap)
+            : base(window, location, nomFace, direction, frame, forcedDistanceSnap)
+        {
+            Add(new DrapeDimension(this));
+        }
+
         public double Distance
         {
             // When there is no drag, this falls back to the distance last typed into the

@@ -44,6 +44,14 @@ namespace OblaLio.UserInterface
             Initialize(nomFace, trackDirection, forcedDistanceSnap);
         }
 
+        // The 3D handle of a face or of a sketch (CreateFor3D, CreateForSection): the track as the
+        // 3D form finds it, with the sketch flag kept.
+        private PullHandle(IInteractionWindow window, Point3D location, INominalFace nomFace, IHasFrame frame, Direction? direction, double? forcedDistanceSnap, bool isSketch)
+            : this(window, location, nomFace, direction, frame, forcedDistanceSnap)
+        {
+            this.isSketch = isSketch;
+        }
+
 
         private void Initialize(INominalFace nomFace, Direction trackDirection, double? forcedDistanceSnap)
         {

@@ -516,7 +516,7 @@ namespace OblaLio.UserInterface
             {
                 if (proxy.Anchor != null)
                 {
-                    this.AnchorPoint.SelectionPoint = new SelectionPoint(mapping(proxy.Anchor), transform * proxy.AnchorPoint);
+                    this.AnchorPoint.SelectionPoint = new SelectionPoint(mapping(proxy.Anchor), transform * proxy.AnchorPoint.Value);
                     // Clearing the cached centre forces the handles to be rebuilt around the
                     // restored anchor.
                     this.handleCenter = null;

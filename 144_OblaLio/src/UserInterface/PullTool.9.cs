@@ -395,7 +395,7 @@ namespace OblaLio.UserInterface
                                DefaultGeometryCommandOptions,
                                new List<INominalEdge>(this.SelectionCache.SelectedOrPreselectedEdges),
                                this.SelectionCache.Passengers,
-                               direction,
+                               (Direction)direction,
                                isExtrudeDirection,
                                offset,
                                symetric,

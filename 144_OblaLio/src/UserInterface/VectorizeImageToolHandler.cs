@@ -202,6 +202,23 @@ namespace OblaLio.UserInterface
         private readonly PersistentToolOption<bool> includeGreen;
         private readonly PersistentToolOption<bool> includeBlue;
 
+        /// <summary>
+        /// Border tracing on and all three channels counted to start with; the threshold is the
+        /// middle of the 0 to 255 channel range, and smoothing of 1 lets the fitted curves stray up to
+        /// two pixels (VectorizeImageCommand).
+        /// </summary>
+        public VectorizeImageToolHandler(IInteractionWindow window)
+            : base(window)
+        {
+            borderLine = new PersistentToolOption<bool>("VectorizeImageBorder", true);
+            midLine = new PersistentToolOption<bool>("VectorizeImageMidline", false);
+            threshold = new TextInputPersistentToolOption("VectorizeImageThreshold", 128);
+            smoothing = new TextInputPersistentToolOption("VectorizeImageSmoothing", 1);
+            includeRed = new PersistentToolOption<bool>("VectorizeImageUseRed", true);
+            includeGreen = new PersistentToolOption<bool>("VectorizeImageUseGreen", true);
+            includeBlue = new PersistentToolOption<bool>("VectorizeImageUseBlue", true);
+        }
+
         private bool BorderLine {
             get { return borderLine.CurrentValue; }
             set { borderLine.CurrentValue = value; } 
@@ -318,7 +335,7 @@ namespace OblaLio.UserInterface
                     Point3DTextured[] textured=Collections.CollectionHelper.ToArray(image.Points,
                         delegate(Point3DTextured point)
                         {
-                            Point3D p = transform.CreateTransformedCopy(point.Position).Value;
+                            Point3D p = transform.CreateTransformedCopy(point.Point).Value;
                             return new Point3DTextured(p.X, p.Y, p.Z, point.U, point.V);
                         });
                     CreateImageCommandInfo info=new CreateImageCommandInfo(rawData, textured, 0.8f);
@@ -379,7 +396,7 @@ namespace OblaLio.UserInterface
             if (!IsEnabled)
                 return;
 
-            image = Window.RootContext.Selection.SingleSelection as IRefImage;
+            image = Window.RootContext.SingleSelection as IRefImage;
             // Video reference images are not traced; the old preview stays until something else
             // clears it.
             if (image == null || image.IsVideo)

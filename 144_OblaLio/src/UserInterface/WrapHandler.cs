@@ -30,6 +30,20 @@ namespace OblaLio.UserInterface
 
         private readonly OverlayAppearanceTracker overlayAppearanceTracker;
 
+        /// <summary>
+        /// Imprint off and the source kept to start with; the tool's wrap command carries the
+        /// choices when the wrap completes.
+        /// </summary>
+        public WrapHandler(IInteractionWindow window, WrapTool tool)
+            : base(window)
+        {
+            Tool = tool;
+            wrapImprintOption = new PersistentToolOption<bool>("WrapImprint", false);
+            removeSourceOption = new PersistentToolOption<bool>("WrapRemoveSource", false);
+            overlayAppearanceTracker = new OverlayAppearanceTracker();
+            Step = Stage.Target;
+        }
+
         public override void InitializeToolOptions(IDynamicToolOptionsPanel optionsPanel, bool enable)
         {
             if (enable)

@@ -8,7 +8,12 @@ namespace OblaLio.UserInterface
 {
     internal class WrapTool : BaseTool<WrapHandler>, IHasHudViewModelInfo, ITreeHandler, IOverrideNoteToolActivation
     {
-        public WrapTool(IInteractionWindow window) : base(window) { }
+        public WrapTool(IInteractionWindow window) : base(window)
+        {
+            // The command starts empty: the handler's preview fills it from the selections.
+            _command = new OblaLio.Commands.WrapCommand(window, new List<IEvaluation>(), new List<IEvaluation>(), new List<ITrimmedCurve>(), false);
+            Handler = new WrapHandler(window, this);
+        }
 
         private readonly OblaLio.Commands.WrapCommand _command;
 

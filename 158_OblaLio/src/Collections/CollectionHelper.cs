@@ -29,6 +29,12 @@ namespace OblaLio.Collections
             return ListHelper.Create(items);
         }
 
+        /// <summary>A new, empty dictionary that holds several values a key.</summary>
+        public static IMultiValueDictionary<TKey, TValue> CreateMultiValueDictionary<TKey, TValue>()
+        {
+            return new MultiValueDictionary<TKey, TValue>();
+        }
+
         /// <summary>
         /// A new collection of the items of a collection. Without this overload a collection argument binds
         /// to the params form (as one item), where callers mean its items.
