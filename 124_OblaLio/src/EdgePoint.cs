@@ -631,6 +631,34 @@ namespace OblaLio
             }
             return TryGetHelper.Failed(out boundedSpatial);
         }
+
+        /// <summary>
+        /// The point of all the objects farthest along dir1, ties within length accuracy broken by
+        /// dir2, then dir3, as each object's own extreme point is found. Fails when no object gives one.
+        /// </summary>
+        public static bool TryGetExtremePoint(this IEnumerable<IHasExtremePoints> objects, Direction dir1, Direction dir2, Direction dir3, ModelerBehavior modelerBehavior, out Point3D extremePoint)
+        {
+            bool found = false;
+            extremePoint = Point3D.Origin;
+            foreach (IHasExtremePoints obj in objects)
+            {
+                Point3D point;
+                if (!obj.TryGetExtremePoint(dir1, dir2, dir3, modelerBehavior, out point))
+                    continue;
+                if (found)
+                {
+                    Vector offset = point - extremePoint;
+                    int comparison = Accuracy.CompareLength(Vector.Dot(offset, dir1), 0);
+                    if (comparison == 0) comparison = Accuracy.CompareLength(Vector.Dot(offset, dir2), 0);
+                    if (comparison == 0) comparison = Accuracy.CompareLength(Vector.Dot(offset, dir3), 0);
+                    if (comparison <= 0)
+                        continue;
+                }
+                extremePoint = point;
+                found = true;
+            }
+            return found;
+        }
     }
 
 }
