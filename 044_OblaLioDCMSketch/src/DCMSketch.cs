@@ -277,7 +277,13 @@ namespace OblaLio.DCMSketch
 		DCMStatusFrozen = dcmNodeStatusFrozen,
 		DCMStatusFixed = dcmNodeStatusFixed,
 		// The bend tool's spelling of a fully constrained (well defined) node.
-		FullyConstrained = dcmNodeStatusWellDefined
+		FullyConstrained = dcmNodeStatusWellDefined,
+		// The V18 scripting ConstraintHelper's spellings: geometry that is not over-defined is Exact,
+		// Fractional or Dependent, and only Fractional or Dependent is well defined; so Exact is the
+		// under-defined node, Fractional the well-defined one and Dependent the fixed one.
+		Exact = dcmNodeStatusUnderDefined,
+		Fractional = dcmNodeStatusWellDefined,
+		Dependent = dcmNodeStatusFixed
 	}
 
 	public enum DCMPointType

@@ -78,5 +78,39 @@ namespace OblaLio.Api.V18
                 throw new ArgumentException("The object is deleted.", argName);
             return wrapper.RawSubject;
         }
+
+        /// <summary>
+        /// Deletes the object (as V19's): with write access on the main thread, through the
+        /// program's delete of the subject.
+        /// </summary>
+        public virtual void Delete()
+        {
+            RemoteObject.Execute(Access.Write, UseThread.Main, new Task(() =>
+            {
+                OblaLio.Commands.DeleteHelper.DeleteObjects(OblaLio.Collections.Walk.Over(Unwrap("this", this)));
+            }));
+        }
+
+        /// <summary>
+        /// The wrapper of each master, in order.
+        /// </summary>
+        public static ICollection<DocObject> Wrap(ICollection<IEvaluation> subjects)
+        {
+            var result = new List<DocObject>(subjects.Count);
+            foreach (IEvaluation subject in subjects)
+                result.Add(Wrap(subject));
+            return result;
+        }
+
+        /// <summary>
+        /// The inner evaluation of each wrapper, in order (as the single form).
+        /// </summary>
+        public static ICollection<IEvaluation> Unwrap(string argName, ICollection<DocObject> wrappers)
+        {
+            var result = new List<IEvaluation>(wrappers.Count);
+            foreach (DocObject wrapper in wrappers)
+                result.Add(Unwrap(argName, wrapper));
+            return result;
+        }
     }
 }

@@ -27,6 +27,17 @@ namespace OblaLio.Api.V18
         }
 
         /// <summary>
+        /// The wrapper of each subject, in order (a null subject gives null).
+        /// </summary>
+        internal static ICollection<IDocObject> CreateWrapper(ICollection<IEvaluation> subjects)
+        {
+            var result = new List<IDocObject>(subjects.Count);
+            foreach (IEvaluation subject in subjects)
+                result.Add(CreateWrapper(subject));
+            return result;
+        }
+
+        /// <summary>
         /// The wrapper of the kind TWrapper for the subject: the one made before if it is of that
         /// kind, else a new one made by create, which then stands for the subject.
         /// </summary>

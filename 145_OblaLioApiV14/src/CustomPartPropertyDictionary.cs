@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Geometry;
-using OblaLio.NamedObjects;
-using OblaLio.NamedObjects.CustomAttributes;
 using OblaLio.Collections;
 
 

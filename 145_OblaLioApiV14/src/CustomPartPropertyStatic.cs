@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.NamedObjects;
 
 namespace OblaLio.Api.V14
 {

@@ -1,7 +1,5 @@
 using System;
 using OblaLio.Api.V14.Extensibility;
-using OblaLio.Api.V14.Geometry;
-using OblaLio.Api.V14.Modeler;
 using OblaLio.Geometry;
 using ModelerGeometry = OblaLio.Geometry;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
-using OblaLio.Api.V18.Scripting.Geometry;
 using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Collections;
@@ -15,8 +14,6 @@ using OblaLio.Geometry;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
-using Body = OblaLio.UserInterface.Body;
-using Component = OblaLio.UserInterface.Component;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

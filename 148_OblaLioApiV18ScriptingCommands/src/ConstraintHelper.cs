@@ -10,13 +10,9 @@ using OblaLio.Sketch;
 using OblaLio.DCMSketch;
 using OblaLio.Scripting;
 using OblaLio.Geometry;
-using OblaLio.Interop.DCM;
-using OblaLio.Interop.WinApi;
-using OblaLio.MeasurementModeler;
 using OblaLio.Modeler;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Dialogs;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

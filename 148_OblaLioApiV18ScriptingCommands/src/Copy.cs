@@ -5,7 +5,6 @@ using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using Body = OblaLio.UserInterface.Body;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

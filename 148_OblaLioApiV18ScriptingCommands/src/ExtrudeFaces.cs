@@ -7,15 +7,10 @@ using input = OblaLio.Api.V18.Scripting;
 using global::OblaLio.Scripting;
 using global::OblaLio.Api.V18.Scripting;
 using global::OblaLio.Api.V18.Scripting.Selection;
-using global::OblaLio.Api.V18.Scripting.Factories;
 using global::OblaLio.Api.V18.Scripting.Internal;
-using global::OblaLio.Api.V18.Scripting.Converters;
-using global::OblaLio.Api.V18.Scripting.Drawing;
-using global::OblaLio.Api.V18.Annotation;
 using global::OblaLio.Api.V18.Geometry;
 using global::OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using global::OblaLio.Api.V18.Scripting.Commands.CommandResults;
-using global::OblaLio.Api.V18.Scripting.Collections;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

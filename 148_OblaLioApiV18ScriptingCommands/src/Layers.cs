@@ -169,7 +169,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     throw new ArgumentException("MoveTo expects selections of IHasLayer type.", "selection");
                 has.Add(ev as IHasLayer);
             }
-            OblaLio.Commands.MoveToLayerCommandInitializer init = new MoveToLayerCommandInitializer((OblaLio.Commands.ICommandContext)InteractionWindow.ActiveWindow.RootContext, (ICollection<IHasLayer>)has, layer);
+            OblaLio.Commands.MoveToLayerCommandInitializer init = new MoveToLayerCommandInitializer(InteractionWindow.ActiveWindow.RootContext, (ICollection<IHasLayer>)has, layer);
             return new CommandResult(init.Execute());
         }
 

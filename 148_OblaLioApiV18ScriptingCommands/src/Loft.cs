@@ -3,7 +3,6 @@ using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Commands;
-using OblaLio.Commands.Attributes;
 using OblaLio.Commands.Script;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;

@@ -8,9 +8,7 @@ using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Api.V18.Scripting.Helpers;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
-using OblaLio.Api.V18.Scripting.Geometry;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
-using OblaLio.Api.V18.Scripting.Annotation;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
@@ -19,7 +17,6 @@ using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Structure;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Tools;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands

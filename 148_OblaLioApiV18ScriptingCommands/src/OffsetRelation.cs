@@ -8,7 +8,6 @@ using OblaLio.Api.V18.Geometry;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Selection;
-using OblaLio.Api.V18.Modeler;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Scripting;

@@ -6,8 +6,6 @@ using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.ScriptObject.V1;
 using OblaLio.UserInterface;
-using Body = OblaLio.UserInterface.Body;
-using Component = OblaLio.UserInterface.Component;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {

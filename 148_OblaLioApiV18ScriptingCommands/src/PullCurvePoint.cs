@@ -9,7 +9,6 @@ using OblaLio.Api.V18.Scripting.Internal;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.Owners;
 using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Sketch;
@@ -18,7 +17,6 @@ using Commands = OblaLio.Commands;
 using ICurvePoint = OblaLio.Sketch.ICurvePoint;
 using DirectionFactory = OblaLio.Api.V18.Geometry.Direction;
 using Line = OblaLio.Api.V18.Geometry.Line;
-using Start = OblaLio.Commands.Start;
 
 namespace OblaLio.Api.V18.Scripting.Commands {
     /// <summary>

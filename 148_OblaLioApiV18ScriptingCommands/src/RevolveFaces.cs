@@ -16,8 +16,6 @@ using OblaLio.Scripting;
 using SelectionType = OblaLio.Scripting.SelectionType;
 using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
-using OblaLio.Commands.Sketch.SketchEdit;
-using OblaLio.Commands.ModelActions;
 using OblaLio.Commands.Script;
 
 namespace OblaLio.Api.V18.Scripting.Commands

@@ -16,7 +16,6 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using OblaLio.UserInterface;
-using OblaLio.UserInterface.Dialogs;
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
@@ -153,7 +152,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 INominalBody body = selPoint.Target as INominalBody;
                 // Bodies that ThinHelper says cannot be shelled are removed from selectionPoints.
                 // Targets that are not bodies stay in the list.
-                if (body != null && !ThinHelper.CanShell(body))
+                if (body != null && !OblaLio.Commands.ThinHelper.CanShell(body))
                 {
                     selectionPoints.Remove(selPoint);
                     onlyThickSolidBodiesSelected = true;

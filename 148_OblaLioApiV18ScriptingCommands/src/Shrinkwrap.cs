@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
-using OblaLio.MeshModeler;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Commands.AdditiveManufacturing;

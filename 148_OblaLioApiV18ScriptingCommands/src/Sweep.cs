@@ -6,11 +6,8 @@ using OblaLio.Api.V18.Geometry;
 using OblaLio.Commands;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
-using OblaLio.Api.V18.Scripting.Helper;
 using OblaLio.Api.V18.Scripting.Internal;
-using OblaLio.Api.V18.Scripting.Reference;
 using OblaLio.Api.V18.Scripting.Selection;
-using OblaLio.Api.V18.Scripting.Settings;
 using OblaLio.Collections;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
@@ -20,7 +17,6 @@ using GeoDirection = OblaLio.Geometry.Direction;
 using GeoPoint = OblaLio.Geometry.Point3D;
 using GeoVector = OblaLio.Geometry.Vector;
 using ExtrudeType = OblaLio.Api.V18.Scripting.Commands.CommandOptions.ExtrudeType;
-using UnwrapHelper = OblaLio.Api.V18.Scripting.Helper.UnwrapHelper;
 using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V18.Scripting.Commands

@@ -5,7 +5,6 @@ using OblaLio.Api.V18.Geometry;
 using OblaLio.Api.V18.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V18.Scripting.Commands.CommandResults;
 using OblaLio.Api.V18.Scripting.Internal;
-using OblaLio.Api.V18.Scripting.Reference;
 using OblaLio.Api.V18.Scripting.Selection;
 using OblaLio.Collections;
 using OblaLio.Commands;

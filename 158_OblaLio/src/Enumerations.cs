@@ -696,7 +696,9 @@ namespace OblaLio
 		/// </summary>
 		Undefined = NotFound + 1,
 		// The scripting flyouts' spelling: the state a variable starts in, before anything is bound to it.
-		Default = Unbound
+		Default = Unbound,
+		// The V18 smart variable wrapper's spelling of a variable with nothing bound: Unbound.
+		Empty = Unbound
 	}
 
 	/// <summary>

@@ -516,6 +516,36 @@ namespace OblaLio.Api.V13.Unsupported
 
 
         /// <summary>
+        /// The selected bodies (the primary selection) get their missing faces found and filled
+        /// by the missing faces command; items that are not bodies are left out.
+        /// </summary>
+        private bool ExecuteMissingFaces(string[] commandStringPieces)
+        {
+            List<IEvaluation> selection, secondarySelection;
+            GetSelection(commandStringPieces[2], out selection, out secondarySelection);
+            if (selection == null)
+                return false;
+
+            List<DesignBody> bodies = new List<DesignBody>(selection.Count);
+            foreach (IEvaluation sel in selection)
+            {
+                INominalBody nomBody = sel as INominalBody;
+                if (nomBody != null)
+                    bodies.Add(DesignBody.Wrap(nomBody));
+            }
+            return bodies.Count != 0 && CloudFixMissingFacesCommand.Create(bodies);
+        }
+
+        /// <summary>
+        /// The selection field ("source ids-target ids", ids joined by '+') is the string the
+        /// volume extract command reads.
+        /// </summary>
+        private bool ExecuteVolumeExtract(string[] commandStringPieces)
+        {
+            return VolumeExtractCommand.Create(commandStringPieces[2]);
+        }
+
+        /// <summary>
         /// The primary selection is taken as edges and the secondary as faces.
         /// </summary>
         private Tuple<bool, string> ExecuteFill(string[] commandStringPieces)

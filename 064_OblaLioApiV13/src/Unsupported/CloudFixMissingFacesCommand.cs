@@ -57,7 +57,7 @@ namespace OblaLio.Api.V13.Unsupported
                         var results = new List<ICollection<INominalEdge>>();
                         // The interruptor is built with no source, so the search cannot be
                         // cancelled from here.
-                        var interruptor = new OblaLio.Commands.FindInterruptor(null);
+                        var interruptor = new OblaLio.Modeler.FindInterruptor(null);
 
                         //find the missing faces on every body
                         foreach (var items in nominalBodies)

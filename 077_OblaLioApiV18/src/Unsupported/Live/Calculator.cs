@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Unsupported.Live.Remoteness;
 using OblaLio.Collections;
 using OblaLio.SpecialResultsFoundation.Commands.Calculators;
 using OblaLio.UserInterface;
-using SpecialResultsBackend;
 
 using Point = OblaLio.Api.V18.Geometry.Point;
 

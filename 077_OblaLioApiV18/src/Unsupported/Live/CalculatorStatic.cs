@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
 using OblaLio.Api.V18.Geometry;
-using OblaLio.Api.V18.Unsupported.Live.Remoteness;
 using OblaLio.Geometry;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.Commands.Calculators;

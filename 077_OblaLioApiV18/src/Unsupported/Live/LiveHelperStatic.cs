@@ -1,4 +1,3 @@
-using OblaLio.Api.V18.Unsupported.Live.Remoteness;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Unsupported.Live

@@ -1,4 +1,3 @@
-using OblaLio.Api.V18.Unsupported.Live.Remoteness;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.Commands.Result.Display;
 using OblaLio.SpecialResultsFoundation.Presentation;
