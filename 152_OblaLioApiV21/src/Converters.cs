@@ -1,7 +1,5 @@
 using System;
-using OblaLio.Api.V21.Display;
 using OblaLio.Api.V21.Modeler;
-using OblaLio.Api.V21.Numerics;
 using OblaLio.Api.V21.Geometry;
 using Spatial = OblaLio.Api.V21.Geometry;
 #pragma warning disable 1591

@@ -829,6 +829,9 @@ namespace OblaLio.Geometry
         // The lower-case spellings the V23 scripting passes.
         u = U,
         v = V,
+        // The parameter-direction spellings the V20 unsupported methods pass.
+        UPar = U,
+        VPar = V,
         /// <summary>
         /// This is int.MinValue, so the all-bits pattern differs from U | V (3); test with
         /// equality, not bitwise masks.

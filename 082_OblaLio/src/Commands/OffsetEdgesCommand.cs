@@ -141,5 +141,26 @@ namespace OblaLio.Commands
             }
             return true;
         }
+
+        /// <summary>
+        /// Offsets the modeler edges away from their faces, as DoOffsetEdges does with natural
+        /// extensions: each edge from the first of its faces, on the solid body of the first
+        /// edge's face. The modeler's failure throws.
+        /// </summary>
+        public static void OffsetEdges(ICollection<IEdge> edges, double distance)
+        {
+            ISolidBody body = null;
+            var faceEdgeLookup = new MultiValueDictionary<IFace, IEdge>();
+            foreach (IEdge edge in edges)
+            {
+                IFace face = edge.Faces.GetFirstMember();
+                if (body == null)
+                    body = face.Body as ISolidBody;
+                faceEdgeLookup.Add(face, edge);
+            }
+
+            if (!DoOffsetEdges(body, DesignBodyType.Solid, faceEdgeLookup, distance, true, null, null))
+                throw CommandException.Create("Offset Edges");
+        }
     }
 }

@@ -138,5 +138,13 @@ namespace OblaLio.Commands
             return DefaultModeler.Modeler.CreateModel().ExtrudeSketch(trajectory, profile, null, options,
                 guides != null && guides.Count > 0 ? guides : null);
         }
+
+        /// <summary>
+        /// As the overload with options, the flag being the options' Merge.
+        /// </summary>
+        public static ISolidBody Sweep(ICollection<ITrimmedCurve> profile, List<ITrimmedCurve> paths, double depth, bool merge, List<ITrimmedCurve> guides)
+        {
+            return Sweep(profile.ToList(), paths, depth, new SweepOptions { Merge = merge }, guides);
+        }
     }
 }

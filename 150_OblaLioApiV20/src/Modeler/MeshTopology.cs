@@ -1,6 +1,5 @@
 using System;
 using OblaLio.Geometry;
-using OblaLio.Api.V20.Interop;
 
 namespace OblaLio.Api.V20.Modeler
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using OblaLio.Api.V20.Geometry;
 using OblaLio.Api.V20.Modeler;
 using Body = OblaLio.Api.V20.Modeler.Body;
-using Edge = OblaLio.Api.V20.Modeler.Edge;
 using Accuracy = OblaLio.Api.V20.Geometry.Accuracy;
 using CollectionHelper = OblaLio.Collections.CollectionHelper;
 using EmptyCollection = OblaLio.Collections.EmptyCollection<OblaLio.Api.V20.Geometry.ITrimmedCurve>;
@@ -16,6 +15,9 @@ using PullResults = OblaLio.Commands.PullResults;
 
 namespace OblaLio.Api.V20.Unsupported
 {
+    // Inside the namespace: the native glue declares a global Edge, which a file-level alias would clash with.
+    using Edge = OblaLio.Api.V20.Modeler.Edge;
+
     /// <summary>
     /// <para>By using this class you acknowledge that you are accessing unsupported APIs. 
     /// Please be aware that the implementation of these APIs may be changed or the APIs may be removed in the 

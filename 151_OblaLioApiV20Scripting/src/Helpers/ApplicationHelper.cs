@@ -12,6 +12,8 @@ namespace OblaLio.Api.V20.Scripting.Helpers
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
+    // The selected evaluation is tested against the program's part, not the API one.
+    using IPart = OblaLio.IPart;
 
     /// <summary>
     /// Class <c>ApplicationHelper</c> groups common application level scripts.

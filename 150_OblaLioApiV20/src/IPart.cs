@@ -1,0 +1,9 @@
+namespace OblaLio.Api.V20
+{
+    /// <summary>
+    /// A part, master or occurrence (as V19's is written), with what the V20 callers use.
+    /// </summary>
+    public interface IPart : IDocObject
+    {
+    }
+}
