@@ -630,7 +630,7 @@ namespace OblaLio.Commands
             IDictionary<string, IList<UdaData>> userIds;
             // Small assemblies always take the fast path; for other types the fast path is taken
             // only when FastImport is on and the folder check passes.
-            if (TranslatorHelper.Import(translator, list, fileNameWithPath, componentName, suffixAndType, flag, documentImportType == DocumentImportType.PmiOnly, false, null, false, out userIds) != TranslationStatus.OK)
+            if (TranslatorHelper.Import(translator, list, fileNameWithPath, componentName, suffixAndType, flag, documentImportType == DocumentImportType.PmiOnly, false, null, false, out userIds) != 0)
             {
                 return false;
             }

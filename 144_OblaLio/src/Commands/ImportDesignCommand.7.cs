@@ -286,7 +286,7 @@ namespace OblaLio.Commands
       using (Translator.Translator translator1 = TranslatorHelper.CreateTranslator(entry, DefaultModeler.Type, TranslatorHelper.GetTranslatorDirectory()))
       {
         IDictionary<string, IList<UdaData>> udaData;
-        if (TranslatorHelper.Import(translator1, (IList<DataArray>) dataList, file, (string) null, entry, false, false, false, (string) null, false, out udaData) == ImportFileStatus.Success)
+        if (TranslatorHelper.Import(translator1, (IList<DataArray>) dataList, file, (string) null, entry, false, false, false, (string) null, false, out udaData) == 0)
         {
           DataArray data = dataList[0];
           // TempFilesFolder is joined by plain concatenation, so it must already end with a

@@ -1146,7 +1146,7 @@ namespace OblaLio.Commands
                             }
                         }
 
-                        TranslatorResult importResult = TranslatorHelper.Import(
+                        int importResult = TranslatorHelper.Import(
                             translator,
                             imported,
                             tempInput,
@@ -1158,7 +1158,7 @@ namespace OblaLio.Commands
                             null,
                             false,
                             out fileNameToUdaDatas);
-                        if (importResult != TranslatorResult.OK)
+                        if (importResult != 0)
                             return null;
                     }
 

@@ -514,6 +514,10 @@ namespace OblaLio
 		CfdFluidDynamicsBodyForces = 222,
 		CfdAdditionalFluidGradient = 223,
 		BodyTemperature = 224,
+		// No type: the special-results tools' "no target type" (nothing is changed).
+		None = Unknown,
+		// A displacement held along Y only (the special-results edit command for it), the next free value.
+		DisplacementY = 225,
 	}
 	/// <summary>
 	/// Kinds of region a calculation can act on. Undefined is 12 rather than zero; the kinds after it
