@@ -19,7 +19,7 @@ namespace OblaLio {
         /// </summary>
         /// <param name="path">The file full path, including the filename and extension.</param>
         /// <param name="targetWindow">The target window to open the file in. If null, a new window should be created.</param>
-        void OpenFile(string path, IInteractionWindow? targetWindow);
+        void OpenFile(string path, IInteractionWindow? targetWindow = null);
 
         /// <summary>
         /// Marks this handler as the default for its extensions. Its effect when several handlers

@@ -665,7 +665,7 @@ namespace OblaLio
             }
         }
 
-        public static SaveLoadException CreateSaveException(string fileName, Exception inner)
+        public static SaveLoadException CreateSaveException(string fileName, Exception inner = null)
         {
             return new SaveLoadException(Resources.FailedToSaveDocument, fileName, inner);
         }

@@ -15,6 +15,14 @@ namespace OblaLio
             this.Undoable = undoable;            
         }
 
+        /// <summary>
+        /// An undoable empty step, as every other caller makes it.
+        /// </summary>
+        public EmptyFeatureTrackUndoStep()
+            : this(true)
+        {
+        }
+
         #region IFeatureTrackUndoStep Members
 
         public bool Undoable

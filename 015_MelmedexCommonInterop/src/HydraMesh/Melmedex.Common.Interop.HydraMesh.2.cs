@@ -260,6 +260,8 @@ namespace Melmedex.Common.Interop.HydraMesh
         MESH_FILE_TYPE_ICEM  =  6, 
         MESH_FILE_TYPE_EXT  =  7, 
         MESH_FILE_TYPE_PART_MGR  =  8, 
+        // Saved to and read from a string stream rather than a file (the file name is not used); the next value.
+        StringFile  =  9, 
     } // MeshFileTypeEnum
 
     /// <summary>

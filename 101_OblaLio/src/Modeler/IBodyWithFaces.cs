@@ -96,7 +96,7 @@ namespace OblaLio.Modeler
     /// Imprints the tool faces onto the target faces and returns one result per imprinted face.
     /// </summary>
     ICollection<IImprintFaceResult> ImprintFaces(ICollection<IFace> targetFaces,
-      IBodyWithFaces toolBody, ICollection<IFace> toolFaces, ITracker tracker);
+      IBodyWithFaces toolBody, ICollection<IFace> toolFaces = null, ITracker tracker = null);
 
     /// <summary>
     /// This method calls ImprintFaces, which requires a tool body. This method is mainly for two way imprinting of curves (like in

@@ -184,7 +184,7 @@ namespace OblaLio.Modeler
                           bool binary,
                           LoadPartOptions lbo,
                           out GeometryContainer lbr,
-                          LoadProgressTracker progressTracker);
+                          LoadProgressTracker progressTracker = null);
 
         #endregion
 

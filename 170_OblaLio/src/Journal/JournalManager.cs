@@ -14,7 +14,7 @@ namespace OblaLio.Journal
     /// <summary>
     /// The session's journal: one for the program, holding the journal actions that write and replay its lines.
     /// </summary>
-    public class JournalManager
+    public class JournalManager : IJournalManager
     {
         private static readonly JournalManager instance = new JournalManager();
 

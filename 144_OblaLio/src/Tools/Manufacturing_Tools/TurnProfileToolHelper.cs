@@ -337,7 +337,7 @@ namespace OblaLio.Tools.Manufacturing_Tools
 
             foreach (CompositeCurve kLump in kLumpCompCurves)
             {
-                IList<ICollection<ITrimmedCurve>> lumps = ListHelper.Create((kLump.TrimmedCurves));
+                IList<ICollection<ITrimmedCurve>> lumps = ListHelper.Create<ICollection<ITrimmedCurve>>((kLump.TrimmedCurves));
                 outsideSheet = DefaultModeler.Modeler.CreateModel().CreateTrimmedSheet(imprintPlane, Accuracy.LengthAccuracy, lumps, true);
 
                 // Thickening by 0.001 turns the flat sheet into a thin solid for later solid
@@ -353,7 +353,7 @@ namespace OblaLio.Tools.Manufacturing_Tools
 
             foreach (CompositeCurve wLump in wLumpCompCurves)
             {
-                IList<ICollection<ITrimmedCurve>> lumps = ListHelper.Create((wLump.TrimmedCurves));
+                IList<ICollection<ITrimmedCurve>> lumps = ListHelper.Create<ICollection<ITrimmedCurve>>((wLump.TrimmedCurves));
                 insideSheet = DefaultModeler.Modeler.CreateModel().CreateTrimmedSheet(imprintPlane, Accuracy.LengthAccuracy, lumps, true);
 
                 if (insideSheet.Thicken(0.001, ignoreMerges: true) == false)
