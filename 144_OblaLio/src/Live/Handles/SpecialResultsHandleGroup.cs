@@ -220,7 +220,7 @@ namespace OblaLio.Live.Handles
             get
             {
                 Point3D center = Frame.Origin;
-                IActiveView activeView = window.ActiveView;
+                GraphicsScene activeView = window.ActiveView;
                 Point3D closestPoint = activeView.CursorLine.ProjectPoint(center).Point;
                 double distance = Point3D.GetDistanceOfTwoPoints(center, closestPoint);
                 return distance;
