@@ -36,6 +36,8 @@ using OblaLio.Collections;
 using TypeDerivationContracts;
 using TypeDerivationContracts.Expressions;
 using TypeDerivationContracts.Namespace;
+using FeatureTrackCommandInfo = OblaLio.Commands.ScriptObject.V1.FeatureTrackCommandInfo;
+using ReplayConnectionKeyFactory = OblaLio.Commands.ScriptObject.V1.ReplayConnectionKeyFactory;
 
 namespace OblaLio
 {

@@ -39,6 +39,7 @@ using OblaLio.Commands.ScriptObject.Legacy;
 using DR = OblaLio.Drawing;
 using ScriptAPIContextManager = OblaLio.ViewModels.Script.ScriptAPIContextManager;
 using IOblaLioFeatureTrackBlockViewModel = OblaLio.ViewModels.Script.IOblaLioFeatureTrackBlockViewModel;
+using FeatureTrackCommandInfo = OblaLio.Commands.ScriptObject.V1.FeatureTrackCommandInfo;
 using InsertBlockCommand = OblaLio.Scripting.Replay.Commands.InsertBlockCommand;
 using RemoveBlockAction = OblaLio.Scripting.Replay.Commands.RemoveBlockAction;
 #endregion

@@ -1188,6 +1188,11 @@ namespace OblaLio.ViewModels.Script
 
         public IOblaLioFeatureTrackManger FeatureTrackManager { get; }
 
+        /// <summary>
+        /// True when the block carries import data.
+        /// </summary>
+        public bool HasData => ImportData != null;
+
         public virtual ImportFilePersistenceData ImportData
         {
             get

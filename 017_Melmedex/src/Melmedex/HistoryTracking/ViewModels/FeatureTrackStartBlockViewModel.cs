@@ -213,7 +213,7 @@ namespace Melmedex.HistoryTracking.ViewModels
     {
       Options.Clear();
       Options.Add(
-        Session.Current.ScriptingContext.InitializeStartBlockLegacy( JournalId, this )
+        (Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel)Session.Current.ScriptingContext.InitializeStartBlockLegacy( JournalId, this )
       );
     }
   }

@@ -24,7 +24,7 @@ namespace Melmedex.HistoryTracking.ViewModels
     IFeatureTrackBlockViewMoniker NextBlockId { get; set; }
     IFeatureTrackBlockViewMoniker PreviousBlockId { get; set; }
     IFeatureTrackBlockViewMoniker ParentId { get; set; }
-    IParameterTracker ImportData { get; }
+    OblaLio.Commands.ImportFilePersistenceData ImportData { get; }
     bool HasData { get; }
     Image Image { get; set; }
 

@@ -87,7 +87,7 @@ namespace OblaLio.ViewModels.Script
             // If the adapter returns null, Options stays empty and no editor is shown.
             if (obj != null)
             {
-                Options.Add(obj);
+                Options.Add((Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel)obj);
             }
         }
 

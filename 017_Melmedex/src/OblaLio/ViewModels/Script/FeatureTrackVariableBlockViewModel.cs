@@ -177,7 +177,7 @@ namespace OblaLio.ViewModels.Script
                 {
                     object viewModel = OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptUiAdapter.CreateParameterViewModel(param, this, true, Context);
                     if (viewModel != null)
-                        this.Options.Add(viewModel);
+                        this.Options.Add((Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel)viewModel);
                 }
             }
             else
@@ -186,7 +186,7 @@ namespace OblaLio.ViewModels.Script
 
                 object viewModel = OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptUiAdapter.CreateParameterViewModel(info.Parameter.Parameter, this, false, FeatureTrackManager.Context);
                 if (viewModel != null)
-                    this.Options.Add(viewModel);
+                    this.Options.Add((Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel)viewModel);
             }
         }
 
