@@ -168,8 +168,8 @@ namespace OblaLio.UserInterface
 			int[] facets = null;
 			int[] preFacets = null;
 
-			connectedMesh.FloodFillFromMeshPoint(hitInfo.FacetIndex, maxAngle, nearestOnly, false, ref facets,
-				ref preFacets);
+			connectedMesh.FloodFillFromMeshPoint(hitInfo.FacetIndex, maxAngle, nearestOnly, false, out facets,
+				out preFacets);
 
 			if ((facets == null) || (facets.Length == 0))
 			{

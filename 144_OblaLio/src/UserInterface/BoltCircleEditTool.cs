@@ -16,7 +16,7 @@ namespace OblaLio.UserInterface
     private DynamicPropertyList[] proxyProperties = new DynamicPropertyList[0];
 
     public BoltCircleEditTool(IInteractionWindow window)
-      : base(window, (AnnotationsInteractionHandler) new BoltCircleEditInteractionHandler(window))
+      : base(window, (AnnotationsEditInteractionHandler) new BoltCircleEditInteractionHandler(window))
     {
     }
 

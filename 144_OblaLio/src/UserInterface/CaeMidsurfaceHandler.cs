@@ -1225,7 +1225,7 @@ namespace OblaLio.UserInterface
             double? value = null;
             foreach (INominalFace adjFace in nomFace.AdjacentFaces)
             {
-                if (tangentOnly && !nomFace.IsSmoothConnected(adjFace))
+                if (tangentOnly && !NominalFaceHelper.IsSmoothConnected(nomFace, adjFace))
                 {
                     continue;
                 }
