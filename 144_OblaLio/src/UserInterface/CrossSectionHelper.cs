@@ -191,7 +191,7 @@ namespace OblaLio.UserInterface
                 return false;
             }
             newSegments = array3;
-            orientationMoniker = arrowView.Orientation.Moniker;
+            orientationMoniker = ((IHasMoniker<ITransformInstance>)arrowView.Orientation).Moniker;
             return true;
         }
 
@@ -363,7 +363,7 @@ namespace OblaLio.UserInterface
                     list.Add(new AlignedSegment(SectionStepType.e_Max, 0.0, derivedGeometry, derivedReference, num));
                     list.Add(new HorizontalSegment(SectionStepType.Default, 0.0, derivedPivotModel, null));
                 }
-                IMoniker<ITransformInstance> orientationMoniker = arrowView.Orientation.Moniker;
+                IMoniker<ITransformInstance> orientationMoniker = ((IHasMoniker<ITransformInstance>)arrowView.Orientation).Moniker;
                 ICompositeCrossSection compositeCrossSection = CompositeCrossSection.Create(arrow.Parent.Parent, derivedPlanarGeometry, orientationMoniker, list.ToArray(), name);
                 // The new definition takes over the deleted section's object id. Usage counts are
                 // then rebuilt, since the id has been reassigned.

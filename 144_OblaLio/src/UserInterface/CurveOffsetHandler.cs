@@ -360,7 +360,7 @@ namespace OblaLio.UserInterface
 
 		protected override IList<ITrimmedCurve> GetCurves()
 		{
-			return ListHelper.Create(table.GetValues(null));
+			return ListHelper.Create<ITrimmedCurve>(table.GetValues(null));
 		}
 
 		protected override ShiftDimensionModes ShiftDimensionMode
