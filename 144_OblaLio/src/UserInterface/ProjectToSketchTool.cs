@@ -170,7 +170,7 @@ namespace OblaLio.UserInterface
         INominalEdge nominalEdge = segment as INominalEdge;
         if (nominalEdge != null)
         {
-          return CollectionHelper.Create(nominalEdge.ModelerEdge.GetTransformedEdge(transformToContext));
+          return CollectionHelper.Create<ITrimmedCurve>(nominalEdge.ModelerEdge.GetTransformedEdge(transformToContext));
         }
 
         if (hasCurve)
@@ -418,7 +418,7 @@ namespace OblaLio.UserInterface
         {
           if (wanted != null)
           {
-            NominalBody nomBody = NominalBody.GetNominalBody(wanted.Body);
+            INominalBody nomBody = NominalBody.GetNominalBody(wanted.Body);
             IWireRendering wireRendering = wanted.WireRendering;
             if (wireRendering != null)
             {
