@@ -20,6 +20,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 using OblaLio.UserInterface;
 using OblaLio.Modeler;
 using OblaLio.Sketch;
+using Part = OblaLio.Part;
 
     /// <summary>
     /// The script generator type links recorded OffsetFaceCurveCommandInitializer operations back

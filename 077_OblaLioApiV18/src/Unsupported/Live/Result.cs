@@ -1,7 +1,4 @@
 using OblaLio.SpecialResultsFoundation.Commands;
-using OblaLio.SpecialResultsFoundation.Commands.Result.Display;
-using OblaLio.SpecialResultsFoundation.Presentation;
-using SpecialResultsBackend;
 using SR = OblaLio.SpecialResultsFoundation.Commands;
 
 namespace OblaLio.Api.V18.Unsupported.Live

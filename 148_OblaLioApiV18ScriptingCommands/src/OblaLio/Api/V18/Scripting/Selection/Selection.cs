@@ -10,7 +10,7 @@ namespace OblaLio.Api.V18.Scripting.Selection
     /// with the members the V18 commands call: made from objects or from the active selection, set
     /// as the active selection, filtered by type.
     /// </summary>
-    public class Selection : ISelection, OblaLio.IScriptSelectionBase
+    public class Selection : ISelection, OblaLio.IScriptSelectionBase, OblaLio.Api.V18.Unsupported.IScriptSelection
     {
         private readonly ICollection<IDocObject> _docObjects;
 
