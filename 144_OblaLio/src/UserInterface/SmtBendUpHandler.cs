@@ -14,6 +14,7 @@ using OblaLio.SessionCore;
 using OblaLio.Sketch;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
+using CurveList = System.Collections.Generic.ICollection<OblaLio.Geometry.SurfaceIntersectionCurve>;
 
 namespace OblaLio.UserInterface
 {

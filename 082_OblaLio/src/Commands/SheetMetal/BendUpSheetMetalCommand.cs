@@ -5,13 +5,14 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.SheetMetal;
 using OblaLio.Sketch;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Commands.SheetMetal
 {
     /// <summary>
     /// Bends the walls of a folded sheet metal part up along lines on them.
     /// </summary>
-    public class BendUpSheetMetalCommand
+    public class BendUpSheetMetalCommand : ICommand
     {
         /// <summary>
         /// Which way a bend line folds its wall: not at all, up, or on both sides of the line (its
@@ -37,6 +38,186 @@ namespace OblaLio.Commands.SheetMetal
             public ISegment SplitSegment;
             public BendDirection Direction;
             public object BendUiObj;
+        }
+
+        private readonly IInteractionContext context;
+        private readonly GeometryCommandOptions options;
+        private readonly INominalFace anchorFace;
+        private readonly Point3D? anchorPoint;
+        private readonly ICollection<BendLine> bendLines;
+        private readonly ICollection<ISketchCurve> curvesToMove;
+        private readonly BendParams bendParams;
+        private readonly bool moveCurves;
+        private readonly PullResults results;
+
+        /// <summary>
+        /// Bends each face of the lines along its lines with the angle, radius, bend allowance and
+        /// vee die width of <paramref name="bendParams"/>; the side of the lines that holds the anchor
+        /// point stays in place (with no anchor point, the side that holds the middle of the face).
+        /// With <paramref name="moveCurves"/>, the sketch curves given that lie on a bent side move
+        /// with it. The faces of the bends made go into <paramref name="results"/>.
+        /// </summary>
+        public BendUpSheetMetalCommand(IInteractionContext context, GeometryCommandOptions options, INominalFace anchorFace, Point3D? anchorPoint,
+            ICollection<BendLine> bendLines, ICollection<ISketchCurve> curvesToMove, BendParams bendParams, bool moveCurves, PullResults results)
+        {
+            Argument.IsNotNull("bendLines", bendLines);
+            Argument.IsNotNull("bendParams", bendParams);
+            this.context = context;
+            this.options = options;
+            this.anchorFace = anchorFace;
+            this.anchorPoint = anchorPoint;
+            this.bendLines = bendLines;
+            this.curvesToMove = curvesToMove;
+            this.bendParams = bendParams;
+            this.moveCurves = moveCurves;
+            this.results = results;
+        }
+
+        /// <summary>
+        /// The junctions the command made; empty until it has run, and without the bends of a face
+        /// whose bends could not be made (that face is left as it was).
+        /// </summary>
+        public ICollection<ISheetMetalJunction> CreatedJunctions { get; private set; } = new List<ISheetMetalJunction>();
+
+        public string Name
+        {
+            get { return Properties.NameResources.SheetMetalBend; }
+        }
+
+        public void Prepare()
+        {
+        }
+
+        public void Apply()
+        {
+            List<ISheetMetalJunction> created = new List<ISheetMetalJunction>();
+            foreach (KeyValuePair<INominalFace, List<BendSpecification>> pair in GetBendSpecifications(bendLines, bendParams.Angle, bendParams.Radius, bendParams.BendAllowanceOverride, bendParams.VeeDieWidth))
+            {
+                INominalFace face = pair.Key;
+                Point3D anchor = anchorPoint != null && (anchorFace == null || anchorFace == face) ? anchorPoint.Value : ((IBounded)face).GetBoundingBox(Matrix.Identity).Center;
+                IDictionary<BendSpecification, ISheetMetalJunction> junctions = CreateBends(face, anchor, pair.Value, curvesToMove, moveCurves);
+                if (junctions != null)
+                    created.AddRange(junctions.Values);
+            }
+            CreatedJunctions = created;
+            if (results != null)
+            {
+                foreach (ISheetMetalJunction junction in created)
+                {
+                    foreach (INominalFace face in junction.Faces)
+                    {
+                        if (!face.IsDeleted)
+                            results.AddFace(face.Parent, face.ModelerFace);
+                    }
+                }
+            }
+        }
+
+        public void Complete()
+        {
+        }
+
+        public void Finally(bool succeeded)
+        {
+        }
+
+        public bool IsAborted
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// The bend specifications of the lines, by face: a line's curve, else the curve of the
+        /// edge or segment that splits its face; lines with no direction, no face or no curve are
+        /// left out.
+        /// </summary>
+        internal static Dictionary<INominalFace, List<BendSpecification>> GetBendSpecifications(IEnumerable<BendLine> lines, double angle, double radius, double? bendAllowanceOverride, double? veeDieWidth)
+        {
+            Dictionary<INominalFace, List<BendSpecification>> specs = new Dictionary<INominalFace, List<BendSpecification>>();
+            foreach (BendLine line in lines)
+            {
+                ITrimmedCurve curve = GetCurve(line);
+                if (line.Direction == BendDirection.None || line.Face == null || curve == null)
+                    continue;
+                List<BendSpecification> faceSpecs;
+                if (!specs.TryGetValue(line.Face, out faceSpecs))
+                    specs[line.Face] = faceSpecs = new List<BendSpecification>();
+                faceSpecs.Add(new BendSpecification(curve, angle, radius, bendAllowanceOverride, veeDieWidth));
+            }
+            return specs;
+        }
+
+        /// <summary>
+        /// The curve of the line: its trimmed curve, else that of the edge or segment that splits
+        /// its face; null when there is none.
+        /// </summary>
+        internal static ITrimmedCurve GetCurve(BendLine line)
+        {
+            if (line.TrimmedCurve != null)
+                return line.TrimmedCurve;
+            INominalEdge edge = line.SplitSegment as INominalEdge;
+            if (edge != null)
+                return edge.IsDeleted ? null : TrimmedCurve.Create(edge.ModelerEdge, TransformOcc.GetTransformFromMaster(edge));
+            ITrimmedCurve curve;
+            if (line.SplitSegment != null && line.SplitSegment.TryGetTrimmedCurve(out curve))
+                return curve;
+            return null;
+        }
+
+        /// <summary>
+        /// True for a straight edge of a folded sheet metal part that bounds a wall of it (at
+        /// <paramref name="point"/> when one is given); <paramref name="face"/> is that wall.
+        /// </summary>
+        public static bool IsValidEdgePointForFolding(INominalEdge edge, Point3D? point, out INominalFace face)
+        {
+            face = null;
+            if (edge == null || edge.IsDeleted || edge.ModelerEdge == null || !edge.ModelerEdge.IsGeometry<ILine>())
+                return false;
+            IPart part = edge.GetParent<IPart>();
+            if (part == null || !part.IsFoldedSheetMetalPart())
+                return false;
+            if (point != null)
+            {
+                Point3D masterPoint = TransformOcc.GetTransformFromMaster(edge).Inverse * point.Value;
+                if (!edge.ModelerEdge.ContainsPoint(masterPoint))
+                    return false;
+            }
+            foreach (INominalFace edgeFace in edge.Faces)
+            {
+                if (SheetMetalHelper.IsWallFace(edgeFace, part))
+                {
+                    face = edgeFace;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// True for a straight sketch curve that lies on a wall of a folded sheet metal part of its
+        /// own part; <paramref name="face"/> is that wall.
+        /// </summary>
+        public static bool IsValidSketchCurveForFolding(ISketchCurve curve, out INominalFace face)
+        {
+            face = null;
+            if (curve == null || curve.IsDeleted || curve.TrimmedCurve == null || curve.TrimmedCurve.GetCurve<ILine>() == null)
+                return false;
+            IPart part = curve.GetParent<IPart>();
+            if (part == null || !part.IsFoldedSheetMetalPart())
+                return false;
+            foreach (INominalBody body in part.Bodies)
+            {
+                foreach (INominalFace bodyFace in body.Faces)
+                {
+                    ITrimmedCurve masterCurve = TrimmedCurve.Create(curve.TrimmedCurve, TransformOcc.GetTransformFromMaster(bodyFace).Inverse);
+                    if (SheetMetalHelper.IsWallFace(bodyFace, part) && bodyFace.ModelerFace.ContainsCurve(masterCurve, false))
+                    {
+                        face = bodyFace;
+                        return true;
+                    }
+                }
+            }
+            return false;
         }
 
         /// <summary>

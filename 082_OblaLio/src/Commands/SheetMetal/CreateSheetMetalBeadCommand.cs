@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.SheetMetal;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Commands.SheetMetal
 {
@@ -9,8 +10,76 @@ namespace OblaLio.Commands.SheetMetal
     /// Creates circular beads along curves on sheet faces: a partial bead runs along its path inside
     /// the face; a full bead crosses the face through the path's position in its direction.
     /// </summary>
-    public class CreateSheetMetalBeadCommand
+    public class CreateSheetMetalBeadCommand : WindowCommand, ICommand
     {
+        private readonly IMultiValueDictionary<INominalFace, BeadCurve> faceToCurves;
+        private readonly double height;
+        private readonly double radius;
+        private readonly double roundRadius;
+
+        /// <summary>
+        /// Beads of the style along the curves of each face, of the given height, radius and round
+        /// (edge) radius, made when the command runs.
+        /// </summary>
+        public CreateSheetMetalBeadCommand(IInteractionWindow window, IMultiValueDictionary<INominalFace, BeadCurve> faceToCurves, BeadStyle style, double height, double radius, double roundRadius)
+            : base(window)
+        {
+            Argument.IsNotNull("faceToCurves", faceToCurves);
+            this.faceToCurves = faceToCurves;
+            Style = style;
+            this.height = height;
+            this.radius = radius;
+            this.roundRadius = roundRadius;
+        }
+
+        public BeadStyle Style { get; private set; }
+
+        /// <summary>
+        /// The beads the command made; empty until it has run.
+        /// </summary>
+        public ICollection<ISheetMetalBead> CreatedBeads { get; private set; } = new List<ISheetMetalBead>();
+
+        public string Name
+        {
+            get { return Properties.NameResources.SheetMetalBead; }
+        }
+
+        public void Prepare()
+        {
+        }
+
+        /// <summary>
+        /// The partial beads of each part's faces. The model holds circular beads only
+        /// (SheetMetalBeadType.Circular), so every style is made as one.
+        /// </summary>
+        public void Apply()
+        {
+            Dictionary<IPart, MultiValueDictionary<INominalFace, BeadCurve>> byPart = new Dictionary<IPart, MultiValueDictionary<INominalFace, BeadCurve>>();
+            foreach (KeyValuePair<INominalFace, ICollection<BeadCurve>> pair in faceToCurves)
+            {
+                IPart part = pair.Key == null || pair.Key.IsDeleted ? null : pair.Key.GetParent<IPart>();
+                if (part == null)
+                    continue;
+                MultiValueDictionary<INominalFace, BeadCurve> partCurves;
+                if (!byPart.TryGetValue(part, out partCurves))
+                    byPart[part] = partCurves = new MultiValueDictionary<INominalFace, BeadCurve>();
+                foreach (BeadCurve curve in pair.Value)
+                    partCurves.Add(pair.Key, curve);
+            }
+            List<ISheetMetalBead> beads = new List<ISheetMetalBead>();
+            foreach (KeyValuePair<IPart, MultiValueDictionary<INominalFace, BeadCurve>> pair in byPart)
+                beads.AddRange(CreatePartialBeads(pair.Key, pair.Value, height, radius, roundRadius));
+            CreatedBeads = beads;
+        }
+
+        public void Complete()
+        {
+        }
+
+        public void Finally(bool succeeded)
+        {
+        }
+
         /// <summary>
         /// One circular bead for each curve of each face, of the given height, radius and round
         /// (edge) radius. Faces that are gone are skipped.
