@@ -53,13 +53,7 @@ namespace OblaLio.Commands
         public void Apply()
         {
             createdCurves.Clear();
-            IMesh master = Occurrence.GetMaster(mesh);
-            ITrimmedCurve masterCurve = curve;
-            if (mesh is IOccurrence)
-                masterCurve = TrimmedCurve.Create(curve, TransformOcc.GetTransformFromMaster(mesh).Inverse);
-
-            ISketchCurveContainer sketch = SketchHelper.DemandSketch(master.Parent, null, SketchCurveContainerType.Generic);
-            ISketchCurve created = SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, Window.RootContext.CreationLayer), masterCurve);
+            ISketchCurve created = SketchOnSolidCommand.CreateSketchCurve(Window, mesh, Occurrence.GetMaster(mesh).Parent, curve);
             if (created == null)
                 throw CommandException.Create(Name);
             createdCurves.Add(created);

@@ -52,16 +52,24 @@ namespace OblaLio.Commands
         public void Apply()
         {
             createdCurves.Clear();
-            INominalBody master = Occurrence.GetMaster(nomBody);
-            ITrimmedCurve masterCurve = curve;
-            if (nomBody is IOccurrence)
-                masterCurve = TrimmedCurve.Create(curve, TransformOcc.GetTransformFromMaster(nomBody).Inverse);
-
-            ISketchCurveContainer sketch = SketchHelper.DemandSketch(master.Parent, null, SketchCurveContainerType.Generic);
-            ISketchCurve created = SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, Window.RootContext.CreationLayer), masterCurve);
+            ISketchCurve created = CreateSketchCurve(Window, nomBody, Occurrence.GetMaster(nomBody).Parent, curve);
             if (created == null)
                 throw CommandException.Create(Name);
             createdCurves.Add(created);
+        }
+
+        /// <summary>
+        /// Makes the curve picked on an object (a body or a mesh, or an occurrence of one) a sketch
+        /// curve of the object's master part, on the window's creation layer; null when it cannot.
+        /// </summary>
+        internal static ISketchCurve CreateSketchCurve(IInteractionWindow window, IEvaluation pickedOn, IPart masterPart, ITrimmedCurve curve)
+        {
+            ITrimmedCurve masterCurve = curve;
+            if (pickedOn is IOccurrence)
+                masterCurve = TrimmedCurve.Create(curve, TransformOcc.GetTransformFromMaster(pickedOn).Inverse);
+
+            ISketchCurveContainer sketch = SketchHelper.DemandSketch(masterPart, null, SketchCurveContainerType.Generic);
+            return SketchCurve.CreateComplete(new SketchCurveCreationInfo(sketch, window.RootContext.CreationLayer), masterCurve);
         }
 
         public void Complete()
