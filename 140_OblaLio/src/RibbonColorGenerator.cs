@@ -19,6 +19,16 @@ namespace OblaLio
         /// </summary>
         Default = 6,
         // No generated ribbon colors: the default scheme (the cockpit appearance's choice outside an embedding).
-        None = Default
+        // Its own value, since the options list enumerates the values and takes list positions for them.
+        None = 7,
+        // The preset generators of the newer ribbon (DotNetBarColorGeneratorFactory's canvas and base colours).
+        ClassicBlue = 8,
+        ClassicPurple = 9,
+        ClassicGray = 10,
+        DarkGray = 11,
+        DarkBlue = 12,
+        Office2016Blue = 13,
+        // Last, so that the positions of the list, which leaves it out, stay the values.
+        SingleColor = 14
     }
 }
