@@ -23,6 +23,14 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// A named switch (a debug or test setting the code names): a flag that starts unset.
+        /// </summary>
+        public static Flag Create( string name )
+        {
+            return new Flag( false );
+        }
+
+        /// <summary>
         /// Raised only when the value actually changes.
         /// </summary>
         public event EventHandler<FlagValueChagedEventArgs> FlagValueChanged;

@@ -1057,5 +1057,16 @@ namespace OblaLio.UserInterface
 		{
 			UIDimensionLayout.Layouts.Clear();
 		}
+
+		/// <summary>
+		/// Raised when the dimension (its text or a text field) gets or loses the focus.
+		/// </summary>
+		public event Action<UIObject, bool> ChangedFocusEvent;
+
+		public override void ChangedFocus(bool gotFocus)
+		{
+			base.ChangedFocus(gotFocus);
+			ChangedFocusEvent?.Invoke(this, gotFocus);
+		}
 	}
 }

@@ -885,5 +885,26 @@ namespace OblaLio.Modeler
                 }
             }
         }
+
+        /// <summary>
+        /// Whether two of the curves meet at a vertex: an end point of one lies on an end point
+        /// of another.
+        /// </summary>
+        public static bool AreCurvesHaveSameVertice(ICollection<ITrimmedCurve> curves)
+        {
+            List<ITrimmedCurve> list = new List<ITrimmedCurve>(curves);
+            for (int i = 0; i < list.Count; i++)
+            {
+                for (int j = i + 1; j < list.Count; j++)
+                {
+                    ITrimmedCurve a = list[i];
+                    ITrimmedCurve b = list[j];
+                    if (a.StartPoint == b.StartPoint || a.StartPoint == b.EndPoint ||
+                        a.EndPoint == b.StartPoint || a.EndPoint == b.EndPoint)
+                        return true;
+                }
+            }
+            return false;
+        }
     }
 }

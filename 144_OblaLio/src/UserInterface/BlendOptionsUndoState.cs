@@ -5,7 +5,7 @@ using OblaLio.Commands;
 /// <summary>
 /// State object for Blend Options.
 /// </summary>
-public class BlendOptionsUndoState : ILoftOptionsUndoState, IUIState
+public partial class BlendOptionsUndoState : ILoftOptionsUndoState, IUIState
 {
     /// <summary>
     /// Gets or sets a value indicating blend faces or not in direct mode.

@@ -4,7 +4,7 @@ namespace OblaLio.UserInterface
     /// The undo state of a loft (blend) options holder; PullToolOptions saves and restores its
     /// blend options as a BlendOptionsUndoState.
     /// </summary>
-    public interface ILoftOptionsUndoState
+    public interface ILoftOptionsUndoState : IUIState
     {
     }
 }

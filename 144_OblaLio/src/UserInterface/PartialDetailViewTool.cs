@@ -302,7 +302,7 @@ namespace OblaLio.UserInterface
 				splineEvents.Vertices.Add(splineEvents.Vertices[0]);
 			}
 
-			ISpline spline = SplineHandler.GetSplineCurve(splineEvents.Vertices);
+			ISpline spline = SplineHandler.GetSplineCurve(splineEvents.Vertices, null, null);
 			// A self-intersecting closed spline cannot bound a clip region and is rejected.
 			if (spline == null || spline.FindSelfIntersections(spline.GetInterval()).Count > 0)
 			{

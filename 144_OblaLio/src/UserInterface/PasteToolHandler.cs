@@ -56,7 +56,7 @@ namespace OblaLio.UserInterface
         }
         public override void Click(ILine cursorRay)
         {
-            ISessionCore sessionCore = Window.Session;
+            ISession sessionCore = Window.Session;
             // The same command object serves preview and commit; clearing Preview before the final
             // apply turns the last preview into the real paste.
             command.Preview = false;
@@ -66,7 +66,7 @@ namespace OblaLio.UserInterface
         }
         public override bool MouseMoved(ILine cursorRay)
         {
-            ISessionCore sessionCore = Window.Session;
+            ISession sessionCore = Window.Session;
             // The paste point follows the preselection point, so the content lands where the
             // cursor hits the model.
             command.SelectionPoint = CurrentContext.PreselectionPoint;

@@ -1,3 +1,4 @@
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -101,11 +102,11 @@ namespace OblaLio.UserInterface
       if (selectedHandle is null)
         return false;
       ILine line = new Line(selectedHandle.Location, selectedHandle.Direction);
-      Point3D? closestPoint = target.GetPointFromObject();
+      Point3D? closestPoint = PlaneFactory.GetPointFromObject(target);
       ITrimmedCurve? trimmedCurve = null;
-      IPlane? plane = target.GetPlaneFromObject();
-      ILine? lineObj = target.GetLineFromObject();
-      target.GetAxisFromObject();
+      IPlane? plane = PlaneFactory.GetPlaneFromObject(target);
+      ILine? lineObj = LineFactory.GetLineFromObject(target);
+      LineFactory.GetAxisFromObject(target);
       if (closestPoint is null && target is ISegment segment && segment.TryGetTrimmedCurve(out trimmedCurve))
       { // Fall back to edge support if there is no better possibility
         // A straight edge perpendicular to the pull direction gives its origin as the target

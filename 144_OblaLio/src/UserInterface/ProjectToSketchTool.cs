@@ -210,7 +210,7 @@ namespace OblaLio.UserInterface
 
       ISegmentPoint segmentPoint = selectionPoint as ISegmentPoint;
       if (segmentPoint != null)
-        return CollectionHelper.Create(new PointGeometryCurve(transformToContext * segmentPoint.Point).Create());
+        return CollectionHelper.Create(TrimmedCurve.Create(new PointGeometryCurve(transformToContext * segmentPoint.Point)));
 
       return EmptyCollection<ITrimmedCurve>.Default;
     }
@@ -228,7 +228,7 @@ namespace OblaLio.UserInterface
       if (note != null)
       {
         var handler = new NoteOutlineHandler();
-        note.GetNoteOutline(handler);
+        RenderTextHelper.GetNoteOutline(note, handler);
         return handler;
       }
 

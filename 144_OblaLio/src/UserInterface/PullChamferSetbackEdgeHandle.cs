@@ -180,7 +180,7 @@ namespace OblaLio.UserInterface
                 return;
             var location = Location;
             var baseDirection = -Direction;
-            var tangentFaceDirection = -chamferFace.ModelerFace.OutwardNormal(Edge.ModelerEdge, location);
+            var tangentFaceDirection = -OblaLio.Modeler.EdgeHelper.OutwardNormal(chamferFace.ModelerFace, Edge.ModelerEdge, location);
             var arcNormal = Vector.Cross(baseDirection, tangentFaceDirection).Direction;
             var angleGeometry = new AngleUIDimensionGeometry(location, baseDirection, false, false, true, arcNormal);
 

@@ -127,8 +127,8 @@ namespace OblaLio.UserInterface
 
             // Two or more faces are needed. They must not be two faces of the same body, not
             // coincident, and all in one part.
-            if (faces.Count < 2 || faces.AreTwoNominalFacesInSameBody() || faces.AreSomeFacesCoincident() ||
-                this.SelectionCache.SelectionOrPreselection.GetSameParent<IPart>() is null)
+            if (faces.Count < 2 || PullHelper.AreTwoNominalFacesInSameBody(faces) || ToolHelper.AreSomeFacesCoincident(faces) ||
+                ToolHelper.GetSameParent<IPart>(this.SelectionCache.SelectionOrPreselection) is null)
             {
                 // TangentSurface operation does not support faces which are in the different parts.
                 return false;
@@ -205,14 +205,14 @@ namespace OblaLio.UserInterface
 
             // Any edge or sketch curve in the secondary selection is taken as an explicit guide,
             // so blend is allowed.
-            if (this.SelectionCache.SecondarySelection.GetSelectedEdges().Count + this.SelectionCache.SecondarySelection.GetSelectedSketches().Count > 0)
+            if (ToolHelper.GetSelectedEdges(this.SelectionCache.SecondarySelection).Count + ToolHelper.GetSelectedSketches(this.SelectionCache.SecondarySelection).Count > 0)
             {
                 return true;
             }
 
             // Edges all from one body with no sketch curves mean an edge pull such as a round or
             // chamfer, not a blend.
-            if (edges.Filter<IEvaluation>().GetSameParent<INominalBody>() is not null && !areAnySketchesSelected)
+            if (ToolHelper.GetSameParent<INominalBody>(edges.Filter<IEvaluation>()) is not null && !areAnySketchesSelected)
             {
                 return false;
             }
@@ -507,7 +507,7 @@ namespace OblaLio.UserInterface
                 // Targets outside the current part are rejected. The exception lets a face be
                 // picked with Control held under current behaviour, but only when symmetric
                 // pulling is off, because in that behaviour Control no longer means symmetric.
-                if (part != null && !CurrentPartHelper.GetCurrentPart((IHostWindow)(this.Window)).IsChildOfPart(part))
+                if (part != null && !Part.IsChildOfPart(CurrentPartHelper.GetCurrentPart((IHostWindow)(this.Window)), part))
                 {
                     if (target is INominalFace && LegacyBehavior.IsCurrent(1.148) && ModifierKeyHelper.IsPressed(Keys.Control) && !options.PullSymetric)
                     {

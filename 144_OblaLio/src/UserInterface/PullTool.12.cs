@@ -9,14 +9,10 @@ namespace OblaLio.UserInterface
 	using Numeric;
 	using Properties;
 	using Commands;
-	using Evaluations;
 	using Modeler;
 	using SheetMetal;
 	using UICommands;
-	using Utility;
-	using ComponentModel;
 	using RalvoLio.ViewModels.Immersive;
-	using OperationGizmos;
 
 	internal partial class PullTool : MoveableTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, IHasSmtToolPersonality, ICustomBackgroundRender, IHasToolOptions, IHasToolProxy, ITool, IContextMenu, ICustomCursor, IUndoableState<PullTool.HandlerUndoState>, ICustomSelectionType, IHasRulerDimension, IHasToolHints, ICustomSelectionBucket, ISupportToolComplete, ITreeHandler, ICustomSortSelectionPostFilter, ISelectionPostFilter, ICustomRenderAfterSelection, IHasMinimalInfo
 	{

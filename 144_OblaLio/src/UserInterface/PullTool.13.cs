@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
 					// always pass.
 					if (modelerFace.GetSurface<ICylinder>() is not null || modelerFace.GetSurface<ICone>() is not null || modelerFace.GetSurface<ISphere>() is not null || modelerFace.GetSurface<ITorus>() is not null)
 					{
-						if (!modelerFace.IsClosedFace())
+						if (!GeometryHelper.IsClosedFace(modelerFace))
 						{
 							bool periodic = true;
 							foreach (INominalEdge ne in Occurrence.GetMaster(nomFace).Edges)
@@ -77,7 +77,7 @@ namespace OblaLio.UserInterface
 				ICylinder cylinder = null;
 				ICylinder cylinder1 = null;
 
-				ICollection<ICollection<INominalFace>> collection = SelectionCache.SelectedOrPreselectedFaces.GetConnectedFaceGroups();
+				ICollection<ICollection<INominalFace>> collection = ConnectivityHelper.GetConnectedFaceGroups(SelectionCache.SelectedOrPreselectedFaces);
 				// A selection that forms a single connected group containing every face passes at
 				// once; the body and geometry checks only apply to disconnected selections.
 				if (collection is not null && collection.TryGetSingleMember(out ICollection<INominalFace> singleMember) && (singleMember.Count == SelectionCache.SelectedOrPreselectedFaces.Count))
@@ -346,9 +346,9 @@ namespace OblaLio.UserInterface
 					// A constant fillet needs every selected item to be a fillet face and a
 					// nonzero default radius. A single variable-radius fillet face is also
 					// accepted.
-					bool isConstantfillet = filletFaceCount == selectionCount && tool.Session.GetDefaultRadius(SelectionCache.SelectionOrPreselection) != 0.0;
+					bool isConstantfillet = filletFaceCount == selectionCount && EdgeTreatmentHelper.GetDefaultRadius(tool.Session, SelectionCache.SelectionOrPreselection) != 0.0;
 
-					if (!isConstantfillet && (filletFaceCount == 1 && filletFaceCount == selectionCount && selectedFilletFaces.GetFirstMember().IsVariableFilletFace()))
+					if (!isConstantfillet && (filletFaceCount == 1 && filletFaceCount == selectionCount && Fillet3DHelper.IsVariableFilletFace(selectedFilletFaces.GetFirstMember())))
 					{
 						isConstantfillet = true;
 					}
@@ -395,7 +395,7 @@ namespace OblaLio.UserInterface
 
 							if (EdgeHelper.EdgeIsSmooth(edge.ModelerEdge))
 							{
-								if (edge.IsCrossSectionEdge())
+								if (Fillet3DHelper.IsCrossSectionEdge(edge))
 								{
 									edgesAreSmooth = false;
 								}
@@ -530,7 +530,7 @@ namespace OblaLio.UserInterface
 
 					// A single chain counts as an edge blend only when splitting it at tangency
 					// breaks gives exactly two pieces.
-					if (!EdgeHelper.TrySplitChainByTangency((ICollection<ITrimmedCurve>)EdgeHelper.GetEdgesWithPrec((ICollection<ITrimmedCurve>)connectChains[0]), directions[0], out IList<IList<ITrimmedCurve>> connectChains2, out _))
+					if (!EdgeHelper.TrySplitChainByTangency(EdgeHelper.GetEdgesWithPrec(connectChains[0]), directions[0], out IList<IList<ITrimmedCurve>> connectChains2, out _))
 					{
 						return false;
 					}

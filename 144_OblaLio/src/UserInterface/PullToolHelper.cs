@@ -85,7 +85,7 @@ namespace OblaLio.UserInterface
             // multiple of the circle radius and then scales it by 0.07, the same factor as
             // cylinderRatio.
             double num = smallRadius * 1.75 / 0.15;
-            view.DrawTorus(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, color, DepthBuffer.On, visible: true, normalFacing: true, highlight: false);
+            view.DrawTorus(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, color, DepthBuffer.On, enableZBuffer: true, enableZBufferWrite: true, enableAlpha: false);
             view.DrawArrow(transformation * point3D, transformation * point3D2, num * 0.07, color);
             curveEvaluation = circle.Evaluate(interval);
             // The sphere caps the far end of the swept interval. Its radius is smallRadius * 0.15
@@ -125,7 +125,7 @@ namespace OblaLio.UserInterface
             }
             double num = smallRadius * 1.75 / 0.15;
             double num2 = 2.0;
-            view.DrawHelix(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, num2, rightHanded, color, DepthBuffer.On, visible: true, normalFacing: true, highlight: false);
+            view.DrawHelix(transformation * circle.Origin, transformation * circle.DirX, transformation * circle.DirZ, circle.Radius, smallRadius, 0.0, interval, num2, rightHanded, color, DepthBuffer.On, enableZBuffer: true, enableZBufferWrite: true, enableAlpha: false);
             view.DrawArrow(transformation * point3D, transformation * point3D2, num * 0.07, color);
             // The helix is drawn with a pitch value of 2. Scaling that value by the radius gives
             // the axial offset at which the end sphere is placed. For example, with a radius of 10
@@ -278,7 +278,7 @@ namespace OblaLio.UserInterface
             PullTool pullTool = window.ActiveTool as PullTool;
             if (pullTool != null && pullTool.Options.PullSymetric && pullTool.Options.EnablePullSymetric)
             {
-                view.DrawDoubleArrow(location, num, radius, color, highlight);
+                view.DrawDoubleArrow(location, num, radius, color, highlight, false);
             }
             else
             {

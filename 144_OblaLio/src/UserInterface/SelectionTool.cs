@@ -2171,7 +2171,7 @@ namespace OblaLio.UserInterface
                     }
                 }
                 if (show)
-                    return new NoteMiniToolbar(CurrentContext.Selection);
+                    return new NoteMiniToolbar(CurrentContext.Selection.OfType<INote>().ToArray());
                 if (handler.IsDragging)
                     return null;
 

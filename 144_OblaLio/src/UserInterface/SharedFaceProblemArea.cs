@@ -24,6 +24,31 @@ namespace OblaLio.UserInterface
         private readonly IFaceRendering faceRendering;
         private readonly Matrix transform;
 
+        /// <summary>
+        /// The faces' rendering is the master's, placed by the first face's transform from its
+        /// master; the trimmed curves are the faces' edges where the faces lie.
+        /// </summary>
+        public SharedFaceProblemArea(UIObject parent, ICollection<IEvaluation> evals, IFaceRendering faceRendering, double imprintTolerance)
+            : base(parent, evals)
+        {
+            Tol = imprintTolerance;
+            this.faceRendering = faceRendering;
+            this.transform = Matrix.Identity;
+            List<ITrimmedCurve> curves = new List<ITrimmedCurve>();
+            bool first = true;
+            foreach (INominalFace face in evals.OfType<INominalFace>())
+            {
+                if (first)
+                {
+                    this.transform = TransformOcc.GetTransformFromMaster(face);
+                    first = false;
+                }
+                foreach (INominalEdge edge in face.Edges)
+                    curves.Add(TrimmedCurve.Create(edge.ModelerEdge, TransformOcc.GetTransformFromMaster(edge)));
+            }
+            TrimmedCurves = curves;
+        }
+
         protected override Box ComputeEvalsBoundingBox()
         {
             // The bounds come only from the trimmed curves. Faces without bounded curves add

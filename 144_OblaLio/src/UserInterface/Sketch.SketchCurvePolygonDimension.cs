@@ -139,7 +139,7 @@ namespace OblaLio.UserInterface
             {
                 var modifiedCurveTable = operationList.ApplyCurrentOperations(curve, CurrentContext.BucketSelections[SelectionBucket.SketchMirror], Matrix.Identity, false, CurrentContext.ModificationOptions.MaintainConnectivity, CurrentContext.ModificationOptions.SplineProfileOptions, dragContext);
                 // Attempt to modify DCM constraints
-                if (curve.IsDCubedEntity())
+                if (DCMSketchCurveProxyHelper.IsDCubedEntity(curve))
                 {
                     IEvaluation container = DCMDragHelper.GetDCMContainerFromSelection(curve);
                     if (container != null && container.Parent != null)

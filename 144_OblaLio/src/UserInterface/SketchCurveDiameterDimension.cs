@@ -172,7 +172,7 @@ namespace OblaLio.UserInterface
                 // dragConstrainable collects the entities cleaned up at the end.
                 if (DCMSketchCurveProxyHelper.IsDCubedEntity(curve))
                 {
-                    DCMContainer container = DCMDragHelper.GetDCMContainerFromSelection(curve);
+                    IDCMSketchCurveContainer container = DCMDragHelper.GetDCMContainerFromSelection(curve);
                     if (container != null && container.Parent != null)
                     {
                         DCMDragHelper.DynamicEvaluate(

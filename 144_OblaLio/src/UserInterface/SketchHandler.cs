@@ -511,9 +511,21 @@ namespace OblaLio.UserInterface
             set
             {
                 base.IsEnabled = value;
+                // Removed first so that setting the same value twice subscribes only once.
+                Window.PreselectionChanged -= Window_PreselectionChanged;
+                if (value)
+                    Window.PreselectionChanged += Window_PreselectionChanged;
                 if (!value)
                     Cleanup();
             }
+        }
+
+        /// <summary>
+        /// Called while the handler is enabled when the window's preselection changes (and by
+        /// handlers that follow other hover events). Derived handlers update their previews here.
+        /// </summary>
+        protected virtual void Window_PreselectionChanged(object sender, EventArgs e)
+        {
         }
 
         /// <summary>

@@ -791,6 +791,34 @@ namespace OblaLio.UserInterface
             private string _HeaderText;
 
             #endregion
+            #region Constructor
+
+            public ParametersOptionsPanelGroup(IDynamicToolOptionsPanel panel, SmtCreateFormHandler handler, SmtFormShapeBase shape)
+                : base(panel, null, shape.OptionsPanelText)
+            {
+                // HeaderText is read inside the base constructor, before this body runs, so the
+                // shape's panel text is handed to the base as well as kept here.
+                this._HeaderText = shape.OptionsPanelText;
+                this.handler = handler;
+                this.shape = shape;
+                this.inputs = new Dictionary<OblaLio.SheetMetal.SheetMetalFormParameterType, ISmtFormInput>();
+                this.roundInputs = new List<ISmtFormInput>();
+                this.imageItems = new List<IImageOption>();
+
+                // The shape's dimension diagrams come first, so the parameter labels below can be
+                // read against them.
+                foreach (System.Drawing.Image diagram in shape.DimensionDiagrams)
+                {
+                    IImageOption imageItem = this.CreateImage(diagram);
+                    this.imageItems.Add(imageItem);
+                    this.SubItems.Add(imageItem);
+                }
+
+                UICommands.UICommandHelper.SetCommandHandlers(smtFormCreateRoundsCommandName, new UICommands.UICommandEventHandler(this.smtFormCreateRounds_Execute), new System.EventHandler(this.smtFormCreateRounds_Update), true);
+                PopulateParameters(GetBehavior(), handler, shape);
+            }
+
+            #endregion
             #region Public Functions
 
             protected override string HeaderText
@@ -1107,6 +1135,22 @@ namespace OblaLio.UserInterface
 
             #endregion
 
+            #region Constructor
+
+            /// <summary>
+            /// A shape that cannot rotate gets no rotation input (RotationInput stays null).
+            /// </summary>
+            public PlacementOptionsPanelGroup(IDynamicToolOptionsPanel panel, SmtCreateFormHandler handler, bool canRotate)
+                : base(panel)
+            {
+                if (canRotate)
+                {
+                    this.rotationInput = this.CreateTextInput(this.SubItems, OblaLio.OptionValueType.Angle, () => OblaLio.Properties.Resources.SmtFormRotationAngleLabel, handler, 0);
+                }
+            }
+
+            #endregion
+
             #region Properties
 
             public INumericInputOption RotationInput
@@ -1141,6 +1185,28 @@ namespace OblaLio.UserInterface
             private readonly OblaLio.SheetMetal.SheetMetalFormParameterType paramType;
             private readonly SmtFormShapeBase shape;
             private readonly INumericInputOption textBox;
+
+            #endregion
+
+            #region Constructor
+
+            private SmtFormTextInput(OblaLio.SheetMetal.ISheetMetalBehavior behavior,
+                ParametersOptionsPanelGroup optionsPanelGroup,
+                ICollection<IOption> parentSubItemsCollection,
+                OblaLio.OptionValueType valueType,
+                IHasIsActive hasIsActive,
+                OptionTextDelegate labelTextDelegate,
+                SmtFormShapeBase shape,
+                OblaLio.SheetMetal.SheetMetalFormParameterType paramType,
+                int indent)
+            {
+                this.behavior = behavior;
+                this.paramOptionsPanelGroup = optionsPanelGroup;
+                this.shape = shape;
+                this.paramType = paramType;
+                this.Type = valueType;
+                this.textBox = optionsPanelGroup.CreateTextInput(parentSubItemsCollection, valueType, labelTextDelegate, hasIsActive, 0, indent);
+            }
 
             #endregion
 

@@ -1184,7 +1184,7 @@ namespace OblaLio.UserInterface
           }
           else
           {
-            foreach (var facesGroup in facesNotInDetectedObjects.GetConnectedFaceGroups())
+            foreach (var facesGroup in ConnectivityHelper.GetConnectedFaceGroups(facesNotInDetectedObjects))
             {
               nomFaceGroups.Add(facesGroup);
             }

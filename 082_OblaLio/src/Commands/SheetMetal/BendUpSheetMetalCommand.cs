@@ -479,5 +479,83 @@ namespace OblaLio.Commands.SheetMetal
                 ((IDisposable)sheet).Dispose();
             return solid;
         }
+
+        /// <summary>
+        /// The sheet face of a body of the part that the sketch curve lies on, among the bodies the
+        /// window shows; null when there is none.
+        /// </summary>
+        public static INominalFace FindSheetFaceUnderCurve(IPart part, ISketchCurve curve, IHasVisualOverride visualOverrides)
+        {
+            if (part == null || curve == null || curve.IsDeleted || curve.TrimmedCurve == null)
+                return null;
+            foreach (INominalBody body in part.Bodies)
+            {
+                if (!AppearanceHelper.IsVisible(body, visualOverrides))
+                    continue;
+                foreach (INominalFace bodyFace in body.Faces)
+                {
+                    ITrimmedCurve masterCurve = TrimmedCurve.Create(curve.TrimmedCurve, TransformOcc.GetTransformFromMaster(bodyFace).Inverse);
+                    if (SheetMetalHelper.IsSheetFace(bodyFace, part) && bodyFace.ModelerFace.ContainsCurve(masterCurve, false))
+                        return bodyFace;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The fold axes of the selection, each with the wall it lies on: the straight sketch curves
+        /// that lie on a shown wall of a folded sheet metal part, then the straight edges that bound
+        /// a wall (<see cref="IsValidEdgePointForFolding"/>).
+        /// </summary>
+        public static ICollection<Pair<ISegment, INominalFace>> GetValidFoldAxes(ICollection<ISketchCurve> sketchCurves, ICollection<INominalEdge> edges, IHasVisualOverride visualOverrides)
+        {
+            List<Pair<ISegment, INominalFace>> axes = new List<Pair<ISegment, INominalFace>>();
+            foreach (ISketchCurve curve in sketchCurves)
+            {
+                if (curve == null || curve.IsDeleted || curve.TrimmedCurve == null || curve.TrimmedCurve.GetCurve<ILine>() == null)
+                    continue;
+                IPart part = curve.GetParent<IPart>();
+                if (part == null || !part.IsFoldedSheetMetalPart())
+                    continue;
+                INominalFace face = FindSheetFaceUnderCurve(part, curve, visualOverrides);
+                if (face != null && SheetMetalHelper.IsWallFace(face, part))
+                    axes.Add(new Pair<ISegment, INominalFace>(curve, face));
+            }
+            foreach (INominalEdge edge in edges)
+            {
+                INominalFace face;
+                if (IsValidEdgePointForFolding(edge, null, out face))
+                    axes.Add(new Pair<ISegment, INominalFace>(edge, face));
+            }
+            return axes;
+        }
+
+        /// <summary>
+        /// True when the selection can be bent up: it holds at least one fold axis (a sketch curve
+        /// or an edge valid for folding) and nothing else, and the secondary selection holds only
+        /// faces (the face that stays fixed).
+        /// </summary>
+        public static bool ValidateInput(ICollection<IEvaluation> selection, ICollection<IEvaluation> secondarySelection)
+        {
+            if (selection == null || selection.Count == 0)
+                return false;
+            foreach (IEvaluation eval in selection)
+            {
+                INominalFace face;
+                ISketchCurve curve = eval as ISketchCurve;
+                INominalEdge edge = eval as INominalEdge;
+                if (curve != null ? !IsValidSketchCurveForFolding(curve, out face) : edge == null || !IsValidEdgePointForFolding(edge, null, out face))
+                    return false;
+            }
+            if (secondarySelection != null)
+            {
+                foreach (IEvaluation eval in secondarySelection)
+                {
+                    if (!(eval is INominalFace))
+                        return false;
+                }
+            }
+            return true;
+        }
     }
 }

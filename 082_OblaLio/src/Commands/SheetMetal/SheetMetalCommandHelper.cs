@@ -23,5 +23,15 @@ namespace OblaLio.Commands.SheetMetal
             Argument.IsNotNull("behavior", behavior);
             return behavior.InnerRadius;
         }
+
+        /// <summary>
+        /// The face across the sheet thickness from the sheet face at the edge; false when the edge
+        /// lies on no sheet face or that face has no thickness partner.
+        /// </summary>
+        public static bool TryGetOffsetNomFace(INominalEdge nomEdge, out INominalFace offsetFace)
+        {
+            offsetFace = SheetMetalGeometry.GetSheetOffsetFace(SheetMetalGeometry.GetSheetFace(nomEdge));
+            return offsetFace != null;
+        }
     }
 }
