@@ -142,5 +142,28 @@ namespace OblaLio.Commands.SheetMetal
             }
             return CreatePartialBeads(parent, fullCurves, height, radius, roundRadius);
         }
+
+        /// <summary>
+        /// The edges a partial bead can run along: edges imprinted on the sheet, that is smooth
+        /// edges between two sheet faces.
+        /// </summary>
+        public static ICollection<INominalEdge> GetImprintedEdgesForCreatingPatialBead(ICollection<INominalEdge> edges)
+        {
+            List<INominalEdge> imprinted = new List<INominalEdge>();
+            foreach (INominalEdge edge in edges)
+            {
+                if (edge == null || edge.IsDeleted || edge.ModelerEdge == null || !edge.ModelerEdge.IsSmooth || edge.Faces.Count != 2)
+                    continue;
+                bool onSheet = true;
+                foreach (INominalFace face in edge.Faces)
+                {
+                    if (!SheetMetalHelper.IsSheetFace(face))
+                        onSheet = false;
+                }
+                if (onSheet)
+                    imprinted.Add(edge);
+            }
+            return imprinted;
+        }
     }
 }
