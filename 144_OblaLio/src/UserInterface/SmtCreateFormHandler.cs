@@ -1145,7 +1145,7 @@ namespace OblaLio.UserInterface
             {
                 if (canRotate)
                 {
-                    this.rotationInput = this.CreateTextInput(this.SubItems, OblaLio.OptionValueType.Angle, () => OblaLio.Properties.Resources.SmtFormRotationAngleLabel, handler, 0);
+                    this.rotationInput = this.CreateTextInput(this.SubItems, OptionValueType.Angle, () => OblaLio.Properties.Resources.SmtFormRotationAngleLabel, handler, 0);
                 }
             }
 
@@ -1205,7 +1205,10 @@ namespace OblaLio.UserInterface
                 this.shape = shape;
                 this.paramType = paramType;
                 this.Type = valueType;
-                this.textBox = optionsPanelGroup.CreateTextInput(parentSubItemsCollection, valueType, labelTextDelegate, hasIsActive, 0, indent);
+                // The options panel has its own value type enum (OblaLio.UserInterface.OptionValueType);
+                // the shape's value type is carried over by name (Angle, Length).
+                OptionValueType inputType = (OptionValueType)System.Enum.Parse(typeof(OptionValueType), valueType.ToString());
+                this.textBox = optionsPanelGroup.CreateTextInput(parentSubItemsCollection, inputType, labelTextDelegate, hasIsActive, 0, indent);
             }
 
             #endregion
