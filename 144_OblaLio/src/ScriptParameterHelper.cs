@@ -110,5 +110,36 @@ namespace OblaLio
                 return command;
             }
         }
+
+        /// <summary>
+        /// The parameter's value, run in the context, as a T (an enum or number converts to the
+        /// asked number type); false when it has no value, does not run or is no T.
+        /// </summary>
+        public static bool TryGetParameterValue<T>(OblaLio.Scripting.IFeatureTrackBlockContext context, OblaLio.Scripting.IScriptBlockParameterBase parameter, out T value)
+        {
+            value = default(T);
+            object result;
+            if (parameter?.Parameter?.Value == null || !parameter.Parameter.Value.TryRun(context, out result))
+                return false;
+
+            if (result is T typed)
+            {
+                value = typed;
+                return true;
+            }
+
+            if (!(result is IConvertible))
+                return false;
+
+            try
+            {
+                value = (T)Convert.ChangeType(result, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+                return true;
+            }
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
+            {
+                return false;
+            }
+        }
     }
 }

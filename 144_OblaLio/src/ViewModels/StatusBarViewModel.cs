@@ -32,7 +32,7 @@ namespace OblaLio.ViewModels
         /// Runs once per type, before any instance, so the "SelectionHint" command exists before
         /// instances use it.
         /// </summary>
-        static StatusBarViewModel() => UICommandHelper.CreateTemporaryCommand("SelectionHint", string.Empty, Properties.ImageResources.Select);
+        static StatusBarViewModel() => UICommandHelper.CreateTemporaryCommand("SelectionHint", string.Empty, global::OblaLio.Properties.ImageResources.Select);
 
         public ISelectionFilterMenuViewModel SelectionFilters { get; private set; }
         public IStatusHistoryViewModel StatusHistory { get; private set; }

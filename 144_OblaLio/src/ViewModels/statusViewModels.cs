@@ -38,6 +38,18 @@ namespace OblaLio.ViewModels
             }
         }
 
+        /// <summary>
+        /// Follows the progress tracker until disposed; the delay timer shows the indicator once.
+        /// </summary>
+        public StatusProgressViewModel(IThreadedUIContext context) : base(context)
+        {
+            timer = new System.Timers.Timer();
+            timer.Elapsed += timer_Elapsed;
+            ProgressTracker.Instance.TrackingStarted += Instance_TrackingStarted;
+            ProgressTracker.Instance.TrackingEnd += Instance_TrackingEnd;
+            ProgressTracker.Instance.TrackingStep += Instance_TrackingStep;
+        }
+
         protected override void Dispose(bool disposing)
         {
             base.Dispose(disposing);

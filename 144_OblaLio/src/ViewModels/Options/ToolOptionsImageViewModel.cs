@@ -1,6 +1,5 @@
 using RalvoLio.ViewModels.Options;
 using OblaLio.UserInterface;
-using Icon = OblaLio.Api.V21.Icon;
 using System;
 using System.Drawing;
 using System.Windows.Media;

@@ -113,7 +113,7 @@ namespace OblaLio.ViewModels.Overlay
         /// Resolved through MainForm.Instance on every access, so it always follows the current
         /// module.
         /// </summary>
-        private static OblaLio.ApplicationModules.SpecialResults.SpecialResultsModule SrModule => MainForm.Instance.SpecialResults;
+        private static OblaLio.SpecialResultsModule SrModule => MainForm.Instance.SpecialResults;
         private static ISpecialResultsSolutionManager SolutionManager => SrModule.SolutionManager;
         /// <summary>
         /// Runs once, on first use of the class. MainForm.Instance and its SpecialResults module

@@ -33,7 +33,7 @@ using OblaLio.UserInterface;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 
 using Cursors = System.Windows.Input.Cursors;
-using SpecialResultsModule = OblaLio.UserInterface.SpecialResultsModule;
+using SpecialResultsModule = OblaLio.SpecialResultsModule;
 using Color = System.Windows.Media.Color;
 using Point = System.Windows.Point;
 using Brush = System.Windows.Media.Brush;

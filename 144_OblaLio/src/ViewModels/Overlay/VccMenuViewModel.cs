@@ -12,7 +12,6 @@ using OblaLio.AddInLibrary;
 using OblaLio.ViewModels.Toolkit;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
-using static OblaLio.Api.V23.Colors;
 using Brushes = System.Windows.Media.Brushes;
 using Color = System.Windows.Media.Color;
 using ColorConverter = System.Windows.Media.ColorConverter;

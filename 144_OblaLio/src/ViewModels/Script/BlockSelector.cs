@@ -29,6 +29,76 @@ namespace OblaLio.ViewModels.Script
 
 		public MelmedexOptionSplitButtonViewModel SplitButton { get; }
 
+		/// <summary>
+		/// The drop-down that picks a block for a block selector parameter. Version 1 journals name
+		/// its command by a counter, later ones by the parameter's moniker, as the other parameter
+		/// controls do. The button shows the selected block, or "Select..." while none is.
+		/// </summary>
+		public BlockSelector(IBlockBase block, IScriptParameter parameter, IFeatureTrackUpdateable updateable, IBlockSelector selector, IFeatureTrackManager manager, int count, IFeatureTrackBlockContext context)
+		{
+			_block = block;
+			_parameter = parameter;
+			_selector = selector;
+			_updateable = updateable as IOblaLioFeatureTrackBlockViewModel;
+			_manager = manager as IOblaLioFeatureTrackManager;
+			_context = context;
+
+			var commandName = Session.Current.ScriptingContext.JournalFeatureTrackVersion == 1 ? $"ReplayBlockSelector_{count}" : $"{((IFeatureTrackObject)parameter).Moniker}:BlockSelector";
+			UICommandManager.Instance.RemoveUICommand(commandName);
+			_uiCommand = new UICommand
+			{
+				Text = selector.SelectedBlock == null ? "Select..." : BlockText(selector.SelectedBlock.__ScriptMoniker.GetBlockMoniker().Resolve(context), selector.SelectedBlock),
+				Checked = false,
+				CommandName = commandName
+			};
+			UICommandManager.Instance.UICommands.Add(_uiCommand);
+			_uiCommand.Update += (sender, args) => OnCommandUpdating(updateable, sender, args);
+
+			SplitButton = new MelmedexOptionSplitButtonViewModel(commandName, true, true)
+			{
+				Text = _uiCommand.Text
+			};
+			SplitButton.PropertyChanged += SplitButtonOnPropertyChanged;
+			parameter.ValueChanging += OnChanged;
+		}
+
+		/// <summary>
+		/// "Title (name)", as the parameter updater names its blocks; the name alone when the block
+		/// has no view.
+		/// </summary>
+		private static string BlockText(IFeatureTrackBlockViewBase view, IBlockBase block)
+		{
+			return view == null ? block.__Name : $"{view.BlockTitle} ({block.__Name})";
+		}
+
+		/// <summary>
+		/// One menu entry a block: pressing it selects the block, hovering it highlights the block.
+		/// </summary>
+		private IOptionBaseViewModel CreateButton(IOblaLioFeatureTrackBlockViewModel block)
+		{
+			var view = (IFeatureTrackBlockViewBase)block;
+			var blockBase = view.Block;
+			var text = BlockText(view, blockBase);
+			var commandName = $"{SplitButton.CommandName}:{blockBase.__Name}";
+			UICommandManager.Instance.RemoveUICommand(commandName);
+			var command = new UICommand
+			{
+				Text = text,
+				CommandName = commandName,
+				Checked = ReferenceEquals(_selector.SelectedBlock, blockBase)
+			};
+			UICommandManager.Instance.UICommands.Add(command);
+			command.Execute += (sender, args) => OnBlockSelected(text, block);
+
+			var button = new Melmedex.Toolkit.Wpf.ViewModels.Options.OptionButtonViewModel
+			{
+				Command = CommandViewModel.Create(command),
+				Text = text
+			};
+			button.PropertyChanged += (sender, args) => OnBlockButtonPropertyChanged(block, args);
+			return button;
+		}
+
 		public Type Type
 		{
 			get { return _parameter.Value.Type; }

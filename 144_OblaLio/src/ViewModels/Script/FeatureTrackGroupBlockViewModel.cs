@@ -32,6 +32,11 @@ namespace OblaLio.ViewModels.Script
 
         public IFeatureTrackDropZoneBlockViewModel StartDrop { get; private set; }
 
+        /// <summary>
+        /// A locked group regenerates as a whole; the replay data saves and restores the flag.
+        /// </summary>
+        public bool IsLocked { get; set; }
+
         public override bool CompleteInitialize()
         {
             var result = base.CompleteInitialize();

@@ -13,6 +13,7 @@ using OblaLio.Collections;
 using OblaLio.Translator;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
+using ToggleImportParameterCommand = Melmedex.HistoryTracking.Commands.ToggleImportParameterCommand;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -38,6 +38,91 @@ namespace OblaLio.ViewModels.Script
 
 		public MelmedexOptionSplitButtonViewModel SplitButton { get; }
 
+		/// <summary>
+		/// The split button that links a parameter to a shared parameter block. Pressing it links an
+		/// unlinked parameter to a new parameter or unlinks a linked one (OnCommandExecuting); its
+		/// menu offers a new global or local parameter, an update loop, then the parameters of the
+		/// same type. Version 1 journals name its command by a counter, later ones by the
+		/// parameter's moniker, as the other parameter controls do.
+		/// </summary>
+		public ParameterButton(IScriptParameter parameter, IFeatureTrackUpdateable updateable, IFeatureTrackManager manager, int count, IFeatureTrackBlockContext context)
+		{
+			_parameter = parameter;
+			_updateable = updateable as IOblaLioFeatureTrackBlockViewModel;
+			_manager = manager as IOblaLioFeatureTrackManager;
+			_context = context;
+
+			var commandName = Session.Current.ScriptingContext.JournalFeatureTrackVersion == 1 ? $"ReplayParameterButton_{count}" : $"{((IFeatureTrackObject)parameter).Moniker}:Parameter";
+			UICommandManager.Instance.RemoveUICommand(commandName);
+			var command = new UICommand
+			{
+				CommandName = commandName,
+				Checked = parameter.Value?.ParameterBlock != null
+			};
+			UICommandManager.Instance.UICommands.Add(command);
+			command.Execute += (sender, args) => OnCommandExecuting(parameter, context, manager, updateable, commandName);
+			command.Update += updateable.CommandUpdate;
+
+			SplitButton = new MelmedexOptionSplitButtonViewModel(commandName, false, true)
+			{
+				ImageKey = "ParameterInputIcon"
+			};
+			SplitButton.PropertyChanged += SplitButtonOnPropertyChanged;
+
+			_addButtons = new List<OptionButtonViewModel>();
+			CreateAddButton(commandName + ":AddGlobal", "Add Global Parameter", button => OnAddParameter(OverrideType.Global, button));
+			CreateAddButton(commandName + ":AddLocal", "Add Local Parameter", button => OnAddParameter(OverrideType.Local, button));
+			CreateAddButton(commandName + ":AddUpdateLoop", "Add Update Loop", OnAddUpdateLoop);
+
+			parameter.ValueChanging += OnCheck;
+		}
+
+		private void CreateAddButton(string commandName, string text, Action<OptionButtonViewModel> execute)
+		{
+			UICommandManager.Instance.RemoveUICommand(commandName);
+			var command = new UICommand
+			{
+				CommandName = commandName,
+				Text = text,
+				ToolkitImageResource = "PlusSignIcon"
+			};
+			UICommandManager.Instance.UICommands.Add(command);
+			var button = new OptionButtonViewModel
+			{
+				Command = CommandViewModel.Create(command),
+				Text = text
+			};
+			command.Execute += (sender, args) => execute(button);
+			_addButtons.Add(button);
+		}
+
+		/// <summary>
+		/// One menu entry a parameter of the same type: "description id". Pressing it links this
+		/// parameter to it; hovering it selects it in the history.
+		/// </summary>
+		private IOptionBaseViewModel CreateButton(IFeatureTrackBlockVariableViewModel block)
+		{
+			var view = (IFeatureTrackBlockViewBase)block;
+			var text = block.Description + " " + (block as IFeatureTrackBlockViewModel)?.BlockIdText;
+			var commandName = $"{SplitButton.CommandName}:{view.Block.__Name}";
+			UICommandManager.Instance.RemoveUICommand(commandName);
+			var command = new UICommand
+			{
+				CommandName = commandName,
+				Text = text,
+				Checked = ReferenceEquals(_parameter?.Value?.ParameterBlock, view.Block)
+			};
+			UICommandManager.Instance.UICommands.Add(command);
+			var button = new OptionButtonViewModel
+			{
+				Command = CommandViewModel.Create(command),
+				Text = text
+			};
+			command.Execute += (sender, args) => OnParameterSelected(view, button, block);
+			button.PropertyChanged += (sender, args) => OnParameterButtonPropertyChanged(block, button, args);
+			return button;
+		}
+
 		public Type Type
 		{
 			get { return _parameter.Value.Type; }

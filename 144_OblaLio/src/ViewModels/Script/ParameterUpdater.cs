@@ -35,6 +35,22 @@ internal partial class ParameterUpdater
 
     public static readonly Dictionary<RuntimeDocumentKey, Dictionary<string, ParameterUpdater>> JournalButtonMap = [];
 
+    /// <summary>
+    /// The controls of a parameter updater: the loop count and update boxes, and the block to
+    /// regenerate from; the test block drop-down is kept beside them (TestSplitButton).
+    /// </summary>
+    public ParameterUpdater(IScriptParameter parameter, IFeatureTrackUpdateable updateable, IParameterUpdater updater, RalvoLio.ViewModels.Script.IFeatureTrackManager manager, IFeatureTrackBlockContext context)
+    {
+        _parameter = parameter;
+        _updateable = updateable as IOblaLioFeatureTrackBlockViewModel;
+        _updater = updater;
+        _manager = manager as IOblaLioFeatureTrackManager;
+        _context = context;
+        CreateTextBoxes();
+        CreateSplitButtons();
+        CreateContainer();
+    }
+
     #region Split buttons
 
     public void Update(IList<IFeatureTrackBlockViewBase> blocks, MelmedexOptionSplitButtonViewModel splitButton)
@@ -209,6 +225,51 @@ internal partial class ParameterUpdater
         // Opening the selector is recorded with the parameter moniker before the list is filled.
         BlockSelectorButtonOpenAction.Instance.Record($"{_parameter.Moniker}");
         Update(blockViews, TestSplitButton);
+    }
+
+    private void UpdateRegenerateButton()
+    {
+        // Regeneration may start from any block before this one, whatever its type.
+        var blockViews = _manager.GetBlocks(_updateable, null, true, false, false, false);
+        BlockSelectorButtonOpenAction.Instance.Record($"{_parameter.Moniker}");
+        Update(blockViews, RegenerateSplitButton);
+    }
+
+    /// <summary>
+    /// One menu entry a block, "Title (name)" as the button text reads: pressing it makes the block
+    /// the test block or the block to regenerate from (whichever drop-down holds it) and writes
+    /// the updater's code back into the parameter.
+    /// </summary>
+    private Melmedex.Toolkit.Wpf.ViewModels.Options.OptionButtonViewModel CreateButton(IOblaLioFeatureTrackBlockViewModel block, MelmedexOptionSplitButtonViewModel splitButton)
+    {
+        var view = (IFeatureTrackBlockViewBase)block;
+        var text = $"{view.BlockTitle} ({view.Block.__Name})";
+        var isTest = ReferenceEquals(splitButton, TestSplitButton);
+        var splitCommand = isTest ? _testUICommand : _regenerateUICommand;
+        var commandName = $"{splitButton.CommandName}:{view.Block.__Name}";
+        UICommandManager.Instance.RemoveUICommand(commandName);
+        UICommand command = new()
+        {
+            Text = text,
+            CommandName = commandName,
+            Checked = ReferenceEquals(isTest ? _updater.TestBlock : _updater.RegenerateFrom, view.Block),
+        };
+        UICommandManager.Instance.UICommands.Add(command);
+        command.Execute += (sender, args) =>
+        {
+            if (isTest)
+                _updater.TestBlock = view.Block;
+            else
+                _updater.RegenerateFrom = view.Block;
+            splitCommand.Text = text;
+            splitButton.Expanded = false;
+            CallValueChangedCommand();
+        };
+        return new Melmedex.Toolkit.Wpf.ViewModels.Options.OptionButtonViewModel
+        {
+            Command = CommandViewModel.Create(command),
+            Text = text,
+        };
     }
 
     private void RegenerateSplitButtonOnPropertyChanged(object sender, PropertyChangedEventArgs e)

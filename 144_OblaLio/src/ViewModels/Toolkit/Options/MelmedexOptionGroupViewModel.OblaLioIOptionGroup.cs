@@ -329,6 +329,28 @@ namespace OblaLio.ViewModels.Toolkit.Options
             return new OblaLio.ViewModels.Options.ExternalScriptInputViewModel(options);
         }
 
+        public IComboExtendedOption<UICommand> CreateCommandListInput(ICollection<IOption> subItems, OptionTextDelegate labelTextDelegate, IList<UICommand> commands, IHasIsActive hasIsActive, int index, int indent = 0, bool canDeselect = false)
+        {
+            // The tool options group's command combo, named and wired as this group's other combos.
+            var actionName = string.Format(ComboBoxJournalActionFormat, index);
+            var option = new OblaLio.ViewModels.Options.ToolOptionsCommandComboBoxViewModel(commands, labelTextDelegate(), actionName, hasIsActive);
+            subItems.Add(option);
+            option.ValueChanged += OptionValueChanged;
+            Disposed += (s, a) => option.ValueChanged -= OptionValueChanged;
+            return option;
+        }
+
+        public IExpanderOption CreateExpanderOption(string header, IList<Tuple<string, object>> values)
+        {
+            // As the tool options group does: returned to the caller, which places it.
+            return new OblaLio.ViewModels.Options.ToolOptionsExpanderViewModel(header, values);
+        }
+
+        public IMeasureOption CreateMeasureOption(IList<Tuple<string, string, IDerivedValue, bool>> values)
+        {
+            return new OblaLio.ViewModels.Options.ToolOptionsMeasureViewModel(values);
+        }
+
         public void AddAlignmentGroup(params IOption[] inputs)
         {
         }
