@@ -42,6 +42,8 @@ using FeatureTrackDropBlockViewModel = Melmedex.HistoryTracking.ViewModels.Featu
 
 namespace OblaLio.ViewModels.Script
 {
+    // Here, not at the top of the file: OblaLio.TypeHelper would hide it there.
+    using TypeHelper = global::IronPythonTypeDerivationEngine.HelperTypes.TypeHelper;
     using Thickness = System.Windows.Thickness;
 
     internal abstract partial class FeatureTrackBlockViewModel : BaseViewModel, IOblaLioFeatureTrackBlockViewModel
