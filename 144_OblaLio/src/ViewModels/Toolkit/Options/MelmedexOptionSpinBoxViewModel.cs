@@ -36,6 +36,22 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly JournalExecutableAction _journalAction;
         private readonly IHasIsActive _hasIsActive;
 
+        /// <summary>
+        /// A label and a spin box in a row, as the other single-value options are built.
+        /// </summary>
+        public MelmedexOptionSpinBoxViewModel(string journalActionName, IHasIsActive hasIsActive, string label)
+        {
+            _hasIsActive = hasIsActive;
+            _settingValue = new Flag();
+            _writingJournal = new Flag();
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+            _label = new OptionLabelViewModel { Text = label };
+            _textBox = new OptionSpinBoxViewModel();
+            _textBox.PropertyChanged += TextBoxPropertyChanged;
+            Options = new System.Collections.ObjectModel.ObservableCollection<IOptionBaseViewModel> { _label, _textBox };
+        }
+
         protected IOptionSpinBoxViewModel SpinBox => _textBox;
 
         /// <summary>
