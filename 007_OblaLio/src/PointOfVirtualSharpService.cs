@@ -16,7 +16,8 @@ namespace OblaLio
 	[Serializable]
 	public class PointOfVirtualSharp : 
 	  DerivedGeometryBase,
-	  IDerivedPointGeometry
+	  IDerivedPointGeometry,
+	  IDerivedBoundedGeometry
   {
     private readonly IMoniker<IEvaluation> virtualSharpMoniker;
 

@@ -793,5 +793,57 @@ namespace OblaLio.Commands
             }
             return null;
         }
+
+        /// <summary>
+        /// The split points of the body: each vertex where exactly two edges of the body meet, found
+        /// with those two edges. With maxLength only edges no longer than it are taken; with
+        /// minAngle the edges must turn by less than it at the vertex (the angle between one edge
+        /// going in and the other going out).
+        /// </summary>
+        public static IEnumerable<SplitEdgeResult> FindSplitEdges(INominalBody nomBody, FindInterruptor interruptor, double? maxLength, double? minAngle)
+        {
+            var edgesAtVertex = new Dictionary<IVertex, List<INominalEdge>>();
+            var vertices = new List<IVertex>();
+            foreach (INominalEdge nomEdge in nomBody.Edges)
+            {
+                IEdge edge = nomEdge.ModelerEdge;
+                foreach (IVertex vertex in new[] { edge.Start, edge.End })
+                {
+                    if (vertex == null)
+                        continue;
+                    List<INominalEdge> edges;
+                    if (!edgesAtVertex.TryGetValue(vertex, out edges))
+                    {
+                        edgesAtVertex[vertex] = edges = new List<INominalEdge>();
+                        vertices.Add(vertex);
+                    }
+                    edges.Add(nomEdge);
+                }
+            }
+
+            foreach (IVertex vertex in vertices)
+            {
+                if (interruptor != null && interruptor.Check())
+                    yield break;
+
+                List<INominalEdge> edges = edgesAtVertex[vertex];
+                // A closed edge meets itself at its vertex; that is no split.
+                if (edges.Count != 2 || edges[0] == edges[1])
+                    continue;
+                IEdge first = edges[0].ModelerEdge;
+                IEdge second = edges[1].ModelerEdge;
+                if (maxLength.HasValue && (first.Length > maxLength.Value || second.Length > maxLength.Value))
+                    continue;
+                if (minAngle.HasValue)
+                {
+                    Direction incoming = -first.TangentOut(vertex);
+                    Direction outgoing = second.TangentOut(vertex);
+                    double cosine = System.Math.Max(-1.0, System.Math.Min(1.0, Vector.Dot(incoming, outgoing)));
+                    if (System.Math.Acos(cosine) >= minAngle.Value)
+                        continue;
+                }
+                yield return new SplitEdgeResult(edges[0].GetCurvePoint(vertex), edges);
+            }
+        }
     }
 }

@@ -92,6 +92,15 @@ namespace OblaLio
 			this.otherMemberIndex = otherMemberIndex;
 		}
 
+		/// <summary>
+		/// The segment from a member whose other end is not picked yet (set later through
+		/// OtherMemberIndex); until then it makes no geometry.
+		/// </summary>
+		public LineSegmentOfCircularPattern(IPattern pattern, int memberIndex)
+			: this(pattern, memberIndex, -1)
+		{
+		}
+
 		public LineSegmentOfCircularPattern(LineSegmentOfCircularPattern other) : base(other)
 		{
 			this.patternMoniker = other.patternMoniker;

@@ -1,4 +1,3 @@
-#if INTERNAL_BUILD && !MAIA_BUILD
 using System.Windows.Controls;
 using OblaLio.UserInterface;
 
@@ -11,4 +10,3 @@ namespace OblaLio
         }
     }
 }
-#endif

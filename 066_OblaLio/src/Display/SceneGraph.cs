@@ -82,6 +82,14 @@ namespace OblaLio.Display
         }
 
         /// <summary>
+        /// A scene graph of the current format version.
+        /// </summary>
+        public SceneGraph(Graphic root)
+            : this(root, SceneGraphVersion.CurrentVersion)
+        {
+        }
+
+        /// <summary>
         /// Compiled only in DEBUG builds; calls are dropped elsewhere.
         /// </summary>
         [Conditional("DEBUG")]

@@ -355,5 +355,95 @@ namespace OblaLio
       // share one colour.
       color = colorOverride;
     }
+
+    /// <summary>
+    /// The facets of a picked area, each with its own three corners (placed in the root by the
+    /// parent's master transform) carrying the facet's flat normal. Degenerate facets are left out;
+    /// a point that names no facets gives none.
+    /// </summary>
+    public static void GetVerticesAndFacetsFromMeshPoint(IMeshPoint meshPoint, out IList<Display.Facet> facets, out IList<Display.PositionNormalFacetVertex> vertices)
+    {
+      var facetList = new List<Display.Facet>();
+      var vertexList = new List<Display.PositionNormalFacetVertex>();
+      facets = facetList;
+      vertices = vertexList;
+      if (meshPoint == null || meshPoint.Facets == null)
+        return;
+
+      // With facets the walk gives three corners a facet and reads no hit info.
+      var corners = new List<Geometry.Point3D>(WalkPositions(meshPoint, null, true));
+      for (int i = 0; i + 2 < corners.Count; i += 3)
+      {
+        Geometry.Vector normal = Geometry.Vector.Cross(corners[i + 1] - corners[i], corners[i + 2] - corners[i]);
+        if (!Geometry.Accuracy.LengthIsPositive(normal.Magnitude))
+          continue;
+        Geometry.Direction direction = normal.Direction;
+        int first = vertexList.Count;
+        vertexList.Add(new Display.PositionNormalFacetVertex(corners[i], direction));
+        vertexList.Add(new Display.PositionNormalFacetVertex(corners[i + 1], direction));
+        vertexList.Add(new Display.PositionNormalFacetVertex(corners[i + 2], direction));
+        facetList.Add(new Display.Facet(first, first + 1, first + 2));
+      }
+    }
+
+    /// <summary>
+    /// The plane, or else the cylinder, the picked area lies on, with the area's facets and
+    /// vertices (as GetVerticesAndFacetsFromMeshPoint gives them). The plane is the least-squares
+    /// plane of the corners when no corner is further from it than the tolerance; the cylinder's
+    /// axis is square to the two most different facet normals and its radius the least-squares
+    /// circle of the corners seen along that axis, kept when no corner is further from it than the
+    /// tolerance. The tolerance is 1% of the area's size. Both are null (and the result false) when
+    /// neither fits.
+    /// </summary>
+    public static bool TryFitPlaneOrCylinder(IMeshPoint meshPoint, out Geometry.IPlane plane, out Geometry.ICylinder cylinder, out IList<Display.Facet> facets, out IList<Display.PositionNormalFacetVertex> vertices)
+    {
+      plane = null;
+      cylinder = null;
+      GetVerticesAndFacetsFromMeshPoint(meshPoint, out facets, out vertices);
+      if (facets.Count == 0)
+        return false;
+
+      var points = new List<Geometry.Point3D>(vertices.Count);
+      foreach (Display.PositionNormalFacetVertex vertex in vertices)
+        points.Add(vertex.Position);
+      Geometry.Box box = new Geometry.Box(points.ToArray());
+      double tolerance = 0.01 * box.Diameter;
+
+      Geometry.IPlane lsqPlane;
+      double planeDeviation;
+      if (Geometry.LeastSquares.LeastSquaresPlane(points, out lsqPlane, out planeDeviation) && planeDeviation <= tolerance)
+      {
+        plane = lsqPlane;
+        return true;
+      }
+
+      // The axis of a cylinder is square to every facet normal: it is taken square to the first
+      // normal and the one most different from it.
+      Geometry.Direction firstNormal = vertices[0].Normal;
+      Geometry.Vector axisVector = Geometry.Vector.Zero;
+      foreach (Display.PositionNormalFacetVertex vertex in vertices)
+      {
+        Geometry.Vector cross = Geometry.Vector.Cross(firstNormal, vertex.Normal);
+        if (cross.Magnitude > axisVector.Magnitude)
+          axisVector = cross;
+      }
+      if (!Geometry.Accuracy.LengthIsPositive(axisVector.Magnitude))
+        return false;
+      Geometry.Direction axis = axisVector.Direction;
+
+      var section = new Geometry.Plane(box.Center, axis);
+      var projected = new List<Geometry.Point3D>(points.Count);
+      foreach (Geometry.Point3D point in points)
+        projected.Add(section.ProjectPoint(point).Point);
+
+      Geometry.ICircle circle;
+      double angleSpan;
+      double circleDeviation;
+      if (!Geometry.LeastSquares.LeastSquaresCircle(projected, section, out circle, out angleSpan, out circleDeviation) || circleDeviation > tolerance)
+        return false;
+
+      cylinder = new Geometry.Cylinder(circle.Origin, axis, circle.Radius);
+      return true;
+    }
   }
 }

@@ -24,6 +24,20 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// The radius of a circular edge (a circle or an arc of one); false for an edge of any other
+        /// curve.
+        /// </summary>
+        public static bool TryMeasureRadius(IEdge edge, out double radius)
+        {
+            radius = 0;
+            ICircle circle = edge == null ? null : edge.GetGeometry<ICircle>();
+            if (circle == null)
+                return false;
+            radius = circle.Radius;
+            return true;
+        }
+
+        /// <summary>
         /// The parameter moved onto the edge's interval (by whole periods first when periodic).
         /// </summary>
         public static double Clamp(this IEdge edge, double param)

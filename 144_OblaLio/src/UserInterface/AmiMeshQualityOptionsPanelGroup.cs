@@ -100,6 +100,28 @@ namespace OblaLio.UserInterface
             }
         }
 
+        /// <summary>
+        /// Builds the panel's modules in the order they are shown: mesh type, metric choice, range
+        /// filters and metric statistics. The element statistics group is added once a mesh is
+        /// selected (UpdateElementStatistic). The worker thread is stopped when the main window
+        /// closes.
+        /// </summary>
+        public AmiMeshQualityOptionsPanelGroup(IDynamicToolOptionsPanel panel)
+            : base(panel)
+        {
+            units = SetUnitsCommand.GetUnits(InteractionWindow.ActiveWindow);
+            LegendOptions = new MeshMetricLegendOptions();
+            IsMinMaxSelected = true;
+
+            InitMeshTypeModule();
+            InitMetricSelectionModule();
+            InitMaxMinFilters();
+            InitMeshMetricStatisticModule();
+
+            SetupCommandHandlers(true);
+            Application.Instance.ApplicationForm.FormClosed += ApplicationForm_FormClosed;
+        }
+
         #region options panel properties
 
         public MeshMetricLegendOptions LegendOptions { get; private set; }

@@ -624,6 +624,59 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Updates the current selection with a new mapped mesh (face style) control of the entered
+        /// element size. A selected control hands over its faces and keeps its method, divisions,
+        /// boundary constraint and mesh type; plain faces get an all-quad mapped mesh with a free
+        /// boundary.
+        /// </summary>
+        public void UpdateSelectionMapMeshControl()
+        {
+            ICollection<IEvaluation> selection = InteractionWindow.ActiveWindow.RootContext.Selection;
+            // A mapped mesh control is made here from an element size only.
+            if (selection.IsEmpty() || elementSize == null)
+            {
+                return;
+            }
+
+            FaceStyleInputs styleInputs = new FaceStyleInputs
+            {
+                ConstrainBoundary = MapMeshConstrainBoundary.No,
+                Method = MapMeshMethod.AllQuad,
+                ElementSize = elementSize.Value,
+                ActiveSize = ActiveMapSize.ElementSize,
+                MeshType = MapMeshType.MappedMesh
+            };
+
+            Collection<IEvaluation> ctrlSelection = new Collection<IEvaluation>();
+            if (selection.FirstOrDefault() is IAnalysisMeshFaceStyleControl styleCtrl)
+            {
+                styleInputs.ConstrainBoundary = styleCtrl.ConstrainBoundary;
+                styleInputs.Method = styleCtrl.Method;
+                styleInputs.MeshType = styleCtrl.MeshType;
+                styleInputs.NumberDivision = styleCtrl.NumberDivision ?? 0;
+                foreach (INominalFace face in styleCtrl.Faces)
+                {
+                    ctrlSelection.AddUnique(face);
+                }
+            }
+            else
+            {
+                foreach (IEvaluation face in selection)
+                {
+                    ctrlSelection.AddUnique(face);
+                }
+            }
+            // The command takes the faces out of the face style controls that held them.
+            AmiCreateFaceStyleControlCommand command = new AmiCreateFaceStyleControlCommand(
+                InteractionWindow.ActiveWindow,
+                ctrlSelection.Cast<INominalFace>().ToList(),
+                null, null, null,
+                styleInputs,
+                false);
+            Session.Current.ExecuteCommand(command);
+        }
+
+        /// <summary>
         /// Cleans up the current selection by removing any unwanted eval types.
         /// </summary>
         public void CleanUpSelection()

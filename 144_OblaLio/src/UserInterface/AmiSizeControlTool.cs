@@ -299,7 +299,7 @@ namespace OblaLio.UserInterface
 
         public bool HasExistingMeshSizingGroupForSelection()
         {
-            return NamedGroupHelper.HasExistingDrivingDimGroupMatch<BaseTool<AmiSizeControlToolHandler>, IOptionsHandler<AmiSizeControlToolHandler>, AmiSizeControlToolHandler>(
+            return NamedGroupHelper.HasExistingDrivingDimGroupMatch(
                 InteractionWindow.ActiveWindow, CurrentContext, this, null, default(Point3D?), null, null);
         }
 

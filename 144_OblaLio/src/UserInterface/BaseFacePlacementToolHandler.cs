@@ -147,12 +147,12 @@ namespace OblaLio.UserInterface
             SketchDimensionHelper.UIDimensionMoveBasePoint_Execute(sender, e);
         }
 
-        public override void OnMouseMove(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
+        public override bool MouseMoved(ILine cursorRay)
         {
-            if (cursorRay == null) return;
+            if (cursorRay == null) return false;
             // Free placement bypasses the base point handling of mouse moves.
-            if (this.mode == ToolMode.FreePlacement) return;
-            base.OnMouseMove(eventArgs, cursorRay);
+            if (this.mode == ToolMode.FreePlacement) return false;
+            return base.MouseMoved(cursorRay);
         }
         protected override SnapSettings OverrideSnapSettings
         {

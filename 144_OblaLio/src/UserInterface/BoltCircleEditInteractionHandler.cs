@@ -7,7 +7,6 @@ using OblaLio.Geometry;
 using OblaLio.Drawing;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
-using static OblaLio.UserInterface.Drawing.Candidate.CandidateFactory;
 
 namespace OblaLio.UserInterface
 {

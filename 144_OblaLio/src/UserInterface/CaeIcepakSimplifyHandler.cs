@@ -452,7 +452,7 @@ namespace OblaLio.UserInterface
                     Matrix.Identity, out index, out vertices, out triCount, out triangleIndices);
                 
                 var test = IcepackBodyDisplay.Create(masterBody, vertices.ToArray(), triangleIndices.ToArray());
-                var overlay = new OverlayAppearance(null, Color.LightBlue, null, test,fromUpdateGeom: false);
+                var overlay = new OverlayAppearance(null, Color.LightBlue, null, test);
                 var display = new Level3Display(instancedBody, overlay);
                 facetDisplays.Add(display);
             }

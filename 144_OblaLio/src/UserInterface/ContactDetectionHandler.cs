@@ -34,6 +34,27 @@ namespace OblaLio.UserInterface
         {
         }
 
+        /// <summary>
+        /// Finds the contacts between the bodies (the proximity search of the bodies' mesh
+        /// regions), keeps them as the contact and node tables, and gives the contacting faces and
+        /// edges as one face area and one edge area.
+        /// </summary>
+        protected override ICollection<IProblemArea> FindProblemAreas(ICollection<INominalBody> nomBodies, out bool interrupted, out bool truncated)
+        {
+            interrupted = false;
+            truncated = false;
+            problemAreas = new List<IProblemArea>();
+            nodeDataBase = new Dictionary<INominalBody, Nodes>();
+
+            ContactDetectionHelper helper = new ContactDetectionHelper(nomBodies);
+            helper.InitalizeData();
+            helper.GetContacts(CurrentPartHelper.GetRootPart((IHostWindow)Window), out contactDataBase);
+
+            FillContactDataBase(contactDataBase);
+            HighlightContactEntities();
+            return problemAreas;
+        }
+
         protected override Commands.IFixCommand Fix(ICollection<SelectionPoint> selectionPoints)
         {
             // This handler only highlights and never offers a fix command.

@@ -81,8 +81,8 @@ namespace OblaLio.UserInterface
             // Reads the private "session" field of the root object by reflection and subscribes to
             // both update events; this throws if the field is absent.
             Session session = parent.RootUIObject.GetType().GetField("session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(parent.RootUIObject) as Session;
-            session.BeginUpdate += OnSessionUpdated;
-            session.AfterUpdate += OnSessionUpdated;
+            session.PreUpdated += OnSessionUpdated;
+            session.Updated += OnSessionUpdated;
         }
 
         #region Events
@@ -324,7 +324,7 @@ namespace OblaLio.UserInterface
         public override IInteractionContext CurrentContext
 
         {
-            get { return NativeContextHelper.GetContext(Window.RootContext, curvePoint); }
+            get { return NativeContextHelper.GetContext<IInteractionContext>(Window.RootContext, curvePoint); }
         }
 
         public Point3D HandlePoint

@@ -300,7 +300,7 @@ namespace OblaLio.UserInterface
                 this.autoJogRay = new Line(((IHasEndPoints)displayDictionary[ordinatePresentations[0]]).MeasurementStartPoint, jogDirection);
                 this.noteIntervals = new Dictionary<INote, Interval>();
 
-                INote _note = CollectionHelper.GetFirstMember<INote>(displayDictionary[ordinatePresentations[0]].Geometry.Notes);
+                INote _note = CollectionHelper.GetFirstMember<INote>(ordinatePresentations[0].Notes);
                 // The half height of the first ordinate's note is used as the spacing between all
                 // notes in the group. It is 0 when that ordinate has no note.
                 noteHalfHeight = _note != null ? GetNoteHalfHeight(_note) : 0;
@@ -309,7 +309,7 @@ namespace OblaLio.UserInterface
                 // The base note interval starts as [0, 0], so it always contains the ray origin
                 // even when the base has no notes.
                 baseNoteInterval = Interval.CreatePositive(_zero, _zero);
-                using (IEnumerator<INote> enumerator = baseDisplay.Geometry.Notes.GetEnumerator())
+                using (IEnumerator<INote> enumerator = basePresentation.Notes.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {

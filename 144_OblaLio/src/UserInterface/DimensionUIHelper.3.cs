@@ -526,7 +526,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                surface = SurfaceDerivedGeometry.TryCreate(dimensionSpaceEval as INominalFace, plane, cursorPosition, view.Transform);
+                surface = SurfaceDerivedGeometry.TryCreate(dimensionSpaceEval as INominalFace, plane, cursorPosition, ((ITransformInstance)view).Transform);
             }
 
             if (surface != null)

@@ -198,7 +198,7 @@ namespace OblaLio.UserInterface
             {
                 return pickResults;
             }
-            ICollection<DerivedGeometryPickResult> result = DimensionCreationHelper.GetDerivedGeometriesForModelSpaceDatabaseReferences(displayEval, plane, dimensionSpaceEval, dimensionSpaceRootModel, view, transformToDimensionSpace, centerLinesOnly: true);
+            ICollection<DerivedGeometryPickResult> result = DimensionCreationHelper.GetDerivedGeometriesForModelSpaceDatabaseReferences(displayEval, plane, dimensionSpaceEval, dimensionSpaceRootModel, view, transformToDimensionSpace, true);
             // Center line results come first in the merged array, ahead of the model space
             // references.
             if (centerLine is not null)

@@ -327,6 +327,21 @@ namespace OblaLio.UserInterface
                 return new DimensionWorkflowManager(window, dimensionCurveHandle, currentPreselectionHit.ApproximatePoint);
             }
 
+            /// <summary>
+            /// A note shoulder dragged in its note's plane: the drag moves from the cursor's point in
+            /// that plane.
+            /// </summary>
+            private DimensionWorkflowManager(IInteractionWindow window, IGeneralNoteShoulderHandleBox shoulderHandle, INote dimensionNote, Point3D ptInNotePlane, Point3D approximatePoint) : base(window)
+            {
+                ShoulderHandle = shoulderHandle;
+                DraggedNote = dimensionNote;
+                AnchorPointForDragging = ptInNotePlane;
+
+                FirstProjectedPickPoint = approximatePoint;
+
+                MoveToState(new DimensionToolDragDimensionShoulderState(window));
+            }
+
             private DimensionWorkflowManager(IInteractionWindow window, IDimensionCurveHandle dimensionCurveHandle, Point3D approximatePoint) : base(window)
             {
                 this.DimensionCurveHandle = dimensionCurveHandle;
@@ -430,6 +445,24 @@ namespace OblaLio.UserInterface
             }
 
             #region Line Segment LineSegment Picking
+
+            /// <summary>
+            /// An extension line segment dragged between its jogs: the segment state starts from the
+            /// press ray (its point on the annotation plane is the first pick point) and then takes
+            /// the current ray, as the note leader's segment drag starts.
+            /// </summary>
+            private DimensionWorkflowManager(IInteractionWindow window, IDimensionExtensionCurveHandle wholeExtensionLine, ILine ray, ILine firstRay, Point3D projectedPickPoint, int pickedSegmentIndex) : base(window)
+            {
+                DraggedJogSegment = wholeExtensionLine;
+                DraggedSegmentEndPointIndex = pickedSegmentIndex;
+
+                FirstProjectedPickPoint = projectedPickPoint;
+
+                MoveToState(new DimensionToolDragDimensionSegmentState(window));
+                ((IInteractionHandler)CurrentState).MouseDown(firstRay);
+                ((IInteractionHandler)CurrentState).MouseMoved(ray);
+            }
+
 
             /// <summary>
             /// For when we hover over a jog handle, this tells us if we are also hoving over a segment to activate

@@ -542,6 +542,17 @@ namespace OblaLio.UserInterface
             return new FixSmallFacesCommand(Window, selectionPoints, area, width);
         }
 
+        /// <summary>
+        /// The fix of faces that have no display: the same command as the small faces of the
+        /// selection, with those faces deleted with healing and no sliver removal first.
+        /// </summary>
+        private IFixCommand FixNoDisplay(ICollection<SelectionPoint> selectionPoints, ICollection<INominalFace> noDisplayFaces)
+        {
+            FixSmallFacesCommand command = (FixSmallFacesCommand)Fix(selectionPoints);
+            command.AddNoDisplayFaces(noDisplayFaces);
+            return command;
+        }
+
         public override bool IsValid(IEvaluation selection)
         {
             if (selectingSample)

@@ -10,7 +10,7 @@ namespace OblaLio.UserInterface
     /// <summary>
     /// Dragger to move hole table datum origin.
     /// </summary>
-    public class HoleTableDragger : IVectorDragger, ICustomRender
+    public partial class HoleTableDragger : IVectorDragger, ICustomRender
     {
         private readonly IInteractionContext nativeContext;
 

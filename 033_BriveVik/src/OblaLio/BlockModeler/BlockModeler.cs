@@ -77,7 +77,9 @@ namespace OblaLio.BlockModeler
         Create,
         Modify,
         Delete,
-        ModifyAll
+        ModifyAll,
+        // A block edge's shape moved (appended).
+        ModifyBlockEdge
     }
 
     public enum BlockingType
