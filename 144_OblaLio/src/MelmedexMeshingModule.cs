@@ -5,15 +5,12 @@ using System.Linq;
 using System.IO;
 
 using DevComponents.DotNetBar;
-using GuiComponents;
 
 using OblaLio.UICommands;
 using OblaLio.Properties;
 using System.Windows.Forms;
 using OblaLio.Commands;
 using OblaLio.UserInterface;
-using DocumentType = OblaLio.ElroNia.DocumentTypeEnum;
-using DistanceAndGapLicensing;
 using OblaLio.Modeler;
 
 namespace OblaLio

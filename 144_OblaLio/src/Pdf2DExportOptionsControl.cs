@@ -1,4 +1,3 @@
-using Property=OblaLio.UserInterface.SettingsPropertyInfo;
 using OblaLio.UserInterface;
 
 namespace OblaLio

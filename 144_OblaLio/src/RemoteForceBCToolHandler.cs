@@ -8,6 +8,7 @@ using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using SetSelectionCommand = OblaLio.Commands.SetSelectionCommand;
 using TransformHelper = OblaLio.Commands.TransformHelper;
+using NominalBoundaryConditionHelper = OblaLio.SpecialResultsFoundation.NominalBoundaryConditionHelper;
 
 namespace OblaLio
 {

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.Controls;
 using OblaLio.Properties;
-using OblaLio.ServiceRegistration;
-using OblaLio.UserInterface.Dialogs;
-using OblaLio.UserInterface.Dialogs.Options;
 
 namespace OblaLio
 {

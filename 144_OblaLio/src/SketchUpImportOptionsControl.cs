@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Property = OblaLio.UserInterface.SettingsPropertyInfo;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -302,7 +302,7 @@ namespace OblaLio
                 colorInput = CreateComboInput(SubItems, () => "Color", ColorHelper.ColorNames, handler, index++);
                 colorInput.SelectedIndex = 0;
                 lengthInput = CreateNumericComboInput(SubItems, NumericComboValueType.Length, () => "Length", new double?[] { 0.001, 0.01, 0.1 }, handler, index++);
-                textLengthInput = CreateTextInput(SubItems, OptionValueType.Length, () => "Text length", handler, index++);
+                textLengthInput = CreateTextInput(SubItems, UserInterface.OptionValueType.Length, () => "Text length", handler, index++);
                 doubleInput = CreateNumericComboInput(SubItems, NumericComboValueType.Double, () => "Number", new double?[] { 1, 2, 5 }, handler, index++);
             }
 

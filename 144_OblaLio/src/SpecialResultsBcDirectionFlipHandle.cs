@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 using DxWrapper;
 
 using Matrix = OblaLio.Geometry.Matrix;
+using FaceGeometry = OblaLio.Modeler.FaceGeometry;
 
 namespace OblaLio
 {
@@ -121,7 +122,7 @@ namespace OblaLio
                     var n = FaceGeometry.Normal(face.ModelerFace);
                     // When the arrow points more than 90 degrees away from the surface normal, it
                     // is shifted back so its tip, not its tail, touches the surface.
-                    return Vector.TryGetAngleBetween(direction.UnitVector, n, out var t) && t > Math.PI / 2;
+                    return Vector.TryGetAngleBetween(direction.UnitVector, n.UnitVector, out var t) && t > Math.PI / 2;
                 }
                 if (refEval is IMeshPoint meshPoint)
                 {

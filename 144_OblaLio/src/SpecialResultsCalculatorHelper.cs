@@ -327,7 +327,7 @@ namespace OblaLio
             var calculators = new List<ISpecialResultsCalculation>();
             if (currentSolution != null)
             {
-                calculators = currentSolution.GetChildren<ISpecialResultsCalculation>().ToList();
+                calculators = System.Linq.Enumerable.ToList(currentSolution.GetChildren<ISpecialResultsCalculation>());
             }
 
             foreach (var calc in calculators)

@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
 using SF = OblaLio.SpecialResultsFoundation;
 using HandleAxis = OblaLio.VisualizationTool.HandleAxis;
+using FaceGeometry = OblaLio.Modeler.FaceGeometry;
 
 namespace OblaLio
 {

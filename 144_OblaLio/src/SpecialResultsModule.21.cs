@@ -15,12 +15,9 @@ using ApolloAdapter;
 using System.Windows;
 using System.Windows.Input;
 using RalvoLio.ViewModels;
-using RalvoLio.FeatureTrackViewModels;
-using static OblaLio.SpecialResultsFoundation.MaterialUtils;
 using HandleAxis = OblaLio.VisualizationTool.HandleAxis;
 using VectorToolCullingMode = OblaLio.VisualizationTool.VectorToolCullingMode;
 using VectorToolSizingMode = OblaLio.VisualizationTool.VectorToolSizingMode;
-using ScPerVortexToolData = OblaLio.SpecialResultsFoundation.ScPerVortexToolData; 
 
 namespace OblaLio
 {

@@ -13,6 +13,7 @@ namespace OblaLio
     using OblaLio.Geometry;
     using OblaLio.Journal;
     using OblaLio.SpecialResultsFoundation.Commands.Calculators;
+    using NominalBoundaryConditionHelper = OblaLio.SpecialResultsFoundation.NominalBoundaryConditionHelper;
     using OblaLio.SpecialResultsFoundation.Materials;
     using OblaLio.UICommands;
     using OblaLio.UserInterface;

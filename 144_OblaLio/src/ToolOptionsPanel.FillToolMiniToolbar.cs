@@ -2,7 +2,6 @@ using System.Drawing;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
 using OblaLio.Properties;
-using Color=OblaLio.Api.V23.Color;
 
 namespace OblaLio
 {

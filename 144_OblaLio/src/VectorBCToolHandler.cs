@@ -4,7 +4,6 @@ namespace OblaLio
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Linq;
-    using RalvoLio.FeatureTrackViewModels;
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Geometry;

@@ -185,6 +185,15 @@ namespace OblaLio.Modeler
       return new Line(evaluation.Point, evaluation.Normal);
     }
 
+    /// <summary>
+    /// The point at the middle of the face's parameter range, where Normal(face) and NormalLine(face)
+    /// evaluate it.
+    /// </summary>
+    public static Point3D MidPoint(IFace face)
+    {
+      return face.EvalProportion(0.5, 0.5).Point;
+    }
+
     public static Direction Normal(IFace face)
     {
       Direction normal;

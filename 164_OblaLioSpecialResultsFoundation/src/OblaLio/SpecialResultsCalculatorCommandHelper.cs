@@ -31,6 +31,17 @@ namespace OblaLio
         /// <summary>
         /// Gets a calculator command
         /// </summary>
+        /// <summary>
+        /// The form without locations (the surface probe and face cut differences): neither side has
+        /// locations or a point yet.
+        /// </summary>
+        public static CreateDiffCalculatorCommand GetDiffCalculatorCommand(ISpecialResultsSolution solution, string name, CalculationDomainType domainType, CalculationDomainType diffDomainType, ResultType resultType,
+            IntegrantType integrantType, ComponentType componentType, Vector3 direction, DiscreteOperatorType discreteType, StatisticalOperatorType statisticalType, CalculatorDisplayType displayType)
+        {
+            return GetDiffCalculatorCommand(solution, name, domainType, diffDomainType, resultType, integrantType, componentType, direction, discreteType, statisticalType, displayType,
+                new List<IEvaluation>(), new List<IEvaluation>(), null, null);
+        }
+
         public static CreateDiffCalculatorCommand GetDiffCalculatorCommand(ISpecialResultsSolution solution, string name, CalculationDomainType domainType, CalculationDomainType diffDomainType, ResultType resultType,
             IntegrantType integrantType, ComponentType componentType, Vector3 direction, DiscreteOperatorType discreteType, StatisticalOperatorType statisticalType, CalculatorDisplayType displayType,
             ICollection<IEvaluation> locations, ICollection<IEvaluation> diffLocations, Point3D? point, Point3D? diffPoint)
