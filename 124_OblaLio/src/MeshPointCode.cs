@@ -253,6 +253,9 @@ namespace OblaLio
         ExtendedViewEdge = 85,
         BoundaryPoint = 86,
         DeterministicEdgePoint = 87,
+        // A pick on a circular edge of facets (a hole or boss rim): the tube-from-mesh command walks its
+        // facets to fit an axis. Its own code after DeterministicEdgePoint.
+        FacetCircularEdge = 88,
         // The V17 scripting's spelling of a mesh edge pick (as Segment): its selection treats facet
         // and edge picks of one mesh alike.
         Line = Edge,

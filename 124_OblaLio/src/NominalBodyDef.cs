@@ -499,6 +499,15 @@ namespace OblaLio
             return nomBodyDef;
         }
 
+        /// <summary>
+        /// The definition of a body under a part's definition with its faces and edges labelled, as
+        /// NominalBody.Create(parent, body) labels them.
+        /// </summary>
+        public static INominalBodyDef Create(IPartDef parentDef, ISolidBody body)
+        {
+            return Create(parentDef, body, LabelOptions.LabelAll);
+        }
+
         public static INominalBodyDef Create(IPartDef parentDef, ISolidBody body, LabelOptions options)
         {
             Argument.IsNotNull("parentDef", parentDef);

@@ -246,6 +246,11 @@ namespace OblaLio
         SheetMetalForm = 0x27,
         MirrorCopy = 0x28,
         // The V23 scripting's spelling of a part placed as an instance in another: a component.
-        Instance = Component
+        Instance = Component,
+        // Callers' spellings (144), each a kind of its own: a hole part (the thin-faces tool is off for
+        // it, as for assemblies), and a web part, whose sharp edges the sheet-metal junction tool reads as
+        // sharp junctions.
+        Hole = 0x29,
+        Web = 0x2A
     }
 }

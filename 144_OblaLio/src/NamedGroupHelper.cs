@@ -468,7 +468,7 @@ namespace OblaLio
         public static bool ShowDimensionUnlockMinitoolbarButton(ICollection<INote> selectedNotes)
         {
             IEnumerable<IStoredSelectionTable> storedSelectionTables = NamedGroupHelper.GetAllStoredSelectionTables(InteractionWindow.ActiveWindow.GetCurrentPart());
-            List<INote> selectedDimensionNotes = selectedNotes.Where<INote>(n => n.IsDimensionTextNote()).ToList<INote>();
+            List<INote> selectedDimensionNotes = selectedNotes.Where<INote>(n => OblaLio.Annotations.DimensionTextHelper.IsDimensionTextNote(n)).ToList<INote>();
             // The command is restyled in place, so its image, text and hint stay set until the
             // next call changes them.
             UICommand uiCommand = UICommandManager.Instance.GetUICommand("DeleteFlagGroupFromAnnotationDim");
@@ -481,7 +481,7 @@ namespace OblaLio
                 foreach (INamedSelection namedSelection in storedSelectionTable.GetChildren<INamedSelection>().Where<INamedSelection>(g => g.NamedSelectionFlag != null))
                 {
                     List<INote> list = namedSelection.PrimarySelection.OfType<INote>().ToList<INote>();
-                    list.AddRange(namedSelection.PrimarySelection.OfType<INote>().Where<INote>(n => n.IsDimensionTextNote()));
+                    list.AddRange(namedSelection.PrimarySelection.OfType<INote>().Where<INote>(n => OblaLio.Annotations.DimensionTextHelper.IsDimensionTextNote(n)));
                     if (list.Count != 0)
                     {
                         if (namedSelection.NamedSelectionFlag.IsValueLocked)

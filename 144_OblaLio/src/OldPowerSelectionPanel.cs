@@ -13,7 +13,6 @@ using System.Threading;
 using OblaLio.Inference;
 using OblaLio.Commands;
 using OblaLio.UIFoundation;
-using OblaLio.UIObjects;
 using OblaLio.Collections;
 using System.Text.RegularExpressions;
 using OblaLio.Components;

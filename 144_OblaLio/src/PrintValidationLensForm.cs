@@ -28,6 +28,19 @@ namespace OblaLio
             get { return zoomBoxView; }
         }
         /// <summary>
+        /// The lens of a print validation form: it magnifies the point the form's zoom box shows,
+        /// and hands activation back to the form (Host) whenever it would take it.
+        /// </summary>
+        public PrintValidationLensForm(Form host, ZoomBoxCtrl ctrl)
+        {
+            Host = host;
+            Ctrl = ctrl;
+            InitializeComponent();
+            zoomBoxView.Initialize(ctrl);
+            ctrl.OnUpdateMark += zoomBoxView.OnCtrlUpdateMark;
+        }
+
+        /// <summary>
         /// Main code called by the os to handle events
         /// </summary>
         /// <param name="m">The message</param>

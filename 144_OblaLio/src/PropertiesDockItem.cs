@@ -104,6 +104,29 @@ namespace OblaLio
     #endregion
 
 
+    /// <summary>
+    /// The dock item named "propertiesDockItem", holding the property grid (inside a container
+    /// control when embedded, as PropertiesControl places it). It follows the active window's
+    /// selection and tool, completed commands and the ribbon colour scheme.
+    /// </summary>
+    public PropertiesDockItem()
+      : base("propertiesDockItem")
+    {
+      propertyGridPanel = new PropertyGridPanel { Dock = DockStyle.Fill };
+      propertyGridPanel.PropertyValueChanged += OnPropertyGridValueChanged;
+      if (ApplicationHelper.Instance.IsEmbedded)
+        Control = new System.Windows.Forms.Panel { Dock = DockStyle.Fill };
+      PropertiesControl = propertyGridPanel;
+      Control.VisibleChanged += Control_VisibleChanged;
+
+      watchSelection = new WatchSelection(OnSelectionChanged);
+      watchTool = new WatchActiveTool(ActiveToolChanged);
+      Session.Current.CommandCompleted += CommandCompleted;
+
+      _ribbonPresentation = ContainerRepository.RootContainer.Resolve<Components.IRibbonPresentation>();
+      _ribbonPresentation.PresentationChanged += OnRibbonPresentationChanged;
+    }
+
     #region Query if tool has Properties
     readonly WeakList<IEvaluation> currSelection = new WeakList<IEvaluation>();
     IInteractionTool currTool;

@@ -76,7 +76,7 @@ namespace OblaLio
 
         private void UpdateEvent(object sender, EventArgs e)
         {
-            IInteractionWindow frame = Application.Instance.ApplicationForm;
+            MainForm frame = Application.Instance.ApplicationForm;
 
             // The preview dock bar is attached only while the active window has a redline context.
             if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.GetActiveContext<IRedlineContext>() != null)

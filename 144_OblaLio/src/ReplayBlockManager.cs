@@ -9,7 +9,6 @@ using RalvoLio.ViewModels;
 using InterpreterContracts.Interpreter;
 using TypeDerivationContracts.Namespace;
 using TypeDerivationContracts;
-using TypeDerivation;
 using ScriptEditorContracts.ViewModels;
 
 namespace OblaLio

@@ -309,7 +309,7 @@ namespace OblaLio
                 return;
             }
 
-            var selection = obj as IScriptEvaluationSelection;
+            var selection = obj as OblaLio.Commands.Scripting.IScriptEvaluationSelection;
             if (selection == null)
             {
                 return;
@@ -388,7 +388,7 @@ namespace OblaLio
                 Session.Current.ScriptingContext.ScriptRecordManager.GetSelectionObject();
             // If the current selection cannot be made into an expression value, the parameter is
             // left as it was.
-            if (!ExpressionValueFactory.Instance.TryCreate(
+            if (!OblaLio.Commands.FeatureTracking.ExpressionValueFactory.Instance.TryCreate(
                 _parameter,
                 selection,
                 null,

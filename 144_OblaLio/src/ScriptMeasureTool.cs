@@ -51,7 +51,7 @@ namespace OblaLio
             /// Returning null leaves the label read-only: editing the shown value triggers no
             /// journal action.
             /// </summary>
-            protected override JournalActionEventHandler GetValueSetEventHandler()
+            protected internal override JournalActionEventHandler GetValueSetEventHandler()
             {
                 return null;
             }

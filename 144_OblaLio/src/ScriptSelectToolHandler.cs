@@ -414,15 +414,15 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
             // A parameter without a ValueType is treated as a Document value.
             var optionValueType = parameter.ValueType.HasValue
                 ? ScriptValueTypeHelper.GetInternal(parameter.ValueType.Value)
-                : OptionValueType.Document;
+                : UserInterface.OptionValueType.Document;
             switch (optionValueType)
             {
-                case OptionValueType.String:
+                case UserInterface.OptionValueType.String:
                     var temp2 = CreateStringTextInput(SubItems,
                         () => parameter.OptionText,
                         _handler, index++,
                         0);
-                    temp2.Value = parameter.Value;
+                    temp2.Value = (string)parameter.Value;
                     // An invalid or null entry is reverted to the last accepted value, so
                     // parameter.Value only ever holds values that passed IsValid.
                     temp2.ValueChanged += delegate
@@ -431,12 +431,12 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                         if (parameter.NewValue != null &&
                             parameter.IsValid)
                         {
-                            temp2.Value = parameter.NewValue;
+                            temp2.Value = (string)parameter.NewValue;
                             parameter.Value = temp2.Value;
                         }
                         else
                         {
-                            temp2.Value = parameter.Value;
+                            temp2.Value = (string)parameter.Value;
                             ApplicationManager.Application.ReportStatus(
                                 "The input text is not valid",
                                 StatusMessageType.Error);
@@ -449,19 +449,19 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                         () => parameter.OptionText,
                         _handler, index++,
                         0, false, false);
-                    temp3.Value = parameter.Value;
+                    temp3.Value = (double)parameter.Value;
                     temp3.ValueChanged += delegate
                     {
                         parameter.NewValue = temp3.Value;
                         if (parameter.NewValue != null &&
                             parameter.IsValid)
                         {
-                            temp3.Value = parameter.NewValue;
+                            temp3.Value = (double)parameter.NewValue;
                             parameter.Value = temp3.Value;
                         }
                         else
                         {
-                            temp3.Value = parameter.Value;
+                            temp3.Value = (double)parameter.Value;
                             ApplicationManager.Application.ReportStatus(
                                 "The input value is not valid",
                                 StatusMessageType.Error);
@@ -470,7 +470,7 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                     // This allows 10 decimal places so numeric script values are not rounded on
                     // display.
                     temp3.DecimalPlaces = 10;
-                    if (optionValueType == OptionValueType.Length)
+                    if (optionValueType == UserInterface.OptionValueType.Length)
                     {
                         // Length inputs use the meter-based format.
                         temp3.LengthFormatOptions = LengthFormatOptions.MeterDefault;
@@ -497,11 +497,11 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                     // The checkbox toggles the stored boolean rather than reading the control
                     // state, so parameter.Value stays right only if each click runs this callback
                     // exactly once.
-                    parameter.Value = !parameter.Value;
+                    parameter.Value = !(bool)parameter.Value;
                 });
-            toolCommand.Checked = parameter.Value;
+            toolCommand.Checked = (bool)parameter.Value;
             var temp = CreateCheckBox(toolCommand.CommandName, false);
-            temp.Checked = parameter.Value;
+            temp.Checked = (bool)parameter.Value;
 
             isCheckBox = true;
             SubItems.Add(temp);
@@ -519,7 +519,7 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                 {
                     // The value is dynamic; __name__ is read at run time and names the script
                     // function this button calls.
-                    dynamic name = parameter.Value.__name__;
+                    dynamic name = ((dynamic)parameter.Value).__name__;
                     // Interruptible-operation begin and end are raised only when no command is
                     // already running, so nested calls do not raise them a second time.
                     var flag = Session.Current.NestingLevel == 0;
@@ -638,7 +638,7 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
             {
                 parameter.Value = comboOption.Value;
             };
-            comboOption.Value = parameter.Value;
+            comboOption.Value = (System.Drawing.Color)parameter.Value;
 
             if (parameter.HintText != null)
             {

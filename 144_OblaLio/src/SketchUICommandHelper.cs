@@ -44,6 +44,7 @@ namespace OblaLio
                 OblaLio.UserInterface.AddSplinePoint.InitializeSplineCommands();
                 OblaLio.UserInterface.LineToolBase.InitializeUICommands();
                 OblaLio.UserInterface.RectangleToolBase.InitializeUICommands();
+                OblaLio.UserInterface.PolygonTool.InitializeUICommands();
                 OblaLio.UICommands.UICommandHelper.SetCommandHandlers("Bend", new OblaLio.UICommands.UICommandEventHandler(this.OnBend), new System.EventHandler(this.UpdateBend));
                 OblaLio.UICommands.UICommandHelper.SetCommandHandlers("Circle", new OblaLio.UICommands.UICommandEventHandler(this.OnCircleTool), new System.EventHandler(this.UpdateCircleTool));
                 OblaLio.UICommands.UICommandHelper.SetCommandHandlers("ConstructionCircle", new OblaLio.UICommands.UICommandEventHandler(this.OnConstructionCircle), new System.EventHandler(this.UpdateConstructionCircle));
@@ -466,7 +467,7 @@ namespace OblaLio
                     {
                         // On success the new faces replace the selection so the user can act on
                         // the result right away.
-                        context.Selection = result.ConvertAll<INominalFace, IEvaluation>();
+                        context.Selection = OblaLio.Collections.CollectionHelper.ConvertAll<INominalFace, IEvaluation>(result);
                     }
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using OblaLio.Collections;
 using OblaLio.SheetMetal;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
@@ -234,7 +235,7 @@ namespace OblaLio
         /// </summary>
         private void smtCornerReliefNoneCommand_Execute(object? sender, UICommandEventArgs e)
         {
-            if (LegacyBehavior.IsLegacy(IsaSmt.VersionOneDotTwoHundredFiftySix))
+            if (LegacyBehavior.IsLegacy(LegacyBehavior.SmtCornerReliefNoneChange))
             {
                 this.TrySetType(SheetMetalCornerReliefType.Filled);
             }
@@ -255,7 +256,7 @@ namespace OblaLio
         private void smtCornerReliefNoneCommand_Update(object? sender, EventArgs e)
         {
             UICommand command = (UICommand)sender;
-            if (LegacyBehavior.IsLegacy(IsaSmt.VersionOneDotTwoHundredFiftySix))
+            if (LegacyBehavior.IsLegacy(LegacyBehavior.SmtCornerReliefNoneChange))
             {
                 this.UpdateSmtCornerReliefCommand(command, SheetMetalCornerReliefType.Filled);
             }
@@ -292,7 +293,7 @@ namespace OblaLio
                 Commands
                 .SheetMetal
                 .SheetMetalCornerHelper
-                .Is2DCornerRelief(Collections.Walk.Filter<SMT.ISheetMetalCornerRelief>(window.RootContext.Selection));
+                .Is2DCornerRelief(window.RootContext.Selection.Filter<SMT.ISheetMetalCornerRelief>());
             Session.Current.ExecuteCommand(new Commands.SheetMetal.ModifySheetMetalRelief2DCornerCommand(window, window.RootContext.Selection, !checkState));
         }
 
@@ -335,7 +336,7 @@ namespace OblaLio
 
             if (!window.RootContext.Selection.Filter<SMT.ISheetMetalCornerRelief>().TryGetCommonValue<SMT.ISheetMetalCornerRelief, SheetMetalCornerReliefType>(relief => relief.Type, out type))
             {
-                if (window.RootContext.Selection.SingleSelection is INominalFace face)
+                if (window.RootContext.SingleSelection is INominalFace face)
                 {
                     SMT.ISheetMetalCornerRelief? relief = SMT.SheetMetalCornerRelief.GetRelief(face);
                     if (relief is not null)

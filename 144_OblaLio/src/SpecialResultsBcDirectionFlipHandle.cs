@@ -69,6 +69,21 @@ namespace OblaLio
             return SelectionHit.Empty;
         }
 
+        /// <summary>
+        /// The handle at a location with a direction, on a reference (a face or mesh point whose
+        /// normal decides whether the arrow is shifted back); canFlip null means the handle can be
+        /// flipped.
+        /// </summary>
+        protected SpecialResultsBcDirectionFlipHandle(IInteractionWindow window, Point3D location, Direction direction, IEvaluation refEval, Action clickAction, bool isRotation, bool? canFlip)
+            : base(window, location, direction, clickAction, true, isRotation)
+        {
+            this.location = location;
+            this.direction = direction;
+            this.refEval = refEval;
+            this.isRotation = isRotation;
+            this.canFlip = canFlip ?? true;
+        }
+
         public static SpecialResultsBcDirectionFlipHandle Create(IInteractionWindow window, Point3D location, Direction direction, IEvaluation refEval, Action clickAction, bool isRotation = false)
         {
             var handle = new SpecialResultsBcDirectionFlipHandle(window, location, direction, refEval, clickAction, isRotation, null);
@@ -101,7 +116,7 @@ namespace OblaLio
             return true;
         }
 
-        private Mesh GetMesh(bool highlight)
+        private DxWrapper.Mesh GetMesh(bool highlight)
         {
             return isRotation
                 ? GraphicsSceneContext.GetBcShape(BcShapeId.Rotation, highlight)

@@ -22,8 +22,6 @@ using OblaLio.Modules.SpecialResults;
 using ViewModels = RalvoLio.ViewModels;
 using UICommands = OblaLio.UICommands;
 using SessionCore = OblaLio.SessionCore;
-using Interop.OblaLio.Visualization;
-using Interop.OblaLio.SpecialResults;
 using OblaLio.SpecialResultsFoundation;
 using OblaLio.SpecialResultsFoundation.Commands;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;

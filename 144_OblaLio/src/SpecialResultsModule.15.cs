@@ -592,7 +592,7 @@ namespace OblaLio
 
             // The input allows only non-negative whole numbers, which is why the cast to uint in
             // the change handler cannot go negative.
-            topoOptIterationsInput = new MelmedexOptionNumericTextBoxViewModel("TopoOptIterationsInput", new AlwaysActive(), Resources.SrTopoOptIterationsInputLabel, OptionValueType.NonNegativeUint, false, false);
+            topoOptIterationsInput = new MelmedexOptionNumericTextBoxViewModel("TopoOptIterationsInput", new AlwaysActive(), Resources.SrTopoOptIterationsInputLabel, UserInterface.OptionValueType.NonNegativeUint, false, false);
             topoOptIterationsInput.ValueChanged += topoOptNumStepsInput_ValueChanged;
 
             topologyOptimizationOptions = new OptionContainerViewModel

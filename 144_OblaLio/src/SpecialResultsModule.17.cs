@@ -414,7 +414,7 @@ namespace OblaLio
                         (defaultComponent == ApolloAdapter.ComponentType.Composite &&
                          this.Component != ScComponentType.X))
                     {
-                        this.Component = defaultComponent;
+                        this.Component = (ScComponentType)defaultComponent;
                     }
                 }
             }

@@ -276,6 +276,15 @@ namespace OblaLio
                     }
                 }
             }
+
+            /// <summary>
+            /// The form the display settings call with a named flag (always false there): the cutting
+            /// plane follows the window's section as above; the flag hands on as showSectionChanged.
+            /// </summary>
+            void SyncCuttingPlaneWithScSectionPlane(bool syncScWithCuttingPlane)
+            {
+                SyncCuttingPlaneWithScSectionPlane(showSectionChanged: syncScWithCuttingPlane, forceUpdate: false);
+            }
         }
 
         internal partial class ResultDisplay : IDisposable

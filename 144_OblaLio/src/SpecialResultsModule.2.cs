@@ -115,7 +115,7 @@ namespace OblaLio
             if (newResultType != null && (int)newResultType.Value != resultData.ResultType)
             {
                 resultData.ResultType = (int)newResultType.Value;
-                resultData.Component = SrResult.GetDefaultComponent(newResultType.Value);
+                resultData.Component = SrResult.GetDefaultComponent(newResultType.Value) == ApolloAdapter.ComponentType.X ? VisualizationTool.ScComponentType.X : VisualizationTool.ScComponentType.SUM;
             }
         }
 

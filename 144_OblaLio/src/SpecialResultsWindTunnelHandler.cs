@@ -43,6 +43,20 @@ namespace OblaLio
         private ISpecialResultsSolution _solution;
         #endregion
 
+        /// <summary>
+        /// The handler of a wind tunnel tool in a window: it measures the bodies and meshes of the
+        /// window's root part (the box the tunnel is built around) when the tool starts.
+        /// </summary>
+        public SpecialResultsWindTunnelHandler(IInteractionWindow window, SpecialResultsWindTunnelTool tool)
+            : base(window)
+        {
+            this._tool = tool;
+            this.rootPart = CurrentPartHelper.GetRootPart((IHostWindow)window);
+            this.nomBodies = new List<INominalBody>();
+            this.meshes = new List<IMesh>();
+            this.boundingBox = GetTotalBoundingBox();
+        }
+
         #region public methods
         // A frame is "at BBox center" when it has its origin at the Bounding Box Center (unless otherwise setup) and follow
         // the World Frame Axis (unless otherwise setup).

@@ -177,7 +177,7 @@ namespace OblaLio
 
                 this.Update(currentBodies, bodiesToAdd, bodiesToUpdate, bodiesToRemove, totalEnclosureBoundingBox, isFluid);
 
-                if (TopologyOptimization.ApolloTopologyOptimizationInstance.IsEnabled)
+                if (SpecialResultsFoundation.TopologyOptimization.ApolloTopologyOptimizationInstance.IsEnabled)
                 {
                     var specialResultsModule = MainForm.Instance.SpecialResults;
                     if (specialResultsModule.IsTopoOptInflationPreviewVisible())

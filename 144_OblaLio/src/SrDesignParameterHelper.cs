@@ -45,6 +45,15 @@ namespace OblaLio
             return ValueConverter(inValue, eval, valueType, valueId, units, false);
         }
 
+        /// <summary>
+        /// A stored value shown to the user (a solution setting's start value): as the form below,
+        /// not from a user value.
+        /// </summary>
+        public static double ValueConverter(double inValue, DimensionValueType? valueType, IUnits units)
+        {
+            return ValueConverter(inValue, valueType, units, false);
+        }
+
         public static double ValueConverter(double inValue, DimensionValueType? valueType, IUnits units, bool fromUserValue, ValueInfo valueInfoParam = null)
         {
             var outValue = inValue;

@@ -85,7 +85,7 @@ namespace OblaLio
 
         public void SetDefaultOptions()
         {
-            Melmedex.Core.License.Instance.IsSuperSketcherEnabled = false;
+            License.Instance.IsSuperSketcherEnabled = false;
             UserSettings.Default.AdvSketching = false;
             ShouldRenderSuperSketchAxes = false;
             ShouldRenderSuperSketchAxesUnitAdjusted = false;
@@ -113,12 +113,12 @@ namespace OblaLio
                 return;
             }
 
-            if (!Melmedex.Core.License.Instance.IsTorbeFen)
+            if (!License.Instance.IsTorbeFen)
             {
                 UserSettings.Default.AdvSketching = true;
             }
 
-            Melmedex.Core.License.Instance.IsSuperSketcherEnabled = true;
+            License.Instance.IsSuperSketcherEnabled = true;
             ShouldRenderSuperSketchAxes = true;
             ShouldRenderSuperSketchAxesUnitAdjusted = true;
             ShouldSuperSketchDimensionFilter = true;
@@ -817,7 +817,7 @@ namespace OblaLio
         public bool IsSuperSketching(Object overrideWindowOrScene = null)
         {
             // We do this before anything else because it is extremely common, and extremely cheap.
-            if (!Melmedex.Core.License.Instance.IsSuperSketcherEnabled || ShouldCreateSheetMetalSketch || ShouldAutoExtrudeInSectionHappen)
+            if (!License.Instance.IsSuperSketcherEnabled || ShouldCreateSheetMetalSketch || ShouldAutoExtrudeInSectionHappen)
             {
                 return false;
             }
@@ -1081,6 +1081,8 @@ namespace OblaLio
 
         public bool ShouldSuperSketchForceRootPart { get; set; }
 
+        public bool ShouldSuperSketchHardPurge { get; set; }
+
         public bool ShouldSuperSketchCreateLayout
         {
             get => _shouldSuperSketchCreateLayout;
@@ -1209,7 +1211,7 @@ namespace OblaLio
 
                     foreach (var item in curveContainer.GetChildren<IDatumBase>())
                     {
-                        var snapCandidate = new SnapCandidate(item);
+                        var snapCandidate = new OblaLio.UserInterface.Snap.SnapCandidate(item);
                         snapManager.AddCandidate(snapCandidate);
                     }
                 }
@@ -1218,7 +1220,7 @@ namespace OblaLio
             {
                 foreach (var item in datum.GetChildren<IDatumBase>())
                 {
-                    var snapCandidate = new SnapCandidate(item);
+                    var snapCandidate = new OblaLio.UserInterface.Snap.SnapCandidate(item);
                     snapManager.AddCandidate(snapCandidate);
                 }
             }

@@ -30,7 +30,7 @@ namespace OblaLio
         public void Apply()
         {
             IInteractionWindow window = InteractionWindow.ActiveWindow;
-            IDesignContext context = (window as IHasRootContext).GetActiveContext<IDesignContext>();
+            IDesignContext context = window.GetActiveContext<IDesignContext>();
             if (context == null) {
                 return;
             }

@@ -33,7 +33,7 @@ namespace OblaLio
         {
             // A supplied bitmap wins; otherwise the panel list is captured each time validation
             // runs.
-            return bitmap ?? UserInterface.ApplicationOptionsForm.GetOptionPanelListScreenshot();
+            return bitmap ?? ApplicationOptionsForm.GetOptionPanelListScreenshot();
         }
 
         /// <inheritdoc/>

@@ -37,7 +37,7 @@ namespace OblaLio
         {
             // A supplied bitmap takes precedence; only without one is the named options panel
             // captured at validation time.
-            return bitmap ?? UserInterface.ApplicationOptionsForm.GetOptionPanelScreenshot(panelName);
+            return bitmap ?? ApplicationOptionsForm.GetOptionPanelScreenshot(panelName);
         }
 
         /// <inheritdoc/>

@@ -312,7 +312,7 @@ namespace OblaLio
                 this.tool.RemoveHandle(this.dirHandle);
                 // The handle is removed from both the tool and the window's UI tree; removing it
                 // from only one would leave a stale handle on screen or in the tool.
-                this.Window.RootUIObject.Remove((IComponent)this.dirHandle);
+                this.Window.RootUIObject.Remove(this.dirHandle);
                 this.dirHandle = null;
             }
         }
@@ -539,7 +539,7 @@ namespace OblaLio
                 else
                 {
                     var inputPart = CurrentPartHelper.GetRootPart(this.Window);
-                    var getAllBCInfo = newSelection.SpecialResultsGetAllBCInfo(
+                    var getAllBCInfo = NominalBoundaryConditionHelper.SpecialResultsGetAllBCInfo(newSelection,
                         SolutionManager.CurrentSolution, inputPart);
                     // The first live existing BC of this type on the selection seeds the value, so
                     // adding over an existing BC shows that BC's vector.

@@ -184,7 +184,7 @@ namespace OblaLio
             ICollection<INominalBody> selectedBodies = ((IHasSelection)activeWindow.RootContext).FilterSelection<INominalBody>();
             // The tool state picks the stage: in the initialize state this launches the remote
             // wrap, and otherwise it returns the remote task's result.
-            if (this._tool.WrapMeshToolState == WrapMeshTool.State.Intialize)
+            if (this._tool.WrapMeshToolState == WrapMeshTool.WrapMeshToolStateEnum.Starting)
             {
                 // The mode is captured before the command runs so undo can restore it.
                 WrapMeshToolHandler.HandlerUndoState oldState = this.GetState();
@@ -217,7 +217,7 @@ namespace OblaLio
             ICollection<IEvaluation> selection = ((IHasSelection)base.Window.RootContext).Selection;
             // Before the wrap starts, at least one face or body must be selected. After that,
             // accepting is always allowed.
-            if (this._tool.WrapMeshToolState == WrapMeshTool.State.Intialize)
+            if (this._tool.WrapMeshToolState == WrapMeshTool.WrapMeshToolStateEnum.Starting)
             {
                 UICommand uICommand;
                 uICommand = (sender as UICommand);

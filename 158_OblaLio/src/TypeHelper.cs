@@ -222,5 +222,24 @@ namespace OblaLio
                 return instance;
             };
         }
+
+        /// <summary>
+        /// A delegate that reads the named public property (or, without one, the public field) of
+        /// obj as a T, as the settings read a value by its name. A name that obj's type does not have
+        /// throws MissingMemberException.
+        /// </summary>
+        public static Func<T> GetMemberGetDelegate<T>(object obj, string name)
+        {
+            Type type = obj.GetType();
+            PropertyInfo property = type.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
+            if (property != null && property.CanRead && property.GetIndexParameters().Length == 0)
+                return () => (T)property.GetValue(obj, null);
+
+            FieldInfo field = type.GetField(name, BindingFlags.Public | BindingFlags.Instance);
+            if (field != null)
+                return () => (T)field.GetValue(obj);
+
+            throw new MissingMemberException(type.FullName, name);
+        }
     }
 }

@@ -20,6 +20,9 @@ namespace OblaLio.UserInterface
         // The toolkit numeric text box's flags (MelmedexOptionNumericTextBoxViewModel reads them): bits of their own.
         ShowUnits = 32,
         ShowLength = 64,
-        InsertSpace = 128
+        InsertSpace = 128,
+        // The script length inputs' format: values in meters (the program's own length unit) in the
+        // default format, so no bit of its own.
+        MeterDefault = None
     }
 }

@@ -129,5 +129,7 @@ namespace OblaLio.UserInterface
         NonNegativeInteger = 29,
         // The topology optimization's iteration input: a non-negative whole number.
         NonNegativeUint = NonNegativeInteger,
+        // A script text box that names no value type (its value a plain number in the document): a double.
+        Document = Double,
     }
 }

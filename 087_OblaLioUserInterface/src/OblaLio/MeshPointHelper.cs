@@ -355,5 +355,86 @@ namespace OblaLio
       // share one colour.
       color = colorOverride;
     }
+
+    /// <summary>
+    /// The sphere that fits the corners of the facets a mesh pick walks (least squares: the centre and
+    /// radius that best satisfy |p - c|^2 = r^2 for every corner), in world space. Null for no pick,
+    /// fewer than four corners, corners that fix no sphere (all on one plane or line) or no real radius.
+    /// </summary>
+    public static ISphere FitSphere(IMeshPoint meshPoint)
+    {
+      if (meshPoint == null)
+        return null;
+
+      var points = new List<Geometry.Point3D>();
+      foreach (var facet in meshPoint.WalkFacets(true))
+      {
+        points.Add(facet.First);
+        points.Add(facet.Second);
+        points.Add(facet.Third);
+      }
+      if (points.Count < 4)
+        return null;
+
+      // x^2 + y^2 + z^2 = 2ax + 2by + 2cz + d, linear in (a, b, c, d); solved through its normal
+      // equations, with the points taken relative to their mean to keep the sums well scaled.
+      double mx = 0, my = 0, mz = 0;
+      foreach (var p in points)
+      {
+        mx += p.X;
+        my += p.Y;
+        mz += p.Z;
+      }
+      mx /= points.Count;
+      my /= points.Count;
+      mz /= points.Count;
+
+      var m = new double[4, 5];
+      foreach (var p in points)
+      {
+        double x = p.X - mx, y = p.Y - my, z = p.Z - mz;
+        double[] row = { 2 * x, 2 * y, 2 * z, 1 };
+        double rhs = x * x + y * y + z * z;
+        for (int i = 0; i < 4; i++)
+        {
+          for (int j = 0; j < 4; j++)
+            m[i, j] += row[i] * row[j];
+          m[i, 4] += row[i] * rhs;
+        }
+      }
+
+      // Gaussian elimination with partial pivoting.
+      for (int col = 0; col < 4; col++)
+      {
+        int pivot = col;
+        for (int r = col + 1; r < 4; r++)
+          if (Math.Abs(m[r, col]) > Math.Abs(m[pivot, col]))
+            pivot = r;
+        if (Math.Abs(m[pivot, col]) < 1e-20)
+          return null;
+        if (pivot != col)
+          for (int k = 0; k < 5; k++)
+          {
+            double t = m[col, k];
+            m[col, k] = m[pivot, k];
+            m[pivot, k] = t;
+          }
+        for (int r = 0; r < 4; r++)
+        {
+          if (r == col)
+            continue;
+          double f = m[r, col] / m[col, col];
+          for (int k = col; k < 5; k++)
+            m[r, k] -= f * m[col, k];
+        }
+      }
+
+      double a = m[0, 4] / m[0, 0], b = m[1, 4] / m[1, 1], c = m[2, 4] / m[2, 2], d = m[3, 4] / m[3, 3];
+      double radiusSquared = d + a * a + b * b + c * c;
+      if (!(radiusSquared > 0))
+        return null;
+
+      return new Geometry.Sphere(new Geometry.Point3D(a + mx, b + my, c + mz), Geometry.Direction.DirX, Geometry.Direction.DirY, Math.Sqrt(radiusSquared));
+    }
   }
 }

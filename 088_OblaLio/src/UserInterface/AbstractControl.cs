@@ -98,7 +98,16 @@ namespace OblaLio.UserInterface
       set => this.windowsUserControl.Visible = value;
     }
 
-    public void OnVisibleChanged(EventArgs args) => ((GraphicsWindow) this).DoOnVisibleChanged(args);
+    /// <summary>
+    /// Raised after the window's own handling of a visibility change, with this object as sender.
+    /// </summary>
+    public event EventHandler VisibleChanged;
+
+    public void OnVisibleChanged(EventArgs args)
+    {
+      ((GraphicsWindow) this).DoOnVisibleChanged(args);
+      VisibleChanged?.Invoke(this, args);
+    }
 
     public void OnResize(EventArgs e) => ((GraphicsWindow) this).DoOnResize(e);
 

@@ -34,10 +34,10 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// A point selected through power selection: the relation's scripter (none without a relation) and
-        /// the selection it gave.
+        /// A point selected through power selection: the scripter of the relation group (a single relation
+        /// or a container of relations; none without one) and the selection it gave.
         /// </summary>
-        public SelectionInfo(Inference.IInferredRelation relation, IEnumerable<IEvaluation> fullSelection)
+        public SelectionInfo(IScriptedPowerSelection relation, IEnumerable<IEvaluation> fullSelection)
         {
             selectionType = SelectType.Power;
             powerSelectionScript = relation?.Scripter;

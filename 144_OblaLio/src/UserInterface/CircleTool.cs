@@ -13,6 +13,13 @@ namespace OblaLio.UserInterface {
       this.SetHandler(new CircleHandler(interactionWindow, this.isConstruction));
     }
 
+    /// <summary>
+    /// The form the sketch commands call: Construction draws construction circles, Normal normal ones.
+    /// </summary>
+    public CircleTool(IInteractionWindow interactionWindow, CircleToolMode mode)
+      : this(interactionWindow, mode == CircleToolMode.Construction ? 1 : 0) {
+    }
+
     public bool IsConstruction {
       get { return this.isConstruction; }
     }

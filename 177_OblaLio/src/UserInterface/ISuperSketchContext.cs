@@ -70,6 +70,7 @@ namespace OblaLio.UserInterface
         bool ShouldSuperSketchPurgeNonLayoutOn3D { get; set; }
         bool ShouldSuperSketchNotRecordToolSelectionValidation { get; set; }
         bool ShouldSuperSketchForceRootPart { get; set; }
+        bool ShouldSuperSketchHardPurge { get; set; }
 
         // API and UI Assemblies both - get a dimensional constraint from it's evaluation
         bool TryGetPointsFromDimension(IEvaluation dimEval, out Point3D? dimTextPosition, out Point3D? dimLinePosition, out Point3D? pick1, out Point3D? pick2);

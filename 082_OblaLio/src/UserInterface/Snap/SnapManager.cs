@@ -11,5 +11,11 @@ namespace OblaLio.UserInterface.Snap
         /// taken as it is and not snapped.
         /// </summary>
         public static readonly Flag DisableSnapInHandleDimensionEntry = new Flag(false);
+
+        /// <summary>
+        /// Set while an annotation is dragged together with selected sketch curves: grid snapping is
+        /// overridden then, and the snap-grid toggle is disabled.
+        /// </summary>
+        public bool SnapGridOverride { get; set; }
     }
 }
