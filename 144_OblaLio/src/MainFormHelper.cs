@@ -24,7 +24,7 @@ namespace OblaLio
         {
             ThreadHelper.RegisterMarshall(new ThreadMarshall());
             PresentationStandard.SettingsHelper.RegisterMarshall(new PresentationSettingsMarshall());
-            Session.Current.ScriptingContext = ScriptContext.Instance;
+            Session.Current.ScriptingContext = new OblaLioScriptContext();
             Session.ScriptCommandDataManager = ScriptCommandBinaryDataManager.Instance;
             Session.CommandDataManager = CommandBinaryDataManager.Instance;
             Session.ApplicationContext = ApplicationContext.Instance;

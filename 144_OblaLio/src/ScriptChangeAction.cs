@@ -394,7 +394,7 @@ namespace OblaLio
         /// Gets the focused Script IDE environment, so that it can be replayed with the proper place to insert code.
         /// </summary>
         /// <returns></returns>
-        public static RalvoLio.ViewModels.Script.IScriptJournalExecutable GetJournalExecutable()
+        public static IScriptJournalExecutable GetJournalExecutable()
         {
             // Replay goes to the feature track editor when it is the active environment, and to
             // the script IDE otherwise.

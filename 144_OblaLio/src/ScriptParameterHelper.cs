@@ -70,6 +70,15 @@ namespace OblaLio
                 UpdateMap[commandName] = update;
         }
 
+        /// <summary>
+        /// The form the script options call for a check box or button: a command with its handler
+        /// and no update handler.
+        /// </summary>
+        public static UICommand GetCommand(int index, int instanceId, string name, string hint, Action handler)
+        {
+            return GetCommand(index, instanceId, name, hint, handler, null);
+        }
+
         public static UICommand GetCommand(int index, int instanceId, string name, string hint, Action handler,
             Action<UICommand> update, string baseName = null)
         {
