@@ -262,8 +262,8 @@ namespace OblaLio
         public bool IsInverseSurface()
         {
             // Compares against the render method of the active result proxy. With no proxy the
-            // mode is AverageSurface, so this returns false.
-            return CurrentDisplayMode == (int)ApolloRenderMethod.InverseSurface;
+            // mode is the (averaged) continuous surface, so this returns false.
+            return CurrentDisplayMode == (int)OblaLio.ResultsRenderMethod.InverseSurface;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace OblaLio
                     return (int)proxy.RenderMethod;
                 }
                 // Default when no result proxy is active.
-                return (int)ApolloRenderMethod.AverageSurface;
+                return (int)OblaLio.ResultsRenderMethod.Surface;
             }
         }
 
