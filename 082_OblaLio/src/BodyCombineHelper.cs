@@ -171,5 +171,98 @@ namespace OblaLio.Commands
             options.extendIntersections = extendIntersections;
             return new IntersectBodiesCommandInitializer(targets, tools, options, info);
         }
+
+        /// <summary>
+        /// The merge command of MergeTargetsInitializerGetter, its results going to results.
+        /// </summary>
+        public static ICommand MergeTargets(IInteractionWindow window, ICollection<INominalBody> targets, bool tryMergeDatum, ICollection<IEvaluation> additionalMergeEvals, CommandResults results)
+        {
+            IDatum datum = additionalMergeEvals.OfType<IDatum>().FirstOrDefault();
+            if (tryMergeDatum && datum != null && targets.Count == 1)
+            {
+                return new MergeOpenFormWithDatumCommandInitializer(targets.GetFirstMember(), datum, results).GetCommand();
+            }
+            var bodies = new Set<INominalBody>(targets);
+            foreach (INominalBody body in GetNominalBodies(additionalMergeEvals))
+            {
+                bodies.Add(body);
+            }
+            ICollection<SelectionPoint> points = bodies.Select(body => new SelectionPoint(body, null)).ToList();
+            IRootContext rootContext = window != null ? window.RootContext : null;
+            return new MergeBodiesCommandInitializer(rootContext, points, results, true, true, null).GetCommand();
+        }
+
+        /// <summary>
+        /// The merge of the single open (surface) target with the picked datum; null when the pick
+        /// is no datum or the targets are not one open body.
+        /// </summary>
+        public static ICommand TryMergeOpenFormWithDatum(IInteractionWindow window, ICollection<INominalBody> targets, IEvaluation eval, CommandResults results)
+        {
+            IDatum datum = eval as IDatum;
+            if (datum == null || targets.Count != 1)
+            {
+                return null;
+            }
+            INominalBody target = targets.GetFirstMember();
+            if (target.Form.Body.IsClosedBody)
+            {
+                return null;
+            }
+            return new MergeOpenFormWithDatumCommandInitializer(target, datum, results).GetCommand();
+        }
+
+        /// <summary>
+        /// The merge of the picked open (surface) body with the open targets; null when the pick is
+        /// no open body or no target is open.
+        /// </summary>
+        public static ICommand TryMergeOpenForms(IInteractionWindow window, ICollection<INominalBody> targets, IEvaluation eval, CommandResults results)
+        {
+            INominalBody nomBody = GetNominalBody(eval);
+            if (nomBody == null || nomBody.Form.Body.IsClosedBody)
+            {
+                return null;
+            }
+            var bodies = new List<INominalBody>(targets.Where(target => target != nomBody && !target.IsDeleted && !target.Form.Body.IsClosedBody));
+            if (bodies.Count == 0)
+            {
+                return null;
+            }
+            bodies.Add(nomBody);
+            return new MergeBodiesCommand(window.RootContext, bodies, results, true);
+        }
+
+        /// <summary>
+        /// The targets (other than the body itself) the body can merge with: those whose bounding
+        /// boxes meet the body's.
+        /// </summary>
+        public static ICollection<INominalBody> GetMergeableNomBodies(INominalBody nomBody, ICollection<INominalBody> targets)
+        {
+            Geometry.Box box = nomBody.GetBoundingBox(Geometry.Matrix.Identity);
+            return targets.Where(target => target != nomBody && !target.IsDeleted && target.GetBoundingBox(Geometry.Matrix.Identity).Overlaps(box)).ToList();
+        }
+
+        /// <summary>
+        /// The command of DoIntersectDatumInitializerGetter.
+        /// </summary>
+        public static ICommand DoIntersectDatum(IInteractionWindow window, ICollection<INominalBody> targets, ICollection<IDatum> tools, bool doMakeCurves, bool imprintAsEdges, CommandResults results)
+        {
+            return DoIntersectDatumInitializerGetter(window, targets, tools, doMakeCurves, imprintAsEdges, results, null).GetCommand();
+        }
+
+        /// <summary>
+        /// The command of DoIntersectBodyForMakeCurvesInitializerGetter.
+        /// </summary>
+        public static ICommand DoIntersectBodyForMakeCurves(IInteractionWindow window, ICollection<INominalBody> targets, ICollection<INominalBody> tools, bool imprintAsEdges, bool extendIntersections, CommandResults results)
+        {
+            return DoIntersectBodyForMakeCurvesInitializerGetter(window, targets, tools, imprintAsEdges, extendIntersections, results, null).GetCommand();
+        }
+
+        /// <summary>
+        /// The command of DoIntersectBodyForMakeSolidsInitializerGetter.
+        /// </summary>
+        public static ICommand DoIntersectBodyForMakeSolids(IInteractionWindow window, ICollection<INominalBody> targets, ICollection<INominalBody> tools, bool makeAllRegions, bool keepCutter, bool extendIntersections, CommandResults results)
+        {
+            return DoIntersectBodyForMakeSolidsInitializerGetter(window, targets, tools, makeAllRegions, keepCutter, extendIntersections, results, null).GetCommand();
+        }
     }
 }

@@ -95,7 +95,7 @@ namespace OblaLio
 
         void DrawGrid(IPlane plane, BoxUV extents, double minorGridSize, GridStyle gridStyle, bool drawExtraGrid);
 
-        void DrawBox(Matrix trans, Point3D center, double width, double height, double depth, Color faceColor, Color edgeColor, DepthBuffer useDepthBuffer, bool enableZBuffer, bool enableZBufferWrite, bool enableAlpha);
+        void DrawBox(Matrix trans, Point3D center, double width, double height, double depth, Color faceColor, Color edgeColor, DepthBuffer useDepthBuffer, bool enableZBuffer = true, bool enableZBufferWrite = true, bool enableAlpha = true);
 
         bool GetBoxIntersection(Point3D center, double width, double height, double depth, ILine ray, out double distance);
 

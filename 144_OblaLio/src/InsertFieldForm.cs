@@ -16,6 +16,18 @@ namespace OblaLio
 {
 	internal partial class InsertFieldForm : UIBaseForm
 	{
+		/// <summary>
+		/// A form that inserts a field into the note at the text position; Init turns it into
+		/// the form that replaces an existing field.
+		/// </summary>
+		public InsertFieldForm(INote note, int position)
+		{
+			InsertFieldForm.note = note;
+			textPos = position;
+			oldField = null;
+			InitializeComponent();
+		}
+
 		protected override void OnLeave(EventArgs e)
 		{
 			base.OnLeave(e);

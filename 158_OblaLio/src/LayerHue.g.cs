@@ -18,5 +18,7 @@ namespace OblaLio {
 		CyanBlue = Azure,
 		BlueMagenta = Violet,
 		MagentaRed = Rose,
+		// The workpiece preview's light blue: the azure hue.
+		MelmedexLightBlue = Azure,
 	}
 }

@@ -86,6 +86,14 @@ namespace OblaLio.Drawing
         /// <param name="distanceFromBoundaryCurve">Distance the note is offset from the boundary curve placement</param>
         /// <param name="outsideParameterAlongTangent">Note placement if the note is outside the boundary and some parameter
         /// along the tangent where the stem is located</param>
+        /// <summary>
+        /// A frame on the boundary curve itself, with no parameter outside it along the tangent.
+        /// </summary>
+        public DetailViewBoundaryFrame(double proportion, int trimmedCurveIndex, double distanceFromBoundaryCurve)
+            : this(proportion, trimmedCurveIndex, distanceFromBoundaryCurve, null)
+        {
+        }
+
         public DetailViewBoundaryFrame(double proportion, int trimmedCurveIndex, double distanceFromBoundaryCurve, double? outsideParameterAlongTangent)
         {
             this.proportion = TrimProportion(proportion);

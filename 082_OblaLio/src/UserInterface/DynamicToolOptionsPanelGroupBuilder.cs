@@ -254,6 +254,11 @@ namespace OblaLio.UserInterface
             return group.CreateTextInput(subItems, valueType, labelTextDelegate, hasIsActive, index, indent, showSlider, updateOnSlide, journalActionName, imageAssociatedCommand);
         }
 
+        public INumericInputOption CreateTextInput(ICollection<IOption> subItems, OptionValueType valueType, OptionTextDelegate labelTextDelegate, IHasIsActive hasIsActive)
+        {
+            return group.CreateTextInput(subItems, valueType, labelTextDelegate, hasIsActive, 0);
+        }
+
         public IInputOptionWithCheck CreateSelfContainedCheckBoxTextInput(ICollection<IOption> subItems, OptionValueType valueType, IHasIsActive hasIsActive, int index, string checkboxUICommandName)
         {
             return group.CreateSelfContainedCheckBoxTextInput(subItems, valueType, hasIsActive, index, checkboxUICommandName);

@@ -185,5 +185,20 @@ namespace OblaLio.UserInterface
                 return defaultCursor.Cursor;
             }
         }
+
+        /// <summary>
+        /// What the handler removes; the value is the handler's number of states.
+        /// JustTheseSelections is the single-state form: the picked curve's constraints are
+        /// deleted at once.
+        /// </summary>
+        public enum FunctionChoice
+        {
+            JustTheseSelections = 1
+        }
+
+        public DCMRemoveConstraintHandler(IInteractionWindow interactionWindow, FunctionChoice functionChoice)
+            : this(interactionWindow, (int)functionChoice)
+        {
+        }
     }
 }

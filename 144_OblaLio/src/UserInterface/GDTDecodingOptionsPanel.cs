@@ -256,6 +256,17 @@ namespace OblaLio.UserInterface
 
       public INumericInputOption TextBox => this.textBox;
 
+      /// <summary>
+      /// The exaggeration factor box above its fine tuning slider.
+      /// </summary>
+      public ExaggerationOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+        : base(panel)
+      {
+        this.textBox = this.CreateTextInput(this.SubItems, OptionValueType.Double, () => Resources.Exaggeration, hasIsActive, 0);
+        this.fineTuningSliderItem = this.CreateSlider(hasIsActive, 1);
+        this.SubItems.Add(this.fineTuningSliderItem);
+      }
+
       protected override string HeaderText => Resources.Exaggeration;
 
       protected override Image HeaderImage => ImageResources.ToolOptionsHeader16;
@@ -264,6 +275,13 @@ namespace OblaLio.UserInterface
     private sealed class TransparencyOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
       private readonly ISliderOption<int> transparencySliderItem;
+
+      public TransparencyOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+        : base(panel)
+      {
+        this.transparencySliderItem = this.CreateSlider(hasIsActive, 0);
+        this.SubItems.Add(this.transparencySliderItem);
+      }
 
       public ISliderOption<int> TransparencySliderItem => this.transparencySliderItem;
 
@@ -276,6 +294,13 @@ namespace OblaLio.UserInterface
     {
       private readonly ISliderOption<int> SliderItemFRTZF;
 
+      public FRTZFOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+        : base(panel)
+      {
+        this.SliderItemFRTZF = this.CreateSlider(hasIsActive, 0);
+        this.SubItems.Add(this.SliderItemFRTZF);
+      }
+
       public ISliderOption<int> FRTZFSliderItem => this.SliderItemFRTZF;
 
       protected override string HeaderText => Resources.GDTDecodingFRTZFOptionsHeader;
@@ -286,6 +311,13 @@ namespace OblaLio.UserInterface
     private sealed class CircularRunoutPanelGroup : DynamicToolOptionsPanelGroupBuilder
     {
       private readonly ISliderOption<int> circularRunoutSliderItem;
+
+      public CircularRunoutPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive hasIsActive)
+        : base(panel)
+      {
+        this.circularRunoutSliderItem = this.CreateSlider(hasIsActive, 0);
+        this.SubItems.Add(this.circularRunoutSliderItem);
+      }
 
       public ISliderOption<int> CircularRunoutSliderItem => this.circularRunoutSliderItem;
 

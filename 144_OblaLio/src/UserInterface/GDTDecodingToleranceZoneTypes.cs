@@ -2284,7 +2284,7 @@ namespace OblaLio.UserInterface
 				GDTDecodingToleranceZoneTypes.GetNominalFaces(feature, out var nominalFaces);
 				GDTDecodingOptionsPanel.ToleranceExplorerPanelGroup toleranceExplorerGroup = optionsPanel.ToleranceExplorerGroup;
 				toleranceExplorerGroup.Visible = true;
-				toleranceExplorerGroup.UpdateValues(dimension.Value, plus, 0.0 - Math.Abs(minus), isFOR: false);
+				toleranceExplorerGroup.UpdateValues(dimension.Value, plus, 0.0 - Math.Abs(minus), isShaft: false);
 				int value = toleranceExplorerGroup.SliderActualSize.Value;
 				optionsPanel.Refresh();
 				foreach (INominalFace item in nominalFaces)

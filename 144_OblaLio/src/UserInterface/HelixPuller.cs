@@ -322,7 +322,7 @@ namespace OblaLio.UserInterface
                 {
                     // Points whose helix trajectory can't be built are skipped. Each other point
                     // gets its own sweep command, and a failed TryCreate adds nothing.
-                    ITrajectory to = Commands.RevolveHelixFacesCommand.GetTrajectory(preselectedPoint.Value, revolveAxisLine, offset, pitch, taper,
+                    ITrimmedCurve to = Commands.RevolveHelixFacesCommand.GetTrajectory(preselectedPoint.Value, revolveAxisLine, offset, pitch, taper,
                         this.Tool.Options.HelixRightHanded, this.Tool.Options.PullSymetric);
                     if (to != null)
                     {

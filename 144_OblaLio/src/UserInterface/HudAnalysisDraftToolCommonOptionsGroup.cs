@@ -33,7 +33,7 @@ namespace OblaLio.UserInterface
                     HudAnalysisDraftToolDirectionBoth
                 };
 
-            var commonCommandsButton = hudFirstGroup.CreateCommandListInput(commonCommandsOptionGroup.SubItems, () => "", (IList<UICommand>)commands, tool, 0, 0, drawAsButton: false);
+            var commonCommandsButton = hudFirstGroup.CreateCommandListInput(commonCommandsOptionGroup.SubItems, () => "", (IList<UICommand>)commands, tool, 0, 0);
             commonCommandsButton.UpdateItems(commands);
             // Both checks can match, and the second UpdateIndex then wins, so "both sides" takes
             // priority when the states disagree.

@@ -1386,7 +1386,7 @@ namespace OblaLio.UserInterface
                     // Otherwise, rotate it
                     else
                     {
-                        double newRotation = AnnotationHelper.GetNewRotationIncrement(bi, center, Vector.Zero, originalDragVector,
+                        double newRotation = OblaLio.Annotations.AnnotationHelper.GetNewRotationIncrement(bi, center, Vector.Zero, originalDragVector,
                             bi.Frame.Origin);
 
                         if (Accuracy.AngleIsZero(newRotation))
@@ -1394,7 +1394,7 @@ namespace OblaLio.UserInterface
                             return;
                         }
 
-                        AnnotationHelper.RotateAnnotation(bi, newRotation, ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Shift), 
+                        OblaLio.Annotations.AnnotationHelper.RotateAnnotation(bi, newRotation, ModifierKeyHelper.IsPressed(System.Windows.Forms.Keys.Shift), 
                             bi.Frame.Origin, true);
                     }
                 }

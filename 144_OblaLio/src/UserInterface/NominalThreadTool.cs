@@ -4,10 +4,8 @@ namespace OblaLio.UserInterface
     using System.Collections.Generic;
     using System.Windows.Forms;
     using Commands;
-    using Annotation;
     using UserInterface;
     using Connect;
-    using GeometryApp;
     using Journal;
     using Collections;
     using Geometry;

@@ -636,7 +636,7 @@ namespace OblaLio.UserInterface
             if (TryGetTableEditTool(out tableEditTool))
             {
                 var tableNote = FirstSelectedNote.Note as ITableNote;
-                AbortNotesEditTool(imeOff: false);
+                AbortNotesEditTool();
                 tableEditTool.SelectAll(window, context, new IEvaluation[] { tableNote.Parent });
             }
             else

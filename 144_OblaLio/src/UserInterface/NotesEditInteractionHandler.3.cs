@@ -585,7 +585,7 @@ namespace OblaLio.UserInterface
                 if (Notes.Count != 1)
                     return;
                 // The anchor goes to the handle point nearest the release point.
-                OblaLio.Annotations.AnchorPosition nearestAnchor = AnnotationHelper.GetNearestAnchor(EndPoint, FirstSelectedNote.HandlePoints);
+                OblaLio.Annotations.AnchorPosition nearestAnchor = OblaLio.Annotations.AnnotationHelper.GetNearestAnchor(EndPoint, FirstSelectedNote.HandlePoints);
                 AnchorPositionAnnotationCommand.Execute((IAnnotation)FirstSelectedNote.Note, nearestAnchor);
             }
             else

@@ -940,7 +940,7 @@ namespace OblaLio.UserInterface
 				{
 					point.Y -= height;
 				}
-				render.DrawRegularTextRun(this.renderText, point, matrix);
+				render.DrawRegularTextRun(this.renderText, point, matrix, false);
 			}
 			return rendered;
 		}

@@ -30,9 +30,9 @@ namespace OblaLio.UserInterface
                     // The handle points come back in model coordinates and depend on the active
                     // view's pixel size, so zooming calls for NeedsUpdate before they are read
                     // again.
-                    AnnotationHelper.GetSelectionHandlePoints(note, ((IHostWindow)notesEditInteractionHandler.Window).ActiveView.PixelSize,
+                    OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(note, ((IHostWindow)notesEditInteractionHandler.Window).ActiveView.PixelSize,
                         out handlePoints, out frameBox, out rotationLine);
-                    anchorPoint = AnnotationHelper.GetAnchorPoint3D(note, handlePoints);
+                    anchorPoint = OblaLio.Annotations.AnnotationHelper.GetAnchorPoint3D(note, handlePoints);
                     // Edit-stack frame boxes are built only for straight or flat circular text.
                     // Other circular text leaves them as they were, but the cache is still marked
                     // current below.

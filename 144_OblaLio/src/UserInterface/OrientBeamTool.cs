@@ -90,7 +90,7 @@ namespace OblaLio.UserInterface
                 return EmptyCollection<IBeam>.Default;
             }
 
-            Selection selection = context.Selection;
+            ICollection<IEvaluation> selection = context.Selection;
             if ((selection == null) || (selection.Count < 1))
             {
                 return EmptyCollection<IBeam>.Default;

@@ -117,8 +117,8 @@ namespace OblaLio.UserInterface
             {
                 if (needsUpdate)
                 {
-                    AnnotationHelper.GetSelectionHandlePoints(table, tableEditInteractionHandler.Window.ActiveView.PixelSize, out handlePoints, out frameBox, out rotationLine);
-                    anchorPoint = AnnotationHelper.GetAnchorPoint3D(table, handlePoints);
+                    OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(table, tableEditInteractionHandler.Window.ActiveView.PixelSize, out handlePoints, out frameBox, out rotationLine);
+                    anchorPoint = OblaLio.Annotations.AnnotationHelper.GetAnchorPoint3D(table, handlePoints);
                     needsUpdate = false;
                 }
             }
@@ -2443,7 +2443,7 @@ namespace OblaLio.UserInterface
                 if (Tables.Count != 1) return;
 
                 // The anchor snaps to whichever handle point lies nearest the release point.
-                AnchorPosition anchorPosition = AnnotationHelper.GetNearestAnchor(EndPoint, FirstSelectedTable.HandlePoints);
+                AnchorPosition anchorPosition = OblaLio.Annotations.AnnotationHelper.GetNearestAnchor(EndPoint, FirstSelectedTable.HandlePoints);
                 Commands.AnchorPositionAnnotationCommand.Execute(FirstSelectedTable.Table, anchorPosition);
 
                 FirstSelectedTable.Table.UpdateAnnotationLayout();

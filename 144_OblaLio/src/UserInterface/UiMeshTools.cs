@@ -5,17 +5,9 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UICommands;
 using System.Drawing;
-using AdditiveMfg;
-using AdditiveMfg.Commands;
-using DesignerCommon.Documents;
-using AdditiveMfg.Settings;
-using AdditiveMfg.Commands.Implementation;
 using OblaLio.Commands;
 using System.Collections.Generic;
-using WeightScene;
 using System.Windows.Forms;
-using WeightScene.Commands;
-using AdditiveMfg.Properties;
 using DevComponents.DotNetBar;
 
 #endregion
@@ -53,6 +45,13 @@ namespace OblaLio.UserInterface
 
             #endregion
 
+            public MeshThickenOptionsGroup(IDynamicToolOptionsPanel panel, MeshThickenHandler handler)
+                : base(panel)
+            {
+                thicknessTextInput = CreateTextInput(SubItems, OptionValueType.Distance,
+                    () => OblaLio.Properties.Resources.MeshThickenOptionsTitle, handler, 0);
+            }
+
             protected override string HeaderText
             {
                 get { return OblaLio.Properties.Resources.MeshThickenOptionsTitle; }
@@ -73,6 +72,20 @@ namespace OblaLio.UserInterface
             }
         }
         #endregion
+
+        /// <summary>
+        /// Thickening is outward by default, 1 mm thick, without fixing intersections.
+        /// </summary>
+        public MeshThickenHandler(IInteractionWindow window, MeshThickenTool tool)
+            : base(window)
+        {
+            this.tool = tool;
+            meshThickenInside = new PersistentToolOption<bool>("MeshThickenInside", false);
+            meshThickenOutside = new PersistentToolOption<bool>("MeshThickenOutside", true);
+            meshThickenBoth = new PersistentToolOption<bool>("MeshThickenBoth", false);
+            meshThickenThickness = new TextInputPersistentToolOption("MeshThickenThickness", 0.001);
+            meshThickenFixIntersections = new PersistentToolOption<bool>("MeshThickenFixIntersectionsToolOption", false);
+        }
                   
         #region Public Properties
 
@@ -190,7 +203,7 @@ namespace OblaLio.UserInterface
                     // targets.
                     if (Session.Current.ExecuteCommand(command) && command.ResultMesh != null)
                     {
-                        UpdateHighlighting(command.ResultMesh);
+                        UpdateHighlighting(command.ResultMesh, null);
                     }
                 }
             }
@@ -420,6 +433,15 @@ namespace OblaLio.UserInterface
         private readonly UICommand thickenBothCommand;
         #endregion
 
+        public HudMeshThickenToolExtendedOptionsGroup(IDynamicToolOptionsPanel extendedOptionsPanel, MeshThickenHandler handler)
+            : base(extendedOptionsPanel, null, null, null, null)
+        {
+            this.handler = handler;
+            thickenInsideCommand = MeshShellHandler.GetOrAddCommand("MeshThickenInside", OblaLio.Properties.Resources.AdditiveMfgMeshShellInside);
+            thickenOutsideCommand = MeshShellHandler.GetOrAddCommand("MeshThickenOutside", OblaLio.Properties.Resources.AdditiveMfgMeshShellOutside);
+            thickenBothCommand = MeshShellHandler.GetOrAddCommand("MeshThickenBoth", OblaLio.Properties.Resources.AdditiveMfgMeshShellBoth);
+        }
+
         protected override string HeaderText
         {
             get { return String.Empty; }
@@ -448,7 +470,7 @@ namespace OblaLio.UserInterface
                 () => "Thick INSIDE?\nTthick OUTSIDE?\nTThick BOTH?",
                 // List of commands that display in dropdown menu 
                 commandOptions,
-                (WeightScene.IHasIsActive)handler, 0, 0, false);
+                (IHasIsActive)handler, 0, 0, false);
 
             // Inside is preselected, matching the handler's Inside choice being the first entry in
             // the list.
@@ -503,7 +525,7 @@ namespace OblaLio.UserInterface
             // Set a text input field in the column
             minThicknessInput = CreateTextInput(minThicknessOptionGroup.SubItems, OptionValueType.Double,
                 () => OblaLio.Properties.Resources.MeshThicknessToolOptionMinThickness,
-                (WeightScene.IHasIsActive)handler, minThicknessStart++, 0, false, false);
+                (IHasIsActive)handler, minThicknessStart++, 0, false, false);
             // Negative minimum thicknesses are rejected by the input; zero is still accepted.
             minThicknessInput.MinimumValue = 0.0000;
 
@@ -511,7 +533,7 @@ namespace OblaLio.UserInterface
                 ((IOverlayHelpId)minThicknessInput).OverlayHelpId = "MeshThicknessToolOptionMinThickness";
 
             // You can also apply a slider to adjust the value
-            minThicknessSlider = CreateSliderDropdownButton(handler, (int)minThicknessStart, null, sliderWidth: 8, isScaling: true);
+            minThicknessSlider = CreateSliderDropdownButton(handler, (int)minThicknessStart, null, 8, true);
 
             // With these when you release the slider button, the value changes
             minThicknessSlider.ValueBeforeChange += MinThicknessDropdown_ValueBeforeChange;
