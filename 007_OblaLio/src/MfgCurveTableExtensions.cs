@@ -638,7 +638,7 @@ namespace OblaLio
     /// curve is mapped to a trimmed curve oriented along the chain. An empty input gives an empty
     /// list, and a single curve is returned unchanged.
     /// </summary>
-    public static ICollection<Dictionary<Sketch.ISketchCurve, Geometry.ITrimmedCurve>> OrderConnectedSketchCurves(ICollection<Sketch.ISketchCurve> unorderedCurves,
+    public static ICollection<Dictionary<Sketch.ISketchCurve, Geometry.ITrimmedCurve>> OrderConnectedSketchCurves(this ICollection<Sketch.ISketchCurve> unorderedCurves,
       ICoordinateSystem csys, bool userSelectedOrder, ICollection<Sketch.ISketchCurve> doubleClickedCurves = null)
     {
       Sketch.ISketchCurve firstSketchCurve = unorderedCurves.FirstOrDefault();

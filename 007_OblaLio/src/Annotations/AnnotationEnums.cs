@@ -108,7 +108,11 @@ namespace OblaLio.Annotations
         /// Width is fixed and the height shrinks to the smallest that holds the text, so the box
         /// does not grow with the text (table cells). A value of its own, as the name is saved.
         /// </summary>
-        Smallest = 4
+        Smallest = 4,
+        /// <summary>
+        /// The height snapped to the text at a fixed width: the table cell fit, Smallest.
+        /// </summary>
+        SnapHeight = Smallest
     }
 
     /// <summary>

@@ -639,7 +639,7 @@ namespace OblaLio.Sketch
 			}
 		}
 
-		public static IEnumerable<ISketchCurve> WalkPartSketchCurves(IPart part, bool includeDatumSketches)
+		public static IEnumerable<ISketchCurve> WalkPartSketchCurves(this IPart part, bool includeDatumSketches)
 		{
 			if (part == null)
 			{

@@ -866,5 +866,23 @@ namespace OblaLio.Commands
             }
             return nearest;
         }
+
+        /// <summary>
+        /// True when the mesh check (MeshCheckCommand, no warnings) finds an error in the mesh;
+        /// error then tells the first fault. A mesh that can't be checked has no error found.
+        /// </summary>
+        public static bool MeshHasErrors(IMesh mesh, out string error)
+        {
+            error = null;
+            var messages = new Dictionary<IMesh, IList<CheckMessage>>();
+            MeshCheckCommand.Execute(new[] { mesh }, ModelerCheckLevel.ModelerDefault, false, messages);
+            IList<CheckMessage> found;
+            if (messages.TryGetValue(mesh, out found) && found.Count > 0)
+            {
+                error = found[0].ModelerMessage;
+                return true;
+            }
+            return false;
+        }
     }
 }

@@ -307,7 +307,7 @@ namespace OblaLio.UserInterface
                                                   this.createdLeaders.Clear();
                                                   if (leader != null)
                                                   {
-                                                      leader.SetLayer(((IHasRootContext)Window).RootContext.CurrentLayer);
+                                                      AppearanceHelper.SetLayer(leader, ((IHasRootContext)Window).RootContext.CurrentLayer);
                                                       this.createdLeaders.Add(leader);
                                                   }
                                               };
@@ -550,7 +550,7 @@ namespace OblaLio.UserInterface
             ICollection<DerivedGeometryPickResult> filteredInputsA = DimensionUIHelper.GetDerivedGeometriesForDatabaseReferences(annotationParent, cursorPt, displayEval, displayRootModel, plane);
             ICollection<DerivedGeometryPickResult> curInputsA = DimensionUIHelper.GetDerivedGeometriesForDatabaseReferences(annotationParent, cursorPt, target, displayRootModel, plane);
 
-            DimensionType suggestedDiminsionTypeFromPickSets = DimensionCreationHelper.DetermineAllDimensionTypesFromPickSets(filteredInputsA, curInputsA, plane);
+            var suggestedDiminsionTypeFromPickSets = DimensionCreationHelper.DetermineAllDimensionTypesFromPickSets(filteredInputsA, curInputsA, plane);
 
             // The cursor point serves as both pick locations, and the first pick point is the
             // other corner of the pair.

@@ -217,7 +217,7 @@ namespace OblaLio.UserInterface
       if (leader == null)
         return false;
 
-      LeaderDetailSettings leaderDrawSettings = DetailSettingsHelper.GetSettings(leader);
+      var leaderDrawSettings = DetailSettingsHelper.GetSettings(leader);
 
       // The dragged segment runs from point index-1 to point index, so the end point index must be
       // at least 1 and within the polyline.

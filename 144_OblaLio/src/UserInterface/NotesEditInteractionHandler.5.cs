@@ -413,7 +413,7 @@ namespace OblaLio.UserInterface
 			if (note == refNote)
 				return true;
 
-			INoteText noteText = note.NoteText;
+			IText noteText = note.NoteText;
 			IText text = refNote.NoteText;
 			IReferenceTextRun reference;
 			// Passing null starts at the first run. The recursion follows references into nested
@@ -496,7 +496,7 @@ namespace OblaLio.UserInterface
 			IGeometricTolerancePresentation p;
 			ITextReference r;
 			if (this.caret.CaretCreated
-				&& GeometricTolerancePresentation.InsertGeometricTolerance(note, this.caret.TextPosition.Position, out p, out r))
+				&& OblaLio.GeometricTolerancePresentation.InsertGeometricTolerance(note, this.caret.TextPosition.Position, out p, out r))
 			{
 				this.gtolTextReference = null;
 				this.caret.Position = this.caret.Position + 1;
@@ -660,7 +660,7 @@ namespace OblaLio.UserInterface
 
 						IGeometricTolerancePresentation p;
 						ITextReference r;
-						GeometricTolerancePresentation.InsertGeometricTolerance(note, -1, out p, out r);
+						OblaLio.GeometricTolerancePresentation.InsertGeometricTolerance(note, -1, out p, out r);
 					}
 				}
 				return;

@@ -1448,7 +1448,7 @@ namespace OblaLio.UserInterface
                 {
                   text.TextToFit = BBoxLimits.None;
                   text.DeleteAll();
-                  text.InsertText(TextInsertMode.End, cellVal.Second);
+                  text.InsertText(text.TextLength, cellVal.Second);
                   text.UpdateLayout();
                   double offset = text.NominalBaseLineOffset;
                   // Margins and spacing scale with the font baseline offset. Example: an offset of

@@ -279,5 +279,13 @@ namespace OblaLio.UserInterface
       }
     }
     #endregion
+
+    /// <summary>
+    /// The active tool when it is a T, else null.
+    /// </summary>
+    public T GetClientTool<T>() where T : class
+    {
+      return currentTool as T;
+    }
   }
 }
