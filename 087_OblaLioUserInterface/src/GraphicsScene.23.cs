@@ -350,6 +350,13 @@ namespace OblaLio.UserInterface {
 			}
 		}
 		/// <summary>
+		/// The preview bodies front faces only, with light edges, as the enclosure preview draws them.
+		/// </summary>
+		public void DrawPreviewBodies(IDictionary<ISolidBody, BodyDisplay> enclosureBodies, Color color, int alpha) {
+			DrawPreviewBodies(enclosureBodies, color, alpha, false, false);
+		}
+
+		/// <summary>
 		/// Draws the preview bodies shaded, back faces first when doubleSide is set, then front
 		/// faces, then their edges in one of two colors. Bodies with no edges get no edge pass.
 		/// </summary>

@@ -43,6 +43,21 @@ namespace OblaLio
         private ISpecialResultsSolution _solution;
         #endregion
 
+        /// <summary>
+        /// The tunnel is built around the visible bodies and meshes of the window's root part: their
+        /// box is measured here, and the handle frame starts at its center along the world axes.
+        /// </summary>
+        public SpecialResultsWindTunnelHandler(IInteractionWindow window, SpecialResultsWindTunnelTool tool)
+            : base(window)
+        {
+            this._tool = tool;
+            this.rootPart = window.GetActiveContext<IDesignContext>().RootPart;
+            this.nomBodies = new List<INominalBody>();
+            this.meshes = new List<IMesh>();
+            this.boundingBox = this.GetTotalBoundingBox();
+            this.UpdateFrame();
+        }
+
         #region public methods
         // A frame is "at BBox center" when it has its origin at the Bounding Box Center (unless otherwise setup) and follow
         // the World Frame Axis (unless otherwise setup).

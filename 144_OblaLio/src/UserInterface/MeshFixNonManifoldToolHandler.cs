@@ -36,7 +36,7 @@ namespace OblaLio.UserInterface
         protected override ICollection<IProblemArea> FindProblemAreas(ICollection<IMesh> meshes, out bool interrupted, out bool truncated)
         {
             InitializeCheckInterrupt(out interrupted, out truncated);
-            FindInterruptor checkInterrupt = new FindInterruptor(this);
+            OblaLio.Modeler.FindInterruptor checkInterrupt = new OblaLio.Modeler.FindInterruptor(this);
             List<IProblemArea> result = new List<IProblemArea>();
 
             foreach (IMesh mesh in meshes)

@@ -230,7 +230,7 @@ namespace OblaLio.UserInterface
             if (!(findEdges.CurrentValue || findVertices.CurrentValue) || !(findConcave.CurrentValue || findConvex.CurrentValue))
                 return result;
 
-            FindInterruptor checkInterrupt = new FindInterruptor(this);
+            OblaLio.Modeler.FindInterruptor checkInterrupt = new OblaLio.Modeler.FindInterruptor(this);
             foreach (IMesh mesh in meshes)
             {
                 ICollection<IMeshPoint> sharps = MeshBodyHelper.MeshFindSharps(mesh, GeometryOption, ConcavityOption, MaxVertexAngle, MaxEdgeAngle);

@@ -147,10 +147,10 @@ namespace OblaLio.UserInterface
                         IFrame frame = plane.Frame.CreateTransformedCopy(addedRotationMatrix);
                         foreach (IEvaluation obj in Objects)
                         {
-                            OrientedBox box;
+                            OrientedBox box = OrientedBox.Empty;
                             // An exact box is tried first. The fallbacks below are used only when
                             // it fails.
-                            if (OrientedBox.TryGetExactOrientedBox(obj, null, frame.DirX, frame.DirY, frame.DirZ, out box))
+                            if (obj is IHasExtremePoints extremes && OrientedBox.TryGetExactOrientedBox(extremes, null, frame.DirX, frame.DirY, frame.DirZ, out box))
                                 cachedBox += box;
                             else
                             {

@@ -38,7 +38,7 @@ namespace OblaLio.UserInterface
                 : base(panel)
             {
                 IList<string> seriesNames = NominalThreadSizeTable.TableNames.ToList();
-                seriesCombo = CreateComboInput(SubItems, () => Properties.Resources.NominalThreads, seriesNames, hasIsActive, 0);
+                seriesCombo = CreateComboInput(SubItems, () => Properties.NameResources.NominalThreads, seriesNames, hasIsActive, 0);
                 if (seriesNames.Count > 0)
                     seriesCombo.Value = lastSeriesName != null && seriesNames.Contains(lastSeriesName) ? lastSeriesName : seriesNames[0];
                 seriesCombo.ValueChanged += (sender, e) => lastSeriesName = seriesCombo.Value;

@@ -501,7 +501,7 @@ namespace OblaLio.UserInterface
                                             BodyDisplay bd = new BodyDisplayTmp(body);
                                             // Faceting happens here so that rendering and hit
                                             // testing can use the mesh straight away.
-                                            bd.BuildBodyFaceting(true, GraphicsSceneContext.TessellationQuality);
+                                            bd.BuildBodyFaceting(true, GraphicsSceneContext.TessellationQuality, 0, null);
                                             intersectBodies.Add(body, bd);
                                         }
                                     }

@@ -39,11 +39,16 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// The point of the trimmed curve nearest the point, kept within the curve's bounds.
+        /// The point of the trimmed curve nearest the point, kept within the curve's bounds; the
+        /// curve's mid point when no point is given.
         /// </summary>
-        public static Point3D GetDragLocationOnTrimmedCurve(Point3D point, ITrimmedCurve trimmedCurve)
+        public static Point3D GetDragLocationOnTrimmedCurve(Point3D? point, ITrimmedCurve trimmedCurve)
         {
-            double param = ((IHasCurve)trimmedCurve).ProjectPoint(point).Param;
+            if (!point.HasValue)
+            {
+                return trimmedCurve.MidPoint;
+            }
+            double param = ((IHasCurve)trimmedCurve).ProjectPoint(point.Value).Param;
             Interval bounds = trimmedCurve.Interval;
             if (param < bounds.Start)
             {
