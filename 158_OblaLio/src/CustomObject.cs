@@ -89,6 +89,20 @@ namespace OblaLio
                 return forwarder.TryGetTransformFrame(this, out frame, out transformations);
             }
 
+            public bool TryGetTransformPath(out ITrimmedCurve trimmedCurve)
+            {
+                return forwarder.TryGetTransformPath(this, out trimmedCurve);
+            }
+
+            public bool TryGetPositionOrigin(ref Point3D origin)
+            {
+                Point3D positionOrigin;
+                if (!forwarder.TryGetPositionOrigin(this, out positionOrigin))
+                    return false;
+                origin = positionOrigin;
+                return true;
+            }
+
             public CustomObjectSelectionOrder SelectionOrder
             {
                 get { return Definition.SelectionOrder; }

@@ -20,6 +20,17 @@ namespace OblaLio
         bool TryGetTransformFrame(out IFrame frame, out Transformations transformations);
 
         /// <summary>
+        /// The path the add-in gives for moving the object along, where it gives one.
+        /// </summary>
+        bool TryGetTransformPath(out ITrimmedCurve trimmedCurve);
+
+        /// <summary>
+        /// The origin the add-in gives for positioning the object; the point is left as it is
+        /// when the add-in gives none.
+        /// </summary>
+        bool TryGetPositionOrigin(ref Point3D origin);
+
+        /// <summary>
         /// How hits on the object rank in selection.
         /// </summary>
         CustomObjectSelectionOrder SelectionOrder { get; set; }

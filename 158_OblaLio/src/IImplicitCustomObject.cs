@@ -26,6 +26,11 @@ namespace OblaLio
         bool TryGetMeasurementReference(out ITrimmedCurve trimmedCurve);
 
         /// <summary>
+        /// The path the add-in gives for moving the object along, where it gives one.
+        /// </summary>
+        bool TryGetTransformPath(out ITrimmedCurve trimmedCurve);
+
+        /// <summary>
         /// How hits on the object rank in selection.
         /// </summary>
         CustomObjectSelectionOrder SelectionOrder { get; set; }

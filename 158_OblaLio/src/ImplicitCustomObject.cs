@@ -88,6 +88,11 @@ namespace OblaLio
                 return forwarder.TryGetMeasurementReference(this, out trimmedCurve);
             }
 
+            public bool TryGetTransformPath(out ITrimmedCurve trimmedCurve)
+            {
+                return forwarder.TryGetTransformPath(this, out trimmedCurve);
+            }
+
             /// <summary>
             /// Deleting a lightweight object takes it out of its window.
             /// </summary>

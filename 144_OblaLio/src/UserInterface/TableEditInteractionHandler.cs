@@ -1352,7 +1352,7 @@ namespace OblaLio.UserInterface
                                 if (ancestor == parent || (isChildOccurrence && ancestor == datum))
                                 {
                                     Point3D point;
-                                    if (table.TrySelectTableBox(cursorRay, 0, out point))
+                                    if (TableDrawMethods.TrySelectTableBox(table, cursorRay, 0, out point))
                                     {
                                         selectedTable = table;
                                         break;
