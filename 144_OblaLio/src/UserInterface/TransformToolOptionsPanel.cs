@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using OblaLio.Collections;
 using OblaLio.Geometry;
-using OblaLio.Input;
 using OblaLio.UICommands;
 using OblaLio.Properties;
 
