@@ -107,7 +107,7 @@ namespace OblaLio.UserInterface
                 if (sliceFace != null)
                 {
                     Point3D point;
-                    IEntity entity = wrapper.SelectFace(sliceFace, localCursorRay, out point);
+                    IFace entity = wrapper.SelectFace(sliceFace, localCursorRay, out point);
                     if (entity == sliceFace)
                     {
                         return new SelectionHit(this, point, localCursorRay.Ray);
