@@ -44,17 +44,18 @@ namespace OblaLio
         #endregion
 
         /// <summary>
-        /// The handler of a wind tunnel tool in a window: it measures the bodies and meshes of the
-        /// window's root part (the box the tunnel is built around) when the tool starts.
+        /// The tunnel is built around the visible bodies and meshes of the window's root part: their
+        /// box is measured here, and the handle frame starts at its center along the world axes.
         /// </summary>
         public SpecialResultsWindTunnelHandler(IInteractionWindow window, SpecialResultsWindTunnelTool tool)
             : base(window)
         {
             this._tool = tool;
-            this.rootPart = CurrentPartHelper.GetRootPart((IHostWindow)window);
+            this.rootPart = window.GetActiveContext<IDesignContext>().RootPart;
             this.nomBodies = new List<INominalBody>();
             this.meshes = new List<IMesh>();
-            this.boundingBox = GetTotalBoundingBox();
+            this.boundingBox = this.GetTotalBoundingBox();
+            this.UpdateFrame();
         }
 
         #region public methods
