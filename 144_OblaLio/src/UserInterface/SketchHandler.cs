@@ -527,6 +527,22 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// How the curves become sheet metal: none without a sheet metal controller, a profile the
+        /// sheet is extruded from when the controller extrudes, else a flat sheet.
+        /// </summary>
+        public Commands.SmtSketchCurveModificationCommand.SmtFlatOrProfileMode FlatOrProfileMode
+        {
+            get
+            {
+                if (SheetMetalController == null)
+                    return Commands.SmtSketchCurveModificationCommand.SmtFlatOrProfileMode.None;
+                return SheetMetalController.Extrude
+                    ? Commands.SmtSketchCurveModificationCommand.SmtFlatOrProfileMode.FlatFromProfile
+                    : Commands.SmtSketchCurveModificationCommand.SmtFlatOrProfileMode.Flat;
+            }
+        }
+
+        /// <summary>
         /// Whether the sheet metal commands answer while this handler sketches.
         /// </summary>
         public bool SheetMetalCommandHandlers { get; private set; }

@@ -23,6 +23,49 @@ namespace OblaLio.UserInterface
 
         VariableSectionSweepCommand command;
 
+        /// <summary>
+        /// The puller for the sweep segments (their first trajectory is the origin trajectory,
+        /// the second the X trajectory; with one trajectory the first direction segment stands
+        /// for the X trajectory, else there is none) and the selected faces and curves as the
+        /// section. The flips of the puller it replaces are kept.
+        /// </summary>
+        VariableSweepPuller(PullTool tool, IList<ISegment> sweepSegments, ILine revolveLine, ICollection<ISegment> directionSegments, VariableSweepPuller previous)
+            : base(tool)
+        {
+            this.sweepSegments = sweepSegments;
+            this.directionSegments = directionSegments;
+            fullPull = new Flag(false);
+            if (previous != null)
+            {
+                flipOrigin = previous.flipOrigin;
+                flipX = previous.flipX;
+            }
+
+            var trajectories = SweepTrajectory.ComputeAllTrajectories(PullHelper.GetCurvesFromSelection(sweepSegments),
+                Accuracy.FitTolerance * Accuracy.FitTolerance).ToList();
+            ITrimmedCurve origin = ToTrimmedCurve(trajectories[0]);
+            ITrimmedCurve x = null;
+            if (trajectories.Count > 1)
+                x = ToTrimmedCurve(trajectories[1]);
+            else if (directionSegments.Count > 0)
+                x = PullHelper.GetCurvesFromSelection(directionSegments).FirstOrDefault();
+            else if (revolveLine != null)
+                x = OblaLio.Geometry.TrimmedCurve.Create(new OblaLio.Geometry.Line(revolveLine.ProjectPoint(origin.StartPoint).Point, revolveLine.Direction), new OblaLio.Geometry.Interval(0, origin.Length));
+
+            command = new VariableSectionSweepCommand(tool.Window.RootContext, tool.SelectionCache.SelectedFaces,
+                tool.SelectionCache.SelectedTrimmedCurves, origin, x);
+            command.Update(tool.Window.RootContext, false, tool.Options.SweepNormalTrajectory, tool.Options.SweepScale, false, null);
+        }
+
+        /// <summary>The trajectory as one curve: its only curve, else its curves merged.</summary>
+        static ITrimmedCurve ToTrimmedCurve(SweepTrajectory trajectory)
+        {
+            if (trajectory.TrimmedCurves.Count == 1)
+                return trajectory.TrimmedCurves[0];
+            IList<double> discontinuities;
+            return OblaLio.Modeler.DefaultModeler.Modeler.MergeTrimmedCurvesSmooth(trajectory.TrimmedCurves, Accuracy.LinearResolution, out discontinuities);
+        }
+
         public static VariableSweepPuller TryCreate(PullTool tool)
 		{
             {

@@ -240,6 +240,41 @@ namespace OblaLio.Commands.SheetMetal
         }
 
         /// <summary>
+        /// The extent lines of a bend along the curve (master space) on the flat faces it crosses:
+        /// line1 and line2 (the two sides of the bend) are each cut to every face, from where the
+        /// curve's middle lies across from them; the pieces, moved by transformFromMaster, go into
+        /// innerLines (from line1) and outerLines (from line2), which may be the same collection.
+        /// False when no piece is made.
+        /// </summary>
+        public static bool ComputeOffsetLines(INominalBody body, ICollection<IFace> faces, ITrimmedCurve curve, ILine line1, ILine line2,
+            Matrix transformFromMaster, ICollection<ITrimmedCurve> innerLines, ICollection<ITrimmedCurve> outerLines)
+        {
+            if (body == null || faces == null || curve == null || line1 == null || line2 == null)
+                return false;
+
+            Point3D middle = curve.EvalProportion(0.5).Point;
+            bool any = false;
+            foreach (IFace face in faces)
+            {
+                if (face == null)
+                    continue;
+                ITrimmedCurve inner = TrimHelper.TrimLineWithFlatFace(line1.ProjectPoint(middle).Point, line1, face);
+                if (inner != null)
+                {
+                    innerLines.Add(TrimmedCurve.Create(inner, transformFromMaster));
+                    any = true;
+                }
+                ITrimmedCurve outer = TrimHelper.TrimLineWithFlatFace(line2.ProjectPoint(middle).Point, line2, face);
+                if (outer != null)
+                {
+                    outerLines.Add(TrimmedCurve.Create(outer, transformFromMaster));
+                    any = true;
+                }
+            }
+            return any;
+        }
+
+        /// <summary>
         /// True when the curve lies along an edge of the face: its start, middle and end points all
         /// lie on one edge of it.
         /// </summary>
