@@ -29,6 +29,14 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// A block with no reference text height, its own colours and no attachment.
+        /// </summary>
+        public static IBlock Create(IPresentation parent, CosmeticSpaceType cosmeticSpace)
+        {
+            return Create(parent, cosmeticSpace, null, false, AttachmentMethod.None);
+        }
+
         public static IBlock Create(IPresentation parent, CosmeticSpaceType cosmeticSpace, double? referenceTextHeight, bool useOriginalColor, AttachmentMethod attachmentMethod)
         {
             Argument.IsNotNull("parent", parent);

@@ -187,6 +187,10 @@ namespace OblaLio
 		/// <summary>
 		/// An action recorded whatever the command state (the detail view tool's clipping switch), as <see cref="Internal"/>.
 		/// </summary>
-		Always = Internal
+		Always = Internal,
+		/// <summary>
+		/// An action kept apart from the undo steps (the named-selection tree's arrangement), as <see cref="Internal"/>.
+		/// </summary>
+		Ignore = Internal
 	};
 }

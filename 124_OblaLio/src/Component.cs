@@ -261,5 +261,36 @@ namespace OblaLio
         {
             return GetMoniker<ITransformInstance>(sourceContext);
         }
+
+        /// <summary>
+        /// A scope in which components' cached transforms are kept, not cleaned up (the configuration
+        /// change runs its animation and switch inside one). Scopes nest; IsCleanupDisabled holds
+        /// while any is open.
+        /// </summary>
+        public sealed class DisabledCleanupCachedTransforms : IDisposable
+        {
+            [ThreadStatic]
+            private static int depth;
+
+            private bool disposed;
+
+            public DisabledCleanupCachedTransforms()
+            {
+                depth++;
+            }
+
+            public static bool IsCleanupDisabled
+            {
+                get { return depth > 0; }
+            }
+
+            public void Dispose()
+            {
+                if (disposed)
+                    return;
+                disposed = true;
+                depth--;
+            }
+        }
     }
 }

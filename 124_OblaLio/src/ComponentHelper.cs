@@ -9,6 +9,17 @@ namespace OblaLio
     public static class ComponentHelper
     {
         /// <summary>
+        /// Whether the component's source part lives in another document than the component (an
+        /// external component; an internal one's part is in the same document).
+        /// </summary>
+        public static bool IsExternal(this IComponent component)
+        {
+            IComponent master = Occurrence.GetMaster(component);
+            IPart source = master.Source;
+            return source != null && source.Context.Document != master.Context.Document;
+        }
+
+        /// <summary>
         /// Every component under the part, at every depth, each parent before its children: the
         /// components of a component's part are reached through its source occurrence.
         /// </summary>

@@ -57,6 +57,11 @@ namespace OblaLio
         /// </summary>
         /// <param name="segment">The segment.</param>
         /// <param name="resolutionInstruction">The resolution instruction.</param>
+        public CurveOfSegment(ISegment segment)
+          : this(segment, null)
+        {
+        }
+
         public CurveOfSegment(ISegment segment, ResolutionInstruction? resolutionInstruction)
           : base(resolutionInstruction)            
         {

@@ -23,6 +23,8 @@ namespace OblaLio
         // The pull tool's spellings: side and corner faces of a fillet are fillet faces; a full fillet is a full round.
         Side = OnlyFillet,
         Corner = OnlyFillet,
-        Full = OnlyFullRound
+        Full = OnlyFullRound,
+        // The fillet-radius coupling command's spelling: it searches fillet faces.
+        RadiusCoupling = OnlyFillet
     }
 }

@@ -244,6 +244,13 @@ namespace OblaLio
             InheritPresentation(bodyForPartAndPresentation, nomBody);
             return nomBody;
         }
+        /// <summary>
+        /// A new body in the part with the default name, layer, colour, visibility and fill style of its body type.
+        /// </summary>
+        public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace)
+        {
+            return CreateComplete(parent, bodyInMasterSpace, null, null, null, null, null);
+        }
         public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, BodyAppearanceHelper appearanceHelper)
         {
             INominalBody nomBody = Create(parent, bodyInMasterSpace);

@@ -246,6 +246,8 @@ namespace OblaLio
         SheetMetalForm = 0x27,
         MirrorCopy = 0x28,
         // The V23 scripting's spelling of a part placed as an instance in another: a component.
-        Instance = Component
+        Instance = Component,
+        // A part whose bodies the contact search leaves out (CoreCommandContainer.22), a kind of its own.
+        Expansion = 0x29
     }
 }

@@ -1027,7 +1027,7 @@ namespace OblaLio
           return null;
         }
 
-        DocumentUnits documentUnits = DocumentUnitHelper.GetDocumentUnits(context);
+        IDocumentUnits documentUnits = DocumentUnitHelper.GetDocumentUnits(context);
 
         return documentUnits.Units;
       }
@@ -1044,7 +1044,7 @@ namespace OblaLio
 
       // This checks again before adding because another parameter may have taken the target while
       // the dialog was open.
-      if (parameterData.IsEvalAlive && !parameterData.IsEditing && IsSecondaryValueUsed(parameterData.Evaluation, parameterData.GetParameterDataValueId()))
+      if (parameterData.IsEvalAlive && !parameterData.IsEditing && IsSecondaryValueUsed(parameterData.Evaluation, ParameterData.GetParameterDataValueId(parameterData)))
       {
         MessageBox.Show(OblaLio.Properties.Resources.AddSrParamObjectAlreadySelected);
         parameterData = null;
@@ -1081,7 +1081,7 @@ namespace OblaLio
         return;
       }
 
-      SrDesignParameterValueId selectedValueId = parameterData.GetParameterDataValueId().GetValueOrDefault();
+      SrDesignParameterValueId selectedValueId = ParameterData.GetParameterDataValueId(parameterData).GetValueOrDefault();
 
       ISrDesignParameter oldItem = parameterData.SrDesignParameterToEdit;
       // Without document units nothing is saved, and the dialog stays open without showing a

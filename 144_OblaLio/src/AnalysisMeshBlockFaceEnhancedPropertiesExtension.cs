@@ -24,6 +24,18 @@ namespace OblaLio
     {
         private readonly IInteractionWindow window;
         private readonly BlockingPropertiesOptionsGroup blockingPropetiesOptionsGroup;
+
+        /// <summary>
+        /// The blocking options of the face (element shape and order), as BlockVolumePropertiesOptionsPanel makes them.
+        /// </summary>
+        public BlockFacePropertiesOptionsPanel(IDynamicToolOptionsPanel panel, IInteractionWindow window)
+        {
+            this.window = window;
+            blockingPropetiesOptionsGroup = new BlockingPropertiesOptionsGroup(panel, window, this);
+            blockingPropetiesOptionsGroup.InitializeElementShapeType();
+            blockingPropetiesOptionsGroup.InitializeElementOrderType();
+            blockingPropetiesOptionsGroup.SetupCommandHandlers(true);
+        }
         public bool IsActive
         {
             get

@@ -3,7 +3,6 @@ using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.Numeric;
 using OblaLio.UserInterface;
-using SpcFeatTrackControlsWpf;
 using OblaLio.Annotations;
 
 namespace OblaLio

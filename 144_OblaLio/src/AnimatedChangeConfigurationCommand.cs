@@ -66,6 +66,22 @@ namespace OblaLio
         private readonly IPart assemblyRoot;
 
         /// <summary>
+        /// Animates from the configurable's active configuration (none: the current poses) to
+        /// toConfigName, through a temporary configuration of a name no configuration has.
+        /// </summary>
+        public AnimatedChangeConfigurationCommand(string name, string journalOptionsString, IConfigurable configurable, string toConfigName)
+        {
+            this.name = name;
+            this.journalOptionsString = journalOptionsString;
+            this.configurable = configurable;
+            this.toConfigName = toConfigName;
+            this.fromConfigName = configurable.TryGetActiveConfiguration(out string activeConfigName) ? activeConfigName : null;
+            this.assemblyRoot = configurable.TryGetPart(out IPart part) ? part : null;
+            this.temporaryConfigName = "~Animation " + Guid.NewGuid().ToString("N");
+            this.components = new Dictionary<IComponent, Tuple<Geometry.Matrix, Geometry.Matrix>>();
+        }
+
+        /// <summary>
         /// Outcome previous tasks before begin to calculate the temporary configurations.
         /// </summary>
         public void Prepare()
@@ -157,7 +173,7 @@ namespace OblaLio
             // the dictionary keep their start-configuration poses.
             if (fromConfigName is null)
             {
-                if (!configurable.AddConfiguration(temporaryConfigName, asCurrent: true, assemblyRoot))
+                if (!configurable.AddConfiguration(temporaryConfigName, true, assemblyRoot))
                     return;
             }
             else

@@ -699,7 +699,7 @@ namespace OblaLio
             /// applied.
             /// </summary>
             public CommandAnimator(IAnimatedCommand command, int numberSteps, bool skipToEnd)
-                : base(0.0, 1.0, numberSteps, Animator.TickInterval, true, skipToEnd)
+                : base(0.0, 1.0, numberSteps, Animator<double>.TickInterval, true, skipToEnd)
             {
                 this.command = command;
                 Step += Animator_Step;

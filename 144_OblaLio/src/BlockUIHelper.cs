@@ -588,7 +588,7 @@ namespace OblaLio
             }
 
             // Remove tiny curves that are not points
-            if (projCurve.GetCurve<IPointCurve>() == null && projCurve.IsTiny(Accuracy.LengthAccuracy))
+            if (projCurve.GetCurve<IPointCurve>() == null && OblaLio.Geometry.TrimmedCurve.IsTiny(projCurve, Accuracy.LengthAccuracy))
             {
                 return;
             }

@@ -21,7 +21,7 @@ namespace OblaLio
             this.panel = new BoundaryConditionsPanel(OblaLio.UserInterface.Session.Current);
             panel.Dock = DockStyle.Fill;
             // Only the left and top padding are set; the panel fills the rest.
-            this.Padding = new Padding(Flyout.DefaultLeftPadding, 20, 0, 0);
+            this.Padding = new Padding(DefaultLeftPadding, 20, 0, 0);
             this.Controls.Add(panel);
         }
     }

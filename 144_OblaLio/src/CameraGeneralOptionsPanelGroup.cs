@@ -117,7 +117,7 @@ namespace OblaLio
             // The raw number is stored first. The formatted text then replaces what is shown: an
             // angle in perspective view, a length otherwise.
             ti.SetValue(value);
-            global::OblaLio.Numeric.Units default1 = Units.Default;
+            global::OblaLio.Numeric.IUnits default1 = Units.Default;
             if (this.dockItem.SelectedScene.IsPerspectiveView)
             {
                 ti.SetValue(global::OblaLio.Numeric.Angle.Format(value, default1.LengthProperties.AngularPrecision, default1.LengthProperties.AngularTrailingZeros, (AngularUnits)default1.AngularUnits));

@@ -639,7 +639,7 @@ namespace OblaLio
         void AddProblemArea(IInteractionWindow window, IProblemArea problemArea)
         {
             problemAreas.Add(problemArea);
-            window.RootUIObject.Add(problemArea);
+            window.RootUIObject.Add((UIObject)problemArea);
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace OblaLio
             if (window == null)
                 return;
             foreach (IProblemArea problemArea in problemAreas)
-                window.RootUIObject.Remove(problemArea);
+                window.RootUIObject.Remove((UIObject)problemArea);
             problemAreas.Clear();
         }
 

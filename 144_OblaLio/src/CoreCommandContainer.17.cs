@@ -406,7 +406,7 @@ namespace OblaLio
 							// Remove the surplus points only after the scan over set2 ends,
 							// because removing them inside the foreach would change the collection
 							// being enumerated.
-							pointsToRemove.RemoveRange();
+							set2.RemoveRange<IEvaluation>( pointsToRemove );
 						}
 					}
 				}

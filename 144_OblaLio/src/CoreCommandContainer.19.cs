@@ -121,7 +121,7 @@ namespace OblaLio
 
                     DebugSheetMetalCommand.Execute(currentWindow, selection, secondarySelection );
 
-                    foreach ( var note in currentWindow.GetSelectedNotesFromToolOrWindow() )
+                    foreach ( var note in OblaLio.UserInterface.AnnotationHelper.GetSelectedNotesFromToolOrWindow( currentWindow ) )
                     {
                         note.DebugWrite();
                     }

@@ -35,7 +35,7 @@ namespace OblaLio
 
     private void debugValidateGDTCommand_Execute(object sender, UICommandEventArgs e)
     {
-      OblaLio.UserInterface.InteractionWindow interactWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
+      OblaLio.UserInterface.IInteractionWindow interactWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
       IEvaluation obj = interactWindow.Object;
       // A missing or deleted object is silently skipped instead of being validated.
       if (obj == null || obj.IsDeleted == true)
@@ -53,7 +53,7 @@ namespace OblaLio
 
     private void debugValidateGDTCommandv2_Execute(object sender, UICommandEventArgs e)
     {
-      OblaLio.UserInterface.InteractionWindow interactWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
+      OblaLio.UserInterface.IInteractionWindow interactWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
       IEvaluation obj = interactWindow.Object;
       if (obj == null || obj.IsDeleted == true)
       {
@@ -78,7 +78,7 @@ namespace OblaLio
       {
         return;
       }
-      UnitSystem units = window.RootContext.Units;
+      OblaLio.Numeric.IUnits units = window.RootContext.Units;
       DrillSizeTable.ValidateAllDrills(units);
     }
 
@@ -556,7 +556,7 @@ namespace OblaLio
       {
         // The selected faces are reduced to their masters before the test, so instances are judged
         // by their master geometry.
-        UIMessageBox.Show(GeometryHelper.IsDepression(ActiveWindow.RootContext.Selection.GetSelectedFaces().GetMasters().GetModelerFaces()) ? "Faces form a depression" : "Faces do not form a depression", MessageBoxIcon.Asterisk);
+        UIMessageBox.Show(GeometryHelper.IsDepression(Occurrence.GetMasters(ToolHelper.GetSelectedFaces(ActiveWindow.RootContext.Selection)).GetModelerFaces()) ? "Faces form a depression" : "Faces do not form a depression", MessageBoxIcon.Asterisk);
       }
     }
 
@@ -569,7 +569,7 @@ namespace OblaLio
     {
       if (ActiveWindow != null)
       {
-        UIMessageBox.Show(GeometryHelper.IsProtrusion(ActiveWindow.RootContext.Selection.GetSelectedFaces().GetMasters().GetModelerFaces()) ? "Faces form a protrusion" : "Faces do not form a protrusion", MessageBoxIcon.Asterisk);
+        UIMessageBox.Show(GeometryHelper.IsProtrusion(Occurrence.GetMasters(ToolHelper.GetSelectedFaces(ActiveWindow.RootContext.Selection)).GetModelerFaces()) ? "Faces form a protrusion" : "Faces do not form a protrusion", MessageBoxIcon.Asterisk);
       }
     }
 

@@ -219,7 +219,7 @@ namespace OblaLio
 				{
 					// The collection is copied into a list before the task runs, so the deletion
 					// works on a snapshot rather than on a live selection that it may change.
-					DeleteSelectedHelper.Execute(window, objects.ToList<IEvaluation>());
+					DeleteSelectedHelper.Execute(window, System.Linq.Enumerable.ToList<IEvaluation>(objects));
 				})))
 				{
 					transaction.Commit();

@@ -313,7 +313,7 @@ namespace OblaLio
                         {
                             // The datum plane is moved into view space with the view's transform
                             // before its normal is compared with the annotation plane's normal.
-                            var datumPlane = ((IPlanarEvaluation)targetDatum).Plane.CreateTransformedCopy(drawingView.Transform);
+                            var datumPlane = ((IPlanarEvaluation)targetDatum).Plane.CreateTransformedCopy(((ITransformInstance)drawingView).Transform);
                             // Views parallel to the annotation plane go to the front of the list
                             // and perpendicular views go to the back. Views at any other angle are
                             // left out. If views A and B are parallel in that order, the list

@@ -228,7 +228,7 @@ namespace OblaLio
             foreach ( IPart part in parts )
             {
                 bool? bomInclude;
-                bool hasBomIncludeProperty = part.TryGetPropertyValueByName( "@BomInclude", out bomInclude );
+                bool hasBomIncludeProperty = BillOfMaterials.TryGetPropertyValueByName( part, "@BomInclude", out bomInclude );
 
                 // A missing flag is created as true; an existing false flag is switched to true;
                 // an existing true flag is left alone.
@@ -265,7 +265,7 @@ namespace OblaLio
             foreach ( IPart part in parts )
             {
                 bool? bomInclude;
-                if ( part.TryGetPropertyValueByName( "@BomInclude", out bomInclude ) )
+                if ( BillOfMaterials.TryGetPropertyValueByName( part, "@BomInclude", out bomInclude ) )
                 {
                     if ( bomInclude == true )
                     {

@@ -382,7 +382,7 @@ namespace OblaLio
 			{
 				// Works on the master so that occurrences of the same object report the master's
 				// finish.
-				IEvaluation evaleval = Occurrence.GetMaster(eval);
+				IEvaluation evaleval = Occurrence.GetMaster<IEvaluation>(eval);
 				IPart part = evaleval as IPart;
 				if (part == null)    // not a part
 				{

@@ -145,10 +145,10 @@ namespace OblaLio
 
         private void NewDrawingSheet(IDrawing drawing)
         {
-            NewDrawingSheetCommand.Execute(ActiveWindow, drawing);
+            NewDrawingSheetCommand.Execute(ActiveWindow, drawing, false, true, false);
             // The drawing tab to open depends on the licence edition.
             UICommand newDrwTabCommand = License.Instance.IsGardaTraDrawing || License.Instance.IsGardaTraPremium ? elmevikDetailTabCommand : detailingRibbonTabCommand;
-            RibbonManager.Instance.ActivateRibbonTab(newDrwTabCommand, activateMasterTab: true, activateParentTab: true, activateTab: true);
+            RibbonManager.Instance.ActivateRibbonTab(newDrwTabCommand, true, true, true);
         }
 
         private void UpdateNewDrawingSheet(object sender, EventArgs e)
@@ -167,9 +167,9 @@ namespace OblaLio
 
         private void DuplicateDrawingSheet(IDrawing drawing)
         {
-            DuplicateDrawingSheetCommand.Execute(ActiveWindow, drawing);
+            DuplicateDrawingSheetCommand.Execute(ActiveWindow, drawing, false, true, false);
             UICommand newDrwTabCommand = License.Instance.IsGardaTraDrawing || License.Instance.IsGardaTraPremium ? elmevikDetailTabCommand : detailingRibbonTabCommand;
-            RibbonManager.Instance.ActivateRibbonTab(newDrwTabCommand, activateMasterTab: true, activateParentTab: true, activateTab: true);
+            RibbonManager.Instance.ActivateRibbonTab(newDrwTabCommand, true, true, true);
         }
 
         private void newDrawingSheet2Command_Execute(object sender, UICommandEventArgs e)
@@ -205,7 +205,7 @@ namespace OblaLio
     
             NewDrawingSheetCommand.Execute(ActiveWindow, null, true, true, autoscale);
             UICommand newDrwTabCommand = License.Instance.IsGardaTraDrawing || License.Instance.IsGardaTraPremium ? elmevikDetailTabCommand : detailingRibbonTabCommand;
-            RibbonManager.Instance.ActivateRibbonTab(newDrwTabCommand, activateMasterTab: true, activateParentTab: true, activateTab: true);
+            RibbonManager.Instance.ActivateRibbonTab(newDrwTabCommand, true, true, true);
 
         }
 

@@ -100,7 +100,7 @@ namespace OblaLio
 				// message.
 				if (derivedPointGeometry == null)
 				{
-					throw CommandException.Create(string.Empty, new object[0]);
+					throw CommandException.Create(string.Empty, new IEvaluation[0]);
 				}
 				// The note's frame is replaced by one tied to the derived point, placed off the
 				// anchor on the sheet and kept upright.

@@ -13,7 +13,6 @@ namespace OblaLio
     using global::OblaLio.Commands;
     using global::OblaLio.Geometry;
     using global::OblaLio.Journal;
-    using global::OblaLio.SketchCommands;
     using global::OblaLio.UICommands;
     using global::OblaLio.UserInterface;
     using DevComponents.DotNetBar;

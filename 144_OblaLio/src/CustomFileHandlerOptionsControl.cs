@@ -6,15 +6,13 @@ using System.Windows.Forms;
 
 namespace OblaLio
 {
-	using Panel = System.Windows.Forms.Panel;
-
 	[ToolboxItem(false)]
 	internal class CustomFileHandlerOptionsControl : BaseFileDialogPanelControl
 	{
 		#region Component Designer generated code
 
 		private IContainer components;
-		private Panel panel1;
+		private System.Windows.Forms.Panel panel1;
 		private Button optionsButton;
 
 		protected override void Dispose(bool disposing)
@@ -31,7 +29,7 @@ namespace OblaLio
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.panel1 = new Panel();
+			this.panel1 = new System.Windows.Forms.Panel();
 			this.optionsButton = new Button();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();

@@ -21,6 +21,21 @@ namespace OblaLio
         bool showApplyToAllSheets;
 
         /// <summary>
+        /// The form shows the size in the window's units; the apply-to-all-sheets box is shown only
+        /// when showApplyToAllSheets (a document of several sheets).
+        /// </summary>
+        public CustomPaperSizeForm(IInteractionWindow window, double width, double height, bool applyToAllSheets, bool showApplyToAllSheets)
+        {
+            InitializeComponent();
+            this.window = window;
+            this.width = width;
+            this.height = height;
+            this.applyToAllSheets = applyToAllSheets;
+            this.showApplyToAllSheets = showApplyToAllSheets;
+            applyToAllSheetsCheckBox.Visible = showApplyToAllSheets;
+        }
+
+        /// <summary>
         /// Gets the paper width.
         /// </summary>
         public double PaperWidth { get { return width; } }

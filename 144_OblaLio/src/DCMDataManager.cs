@@ -434,7 +434,7 @@ namespace OblaLio
 		//Returns the shadow pattern vector corresponding to the patternObj
 		public Vector? GetShadowPatternVector(IHasDCMPatternDirectionShadow obj, int? ind)
 		{
-			IDocument doc = obj.GetConstraintProxy.Master<IDCMConstraintProxy>().Definition.Document;
+			IDocument doc = obj.GetConstraintProxy.Master<ISketchConstraintProxy>().Definition.Document;
 
 			if (doc.IsRemoved)
 				return null;
@@ -459,7 +459,7 @@ namespace OblaLio
 		//Sets / updates shadow pattern for the patternObj
 		public void SetShadowPatternVector(IHasDCMPatternDirectionShadow obj, int? ind, Vector? vector)
 		{
-			IDocument doc = obj.GetConstraintProxy.Master<IDCMConstraintProxy>().Definition.Document;
+			IDocument doc = obj.GetConstraintProxy.Master<ISketchConstraintProxy>().Definition.Document;
 
 			if (doc.IsRemoved)
 				return;
@@ -474,7 +474,7 @@ namespace OblaLio
 		//Returns the shadow angle corresponding to the patternObj
 		public double? GetShadowPatternAngle(IHasDCMPatternAngleShadow obj)
 		{
-			IDocument doc = obj.GetConstraintProxy.Master<IDCMConstraintProxy>().Definition.Document;
+			IDocument doc = obj.GetConstraintProxy.Master<ISketchConstraintProxy>().Definition.Document;
 
 			if (doc.IsRemoved)
 				return null;
@@ -497,7 +497,7 @@ namespace OblaLio
 		//Sets / updates shadow angle for the patternObj
 		public void SetShadowPatternAngle(IHasDCMPatternAngleShadow obj, double? vector)
 		{
-			IDocument doc = obj.GetConstraintProxy.Master<IDCMConstraintProxy>().Definition.Document;
+			IDocument doc = obj.GetConstraintProxy.Master<ISketchConstraintProxy>().Definition.Document;
 
 			if (doc.IsRemoved)
 				return;

@@ -584,7 +584,7 @@ namespace OblaLio
 
             try
             {
-                value = Value.Format<double>((double)prop.GetValue(CurrentSettings, null));
+                value = Value.Format((double)prop.GetValue(CurrentSettings, null));
             }
             catch (TargetInvocationException)
             {

@@ -94,7 +94,7 @@ namespace OblaLio
             {
                 // A null common value means the selection is empty or mixed, and both read as
                 // false.
-                object commonVal = PropertiesHelper.GetCommonValue(presents, p => p.Foreshortened);
+                object commonVal = OblaLio.ViewModels.Properties.PropertiesHelper.GetCommonValue(presents, p => p.Foreshortened);
                 return commonVal != null && ((bool)commonVal);
             }
 

@@ -2730,7 +2730,7 @@ namespace OblaLio
             {
                 // Rolls back the open command without clearing history, then drops the drag state
                 // and the handle.
-                Session.Current.AbortCommand(clearHistory: false, ignoreUnsavedChanges: false);
+                Session.Current.AbortCommand(false, false);
                 cutPlaneTransformCommand = null;
                 analysisDatum = null;
                 ClearCutPlaneHandles();
@@ -2757,7 +2757,7 @@ namespace OblaLio
                 }
 
                 cutPlaneTransformCommand.FinalApply();
-                Session.Current.CompleteCommand(save: true, clearHistory: false);
+                Session.Current.CompleteCommand(true, false);
 
                 cutPlaneFrame = analysisDatum.Frame;
 

@@ -3,7 +3,6 @@ namespace OblaLio
     using System;
     using Disco.Handles;
     using Geometry;
-    using Interop;
     using VisualizationTool;
     using UserInterface;
 

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms.Design;
-using MelmedexGraphics;
-using MelmedexGraphics.Shading;
 using OblaLio.UserInterface;
 
 namespace OblaLio

@@ -501,7 +501,7 @@ namespace OblaLio
             // parametric command kept.
             if ((testBody.Faces.Count == oldEnclosureBody.Faces.Count))
             {
-              Box bboxModeler = testBody.GetBoundingBox();
+              Box bboxModeler = testBody.GetBoundingBox(Matrix.Identity);
               if (bboxModeler.Center == bboxModel.Center && bboxModeler.ExactlyEquals(bboxModel))
               {
                 double? oldVolume = GetVolume(testBody);
@@ -3019,7 +3019,7 @@ namespace OblaLio
       if (docUnits == null)
         return;
 
-      OblaLio.Numeric.IUnits iUnits = docUnits.Units.CreateLocalCopy();
+      OblaLio.Numeric.Units iUnits = docUnits.Units.CreateLocalCopy();
 
       if (iUnits == null)
         return;

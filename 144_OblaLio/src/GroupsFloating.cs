@@ -10,7 +10,7 @@ namespace OblaLio
         /// <summary>
         /// Hosts the shared named groups control from MainForm, reparenting it into this panel.
         /// </summary>
-        private NamedGroupPanel panel;
+        private OblaLio.UserInterface.NamedGroupPanel panel;
         public GroupsFloating(MainForm mainForm)
             : base(mainForm, false)
         {

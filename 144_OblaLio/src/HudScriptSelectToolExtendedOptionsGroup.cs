@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.UserInterface;
-using Structure;
 
 namespace OblaLio
 {

@@ -41,6 +41,29 @@ namespace OblaLio
             string filename;
             IList<DataArray> data;
 
+            /// <summary>
+            /// Imports the drawing onto a new datum on the plane in the part.
+            /// </summary>
+            public ImportDrawingCommand(IInteractionWindow window, string filename, IPart part, IPlane plane, IList<DataArray> data)
+                : base(window)
+            {
+                this.filename = filename;
+                this.part = part;
+                this.plane = plane;
+                this.data = data;
+            }
+
+            /// <summary>
+            /// Imports the drawing onto the datum.
+            /// </summary>
+            public ImportDrawingCommand(IInteractionWindow window, string filename, IDatum datum, IList<DataArray> data)
+                : base(window)
+            {
+                this.filename = filename;
+                this.datum = datum;
+                this.data = data;
+            }
+
             public string Name
             {
                 get { return Properties.Resources.ImportDrawingCommandName; }

@@ -263,7 +263,7 @@ namespace OblaLio
 			// window event handlers are removed so a closed form does not get selection events.
 			if (InteractionWindow.ActiveWindow.ToolStack.Count > 1 && selectTool != null)
 			{
-				RibbonCommands.RunCommand(RibbonCommands.SetToolRestore, selectTool);
+				OblaLio.Commands.SetToolCommand.Execute(InteractionWindow.ActiveWindow, selectTool, null, SetToolOperation.Restore);
 				selectTool = null;
 			}
 			InteractionWindow.ActiveWindow.SelectionChanged -= ActiveWindow_SelectionChanged;

@@ -782,6 +782,14 @@ namespace OblaLio.Geometry
       }
     }
 
+    /// <summary>
+    /// Whether <see cref="Inverse"/> can be taken: the determinant is not zero.
+    /// </summary>
+    public bool IsInvertible
+    {
+      get { return this.Determinant != 0; }
+    }
+
     public double Determinant
     {
       get

@@ -15,7 +15,9 @@ namespace OblaLio.ElroNia.ComponentReferences
         TopoBody   = 4,
         // The mesh quality panel's spellings.
         Face = TopoFace,
-        Body = TopoBody
+        Body = TopoBody,
+        // The suppress-topology tool's spelling.
+        Edge = TopoEdge
     }
 
     /// <summary>

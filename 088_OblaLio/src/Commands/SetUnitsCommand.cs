@@ -55,7 +55,7 @@ namespace OblaLio.Commands
         /// Leaving out the alternate and secondary units passes null for all three, so only the
         /// primary units are specified.
         /// </summary>
-        public static bool Execute(IEvaluation windowObject, Numeric.IUnits units, bool applyToAllFutureDocuments, bool applyToCurrentObject, bool? hasIndependentOverrideSettings)
+        public static bool Execute(IEvaluation windowObject, Numeric.IUnits units, bool applyToAllFutureDocuments, bool applyToCurrentObject, bool? hasIndependentOverrideSettings = null)
         {
             // The command runs through the session so that it is undoable. The return value is
             // whatever ExecuteCommand reports.

@@ -13,6 +13,14 @@ namespace OblaLio.Modeler
         /// <summary>
         /// A fragment map is kept only for the kinds the options track.
         /// </summary>
+        /// <summary>
+        /// A tracker that keeps no fragment map (TrackerOptions.None).
+        /// </summary>
+        public SplitTracker()
+            : this(TrackerOptions.None)
+        {
+        }
+
         public SplitTracker(TrackerOptions options)
         {
             trackOptions = options;

@@ -619,7 +619,9 @@ namespace OblaLio.SheetMetal
         public enum ValueType
         {
             Absolute,
-            Relative
+            Relative,
+            // A bend radius given as a ratio of the thickness (the settings' inner bend radius ratio).
+            Ratio = Relative
         }
     }
 }

@@ -66,5 +66,23 @@ namespace OblaLio.UserInterface
         {
             AppearanceHelper.SetColor(hasColor, color, overrides);
         }
+
+        /// <summary>
+        /// As SetColor(overrides, color), in AppearanceHelper.SetColor's order: the colour first.
+        /// </summary>
+        public static void SetColor(this IHasColor hasColor, Color? color, IHasVisualOverride overrides)
+        {
+            AppearanceHelper.SetColor(hasColor, color, overrides);
+        }
+
+        public static ILineStyle GetLineStyle(this IHasLayer layered, IHasVisualOverride overrider)
+        {
+            return AppearanceHelper.GetLineStyle(layered, overrider);
+        }
+
+        public static LineWeight GetLineWeight(this IHasLayer layered, IHasVisualOverride overrider, bool fallbackToLayer)
+        {
+            return AppearanceHelper.GetLineWeight(layered, overrider, fallbackToLayer);
+        }
     }
 }

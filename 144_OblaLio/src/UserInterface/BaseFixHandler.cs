@@ -1841,6 +1841,14 @@ namespace OblaLio.UserInterface
             return this.clipViewFrame;
         }
 
+        /// <summary>
+        /// The clip view radius as stored, without the pixel-size adjustment.
+        /// </summary>
+        public double GetClipViewRadius()
+        {
+            return GetClipViewRadius(false);
+        }
+
         public double GetClipViewRadius(bool adjust)
         {
             double clipViewRadius = this.clipViewRadius;

@@ -44,5 +44,13 @@ namespace OblaLio.UserInterface
         {
             get { return true; }
         }
+
+        /// <summary>
+        /// An area with no selection controller (the check-mesh form's), as MeshVertexProblemArea makes.
+        /// </summary>
+        public MeshPolylineProblemArea(UIObject parent, ICollection<IMeshPoint> meshPoints)
+            : this(parent, meshPoints, null)
+        {
+        }
     }
 }

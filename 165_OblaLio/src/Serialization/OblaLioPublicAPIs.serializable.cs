@@ -643,7 +643,11 @@ namespace OblaLio
 		Fixtures,
 		Supports,
 		Forces,
-		PressureLoads
+		PressureLoads,
+		/// <summary>
+		/// Keeps a shell of the design's outer faces (its thickness is the region's exclusion thickness), appended.
+		/// </summary>
+		PreserveShell
 	}
 	/// <summary>
 	/// Solution item that carries acceleration as three UnitsNet Acceleration components, one per

@@ -2027,6 +2027,14 @@ namespace OblaLio.UserInterface
 			treeView.Invalidate();
 		}
 
+		/// <summary>
+		/// Redraws the tree without rebuilding it, keeping its state (as most callers ask).
+		/// </summary>
+		public void InvalidateTree()
+		{
+			InvalidateTree(false, true);
+		}
+
 		public void ForceUpdateTree()
 		{
 			UpdateTree(false);

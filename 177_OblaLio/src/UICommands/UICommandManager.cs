@@ -809,5 +809,14 @@ namespace OblaLio.UICommands
             ComponentFormatText(component, e);
             return e.Text;
         }
+
+        /// <summary>
+        /// Whether the control is a text box bound to a command that keeps its text in step
+        /// (one of <see cref="FocusableCommands"/>), so a click elsewhere should take focus from it.
+        /// </summary>
+        public bool IsFocusedControl(Control control)
+        {
+            return control != null && focusableCommands.ContainsKey(control);
+        }
     }
 }

@@ -153,5 +153,11 @@ namespace OblaLio.ViewModels.Script
 			((IFeatureTrackBlockViewModel)block).HighLight();
 			((IFeatureTrackManager)_manager).Select(block, false, false, false);
 		}
+
+		/// <summary>
+		/// Each document's selectors by their parameter's moniker, where the journal's open-button step
+		/// finds the selector to open (as ParameterUpdater.JournalButtonMap).
+		/// </summary>
+		public static readonly Dictionary<RuntimeDocumentKey, Dictionary<string, BlockSelector>> JournalButtonMap = new Dictionary<RuntimeDocumentKey, Dictionary<string, BlockSelector>>();
 	}
 }
