@@ -288,7 +288,15 @@ namespace OblaLio.UserInterface
     /// to force the window to retain the same scale when resizing.
     /// New windows should denote the same scale as existing windows.
     /// </summary>
-    private static Flag journalReplayResizingWindow;
+    private static Flag journalReplayResizingWindow = new Flag(false);
+
+    /// <summary>
+    /// Set while a journal replay resizes the window (JournalRunner), so the resize keeps the scale.
+    /// </summary>
+    public static Flag JournalReplayResizingWindow
+    {
+      get { return journalReplayResizingWindow; }
+    }
 
     private MesherState mesherState;
     private MiniToolbarBase miniToolbarForm;

@@ -31,6 +31,32 @@ namespace DxWrapper
 			Gx.Stopwatch.Start();
 		}
 		/// <summary>
+		/// The bytes of a bitmap file made of the clipboard's device-independent bitmap (a DIB: its
+		/// header, colour table and bits, read from the stream's start): the DIB with a bitmap file
+		/// header before it, which image readers decode as a .bmp file.
+		/// </summary>
+		public static byte[] GetDibData(System.IO.MemoryStream dibStream)
+		{
+			byte[] dib = dibStream.ToArray();
+			int headerSize = BitConverter.ToInt32(dib, 0);
+			int bitCount = BitConverter.ToInt16(dib, 14);
+			int compression = headerSize >= 20 ? BitConverter.ToInt32(dib, 16) : 0;
+			int colorsUsed = headerSize >= 36 ? BitConverter.ToInt32(dib, 32) : 0;
+			int colorTableEntries = colorsUsed != 0 ? colorsUsed : (bitCount <= 8 ? 1 << bitCount : 0);
+			// A 40-byte header with BI_BITFIELDS (3) is followed by the three colour masks.
+			int masksSize = headerSize == 40 && compression == 3 ? 12 : 0;
+			int bitsOffset = 14 + headerSize + masksSize + colorTableEntries * 4;
+
+			byte[] file = new byte[14 + dib.Length];
+			file[0] = (byte)'B';
+			file[1] = (byte)'M';
+			BitConverter.GetBytes(file.Length).CopyTo(file, 2);
+			BitConverter.GetBytes(bitsOffset).CopyTo(file, 10);
+			dib.CopyTo(file, 14);
+			return file;
+		}
+
+		/// <summary>
 		/// Compares two images pixel by pixel. A pixel differs when one of its color channels differs by more than
 		/// colorTolerance (0 to 255); the images differ in their pixels when more than pixelTolerance pixels differ.
 		/// result shows the differing pixels in red over a faded copy of the actual image.

@@ -328,5 +328,81 @@ namespace OblaLio.UserInterface
 			graphics.Dispose();
 			return bitmap;
 		}
+
+		/// <summary>
+		/// Compares the actual image with the target. A pixel of the target in unconsideredColor is not
+		/// compared. A compared pixel is a point error when no pixel of the actual image within
+		/// windowSize pixels of it (horizontally and vertically) differs from it by at most
+		/// maximumIndividualPointError in every colour channel (0 to 255), so small shifts are not
+		/// errors; the images differ only where numberOfSuccessivePointsToBeConsideredAnError point
+		/// errors or more follow one another along a row. errorResult shows those pixels in red over
+		/// the actual image; diffData counts them and gives the box that holds them. True when the
+		/// images do not differ (images of different sizes always differ).
+		/// </summary>
+		public static bool CompareBitmaps(Bitmap actual, Bitmap target, int windowSize, double maximumIndividualPointError,
+			int numberOfSuccessivePointsToBeConsideredAnError, Color unconsideredColor, out Bitmap errorResult, out ImageDifferenceData diffData)
+		{
+			diffData = new ImageDifferenceData();
+			errorResult = new Bitmap(actual);
+			if (actual.Width != target.Width || actual.Height != target.Height)
+			{
+				diffData.PixelCount = Math.Max(actual.Width, target.Width) * Math.Max(actual.Height, target.Height);
+				diffData.DifferenceSize = new Size(Math.Max(actual.Width, target.Width), Math.Max(actual.Height, target.Height));
+				return false;
+			}
+
+			int minX = int.MaxValue, minY = int.MaxValue, maxX = -1, maxY = -1;
+			int minRun = Math.Max(1, numberOfSuccessivePointsToBeConsideredAnError);
+			for (int y = 0; y < target.Height; y++)
+			{
+				int runStart = -1;
+				for (int x = 0; x <= target.Width; x++)
+				{
+					bool isError = x < target.Width && IsPointError(actual, target, x, y, windowSize, maximumIndividualPointError, unconsideredColor);
+					if (isError)
+					{
+						if (runStart < 0)
+							runStart = x;
+						continue;
+					}
+					if (runStart >= 0 && x - runStart >= minRun)
+					{
+						for (int errorX = runStart; errorX < x; errorX++)
+							errorResult.SetPixel(errorX, y, Color.Red);
+						diffData.PixelCount += x - runStart;
+						minX = Math.Min(minX, runStart);
+						maxX = Math.Max(maxX, x - 1);
+						minY = Math.Min(minY, y);
+						maxY = Math.Max(maxY, y);
+					}
+					runStart = -1;
+				}
+			}
+
+			if (diffData.PixelCount == 0)
+				return true;
+			diffData.DifferenceLocation = new Point(minX, minY);
+			diffData.DifferenceSize = new Size(maxX - minX + 1, maxY - minY + 1);
+			return false;
+		}
+
+		private static bool IsPointError(Bitmap actual, Bitmap target, int x, int y, int windowSize, double maximumIndividualPointError, Color unconsideredColor)
+		{
+			Color expected = target.GetPixel(x, y);
+			if (expected.ToArgb() == unconsideredColor.ToArgb())
+				return false;
+			int window = Math.Max(0, windowSize);
+			for (int wy = Math.Max(0, y - window); wy <= Math.Min(actual.Height - 1, y + window); wy++)
+			{
+				for (int wx = Math.Max(0, x - window); wx <= Math.Min(actual.Width - 1, x + window); wx++)
+				{
+					Color c = actual.GetPixel(wx, wy);
+					if (Math.Abs(c.R - expected.R) <= maximumIndividualPointError && Math.Abs(c.G - expected.G) <= maximumIndividualPointError &&
+						Math.Abs(c.B - expected.B) <= maximumIndividualPointError && Math.Abs(c.A - expected.A) <= maximumIndividualPointError)
+						return false;
+				}
+			}
+			return true;
+		}
 	}
 }
