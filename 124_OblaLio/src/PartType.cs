@@ -251,6 +251,8 @@ namespace OblaLio
         // it, as for assemblies), and a web part, whose sharp edges the sheet-metal junction tool reads as
         // sharp junctions.
         Hole = 0x29,
-        Web = 0x2A
+        Web = 0x2A,
+        // A part whose bodies the contact search leaves out (CoreCommandContainer.22), a kind of its own.
+        Expansion = 0x2B
     }
 }
