@@ -266,6 +266,10 @@ namespace OblaLio
         {
             return CreateComplete(parent, bodyInMasterSpace, name, layer, color, null, null);
         }
+        public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, string name)
+        {
+            return CreateComplete(parent, bodyInMasterSpace, name, null, null, null, null);
+        }
         public static INominalBody CreateComplete(IPart parent, ISolidBody bodyInMasterSpace, string name, ILayer layer, Color? color, FillStyle? fillStyle)
         {
             return CreateComplete(parent, bodyInMasterSpace, name, layer, color, null, fillStyle);

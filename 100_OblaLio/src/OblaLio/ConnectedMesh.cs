@@ -146,6 +146,23 @@ namespace OblaLio
 
     public unsafe double ComputeVertexAngleDeficiencies(int vertexIndex, bool useArea) => Module1.sli(this.m_ptMesh, vertexIndex, useArea);
 
+    /// <summary>
+    /// Fills deficiencies (one entry per vertex) with the angle deficiency of each vertex of
+    /// vertexIndices, or of every vertex when vertexIndices is null.
+    /// </summary>
+    public void ComputeVertexAngleDeficiencies(double[] deficiencies, IList<int> vertexIndices, bool useArea)
+    {
+      if (vertexIndices == null)
+      {
+        int count = this.VertexCount();
+        for (int i = 0; i < count; ++i)
+          deficiencies[i] = this.ComputeVertexAngleDeficiencies(i, useArea);
+        return;
+      }
+      foreach (int i in vertexIndices)
+        deficiencies[i] = this.ComputeVertexAngleDeficiencies(i, useArea);
+    }
+
     public unsafe void ComputeVertexNormal(int i) => Module1.sld(this.m_ptMesh, i);
 
     public unsafe void ComputeVertexCurvature(int i) => Module1.slh(this.m_ptMesh, i);
@@ -481,6 +498,14 @@ namespace OblaLio
       foreach (ConnectedMesh other in others)
         mesh = mesh.Stitch(other, false);
       return mesh;
+    }
+
+    /// <summary>
+    /// As Stitch(others), which reports no progress: the tracker is not used.
+    /// </summary>
+    public ConnectedMesh Stitch(IList<ConnectedMesh> others, IProgressTrackerTask progressTracker)
+    {
+      return this.Stitch(others);
     }
 
     public unsafe ConnectedMesh CreateSideFaces(double offset, ConnectedMesh other)

@@ -34,7 +34,7 @@ namespace OblaLio.Modeler
         /// <summary>
         /// Gives one mapped int array per selection passed in, in the same order as the list.
         /// </summary>
-        IMeshModelerError MapSelections(IList<IMeshSelection> selections, out int[][] mapped, bool setPrecesion);
+        IMeshModelerError MapSelections(IList<IMeshSelection> selections, out int[][] mapped, bool setPrecesion = true);
 
         int ShellCount { get; }
 
@@ -72,7 +72,7 @@ namespace OblaLio.Modeler
 
         IMeshModelerError FixSelfIntersections(IProgressTrackerTask progressTracker, bool removeInternalGeometry = true);
 
-        IMeshModelerError RemoveShells(IProgressTrackerTask progressTracker, bool allInteriorShells = false);
+        IMeshModelerError RemoveShells(IProgressTrackerTask progressTracker = null, bool allInteriorShells = false);
 
         /// <summary>
         /// Gives the topology flags packed into a single uint rather than read one property at a
@@ -103,7 +103,7 @@ namespace OblaLio.Modeler
 
         IMeshModelerError OffsetSolid(double offset, double tolerance, IMeshSelection selection = null);
         IMeshModelerError ThickenSheet(double offset, bool offsetBoth, double tolerance);
-        IMeshModelerError Boolean(IMeshBody meshBody, BooleanOperation booleanOperation, double glueTolerance, IProgressTrackerTask progressTracker);
+        IMeshModelerError Boolean(IMeshBody meshBody, BooleanOperation booleanOperation, double glueTolerance = 0.0, IProgressTrackerTask progressTracker = null);
 
         IMeshModelerError ClashBodies(IMeshBody bodyToClash, double tol, out CollisionType collisionType);
 
@@ -125,7 +125,7 @@ namespace OblaLio.Modeler
         IMeshModelerError Pattern2D(double sideLength, double ySideLength, Point3D low, Point3D high, double xGap, double yGap);
 
         IMeshModelerError Remesh(int faceCount, double maxError, double maxEdgeLength, IList<IMeshSelection> selections, bool keepBoundary, double angle,
-            bool keepSharpAngle, bool fixSelfIntersections, bool curvatureDependent, IProgressTrackerTask progressTracker);
+            bool keepSharpAngle, bool fixSelfIntersections, bool curvatureDependent, IProgressTrackerTask progressTracker = null);
 
         /// <summary>
         /// Matches Remesh except that the region is chosen by useSelection rather than a selection

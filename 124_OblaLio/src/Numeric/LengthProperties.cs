@@ -43,6 +43,12 @@ namespace OblaLio.Numeric
             get { return LargestDenominator > 0; }
         }
 
+        /// <summary>Whether lengths are shown in metres or feet in the large length scale.</summary>
+        public bool IsMetersOrFeetInLargeLengthScale
+        {
+            get { return (Type == LengthType.Meter || Type == LengthType.Foot) && LengthScale == LengthScale.Large; }
+        }
+
         /// <summary>Whether values show their unit symbol.</summary>
         public bool SymbolDisplay { get { return symbolDisplay; } set { symbolDisplay = value; } }
         /// <summary>Whether the values of annotations (dimensions, notes) show their unit symbol.</summary>

@@ -179,7 +179,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					// this method returns only doubles.
 					return Convert.ToDouble(beam.IsRigid);
 				case BeamProperty.IsReversed:
-					return Convert.ToDouble(beam.IsReversed);
+					return Convert.ToDouble(beam.IsPathReversed);
 				case BeamProperty.PropertiesModified:
 					// 1.0 when the profile's section properties have been customized.
 					return Convert.ToDouble(BeamProfileAspect.GetBeamProfileAspect(beam.SectionSource).HasCustomBeamProperties);

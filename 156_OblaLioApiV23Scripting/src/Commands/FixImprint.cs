@@ -605,7 +605,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                             IBeam beam = eval as IBeam;
                             if (beam != null)
                             {
-                                if (beam.ContainsPoint(point))
+                                if (BoundedGeometricHelper.ContainsPoint(beam, point))
                                     count++;
                             }
                             ISketchCurve curve = eval as ISketchCurve;

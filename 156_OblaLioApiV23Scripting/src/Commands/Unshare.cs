@@ -251,6 +251,21 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         private partial class SharedFaceProblemArea : ProblemArea, ISharedFaceProblemArea
         {
+            /// <summary>
+            /// The curves are the modeler edges of the shared faces among the evaluations (the
+            /// curves that bound them).
+            /// </summary>
+            internal SharedFaceProblemArea(ICollection<IEvaluation> evals, double imprintTolerance)
+                : base(DocObjectGeneral.Wrap(evals).Cast<IDocObject>().ToList())
+            {
+                Tol = imprintTolerance;
+                Evals = evals;
+                TrimmedCurves = evals.OfType<INominalFace>()
+                    .SelectMany(face => face.Edges)
+                    .Select(edge => (ITrimmedCurve)edge.ModelerEdge)
+                    .ToList();
+            }
+
             public ICollection<IEvaluation> Evals { get; }
 
             public ICollection<ITrimmedCurve> TrimmedCurves { get; }
@@ -320,6 +335,21 @@ namespace OblaLio.Api.V23.Scripting.Commands
             private readonly double imprintTolerance;
 
             private readonly ICollection<IEvaluation> evals;
+
+            /// <summary>
+            /// The location is the point of the first edge point (vertex) among the evaluations.
+            /// </summary>
+            internal SharedVertexProblemArea(ICollection<IEvaluation> evals, double imprintTolerance)
+                : base(DocObjectGeneral.Wrap(evals).Cast<IDocObject>().ToList())
+            {
+                this.imprintTolerance = imprintTolerance;
+                this.evals = evals;
+                var vertex = evals.OfType<IEdgePoint>().FirstOrDefault();
+                if (vertex != null)
+                {
+                    Location = vertex.Point;
+                }
+            }
 
             public ICollection<IEvaluation> Evals
             {

@@ -78,7 +78,7 @@ namespace OblaLio.Api.V23.Scripting.Extensions
                 // that member is an IDesignFace; the cast throws otherwise.
                 var point1 = faceOrEdgePoint1.HasValue
                                                           ? faceOrEdgePoint1.Value.Unwrap("faceOrEdgePoint1")
-                                                          : ((OblaLio.IDesignFace)OblaLio.Collections.CollectionHelper.GetFirstMember(nomFaces)).ModelerFace.MidPoint();
+                                                          : global::OblaLio.Modeler.FaceHelper.MidPoint(((OblaLio.IDesignFace)OblaLio.Collections.CollectionHelper.GetFirstMember(nomFaces)).ModelerFace);
 
                 return
                 OblaLio.Commands.SplitFaceCommandHelper.GetPreviewCurvesForEdgeOrFacePointUV(new OblaLio.Commands.FaceSplitter(

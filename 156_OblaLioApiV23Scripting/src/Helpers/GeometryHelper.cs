@@ -489,7 +489,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
           pos = faceSelection.Point;
         else
         {
-          var point = TransformHelper.GetPointFromObject(SelectionMethods.GetEvaluations(s).Where(e => !e.IsDeleted).First());
+          var point = PullSelectionCache.GetPointFromObject(SelectionMethods.GetEvaluations(s).Where(e => !e.IsDeleted).First());
           if (point != null)
             pos = Point.Wrap(point.Value);
           else

@@ -2262,7 +2262,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 {
                     foreach (var block in ftEnvironment.FeatureTrackManager.GetSelectedBlocks())
                     {
-                        var bv = (block as Commands.FeatureTracking.IHasValueBlock)?.__Value;
+                        var bv = (block as global::OblaLio.Scripting.IHasValueBlock)?.__Value;
                         // A block that does not hold a selection value cancels the match for all
                         // of them.
                         if (!(bv is V23.Scripting.Selection.ISelection sel))
@@ -3257,7 +3257,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         public static string GenerateCodeForAngle(double angle)
         {
             var angUnits = UserInterface.InteractionWindow.ActiveWindow.RootContext.Units.AngularUnits;
-            return GenerateCodeForAngle(angle, angUnits.Value);
+            return GenerateCodeForAngle(angle, angUnits);
         }
 
         public static string GenerateCodeForAngle(double angle,
@@ -3561,6 +3561,197 @@ namespace OblaLio.Api.V23.Scripting.Internal
             return code;
         }
 
+        /// <summary>
+        /// Core formatter, lengths written in lengthType. Order matters: selections come first, then
+        /// geometry (the API's wrapped geometry is unwrapped and written as the program's), enums
+        /// and scalars, and ToString is the last resort. newLine carries the current indentation
+        /// for nested constructors.
+        /// </summary>
+        public static string GenerateCodeForParameter(object parameter, LengthType lengthType, string newLine = null)
+        {
+            if (newLine == null)
+                newLine = Environment.NewLine;
+
+            if (parameter == null)
+                return "None";
+
+            var selectionObject = parameter as ScriptSelectionObject;
+            if (selectionObject != null)
+                return selectionObject.GenerateSelection(false);
+
+            var pointList = parameter as IEnumerable<ISelectionPoint>;
+            if (pointList != null)
+                return GenerateSelection(pointList.ToList(), null, false);
+
+            var evalList = parameter as IEnumerable<IEvaluation>;
+            if (evalList != null)
+                return GenerateSelection(evalList);
+
+            // A non-generic enumerable counts as a selection only if it holds at least one
+            // evaluation. Strings, for instance, fall through.
+            if (parameter is System.Collections.IEnumerable enumerable && !(parameter is string))
+            {
+                var evals = enumerable.OfType<IEvaluation>();
+                if (evals.Any())
+                    return GenerateSelection(evals);
+            }
+
+            // The API's geometry is written as the program's geometry it wraps.
+            if (parameter is global::OblaLio.Api.V23.Geometry.Direction apiDirection)
+                parameter = global::OblaLio.Api.V23.Geometry.Direction.Unwrap("parameter", apiDirection);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.DirectionUV apiDirectionUv)
+                parameter = global::OblaLio.Api.V23.Geometry.DirectionUV.Unwrap("parameter", apiDirectionUv);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.Point apiPoint)
+                parameter = global::OblaLio.Api.V23.Geometry.Point.Unwrap("parameter", apiPoint);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.Vector apiVector)
+                parameter = global::OblaLio.Api.V23.Geometry.Vector.Unwrap("parameter", apiVector);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.Line apiLine)
+                parameter = global::OblaLio.Api.V23.Geometry.Line.Unwrap("parameter", apiLine);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.Frame apiFrame)
+                parameter = global::OblaLio.Api.V23.Geometry.Frame.Unwrap("parameter", apiFrame);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.Plane apiPlane)
+                parameter = global::OblaLio.Api.V23.Geometry.Plane.Unwrap("parameter", apiPlane);
+            else if (parameter is global::OblaLio.Api.V23.Geometry.Matrix apiMatrix)
+                parameter = global::OblaLio.Api.V23.Geometry.Matrix.Unwrap("parameter", apiMatrix);
+
+            if (parameter is Geometry.Direction direction)
+            {
+                // Within the angular tolerance, a direction is written as a signed axis constant,
+                // so an exact axis replays exactly.
+                double angle;
+                if (Geometry.Vector.TryGetAngleBetween(direction, Geometry.Direction.DirX, out angle))
+                {
+                    if (Geometry.Accuracy.AngleIsZero(angle))
+                        return "Direction.DirX";
+                    if (Geometry.Accuracy.AngleIsZero(angle - Math.PI))
+                        return "-Direction.DirX";
+                }
+
+                if (Geometry.Vector.TryGetAngleBetween(direction, Geometry.Direction.DirY, out angle))
+                {
+                    if (Geometry.Accuracy.AngleIsZero(angle))
+                        return "Direction.DirY";
+                    if (Geometry.Accuracy.AngleIsZero(angle - Math.PI))
+                        return "-Direction.DirY";
+                }
+
+                if (Geometry.Vector.TryGetAngleBetween(direction, Geometry.Direction.DirZ, out angle))
+                {
+                    if (Geometry.Accuracy.AngleIsZero(angle))
+                        return "Direction.DirZ";
+                    if (Geometry.Accuracy.AngleIsZero(angle - Math.PI))
+                        return "-Direction.DirZ";
+                }
+
+                return string.Format("Direction.Create({0}, {1}, {2})", direction.X.ToString(CultureInfo.InvariantCulture),
+                    direction.Y.ToString(CultureInfo.InvariantCulture), direction.Z.ToString(CultureInfo.InvariantCulture));
+            }
+
+            if (parameter is Geometry.DirectionUV directionUv)
+            {
+                double u = directionUv.U;
+                double v = directionUv.V;
+
+                // Components below DoubleAccuracy are written as 0, so tiny noise does not show up
+                // in the script.
+                if (Math.Abs(u) < Geometry.Accuracy.DoubleAccuracy)
+                    u = 0;
+
+                if (Math.Abs(v) < Geometry.Accuracy.DoubleAccuracy)
+                    v = 0;
+
+                if (Geometry.Accuracy.EqualDoubles(u, 1))
+                    return "DirectionUV.DirU";
+
+                if (Geometry.Accuracy.EqualDoubles(u, -1))
+                    return "-DirectionUV.DirU";
+
+                if (Geometry.Accuracy.EqualDoubles(v, 1))
+                    return "DirectionUV.DirV";
+
+                if (Geometry.Accuracy.EqualDoubles(v, -1))
+                    return "-DirectionUV.DirV";
+
+                return string.Format("DirectionUV.Create({0}, {1})", u.ToString(CultureInfo.InvariantCulture),
+                    v.ToString(CultureInfo.InvariantCulture));
+            }
+
+            if (parameter is Geometry.Point3D point)
+            {
+                return string.Format("Point.Create({0}, {1}, {2})", GenerateCodeForLength(point.X, lengthType),
+                    GenerateCodeForLength(point.Y, lengthType), GenerateCodeForLength(point.Z, lengthType));
+            }
+
+            if (parameter is global::OblaLio.Api.V23.Scripting.Commands.Point2D point2D)
+            {
+                return string.Format("Point2D.Create({0}, {1})", GenerateCodeForLength(point2D.X, lengthType),
+                    GenerateCodeForLength(point2D.Y, lengthType));
+            }
+
+            if (parameter is Geometry.ILine line)
+            {
+                // Each nesting level adds a tab, so nested constructors line up on their own
+                // lines.
+                newLine = newLine + "\t";
+                return string.Format("Line.Create({1}, {0}{2})", newLine, GenerateCodeForParameter(line.Origin, lengthType, newLine),
+                    GenerateCodeForParameter(line.Direction, lengthType, newLine));
+            }
+
+            if (parameter is Geometry.Vector vector)
+            {
+                return string.Format("Vector.Create({0}, {1}, {2})", GenerateCodeForLength(vector.X, lengthType),
+                    GenerateCodeForLength(vector.Y, lengthType), GenerateCodeForLength(vector.Z, lengthType));
+            }
+
+            if (parameter.GetType().IsEnum)
+            {
+                // An enum is written as its short type name plus member name, such as
+                // "SelectionType.Primary".
+                return string.Format("{0}.{1}", parameter.GetType().Name, parameter);
+            }
+
+            if (parameter is Geometry.IPlane plane)
+            {
+                // Standard planes are written by name. Anything else is written through its frame.
+                if (Geometry.Plane.Equivalent(plane, Geometry.Plane.PlaneXY))
+                    return "Plane.PlaneXY";
+                if (Geometry.Plane.Equivalent(plane, Geometry.Plane.PlaneZX))
+                    return "Plane.PlaneZX";
+                if (Geometry.Plane.Equivalent(plane, Geometry.Plane.PlaneYZ))
+                    return "Plane.PlaneYZ";
+
+                return string.Format("Plane.Create({0})", GenerateCodeForParameter(plane.Frame, lengthType, newLine));
+            }
+
+            if (parameter is Geometry.IFrame frame)
+            {
+                newLine = newLine + "\t";
+                return string.Format("Frame.Create({1}, {0}{2}, {0}{3})", newLine,
+                    GenerateCodeForParameter(frame.Origin, lengthType, newLine), GenerateCodeForParameter(frame.DirX, lengthType, newLine),
+                    GenerateCodeForParameter(frame.DirY, lengthType, newLine));
+            }
+
+            if (parameter is Geometry.TrimmedCurve trim && trim.Curve is Geometry.ILine)
+            {
+                // Only straight trimmed curves become CurveSegment.Create. Other curves end in
+                // ToString.
+                return string.Format("CurveSegment.Create({0}, {1})",
+                    GenerateCodeForParameter(trim.StartPoint, lengthType, newLine),
+                    GenerateCodeForParameter(trim.EndPoint, lengthType, newLine));
+            }
+
+            if (parameter is string text)
+                return Quote(text);
+
+            if (parameter is double number)
+                return GenerateCodeForDouble(number);
+
+            if (parameter is float single)
+                return GenerateCodeForDouble(single);
+
+            return parameter.ToString();
+        }
+
         public static string GenerateSelectPointId(
             IEvaluation eval, double?[] parameters)
         {
@@ -3725,7 +3916,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             global::OblaLio.Api.V23.Geometry.Line rotationAxis = null;
             double ang = 0;
             bool hasRotation;
-            global::OblaLio.Api.V23.Geometry.Matrix rotationMatrix = null;
+            global::OblaLio.Api.V23.Geometry.Matrix rotationMatrix = default;
             global::OblaLio.Api.V23.Geometry.Vector vect;
             double scale;
 

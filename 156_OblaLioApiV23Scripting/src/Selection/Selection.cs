@@ -2680,11 +2680,11 @@ namespace OblaLio.Api.V23.Scripting.Selection
                     }
 
                     // at this point there's a node on the inverted selection that is also a redundant point elsewhere, so it needs to be cleaned up.
-                    meshPoints.RemoveRange();
+                    inverse.RemoveRange(meshPoints);
                 }
             }
 
-            return new Selection(inverse.CreateWrapper());
+            return new Selection(DocObjectGeneral.Wrap(inverse));
         }
         #endregion internal plumbing
 

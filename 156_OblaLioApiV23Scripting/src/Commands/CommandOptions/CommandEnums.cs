@@ -928,6 +928,8 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// All triangle triplets in the file are processed and create a solid.
         /// </summary>
         Solid = 2,
+        // The script generator's spelling of the default import (a mesh body): ConnectedMesh.
+        Body = ConnectedMesh,
     }
     /// <summary>
     /// How the exported output is split into files.
@@ -946,6 +948,8 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// Create a file for each body.
         /// </summary>
         FilePerBody = 2,
+        // The script generator's spelling of the default output (one file for the whole design).
+        PerOccurrence = FilePerDesign,
     }
     /// <summary>
     /// The type of resolution to use when tesselating.

@@ -3,7 +3,6 @@ using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Collections;
 using OblaLio.UserInterface;
-using OblaLio.Application.Science.Script;
 using OblaLio.Commands;
 
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration

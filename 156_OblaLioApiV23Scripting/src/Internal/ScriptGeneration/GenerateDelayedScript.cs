@@ -287,7 +287,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
                 string name = String.Format("Curve{0}", _curveId);
                 // The same name is set on the live curve and in the script. This keeps the
                 // recorded model and the replayed model matching by name.
-                sketchCurve.SetName(name, false, true);
+                CaptionHelper.SetName(sketchCurve, name, false, true);
                 _curveId++;
                 _nameDictionary[sketchCurve] = name;
                 naming = String.Format("\nresult.CreatedCurves[0].SetName(\"{0}\")", name);

@@ -86,7 +86,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     // A null offsetMode is never written, even in verbose mode.
                     if (initializer.offsetMode != null)
                     {
-                        commandOptions += string.Format("options.OffsetMode = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.offsetMode.Value));
+                        commandOptions += string.Format("options.OffsetMode = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.offsetMode));
                     }
                 }
 

@@ -77,7 +77,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         // targets leave no point and nothing is recorded.
                         if (refObject is INominalFace)
                         {
-                            modelerRefPoint = (refObject as INominalFace).ModelerFace.MidPoint();
+                            modelerRefPoint = global::OblaLio.Modeler.FaceHelper.MidPoint((refObject as INominalFace).ModelerFace);
                         }
                     }
                     StringBuilder command = new StringBuilder();

@@ -27,7 +27,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             STLImportOptions options = STLImportOptions.GetCurrent();
             bool useOptions = Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
                      options.MergeFaces
-                   || options.ImportType != StlImportType.Body
+                   || options.ImportType != StlInputOptions.Body
                    || options.ImportStlUnits.HasValue;
 
             StringBuilder text = new StringBuilder();
@@ -43,7 +43,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             }
 
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
-                       options.ImportType != StlImportType.Body)
+                       options.ImportType != StlInputOptions.Body)
             {
                 text.AppendLine(String.Format("options.ImportType = {0}",
                                           ScriptingHelper.GenerateCodeForParameter(options.ImportType)));
@@ -98,7 +98,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             var options = STLExportOptions.GetCurrent();
 
             bool useOptions = Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
-                            options.ExportFormat != StlExportFormat.Binary ||
+                            options.ExportFormat != ExportFormatType.Binary ||
                             options.OutputOption != StlOutputOption.PerOccurrence
                             || options.UseSystemGraphics
                             || options.ResolutionType != StlResolutionType.Medium
@@ -114,7 +114,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             }
 
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
-                                options.ExportFormat != StlExportFormat.Binary)
+                                options.ExportFormat != ExportFormatType.Binary)
             {
                 text.AppendLine(String.Format("options.ExportFormat = {0}",
                                           ScriptingHelper.GenerateCodeForParameter(options.ExportFormat)));
