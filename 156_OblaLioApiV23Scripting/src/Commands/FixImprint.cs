@@ -25,6 +25,7 @@ using Point = OblaLio.Api.V23.Geometry.Point;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using IPart = OblaLio.IPart;
+    using IBeam = OblaLio.IBeam;
     using PartType = OblaLio.PartType;
     /// <summary>
     /// Scripting class for fixing imprint problems.
