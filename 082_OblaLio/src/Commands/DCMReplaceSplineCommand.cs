@@ -143,7 +143,7 @@ namespace OblaLio.Commands
             return textHelperCommand.CreatedOrModifiedCurves;
         }
 
-        public static System.Collections.Generic.ICollection<ISketchCurve> AddKnot(OblaLio.Sketch.ModifiedCurveTable modifiedCurvesWithOriginalTrimmedCurves, IRootContext rootContext, ICommand splineModificationCommand, ISketchCurveModifiedOptions splineEditOps)
+        public static System.Collections.Generic.ICollection<ISketchCurve> AddKnot(OblaLio.Sketch.ModifiedCurveTable modifiedCurvesWithOriginalTrimmedCurves, IRootContext rootContext, ICommand splineModificationCommand, ISketchCurveModifiedOptions splineEditOps = null)
         {
             var textHelperCommand = DCMReplaceSplineCommand.Execute(modifiedCurvesWithOriginalTrimmedCurves, rootContext, splineModificationCommand, splineEditOps);
             return textHelperCommand.CreatedOrModifiedCurves;

@@ -418,6 +418,34 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The polylines (in world space) imprinted on the mesh by the mesh modeler, the facets outside
+        /// them deleted when deleteOutside; a mesh of the result takes the place of the mesh (as
+        /// ApplyToMeshBody). Null when that fails.
+        /// </summary>
+        internal static IMesh ImprintPolyLineOnMesh(IMesh mesh, ICollection<ICollection<Point3D>> polyLines, bool deleteOutside)
+        {
+            Matrix worldToMesh = GetMasterToGlobal(mesh).Inverse;
+            ICollection<ICollection<Point3D>> curvePoints = new List<ICollection<Point3D>>();
+            foreach (ICollection<Point3D> polyLine in polyLines)
+            {
+                List<Point3D> points = new List<Point3D>();
+                foreach (Point3D point in polyLine)
+                    points.Add(worldToMesh * point);
+                curvePoints.Add(points);
+            }
+            return ApplyToMeshBody(mesh, meshBody => !Failed(meshBody.ImprintCurves(curvePoints, null, deleteOutside)));
+        }
+
+        /// <summary>
+        /// The mesh modeler's fold-over fix on the mesh; a mesh of the result takes the place of the
+        /// mesh (as ApplyToMeshBody). False when that fails.
+        /// </summary>
+        internal static bool MeshFixFoldOvers(IMesh mesh)
+        {
+            return ApplyToMeshBody(mesh, meshBody => !Failed(meshBody.FixFoldOvers())) != null;
+        }
+
+        /// <summary>
         /// As ApplyToMeshBody(mesh, operation), on a mesh body whose facets given are selected (all
         /// when null): the operation works on the selection. selectedFacets is the facets of the new
         /// mesh the selection became (null without facets given).

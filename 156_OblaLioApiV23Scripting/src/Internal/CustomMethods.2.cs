@@ -597,7 +597,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             
             OblaLio.UserInterface.ScriptHelper.ExecuteAllOnMainThread( delegate ()
                 {
-            ConnectedMesh meshObj = DesignMeshGeneral.Unwrap("designMesh", designMesh).MeshObj;
+            ConnectedMesh meshObj = OblaLio.Commands.MeshBodyHelper.GetConnectedMesh(DesignMeshGeneral.Unwrap("designMesh", designMesh));
             // If the mesh has no ConnectedMesh, the method returns all zeros, which includes zero
             // face and vertex counts.
             if( meshObj != null )
