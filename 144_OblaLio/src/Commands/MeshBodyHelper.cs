@@ -262,6 +262,41 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// A new mesh beside the original mesh at a stage between it and its deformed shape: each
+        /// vertex moved by percentage (0 to 1) of the way to the same vertex of the deformed mesh
+        /// (placed where it stands to the original). Null when a mesh has no facets or the two
+        /// meshes differ in their vertices.
+        /// </summary>
+        public static IMesh AnimateMesh(IMesh originalMesh, IMesh deformedMesh, double percentage)
+        {
+            ConnectedMesh original = GetConnectedMesh(originalMesh);
+            ConnectedMesh deformed = GetConnectedMesh(deformedMesh);
+            if (original == null || deformed == null)
+                return null;
+
+            double[] coordinates, deformedCoordinates;
+            int[] triangles, deformedTriangles;
+            original.IndexedMeshData(out coordinates, out triangles);
+            deformed.IndexedMeshData(out deformedCoordinates, out deformedTriangles);
+            if (coordinates.Length != deformedCoordinates.Length)
+                return null;
+
+            Matrix deformedToOriginal = GetMasterToGlobal(originalMesh).Inverse * GetMasterToGlobal(deformedMesh);
+            int count = coordinates.Length / 3;
+            Point3D[] points = new Point3D[count];
+            for (int i = 0; i < count; i++)
+            {
+                Point3D start = new Point3D(coordinates[3 * i], coordinates[3 * i + 1], coordinates[3 * i + 2]);
+                Point3D end = deformedToOriginal * new Point3D(deformedCoordinates[3 * i], deformedCoordinates[3 * i + 1], deformedCoordinates[3 * i + 2]);
+                points[i] = start + percentage * (end - start);
+            }
+
+            ConnectedMesh animated = original.Clone(true);
+            animated.SetFromIndexedMesh(points, triangles);
+            return GraphicsSceneContext.CreateMesh(originalMesh.Parent, animated, originalMesh);
+        }
+
+        /// <summary>
         /// The CAD body warped onto the mesh: the mesh is the body's deformed shape. Each mesh vertex
         /// is taken back to the nearest point of the body; the body then follows the displacement
         /// of those points to the vertices (reversed with negateDeformation), fitted within fitTol
