@@ -25,6 +25,7 @@ using Point = OblaLio.Api.V23.Geometry.Point;
 namespace OblaLio.Api.V23.Scripting.Commands
 {
     using IPart = OblaLio.IPart;
+    using IBeam = OblaLio.IBeam;
     using PartType = OblaLio.PartType;
     /// <summary>
     /// Scripting class for fixing imprint problems.
@@ -605,7 +606,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                             IBeam beam = eval as IBeam;
                             if (beam != null)
                             {
-                                if (beam.ContainsPoint(point))
+                                if (BoundedGeometricHelper.ContainsPoint(beam, point))
                                     count++;
                             }
                             ISketchCurve curve = eval as ISketchCurve;
