@@ -2730,7 +2730,7 @@ namespace OblaLio
             {
                 // Rolls back the open command without clearing history, then drops the drag state
                 // and the handle.
-                Session.Current.AbortCommand(false, false);
+                Session.Current.AbortCommand();
                 cutPlaneTransformCommand = null;
                 analysisDatum = null;
                 ClearCutPlaneHandles();
@@ -2757,7 +2757,7 @@ namespace OblaLio
                 }
 
                 cutPlaneTransformCommand.FinalApply();
-                Session.Current.CompleteCommand(true, false);
+                Session.Current.CompleteCommand();
 
                 cutPlaneFrame = analysisDatum.Frame;
 
