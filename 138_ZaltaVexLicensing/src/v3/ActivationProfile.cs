@@ -16,6 +16,11 @@ namespace ZaltaVex.Licensing.v3
 			if (Changed != null) Changed(this, e);
 		}
 
+		public ActivationProfile()
+		{
+			_hardware = new MachineProfileEntryCollection();
+		}
+
 		int _tolerance;
 		public int Tolerance
 		{

@@ -7,6 +7,8 @@ namespace ZaltaVex.Licensing.v3
     {
         Normal,
         Signing,
-        SignatureCheck
+        SignatureCheck,
+        /// <summary>The save the runtime makes of the state it keeps (a normal save).</summary>
+        SaveForRuntime = Normal
     }
 }

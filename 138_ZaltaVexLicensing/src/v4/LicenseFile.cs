@@ -20,6 +20,12 @@ namespace ZaltaVex.Licensing.v4
 			}
 		}
 
+		/// <summary>
+		/// Whether the file is where its licences were issued for (Unaltered), was moved (Altered), or was not
+		/// checked (Unknown, which counts as moved).
+		/// </summary>
+		public v3.LocationState LocationState { get; internal set; }
+
 		public SecureLicenseCollection Licenses
 		{
 			get

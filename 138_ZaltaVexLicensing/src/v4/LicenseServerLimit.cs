@@ -58,6 +58,12 @@ namespace ZaltaVex.Licensing.v4
 			_validationStates.Add(ValidationStateIds.Disconnected) ;
 		}
 
+		public LicenseServerLimit()
+		{
+			_servers = new UriCollection() ;
+			_servers.Changed += new CollectionEventHandler(_addresses_Changed) ;
+		}
+
 		/// <summary>
 		/// Indicates how many failures are allowed before the program is disabled.
 		/// </summary>

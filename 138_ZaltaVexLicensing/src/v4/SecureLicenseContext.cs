@@ -85,6 +85,12 @@ namespace ZaltaVex.Licensing.v4
 			get { return _validationRecords.Count == 0 ? null : _validationRecords[_validationRecords.Count - 1]; }
 		}
 
+		/// <summary>The date and time (UTC) the limits of this validation compare their dates with: this machine's clock.</summary>
+		public DateTime CurrentDateAndTime
+		{
+			get { return DateTime.UtcNow; }
+		}
+
 		/// <summary>Values the limits keep while this validation lasts (what was tried, what was used).</summary>
 		public Hashtable Items
 		{
@@ -126,6 +132,17 @@ namespace ZaltaVex.Licensing.v4
 		{
 			amount = 0;
 			values = null;
+			return false;
+		}
+
+		/// <summary>
+		/// Checks an activation (unlock) code entered for <paramref name="profile"/> of <paramref name="limit"/>
+		/// against the machine hash <paramref name="hash"/> and gives the time until which it may be used. No
+		/// activation code is accepted by this program: the answer is always false (time MinValue).
+		/// </summary>
+		public bool CheckActivationCode(string code, ActivationLimit limit, ActivationProfile profile, string hash, out DateTime permittedTime)
+		{
+			permittedTime = DateTime.MinValue;
 			return false;
 		}
 
