@@ -246,6 +246,23 @@ namespace ZaltaVex.Licensing.v3
 			}
 		}
 
+		string _assignedName;
+		/// <summary>The name the user gave the machine the profile is activated for, or null.</summary>
+		public string AssignedName
+		{
+			get {
+				return _assignedName;
+			}
+			set {
+				AssertNotReadOnly();
+				if (_assignedName != value)
+				{
+					_assignedName = value;
+					OnChanged(new ChangeEventArgs("AssignedName", this));
+				}
+			}
+		}
+
 		internal ActivationLimit _limit;
 		public ActivationLimit Limit
 		{

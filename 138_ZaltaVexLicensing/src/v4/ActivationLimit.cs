@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Xml;
 using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4
@@ -11,13 +13,16 @@ namespace ZaltaVex.Licensing.v4
 	/// always refuses.
 	/// </summary>
 	[Serializable]
-	internal class ActivationLimit : Limit
+	internal class ActivationLimit : SuperFormLimit
 	{
 		readonly ActivationProfileCollection _profiles = new ActivationProfileCollection();
+		readonly UriCollection _servers = new UriCollection();
+		string _logoResource;
 
 		public ActivationLimit()
 		{
 			_profiles.Changed += new CollectionEventHandler(_profiles_Changed);
+			_servers.Changed += new CollectionEventHandler(_servers_Changed);
 		}
 
 		public override string Name
@@ -34,6 +39,83 @@ namespace ZaltaVex.Licensing.v4
 		public ActivationProfileCollection Profiles
 		{
 			get { return _profiles; }
+		}
+
+		/// <summary>The activation servers the licence names.</summary>
+		public UriCollection Servers
+		{
+			get { return _servers; }
+		}
+
+		/// <summary>The address of the logo the activation pages show, or null for none.</summary>
+		public string LogoResource
+		{
+			get { return _logoResource; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_logoResource != value)
+				{
+					_logoResource = value;
+					OnChanged("LogoResource");
+				}
+			}
+		}
+
+		/// <summary>The variables of the activation request texts (UnlockEmailTemplate, M_CopyActivation), in the order of their values.</summary>
+		public static readonly string[] EmailTemplateVariables = new string[] { "SerialNumber", "MachineCode", "ReferenceId" };
+
+		string _codeMask = "XSL2-CCCCC-CCCCC-CCCCC-CCCCC-CCCCC-CCCCC";
+		/// <summary>The input mask of activation codes (as PromptMaskedEdit reads it); the activation page's own mask by default.</summary>
+		public string CodeMask
+		{
+			get { return _codeMask; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_codeMask != value)
+				{
+					_codeMask = value;
+					OnChanged("CodeMask");
+				}
+			}
+		}
+
+		string _unlockEmailTemplate;
+		/// <summary>The text of the e-mail asking for an activation code ({SerialNumber}, {MachineCode}, {ReferenceId}); M_UnlockEmailTemplate unless the licence gives one.</summary>
+		public string UnlockEmailTemplate
+		{
+			get { return _unlockEmailTemplate ?? SR.GetString("M_UnlockEmailTemplate"); }
+			set
+			{
+				AssertNotReadOnly();
+				if (_unlockEmailTemplate != value)
+				{
+					_unlockEmailTemplate = value;
+					OnChanged("UnlockEmailTemplate");
+				}
+			}
+		}
+
+		/// <summary>The profiles this kind of machine (laptop or desktop) may be activated for.</summary>
+		public ActivationProfileCollection GetProfilesForThisMachine()
+		{
+			ActivationProfileCollection profiles = new ActivationProfileCollection();
+			foreach (ActivationProfile profile in _profiles)
+			{
+				if (profile.CanUnlock(profile.MakeMachineProfile().Hash)) profiles.Add(profile);
+			}
+			return profiles;
+		}
+
+		/// <summary>
+		/// Activates <paramref name="profile"/> on this machine with the activation code <paramref name="code"/>
+		/// (ActivationProfile.UnlockByCode). No activation code is accepted by this program: false.
+		/// </summary>
+		public bool ActivateByCode(SecureLicenseContext context, string code, ActivationProfile profile)
+		{
+			if (context == null || profile == null || code == null || code.Length == 0) return false;
+			return profile.UnlockByCode(context, code);
 		}
 
 		/// <summary>
@@ -54,6 +136,19 @@ namespace ZaltaVex.Licensing.v4
 			OnChanged("Profiles");
 		}
 
+		/// <summary>Records the activations of all the profiles (their codes and server ids) as deactivated on this machine.</summary>
+		internal void NotifyDeactivated(SecureLicenseContext context)
+		{
+			List<string> ids = new List<string>(GetDeactivated() ?? new string[0]);
+			foreach (ActivationProfile profile in _profiles)
+			{
+				if (profile.UnlockCode != null) ids.Add("UC." + profile.UnlockCode);
+				if (profile.ServerActivationId != null) ids.Add("SC." + profile.ServerActivationId);
+			}
+			SetPersistentData("Deactivated", string.Join("|", ids.ToArray()));
+			OnChanged("Profiles");
+		}
+
 		/// <summary>The licence is not activated for this machine: refused.</summary>
 		public override ValidationResult Validate(SecureLicenseContext context)
 		{
@@ -71,11 +166,69 @@ namespace ZaltaVex.Licensing.v4
 			return PeekResult.Invalid;
 		}
 
+		/// <summary>The built-in page DEACTIVATE (deactivating the licence on this machine); the other pages are not here.</summary>
+		protected override SuperFormPanel CreatePanel(string pageId, SecureLicenseContext context)
+		{
+			if (CustomForm == null && pageId == "DEACTIVATE") return new DeactivationPanel(this);
+			return base.CreatePanel(pageId, context);
+		}
+
 		protected internal override void MakeReadOnly()
 		{
 			base.MakeReadOnly();
 			_profiles.MakeReadOnly();
+			_servers.MakeReadOnly();
 			foreach (ActivationProfile profile in _profiles) ((IChange)profile).MakeReadOnly();
+		}
+
+		/// <summary>Reads the limit's attributes (logoResource) and its Profile, Server and child Limit elements.</summary>
+		protected override bool ReadFromXml(XmlReader reader)
+		{
+			if (!base.ReadFromXml(reader)) return false;
+
+			_profiles.Clear();
+			_servers.Clear();
+			_logoResource = reader.GetAttribute("logoResource");
+
+			if (reader.IsEmptyElement)
+			{
+				reader.Read();
+				return true;
+			}
+			reader.Read();
+
+			while (!reader.EOF)
+			{
+				if (reader.IsStartElement())
+				{
+					switch (reader.Name)
+					{
+						case "Profile":
+							ActivationProfile profile = new ActivationProfile();
+							if (!profile.ReadFromXml(reader)) return false;
+							_profiles.Add(profile);
+							break;
+						case "Server":
+							string address = reader.GetAttribute("address");
+							if (address == null) return false;
+							_servers.Add(Toolbox.XmlDecode(address));
+							reader.Read();
+							break;
+						case "Limit":
+							if (!ReadChildLimit(reader)) return false;
+							break;
+						default:
+							reader.Skip();
+							break;
+					}
+				}
+				else
+				{
+					reader.Read();
+					break;
+				}
+			}
+			return true;
 		}
 
 		private void _profiles_Changed(object sender, CollectionEventArgs e)
@@ -83,6 +236,11 @@ namespace ZaltaVex.Licensing.v4
 			ActivationProfile profile = e.Element as ActivationProfile;
 			if (profile != null && e.Action == System.ComponentModel.CollectionChangeAction.Add) profile._limit = this;
 			OnCollectionChanged(sender, "Profiles", e);
+		}
+
+		private void _servers_Changed(object sender, CollectionEventArgs e)
+		{
+			OnCollectionChanged(sender, "Servers", e);
 		}
 	}
 }

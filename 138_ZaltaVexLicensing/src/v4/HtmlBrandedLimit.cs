@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 
-using ZaltaVex.Licensing.v4.Restrictions;
 using ZaltaVex.Licensing.v3;
 
 namespace ZaltaVex.Licensing.v4

@@ -26,6 +26,9 @@ namespace ZaltaVex.Licensing.v4
 		/// </summary>
 		public v3.LocationState LocationState { get; internal set; }
 
+		/// <summary>The theme the file's licences show their forms and web pages in, or null for the default one.</summary>
+		public SuperFormTheme SuperFormTheme { get; set; }
+
 		public SecureLicenseCollection Licenses
 		{
 			get

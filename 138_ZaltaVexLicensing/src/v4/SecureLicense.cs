@@ -25,6 +25,15 @@ namespace ZaltaVex.Licensing.v4
 		/// </summary>
 		public bool IsEditing { get; internal set; }
 
+		/// <summary>
+		/// The serial number the licence was unlocked with, or null. No serial number is accepted by this program
+		/// (SecureLicenseContext.CheckSerialNumber), so none is set.
+		/// </summary>
+		public string SerialNumber { get; internal set; }
+
+		/// <summary>The address of the licence agreement (EULA) the licence's forms offer, or null for none.</summary>
+		public string EulaAddress { get; set; }
+
 		/// <summary>The licence's signature, as read from (and written to) its XML.</summary>
 		public string Signature { get; set; }
 

@@ -103,6 +103,49 @@ namespace ZaltaVex.Licensing.v4
 			return System.Web.HttpContext.Current;
 		}
 
+		/// <summary>The page (the handler) of the web request this validation runs in, or null.</summary>
+		public System.Web.UI.Control FindWebControl()
+		{
+			System.Web.HttpContext http = System.Web.HttpContext.Current;
+			return http == null ? null : http.Handler as System.Web.UI.Control;
+		}
+
+		/// <summary>Whether this validation runs in a request to a web service (an .asmx address), which has no page.</summary>
+		public bool IsWebServiceRequest
+		{
+			get
+			{
+				System.Web.HttpContext http = System.Web.HttpContext.Current;
+				return http != null && http.Request.Path.EndsWith(".asmx", StringComparison.OrdinalIgnoreCase);
+			}
+		}
+
+		/// <summary>
+		/// Puts <paramref name="html"/> into <paramref name="page"/> at <paramref name="location"/> (Inline: into the
+		/// page's form, before its controls; Top: before, Bottom: after everything), the page's content first removed
+		/// when <paramref name="replaceContent"/>. False (the error reported) when the page cannot take it.
+		/// </summary>
+		public bool RenderHtml(string html, string id, System.Web.UI.Control page, v3.HtmlLocation location, bool replaceContent)
+		{
+			if (page == null || html == null) return false;
+			try
+			{
+				if (replaceContent) page.Controls.Clear();
+				System.Web.UI.Control target = page;
+				System.Web.UI.Page webPage = page as System.Web.UI.Page;
+				if (location == v3.HtmlLocation.Inline && webPage != null && webPage.Form != null) target = webPage.Form;
+				System.Web.UI.LiteralControl literal = new System.Web.UI.LiteralControl(html);
+				if (location == v3.HtmlLocation.Bottom) target.Controls.Add(literal);
+				else target.Controls.AddAt(0, literal);
+				return true;
+			}
+			catch (System.Web.HttpException ex)
+			{
+				ReportError("E_CouldNotRenderHtml", id, ex, ErrorSeverity.Normal);
+				return false;
+			}
+		}
+
 		/// <summary>
 		/// Sends the transaction <paramref name="transaction"/> (REGISTER, EXTEND, VALIDATE...) of
 		/// <paramref name="limit"/> to the licence server <paramref name="serverUri"/>. No licence server is
@@ -144,6 +187,32 @@ namespace ZaltaVex.Licensing.v4
 		{
 			permittedTime = DateTime.MinValue;
 			return false;
+		}
+
+		/// <summary>
+		/// An activation code the user copied for <paramref name="profile"/>: the first line of the clipboard's text
+		/// that is one word and not the machine code <paramref name="machineCode"/>, or null.
+		/// </summary>
+		public string GetPotentialActivationFromClipboard(ActivationProfile profile, string machineCode)
+		{
+			string text;
+			try
+			{
+				if (!System.Windows.Forms.Clipboard.ContainsText()) return null;
+				text = System.Windows.Forms.Clipboard.GetText();
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+			foreach (string line in text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string code = line.Trim();
+				if (code.Length == 0 || code.IndexOfAny(new char[] { ' ', '\t' }) >= 0) continue;
+				if (machineCode != null && string.Compare(code, machineCode, true) == 0) continue;
+				return code;
+			}
+			return null;
 		}
 
 		/// <summary>The licence file validation is to be retried with (RetryWith), or null.</summary>

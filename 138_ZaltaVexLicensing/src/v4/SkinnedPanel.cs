@@ -20,7 +20,41 @@ namespace ZaltaVex.Licensing.v4 {
 		}
 		#endregion
 
+		#region Properties
+		private bool _paintFakeBackground;
+
+		/// <summary>
+		/// Whether the panel paints, under its skin, the background of the page (SuperFormPanel) it stands on, so that
+		/// the skin's rounded corners show the page and not the panel's back colour.
+		/// </summary>
+		public bool PaintFakeBackground {
+			get { return _paintFakeBackground; }
+			set {
+				_paintFakeBackground = value;
+				Invalidate();
+			}
+		}
+		#endregion
+
 		#region Overrides
+		protected override void OnPaintBackground(PaintEventArgs e) {
+			SuperFormPanel page = null;
+			if (_paintFakeBackground) {
+				for (Control parent = Parent; parent != null && page == null; parent = parent.Parent)
+					page = parent as SuperFormPanel;
+			}
+			if (page == null) {
+				base.OnPaintBackground(e);
+				return;
+			}
+			// The page paints its background in its own coordinates, moved to where the panel stands on it.
+			Point offset = page.PointToClient(PointToScreen(Point.Empty));
+			System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+			e.Graphics.TranslateTransform(-offset.X, -offset.Y);
+			page.PaintPanelBackground(new PaintEventArgs(e.Graphics, new Rectangle(offset, ClientSize)));
+			e.Graphics.Restore(state);
+		}
+
 		protected override void OnPaint(PaintEventArgs e) {
 			base.OnPaint(e);
 

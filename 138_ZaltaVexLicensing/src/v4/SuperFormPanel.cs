@@ -50,16 +50,21 @@ namespace ZaltaVex.Licensing.v4
 			get { return _firstInitialization; }
 		}
 
+		private bool _keepSupportVisible;
+		private bool _canClose = true;
+
 		/// <summary>Whether the form keeps its support panel shown while this panel is.</summary>
 		public virtual bool KeepSupportVisible
 		{
-			get { return false; }
+			get { return _keepSupportVisible; }
+			set { _keepSupportVisible = value; }
 		}
 
 		/// <summary>Whether the form may close while this panel is shown.</summary>
 		public virtual bool CanClose
 		{
-			get { return true; }
+			get { return _canClose; }
+			set { _canClose = value; }
 		}
 
 		/// <summary>Runs once per panel, when the form first hosts it.</summary>
@@ -135,6 +140,57 @@ namespace ZaltaVex.Licensing.v4
 		{
 			_callBack = handler;
 			_superForm.ShowPanel(panel, true);
+		}
+
+		/// <summary>
+		/// Shows another panel over this one as ShowPanel(panel, handler) does; with <paramref name="skipPopOnSuccess"/>
+		/// a Success it returns leaves the view in place (this panel is not shown again).
+		/// </summary>
+		protected internal void ShowPanel(SuperFormPanel panel, PanelResultHandler handler, bool skipPopOnSuccess)
+		{
+			_skipPopOnSuccess = skipPopOnSuccess;
+			ShowPanel(panel, handler);
+		}
+
+		/// <summary>Shows the page <paramref name="pageId"/> of the panel's limit over this one; nothing when the limit has no such page.</summary>
+		protected internal void ShowPage(string pageId, PanelResultHandler handler)
+		{
+			ShowPage(pageId, handler, false);
+		}
+
+		/// <summary>Shows the page <paramref name="pageId"/> of the panel's limit over this one (ShowPanel); nothing when the limit has no such page.</summary>
+		protected internal void ShowPage(string pageId, PanelResultHandler handler, bool skipPopOnSuccess)
+		{
+			ISuperFormLimit formLimit = _limit as ISuperFormLimit;
+			if (formLimit == null) return;
+			SuperFormPanel panel = formLimit.CreatePanel(pageId, _superForm.Context);
+			if (panel == null) return;
+			ShowPanel(panel, handler, skipPopOnSuccess);
+		}
+
+		/// <summary>Shows the licence agreement (the page EULA).</summary>
+		protected virtual void HandleEula()
+		{
+			ShowPage("EULA", null);
+		}
+
+		/// <summary>
+		/// Adds a label with the text of the given SR id (or text) and <paramref name="image"/> before it to the form's
+		/// bottom bar; with a <paramref name="url"/> it shows as a link (its Click is the panel's to handle).
+		/// </summary>
+		protected internal Label AddBottomLabel(string text, string url, System.Drawing.Image image)
+		{
+			ShadowLabel label = new ShadowLabel();
+			label.DropShadow = null;
+			label.AutoSize = true;
+			label.BackColor = System.Drawing.Color.Transparent;
+			label.Image = image;
+			label.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			label.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+			label.Text = SR.GetString(text);
+			label.Url = url;
+			_superForm.AddBottomControl(label, -1);
+			return label;
 		}
 
 		/// <summary>Shows a message box over the form; text and caption are SR ids or texts.</summary>
