@@ -97,6 +97,112 @@ namespace ZaltaVex.Licensing.v4
 			}
 		}
 
+		/// <summary>The validation states of the limit: Activated, Unactivated (whose child limits apply until it is activated).</summary>
+		static readonly List<string> _validationStates = new List<string>(new string[] { "Activated", "Unactivated" });
+
+		public override IList<string> ValidationStates
+		{
+			get { return _validationStates; }
+		}
+
+		/// <summary>The state the limit is in: never activated here, Unactivated.</summary>
+		public override string State
+		{
+			get { return "Unactivated"; }
+		}
+
+		/// <summary>The child limits that apply in <paramref name="state"/> (Activated or Unactivated).</summary>
+		public LimitCollection GetStateLimits(string state)
+		{
+			return Limits.GetStateLimits(state);
+		}
+
+		/// <summary>Whether one of the profiles holds an activation (a hash or an unlock hash): the licence was activated once.</summary>
+		public bool HasActivated
+		{
+			get
+			{
+				foreach (ActivationProfile profile in _profiles)
+				{
+					if (!profile.IsEmpty) return true;
+				}
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Whether the user may go on without activating now ("activate later"). Going on unactivated would let the
+		/// program run past this limit, which refuses here (no activation): never.
+		/// </summary>
+		public bool CanDelayActivation(SecureLicenseContext context)
+		{
+			return false;
+		}
+
+		bool _canActivateByCode = true;
+		/// <summary>Whether the activation page offers activating by a code (by hand, without the server).</summary>
+		public bool CanActivateByCode
+		{
+			get { return _canActivateByCode; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_canActivateByCode != value)
+				{
+					_canActivateByCode = value;
+					OnChanged("CanActivateByCode");
+				}
+			}
+		}
+
+		bool _hideManualButton;
+		/// <summary>Whether the activation page hides its "activate manually" button.</summary>
+		public bool HideManualButton
+		{
+			get { return _hideManualButton; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_hideManualButton != value)
+				{
+					_hideManualButton = value;
+					OnChanged("HideManualButton");
+				}
+			}
+		}
+
+		bool _hideExtendButton;
+		/// <summary>Whether the activation page hides its "extend" button.</summary>
+		public bool HideExtendButton
+		{
+			get { return _hideExtendButton; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_hideExtendButton != value)
+				{
+					_hideExtendButton = value;
+					OnChanged("HideExtendButton");
+				}
+			}
+		}
+
+		int _continueDelay;
+		/// <summary>Seconds the activation page waits before its "activate later" button can be used; 0 for none.</summary>
+		public int ContinueDelay
+		{
+			get { return _continueDelay; }
+			set
+			{
+				AssertNotReadOnly();
+				if (_continueDelay != value)
+				{
+					_continueDelay = value;
+					OnChanged("ContinueDelay");
+				}
+			}
+		}
+
 		/// <summary>The profiles this kind of machine (laptop or desktop) may be activated for.</summary>
 		public ActivationProfileCollection GetProfilesForThisMachine()
 		{

@@ -31,6 +31,15 @@ namespace ZaltaVex.Licensing.v4
 		/// </summary>
 		public string SerialNumber { get; internal set; }
 
+		/// <summary>
+		/// Whether the licence's forms offer entering a serial number to unlock it. No serial number is accepted by
+		/// this program (SecureLicenseContext.CheckSerialNumber): false.
+		/// </summary>
+		public bool CanUnlockBySerial
+		{
+			get { return false; }
+		}
+
 		/// <summary>The address of the licence agreement (EULA) the licence's forms offer, or null for none.</summary>
 		public string EulaAddress { get; set; }
 

@@ -168,6 +168,12 @@ namespace ZaltaVex.Licensing.v4
 			ShowPanel(panel, handler, skipPopOnSuccess);
 		}
 
+		/// <summary>Shows the page where the user enters a new serial number (the page SERIAL).</summary>
+		protected virtual void HandleNewSerial()
+		{
+			ShowPage("SERIAL", null);
+		}
+
 		/// <summary>Shows the licence agreement (the page EULA).</summary>
 		protected virtual void HandleEula()
 		{
