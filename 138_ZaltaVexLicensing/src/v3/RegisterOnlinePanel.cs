@@ -128,6 +128,13 @@ namespace ZaltaVex.Licensing.v3
 		}
 
 		private LicenseValuesDictionary _regInfo;
+
+		public RegisterOnlinePanel(RegistrationLimit limit, LicenseValuesDictionary regInfo)
+			: base(limit)
+		{
+			this.InitializeComponent();
+			this._regInfo = regInfo;
+		}
 		AsyncValidationRequest _request;
         private System.Windows.Forms.Timer _timer;
         private System.Windows.Forms.Button _cancel;

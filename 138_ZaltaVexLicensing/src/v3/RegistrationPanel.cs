@@ -29,6 +29,12 @@ namespace ZaltaVex.Licensing.v3 {
         /// not from the sender.
         /// </summary>
         private AsyncValidationRequest _registerRequest;
+
+        public RegistrationPanel( RegistrationLimit limit )
+            : base( limit )
+        {
+            InitializeComponent();
+        }
         private int _nextFieldTop = 12;
 		
 

@@ -11,9 +11,72 @@ namespace ZaltaVex.Licensing.v4
 	/// reports E_NotRegistered and is Invalid.
 	/// </summary>
 	[Serializable]
-	internal class RegistrationLimit : SuperFormLimit, IServerLimit
+	internal class RegistrationLimit : SuperFormLimit, IServerLimit, IPurchaseLimit
 	{
 		readonly UriCollection _servers = new UriCollection();
+		readonly StringCollection _requiredFields = new StringCollection();
+		readonly System.Collections.Generic.List<CustomRegistrationField> _customFields = new System.Collections.Generic.List<CustomRegistrationField>();
+
+		/// <summary>The address of the logo the registration page shows, or null for none.</summary>
+		public string LogoResource { get; set; }
+
+		/// <summary>Whether the product must be registered (the page offers no "register later").</summary>
+		public bool IsMandatory { get; set; }
+
+		/// <summary>The address of the privacy policy the registration page links to, or null.</summary>
+		public string PrivacyPolicyAddress { get; set; }
+
+		/// <summary>Whether the registration may be kept without reaching a server.</summary>
+		public bool CanSkipServer { get; set; }
+
+		/// <summary>Whether the registration page offers to activate right after registering.</summary>
+		public bool ShowActivationOption { get; set; }
+
+		/// <summary>The input mask of the serial number field (as PromptMaskedEdit reads it), or null for none.</summary>
+		public string SerialNumberMask { get; set; }
+
+		/// <summary>The address where the product is bought, or null.</summary>
+		public string PurchaseUrl { get; set; }
+
+		/// <summary>The fields that must be filled (Name, Organization, SerialNumber, custom field names), compared case-insensitively.</summary>
+		public StringCollection RequiredFields
+		{
+			get { return _requiredFields; }
+		}
+
+		/// <summary>The fields the page asks for beyond name, organization and serial number.</summary>
+		public System.Collections.Generic.List<CustomRegistrationField> CustomFields
+		{
+			get { return _customFields; }
+		}
+
+		/// <summary>The user chose not to register: accepted (the page closes) unless registering is mandatory. The limit stays Invalid.</summary>
+		public bool DontRegister(SecureLicenseContext context)
+		{
+			return !IsMandatory;
+		}
+
+		/// <summary>The user chose to register later: accepted (the page closes) unless registering is mandatory. The limit stays Invalid.</summary>
+		public bool RegisterLater(SecureLicenseContext context)
+		{
+			return !IsMandatory;
+		}
+
+		/// <summary>
+		/// The licence of this licence's file that <paramref name="serialNumber"/> unlocks, or null. No serial number
+		/// is accepted by this program (SecureLicenseContext.CheckSerialNumber): null.
+		/// </summary>
+		public SecureLicense FindTargetLicense(SecureLicenseContext context, string serialNumber)
+		{
+			if (serialNumber == null || License == null || License.LicenseFile == null) return null;
+			foreach (SecureLicense license in License.LicenseFile.Licenses)
+			{
+				int amount;
+				byte[] values;
+				if (context.CheckSerialNumber(serialNumber, license.SerialNumberInfo, out amount, out values)) return license;
+			}
+			return null;
+		}
 
 		public override string Name
 		{

@@ -40,6 +40,12 @@ namespace ZaltaVex.Licensing.v4
 			get { return false; }
 		}
 
+		/// <summary>Whether the licence is a trial: one of its limits is a TrialLimit.</summary>
+		public bool IsTrial
+		{
+			get { return Limits.FindLimitByType(typeof(TrialLimit), true) != null; }
+		}
+
 		/// <summary>The address of the licence agreement (EULA) the licence's forms offer, or null for none.</summary>
 		public string EulaAddress { get; set; }
 

@@ -174,6 +174,15 @@ namespace ZaltaVex.Licensing.v4
 			ShowPage("SERIAL", null);
 		}
 
+		/// <summary>Opens the page where the product is bought (the PurchaseUrl of the panel's limit), if it names one.</summary>
+		protected virtual void HandleBuyNow()
+		{
+			IPurchaseLimit purchase = _limit as IPurchaseLimit;
+			if (purchase == null || purchase.PurchaseUrl == null) return;
+			Uri url = Toolbox.ResolveUrl(purchase.PurchaseUrl, _superForm.Context);
+			if (url != null) SharedToolbox.OpenUrl(url.ToString(), true);
+		}
+
 		/// <summary>Shows the licence agreement (the page EULA).</summary>
 		protected virtual void HandleEula()
 		{

@@ -43,6 +43,12 @@ namespace ZaltaVex.Licensing.v4
 		/// it cannot be read. Addresses of the licence's own resources (asmres://, licres://) are read through their
 		/// protocols, which this does not reach: they give null here.
 		/// </summary>
+		/// <summary>The image at <paramref name="address"/>, resolved in the validation running on this thread.</summary>
+		public static Image GetImage(string address)
+		{
+			return GetImage(address, SecureLicenseContext.ResolveContext);
+		}
+
 		public static Image GetImage(string address, SecureLicenseContext context)
 		{
 			Uri uri;
