@@ -16,6 +16,11 @@ namespace ZaltaVex.Licensing.v3
 			if (Changed != null) Changed(this, e);
 		}
 
+		public ActivationProfile()
+		{
+			_hardware = new MachineProfileEntryCollection();
+		}
+
 		int _tolerance;
 		public int Tolerance
 		{
@@ -237,6 +242,23 @@ namespace ZaltaVex.Licensing.v3
 				{
 					_name = value;
 					OnChanged(new ChangeEventArgs("Name", this));
+				}
+			}
+		}
+
+		string _assignedName;
+		/// <summary>The name the user gave the machine the profile is activated for, or null.</summary>
+		public string AssignedName
+		{
+			get {
+				return _assignedName;
+			}
+			set {
+				AssertNotReadOnly();
+				if (_assignedName != value)
+				{
+					_assignedName = value;
+					OnChanged(new ChangeEventArgs("AssignedName", this));
 				}
 			}
 		}

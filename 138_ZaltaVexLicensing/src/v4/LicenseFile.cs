@@ -20,6 +20,15 @@ namespace ZaltaVex.Licensing.v4
 			}
 		}
 
+		/// <summary>
+		/// Whether the file is where its licences were issued for (Unaltered), was moved (Altered), or was not
+		/// checked (Unknown, which counts as moved).
+		/// </summary>
+		public v3.LocationState LocationState { get; internal set; }
+
+		/// <summary>The theme the file's licences show their forms and web pages in, or null for the default one.</summary>
+		public SuperFormTheme SuperFormTheme { get; set; }
+
 		public SecureLicenseCollection Licenses
 		{
 			get

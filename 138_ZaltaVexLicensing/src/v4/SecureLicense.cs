@@ -25,6 +25,30 @@ namespace ZaltaVex.Licensing.v4
 		/// </summary>
 		public bool IsEditing { get; internal set; }
 
+		/// <summary>
+		/// The serial number the licence was unlocked with, or null. No serial number is accepted by this program
+		/// (SecureLicenseContext.CheckSerialNumber), so none is set.
+		/// </summary>
+		public string SerialNumber { get; internal set; }
+
+		/// <summary>
+		/// Whether the licence's forms offer entering a serial number to unlock it. No serial number is accepted by
+		/// this program (SecureLicenseContext.CheckSerialNumber): false.
+		/// </summary>
+		public bool CanUnlockBySerial
+		{
+			get { return false; }
+		}
+
+		/// <summary>Whether the licence is a trial: one of its limits is a TrialLimit.</summary>
+		public bool IsTrial
+		{
+			get { return Limits.FindLimitByType(typeof(TrialLimit), true) != null; }
+		}
+
+		/// <summary>The address of the licence agreement (EULA) the licence's forms offer, or null for none.</summary>
+		public string EulaAddress { get; set; }
+
 		/// <summary>The licence's signature, as read from (and written to) its XML.</summary>
 		public string Signature { get; set; }
 

@@ -85,6 +85,12 @@ namespace ZaltaVex.Licensing.v4
 			get { return _validationRecords.Count == 0 ? null : _validationRecords[_validationRecords.Count - 1]; }
 		}
 
+		/// <summary>The date and time (UTC) the limits of this validation compare their dates with: this machine's clock.</summary>
+		public DateTime CurrentDateAndTime
+		{
+			get { return DateTime.UtcNow; }
+		}
+
 		/// <summary>Values the limits keep while this validation lasts (what was tried, what was used).</summary>
 		public Hashtable Items
 		{
@@ -95,6 +101,49 @@ namespace ZaltaVex.Licensing.v4
 		public System.Web.HttpContext GetHttpContext()
 		{
 			return System.Web.HttpContext.Current;
+		}
+
+		/// <summary>The page (the handler) of the web request this validation runs in, or null.</summary>
+		public System.Web.UI.Control FindWebControl()
+		{
+			System.Web.HttpContext http = System.Web.HttpContext.Current;
+			return http == null ? null : http.Handler as System.Web.UI.Control;
+		}
+
+		/// <summary>Whether this validation runs in a request to a web service (an .asmx address), which has no page.</summary>
+		public bool IsWebServiceRequest
+		{
+			get
+			{
+				System.Web.HttpContext http = System.Web.HttpContext.Current;
+				return http != null && http.Request.Path.EndsWith(".asmx", StringComparison.OrdinalIgnoreCase);
+			}
+		}
+
+		/// <summary>
+		/// Puts <paramref name="html"/> into <paramref name="page"/> at <paramref name="location"/> (Inline: into the
+		/// page's form, before its controls; Top: before, Bottom: after everything), the page's content first removed
+		/// when <paramref name="replaceContent"/>. False (the error reported) when the page cannot take it.
+		/// </summary>
+		public bool RenderHtml(string html, string id, System.Web.UI.Control page, v3.HtmlLocation location, bool replaceContent)
+		{
+			if (page == null || html == null) return false;
+			try
+			{
+				if (replaceContent) page.Controls.Clear();
+				System.Web.UI.Control target = page;
+				System.Web.UI.Page webPage = page as System.Web.UI.Page;
+				if (location == v3.HtmlLocation.Inline && webPage != null && webPage.Form != null) target = webPage.Form;
+				System.Web.UI.LiteralControl literal = new System.Web.UI.LiteralControl(html);
+				if (location == v3.HtmlLocation.Bottom) target.Controls.Add(literal);
+				else target.Controls.AddAt(0, literal);
+				return true;
+			}
+			catch (System.Web.HttpException ex)
+			{
+				ReportError("E_CouldNotRenderHtml", id, ex, ErrorSeverity.Normal);
+				return false;
+			}
 		}
 
 		/// <summary>
@@ -127,6 +176,43 @@ namespace ZaltaVex.Licensing.v4
 			amount = 0;
 			values = null;
 			return false;
+		}
+
+		/// <summary>
+		/// Checks an activation (unlock) code entered for <paramref name="profile"/> of <paramref name="limit"/>
+		/// against the machine hash <paramref name="hash"/> and gives the time until which it may be used. No
+		/// activation code is accepted by this program: the answer is always false (time MinValue).
+		/// </summary>
+		public bool CheckActivationCode(string code, ActivationLimit limit, ActivationProfile profile, string hash, out DateTime permittedTime)
+		{
+			permittedTime = DateTime.MinValue;
+			return false;
+		}
+
+		/// <summary>
+		/// An activation code the user copied for <paramref name="profile"/>: the first line of the clipboard's text
+		/// that is one word and not the machine code <paramref name="machineCode"/>, or null.
+		/// </summary>
+		public string GetPotentialActivationFromClipboard(ActivationProfile profile, string machineCode)
+		{
+			string text;
+			try
+			{
+				if (!System.Windows.Forms.Clipboard.ContainsText()) return null;
+				text = System.Windows.Forms.Clipboard.GetText();
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+			foreach (string line in text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				string code = line.Trim();
+				if (code.Length == 0 || code.IndexOfAny(new char[] { ' ', '\t' }) >= 0) continue;
+				if (machineCode != null && string.Compare(code, machineCode, true) == 0) continue;
+				return code;
+			}
+			return null;
 		}
 
 		/// <summary>The licence file validation is to be retried with (RetryWith), or null.</summary>
