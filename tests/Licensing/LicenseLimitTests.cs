@@ -65,5 +65,22 @@ namespace OblaLio.Tests.Licensing
             Assert.IsType<NotSupportedException>(thrown.InnerException);
             Assert.Equal(0, (int)secondRanges.GetType().GetProperty("Count").GetValue(secondRanges, null));
         }
+
+        [Fact]
+        public void ALicenceServerLimitRefusesWhenNoServerAnswers()
+        {
+            Type limitType = Library.GetType("ZaltaVex.Licensing.v4.Limit", true);
+            object limit = limitType.GetMethod("CreateLimitFromName").Invoke(null, new object[] { "License Server" });
+            object servers = limit.GetType().GetProperty("Servers").GetValue(limit, null);
+            servers.GetType().GetMethod("Add").Invoke(servers, new object[] { "http://localhost/licensing" });
+            object context = Create("SecureLicenseContext");
+
+            object result = limit.GetType().GetMethod("Validate").Invoke(limit, new[] { context });
+
+            Assert.Equal("LicenseServerLimit", limit.GetType().Name);
+            Assert.Equal("Invalid", result.ToString());
+            // A server that cannot be reached leaves the limit disconnected, not verified.
+            Assert.Equal("Disconnected", limit.GetType().GetProperty("State").GetValue(limit, null));
+        }
     }
 }
