@@ -124,8 +124,17 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// </summary>
         protected override void OnClick()
         {
-            OnToggle();
+            RaiseClickEvents();
             base.OnClick();
+        }
+
+        /// <summary>
+        /// What a click does to the button's state before the click is raised: toggles it (a derived button may
+        /// select instead).
+        /// </summary>
+        protected virtual void RaiseClickEvents()
+        {
+            OnToggle();
         }
 
         /// <summary>

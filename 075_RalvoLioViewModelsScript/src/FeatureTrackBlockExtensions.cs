@@ -63,7 +63,7 @@ namespace RalvoLio.ViewModels.Script
         /// Lazily yields blocks in reverse pre-order until the start of the tree; block must not be
         /// null when includeSelf is false, because the first step dereferences it.
         /// </summary>
-        public static IEnumerable<IFeatureTrackBlockViewModel> GetBackwardFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed, bool onlyVisible = false, bool includeSelf = false)
+        public static IEnumerable<IFeatureTrackBlockViewModel> GetBackwardFlattened(this IFeatureTrackBlockViewModel block, bool ignoreSuppressed = false, bool onlyVisible = false, bool includeSelf = false)
         {
             if (includeSelf) yield return block;
             var previous = block.GetPreviousBlockFlattened(ignoreSuppressed, onlyVisible);

@@ -42,6 +42,22 @@ namespace Melmedex.Toolkit.Wpf.Controls.Geometry
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="RadialWedgeDefinition"/> class, as a
+        /// <see cref="RadialWedge"/> with <see cref="RadialWedge.ItemSpacing"/> and <see cref="RadialWedge.Padding"/> gives it:
+        /// the sweep leaves <paramref name="itemSpacing"/> degrees free (half at each end) and the depth is inset by
+        /// <paramref name="padding"/> at the inner and the outer radius.
+        /// </summary>
+        public RadialWedgeDefinition(Point arcCenter, double startAngle, double sweepAngle, SweepDirection sweepDirection,
+                                     double radius, double depth, RadialWedgeLayoutDirection direction, double itemSpacing, double padding)
+            : this(arcCenter,
+                   startAngle + ((sweepDirection == SweepDirection.Clockwise ? 1.0 : -1.0) * Math.Min(itemSpacing, sweepAngle) / 2.0),
+                   Math.Max(0.0, sweepAngle - itemSpacing), sweepDirection,
+                   Math.Max(0.0, direction == RadialWedgeLayoutDirection.TowardCenter ? radius - padding : radius + padding),
+                   Math.Max(0.0, depth - (2.0 * padding)), direction)
+        {
+        }
+
+        /// <summary>
         /// Gets the centre of the arcs.
         /// </summary>
         public Point ArcCenter { get; }
@@ -122,6 +138,29 @@ namespace Melmedex.Toolkit.Wpf.Controls.Geometry
                 RadiusX = wedge.OuterRadius,
                 RadiusY = wedge.OuterRadius,
             };
+        }
+
+        /// <summary>
+        /// Gets a radial gradient over the depth of <paramref name="wedge"/> in <paramref name="color"/>, its opacity
+        /// running from <paramref name="innerOpacity"/> at the inner radius to <paramref name="outerOpacity"/> at the outer
+        /// radius along the curve t^<paramref name="power"/>, in <paramref name="numberOfStops"/> stops (at least two).
+        /// </summary>
+        public static RadialGradientBrush GetRadialGradient(RadialWedgeDefinition wedge, Color color, double innerOpacity,
+                                                            double outerOpacity, double power, int numberOfStops)
+        {
+            GradientStopCollection stops = new GradientStopCollection();
+            int count = Math.Max(2, numberOfStops);
+            for (int i = 0; i < count; i++)
+            {
+                double t = (double)i / (count - 1);
+                double opacity = innerOpacity + ((outerOpacity - innerOpacity) * Math.Pow(t, power));
+                // The opacity is the stop's alpha (the colour's own alpha is not used), so a transparent colour still
+                // gives a gradient usable as an opacity mask.
+                double alpha = Math.Max(0.0, Math.Min(1.0, opacity));
+                stops.Add(new GradientStop(Color.FromArgb((byte)Math.Round(alpha * 255.0), color.R, color.G, color.B), t));
+            }
+
+            return (RadialGradientBrush)GetRadialGradient(wedge, stops);
         }
 
         /// <summary>

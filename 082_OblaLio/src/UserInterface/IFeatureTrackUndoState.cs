@@ -25,9 +25,9 @@ namespace OblaLio.UserInterface
         /// </summary>
         void PrepareRedo(Action<IList<IFeatureTrackUndoStep>> undo);
         /// <summary>
-        /// When keepUndo is true, the existing undo step is kept instead of being replaced.
+        /// When keepUndo is true (the default), the existing undo step is kept instead of being replaced.
         /// </summary>
-        void UpdateModel(string newModelState, bool keepUndo);
+        void UpdateModel(string newModelState, bool keepUndo = true);
         /// <summary>
         /// With force set, the model state is cleared without the usual checks.
         /// </summary>

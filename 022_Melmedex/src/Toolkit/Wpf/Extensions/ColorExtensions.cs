@@ -122,5 +122,54 @@ namespace Melmedex.Toolkit.Wpf.Extensions
         {
             return System.Math.Max(color.R, System.Math.Max(color.G, color.B)) / 255.0;
         }
+
+        /// <summary>
+        /// Gets a palette of colours for the hues <paramref name="hues"/> (degrees), row by row: <paramref name="variations"/>
+        /// rows of one colour a hue. Row <paramref name="fullColorRow"/> holds each hue at the largest saturation and
+        /// brightness; the rows above it are lighter (saturation falling toward the smallest of
+        /// <paramref name="saturationRange"/>, brightness the largest), the rows below it darker (brightness falling toward
+        /// the smallest of <paramref name="brightnessRange"/>, saturation the largest). Each row away from the full colours
+        /// turns its hue by up to <paramref name="hueShift"/> degrees (lighter rows back, darker rows on), the farthest row
+        /// by all of it.
+        /// </summary>
+        public static System.Collections.Generic.IEnumerable<System.Windows.Media.Color> GeneratePalette(
+            System.Collections.Generic.IEnumerable<double> hues, System.Tuple<double, double> saturationRange,
+            System.Tuple<double, double> brightnessRange, int variations, int fullColorRow, double hueShift)
+        {
+            var hueList = new System.Collections.Generic.List<double>(hues);
+            var colors = new System.Collections.Generic.List<System.Windows.Media.Color>(hueList.Count * System.Math.Max(0, variations));
+            double minSaturation = System.Math.Min(saturationRange.Item1, saturationRange.Item2);
+            double maxSaturation = System.Math.Max(saturationRange.Item1, saturationRange.Item2);
+            double minBrightness = System.Math.Min(brightnessRange.Item1, brightnessRange.Item2);
+            double maxBrightness = System.Math.Max(brightnessRange.Item1, brightnessRange.Item2);
+            int fullRow = System.Math.Max(0, System.Math.Min(variations - 1, fullColorRow));
+            int lighterRows = fullRow;
+            int darkerRows = variations - 1 - fullRow;
+            int farthest = System.Math.Max(1, System.Math.Max(lighterRows, darkerRows));
+
+            for (int row = 0; row < variations; row++)
+            {
+                double saturation = maxSaturation;
+                double brightness = maxBrightness;
+                if (row < fullRow)
+                {
+                    // The first row is the lightest: it takes the smallest saturation.
+                    saturation = minSaturation + ((maxSaturation - minSaturation) * row / lighterRows);
+                }
+                else if (row > fullRow)
+                {
+                    // The last row is the darkest: it takes the smallest brightness.
+                    brightness = maxBrightness - ((maxBrightness - minBrightness) * (row - fullRow) / darkerRows);
+                }
+
+                double shift = hueShift * (row - fullRow) / farthest;
+                foreach (double hue in hueList)
+                {
+                    colors.Add(FromAhsb(255, hue + shift, saturation, brightness));
+                }
+            }
+
+            return colors;
+        }
     }
 }
