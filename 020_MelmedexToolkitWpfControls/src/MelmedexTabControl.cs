@@ -26,7 +26,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
         public static readonly DependencyProperty IsOpenProperty =
             DependencyProperty.Register(nameof(IsOpen), typeof(bool), typeof(MelmedexTabControl),
-                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OnIsOpenChanged));
 
         public static readonly DependencyProperty StayOpenProperty =
             DependencyProperty.Register(nameof(StayOpen), typeof(bool), typeof(MelmedexTabControl), new FrameworkPropertyMetadata(false));
@@ -48,10 +48,96 @@ namespace Melmedex.Toolkit.Wpf.Controls
             DependencyProperty.Register(nameof(IsMouseOverTabItems), typeof(bool), typeof(MelmedexTabControl),
                 new FrameworkPropertyMetadata(false, null, CoerceIsMouseOverTabItems));
 
+        /// <summary>
+        /// Routed command that scrolls the tab items back (toward the first).
+        /// </summary>
+        public static readonly RoutedCommand DecrementScrollOffsetCommand = new RoutedCommand();
+
+        /// <summary>
+        /// Routed command that scrolls the tab items on (toward the last).
+        /// </summary>
+        public static readonly RoutedCommand IncrementScrollOffsetCommand = new RoutedCommand();
+
+        /// <summary>
+        /// Whether a click on the selected tab closes the control (<see cref="IsOpen"/> false).
+        /// </summary>
+        public static readonly DependencyProperty IsClosedOnSelectedTabClickedProperty =
+            DependencyProperty.Register(nameof(IsClosedOnSelectedTabClicked), typeof(bool), typeof(MelmedexTabControl), new FrameworkPropertyMetadata(false));
+
+        /// <summary>
+        /// Whether the tab items take more room than the tab strip has (the template sets it).
+        /// </summary>
+        public static readonly DependencyProperty IsOverflowingProperty =
+            DependencyProperty.Register(nameof(IsOverflowing), typeof(bool), typeof(MelmedexTabControl), new FrameworkPropertyMetadata(false, OnScrollInformationChanged));
+
+        private static readonly DependencyPropertyKey ShowMinimumScrollButtonPropertyKey =
+            DependencyProperty.RegisterReadOnly(nameof(ShowMinimumScrollButton), typeof(bool), typeof(MelmedexTabControl), new FrameworkPropertyMetadata(false));
+
+        /// <summary>
+        /// Identifies the <see cref="ShowMinimumScrollButton"/> property.
+        /// </summary>
+        public static readonly DependencyProperty ShowMinimumScrollButtonProperty = ShowMinimumScrollButtonPropertyKey.DependencyProperty;
+
+        private static readonly DependencyPropertyKey ShowMaximumScrollButtonPropertyKey =
+            DependencyProperty.RegisterReadOnly(nameof(ShowMaximumScrollButton), typeof(bool), typeof(MelmedexTabControl), new FrameworkPropertyMetadata(false));
+
+        /// <summary>
+        /// Identifies the <see cref="ShowMaximumScrollButton"/> property.
+        /// </summary>
+        public static readonly DependencyProperty ShowMaximumScrollButtonProperty = ShowMaximumScrollButtonPropertyKey.DependencyProperty;
+
         static MelmedexTabControl()
         {
             DefaultStyleKeyProperty.OverrideMetadata(typeof(MelmedexTabControl), new FrameworkPropertyMetadata(typeof(MelmedexTabControl)));
         }
+
+        public MelmedexTabControl()
+        {
+            CommandBindings.Add(new CommandBinding(DecrementScrollOffsetCommand, ExecuteDecrementScrollOffsetCommand));
+            CommandBindings.Add(new CommandBinding(IncrementScrollOffsetCommand, ExecuteIncrementScrollOffsetCommand));
+            AddHandler(PreviewMouseDownEvent, new MouseButtonEventHandler(ItemsMouseDown));
+        }
+
+        /// <summary>
+        /// Whether a click on the selected tab closes the control.
+        /// </summary>
+        public bool IsClosedOnSelectedTabClicked
+        {
+            get => (bool)GetValue(IsClosedOnSelectedTabClickedProperty);
+            set => SetValue(IsClosedOnSelectedTabClickedProperty, value);
+        }
+
+        /// <summary>
+        /// Whether the tab items overflow the tab strip.
+        /// </summary>
+        public bool IsOverflowing
+        {
+            get => (bool)GetValue(IsOverflowingProperty);
+            set => SetValue(IsOverflowingProperty, value);
+        }
+
+        /// <summary>
+        /// Whether the button that scrolls back is shown (set by <see cref="UpdateShowScrollButtons"/>).
+        /// </summary>
+        public bool ShowMinimumScrollButton
+        {
+            get => (bool)GetValue(ShowMinimumScrollButtonProperty);
+            protected set => SetValue(ShowMinimumScrollButtonPropertyKey, value);
+        }
+
+        /// <summary>
+        /// Whether the button that scrolls on is shown (set by <see cref="UpdateShowScrollButtons"/>).
+        /// </summary>
+        public bool ShowMaximumScrollButton
+        {
+            get => (bool)GetValue(ShowMaximumScrollButtonProperty);
+            protected set => SetValue(ShowMaximumScrollButtonPropertyKey, value);
+        }
+
+        /// <summary>
+        /// The scroll viewer of the tab items (PART_TabItems_ScrollViewer of the template), if any.
+        /// </summary>
+        protected ScrollViewer TabItemsScrollViewer { get; private set; }
 
         /// <summary>
         /// Whether the selected content is shown.
@@ -110,6 +196,83 @@ namespace Melmedex.Toolkit.Wpf.Controls
             base.OnMouseLeave(e);
             IsMouseOverContent = false;
             IsMouseOverTabItems = false;
+        }
+
+        public override void OnApplyTemplate()
+        {
+            if (TabItemsScrollViewer != null)
+                TabItemsScrollViewer.ScrollChanged -= OnTabItemsScrollChanged;
+            TabItemsScrollViewer = Template?.FindName("PART_TabItems_ScrollViewer", this) as ScrollViewer;
+            if (TabItemsScrollViewer != null)
+                TabItemsScrollViewer.ScrollChanged += OnTabItemsScrollChanged;
+            base.OnApplyTemplate();
+            UpdateShowScrollButtons();
+        }
+
+        /// <summary>
+        /// Scrolls the tab items back by a tenth of what can be scrolled; nothing without a scroll viewer or with
+        /// nothing to scroll.
+        /// </summary>
+        protected virtual void ExecuteDecrementScrollOffsetCommand(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (TabItemsScrollViewer != null && TabItemsScrollViewer.ScrollableWidth > 0)
+                TabItemsScrollViewer.ScrollToHorizontalOffset(TabItemsScrollViewer.HorizontalOffset - (TabItemsScrollViewer.ScrollableWidth / 10.0));
+        }
+
+        /// <summary>
+        /// Scrolls the tab items on by a tenth of what can be scrolled; nothing without a scroll viewer or with
+        /// nothing to scroll.
+        /// </summary>
+        protected virtual void ExecuteIncrementScrollOffsetCommand(object sender, ExecutedRoutedEventArgs e)
+        {
+            if (TabItemsScrollViewer != null && TabItemsScrollViewer.ScrollableWidth > 0)
+                TabItemsScrollViewer.ScrollToHorizontalOffset(TabItemsScrollViewer.HorizontalOffset + (TabItemsScrollViewer.ScrollableWidth / 10.0));
+        }
+
+        /// <summary>
+        /// A mouse press on the control: with <see cref="IsClosedOnSelectedTabClicked"/> set, a press on the selected
+        /// tab closes the control.
+        /// </summary>
+        protected virtual void ItemsMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            if (!IsClosedOnSelectedTabClicked || !IsOpen)
+                return;
+            TabItem tabItem = (e.OriginalSource as DependencyObject)?.FindAncestor<TabItem>();
+            if (tabItem != null && tabItem.IsSelected && ItemsControlFromItemContainer(tabItem) == this)
+                IsOpen = false;
+        }
+
+        /// <summary>
+        /// Called when <see cref="IsOpen"/> changes, with its new value; the tab control itself does nothing more.
+        /// </summary>
+        protected virtual void IsOpenPropertyChanged(bool value)
+        {
+        }
+
+        /// <summary>
+        /// Shows the scroll buttons while the tab items overflow: the back button unless they are scrolled to the
+        /// start, the on button unless they are scrolled to the end (both when there is no scroll viewer).
+        /// </summary>
+        protected virtual void UpdateShowScrollButtons()
+        {
+            ScrollViewer viewer = TabItemsScrollViewer;
+            ShowMinimumScrollButton = IsOverflowing && (viewer == null || viewer.HorizontalOffset > 0);
+            ShowMaximumScrollButton = IsOverflowing && (viewer == null || viewer.HorizontalOffset < viewer.ScrollableWidth);
+        }
+
+        private static void OnIsOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((MelmedexTabControl)d).IsOpenPropertyChanged((bool)e.NewValue);
+        }
+
+        private static void OnScrollInformationChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((MelmedexTabControl)d).UpdateShowScrollButtons();
+        }
+
+        private void OnTabItemsScrollChanged(object sender, ScrollChangedEventArgs e)
+        {
+            UpdateShowScrollButtons();
         }
 
         /// <summary>

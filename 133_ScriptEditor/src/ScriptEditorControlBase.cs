@@ -24,6 +24,8 @@ using Font = System.Drawing.Font;
 using FontStyle = System.Drawing.FontStyle;
 using TextRange = ActiproSoftware.SyntaxEditor.TextRange;
 using SelectionEventArgs = ActiproSoftware.SyntaxEditor.SelectionEventArgs;
+using ScriptEditorMessageType = ScriptEditorContracts.ViewModels.ScriptEditorMessageType;
+using IReplayBlockBase = OblaLio.Scripting_Legacy.IReplayBlockBase_Legacy;
 using ContextMenu = System.Windows.Forms.ContextMenu;
 using MenuItem = System.Windows.Forms.MenuItem;
 using System.Windows.Controls;
