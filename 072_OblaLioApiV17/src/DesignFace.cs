@@ -24,6 +24,11 @@ namespace OblaLio.Api.V17
             get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
         }
 
+        public new IDesignBody Parent
+        {
+            get { return (IDesignBody)base.Parent; }
+        }
+
         internal static INominalFace Unwrap(string argName, IDesignFace wrapper)
         {
             return (INominalFace)DocObjectGeneral.Unwrap(argName, wrapper);

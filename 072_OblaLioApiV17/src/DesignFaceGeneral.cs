@@ -24,6 +24,11 @@ namespace OblaLio.Api.V17
             get { return DesignEdgeGeneral.Wrap(Unwrap("this", this).Edges); }
         }
 
+        public new IDesignBody Parent
+        {
+            get { return (IDesignBody)base.Parent; }
+        }
+
         internal static IDesignFace Wrap(INominalFace subject)
         {
             return (IDesignFace)DocObjectGeneral.Wrap(subject);

@@ -14,5 +14,10 @@ namespace OblaLio.Api.V17
         /// The edges that bound the face.
         /// </summary>
         System.Collections.Generic.ICollection<IDesignEdge> Edges { get; }
+
+        /// <summary>
+        /// The body the face belongs to.
+        /// </summary>
+        new IDesignBody Parent { get; }
     }
 }

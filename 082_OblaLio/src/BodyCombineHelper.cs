@@ -37,10 +37,10 @@ namespace OblaLio.Commands
         /// <summary>
         /// The bodies of the picks, each once, in pick order.
         /// </summary>
-        public static ICollection<INominalBody> GetNominalBodies(ICollection<IEvaluation> evals)
+        public static ICollection<INominalBody> GetNominalBodies(ICollection<IEvaluation> selection)
         {
             var bodies = new Set<INominalBody>();
-            foreach (IEvaluation eval in evals)
+            foreach (IEvaluation eval in selection)
             {
                 INominalBody body = GetNominalBody(eval);
                 if (body != null && !body.IsDeleted)
@@ -54,13 +54,13 @@ namespace OblaLio.Commands
         /// <summary>
         /// The bodies of the picked tools that are neither targets nor tools already used.
         /// </summary>
-        public static Set<INominalBody> GetToolBodies(ICollection<IEvaluation> targets, ICollection<IEvaluation> usedTools, ICollection<IEvaluation> tools)
+        public static Set<INominalBody> GetToolBodies(ICollection<IEvaluation> targets, ICollection<IEvaluation> selectionPoints, ICollection<IEvaluation> selection)
         {
             ICollection<INominalBody> targetBodies = GetNominalBodies(targets);
             var toolBodies = new Set<INominalBody>();
-            foreach (INominalBody body in GetNominalBodies(tools))
+            foreach (INominalBody body in GetNominalBodies(selection))
             {
-                if (!targetBodies.Contains(body) && !usedTools.Contains(body))
+                if (!targetBodies.Contains(body) && !selectionPoints.Contains(body))
                 {
                     toolBodies.Add(body);
                 }

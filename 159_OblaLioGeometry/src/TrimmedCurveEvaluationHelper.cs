@@ -31,7 +31,7 @@ namespace OblaLio.Geometry
 			return list;
 		}
 
-		public static ITrimmedCurveEvaluation GetBestEvaluation(ITrimmedCurve curve, Point3D point)
+		public static ITrimmedCurveEvaluation GetBestEvaluation(this ITrimmedCurve curve, Point3D point)
 		{
 			ITrimmedCurveEvaluationFactory[] array = TrimmedCurveEvaluationHelper.factories;
 			for (int i = 0; i < array.Length; i++)
@@ -46,7 +46,7 @@ namespace OblaLio.Geometry
 			return null;
 		}
 
-		public static ITrimmedCurveEvaluation GetBestEvaluation(ITrimmedCurve curve, ICurveEvaluation param)
+		public static ITrimmedCurveEvaluation GetBestEvaluation(this ITrimmedCurve curve, ICurveEvaluation param)
 		{
 			ITrimmedCurveEvaluationFactory[] array = TrimmedCurveEvaluationHelper.factories;
 			for (int i = 0; i < array.Length; i++)

@@ -189,7 +189,7 @@ namespace OblaLio.UserInterface
 		/// <summary>
 		/// Gets the native evaluation corresponding to the specified evaluation.
 		/// </summary>
-		public static T GetNativeEval<T>(IInteractionContext rootContext, T eval)
+		public static T GetNativeEval<T>(this IInteractionContext rootContext, T eval)
 			where T : class, IEvaluation
 		{
 			T nativeEval;

@@ -797,6 +797,14 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Produces a <see cref="OblaLio.Modeler.SplineCurve"/> containing the specified points, periodic or open, its end tangents determined automatically.
+        /// </summary>
+        public static ISpline InterpolateCubic(IList<Point3D> points, bool isPeriodic)
+        {
+            return InterpolateCubic(points, null, null, isPeriodic);
+        }
+
+        /// <summary>
         /// Produces a <see cref="OblaLio.Modeler.SplineCurve"/> containing the specified points.
         /// </summary>
         /// <param name="pointsIn">The points to be contained in the returned curve.</param>

@@ -8,7 +8,7 @@ namespace OblaLio.Commands
         /// <summary>
         /// A body can be shelled only when it is closed (a solid).
         /// </summary>
-        public static bool CanShell(INominalBody body)
+        public static bool CanShell(this INominalBody body)
         {
             if (!body.Form.Body.IsClosedBody)
                 return false;

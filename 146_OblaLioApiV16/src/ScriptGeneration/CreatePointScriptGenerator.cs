@@ -24,7 +24,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
         {
             // A pre-selection on a curve or edge point takes priority over the initializer's own
             // references. In that case the point position comes straight from the selection.
-            IHostTool hostTool = InteractionWindow.ActiveWindow.ActiveTool;
+            IInteractionTool hostTool = InteractionWindow.ActiveWindow.ActiveTool;
             if (hostTool is IHasCommandInitializerData)
             {
                 // The dynamic access fails at run time if the tool's data has no

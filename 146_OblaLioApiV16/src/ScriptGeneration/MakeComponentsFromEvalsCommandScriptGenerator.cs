@@ -9,6 +9,7 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using ComponentHelper = OblaLio.Api.V16.Scripting.Helpers.ComponentHelper;
     /// <summary>
     /// Generates sceipt for MakeComponentsFromEvalsCommand command on the V17
     /// scripting "helper" class

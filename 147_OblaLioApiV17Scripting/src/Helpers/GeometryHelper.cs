@@ -363,7 +363,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
           point = selFace.Point;
         else
         {
-          Point3D? objectPoint = TransformHelper.GetPointFromObject(selection.GetEvaluations().First(e => !e.IsDeleted));
+          Point3D? objectPoint = PullSelectionCache.GetPointFromObject(selection.GetEvaluations().First(e => !e.IsDeleted));
           if (!objectPoint.HasValue)
             continue;
           else

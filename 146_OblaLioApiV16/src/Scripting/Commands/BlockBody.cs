@@ -7,6 +7,7 @@ using OblaLio.Api.V16.Scripting.Helpers;
 using OblaLio.Collections;
 using OblaLio.Commands.Script;
 using OblaLio.Geometry;
+using LineSegment = OblaLio.Geometry.LineSegment;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 

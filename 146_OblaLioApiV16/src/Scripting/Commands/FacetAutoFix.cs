@@ -6,6 +6,7 @@ using OblaLio.Api.V16.Scripting.Selection;
 using OblaLio.Commands;
 using OblaLio.Commands.AdditiveManufacturing;
 using OblaLio.UserInterface;
+using PartComponentBase = OblaLio.Component;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Selection;
+using Platform = OblaLio.License;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {

@@ -2,6 +2,7 @@ using OblaLio.Api.V16.Geometry;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Collections;
 using OblaLio.Geometry;
+using LineSegment = OblaLio.Geometry.LineSegment;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
 

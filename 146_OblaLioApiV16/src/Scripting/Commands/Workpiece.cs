@@ -15,6 +15,7 @@ using MasterFrame = OblaLio.Api.V16.Geometry.Frame;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using WorkpieceType = OblaLio.Api.V16.Scripting.Commands.CommandOptions.WorkpieceType;
     public class Workpiece
     {
         private readonly ICollection<INominalBody> _nomBodies;

@@ -14,6 +14,9 @@ namespace OblaLio.Scripting.Legacy
         // The flyouts' spelling of a binding whose object was deleted
         BindingFailure = BoundDeleted,
 
+        // The V16 flyout's spelling of the same state
+        Deleted = BoundDeleted,
+
         // We do not have a good bound selection
         Unbound,
 

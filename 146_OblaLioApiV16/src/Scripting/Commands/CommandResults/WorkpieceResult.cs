@@ -5,14 +5,14 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
     {
         public ICollection<IDesignBody> CreatedBodies { get; private set; }
 
-        internal WorkpieceResult(bool success,  ICollection<IDesignBody> subject = null) : base(success)
+        internal WorkpieceResult(bool success,  ICollection<IDesignBody> bodies = null) : base(success)
         {
 
-            // If subject is null, CreatedBodies stays null rather than becoming an empty
+            // If bodies is null, CreatedBodies stays null rather than becoming an empty
             // collection.
-            if (null != subject)
+            if (null != bodies)
             {
-                this.CreatedBodies = subject;
+                this.CreatedBodies = bodies;
             }
 
         }
