@@ -24,7 +24,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             // Both selections come from the pre-script; GenerateScript uses them as they are, so
             // this must run first.
             _selection = ScriptingHelper.GenerateSelection(initializer.Evals);
-            _comp = ScriptingHelper.GenerateSelection(ListHelper.List<IPart>(initializer.TargetComponent));
+            _comp = ScriptingHelper.GenerateSelection(ListHelper.List<OblaLio.IPart>(initializer.TargetComponent));
         }
 
         /// <summary>
