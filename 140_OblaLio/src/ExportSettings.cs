@@ -451,7 +451,10 @@ namespace OblaLio
         MeshToMesh = ConnectedMesh,
         // The options panel's spellings (its connected, graphics-only and solid radio buttons).
         Separated = ConnectedMesh,
-        Graphics = GraphicsOnly
+        Graphics = GraphicsOnly,
+        // The STL import that keeps the facets' sharp edges (the reader's sharpEdges; the loader reads
+        // the facets as it does for GraphicsOnly): the next number.
+        Sharp = 3
     }
 
     public enum ObjResolutionType

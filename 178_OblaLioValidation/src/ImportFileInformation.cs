@@ -128,6 +128,82 @@ namespace OblaLio.Validation
             partInfo.PartStatus = loadStatus;
             FileParts.Add(partInfo);
         }
+
+        /// <summary>
+        /// Writes the validation report of this import (an <see cref="ImportFileValidation"/>) to
+        /// fileName: the times, the file's parts and bodies with their topology counts and the
+        /// messages of the body check run at checkLevel, and the totals. The import fails when a
+        /// part did not load or, if bodies were checked, a body failed its check. With no check
+        /// (ModelerCheckLevel.None) every body counts as valid. Returns false if the file could not
+        /// be written.
+        /// </summary>
+        public bool WriteValidationData(string fileName, ModelerCheckLevel checkLevel, FileTypes fileType)
+        {
+            bool bodiesChecked = checkLevel != ModelerCheckLevel.None;
+            ImportFileValidation fileValidation = new ImportFileValidation();
+            fileValidation.CheckLevel = checkLevel;
+            fileValidation.ImportTime = ImportTime;
+            fileValidation.CheckTime = CheckTime;
+            fileValidation.ImportName = System.IO.Path.GetFileName(importFileName ?? string.Empty);
+            fileValidation.ImportType = fileType.ToString();
+
+            bool allPartsLoaded = true;
+            List<ImportPartValidation> partsValidation = new List<ImportPartValidation>();
+            foreach (ImportPartInformation partInfo in FileParts)
+            {
+                allPartsLoaded &= partInfo.PartStatus;
+                ImportPartValidation partValidation = new ImportPartValidation();
+                partValidation.PartName = partInfo.PartName ?? string.Empty;
+
+                List<ImportBodyValidation> bodiesValidation = new List<ImportBodyValidation>();
+                foreach (ImportBodyInformation bodyInfo in partInfo.PartBodies)
+                {
+                    ImportBodyValidation bodyValidation = new ImportBodyValidation();
+                    bodyValidation.CheckStatus = !bodiesChecked || bodyInfo.CheckStatus;
+                    ISolidBody body = bodyInfo.SolidBody;
+                    if (body != null && !body.IsDeleted)
+                    {
+                        bodyValidation.NumBodyFaces = body.Faces.Count;
+                        bodyValidation.NumBodyEdges = body.Edges.Count;
+                        bodyValidation.BodyIsClosed = body.IsClosedBody;
+                        bodyValidation.BodyIsManifold = body.IsManifold;
+                    }
+                    bodyValidation.CheckMessages = bodyInfo.CheckMessages == null ? new string[0] : bodyInfo.CheckMessages.ToArray();
+                    bodyValidation.NumCheckMessages = bodyValidation.CheckMessages.Length;
+
+                    partValidation.NumPartBodies++;
+                    if (bodyValidation.BodyIsClosed)
+                        partValidation.NumClosedBodies++;
+                    else
+                        partValidation.NumOpenBodies++;
+                    if (!bodyValidation.BodyIsManifold)
+                        partValidation.NumNonManifoldBodies++;
+                    if (!bodyValidation.CheckStatus)
+                        partValidation.NumInvalidBodies++;
+                    partValidation.NumCheckMessages += bodyValidation.NumCheckMessages;
+                    bodiesValidation.Add(bodyValidation);
+                }
+                partValidation.BodiesValidation = bodiesValidation.ToArray();
+
+                fileValidation.NumFileBodies += partValidation.NumPartBodies;
+                fileValidation.NumClosedBodies += partValidation.NumClosedBodies;
+                fileValidation.NumOpenBodies += partValidation.NumOpenBodies;
+                fileValidation.NumNonManifoldBodies += partValidation.NumNonManifoldBodies;
+                fileValidation.NumInvalidBodies += partValidation.NumInvalidBodies;
+                fileValidation.NumCheckMessages += partValidation.NumCheckMessages;
+                partsValidation.Add(partValidation);
+            }
+            fileValidation.NumFileParts = partsValidation.Count;
+            fileValidation.PartsValidation = partsValidation.ToArray();
+
+            fileValidation.ImportStatus = allPartsLoaded && fileValidation.NumInvalidBodies == 0 ? ValidationStatus.Success : ValidationStatus.Failure;
+            if (!allPartsLoaded)
+                fileValidation.FailureMessage = "A part of the file did not load.";
+            else if (fileValidation.NumInvalidBodies > 0)
+                fileValidation.FailureMessage = string.Format("{0} of {1} bodies failed the check.", fileValidation.NumInvalidBodies, fileValidation.NumFileBodies);
+
+            return ImportFileValidation.Serialize(fileName, fileValidation);
+        }
     }
 
     public class ImportBodyValidation

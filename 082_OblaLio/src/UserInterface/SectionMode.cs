@@ -213,6 +213,9 @@ namespace OblaLio.UserInterface
         Volume2d = 1 << 31,
         // The V16 sketch script generators' spelling of the section (2D) mode, in which corners are
         // written on the section plane: Section.
-        SectionView = Section
+        SectionView = Section,
+        // The open command's mode for a new design made from an empty template ("auto open section
+        // plane"): the section mode.
+        Style = Section
   };
 }

@@ -95,7 +95,7 @@ namespace OblaLio.UserInterface
             return presented.CurrentLayer.FillStyle;
         }
 
-        public static ILayer GetLayer(IHasPresentation presented)
+        public static ILayer GetLayer(this IHasPresentation presented)
         {
             Argument.IsNotNull("presented", presented);
             return presented.CurrentLayer;

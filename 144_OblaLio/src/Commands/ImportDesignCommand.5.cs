@@ -342,7 +342,7 @@ namespace OblaLio.Commands
                 IDictionary<string, IList<UdaData>> userDefinedAttributes = new Dictionary<string, IList<UdaData>>();
 
                 // Scoped to the imported part's document, so the work below targets that document.
-                using (new TargetGuard((int)document2.RuntimeKey))
+                using (new UndoManager.TargetGuard((int)document2.RuntimeKey))
                 {
                     IPresentation presentation = Presentation.GetPresentation((IEvaluation)this.importedPart);
                     // This dictionary is freshly created and empty, so this block does nothing

@@ -101,7 +101,7 @@ namespace OblaLio.Commands
     /// </summary>
     /// <param name="bodyName">The part name of the component</param>
     /// <returns>The name of the last node</returns>
-    internal static string GetLastNodeName(string bodyName)
+    internal static string GetLastNodeName(this string bodyName)
     {
       var delimiter = '|';
       // Without a delimiter the whole name is returned. A trailing delimiter returns an empty
@@ -128,7 +128,7 @@ namespace OblaLio.Commands
       return bodyAlias;
     }
 
-    internal static string GetCatiaV5NameWithPath(string bodyName)
+    internal static string GetCatiaV5NameWithPath(this string bodyName)
     {
       // Drops everything up to the first delimiter and turns the rest into a path. For example,
       // "a|b|c" becomes "b/c".

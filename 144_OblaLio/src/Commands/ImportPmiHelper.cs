@@ -167,7 +167,7 @@ namespace OblaLio.Commands
                             }
                             // Whitespace-only names are not written back.
                             if (!string.IsNullOrWhiteSpace(validName))
-                                curve.SetName(validName, false, true);
+                                CaptionHelper.SetName(curve, validName, false, true);
                         }
                     }
                 }

@@ -33,7 +33,7 @@ namespace OblaLio.Commands
         IDesignContext context;
         IEvaluation selection;
         ImportFilePersistenceData melmedexIdToObjectId;
-        readonly SaveLoadOptions options;
+        readonly OblaLio.SessionCore.SaveLoadOptions options;
 
 		public InsertFromFileCommand(IInteractionWindow window, string fileName, IPart targetPart, bool journal,
 									 bool strictImport, bool enableSelection, ImportFilePersistenceData melmedexIdToObjectId = null)
@@ -259,7 +259,7 @@ namespace OblaLio.Commands
 
 				CreateDefaultDrawingViewsCommand.CreateViewsIfNecessary(this.Window);
 
-				IDesignContext ctx = this.Window.RootContext.GetContext<IDesignContext>(targetPart);
+				IDesignContext ctx = NativeContextHelper.GetContext<IDesignContext>(this.Window.RootContext, targetPart);
 				if (ctx != null && this.enableSelection)
 				{
 					// The selection is set under the same traversal lock used when reading

@@ -726,7 +726,7 @@ namespace OblaLio.Commands
                 startBlock.Block.__TrySetScript(scripter.Script, true, true, featureTrackManager.Context);
                 System.Diagnostics.Debug.WriteLine($"OPENDOCUMENTTRACE: {nameof(ICommand.Finally)} current script written===\n"+scripter.Script+ "\n===");
                 startBlock.ShowOptions = showFTReplayWindow;
-                startBlock.OnRunComplete(new EmptyFeatureTrackUndoStep(), new EmptyFeatureTrackUndoStep());
+                startBlock.OnRunComplete(new EmptyFeatureTrackUndoStep(), new EmptyFeatureTrackUndoStep(), true);
             }
         }
 

@@ -100,6 +100,43 @@ namespace OblaLio.Commands
             return (previousCommand is OpenDocumentCommand);
         }
 
+        /// <summary>
+        /// Gives each text read in the older format, which kept a type for each of its evaluations,
+        /// the one type its definition holds now: the type kept for the definition's own evaluation
+        /// (the definition's id) or, when none was kept for it, the first type kept. The documents
+        /// changed are noted so that Finally clears their modified flag.
+        /// </summary>
+        private void ProcessOldFormat()
+        {
+            if (typeList == null)
+            {
+                return;
+            }
+
+            foreach (var pair in typeList)
+            {
+                ISheetMetalTextDef def = pair.First;
+                Dictionary<ObjectId, SheetMetalTextType> types = pair.Second;
+                if (def == null || def.IsDeleted || types == null || types.Count == 0)
+                {
+                    continue;
+                }
+
+                SheetMetalTextType type;
+                if (!types.TryGetValue(def.Id, out type))
+                {
+                    foreach (SheetMetalTextType keptType in types.Values)
+                    {
+                        type = keptType;
+                        break;
+                    }
+                }
+
+                def.Type = type;
+                documents.Add(def.Document);
+            }
+        }
+
         #region event handlers
         /// <summary>
         /// Runs on the background-loading thread's event; finds older-format text features and

@@ -257,14 +257,14 @@ namespace OblaLio.Commands
                                 // ExportViewIndependent then reads those entries together with
                                 // tempPath. When this method returns false, the export stops
                                 // before anything is written to FilePath.
-                                if (!ExportHelper.SaveMeshFilePerFacetedBody(window, tempPath, this.FilePath, rootPart, ref infos))
+                                if (!ExportHelper.SaveMeshFilePerFacetedBody(window, tempPath, this.FilePath, rootPart, out infos))
                                 {
                                     throw CommandException.Create(String.Format(Core.Design.Properties.Resources.FailedToExportException, this.FilePath));
                                 }
                             }
                         }
 
-                        var skippedNominals = new List<INominalBody>();
+                        IList<INominalBody> skippedNominals = new List<INominalBody>();
                         success = ExportHelper.ExportViewIndependent(this.FilePath, entry, rootPart, true, defaultLayer, currentLayer, ref skippedNominals, infos, tempPath);
 
                         if (!success)
@@ -298,7 +298,7 @@ namespace OblaLio.Commands
             // writer.
             IList<Pair<Point3D, string>> sheetMetalMarkers = EmptyList<Pair<Point3D, string>>.Default;
             IList<TranUtil.DatumTargetDWG> datumTargets = EmptyList<TranUtil.DatumTargetDWG>.Default;
-            IPart masterRootPart = designContext == null ? null : designContext.RootPart.Master;
+            IPart masterRootPart = designContext == null ? null : designContext.RootPart.Master();
 
             if (masterRootPart != null)
             {
@@ -1472,7 +1472,7 @@ namespace OblaLio.Commands
             IPart checkPart;
             if (designContext != null)
             {
-                checkPart = designContext.RootPart.Master;
+                checkPart = designContext.RootPart.Master();
             }
             else
             {
@@ -1532,7 +1532,7 @@ namespace OblaLio.Commands
             }
             // Root parts, unfolded sheet metal (unless it is saved as a new version) and redline
             // parts are never separated.
-            partToSeparate = context.RootPart.Master;
+            partToSeparate = context.RootPart.Master();
             if (Part.IsRootPart(partToSeparate))
             {
                 return TryGetHelper.Failed<IPart>(out partToSeparate);
@@ -1550,7 +1550,7 @@ namespace OblaLio.Commands
             foreach (IModelSpaceDesignContext otherContext in contexts)
             {
                 //can't be the flipped icon state or for the top level.
-                if (partToSeparate != otherContext.RootPart.Master)
+                if (partToSeparate != otherContext.RootPart.Master())
                 {
                     return TryGetHelper.Failed<IPart>(out partToSeparate);
                 }

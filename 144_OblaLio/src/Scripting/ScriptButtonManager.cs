@@ -10,6 +10,7 @@ namespace OblaLio.Scripting
 	using Melmedex.Toolkit.Wpf.Images;
 	using Melmedex.Toolkit.Wpf.Styles;
 	using Melmedex.Toolkit.Wpf.Styles.Themes;
+	using ResourceKeys = Melmedex.Toolkit.Wpf.Styles.ResourceKeys;
 	using InterpreterContracts.Results;
 	using Ionic.Zip;
 	using Journal;

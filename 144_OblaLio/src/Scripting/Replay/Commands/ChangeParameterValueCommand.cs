@@ -3,7 +3,6 @@ using RalvoLio.ViewModels;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
-using Core = OblaLio.Scripting.FeatureTracking.Core;
 using OblaLio.ViewModels.Script;
 
 namespace OblaLio.Scripting.Replay.Commands
