@@ -18,5 +18,14 @@ namespace OblaLio.Modeler
     {
       return body.PointDistance(pts, numPts, out distances, out outPts, null, null);
     }
+
+    /// <summary>
+    /// Thicken with only the ignore-merges option set (ThickenOptions.IgnoreMerges), without
+    /// progress tracking, status or error info.
+    /// </summary>
+    public static bool Thicken(this IBodyWithFacesInternal body, double distance, bool ignoreMerges)
+    {
+      return body.Thicken(distance, new ThickenOptions { IgnoreMerges = ignoreMerges });
+    }
   }
 }

@@ -5,5 +5,10 @@ namespace OblaLio.Modeler
     /// </summary>
     public class ThickenOptions
     {
+        /// <summary>
+        /// Whether the thicken leaves mergeable topology as it is instead of merging it (the turn
+        /// profile tool thickens its flat sheets so).
+        /// </summary>
+        public bool IgnoreMerges { get; set; }
     }
 }
