@@ -23,7 +23,14 @@ namespace ApolloAdapter
     }
 
     public enum DisplayColorMode { Default, Results, Parts, Density, Surfaces }
-    public enum DisplayMode { Surface, IsoSurface, Composite, CompositeSurface, IsoSurfSurf, Mip, SphereCut, PlaneCut, InverseSurf, Compare, Morph, None, PlaneOnly, Minip, DensityDifference }
+    public enum DisplayMode
+    {
+        Surface, IsoSurface, Composite, CompositeSurface, IsoSurfSurf, Mip, SphereCut, PlaneCut, InverseSurf, Compare, Morph, None, PlaneOnly, Minip, DensityDifference,
+        // The special results module's spellings: nothing shown (its hidden state), the slice plane alone, the isosurface.
+        Hide = None,
+        SlicePlaneOnly = PlaneOnly,
+        Isosurface = IsoSurface
+    }
     /// <summary>
     /// Operator applied to a result field before it is reduced to a value.
     /// </summary>

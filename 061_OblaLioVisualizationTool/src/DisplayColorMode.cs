@@ -14,6 +14,15 @@ namespace OblaLio.VisualizationTool {
         /// leaving the deviation view) and the result display's colour map.
         /// </summary>
         ResultColor = Results,
-        Web = Results
+        Web = Results,
+
+        /// <summary>
+        /// The special results display's spellings: one plain colour (no colour map, as for an
+        /// isosurface) and the result colour map.
+        /// </summary>
+        Constant = Default,
+        Spectrum = Results,
+        // The legend's showing of the result colouring.
+        Coloring = Results
     }
 }

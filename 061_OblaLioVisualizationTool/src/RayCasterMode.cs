@@ -13,5 +13,15 @@ namespace OblaLio.VisualizationTool {
         ApolloOnly = Uniform,
         CPU = Uniform,
         Hybrid = UniformFacetedHybrid,
+
+        /// <summary>
+        /// The special results module's isosurface ray casting, in rising quality, alone and with
+        /// the composite; new values after the hybrid.
+        /// </summary>
+        Isosurface = 2,
+        IsosurfaceBetter = 3,
+        IsosurfaceBest = 4,
+        IsosurfaceCompositeBetter = 5,
+        IsosurfaceCompositeBest = 6,
     }
 }

@@ -73,12 +73,34 @@ internal class SCEdge
     }
 }
 
-internal class Vertex
+/// <summary>
+/// A point the writer has numbered (as SCEdge numbers edges); named apart from the glue's own Vertex.
+/// </summary>
+internal class SCVertex
 {
     private double x;
     private double y;
     private double z;
     private int index;
+
+    public SCVertex(ON_3dPoint point, int inIndex)
+    {
+        x = point.x;
+        y = point.y;
+        z = point.z;
+        index = inIndex;
+    }
+
+    /// <summary>
+    /// True when the point lies within the tolerance of this one (distance between them).
+    /// </summary>
+    public bool MatchVertex(ON_3dPoint point, double tolerance)
+    {
+        double dx = point.x - x;
+        double dy = point.y - y;
+        double dz = point.z - z;
+        return dx * dx + dy * dy + dz * dz <= tolerance * tolerance;
+    }
 
     public int Index() { return index; }
 }

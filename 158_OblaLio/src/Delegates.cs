@@ -142,6 +142,10 @@ namespace OblaLio.Collections
 		/// </summary>
 		Automatic = Absolute,
 		/// <summary>
+		/// Named by the Rhino translator's vertex table: compaction only on an explicit Compact() (as None).
+		/// </summary>
+		Explicit = None,
+		/// <summary>
 		/// Named by the cross-section intersection table; no rule of its own: compaction only on Compact() or Purge.
 		/// </summary>
 		Instance = FromGets + 1,

@@ -87,10 +87,10 @@ namespace OblaLio.SpecialResultsFoundation
 
             // A multiphysics simulation is compatible if any one of its member types accepts the
             // condition; a single-physics one must match directly.
-            MultiPhysics solutionMultiPhysics = MultiPhysics.GetMultiPhysics(wrapper.SolutionType);
+            MultiPhysics solutionMultiPhysics = MultiPhysics.GetMultiPhysics((SrSolutionType)wrapper.SolutionType);
             if (solutionMultiPhysics != null)
             {
-                if (solutionMultiPhysics.SolutionTypes.Any(sltType => compatibleSolutionTypes.Contains(sltType)))
+                if (solutionMultiPhysics.SolutionTypes.Any(sltType => compatibleSolutionTypes.Contains((SolutionType)sltType)))
                 {
                    isCompatible = true;
                 }

@@ -1,11 +1,7 @@
 using ApolloAdapter;
 using ApolloEngineManaged;
 using ApolloSolutionDefinitionManaged;
-using Apollo.SolutionDefinition;
-using Apollo.SolutionDefinition.Solution.Results;
-using OblaLio.Api.V241;
 using System.Collections.Generic;
-using ApolloAdapter.StandardHandlers;
 using System.Numerics;
 using System.Drawing;
 using ApolloGraphics = ApolloAdapter.ApolloGraphics;

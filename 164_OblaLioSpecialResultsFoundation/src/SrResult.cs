@@ -7,10 +7,15 @@ using OblaLio.VisualizationTool;
 using OblaLio.UserInterface;
 using OblaLio.SessionCore;
 using UI = OblaLio.UserInterface;
-using OblaLio.UserModel;
 
 namespace OblaLio.SpecialResultsFoundation
 {
+    // The graphics' display mode (OblaLio.DisplayMode is another); the interface's colour, ray caster and component types.
+    using DisplayMode = ApolloAdapter.DisplayMode;
+    using DisplayColorMode = OblaLio.VisualizationTool.DisplayColorMode;
+    using RayCasterMode = OblaLio.VisualizationTool.RayCasterMode;
+    using ScComponentType = OblaLio.VisualizationTool.ScComponentType;
+
     /// <summary>
     /// Singleton that maps result display settings onto the shared graphics display mode. The Hide
     /// mode doubles as the visibility flag.
@@ -187,8 +192,8 @@ namespace OblaLio.SpecialResultsFoundation
 
         public DisplayColorMode ColorMode
         {
-            get { return Graphics.ColorMode; }
-            set { Graphics.ColorMode = value; }
+            get { return (DisplayColorMode)Graphics.ColorMode; }
+            set { Graphics.ColorMode = (ApolloAdapter.DisplayColorMode)value; }
         }
 
         public void SetSlicePlaneDisplay()
@@ -204,8 +209,9 @@ namespace OblaLio.SpecialResultsFoundation
 
         public ScComponentType Component
         {
-            get { return (ScComponentType)Graphics.DisplayComponent; }
-            set { Graphics.DisplayComponent = (ComponentType)value; }
+            // The graphics count X, Y, Z from 0 and SUM after them; the interface's SUM comes first.
+            get { return Graphics.DisplayComponent == ComponentType.SUM ? ScComponentType.SUM : (ScComponentType)((int)Graphics.DisplayComponent + 1); }
+            set { Graphics.DisplayComponent = value == ScComponentType.SUM ? ComponentType.SUM : (ComponentType)((int)value - 1); }
         }
 
         public bool ShowMaxMin 
@@ -279,7 +285,7 @@ namespace OblaLio.SpecialResultsFoundation
 
         public RayCasterMode RayCasterMode
         {
-            get { return Graphics.RayCasterMode; }
+            get { return (RayCasterMode)Graphics.RayCasterMode; }
             set 
             {
                 switch ( value )
@@ -294,7 +300,7 @@ namespace OblaLio.SpecialResultsFoundation
                         break;
                 }
 
-                Graphics.RayCasterMode = value; 
+                Graphics.RayCasterMode = (ApolloAdapter.RayCasterMode)value; 
 
                 // Don't show legend for isosurface
                 if (value == RayCasterMode.Isosurface || value == RayCasterMode.IsosurfaceBest)

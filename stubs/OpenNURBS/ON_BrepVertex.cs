@@ -5,4 +5,8 @@ using System.Runtime.CompilerServices;
 [NativeCppClass]
 internal struct ON_BrepVertex
 {
+    // The vertex's location and tolerance (openNURBS's ON_BrepVertex::point and m_tolerance), read by 117's
+    // RhinoVertex.
+    public ON_3dPoint point;
+    public double m_tolerance;
 }

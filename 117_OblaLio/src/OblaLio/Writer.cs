@@ -56,9 +56,9 @@ namespace OblaLio
             edgeList.Add(new SCEdge(curve, edgeIndex));
         }
 
-        public void AddVertToList(IList<Vertex> vertexList, ON_3dPoint point, int index)
+        public void AddVertToList(IList<SCVertex> vertexList, ON_3dPoint point, int index)
         {
-            vertexList.Add(new Vertex(point, index));
+            vertexList.Add(new SCVertex(point, index));
         }
 
         public int EdgeIndex(IList<SCEdge> edgeList, IEdge curve)
@@ -110,7 +110,7 @@ namespace OblaLio
             return path.Substring(0, last);
         }
 
-        public int VertexIndex(IList<Vertex> vertexList, ON_3dPoint point, double tolerance)
+        public int VertexIndex(IList<SCVertex> vertexList, ON_3dPoint point, double tolerance)
         {
             // The first vertex within tolerance wins. It returns -1 when no vertex matches.
             for (int i = 0; i < vertexList.Count; ++i)

@@ -21,6 +21,79 @@ namespace OblaLio.Api.V18.Unsupported.Live
             set { ApplicationHelper.Instance.SrResultsShowMaxMin = value; }
         }
 
+        public bool ShowCutPlane
+        {
+            get { return ApplicationHelper.Instance.SrCutPlaneOn; }
+            set { ApplicationHelper.Instance.SrCutPlaneOn = value; }
+        }
+
+        public bool ShowStreamlines
+        {
+            get { return ApplicationHelper.Instance.SrStreamlinesOn; }
+            set { ApplicationHelper.Instance.SrStreamlinesOn = value; }
+        }
+
+        public bool ShowParticles
+        {
+            get { return ApplicationHelper.Instance.SrParticlesOn; }
+            set { ApplicationHelper.Instance.SrParticlesOn = value; }
+        }
+
+        public bool ShowDeformation
+        {
+            get { return ApplicationHelper.Instance.SrDeformationOn; }
+            set { ApplicationHelper.Instance.SrDeformationOn = value; }
+        }
+
+        /// <summary>
+        /// The public range is 0..256 (as V19's): the application stores the fraction, so 64 is
+        /// stored as 0.25.
+        /// </summary>
+        public double CompositeBandwidth
+        {
+            get { return ApplicationHelper.Instance.SrCompositeBandwidth * 256.0; }
+            set
+            {
+                if (value < 0.0 || value > 256.0)
+                    throw new System.InvalidOperationException("Bandwidth should be between 0 and 256.");
+                ApplicationHelper.Instance.SrCompositeBandwidth = value / 256.0;
+            }
+        }
+
+        /// <summary>
+        /// Set only in a composite display mode, then range-checked as the bandwidth.
+        /// </summary>
+        public double CompositeCenter
+        {
+            get { return ApplicationHelper.Instance.SrCompositeCenter * 256.0; }
+            set
+            {
+                var displayMode = (OblaLio.SpecialResultsFoundation.Commands.ScDisplayMode)ApplicationHelper.Instance.CurrentSrDisplayMode;
+                if (displayMode != OblaLio.SpecialResultsFoundation.Commands.ScDisplayMode.DualComposite && displayMode != OblaLio.SpecialResultsFoundation.Commands.ScDisplayMode.QuadComposite)
+                    throw new System.InvalidOperationException("Rendering method should be Composite.");
+                if (value < 0.0 || value > 256.0)
+                    throw new System.InvalidOperationException("Center should be between 0 and 256.");
+                ApplicationHelper.Instance.SrCompositeCenter = value / 256.0;
+            }
+        }
+
+        /// <summary>
+        /// Set only in an isosurface display mode, then range-checked as the bandwidth.
+        /// </summary>
+        public double IsoSurfaceValue
+        {
+            get { return ApplicationHelper.Instance.SrIsoSurfaceValue * 256.0; }
+            set
+            {
+                var displayMode = (OblaLio.SpecialResultsFoundation.Commands.ScDisplayMode)ApplicationHelper.Instance.CurrentSrDisplayMode;
+                if (displayMode != OblaLio.SpecialResultsFoundation.Commands.ScDisplayMode.MaxIntensityProjection && displayMode != OblaLio.SpecialResultsFoundation.Commands.ScDisplayMode.DualIso)
+                    throw new System.InvalidOperationException("Rendering method should be Iso-Surface.");
+                if (value < 0.0 || value > 256.0)
+                    throw new System.InvalidOperationException("IsoSurface Value should be between 0 and 256.");
+                ApplicationHelper.Instance.SrIsoSurfaceValue = value / 256.0;
+            }
+        }
+
         public void SetCurrentResult(ResultType resultType)
         {
             OblaLio.Commands.ICommand command = OblaLio.SpecialResultsFoundation.Commands.ShowResultType.Create(ResultTypeHelper.ToInternal(resultType));
