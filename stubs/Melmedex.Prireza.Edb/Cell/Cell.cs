@@ -1,0 +1,90 @@
+// Stand-in for the electronics layout database library's Cell: a named cell of a database, with its layout. No
+// native engine stands behind it, so its native handle is none.
+using System;
+using System.Linq;
+
+namespace Melmedex.Prireza.Edb.Cell
+{
+    public class Cell
+    {
+        private static readonly Cell NullCell = new Cell(null, CellType.CircuitCell, "");
+
+        private readonly Database database;
+        private string name;
+        private Layout layout;
+
+        private Cell(Database database, CellType type, string name)
+        {
+            this.database = database;
+            Type = type;
+            this.name = name;
+        }
+
+        internal CellType Type { get; }
+
+        /// <summary>
+        /// The native engine's handle of the cell: no engine stands behind this stand-in, so none.
+        /// </summary>
+        public IntPtr EDBHandle => IntPtr.Zero;
+
+        /// <summary>
+        /// A new cell of the database with an empty layout; a null cell when the database is null or already holds a
+        /// cell of that type and name.
+        /// </summary>
+        public static Cell Create(Database db, CellType type, string name)
+        {
+            if (db == null || db.IsNull() || !FindByName(db, type, name).IsNull())
+            {
+                return NullCell;
+            }
+            var cell = new Cell(db, type, name);
+            cell.layout = new Layout(cell);
+            db.Cells.Add(cell);
+            return cell;
+        }
+
+        public static Cell FindByName(Database db, CellType type, string name)
+        {
+            if (db == null || db.IsNull())
+            {
+                return NullCell;
+            }
+            return db.Cells.FirstOrDefault(c => c.Type == type && c.name == name) ?? NullCell;
+        }
+
+        public bool IsNull()
+        {
+            return database == null;
+        }
+
+        public string GetName()
+        {
+            return name;
+        }
+
+        public bool SetName(string newName)
+        {
+            if (IsNull() || !FindByName(database, Type, newName).IsNull())
+            {
+                return false;
+            }
+            name = newName;
+            return true;
+        }
+
+        public Database GetDatabase()
+        {
+            return database;
+        }
+
+        public Layout GetLayout()
+        {
+            return layout;
+        }
+
+        public bool Delete()
+        {
+            return !IsNull() && database.Cells.Remove(this);
+        }
+    }
+}

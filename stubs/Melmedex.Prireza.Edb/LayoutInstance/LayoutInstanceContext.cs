@@ -1,0 +1,35 @@
+// Stand-in for the electronics layout database library's LayoutInstanceContext: the context a layout object is
+// placed in. Cell instances are not placed by this stand-in, so every object is in the layout's top context.
+using System;
+using Melmedex.Prireza.Edb.Geometry;
+
+namespace Melmedex.Prireza.Edb.LayoutInstance
+{
+    public class LayoutInstanceContext
+    {
+        private readonly LayoutInstance owner;
+
+        internal LayoutInstanceContext(LayoutInstance owner)
+        {
+            this.owner = owner;
+        }
+
+        public bool IsTopOrBlackBox()
+        {
+            return true;
+        }
+
+        public LayoutInstanceContext GetTopOrBlackBox()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// The box of everything placed in the context; null when nothing has a geometry.
+        /// </summary>
+        public Tuple<PointData, PointData> GetBBox(bool exact)
+        {
+            return PolygonData.GetBBoxOfBoxes(owner.AllBoxes());
+        }
+    }
+}
