@@ -9,6 +9,7 @@ using Melmedex.Prireza.Edb.Cell.Primitive;
 using Melmedex.Prireza.Edb.Utility;
 using Melmedex.Prireza.Edb.Geometry;
 using System.IO;
+using Path = System.IO.Path;
 using Melmedex.Prireza.SimSetupData.Data;
 
 namespace Melmedex.Prireza.EdbBuilderUtils

@@ -2,6 +2,7 @@
 // native engine stands behind it, so its native handle is none.
 using System;
 using System.Linq;
+using Melmedex.Prireza.Edb.Utility;
 
 namespace Melmedex.Prireza.Edb.Cell
 {
@@ -80,6 +81,18 @@ namespace Melmedex.Prireza.Edb.Cell
         public Layout GetLayout()
         {
             return layout;
+        }
+
+        internal HFSSExtentInfo ExtentInfo { get; private set; }
+
+        public bool SetHFSSExtentInfo(HFSSExtentInfo info)
+        {
+            if (IsNull() || info == null)
+            {
+                return false;
+            }
+            ExtentInfo = info;
+            return true;
         }
 
         public bool Delete()

@@ -23,6 +23,11 @@ namespace Melmedex.Prireza.Edb.LayoutInstance
             this.nets = nets;
         }
 
+        public bool IsNull()
+        {
+            return obj == null || obj.IsNull();
+        }
+
         public LayoutObj GetLayoutObj()
         {
             return obj;

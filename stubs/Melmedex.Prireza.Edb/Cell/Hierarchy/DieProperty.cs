@@ -38,6 +38,11 @@ namespace Melmedex.Prireza.Edb.Cell.Hierarchy
             return true;
         }
 
+        public new DieType GetType()
+        {
+            return type;
+        }
+
         public bool SetType(DieType newType)
         {
             type = newType;

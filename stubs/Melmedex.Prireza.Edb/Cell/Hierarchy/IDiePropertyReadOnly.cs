@@ -11,6 +11,11 @@ namespace Melmedex.Prireza.Edb.Cell.Hierarchy
 
         DieOrientation GetOrientation();
 
+        /// <summary>
+        /// How the die is attached (the callers call it GetType).
+        /// </summary>
+        new DieType GetType();
+
         Value GetHeightValue();
 
         DieProperty Clone();
