@@ -1,6 +1,7 @@
 // Stand-in for the electronics layout database library's Cell: a named cell of a database, with its layout. No
 // native engine stands behind it, so its native handle is none.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Prireza.Edb.Utility;
 
@@ -92,6 +93,46 @@ namespace Melmedex.Prireza.Edb.Cell
                 return false;
             }
             ExtentInfo = info;
+            return true;
+        }
+
+        // The names of the cell's simulation setups (HFSS and SIwave share the names).
+        private readonly List<string> setupNames = new List<string>();
+
+        internal List<HFSSSimulationSetup> HfssSetups { get; } = new List<HFSSSimulationSetup>();
+
+        internal List<SIWaveSimulationSetup> SIwaveSetups { get; } = new List<SIWaveSimulationSetup>();
+
+        /// <summary>
+        /// Adds the setup to the cell; false for a null cell or a name the cell's setups already have.
+        /// </summary>
+        public bool AddSimulationSetup(HFSSSimulationSetup setup)
+        {
+            if (!TakeSetupName(setup?.Info.Name))
+            {
+                return false;
+            }
+            HfssSetups.Add(setup);
+            return true;
+        }
+
+        public bool AddSimulationSetup(SIWaveSimulationSetup setup)
+        {
+            if (!TakeSetupName(setup?.Info.Name))
+            {
+                return false;
+            }
+            SIwaveSetups.Add(setup);
+            return true;
+        }
+
+        private bool TakeSetupName(string setupName)
+        {
+            if (IsNull() || setupName == null || setupNames.Contains(setupName))
+            {
+                return false;
+            }
+            setupNames.Add(setupName);
             return true;
         }
 
