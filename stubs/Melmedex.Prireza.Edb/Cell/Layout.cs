@@ -22,6 +22,8 @@ namespace Melmedex.Prireza.Edb.Cell
 
         internal List<Net> NetList { get; } = new List<Net>();
 
+        internal List<NetClass> NetClasses { get; } = new List<NetClass>();
+
         public IEnumerable<Net> Nets => NetList.ToList();
 
         public IEnumerable<Group> Groups => Objects.OfType<Group>().ToList();
