@@ -18,6 +18,7 @@ using OblaLio.Api.V23.Extensibility;
 using OblaLio.Api.V23.Geometry;
 
 using Point = OblaLio.Api.V23.Geometry.Point;
+using Application = OblaLio.Api.V23.Application;
 
 namespace SyreNor
 {

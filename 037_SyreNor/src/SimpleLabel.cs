@@ -19,6 +19,21 @@ namespace SyreNor
             Prefix = string.Empty;
         }
 
+        public SimpleLabel(IDocObject docObject)
+            : this(docObject, 0)
+        {
+        }
+
+        public SimpleLabel(Topology topology)
+            : this(topology, 0)
+        {
+        }
+
+        public SimpleLabel(IDocObject docObject, string prefix)
+            : this(docObject, prefix, 0)
+        {
+        }
+
         public SimpleLabel(IDocObject docObject, string prefix, int index)
         {
             DocObjectOrProcessingBodyOrTopology = docObject;

@@ -57,6 +57,40 @@ namespace OblaLio.Api.V23 {
       }
     }
 
+    /// <summary>
+    /// The part whose profile is swept along the path; null when the beam has none.
+    /// </summary>
+    public Part SectionSource {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          var source = Subject.SectionSource;
+          return source == null ? null : Part.Wrap(source);
+        });
+      }
+    }
+
+    /// <summary>
+    /// Where the section is attached to the path; the members have the same numbers as the program's own.
+    /// </summary>
+    public SectionAnchor SectionAnchor {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return (SectionAnchor)(int)Subject.SectionAnchor;
+        });
+      }
+    }
+
+    /// <summary>
+    /// The point of the section put on the path when the anchor is a location.
+    /// </summary>
+    public PointUV AnchorLocation {
+      get {
+        return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          return PointUV.Wrap(Subject.AnchorLocation);
+        });
+      }
+    }
+
     public new Part Parent {
       get { return (Part)base.Parent; }
     }

@@ -646,6 +646,10 @@ public enum SectionAnchor : int
     Centroid = 0,
     ShearCenter = 1,
     Location = 2,
+    // The add-ins' spellings of the same anchors.
+    Center = Centroid,
+    CustomPoint = Location,
+    Coordinate = Location,
 }
 
 /// <summary>

@@ -22,6 +22,7 @@ namespace SyreNor.BRep
     using OblaLio.Api.V23.Modeler;
     using OblaLio.Api.V23.Unsupported.Internal;
     using OblaLio.Collections;
+    using IDesignEdge = OblaLio.Api.V23.IDesignEdge;
 
     internal partial class BRepCreator 
     {
@@ -1498,6 +1499,49 @@ namespace SyreNor.BRep
             return xAlign && yAlign && zAlign;
         }
         
+        /// <summary>
+        /// Creates the edge cell and its curve, by the kind of the edge's geometry, as ProcessFace
+        /// does for faces. The edge's facets are set when the source tessellation holds them.
+        /// </summary>
+        private IABrTopoCell ProcessEdge(Edge edge, TessellationData tessellationData)
+        {
+            uint topoId = _newBrepCreator.CreateEdge();
+            if (tessellationData != null && tessellationData.EdgeTessellation != null &&
+                tessellationData.EdgeTessellation.TryGetValue(edge, out ICollection<Point> edgeTessellation))
+            {
+                SetTessellationForEdge(topoId, edgeTessellation);
+            }
+
+            // Middle weight keeps facets but no curve geometry.
+            if (_weightClass == eAttachWeightClass.eAttachWeightClassMiddle)
+            {
+                ProcessMiddleWeightEdge(topoId, edge);
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
+            }
+
+            Curve curve = edge.Geometry;
+            if (curve is Line line)
+            {
+                ProcessLineEdge(topoId, edge, line);
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
+            }
+
+            if (curve is Circle circle)
+            {
+                ProcessCircleEdge(topoId, edge, circle);
+                return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
+            }
+
+            var nurbsCurve = curve as NurbsCurve;
+            if ((nurbsCurve != null) && (nurbsCurve.Data != null))
+            {
+                return ProcessNurbsEdge(topoId, edge, nurbsCurve);
+            }
+
+            ProcessGenericEdge(topoId, edge, curve);
+            return ((MelmedexBRep)_brepCreator).get_Cell(topoId);
+        }
+
         private void ProcessLineEdge(uint topoId, Edge edge, Line line)
         {
             var trimmedEdgeInterval = edge.Bounds;

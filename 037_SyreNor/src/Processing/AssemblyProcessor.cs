@@ -14,6 +14,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Matrix = OblaLio.Api.V23.Geometry.Matrix;
+using Group = OblaLio.Api.V23.Group;
 
 #endregion
 

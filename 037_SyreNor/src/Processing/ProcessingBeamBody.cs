@@ -8,8 +8,6 @@ using OblaLio.Api.V23.Modeler;
 using SyreNor.Properties;
 using SyreNor.Utilities;
 using BeamIntersectionKey = System.Tuple<OblaLio.Api.V23.IBeam, OblaLio.Api.V23.IBeam>;
-using TopologyGroups = OblaLio.Collections.MultiValueDictionary<string, SyreNor.TransferObjects.EntityMapping>;
-using GeomModeler = OblaLio.Api.V23.Modeler.Modeler;
 using OblaLio.Api.V23;
 using OblaLio.Collections;
 using SyreNor.TransferObjects;

@@ -225,7 +225,7 @@ namespace SyreNor.Processing
         /// <param name="tracker"> Modeler tracker object.</param>
         /// <returns>Dictionary relating cad weld bodies to a dictionaries between CAD vertices and Topology Labels</returns>
         public static IDictionary<ProcessingCadWeldBody, IDictionary<Vertex, TopologyLabel>> GetVertexLabels(
-            IList<ProcessingCadWeldBody> weldBodies, Tracker tracker)
+            IList<ProcessingCadWeldBody> weldBodies, Tracker tracker = null)
         {
             var bodyToLabels = new Dictionary<ProcessingCadWeldBody, IDictionary<Vertex, TopologyLabel>>();
 

@@ -35,6 +35,11 @@ namespace SyreNor.TransferComponents
 			IsBaffle = isBaffle;
 		}
 
+		public FaceUsageInfo(bool isReversed)
+			: this(isReversed, false)
+		{
+		}
+
 		public bool IsReversed { get; set; }
 		public bool IsBaffle { get; set; }
 	}

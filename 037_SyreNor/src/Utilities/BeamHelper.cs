@@ -5,6 +5,8 @@ using OblaLio.Api.V23.Geometry;
 using OblaLio.Geometry;
 using Point = OblaLio.Api.V23.Geometry.Point;
 using Vector = OblaLio.Api.V23.Geometry.Vector;
+using ITrimmedCurve = OblaLio.Api.V23.Geometry.ITrimmedCurve;
+using ParamForm = OblaLio.Api.V23.Geometry.ParamForm;
 using OblaLio.Api.V23.Extensibility;
 using System.Windows.Forms;
 using OblaLio.Api.V23.Modeler;

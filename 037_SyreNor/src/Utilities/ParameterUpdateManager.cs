@@ -196,7 +196,7 @@ namespace SyreNor.Utilities
                     double refValue;
                     if (_transferManager.AssyRefreshData.Parameters.TryGetValue(param.Name, out refValue))
                     {
-                        TransferParameter.eType paraType = TransferParameter.GetParameterType(param.Type);
+                        Melmedex.Common.Interop.DSPartMgrTypes.eParameterType paraType = TransferParameter.GetParameterType(param.Type);
                         double value = TransferParameter.GetModelUnitValue(paraType, refValue);
 
                         // Only values that differ by at least 1e-08 after unit conversion are set,
@@ -263,7 +263,7 @@ namespace SyreNor.Utilities
 
                             if (g.TryGetDimensionValue(out value, out type))
                             {
-                                TransferParameter.eType paraType = TransferParameter.GetParameterType(type);
+                                Melmedex.Common.Interop.DSPartMgrTypes.eParameterType paraType = TransferParameter.GetParameterType(type);
                                 double newValue = TransferParameter.GetModelUnitValue(paraType, refValue);
 
                                 // Script-driven groups are collected and updated in one batch

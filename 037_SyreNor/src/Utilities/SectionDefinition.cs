@@ -30,6 +30,14 @@ namespace SyreNor.Utilities
         }
 
         /// <summary>
+        /// Gets the shape's origin in the profile plane.
+        /// </summary>
+        public PointUV Origin
+        {
+            get { return _origin; }
+        }
+
+        /// <summary>
         /// Gets the section type name.
         /// </summary>
         public abstract string PropertyType { get; }

@@ -8,6 +8,8 @@ using OblaLio.Api.V23;
 using OblaLio.Api.V23.Display;
 using OblaLio.Api.V23.Geometry;
 using OblaLio.Api.V23.Modeler;
+using Beam = OblaLio.Api.V23.Beam;
+using SectionAnchor = OblaLio.Api.V23.SectionAnchor;
 
 namespace SyreNor.Utilities
 {

@@ -379,6 +379,18 @@ namespace SyreNor.Processing.Operations
 
 
         /// <summary>
+        /// Gather collection of bodies and handle flattening assemblies, recording no suppression states.
+        /// </summary>
+        protected void GatherShareTopologyBodies(
+            IPart part,
+            List<IDesignBody> bodies,
+            List<IDesignMesh> meshes, List<IBeam> wires,
+            ProcessingPreferences processingPreferences)
+        {
+            GatherShareTopologyBodies(part, bodies, meshes, wires, processingPreferences, null);
+        }
+
+        /// <summary>
         /// Walks the component tree depth first, collecting bodies and recording each visited part
         /// as collapsed. Sheet-type parts and parts with nothing unsuppressed are skipped along
         /// with their subtrees.
