@@ -42,6 +42,7 @@ namespace OblaLio.Api.V23
         ICollection<IDatumFeature> DatumFeatures { get; }
         ICollection<ICoordinateSystem> CoordinateSystems { get; }
         ICollection<ISpotWeldJoint> SpotWeldJoints { get; }
+        ICollection<IFilletWeld> FilletWelds { get; }
         ICollection<IBeam> Beams { get; }
         ICollection<IMatingCondition> MatingConditions { get; }
 

@@ -769,6 +769,27 @@ namespace OblaLio.Api.V23
       }
     }
 
+    /// <summary>Gets the collection of fillet welds in this part.</summary>
+    public ICollection<FilletWeld> FilletWelds
+    {
+      get
+      {
+        return RemoteObject.Result(
+                       RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                       () => { return FilletWeld.Wrap(Subject.GetChildren<OblaLio.IFilletWeld>()); });
+      }
+    }
+
+    ICollection<IFilletWeld> IPart.FilletWelds
+    {
+      get
+      {
+        return RemoteObject.Result(
+                       RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                       () => { return FilletWeldGeneral.Wrap(Subject.GetChildren<OblaLio.IFilletWeld>()); });
+      }
+    }
+
     ICollection<ISpotWeldJoint> IPart.SpotWeldJoints
     {
       get

@@ -266,6 +266,11 @@ namespace OblaLio.Api.V23
             get { return RemoteObject.Result<ICollection<ISpotWeldJoint>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SpotWeldJointGeneral.Wrap(this.Subject.GetChildren<ISpotWeld>())); }
         }
 
+        public ICollection<IFilletWeld> FilletWelds
+        {
+            get { return RemoteObject.Result<ICollection<IFilletWeld>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => FilletWeldGeneral.Wrap(this.Subject.GetChildren<OblaLio.IFilletWeld>())); }
+        }
+
         public ICollection<IBeam> Beams
         {
             get { return RemoteObject.Result<ICollection<IBeam>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => BeamGeneral.Wrap(this.Subject.GetChildren<OblaLio.IBeam>())); }

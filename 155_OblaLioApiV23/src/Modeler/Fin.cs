@@ -12,6 +12,14 @@ namespace OblaLio.Api.V23.Modeler
         {
         }
 
+        private OblaLio.Modeler.IFin Subject { get { return Unwrap("this", this); } }
+
+        /// <summary>The edge this fin uses.</summary>
+        public Edge Edge { get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Edge.Wrap(Subject.Edge)); } }
+
+        /// <summary>Whether the fin runs against the direction of its edge.</summary>
+        public bool IsReversed { get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Subject.IsReversed); } }
+
         internal static new Fin Wrap(OblaLio.Modeler.IFin subject) { return (Fin)Topology.Wrap(subject); }
         internal static new ICollection<Fin> Wrap(ICollection<OblaLio.Modeler.IFin> subjects) { return subjects.ToArray(Wrap); }
         internal new static OblaLio.Modeler.IFin Unwrap(string argName, Fin wrapper) { return (OblaLio.Modeler.IFin)Topology.Unwrap(argName, wrapper); }
