@@ -287,5 +287,79 @@ namespace OblaLio.Commands
             }
             return middle;
         }
+
+        /// <summary>
+        /// A SubD body in the current part of the active window whose control cage is the box
+        /// between origin and origin + (xLength, yLength, zLength); a negative length runs the
+        /// other way along its axis (the subD cube command passes -1, -1, -1: the unit box below
+        /// the origin). Null when the modeler makes no body.
+        /// </summary>
+        public static INominalBody CreateSubDivCube(Point3D origin, double xLength, double yLength, double zLength)
+        {
+            Point3D lowest = origin + new Vector(System.Math.Min(0, xLength), System.Math.Min(0, yLength), System.Math.Min(0, zLength));
+            ISolidBody body = CreateSubDivCubeBody(lowest, System.Math.Abs(xLength), System.Math.Abs(yLength), System.Math.Abs(zLength), false);
+            return body == null ? null : NominalBody.Create(GetActivePart(), body);
+        }
+
+        /// <summary>
+        /// The SubD body of the mesh, fitted within a distance: the control cage runs through every
+        /// facet corner of the mesh (see <see cref="CreateSubDivBodyFromMesh"/>), which any distance
+        /// allows; a fit with fewer control points needs the modeler's fitting, which is not here.
+        /// </summary>
+        public static INominalBody CreateSubDivBodyFromMeshWithDistanceTol(IMesh mesh)
+        {
+            return CreateSubDivBodyFromMesh(mesh);
+        }
+
+        /// <summary>
+        /// The SubD body of the mesh, fitted within a ratio of its size; as
+        /// <see cref="CreateSubDivBodyFromMeshWithDistanceTol"/>.
+        /// </summary>
+        public static INominalBody CreateSubDivBodyFromMeshWithRatioTol(IMesh mesh)
+        {
+            return CreateSubDivBodyFromMesh(mesh);
+        }
+
+        /// <summary>
+        /// A SubD body in the current part of the active window from the control cage an OBJ file
+        /// holds: its vertices ("v x y z", in model units as written) and polygons ("f a b c ...",
+        /// indices from 1, negative ones counted back from the last vertex read, "/texture/normal"
+        /// parts ignored); other lines are skipped. Null when the file holds no polygon or the
+        /// modeler makes no body.
+        /// </summary>
+        public static INominalBody CreateSubDivBodyFromObjFile(string filename)
+        {
+            List<Point3D> points = new List<Point3D>();
+            List<int[]> polygons = new List<int[]>();
+            System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+            foreach (string line in System.IO.File.ReadLines(filename))
+            {
+                string[] words = line.Split(new[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length >= 4 && words[0] == "v")
+                {
+                    points.Add(new Point3D(double.Parse(words[1], invariant), double.Parse(words[2], invariant), double.Parse(words[3], invariant)));
+                }
+                else if (words.Length >= 4 && words[0] == "f")
+                {
+                    int[] polygon = new int[words.Length - 1];
+                    for (int i = 1; i < words.Length; i++)
+                    {
+                        int index = int.Parse(words[i].Split('/')[0], invariant);
+                        polygon[i - 1] = index < 0 ? points.Count + index : index - 1;
+                    }
+                    polygons.Add(polygon);
+                }
+            }
+            if (polygons.Count == 0)
+                return null;
+            ISolidBody body = CreateSubDivBodyFromIndexMesh(points, polygons, false);
+            return body == null ? null : NominalBody.Create(GetActivePart(), body);
+        }
+
+        /// <summary>The master of the current part of the active window.</summary>
+        private static IPart GetActivePart()
+        {
+            return CurrentPartHelper.GetCurrentPart(UserInterface.InteractionWindow.ActiveWindow.RootContext).GetMaster();
+        }
     }
 }

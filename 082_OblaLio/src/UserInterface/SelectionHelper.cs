@@ -1525,5 +1525,49 @@ namespace OblaLio.UserInterface
 			}
 			return meshes;
 		}
+
+		/// <summary>
+		/// The object of the active window's document that a script id names; null when none is
+		/// found or it is deleted. A script id is the object's master id, then the ids of the
+		/// instances on its path out to the root ("1:0/2:0/374:5"), the reverse of the order of
+		/// <see cref="NominalPathHelper.ToIdPath"/>.
+		/// </summary>
+		public static IEvaluation GetFromId(string id)
+		{
+			IEvaluation eval = GetFromIdEvenDeleted(id);
+			return eval == null || eval.IsDeleted ? null : eval;
+		}
+
+		/// <summary>
+		/// The objects a script id names (see <see cref="GetFromId"/>): the object itself while it
+		/// lives, else the objects that survived it (the pieces of a split face...); null when the
+		/// id names nothing.
+		/// </summary>
+		public static ICollection<IEvaluation> GetFromIdWithSurvivors(string id)
+		{
+			IEvaluation eval = GetFromIdEvenDeleted(id);
+			if (eval == null)
+				return null;
+			if (!eval.IsDeleted)
+				return new List<IEvaluation> { eval };
+			return eval.Moniker.ResolveSurvivors(DocManager.Instance.GetContext(InteractionWindow.ActiveWindow.Document));
+		}
+
+		private static IEvaluation GetFromIdEvenDeleted(string id)
+		{
+			IInteractionWindow window = InteractionWindow.ActiveWindow;
+			if (window == null || string.IsNullOrEmpty(id))
+				return null;
+			string path = string.Join("/", Enumerable.Reverse(id.Split('/')));
+			try
+			{
+				return NominalPathHelper.FromIdPath(DocManager.Instance.GetContext(window.Document), path);
+			}
+			catch (FormatException)
+			{
+				// an id part that is not "number:number" names nothing
+				return null;
+			}
+		}
 	}
 }
