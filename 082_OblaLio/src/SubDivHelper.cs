@@ -356,6 +356,19 @@ namespace OblaLio.Commands
             return body == null ? null : NominalBody.Create(GetActivePart(), body);
         }
 
+        /// <summary>
+        /// Moves control points of the SubD body: each vertex index (the modeler's control cage
+        /// numbering) to the location at the same place in the list, through the modeler, the
+        /// changes reported to the tracker.
+        /// </summary>
+        public static void TransformVertices(ISubDivBody subDivBody, IList<int> vertexIds, IList<Point3D> locations, ITracker tracker)
+        {
+            List<Pair<int, Point3D>> points = new List<Pair<int, Point3D>>();
+            for (int i = 0; i < vertexIds.Count; i++)
+                points.Add(new Pair<int, Point3D>(vertexIds[i], locations[i]));
+            DefaultModeler.Modeler.SubDivisionSurfaceUpdateControlPoints(subDivBody, points, tracker);
+        }
+
         /// <summary>The master of the current part of the active window.</summary>
         private static IPart GetActivePart()
         {
