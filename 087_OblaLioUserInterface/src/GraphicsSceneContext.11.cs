@@ -453,6 +453,19 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// As CreateMesh(parent, connectedMesh, source), with the mesh placed by transform (its
+        /// master transform) instead of the identity. (source is optional, so a call that passes a
+        /// null third argument still binds to the form above.)
+        /// </summary>
+        public static IMesh CreateMesh(IPart parent, ConnectedMesh connectedMesh, OblaLio.Geometry.Matrix transform, IMesh source = null)
+        {
+            IMesh mesh = global::OblaLio.Mesh.Create(parent, transform, source);
+            TargetId<ObjectId> meshTargetId = new TargetId<ObjectId>(mesh.Context.Document, mesh.Id);
+            IncompleteBodyDisplays[meshTargetId] = BodyDisplay.CreateBodyDisplay(mesh, connectedMesh);
+            return mesh;
+        }
+
+        /// <summary>
         /// Whether the body shows under the visual overrides (its visibility and its overrides').
         /// </summary>
         public static bool IsBodyVisible(INominalBody body, IHasVisualOverride visualOverride)

@@ -42,6 +42,8 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void InsertNodeHashCore(NativeLayouts.FloatCursor* p0, NativeLayouts.IteratorNode* p1, int* p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedMeshInternal* LoadOpenVDBInternal(sbyte* p0, IProgressTrackerTask p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool MeshCompareForStitch(VertexWithIndex* p0, VertexWithIndex* p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void MorphByTransform(MorpherInternal* p0, Matrix p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void MorphByParameters(MorpherInternal* p0, IList<double> p1, List<int> p2);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* RemoveLatticeSpurs(ConnectedLatticeInternal* p0, ConnectedMeshInternal* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe ConnectedLatticeInternal* RemoveVerticesBelowRadiusThreshold(ConnectedLatticeInternal* p0, double p1);
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] [return: MarshalAs(UnmanagedType.U1)] internal static extern unsafe bool SaveOpenVDBInternal(sbyte* p0, ConnectedMeshInternal* p1, float p2);

@@ -28,5 +28,11 @@ namespace OblaLio
 		void HandleReversed(EdgeLocation oldEdgeLocation);
 
 		EdgeLocation GetLocation();
+
+		/// <summary>
+		/// The design edge whose modeler edge this edge is: the edge itself, or for an occurrence the
+		/// master's edge (whose modeler edge belongs to the master body).
+		/// </summary>
+		IDesignEdge DesignEdge { get; }
 	}
 }

@@ -492,6 +492,11 @@ namespace OblaLio
             return this.edgePoints.GetEndPoints(this);
         }
 
+        /// <summary>
+        /// The edge itself: its modeler edge is its body's own.
+        /// </summary>
+        public IDesignEdge DesignEdge => this;
+
         public IEdge ModelerEdge
         {
             get

@@ -67,6 +67,10 @@ namespace OblaLio
         public NominalEdgeOcc(ITransformInstance instance, INominalEdge original) : base(instance, original) { }
         public new INominalEdge Original => (INominalEdge)base.Original;
         public INominalEdge Master => (INominalEdge)base.Master;
+        /// <summary>
+        /// The master's edge: its modeler edge is the master body's own (ModelerEdge gives it placed).
+        /// </summary>
+        public IDesignEdge DesignEdge => Master;
         public IMoniker<INominalEdge> GetTargetMoniker(IEvalContext sourceContext) => GetMoniker<INominalEdge>(sourceContext);
         public IMoniker<INominalEdge> Moniker => GetMoniker<INominalEdge>(Context);
         public new INominalEdgeDef Definition => (INominalEdgeDef)base.Definition;

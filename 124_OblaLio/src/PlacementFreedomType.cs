@@ -14,6 +14,10 @@ namespace OblaLio
         Rotate,
         Parallel,
         Fixed,
+        /// <summary>
+        /// The freedom a sheet-metal part's rules leave (the script's frame for a move starts from it).
+        /// </summary>
+        SheetMetal,
         // The move tool's spellings: no freedom chosen yet is Free; a translation is along an axis.
         None = Free,
         Translate = Along,

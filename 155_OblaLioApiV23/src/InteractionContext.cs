@@ -1186,6 +1186,28 @@ namespace OblaLio.Api.V23
 				});
 			}
 		}
+
+		/// <summary>
+		/// Sets an option of the tool that is active in this context's window, by name: the tool's
+		/// public writable property of that name takes the value, read from its text as written in
+		/// the current culture (a number such as "0.5", a flag such as "True"). An option the active
+		/// tool does not have, or no active tool, leaves everything as it is.
+		/// </summary>
+		/// <param name="name">The name of the option.</param>
+		/// <param name="value">The option's value, as text.</param>
+		public void SetOption(string name, string value)
+		{
+			Execute(Access.PermittedWrite, UseThread.Main, () =>
+			{
+				object tool = Subject.ActiveTool;
+				var property = tool?.GetType().GetProperty(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+				if (property == null || !property.CanWrite)
+					return;
+
+				var converter = System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType);
+				property.SetValue(tool, converter.ConvertFromString(value));
+			});
+		}
 	}
 
 }

@@ -188,6 +188,14 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
+        /// The instance form: this vector dotted with another.
+        /// </summary>
+        public double Dot(Vector vector)
+        {
+            return Dot(this, vector);
+        }
+
+        /// <summary>
         /// The instance form: this vector crossed with another.
         /// </summary>
         public Vector Cross(Vector vector)

@@ -41,6 +41,26 @@ namespace OblaLio
 			return new Morpher(Module1.CreateMorpher(mesh.m_ptMesh, fixedVertexIds, controlVertexIds, (MorpherInternal.Interpolator)interpolator));
 		}
 
+		/// <summary>
+		/// Deforms the morpher's mesh in place: the control vertices move by the transform, the
+		/// fixed vertices stay, and the interpolator carries the rest between them.
+		/// </summary>
+		/// <param name="transform">The move of the control vertices.</param>
+		public unsafe void Morph(OblaLio.Geometry.Matrix transform)
+		{
+			Module1.MorphByTransform(m_morpher, transform);
+		}
+
+		/// <summary>
+		/// Deforms the morpher's mesh in place with the control vertices moved by their own
+		/// parameters (one set per control vertex, in the order of the control vertex ids); the
+		/// ids of the vertices that moved are added to indices.
+		/// </summary>
+		public unsafe void Morph(IList<double> controlParameters, List<int> indices)
+		{
+			Module1.MorphByParameters(m_morpher, controlParameters, indices);
+		}
+
 		internal unsafe void destroy()
 		{
 			MorpherInternal *ptemp;

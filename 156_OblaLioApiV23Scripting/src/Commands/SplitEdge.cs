@@ -17,6 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     using System.Reflection;
     using Point = OblaLio.Api.V23.Geometry.Point;
     using SelectionPoint = OblaLio.Api.V23.Scripting.Selection.SelectionPoint;
+    using SplitEdgeResult = OblaLio.Api.V23.Scripting.Commands.CommandResults.SplitEdgeResult;
 
     /// <summary>
     /// Split edges by count, by reference point or by proportion.

@@ -6,7 +6,7 @@ using OblaLio.UserInterface;
 using OblaLio.Api.V23.Unsupported.Internal;
 using OblaLio.Geometry;
 using OblaLio;
-using OblaLio.Morpher;
+using static OblaLio.Morpher;
 using OblaLio.Commands;
 using OblaLio.Modeler;
 
