@@ -1399,5 +1399,32 @@ namespace OblaLio.ViewModels
             In,
             Out
         }
+
+        /// <summary>
+        /// Opens a new untitled script in its own tab, as the editor's New command does, on the API of the
+        /// active console.
+        /// </summary>
+        private void DoNewDocument()
+        {
+            CreateNewDocument(null, GetActiveApiContext());
+        }
+
+        /// <summary>
+        /// The number for an untitled script's name: one more than the highest n of the open tabs named
+        /// "New Script (n)", so no two tabs show the same name.
+        /// </summary>
+        private int GetNextDocumentIndex()
+        {
+            int highest = 0;
+            foreach (var document in DocumentTabs.Select(t => t.DataObject).OfType<IDocumentEditorViewModel>())
+            {
+                var match = System.Text.RegularExpressions.Regex.Match(document.Name ?? string.Empty, @"^New Script \((\d+)\)$");
+                if (match.Success)
+                {
+                    highest = Math.Max(highest, int.Parse(match.Groups[1].Value));
+                }
+            }
+            return highest + 1;
+        }
     }
 }

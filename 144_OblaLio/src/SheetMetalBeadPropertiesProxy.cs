@@ -1,0 +1,50 @@
+using System;
+using System.Linq;
+using OblaLio.SheetMetal;
+using OblaLio.UserInterface;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// The properties of one or more selected sheet metal beads as the properties panel shows them, read only:
+    /// type, bend allowance. Numbers are shown as numbers; the others as their text. A value that differs
+    /// between the selected objects is shown empty.
+    /// </summary>
+    public class SheetMetalBeadPropertiesProxy : DynamicPropertyList
+    {
+        readonly ISheetMetalBead[] items;
+
+        static string Category { get { return "Bead"; } }
+
+        public SheetMetalBeadPropertiesProxy(ISession session, ISheetMetalBead[] items)
+        {
+            // The session changes none of the properties written here.
+            this.items = items.Where(i => i != null).ToArray();
+
+            Add("Type", "Type", typeof(string), x => x.Type);
+            Add("Bend Allowance", "OverrideBendAllowance", typeof(double), x => x.OverrideBendAllowance);
+        }
+
+        public override string JournalIdentifier
+        {
+            get { return "SheetMetalBead"; }
+        }
+
+        void Add(string name, string journalName, Type type, Func<ISheetMetalBead, object> get)
+        {
+            Properties.Add(new PropertyData
+            {
+                Name = name,
+                CategoryAttribute = Category,
+                TypeName = type.AssemblyQualifiedName,
+                JournalName = journalName,
+                GetterDelegate = () =>
+                {
+                    var values = items.Select(get).Distinct().ToArray();
+                    object value = values.Length == 1 ? values[0] : null;
+                    return value != null && type == typeof(string) ? value.ToString() : value;
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Linq;
+using OblaLio.Annotations;
+
+namespace OblaLio
+{
+    /// <summary>
+    /// The properties of one or more selected surface finish symbols as the properties panel shows them, read only:
+    /// material removal, all around, font size. Numbers are shown as numbers; the others as their text. A value that differs
+    /// between the selected objects is shown empty.
+    /// </summary>
+    public class SurfaceFinishPropertiesProxy : DynamicPropertyList
+    {
+        readonly ISurfaceFinish[] items;
+        readonly bool fromTool;
+
+        static string Category { get { return "Surface Finish"; } }
+
+        public SurfaceFinishPropertiesProxy(ISurfaceFinish[] items)
+            : this(items, false)
+        {
+        }
+
+        public SurfaceFinishPropertiesProxy(ISurfaceFinish[] items, bool fromTool)
+        {
+            this.fromTool = fromTool;
+            this.items = items.Where(i => i != null).ToArray();
+
+            Add("Material Removal", "MaterialRemovalAllowance", typeof(string), x => x.MaterialRemovalAllowance);
+            Add("All Around", "AllAroundSymbol", typeof(string), x => x.AllAroundSymbol);
+            Add("Font Size", "FontSize", typeof(double), x => x.FontSize);
+        }
+
+        public override string JournalIdentifier
+        {
+            get { return fromTool ? "SurfaceFinishTool" : "SurfaceFinish"; }
+        }
+
+        void Add(string name, string journalName, Type type, Func<ISurfaceFinish, object> get)
+        {
+            Properties.Add(new PropertyData
+            {
+                Name = name,
+                CategoryAttribute = Category,
+                TypeName = type.AssemblyQualifiedName,
+                JournalName = journalName,
+                GetterDelegate = () =>
+                {
+                    var values = items.Select(get).Distinct().ToArray();
+                    object value = values.Length == 1 ? values[0] : null;
+                    return value != null && type == typeof(string) ? value.ToString() : value;
+                }
+            });
+        }
+    }
+}
