@@ -416,5 +416,26 @@ namespace OblaLio.Commands
         }
 
         #endregion
+
+        /// <summary>
+        /// The command that sizes the beams by a division count: the beams leave the size controls
+        /// that hold them, then one division control a part takes them (soft inflation, as the
+        /// division-based edge controls are made).
+        /// </summary>
+        public static ICommand UpdateBeamSizing(IInteractionWindow window, ICollection<IBeam> beams, int division)
+        {
+            SizeControlInputs inputs = new SizeControlInputs
+            {
+                SizeMode = BriveVik.MeshModeler.AnalysisEdgeControlSizeMode.Division,
+                NumberDivision = division,
+                Behavior = BriveVik.MeshModeler.AnalysisSizeControlBehavior.SoftInflation
+            };
+            var commands = new List<ICommand>
+            {
+                new AmiRemoveFromSizeControlCommand(window, beams.Cast<IEvaluation>().ToList()),
+                new AmiCreateEdgeSizeControlCommand(window, beams, inputs)
+            };
+            return CommandArrayCommand.MakeCommandFromCommands(commands);
+        }
     }
 }

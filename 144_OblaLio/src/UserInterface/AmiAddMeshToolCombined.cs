@@ -50,6 +50,19 @@ namespace OblaLio.UserInterface
         }
 
         #endregion
+
+        /// <summary>
+        /// The handler is made for the window and this tool; picks in the pick box go to it, with
+        /// the filter the handler sets at the time of the pick.
+        /// </summary>
+        public AmiAddMeshToolCombined(IInteractionWindow window)
+            : base(window)
+        {
+            Handler = handler = new AmiAddMeshToolHandlerCombined(window, this);
+            RegisterPlugin(new AddMeshToolPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces, null));
+            InitGestureHints();
+        }
+
         private HudAmiAddMeshToolPrimaryOptionsGroup hudAmiAddMeshToolPrimaryOptionsGroup;
         private HudAmiAddMeshToolExpandedOptionsGroup hudAmiAddMeshToolExpandedOptionsGroup;
         private AmiAddMeshToolHandlerCombined handler;

@@ -10,6 +10,18 @@ namespace OblaLio.UserInterface
 	/// </summary>
 	internal class AmiBoundaryLayersControlTool : BaseTool<AmiBoundaryLayersControlToolHandler>, IAmiBaseMeshTool, ICustomSortSelectionPostFilter, ISelectionPostFilter
 	{
+		/// <summary>
+		/// The handler is made for the window and this tool; the pick box sends its picks to the
+		/// handler, its filter set by the handler as the selection mode changes.
+		/// </summary>
+		public AmiBoundaryLayersControlTool(IInteractionWindow window)
+			: base(window)
+		{
+			Handler = new AmiBoundaryLayersControlToolHandler(window, this);
+			_pickboxPlugin = new AddBoundaryLayersControlPickboxPlugin(this, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.BlockFaces, null);
+			RegisterPlugin(_pickboxPlugin);
+		}
+
 		protected override string CompleteCommandNameInternal
 		{
 			get { return "ToolGuideInflationToolComplete"; }

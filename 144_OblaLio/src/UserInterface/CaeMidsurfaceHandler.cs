@@ -811,7 +811,7 @@ namespace OblaLio.UserInterface
                 // Offsets are compared by absolute value, so relationships stored with opposite
                 // sign and equal magnitude are grouped together.
                 double offset = Math.Abs(relationship.Offset);
-                foreach (var e in nomBody.GetRelationships<IOffsetRelationship>(false))
+                foreach (var e in FaceRelationshipHelper.GetRelationships<IOffsetRelationship>(nomBody, false))
                 {
                     if (Accuracy.EqualLengths(offset, Math.Abs(e.Offset)))
                     {

@@ -165,6 +165,31 @@ namespace OblaLio.UserInterface.DxUI
         }
 
         /// <summary>
+        /// Draws a one-pixel line between two points given relative to the dialog, in the colour
+        /// given as ARGB, over the scene.
+        /// </summary>
+        public void DrawLine(float x1, float y1, float x2, float y2, int color)
+        {
+            Device device = Gx.Device;
+            if (device == null)
+                return;
+            GraphicsBufferTransformedColored vertexBuffer = device.DynamicTransformedColored;
+            int oldBlendMode = device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+            EffectHandle oldProgram = device.SetProgram(Device.ShaderTransformedColored);
+            device.BeginProgram();
+            // The half-pixel offset puts the line on pixel centres, as the zoom box's frame does.
+            device.DynamicSmall.Lock(2, vertexBuffer);
+            vertexBuffer[0] = new CustomVertex.TransformedColored(dialogX + x1 + 0.5f, dialogY + y1 + 0.5f, 0.0f, 1.0f, color);
+            vertexBuffer[1] = new CustomVertex.TransformedColored(dialogX + x2 + 0.5f, dialogY + y2 + 0.5f, 0.0f, 1.0f, color);
+            device.DynamicSmall.Unlock();
+            device.SetVertexBuffer(0, device.DynamicSmall, 0, CustomVertex.TransformedColored.StrideSize);
+            device.DrawPrimitives(PrimitiveType.LineStrip, 0, 2);
+            device.EndProgram();
+            device.SetProgram(oldProgram);
+            device.SetBlendState(oldBlendMode);
+        }
+
+        /// <summary>
         /// Passes a scene mouse message to the controls; true when a control took it.
         /// </summary>
         public bool MessageProc(int msg, EventArgs e)
