@@ -256,5 +256,81 @@ namespace OblaLio.Commands
             interrupted = interruptor.Interrupted;
             return areas;
         }
+
+        /// <summary>
+        /// The shared topology the bodies and beams take part in, as problem areas made by the
+        /// factory: each shared topology face group of the root part with a face of one of the
+        /// bodies gives a shared face area of all the group's faces, and each edge group with an
+        /// edge of one of the bodies or one of the beams gives a shared edge area of its edges and
+        /// beams. Faces and edges are matched through their masters too, so occurrences and
+        /// masters both count. No named selection of the part is marked as forced to share, so
+        /// includeGroups adds no area of its own. A factory that is an interruptible handler may
+        /// interrupt the search; interrupted then turns true, and the areas found so far are
+        /// returned.
+        /// </summary>
+        public static ICollection<ISharedProblemArea> PopulateSharedProblemAreas(IPart rootPart, ICollection<INominalBody> nomBodies,
+            ICollection<IBeam> beams, IUSProblemAreaFactory factory, bool includeGroups, ref bool interrupted)
+        {
+            var areas = new List<ISharedProblemArea>();
+            if (rootPart == null || factory == null || interrupted)
+            {
+                return areas;
+            }
+            var interruptor = new OblaLio.Modeler.FindInterruptor(factory as OblaLio.Modeler.IInterruptibleHandler);
+            var bodies = new HashSet<INominalBody>();
+            foreach (INominalBody body in nomBodies ?? new List<INominalBody>())
+            {
+                if (body == null || body.IsDeleted)
+                {
+                    continue;
+                }
+                bodies.Add(body);
+                bodies.Add(Occurrence.GetMaster(body));
+            }
+            var beamSet = new HashSet<IBeam>((beams ?? new List<IBeam>()).Where(b => b != null));
+
+            foreach (ISharedTopologyFaceGroup group in rootPart.GetChildren<ISharedTopologyFaceGroup>())
+            {
+                if (interruptor.Check())
+                {
+                    break;
+                }
+                List<INominalFace> faces = group.Faces.Where(f => f != null && !f.IsDeleted).ToList();
+                if (!faces.Any(f => bodies.Contains(f.Parent) || bodies.Contains(Occurrence.GetMaster(f).Parent)))
+                {
+                    continue;
+                }
+                ISharedFaceProblemArea area = factory.CreateSharedFaceProblemArea(faces.Cast<IEvaluation>().ToList(), group.Tolerance);
+                if (area != null)
+                {
+                    areas.Add(area);
+                }
+            }
+
+            foreach (ISharedTopologyEdgeGroup group in rootPart.GetChildren<ISharedTopologyEdgeGroup>())
+            {
+                if (interruptor.Check())
+                {
+                    break;
+                }
+                List<INominalEdge> edges = group.Edges.Where(e => e != null && !e.IsDeleted).ToList();
+                List<IBeam> groupBeams = group.Beams.Where(b => b != null && !b.IsDeleted).ToList();
+                if (!edges.Any(e => bodies.Contains(e.Parent) || bodies.Contains(Occurrence.GetMaster(e).Parent)) &&
+                    !groupBeams.Any(b => beamSet.Contains(b)))
+                {
+                    continue;
+                }
+                var evals = new List<IEvaluation>();
+                evals.AddRange(edges.Cast<IEvaluation>());
+                evals.AddRange(groupBeams.Cast<IEvaluation>());
+                ISharedEdgeProblemArea area = factory.CreateSharedEdgeProblemArea(evals, group.Tolerance);
+                if (area != null)
+                {
+                    areas.Add(area);
+                }
+            }
+            interrupted = interruptor.Interrupted;
+            return areas;
+        }
     }
 }

@@ -289,5 +289,15 @@ namespace OblaLio
         {
             return TryCreate(body, false, null);
         }
+
+        /// <summary>
+        /// Properties of the body at its own density. With onlyAccurateData the moments are
+        /// calculated too, so the principal frame is the body's own rather than an undetermined one
+        /// (the flag passes to calculateMoments).
+        /// </summary>
+        public static MassProperties? TryCreate(INominalBody body, bool onlyAccurateData)
+        {
+            return TryCreate(body, onlyAccurateData, null);
+        }
     }
 }

@@ -54,6 +54,41 @@ namespace OblaLio
                 Direction? radius = GetRadialDirection(location);
                 return radius.HasValue && radius.Value.IsParallelTo(direction);
             }
+
+            /// <summary>
+            /// How many groups the moving objects make: objects whose bounding-box centres lie on
+            /// the same radius (the same direction out from the axis) make one group; an object
+            /// on the axis or without bounds joins none.
+            /// </summary>
+            public int NumberOfInputGroups
+            {
+                get
+                {
+                    var radii = new List<Direction>();
+                    foreach (IEvaluation eval in MatchedMovingObjects ?? new List<IEvaluation>())
+                    {
+                        var bounded = eval as IBounded;
+                        if (bounded == null)
+                            continue;
+                        Box box = bounded.GetBoundingBox(Matrix.Identity);
+                        if (box.IsEmpty)
+                            continue;
+                        Direction? radius = GetRadialDirection(box.Center);
+                        if (radius.HasValue && !radii.Exists(r => r.IsSameAs(radius.Value)))
+                            radii.Add(radius.Value);
+                    }
+                    return radii.Count;
+                }
+            }
+
+            /// <summary>
+            /// True when the moving objects lie on more than one radius: then no single handle
+            /// direction moves them all, and each moves along its own radius.
+            /// </summary>
+            public bool NeedRadialDirection
+            {
+                get { return NumberOfInputGroups > 1; }
+            }
         }
     }
 }

@@ -58,6 +58,16 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// The shortest segment between the lines: from the closest point on the first line to the
+		/// closest point on the other (zero length where they meet).
+		/// </summary>
+		public static LineSegment GetShortestDistance(ILine line, ILine other)
+		{
+			TryGetShortestDistance(line, other, out Point3D thisLinePoint, out Point3D otherLinePoint, out double distSquared);
+			return new LineSegment(thisLinePoint, otherLinePoint);
+		}
+
+		/// <summary>
 		/// Calculates minimum distance between a pair of 3-dimensional lines.
 		/// </summary>
 		/// <param name="line">First <see cref="T:OblaLio.Geometry.ILine" />.</param>

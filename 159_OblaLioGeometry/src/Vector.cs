@@ -41,6 +41,14 @@ namespace OblaLio.Geometry
         {
         }
 
+        /// <summary>
+        /// The vector from the segment's start point to its end point.
+        /// </summary>
+        public Vector(LineSegment segment)
+            : this(segment.StartPoint, segment.EndPoint)
+        {
+        }
+
         public double X
         {
             get { return x; }

@@ -39,6 +39,21 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
+    /// Initializes a new instance of RectanglePickBox that infers its match method from the drag
+    /// direction, picks faces automatically and replaces the selection (the first value of each).
+    /// </summary>
+    public RectanglePickBox(
+      IInteractionWindow window,
+      IInteractionContext context,
+      Point3D startVertex,
+      Point3D endVertex,
+      IPlane selectionPlane,
+      GraphicsScene view)
+      : this(window, context, startVertex, endVertex, selectionPlane, view, PickBox.MatchMethod.Inferred, PickboxFaceSelectionMethod.Automatic, PickboxSelectionMergeType.Replace)
+    {
+    }
+
+    /// <summary>
     /// Gets the start point.
     /// </summary>
     public override Point3D StartVertex => this.startVertex;

@@ -34,6 +34,18 @@ namespace OblaLio.UserInterface
         public AmiSizeControlDimensioningScheme DimSchemeSize { get { return _dimSchemeSize; } }
         public AmiMappedMeshControlDimensioningScheme DimSchemeMapMesh { get { return _dimSchemeMapMesh; } }
 
+        /// <summary>
+        /// The helper of the selection tool's 2D handler in the context; its size and mapped-mesh
+        /// dimension schemes live under the window's root UI object.
+        /// </summary>
+        public AmiSelectionToolHelper(RootUIObject rootObject, Selection2DHandler handler, IInteractionContext context)
+        {
+            this.handler = handler;
+            this.currContext = context;
+            _dimSchemeSize = new AmiSizeControlDimensioningScheme(rootObject);
+            _dimSchemeMapMesh = new AmiMappedMeshControlDimensioningScheme(rootObject);
+        }
+
         #region HashSets
         /// <summary>
         /// HashSet that contains all unique vertices of the selected nominal models.

@@ -55,6 +55,17 @@ namespace OblaLio.UserInterface
             set { handler = value; }
         }
 
+        /// <summary>
+        /// After the tool's own processing, the mouse move goes on to the enabled placement
+        /// handler, so its drag preview follows the mouse.
+        /// </summary>
+        public override void OnMouseMove(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
+        {
+            base.OnMouseMove(eventArgs, cursorRay);
+            if (handler != null && handler.IsEnabled)
+                handler.OnMouseMove(eventArgs, cursorRay);
+        }
+
         public override bool IsEnabled
         {
             get { return base.IsEnabled; }

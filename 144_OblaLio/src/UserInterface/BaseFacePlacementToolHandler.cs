@@ -645,5 +645,13 @@ namespace OblaLio.UserInterface
             // the first dimension.
             lastOrigin = frame.Origin;
         }
+
+        /// <summary>
+        /// The tool hands its mouse moves on here; the placement handlers follow the mouse in their
+        /// overrides. Nothing by default.
+        /// </summary>
+        public virtual void OnMouseMove(MouseHandlerEventArgs eventArgs, ICursorRay cursorRay)
+        {
+        }
     }
 }

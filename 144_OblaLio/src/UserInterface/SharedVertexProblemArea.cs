@@ -22,6 +22,32 @@ namespace OblaLio.UserInterface
         private const int sphereRadiusPixels = 15;
         private readonly bool containsHiddenEntities;
 
+        /// <summary>
+        /// The location is the point of the first vertex (edge point) among the evaluations; the
+        /// bodies and beams it fixes are those among the evaluations.
+        /// </summary>
+        public SharedVertexProblemArea(UIObject parent, ICollection<IEvaluation> evals, double imprintTolerance)
+            : base(parent, evals)
+        {
+            this.imprintTolerance = imprintTolerance;
+            bodies = new List<INominalBody>();
+            beams = new List<IBeam>();
+            bool hasLocation = false;
+            foreach (IEvaluation eval in evals)
+            {
+                if (!hasLocation && eval is IEdgePoint vertex)
+                {
+                    pos = vertex.Point;
+                    hasLocation = true;
+                }
+                else if (eval is INominalBody)
+                    bodies.Add((INominalBody)eval);
+                else if (eval is IBeam)
+                    beams.Add((IBeam)eval);
+            }
+            containsHiddenEntities = ShareTopologyHelper.CheckHiddenEntities(bodies);
+        }
+
         public override bool ProvidesBoxSelection => true;
 
         /// <summary>

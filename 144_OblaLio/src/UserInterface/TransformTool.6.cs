@@ -167,7 +167,7 @@ namespace OblaLio.UserInterface
 			UIObject dimSchemeHandle = dimScheme.Handle;
 			// The ruler dimension is kept only while it belongs to the handle still in focus.
 			// Focusing a different track handle removes it.
-			TrackTransformHandle oldHandle = dimSchemeHandle.GetSurvior() as TrackTransformHandle;
+			TrackTransformHandle oldHandle = dimSchemeHandle.GetSurvivor() as TrackTransformHandle;
 
 			if (FocusedHandle is TrackTransformHandle && FocusedHandle != oldHandle)
 			{

@@ -71,7 +71,7 @@ namespace OblaLio.UserInterface
             public TransformOptionsPanelGroup(IDynamicToolOptionsPanel panel, ITransformToolOptions options, bool includeSubD) : base(panel)
             {
                 // Built before the sub-items; it is not added to SubItems here.
-                orientationButtonItem = CreateDropdownButton(orientationsButtonCommand.Name, true);
+                orientationButtonItem = CreateDropdownButton(orientationsButtonCommand.CommandName, true);
                 if (includeSubD)
                     SubItems.Add(CreateSubDSelectorTools());
 
@@ -156,6 +156,24 @@ namespace OblaLio.UserInterface
         public sealed partial class TransformSubDOptionsPanelGroup : DynamicToolOptionsPanelGroupBuilder
         {
             private readonly INumericInputOption proportionalRadiusInput;
+
+            /// <summary>
+            /// The proportional-mode check box with the radius input indented under it, as the
+            /// tool's expanded options lay them out. The radius starts from the stored setting and
+            /// is enabled only while proportional mode is on; no owner is passed, so the input is
+            /// always selectable.
+            /// </summary>
+            public TransformSubDOptionsPanelGroup(IDynamicToolOptionsPanel panel) : base(panel)
+            {
+                ICheckBoxOption subDProportionalMode = CreateCheckBox("TransformToolSubDProportional", false);
+                IOptionGroup subDProportionalGroup = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                proportionalRadiusInput = CreateTextInput(subDProportionalGroup.SubItems, OptionValueType.Real, () => Properties.NameResources.Radius, null);
+                proportionalRadiusInput.Value = UserSettings.Default.SubDProportionalRadius;
+                proportionalRadiusInput.Enabled = UserSettings.Default.SubDProportionalMode;
+                proportionalRadiusInput.ValueChanged += ProportionalRadiusInput_ValueChanged;
+                SubItems.Add(subDProportionalMode);
+                SubItems.Add(CreateIndentedContainer(subDProportionalGroup));
+            }
 
             /// <summary>
             /// Writes every edit straight to the user settings so the radius persists.
