@@ -139,6 +139,8 @@ namespace OblaLio.Api.V17
                 return new DatumPoint((OblaLio.IDatumPoint)subject);
             if (subject is IStoredSelection)
                 return new Group((IStoredSelection)subject);
+            if (subject is IAnalysisMeshBodySettings)
+                return occurrence ? (IDocObject)new Analysis.MeshSettingsGeneral((IAnalysisMeshBodySettingsOcc)subject) : new Analysis.MeshBodySettings((IAnalysisMeshBodySettings)subject);
             if (occurrence)
                 return new DocObjectGeneral(subject);
             return new DocObject(subject);

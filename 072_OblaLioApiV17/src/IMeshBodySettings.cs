@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using OblaLio.Api.V17.Geometry;
 using Point = System.Windows.Point;
-using SpaceProperty.ServerCall;
 using OblaLio.Api.V17.Extensibility;
 
 

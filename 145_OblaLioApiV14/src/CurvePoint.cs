@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.DocumentModel;
 using OblaLio.Collections;
 
 namespace OblaLio.Api.V14
@@ -156,9 +155,9 @@ namespace OblaLio.Api.V14
         }
 
         [Extension(typeof(IEdgePoint))]
-        internal class Creator : WrapperCreator<global::OblaLio.DocumentModel.IEvaluation, IDocObject>
+        internal class Creator : WrapperCreator<global::OblaLio.IEvaluation, IDocObject>
         {
-            public override IDocObject CreateWrapper(global::OblaLio.DocumentModel.IEvaluation subject)
+            public override IDocObject CreateWrapper(global::OblaLio.IEvaluation subject)
             {
                 return new CurvePoint((IEdgePoint)subject);
             }

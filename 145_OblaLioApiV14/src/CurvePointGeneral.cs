@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using OblaLio.Geometry;
-using OblaLio.DocumentModel;
 using OblaLio.Collections;
 
 namespace OblaLio.Api.V14
@@ -137,9 +136,9 @@ namespace OblaLio.Api.V14
         /// subjects.
         /// </summary>
         [Extension(typeof(IEdgePointOcc))]
-        internal class Creator : WrapperCreator<global::OblaLio.DocumentModel.IEvaluation, IDocObject>
+        internal class Creator : WrapperCreator<global::OblaLio.IEvaluation, IDocObject>
         {
-            public override IDocObject CreateWrapper(global::OblaLio.DocumentModel.IEvaluation subject)
+            public override IDocObject CreateWrapper(global::OblaLio.IEvaluation subject)
             {
                 return new CurvePointGeneral((IEdgePointOcc)subject);
             }

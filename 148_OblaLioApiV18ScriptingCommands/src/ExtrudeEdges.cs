@@ -20,6 +20,8 @@ using ExtrudeEdgesUpToBodyCommandResult = OblaLio.Api.V18.Scripting.Commands.Com
 using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+	using IDesignEdge = OblaLio.IDesignEdge;
+
 	/// <summary>
 	/// Container class for the ExtrudeEdges command
 	/// </summary>

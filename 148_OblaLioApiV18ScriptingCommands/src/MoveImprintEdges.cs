@@ -24,6 +24,7 @@ using OblaLio.Sketch;
 using Point = OblaLio.Api.V18.Geometry.Point;
 using Direction = OblaLio.Api.V18.Geometry.Direction;
 using ModificationOptions = OblaLio.ModificationOptions;
+using IDesignEdge = OblaLio.IDesignEdge;
 
     /// <summary>
     /// Static entry points for the edge imprint command; the private constructor keeps the class

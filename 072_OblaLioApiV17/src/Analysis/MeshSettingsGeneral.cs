@@ -3,7 +3,7 @@ using OblaLio.Api.V17.Analysis;
 using OblaLio.Api.V17.Geometry;
 using OblaLio.Collections;
 using Point = System.Windows.Point;
-using SpaceProperty.ServerCall;using Master = OblaLio.Api.V17.Analysis.MeshBodySettings;
+using Master = OblaLio.Api.V17.Analysis.MeshBodySettings;
 
 
 
@@ -33,8 +33,8 @@ namespace OblaLio.Api.V17.Analysis
 		/// Registers the creator for IAnalysisMeshBodySettingsOcc subjects; CreateWrapper casts the
 		/// subject directly and throws InvalidCastException for any other evaluation type.
 		/// </summary>
-		[global::OblaLio.Extensibility.Extension( typeof( IAnalysisMeshBodySettingsOcc ) )]
-		internal class Creator : global::OblaLio.Extensibility.WrapperCreator<IEvaluation, IDocObject>
+		[Extension( typeof( IAnalysisMeshBodySettingsOcc ) )]
+		internal class Creator : WrapperCreator<IEvaluation, IDocObject>
 		{
 			public override IDocObject CreateWrapper(IEvaluation subject) { return new MeshSettingsGeneral((IAnalysisMeshBodySettingsOcc)subject); }
 		}
@@ -99,5 +99,6 @@ namespace OblaLio.Api.V17.Analysis
 		/// Applies the master's pending settings, not settings held only for this occurrence.
 		/// </summary>
 		public void Apply( ) { Master.Apply( ); }
+		public System.Runtime.Remoting.Lifetime.ILease LifetimeLease { get { return Master.LifetimeLease; } }
 	}
 }

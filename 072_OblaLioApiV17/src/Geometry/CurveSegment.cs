@@ -55,5 +55,21 @@ namespace OblaLio.Api.V17.Geometry
         {
             return Subject.ContainsPoint(Point.Unwrap("point", point));
         }
+
+        /// <summary>
+        /// A segment over the curve's whole parameter range; a curve whose range is unbounded
+        /// cannot bound a segment.
+        /// </summary>
+        public static CurveSegment Create(Curve curve)
+        {
+            Argument.ObjectIsNotNull("curve", curve);
+            return RemoteObject.Result<CurveSegment>(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, () =>
+            {
+                OblaLio.Geometry.ICurve subject = Curve.Unwrap("curve", curve);
+                if (subject.Parameterization.IsInfinite)
+                    throw new System.ArgumentException("The curve has infinite parameterization.", "curve");
+                return new CurveSegment(OblaLio.Geometry.TrimmedCurve.Create(subject));
+            });
+        }
     }
 }

@@ -6,7 +6,7 @@ using OblaLio.Api.V16.Scripting;
 using OblaLio.Api.V16.Scripting.Internal;
 using OblaLio.Commands;
 using OblaLio.Commands.Script;
-using OblaLio.DocumentModel;
+using OblaLio.Collections;
 using Session = OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V16.ScriptGeneration

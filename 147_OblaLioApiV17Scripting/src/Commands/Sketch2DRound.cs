@@ -268,8 +268,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 OblaLio.Api.V17.Geometry.TrimmedCurve.Wrap(new OblaLio.Geometry.ITrimmedCurve[] { curve1.TrimmedCurve, curve2.TrimmedCurve }), setView);
 
             // Find out where the selection point was on the selected curve in XYZ coordinates.
-            var curvePoint1 = curve1.TrimmedCurve.GetCurveParamPoint(selectionPoint);
-            var curvePoint2 = curve2.TrimmedCurve.GetCurveParamPoint(selectionPoint22);
+            var curvePoint1 = FilletHelper.GetCurveParamPoint(curve1.TrimmedCurve, selectionPoint);
+            var curvePoint2 = FilletHelper.GetCurveParamPoint(curve2.TrimmedCurve, selectionPoint22);
 
             // Calculate the fillet using this information.
             OblaLio.Geometry.ITrimmedCurve filletCurve;
@@ -280,7 +280,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (!FilletHelper.Fillet(OblaLio.Api.V17.Geometry.Plane.Unwrap("plane", plane), curvePoint1, curvePoint2,
                                           radius,
-                                          out filletCurve, setPlane: false))
+                                          out filletCurve, desireCircleFillet: false))
                 {
                     return null;
                 }

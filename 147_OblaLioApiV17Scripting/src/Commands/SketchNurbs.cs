@@ -139,7 +139,7 @@ public class SketchNurbs
         var trimmedCurve = Geometry.TrimmedCurve.Unwrap("curve", segment);
         // The sketch plane is set from the control points before the curve is added, so the curve
         // lies in the plane that becomes active.
-        ScriptSketchHelper.SketchPlaneFromPoints(curve.ControlPoints.Select((Geometry.ControlPoint cp) => cp.Position), setUserPlane: true);
+        ScriptSketchHelper.SketchPlaneFromPoints(curve.ControlPoints.Select((Geometry.ControlPoint cp) => cp.Position), setView: true);
         var modifiedTable = new OblaLio.Sketch.ModifiedCurveTable();
         modifiedTable.Add(null, trimmedCurve);
         var commandInitializer = new OblaLio.Commands.SketchCurveModificationCommandInitializer(InteractionWindow.ActiveWindow.RootContext, OblaLio.Commands.SketchCommandType.CreateCurve, false, modifiedTable, null);

@@ -99,7 +99,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 Set<OblaLio.IDatum> tools = new Set<OblaLio.IDatum>(toolCollection.Filter<OblaLio.IDatum>());
 
                 //execute intersect command with datum
-                intersect = BodyCombineHelper.DoIntersectDatum(interaction: InteractionWindow.ActiveWindow, targets: targets, tools: tools, doMakeCurves: mcOptions != null, imprintAsEdges: mcOptions != null && mcOptions.ImprintAsEdges, results: results);
+                intersect = BodyCombineHelper.DoIntersectDatum(window: InteractionWindow.ActiveWindow, targets: targets, tools: tools, doMakeCurves: mcOptions != null, imprintAsEdges: mcOptions != null && mcOptions.ImprintAsEdges, results: results);
             }
             else if (toolComp != null)
             {

@@ -55,7 +55,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         /// <summary>
         /// The script object that stands for an evaluation.
         /// </summary>
-        public static IScriptSmartVariable ToObject(IEvaluation eval)
+        public static IScriptSmartVariable ToObject(this IEvaluation eval)
         {
             return V17Helper.ToObject(eval);
         }
