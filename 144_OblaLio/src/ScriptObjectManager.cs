@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands.Script;
+using OblaLio.Commands.ScriptObject;
 using OblaLio.UserInterface;
 using InternalAcceptanceCriteria = OblaLio.Commands.ScriptObject.V1.InternalAcceptanceCriteria;
 using ExternalAcceptanceCriteria = OblaLio.Commands.ScriptObject.V2.ExternalAcceptanceCriteria;
@@ -480,7 +481,7 @@ namespace OblaLio
                 ?.FeatureTrackEnvironment?.FeatureTrackContext
                 ?.ScriptObjectTracker?.GetRecordingBlock(result);
             if (recordingBlock != null
-                && recordingBlock.Initialized
+                && recordingBlock.__Initialized
                 && !Session.Current.ScriptingContext.
                     FeatureTrackEnvironment.FeatureTrackContext.
                     BlockTracker.IsApplied(recordingBlock))
