@@ -2622,7 +2622,7 @@ namespace ScriptEditor
                         // The block instance is fetched by name.
                         var instance = Editor.Context.ScriptInterpreterManager.CurrentInterpreter.GetItem(expression) as IReplayScripterBlock;
                         if (instance != null)
-                            foreach (var parameter in instance.ReplayScriptInfo.LineParameters)
+                            foreach (var parameter in instance.ReplayScriptInfo.Parameters)
                                 AddToMemberList(new SyntaxEditor.IntelliPromptMemberListItem(parameter.DisplayName, 19), itemSet, ignore, filter, ref command);
                     }
                     showExtras = true;

@@ -241,5 +241,24 @@ namespace OblaLio
 
             throw new MissingMemberException(type.FullName, name);
         }
+
+        /// <summary>
+        /// The name a script imports the type by: without its namespace and without generic arguments (List for
+        /// List`1).
+        /// </summary>
+        public static string GetSimpleNameNoGenScript(this Type type)
+        {
+            string name = type.Name;
+            int tick = name.IndexOf('`');
+            return tick >= 0 ? name.Substring(0, tick) : name;
+        }
+
+        /// <summary>
+        /// The type a script gets back from the method.
+        /// </summary>
+        public static Type GetReturnTypeScript(this MethodInfo method)
+        {
+            return method.ReturnType;
+        }
     }
 }

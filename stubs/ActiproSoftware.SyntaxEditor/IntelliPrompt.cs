@@ -188,6 +188,14 @@ namespace ActiproSoftware.SyntaxEditor
             AddAll(folders);
             if (list.Count > 0) list.Show(offset, 0);
         }
+
+        /// <summary>Lists the snippets of the root folder and of all its child folders, as the collection form does.</summary>
+        public void ShowInsertSnippetPopup(int offset, string title, CodeSnippetFolder rootFolder, CodeSnippetTypes types)
+        {
+            var folders = new CodeSnippetFolderCollection();
+            if (rootFolder != null) folders.Add(rootFolder);
+            ShowInsertSnippetPopup(offset, title, folders, types);
+        }
     }
 
     public class SmartTag

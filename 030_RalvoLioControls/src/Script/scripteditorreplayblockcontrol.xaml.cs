@@ -172,6 +172,7 @@ public partial class ScriptEditorReplayBlockControl : ReplayBlockControlBase
         _scriptPopup.ClearTopmost();
         _scriptPopup.CaptureMouse();
         Keyboard.Focus(EditorContent as Control);
+        ScriptOpening?.Invoke(this, System.EventArgs.Empty);
     }
 
     protected void MelmedexDropdownButton_OnClosed(object sender, RoutedEventArgs e)
@@ -188,6 +189,7 @@ public partial class ScriptEditorReplayBlockControl : ReplayBlockControlBase
 
         _button.IsOpen = false;
         _scriptPopup = null;
+        ScriptClosing?.Invoke(this, System.EventArgs.Empty);
     }
 
     /// <summary>
@@ -225,4 +227,12 @@ public partial class ScriptEditorReplayBlockControl : ReplayBlockControlBase
         var block = ((FrameworkElement) sender).DataContext as IFeatureTrackBlockViewModel;
         block?.SetOutputParameters();
     }
+
+    /// <summary>
+    /// The block's script editor (EditorContent) is shown in its dropdown, and hidden again: the script editor control
+    /// that holds this control attaches to the script then, and lets it go.
+    /// </summary>
+    public event System.EventHandler ScriptOpening;
+
+    public event System.EventHandler ScriptClosing;
 }
