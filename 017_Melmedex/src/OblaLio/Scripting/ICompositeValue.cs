@@ -9,5 +9,10 @@ namespace OblaLio.Scripting
     public interface ICompositeValue : IExpressionValue
     {
         IList<IScriptParameter> Parameters { get; }
+
+        /// <summary>
+        /// The name of the constructor or call that makes the value, as its dropdown button in the block's options shows it.
+        /// </summary>
+        string MethodDisplayText { get; }
     }
 }

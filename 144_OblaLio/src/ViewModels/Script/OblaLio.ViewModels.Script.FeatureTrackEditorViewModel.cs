@@ -1555,6 +1555,50 @@ namespace OblaLio.ViewModels.Script
   }
 
   /// <summary>
+  /// The feature track editor shows the script of the open block only; it has no tabs of its own to open.
+  /// </summary>
+  public void OpenDocumentTab()
+  {
+  }
+
+  /// <summary>
+  /// Published scripts, tools and groups are the script editor's: these hand on to it.
+  /// </summary>
+  public void OpenPublishedScript(IScriptEnvironment environment)
+  {
+   Session.Current.ScriptingContext.ScriptEditorViewModel.OpenPublishedScript(environment);
+  }
+
+  public void RemovePublishedScript(IScriptEnvironment environment)
+  {
+   Session.Current.ScriptingContext.ScriptEditorViewModel.RemovePublishedScript(environment);
+  }
+
+  public IScriptButton CreateTool(string name, string description, string iconPath, bool replace, Dictionary<string, object> attributes = null)
+  {
+   return Session.Current.ScriptingContext.ScriptEditorViewModel.CreateTool(name, description, iconPath, replace, attributes);
+  }
+
+  public void CreateGroup(string name, bool replace)
+  {
+   Session.Current.ScriptingContext.ScriptEditorViewModel.CreateGroup(name, replace);
+  }
+
+  public void UnPublish()
+  {
+   Session.Current.ScriptingContext.ScriptEditorViewModel.UnPublish();
+  }
+
+  /// <summary>
+  /// A block's edit is applied with Ok or dropped with Cancel, and the track is saved with its document, so
+  /// the editor holds nothing of its own to save: closing may go on.
+  /// </summary>
+  public bool PromptSaveAll()
+  {
+   return true;
+  }
+
+  /// <summary>
   /// This undo action serves as its own redo, so applying it again toggles the panel back. It holds
   /// the environment captured at construction, or the one it later creates.
   /// </summary>

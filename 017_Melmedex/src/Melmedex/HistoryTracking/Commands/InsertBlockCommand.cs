@@ -95,6 +95,15 @@ namespace Melmedex.HistoryTracking.Commands
             simulationBlock = insertBlockCommand.ActiveSimulation;
         }
 
+        /// <summary>
+        /// As the six-argument form, keeping the model state on undo (as 144's InsertBlockCommand's five-argument
+        /// form does).
+        /// </summary>
+        public static void UndoThenExecuteCommand(IFeatureTrackBlockViewModel item, IBlockBase block, IFeatureTrackBlockViewModel toItem, bool prepend, IFeatureTrackManager manager)
+        {
+            UndoThenExecuteCommand(item, block, toItem, prepend, manager, false);
+        }
+
         public static void UndoThenExecuteCommand(IFeatureTrackBlockViewModel item, IBlockBase block, IFeatureTrackBlockViewModel toItem, bool prepend, IFeatureTrackManager manager, 
             bool clearStateOnUndo)
         {
