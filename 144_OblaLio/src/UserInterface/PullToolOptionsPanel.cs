@@ -53,14 +53,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// The sheet-metal options: the bend angle, the bend radius and the vee die width of an
-        /// edge pulled into a flange. The vee die list starts empty.
+        /// The sheet-metal options: the bend angle, the bend radius and the vee die width (a
+        /// length) of an edge pulled into a flange. The vee die list starts empty.
         /// </summary>
         public sealed class SmtOptionsGroup : DynamicToolOptionsPanelGroupBuilder
         {
             private readonly INumericInputOption angleInput;
             private readonly BendRadiusCompositeInput bendRadiusInput;
-            private readonly IComboOption<string> veeDieWidthInput;
+            private readonly IComboOption<double?> veeDieWidthInput;
 
             public SmtOptionsGroup(IDynamicToolOptionsPanel panel, PullTool tool)
                 : base(panel)
@@ -68,7 +68,7 @@ namespace OblaLio.UserInterface
                 int index = 0;
                 angleInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Resources.SmtPullAngleLabel, tool, index++);
                 bendRadiusInput = BendRadiusCompositeInput.Create(this, SubItems, tool, index++);
-                veeDieWidthInput = CreateComboInput(SubItems, () => Resources.SmtVeeDieWidthLabel, new System.Collections.Generic.List<string>(), tool, index++);
+                veeDieWidthInput = CreateNumericComboInput(SubItems, NumericComboValueType.Length, () => Resources.SmtVeeDieWidthLabel, new System.Collections.Generic.List<double?>(), tool, index++);
             }
 
             protected override string HeaderText => NameResources.SheetMetalBends;
@@ -79,7 +79,7 @@ namespace OblaLio.UserInterface
 
             public BendRadiusCompositeInput BendRadiusInput => bendRadiusInput;
 
-            public IComboOption<string> VeeDieWidthInput => veeDieWidthInput;
+            public IComboOption<double?> VeeDieWidthInput => veeDieWidthInput;
 
             protected override void Dispose(bool disposing)
             {

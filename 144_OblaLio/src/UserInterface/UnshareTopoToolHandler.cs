@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Modeler;
 using OblaLio.Properties;
