@@ -845,5 +845,51 @@ namespace OblaLio.Commands
                 yield return new SplitEdgeResult(edges[0].GetCurvePoint(vertex), edges);
             }
         }
+
+        /// <summary>
+        /// The sketch curves no longer than the maximum length, one a result, each with the gap its
+        /// removal leaves between the ends of the curves that met it (null when fewer than two ends
+        /// met it). Point curves have no length to fix. Only the sketches being edited at the level
+        /// of the context (the window's active context when none is given) are searched, so a fix
+        /// never reaches geometry outside it.
+        /// </summary>
+        public static IEnumerable<System.Tuple<ICollection<OblaLio.Sketch.ISketchCurve>, FixCurveGapsHelper.Gap>> FindSmallCurves(IEnumerable<OblaLio.Sketch.ISketchCurveContainer> containers,
+            IInteractionWindow window, IInteractionContext context, double maxCurveLength, FindInterruptor interruptor)
+        {
+            if (context == null && window != null)
+                context = window.GetActiveContext<IInteractionContext>();
+
+            foreach (OblaLio.Sketch.ISketchCurveContainer container in containers)
+            {
+                if (interruptor != null && interruptor.Check())
+                    yield break;
+                if (container == null || container.IsDeleted)
+                    continue;
+                if (context != null && !ReferenceEquals(context.GetNativeEval(container), container))
+                    continue;
+
+                var trimmedToSketch = new Dictionary<ITrimmedCurve, OblaLio.Sketch.ISketchCurve>();
+                var small = new List<ITrimmedCurve>();
+                foreach (OblaLio.Sketch.ISketchCurve sketchCurve in container.SketchCurves)
+                {
+                    ITrimmedCurve trimmed = sketchCurve.TrimmedCurve;
+                    if (trimmed == null || trimmedToSketch.ContainsKey(trimmed))
+                        continue;
+                    trimmedToSketch.Add(trimmed, sketchCurve);
+                    if (!trimmed.IsGeometry<IPointCurve>() && trimmed.Length <= maxCurveLength)
+                        small.Add(trimmed);
+                }
+                if (small.Count == 0)
+                    continue;
+
+                foreach (System.Tuple<ICollection<ITrimmedCurve>, FixCurveGapsHelper.Gap> removal in FixCurveGapsHelper.FixGapsAroundCurves(trimmedToSketch.Keys, small))
+                {
+                    ICollection<OblaLio.Sketch.ISketchCurve> curves = new List<OblaLio.Sketch.ISketchCurve>();
+                    foreach (ITrimmedCurve trimmed in removal.Item1)
+                        curves.Add(trimmedToSketch[trimmed]);
+                    yield return System.Tuple.Create(curves, removal.Item2);
+                }
+            }
+        }
     }
 }

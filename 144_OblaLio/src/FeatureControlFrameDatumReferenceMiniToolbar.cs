@@ -41,6 +41,24 @@ namespace OblaLio
         private DevComponents.DotNetBar.ButtonItem freeStateButtonItem;
         private DevComponents.DotNetBar.ButtonItem translationButtonItem;
 
+        /// <summary>
+        /// The toolbar of the datum feature the handle stands for: the material boundary dropdown
+        /// (its image follows the modifier), its three choices, and the free-state and translation
+        /// toggles, each on its shared command.
+        /// </summary>
+        public FeatureControlFrameDatumReferenceMiniToolbar(IDatumFeatureWithModifierHandle datumFeatureWithModifierHandle)
+        {
+            this.datumFeatureWithModifierHandle = datumFeatureWithModifierHandle;
+            InitializeComponent();
+
+            SetUICommand("DatumReferenceMaterialBoundaryModifier", rfsImage, Properties.Resources.MaterialBoundaryModifierCommand, MaterialBoundaryModifier_Execute, MaterialBoundaryModifier_Update, materialBoundaryModifierButtonItem, true);
+            SetUICommand("DatumReferenceLeastMaterialBoundary", lmcImage, Properties.Resources.LeastMaterialBoundaryCommand, LeastMaterialBoundary_Execute, LeastMaterialBoundary_Update, lmbButtonItem, true);
+            SetUICommand("DatumReferenceMaximumMaterialBoundary", mmcImage, Properties.Resources.MaximumMaterialBoundaryCommand, MaximumMaterialBoundary_Execute, MaximumMaterialBoundary_Update, mmbButtonItem, true);
+            SetUICommand("DatumReferenceRegardlessOfMaterialBoundary", rfsImage, Properties.Resources.RegardlessOfMaterialBoundaryCommand, RegardlessOfMaterialBoundary_Execute, RegardlessOfMaterialBoundary_Update, rmbButtonItem, true);
+            SetUICommand("DatumReferenceFreeState", freeStateButtonItem.Image, Properties.Resources.FreeStateCommand, FreeState_Execute, FreeState_Update, freeStateButtonItem, true);
+            SetUICommand("DatumReferenceTranslation", translationButtonItem.Image, Properties.Resources.TranslationCommand, Translate_Execute, Translate_Update, translationButtonItem, true);
+        }
+
         public override ItemPanel ItemPanel
         {
             get { return itemPanel1; }
