@@ -119,6 +119,29 @@ namespace OblaLio
 			return result;
 		}
 
+		/// <summary>
+		/// Opens a device connection for the window under the application's name and records it,
+		/// not yet taking events (GrabDevice does that). Does nothing when the driver is not
+		/// initialised or the window already has an entry; a failed open is only traced.
+		/// </summary>
+		public static void Attach(IntPtr hwnd, string appName)
+		{
+			if (ThreeDConnexion.m_handles != null && !ThreeDConnexion.m_handles.ContainsKey(hwnd))
+			{
+				Trace.WriteLine(string.Format("3DConnexion: Attach 0x{0:X} ({1})", hwnd.ToInt64(), appName));
+				IntPtr handle = Module1.SiOpen(appName, hwnd);
+				if (handle == IntPtr.Zero)
+				{
+					Trace.WriteLine("3DConnexion: SiOpen failed");
+					return;
+				}
+				ThreeDConnexionHandle threeDConnexionHandle;
+				threeDConnexionHandle.m_handle = handle;
+				threeDConnexionHandle.m_processEvent = false;
+				ThreeDConnexion.m_handles[hwnd] = threeDConnexionHandle;
+			}
+		}
+
 		public unsafe static void Detach(IntPtr hwnd)
 		{
 			if (ThreeDConnexion.m_handles != null)

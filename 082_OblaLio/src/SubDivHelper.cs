@@ -369,6 +369,19 @@ namespace OblaLio.Commands
             DefaultModeler.Modeler.SubDivisionSurfaceUpdateControlPoints(subDivBody, points, tracker);
         }
 
+        /// <summary>
+        /// Writes the control cage of the SubD body to the file (the modeler's own cage data
+        /// writer); a body that is no SubD body writes nothing.
+        /// </summary>
+        public static void SaveSubDivControlCage(INominalBody nominalBody, string path)
+        {
+            var subDivBody = ((IBodyForm)nominalBody.Form).Body as ISubDivBody;
+            if (subDivBody != null)
+            {
+                subDivBody.SaveCageData(path);
+            }
+        }
+
         /// <summary>The master of the current part of the active window.</summary>
         private static IPart GetActivePart()
         {

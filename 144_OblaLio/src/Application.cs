@@ -174,6 +174,16 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// Builds the UI once: sets up the environment, then takes the main window from the root
+        /// container, where the bootstrapper registers IMainForm as the single MainForm.
+        /// </summary>
+        private void Initialize()
+        {
+            InitializeEnvironment();
+            this.mainForm = (MainForm)ContainerRepository.RootContainer.Resolve<IMainForm>();
+        }
+
         private static DateTime LastSettingsSaveTime = DateTime.Now;
 
         private static DateTime ConfigurationFileWriteTime = DateTime.Now;

@@ -48,7 +48,7 @@ namespace OblaLio
         private void ChangeMelmedexLicenseForm_Load(object sender, EventArgs e)
         {
             Text = isDisco ? "Melmedex Discovery" : "Melmedex OblaLio";
-            Icon = isDisco ? Properties.ImageResources.Discovery : Properties.ImageResources.PELRAVEX;
+            Icon = isDisco ? Properties.ImageResources.Discovery : System.Drawing.Icon.FromHandle(Properties.ImageResources.PELRAVEX.GetHicon());
             label1.Text = String.Format(label1.Text, License.Instance.GetFeatureName(UserSettings.Default.PrimaryLicenseID));
         }
 

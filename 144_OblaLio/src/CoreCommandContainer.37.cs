@@ -176,7 +176,7 @@ namespace OblaLio
                     // The return value of Parse is not checked. The parsed diameter is passed to
                     // the journal step as it stands.
                     Length.Parse(snapEditForm.SnapText, context, out result);
-                    OblaLio.Application.JournalRunner.OnJournalStepModifyDiameterCommand(result);
+                    JournalRunner.OnJournalStepModifyDiameterCommand(result);
                 }
             }
         }

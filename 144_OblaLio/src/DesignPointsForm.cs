@@ -1610,7 +1610,7 @@ namespace OblaLio
                     if (sweepManager.ShouldSweepStartSolver())
                     {
                         // This will start the solver, and will not be queued up in UI in a scenario where process is suspended.
-                        InvokeHelper.ExecuteOnMainThread(new Task(() => sr.StartSolver(queueStart: true)));
+                        InvokeHelper.ExecuteOnMainThread(new Task(() => sr.StartSolver(canPause: false)));
                     }
 
                     // Toggle the run/pause state of the sweep

@@ -2712,7 +2712,7 @@ namespace OblaLio
                         context.ModificationOptions);
                     // The matrix comes from the handle's transformation and is applied to the
                     // datum, with no other objects moved.
-                    cutPlaneTransformCommand.Update(window.RootContext, CollectionHelper.Create(analysisDatum),
+                    cutPlaneTransformCommand.Update(window.RootContext, CollectionHelper.Create<IEvaluation>(analysisDatum),
                         matrix, new List<IEvaluation>(), transformOptions);
 
                     Session.Current.ApplyCommand(cutPlaneTransformCommand);

@@ -324,7 +324,7 @@ namespace OblaLio
             int id = int.Parse(e.Parameters[0]);
             bool on = bool.Parse(e.Parameters[1]);
             
-            Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager.GetFromIndex(id).ParameterOpen = on;
+            (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as RalvoLio.ViewModels.Script.IFeatureTrackManager).GetFromIndex(id).ParameterOpen = on;
         }
     }
     

@@ -2768,7 +2768,7 @@ namespace OblaLio
     /// </summary>
     static void UpdateUiNames(MainForm mainForm)
     {
-      DevComponents.DotNetBar.ButtonItem SaveAsButton = mainForm.SaveAsCommand;
+      UICommand SaveAsButton = mainForm.SaveAsCommand;
       SaveAsButton.Text = Resources.SaveAsNameWhenEmbedded;
     }
 

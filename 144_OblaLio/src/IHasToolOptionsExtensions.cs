@@ -129,12 +129,12 @@ namespace OblaLio
                 {
                     ToolOptionsProvider toolOptionsProvider = provider as ToolOptionsProvider;
 
-                    if (provider.Mode == ProviderMode.Toolkit && toolOptionsProvider != null && toolOptionsProvider.ToolkitViewModel != null && toolOptionsProvider.ToolkitViewModel.IsValid)
+                    if (provider.Mode == ProviderMode.Toolkit && toolOptionsProvider != null && toolOptionsProvider.ToolkitViewModel != null && ((MelmedexOptionPanelViewModel)toolOptionsProvider.ToolkitViewModel).IsValid)
                     {
                         toolkitPanel.SetViewModel(toolOptionsProvider.ToolkitViewModel);
                         toolOptionsControl = toolkitHost;
                     }
-                    else if (provider.Mode == ProviderMode.WPF && toolOptionsProvider != null && toolOptionsProvider.ViewModel != null && toolOptionsProvider.ViewModel.IsValid)
+                    else if (provider.Mode == ProviderMode.WPF && toolOptionsProvider != null && toolOptionsProvider.ViewModel != null && ((ToolOptionsViewModel)toolOptionsProvider.ViewModel).IsValid)
                     {
                         panel.SetViewModel(toolOptionsProvider.ViewModel);
                         toolOptionsControl = host;

@@ -26,6 +26,34 @@ namespace OblaLio
 			textPos = position;
 			oldField = null;
 			InitializeComponent();
+			PopulateCategoryList();
+			InitializeFilterPanels();
+			// OnClosed and Dispose take these handlers off again.
+			InteractionWindow.ActiveWindow.SelectionChanged += ActiveWindow_SelectionChanged;
+			InteractionWindow.ActiveWindow.ActiveToolChanged += ActiveWindow_ActiveToolChanged;
+		}
+
+		/// <summary>
+		/// Shows the field being edited in the list: every category is listed, and the entry whose
+		/// text reference equals the field (compared as okButton_Click compares, with the field as
+		/// owner) is selected. A field no entry stands for leaves the list without a selection.
+		/// </summary>
+		private void MakeFieldWrapper(IFieldTextReference field)
+		{
+			SetSelectedCategory(Properties.Resources.AllCategories);
+			foreach (object item in fieldListBox.Items)
+			{
+				FieldWrapper wrapper = item as FieldWrapper;
+				IFieldTextReference reference = wrapper == null ? null : wrapper.GetTextReference();
+				if (reference == null)
+					continue;
+				reference.Owner = field;
+				if (reference.Compare(field))
+				{
+					fieldListBox.SelectedItem = item;
+					return;
+				}
+			}
 		}
 
 		protected override void OnLeave(EventArgs e)

@@ -26,6 +26,16 @@ namespace OblaLio
         Color topColor;
         Image buttonImage;
 
+        /// <summary>
+        /// Each button gets its own name (buttons of all rows share one popup helper) and its
+        /// popup handlers.
+        /// </summary>
+        public LayerColorButton()
+        {
+            Name = "layerColorButton" + idCount++;
+            InitializeColorButton();
+        }
+
         void InitializeColorButton()
         {
             while (true)

@@ -52,6 +52,91 @@ namespace OblaLio
             public readonly Bitmap LockOff;
             public readonly Bitmap LockOn;
             public readonly Bitmap LockIndeterminate;
+
+            /// <summary>The images of the same names, read once for all rows.</summary>
+            public ImageCache()
+            {
+                VisibilityOn = ImageResources.VisibilityOn;
+                VisibilityOff = ImageResources.VisibilityOff;
+                VisibilityIndeterminate = ImageResources.VisibilityIndeterminate;
+                LockOff = ImageResources.LockOff;
+                LockOn = ImageResources.LockOn;
+                LockIndeterminate = ImageResources.LockIndeterminate;
+            }
+        }
+
+        private const string RowCommandName = "LayerListItem";
+        private const string RenameJournalName = "RenameLayerCommand";
+
+        /// <summary>
+        /// One row for the layer (more layers of the same name join it through Layers): its name
+        /// as a label (an edit box while renaming; renaming is allowed unless the owner turns it
+        /// off), then its color, visibility, lock, line style and line weight controls. Every row
+        /// shares one UI command, whose update refreshes the rows that need it, and one journal
+        /// action for renames.
+        /// </summary>
+        public LayerListItem(ILayer layer)
+        {
+            layers = new List<ILayer> { layer };
+            isDefault = layer.IsDefault;
+            isEditable = true;
+            isActive = true;
+            needsUpdate = true;
+            GlobalItem = false;
+            LayoutOrientation = eOrientation.Horizontal;
+
+            label = new ButtonItem("layerNameLabel", layer.Name);
+            label.GlobalItem = false;
+            label.Click += label_Click;
+
+            edit = new TextBoxItem("layerNameEdit");
+            edit.GlobalItem = false;
+            edit.TextBox.Text = layer.Name;
+            edit.TextBox.KeyPress += TextBox_KeyPress;
+            edit.TextBox.LostFocus += TextBox_LostFocus;
+            // The edit box is this much narrower than the label it replaces.
+            border = ApplicationHelper.Instance.ScaleDpiValue(4);
+            labelMinWidth = 60;
+
+            colorButton = new LayerColorButton();
+
+            visibilityButton = new LayerPropertyButton();
+            visibilityButton.YesImage = Images.VisibilityOn;
+            visibilityButton.NoImage = Images.VisibilityOff;
+            visibilityButton.MixedImage = Images.VisibilityIndeterminate;
+            visibilityButton.StateChanged += visibilityButton_StateChanged;
+
+            // Yes is unlocked (see IsLocked), so the unlocked image shows for Yes.
+            lockButton = new LayerPropertyButton();
+            lockButton.YesImage = Images.LockOff;
+            lockButton.NoImage = Images.LockOn;
+            lockButton.MixedImage = Images.LockIndeterminate;
+            lockButton.StateChanged += lockButton_StateChanged;
+
+            lineStyleCombo = new LineStyleCombo(LineStyleCombo.MainImageCache, LineStyleCombo.MainOverridenImageCache);
+            lineStyleCombo.ItemPicked += LineStylePicked;
+            lineWeightCombo = new LineWeightCombo(LineWeightCombo.MainImageCache, LineWeightCombo.MainOverridenImageCache);
+            lineWeightCombo.ItemPicked += LineWeightPicked;
+
+            SubItems.AddRange(new BaseItem[] { label, colorButton, visibilityButton, lockButton, lineStyleCombo, lineWeightCombo });
+
+            thisCommand = UICommandManager.Instance.GetUICommand(RowCommandName);
+            if (thisCommand == null)
+            {
+                thisCommand = new UICommand();
+                thisCommand.CommandName = RowCommandName;
+                thisCommand.Update += layerListItem_Update;
+                UICommandManager.Instance.UICommands.Add(thisCommand);
+            }
+            UICommandManager.Instance.SetUICommand(this, thisCommand);
+
+            nameEditJournalAction = JournalManager.Instance.JournalActionManager.FindName(RenameJournalName) as JournalExecutableAction;
+            if (nameEditJournalAction == null)
+            {
+                nameEditJournalAction = new JournalExecutableAction(RenameJournalName, false);
+                nameEditJournalAction.Execute += new JournalActionEventHandler(nameEditCommand_Execute);
+                JournalManager.Instance.JournalActionManager.Add(nameEditJournalAction);
+            }
         }
 
         private bool needsUpdate;

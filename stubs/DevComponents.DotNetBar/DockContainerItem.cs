@@ -23,7 +23,11 @@ namespace DevComponents.DotNetBar
             get => control;
             set
             {
+                if (control is PanelDockContainer oldPanel && oldPanel.DockContainerItem == this)
+                    oldPanel.DockContainerItem = null;
                 control = value;
+                if (control is PanelDockContainer panel)
+                    panel.DockContainerItem = this;
                 if (control != null)
                 {
                     control.Visible = selected;

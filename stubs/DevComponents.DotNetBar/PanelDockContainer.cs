@@ -4,5 +4,7 @@ namespace DevComponents.DotNetBar
 {
     public class PanelDockContainer : PanelEx
     {
+        /// <summary>The dock tab that hosts this panel (set when the tab takes it as its control).</summary>
+        public DockContainerItem DockContainerItem { get; internal set; }
     }
 }

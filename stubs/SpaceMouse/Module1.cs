@@ -12,4 +12,6 @@ internal unsafe partial class Module1
     internal static SpwRetVal SiGrabDevice(IntPtr hdl, int exclusive) { return NoDriver; }
     internal static SpwRetVal SiReleaseDevice(IntPtr hdl) { return NoDriver; }
     internal static SpwRetVal SiClose(IntPtr hdl) { return NoDriver; }
+    // Opens the device for the window under the application name: no device, so no handle.
+    internal static IntPtr SiOpen(string appName, IntPtr hwnd) { return IntPtr.Zero; }
 }

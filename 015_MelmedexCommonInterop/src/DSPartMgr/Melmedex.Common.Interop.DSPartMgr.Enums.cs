@@ -205,6 +205,9 @@ public enum eImportType
     eImportType_Unknown = 0,
     eImportType_Reader = 1,
     eImportType_PlugIn = 2,
+    // A source imported from the simulation's own results format (neither a reader nor a plug-in),
+    // whose options are the Workbench page's; the next number.
+    eImportType_ANSYSSR = 3,
     // The spelling the file filters use for a reader's (geometric modeling) import.
     eGeometricModeling = eImportType_Reader,
 }
