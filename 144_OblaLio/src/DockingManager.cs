@@ -135,7 +135,7 @@ namespace OblaLio
 				// Floating size is 600 by 600 pixels and no command is passed, so the tab takes
 				// its title and image from the window itself.
 				var floatingSize = new Size(600, 600);
-				CreateDocumentTab(window, floatingSize, null, null);
+				CreateDocumentTab(window.Control, floatingSize, null, null);
 
 				if (window.IsComplete)
 				{
@@ -922,7 +922,7 @@ namespace OblaLio
 
 		public DockContainerItem CreateDocumentTab(Control control, Size floatingSize, UICommand command, ICustomWindowHandler handler)
 		{
-			var graphicsWindow = control as GraphicsWindow;
+			var graphicsWindow = (control as WindowsUserControl)?.GraphicsWindow;
 			var isCustom = graphicsWindow == null;
 			var tag = (object)graphicsWindow ?? control;
 			control.Dock = DockStyle.Fill;

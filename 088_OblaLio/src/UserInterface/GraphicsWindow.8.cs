@@ -162,7 +162,14 @@ namespace OblaLio.UserInterface
         {
             displayName = null;
             Control.Text = DisplayName;
+            DisplayNameChanged?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>
+        /// Raised when UpdateDisplayName has given the window its name afresh (a document tab
+        /// follows it).
+        /// </summary>
+        public event EventHandler DisplayNameChanged;
 
         /// <summary>
         /// The window with the given id as the scenes' host, or null if none is open.
