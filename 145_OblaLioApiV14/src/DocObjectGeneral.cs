@@ -49,5 +49,58 @@ namespace OblaLio.Api.V14
         {
             return wrappers.Select(wrapper => Unwrap(argName, wrapper)).ToArray();
         }
+
+        /// <summary>
+        /// The object this occurrence was copied from; null for an object that is no occurrence
+        /// (as V17's).
+        /// </summary>
+        public IDocObject Original
+        {
+            get
+            {
+                IOccurrence occurrence = Unwrap("this", this) as IOccurrence;
+                return occurrence == null ? null : Wrap(occurrence.Original);
+            }
+        }
+
+        /// <summary>
+        /// The master at the end of the chain of originals.
+        /// </summary>
+        public DocObject Master
+        {
+            get { return DocObject.Wrap(Occurrence.GetMaster(Unwrap("this", this))); }
+        }
+
+        /// <summary>
+        /// The wrapper of the object's parent; null at the top of the document.
+        /// </summary>
+        public IDocObject Parent
+        {
+            get { return Wrap(Unwrap("this", this).Parent); }
+        }
+
+        public IDocObject GetOccurrence(IList<Instance> instancePath)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), this, instancePath);
+        }
+
+        public IDocObject GetOccurrence(Instance instance)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), instance);
+        }
+
+        public IDocObject GetOccurrence(IDocObject companionOcc)
+        {
+            return DocObjectHelper.GetOccurrence(Unwrap("this", this), companionOcc);
+        }
+
+        /// <summary>
+        /// The transformation from this occurrence's space to its master's (as V17's): the
+        /// inverse of the transform the occurrence holds from its master.
+        /// </summary>
+        public Geometry.Matrix TransformToMaster
+        {
+            get { return RemoteObject.Result<Geometry.Matrix>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Geometry.Matrix.Wrap(TransformOcc.GetTransformFromMaster(Unwrap("this", this)).Inverse); }); }
+        }
     }
 }

@@ -11,6 +11,7 @@ using OblaLio.Commands.Scripting;
 using OblaLio.Scripting;
 using OblaLio.Scripting.Legacy;
 using OblaLio.UserInterface;
+using DocumentHelper = OblaLio.Api.V17.Scripting.Helpers.DocumentHelper;
 
 namespace OblaLio.Api.V17.Scripting.Selection
 {
@@ -885,7 +886,7 @@ namespace OblaLio.Api.V17.Scripting.Selection
                                 }
                             }
                         }
-                        pointsToRemove.RemoveRange();
+                        newEvals.RemoveRange(pointsToRemove);
                     }
                 }
             }
