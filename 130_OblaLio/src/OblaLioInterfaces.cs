@@ -260,7 +260,9 @@ namespace OblaLio
     // The wind tunnel enclosure's fill: its volume drawn transparent, so its outline shows round the model.
     Outline = Transparent,
     // The fill of the standard (default) style, whose colour's alpha decides how transparent it shows (144 fill style commands).
-    FromStandardStyle = Default }
+    FromStandardStyle = Default,
+    // The midsurface preview's fill (148 CustomMethods.CreateMidSurfacePreview): the sheet's both faces filled opaque.
+    FrontBack = Opaque }
 
   /// <summary>
   /// Byte backed with Empty as the zero value, like FillStyle. The members stand in this order so that
