@@ -15,7 +15,7 @@ namespace OblaLio
     /// Inheritance: IEvaluation, IDeleteStateProvider
     /// </para>
     /// </summary>
-    public interface IVertexDisplacementAspect : IEvaluation, IHasMoniker<IVertexDisplacementAspect>
+    public interface IVertexDisplacementAspect : IEvaluation, IAspect, IHasMoniker<IVertexDisplacementAspect>
     {
         global::OblaLio.IMoniker<global::OblaLio.IVertexDisplacementAspect> Moniker { get; }
         global::OblaLio.IMoniker<global::OblaLio.IVertexDisplacementAspect> GetTargetMoniker(global::OblaLio.IEvalContext sourceContext);

@@ -33,6 +33,19 @@ namespace OblaLio
             return ((IVertexDisplacementAspectDef)new VertexDisplacementAspectDef(parent.Definition, displacementArray, displacementLocationArray)).GetEvaluation(parent.Context);
         }
 
+        /// <summary>
+        /// The vertex displacement aspect that the object (or, for an occurrence, its master)
+        /// carries; null when it carries none.
+        /// </summary>
+        public static IVertexDisplacementAspect GetDisplacementAspect(IEvaluation parent)
+        {
+            if (parent == null)
+                return null;
+            foreach (IVertexDisplacementAspect aspect in Occurrence.GetMaster(parent).GetChildren<IVertexDisplacementAspect>())
+                return aspect;
+            return null;
+        }
+
         protected internal VertexDisplacementAspect(IEvalContext context, IVertexDisplacementAspectDef def)
           : base(context, (IDefinition)def)
         {

@@ -369,6 +369,30 @@ namespace OblaLio.Commands
             DefaultModeler.Modeler.SubDivisionSurfaceUpdateControlPoints(subDivBody, points, tracker);
         }
 
+        /// <summary>
+        /// Snaps control points of SubD bodies onto the curve: each vertex moves to the point of the
+        /// curve nearest to it, through the modeler (per SubD body the vertices belong to, in its
+        /// control cage numbering), the changes reported to the tracker. pointPerp asks for the foot
+        /// of the perpendicular from the vertex to the curve, which that nearest point is. False
+        /// when no vertex is of a SubD body or the modeler moves none.
+        /// </summary>
+        public static bool SnapVerticesToCurve(ICollection<IVertex> vertices, ICurve curve, bool pointPerp, ITracker tracker)
+        {
+            if (vertices == null || curve == null)
+                return false;
+
+            bool snapped = false;
+            foreach (IGrouping<ISubDivBody, IVertex> group in vertices.Where(v => v != null && v.Body is ISubDivBody).GroupBy(v => (ISubDivBody)v.Body))
+            {
+                List<Pair<int, Point3D>> points = new List<Pair<int, Point3D>>();
+                foreach (IVertex vertex in group)
+                    points.Add(new Pair<int, Point3D>(group.Key.GetVertexIndex(vertex), ((ISpatial)curve).ProjectPoint(vertex.Position)));
+                if (DefaultModeler.Modeler.SubDivisionSurfaceUpdateControlPoints(group.Key, points, tracker) != null)
+                    snapped = true;
+            }
+            return snapped;
+        }
+
         /// <summary>The master of the current part of the active window.</summary>
         private static IPart GetActivePart()
         {

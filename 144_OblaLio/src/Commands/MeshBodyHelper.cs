@@ -436,6 +436,139 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// A new mesh in the part, made by the mesh modeler from the point cloud (the points in the
+        /// part's space). Null when there are no points or the modeler makes no facets of them.
+        /// </summary>
+        public static IMesh CreateMeshFromPointCloud(IPart part, Point3D[] points)
+        {
+            if (part == null || points == null || points.Length == 0)
+                return null;
+
+            using (IMeshModel meshModel = DefaultModeler.MeshModeler.CreateModel())
+            using (IMeshBody meshBody = meshModel.CreateSolid())
+            {
+                if (meshBody == null || !meshBody.AddPointCloud(points))
+                    return null;
+                meshModel.CompleteSolid(meshBody);
+
+                ConnectedMesh connectedMesh = CreateConnectedMesh(meshBody);
+                return connectedMesh == null ? null : GraphicsSceneContext.CreateMesh(part, connectedMesh);
+            }
+        }
+
+        /// <summary>
+        /// Skins the mesh back into CAD as the auto skin command does: the modeler fits CAD bodies
+        /// to its facets (its curves smoothed with smoothCurves); the bodies go into the mesh's part,
+        /// where the mesh stands, with its name, and are given in createdCADs; numBadQuads and
+        /// numMissingBsplines are the modeler's counts. The mesh stays. When the modeler can't skin
+        /// it the result is false and the mesh's display, with its colour, is given in
+        /// modifiedAppearances to show. The tolerances (-1: the modeler's own), showSurfacePatches,
+        /// firstCADFromMesh, convertSegmentationFaceBoundaryToEdge and transferGroups have no place
+        /// in the modeler's call and pass no further; no edge meshes are made.
+        /// </summary>
+        public static bool CreateCADFromMesh(IMesh mesh, double fitTol, double stitchTol, int showSurfacePatches, bool smoothCurves, bool firstCADFromMesh,
+            bool convertSegmentationFaceBoundaryToEdge, bool transferGroups, out ICollection<IEvaluation> createdCADs,
+            out ICollection<Pair<BodyDisplay, System.Drawing.Color>> modifiedAppearances, out int numBadQuads, out int numMissingBsplines, out List<IMesh> edgeMeshes)
+        {
+            List<IEvaluation> created = new List<IEvaluation>();
+            List<Pair<BodyDisplay, System.Drawing.Color>> appearances = new List<Pair<BodyDisplay, System.Drawing.Color>>();
+            createdCADs = created;
+            modifiedAppearances = appearances;
+            edgeMeshes = new List<IMesh>();
+            numBadQuads = 0;
+            numMissingBsplines = 0;
+            if (mesh == null || mesh.IsDeleted)
+                return false;
+
+            MeshDisplay display = GraphicsSceneContext.GetMeshDisplay(mesh);
+            ConnectedMesh connectedMesh = display == null ? null : display.ConnectedMesh;
+            ISolidBody[] cadBodies = null;
+            int patches;
+            if (connectedMesh == null
+                || !DefaultModeler.Modeler.CreateCADFromMesh(connectedMesh, smoothCurves, false, null, new string[0], null, null, null, new List<IEdge>(),
+                    out cadBodies, out numBadQuads, out numMissingBsplines, out patches)
+                || cadBodies == null || cadBodies.Length == 0)
+            {
+                if (display != null)
+                    appearances.Add(new Pair<BodyDisplay, System.Drawing.Color>(display, AppearanceHelper.GetColor(mesh)));
+                return false;
+            }
+
+            IMesh master = mesh.GetMaster();
+            string name;
+            bool named = master.TryGetName(out name);
+            foreach (ISolidBody cadBody in cadBodies)
+            {
+                if (cadBody == null)
+                    continue;
+                cadBody.Transform(master.MasterTransform);
+                INominalBody body = NominalBody.Create(master.Parent, cadBody);
+                if (named)
+                    CaptionHelper.SetName(body, name);
+                created.Add(Occurrence.GetEquivalentOccurrence<INominalBody>(mesh, body));
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The gap between the CAD body and the mesh, each where it stands: the largest distance
+        /// from a vertex of the mesh to the body. False, with the gap -1, when there is no body or
+        /// the mesh has no facets.
+        /// </summary>
+        public static bool BodyMeshGap(INominalBody body, IMesh mesh, out double gap)
+        {
+            gap = -1.0;
+            ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+            if (body == null || connectedMesh == null)
+                return false;
+
+            double[] coordinates;
+            int[] triangles;
+            connectedMesh.IndexedMeshData(out coordinates, out triangles);
+            if (coordinates.Length < 3)
+                return false;
+
+            ISolidBody solid = Occurrence.GetMaster(body).Form.Body;
+            INominalBodyOcc bodyOcc = body as INominalBodyOcc;
+            Matrix bodyToGlobal = bodyOcc == null ? Matrix.Identity : bodyOcc.TransformFromMaster;
+            Matrix meshToBody = bodyToGlobal.Inverse * GetMasterToGlobal(mesh);
+
+            double largest = 0.0;
+            for (int i = 0; i + 2 < coordinates.Length; i += 3)
+            {
+                Point3D vertex = meshToBody * new Point3D(coordinates[i], coordinates[i + 1], coordinates[i + 2]);
+                ITopology topology;
+                double distance = (vertex - solid.ProjectPoint(vertex, out topology)).Magnitude;
+                if (distance > largest)
+                    largest = distance;
+            }
+            gap = largest;
+            return true;
+        }
+
+        /// <summary>
+        /// The points (in the mesh's space) moved by the displacement the mesh carries (its vertex
+        /// displacement aspect: one displacement a vertex): each point takes the displacements of
+        /// the vertices near it within epsilon (-1: the mesh's own choice), scaled by percentage (0
+        /// to 1). Null when the mesh has no facets or carries no displacement for each vertex.
+        /// </summary>
+        public static Point3D[] WarpPoints(IMesh mesh, Point3D[] points, double epsilon, double percentage)
+        {
+            ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+            if (connectedMesh == null || points == null)
+                return null;
+
+            IVertexDisplacementAspect aspect = VertexDisplacementAspect.GetDisplacementAspect(mesh);
+            Vector[] displacements = aspect == null ? null : aspect.DisplacementArray;
+            if (displacements == null || displacements.Length != connectedMesh.VertexCount())
+                return null;
+
+            Point3D[] warped = new Point3D[points.Length];
+            connectedMesh.WarpPoints(displacements, points, warped, percentage, epsilon);
+            return warped;
+        }
+
+        /// <summary>
         /// Runs the operation on a mesh body of the mesh modeler holding the facets of the mesh (in
         /// its master space) and puts a mesh of the result in place of the mesh. Null when the mesh
         /// has no facets, the operation fails (gives false) or leaves no facets.
