@@ -85,5 +85,67 @@ namespace OblaLio.UserInterface
                     throw new ArgumentOutOfRangeException("type", type, null);
             }
         }
+
+        /// <summary>
+        /// Maps the value type of an option (the OblaLio enumeration a dimension's unit is given in)
+        /// to the Scripting API value type of the same kind: the kinds of one name map to each other;
+        /// the variants of an angle, a length, a number, a whole number and a text map to the
+        /// plain kind. As the method above, an unmatched value throws.
+        /// </summary>
+        /// <param name="type">Option value type.</param>
+        /// <returns>Scripting API value type.</returns>
+        public static ScriptValueType GetInternal(this OblaLio.OptionValueType type)
+        {
+            switch (type)
+            {
+                case OblaLio.OptionValueType.Angle:
+                case OblaLio.OptionValueType.AngleWithDropDown:
+                case OblaLio.OptionValueType.LengthAngular:
+                    return ScriptValueType.Angle;
+                case OblaLio.OptionValueType.Area:
+                    return ScriptValueType.Area;
+                case OblaLio.OptionValueType.Curvature:
+                    return ScriptValueType.Curvature;
+                case OblaLio.OptionValueType.Double:
+                case OblaLio.OptionValueType.DoubleParseUnits:
+                case OblaLio.OptionValueType.DoubleFixedPoint:
+                case OblaLio.OptionValueType.ClampedDoubleSlider:
+                case OblaLio.OptionValueType.ClampedDoubleScrollField:
+                case OblaLio.OptionValueType.Ratio:
+                    return ScriptValueType.Double;
+                case OblaLio.OptionValueType.Length:
+                case OblaLio.OptionValueType.LargeDistance:
+                case OblaLio.OptionValueType.ModelDistance:
+                case OblaLio.OptionValueType.CoordinatePosition:
+                    return ScriptValueType.Length;
+                case OblaLio.OptionValueType.PositiveLength:
+                    return ScriptValueType.PositiveLength;
+                case OblaLio.OptionValueType.PositiveInteger:
+                    return ScriptValueType.PositiveInteger;
+                case OblaLio.OptionValueType.PositiveDouble:
+                    return ScriptValueType.PositiveDouble;
+                case OblaLio.OptionValueType.NonNegativeDouble:
+                    return ScriptValueType.NonNegativeDouble;
+                case OblaLio.OptionValueType.Percentage:
+                    return ScriptValueType.Percentage;
+                case OblaLio.OptionValueType.String:
+                case OblaLio.OptionValueType.NoneString:
+                    return ScriptValueType.String;
+                case OblaLio.OptionValueType.Volume:
+                    return ScriptValueType.Volume;
+                case OblaLio.OptionValueType.Mass:
+                    return ScriptValueType.Mass;
+                case OblaLio.OptionValueType.Boolean:
+                    return ScriptValueType.Boolean;
+                case OblaLio.OptionValueType.Int:
+                case OblaLio.OptionValueType.ClampedIntSlider:
+                case OblaLio.OptionValueType.ClampedIntScrollField:
+                    return ScriptValueType.Integer;
+                case OblaLio.OptionValueType.Int64:
+                    return ScriptValueType.Int64;
+                default:
+                    throw new ArgumentOutOfRangeException("type", type, null);
+            }
+        }
     }
 }

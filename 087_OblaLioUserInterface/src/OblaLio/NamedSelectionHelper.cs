@@ -372,6 +372,40 @@ namespace OblaLio
             return persistentMeshPoints;
         }
 
+        /// <summary>
+        /// Moves the persistent mesh points (the named selections) of the original mesh onto the
+        /// replacement, as the plain reparent of the form above but with no replacement recorded in
+        /// the document (the original stays the object), and only the kinds asked for: regions (sets
+        /// of facets, edges and every other pick) with transferregionNS, vertex points with
+        /// transferPointNS. The others stay on the original. Gives the points moved; null when none.
+        /// </summary>
+        public static List<IPersistentMeshPoint> ReplaceMeshParentforPersistentMeshPoints(IMesh original, IMesh replacement, bool transferregionNS, bool transferPointNS = false)
+        {
+            if (original == null || replacement == null)
+                return null;
+
+            List<IPersistentMeshPoint> persistentMeshPoints = FindPersistentMeshPoints(Occurrence.GetMaster(original));
+            if (persistentMeshPoints == null)
+                return null;
+
+            IMesh replacementMaster = Occurrence.GetMaster(replacement);
+            List<IPersistentMeshPoint> moved = null;
+            foreach (IPersistentMeshPoint persistentMeshPoint in persistentMeshPoints)
+            {
+                bool isPoint = persistentMeshPoint.Code == MeshPointCode.Vertex0 || persistentMeshPoint.Code == MeshPointCode.Vertex1 ||
+                    persistentMeshPoint.Code == MeshPointCode.Vertex2 || persistentMeshPoint.Code == MeshPointCode.MeshVertex ||
+                    persistentMeshPoint.Code == MeshPointCode.Vertex;
+                if (!(isPoint ? transferPointNS : transferregionNS) || persistentMeshPoint.Definition == null)
+                    continue;
+
+                persistentMeshPoint.Definition.Parent = replacementMaster.Definition;
+                if (moved == null)
+                    moved = new List<IPersistentMeshPoint>();
+                moved.Add(persistentMeshPoint);
+            }
+            return moved;
+        }
+
         public static void UpdatePersistentMeshPoint(IPersistentMeshPoint pmp, IMesh newMaster, int[] newSelections)
         {
             // Note that newSelections are based on mesh points which are zero-based, but the Mesh Editor uses a 1-based model where the index is subtracted when used internally so need to add one to the face index values before calling this

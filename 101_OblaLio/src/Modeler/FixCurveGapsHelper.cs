@@ -125,6 +125,17 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
+        /// Closes the gaps between the path curves of beams (a beam sketch's curves) as FixGaps closes
+        /// them: the ends of each gap moved to one meeting point, the gaps that can't be closed given
+        /// back in unfixableGaps.
+        /// </summary>
+        /// <returns>each changed curve with the curve that replaces it</returns>
+        public static IDictionary<ITrimmedCurve, ITrimmedCurve> FixGapsForBeams(IEnumerable<Gap> gaps, IPlane plane, out ICollection<Gap> unfixableGaps)
+        {
+            return FixGaps(gaps, plane, out unfixableGaps);
+        }
+
+        /// <summary>
         /// For each curve to remove: the curve itself (Item1, the curves to delete) and the gap its
         /// removal leaves between the ends of the other curves that met its ends (Item2; null when fewer
         /// than two ends met it).
