@@ -511,6 +511,44 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// A new mesh beside the original mesh with its facets (the same topology) laid onto the
+        /// deformed mesh: each vertex moved to the point of the deformed mesh nearest to it (the
+        /// deformed mesh placed where it stands to the original). False when a mesh has no facets
+        /// or the nearest points are not found.
+        /// </summary>
+        public static bool CreateMeshWithSameTopology(IMesh originalMesh, IMesh deformedMesh)
+        {
+            ConnectedMesh original = GetConnectedMesh(originalMesh);
+            ConnectedMesh deformed = GetConnectedMesh(deformedMesh);
+            if (original == null || deformed == null)
+                return false;
+
+            double[] coordinates;
+            int[] triangles;
+            original.IndexedMeshData(out coordinates, out triangles);
+            int count = coordinates.Length / 3;
+            if (count == 0)
+                return false;
+
+            Matrix originalToDeformed = GetMasterToGlobal(deformedMesh).Inverse * GetMasterToGlobal(originalMesh);
+            Matrix deformedToOriginal = originalToDeformed.Inverse;
+            Point3D[] points = new Point3D[count];
+            for (int i = 0; i < count; i++)
+                points[i] = originalToDeformed * new Point3D(coordinates[3 * i], coordinates[3 * i + 1], coordinates[3 * i + 2]);
+
+            Point3D[] nearest = new Point3D[count];
+            double[] distances = new double[count];
+            if (!deformed.ComputeClosestPointsBVH(points, nearest, distances))
+                return false;
+            for (int i = 0; i < count; i++)
+                nearest[i] = deformedToOriginal * nearest[i];
+
+            ConnectedMesh laid = original.Clone(true);
+            laid.SetFromIndexedMesh(nearest, triangles);
+            return AddMesh(originalMesh, laid) != null;
+        }
+
+        /// <summary>
         /// The gap between the CAD body and the mesh, each where it stands: the largest distance
         /// from a vertex of the mesh to the body. False, with the gap -1, when there is no body or
         /// the mesh has no facets.
