@@ -31,6 +31,16 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Gets the application user options (a snapshot of the user settings); setting it writes
+        /// the options back to the user settings.
+        /// </summary>
+        public static Options UserOptions
+        {
+            get { return Static.UserOptions; }
+            set { Static.UserOptions = value; }
+        }
+
+        /// <summary>
         /// Whether the program's licence covers the named feature; asks the program's own licence check.
         /// </summary>
         public static bool CheckLicense(string name)

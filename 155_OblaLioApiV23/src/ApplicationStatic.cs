@@ -52,6 +52,21 @@ namespace OblaLio.Api.V23
             }
         }
 
+        public Options UserOptions
+        {
+            get
+            {
+                return Result(Access.Read, UseThread.Any,
+                    () => new Options(UserSettings.Default));
+            }
+            set
+            {
+                Argument.ObjectIsNotNull("value", value);
+                Execute(Access.PermittedWrite, UseThread.Main,
+                    () => value.Apply(UserSettings.Default));
+            }
+        }
+
         public int TcpPort
         {
             get

@@ -106,6 +106,10 @@ namespace OblaLio.Api.V23
             set => Execute(Access.Write, UseThread.Any, () => NameHelper.SetName(Subject, value));
         }
 
+        public bool Pinned => Result(Access.Read, UseThread.Any, () => Subject.Pinned);
+
+        public ICollection<IDocObject> Determinants => Result(Access.Read, UseThread.Any, () => DocObjectGeneral.Wrap(Subject.PinReferences));
+
         public bool CanSuppress => Result(Access.Read, UseThread.Any, () => SuppressHelper.CanSuppress(Subject));
 
         public bool IsSuppressed

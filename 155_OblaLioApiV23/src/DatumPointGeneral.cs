@@ -92,6 +92,10 @@ namespace OblaLio.Api.V23
             return Result(Access.Read, UseThread.Any, () => VisibilityHelper.IsVisible(Subject, context));
         }
 
+        public bool Pinned => Result(Access.Read, UseThread.Any, () => Subject.Pinned);
+
+        public ICollection<IDocObject> Determinants => Result(Access.Read, UseThread.Any, () => DocObjectGeneral.Wrap(Subject.PinReferences));
+
         public bool CanSuppress => Result(Access.Read, UseThread.Any, () => SuppressHelper.CanSuppress(Subject));
 
         public bool IsSuppressed

@@ -21,6 +21,17 @@ namespace OblaLio.Api.V23
 		}
 
 		/// <summary>
+		/// Returns the faces that the region tracks.
+		/// </summary>
+		public ICollection<OblaLio.Api.V23.Modeler.MeshFace> Faces
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => MeshPointHelper.GetFaces(Unwrap("this", this)));
+			}
+		}
+
+		/// <summary>
 		/// Returns the occurrence of this mesh region in the
 		/// specified context.
 		/// </summary>

@@ -25,6 +25,14 @@ namespace OblaLio.Api.V23
 			return (IDesignMeshRegion) DesignMeshItemGeneral.Wrap(subject);
 		}
 
+		public ICollection<OblaLio.Api.V23.Modeler.MeshFace> Faces
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => MeshPointHelper.GetFaces(Unwrap("this", (IDesignMeshRegion) this)));
+			}
+		}
+
 		/// <summary>
 		/// Registers this creator for IMeshPointOcc subjects, so occurrences in assembly context
 		/// get the General wrapper while masters get DesignMeshRegion.

@@ -45,6 +45,14 @@ namespace OblaLio.Api.V23
 			}
 		}
 
+		public OblaLio.Api.V23.Modeler.MeshTopology Topology
+		{
+			get
+			{
+				return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => MeshPointHelper.GetTopology(Subject));
+			}
+		}
+
 		[Extension(typeof(IMeshPointOcc))]
 		internal class Creator : WrapperCreator<IEvaluation, IDocObject>
 		{

@@ -24,6 +24,13 @@ namespace OblaLio.Api.V23
         RadiusDimension = Radial,
         AngleDimension = Angular,
         CountDimension = Count,
-        GapDimension = Unitless
+        GapDimension = Unitless,
+        // The names SyreNor's parameter transfer spells: an angle, a length and a count (its value
+        // is sent as a whole number) are the kinds above; a plane angle, sent as its model value
+        // and not bounded to a turn, is a kind of its own, numbered after Unitless.
+        Angle = Angular,
+        Length = Linear,
+        Numeric = Count,
+        PlaneAngle = 10
     }
 }

@@ -9,5 +9,16 @@ namespace OblaLio.Api.V23
         DatumPoint Master { get; }
         IPart Parent { get; }
         OblaLio.Api.V23.Geometry.Point Position { get; }
+        bool IsSuppressed { get; }
+
+        /// <summary>
+        /// Whether the datum point is pinned to the objects that define it.
+        /// </summary>
+        bool Pinned { get; }
+
+        /// <summary>
+        /// The objects the datum point is pinned to (its pin references).
+        /// </summary>
+        System.Collections.Generic.ICollection<IDocObject> Determinants { get; }
     }
 }

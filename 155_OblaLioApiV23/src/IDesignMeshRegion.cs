@@ -5,5 +5,9 @@ namespace OblaLio.Api.V23
     /// </summary>
     public interface IDesignMeshRegion : IDesignMeshItem
     {
+        /// <summary>
+        /// The faces the region tracks.
+        /// </summary>
+        System.Collections.Generic.ICollection<OblaLio.Api.V23.Modeler.MeshFace> Faces { get; }
     }
 }

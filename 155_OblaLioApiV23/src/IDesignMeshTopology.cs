@@ -7,5 +7,10 @@ namespace OblaLio.Api.V23
     {
         Moniker<IDesignMeshTopology> Moniker { get; }
         DesignMeshTopology Master { get; }
+
+        /// <summary>
+        /// The modeler topology that this document item wraps.
+        /// </summary>
+        OblaLio.Api.V23.Modeler.MeshTopology Topology { get; }
     }
 }

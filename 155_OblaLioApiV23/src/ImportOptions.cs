@@ -39,6 +39,11 @@ namespace OblaLio.Api.V23
         public bool ImportNames { get; set; }
 
         /// <summary>
+        /// The workbench (simulation) import settings.
+        /// </summary>
+        public WorkbenchImportOptions Workbench { get; set; }
+
+        /// <summary>
         /// New options hold the defaults, not the current user settings.
         /// </summary>
         public static ImportOptions Create()
@@ -49,6 +54,7 @@ namespace OblaLio.Api.V23
         internal ImportOptions()
         {
             Completeness = ImportCompleteness.Everything;
+            Workbench = new WorkbenchImportOptions();
         }
 
         /// <summary>
@@ -79,6 +85,7 @@ namespace OblaLio.Api.V23
             ImportCurves = processing.ImportFreeCurves;
             ImportPoints = processing.ImportPoints;
             ImportNames = processing.ImportObjectNames;
+            Workbench = new WorkbenchImportOptions(settings);
         }
 
         internal void Apply(UserSettings settings)
@@ -109,6 +116,7 @@ namespace OblaLio.Api.V23
             processing.ImportFreeCurves = ImportCurves;
             processing.ImportPoints = ImportPoints;
             processing.ImportObjectNames = ImportNames;
+            Workbench.Apply(settings);
         }
 
         IOptions IOptions.Capture(UserSettings settings)

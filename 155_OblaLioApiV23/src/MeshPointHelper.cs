@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Api.V23.Modeler;
+using OblaLio.Collections;
 using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V23
@@ -8,6 +11,25 @@ namespace OblaLio.Api.V23
     /// </summary>
     internal static class MeshPointHelper
     {
+        /// <summary>
+        /// The faces a mesh region tracks, as V19's GetFaces: with no facet list, a Facet-coded
+        /// point yields just its own facet and any other code yields none.
+        /// </summary>
+        public static ICollection<MeshFace> GetFaces(this IMeshPoint meshPoint)
+        {
+            ConnectedMesh mesh = GraphicsSceneContext.GetTriangleIndexMesh(meshPoint.Parent);
+            if (meshPoint.Facets == null)
+            {
+                if (meshPoint.Code == MeshPointCode.Facet)
+                {
+                    return new MeshFace[] { new MeshFace(mesh, meshPoint.FacetIndex, meshPoint.Parent.MasterTransform) };
+                }
+                return EmptyArray<MeshFace>.Default;
+            }
+
+            return meshPoint.Facets.Select(index => new MeshFace(mesh, index, meshPoint.Parent.MasterTransform)).ToArray();
+        }
+
         /// <summary>
         /// FacetIndex is used to index mesh.Faces before the code is examined, so it must be a
         /// valid face index even for codes that end up returning null.

@@ -110,6 +110,11 @@ namespace OblaLio.Api.V23
         public override UnitsSystemType Type => UnitsSystemType.Metric;
 
         /// <summary>
+        /// Gets the length unit.
+        /// </summary>
+        public MetricLengthUnit Length => this.length;
+
+        /// <summary>
         /// Gets the angle unit.
         /// </summary>
         public AngleUnit Angle => this.angle;

@@ -302,6 +302,8 @@ public enum ImperialLengthUnit : int
     FeetAndInches = 2,
     Mils = 3,
     Miles = 4,
+    // A thousandth of an inch, as the simulation add-in spells it: the mil.
+    Thou = Mils,
 }
 
 public enum ImperialMassUnit : int
@@ -569,6 +571,12 @@ public enum PartType : int
     BeamProfile = 3,
     Bolt = 4,
     Markup = 5,
+    // Kinds the simulation add-in (SyreNor) tells apart and skips, each a kind of its own, the next
+    // numbers: a drawing sheet's part (no bodies to send), a part whose document could not be
+    // loaded, a block diagram's part.
+    Sheet = 6,
+    Unresolved = 7,
+    BlockDiagram = 8,
 }
 
 /// <summary>
@@ -698,6 +706,9 @@ public enum ShareTopologyType : int
     Share = 1,
     Merge = 2,
     Groups = 3,
+    // The simulation add-in's (SyreNor) spellings of sharing and merging the shared topology.
+    Auto_Share_Topology = Share,
+    Merge_Share_Topology = Merge,
 }
 
 public enum SheetMetalBendToolMode : int

@@ -22,5 +22,13 @@ namespace OblaLio.Api.V23
         {
             this.desFaceToSurfaceEval = desFaceToSurfaceEval;
         }
+
+        /// <summary>
+        /// Collection of weld points as <see cref="IDesignFace">design face</see> to <see cref="SurfaceEvaluation">surface evaluation</see>
+        /// </summary>
+        public IDictionary<IDesignFace, SurfaceEvaluation> WeldPoints
+        {
+            get { return desFaceToSurfaceEval; }
+        }
     }
 }

@@ -32,7 +32,7 @@ namespace SyreNor.TransferComponents
             ProcessingDesignBody processingBody,
             SimpleLabel label,
             SyreNor.Preferences preferences,
-            bool appliesFlattenAssemblies,
+            bool appliesFlattenAssemblies = false,
             bool isShared = false,
             bool isNewST = false)
             : base(parentComponent)
@@ -572,6 +572,8 @@ namespace SyreNor.TransferComponents
             // records.
             if (midSurface == null)
                 return;
+
+            SurfaceOffsetType = midSurface.OffsetType;
 
             //Figure out all of this body's face thicknesses
             List<TransferFaceThickness> faceThicknessInfos = new List<TransferFaceThickness>();

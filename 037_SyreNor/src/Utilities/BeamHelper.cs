@@ -11,7 +11,7 @@ using OblaLio.Api.V23.Extensibility;
 using System.Windows.Forms;
 using OblaLio.Api.V23.Modeler;
 using System.Linq;
-using DM = Melmedex.PELRAVEX.AppFramework.DataModel;
+using OblaLio.Collections;
 using SyreNor.Processing.Timestamps;
 
 namespace SyreNor.Utilities

@@ -42,6 +42,12 @@ namespace SyreNor.TransferComponents
     public double BodyThickness { get; protected set; }
 
     /// <summary>
+    /// Where the body's thickness lies about its surface (the mid-surface offset type); set with
+    /// the thickness.
+    /// </summary>
+    public MidSurfaceOffsetType SurfaceOffsetType { get; protected set; }
+
+    /// <summary>
     /// Gets the color of the body which will be the layer color.
     /// </summary>
     public abstract IAnsDoubleColl Color { get; }

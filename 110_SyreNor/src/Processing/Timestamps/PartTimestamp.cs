@@ -83,6 +83,11 @@ namespace SyreNor.Processing.Timestamps
         private BeamTimestamp[] _beamTimestamps;
 
         /// <summary>
+        /// Array of Welds timestamps
+        /// </summary>
+        private WeldTimestamp[] _weldTimestamps = EmptyArray<WeldTimestamp>.Default;
+
+        /// <summary>
         /// Array of Group Member timestamps
         /// </summary>
         private GroupMemberTimestamp[] _groupMemberTimestamps;
@@ -101,6 +106,11 @@ namespace SyreNor.Processing.Timestamps
         /// Beam body component count for the beam size parameters
         /// </summary>
         private int _beamBodyComponentCount;
+
+        /// <summary>
+        /// Weld body component count
+        /// </summary>
+        private int _weldBodyComponentCount;
 
         /// <summary>
         /// Rendering facet quality for the whole part (mid point of all bodies)
@@ -252,6 +262,32 @@ namespace SyreNor.Processing.Timestamps
             _beamBodyComponentCount = beamBodyComponentCount;
             _renderingQuality = renderingQuality;
         }
+
+        /// <summary>
+        /// Creates a new instance of the PartTimestamp class that also stamps the part's welds and
+        /// counts its weld body components; the welds are sorted as the beams are.
+        /// </summary>
+        internal PartTimestamp(IPart part,
+                               ICollection<IDesignBody> desBodies,
+                               ICollection<IDesignMesh> desMeshes,
+                               ICollection<IBeam> beams,
+                               ICollection<IWeld> welds,
+                               ICollection<ISpotWeldJoint> spotWeldJoints,
+                               IDictionary<string, ICollection<IDocObject>> namedSelections,
+                               ICollection<TransferParameter> partParameters,
+                               ICollection<TransferShareTopologyGroupsInfo> transferShareTopoGroupsInfo,
+                               uint partID,
+                               int beamBodyComponentCount,
+                               int weldBodyComponentCount,
+                               FacetTimestamp renderingQuality,
+                               TransferPartComponent partComponent)
+            : this(part, desBodies, desMeshes, beams, spotWeldJoints, namedSelections, partParameters,
+                   transferShareTopoGroupsInfo, partID, beamBodyComponentCount, renderingQuality, partComponent)
+        {
+            _weldTimestamps = welds.ToArray(weld => new WeldTimestamp(weld));
+            Array.Sort(_weldTimestamps);
+            _weldBodyComponentCount = weldBodyComponentCount;
+        }
         #endregion
 
         #region PublicMethod
@@ -401,6 +437,16 @@ namespace SyreNor.Processing.Timestamps
         }
 
         /// <summary>
+        /// Gets or sets the array of timestamps for the welds
+        /// </summary>
+        [XmlElement(ElementName = "Welds")]
+        public WeldTimestamp[] Welds
+        {
+            get { return this._weldTimestamps; }
+            set { this._weldTimestamps = value ?? EmptyArray<WeldTimestamp>.Default; }
+        }
+
+        /// <summary>
         /// Gets or sets the array of timestamps for the SpotWeldJoints
         /// </summary>
         [XmlElement(ElementName = "SpotWelds")]
@@ -462,6 +508,16 @@ namespace SyreNor.Processing.Timestamps
         {
             get { return this._beamBodyComponentCount; }
             set { this._beamBodyComponentCount = value; }
+        }
+
+        /// <summary>
+        /// Gets or sets the weld body component count.
+        /// </summary>
+        [XmlElement(ElementName = "WeldBodyComponentCount")]
+        public int WeldBodyComponentCount
+        {
+            get { return this._weldBodyComponentCount; }
+            set { this._weldBodyComponentCount = value; }
         }
 
         /// <summary>
@@ -560,6 +616,11 @@ namespace SyreNor.Processing.Timestamps
                 return false;
             }
 
+            if (!ListHelper.Equals(this._weldTimestamps, other._weldTimestamps))
+            {
+                return false;
+            }
+
             if (!ListHelper.Equals(this._groupMemberTimestamps, other._groupMemberTimestamps))
             {
                 return false;
@@ -581,6 +642,11 @@ namespace SyreNor.Processing.Timestamps
             if (!Equals(this._beamBodyComponentCount, other._beamBodyComponentCount))
             {
                 return this._beamBodyComponentCount == 0;
+            }
+
+            if (!Equals(this._weldBodyComponentCount, other._weldBodyComponentCount))
+            {
+                return this._weldBodyComponentCount == 0;
             }
 
             // A stored quality of 0 accepts any current rendering quality.
