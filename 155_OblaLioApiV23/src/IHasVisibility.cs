@@ -7,6 +7,10 @@ namespace OblaLio.Api.V23 {
 
         bool? GetVisibility(IAppearanceContext context);
         void SetVisibility(IAppearanceContext context, bool? visible);
-        bool IsVisible(IAppearanceContext context);
+        /// <summary>
+        /// Whether the object is shown in the context; with no context (null, the form add-ins call
+        /// as IsVisible()), as it is shown with no visual overrides.
+        /// </summary>
+        bool IsVisible(IAppearanceContext context = null);
     }
 }

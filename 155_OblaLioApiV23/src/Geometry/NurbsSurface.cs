@@ -134,6 +134,24 @@ namespace OblaLio.Api.V23.Geometry
 			return knotList.ToArray();
 		}
 
+		/// <summary>
+		/// Creates the part of this surface over the given parameter box, as V19's Trim: empty or
+		/// reversed ranges are rejected; null when the subset is not a NURBS surface.
+		/// </summary>
+		public NurbsSurface Trim(BoxUV boxUV)
+		{
+			if (Accuracy.CompareLengths(boxUV.RangeU.Start, boxUV.RangeU.End) >= 0)
+			{
+				throw new System.ArgumentOutOfRangeException("boxUV.RangeU");
+			}
+			if (Accuracy.CompareLengths(boxUV.RangeV.Start, boxUV.RangeV.End) >= 0)
+			{
+				throw new System.ArgumentOutOfRangeException("boxUV.RangeV");
+			}
+			return RemoteObject.Result(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any,
+				() => NurbsSurface.Wrap(((IModelerSurface)Subject).Unsubset().Subset(BoxUV.Unwrap("boxUV", boxUV)) as INurbsSurface));
+		}
+
 		internal static new NurbsSurface Wrap(INurbsSurface subject)
 		{
 			return (NurbsSurface)Surface.Wrap(subject);
