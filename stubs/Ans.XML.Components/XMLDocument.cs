@@ -1,5 +1,5 @@
 // Stand-in for the simulation suite's XML component (Ans.XML.Components, a COM server of the workbench that no
-// registry serves): its document class as far as 035 CyroTra calls it. No native parser stands behind it: the
+// registry serves): its document class as far as 035 CyroTra and 037 SyreNor call it. No native parser stands behind it: the
 // document holds its XML text, and its "internal document" is a handle to the document itself, which another
 // document of this process can import.
 using System;
@@ -30,6 +30,15 @@ namespace Ans.XML.Components
         {
             var source = internalDocument == IntPtr.Zero ? null : GCHandle.FromIntPtr(internalDocument).Target as XMLDocument;
             _xml = source == null ? string.Empty : source._xml;
+        }
+
+        /// <summary>
+        /// Writes the document's XML text to the file (the simulation add-in, SyreNor, dumps its cross-section
+        /// alignment XML so); the text is written as held, white space kept.
+        /// </summary>
+        public void SaveFile(string fileName, bool preserveWhiteSpace)
+        {
+            System.IO.File.WriteAllText(fileName, _xml);
         }
 
         public string XML

@@ -28,6 +28,9 @@ namespace OblaLio.Api.V23.Geometry
             return wrapper.subject ?? OblaLio.Geometry.Matrix.Identity;
         }
 
+        /// <summary>The element at the row and column (as V19's).</summary>
+        public double this[int row, int column] { get { return Unwrap("this", this)[row, column]; } }
+
         /// <summary>The inverse transformation.</summary>
         public Matrix Inverse
         {
