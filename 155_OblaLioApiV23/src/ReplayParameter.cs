@@ -34,5 +34,60 @@ namespace OblaLio.Api.V23
         public string Name => Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => $"({_vm.Block.__Name}) {_vm.BlockTitle}");
 
         public bool IsReadonly => Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => _isReadonly);
+
+        /// <summary>
+        /// Gets the dimension type (angular, linear, etc) of a parameter: from the unit the parameter
+        /// is published in, as V19's; a block with no unit, or a unit of another kind, is unitless.
+        /// </summary>
+        public DimensionType Type => Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+        {
+            switch ((item as IParameterBlock)?.__ValueType)
+            {
+                case global::OblaLio.ViewModels.Script.PublishedUnits.Angle:
+                    return DimensionType.Angular;
+                case global::OblaLio.ViewModels.Script.PublishedUnits.Area:
+                    return DimensionType.Area;
+                case global::OblaLio.ViewModels.Script.PublishedUnits.Length:
+                    return DimensionType.Linear;
+                default:
+                    return DimensionType.Unitless;
+            }
+        });
+
+        public double GetValueNoCheck()
+        {
+            return Value;
+        }
+
+        /// <summary>
+        /// Gets and sets the value of a parameter. The block is run before its value is read, so the
+        /// value reflects the current expression; a block that gives no number reads 0. A write to a
+        /// read-only parameter (one other blocks depend on) is dropped, as in V19; otherwise the value
+        /// replaces the parameter's expression, in the parameter's unit.
+        /// </summary>
+        public double Value
+        {
+            private get => Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+            {
+                if (!(item is IParameterBlock parameterBlock))
+                    return 0.0;
+                parameterBlock.__Run();
+                return parameterBlock.TryGetValue(global::OblaLio.UserInterface.Session.Current.ScriptingContext.ActiveContext, out double value) ? value : 0.0;
+            });
+            set => Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, () =>
+            {
+                if (_isReadonly)
+                    return;
+                var parameterBlock = item as IParameterBlock;
+                var parameter = parameterBlock?.__Parameter?.Parameter;
+                if (parameter == null)
+                    return;
+                var units = parameterBlock.__ValueType;
+                var scripting = global::OblaLio.UserInterface.Session.Current.ScriptingContext;
+                string code = scripting.ScriptRecordManager.GeneratorManger.GenerateCodeForParameter(value,
+                    units.HasValue ? global::OblaLio.ViewModels.Script.ScriptValueTypeHelper.GetInternal(units.Value) : null);
+                parameter.TryReplaceValue(code, scripting.ActiveContext);
+            });
+        }
     }
 }
