@@ -355,7 +355,10 @@ namespace OblaLio
         internal UICommand srShowPartResultCommand = new UICommand { CommandName = "SrShowPartResult" };
         internal UICommand srSketchToolsGroupCommand = new UICommand { CommandName = "SrSketchToolsGroup" };
         internal UICommand srSolverPanelCommand = new UICommand { CommandName = "SrSolverPanel" };
+        internal UICommand srStreamlinesDrawArrowsCommand = new UICommand { CommandName = "SrStreamlinesDrawArrows" };
         internal UICommand srStreamlinesPanelCommand = new UICommand { CommandName = "SrStreamlinesPanel" };
+        internal UICommand srStreamlinesReverseCommand = new UICommand { CommandName = "SrStreamlinesReverse" };
+        internal UICommand srStreamlinesStartAnimationCommand = new UICommand { CommandName = "SrStreamlinesStartAnimation" };
         internal UICommand srStructuralConditionsGroupCommand = new UICommand { CommandName = "SrStructuralConditionsGroup" };
         internal UICommand srStructurePanelCommand = new UICommand { CommandName = "SrStructurePanel" };
         internal UICommand srThermalConditionsGroupCommand = new UICommand { CommandName = "SrThermalConditionsGroup" };
@@ -479,6 +482,7 @@ namespace OblaLio
         internal BoundaryConditionUICommand specialResultsSetBcHeatFlowCommand = new BoundaryConditionUICommand(BoundaryConditionType.HeatFlow) { CommandName = "SpecialResultsSetBcHeatFlow" };
         internal BoundaryConditionUICommand specialResultsSetBcHeatFluxCommand = new BoundaryConditionUICommand(BoundaryConditionType.HeatFlux) { CommandName = "SpecialResultsSetBcHeatFlux" };
         internal BoundaryConditionUICommand specialResultsSetBcInitialTemperatureCommand = new BoundaryConditionUICommand(BoundaryConditionType.InitialTemperature) { CommandName = "SpecialResultsSetBcInitialTemperature" };
+        internal BoundaryConditionUICommand specialResultsSetBcInletCommand = new BoundaryConditionUICommand(BoundaryConditionType.Inlet) { CommandName = "SpecialResultsSetBcInlet" };
         internal BoundaryConditionUICommand specialResultsSetBcInsulatedFaceCommand = new BoundaryConditionUICommand(BoundaryConditionType.InsulatedFace) { CommandName = "SpecialResultsSetBcInsulatedFace" };
         internal BoundaryConditionUICommand specialResultsSetBcMassCommand = new BoundaryConditionUICommand(BoundaryConditionType.Mass) { CommandName = "SpecialResultsSetBcMass" };
         internal BoundaryConditionUICommand specialResultsSetBcMassFlowCommand = new BoundaryConditionUICommand(BoundaryConditionType.MassFlow) { CommandName = "SpecialResultsSetBcMassFlow" };
@@ -487,10 +491,12 @@ namespace OblaLio
         internal BoundaryConditionUICommand specialResultsSetBcRemoteForceCommand = new BoundaryConditionUICommand(BoundaryConditionType.RemoteForce) { CommandName = "SpecialResultsSetBcRemoteForce" };
         internal BoundaryConditionUICommand specialResultsSetBcRotatingWallCommand = new BoundaryConditionUICommand(BoundaryConditionType.RotatingWall) { CommandName = "SpecialResultsSetBcRotatingWall" };
         internal BoundaryConditionUICommand specialResultsSetBcRotationalVelocityCommand = new BoundaryConditionUICommand(BoundaryConditionType.RotationalVelocity) { CommandName = "SpecialResultsSetBcRotationalVelocity" };
+        internal BoundaryConditionUICommand specialResultsSetBcSupportRootCommand = new BoundaryConditionUICommand(BoundaryConditionType.Support) { CommandName = "SpecialResultsSetBcSupportRoot" };
         internal BoundaryConditionUICommand specialResultsSetBcSwirlInletCommand = new BoundaryConditionUICommand(BoundaryConditionType.SwirlInlet) { CommandName = "SpecialResultsSetBcSwirlInlet" };
         internal BoundaryConditionUICommand specialResultsSetBcSymmetryCommand = new BoundaryConditionUICommand(BoundaryConditionType.Symmetry) { CommandName = "SpecialResultsSetBcSymmetry" };
         internal BoundaryConditionUICommand specialResultsSetBcTemperatureCommand = new BoundaryConditionUICommand(BoundaryConditionType.Temperature) { CommandName = "SpecialResultsSetBcTemperature" };
         internal BoundaryConditionUICommand specialResultsSetBcTotalPressureCommand = new BoundaryConditionUICommand(BoundaryConditionType.TotalPressure) { CommandName = "SpecialResultsSetBcTotalPressure" };
+        internal BoundaryConditionUICommand specialResultsSetGravityCommand = new BoundaryConditionUICommand(BoundaryConditionType.Gravity) { CommandName = "SpecialResultsSetGravity" };
 
         #endregion
     }

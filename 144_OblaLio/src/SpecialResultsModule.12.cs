@@ -20,7 +20,6 @@ using OblaLio.UserInterface;
 using OblaLio.VisualizationTool;
 
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.SpecialResults;
 
 using Melmedex.Toolkit.Wpf.ViewModels.Options;
 
@@ -28,7 +27,6 @@ using Melmedex.Toolkit.Wpf.ViewModels.Options;
 using ApolloAdapter;
 using OblaLio.SpecialResultsFoundation.TopologyOptimization;
 using Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options;
-using static OblaLio.Modules.Meshing.ModularMeshingModule;
 using WpfMessageBoxButtons = System.Windows.MessageBoxButton;
 using WpfMessageBoxImage = System.Windows.MessageBoxImage;
 using WpfMessageBoxResult = System.Windows.MessageBoxResult;

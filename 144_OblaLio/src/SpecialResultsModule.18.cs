@@ -292,6 +292,18 @@ namespace OblaLio
             SpecialResultsModule specialResults;
 
             MainForm mainForm;
+
+            /// <summary>
+            /// The display of the module's results in the main form; it follows the module's
+            /// solver state until disposed.
+            /// </summary>
+            public ResultDisplay(SpecialResultsModule specialResults)
+            {
+                this.specialResults = specialResults;
+                this.mainForm = MainForm.Instance;
+                this.specialResults.SolverStateChanged += this.SpecialResults_SolverStateChanged;
+            }
+
             SpecialResultsModule SpecialResults { get { return specialResults; } }
             OblaLio.SpecialResultsFoundation.ISpecialResultsSolutionManager SolutionManager { get { return specialResults.SolutionManager; } }
             UserInterface.IInteractionWindow ActiveWindow { get { return UserInterface.InteractionWindow.ActiveWindow; } }

@@ -455,6 +455,14 @@ namespace OblaLio
         /// </summary>
         private class DisplayOptionLabel : OblaLio.ViewModels.Toolkit.Options.MelmedexOptionLabelViewModel
         {
+            /// <summary>
+            /// A label whose text (and hint, when a provider is given) comes from the providers.
+            /// </summary>
+            public DisplayOptionLabel(System.Func<string> textProvider, System.Func<string> hintProvider)
+            {
+                SetLabelText(textProvider, hintProvider);
+            }
+
             public new void SetLabelText(System.Func<string> textProvider = null, System.Func<string> hintProvider = null)
             {
                 if (textProvider != null)

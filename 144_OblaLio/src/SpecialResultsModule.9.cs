@@ -480,6 +480,27 @@ namespace OblaLio
             return false;
         }
 
+        /// <summary>
+        /// The module over the special results view model: its commands get their handlers, the
+        /// result display is made, and the module follows the session and window events, the main
+        /// form's ready and closing, the commands run (add-in launches pause the solver) and the
+        /// grid type; MainForm_FormClosing undoes it.
+        /// </summary>
+        private SpecialResultsModule(DesignManager designManager, CoreCommandContainer commandContainer, ISpecialResultsViewModel srViewModel)
+            : base(designManager, commandContainer)
+        {
+            this.srViewModel = srViewModel;
+
+            AddUICommands();
+            ResetResultDisplay();
+
+            SpecialResultsEventRegistrar.SetupSpecialResultsEventHandlers();
+            MainForm.Instance.Ready += MainForm_Ready;
+            MainForm.Instance.FormClosing += MainForm_FormClosing;
+            UICommandManager.Instance.CommandExecuting += UICommandManager_CommandExecuting;
+            WeakEventManager<ApolloAdapter.IApolloInputManager, EventArgs>.AddHandler(ApolloAdapter.ApolloInputManager.Instance, "GridTypeChanged", this.GridTypeChanged);
+        }
+
         public static SpecialResultsModule TryCreate(DesignManager designManager, CoreCommandContainer commandContainer, ISpecialResultsViewModel srViewModel)
         {
             // Tracing runs only when the environment variable is set. Failures are swallowed so

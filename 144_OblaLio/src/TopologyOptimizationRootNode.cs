@@ -10,6 +10,14 @@ namespace OblaLio
     internal class TopologyOptimizationRootNode : TopologyOptimizationNodeBase, IHyperlinkNode
     {
         /// <summary>
+        /// The root node of one topology optimization: its label, state link and icon (the active
+        /// or inactive topology optimization icon) come from the settings.
+        /// </summary>
+        public TopologyOptimizationRootNode(ITopologyOptimizationData settings) : base(settings, true)
+        {
+        }
+
+        /// <summary>
         /// Maps constraint data to its tree node by type. The checks run in order and the first
         /// match wins, so a type deriving from an earlier one gets the earlier node. Unknown types
         /// give null, which callers must handle.

@@ -446,6 +446,15 @@ namespace OblaLio
         #endregion
 
         /// <summary>
+        /// The plain colour form (the WPF tool options' custom colour): no texture page, the alpha
+        /// kept (transparency allowed).
+        /// </summary>
+        public ColorPicker(int a, int r, int g, int b)
+            : this(a, r, g, b, null, false, true)
+        {
+        }
+
+        /// <summary>
         /// Opens at the given colour (a, r, g, b: 0..255) with the hue strip. summaryPage shows the
         /// texture page, filled from colorMaterial; without allowTransparency the colour has no
         /// alpha (NoAlpha) and the transparency controls are hidden.

@@ -322,7 +322,7 @@ namespace OblaLio.UserInterface
 		/// <summary>
 		/// Gets the native context corresponding to the specified evaluation.
 		/// </summary>
-		public static IInteractionContext GetNativeContext(IInteractionContext rootContext, IEvaluation eval)
+		public static IInteractionContext GetNativeContext(this IInteractionContext rootContext, IEvaluation eval)
 		{
 			IEvaluation nativeEval;
 			return GetNativeContextAndNativeEval<IEvaluation>(rootContext, eval, out nativeEval);
@@ -493,7 +493,7 @@ namespace OblaLio.UserInterface
 		/// <summary>
 		/// Converts to Eval to the eval space of native Source of the Context at the occurrence path.
 		/// </summary>
-		public static IEvalSpace GetNativeEvalSpace(IRootContext rootContext, IEvaluation eval)
+		public static IEvalSpace GetNativeEvalSpace(this IRootContext rootContext, IEvaluation eval)
 		{
 			if (eval == null)
 				return rootContext.Object;

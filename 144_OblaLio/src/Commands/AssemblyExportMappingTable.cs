@@ -26,6 +26,20 @@ namespace OblaLio.Commands
         private readonly bool exportSubassemblyBodiesSeparately;
 
         /// <summary>
+        /// An empty table over the assembly under rootPart; exportSubassemblyBodiesSeparately moves
+        /// the bodies of sub-assemblies into geometry sub-components when it is preprocessed.
+        /// </summary>
+        private AssemblyExportMappingTable(IPart rootPart, bool exportSubassemblyBodiesSeparately)
+        {
+            this.rootPart = rootPart;
+            this.exportSubassemblyBodiesSeparately = exportSubassemblyBodiesSeparately;
+            this.partNames = new Association<IPart, string>();
+            this.leftHandComponentNames = new Set<string>();
+            this.geometryPartToAssemblyPartTable = new Association<IPart, IPart>();
+            this.geometryPartInstances = new Set<IInstance>();
+        }
+
+        /// <summary>
         /// Creates and preprocesses an AssemblyExportMappingTable for the given file type. The preprocessing step
         /// creates geometry wire bodies and moves sub-assembly bodies into their own subassemblies if the
         /// corresponding settings have been set for the chosen file type.

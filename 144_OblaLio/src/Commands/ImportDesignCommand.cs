@@ -47,6 +47,38 @@ namespace OblaLio.Commands
         private string validationDataFileName;
         private ImportFilePersistenceData melmedexIdToObjectId;
 
+        /// <summary>
+        /// Imports fileName (of the type entry names) into design: onto importOntoThisPart, or,
+        /// when that is null, into a new part of the design (an external part where the import
+        /// type asks for one). The translator is the default modeler's, from the program's
+        /// translator folder; bodies go to the default layer and keep their own colours.
+        /// isInserting marks an insert into an open design (no unit check against the open
+        /// windows); window is where the import shows, null to let the import make one.
+        /// </summary>
+        public ImportDesignCommand(IInteractionWindow window, TranUtil.SuffixAndType entry, string fileName,
+            string configName, string layoutName, string componentName, IDesign design, IPart importOntoThisPart,
+            bool strictImport, bool isInserting, ImportFilePersistenceData melmedexIdToObjectId)
+        {
+            Argument.IsNotNull("fileName", fileName);
+            Argument.IsNotNull("design", design);
+
+            this.window = window;
+            this.entry = entry;
+            this.fileName = fileName;
+            this.configName = configName;
+            this.layoutName = layoutName;
+            this.componentName = componentName;
+            this.design = design;
+            this.importOntoThisPart = importOntoThisPart;
+            this.strictImport = strictImport;
+            this.isInserting = isInserting;
+            this.melmedexIdToObjectId = melmedexIdToObjectId;
+            this.modeler = DefaultModeler.Type;
+            this.translatorDirectory = Translator.TranslatorHelper.GetTranslatorDirectory();
+            this.layerName = null;
+            this.useRootPresForColors = false;
+        }
+
         private string GetBodyName(ISolidBody body)
         {
             while (true)

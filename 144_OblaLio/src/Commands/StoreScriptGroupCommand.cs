@@ -3,7 +3,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Commands
 {
-    public class StoreScriptGroupCommand : WindowCommand
+    public class StoreScriptGroupCommand : WindowCommand, ICommand
     {
         private readonly IInteractionContext context;
         private readonly string name;

@@ -27,6 +27,23 @@ namespace OblaLio.Commands
 
         #endregion
 
+        /// <summary>
+        /// Re-imports <paramref name="part"/> from <paramref name="fileName"/>, with the part's
+        /// stored import data; forceIds and ignoreUnmodified are kept for the re-import.
+        /// </summary>
+        public UpdateSourceCommand(IInteractionWindow window, IPart part, string fileName, ICommandBinaryData data,
+            IList<IEvaluation> forceIds, bool ignoreUnmodified)
+            : base(window)
+        {
+            _window = window;
+            this.part = part;
+            this.fileName = fileName;
+            this.data = data;
+            _forceIds = forceIds;
+            this.ignoreUnmodified = ignoreUnmodified;
+            HeuristicResolve = new List<IEvaluation>();
+        }
+
         #region public properties
 
         public string Name => UICommandManager.Instance.GetUICommand("UpdateSourceFromCAD").Text;

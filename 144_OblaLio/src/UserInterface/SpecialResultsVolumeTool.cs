@@ -32,13 +32,27 @@ namespace OblaLio.UserInterface
         /// completes it (empty: none), and template mode marks a tool run for a template.
         /// </summary>
         public SpecialResultsVolumeTool(IInteractionWindow window, string completeCommandName, bool isTemplateMode)
+            : this(window, completeCommandName, isTemplateMode, string.Empty)
+        {
+        }
+
+        /// <summary>
+        /// The form the solution manager uses: the extracted volume is solved with the fluid named
+        /// materialName (empty: the default fluid); no completion command, template mode off.
+        /// </summary>
+        public SpecialResultsVolumeTool(IInteractionWindow window, string materialName)
+            : this(window, string.Empty, false, materialName)
+        {
+        }
+
+        private SpecialResultsVolumeTool(IInteractionWindow window, string completeCommandName, bool isTemplateMode, string materialName)
             : base(window)
         {
             this.completeCommandName = completeCommandName;
             this.isTemplateMode = isTemplateMode;
             creatingSelectionFilter = new Flag();
             contextFactory = new DesignContextFactoryWithDefiningEvaluationsSelectionsAndFallback(this, false);
-            handler = new SpecialResultsVolumeHandler(this);
+            handler = new SpecialResultsVolumeHandler(this, materialName);
         }
 
         /// <summary>

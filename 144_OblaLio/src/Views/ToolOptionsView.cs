@@ -41,7 +41,7 @@ namespace OblaLio.Views
 
         public System.Windows.Media.Color SelectCustomColor( System.Windows.Media.Color c )
         {
-            Drawing.OblaLio.ColorPicker colorPicker = new Drawing.OblaLio.ColorPicker( c.A, c.R, c.G, c.B );
+            global::OblaLio.ColorPicker colorPicker = new global::OblaLio.ColorPicker( c.A, c.R, c.G, c.B );
             // Any result other than OK, including closing the dialog, returns the input colour
             // unchanged.
             if( colorPicker.ShowDialog( global::OblaLio.Application.Instance.ApplicationForm ) != System.Windows.Forms.DialogResult.OK )

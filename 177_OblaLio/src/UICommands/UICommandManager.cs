@@ -49,7 +49,7 @@ namespace OblaLio.UICommands
 
         /// <summary>
         /// A debugging switch: while set, the message loop going idle runs no idle pass (DoOnIdle called by code
-        /// still runs). Unlike TakeAwayIdle it can be cleared again.
+        /// still runs). Unlike TakeAwayIdle, DoOnIdle called by code still runs.
         /// </summary>
         public bool DebugSuspendIdleProcessing { get; set; }
 
@@ -102,8 +102,8 @@ namespace OblaLio.UICommands
         }
 
         /// <summary>
-        /// Stops the idle passes for good (the session is ending): the manager no longer listens to the message
-        /// loop going idle and DoOnIdle does nothing.
+        /// Stops the idle passes (the session is ending, or changing until PutBackIdle): the manager no longer
+        /// listens to the message loop going idle and DoOnIdle does nothing.
         /// </summary>
         public void TakeAwayIdle()
         {
@@ -112,6 +112,20 @@ namespace OblaLio.UICommands
             {
                 System.Windows.Forms.Application.Idle -= ApplicationIdle;
                 idleHooked = false;
+            }
+        }
+
+        /// <summary>
+        /// Undoes TakeAwayIdle: the idle passes run again, the main window's manager listening to the message
+        /// loop going idle once more.
+        /// </summary>
+        public void PutBackIdle()
+        {
+            idleTakenAway = false;
+            if (!idleHooked && instance == this)
+            {
+                System.Windows.Forms.Application.Idle += ApplicationIdle;
+                idleHooked = true;
             }
         }
 

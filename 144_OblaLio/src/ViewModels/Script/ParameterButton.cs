@@ -384,5 +384,11 @@ namespace OblaLio.ViewModels.Script
 			((IFeatureTrackManager)_manager).Select(blockView, false, false, false);
 			blockView.DoFocus();
 		}
+
+		/// <summary>
+		/// Each document's parameter buttons by their parameter's moniker, where the journal's
+		/// open-button step finds the button to open (as BlockSelector.JournalButtonMap).
+		/// </summary>
+		public static readonly Dictionary<RuntimeDocumentKey, Dictionary<string, ParameterButton>> JournalButtonMap = new Dictionary<RuntimeDocumentKey, Dictionary<string, ParameterButton>>();
 	}
 }

@@ -31,6 +31,28 @@ namespace OblaLio.ViewModels.Script
             get { return ContainerViewModel; }
         }
 
+        /// <summary>
+        /// The options of the sketch block's plane: the "Sketch Plane" heading, then the drop-down
+        /// of the three definitions, the Selection and Absolute ones filled from the block's
+        /// parameters.
+        /// </summary>
+        public SketchPlaneSelector(IBlockBase block, IFeatureTrackSketchBlockViewModel updateable,
+            RalvoLio.ViewModels.Script.IFeatureTrackManager manager, IFeatureTrackBlockContext context)
+        {
+            _block = block;
+            _updateable = updateable;
+            _context = context;
+
+            ContainerViewModel = new OptionContainerViewModel
+            {
+                Orientation = OptionLayoutOrientation.Horizontal
+            };
+            AddLabel();
+            ContainerViewModel.Options.Add(GetButton());
+            BuildSelection();
+            BuildAbsolute();
+        }
+
         private OptionContainerViewModel ContainerViewModel { get; }
         public OptionExpanderViewModel Recorded { get; private set; }
         public OptionExpanderViewModel Selection { get; private set; }

@@ -19,6 +19,19 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private string _hint;
         #endregion Fields
 
+        #region Constructors
+        /// <summary>
+        /// The range slider journals its low and high values under journalActionName and replays
+        /// them only while hasIsActive is active (as MelmedexOptionSliderViewModel).
+        /// </summary>
+        public MelmedexOptionRangeSliderViewModel(string journalActionName, IHasIsActive hasIsActive)
+        {
+            _hasIsActive = hasIsActive;
+            _journalAction = new JournalExecutableAction(journalActionName);
+            _journalAction.Execute += JournalAction_Execute;
+        }
+        #endregion Constructors
+
         #region Events
 
         /// <summary>
