@@ -2,6 +2,7 @@ using OblaLio.Commands;
 using OblaLio.SessionCore;
 using OblaLio.TranslatorUtilities;
 using OblaLio.UserInterface;
+using SaveLoadOptions = OblaLio.SessionCore.SaveLoadOptions;
 
 namespace OblaLio
 {

@@ -44,6 +44,15 @@ namespace OblaLio.Commands
             HeuristicResolve = new List<IEvaluation>();
         }
 
+        /// <summary>
+        /// The journal's form: the part is re-imported from fileName with the import data stored on
+        /// it, no forced ids, unmodified parts included (as the nested per-part imports pass them).
+        /// </summary>
+        public UpdateSourceCommand(IInteractionWindow window, IPart part, string fileName)
+            : this(window, part, fileName, CommandBinaryDataManager.Instance.GetData(part), null, false)
+        {
+        }
+
         #region public properties
 
         public string Name => UICommandManager.Instance.GetUICommand("UpdateSourceFromCAD").Text;
