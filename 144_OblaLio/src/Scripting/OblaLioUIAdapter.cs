@@ -169,7 +169,7 @@ namespace OblaLio.Scripting
         {
             // The view model is cast to the sketch block interface; a view model of another kind
             // is passed on as null.
-            return new SketchPlaneSelector(block, vm as Melmedex.HistoryTracking.ViewModels.IFeatureTrackSketchBlockViewModel, manager, context);
+            return new SketchPlaneSelector(block, vm as OblaLio.ViewModels.Script.IFeatureTrackSketchBlockViewModel, manager, context);
         }
 
         public void UpdateSketchOptions(ISketchPlaneSelector sketchPlaneSelector, IEnumerable<IFeatureTrackBlockViewModel> preSketchBlocks)
