@@ -64,6 +64,14 @@ namespace OblaLio
             }
             return new ProjectedTrimmedCurvesIntersection(segmentA, segmentB, index);
         }
+        /// <summary>
+        /// The first crossing in sorted order (index 0).
+        /// </summary>
+        public static ProjectedTrimmedCurvesIntersection TryCreateProjectedTrimmedCurvesIntersection(IEvalContext context, IPlane plane, IDerivedGeometry segmentA, IDerivedGeometry segmentB)
+        {
+            return TryCreateProjectedTrimmedCurvesIntersection(context, plane, segmentA, segmentB, 0);
+        }
+
         private ProjectedTrimmedCurvesIntersection(IDerivedGeometry segmentA, IDerivedGeometry segmentB, int index)
         {
             this.segment0 = segmentA;

@@ -15,5 +15,17 @@ namespace OblaLio.UserInterface
         }
 
         private Vector offsetToSnappablePoint;
+
+        /// <summary>
+        /// Snapper for a drag of the annotation that starts at startPoint. Unless snapCursorPoint
+        /// is set, the annotation's anchor point is what snaps, so the offset from the grabbed point
+        /// to it is kept; with it set (or with no annotation), the grabbed point itself snaps.
+        /// </summary>
+        public AnnotationSnapper(OblaLio.Annotations.Annotation annotation, Point3D startPoint, bool snapCursorPoint)
+        {
+            this.offsetToSnappablePoint = (snapCursorPoint || annotation == null)
+                ? Vector.Zero
+                : annotation.GetAnchorPoint(annotation.AnchorPosition) - startPoint;
+        }
     }
 }

@@ -212,7 +212,7 @@ namespace OblaLio.UserInterface
 
             foreach (IPattern pattern in patternList)
             {
-                if (pattern.TryMakeCircle(out ICircle circle))
+                if (CircularPatternHelper.TryMakeCircle(pattern, out ICircle circle))
                 {
                     originsOfMeasurement.Add(new OriginOfMeasurement(faceIn, pattern, plane.ProjectPoint(circle.Origin).Point));
                 }

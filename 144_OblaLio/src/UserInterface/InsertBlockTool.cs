@@ -2084,7 +2084,7 @@ namespace OblaLio.UserInterface
                         continue;
                     }
 
-                    IDerivedBoundedGeometry firstBoundG = firstReference.DimensionSpaceDerivedCurve.GetBoundedGeometry(firstReference.DimensionSpaceDerivedCurveContext, plane,
+                    IBoundedSpatial firstBoundG = firstReference.DimensionSpaceDerivedCurve.GetBoundedGeometry(firstReference.DimensionSpaceDerivedCurveContext, plane,
                                                                            true,
                                                                            false);
 

@@ -956,7 +956,7 @@ namespace OblaLio.UserInterface
                         {
                             foreach (INominalBody instancesOfNomBody in UpSelectToAllInstances(nomBody))
                             {
-                                render.DrawBody(instancesOfNomBody, SelectionStyle.Prehighlight, facesReversed: false);
+                                render.DrawBody(instancesOfNomBody, SelectionStyle.Prehighlight, false);
                             }
                         }
                         return base.Render(render, pixelSize, highLight);

@@ -30,6 +30,15 @@ namespace OblaLio.UserInterface
 
         private LinearPatternHandler handler;
 
+        public LinearPatternTool(IInteractionWindow window)
+            : base(window)
+        {
+            linearPatternOneDimensionalCommand = UICommandManager.Instance.GetUICommand("LinearPatternOneDimensional");
+            linearPatternTwoDimensionalCommand = UICommandManager.Instance.GetUICommand("LinearPatternTwoDimensional");
+            handler = new LinearPatternHandler(this);
+            Handler = handler;
+            RegisterPickboxPlugin(handler, PickBoxFilter.Bodies | PickBoxFilter.Faces | PickBoxFilter.Sketches);
+        }
 
         // Tool Guide
         public string CommandName { get { return "PatternTool"; } }

@@ -187,7 +187,7 @@ namespace OblaLio.UserInterface
                             // without depth test, and the same outline with depth test.
                             scene.DrawLines(positions, 3f, edgeColor);
                             scene.DrawLines(positions, 2f, outlineColor);
-                            scene.DrawLines(positions, 2f, outlineColor, depthTest: true);
+                            scene.DrawLines(positions, 2f, outlineColor, useZBuffer: true);
                         }
                     }
                 }
@@ -201,7 +201,7 @@ namespace OblaLio.UserInterface
                         {
                             scene.DrawLine(positions, 3f, fillColor);
                             scene.DrawLine(positions, 2f, outlineColor);
-                            scene.DrawLine(positions, 2f, outlineColor, depthTest: true);
+                            scene.DrawLine(positions, 2f, outlineColor, useZBuffer: true);
                         }
                     }
                 }

@@ -224,7 +224,7 @@ namespace OblaLio.UserInterface
 			{
 				// The active window is cast to IHostWindow with no null check, so this handler
 				// relies on a host window with an active view being present.
-				IView activeView = (InteractionWindow.ActiveWindow as IHostWindow).ActiveView;
+				GraphicsScene activeView = (InteractionWindow.ActiveWindow as IHostWindow).ActiveView;
 				// Redraws at once so toggling the check box shows or hides vertex curvature
 				// without waiting for another scene change.
 				activeView.UpdateScene(UpdateSceneType.Immediate, false, false);

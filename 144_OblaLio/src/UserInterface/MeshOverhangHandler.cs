@@ -275,7 +275,7 @@ namespace OblaLio.UserInterface
         DirectionFlipHandle dirHandle = null;
         private void SetupHandle(Point3D origin, Direction direction)
         {
-            dirHandle = DirectionFlipHandle.Create(Window, origin, direction, FlipDirection, convertToTransform: true, false);
+            dirHandle = DirectionFlipHandle.Create(Window, origin, direction, FlipDirection, true, false);
             tool.AddHandle(dirHandle);
         }
 

@@ -423,7 +423,7 @@ namespace OblaLio.UserInterface
             ISegment seg = eval as ISegment;
             IGeometry geo;
             ILine line;
-            if (seg != null && seg.TryGetGeometry(out geo) && geo is ILine)
+            if (seg != null && seg.TryGetTrimmedCurve(out ITrimmedCurve trimmedCurve) && (geo = trimmedCurve.Geometry) is ILine)
             {
                 line = geo as ILine;
                 dir = line.Direction;

@@ -444,5 +444,17 @@ namespace OblaLio.UserInterface.DxUI
             ApplicationHelper.Instance.MainForm.ActiveControl = null;
             return base.OnLeftButtonDown(pt);
         }
+
+        /// <summary>
+        /// Applies the image, background and state colours again, so a change of the effect's
+        /// textures or of the colour scheme shows; a button with no image yet has nothing to apply.
+        /// </summary>
+        public void Refresh()
+        {
+            if (this.image != null)
+            {
+                UpdateImage();
+            }
+        }
     }
 }
