@@ -25,5 +25,11 @@ namespace OblaLio.Sketch
         SketchEntityStatusNotChanged = 9,
         SketchEntityStatusWellDefined = 10,
         SketchEntityStatusUnderDefined = 11,
+        /// <summary>
+        /// The notes editor's spellings (144 NotesEditInteractionHandler.5): a curve the solver does not
+        /// hold is out of the sketch; a curve the user fixed is the user's, which a dimension does not move.
+        /// </summary>
+        OutOfSketch = SketchEntityStatusNotDCubed,
+        User = SketchEntityStatusFixed,
     }
 }
