@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Edb = Melmedex.Prireza.Edb;
-using SimDefs = Melmedex.Prireza.SimSetupData.Definitions;
 
 namespace Melmedex.Prireza.EdbBuilderUtils
 {

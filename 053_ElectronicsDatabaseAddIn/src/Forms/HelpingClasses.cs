@@ -8,6 +8,7 @@ using Melmedex.Prireza.Edb.Utility;
 using Melmedex.Prireza.EdbBuilderUtils;
 using System.Drawing;
 using System.Xml.Schema;
+using Logger = Melmedex.Prireza.EdbBuilderUtils.Logger;
 
 namespace ElectronicsDatabaseAddIn.Forms
 {

@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Melmedex.Prireza.Edb.Cell.Primitive;
+using Melmedex.Prireza.Edb.Geometry;
 using Melmedex.Prireza.Edb.Utility;
 
 namespace Melmedex.Prireza.Edb.Cell
@@ -139,6 +141,74 @@ namespace Melmedex.Prireza.Edb.Cell
         public bool Delete()
         {
             return !IsNull() && database.Cells.Remove(this);
+        }
+
+        /// <summary>
+        /// A new cell of the database, named after this one with "_cutout" (and a number while that name is taken),
+        /// with this cell's layers and the polygons and paths of the nets to include and to clip that lie in the
+        /// polygon (all of them for a null polygon): the polygons of the nets to clip cut at its boundary, the
+        /// others kept whole; an object that only reaches into it is kept when includePartialInstances. Padstack
+        /// instances, components and terminals are not carried over. A null cell for a null cell.
+        /// </summary>
+        public Cell CutOut(IList<Net> netsToInclude, IList<Net> netsToClip, PolygonData polygon, bool includePartialInstances)
+        {
+            if (IsNull())
+            {
+                return NullCell;
+            }
+            string cutName = name + "_cutout";
+            for (int i = 1; !FindByName(database, Type, cutName).IsNull(); i++)
+            {
+                cutName = name + "_cutout" + i;
+            }
+            var cut = Create(database, Type, cutName);
+            var cutLayout = cut.GetLayout();
+            cutLayout.SetLayerCollection(layout.GetLayerCollection());
+            var include = netsToInclude ?? new List<Net>();
+            var clip = netsToClip ?? new List<Net>();
+            bool inRegion = polygon == null || polygon.IsNull();
+            foreach (var prim in layout.Primitives)
+            {
+                Net net = prim.GetNet();
+                bool toClip = clip.Contains(net);
+                if (!toClip && !include.Contains(net))
+                {
+                    continue;
+                }
+                string layerName = prim.GetLayer().GetName();
+                var polygonPrim = prim as Polygon;
+                var pathPrim = prim as Path;
+                PolygonData shape = polygonPrim?.Shape ?? pathPrim?.GetCenterLine();
+                if (shape == null || shape.IsNull())
+                {
+                    continue;
+                }
+                int where = inRegion ? 3 : polygon.GetIntersectionType(shape, 0);
+                bool whole = where >= 3;
+                if (!whole && !(where == 2 && (includePartialInstances || (toClip && polygonPrim != null))))
+                {
+                    continue;
+                }
+                Net cutNet = Net.FindByName(cutLayout, net.GetName());
+                if (!net.IsNull() && cutNet.IsNull())
+                {
+                    cutNet = new Net(cutLayout, net.GetName());
+                    cutLayout.NetList.Add(cutNet);
+                }
+                if (polygonPrim != null)
+                {
+                    var pieces = toClip && !whole ? shape.Intersect(polygon) : new List<PolygonData> { shape };
+                    foreach (var piece in pieces)
+                    {
+                        Polygon.Create(cutLayout, layerName, cutNet, piece);
+                    }
+                }
+                else
+                {
+                    new Path(cutLayout, cutNet, Primitive.Primitive.LayerOf(cutLayout, layerName), shape);
+                }
+            }
+            return cut;
         }
     }
 }

@@ -1,9 +1,12 @@
 // Stand-in for the electronics layout database library's Layout: the layout of a cell: its layer collection and the
 // nets, groups, primitives, padstack instances, pin groups and terminals put into it.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Prireza.Edb.Cell.Hierarchy;
 using Melmedex.Prireza.Edb.Cell.Primitive;
+using Melmedex.Prireza.Edb.Geometry;
+using Melmedex.Prireza.Edb.Utility;
 
 namespace Melmedex.Prireza.Edb.Cell
 {
@@ -63,6 +66,51 @@ namespace Melmedex.Prireza.Edb.Cell
         {
             layers = new LayerCollection(collection);
             return true;
+        }
+
+        /// <summary>
+        /// The region around the nets' polygon primitives, moved out by the expansion in numIncrements equal steps
+        /// (at least one), the pieces united after each step (corners rounded when roundCorners, else mitred): as
+        /// it is (Conforming), its bounding box or its convex hull. A unitless expansion is that fraction of the
+        /// larger side of the nets' bounding box. A null polygon when the nets have no polygons; the largest piece
+        /// when the region falls apart.
+        /// </summary>
+        public PolygonData GetExpandedExtentFromNets(IList<Net> nets, ExtentType extentType, double expansion,
+            bool expansionUnitless, bool roundCorners, int numIncrements)
+        {
+            var shapes = Primitives.OfType<Polygon>()
+                .Where(p => nets.Contains(p.GetNet()) && p.Shape != null && p.Shape.IsClosed() && !p.Shape.IsNull())
+                .Select(p => p.Shape).ToList();
+            var pieces = PolygonData.Unite(shapes);
+            if (pieces.Count == 0)
+            {
+                return new PolygonData(new List<PointData>(), true);
+            }
+            if (expansionUnitless)
+            {
+                var box = PolygonData.GetBBoxOfBoxes(pieces.Select(p => p.GetBBox()));
+                expansion *= Math.Max(box.Item2.X.ToDouble() - box.Item1.X.ToDouble(), box.Item2.Y.ToDouble() - box.Item1.Y.ToDouble());
+            }
+            int steps = Math.Max(1, numIncrements);
+            for (int i = 0; i < steps && expansion != 0; i++)
+            {
+                double step = expansion / steps;
+                pieces = PolygonData.Unite(pieces.SelectMany(p => p.Expand(step, Math.Abs(step) * 1e-3, roundCorners, 8 * Math.Abs(step))).ToList());
+            }
+            if (pieces.Count == 0)
+            {
+                return new PolygonData(new List<PointData>(), true);
+            }
+            switch (extentType)
+            {
+                case ExtentType.BoundingBox:
+                    var bbox = PolygonData.GetBBoxOfBoxes(pieces.Select(p => p.GetBBox()));
+                    return new PolygonData(bbox.Item1.X.ToDouble(), bbox.Item1.Y.ToDouble(), bbox.Item2.X.ToDouble(), bbox.Item2.Y.ToDouble());
+                case ExtentType.ConvexHull:
+                    return PolygonData.GetConvexHull(pieces.SelectMany(p => p.Points).ToList());
+                default:
+                    return pieces.OrderByDescending(p => p.Area()).First();
+            }
         }
     }
 }

@@ -51,6 +51,11 @@ namespace Melmedex.Prireza.Edb.Cell
             return lowerElevation.ToDouble();
         }
 
+        public Value GetLowerElevationValue()
+        {
+            return lowerElevation;
+        }
+
         public void SetLowerElevation(Value value)
         {
             lowerElevation = value;
