@@ -69,14 +69,15 @@ namespace Melmedex.Prireza.Edb.Cell
         }
 
         /// <summary>
-        /// The region around the nets' polygon primitives, moved out by the expansion in numIncrements equal steps
-        /// (at least one), the pieces united after each step (corners rounded when roundCorners, else mitred): as
+        /// The region around the nets' polygon primitives, moved out by the expansion, the pieces united
+        /// (corners rounded when roundCorners, else mitred); the last argument (1 or 0 at the callers) shows no
+        /// meaning and is not read: as
         /// it is (Conforming), its bounding box or its convex hull. A unitless expansion is that fraction of the
         /// larger side of the nets' bounding box. A null polygon when the nets have no polygons; the largest piece
         /// when the region falls apart.
         /// </summary>
         public PolygonData GetExpandedExtentFromNets(IList<Net> nets, ExtentType extentType, double expansion,
-            bool expansionUnitless, bool roundCorners, int numIncrements)
+            bool expansionUnitless, bool roundCorners, int lastArgument)
         {
             var shapes = Primitives.OfType<Polygon>()
                 .Where(p => nets.Contains(p.GetNet()) && p.Shape != null && p.Shape.IsClosed() && !p.Shape.IsNull())
@@ -91,11 +92,9 @@ namespace Melmedex.Prireza.Edb.Cell
                 var box = PolygonData.GetBBoxOfBoxes(pieces.Select(p => p.GetBBox()));
                 expansion *= Math.Max(box.Item2.X.ToDouble() - box.Item1.X.ToDouble(), box.Item2.Y.ToDouble() - box.Item1.Y.ToDouble());
             }
-            int steps = Math.Max(1, numIncrements);
-            for (int i = 0; i < steps && expansion != 0; i++)
+            if (expansion != 0)
             {
-                double step = expansion / steps;
-                pieces = PolygonData.Unite(pieces.SelectMany(p => p.Expand(step, Math.Abs(step) * 1e-3, roundCorners, 8 * Math.Abs(step))).ToList());
+                pieces = PolygonData.Unite(pieces.SelectMany(p => p.Expand(expansion, Math.Abs(expansion) * 1e-3, roundCorners, 8 * Math.Abs(expansion))).ToList());
             }
             if (pieces.Count == 0)
             {
