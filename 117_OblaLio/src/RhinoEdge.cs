@@ -20,6 +20,7 @@ internal partial class RhinoEdge : RhinoTopology, IForeignEdge
 
    public virtual ITrimmedCurve TrimmedCurve
    {
+      get => GetTrimmedCurve();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -28,6 +29,7 @@ internal partial class RhinoEdge : RhinoTopology, IForeignEdge
 
    public virtual IForeignVertex Start
    {
+      get => GetVertex(0);
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -36,6 +38,7 @@ internal partial class RhinoEdge : RhinoTopology, IForeignEdge
 
    public virtual IForeignVertex End
    {
+      get => GetVertex(1);
       set
       {
          throw new NotImplementedException("Not implemented");

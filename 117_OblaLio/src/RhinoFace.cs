@@ -44,6 +44,7 @@ internal partial class RhinoFace : RhinoTopology, IForeignFace
 
    public virtual ISurface Surface
    {
+      get => GetSurface();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -52,6 +53,7 @@ internal partial class RhinoFace : RhinoTopology, IForeignFace
 
    public virtual ICollection<IForeignLoop> Loops
    {
+      get => GetLoops();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -60,6 +62,7 @@ internal partial class RhinoFace : RhinoTopology, IForeignFace
 
    public virtual ICollection<IForeignEdge> Edges
    {
+      get => GetEdges();
       set
       {
          throw new NotImplementedException("Not implemented.");
@@ -68,6 +71,7 @@ internal partial class RhinoFace : RhinoTopology, IForeignFace
 
    public virtual bool IsReversed
    {
+      get => GetIsReversed();
       set
       {
          throw new NotImplementedException("Not implemented.");

@@ -35,6 +35,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual IForeignLoop Loop
    {
+      get => GetLoop();
       set
       {
          throw new NotImplementedException($"Not implemented");
@@ -43,6 +44,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual IForeignEdge Edge
    {
+      get => GetEdge();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -51,6 +53,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual IForeignFin Previous
    {
+      get => GetNeighbour(-1);
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -59,6 +62,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual IForeignFin Next
    {
+      get => GetNeighbour(1);
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -67,6 +71,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual IForeignFin Partner
    {
+      get => GetPartner();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -75,6 +80,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual bool IsReversed
    {
+      get => GetIsReversed();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -83,6 +89,7 @@ internal class RhinoFin : IForeignFin
 
    public virtual ITrimmedCurve Trimmed2dCurve
    {
+      get => GetTrimmed2dCurve();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -298,4 +305,75 @@ internal class RhinoFin : IForeignFin
    }
 
    private static readonly WeakDictionary<nint, RhinoFin> m_finTable = new WeakDictionary<nint, RhinoFin>(CompactionPolicy.Periodic, 100);
+
+   public virtual unsafe IForeignBody Body => RhinoBody.GetBody(m_fin->m_brep);
+
+   public virtual IForeignFace Face => Loop?.Face;
+
+   // The fin's loop, edge, neighbours, partner, sense and 2d curve, read from the native trim (openNURBS's
+   // ON_BrepTrim; the toolkit is a stand-in here).
+   private unsafe IForeignLoop GetLoop()
+   {
+      ON_Brep* brep = m_fin->m_brep;
+      return brep == null ? null : RhinoLoop.GetLoop(brep->m_L.At(m_fin->m_li));
+   }
+
+   private unsafe IForeignEdge GetEdge()
+   {
+      ON_Brep* brep = m_fin->m_brep;
+      return brep == null ? null : RhinoEdge.GetEdge(brep->m_E.At(m_fin->m_ei));
+   }
+
+   /// <summary>
+   /// The fin before (step -1) or after (step 1) this one in its loop; the loop is closed, so the last
+   /// fin's next is the first.
+   /// </summary>
+   private unsafe IForeignFin GetNeighbour(int step)
+   {
+      ON_Brep* brep = m_fin->m_brep;
+      if (brep == null) return null;
+      ON_BrepLoop* loop = brep->m_L.At(m_fin->m_li);
+      if (loop == null) return null;
+      int count = loop->m_ti.Count();
+      for (int i = 0; i < count; ++i)
+      {
+         if (brep->m_T.At(loop->m_ti.m_a[i]) == m_fin)
+            return GetFin(brep->m_T.At(loop->m_ti.m_a[(i + step + count) % count]));
+      }
+      return null;
+   }
+
+   /// <summary>
+   /// The other fin of the fin's edge; none when the edge does not have exactly two fins (an open or
+   /// non-manifold edge).
+   /// </summary>
+   private unsafe IForeignFin GetPartner()
+   {
+      ON_Brep* brep = m_fin->m_brep;
+      if (brep == null) return null;
+      ON_BrepEdge* edge = brep->m_E.At(m_fin->m_ei);
+      if (edge == null || edge->m_ti.Count() != 2) return null;
+      ON_BrepTrim* first = brep->m_T.At(edge->m_ti.m_a[0]);
+      ON_BrepTrim* second = brep->m_T.At(edge->m_ti.m_a[1]);
+      return GetFin(first == m_fin ? second : first);
+   }
+
+   private unsafe bool GetIsReversed()
+   {
+      return m_fin->m_bRev3d;
+   }
+
+   /// <summary>
+   /// The 2d curve the body converted for the trim's 2d curve index; none if it converted none.
+   /// </summary>
+   private unsafe ITrimmedCurve GetTrimmed2dCurve()
+   {
+      if (m_trimmed2dCurve == null)
+      {
+         RhinoBody body = RhinoBody.GetBody(m_fin->m_brep);
+         if (body != null && body.Curve2dIndexMapCurve != null)
+            body.Curve2dIndexMapCurve.TryGetValue(m_fin->m_c2i, out m_trimmed2dCurve);
+      }
+      return m_trimmed2dCurve;
+   }
 }

@@ -37,6 +37,7 @@ internal class RhinoLoop : IForeignLoop
 
    public virtual IForeignFace Face
    {
+      get => GetFace();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -45,6 +46,7 @@ internal class RhinoLoop : IForeignLoop
 
    public virtual ICollection<IForeignFin> Fins
    {
+      get => GetFins();
       set
       {
          throw new NotImplementedException("Not implemented");
@@ -53,6 +55,7 @@ internal class RhinoLoop : IForeignLoop
 
    public virtual ICollection<IForeignEdge> Edges
    {
+      get => GetEdges();
       set
       {
          throw new NotImplementedException("Not implemented.");
@@ -73,4 +76,44 @@ internal class RhinoLoop : IForeignLoop
    /// Weakly held, so an adapter can be recreated after collection.
    /// </summary>
    private static readonly WeakDictionary<nint, RhinoLoop> m_loopTable = new WeakDictionary<nint, RhinoLoop>(CompactionPolicy.Periodic, 100);
+
+   public virtual unsafe IForeignBody Body => RhinoBody.GetBody(m_loop->m_brep);
+
+   // The loop's face, fins and edges, read from the native loop (openNURBS's ON_BrepLoop; the toolkit is a
+   // stand-in here).
+   private unsafe IForeignFace GetFace()
+   {
+      ON_Brep* brep = m_loop->m_brep;
+      return brep == null ? null : RhinoFace.GetFace(brep->m_F.At(m_loop->m_fi));
+   }
+
+   /// <summary>
+   /// The loop's fins in loop order.
+   /// </summary>
+   private unsafe ICollection<IForeignFin> GetFins()
+   {
+      var fins = new List<IForeignFin>();
+      ON_Brep* brep = m_loop->m_brep;
+      if (brep == null) return fins;
+      for (int i = 0; i < m_loop->m_ti.Count(); ++i)
+      {
+         RhinoFin fin = RhinoFin.GetFin(brep->m_T.At(m_loop->m_ti.m_a[i]));
+         if (fin != null) fins.Add(fin);
+      }
+      return fins;
+   }
+
+   /// <summary>
+   /// The edges of the loop's fins, each once; a fin without an edge (a singular trim) adds none.
+   /// </summary>
+   private ICollection<IForeignEdge> GetEdges()
+   {
+      var edges = new List<IForeignEdge>();
+      foreach (IForeignFin fin in GetFins())
+      {
+         IForeignEdge edge = fin.Edge;
+         if (edge != null && !edges.Contains(edge)) edges.Add(edge);
+      }
+      return edges;
+   }
 }

@@ -16,6 +16,7 @@ internal class RhinoShell : IForeignShell
 
    public virtual ICollection<IForeignFace> Faces
    {
+      get => m_lump.Body.Faces;
       set
       {
          throw new NotImplementedException("Not implemented");

@@ -22,7 +22,7 @@ namespace OblaLio.Api.V21
             // came in, and the event goes on unchanged.
             if (MethodIsOverridden("OnMouseDown"))
             {
-                Geometry.Point point = cursorRay.CursorPoint;
+                System.Drawing.Point point = cursorRay.CursorPoint;
                 Geometry.Line line = Geometry.Line.Wrap(ToContext(cursorRay.Ray));
                 // The explicit cast requires the event arguments to be a MouseEventArgs. Any other
                 // type throws InvalidCastException.
@@ -37,7 +37,7 @@ namespace OblaLio.Api.V21
         {
             if (MethodIsOverridden("OnMouseMove"))
             {
-                Geometry.Point point = cursorRay.CursorPoint;
+                System.Drawing.Point point = cursorRay.CursorPoint;
                 Geometry.Line line = Geometry.Line.Wrap(ToContext(cursorRay.Ray));
                 MouseButtons buttonState = ((MouseEventArgs)eventArgs).Button;
                 eventArgs.Cancel = Tool.OnMouseMove(point, line, buttonState);
@@ -48,7 +48,7 @@ namespace OblaLio.Api.V21
         {
             if (MethodIsOverridden("OnMouseUp"))
             {
-                Geometry.Point point = cursorRay.CursorPoint;
+                System.Drawing.Point point = cursorRay.CursorPoint;
                 Geometry.Line line = Geometry.Line.Wrap(ToContext(cursorRay.Ray));
                 MouseButtons buttonState = ((MouseEventArgs)eventArgs).Button;
                 eventArgs.Cancel = Tool.OnMouseUp(point, line, buttonState);

@@ -151,7 +151,7 @@ namespace OblaLio.SpecialResultsFoundation
 
             // Import runs only after every check, so a refused paste leaves no orphan definition
             // in the design.
-            var newBC = base.Import(rootPart.Definition) as INominalBoundaryConditionDef;
+            var newBC = base.Import((IDefinitionParent)rootPart.Definition) as INominalBoundaryConditionDef;
 
             if (newBC == null)
             {

@@ -230,7 +230,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
                     // GetExternal on MessageID throws for any ID it does not map. In that case the
                     // whole check fails instead of returning a partial result.
                     newList.Add(
-                       new CheckMessage(value.MessageType.GetExternal(), value.MessageID.GetExternal(), Modeler.Topology.Wrap(value.ModelerEntities), value.ModelerMessage));
+                       new CheckMessage(value.MessageType.GetExternal(), value.MessageID.GetExternal(), OblaLio.Api.V23.Modeler.Topology.Wrap(value.ModelerEntities), value.ModelerMessage));
                 }
                 newCheckMessageByBodyDictionary[key] = newList;
             }
