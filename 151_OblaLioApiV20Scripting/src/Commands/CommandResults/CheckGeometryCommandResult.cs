@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using CheckMessage = OblaLio.Api.V20.Scripting.Helpers.CheckMessage;
+
+namespace OblaLio.Api.V20.Scripting.Commands.CommandResults
+{
+    /// <summary>
+    /// The available parameters returned by the check geometry command (as V23's is written).
+    /// </summary>
+    public class CheckGeometryCommandResult : CommandResult
+    {
+        /// <summary>
+        /// Identified geometry issues in the part.
+        /// </summary>
+        public Dictionary<IDesignBody, IList<CheckMessage>> Messages { get; }
+
+        /// <summary>
+        /// the result of running a check geometry command.
+        /// </summary>
+        public CheckGeometryCommandResult(bool success, Dictionary<IDesignBody, IList<CheckMessage>> messages) : base(success, null)
+        {
+            // No command info is passed, so only these messages describe the outcome.
+            Messages = messages;
+        }
+    }
+}
