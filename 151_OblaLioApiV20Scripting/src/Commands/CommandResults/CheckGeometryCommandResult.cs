@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CheckMessage = OblaLio.Api.V20.Scripting.Helpers.CheckMessage;
 
 namespace OblaLio.Api.V20.Scripting.Commands.CommandResults
 {
@@ -11,12 +10,12 @@ namespace OblaLio.Api.V20.Scripting.Commands.CommandResults
         /// <summary>
         /// Identified geometry issues in the part.
         /// </summary>
-        public Dictionary<IDesignBody, IList<CheckMessage>> Messages { get; }
+        public Dictionary<IDesignBody, IList<OblaLio.Api.V20.Scripting.Helpers.CheckMessage>> Messages { get; }
 
         /// <summary>
         /// the result of running a check geometry command.
         /// </summary>
-        public CheckGeometryCommandResult(bool success, Dictionary<IDesignBody, IList<CheckMessage>> messages) : base(success, null)
+        public CheckGeometryCommandResult(bool success, Dictionary<IDesignBody, IList<OblaLio.Api.V20.Scripting.Helpers.CheckMessage>> messages) : base(success, null)
         {
             // No command info is passed, so only these messages describe the outcome.
             Messages = messages;
