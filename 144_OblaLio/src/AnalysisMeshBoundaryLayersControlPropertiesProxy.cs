@@ -8,16 +8,14 @@ namespace OblaLio
     /// inflation, number of layers, growth rate, first layer height, maximum thickness. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class AnalysisMeshBoundaryLayersControlPropertiesProxy : DynamicPropertyList
+    public class AnalysisMeshBoundaryLayersControlPropertiesProxy : SelectionPropertiesProxy<IAnalysisMeshBoundaryLayersControl>
     {
-        readonly IAnalysisMeshBoundaryLayersControl[] items;
 
-        static string Category { get { return "Boundary Layers"; } }
+        protected override string Category { get { return "Boundary Layers"; } }
 
         public AnalysisMeshBoundaryLayersControlPropertiesProxy(IAnalysisMeshBoundaryLayersControl[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Inflation", "InflationOptions", typeof(string), x => x.InflationOptions);
             Add("Number of Layers", "NumLayers", typeof(string), x => x.NumLayers);
             Add("Growth Rate", "GrowthRate", typeof(double), x => x.GrowthRate);
@@ -28,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "BoundaryLayersControl"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IAnalysisMeshBoundaryLayersControl, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -8,16 +8,14 @@ namespace OblaLio
     /// size mode, element size, edge divisions, bias type, bias factor, edges. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class AnalysisMeshEdgeControlPropertiesProxy : DynamicPropertyList
+    public class AnalysisMeshEdgeControlPropertiesProxy : SelectionPropertiesProxy<IAnalysisMeshEdgeControl>
     {
-        readonly IAnalysisMeshEdgeControl[] items;
 
-        static string Category { get { return "Edge Control"; } }
+        protected override string Category { get { return "Edge Control"; } }
 
         public AnalysisMeshEdgeControlPropertiesProxy(IAnalysisMeshEdgeControl[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Size Mode", "SizeMode", typeof(string), x => x.SizeMode);
             Add("Element Size", "ElementSize", typeof(double), x => x.ElementSize);
             Add("Edge Divisions", "EdgeDivision", typeof(string), x => x.EdgeDivision);
@@ -29,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "EdgeControl"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IAnalysisMeshEdgeControl, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -8,16 +8,14 @@ namespace OblaLio
     /// method, mesh type, element size, divisions, faces. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class AnalysisMeshFaceStyleControlPropertiesProxy : DynamicPropertyList
+    public class AnalysisMeshFaceStyleControlPropertiesProxy : SelectionPropertiesProxy<IAnalysisMeshFaceStyleControl>
     {
-        readonly IAnalysisMeshFaceStyleControl[] items;
 
-        static string Category { get { return "Face Style Control"; } }
+        protected override string Category { get { return "Face Style Control"; } }
 
         public AnalysisMeshFaceStyleControlPropertiesProxy(IAnalysisMeshFaceStyleControl[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Method", "Method", typeof(string), x => x.Method);
             Add("Mesh Type", "MeshType", typeof(string), x => x.MeshType);
             Add("Element Size", "ElementSize", typeof(double), x => x.ElementSize);
@@ -28,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "FaceStyleControl"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IAnalysisMeshFaceStyleControl, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -8,16 +8,14 @@ namespace OblaLio
     /// use original color, cosmetic space, ruler text height. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class BlockPropertiesProxy : DynamicPropertyList
+    public class BlockPropertiesProxy : SelectionPropertiesProxy<IBlock>
     {
-        readonly IBlock[] items;
 
-        static string Category { get { return "Block"; } }
+        protected override string Category { get { return "Block"; } }
 
         public BlockPropertiesProxy(IBlock[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Use Original Color", "UseOriginalColor", typeof(string), x => x.UseOriginalColor);
             Add("Cosmetic Space", "CosmeticSpace", typeof(string), x => x.CosmeticSpace);
             Add("Ruler Text Height", "RulerTextHeight", typeof(double), x => x.HasRulerTextHeight ? (object) x.RulerTextHeight : null);
@@ -26,23 +24,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "BlockDefinition"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IBlock, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

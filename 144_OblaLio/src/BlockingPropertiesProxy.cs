@@ -8,16 +8,14 @@ namespace OblaLio
     /// dimension, mixed dimension, vertices, edges, faces, volumes. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class BlockingPropertiesProxy : DynamicPropertyList
+    public class BlockingPropertiesProxy : SelectionPropertiesProxy<IBlocking>
     {
-        readonly IBlocking[] items;
 
-        static string Category { get { return "Blocking"; } }
+        protected override string Category { get { return "Blocking"; } }
 
         public BlockingPropertiesProxy(IBlocking[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Dimension", "BlockingDimension", typeof(string), x => x.BlockingDimension);
             Add("Mixed Dimension", "MixedDimension", typeof(string), x => x.MixedDimension);
             Add("Vertices", "VertexCount", typeof(string), x => x.BlockVertices.Count);
@@ -29,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "Blocking"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IBlocking, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

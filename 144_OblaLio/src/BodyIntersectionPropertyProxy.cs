@@ -9,19 +9,17 @@ namespace OblaLio
     /// view, section. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class BodyIntersectionPropertyProxy : DynamicPropertyList
+    public class BodyIntersectionPropertyProxy : SelectionPropertiesProxy<ICrossSectionBodyIntersection>
     {
-        readonly ICrossSectionBodyIntersection[] items;
 
         /// <summary>The label of the boundary representation's section fill (the hatch), as the options show it.</summary>
         public static string HatchString { get { return "Hatch"; } }
 
-        static string Category { get { return "Hatch"; } }
+        protected override string Category { get { return "Hatch"; } }
 
         public BodyIntersectionPropertyProxy(ICrossSectionBodyIntersection[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("View", "ViewName", typeof(string), x => x.Parent.Parent.ViewName);
             Add("Section", "SectionName", typeof(string), x => x.Parent.Parent.SectionName);
         }
@@ -29,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "BodyIntersection"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ICrossSectionBodyIntersection, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

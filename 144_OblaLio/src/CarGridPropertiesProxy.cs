@@ -8,16 +8,14 @@ namespace OblaLio
     /// interval, intervals per grid line, show baselines only, show origin, font, font size. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class CarGridPropertiesProxy : DynamicPropertyList
+    public class CarGridPropertiesProxy : SelectionPropertiesProxy<ICarGridPresentation>
     {
-        readonly ICarGridPresentation[] items;
 
-        static string Category { get { return "Grid"; } }
+        protected override string Category { get { return "Grid"; } }
 
         public CarGridPropertiesProxy(ICarGridPresentation[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Interval", "Interval", typeof(double), x => x.Interval);
             Add("Intervals per Grid Line", "IntervalsPerGridLine", typeof(string), x => x.IntervalsPerGridLine);
             Add("Show Baselines Only", "ShowBaselinesOnly", typeof(string), x => x.ShowBaselinesOnly);
@@ -29,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "CarGrid"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ICarGridPresentation, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -9,12 +9,11 @@ namespace OblaLio
     /// center. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class ClipViewSpherePropertiesProxy : DynamicPropertyList
+    public class ClipViewSpherePropertiesProxy : SelectionPropertiesProxy<IClipView>
     {
-        readonly IClipView[] items;
         readonly bool fromTool;
 
-        static string Category { get { return "Clip Sphere"; } }
+        protected override string Category { get { return "Clip Sphere"; } }
 
         public ClipViewSpherePropertiesProxy(IClipView[] items)
             : this(items, false)
@@ -22,9 +21,9 @@ namespace OblaLio
         }
 
         public ClipViewSpherePropertiesProxy(IClipView[] items, bool fromTool)
+            : base(items)
         {
             this.fromTool = fromTool;
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Center", "Center", typeof(string), x => x.Center);
         }
@@ -32,23 +31,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return fromTool ? "ClipViewTool" : "ClipView"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IClipView, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -8,39 +8,20 @@ namespace OblaLio
     /// type. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class CustomObjectPropertiesProxy : DynamicPropertyList
+    public class CustomObjectPropertiesProxy : SelectionPropertiesProxy<ICustomObject>
     {
-        readonly ICustomObject[] items;
 
-        static string Category { get { return "Custom Object"; } }
+        protected override string Category { get { return "Custom Object"; } }
 
         public CustomObjectPropertiesProxy(ICustomObject[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Type", "Type", typeof(string), x => x.Type);
         }
 
         public override string JournalIdentifier
         {
             get { return "CustomObject"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ICustomObject, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -9,16 +9,14 @@ namespace OblaLio
     /// text height, layout, text position, number of callouts. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class DatumCalloutPropertiesProxy : DynamicPropertyList
+    public class DatumCalloutPropertiesProxy : SelectionPropertiesProxy<IDatumCallout>
     {
-        readonly IDatumCallout[] items;
 
-        static string Category { get { return "Datum Callout"; } }
+        protected override string Category { get { return "Datum Callout"; } }
 
         public DatumCalloutPropertiesProxy(IDatumCallout[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Text Height", "TextHeight", typeof(double), x => x.TextHeight);
             Add("Layout", "Layout", typeof(string), x => x.Layout);
             Add("Text Position", "TextPosition", typeof(string), x => x.TextPosition);
@@ -28,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "DatumCallout"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IDatumCallout, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

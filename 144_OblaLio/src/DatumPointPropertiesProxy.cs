@@ -8,39 +8,20 @@ namespace OblaLio
     /// position. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class DatumPointPropertiesProxy : DynamicPropertyList
+    public class DatumPointPropertiesProxy : SelectionPropertiesProxy<IDatumPoint>
     {
-        readonly IDatumPoint[] items;
 
-        static string Category { get { return "Point"; } }
+        protected override string Category { get { return "Point"; } }
 
         public DatumPointPropertiesProxy(IDatumPoint[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Position", "Position", typeof(string), x => x.Point);
         }
 
         public override string JournalIdentifier
         {
             get { return "DatumPoint"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IDatumPoint, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

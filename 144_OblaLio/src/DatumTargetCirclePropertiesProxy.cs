@@ -8,16 +8,14 @@ namespace OblaLio
     /// type, show points. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class DatumTargetCirclePropertiesProxy : DynamicPropertyList
+    public class DatumTargetCirclePropertiesProxy : SelectionPropertiesProxy<IDatumTargetCircle>
     {
-        readonly IDatumTargetCircle[] items;
 
-        static string Category { get { return "Datum Target"; } }
+        protected override string Category { get { return "Datum Target"; } }
 
         public DatumTargetCirclePropertiesProxy(IDatumTargetCircle[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Type", "DatumTargetCircleType", typeof(string), x => x.DatumTargetCircleType);
             Add("Show Points", "ShowPoints", typeof(string), x => x.ShowPoints);
         }
@@ -25,23 +23,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "DatumTargetCircle"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IDatumTargetCircle, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

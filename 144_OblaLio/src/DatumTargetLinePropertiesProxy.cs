@@ -8,16 +8,14 @@ namespace OblaLio
     /// name, show points. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class DatumTargetLinePropertiesProxy : DynamicPropertyList
+    public class DatumTargetLinePropertiesProxy : SelectionPropertiesProxy<IDatumTargetLine>
     {
-        readonly IDatumTargetLine[] items;
 
-        static string Category { get { return "Datum Target"; } }
+        protected override string Category { get { return "Datum Target"; } }
 
         public DatumTargetLinePropertiesProxy(IDatumTargetLine[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Name", "Name", typeof(string), x => ((IHasName) x).Name);
             Add("Show Points", "ShowPoints", typeof(string), x => x.ShowPoints);
         }
@@ -25,23 +23,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "DatumTargetLine"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IDatumTargetLine, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

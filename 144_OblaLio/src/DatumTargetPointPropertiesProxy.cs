@@ -8,16 +8,14 @@ namespace OblaLio
     /// name, type, radius, width, height. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class DatumTargetPointPropertiesProxy : DynamicPropertyList
+    public class DatumTargetPointPropertiesProxy : SelectionPropertiesProxy<IDatumTargetPoint>
     {
-        readonly IDatumTargetPoint[] items;
 
-        static string Category { get { return "Datum Target"; } }
+        protected override string Category { get { return "Datum Target"; } }
 
         public DatumTargetPointPropertiesProxy(IDatumTargetPoint[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Name", "Name", typeof(string), x => ((IHasName) x).Name);
             Add("Type", "DatumTargetPointType", typeof(string), x => x.DatumTargetPointType);
             Add("Radius", "Radius", typeof(double), x => x.Radius);
@@ -28,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "DatumTargetPoint"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IDatumTargetPoint, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -9,16 +9,14 @@ namespace OblaLio
     /// position, edges, faces. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class EdgePointPropertiesProxy : DynamicPropertyList
+    public class EdgePointPropertiesProxy : SelectionPropertiesProxy<IEdgePoint>
     {
-        readonly IEdgePoint[] items;
 
-        static string Category { get { return "Point"; } }
+        protected override string Category { get { return "Point"; } }
 
         public EdgePointPropertiesProxy(IEdgePoint[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Position", "Position", typeof(string), x => ((ICurveEvaluation) x).Point);
             Add("Edges", "EdgeCount", typeof(string), x => x.AdjacentEdges.Count);
             Add("Faces", "FaceCount", typeof(string), x => x.AdjacentFaces.Count);
@@ -27,23 +25,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "EdgePoint"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IEdgePoint, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -10,16 +10,15 @@ namespace OblaLio
     /// type, offset, reversed, enabled, satisfied. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class MatingConditionPropertiesProxy : DynamicPropertyList
+    public class MatingConditionPropertiesProxy : SelectionPropertiesProxy<IMatingCondition>
     {
-        readonly IMatingCondition[] items;
 
-        static string Category { get { return "Mating Condition"; } }
+        protected override string Category { get { return "Mating Condition"; } }
 
         public MatingConditionPropertiesProxy(ISession session, IList<IMatingCondition> items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Type", "Type", typeof(string), x => x.Type);
             Add("Offset", "Offset", typeof(double), x => x.Offset);
@@ -31,23 +30,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "MatingCondition"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IMatingCondition, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

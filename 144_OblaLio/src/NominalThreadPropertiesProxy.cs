@@ -8,16 +8,14 @@ namespace OblaLio
     /// type, inner, blind, depth type, depth, offset. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class NominalThreadPropertiesProxy : DynamicPropertyList
+    public class NominalThreadPropertiesProxy : SelectionPropertiesProxy<INominalThread>
     {
-        readonly INominalThread[] items;
 
-        static string Category { get { return "Thread"; } }
+        protected override string Category { get { return "Thread"; } }
 
         public NominalThreadPropertiesProxy(INominalThread[] items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Type", "ThreadType", typeof(string), x => x.ThreadType);
             Add("Inner", "IsInner", typeof(string), x => x.IsInner);
             Add("Blind", "IsBlind", typeof(string), x => x.IsBlind);
@@ -29,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "Thread"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<INominalThread, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

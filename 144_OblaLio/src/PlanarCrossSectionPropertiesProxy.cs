@@ -8,12 +8,11 @@ namespace OblaLio
     /// type, cover curves. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class PlanarCrossSectionPropertiesProxy : DynamicPropertyList
+    public class PlanarCrossSectionPropertiesProxy : SelectionPropertiesProxy<IPlanarCrossSection>
     {
-        readonly IPlanarCrossSection[] items;
         readonly bool fromTool;
 
-        static string Category { get { return "Cross Section"; } }
+        protected override string Category { get { return "Cross Section"; } }
 
         public PlanarCrossSectionPropertiesProxy(IPlanarCrossSection[] items)
             : this(items, false)
@@ -21,9 +20,9 @@ namespace OblaLio
         }
 
         public PlanarCrossSectionPropertiesProxy(IPlanarCrossSection[] items, bool fromTool)
+            : base(items)
         {
             this.fromTool = fromTool;
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Type", "Type", typeof(string), x => ((IDatumPlanarBase) x).Type);
             Add("Cover Curves", "CoverCurves", typeof(string), x => ((IDatumPlanarBase) x).CoverCurves);
@@ -32,23 +31,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return fromTool ? "CrossSectionTool" : "CrossSection"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IPlanarCrossSection, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -9,16 +9,14 @@ namespace OblaLio
     /// transparency, keep aspect, lock, video, source. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class RefImagePropertiesProxy : DynamicPropertyList
+    public class RefImagePropertiesProxy : SelectionPropertiesProxy<IRefImage>
     {
-        readonly IRefImage[] items;
 
-        static string Category { get { return "Image"; } }
+        protected override string Category { get { return "Image"; } }
 
         public RefImagePropertiesProxy(ICollection<IRefImage> items)
+            : base(items)
         {
-            this.items = items.Where(i => i != null).ToArray();
-
             Add("Transparency", "Transparency", typeof(double), x => x.Transparency);
             Add("Keep Aspect", "KeepAspect", typeof(string), x => x.KeepAspect);
             Add("Lock", "Lock", typeof(string), x => x.Lock);
@@ -29,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "RefImage"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IRefImage, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -10,16 +10,15 @@ namespace OblaLio
     /// type, gap, bend allowance, vee die width, overlap. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SheetMetalBendPropertiesProxy : DynamicPropertyList
+    public class SheetMetalBendPropertiesProxy : SelectionPropertiesProxy<ISheetMetalJunction>
     {
-        readonly ISheetMetalJunction[] items;
 
-        static string Category { get { return "Bend"; } }
+        protected override string Category { get { return "Bend"; } }
 
         public SheetMetalBendPropertiesProxy(ISession session, ISheetMetalJunction[] items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Type", "Type", typeof(string), x => x.Type);
             Add("Gap", "JunctionGap", typeof(double), x => x.JunctionGap);
@@ -31,23 +30,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "SheetMetalBend"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISheetMetalJunction, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -10,16 +10,15 @@ namespace OblaLio
     /// type, reference, offset, width, diameter. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SheetMetalCornerReliefPropertiesProxy : DynamicPropertyList
+    public class SheetMetalCornerReliefPropertiesProxy : SelectionPropertiesProxy<ISheetMetalCornerRelief>
     {
-        readonly ISheetMetalCornerRelief[] items;
 
-        static string Category { get { return "Corner Relief"; } }
+        protected override string Category { get { return "Corner Relief"; } }
 
         public SheetMetalCornerReliefPropertiesProxy(ISession session, ISheetMetalCornerRelief[] items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Type", "Type", typeof(string), x => x.Type);
             Add("Reference", "Reference", typeof(string), x => x.Reference);
@@ -31,23 +30,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "SheetMetalCornerRelief"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISheetMetalCornerRelief, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -10,16 +10,15 @@ namespace OblaLio
     /// type, shape. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SheetMetalFormPropertiesProxy : DynamicPropertyList
+    public class SheetMetalFormPropertiesProxy : SelectionPropertiesProxy<ISheetMetalForm>
     {
-        readonly ISheetMetalForm[] items;
 
-        static string Category { get { return "Form"; } }
+        protected override string Category { get { return "Form"; } }
 
         public SheetMetalFormPropertiesProxy(ISession session, ISheetMetalForm[] items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Type", "Type", typeof(string), x => x.Type);
             Add("Shape", "Shape", typeof(string), x => x.Shape);
@@ -28,23 +27,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "SheetMetalForm"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISheetMetalForm, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

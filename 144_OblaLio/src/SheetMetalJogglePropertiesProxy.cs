@@ -10,16 +10,15 @@ namespace OblaLio
     /// bend allowance. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SheetMetalJogglePropertiesProxy : DynamicPropertyList
+    public class SheetMetalJogglePropertiesProxy : SelectionPropertiesProxy<ISheetMetalJoggle>
     {
-        readonly ISheetMetalJoggle[] items;
 
-        static string Category { get { return "Joggle"; } }
+        protected override string Category { get { return "Joggle"; } }
 
         public SheetMetalJogglePropertiesProxy(ISession session, ISheetMetalJoggle[] items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Bend Allowance", "BendAllowance", typeof(double), x => x.BendAllowance);
         }
@@ -27,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "SheetMetalJoggle"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISheetMetalJoggle, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

@@ -10,16 +10,15 @@ namespace OblaLio
     /// position. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SheetMetalMarkerPropertiesProxy : DynamicPropertyList
+    public class SheetMetalMarkerPropertiesProxy : SelectionPropertiesProxy<ISheetMetalMarker>
     {
-        readonly ISheetMetalMarker[] items;
 
-        static string Category { get { return "Marker"; } }
+        protected override string Category { get { return "Marker"; } }
 
         public SheetMetalMarkerPropertiesProxy(ISession session, ISheetMetalMarker[] items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Position", "Point", typeof(string), x => x.Point);
         }
@@ -27,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "SheetMetalMarker"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISheetMetalMarker, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

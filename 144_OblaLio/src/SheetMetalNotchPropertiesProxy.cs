@@ -10,16 +10,15 @@ namespace OblaLio
     /// type. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SheetMetalNotchPropertiesProxy : DynamicPropertyList
+    public class SheetMetalNotchPropertiesProxy : SelectionPropertiesProxy<ISheetMetalNotch>
     {
-        readonly ISheetMetalNotch[] items;
 
-        static string Category { get { return "Notch"; } }
+        protected override string Category { get { return "Notch"; } }
 
         public SheetMetalNotchPropertiesProxy(ISession session, ISheetMetalNotch[] items)
+            : base(items)
         {
             // The session changes none of the properties written here.
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Type", "Type", typeof(string), x => x.Type);
         }
@@ -27,23 +26,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return "SheetMetalNotch"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISheetMetalNotch, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

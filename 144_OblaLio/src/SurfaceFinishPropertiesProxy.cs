@@ -9,12 +9,11 @@ namespace OblaLio
     /// material removal, all around, font size. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class SurfaceFinishPropertiesProxy : DynamicPropertyList
+    public class SurfaceFinishPropertiesProxy : SelectionPropertiesProxy<ISurfaceFinish>
     {
-        readonly ISurfaceFinish[] items;
         readonly bool fromTool;
 
-        static string Category { get { return "Surface Finish"; } }
+        protected override string Category { get { return "Surface Finish"; } }
 
         public SurfaceFinishPropertiesProxy(ISurfaceFinish[] items)
             : this(items, false)
@@ -22,9 +21,9 @@ namespace OblaLio
         }
 
         public SurfaceFinishPropertiesProxy(ISurfaceFinish[] items, bool fromTool)
+            : base(items)
         {
             this.fromTool = fromTool;
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Material Removal", "MaterialRemovalAllowance", typeof(string), x => x.MaterialRemovalAllowance);
             Add("All Around", "AllAroundSymbol", typeof(string), x => x.AllAroundSymbol);
@@ -34,23 +33,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return fromTool ? "SurfaceFinishTool" : "SurfaceFinish"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<ISurfaceFinish, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }

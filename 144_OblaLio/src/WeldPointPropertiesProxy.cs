@@ -8,12 +8,11 @@ namespace OblaLio
     /// position. Numbers are shown as numbers; the others as their text. A value that differs
     /// between the selected objects is shown empty.
     /// </summary>
-    public class WeldPointPropertiesProxy : DynamicPropertyList
+    public class WeldPointPropertiesProxy : SelectionPropertiesProxy<IWeldPoint>
     {
-        readonly IWeldPoint[] items;
         readonly bool fromTool;
 
-        static string Category { get { return "Weld Point"; } }
+        protected override string Category { get { return "Weld Point"; } }
 
         public WeldPointPropertiesProxy(IWeldPoint[] items)
             : this(items, false)
@@ -21,9 +20,9 @@ namespace OblaLio
         }
 
         public WeldPointPropertiesProxy(IWeldPoint[] items, bool fromTool)
+            : base(items)
         {
             this.fromTool = fromTool;
-            this.items = items.Where(i => i != null).ToArray();
 
             Add("Position", "Position", typeof(string), x => x.Position);
         }
@@ -31,23 +30,6 @@ namespace OblaLio
         public override string JournalIdentifier
         {
             get { return fromTool ? "WeldPointTool" : "WeldPoint"; }
-        }
-
-        void Add(string name, string journalName, Type type, Func<IWeldPoint, object> get)
-        {
-            Properties.Add(new PropertyData
-            {
-                Name = name,
-                CategoryAttribute = Category,
-                TypeName = type.AssemblyQualifiedName,
-                JournalName = journalName,
-                GetterDelegate = () =>
-                {
-                    var values = items.Select(get).Distinct().ToArray();
-                    object value = values.Length == 1 ? values[0] : null;
-                    return value != null && type == typeof(string) ? value.ToString() : value;
-                }
-            });
         }
     }
 }
