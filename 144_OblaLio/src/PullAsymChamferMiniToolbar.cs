@@ -24,6 +24,35 @@ namespace OblaLio
         bool distanceDistanceMode;
         bool showLeftAngle;
 
+        /// <summary>
+        /// One row with the two setbacks and their angles; each box is bound to the pull tool's
+        /// EditOffset command, which commits the typed value through GetValues. Which side's angle
+        /// is shown follows isFirstLeft.
+        /// </summary>
+        public PullAsymChamferMiniToolbar(IInteractionTool tool, bool distanceDistanceMode, string leftDistance, string rightDistance, string leftAngle, string rightAngle, bool isFirstLeft)
+        {
+            this.tool = tool;
+            this.distanceDistanceMode = distanceDistanceMode;
+            this.showLeftAngle = isFirstLeft;
+
+            var row = ItemContainer.AddContainer(eOrientation.Horizontal);
+            leftComboBoxItem = AddValueBox(row, "LeftSetback", leftDistance);
+            leftAngleComboBoxItem = AddValueBox(row, "LeftAngle", leftAngle);
+            rightComboBoxItem = AddValueBox(row, "RightSetback", rightDistance);
+            rightAngleComboBoxItem = AddValueBox(row, "RightAngle", rightAngle);
+            ReShowComboBoxes();
+
+            AddCommonButtonRow();
+        }
+
+        static ComboBoxItem AddValueBox(DynamicItemContainer row, string name, string text)
+        {
+            ComboBoxItem item = row.AddComboBox("EditOffset", text);
+            item.Name = name;
+            item.ComboBoxEx.Name = name;
+            return item;
+        }
+
         public bool DistanceDistanceMode
         {
             get { return distanceDistanceMode; }

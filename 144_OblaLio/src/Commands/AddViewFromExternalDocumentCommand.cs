@@ -20,6 +20,12 @@ namespace OblaLio.Commands
         IPart rootPart;
         IDocHolder temporaryHolder;
 
+        public AddViewFromExternalDocumentCommand(IDrawingSheet sheet, string filename)
+        {
+            this.sheet = sheet;
+            this.filename = filename;
+        }
+
         public string Name { get { return Resources.AddViewFromExternalDocument; } }
 
         public void Prepare()

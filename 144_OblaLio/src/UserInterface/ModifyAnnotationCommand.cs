@@ -8,7 +8,7 @@ namespace OblaLio.UserInterface
     /// given), Apply the modify delegate. Tools apply it again and again while dragging, and may set
     /// the delegate after the command is made.
     /// </summary>
-    public class ModifyAnnotationCommand : ICommand
+    public class ModifyAnnotationCommand : CharcoaledPreviewCommand
     {
         private readonly string name;
         private readonly ModifyAnnotationDelegate prepareDelegate;
@@ -32,19 +32,14 @@ namespace OblaLio.UserInterface
         }
 
         public ModifyAnnotationCommand(IInteractionWindow window, ModifyAnnotationDelegate modifyDelegate, ModifyAnnotationDelegate prepareDelegate, string name)
+            : base(window)
         {
             Argument.IsNotNull("name", name);
 
-            Window = window;
             ModifyDelegate = modifyDelegate;
             this.prepareDelegate = prepareDelegate;
             this.name = name;
         }
-
-        /// <summary>
-        /// The window whose annotations the command changes.
-        /// </summary>
-        public IInteractionWindow Window { get; }
 
         /// <summary>
         /// The change Apply runs.
@@ -61,38 +56,26 @@ namespace OblaLio.UserInterface
         /// </summary>
         public bool SkipValidation { get; set; }
 
-        public string Name
+        public override string Name
         {
             get { return name; }
         }
 
-        public void Prepare()
+        public override void Prepare()
         {
+            base.Prepare();
             if (prepareDelegate != null)
             {
                 prepareDelegate(this);
             }
         }
 
-        public void Apply()
+        public override void Apply()
         {
             if (ModifyDelegate != null)
             {
                 ModifyDelegate(this);
             }
-        }
-
-        public void Complete()
-        {
-        }
-
-        public void Finally(bool succeeded)
-        {
-        }
-
-        public bool IsAborted
-        {
-            get { return false; }
         }
     }
 }

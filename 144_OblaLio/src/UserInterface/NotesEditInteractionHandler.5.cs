@@ -862,11 +862,11 @@ namespace OblaLio.UserInterface
 						IEvaluation secondCurve = ((SketchSelection)sts.GetLastMember<SketchSelection>()).CurveEval;
 
 						SketchEntityStatus status1 = SketchEntityStatus.OutOfSketch;
-						status1 = DCMSketchCurveProxyHelper.GetEntityStatus(dim.Parent, firstCurve);
+						status1 = DCMSketchCurveProxyHelper.GetEntityStatus(dim.Parent as IDatum, firstCurve);
 						IHasCurveProxy highlightCurve = null;
 						// The highlighted curve is the other one from the curve whose status is
 						// User. If neither is User, nothing is highlighted.
-						highlightCurve = DCMSketchCurveProxyHelper.GetEntityStatus(dim.Parent, secondCurve) == SketchEntityStatus.User
+						highlightCurve = DCMSketchCurveProxyHelper.GetEntityStatus(dim.Parent as IDatum, secondCurve) == SketchEntityStatus.User
 							? firstCurve as IHasCurveProxy
 							: status1 == SketchEntityStatus.User
 								? secondCurve as IHasCurveProxy

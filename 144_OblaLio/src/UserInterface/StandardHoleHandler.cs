@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using RalvoLio.Controls.Immersive.Enums;
 using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Commands.SheetMetal;
@@ -114,7 +113,7 @@ namespace OblaLio.UserInterface
 
         private bool AllowOffFaceLocation()
         {
-            HoleCreationInfo creationInfo = HoleRibbonManager.Instance.CreationInfo;
+            NominalHoleCreationInfo creationInfo = HoleRibbonManager.Instance.CreationInfo;
             return true;
         }
 
