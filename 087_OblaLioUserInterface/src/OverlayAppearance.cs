@@ -43,6 +43,20 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// The overlay's rank; Normal unless given.
+        /// </summary>
+        public readonly OverlayPriority Priority;
+
+        /// <summary>
+        /// Overlay with no alpha and no fill style at the given priority, for the color overrides
+        /// set on it afterwards.
+        /// </summary>
+        public OverlayAppearance(OverlayPriority priority)
+        {
+            this.Priority = priority;
+        }
+
+        /// <summary>
         /// Overlay with the given fill style, color and visibility (null leaves each unchanged), shown
         /// through the given body display, as a ghost if ghost is set.
         /// </summary>

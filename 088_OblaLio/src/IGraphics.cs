@@ -160,7 +160,7 @@ namespace OblaLio
 
         void DrawFace(INominalFace nomFace, SelectionStyle selectionStyle, bool zBufferEnable, bool suppressFaceColorOverride = true);
 
-        void DrawFace(IBodyDisplayBase display, IFace face, Color color, SelectionStyle selectionStyle, bool enableZBuffer);
+        void DrawFace(IBodyDisplayBase display, IFace face, Color color, SelectionStyle selectionStyle, bool enableZBuffer = true);
 
         void DrawBody(INominalBody nomBody, SelectionStyle selectionStyle, bool enableZBuffer);
 

@@ -123,6 +123,47 @@ namespace OblaLio.UserInterface
 			readonly EdgeCurvatureChart chart;
 
 			/// <summary>
+			/// The chart of the edge angles, the smallest and largest angle, the slider over the
+			/// edges and the sharp angle, in that order.
+			/// </summary>
+			public EdgeCurvatureOptionsPanelGroup(IDynamicToolOptionsPanel panel, MeshCurvatureTool tool, IHasIsActive handler)
+			{
+				chart = new EdgeCurvatureChart(tool);
+				chart.Height = ChartHeight;
+				SubItems.Add(chart);
+				AddInput(chart);
+
+				ItemContainer rangeContainer = CreateItemContainer(eOrientation.Horizontal);
+				minAngleTextBox = CreateAngleBox();
+				maxAngleTextBox = CreateAngleBox();
+				rangeContainer.SubItems.Add(new ControlContainerItem { Control = minAngleTextBox });
+				rangeContainer.SubItems.Add(CreateHorizontalSpacer());
+				rangeContainer.SubItems.Add(new ControlContainerItem { Control = maxAngleTextBox });
+				SubItems.Add(rangeContainer);
+
+				SubItems.Add(CreateLabel(() => Resources.MeshCurvatureOptionsEdgesLabel));
+				edgeSliderItem = CreateSlider();
+				SubItems.Add(edgeSliderItem);
+
+				sharpEdgeInput = CreateTextInput(SubItems, OptionValueType.Angle, () => Resources.MeshCurvatureOptionsSharpAngleLabel, handler, SubItems.Count);
+
+				// A negative angle stands for no mesh: the range boxes start empty.
+				MinimumAngle = -1;
+				MaximumAngle = -1;
+				panel.AddGroupItems(this);
+			}
+
+			private const int ChartHeight = 80;
+
+			/// <summary>
+			/// The range boxes show the mesh's angles; they are not typed in.
+			/// </summary>
+			private static TextBoxX CreateAngleBox()
+			{
+				return new TextBoxX { ReadOnly = true, Width = 60 };
+			}
+
+			/// <summary>
 			/// Gets the slider.
 			/// </summary>
 			/// <value>The slider for edge curvature.</value>
@@ -219,6 +260,16 @@ namespace OblaLio.UserInterface
 		{
 			private readonly CheckBoxItem showVertexCurvatureCheckBox;
 			private readonly SliderItem vertexSliderItem;
+
+			public VertexCurvatureOptionsPanelGroup(IDynamicToolOptionsPanel panel, IHasIsActive handler)
+			{
+				showVertexCurvatureCheckBox = new CheckBoxItem(string.Empty, Resources.MeshCurvatureOptionsVerticesLabel);
+				showVertexCurvatureCheckBox.CheckedChanged += showVertexCurvatureCheckBox_CheckedChanged;
+				SubItems.Add(showVertexCurvatureCheckBox);
+				vertexSliderItem = CreateSlider();
+				SubItems.Add(vertexSliderItem);
+				panel.AddGroupItems(this);
+			}
 
 			private void showVertexCurvatureCheckBox_CheckedChanged(object sender, CheckBoxChangeEventArgs e)
 			{

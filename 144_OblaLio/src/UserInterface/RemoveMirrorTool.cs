@@ -282,8 +282,8 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// A face counts when its master passes CanSelectNomFace; a datum counts only while no drag
-        /// is going on, so datums can't be picked mid-drag.
+        /// A face counts when its master passes CanSelectNomFace; a datum counts only while the
+        /// mirror plane is being chosen.
         /// </summary>
         bool ISelectionPostFilter.IsValid(IEvaluation selection, bool preselection)
         {
@@ -293,7 +293,7 @@ namespace OblaLio.UserInterface
             {
                 return true;
             }
-            if (handler.State == MirrorDragState.Idle && Occurrence.GetMaster((selection as IDatum)) != null)
+            if (handler.State == MirrorState.SelectingMirrorPlane && Occurrence.GetMaster((selection as IDatum)) != null)
             {
                 return true;
             }

@@ -54,6 +54,27 @@ namespace OblaLio.UserInterface
 
         #endregion
 
+        public SplitFace3DHandler(SplitFaceTool tool, IInteractionWindow window)
+            : base(window)
+        {
+            this.tool = tool;
+            this.targetFaces = new Collections.Set<INominalFace>();
+            this.targetSegments = new Collections.Set<ISegment>();
+            this.storedSplitters = new List<FaceSplitter>();
+            this.splitCurves = new List<ITrimmedCurve>();
+            this.splitResults = new List<INominalEdge>();
+            this.inManualChangeSelection = new Flag();
+            this.InHandlingSelectionChanged = new Flag();
+            this.inDoubleClick = new Flag();
+            // The splitter type and the face/edge mode the user chose last stay for the next use.
+            this.splitterType = stickySplitterType ?? SplitterType.OneEdge;
+            this.faceOrEdgeSelection = stickyFaceOrEdgeSelection ?? FaceOrEdgeSelection.SelectFace;
+            this.forcedState = ToolState.None;
+            this.stateHint = this.faceOrEdgeSelection == FaceOrEdgeSelection.SelectEdge ? ToolState.SelectTargetEdge : ToolState.SelectTarget;
+            this.dimensionScheme = new SplitFaceDimensionScheme(this, window.RootUIObject);
+            InitializeCursors();
+        }
+
         #region HandlerUndoState
 
         public class HandlerUndoState : IUIState

@@ -11,6 +11,14 @@ namespace OblaLio.UserInterface
         private SplitFaceTool tool;
         private INominalFace nomFace = null;
 
+        /// <summary>
+        /// One click on a face splits it, so the sketch takes one point.
+        /// </summary>
+        public SplitFaceSectionHandler(SplitFaceTool tool, IInteractionWindow window) : base(window, 1)
+        {
+            this.tool = tool;
+        }
+
         public SplitFaceSectionHandler(SplitFaceTool tool, SplitFaceSectionHandler other) : base(other)
         {
             this.tool = tool;

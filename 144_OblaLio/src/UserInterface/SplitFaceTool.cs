@@ -22,6 +22,14 @@ namespace OblaLio.UserInterface
         private bool makeCurves = false;
         private bool splitEdgesSameCount = false;
 
+        public SplitFaceTool(IInteractionWindow window)
+            : base(window)
+        {
+            handlerSection = new SplitFaceSectionHandler(this, window);
+            handler3D = new SplitFace3DHandler(this, window);
+            RegisterPlugin(new SplitFacePickboxPlugin(this, PickBoxFilter.Faces | PickBoxFilter.Edges, ShowPickbox));
+        }
+
         string IHasHudViewModelInfo.CommandName
         {
             get { return "SplitFace"; }

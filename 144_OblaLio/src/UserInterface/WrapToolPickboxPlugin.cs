@@ -17,7 +17,7 @@ namespace OblaLio.UserInterface
     {
         readonly WrapTool tool;
         public WrapToolPickboxPlugin(WrapTool tool, PickBoxFilter pickBoxFilter, ShowPickboxDelegate showDelegate) 
-            : base (tool, pickBoxFilter, showDelegate, adjustSelectionFlag: true)
+            : base (tool, pickBoxFilter, showDelegate, applyPostFilter: true)
         {
             this.tool = tool;
         }

@@ -92,6 +92,10 @@ namespace OblaLio.UserInterface
         TransparentWithOpaqueSilhouette = Custom,
         // The problem areas' styles: a face's edges in the nominal edge style, the dashed outline in the style's own color.
         FaceEdge = NominalEdge,
-        Dash = Custom
+        Dash = Custom,
+        // The slice preview's limited-transparency styles: highlighted and selected, highlighted only, selected only.
+        LimitedTransparentHighlightSelection = Highlight | Primary,
+        TransparentHighlightHidden = Highlight,
+        LimitedTransparentStatic = Primary
     }
 }
