@@ -2,6 +2,7 @@ using OblaLio.Api.V14.Geometry;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 using System.Windows.Forms;
+using Line = OblaLio.Api.V14.Geometry.Line;
 
 namespace OblaLio.Api.V14
 {

@@ -82,6 +82,21 @@ namespace OblaLio.Commands
             return result.Count > 0;
         }
 
+        /// <summary>
+        /// The parts whose objects carry visibility in a view of the root part: the root part itself,
+        /// whose part walk reaches every part below it. False without a root part.
+        /// </summary>
+        public static bool TryGetVisibilityObjectsForView(IPart rootPart, bool inSelectedView, out ICollection<IPart> parts)
+        {
+            if (rootPart == null)
+            {
+                parts = null;
+                return false;
+            }
+            parts = new List<IPart> { rootPart };
+            return true;
+        }
+
         public static bool IsValidSelection(IRootContext context, bool inSelectedView = false)
         {
             return TryGetArguments(context, inSelectedView, false, out _);

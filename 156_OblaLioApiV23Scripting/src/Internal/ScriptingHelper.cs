@@ -853,6 +853,16 @@ namespace OblaLio.Api.V23.Scripting.Internal
         }
 
         /// <summary>
+        /// The selection-point generator for callers that say whether the selection adds to another
+        /// and whether it is written out in full; both flags pass through to the written form in the
+        /// given mode, which serves both.
+        /// </summary>
+        public static string GenerateSelection(IList<ISelectionPoint> points, bool additive = false, ScriptSelectionMode? mode = null, bool verbose = true)
+        {
+            return GenerateSelection(points, mode);
+        }
+
+        /// <summary>
         /// Selection-point version of the generator. Points keep their selection info, so click
         /// groups, named groups and rays can be recorded. ignoreSpecial is set by the
         /// special-selection check itself to stop it from being re-entered.

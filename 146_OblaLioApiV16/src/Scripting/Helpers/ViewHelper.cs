@@ -241,7 +241,7 @@ namespace OblaLio.Api.V16.Scripting.Helpers
             // listener are passed on.
             var command = new ShowSectionCommandInitializer(
                 InteractionWindow.ActiveWindow,
-            InteractionModeHelper.GetInternalMode(mode), commandInfo: commandInfo);
+            InteractionModeHelper.GetInternalMode(mode), info: commandInfo);
 
             // Execute runs before the two AddedItems reads, because the arguments are evaluated in
             // order, so the lists show what this command added.
@@ -266,7 +266,7 @@ namespace OblaLio.Api.V16.Scripting.Helpers
             InteractionWindow.ActiveWindow,
             InteractionModeHelper.GetInternalMode(mode),
             sketchPlane == null ? null : SectionPlane.Create(InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>().RootPart, Plane.Unwrap("plane", sketchPlane)), true, 
-            commandInfo: commandInfo);
+            info: commandInfo);
 
             return
                 new SetViewModeCommandResult(command.Execute(),
