@@ -7,6 +7,18 @@ namespace OblaLio.Commands
     /// </summary>
     public sealed class ChangeDrawingFormatCommand : ICommand, IJournalCommand
     {
+        /// <summary>
+        /// Creates the command that applies a format sheet of a file to a sheet.
+        /// </summary>
+        public ChangeDrawingFormatCommand(Drawing.IDrawingSheet sheet, string formatFileName, bool applyToAllSheets, int formatSheetIndex, bool copyBoms, bool copyViews)
+        {
+            this.sheet = sheet;
+            this.formatFileName = formatFileName;
+            this.applyToAllSheets = applyToAllSheets;
+            this.formatSheetIndex = formatSheetIndex;
+            this.copyBoms = copyBoms;
+            this.copyViews = copyViews;
+        }
 
         #region ICommand Members
 

@@ -64,6 +64,35 @@ namespace OblaLio.Commands
             return new CreateBeamsCommand(context, profilePart, paths, selectionPoints.ToList());
         }
 
+        /// <summary>
+        /// The arguments a selection gives the command: the segments (edges, curves) selected, as
+        /// paths for new beams, and the beams selected. True when there is a segment to make a
+        /// beam along.
+        /// </summary>
+        public static bool TryGetArguments(IEnumerable<IEvaluation> selection, out ICollection<IDerivedTrimmedCurveGeometry> curves, out ICollection<IBeam> existingBeams)
+        {
+            curves = new List<IDerivedTrimmedCurveGeometry>();
+            existingBeams = new List<IBeam>();
+            if (selection == null)
+                return false;
+            foreach (IEvaluation evaluation in selection)
+            {
+                IBeam beam = evaluation as IBeam;
+                if (beam != null)
+                {
+                    if (!beam.IsDeleted && !existingBeams.Contains(beam))
+                        existingBeams.Add(beam);
+                    continue;
+                }
+                CurveOfSegment curveOfSegment;
+                IDerivedPointGeometry pointGeometry;
+                IDrawingView drawingView;
+                if (BeamHelper.TryGetPointGeometryOrCurveOfSegmentFromEvaluation(evaluation, out curveOfSegment, out pointGeometry, out drawingView) && curveOfSegment != null)
+                    curves.Add(curveOfSegment);
+            }
+            return curves.Count > 0;
+        }
+
         /// <summary>The beams made (with the beams given), once the command has run.</summary>
         public ICollection<IBeam> CreatedBeams { get; private set; }
 

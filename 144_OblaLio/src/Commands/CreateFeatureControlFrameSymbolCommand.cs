@@ -1228,7 +1228,7 @@ namespace OblaLio.Commands
                     IDrawing drawing = framedEvaluation.Parent as IDrawing;
                     if (drawing != null)
                     {
-                        dimensionFrame = drawing.DemandAnnotationFrame(drawingView);
+                        dimensionFrame = AnnotationFrameHelper.DemandAnnotationFrame(drawing, drawingView);
                     }
                 }
             }
@@ -1321,7 +1321,7 @@ namespace OblaLio.Commands
                     IDrawing drawing = framedEvaluation.Parent as IDrawing;
                     if (drawing != null)
                     {
-                        dimensionFrame = drawing.DemandAnnotationFrame(drawingView);
+                        dimensionFrame = AnnotationFrameHelper.DemandAnnotationFrame(drawing, drawingView);
                     }
                 }
             }

@@ -15,6 +15,33 @@ namespace OblaLio.Commands
         private const string JournalCommand = "CreateOrModifyNamedViewCommand";
 
         /// <summary>
+        /// The name of the command that renames a named view.
+        /// </summary>
+        public static string RenameNamedViewString
+        {
+            get { return Properties.Resources.RenameViewCommandName; }
+        }
+
+        /// <summary>
+        /// Gives the view a new name. Returns false, changing nothing, when the view is gone or
+        /// another of the views already has the name.
+        /// </summary>
+        public static bool TryChangeViewStateName(INamedView view, IList<INamedView> views, string name)
+        {
+            if (view == null || view.IsDeleted)
+                return false;
+
+            foreach (var other in views)
+            {
+                if (!ReferenceEquals(other, view) && other.Name == name)
+                    return false;
+            }
+
+            view.Name = name;
+            return true;
+        }
+
+        /// <summary>
         /// Makes the view the arguments describe (a new one, taking the window's present orientation) or
         /// changes the existing one (replace stores the present orientation, properties keep the view's), as
         /// one command of the window's root; the step is journaled unless a journal is being replayed.

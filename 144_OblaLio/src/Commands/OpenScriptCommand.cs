@@ -6,7 +6,7 @@ namespace OblaLio.Commands
     /// <summary>
     /// Provides a command to open a journal file
     /// </summary>
-    public sealed class OpenScriptCommand : IJournalCommand
+    public sealed class OpenScriptCommand : ICommand, IJournalCommand
     {
         private readonly string fileName;
 
