@@ -50,6 +50,11 @@ namespace OblaLio
     /// <summary>
     /// The V23 scripting's spelling of <see cref="Cable"/>.
     /// </summary>
-    Hawser = Cable
+    Hawser = Cable,
+    /// <summary>
+    /// A beam whose section changes along it (from its section source to the next), a kind of its
+    /// own, numbered after Circular.
+    /// </summary>
+    TransitionBeam = 10
   }
 }

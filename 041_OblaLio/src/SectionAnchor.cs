@@ -12,6 +12,9 @@ namespace OblaLio
         ShearCenter,
         Location,
         // The beam importer's spelling: the frame anchored at a location the file gives.
-        UserDefined = Location
+        UserDefined = Location,
+        // The frame anchored at the lower end of the section (the debug beam command's choice), a
+        // place of its own, numbered after Location.
+        LowerEnd = 3
     }
 }

@@ -175,6 +175,12 @@ namespace OblaLio
         DiscoMetaData,
 
         /// <summary>
+        /// Contains the section properties of a beam profile document (read by the cross-section
+        /// library); a part of its own, after the others.
+        /// </summary>
+        ProfileProperties,
+
+        /// <summary>
         /// The archivers' spellings of the parts above (after them, so a part's name stays its first name): the
         /// blockings, the meshing and modeling integration parts, the replay, the add-in and persistence map parts,
         /// and the windows part that holds the workspace's window states.

@@ -307,6 +307,46 @@ namespace OblaLio
 			}
 		}
 
+		/// <summary>
+		/// The views drop-down buttons of the main form's ribbon (named viewButtonItem, as the view
+		/// drop-down of the drawing view toolbar is), on its tabs' groups and in its own items.
+		/// </summary>
+		private IEnumerable<ButtonItem> GetViewButtonItems()
+		{
+			var buttons = new List<ButtonItem>();
+			RibbonControl ribbonControl = MainForm.Instance == null ? null : MainForm.Instance.RibbonControl;
+			if (ribbonControl == null)
+				return buttons;
+			foreach (BaseItem item in ribbonControl.Items)
+			{
+				AddViewButtonItems(item, buttons);
+				RibbonTabItem tab = item as RibbonTabItem;
+				if (tab == null || tab.Panel == null)
+					continue;
+				foreach (System.Windows.Forms.Control control in tab.Panel.Controls)
+				{
+					RibbonBar bar = control as RibbonBar;
+					if (bar == null)
+						continue;
+					foreach (BaseItem barItem in bar.Items)
+						AddViewButtonItems(barItem, buttons);
+				}
+			}
+			return buttons;
+		}
+
+		private static void AddViewButtonItems(BaseItem item, List<ButtonItem> buttons)
+		{
+			ButtonItem button = item as ButtonItem;
+			if (button != null && button.Name == "viewButtonItem")
+			{
+				buttons.Add(button);
+				return;
+			}
+			foreach (BaseItem subItem in item.SubItems)
+				AddViewButtonItems(subItem, buttons);
+		}
+
 		internal void AddViewButtonItemEventHandlers()
 		{
 			foreach (ButtonItem viewButtonItem in GetViewButtonItems())

@@ -12,6 +12,12 @@ namespace OblaLio.Annotations
     public class TextPosition : ITextPosition
     {
         /// <summary>
+        /// The first position of a text (positions count from 1; 0 is no position, see
+        /// TryGetNormalizedPositionInText).
+        /// </summary>
+        public const int START = 1;
+
+        /// <summary>
         /// Paragraph and line indices are kept alongside the position so Paragraph, Line and Coord
         /// need no lookup; the three must stay consistent with each other.
         /// </summary>

@@ -86,6 +86,22 @@ namespace OblaLio.UserInterface
     private MeshPoint.MergeType addRemove;
     private SheetMetalManager sheetMetalManager;
     private SheetMetalHighlighter sheetMetalHighlighter;
+
+    /// <summary>
+    /// Brings the window's sheet metal highlight in step with the settings: the highlighter is made
+    /// the first time (it draws itself), after that it is updated and the scenes redrawn.
+    /// </summary>
+    internal void UpdateSheetMetalHighlighter()
+    {
+      if (sheetMetalHighlighter == null)
+      {
+        sheetMetalHighlighter = new SheetMetalHighlighter(this);
+        return;
+      }
+      sheetMetalHighlighter.Update();
+      UpdateScenes();
+    }
+
     private SheetMetalUpselector sheetMetalUpselector;
     private bool isBodySectionUpdatePending = false;
     private ViewProjection viewProjection;

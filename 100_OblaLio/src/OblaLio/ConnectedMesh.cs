@@ -87,6 +87,28 @@ namespace OblaLio
 
     public ConnectedMesh Clone(bool copyInternal) => this.CreateCopy(copyInternal);
 
+    /// <summary>
+    /// The feature kernel's shrinkwrap of this mesh (as IFMModeler.ShrinkwrapInternal takes its
+    /// sizes, angles and selections; null selections are empty), as a new mesh. Null when the
+    /// kernel makes no wrap.
+    /// </summary>
+    public ConnectedMesh Shrinkwrap(double min, double max, double secondarySelectionGapSize, bool useFeatureAngle, double featureAngle,
+        double maxFeatureAngle, double curvatureAngle, ICollection<int> selectedFacets, ICollection<int> selectedFeatureEdges,
+        List<int[]> zoneFacets, IProgressTrackerTask progressTracker)
+    {
+      IFMModeler fmModeler = DefaultModeler.FMModeler;
+      float[] vertexPositions;
+      if (fmModeler == null || !fmModeler.ShrinkwrapInternal(this, selectedFacets ?? new List<int>(), selectedFeatureEdges ?? new List<int>(),
+              min, max, secondarySelectionGapSize, useFeatureAngle, featureAngle, maxFeatureAngle, curvatureAngle, zoneFacets ?? new List<int[]>(),
+              progressTracker, out vertexPositions)
+          || vertexPositions == null || vertexPositions.Length < 9)
+        return null;
+      Point3D[] corners = new Point3D[vertexPositions.Length / 3];
+      for (int i = 0; i < corners.Length; i++)
+        corners[i] = new Point3D(vertexPositions[3 * i], vertexPositions[3 * i + 1], vertexPositions[3 * i + 2]);
+      return ConnectedMesh.Create(corners);
+    }
+
     public unsafe ConnectedMesh GetCopy(Matrix transform) => (ConnectedMesh) new TriangleIndexMeshTransformed(this.m_ptMesh, transform);
 
     public static ConnectedMesh Create(float[] vertices, int[] triangleIndices) => ConnectedMesh.Create(vertices, triangleIndices, (IProgressTrackerTask) null);

@@ -696,6 +696,137 @@ namespace OblaLio.Commands
             }
         }
 
+        /// <summary>
+        /// The mesh modeler's earlier remesh of the target: a mesh remeshed whole, a mesh point's
+        /// facets remeshed within their mesh (up to the target face count, -1: none; the target
+        /// scale the largest error, the grid scale the longest edge, -1: none; the accuracy the
+        /// angle), its boundary and sharp edges kept when asked. A mesh of the result takes the
+        /// place of the mesh (as ApplyToMeshBody); newMesh is that mesh, or for a mesh point the
+        /// remeshed facets on it. False when that fails.
+        /// </summary>
+        internal static bool MeshRemeshOld(IEvaluation target, int targetFaceCount, double targetScale, double gridScale, double accuracy,
+            bool keepExistingBoundary, bool keepSharpEdges, IProgressTrackerTask progressTracker, out IEvaluation newMesh)
+        {
+            newMesh = null;
+            IMeshPoint meshPoint = target as IMeshPoint;
+            IMesh mesh = meshPoint != null ? meshPoint.Parent : target as IMesh;
+            if (mesh == null)
+                return false;
+
+            int[] facets = meshPoint == null ? null : meshPoint.GetAllFacets();
+            int[] remeshedFacets;
+            IMesh result = ApplyToMeshBody(mesh, facets, meshBody => !Failed(meshBody.RemeshOld(targetFaceCount, targetScale, gridScale,
+                facets != null, keepExistingBoundary, accuracy, keepSharpEdges, false, false, progressTracker)), out remeshedFacets);
+            if (result == null)
+                return false;
+
+            newMesh = result;
+            if (meshPoint != null && remeshedFacets != null)
+            {
+                IMeshPoint resultPoint = MeshPoint.Create(result, remeshedFacets);
+                if (resultPoint != null)
+                    newMesh = Occurrence.GetEquivalentOccurrence<IMeshPoint>(result, resultPoint);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The shortest path over the mesh (where it stands) from one point to the other, found by
+        /// the mesh modeler, as a polyline through its points (points nearer than the tolerance to
+        /// the one before are left out). Null when the modeler finds no path.
+        /// </summary>
+        internal static ITrimmedCurve CreateGeodesic(Point3D start, Point3D end, IMesh mesh, double tolerance)
+        {
+            Point3D[] pathPoints;
+            using (IMeshModel meshModel = DefaultModeler.MeshModeler.CreateModel())
+            using (IMeshBody meshBody = CreateMeshBody(meshModel, mesh, GetMasterToGlobal(mesh)))
+            {
+                if (meshBody == null || !meshBody.MakeGeodesic(start, end, out pathPoints, true) || pathPoints == null)
+                    return null;
+            }
+
+            List<Point3D> points = new List<Point3D>();
+            foreach (Point3D point in pathPoints)
+            {
+                if (points.Count == 0 || (point - points[points.Count - 1]).Magnitude > tolerance)
+                    points.Add(point);
+            }
+            if (points.Count < 2)
+                return null;
+            return TrimmedCurve.Create(SplineCurve.CreatePolyLine(points));
+        }
+
+        /// <summary>
+        /// Offsets each item by its own distance: a mesh whole (a closed mesh as a solid, an open
+        /// one thickened, to both sides when its flag says so), a mesh point's facets within their
+        /// mesh. A mesh of the result takes the place of each mesh (as ApplyToMeshBody). The offset
+        /// and flag given are those of the items that give none.
+        /// </summary>
+        internal static void CreateSelectiveOffset(IDictionary<IEvaluation, System.Tuple<double, bool>> selected, double offset, bool offsetBoth)
+        {
+            var pointsByMesh = new Dictionary<IMesh, List<System.Tuple<IMeshPoint, double>>>();
+            foreach (KeyValuePair<IEvaluation, System.Tuple<double, bool>> item in selected)
+            {
+                double itemOffset = item.Value != null ? item.Value.Item1 : offset;
+                bool itemBoth = item.Value != null ? item.Value.Item2 : offsetBoth;
+                IMeshPoint meshPoint = item.Key as IMeshPoint;
+                IMesh mesh = item.Key as IMesh;
+                if (meshPoint != null && meshPoint.Parent != null && !meshPoint.IsDeleted)
+                {
+                    List<System.Tuple<IMeshPoint, double>> points;
+                    if (!pointsByMesh.TryGetValue(meshPoint.Parent, out points))
+                        pointsByMesh[meshPoint.Parent] = points = new List<System.Tuple<IMeshPoint, double>>();
+                    points.Add(System.Tuple.Create(meshPoint, itemOffset));
+                }
+                else if (mesh != null && !mesh.IsDeleted)
+                {
+                    ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+                    bool closed = connectedMesh != null && connectedMesh.Closed();
+                    ApplyToMeshBody(mesh, meshBody => !Failed(closed
+                        ? meshBody.OffsetSolid(itemOffset, Accuracy.FitTolerance)
+                        : meshBody.ThickenSheet(itemOffset, itemBoth, Accuracy.FitTolerance)));
+                }
+            }
+
+            foreach (KeyValuePair<IMesh, List<System.Tuple<IMeshPoint, double>>> group in pointsByMesh)
+            {
+                ConnectedMesh connectedMesh = GetConnectedMesh(group.Key);
+                if (connectedMesh == null)
+                    continue;
+                foreach (System.Tuple<IMeshPoint, double> point in group.Value)
+                {
+                    HashSet<int> facets = new HashSet<int>(point.Item1.GetAllFacets());
+                    HashSet<int> vertices = new HashSet<int>();
+                    foreach (int facet in facets)
+                    {
+                        for (int corner = 0; corner < 3; corner++)
+                            vertices.Add(connectedMesh.GetVertexIndex(facet, corner));
+                    }
+                    connectedMesh = connectedMesh.Offset(System.Linq.Enumerable.ToArray(vertices), point.Item2, facets);
+                    if (connectedMesh == null)
+                        break;
+                }
+                if (connectedMesh != null)
+                    ReplaceMesh(group.Key, connectedMesh);
+            }
+        }
+
+        /// <summary>
+        /// The feature kernel's shrinkwrap of the targets (as the shrinkwrap tool makes it: see
+        /// MeshShrinkwrapCommand), run in the active window; meshes is the wrap made, in the part of
+        /// the first target. False when no wrap is made.
+        /// </summary>
+        internal static bool MeshShrinkwrapTGlib(IPart part, ICollection<IEvaluation> targets, ICollection<IEvaluation> conformingFaces,
+            double minSize, double maxSize, double secondaryGapSize, bool useFeatureAngle, double featureAngle, double curvatureNormalAngle,
+            bool keepOriginal, IProgressTrackerTask progressTracker, out ICollection<IMesh> meshes)
+        {
+            var command = new MeshShrinkwrapCommand(InteractionWindow.ActiveWindow, targets, conformingFaces ?? new List<IEvaluation>(),
+                minSize, maxSize, secondaryGapSize, useFeatureAngle, featureAngle, curvatureNormalAngle, keepOriginal);
+            command.Apply();
+            meshes = command.ResultMeshes;
+            return meshes.Count > 0;
+        }
+
         /// <summary>Whether the mesh modeler's answer is an error.</summary>
         internal static bool Failed(IMeshModelerError error)
         {
