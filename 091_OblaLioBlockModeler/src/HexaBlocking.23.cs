@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using OblaLio.Collections;
 using OblaLio.ElroNia.ComponentReferences;
 using Melmedex.Common.Interop.IcemGateway;
+using Melmedex.Common.Interop.AnsCoreObjects;
+using OblaLio.Geometry;
 
 namespace OblaLio.BlockModeler
 {
@@ -344,6 +346,116 @@ namespace OblaLio.BlockModeler
             entityId.name = string.Empty;
             entityId.refId = vertexRef.ReferenceId;
             entityId.topoId = modelManager.QueryHelper.GetTopoIdFromTopologyReference(vertexRef);
+            return true;
+        }
+
+        /// <summary>
+        /// The reference id and the part manager (topology) id of the document entity a projected name stands
+        /// for; both are left as they are when the name maps to no entity.
+        /// </summary>
+        private void GetPartManagerIdsFromName(string projName, ref uint refId, ref uint pmId)
+        {
+            IEvaluation entity;
+            if (modelManager == null || !docProjTopoMap.GetDocForProj(projName, out entity) || entity == null)
+            {
+                return;
+            }
+            IMelmedexTopologyReference topoRef = modelManager.QueryHelper.GetTopologyReferenceFromEvaluation(entity);
+            if (topoRef == null)
+            {
+                return;
+            }
+            refId = topoRef.ReferenceId;
+            pmId = modelManager.QueryHelper.GetTopoIdFromTopologyReference(topoRef);
+        }
+
+        /// <summary>
+        /// True when the mesh modeler holds region mesh data for the body.
+        /// </summary>
+        private bool IsBodyWithBlockingRegionMesh(IMelmedexTopologyReference bodyRef, IMelmedexPartReference partRef)
+        {
+            ILorlaLin modeler = MeshModeler;
+            return bodyRef != null && modeler != null && modeler.MeshStatistics != null && modeler.MeshStatistics.HasRegionMeshData(bodyRef);
+        }
+
+        /// <summary>
+        /// Keeps the bodies whose region mesh is to be made again (ModifiedRegionMeshBodyRefsByPartRef) and marks
+        /// them for meshing in the mesh modeler, so the display shows them waiting until the mesh is regenerated;
+        /// the region mesh is then no longer up to date.
+        /// </summary>
+        private void UpdateBlockingRegionMeshDisplay(MelmedexMeshState state, IDictionary<IMelmedexPartReference, Set<IMelmedexTopologyReference>> bodyRefsByPartRef)
+        {
+            ModifiedRegionMeshBodyRefsByPartRef = bodyRefsByPartRef;
+            IsRegionMeshUpToDate = false;
+            ILorlaLin modeler = MeshModeler;
+            if (modeler == null || bodyRefsByPartRef == null)
+            {
+                return;
+            }
+            List<IMelmedexTopologyReference> bodyRefs = new List<IMelmedexTopologyReference>();
+            foreach (Set<IMelmedexTopologyReference> partBodyRefs in bodyRefsByPartRef.Values)
+            {
+                bodyRefs.AddRange(partBodyRefs);
+            }
+            modeler.SetBodiesListToNeedsMeshed(bodyRefs);
+        }
+
+        /// <summary>
+        /// Moves the blocking's mesh into the region mesh: the block mesh is written as an unstructured mesh
+        /// (the domain file) and the engine reads it into RegionMeshConfig for the scoped parts. With initialize
+        /// the region mesh is started afresh. False, with the warning set, when there is no region mesh config or
+        /// the mesh could not be written or read.
+        /// </summary>
+        private bool TransferToRegionMesh(IPart rootPart, ref string warning, bool initialize)
+        {
+            if (RegionMeshConfig == null && MeshModeler != null)
+            {
+                RegionMeshConfig = MeshModeler.RegionMeshConfig;
+            }
+            if (RegionMeshConfig == null)
+            {
+                warning = "There is no region mesh to take the blocking mesh.";
+                return false;
+            }
+            string temp = System.IO.Path.GetTempFileName();
+            string domainFile = System.IO.Path.ChangeExtension(temp, ".uns");
+            System.IO.File.Delete(temp);
+            int error = 0;
+            try
+            {
+                if (!WriteUnstructMesh(domainFile, ref error) || error != 0)
+                {
+                    warning = "The blocking mesh could not be written.";
+                    return false;
+                }
+                IAnsUINTColl partRefIds = new AnsUINTColl();
+                if (ScopedBodyRefsByPartRef != null)
+                {
+                    foreach (IMelmedexPartReference partRef in ScopedBodyRefsByPartRef.Keys)
+                    {
+                        partRefIds.Add(partRef.Id);
+                    }
+                }
+                icemHexaBlocking.DomainToRegionMesh(RegionMeshConfig, domainFile, Matrix.Identity.ToDouble(), partRefIds, partRefIds, initialize ? 1 : 0, 1, Accuracy.LengthAccuracy, ref error);
+            }
+            catch (Exception)
+            {
+                error = 1;
+            }
+            finally
+            {
+                if (System.IO.File.Exists(domainFile))
+                {
+                    System.IO.File.Delete(domainFile);
+                }
+            }
+            if (error != 0)
+            {
+                warning = "The blocking mesh could not be moved into the region mesh.";
+                return false;
+            }
+            HasRegionMesh = true;
+            IsRegionMeshUpToDate = true;
             return true;
         }
 

@@ -533,16 +533,16 @@ namespace OblaLio
                 {
                     if (nodeComponent == BcNodeComponent.NotApplicable)
                     {
-                        if (ModifyBoundaryConditionVectorValueCommand.Execute(selectedBcs, doubleValue, isNominalValue: true))
+                        if (ModifyBoundaryConditionVectorValueCommand.Execute(selectedBcs, doubleValue, journaled: true))
                             return true;
                     }
                     else
                     {
-                        if (ModifyBoundaryConditionVectorValueCommand.Execute(selectedBcs, GetNewVector(doubleValue), isNominalValue: true))
+                        if (ModifyBoundaryConditionVectorValueCommand.Execute(selectedBcs, GetNewVector(doubleValue), journaled: true))
                             return true;
                     }
                 }
-                else if (ModifyBoundaryConditionValueCommand.Execute(selectedBcs, doubleValue, this.property, isNominalValue: true))
+                else if (ModifyBoundaryConditionValueCommand.Execute(selectedBcs, doubleValue, this.property, journaled: true))
                 {
                     return true;
                 }

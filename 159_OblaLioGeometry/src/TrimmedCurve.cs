@@ -343,6 +343,58 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
+		/// Splits the curve where it crosses itself. Each loop (from a crossing back to the same point)
+		/// goes to intersections; the pieces between the loops, in order, go to segments. A curve that does
+		/// not cross itself gives no intersections and itself as the one segment. False when no segment is left.
+		/// </summary>
+		public static bool SplitSelfIntersections(ITrimmedCurve trimmedCurve, out ICollection<ITrimmedCurve> segments, out ICollection<ITrimmedCurve> intersections)
+		{
+			segments = new List<ITrimmedCurve>();
+			intersections = new List<ITrimmedCurve>();
+			Interval interval = trimmedCurve.Interval;
+			ICollection<double> found = null;
+			ISpline spline = trimmedCurve.GetCurve<ISpline>();
+			if (spline != null)
+				found = spline.FindSelfIntersections(interval);
+			else
+			{
+				IModelerCurve modelerCurve = trimmedCurve.GetCurve<IModelerCurve>();
+				if (modelerCurve != null)
+					found = modelerCurve.FindSelfIntersections(interval);
+			}
+
+			List<double> parameters = new List<double>(found ?? new double[0]);
+			parameters.Sort();
+			double cursor = interval.Start;
+			for (int i = 0; i < parameters.Count; i++)
+			{
+				double first = parameters[i];
+				if (first <= cursor)
+					continue;
+				Point3D point = trimmedCurve.Evaluate(first).Point;
+				// The crossing's other parameter is the last one at the same point.
+				for (int j = parameters.Count - 1; j > i; j--)
+				{
+					double second = parameters[j];
+					if ((trimmedCurve.Evaluate(second).Point - point).Magnitude > Accuracy.LengthAccuracy)
+						continue;
+					segments.Add(Create(trimmedCurve.Curve, new Interval(cursor, first)));
+					intersections.Add(Create(trimmedCurve.Curve, new Interval(first, second)));
+					cursor = second;
+					break;
+				}
+			}
+			if (intersections.Count == 0)
+			{
+				segments.Add(trimmedCurve);
+				return true;
+			}
+			if (cursor < interval.End)
+				segments.Add(Create(trimmedCurve.Curve, new Interval(cursor, interval.End)));
+			return segments.Count > 0;
+		}
+
+		/// <summary>
 		/// True when tool, moved rigidly by toolToTarget, lies on target with its ends on target's
 		/// ends. The move takes tool's start point and start tangent onto target's; a given plane
 		/// fixes the turn about that tangent by its normal, else the chord to the mid point does.
