@@ -627,7 +627,7 @@ namespace OblaLio
             }
 
             IUnits workingUnits = units;
-            ILengthProperties lengthProperties;
+            LengthProperties lengthProperties;
             double testLength;
             // The test is a round trip: format with the working units, then parse that text back.
             // The loop goes on only while the parsed value still counts as zero.
@@ -641,7 +641,7 @@ namespace OblaLio
                 lengthProperties = workingUnits.LengthProperties;
                 // Each new property set copies every field of the current working units and
                 // changes only DecimalPlaces, which goes up by exactly one.
-                ILengthProperties alteredLengthProperties = new LengthProperties(
+                LengthProperties alteredLengthProperties = new LengthProperties(
                     lengthProperties.LengthScale,
                     lengthProperties.Type,
                     lengthProperties.Factor,

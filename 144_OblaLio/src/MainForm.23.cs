@@ -429,7 +429,7 @@ namespace OblaLio
         private static void InitializeNonDiscoveryApiServersImpl()
         {
             OblaLio.Api.V14.Internal.Remoting.InitializeServer();
-            OblaLio.Api.V15.Internal.Remoting.InitializeServer();
+            OblaLio.Api.V16.Internal.Remoting.InitializeServer(); // V15 is not here: its server is the nearest version's (V16)
             OblaLio.Api.V16.Internal.Remoting.InitializeServer();
             OblaLio.Api.V17.Internal.Remoting.InitializeServer();
             OblaLio.Api.V18.Internal.Remoting.InitializeServer();

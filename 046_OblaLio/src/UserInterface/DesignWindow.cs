@@ -363,5 +363,15 @@ namespace OblaLio.UserInterface
         }
       }
     }
+
+    /// <summary>
+    /// Records the camera of each of the window's views, so that when the window is opened again
+    /// (undoing its close) its views are put back as they were.
+    /// </summary>
+    public void AddWindowStateUndoActions(UndoActionType type)
+    {
+      foreach (GraphicsScene scene in Scenes)
+        Session.AddUndoAction(new UndoTransformCamera(Id, scene.SceneIndex), type);
+    }
   }
 }

@@ -54,6 +54,33 @@ namespace OblaLio.Numeric
         /// <summary>Whether the values of annotations (dimensions, notes) show their unit symbol.</summary>
         public bool AnnotationSymbolDisplay { get { return annotationSymbolDisplay; } set { annotationSymbolDisplay = value; } }
 
+        public LengthProperties()
+        {
+        }
+
+        /// <summary>
+        /// Properties with every setting given. The factor follows from the type (Factor is shown
+        /// units per metre of the type), so it is not kept apart from it.
+        /// </summary>
+        public LengthProperties(LengthScale lengthScale, LengthType type, double factor, bool symbolDisplay,
+            bool annotationSymbolDisplay, bool trailingZeros, string symbol, string secondSymbol, string fractionSeparator,
+            int decimalPlaces, int largestDenominator, int minorsInMajor, int angularPrecision, bool angularTrailingZeros)
+        {
+            this.lengthScale = lengthScale;
+            this.type = type;
+            this.symbolDisplay = symbolDisplay;
+            this.annotationSymbolDisplay = annotationSymbolDisplay;
+            this.trailingZeros = trailingZeros;
+            this.symbol = symbol;
+            this.secondSymbol = secondSymbol;
+            this.fractionSeparator = fractionSeparator;
+            this.decimalPlaces = decimalPlaces;
+            this.largestDenominator = largestDenominator;
+            this.minorsInMajor = minorsInMajor;
+            this.angularPrecision = angularPrecision;
+            this.angularTrailingZeros = angularTrailingZeros;
+        }
+
         /// <summary>Shown units per metre.</summary>
         public double Factor
         {

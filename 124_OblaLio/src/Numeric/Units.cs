@@ -251,6 +251,21 @@ namespace OblaLio.Numeric
             dualDimensionDisplay = false;
         }
 
+        /// <summary>
+        /// A copy of the units with the given length properties (the units themselves are not
+        /// changed). False, and the units as they are, when no units are given.
+        /// </summary>
+        public static bool TryChangeUnitsLengthProperties(IUnits units, LengthProperties lengthProperties, out IUnits changedUnits)
+        {
+            changedUnits = units;
+            if (units == null || lengthProperties == null)
+                return false;
+            Units copy = units.CreateLocalCopy();
+            copy.LengthProperties.CopyFrom(lengthProperties);
+            changedUnits = copy;
+            return true;
+        }
+
         public Units CreateLocalCopy()
         {
             var copy = new Units(UnitsType, lengthProperties.Type, AngularUnits, MassType);

@@ -212,13 +212,13 @@ namespace OblaLio.ContextMenu
       var specialResultsSolutionManager = MainForm.Instance.SpecialResults.SolutionManager;
       // Picking an existing material only helps when the solution holds more than the default
       // material.
-      if (!specialResultsSolutionManager.CurrentSolution.SolutionHasOnlyDefaultMaterial())
+      if (!SpecialResultsMaterialHelper.SolutionHasOnlyDefaultMaterial(specialResultsSolutionManager.CurrentSolution))
       {
         e.InsertMenuItem(index++, "SpecialResultsSetExistingMaterial");
       }
       e.InsertMenuItem(index++, "SpecialResultsSetNewMaterial");
       IApolloMaterialAssignment materialAssignment;
-      if (specialResultsSolutionManager.CurrentSolution.TryGetBodyMaterialWrapper(eval, out materialAssignment))
+      if (SpecialResultsMaterialHelper.TryGetBodyMaterialWrapper(specialResultsSolutionManager.CurrentSolution, eval, out materialAssignment))
       {
         e.InsertMenuItem(index++, "SpecialResultsRemoveMaterial");
       }

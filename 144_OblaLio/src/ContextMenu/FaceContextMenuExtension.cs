@@ -4,11 +4,29 @@ using OblaLio.UserInterface;
 namespace OblaLio.ContextMenu
 {
     /// <summary>
-    /// The component and face items the body, hole table and sheet metal menus share; each insert
-    /// uses and advances the caller's index, so the items keep the caller's order.
+    /// The face menu: in the main menu, the component and face items. These items are shared with the body, hole table and sheet metal menus; each
+    /// insert uses and advances the caller's index, so the items keep the caller's order.
     /// </summary>
-    internal static class FaceContextMenuExtension
+    [Extension(typeof(INominalFace))]
+    internal class FaceContextMenuExtension : BaseContextMenuExtension
     {
+        public override void MenuOpening(MenuEventArgs e)
+        {
+            INominalFace face = e.Target as INominalFace;
+            if (face == null)
+                return;
+
+            int index = 0;
+            if (e.MenuInfo.Id == MenuId.Main)
+            {
+                AddComponentMenuItems(e, ref index);
+                if (InteractionWindow.ActiveWindow is DesignWindow)
+                {
+                    AddFaceMenuItems(e, ref index);
+                }
+            }
+        }
+
         /// <summary>
         /// Place in component, and create separate components while that command is enabled (as the
         /// structure tree's body node offers them).
