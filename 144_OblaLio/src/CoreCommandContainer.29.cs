@@ -32,10 +32,9 @@ namespace OblaLio
         {
             get
             {
-                // With no active document, the backstage window is used. A hidden window counts as
-                // none, so every handler below treats it as absent.
-                IInteractionWindow window = Application.ActiveDocument != null ? Application.ActiveDocument.ActiveWindow : Application.ActiveBackstageWindow;
-                return window == null || window.Visible == false ? null : window;
+                // A hidden window counts as none, so every handler below treats it as absent.
+                IInteractionWindow window = InteractionWindow.ActiveWindow;
+                return window == null || !InteractionWindow.IsVisible(window) ? null : window;
             }
         }
 
