@@ -7,6 +7,59 @@ namespace OblaLio.Api.V23 {
   public partial class Beam {
 
     /// <summary>
+    /// The section's loops in the XY plane (as V19's SectionProfile): the outer loop first when
+    /// present, then the inner loops in face order; empty with no profile aspect or section face.
+    /// </summary>
+    public IList<ICollection<ITrimmedCurve>> SectionProfile {
+      get {
+        return RemoteObject.Result<IList<ICollection<ITrimmedCurve>>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+          var aspect = BeamProfileAspect.GetBeamProfileAspect(Subject.SectionSource);
+          if (aspect is null) return EmptyList<ICollection<ITrimmedCurve>>.Default;
+
+          var face = aspect.GetSectionFace(out OblaLio.Geometry.IFrame frame);
+          if (face is null)
+            return EmptyList<ICollection<ITrimmedCurve>>.Default;
+
+          var transToXY = OblaLio.Geometry.Matrix.CreateTransformToFrame(frame).Inverse;
+          var loops = face.Loops;
+          var result = new List<ICollection<ITrimmedCurve>>(loops.Count);
+
+          foreach (var loop in loops) {
+            if (loop.IsOuter) {
+              result.Add(GetLoop(loop, transToXY));
+              break;
+            }
+          }
+
+          foreach (var loop in loops) {
+            if (!loop.IsOuter)
+              result.Add(GetLoop(loop, transToXY));
+          }
+
+          return result;
+        });
+      }
+    }
+
+    /// <summary>
+    /// Each fin becomes one segment in loop order, reversed when exactly one of fin and edge is.
+    /// </summary>
+    static ICollection<ITrimmedCurve> GetLoop(OblaLio.Modeler.ILoop loop, OblaLio.Geometry.Matrix transToXY) {
+      return CollectionHelper.ConvertAll<OblaLio.Modeler.IFin, ITrimmedCurve>(loop.Fins, fin => {
+        var curve = fin.Edge;
+        var trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create((OblaLio.Geometry.ITrimmedCurve)curve, transToXY);
+        bool reversed = fin.IsReversed != curve.IsReversed;
+        return new CurveSegment(trimmedCurve, reversed);
+      });
+    }
+
+    public System.Drawing.Color? GetColor(IAppearanceContext context) {
+      return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+        return ColorHelper.GetColor(Subject, context);
+      });
+    }
+
+    /// <summary>
     /// This is null when the beam has no profile aspect or the aspect has no beam properties.
     /// </summary>
     public SectionProperties SectionProperties {

@@ -19,5 +19,7 @@ namespace OblaLio.Api.V23
         new IFilletWeld GetOccurrence(IList<Instance> pathToMaster);
         new IFilletWeld GetOccurrence(Instance instance);
         new IFilletWeld GetOccurrence(IDocObject companionOcc);
+        double TrajectoryLength { get; }
+        int NumberOfSides { get; }
     }
 }

@@ -1376,7 +1376,7 @@ namespace SyreNor.Transfer
         {
             foreach (TransferPlane plane in _transferComponentCollection.TransferPlanes)
             {
-                (_rootAssembly as IPmComponent).PlaneContainer.CreateAndAddPlane(out IPmPlane pmPlane);
+                (_rootAssembly as IHasPlaneContainer).PlaneContainer.CreateAndAddPlane(out IPmPlane pmPlane);
 
                 pmPlane.DisplayName = plane.Name;
                 pmPlane.Origin = plane.Origin;

@@ -25,6 +25,7 @@ namespace SyreNor.TransferComponents
       TransferCoordinateSystems = new List<TransferCoordinateSystem>();
       TransferPlanes = new List<TransferPlane>();
       TransferWorkPoints = new List<TransferWorkPoint>();
+      TransferAdditiveSupports = new List<TransferAdditiveSupport>();
     }
 
     #endregion
@@ -80,6 +81,13 @@ namespace SyreNor.TransferComponents
     /// </summary>
     /// <value>The transfer work points.</value>
     public List<TransferWorkPoint> TransferWorkPoints { get; set; }
+
+    /// <summary>
+    /// Gets the additive support meshes.
+    /// </summary>
+    /// <value>The transfer additive supports.</value>
+    public List<TransferAdditiveSupport> TransferAdditiveSupports { get; set; }
+
     #endregion
 
     #region  Members

@@ -20,5 +20,11 @@ namespace OblaLio.Api.V23.Analysis
             // loaded on demand.
             Static.InitializeDelayedLoadedMeshing();
         }
+
+        /// <summary>Saves the active window's mesh as a Fluent mesh file.</summary>
+        public static int SaveFluentMesh(string path)
+        {
+            return Static.SaveFluentMesh(path);
+        }
     }
 }

@@ -23,5 +23,13 @@ namespace OblaLio.Api.V23.Analysis
                 UICommandManager.Instance.ExecuteUICommand("Ami.EnableMeshing");
             }
         }
+
+        /// <summary>
+        /// Saves the active window's document as a compressed Fluent mesh (as V19's SaveFluentMesh).
+        /// </summary>
+        public int SaveFluentMesh(string path)
+        {
+            return OblaLio.Commands.BlockingHelper.SaveMesh((OblaLio.Document)Window.Unwrap("window", Window.ActiveWindow).Document, path, "Fluent", true);
+        }
     }
 }
