@@ -210,6 +210,53 @@ namespace DimensionEditor
       return GetDocInfo(window.Document);
     }
 
+    /// <summary>
+    /// The sheet state of the document; the first call for a document makes its entry.
+    /// </summary>
+    public static ExcelPerDocInfo GetDocInfo(OblaLio.Api.V23.Document doc)
+    {
+      if (doc == null)
+        return null;
+      ExcelPerDocInfo docInfo;
+      if (!perDocInfo.TryGetValue(doc, out docInfo))
+      {
+        docInfo = new ExcelPerDocInfo(doc);
+        perDocInfo.Add(doc, docInfo);
+      }
+      return docInfo;
+    }
+
+    public static bool DoesWorksheetExist(OblaLio.Api.V23.Document doc)
+    {
+      ExcelPerDocInfo docInfo = GetDocInfo(doc);
+      return docInfo != null && docInfo.IsValid;
+    }
+
+    public static void HandleSheetActivate(ExcelInterop.Workbook workbook)
+    {
+      workbook.SheetActivate += Workbook_SheetActivate;
+    }
+
+    public static void HandleSheetChange(ExcelInterop.Workbook workbook)
+    {
+      workbook.SheetChange += OnSheetChange;
+    }
+
+    public static void UnhandleSheetChange(ExcelInterop.Workbook workbook)
+    {
+      workbook.SheetChange -= OnSheetChange;
+    }
+
+    public static void HandleSheetCalculate()
+    {
+      excelApp.SheetCalculate += OnSheetCalculate;
+    }
+
+    public static void UnhandleSheetCalculate()
+    {
+      excelApp.SheetCalculate -= OnSheetCalculate;
+    }
+
     public static void RemoveDocInfo(OblaLio.Api.V23.Document doc)
     {
       if (doc != null)

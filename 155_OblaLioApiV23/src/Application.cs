@@ -49,6 +49,40 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Gets the main window of the application, to own the add-in's dialogs.
+        /// </summary>
+        public static System.Windows.Forms.IWin32Window MainWindow
+        {
+            get { return Static.MainWindow; }
+        }
+
+        /// <summary>
+        /// Gets whether the application's main window is visible.
+        /// </summary>
+        public static bool IsVisible
+        {
+            get { return Static.IsVisible; }
+        }
+
+        /// <summary>
+        /// Raised when the application's exit has been agreed.
+        /// </summary>
+        public static event System.EventHandler<System.EventArgs> ExitAgreed
+        {
+            add { Static.Add_ExitAgreed(new EventHandlerShim<System.EventArgs>(value)); }
+            remove { Static.Remove_ExitAgreed(new EventHandlerShim<System.EventArgs>(value)); }
+        }
+
+        /// <summary>
+        /// Raised when the session changes: after each command that succeeds.
+        /// </summary>
+        public static event System.EventHandler<SessionChangedEventArgs> SessionChanged
+        {
+            add { Static.Add_SessionChanged(new EventHandlerShim<SessionChangedEventArgs>(value)); }
+            remove { Static.Remove_SessionChanged(new EventHandlerShim<SessionChangedEventArgs>(value)); }
+        }
+
+        /// <summary>
         /// Reports a status message; the handler, if any, is called when the user clicks the message.
         /// </summary>
         public static void ReportStatus(string message, StatusMessageType messageType = StatusMessageType.Information, Task messageHandler = null)

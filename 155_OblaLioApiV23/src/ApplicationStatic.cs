@@ -77,6 +77,74 @@ namespace OblaLio.Api.V23
             }
         }
 
+        public System.Windows.Forms.IWin32Window MainWindow
+        {
+            get { return Result(Access.Read, UseThread.Main, () => new Win32Window(Subject.MainWindow)); }
+        }
+
+        public bool IsVisible
+        {
+            get { return Result(Access.Read, UseThread.Main, () => Subject.IsVisible); }
+        }
+
+        public void Add_ExitAgreed(EventHandlerShim<System.EventArgs> handler)
+        { ExitAgreed.AddShim(handler); }
+
+        public void Remove_ExitAgreed(EventHandlerShim<System.EventArgs> handler)
+        { ExitAgreed.RemoveShim(handler); }
+
+        private static ExitAgreedForwarder exitAgreedForwarder;
+        private static ExitAgreedForwarder ExitAgreed
+        {
+            get { return exitAgreedForwarder ?? (exitAgreedForwarder = new ExitAgreedForwarder()); }
+        }
+
+        /// <summary>
+        /// Forwards the application's exit-agreed event to add-in handlers with Application as sender
+        /// and empty arguments.
+        /// </summary>
+        class ExitAgreedForwarder : EventForwarder<object, EventHandlerArgs<System.EventArgs>>
+        {
+            protected override void AddHandler()
+            { ApplicationManager.Application.ApplicationExitAgreed += HandleEvent; }
+            protected override void RemoveHandler()
+            { ApplicationManager.Application.ApplicationExitAgreed -= HandleEvent; }
+
+            void HandleEvent(object sender, System.EventArgs args)
+            {
+                ForwardEvent(new EventHandlerArgs<System.EventArgs>(typeof(Application), System.EventArgs.Empty));
+            }
+        }
+
+        public void Add_SessionChanged(EventHandlerShim<SessionChangedEventArgs> handler)
+        { SessionChanged.AddShim(handler); }
+
+        public void Remove_SessionChanged(EventHandlerShim<SessionChangedEventArgs> handler)
+        { SessionChanged.RemoveShim(handler); }
+
+        private static SessionChangedForwarder sessionChangedForwarder;
+        private static SessionChangedForwarder SessionChanged
+        {
+            get { return sessionChangedForwarder ?? (sessionChangedForwarder = new SessionChangedForwarder()); }
+        }
+
+        class SessionChangedForwarder : EventForwarder<object, EventHandlerArgs<SessionChangedEventArgs>>
+        {
+            protected override void AddHandler()
+            { OblaLio.UserInterface.Session.Current.CommandCompleted += HandleEvent; }
+            protected override void RemoveHandler()
+            { OblaLio.UserInterface.Session.Current.CommandCompleted -= HandleEvent; }
+
+            /// <summary>
+            /// Only successful commands are forwarded; failed ones raise no SessionChanged event.
+            /// </summary>
+            void HandleEvent(object sender, CommandCommittedEventArgs args)
+            {
+                if (args.Succeeded)
+                    ForwardEvent(new EventHandlerArgs<SessionChangedEventArgs>(typeof(Application), new SessionChangedEventArgs() { Name = args.Name, UndoStepAdded = args.UndoStepAdded }));
+            }
+        }
+
         /// <summary>
         /// Undo history is not changed while a command is running, that is while the session's
         /// nesting level is above zero.
