@@ -232,14 +232,14 @@ namespace DimensionEditor
       return docInfo != null && docInfo.IsValid;
     }
 
-    public static void HandleSheetActivate(ExcelInterop.Workbook workbook)
+    public static void HandleSheetActivate(ExcelInterop._Workbook workbook)
     {
-      workbook.SheetActivate += Workbook_SheetActivate;
+      ((ExcelInterop.Workbook)workbook).SheetActivate += Workbook_SheetActivate;
     }
 
-    public static void HandleSheetChange(ExcelInterop.Workbook workbook)
+    public static void HandleSheetChange(ExcelInterop._Workbook workbook)
     {
-      workbook.SheetChange += OnSheetChange;
+      ((ExcelInterop.Workbook)workbook).SheetChange += OnSheetChange;
     }
 
     public static void UnhandleSheetChange(ExcelInterop.Workbook workbook)

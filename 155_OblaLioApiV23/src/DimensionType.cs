@@ -31,6 +31,13 @@ namespace OblaLio.Api.V23
         Angle = Angular,
         Length = Linear,
         Numeric = Count,
-        PlaneAngle = 10
+        PlaneAngle = 10,
+        // The names the DimensionEditor add-in spells: a radius, a diameter and a value with no unit
+        // are the kinds above; it lists Distance beside Length as a case of its own, so Distance is a
+        // kind of its own, numbered after PlaneAngle.
+        Radius = Radial,
+        Diameter = Diametric,
+        Dimensionless = Unitless,
+        Distance = 11
     }
 }

@@ -69,6 +69,39 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Gets the symbol of this <see cref="MeasurementUnit"/> (empty for the dimensionless unit).
+        /// </summary>
+        public string Symbol
+        {
+            get
+            {
+                switch (this.type)
+                {
+                    case UnitType.Length:
+                        return this.subject.LengthProperties.Symbol;
+                    case UnitType.Area:
+                        var length = this.subject.LengthProperties as LengthProperties;
+                        // FormatSymbol needs the concrete LengthProperties class; the power shown in
+                        // the symbol is 2 for area and 3 for volume.
+                        length = length ?? (LengthProperties)this.subject.LengthProperties.CreateLocalCopy();
+                        return length.FormatSymbol(2);
+                    case UnitType.Volume:
+                        length = this.subject.LengthProperties as LengthProperties;
+                        length = length ?? (LengthProperties)this.subject.LengthProperties.CreateLocalCopy();
+                        return length.FormatSymbol(3);
+                    case UnitType.Angle:
+                        return Angle.GetSymbol(this.subject.AngularUnits);
+                    case UnitType.Mass:
+                        return this.subject.MassSymbol;
+                    case UnitType.System:
+                        return string.Empty;
+                    default:
+                        return this.subject.LengthProperties.Symbol;
+                }
+            }
+        }
+
+        /// <summary>
         /// Formats the supplied value into a localized string that corresponds to this <see cref="MeasurementUnit"/>.
         /// </summary>
         /// <param name="systemValue">

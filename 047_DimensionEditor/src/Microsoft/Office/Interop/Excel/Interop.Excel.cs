@@ -187,6 +187,9 @@ namespace Microsoft.Office.Interop.Excel {
         /// <param name="RangeValueDataType">[Optional] object RangeValueDataType</param>
         /// <returns>System.Object</returns>
         [DispId(6)]
+        dynamic Value {[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)][DispId(6)][return: MarshalAs(UnmanagedType.Struct)]get;[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)][DispId(6)][param: In, MarshalAs(UnmanagedType.Struct)]set;}
+        
+        [DispId(6)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [SpecialName]
         [return: MarshalAs(UnmanagedType.Struct)]
