@@ -424,21 +424,9 @@ namespace OblaLio
 
         private IEnumerable<IEvaluation> GetAllVisibleBodies(UserInterface.IInteractionWindow activeWindow)
         {
-            // A component that is its own owner instance is skipped. Bodies are yielded only from
-            // visible components whose shape visual is visible and that have no invisible nesting.
-            foreach (var cmp in activeWindow.RootPart.DescendentInstances().Where(component => component.Visible && component.OwnerInstance != component))
-            {
-                // Any missing master, shape or visual counts as not visible, and the component's
-                // bodies are left out.
-                if (cmp.Master != null && cmp.Master.Shape != null && cmp.Master.Shape.Visual != null && cmp.Master.Shape.Visual.IsVisible
-                    && !HasInvisibleNesting(cmp))
-                {
-                    foreach (var eval in cmp.Master.Shape.Bodies)
-                    {
-                        yield return eval;
-                    }
-                }
-            }
+            // The bodies of the root part and of its components at every depth, as the window
+            // shows them: a body in a hidden component, or under one, is left out.
+            return activeWindow.WalkVisibleBodies(activeWindow.RootPart);
         }
 
         private void SpecialResultsWindTunnel_Execute(object sender, UICommandEventArgs e)
