@@ -6,7 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio
 {
-    public static class InteractiveScriptInput
+    public static partial class InteractiveScriptInput
     {
         /// <summary>
         /// Volatile because these are written from event handlers and read inside the main-thread

@@ -68,9 +68,9 @@ namespace OblaLio
             int id = int.Parse(e.Parameters[0]);
             string inputData = e.Parameters[1].Replace("~~~", "\n").Replace("!~!", ",");
             // The block index is looked up in the feature track editor's manager, and the code is
-            // inserted without its functional part.
+            // inserted without being journaled again.
             var block = (FeatureTrackEditorViewModel.Instance.OblaLioFeatureTrackManger as IFeatureTrackManager).GetFromIndex(id);
-            (FeatureTrackEditorViewModel.Instance.OblaLioFeatureTrackManger as IFeatureTrackManager).InsertCustomExpression(block, inputData, insertFunctionalPart: false);
+            (FeatureTrackEditorViewModel.Instance.OblaLioFeatureTrackManger as IFeatureTrackManager).InsertCustomExpression(block, inputData, recordJournal: false);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ namespace OblaLio
 {
     using System;
     using RalvoLio.ViewModels;
+    using RalvoLio.ViewModels.Script;
     using Journal;
     using UserInterface;
     using ViewModels;

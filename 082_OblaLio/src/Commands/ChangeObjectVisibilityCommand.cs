@@ -9,7 +9,7 @@ namespace OblaLio.Commands
     /// visual overrides; in the selected view when inSelectedView is set. Toggle mode flips each
     /// evaluation's current visibility instead of setting one value.
     /// </summary>
-    public class ChangeObjectVisibilityCommand : ICommand
+    public class ChangeObjectVisibilityCommand : ICommand, ICommandReplayable
     {
         public const string ChangeAppearanceInSelectedViewCommandNameString = "Change Appearance in Selected View";
 
@@ -17,6 +17,7 @@ namespace OblaLio.Commands
         private readonly bool? visibility;
         private readonly bool toggle;
         private readonly bool inSelectedView;
+        private readonly bool faceLevel;
 
         /// <summary>
         /// The evaluations whose visibility is changed; the script recorder merges several commands'
@@ -37,6 +38,7 @@ namespace OblaLio.Commands
             this.visibility = visibility;
             this.toggle = toggle;
             this.inSelectedView = inSelectedView;
+            this.faceLevel = faceLevel;
             Evals = evals;
         }
 
@@ -111,6 +113,27 @@ namespace OblaLio.Commands
                 return false;
             IHasVisualOverride overrides = window.RootContext.VisualOverrides;
             return evals.All(eval => !AppearanceHelper.IsVisible((IHasVisibility)eval, overrides));
+        }
+
+        public IHasExecutableCommand StartExecutableCommand()
+        {
+            return GetExecutableCommand();
+        }
+
+        /// <summary>
+        /// The recorded show or hide of the current evaluations; a toggle is recorded as the
+        /// visibility it gave the first of them.
+        /// </summary>
+        public IHasExecutableCommand GetExecutableCommand()
+        {
+            bool? visible = visibility;
+            if (toggle)
+            {
+                IHasVisualOverride overrides = window == null ? null : window.RootContext.VisualOverrides;
+                IHasVisibility first = Evals.OfType<IHasVisibility>().FirstOrDefault();
+                visible = first == null ? visibility : AppearanceHelper.IsVisible(first, overrides);
+            }
+            return new ChangeObjectVisibilityCommandInitializer(Evals, visible, inSelectedView, faceLevel);
         }
 
         public string Name

@@ -47,5 +47,17 @@ namespace OblaLio.Commands.FeatureTracking
             value = new NumericalExpressionValue(parent, code.Trim(), expression, block, number, display);
             return true;
         }
+
+        /// <summary>
+        /// The form the parameter panel calls: the new value keeps the units given (the edited
+        /// value's own).
+        /// </summary>
+        internal static bool TryCreate(IScriptParameter parent, string code, PublishedUnits? valueType, out IExpressionValue value, IFeatureTrackBlockContext context)
+        {
+            if (!TryCreate(parent, code, (IScope)null, out value, (IBlockBase)null))
+                return false;
+            ((NumericalExpressionValue)value).ValueType = valueType;
+            return true;
+        }
     }
 }

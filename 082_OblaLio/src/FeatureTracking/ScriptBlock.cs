@@ -47,7 +47,7 @@ namespace OblaLio.Commands.FeatureTracking
 
         public IBlockResult __Result { get; private set; }
 
-        public T __GetParameter<T>(IScriptContext context, string name)
+        public T __GetParameter<T>(IFeatureTrackBlockContext context, string name)
         {
             if (!this.TryGetParameter(name, out IScriptBlockParameterBase parameter) || parameter.Parameter == null)
                 return default(T);

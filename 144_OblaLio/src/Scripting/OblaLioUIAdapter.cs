@@ -112,6 +112,7 @@ namespace OblaLio.Scripting
         /// </summary>
         public void SelectParameterPanel()
         {
+            MainForm.SelectReplayParameterPanel();
         }
 
         /// <summary>
@@ -509,7 +510,7 @@ namespace OblaLio.Scripting
                             continue;
                         }
 
-                        var memberType = readonlyScriptBlock.GetMemberType(name);
+                        var memberType = (readonlyScriptBlock as TypeDerivationContracts.HelperTypes.ITypeResolver)?.GetMemberType(name);
                         // Only members that resolve to a property produce an output row, because
                         // the view model is built from the property's type.
                         if (memberType is PropertyInfo propertyInfo)

@@ -179,6 +179,85 @@ namespace OblaLio.ViewModels
         private StepState _stepState;
         #endregion
 
+        /// <summary>
+        /// Made once, through Instance: the editor's environment is made over this view model, and
+        /// the panel's commands are wired to their handlers. A command no ribbon has registered is
+        /// registered here under its name.
+        /// </summary>
+        private ScriptIDEViewModel(IScriptingContext context) : base(context)
+        {
+            _publishedScripts = new HashSet<IOblaLioBackgroundScriptEnvironment>();
+            _stepState = StepState.Over;
+            ScriptEnvironment = new ScriptEditorEnvironment(this);
+
+            UICommand ucStep = GetScriptCommand("ScriptEditorStep_0", StepOnExecute, null);
+            UICommand ucStepOver = GetScriptCommand("ScriptEditorStepOver_0", StepOverOnExecute, StepOverOnUpdate);
+            UICommand ucStepInto = GetScriptCommand("ScriptEditorStepInto_0", StepIntoOnExecute, StepIntoOnUpdate);
+            UICommand ucStepOut = GetScriptCommand("ScriptEditorStepOut_0", StepOutOnExecute, StepOutOnUpdate);
+            UICommand ucContinue = GetScriptCommand("ScriptEditorContinue_0", ContOnExecute, null);
+            UICommand ucRun = GetScriptCommand("ScriptEditorRun_0", RunOnExecute, RunOnUpdate);
+            UICommand ucDebug = GetScriptCommand("ScriptEditorDebug_0", DebugOnExecute, DebugOnUpdate);
+            _record = GetScriptCommand("ScriptEditorRecord_0", DoRecordExecute, null);
+            UICommand ucVerboseRecord = GetScriptCommand("ScriptEditorVerboseRecord_0", VerboseRecord_Execute, VerboseRecord_Update);
+            UICommand ucNormalRecord = GetScriptCommand("ScriptEditorNormalRecord_0", NormalRecord_Execute, NormalRecord_Update);
+            UICommand ucSelection = GetScriptCommand("ScriptEditorSelection_0", DoInsertSelection, null);
+            UICommand ucSelSmart = GetScriptCommand("ScriptEditorSelectionSmartVariables_0", DoSmartVariableExecute, SmartVariable_Update);
+            UICommand ucSelIndex = GetScriptCommand("ScriptEditorSelectionIndex_0", DoIndexExecute, DoIndexUpdate);
+            UICommand ucSelRay = GetScriptCommand("ScriptEditorSelectionRay_0", DoRayExecute, DoRayUpdate);
+            UICommand ucHelp = GetScriptCommand("ScriptingHelp_0", DoHelpExecute, null);
+            _promote = GetScriptCommand("ScriptEditorPromote_0", Promote_Execute, null);
+            UICommand ucTool = GetScriptCommand("ScriptEditorPromoteTool_0", DoButtonExecute, DoButtonUpdate);
+            UICommand ucGroup = GetScriptCommand("ScriptEditorPromoteGroup_0", DoGroupExecute, DoGroupUpdate);
+            _save = GetScriptCommand("ScriptEditorSave_0", (sender, args) => SaveDocument(ActiveDocument), null);
+            GetScriptCommand("ScriptEditorCopyWithMetaData_0", (sender, args) => DoCopyWithMetaData(), null);
+            GetScriptCommand("ScriptEditorCreateParameter_0", (sender, args) => DoCreateScriptParameter(), null);
+
+            OblaLioStep = CommandViewModel.Create(ucStep, new[]
+            {
+                CommandViewModel.Create(ucStepOver), CommandViewModel.Create(ucStepInto), CommandViewModel.Create(ucStepOut)
+            });
+            Continue = CommandViewModel.Create(ucContinue);
+            Run = CommandViewModel.Create(ucRun);
+            Debug = CommandViewModel.Create(ucDebug);
+            Record = CommandViewModel.Create(_record, new[]
+            {
+                CommandViewModel.Create(ucNormalRecord), CommandViewModel.Create(ucVerboseRecord)
+            });
+            SmartVariableCommand = CommandViewModel.Create(ucSelSmart);
+            IndexCommand = CommandViewModel.Create(ucSelIndex);
+            RayCommand = CommandViewModel.Create(ucSelRay);
+            Selection = CommandViewModel.Create(ucSelection, new[]
+            {
+                (ICommandViewModel)SmartVariableCommand, (ICommandViewModel)IndexCommand, (ICommandViewModel)RayCommand
+            });
+            Help = CommandViewModel.Create(ucHelp);
+            Promote = CommandViewModel.Create(_promote, new[]
+            {
+                CommandViewModel.Create(ucTool), CommandViewModel.Create(ucGroup)
+            });
+        }
+
+        /// <summary>
+        /// The command of that name, registered with the command manager when no ribbon did, with
+        /// the handlers attached.
+        /// </summary>
+        private static UICommand GetScriptCommand(string commandName, UICommandEventHandler execute, EventHandler update)
+        {
+            var command = UICommandManager.Instance.GetUICommand(commandName);
+            if (command == null)
+            {
+                command = new UICommand();
+                command.CommandName = commandName;
+                UICommandManager.Instance.UICommands.Add(command);
+            }
+
+            if (execute != null)
+                command.Execute += execute;
+            if (update != null)
+                command.Update += update;
+            return command;
+        }
+
         public static ScriptIDEViewModel Instance
         {
             get
@@ -688,7 +767,7 @@ namespace OblaLio.ViewModels
             // The active environment goes to the feature-track environment if there is one,
             // otherwise to the stand-alone environment.
             Session.Current.ScriptingContext.ActiveEnvironment =
-                Session.Current.ScriptingContext.FeatureTrackEnvironment ?? Session.Current.ScriptingContext.StandAloneEnvironment;
+                (IScriptEnvironment)Session.Current.ScriptingContext.FeatureTrackEnvironment ?? Session.Current.ScriptingContext.StandAloneEnvironment;
         }
 
         public void UnPublish()

@@ -11,10 +11,14 @@ using ScriptFoundation.Source;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Controls.Ribbon;
 using System.Windows.Threading;
 using RalvoLio.ViewModels;
+using OblaLio.Commands.FeatureTracking;
+using TypeDerivationContracts.Expressions;
+using IronPythonTypeDerivationEngine.Expressions;
 
 namespace OblaLio.ViewModels
 {
@@ -197,6 +201,80 @@ namespace OblaLio.ViewModels
                     new SourceLocation(1, offsetFromLineStart),
                     processedCode);
             this.ActiveConsole.Line.RunCommand("TextChange", insert);
+        }
+
+        /// <summary>
+        /// All out values are set before the try block, so any exception while walking the parse
+        /// tree leaves them at their defaults and reports false.
+        /// </summary>
+        public bool TryGetSelectedParameterInfo(out double value, out OptionValueType? type, out string name, out INode node)
+        {
+            value = 0.0;
+            type = null;
+            name = null;
+            node = null;
+            try
+            {
+                var expression = ActiveDocument.GetScope().GetInnerExpression(ActiveDocument.CurrentSelection.End);
+                var helper = Session.Current.ScriptingContext.ScriptRecordManager.GeneratorManger.GetBlockValueHelper(ScriptEnvironment.ApiVersion);
+
+                CallExpression parentCall = null;
+                if (expression.Parent is ArgExpression arg)
+                {
+                    name = arg.Name;
+                }
+                // A selection inside the right-hand side of an assignment reports the first
+                // assigned name and redirects to the right-hand expression, so "x = f(3)" yields
+                // name "x" whatever part of the right side holds the cursor.
+                if (expression.Parent is AssignmentStatement parentAss)
+                {
+                    name = parentAss.Names.FirstOrDefault();
+                    expression = parentAss.Right;
+                }
+                if (expression is AssignmentStatement ass)
+                {
+                    name = ass.Names.FirstOrDefault();
+                    expression = ass.Right;
+                }
+                node = expression;
+                // Only calls with exactly one argument and a method name known to ExpressionHelper
+                // are unwrapped; a call with a name it does not know returns false, while calls
+                // with other argument counts fall through to the numeric parse of their whole
+                // text.
+                if (expression is CallExpression ce && ce.ArgExpressions.Count == 1)
+                {
+                    type = ExpressionHelper.GetValueType(ce.GetMethodName());
+                    if (type == null)
+                    {
+                        return false;
+                    }
+                    expression = ce.ArgExpressions.First();
+                    parentCall = ce;
+                }
+                // The argument text must parse as a plain number under the invariant culture, so
+                // "2.5" is accepted but an expression such as "a+1" makes the method return false.
+                if (!double.TryParse(expression.Text, NumberStyles.Any, CultureInfo.InvariantCulture, out value))
+                {
+                    return false;
+                }
+                // For a recognised single-argument call, the returned value is replaced by what
+                // the block value helper computes for the whole call text, so the value is that of
+                // the call, not of the raw argument.
+                if (parentCall != null)
+                {
+                    // This parse uses the current culture, unlike the invariant parse above, so a
+                    // computed value rendered with a decimal comma parses differently.
+                    if (!double.TryParse(helper.ComputeValue(string.Empty, parentCall.Text).ToString(), out value))
+                    {
+                        return false;
+                    }
+                }
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         public void ModifyScriptText(

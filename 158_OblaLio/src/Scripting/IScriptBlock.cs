@@ -33,6 +33,6 @@ namespace OblaLio.Scripting
         /// The value of the block's named parameter as T; default(T) when the block has no such parameter or its
         /// value is not a T.
         /// </summary>
-        T __GetParameter<T>(IScriptContext context, string name);
+        T __GetParameter<T>(IFeatureTrackBlockContext context, string name);
     }
 }

@@ -12,7 +12,7 @@ namespace OblaLio.UserInterface
     {
         bool SaveFile(string name, IScriptEnvironment environment = null, bool force = false);
 
-        bool SaveFile(string name, string code, Dictionary<string, object> attributes, IScriptEnvironment environment = null, bool force = false);
+        bool SaveFile(string name, string code, Dictionary<string, object> attributes = null, IScriptEnvironment environment = null, bool force = false);
 
         bool SaveReplay(Stream stream, IFeatureTrackBlockManager manager, bool saveInit = true, bool includeStart = false);
 

@@ -31,6 +31,17 @@ namespace OblaLio.Scripting.Legacy
         private readonly Dictionary<IDocument, Dictionary<IEvaluation, Set<IEvalAnnotation_Legacy>>>
             _annotationDictionary;
 
+        public ScriptObjectManager_Legacy()
+        {
+            _objectScriptObjectMap = new Dictionary<object, IScriptObject_Legacy>();
+            _objectSmartVariableMap = new Dictionary<object, ISmartVariable_Legacy>();
+            _internalObjectSmartVariableMap = new Dictionary<object, IInternalSmartVariableResolve_Legacy>();
+            _scriptObjects = new Dictionary<string, IScriptObject_Legacy>();
+            _internalScriptObjects = new Dictionary<string, IInternalScriptObject_Legacy>();
+            _internalSmartVariables = new Dictionary<string, IInternalSmartVariable_Legacy>();
+            _annotationDictionary = new Dictionary<IDocument, Dictionary<IEvaluation, Set<IEvalAnnotation_Legacy>>>();
+        }
+
         public bool ConvertBeams { get; set; }
 
         private string AddScriptObject(IScriptObject_Legacy obj)

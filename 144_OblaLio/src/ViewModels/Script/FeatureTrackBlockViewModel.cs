@@ -473,6 +473,11 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
+        /// <summary>
+        /// Whether the block's values may be made parameters of the track; the start block's may not.
+        /// </summary>
+        public bool IsParameterizable { get; protected set; } = true;
+
         public virtual bool CanDrag
         {
             get
@@ -1593,7 +1598,7 @@ namespace OblaLio.ViewModels.Script
                                 if (!(feature is IScriptBlockParameter sbp) || !sbp.IsOutput)
                                     continue;
                             }
-                            var pd = readonlyScriptBlock.GetMemberType(parameter) as PropertyInfo;
+                            var pd = (readonlyScriptBlock as TypeDerivationContracts.HelperTypes.ITypeResolver)?.GetMemberType(parameter) as PropertyInfo;
 
                             if (pd != null)
                             {

@@ -5,7 +5,7 @@ namespace OblaLio.ViewModels.Script
     /// <summary>
     /// A published script environment that can be given the object manager it uses.
     /// </summary>
-    public interface IOblaLioPublishedScriptEnvironment : IPublishedScriptEnvironment
+    public interface IOblaLioPublishedScriptEnvironment : IPublishedScriptEnvironment, IOblaLioBackgroundScriptEnvironment
     {
         /// <summary>
         /// Sets the script object manager for this environment.

@@ -38,7 +38,7 @@ using ExpressionValueFactory = OblaLio.Commands.FeatureTracking.ExpressionValueF
 
 namespace OblaLio.ViewModels.Script
 {
- public sealed partial class FeatureTrackEditorViewModel : ScriptViewModelBase, IHistoryTrackViewModel
+ public sealed partial class FeatureTrackEditorViewModel : ScriptViewModelBase, IHistoryTrackViewModel, IScriptJournalExecutable
  {
   private ScriptSelectionMode _selectionMode;
   private UICommand _scriptStep;

@@ -149,23 +149,24 @@ namespace OblaLio.ViewModels.Script
             try
             {
                 // Only 16 and 17 are set up; any other version returns true without initializing
-                // or being recorded.
+                // or being recorded. Neither version holds an Api class of its own; both set up the
+                // nearest that does, V19's (all versions are built into this assembly).
                 switch (apiVersion)
                 {
                     case 16:
-                        global::OblaLio.Api.V16.Api.Initialize();
-                        if (global::OblaLio.Api.V16.Api.Session == null)
-                            global::OblaLio.Api.V16.Api.AttachToSession(global::OblaLio.Api.V16.Session.CurrentProcess);
-                        global::OblaLio.Api.V16.Api.AutoKeepAlive = true;
+                        global::OblaLio.Api.V19.Api.Initialize();
+                        if (global::OblaLio.Api.V19.Api.Session == null)
+                            global::OblaLio.Api.V19.Api.AttachToSession(global::OblaLio.Api.V19.Session.CurrentProcess);
+                        global::OblaLio.Api.V19.Api.AutoKeepAlive = true;
                         // Recorded only after a successful setup, so a failed attempt is retried
                         // next time.
                         OblaLioScriptingContext.InitializedAPIs.Add(apiVersion);
                         return true;
                     case 17:
-                        global::OblaLio.Api.V17.Api.Initialize();
-                        if (global::OblaLio.Api.V17.Api.Session == null)
-                            global::OblaLio.Api.V17.Api.AttachToSession(global::OblaLio.Api.V17.Session.CurrentProcess);
-                        global::OblaLio.Api.V17.Api.AutoKeepAlive = true;
+                        global::OblaLio.Api.V19.Api.Initialize();
+                        if (global::OblaLio.Api.V19.Api.Session == null)
+                            global::OblaLio.Api.V19.Api.AttachToSession(global::OblaLio.Api.V19.Session.CurrentProcess);
+                        global::OblaLio.Api.V19.Api.AutoKeepAlive = true;
                         OblaLioScriptingContext.InitializedAPIs.Add(apiVersion);
                         return true;
                 }

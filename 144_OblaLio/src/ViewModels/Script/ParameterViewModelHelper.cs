@@ -23,6 +23,7 @@ using OblaLio.ViewModels.Toolkit.Options;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
 using ExpressionValueFactory = OblaLio.Commands.FeatureTracking.ExpressionValueFactory;
+using NumericalExpressionValue = OblaLio.Commands.FeatureTracking.NumericalExpressionValue;
 
 namespace OblaLio.ViewModels.Script
 {

@@ -173,8 +173,9 @@ namespace OblaLio.ViewModels.Script
 
         private void GetApiAssemblies(int version, out Assembly core, out Assembly scripting, out IFlyoutData flyoutData)
         {
-            // Versions 16 to 19 map to their own assemblies. Any other version, older or newer,
-            // falls back to the V19 assemblies and flyout data.
+            // Every API version is built into this assembly. Versions 16 to 19 take their own core
+            // types and V16's scripting types and flyout data (V17 to V19 hold none of their own);
+            // any other version takes V23's.
             switch (version)
             {
                 case 16:
@@ -183,24 +184,24 @@ namespace OblaLio.ViewModels.Script
                     scripting = typeof(Api.V16.Scripting.DocObjectHelper).Assembly;
                     break;
                 case 17:
-                    flyoutData = new Api.V17.Scripting.Internal.FlyoutData();
+                    flyoutData = new Api.V16.Scripting.Internal.FlyoutData();
                     core = typeof(Api.V17.Window).Assembly;
-                    scripting = typeof(Api.V17.Scripting.DocObjectHelper).Assembly;
+                    scripting = typeof(Api.V16.Scripting.DocObjectHelper).Assembly;
                     break;
                 case 18:
-                    flyoutData = new Api.V18.Scripting.Internal.FlyoutData();
+                    flyoutData = new Api.V16.Scripting.Internal.FlyoutData();
                     core = typeof(Api.V18.Window).Assembly;
-                    scripting = typeof(Api.V18.Scripting.DocObjectHelper).Assembly;
+                    scripting = typeof(Api.V16.Scripting.DocObjectHelper).Assembly;
                     break;
                 case 19:
-                    flyoutData = new Api.V19.Scripting.Internal.FlyoutData();
+                    flyoutData = new Api.V16.Scripting.Internal.FlyoutData();
                     core = typeof(Api.V19.Window).Assembly;
-                    scripting = typeof(Api.V19.Scripting.DocObjectHelper).Assembly;
+                    scripting = typeof(Api.V16.Scripting.DocObjectHelper).Assembly;
                     break;
                 default:
-                    flyoutData = new Api.V19.Scripting.Internal.FlyoutData();
-                    core = typeof(Api.V19.Window).Assembly;
-                    scripting = typeof(Api.V19.Scripting.DocObjectHelper).Assembly;
+                    flyoutData = new Api.V23.Scripting.Internal.FlyoutData();
+                    core = typeof(Api.V23.Window).Assembly;
+                    scripting = typeof(Api.V23.Scripting.DocObjectHelper).Assembly;
                     break;
             }
         }

@@ -75,6 +75,15 @@ namespace Melmedex.HistoryTracking.Commands
                     setSelectionTool));
         }
 
+        /// <summary>
+        /// Activates the block as the form above does; canUndoDoCommandBlocks says whether the
+        /// commands of a sketch block may be undone on the way (its undoSketch option).
+        /// </summary>
+        public static void ExecuteCommand(IFeatureTrackBlockViewModel item, IFeatureTrackManager manager, bool canUndoDoCommandBlocks)
+        {
+            ExecuteCommand(item, manager, undoSketch: canUndoDoCommandBlocks, checkExpanded: true, setSelectionTool: true);
+        }
+
         public void Complete() { }
         public void Finally(bool succeeded) { }
         public void Prepare() { }

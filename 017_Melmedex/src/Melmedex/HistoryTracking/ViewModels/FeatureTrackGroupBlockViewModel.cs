@@ -67,7 +67,7 @@ namespace Melmedex.HistoryTracking.ViewModels
 
             // Blocks dropped on a locked group are ignored; otherwise the move goes through the
             // undoable command for this manager.
-            MoveBlockCommand.UndoThenExecuteCommand(item, this, allowScriptOutput: true, manager: Manager);
+            MoveBlockCommand.UndoThenExecuteCommand(item, this, prepend: true, manager: Manager);
 
             if (Expanded)
                 return;

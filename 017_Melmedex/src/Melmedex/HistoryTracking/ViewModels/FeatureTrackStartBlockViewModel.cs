@@ -146,7 +146,8 @@ namespace Melmedex.HistoryTracking.ViewModels
       )
     {
       base.BlockOnExecuteStarted( sender, e );
-      e.SetState( ScriptState );
+      // The start block runs on an empty set of tracked document objects.
+      e.SetState( ScriptState, new ScriptObjectTracker<IEvaluation>( null ) );
     }
 
     protected override void InitializeParameters()

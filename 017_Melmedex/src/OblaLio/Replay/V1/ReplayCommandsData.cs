@@ -11,8 +11,6 @@ using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
 
-using OldReplay = OblaLio.Api.V18.Scripting.IReplayRootBlockViewModel;
-using NewReplay = Melmedex.HistoryTracking.ViewModels.IOblaLioReplayRootBlockViewModel;
 using Melmedex.Tracking.Managers;
 
 namespace OblaLio.Replay.V1

@@ -127,9 +127,9 @@ namespace OblaLio.ViewModels.Script
         protected override void BlockOnExecuteStarted(object sender, IFeatureTrackExecutingContext e)
         {
             Executing = true;
-            // The previous block is looked up through parameter bindings; if it is missing or of
-            // another type, a null document state is passed.
-            var prev = this.GetPreviousBlockFlattened(useParameterBoundBy: true)  as Melmedex.HistoryTracking.ViewModels.IOblaLioFeatureTrackBlockViewModel;
+            // The previous block, suppressed ones skipped; if it is missing or of another type, a
+            // null document state is passed.
+            var prev = this.GetPreviousBlockFlattened(ignoreSuppressed: true)  as Melmedex.HistoryTracking.ViewModels.IOblaLioFeatureTrackBlockViewModel;
             e.SetState(ScriptState, prev?.DocumentState);
         }
 

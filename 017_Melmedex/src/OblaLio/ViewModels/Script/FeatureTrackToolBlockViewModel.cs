@@ -44,10 +44,9 @@ namespace OblaLio.ViewModels.Script
             return new ReplayToolData(this);
         }
 
-        public override void OnRunComplete(IFeatureTrackUndoStep tempStep, IFeatureTrackUndoStep undoStep, bool onCreate,
-            IScriptObjectTracker<IEvaluation> preTracker)
+        public override void OnRunComplete(IFeatureTrackUndoStep tempStep, IFeatureTrackUndoStep undoStep, bool onCreate)
         {
-            base.OnRunComplete(tempStep, undoStep, onCreate, preTracker);
+            base.OnRunComplete(tempStep, undoStep, onCreate);
 
             // Children are not run through the undo system themselves, so each is completed with
             // empty undo steps to keep its state in line with the parent.
