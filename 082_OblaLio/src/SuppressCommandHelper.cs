@@ -9,7 +9,7 @@ namespace OblaLio.Commands
     /// Finds what the suppress-for-analysis commands act on: the suppressable objects of a part and
     /// of its components, the object a selection stands for, and the curve that shows a beam.
     /// </summary>
-    public static class SuppressCommandHelper
+    public static partial class SuppressCommandHelper
     {
         /// <summary>
         /// Every object under the part (in its components too) that can be suppressed: the children

@@ -34,6 +34,65 @@ namespace OblaLio
         private double widthDropDownStart;
         private double heightDropDownStart;
 
+        /// <summary>
+        /// The active viewport (with the identify button), the orthographic and perspective choice, the width
+        /// and height of the view (each with its slider), and the fly-through and show-camera buttons.
+        /// </summary>
+        internal CameraGeneralOptionsPanelGroup(CameraOptionsDockItem dockItem)
+        {
+            this.dockItem = dockItem;
+            this.viewPorts = new List<string>();
+            int index = 0;
+
+            ItemContainer viewPortRow = this.CreateItemContainer(eOrientation.Horizontal);
+            this.activeViewPort = this.CreateComboInput(viewPortRow.SubItems, () => Resources.CameraOptionsActiveViewport, this.viewPorts, dockItem, index++);
+            this.identifyViewPort = this.CreateButton("IdentifyViewPort");
+            viewPortRow.SubItems.Add(this.identifyViewPort);
+            this.SubItems.Add(viewPortRow);
+
+            ItemContainer projectionRow = this.CreateItemContainer(eOrientation.Horizontal);
+            this.orthoCheckBox = this.CreateRadioButton("OrthographicCamera");
+            this.perspCheckBox = this.CreateRadioButton("ShadedPerspective");
+            this.orthoCheckBox.CheckedChanged += (sender, e) => this.orthoCheckBox_CheckedChanged(sender, e);
+            this.perspCheckBox.CheckedChanged += (sender, e) => this.perspCheckBox_CheckedChanged(sender, e);
+            projectionRow.SubItems.Add(this.orthoCheckBox);
+            projectionRow.SubItems.Add(this.perspCheckBox);
+            this.SubItems.Add(projectionRow);
+
+            ItemContainer widthRow = this.CreateItemContainer(eOrientation.Horizontal);
+            this.widthTextInput = this.CreateTextInput(widthRow.SubItems, OblaLio.UserInterface.OptionValueType.String, () => Resources.CameraOptionsCameraWidth, dockItem, index++);
+            this.widthTextInput.GotFocus += this.WidthTextInput_GotFocus;
+            this.widthTextInput.LostFocus += this.WidthTextInput_LostFocus;
+            this.widthTextInput.OnValueChanged += this.widthTextInput_ValueChanged;
+            this.widthDropDown = this.CreateSliderDropdownButton();
+            this.widthDropDown.MouseDown += this.widthDropDown_ValueBeforeChange;
+            this.widthDropDown.OnValueChanging += this.widthDropDown_ValueChanging;
+            this.widthDropDown.OnValueChanged += this.widthDropDown_ValueChanged;
+            widthRow.SubItems.Add(this.widthDropDown);
+            this.SubItems.Add(widthRow);
+
+            ItemContainer heightRow = this.CreateItemContainer(eOrientation.Horizontal);
+            this.heightTextInput = this.CreateTextInput(heightRow.SubItems, OblaLio.UserInterface.OptionValueType.String, () => Resources.CameraOptionsCameraHeight, dockItem, index++);
+            this.heightTextInput.GotFocus += this.HeightTextInput_GotFocus;
+            this.heightTextInput.LostFocus += this.HeightTextInput_LostFocus;
+            this.heightTextInput.OnValueChanged += this.heightTextInput_ValueChanged;
+            this.heightDropDown = this.CreateSliderDropdownButton();
+            this.heightDropDown.MouseDown += this.heightDropDown_ValueBeforeChange;
+            this.heightDropDown.OnValueChanging += this.heightDropDown_ValueChanging;
+            this.heightDropDown.OnValueChanged += this.heightDropDown_ValueChanged;
+            heightRow.SubItems.Add(this.heightDropDown);
+            this.SubItems.Add(heightRow);
+
+            ItemContainer cameraRow = this.CreateItemContainer(eOrientation.Horizontal);
+            this.flyThrough = DynamicControlHelper.CreateButton(dockItem.flyThroughCameraCommand, eButtonStyle.Default);
+            this.showCamera = DynamicControlHelper.CreateButton(dockItem.showCameraCommand, eButtonStyle.Default);
+            cameraRow.SubItems.Add(this.flyThrough);
+            cameraRow.SubItems.Add(this.showCamera);
+            this.SubItems.Add(cameraRow);
+
+            this.ValueChanged += this.CameraGeneralOptionsPanelGroup_ValueChanged;
+        }
+
         private void WidthTextInput_GotFocus(object sender, EventArgs e)
         {
             // Tells the scene context whether the width box has focus. This happens on focus

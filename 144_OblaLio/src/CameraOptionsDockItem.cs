@@ -19,6 +19,21 @@ namespace OblaLio
 
         double zoom;
 
+        /// <summary>
+        /// The panel holds the general camera group. The fly-through and show-camera commands are the
+        /// command container's, so the group's buttons and the ribbon share their state.
+        /// </summary>
+        public CameraOptionsDockItem()
+            : base("cameraOptionsDockItem")
+        {
+            flyThroughCameraCommand = CoreCommandContainer.Instance.flyThroughCameraCommand;
+            showCameraCommand = CoreCommandContainer.Instance.showCameraCommand;
+            panel = new DynamicToolOptionsPanel { Dock = System.Windows.Forms.DockStyle.Fill };
+            generalGroup = new CameraGeneralOptionsPanelGroup(this);
+            panel.AddGroupItems(generalGroup);
+            Control = panel;
+        }
+
         GraphicsScene selectedScene;
         internal GraphicsScene SelectedScene
         {

@@ -563,6 +563,21 @@ namespace OblaLio
 			UpdateAdvTreeColors(_ribbonPresentation.Style, advTree);
 		}
 
+		/// <summary>
+		/// The tree takes the colours of the ribbon's colour table: the form colours, on white for the light
+		/// and inverse styles, as the explorer bars of the panels do.
+		/// </summary>
+		private static void UpdateAdvTreeColors(RibbonStyle style, AdvTree tree)
+		{
+			var colorTable = ((DevComponents.DotNetBar.Rendering.Office2007Renderer)DevComponents.DotNetBar.Rendering.GlobalManager.Renderer).ColorTable;
+			bool light = style == RibbonStyle.SeparateLight || style == RibbonStyle.InverseSeparate || style == RibbonStyle.InverseTogether;
+			Color backColor = light ? Color.White : colorTable.Form.BackColor;
+			tree.BackgroundStyle.BackColor = backColor;
+			tree.BackgroundStyle.BackColor2 = backColor;
+			tree.BackgroundStyle.TextColor = colorTable.Form.TextColor;
+			tree.Invalidate();
+		}
+
 		private void advTree_JournalSelect(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			try

@@ -23,6 +23,35 @@ namespace OblaLio
 
 		private bool hasCreatedEqualDistance;
 
+		public SketchCurveMiniToolbar()
+		{
+		}
+
+		/// <summary>
+		/// A curve point's toolbar: one delete button for each constraint and dimension on the point, in rows
+		/// of numPerRow.
+		/// </summary>
+		public SketchCurveMiniToolbar(ICurvePoint point)
+		{
+			IDatum datum = point.GetParent<IDatum>();
+			if (datum == null)
+			{
+				return;
+			}
+			List<IDCMConstraintProxy> constraints = DCMConstraintHelper.GetSketchConstraintsAndDimensions(datum, point)
+				.Where(proxy => proxy != null)
+				.Select(proxy => proxy.DCMHelper)
+				.ToList();
+			if (constraints.Count == 0)
+			{
+				return;
+			}
+			subContainer = new DynamicItemContainer();
+			BuildConstraintButtons(constraints, subContainer);
+			WalkSubItemsAndDisableCollapseOnClick(subContainer);
+			ItemContainer.SubItems.Add(subContainer);
+		}
+
 		/// <summary>
 		/// Clones the named shared command under a per-button name ("{name}_{id}"), so each button
 		/// gets its own Execute handler and Components list; OverWrite replaces any earlier clone

@@ -793,7 +793,11 @@ namespace OblaLio
 		///<summary>
 		/// The V23 power selection's spelling of Shallow: the direct dependents.
 		/// </summary>
-		Children = Shallow
+		Children = Shallow,
+		///<summary>
+		/// The old power selection's spelling of the widest search scope: the active component.
+		/// </summary>
+		Superior = ActiveComponent
 	}
 
 	/// <summary>

@@ -13,7 +13,7 @@ namespace OblaLio.Commands
     /// pattern, together with its mating conditions. Earlier copies on the same patterns are
     /// deleted first.
     /// </summary>
-    public sealed class UpdateComponentsOnPatternCommand : WindowCommand
+    public sealed class UpdateComponentsOnPatternCommand : WindowCommand, ICommand
     {
         struct PatternMatingInfo
         {

@@ -24,6 +24,23 @@ namespace OblaLio.Commands.SheetMetal
         }
 
         /// <summary>
+        /// The hems in the selection (each once, none deleted); false when there is none.
+        /// </summary>
+        public static bool TryGetArguments(IEnumerable<IEvaluation> selection, out ICollection<ISheetMetalHem> hems)
+        {
+            hems = new List<ISheetMetalHem>();
+            if (selection == null)
+                return false;
+            foreach (IEvaluation eval in selection)
+            {
+                ISheetMetalHem item = eval as ISheetMetalHem;
+                if (item != null && !item.IsDeleted && !hems.Contains(item))
+                    hems.Add(item);
+            }
+            return hems.Count > 0;
+        }
+
+        /// <summary>
         /// A hem of the same type takes the parameters in place; for another type a new hem on the
         /// same faces (with the same bend allowance override) replaces it. Null parameters keep the
         /// hem's own. Returns the hem that holds the result; null when the hem is gone.
