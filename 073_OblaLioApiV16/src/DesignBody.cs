@@ -61,6 +61,22 @@ namespace OblaLio.Api.V16
         }
 
         /// <summary>
+        /// Makes a design body of the given name in the part from a modeler body (as V23's
+        /// DesignBody.Create).
+        /// </summary>
+        public static DesignBody Create(Part parent, string name, Modeler.Body modelerBody)
+        {
+            if (parent == null)
+                throw new System.ArgumentNullException("parent");
+            if (string.IsNullOrEmpty(name) || name.Trim() != name)
+                throw new System.ArgumentException("The name must be non-empty and have no leading or trailing spaces.", "name");
+            if (modelerBody == null)
+                throw new System.ArgumentNullException("modelerBody");
+            var body = (OblaLio.Modeler.ISolidBody)Modeler.Body.Unwrap("modelerBody", modelerBody);
+            return Wrap(NominalBody.CreateComplete(Part.Unwrap("parent", parent), body, name));
+        }
+
+        /// <summary>
         /// The wrapper of the body as a master DesignBody.
         /// </summary>
         internal static DesignBody Wrap(INominalBody subject)

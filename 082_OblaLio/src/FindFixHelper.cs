@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
@@ -414,6 +415,35 @@ namespace OblaLio.Commands
                 if (tolerant || nearTangent)
                 {
                     yield return edge;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The tolerant vertices of the body (coarser than the modeler's length accuracy), each
+        /// once, as the end point of one of its edges that stands at the vertex.
+        /// </summary>
+        public static IEnumerable<IEdgePoint> FindTolerantVertices(INominalBody nomBody, FindInterruptor interruptor)
+        {
+            var found = new HashSet<IVertex>();
+            foreach (INominalEdge edge in nomBody.Edges)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                IEdge modelerEdge = edge.ModelerEdge;
+                foreach (IVertex vertex in new[] { modelerEdge.Start, modelerEdge.End })
+                {
+                    if (vertex == null || !vertex.HasPrecision || vertex.Precision <= Accuracy.LengthAccuracy || !found.Add(vertex))
+                    {
+                        continue;
+                    }
+                    IEdgePoint point = ((IDesignEdge)edge).GetEndPoints().OrderBy(p => (p.Point - vertex.Position).Magnitude).FirstOrDefault();
+                    if (point != null)
+                    {
+                        yield return point;
+                    }
                 }
             }
         }

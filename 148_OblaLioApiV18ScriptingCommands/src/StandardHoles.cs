@@ -327,7 +327,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         {
             // A HashSet of parent bodies means a body with several selected faces is searched only
             // once. Find runs with default options.
-            var Holes = Find(new System.Collections.Generic.HashSet<IDesignBody>(faces.Select(e => e.Parent)), new FindStandardHoleOptions());
+            var Holes = Find(new System.Collections.Generic.HashSet<IDesignBody>(faces.Select(e => (IDesignBody)DocObjectGeneral.Wrap(e.Parent))), new FindStandardHoleOptions());
 
             // A HashSet means a hole reached through several of its selected faces is converted
             // only once.

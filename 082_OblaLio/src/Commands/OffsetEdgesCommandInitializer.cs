@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using OblaLio.Api.Scripting;
 using OblaLio.Commands.Script;
 using OblaLio.UserInterface;
 
@@ -12,6 +14,12 @@ namespace OblaLio.Commands
     public class OffsetEdgesCommandInitializer : EvalTrackerCommandInitializer
     {
         private readonly IInteractionWindow window;
+        private IScriptSelectionObject selection;
+
+        public bool DimensionDriven;
+        public double? Dimension;
+        public IScriptSelectionObject Reference;
+        public IEvaluation ReferenceEval;
 
         public OffsetEdgesCommandInitializer(IInteractionWindow window, double offset, ICollection<ISelectionPoint> edges, bool track = false, ICommandInfo info = null)
             : this(window, offset, true, edges, track, info)
@@ -41,6 +49,22 @@ namespace OblaLio.Commands
         /// The edges offset, as picked.
         /// </summary>
         public ICollection<ISelectionPoint> inputEdges { get; private set; }
+
+        /// <summary>
+        /// The edges, as the script selects them (made when first asked for).
+        /// </summary>
+        public IScriptSelectionObject Selection
+        {
+            get
+            {
+                if (selection == null)
+                {
+                    selection = Session.Current.ScriptingContext.ScriptRecordManager.GeneratorManger.GenerateSelection(inputEdges.ToList());
+                }
+
+                return selection;
+            }
+        }
 
         public override ICommand GetCommand()
         {

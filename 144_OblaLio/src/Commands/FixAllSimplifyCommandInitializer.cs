@@ -33,6 +33,18 @@ namespace OblaLio.Commands
         /// <summary>The groups of faces simplified together.</summary>
         public IList<IList<INominalFace>> FaceLists { get; private set; }
 
+        /// <summary>The sketch curves of every group.</summary>
+        public ICollection<ISketchCurve> Curves
+        {
+            get { return CurveLists.SelectMany(curves => curves).ToList(); }
+        }
+
+        /// <summary>The faces of every group.</summary>
+        public ICollection<INominalFace> Faces
+        {
+            get { return FaceLists.SelectMany(faces => faces).ToList(); }
+        }
+
         /// <summary>Whether the fixes report their progress text while they run.</summary>
         public bool ShowPopupProgressForm { get; private set; }
 

@@ -20,6 +20,11 @@ namespace OblaLio.Api.V16.Geometry
             return new BoxUV(subject);
         }
 
+        internal static OblaLio.Geometry.BoxUV Unwrap(string argName, BoxUV wrapper)
+        {
+            return wrapper.subject;
+        }
+
         /// <summary>The U range of the box.</summary>
         public Interval RangeU
         {

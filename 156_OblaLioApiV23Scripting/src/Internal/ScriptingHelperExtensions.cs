@@ -22,5 +22,13 @@ namespace OblaLio.Api.V23.Scripting.Internal
         {
             return ScriptingHelper.GenerateSelection(evals);
         }
+
+        /// <summary>
+        /// The script object that stands for the evaluation.
+        /// </summary>
+        public static global::OblaLio.IScriptSmartVariable ToObject(this global::OblaLio.IEvaluation eval)
+        {
+            return ScriptingHelper.ToObject(eval);
+        }
     }
 }

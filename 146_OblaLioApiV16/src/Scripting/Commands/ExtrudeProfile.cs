@@ -2,7 +2,6 @@ using OblaLio.Api.V16.Geometry;
 using OblaLio.Api.V16.Modeler;
 using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 using OblaLio.Api.V16.Scripting.Selection;
-using OblaLio.Api.V16.Selection;
 using OblaLio.Collections;
 
 namespace OblaLio.Api.V16.Scripting.Commands

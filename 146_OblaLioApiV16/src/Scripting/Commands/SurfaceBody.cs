@@ -41,10 +41,10 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
             surfaceBody = OblaLio.Api.V16.Modeler.Body.CreateSurfaceBody(surface, region);
             // A null name falls back to "Surface"; an empty string is passed through unchanged.
-            DesignBody designBody = OblaLio.Api.V16.Scripting.DesignBody.Create(parent, name == null? "Surface" : name , surfaceBody);
+            DesignBody designBody = OblaLio.Api.V16.DesignBody.Create(parent, name == null? "Surface" : name , surfaceBody);
             // The returned body is mapped into an occurrence of the current part, which need not
             // be the same part the body was created in.
-            OblaLio.Api.V16.Scripting.IDesignBody idesignBody = OblaLio.Api.V16.Scripting.DesignBodyGeneral.Wrap(Occurrence.GetEquivalentOccurrence<INominalBody>(CurrentPartHelper.GetCurrentPart(Window.Unwrap("Window", Window.ActiveWindow)), DesignBody.Unwrap("body", designBody)));
+            OblaLio.Api.V16.IDesignBody idesignBody = OblaLio.Api.V16.DesignBodyGeneral.Wrap(Occurrence.GetEquivalentOccurrence<INominalBody>(CurrentPartHelper.GetCurrentPart(Window.Unwrap("Window", Window.ActiveWindow)), DesignBody.Unwrap("body", designBody)));
             return new SurfaceBodyResult(true, idesignBody);
         }      
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Selection;
 using OblaLio.Collections;
@@ -13,6 +14,86 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     using ICoordinateSystem = OblaLio.ICoordinateSystem;
     public partial class MeasureScriptGenerator : ScriptGenerator<MeasureCommandInitializer>
     {
+        /// <summary>
+        /// The script that measures the value again: a length, an area or a volume as the measure
+        /// helper records it; the other kinds as the MeasureHelper call that gives them, on the
+        /// recorded selection (a distance also on the secondary selection), under the value's
+        /// name. A kind no MeasureHelper call gives records nothing.
+        /// </summary>
+        public override string GenerateScript(MeasureCommandInitializer initializer)
+        {
+            ICollection<IEvaluation> evals = initializer.Selection ?? new List<IEvaluation>();
+            if (!evals.Any())
+            {
+                return null;
+            }
+
+            if (initializer.IsVolume || initializer.DerivedType == DerivedValueType.MeasureVolume)
+            {
+                return Helpers.MeasureHelper.RecordVolumeMeasurement(Selection.Selection.Create(evals.Select(new Func<IEvaluation, IDocObject>(DocObjectGeneral.Wrap))));
+            }
+
+            string method;
+            switch (initializer.DerivedType)
+            {
+                case DerivedValueType.Length:
+                    return NullIfEmpty(Helpers.MeasureHelper.RecordLengthMeasurement(evals));
+                case DerivedValueType.Area:
+                    return NullIfEmpty(Helpers.MeasureHelper.RecordAreaMeasurement(evals));
+                case DerivedValueType.OBJECTOBJECTDISTANCE:
+                    method = "DistanceBetweenObjects";
+                    break;
+                case DerivedValueType.ANGLE:
+                    method = "AngleBetweenObjects";
+                    break;
+                case DerivedValueType.ANGLE_TO_SURFACENORMAL:
+                    method = "AngleToSurfaceNormal";
+                    break;
+                case DerivedValueType.FACEOFFSET:
+                    method = "FaceOffset";
+                    break;
+                case DerivedValueType.CURVECURVEOFFSET:
+                    method = "CurveOffset";
+                    break;
+                case DerivedValueType.MAXCURVATURE:
+                    method = "MaxCurvature";
+                    break;
+                case DerivedValueType.MINCURVATURE:
+                    method = "MinCurvature";
+                    break;
+                case DerivedValueType.MIN_LINE_DISTANCE_MIN:
+                    method = "MinLineDistance";
+                    break;
+                case DerivedValueType.MIN_LINE_DISTANCE_MAX:
+                    method = "MaxLineDistance";
+                    break;
+                case DerivedValueType.MeasureCenterOfMass:
+                    method = "GetCenterOfMass";
+                    break;
+                default:
+                    return null;
+            }
+
+            var script = new StringBuilder();
+            script.AppendLine("selection = " + ScriptingHelper.GenerateSelection(evals));
+            string arguments = "selection";
+            if (initializer.DerivedType == DerivedValueType.OBJECTOBJECTDISTANCE && initializer.SecondarySelection != null && initializer.SecondarySelection.Any())
+            {
+                script.AppendLine("secondarySelection = " + ScriptingHelper.GenerateSelection(initializer.SecondarySelection));
+                arguments = "selection, secondarySelection";
+            }
+
+            // A distance comes back as a gap; its length is the measured value.
+            string suffix = initializer.DerivedType == DerivedValueType.OBJECTOBJECTDISTANCE ? ".Distance" : string.Empty;
+            script.AppendLine(string.Format("{0} = MeasureHelper.{1}({2}){3}", initializer.ValueName, method, arguments, suffix));
+            return script.ToString();
+        }
+
+        static string NullIfEmpty(string script)
+        {
+            return string.IsNullOrEmpty(script) ? null : script;
+        }
+
         /// <summary>
         /// Compares a value measured interactively with the value the recorded script reproduces,
         /// using a fixed tolerance of 0.0001 for every supported type.

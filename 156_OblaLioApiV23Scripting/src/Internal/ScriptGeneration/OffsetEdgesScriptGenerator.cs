@@ -28,7 +28,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 string selectionCommandText;
                 // A "Selection" override replaces the generated selection text, so replayed
                 // scripts can substitute a variable.
-                if (!ParameterOverrides.TryGetValue("Selection", out selectionCommandText))
+                if (!initializer.ParameterOverrides.TryGetValue("Selection", out selectionCommandText))
                 {
                     selectionCommandText = initializer.Selection.GenerateSelection();
                 }
@@ -75,7 +75,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 string offsetCommandText;
                 // An "Offset" override applies only to the non-dimension path; the dimension call
                 // always uses the recorded dimension.
-                if (!ParameterOverrides.TryGetValue("Offset", out offsetCommandText))
+                if (!initializer.ParameterOverrides.TryGetValue("Offset", out offsetCommandText))
                 {
                     offsetCommandText = ScriptingHelper.GenerateCodeForLength(initializer.Offset);
                 }
