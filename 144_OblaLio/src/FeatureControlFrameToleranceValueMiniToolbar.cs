@@ -314,6 +314,68 @@ namespace OblaLio
             return true;
         }
 
+        /// <summary>
+        /// The toolbar of the tolerance value the handle stands for: the value boxes show the
+        /// stored values in the frame's display units, the second value only while there is one.
+        /// The framework buttons follow the handle: adding one from the frame's own value, removing
+        /// and repeating datum references (up to what the earlier frameworks allow) on a framework.
+        /// The ISO unequally disposed button replaces the ASME one outside ASME.
+        /// </summary>
+        public FeatureControlFrameToleranceValueMiniToolbar(IToleranceValueHandle toleranceValueHandle)
+        {
+            InitializeComponent();
+            currentFeatureControlFrameToleranceValueMiniToolbar = this;
+            this.Closed += new EventHandler(this.FeatureControlFrameToleranceValueMiniToolbar_Closed);
+
+            IFeatureControlFrameSymbol parent = toleranceValueHandle.Parent;
+            IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
+            IToleranceValue toleranceValue = toleranceValueHandle.ToleranceValue;
+            DimensionTextHelper.GetDimensionDisplayUnits((IDimension)null, (IEvaluation)parent, out IUnits displayUnits, out IUnits _);
+            bool isFramework = toleranceValueHandle is IFeatureRelatingToleranceZoneFrameworkHandle;
+            bool isAsme = featureControlFrame.Standard == GDTStandard.ASME;
+            int maxRepeatedDatumReferences = GetMaxRepeatedDatumReferences(toleranceValueHandle);
+
+            UICommand toleranceValueCommand = this.SetUICommand("ToleranceValue", OblaLio.Properties.Resources.ToleranceValueCommand, ToleranceValue_Execute, ToleranceValue_Update, this.toleranceValueTextBoxItem, true);
+            toleranceValueCommand.Text = OblaLio.Numeric.Length.Format(toleranceValue.Value, displayUnits, true);
+            this.toleranceValueTextBoxItem.Text = toleranceValueCommand.Text;
+            bool hasValue2 = toleranceValue.Value2.HasValue;
+            UICommand toleranceValue2Command = this.SetUICommand("ToleranceValue2", OblaLio.Properties.Resources.ToleranceValueCommand, ToleranceValue_Execute, ToleranceValue_Update, this.toleranceValue2TextBoxItem, hasValue2);
+            toleranceValue2Command.Text = hasValue2 ? OblaLio.Numeric.Length.Format(toleranceValue.Value2.Value, displayUnits, true) : string.Empty;
+            this.toleranceValue2TextBoxItem.Text = toleranceValue2Command.Text;
+            this.fromToDashItem.Visible = hasValue2;
+
+            this.SetUICommand("CylindricalToleranceZone", nonCylindricalToleranceZoneImage, OblaLio.Properties.Resources.CylindricalToleranceZoneCommand, CylindricalToleranceZone_Execute, CylindricalToleranceZone_Update, this.nonCylindricalToleranceZoneButtonItem, true);
+            this.SetUICommand("MaterialConditionModifier", rfsImage, OblaLio.Properties.Resources.MaterialConditionModifierCommand, MaterialConditionModifier_Execute, MaterialConditionModifier_Update, this.materialConditionModifierButtonItem, true);
+            this.SetUICommand("LeastMaterialCondition", lmcImage, OblaLio.Properties.Resources.LeastMaterialConditionCommand, LeastMaterialCondition_Execute, LeastMaterialCondition_Update, this.lmcButtonItem, true);
+            this.SetUICommand("MaximumMaterialCondition", mmcImage, OblaLio.Properties.Resources.MaximumMaterialConditionCommand, MaximumMaterialCondition_Execute, MaximumMaterialCondition_Update, this.mmcButtonItem, true);
+            this.SetUICommand("RegardlessOfFeatureSize", rfsImage, OblaLio.Properties.Resources.RegardlessOfFeatureSizeCommand, RegardlessOfFeatureSize_Execute, RegardlessOfFeatureSize_Update, this.rfsButtonItem, true);
+            this.SetUICommand("FreeState", this.freeStateButtonItem.Image, OblaLio.Properties.Resources.FreeStateCommand, FreeState_Execute, FreeState_Update, this.freeStateButtonItem, true);
+            this.SetUICommand("StatisticalTolerance", this.statisticalToleranceButtonItem.Image, OblaLio.Properties.Resources.StatisticalToleranceCommand, StatisticalTolerance_Execute, StatisticalTolerance_Update, this.statisticalToleranceButtonItem, true);
+            this.SetUICommand("MedianFeature", OblaLio.Properties.ImageResources.MedianFeature, OblaLio.Properties.Resources.MedianFeatureCommand, MedianFeature_Execute, MedianFeature_Update, this.medianFeatureButtonItem, true);
+            this.SetUICommand("TangentPlane", this.tangentPlaneButtonItem.Image, OblaLio.Properties.Resources.TangentPlaneCommand, TangentPlane_Execute, TangentPlane_Update, this.tangentPlaneButtonItem, true);
+            this.SetUICommand("UnequallyDisposedProfile", OblaLio.Properties.ImageResources.UnequallyDisposedProfile, OblaLio.Properties.Resources.UnequallyDisposedProfileCommand, UnequallyDisposedProfile_Execute, UnequallyDisposedProfile_Update, this.unequallyDisposedProfileButtonItem, isAsme);
+            this.SetUICommand("IsoUnequallyDisposedProfile", this.isoUnequallyDisposedProfileButtonItem.Image, OblaLio.Properties.Resources.UnequallyDisposedProfileCommand, UnequallyDisposedProfile_Execute, UnequallyDisposedProfile_Update, this.isoUnequallyDisposedProfileButtonItem, !isAsme);
+            unequallyDisposedProfileValueCommand = this.SetUICommand("UnequallyDisposedProfileValue", OblaLio.Properties.Resources.UnequallyDisposedProfileValueCommand, ToleranceValue_Execute, ToleranceValue_Update, this.unequallyDisposedProfileValueTextBoxItem, true);
+            unequallyDisposedProfileValueCommand.Enabled = false;
+            this.SetUICommand("ProjectedToleranceZone", this.projectedToleranceZoneButtonItem.Image, OblaLio.Properties.Resources.ProjectedToleranceZoneCommand, ProjectedToleranceZone_Execute, ProjectedToleranceZone_Update, this.projectedToleranceZoneButtonItem, true);
+            minimumProjectedToleranceZoneHeightCommand = this.SetUICommand("MinimumProjectedToleranceZoneHeight", OblaLio.Properties.Resources.ProjectedToleranceZoneCommand, ToleranceValue_Execute, ToleranceValue_Update, this.minimumProjectedToleranceZoneHeightTextBoxItem, true);
+            minimumProjectedToleranceZoneHeightCommand.Enabled = false;
+            this.SetUICommand("AllAroundProfile", OblaLio.Properties.ImageResources.AllAround1, OblaLio.Properties.Resources.AllAround, AllAroundProfile_Execute, AllAroundProfile_Update, this.allAroundButtonItem, true);
+            this.SetUICommand("AllOverProfile", OblaLio.Properties.ImageResources.AllOver1, OblaLio.Properties.Resources.AllOver, AllOverProfile_Execute, AllOverProfile_Update, this.allOverButtonItem, true);
+            this.SetUICommand("Between", this.betweenButtonItem.Image, OblaLio.Properties.Resources.Between, Between_Execute, Between_Update, this.betweenButtonItem, true);
+            this.SetUICommand("FromTo", this.fromToButtonItem.Image, OblaLio.Properties.Resources.FromTo, FromTo_Execute, FromTo_Update, this.fromToButtonItem, true);
+            this.SetUICommand("AddFeatureRelatingToleranceZoneFramework", OblaLio.Properties.ImageResources.AddFeatureRelatingToleranceZoneFramework, OblaLio.Properties.Resources.AddFeatureRelatingToleranceZoneFrameworkCommand, AddFeatureRelatingToleranceZoneFramework_Execute, AddFeatureRelatingToleranceZoneFramework_Update, this.addFeatureRelatingToleranceZoneFrameworkButtonItem, !isFramework);
+            this.SetUICommand("RemoveFeatureRelatingToleranceZoneFramework", this.removeFeatureRelatingToleranceZoneFrameworkButtonItem.Image, OblaLio.Properties.Resources.RemoveFeatureRelatingToleranceZoneFrameworkCommand, RemoveFeatureRelatingToleranceZoneFramework_Execute, RemoveFeatureRelatingToleranceZoneFramework_Update, this.removeFeatureRelatingToleranceZoneFrameworkButtonItem, isFramework);
+            this.SetUICommand("RepeatedDatumReferences1", this.repeatedDatumReferences1ButtonItem.Image, OblaLio.Properties.Resources.RepeatedDatumReferences1Command, RepeatedDatumReferences1_Execute, RepeatedDatumReferences1_Update, this.repeatedDatumReferences1ButtonItem, isFramework && maxRepeatedDatumReferences >= 1);
+            this.SetUICommand("RepeatedDatumReferences2", this.repeatedDatumReferences2ButtonItem.Image, OblaLio.Properties.Resources.RepeatedDatumReferences2Command, RepeatedDatumReferences2_Execute, RepeatedDatumReferences2_Update, this.repeatedDatumReferences2ButtonItem, isFramework && maxRepeatedDatumReferences >= 2);
+            this.SetUICommand("RepeatedDatumReferences3", this.repeatedDatumReferences3ButtonItem.Image, OblaLio.Properties.Resources.RepeatedDatumReferences3Command, RepeatedDatumReferences3_Execute, RepeatedDatumReferences3_Update, this.repeatedDatumReferences3ButtonItem, isFramework && maxRepeatedDatumReferences >= 3);
+            this.SetUICommand("AppliedOnUnitBasis", this.appliedOnUnitBasisButtonItem.Image, OblaLio.Properties.Resources.ApplyOnUnitBasisCommand, AppliedOnUnitBasis_Execute, AppliedOnUnitBasis_Update, this.appliedOnUnitBasisButtonItem, true);
+            appliedOnUnitBasisValueCommand = this.SetUICommand("AppliedOnUnitBasisValue", OblaLio.Properties.Resources.ApplyOnUnitBasis, ToleranceValue_Execute, ToleranceValue_Update, this.appliedOnUnitBasisValueTextBoxItem, true);
+            appliedOnUnitBasisValueCommand.Enabled = false;
+            this.SetUICommand("SquareUnitArea", this.squareUnitAreaButtonItem.Image, OblaLio.Properties.Resources.SetSquareUnitArea, SquareUnitArea_Execute, SquareUnitArea_Update, this.squareUnitAreaButtonItem, true);
+            specialSimultaneousRequirementsCommand = this.SetUICommand("SpecialSimultaneousRequirements", OblaLio.Properties.Resources.SimultaneousRequirementsCommand, SpecialSimultaneousRequirements_Execute, SpecialSimultaneousRequirements_Update, this.specialSimultaneousRequirementsCheckBoxItem, true);
+        }
+
         public override ItemPanel ItemPanel => this.itemPanel1;
 
         /// <summary>

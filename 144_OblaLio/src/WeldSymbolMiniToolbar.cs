@@ -258,6 +258,30 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The toolbar of the weld the handle stands for, with the AWS or ISO buttons as the
+        /// welding symbol's detail settings say. A weld with no symbol yet gets only the palette.
+        /// The weld is drawn on top when it is the other side and the other side is above, the
+        /// arrow side and the other side is not above, or the no-side-significance weld.
+        /// </summary>
+        public WeldSymbolMiniToolbar(IWeldHandle weldHandle)
+        {
+            InitializeComponent();
+
+            IReferenceLine referenceLine = weldHandle.ReferenceLine;
+            IWeld weld = weldHandle.Weld;
+            noWeldSymbol = weld.WeldSymbol == WeldSymbol.NoWeld;
+            bool top = weld == referenceLine.NoSideSignificance || (weld == referenceLine.OtherSide ? referenceLine.OtherSideAbove : !referenceLine.OtherSideAbove);
+
+            if (DetailSettingsHelper.GetSettings(weldHandle.Parent).WeldingSymbolStandard.Value == WeldingSymbolStandard.AWS)
+                InitAwsContainer(referenceLine, weld, top);
+            else
+                InitIsoContainer(referenceLine, weld, top);
+
+            currentWeldSymbolMiniToolbar = this;
+            this.Closed += new EventHandler(WeldSymbolMiniToolbar_Closed);
+        }
+
+        /// <summary>
         /// Returns the designer panel that holds both the AWS and ISO containers.
         /// </summary>
         public override ItemPanel ItemPanel

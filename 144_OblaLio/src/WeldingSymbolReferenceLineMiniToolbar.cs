@@ -55,6 +55,49 @@ namespace OblaLio
             new StaggeredCommand(Stagger.RightJoggle, staggerRight, Resources.StaggerRightCommand),
         };
 
+        /// <summary>
+        /// The toolbar of the reference line the handle stands for. An identification line gets
+        /// the one staggered toggle; any other line a dropdown of the AWS stagger choices, showing
+        /// the current one. The handlers find their target through the active window's selection.
+        /// </summary>
+        public WeldingSymbolReferenceLineMiniToolbar(IReferenceLineHandle referenceLineHandle)
+        {
+            InitializeComponent();
+
+            IReferenceLine referenceLine = referenceLineHandle.ReferenceLine;
+            if (referenceLine.IdentificationLine)
+            {
+                SetUICommand("Staggered", staggerIso, Resources.StaggeredCommand, Staggered_Execute, Staggered_Update, staggeredButtonItem, true);
+            }
+            else
+            {
+                foreach (StaggeredCommand staggeredCommand in awsStaggeredCommands)
+                {
+                    ButtonItem staggerItem = new ButtonItem("Stagger" + staggeredCommand.Symbol, staggeredCommand.Text);
+                    staggeredButtonItem.SubItems.Add(staggerItem);
+                    SetUICommand("Stagger" + staggeredCommand.Symbol, staggeredCommand.Image, staggeredCommand.Text, StaggerSymbol_Execute, StaggerSymbol_Update, staggerItem, true, staggeredCommand.Symbol);
+                    if (referenceLine.Staggered == staggeredCommand.Symbol)
+                        staggeredButtonItem.Image = staggeredCommand.Image;
+                }
+            }
+
+            SetUICommand("WeldAllAround", ImageResources.WeldAllAround, Resources.WeldAllAroundCommand, WeldAllAround_Execute, WeldAllAround_Update, allAroundButtonItem, true);
+            SetUICommand("FieldWeld", fieldButtonItem.Image, Resources.FieldWeldCommand, FieldWeld_Execute, FieldWeld_Update, fieldButtonItem, true);
+            SetUICommand("FieldWeldAutoPlacement", fieldAutoPlacementButtonItem.Image, Resources.FieldWeldSymbolAutoPlacement, FieldWeldAutoPlacement_Execute, FieldWeldAutoPlacement_Update, fieldAutoPlacementButtonItem, true);
+            SetUICommand("FieldWeldOnTop", fieldTopButtonItem.Image, Resources.FieldWeldSymbolOnTop, FieldWeldOnTop_Execute, FieldWeldOnTop_Update, fieldTopButtonItem, true);
+            SetUICommand("FieldWeldPointsRight", fieldPointsRightButtonItem.Image, Resources.FieldWeldSymbolPointsRight, FieldWeldPointsRight_Execute, FieldWeldPointsRight_Update, fieldPointsRightButtonItem, true);
+            SetUICommand("SwapArrowAndOtherSides", swapSidesButtonItem.Image, Resources.SwapArrowAndOtherSides, SwapArrowAndOtherSides_Execute, SwapArrowAndOtherSides_Update, swapSidesButtonItem, true);
+            SetUICommand("JointWithSpacer", ImageResources.WeldSpacer, Resources.JointWithSpacer, JointWithSpacer_Execute, JointWithSpacer_Update, spacerButtonItem, true);
+            SetUICommand("OtherSideAbove", ImageResources.OtherSideAbove, Resources.OtherSideAboveCommand, OtherSideAbove_Execute, OtherSideAbove_Update, otherSideAboveButtonItem, true);
+            SetUICommand("EnforceTail", enforceTailButtonItem.Image, Resources.EnforceTailCommand, EnforceTail_Execute, EnforceTail_Update, enforceTailButtonItem, true);
+            SetUICommand("TailReference", tailReferenceButtonItem.Image, Resources.TailReferenceCommand, TailReference_Execute, TailReference_Update, tailReferenceButtonItem, true);
+            SetUICommand("AddWeldingSymbolReferenceLine", ImageResources.AddReferenceLine, Resources.AddWeldingSymbolReferenceLine, AddWeldingSymbolReferenceLine_Execute, AddWeldingSymbolReferenceLine_Update, addReferenceLineButtonItem, true);
+            SetUICommand("RemoveWeldingSymbolReferenceLine", removeReferenceLineButtonItem.Image, Resources.RemoveWeldingSymbolReferenceLine, RemoveWeldingSymbolReferenceLine_Execute, RemoveWeldingSymbolReferenceLine_Update, removeReferenceLineButtonItem, true);
+            SetUICommand("MoveUpWeldingSymbolReferenceLine", moveUpReferenceLineButtonItem.Image, Resources.WeldingSymbolReferenceLineUp, MoveUpWeldingSymbolReferenceLine_Execute, MoveUpWeldingSymbolReferenceLine_Update, moveUpReferenceLineButtonItem, true);
+            SetUICommand("MoveDownWeldingSymbolReferenceLine", moveDownReferenceLineButtonItem.Image, Resources.WeldingSymbolReferenceLineDown, MoveDownWeldingSymbolReferenceLine_Execute, MoveDownWeldingSymbolReferenceLine_Update, moveDownReferenceLineButtonItem, true);
+            SetUICommand("AddWeldingSymbolLeader", ImageResources.AddWeldingSymbolLeader, Resources.AddWeldingSymbolLeaderCommand, AddWeldingSymbolLeader_Execute, AddWeldingSymbolLeader_Update, addLeaderButtonItem, true);
+        }
+
         public override ItemPanel ItemPanel { get { return itemPanel1; } }
 
         /// <summary>

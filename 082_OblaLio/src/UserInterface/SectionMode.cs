@@ -216,6 +216,9 @@ namespace OblaLio.UserInterface
         SectionView = Section,
         // The open command's mode for a new design made from an empty template ("auto open section
         // plane"): the section mode.
-        Style = Section
+        Style = Section,
+        // The reference image tool's spelling: the screen (3D) mode, the first mode that is not a 2D
+        // mode on a section plane.
+        Screen = ThreeD
   };
 }

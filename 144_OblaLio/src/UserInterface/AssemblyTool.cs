@@ -576,7 +576,7 @@ namespace OblaLio.UserInterface
 
             foreach (var alignee in alignees)
             {
-                var command = MateCommand.TryCreate(CollectionHelper.Create(alignee, alignTo), mateType, keepConditions, thinkSymmetry: true);
+                var command = MateCommand.TryCreate(CollectionHelper.Create(alignee, alignTo), mateType, keepConditions, enabled: true);
                 var component = MateCommand.GetComponent(alignee);
 
                 if (command != null && component != null)

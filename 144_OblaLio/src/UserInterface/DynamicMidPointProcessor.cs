@@ -43,6 +43,34 @@ namespace OblaLio.UserInterface
             return snapProvider;
         }
 
+        /// <summary>
+        /// The sketch curve under the cursor, unless it is one of the dragged ones, becomes a snap
+        /// target: the shift providers are the current providers, without the dynamic midpoints,
+        /// plus that curve. Returns the curve, or null (and leaves the providers) when there is none.
+        /// </summary>
+        protected ISketchCurve ShiftSnapCurve(INativeSpaceInteractionContext nativeContext, SketchDragContext dragContext, ICollection<ISketchCurve> snapIgnoreList, IList<ISnapProvider> snapProviders)
+        {
+            IEvaluation preselection = nativeContext.Preselection;
+            ISketchCurve sketchCurve = preselection == null ? null : preselection.GetParentOrSelf<ISketchCurve>();
+            if (!NominalHelper.IsAlive(sketchCurve) || snapIgnoreList.Contains(sketchCurve))
+                return null;
+            SelectionPoint preselectionPoint = nativeContext.PreselectionPoint;
+            Point3D point = preselectionPoint.ApproximatePoint ?? sketchCurve.TrimmedCurve.StartPoint;
+            ISnapProvider snapProvider = CreateCurveSnapProvider(nativeContext, sketchCurve, point);
+            if (snapProvider == null)
+                return null;
+            List<ISnapProvider> providers = new List<ISnapProvider>();
+            foreach (ISnapProvider provider in snapProviders)
+            {
+                if (!(provider is SnapDynamicMidPointProvider))
+                    providers.Add(provider);
+            }
+            providers.Add(snapProvider);
+            shiftSnapProviders.Clear();
+            shiftSnapProviders.AddRange(providers);
+            return sketchCurve;
+        }
+
         protected void SearchDynamicMidPointSnapProvider(INativeSpaceInteractionContext nativeContext, SketchDragContext dragContext, ISketchCurve sketchCurve, ICollection<ISketchCurve> snapIgnoreList, IList<ISnapProvider> snapProviders)
         {
             if (!NominalHelper.IsAlive(sketchCurve))

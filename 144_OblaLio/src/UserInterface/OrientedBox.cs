@@ -192,6 +192,26 @@ namespace OblaLio.UserInterface
             return new OrientedBox(box, frame);
         }
 
+        /// <summary>
+        /// The box of the given faces of the body, measured along the frame's axes (tight as in
+        /// GetSelectionBox); with no face of the body given, the box of the whole body.
+        /// </summary>
+        public static OrientedBox GetOrientedBox(INominalBody body, ICollection<INominalFace> faces, IFrame frame, bool tight)
+        {
+            List<IEvaluation> objects = new List<IEvaluation>();
+            if (faces != null)
+            {
+                foreach (INominalFace face in faces)
+                {
+                    if (face != null && face.Parent == body)
+                        objects.Add(face);
+                }
+            }
+            if (objects.Count == 0 && body != null)
+                objects.Add(body);
+            return GetSelectionBox(null, objects, frame, tight);
+        }
+
         static bool TryGetExtremeBox(IHasExtremePoints hasExtremePoints, IFrame frame, Matrix toFrame, out Box box)
         {
             box = Geometry.Box.Empty;

@@ -16,7 +16,6 @@ namespace OblaLio.UserInterface
     using OblaLio.Properties;
     using OblaLio.UICommands;
     using static OblaLio.Collections.CollectionHelper;
-    using RalvoLio.FeatureTrackViewModels;
     using OblaLio.Modeler;
 
     internal partial class PullTool : MoveableTool, IHasExpandedHudViewModelInfo, IHasHudViewModelInfo, IHasSmtToolPersonality, ICustomBackgroundRender, IHasToolOptions, IHasToolProxy, ITool, IContextMenu, ICustomCursor, IUndoableState<PullTool.HandlerUndoState>, ICustomSelectionType, IHasRulerDimension, IHasToolHints, ICustomSelectionBucket, ISupportToolComplete, ITreeHandler, ICustomSortSelectionPostFilter, ISelectionPostFilter, ICustomRenderAfterSelection, IHasMinimalInfo

@@ -200,7 +200,7 @@ namespace OblaLio.UserInterface
 
             // Section modes below Screen place the image on the active section plane; other modes
             // go through preselection, a single selected datum, or the drawing sheet.
-            if (Window.SectionMode < DefineSectionMode.Screen)
+            if (Window.SectionMode < SectionMode.Screen)
             {
                 //create on a section plane
                 ISectionPlane sectionSite = Window.GetSectionSite();

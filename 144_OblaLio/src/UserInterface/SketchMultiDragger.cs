@@ -145,6 +145,47 @@ namespace OblaLio.UserInterface {
     #region Construction
 
     /// <summary>
+    /// The start ray is kept in context space, as Drag converts each later ray. The drag context
+    /// holds every curve of the sketches the dragged curves and points lie in, on the guide plane.
+    /// Snapping ignores what moves; the original shapes of the moving curves stay snap targets.
+    /// </summary>
+    private SketchMultiDragger(IInteractionWindow window, ICollection<ISketchCurve> sketchCurves, ICollection<ICurvePoint> curvePoints, IEvaluation preselected, ILine startRay, bool rescaleMode, IPlane guidePlane) {
+      this.window = window;
+      this.sketchCurves = sketchCurves;
+      this.curvePoints = curvePoints;
+      this.preselected = preselected;
+      this.rescaleMode = rescaleMode;
+      this.guidePlane = guidePlane;
+      nativeContext = GetNativeContext(sketchCurves, curvePoints, window);
+      this.startRay = startRay.CreateTransformedCopy(nativeContext.TransformToContext);
+      transform = Matrix.Identity;
+      initialTranslation = Vector.Zero;
+      UsesSnapManager = true;
+      shiftDimensionsOk = sketchCurves.Count + curvePoints.Count == 1;
+
+      snapIgnoreList = new List<ISketchCurve>(sketchCurves);
+      foreach (ICurvePoint curvePoint in curvePoints) {
+        if (curvePoint.Parent != null && !snapIgnoreList.Contains(curvePoint.Parent))
+          snapIgnoreList.Add(curvePoint.Parent);
+      }
+
+      dragContext = new SketchDragContext(GetAllCurves(snapIgnoreList, rescaleMode), guidePlane);
+      Set<ICurveRelationship> relationships = new Set<ICurveRelationship>();
+      relationships.AddRange(dragContext.GetRelationships(snapIgnoreList, null));
+      relationshipsToDisplay = relationships;
+
+      ICurvePoint preselectedPoint = preselected as ICurvePoint;
+      snapPoints = preselectedPoint != null ? GetSnapPoints(preselectedPoint) : null;
+
+      snapProviders = new LazyList<ISnapProvider>();
+      foreach (ISketchCurve curve in snapIgnoreList) {
+        OblaLio.Geometry.ICurve geometry = curve.TrimmedCurve.Curve;
+        if (!(geometry is ISpline) && !(geometry is IPolygon) && !(geometry is IPointCurve))
+          snapProviders.Add(new SnapOriginalCurveShape(nativeContext, curve.TrimmedCurve, false) { SnapObject = curve });
+      }
+    }
+
+    /// <summary>
     /// Curves take precedence over points when choosing the context; returns null when both
     /// collections are empty or nothing resolves.
     /// </summary>

@@ -20,6 +20,41 @@ namespace OblaLio.UserInterface
 		private LazyList<ISnapProvider> sourceProviders;
 		private readonly List<ISketchCurve> snapIgnoreList;
 
+		/// <summary>
+		/// The start ray is taken where the preselected point lies, when there is one. The drag
+		/// context holds the curves of the sketches the points lie in; snapping ignores the curves
+		/// that move, and their original shapes are the source snap targets.
+		/// </summary>
+		private ThreeDCurvePointDragger(IInteractionWindow window, ICollection<ICurvePoint> curvePoints, ICurvePoint preselectedDraggedCurvePoint, ILine startRay)
+		{
+			this.window = window;
+			this.curvePoints = curvePoints;
+			nativeContext = NativeContextHelper.GetContext<INativeSpaceInteractionContext, ICurvePoint>(window.RootContext, curvePoints);
+			this.startRay = preselectedDraggedCurvePoint != null ? SketchMultiDragger.GetRealStartLocationForPreselectedCurvePoint(window, preselectedDraggedCurvePoint, startRay) : startRay;
+
+			snapIgnoreList = new List<ISketchCurve>();
+			Set<ISketchCurveContainer> containers = new Set<ISketchCurveContainer>();
+			foreach (ICurvePoint curvePoint in curvePoints)
+			{
+				ISketchCurve curve = curvePoint.Parent;
+				if (curve == null || snapIgnoreList.Contains(curve))
+					continue;
+				snapIgnoreList.Add(curve);
+				if (curve.Parent != null)
+					containers.Add(curve.Parent);
+			}
+			IList<ISketchCurve>[] curveLists = containers.Select(container => container.SketchCurves).ToArray();
+			dragContext = new SketchDragContext(CompoundList<ISketchCurve>.Create(curveLists), nativeContext.SketchingPlane);
+
+			sourceProviders = new LazyList<ISnapProvider>();
+			foreach (ICurvePoint curvePoint in curvePoints)
+			{
+				ISnapProvider snapProvider = CreateCurveSnapProvider(nativeContext, curvePoint.Parent, curvePoint.Point);
+				if (snapProvider != null)
+					sourceProviders.Add(snapProvider);
+			}
+		}
+
 		public void ShiftSnap()
 		{
 			// The curve found by the shift snap is passed on so the dynamic midpoint search can
