@@ -19,7 +19,7 @@ using OblaLio.Numeric;
 #endregion
 namespace OblaLio.UserInterface
 {
-    internal class VrmlWriter : IVrmlWriter
+    internal partial class VrmlWriter : IVrmlWriter
     {
         readonly GraphicsScene scene;
         readonly IAbstractView abstractView;

@@ -8,6 +8,8 @@ namespace OblaLio
         Resolvable,
         All,
         ComponentsOnly = Resolvable,
-        None = All
+        None = All,
+        // The dependencies a component has on what it is mated to: the resolvable ones.
+        UpstreamDependencies = Resolvable
     }
 }

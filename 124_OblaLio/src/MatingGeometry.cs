@@ -9,7 +9,7 @@ namespace OblaLio
     /// resolves falls back on it, and replacing a component looks for matching geometry by it.
     /// </summary>
     [Serializable]
-    public sealed class MatingGeometry
+    public sealed partial class MatingGeometry
     {
         private readonly IGeometry geometry;
         private readonly Type referenceType;

@@ -213,9 +213,9 @@ namespace OblaLio.Commands
                                                     // wire body has no other place for an edge-level
                                                     // name.
                                                     firstEdge.ModelerEdge.SetAttribute(AttributeType.Name, name);
-                                                    if (SaveDesignCommand.CanExportIdentifiers(fileType))
+                                                    if (Core.Design.ExportHelper.CanExportIdentifiers(fileType))
                                                     {
-                                                        string id = SaveDesignCommand.GetCustomAttribute(sketchCurve, ReservedAttributeName.Id);
+                                                        string id = Core.Design.ExportHelper.GetCustomAttribute(sketchCurve, ReservedAttributeName.Id);
                                                         if (id != null)
                                                             firstEdge.ModelerEdge.SetAttribute(AttributeType.Id, id);
                                                     }

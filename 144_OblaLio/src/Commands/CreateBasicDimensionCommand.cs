@@ -74,7 +74,7 @@ namespace OblaLio.Commands
 
                 IDesignContext context = window.GetActiveContext<IDesignContext>();
                 // An active design context takes precedence over the design's root part.
-                ITransformEval part = context != null ? context.CurrentPart : design.RootPart;
+                IPart part = context != null ? context.CurrentPart : design.RootPart;
                 if (part is null)
                 {
                     return;
@@ -486,7 +486,7 @@ namespace OblaLio.Commands
                 }
                 else if (feature.TryGetPattern(out pattern) && PatternBaseHelper.GetGenerator<CircularPatternGenerator>(pattern) != null)
                 {
-                    ILine axis = pattern.GetPatternAxis();
+                    ILine axis = DatumAxisHelper.GetPatternAxis(pattern);
                     if (axis == null)
                     {
                         return;
@@ -519,7 +519,7 @@ namespace OblaLio.Commands
                     // a datum axis created on the pattern.
                     if (normal.IsPerpendicularTo(dir))
                     {
-                        IDatumAxis createdAxis = pattern.CreateAxis();
+                        IDatumAxis createdAxis = DatumAxisHelper.CreateAxis(pattern);
                         if (NominalHelper.IsAlive(createdAxis))
                         {
                             first = createdAxis;
@@ -674,7 +674,7 @@ namespace OblaLio.Commands
                     }
 
                     if (!DimensionCreationHelper.TryCreateDiameterOrRadialDimension(pickResultCollection, framedEvaluation, drawingView, drawingViewPlane, annotationPosition,
-                                    (dimensionRepresentation.IsBasic == Occurrence.GetMaster<IDimensionRepresentation>(dimensionRepresentation).Definition.IsBasic), isBasic: true, out dimension))
+                                    (dimensionRepresentation.IsBasic == Occurrence.GetMaster<IDimensionRepresentation>(dimensionRepresentation).Definition.IsBasic), forcePaperSpace: true, out dimension))
                     {
                         return;
                     }
@@ -766,7 +766,7 @@ namespace OblaLio.Commands
 
                     if (!BoltCircleHelper.TryCreateAngularDimensionFromBoltCircle
                                         (drawingView, pattern, dimensionedFaceIndex, dimensionedFaceNewIndex, window.Object, drawingViewPlane,
-                                         annotationPosition, makeVisible: true, out dimension))
+                                         annotationPosition, forcePaperSpace: true, out dimension))
                     {
                         return;
                     }
@@ -782,7 +782,7 @@ namespace OblaLio.Commands
 
                     if (!DimensionUIHelper.TryCreateAngularBasicDimensionFromDatumTargetSetFeature(
                                         drawingView, datumTarget, targetB, window.Object, drawingViewPlane, annotationPosition,
-                                        makeVisible: true, out dimension))
+                                        forcePaperSpace: true, out dimension))
                     {
                         return;
                     }

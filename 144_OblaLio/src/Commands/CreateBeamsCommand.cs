@@ -148,6 +148,15 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// Finishes a beam made outside the command (as an import makes them) with the section
+        /// of the profile part: it takes the beam name and its body is made.
+        /// </summary>
+        public static void CompleteBeamCreation(IBeam beam, IPart profilePart)
+        {
+            Beam.CompleteBeamCreationHelper(profilePart, new[] { beam }, Properties.NameResources.Beam, true);
+        }
+
+        /// <summary>
         /// Creates a beam along each path in the context's master part, its section from the
         /// profile part. The sketch curves made for the beams (none for paths along existing
         /// segments) are added to curves. Returns the beams created.

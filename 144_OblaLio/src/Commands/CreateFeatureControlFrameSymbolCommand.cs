@@ -276,7 +276,7 @@ namespace OblaLio.Commands
                     (attachmentTechnique == AttachmentTechnique.DirectedLeader);
                 // The frame starts from a placeholder tolerance of .0001 in the GD&T standard
                 // taken from the parent's detail settings.
-                IToleranceValue toleranceValue = new ToleranceValue(((IUserDetailSettings)DetailSettingsHelper.GetSettings(parent)).GDTStandard.Value, .0001, suppressDiameterSymbol: suppressTolerance);
+                IToleranceValue toleranceValue = new ToleranceValue(((IUserDetailSettings)DetailSettingsHelper.GetSettings(parent)).GDTStandard.Value, .0001, nonCylindricalToleranceZone: suppressTolerance);
 
                 IDatumReference primaryDatums = null;
                 IDatumReference secondaryDatums = null;

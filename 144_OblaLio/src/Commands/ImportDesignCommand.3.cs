@@ -19,6 +19,18 @@ namespace OblaLio.Commands
     /// </summary>
     public partial class ImportDesignCommand : Disposable, ICommand
     {
+        /// <summary>
+        /// Makes the nominal body of an imported modeler body in the part, with its faces and
+        /// edges. On a re-import (persistence data held) the body, its faces and its edges take
+        /// the object ids they had after the earlier import, where the translator names them.
+        /// </summary>
+        private INominalBody CreateDefinitionsForBodyAndChildren(IPart part, ISolidBody body)
+        {
+            if (melmedexIdToObjectId != null)
+                return NominalBody.Create(part, body, melmedexIdToObjectId.GetBodyObjectId, melmedexIdToObjectId.GetFaceObjectId, melmedexIdToObjectId.GetEdgeObjectId);
+            return NominalBody.Create(part, body);
+        }
+
         public void CreateNominalBodies(IPart part, string visibleName, bool strictImport, int matchId, IList<DataArray> data, int i, SuffixAndType entry,
                                         bool useRootPresForColors, IPresentation rootPres, string layerName, IList<RhinoLayer> rhinoLayers,
                                         IDictionary<RhinoMaterial, IList<IMaterial>> rhinoMatToExistMat, IDictionary<ISolidBody, INominalBody> solidToNominal,
@@ -197,7 +209,7 @@ namespace OblaLio.Commands
 
             if (matchId == -1 && parallelImport)
             {
-                GraphicsSceneContext.CheckCreateLightWeightRenderList(part.Context);
+                ImportLightWeightHelper.BuildLightweightGraphics(part);
             }
 
             // Rhino bodies take both layers and materials from the Rhino tables. All other types

@@ -466,6 +466,100 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The mates of other components on this component's geometry: each side that no longer
+        /// resolves in the new source is given the geometry of the new source that lies where the
+        /// mate's recorded geometry lay (the first such), and the mate is made again on it. A mate
+        /// with no recorded geometry on that side is left alone; one with no such geometry in the
+        /// new source is deleted, as the upstream mates without a match are.
+        /// </summary>
+        private static void AdjustDownstreamMates(IPart part, IComponent component)
+        {
+            foreach (IMatingCondition mate in new List<IMatingCondition>(part.MatingConditions))
+            {
+                if (!mate.IsEnabled)
+                {
+                    continue;
+                }
+                IMatingConditionDef def = mate.Definition;
+                bool onA = IsOnComponent(def.GeometricA, component);
+                bool onB = IsOnComponent(def.GeometricB, component);
+                // Only a mate between this component and something else is downstream of it.
+                if (onA == onB)
+                {
+                    continue;
+                }
+                if ((onA ? mate.GeometricA : mate.GeometricB) != null)
+                {
+                    continue;
+                }
+                MatingGeometry recorded = onA ? def.LastEvaluatedGeometryA : def.LastEvaluatedGeometryB;
+                if (recorded == null || recorded.IsEmpty)
+                {
+                    continue;
+                }
+
+                IGeometric replacement = null;
+                foreach (IGeometric candidate in WalkGeometrics(component.SourceOccurrence, recorded))
+                {
+                    if (GeometryMatches(mate, candidate, recorded))
+                    {
+                        replacement = candidate;
+                        break;
+                    }
+                }
+                if (replacement != null)
+                {
+                    CopyMatingCondition(mate, onA ? replacement : mate.GeometricA, onA ? mate.GeometricB : replacement, false);
+                }
+                mate.Delete();
+            }
+            component.Update();
+        }
+
+        private static bool IsOnComponent(IMoniker<IGeometric> moniker, IComponent component)
+        {
+            var occurrenceMoniker = moniker as IOccurrenceMoniker<IGeometric>;
+            return occurrenceMoniker != null && occurrenceMoniker.InstanceMoniker.ResolvesTo(component);
+        }
+
+        /// <summary>
+        /// True when each geometry, where it lies now, is the mate's recorded geometry: the same
+        /// shape in the same place, and in the same sense where the mate's sense matters.
+        /// </summary>
+        private static bool GeometriesMatch(IList<IMatingCondition> mates, IList<IGeometric> geometries, IList<MatingGeometry> recorded)
+        {
+            for (int i = 0; i < mates.Count; i++)
+            {
+                if (!GeometryMatches(mates[i], geometries[i], recorded[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private static bool GeometryMatches(IMatingCondition mate, IGeometric geometric, MatingGeometry recorded)
+        {
+            IGeometry geometry;
+            if (geometric == null || !geometric.TryGetGeometry(out geometry) || geometry == null)
+            {
+                return false;
+            }
+            switch (geometry.CompareTo(recorded.Geometry))
+            {
+                case GeometryComparison.Equal:
+                case GeometryComparison.Same:
+                case GeometryComparison.Identical:
+                    return true;
+                case GeometryComparison.EqualOpposite:
+                case GeometryComparison.SameOpposite:
+                    return !MatingSenseMatters(mate, recorded.ReferenceType);
+                default:
+                    return false;
+            }
+        }
+
+        /// <summary>
         /// This lists the faces, edges or datums of the new part that could stand in for the
         /// recorded mate geometry. Sheet bodies are skipped. An unsupported reference type yields
         /// nothing, and an empty option for any mate makes the whole combination product empty.

@@ -151,8 +151,8 @@ namespace OblaLio.Commands
                       // The draft case writes its script by hand from primary and secondary
                       // selection and returns at once, so the measured value is never compared
                       // with the tool value.
-                      measureScript = "selection = " + Session.Current.ScriptingContext.ScriptRecordManager.GeneratorManger.GenerateSelection(determinants.ToList(), null, false).Selection;
-                      measureScript += "\r\nsecondarySelection = " + Session.Current.ScriptingContext.ScriptRecordManager.GeneratorManger.GenerateSelection(determinants1.ToList(), null, false).Selection;
+                      measureScript = "selection = " + Session.Current.ScriptingContext.ScriptRecordManager.GeneratorManger.GenerateSelection(determinants.ToList(), null, false).GenerateSelection(false);
+                      measureScript += "\r\nsecondarySelection = " + Session.Current.ScriptingContext.ScriptRecordManager.GeneratorManger.GenerateSelection(determinants1.ToList(), null, false).GenerateSelection(false);
                       measureScript += "\r\nangle = DraftFaces.GetDraftAngle(selection, secondarySelection, ";
                       switch (draftHandle.DraftSide)
                       {
@@ -251,7 +251,7 @@ namespace OblaLio.Commands
           {
             measureInit.Name = "test";
             Session.Current.ScriptingContext.ScriptRecordManager.GeneratePreScript(measureInit);
-            Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(measureInit, includeId: false);
+            Session.Current.ScriptingContext.ScriptRecordManager.GenerateScript(measureInit);
             measureScript = measureInit.Script;
             // Success needs the generated script to run and give back the tool's current value
             // within unit tolerance, so a script that measures something else is rejected.
@@ -275,7 +275,7 @@ namespace OblaLio.Commands
 
       // Restores the stored selection first, since the measure script is built from the current
       // selection.
-      NamedGroupHelper.SelectStoredEntities(this.Window, this.Window.RootContext.ActiveContext, this.toolProxy.Parent, false);
+      NamedGroupHelper.SelectStoredEntities(this.Window, this.Window.RootContext.ActiveContext, (INamedSelection)this.toolProxy.Parent, false);
 
       ITrackTransformHandle trackHandle = Window.ActiveTool.FocusedHandle as ITrackTransformHandle;
       if (trackHandle == null)

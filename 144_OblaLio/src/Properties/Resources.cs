@@ -1072,6 +1072,12 @@ namespace OblaLio.Properties {
             }
         }
         
+        internal static string NewDesignName {
+            get {
+                return ResourceManager.GetString("NewDesignName", resourceCulture);
+            }
+        }
+        
         internal static string NewDocumentFileAppend {
             get {
                 return ResourceManager.GetString("NewDocumentFileAppend", resourceCulture);

@@ -15,7 +15,7 @@ namespace OblaLio.UserInterface
     /// The program's session: the core session (commands, undo, documents) together with the main program's
     /// scripting context and status queue. There is one: the first use of <see cref="Current"/> makes it.
     /// </summary>
-    public class Session : OblaLio.SessionCore.SessionCore, ISession
+    public partial class Session : OblaLio.SessionCore.SessionCore, ISession
     {
         private static readonly object currentLock = new object();
 

@@ -25,14 +25,21 @@ namespace OblaLio.Commands.CAE.Beams
         /// </summary>
         public static CrossSectionItem CreateItem(eCrossSectionItemType itemType, string name, string code1, string code2, string sectionName)
         {
-            return new CrossSectionItem
-            {
-                itemType = itemType,
-                name = name,
-                code1 = code1,
-                code2 = code2,
-                sectionName = sectionName
-            };
+            // A user-defined section (outline given by its nodes) and a user-integrated one
+            // (given by its properties only) are items of their own kind.
+            CrossSectionItem item;
+            if (itemType == eCrossSectionItemType.UserDefined)
+                item = new CrossSectionUserDefined();
+            else if (itemType == eCrossSectionItemType.UserIntegrated)
+                item = new CrossSectionUserIntegrated();
+            else
+                item = new CrossSectionItem();
+            item.itemType = itemType;
+            item.name = name;
+            item.code1 = code1;
+            item.code2 = code2;
+            item.sectionName = sectionName;
+            return item;
         }
 
         /// <summary>
@@ -111,7 +118,7 @@ namespace OblaLio.Commands.CAE.Beams
         /// the base, walls (T2 right, T4 left) as high as the lower of W2 and W3, the top (T3) as
         /// wide inside as the two flanges together.
         /// </summary>
-        private IList<ICollection<ITrimmedCurve>> GetLoops()
+        protected virtual IList<ICollection<ITrimmedCurve>> GetLoops()
         {
             switch (itemType)
             {
