@@ -67,6 +67,7 @@ namespace OblaLio.Commands
         readonly MidSurfaceOffsetType offsetType;
         readonly List<INominalBody> createdBodies = new List<INominalBody>();
         readonly List<INominalBody> affectedBodies = new List<INominalBody>();
+        readonly List<IEvaluation> problemAreas = new List<IEvaluation>();
 
         public CreateMidsurfaceCommand(IInteractionWindow window, ICollection<MidsurfaceBodyItem> bodyItems, bool allowNonManifold, bool extendSurfaces, bool trimSurfaces,
             bool createContainerPart, CreationLocation location, bool group, IEvaluation selectedBody, double maxThickness, bool useRange, double minRange, double maxRange,
@@ -112,6 +113,14 @@ namespace OblaLio.Commands
             get { return this.createdBodies; }
         }
 
+        /// <summary>
+        /// The faces of the face pairs whose midsurface could not be made.
+        /// </summary>
+        public ICollection<IEvaluation> ProblemAreas
+        {
+            get { return this.problemAreas; }
+        }
+
         public string Name
         {
             get { return "Midsurface"; }
@@ -152,6 +161,8 @@ namespace OblaLio.Commands
                     }
                     if (!sheet.OffsetFaces(faceOffsets, this.allowNonManifold, false, null, null))
                     {
+                        this.problemAreas.Add(faceItem.FirstFace);
+                        this.problemAreas.Add(faceItem.SecondFace);
                         continue;
                     }
                     INominalMidsurfaceBody midsurface = NominalMidsurfaceBody.Create(part, sheet);

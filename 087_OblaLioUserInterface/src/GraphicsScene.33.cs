@@ -17,7 +17,7 @@ namespace OblaLio.UserInterface
     /// <summary>Abstract base class for graphic scenes.</summary>
     public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProvider, IGraphics, IHasCursorRay, ICustomSelection, WpfInterop, INotifyDisposed, IDisposable
     {
-        public void DrawMoveGizmo(MinimalMoveGizmoMode mode, bool highlighted, bool selected, HandleHitTest hitTest, Point3D center, Direction dir, Direction perp, double scale = 1.0, bool isSpecialResults = false)
+        public void DrawMoveGizmo(MinimalMoveGizmoMode mode, bool highlighted, bool selected, HandleHitTest hitTest, Point3D center, Direction dir, Direction perp, double scale = 1.0, bool isSpecialResults = false, bool forceDisableDepth = false)
         {
             Project(ref center);
             Point3D tmpCameraPosition = cameraPosition;
@@ -251,7 +251,8 @@ namespace OblaLio.UserInterface
 
             col = (isSpecialResults) ? Color.FromArgb(transparency, Color.DarkOrange) : Color.FromArgb(transparency, Color.Cyan);
             col3 = Color.FromArgb(outlineTransparency, Color.Black);
-            Gx.Device.SetDepthState(Device.DepthState2);
+            // With forceDisableDepth the second pass keeps the first pass's depth state.
+            Gx.Device.SetDepthState(forceDisableDepth ? Device.DepthState0 : Device.DepthState2);
 
             if (selected == true)
             {

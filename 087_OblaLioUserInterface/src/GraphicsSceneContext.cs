@@ -892,6 +892,15 @@ namespace OblaLio.UserInterface
     /// </summary>
     internal static bool amiMeshingAutoUpdate = false;
 
+    /// <summary>
+    /// The meshing module's auto-update switch: while on, the displays update their meshing state
+    /// as the model changes; while off, a changed mesh stays pending.
+    /// </summary>
+    public static void SetMelmedexMeshingAutoUpdate(bool autoUpdate)
+    {
+        amiMeshingAutoUpdate = autoUpdate;
+    }
+
     #region - Measure Command Support
 
     // This should be moved to a seprate class if the rest of this gets any larger

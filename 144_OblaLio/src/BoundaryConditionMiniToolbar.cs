@@ -24,6 +24,28 @@ namespace OblaLio
 			{
 				this.nomBc = nomBc;
 			}
+
+			/// <summary>
+			/// The button's drop-down: one button for each command the current solution allows,
+			/// the create commands for the create controls, the edit (change type) commands of the
+			/// condition for the edit controls, in the mini toolbar's order.
+			/// </summary>
+			protected void PopulateSubItems(ButtonItem buttonItem)
+			{
+				SpecialResultsModule instance = MainForm.Instance.SpecialResults;
+				ISpecialResultsSolution solution = instance.SolutionManager.CurrentSolution;
+				if (solution == null)
+				{
+					return;
+				}
+				IEnumerable<UICommand> commands = nomBc == null
+					? instance.MiniToolbar.GetAllowableCreateCommands(solution.SolutionType)
+					: instance.MiniToolbar.GetAllowableEditCommands(solution.SolutionType, nomBc);
+				foreach (UICommand command in commands)
+				{
+					buttonItem.SubItems.Add(DynamicControlHelper.CreateButton(command, eButtonStyle.ImageAndText, false));
+				}
+			}
 		}
 
 		public class CreateBcMiniToolBarControls : GenerateMiniToolBarControlBase
@@ -94,6 +116,35 @@ namespace OblaLio
 
 			private BcValueComboBoxDriver bcValueComboBoxDriver;
 
+			/// <summary>
+			/// The condition's type button (the edit command of its type, its drop-down the types it
+			/// may change to) and the value box, which a driver of its own (named after the
+			/// condition) fills with the recent values and applies.
+			/// </summary>
+			private EditBcMiniToolBarControls(INominalBoundaryCondition nomBc)
+				: base(nomBc)
+			{
+				SpecialResultsModule instance = MainForm.Instance.SpecialResults;
+				nomBcId = System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(nomBc).ToString();
+				inputUiCommandName = "MiniToolBarEditBcValue" + nomBcId;
+
+				UICommand typeCommand = instance.MiniToolbar.GetEditCommand(nomBc.Type, false).FirstOrDefault();
+				rootButtonItem = typeCommand != null
+					? DynamicControlHelper.CreateButton(typeCommand, eButtonStyle.Default, false)
+					: new ButtonItem { ButtonStyle = eButtonStyle.Default };
+				rootButtonItem.Orientation = eOrientation.Horizontal;
+				PopulateSubItems(rootButtonItem);
+
+				IInteractionWindow window = InteractionWindow.ActiveWindow;
+				bcValueComboBoxDriver = new BcValueComboBoxDriver(nomBc, window == null ? 0 : window.Id, inputUiCommandName);
+				valueInput = new ComboBoxItem
+				{
+					ComboWidth = 100,
+					DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDown
+				};
+				UICommandManager.Instance.SetUICommand(valueInput, UICommandManager.Instance.GetUICommand(inputUiCommandName));
+			}
+
 			public static void Add(INominalBoundaryCondition nomBc, DynamicItemContainer container)
 			{
 				// Dead, default and gravity conditions get no edit controls. Tag ties the row to
@@ -120,6 +171,13 @@ namespace OblaLio
 			/// duplicate strings.
 			/// </summary>
 			private static IDictionary<int, IDictionary<BoundaryConditionType, ICollection<string>>> mruBcValueValues = new Dictionary<int, IDictionary<BoundaryConditionType, ICollection<string>>>();
+
+			public BcValueComboBoxDriver(INominalBoundaryCondition nomBc, int windowId, string commandName)
+				: base(windowId, commandName)
+			{
+				this.nomBc = nomBc;
+				this.windowId = windowId;
+			}
 
 			/// <summary>
 			/// Disabled when the condition is no longer alive or its type carries no value.

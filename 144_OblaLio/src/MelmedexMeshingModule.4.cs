@@ -300,7 +300,7 @@ namespace OblaLio
             IModelingData modelingData = MelmedexSessionModelManager.Instance.GetDocModelingData(document);
             if (modelingData.DocumentMeshModeler == null)
             {
-                LorlaLin meshModeler = new OblaLio.LorlaLin.LorlaLin(modelManager);
+                ILorlaLin meshModeler = new OblaLio.LorlaLin.LorlaLin(modelManager);
                 modelingData.DocumentMeshModeler = meshModeler;
                 OblaLio.UserInterface.Session.Current.StatusQueue.InitializeDynamicStatus(meshModeler);
             }

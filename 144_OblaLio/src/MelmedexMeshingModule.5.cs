@@ -510,9 +510,9 @@ namespace OblaLio
 
         internal void AddTestToolsCommands()
         {
-            ICommandPath testingPath = UICommandHelper.CreateInvariantCommand("Ami.TestingRibbonTab", "Testing");
+            UICommand testingPath = UICommandHelper.CreateInvariantCommand("Ami.TestingRibbonTab", "Testing");
             UICommandHelper.SetCommandHandlers(testingPath, null, AmiTestingRibbonTab_Update, true);
-            ICommandPath testToolsGroup = UICommandHelper.CreateInvariantCommand("Ami.TestToolsGroup", "Test Tools");
+            UICommand testToolsGroup = UICommandHelper.CreateInvariantCommand("Ami.TestToolsGroup", "Test Tools");
         }
 
         private void AmiTestingRibbonTab_Update(object sender, EventArgs e)

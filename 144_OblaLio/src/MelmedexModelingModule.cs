@@ -1,4 +1,3 @@
-using RalvoLio.ViewModels.Immersive.Ribbon.Melmedex.Commands;
 using ElroNia.Plugin;
 using Unity;
 using OblaLio.ElroNia;
@@ -19,7 +18,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading.Tasks;
-using UndoManager = OblaLio.ElroNia.StateManagement.UndoManager;
 using UpdatedEventArgs = OblaLio.SessionCore.UpdatedEventArgs;
 
 namespace OblaLio
@@ -58,6 +56,39 @@ namespace OblaLio
         #endregion
 
         #region Public Methods
+
+        /// <summary>
+        /// Starts the session's modeler (the core model manager every document's model manager is
+        /// made by), the change tracking, the delayed-load handler and the modeling plugin, and
+        /// listens to the session, undo and document events the module handles.
+        /// </summary>
+        private MelmedexModelingModule(DesignManager designManager, CoreCommandContainer commandContainer, bool isDelayedLoadEnabled)
+            : base(designManager, commandContainer)
+        {
+            _isDelayLoadEnabled = isDelayedLoadEnabled;
+            _modelingNotificationHandlers = new List<IMelmedexModelingNotifications>();
+            _changeTrackerManager = new MelmedexChangeTrackerManager();
+            _meshBodyInformationProvider = new MelmedexMeshBodyInformationProvider();
+            _logger = new CyroTraLogger();
+            _delayedModelingHandler = new OblaLio.Modules.Melmedex_Meshing.MelmedexDelayedMeshModelingHandler(isDelayedLoadEnabled);
+
+            if (MelmedexSessionModelManager.Instance.ModelManagerCore == null)
+            {
+                MelmedexSessionModelManager.Instance.ModelManagerCore = CyroTraFactory.CreateSessionModelManager(null);
+            }
+
+            _modelingPluginManager = new global::CyroTra.Plugin.ModelingPluginManager();
+            _modelingPlugin = new OblaLio.Modules.Melmedex_Modeling.Plugin.ModelingPlugin(this);
+            _modelingPluginManager.RegisterPlugin(_modelingPlugin);
+
+            OblaLio.UserInterface.Session.Current.CommandCompleted += Current_CommandCompleted;
+            OblaLio.UserInterface.Session.Current.BeforeExecuteCommand += Current_BeforeExecuteCommand;
+            OblaLio.UserInterface.Session.Current.Updated += Current_OnUpdated;
+            UndoManagerBase.Instance.PositionChanged += InstanceOnPositionChanged;
+            ApplicationContext.Instance.DocumentClosed += ApplicationContextOnDocumentClosed;
+            Document.DocumentCompleted += OnDocumentCompleted;
+            UICommandManager.Instance.CommandExecuted += OnUICommandExecuted;
+        }
 
         /// <summary>
         /// Returns null when neither integration option is on or Workbench is not installed.

@@ -146,7 +146,7 @@ namespace OblaLio
             ICollection<ISpecialResultsSolution> topoOptTargetSolutions = topoOptData.SolutionSettings.Keys;
             var bcs = rootPart.GetChildren<INominalBoundaryCondition>()
                 .Where(b => b.InflationBcProperty == NominalInflationBC.MeshInflation && 
-                            topoOptTargetSolutions.Contains(b.Parent) &&
+                            topoOptTargetSolutions.Contains(b.ParentSolution) &&
                             b.Evals.Any(e => e is IMeshPoint || e is INominalFace));
 
             foreach (var bc in bcs)

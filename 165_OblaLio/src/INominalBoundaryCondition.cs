@@ -77,6 +77,11 @@ namespace OblaLio
 
         bool HasNoReference { get; }
 
+        /// <summary>
+        /// MeshInflation for a condition that has a region a topology optimization inflates.
+        /// </summary>
+        NominalInflationBC InflationBcProperty { get; }
+
         ICollection<IEvaluation> DefaultBCEvals { get; }
 
         void RemoveFace(uint faceId);

@@ -1080,6 +1080,20 @@ namespace OblaLio
 			}
 		}
 
+		/// <summary>
+		/// A condition with picked references has a region the topology optimization inflates;
+		/// default conditions and gravity have none.
+		/// </summary>
+		public NominalInflationBC InflationBcProperty
+		{
+			get
+			{
+				if (this.IsDefaultBc || this.IsGravity || this.HasNoReference)
+					return NominalInflationBC.None;
+				return NominalInflationBC.MeshInflation;
+			}
+		}
+
 		public virtual bool HasNoReference
 		{
 			get

@@ -812,6 +812,51 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The preview of a selective offset (as CreateSelectiveOffset would make it), made without
+        /// changing the model: for each picked face or mesh point region, its facets offset by the
+        /// item's distance, gathered per body or mesh they lie on (the key), one sub item each,
+        /// all visible. Items that give no facets are left out.
+        /// </summary>
+        internal static Dictionary<IEvaluation, TopOptPreviewItem> CreateSelectiveOffsetConnectedMeshes(IDictionary<IEvaluation, System.Tuple<double, bool>> selected)
+        {
+            var piecesByParent = new Dictionary<IEvaluation, List<TopoOptPreviewSubItem>>();
+            foreach (KeyValuePair<IEvaluation, System.Tuple<double, bool>> item in selected)
+            {
+                double itemOffset = item.Value != null ? item.Value.Item1 : 0;
+                ConnectedMesh piece = null;
+                IEvaluation parent = null;
+                IMeshPoint meshPoint = item.Key as IMeshPoint;
+                INominalFace face = item.Key as INominalFace;
+                if (meshPoint != null && meshPoint.Parent != null && !meshPoint.IsDeleted)
+                {
+                    parent = meshPoint.Parent;
+                    ConnectedMesh connectedMesh = GetConnectedMesh(meshPoint.Parent);
+                    if (connectedMesh != null)
+                        piece = connectedMesh.CopyFacets(meshPoint.GetAllFacets());
+                }
+                else if (face != null && face.Parent != null && !face.IsDeleted)
+                {
+                    parent = face.Parent;
+                    piece = ConnectedMeshHelper.ConvertSolidBody(new List<INominalFace> { face }, Matrix.Identity, false, null);
+                }
+
+                if (piece == null)
+                    continue;
+                piece.Offset(itemOffset);
+
+                List<TopoOptPreviewSubItem> pieces;
+                if (!piecesByParent.TryGetValue(parent, out pieces))
+                    piecesByParent[parent] = pieces = new List<TopoOptPreviewSubItem>();
+                pieces.Add(new TopoOptPreviewSubItem { Preview = piece, Visible = true });
+            }
+
+            var preview = new Dictionary<IEvaluation, TopOptPreviewItem>();
+            foreach (KeyValuePair<IEvaluation, List<TopoOptPreviewSubItem>> group in piecesByParent)
+                preview.Add(group.Key, new TopOptPreviewItem { SubItems = group.Value.ToArray(), Visible = true });
+            return preview;
+        }
+
+        /// <summary>
         /// The feature kernel's shrinkwrap of the targets (as the shrinkwrap tool makes it: see
         /// MeshShrinkwrapCommand), run in the active window; meshes is the wrap made, in the part of
         /// the first target. False when no wrap is made.
@@ -1194,6 +1239,50 @@ namespace OblaLio.Commands
                 {
                     IEvaluation replacement = NearestFace(reference, made) ?? made[0];
                     referenceMap[reference] = replacement;
+                }
+            }
+            return made[0];
+        }
+
+        /// <summary>
+        /// Turns the smoothed result mesh of a topology optimization back into CAD, as the auto skin
+        /// does (CreateCADFromMesh): the modeler fits solid bodies to its facets (curves smoothed),
+        /// placed where the mesh stands, made in the part. Each boundary condition reference of the
+        /// map then points at the face of the new bodies nearest what it pointed at on the mesh (or
+        /// the first body when no face is found). Gives the first body made; null when the mesh has
+        /// no facets or the modeler makes nothing (the map is left as it was).
+        /// </summary>
+        public static IEvaluation CreateCADFromSmoothMeshAndBCs(IPart part, ProgressTrackerTask progress, IMesh mesh, IDictionary<IEvaluation, IEvaluation> bcRefToNewRefsMap)
+        {
+            ConnectedMesh connectedMesh = mesh == null || mesh.IsDeleted ? null : GetConnectedMesh(mesh);
+            ISolidBody[] cadBodies = null;
+            int numBadQuads, numMissingBsplines, patches;
+            var made = new List<IEvaluation>();
+            if (connectedMesh != null
+                && DefaultModeler.Modeler.CreateCADFromMesh(connectedMesh, true, false, null, new string[0], null, null, null, new List<IEdge>(),
+                    out cadBodies, out numBadQuads, out numMissingBsplines, out patches)
+                && cadBodies != null)
+            {
+                Matrix toPlace = mesh.GetMaster().MasterTransform;
+                foreach (ISolidBody cadBody in cadBodies)
+                {
+                    if (cadBody == null)
+                        continue;
+                    cadBody.Transform(toPlace);
+                    made.Add(NominalBody.Create(part, cadBody));
+                }
+            }
+            if (progress != null)
+                progress.Step();
+            if (made.Count == 0)
+                return null;
+
+            if (bcRefToNewRefsMap != null)
+            {
+                foreach (IEvaluation reference in new List<IEvaluation>(bcRefToNewRefsMap.Keys))
+                {
+                    IEvaluation onMesh = bcRefToNewRefsMap[reference] ?? reference;
+                    bcRefToNewRefsMap[reference] = NearestFace(onMesh, made) ?? made[0];
                 }
             }
             return made[0];

@@ -63,6 +63,62 @@ namespace OblaLio.UserInterface
 
         #region Construction
 
+        /// <summary>
+        /// The statistics rows, each a read-only count with its label: the total nodes, the node
+        /// distribution (mid, corner, shared), the total elements and the element distribution
+        /// (line, beam, triangle, quadrilateral, wedge, pyramid, tetrahedron, hexahedron,
+        /// polyhedron); the counts given are shown at once (only those above 0).
+        /// </summary>
+        public MeshStatisticsOptionsGroup(IDynamicToolOptionsPanel panel, IInteractionWindow window, IHasIsActive hasIsActive,
+            int totalNodes, int totalElements, int numMidNodes, int numCornerNodes, int numSharedNodes, int numLineElems, int numBeamElems,
+            int numTriElems, int numQuadElems, int numWedgeElems, int numPyramidElems, int numTetElems, int numHexElems, int numPolyElems)
+            : base(panel)
+        {
+            _window = window;
+            _hasIsActive = hasIsActive;
+
+            int index = 0;
+            _basicStatisticsContainer = CreateItemContainer(OptionGroupOrientation.Vertical, false);
+
+            _totalNodesContainer = CreateCountRow(_basicStatisticsContainer, () => Resources.AmiMeshStatisticsNumNodesLabelText, index++, out _totalNodes);
+            _nodeDistributionContainer = CreateItemContainer(OptionGroupOrientation.Vertical, false);
+            _basicStatisticsContainer.SubItems.Add(_nodeDistributionContainer);
+            _midNodesContainer = CreateCountRow(_nodeDistributionContainer, () => "Mid nodes", index++, out _midNodes);
+            _cornerNodesContainer = CreateCountRow(_nodeDistributionContainer, () => "Corner nodes", index++, out _cornerNodes);
+            _sharedNodesContainer = CreateCountRow(_nodeDistributionContainer, () => "Shared nodes", index++, out _sharedNodes);
+
+            _totalElementsContainer = CreateCountRow(_basicStatisticsContainer, () => Resources.AmiMeshStatisticsNumElementsLabelText, index++, out _totalElements);
+            _elementDistributionContainer = CreateItemContainer(OptionGroupOrientation.Vertical, false);
+            _basicStatisticsContainer.SubItems.Add(_elementDistributionContainer);
+            _lineElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Line", index++, out _lineElements);
+            _beamElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Beam", index++, out _beamElements);
+            _triElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Triangle", index++, out _triElements);
+            _quadElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Quadrilateral", index++, out _quadElements);
+            _wedgeElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Wedge", index++, out _wedgeElements);
+            _pyramidElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Pyramid", index++, out _pyramidElements);
+            _tetElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Tetrahedron", index++, out _tetElements);
+            _hexElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Hexahedron", index++, out _hexElements);
+            _polyElementsContainer = CreateCountRow(_elementDistributionContainer, () => "Polyhedron", index++, out _polyElements);
+
+            SubItems.Add(_basicStatisticsContainer);
+
+            UpdateMeshStatisticsOptionsGroup(totalNodes, totalElements, numMidNodes, numCornerNodes, numSharedNodes, numLineElems, numBeamElems,
+                numTriElems, numQuadElems, numWedgeElems, numPyramidElems, numTetElems, numHexElems, numPolyElems);
+        }
+
+        /// <summary>
+        /// One row of the group: a count (a whole number the user does not edit) with its label,
+        /// added to the parent container.
+        /// </summary>
+        private IOptionGroup CreateCountRow(IOptionGroup parent, OptionTextDelegate label, int index, out INumericInputOptionWithDefault count)
+        {
+            IOptionGroup row = CreateItemContainer(OptionGroupOrientation.Horizontal, false);
+            count = CreateTextInputWithDefault(row.SubItems, OptionValueType.Int, label, _hasIsActive, index);
+            count.ReadOnly = true;
+            parent.SubItems.Add(row);
+            return row;
+        }
+
         protected IInteractionWindow Window
         {
             get

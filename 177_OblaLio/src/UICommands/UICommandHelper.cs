@@ -94,9 +94,11 @@ namespace OblaLio.UICommands
         /// adding a handler that is already there does not add it twice. With triggerOnCheck the command also
         /// runs when a ribbon button bound to it becomes checked, as a ribbon tab's command does when its tab is
         /// selected. With hideWhileCommandRunning each update (after the update handler) hides the command while
-        /// the session runs a command and shows it when none runs. Returns the command.
+        /// the session runs a command and shows it when none runs. With registerCustomizableProperty each button
+        /// bound to the command, now and later, is customizable (the user may put it on the quick access
+        /// toolbar). Returns the command.
         /// </summary>
-        public static UICommand SetCommandHandlers(this UICommand command, UICommandEventHandler execute, EventHandler update = null, bool add = true, bool triggerOnCheck = false, bool hideWhileCommandRunning = false)
+        public static UICommand SetCommandHandlers(this UICommand command, UICommandEventHandler execute, EventHandler update = null, bool add = true, bool triggerOnCheck = false, bool hideWhileCommandRunning = false, bool registerCustomizableProperty = false)
         {
             if (command == null)
             {
@@ -143,7 +145,34 @@ namespace OblaLio.UICommands
                 }
             }
 
+            if (registerCustomizableProperty)
+            {
+                command.ComponentAdded -= Customizable_ComponentAdded;
+                if (add)
+                {
+                    command.ComponentAdded += Customizable_ComponentAdded;
+                    foreach (System.ComponentModel.IComponent component in command.Components)
+                    {
+                        SetCustomizable(component);
+                    }
+                }
+            }
+
             return command;
+        }
+
+        static void Customizable_ComponentAdded(object sender, UICommandEventArgs e)
+        {
+            SetCustomizable(e.Component);
+        }
+
+        static void SetCustomizable(System.ComponentModel.IComponent component)
+        {
+            ButtonItem button = component as ButtonItem;
+            if (button != null)
+            {
+                button.CanCustomize = true;
+            }
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace OblaLio.Disco.Handles
 
         HandleSelectionHitWithPath handleHit = ((IHostWindow)Window).HandleHit as HandleSelectionHitWithPath;
         HandleHitTest hoveredHitTest = handleHit == null ? HandleHitTest.None : handleHit.HitTest;
-        render.OriginalScene.DrawMoveGizmo(MinimalMoveGizmoMode.Translating, highLight, HandleSelected, hoveredHitTest, localSphereCenter,
+        ((GraphicsScene)render.OriginalScene).DrawMoveGizmo(MinimalMoveGizmoMode.Translating, highLight, HandleSelected, hoveredHitTest, localSphereCenter,
           worldDir, localOpptDir, SpecialResultsHandleHelper.MiniamlWidgetScale, forceDisableDepth: true);
       }
       else
@@ -237,7 +237,7 @@ namespace OblaLio.Disco.Handles
             Direction worldDir = localToWorld * this.Track.ProjectPoint(this.Location).Tangent;
             bool HandleSelected = this.IsHandleSelected;
 
-            HandleHitTest hitTest = renderer.OriginalScene.HitTestMoveGizmo(
+            HandleHitTest hitTest = ((GraphicsScene)renderer.OriginalScene).HitTestMoveGizmo(
               cursorRay.CursorPoint, MinimalMoveGizmoMode.Translating, HandleSelected,
               localSphereCenter, worldDir, localOpptDir, out var hitPoint, SpecialResultsHandleHelper.MiniamlWidgetScale);
             if (hitTest != HandleHitTest.None)
@@ -293,7 +293,7 @@ namespace OblaLio.Disco.Handles
           localOpptDir = localToWorld * this.handleGroup.Frame.DirX;
 
         bool HandleSelected = this.IsHandleSelected;
-        HandleHitTest hitTest = renderer.OriginalScene.HitTestMoveGizmo(
+        HandleHitTest hitTest = ((GraphicsScene)renderer.OriginalScene).HitTestMoveGizmo(
           cursorRay.CursorPoint, MinimalMoveGizmoMode.Translating, HandleSelected,
           localSphereCenter, worldDir, localOpptDir, out _, SpecialResultsHandleHelper.MiniamlWidgetScale);
         // Each gizmo sub-handle that is clicked runs its own named UI command. A hit on anything
