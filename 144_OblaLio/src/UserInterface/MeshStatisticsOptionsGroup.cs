@@ -113,7 +113,7 @@ namespace OblaLio.UserInterface
         private IOptionGroup CreateCountRow(IOptionGroup parent, OptionTextDelegate label, int index, out INumericInputOptionWithDefault count)
         {
             IOptionGroup row = CreateItemContainer(OptionGroupOrientation.Horizontal, false);
-            count = CreateTextInputWithDefault(row.SubItems, OptionValueType.Int, label, _hasIsActive, index);
+            count = CreateTextInputWithDefault(row.SubItems, OptionValueType.NonNegativeInteger, label, _hasIsActive, index);
             count.ReadOnly = true;
             parent.SubItems.Add(row);
             return row;
