@@ -13,6 +13,14 @@ namespace OblaLio.Api.V16.Geometry
             this.subject = subject;
         }
 
+        /// <summary>A segment over the whole of the curve.</summary>
+        public static CurveSegment Create(Curve curve)
+        {
+            if (curve == null)
+                throw new System.ArgumentNullException("curve");
+            return new CurveSegment(OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("curve", curve)));
+        }
+
         internal OblaLio.Geometry.ITrimmedCurve RawSubject
         {
             get { return subject; }
