@@ -60,6 +60,30 @@ namespace OblaLio
             // direction flag and rotation differ.
             return new CurvedPatternGenerator(this.context, newTransformsAlongCurve, this.masterTransform, newTrimmedCurve, this.fullCurve, reversed, this.countX, this.edgeFaceMap);
         }
+        /// <summary>
+        /// Which selected faces may guide the copies: <see cref="NurbsOnly"/> takes a selection only while each
+        /// of its faces lies on a free-form (NURBS) surface.
+        /// </summary>
+        [Flags]
+        public enum BaseSurfaceFlags
+        {
+            None = 0,
+            NurbsOnly = 1
+        }
+
+        /// <summary>
+        /// As <see cref="TryCreate(IEvalContext, ICollection{IEvaluation}, bool, int)"/> with two copies; null
+        /// when a selected face is of a kind the flags leave out.
+        /// </summary>
+        public static CurvedPatternGenerator TryCreate(IEvalContext context, ICollection<IEvaluation> selection, bool rotate, BaseSurfaceFlags baseSurfaces)
+        {
+            if ((baseSurfaces & BaseSurfaceFlags.NurbsOnly) != 0 &&
+                selection.OfType<INominalFace>().Any(face => face.ModelerFace.SurfaceType != SurfaceType.Nurbs))
+            {
+                return null;
+            }
+            return TryCreate(context, selection, rotate, 2);
+        }
         public static CurvedPatternGenerator TryCreate(IEvalContext context, ICollection<IEvaluation> selection, bool rotate, int count)
         {
             CompositeCurve curve;

@@ -15,6 +15,8 @@ namespace OblaLio.UserInterface
 
         bool IsJournalRunning { get; }
 
+        void JournalWaitForTask();
+
         AviController AviController { get; }
 
         IScriptingContextImplementation ScriptingContext { get; }

@@ -222,6 +222,16 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// While a journal is replayed, holds the running task until the work the journal posted
+        /// (<see cref="JournalManager.JournalBeginInvoke"/>) has run, so the task sees what it did.
+        /// </summary>
+        public void JournalWaitForTask()
+        {
+            while (IsJournalRunning && JournalManager.Instance.IsWaitingForAsyncOperation)
+                System.Windows.Forms.Application.DoEvents();
+        }
+
+        /// <summary>
         /// True once the user (or a script abort) asked the running operation to stop; long operations check it.
         /// </summary>
         public bool Interrupted
