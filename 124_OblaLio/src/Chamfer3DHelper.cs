@@ -30,6 +30,17 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Whether the face holds chamfer info that its shape no longer bears out: no reference points are
+        /// found for it.
+        /// </summary>
+        public static bool IsInvalidChamferFace(this INominalFace nomFace)
+        {
+            IChamferInfo chamferInfo;
+            ChamferInformation chamferInformation;
+            return nomFace.IsChamferFace() && !TryGetRefPoints(nomFace, out chamferInfo, out chamferInformation, CheckChamferOption.Asymmetric);
+        }
+
+        /// <summary>
         /// Whether two setbacks are the same length, within the length accuracy.
         /// </summary>
         public static bool EqualSetbacks(double setback1, double setback2)

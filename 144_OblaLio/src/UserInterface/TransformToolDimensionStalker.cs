@@ -63,7 +63,7 @@ namespace OblaLio.UserInterface
         }
       }
 
-      IDrawingSheet drawingSheet = window.Object as IDrawingSheet;
+      OblaLio.Drawing.IDrawingSheet drawingSheet = window.Object as OblaLio.Drawing.IDrawingSheet;
       if (drawingSheet != null)
       {
         foreach (IDimensionPresentation dimensionPresn in ((IEvaluation)drawingSheet).GetChildren<IDimensionPresentation>())
@@ -250,6 +250,18 @@ namespace OblaLio.UserInterface
       // The text sits two single-ended dimension line lengths along the track from the handle.
       double offset = 2 * DimensionAppearance.Radius.SingleEndedDimensionLinePixelLength * pixelSize;
       return new Frame(activeHandle.Location + tangent * offset, tangent);
+    }
+
+    /// <summary>
+    /// The text sits at the note of a live presentation; else along the active handle's track for its
+    /// default value; else at the middle of the value's determinants, facing the screen.
+    /// </summary>
+    protected override IFrame GetTextFrame(IGraphics render, double pixelSize)
+    {
+      if (dimensionPresentation.IsAlive())
+        return dimensionPresentation.Notes.GetFirstMember().Frame;
+      return GetTextFrameForDefaultDerivedValue(pixelSize) ??
+        new Frame(GetDeterminantBox(derivedValue).Center, Direction.DirX, Direction.DirY);
     }
 
     Point3D GetLocation(double pixelSize, double hitRadius)

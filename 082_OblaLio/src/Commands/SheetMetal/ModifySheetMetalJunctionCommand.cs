@@ -30,6 +30,25 @@ namespace OblaLio.Commands.SheetMetal
             this.results = results;
         }
 
+        /// <summary>
+        /// The pull tool's form: the junctions found from the selection (the selected junctions and the
+        /// flange junctions of selected end edges), each changed through itself.
+        /// </summary>
+        public ModifySheetMetalJunctionCommand(IInteractionContext context, GeometryCommandOptions options, ICollection<ISheetMetalJunction> junctions,
+            ICollection<IEvaluation> selection, SheetMetalJunctionType junctionType, SheetMetalBendReliefType reliefType, PullResults results)
+            : this(context, options, ToJunctionMap(junctions), junctionType, reliefType, results)
+        {
+        }
+
+        private static IDictionary<ISheetMetalJunction, IEvaluation> ToJunctionMap(ICollection<ISheetMetalJunction> junctions)
+        {
+            Argument.IsNotNull("junctions", junctions);
+            var junctionMap = new Dictionary<ISheetMetalJunction, IEvaluation>();
+            foreach (ISheetMetalJunction junction in junctions)
+                junctionMap[junction] = junction;
+            return junctionMap;
+        }
+
         public string Name
         {
             get { return Properties.Resources.AssignJunctions; }
