@@ -144,7 +144,7 @@ namespace OblaLio.ViewModels.Script
                 return false;
             // Activating the dimension block rewinds the model to that step, and the call only
             // counts as successful if it became the active state.
-            ActivateBlockCommand.ExecuteCommand(DimensionBlock, FeatureTrackManager, savePostState: false, moveToNextStep: true, changeManagerState: true);
+            ActivateBlockCommand.ExecuteCommand(DimensionBlock, FeatureTrackManager, undoSketch: false, checkExpanded: true, setSelectionTool: true);
             return DimensionBlock.State == UndoState.ActiveState;
         }
 
@@ -300,7 +300,7 @@ namespace OblaLio.ViewModels.Script
                                         label.Text = spaceModelBlock.Title + " " + label.Text;
                                     }
                                 }
-                                Options.Add(childOption);
+                                Options.Add((Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel)childOption);
                             }
                         }
                     }
@@ -310,7 +310,7 @@ namespace OblaLio.ViewModels.Script
             // add the dimension parameters
             foreach (var dimOption in DimensionBlock.Options)
             {
-                Options.Add(dimOption);
+                Options.Add((Melmedex.Toolkit.Wpf.ViewModels.Contracts.Options.IOptionBaseViewModel)dimOption);
             }
         }
 
