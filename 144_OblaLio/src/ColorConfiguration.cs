@@ -16,6 +16,13 @@ namespace OblaLio
         private ObjectColorScheme scheme;
         private ObjectColorScheme initialObjectColorScheme;
 
+        internal ObjectColorsSettings(ColorsSettings parent)
+        {
+            this.parent = parent;
+            initialObjectColorScheme = scheme = UserSettings.Default.ObjectColorScheme;
+            standardHoleColorInitial = standardHoleColor = UserSettings.Default.StandardHoleColor;
+        }
+
         [ColorsDisplayNameEx(ColorsAttributeByName.StandardHoleColor)]
         [ColorsDescriptionEx(ColorsAttributeByName.StandardHoleColor)]
         [ReadOnly(true)]

@@ -62,6 +62,35 @@ namespace OblaLio
         internal ShareTopoColors shareTopoColorsSettings = null;
         
         /// <summary>
+        /// Fills the scheme tables and reads every colour group from UserSettings; what is read is
+        /// also the baseline the ShouldSerialize methods compare with.
+        /// </summary>
+        internal ColorsSettings(AppearanceOptionsControl parent)
+        {
+            this.parent = parent;
+            colorSchemeTable.Add(Properties.Resources.ColorSchemeWhite, ColorScheme.White);
+            colorSchemeTable.Add(Properties.Resources.ColorSchemeBlack, ColorScheme.Black);
+            designBackGroundColorSchemeTable.Add(Properties.Resources.DesignBackgroundColor, SceneBackground.Solid);
+            designBackGroundColorSchemeTable.Add(Properties.Resources.DesignBackgroundGradient, SceneBackground.Gradient);
+            designBackGroundColorSchemeTable.Add(Properties.Resources.DesignBackgroundEnvironment, SceneBackground.Environment);
+            designColorsSettings = new DesignColorsSettings(this);
+            initialColorScheme = designColorsSettings.Scheme;
+
+            foreach (HighlightColorScheme scheme in new[] { HighlightColorScheme.Classic, HighlightColorScheme.Default, HighlightColorScheme.Custom })
+                highlightColorSchemeTable.Add(GetHighlightColorSchemeName(scheme), new HighlightColorsSettings(this, scheme));
+            initialHighlightColorsSettings = highlightColorsSettings =
+                highlightColorSchemeTable[GetHighlightColorSchemeName(UserSettings.Default.HighlightColorScheme)];
+
+            objectColorSchemeTable.Add(Properties.Resources.ObjectColorSchemeDefault, ObjectColorScheme.Default);
+            objectColorSchemeTable.Add(Properties.Resources.ObjectColorSchemeCustom, ObjectColorScheme.Custom);
+            objectColorsSettings = new ObjectColorsSettings(this);
+
+            facetsColorSettings = new FacetsColors(this);
+            InitMelmedexMeshColorSettings();
+            InitShareTopoColorSettings();
+        }
+
+        /// <summary>
         /// Unknown values fall back to the Classic name, so this never returns an empty string.
         /// </summary>
         internal static string GetHighlightColorSchemeName(HighlightColorScheme scheme)

@@ -439,6 +439,38 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// Starts from the design colours saved in UserSettings; each one is also its baseline and
+        /// its custom copy, then the scheme is worked out from them.
+        /// </summary>
+        internal DesignColorsSettings(ColorsSettings parent)
+        {
+            this.parent = parent;
+            UserSettings settings = UserSettings.Default;
+            backgroundInitial = Background = settings.DesignBackground;
+            backGroundColorInitial = backGroundColorCustom = backGroundColor = settings.DesignBackGroundColor;
+            gridColorInitial = gridColorCustom = gridColor = settings.DesignGridLineColor;
+            xAxisColorInitial = xAxisColorCustom = xAxisColor = settings.DesignGridXAxisColor;
+            yAxisColorInitial = yAxisColorCustom = yAxisColor = settings.DesignGridYAxisColor;
+            rulerDimensionColorInitial = rulerDimensionColorCustom = rulerDimensionColor = settings.DesignRulerDimensionColor;
+            sectionFaceColorInitial = clipFaceColor = settings.ClipFaceColor;
+            firstLayerColorInitial = firstLayerColor = settings.FirstLayerColor;
+            gradientColorInitial1 = gradientColor1 = settings.DesignBgGradientColor1;
+            gradientColorInitial2 = gradientColor2 = settings.DesignBgGradientColor2;
+
+            gradientSchemeTable = new Dictionary<string, GradientSettings>();
+            gradientSchemeTable.Add(ColorsSettings.GetGradientTypeName(GradientType.Lienar), new GradientSettings(this, GradientType.Lienar));
+            gradientSchemeTable.Add(ColorsSettings.GetGradientTypeName(GradientType.Radial), new GradientSettings(this, GradientType.Radial));
+            if (!gradientSchemeTable.TryGetValue(ColorsSettings.GetGradientTypeName(settings.DesignBackgroundGradient), out gradientSettings))
+                gradientSettings = gradientSchemeTable[ColorsSettings.GetGradientTypeName(GradientType.Lienar)];
+            initialGradientSettings = gradientSettings;
+
+            SetEnvironment(OblaLio.UserInterface.GraphicsSceneContext.GetDesignEnvironmentPath());
+            designBackGroundColor = new DesignBackGroundColor(this);
+            designGridColor = new DesignGridColor(this);
+            UpdateTheme();
+        }
+
+        /// <summary>
         /// Writes the backing fields directly rather than through the setters, so UpdateTheme does
         /// not run and the *Custom copies are left intact for a later switch back. For White or
         /// Black the background is forced to Solid; for Custom it is left as it was. An unknown

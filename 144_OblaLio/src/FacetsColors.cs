@@ -14,6 +14,22 @@ namespace OblaLio
     internal Dictionary<string, MeshBackFaceSettings> meshBackFaceTable;
     internal Dictionary<string, MeshHighlightColorsSettings> meshHighlightColorSchemeTable;
 
+    /// <summary>
+    /// One mesh highlight setting per named scheme; the one saved in UserSettings is current and
+    /// the baseline.
+    /// </summary>
+    internal FacetsColors(ColorsSettings parent)
+    {
+      this.parent = parent;
+      meshHighlightColorSchemeTable = new Dictionary<string, MeshHighlightColorsSettings>();
+      foreach (HighlightColorScheme scheme in new[] { HighlightColorScheme.Classic, HighlightColorScheme.Default, HighlightColorScheme.Custom })
+        meshHighlightColorSchemeTable.Add(ColorsSettings.GetHighlightColorSchemeName(scheme), new MeshHighlightColorsSettings(parent, scheme));
+      initialMeshHighlightColorsSettings = meshHighlightColorsSettings =
+        meshHighlightColorSchemeTable[ColorsSettings.GetHighlightColorSchemeName(UserSettings.Default.MeshHighlightColorScheme)];
+      meshBackFaceSettings = new MeshBackFaceSettings();
+      initialMeshBackFaceColor = meshBackFaceColor = UserSettings.Default.MeshBackFaceColor;
+    }
+
     private MeshBackFaceSettings meshBackFaceSettings;
     [ColorsDisplayNameEx(ColorsAttributeByName.MeshBackFace)]
     [ColorsDescriptionEx(ColorsAttributeByName.MeshBackFace)]

@@ -108,6 +108,22 @@ namespace OblaLio
       return faceSecondaryHighlightSelectColor != faceSecondaryHighlightSelectColorInitial;
     }
 
+    /// <summary>
+    /// Every scheme holds the custom colours saved in UserSettings (shown only under Custom);
+    /// they are also the baselines.
+    /// </summary>
+    internal HighlightColorsSettings(ColorsSettings parent, HighlightColorScheme scheme)
+    {
+      this.parent = parent;
+      this.scheme = scheme;
+      facePrimaryHighlightColorInitial = facePrimaryHighlightColor = UserSettings.Default.FacePrimaryHighlightColor;
+      facePrimarySelectColorInitial = facePrimarySelectColor = UserSettings.Default.FacePrimarySelectColor;
+      facePrimaryHighlightSelectColorInitial = facePrimaryHighlightSelectColor = UserSettings.Default.FacePrimaryHighlightSelectColor;
+      faceSecondaryHighlightColorInitial = faceSecondaryHighlightColor = UserSettings.Default.FaceSecondaryHighlightColor;
+      faceSecondarySelectColorInitial = faceSecondarySelectColor = UserSettings.Default.FaceSecondarySelectColor;
+      faceSecondaryHighlightSelectColorInitial = faceSecondaryHighlightSelectColor = UserSettings.Default.FaceSecondaryHighlightSelectColor;
+    }
+
     internal string SchemeName
     {
       get { return ColorsSettings.GetHighlightColorSchemeName(scheme); }

@@ -108,6 +108,22 @@ namespace OblaLio
       return meshSecondaryHighlightSelectColor != meshSecondaryHighlightSelectColorInitial;
     }
 
+    /// <summary>
+    /// Every scheme holds the custom mesh colours saved in UserSettings (shown only under Custom);
+    /// they are also the baselines.
+    /// </summary>
+    internal MeshHighlightColorsSettings(ColorsSettings parent, HighlightColorScheme scheme)
+    {
+      this.parent = parent;
+      this.scheme = scheme;
+      meshPrimaryHighlightColorInitial = meshPrimaryHighlightColor = UserSettings.Default.MeshPrimaryHighlightColor;
+      meshPrimarySelectColorInitial = meshPrimarySelectColor = UserSettings.Default.MeshPrimarySelectColor;
+      meshPrimaryHighlightSelectColorInitial = meshPrimaryHighlightSelectColor = UserSettings.Default.MeshPrimaryHighlightSelectColor;
+      meshSecondaryHighlightColorInitial = meshSecondaryHighlightColor = UserSettings.Default.MeshSecondaryHighlightColor;
+      meshSecondarySelectColorInitial = meshSecondarySelectColor = UserSettings.Default.MeshSecondarySelectColor;
+      meshSecondaryHighlightSelectColorInitial = meshSecondaryHighlightSelectColor = UserSettings.Default.MeshSecondaryHighlightSelectColor;
+    }
+
     internal string SchemeName
     {
       get { return ColorsSettings.GetHighlightColorSchemeName(scheme); }
