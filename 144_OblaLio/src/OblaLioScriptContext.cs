@@ -175,17 +175,7 @@ namespace OblaLio
         /// <summary>
         /// The script commands the loaded add-ins register, by API version.
         /// </summary>
-        public override Dictionary<int, ICollection<APICommandInfo>> APICommandInfos
-        {
-            get
-            {
-                return AddInManager.Instance?.APICommandInfos?.ToDictionary(
-                    pair => pair.Key,
-                    pair => (ICollection<APICommandInfo>)pair.Value
-                        .Select(info => new APICommandInfo(info.Assemblies, info.CommandNamespace, info.AddinNamespace))
-                        .ToList());
-            }
-        }
+        public override Dictionary<int, ICollection<APICommandInfo>> APICommandInfos => AddInManager.Instance?.APICommandInfos;
 
         public override string AppDataFolder => Program.OblaLioAppDataDirectory();
 

@@ -26,7 +26,7 @@ namespace OblaLio.AddIns
 
         private AddInManager()
         {
-            this.APICommandInfos = new Dictionary<int, ICollection<APICommandInfo>>();
+            this.APICommandInfos = new Dictionary<int, ICollection<UserInterface.APICommandInfo>>();
         }
 
         #endregion
@@ -79,7 +79,7 @@ namespace OblaLio.AddIns
         /// <summary>
         /// The scripting command information of the add-ins per API version.
         /// </summary>
-        public Dictionary<int, ICollection<APICommandInfo>> APICommandInfos { get; }
+        public Dictionary<int, ICollection<UserInterface.APICommandInfo>> APICommandInfos { get; }
 
         /// <summary>
         /// Registers an add-in instance.
@@ -904,12 +904,12 @@ namespace OblaLio.AddIns
         {
             if (version < ScriptHelper.MinApiVersion) return;
             if (version > ScriptHelper.MaxApiVersion) return;
-            ICollection<APICommandInfo> commandInfos;
+            ICollection<UserInterface.APICommandInfo> commandInfos;
             if (!APICommandInfos.TryGetValue(version, out commandInfos))
             {
-                commandInfos = APICommandInfos[version] = new List<APICommandInfo>();
+                commandInfos = APICommandInfos[version] = new List<UserInterface.APICommandInfo>();
             }
-            commandInfos.Add(new APICommandInfo(assemblies, commandNamespace, addInNamespce));
+            commandInfos.Add(new UserInterface.APICommandInfo(assemblies, commandNamespace, addInNamespce));
         }
 
         private void loadAddInJournalAction_Execute(object sender, JournalActionEventArgs e)

@@ -31,7 +31,7 @@ using OblaLio.Scripting.Helpers;
 using OblaLio.UserInterface;
 using TypeDerivationContracts.Types;
 using ApiVersion = ScriptingContext.Api.ApiVersion;
-using APICommandInfo = OblaLio.AddIns.APICommandInfo;
+using APICommandInfo = OblaLio.UserInterface.APICommandInfo;
 
 namespace OblaLio.ViewModels.Script
 {
