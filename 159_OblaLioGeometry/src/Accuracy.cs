@@ -328,7 +328,7 @@ namespace OblaLio.Geometry {
         /// DEPRECATED. Will be removed in a future release.
         /// Determine if angle is more than the angular tolerance, positive.
         /// </summary>
-        public static bool AngleIsPositive(double angle) {
+        public static bool AngleIsPositive(this double angle) {
             return angle >= Accuracy.AngleAccuracy;
         }
 

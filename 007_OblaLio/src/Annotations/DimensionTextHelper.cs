@@ -158,6 +158,38 @@ namespace OblaLio.Annotations
     }
 
     /// <summary>
+    /// Puts a dimension note's stored left or right shoulder on the side of the text nearer the
+    /// point where the note meets its dimension curve, the side the default shoulder takes
+    /// (PlanarDimensionDisplayHelper.GetCurrentShoulderData); the shoulder length is kept. A note
+    /// with no stored shoulder, or with one placed otherwise, is left as it is.
+    /// </summary>
+    public static void SortShoulders(this INote note)
+    {
+      IDimensionCurveNoteFrame frame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
+      if (frame == null || frame.ShoulderData == null)
+        return;
+
+      DimensionShoulderData shoulderData = frame.ShoulderData.Value;
+      if (shoulderData.Position != DimensionShoulderPosition.Left && shoulderData.Position != DimensionShoulderPosition.Right)
+        return;
+
+      Point3D pointOnCurve;
+      if (!frame.TryGetPointOnCurve(note, out pointOnCurve))
+        return;
+
+      Point3D? leftShoulderPoint, centerShoulderPoint, rightShoulderPoint;
+      PlanarDimensionDisplayHelper.GetShoulderPoints(note, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
+      if (leftShoulderPoint == null || rightShoulderPoint == null)
+        return;
+
+      DimensionShoulderPosition nearerSide = (pointOnCurve - leftShoulderPoint.Value).Magnitude > (pointOnCurve - rightShoulderPoint.Value).Magnitude
+        ? DimensionShoulderPosition.Right
+        : DimensionShoulderPosition.Left;
+      if (nearerSide != shoulderData.Position)
+        note.EvaluatedFrame = frame.CreateModifiedCopy(new DimensionShoulderData(nearerSide, shoulderData.Length));
+    }
+
+    /// <summary>
     /// Gets whether a given note iis attached to a dimension's general textplane and both the note text and dimension shoulders are horizontal.
     /// </summary>
     public static bool CanDragShoulder(INote note)

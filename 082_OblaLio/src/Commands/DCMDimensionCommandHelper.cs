@@ -436,6 +436,15 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The dimension's value as a derived value that follows the dimension in the tree (by its
+        /// moniker), as the dimension-driven tools take it.
+        /// </summary>
+        public static IDerivedValue<double> GetTreeDerivedValue(this IDimension dimension)
+        {
+            return new DimensionDerivedValue(dimension);
+        }
+
+        /// <summary>
         /// Picks the unit kind for a dimension's value. Returns null for kinds not listed.
         /// </summary>
         public static ValueInfo GetDimensionValueInfo(this IDimension dimension)

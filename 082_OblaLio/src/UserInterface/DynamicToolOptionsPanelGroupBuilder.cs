@@ -327,6 +327,15 @@ namespace OblaLio.UserInterface
             return group.CreateDropdownButton(uiCommandName, style);
         }
 
+        /// <summary>
+        /// True shows only the command's image (the style the move tool's HUD gives the same
+        /// orientation drop-down), false the default style.
+        /// </summary>
+        public IDropdownButtonOption CreateDropdownButton(string uiCommandName, bool imageOnly)
+        {
+            return group.CreateDropdownButton(uiCommandName, imageOnly ? OptionButtonStyle.ImageOnlyAlways : OptionButtonStyle.Default);
+        }
+
         public IButtonOption CreateButton(string uiCommandName, OptionButtonStyle style = OptionButtonStyle.Default, string groupName = null)
         {
             return group.CreateButton(uiCommandName, style, groupName);

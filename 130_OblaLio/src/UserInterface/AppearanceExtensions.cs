@@ -29,6 +29,14 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Null when no override of the given kind says anything about the visibility.
+        /// </summary>
+        public static bool? GetVisibleOverride(this IHasVisibility eval, IHasVisualOverride overrider, OverrideType overrideType)
+        {
+            return AppearanceHelper.GetVisibleOverride(eval, overrider, overrideType);
+        }
+
+        /// <summary>
         /// Null clears the visibility.
         /// </summary>
         public static void SetVisible(this IHasVisibility eval, bool? visible)

@@ -50,6 +50,55 @@ namespace OblaLio.Commands
 
         public IPlanarEvaluation PlanarEvaluationParent => planarEvaluationParent;
 
+        /// <summary>
+        /// The basic dimensions tool's preview form: the step, the datum reference frame, which
+        /// basic dimensions can be shown, the axis to dimension along, whether the dimension is an
+        /// angle placed on another occurrence (the U, V and W steps) and the angle's axis, the
+        /// picked pattern member, composite feature face or datum target, the preselection, the
+        /// cursor ray, the plane to place on (null: resolved from the preselection in Apply) and
+        /// the layer.
+        /// </summary>
+        public CreateBasicDimensionCommand(IInteractionWindow window, IFeature feature, BasicDimensionsToolStep step, IDatumReferenceFrameEval drf,
+            bool canShowBasicDimensionsCompositeFeatureRadius, bool canShowBasicDimensionsCompositeFeatureWidth,
+            bool canShowBasicDimensionsLinearPatternStepX, bool canShowBasicDimensionsLinearPatternStepY,
+            bool canShowBasicDimensionsCircularPatternStepAngle, bool canShowBasicDimensionsDistanceToAxisX,
+            bool canShowBasicDimensionsDistanceToAxisY, bool canShowBasicDimensionsDistanceToAxisZ,
+            bool canShowBasicDimensionsDatumTargetsSetStepAngle, bool canShowBasicDimensionX, bool canShowBasicDimensionY,
+            bool canShowBasicDimensionZ, bool canShowBasicDimensionU, bool canShowBasicDimensionV, bool canShowBasicDimensionW,
+            AxisId axisId, bool angular, AxisId? angularDimensionAxisId, INominalFace patternMember, INominalFace compositeFeatureFace,
+            IDatumTarget datumTarget, IEvaluation preselection, ICursorRay cursorRay, IPlanarEvaluation planarEvaluationParent, ILayer layer)
+        {
+            this.window = window;
+            this.feature = feature;
+            this.step = step;
+            this.drf = drf;
+            this.canShowBasicDimensionsCompositeFeatureRadius = canShowBasicDimensionsCompositeFeatureRadius;
+            this.canShowBasicDimensionsCompositeFeatureWidth = canShowBasicDimensionsCompositeFeatureWidth;
+            this.canShowBasicDimensionsLinearPatternStepX = canShowBasicDimensionsLinearPatternStepX;
+            this.canShowBasicDimensionsLinearPatternStepY = canShowBasicDimensionsLinearPatternStepY;
+            this.canShowBasicDimensionsCircularPatternStepAngle = canShowBasicDimensionsCircularPatternStepAngle;
+            this.canShowBasicDimensionsDistanceToAxisX = canShowBasicDimensionsDistanceToAxisX;
+            this.canShowBasicDimensionsDistanceToAxisY = canShowBasicDimensionsDistanceToAxisY;
+            this.canShowBasicDimensionsDistanceToAxisZ = canShowBasicDimensionsDistanceToAxisZ;
+            this.canShowBasicDimensionsDatumTargetsSetStepAngle = canShowBasicDimensionsDatumTargetsSetStepAngle;
+            this.canShowBasicDimensionX = canShowBasicDimensionX;
+            this.canShowBasicDimensionY = canShowBasicDimensionY;
+            this.canShowBasicDimensionZ = canShowBasicDimensionZ;
+            this.canShowBasicDimensionU = canShowBasicDimensionU;
+            this.canShowBasicDimensionV = canShowBasicDimensionV;
+            this.canShowBasicDimensionW = canShowBasicDimensionW;
+            this.axisId = axisId;
+            this.angular = angular;
+            this.angularDimensionAxisId = angularDimensionAxisId;
+            this.patternMember = patternMember;
+            this.compositeFeatureFace = compositeFeatureFace;
+            this.datumTarget = datumTarget;
+            this.preselection = preselection;
+            this.cursorRay = cursorRay;
+            this.planarEvaluationParent = planarEvaluationParent;
+            this.layer = layer;
+        }
+
         #region ICommand Implementation
         public string Name => Properties.Resources.CreateBasicDimensionCommandName;
         public bool Result => commandResult;

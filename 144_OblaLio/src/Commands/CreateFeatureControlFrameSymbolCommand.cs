@@ -63,6 +63,89 @@ namespace OblaLio.Commands
         #endregion
 
         /// <summary>
+        /// The parts every form shares: the window, the last preselection and its point, the
+        /// cursor ray, the previous annotation plane and whether it is enforced, the parent to
+        /// place on (a drawing sheet, or null in a 3D window), the layer (null: the active one),
+        /// whether only the model frame is made, the leader end, the attachment and the datum
+        /// reference frame.
+        /// </summary>
+        private CreateFeatureControlFrameSymbolCommand(IInteractionWindow window, IEvaluation lastPreselection, Point3D? lastPreselectionPoint,
+            IDerivedPointGeometry leaderEndPointGeometry, ICursorRay cursorRay, IPlane previousAnnotationPlane, bool enforcePreviousAnnotationPlane,
+            IEvaluation parent, ILayer layer, AttachmentTechnique attachmentTechnique, bool dontMakeAnnotationPlane, IDatumReferenceFrameEval selectedDRF)
+        {
+            this.window = window;
+            this.lastPreselection = lastPreselection;
+            this.lastPreselectionPoint = lastPreselectionPoint;
+            this.leaderEndPointGeometry = leaderEndPointGeometry;
+            this.cursorRay = cursorRay;
+            this.previousAnnotationPlane = previousAnnotationPlane;
+            this.enforcePreviousAnnotationPlane = enforcePreviousAnnotationPlane;
+            this.parent = parent;
+            this.layer = layer;
+            this.attachmentTechnique = attachmentTechnique;
+            this.dontMakeAnnotationPlane = dontMakeAnnotationPlane;
+            this.selectedDRF = selectedDRF;
+            faces = new List<INominalFace>();
+        }
+
+        /// <summary>
+        /// A new frame of the given characteristic on the faces (or pattern) with the datum
+        /// references, or an edit of a picked frame symbol or datum feature symbol.
+        /// </summary>
+        public CreateFeatureControlFrameSymbolCommand(IInteractionWindow window, IEvaluation lastPreselection, Point3D? lastPreselectionPoint,
+            GeometricCharacteristicSymbol geometricCharacteristicSymbol, List<INominalFace> faces, IPattern pattern, List<List<IDatumFeature>> datumReferences,
+            IFeatureControlFrameSymbol selectedFeatureControlFrameSymbol, IDatumFeatureSymbol selectedDatumFeatureSymbol,
+            IDerivedPointGeometry leaderEndPointGeometry, ICursorRay cursorRay, IPlane previousAnnotationPlane, bool enforcePreviousAnnotationPlane,
+            IEvaluation parent, ILayer layer, AttachmentTechnique attachmentTechnique, IDatumReferenceFrameEval selectedDRF)
+            : this(window, lastPreselection, lastPreselectionPoint, leaderEndPointGeometry, cursorRay, previousAnnotationPlane, enforcePreviousAnnotationPlane,
+                   parent, layer, attachmentTechnique, false, selectedDRF)
+        {
+            this.geometricCharacteristicSymbol = geometricCharacteristicSymbol;
+            this.faces = new List<INominalFace>(faces);
+            this.pattern = pattern;
+            this.datumReferences = datumReferences;
+            this.selectedFeatureControlFrameSymbol = selectedFeatureControlFrameSymbol;
+            this.selectedDatumFeatureSymbol = selectedDatumFeatureSymbol;
+        }
+
+        /// <summary>
+        /// A symbol for an existing frame, on the picked face, with the datum feature and frames
+        /// to attach to it.
+        /// </summary>
+        public CreateFeatureControlFrameSymbolCommand(IInteractionWindow window, IEvaluation lastPreselection, Point3D? lastPreselectionPoint,
+            IFeatureControlFrame featureControlFrame, INominalFace selectedFace, IDerivedPointGeometry leaderEndPointGeometry,
+            IDatumFeature datumFeatureToAttach, List<IFeatureControlFrame> featureControlFramesToAttach,
+            ICursorRay cursorRay, IPlane previousAnnotationPlane, bool enforcePreviousAnnotationPlane,
+            IEvaluation parent, ILayer layer, AttachmentTechnique attachmentTechnique, bool dontMakeAnnotationPlane, IDatumReferenceFrameEval selectedDRF)
+            : this(window, lastPreselection, lastPreselectionPoint, leaderEndPointGeometry, cursorRay, previousAnnotationPlane, enforcePreviousAnnotationPlane,
+                   parent, layer, attachmentTechnique, dontMakeAnnotationPlane, selectedDRF)
+        {
+            this.featureControlFrame = featureControlFrame;
+            if (selectedFace != null)
+                faces.Add(selectedFace);
+            this.datumFeatureToAttach = datumFeatureToAttach;
+            this.featureControlFramesToAttach = featureControlFramesToAttach;
+        }
+
+        /// <summary>
+        /// A frame for a size dimension's representation on the faces, with the datum feature and
+        /// frames to attach to it.
+        /// </summary>
+        public CreateFeatureControlFrameSymbolCommand(IInteractionWindow window, IEvaluation lastPreselection, Point3D? lastPreselectionPoint,
+            IDimensionRepresentation selectedDimensionRepresentation, List<INominalFace> faces, IDerivedPointGeometry leaderEndPointGeometry,
+            IDatumFeature datumFeatureToAttach, List<IFeatureControlFrame> featureControlFramesToAttach,
+            ICursorRay cursorRay, IPlane previousAnnotationPlane, bool enforcePreviousAnnotationPlane,
+            IEvaluation parent, ILayer layer, AttachmentTechnique attachmentTechnique, bool dontMakeAnnotationPlane, IDatumReferenceFrameEval selectedDRF)
+            : this(window, lastPreselection, lastPreselectionPoint, leaderEndPointGeometry, cursorRay, previousAnnotationPlane, enforcePreviousAnnotationPlane,
+                   parent, layer, attachmentTechnique, dontMakeAnnotationPlane, selectedDRF)
+        {
+            this.selectedDimensionRepresentation = selectedDimensionRepresentation;
+            this.faces = new List<INominalFace>(faces);
+            this.datumFeatureToAttach = datumFeatureToAttach;
+            this.featureControlFramesToAttach = featureControlFramesToAttach;
+        }
+
+        /// <summary>
         /// The new feature control frame symbol
         /// </summary>
         public IFeatureControlFrameSymbol NewFeatureControlFrameSymbol

@@ -55,12 +55,12 @@ namespace OblaLio.UserInterface
             if (angleGeom != null && this.Value.AngleIsZero())
             {
                 newGeom = new AngleUIDimensionGeometry(
-                    box.Center, orientation.DirY, isReadOnly: true, anglePositive: false, closeToZeroIsZero: true, normal: frame.DirZ);
+                    box.Center, orientation.DirY, true, false, true, frame.DirZ);
                 if ((newGeom.Evaluate(this.TargetPoint).Value - Math.PI).AngleIsPositive())
                 {
                     newGeom = new AngleUIDimensionGeometry(
-                        box.Center, orientation.DirY, isReadOnly: true, anglePositive: false, closeToZeroIsZero: true,
-                        normal: -frame.DirZ);
+                        box.Center, orientation.DirY, true, false, true,
+                        -frame.DirZ);
                 }
             }
             else if (angleGeom != null)
@@ -68,14 +68,14 @@ namespace OblaLio.UserInterface
                 // Away from zero the existing normal is kept, so the displayed sign does not jump
                 // during a drag.
                 newGeom = new AngleUIDimensionGeometry(
-                    box.Center, orientation.DirY, isReadOnly: true, anglePositive: false, closeToZeroIsZero: true,
-                    normal: angleGeom.DirZ);
+                    box.Center, orientation.DirY, true, false, true,
+                    angleGeom.DirZ);
             }
             else
             {
                 newGeom = new AngleUIDimensionGeometry(
-                    box.Center, orientation.DirY, isReadOnly: true, anglePositive: false, closeToZeroIsZero: true,
-                    normal: frame.DirZ);
+                    box.Center, orientation.DirY, true, false, true,
+                    frame.DirZ);
             }
 
             this.Geometry = newGeom;

@@ -351,12 +351,13 @@ namespace OblaLio.UserInterface
           var lines = handlePoints.Select(c => new[] { textFrame.Origin, c }).ToArray();
           render.DrawAnnotationLines(
             SystemLineStyleId.SystemSolidId,
-            Walk.Over(lines),
+            Walk.Over<Point3D[][]>(lines),
             false,
             false,
             0.5,
             null,
-            render.RulerDimensionColor);
+            render.RulerDimensionColor,
+            SelectionStyle.None);
 
           foreach (Point3D target in handlePoints)
           {

@@ -63,6 +63,7 @@ namespace OblaLio.UserInterface
                 UICommandHelper.CreateTemporaryCommand(
                     "TransformOptionsOrientation", string.Empty,
                     OblaLio.Properties.ImageResources.CoordinateSystemImage);
+                UICommandHelper.CreateTemporaryCommand(Properties.OptionNames.DirectionProjection, "Direction Projection");
             }
 
             /// <summary>
@@ -112,6 +113,102 @@ namespace OblaLio.UserInterface
             public void CloseOrientationPopup()
             {
                 orientationButtonItem.ClosePopup();
+            }
+
+            /// <summary>
+            /// The SubD selector tool: proportional mode, which moves the SubD control points
+            /// around the selection with it.
+            /// </summary>
+            private IOption CreateSubDSelectorTools()
+            {
+                return CreateCheckBox("TransformToolSubDProportional");
+            }
+
+            /// <summary>
+            /// The mesh option: snapping the vertices associated with moved blocking geometry.
+            /// </summary>
+            private IOption CreateMesh()
+            {
+                return CreateCheckBox("MoveToolSnapAssociatedVertices");
+            }
+
+            /// <summary>
+            /// A drop-down under the named command whose entries are the tool's ways of taking
+            /// the drag: along the direction, along a trajectory, radially.
+            /// </summary>
+            private IOption CreateComboBox(string uiCommandName)
+            {
+                IDropdownButtonOption dropdown = CreateDropdownButton(uiCommandName);
+                dropdown.AutoExpandOnClick = true;
+                dropdown.SubItems.Add(CreateButton("ToolGuideDirection"));
+                dropdown.SubItems.Add(CreateButton("ToolGuideAlongTrajectory"));
+                dropdown.SubItems.Add(CreateButton("ToolGuideRadialMove"));
+                return dropdown;
+            }
+
+            /// <summary>
+            /// The orientation of the move axes: the orientation drop-down (default, stored or
+            /// object orientation) beside the button that stores the current one.
+            /// </summary>
+            private IOption CreateMoveAxisOption(ITransformToolOptions options)
+            {
+                orientationButtonItem.AutoExpandOnClick = true;
+                orientationButtonItem.SubItems.Add(CreateButton("MoveToolUseDefaultOrientation"));
+                orientationButtonItem.SubItems.Add(CreateButton("MoveToolUseStoredOrientation"));
+                orientationButtonItem.SubItems.Add(CreateButton("MoveToolUseObjectOrientation"));
+                IOptionGroup moveAxisGroup = CreateItemContainer(OptionGroupOrientation.Horizontal);
+                moveAxisGroup.SubItems.Add(orientationButtonItem);
+                moveAxisGroup.SubItems.Add(CreateButton("MoveToolStoreOrientation", OptionButtonStyle.ImageOnlyAlways));
+                return moveAxisGroup;
+            }
+
+            /// <summary>
+            /// Keeps the moved objects' orientation while they move along the axis.
+            /// </summary>
+            private IOption CreateMoveAxisJointOption()
+            {
+                return CreateCheckBox("TransformToolMaintainOrientation");
+            }
+
+            /// <summary>
+            /// Moves the sketch plane (section plane) instead of the selection.
+            /// </summary>
+            private IOption CreatePlaneToPlaneOption()
+            {
+                return CreateCheckBox("MoveToolMoveSketchPlane");
+            }
+
+            /// <summary>
+            /// Moves the selection symmetrically about its middle.
+            /// </summary>
+            private IOption CreateJointOption()
+            {
+                return CreateCheckBox("MoveToolMoveSymmetric");
+            }
+
+            /// <summary>
+            /// What the move makes of the selection: a pattern (its lightweight form stays bound
+            /// but hidden, as in the tool's expanded options), a protrusion, or XYZ dimensions.
+            /// </summary>
+            private IOption CreateSelectionModes(ITransformToolOptions options)
+            {
+                IOptionGroup modesGroup = CreateItemContainer(OptionGroupOrientation.Vertical);
+                modesGroup.SubItems.Add(CreateCheckBox("TransformToolCreatePattern"));
+                ICheckBoxOption lightweightPatternOption = CreateCheckBox("TransformToolLightweightPattern");
+                lightweightPatternOption.Visible = false;
+                modesGroup.SubItems.Add(lightweightPatternOption);
+                modesGroup.SubItems.Add(CreateCheckBox("MoveToolMoveProtrusionExperiment"));
+                modesGroup.SubItems.Add(CreateCheckBox("MoveToolShowXYZDimension"));
+                return modesGroup;
+            }
+
+            /// <summary>
+            /// The move axis options (orientation drop-down and store button) are shown only
+            /// where the tool offers an orientation: while the orientation command is visible.
+            /// </summary>
+            private void UpdateMoveAxisVisibility()
+            {
+                orientationButtonItem.Visible = orientationsButtonCommand.Visible;
             }
 
             /// <summary>
