@@ -754,7 +754,7 @@ namespace OblaLio.UserInterface
             RemoveLastCreatedNotEditedNote();
 
             IPlanarEvaluation planarEvaluation;
-            IEvaluation parent = DynamicDatumTool.GetAnnotationParentAsPlanar(Window, out planarEvaluation);
+            IPlanarEvaluation parent = DynamicDatumTool.GetAnnotationParentAsPlanar(Window, out planarEvaluation);
             if (parent != null && planarEvaluation != null && !(planarEvaluation is IOccurrence))
             {
                 INote newNote = null;
