@@ -534,6 +534,32 @@ namespace OblaLio.Commands
             return modelManager.RootAssembly.Id;
         }
 
+        /// <summary>
+        /// The region mesh as one assembly mesh, for the translators that write solver files: the
+        /// region mesh is saved as an assembly mesh file and read back through the mesh gateway. With
+        /// transferBlockMesh the document's blockings first get their block mesh into the region mesh.
+        /// Null when a blocking has no block mesh.
+        /// </summary>
+        public static Melmedex.Common.Interop.VelmeLia.IAssemblyMesh GetTransferAssemblyMesh(IDocument doc, Melmedex.Common.Interop.HydraMesh.IRegionMeshConfig regionMeshConfig, bool transferBlockMesh)
+        {
+            if (transferBlockMesh && !BlockingHelper.TransferBlockMesh(new[] { doc }, regionMeshConfig, true))
+                return null;
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".acmo");
+            try
+            {
+                regionMeshConfig.SaveToFile(file, Melmedex.Common.Interop.HydraMesh.MeshFileTypeEnum.MESH_FILE_TYPE_ACMO);
+                Melmedex.Common.Interop.IcemGateway.IIGAssemblyMesh gateway = new Melmedex.Common.Interop.IcemGateway.IGAssemblyMesh();
+                gateway.LoadMesh(file, "acmo");
+                gateway.Mesh2AssemblyMesh();
+                return gateway.AssemblyMesh;
+            }
+            finally
+            {
+                if (System.IO.File.Exists(file))
+                    System.IO.File.Delete(file);
+            }
+        }
+
         public static bool GetHasPartManager(IInteractionWindow window)
         {
             var modelManager = GetModelManager(window);

@@ -525,6 +525,55 @@ namespace OblaLio.UserInterface
             return returnValue;
         }
 
+        /// <summary>
+        /// Reads an OBJ file into one faceted mesh body of the part, as the STL facets import does.
+        /// The file's coordinates are in lengthType (metres when none is given, as the VRML/PLY reader
+        /// takes them).
+        /// </summary>
+        public static bool LoadObj(string fileName, OblaLio.Numeric.LengthType? lengthType, IDocument document, IPart part, IDesignContext designContext, bool visibility)
+        {
+            bool returnValue = false;
+            try
+            {
+                double lengthFactor = 1.0 / OblaLio.Numeric.UnitsHelper.GetModelerLengthFactor(lengthType ?? OblaLio.Numeric.LengthType.Meters, OblaLio.Numeric.LengthScale.Base);
+                using (var task = new ProgressTrackerTask(Properties.Resources.LoadObjReadingData, 1, ProgressTrackerTask.Options.PopupNoDelay))
+                using (var reader = new DxWrapper.ObjReader(1.0))
+                {
+                    // The reader gives three facet corners a facet, in facet order.
+                    if (!reader.ReadObj(fileName) || reader.VertexCount < 3)
+                        return false;
+                    int count = reader.VertexCount - reader.VertexCount % 3;
+                    var positions = new Point3D[count];
+                    var normals = new Direction[count / 3];
+                    for (int i = 0; i < count; i++)
+                    {
+                        var vertex = reader.GetVertex(i);
+                        positions[i] = vertex.Position;
+                        if (i % 3 == 0)
+                            normals[i / 3] = vertex.Normal;
+                    }
+                    task.Step();
+
+                    var mesh = Mesh.Create(part, Matrix.Identity);
+                    var facetColor = Color.FromArgb(150, 150, 150);
+                    AppearanceHelper.SetColor(mesh, facetColor);
+                    var id = ((IEvaluation)mesh).Id;
+                    var display = BodyDisplay.CreateBodyDisplay(false);
+                    if (!display.ReadFacets(positions, normals, lengthFactor))
+                        return false;
+                    IncompleteBodyDisplays[new TargetId<ObjectId>(document, id)] = display;
+                    var newBodyInfo = new List<LightWeightBodyInfo> { new LightWeightBodyInfo(display, id, DesignBodyType.Solid, facetColor, FillStyle.Solid) };
+                    LoadBodyDisplayList(document, part, visibility, newBodyInfo);
+                    returnValue = true;
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return returnValue;
+        }
+
         public static string LoadStlProgressTracker { get { return Properties.Resources.LoadStlProgressTracker; } }
 
         public static bool ConvertMeshToConnected(IMesh simpleMesh)

@@ -22,8 +22,8 @@ namespace OblaLio
     // Set up archivers.
     public override PackagePartArchiverManager CreatePartManager(Document doc)
     {
-      // Save-time archiving for this option type goes through ExternalizeComponentSaveLoadManager.
-      return new ExternalizeComponentSaveLoadManager(this.serializationOptions, doc, this.FilePath);
+      // Save-time archiving for this option type goes through SpecialResultsExternalComponentSaveLoadManager.
+      return new SpecialResultsExternalComponentSaveLoadManager(this.serializationOptions, doc);
     }
   }
 }

@@ -3,6 +3,7 @@ using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Journal;
 using OblaLio.SheetMetal;
+using OblaLio.UserInterface;
 
 namespace OblaLio.Commands.SheetMetal
 {
@@ -64,6 +65,45 @@ namespace OblaLio.Commands.SheetMetal
             if (placement != null)
                 foldTransform = placement.Inverse;
             return CollectionHelper.GetFirstMember(foldedFaces);
+        }
+
+        /// <summary>
+        /// The visible sheet metal markers of the design for a DWG/DXF export: each marker's point
+        /// with the name of its layer (the presentation's default layer when it has none).
+        /// </summary>
+        public static IList<Pair<Point3D, string>> CollectSheetMetalMarkersForAutoCadExport(IInteractionWindow window, IDesignContext designContext, IPart rootPartMaster)
+        {
+            IList<Pair<Point3D, string>> markers = new List<Pair<Point3D, string>>();
+            if (window == null || designContext == null || rootPartMaster == null)
+                return markers;
+
+            IHasVisualOverride visualOverride = window.ActiveView == null ? null : window.ActiveView.VisualOverrides;
+            IPresentation presentation = Presentation.GetPresentation(rootPartMaster);
+            ILayer defaultLayer = presentation == null ? null : presentation.DefaultLayer;
+            foreach (ISheetMetalMarker marker in designContext.RootPart.GetChildren<ISheetMetalMarker>())
+            {
+                if (marker == null || marker.IsDeleted || !AppearanceHelper.IsVisible(marker, visualOverride))
+                    continue;
+                ILayer layer = AppearanceHelper.GetLayer(marker) ?? defaultLayer;
+                markers.Add(new Pair<Point3D, string>(marker.Point, layer == null ? string.Empty : layer.Name));
+            }
+            return markers;
+        }
+
+        /// <summary>
+        /// Before a DXF export without bend extent lines: every bend of the unfold is processed again
+        /// at the amount it has (a null partial amount), so the flat part the export reads holds all
+        /// its bends.
+        /// </summary>
+        public static void PreprocessUnfoldedPartBeforeDxfExport(IInteractionWindow window, IDesignContext designContext, IPart unfoldedPart, ISheetMetalUnfoldInfo unfoldInfo)
+        {
+            if (unfoldedPart == null || unfoldInfo == null)
+                return;
+            Dictionary<ISheetMetalBase, double?> bends = new Dictionary<ISheetMetalBase, double?>();
+            foreach (ISheetMetalBase bend in unfoldInfo.GetTotalBends())
+                bends[bend] = null;
+            if (bends.Count > 0)
+                SheetMetalUnfoldUpdater.ApplyUpdate(unfoldInfo, bends, SheetMetalUnfoldMode.PartialUpdate, false);
         }
     }
 }
