@@ -100,6 +100,25 @@ namespace OblaLio
         }
 
         /// <summary>
+        /// The command that imports a file into a new part of the window's design (the active design;
+        /// a new design when there is no window), not yet run: the caller applies and disposes it.
+        /// importedDesign is the design the file goes into. Null when there is no design to import into.
+        /// </summary>
+        public static ImportDesignCommand ImportIntoActiveDesign(IInteractionWindow window, TranUtil.SuffixAndType entry, string fileName,
+            string componentName, bool strictImport, bool isInserting, out IDesign importedDesign, ImportFilePersistenceData melmedexIdToObjectId)
+        {
+            IHostWindow hostWindow = window as IHostWindow;
+            importedDesign = hostWindow == null
+                ? UserInterface.Session.Current.CreateEmptyDesign(null)
+                : Design.GetDesign(hostWindow.EvalContext);
+            if (importedDesign == null)
+                return null;
+
+            return new ImportDesignCommand(window, entry, fileName, null, null, componentName,
+                importedDesign, null, strictImport, isInserting, melmedexIdToObjectId);
+        }
+
+        /// <summary>
         /// Inserts a file into targetPart as a component: the part the file holds (LoadPart) becomes
         /// the source of a new component of targetPart. Null when the file gave no part.
         /// </summary>
