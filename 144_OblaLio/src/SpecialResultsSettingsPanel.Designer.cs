@@ -18,6 +18,31 @@ namespace OblaLio
 	{
 		private readonly MainForm mainForm;
 
+		public SpecialResultsSettingsPanel(MainForm mainForm)
+		{
+			this.mainForm = mainForm;
+			InitializeComponent();
+			BindCheckBox(drawBcCheckBox, "SrDrawBoundaryConditions", "Show boundary conditions", drawBoundaryConditionsCommand_Execute, drawBoundaryConditionsCommand_Update);
+			BindCheckBox(overrideTransparencyCheckBox, "SrOverrideTransparency", "Override transparency", overrideTransparencyCommand_Execute, overrideTransparencyCommand_Update);
+			BindCheckBox(hideResultsWhileDraggingCheckBox, "SrHideResultsWhileDragging", "Hide results while dragging", setHideResultsWhileDraggingCommand_Execute, setHideResultsWhileDraggingCommand_Update);
+			BindCheckBox(showDimAsVectorCheckBox, "SrShowDimAsVector", "Show dimensions as vectors", toggleVectorDimCommand_Execute, toggleVectorDimCommand_Update);
+			BindCheckBox(showMinFeatureSizeCheckBox, "SrShowMinFeatureSize", "Show minimum feature size", showMinFeatureSizeCommand_Execute, showMinFeatureSizeCommand_Update);
+			BindCheckBox(allowAllSurfaceBodiesCheckBox, "SrAllowAllSurfaceBodies", "Allow all surface bodies", allowAllSurfaceBodiesCommand_Execute, allowAllSurfaceBodiesCommand_Update);
+			// The module hangs its handlers on this command.
+			UICommandManager.Instance.SetUICommand(allowEnclosureSelectionCheckBox, "AllowEnclosureSelection");
+			UICommandHelper.SetCommandHandlers("SrEnableFlashlight", enableFlashlightCommand_Execute, enableFlashlightCommand_Update);
+			IncubatorOption.IncubatorOptionChanged += IncubatorOptionChanged;
+			Disposed += delegate { IncubatorOption.IncubatorOptionChanged -= IncubatorOptionChanged; };
+		}
+
+		private static void BindCheckBox(System.Windows.Forms.CheckBox checkBox, string commandName, string text, UICommandEventHandler execute, EventHandler update)
+		{
+			UICommand command = UICommandManager.Instance.SetUICommand(checkBox, commandName);
+			if (command.Text == null)
+				command.Text = text;
+			command.SetCommandHandlers(execute, update);
+		}
+
 		private void toggleVectorDimCommand_Execute(object sender, UICommandEventArgs e)
 		{
 			IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;

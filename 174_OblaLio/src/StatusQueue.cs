@@ -32,6 +32,21 @@ namespace OblaLio
         public bool SkipEvents { get; set; }
 
         /// <summary>
+        /// Raised when a document's mesh modeler is made, for the dynamic status to follow its repair messages.
+        /// </summary>
+        public event DynamicStatusEventHandler DynamicStatusInitialized;
+
+        /// <summary>
+        /// Hands a new mesh modeler to the dynamic status handlers.
+        /// </summary>
+        public void InitializeDynamicStatus(ILorlaLin meshModeler)
+        {
+            DynamicStatusEventHandler handler = this.DynamicStatusInitialized;
+            if (handler != null)
+                handler(this, new DynamicStatusEventArgs(meshModeler));
+        }
+
+        /// <summary>
         /// Subscribes the handler to <see cref="CommandStatus"/> until the subscriber is disposed.
         /// </summary>
         public void HandleCommandStatus(INotifyDisposed subscriber, EventHandler<StatusEventArgs> handler)
