@@ -384,6 +384,86 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The open edges of each body that lie within the distance of faces of another of the
+        /// bodies, to weld onto them: one pair of the edges and the faces for each two bodies,
+        /// an edge counting when the middle of its curve projects onto a face within the
+        /// distance.
+        /// </summary>
+        public static IEnumerable<KeyValuePair<ICollection<INominalEdge>, ICollection<INominalFace>>> FindWeldEdgesAndFaces(IInteractionWindow window,
+            IDesignContext context, ICollection<INominalBody> nomBodies, double maxDistance, FindInterruptor interruptor)
+        {
+            List<INominalBody> bodies = nomBodies.Where(b => b != null && !b.IsDeleted).Distinct().ToList();
+            var boxes = bodies.ToDictionary(b => b, b => b.GetBoundingBox(Matrix.Identity));
+            foreach (INominalBody source in bodies)
+            {
+                List<KeyValuePair<INominalEdge, Point3D>> openEdges = new List<KeyValuePair<INominalEdge, Point3D>>();
+                foreach (INominalEdge edge in source.Edges)
+                {
+                    ITrimmedCurve curve;
+                    if (edge.Faces.Count == 1 && edge.TryGetTrimmedCurve(out curve) && curve != null)
+                    {
+                        openEdges.Add(new KeyValuePair<INominalEdge, Point3D>(edge, curve.MidPoint));
+                    }
+                }
+                if (openEdges.Count == 0)
+                {
+                    continue;
+                }
+                foreach (INominalBody target in bodies)
+                {
+                    if (interruptor != null && interruptor.Check())
+                    {
+                        yield break;
+                    }
+                    if (target == source || ShareTopologyHelper.BoxDoesnotOverlap(boxes[source], boxes[target], maxDistance))
+                    {
+                        continue;
+                    }
+                    var edges = new List<INominalEdge>();
+                    var faces = new List<INominalFace>();
+                    foreach (KeyValuePair<INominalEdge, Point3D> openEdge in openEdges)
+                    {
+                        foreach (INominalFace face in target.Faces)
+                        {
+                            if ((face.ProjectPoint(openEdge.Value) - openEdge.Value).Magnitude <= maxDistance)
+                            {
+                                if (!edges.Contains(openEdge.Key))
+                                {
+                                    edges.Add(openEdge.Key);
+                                }
+                                if (!faces.Contains(face))
+                                {
+                                    faces.Add(face);
+                                }
+                            }
+                        }
+                    }
+                    if (edges.Count > 0)
+                    {
+                        yield return new KeyValuePair<ICollection<INominalEdge>, ICollection<INominalFace>>(edges, faces);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sliver appendages of the body: faces no larger than the given area that carry on
+        /// from a neighbour across a soft (tangent) edge, each with the first such edge.
+        /// </summary>
+        public static IEnumerable<System.Tuple<INominalFace, INominalEdge>> FindSliverAppendage(INominalBody nomBody, double maxArea, FindInterruptor interruptor)
+        {
+            var softEdges = new HashSet<INominalEdge>(FindTangentFaces(nomBody));
+            foreach (INominalFace face in FindSmallFaces(nomBody, maxArea, interruptor))
+            {
+                INominalEdge softEdge = face.Edges.FirstOrDefault(e => softEdges.Contains(e));
+                if (softEdge != null)
+                {
+                    yield return System.Tuple.Create(face, softEdge);
+                }
+            }
+        }
+
+        /// <summary>
         /// The edges whose faces meet tangent.
         /// </summary>
         public static IEnumerable<INominalEdge> FindTangentFaces(INominalBody nomBody)

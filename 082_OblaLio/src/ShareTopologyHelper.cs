@@ -258,6 +258,111 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The bodies and beams of the part and the components below it that the share tools
+        /// work on: living ones, and unless allEntities, only those visible in the window.
+        /// </summary>
+        public static OblaLio.Collections.Pair<ICollection<INominalBody>, ICollection<IBeam>> PopulateBodiesAndBeamsFromPart(IInteractionWindow window, IPart part, bool allEntities)
+        {
+            var bodies = new List<INominalBody>();
+            var beams = new List<IBeam>();
+            if (part != null)
+            {
+                IHasVisualOverride overrides = window != null ? window.VisualOverrides : null;
+                foreach (INominalBody body in part.WalkAllBodies)
+                {
+                    if (!body.IsDeleted && (allEntities || AppearanceHelper.IsVisible(body, overrides)) && !bodies.Contains(body))
+                    {
+                        bodies.Add(body);
+                    }
+                }
+                var parts = new List<IPart> { part };
+                parts.AddRange(part.WalkParts);
+                foreach (IPart subPart in parts.Distinct())
+                {
+                    foreach (IBeam beam in subPart.GetChildren<IBeam>())
+                    {
+                        if (!beam.IsDeleted && (allEntities || AppearanceHelper.IsVisible(beam, overrides)) && !beams.Contains(beam))
+                        {
+                            beams.Add(beam);
+                        }
+                    }
+                }
+            }
+            return new OblaLio.Collections.Pair<ICollection<INominalBody>, ICollection<IBeam>>(bodies, beams);
+        }
+
+        /// <summary>
+        /// The places where the bodies touch and are to be shared, as problem areas made by the
+        /// factory (<see cref="FindMissedContactAreas"/>, instances matched too), and the places
+        /// where beam ends meet within the tolerance, one area a group of beams. The topology is
+        /// imprinted when the share command runs on the areas; the kind of share (topological or
+        /// geometric) is the command's, so both find the same places. foundBadShare turns true
+        /// when a place holds faces of which some already stand in a shared topology face group
+        /// of the root part and others not (a share that no longer holds).
+        /// </summary>
+        public static ICollection<ICoincidentProblemArea> PerformImprintAndPopulateCoincidentLocations(IPart rootPart, ICollection<INominalBody> bodies,
+            ICollection<IBeam> beams, ISTContactProblemAreaFactory factory, double tolerance, bool topological, ref bool foundBadShare)
+        {
+            bool interrupted = false;
+            var areas = new List<ICoincidentProblemArea>(FindMissedContactAreas(rootPart, bodies, factory, tolerance, true, ref interrupted));
+            if (rootPart != null)
+            {
+                foreach (ICoincidentProblemArea area in areas)
+                {
+                    List<INominalFace> faces = area.Evals.OfType<INominalFace>().ToList();
+                    if (faces.Any(f => SharedTopologyFaceGroup.GetControl(rootPart, f) != null) && faces.Any(f => SharedTopologyFaceGroup.GetControl(rootPart, f) == null))
+                    {
+                        foundBadShare = true;
+                    }
+                }
+            }
+            if (factory == null || beams == null)
+            {
+                return areas;
+            }
+
+            var ends = new List<KeyValuePair<IBeam, Point3D>>();
+            foreach (IBeam beam in beams)
+            {
+                ITrimmedCurve path;
+                if (beam != null && !beam.IsDeleted && beam.TryGetPath(out path) && path != null)
+                {
+                    ends.Add(new KeyValuePair<IBeam, Point3D>(beam, path.StartPoint));
+                    ends.Add(new KeyValuePair<IBeam, Point3D>(beam, path.EndPoint));
+                }
+            }
+            var done = new HashSet<int>();
+            for (int i = 0; i < ends.Count; i++)
+            {
+                if (done.Contains(i))
+                {
+                    continue;
+                }
+                var group = new List<IBeam> { ends[i].Key };
+                for (int j = i + 1; j < ends.Count; j++)
+                {
+                    if (!done.Contains(j) && ends[j].Key != ends[i].Key && (ends[j].Value - ends[i].Value).Magnitude <= tolerance)
+                    {
+                        done.Add(j);
+                        if (!group.Contains(ends[j].Key))
+                        {
+                            group.Add(ends[j].Key);
+                        }
+                    }
+                }
+                if (group.Count > 1)
+                {
+                    ICoincidentProblemArea area = factory.CreateCoincidentContactProblemArea(group.Cast<IEvaluation>().ToList(), tolerance);
+                    if (area != null)
+                    {
+                        areas.Add(area);
+                    }
+                }
+            }
+            return areas;
+        }
+
+        /// <summary>
         /// The shared topology the bodies and beams take part in, as problem areas made by the
         /// factory: each shared topology face group of the root part with a face of one of the
         /// bodies gives a shared face area of all the group's faces, and each edge group with an
