@@ -384,6 +384,222 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// A chain of open edges of a body that can be extended up to other faces (or sketch
+        /// curves): its edges, whether the surface is kept (extended only, not trimmed), and the
+        /// sketch curves each edge is extended up to.
+        /// </summary>
+        public class SurfaceExtendInfo
+        {
+            public SurfaceExtendInfo(ICollection<INominalEdge> edges, bool forward, ICollection<OblaLio.Collections.Pair<OblaLio.Sketch.ISketchCurve, INominalEdge>> uptoSketchCurves)
+            {
+                Edges = edges;
+                Forward = forward;
+                UptoSketchCurves = uptoSketchCurves;
+            }
+
+            public ICollection<INominalEdge> Edges { get; private set; }
+
+            public bool Forward { get; private set; }
+
+            public ICollection<OblaLio.Collections.Pair<OblaLio.Sketch.ISketchCurve, INominalEdge>> UptoSketchCurves { get; private set; }
+        }
+
+        /// <summary>
+        /// A sketch curve whose end stops short of another sketch curve within the distance: the
+        /// two curves, the end of the first, the change that extends the first up to the second,
+        /// and the points on each curve that tell which ends are kept.
+        /// </summary>
+        public class SketchCurveExtendInfo
+        {
+            public SketchCurveExtendInfo(OblaLio.Sketch.ISketchCurve sketchCurve1, OblaLio.Sketch.ISketchCurve sketchCurve2, Point3D curvePoint, OblaLio.Sketch.ModifiedCurveTable curveTable, Point3D refPoint1, Point3D refPoint2)
+            {
+                SketchCurve1 = sketchCurve1;
+                SketchCurve2 = sketchCurve2;
+                CurvePoint = curvePoint;
+                CurveTable = curveTable;
+                RefPoint1 = refPoint1;
+                RefPoint2 = refPoint2;
+            }
+
+            public OblaLio.Sketch.ISketchCurve SketchCurve1 { get; private set; }
+
+            public OblaLio.Sketch.ISketchCurve SketchCurve2 { get; private set; }
+
+            public Point3D CurvePoint { get; private set; }
+
+            public OblaLio.Sketch.ModifiedCurveTable CurveTable { get; private set; }
+
+            public Point3D RefPoint1 { get; private set; }
+
+            public Point3D RefPoint2 { get; private set; }
+        }
+
+        /// <summary>
+        /// The chains of open (laminar) edges of the bodies that stop short of a face within the
+        /// distance: a face of another of the bodies, or with allowSameBody one of the same body
+        /// that does not meet the chain. An edge counts when the middle of its curve is apart from
+        /// the face by more than the length accuracy and no more than the distance; with
+        /// allowPartialIntersection one such edge makes the chain count, else all its edges must.
+        /// With allowExtendToCurves, an edge whose middle is as near to a sketch curve (of
+        /// uptoCurves, else of the design) counts too and is paired with the curve. The surface is
+        /// kept unless allowTrimSurface. Procedural planes are faces like any other here.
+        /// </summary>
+        public static IEnumerable<SurfaceExtendInfo> FindExtendableSurfaces(IInteractionWindow window, IDesignContext context, ICollection<INominalBody> nomBodies,
+            double maxDistance, bool allowTrimSurface, bool allowPartialIntersection, bool allowSameBody, bool allowProceduralPlanes, bool allowExtendToCurves,
+            FindInterruptor interruptor, ICollection<OblaLio.Sketch.ISketchCurve> uptoCurves)
+        {
+            List<INominalBody> bodies = nomBodies.Where(b => b != null && !b.IsDeleted).Distinct().ToList();
+            List<OblaLio.Sketch.ISketchCurve> curves = new List<OblaLio.Sketch.ISketchCurve>();
+            if (allowExtendToCurves)
+            {
+                if (uptoCurves != null)
+                {
+                    curves.AddRange(uptoCurves.Where(c => !c.IsDeleted));
+                }
+                else if (context != null && context.RootPart != null)
+                {
+                    foreach (OblaLio.Sketch.ISketchCurveContainer sketch in context.RootPart.GetChildren<OblaLio.Sketch.ISketchCurveContainer>())
+                    {
+                        curves.AddRange(sketch.GetChildren<OblaLio.Sketch.ISketchCurve>().Where(c => !c.IsDeleted));
+                    }
+                }
+            }
+
+            foreach (INominalBody body in bodies)
+            {
+                INominalBody master = Occurrence.GetMaster(body);
+                var byModelerEdge = new Dictionary<IEdge, INominalEdge>();
+                foreach (INominalEdge edge in body.Edges)
+                {
+                    IEdge modelerEdge = Occurrence.GetMaster(edge).ModelerEdge;
+                    if (modelerEdge.Type == EdgeType.Laminar && !byModelerEdge.ContainsKey(modelerEdge))
+                    {
+                        byModelerEdge.Add(modelerEdge, edge);
+                    }
+                }
+                if (byModelerEdge.Count == 0)
+                {
+                    continue;
+                }
+
+                foreach (IList<IEdge> chain in master.Form.Body.GetLaminarEdgeChains())
+                {
+                    if (interruptor != null && interruptor.Check())
+                    {
+                        yield break;
+                    }
+                    List<INominalEdge> edges = chain.Where(e => byModelerEdge.ContainsKey(e)).Select(e => byModelerEdge[e]).ToList();
+                    if (edges.Count == 0)
+                    {
+                        continue;
+                    }
+                    var chainFaces = new HashSet<INominalFace>(edges.SelectMany(e => e.Faces));
+                    var upto = new List<OblaLio.Collections.Pair<OblaLio.Sketch.ISketchCurve, INominalEdge>>();
+                    int reaching = 0;
+                    foreach (INominalEdge edge in edges)
+                    {
+                        ITrimmedCurve curve;
+                        if (!edge.TryGetTrimmedCurve(out curve) || curve == null)
+                        {
+                            continue;
+                        }
+                        Point3D mid = curve.MidPoint;
+                        bool reaches = false;
+                        foreach (INominalBody target in bodies)
+                        {
+                            if (target == body && !allowSameBody)
+                            {
+                                continue;
+                            }
+                            foreach (INominalFace face in target.Faces)
+                            {
+                                if (chainFaces.Contains(face) || face.Edges.Any(e => edges.Contains(e)))
+                                {
+                                    continue;
+                                }
+                                double distance = (face.ProjectPoint(mid) - mid).Magnitude;
+                                if (distance > Accuracy.LengthAccuracy && distance <= maxDistance)
+                                {
+                                    reaches = true;
+                                    break;
+                                }
+                            }
+                            if (reaches)
+                            {
+                                break;
+                            }
+                        }
+                        foreach (OblaLio.Sketch.ISketchCurve sketchCurve in curves)
+                        {
+                            double distance = (sketchCurve.ProjectPoint(mid) - mid).Magnitude;
+                            if (distance > Accuracy.LengthAccuracy && distance <= maxDistance)
+                            {
+                                upto.Add(new OblaLio.Collections.Pair<OblaLio.Sketch.ISketchCurve, INominalEdge>(sketchCurve, edge));
+                                reaches = true;
+                                break;
+                            }
+                        }
+                        if (reaches)
+                        {
+                            reaching++;
+                        }
+                    }
+                    if (reaching > 0 && (allowPartialIntersection || reaching == edges.Count))
+                    {
+                        yield return new SurfaceExtendInfo(edges, !allowTrimSurface, upto);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The sketch curves whose end stops short of another of the curves within the distance
+        /// (apart by more than the length accuracy), each with the change that extends it up to
+        /// the other (<see cref="OblaLio.Sketch.SketchHelper.TrimCorner"/>, the other curve left as it is).
+        /// </summary>
+        public static IEnumerable<SketchCurveExtendInfo> FindExtendableSketchCurves(IInteractionWindow window, ICollection<OblaLio.Sketch.ISketchCurve> sketchCurves, double maxDistance,
+            FindInterruptor interruptor)
+        {
+            List<OblaLio.Sketch.ISketchCurve> curves = sketchCurves.Where(c => c != null && !c.IsDeleted && c.TrimmedCurve != null).Distinct().ToList();
+            foreach (OblaLio.Sketch.ISketchCurve curve1 in curves)
+            {
+                if (interruptor != null && interruptor.Check())
+                {
+                    yield break;
+                }
+                ITrimmedCurve trimmed1 = curve1.TrimmedCurve;
+                foreach (Point3D end in new[] { trimmed1.StartPoint, trimmed1.EndPoint })
+                {
+                    if (curves.Any(c => c != curve1 && (c.TrimmedCurve.StartPoint.IsInVicinity(end, Accuracy.LengthAccuracy) || c.TrimmedCurve.EndPoint.IsInVicinity(end, Accuracy.LengthAccuracy))))
+                    {
+                        continue;
+                    }
+                    foreach (OblaLio.Sketch.ISketchCurve curve2 in curves)
+                    {
+                        if (curve2 == curve1 || curve2.Parent != curve1.Parent)
+                        {
+                            continue;
+                        }
+                        Point3D onSecond = curve2.ProjectPoint(end);
+                        double distance = (onSecond - end).Magnitude;
+                        if (distance <= Accuracy.LengthAccuracy || distance > maxDistance)
+                        {
+                            continue;
+                        }
+                        Point3D refPoint1 = trimmed1.MidPoint;
+                        var table = new OblaLio.Sketch.ModifiedCurveTable();
+                        if (OblaLio.Sketch.SketchHelper.TrimCorner(curve1, curve2, refPoint1, onSecond, true, table))
+                        {
+                            table.RemoveKey(curve2);
+                            yield return new SketchCurveExtendInfo(curve1, curve2, end, table, refPoint1, onSecond);
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// The open edges of each body that lie within the distance of faces of another of the
         /// bodies, to weld onto them: one pair of the edges and the faces for each two bodies,
         /// an edge counting when the middle of its curve projects onto a face within the

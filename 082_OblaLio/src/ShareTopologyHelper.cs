@@ -363,6 +363,166 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// What the bodies and sketch curves of each instance give to imprint among themselves
+        /// (<see cref="PopulateCurvesAndPointsToBeImprinted"/>), an instance at a time. A factory
+        /// that is an interruptible handler may interrupt the search; interrupted then turns true,
+        /// and the areas found so far are returned.
+        /// </summary>
+        public static ICollection<IImprintProblemArea> PerformImprintOnInstances(IInteractionWindow window, ICollection<IPartComponent> components,
+            bool imprintEdges, bool imprintFaces, bool imprintCurves, IImprintProblemAreaFactory factory, double tolerance, out bool interrupted)
+        {
+            interrupted = false;
+            var areas = new List<IImprintProblemArea>();
+            if (components == null)
+            {
+                return areas;
+            }
+            foreach (IPartComponent component in components)
+            {
+                IPartOcc instance = component != null ? component.SourceOccurrence : null;
+                if (instance == null)
+                {
+                    continue;
+                }
+                areas.AddRange(PopulateCurvesAndPointsToBeImprinted(window, instance.GetChildren<OblaLio.Sketch.ISketchCurveContainer>(), instance.WalkAllBodies.ToList(),
+                    imprintEdges, imprintFaces, imprintCurves, factory, tolerance, out interrupted));
+                if (interrupted)
+                {
+                    break;
+                }
+            }
+            return areas;
+        }
+
+        /// <summary>
+        /// What is to be imprinted among the bodies and onto them, as problem areas made by the
+        /// factory, within the tolerance: with imprintFaces, each edge of a body that lies on a
+        /// face of another body where that body has no edge (a curve area onto the face); with
+        /// imprintEdges, each end of an edge of a body that lies inside an edge of another body
+        /// (a point area onto the edge); with imprintCurves, the same for the visible sketch curves
+        /// of the sketches onto the bodies. A curve lies on a face when its start, middle and end
+        /// do. A factory that is an interruptible handler may interrupt the search; interrupted then
+        /// turns true, and the areas found so far are returned.
+        /// </summary>
+        public static ICollection<IImprintProblemArea> PopulateCurvesAndPointsToBeImprinted(IInteractionWindow window, ICollection<OblaLio.Sketch.ISketchCurveContainer> sketches,
+            ICollection<INominalBody> bodies, bool imprintEdges, bool imprintFaces, bool imprintCurves, IImprintProblemAreaFactory factory, double tolerance, out bool interrupted)
+        {
+            var areas = new List<IImprintProblemArea>();
+            interrupted = false;
+            if (factory == null || bodies == null)
+            {
+                return areas;
+            }
+            var interruptor = new OblaLio.Modeler.FindInterruptor(factory as OblaLio.Modeler.IInterruptibleHandler);
+            List<INominalBody> targets = bodies.Where(b => b != null && !b.IsDeleted).Distinct().ToList();
+            var boxes = targets.ToDictionary(b => b, b => b.GetBoundingBox(Matrix.Identity));
+
+            // The curves to imprint, each with what it belongs to: the edges of the bodies, then
+            // the sketch curves.
+            var sources = new List<KeyValuePair<IEvaluation, ITrimmedCurve>>();
+            if (imprintFaces || imprintEdges)
+            {
+                foreach (INominalBody body in targets)
+                {
+                    foreach (INominalEdge edge in body.Edges)
+                    {
+                        ITrimmedCurve curve;
+                        if (edge.TryGetTrimmedCurve(out curve) && curve != null)
+                        {
+                            sources.Add(new KeyValuePair<IEvaluation, ITrimmedCurve>(edge, curve));
+                        }
+                    }
+                }
+            }
+            if (imprintCurves && sketches != null)
+            {
+                IHasVisualOverride overrides = window != null ? window.VisualOverrides : null;
+                foreach (OblaLio.Sketch.ISketchCurveContainer sketch in sketches)
+                {
+                    foreach (OblaLio.Sketch.ISketchCurve sketchCurve in sketch.GetChildren<OblaLio.Sketch.ISketchCurve>())
+                    {
+                        if (!sketchCurve.IsDeleted && AppearanceHelper.IsVisible(sketchCurve, overrides) && sketchCurve.TrimmedCurve != null)
+                        {
+                            sources.Add(new KeyValuePair<IEvaluation, ITrimmedCurve>(sketchCurve, sketchCurve.TrimmedCurve));
+                        }
+                    }
+                }
+            }
+
+            var pointsFound = new List<KeyValuePair<INominalEdge, Point3D>>();
+            foreach (KeyValuePair<IEvaluation, ITrimmedCurve> source in sources)
+            {
+                if (interruptor.Check())
+                {
+                    break;
+                }
+                var sourceEdge = source.Key as INominalEdge;
+                INominalBody sourceBody = sourceEdge != null ? sourceEdge.Parent : null;
+                bool isCurve = sourceEdge == null;
+                ITrimmedCurve curve = source.Value;
+                Box curveBox = Box.Create(new[] { curve }, Matrix.Identity);
+                var owner = new List<IEvaluation> { (IEvaluation)sourceBody ?? source.Key };
+
+                foreach (INominalBody target in targets)
+                {
+                    if (target == sourceBody || BoxDoesnotOverlap(curveBox, boxes[target], tolerance))
+                    {
+                        continue;
+                    }
+
+                    if (isCurve ? imprintCurves : imprintFaces)
+                    {
+                        INominalFace face = target.Faces.FirstOrDefault(f => LiesOn(f, curve, tolerance));
+                        if (face != null && !target.Edges.Any(e => LiesOn(e, curve, tolerance)))
+                        {
+                            IImprintProblemArea area = factory.CreateImprintCurveProblemArea(owner, curve, new List<IEvaluation> { face }, tolerance);
+                            if (area != null)
+                            {
+                                areas.Add(area);
+                            }
+                        }
+                    }
+
+                    if (isCurve ? imprintCurves : imprintEdges)
+                    {
+                        foreach (Point3D point in new[] { curve.StartPoint, curve.EndPoint })
+                        {
+                            foreach (INominalEdge edge in target.Edges)
+                            {
+                                ITrimmedCurve edgeCurve;
+                                if (!edge.TryGetTrimmedCurve(out edgeCurve) || edgeCurve == null ||
+                                    edgeCurve.StartPoint.IsInVicinity(point, tolerance) || edgeCurve.EndPoint.IsInVicinity(point, tolerance) ||
+                                    !edge.ProjectPoint(point).IsInVicinity(point, tolerance) ||
+                                    pointsFound.Any(p => p.Key == edge && p.Value.IsInVicinity(point, tolerance)))
+                                {
+                                    continue;
+                                }
+                                pointsFound.Add(new KeyValuePair<INominalEdge, Point3D>(edge, point));
+                                IImprintProblemArea area = factory.CreateImprintPointProblemArea(owner, point, new List<IEvaluation> { edge }, tolerance);
+                                if (area != null)
+                                {
+                                    areas.Add(area);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            interrupted = interruptor.Interrupted;
+            return areas;
+        }
+
+        /// <summary>
+        /// True when the start, middle and end of the curve lie on the object within the tolerance.
+        /// </summary>
+        private static bool LiesOn(ISpatial spatial, ITrimmedCurve curve, double tolerance)
+        {
+            return spatial.ProjectPoint(curve.StartPoint).IsInVicinity(curve.StartPoint, tolerance)
+                && spatial.ProjectPoint(curve.MidPoint).IsInVicinity(curve.MidPoint, tolerance)
+                && spatial.ProjectPoint(curve.EndPoint).IsInVicinity(curve.EndPoint, tolerance);
+        }
+
+        /// <summary>
         /// The shared topology the bodies and beams take part in, as problem areas made by the
         /// factory: each shared topology face group of the root part with a face of one of the
         /// bodies gives a shared face area of all the group's faces, and each edge group with an
