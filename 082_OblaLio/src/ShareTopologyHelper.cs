@@ -258,6 +258,271 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The bodies and beams of the part and the components below it that the share tools
+        /// work on: living ones, and unless allEntities, only those visible in the window.
+        /// </summary>
+        public static OblaLio.Collections.Pair<ICollection<INominalBody>, ICollection<IBeam>> PopulateBodiesAndBeamsFromPart(IInteractionWindow window, IPart part, bool allEntities)
+        {
+            var bodies = new List<INominalBody>();
+            var beams = new List<IBeam>();
+            if (part != null)
+            {
+                IHasVisualOverride overrides = window != null ? window.VisualOverrides : null;
+                foreach (INominalBody body in part.WalkAllBodies)
+                {
+                    if (!body.IsDeleted && (allEntities || AppearanceHelper.IsVisible(body, overrides)) && !bodies.Contains(body))
+                    {
+                        bodies.Add(body);
+                    }
+                }
+                var parts = new List<IPart> { part };
+                parts.AddRange(part.WalkParts);
+                foreach (IPart subPart in parts.Distinct())
+                {
+                    foreach (IBeam beam in subPart.GetChildren<IBeam>())
+                    {
+                        if (!beam.IsDeleted && (allEntities || AppearanceHelper.IsVisible(beam, overrides)) && !beams.Contains(beam))
+                        {
+                            beams.Add(beam);
+                        }
+                    }
+                }
+            }
+            return new OblaLio.Collections.Pair<ICollection<INominalBody>, ICollection<IBeam>>(bodies, beams);
+        }
+
+        /// <summary>
+        /// The places where the bodies touch and are to be shared, as problem areas made by the
+        /// factory (<see cref="FindMissedContactAreas"/>, instances matched too), and the places
+        /// where beam ends meet within the tolerance, one area a group of beams. The topology is
+        /// imprinted when the share command runs on the areas; the kind of share (topological or
+        /// geometric) is the command's, so both find the same places. foundBadShare turns true
+        /// when a place holds faces of which some already stand in a shared topology face group
+        /// of the root part and others not (a share that no longer holds).
+        /// </summary>
+        public static ICollection<ICoincidentProblemArea> PerformImprintAndPopulateCoincidentLocations(IPart rootPart, ICollection<INominalBody> bodies,
+            ICollection<IBeam> beams, ISTContactProblemAreaFactory factory, double tolerance, bool topological, ref bool foundBadShare)
+        {
+            bool interrupted = false;
+            var areas = new List<ICoincidentProblemArea>(FindMissedContactAreas(rootPart, bodies, factory, tolerance, true, ref interrupted));
+            if (rootPart != null)
+            {
+                foreach (ICoincidentProblemArea area in areas)
+                {
+                    List<INominalFace> faces = area.Evals.OfType<INominalFace>().ToList();
+                    if (faces.Any(f => SharedTopologyFaceGroup.GetControl(rootPart, f) != null) && faces.Any(f => SharedTopologyFaceGroup.GetControl(rootPart, f) == null))
+                    {
+                        foundBadShare = true;
+                    }
+                }
+            }
+            if (factory == null || beams == null)
+            {
+                return areas;
+            }
+
+            var ends = new List<KeyValuePair<IBeam, Point3D>>();
+            foreach (IBeam beam in beams)
+            {
+                ITrimmedCurve path;
+                if (beam != null && !beam.IsDeleted && beam.TryGetPath(out path) && path != null)
+                {
+                    ends.Add(new KeyValuePair<IBeam, Point3D>(beam, path.StartPoint));
+                    ends.Add(new KeyValuePair<IBeam, Point3D>(beam, path.EndPoint));
+                }
+            }
+            var done = new HashSet<int>();
+            for (int i = 0; i < ends.Count; i++)
+            {
+                if (done.Contains(i))
+                {
+                    continue;
+                }
+                var group = new List<IBeam> { ends[i].Key };
+                for (int j = i + 1; j < ends.Count; j++)
+                {
+                    if (!done.Contains(j) && ends[j].Key != ends[i].Key && (ends[j].Value - ends[i].Value).Magnitude <= tolerance)
+                    {
+                        done.Add(j);
+                        if (!group.Contains(ends[j].Key))
+                        {
+                            group.Add(ends[j].Key);
+                        }
+                    }
+                }
+                if (group.Count > 1)
+                {
+                    ICoincidentProblemArea area = factory.CreateCoincidentContactProblemArea(group.Cast<IEvaluation>().ToList(), tolerance);
+                    if (area != null)
+                    {
+                        areas.Add(area);
+                    }
+                }
+            }
+            return areas;
+        }
+
+        /// <summary>
+        /// What the bodies and sketch curves of each instance give to imprint among themselves
+        /// (<see cref="PopulateCurvesAndPointsToBeImprinted"/>), an instance at a time. A factory
+        /// that is an interruptible handler may interrupt the search; interrupted then turns true,
+        /// and the areas found so far are returned.
+        /// </summary>
+        public static ICollection<IImprintProblemArea> PerformImprintOnInstances(IInteractionWindow window, ICollection<IPartComponent> components,
+            bool imprintEdges, bool imprintFaces, bool imprintCurves, IImprintProblemAreaFactory factory, double tolerance, out bool interrupted)
+        {
+            interrupted = false;
+            var areas = new List<IImprintProblemArea>();
+            if (components == null)
+            {
+                return areas;
+            }
+            foreach (IPartComponent component in components)
+            {
+                IPartOcc instance = component != null ? component.SourceOccurrence : null;
+                if (instance == null)
+                {
+                    continue;
+                }
+                areas.AddRange(PopulateCurvesAndPointsToBeImprinted(window, instance.GetChildren<OblaLio.Sketch.ISketchCurveContainer>(), instance.WalkAllBodies.ToList(),
+                    imprintEdges, imprintFaces, imprintCurves, factory, tolerance, out interrupted));
+                if (interrupted)
+                {
+                    break;
+                }
+            }
+            return areas;
+        }
+
+        /// <summary>
+        /// What is to be imprinted among the bodies and onto them, as problem areas made by the
+        /// factory, within the tolerance: with imprintFaces, each edge of a body that lies on a
+        /// face of another body where that body has no edge (a curve area onto the face); with
+        /// imprintEdges, each end of an edge of a body that lies inside an edge of another body
+        /// (a point area onto the edge); with imprintCurves, the same for the visible sketch curves
+        /// of the sketches onto the bodies. A curve lies on a face when its start, middle and end
+        /// do. A factory that is an interruptible handler may interrupt the search; interrupted then
+        /// turns true, and the areas found so far are returned.
+        /// </summary>
+        public static ICollection<IImprintProblemArea> PopulateCurvesAndPointsToBeImprinted(IInteractionWindow window, ICollection<OblaLio.Sketch.ISketchCurveContainer> sketches,
+            ICollection<INominalBody> bodies, bool imprintEdges, bool imprintFaces, bool imprintCurves, IImprintProblemAreaFactory factory, double tolerance, out bool interrupted)
+        {
+            var areas = new List<IImprintProblemArea>();
+            interrupted = false;
+            if (factory == null || bodies == null)
+            {
+                return areas;
+            }
+            var interruptor = new OblaLio.Modeler.FindInterruptor(factory as OblaLio.Modeler.IInterruptibleHandler);
+            List<INominalBody> targets = bodies.Where(b => b != null && !b.IsDeleted).Distinct().ToList();
+            var boxes = targets.ToDictionary(b => b, b => b.GetBoundingBox(Matrix.Identity));
+
+            // The curves to imprint, each with what it belongs to: the edges of the bodies, then
+            // the sketch curves.
+            var sources = new List<KeyValuePair<IEvaluation, ITrimmedCurve>>();
+            if (imprintFaces || imprintEdges)
+            {
+                foreach (INominalBody body in targets)
+                {
+                    foreach (INominalEdge edge in body.Edges)
+                    {
+                        ITrimmedCurve curve;
+                        if (edge.TryGetTrimmedCurve(out curve) && curve != null)
+                        {
+                            sources.Add(new KeyValuePair<IEvaluation, ITrimmedCurve>(edge, curve));
+                        }
+                    }
+                }
+            }
+            if (imprintCurves && sketches != null)
+            {
+                IHasVisualOverride overrides = window != null ? window.VisualOverrides : null;
+                foreach (OblaLio.Sketch.ISketchCurveContainer sketch in sketches)
+                {
+                    foreach (OblaLio.Sketch.ISketchCurve sketchCurve in sketch.GetChildren<OblaLio.Sketch.ISketchCurve>())
+                    {
+                        if (!sketchCurve.IsDeleted && AppearanceHelper.IsVisible(sketchCurve, overrides) && sketchCurve.TrimmedCurve != null)
+                        {
+                            sources.Add(new KeyValuePair<IEvaluation, ITrimmedCurve>(sketchCurve, sketchCurve.TrimmedCurve));
+                        }
+                    }
+                }
+            }
+
+            var pointsFound = new List<KeyValuePair<INominalEdge, Point3D>>();
+            foreach (KeyValuePair<IEvaluation, ITrimmedCurve> source in sources)
+            {
+                if (interruptor.Check())
+                {
+                    break;
+                }
+                var sourceEdge = source.Key as INominalEdge;
+                INominalBody sourceBody = sourceEdge != null ? sourceEdge.Parent : null;
+                bool isCurve = sourceEdge == null;
+                ITrimmedCurve curve = source.Value;
+                Box curveBox = Box.Create(new[] { curve }, Matrix.Identity);
+                var owner = new List<IEvaluation> { (IEvaluation)sourceBody ?? source.Key };
+
+                foreach (INominalBody target in targets)
+                {
+                    if (target == sourceBody || BoxDoesnotOverlap(curveBox, boxes[target], tolerance))
+                    {
+                        continue;
+                    }
+
+                    if (isCurve ? imprintCurves : imprintFaces)
+                    {
+                        INominalFace face = target.Faces.FirstOrDefault(f => LiesOn(f, curve, tolerance));
+                        if (face != null && !target.Edges.Any(e => LiesOn(e, curve, tolerance)))
+                        {
+                            IImprintProblemArea area = factory.CreateImprintCurveProblemArea(owner, curve, new List<IEvaluation> { face }, tolerance);
+                            if (area != null)
+                            {
+                                areas.Add(area);
+                            }
+                        }
+                    }
+
+                    if (isCurve ? imprintCurves : imprintEdges)
+                    {
+                        foreach (Point3D point in new[] { curve.StartPoint, curve.EndPoint })
+                        {
+                            foreach (INominalEdge edge in target.Edges)
+                            {
+                                ITrimmedCurve edgeCurve;
+                                if (!edge.TryGetTrimmedCurve(out edgeCurve) || edgeCurve == null ||
+                                    edgeCurve.StartPoint.IsInVicinity(point, tolerance) || edgeCurve.EndPoint.IsInVicinity(point, tolerance) ||
+                                    !edge.ProjectPoint(point).IsInVicinity(point, tolerance) ||
+                                    pointsFound.Any(p => p.Key == edge && p.Value.IsInVicinity(point, tolerance)))
+                                {
+                                    continue;
+                                }
+                                pointsFound.Add(new KeyValuePair<INominalEdge, Point3D>(edge, point));
+                                IImprintProblemArea area = factory.CreateImprintPointProblemArea(owner, point, new List<IEvaluation> { edge }, tolerance);
+                                if (area != null)
+                                {
+                                    areas.Add(area);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            interrupted = interruptor.Interrupted;
+            return areas;
+        }
+
+        /// <summary>
+        /// True when the start, middle and end of the curve lie on the object within the tolerance.
+        /// </summary>
+        private static bool LiesOn(ISpatial spatial, ITrimmedCurve curve, double tolerance)
+        {
+            return spatial.ProjectPoint(curve.StartPoint).IsInVicinity(curve.StartPoint, tolerance)
+                && spatial.ProjectPoint(curve.MidPoint).IsInVicinity(curve.MidPoint, tolerance)
+                && spatial.ProjectPoint(curve.EndPoint).IsInVicinity(curve.EndPoint, tolerance);
+        }
+
+        /// <summary>
         /// The shared topology the bodies and beams take part in, as problem areas made by the
         /// factory: each shared topology face group of the root part with a face of one of the
         /// bodies gives a shared face area of all the group's faces, and each edge group with an
