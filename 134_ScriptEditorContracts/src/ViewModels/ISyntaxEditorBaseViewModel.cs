@@ -67,7 +67,7 @@ namespace ScriptEditorContracts.ViewModels
         /// </summary>
         void OnDocumentChanging(System.ComponentModel.CancelEventArgs args);
         void OnSelectionChanged(ISourceSpan selectionSpan);
-        void RunCommand(string name, object parameter);
+        void RunCommand(string name, object parameter = null);
         void SetActive();
         /// <summary>
         /// Replaces the text as one undoable step, unlike setting Text.
