@@ -18,7 +18,7 @@ namespace OblaLio
 		/// closeOtherDoc is a callback that closes the other document; the map tracks version Guid
 		/// changes.
 		/// </summary>
-		IEvalContext ReAssignContents(Document other, Action closeOtherDoc, Dictionary<Guid, Guid> versionMap);
+		IEvalContext ReAssignContents(Document other, Action closeOtherDoc, Dictionary<Guid, Guid> versionMap = null);
 
 		void ReplaceDefinitionIds(IReplayDefinition parentDefinition, Dictionary<ObjectId, IEvalIdSwitchInfo> idMap);
 

@@ -7,6 +7,7 @@ using Melmedex.Tracking.Managers;
 using RalvoLio.ViewModels;
 using RalvoLio.ViewModels.Script;
 
+using OblaLio.Collections;
 using OblaLio.Commands;
 using OblaLio.Journal;
 using OblaLio.UserInterface;
