@@ -155,6 +155,12 @@ namespace OblaLio
         /// Wraps the generated collection rather than copying it, exposing it under the design
         /// interface.
         /// </summary>
+        ICollection<INominalFace> IDesignFace.Faces
+        {
+            // A generated face stands for no nominal face.
+            get { return new List<INominalFace>(); }
+        }
+
         ICollection<IDesignFace> IDesignFace.AdjacentFaces
         {
             get { return new CollectionConverter<IGeneratedFace, IDesignFace>(AdjacentFaces); }

@@ -20,5 +20,10 @@ namespace OblaLio.UserInterface
         /// Scale applied to texture coordinates.
         /// </summary>
         float UVscale { get; }
+        /// <summary>
+        /// Sets the panel up for the tool being enabled or disabled; the dynamic panel is the one
+        /// the tool is given.
+        /// </summary>
+        void Initialize(IDynamicToolOptionsPanel optionsPanel, bool enable);
     }
 }

@@ -232,5 +232,10 @@ namespace OblaLio
 		{
 			get { return this.GetOccurrences<IDesignEdge>(Original.Edges); }
 		}
+
+		public ICollection<INominalFace> Faces
+		{
+			get { return this.GetOccurrences<INominalFace>(Original.Faces); }
+		}
 	}
 }

@@ -39,5 +39,10 @@ namespace OblaLio
       /// Gets a collection of adjacent edges.
       /// </summary>
       System.Collections.Generic.ICollection<IDesignEdge> Edges { get; }
+
+      /// <summary>
+      /// Gets the nominal faces this face stands for.
+      /// </summary>
+      System.Collections.Generic.ICollection<INominalFace> Faces { get; }
    }
 }

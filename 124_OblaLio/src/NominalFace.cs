@@ -366,6 +366,11 @@ namespace OblaLio
             get { return Definition?.Parent?.RawFormTemplate?.GetModelerFace(Definition.Id); }
         }
 
+        public ICollection<INominalFace> Faces
+        {
+            get { return new List<INominalFace> { this }; }
+        }
+
         ICollection<IDesignFace> IDesignFace.AdjacentFaces
         {
             get { return new Collections.CollectionConverter<INominalFace, IDesignFace>(AdjacentFaces); }

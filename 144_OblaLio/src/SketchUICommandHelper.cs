@@ -1613,6 +1613,38 @@ namespace OblaLio
             }
         }
 
+        /// <summary>
+        /// Writes the script of the selected sketch entities (the curves, the curves of the selected
+        /// groups, the selected constraints and dimensions), a sketch at a time, with the active script
+        /// environment's sketch generator, and adds it to the script record.
+        /// </summary>
+        private static void GenerateScript(OblaLio.UserInterface.IInteractionContext context)
+        {
+            var recordManager = Session.Current.ScriptingContext.ScriptRecordManager;
+            var generator = recordManager.GeneratorManger.GetSketchGenerator(Session.Current.ScriptingContext.ActiveEnvironment.ApiVersion);
+            if (generator == null)
+                return;
+
+            List<IEvaluation> selection = context.Selection.ToList();
+            List<ISketchCurve> curves = selection.OfType<ISketchCurve>()
+                .Concat(selection.OfType<ISketchCurveGroup>().SelectMany(group => group.SketchCurves))
+                .Distinct().ToList();
+            var script = new System.Text.StringBuilder();
+            foreach (IGrouping<IDatum, ISketchCurve> sketch in curves.GroupBy(curve => curve.GetParent<IDatum>()))
+            {
+                if (sketch.Key == null)
+                    continue;
+                List<ISketchConstraintProxy> constraints = selection.OfType<ISketchConstraintProxy>()
+                    .Where(constraint => constraint.GetParent<IDatum>() == sketch.Key).ToList();
+                List<IDimensionPresentation> dimensions = selection.OfType<IDimensionPresentation>()
+                    .Where(dimension => ((IEvaluation)dimension).GetParent<IDatum>() == sketch.Key).ToList();
+                script.Append(generator.OnDemandGenerateScript(sketch.ToList(), sketch.Key, constraints, dimensions));
+            }
+
+            if (script.Length > 0)
+                recordManager.Add(new EmptyScripter { Name = "Generate Script For Sketch Entities", Script = script.ToString() });
+        }
+
         private void UpdateGenerateScript(object sender, EventArgs e)
         {
             UICommand command = (UICommand)sender;

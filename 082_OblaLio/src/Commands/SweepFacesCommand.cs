@@ -16,7 +16,8 @@ namespace OblaLio.Commands
         private readonly ICollection<INominalFace> faces;
         private readonly ICollection<ISketchCurve> sketchCurves;
         private readonly ICollection<IEvaluation> edges;
-        private readonly ICollection<ISketchCurve> pathCurves;
+        private readonly ICollection<ISegment> pathCurves;
+        private readonly INominalBody root;
         private readonly double distance;
         private readonly ExtrudeType extrudeType;
         private readonly bool sweepNormalTrajectory;
@@ -29,7 +30,7 @@ namespace OblaLio.Commands
         /// the sweep itself runs the whole distance along the paths and merges as extrudeType says.
         /// </summary>
         public SweepFacesCommand(IRootContext context, ICollection<INominalFace> faces, ICollection<ISketchCurve> sketchCurves,
-            ICollection<IEvaluation> edges, ICollection<ISketchCurve> pathCurves, double distance, ISurface snapSurface,
+            IEnumerable<IEvaluation> edges, IEnumerable<ISegment> pathCurves, double distance, ISurface snapSurface,
             ExtrudeType extrudeType, bool sweepNormalTrajectory, GeometryCommandOptions options, PullResults pullResults,
             bool isFullPull = false, ISketchCurve guide = null, INominalFace firstFace = null)
             : this(context, faces, sketchCurves, edges, pathCurves, distance, snapSurface, extrudeType, sweepNormalTrajectory,
@@ -41,21 +42,32 @@ namespace OblaLio.Commands
         /// As above, with the fit tolerance of the swept surfaces.
         /// </summary>
         public SweepFacesCommand(IRootContext context, ICollection<INominalFace> faces, ICollection<ISketchCurve> sketchCurves,
-            ICollection<IEvaluation> edges, ICollection<ISketchCurve> pathCurves, double distance, ISurface snapSurface,
+            IEnumerable<IEvaluation> edges, IEnumerable<ISegment> pathCurves, double distance, ISurface snapSurface,
             ExtrudeType extrudeType, bool sweepNormalTrajectory, double fitTolerance, GeometryCommandOptions options, PullResults pullResults,
             bool isFullPull, ISketchCurve guide, INominalFace firstFace)
             : base(context)
         {
             this.faces = faces;
             this.sketchCurves = sketchCurves;
-            this.edges = edges;
-            this.pathCurves = pathCurves;
+            this.edges = edges?.ToList();
+            this.pathCurves = pathCurves?.ToList();
             this.distance = distance;
             this.extrudeType = extrudeType;
             this.sweepNormalTrajectory = sweepNormalTrajectory;
             this.fitTolerance = fitTolerance;
             this.pullResults = pullResults ?? new PullResults();
             this.guide = guide;
+        }
+
+        /// <summary>
+        /// Sweeps a whole closed body along the paths, their whole length; the swept body is added
+        /// to the design (the body itself lies in it, so the result is the swept volume). A root
+        /// that is no design body (a mesh) has no modeler body to sweep: the command fails.
+        /// </summary>
+        public SweepFacesCommand(IRootContext context, IEvaluation root, IEnumerable<ISegment> pathCurves, GeometryCommandOptions options, PullResults pullResults)
+            : this(context, null, null, null, pathCurves, double.PositiveInfinity, null, ExtrudeType.Add, false, Accuracy.FitTolerance, options, pullResults, false, null, null)
+        {
+            this.root = root as INominalBody;
         }
 
         public string Name
@@ -80,13 +92,21 @@ namespace OblaLio.Commands
                     profile.AddRange(Occurrence.GetMaster(face).Edges.Select(e => (ITrimmedCurve)e.ModelerEdge));
             }
 
-            var paths = this.pathCurves.Select(c => c.TrimmedCurve).ToList();
+            var paths = new List<ITrimmedCurve>();
+            foreach (ISegment segment in this.pathCurves)
+            {
+                ITrimmedCurve path;
+                if (segment.TryGetTrimmedCurve(out path))
+                    paths.Add(path);
+            }
             var guides = new List<ITrimmedCurve>();
             if (this.guide != null)
                 guides.Add(this.guide.TrimmedCurve);
 
             var options = new SweepOptions { SweepNormalTrajectory = this.sweepNormalTrajectory, FitTolerance = this.fitTolerance };
-            ISolidBody swept = Sweep(profile, paths, this.distance, options, guides);
+            ISolidBody swept = this.root != null
+                ? (paths.Count == 0 ? null : DefaultModeler.Modeler.CreateModel().SweepSheet(paths, Occurrence.GetMaster(this.root).Form.Body.Copy(), options, new List<IList<IEdge>>()))
+                : Sweep(profile, paths, this.distance, options, guides);
             if (swept == null)
                 throw CommandException.Create(Name);
 

@@ -20,6 +20,7 @@ namespace OblaLio.UserInterface
         readonly Point3D? savedPoint;
         readonly IUpdateState savedState;
         ISelectionInfo selectionInfo;
+        object type;
 
         /// <summary>
         /// The selection point with no target.
@@ -51,6 +52,7 @@ namespace OblaLio.UserInterface
             this.savedPoint = point;
             this.savedState = target != null && point.HasValue ? target.UpdateState : null;
             this.selectionInfo = selectionInfo;
+            this.type = null;
         }
 
         /// <summary>
@@ -89,6 +91,16 @@ namespace OblaLio.UserInterface
         {
             get { return selectionInfo; }
             set { selectionInfo = value; }
+        }
+
+        /// <summary>
+        /// The selection type the active tool named for the pick (its
+        /// <see cref="ICustomSelectionType.NextSelectionType"/>), or null.
+        /// </summary>
+        public object Type
+        {
+            get { return type; }
+            set { type = value; }
         }
 
         public bool IsEmpty

@@ -857,6 +857,8 @@ namespace OblaLio.UserInterface
                     info.ClickType = clickType;
                 }
                 SelectionPoint point = GetSelectionPoint(context, info);
+                if (secondary && ActiveTool is ICustomSelectionType customSelectionType)
+                    point.Type = customSelectionType.NextSelectionType;
                 SelectMode selectMode = toggle ? SelectMode.Toggle : SelectMode.Reset;
                 isReplace = !toggle;
                 switch (clickType)

@@ -30,6 +30,11 @@ namespace OblaLio.UserInterface
         public static double LengthFactor { get { return lengthFactor; } }
 
         /// <summary>
+        /// The marker at the handle's point.
+        /// </summary>
+        private TriangleAdornment AdornmentRectangle { get; set; }
+
+        /// <summary>
         /// Adds one tangent handle per end of the single selected spline. Generated curves and
         /// non-spline curves get none, and ends that already have a handle are skipped, so calling
         /// this again adds no duplicates.

@@ -228,6 +228,13 @@ namespace OblaLio.UserInterface
 
 		public Color DeviationColor => colorDropdown.Value;
 
+        /// <summary>
+        /// The group is built on the dynamic panel in its constructor, so there is nothing more to set up.
+        /// </summary>
+        public void Initialize(IDynamicToolOptionsPanel optionsPanel, bool enable)
+        {
+        }
+
         public double Deviation => scaleTextBox.Value;
 
         public bool UseEstimatedDeviation

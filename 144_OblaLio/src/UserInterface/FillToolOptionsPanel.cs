@@ -122,6 +122,16 @@ namespace OblaLio.UserInterface
             get { return isDefaultDeviationColor ? defaultDeviationColor : deviationColor; }
         }
 
+        /// <summary>
+        /// The panel is shown as the tool's own options panel, not in the dynamic panel; enabling
+        /// starts it with no deviation estimate.
+        /// </summary>
+        public void Initialize(IDynamicToolOptionsPanel optionsPanel, bool enable)
+        {
+            if (enable)
+                CleanUpDeviationGui();
+        }
+
         public void CleanUpDeviationGui()
         {
             // -2 marks "no estimate yet"; OnDeviationTextBoxItemChanged only writes an estimate

@@ -22,6 +22,26 @@ namespace OblaLio.UserInterface
             prevOffset = 0;
         }
 
+        /// <summary>
+        /// The handle on one end (<paramref name="axisEnd"/> 0 or 1) of the slot whose axis is
+        /// <paramref name="slotAxis"/>: its track is that axis, measured along a line or, for an arc
+        /// slot, around its circle; the dimension gives the slot's length.
+        /// </summary>
+        internal PullSlotAxisHandle(IInteractionWindow window, IDatumAxis axis, ITrimmedCurve slotAxis, int axisEnd, bool perpendicular, bool selectable)
+            : this(window, CreateHandleTrack(slotAxis), axis, axisEnd, perpendicular, false, selectable, slotAxis.GetGeometry<ICircle>() != null)
+        {
+            Location = slotAxis.Evaluate(slotAxis.Interval[axisEnd]).Point;
+            SetTrack(slotAxis, false);
+        }
+
+        private static PullHandleTrack CreateHandleTrack(ITrimmedCurve slotAxis)
+        {
+            ICircle circle = slotAxis.GetGeometry<ICircle>();
+            if (circle != null)
+                return new CircularPullHandleTrack(circle);
+            return new LinearPullHandleTrack(slotAxis.GetGeometry<ILine>());
+        }
+
         private PullHandleTrack handleTrack;
         private IDatumAxis axis;
         private int axisEnd;

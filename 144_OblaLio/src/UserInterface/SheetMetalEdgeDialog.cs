@@ -46,9 +46,10 @@ namespace OblaLio.UserInterface
                 if (sheetMetalPullEdgeHandle == null)
                     return false;
 
-                // Only edge-type handles show the dialog. Buttons[2] (curved joggle) is also
+                // Only the handle that carries the sheet on (normal to the end face) shows the
+                // dialog. Buttons[2] (curved joggle) is also
                 // turned on or off here as a side effect.
-                if (sheetMetalPullEdgeHandle.Type == Commands.SheetMetalPull.EdgeHandleType.Edge)
+                if (sheetMetalPullEdgeHandle.Type == SheetMetalPullEdgeHandle.HandleType.NormalToEndFace)
                 {
                     this.Buttons[2].Visible = ShowCurvedJoggleButton(this.PullTool);
                     return true;
@@ -66,7 +67,7 @@ namespace OblaLio.UserInterface
                 return false;
             }
 
-            if (sheetMetalPullEdgeHandle.Type != Commands.SheetMetalPull.EdgeHandleType.Edge)
+            if (sheetMetalPullEdgeHandle.Type != SheetMetalPullEdgeHandle.HandleType.NormalToEndFace)
             {
                 return false;
             }

@@ -103,7 +103,7 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// Builds one fold command for all the handles. Each axis is sorted by the fold direction
-        /// of its handle, so anything that is not Up counts as down. The first secondary selected
+        /// of its handle: Inside (the handle not reversed) folds up, anything else down. The first secondary selected
         /// face, if any, is passed as the fixed face.
         /// </summary>
         public override void StartPull(IInteractionHandler handle)
@@ -115,7 +115,7 @@ namespace OblaLio.UserInterface
                 ICollection<IEvaluation> foldDownEdges = new List<IEvaluation>();
                 foreach (KeyValuePair<ISegment, SheetMetalFoldHandle> pair in axisToHandler)
                 {
-                    if (pair.Value.FoldDirection == FoldDirection.Up)
+                    if (pair.Value.FoldDirection == SheetMetalFoldHandle.FoldDirectionType.Inside)
                     {
                         foldUpEdges.Add(pair.Key);
                     }

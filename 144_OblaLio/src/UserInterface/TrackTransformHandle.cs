@@ -40,6 +40,14 @@ namespace OblaLio.UserInterface
             this.location = location;
         }
 
+        /// <summary>
+        /// A handle whose location the derived handle sets from its track once it has one
+        /// (<paramref name="locatedOnTrack"/>); until then it stands at the origin.
+        /// </summary>
+        protected TrackTransformHandle(IInteractionWindow window, bool locatedOnTrack) : base(window)
+        {
+        }
+
         public virtual IHandleIdentity TrackingId
         {
             get

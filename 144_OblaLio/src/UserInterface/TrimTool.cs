@@ -743,6 +743,83 @@ namespace OblaLio.UserInterface
             }
 
             /// <summary>
+            /// The sketch curves the box picks, each with its pieces that lie inside the box
+            /// (<paramref name="inside"/> true) or outside it. A curve is split where it crosses the
+            /// box's border: between samples along the curve that fall on either side, the crossing
+            /// is narrowed by halving.
+            /// </summary>
+            private ModifiedCurveTable Trim(IPickBox pickBox, bool inside, bool applyPostFilter)
+            {
+                var table = new ModifiedCurveTable();
+                var pathPickBox = pickBox as IPathPickBox;
+                if (pathPickBox == null)
+                    return table;
+
+                bool aborted;
+                ICollection<SelectionPoint> picked = pickBox.Select(Filter, applyPostFilter, false, out aborted);
+                if (aborted)
+                    return table;
+
+                PickBoxInfo info = pathPickBox.GetPickBoxInfo(CurrentPartHelper.GetRootPart((IHostWindow)Window), Filter);
+                foreach (ISketchCurve sketchCurve in SelectionPoint.WalkEvaluations<ISketchCurve>(picked))
+                {
+                    ITrimmedCurve curve = sketchCurve.TrimmedCurve;
+                    if (curve == null)
+                        continue;
+
+                    ICollection<ICurveEvaluation> crossings = GetBorderCrossings(info, curve);
+                    IList<ITrimmedCurve> pieces;
+                    if (crossings.Count == 0)
+                        pieces = new List<ITrimmedCurve> { curve };
+                    else if (!TrimHelper.SplitOne(curve, crossings, out pieces))
+                        continue;
+
+                    foreach (ITrimmedCurve piece in pieces)
+                    {
+                        if (PickBoxHelper.SelectPoint(info, piece.MidPoint) == inside)
+                            table.Add(sketchCurve, piece);
+                    }
+                }
+
+                return table;
+            }
+
+            /// <summary>
+            /// The points where the curve crosses the box's border: the curve is sampled at 64 even
+            /// steps of its parameter, and each step whose ends fall on either side of the border is
+            /// halved 40 times.
+            /// </summary>
+            private static ICollection<ICurveEvaluation> GetBorderCrossings(PickBoxInfo info, ITrimmedCurve curve)
+            {
+                const int steps = 64;
+                var crossings = new List<ICurveEvaluation>();
+                Interval interval = curve.Interval;
+                double previousParam = interval.Start;
+                bool previousInside = PickBoxHelper.SelectPoint(info, curve.Evaluate(previousParam).Point);
+                for (int i = 1; i <= steps; i++)
+                {
+                    double param = interval.Start + interval.Span * i / steps;
+                    bool isInside = PickBoxHelper.SelectPoint(info, curve.Evaluate(param).Point);
+                    if (isInside != previousInside)
+                    {
+                        double low = previousParam, high = param;
+                        for (int j = 0; j < 40; j++)
+                        {
+                            double mid = (low + high) / 2;
+                            if (PickBoxHelper.SelectPoint(info, curve.Evaluate(mid).Point) == previousInside)
+                                low = mid;
+                            else
+                                high = mid;
+                        }
+                        crossings.Add(curve.Evaluate((low + high) / 2));
+                    }
+                    previousParam = param;
+                    previousInside = isInside;
+                }
+                return crossings;
+            }
+
+            /// <summary>
             /// When no split parameters are found, or splitting fails, the target's own midpoint is
             /// recorded so the curve is still acted on as a single piece.
             /// </summary>

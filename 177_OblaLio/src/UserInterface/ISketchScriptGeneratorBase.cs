@@ -32,5 +32,11 @@ namespace OblaLio.UserInterface
         /// The script that ends the sketch on the datum.
         /// </summary>
         string GeneratePostScript(IDatum selDatum);
+
+        /// <summary>
+        /// The script of the given curves of a sketch, the constraints among them and the dimensions, on the
+        /// sketch's datum.
+        /// </summary>
+        string OnDemandGenerateScript(System.Collections.Generic.IList<ISketchCurve> selCurves, IDatum selDatum, System.Collections.Generic.IList<ISketchConstraintProxy> constraints, System.Collections.Generic.IList<IDimensionPresentation> dimensionPresentations);
     }
 }

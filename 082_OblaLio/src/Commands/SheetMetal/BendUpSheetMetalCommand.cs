@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -24,7 +25,11 @@ namespace OblaLio.Commands.SheetMetal
             Up,
             BothNearSide,
             BothFarSide,
-            OutsetNear
+            OutsetNear,
+            /// <summary>
+            /// Folds the wall the other way: the angle is taken negated.
+            /// </summary>
+            Down
         }
 
         /// <summary>
@@ -46,7 +51,7 @@ namespace OblaLio.Commands.SheetMetal
         private readonly Point3D? anchorPoint;
         private readonly ICollection<BendLine> bendLines;
         private readonly ICollection<ISketchCurve> curvesToMove;
-        private readonly BendParams bendParams;
+        private BendParams bendParams;
         private readonly bool moveCurves;
         private readonly PullResults results;
 
@@ -71,6 +76,33 @@ namespace OblaLio.Commands.SheetMetal
             this.bendParams = bendParams;
             this.moveCurves = moveCurves;
             this.results = results;
+        }
+
+        /// <summary>
+        /// Folds along edges and sketch curves of walls, the first ones up and the second ones
+        /// down, each on the wall it lies on (a segment on no wall is left out); the anchor face
+        /// stays in place.
+        /// </summary>
+        public BendUpSheetMetalCommand(IInteractionContext context, GeometryCommandOptions options, INominalFace anchorFace,
+            ICollection<IEvaluation> upSegments, ICollection<IEvaluation> downSegments, ICollection<ISketchCurve> curvesToMove, BendParams bendParams, bool moveCurves, PullResults results)
+            : this(context, options, anchorFace, null, GetBendLines(upSegments, BendDirection.Up).Concat(GetBendLines(downSegments, BendDirection.Down)).ToList(),
+                curvesToMove, bendParams, moveCurves, results)
+        {
+        }
+
+        private static IEnumerable<BendLine> GetBendLines(IEnumerable<IEvaluation> segments, BendDirection direction)
+        {
+            foreach (Pair<ISegment, INominalFace> axis in GetValidFoldAxes(segments.OfType<ISketchCurve>().ToList(), segments.OfType<INominalEdge>().ToList(), null))
+                yield return new BendLine { Face = axis.Second, SplitSegment = axis.First, Direction = direction };
+        }
+
+        /// <summary>
+        /// Sets the angle and the inner radius of the bends for the next run; the bend allowance
+        /// override and the vee die width stay.
+        /// </summary>
+        public void Update(double angle, double radius)
+        {
+            bendParams = new BendParams(angle, radius, bendParams.BendAllowanceOverride, bendParams.VeeDieWidth);
         }
 
         /// <summary>
@@ -142,7 +174,7 @@ namespace OblaLio.Commands.SheetMetal
                 List<BendSpecification> faceSpecs;
                 if (!specs.TryGetValue(line.Face, out faceSpecs))
                     specs[line.Face] = faceSpecs = new List<BendSpecification>();
-                faceSpecs.Add(new BendSpecification(curve, angle, radius, bendAllowanceOverride, veeDieWidth));
+                faceSpecs.Add(new BendSpecification(curve, line.Direction == BendDirection.Down ? -angle : angle, radius, bendAllowanceOverride, veeDieWidth));
             }
             return specs;
         }
