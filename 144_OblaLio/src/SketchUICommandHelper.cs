@@ -1625,7 +1625,7 @@ namespace OblaLio
             if (generator == null)
                 return;
 
-            List<IEvaluation> selection = context.Selection.ToList();
+            List<IEvaluation> selection = new List<IEvaluation>(context.Selection);
             List<ISketchCurve> curves = selection.OfType<ISketchCurve>()
                 .Concat(selection.OfType<ISketchCurveGroup>().SelectMany(group => group.SketchCurves))
                 .Distinct().ToList();
