@@ -621,6 +621,49 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// Returns the pick of the second input whose geometry lies farthest from the given point,
+        /// preferring picks that are not also in the first input. The default pick is returned
+        /// when no pick has geometry.
+        /// </summary>
+        /// <param name="presentationParent">framed evaluation parent for presentations, such as the view or glyph presentation parent</param>
+        /// <param name="point">the point to measure from (the first projected pick point)</param>
+        /// <param name="firstInput">picks of the first reference</param>
+        /// <param name="secondInput">picks of the second reference</param>
+        private static DerivedGeometryPickResult GetFarthestPick(IFramedEvaluation presentationParent, Point3D point, ICollection<DerivedGeometryPickResult> firstInput, ICollection<DerivedGeometryPickResult> secondInput)
+        {
+            DerivedGeometryPickResult farthest = default(DerivedGeometryPickResult);
+            if (secondInput == null)
+            {
+                return farthest;
+            }
+
+            IEnumerable<DerivedGeometryPickResult> candidates = secondInput;
+            if (firstInput != null && secondInput.Any(pick => !firstInput.Contains(pick)))
+            {
+                candidates = secondInput.Where(pick => !firstInput.Contains(pick));
+            }
+
+            double maxDistance = -1;
+            foreach (DerivedGeometryPickResult pick in candidates)
+            {
+                IBoundedSpatial geometry = pick.DimensionSpaceDerivedCurve.GetBoundedGeometry(pick.DimensionSpaceDerivedCurveContext, null, true, false);
+                if (geometry == null)
+                {
+                    continue;
+                }
+
+                double distance = (geometry.ProjectPoint(point) - point).Magnitude;
+                if (distance > maxDistance)
+                {
+                    maxDistance = distance;
+                    farthest = pick;
+                }
+            }
+
+            return farthest;
+        }
+
+        /// <summary>
         /// This method is used to execute a modify dimension command that creates a dimension on two picked references
         /// </summary>
         /// <param name="skipValidation">Whether to skip validation, for this command, before committing</param>

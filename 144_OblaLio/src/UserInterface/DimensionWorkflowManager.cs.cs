@@ -660,6 +660,22 @@ namespace OblaLio.UserInterface
                 }
             }
 
+            /// <summary>
+            /// The dimensions made from the first and second reference by the current create
+            /// command, with the picks recorded for journaling them.
+            /// </summary>
+            public IDimension FirstDimension { get; set; }
+            public IDimensionPresentation FirstDimensionPresentation { get; set; }
+            public DerivedGeometryPickResult FirstPickForJournaling { get; set; }
+            public IDimension SecondDimension { get; set; }
+            public IDimensionPresentation SecondDimensionPresentation { get; set; }
+            public DerivedGeometryPickResult SecondPickForJournaling { get; set; }
+
+            /// <summary>
+            /// True once a second reference has been found for the dimension being made.
+            /// </summary>
+            public bool HasSecondReference { get; set; }
+
             ///<summary>
             ///Dimension presentation that we created
             ///</summary>

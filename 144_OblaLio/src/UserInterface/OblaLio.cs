@@ -259,6 +259,13 @@ namespace OblaLio.UserInterface {
             IDimensionExtensionCurveHandle DraggedJogSegment { get; set; }
             int DraggedSegmentEndPointIndex { get; set; }
             OblaLio.Commands.CreateDimensionCommand MostRecentCreateDimensionCommand { get; set; }
+            IDimension FirstDimension { get; set; }
+            IDimensionPresentation FirstDimensionPresentation { get; set; }
+            DerivedGeometryPickResult FirstPickForJournaling { get; set; }
+            IDimension SecondDimension { get; set; }
+            IDimensionPresentation SecondDimensionPresentation { get; set; }
+            DerivedGeometryPickResult SecondPickForJournaling { get; set; }
+            bool HasSecondReference { get; set; }
         }
         enum StateType {
             CreateLengthDimensionByDragging,
