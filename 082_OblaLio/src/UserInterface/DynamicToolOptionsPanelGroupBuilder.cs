@@ -254,6 +254,15 @@ namespace OblaLio.UserInterface
             return group.CreateTextInput(subItems, valueType, labelTextDelegate, hasIsActive, index, indent, showSlider, updateOnSlide, journalActionName, imageAssociatedCommand);
         }
 
+        /// <summary>
+        /// A length input in this group, first in it, with no owner yet (set Owner); with positive
+        /// it takes only positive lengths.
+        /// </summary>
+        public INumericInputOption CreateLengthInput(OptionTextDelegate labelTextDelegate, bool positive)
+        {
+            return group.CreateTextInput(SubItems, positive ? OptionValueType.PositiveLength : OptionValueType.Length, labelTextDelegate, null, 0);
+        }
+
         public INumericInputOption CreateTextInput(ICollection<IOption> subItems, OptionValueType valueType, OptionTextDelegate labelTextDelegate, IHasIsActive hasIsActive)
         {
             return group.CreateTextInput(subItems, valueType, labelTextDelegate, hasIsActive, 0);

@@ -44,6 +44,14 @@ namespace OblaLio.UserInterface
 			get; set;
 		}
 
+		/// <summary>
+		/// The owner whose IsActive says whether the input takes part; null when it always does.
+		/// </summary>
+		IHasIsActive Owner
+		{
+			get; set;
+		}
+
 		void SetValue(double value);
 
 		void Focus();

@@ -7,6 +7,7 @@ namespace OblaLio.UserInterface
     {
         ToolGuideMergeFacesSelect,
         ToolGuideMergeFacesAltSelect,
-        ToolGuideMergeFacesComplete
+        ToolGuideMergeFacesComplete,
+        SmtIdentifyFormsIgnoreCutouts
     }
 }

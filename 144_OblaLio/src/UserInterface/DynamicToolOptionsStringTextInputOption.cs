@@ -114,6 +114,12 @@ namespace OblaLio.UserInterface
             set { item.ReadOnly = value; }
         }
 
+        public IHasIsActive Owner
+        {
+            get { return item.Owner; }
+            set { item.Owner = value; }
+        }
+
         public double? MinimumValue
         {
             get

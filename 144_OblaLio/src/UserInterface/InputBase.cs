@@ -366,6 +366,15 @@ namespace OblaLio.UserInterface
             }
         }
 
+        /// <summary>
+        /// The owner whose IsActive gates replayed input; null when input is always taken.
+        /// </summary>
+        public IHasIsActive Owner
+        {
+            get { return hasIsActive; }
+            set { hasIsActive = value; }
+        }
+
         protected abstract string JournalActionName { get; }
 
         protected abstract void ValueChanged(string valueString);
@@ -378,7 +387,7 @@ namespace OblaLio.UserInterface
 
         private readonly IInputBaseParent parent;
         private readonly SubItemsCollection parentSubItemsCollection;
-        private readonly IHasIsActive hasIsActive;
+        private IHasIsActive hasIsActive;
         private readonly int index;
         private readonly int indent;
         private JournalExecutableAction enterTextAction;

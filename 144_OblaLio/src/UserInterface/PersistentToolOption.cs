@@ -33,6 +33,15 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
+        /// An option of a well-known group, named by its UI command; it is kept under
+        /// "Group.Command" and starts at the type's default value.
+        /// </summary>
+        public PersistentToolOption(WellKnownGroupIds groupId, CommandId commandId)
+            : this(groupId + "." + commandId, default(T))
+        {
+        }
+
+        /// <summary>
         /// A parent type "Ns.Tool" and option "Width" give the key "Ns.Tool.Width". The key is
         /// fixed on the first call, so later parents do not change it.
         /// </summary>

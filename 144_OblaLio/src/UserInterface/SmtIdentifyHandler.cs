@@ -192,7 +192,7 @@ namespace OblaLio.UserInterface
       persistentMaxNotchSize = DefaultMaxNotchSize,
       persistentFlattenedLength = DefaultFlattenedLength;
 
-    private readonly PersistentToolOption<bool> ignoreCutouts = new PersistentToolOption<bool>(WellKnownGroupIds.UtilityOptions, CommandIDs.SmtIdentifyFormsIgnoreCutouts);
+    private readonly PersistentToolOption<bool> ignoreCutouts = new PersistentToolOption<bool>(WellKnownGroupIds.UtilityOptions, CommandId.SmtIdentifyFormsIgnoreCutouts);
     private ICollection<DetectedObject> detectedObjects;
     private ToolMode mode = ToolMode.None;
 
