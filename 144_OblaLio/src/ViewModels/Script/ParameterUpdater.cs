@@ -14,6 +14,7 @@ using OblaLio.UserInterface;
 using OblaLio.ViewModels.Toolkit.Options;
 
 using Color = System.Drawing.Color;
+using OptionValueType = OblaLio.OptionValueType;
 
 internal partial class ParameterUpdater
 {
@@ -113,8 +114,10 @@ internal partial class ParameterUpdater
     /// </summary>
     private OptionValueType? TestValueType()
     {
-        return (_updater.TestBlock as IExpressionBlock)?.__ValueTypeOverride?.GetInternal() ??
-               ((_updater.TestBlock as IExpressionBlock)?.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType;
+        var block = _updater.TestBlock as IExpressionBlock;
+        return block?.__ValueTypeOverride != null
+            ? ScriptValueTypeHelper.GetExternal(block.__ValueTypeOverride).GetOptionValueType()
+            : (block?.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType?.GetOptionValueType();
     }
 
     /// <summary>
@@ -122,8 +125,10 @@ internal partial class ParameterUpdater
     /// </summary>
     private OptionValueType? ParamValueType()
     {
-        return (_updater.Parameter as IExpressionBlock)?.__ValueTypeOverride?.GetInternal() ??
-               ((_updater.Parameter as IExpressionBlock)?.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType;
+        var block = _updater.Parameter as IExpressionBlock;
+        return block?.__ValueTypeOverride != null
+            ? ScriptValueTypeHelper.GetExternal(block.__ValueTypeOverride).GetOptionValueType()
+            : (block?.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType?.GetOptionValueType();
     }
 
     private void CreateTextBoxes()

@@ -130,6 +130,15 @@ namespace OblaLio.ViewModels.Script
 
             throw new ArgumentOutOfRangeException( nameof( units ), units, null );
         }
+
+        /// <summary>
+        /// The option value type of the same name (as the script context maps an option's type to
+        /// the expression's); None, which no option value type is named, maps to null.
+        /// </summary>
+        public static OptionValueType? GetOptionValueType( this PublishedUnits units )
+        {
+            return Enum.TryParse( units.ToString(), out OptionValueType valueType ) ? valueType : (OptionValueType?)null;
+        }
     }
 
 

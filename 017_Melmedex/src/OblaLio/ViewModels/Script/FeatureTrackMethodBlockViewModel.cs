@@ -135,7 +135,9 @@ namespace OblaLio.ViewModels.Script
                         {
                             // An explicit value type override takes precedence over the type of
                             // the numeric parameter value.
-                            var units = expression.__ValueTypeOverride?.GetInternal() ?? (expression.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType;
+                            var units = expression.__ValueTypeOverride != null
+                                ? ScriptValueTypeHelper.GetExternal(expression.__ValueTypeOverride).GetOptionValueType()
+                                : (expression.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType?.GetOptionValueType();
                             if (units != null)
                             {
                                 // The result is cast to double here, so it must be numeric

@@ -125,7 +125,7 @@ namespace OblaLio.ViewModels.Script
                 {
                     // An explicit value type override takes precedence over the numeric
                     // parameter's own type. If neither is present, the resolver formats the hint.
-                    OptionValueType? valueType = expressionBlock.__ValueTypeOverride is ScriptValueType scriptValueType ? (OptionValueType?)ScriptValueTypeHelper.GetInternal(scriptValueType) : ((expressionBlock.__Parameter?.Parameter?.Value as OblaLio.Scripting.INumericalExpressionValue)?.ValueType as OptionValueType?);
+                    OptionValueType? valueType = expressionBlock.__ValueTypeOverride is ScriptValueType scriptValueType ? ScriptValueTypeHelper.GetExternal(scriptValueType).GetOptionValueType() : (expressionBlock.__Parameter?.Parameter?.Value as OblaLio.Scripting.INumericalExpressionValue)?.ValueType?.GetOptionValueType();
                     if(valueType.HasValue)
                     {
                         // The unboxing cast requires the interpreter value to be a boxed double.
