@@ -278,6 +278,12 @@ namespace OblaLio.ViewModels.Options
 			set { TextBoxInternal.DecimalPlaces = value; }
 		}
 
+		public IHasIsActive Owner
+		{
+			get { return TextBoxInternal.Owner; }
+			set { TextBoxInternal.Owner = value; }
+		}
+
 		#endregion
 
 		protected override void Dispose(bool disposing)

@@ -22,7 +22,10 @@ namespace OblaLio.ViewModels.Options
 		private IToolOptionsDropdownSliderViewModel<double> _Slider;
 		private IToolOptionsLabelViewModel _Label;
 		private readonly JournalExecutableAction enterTextAction;
-		private readonly IHasIsActive hasIsActive;
+		private IHasIsActive hasIsActive;
+
+		/// <summary>INumericInputOption.Owner: the owner whose IsActive says whether the input takes part.</summary>
+		public IHasIsActive Owner { get { return hasIsActive; } set { hasIsActive = value; } }
 		private Exception TextError;
 		private Flag userInitiated;
 		private double? _initialSliderValue;

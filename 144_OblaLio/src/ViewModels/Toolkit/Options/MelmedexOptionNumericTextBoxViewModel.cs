@@ -26,7 +26,10 @@ namespace OblaLio.ViewModels.Toolkit.Options
         private readonly Flag _writingJournal;
         private bool _isCleared;
         private readonly JournalExecutableAction _journalAction;
-        private readonly IHasIsActive _hasIsActive;
+        private IHasIsActive _hasIsActive;
+
+        /// <summary>INumericInputOption.Owner: the owner whose IsActive says whether the input takes part.</summary>
+        public IHasIsActive Owner { get { return _hasIsActive; } set { _hasIsActive = value; } }
         private string _last;
         private double? _initialSliderValue;
         private string _hint;
