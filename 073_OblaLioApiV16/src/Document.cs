@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using OblaLio.UserInterface;
 
@@ -6,7 +7,7 @@ namespace OblaLio.Api.V16
 {
     /// <summary>
     /// The API counterpart of a document (as V19's Document), with the members the V16 scripting
-    /// calls: a new document, and saving a document as the Save command does.
+    /// calls: a new document, opening a file as V19's Open does, and saving a document as the Save command does.
     /// </summary>
     public class Document : IEquatable<Document>
     {
@@ -69,6 +70,34 @@ namespace OblaLio.Api.V16
                 created = window == null ? null : window.Document;
             });
             return Wrap(created);
+        }
+
+        /// <summary>
+        /// Opens the file with the options (null: as they stand) and returns the windows opened to show it.
+        /// </summary>
+        public static ICollection<Window> Open(string path, ImportOptions options)
+        {
+            // "Special" file names pass through without the path checks.
+            if (!FileName.DoesCadFilenameContainsSpecialChars(path))
+            {
+                V23.Argument.PathIsValid("path", path);
+                V23.Argument.FileExists("path", path);
+            }
+            // The import licence is checked for every path, as the later versions check it.
+            V23.License.CheckLicenseToImport(path);
+            ICollection<Window> windows = null;
+            OnMainThread(() =>
+            {
+                using (new ApplyOptions(options))
+                using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true))
+                {
+                    var uiWindows = ApplicationManager.Application.OpenDocumentReturningWindows(path, false, null);
+                    if (uiWindows == null)
+                        throw new InvalidOperationException("Operation failed.");
+                    windows = uiWindows.Select(Window.Wrap).ToList();
+                }
+            });
+            return windows;
         }
 
         /// <summary>

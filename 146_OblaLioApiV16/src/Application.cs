@@ -1,8 +1,8 @@
 namespace OblaLio.Api.V16
 {
     /// <summary>
-    /// The application, with the member the V16 scripting calls: status messages, as V19's
-    /// Application reports them through the program's application on the main thread.
+    /// The application, with the members the V16 scripting and add-ins call: status messages, as V19's
+    /// Application reports them through the program's application on the main thread, licences and user options.
     /// </summary>
     public static class Application
     {
@@ -12,11 +12,27 @@ namespace OblaLio.Api.V16
         /// </summary>
         public static void ReportStatus(string message, StatusMessageType messageType, Task messageHandler)
         {
-            System.Action report = () => ApplicationManager.Application.ReportStatus(message, messageType, messageHandler);
+            System.Action report = () => ApplicationManager.Application.ReportStatus(message, messageType, messageHandler == null ? null : new OblaLio.Task(messageHandler));
             if (InvokeHelper.InvokeRequired)
                 InvokeHelper.Invoke(report);
             else
                 report();
+        }
+
+        /// <summary>
+        /// Whether the program holds the licence of that name.
+        /// </summary>
+        public static bool CheckLicense(string name)
+        {
+            return ApplicationManager.Application.CheckLicense(name);
+        }
+
+        /// <summary>
+        /// The user options, as they stand now.
+        /// </summary>
+        public static Options UserOptions
+        {
+            get { return new Options(UserSettings.Default); }
         }
     }
 }

@@ -17,5 +17,27 @@ namespace OblaLio.Api.V16
                 throw new ArgumentException("The value is not positive.", argName);
             }
         }
+
+        /// <summary>
+        /// Throws when the string is null or empty.
+        /// </summary>
+        public static void StringIsNotEmpty(string argName, string arg)
+        {
+            if (string.IsNullOrEmpty(arg))
+            {
+                throw new ArgumentException("The string is empty or null.", argName);
+            }
+        }
+
+        /// <summary>
+        /// Throws when the string has leading or trailing white space.
+        /// </summary>
+        public static void StringIsNotTrimmable(string argName, string arg)
+        {
+            if (arg.Trim().Length < arg.Length)
+            {
+                throw new ArgumentException("The string has leading or trailing white space.", argName);
+            }
+        }
     }
 }

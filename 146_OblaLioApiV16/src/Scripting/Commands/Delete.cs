@@ -32,7 +32,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                                                                // Running the deletion as a named "Delete" command
                                                                // task groups it as one command in the session.
                                                                Session.Current.ExecuteCommand("Delete",
-                                                                                              new Task(
+                                                                                              new OblaLio.Task(
                                                                                                   () =>
                                                                                                   OblaLio.Commands.DeleteHelper.DeleteObjects(
                                                                                                       SelectionMethods.

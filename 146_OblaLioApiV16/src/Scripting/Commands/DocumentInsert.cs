@@ -46,7 +46,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 // The insert runs as a task on the main thread, so any failure inside it comes
                 // back wrapped; the catch blocks below unwrap only argument errors.
                 ScriptHelper.ExecuteScriptOnMainThread(
-                    new Task(
+                    new OblaLio.Task(
                         () =>
                         {
                             // Disposal order matters: background loading is restored first, then
@@ -99,7 +99,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             try
             {
                 ScriptHelper.ExecuteScriptOnMainThread(
-                    new Task(
+                    new OblaLio.Task(
                         () =>
                         {
                             // Same pattern as the options overload, but the settings come from the

@@ -29,7 +29,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             {
                 // The import path reads from the user settings, so the requested options are
                 // written there first, on the main thread.
-                ScriptHelper.ExecuteScriptOnMainThread(new Task(options.WriteToUserSettings));
+                ScriptHelper.ExecuteScriptOnMainThread(new OblaLio.Task(options.WriteToUserSettings));
                 // The ImportOptions are built from UserSettings.Default after the write above;
                 // reversing these two steps would import with the old settings.
                 return DocumentOpen.Execute(fileName, new ImportOptions(UserSettings.Default), maps);
@@ -44,7 +44,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             {
                 // Runs on success and failure alike, so the user's STL settings are restored after
                 // every import.
-                ScriptHelper.ExecuteScriptOnMainThread(new Task(options1.WriteToUserSettings));
+                ScriptHelper.ExecuteScriptOnMainThread(new OblaLio.Task(options1.WriteToUserSettings));
             }
         }
 
@@ -73,7 +73,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             STLExportOptions current = STLExportOptions.GetCurrent();
             try
             {
-                ScriptHelper.ExecuteScriptOnMainThread(new Task(options.WriteToUserSettings));
+                ScriptHelper.ExecuteScriptOnMainThread(new OblaLio.Task(options.WriteToUserSettings));
                 // A null name calls the save overload that takes no file name, which is how
                 // Export(options) reaches it.
                 if (fileName != null)
@@ -89,7 +89,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             {
                 // Restores the captured export settings whether the save succeeded, failed or
                 // threw.
-                ScriptHelper.ExecuteScriptOnMainThread(new Task(current.WriteToUserSettings));
+                ScriptHelper.ExecuteScriptOnMainThread(new OblaLio.Task(current.WriteToUserSettings));
             }
         }
 
@@ -129,7 +129,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             STLExportOptions current = STLExportOptions.GetCurrent();
             try
             {
-                ScriptHelper.ExecuteScriptOnMainThread(new Task(options.WriteToUserSettings));
+                ScriptHelper.ExecuteScriptOnMainThread(new OblaLio.Task(options.WriteToUserSettings));
                 // Each selected mesh becomes a selection point with no extra pick data; the
                 // initializer's own result is passed through.
                 return new CommandResult(new MeshExportCommandInitializer(InteractionWindow.ActiveWindow, (SelectionMethods.GetEvaluations(meshes).Select((IEvaluation m) => new SelectionPoint(m, null))).ToList<SelectionPoint>(), fileName).Execute());
@@ -140,7 +140,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             }
             finally
             {
-                ScriptHelper.ExecuteScriptOnMainThread(new Task(current.WriteToUserSettings));
+                ScriptHelper.ExecuteScriptOnMainThread(new OblaLio.Task(current.WriteToUserSettings));
             }
         }
     }
