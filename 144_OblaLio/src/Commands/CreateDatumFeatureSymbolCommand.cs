@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using OblaLio.Annotations;
 using OblaLio.Drawing;
 using OblaLio.Geometry;
@@ -38,6 +39,32 @@ namespace OblaLio.Commands
 		private ILeader leader;
 		private bool commandResult;
 		private bool aborted;
+
+		/// <summary>
+		/// A symbol for the datum feature of the picked faces (made when they have none yet), or,
+		/// when datumFeature is given, for that existing datum feature. parent is the drawing
+		/// sheet to place on, or null in a 3D window where the annotation plane is inferred (or
+		/// the previous one used). cursorRay places the symbol; newDatumSymbolcursorRay is the
+		/// pick on the face, where the leader ends when the symbol is placed on a leader line.
+		/// layer null: the current layer.
+		/// </summary>
+		public CreateDatumFeatureSymbolCommand(IInteractionWindow window, IEvaluation parent, ICollection<INominalFace> nominalFaces, IDatumFeature datumFeature,
+			bool patternMemberOnly, bool placeOnLeaderLine, ICursorRay cursorRay, ICursorRay newDatumSymbolcursorRay, ILayer layer,
+			IPlane previousAnnotationPlane, bool enforcePreviousAnnotationPlane, IEvaluation preselection)
+		{
+			this.window = window;
+			this.parent = parent;
+			this.nominalFaces = nominalFaces != null ? new List<INominalFace>(nominalFaces) : new List<INominalFace>();
+			this.datumFeature = datumFeature;
+			this.patternMemberOnly = patternMemberOnly;
+			this.placeOnLeaderLine = placeOnLeaderLine;
+			this.cursorRay = cursorRay;
+			this.newDatumSymbolcursorRay = newDatumSymbolcursorRay;
+			this.layer = layer;
+			this.previousAnnotationPlane = previousAnnotationPlane;
+			this.enforcePreviousAnnotationPlane = enforcePreviousAnnotationPlane;
+			this.preselection = preselection;
+		}
 
 		/// <summary>
 		/// The datum feature symbol that was created or edited.
@@ -155,6 +182,198 @@ namespace OblaLio.Commands
 
 		public void Prepare()
 		{
+		}
+
+		/// <summary>
+		/// Finds or makes the datum feature, finds the annotation plane (the sheet, a preselected
+		/// datum that suits it, the inferred plane or the previous one) and places the symbol at
+		/// the cursor in it: on the size dimension of a feature of size, else on its own, and on a
+		/// leader to the picked face point when placeOnLeaderLine is set.
+		/// </summary>
+		public void Apply()
+		{
+			commandResult = false;
+			requestDynamicDatumMode = false;
+
+			if (window == null || cursorRay == null)
+				return;
+
+			IDesign design = Design.GetDesign(window.EvalContext);
+			if (!design.IsAlive())
+				return;
+
+			if (datumFeature == null)
+			{
+				if (nominalFaces.Count == 0 || nominalFaces.Any(f => !f.IsAlive()))
+					return;
+
+				// The faces' existing datum feature is reused; a new one is made only when they
+				// have none.
+				if (!DatumFeature.TryGetDatumFeature(nominalFaces, out datumFeature, patternMemberOnly)
+					&& !DatumFeature.TryCreate(nominalFaces, out datumFeature, patternMemberOnly))
+				{
+					datumFeature = null;
+					return;
+				}
+
+				IDatumFeature masterDatumFeature = datumFeature;
+				if (datumFeature is IOccurrence occurrence && occurrence.Master is IDatumFeature occurrenceMaster)
+					masterDatumFeature = occurrenceMaster;
+				AppearanceHelper.SetLayer(masterDatumFeature, layer ?? window.RootContext.CurrentLayer);
+			}
+
+			if (!datumFeature.IsAlive())
+				return;
+
+			if (parent is IPlanarEvaluation planarParent && planarParent.IsAlive())
+			{
+				datumFeatureSymbolParent = planarParent;
+			}
+			else
+			{
+				IDatum preselectedDatum = preselection as IDatum;
+				if (!enforcePreviousAnnotationPlane && preselectedDatum.IsAlive() && preselectedDatum.Plane != null && CanUse(preselectedDatum.Plane))
+				{
+					datumFeatureSymbolParent = preselectedDatum;
+				}
+				else
+				{
+					IPlane annotationPlane;
+					if (enforcePreviousAnnotationPlane || !TryGetAnnotationPlane(out annotationPlane))
+						annotationPlane = previousAnnotationPlane;
+
+					if (annotationPlane == null)
+					{
+						// A symbol on a leader may lie in any plane: the tool is asked to let the
+						// user pick one.
+						requestDynamicDatumMode = placeOnLeaderLine;
+						return;
+					}
+
+					var showDatumOp = new ShowDatumCommand(window, annotationPlane, new[] { new SelectionPoint(datumFeature) }, GenerateOptionalDatumName, true, true);
+					showDatumOp.Apply();
+					datumFeatureSymbolParent = showDatumOp.PickedDatum;
+				}
+			}
+
+			if (!datumFeatureSymbolParent.IsAlive())
+				return;
+
+			Point3D location;
+			if (!datumFeatureSymbolParent.Plane.TryGetPointInPlane(cursorRay.Ray, out location))
+				return;
+
+			var frame = Annotations.AnnotationFrameFactory.CreateFreeFrame(datumFeatureSymbolParent, location);
+
+			// A feature of size carries its symbol on its size dimension, unless the symbol is
+			// placed on a leader line.
+			IDimensionPresentation dimPresentation = null;
+			IFramedEvaluation framedEvaluation = datumFeatureSymbolParent as IFramedEvaluation;
+			if (!placeOnLeaderLine && framedEvaluation != null)
+			{
+				List<INominalFace> determinants = new List<INominalFace>(datumFeature.Determinants);
+				IPattern pattern;
+				if (datumFeature is IPatternDatumFeature && datumFeature.TryGetPattern(out pattern))
+				{
+					INominalFace singleFace = determinants.Count > 0 ? determinants[0] : null;
+					if ((singleFace != null || pattern.TryGetFirstPatternFace(out singleFace))
+						&& TryCreateDiameterOrRadialDimension(framedEvaluation, singleFace, location, out dimPresentation))
+					{
+						SetDiameterCallout(dimPresentation, singleFace);
+						PatternCountTextReference patternCountReference;
+						BoltCircleHelper.TryCreatePatternCountTextReference(dimPresentation, pattern, out patternCountReference);
+					}
+				}
+				else if ((datumFeature is ICylindricalSurfaceDatumFeature || datumFeature is ISphericalSurfaceDatumFeature) && determinants.Count > 0)
+				{
+					if (TryCreateDiameterOrRadialDimension(framedEvaluation, determinants[0], location, out dimPresentation))
+					{
+						SetDiameterCallout(dimPresentation, determinants[0]);
+					}
+				}
+				else if (datumFeature is IWidthDatumFeature && determinants.Count == 2)
+				{
+					TryCreateTwoPickLinearDimension(framedEvaluation, determinants[0], determinants[1], location, out dimPresentation);
+				}
+			}
+
+			datumFeatureSymbol = Annotations.DatumFeatureSymbol.Create(datumFeatureSymbolParent, datumFeature, dimPresentation, frame);
+			AppearanceHelper.SetLayer(datumFeatureSymbol, layer ?? window.RootContext.CurrentLayer);
+
+			if (placeOnLeaderLine && dimPresentation == null)
+			{
+				IDerivedPointGeometry leaderEndPointGeometry;
+				if (TryGetLeaderEndPointGeometry(out leaderEndPointGeometry))
+				{
+					leader = LeaderHelper.AddLeader(datumFeatureSymbol,
+						TextConnectPointTagHelper.CreateSideConnectTag(TextConnectPointEdge.LeftSideBottom, TextSideConnectPointLocation.Centered),
+						leaderEndPointGeometry,
+						new LeaderTerminatorStyle(LeaderTerminatorShape.DatumTriangle, datumFeatureSymbol.FilledTriangle ? LeaderTerminatorFillStyle.Filled : LeaderTerminatorFillStyle.Open),
+						false);
+					if (leader != null)
+					{
+						attachToLeader = true;
+						AppearanceHelper.SetLayer(leader, window.RootContext.CurrentLayer);
+						datumFeatureSymbol.AdjustConnectionTag();
+					}
+				}
+			}
+
+			commandResult = true;
+		}
+
+		/// <summary>
+		/// The diameter dimension sits as a one-arrow callout the symbol is stacked under; a
+		/// sphere's value gets its S.
+		/// </summary>
+		private static void SetDiameterCallout(IDimensionPresentation dimPresentation, INominalFace face)
+		{
+			dimPresentation.LeaderTerminatorPosition = LeaderTerminatorPosition.OnDimensionLineNearerSketchBasePlane;
+			dimPresentation.EnforceDimensionLine = false;
+			dimPresentation.OneLeaderTerminator = true;
+			if (face.GetGeometry<ISphere>() != null)
+			{
+				var note = dimPresentation.Notes.FirstOrDefault();
+				if (note != null)
+				{
+					note.NoteText.InsertText(1, "S");
+				}
+			}
+		}
+
+		/// <summary>
+		/// The leader ends on the datum feature's face at the face pick (the symbol cursor when
+		/// there was no pick), moved onto the face.
+		/// </summary>
+		private bool TryGetLeaderEndPointGeometry(out IDerivedPointGeometry leaderEndPointGeometry)
+		{
+			leaderEndPointGeometry = null;
+			ICursorRay faceRay = newDatumSymbolcursorRay ?? cursorRay;
+			foreach (INominalFace face in datumFeature.Determinants)
+			{
+				if (!face.IsAlive())
+					continue;
+
+				Point3D? point = null;
+				IPlane facePlane = face.GetGeometry<IPlane>();
+				Point3D planePoint;
+				if (facePlane != null && facePlane.TryGetPointInPlane(faceRay.Ray, out planePoint))
+				{
+					point = planePoint;
+				}
+				else if (datumFeatureSymbolParent.Plane.TryGetPointInPlane(faceRay.Ray, out planePoint))
+				{
+					point = face.ModelerFace.ProjectPointToSurface(planePoint).Point;
+				}
+
+				if (point.HasValue)
+				{
+					leaderEndPointGeometry = DerivedPointGeometryFactory.TryCreatePointGeometry(face, point);
+					if (leaderEndPointGeometry != null)
+						return true;
+				}
+			}
+			return false;
 		}
 
 		public void Complete()

@@ -836,6 +836,20 @@ namespace OblaLio.UserInterface
         }
         #region Private methods
 
+        /// <summary>
+        /// The references without the mid-plane (width) ones, which a dimension made by one pick
+        /// may not use.
+        /// </summary>
+        private static ICollection<DerivedGeometryPickResult> TryGetNonMidPlaneReferences(ICollection<DerivedGeometryPickResult> references)
+        {
+            if (references is null)
+            {
+                return EmptyCollection<DerivedGeometryPickResult>.Default;
+            }
+
+            return references.Where(reference => !(reference.DimensionSpaceDerivedCurve is DerivedMidPlaneSegment)).ToList();
+        }
+
         private static void TrySetFallbackForCircularPatternAngularDimension(ref DerivedGeometryPickResult pickA, ref DerivedGeometryPickResult pickB)
         {
             // A fallback applies only when both picks are line segments of a circular pattern.
