@@ -305,10 +305,12 @@ namespace OblaLio.Commands
 				IDerivedPointGeometry leaderEndPointGeometry;
 				if (TryGetLeaderEndPointGeometry(out leaderEndPointGeometry))
 				{
+					// The leader leaves the underline the symbol's triangle stands on (the tag
+					// AdjustConnectionTag expects) and ends in an arrow on the face.
 					leader = LeaderHelper.AddLeader(datumFeatureSymbol,
-						TextConnectPointTagHelper.CreateSideConnectTag(TextConnectPointEdge.LeftSideBottom, TextSideConnectPointLocation.Centered),
+						LeftUnderlineBottomLine.StandardTag,
 						leaderEndPointGeometry,
-						new LeaderTerminatorStyle(LeaderTerminatorShape.DatumTriangle, datumFeatureSymbol.FilledTriangle ? LeaderTerminatorFillStyle.Filled : LeaderTerminatorFillStyle.Open),
+						new LeaderTerminatorStyle(LeaderTerminatorShape.ClosedArrow, LeaderTerminatorFillStyle.Filled),
 						false);
 					if (leader != null)
 					{
