@@ -23,6 +23,8 @@ namespace OblaLio
         SOLIDLINE = Normal,
         DASHEDLINE = Hidden,
         Transparent = Shaded,
-        HalosNearSighted = Shaded
+        HalosNearSighted = Shaded,
+        // The special-results translate handle's spelling of the same wide faint halo line.
+        LightMaterialBasedOnViewBackground = Shaded
     }
 }

@@ -54,6 +54,11 @@ namespace OblaLio.UserInterface
         // (MoveToolMoveSymmetric), Axis the up-to line (ToolGuideUpTo).
         Arrow = TranslateHandleRuler,
         Symmetry = TranslateHandleSymmetry,
-        Axis = TranslateHandleUpTo
+        Axis = TranslateHandleUpTo,
+        // The results translate handle's spellings (Live SpecialResultsTranslateHandle) of the same
+        // three gizmo parts: ruler, mirror line, up-to target.
+        PointGizmoMoveRuler = TranslateHandleRuler,
+        PointGizmoMoveSymetric = TranslateHandleSymmetry,
+        PointGizmoMoveTarget = TranslateHandleUpTo
     }
 }

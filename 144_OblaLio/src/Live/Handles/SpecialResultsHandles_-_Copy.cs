@@ -404,7 +404,7 @@ namespace OblaLio.Live.Handles
             {
                 return null;
             }
-            return TrimmedCurve.Create(new ICurve[] { new PointGeometryCurve(point) });
+            return TrimmedCurve.Create(new PointGeometryCurve(point));
         }
         #region IClickInteractionHandler Members
 
@@ -482,7 +482,7 @@ namespace OblaLio.Live.Handles
                 Direction axis1 = HandleAxis == HandleAxis.X ? transformation * handleGroup.Frame.DirY : transformation * handleGroup.Frame.DirX;
                 var hand = Window.HandleHit as OblaLio.UserInterface.HandleSelectionHitWithPath;
                 OblaLio.UserInterface.HandleHitTest ht = hand == null ? OblaLio.UserInterface.HandleHitTest.None : hand.HitTest;
-                ((OblaLio.UserInterface.GraphicsScene)render.OriginalScene).DrawMoveGizmo(OblaLio.UserInterface.MinimalMoveGizmoMode.Translate, highLight, selected, ht, currentLocation, currentDir, axis1, SpecialResultsHandleHelper.MiniamlWidgetScale, isolate: true);
+                ((OblaLio.UserInterface.GraphicsScene)render.OriginalScene).DrawMoveGizmo(OblaLio.UserInterface.MinimalMoveGizmoMode.Translate, highLight, selected, ht, currentLocation, currentDir, axis1, SpecialResultsHandleHelper.MiniamlWidgetScale, isSpecialResults: true);
             }
             else
             {
@@ -507,7 +507,7 @@ namespace OblaLio.Live.Handles
                     // The guide line is extended backwards by half its scaled length so it runs
                     // through the handle origin.
                     Point3D[] lineToDrawGlobal = new Point3D[2] { lineChain.StartPoint - (globalDir.Direction * globalDir.Magnitude / 2), lineChain.EndPoint };
-                    ColorHls color = (ColorHls)(HandleAxis.GetColor(isDragging, highLight || selected, pinned, IsEffectivelyLocked));
+                    ColorHls color = (ColorHls)(TransformToolHelper.GetColor(HandleAxis, isDragging, highLight || selected, pinned, IsEffectivelyLocked));
                     color.Light = 0.85f;
                     // Two overlaid lines, a wide faint light one and a narrow darker one, keep the
                     // guide visible on any background.
@@ -528,10 +528,10 @@ namespace OblaLio.Live.Handles
             bool pinned = IsHandleEnabled;
             double size = TranslateHandle.GetLineLength(length, render, pixelSize, DefaultLineChainScale) * SpecialResultsHandleHelper.OverallScale;
             Point3D location = currentLocation + (size * 0.5) * currentDir;
-            Color color = HandleAxis.GetColor(isDragging, highLight || selected, pinned, IsEffectivelyLocked);
+            Color color = TransformToolHelper.GetColor(HandleAxis, isDragging, highLight || selected, pinned, IsEffectivelyLocked);
 
             if (ghost)
-                color = color.GetGhostColor();
+                color = TransformToolHelper.GetGhostColor(color);
 
             if (!IsEnabled)
                 color = TransformToolHelper.GetDisableColor();
@@ -556,7 +556,7 @@ namespace OblaLio.Live.Handles
                 ITrimmedCurve lineChain = new LineSegment(currentLocation, currentLocation + globalDir);
                 return lineChain;
             }
-            return TrimmedCurve.Create(new ICurve[] { new PointGeometryCurve(currentLocation) });
+            return TrimmedCurve.Create(new PointGeometryCurve(currentLocation));
         }
 
 
