@@ -1562,6 +1562,133 @@ namespace OblaLio.ViewModels.Overlay
             Modes.Enabled = Result.Enabled;
         }
 
+        /// <summary>
+        /// The number of modes a modal solution offers: the frequency indices 1 to 6 of a modal calculation.
+        /// </summary>
+        private const int modalModeCount = 6;
+
+        /// <summary>
+        /// The result type the component, rendering method and mode menus were last filled for.
+        /// </summary>
+        private ResultType? menuContentResultType;
+
+        /// <summary>
+        /// Makes the legend's dropdowns on first use and fills the component, rendering method and mode menus
+        /// for the result now shown. The menus are kept while the result type is unchanged, unless rebuild is
+        /// set (after a language change every text is made again).
+        /// </summary>
+        private void SetDropDownMenuContent(bool rebuild)
+        {
+            if (_result == null)
+            {
+                Result = new OptionDropdownViewModel { ContextMenu = new ObservableCollection<IOptionContextMenuBaseViewModel>() };
+                Component = new OptionDropdownViewModel();
+                RenderingMethod = new OptionDropdownViewModel();
+                Modes = new OptionDropdownViewModel();
+                HeaderSecondaryLabel = new OblaLio.ViewModels.Toolkit.Options.MelmedexOptionLabelViewModel { Visible = false };
+                rebuild = true;
+            }
+
+            ResultType? resultType = ApolloResultMetadata.NullableUiResultType;
+            if (!rebuild && resultType == menuContentResultType)
+            {
+                return;
+            }
+            menuContentResultType = resultType;
+
+            var components = new ObservableCollection<IOptionContextMenuBaseViewModel>();
+            foreach (ApolloAdapter.ComponentType component in new[] { ApolloAdapter.ComponentType.X, ApolloAdapter.ComponentType.Y, ApolloAdapter.ComponentType.Z, ApolloAdapter.ComponentType.SUM })
+            {
+                components.Add(CreateOptionMenuItem(GetComponentText(component), new SetComponentCommand(component)));
+            }
+            Component!.ContextMenu = components;
+
+            var renderingMethods = new ObservableCollection<IOptionContextMenuBaseViewModel>();
+            foreach (OblaLio.ResultsRenderMethod renderingMethod in new[]
+            {
+                OblaLio.ResultsRenderMethod.Surface,
+                OblaLio.ResultsRenderMethod.IsoSurface,
+                OblaLio.ResultsRenderMethod.Composite,
+                OblaLio.ResultsRenderMethod.MIP,
+                OblaLio.ResultsRenderMethod.Minip,
+                OblaLio.ResultsRenderMethod.InverseSurface
+            })
+            {
+                renderingMethods.Add(CreateOptionMenuItem(GetRenderingMethodText(renderingMethod), new SetRenderingMethodCommand(renderingMethod)));
+            }
+            RenderingMethod!.ContextMenu = renderingMethods;
+
+            var modes = new ObservableCollection<IOptionContextMenuBaseViewModel>();
+            for (int mode = 1; mode <= modalModeCount; mode++)
+            {
+                modes.Add(CreateOptionMenuItem(GetModeText(mode), new SetModeCommand(mode)));
+            }
+            Modes!.ContextMenu = modes;
+        }
+
+        /// <summary>
+        /// A menu entry whose command, once run, refreshes the legend for the changed option.
+        /// </summary>
+        private OptionContextMenuItemViewModel CreateOptionMenuItem(string text, SetOptionCommand command)
+        {
+            command.Executed += (sender, e) => OnResultOptionChanged(sender);
+            return new OptionContextMenuItemViewModel { Text = text, Command = command };
+        }
+
+        private static string GetComponentText(ApolloAdapter.ComponentType component)
+        {
+            return component == ApolloAdapter.ComponentType.SUM ? OblaLio.Properties.Resources.SrResultsOptionLabelResultComponentSum : component.ToString();
+        }
+
+        private static string GetRenderingMethodText(OblaLio.ResultsRenderMethod renderingMethod)
+        {
+            switch (renderingMethod)
+            {
+                case OblaLio.ResultsRenderMethod.IsoSurface:
+                    return OblaLio.Properties.Resources.SrRenderingMethodIsoSurface;
+                case OblaLio.ResultsRenderMethod.Composite:
+                    return OblaLio.Properties.Resources.SrRenderingMethodComposite;
+                case OblaLio.ResultsRenderMethod.MIP:
+                    return OblaLio.Properties.Resources.SrRenderingMethodMIP;
+                case OblaLio.ResultsRenderMethod.Minip:
+                    return OblaLio.Properties.Resources.SrRenderingMethodMinip;
+                case OblaLio.ResultsRenderMethod.InverseSurface:
+                    return OblaLio.Properties.Resources.SrRenderingMethodInvSurface;
+                default:
+                    return OblaLio.Properties.Resources.SrRenderingMethodSurface;
+            }
+        }
+
+        private static string GetModeText(int mode)
+        {
+            return OblaLio.Properties.Resources.SrResultsOptionLabelMode + " " + mode.ToString(CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// The dropdowns' headers show what is displayed now: the result's name, its component, rendering
+        /// method and mode; the secondary label shows a transient solver's time and is hidden otherwise.
+        /// </summary>
+        private void UpdateHeaderText()
+        {
+            IApolloResultMetadata? resultMetadata = ApolloResultMetadata.UiResult;
+            SetDropdownText(Result, resultMetadata != null ? resultMetadata.GetResultName() : OblaLio.Properties.Resources.SrResultTypeUndefined);
+
+            SpecialResultsResultsManager resultsManager = SpecialResultsResultsManager.Instance;
+            SetDropdownText(Component, GetComponentText(resultsManager.GetActiveComponent()));
+            SetDropdownText(RenderingMethod, GetRenderingMethodText(resultsManager.GetActiveRenderingMethod()));
+            SetDropdownText(Modes, GetModeText(resultsManager.GetActiveModealStep()));
+
+            UpdateSolverTimeText();
+        }
+
+        private static void SetDropdownText(IOptionDropdownViewModel? dropdown, string text)
+        {
+            if (dropdown is OptionDropdownViewModel optionDropdown)
+            {
+                optionDropdown.Text = text;
+            }
+        }
+
         private SrSolutionType GetCurrentSolutionType()
         {
             return SpecialResults.SolutionManager.CurrentSolution.SolutionType;
