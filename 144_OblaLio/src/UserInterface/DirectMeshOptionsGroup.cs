@@ -40,6 +40,26 @@ namespace OblaLio.UserInterface
         public DirectMeshOptionsGroup(IDynamicToolOptionsPanel panel, ISettingsOptionsGroupAdapter handler, IInteractionWindow window)
             : base(panel, handler, window)
         {
+            // Each settings module is built here, in the order Dispose releases them; the panel's updates then
+            // show the ones that apply to the settings and selection.
+            InitializeElementShapeModule(true);
+            InitializeNewDecompositionModule(true);
+            InitializeSheetSizingBehaviorModule(true);
+            InitializeElementSizeModule(true);
+            InitializeCartesianSizeModule(true);
+            InitializeConnectToleranceModule(true);
+            InitializeKeyPointToleranceModule(true);
+            InitializeCartesianGridSpacingModule(true);
+            InitializeGrowthRateModule(true);
+            InitializeCurvatureSizeFunctionModule(true);
+            InitializeProximitySizeFunctionModule(true);
+            InitializeElementOrderModule(true);
+            InitializeBlockMaterialOptionModule(true);
+            InitializeImproveAssociationModule(true);
+            InitializeThicknessModule(true);
+            InitializeSweepNumDivisionsModule(true);
+            InitializeSmallHoleRemovalModule(true);
+            InitializeDefeatureSizeModule(true);
         }
 
         #endregion
