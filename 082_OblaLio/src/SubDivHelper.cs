@@ -383,6 +383,35 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// Writes the control cage of the SubD body to the file in VTK form (the modeler's own VTK
+        /// cage writer); a body that is no SubD body writes nothing.
+        /// </summary>
+        public static void SaveSubDivControlCageVTK(INominalBody nominalBody, string path)
+        {
+            var subDivBody = ((IBodyForm)nominalBody.Form).Body as ISubDivBody;
+            if (subDivBody != null)
+            {
+                subDivBody.SaveCageDataAsVTK(path);
+            }
+        }
+
+        /// <summary>
+        /// Creases the SubD edges with the factor (as SubDCreaseCommand creases picked edges): by
+        /// the SubD body of each edge's master, the changes reported to the body's tracker. Edges
+        /// of bodies that are no SubD bodies are left out.
+        /// </summary>
+        public static void CreaseEdges(ICollection<INominalEdge> edges, int creaseFactor)
+        {
+            foreach (IGrouping<INominalBody, INominalEdge> group in edges.Select(e => e.GetMaster()).Where(e => !e.IsDeleted).GroupBy(e => e.Parent))
+            {
+                ISubDivBody subDivBody = ((IBodyForm)group.Key.Form).Body as ISubDivBody;
+                if (subDivBody == null)
+                    continue;
+                subDivBody.CreaseEdges(group.Select(e => e.ModelerEdge).Distinct().ToList(), creaseFactor, new BodyTracker(group.Key));
+            }
+        }
+
+        /// <summary>
         /// Snaps control points of SubD bodies onto the curve: each vertex moves to the point of the
         /// curve nearest to it, through the modeler (per SubD body the vertices belong to, in its
         /// control cage numbering), the changes reported to the tracker. pointPerp asks for the foot

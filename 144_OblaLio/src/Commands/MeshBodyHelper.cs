@@ -366,6 +366,81 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
+        /// The singularities of the mesh's cross field, as the mesher's cross-field service finds
+        /// them: a new mesh beside the mesh (see AddMesh) made of the facets around each singular
+        /// vertex. Null when the mesh has no facets, no cross field is computed or it has no
+        /// singularity.
+        /// </summary>
+        public static IMesh GetFieldSingularities(IMesh mesh)
+        {
+            ConnectedMesh connectedMesh = GetConnectedMesh(mesh);
+            if (connectedMesh == null)
+                return null;
+
+            double[] coordinates;
+            int[] triangles;
+            connectedMesh.IndexedMeshData(out coordinates, out triangles);
+            int numNodes = coordinates.Length / 3;
+            int numFaces = triangles.Length / 3;
+            if (numFaces == 0)
+                return null;
+
+            var crossField = (Melmedex.Common.Interop.DSMesher.ICrossFieldService)new Melmedex.Common.Interop.DSMesher._MeshServiceClass();
+            uint[] faces = new uint[triangles.Length];
+            for (int i = 0; i < triangles.Length; i++)
+                faces[i] = (uint)triangles[i];
+            crossField.Initialize(numNodes, ref coordinates[0], numFaces, ref faces[0]);
+            Melmedex.Common.Interop.DSMesher.CROSSFIELDRETURN_TYPE result = Melmedex.Common.Interop.DSMesher.CROSSFIELDRETURN_TYPE.CROSSFIELDOK;
+            crossField.Execute(ref result);
+            if (result != Melmedex.Common.Interop.DSMesher.CROSSFIELDRETURN_TYPE.CROSSFIELDOK)
+                return null;
+
+            // The service writes into memory sized by the caller: at most one singularity a node.
+            int count = numNodes;
+            int[] singularNodes;
+            System.IntPtr indices = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(int) * numNodes);
+            System.IntPtr types = System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(int) * numNodes);
+            try
+            {
+                crossField.GetSingularities(ref count, indices, types);
+                singularNodes = new int[count];
+                System.Runtime.InteropServices.Marshal.Copy(indices, singularNodes, 0, count);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(indices);
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(types);
+            }
+            if (count == 0)
+                return null;
+
+            var singular = new HashSet<int>(singularNodes);
+            var nodeMap = new Dictionary<int, int>();
+            var vertices = new List<float>();
+            var patternTriangles = new List<int>();
+            for (int face = 0; face < numFaces; face++)
+            {
+                if (!singular.Contains(triangles[3 * face]) && !singular.Contains(triangles[3 * face + 1]) && !singular.Contains(triangles[3 * face + 2]))
+                    continue;
+                for (int corner = 0; corner < 3; corner++)
+                {
+                    int node = triangles[3 * face + corner];
+                    int index;
+                    if (!nodeMap.TryGetValue(node, out index))
+                    {
+                        index = nodeMap.Count;
+                        nodeMap[node] = index;
+                        vertices.Add((float)coordinates[3 * node]);
+                        vertices.Add((float)coordinates[3 * node + 1]);
+                        vertices.Add((float)coordinates[3 * node + 2]);
+                    }
+                    patternTriangles.Add(index);
+                }
+            }
+            return AddMesh(mesh, ConnectedMesh.Create(vertices.ToArray(), patternTriangles.ToArray()));
+        }
+
+        /// <summary>
         /// A new mesh made of the connected mesh (in the master space of the mesh) beside the mesh:
         /// in its part, at its placement, with its name and material. Gives the new mesh as seen
         /// where the mesh is (the occurrence for an occurrence).

@@ -428,6 +428,52 @@ namespace OblaLio.Api.V23.Scripting.Internal
             }
         }
 
+        /// <summary>
+        /// Flips the diagonal of the two facets that share the mesh point's edge (the side of its
+        /// facet that Edge0 to Edge2 name): the quad they make is split along its other diagonal,
+        /// and the mesh takes the result. A point that is no edge, or an edge with no second facet,
+        /// changes nothing.
+        /// </summary>
+        private static void Flip(IMeshPoint meshPoint)
+        {
+            int side = meshPoint.Code - MeshPointCode.Edge0;
+            MeshDisplay display = GraphicsSceneContext.GetMeshDisplay(meshPoint.Parent);
+            if (side < 0 || side > 2 || display == null || display.ConnectedMesh == null)
+                return;
+
+            double[] coordinates;
+            int[] triangles;
+            display.ConnectedMesh.IndexedMeshData(out coordinates, out triangles);
+            int facet = meshPoint.FacetIndex;
+            int a = triangles[3 * facet + side];
+            int b = triangles[3 * facet + (side + 1) % 3];
+            int c = triangles[3 * facet + (side + 2) % 3];
+            for (int other = 0; other < triangles.Length / 3; other++)
+            {
+                for (int corner = 0; corner < 3; corner++)
+                {
+                    if (other == facet || triangles[3 * other + corner] != b || triangles[3 * other + (corner + 1) % 3] != a)
+                        continue;
+
+                    int d = triangles[3 * other + (corner + 2) % 3];
+                    triangles[3 * facet] = a;
+                    triangles[3 * facet + 1] = d;
+                    triangles[3 * facet + 2] = c;
+                    triangles[3 * other] = d;
+                    triangles[3 * other + 1] = b;
+                    triangles[3 * other + 2] = c;
+
+                    var points = new Geo.Point3D[coordinates.Length / 3];
+                    for (int i = 0; i < points.Length; i++)
+                        points[i] = new Geo.Point3D(coordinates[3 * i], coordinates[3 * i + 1], coordinates[3 * i + 2]);
+                    ConnectedMesh flipped = display.ConnectedMesh.Clone(true);
+                    flipped.SetFromIndexedMesh(points, triangles);
+                    MeshBodyHelper.ReplaceMesh(meshPoint.Parent, flipped);
+                    return;
+                }
+            }
+        }
+
         public static void SubDCreaseEdges(IList<IDesignEdge> designEdges, int creaseFactor)
         {
             List<INominalEdge> nomEdges = new List<INominalEdge>();

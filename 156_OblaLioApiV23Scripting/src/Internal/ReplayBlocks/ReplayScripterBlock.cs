@@ -17,6 +17,7 @@ using TypeDerivationContracts.HelperTypes;
 namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 {
     using Session = OblaLio.UserInterface.Session;
+    using ReplayCommandInfo = OblaLio.Commands.ScriptObject.V1.ReplayCommandInfo;
     [DataContract]
     public class ReplayScripterBlock : ReplayScripterBlockBase, IReplayRecordedBlock
     {
