@@ -191,6 +191,11 @@ namespace OblaLio
 		/// <summary>
 		/// An action kept apart from the undo steps (the named-selection tree's arrangement), as <see cref="Internal"/>.
 		/// </summary>
-		Ignore = Internal
+		Ignore = Internal,
+		/// <summary>
+		/// The redo action of a replay block inserted into the feature track (a parameter's variable block), as
+		/// <see cref="Command"/>: the sketch block adds the same insert action as <see cref="Normal"/>.
+		/// </summary>
+		BlockBase = Command
 	};
 }

@@ -39,6 +39,22 @@ namespace OblaLio.Commands.FeatureTracking
             __ReturnType = null;
         }
 
+        /// <summary>
+        /// The model state the track reached with the recorded command; null before a record.
+        /// </summary>
+        public string RecordedState { get; private set; }
+
+        /// <summary>
+        /// The document state the recorded command started from; null before a record.
+        /// </summary>
+        public OblaLio.UserInterface.IScriptObjectTracker<IEvaluation> RecordedDocumentState { get; private set; }
+
+        public void OnRecord(string state, OblaLio.UserInterface.IScriptObjectTracker<IEvaluation> documentState)
+        {
+            RecordedState = state;
+            RecordedDocumentState = documentState;
+        }
+
         public override void __ClearCommandData()
         {
             base.__ClearCommandData();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.Serialization;
 
 using OblaLio.Scripting;
@@ -46,6 +47,32 @@ namespace OblaLio.Commands.FeatureTracking
         public bool IsDebugging => _debugging;
 
         public IBlockResult __Result { get; private set; }
+
+        List<IFeatureTrackScriptMoniker> _children;
+
+        /// <summary>
+        /// Keeps the children's monikers and makes this block the parent of each child the block
+        /// context resolves; a block that was a child before and is no longer one loses this
+        /// parent. Without a block context no child can be resolved, so only the monikers are kept.
+        /// </summary>
+        public void SetChildren(IList<IFeatureTrackScriptMoniker> children)
+        {
+            var context = BlockContext;
+            var previous = _children ?? new List<IFeatureTrackScriptMoniker>();
+            _children = children?.Where(c => c != null).ToList() ?? new List<IFeatureTrackScriptMoniker>();
+            if (context == null)
+                return;
+            foreach (var moniker in previous.Where(m => !_children.Contains(m)))
+            {
+                if (moniker.Resolve(context) is BlockBase old && old.__Parent == this)
+                    old.__Parent = null;
+            }
+            foreach (var moniker in _children)
+            {
+                if (moniker.Resolve(context) is BlockBase child)
+                    child.__Parent = this;
+            }
+        }
 
         public T __GetParameter<T>(IFeatureTrackBlockContext context, string name)
         {

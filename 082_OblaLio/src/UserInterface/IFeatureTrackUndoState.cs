@@ -29,9 +29,11 @@ namespace OblaLio.UserInterface
         /// </summary>
         void UpdateModel(string newModelState, bool keepUndo = true);
         /// <summary>
-        /// With force set, the model state is cleared without the usual checks.
+        /// With force set, the model state is cleared without the usual checks. With
+        /// preservePostState set, only the model state and its undo step are cleared: the temporary
+        /// steps kept around the block stay.
         /// </summary>
-        void ClearModelState(bool force = false);
+        void ClearModelState(bool force = false, bool preservePostState = false);
 
         /// <summary>
         /// Folds the temporary step and the model step into the last undo entry, so they count as

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using RalvoLio.Controls.Generic;
+using RalvoLio.Controls.Script;
 using RalvoLio.ScriptEditor;
 using RalvoLio.ViewModels;
 using OblaLio.ViewModels.Script;
@@ -31,6 +32,14 @@ namespace OblaLio.Views
             }
         }
 
+        /// <summary>
+        /// The panel is bound to the single feature track editor view model, so there is no
+        /// instance with a view model of its own.
+        /// </summary>
+        public Control NewInstance(out IBaseViewModel viewModel)
+        {
+            throw new System.NotSupportedException();
+        }
 
         private StyleContainer<FeatureTrackParameterControl> control;
         private readonly IViewModelsInstance viewModels;

@@ -7,9 +7,9 @@ using Melmedex.Toolkit.Wpf.Styles.Themes;
 using RalvoLio.Controls.Generic;
 using RalvoLio.ScriptEditor;
 using RalvoLio.ViewModels;
-using RalvoLio.ViewModels.ResourceKeys;
 using OblaLio.UserInterface;
 using OblaLio.ViewModels;
+using MultiDocumentEditorControl = ScriptEditorControls.Controls.ScriptEditorControl;
 
 
 namespace OblaLio.Views
@@ -21,7 +21,7 @@ namespace OblaLio.Views
     {
         public static string GetTheme()
         {
-            var isDarkApplication= RalvoLio.Styles.Skins.Themes.EmbeddedThemes.Themes;
+            var isDarkApplication= EmbeddedThemes.Themes;
             // The result depends only on whether special results are active; the embedded theme
             // list read just above does not change it.
             return ApplicationHelper.Instance.SpecialResultsActive ? "LiveToolkitTheme" : "OblaLioToolkitLightTheme";
@@ -76,6 +76,15 @@ namespace OblaLio.Views
                
                 return control;
             }
+        }
+
+        /// <summary>
+        /// The editor is the one control of the session's script editor view model, so no second
+        /// instance is made.
+        /// </summary>
+        public Control NewInstance(out IBaseViewModel viewModel)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>

@@ -34,5 +34,10 @@ namespace OblaLio.Scripting
         /// value is not a T.
         /// </summary>
         T __GetParameter<T>(IFeatureTrackBlockContext context, string name);
+        /// <summary>
+        /// The blocks grouped under this one, by their script monikers, in their order; each
+        /// becomes a child of this block (its __Parent).
+        /// </summary>
+        void SetChildren(IList<IFeatureTrackScriptMoniker> children);
     }
 }

@@ -17,5 +17,11 @@ namespace OblaLio.Scripting
         bool __TrackingEnabled { get; set; }
 
         void __ClearPropertyCache();
+
+        /// <summary>
+        /// Keeps the editor state the block's command was recorded in: the model state the track
+        /// reached with it and the document state it started from.
+        /// </summary>
+        void OnRecord(string state, OblaLio.UserInterface.IScriptObjectTracker<IEvaluation> documentState);
     }
 }

@@ -136,8 +136,9 @@ namespace OblaLio.ViewModels.Properties
             var generic = typeof(PropertyViewModel<>);
             var type = System.Type.GetType(data.TypeName);
             // Colour helpers need their own view model because the value is converted to a WPF
-            // Color.
-            if (type == typeof(OblaLio.Api.V212.ColorHelper<IColor>))
+            // Color. The API's colour helper (ColorHelper<IColor> of an API version with no part
+            // here) is read as the IColorHelper the colour view model takes.
+            if (typeof(IColorHelper).IsAssignableFrom(type))
             {
                 return new ColorPropertyViewModel(source, data);
             }

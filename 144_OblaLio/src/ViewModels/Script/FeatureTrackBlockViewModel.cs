@@ -2204,7 +2204,7 @@ namespace OblaLio.ViewModels.Script
             public IFeatureTrackUpdateable PreviousBlock { get; }
             public bool RegenerateRequired { get; }
 
-            public void ClearModelState(bool force = false)
+            public void ClearModelState(bool force = false, bool preservePostState = false)
             {
                 // An undoable model step is kept unless forced; each later stage repeats the same
                 // test for the temp steps.
@@ -2215,6 +2215,10 @@ namespace OblaLio.ViewModels.Script
 
                 _vm.StateUndoStep = null;
                 _vm.ModelState = null;
+                if (preservePostState)
+                {
+                    return;
+                }
 
                 // The model state and undo step are already cleared here. This test only decides
                 // whether this block's own temp step and the previous block's step are dropped as

@@ -88,6 +88,26 @@ namespace OblaLio.ViewModels.Script
         }
 
         /// <summary>
+        /// The block form that also takes the container the view model goes into: when one is
+        /// given, the view model made is added to its options (and still returned); with none, the
+        /// caller places it.
+        /// </summary>
+        public static OptionContainerViewModel CreateParameterViewModel(
+            IFeatureTrackObject obj,
+            IOblaLioFeatureTrackBlockViewModel block,
+            bool allowExpressions,
+            IFeatureTrackBlockContext context,
+            OptionDropdownViewModel parent,
+            OptionContainerViewModel container,
+            bool addCustom)
+        {
+            var viewModel = CreateParameterViewModel(obj, (IFeatureTrackUpdateable)block, allowExpressions, context, parent, addCustom);
+            if (viewModel != null && container != null)
+                container.Options.Add(viewModel);
+            return viewModel;
+        }
+
+        /// <summary>
         /// Picks the control for one parameter from the runtime type of its value. Returns null
         /// when nothing should be shown: a non-parameter object, a null value, an
         /// IgnoreValidationAttribute, a start-block document path, an optimisation control, or a

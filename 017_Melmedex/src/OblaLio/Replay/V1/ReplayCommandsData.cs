@@ -59,9 +59,9 @@ namespace OblaLio.Replay.V1
             typeof(OblaLio.Commands.ImportFilePersistenceData),
             typeof(OblaLio.Scripting.ReplayDocState),
             typeof(OblaLio.Geometry.Plane),
-            typeof(OblaLio.Api.V18.Scripting.Internal.BasicMoniker<IPart>),
-            typeof(OblaLio.Api.V18.Scripting.Internal.OccurrenceMoniker<IPart>),
-            typeof(OblaLio.Api.V18.Scripting.Internal.ExternalMoniker<IPart>),
+            typeof(OblaLio.BasicMoniker<IPart>),
+            typeof(OblaLio.OccurrenceMoniker<IPart>),
+            typeof(OblaLio.ExternalMoniker<IPart>),
         };
     }
 

@@ -58,16 +58,16 @@ namespace OblaLio.Scripting.Replay.Commands
 
             // The new block goes in after the previous parameter block, not after the view, so it
             // is defined before the code that reads the parameter.
-            ICommand createExpressionBlockCommand = new InsertBlockAction(expressionBlockView, expressionBlock, _previousParameterBlock, false, _manager, _context, false, false);
+            var createExpressionBlockCommand = new InsertBlockAction(expressionBlockView, expressionBlock, _previousParameterBlock, false, _manager, _context, false, false);
             createExpressionBlockCommand.Apply();
 
             // The expression block should always be run so that variables are created
             if (_type == OverrideType.ValueName)
-                (expressionBlock as IExpressionBlock)?.RunInsideCommand();
+                (expressionBlock as IExpressionBlock)?.__RunInsideCommand();
 
             // The insert is recorded on the block undo stack separately from the model state
             // actions added in the loop below.
-            UndoManagerBase.Instance.AddUndoAction(((ICommandBase)createExpressionBlockCommand).GetRedoAction(), UndoActionType.BlockBase);
+            UndoManagerBase.Instance.AddUndoAction(createExpressionBlockCommand.GetRedoAction(), UndoActionType.BlockBase);
 
             // The parameter value becomes a reference to the new block by name, so the block must
             // already exist and be named before this runs.
@@ -89,7 +89,7 @@ namespace OblaLio.Scripting.Replay.Commands
                 // so that the variables get generated. The RunComplete may remove the variable (e.g. invalid value, etc).
                 // We cannot stop issuing the Run in the Command.Apply, because the script needs to run and come back once
                 // before the CreateSmartVariable can return successfully to create the smart variable in scripting.
-                var result = (regenerateView.Block as IExpressionBlock)?.RunInsideCommand();
+                var result = (regenerateView.Block as IExpressionBlock)?.__RunInsideCommand();
                 // A failed or missing run result is only reported; the refresh below still runs
                 // and the state check decides whether to continue.
                 if (result == null || !result.Success)
@@ -189,7 +189,7 @@ namespace OblaLio.Scripting.Replay.Commands
             switch (_type)
             {
                 case OverrideType.ValueNumeric:
-                    if (!_context.BlockFactory.TryCreateParameterBlock(ReplaceSelf(_parameter.Value.Code, blockName), name, out IFeatureTrackBlockViewBase viewBase, out block))
+                    if (!_context.BlockFactory.TryCreateParameterBlock(ReplaceSelf(_parameter.Value.Code, blockName), name, blockBase, out IFeatureTrackBlockViewBase viewBase, out block))
                         return false;
 
                     view = viewBase as IFeatureTrackBlockViewModel;
@@ -289,16 +289,16 @@ namespace OblaLio.Scripting.Replay.Commands
             script.AppendLine("# Start Parameters");
 
             var expressionBlockOverride = expressionBlock.Block as IExpressionBlock;
-            var valueTypeOverride = expressionBlockOverride?.ValueTypeOverride;
+            var valueTypeOverride = expressionBlockOverride?.__ValueTypeOverride;
             var valueType = valueTypeOverride.HasValue
-                ? ScriptValueTypeHelper.GetInternal(valueTypeOverride.Value)
-                : (expressionBlockOverride?.Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType;
+                ? ScriptValueTypeHelper.GetExternal(valueTypeOverride).GetOptionValueType()
+                : (expressionBlockOverride?.__Parameter?.Parameter?.Value as INumericalExpressionValue)?.ValueType?.GetOptionValueType();
 
             // The step defaults to "1"; with a known value type, 1 is converted to display form in
             // that type's units.
             var value = "1";
             if (valueType != null)
-                value = ExpressionHelper.ConvertToDisplay(Session.Current.ScriptingContext.ActiveEnvironment.ParseScript("1").GetExpression(1) as IExpression, valueType);
+                value = ExpressionHelper.ConvertToDisplay(Session.Current.ScriptingContext.ActiveEnvironment.ParseScript("1").GetExpression(1) as IExpression, ref valueType);
 
             // The updater adds the step going forward and subtracts it going back, with 10 as a
             // numeric argument, targeting the updateable block's script name.

@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace OblaLio.Commands.ScriptObject.V1
+{
+    /// <summary>
+    /// A connection to an auxiliary object of a recorded command, as version 18 replay data stores
+    /// it. The replay known-type lists name it so that such data still reads; no file reads what it
+    /// held, so it keeps nothing.
+    /// </summary>
+    [DataContract]
+    public class ReplayAuxiliaryConnection
+    {
+    }
+}
