@@ -427,6 +427,32 @@ namespace OblaLio.Commands
             }
         }
 
+        /// <summary>
+        /// True when the file the content is loaded from is a CATIA V5 file, whose assembly
+        /// structure the data is completed with (CompleteCatiaData) after the file is imported.
+        /// </summary>
+        public bool HasCatiaData
+        {
+            get
+            {
+                TranUtil.SuffixAndType entry;
+                return !string.IsNullOrEmpty(FileName) &&
+                       TranUtil.SuffixAndType.FindType(FileName, TranUtil.TranslationType.Import, out entry) == FileTypes.CATIAV5;
+            }
+        }
+
+        /// <summary>
+        /// The assembly structure of the CATIA file the content is loaded from (its nodes with the
+        /// monikers of the parts and components made for them); null until the data is completed.
+        /// It is read from the file on each import, so it is not saved with the data.
+        /// </summary>
+        public IStructureNode Structure { get; private set; }
+
+        public void CompleteCatiaData(IStructureNode structure)
+        {
+            Structure = structure;
+        }
+
         public WorkbenchSettings Settings
         {
             get => (TranslatorLabeler as IHasWorkbenchSettings)?.Settings;

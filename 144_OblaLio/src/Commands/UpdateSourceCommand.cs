@@ -11,6 +11,7 @@ namespace OblaLio.Commands
     using Script;
     using SessionCore;
     using UICommands;
+    using TranslatorUtilities;
     using UserInterface;
     using ViewModels.Script;
 
@@ -374,6 +375,59 @@ namespace OblaLio.Commands
             SetToolCommand.Execute(base.Window,
                 new TransformTool(base.Window, TransformToolMode.Objects),
                 UICommandManager.Instance.GetUICommand("Transform").Text);
+        }
+
+        /// <summary>
+        /// Re-imports the part from fileName: what an import made in it (GetPartData: its bodies,
+        /// sketches, datums and selections, and the parts of its components but those of type Other)
+        /// is deleted, and the file is imported onto the part again with the part's import data (the
+        /// data given, else the data stored on the part, else new data for the file), so the objects
+        /// the file's labels name as before take their object ids back. Smart variables of the
+        /// running background script that named deleted objects are matched again afterwards; those
+        /// of the forced ids that had to be matched are given in HeuristicResolve. ChangedParts holds
+        /// the part.
+        /// </summary>
+        public void Apply()
+        {
+            var importData = data as ImportFilePersistenceData
+                             ?? CommandBinaryDataManager.Instance.GetData(part) as ImportFilePersistenceData
+                             ?? ImportFilePersistenceData.CreatePersistenceData(fileName);
+            var environment = Session.Current.ScriptingContext?.ActiveEnvironment as BackgroundScriptEnvironment;
+
+            var toDelete = new HashSet<IEvaluation>();
+            GetPartData(part, toDelete, out IStoredSelectionTable _);
+
+            var smartVarMap = new Dictionary<IMoniker, IMasterSmartVariable>();
+            if (environment != null)
+            {
+                Session.Current.ScriptingContext.TryRunTemporarySwitch(environment, () =>
+                {
+                    var manager = Session.Current.ScriptingContext.ScriptObjectManager;
+                    foreach (var evaluation in toDelete)
+                    {
+                        var smartVariable = manager?.GetMasterSmartVariable(evaluation);
+                        if (smartVariable != null && evaluation.Moniker != null)
+                            smartVarMap[evaluation.Moniker] = smartVariable;
+                    }
+                });
+            }
+
+            var origId = new List<IMoniker>();
+            if (_forceIds != null)
+                origId.AddRange(_forceIds.Where(e => e?.Moniker != null).Select(e => (IMoniker)e.Moniker));
+
+            DeleteHelper.DeleteObjects(toDelete);
+
+            TranUtil.SuffixAndType entry;
+            TranUtil.SuffixAndType.FindType(fileName, out entry);
+            using (var importCommand = new ImportDesignCommand(_window, entry, fileName, null, null, null,
+                       Design.GetDesign(_window.EvalContext), part, true, false, importData))
+            {
+                Session.Current.ExecuteCommand(importCommand);
+            }
+
+            ResolveStartVariables(environment, smartVarMap, origId);
+            ChangedParts = new HashSet<IPart> { part };
         }
 
         public void Complete()
