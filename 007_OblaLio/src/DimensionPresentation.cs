@@ -3798,5 +3798,21 @@ namespace OblaLio
 
         private static OblaLio.SessionCore.SessionUpdateState lastStaticSessionUpdateState = OblaLio.SessionCore.SessionUpdateState.Empty;
         private static bool lastPreserveZDepth = false;
+
+        // Extra references tracked for this dimension: the picks the dimension tool journals
+        // beside its items.
+        private readonly List<IEvaluation> extraTrackedReferences = new List<IEvaluation>();
+
+        public bool TryAddTrackedReference(DerivedGeometryPickResult pick)
+        {
+            IEvaluation reference = pick.DimensionSpaceEval;
+            if (reference == null || extraTrackedReferences.Contains(reference))
+            {
+                return false;
+            }
+
+            extraTrackedReferences.Add(reference);
+            return true;
+        }
     }
 }

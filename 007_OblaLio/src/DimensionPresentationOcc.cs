@@ -1367,5 +1367,9 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
         return dimension == null ? null : dimension.Moniker;
       }
     }
+
+    public bool TryAddTrackedReference(OblaLio.Annotations.DerivedGeometryPickResult pick) {
+      return Master.TryAddTrackedReference(pick);
+    }
   }
 }

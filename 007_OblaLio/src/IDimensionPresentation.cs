@@ -422,6 +422,12 @@ namespace OblaLio {
     /// Indicates if this dimension presentation is part of a locked group.
     /// </summary>
     bool IsInLockedGroup { get; set; }
+
+    /// <summary>
+    /// Adds the evaluation the pick refers to as an extra tracked reference of this dimension.
+    /// True when the pick gives a reference that was not tracked yet and is now added.
+    /// </summary>
+    bool TryAddTrackedReference(DerivedGeometryPickResult pick);
     #endregion
   }
 }

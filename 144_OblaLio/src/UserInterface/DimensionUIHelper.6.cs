@@ -735,7 +735,7 @@ namespace OblaLio.UserInterface
                 bool secondPickIsRetained = false;
 
                 DerivedGeometryPickResult? DGPickResult_1, DGPickResult_2;
-                IDerivedTrimmedCurve preview;
+                IDerivedProjectedTrimmedCurve preview;
 
                 if (isSecondRefState)
                 {
@@ -743,9 +743,9 @@ namespace OblaLio.UserInterface
                     // hit radius at the cursor; otherwise the placement pool is used.
                     ICollection<DerivedGeometryPickResult> finalSecondInput = secondStatePreselection != null ? DimSnapHelper.CurrentStatePickItems(window, secondPick, hitRadius) : placementPool;
 
-                    commandResult = TryGetDimensionContent(displayRootModel, window.ActiveView, cursorPosition, plane, context.Entity as IEvaluationContext, cursorRay, manager, true, presentationParent, firstRefOrientation, secondRefOrientation,
+                    commandResult = TryGetDimensionContent(displayRootModel, window.ActiveView, cursorPosition, plane, context.Object as IEvalContext, cursorRay, manager, true, presentationParent, firstRefOrientation, secondRefOrientation,
                                                            out ICollection<DerivedGeometryPickResult> firstInput, out firstPickIsRetained, out DGPickResult_1, out finalSecondInput, out secondPickIsRetained, out DGPickResult_2, out preview, out bool? forceHorizontal,
-                                                           out bool forcedHorizPointPick, out IVirtualSharp newVirtualSharp, out ICollection<IVirtualSharpPresentation> existingVirtualSharps, out IPlanarPresentation _, out DerivedGeometryPickResult? _,
+                                                           out bool forcedHorizPointPick, out IVirtualSharp newVirtualSharp, out ICollection<IVirtualSharpPresentation> existingVirtualSharps, out IPlanarEvaluation _, out DerivedGeometryPickResult? _,
                                                            out bool inPlane, out bool flipArc, out bool midPlane, out bool isRubberBandSelection);
                     // A rubber-band selection anywhere makes the whole call report failure below,
                     // although the command still runs.
@@ -753,7 +753,7 @@ namespace OblaLio.UserInterface
 
                     if (preview != null)
                     {
-                        LineSegment segment = preview.Project(plane, true) as LineSegment;
+                        LineSegment segment = preview.GetProjectedGeometry(context.Object as IEvalContext, plane, true, false) as LineSegment;
                         innerPreviewSegment = segment;
                     }
 
@@ -771,14 +771,14 @@ namespace OblaLio.UserInterface
                     // narrowed, and the second pool is the fallback.
                     ICollection<DerivedGeometryPickResult> finalSecondInput = placementStatePreselection != null ? DimSnapHelper.CurrentStatePickItems(window, placementPool, hitRadius) : secondPick;
 
-                    commandResult = TryGetDimensionContent(displayRootModel, window.ActiveView, cursorPosition, plane, context.Entity as IEvaluationContext, cursorRay, manager, false, presentationParent, null, null,
+                    commandResult = TryGetDimensionContent(displayRootModel, window.ActiveView, cursorPosition, plane, context.Object as IEvalContext, cursorRay, manager, false, presentationParent, null, null,
                                                            out ICollection<DerivedGeometryPickResult> firstInput, out bool usePoint, out _, out ICollection<DerivedGeometryPickResult> secondInput, out _, out DerivedGeometryPickResult? pickResult2, out preview, out bool? forceHorizontal,
                                                            out _, out _, out _, out _, out _, out bool inPlane, out _, out _, out bool isRubberBandSelection);
                     isRubberBand |= isRubberBandSelection;
 
                     if (preview != null && !usePoint)
                     {
-                        LineSegment segment = preview.Project(plane, true) as LineSegment;
+                        LineSegment segment = preview.GetProjectedGeometry(context.Object as IEvalContext, plane, true, false) as LineSegment;
                         innerPreviewSegment = segment;
                     }
 
