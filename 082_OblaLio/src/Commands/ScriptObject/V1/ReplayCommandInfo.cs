@@ -57,14 +57,6 @@ namespace OblaLio.Commands.ScriptObject.V1
         }
 
         /// <summary>
-        /// The form without progenitors: none are kept for the key.
-        /// </summary>
-        public bool Update(string key, ICollection<IEvaluation> created, ICollection<IEvaluation> modified, ICollection<IEvaluation> deleted, bool fromUserDefined)
-        {
-            return Update(key, created, modified, deleted, fromUserDefined, null);
-        }
-
-        /// <summary>
         /// Keeps the command's created, modified and deleted objects (a null list counts as none)
         /// and the progenitors under the key, replacing what the key held, and makes the key the
         /// active one. Whether the command was a user-defined nested call does not change what is
