@@ -157,7 +157,7 @@ namespace OblaLio.Tests.Drawing
             IDatum datum = null;
             Assert.True(Session.Current.ExecuteCommand("Annotation Plane", delegate
             {
-                datum = Datum.CreateComplete(part, Plane.PlaneXY, DatumType.Construction, Presentation.GetPresentation(part.Context).DefaultLayer, AnnotationHelper.AnnotationPlaneDefaultName);
+                datum = Datum.CreateComplete(part, Plane.PlaneXY, DatumType.Construction, Presentation.GetPresentation(part.Context).DefaultLayer, OblaLio.Annotations.AnnotationHelper.AnnotationPlaneDefaultName);
             }));
             Assert.NotNull(datum);
             return datum;
