@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using Session = OblaLio.UserInterface.Session;
 using BriveVik;
 using ElroNia;
 using Melmedex.HistoryTracking;

@@ -9,6 +9,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using OblaLio.UserInterface;
+using Session = OblaLio.UserInterface.Session;
 using DevComponents.DotNetBar;
 using System.Runtime.CompilerServices;
 using MessageBox=System.Windows.Forms.MessageBox;

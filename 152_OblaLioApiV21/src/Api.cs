@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Remoting;
 using OblaLio.Api.V21.Internal;
 
@@ -8,6 +9,56 @@ namespace OblaLio.Api.V21
     /// </summary>
     public static class Api
     {
+        /// <summary>
+        /// Gets a value indicating whether the API has been initialized.
+        /// </summary>
+        static internal bool IsInitialized { get; private set; }
+
+        /// <summary>
+        /// Initializes the API; repeated calls have no effect. The main domain sets its session to
+        /// the current process at once; other domains attach with <see cref="AttachToSession"/>.
+        /// </summary>
+        public static void Initialize()
+        {
+            if (IsInitialized)
+                return;
+
+            if (AppDomain.CurrentDomain.IsMainDomain())
+                Session = Session.CurrentProcess;
+
+            IsInitialized = true;
+        }
+
+        /// <summary>
+        /// Attaches to the OblaLio process associated with the specified session.
+        /// </summary>
+        /// <param name="session">The session associated with the process.</param>
+        public static void AttachToSession(Session session)
+        {
+            Argument.ObjectIsNotNull("session", session);
+
+            // Only one attach per domain; a second throws even for the same session.
+            if (IsAttached)
+                throw new InvalidOperationException("The API is already attached to a OblaLio process.");
+
+            // The session is stored only when it can be attached, so a failed attach leaves the API
+            // unattached.
+            if (!session.IsAttachable)
+                throw new ArgumentException("The process is not a OblaLio process supporting the current API.");
+
+            Session = session;
+        }
+
+        /// <summary>
+        /// Gets the session the API is attached to.
+        /// </summary>
+        public static Session Session { get; private set; }
+
+        /// <summary>
+        /// Gets a value indicating whether the API is attached to a OblaLio process.
+        /// </summary>
+        internal static bool IsAttached { get { return Session != null; } }
+
         /// <summary>
         /// Whether proxies that arrive in this domain are sponsored at once.
         /// </summary>

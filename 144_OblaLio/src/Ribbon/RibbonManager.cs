@@ -26,6 +26,7 @@ using OblaLio.Ribbon.V22;
 using OblaLio.Ribbon.V23;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using Session = OblaLio.UserInterface.Session;
 using OblaLio.ViewModels.Ribbon;
 using OblaLio.Commands;
 using System.Linq;
