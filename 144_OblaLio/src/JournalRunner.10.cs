@@ -18,6 +18,7 @@ using OblaLio.Commands;
 using OblaLio.Api.V19.Internal;
 using System.Windows.Interop;
 using OblaLio.Api.V21;
+using Session = OblaLio.UserInterface.Session;
 
 namespace OblaLio
 {
