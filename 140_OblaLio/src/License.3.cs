@@ -1006,6 +1006,12 @@ namespace OblaLio
             get { return Singleton<License>.Instance; }
         }
 
+        // The one instance (Singleton<License>) sets up its licence objects as it is made.
+        private License()
+        {
+            Initialize();
+        }
+
         private void Initialize()
         {
             while (true)
