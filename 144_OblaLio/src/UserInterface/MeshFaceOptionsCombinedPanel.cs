@@ -8,9 +8,10 @@ using OblaLio.UICommands;
 namespace OblaLio.UserInterface
 {
     /// <summary>
-    /// The enhanced properties panel of the selected faces: the mesh settings group in its enhanced properties
-    /// mode, which shows the settings of the selection and applies each change to it at once. The panel is the
-    /// group's adapter; the caller disposes it when the selection changes.
+    /// The enhanced properties panel of the selected faces (and, through the panels that derive from it, bodies and
+    /// beams): the mesh settings group in its enhanced properties mode, which shows the settings of the selection and
+    /// applies each change to it at once. The panel is the group's adapter; the caller disposes it when the selection
+    /// changes.
     /// </summary>
     internal class MeshFaceOptionsCombinedPanel : IDisposable, ISettingsOptionsGroupAdapter
     {
@@ -33,6 +34,14 @@ namespace OblaLio.UserInterface
         /// first member of each, as the add mesh tool starts).
         /// </summary>
         public MeshFaceOptionsCombinedPanel(IDynamicToolOptionsPanel panel, IInteractionWindow window)
+            : this(panel, window, PickBoxFilter.Faces)
+        {
+        }
+
+        /// <summary>
+        /// The panel of the selected items that the filter picks.
+        /// </summary>
+        protected MeshFaceOptionsCombinedPanel(IDynamicToolOptionsPanel panel, IInteractionWindow window, PickBoxFilter filter)
         {
             this.panel = panel;
             this.window = window;
@@ -42,8 +51,8 @@ namespace OblaLio.UserInterface
             ResettableList = new Dictionary<AnalysisMeshSettingsParameterType, Tuple<string, string>>();
             OverrideCommands = new List<UICommand>();
             ResetCommands = new List<UICommand>();
-            SelectionFilter = PickBoxFilter.Faces;
-            BlockingSelectionMode = PickBoxFilter.Faces;
+            SelectionFilter = filter;
+            BlockingSelectionMode = filter;
             MeshingMode = MeshContext.Automatic;
             MeshingType = MeshingType.Direct;
             BlockingMeshingType = BlockingMeshingType.HexaBlocking;
