@@ -71,11 +71,12 @@ namespace AddInCaddy
           string assemblyPath,
           string typeName)
         {
-            if (!TypeHelper.IsType<OblaLio.Api.V15.Extensibility.AddIn>(addInType))
+            if (!TypeHelper.IsType<OblaLio.Api.V16.Extensibility.AddIn>(addInType))
                 return false;
-            OblaLio.Api.V15.Api.AttachToSession(new OblaLio.Api.V15.Session(process));
-            OblaLio.Api.V15.Internal.AddInHelper.Register(
-              (OblaLio.Api.V15.Extensibility.AddIn)addInType.Assembly.CreateInstance(addInType.FullName),
+            // V15 is not here: its types are the nearest version's (V16), as the program's V15 server is.
+            OblaLio.Api.V16.Api.AttachToSession(new OblaLio.Api.V16.Session(process));
+            OblaLio.Api.V16.Internal.AddInHelper.Register(
+              (OblaLio.Api.V16.Extensibility.AddIn)addInType.Assembly.CreateInstance(addInType.FullName),
               assemblyPath,
               typeName);
             return true;

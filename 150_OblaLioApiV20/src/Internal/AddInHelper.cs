@@ -6,6 +6,17 @@ namespace OblaLio.Api.V20.Internal
     public static class AddInHelper
     {
         /// <summary>
+        /// Registers the specified add-in.
+        /// </summary>
+        public static void Register(OblaLio.Api.V20.Extensibility.AddIn addIn, string assemblyPath, string typeName)
+        {
+            // As V19's AddInStatic.Register: the program's add-in list takes the add-in as a permitted
+            // write on the main thread.
+            RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main,
+                () => ApplicationManager.Application.RegisterAddIn(addIn, assemblyPath, typeName));
+        }
+
+        /// <summary>
         /// Called when the add-in is fully initialized and ready to use.
         /// </summary>
         public static void OnInitialized(OblaLio.Api.V20.Extensibility.AddIn addIn)

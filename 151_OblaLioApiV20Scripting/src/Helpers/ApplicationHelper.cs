@@ -14,6 +14,8 @@ namespace OblaLio.Api.V20.Scripting.Helpers
     using System.Linq;
     // The selected evaluation is tested against the program's part, not the API one.
     using IPart = OblaLio.IPart;
+    // Session is the program's session, not the API one (OblaLio.Api.V20.Session).
+    using Session = OblaLio.UserInterface.Session;
 
     /// <summary>
     /// Class <c>ApplicationHelper</c> groups common application level scripts.

@@ -19,6 +19,9 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V20.Scripting.Helpers
 {
+  // Session is the program's session, not the API one (OblaLio.Api.V20.Session).
+  using Session = OblaLio.UserInterface.Session;
+
   /// <summary>
   /// Helps pause a script and getting user input. Input is generated per into a command.
   /// </summary>
