@@ -403,7 +403,7 @@ namespace SyreNor.Processing.Operations
                     }
                     // The processing body is switched to the copy, so the later labelling walks
                     // the same faces that were recorded in the maps above.
-                    processingBody.SetBodyFromCopy(modelerBodyCopy, fixFullFaces: false);
+                    processingBody.SetBodyFromCopy(modelerBodyCopy, updateBody: false);
                 }
                 else if (!processingBody.IsBaffleSystem)
                 {
@@ -588,8 +588,8 @@ namespace SyreNor.Processing.Operations
                         processingBody, subLabel,
                         _processor.Preferences,
                         combineViscousWalls,
-                        createNameSelectionWithID:true,
-                        createAttributeIndexedNameSelection: false)
+                        isShared: true,
+                        isNewST: false)
                     {
                         FaceUsage = transferStandardBodyComponentFaceUsageInfo,
                         TopologyToLabel = topologyToTopologyLabel
@@ -672,8 +672,8 @@ namespace SyreNor.Processing.Operations
                         processingBody, subLabel,
                         _processor.Preferences,
                         combineViscousWalls,
-                        createNameSelectionWithID:true,
-                        createAttributeIndexedNameSelection: false)
+                        isShared: true,
+                        isNewST: false)
                     {
                         FaceUsage = transferStandardBodyComponentFaceUsageInfo,
                         TopologyToLabel = topologyToTopologyLabel
@@ -747,8 +747,8 @@ namespace SyreNor.Processing.Operations
                             processingBody, subLabel,
                             _processor.Preferences,
                             combineViscousWalls,
-                            createNameSelectionWithID:true,
-                            createAttributeIndexedNameSelection: false)
+                            isShared: true,
+                            isNewST: false)
                         {
                             FaceUsage = transferStandardBodyComponentFaceUsageInfo,
                             TopologyToLabel = topologyToTopologyLabel
