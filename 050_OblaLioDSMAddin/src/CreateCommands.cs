@@ -6,6 +6,7 @@ using OblaLio.Api.V17.Unsupported;
 
 namespace OblaLio.DSMAddin
 {
+    using global::OblaLio.Api.V17;
     class About : CommandCapsule
     {
         public About() : base(

@@ -10,10 +10,11 @@ using OblaLio.Api.V17;
 using OblaLio.Api.V17.Extensibility;
 using OblaLio.DSMAddin.Forms;
 using Application = OblaLio.Api.V17.Application;
-using Path = OblaLio.Api.V17.Path;
+using Path = System.IO.Path;
 
 namespace OblaLio.DSMAddin
 {
+    using global::OblaLio.Api.V17;
     internal class OpenSampleProject : CommandCapsule
     {
         static readonly string ApiKey = "YOUR_LICENSESPRING_API_KEY";

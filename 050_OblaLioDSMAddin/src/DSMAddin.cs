@@ -22,6 +22,7 @@ using OblaLio.Api.V17.Unsupported.Internal;
 
 namespace OblaLio.DSMAddin
 {
+    using global::OblaLio.Api.V17;
     public class DSMAddin : AddIn, IExtensibility, ICommandExtensibility, IRibbonExtensibility
     {
         private static string helpLocale;

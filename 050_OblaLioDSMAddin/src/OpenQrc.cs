@@ -5,6 +5,7 @@ using System.Drawing;
 
 namespace OblaLio.DSMAddin
 {
+    using global::OblaLio.Api.V17;
     /// <summary>
     /// Opens the quick-reference card PDF. It tries a local localized copy first, then an online
     /// localized copy, then the default online file.

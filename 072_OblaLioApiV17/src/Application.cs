@@ -1,8 +1,8 @@
 namespace OblaLio.Api.V17
 {
     /// <summary>
-    /// The application, with the member the V17 scripting calls: status messages, reported as V16's
-    /// Application reports them, through the program's application on the main thread.
+    /// The application, with the members the V17 scripting and add-ins call: status messages, reported as V16's
+    /// Application reports them, through the program's application on the main thread, and user options.
     /// </summary>
     public static class Application
     {
@@ -17,6 +17,14 @@ namespace OblaLio.Api.V17
                 InvokeHelper.Invoke(report);
             else
                 report();
+        }
+
+        /// <summary>
+        /// The user options, as they stand now (as V16's).
+        /// </summary>
+        public static Options UserOptions
+        {
+            get { return new Options(UserSettings.Default); }
         }
     }
 }

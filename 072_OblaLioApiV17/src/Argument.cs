@@ -67,5 +67,29 @@ namespace OblaLio.Api.V17
                 throw new ArgumentException("The angle is not positive.", argName);
             }
         }
+
+        /// <summary>
+        /// Throws when the string is null or empty.
+        /// </summary>
+        [DebuggerStepThrough]
+        public static void StringIsNotEmpty(string argName, string arg)
+        {
+            if (string.IsNullOrEmpty(arg))
+            {
+                throw new ArgumentException("The string is empty or null.", argName);
+            }
+        }
+
+        /// <summary>
+        /// Throws when the string has leading or trailing white space.
+        /// </summary>
+        [DebuggerStepThrough]
+        public static void StringIsNotTrimmable(string argName, string arg)
+        {
+            if (arg.Trim().Length < arg.Length)
+            {
+                throw new ArgumentException("The string has leading or trailing white space.", argName);
+            }
+        }
     }
 }

@@ -48,6 +48,48 @@ namespace OblaLio.Api.V17
         public override int GetHashCode() { return subject.GetHashCode(); }
 
         /// <summary>
+        /// Loads the document of the path (as V19's Document.Load): a document already loaded is returned as it
+        /// is; no window is made for it. Only files the program recognises as its own are accepted.
+        /// </summary>
+        public static Document Load(string path)
+        {
+            V23.Argument.PathIsValid("path", path);
+            V23.Argument.FileExists("path", path);
+            if (!FileName.IsOblaLioFile(path, false))
+                throw new ArgumentException("The path is not a OblaLio document.");
+            return RemoteObject.Result<Document>(RemoteObject.Access.Write, RemoteObject.UseThread.Main, () =>
+            {
+                IDocument doc = DocManager.Instance.GetDocument(path);
+                if (doc != null)
+                    return Wrap(doc);
+                using (new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true)) // Disable archivers
+                {
+                    var opened = OblaLio.UserInterface.Session.Current.OpenDocument(path);
+                    if (opened == null)
+                        throw new ArgumentException("The path is not a OblaLio document.");
+                    return Wrap(opened.Document);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The document's main part (as V19's): the root part of its design, null for a redline document.
+        /// </summary>
+        public Part MainPart
+        {
+            get
+            {
+                return RemoteObject.Result<Part>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+                {
+                    var design = Design.GetDesign(DocManager.Instance.GetContext(subject));
+                    if (design is IRedlineDesign)
+                        return null;
+                    return (Part)DocObjectHelper.CreateWrapper(design.RootPart);
+                });
+            }
+        }
+
+        /// <summary>
         /// Saves the document as the Save command does, in a window that shows it (made active
         /// first). A view-only licence refuses, as every save is refused.
         /// </summary>

@@ -2,7 +2,7 @@ namespace OblaLio.Api.V17
 {
     /// <summary>
     /// The V17 counterpart of a graphics window (as V19's Window, with the members the V17
-    /// scripting uses): the active window and its active interaction context.
+    /// scripting and add-ins use): the active window and its active interaction context, a window made for a part.
     /// </summary>
     public class Window
     {
@@ -19,6 +19,16 @@ namespace OblaLio.Api.V17
         internal static Window Wrap(OblaLio.UserInterface.IInteractionWindow subject)
         {
             return subject == null ? null : new Window(subject);
+        }
+
+        /// <summary>
+        /// Creates a window that displays the part (as V19's Window.Create), shown or hidden.
+        /// </summary>
+        public static Window Create(Part scene, bool visible)
+        {
+            Argument.ObjectIsNotNull("scene", scene);
+            return RemoteObject.Result<Window>(RemoteObject.Access.Write, RemoteObject.UseThread.Main, () =>
+                Wrap(ApplicationManager.Application.CreateWindow((OblaLio.IPart)DocObject.Unwrap("scene", scene), visible)));
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V17.Modeler
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Wrapper of an edge of a modeler body (as V19's); two wrappers of the same edge are equal.
     /// </summary>

@@ -21,6 +21,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     public class Enclosure
     {
         private readonly ICollection<INominalBody> _nomBodies;

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -16,6 +16,7 @@ using System.Linq;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Initializes and executes the Move/Imprint Edges command.
     /// </summary>

@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
   using Commands;
   using OblaLio.Commands.Script;
   using CreateWorkpieceCommandInitializer = OblaLio.Commands.CreateWorkpieceCommandInitializer;

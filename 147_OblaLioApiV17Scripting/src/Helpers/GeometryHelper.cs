@@ -27,6 +27,7 @@ using OblaLio.Api.V17.Scripting.Internal;
 
 namespace OblaLio.Api.V17.Scripting.Helpers
 {
+    using Api = global::OblaLio.Api;
   public static class GeometryHelper
   {
     internal static ITrimmedCurve GetTrimmedCurve(IDocObject item)

@@ -30,6 +30,7 @@ using ScriptingHelperFacets = OblaLio.Api.V18.Scripting.Internal.ScriptingHelper
 
 namespace OblaLio.Api.V17.Scripting.Internal
 {
+    using Api = global::OblaLio.Api;
     // The program's part, component and beam, as this helper works on them (not the V17 wrappers).
     using IPart = OblaLio.IPart;
     using IComponent = OblaLio.IComponent;

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Options that are used by the SweepFace command. 
     /// </summary>

@@ -1,6 +1,6 @@
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
-    using Api.Scripting;   
+    using global::OblaLio.Api.Scripting;   
     using System.Globalization;
     using System.Text;
 

@@ -10,7 +10,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Api.V17.Scripting.Commands.CommandOptions;
+    using global::OblaLio.Api.V17.Scripting.Commands.CommandOptions;
     using OblaLio.Collections;
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.UserInterface;
-    using Api.V17.Scripting.Commands.CommandOptions;
+    using global::OblaLio.Api.V17.Scripting.Commands.CommandOptions;
     using System.Collections.Generic;
     using SplitterType = OblaLio.Api.V17.Scripting.Commands.CommandOptions.SplitterType;
     using OblaLio.Collections;

@@ -4,7 +4,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     using System.Globalization;
     using System.Text;
 
-    using Api.Scripting;
+    using global::OblaLio.Api.Scripting;
     using OblaLio.Commands;
     using OblaLio.Geometry;
     using OblaLio.Sketch;
