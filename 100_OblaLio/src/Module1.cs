@@ -37,11 +37,11 @@ internal partial class Module1
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfg(sbyte* p0);
     /// <summary>
-    /// Declared without DllImport, so it binds to a native method in the same image rather than to
-    /// an exported DLL function.
+    /// The C++ runtime's operator new[] and delete[] (new int[n], msclr's string buffers): the runtime's stand-ins
+    /// beside them (stubs/std Module1.Runtime.cs), blocks of the process heap.
     /// </summary>
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void* wfh(ulong p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity] internal static extern unsafe void wfi(void* p0);
+    internal static unsafe void* wfh(ulong p0) => NewArray(p0);
+    internal static unsafe void wfi(void* p0) => DeleteArray(p0);
     /// <summary>
     /// Sized free. The size passed must equal the size given to the matching allocation.
     /// </summary>
