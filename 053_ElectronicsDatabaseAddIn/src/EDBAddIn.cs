@@ -2,6 +2,7 @@ using System;
 using OblaLio.Api.V22;
 using OblaLio.Api.V22.Extensibility;
 using Melmedex.Prireza;
+using EdbBuilderUtils = Melmedex.Prireza.EdbBuilderUtils;
 using IO = System.IO;
 using System.Diagnostics;
 using System.Reflection;

@@ -15,6 +15,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using StringComparer = Melmedex.Prireza.EdbBuilderUtils.StringComparer;
 using System.Windows.Forms;
 
 namespace ElectronicsDatabaseAddIn

@@ -17,6 +17,7 @@ using System.Diagnostics;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using StringComparer = Melmedex.Prireza.EdbBuilderUtils.StringComparer;
 using Component = OblaLio.Api.V22.Component;
 using Group = OblaLio.Api.V22.Group;
 using Path = System.IO.Path;
@@ -146,7 +147,7 @@ namespace ElectronicsDatabaseAddIn
             MetricLengthUnit units = doc.Units.MetricUnits.Length;
             // Sets the scale factor of 1000 only for metre and millimetre document units. Other
             // units keep whatever value it already had.
-            if (units == MetricLengthUnit.m || units == MetricLengthUnit.mm)
+            if (units == MetricLengthUnit.Meters || units == MetricLengthUnit.Millimeters)
             {
                 SUScaleFactor = 1000.0;
             }

@@ -81,6 +81,14 @@ namespace Melmedex.Prireza.Edb.Cell
             return database;
         }
 
+        /// <summary>
+        /// Whether the cell is a component footprint: the stand-in makes circuit cells only, so false.
+        /// </summary>
+        public bool IsFootprint()
+        {
+            return false;
+        }
+
         public Layout GetLayout()
         {
             return layout;

@@ -37,5 +37,13 @@ namespace Melmedex.Prireza.Edb.Cell
         {
             return Owner as Component ?? Component.Null;
         }
+
+        /// <summary>
+        /// The group the object is a member of (a component is one); null when none.
+        /// </summary>
+        public Group GetGroup()
+        {
+            return Owner;
+        }
     }
 }

@@ -11,6 +11,8 @@ namespace Melmedex.Prireza.Edb.Cell
 
         double GetLowerElevation();
 
+        double GetUpperElevation();
+
         string GetMaterial(bool evaluated);
 
         string GetFillMaterial(bool evaluated);

@@ -31,6 +31,11 @@ namespace Melmedex.Prireza.Edb.Cell
 
         public IEnumerable<Group> Groups => Objects.OfType<Group>().ToList();
 
+        /// <summary>
+        /// The cell instances placed in the layout: none, as the stand-in places none.
+        /// </summary>
+        public IEnumerable<CellInstance> CellInstances => new List<CellInstance>();
+
         public IEnumerable<Primitive.Primitive> Primitives => Objects.OfType<Primitive.Primitive>().ToList();
 
         public IEnumerable<PadstackInstance> PadstackInstances => Objects.OfType<PadstackInstance>().ToList();

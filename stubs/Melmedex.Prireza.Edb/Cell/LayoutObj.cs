@@ -23,9 +23,9 @@ namespace Melmedex.Prireza.Edb.Cell
             return Layout;
         }
 
-        public int GetId()
+        public uint GetId()
         {
-            return Id;
+            return (uint)Id;
         }
 
         public bool IsNull()

@@ -51,6 +51,14 @@ namespace Melmedex.Prireza.Edb.Cell
             return lowerElevation.ToDouble();
         }
 
+        /// <summary>
+        /// The layer's top: its lower elevation plus its thickness.
+        /// </summary>
+        public double GetUpperElevation()
+        {
+            return GetLowerElevation() + GetThickness();
+        }
+
         public Value GetLowerElevationValue()
         {
             return lowerElevation;

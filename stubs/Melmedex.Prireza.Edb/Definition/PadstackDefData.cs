@@ -59,5 +59,10 @@ namespace Melmedex.Prireza.Edb.Definition
             material = name;
             return true;
         }
+
+        public string GetMaterial()
+        {
+            return material;
+        }
     }
 }

@@ -32,6 +32,30 @@ namespace Melmedex.Prireza.Edb.Geometry
 
         public IEnumerable<PointData> Points => points;
 
+        public IEnumerable<PolygonData> Holes => holes;
+
+        /// <summary>
+        /// The centre of the polygon's bounding circle: the middle of its bounding box.
+        /// </summary>
+        public PointData GetBoundingCircleCenter()
+        {
+            var box = GetBBox();
+            if (box == null)
+            {
+                return new PointData(0.0, 0.0);
+            }
+            return new PointData((box.Item1.X.ToDouble() + box.Item2.X.ToDouble()) / 2, (box.Item1.Y.ToDouble() + box.Item2.Y.ToDouble()) / 2);
+        }
+
+        /// <summary>
+        /// The radius of the polygon's bounding circle about GetBoundingCircleCenter: its farthest corner.
+        /// </summary>
+        public double GetBoundingCircleRadius()
+        {
+            var c = GetBoundingCircleCenter();
+            return Corners().Select(p => p.Distance(c)).DefaultIfEmpty(0.0).Max();
+        }
+
         public bool IsNull()
         {
             return points.Count == 0;

@@ -47,6 +47,8 @@ namespace Melmedex.Prireza.Edb.LayoutInstance
 
         internal LayoutInstanceContext TopContext => new LayoutInstanceContext(this);
 
+        internal Layout Layout => layout;
+
         // The boxes of every object's geometry.
         internal IEnumerable<System.Tuple<Geometry.PointData, Geometry.PointData>> AllBoxes()
         {

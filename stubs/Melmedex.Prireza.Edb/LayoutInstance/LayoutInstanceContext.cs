@@ -25,6 +25,22 @@ namespace Melmedex.Prireza.Edb.LayoutInstance
         }
 
         /// <summary>
+        /// The elevation the context's layout is placed at: 0 for the top context.
+        /// </summary>
+        public double GetPlacementElevation()
+        {
+            return 0.0;
+        }
+
+        /// <summary>
+        /// The context's layout.
+        /// </summary>
+        public Cell.Layout GetLayout()
+        {
+            return owner.Layout;
+        }
+
+        /// <summary>
         /// The box of everything placed in the context; null when nothing has a geometry.
         /// </summary>
         public Tuple<PointData, PointData> GetBBox(bool exact)

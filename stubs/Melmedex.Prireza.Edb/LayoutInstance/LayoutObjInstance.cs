@@ -44,7 +44,24 @@ namespace Melmedex.Prireza.Edb.LayoutInstance
         public IEnumerable<LayoutObjInstanceGeometry> GetGeometries(ILayerReadOnly layer)
         {
             return Shapes().Where(s => layer == null || s.Item1.GetName() == layer.GetName())
-                .Select(s => (LayoutObjInstanceGeometry)new LayoutObjInstance2DGeometry(s.Item2)).ToList();
+                .Select(s => (LayoutObjInstanceGeometry)new LayoutObjInstance2DGeometry(s.Item2, (s.Item1 as IStackupLayerReadOnly)?.GetMaterial(true))).ToList();
+        }
+
+        /// <summary>
+        /// The layers the object has geometry on, each once.
+        /// </summary>
+        public IEnumerable<ILayerReadOnly> GetLayers()
+        {
+            return Shapes().Select(s => s.Item1).GroupBy(l => l.GetName()).Select(g => g.First()).ToList();
+        }
+
+        /// <summary>
+        /// The names of the cell instances the object is placed through, outermost first: none, as every object is in
+        /// the layout's top context here.
+        /// </summary>
+        public IEnumerable<string> GetContext()
+        {
+            return new List<string>();
         }
 
         /// <summary>

@@ -8,7 +8,8 @@ namespace Melmedex.Prireza.Edb.LayoutInstance
     {
         private readonly PolygonData polygon;
 
-        internal LayoutObjInstance2DGeometry(PolygonData polygon)
+        internal LayoutObjInstance2DGeometry(PolygonData polygon, string material = "")
+            : base(material)
         {
             this.polygon = polygon;
         }
@@ -21,6 +22,15 @@ namespace Melmedex.Prireza.Edb.LayoutInstance
         /// <summary>
         /// The polygon; with approximateArcs its arcs are left as stored (the stand-in has no arc approximation).
         /// </summary>
+        /// <summary>
+        /// Whether the geometry is a void cut out of its layer: the stand-in's geometries are its polygons' own
+        /// shapes, none a void.
+        /// </summary>
+        public bool IsNegative()
+        {
+            return false;
+        }
+
         public PolygonData GetPolygonData(bool approximateArcs)
         {
             return polygon;

@@ -37,6 +37,14 @@ namespace Melmedex.Prireza.Edb.Utility
         }
 
         /// <summary>
+        /// The value in SI units (ToDouble), where a number is asked for.
+        /// </summary>
+        public static implicit operator double(Value val)
+        {
+            return val.ToDouble();
+        }
+
+        /// <summary>
         /// The value in SI units (metres, hertz, ohms, henries, farads); NaN when the text is no number.
         /// </summary>
         public double ToDouble()

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Melmedex.Prireza.Edb.Cell.Primitive;
 using Melmedex.Prireza.Edb.Definition;
+using Melmedex.Prireza.Edb.Utility;
 
 namespace Melmedex.Prireza.Edb.Cell.Hierarchy
 {
@@ -66,6 +67,14 @@ namespace Melmedex.Prireza.Edb.Cell.Hierarchy
         /// <summary>
         /// The layer the component is placed on: the top layer of its first pin; a null layer when it has no pin.
         /// </summary>
+        /// <summary>
+        /// The component's placement: the identity, as the stand-in keeps pins at their layout positions.
+        /// </summary>
+        public Transform GetTransform()
+        {
+            return new Transform();
+        }
+
         public ILayerReadOnly GetPlacementLayer()
         {
             ILayerReadOnly top, bottom;

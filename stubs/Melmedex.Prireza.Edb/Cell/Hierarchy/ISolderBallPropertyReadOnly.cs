@@ -13,6 +13,10 @@ namespace Melmedex.Prireza.Edb.Cell.Hierarchy
 
         Value GetHeightValue();
 
+        double GetHeight();
+
+        bool UsesSolderball();
+
         bool GetDiameter(out double diameter, out double midDiameter);
 
         bool GetDiameterValue(out Value diameter, out Value midDiameter);

@@ -29,6 +29,19 @@ namespace Melmedex.Prireza.Edb.Cell.Hierarchy
             return true;
         }
 
+        public double GetHeight()
+        {
+            return GetHeightValue().ToDouble();
+        }
+
+        /// <summary>
+        /// Whether the component has solder balls: a shape other than none.
+        /// </summary>
+        public bool UsesSolderball()
+        {
+            return !IsNull() && shape != SolderballShape.NoSolderball;
+        }
+
         public Value GetHeightValue()
         {
             return height;

@@ -4,6 +4,8 @@ using Melmedex.Prireza.Edb.Cell.Terminal;
 using Melmedex.Prireza.Edb.Geometry;
 using Melmedex.Prireza.Edb.Utility;
 
+using Melmedex.Prireza.Edb.Definition;
+
 namespace Melmedex.Prireza.Edb.Cell.Primitive
 {
     public class PadstackInstance : Connectable
@@ -61,6 +63,14 @@ namespace Melmedex.Prireza.Edb.Cell.Primitive
             pos = position;
             rot = rotation;
             return position != null;
+        }
+
+        /// <summary>
+        /// The instance's padstack definition: a null definition, as the stand-in places instances without one.
+        /// </summary>
+        public PadstackDef GetPadstackDef()
+        {
+            return PadstackDef.FindByName(null, null);
         }
 
         public bool GetLayerRange(out ILayerReadOnly top, out ILayerReadOnly bottom)
