@@ -243,7 +243,7 @@ namespace OblaLio.Api.V16
 					Command command = Wrap(subject);
 					// Read before the write block starts, so the context tells whether an API command
 					// was already running when this one was triggered.
-					bool isNested = ((ISessionCore)Session.Current).ApiCommandIsInProgress;
+					bool isNested = ((ISessionCore)OblaLio.UserInterface.Session.Current).ApiCommandIsInProgress;
 					var context = new ExecutionContext(JournalManager.Instance.IsJournalRunning, isNested);
 					Task run = () => value(command, new CommandExecutingEventArgs(context, args.ButtonRectangle));
 					if (subject.IsWriteBlock)

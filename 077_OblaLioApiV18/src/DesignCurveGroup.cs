@@ -260,11 +260,11 @@ namespace OblaLio.Api.V18
 #pragma warning disable 1591 // ignore missing docs
     public Moniker<DesignCurveGroup> Moniker
     {
-      get { return Api.V18.Moniker<DesignCurveGroup>.GetMoniker(this.Subject); }
+      get { return global::OblaLio.Api.V18.Moniker<DesignCurveGroup>.GetMoniker(this.Subject); }
     }
     Moniker<IDesignCurveGroup> IDesignCurveGroup.Moniker
     {
-      get { return Api.V18.Moniker<IDesignCurveGroup>.GetMoniker(this.Subject); }
+      get { return global::OblaLio.Api.V18.Moniker<IDesignCurveGroup>.GetMoniker(this.Subject); }
     }
 
     /// <summary>

@@ -161,7 +161,7 @@ namespace OblaLio.Api.V18
 #pragma warning disable 1591 // ignore missing docs
     public Moniker<IDesignCurveGroup> Moniker
     {
-      get { return Api.V18.Moniker<IDesignCurveGroup>.GetMoniker(this.Subject); }
+      get { return global::OblaLio.Api.V18.Moniker<IDesignCurveGroup>.GetMoniker(this.Subject); }
     }
 
     public new IDesignCurveGroup Original

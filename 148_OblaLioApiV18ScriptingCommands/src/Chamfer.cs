@@ -19,6 +19,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	[ScriptGeneratorType(typeof (ChamferCommandInitializer))]
 	public class Chamfer
 	{

@@ -15,6 +15,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	[ScriptGeneratorType(typeof (ConstantFilletCommandInitializer))]
 	public class ConstantRound
 	{

@@ -14,6 +14,7 @@ using ImportOptions = OblaLio.Api.V23.ImportOptions;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script commands that insert files into the active document; these calls are marked to be
     /// ignored by script tracking.

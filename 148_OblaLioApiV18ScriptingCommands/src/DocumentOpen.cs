@@ -14,6 +14,7 @@ using ImportOptions = OblaLio.Api.V23.ImportOptions;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script commands that open documents on the main thread under import options or file
     /// settings.

@@ -17,6 +17,8 @@ using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that remeshes the selected meshes and mesh points and reports whether any
     /// remeshed output came back.

@@ -15,6 +15,8 @@ using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Selects facets on the given meshes that trace back to the reference geometry.
     /// </summary>

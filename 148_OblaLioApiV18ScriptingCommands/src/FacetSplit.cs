@@ -14,6 +14,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that splits meshes, either by a datum plane or by the mesh split command, and
     /// needs the additive manufacturing license.

@@ -14,6 +14,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that subtracts meshes, gated by the additive manufacturing license.
     /// </summary>

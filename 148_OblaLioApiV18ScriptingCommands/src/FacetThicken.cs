@@ -15,6 +15,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script command that thickens one mesh, gated by the additive manufacturing license.
     /// </summary>

@@ -13,6 +13,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	public class FullRound
 	{
 		private FullRound()

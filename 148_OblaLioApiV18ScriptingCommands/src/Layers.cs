@@ -11,6 +11,7 @@ using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Each initializer listed here is mapped to the methods below through their
     /// ScriptGeneratorMethodId values, used when generating scripts from recorded commands.

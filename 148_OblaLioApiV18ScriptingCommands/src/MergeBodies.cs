@@ -18,6 +18,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Script command that merges selected bodies; it has only static members.
 	/// </summary>

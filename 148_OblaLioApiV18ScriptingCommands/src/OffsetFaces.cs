@@ -18,6 +18,7 @@ using OffsetMode = OblaLio.OffsetMode;
 using ExtrudeType = OblaLio.Commands.ExtrudeType;
 
 namespace OblaLio.Api.V18.Scripting.Commands {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Holds static scripting entry points only; the private constructor keeps it from being
     /// instantiated.

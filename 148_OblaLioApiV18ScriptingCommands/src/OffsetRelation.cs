@@ -15,6 +15,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Static entry point for changing the offset of thin faces. The private constructor keeps the
     /// class from being instantiated.

@@ -10,6 +10,8 @@ using OblaLio.Api.V18.Scripting;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Projects selected geometry onto solid faces along a direction taken from a selection.
     /// </summary>

@@ -19,6 +19,7 @@ using DirectionFactory = OblaLio.Api.V18.Geometry.Direction;
 using Line = OblaLio.Api.V18.Geometry.Line;
 
 namespace OblaLio.Api.V18.Scripting.Commands {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Holds static scripting entry points only; the private constructor keeps it from being
     /// instantiated.

@@ -20,6 +20,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
 
     /// <summary>
     /// Static entry points for shelling faces or bodies. The private constructor keeps the class

@@ -9,6 +9,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Commands for activating datums and sketches for sketching.
     /// </summary>

@@ -17,6 +17,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Create volume body from a set of bounding faces. A single volume is extracted from the bounding faces. This operation tries to find the void based on the position of the secondary selected seed point.
     /// <example>

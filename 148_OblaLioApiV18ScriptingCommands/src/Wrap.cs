@@ -18,6 +18,8 @@ using OblaLio.Commands.ScriptObject.V1;
 
 namespace OblaLio.Api.V18.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Wrap class
     /// </summary>

@@ -11,6 +11,7 @@ using Session = OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class CreateBeamScriptGenerator : ScriptGenerator<CreateBeamCommandInitializer>
     {
         /// <summary>

@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Turns a midsurface command initializer into script lines: an optional options block, one
 	/// Midsurface command, per-body face pair edits, then Execute.

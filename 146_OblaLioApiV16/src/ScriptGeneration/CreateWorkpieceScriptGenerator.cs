@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script generator for <see cref="Commands.Workpiece" />.
     /// A class that implements the ScriptGenerator interface and generates public api script based on running <see cref="Commands.Workpiece" />.

@@ -11,6 +11,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class DraftFacesCommandScriptGenerator : ScriptGenerator<DraftFacesCommandInitializer>
     {
         /// <summary>

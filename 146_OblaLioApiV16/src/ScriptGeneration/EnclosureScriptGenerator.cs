@@ -11,6 +11,8 @@ using OblaLio.Geometry;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records an enclosure creation: it builds an options object, then selects the bodies and
 	/// meshes to enclose.

@@ -9,6 +9,7 @@ using OblaLio.Api.V16;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records an extrusion up to a target body, with the same default-skipping option rules as the
 	/// plain extrude.

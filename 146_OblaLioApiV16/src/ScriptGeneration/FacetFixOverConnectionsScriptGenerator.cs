@@ -7,6 +7,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Records the over-connected-edge fix either for one chosen area or for all found areas with
     /// some excluded, depending on FixAll.

@@ -10,6 +10,8 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records the sharp-spot fix, either for one chosen area or for all found areas minus the
     /// selected ones, with an optional options block in front.

@@ -10,6 +10,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
 	/// <summary>
 	/// Generates script for the Facet Connect command.
 	/// </summary>

@@ -9,6 +9,8 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
 	/// Generates script for the Facet Reduce command.
 	/// </summary>

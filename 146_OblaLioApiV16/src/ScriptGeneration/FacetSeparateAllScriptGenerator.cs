@@ -2,6 +2,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Separates all pieces with no selection or options, so no prescript step is needed.
     /// </summary>

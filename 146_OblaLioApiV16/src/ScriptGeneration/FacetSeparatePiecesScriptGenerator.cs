@@ -7,6 +7,8 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records separating pieces from the selected mesh; the script matches the single-piece
     /// generator.

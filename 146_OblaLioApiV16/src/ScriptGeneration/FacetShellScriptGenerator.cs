@@ -10,6 +10,7 @@ using MeshInfillType = OblaLio.UserInterface.MeshInfillType;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh shell as a script: the selection lines first, then an options object only
     /// when some setting differs from its default or verbose recording is on.

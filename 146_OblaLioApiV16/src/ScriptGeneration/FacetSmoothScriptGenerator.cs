@@ -9,6 +9,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh smooth. Global smoothing maps to Regularize and Local smoothing to
     /// LocalSmoothing, so at most one of the two is true.

@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh split. Only the Cap flag is recorded, and it is written as
     /// options.KeepOriginal.

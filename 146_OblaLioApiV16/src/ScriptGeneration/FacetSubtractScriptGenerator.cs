@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh subtract. The selection is generated from the initializer's points, and the
     /// keep flags are written only when true or when recording is verbose.

@@ -8,6 +8,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a mesh thicken. The selection is always written first, before any options lines.
     /// </summary>

@@ -10,6 +10,8 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a fix of all beam gaps, either as found-and-fixed with exclusions, as an explicit
 	/// group, or as a plain FindAndFix call.

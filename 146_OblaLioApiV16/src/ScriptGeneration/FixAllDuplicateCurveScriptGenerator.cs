@@ -9,6 +9,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script generator for the Fix Duplicate Curves command.
     /// </summary>

@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records an all-imprints fix. Excluded areas switch from the one-call FindAndFix form to a
 	/// command object, so each area can be excluded before Fix.

@@ -11,6 +11,7 @@ using CommandOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records the fix-all-short-edges command as Python, choosing between excluding problem areas,
     /// fixing a selected group, or a plain find-and-fix.

@@ -10,6 +10,7 @@ using OblaLio.Api.V16.Scripting.Commands;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records the fix-all-small-faces command; it follows the same structure as the short-edge
     /// generator but with two options.

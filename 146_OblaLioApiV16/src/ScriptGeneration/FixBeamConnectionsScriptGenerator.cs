@@ -11,6 +11,8 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
+	using Session = OblaLio.UserInterface.Session;
 	using Edge = OblaLio.Modeler.CurveEdgeTable.Edge;
 	using Vertex = OblaLio.Modeler.CurveEdgeTable.Vertex;
 

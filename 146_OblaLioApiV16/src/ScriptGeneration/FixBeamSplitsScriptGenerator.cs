@@ -9,6 +9,8 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a fix of one beam split as a FixBeamSplits.FixSpecific script line, selecting the
 	/// target point and then the tool beam.

@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script generator for the Fix Duplicate Face selection command.
     /// </summary>

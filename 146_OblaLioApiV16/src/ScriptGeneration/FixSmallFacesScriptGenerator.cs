@@ -7,6 +7,7 @@ using OblaLio.Api.V16.Scripting.Commands;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a small-face fix on specific faces as one Python line.
     /// </summary>

@@ -16,6 +16,7 @@ using ModeledCurveTable = OblaLio.Sketch.ModifiedCurveTable;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Builds replay script for sketch curve edits. GeneratePreScript must run first: it fills
     /// Start, End, Changes and IdMap, which the per-command generators read back through this

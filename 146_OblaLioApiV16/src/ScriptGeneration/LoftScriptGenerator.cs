@@ -14,6 +14,7 @@ using LoftHelper = OblaLio.UserInterface.LoftHelper;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class LoftScriptGenerator : ScriptGenerator<NewLoftCommandInitializer>
     {
         /// <summary>

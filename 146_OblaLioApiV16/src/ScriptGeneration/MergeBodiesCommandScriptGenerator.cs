@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Generates the merge bodies script. GeneratePreScript must run before GenerateScript, because
     /// GenerateScript appends the selection text it stores.

@@ -11,6 +11,7 @@ using OblaLio.Api.V16.Scripting.Selection;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Script generator for <see cref="OblaLio.Commands.MirrorCommandInitializer" />.
     /// A class that implements the ScriptGenerator interface and generates public api script based on MirrorCommandInitializer.

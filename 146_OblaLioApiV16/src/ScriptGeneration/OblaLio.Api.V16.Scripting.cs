@@ -15,6 +15,7 @@ using Move = OblaLio.Api.V16.Scripting.Commands.Move;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class TransformScriptGenerator
     {
         /// <summary>
@@ -278,6 +279,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class ValidateSelectionScriptGenerator : ScriptGenerator<ValidateSelectionCommandInitializer>
     {
         public override string GenerateScript(ValidateSelectionCommandInitializer initializer)

@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a face offset with optional mode, copy, extrude type and direction.
 	/// </summary>

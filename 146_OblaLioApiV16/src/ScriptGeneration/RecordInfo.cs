@@ -4,6 +4,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Holds a curve together with its selection, given either as ready-made script text or as a
     /// smart variable.

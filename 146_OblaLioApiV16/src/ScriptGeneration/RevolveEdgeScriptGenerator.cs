@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a revolve of edges and sketch curves, either by a spin angle or, for the up-to
 	/// initializer, until a target entity.

@@ -11,6 +11,7 @@ using System.Collections.ObjectModel;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a helical revolve, writing each parameter as its own script variable before the
 	/// call.

@@ -8,6 +8,8 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records one Execute call per selected beam, each paired with the same profile.
 	/// </summary>

@@ -9,6 +9,8 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Api = global::OblaLio.Api;
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records one Execute call per selected beam with the same rigidity value.
 	/// </summary>

@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     // OblaLio.ColorHelper of the enclosing namespace would otherwise hide the scripting ColorHelper's colors.
     using ColorHelper = OblaLio.Api.V16.Scripting.Helpers.ColorHelper;
 

@@ -8,6 +8,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// The script generator used for creating shrinkwraps.
     /// </summary>

@@ -10,6 +10,7 @@ using OblaLio.Scripting;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class SketchOnSolidScriptGenerator : ScriptGenerator<SketchOnSolidCommandInitializer>
     {
         /// <summary>

@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a slice by datum through the same FacetSplit call as a plain split. Options are
     /// always created, because the datum has to be passed in them.

@@ -15,6 +15,7 @@ using CommandOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a face split by edge or face points given as normalized parameters.
     /// </summary>

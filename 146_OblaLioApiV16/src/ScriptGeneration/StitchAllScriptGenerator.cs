@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records stitch-all with options and with excluded areas given as ExcludeProblemArea calls.
     /// </summary>

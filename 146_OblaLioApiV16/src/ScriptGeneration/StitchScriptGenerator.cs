@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records stitching of specific bodies, optionally passing the command info name as a second
     /// argument.

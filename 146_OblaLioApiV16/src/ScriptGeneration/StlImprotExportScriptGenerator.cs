@@ -13,6 +13,7 @@ using Accuracy = OblaLio.Geometry.Accuracy;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using ImportType = OblaLio.Api.V16.Scripting.Commands.CommandOptions.StlInputOptions;
     using STLExportFormat = OblaLio.Api.V16.Scripting.Commands.CommandOptions.ExportFormatType;
     using StlOutputOption = OblaLio.Api.V16.Scripting.Commands.CommandOptions.StlOutputOption;

@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a face thickening; the selection text is accumulated in a field and cleared after
 	/// each script.

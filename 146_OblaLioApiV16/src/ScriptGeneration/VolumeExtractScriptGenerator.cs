@@ -13,6 +13,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.ScriptGeneration
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Records a volume extract from primary and secondary selections, with an optional seed point
 	/// given as a proportion of the seed face's parameter ranges.

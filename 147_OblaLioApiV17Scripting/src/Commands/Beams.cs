@@ -10,6 +10,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Static entry points for beam creation; the overloads differ only in how the profile is
   /// obtained.

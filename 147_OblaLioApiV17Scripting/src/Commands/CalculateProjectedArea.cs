@@ -12,6 +12,7 @@ using Plane = OblaLio.Api.V17.Geometry.Plane;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Calculate projected area command class
     /// </summary>

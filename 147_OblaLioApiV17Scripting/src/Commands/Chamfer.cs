@@ -17,6 +17,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using Api = global::OblaLio.Api;
     /// <summary>
     /// Script wrapper around the chamfer command; only the static Execute overloads are used, so

@@ -7,6 +7,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public class CreateBeamProfile
     {
         /// <summary>

@@ -11,6 +11,7 @@ using Line = OblaLio.Api.V17.Geometry.Line;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Creates datum lines in the current part of the active design context.
     /// </summary>

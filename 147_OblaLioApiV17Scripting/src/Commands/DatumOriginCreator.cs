@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Creates datum origins (frames) in the current part of the active design context.
     /// </summary>

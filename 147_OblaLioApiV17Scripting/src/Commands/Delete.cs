@@ -9,6 +9,7 @@ using CommandAttribute = OblaLio.Internal.Scripting.Attributes.CommandAttribute;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Delete command class
     /// </summary>

@@ -9,6 +9,7 @@ using System.IO;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Command for the Document.Insert
     /// </summary>

@@ -21,6 +21,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using Api = global::OblaLio.Api;
     public class Enclosure
     {

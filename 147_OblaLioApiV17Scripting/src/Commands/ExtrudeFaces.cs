@@ -17,6 +17,7 @@ using GeometryCommandOptions = OblaLio.Commands.GeometryCommandOptions;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// A helper class for scripting the extrude face command.
     /// </summary>

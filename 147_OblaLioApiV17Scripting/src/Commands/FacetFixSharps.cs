@@ -14,6 +14,7 @@ using OblaLio.Api.V17.Scripting.Commands.CommandResults;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+   using Session = OblaLio.UserInterface.Session;
    /// <summary>
    /// Finds sharp mesh points as problem areas and repairs them. Construction throws unless the
    /// additive-manufacturing licence is consumed, so a licence check runs before any find or fix.

@@ -10,6 +10,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Maps between the scripting FillMode and the internal OblaLio.Commands.FillMode. Both
     /// switches must list the same four values; any other value throws ArgumentOutOfRangeException.

@@ -13,6 +13,7 @@ using Matrix = OblaLio.Geometry.Matrix;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// Moves or copies a sketch curve <para>This member was added in version 17.0.</para>

@@ -13,6 +13,7 @@ using CommandAttribute = OblaLio.Internal.Scripting.Attributes.CommandAttribute;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Methods for manipulating named selections.
     /// </summary>

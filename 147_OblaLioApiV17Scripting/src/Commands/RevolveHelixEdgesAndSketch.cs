@@ -16,6 +16,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Provides commands for the revolve command. Camel case naming related to globally used terms.
     /// </summary>

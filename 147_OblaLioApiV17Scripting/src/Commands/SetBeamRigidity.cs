@@ -11,6 +11,7 @@ using OblaLio.Collections;
 using OblaLio.Commands;
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public class SetBeamRigidity
     {
         private SetBeamRigidity() { }

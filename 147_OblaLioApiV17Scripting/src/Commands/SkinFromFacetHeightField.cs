@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Skin from Facet command class
     /// </summary>

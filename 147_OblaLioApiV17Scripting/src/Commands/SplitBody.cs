@@ -14,6 +14,7 @@ using SelectionPoint = OblaLio.UserInterface.SelectionPoint;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     public class SplitBody
     {
         private SplitBody()

@@ -8,6 +8,7 @@ using UserInterface = OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Scripting entry points that split selected edges; each builds a split command for the active
     /// window's root context and runs it.

@@ -13,6 +13,7 @@ using Sc = OblaLio.Api.V17.Scripting;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Scripting entry point for sweeping faces, edges and sketch curves; each overload wraps one
     /// command run and returns a result carrying the command info so the step can be replayed.

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using IDatumPoint = OblaLio.IDatumPoint;
 
     /// <summary>

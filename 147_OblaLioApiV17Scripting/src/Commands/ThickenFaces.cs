@@ -14,6 +14,7 @@ using System.Threading.Tasks;
 
 namespace OblaLio.Api.V17.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Thickens selected faces by a value in a given direction.
     /// </summary>

@@ -16,6 +16,7 @@ using TypeDerivationContracts.Expressions;
 
 namespace OblaLio.Api.V17.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     public static class Beta
     {
         /// <summary>

@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     [ScriptGeneratorType(typeof(MakeComponentsFromEvalsCommandInitializer))]
     [ScriptGeneratorType(typeof(ActivatePartCommandInitializer))]
     [ScriptGeneratorType(typeof(NewPartCommandInitializer))]

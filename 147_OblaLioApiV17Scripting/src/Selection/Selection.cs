@@ -15,6 +15,7 @@ using DocumentHelper = OblaLio.Api.V17.Scripting.Helpers.DocumentHelper;
 
 namespace OblaLio.Api.V17.Scripting.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Primary container class for selecting any IDocObjects
     /// </summary>

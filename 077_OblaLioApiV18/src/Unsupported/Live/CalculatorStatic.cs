@@ -14,6 +14,7 @@ using ScResultType = OblaLio.SpecialResultsFoundation.Commands.ScResultType;
 
 namespace OblaLio.Api.V18.Unsupported.Live
 {
+  using Session = OblaLio.UserInterface.Session;
   /// <summary>
   /// Server-side half of Calculator.Create; runs each creation as a write on the main thread and
   /// returns the created calculators wrapped.

@@ -3,6 +3,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V18.Unsupported.Live
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Server-side half of Result (as V19's): the result display state of the application, and the
     /// result type, display mode and component set by the program's commands.

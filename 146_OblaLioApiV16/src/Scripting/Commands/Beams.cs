@@ -6,6 +6,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using IPart = OblaLio.IPart;
     using Parts = OblaLio.Api.V16;
     /// <summary>

@@ -9,6 +9,8 @@ using OblaLio.Api.V16.Scripting;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
+    using Session = OblaLio.UserInterface.Session;
     using IDesignBody = OblaLio.IDesignBody;
 
     /// <summary>

@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Static entry points for scripts: each call builds one command and runs it through the
     /// current session, so it can be undone as a unit.

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Static script entry point that cuts the selection to the application clipboard.
     /// </summary>

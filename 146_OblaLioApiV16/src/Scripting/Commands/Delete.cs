@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>This class contains the Delete Model Edit command.</summary>
     /// <intmlink target="T:OblaLio.Api.V16.Scripting.Commands.Delete" />
     public class Delete

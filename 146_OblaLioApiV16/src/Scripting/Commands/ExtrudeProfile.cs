@@ -6,6 +6,7 @@ using OblaLio.Collections;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     public class ExtrudeProfile
     {
         #region Constructor

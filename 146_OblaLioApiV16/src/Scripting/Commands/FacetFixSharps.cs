@@ -12,6 +12,7 @@ using OblaLio;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Command to Find and Fix sharp edges on meshes.
     /// </summary>

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     using System;
     using System.Collections.Generic;
     using System.IO;

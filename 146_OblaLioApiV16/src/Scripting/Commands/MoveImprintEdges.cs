@@ -15,6 +15,7 @@ using static OblaLio.Commands.MoveImprintEdgesCommand;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// This method corresponds to the move imprint edge operation.
     /// It is the location of the pointer when the command was instantiated in the user interface.  The pull distance is interpreted as if the pointer did not change location in moving or selecting edges.

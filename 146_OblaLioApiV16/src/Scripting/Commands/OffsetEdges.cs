@@ -11,6 +11,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// This method corresponds to the offset edge operation.  Positive values offset outward on planar faces.
     /// </summary>

@@ -15,6 +15,7 @@ using PointE = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Contains a scriptable methods to offset a selection of faces.
     /// </summary>

@@ -10,6 +10,7 @@ using OblaLio.Api.V16.Scripting.Selection;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Methods for modifying and accessing offset relationship information (thin solids).
     /// </summary>

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Static script entry point that pastes the application clipboard into the active window.
     /// </summary>

@@ -13,6 +13,7 @@ using OblaLio.Api.V16.Scripting.Internal;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Methods for projecting external geometry to the sketch plane.
     /// </summary>

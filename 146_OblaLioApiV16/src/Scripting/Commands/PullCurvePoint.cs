@@ -12,6 +12,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// This method corresponds to the pull curve point operation.  The first parameter is a selection containing a CurvePoint. 

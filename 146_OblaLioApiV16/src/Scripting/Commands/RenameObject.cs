@@ -6,6 +6,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Renames an object.
     /// </summary>

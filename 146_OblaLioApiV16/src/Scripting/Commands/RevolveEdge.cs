@@ -13,6 +13,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
 
     /// <summary>
     /// Static entry points that scripts call to revolve edges and sketch curves. Every overload

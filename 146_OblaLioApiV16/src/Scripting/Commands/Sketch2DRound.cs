@@ -28,6 +28,7 @@ using SketchCommandType = OblaLio.Commands.SketchCommandType;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Used to create a sketch 2D round on existing curves 
 	/// </summary>

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// This command creates a skin from a Facet Height Field.
     /// </summary>

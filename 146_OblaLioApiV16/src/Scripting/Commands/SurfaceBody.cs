@@ -8,6 +8,7 @@ using OblaLio.Api.V16.Scripting.Commands.CommandResults;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Create a surface body from a Surface and a BoxUV
     /// </summary>

@@ -16,6 +16,7 @@ using PointE = OblaLio.Geometry.Point3D;
 
 namespace OblaLio.Api.V16.Scripting.Commands
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Contains a scriptable method to thicken a selection of faces.
     /// </summary>

@@ -5,8 +5,8 @@ namespace OblaLio.Api.V16.Scripting.Extensions
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Api.V16.Geometry;
-    using Api.V16.Scripting.Selection;
+    using global::OblaLio.Api.V16.Geometry;
+    using global::OblaLio.Api.V16.Scripting.Selection;
     using OblaLio.Collections;
     using OblaLio.Commands;
     using OblaLio.Commands.Scripting;

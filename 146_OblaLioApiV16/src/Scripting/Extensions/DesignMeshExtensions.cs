@@ -5,7 +5,7 @@ namespace OblaLio.Api.V16.Scripting.Extensions
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Api.V16.Geometry;
+    using global::OblaLio.Api.V16.Geometry;
     using OblaLio.Commands.Scripting;
     using UserInterface;
     using MeshHelper = OblaLio.Commands.Scripting.MeshHelper;

@@ -3,7 +3,7 @@ namespace OblaLio.Api.V16.Scripting.Extensions
 {
     using System.Collections.Generic;
     using System.Linq;
-    using Api.V16;
+    using global::OblaLio.Api.V16;
     using Geometry;
 
     /// <summary>

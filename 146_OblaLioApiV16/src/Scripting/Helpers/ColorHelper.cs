@@ -4,8 +4,8 @@ namespace OblaLio.Api.V16.Scripting.Helpers
 {
     using System.Drawing;
     using System.Linq;
-    using Api.V16.Scripting.Commands.CommandOptions;
-    using Api.V16.Scripting.Selection;
+    using global::OblaLio.Api.V16.Scripting.Commands.CommandOptions;
+    using global::OblaLio.Api.V16.Scripting.Selection;
     using OblaLio.Commands;
     using UserInterface;
 

@@ -4,6 +4,7 @@ using System.Linq;
 
 namespace OblaLio.Api.V16.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Provides methods related to IScriptObjects
     /// </summary>

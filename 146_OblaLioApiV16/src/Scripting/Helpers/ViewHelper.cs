@@ -12,6 +12,7 @@ using Plane = OblaLio.Api.V16.Geometry.Plane;
 
 namespace OblaLio.Api.V16.Scripting.Helpers
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Provides tools for manipulating the active view.
     /// </summary>

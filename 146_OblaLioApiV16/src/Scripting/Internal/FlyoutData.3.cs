@@ -12,6 +12,7 @@ using CommandOptions = OblaLio.Api.V16.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V16.Scripting.Internal
 {
+	using Api = global::OblaLio.Api;
 	public partial class FlyoutData : OblaLio.Api.Scripting.IFlyoutData
 	{
 		private string GetText(IEvalSmartVariable_Legacy smartVariable)

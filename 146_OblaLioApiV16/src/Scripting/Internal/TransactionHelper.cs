@@ -1,6 +1,7 @@
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V16.Scripting.Internal
 {
+    using Session = OblaLio.UserInterface.Session;
     public static class TransactionHelper
     {
         /// <summary>

@@ -11,6 +11,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Writes the Midsurface command script: options, face pairs for each body, removals and flips,
     /// then Execute.

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using ICurvePoint = OblaLio.Sketch.ICurvePoint;
     /// <summary>
     /// Records a tangent arc. If the start was picked on a sketch curve or a curve point, the arc

@@ -11,6 +11,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using System.Linq;
 
     /// <summary>

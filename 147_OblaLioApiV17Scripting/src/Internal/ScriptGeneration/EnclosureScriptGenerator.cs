@@ -11,6 +11,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Writes the script that recreates an enclosure: an options block, the selection, then the
     /// Enclosure.Create call.

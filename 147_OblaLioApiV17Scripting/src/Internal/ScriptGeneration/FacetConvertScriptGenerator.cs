@@ -8,6 +8,7 @@ using OblaLio.Geometry;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records conversion of facet bodies, writing only options that differ from defaults unless
     /// verbose recording is on.

@@ -11,6 +11,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Writes the script that finds and fixes all imprints. Excluded areas are replayed through a
     /// FixImprint command object.

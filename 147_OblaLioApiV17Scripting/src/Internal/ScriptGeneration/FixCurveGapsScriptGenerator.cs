@@ -7,6 +7,7 @@ using OblaLio.Commands;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records closing gaps in specific curves. The selection is captured only when a curve table
     /// exists.

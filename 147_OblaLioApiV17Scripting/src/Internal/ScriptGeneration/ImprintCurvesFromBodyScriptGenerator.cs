@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records imprinting curves from one body onto several targets; it goes through
     /// Combine.Intersect with curve options.

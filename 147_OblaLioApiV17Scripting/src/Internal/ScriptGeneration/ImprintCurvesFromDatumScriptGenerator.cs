@@ -4,6 +4,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records imprinting curves from datums onto target bodies; unlike the body variant there is
     /// no option to extend intersections.

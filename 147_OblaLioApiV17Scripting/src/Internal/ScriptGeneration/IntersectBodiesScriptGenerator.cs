@@ -6,6 +6,7 @@ using static OblaLio.Commands.IntersectOptions;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records an intersection of several target bodies with several tool bodies, emitting only
     /// options that differ from MakeSolidsOptions defaults.

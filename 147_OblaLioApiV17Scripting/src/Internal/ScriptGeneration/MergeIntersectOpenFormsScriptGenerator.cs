@@ -7,6 +7,7 @@ using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a merge of one target body with one tool body as a Python Combine.Merge call.
     /// </summary>

@@ -5,6 +5,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a merge of one target body with a datum, reusing the same Combine.Merge call with
     /// the datum as the tool.

@@ -9,6 +9,7 @@ using EdgeCategoryToProject = OblaLio.Api.V17.Scripting.Commands.CommandOptions.
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a project-to-sketch command. The target plane is the sketch plane current at
     /// recording time, not one stored in the initializer.

@@ -6,6 +6,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Turns a pull-curve-point command into Python lines that either pull the points by a distance
     /// or pull them up to a single target.

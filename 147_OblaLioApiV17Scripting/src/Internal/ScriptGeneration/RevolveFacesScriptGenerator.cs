@@ -13,6 +13,7 @@ using Session=OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Turns a revolve-faces step into script lines. The selection is captured before the step runs
     /// and the axis, options and call are added after it.

@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Uses the api with the supplied arguments to execute what is described in the record. 
     /// </summary>

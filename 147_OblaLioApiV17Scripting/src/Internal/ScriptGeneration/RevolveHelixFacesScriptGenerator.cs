@@ -8,6 +8,7 @@ using Session=OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a helical revolve. Every helix parameter is written to its own named variable so the
     /// call stays readable.

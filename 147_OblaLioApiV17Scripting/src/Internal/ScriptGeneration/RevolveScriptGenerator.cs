@@ -5,6 +5,7 @@ using Session=OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a revolve through a scripter. The whole script is built before the step runs, and
     /// GenerateScript only hands it back.

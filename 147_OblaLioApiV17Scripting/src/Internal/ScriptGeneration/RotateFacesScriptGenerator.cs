@@ -11,6 +11,7 @@ using Session=OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a rotate-faces step as a revolve call that takes a direction and an angle.
     /// </summary>

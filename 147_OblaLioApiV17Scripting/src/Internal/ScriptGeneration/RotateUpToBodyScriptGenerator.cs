@@ -8,6 +8,7 @@ using Session=OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records rotating faces until they reach a body. The selection and the up-to targets are
     /// captured before the step runs.

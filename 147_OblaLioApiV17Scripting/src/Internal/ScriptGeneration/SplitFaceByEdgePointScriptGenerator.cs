@@ -7,6 +7,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -8,6 +8,7 @@ using Session=OblaLio.UserInterface.Session;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Records a thicken-faces step. The field holds the selection from the pre-script until
     /// GenerateScript uses it and clears it.

@@ -16,6 +16,7 @@ using System.Text;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     using OblaLio.Api.V17.Scripting.Commands.CommandOptions;
     using OblaLio.Commands.Script;
     using OblaLio.Scripting;

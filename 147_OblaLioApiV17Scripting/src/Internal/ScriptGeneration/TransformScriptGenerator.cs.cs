@@ -10,6 +10,7 @@ using SectionMode = OblaLio.UserInterface.SectionMode;
 
 namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Builds the script for one move or rotate command. GeneratePreScript stores the selection,
     /// anchor and direction lines in fields. GenerateScript then concatenates the ones each method

@@ -8,6 +8,7 @@ using OblaLio.UserInterface;
 
 namespace OblaLio.Api.V17.Scripting.Internal.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// A recorded V17 selection: its script text (Selection.Create(..., Selection(), an empty
     /// text when nothing could be recorded), the smart variables whose names complete it, and the

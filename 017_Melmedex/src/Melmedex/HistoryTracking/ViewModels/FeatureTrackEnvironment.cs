@@ -25,6 +25,7 @@ using ReplayBlockManager = Melmedex.HistoryTracking.Managers.ReplayBlockManager;
 
 namespace Melmedex.HistoryTracking.ViewModels
 {
+    using Session = OblaLio.UserInterface.Session;
     /// <summary>
     /// Encapsulates OblaLio script editing.
     /// </summary>

@@ -4,6 +4,7 @@ using OblaLio.Commands;
 using OblaLio.UserInterface;
 namespace OblaLio.Api.V16.Scripting.Internal.ScriptGeneration
 {
+    using Session = OblaLio.UserInterface.Session;
     public class CreateBlockScriptGenerator : ScriptGenerator<DrawBoxInitializer>
     {
         #region Public Methods

@@ -10,6 +10,7 @@ using OblaLio.UserInterface;
 using IReplaySelectionObject = OblaLio.Api.Scripting.IReplaySelectionObject;
 namespace OblaLio.Api.V16.Scripting.Internal.Selection
 {
+    using Session = OblaLio.UserInterface.Session;
     [DataContract]
     public class ScriptSelectionObject : IScriptSelectionObject, IReplaySelectionObject
     {

@@ -9,6 +9,7 @@ using SelectionType = OblaLio.Scripting.SelectionType;
 
 namespace OblaLio.Api.V18.Scripting.Internal
 {
+	using Session = OblaLio.UserInterface.Session;
 	/// <summary>
 	/// Exists to support code generation. External consumers should not likely use this
 	/// </summary>

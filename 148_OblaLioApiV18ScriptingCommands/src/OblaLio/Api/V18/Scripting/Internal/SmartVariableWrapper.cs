@@ -19,6 +19,7 @@ using TypeDerivationContracts.Namespace;
 
 namespace OblaLio.Api.V18.Scripting.Internal
 {
+  using Api = global::OblaLio.Api;
   /// <summary>
   /// Dynamic script wrapper around a smart variable's current item. Member lookups go first to the
   /// shape/volume properties built in the constructor, then to the item itself; only those added

@@ -2,6 +2,7 @@ using OblaLio.Api.V18.Geometry;
 
 namespace OblaLio.Api.V18.Scripting.Commands.CommandOptions
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Determines the options used when calling <see cref="IDesignFace.Extrude(double, Direction, bool?, ExtrudeFaceOptions)"/>.
     /// </summary>

@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V18.Scripting.Commands.CommandOptions
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Determines the options used for <see cref="RevolveFaceCommand"/>.
     /// </summary>

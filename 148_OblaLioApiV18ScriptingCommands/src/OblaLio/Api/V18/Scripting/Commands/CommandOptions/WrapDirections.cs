@@ -1,5 +1,6 @@
 namespace OblaLio.Api.V18.Scripting.Commands.CommandOptions
 {
+    using Api = global::OblaLio.Api;
     /// <summary>
     /// Determines the direction options for <see cref="WrapCommand"/>.
     /// </summary>
