@@ -9,6 +9,13 @@ namespace OblaLio.Api.V23
         Radians,
         Degrees,
         DegreesMinutes,
-        DegreesMinutesSeconds
+        DegreesMinutesSeconds,
+        // The Melmedex connector's spellings: a radian and a degree are the units above; a gradian
+        // and a revolution are units of their own, the next numbers (AngleUnitHelper maps none of
+        // the program's units to them).
+        Radian = Radians,
+        Degree = Degrees,
+        Gradian = 4,
+        Revolution = 5
     }
 }

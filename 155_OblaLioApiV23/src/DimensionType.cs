@@ -38,6 +38,15 @@ namespace OblaLio.Api.V23
         Radius = Radial,
         Diameter = Diametric,
         Dimensionless = Unitless,
-        Distance = 11
+        Distance = 11,
+        // The names the Melmedex connector spells: a distance on an edge is a length, an angle
+        // between axes an angle, a dimensionless value one with no unit; it lists a distance on a
+        // sketch axis and a distance from a point beside the distance on an edge as cases of their
+        // own, so they are kinds of their own, numbered after Distance.
+        DistanceOnEdge = Linear,
+        AngleBetweenAxes = Angular,
+        DimensionlessValue = Unitless,
+        DistanceOnSketchAxis = 12,
+        DistanceFromPoint = 13
     }
 }

@@ -8,6 +8,12 @@ namespace OblaLio.Api.V23
 	{
 		UpToDate,
 		UpdateRequired,
-		Error
+		Error,
+		// The Melmedex connector's spellings: updated is up to date, obsolete needs an update;
+		// processed (its changes taken in, a refresh pending) is a state of its own, the next
+		// number (FeatureTrackStateHelper maps none of the program's states to it).
+		fsUpdated = UpToDate,
+		fsObsolete = UpdateRequired,
+		fsProcessed = 3
 	}
 }

@@ -304,12 +304,19 @@ public enum ImperialLengthUnit : int
     Miles = 4,
     // A thousandth of an inch, as the simulation add-in spells it: the mil.
     Thou = Mils,
+    // The Melmedex connector's spellings: a mile and an inch are the units above; a microinch is
+    // a unit of its own, numbered after Miles.
+    Mile = Miles,
+    Inch = Inches,
+    Microinch = 5,
 }
 
 public enum ImperialMassUnit : int
 {
     Pounds = 0,
     Ounces = 1,
+    // The Melmedex connector's spelling of the pound (mass).
+    PoundMass = Pounds,
 }
 
 public enum ImportCompleteness : int
@@ -449,12 +456,20 @@ public enum MetricLengthUnit : int
     Micrometers = 3,
     Nanometers = 4,
     Kilometers = 5,
+    // The Melmedex connector's spellings of the units above.
+    Meter = Meters,
+    Centimeter = Centimeters,
+    Millimeter = Millimeters,
+    Micrometer = Micrometers,
+    Nanometer = Nanometers,
 }
 
 public enum MetricMassUnit : int
 {
     Kilograms = 0,
     Grams = 1,
+    // The Melmedex connector's spelling of the kilogram.
+    Kilogram = Kilograms,
 }
 
 public enum MidSurfaceOffsetType : int
@@ -484,6 +499,15 @@ public enum MixedImportResolution : int
     SolidsAndLines = 5,
     SurfacesAndLines = 6,
     SolidsSurfacesAndLines = 7,
+    // The Melmedex connector's spellings (what is kept of a mixed import) of the members above.
+    NoneMixed = None,
+    KeepSolids = Solids,
+    KeepSurfaces = Surfaces,
+    KeepLines = Lines,
+    KeepSolidsAndSurfaces = SolidsAndSurfaces,
+    KeepSolidsAndLines = SolidsAndLines,
+    KeepSurfacesAndLines = SurfacesAndLines,
+    KeepSolidsSurfacesAndLines = SolidsSurfacesAndLines,
 }
 
 public enum NativeCommand : int
@@ -557,6 +581,9 @@ public enum PartExportFormat : int
     ParasolidBinary = 8,
     AcisText = 9,
     AcisBinary = 10,
+    // The Melmedex connector's spellings of the ACIS formats, after their file extensions.
+    SAT = AcisText,
+    Sab = AcisBinary,
     Rhino = 11,
     PdfGeometry = 12,
     PdfFacets = 13,
@@ -577,6 +604,9 @@ public enum PartType : int
     Sheet = 6,
     Unresolved = 7,
     BlockDiagram = 8,
+    // The kind the Melmedex connector skips when it collects an assembly's parts (a part left by
+    // an assembly rename), a kind of its own, the next number.
+    AsmRename = 9,
 }
 
 /// <summary>
@@ -892,6 +922,8 @@ public enum ValueType : int
 {
     Absolute = 0,
     Relative = 1,
+    // The Melmedex connector's spelling of a value given as it is (not relative to another).
+    Fixed = Absolute,
 }
 
 public enum VerticalAlignment : int
@@ -933,6 +965,14 @@ public enum WindowExportFormat : int
     STL = 17,
     FMD = 18,
     DISCO = 19,
+    // The Melmedex connector's spellings of the formats above; the Fluent (.fic) and mechanical
+    // model (.mechmod) formats it exports to are formats of their own, the next numbers.
+    ANF = Anf,
+    Stl = STL,
+    Tgf = TGF,
+    Inp = INP,
+    Fic = 20,
+    mechmod = 21,
 }
 
 public enum WorldOrientation : int

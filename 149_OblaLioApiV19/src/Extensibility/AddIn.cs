@@ -278,8 +278,10 @@ namespace OblaLio.Api.V19.Extensibility
                 task();
         }
 
+        // The add-in is looked up by its type's name, so an add-in of another API version (the
+        // Melmedex connector's V19 add-in asks for SyreNor's V23 PluginAddin) is found too.
         public static T GetInstance<T>()
-			where T: AddIn
+			where T: class
 		{
 			return Static.GetAddIn(typeof(T).FullName) as T;
 		}

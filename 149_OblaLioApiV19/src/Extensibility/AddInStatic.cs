@@ -17,11 +17,12 @@ namespace OblaLio.Api.V19.Extensibility
 		}
 
 		/// <summary>
-		/// Returns null when the application's add-in for this type name is not an AddIn.
+		/// The add-in as the program holds it, of any API version (null when none of this type name
+		/// is loaded); AddIn.GetInstance casts it.
 		/// </summary>
-		public AddIn GetAddIn(string typeName)
+		public object GetAddIn(string typeName)
 		{
-			return ApplicationManager.Application.GetAddIn(typeName) as AddIn;
+			return ApplicationManager.Application.GetAddIn(typeName);
 		}
 	}
 }

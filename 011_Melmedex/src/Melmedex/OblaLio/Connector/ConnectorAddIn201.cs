@@ -87,7 +87,7 @@ namespace Melmedex.OblaLio.Connector
             // Saving runs on a background thread so the command returns without waiting; helper is
             // captured when the task runs, so the null check above covers only the moment of
             // dispatch.
-            ThreadHelper.StartBackgroundThread(new Task(delegate
+            ThreadHelper.StartBackgroundThread(new global::OblaLio.Task(delegate
             {
                 helper.SaveProject();
             }));

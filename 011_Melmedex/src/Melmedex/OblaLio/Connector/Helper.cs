@@ -243,7 +243,7 @@ namespace Melmedex.OblaLio.Connector
             }
 
             // If we're open for editing from Workbench we want Ctrl+S to map to the project save.
-            var saveProjectCommand = Command.GetCommand("Melmedex.23.1.SaveProject");
+            var saveProjectCommand = Command.GetCommand("Melmedex.22.2.SaveProject");
             if (saveProjectCommand != null)
             {
                 saveProjectCommand.Shortcuts = IsConnected
@@ -2918,7 +2918,7 @@ namespace Melmedex.OblaLio.Connector
 
         public string GetPlugInInstance()
         {
-            return $"OblaLio[{ConnectorAddIn231.GetPlugInId()}]";
+            return $"OblaLio[{ConnectorAddIn222.GetPlugInId()}]";
         }
 
         public int GetModelerState()
