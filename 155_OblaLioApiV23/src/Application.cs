@@ -65,6 +65,41 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Raised when the application is about to exit; a handler can cancel the exit (as V19's).
+        /// </summary>
+        public static event CancelHandler<System.EventArgs> ExitProposed
+        {
+            add { Static.Add_ExitProposed(new CancelHandlerShim<System.EventArgs>(value)); }
+            remove { Static.Remove_ExitProposed(new CancelHandlerShim<System.EventArgs>(value)); }
+        }
+
+        /// <summary>
+        /// Exits the application (as V19's): through Exit2, so the user may be asked and a handler
+        /// of ExitProposed may cancel it.
+        /// </summary>
+        public static void Exit()
+        {
+            Static.Exit2();
+        }
+
+        /// <summary>
+        /// Brings the application's main window to the front (as V19's).
+        /// </summary>
+        public static void BringToFront()
+        {
+            Static.BringToFront();
+        }
+
+        /// <summary>
+        /// Gets or sets the prefix of the title bar (as V19's).
+        /// </summary>
+        public static string TitleBarPrefix
+        {
+            get { return Static.TitleBarPrefix; }
+            set { Static.TitleBarPrefix = value; }
+        }
+
+        /// <summary>
         /// Raised when the application's exit has been agreed.
         /// </summary>
         public static event System.EventHandler<System.EventArgs> ExitAgreed

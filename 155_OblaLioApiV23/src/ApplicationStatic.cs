@@ -87,6 +87,92 @@ namespace OblaLio.Api.V23
             get { return Result(Access.Read, UseThread.Main, () => Subject.IsVisible); }
         }
 
+        /// <summary>
+        /// As V19's: a visible application stops the session's active command and waits up to 2
+        /// seconds, pumping messages, for the script form to begin closing before it exits.
+        /// </summary>
+        public void Exit2()
+        {
+            var api = Api.Session;
+
+            if (null == api)
+                return;
+
+            if (IsVisible)
+            {
+                api.Stop();
+                try
+                {
+                    var t0 = System.DateTime.Now;
+                    while (!ScriptHelper.FormClosing)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        if ((System.DateTime.Now - t0).TotalSeconds > 2.0)
+                            break;
+                    }
+                    if (!ScriptHelper.FormClosing)
+                        Exit();
+                }
+                catch (System.Exception)
+                {
+                }
+            }
+            else
+            {
+                Exit();
+            }
+        }
+
+        public void Exit()
+        {
+            Execute(Access.PermittedWrite, UseThread.Main, System.Windows.Forms.Application.Exit);
+        }
+
+        public void BringToFront()
+        { Execute(Access.PermittedWrite, UseThread.Main, () => Subject.BringToFront()); }
+
+        public string TitleBarPrefix
+        {
+            get { return Result(Access.Read, UseThread.Main, () => ApplicationManager.Application.AppTitlePrefix); }
+            set { Execute(Access.PermittedWrite, UseThread.Main, () => ApplicationManager.Application.AppTitlePrefix = value); }
+        }
+
+        public void Add_ExitProposed(CancelHandlerShim<System.EventArgs> handler)
+        { ExitProposed.AddShim(handler); }
+
+        public void Remove_ExitProposed(CancelHandlerShim<System.EventArgs> handler)
+        { ExitProposed.RemoveShim(handler); }
+
+        private static ExitProposedForwarder exitProposedForwarder;
+        private static ExitProposedForwarder ExitProposed
+        {
+            get { return exitProposedForwarder ?? (exitProposedForwarder = new ExitProposedForwarder()); }
+        }
+
+        /// <summary>
+        /// Forwards the application's exit-proposed event to add-in handlers (as V19's): add-ins get
+        /// their own status, and a cancel from any of them cancels the exit.
+        /// </summary>
+        class ExitProposedForwarder : EventForwarder<object, CancelHandlerArgs<System.EventArgs>>
+        {
+            protected override void AddHandler()
+            { ApplicationManager.Application.ApplicationExitProposed += HandleEvent; }
+            protected override void RemoveHandler()
+            { ApplicationManager.Application.ApplicationExitProposed -= HandleEvent; }
+
+            void HandleEvent(object sender, System.EventArgs args, OblaLio.CancelStatus status)
+            {
+                // An exit already cancelled elsewhere is not offered to add-ins.
+                if (status.IsCanceled)
+                    return;
+
+                var status2 = new CancelStatus();
+                ForwardEvent(new CancelHandlerArgs<System.EventArgs>(typeof(Application), System.EventArgs.Empty, status2));
+                if (status2.IsCanceled)
+                    status.Cancel();
+            }
+        }
+
         public void Add_ExitAgreed(EventHandlerShim<System.EventArgs> handler)
         { ExitAgreed.AddShim(handler); }
 

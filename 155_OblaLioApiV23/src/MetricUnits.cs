@@ -15,7 +15,7 @@ namespace OblaLio.Api.V23
         private readonly MetricMassUnit mass;
         private readonly AngleUnit angle;
 
-        private MetricUnits(MetricLengthUnit length, MetricMassUnit mass, AngleUnit angle)
+        public MetricUnits(MetricLengthUnit length, MetricMassUnit mass, AngleUnit angle)
         {
             this.length = length;
             this.mass = mass;
