@@ -1,0 +1,13 @@
+// Stand-in for a C++ standard library type that 052's decompiled glue names std.jr (a template instance the decompiler
+// gave a short name: a container whose cleanup goes to its shared routine (fbq)). No native std code is here: the glue reaches it through pointers only.
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace std
+{
+    [StructLayout(LayoutKind.Sequential, Size = 8)]
+    [NativeCppClass]
+    internal struct jr
+    {
+    }
+}
