@@ -4,6 +4,9 @@ using OblaLio.Modeler;
 
 namespace OblaLio.ParasolidFoundation
 {
+  // The modeler's face group, not the document's OblaLio.IFaceGroup (124), which the enclosing namespace would find first.
+  using IFaceGroup = OblaLio.Modeler.IFaceGroup;
+
   /// <summary>
   /// Holds a set of faces and the edges that bound them. Both collections are stored as given, not
   /// copied.
