@@ -54,5 +54,6 @@ namespace OblaLio.Modeler
         Null,
         Instance,
         Neutral,
+        Parasolid,
     }
 }
