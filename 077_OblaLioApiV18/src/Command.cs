@@ -127,6 +127,76 @@ namespace OblaLio.Api.V18
         }
 
         /// <summary>
+        /// Creates a command of the given name, as V19's: an API command of the program (not journaled,
+        /// a write block, updated through its Updating event); a name already taken throws.
+        /// </summary>
+        public static Command Create(string name)
+        {
+            if (string.IsNullOrEmpty(name) || name.Trim() != name)
+                throw new ArgumentException("The name must not be empty nor start or end with white space.", "name");
+            return RemoteObject.Result(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Any, delegate
+            {
+                if (GetCommand(name) != null)
+                    throw new ArgumentException(string.Format("A command already exists with the name \"{0}\".", name), "name");
+                UICommand command = UICommandHelper.AddCommand(name, String.Empty);
+                command.SynchronizeText = true;
+                command.Journal = false;
+                command.IsWriteBlock = true;
+                command.IsApiCommand = true;
+                command.UsesUpdateState = true;
+                return Wrap(command);
+            });
+        }
+
+        /// <summary>
+        /// Gets or sets the command's text; a changed text refreshes the ribbon and the tool options
+        /// (as V19's, for a command that is no combo box).
+        /// </summary>
+        public string Text
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return subject.Text; }); }
+            set
+            {
+                Argument.ObjectIsNotNull("value", value);
+                RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, new Task(delegate
+                {
+                    if (subject.Text == value)
+                        return;
+                    subject.Text = value;
+                    subject.ForceRibbonRefresh();
+                    subject.ForceRefreshToolOptionsPanel();
+                }));
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the command's hint, the text in its tooltip.
+        /// </summary>
+        public string Hint
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return subject.Hint; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, new Task(delegate { subject.Hint = value; })); }
+        }
+
+        /// <summary>
+        /// Gets or sets the command's image.
+        /// </summary>
+        public System.Drawing.Image Image
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return subject.Image; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, new Task(delegate { subject.Image = value; })); }
+        }
+
+        /// <summary>
+        /// Gets or sets whether the command is enabled.
+        /// </summary>
+        public bool IsEnabled
+        {
+            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return subject.Enabled; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, new Task(delegate { subject.Enabled = value; })); }
+        }
+
+        /// <summary>
         /// Gets or sets whether the command is checked in buttons.
         /// </summary>
         public bool IsChecked

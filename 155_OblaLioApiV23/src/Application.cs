@@ -41,6 +41,15 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
+        /// Runs a script file (.py or .scscript) on the main thread; false when the file does not exist, the
+        /// script reports an error or throws.
+        /// </summary>
+        public static bool RunScript(string filename)
+        {
+            return Static.RunScript(filename);
+        }
+
+        /// <summary>
         /// Whether the program's licence covers the named feature; asks the program's own licence check.
         /// </summary>
         public static bool CheckLicense(string name)

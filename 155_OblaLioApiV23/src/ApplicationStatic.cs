@@ -128,6 +128,33 @@ namespace OblaLio.Api.V23
             Execute(Access.PermittedWrite, UseThread.Main, System.Windows.Forms.Application.Exit);
         }
 
+        /// <summary>
+        /// Runs a script file, as V19's: a file that does not exist (after its environment variables are
+        /// expanded) returns false; the script runs on the main thread with the scripting API set to this
+        /// assembly's major version; success is a result with no error, and an exception is false.
+        /// </summary>
+        public bool RunScript(string filename)
+        {
+            string name = System.IO.Path.GetFullPath(System.Environment.ExpandEnvironmentVariables(filename.Trim().Trim('"')));
+            if (!System.IO.File.Exists(name))
+                return false;
+            try
+            {
+                bool ok = false;
+                RemoteObject.ExecuteOnMainThread(new Task(() =>
+                {
+                    global::OblaLio.UserInterface.Session.Current.ScriptingContext?.StandAloneEnvironment?.SetApi(GetType().Assembly.GetName().Version.Major);
+                    var result = global::OblaLio.UserInterface.Session.Current.ScriptingContext.StandAloneEnvironment.RunScriptFromFile(filename);
+                    ok = result != null && !result.HasError;
+                }));
+                return ok;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+        }
+
         public void BringToFront()
         { Execute(Access.PermittedWrite, UseThread.Main, () => Subject.BringToFront()); }
 

@@ -10,7 +10,8 @@ namespace OblaLio.Api.V23
     {
         private readonly IFeatureTrackBlockViewBase _vm;
         private readonly IBlockBase item;
-        private readonly bool _isReadonly;
+        private bool _isReadonly;
+        private readonly bool _canReadonlyChange;
 
         /// <summary>
         /// A parameter is read-only when other blocks depend on it; the flag is given once, when
@@ -21,6 +22,7 @@ namespace OblaLio.Api.V23
             _vm = vm;
             this.item = item;
             _isReadonly = isReadonly;
+            _canReadonlyChange = canReadonlyChange;
         }
 
         /// <summary>
@@ -53,6 +55,43 @@ namespace OblaLio.Api.V23
                     return DimensionType.Unitless;
             }
         });
+
+        /// <summary>
+        /// As V19's: true only when the read-only flag, recomputed from the blocks that depend on the
+        /// parameter, differs from the cached one, which then takes the new value; false when the flag
+        /// may not change or the block is no parameter.
+        /// </summary>
+        public bool GetReadonlyChanged()
+        {
+            return Result(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Any, () =>
+            {
+                if (!_canReadonlyChange || !(item is IParameterBlock param))
+                    return false;
+                var isReadonly = global::OblaLio.UserInterface.Session.Current.ScriptingContext.ActiveContext.BlockDependencyTracker.WalkDown(param.__Parameter.Moniker).Count > 0;
+                if (isReadonly == _isReadonly)
+                    return false;
+                _isReadonly = isReadonly;
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Last value handed out by GetValue, to tell callers whether the value moved since the previous call.
+        /// </summary>
+        private double _value;
+
+        /// <summary>
+        /// As V19's: changed is false, and the cached value is returned, when the value is within
+        /// Accuracy.EqualDoubles of the last one handed out.
+        /// </summary>
+        public double GetValue(out bool changed)
+        {
+            double value = Value;
+            changed = !global::OblaLio.Geometry.Accuracy.EqualDoubles(_value, value);
+            if (changed)
+                _value = value;
+            return _value;
+        }
 
         public double GetValueNoCheck()
         {

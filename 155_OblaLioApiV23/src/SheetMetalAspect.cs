@@ -54,6 +54,78 @@ namespace OblaLio.Api.V23
                         return Behavior.Thickness;
                     });
             }
+            set
+            {
+                // As V19's: zero and negative thicknesses are rejected before any remote call is made.
+                Argument.LengthIsPositive("value", value);
+
+                RemoteObject.Execute(RemoteObject.Access.Write,
+                    RemoteObject.UseThread.Main,
+                    delegate
+                    {
+                        ExecuteCommand(new ModifySheetMetalPropertiesCommand(InteractionWindow.ActiveWindow, Subject,
+                            new ModifySheetMetalPropertiesCommand.Parameters
+                            {
+                                Thickness = value
+                            }));
+                    });
+            }
+        }
+
+        public ValueDefinition InnerRadiusDefinition
+        {
+            get
+            {
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                    delegate
+                    {
+                        return new ValueDefinition(Behavior.InnerRadiusDefinition);
+                    });
+            }
+            set
+            {
+                Argument.LengthIsPositive("value", value.Value);
+
+                RemoteObject.Execute(RemoteObject.Access.Write,
+                    RemoteObject.UseThread.Main,
+                    delegate
+                    {
+                        ExecuteCommand(new ModifySheetMetalPropertiesCommand(InteractionWindow.ActiveWindow, Subject,
+                            new ModifySheetMetalPropertiesCommand.Parameters
+                            {
+                                InnerRadius = value.Subject
+                            }));
+                    });
+            }
+        }
+
+        public double KFactor
+        {
+            get
+            {
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                    delegate
+                    {
+                        return Behavior.KFactor;
+                    });
+            }
+            set
+            {
+                // As V19's: the bounds are inclusive, 0.25 and 0.5 are accepted.
+                if (!(0.25 <= value && value <= 0.5))
+                    throw new ArgumentOutOfRangeException("value", "KFactor must be between 0.25 and 0.5.");
+
+                RemoteObject.Execute(RemoteObject.Access.Write,
+                    RemoteObject.UseThread.Main,
+                    delegate
+                    {
+                        ExecuteCommand(new ModifySheetMetalPropertiesCommand(InteractionWindow.ActiveWindow, Subject,
+                            new ModifySheetMetalPropertiesCommand.Parameters
+                            {
+                                KFactor = value
+                            }));
+                    });
+            }
         }
 
         /// <summary>

@@ -27,5 +27,15 @@ namespace OblaLio.Api.V18.Extensibility
 		/// tool of its own.
 		/// </summary>
 		protected internal virtual bool OnSetDefaultTool() { return false; }
+
+		/// <summary>
+		/// The loaded add-in of the given type, or null; as V19's, looked up by the type's name, so an
+		/// add-in of another API version (the Melmedex connector's asks for SyreNor's PluginAddin) is found too.
+		/// </summary>
+		public static T GetInstance<T>()
+			where T : class
+		{
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => global::OblaLio.ApplicationManager.Application.GetAddIn(typeof(T).FullName) as T);
+		}
 	}
 }

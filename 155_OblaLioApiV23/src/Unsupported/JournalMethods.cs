@@ -71,6 +71,14 @@ namespace OblaLio.Api.V23.Unsupported
         }
 
         /// <summary>
+        /// Runs the specified journal file, validated; <see cref="JournalOptions.Interactive"/> shows its errors.
+        /// </summary>
+        public static JournalResults RunJournal(string journalFile, JournalOptions options)
+        {
+            return Static.RunJournal(journalFile, options == JournalOptions.Interactive, 0, true);
+        }
+
+        /// <summary>
         /// Checks to see if a journal is currently running.
         /// </summary>
         public static bool IsJournalRunning()

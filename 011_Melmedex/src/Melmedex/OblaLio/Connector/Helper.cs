@@ -1574,7 +1574,7 @@ namespace Melmedex.OblaLio.Connector
 
                     // If no window comes back for the opened document, First throws an
                     // InvalidOperationException, which is caught and reported as a failed open.
-                    var windows = Window.GetWindows(Document.Open(realPath, options));
+                    var windows = Document.Open(realPath, options);
                     SetDocument(windows.First().Document);
                     success = true;
                 }
