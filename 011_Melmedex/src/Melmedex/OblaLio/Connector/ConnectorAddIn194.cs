@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using OblaLio.Api.V18;
 using OblaLio.Api.V18.Extensibility;
-using OblaLio.Api.V18.Modeler;
 using Melmedex.OblaLio.Connector.Properties;
 
 namespace Melmedex.OblaLio.Connector
