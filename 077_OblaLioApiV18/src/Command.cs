@@ -8,7 +8,7 @@ namespace OblaLio.Api.V18
     /// An operation of the application, the item shown in the ribbon, menu or toolbar (as V19's
     /// Command, with the members the V18 add-ins use), a thin wrapper of the program's UICommand.
     /// </summary>
-    public class Command : IEquatable<Command>
+    public class Command
     {
         /// <summary>
         /// The program's handler subscribed for each (command, API handler) pair, so that a remove
@@ -194,42 +194,6 @@ namespace OblaLio.Api.V18
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return subject.Enabled; }); }
             set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, new Task(delegate { subject.Enabled = value; })); }
-        }
-
-        /// <summary>
-        /// Gets or sets whether the command is checked in buttons.
-        /// </summary>
-        public bool IsChecked
-        {
-            get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, delegate { return subject.Checked; }); }
-            set { RemoteObject.Execute(RemoteObject.Access.PermittedWrite, RemoteObject.UseThread.Main, new Task(delegate { subject.Checked = value; })); }
-        }
-
-        public static bool operator ==(Command a, Command b)
-        {
-            if (ReferenceEquals(a, b)) return true;
-            if (ReferenceEquals(a, null) || ReferenceEquals(b, null)) return false;
-            return (object)a.subject == (object)b.subject;
-        }
-
-        public static bool operator !=(Command a, Command b)
-        {
-            return !(a == b);
-        }
-
-        public bool Equals(Command other)
-        {
-            return this == other;
-        }
-
-        public override bool Equals(object other)
-        {
-            return this == other as Command;
-        }
-
-        public override int GetHashCode()
-        {
-            return subject.GetHashCode();
         }
     }
 }
