@@ -735,7 +735,7 @@ namespace OblaLio.Updater
 		{
 			try
 			{
-				string updDescr = update.Description;
+				string updDescr = update.Description ?? string.Empty;
 
 				if (updDescr.StartsWith("OblaLio") && updDescr.Contains("20"))
 				{
