@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Media;
 using System.Windows.Forms;
 
@@ -27,8 +28,6 @@ namespace OblaLio
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterScreen;
-            AutoSize = true;
-            AutoSizeMode = AutoSizeMode.GrowAndShrink;
             body.FlowDirection = FlowDirection.TopDown;
             body.WrapContents = false;
             body.AutoSize = true;
@@ -77,8 +76,7 @@ namespace OblaLio
             Label instruction = AddLabel(MainInstruction, textWidth, new Font(Font.FontFamily, Font.Size * 1.3f, FontStyle.Bold));
             if (instruction != null && mainIcon != null)
             {
-                instruction.Image = mainIcon.ToBitmap();
-                instruction.ImageAlign = ContentAlignment.MiddleLeft;
+                instruction.Controls.Add(new PictureBox { Image = mainIcon.ToBitmap(), Size = mainIcon.Size });
                 instruction.Padding = new Padding(mainIcon.Width + 4, 0, 0, 0);
                 instruction.MinimumSize = new Size(textWidth, mainIcon.Height);
             }
@@ -129,8 +127,10 @@ namespace OblaLio
                 body.Controls.Add(verificationCheckBox);
             }
 
-            FlowLayoutPanel buttonRow = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, AutoSize = true, Width = textWidth };
-            foreach (KeyValuePair<string, DialogResult> pair in CommonButtonsFor(Buttons))
+            FlowLayoutPanel buttonRow = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft, AutoSize = true, MinimumSize = new Size(textWidth, 0) };
+            // With no common button and no command link the task dialog shows OK.
+            bool noButton = !CommonButtonsFor(Buttons).Any() && (CommandButtons == null || CommandButtons.Count == 0);
+            foreach (KeyValuePair<string, DialogResult> pair in CommonButtonsFor(noButton ? TaskDialogButtons.OK : Buttons))
             {
                 Button button = new Button { Text = pair.Key, DialogResult = pair.Value };
                 buttonRow.Controls.Add(button);
@@ -146,11 +146,11 @@ namespace OblaLio
             Icon footerIcon = GetIcon(FooterIcon);
             if (footer != null && footerIcon != null)
             {
-                footer.Image = new Bitmap(footerIcon.ToBitmap(), 16, 16);
-                footer.ImageAlign = ContentAlignment.MiddleLeft;
+                footer.Controls.Add(new PictureBox { Image = new Bitmap(footerIcon.ToBitmap(), 16, 16), Size = new Size(16, 16) });
                 footer.Padding = new Padding(20, 0, 0, 0);
             }
 
+            body.SizeChanged += (sender, e) => ClientSize = new Size(ClientSize.Width, body.Height);
             Controls.Add(body);
         }
 

@@ -35,8 +35,9 @@ namespace OblaLio.Tests.Ui
         static readonly List<string> shown = new List<string>();
 
         /// <summary>In the program's domain, before Main: the command line of a start with no arguments, and a timer
-        /// of the thread Main runs on that reads and closes each window that opens in its loops, as a user reading it
-        /// would (the task dialog's text is its main instruction).</summary>
+        /// of the thread Main runs on that reads each window that opens in its loops and ends it with its OK button
+        /// (else closes it), as a user reading it would (the task dialog's text is its main instruction). It notes
+        /// the window's result and each control that lies outside its client area or is smaller than its content.</summary>
         static void BeforeMain()
         {
             ContainerRepository.RootContainer.RegisterInstance<ICommandLineArgumentProvider>(new NoArguments());
@@ -46,13 +47,23 @@ namespace OblaLio.Tests.Ui
                 foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
                 {
                     PropertyInfo instruction = form.GetType().GetProperty("MainInstruction");
-                    shown.Add(form.GetType().Name + ": " + (instruction != null ? instruction.GetValue(form) : form.Text));
+                    var cut = Descendants(form).Where(c => c.Visible && (c.Width < c.PreferredSize.Width || c.Height < c.PreferredSize.Height
+                        || !form.ClientRectangle.Contains(form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))))).ToList();
+                    Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK);
+                    if (ok != null)
+                        ok.PerformClick();
+                    else
+                        form.Close();
+                    shown.Add(form.GetType().Name + ": " + (instruction != null ? instruction.GetValue(form) : form.Text) + " -> " + form.DialogResult
+                        + string.Concat(cut.Select(c => ", cut: " + c.GetType().Name + " " + c.Bounds)));
                     AppDomain.CurrentDomain.SetData("shown", shown.ToArray());
-                    form.Close();
                 }
             };
             reader.Start();
         }
+
+        static IEnumerable<Control> Descendants(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>In the program's domain, after Main: the licence's refusal.</summary>
         static void AfterMain()
@@ -88,11 +99,12 @@ namespace OblaLio.Tests.Ui
             Assert.True(ended, "the program did not end: " + string.Join(" | ", windows));
             try
             {
-                // No exception past Main; the one window of the start is the licence check's refusal.
+                // No exception past Main; the one window of the start is the licence check's refusal, its whole
+                // message inside it, ended by its OK button.
                 Assert.Null(error);
                 var refusal = (string)program.GetData("refusal");
                 Assert.False(string.IsNullOrEmpty(refusal));
-                Assert.Equal(new[] { "TaskDialogForm: " + refusal }, windows);
+                Assert.Equal(new[] { "TaskDialogForm: " + refusal + " -> OK" }, windows);
             }
             finally
             {
