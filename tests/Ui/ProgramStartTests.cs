@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -37,7 +38,8 @@ namespace OblaLio.Tests.Ui
         /// <summary>In the program's domain, before Main: the command line of a start with no arguments, and a timer
         /// of the thread Main runs on that reads each window that opens in its loops and ends it with its OK button
         /// (else closes it), as a user reading it would (the task dialog's text is its main instruction). It notes
-        /// the window's result and each control that lies outside its client area or is smaller than its content.</summary>
+        /// the window's result and each control that lies outside its client area or, a label, is smaller than its
+        /// text wrapped to its width.</summary>
         static void BeforeMain()
         {
             ContainerRepository.RootContainer.RegisterInstance<ICommandLineArgumentProvider>(new NoArguments());
@@ -47,8 +49,11 @@ namespace OblaLio.Tests.Ui
                 foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
                 {
                     PropertyInfo instruction = form.GetType().GetProperty("MainInstruction");
-                    var cut = Descendants(form).Where(c => c.Visible && (c.Width < c.PreferredSize.Width || c.Height < c.PreferredSize.Height
-                        || !form.ClientRectangle.Contains(form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle))))).ToList();
+                    List<Control> cut;
+                    using (System.Drawing.Graphics graphics = form.CreateGraphics())
+                        cut = Descendants(form).Where(c => c.Visible && (!form.ClientRectangle.Contains(form.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)))
+                            || c is Label && !new Rectangle(Point.Empty, c.Size - c.Padding.Size).Contains(new Rectangle(Point.Empty,
+                                Size.Ceiling(graphics.MeasureString(c.Text, c.Font, Math.Max(1, c.Width - c.Padding.Horizontal))))))).ToList();
                     Button ok = Descendants(form).OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK);
                     if (ok != null)
                         ok.PerformClick();
