@@ -1103,9 +1103,10 @@ public partial class Device
 	/// <summary>
 	/// Shows the frame drawn in rect: on the window of handle, or in the scene's WPF image when it is hosted in a
 	/// WPF window; noGraphicsMessage is what the window says when there is no frame. The Direct3D 9 stand-in keeps
-	/// no back buffer to show, so nothing is shown.
+	/// no back buffer to show, so nothing is shown. The image (a WpfImage) is taken as object: under Mono, where WPF
+	/// is not, a WPF type in this signature fails every call of either form, the Windows Forms scenes' too.
 	/// </summary>
-	public virtual void Present(IntPtr handle, global::WpfImage image, Rectangle rect, string noGraphicsMessage)
+	public virtual void Present(IntPtr handle, object image, Rectangle rect, string noGraphicsMessage)
 	{
 	}
 

@@ -20,8 +20,13 @@ namespace DxWrapper
         private void DisposeManaged() {}
         private void DisposeUnmanaged() {}
 
+        /// <summary>
+        /// The module's one manager, made as the module loads; its resources are the compiled effects (the "programs"
+        /// package Device.LoadShaders reads).
+        /// </summary>
         static Manager()
         {
+            m_hInstance = new Manager { m_resourceManager = new ResourceManager("DxWrapper.Resources", typeof(Manager).Assembly) };
         }
 
         [HandleProcessCorruptedStateExceptions]
