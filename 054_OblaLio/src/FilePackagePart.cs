@@ -24,7 +24,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/versionHistory"; }
+            get { return InternalRelationshipType.VersionHistory; }
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/sheetThumbnail"; }
+            get { return InternalRelationshipType.SheetImage; }
         }
 
         public override string GetPath(string name)
@@ -148,7 +148,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/bodyGeometry"; }
+            get { return InternalRelationshipType.BodyGeometry; }
         }
 
         public override string GetPath(string name)
@@ -178,7 +178,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/lightweightBodyGeometry"; }
+            get { return InternalRelationshipType.LightweightBodyGeometry; }
         }
 
         public override string GetPath(string name)
@@ -204,7 +204,7 @@ namespace OblaLio
         {
             // Distinct relationship type, but the same "/OblaLio/Geometry/" folder as the other
             // body geometry parts.
-            get { return "http://www.oblalio.example/relationships/internal/subDBodyGeometry"; }
+            get { return InternalRelationshipType.SubDBodyGeometry; }
         }
 
         public override string GetPath(string name)
@@ -226,7 +226,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/partBodyGeometry"; }
+            get { return InternalRelationshipType.PartBodyGeometry; }
         }
 
         public override string GetPath(string name)
@@ -252,7 +252,7 @@ namespace OblaLio
         {
             // Uses the main document relationship type, so the folder in GetPath is what separates
             // blockings from other parts of that type.
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -278,7 +278,7 @@ namespace OblaLio
         {
             // Shares the main document relationship type; the SpecialResults folder keeps these
             // parts apart.
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -303,7 +303,7 @@ namespace OblaLio
         {
             // Shares the main document relationship type; the Discovery folder keeps these parts
             // apart.
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -326,7 +326,7 @@ namespace OblaLio
         public override string RelationshipType
         {
             // Shares the main document relationship type; the folder keeps these parts apart.
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -349,7 +349,7 @@ namespace OblaLio
         public override string RelationshipType
         {
             // Shares the main document relationship type; the folder keeps these parts apart.
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -371,7 +371,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -395,7 +395,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -418,7 +418,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/mainDocument"; }
+            get { return InternalRelationshipType.MainDocument; }
         }
 
         public override string GetPath(string name)
@@ -441,7 +441,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/threadBodyGeometry"; }
+            get { return InternalRelationshipType.ThreadBodyGeometry; }
         }
 
         public override string GetPath(string name)
@@ -465,7 +465,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/partThreadBodyGeometry"; }
+            get { return InternalRelationshipType.PartThreadBodyGeometry; }
         }
 
         public override string GetPath(string name)
@@ -487,7 +487,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/threadShellGeometry"; }
+            get { return InternalRelationshipType.ThreadShellGeometry; }
         }
 
         public override string GetPath(string name)
@@ -518,7 +518,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/bodyFacets"; }
+            get { return InternalRelationshipType.BodyFacets; }
         }
 
         public override string GetPath(string name)
@@ -537,7 +537,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/windows"; }
+            get { return InternalRelationshipType.Windows; }
         }
 
         public override string GetPath(string name)
@@ -556,7 +556,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/hlr"; }
+            get { return InternalRelationshipType.HiddenLines; }
         }
 
         public override string GetPath(string name)
@@ -575,7 +575,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/renderlists"; }
+            get { return InternalRelationshipType.RenderLists; }
         }
 
         public override string GetPath(string name)
@@ -633,7 +633,7 @@ namespace OblaLio
         {
             // a missing well known part could be meaningful since we must preserve this information into
             // our save
-            var type = "http://www.oblalio.example/relationships/internal/compatibility/2007+";
+            var type = LockBoxRelationshipType.Current;
             // get the compatable ones manually
             return Walk.Over(WalkInternalRelationshipsToExistingParts(type, true), WalkInternalRelationshipsToExistingParts(type, false));
         }
@@ -736,7 +736,7 @@ namespace OblaLio
         
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/appProperties"; }
+            get { return InternalRelationshipType.AppProperties; }
         }
 
         public override string GetPath(string name)
@@ -774,7 +774,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/customProperties"; }
+            get { return InternalRelationshipType.CustomProperties; }
         }
 
         public override string GetPath(string name)
@@ -843,7 +843,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/refImage"; }
+            get { return InternalRelationshipType.RefImage; }
         }
 
         public override string GetPath(string name)
@@ -868,7 +868,7 @@ namespace OblaLio
 
         public override string RelationshipType
         {
-            get { return "http://www.oblalio.example/relationships/internal/customImage"; }
+            get { return InternalRelationshipType.CustomImage; }
         }
 
         public override string GetPath(string name)

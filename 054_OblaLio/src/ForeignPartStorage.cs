@@ -205,7 +205,7 @@ namespace OblaLio
 				if (rel.TargetMode == TargetMode.External) continue;
 
 				string relationshipType = rel.RelationshipType;
-				if (relationshipType.StartsWith("http://www.oblalio.example/relationships/internal/")) continue;
+				if (relationshipType.StartsWith(InternalRelationshipType.Root)) continue;
 				if (WellKnownRelationshipType.Contains(relationshipType)) continue;
 
 				Uri partUri = UriHelper.GetTargetUri(rel);
