@@ -19,6 +19,8 @@ namespace OblaLio
             : base(options, doc)
         {
             RegisterArchiver(new DocThumbnailArchiver(this));
+            RegisterArchiver(new BodyFacetsArchiver(this));
+            RegisterArchiver(new RenderListArchiver(this, GraphicsSceneContext.RenderListSerializer));
         }
     }
 }
