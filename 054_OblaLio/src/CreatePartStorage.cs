@@ -68,11 +68,12 @@ namespace OblaLio
 
         /// <summary>
         /// Whether the relationship to the new part is held by the package itself rather than by
-        /// the main document part.
+        /// the main document part: the body facets and render lists are the main document's, where
+        /// the previews (BrasaLia's and the program's Preview.Scene) read them.
         /// </summary>
         protected virtual bool IsPackageRelationship
         {
-            get { return true; }
+            get { return part.Id != DocPackagePartId.BodyFacets && part.Id != DocPackagePartId.RenderLists; }
         }
 
         public override Stream Open(FileMode mode, FileAccess access)
@@ -100,7 +101,7 @@ namespace OblaLio
                 if (IsPackageRelationship)
                     rel = package.CreateRelationship(uri, TargetMode.Internal, relationshipType, id);
                 else
-                    rel = part.FilePackage.GetMainDocumentPart(true).CreateRelationship(uri, TargetMode.Internal, relationshipType, id);
+                    rel = part.FilePackage.GetMainDocumentPart(false).CreateRelationship(uri, TargetMode.Internal, relationshipType, id);
                 RelId = rel.Id;
             }
             return created;

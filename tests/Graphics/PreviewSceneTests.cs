@@ -1,7 +1,10 @@
 using System.Drawing;
 using System.IO;
+using System.IO.Packaging;
 using BrasaLia;
 using OblaLio.Geometry;
+using OblaLio.Numeric;
+using OblaLio.UserInterface;
 using Xunit;
 
 namespace OblaLio.Tests.Graphics
@@ -11,6 +14,7 @@ namespace OblaLio.Tests.Graphics
     /// graphics device (123 DxWrapper over the Direct3D 9 stand-in, which loads its effects as the device is made),
     /// it loads the file's triangles and paints (nothing is drawn).
     /// </summary>
+    [Collection("Session")]
     public class PreviewSceneTests
     {
         [Fact]
@@ -36,6 +40,65 @@ namespace OblaLio.Tests.Graphics
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// A design with a mesh (the program's STL facets import), saved by the program's own save (Session.Save through
+        /// its SaveLoadManager, whose BodyFacetsArchiver writes the facets part), holds its body facets where the preview
+        /// scene looks for them (BrasaLia.Scene.LoadSCdocGraphics): the main document part by the package's relationship,
+        /// the facets part by the main document's, each of the type the scene names.
+        /// </summary>
+        [Fact]
+        public void ADesignSavedByTheProgramHoldsItsBodyFacetsWhereThePreviewSceneReadsThem()
+        {
+            // Under Mono the first scan of the program's types throws for the missing WPF assemblies; a second one works.
+            try { typeof(Session).Module.GetTypes(); } catch (FileNotFoundException) { }
+            var session = Session.Current;
+            var stl = UserSettings.Default.FileSettings.Stl;
+            STLInputOptions importType = stl.ImportType;
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                // The tetrahedron as binary STL (an ASCII file's solid name is traced only when the main window's debug
+                // menu, not made here, says so): a header, the triangle count, each triangle's normal and corners.
+                string stlPath = Path.Combine(folder, "Tetrahedron.stl");
+                using (var writer = new BinaryWriter(File.Create(stlPath)))
+                {
+                    writer.Write(new byte[80]);
+                    writer.Write(4u);
+                    foreach (float[] triangle in new[] {
+                        new[] { 0, 0, -1f, 0, 0, 0, 0, 0.01f, 0, 0.01f, 0, 0 }, new[] { 0, -1f, 0, 0, 0, 0, 0.01f, 0, 0, 0, 0, 0.01f },
+                        new[] { -1f, 0, 0, 0, 0, 0, 0, 0, 0.01f, 0, 0.01f, 0 }, new[] { 0.57735f, 0.57735f, 0.57735f, 0.01f, 0, 0, 0, 0.01f, 0, 0, 0, 0.01f } })
+                    {
+                        foreach (float value in triangle)
+                            writer.Write(value);
+                        writer.Write((ushort)0);
+                    }
+                }
+                // The facets import that reads the normals with the corners (ImportFacetsHelper.LoadSTL's reader for it).
+                stl.ImportType = STLInputOptions.Sharp;
+                IDesign design = session.CreateEmptyDesign("Previewed");
+                using (var reader = OblaLio.UserInterface.StlReader.Create(stlPath, LengthType.Meters, true))
+                    Assert.True(GraphicsSceneContext.LoadSTL(reader, design.Context.Document, design.RootPart, null, true));
+
+                string path = Path.Combine(folder, "Previewed.scdoc");
+                var geometry = new GeometrySerializationOptions(ModelerImplementation.Parasolid, new ModelerVersion(29, 0, 0), SessionCore.SessionCore.ModelerBodyExporter);
+                Assert.True(session.Save(design.Context, new Session.SaveOptions(geometry, design.Context.Document) { FilePath = path }));
+
+                using (Package package = Package.Open(path, FileMode.Open, FileAccess.Read))
+                {
+                    PackageRelationship main = Assert.Single(package.GetRelationshipsByType("http://www.oblalio.com/relationships/internal/mainDocument"));
+                    PackagePart document = package.GetPart(main.TargetUri);
+                    PackageRelationship facets = Assert.Single(document.GetRelationshipsByType("http://www.oblalio.com/relationships/internal/bodyFacets"));
+                    Assert.True(package.PartExists(facets.TargetUri), facets.TargetUri.ToString());
+                }
+            }
+            finally
+            {
+                stl.ImportType = importType;
+                Directory.Delete(folder, true);
             }
         }
 
