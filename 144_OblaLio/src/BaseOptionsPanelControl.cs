@@ -33,6 +33,16 @@ namespace OblaLio
     /// </summary>
     public BaseOptionsPanelControl()
     {
+      // The header of the page, 50 pixels across its top: the category's background image, its image and its
+      // text on it (CategoryBackgroundImage, CategoryImage, CategoryText); OnResize keeps them as wide as the page.
+      components = new Container();
+      superTooltip = new SuperTooltip(components);
+      categoryBackgroundPictureBox = new PictureBox { Name = "categoryBackgroundPictureBox", Size = new Size(316, 50) };
+      categoryPictureBox = new PictureBox { Name = "categoryPictureBox", Location = new Point(8, 9), Size = new Size(32, 32), BackColor = Color.Transparent };
+      categoryLabel = new Label { Name = "categoryLabel", Location = new Point(48, 8), Size = new Size(260, 34), BackColor = Color.Transparent, TextAlign = ContentAlignment.MiddleLeft };
+      categoryBackgroundPictureBox.Controls.Add(categoryPictureBox);
+      categoryBackgroundPictureBox.Controls.Add(categoryLabel);
+      Controls.Add(categoryBackgroundPictureBox);
       InitializeComponent();
       Font = ApplicationHelper.Instance.NormalFont;
       // The bold header font is created here and owned by this panel, so Dispose releases it; the

@@ -76,6 +76,7 @@ namespace OblaLio
         public RSEditOrderingInfoForm()
         {
             InitializeComponent();
+            components = new System.ComponentModel.Container();
             // Adding the tooltips to components ties their disposal to the designer Dispose.
             toolTip = new System.Windows.Forms.ToolTip(components);
             errorToolTip = new System.Windows.Forms.ToolTip(components);
