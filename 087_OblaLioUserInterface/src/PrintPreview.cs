@@ -17,6 +17,11 @@ namespace OblaLio.UserInterface
 {
     public partial class PrintPreview : UIBaseRibbonForm
     {
+        public PrintPreview()
+        {
+            InitializeComponent();
+        }
+
         #region Fields
 
         private string docName;

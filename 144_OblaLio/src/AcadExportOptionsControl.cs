@@ -13,6 +13,11 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal class AcadExportOptionsControl : BaseFileDialogPanelControl
     {
+        public AcadExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Held through SetFlag while this control writes a setting, so SettingsChanged does not
         /// rebuild the controls in response to the control's own writes.

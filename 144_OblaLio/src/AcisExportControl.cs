@@ -20,6 +20,11 @@ namespace OblaLio
 		private System.Windows.Forms.ComboBox versionComboBox = null;
 		private System.ComponentModel.IContainer components = null;
 
+		public AcisExportControl()
+		{
+			InitializeComponent();
+		}
+
 		
 		#region event handling
 		

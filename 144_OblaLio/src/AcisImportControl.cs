@@ -17,6 +17,11 @@ namespace OblaLio
     {
         OpenFileDialogEx ParentDialog;
 
+        public AcisImportControl()
+        {
+            InitializeComponent();
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);

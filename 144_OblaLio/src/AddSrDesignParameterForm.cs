@@ -33,6 +33,12 @@ namespace OblaLio
     private Flag ignoreTargetDropDownChange = new Flag();
 
     private static AddSrDesignParameterForm instance;
+
+    public AddSrDesignParameterForm()
+    {
+      InitializeComponent();
+    }
+
     public static AddSrDesignParameterForm Instance
     {
       get

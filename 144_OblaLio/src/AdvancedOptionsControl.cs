@@ -22,6 +22,12 @@ namespace OblaLio
         /// </summary>
         private Renderer renderer;
 
+        public AdvancedOptionsControl(ApplicationOptionsForm parentForm)
+        {
+            this.parentForm = parentForm;
+            InitializeComponent();
+        }
+
         #region Overrides
 
         /// <summary>

@@ -19,6 +19,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     public class AmfExportOptionsControl : BaseFileDialogPanelControl
     {
+        public AmfExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Reads and writes the stored override flag. Setting it also rebuilds the units list,
         /// which is enabled only while the override is on.

@@ -10,6 +10,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     internal class AmfFileOptionsControl : BaseFileOptionsPanel
     {
+        public AmfFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Angle limits are in radians and bound both the slider mapping and the values it
         /// produces.

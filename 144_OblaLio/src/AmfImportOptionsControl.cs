@@ -17,6 +17,11 @@ namespace OblaLio
     {
         private OpenFileDialogEx ParentDialog;
 
+        public AmfImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Refreshes the dialog's view of this panel whenever user settings are saved.
         /// </summary>

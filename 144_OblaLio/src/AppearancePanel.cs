@@ -26,6 +26,11 @@ namespace OblaLio
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.PropertyGrid displayPropertyGrid;
 
+		public AppearancePanel()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// An active window that is not a GraphicsWindow arrives here as null. UpdateSettings then
 		/// turns every grid property read-only.

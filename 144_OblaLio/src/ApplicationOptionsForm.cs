@@ -38,7 +38,7 @@ namespace OblaLio
         this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Appearance, (BaseOptionsPanelControl) new AppearanceOptionsControl());
         this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Selection, (BaseOptionsPanelControl) new SelectionOptionsControl(this));
         this.AddDetailingTypeOptions();
-        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Advanced, (BaseOptionsPanelControl) new AdvancedOptionsControl());
+        this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.Advanced, (BaseOptionsPanelControl) new AdvancedOptionsControl(this));
         this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.SheetMetal, (BaseOptionsPanelControl) new SheetMetalOptionsControl(this));
         if (IncubatorOptions.MelmedexMeshingIntegration)
           this.AddSubCategory(ApplicationOptionsForm.OptionsFormCategories.AnalysisMesh, (BaseOptionsPanelControl) new AnalysisMeshOptionsControl(this));

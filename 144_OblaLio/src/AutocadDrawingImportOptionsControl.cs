@@ -16,6 +16,12 @@ namespace OblaLio
     {
         readonly Flag inInitializeControlFromOption;
         readonly bool allowSelectDestinationForImportedData, isInserting;
+
+        public AutocadDrawingImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// isInserting selects the stricter enable rules in RefreshControls. lengthScale picks
         /// which unit list the combo holds and how its indexes are read back.

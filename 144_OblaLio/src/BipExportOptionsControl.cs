@@ -8,6 +8,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     public class BipExportOptionsControl : BaseFileDialogPanelControl
     {
+        public BipExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private SaveFileDialogEx ParentDialog; // not being used since only the perspective 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.CheckBox perspectiveCameraCheckBox;

@@ -24,6 +24,11 @@ namespace OblaLio
 
         Flag inSettingsChanged;
 
+        public CatiaExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
 		#region general
 
 		private void versionComboBox_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -10,9 +10,9 @@ namespace OblaLio
 {
     public partial class CoreCommandContainer : System.ComponentModel.Component
     {
-        internal UICommand pickboxModeLassoCommand;
-        internal UICommand pickboxModePaintCommand;
-        internal UICommand pickboxModeRectangleCommand;
+        internal UICommand pickboxModeLassoCommand = new UICommand { CommandName = "PickboxModeLasso" };
+        internal UICommand pickboxModePaintCommand = new UICommand { CommandName = "PickboxModePaint" };
+        internal UICommand pickboxModeRectangleCommand = new UICommand { CommandName = "PickboxModeRectangle" };
 
         #region Select pattern member command
         /// <summary>

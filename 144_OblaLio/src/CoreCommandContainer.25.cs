@@ -616,6 +616,6 @@ namespace OblaLio
 			uICommand.Checked = (ActiveTool is FillPatternTool);
 		}
 
-		internal OblaLio.UICommands.UICommand editBlendToolCommand;
+		internal OblaLio.UICommands.UICommand editBlendToolCommand = new UICommand { CommandName = "EditBlendTool" };
 	}
 }

@@ -18,7 +18,7 @@ namespace OblaLio
 	{
 		private UICommandManager uiCommandManager1;
 
-		internal UICommand openViewsDropdownHelperCommand;
+		internal UICommand openViewsDropdownHelperCommand = new UICommand { CommandName = "OpenViewsDropdownHelper" };
 
 		private bool animateViewChange;
 

@@ -26,7 +26,7 @@ namespace OblaLio
     using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
-        internal UICommand startConnectSessionCommand;
+        internal UICommand startConnectSessionCommand = new UICommand { CommandName = "StartConnectSession" };
 
         private ComboBoxItem markupFontComboBox;
         private ComboBoxItem markupFontSizeComboBox;

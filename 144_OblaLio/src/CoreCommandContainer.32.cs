@@ -24,7 +24,7 @@ namespace OblaLio
     using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
-        internal UICommand trackFeaturesCommand;
+        internal UICommand trackFeaturesCommand = new UICommand { CommandName = "TrackFeatures" };
 
         private void shareTopoShowFreeSingleEdgeConnectivityCommand_Update(object sender, EventArgs e)
         {

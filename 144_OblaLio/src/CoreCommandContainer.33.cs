@@ -20,9 +20,9 @@ namespace OblaLio
     /// </summary>
     public partial class CoreCommandContainer : Component
     {
-        internal UICommand escapeCommand;
-        internal UICommand showDebugMenuCommand;
-        internal UICommand completeCommand;
+        internal UICommand escapeCommand = new UICommand { CommandName = "Escape" };
+        internal UICommand showDebugMenuCommand = new UICommand { CommandName = "ShowDebugMenu" };
+        internal UICommand completeCommand = new UICommand { CommandName = "Complete" };
         /// <summary>
         /// The -1 sentinel matches no real mode, so the first update after startup always differs
         /// from the cached value.
@@ -325,6 +325,7 @@ namespace OblaLio
             completeCommand.Shortcuts.Add(System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Enter);
             showDebugMenuCommand.Visible = false;
             sketchCommandHelper = new SketchUICommandHelper(this);
+            AddOptionsFormCommands();
 
             // set up the command updaters
             UICommandManager.Instance.AddCommandUpdater(new BackgroundLoadingCommandUpdater());

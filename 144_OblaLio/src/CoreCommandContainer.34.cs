@@ -10,6 +10,7 @@ using OblaLio.Geometry;
 using OblaLio.Sketch;
 using OblaLio.UICommands;
 using OblaLio.UserInterface;
+using Categories = OblaLio.ApplicationOptionsForm.OptionsFormCategories;
 
 namespace OblaLio
 {
@@ -18,7 +19,7 @@ namespace OblaLio
 	/// </summary>
 	public partial class CoreCommandContainer : System.ComponentModel.Component
 	{
-		internal UICommand selectCommand;
+		internal UICommand selectCommand = new UICommand { CommandName = "Select" };
 
 		#region Line based creation Commands
 
@@ -295,6 +296,73 @@ namespace OblaLio
 		private void ExecuteShowSnapOptions(object sender, UICommandEventArgs e)
 		{
 			this.ExecuteShowOptions(sender, e);
+		}
+
+		/// <summary>
+		/// Makes the commands the options dialog reads: one a category, named as ApplicationOptionsForm.OptionsFormCategories
+		/// names it, whose text and image the dialog shows in its tree and over the category's page; and one a row of its
+		/// Resources page, whose title (DisabledHint), description (Hint) and button (Text) the page shows, the button
+		/// running the row's command.
+		/// </summary>
+		internal void AddOptionsFormCommands()
+		{
+			System.Drawing.Image misc = OblaLio.Properties.ImageResources.OptionsPanelMisc32;
+			System.Drawing.Image file = OblaLio.Properties.ImageResources.OptionsPanelFile32;
+			UICommandHelper.CreateTemporaryCommand(Categories.Popular, "Popular", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Appearance, "Appearance", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Selection, "Selection", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Detailing, "Detailing", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.DetailingGeneral, "General", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.DetailingDefaultSheetOptions, "Default sheet options", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.DetailingModularGrid, "Modular grid", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.DetailingLimitsAndFits, "Limits and fits", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Advanced, "Advanced", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.SheetMetal, "Sheet metal", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.AnalysisMesh, "Analysis mesh", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Customize, "Customize", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.CustomizeQAT, "Quick access toolbar", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.CustomizeShortcuts, "Shortcuts", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.CustomizeRibbonTabs, "Ribbon tabs", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.CustomizePanelTabs, "Panel tabs", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.CustomizeHUD, "HUD", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Navigation, "Navigation", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.MultiTouch, "Multi-touch", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.AddIns, "Add-ins", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Resources, "Resources", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Units, "Units", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.License, "License", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Connect, "Connect", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.Labs, "Labs", OblaLio.Properties.ImageResources.OptionsPanelLabs32);
+			UICommandHelper.CreateTemporaryCommand(Categories.Debug, "Debug", misc);
+			UICommandHelper.CreateTemporaryCommand(Categories.FileTypes, "File types", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.GENERAL, "General", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.ACIS, "ACIS", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.AMF, "AMF", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.ACAD, "AutoCAD", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Catia, "CATIA", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.ProEngineer, "ProEngineer", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Iges, "IGES", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.JT, "JT", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.NX, "NX", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.OBJ, "OBJ", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Parasolid, "Parasolid", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.PDF, "PDF", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.PlmXml, "PLM XML", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Rhino, "Rhino", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.SketchUp, "SketchUp", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Step, "STEP", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.STL, "STL", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.TGF, "TGF", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.FMD, "FMD", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Vrml, "VRML", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Teamcenter, "Teamcenter", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Workbench, "Workbench", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Fluent, "Fluent", file);
+			UICommandHelper.CreateTemporaryCommand(Categories.Icemcfd, "ICEM CFD", file);
+			UICommandHelper.AddCommand("ResourcesGetMaterials", "Get materials", "Look up the properties of materials in the MatWeb database", null, resourcesGetMaterialsCommand_Execute).DisabledHint = "Get materials";
+			UICommandHelper.AddCommand("ResourcesGetUpdates", "Check for updates", "Check for updates of the program and install them", null, resourcesGetUpdatesCommand_Execute).DisabledHint = "Check for updates";
+			UICommandHelper.AddCommand("ResourcesContactUs", "Contact us", "Send your questions and suggestions to support", null, resourcesContactUsCommand_Execute).DisabledHint = "Contact us";
+			UICommandHelper.AddCommand("ResourcesAbout", "About", "The version of the program and its license", null, resourcesAboutCommand_Execute).DisabledHint = "About";
 		}
 
 		#endregion

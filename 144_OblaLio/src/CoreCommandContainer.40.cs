@@ -24,7 +24,7 @@ namespace OblaLio
     using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component
     {
-        internal UICommand createLayoutCommand;
+        internal UICommand createLayoutCommand = new UICommand { CommandName = "CreateLayout" };
 
         private void openRootPartWindowCommand_Update(
             object sender, EventArgs e)

@@ -16,11 +16,11 @@ namespace OblaLio
     using Component = System.ComponentModel.Component;
     public partial class CoreCommandContainer : Component 
     {
-        internal UICommand detailingRibbonTabCommand;
+        internal UICommand detailingRibbonTabCommand = new UICommand { CommandName = "DetailingRibbonTab" };
 
-        internal UICommand scaleCommand;
+        internal UICommand scaleCommand = new UICommand { CommandName = "Scale" };
 
-        internal UICommand elmevikDetailTabCommand;
+        internal UICommand elmevikDetailTabCommand = new UICommand { CommandName = "ElmevikDetailTab" };
 
 
         private void toggleLeaderUnderlinedCommand_Update(object sender, EventArgs e)

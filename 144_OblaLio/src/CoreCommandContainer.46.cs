@@ -17,15 +17,15 @@ namespace OblaLio
   using Component = System.ComponentModel.Component;
   public partial class CoreCommandContainer : Component
   {
-    internal UICommand dimArrowStyleClosedCommand;
-    internal UICommand dimArrowStyleClosedBlankCommand;
-    internal UICommand dimArrowStyleClosedFilledCommand;
-    internal UICommand dimArrowStyleDotBlankCommand;
-    internal UICommand dimArrowStyleDotFilledCommand;
-    internal UICommand dimArrowStyleOpenCommand;
-    internal UICommand dimArrowStyleNoneCommand;
-    internal UICommand arrowStyleObliqueCommand;
-    internal UICommand dimArrowStyleDotClosedCommand;
+    internal UICommand dimArrowStyleClosedCommand = new UICommand { CommandName = "DimArrowStyleClosed" };
+    internal UICommand dimArrowStyleClosedBlankCommand = new UICommand { CommandName = "DimArrowStyleClosedBlank" };
+    internal UICommand dimArrowStyleClosedFilledCommand = new UICommand { CommandName = "DimArrowStyleClosedFilled" };
+    internal UICommand dimArrowStyleDotBlankCommand = new UICommand { CommandName = "DimArrowStyleDotBlank" };
+    internal UICommand dimArrowStyleDotFilledCommand = new UICommand { CommandName = "DimArrowStyleDotFilled" };
+    internal UICommand dimArrowStyleOpenCommand = new UICommand { CommandName = "DimArrowStyleOpen" };
+    internal UICommand dimArrowStyleNoneCommand = new UICommand { CommandName = "DimArrowStyleNone" };
+    internal UICommand arrowStyleObliqueCommand = new UICommand { CommandName = "ArrowStyleOblique" };
+    internal UICommand dimArrowStyleDotClosedCommand = new UICommand { CommandName = "DimArrowStyleDotClosed" };
 
     /// <summary>
     /// Refreshes the smart arrow style command. It first shows the image for the default arrow

@@ -39,7 +39,7 @@ namespace OblaLio
             return true;
         }
 
-        internal UICommand smtFormsGalleryCommand;
+        internal UICommand smtFormsGalleryCommand = new UICommand { CommandName = "SmtFormsGallery" };
 
         private void meshConvertToConnectedCommand_Execute(object sender, UICommandEventArgs e)
         {

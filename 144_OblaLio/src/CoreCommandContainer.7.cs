@@ -25,8 +25,8 @@ namespace OblaLio
     { // Command manager
 
         #region Block Commands
-        internal UICommand blockInsertCommand;
-        internal UICommand blockGalleryCommand;
+        internal UICommand blockInsertCommand = new UICommand { CommandName = "BlockInsert" };
+        internal UICommand blockGalleryCommand = new UICommand { CommandName = "BlockGallery" };
         [IgnoreLanguageChange]
         UICommand prevBlockGalleryCommand = null;
         Image blockGalleryImage;

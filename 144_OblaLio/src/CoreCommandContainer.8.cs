@@ -660,7 +660,7 @@ namespace OblaLio
 		}
 
 
-		internal UICommand blockEditRibbonTabCommand;
+		internal UICommand blockEditRibbonTabCommand = new UICommand { CommandName = "BlockEditRibbonTab" };
 
 		private Image editBlockImage;
 

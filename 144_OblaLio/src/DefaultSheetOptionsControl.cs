@@ -16,6 +16,12 @@ namespace OblaLio
 {
     internal partial class DefaultSheetOptionsControl : BaseOptionsPanelControl
     {
+        public DefaultSheetOptionsControl()
+        {
+            inUpdate = new Flag();
+            InitializeComponent();
+        }
+
         #region Private Members
         /// <summary>
         /// Bit set recording which groups of entries are currently in standardFormatListBox.

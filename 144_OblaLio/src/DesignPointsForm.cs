@@ -42,6 +42,11 @@ namespace OblaLio
         private double? editingCellValue;
         private DataGridViewColumn editColumn;
 
+        public DesignPointsForm()
+        {
+            InitializeComponent();
+        }
+
         #region Singleton pattern
         private static DesignPointsForm instance = null;
 

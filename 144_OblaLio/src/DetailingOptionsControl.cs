@@ -22,6 +22,11 @@ namespace OblaLio
 {
 	internal partial class DetailingOptionsControl : BaseOptionsPanelControl
 	{
+		public DetailingOptionsControl()
+		{
+			InitializeComponent();
+		}
+
 
         private static readonly TextSideConnectPointLocation[] userVisibleTextSideConnectPointLocations =
         {

@@ -22,6 +22,11 @@ namespace OblaLio
         private System.Windows.Forms.CheckBox saveAsCopyCheckbox;
         private System.Windows.Forms.Button optionsButton;
 
+        public DocumentExportControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Static, so entries persist across every instance and every use of the dialog. Once the
         /// dictionary has any entry, neither Complete nor the references button regenerates

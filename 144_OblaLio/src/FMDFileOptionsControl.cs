@@ -15,6 +15,15 @@ namespace OblaLio
     [ToolboxItem(false)]
     internal class FMDFileOptionsControl : BaseFileOptionsPanel
     {
+        public FMDFileOptionsControl()
+        {
+            minimumAngle = FMDFileSettings.MinimumAngle;
+            maximumAngle = FMDFileSettings.MaximumAngle;
+            minimumDeviation = FMDFileSettings.MinimumDeviation;
+            maximumDeviation = FMDFileSettings.MaximumDeviation;
+            InitializeComponent();
+        }
+
         private double minimumAngle;
         private double maximumAngle;
         private double minimumDeviation;

@@ -6,6 +6,11 @@ namespace OblaLio
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.CheckBox importFeatherWeightCheckbox;
 
+        public FeatherWeightImportOptionsPanel()
+        {
+            InitializeComponent();
+        }
+
 
         private void importFeatherWeightCheckbox_CheckedChanged(object sender, System.EventArgs e)
         {

@@ -14,6 +14,11 @@ namespace OblaLio
 		private System.ComponentModel.IContainer components;
 		private Button optionsButton;
 
+		public FluentExportOptionsControl()
+		{
+			InitializeComponent();
+		}
+
 
 		/// <summary>
 		/// Designer components are released only on explicit disposal. The base class always runs

@@ -9,6 +9,11 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal class FluentFileOptionsControl : BaseFileOptionsPanel
     {
+        public FluentFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox groupBox2;
         private DevComponents.DotNetBar.PanelEx exportPanel;

@@ -16,6 +16,11 @@ namespace OblaLio
         private Label ErrorTextLabel;
         private Label LaunchLabel;
 
+        public GALVONIXLicenseFailedForm()
+        {
+            InitializeComponent();
+        }
+
         public void SetErrorText(string error)
         {
             ErrorTextLabel.Text = error;

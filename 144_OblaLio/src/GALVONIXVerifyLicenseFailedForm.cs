@@ -14,6 +14,11 @@ namespace OblaLio
         private System.Windows.Forms.Label ErrorTextLabel;
         private System.Windows.Forms.Button ExitButton;
 
+        public GALVONIXVerifyLicenseFailedForm()
+        {
+            InitializeComponent();
+        }
+
         public void SetErrorText(String error)
         {
             this.ErrorTextLabel.Text = error;

@@ -16,6 +16,11 @@ namespace OblaLio
         private System.Windows.Forms.ComboBox unitsComboBox;
         private System.Windows.Forms.Button optionsButton;
 
+        public IGESExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void unitsCheckBox_Click(object sender, EventArgs e)
         {
             if (unitsCheckBox.Checked)

@@ -9,6 +9,11 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal class IcemcfdFileOptionsControl : BaseFileOptionsPanel
     {
+        public IcemcfdFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.GroupBox groupBox1;
         private DevComponents.DotNetBar.PanelEx exportPanel;

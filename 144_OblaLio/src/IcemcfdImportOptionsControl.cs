@@ -14,6 +14,11 @@ namespace OblaLio
         private System.ComponentModel.IContainer components;
         private CheckBox importAsSurfacesCheckBox;
 
+        public IcemcfdImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void importAsSurfacesCheckBox_CheckedChanged(object sender, System.EventArgs e)
         {
 

@@ -7,6 +7,11 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal partial class IgesFileOptionsControl : BaseFileOptionsPanel
     {
+        public IgesFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void UpdateRadioButtons()
         {
             // While the JAMA subset checkbox is checked, the body type choices are disabled.

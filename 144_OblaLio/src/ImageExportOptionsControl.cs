@@ -15,6 +15,12 @@ namespace OblaLio
     {
         SaveFileDialogEx ParentDialog;
         bool ignoreSelectedIndexChanged = false;
+
+        public ImageExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Preset dpi values. They must stay in ascending order so that UpdateDpiCombo can insert a
         /// custom value in the right place.

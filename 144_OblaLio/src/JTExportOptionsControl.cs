@@ -17,6 +17,11 @@ namespace OblaLio
         private SaveFileDialogEx ParentDialog;
         private Flag inSettingsChanged = false;
 
+        public JTExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void versionComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.nameConverter.SetJTExportVersionFromString(versionComboBox.SelectedItem.ToString());

@@ -11,6 +11,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     internal class JTFileOptionsControl : BaseFileOptionsPanel
     {
+        public JTFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         #region TransferOptions Members
         double minimumAngle = 2;
         double maximumAngle = 90d; // degrees

@@ -12,6 +12,11 @@ namespace OblaLio
 		private System.Windows.Forms.CheckBox importPartManufacturingInformationCheckbox;
 		private System.Windows.Forms.CheckBox importPolylinesCheckBox;
 
+		public JTImportOptionsControl()
+		{
+			InitializeComponent();
+		}
+
 		#region Events
 		private void importPartManufacturingInformationCheckbox_Click(object sender, System.EventArgs e)
 		{

@@ -90,6 +90,12 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal class CatiaFileOptionsControl : BaseFileOptionsPanel
     {
+        public CatiaFileOptionsControl()
+        {
+            nameConverter = new CatiaVersionNameConverter();
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Save changes
         /// </summary>

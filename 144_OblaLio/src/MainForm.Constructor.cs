@@ -35,6 +35,7 @@ namespace OblaLio
         {
             PostSetupUI();
             PostSetupGeneral();
+            InitializeAddIns();
             canUpdateOptionsPanelCommands = true;
             base.OnLoad(e);
             Ready?.Invoke(this, EventArgs.Empty);

@@ -11,6 +11,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     public class MelmedexFilesImportOptionsControl : BaseFileDialogPanelControl
     {
+        public MelmedexFilesImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         #region Component Designer generated code
 
         private IContainer components;

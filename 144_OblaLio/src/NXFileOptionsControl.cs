@@ -9,6 +9,11 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal class NXFileOptionsControl : BaseFileOptionsPanel
     {
+        public NXFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private System.ComponentModel.IContainer components;
         private DevComponents.DotNetBar.PanelEx importPanel;
         private SCCheckBox importPartManufacturingInformationCheckbox;

@@ -13,6 +13,11 @@ namespace OblaLio
         private System.ComponentModel.IContainer components;
         private CheckBox importPartManufacturingInformationCheckbox;
 
+        public NXImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Releases designer components only on explicit disposal. The base class always runs last.
         /// </summary>

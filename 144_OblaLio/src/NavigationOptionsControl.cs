@@ -9,6 +9,11 @@ namespace OblaLio
 {
   internal partial class NavigationOptionsControl : BaseOptionsPanelControl
   {
+    public NavigationOptionsControl()
+    {
+      InitializeComponent();
+    }
+
     protected override void OnLoad(EventArgs e)
     {
       base.OnLoad(e);

@@ -15,6 +15,17 @@ namespace OblaLio
     /// </summary>
     public class NavigationSettings
     {
+        /// <summary>
+        /// Starts from the user's navigation settings, listed with the presets.
+        /// </summary>
+        public NavigationSettings()
+        {
+            schemas = new Dictionary<Schema, string>();
+            schema = new Schema(this, UserSettings.Default.SpinStyle, UserSettings.Default.PanStyle, UserSettings.Default.ZoomStyle,
+                UserSettings.Default.ZoomInDirection, UserSettings.Default.ZoomInWheelDirection);
+            UpdateSchemas(false);
+        }
+
         [NavigationDescriptionEx(NavigationAttributeByName.Schema)]
         [NavigationDisplayNameEx(NavigationAttributeByName.Schema)]
         public Schema Schema

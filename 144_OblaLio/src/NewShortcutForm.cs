@@ -12,6 +12,11 @@ namespace OblaLio
 {
     public partial class NewShortcutForm : Form
     {
+        public NewShortcutForm()
+        {
+            InitializeComponent();
+        }
+
         #region Properties
 
         public string CommandName

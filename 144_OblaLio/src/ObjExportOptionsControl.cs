@@ -14,6 +14,11 @@ namespace OblaLio
     {
         private SaveFileDialogEx ParentDialog;
 
+        public ObjExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Click fires after the check box toggles, so Checked already holds the new state.
         /// </summary>

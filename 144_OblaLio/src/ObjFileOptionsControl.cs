@@ -8,6 +8,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     partial class ObjFileOptionsControl : BaseFileOptionsPanel
     {
+        public ObjFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private Numeric.LengthType? importObjUnits = null;
         /// <summary>
         /// The most segments the finest angle allows: asin(1/12) is about 4.8 degrees, the finest

@@ -21,6 +21,12 @@ namespace OblaLio
 	internal class ObjImportOptionsControl : BaseFileDialogPanelControl
 	{
         private OpenFileDialogEx ParentDialog;
+
+        public ObjImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// True while LoadModelSpaceUnitsList rebuilds the combo, so the index-change handler does
         /// not write settings during the rebuild.

@@ -9,6 +9,11 @@ namespace OblaLio
         private System.Windows.Forms.ComboBox versionComboBox;
         private System.Windows.Forms.Button optionsButton;
 
+        public ParasolidExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void versionComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             UserSettings.Default.FileSettings.Parasolid.ExportVersion = (ParasolidVersion)(versionComboBox.SelectedIndex + 12);

@@ -5,6 +5,11 @@ namespace OblaLio
 	[System.ComponentModel.ToolboxItem(false)]
 	public class Pdf2DExportOptionsControl : BaseFileDialogPanelControl
 	{
+		public Pdf2DExportOptionsControl()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// standard dpi values.
 		/// </summary>

@@ -11,6 +11,11 @@ namespace OblaLio
         private System.Windows.Forms.CheckBox unitsCheckBox;
         private System.Windows.Forms.ComboBox unitsComboBox;
 
+        public PdfExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void unitsCheckBox_Click(object sender, System.EventArgs e)
         {
             if (unitsCheckBox.Checked)

@@ -8,6 +8,11 @@ namespace OblaLio
 	[ToolboxItem(false)]
 	internal class PdfFileOptionsControl : BaseFileOptionsPanel
 	{
+		public PdfFileOptionsControl()
+		{
+			InitializeComponent();
+		}
+
 		private IContainer components;
 
 		private DevComponents.DotNetBar.PanelEx exportPanel;

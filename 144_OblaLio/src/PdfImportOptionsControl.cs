@@ -14,6 +14,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     public class PdfImportOptionsControl : BaseFileDialogPanelControl
     {
+        public PdfImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Exposes the check box so code outside the panel can read or set it.
         /// </summary>

@@ -13,6 +13,11 @@ namespace OblaLio
         private Button optionsButton;
         private CheckBox exportPartManufacturingInformationCheckbox;
 
+        public PlmXmlExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
 
         private void SettingsChanged(object sender, PropertyChangedEventArgs e)
         {

@@ -11,6 +11,11 @@ namespace OblaLio
         private CheckBox importPartManufacturingInformationCheckbox;
         private Button optionsButton;
 
+        public PlmXmlImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Handles Click, not CheckedChanged, so only user clicks write the setting. Setting
         /// Checked in code leaves ImportPmiData unchanged. Any state other than Checked stores

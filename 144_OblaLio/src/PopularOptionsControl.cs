@@ -19,6 +19,13 @@ namespace OblaLio
 {
     internal partial class PopularOptionsControl : BaseOptionsPanelControl
     {
+        public PopularOptionsControl()
+        {
+            InitializeComponent();
+            UserSettings.Default.PropertyChanged += Default_PropertyChanged;
+            Disposed += PopularOptionsControl_Disposed;
+        }
+
         #region Private Data Members
 
         /// <summary>

@@ -9,6 +9,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     internal class ProEngineerFileOptionsControl : BaseFileOptionsPanel
     {
+        public ProEngineerFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private IContainer components;
         private PanelEx importPanel;
         private SCCheckBox importQuiltsCheckBox;

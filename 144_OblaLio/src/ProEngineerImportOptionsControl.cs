@@ -10,6 +10,11 @@ namespace OblaLio
         private CheckBox importQuiltsCheckBox;
         private CheckBox importPartManufacturingInformationCheckbox;
 
+        public ProEngineerImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         protected override void Dispose(bool disposing)
         {
             // components is non-null only when designer components were created, and those are

@@ -7,6 +7,11 @@ namespace OblaLio
 
         private System.Windows.Forms.CheckBox improveImportedDataCheckbox;
 
+        public RawImportOptionsPanel()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>

@@ -7,6 +7,13 @@ namespace OblaLio
 {
     internal class ResourcesOptionsControl : BaseOptionsPanelControl
     {
+        public ResourcesOptionsControl()
+        {
+            titleFont = ApplicationHelper.Instance.GetDpiScaledNormalBoldFont(14);
+            descriptionFont = new Font(ApplicationHelper.Instance.NormalFont, FontStyle.Regular);
+            InitializeComponent();
+        }
+
         #region Overrides
 
         protected override void OnLoad(EventArgs e)

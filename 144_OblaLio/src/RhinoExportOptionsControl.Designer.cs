@@ -12,6 +12,11 @@ namespace OblaLio
         private System.Windows.Forms.ComboBox versionComboBox;
         private System.Windows.Forms.CheckBox convertCheckBox;
 
+        public RhinoExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private void versionComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             nameConverter.SetRhinoExportVersionFromString(versionComboBox.SelectedItem.ToString());

@@ -13,6 +13,11 @@ namespace OblaLio
     [ToolboxItem(false)]
     internal class RhinoFileOptionsControl : BaseFileOptionsPanel
     {
+        public RhinoFileOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         private readonly RhinoVersionNameConverter nameConverter = new RhinoVersionNameConverter();
 
         /// <summary>

@@ -7,6 +7,11 @@ namespace OblaLio
         private System.Windows.Forms.Button optionsButton;
         private System.Windows.Forms.CheckBox convertCheckBox;
 
+        public RhinoImportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         #region Component Designer generated code
         /// <summary>
         /// Clean up any resources being used.

@@ -6,6 +6,12 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal partial class SketchUpFileOptionsControl : BaseFileOptionsPanel
     {
+        public SketchUpFileOptionsControl()
+        {
+            nameConverter = new SketchUpVersionNameConverter();
+            InitializeComponent();
+        }
+
         private readonly SketchUpVersionNameConverter nameConverter;
 
         public override bool SaveChanges()

@@ -13,6 +13,11 @@ namespace OblaLio
 		private System.Windows.Forms.RadioButton importAsSolidRadioButton;
 		private System.Windows.Forms.CheckBox importSimplifyToSurfacesCheckBox;
 
+		public SketchUpImportOptionsControl()
+		{
+			InitializeComponent();
+		}
+
 		private void importAsSolidRadioButton_CheckedChanged(object sender, System.EventArgs e)
 		{
             // Simplifying to surfaces only applies to solid import. Choosing mesh unchecks this

@@ -12,6 +12,11 @@ namespace OblaLio
         private Label messageLabel;
         private Button exitButton;
 
+        public SpecialResultsLastErrorForm()
+        {
+            InitializeComponent();
+        }
+
         private void okButton_Click(object sender, EventArgs e)
         {
             UserSettings.Default.ShowDiscoveryLastError = !this.doNotShowAgainCheckBox.Checked;

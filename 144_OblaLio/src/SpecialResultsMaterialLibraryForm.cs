@@ -24,6 +24,11 @@ namespace OblaLio
 {
     public class SpecialResultsMaterialLibraryForm : Form
     {
+        public SpecialResultsMaterialLibraryForm()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Null when the selected tree node is a repository node rather than a material node; most
         /// handlers check this before touching the material.

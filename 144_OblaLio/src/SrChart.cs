@@ -18,6 +18,12 @@ namespace OblaLio
   public partial class SrChart : ParameterSweepBaseForm
   {
     private static SrChart instance;
+
+    public SrChart()
+    {
+      InitializeComponent();
+    }
+
     internal bool UnitsChanged { get; set; }
 
     private void LanguageChanged()

@@ -20,6 +20,10 @@ namespace OblaLio {
         private SaveFileDialogEx ParentDialog;
         private System.ComponentModel.IContainer components;
 
+        public StepExportOptionsControl() {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Click fires after the check state has toggled, so Checked already holds the new value;
         /// the setter also refills the units list.

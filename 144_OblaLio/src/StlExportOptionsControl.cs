@@ -14,6 +14,11 @@ namespace OblaLio
         private CheckBox unitsCheckBox;
         private Button optionsButton;
 
+        public StlExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// CheckBox toggles Checked before raising Click, so Checked already holds the new state
         /// here.

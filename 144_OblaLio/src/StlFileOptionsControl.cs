@@ -14,6 +14,15 @@ namespace OblaLio
 	[ToolboxItem(false)]
 	internal class StlFileOptionsControl : BaseFileOptionsPanel
 	{
+		public StlFileOptionsControl()
+		{
+			minimumAngle = StlFileSettings.MinimumAngle;
+			maximumAngle = StlFileSettings.MaximumAngle;
+			minimumDeviation = StlFileSettings.MinimumDeviation;
+			maximumDeviation = StlFileSettings.MaximumDeviation;
+			InitializeComponent();
+		}
+
 		private LengthType? importStlUnits;
 
 		private double minimumAngle;

@@ -15,6 +15,11 @@ namespace OblaLio
         private System.ComponentModel.IContainer components;
         private Button optionsButton;
 
+        public TGFExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
 
         /// <summary>
         /// Releases designer components only when disposing explicitly, then always calls the base

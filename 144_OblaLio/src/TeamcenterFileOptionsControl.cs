@@ -10,6 +10,12 @@ namespace OblaLio
     [System.ComponentModel.ToolboxItem(false)]
     internal class TeamcenterFileOptionsControl : BaseFileOptionsPanel
     {
+        public TeamcenterFileOptionsControl()
+        {
+            InitializeComponent();
+            ep = new ErrorProvider(this);
+        }
+
         private ErrorProvider ep;
         private System.ComponentModel.IContainer components;
 

@@ -12,6 +12,11 @@ namespace OblaLio
     /// </summary>
     internal class TransformToolMiniToolbar : MiniToolbar
     {
+        public TransformToolMiniToolbar()
+        {
+            InitializeComponent();
+        }
+
         #region Vars
 
         private IContainer components = null;

@@ -14,6 +14,11 @@ namespace OblaLio
         private ComboBox unitsComboBox;
         private Button optionsButton;
 
+        public VrmlExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// CheckBox flips Checked before raising Click, so the value read here is already the new
         /// one.

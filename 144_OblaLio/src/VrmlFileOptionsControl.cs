@@ -16,6 +16,17 @@ namespace OblaLio
     [ToolboxItem(false)]
     internal class VrmlFileOptionsControl : BaseFileOptionsPanel
     {
+        public VrmlFileOptionsControl()
+        {
+            ignoreAngleSlider = new Flag();
+            ignoreDeviationSlider = new Flag();
+            minimumAngle = VrmlFileSettings.MinimumAngle;
+            maximumAngle = VrmlFileSettings.MaximumAngle;
+            minimumDeviation = VrmlFileSettings.MinimumDeviation;
+            maximumDeviation = VrmlFileSettings.MaximumDeviation;
+            InitializeComponent();
+        }
+
         private double minimumAngle;
 
         private double maximumAngle;

@@ -35,6 +35,12 @@ namespace OblaLio
 		private static string oemConfigWelcomeDir;
         private static readonly string urlRoot = "http://downloads.example/welcomedata";
         private static readonly string testUrlRoot = "http://downloads.example/welcomedata_test";
+
+		public WelcomeForm()
+		{
+			InitializeComponent();
+		}
+
 		private static string UrlRoot
 		{
 			get

@@ -14,6 +14,11 @@ namespace OblaLio
         private ComboBox unitsComboBox;
         private Button optionsButton;
 
+        public XamlExportOptionsControl()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Checked already reflects the toggle when Click fires.
         /// </summary>

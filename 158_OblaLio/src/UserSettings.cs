@@ -1759,7 +1759,7 @@ namespace OblaLio
             set { this["OverlayVectorEdges"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("MMBandShift")]
         public NavigationStyle PanStyle
         {
             get { return (NavigationStyle)this["PanStyle"]; }
@@ -2685,14 +2685,14 @@ namespace OblaLio
             set { this["ZoomFactor"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("DownWards")]
         public ZoomInDirection ZoomInDirection
         {
             get { return (ZoomInDirection)this["ZoomInDirection"]; }
             set { this["ZoomInDirection"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("DownWards")]
         public ZoomInDirection ZoomInWheelDirection
         {
             get { return (ZoomInDirection)this["ZoomInWheelDirection"]; }
@@ -2706,7 +2706,7 @@ namespace OblaLio
             set { this["ZoomSpeed"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("0")]
+        [UserScopedSetting, DefaultSettingValue("MMBandCtrl")]
         public NavigationStyle ZoomStyle
         {
             get { return (NavigationStyle)this["ZoomStyle"]; }

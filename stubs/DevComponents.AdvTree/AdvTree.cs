@@ -11,7 +11,7 @@ using DevComponents.DotNetBar;
 
 namespace DevComponents.AdvTree
 {
-    public class AdvTree : Control
+    public class AdvTree : Control, ISupportInitialize
     {
         private const int Indent = 16;
         private int updating;
@@ -130,6 +130,19 @@ namespace DevComponents.AdvTree
                 PerformLayout();
                 Invalidate();
             }
+        }
+
+        /// <summary>Holds the layout and painting while the designer code sets the tree up; EndInit lays it out.</summary>
+        public void BeginInit()
+        {
+            SuspendLayout();
+            BeginUpdate();
+        }
+
+        public void EndInit()
+        {
+            ResumeLayout(false);
+            EndUpdate(true);
         }
 
         public void ExpandAll()

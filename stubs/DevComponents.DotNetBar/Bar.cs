@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    public class Bar : ItemControl
+    public class Bar : ItemControl, ISupportInitialize
     {
         private eBarState barState = eBarState.Docked;
         private int selectedDockTab = -1;
@@ -241,6 +241,11 @@ namespace DevComponents.DotNetBar
         public BaseItem GetItem(string name) => Items[name];
 
         public void RecalcSize() => RecalcLayout();
+
+        /// <summary>Holds the layout while the designer code sets the bar up; EndInit lays it out.</summary>
+        public void BeginInit() => BeginUpdate();
+
+        public void EndInit() => EndUpdate();
 
         /// <summary>Asks the Closing handlers; returns false when one of them cancels.</summary>
         internal bool RaiseClosing()

@@ -1,8 +1,10 @@
 // Stand-in for DevComponents.Editors.IntegerInput (editors of the ribbon suite, no registry serves it): an input box
 // for a whole number between MinValue and MaxValue, stepped by Increment (see NumericInput).
+using System.ComponentModel;
+
 namespace DevComponents.Editors
 {
-    public class IntegerInput : NumericInput
+    public class IntegerInput : NumericInput, ISupportInitialize
     {
         private int minValue = int.MinValue;
         private int maxValue = int.MaxValue;
@@ -42,5 +44,10 @@ namespace DevComponents.Editors
         protected override double Max => maxValue;
 
         protected override string Format(double v) => ((int)v).ToString();
+
+        /// <summary>Holds the layout while the designer code sets the box up.</summary>
+        public void BeginInit() => SuspendLayout();
+
+        public void EndInit() => ResumeLayout();
     }
 }

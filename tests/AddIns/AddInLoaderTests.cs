@@ -24,7 +24,7 @@ namespace OblaLio.Tests.AddIns
 
         /// <summary>What Program.Main does before its licence check: the main window's host container and the
         /// bootstrapper's components (command line, licence information) in the root container.</summary>
-        static void StartAsTheProgramDoes()
+        internal static void StartAsTheProgramDoes()
         {
             IUnityContainer root = ContainerRepository.RootContainer;
             if (root.IsRegistered<IHostContainer>())

@@ -102,19 +102,14 @@ namespace OblaLio.Tests.Ui
             bool ended = thread.Join(TimeSpan.FromSeconds(60));
             var windows = (string[])program.GetData("shown") ?? new string[0];
             Assert.True(ended, "the program did not end: " + string.Join(" | ", windows));
-            try
-            {
-                // No exception past Main; the one window of the start is the licence check's refusal, its whole
-                // message inside it, ended by its OK button.
-                Assert.Null(error);
-                var refusal = (string)program.GetData("refusal");
-                Assert.False(string.IsNullOrEmpty(refusal));
-                Assert.Equal(new[] { "TaskDialogForm: " + refusal + " -> OK" }, windows);
-            }
-            finally
-            {
-                AppDomain.Unload(program);
-            }
+            // No exception past Main; the one window of the start is the licence check's refusal, its whole
+            // message inside it, ended by its OK button. The program's domain is not unloaded: under Mono 6.8 a
+            // Unity container made in the test runner's domain after that unload (and IronPython's run) crashes the
+            // runtime (SIGSEGV in Unity's MemberProcessor constructor).
+            Assert.Null(error);
+            var refusal = (string)program.GetData("refusal");
+            Assert.False(string.IsNullOrEmpty(refusal));
+            Assert.Equal(new[] { "TaskDialogForm: " + refusal + " -> OK" }, windows);
         }
     }
 }

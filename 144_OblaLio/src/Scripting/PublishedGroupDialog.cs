@@ -21,6 +21,12 @@ namespace OblaLio.Scripting
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox _cmbGroup;
         private System.Windows.Forms.RadioButton _rbtnReplace;
+
+        public PublishedGroupDialog()
+        {
+            InitializeComponent();
+        }
+
         public string GroupName => _txtName.Text;
 
         /// <summary>

@@ -27,6 +27,11 @@ namespace OblaLio.Scripting
         private System.Windows.Forms.ComboBox _cmbTool;
         private System.Windows.Forms.RadioButton _rbtnReplace;
 
+        public PublishedToolDialog()
+        {
+            InitializeComponent();
+        }
+
         public string ButtonName => _txtName.Text;
 
         public string Description => _txtDescription.Text;

@@ -9,6 +9,11 @@ namespace OblaLio.UserInterface
 {
     public partial class AnalysisToolsOptionsPanel : BaseToolOptionsPanel, IAnalysisDeviationOptions, IAnalysisOptions, IAnalysisFaceCurvatureOptions, IAnalysisEdgeCurvatureOptions, IAnalysisGridOptions, IAnalysisDraftOptions, IAnalysisNormalOptions, IAnalysisDihedralOptions, IAnalysisReflectionOptions
     {
+        public AnalysisToolsOptionsPanel()
+        {
+            InitializeComponent();
+        }
+
         #region deviationOneOption
 
         private System.ComponentModel.IContainer components;

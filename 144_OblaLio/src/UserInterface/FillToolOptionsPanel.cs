@@ -10,6 +10,11 @@ namespace OblaLio.UserInterface
 {
     internal class FillToolOptionsPanel : BaseToolOptionsPanel, IFillToolOptionsPanel
     {
+        public FillToolOptionsPanel()
+        {
+            InitializeComponent();
+        }
+
         #region declare variable
 
         Color deviationColor;

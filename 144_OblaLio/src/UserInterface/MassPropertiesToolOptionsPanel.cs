@@ -2,6 +2,11 @@ namespace OblaLio.UserInterface
 {
     public partial class MassPropertiesToolOptionsPanel : BaseToolOptionsPanel
     {
+		public MassPropertiesToolOptionsPanel()
+		{
+			InitializeComponent();
+		}
+
 		/// <summary>
 		/// Redraws the panel when the given window is the active window
 		/// </summary>
