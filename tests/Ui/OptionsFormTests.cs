@@ -26,7 +26,7 @@ namespace OblaLio.Tests.Ui
             containerType.GetMethod("InitializeCommands", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(container, null);
             program.GetType("OblaLio.MainForm", true).GetMethod("InitializeAddIns").Invoke(null, null);
 
-            bool before = UserSettings.Default.ShowSpinCenter;
+            bool before = UserSettings.Default.RotateAboutPreselected;
             var form = (Form)Activator.CreateInstance(program.GetType("OblaLio.ApplicationOptionsForm", true),
                 BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { "OptionsNavigation", false }, null);
             try
@@ -35,24 +35,24 @@ namespace OblaLio.Tests.Ui
                 System.Windows.Forms.Application.DoEvents();
                 Control page = Descendants(form).Single(c => c.GetType().Name == "NavigationOptionsControl");
                 Assert.True(page.Visible);
-                var spinMarker = (CheckBox)Descendants(page).Single(c => c.Name == "showSpinMarkerCheckBox");
-                Assert.Equal(before, spinMarker.Checked);
+                var rotateAboutPreselected = (CheckBox)Descendants(page).Single(c => c.Name == "rotateAboutPreselectedCheckBox");
+                Assert.Equal(before, rotateAboutPreselected.Checked);
 
                 // As a user clicks the check box and then OK: the focus moves from the box to the button.
-                Assert.True(spinMarker.Focus());
-                spinMarker.Checked = !before;
-                Assert.Equal(before, UserSettings.Default.ShowSpinCenter);
+                Assert.True(rotateAboutPreselected.Focus());
+                rotateAboutPreselected.Checked = !before;
+                Assert.Equal(before, UserSettings.Default.RotateAboutPreselected);
                 var ok = (Button)form.AcceptButton;
                 Assert.True(ok.Focus());
                 ok.PerformClick();
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
-                Assert.Equal(!before, UserSettings.Default.ShowSpinCenter);
+                Assert.Equal(!before, UserSettings.Default.RotateAboutPreselected);
             }
             finally
             {
                 form.Dispose();
-                UserSettings.Default.ShowSpinCenter = before;
+                UserSettings.Default.RotateAboutPreselected = before;
             }
         }
 

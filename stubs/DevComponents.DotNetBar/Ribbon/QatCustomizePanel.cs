@@ -29,6 +29,16 @@ namespace DevComponents.DotNetBar.Ribbon
             buttonRemoveFromQat.Click += (s, e) => MoveSelected(itemPanelQat, null, false);
         }
 
+        /// <summary>The two lists share the width left of the add and remove buttons, which stand between them.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            int side = System.Math.Max(0, (ClientSize.Width - buttonAddToQat.Width - 16) / 2);
+            itemPanelCommands.Width = itemPanelQat.Width = side;
+            base.OnLayout(e);
+            buttonAddToQat.Location = new System.Drawing.Point(itemPanelCommands.Right + 8, itemPanelCommands.Top + 8);
+            buttonRemoveFromQat.Location = new System.Drawing.Point(buttonAddToQat.Left, buttonAddToQat.Bottom + 6);
+        }
+
         /// <summary>Fills the panel from the ribbon: its tabs as categories, and the toolbar's items.</summary>
         public void LoadItems(RibbonControl ribbon)
         {
