@@ -49,6 +49,7 @@ namespace LicenseServer
                 try { client = listener.AcceptTcpClient(); }
                 catch (SocketException) { return; }
                 catch (ObjectDisposedException) { return; }
+                catch (InvalidOperationException) { return; } // stopped between two accepts
                 using (client)
                 {
                     try { Refuse(client.GetStream()); }

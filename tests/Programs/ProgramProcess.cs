@@ -14,7 +14,7 @@ namespace OblaLio.Tests.Programs
         /// <summary>Starts the program with these environment variables set besides the test's own.</summary>
         public static Process StartWith(IDictionary<string, string> environment, string exeName, params string[] args)
         {
-            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exeName);
+            var exe = Path.Combine(Path.GetDirectoryName(typeof(ProgramProcess).Assembly.Location), exeName);
             var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
             {
                 UseShellExecute = false,
