@@ -33,9 +33,9 @@ namespace OblaLio.Tests.Ui
             {
                 form.Show();
                 System.Windows.Forms.Application.DoEvents();
-                Control page = Descendants(form).Single(c => c.GetType().Name == "NavigationOptionsControl");
+                Control page = ProgramStartTests.Descendants(form).Single(c => c.GetType().Name == "NavigationOptionsControl");
                 Assert.True(page.Visible);
-                var rotateAboutPreselected = (CheckBox)Descendants(page).Single(c => c.Name == "rotateAboutPreselectedCheckBox");
+                var rotateAboutPreselected = (CheckBox)ProgramStartTests.Descendants(page).Single(c => c.Name == "rotateAboutPreselectedCheckBox");
                 Assert.Equal(before, rotateAboutPreselected.Checked);
 
                 // As a user clicks the check box and then OK: the focus moves from the box to the button.
@@ -55,8 +55,5 @@ namespace OblaLio.Tests.Ui
                 UserSettings.Default.RotateAboutPreselected = before;
             }
         }
-
-        static System.Collections.Generic.IEnumerable<Control> Descendants(Control control) =>
-            control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
     }
 }

@@ -67,7 +67,7 @@ namespace OblaLio.Tests.Ui
             reader.Start();
         }
 
-        static IEnumerable<Control> Descendants(Control control) =>
+        internal static IEnumerable<Control> Descendants(Control control) =>
             control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
         /// <summary>In the program's domain, after Main: the licence's refusal.</summary>
