@@ -1,6 +1,9 @@
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.IO.Packaging;
+using System.Linq;
+using System.Reflection;
 using BrasaLia;
 using OblaLio.Geometry;
 using OblaLio.Numeric;
@@ -35,6 +38,35 @@ namespace OblaLio.Tests.Graphics
                     Assert.True((scene.SceneBox.Min - Point3D.Origin).Magnitude < 1e-9, scene.SceneBox.ToString());
                     Assert.True((scene.SceneBox.Max - new Point3D(0.01, 0.01, 0.01)).Magnitude < 1e-9, scene.SceneBox.ToString());
                     scene.DrawToBitmap(bitmap, new Rectangle(0, 0, 64, 64));
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// An .obj file (the preview of an .obj, 163 Scene.LoadObjGraphics over 123's OBJ model) whose quad face has
+        /// v/vt/vn corners loads into the scene as one body of two triangles, in the quad's box.
+        /// </summary>
+        [Fact]
+        public void AnObjFileWithAQuadFaceLoadsIntoThePreviewSceneAsTwoTrianglesInItsBox()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".obj");
+            File.WriteAllText(path, "# quad\nv 0 0 0\nv 2 0 0\nv 2 3 0\nv 0 3 0\nvt 0 0\nvt 1 0\nvt 1 1\nvt 0 1\nvn 0 0 1\n" +
+                "f 1/1/1 2/2/1 3/3/1 4/4/1\n");
+            try
+            {
+                using (var scene = new Scene { Size = new Size(64, 64) })
+                {
+                    scene.LoadFile(path);
+                    var bodies = (IDictionary)typeof(Scene).GetField("incompleteBodyDisplays", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(scene);
+                    var body = (BrasaLia.BodyDisplay)Assert.Single(bodies.Values.Cast<object>());
+                    Assert.Equal(2, body.FacetCount);
+                    Assert.Equal(6, body.VertexCount);
+                    Assert.True((scene.SceneBox.Min - Point3D.Origin).Magnitude < 1e-9, scene.SceneBox.ToString());
+                    Assert.True((scene.SceneBox.Max - new Point3D(2, 3, 0)).Magnitude < 1e-9, scene.SceneBox.ToString());
                 }
             }
             finally

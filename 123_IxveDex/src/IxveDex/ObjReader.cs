@@ -69,13 +69,13 @@ namespace DxWrapper {
     /// </summary>
     public int VertexCount {
       get {
-        return m_ptObj == null ? 0 : ObjVertexCount(m_ptObj);
+        return m_ptObj == null ? 0 : Module1.ObjVertexCount(m_ptObj);
       }
     }
 
     public int FacetCount {
       get {
-        return m_ptObj == null ? 0 : ObjFacetCount(m_ptObj);
+        return m_ptObj == null ? 0 : Module1.ObjFacetCount(m_ptObj);
       }
     }
 
@@ -85,20 +85,9 @@ namespace DxWrapper {
     public Vertex GetVertex(int i) {
       Vertex vertex = new Vertex();
       if (m_ptObj != null)
-        ObjGetVertex(m_ptObj, i, &vertex);
+        Module1.ObjGetVertex(m_ptObj, i, &vertex);
       return vertex;
     }
-
-    // The native OBJ model's counts and facet corners: entry points of the program's native code, declared as
-    // Module1's in-image natives are.
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
-    static extern int ObjVertexCount(ObjNative* obj);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
-    static extern int ObjFacetCount(ObjNative* obj);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), System.Security.SuppressUnmanagedCodeSecurity]
-    static extern void ObjGetVertex(ObjNative* obj, int index, Vertex* vertex);
 
     [IndexerName("Indices")]
     public int this[int i] {
