@@ -30,11 +30,7 @@ internal unsafe partial class Module1
 
     internal static void DestroyObject(ObjNative* obj)
     {
-        if (*(IntPtr*)obj != IntPtr.Zero)
-        {
-            GCHandle.FromIntPtr(*(IntPtr*)obj).Free();
-            *(IntPtr*)obj = IntPtr.Zero;
-        }
+        GCHandle.FromIntPtr(*(IntPtr*)obj).Free();
     }
 
     /// <summary>
@@ -113,10 +109,7 @@ internal unsafe partial class Module1
 
     static void AddObjFacet(ObjModel model, DxWrapper.Vertex[] corners, bool[] hasNormal, int a, int b, int c)
     {
-        Vector3 p0 = corners[a].PositionVector, p1 = corners[b].PositionVector, p2 = corners[c].PositionVector;
-        double ux = p1.X - p0.X, uy = p1.Y - p0.Y, uz = p1.Z - p0.Z;
-        double vx = p2.X - p0.X, vy = p2.Y - p0.Y, vz = p2.Z - p0.Z;
-        var normal = new Vector3(uy * vz - uz * vy, uz * vx - ux * vz, ux * vy - uy * vx);
+        var normal = new Vector3(OblaLio.Geometry.Vector.Cross(corners[b].Position - corners[a].Position, corners[c].Position - corners[a].Position));
         normal.Normalize();
         foreach (int i in new[] { a, b, c })
         {

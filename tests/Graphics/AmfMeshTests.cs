@@ -28,7 +28,7 @@ namespace OblaLio.Tests.Graphics
         };
 
         /// <summary>The triangles of the mesh's display, three positions a triangle, as its facets index them.</summary>
-        static Point3D[][] Triangles(IMesh mesh)
+        internal static Point3D[][] Triangles(IMesh mesh)
         {
             var triangles = new List<Point3D[]>();
             foreach (IFaceInfo face in GraphicsSceneContext.GetMeshDisplay(mesh).PerFaceInfoIncomplete.Values)
@@ -41,7 +41,7 @@ namespace OblaLio.Tests.Graphics
             return triangles.ToArray();
         }
 
-        static void AssertSameTriangles(Point3D[] expected, Point3D[][] actual)
+        internal static void AssertSameTriangles(Point3D[] expected, Point3D[][] actual)
         {
             Assert.Equal(expected.Length / 3, actual.Length);
             for (int i = 0; i < expected.Length; i++)

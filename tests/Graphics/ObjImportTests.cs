@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
@@ -38,19 +37,9 @@ namespace OblaLio.Tests.Graphics
             }
 
             IMesh mesh = Assert.Single(design.RootPart.GetChildren<IMesh>());
-            var positions = new List<Point3D>();
-            foreach (IFaceInfo face in GraphicsSceneContext.GetMeshDisplay(mesh).PerFaceInfoIncomplete.Values)
-            {
-                FacetsVertices vertices = face.GetFacetsVertices();
-                FacetsIndices indices = face.GetFacetsIndices();
-                for (int i = 0; i < indices.Count; i++)
-                    positions.Add(vertices[indices[i]].Position);
-            }
             Point3D[] expected = { new Point3D(0, 0, 0), new Point3D(0.002, 0, 0), new Point3D(0.002, 0.003, 0),
                 new Point3D(0, 0, 0), new Point3D(0.002, 0.003, 0), new Point3D(0, 0.003, 0) };
-            Assert.Equal(expected.Length, positions.Count);
-            for (int i = 0; i < expected.Length; i++)
-                Assert.True((positions[i] - expected[i]).Magnitude < 1e-9, $"vertex {i}: {positions[i]} is not {expected[i]}");
+            AmfMeshTests.AssertSameTriangles(expected, AmfMeshTests.Triangles(mesh));
         }
 
         /// <summary>
