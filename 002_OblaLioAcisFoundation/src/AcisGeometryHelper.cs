@@ -127,7 +127,6 @@ namespace OblaLio.AcisFoundation
                         {
                             curve = circle;
                         }
-                        curve = circle;
                         return true;
                     }
                 }
