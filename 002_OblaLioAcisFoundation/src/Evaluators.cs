@@ -455,9 +455,12 @@ namespace OblaLio.AcisFoundation
                         }
                         else
                         {
-                            // Dictionary.Add throws if the same edge was already stored by an
-                            // earlier fragment or as a segmented edge.
-                            edgeToRendering.Add(edge.Edge, new EdgeRendering(edge.Start + vertexOffset, first, edge.Last + vertexOffset, edge.End + vertexOffset));
+                            // The first rendering stored for an edge wins; later plain renderings
+                            // for the same edge are ignored.
+                            if (!edgeToRendering.ContainsKey(edge.Edge))
+                            {
+                                edgeToRendering[edge.Edge] = new EdgeRendering(edge.Start + vertexOffset, first, edge.Last + vertexOffset, edge.End + vertexOffset);
+                            }
                         }
                     }
                     fragment.edges = null;
@@ -465,9 +468,12 @@ namespace OblaLio.AcisFoundation
                     // fragment is offset by the total vertex count so far.
                     vertexOffset = facetVertices.Count;
                 }
-                // This counts strips, not triangles; it only equals the triangle count when every
-                // strip holds exactly three vertices.
-                facetCount = facetStrips.Count;
+                // Sums the triangles of every merged strip.
+                facetCount = 0;
+                foreach (FacetStrip strip in facetStrips)
+                {
+                    facetCount += strip.FacetCount;
+                }
             }
         }
 
@@ -643,10 +649,9 @@ namespace OblaLio.AcisFoundation
                 // shares its newest edge with the next.
                 while (index2 < stripPoints.Count)
                 {
-                    yield return new Facet(
-                        stripPoints[index0],
-                        stripPoints[index1],
-                        stripPoints[index2]);
+                    yield return rightHanded
+                        ? new Facet(stripPoints[index0], stripPoints[index1], stripPoints[index2])
+                        : new Facet(stripPoints[index1], stripPoints[index0], stripPoints[index2]);
 
                     // For strip points a,b,c,d,e this yields (a,b,c), (c,b,d), (c,d,e).
                     if (connectsToLastEdge)
