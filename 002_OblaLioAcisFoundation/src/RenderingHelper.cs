@@ -131,16 +131,19 @@ namespace OblaLio.AcisFoundation
         {
             FaceFragmentedRendering faceFragmentedRendering;
             FaceRendering faceRendering;
-            // The lookup and insert here do not take lockFaceToRendering, unlike the other add
+            // The lookup and insert here take lockFaceToRendering, like the other add
             // methods. The cast throws if the face already has a non-fragmented rendering.
-            if (!this.faceToRendering.TryGetValue(face, out IFaceRendering faceRenderingInterface))
+            lock (lockFaceToRendering)
             {
-                faceRendering = faceFragmentedRendering = new FaceFragmentedRendering();
-                this.faceToRendering[face] = faceRendering;
-            }
-            else
-            {
-                faceRendering = faceFragmentedRendering = (FaceFragmentedRendering)faceRenderingInterface;
+                if (!this.faceToRendering.TryGetValue(face, out IFaceRendering faceRenderingInterface))
+                {
+                    faceRendering = faceFragmentedRendering = new FaceFragmentedRendering();
+                    this.faceToRendering[face] = faceRendering;
+                }
+                else
+                {
+                    faceRendering = faceFragmentedRendering = (FaceFragmentedRendering)faceRenderingInterface;
+                }
             }
             // A non-positive uFactor leaves the existing uv factor unchanged. This lets later
             // fragments of the same face skip passing it.
