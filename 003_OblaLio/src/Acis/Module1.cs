@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using OblaLio.Collections;
 using OblaLio.Geometry;
@@ -207,10 +208,9 @@ namespace Acis
 			streamWriter.WriteLine("(define positions (list");
 			for (int i = 0; i < positions.Length; i++)
 			{
-				// Numbers go in through default string concatenation, which follows the current
-				// culture. Under a comma-decimal culture the output will not read back as Scheme
-				// numbers.
-				streamWriter.WriteLine("\t(position " + positions[i].X + " " + positions[i].Y + " " + positions[i].Z + ")");
+				// Numbers are formatted with the invariant culture, so the output reads back as
+				// Scheme numbers whatever the current culture.
+				streamWriter.WriteLine("\t(position " + positions[i].X.ToString(CultureInfo.InvariantCulture) + " " + positions[i].Y.ToString(CultureInfo.InvariantCulture) + " " + positions[i].Z.ToString(CultureInfo.InvariantCulture) + ")");
 			}
 			streamWriter.WriteLine("))\n");
 			streamWriter.WriteLine("(define edges (list");
@@ -221,7 +221,7 @@ namespace Acis
 				streamWriter.WriteLine("\t" + edges[j].First + " " + edges[j].Second);
 			}
 			streamWriter.WriteLine("))\n");
-			streamWriter.WriteLine("(define radius " + radius + ")\n");
+			streamWriter.WriteLine("(define radius " + radius.ToString(CultureInfo.InvariantCulture) + ")\n");
 			// Close flushes the writer. Without it the tail of the file may be lost, and an
 			// exception earlier on leaves the file open until finalisation.
 			streamWriter.Close();
