@@ -204,7 +204,6 @@ internal sealed unsafe partial class BodyVertices : OblaLio.Collections.ReadOnly
       throw new ArgumentNullException("ICollection<IVertex>.Contains", "IVertex vertex");
     }
 
-    Debug.Assert(false);
     // A direct cast, so an IVertex not created by this bridge throws InvalidCastException instead
     // of returning false.
     AcisVertexWrapper acisVertexWrapper = (AcisVertexWrapper) face;
