@@ -278,7 +278,8 @@ public class EntityInfoHelper : IDisposable
     public bool CoincidentVertexMappingExists(IVertex vertex)
     {
         int index;
-        m_vertToIndexMap.TryGetValue(vertex, out index);
+        if (!m_vertToIndexMap.TryGetValue(vertex, out index))
+            return false;
         return m_vertIdxToCloseVertexIdxsMap.ContainsKey(index);
     }
 
