@@ -73,6 +73,7 @@ internal partial class Face : IFace
     {
         if (Interlocked.Exchange(ref filletInfoCached, 0) != 0)
         {
+            lock (m_faceTable)
             foreach (Face face in m_faceTable.WalkLiveValues)
             {
                 if (face.FilletInfo != null)
