@@ -225,7 +225,7 @@ internal unsafe partial class Module1
             do
             {
 
-                ret = tgn( lump);
+                ret &= tgn( lump);
 
                 // PAT_CAN_CREATE is passed on every step to advance to the next lump.
                 lump = acgt(lump, PAT_NEXT_TYPE.PAT_CAN_CREATE);
