@@ -1156,7 +1156,7 @@ internal unsafe partial class Module1
                     if (acau(localEdge) != null && acat(acau(localEdge)) != null && acaw(acat(acau(localEdge))) != null)
                     {
                         partnerFace = abmm(acaw(acat(acau(localEdge))));
-                        abrd((ENTITY*)coedgeFace, 1);
+                        abrd((ENTITY*)partnerFace, 1);
                     }
 
                     // Chooses whichever of the edge's two coedges lies on the paired face. If
