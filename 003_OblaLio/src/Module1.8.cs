@@ -185,9 +185,9 @@ internal partial class Module1
 					direction4 = vOut;
 					direction5 = direction2;
 				}
-				// This stops collecting only when the search reports failure yet still returns a
-				// point. A failure with an unset point falls through to the projection.
-				if (!EdgeHelper.TryGetExtremePoint(iTrimmedCurve, direction3, direction4, direction5, ModelerBehavior.Precise, true, out extremePoint) && extremePoint.IsSet)
+				// This stops collecting only when the search reports failure and leaves the point
+				// unset. A failure that still returns a point falls through to the projection.
+				if (!EdgeHelper.TryGetExtremePoint(iTrimmedCurve, direction3, direction4, direction5, ModelerBehavior.Precise, true, out extremePoint) && !extremePoint.IsSet)
 				{
 					break;
 				}
