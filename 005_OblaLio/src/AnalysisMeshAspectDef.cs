@@ -82,7 +82,7 @@ namespace OblaLio
                 return false;
             }
             Document doc = this.Document as Document;
-            if (doc.IsRemoved)
+            if (doc == null || doc.IsRemoved)
             {
                 return false;
             }
@@ -131,6 +131,7 @@ namespace OblaLio
         {
             Backup();
             _meshCleared = true;
+            _bodyMesh = null;
         }
 
         public IMelmedexBodyMesh MeshBody
