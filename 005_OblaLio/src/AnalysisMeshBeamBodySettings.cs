@@ -821,15 +821,14 @@ namespace OblaLio
 					// A growth rate is accepted only when it is greater than 1. For example, 1.0
 					// is skipped and 1.2 is applied.
 					case AnalysisMeshSettingsParameterType.GrowthRate: var newGrowthRate = ((IFlexibleNumericParameterValue)pair.Value).Value; if (this.GrowthRate == null || !this.GrowthRate.Equals(newGrowthRate)) {if (!(newGrowthRate <= 1)) {this.GrowthRate = newGrowthRate;exchangeUpdate = true;}} break;
-					// Unlike the other lengths, no negative check is applied here, while the
-					// revert path does check for negatives.
-					case AnalysisMeshSettingsParameterType.GrowthHeight: var newGrowthHeight = ((IFlexibleNumericParameterValue)pair.Value).Value; if (this.GrowthHeight == null || !this.GrowthHeight.Equals(newGrowthHeight)) {this.GrowthHeight = newGrowthHeight;exchangeUpdate = true;} break;
+					// As with the other lengths and the revert path, negative values are skipped.
+					case AnalysisMeshSettingsParameterType.GrowthHeight: var newGrowthHeight = ((IFlexibleNumericParameterValue)pair.Value).Value; if (this.GrowthHeight == null || !this.GrowthHeight.Equals(newGrowthHeight)) {if (!Accuracy.LengthIsNegative(newGrowthHeight)) {this.GrowthHeight = newGrowthHeight;exchangeUpdate = true;}} break;
 					// Negative angles are skipped, so the existing value and its modified flag
 					// stay.
 					case AnalysisMeshSettingsParameterType.CurvatureNormalAngle: var newCurvatureNormalAngle = ((IFlexibleNumericParameterValue)pair.Value).Value; if (this.CurvatureNormalAngle == null || !this.CurvatureNormalAngle.Equals(newCurvatureNormalAngle)) {if (!Accuracy.AngleIsNegative(newCurvatureNormalAngle)) {this.CurvatureNormalAngle = newCurvatureNormalAngle;exchangeUpdate = true;}} break;
-					// The integer default is cast to uint. A negative stored value would wrap
-					// instead of being rejected, because this path has no range check.
-					case AnalysisMeshSettingsParameterType.RefinementFactor: var newRefinementFactor = (uint)((IFlexibleIntegerParameterValue)pair.Value).Value; if (this.NumberOfCellsAcrossGap == null || !this.NumberOfCellsAcrossGap.Equals(newRefinementFactor)) {this.NumberOfCellsAcrossGap = newRefinementFactor;exchangeUpdate = true;} break;
+					// The integer default is cast to uint. Negative defaults are skipped before
+					// the cast, in the same way as the revert path, so they cannot wrap.
+					case AnalysisMeshSettingsParameterType.RefinementFactor: var newRefinementFactorValue = ((IFlexibleIntegerParameterValue)pair.Value).Value; if (newRefinementFactorValue >= 0) {var newRefinementFactor = (uint)newRefinementFactorValue; if (this.NumberOfCellsAcrossGap == null || !this.NumberOfCellsAcrossGap.Equals(newRefinementFactor)) {this.NumberOfCellsAcrossGap = newRefinementFactor;exchangeUpdate = true;}} break;
 					case AnalysisMeshSettingsParameterType.Smoothing: var newSmoothing = (SmoothingType)((IFlexibleIntegerParameterValue)pair.Value).Value; if (this.Smoothing == null || !this.Smoothing.Equals(newSmoothing)) {this.Smoothing = newSmoothing;exchangeUpdate = true;} break;
 					// Only values in the closed range 0 to 2 are applied. For example, 0 and 2.0
 					// are applied, while -0.1 and 2.5 are skipped.
