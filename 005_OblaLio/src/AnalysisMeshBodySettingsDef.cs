@@ -609,6 +609,8 @@ namespace OblaLio
             {
                 suppressedEdges.Add(item);
             }
+
+            protectedEdges = new Set<IMoniker<INominalEdge>>();
         }
         #region Private Members
 
