@@ -1706,8 +1706,8 @@ namespace OblaLio
                 return null;
             }
 
-            // The registry is searched by edge only. Any other evaluation, including a vertex,
-            // reaches the final return and yields null.
+            // The registry is searched by edge. A vertex is looked up through its parent edge, and
+            // any other evaluation reaches the final return and yields null.
             if (eval is INominalEdge)
             {
                 INominalEdge edge = eval as INominalEdge;
@@ -1718,6 +1718,20 @@ namespace OblaLio
                 if (edgeSettings != null && !edgeSettings.IsDeleted)
                 {
                     return edgeSettings;
+                }
+
+                return null;
+            }
+
+            if (eval is IEdgePoint)
+            {
+                IEdgePoint point = eval as IEdgePoint;
+                INominalEdge parentEdge = point.Parent as INominalEdge;
+                IAnalysisMeshEdgeSettings vertexSettings = workspace.FindSettings(parentEdge);
+
+                if (vertexSettings != null && !vertexSettings.IsDeleted && vertexSettings.IsVertex)
+                {
+                    return vertexSettings;
                 }
 
                 return null;
@@ -1775,9 +1789,8 @@ namespace OblaLio
                 IAnalysisMeshEdgeSettings settings = GetSettings(vertex);
                 if (settings != null)
                 {
-                    // Each vertex is passed to the single-evaluation GetSettings, which returns
-                    // null for anything that is not an edge. Vertices therefore do not appear in
-                    // this result.
+                    // Each vertex is passed to the single-evaluation GetSettings, which looks it
+                    // up through its parent edge.
                     edgeSettings[vertex] = settings;
                 }
             }
@@ -2016,9 +2029,11 @@ namespace OblaLio
             ICollection<INominalEdge> edgesAdded = new List<INominalEdge>();
             foreach (IMoniker<IEdgePoint> moniker in verticesAdded)
             {
-                // Each added vertex moniker must resolve in this context. If it does not, reading
-                // Parent on the null result throws.
-                INominalEdge nomEdge = moniker.Resolve(context).Parent as INominalEdge;
+                // Added vertex monikers that do not resolve in this context are skipped.
+                IEdgePoint addedPoint = moniker.Resolve(context);
+                if (addedPoint == null)
+                    continue;
+                INominalEdge nomEdge = addedPoint.Parent as INominalEdge;
                 CollectionHelper.AddUnique(edgesAdded, nomEdge);
             }
             ICollection<IMoniker<INominalEdge>> edgesAddedMonikers = Evaluation.GetMonikers(edgesAdded);
@@ -2026,7 +2041,10 @@ namespace OblaLio
             ICollection<INominalEdge> edgesRemoved = new List<INominalEdge>();
             foreach (IMoniker<IEdgePoint> moniker in verticesRemoved)
             {
-                INominalEdge nomEdge = moniker.Resolve(context).Parent as INominalEdge;
+                IEdgePoint removedPoint = moniker.Resolve(context);
+                if (removedPoint == null)
+                    continue;
+                INominalEdge nomEdge = removedPoint.Parent as INominalEdge;
                 // Edges for which IsEdgeExplicitSuppressed returns true are not unmapped, so
                 // removing a vertex keeps those edges' mappings in place.
                 if (!edgeSettingsDef.IsEdgeExplicitSuppressed(nomEdge))
