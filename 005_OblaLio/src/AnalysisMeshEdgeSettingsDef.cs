@@ -75,11 +75,11 @@ namespace OblaLio
         protected AnalysisMeshEdgeSettingsDef(AnalysisMeshEdgeSettingsDef other)
             : base(other)
         {
-            // For vertex settings both the vertex set and the edge set are copied; otherwise only
-            // edges are copied, so the clone's vertex field stays unassigned.
+            // Both the vertex set and the edge set are copied, for vertex and edge settings alike.
             if (!other.IsVertex)
             {
                 this.edges = new Set<IMoniker<INominalEdge>>(other.edges);
+                this.vertices = new Set<IMoniker<IEdgePoint>>(other.vertices);
             }
             
             if (other.IsVertex)
@@ -89,6 +89,8 @@ namespace OblaLio
             }
             
             this.bodyDiagonal = other.bodyDiagonal;
+            this.isSuppressed = other.isSuppressed;
+            this.isVertex = other.isVertex;
             DictionaryHelper.CopyDictionaryOnto(other.defaultsMap, ref this.defaultsMap);
             DictionaryHelper.CopyDictionaryOnto(other.propertyModifiedMap, ref this.propertyModifiedMap);
             DictionaryHelper.CopyDictionaryOnto(other.edgeDictionary, ref this.edgeDictionary);
