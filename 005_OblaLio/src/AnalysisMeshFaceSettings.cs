@@ -92,9 +92,9 @@ namespace OblaLio
                 // makes this getter throw, and a value stored as any other kind reads as null.
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.RetryOnMeshFailure, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            // Unlike the guarded setters, this one accepts null, which Convert.ToString turns into
-            // an empty string; reading that back through Convert.ToBoolean throws.
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.RetryOnMeshFailure, Convert.ToString((object)value));
+            // Unlike the guarded setters, this one accepts null, which removes the parameter from
+            // the map so the getter returns null.
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.RetryOnMeshFailure, value?.ToString());
         }
 
         public SizeFunctionType? SizeFunction
@@ -137,7 +137,7 @@ namespace OblaLio
                 IFlexibleParameterValue result;
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.UseFixedSizeFunctionForSheets, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.UseFixedSizeFunctionForSheets, Convert.ToString((object)value));
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.UseFixedSizeFunctionForSheets, value?.ToString());
         }
 
         public double? MinimumSize
@@ -248,7 +248,7 @@ namespace OblaLio
                 IFlexibleParameterValue result;
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.AutomaticElementSize, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.AutomaticElementSize, Convert.ToString((object)value));
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.AutomaticElementSize, value?.ToString());
         }
 
         public double? ElementSeedSize
@@ -297,7 +297,7 @@ namespace OblaLio
                 IFlexibleParameterValue result;
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.ForceStraightEdgeSides, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.ForceStraightEdgeSides, Convert.ToString((object)value));
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.ForceStraightEdgeSides, value?.ToString());
         }
 
         public PatchConformingTriangleSurfaceMesherType? PatchConformingTriangleSurfaceMesher
@@ -351,7 +351,7 @@ namespace OblaLio
                 IFlexibleParameterValue result;
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.RemoveSmallHoles, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.RemoveSmallHoles, Convert.ToString((object)value));
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.RemoveSmallHoles, value?.ToString());
         }
 
         public double? HoleRemovalTolerance
@@ -367,7 +367,7 @@ namespace OblaLio
                 IFlexibleParameterValue result;
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.UseAllProcessors, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.UseAllProcessors, Convert.ToString((object)value));
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.UseAllProcessors, value?.ToString());
         }
 
         public uint? ProcessorLimit
@@ -402,7 +402,7 @@ namespace OblaLio
                 IFlexibleParameterValue result;
                 return this.TryGetParameter(AnalysisMeshSettingsParameterType.CreateOGridInflation, out result) && result is IFlexibleStringParameterValue valueObj ? new bool?(Convert.ToBoolean(valueObj.Value)) : new bool?();
             }
-            set => this.SetStringValue(AnalysisMeshSettingsParameterType.CreateOGridInflation, Convert.ToString((object)value));
+            set => this.SetStringValue(AnalysisMeshSettingsParameterType.CreateOGridInflation, value?.ToString());
         }
 
         public double? ConnectTolerance
