@@ -334,10 +334,9 @@ namespace OblaLio
             Direction high_dir_arby = h_normal.Direction.ArbitraryPerpendicular;
 
             ILine l_normal = FaceGeometry.NormalLine(l_face, l_point);
-            // The low Z direction is taken from the high face's normal, not the low one. Both
-            // frames therefore share a Z axis, while the low origin and the low X still come from
-            // the low face.
-            Direction low_direction = ((IHasDirection)h_normal).Direction;
+            // The low Z direction is the reversed low face normal, so the low frame stays
+            // orthogonal and, for opposite faces, matches the high frame.
+            Direction low_direction = -((IHasDirection)l_normal).Direction;
             // Negated, so the low X direction points opposite to the perpendicular derived from
             // the low normal.
             Direction low_dir_arby = (-((IHasDirection)l_normal).Direction.ArbitraryPerpendicular);
