@@ -281,6 +281,12 @@ namespace OblaLio
 
             // Older data can carry no per-context caches; the existing caches are then left
             // unchanged rather than cleared.
+            if (this.cachedContextPropertyValuesMap == null)
+                this.cachedContextPropertyValuesMap = new Dictionary<ExtensibleEnum<MeshContext>,
+                    IDictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, IFlexibleParameterValue>>();
+            if (this.cachedContextPropertyModifiedMap == null)
+                this.cachedContextPropertyModifiedMap = new Dictionary<ExtensibleEnum<MeshContext>,
+                    IDictionary<ExtensibleEnum<AnalysisMeshSettingsParameterType>, bool>>();
             if (data.cachedContextPropertyValuesMap != null)
             {
                 if (this.cachedContextPropertyValuesMap == null)
