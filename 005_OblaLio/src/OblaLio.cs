@@ -187,10 +187,10 @@ namespace OblaLio
         /// A surface element is refined through a curvature based element sizing until the angle between its element normal with the normal of the face it belongs to is less or equal than this parameter value. Default (null): Software default. Must be positive.
         /// </summary>
         public double? CurvatureNormalAngle {
-          // The angle is read and written through the length accessors like the size parameters,
-          // so it passes through whatever length handling those accessors apply.
-          get => this.GetLengthValue(AnalysisMeshFaceControlParameterType.CurvatureNormalAngle);
-          set => this.SetLengthValue(AnalysisMeshFaceControlParameterType.CurvatureNormalAngle, value);
+          // The angle is read and written through the angle accessors, the kind the create
+          // command stores.
+          get => this.TryGetAngleValue(AnalysisMeshFaceControlParameterType.CurvatureNormalAngle);
+          set => this.SetAngleValue(AnalysisMeshFaceControlParameterType.CurvatureNormalAngle, value);
         }
 
         /// <summary>
