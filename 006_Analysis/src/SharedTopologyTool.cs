@@ -122,7 +122,7 @@ namespace Analysis
             foreach (var edge in selection.OfType<IDesignEdge>())
             {
                 // Selected edges are toggled only if they are in mergedDesEdges.
-                if (mergedDesEdges.Contains(edge))
+                if (mergedDesEdges.Contains((IDesignEdge)edge.Master))
                 {
                     ToggleEdge(edge);
                 }
@@ -414,6 +414,7 @@ namespace Analysis
             if (dirty == false)
                 return;
             dirty = false;
+            mergedDesEdges.Clear();
             var sharedTopologyParts = new List<IPart>();
             GatherSharedTopologyParts(this.Window.Document.MainPart, sharedTopologyParts);
             var wirePrimitives = new List<Primitive>();
