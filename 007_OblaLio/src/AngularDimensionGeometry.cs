@@ -356,15 +356,15 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Through this interface the geometry is returned untrimmed, whatever arguments are
-        /// passed.
+        /// Through this interface the call is passed on to the public trimming method with the
+        /// same arguments.
         /// </summary>
         IDimensionGeometryData IDimensionGeometryData.CreateTrimmedDimensionGeometry(
             IAnnotationView view0,
             IAnnotationView view1,
             Boolean trimFirstReference,
             Boolean trimSecondReference)
-            => this;
+            => this.CreateTrimmedDimensionGeometry(view0, view1, trimFirstReference, trimSecondReference);
 
         #endregion
     }
