@@ -71,7 +71,7 @@ namespace OblaLio
             var notesToMove = new Dictionary<IMoniker<IAnnotation>, IMoniker<IAnnotation>>();
             // First pass: move each note and record the mapping from old moniker to new. The
             // terminals are rewritten only after this pass, once every new moniker is known.
-            foreach (IDefinition definition in defs)
+            foreach (IDefinition definition in new List<IDefinition>(defs))
             {
                 var note = definition as INoteDef;
                 if (note != null)
