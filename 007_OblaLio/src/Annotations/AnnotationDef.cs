@@ -325,7 +325,7 @@ namespace OblaLio.Annotations
             masterMoniker = data.masterMoniker;
             // A follower list is created only when at least one moniker was read, which keeps null
             // as the meaning of "no followers".
-            if (data.slavesMonikers_Values.Length > 0)
+            if (data.slavesMonikers_Values != null && data.slavesMonikers_Values.Length > 0)
                 slavesMonikers = new System.Collections.Generic.List<IMoniker<IAnnotation>>(data.slavesMonikers_Values);
         }
 
