@@ -1524,8 +1524,8 @@ namespace OblaLio.Annotations
             foreach (IEvaluation newEval in newEvals)
                 newEval.Update();
             var master = Occurrence.GetMaster(targetEval);
-            // The original masters, not the clones, are handed to the target's master.
-            master.AdoptChildren(Occurrence.GetMasters(evals));
+            // The clones are handed to the target's master.
+            master.AdoptChildren(newEvals);
             return newEvals;
         }
     }
