@@ -184,7 +184,7 @@ namespace OblaLio.Annotations
         public virtual void SetFrame(IFrame frame, double? selectionEps)
         {
             var inverseTransformFromMaster = TransformFromMaster.Inverse;
-            double? scaledSelectionEps = selectionEps.HasValue ? inverseTransformFromMaster * selectionEps.Value : new double?();
+            double? scaledSelectionEps = selectionEps.HasValue ? inverseTransformFromMaster.Scale * selectionEps.Value : new double?();
             Master.SetFrame(new Frame(frame, TransformFromMaster.Inverse), scaledSelectionEps);
         }
 
@@ -358,9 +358,9 @@ namespace OblaLio.Annotations
         protected IAnnotationOcc IAnnotationOcc => this;
 
         /// <summary>
-        /// The effective weight is exactly the master's override, with no fallback of its own.
+        /// The effective weight is read from Master, including its fallback when no override is set.
         /// </summary>
-        LineWeight IHasLineWeight.EffectiveLineWeight => ((IHasLineWeight)IAnnotationOcc).OverrideLineWeight;
+        LineWeight IHasLineWeight.EffectiveLineWeight => ((IHasLineWeight)Master).EffectiveLineWeight;
 
         LineWeight IHasLineWeight.OverrideLineWeight
         {
