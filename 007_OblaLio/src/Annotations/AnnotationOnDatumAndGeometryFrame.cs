@@ -115,6 +115,13 @@ namespace OblaLio.Annotations
 			this.datumMoniker = datumMoniker;
 		}
 
+		private AnnotationOnDatumAndGeometryFrame(IMoniker datumMoniker, IDerivedPointGeometry pointGeometry,
+			AnnotationOnDatumAndGeometryFrame other)
+			: this(datumMoniker, other)
+		{
+			this.pointGeometry = pointGeometry;
+		}
+
 		/// <summary>
 		/// Public copy constructor. Used when constructing a clone with a different attachment flip value.
 		/// </summary>
@@ -318,7 +325,7 @@ namespace OblaLio.Annotations
 			}
 
 			// Returning null means the form change is rejected and no copy is made.
-			if (newPointGeometry == null)
+			if (newPointGeometry == null && pointGeometry != null)
 			{
 				return null;
 			}
@@ -339,7 +346,7 @@ namespace OblaLio.Annotations
 			if (BasicPlacementOption != FramePlacementOption.OffsetFromReferencePoint)
 			{
 				// this forces the on plane point to be the target frame origin
-				newPointGeometry = pointGeometry.CopyAndSetForm(owner.Context, frame.Origin);
+				newPointGeometry = pointGeometry?.CopyAndSetForm(owner.Context, frame.Origin);
 				if (newPointGeometry == null)
 				{
 					// if we cannot place on that point, then we place it as close as we can
@@ -814,15 +821,17 @@ namespace OblaLio.Annotations
 				return false;
 			}
 
-			// The point geometry remap is required to succeed, but the copy keeps the original
-			// point geometry and only the datum moniker is replaced.
-			if (!pointGeometry.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate,
-				out IDerivedGeometry newPointGeometry))
+			// When present, the point geometry remap is required to succeed, and the copy takes the
+			// remapped point geometry together with the replaced datum moniker.
+			IDerivedGeometry newPointGeometry = null;
+			if (pointGeometry != null && !pointGeometry.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate,
+				out newPointGeometry))
 			{
 				return false;
 			}
 
-			copy = new AnnotationOnDatumAndGeometryFrame(newDatumEvaluation.GetTargetMoniker(myNewContext), this);
+			copy = new AnnotationOnDatumAndGeometryFrame(newDatumEvaluation.GetTargetMoniker(myNewContext),
+				(IDerivedPointGeometry)newPointGeometry, this);
 			return true;
 		}
 
@@ -846,12 +855,13 @@ namespace OblaLio.Annotations
 				return false;
 			}
 
-			if (!pointGeometry.TryCreateRemappedCopy(remapDelegate, out IDerivedGeometry newPointGeometry))
+			IDerivedGeometry newPointGeometry = null;
+			if (pointGeometry != null && !pointGeometry.TryCreateRemappedCopy(remapDelegate, out newPointGeometry))
 			{
 				return false;
 			}
 
-			copy = new AnnotationOnDatumAndGeometryFrame(newDatumEvaluation, this);
+			copy = new AnnotationOnDatumAndGeometryFrame(newDatumEvaluation, (IDerivedPointGeometry)newPointGeometry, this);
 			return true;
 		}
 
