@@ -66,8 +66,8 @@ namespace OblaLio.Annotations
                 this.parent = parent;
             if (this.backup == null)
                 this.backup = backup;
-            // Marked clean on reattach; geometry is rebuilt only after a setter or SetToRebuild.
-            rebuild = false;
+            // Marked for rebuild on reattach, since the drawn lines are not serialized.
+            rebuild = true;
         }
 
         internal void BackupHoleTableDef()
@@ -302,9 +302,9 @@ namespace OblaLio.Annotations
             labelX.Origin = labelOriginX;
 
             var labelY = LabelY;
-            // Placed below the axis when AxisY is negative, the Y label is moved by the X label's
-            // height and baseline offset, not its own.
-            var distY = axisY < 0 ? (-extGap - labelX.Height - labelX.NominalBaseLineOffset) : extGap;
+            // Placed below the axis when AxisY is negative, the Y label is moved by its own
+            // height and baseline offset.
+            var distY = axisY < 0 ? (-extGap - labelY.Height - labelY.NominalBaseLineOffset) : extGap;
             labelY.Origin = Point3D.Origin;
             labelY.TryEvaluateOuterPoint(CenterConnectPointTag.StandardTag, out Point3D yExtendedBox);
             var labelOriginY = Point3D.Origin + extY * dirX + axisY * dirY + distY * dirY;
