@@ -204,14 +204,15 @@ namespace OblaLio.Annotations
         }
 
         /// <summary>
-        /// The freshness flags belong to this evaluation, while the saved values live on the
-        /// Definition and outlast each update.
+        /// The freshness flags and saved values belong to this evaluation, and the saved values
+        /// outlast each update; they are also copied to the Definition.
         /// </summary>
         bool savedPointIsUpdated;
+        Point3D savedPoint;
         protected Point3D SavedPoint
         {
-            get { return this.Definition.SavedPoint; }
-            set { this.Definition.SavedPoint = value; }
+            get { return savedPoint; }
+            set { savedPoint = value; this.Definition.SavedPoint = value; }
         }
         bool SavedPointIsUpdated
         {
@@ -219,10 +220,11 @@ namespace OblaLio.Annotations
             set { savedPointIsUpdated = value; }
         }
         bool savedDirectionIsUpdated;
+        Direction savedDirection;
         protected Direction SavedDirection
         {
-            get { return this.Definition.SavedDirection; }
-            set { this.Definition.SavedDirection = value; }
+            get { return savedDirection; }
+            set { savedDirection = value; this.Definition.SavedDirection = value; }
         }
         bool SavedDirectionIsUpdated
         {
