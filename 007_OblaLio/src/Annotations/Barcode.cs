@@ -2,6 +2,7 @@ using OblaLio.Fonts;
 using OblaLio.Geometry;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace OblaLio.Annotations
 {
@@ -94,7 +95,7 @@ namespace OblaLio.Annotations
                         this.width = this.height / aspectRatio;
                     }
 
-                    if (otherBarcode.texts.Count > 0)
+                    if (otherBarcode.Texts.Any())
                     {
                         double scale = this.height / other.Height;
                         texts = new List<IText>();
@@ -481,7 +482,7 @@ namespace OblaLio.Annotations
 
         public IBarcode Copy(double? width = null, double? height = null, string data = null, IBarcodeProperties barcodeProperties = null, string generatorName = null)
         {
-            return new Barcode(this, null, width, height, data, barcodeProperties);
+            return new Barcode(this, null, width, height, data, barcodeProperties, generatorName);
         }
 
         public string DefaultData
