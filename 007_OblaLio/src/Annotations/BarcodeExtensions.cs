@@ -375,10 +375,10 @@ namespace OblaLio.Annotations
                 case BarcodeType.HIBCPas3OF9:
                     return "\"0\"..\"9\", \"A\"..\"Z\", \"-\", \".\", \" \", \"*\", \"$\", \"/\", \"+\", \"%\"";
 
-                // This is the Code3OF9 set without "%", so keep the two lists apart when editing
+                // This is the same set as Code3OF9 in a separate list, so keep the two in step when editing
                 // either one.
                 case BarcodeType.LOGMARS:
-                    return "\"0\"..\"9\", \"A\"..\"Z\", \"-\", \".\", \" \", \"*\", \"$\", \"/\", \"+\"";
+                    return "\"0\"..\"9\", \"A\"..\"Z\", \"-\", \".\", \" \", \"*\", \"$\", \"/\", \"+\", \"%\"";
 
                 // ASCII range 0 to 127
                 case BarcodeType.Code128:
