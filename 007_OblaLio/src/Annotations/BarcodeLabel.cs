@@ -477,7 +477,7 @@ namespace OblaLio.Annotations
     /// Sets the barcode width and height to the specified dimensions.  The actual values are subject
     /// to the barcode grammer, in that they must match a minimum and maximum value.
     /// </summary>
-    public void SetSize(double width, double height) => this.Definition.SetSize(width / TransformFromModelScale, height / TransformFromModelScale);
+    public void SetSize(double width, double height) => this.Definition.SetSize(width / TransformToModelScale, height / TransformToModelScale);
 
     #endregion
 
