@@ -241,20 +241,23 @@ namespace OblaLio.Annotations
                                     int? columns = null) : base(textProperties, showText)
         {
             this.ecLevel = ecLevel ?? PDF417ErrorCorrectionLevel.Default;
-            // When rows or columns is null they keep the field default of 0, not -1 as the copy
-            // constructor uses.
+            // When rows or columns is null they become -1, as the copy constructor uses.
             if (rows is int rows1)
             {
                 // Below 3 gives -1, above 90 is clamped to 90. For example 2 becomes -1, 120
                 // becomes 90 and 45 stays 45.
                 this.rows = rows1 < 3 ? -1 : rows1 > 90 ? 90 : rows1;
             }
+            else
+                this.rows = -1;
             if (columns is int columns1)
             {
                 // Below 1 gives -1, above 30 is clamped to 30. For example 0 becomes -1 and 40
                 // becomes 30.
                 this.columns = columns1 < 1 ? -1 : columns1 > 30 ? 30 : columns1;
             }
+            else
+                this.columns = -1;
         }
 
         internal PDF417BarcodeProperties(IBarcodeProperties other,
