@@ -143,9 +143,9 @@ namespace OblaLio.Annotations
             this.paragraph = o.paragraph;
             this.line = o.line;
 
-            // An empty source gives a null array, not an empty one. Length handles null, but
+            // An empty source gives an empty array, as the other constructor does, since
             // MakeCircularTextGlyphs reads chars.Length directly.
-            this.chars = o.Length == 0 ? null : new BidiChar[o.Length];
+            this.chars = new BidiChar[o.Length];
             if (this.chars != null)
             {
                 for (int i = 0; i < this.chars.Length; i++)
