@@ -2105,7 +2105,11 @@ namespace OblaLio.Annotations
 
                     var run = paragraph.Runs[text[i].RunIndex] as IRegularTextRun;
                     if (run is IReferenceTextRun)
+                    {
+                        tempB.Code = text[i].Code;
+                        editedText[i] = tempB;
                         continue;
+                    }
 
                     // The code is taken from the run's own text at IndexInRun, not from the
                     // BidiChar.
