@@ -57,7 +57,7 @@ namespace OblaLio.Annotations
         {
             // Only the parent moniker decides direct resolvability, since the index needs no
             // document lookup.
-            return ParentMoniker.IsResolvable(doc, def);
+            return ParentMoniker.IsDirectlyResolvable(doc, def);
         }
 
         /// <summary>
