@@ -114,9 +114,9 @@ namespace OblaLio.Annotations
         {
             IBlockInstanceNote asBlockInstanceNote = eval as IBlockInstanceNote;
             if (asBlockInstanceNote == null) return false;
-            // Compared with == rather than Equals, so this holds only when the evaluation's
-            // monikers are the same references as this moniker's parts.
-            return asBlockInstanceNote.Parent.Moniker == blockInstanceMoniker && asBlockInstanceNote.ImplicitEvalIndex == originalNoteMoniker;
+            // Compared with Equals, so this holds when the evaluation's monikers are equal to
+            // this moniker's parts, even if they are separately created instances.
+            return object.Equals(asBlockInstanceNote.Parent.Moniker, blockInstanceMoniker) && object.Equals(asBlockInstanceNote.ImplicitEvalIndex, originalNoteMoniker);
         }
 
         /// <summary>
