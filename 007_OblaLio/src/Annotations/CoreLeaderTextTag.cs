@@ -389,20 +389,20 @@ namespace OblaLio.Annotations
         }
 
         /// <summary>
-        /// Edge reports Left and the normal points to -X even though x is the right side of the
+        /// Edge reports Right and the normal points to +X, since x is the right side of the
         /// nominal box. Both are read by callers as given here.
         /// </summary>
         public TextConnectPointEdge Edge
         {
             get
             {
-                return TextConnectPointEdge.Left;
+                return TextConnectPointEdge.Right;
             }
         }
 
         public Direction OutwardNormalInFrame
         {
-            get { return -Direction.DirX; }
+            get { return Direction.DirX; }
         }
 
         public bool TryEvaluateOuterPoint(IText text, out Point3D point)
