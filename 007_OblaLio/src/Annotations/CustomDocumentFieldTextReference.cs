@@ -291,7 +291,23 @@ namespace OblaLio.Annotations
                     else if (prop is CustomDocumentNumberProperty)
                         type = CustomDocumentPropertyType.Number;
 
-                    OblaLio.Commands.CreateCustomPropertyCommand.Execute(Context, this.name, null, type);
+                    OblaLio.Commands.CreateCustomPropertyCommand.Execute(Context, prop.Name, null, type);
+
+                    if (this.name == null)
+                    {
+                        IDocument doc = FieldDocument;
+                        if (doc != null)
+                        {
+                            foreach (CustomDocumentProperty created in doc.CustomProperties.Properties)
+                            {
+                                if (created.Name == prop.Name)
+                                {
+                                    this.propertyId = created.Id;
+                                    break;
+                                }
+                            }
+                        }
+                    }
                 }
 
                 SetValue(this.Context, this.Property, value);
