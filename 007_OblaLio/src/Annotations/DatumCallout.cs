@@ -179,8 +179,7 @@ namespace OblaLio.Annotations
             }
 
             // The lists are assigned before the matrix check. If TransformToModel is null, the
-            // method returns false but leaves empty, non-null caches, so later calls do not retry
-            // until Update clears them.
+            // method returns false and sets the caches back to null, so later calls retry.
             cachedCircles = new List<ICircle>();
             cachedLines = new List<LineSegment>();
 
@@ -202,7 +201,11 @@ namespace OblaLio.Annotations
 
             var matrix = TransformToModel;
             if (matrix == null)
+            {
+                cachedCircles = null;
+                cachedLines = null;
                 return false;
+            }
 
             // Multiple Callouts stack along the layout direction.
             for (int i = 0; i < this.NumberOfCallouts; i++)
