@@ -70,7 +70,7 @@ namespace OblaLio.Annotations
             if (leaders.Count > 0)
             {
                 ILeader leader = leaders[0];
-                parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().First();
+                parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
                 if (parentTerminalLeaderPoint != null)
                 {
                     // The connect tag currently on the leader tells whether the leader starts on
@@ -104,13 +104,13 @@ namespace OblaLio.Annotations
                     if (isLeftSide != isSourceOnUnderlineBottomLine)
                     {
                         ITextConnectPointTag connectTag = TextConnectPointTagHelper.CreateSideConnectTag(
-                                isSourceOnUnderlineBottomLine ? TextConnectPointEdge.LeftSideBottom : TextConnectPointEdge.RightSideBottom,
+                                isSourceOnUnderlineBottomLine ? TextConnectPointEdge.RightSideBottom : TextConnectPointEdge.LeftSideBottom,
                                 TextSideConnectPointLocation.Centered
                         );
                         LeaderHelper.TryChangeParentConnectTag(parentTerminalLeaderPoint, connectTag);
                         for (int i = 1; i < leaders.Count; ++i)
                         {
-                            parentTerminalLeaderPoint = leaders[i].WalkPoints<IParentTerminalLeaderPoint>().First();
+                            parentTerminalLeaderPoint = leaders[i].WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
                             if (parentTerminalLeaderPoint != null)
                             {
                                 LeaderHelper.TryChangeParentConnectTag(parentTerminalLeaderPoint, connectTag);
@@ -127,8 +127,8 @@ namespace OblaLio.Annotations
             {
                 if (!planeBox.HasValue)
                 {
-                    // The box is cached once. Update does not clear planeBox, so a later label
-                    // change is not reflected here.
+                    // The box is cached until Update clears planeBox, so a later label change is
+                    // reflected here after Update.
                     Double currentScale = TransformToModelScale;
                     Double minU = currentScale * Label.Origin.X;
                     Double minV = currentScale * Label.Origin.Y;
@@ -398,6 +398,7 @@ namespace OblaLio.Annotations
         public new void Update()
         {
             base.Update();
+            planeBox = null;
             datumFeature = null;
             dimensionPresentation = null;
             presentation = null;
