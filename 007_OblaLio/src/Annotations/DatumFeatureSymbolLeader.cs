@@ -136,9 +136,10 @@ namespace OblaLio.Annotations
             Plane framePlane = new Plane(frame.Origin, frame.DirX, frame.DirY);
             foreach (INominalFace face in datumFeature.Determinants)
             {
-                // The faces are cast to IPlane without a null check. That holds because the checks
-                // above admit only planar determinants.
-                if (framePlane.Direction.IsParallelTo(((IPlane)face.GetGeometry<IPlane>()).Direction))
+                // The checks above only test the first target-set determinant, so faces that are
+                // not planar are skipped here.
+                IPlane facePlane = (IPlane)face.GetGeometry<IPlane>();
+                if (facePlane != null && framePlane.Direction.IsParallelTo(facePlane.Direction))
                 {
                     planeParallelToFaces = true;
                     break;
@@ -155,7 +156,8 @@ namespace OblaLio.Annotations
                 // Every face must stand edge-on to the frame plane, and the leader end must fall
                 // outside each trimmed face. Otherwise the leader already meets the face and no
                 // extension is needed.
-                if (!framePlane.Direction.IsPerpendicularTo(((IPlane)achiveFace.GetGeometry<IPlane>()).Direction))
+                IPlane achivePlane = (IPlane)achiveFace.GetGeometry<IPlane>();
+                if (achivePlane == null || !framePlane.Direction.IsPerpendicularTo(achivePlane.Direction))
                 {
                     return extensionLineStartPoint;
                 }
