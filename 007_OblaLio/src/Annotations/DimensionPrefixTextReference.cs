@@ -122,6 +122,7 @@ namespace OblaLio.Annotations
         var run = parent.LocalText.Paragraphs[0].Runs[0] as IRegularTextRun;
 
         var result = GetIsThreadDesignation(out IDimension reference);
+        isThreadDesignation = result == ThreadDesignationResult.Yes;
         if (result == ThreadDesignationResult.Error)
         {
           Broken = true;
