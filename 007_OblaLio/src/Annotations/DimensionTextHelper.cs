@@ -477,9 +477,9 @@ namespace OblaLio.Annotations
         IUnits secondaryUnits;
         GetDimensionDisplayUnits(dim, displayEval, out units, out secondaryUnits);
         IDetailSettings dimensionDetail = displayEval.GetSettings();
-        // The raw tolerance type is passed here, without the normalisation from
-        // GetToleranceTypeForProperties.
-        return GetDimensionThreadDesignation(dim, dimensionDetail.ThreadDiameterDimensionDesignationTextOption, units, dim.Tolerance.Type, out designation);
+        // The tolerance type is normalised by GetToleranceTypeForProperties before it is
+        // passed here.
+        return GetDimensionThreadDesignation(dim, dimensionDetail.ThreadDiameterDimensionDesignationTextOption, units, GetToleranceTypeForProperties(dim), out designation);
       }
       catch (EvaluationDeletedException) { }
       catch (Exception) { }
@@ -559,7 +559,6 @@ namespace OblaLio.Annotations
       {
         case DimensionToleranceType.None:
         case DimensionToleranceType.LimitsWithNominalValueBound:
-        case DimensionToleranceType.SubsequentTolerance:
         case DimensionToleranceType.LimitsWithNominalValueNotBoundAndNominalValueAsJustification:
         case DimensionToleranceType.LimitsWithNominalValueNotBoundAndAfterToleranceAsJustification:
           return DimensionToleranceType.Limits;
@@ -651,9 +650,8 @@ namespace OblaLio.Annotations
         IUnits activeUnits = useSecondarySettings ? secondaryUnits : units;
 
         double lengthParam;
-        // Parsing always uses the primary units, even when useSecondarySettings picks the
-        // secondary units for scaling.
-        if (!Length.Parse(valueString, units, out lengthParam))
+        // Parsing uses the same active units that are used for scaling.
+        if (!Length.Parse(valueString, activeUnits, out lengthParam))
           return false;
 
         paramValue = (lengthParam * activeUnits.LengthFactor);
@@ -730,10 +728,9 @@ namespace OblaLio.Annotations
 
               case DimensionToleranceType.PlusAndMinus:
                 // Plus and minus are kept symmetric. One entered value sets plus to value and
-                // minus to -value. The comparison here checks minus against +value, so an already
-                // symmetric tolerance with a nonzero minus is written again.
-                if (dimension is IAngularDimension ? !Accuracy.EqualAngles(tol.Plus, value) || !Accuracy.EqualAngles(tol.Minus, value) :
-                                                     !Accuracy.EqualLengths(tol.Plus, value) || !Accuracy.EqualLengths(tol.Minus, value))
+                // minus to -value. The comparison here checks minus against -value.
+                if (dimension is IAngularDimension ? !Accuracy.EqualAngles(tol.Plus, value) || !Accuracy.EqualAngles(tol.Minus, -value) :
+                                                     !Accuracy.EqualLengths(tol.Plus, value) || !Accuracy.EqualLengths(tol.Minus, -value))
                   dimension.Tolerance = new DimensionTolerance(tol, plus: value, minus: -value);
                 break;
 
