@@ -908,7 +908,7 @@ namespace OblaLio.Annotations
             if (!DimensionTextReference.GetDimensionValueAndToleranceStrings(
                 dimension, tolerance, toleranceType,
                 StandardDimensionGeometryProvider.Instance,
-                primaryUnits, settings,
+                useSecondarySettings ? secondaryUnits : primaryUnits, settings,
                 isPrimarySingleButSecondaryDual, isProxyDim, isSecondaryUnitsDiffer, useSecondarySettings, ignoreThreadDesignation,
                 out valueText, out toleranceClass, out fit, out plusText, out minusText, out bool _))
             {
@@ -1472,14 +1472,14 @@ namespace OblaLio.Annotations
                         for (int i = 0; i < results[2].Length; i++)
                         {
                             char c = results[2][i];
-                            if (c != plusSign && c != '.' && c != '0')
+                            if (c != plusSign && c != decSep && c != '0')
                             {
                                 sign = results[2][0];
                                 break;
                             }
                         }
                         // Inch tolerances show their lower value with a minus sign when it
-                        // consists only of plus signs, '.' and '0'. For example, "+.000" becomes
+                        // consists only of plus signs, decimal separators and '0'. For example, "+.000" becomes
                         // "-.000". A lower value that contains any other character keeps its own
                         // first character as its sign.
                         results[2][0] = sign;
