@@ -140,10 +140,10 @@ namespace OblaLio.Annotations
 
       IUnits actualUnits, unused;
       DimensionTextHelper.GetDimensionDisplayUnits(dimension, null, out actualUnits, out unused);
-      if (units.UnitsType != actualUnits.UnitsType)
+      if (units != null && actualUnits != null && units.UnitsType != actualUnits.UnitsType)
         primaryUnitsAreDifferentThanOriginal = true;
 
-      if (secunits.UnitsType != actualUnits.UnitsType)
+      if (secunits != null && actualUnits != null && secunits.UnitsType != actualUnits.UnitsType)
         secondaryUnitsAreDifferentThanOriginal = true;
 
       // Keeps the secondary units' extra precision over the primary. For example, 2 primary and 4
