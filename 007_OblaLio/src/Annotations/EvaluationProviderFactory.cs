@@ -30,6 +30,7 @@ namespace OblaLio.Annotations
             }
             else
             {
+                if (eval.Definition == null) return new ExplicitEvaluationProvider<TEvaluation>(eval);
                 return CreateProvider<TEvaluation>(eval.Definition);
             }
         }
