@@ -114,10 +114,14 @@ namespace OblaLio.Annotations
 
             if (cachedTrimmingBoundary == null || cachedTrimmingPlane == null)
             {
-                // The out arguments are the cache fields, so whatever the helper assigns stays
-                // cached, even when it returns false.
+                // The out arguments are the cache fields; when the helper returns false they are
+                // cleared so nothing partial stays cached.
                 if (!TryGetTrimmingBoundaryFromPointOfDatumTarget(Context, this.PointReference, out cachedTrimmingBoundary, out cachedTrimmingPlane))
+                {
+                    cachedTrimmingBoundary = null;
+                    cachedTrimmingPlane = null;
                     return false;
+                }
             }
 
             plane = cachedTrimmingPlane;
