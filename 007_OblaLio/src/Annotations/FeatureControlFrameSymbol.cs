@@ -129,8 +129,8 @@ namespace OblaLio.Annotations
         }
 
         /// <summary>
-        /// Cached after first use and never reset by Update. A later change in Width or Height will
-        /// not show up here.
+        /// Cached after first use and reset by Update. A later change in Width or Height shows up
+        /// here after the next Update.
         /// </summary>
         private BoxUV? planeBox;
         public override BoxUV PlaneBox
@@ -421,6 +421,7 @@ namespace OblaLio.Annotations
 
             this.presentation = null;
             this.isSuppressed = null;
+            this.planeBox = null;
 
             foreach (var child in GetChildren<ILeader>())
                 child.Update();
