@@ -112,9 +112,12 @@ namespace OblaLio.Annotations
             double number;
             try
             {
-                // Uses the current culture, not the separators chosen for formatting, so styled
-                // output may not parse back.
-                number = double.Parse(value);
+                // Uses the current culture with the separators chosen for formatting, so styled
+                // output reads back with the same separators.
+                CultureInfo info = (CultureInfo.CurrentCulture.Clone() as CultureInfo);
+                SetDecimalStyle(this.NumberDecimalStyle, info);
+                SetGroupStyle(this.NumberGroupStyle, info);
+                number = double.Parse(value, info);
             }
             catch ( Exception x)
             {
