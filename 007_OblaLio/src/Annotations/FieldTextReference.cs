@@ -344,6 +344,12 @@ namespace OblaLio.Annotations
             {
                 // On disable, the run shows the unformatted raw value so the user edits the plain
                 // value; prevValue is synced so the next UpdateText sees the change.
+                if (parent == null)
+                {
+                    Broken = true;
+                    return;
+                }
+
                 IText text = parent.LocalText;
 
                 if (text == null)
