@@ -200,7 +200,7 @@ namespace OblaLio.Annotations
 
             Line yAxis = new Line(pt, zDir);
 
-            // Two tags that project to the same parameter would make SortedList.Add throw.
+            // Tags that project to the same parameter share one entry.
             SortedList<double, IAnnotationConnectPointTag> parameters = new SortedList<double, IAnnotationConnectPointTag>();
 
             foreach (var tag in sideTags)
@@ -211,7 +211,7 @@ namespace OblaLio.Annotations
 
                 note.TryEvaluateInnerPoint(tag, out innerPoint);
 
-                parameters.Add(yAxis.ProjectPoint(innerPoint).Param, tag);
+                parameters[yAxis.ProjectPoint(innerPoint).Param] = tag;
 
             }
 
