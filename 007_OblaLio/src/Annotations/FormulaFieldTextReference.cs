@@ -132,9 +132,11 @@ namespace OblaLio.Annotations
 		{
 			if (field == this)
 				return;
-			// The token number is the current array length, which is the slot AddReference will
-			// give a new reference.
-			int index = this.embeddedFields == null ? 0 : this.embeddedFields.Length;
+			// The token number is the slot of an already stored reference, or else the current
+			// array length, which is the slot AddReference will give a new reference.
+			int index = this.embeddedFields == null ? -1 : Array.IndexOf(this.embeddedFields, field);
+			if (index < 0)
+				index = this.embeddedFields == null ? 0 : this.embeddedFields.Length;
 			this.formula += @"<%field" + index + @"%>" + "\n";
 			// Adding the field reference afterwards so that the adding of the field reference can be undone independently.
 			AddReference(field);
