@@ -115,6 +115,8 @@ namespace OblaLio.Annotations
                     // Without a running parent update, a relayout happens only when the font
                     // properties or the standard have changed since the last layout, or when the
                     // tolerance itself changed.
+                    if (this.prevTextRunProperties == null)
+                        this.prevTextRunProperties = new TextRunProperties((IRegularTextRun)null);
                     if (!this.prevTextRunProperties.Equals(compositeSymbolRun.Properties) || this.prevGdtStandard != gdtStandard)
                     {
                         this.prevTextRunProperties.MakeSameAs(compositeSymbolRun.Properties);
@@ -137,16 +139,16 @@ namespace OblaLio.Annotations
                 // Each entry holds the widest compartment in its column across all frames, so the
                 // boxes line up vertically.
                 double[] widths = new double[FeatureControlFrame.CompartmentNames.Length];
-                // All four property variables refer to the same composite symbol properties
-                // object, so each assignment below applies to that one object.
+                // Each property variable refers to the properties object of its own text, and
+                // the assignments below reset all four.
                 compositeSymbolText.DeleteAll();
-                ITextProperties frcTextProperties = compositeSymbolText.Properties;
-                ITextProperties projTzTextProperties = frcTextProperties;
-                ITextProperties betweenTextProperties = projTzTextProperties;
-                ITextProperties compositeSymbolTextProperties = betweenTextProperties;
-                compositeSymbolTextProperties.SpaceAfter = compositeSymbolTextProperties.SpaceBefore = 0;
-                betweenTextProperties.RightMargin = compositeSymbolTextProperties.LeftMargin = 0;
-                frcTextProperties.BorderLineColor = null;
+                ITextProperties frcTextProperties = frcText.Properties;
+                ITextProperties projTzTextProperties = projTzText.Properties;
+                ITextProperties betweenTextProperties = betweenText.Properties;
+                ITextProperties compositeSymbolTextProperties = compositeSymbolText.Properties;
+                compositeSymbolTextProperties.SpaceAfter = compositeSymbolTextProperties.SpaceBefore = frcTextProperties.SpaceAfter = frcTextProperties.SpaceBefore = projTzTextProperties.SpaceAfter = projTzTextProperties.SpaceBefore = betweenTextProperties.SpaceAfter = betweenTextProperties.SpaceBefore = 0;
+                betweenTextProperties.RightMargin = compositeSymbolTextProperties.LeftMargin = compositeSymbolTextProperties.RightMargin = betweenTextProperties.LeftMargin = frcTextProperties.LeftMargin = frcTextProperties.RightMargin = projTzTextProperties.LeftMargin = projTzTextProperties.RightMargin = 0;
+                frcTextProperties.BorderLineColor = compositeSymbolTextProperties.BorderLineColor = projTzTextProperties.BorderLineColor = betweenTextProperties.BorderLineColor = null;
                 frcText.DeleteAll();
                 projTzText.DeleteAll();
                 betweenText.DeleteAll();
