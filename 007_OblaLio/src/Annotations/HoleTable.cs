@@ -447,6 +447,7 @@ namespace OblaLio.Annotations
       base.Update();
 
       faces.Clear();
+      facesDir = Direction.Zero;
       this.faceX = null;
       this.faceY = null;
       this.circularPattern = null;
@@ -1407,8 +1408,7 @@ namespace OblaLio.Annotations
           // is used as it is.
           if (datumOccs[0] != null && datumOccs[1] != null)
           {
-            datumFeatures[0] = datumOccs[0].Master;
-            datumFeatures[1] = datumOccs[1].Master;
+            datumFeatures = new List<IDatumFeature>(new IDatumFeature[2] { datumOccs[0].Master, datumOccs[1].Master });
           }
           facePlane = face.GetGeometry<IPlane>();
           if (!GDTExtensions.TryGetDatumReferenceFrame(facePlane, datumFeatures, out planes))
@@ -1727,7 +1727,11 @@ namespace OblaLio.Annotations
           if (isDefaultDesignatedDimension)
           {
             toleranceLabel = preToleranceValue;
-            if (toleranceLabel == "")
+            if (!string.IsNullOrEmpty(valueAndToleranceString))
+            {
+              toleranceLabel = string.Concat(toleranceLabel, valueAndToleranceString);
+            }
+            else if (toleranceLabel == "")
             {
               toleranceLabel = string.Concat(upperToleranceValue, "/", lowerToleranceValue);
             }
