@@ -195,7 +195,7 @@ namespace OblaLio.Annotations
 															if (nominalFace2 != nominalFace1 && nominalFace2.IsGeometry<IPlane>())
 															{
 																// this is either a blind hole that ends with a planar bottom
-																if (nominalFace2.AdjacentFaces.Count == 1 && nominalFace2.AdjacentFaces.Contains(nominalFace1))
+																if (nominalFace2.AdjacentFaces.Count == 1 && nominalFace2.AdjacentFaces.Contains(nominalFace1) && nominalEdge.GetGeometry<ICircle>() != null)
 																{
 																	var frame = label.Parent.FrameInPartSpace;
 																	return
