@@ -395,6 +395,7 @@ namespace OblaLio.Annotations
       this.label.Origin = other.Label.Origin;
       this.direction = other.Direction;
       this.distance = other.Distance;
+      this.labelWasCustomized = other.LabelWasCustomized;
     }
 
     #endregion Constructors
