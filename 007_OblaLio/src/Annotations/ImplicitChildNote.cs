@@ -557,7 +557,7 @@ namespace OblaLio.Annotations
             sb.Append(this.ToString());
             sb.Append(": ");
             sb.AppendLine();
-            ((IDebugPrint)this.NoteText).DebugDump(sb, "text: ", prefix + "  ");
+            ((IDebugPrint)this.NoteText)?.DebugDump(sb, "text: ", prefix + "  ");
         }
 
         /// <inheritdoc/>
