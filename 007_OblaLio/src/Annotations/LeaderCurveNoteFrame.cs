@@ -55,8 +55,8 @@ namespace OblaLio.Annotations
         Vector renderingOriginShift = Vector.Zero;
 
         /// <summary>
-        /// Used for reversed copies; the rendering shift and default shoulder position are not
-        /// carried over and keep their defaults.
+        /// Used for reversed copies; the rendering shift and default shoulder position are
+        /// carried over.
         /// </summary>
         protected LeaderCurveNoteFrame(LeaderCurveNoteFrame other, IIntervalOffset offset)
             : base(other)
@@ -67,6 +67,8 @@ namespace OblaLio.Annotations
             angle = other.angle;
             horzShift = other.horzShift;
             vertShift = other.vertShift;
+            renderingOriginShift = other.renderingOriginShift;
+            defaultDimensionShoulderPosition = other.defaultDimensionShoulderPosition;
         }
 
         public LeaderCurveNoteFrame(IAnnotation owner, IEvaluationWithDimensionCurve leaderCurve)
@@ -242,18 +244,17 @@ namespace OblaLio.Annotations
 
         public override bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IEvaluatedAnnotationFrame copy)
         {
-            // The result of the inner call is ignored and true is always returned; on failure the
-            // copy is null.
-            TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out IDimensionCurveNoteFrame frameCopy);
+            // The result of the inner call is returned; on failure the copy is null.
+            bool result = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out IDimensionCurveNoteFrame frameCopy);
             copy = frameCopy;
-            return true;
+            return result;
         }
 
         public override bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IEvaluatedAnnotationFrame copy)
         {
-            TryCreateRemappedCopy(remapDelegate, out IDimensionCurveNoteFrame frameCopy);
+            bool result = TryCreateRemappedCopy(remapDelegate, out IDimensionCurveNoteFrame frameCopy);
             copy = frameCopy;
-            return true;
+            return result;
         }
 
       
