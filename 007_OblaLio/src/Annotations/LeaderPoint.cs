@@ -328,11 +328,11 @@ namespace OblaLio.Annotations
         {
             Argument.IsNotNull("parent", parent);
             int refIndex = GetDeterminantIndex(parent);
-            if (refIndex < 0 || refIndex >= parent.Points.Count - 1)
-                throw Error.UnexpectedCaseException("refIndex < 0 || refIndex >= parent.Points.Count - 1");
+            if (refIndex < 0 || refIndex >= parent.Points.Count)
+                throw Error.UnexpectedCaseException("refIndex < 0 || refIndex >= parent.Points.Count");
             IEndShoulderLeaderPoint point = new EndShoulderLeaderPointDef(
                 parent.Definition).GetEvaluation(parent.Context);
-            parent.Points.Insert(refIndex - 1, point);
+            parent.Points.Insert(refIndex, point);
             return point;
         }
 
