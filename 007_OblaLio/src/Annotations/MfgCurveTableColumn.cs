@@ -220,12 +220,12 @@ namespace OblaLio.Annotations
               // that frame and not world axes.
               Geometry.Direction transformedDirection = Matrix.CreateTransformToFrame(coordinateSystem.Origin,
                            coordinateSystem.DirX, coordinateSystem.DirY).Inverse * circleGeo.Direction;
-              // Casting to int truncates, so a component is non-zero only when the normal lies on
-              // that axis (dot of +1 or -1). A tilted normal such as (0.7, 0, 0.7) truncates to
-              // all zeros and gives an empty cell.
-              int dx = (int)Vector.Dot(transformedDirection, Geometry.Direction.DirX);
-              int dy = (int)Vector.Dot(transformedDirection, Geometry.Direction.DirY);
-              int dz = (int)Vector.Dot(transformedDirection, Geometry.Direction.DirZ);
+              // Each dot is rounded to six decimals and then cast to int, so a component is
+              // non-zero only when the normal lies on that axis (dot of +1 or -1). A tilted normal
+              // such as (0.7, 0, 0.7) gives all zeros and an empty cell.
+              int dx = (int)System.Math.Round(Vector.Dot(transformedDirection, Geometry.Direction.DirX), 6);
+              int dy = (int)System.Math.Round(Vector.Dot(transformedDirection, Geometry.Direction.DirY), 6);
+              int dz = (int)System.Math.Round(Vector.Dot(transformedDirection, Geometry.Direction.DirZ), 6);
               int direction = 0;
               // Only a normal along exactly one frame axis picks a direction. When more than one
               // component is non-zero, direction stays 0 and the cell is empty.
