@@ -93,11 +93,11 @@ namespace OblaLio.Annotations
       this.useIJKForArcCenter = useIJKForArcCenter;
       this.useAbsIJKForArcCenter = useAbsIJKForArcCenter;
       this.turningAxis = (ExtensibleEnum<MfgCurveTableTurningAxis>)turningAxis;
-      // When the curves are null this loop throws, because the loop runs whatever the null check
-      // decided.
+      // The loop runs only when curves are given.
       this.mfgCurveTableCurves = mfgCurveTableCurves != null ? new List<IMoniker<OblaLio.Sketch.ISketchCurve>>() : null;
-      foreach (var mfgCurveTableCurve in mfgCurveTableCurves)
-        this.mfgCurveTableCurves.Add(mfgCurveTableCurve.Moniker);
+      if (mfgCurveTableCurves != null)
+        foreach (var mfgCurveTableCurve in mfgCurveTableCurves)
+          this.mfgCurveTableCurves.Add(mfgCurveTableCurve.Moniker);
       this.mfgCurveTableCoordinateSystem = mfgCurveTableCoordinateSystem != null ? mfgCurveTableCoordinateSystem.Moniker : null;
       // Default column order for a new table. Columns may be added or removed later.
       columns = new List<ulong>();
