@@ -1,6 +1,7 @@
 using OblaLio.Sketch;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Drawing;  
 using System.Text;
 
@@ -36,7 +37,7 @@ namespace OblaLio.Annotations
             this.propertiesStack.Add( properties );
 
             List<ITextRun> runs = new List<ITextRun>();
-            for ( Token token = this.NextToken(); token.Type != TokenType.End; token = this.NextToken() )
+            for ( Token token = this.NextToken(); token.Type != TokenType.End || this.error_index != -1; token = this.NextToken() )
             {
                 // The error is checked here, one loop pass after the token that set it, so that
                 // token is never turned into a run. Every run built so far is dropped and replaced
@@ -181,6 +182,8 @@ namespace OblaLio.Annotations
 
                             for( int i = 1; i < parameters.Length; ++i )
                             {
+                                if( parameters[i].Length < 2 )
+                                    continue;
                                 if( parameters[i][0] == 'b' )
                                 {
                                     if( parameters[i][1] == '0' )
@@ -275,10 +278,10 @@ namespace OblaLio.Annotations
                     this.propertiesStack.RemoveAt( 0 );
                 return token;
             }
-            // A second character is read ahead. The only case it is not pushed back is "\\", which
-            // starts a text token with a single backslash as its first character.
+            // A second character is read ahead. It is not pushed back for "\\", "\{" and "\}", which
+            // start a text token with that second character as its first character.
             char d = this.ReadChar();
-            if( c != '\\' || d == '\\' )
+            if( c != '\\' || d == '\\' || d == '{' || d == '}' )
             {
                 if( c != '\\' && d != '\uFFFF' )
                     this.UnreadChar();
@@ -286,7 +289,7 @@ namespace OblaLio.Annotations
                 // The text run continues up to end of text, a line break or a brace; those
                 // characters are pushed back for the next token. "\\", "\{" and "\}" add the
                 // second character literally.
-                StringBuilder key = new StringBuilder( c.ToString(), 1024 );
+                StringBuilder key = new StringBuilder( c == '\\' ? d.ToString() : c.ToString(), 1024 );
                 for( ; ; )
                 {
                     c = this.ReadChar();
@@ -542,9 +545,8 @@ namespace OblaLio.Annotations
             if( param.Length < 1 )
                 return false;
             double value;
-            // double.TryParse uses the current culture, so whether '.' or ',' is taken as the
-            // decimal point depends on the machine.
-            if( !double.TryParse( param, out value ) )
+            // Both '.' and ',' are taken as the decimal point, on every machine.
+            if( !double.TryParse( param.Replace( ',', '.' ), NumberStyles.Float, CultureInfo.InvariantCulture, out value ) )
                 return false;
 
             if( value != 0 )
@@ -578,7 +580,7 @@ namespace OblaLio.Annotations
             if( param.Length < 1 )
                 return false;
             double value;
-            if( !double.TryParse( param, out value ) )
+            if( !double.TryParse( param.Replace( ',', '.' ), NumberStyles.Float, CultureInfo.InvariantCulture, out value ) )
                 return false;
             if( value > 0 )
                 token.TextWidthFactor = value;
