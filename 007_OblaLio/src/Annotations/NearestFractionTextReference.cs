@@ -136,7 +136,7 @@ namespace OblaLio.Annotations
 
             // Reports no result when the length already lands on a fraction and the dimension's
             // own denominator is smaller than the nearest-fraction denominator.
-            if (Geometry.Accuracy.EqualLengths(nearestBelowMeters, dimensionValue) && units.LengthProperties.LargestDenominator < nearestFractionUnits.NearestFractionLargestDenominator)
+            if (Geometry.Accuracy.EqualLengths(nearestBelowMeters, dimensionValue) && units.LengthProperties.LargestDenominator < units.NearestFractionLargestDenominator)
                 return false;
 
             return true;
