@@ -58,10 +58,11 @@ namespace OblaLio.Annotations
             // Read before the frame master is assigned, so both frames are carried into the same
             // space by the master's transform as it stood.
             var frameMasterTransformFromModel = frameMaster.TransformFromModel;
+            var noteFrame = note.Frame;
             note.Definition.FrameMaster = frameMaster;
             // Stores the note's frame relative to the master, so the note follows when the master
             // moves.
-            var matrix = Matrix.CreateTransformFromFrameToFrame(frameMaster.Frame.CreateTransformedCopy(frameMasterTransformFromModel), note.Frame.CreateTransformedCopy(frameMasterTransformFromModel));
+            var matrix = Matrix.CreateTransformFromFrameToFrame(frameMaster.Frame.CreateTransformedCopy(frameMasterTransformFromModel), noteFrame.CreateTransformedCopy(frameMasterTransformFromModel));
             note.Definition.TransformFromFrameMaster = matrix;
             return true;
         }
