@@ -268,8 +268,9 @@ namespace OblaLio.Annotations
                 case ObjectFieldName.Angle:
                     return GetAdditionalDeterminantsFromObject(singleEval, ArcAngleDerivedValue.Create);
                 case ObjectFieldName.Diameter:
-                    return GetAdditionalDeterminantsFromObject(singleEval, CylinderDiameterDerivedValue.Create) ??
-                           GetAdditionalDeterminantsFromObject(singleEval, CircleDiameterDerivedValue.Create);
+                    return IsDerivedValueValid(singleEval, CylinderDiameterDerivedValue.Create)
+                           ? GetAdditionalDeterminantsFromObject(singleEval, CylinderDiameterDerivedValue.Create)
+                           : GetAdditionalDeterminantsFromObject(singleEval, CircleDiameterDerivedValue.Create);
                 case ObjectFieldName.MinorDiameter:
                     return GetAdditionalDeterminantsFromObject(singleEval, TorusMinorDiameterDerivedValue.Create);
                 case ObjectFieldName.MajorDiameter:
@@ -388,6 +389,7 @@ namespace OblaLio.Annotations
                 case ObjectFieldName.Color:
                     {
                         Color? color = null;
+                        var seen = false;
                         // Compares the colour overrides. An object with no override compares equal
                         // only to other objects with no override. When no object has an override,
                         // the result is null rather than a colour.
@@ -398,8 +400,9 @@ namespace OblaLio.Annotations
                             if (hasColor == null)
                                 return null;
                             var newColor = hasColor.GetColorOverride();
-                            if (color == null)
+                            if (!seen)
                                 color = newColor;
+                            seen = true;
                             if (newColor != color)
                                 return Resources.Mixed;
                         }
@@ -410,6 +413,7 @@ namespace OblaLio.Annotations
                 case ObjectFieldName.LineStyle:
                     {
                         ILineStyle lineStyle = null;
+                        var seen = false;
                         // Line styles are compared by reference, not by name. Two distinct style
                         // objects with equal names therefore give Mixed.
                         foreach (var current in evals)
@@ -419,8 +423,9 @@ namespace OblaLio.Annotations
                             if (hasLayer == null)
                                 return null;
                             var ls = hasLayer.GetLineStyleOverride();
-                            if (lineStyle == null)
+                            if (!seen)
                                 lineStyle = ls;
+                            seen = true;
                             if (!ReferenceEquals(ls, lineStyle))
                                 return Resources.Mixed;
                         }
@@ -433,6 +438,7 @@ namespace OblaLio.Annotations
                         // Follows the same pattern as colour, using the visibility override. The
                         // single common value is shown through bool.ToString.
                         bool? visibility = null;
+                        var seen = false;
                         foreach (var current in evals)
                         {
                             if (current.IsDeleted) continue;
@@ -440,8 +446,9 @@ namespace OblaLio.Annotations
                             if (hasVisibility == null)
                                 return null;
                             var newVisibility = hasVisibility.GetVisibleOverride();
-                            if (visibility == null)
+                            if (!seen)
                                 visibility = newVisibility;
+                            seen = true;
                             if (newVisibility != visibility)
                                 return Resources.Mixed;
                         }
@@ -491,7 +498,7 @@ namespace OblaLio.Annotations
                                     axesStringBuilder.Append(axis.ToString());
                                     firstTime = false;
                                 }
-                                return axesStringBuilder;
+                                return axesStringBuilder.ToString();
                             case ObjectFieldName.CenterOfMass:
                                 return massProperties.Value.VolumeOrAreaProperties.Center.ToString();
                             case ObjectFieldName.Moments:
