@@ -339,9 +339,10 @@ namespace OblaLio.Annotations
 								foreach (IComponent comp in unfoldInfo.FoldedPart.Parent.RootPart.WalkChildren<IComponent>(null))
 								{
 									IPartOcc partOcc = comp.SourceOccurrence;
-									if (partOcc != null && partOcc.Master == unfoldInfo.Parent && !compList.Contains(comp))
+									if (partOcc != null && partOcc.Master == unfoldInfo.Parent)
 									{
-										compList.Add(comp);
+										if (!compList.Contains(comp))
+											compList.Add(comp);
 										sheetMetalFolded = true;
 										// Only the first matching component is taken for each
 										// unfold.
@@ -616,7 +617,7 @@ namespace OblaLio.Annotations
                                 // CancellationBlock inside the task observes.
                                 cancellation.Cancel();
                                 // ensure the evaluation has finished after cancellation
-                                task.Wait(token);
+                                task.Wait();
                             }
                             catch (AggregateException)
                             {
