@@ -154,8 +154,12 @@ namespace OblaLio.Annotations
                     ILineBreakTextRun lineBreak = paragraph.Runs[i] as ILineBreakTextRun;
 
                     // The line ends at the run before the break, so a break that directly follows
-                    // another break leaves firstRunInLine at 0 with lastRunInLine less than it,
+                    // another break sets firstRunInLine to the break with lastRunInLine less than it,
                     // and the line has no runs.
+                    if (line.posBeforeLine == 0)
+                    {
+                        line.firstRunInLine = i;
+                    }
                     line.lastRunInLine = i - 1;
                     line.posAfterLine = pos;
                     SetLineGap(paragraph.Properties, line);
