@@ -87,6 +87,7 @@ namespace OblaLio.Annotations
         tempList.Add(polylineTemp);
       }
       this.Polylines = tempList;
+      Frame = frame;
     }
 
     public override IFrame Frame
@@ -269,6 +270,7 @@ namespace OblaLio.Annotations
       base.Update();
       // Cleared after the base update so the next read rebuilds the arrays from the definition.
       collectionOfPolylines = null;
+      planeBox = null;
     }
     #endregion
 
@@ -302,7 +304,7 @@ namespace OblaLio.Annotations
     {
       get { return this.Definition.Polylines; }
       // Clears the cached arrays so they are rebuilt from the new lists.
-      set { this.Definition.Polylines = value; collectionOfPolylines = null; }
+      set { this.Definition.Polylines = value; collectionOfPolylines = null; planeBox = null; }
     }
 
     private List<List<Point3D[]>> collectionOfPolylines = null;
