@@ -205,7 +205,7 @@ namespace OblaLio.Annotations
                 double heightAdjustment = 1.0;
                 if (parent != null)
                 {
-                    if (parent.Parent.TextToFit == BBoxLimits.WidthAndHeightIsotropic)
+                    if (parent.Parent != null && parent.Parent.TextToFit == BBoxLimits.WidthAndHeightIsotropic)
                         heightAdjustment = textParagraphScale;
                     else if (rootRun is IReferenceTextRun refRun)
                     {
@@ -424,9 +424,8 @@ namespace OblaLio.Annotations
                 }
                 foreach (var bidi in bidis)
                 {
-                    // Only the R class counts as right-to-left here, so AL characters do not set
-                    // this flag.
-                    if (bidi == BidiClass.R) // only accounting for Hebrew and Arabic
+                    // Both the R and AL classes count as right-to-left here.
+                    if (bidi == BidiClass.R || bidi == BidiClass.AL) // only accounting for Hebrew and Arabic
                         return true;
                 }
                 return false;
@@ -843,13 +842,16 @@ namespace OblaLio.Annotations
                 string beforeSplit = text.Substring(0, posInRun - 1);
                 string afterSplit = text.Substring(posInRun - 1);
                 // As in InsertRuns, the paragraph update is deferred until the reference and tail
-                // are in place. If the reference insert fails, the run is left truncated to
-                // beforeSplit.
+                // are in place. If the reference insert fails, the run's original text is
+                // restored.
                 SuppressUpdate = true;
                 Text = beforeSplit;
                 insertedReference = parent.InsertReferenceTextRunAfter(this, Properties, reference, singleLine, uniformFontSize);
                 if (insertedReference == null)
+                {
+                    Text = beforeSplit + afterSplit;
                     return insertedReference;
+                }
                 parent.InsertRegularTextRunAfter(insertedReference, Properties, afterSplit);
             }
 
@@ -874,7 +876,7 @@ namespace OblaLio.Annotations
                 // take it from their text set. With no evaluation, the user default applies.
                 if (this is IReferenceTextRun refRun)
                     parentEvaluation = (refRun.TextReference as TextReference).ParentEvaluation;
-                else if (Parent != null)
+                else if (Parent != null && Parent.Parent != null)
                     parentEvaluation = Parent.Parent.ParentEvaluation;
 
                 return parentEvaluation == null
