@@ -388,7 +388,6 @@ namespace OblaLio.Annotations
           }
         
         default:
-          rtf.SkipGroup();
           break;
       }
     }
