@@ -34,6 +34,7 @@ namespace OblaLio.Annotations
       // With null start and end runs no run matches either bound, so every run is written whole,
       // from position 1 to TextLength + 1.
       s += Text(runs, null, 0, null, 0, fonts, families, colors);
+      s += "}";
 
       return s;
     }
@@ -247,7 +248,7 @@ namespace OblaLio.Annotations
         nextRun = text.GetNextRegularTextRun(nextRun);
       }
 
-      return Text(text, firstRun, 1, lastRun, lastRun.TextLength + 1, fonts, families, colors);
+      return Text(text, firstRun, 1, lastRun, lastRun == null ? 0 : lastRun.TextLength + 1, fonts, families, colors);
     }
 
     public static string Paragraph(ITextParagraph paragraph)
