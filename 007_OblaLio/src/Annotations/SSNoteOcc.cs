@@ -74,7 +74,7 @@ namespace OblaLio.Annotations
         // Reverse of the getter: each referenced evaluation is mapped back to its master before
         // the copy is stored on the master.
         IEvaluatedAnnotationFrame target = null;
-        ((ICopyRemappable<IEvaluatedAnnotationFrame>)value).TryCreateRemappedCopy(((IEvaluation)this.Master).Context, this.Context, (RemapEvaluation)(p => Occurrence.GetMaster<IEvaluation>(p)), out target);
+        ((ICopyRemappable<IEvaluatedAnnotationFrame>)value).TryCreateRemappedCopy(this.Context, ((IEvaluation)this.Master).Context, (RemapEvaluation)(p => Occurrence.GetMaster<IEvaluation>(p)), out target);
         ((IAnnotation)this.Master).EvaluatedFrame = target;
       }
     }
