@@ -92,7 +92,7 @@ namespace OblaLio.Annotations
             // Points are only comparable when they are shoulder definitions sharing the same
             // parent.
             if (!(other is IShoulderLeaderPointDef otherPoint) ||
-                otherPoint.Parent != IDefinition.Parent)
+                otherPoint.Parent != Parent)
             {
                 return false;
             }
