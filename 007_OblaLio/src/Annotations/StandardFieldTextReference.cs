@@ -128,7 +128,7 @@ namespace OblaLio.Annotations
 				return false;
 
 			var o = other as StandardFieldTextReference;
-			if (other == null)
+			if (o == null)
 				return false;
 
 			return o.fieldName == fieldName;
