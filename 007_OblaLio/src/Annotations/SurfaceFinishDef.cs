@@ -590,13 +590,13 @@ namespace OblaLio.Annotations
 				keep.Add(p.templateMoniker.Id, p);
 			if (keep.KeyCount > 0)
 			{
-				var remaining = new Dictionary<string, SurfaceFinishTemplateDef>();
+				var remaining = new Dictionary<string, SurfaceFinishTemplateDef>(StringComparer.OrdinalIgnoreCase);
 				foreach (var t in templates)
 				{
 					SurfaceFinishTemplateDef remainingTemplate = null;
 					// The first template seen with a name is kept, and later ones with the same
-					// name are redirected to it. Names are compared exactly, so names differing
-					// only in case are not merged.
+					// name are redirected to it. Names are compared ignoring case, so names differing
+					// only in case are merged.
 					if (!remaining.TryGetValue(t.Name, out remainingTemplate))
 					{
 						remaining.Add(t.Name, t);
