@@ -170,8 +170,8 @@ namespace OblaLio.Annotations
         #region IBounded Members
 
         /// <summary>
-        /// Text boxes are always placed by TransformToModel, while the curves use the transf
-        /// argument, so for a non-identity transf the two parts end up in different spaces.
+        /// Text boxes are placed by TransformToModel and then transf, and the curves, already in
+        /// model space, use the transf argument, so both parts end up in the same space.
         /// </summary>
         public override Geo.Box GetBoundingBox(Geo.Matrix transf, double @extension)
         {
@@ -181,7 +181,7 @@ namespace OblaLio.Annotations
                 // The box spans from the text origin to origin plus width and height, both in
                 // local units before transformation.
                 Geo.Box textBox = new Geo.Box(new Geo.Point3D[] { text.Origin, text.Origin + new Geo.Vector(text.Width, text.Height, 0) });
-                result += this.TransformToModel * textBox;
+                result += transf * (this.TransformToModel * textBox);
             }
             foreach (Geo.ITrimmedCurve curve in SymbolCurves)
             {
