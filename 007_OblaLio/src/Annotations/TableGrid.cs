@@ -1515,6 +1515,24 @@ namespace OblaLio.Annotations
 			public void ReverseRows()
 			{
 			   ClearSelection();
+			   // Each vertical span's cells are first reversed inside their own block, so the full
+			   // reversal below leaves the anchor on top with its hidden cells under it.
+			   List<int[]> spans = new List<int[]>();
+			   for (int j = 0; j < rows.Count; j++)
+			       for (int i = 0; i < columns.Count; i++)
+			       {
+			           TableCell cell = rows[j].Cells[i];
+			           if (!cell.HorzMerge && !cell.VertMerge && cell.RowSpan > 1)
+			               spans.Add(new int[] { i, j, cell.ColSpan, cell.RowSpan });
+			       }
+			   foreach (int[] s in spans)
+			       for (int m = s[0]; m < s[0] + s[2]; m++)
+			           for (int a = s[1], b = s[1] + s[3] - 1; a < b; a++, b--)
+			           {
+			               TableCell t = rows[a].Cells[m];
+			               rows[a].Cells[m] = rows[b].Cells[m];
+			               rows[b].Cells[m] = t;
+			           }
 			   rows.Reverse();
 			}
 
