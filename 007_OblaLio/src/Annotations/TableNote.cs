@@ -56,9 +56,8 @@ namespace OblaLio.Annotations
                 ITableGrid grid = table.Grid;
                 TableCell cell;
                 if (!grid.TryGetTableCell(table.ActiveColumn, table.ActiveRow, out cell)) return;
-                // The new Text is built from the cell's text and the table definition but is not
-                // stored or assigned here.
-                new Text(cell.Text as Text, table.Definition);
+                // The given text is merged into the active cell's text.
+                ((Text)cell.Text).MergeText(value, true);
             }
         }
 
