@@ -885,7 +885,7 @@ namespace OblaLio.Annotations
             {
                 start = posInText + underlineList[i];
                 end = i + 1 < underlineList.Count ? posInText + underlineList[i + 1] : posInText + formatedDText.Length;
-                fontProperties.Underline = !fontProperties.Underline;
+                fontProperties.Underline = true;
                 SetSelection(start, end);
                 ChangeSelectionFontProperties(fontProperties);
             }
@@ -1690,11 +1690,11 @@ namespace OblaLio.Annotations
                         {
                             maxwidth = para.Width;
                         }
-                        // maxheight holds only the tallest paragraph, not the sum of all of them.
+                        // maxheight holds the sum of all stacked paragraph heights.
                         // Height below is derived from that value.
-                        if (TextToFit != BBoxLimits.WidthAndHeightIsotropic && para.Height > maxheight)
+                        if (TextToFit != BBoxLimits.WidthAndHeightIsotropic)
                         {
-                            maxheight = para.Height;
+                            maxheight += para.Height;
                         }
                         curY += para.Height;
                     }
@@ -2220,7 +2220,12 @@ namespace OblaLio.Annotations
                 }
                 else
                 {
-                    ((TextParagraph)endParagraph).DeleteFromTo(endParagraph.Runs[0] as IRegularTextRun, 1, endRun, endSelectionPosInRunOut);
+                    IRegularTextRun startParagraphLastRun = null;
+                    for (int runIndex = startParagraph.Runs.Count - 1; runIndex >= 0 && startParagraphLastRun == null; --runIndex)
+                    {
+                        startParagraphLastRun = startParagraph.Runs[runIndex] as IRegularTextRun;
+                    }
+                    ((TextParagraph)startParagraph).DeleteFromTo(startRun, startSelectionPosInRunOut, startParagraphLastRun, startParagraphLastRun.TextLength + 1);
                 }
                 // Paragraphs strictly between the two indices are removed, working backward so
                 // earlier indices stay valid.
@@ -3801,10 +3806,14 @@ namespace OblaLio.Annotations
 
                     paragraphProperties.TextProperties.FontSize *= scale;
 
-                    // This loop visits every regular run and sits inside the paragraph loop. With
-                    // several paragraphs, run sizes are multiplied once per paragraph.
-                    for (IRegularTextRun run = this.GetNextRegularTextRun(null); run != null; run = this.GetNextRegularTextRun(run))
+                    // This loop visits the regular runs of the current paragraph only.
+                    foreach (ITextRun textRun in paragraph.Runs)
                     {
+                        IRegularTextRun run = textRun as IRegularTextRun;
+                        if (run == null)
+                        {
+                            continue;
+                        }
                         ITextRunProperties runProperties = run.Properties;
                         runProperties.FontSize *= scale;
 
