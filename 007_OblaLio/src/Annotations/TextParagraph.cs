@@ -497,6 +497,7 @@ namespace OblaLio.Annotations
                         double runWidth = regularRun.Width;
                         double runWidth0 = runWidth;
                         regularRun.Origin = new Point3D(x + regularRun.HorizontalOffsetInMeters, y + regularRun.VerticalOffsetInMeters - regularRun.Descent, 0.0);
+                        runWidth = regularRun.Width;
                         x += runWidth;
                         tabsWidthInLine += (runWidth - runWidth0);
                         allTabsWidthInAllLines += tabsWidthInLine;
@@ -1393,6 +1394,10 @@ namespace OblaLio.Annotations
 
        internal void RemoveAllRuns()
        {
+          for (int i = runs.Count - 1; i >= 0; i--)
+          {
+             RemoveRunAt(i);
+          }
           runs = new List<ITextRun>();
           RegularTextRun firstChar = new RegularTextRun(this);
           firstChar.Properties.MakeSameAs(properties.TextProperties);
