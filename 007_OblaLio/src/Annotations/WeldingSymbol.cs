@@ -41,7 +41,7 @@ namespace OblaLio.Annotations {
       var leaders = oldWeldingSymbol.GetChildren<ILeader>();
       if ( leaders.Count < 1 )
         return false;
-      var endPoint = leaders[0].WalkPoints< IParentTerminalLeaderPoint>().First();
+      var endPoint = leaders[0].WalkPoints< IParentTerminalLeaderPoint>().FirstOrDefault();
       if ( endPoint == null )
         return false;
       var tag = endPoint.ConnectTag;
@@ -86,7 +86,7 @@ namespace OblaLio.Annotations {
       var leaders = GetChildren<ILeader>();
       if ( leaders.Count > 0 ) {
         var leader = leaders[0];
-        leaderEndPoint = leader.WalkPoints< IParentTerminalLeaderPoint>().First();
+        leaderEndPoint = leader.WalkPoints< IParentTerminalLeaderPoint>().FirstOrDefault();
         if ( leaderEndPoint != null ) {
           leftOfCenter = LeftMiddleOfAllText.StandardTag.Equals( leaderEndPoint.ConnectTag );
           var points = leader.Points;
@@ -108,7 +108,7 @@ namespace OblaLio.Annotations {
                 : TextConnectPointEdge.LeadingEdgeOfLeadingLine, TextSideConnectPointLocation.MiddleOfTextLine );
             leaderEndPoint.TryChangeParentConnectTag( newTag );
             for ( var i = 1 ; i < leaders.Count ; ++i ) {
-              leaderEndPoint = leaders[i].WalkPoints< IParentTerminalLeaderPoint>().First();
+              leaderEndPoint = leaders[i].WalkPoints< IParentTerminalLeaderPoint>().FirstOrDefault();
               if ( leaderEndPoint != null )
                 leaderEndPoint.TryChangeParentConnectTag( newTag );
             }
