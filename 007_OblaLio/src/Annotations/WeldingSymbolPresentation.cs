@@ -144,8 +144,8 @@ namespace OblaLio.Annotations
 
                     double transformToModelScale = weldingSymbol.TransformToModelScale;
 
-                    // Only the connecting-line curves are multiplied by TransformToModelScale.
-                    // Handle bounding boxes are united as they are. For example, a curve spanning
+                    // The connecting-line curves and the handle bounding boxes are all multiplied
+                    // by TransformToModelScale. For example, a curve spanning
                     // x 0..10 at scale 2 contributes 0..20.
                     foreach (ITrimmedCurve tc in Symbol)
                     {
@@ -159,8 +159,8 @@ namespace OblaLio.Annotations
                     {
                         Box bb = referenceLineHandle.Symbol.BoundingBox;
 
-                        box = BoxUV.Unite(box, new BoxUV(new Interval(bb.Min.X, bb.Max.X),
-                                                         new Interval(bb.Min.Y, bb.Max.Y)));
+                        box = BoxUV.Unite(box, new BoxUV(new Interval(bb.Min.X * transformToModelScale, bb.Max.X * transformToModelScale),
+                                                         new Interval(bb.Min.Y * transformToModelScale, bb.Max.Y * transformToModelScale)));
                     }
 
                     foreach (IWeldHandle weldHandle in weldHandles)
@@ -172,8 +172,8 @@ namespace OblaLio.Annotations
 
                         Box bb = weldHandle.Symbol.BoundingBox;
 
-                        box = BoxUV.Unite(box, new BoxUV(new Interval(bb.Min.X, bb.Max.X),
-                                 new Interval(bb.Min.Y, bb.Max.Y)));
+                        box = BoxUV.Unite(box, new BoxUV(new Interval(bb.Min.X * transformToModelScale, bb.Max.X * transformToModelScale),
+                                 new Interval(bb.Min.Y * transformToModelScale, bb.Max.Y * transformToModelScale)));
                     }
 
                     planeBox = box;
