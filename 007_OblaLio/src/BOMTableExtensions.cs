@@ -399,7 +399,8 @@ namespace OblaLio
         columnsAlignments = new TextAlignType?[tableGrid.Columns.Count];
         for(int columnIndex = 0; columnIndex < tableGrid.Columns.Count; ++columnIndex)
         {
-          for(int rowIndex = firstBodyRowIndex; rowIndex <= lastBodyRowIndex; ++rowIndex)
+          bool mixedAlignment = false;
+          for(int rowIndex = firstBodyRowIndex; rowIndex <= lastBodyRowIndex && !mixedAlignment; ++rowIndex)
           {
             if(!tableGrid.TryGetTableCell(columnIndex, rowIndex, out TableCell cell))
             {
@@ -417,6 +418,7 @@ namespace OblaLio
               {
                 //the paragraphs in the cell have different alignments, we consider that there is no constant alignment for this column
                 columnsAlignments[columnIndex] = null;
+                mixedAlignment = true;
                 break;
               }
             }
@@ -697,7 +699,7 @@ namespace OblaLio
               // With the header at 0, body row n sits at grid index n + 1, so rows after
               // LastDataSourceRow begin one index further on.
               int deleteRowIndex = table.LastDataSourceRow + 1 + 1;
-              tableGrid.DeleteRows(deleteRowIndex, tableGrid.Rows.Count);
+              tableGrid.DeleteRows(deleteRowIndex, tableGrid.Rows.Count - deleteRowIndex);
             }
             if(table.FirstDataSourceRow > 0)
             {
