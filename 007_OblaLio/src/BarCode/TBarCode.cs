@@ -813,10 +813,10 @@ namespace OblaLio.BarCode
         // get a list of the check digits of the barcode with unicode characters
         [DllImport(TBarCodeDllNameX64, EntryPoint = "BCGetCheckDigitsW", CharSet = CharSet.Unicode)]
         [SuppressUnmanagedCodeSecurity]
-        private static extern long GetCheckDigits_x64(
+        private static extern int GetCheckDigits_x64(
             IntPtr pBarCode,
             StringBuilder szCDText,
-            long nSize);
+            int nSize);
 
         /// <summary>
         /// The return value is the number of characters written, and a negative value means
@@ -824,10 +824,10 @@ namespace OblaLio.BarCode
         /// </summary>
         [DllImport(TBarCodeDllNameX86, EntryPoint = "BCGetCheckDigitsW", CharSet = CharSet.Unicode)]
         [SuppressUnmanagedCodeSecurity]
-        private static extern long GetCheckDigits_x86(
+        private static extern int GetCheckDigits_x86(
             IntPtr pBarCode,
             StringBuilder szCDText,
-            long nSize);
+            int nSize);
 
 
         // get a list of the check digits available for the given barcode type
