@@ -373,12 +373,18 @@ namespace OblaLio.BarCode
 				// The GCHandle lets the static callbacks reach this call's lists through a plain
 				// IntPtr. It must stay allocated until DrawCB returns.
 				var data_handle = GCHandle.Alloc(new Tuple<IntPtr, List<BarcodeBar>, List<TBarcodeText>>(tbarcode, bars, texts));
-				TBarCode.SetCBData(tbarcode, GCHandle.ToIntPtr(data_handle));
-				TBarCode.SetFuncDrawBar(tbarcode, drawBarCallback);
-				TBarCode.SetFuncDrawText(tbarcode, drawTextCallback);
-				// No device context is passed, so drawing happens only through the callbacks.
-				TBarCode.DrawCB(tbarcode, IntPtr.Zero, ref rect);
-				data_handle.Free();
+				try
+				{
+					TBarCode.SetCBData(tbarcode, GCHandle.ToIntPtr(data_handle));
+					TBarCode.SetFuncDrawBar(tbarcode, drawBarCallback);
+					TBarCode.SetFuncDrawText(tbarcode, drawTextCallback);
+					// No device context is passed, so drawing happens only through the callbacks.
+					TBarCode.DrawCB(tbarcode, IntPtr.Zero, ref rect);
+				}
+				finally
+				{
+					data_handle.Free();
+				}
 			}
 			catch (TBarCodeException exception)
 			{
