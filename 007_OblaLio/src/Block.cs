@@ -399,6 +399,7 @@ namespace OblaLio
         }
 
         private Box? cachedBox;
+        private Matrix cachedBoxTransf;
         /// <summary>
         /// Gets the bounding box of the block and any of its children in their current locations.
         /// </summary>
@@ -409,7 +410,7 @@ namespace OblaLio
             // CheckUpdate runs first so that a pending update can reset the cached box before it
             // is read.
             this.CheckUpdate();
-            if (this.cachedBox == null)
+            if (this.cachedBox == null || !object.Equals(transf, this.cachedBoxTransf))
             {
                 Box box = Box.Empty;
                 foreach (IEvaluation child in this.GetChildren<IEvaluation>())
@@ -433,14 +434,13 @@ namespace OblaLio
                 }
                 foreach (OblaLio.Geometry.ITrimmedCurve connectPoint in this.ConnectPointLocations)
                 {
-                    // Connection points are measured with the identity matrix, so transf does not
-                    // move them, unlike the children.
-                    box += ((IBounded)connectPoint).GetBoundingBox(Matrix.Identity);
+                    // Connection points are measured with transf, the same as the children.
+                    box += ((IBounded)connectPoint).GetBoundingBox(transf);
                 }
-                // The cached box is computed with the transf of the first call after an
-                // invalidation; later calls with a different matrix get that same box until Update
-                // clears it.
+                // The cached box is kept together with the transf it was computed for; a call
+                // with a different matrix rebuilds it.
                 this.cachedBox = box;
+                this.cachedBoxTransf = transf;
             }
             return (Box)this.cachedBox;
         }
