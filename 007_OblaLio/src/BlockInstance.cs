@@ -668,8 +668,8 @@ namespace OblaLio
         public Box GetBoundingBox(Matrix transf, double extension)
         {
             CheckUpdate();
-            // The cache holds the box without the transform and with the first extension passed
-            // in. Later calls with a different extension reuse that first inflated box.
+            // The cache holds the box without the transform and without any extension. Each call
+            // inflates the cached box by its own extension.
             if (!cachedBox.HasValue)
             {
                 Box box = Box.Empty;
@@ -685,14 +685,13 @@ namespace OblaLio
                 box = new Box(planeForFrame.Evaluate(plane[0, 0]).Point,
                     planeForFrame.Evaluate(plane[1, 1]).Point);
 
-                if (box.IsEmpty)
-                    cachedBox = box;
-                else
-                    cachedBox = box.Inflate(extension);
+                cachedBox = box;
             }
             // The transform is applied on every call, so one cached box serves any caller
             // transform.
-            return transf * cachedBox.Value;
+            if (cachedBox.Value.IsEmpty)
+                return transf * cachedBox.Value;
+            return transf * cachedBox.Value.Inflate(extension);
         }
 
         /// <summary>
