@@ -760,9 +760,8 @@ namespace OblaLio
 			Point3D startingPoint = originalText.Origin;
 			// The new origin keeps the original's X and Z but moves Y up by the height difference,
 			// so the two texts share a bottom edge. Example: original height 4 and instance text
-			// height 6 give Y + 2. Math.Abs makes a shorter instance text move up by the same
-			// amount.
-			Point3D newStart = new Point3D(startingPoint.X, startingPoint.Y + Math.Abs(text.Height - originalText.Height), startingPoint.Z);
+			// height 6 give Y + 2. A shorter instance text moves down by the difference instead.
+			Point3D newStart = new Point3D(startingPoint.X, startingPoint.Y + (text.Height - originalText.Height), startingPoint.Z);
 			//handle different alignment schemes
 			double newX = newStart.X;
 			// Left alignment keeps the original X. Right alignment lines up the right edges: X -
