@@ -252,7 +252,7 @@ namespace OblaLio
         public void SetFrame(OblaLio.Geometry.IFrame frame, double? selectionEps)
         {
             var transformInverse = TransformFromMaster.Inverse;
-            var localSelectionEps = selectionEps.HasValue ? transformInverse * selectionEps.Value : (double?)null;
+            var localSelectionEps = selectionEps.HasValue ? transformInverse.Scale * selectionEps.Value : (double?)null;
 
             Master.SetFrame(new Frame(frame, TransformFromMaster.Inverse), localSelectionEps);
         }
@@ -285,10 +285,10 @@ namespace OblaLio
         {
             get
             {
-                // This is the reciprocal of the root instance scale. For example, a root scale of
-                // 2 gives 0.5 here and 2 from TransformToModelScale. A zero root scale gives
-                // infinity rather than an exception.
-                return 1.0 / RootInstance.Transform.Scale;
+                // This is Original's model scale divided by the root instance scale. For example,
+                // with an Original scale of 1, a root scale of 2 gives 0.5 here and 2 from
+                // TransformToModelScale. A zero root scale gives infinity rather than an exception.
+                return Original.TransformFromModelScale / RootInstance.Transform.Scale;
             }
         }
 
@@ -485,14 +485,14 @@ namespace OblaLio
 
         public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf, double extension)
         {
-            // The box is computed in master space with the caller's matrix and then carried into
-            // this component by TransformFromMaster.
-            return this.TransformFromMaster * Master.GetBoundingBox(transf, extension);
+            // The caller's matrix is combined with TransformFromMaster so the master's box is
+            // computed directly in the caller's space.
+            return Master.GetBoundingBox(transf * this.TransformFromMaster, extension);
         }
 
         public OblaLio.Geometry.Box GetSceneBox(OblaLio.Geometry.Matrix transf)
         {
-            return this.TransformFromMaster * Master.GetSceneBox(transf);
+            return Master.GetSceneBox(transf * this.TransformFromMaster);
         }
 
         public void ScaleViewSpaceValues(double scale, bool force)
