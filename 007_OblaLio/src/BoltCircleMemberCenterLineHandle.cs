@@ -258,7 +258,6 @@ namespace OblaLio
                 this.trimmedCurves.Add(arc);
                 Point3D[] arcPolyline = arc.GetPolyline(PolylineAccuracy.Default);
                 segmentCollection.Add(arcPolyline);
-                returnedPolylines.Add(segmentCollection);
 
                 Arc arc2 = new Arc(baseCircle.Origin, matrixLeftWideRotate * memberOrigin, matrixLeftRotate * memberOrigin, frame.DirZ);
                 this.trimmedCurves.Add(arc2);
@@ -267,7 +266,6 @@ namespace OblaLio
                 returnedPolylines.Add(segmentCollection);
                 
             }
-            returnedPolylines.Add(segmentCollection);
 
             this.selectionPolyline = new List<Point3D[]>();
             // Full outline of the hole, used only for picking and not drawn as a centre mark.
