@@ -69,6 +69,8 @@ namespace OblaLio
 		// Shallow copy constructor.
 		protected CarGridDef(CarGridDef other) : base(other)
 		{
+			frame = other.frame;
+			color = other.color;
 		}
 
 		// update state tracking.
