@@ -345,6 +345,8 @@ namespace OblaLio
         /// </summary>
         public bool Equals(ICarGridGeometry other)
         {
+            if (this.IsValid)
+                return false;
             if (other is InvalidCarGridGeometry)
                 return true;
             if (other == null)
