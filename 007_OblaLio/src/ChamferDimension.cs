@@ -172,7 +172,7 @@ namespace OblaLio
                 IFace adjacentModelFace = adjacentDesignFace.ModelerFace;
                 if (adjacentModelFace == null)
                 {
-                    break;
+                    continue;
                 }
 
                 // Stops scanning once both a plane and a cylinder have been found.
