@@ -160,7 +160,7 @@ namespace OblaLio
       textProperties.LeftMargin = IndexInDatumReference == 0 ? margin : 0.0;
       // Only the last feature of its datum reference gets a right margin; if the feature is not
       // found, -1 gives neither margin.
-      textProperties.RightMargin = datumFeaturesInDatumReferenceCount - IndexInDatumReference == 1 ? margin : 0.0;
+      textProperties.RightMargin = IndexInDatumReference >= 0 && datumFeaturesInDatumReferenceCount - IndexInDatumReference == 1 ? margin : 0.0;
       textProperties.SpaceAfter = margin - line.Descent - line.Gap;
       textProperties.SpaceBefore = margin;
     }
