@@ -104,8 +104,8 @@ namespace OblaLio
             {
                 var detailSettings = DetailSettingsHelper.GetSettings(eval);
                 double scale = 1.0 / ((IHasScaledDetailSettings)eval.Parent).SettingsScale;
-                length = detailSettings.LeaderArrowLength;
-                width = detailSettings.LeaderArrowWidth;
+                length = detailSettings.LeaderArrowLength * scale;
+                width = detailSettings.LeaderArrowWidth * scale;
                 color = ((IHasMasterColor)eval).MasterOverrideColor;
                 fontName = ((IHasFontName)eval).FontName;
             }
@@ -132,13 +132,13 @@ namespace OblaLio
             Direction dirY = datumReferenceFrame.DirY;
             Direction dirZ = datumReferenceFrame.DirZ;
             // Fills missing axes in order: Z defaults to world Z, X is taken perpendicular to Z,
-            // and Y is X cross Z, so Y depends on both being set first.
+            // and Y is Z cross X, so Y depends on both being set first.
             if (dirZ.IsZero)
                 dirZ = Direction.DirZ;
             if (dirX.IsZero && dirZ.IsZero == false)
                 dirX = dirZ.ArbitraryPerpendicular;
             if (dirY.IsZero && dirX.IsZero == false && dirZ.IsZero == false)
-                dirY = Vector.Cross(dirX, dirZ).Direction;
+                dirY = Vector.Cross(dirZ, dirX).Direction;
             Point3D[] arrowHeadsPoints = new Point3D[] { datumReferenceFrame.Origin + axisLength * dirX, datumReferenceFrame.Origin + axisLength * dirY, datumReferenceFrame.Origin + axisLength * dirZ };
             // One chain group holding three two-point segments, origin to each arrow tip, in X, Y,
             // Z order matching arrowHeadsPoints.
