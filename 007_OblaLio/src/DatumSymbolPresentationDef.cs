@@ -115,10 +115,11 @@ namespace OblaLio
                 {
                     IMoniker<IDimension> target = ((IDimensionPresentationDef)item.Parent).DimensionMoniker;
                     IDimensionDef newParent;
-                    // The result is not checked, so if the dimension cannot be found the symbol is
-                    // reparented to whatever newParent holds after the lookup.
-                    Definition.TryGetDefinition<IDimensionDef>(doc, target, out newParent);
-                    item.Parent = newParent;
+                    // If the dimension cannot be found the symbol keeps its current parent.
+                    if (Definition.TryGetDefinition<IDimensionDef>(doc, target, out newParent))
+                    {
+                        item.Parent = newParent;
+                    }
                 }
                 catch (Exception)
                 {
