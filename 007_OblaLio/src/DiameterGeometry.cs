@@ -275,9 +275,8 @@ namespace OblaLio
             {
                 return GeometryComparison.Different;
             }
-            // This dereferences its own plane, so geometry without a plane throws here unless the
-            // other side has already returned.
-            if (this.geomPlane.CompareTo(geomPlane) != GeometryComparison.Identical)
+            // Geometry without a plane of its own is Different from geometry that has one.
+            if (this.geomPlane == null || this.geomPlane.CompareTo(geomPlane) != GeometryComparison.Identical)
             {
                 return GeometryComparison.Different;
             }
@@ -675,11 +674,11 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Passes on no unknown XML data, so a transformed stub loses what it stored.
+        /// Passes on the unknown XML data, so a transformed stub keeps what it stored.
         /// </summary>
         public override IDimensionPosition CreateTransformedCopy(Matrix matrix)
         {
-            return new StubDimensionPosition();
+            return new StubDimensionPosition(this);
         }
 
         public override bool Equals(IDimensionPosition other)
