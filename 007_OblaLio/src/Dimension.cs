@@ -340,7 +340,8 @@ namespace OblaLio
 
         /// <summary>
         /// Joins the projected height ranges of every item that can give one. The default height is
-        /// the first item's default, or otherwise the middle of the joined range. Returns false,
+        /// the first item's default, worked out again from each further item's overlap with the
+        /// joined range, or otherwise the middle of the joined range. Returns false,
         /// with an empty range and a height of 0, for a null plane or when no item gives a range.
         /// </summary>
         public virtual bool TryGetHeightInPlane(
@@ -369,7 +370,7 @@ namespace OblaLio
                     }
                     else
                     {
-                        if (heightRange.IsEmpty)
+                        if (num1.HasValue)
                         {
                             var interval = Interval.Intersect(heightRange, heightRange1, Accuracy.LengthAccuracy);
                             if (!interval.IsEmpty)
@@ -480,9 +481,9 @@ namespace OblaLio
 			get
             {
 
-            	// defaultOverride is set only on the first read, so the default comes from
-            	// IsSuperSketchDimension once. After that, a set value or that first default is
-            	// kept even if the dimension later moves.
+            	// defaultOverride is set on the first read unless a set came first, so the default
+            	// comes from IsSuperSketchDimension at most once. After that, a set value or that
+            	// first default is kept even if the dimension later moves.
             	if (this.defaultOverride == null)
             	{
             		this.defaultOverride = this.IsSuperSketchDimension;
@@ -497,6 +498,7 @@ namespace OblaLio
             #region Set Method
             set
             {
+				this.defaultOverride = value;
 				if(this.canHaveUserString == value) return;
 
 				this.canHaveUserString = value;
@@ -573,7 +575,7 @@ namespace OblaLio
                 if (!this.AcceptingUserString)
                     return;
 				// Skip empty input for super sketch dimensions
-                if (this.IsSuperSketchDimension && value.Length == 0)
+                if (this.IsSuperSketchDimension && string.IsNullOrEmpty(value))
 					return;
 
 				if (this.userString != value)
@@ -832,10 +834,10 @@ namespace OblaLio
             get { return this.labelString; }
             set
             {
-                // Equals is called on the stored string, so the field must not be null here. The
+                // The static string.Equals is used, so a null stored string is allowed here. The
                 // constructors that take values start it as empty, but one loaded from v1 data has
                 // no label set.
-                if (labelString.Equals(value)) return;
+                if (string.Equals(labelString, value)) return;
                 base.Backup();
                 this.labelString = value;
             }
@@ -846,7 +848,7 @@ namespace OblaLio
             get { return this.expressionString; }
             set
             {
-                if (expressionString.Equals(value)) return;
+                if (string.Equals(expressionString, value)) return;
                 base.Backup();
                 this.expressionString = value;
             }
