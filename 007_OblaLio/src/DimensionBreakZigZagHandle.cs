@@ -82,7 +82,7 @@ namespace OblaLio
             IDimensionBreakZigZagHandle dimensionBreakZigZagHandle = eval as IDimensionBreakZigZagHandle;
             if (dimensionBreakZigZagHandle == null)
                 return false;
-            return dimensionBreakZigZagHandle.Parent.Parent.Moniker == dimensionPresentationMoniker;
+            return object.Equals(dimensionBreakZigZagHandle.Parent.Parent.Moniker, dimensionPresentationMoniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
