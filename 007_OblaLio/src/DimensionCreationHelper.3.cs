@@ -169,7 +169,7 @@ namespace OblaLio
         private static ResolutionInstruction ResolveNearFarResolution(ILine resolutionLine, Point3D extremeNearToPickPoint, Point3D extremeFarFromPickPoint)
         {
             Point3D ptOnLineAtExtremeNearToPickPoint = resolutionLine.ProjectPoint(extremeNearToPickPoint).Point;
-            Direction dirFarToNear = (resolutionLine.ProjectPoint(extremeFarFromPickPoint).Point - ptOnLineAtExtremeNearToPickPoint).Direction;
+            Direction dirFarToNear = (ptOnLineAtExtremeNearToPickPoint - resolutionLine.ProjectPoint(extremeFarFromPickPoint).Point).Direction;
             if (dirFarToNear.IsOppositeTo(resolutionLine.Direction))
             {
                 return ResolutionInstruction.NearFar;
