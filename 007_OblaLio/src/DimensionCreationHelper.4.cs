@@ -30,8 +30,8 @@ namespace OblaLio
             {
                 return OblaLio.Collections.CollectionHelper.Create<DimType>(DimType.Length);
             }
-            // A curve counts as closed only when its start, mid and end points coincide.
-            bool isClosedCurve = (geomTc.EndPoint == geomTc.StartPoint) && (geomTc.StartPoint == geomTc.MidPoint);
+            // A curve counts as closed only when its start and end points coincide and its midpoint lies elsewhere.
+            bool isClosedCurve = (geomTc.EndPoint == geomTc.StartPoint) && (geomTc.StartPoint != geomTc.MidPoint);
             if (geomTc.Parameterization.IsPeriodic && !isClosedCurve)
             {
                 return OblaLio.Collections.CollectionHelper.Create<DimType>(DimType.Diameter, DimType.Radial);
@@ -344,6 +344,8 @@ namespace OblaLio
             // on construct we need to allow for unconstrained newly pasted to have use BitA/B for calculations
             bool useBitA = angDim.BitA;
             bool useBitB = angDim.BitB;
+            bool origBitA = angDim.BitA;
+            bool origBitB = angDim.BitB;
 
             // if both are to be set we need to check for a pasted on construct
             // A pasted construct A/B order may be opposite of original
@@ -395,7 +397,7 @@ namespace OblaLio
             if (isValidA || isValidB)
             {
                 // The bits are written before Update so the recomputed geometry uses the quadrant
-                // chosen above. They are not restored on rollback.
+                // chosen above. They are restored on rollback.
                 angDim.BitA = useBitA;
                 angDim.BitB = useBitB;
                 dimPresentation.Update();
@@ -452,6 +454,11 @@ namespace OblaLio
             if (tryReplacedBEvaluationSuccessful)
             {
                 angDim.ItemB = oldItemB;
+            }
+            if (tryReplacedAEvaluationSuccessful || tryReplacedBEvaluationSuccessful)
+            {
+                angDim.BitA = origBitA;
+                angDim.BitB = origBitB;
             }
 
             // Returns false if either reference had to be restored.
