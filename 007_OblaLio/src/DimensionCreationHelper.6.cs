@@ -84,9 +84,9 @@ namespace OblaLio
                         }
                     }
                     // Keeps the text position on the half of the angular arc nearest its midpoint,
-                    // which is at half the interval's high end. For example, with an arc interval
+                    // which is the parameter of the arc's midpoint. For example, with an arc interval
                     // of 0 to 1.2 the clamp centre is 0.6.
-                    param = AngleHelper.ClampAround(param, angularDimensionFrame.Interval.High / 2);
+                    param = AngleHelper.ClampAround(param, angularDimensionFrame.Interval[0.5]);
                     LeaderCurveNoteFrame leaderCurveFrame = new LeaderCurveNoteFrame(Occurrence.GetMaster<INote>(textNote), Occurrence.GetMaster<IDimensionPresentation>(dimPresentation), new SymmetricIntervalOffset(angularDimensionFrame.Interval, param), existingDimensionCurveFrame);
                     textNote.EvaluatedFrame = leaderCurveFrame;
                 }
@@ -428,17 +428,18 @@ namespace OblaLio
             if (projectedTrimmedCurves.Length != 2)
                 return InvalidDimensionData.Instance;
 
-            // With a different second transform, both side curves are taken from the second
-            // projection. Curve 0 is still mapped with transformToPlane0.
+            // With a different second transform, side curve 1 is taken from the second
+            // projection. Curve 0 stays from the first and is mapped with transformToPlane0.
             if (transformToPlane0 != transformToPlane1)
             {
                 var matrix2 = transformToPlane1.Inverse;
                 var transformedPlane2 = plane.CreateTransformedCopy(matrix2);
 
                 
-                projectedTrimmedCurves = circleGeometry.GetProjectedSideCurves(context, transformedPlane2);
-                if (projectedTrimmedCurves.Length != 2)
+                var projectedTrimmedCurves2 = circleGeometry.GetProjectedSideCurves(context, transformedPlane2);
+                if (projectedTrimmedCurves2.Length != 2)
                     return InvalidDimensionData.Instance;
+                projectedTrimmedCurves = new[] { projectedTrimmedCurves[0], projectedTrimmedCurves2[1] };
             }
 
             var transformedTrimmedCurves = new ITrimmedCurve[]
