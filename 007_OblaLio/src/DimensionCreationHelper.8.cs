@@ -537,7 +537,7 @@ namespace OblaLio
                 primaryDir = diffDirs[1];
             else if (diffDirs[1].IsZero)
                 primaryDir = diffDirs[0];
-            else if (diffVectors[0].Magnitude > diffVectors[0].Magnitude + Accuracy.DoubleAccuracy)
+            else if (diffVectors[1].Magnitude > diffVectors[0].Magnitude + Accuracy.DoubleAccuracy)
             {
                 primaryDir = diffDirs[1];
 
