@@ -86,9 +86,9 @@ namespace OblaLio
             if (handle == null)
                 return false;
 
-            // This compares by reference, not Equals, so an equal but separate moniker instance
-            // does not match.
-            return handle.Parent.Moniker == this.dimensionPresentationMoniker;
+            // This compares with Equals, not by reference, so an equal but separate moniker instance
+            // matches.
+            return object.Equals(handle.Parent.Moniker, this.dimensionPresentationMoniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
