@@ -75,9 +75,9 @@ namespace OblaLio
             if (extLine == null)
                 return false;
 
-            // This compares by reference with ==, not Equals, and ignores isStart, so either end
-            // of the same presentation matches.
-            return extLine.Parent.Parent.Moniker == this.dimensionPresentationMoniker;
+            // The presentation monikers are compared with Equals, and the handle must be at the
+            // same end (start or finish).
+            return this.dimensionPresentationMoniker.Equals(extLine.Parent.Parent.Moniker) && extLine.IsStartExtension == this.isStart;
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
