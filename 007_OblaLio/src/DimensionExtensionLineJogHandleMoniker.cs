@@ -66,9 +66,8 @@ namespace OblaLio
 			{
 				return false;
 			}
-			// Only the owning presentation is compared, with reference equality; index and isStart
-			// are ignored, so any jog handle of that presentation matches.
-			return dimensionExtensionLineJogHandle.Parent.Parent.Moniker == this.dimensionPresentationMoniker;
+			// The owning presentation is compared with Equals, together with index and isStart.
+			return this.dimensionPresentationMoniker.Equals(dimensionExtensionLineJogHandle.Parent.Parent.Moniker) && dimensionExtensionLineJogHandle.Index == this.index && dimensionExtensionLineJogHandle.IsStart == this.isStart;
 		}
 
 		public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
