@@ -505,6 +505,12 @@ namespace OblaLio
                 return false;
             }
             ILine line1 = geometry.GetExtensionLine(index);
+            if (line1 == null)
+            {
+                line = null;
+                interval = Interval.Empty;
+                return false;
+            }
             Interval interval1 = geometry.GetExtensionReferenceInterval(index);
             line = line1;
             interval = interval1;
