@@ -652,7 +652,9 @@ namespace OblaLio
                         allChildrenList.Add(dimGraphic);
 
                     IEvaluation eval;
-                    foreach (INote note in this.Dimension.GetChildren<INote>())
+                    IDimension dimension = this.Dimension;
+                    IList<INote> dimensionNotes = dimension == null ? EmptyList<INote>.Default : dimension.GetChildren<INote>();
+                    foreach (INote note in dimensionNotes)
                     {
                         IImplicitNote result;
                         // ImplicitNote wrappers are kept across rebuilds, so a given note always
@@ -2634,6 +2636,7 @@ namespace OblaLio
             }
             if (this.geometryData3D == null)
             {
+                lastGeometryData3DUpdateState = new UntrimmedGeometryUpdateState(this);
                 this.geometryData3D = dim.CalculateGeometry(this.GetEffectiveDimensionCalcFlags(), StartForeshortenedMatrix, EndForeshortenedMatrix, Views[0], Views[1], false, false, this.DefinitionPlane);
             }
             geometryData3DIsUpToDate = true;
@@ -2764,7 +2767,7 @@ namespace OblaLio
                 // A radius argument error means the geometry cannot be built, so the display is
                 // invalid. Any other exception also ends in an invalid display, because dimData
                 // stays null.
-                if (exception.ParamName.Equals("radius")) return InvalidDimensionData.Instance;
+                if ("radius".Equals(exception.ParamName)) return InvalidDimensionData.Instance;
             }
             catch (Exception) { }
             if (dimData == null || !dimData.IsValid)
@@ -3765,11 +3768,12 @@ namespace OblaLio
             {
                 Arrow1OverrideWidth = scale * Arrow1OverrideWidth.Value;
             }
-            if (Arrow2OverrideLength != null)
+            bool sameArrowStyle = ShouldUseSameArrowStyle;
+            if (!sameArrowStyle && Arrow2OverrideLength != null)
             {
                 Arrow2OverrideLength = scale * Arrow2OverrideLength.Value;
             }
-            if (Arrow2OverrideWidth != null)
+            if (!sameArrowStyle && Arrow2OverrideWidth != null)
             {
                 Arrow2OverrideWidth = scale * Arrow2OverrideWidth.Value;
             }
