@@ -64,7 +64,7 @@ namespace OblaLio
                 {
                     // Does this presentation point to a dimension that contains a reference to the persistentId we're
                     // looking for?
-                    if (presentationMoniker.Id == persistentDimensionId)
+                    if (presentationMoniker != null && presentationMoniker.Id == persistentDimensionId)
                     {
                         // This is a presentation of a dimension with a reference of the id we want
                         yield return presentation;
@@ -835,8 +835,8 @@ namespace OblaLio
             info.AddValue("color", this.color);
             info.AddValue("startExtensionLineOffset", this.startExtensionLineOffset);
             info.AddValue("endExtensionLineOffset", this.endExtensionLineOffset);
-            // The shared names hold the first terminator's values. On load, a non-null shared
-            // value overrides both per-terminator values.
+            // The shared names hold the first terminator's values. On load, they are used only when
+            // no per-terminator value was stored.
             info.AddValue("arrowOverrideLength", this.arrow1OverrideLength);
             info.AddValue("arrowOverrideWidth", this.arrow1OverrideWidth);
 
@@ -894,10 +894,9 @@ namespace OblaLio
             this.startExtensionLineOffset = data.startExtensionLineOffset;
             this.endExtensionLineOffset = data.endExtensionLineOffset;
 
-            // A single shared arrow length, when present in the saved data, wins and is applied to
-            // both terminators. The per-terminator lengths are used only when the shared value is
-            // null.
-            if(data.arrowOverrideLength != null)
+            // A single shared arrow length, from data without per-terminator lengths, is applied to
+            // both terminators. Otherwise the per-terminator lengths are used.
+            if(data.arrowOverrideLength != null && data.arrow1OverrideLength == null && data.arrow2OverrideLength == null)
             {
                 this.arrow1OverrideLength = data.arrowOverrideLength;
                 this.arrow2OverrideLength = data.arrowOverrideLength;
@@ -908,9 +907,8 @@ namespace OblaLio
                 this.arrow2OverrideLength = data.arrow2OverrideLength;
             }
 
-            // The same rule applies to width. A non-null shared width is copied to both
-            // terminators and the per-terminator widths are ignored.
-            if(data.arrowOverrideWidth != null)
+            // The same rule applies to width.
+            if(data.arrowOverrideWidth != null && data.arrow1OverrideWidth == null && data.arrow2OverrideWidth == null)
             {
                 this.arrow1OverrideWidth = data.arrowOverrideWidth;
                 this.arrow2OverrideWidth = data.arrowOverrideWidth;
