@@ -657,7 +657,7 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
         return EquivalentPresentation(Master.StartForeshortenPresentation);
       }
       set {
-          Master.StartForeshortenPresentation = null;
+          Master.StartForeshortenPresentation = Occurrence.GetMaster(value);
       }
     }
     public OblaLio.IDimensionPresentation EndForeshortenPresentation {
@@ -665,7 +665,7 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
         return EquivalentPresentation(Master.EndForeshortenPresentation);
       }
       set {
-          Master.EndForeshortenPresentation = null;
+          Master.EndForeshortenPresentation = Occurrence.GetMaster(value);
       }
     }
     /// <summary>
@@ -676,7 +676,11 @@ public class DimensionPresentationOcc : TransformOcc, OblaLio.IDimensionPresenta
     /// </summary>
     /// <param name="v"></param>
     public bool TryGetEndLinearForeshortenVector(out OblaLio.Geometry.Vector v) {
-      return Master.TryGetEndLinearForeshortenVector(out v);
+      if(Master.TryGetEndLinearForeshortenVector(out v)) {
+        v = (TransformFromMaster * v);
+        return true;
+      }
+      return false;
     }
     /// <summary>
     /// Indicates if this dimension shows a break line
