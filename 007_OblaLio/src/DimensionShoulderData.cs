@@ -41,7 +41,7 @@ namespace OblaLio
 
     public override int GetHashCode()
     {
-      return this.position.GetHashCode() ^ this.length.GetHashCode();
+      return this.position.GetHashCode();
     }
 
     public override string ToString()
