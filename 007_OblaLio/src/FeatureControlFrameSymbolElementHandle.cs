@@ -45,7 +45,7 @@ namespace OblaLio
             IFeatureControlFrameSymbolElementHandle featureControlFrameSymbolElementHandle = eval as IFeatureControlFrameSymbolElementHandle;
             if (featureControlFrameSymbolElementHandle == null)
                 return false;
-            return featureControlFrameSymbolElementHandle.Parent.Moniker == featureControlFrameSymbolMoniker;
+            return object.Equals(featureControlFrameSymbolElementHandle.Parent.Moniker, featureControlFrameSymbolMoniker);
         }
 
         public sealed override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
@@ -326,6 +326,8 @@ namespace OblaLio
             get
             {
                 System.String tooltip;
+                if (Parent.FeatureControlFrame == null)
+                    return null;
                 toolTips.TryGetValue(Parent.FeatureControlFrame.GeometricCharacteristicSymbol, out tooltip);
                 return FeatureControlFrameSymbolElementHandle.GetToolTip(tooltip);
             }
@@ -340,6 +342,8 @@ namespace OblaLio
             get
             {
                 IFeatureControlFrame featureControlFrame = Parent.FeatureControlFrame;
+                if (featureControlFrame == null)
+                    return null;
                 if (featureControlFrame.GeometricCharacteristicSymbol.IsForm())
                 {
                     if (tooltipTitleToleranceOfForm == null)
