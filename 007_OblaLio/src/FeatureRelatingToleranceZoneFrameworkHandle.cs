@@ -165,9 +165,8 @@ namespace OblaLio
     /// <returns>A generated moniker.</returns>
     protected override IMoniker<TEvaluation> GetMoniker<TEvaluation>(IEvalContext sourceContext)
     {
-      // This moniker keeps no framework, so it resolves to the parent's tolerance value handle
-      // rather than to this row.
-      return new ToleranceValueHandleMoniker<TEvaluation>(Parent.GetTargetMoniker(sourceContext));
+      // This moniker keeps the framework, so it resolves to this row's handle.
+      return new FeatureRelatingToleranceZoneFrameworkHandleMoniker<TEvaluation>(Parent.GetTargetMoniker(sourceContext), FeatureRelatingToleranceZoneFramework);
     }
 
     /// <summary>
