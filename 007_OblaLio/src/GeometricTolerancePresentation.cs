@@ -254,9 +254,9 @@ namespace OblaLio
             {
                 text = text.Substring(0, text.Length - 1);
             }
-            // Only the first existing frame is removed. Parsed frames are then appended after
-            // whatever remains in the list.
-            RemoveAt(0);//Remove our primary feature control frame
+            // All existing frames are removed. Parsed frames are then appended to the empty
+            // list.
+            Clear();//Remove our existing feature control frames
             int frameIdx = 0;//Which frame we are on(composite behavior)
 
             while (text.Length > 0)
