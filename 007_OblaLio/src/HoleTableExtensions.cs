@@ -427,7 +427,7 @@ namespace OblaLio {
             // The + 2 shifts past the header row to the first row after the range. For example,
             // LastDataSourceRow 3 starts deletion at grid row 5.
             int start = table.LastDataSourceRow + 2; // csharp index vs OblaLio grid index
-            tableGrid.DeleteRows(start, tableGrid.Rows.Count);
+            tableGrid.DeleteRows(start, tableGrid.Rows.Count - start);
           }
         }
         if (table.FirstDataSourceRow > 0) {
@@ -615,7 +615,7 @@ namespace OblaLio {
             // The same clipping as the per-hole version: + 2 skips the header. For example,
             // LastDataSourceRow 3 starts deletion at grid row 5.
             int start = table.LastDataSourceRow + 2; // csharp index vs OblaLio grid index
-            tableGrid.DeleteRows(start, tableGrid.Rows.Count);
+            tableGrid.DeleteRows(start, tableGrid.Rows.Count - start);
           }
         }
         if (table.FirstDataSourceRow > 0) {
