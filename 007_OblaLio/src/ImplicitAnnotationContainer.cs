@@ -102,7 +102,8 @@ namespace OblaLio
 
 		protected void CheckUpdate()
 		{
-			cachedDataState.CheckUpdate(this);
+			if (doCheckUpdate)
+				cachedDataState.CheckUpdate(this);
 		}
 
 		public new void RecordUpdateState(IUpdateState state)
