@@ -774,6 +774,7 @@ namespace OblaLio
     {
       get
       {
+        this.CheckUpdate();
         if (this.attachmentCurves == null)
         {
           Plane plane = new Plane(this.Frame.Origin, this.Frame.DirX, this.Frame.DirY);
