@@ -76,9 +76,9 @@ namespace OblaLio
 			if (imOther == null)
 				return false;
 
-			// Compares the monikers by reference, not with Equals, so an equal but separate
-			// moniker instance does not count as a match.
-			return imOther.Parent.Moniker == dimPresentationMoniker && imOther.OriginalNote.Moniker == originalNoteMoniker;
+			// Compares the monikers with Equals, so an equal but separate moniker instance
+			// counts as a match.
+			return dimPresentationMoniker.Equals(imOther.Parent.Moniker) && originalNoteMoniker.Equals(imOther.OriginalNote.Moniker);
 		}
 
 
