@@ -58,7 +58,7 @@ namespace OblaLio
         private class SuppressImplicitReferenceNoteOriginalSet : RememberToDispose
         {
             private readonly IEvaluation parent;
-            private readonly Collections.LazyList<IEvaluation> suppressed;
+            private Collections.LazyList<IEvaluation> suppressed = new Collections.LazyList<IEvaluation>();
 
             /// <summary>
             /// Only originals that are not already suppressed are hidden and remembered, so
