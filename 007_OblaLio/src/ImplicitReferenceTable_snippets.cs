@@ -65,9 +65,9 @@ namespace OblaLio
             IImplicitReferenceTable implRefTable = eval as IImplicitReferenceTable;
             if (implRefTable is null)
                 return false;
-            // Matches by reference equality of the parent's moniker and the original table's
-            // moniker, not by Equals, so an equal but distinct moniker instance gives false.
-            return ((((IHasMoniker<IEvaluation>)implRefTable.Parent).Moniker == evaluationMoniker) && implRefTable.OriginalTable.Moniker == originalTableMoniker);
+            // Matches by Equals on the parent's moniker and the original table's moniker, so an
+            // equal but distinct moniker instance also matches.
+            return (object.Equals(((IHasMoniker<IEvaluation>)implRefTable.Parent).Moniker, evaluationMoniker) && object.Equals(implRefTable.OriginalTable.Moniker, originalTableMoniker));
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
