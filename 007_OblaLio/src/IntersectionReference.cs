@@ -445,7 +445,7 @@ namespace OblaLio
             }
 
             copy = new IntersectionReference(curveOne, curveTwo);
-            return false;
+            return true;
         }
 
         public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedGeometry copy)
