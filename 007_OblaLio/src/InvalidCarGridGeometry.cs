@@ -141,7 +141,7 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Equal to any non-null geometry, valid or not. Only null is unequal.
+        /// Equal to any non-null geometry that is not valid. Null and valid geometries are unequal.
         /// </summary>
         public bool Equals(ICarGridGeometry other)
         {
@@ -149,8 +149,7 @@ namespace OblaLio
                 return true;
             if (other == null)
                 return false;
-            _ = other.IsValid;
-            return true;
+            return !other.IsValid;
         }
     }
 }
