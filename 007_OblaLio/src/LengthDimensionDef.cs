@@ -18,9 +18,8 @@ namespace OblaLio
       : base(parent)
     {
       this.itemOne = other.ItemOne;
-      // Casts to the non-nullable form, so a null AlignmentDirection on the source throws instead
-      // of staying empty.
-      this.alignmentDirection = (ExtensibleEnum<AlignmentDirection>)other.AlignmentDirection;
+      // Casts to the nullable form, so a null AlignmentDirection on the source stays empty.
+      this.alignmentDirection = (ExtensibleEnum<AlignmentDirection>?)other.AlignmentDirection;
     }
 
     protected LengthDimensionDef(LengthDimensionDef other)
