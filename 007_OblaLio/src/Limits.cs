@@ -69,7 +69,7 @@ namespace OblaLio
       }
 
       /// <summary>
-      /// Outside values are measured from Start and End, and inside values from Low and High. With
+      /// Outside and inside values are both measured from Low and High. With
       /// Start and Low at 2 and End and High at 6, parameter 4 gives 0.5, parameter 7 gives 2, and
       /// parameter 1 gives -1.
       /// </summary>
@@ -83,9 +83,9 @@ namespace OblaLio
          // both outside tests, so it guards the division only for parameters strictly between Low
          // and High.
          if ( parameter <= low )
-            relativeOffset = parameter - interval.Start;
+            relativeOffset = parameter - low;
          else if ( parameter >= high )
-            relativeOffset = parameter - interval.End + 1;
+            relativeOffset = parameter - high + 1;
          else if ( interval.IsZero )
             relativeOffset = 0;
          else
@@ -311,10 +311,9 @@ namespace OblaLio
       {
          double parameter = GetParameter( interval );
 
-         // Both thresholds are raised by Accuracy.LengthAccuracy. A parameter up to that amount
-         // past High still counts as inside, while one less than that amount above Low counts as
-         // outside.
-         if ( parameter < interval.Low + Accuracy.LengthAccuracy )
+         // Both thresholds are widened by Accuracy.LengthAccuracy. A parameter up to that amount
+         // past High or before Low still counts as inside.
+         if ( parameter < interval.Low - Accuracy.LengthAccuracy )
             return parameter;
 
          if ( parameter > interval.High + Accuracy.LengthAccuracy )
@@ -408,7 +407,9 @@ namespace OblaLio
 
       public IIntervalOffset CreateTransformedCopy( Matrix matrix )
       {
-         return new OrientedIntervalOffset( relativeOffset * matrix.Scale );
+         var copy = this;
+         copy.relativeOffset = relativeOffset * matrix.Scale;
+         return copy;
       }
 
       public double GetParameter( Interval interval )
@@ -509,7 +510,9 @@ namespace OblaLio
 
       public IIntervalOffset CreateTransformedCopy( Matrix matrix )
       {
-         return new OrientedIntervalOffset( relativeOffset * matrix.Scale );
+         var copy = this;
+         copy.relativeOffset = relativeOffset * matrix.Scale;
+         return copy;
       }
 
       public double GetParameter( Interval interval )
