@@ -145,9 +145,8 @@ namespace OblaLio
 		protected override bool EqualData(IDerivedGeometry other)
 		{
 			LineSegmentOfVirtualSharp otherSegment = other as LineSegmentOfVirtualSharp;
-			// Only the moniker is compared, so two segments on the same sharp with different
-			// indices compare equal here.
-			return otherSegment != null && object.Equals(this.virtualSharpMoniker, otherSegment.virtualSharpMoniker);
+			// Both the moniker and the index are compared.
+			return otherSegment != null && object.Equals(this.virtualSharpMoniker, otherSegment.virtualSharpMoniker) && this.index == otherSegment.index;
 		}
 
 		private bool TryGetSideCurve(IEvalContext context, bool forcePaperSpace, out ITrimmedCurve trimCurve, out ILine axis)
