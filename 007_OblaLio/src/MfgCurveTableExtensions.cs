@@ -543,7 +543,7 @@ namespace OblaLio
           // The +2 offset accounts for the header row. Everything after the last allowed data row
           // is deleted.
           var firstRowToClear = table.LastDataSourceRow + 2;
-          grid.DeleteRows(firstRowToClear, grid.Rows.Count);
+          grid.DeleteRows(firstRowToClear, grid.Rows.Count - firstRowToClear);
         }
         if (table.FirstDataSourceRow > 0)
         {
@@ -686,8 +686,8 @@ namespace OblaLio
         {
           var crntCrv = chainInAnArray[i];
           // A curve is reversed when its start touches the next curve. The last curve is instead
-          // checked against the previous one. A curve touching its neighbour at both ends gets two
-          // Add calls, and the second throws.
+          // checked against the previous one. A curve touching its neighbour at both ends is added
+          // once, by the first matching check.
           if (i != chainInAnArray.Length-1)
           {
             if (crntCrv.StartPoint == chainInAnArray[i + 1].StartPoint
@@ -695,7 +695,7 @@ namespace OblaLio
             {
               curveOrder.Add(crntCrv, Geometry.TrimmedCurve.ReverseTrimmedCurve(crntCrv.TrimmedCurve));
             }
-            if (crntCrv.EndPoint == chainInAnArray[i + 1].StartPoint
+            else if (crntCrv.EndPoint == chainInAnArray[i + 1].StartPoint
               || crntCrv.EndPoint == chainInAnArray[i + 1].EndPoint)
             {
               curveOrder.Add(crntCrv, crntCrv.TrimmedCurve);
@@ -708,7 +708,7 @@ namespace OblaLio
             {
               curveOrder.Add(crntCrv, crntCrv.TrimmedCurve);
             }
-            if (crntCrv.EndPoint == chainInAnArray[i - 1].StartPoint
+            else if (crntCrv.EndPoint == chainInAnArray[i - 1].StartPoint
               || crntCrv.EndPoint == chainInAnArray[i - 1].EndPoint)
             {
               curveOrder.Add(crntCrv, Geometry.TrimmedCurve.ReverseTrimmedCurve(crntCrv.TrimmedCurve));
