@@ -109,6 +109,10 @@ namespace OblaLio
         return displayedValue;
       }
       var currentMoniker = currentRow.DataSource.Data as IMoniker<Sketch.ISketchCurve>;
+      if (currentMoniker == null)
+      {
+        return displayedValue;
+      }
       IEnumerable<Sketch.ISketchCurve> crvs = mfgCurveTable.Curves;
       foreach (Sketch.ISketchCurve scCrv in crvs)
       {
