@@ -65,8 +65,8 @@ namespace OblaLio
             INoteHandleBox noteHandleBox = eval as INoteHandleBox;
             if (noteHandleBox is null)
                 return false;
-            // Compares by reference, so an equal but separate note moniker does not match.
-            return noteHandleBox.Parent.Moniker == this.annotationMoniker;
+            // Compares by value, so an equal but separate note moniker matches.
+            return this.annotationMoniker.Equals(noteHandleBox.Parent.Moniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
