@@ -46,8 +46,10 @@ namespace OblaLio
                 return;
             int count;
             // Broken is set before the text is rewritten, and the text is rewritten even when the
-            // count could not be read.
+            // count could not be read, provided there is a parent text run.
             Broken = !TryGetCount(out count);
+            if (this.parent == null)
+                return;
             var text = this.parent.LocalText;
             text.DeleteAll();
             
