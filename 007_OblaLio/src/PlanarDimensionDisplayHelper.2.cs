@@ -426,7 +426,7 @@ namespace OblaLio
 
             if (!rotateText && leftSideConnectPointLocation == TextSideConnectPointLocation.Left)
             {
-                Debug.Assert(textPointProportion == null);
+                Debug.Assert(textPointProportion == 1.0);
             }
 
             // Build the dimension lines chain(s)
@@ -881,10 +881,10 @@ namespace OblaLio
             }
 
             // Left location occurs only for unrotated text, which forced a proportion of 1 above;
-            // in debug builds this assertion fails whenever text is not rotated.
+            // the assertion checks that forced proportion.
             if (leftSideConnectPointLocation == TextSideConnectPointLocation.Left)
             {
-                Debug.Assert(textPointInnerProportion == null);
+                Debug.Assert(textPointInnerProportion == 1.0);
             }
 
             // Build the dimension lines chain(s)
