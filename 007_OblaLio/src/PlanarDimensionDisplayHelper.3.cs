@@ -516,6 +516,10 @@ namespace OblaLio
                 directionOfEndExtension = extAdjust;
             lineChains.Add(chain);
 
+            GetChainsForExtensionLine(measurementEndPoint, baseP1, directionOfEndExtension, dimDirection, endExtensionInterval, endExtensionLine, endExtensionDirection, endVectorPositions, useR1EndOffsetrendering, endExtensionLineOffset, endExtensionLineOffsetR2, extensionLineGap, extensionLineExtend, out chain);
+            endExtensionLineChain.Add(chain);
+            lineChains.Add(chain);
+
 
             // Offset values for main dimension lines and arrows.
             Point3D mainLineChainEnd = textPointUntransformed;
