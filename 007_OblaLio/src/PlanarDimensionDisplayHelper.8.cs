@@ -306,7 +306,7 @@ namespace OblaLio
           // The circle radius is half the head length; for example, a head length of 4 gives
           // circles of radius 2.
           foreach (Point3D pointOnPlane in dimensionCurveChain)
-            collectionModifier.Add(TrimmedCurve.Create((ICurve) new Circle(pointOnPlane, Direction.DirZ, arrowHeadLength / 2.0)).GetPolyline(PolylineAccuracy.Superfine));
+            collectionModifier.Add(TrimmedCurve.Create((ICurve) new Circle(pointOnPlane, dirZ, arrowHeadLength / 2.0)).GetPolyline(PolylineAccuracy.Superfine));
           int startIndex = -1;
           Point3D startPoint = dimensionCurveChain[0];
           Point3D endPoint = dimensionCurveChain[dimensionCurveChain.Length - 1];
@@ -351,10 +351,10 @@ namespace OblaLio
             // removed and nothing replaces it.
             if (point3DCollection.Count > 1)
             {
-              // startIndex is the index of the crossing segment, but in the shortened array it is
-              // used to place the blank point.
+              // startIndex is the index of the crossing segment; in the shortened array the end of
+              // that segment is the first point, which is replaced by the blank point.
               if (startIndex > -1)
-                array[startIndex] = leftArrowBlankPoint;
+                array[0] = leftArrowBlankPoint;
               collectionModifier.Add(array);
             }
           }
