@@ -406,7 +406,7 @@ public static partial class PlanarDimensionDisplayHelper
                 {
                   defaultShoulderEnd = new Point3D?(textPoint - (textWidth - magnitude - textLeftConnectPoint.X) * plane.DirX);
                   defaultTextOrigin = defaultShoulderEnd.Value - (textBoxGap + magnitude + textLeftConnectPoint.X) * plane.DirX + textHeight * plane.DirY;
-                  defaultDimensionShoulderPosition = new DimensionShoulderPosition?(DimensionShoulderPosition.Left);
+                  defaultDimensionShoulderPosition = new DimensionShoulderPosition?(DimensionShoulderPosition.Right);
                 }
               }
               if (shoulderData.HasValue)
