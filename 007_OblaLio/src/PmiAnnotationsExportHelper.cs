@@ -125,7 +125,7 @@ namespace OblaLio
 
             // Both extension lines need at least two points. Each exported point is pushed from
             // the first point toward the second by the detail setting's extension-line gap.
-            if (ext1Points.Length > 1 && ext2Points.Length > 1)
+            if (ext1Points != null && ext2Points != null && ext1Points.Length > 1 && ext2Points.Length > 1)
             {
                 Direction ext1Dir = new Direction(ext1Points[1], ext1Points[0]);
                 Point3D point = matrix.Inverse*(ext1Points[0] + extensionLineGap*ext1Dir);
@@ -587,6 +587,10 @@ namespace OblaLio
                 }
 
                 IText text = keyValuePair.Value;
+                if (text == null)
+                {
+                    continue;
+                }
                 string rtfString = GetRTFString(text);
 
                 Point3D locationCoordinate = matrix.Inverse*surfaceFinish.TransformToModel*text.Origin;
@@ -596,7 +600,7 @@ namespace OblaLio
                     locationCoordinate.Z*unitScale
                 };
 
-                // This check runs after text.Origin has been read. A field without any lines adds
+                // Null texts were skipped above. A field without any lines adds
                 // no entry at all.
                 if (text != null)
                 {
