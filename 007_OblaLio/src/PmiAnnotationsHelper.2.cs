@@ -581,12 +581,16 @@ namespace OblaLio
                             }
                         }
                     }
+                    IDatumFeature existingDatumFeature = null;
+                    bool reusedDatumFeature = nominalFace.Count > 0 && DatumFeature.TryGetDatumFeature(nominalFace, out existingDatumFeature, false);
                     datumFeature = CreateDatumFeature(nominalFace, pmiDatumFeatureSymbol.Label, pmiDatumFeatureSymbol.Hidden);
-                    // A planar-surface datum feature built from dimension faces is deleted and
-                    // discarded, so the symbol takes the text fallback path below.
+                    // A planar-surface datum feature built from dimension faces is discarded, and
+                    // deleted only if it was newly created, so the symbol takes the text fallback
+                    // path below.
                     if (datumFeature is IPlanarSurfaceDatumFeature)
                     {
-                        DeleteHelper.DeleteObjects( CollectionHelper.Create(datumFeature));
+                        if (!reusedDatumFeature)
+                            DeleteHelper.DeleteObjects( CollectionHelper.Create(datumFeature));
                         datumFeature = null;
                     }
                 }
@@ -620,8 +624,8 @@ namespace OblaLio
                             }
                         }
                         // This uses the first note that has text. If no note has text,
-                        // annotationText stays null and this dereference throws.
-                        if(!string.IsNullOrEmpty(annotationText.SimpleString))
+                        // annotationText stays null and the symbol is inserted on its own.
+                        if(annotationText != null && !string.IsNullOrEmpty(annotationText.SimpleString))
                         {
                             annotationText = AttachDatumSymbolToDimension(dimPresentation, pmiDatumFeatureSymbol);
                         }
