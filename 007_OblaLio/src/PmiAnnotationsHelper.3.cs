@@ -50,7 +50,7 @@ namespace OblaLio
             ITextReference datumReference;
             // If insertion fails the symbol keeps its default identifier, but the note is still
             // positioned and given leaders below.
-            if (DatumSymbolPresentation.InsertDatumSymbol(note, 1, out datumPresentation, out datumReference))
+            if (DatumSymbolPresentation.InsertDatumSymbol(note, intoThisText == null ? 1 : -1, out datumPresentation, out datumReference))
             {
                 datumPresentation.DatumIdentifier = pmiDatumFeatureSymbol.Label;
             }
