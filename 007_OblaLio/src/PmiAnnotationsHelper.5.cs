@@ -44,7 +44,7 @@ namespace OblaLio
                 }
             }
             if (!string.IsNullOrEmpty(pmiAnnotationGDT.TextToInsertAtStart) ||
-                !string.IsNullOrEmpty(pmiAnnotationGDT.TextToInsertAtStart))
+                !string.IsNullOrEmpty(pmiAnnotationGDT.TextToInsertAtEnd))
             {
                 return null;
             }
@@ -258,11 +258,13 @@ namespace OblaLio
                 for (int k = 0; k < datumReferenceList.Count && k < 3; k++)
                 {
                     string strDatumText = datumReferenceList[k].Label;
-                    // This lookup cannot miss, because the first pass added every label of both
-                    // frames' first three references or returned null on any unresolved datum.
-                    // Change the 3 limit or the frame count in only one place and this indexer can
-                    // throw.
-                    IList<IDatumFeature> datumFeatures2 = dictionary[strDatumText];
+                    // The first pass added every label of both frames' first three references
+                    // that yields datum features, or returned null on any unresolved datum. A
+                    // label that yields none is not in the dictionary and is skipped here.
+                    if (!dictionary.TryGetValue(strDatumText, out IList<IDatumFeature> datumFeatures2))
+                    {
+                        continue;
+                    }
                     IList<IDatumFeatureWithModifier> list2 = new List<IDatumFeatureWithModifier>();
                     foreach (IDatumFeature datumFeature3 in datumFeatures2)
                     {
@@ -408,7 +410,14 @@ namespace OblaLio
                                     if (leaderFeature != null)
                                     {
                                         leaderFeature.EndStyle = new LeaderTerminatorStyle(LeaderTerminatorShape.FilledArrow, LeaderTerminatorFillStyle.Opaque);
-                                        OblaLio.UserInterface.AppearanceHelper.SetLayer(leaderFeature, layer);
+                                        if (layer != null)
+                                        {
+                                            OblaLio.UserInterface.AppearanceHelper.SetLayer(leaderFeature, layer);
+                                        }
+                                        else
+                                        {
+                                            OblaLio.UserInterface.AppearanceHelper.SetLayer(leaderFeature, importedAnnotationPlanes);
+                                        }
                                         featureControlFrameSymbol2.AdjustConnectionTag();
                                     }
                                 }
