@@ -152,10 +152,12 @@ namespace OblaLio
         {
             Matrix matrix = Matrix.CreateTransformToFrame(plane.Origin, plane.DirX, plane.DirY);
 
-            PmiLeader firstLeader = pmiWelding.Leaders.GetFirstMember<PmiLeader>();
-            // The anchor uses the first leader point, while leader attachments use the last point
-            // of each leader.
-            Point3D position = matrix * new Point3D(firstLeader[0][0], firstLeader[0][1], firstLeader[0][2]);
+            PmiLeader firstLeader = pmiWelding.Leaders.FirstOrDefault();
+            // The anchor uses the first leader point, or the plane origin when there is none, while
+            // leader attachments use the last point of each leader.
+            Point3D position = (firstLeader != null && firstLeader.Count >= 1)
+                ? matrix * new Point3D(firstLeader[0][0], firstLeader[0][1], firstLeader[0][2])
+                : matrix * new Point3D(0, 0, 0);
             IEvaluatedAnnotationFrame annotationFrame = AnnotationFrameFactory.CreateFreeFrame(this.datum, position);
 
             var weldingSymbol = WeldingSymbol.Create(this.datum, annotationFrame);
