@@ -26,9 +26,8 @@ namespace OblaLio
                 return;
             }
             // Sorts the importer's list in place by name, so the shared list stays in that order
-            // for every later user. A null name throws in the comparer before the empty-name check
-            // is reached.
-            pmiImporter.CustomUserProperties.Sort((x, y) => x.Name.CompareTo(y.Name));
+            // for every later user. A null name sorts first and is skipped by the empty-name check.
+            pmiImporter.CustomUserProperties.Sort((x, y) => string.Compare(x.Name, y.Name));
             foreach (var property in pmiImporter.CustomUserProperties)
             {
                 if (string.IsNullOrEmpty(property.Name))
@@ -78,7 +77,7 @@ namespace OblaLio
         public static void ImportCustomComponentProperties(IPart part, PmiImporter pmiImporter)
         {
             // Sorts the shared importer list in place, as the document import does.
-            pmiImporter.CustomUserProperties.Sort((x, y) => x.Name.CompareTo(y.Name));
+            pmiImporter.CustomUserProperties.Sort((x, y) => string.Compare(x.Name, y.Name));
             foreach (var property in pmiImporter.CustomUserProperties)
             {
                 if (string.IsNullOrEmpty(property.Name))
