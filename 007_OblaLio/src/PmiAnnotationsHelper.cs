@@ -605,6 +605,8 @@ namespace OblaLio
                 else if (fcf != null)
                 {
                     PmiAnnotation pmiAnnotationInGroup = annotationsWithUnresolvedLinks[i].First;
+                    annotationsHelper.plane = ((IPlanarEvaluation)annotationsWithUnresolvedLinks[i].Second).Plane;
+                    annotationsHelper.datum = annotationsWithUnresolvedLinks[i].Second;
                     annotationsWithUnresolvedLinks.RemoveAt(i);
 
                     if (pmiAnnotationInGroup.Type == AnnotationType.GDT)
