@@ -445,7 +445,7 @@ namespace OblaLio
 			if (leaders.Count > 0)
 			{
 				ILeader leader = leaders[0];
-				parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().First();
+				parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
 				if (parentTerminalLeaderPoint != null)
 				{
 					// The leader counts as being on the left only when the terminal point connects
@@ -518,7 +518,7 @@ namespace OblaLio
 					wsp.GetReferenceLineWeldHandles(prevReferenceLine, out arrowSide, out otherSide, out noSideSignificance);
 					if (noSideSignificance != null)
 					{
-						step += SymbolDesign.WeldingSymbolScale(this.Parent) * noSideSignificance.Symbol.BoundingBox.Size.Y / 2.0;
+						step += noSideSignificance.Symbol.BoundingBox.Size.Y / 2.0;
 					}
 					else
 					{
