@@ -50,8 +50,9 @@ namespace OblaLio
             if (cur == null)
                 return false;
 
-            // Equality compares only the parent moniker.
-            return toleranceValueHandleMoniker.Equals(cur.toleranceValueHandleMoniker);
+            // Equality compares the parent moniker and the element's type, value and position.
+            return toleranceValueHandleMoniker.Equals(cur.toleranceValueHandleMoniker) && type == cur.type
+                && value == cur.value && position == cur.position;
         }
 
         public override int GetHashCode()
@@ -66,8 +67,8 @@ namespace OblaLio
             if (toleranceValueElem == null)
                 return false;
 
-            // This is a reference comparison of monikers, not a call to Equals.
-            return toleranceValueElem.Parent.Moniker == toleranceValueHandleMoniker;
+            // The parent monikers are compared with Equals.
+            return toleranceValueHandleMoniker.Equals(toleranceValueElem.Parent.Moniker);
         }
 
         public sealed override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
@@ -306,8 +307,9 @@ namespace OblaLio
             // An object counts as equal only if its runtime type is this type or a base of it.
             if (!obj.GetType().IsAssignableFrom(GetType()))
                 return false;
-            // Position and value are ignored, so elements of one parent compare by parent alone.
-            return ((ToleranceValueElementHandle)obj).Parent == Parent;
+            // Elements compare by parent, type, value and position.
+            ToleranceValueElementHandle other = (ToleranceValueElementHandle)obj;
+            return other.Parent == Parent && other.type == type && other.value == value && other.position == position;
         }
 
         public override int GetHashCode()
