@@ -71,7 +71,9 @@ namespace OblaLio.ParasolidFoundation
                 bool incrementV1 = true;
                 for (int i = 0; i < nFacets; i++)
                 {
-                    yield return new Facet(strip[v0], strip[v1], strip[v2]);
+                    yield return rightHanded
+                        ? new Facet(strip[v0], strip[v1], strip[v2])
+                        : new Facet(strip[v1], strip[v0], strip[v2]);
                     if (incrementV1)
                     {
                         v0 = v1;
