@@ -2507,11 +2507,11 @@ namespace OblaLio
                                     break;
                                 }
                             }
-                            // Unlike the other lengths, GrowthHeight has no negativity guard here,
-                            // so a negative default is written as is. The revert path does guard
-                            // it.
-                            GrowthHeight = newValue;
-                            modified = true;
+                            if (!Accuracy.LengthIsNegative(newValue))
+                            {
+                                GrowthHeight = newValue;
+                                modified = true;
+                            }
                             break;
                         }
                     case AnalysisMeshSettingsParameterType.CurvatureNormalAngle:
@@ -2535,9 +2535,13 @@ namespace OblaLio
                         }
                     case AnalysisMeshSettingsParameterType.NumberOfCellsAcrossGap:
                         {
-                            // The integer is cast to uint without a range check. In the default
-                            // unchecked context a negative default such as -1 becomes 4294967295.
-                            uint newValue = (uint)(defaultMember.Value as IFlexibleIntegerParameterValue).Value;
+                            // A negative default is skipped, as on revert, so the uint cast cannot wrap.
+                            int defaultValue = (defaultMember.Value as IFlexibleIntegerParameterValue).Value;
+                            if (defaultValue < 0)
+                            {
+                                break;
+                            }
+                            uint newValue = (uint)defaultValue;
 
                             if (NumberOfCellsAcrossGap.HasValue)
                             {
