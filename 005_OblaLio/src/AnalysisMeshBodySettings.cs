@@ -1873,10 +1873,11 @@ namespace OblaLio
                         double value9 = ((pair.Value as IFlexibleNumericParameterValue).Value);
                         if (GrowthHeight.HasValue && GrowthHeight.Equals(value9))
                             break;
-                        // Unlike the other lengths, GrowthHeight is applied here without a
-                        // negative check. RevertModifiedPropertyToItsDefaultValue does check it.
-                        GrowthHeight = value9;
-                        anychange = true;
+                        if (!Geometry.Accuracy.LengthIsNegative(value9))
+                        {
+                            GrowthHeight = value9;
+                            anychange = true;
+                        }
                         break;
 
                     case AnalysisMeshSettingsParameterType.CurvatureNormalAngle:
@@ -1892,8 +1893,9 @@ namespace OblaLio
                         break;
 
                     case AnalysisMeshSettingsParameterType.NumberOfCellsAcrossGap:
-                        // The stored int is cast straight to uint, and this path does no sign
-                        // check. A stored -1 becomes 4294967295.
+                        // Negative defaults are skipped, as on revert, so the uint cast cannot wrap.
+                        if ((pair.Value as IFlexibleIntegerParameterValue).Value < 0)
+                            break;
                         uint value10_0 = (uint)((pair.Value as IFlexibleIntegerParameterValue).Value);
                         if (NumberOfCellsAcrossGap.HasValue && NumberOfCellsAcrossGap.Equals(value10_0))
                             break;
