@@ -1128,9 +1128,9 @@ public double PartDiagonal
 					break;
 				case AnalysisMeshSettingsParameterType.GrowthHeight:
 					var newGH = (newDef.Value as IFlexibleNumericParameterValue).Value;
-					// This case has no range check, so any GrowthHeight default is applied,
-					// negative lengths included.
 					if (GrowthHeight.HasValue && GrowthHeight.Equals(newGH))
+						break;
+					if (Accuracy.LengthIsNegative(newGH))
 						break;
 					GrowthHeight = newGH;
 					updated = true;
@@ -1147,8 +1147,9 @@ public double PartDiagonal
 					updated = true;
 					break;
 				case AnalysisMeshSettingsParameterType.NumberOfCellsAcrossGap:
-					// The integer default is cast to uint unchecked, so -1 would become
-					// 4294967295.
+					// Negative defaults are skipped, as on revert, so the uint cast cannot wrap.
+					if ((newDef.Value as IFlexibleIntegerParameterValue).Value < 0)
+						break;
 					var newNCells = (uint)(newDef.Value as IFlexibleIntegerParameterValue).Value;
 					if (NumberOfCellsAcrossGap.HasValue && NumberOfCellsAcrossGap.Equals(newNCells))
 						break;
@@ -1390,7 +1391,7 @@ public double PartDiagonal
 				break;
 			case AnalysisMeshSettingsParameterType.GrowthHeight:
 				var curGH = GetDefaultValue(property) as IFlexibleNumericParameterValue;
-				// Unlike UpdateDefaults, reverting GrowthHeight rejects a negative default.
+				// As in UpdateDefaults, reverting GrowthHeight rejects a negative default.
 				if (curGH != null && !Accuracy.LengthIsNegative(curGH.Value))
 					GrowthHeight = curGH.Value;
 				break;
