@@ -230,8 +230,8 @@ namespace OblaLio.Annotations
                         return false;
 
                     ILeader leader = leaders[0];
-                    // First() throws if the leader has no parent terminal point.
-                    IParentTerminalLeaderPoint parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().First();
+                    // A leader with no parent terminal point never counts as matching.
+                    IParentTerminalLeaderPoint parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
                     IAnnotationLeaderPoint nextLeaderPoint = null;
                     var leaderPoints = leader.Points;
                     int index = leaderPoints.IndexOf(parentTerminalLeaderPoint);
@@ -240,7 +240,7 @@ namespace OblaLio.Annotations
                     if (index + 1 < leaderPoints.Count)
                         nextLeaderPoint = leaderPoints[index + 1];
 
-                    if (nextLeaderPoint == null)
+                    if (parentTerminalLeaderPoint == null || nextLeaderPoint == null)
                         return false;
 
                     return (weldingSymbol.TransformFromModel * nextLeaderPoint.Location) == arrowPoint;
@@ -416,7 +416,7 @@ namespace OblaLio.Annotations
                 return;
 
             ILeader leader = leaders[0];
-            IParentTerminalLeaderPoint parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().First();
+            IParentTerminalLeaderPoint parentTerminalLeaderPoint = leader.WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
             IAnnotationLeaderPoint nextLeaderPoint = null;
             var leaderPoints = leader.Points;
             int index = leaderPoints.IndexOf(parentTerminalLeaderPoint);
