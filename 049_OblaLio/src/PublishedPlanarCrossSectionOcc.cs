@@ -370,15 +370,15 @@ namespace OblaLio
 		#region IAnnotationBase
 		public Box GetBoundingBox(Matrix transf, double extension)
 		{
-			// The master computes the box in its own space. The result is then mapped into this
-			// occurrence's space.
-			return TransformFromMaster * Master.GetBoundingBox(transf, extension);
+			// The caller's matrix is combined with TransformFromMaster so the master's box is
+			// computed directly in the caller's space.
+			return Master.GetBoundingBox(transf * TransformFromMaster, extension);
 		}
 
 		public Box GetSceneBox(Matrix transf)
 		{
 			// This maps the box the same way as GetBoundingBox.
-			return TransformFromMaster * Master.GetSceneBox(transf);
+			return Master.GetSceneBox(transf * TransformFromMaster);
 		}
 
 		public void ScaleViewSpaceValues(double scale, bool force)
