@@ -56,7 +56,7 @@ namespace OblaLio
             var handle = eval as ICarGridPresentationExtentsHandle;
             if (handle == null)
                 return false;
-            return handle.Parent.Moniker == carGridPresentationMoniker;
+            return object.Equals(handle.Parent.Moniker, carGridPresentationMoniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
