@@ -73,7 +73,7 @@ namespace OblaLio
             {
                 return false;
             }
-            return carGridPresentationLineHandle.Parent.Moniker == carGridPresentationMoniker;
+            return object.Equals(carGridPresentationLineHandle.Parent.Moniker, carGridPresentationMoniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
