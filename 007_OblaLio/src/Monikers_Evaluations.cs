@@ -75,9 +75,9 @@ namespace OblaLio
                 return false;
             }
 
-            // Matches by reference identity of the presentation moniker, not by Equals, so an
-            // equal but distinct moniker instance does not count as resolving to this point.
-            return ((object)dimLeaderPoint.Parent.Parent.Moniker == (object)this.dimensionPresentationMoniker) &&
+            // The presentation monikers are compared with Equals, so an equal but distinct
+            // moniker instance also resolves to this point.
+            return object.Equals(dimLeaderPoint.Parent.Parent.Moniker, this.dimensionPresentationMoniker) &&
                 (dimLeaderPoint.Index == this.index);
         }
 
