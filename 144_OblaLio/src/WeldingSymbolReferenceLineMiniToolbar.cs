@@ -785,7 +785,7 @@ namespace OblaLio
             ILeader sourceLeader = leaders[0];
             // The new leader attaches at the same connect tag as the parent-terminal point of the
             // first leader.
-            IParentTerminalLeaderPoint parentTerminalLeaderPoint = sourceLeader.WalkPoints<IParentTerminalLeaderPoint>().First();
+            IParentTerminalLeaderPoint parentTerminalLeaderPoint = sourceLeader.WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
             if (parentTerminalLeaderPoint == null) return;
 
             Point3D newPoint;
