@@ -546,12 +546,11 @@ namespace OblaLio.Annotations
         /// <inheritdoc />
         public void DebugDump(System.Text.StringBuilder sb, System.String label, System.String prefix)
         {
-            // A null prefix becomes empty, and a null label falls back to the prefix, so the
-            // prefix may be written twice.
+            // A null prefix or label becomes empty.
             if (prefix == null)
                 prefix = string.Empty;
             if (label == null)
-                label = prefix;
+                label = string.Empty;
             sb.Append(prefix);
             if (!string.IsNullOrEmpty(label)) sb.Append(label);
             sb.Append(this.ToString());
