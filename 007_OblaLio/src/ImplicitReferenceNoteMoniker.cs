@@ -108,10 +108,9 @@ namespace OblaLio
                 return false;
             }
 
-            // Compares monikers by reference, unlike Equals, which uses value equality. Equal but
-            // distinct moniker objects do not match here.
-            return implicitReferenceNote.Parent.Moniker == evaluationMoniker
-                && implicitReferenceNote.OriginalNote.Moniker == originalNoteMoniker;
+            // Compares monikers with Equals, so equal but distinct moniker objects match here.
+            return object.Equals(implicitReferenceNote.Parent.Moniker, evaluationMoniker)
+                && object.Equals(implicitReferenceNote.OriginalNote.Moniker, originalNoteMoniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
