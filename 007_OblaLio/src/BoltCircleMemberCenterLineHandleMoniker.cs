@@ -60,7 +60,7 @@ namespace OblaLio
                 return false;
             }
 
-            return centerLineHandle.Parent.Parent.Moniker == boltCircleMoniker;
+            return object.Equals(centerLineHandle.Parent.Parent.Moniker, boltCircleMoniker);
         }
 
         public override sealed bool IsDirectlyResolvable(
