@@ -125,6 +125,42 @@ namespace OblaLio.Tests.Drawing
         }
 
         /// <summary>
+        /// Copying an annotation onto another annotation plane, as a Ctrl-drop on a datum does (170 DatumNode.DoDrop,
+        /// AnnotationHelper.CopyAnnotations): the copy stands on the target plane and the original stays on its own.
+        /// </summary>
+        [Fact]
+        public void CopyingAToleranceOntoAnotherPlaneLeavesTheOriginalOnItsPlane()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = NewDesign("Copied", out holder);
+            try
+            {
+                IDatum plane = AnnotationPlane(design.RootPart);
+                IDatum target = AnnotationPlane(design.RootPart);
+                IGeometricTolerancePresentation tolerance = null;
+                System.Collections.Generic.ICollection<IEvaluation> copies = null;
+                Assert.True(Session.Current.ExecuteCommand("Insert Tolerance", delegate
+                {
+                    tolerance = GeometricTolerancePresentation.Create(plane);
+                    tolerance.Add(new FeatureControlFrame(GeometricCharacteristicSymbol.POSITION, "0.1", "", "A", "", ""));
+                }));
+                Assert.True(Session.Current.ExecuteCommand("Copy", delegate
+                {
+                    copies = OblaLio.Annotations.AnnotationHelper.CopyAnnotations(new System.Collections.Generic.List<IEvaluation> { tolerance }, target);
+                }));
+
+                IEvaluation copy = Assert.Single(copies);
+                Assert.NotSame(tolerance, copy);
+                Assert.Same(plane, tolerance.Parent);
+                Assert.Same(target, copy.Parent);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        /// <summary>
         /// The main window's application context as a window shows it before anything is sketched: every member gives
         /// its type's default (no super sketch, no sketch container, not headless).
         /// </summary>
