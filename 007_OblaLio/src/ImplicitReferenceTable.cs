@@ -50,7 +50,7 @@ namespace OblaLio
         private class SuppressImplicitReferenceTableOriginalSet : RememberToDispose
         {
             readonly IEvaluation parent;
-            readonly LazyList<IEvaluation> suppressed;
+            LazyList<IEvaluation> suppressed;
 
             internal SuppressImplicitReferenceTableOriginalSet(IEvaluation parent)
             {
@@ -63,8 +63,8 @@ namespace OblaLio
                     if (originalTable != null && !originalTable.IsSuppressed)
                     {
                         originalTable.IsSuppressed = true;
+                        suppressed.Add(originalTable);
                     }
-                    suppressed.Add(originalTable);
                 }
             }
 
