@@ -70,9 +70,9 @@ namespace OblaLio
             if (dimensionExtensionCurveHandle == null)
                 return false;
 
-            // This compares by reference and ignores isStart, so either end of the same dimension
-            // matches.
-            return dimensionExtensionCurveHandle.Parent.Parent.Moniker == this.dimensionPresentationMoniker;
+            // The presentation monikers are compared with Equals, and the handle must be at the
+            // same end (start or finish).
+            return this.dimensionPresentationMoniker.Equals(dimensionExtensionCurveHandle.Parent.Parent.Moniker) && dimensionExtensionCurveHandle.IsStartExtension == this.isStart;
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
