@@ -95,7 +95,7 @@ namespace OblaLio
 			catch (ArgumentException ae)
 			{
 				//Error: Distance of vertices on the created circle smaller than 'tolerance'!
-				if (ae.ParamName.Equals("radius"))
+				if ("radius".Equals(ae.ParamName))
 				{
 					//attempt to transform a paper space curve with huge scale to model space 
 				}
