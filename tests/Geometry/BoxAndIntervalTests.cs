@@ -122,5 +122,23 @@ namespace OblaLio.Tests.Geometry
             Assert.True(new Interval(5, 7).Contains(0.5, circle));
             Assert.False(new Interval(5, 7).Contains(1.5, circle));
         }
+
+        [Fact]
+        public void ASymmetricOffsetOnAReversedIntervalGivesBackItsParameter()
+        {
+            var reversed = new Interval(6, 2);
+
+            Assert.Equal(8, new SymmetricIntervalOffset(reversed, 8).GetParameter(reversed), 9);
+            Assert.Equal(1, new SymmetricIntervalOffset(reversed, 1).GetParameter(reversed), 9);
+        }
+
+        [Fact]
+        public void AScaledStartOffsetStaysMeasuredFromTheStart()
+        {
+            var interval = new Interval(2, 6);
+            IIntervalOffset scaled = new StartIntervalOffset(interval, 3).CreateTransformedCopy(Matrix.CreateScale(2));
+
+            Assert.Equal(4, scaled.GetParameter(interval), 9);
+        }
     }
 }
