@@ -355,6 +355,7 @@ namespace OblaLio.Annotations
             label.Origin = other.Label.Origin;
             direction = other.Direction;
             distance = other.Distance;
+            labelWasCustomized = other.LabelWasCustomized;
         }
 
         internal void SetParent(IEvaluationProvider<IHoleTable> parent)
