@@ -494,10 +494,8 @@ namespace OblaLio.Annotations
             if (leaders.Count > 0)
             {
                 ILeader underline = leaders[0];
-                // First() throws on an empty sequence, so each leader is expected to carry both
-                // terminal points.
-                parentPoint = underline.WalkPoints<IParentTerminalLeaderPoint>().First();
-                extPoint = underline.WalkPoints<IExternalTerminalLeaderPoint>().First();
+                parentPoint = underline.WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
+                extPoint = underline.WalkPoints<IExternalTerminalLeaderPoint>().FirstOrDefault();
                 if (parentPoint == null || extPoint == null)
                 {
                     return;
@@ -517,7 +515,7 @@ namespace OblaLio.Annotations
                     LeaderHelper.TryChangeParentConnectTag(parentPoint, connectTag);
                     for (int leaderCount = 1; leaderCount < leaders.Count; leaderCount++)
                     {
-                        parentPoint = leaders[leaderCount].WalkPoints<IParentTerminalLeaderPoint>().First();
+                        parentPoint = leaders[leaderCount].WalkPoints<IParentTerminalLeaderPoint>().FirstOrDefault();
                         if (parentPoint != null)
                         {
                             LeaderHelper.TryChangeParentConnectTag(parentPoint, connectTag);
