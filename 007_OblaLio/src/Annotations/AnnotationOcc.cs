@@ -215,13 +215,14 @@ namespace OblaLio.Annotations
         }
 
         /// <summary>
-        /// The result is the reciprocal of the root instance's scale, so a scale of 2 gives 0.5
-        /// here and 2 in TransformToModelScale. With double division, a zero scale yields infinity
+        /// The result is Original's model scale divided by the root instance's scale, so with an
+        /// Original scale of 1 a root scale of 2 gives 0.5 here and 2 in TransformToModelScale.
+        /// With double division, a zero scale yields infinity
         /// rather than an exception.
         /// </summary>
         public virtual double TransformFromModelScale
         {
-            get { return 1 / RootInstance.Transform.Scale; }
+            get { return Original.TransformFromModelScale / RootInstance.Transform.Scale; }
         }
 
         public virtual double TransformToModelScale
