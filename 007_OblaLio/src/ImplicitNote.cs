@@ -741,11 +741,11 @@ namespace OblaLio
 
     public void DebugDump(StringBuilder sb, string label, string prefix)
     {
-      // A null prefix becomes empty, and a null label falls back to the prefix.
+      // A null prefix or label becomes empty.
       if (prefix == null)
         prefix = string.Empty;
       if (label == null)
-        label = prefix;
+        label = string.Empty;
       sb.Append(prefix);
       if (!string.IsNullOrEmpty(label))
         sb.Append(label);

@@ -1288,14 +1288,14 @@ namespace OblaLio
         /// </summary>
         public void DebugDump(System.Text.StringBuilder sb, string label, string prefix)
         {
-            // A null prefix is treated as empty, and a null label falls back to the prefix.
+            // A null prefix or label is treated as empty.
             if (prefix == null)
             {
                 prefix = string.Empty;
             }
             if (label == null)
             {
-                label = prefix;
+                label = string.Empty;
             }
             sb.Append(prefix);
             if (!string.IsNullOrEmpty(label))

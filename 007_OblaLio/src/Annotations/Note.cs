@@ -601,7 +601,7 @@ namespace OblaLio.Annotations
 			if (prefix == null)
 				prefix = string.Empty;
 			if (label == null)
-				label = prefix;
+				label = string.Empty;
 
 			sb.Append(prefix);
 			if (!string.IsNullOrEmpty(label))

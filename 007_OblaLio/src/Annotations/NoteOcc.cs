@@ -166,10 +166,10 @@ namespace OblaLio.Annotations
 			{
 				prefix = string.Empty;
 			}
-			// A null label falls back to the prefix, so the prefix is written twice on that line.
+			// A null label is treated as empty.
 			if (label == null)
 			{
-				label = prefix;
+				label = string.Empty;
 			}
 			sb.Append(prefix);
 			if (!string.IsNullOrEmpty(label))

@@ -295,7 +295,7 @@ namespace OblaLio.Annotations
         public virtual void DebugDump(System.Text.StringBuilder sb, string label, string prefix)
         {
             if (prefix == null) prefix = string.Empty;
-            if (label == null) label = prefix;
+            if (label == null) label = string.Empty;
 
             sb.Append(prefix);
             if (!string.IsNullOrEmpty(label))

@@ -4261,7 +4261,7 @@ namespace OblaLio.Annotations
             using (TextHelper.DisabledLayoutUpdate(this))
             {
                 if (prefix == null) prefix = string.Empty;
-                if (label == null) label = prefix;
+                if (label == null) label = string.Empty;
 
                 sb.Append(prefix);
                 if (!string.IsNullOrEmpty(label)) sb.Append(label);

@@ -1448,7 +1448,7 @@ namespace OblaLio.Annotations
 
           if (label == null)
           {
-             label = prefix;
+             label = string.Empty;
           }
 
           sb.Append(prefix);

@@ -245,7 +245,7 @@ namespace OblaLio.Annotations
             if (prefix == null)
                 prefix = String.Empty;
             if (label == null)
-                label = prefix;
+                label = String.Empty;
             sb.Append(prefix);
             if (!String.IsNullOrEmpty(label))
                 sb.Append(label);

@@ -278,7 +278,7 @@ namespace OblaLio.Drawing
             if (prefix == null)
                 prefix = String.Empty;
             if (label == null)
-                label = prefix;
+                label = String.Empty;
 
             sb.Append(prefix);
             if (!String.IsNullOrEmpty(label))
