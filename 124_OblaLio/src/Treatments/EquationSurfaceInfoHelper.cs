@@ -52,7 +52,7 @@ namespace OblaLio.Treatments
             // A new attribute is added on every call, so calling twice on the same face attaches
             // two.
             var eqSurfInfo = EquationSurfaceInfo.Create(part, nomFace, bundle, parameters);
-            part.FaceAttributes.Add(nomFace, eqSurfInfo);
+            part.FaceAttributes.Add(Occurrence.GetMaster(nomFace), eqSurfInfo);
             return eqSurfInfo;
         }
         public static bool RemoveEquationSurfaceInfo(INominalFace nomFace)
@@ -75,7 +75,7 @@ namespace OblaLio.Treatments
             var eqSurfInfo = GetEquationSurfaceInfo(nomFace);
             if (eqSurfInfo == null)
                 return false;
-            part.FaceAttributes.Remove(nomFace, eqSurfInfo);
+            part.FaceAttributes.Remove(Occurrence.GetMaster(nomFace), eqSurfInfo);
             eqSurfInfo.Delete();
 
             return true;
