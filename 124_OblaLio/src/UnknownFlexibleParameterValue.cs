@@ -20,9 +20,9 @@ namespace OblaLio
         /// </summary>
         public IFlexibleParameterValue Clone()
         {
-            // The clone is a new, empty instance. It keeps none of the extensible data held by the
+            // The clone is a member-wise copy, so it keeps the extensible data held by the
             // original.
-            return new UnknownFlexibleParameterValue();
+            return (UnknownFlexibleParameterValue)MemberwiseClone();
         }
         object ICloneable.Clone()
         {
