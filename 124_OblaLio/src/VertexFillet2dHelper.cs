@@ -318,9 +318,9 @@ namespace OblaLio
             }
 
             var tracker = new BodyTracker(supportEdge1.Parent, blendBody);
-            // A concave corner gets filled material cut away, so the tool is subtracted. A convex
-            // corner gets material added, so the tool is merged.
-            var operation = concave ? BooleanOperation.Subtract : BooleanOperation.Merge;
+            // A concave corner gets material filled in, so the tool is merged. A convex
+            // corner gets material cut away, so the tool is subtracted.
+            var operation = concave ? BooleanOperation.Merge : BooleanOperation.Subtract;
 
             // Please reference to: WatchVertexFillet.Dispose()
             BooleanOptions options = new BooleanOptions();
