@@ -192,10 +192,13 @@ namespace OblaLio
         /// <returns></returns>
         public override bool Delete(IReusableLabelTracker reusableLabelTracker, IModelerStatus status)
         {
-            // Delete rebuilds both collections from the current round edges, so anything stored by
-            // an earlier Delete or Create is dropped.
-            verticeToApply.Clear();
-            oldEdgeIndex.Clear();
+            // When there are round edges, Delete rebuilds both collections from them, so anything
+            // stored by an earlier Delete or Create is dropped.
+            if (roundEdges.Count > 0)
+            {
+                verticeToApply.Clear();
+                oldEdgeIndex.Clear();
+            }
             bool removed = false;
             // requirement: the edges must be roundEdges
             foreach (var edge in roundEdges)
