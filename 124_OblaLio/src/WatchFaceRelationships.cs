@@ -63,17 +63,15 @@ namespace OblaLio
             }
             foreach (IPart part1 in parts)
                 relationships.AddRange(part1.GetChildren<IFaceRelationship>());
-            // Pairs are skipped by the sum of the two face hashes, so A-B and B-A count once; an
-            // unrelated pair whose hashes happen to add up to the same total is also skipped.
-            Set<int> visitedHashes = new Set<int>();
+            // Each relationship is visited once, even if it is listed more than once.
+            Set<IFaceRelationship> visitedRelationships = new Set<IFaceRelationship>();
             using (CollectionModifier<IFaceRelationship> relsModifier = relationships.GetModifier())
                 foreach (IFaceRelationship r in relationships)
                     if (r.FirstFace != null && !r.FirstFace.IsDeleted && r.SecondFace != null && !r.SecondFace.IsDeleted)
                     {
-                        int hash = r.FirstFace.GetHashCode() + r.SecondFace.GetHashCode();
-                        if (visitedHashes.Contains(hash))
+                        if (visitedRelationships.Contains(r))
                             continue;
-                        visitedHashes.Add(hash);
+                        visitedRelationships.Add(r);
                         IOffsetRelationship offsetRelationship = r as IOffsetRelationship;
                         if (offsetRelationship != null)
                         {
