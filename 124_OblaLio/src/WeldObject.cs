@@ -146,8 +146,8 @@ namespace OblaLio
         {
             // A lock flag set on the definition wins. If there is none, the layer's lock applies,
             // and with no layer the weld counts as locked.
-            get => ((IDatumLineDef)Definition).IsLocked ?? Layer?.IsLocked ?? true;
-            set => ((IDatumLineDef)Definition).IsLocked = value;
+            get => ((IHasLayerDef)Definition).IsLocked ?? Layer?.IsLocked ?? true;
+            set => ((IHasLayerDef)Definition).IsLocked = value;
         }
 
         /// <inheritdoc />
