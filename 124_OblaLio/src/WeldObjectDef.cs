@@ -74,9 +74,8 @@ namespace OblaLio
             : base(other)
         {
             createdInVersion = other.createdInVersion;
-            // The copied data is cast to FilletWeldData, so for other data types this field ends
-            // up null.
-            data = other.data.Clone() as FilletWeldData;    //create a new data obj
+            // The copied data is cast to AWeldData, so every data type is kept.
+            data = other.data.Clone() as AWeldData;    //create a new data obj
             // The stored geometry is cloned so undo state is not shared between the copy and the
             // original.
             lastValidWeldGeometry = other.lastValidWeldGeometry?.Clone();
@@ -162,7 +161,7 @@ namespace OblaLio
                             // Off-plane case: the new plane is spanned by the chord and the
                             // direction from the fixed end toward the old centre, and its normal
                             // is zStar.
-                            Vector v = newPos - tc.EndPoint;
+                            Vector v = tc.EndPoint - newPos;
                             Direction xDir = new Direction(v);
 
                             Point3D mid = newPos + xDir * v.Magnitude / 2;
@@ -212,7 +211,7 @@ namespace OblaLio
                         ICircle circ = tc.Curve as ICircle;
                         if (Point3D.GetDistanceSquaredOfTwoPoints(circ.Plane.ProjectPoint(newPos).Point, newPos) < Accuracy.LengthAccuracySquared)
                         {
-                            Vector v = newPos - tc.EndPoint;
+                            Vector v = newPos - tc.StartPoint;
                             Direction xDir = new Direction(v);
 
                             Point3D mid = tc.StartPoint + xDir * v.Magnitude / 2;
