@@ -64,10 +64,10 @@ namespace OblaLio
 		public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf)
 		{
 			OblaLio.Geometry.Matrix transformFromMaster = TransformFromMaster;
-			OblaLio.Geometry.Box boundingBox = ((OblaLio.Geometry.IBounded)Master).GetBoundingBox(transf);
-			// The master's box is computed with the caller's matrix first, then mapped by
-			// TransformFromMaster.
-			return transformFromMaster * boundingBox;
+			OblaLio.Geometry.Box boundingBox = ((OblaLio.Geometry.IBounded)Master).GetBoundingBox(transf * transformFromMaster);
+			// The master's box is computed with TransformFromMaster first, then mapped by the
+			// caller's matrix.
+			return boundingBox;
 		}
 
 		public void TryResetCaches()
