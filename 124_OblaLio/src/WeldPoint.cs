@@ -64,6 +64,8 @@ namespace OblaLio
         public Direction GetDirection()
         {
             Direction dir = Direction.Zero;
+            if (this.Weld.Geometry == null)
+                return dir;
             foreach (WeldWire ww in this.Weld.Geometry.Wires)
             {
                 for (int i = 0; i < ww.NPolylines; ++i)
@@ -72,14 +74,13 @@ namespace OblaLio
                     if (Point3D.GetDistanceSquaredOfTwoPoints(cur.StartPoint, this._position) < Accuracy.LengthAccuracySquared)
                     {
                         dir = cur.EvalProportion(0).Tangent;
-                        // The break only leaves the inner loop; later wires are still scanned and
-                        // a later match overwrites dir.
-                        break;
+                        // Return at once so the first match is kept; later wires are not scanned.
+                        return dir;
                     }
                     else if (Point3D.GetDistanceSquaredOfTwoPoints(cur.EndPoint, this._position) < Accuracy.LengthAccuracySquared)
                     {
                         dir = cur.EvalProportion(1).Tangent;
-                        break;
+                        return dir;
                     }
                 }
             }
