@@ -79,10 +79,10 @@ namespace OblaLio
                 return false;
             }
 
-            IHasMoniker<IEvaluation> moniker = (IHasMoniker<IEvaluation>)weldPoint.Parent;
-            // Reference comparison: matches only when the parent's moniker is this same moniker
-            // instance, not just an equal one.
-            return (object)moniker.Moniker == _moniker;
+            // Matches when this weld moniker resolves to the point's parent and the point lies at
+            // the stored position.
+            return _moniker.ResolvesTo(weldPoint.Parent)
+                && weldPoint.Position.Equals(_position);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
