@@ -200,14 +200,26 @@ internal partial class Module1 {
             if (readPass)
             {
                 Reader reader = new Reader(parasolidTranslator, arch, outputFileVersion, readWriteMode);
-                exitCode = reader.Run(inputFile, outputFile);
-                ((IDisposable)reader).Dispose();
+                try
+                {
+                    exitCode = reader.Run(inputFile, outputFile);
+                }
+                finally
+                {
+                    ((IDisposable)reader).Dispose();
+                }
             }
             else if (!readPass)
             {
                 Writer writer = new Writer(parasolidTranslator, arch, outputFileVersion);
-                exitCode = writer.Run(inputFile, outputFile);
-                ((IDisposable)writer).Dispose();
+                try
+                {
+                    exitCode = writer.Run(inputFile, outputFile);
+                }
+                finally
+                {
+                    ((IDisposable)writer).Dispose();
+                }
             }
         }
         catch (Exception ex)
