@@ -93,7 +93,7 @@ internal partial class ModelerEngine : IDisposable
 
     /// <summary>
     /// Multiplying by the result gives metres. For example, unit 7 returns 0.0254, so a length of
-    /// 10 becomes 0.254. Unit 4 and any unlisted value fall to 1.0, which leaves values unscaled.
+    /// 10 becomes 0.254. Any unlisted value falls to 1.0, which leaves values unscaled.
     /// </summary>
     public double ComputeScaleFactor(JtkUnits units)
     {
@@ -102,6 +102,7 @@ internal partial class ModelerEngine : IDisposable
             case (JtkUnits)1: return 0.000001;
             case (JtkUnits)2: return 0.001;
             case (JtkUnits)3: return 0.01;
+            case (JtkUnits)4: return 0.1;
             case (JtkUnits)5: return 1.0;
             case (JtkUnits)6: return 1000.0;
             case (JtkUnits)7: return 0.0254;
