@@ -29,6 +29,8 @@ internal partial class Reader : ModelerEngine
         // If any step throws, success stays false, so the finally block runs base disposal and the
         // exception still propagates.
         bool success = false;
+        bool modelerStarted = false;
+        bool toolkitStarted = false;
         try
         {
             this.m_translationMonitor = new TranslationMonitor(Process.GetCurrentProcess(), heartbeatSec, cancelEventName);
@@ -45,22 +47,33 @@ internal partial class Reader : ModelerEngine
             // The modeler starts before the toolkit and the PLM XML SDK. ReleaseResources stops
             // them in the reverse order.
             this.StartModeler();
+            modelerStarted = true;
             this.StartJTOpenToolkit();
+            toolkitStarted = true;
             Module1.InitPlmXmlSDK(this.m_bLoadJtAdapter);
             success = true;
         }
         finally
         {
             if (!success)
-                base.Dispose(true);
+            {
+                try
+                {
+                    if (toolkitStarted)
+                        this.StopJTOpenToolkit();
+                    if (modelerStarted)
+                        this.StopModeler();
+                    this.m_translationMonitor?.Dispose();
+                }
+                finally { base.Dispose(true); }
+            }
         }
     }
 
     private void ReleaseResources()
     {
         Module1.TerminatePlmXmlSDK();
-        if (this.m_bLoadJtAdapter)
-            this.StopJTOpenToolkit();
+        this.StopJTOpenToolkit();
         this.StopModeler();
         // Truncated to whole seconds, so 12.9 s logs as 12.
         int num = (int)(SwissClock.SecondsTick - this.m_start);
