@@ -17,6 +17,8 @@ internal class Writer : ModelerEngine
         : base(JtBrepConversionMethod.Parasolid, baseFolder, bRunningFromJournal)
     {
         bool success = false;
+        bool modelerStarted = false;
+        bool toolkitStarted = false;
         try
         {
             // Holds native pointers keyed by string. Only the keys and pointer values are stored
@@ -28,10 +30,14 @@ internal class Writer : ModelerEngine
             this.m_directoryName = outputDirectory;
             this.m_bLoadJtAdapter = bLoadJtAdapter;
             this.StartModeler();
+            modelerStarted = true;
             // The toolkit starts only when the adapter is requested, which matches the conditional
             // stop in ReleaseResources.
             if (this.m_bLoadJtAdapter)
+            {
                 this.StartJTOpenToolkit();
+                toolkitStarted = true;
+            }
             Module1.InitPlmXmlSDK(bLoadJtAdapter);
             ModelerEngine.Log(">> PLMXML Writer started");
             success = true;
@@ -39,7 +45,17 @@ internal class Writer : ModelerEngine
         finally
         {
             if (!success)
-                base.Dispose(true);
+            {
+                try
+                {
+                    if (toolkitStarted)
+                        this.StopJTOpenToolkit();
+                    if (modelerStarted)
+                        this.StopModeler();
+                    this.m_translationMonitor?.Dispose();
+                }
+                finally { base.Dispose(true); }
+            }
         }
     }
 
