@@ -131,9 +131,11 @@ internal partial class Module1 {
     }
 
     internal static unsafe void AdoptParent(std._Iterator_base12* self, std._Container_base12* _Parent) {
-        // A null parent leaves the iterator's word as it was.
+        // A null parent clears the iterator's word.
         if (_Parent != null) {
             *(long*)self = *(long*)_Parent;
+        } else {
+            *(long*)self = 0L;
         }
     }
 
