@@ -308,9 +308,9 @@ namespace OblaLio.Annotations
                 // the loop over standard dividers rebuilds it once per divider on each call.
                 if( regex == null || regexDivider != candidateDivider )
                 {
-                    // The divider is inserted into the pattern as is, so it is read as regex
-                    // syntax, not as literal text.
-                    regex = new Regex( String.Format( regexTemplate, candidateDivider ), RegexOptions.IgnoreCase );
+                    // The divider is escaped before it is inserted into the pattern, so it is
+                    // read as literal text, not as regex syntax.
+                    regex = new Regex( String.Format( regexTemplate, Regex.Escape( candidateDivider ) ), RegexOptions.IgnoreCase );
                     regexDivider = candidateDivider;
                 }
 
