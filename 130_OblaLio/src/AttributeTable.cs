@@ -210,7 +210,10 @@ namespace OblaLio
 							// the second 1 is kept.
 							if (!genToVal.TryGetValue(t, out val) || (val >= gen.Item2))
 							{
-								result[t] = (T)kvp.Value[typeof(T)];
+								IAttribute attr;
+								if (!kvp.Value.TryGetValue(typeof(T), out attr))
+									foreach (IAttribute a in kvp.Value.Values) { attr = a; break; }
+								result[t] = (T)attr;
 								genToVal[t] = gen.Item2;
 							}
 						}
