@@ -21,10 +21,10 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// The copy is built from base(other) only, so the clone's name is not set here.
+		/// The copy is built from base(other) and takes the name of the original.
 		/// </summary>
 		protected CustomLineStyleDef(CustomLineStyleDef other)
-			: base(other) { }
+			: base(other) { _name = other._name; }
 
 		// ICustomLineStyleDef members
 		protected ICustomLineStyleDef ICustomLineStyleDef
