@@ -87,12 +87,11 @@ namespace OblaLio
             string              gtolFont,
             string              overrideReplacementFont)
         {
-            // The exchange swaps in 1 only when firstCall is already 0, and firstCall starts at 1,
-            // so as the shown code stands firstCall keeps its value and firstTime stays true on
-            // every call; the exchange runs before the override check, so it happens even when an
-            // override font is returned.
+            // The exchange swaps in 0 only when firstCall is still 1, so firstTime is true on the
+            // first call only; the exchange runs before the override check, so it happens even
+            // when an override font is returned.
             bool firstTime
-                = (Interlocked.CompareExchange(ref firstCall, 1, 0) != 0);
+                = (Interlocked.CompareExchange(ref firstCall, 0, 1) != 0);
 
             // An override font wins outright; null and empty both count as "no override", so
             // neither can be used to force an empty font name.
