@@ -26,12 +26,12 @@ namespace OblaLio
 			// Goes through the document's context, so the value follows the same settings lookup
 			// as everything else here. It is the stored LengthScale, which may be Auto, not the
 			// resolved one from GetDocumentLengthScale.
-			return GetDocumentUnits(DocManager.Instance.GetContext(doc)).Units.LengthProperties.LengthScale.ToString();
+			return GetDocumentUnits(DocManager.Instance.GetContext(doc))?.Units.LengthProperties.LengthScale.ToString();
 		}
 
 		private static string ExtendedProperties_GetDocumentLengthType(Document doc)
 		{
-			return GetDocumentUnits(DocManager.Instance.GetContext(doc)).Units.LengthProperties.Type.ToString();
+			return GetDocumentUnits(DocManager.Instance.GetContext(doc))?.Units.LengthProperties.Type.ToString();
 		}
 
 #region units choice
