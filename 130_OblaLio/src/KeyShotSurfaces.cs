@@ -924,8 +924,7 @@ namespace OblaLio
 
 		#region ToBip
 		/// <summary>
-		/// Each backside key is given the value of the other backside field, so the wire and base
-		/// names in the output are crossed.
+		/// Each backside key is given the value of its matching backside field.
 		/// </summary>
 		public string ToBip(string indent)
 		{
@@ -940,9 +939,9 @@ namespace OblaLio
 				(indent + string.Format(CultureInfo.InvariantCulture,
 					"  \"base_transmission\" {0},\n", BaseTransmission.ToBip())) +
 				(indent + string.Format(CultureInfo.InvariantCulture,
-					"  \"backside_base_color\" {0},\n", BacksideWireColor.ToBip())) +
+					"  \"backside_base_color\" {0},\n", BacksideBaseColor.ToBip())) +
 				(indent + string.Format(CultureInfo.InvariantCulture,
-					"  \"backside_wire_color\" {0},\n", BacksideBaseColor.ToBip())) +
+					"  \"backside_wire_color\" {0},\n", BacksideWireColor.ToBip())) +
 				indent + "}\n";
 		}
 		#endregion
