@@ -239,10 +239,9 @@ namespace OblaLio
         public static int GetLineStylePatternPreview(ILineStyle style)
         {
             int pattern;
-            // This assumes a system style id; a custom style's id casts to null, and reading its
-            // Type then throws.
+            // A custom style's id casts to null and gets the default pattern.
             var systemStyleId = style.StyleId as SystemLineStyleId;
-            if (!defaultStylePatternPreview.TryGetValue(systemStyleId.Type, out pattern))
+            if (Equals(systemStyleId, null) || !defaultStylePatternPreview.TryGetValue(systemStyleId.Type, out pattern))
                 pattern = -1;
             return pattern;
         }
@@ -439,14 +438,14 @@ namespace OblaLio
                 if (partResult.Count != 0)
                 {
                     // A negative secondary weight hides the middle part, and an empty entry keeps
-                    // the three-part layout. count only advances for non-empty parts, so the
-                    // "middle" is the second non-empty part.
+                    // the three-part layout. count advances for every part, so the "middle" is
+                    // always the second part.
                     if (count == 1 && secondaryLineWeight.Value < 0.0)
                         listOfResults.Add(Collections.EmptyCollection<Point3D[]>.Default);
                     else
                         listOfResults.Add(partResult);
-                    count++;
                 }
+                count++;
             }
             return listOfResults;
         }
@@ -520,9 +519,9 @@ namespace OblaLio
                 return true;
             if (first.Name != second.Name)
                 return false;
-            // Ids are compared by reference, not by value. Custom styles build a new id on each
-            // read, so two distinct custom style objects never compare equal here.
-            if (!ReferenceEquals(first.StyleId, second.StyleId))
+            // Ids are compared by value, not by reference, since custom styles build a new id on
+            // each read.
+            if (!Equals(first.StyleId, second.StyleId))
                 return false;
             return true;
         }
