@@ -76,7 +76,7 @@ namespace OblaLio
 		{
 			// Only the style id is stored, not the style. On load it is resolved with
 			// GetSystemStyle, so a custom style's id comes back as null.
-			info.AddValue("lineStyleId", linestyle.StyleId);
+			info.AddValue("lineStyleId", linestyle == null ? null : (object)linestyle.StyleId);
 			// Data is read back through LineStyleAttribute_v1, which keeps the stored format apart
 			// from this class.
 			DeserializationProxy.SetType(info, typeof(LineStyleAttribute_v1));
