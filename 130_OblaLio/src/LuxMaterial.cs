@@ -603,19 +603,22 @@ namespace OblaLio
             {
                 // Scale, wrap and texture are always taken from the parse, unlike diffuse.
                 LuxMaterialHelper io = LuxMaterialHelper.ReadLuxMaterial(parsedMaterial);
-                // A colour already set, including one restored by deserialization since diffuse is
-                // serialized, wins over the parsed one; only an empty colour is filled in from the
-                // parse.
-                if (diffuse.IsEmpty)
+                if (io != null)
                 {
-                    diffuse = io.diffuse;
+                    // A colour already set, including one restored by deserialization since diffuse is
+                    // serialized, wins over the parsed one; only an empty colour is filled in from the
+                    // parse.
+                    if (diffuse.IsEmpty)
+                    {
+                        diffuse = io.diffuse;
+                    }
+                    scaleU = io.scaleU;
+                    scaleV = io.scaleV;
+                    wrapU = io.wrapU;
+                    wrapV = io.wrapV;
+                    texture = io.texture;
+                    bumpTexture = io.bumpTexture;
                 }
-                scaleU = io.scaleU;
-                scaleV = io.scaleV;
-                wrapU = io.wrapU;
-                wrapV = io.wrapV;
-                texture = io.texture;
-                bumpTexture = io.bumpTexture;
             }
 
             // Set even when parsing returns null, so a failed parse is not retried and the
