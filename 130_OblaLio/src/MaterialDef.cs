@@ -41,6 +41,7 @@ namespace OblaLio
             // one does not change the other.
             materialProperties = other.materialProperties.Clone();
             isFluid = other.isFluid;
+            materialGaugeTable = other.materialGaugeTable;
         }
 
         // Merge in the material if the document does not already have a material with that name.
