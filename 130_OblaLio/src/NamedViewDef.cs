@@ -888,6 +888,7 @@ namespace OblaLio
                 l = null;
                 return;
             }
+            var items = new List<T>(value);
             if (l == null)
             {
                 l = new List<T>();
@@ -896,7 +897,7 @@ namespace OblaLio
             {
                 l.Clear();
             }
-            l.AddRange(value);
+            l.AddRange(items);
         }
 
         public RestoreVisibilityBehavior? RestoreBehavior
@@ -1045,6 +1046,7 @@ namespace OblaLio
                 // Any non-null value turns entity visibility on, even when every path in it is
                 // empty and gets skipped.
                 storeEntityVisibility = true;
+                value = new Dictionary<InstanceMonikerList, Dictionary<ObjectId, bool?>>(value);
 
                 if (this.entityVisibilityTable == null)
                 {
