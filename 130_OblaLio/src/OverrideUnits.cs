@@ -64,7 +64,7 @@ namespace OblaLio {
         private IObjectUnits EffectiveUnitsDeterminant {
             get {
                 IObjectUnits determinant = null;
-                IEvaluation parent = this.Parent;
+                IEvaluation parent = (IEvaluation)this.Parent;
                 IEvaluation owner = parent == null ? null : parent.Parent;
                 if (owner != null) {
                     determinant = DocumentUnitHelper.GetEffectiveUnitsEval(owner);
