@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using OblaLio.Collections;
 
@@ -315,7 +316,8 @@ namespace OblaLio
 			string name = string.Format("{0}0", Properties.Resources.LayerName);
 			// Adds a default layer in the fixed first-layer colour, then clears the modified flag
 			// so that this automatic repair does not mark the document dirty.
-			if (Definition.WalkChildren<ILayerDef>() == null)
+			IEnumerable<ILayerDef> layerDefs = Definition.WalkChildren<ILayerDef>();
+			if (layerDefs == null || !layerDefs.Any())
 			{
 				Layer.Create(this, name, (Color)new ColorHsv(120f, 0.18f, 0.685f));
 				base.Context.Document.ClearModified(ClearModifiedReason.Manual);
