@@ -42,13 +42,14 @@ namespace OblaLio
 			firstLayer = other.firstLayer;
 			nextLayerHue = other.nextLayerHue;
 			nextAppearHue = other.nextAppearHue;
+			decorationTable = new Dictionary<string, Decoration>(other.decorationTable);
 			// The change history is shared by reference with the source, not copied.
 			changeHistory = other.changeHistory;
 		}
 
 		IPresentation IPresentationDef.GetEvaluation(IEvalContext context)
 		{
-			return (IPresentation)IDefinition.GetEvaluation(context);
+			return (IPresentation)((IDefinition)this).GetEvaluation(context);
 		}
 
 		/// <summary>
