@@ -201,10 +201,9 @@ namespace OblaLio.UserInterface
                 layer = layered.Layer;
                 if (layer != null)
                 {
-                    // This recursive call uses the two-argument overload, so the layer's
-                    // visibility is always read with view-specific overrides if they exist,
-                    // whatever overrideType the caller passed.
-                    return IsVisible(layer, overrider);
+                    // This recursive call passes overrideType on, so the layer's visibility
+                    // is read with the same override mode the caller asked for.
+                    return IsVisible(layer, overrider, overrideType);
                 }
             }
             return true;
