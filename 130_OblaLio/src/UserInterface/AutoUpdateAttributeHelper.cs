@@ -110,8 +110,13 @@ namespace OblaLio.UserInterface
     /// <param name="eval">The selected IEvaluation</param>
     public static void RemoveAutoUpdateAttribute(IEvaluation eval)
     {
-      // Unlike the getter and setter, this does not map an occurrence to its master, so the key is
-      // the evaluation as passed.
+      // Like the getter and setter, this maps an occurrence to its master, so the key is the
+      // master.
+      if (eval is IOccurrence)
+      {
+        eval = Occurrence.GetMaster(eval);
+      }
+
       if (!CanAutoUpdate(eval))
         return;
 
