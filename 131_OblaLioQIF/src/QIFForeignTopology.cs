@@ -63,6 +63,11 @@ namespace OblaLio.QIF
             set { tolerance = value; }
         }
 
+        public new string Id
+        {
+            get { return XmlConvert.ToString( id ); }
+        }
+
         #endregion
 
         #region Constructors
@@ -749,6 +754,15 @@ namespace OblaLio.QIF
                     return null;
             }
         }
+        #endregion
+
+        #region IForeignTopology Members
+
+        public new string Id
+        {
+            get { return XmlConvert.ToString( id ); }
+        }
+
         #endregion
 
         #region IEquatable<IForeignBody> Members
