@@ -38,8 +38,9 @@ namespace OblaLio.QIF
 			{
 				while (xmlReader.Read()) { }
 			}
-			catch (XmlSchemaValidationException)
+			catch (XmlSchemaValidationException ex)
 			{
+				Debug.Fail(ex.Message);
 			}
 			finally
 			{
