@@ -232,7 +232,7 @@ namespace OblaLio.QIF
                     if ((body.Faces == null || body.Faces.Count == 0) && body.Edges.Count > 0)
                     {// Wireframe
                         IList<ITrimmedCurve> curves = new List<ITrimmedCurve>();
-                        foreach (IForeignEdge edge in edgeDict.Values)
+                        foreach (IForeignEdge edge in body.Edges)
                         {
                             curves.Add(edge.TrimmedCurve);
                         }
@@ -354,7 +354,8 @@ namespace OblaLio.QIF
                         if (componentDict.TryGetValue(XmlConvert.ToInt32(componentIdElement.InnerText), out component))
                         {
                             Matrix transform = Matrix.Identity;
-                            transformDict.TryGetValue(component.TransformId, out transform);
+                            if (!transformDict.TryGetValue(component.TransformId, out transform))
+                                transform = Matrix.Identity;
 
                             if (component.IsAssembly)
                             {
@@ -437,7 +438,8 @@ namespace OblaLio.QIF
                 if (componentDict.TryGetValue(XmlConvert.ToInt32(componentIdElement.InnerText), out component))
                 {
                     Matrix childTransform = Matrix.Identity;
-                    transformDict.TryGetValue(component.TransformId, out childTransform);
+                    if (!transformDict.TryGetValue(component.TransformId, out childTransform))
+                        childTransform = Matrix.Identity;
 
                     if (component.IsAssembly)
                     {
@@ -499,7 +501,7 @@ namespace OblaLio.QIF
                 }
 
                 Boolean result = true;
-                String partFileName = GetBodyFileName(partLabel);
+                String partFileName = GetBodyFileName(partLabel) + "_" + id.ToString();
                 if (DefaultModeler.IsAcis)
                 {
                     partFilePath = System.IO.Path.GetTempPath() + partFileName + ".sab";
