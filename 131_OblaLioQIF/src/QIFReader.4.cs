@@ -276,11 +276,11 @@ namespace OblaLio.QIF
 			int fd = XmlConvert.ToInt32(QIFHelper.GetFirstChildElement(datumTargetRectangularAreaDefinition, "FeatureNominalId").InnerText);
 
 			XmlElement rectangle = QIFHelper.GetFirstChildElement(datumTargetRectangularAreaDefinition, "Rectangle");
-      double length = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(datumTargetRectangularAreaDefinition, "Length").InnerText) * UnitScale;
+      double length = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(rectangle, "Length").InnerText) * UnitScale;
       Point3D cp = QIFHelper.GetPoint3D(QIFHelper.GetFirstChildElement(rectangle, "CornerPoint"), UnitScale);
-			double width = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(datumTargetRectangularAreaDefinition, "Width").InnerText) * UnitScale;
-			Direction wdir = QIFHelper.GetDirection(QIFHelper.GetFirstChildElement(datumTargetRectangularAreaDefinition, "WidthDirection"));
-			Direction ldir = QIFHelper.GetDirection(QIFHelper.GetFirstChildElement(datumTargetRectangularAreaDefinition, "LengthDirection"));
+			double width = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(rectangle, "Width").InnerText) * UnitScale;
+			Direction wdir = QIFHelper.GetDirection(QIFHelper.GetFirstChildElement(rectangle, "WidthDirection"));
+			Direction ldir = QIFHelper.GetDirection(QIFHelper.GetFirstChildElement(rectangle, "LengthDirection"));
 
 			var def = new DatumTargetRectangularAreaDefinition(null, id, label,fd, length, cp, width, ldir, wdir);
 			return def;
@@ -536,8 +536,10 @@ namespace OblaLio.QIF
 				XmlElement rect = QIFHelper.GetFirstChildElement(unitarea, "RectangularUnitArea");
 				if (rect != null)
 				{
-					var length = UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(unitarea, "RectangularUnitAreaLength").InnerText);
-					var width = UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(unitarea, "RectangularUnitAreaWidth").InnerText);
+					var length = UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(rect, "RectangularUnitAreaLength").InnerText);
+					var width = UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(rect, "RectangularUnitAreaWidth").InnerText);
+					isRectangular = true;
+					len = length;
 				}
 			}
 			else if (QIFHelper.GetFirstChildElement(definition, "ToleranceValue") != null)
@@ -545,7 +547,7 @@ namespace OblaLio.QIF
 				v = UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(definition, "ToleranceValue").InnerText);
 			}
 
-			var def = new FlatnessCharacteristicDefinition(id, freestate, medianf, stat, v,isRectangular, len);
+			var def = new FlatnessCharacteristicDefinition(id, freestate, medianf, stat, v,!isRectangular, len);
 
 			gdtDefinitionDict.Add(id, def);
 		}
