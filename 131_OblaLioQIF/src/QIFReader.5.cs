@@ -451,11 +451,10 @@ namespace OblaLio.QIF
                 // example, 0.05 with a UnitScale of 0.001 becomes 0.00005.
                 var maxValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MaxValue").InnerText);
                 var minValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MinValue").InnerText);
-                // This is a plain string comparison against "1", unlike the XmlConvert.ToBoolean
-                // reads elsewhere. The text "true", or "1" with surrounding whitespace, gives
-                // false here. DefinedAsLimit is required: a Tolerance without it throws
-                // NullReferenceException.
-                var definedAsLimit = toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText == "1";
+                // This uses XmlConvert.ToBoolean like the flag reads elsewhere, so true, false, 1
+                // or 0 are accepted with surrounding whitespace. DefinedAsLimit is required: a
+                // Tolerance without it throws NullReferenceException.
+                var definedAsLimit = XmlConvert.ToBoolean(toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText);
 
                 tolerance = new LinearTolerance(new LinearValue(maxValue), new LinearValue(minValue), definedAsLimit);
             }
@@ -490,9 +489,8 @@ namespace OblaLio.QIF
                 // become 1 and -1. Their order is not checked.
                 var maxValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MaxValue").InnerText);
                 var minValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MinValue").InnerText);
-                // Only the exact text "1" marks the bounds as limits, and anything else means
-                // false.
-                var definedAsLimit = toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText == "1";
+                // The text true or 1 marks the bounds as limits, and false or 0 means offsets.
+                var definedAsLimit = XmlConvert.ToBoolean(toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText);
 
                 tolerance = new LinearTolerance(new LinearValue(maxValue), new LinearValue(minValue), definedAsLimit);
             }
@@ -523,7 +521,7 @@ namespace OblaLio.QIF
                 // nor their order is validated.
                 var maxValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MaxValue").InnerText);
                 var minValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MinValue").InnerText);
-                var definedAsLimit = toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText == "1";
+                var definedAsLimit = XmlConvert.ToBoolean(toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText);
 
                 tolerance = new LinearTolerance(new LinearValue(maxValue), new LinearValue(minValue), definedAsLimit);
             }
@@ -553,8 +551,8 @@ namespace OblaLio.QIF
                 // Scaled the same way as the other dimensional bounds.
                 var maxValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MaxValue").InnerText);
                 var minValue = UnitScale * XmlConvert.ToDouble(toleranceElement.GetFirstChildElement("MinValue").InnerText);
-                // The same exact comparison with "1" applies here: "true" is read as false.
-                var definedAsLimit = toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText == "1";
+                // The same XmlConvert.ToBoolean read applies here: "true" marks the bounds as limits.
+                var definedAsLimit = XmlConvert.ToBoolean(toleranceElement.GetFirstChildElement("DefinedAsLimit").InnerText);
 
                 tolerance = new LinearTolerance(new LinearValue(maxValue), new LinearValue(minValue), definedAsLimit);
             }
