@@ -39,9 +39,9 @@ namespace OblaLio.QIF
                 // reads invariant-culture text, so a decimal comma fails to parse.
                 double max = this.UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(toleranceElement, "MaxValue").InnerText);
                 double min = this.UnitScale * XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(toleranceElement, "MinValue").InnerText);
-                // Only the exact text "1" counts as true. "true", " 1" or an empty element all
-                // give false.
-                bool definedAsLimit = QIFHelper.GetFirstChildElement(toleranceElement, "DefinedAsLimit").InnerText == "1";
+                // The text is read as an XML Schema boolean, so "1" and "true" both count as true,
+                // and text that is not a boolean throws a FormatException.
+                bool definedAsLimit = XmlConvert.ToBoolean(QIFHelper.GetFirstChildElement(toleranceElement, "DefinedAsLimit").InnerText);
                 tolerance = new LinearTolerance(new LinearValue(max), new LinearValue(min), definedAsLimit);
             }
 
@@ -77,9 +77,9 @@ namespace OblaLio.QIF
                 // length unit conversion does not apply to angles.
                 double max = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(toleranceElement, "MaxValue").InnerText);
                 double min = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(toleranceElement, "MinValue").InnerText);
-                // Only the exact text "1" sets definedAsLimit. Any other text, including "true",
-                // leaves it false.
-                bool definedAsLimit = QIFHelper.GetFirstChildElement(toleranceElement, "DefinedAsLimit").InnerText == "1";
+                // The text is read as an XML Schema boolean, so "1" and "true" both set
+                // definedAsLimit.
+                bool definedAsLimit = XmlConvert.ToBoolean(QIFHelper.GetFirstChildElement(toleranceElement, "DefinedAsLimit").InnerText);
                 tolerance = new AngularTolerance(new AngularValue(max), new AngularValue(min), definedAsLimit);
             }
 
@@ -113,7 +113,7 @@ namespace OblaLio.QIF
                 // Angular limits are not scaled by UnitScale.
                 double max = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(toleranceElement, "MaxValue").InnerText);
                 double min = XmlConvert.ToDouble(QIFHelper.GetFirstChildElement(toleranceElement, "MinValue").InnerText);
-                bool definedAsLimit = QIFHelper.GetFirstChildElement(toleranceElement, "DefinedAsLimit").InnerText == "1";
+                bool definedAsLimit = XmlConvert.ToBoolean(QIFHelper.GetFirstChildElement(toleranceElement, "DefinedAsLimit").InnerText);
                 tolerance = new AngularTolerance(new AngularValue(max), new AngularValue(min), definedAsLimit);
             }
 
