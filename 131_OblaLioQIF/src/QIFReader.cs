@@ -438,9 +438,8 @@ namespace OblaLio.QIF
 			//flat planar
 			if (surface.SurfaceType == SurfaceType.Plane || surface.SurfaceType == SurfaceType.ExtrudedPlane)
 			{
-				// On planes only the second parameter is scaled by the unit, and the first is
-				// taken as given.
-				xScale = 1; yScale = UnitScale;
+				// On planes both parameters are scaled by the unit.
+				xScale = UnitScale; yScale = UnitScale;
 			}
 			//curved plana 
 			else if (surface.SurfaceType == SurfaceType.Cylinder || surface.SurfaceType == SurfaceType.Cone || surface.SurfaceType == SurfaceType.Sphere)
