@@ -377,7 +377,7 @@ namespace OblaLio.QIF
             // lower edge; textLocation above used half a height, the vertical middle, so the
             // leader meets the text at mid height while the text itself is placed at its baseline.
             Point3D comparePoint = textNote.Frame.Origin - textNote.Height * textNote.Frame.DirY;
-            Text tex = new Text(ReplaceSpecialSymbols(textNote.NoteText.SimpleString), comparePoint);
+            Text tex = new Text(ReplaceSpecialSymbols(textNote.NoteText.SimpleString), matrix.Inverse * comparePoint);
 
             textSet.Add(tex);
             var frames = new List<FrameType>();
