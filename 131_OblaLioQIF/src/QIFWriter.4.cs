@@ -552,7 +552,7 @@ namespace OblaLio.QIF
             if (fcfSymbol.DimensionPresentation != null)
             {
                 // The dimension branch fills leaders, texts and witness lines; witnessLines is
-                // computed but not passed to the PMIDisplay below.
+                // passed to the PMIDisplay below.
                 CreatePMIDisplayOfDimension(fcfSymbol.DimensionPresentation, annPlane, leaders, texts, out witnessLines);
             }
             else
@@ -639,7 +639,7 @@ namespace OblaLio.QIF
                                                     font,
                                                     leaders,
                                                     frames,
-                                                    null,
+                                                    witnessLines,
                                                     referenceId);
             // The text height and font come from the whole frame text, so every text in this
             // display shares them.
