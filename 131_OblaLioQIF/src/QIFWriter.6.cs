@@ -167,9 +167,8 @@ namespace OblaLio.QIF
             {
                 using (ISolidBody copy = ((ISolidBody)face.Body).CopyFaces(CollectionHelper.Collection(face), null))
                 {
-                    // If the conversion returns false, nurbsData stays null and the element writes
-                    // below dereference it, so this path expects every face reaching it to be
-                    // convertible.
+                    // If the conversion returns false, nurbsData stays null and no element is
+                    // written for this surface.
                     if (copy.Faces.GetFirstMember().ConvertToSplineInPlace(null))
                     {
                         IModelerSurface newSurface = copy.Faces.GetFirstMember().Surface as IModelerSurface;
@@ -185,6 +184,9 @@ namespace OblaLio.QIF
                 IModelerSurface surface = face.Surface as IModelerSurface;
                 nurbsData = surface.GetNurbsData(true);
             }
+
+            if (nurbsData == null)
+                return;
 
             writer.WriteStartElement("Nurbs23");
             writer.WriteAttributeString("id", XmlConvert.ToString(id));
