@@ -470,7 +470,7 @@ namespace OblaLio.QIF
             {
                 // Each X and Y is formatted with the invariant culture, so the decimal separator
                 // is always a dot whatever the machine locale.
-                sb.AppendFormat(CultureInfo.InvariantCulture, "{0} {1} ", item.X, item.Y, UnitScale);
+                sb.AppendFormat(CultureInfo.InvariantCulture, "{0} {1} ", item.X * UnitScale, item.Y * UnitScale);
             }
             writer.WriteString(sb.ToString());
             writer.WriteEndElement();
