@@ -667,12 +667,14 @@ namespace OblaLio.QIF
             IPlane plane = nomFace.GetGeometry<IPlane>();
             if (plane == null) return -1;
             // This can be -1 when the face was not numbered during traversal, and that value is
-            // then stored as the reference.
+            // then left out of the references.
             int refObjId = GetPMIReferenceID(nomFace);
+            IList<int> referenceIds = new List<int>();
+            if (refObjId != -1) referenceIds.Add(refObjId);
             IPart part = nomFace.GetParent<IPart>();
 
             PlaneFeatureDefinition definition = new PlaneFeatureDefinition(GetNextId());
-            PlaneFeatureNominal nominal = new PlaneFeatureNominal(part, GetNextId(), definition.Id, ListHelper.Create(refObjId), plane.Origin, plane.Direction);
+            PlaneFeatureNominal nominal = new PlaneFeatureNominal(part, GetNextId(), definition.Id, referenceIds, plane.Origin, plane.Direction);
 
             // Add to his list
             otherFeatureSet.Add(new Pair<FeatureDefinitionBaseType, FeatureNominalBaseType>(definition, nominal));
