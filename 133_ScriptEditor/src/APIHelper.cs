@@ -69,11 +69,16 @@ public static class APIHelper
                 {
                     return _docObjects;
                 }
+                ICollection<Assembly> assemblies = ApiAssemblies;
+                if (_apiAssemblies == null)
+                {
+                    return new List<Type>();
+                }
                 // Assigned before the scan, so an exception part way through leaves a partial list
                 // that later calls return unchanged.
                 _docObjects = new List<Type>();
 
-                foreach (Assembly assembly in ApiAssemblies)
+                foreach (Assembly assembly in assemblies)
                 {
                     try
                     {
