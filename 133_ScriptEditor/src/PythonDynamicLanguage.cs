@@ -15,7 +15,10 @@ namespace ScriptEditor
         public override void GetTokenOutliningAction(TokenStream tokenStream, ref string outliningKey, ref OutliningNodeAction tokenAction)
 		{
             if (outliningKey == null)
-                throw new ArgumentNullException("outliningKey");
+            {
+                tokenAction = OutliningNodeAction.None;
+                return;
+            }
             // Clears the key so that no token opens or closes an outlining node.
             outliningKey = null;
             tokenAction = OutliningNodeAction.None;
