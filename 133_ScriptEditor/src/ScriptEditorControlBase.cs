@@ -505,7 +505,6 @@ namespace ScriptEditor
                 var language = editor.Document.Language;
                 if (language == null)
                     return;
-                language.IsUpdating = true;
                 var dll = language.LexicalStates["DefaultState"] as DynamicLexicalState;
                 if (dll == null)
                     return;
@@ -513,6 +512,7 @@ namespace ScriptEditor
                 var kt2 = dll.LexicalPatternGroups["SmartVariableToken"];
                 if (kt2 == null || kt == null)
                     return;
+                language.IsUpdating = true;
                 kt.Clear();
                 kt2.Clear();
                 foreach (var kv in objs)
@@ -550,8 +550,8 @@ namespace ScriptEditor
                 return new Set<string>();
             var version = Editor.Context.ApiVersion;
             Set<string> def;
-            // The cached set is stored before it is filled, so a failure while filling leaves a
-            // partial set cached for that version.
+            // The cached set is stored before it is filled, and is removed again if the assembly
+            // types cannot be loaded.
             if (!APIObjectMap.TryGetValue(version, out def))
                 APIObjectMap[version] = def = new Set<string>();
             else
@@ -559,7 +559,16 @@ namespace ScriptEditor
             var assembly = Editor.Context.ApiScriptingAssembly;
             if (assembly != null)
             {
-                var types = assembly.GetTypes();
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch
+                {
+                    APIObjectMap.Remove(version);
+                    throw;
+                }
                 foreach (var t in types)
                 {
                     if (!t.IsPublic)
@@ -988,7 +997,7 @@ namespace ScriptEditor
                 if (lineIndex >= scriptEditor.Document.Lines.Count)
                     lineIndex = scriptEditor.Document.Lines.Count - 1;
                 if (offsetFromLineStart > scriptEditor.Document.Lines[lineIndex].Length)
-                    offsetFromLineStart = scriptEditor.Document.Lines[lineIndex].Length - 1;
+                    offsetFromLineStart = scriptEditor.Document.Lines[lineIndex].Length;
                 scriptEditor.Caret.Offset = scriptEditor.Document.PositionToOffset(new DocumentPosition(lineIndex, offsetFromLineStart));
             }
             catch
@@ -1041,7 +1050,7 @@ namespace ScriptEditor
             var path = Path.GetDirectoryName(snippetPath);
             if (!path.StartsWith(rootPath))
                 return null;
-            if (snippetPath.Length == rootPath.Length)
+            if (path.Length == rootPath.Length)
                 return null;
             return path.Substring(rootPath.Length + 1).Replace('\\', '/');
         }
@@ -1301,9 +1310,9 @@ namespace ScriptEditor
                 var iMember = item.Tag as IMember;
                 if (iMember != null)
                     member = iMember.Info;
-                var wrapper = item.Tag as Tuple<Type, ScriptTypeInfoTag>;
+                var wrapper = item.Tag as Tuple<object, ScriptTypeInfoTag>;
                 if (wrapper != null)
-                    member = wrapper.Item1;
+                    member = wrapper.Item1 as MemberInfo;
                 if (member != null)
                 {
                     var comment = Editor.DocumentationHelper.GetDocumentation(member);
@@ -1986,11 +1995,10 @@ namespace ScriptEditor
         {
             if (editor.SelectedView.Selection.EndOffset != editor.SelectedView.Selection.StartOffset)
                 return false;
-            // The text is cut at the caret, so the following Substring(offset) on it is always
-            // empty or whitespace.
-            var line = editor.Document.Lines[editor.SelectedView.Selection.EndEditPosition.Line].Text.Substring(0, editor.SelectedView.Selection.EditPositionRange.EndPosition.Character);
+            // The whole line is read, so the text after the caret can be checked below.
+            var line = editor.Document.Lines[editor.SelectedView.Selection.EndEditPosition.Line].Text;
             var offset = editor.SelectedView.Selection.EndEditPosition.Character;
-            var reduced = Reduce(line);
+            var reduced = Reduce(line.Substring(0, offset));
             // Any operator or quote outside a call, such as '=' or '+', rules the line out.
             if (Regex.Match(reduced, @"[^\s\(\[\)\]\w\.]").Success)
                 return false;
@@ -2165,17 +2173,16 @@ namespace ScriptEditor
                 }
                 if (currentChar == '"')
                 {
-                    // The escape check for '"' looks two characters back, unlike the check for
-                    // '\''.
-                    if (testIndex == 0 || test[testIndex - 1] != '\\')
+                    // The escape check for '"' matches the check for '\''.
+                    if (testIndex < 0 || test[testIndex] != '\\')
                     {
                         doubleQ = doubleQ.HasValue ? null : testIndex;
                         editor.SelectedView.Selection.SelectLeft();
                         continue;
                     }
                 }
-                // Inside both kinds of quote, every character is part of the string.
-                if (singelQ.HasValue && doubleQ.HasValue)
+                // Inside either kind of quote, every character is part of the string.
+                if (singelQ.HasValue || doubleQ.HasValue)
                 {
                     editor.SelectedView.Selection.SelectLeft();
                     continue;
@@ -2229,7 +2236,7 @@ namespace ScriptEditor
         /// line. It pushes the line index of every open bracket and of any string still open, and
         /// tracks whether a triple-quoted block is open: inDoc for ''' and inComment for """. The
         /// state carries over from line to line through the ref parameters and the shared stacks.
-        /// The recursion depth grows with the number of lines above the caret.
+        /// GetLine calls it for one line at a time, so the recursion stays one level deep.
         /// </summary>
         private void ParseToLine(int line, int currentLine, Stack<int> parens, Stack<int> square, Stack<int> curly, ref int? singleQ, ref int? doubleQ, ref bool inDoc, ref bool inComment, SyntaxEditor.SyntaxEditor editor)
         {
@@ -2373,7 +2380,8 @@ namespace ScriptEditor
             int? doubleQ = null;
             var inDoc = false;
             var inComment = false;
-            ParseToLine(lineNumber, 0, parens, square, curly, ref singleQ, ref doubleQ, ref inDoc, ref inComment, editor);
+            for (var i = 0; i < lineNumber; i++)
+                ParseToLine(i + 1, i, parens, square, curly, ref singleQ, ref doubleQ, ref inDoc, ref inComment, editor);
             if (inDoc || inComment)
                 return null;
             var foundLine = lineNumber;
@@ -2431,7 +2439,7 @@ namespace ScriptEditor
             {
                 // Only one list at a time. A list already open, a running journal, or an active
                 // snippet stops a new prompt.
-                if (Editor.JournalRunning || editor.IntelliPrompt.MemberList.Visible || editor.IntelliPrompt.CodeSnippets.IsActive)
+                if (Editor.JournalRunning || editor.IntelliPrompt.MemberList.Visible)
                     return;
                 // While the type field of an active snippet is being edited, the cast list for
                 // that snippet is shown in place of normal completion.
@@ -2440,6 +2448,8 @@ namespace ScriptEditor
                     PromptType(editor, _codeSnipppetInfo);
                     return;
                 }
+                if (editor.IntelliPrompt.CodeSnippets.IsActive)
+                    return;
                 // No list is open yet.
                 _promptOffsets[editor] = null;
                 var end = editor.SelectedView.Selection.EndEditPosition;
@@ -2879,7 +2889,7 @@ namespace ScriptEditor
                             var method = item1.Tag as MethodInfo;
                             var item = item1;
                             // A method without parameters replaces the one with parameters.
-                            if (method != null && method.GetParameters().Length != 0 && methodWithParms != null && method.GetParameters().Length == 0)
+                            if (method != null && methodWithParms != null && methodWithParms.GetParameters().Length != 0 && method.GetParameters().Length == 0)
                             {
                                 // The earlier item is removed.
                                 editor.IntelliPrompt.MemberList.Remove(methodWithParmsItem);
