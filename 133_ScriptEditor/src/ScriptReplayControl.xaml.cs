@@ -154,6 +154,18 @@ namespace ScriptEditor
             }
             if (viewModel == null)
                 return;
+            // The replay's own handlers stay while the script closes (no new context), and leave
+            // the old view model when another one takes its place.
+            if (oldValue != null)
+            {
+                oldValue.Step.OnExecute -= Step_Execute;
+                oldValue.Save.OnExecute -= Save_Execute;
+                oldValue.SaveAs.OnExecute -= SaveAs_Execute;
+                oldValue.Open.OnExecute -= Open_Execute;
+                oldValue.Continue.OnExecute -= Continue_OnExecute;
+                oldValue.ScriptTextChanged -= ScriptTextChanged;
+                oldda.ScriptFinished -= viewModel_ScriptFinished;
+            }
             // Removing before adding keeps each handler subscribed only once when the same view
             // model is attached again, as ScriptOpening does.
             viewModel.Step.OnExecute -= Step_Execute;
