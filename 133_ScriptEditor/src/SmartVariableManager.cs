@@ -99,6 +99,8 @@ namespace ScriptEditor
             _scriptObjects.Clear();
             foreach (KeyValuePair<string, IScriptObject> kvp in scriptObjects)
                 _scriptObjects[kvp.Key] = kvp.Value;
+            if (_previousRequest != null)
+                EditorOnTextChanged(this, EventArgs.Empty);
         }
 
         public void NotifySemanticParseComplete(SemanticParserServiceRequest request)
