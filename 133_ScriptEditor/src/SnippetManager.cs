@@ -67,7 +67,8 @@ namespace ScriptEditor
 				catch { }
 			})
 			{
-				Name = "Snippets Thread"
+				Name = "Snippets Thread",
+				IsBackground = true
 			}.Start();
 			// Kept in a field so a change of the search path can abort and restart it.
 			_supportFileThread = new Thread(() =>
@@ -79,7 +80,8 @@ namespace ScriptEditor
 				catch { }
 			})
 			{
-				Name = "Support File Snippets Thread"
+				Name = "Support File Snippets Thread",
+				IsBackground = true
 			};
 			_supportFileThread.Start();
 			UserSettings.Default.PropertyChanged += UserSetting_PropertyChanged;
@@ -106,7 +108,8 @@ namespace ScriptEditor
 					catch { }
 				})
 				{
-					Name = "Support File Snippets Thread"
+					Name = "Support File Snippets Thread",
+					IsBackground = true
 				};
 				_supportFileThread.Start();
 			}
@@ -117,16 +120,13 @@ namespace ScriptEditor
 		/// </summary>
 		public CodeSnippetFolder GetSnippetFolder(int api)
 		{
-			lock (_lockObject)
+			CodeSnippetFolder folder;
+			if (!_snippets.TryGetValue(api, out folder))
 			{
-				CodeSnippetFolder folder;
-				if (!_snippets.TryGetValue(api, out folder))
-				{
-					return null;
-				}
-
-				return folder;
+				return null;
 			}
+
+			return folder;
 		}
 
 		/// <summary>
@@ -261,8 +261,9 @@ namespace ScriptEditor
 			{
                 if (UserSettings.Default == null || UserSettings.Default.FileSettings == null || UserSettings.Default.FileSettings.SupportFileSearchPath == null)
 				{
-					// Returning here leaves the placeholder in the trees, because nothing replaces
-					// it.
+					// With no search path the placeholder is removed from the trees before returning.
+					SupportFileSnippets = null;
+					GenerateSnippets();
 					return;
 				}
                 foreach (String searchpath in UserSettings.Default.FileSettings.SupportFileSearchPath)
@@ -289,8 +290,13 @@ namespace ScriptEditor
 				SupportFileSnippets = folder;
 				GenerateSnippets();
 			}
+			catch (ThreadAbortException)
+			{
+			}
 			catch
 			{
+				SupportFileSnippets = null;
+				GenerateSnippets();
 			}
 		}
 
@@ -419,8 +425,8 @@ namespace ScriptEditor
 		}
 
 		/// <summary>
-		/// Merges disk folders, the support-file node and API snippets into a new tree, so the
-		/// cached root folders are not changed.
+		/// Merges disk folders, the support-file node and API snippets into a new tree; an API
+		/// snippet placed under a shared cached folder is added to it only once.
 		/// </summary>
 		private CodeSnippetFolder MakeFolder(int api)
 		{
@@ -473,7 +479,10 @@ namespace ScriptEditor
 					subtree = sub;
 				}
 
-				subtree.CodeSnippets.Add(snippet);
+				if (!subtree.CodeSnippets.Cast<CodeSnippet>().Contains(snippet))
+				{
+					subtree.CodeSnippets.Add(snippet);
+				}
 			}
 
 			return tree;
