@@ -33,10 +33,10 @@ namespace ScriptEditorControls.ActiproExtensions
                 return false;
             }
 
-            // Lookups are cached per name, including misses. A cached null returns true with a
+            // Lookups are cached per name, including misses. A cached null returns false with a
             // null command.
             if (_usedCommands.TryGetValue(name, out command)) {
-                return true;
+                return command != null;
             }
 
             // Uses the first command with a matching name, so duplicate names resolve to the
