@@ -300,8 +300,8 @@ namespace ScriptEditorControls.ActiproExtensions.Editors
         /// <param name="replace">if set to <c>true</c> [replace].</param>
         private void OpenFileReplace(bool replace)
         {
-            // A new search view and window are built on each call and _findWindow is overwritten,
-            // so CloseFindReplace closes only the most recent one.
+            // A new search view and window are built on each call; any previous window is closed
+            // before _findWindow is overwritten.
             var editorSearchView = new EditorSearchView()
             {
                 IsFindAllButtonVisible = false,
@@ -326,6 +326,7 @@ namespace ScriptEditorControls.ActiproExtensions.Editors
                 }
             };
 
+            _findWindow?.Close();
             _findWindow = new System.Windows.Window()
             {
                 Title = "Find and Replace",
@@ -357,10 +358,17 @@ namespace ScriptEditorControls.ActiproExtensions.Editors
             }
             else
             {
+                _findWindow.Loaded += (s, e) =>
+                {
+                    editorSearchView.FocusFindWhatTextBox();
+                    editorSearchView.Focus();
+                    Keyboard.Focus(s as IInputElement);
+                };
                 _findWindow.ShowDialog();
+                return;
             }
-            // Focus is set only after Show or ShowDialog returns, so the find text box gets the
-            // keyboard.
+            // Focus is set after Show returns, or on Loaded for the modal window, so the find text
+            // box gets the keyboard.
             editorSearchView.FocusFindWhatTextBox();
             editorSearchView.Focus();
             Keyboard.Focus(_findWindow);
