@@ -167,11 +167,12 @@ namespace ScriptEditorControls.ActiproExtensions.Editors
         protected virtual void OnDataContextChanged(object sender,
             DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            // Only the old view model's PropertyChanged and ExecuteCommandEvent handlers are
-            // detached here; its ActivatedEvent handler stays attached.
+            // The old view model's PropertyChanged, ActivatedEvent and ExecuteCommandEvent handlers
+            // are detached here.
             if (dependencyPropertyChangedEventArgs.OldValue is ISyntaxEditorBaseViewModel oldVm)
             {
                 oldVm.PropertyChanged -= OnDataContextPropertyChanged;
+                oldVm.ActivatedEvent -= OnDocumentActivated;
                 oldVm.ExecuteCommandEvent -= OnRunCommand;
             }
 
