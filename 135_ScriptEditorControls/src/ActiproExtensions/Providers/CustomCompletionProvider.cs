@@ -206,6 +206,10 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
 
                         ApplicationServices.RunOnMainThread(() =>
                         {
+                            if (token.IsCancellationRequested)
+                            {
+                                return;
+                            }
                             // The editor may have switched documents while the lookup ran.
                             if (!ReferenceEquals(editor.Document, doc) || editor.Document == null ||
                                 e.NewSnapshot == null)
@@ -220,7 +224,9 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                                 return;
                             }
 
-                            int offset = LocationHelper.GetOffset(start, editor.ActiveView);
+                            // The caret is read now while the text is as it was at the keystroke;
+                            // after further typing the word range above no longer matches it.
+                            int offset = LocationHelper.GetOffset(ReferenceEquals(editor.Document.CurrentSnapshot, e.NewSnapshot) ? LocationHelper.GetMelmedexStartLocation(editor.ActiveView.Selection) : start, editor.ActiveView);
                             if (member)
                             {
                                 // For a typed dot, the offset is moved back one character before
