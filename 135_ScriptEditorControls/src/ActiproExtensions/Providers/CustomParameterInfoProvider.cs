@@ -431,7 +431,7 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
             _session.Close(true);
             // The Closed handler is removed before the old instance is dropped so that a stale
             // session cannot reset the state later. The instance created below inside the if block
-            // is never given this handler.
+            // is given this handler in the same way.
             _session.Closed -= SessionOnClosed;
             _session = new ParameterInfoSession();
             _session.Closed += SessionOnClosed;
@@ -451,7 +451,9 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
             if (_session.Items == null || _session.Items.Count != items.Count || _session.Items.Any(i => !items.Contains(i)))
             {
                 _session.Close(false);
+                _session.Closed -= SessionOnClosed;
                 _session = new ParameterInfoSession();
+                _session.Closed += SessionOnClosed;
                 _session.Items?.Clear();
                 _session.Items.AddRange(items);
                 _session.Selection = item;
