@@ -135,6 +135,11 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                             {
                                 lock (_classLock)
                                 {
+                                    if (token.IsCancellationRequested)
+                                    {
+                                        return;
+                                    }
+
                                     // Result is read only after completion, so it does not block;
                                     // a faulted task throws here and nothing is shown.
                                     _currentContext = task?.Result;
@@ -161,7 +166,8 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                                         // Details found later arrive through the callback and
                                         // replace the tooltip content if this context is still
                                         // current.
-                                        quickInfo?.FindValue((s) => { OnCompleteCallback(view, offset, _currentContext, s); },
+                                        var resolvedContext = _currentContext;
+                                        quickInfo?.FindValue((s) => { OnCompleteCallback(view, offset, resolvedContext, s); },
                                             HtmlContentProvider.Escape);
                                     }
                                     catch
