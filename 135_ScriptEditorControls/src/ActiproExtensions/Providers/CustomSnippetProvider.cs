@@ -71,15 +71,19 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
 
         private void UpdateRoot()
         {
-            if (ApiContext == null) 
+            ScriptingContext.Api.IApiContext context = ApiContext;
+            if (context?.SnippetContainer == null) 
                 return;
-            // Each call starts its own thread, and whichever load finishes last sets RootFolder.
+            List<ScriptingContext.Snippets.CodeSnippetFolder> folders = new List<ScriptingContext.Snippets.CodeSnippetFolder>(context.SnippetContainer.RootSnippetFolders);
+            List<ScriptingContext.Snippets.CodeSnippetFile> files = new List<ScriptingContext.Snippets.CodeSnippetFile>(context.SnippetContainer.RootSnippets);
+            // Each call starts its own thread, and whichever load for the current context finishes
+            // last sets RootFolder.
             Thread t = new Thread(() =>
             {
                 CodeSnippetFolder root = new CodeSnippetFolder("Root");
                 if (root.Folders == null || root.Items == null)
                     return;
-                foreach (ScriptingContext.Snippets.CodeSnippetFolder folder in ApiContext.SnippetContainer.RootSnippetFolders)
+                foreach (ScriptingContext.Snippets.CodeSnippetFolder folder in folders)
                 {
                     // A folder that fails to load is left out, and the rest still load.
                     try
@@ -105,7 +109,7 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                 }
                 CodeSnippetSerializer codeSnippetSerializer = new CodeSnippetSerializer();
 
-                foreach (ScriptingContext.Snippets.CodeSnippetFile file in ApiContext.SnippetContainer.RootSnippets)
+                foreach (ScriptingContext.Snippets.CodeSnippetFile file in files)
                 {
                     try
                     {
@@ -139,7 +143,8 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                 // old one whole.
                 ApplicationServices.RunOnMainThread(() =>
                                                     {
-                                                        RootFolder = root;
+                                                        if (context == ApiContext)
+                                                            RootFolder = root;
                                                     });
             });
             t.Start();
