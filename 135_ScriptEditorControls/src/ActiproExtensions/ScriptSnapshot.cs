@@ -98,7 +98,7 @@ namespace ScriptEditorControls.ActiproExtensions {
             return CompareTo((ScriptSnapshot)obj);
         }
 
-        public int CompareTo(IScriptSnapshot other) => (other as ScriptSnapshot)?.CompareTo(this) ?? 0;
+        public int CompareTo(IScriptSnapshot other) => other is ScriptSnapshot snapshot ? CompareTo(snapshot) : 0;
 
         public override bool Equals(object obj) =>
             obj is ScriptSnapshot other && EqualityComparer<ITextSnapshot>.Default.Equals(_snapshot, other._snapshot);
