@@ -18,6 +18,10 @@ namespace ScriptEditorControls.Controls
         private void OnDataContextChanged(object sender,
             DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
+            if (dependencyPropertyChangedEventArgs.OldValue is IConsoleViewModel oldVm &&
+                oldVm.Parent is System.ComponentModel.INotifyPropertyChanged oldUpdateVm)
+                oldUpdateVm.PropertyChanged -= OnPropertyChanged;
+
             // Only an IConsoleViewModel context is handled; any other value leaves the current
             // output and colours as they are.
             if (!(dependencyPropertyChangedEventArgs.NewValue is IConsoleViewModel vm)) return;
