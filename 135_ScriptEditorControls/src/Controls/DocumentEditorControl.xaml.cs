@@ -64,6 +64,8 @@ namespace ScriptEditorControls.Controls
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (e.OldValue is System.ComponentModel.INotifyPropertyChanged oldVm)
+                oldVm.PropertyChanged -= DataOnPropertyChanged;
             if (e.NewValue is System.ComponentModel.INotifyPropertyChanged vm)
             {
                 vm.PropertyChanged += DataOnPropertyChanged;
