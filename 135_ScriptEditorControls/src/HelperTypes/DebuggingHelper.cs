@@ -49,9 +49,9 @@ namespace ScriptEditorControls.HelperTypes
             // breakpoint.
             if (fullStatement == null || fullStatement.StartOffset == null || fullStatement.EndOffset == null) return;
             var snapshot = parseData.Snapshot ?? lineRange.Snapshot;
-            // The toggled range is still the given line range, re-based onto the parse snapshot;
+            // The toggled range is still the given line range, translated onto the parse snapshot;
             // the statement only decides whether a breakpoint is allowed.
-            TextSnapshotRange range = new TextSnapshotRange(snapshot,lineRange.StartOffset, lineRange.EndOffset);
+            TextSnapshotRange range = lineRange.TranslateTo(snapshot, TextRangeTrackingModes.Default);
             BreakpointIndicatorTag breakpointIndicatorTag = new BreakpointIndicatorTag { IsEnabled = BreakPointsEnabled };
             var tag = document.IndicatorManager?.Breakpoints?.Toggle(range , breakpointIndicatorTag);
             if (tag != null)
