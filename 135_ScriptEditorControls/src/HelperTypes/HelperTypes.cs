@@ -116,9 +116,9 @@ namespace ScriptEditorControls.HelperTypes
             int startOffset = wordTextRange.StartOffset;
             int endOffset2 = wordTextRange.EndOffset;
             string text;
-            // The text is read with CRLF terminators, so offsets below are clamped to its length
+            // The text is read with LF terminators, so offsets below are clamped to its length
             // before Substring is called.
-            if ((text = snapshot.GetText(LineTerminator.CarriageReturnNewline)) == null)
+            if ((text = snapshot.GetText(LineTerminator.Newline)) == null)
                 return null;
             if (isMember)
             {
