@@ -32,7 +32,7 @@ namespace ScriptingContext.Api
         public int Id { get; }
 
         public static bool operator ==(ApiVersion left, ApiVersion right)
-            => left?.Equals(right) ?? false;
+            => left?.Equals(right) ?? right is null;
 
         /// <summary>
         /// Comparer&lt;ApiVersion&gt;.Default handles null operands itself, ranking null below any
@@ -45,7 +45,7 @@ namespace ScriptingContext.Api
             => Comparer<ApiVersion>.Default.Compare(left, right) >= 0;
 
         public static bool operator !=(ApiVersion left, ApiVersion right)
-            => !(left?.Equals(right) ?? false);
+            => !(left?.Equals(right) ?? right is null);
 
         public static bool operator <(ApiVersion left, ApiVersion right)
             => Comparer<ApiVersion>.Default.Compare(left, right) < 0;
@@ -103,7 +103,7 @@ namespace ScriptingContext.Api
                 return other.CompareTo(this);
             }
 
-            return otherVersion.Id.CompareTo(Id);
+            return Id.CompareTo(otherVersion.Id);
         }
 
         public bool Equals(ApiVersion other)
