@@ -1254,6 +1254,7 @@ namespace ZaltaVex.Licensing.v3
 			}
 
 			using (Brush brush = new SolidBrush(color))
+			using (format)
 				ImageEffects.DrawStringWithShadow(g, text, font, brush, bounds, shadow, format);
 		}
 
