@@ -580,7 +580,7 @@ namespace ZaltaVex.Licensing.v3
 				{
 					if (_textBox.Focused || !_hideMaskOnleave)
 					{
-						if (text.Length < _mask.Length)
+						if (text.Length < _displayMask.Length)
 						{
 							IntPtr hFont = this.Font.ToHfont();
 							IntPtr hDC = gr.GetHdc();
@@ -603,7 +603,9 @@ namespace ZaltaVex.Licensing.v3
 								}
 
 								// Fill in the pattern
-								IntPtr brush = SafeNativeMethods.CreatePatternBrush(_back.GetHbitmap());
+								IntPtr maskBitmap = _back.GetHbitmap();
+								IntPtr brush = SafeNativeMethods.CreatePatternBrush(maskBitmap);
+								SafeNativeMethods.DeleteObject(maskBitmap);
 
 								if(brush != new IntPtr(-1))
 								{
@@ -627,7 +629,7 @@ namespace ZaltaVex.Licensing.v3
 								{
 									Color bc = this.BackColor;
 									Color fc = this.ForeColor;
-									textColor = Color.FromArgb((bc.R + bc.R + bc.R + bc.R + fc.R) / 5, (bc.B + bc.B + bc.B + bc.B + fc.B) / 5, (bc.G + bc.G + bc.G + bc.G + fc.G) / 5);
+									textColor = Color.FromArgb((bc.R + bc.R + bc.R + bc.R + fc.R) / 5, (bc.G + bc.G + bc.G + bc.G + fc.G) / 5, (bc.B + bc.B + bc.B + bc.B + fc.B) / 5);
 								}
 
 								// GDI expects blue in the high byte and red in the low byte. For
@@ -657,7 +659,9 @@ namespace ZaltaVex.Licensing.v3
 				SafeNativeMethods.DeleteObject(_backBrush);
 			// The previous brush is deleted first, so only one brush handle is held at a time.
 			// This is the brush returned for the edit's color message.
-			_backBrush = SafeNativeMethods.CreatePatternBrush(_back.GetHbitmap());
+			IntPtr backBitmap = _back.GetHbitmap();
+			_backBrush = SafeNativeMethods.CreatePatternBrush(backBitmap);
+			SafeNativeMethods.DeleteObject(backBitmap);
 
 			pevent.Graphics.DrawImage(_back, 0, 0);
 		}
@@ -721,7 +725,7 @@ namespace ZaltaVex.Licensing.v3
 							return false;
 						}
 
-						if (output.Length > targetPos)
+						if (output.Length > start)
 						{
 							char __tempChar__ = output[start];
 							if (!IsValidChar(ref __tempChar__, targetPos))
@@ -839,6 +843,9 @@ namespace ZaltaVex.Licensing.v3
 
 						if (sourcePos == lastEdit)
 							break;
+
+						sourcePos++;
+						targetPos++;
 					}
 
 					// We should be able to shift the characters and insert them safely
@@ -1577,7 +1584,7 @@ namespace ZaltaVex.Licensing.v3
 							else
 							{
 								start = targetPos;
-								if (start == 0)
+								if (start == 0 && _edit.FindEditPosition(_edit._output, 1, _edit._output.Length, true, FindType.Assigned) == -1)
 									length = 2;
 							}
 						}
@@ -1675,7 +1682,7 @@ namespace ZaltaVex.Licensing.v3
 							_edit._output.Length = 0;
 							_edit._output.Append(this.Text);
 							int lastPosition;
-							if (!_edit.Replace(_edit._output, text, start, start + length, out lastPosition))
+							if (!(length > 0 ? _edit.Replace(_edit._output, text, start, start + length - 1, out lastPosition) : _edit.Insert(_edit._output, text, start, out lastPosition)))
 								return false;
 
 							// Clear and rebuild the buffer if it was invalid
