@@ -162,6 +162,8 @@ namespace ZaltaVex.Licensing.v3
 
 			if (this._timer != null)
 				this._timer.Enabled = true;
+			else
+				this._progressing.Style = ProgressBarStyle.Marquee;
 		}
 
 		protected internal override void InitializePanel()
@@ -263,7 +265,7 @@ namespace ZaltaVex.Licensing.v3
         /// </summary>
         private void _cancel_Click(object sender, EventArgs e)
         {
-			if (this._request.IsComplete)
+			if (this._request == null || this._request.IsComplete)
 				this.Return(FormResult.Incomplete);
 			else
 				this._request.Cancel();
