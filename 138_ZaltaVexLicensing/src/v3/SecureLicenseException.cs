@@ -129,7 +129,7 @@ namespace ZaltaVex.Licensing.v3 {
 			// message is never replaced.
 			if(_message == _errorId) {
 				tmpMessage = sr.GetString(_errorId, true, _args);
-				if(tmpMessage == null || tmpMessage.Length < 0 || tmpMessage == _errorId) {
+				if(tmpMessage == null || tmpMessage.Length == 0 || tmpMessage == _errorId) {
 					// Falls back to this assembly's shared resources when the subclass assembly
 					// has no text for the id.
 					tmpMessage = _sr.GetString(_errorId, true, _args);
