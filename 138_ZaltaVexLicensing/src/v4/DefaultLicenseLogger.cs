@@ -45,9 +45,10 @@ namespace ZaltaVex.Licensing.v4 {
 
         private string GetSafeName(string name) {
             System.Text.StringBuilder sb = new System.Text.StringBuilder(name);
-            // Only path characters are replaced, so a name with file-name-only invalid characters
-            // can still make Combine or CreateDirectory fail.
+            // Both path and file-name invalid characters are replaced, so the name stays a single
+            // folder name.
             List<char> invalidChars = new List<char>(Path.GetInvalidPathChars());
+            invalidChars.AddRange(Path.GetInvalidFileNameChars());
             for (int i = 0; i < sb.Length; i++)
                 if (invalidChars.Contains(sb[i]))
                     sb[i] = '_';
@@ -61,9 +62,9 @@ namespace ZaltaVex.Licensing.v4 {
                 filePath = Path.Combine(filePath, GetSafeName(context.RequestInfo.SupportInfo.Company));
             if (context.RequestInfo.SupportInfo.Product != null)
                 filePath = Path.Combine(filePath, GetSafeName(context.RequestInfo.SupportInfo.Product));
-            // With no company or product, logs are grouped under the entry assembly's name instead
-            // of landing in LogPath itself.
-            if (filePath == LogPath)
+            // With no company or product, logs are grouped under the entry assembly's name, when
+            // there is one, instead of landing in LogPath itself.
+            if (filePath == LogPath && Assembly.GetEntryAssembly() != null)
                 filePath = Path.Combine(filePath, Assembly.GetEntryAssembly().GetName().Name);
             if (!Directory.Exists(filePath)) {
                 Directory.CreateDirectory(filePath);
@@ -125,12 +126,14 @@ namespace ZaltaVex.Licensing.v4 {
                         Directory.CreateDirectory(logDir);
                     }
                     string file = logDir + Path.DirectorySeparatorChar + "up.out";
-                    FileStream fs = new FileStream(file,
-                        FileMode.Append, FileAccess.Write, FileShare.Read);
-                    StreamWriter m_streamWriter = new StreamWriter(fs);
-                    m_streamWriter.WriteLine(outString + " at " + System.DateTime.Now);
-                    m_streamWriter.Flush();
-                    m_streamWriter.Close();
+                    using (FileStream fs = new FileStream(file,
+                        FileMode.Append, FileAccess.Write, FileShare.Read))
+                    using (StreamWriter m_streamWriter = new StreamWriter(fs))
+                    {
+                        m_streamWriter.WriteLine(outString + " at " + System.DateTime.Now);
+                        m_streamWriter.Flush();
+                        m_streamWriter.Close();
+                    }
                 }
             }
             catch { }
