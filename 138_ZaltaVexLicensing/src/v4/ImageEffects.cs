@@ -1040,6 +1040,7 @@ namespace ZaltaVex.Licensing.v4 {
             using (Brush textBrush = new SolidBrush(color)) {
                 ImageEffects.DrawStringWithShadow(g, text, font, textBrush, bounds, shadow, sf);
             }
+            sf.Dispose();
         }
 
         /// <summary>
