@@ -48,7 +48,7 @@ namespace ZaltaVex.Licensing.v4
             {
                 parsedAssemblyName.CultureInfo = new System.Globalization.CultureInfo(this.Culture);
             }
-            if (this.PublicKeyToken != null)
+            if (this.PublicKeyToken != null && this.PublicKeyToken != "null")
             {
                 // The token is exactly 8 bytes, read as 16 hex digits; "0a1b" fills bytes 0x0A,
                 // 0x1B. An odd length makes Substring throw, and more than 16 digits overruns the
