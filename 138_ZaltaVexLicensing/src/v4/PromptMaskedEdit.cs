@@ -375,6 +375,7 @@ namespace ZaltaVex.Licensing.v4 {
 			if (_back != null)
 				_back.Dispose();
 			SafeNativeMethods.DeleteObject(_backBrush);
+			_backBrush = IntPtr.Zero;
 			_back = null;
 		}
 
@@ -463,7 +464,9 @@ namespace ZaltaVex.Licensing.v4 {
 								}
 
 								// initialize mask with background
-								IntPtr hBitmap = SafeNativeMethods.CreatePatternBrush(_back.GetHbitmap());
+								IntPtr hMaskBits = _back.GetHbitmap();
+								IntPtr hBitmap = SafeNativeMethods.CreatePatternBrush(hMaskBits);
+								SafeNativeMethods.DeleteObject(hMaskBits);
 								if (hBitmap != new IntPtr(-1)) {
 									// Left and top stay zero; right and bottom take Width and
 									// Height at byte offsets 8 and 12.
@@ -521,7 +524,9 @@ namespace ZaltaVex.Licensing.v4 {
 				SafeNativeMethods.DeleteObject(_backBrush);
 			// Rebuilt on every paint so WM_CTLCOLORSTATIC hands out the latest background and
 			// hint.
-			_backBrush = SafeNativeMethods.CreatePatternBrush(_back.GetHbitmap());
+			IntPtr hBackBits = _back.GetHbitmap();
+			_backBrush = SafeNativeMethods.CreatePatternBrush(hBackBits);
+			SafeNativeMethods.DeleteObject(hBackBits);
 
 			// and copy the image onto the control
 			pevent.Graphics.DrawImage(_back, 0, 0);
@@ -660,6 +665,8 @@ namespace ZaltaVex.Licensing.v4 {
 					}
 					if (checkPos == lastEdit)
 						break;
+					checkPos++;
+					editPos++;
 				}
 
 				while (lastEdit > -1 && editPos > lastPosition) {
