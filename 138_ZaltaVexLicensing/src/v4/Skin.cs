@@ -339,7 +339,7 @@ namespace ZaltaVex.Licensing.v4 {
 				if (this._downTextDeltaX != 1) writer.WriteAttributeString("dox", XmlConvert.ToString(this._downTextDeltaX));
 				if (this._downTextDeltaY != 1) writer.WriteAttributeString("doy", XmlConvert.ToString(this._downTextDeltaY));
 
-				if (this._imageEncoding != null || this._imageUrl != null) {
+				if (this._imageEncoding != null || this._imageUrl != null || this._image != null) {
 					writer.WriteStartElement("Image");
 					// A url takes precedence, and the embedded base64 PNG is written only when
 					// there is no url.
@@ -390,7 +390,7 @@ namespace ZaltaVex.Licensing.v4 {
 				|| this._textOffsetY != 0
 				|| this._downTextDeltaX != 1
 				|| this._downTextDeltaY != 1
-				|| this._imageEncoding != null || this._imageUrl != null
+				|| this._imageEncoding != null || this._imageUrl != null || this._image != null
 				) return true;
 
 			if (includeChildren && this.ShouldSerializeShadow()) return true;
@@ -512,9 +512,10 @@ namespace ZaltaVex.Licensing.v4 {
 						// Malformed base64 makes FromBase64String throw a FormatException instead
 						// of returning false.
 						using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(this._imageEncoding))) {
-							this._image = System.Drawing.Image.FromStream(ms) as Bitmap;
+							using (System.Drawing.Image img = System.Drawing.Image.FromStream(ms)) {
+								this._image = new Bitmap(img);
+							}
 						}
-						reader.Read();
 						continue;
 
 					case "Shadow":
