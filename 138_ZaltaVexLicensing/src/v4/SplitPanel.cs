@@ -165,10 +165,12 @@ namespace ZaltaVex.Licensing.v4
 				}
 				else
 				{
+					_iconImage = value;
 					_icon.Image = SuperForm.GetScaledImage(value, _icon.Image);
 					if (value != null)
 					{
 						_logo.Visible = false;
+						_logoImage = null;
 						_logo.Image = SuperForm.GetScaledImage(null, _logo.Image);
 					}
 					_icon.Visible = (_logo.Visible == false && _icon.Image != null);
@@ -196,6 +198,7 @@ namespace ZaltaVex.Licensing.v4
 				}
 				else
 				{
+					_logoImage = value;
 					_logo.Image = SuperForm.GetScaledImage(value, _logo.Image);
 					_logo.Visible = (value != null);
 					_icon.Visible = (_logo.Visible == false && _icon.Image != null);
