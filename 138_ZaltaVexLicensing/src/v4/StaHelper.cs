@@ -20,7 +20,10 @@ namespace ZaltaVex.Licensing.v4
 				catch (Exception ex)
 				{
 					if (_dontRetryWorkOnFailed)
-						throw;
+					{
+						MessageBoxEx.ShowException(ex);
+						break;
+					}
 
 					// Retry a failed call once
 					try
@@ -37,7 +40,7 @@ namespace ZaltaVex.Licensing.v4
 				}
 				finally
 				{
-					// Set on every exit path, including a rethrow, so a caller blocked in
+					// Set on every exit path so a caller blocked in
 					// GoAndWait is always released.
 					_complete.Set();
 				}
@@ -87,6 +90,7 @@ namespace ZaltaVex.Licensing.v4
 
 		public void GoAndWait()
 		{
+			_complete.Reset();
 			Go();
 			_complete.WaitOne();
 		}
