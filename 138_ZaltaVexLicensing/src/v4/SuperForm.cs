@@ -64,7 +64,7 @@ namespace ZaltaVex.Licensing.v4
 
 		private void InvokeUpdateFromTheme(object state)
 		{
-			UpdateFromTheme();
+			if (!this.IsDisposed) UpdateFromTheme();
 		}
 
 		#region IDisposable Members
@@ -85,7 +85,9 @@ namespace ZaltaVex.Licensing.v4
 				return;
 			}
 			if (this.IsDisposed) return;
-			if (!disposing) base.Dispose(disposing);
+			if (!disposing) { base.Dispose(disposing); return; }
+			if (_theme != null) _theme.Changed -= _theme_Changed;
+			if (_themeTimer != null) _themeTimer.Dispose();
 			foreach (IDisposable panel in _hostedPanels) panel.Dispose();
 			if (_mediumFont != null) _mediumFont.Dispose();
 			if (_headerFont != null) _headerFont.Dispose();
@@ -949,13 +951,13 @@ namespace ZaltaVex.Licensing.v4
 				}
 				else if (this.InvokeRequired)
 				{
-					if (form.IsHandleCreated)
+					if (!form.IsHandleCreated)
 					{
 						return (DialogResult)this.Invoke(new ShowDialogWithEffectsDelegate(this.ShowDialogWithEffects), form);
 					}
 					else
 					{
-						return form.ShowDialog(this);
+						return form.ShowDialog(null);
 					}
 				}
 				else
@@ -1284,7 +1286,7 @@ namespace ZaltaVex.Licensing.v4
 					ShadowLabel label = ctl as ShadowLabel;
 					if (label == null || label.ThemeColor == null)
 					{
-						ctl.ForeColor = ((ShadowLabel)(ctl)).Url == null ? _theme.Colors["FooterText", "Text"] : _theme.Colors["FooterLinkText", "FooterText", "Text"];
+						ctl.ForeColor = (label == null || label.Url == null) ? _theme.Colors["FooterText", "Text"] : _theme.Colors["FooterLinkText", "FooterText", "Text"];
 					}
 					else
 					{
