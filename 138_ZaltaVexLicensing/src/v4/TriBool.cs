@@ -193,8 +193,8 @@ namespace ZaltaVex.Licensing.v4
 		{
 			while(true)
 			{
-				// Null gives false; any other object is unboxed as TriBool.
-				if(obj == null)
+				// Null or any object that is not a TriBool gives false.
+				if(obj == null || !(obj is TriBool))
 					return false;
 				TriBool o = (TriBool)obj;
 				return this._value == o.Value;
