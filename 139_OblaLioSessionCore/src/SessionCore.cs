@@ -731,7 +731,7 @@ namespace OblaLio.SessionCore
 			{
 				SessionCore.SessionHelper.AbortScript();
 				UndoManagerBase.Instance.DebugAssertOnAddUndoAction = false;
-				bool newRecoveryPointUsed = true;
+				bool newRecoveryPointUsed = false;
 				if (SessionCore.recoveryPoint.Recoverable)
 				{
 					newRecoveryPointUsed = SessionCore.recoveryPoint.Recover();
@@ -1510,7 +1510,7 @@ namespace OblaLio.SessionCore
 		{
 			// A mark that targets a runtime document that no longer exists is skipped, except with
 			// Acis.
-			if (!DefaultModeler.IsAcis && recoveryMark.Target > 0 && DocManager.Instance.GetDocumentByRuntimeKey((RuntimeDocumentKey)recoveryMark.Target) == null)
+			if (!DefaultModeler.IsAcis && recoveryMark != null && recoveryMark.Target > 0 && DocManager.Instance.GetDocumentByRuntimeKey((RuntimeDocumentKey)recoveryMark.Target) == null)
 			{
 				return false;
 			}
@@ -2279,6 +2279,10 @@ namespace OblaLio.SessionCore
 				{
 					handler = delegate(object s, SubjectEventArgs<IDocument> args)
 					{
+						if (args.Subject != doc)
+						{
+							return;
+						}
 						// Unsubscribes first so the handler runs only once.
 						Document.DocumentCompleted -= handler;
 						ThreadHelper.MarshallToMainThread(delegate()
