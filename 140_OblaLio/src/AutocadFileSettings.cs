@@ -20,9 +20,9 @@ namespace OblaLio
                 if (exportSolidsOption == value)
                     return;
                 exportSolidsOption = value;
-                // The notice name differs from the property name ExportSolidsOption. Listeners
-                // keyed on nameof(ExportSolidsOption) will not see this change.
-                NotifyPropertyChanged("ExportSolidOptions");
+                // The notice name matches the property name ExportSolidsOption. Listeners
+                // keyed on nameof(ExportSolidsOption) will see this change.
+                NotifyPropertyChanged(nameof(ExportSolidsOption));
             }
         }
         #endregion
