@@ -593,10 +593,29 @@ namespace OblaLio
             return Equals(temp);
         }
         /// <summary>
-        /// This is the base hash, not one built from the compared strings. Two instances can be
-        /// equal but still hash differently, so they will not match reliably as dictionary or set
-        /// keys.
+        /// Built from the same eighteen strings that Equals compares, so equal instances hash
+        /// alike.
         /// </summary>
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode()
+        {
+            unchecked
+            {
+                int hash = 17;
+                foreach (var s in new[]
+                         {
+                             XNegativeSuffix, XZeroSuffix, XPositiveSuffix,
+                             YNegativeSuffix, YZeroSuffix, YPositiveSuffix,
+                             ZNegativeSuffix, ZZeroSuffix, ZPositiveSuffix,
+                             XNegativeAxisPrefix, XPositiveAxisPrefix,
+                             YNegativeAxisPrefix, YPositiveAxisPrefix,
+                             ZNegativeAxisPrefix, ZPositiveAxisPrefix,
+                             XAxisName, YAxisName, ZAxisName
+                         })
+                {
+                    hash = hash * 31 + (s?.GetHashCode() ?? 0);
+                }
+                return hash;
+            }
+        }
     }
 }
