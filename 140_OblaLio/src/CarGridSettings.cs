@@ -60,7 +60,10 @@ namespace OblaLio
             // the other's reference. Anything already holding FormatSettings therefore sees the
             // new values.
             if (other.formatSettings != null)
-                formatSettings.CopyFrom(other.formatSettings);
+            {
+                if (formatSettings != null) formatSettings.CopyFrom(other.formatSettings);
+                else formatSettings = other.formatSettings.CreateLocalCopy();
+            }
             else
                 formatSettings = null;
             horizontalAxisDescriptionLocation = other.horizontalAxisDescriptionLocation;
@@ -89,7 +92,7 @@ namespace OblaLio
             // Replacing it with its own local copy keeps edits made on the copy out of the active
             // settings.
             var copy = (CarGridSettings) MemberwiseClone();
-            copy.FormatSettings = FormatSettings.CreateLocalCopy();
+            copy.FormatSettings = FormatSettings == null ? null : FormatSettings.CreateLocalCopy();
             return copy;
         }
 
@@ -237,7 +240,7 @@ namespace OblaLio
             if (first.lineStyle != second.lineStyle) return false;
             if (first.lineWeight != second.lineWeight) return false;
             if (first.interval != second.interval) return false;
-            if (ReferenceEquals(first.formatSettings, second.formatSettings) == false) return false;
+            if (object.Equals(first.formatSettings, second.formatSettings) == false) return false;
             if (first.horizontalAxisDescriptionLocation != second.horizontalAxisDescriptionLocation) return false;
             if (first.verticalAxisDescriptionLocation != second.verticalAxisDescriptionLocation) return false;
             if (first.autoCreateMode != second.autoCreateMode) return false;
