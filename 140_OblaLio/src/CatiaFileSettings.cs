@@ -164,10 +164,8 @@ namespace OblaLio
                 }
 
                 importInWorkObject = value;
-                // The notice uses the field name in lower camel case, not
-                // nameof(ImportInWorkObject). Listeners matching the property name miss this
-                // change.
-                NotifyPropertyChanged("importInWorkObject");
+                // The notice uses the property name, as the other setters do.
+                NotifyPropertyChanged(nameof(ImportInWorkObject));
             }
         }
         #endregion
