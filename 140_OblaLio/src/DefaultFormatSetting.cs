@@ -104,7 +104,7 @@ namespace OblaLio
             set
             {
                 // Assigning null or an empty name also turns UseFormat off. Null is stored as an
-                // empty string, so the getter never returns null.
+                // empty string; only a path never assigned is still null.
                 if (string.IsNullOrEmpty(value))
                 {
                     useFormat = false;
@@ -121,9 +121,9 @@ namespace OblaLio
         [XmlIgnore]
         public string FullFormatName
         {
-            // This is empty whenever UseFormat is false. Otherwise environment variables in the
-            // relative path are expanded to a full path.
-            get { return Environment.ExpandEnvironmentVariables(RelativeFormatName); }
+            // This is empty whenever UseFormat is false or no path was ever set. Otherwise
+            // environment variables in the relative path are expanded to a full path.
+            get { return Environment.ExpandEnvironmentVariables(RelativeFormatName ?? string.Empty); }
             set { RelativeFormatName = FileSettings.CompressFormatPath(value); }
         }
 
