@@ -172,7 +172,7 @@ namespace OblaLio
       {
         if (importPolylines == value) return;
         importPolylines = value;
-        NotifyPropertyChanged("ImportPolylinesChecked");
+        NotifyPropertyChanged("ImportPolylines");
       }
     }
 
