@@ -1204,14 +1204,22 @@ namespace OblaLio
 
                     if (current.ProcessName.Equals("MelmedexFWW"))
                     {
+                        current.Dispose();
                         return true;
                     }
 
-                    current = ProcessHelper.GetParentProcess(current);
+                    Process parent = ProcessHelper.GetParentProcess(current);
+                    current.Dispose();
+                    current = parent;
 
                     // handle when Windows recycles Process IDs
                     if (current == null || seenProcessIDs.Contains(current.Id))
                     {
+                        if (current != null)
+                        {
+                            current.Dispose();
+                        }
+
                         return false;
                     }
                 }
