@@ -824,16 +824,16 @@ namespace OblaLio {
                    SurfaceBodies.GetHashCode() +
                    LineBodies.GetHashCode() +
                    Parameters.GetHashCode() +
-                   ParameterKey.GetHashCode() +
+                   (ParameterKey?.GetHashCode() ?? 0) +
                    NamedSelections.GetHashCode() +
-                   NamedSelectionsKey.GetHashCode() +
+                   (NamedSelectionsKey?.GetHashCode() ?? 0) +
                    Attributes.GetHashCode() +
-                   AttributeKey.GetHashCode() +
+                   (AttributeKey?.GetHashCode() ?? 0) +
                    MaterialProperties.GetHashCode() +
                    AnalysisType.GetHashCode() +
                    UseAssociativity.GetHashCode() +
                    CoordinateSystems.GetHashCode() +
-                   CoordinateSystemKey.GetHashCode() +
+                   (CoordinateSystemKey?.GetHashCode() ?? 0) +
                    WorkPoints.GetHashCode() +
                    MergeBeams.GetHashCode() +
                    ReaderModeSavesUpdatedFile.GetHashCode() +
