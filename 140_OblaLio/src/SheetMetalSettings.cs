@@ -829,20 +829,20 @@ namespace OblaLio
             get 
             {
                 return 
-                    UserSettings.Default.SheetMetalSettings.HighlightSheets &&
-                    UserSettings.Default.SheetMetalSettings.HighlightBaselines &&
-                    UserSettings.Default.SheetMetalSettings.HighlightJunctions &&
-                    UserSettings.Default.SheetMetalSettings.HighlightReliefs &&
-                    UserSettings.Default.SheetMetalSettings.HighlightForms &&
-                    UserSettings.Default.SheetMetalSettings.HighlightJoggles &&
-                    UserSettings.Default.SheetMetalSettings.HighlightNotches &&
-                    UserSettings.Default.SheetMetalSettings.HighlightBeads &&
-                    UserSettings.Default.SheetMetalSettings.HighlightHems &&
-                    UserSettings.Default.SheetMetalSettings.HighlightGussets &&
-                    UserSettings.Default.SheetMetalSettings.HighlightTabs &&
-                    UserSettings.Default.SheetMetalSettings.HighlightHinges &&
-                    UserSettings.Default.SheetMetalSettings.HighlightMiters &&
-                    UserSettings.Default.SheetMetalSettings.HighlightPanelBends;
+                    HighlightSheets &&
+                    HighlightBaselines &&
+                    HighlightJunctions &&
+                    HighlightReliefs &&
+                    HighlightForms &&
+                    HighlightJoggles &&
+                    HighlightNotches &&
+                    HighlightBeads &&
+                    HighlightHems &&
+                    HighlightGussets &&
+                    HighlightTabs &&
+                    HighlightHinges &&
+                    HighlightMiters &&
+                    HighlightPanelBends;
             }
         }
 
