@@ -1840,13 +1840,15 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// A shallow copy, so the copy shares assignmentArray, lineStyleAssignmentDictionary and
-        /// the other reference-type fields with this object. Any later ChangeAssignment on the copy
-        /// writes into that shared dictionary.
+        /// A shallow copy, so the copy shares assignmentArray and the other reference-type fields
+        /// with this object. The cached lineStyleAssignmentDictionary is not shared; the copy
+        /// rebuilds its own from the array when first needed.
         /// </summary>
         public UserDetailSettings CreateLocalCopy()
         {
-            return (UserDetailSettings)MemberwiseClone();
+            var copy = (UserDetailSettings)MemberwiseClone();
+            copy.lineStyleAssignmentDictionary = null;
+            return copy;
         }
 
         /// <summary>
