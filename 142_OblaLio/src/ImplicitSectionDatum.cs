@@ -50,19 +50,12 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Hash mixes the part moniker with the raw plane normal and origin values. Equals uses
-        /// EqualForms, so planes that are equal in form but differ in those raw values could hash
-        /// apart.
+        /// Hash uses only the part moniker. Equals uses EqualForms, so planes that are equal in
+        /// form but differ in raw values must hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return partMoniker.GetHashCode() ^
-                plane.DirZ.X.GetHashCode() ^
-                plane.DirZ.Y.GetHashCode() ^
-                plane.DirZ.Z.GetHashCode() ^
-                plane.Origin.X.GetHashCode() ^
-                plane.Origin.Y.GetHashCode() ^
-                plane.Origin.Z.GetHashCode();
+            return partMoniker.GetHashCode();
         }
 
         /// <summary>
@@ -81,11 +74,12 @@ namespace OblaLio
 
         /// <summary>
         /// These overrides report no survivors, no direct resolution and no cross-document link for
-        /// this moniker kind.
+        /// this moniker kind. No survivors is an empty collection, not null, since the typed
+        /// ResolveSurvivors filters the result.
         /// </summary>
         public override ICollection<IEvaluation> ResolveSurvivors(IEvalContext context)
         {
-            return null;
+            return EmptyCollection<IEvaluation>.Default;
         }
 
         public override bool ResolvesTo(IEvaluation eval)
@@ -282,8 +276,7 @@ namespace OblaLio
 
         #region IMutable<IImplicitSectionDatum> members
         /// <summary>
-        /// The moniker's ResolveSurvivors returns null, and Select on null throws
-        /// ArgumentNullException, so reading this throws.
+        /// The moniker reports no survivors, so this is an empty list.
         /// </summary>
         public override ICollection<IEvaluation> Survivors
         {
@@ -439,13 +432,7 @@ namespace OblaLio
 
         public override int GetHashCode()
         {
-            return this.part.GetHashCode()
-                ^ this.plane.DirZ.X.GetHashCode()
-                ^ this.plane.DirZ.Y.GetHashCode()
-                ^ this.plane.DirZ.Z.GetHashCode()
-                ^ this.plane.Origin.X.GetHashCode()
-                ^ this.plane.Origin.Y.GetHashCode()
-                ^ this.plane.Origin.Z.GetHashCode();
+            return this.part.GetHashCode();
         }
 
         #region ITransformable members
