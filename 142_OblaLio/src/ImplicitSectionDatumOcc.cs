@@ -76,9 +76,9 @@ namespace OblaLio
         IMoniker<IPlanarEvaluation> IPlanarEvaluation.Moniker => this.GetMoniker<IPlanarEvaluation>(Context);
 
         /// <summary>
-        /// The master's plane is moved into this occurrence's position by TransformToMaster.
+        /// The master's plane is moved into this occurrence's position by TransformFromMaster.
         /// </summary>
-        public OblaLio.Geometry.IPlane Plane => Master.Plane.CreateTransformedCopy(TransformToMaster);
+        public OblaLio.Geometry.IPlane Plane => Master.Plane.CreateTransformedCopy(TransformFromMaster);
 
         public bool IsPlaneImmutable => Master.IsPlaneImmutable;
 
@@ -86,7 +86,7 @@ namespace OblaLio
 
         IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker => this.GetMoniker<IFramedEvaluation>(Context);
 
-        public OblaLio.Geometry.IFrame Frame => Master.Frame;
+        public OblaLio.Geometry.IFrame Frame => Master.Frame.CreateTransformedCopy(TransformFromMaster);
 
         IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker => this.GetMoniker<IFramedEvaluation>(Context);
 
