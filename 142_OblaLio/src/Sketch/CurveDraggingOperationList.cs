@@ -24,6 +24,7 @@ namespace OblaLio.Sketch {
 		void Add(ICurveDraggingOperation operation) {
 			if(!operations.Contains(operation)) {
 				operations.Add(operation);
+				operationOrder.Add(operation);
 				if(operation.DependsOnCurves.Length != 0)
 					allIndependent = false;
 				sortedOperations.Clear();
@@ -185,7 +186,7 @@ namespace OblaLio.Sketch {
 			if(sortedOperations.Count == operations.Count)
 				return;
 			sortedOperations.Clear();
-			sortedOperations.AddRange(operations);
+			sortedOperations.AddRange(operationOrder);
 			if(!allIndependent)
 				TopologicalSorter.TopologicalSort(sortedOperations, CompareOperations);
 		}
@@ -313,6 +314,7 @@ namespace OblaLio.Sketch {
 
 		public void Clear() {
 			operations.Clear();
+			operationOrder.Clear();
 			sortedOperations.Clear();
 			allIndependent = true;
 		}
@@ -370,6 +372,7 @@ namespace OblaLio.Sketch {
 		}
 
 		readonly HashSet<ICurveDraggingOperation> operations = new HashSet<ICurveDraggingOperation>();
+		readonly List<ICurveDraggingOperation> operationOrder = new List<ICurveDraggingOperation>();
 		readonly List<ICurveDraggingOperation> sortedOperations = new List<ICurveDraggingOperation>();
 		bool allIndependent = true;
 	}
