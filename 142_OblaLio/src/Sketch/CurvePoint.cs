@@ -240,8 +240,8 @@ namespace OblaLio.Sketch
 
         public Box GetBoundingBox(Matrix trans)
         {
-            // A point's box is just the point itself, so the transform argument is not applied.
-            return new Box(Point);
+            // A point's box is just the point itself, placed by the given transform.
+            return new Box(trans * Point);
         }
 
         // ISegmentPoint
