@@ -70,9 +70,8 @@ namespace OblaLio.Sketch
             CurvePoint point = eval as CurvePoint;
             if (point == null)
                 return false;
-            // The curve check uses == on monikers, not Equals, so it relies on reference identity
-            // unless the moniker type overloads the operator.
-            return point.Parent.Moniker == curveMoniker && point.Evaluation.GetEvaluationData().Equals(evalData);
+            // The curve check uses Equals on monikers, so equal but separately created monikers match.
+            return curveMoniker.Equals(point.Parent.Moniker) && point.Evaluation.GetEvaluationData().Equals(evalData);
         }
 
         public override ICollection<IEvaluation> ResolveSurvivors(IEvalContext context)
