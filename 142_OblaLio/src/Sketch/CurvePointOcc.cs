@@ -561,8 +561,8 @@ namespace OblaLio.Sketch
 		/// <returns></returns>
 		public Box GetBoundingBox(Matrix trans)
 		{
-			// The box holds only the mapped point.
-			return new Box(this.Point);
+			// The box holds only the mapped point, taken into the space of trans.
+			return new Box(trans * this.Point);
 		}
 
 		#region ISegmentPoint implementation
