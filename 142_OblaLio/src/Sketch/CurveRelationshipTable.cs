@@ -198,6 +198,8 @@ namespace OblaLio.Sketch
                 return null;
 
             ILine line = first.GetGeometry<ILine>();
+            if (line == null)
+                return null;
             foreach (ISketchCurve item in AllCurves)
             {
                 if (item != first)
