@@ -83,11 +83,11 @@ namespace OblaLio.Sketch
             {
                 if (curves.Contains(pair.Key.First))
                 {
-                    added.AddRange(pair.Value);
+                    added.AddRange(CollectionHelper.ConvertAll(pair.Value, r => curves.Contains(r.FirstCurve) ? r : r.Reverse));
                 }
                 else if (curves.Contains(pair.Key.Second))
                 {
-                    added.AddRange(CollectionHelper.ConvertAll(pair.Value, r => r.Reverse));
+                    added.AddRange(CollectionHelper.ConvertAll(pair.Value, r => curves.Contains(r.FirstCurve) ? r : r.Reverse));
                 }
             }
             return CompoundCollection<ICurveRelationship>.Create(inferred, added);
@@ -102,11 +102,11 @@ namespace OblaLio.Sketch
             {
                 if (curves.Contains(pair.Key.First))
                 {
-                    added.AddRange(pair.Value);
+                    added.AddRange(CollectionHelper.ConvertAll(pair.Value, r => curves.Contains(r.FirstCurve) ? r : r.Reverse));
                 }
                 else if (curves.Contains(pair.Key.Second))
                 {
-                    added.AddRange(CollectionHelper.ConvertAll(pair.Value, r => r.Reverse));
+                    added.AddRange(CollectionHelper.ConvertAll(pair.Value, r => curves.Contains(r.FirstCurve) ? r : r.Reverse));
                 }
             }
             return CompoundCollection<ICurveRelationship>.Create(inferred, added);
