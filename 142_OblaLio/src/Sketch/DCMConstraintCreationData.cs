@@ -72,13 +72,13 @@ namespace OblaLio.Sketch
             }
 
             // An empty partner list falls back to a single-selection request, and doScriptRecord
-            // is not passed on there, so it ends up false.
+            // is passed on there.
             if (!CollectionHelper.IsEmpty(constraintSelections))
             {
                 return new DCMConstraintCreationData(seedSelection, constraintSelections,constraintType, transform, swapSelection, doScriptRecord);
             }
 
-            return CreateSingleSinglectionConstraintData(seedSelection, constraintType , transform, swapSelection);
+            return CreateSingleSinglectionConstraintData(seedSelection, constraintType , transform, swapSelection, doScriptRecord);
         }
 
         /// <summary>
@@ -349,6 +349,25 @@ namespace OblaLio.Sketch
                 return CheckForDuplicateEqualDistanceConstraint();
             }
 
+            if (ConstraintType == ConstraintType.constraintSymmetric)
+            {
+                if ((ConstraintSelections.Count % 2) != 0)
+                {
+                    return false;
+                }
+
+                for (int i = ConstraintSelections.Count - 2; i >= 0; i -= 2)
+                {
+                    if (DCMConstraintHelper.DoesConstraintExist(new List<SketchSelection> { SeedSelection, ConstraintSelections[i], ConstraintSelections[i + 1] }, ConstraintType))
+                    {
+                        ConstraintSelections.RemoveAt(i + 1);
+                        ConstraintSelections.RemoveAt(i);
+                    }
+                }
+
+                return ConstraintSelections.Count == 0;
+            }
+
             foreach (SketchSelection selection in ConstraintSelections)
             {
                 if (DCMConstraintHelper.DoesConstraintExist(new List<SketchSelection> { SeedSelection, selection }, ConstraintType))
@@ -366,8 +385,8 @@ namespace OblaLio.Sketch
         }
 
         /// <summary>
-        /// Removes whole triples that already exist. Remove takes out the first equal item, so a
-        /// selection repeated in another triple may be removed from there instead.
+        /// Removes whole triples that already exist, by position, so a selection repeated in
+        /// another triple is left there.
         /// </summary>
         bool CheckForDuplicateEqualDistanceConstraint()
         {
@@ -377,18 +396,20 @@ namespace OblaLio.Sketch
                 return false;
             }
 
-            List<SketchSelection> selectionsToRemove = new List<SketchSelection>();
+            List<int> triplesToRemove = new List<int>();
             for (int i = 0; i < ConstraintSelections.Count; i += 3)
             {
                 if (DCMConstraintHelper.DoesConstraintExist(new List<SketchSelection> { SeedSelection, ConstraintSelections[i], ConstraintSelections[i + 1], ConstraintSelections[i + 2] }, ConstraintType))
                 {
-                    selectionsToRemove.AddRange(new List<SketchSelection> { ConstraintSelections[i], ConstraintSelections[i + 1], ConstraintSelections[i + 2] });
+                    triplesToRemove.Add(i);
                 }
             }
 
-            foreach (SketchSelection selection in selectionsToRemove)
+            for (int k = triplesToRemove.Count - 1; k >= 0; k--)
             {
-                ConstraintSelections.Remove(selection);
+                ConstraintSelections.RemoveAt(triplesToRemove[k] + 2);
+                ConstraintSelections.RemoveAt(triplesToRemove[k] + 1);
+                ConstraintSelections.RemoveAt(triplesToRemove[k]);
             }
 
             return ConstraintSelections.Count == 0;
