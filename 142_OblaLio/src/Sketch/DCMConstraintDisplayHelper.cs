@@ -83,11 +83,14 @@ namespace OblaLio.Sketch
                 foreach (SketchSelection selection in constraintOwner.DimensionSelections.Where(p =>
                     !constraintToDisplay.DimensionSelections.Contains(p)).ToList())
                 {
-                    if (selection.CurvePoint != null && !curvesToAltColorDash.Contains(selection.TrimmedCurve))
+                    if (selection.CurvePoint != null)
                     {
                         ITrimmedCurve pointCurve = TrimmedCurve.Create(new PointGeometryCurve(selection.CurvePoint.Point));
                         curvesToAltColor.Add(pointCurve);
-                        curvesToAltColorDash.Add(selection.TrimmedCurve);
+                        if (!curvesToAltColorDash.Contains(selection.TrimmedCurve))
+                        {
+                            curvesToAltColorDash.Add(selection.TrimmedCurve);
+                        }
                     }
                     else if (!curvesToAltColor.Contains(selection.TrimmedCurve))
                     {
