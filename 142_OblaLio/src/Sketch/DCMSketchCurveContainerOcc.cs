@@ -18,7 +18,7 @@ namespace OblaLio.Sketch
       {
         // Recomputed on every read, so it follows later changes to the master's plane or to this
         // occurrence's placement.
-        return Master.TransformToDCMPlane * TransformToMaster.Inverse;
+        return Master.TransformToDCMPlane * TransformToMaster;
       }
     }
 
