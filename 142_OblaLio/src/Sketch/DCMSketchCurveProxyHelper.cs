@@ -447,6 +447,7 @@ namespace OblaLio.Sketch
                 {
                     if (selection.Evaluation.IsDeleted)
                     {
+                        iter++;
                         continue;
                     }
                     // Sketch curves and their occurrences become normal geometry; any other curve
@@ -463,7 +464,7 @@ namespace OblaLio.Sketch
 
                 // Point types are taken in order only when the list has exactly one entry per
                 // selection; otherwise each point type is inferred. A skipped deleted selection
-                // does not advance the index.
+                // still uses up its entry.
                 int optionalPointTypeIndex = (optionalPointTypes != null && optionalPointTypes.Count == selections.Count) ? iter++ : -1;
                 var pointTypeToGet = optionalPointTypeIndex >= 0 ? optionalPointTypes[optionalPointTypeIndex] : DCMPointType.DCMPointUnknown;
 
@@ -880,10 +881,10 @@ namespace OblaLio.Sketch
             var dictionary = dcmProvider.GetChangeCurves(noApply, isDrag);
             foreach (var item in dictionary)
             {
-                // The proxy is checked for null only after its SketchEval has been read.
+                // A key that is not a sketch curve proxy is skipped.
                 var proxy = item.Key as ISketchCurveProxy;
-                ISketchCurve curveEval = proxy.SketchEval as SketchCurve;
-                ISketchCurve curveOcc = proxy.SketchEval as SketchCurveOcc;
+                ISketchCurve curveEval = proxy?.SketchEval as SketchCurve;
+                ISketchCurve curveOcc = proxy?.SketchEval as SketchCurveOcc;
                 var trimmedCurve = item.Value;
 
                 if (proxy is null)
