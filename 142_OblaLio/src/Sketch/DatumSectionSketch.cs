@@ -72,9 +72,9 @@ namespace OblaLio.Sketch
         public IUpdateState UpdateState => Context.GetUpdateState(this);
         public void RecordUpdateState(IUpdateState state)
         {
-            // Both the parent and the datum are recorded, so a change to either marks the sketch
+            // Both the body and the datum are recorded, so a change to either marks the sketch
             // for update.
-            state.AddState(Parent.UpdateState);
+            state.AddState(Body.UpdateState);
             state.AddState(Datum.UpdateState);
         }
 
