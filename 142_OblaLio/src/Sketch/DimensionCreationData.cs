@@ -42,8 +42,8 @@ namespace OblaLio.Sketch
                         dimensionType, chiralityCase);
             }
             // Derivation runs before validation, so GetChiralityCase and GetDimensionValue see
-            // unchecked selections. Both read index 0 and 1, so a null value here needs at least
-            // two selections.
+            // unchecked selections. For horizontal, vertical and distance both read index 0 and 1,
+            // so a null value there needs at least two selections.
             DimensionValue = dimensionValue.Value;
 
             // Subclasses overwrite IsValid after this base check, because their dimension types
@@ -268,6 +268,10 @@ namespace OblaLio.Sketch
             ConstraintType constraintType, ChiralityFlag chirality)
         {
             List<Point3D?> chiralityPoints = new List<Point3D?>();
+
+            if (constraintType != ConstraintType.constraintHorizontal && constraintType != ConstraintType.constraintVertical
+                && constraintType != ConstraintType.constraintDistance)
+                return 0.0;
 
             Point3D? point1 = (sketchSelections[0].CurvePoint as ICurveEvaluation)?.Point ??
                 sketchSelections[0].TrimmedCurve.GetGeometry<IPointCurve>()?.Origin;
