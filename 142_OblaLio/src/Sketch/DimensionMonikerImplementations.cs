@@ -232,10 +232,6 @@ namespace OblaLio.Sketch
         /// <inheritdoc />
         public override IEvaluation Resolve(IEvalContext context)
         {
-            INominalBody body = bodyMoniker.Resolve(context);
-            if (body is null)
-                return null;
-
             IDatum datum = datumMoniker.Resolve(context);
             if (datum is null)
                 return null;
@@ -256,6 +252,13 @@ namespace OblaLio.Sketch
 
                 path.Add(resolvedInstance);
             }
+
+            // The body lives in the document reached at the end of the path.
+            if (childContext is null)
+                return null;
+            INominalBody body = bodyMoniker.Resolve(childContext);
+            if (body is null)
+                return null;
 
             // Demands the master sketch for this body, datum and path, so resolving gives the
             // shared sketch for that combination.
