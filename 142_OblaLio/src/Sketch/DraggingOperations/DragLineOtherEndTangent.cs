@@ -97,13 +97,13 @@ namespace OblaLio.Sketch.DraggingOperations
 					Vector vec = destinationPt - plane.ProjectPoint(destinationPt).Point;
 					Vector vec1 = dragEnd.Point - otherEndRelationship.SecondCurveEvaluation.Point;
 					Vector v = vec1 + vec;
-					// The sine of the rotation angle is the magnitude of this cross product, so
-					// Asin expects it to lie in [-1, 1].
+					// The sine of the rotation angle is the magnitude of this cross product divided by
+					// the lengths of both vectors, so Asin gets a value in [-1, 1].
 					Vector axis = Vector.Cross(vec1, v);
 					Matrix m = Matrix.CreateRotationAboutAxis(new Line(
 						clone.Point,
 						axis.Direction),
-						Math.Asin(axis.Magnitude));
+						Math.Asin(Math.Min(1.0, axis.Magnitude / (vec1.Magnitude * v.Magnitude))));
 					lastcurve = TrimmedCurve.Create(lastcurve,m);
 				}
 			}
