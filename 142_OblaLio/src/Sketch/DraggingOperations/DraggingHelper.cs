@@ -117,7 +117,7 @@ namespace OblaLio.Sketch.DraggingOperations
                 double x = Vector.Dot(p - ellipse.Origin, ellipse.DirX);
                 double y = Vector.Dot(p - ellipse.Origin, ellipse.DirY);
 
-                double newRadius = System.Math.Sqrt((x * x) + ((y * y) / (1 - eccentricity * eccentricity)));
+                double newRadius = System.Math.Sqrt((x * x) + ((y * y) * (ellipse.MajorRadius * ellipse.MajorRadius) / (ellipse.MinorRadius * ellipse.MinorRadius)));
                 double newMinorRadius = ellipse.MinorRadius * (newRadius / ellipse.MajorRadius);
 
                 result = ListHelper.Create(DragPointHelper.CreateResizedEllipse(ellipse, resultInterval, newRadius, newMinorRadius, true));
