@@ -112,7 +112,7 @@ namespace OblaLio.Sketch.DraggingOperations
                 var prop = false;
                 // A line that now lies on its old line but points the other way counts as flipped,
                 // so its old geometry is left out of the plane test.
-                if (latestCurveValues.ContainsKey(pair.Key))
+                if (latestCurveValues.ContainsKey(pair.Key) && !ReferenceEquals(latestCurveValues[pair.Key], null))
                 {
                     var prev = pair.Key.TrimmedCurve.Curve as ILine;
                     var curr = latestCurveValues[pair.Key].Curve as ILine;
