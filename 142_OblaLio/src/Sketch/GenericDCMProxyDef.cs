@@ -34,9 +34,11 @@ namespace OblaLio.Sketch
             // No backup is recorded when the caller asks for no undo, or while undo or redo is
             // replaying. Recording during replay would push new actions onto the stack being
             // rolled back.
-            if (noUndo || UndoManagerBase.Instance.IsRolling)
+            if (UndoManagerBase.Instance.IsRolling)
                 return;
             FlagForResolve();
+            if (noUndo)
+                return;
             // The record is created with add set to false, so undoing a creation removes the
             // definition from the solver.
             Document.ForceBackupDefinition((IDefinition)this, (IUndoAction)new GenericDCMProxyDef.BackupSolverState(Document, this, false));
