@@ -33,9 +33,9 @@ namespace OblaLio.Sketch
               int num = this.ourCount;
               foreach (ISketchCurve key in this.data.Keys)
               {
-                // Groups of deleted curves are not subtracted. Example: 5 stored, 2 on an ignored
+                // Groups of ignored curves are subtracted, deleted or not. Example: 5 stored, 2 on an ignored
                 // curve, Count gives 3.
-                if (!key.IsDeleted && this.UseIgnoreList && this.ignoreList.Contains(key))
+                if (this.UseIgnoreList && this.ignoreList.Contains(key))
                   num -= this.data[key].Count;
               }
               return num;
