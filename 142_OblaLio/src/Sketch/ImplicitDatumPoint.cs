@@ -152,11 +152,11 @@ namespace OblaLio.Sketch
 		}
 
 		/// <summary>
-		/// Returns the argument unchanged, not the datum point.
+		/// Returns the datum point, whatever the argument.
 		/// </summary>
 		public Point3D ProjectPoint(Point3D point)
 		{
-			return point;
+			return Point;
 		}
 
 		public void Scale(NonUniformScale scale)
