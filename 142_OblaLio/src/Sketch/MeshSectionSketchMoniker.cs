@@ -104,17 +104,16 @@ namespace OblaLio.Sketch
             {
                 return false;
             }
-            // Equality uses Plane.Equivalent, which can be looser than the exact coordinates used
-            // in GetHashCode. Two equal monikers with slightly different planes may then hash
-            // differently.
+            // Equality uses Plane.Equivalent, which can be looser than exact coordinates, so
+            // GetHashCode does not use the plane.
             return meshSketchMoniker.meshMoniker.Equals(this.meshMoniker) && Plane.Equivalent(this.plane, meshSketchMoniker.plane);
         }
 
         public override int GetHashCode()
         {
-            // Combines the mesh moniker hash with the raw plane normal and origin coordinates
-            // using XOR.
-            return this.meshMoniker.GetHashCode() ^ this.plane.DirZ.X.GetHashCode() ^ this.plane.DirZ.Y.GetHashCode() ^ this.plane.DirZ.Z.GetHashCode() ^ this.plane.Origin.X.GetHashCode() ^ this.plane.Origin.Y.GetHashCode() ^ this.plane.Origin.Z.GetHashCode();
+            // Uses only the mesh moniker hash, since equivalent planes may differ in raw
+            // coordinates.
+            return this.meshMoniker.GetHashCode();
         }
 
         private readonly IMoniker<IMesh> meshMoniker;
