@@ -46,6 +46,7 @@ namespace OblaLio.Sketch
             // untouched.
             points = new Point3D[other.points.Length];
             other.points.CopyTo(points, 0);
+            isConstruction = other.isConstruction;
         }
 
         #region GlobalUpdateStateTracker
