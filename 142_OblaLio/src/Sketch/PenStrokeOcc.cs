@@ -30,7 +30,7 @@ namespace OblaLio.Sketch {
 
         public void Scale(NonUniformScale scale) => ((IScalable)Master).Scale(TransformFromMaster.Inverse * scale);
 
-        public Box GetBoundingBox(Matrix transf) => ((IBounded)Master).GetBoundingBox(transf);
+        public Box GetBoundingBox(Matrix transf) => ((IBounded)Master).GetBoundingBox(transf * TransformFromMaster);
 
         public PenStrokeOcc(ITransformInstance instance, IPenStroke original)
           : base(instance, original)
@@ -89,7 +89,7 @@ namespace OblaLio.Sketch {
 
         public IMoniker<IPenStroke> GetTargetMoniker(IEvalContext sourceContext)
         {
-            return this.GetMoniker<IPenStroke>(Context);
+            return this.GetMoniker<IPenStroke>(sourceContext);
         }
     }
 }
