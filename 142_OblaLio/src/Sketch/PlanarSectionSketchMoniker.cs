@@ -19,7 +19,7 @@ namespace OblaLio.Sketch
         public PlanarSectionSketchMoniker(IMoniker<INominalBody> bodyMoniker, PlanarSectionSketch sketch)
         {
             this.bodyMoniker = bodyMoniker;
-            // A null sketch leaves the plane null; GetHashCode would then throw.
+            // A null sketch leaves the plane null.
             if (sketch != null)
                 this.plane = sketch.Plane;
         }
@@ -40,20 +40,14 @@ namespace OblaLio.Sketch
             if (other == null)
                 return false;
             // Planes are matched by coincidence, not exact equality, so two coincident planes with
-            // different origins on the plane can be equal while their hashes, which use the raw
-            // origin, differ.
+            // different origins on the plane can be equal; the hash therefore uses only the body
+            // moniker.
             return (other.bodyMoniker?.Equals(this.bodyMoniker) ?? false) &&
                SectionHelper.PlanesCoincident(other.plane, this.plane);
         }
         public override int GetHashCode()
         {
-            return this.bodyMoniker.GetHashCode() 
-                 ^ this.plane.DirZ.X.GetHashCode()
-                 ^ this.plane.DirZ.Y.GetHashCode()
-                 ^ this.plane.DirZ.Z.GetHashCode()
-                 ^ this.plane.Origin.X.GetHashCode()
-                 ^ this.plane.Origin.Y.GetHashCode()
-                 ^ this.plane.Origin.Z.GetHashCode();
+            return this.bodyMoniker.GetHashCode();
         }
         public override IEvaluation Resolve(IEvalContext context)
         {
