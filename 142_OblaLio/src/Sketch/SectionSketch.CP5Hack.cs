@@ -125,7 +125,7 @@ namespace OblaLio.Sketch
                         // so the next call finds it cached.
                         if (curve == null) {
                             curve = this.sketch.GetSectionCurve(pair.Key);
-                            if (curve.IsDeleted)
+                            if (curve == null || curve.IsDeleted)
                                 continue;
                           changeList.Add(
                             new KeyValuePair<FaceAndIndex, Pair<ISectionCurve, bool>>(
@@ -198,6 +198,8 @@ namespace OblaLio.Sketch
                                                                                                               true)));
                 }
 
+                if (curve == null || curve.IsDeleted)
+                    continue;
                 list.Add((TOut)curve);
             }
 
