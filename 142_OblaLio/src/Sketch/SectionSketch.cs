@@ -257,6 +257,8 @@ namespace OblaLio.Sketch
         public Point3D[] GetPiercePointsNoUpdate(ISketchCurve curve)
         {
             Point3D[] points;
+            if (this.IsEmpty)
+                return EmptyArray<Point3D>.Default;
           bool? nullable = this.isSketchOnPlane;
           // When the whole sketch is on the plane there are no isolated pierce points, so an empty
           // array is returned.
