@@ -98,7 +98,10 @@ namespace OblaLio.Sketch
 				IEvaluation evaluation;
 				if (ProcessPoint(deducedConstraintGeometry, out evaluation))
 				{
-					evaluations.Add(evaluation);
+					if (evaluation != null)
+					{
+						evaluations.Add(evaluation);
+					}
 				}
 				else
 				{
