@@ -163,7 +163,7 @@ namespace OblaLio.Sketch
             {
                 if (TrimmedCurve.IsPeriodic(trimmedCurve))
                 {
-                    periodic = true;
+                    periodic = false;
                     return route;
                 }
 
