@@ -291,7 +291,7 @@ namespace OblaLio.Sketch
                     this.Definition.SelectionObjects = args;
                 }
             }
-            return false;
+            return true;
         }
 
         /// <summary>
