@@ -36,7 +36,7 @@ namespace OblaLio.Sketch
             double dimensionValue = dimentionCreationData.DimensionValue;
 
             var sketchDimensionDef = new SketchDimensionProxyDef(datum.Definition, dimensionSelections, dimension, dimensionPresentation, dimensionType, dimensionValue, dimentionCreationData.ChiralityCase);
-            var item = sketchDimensionDef.GetEvaluation(parentDatum.Context) as ISketchDimensionProxy;
+            var item = sketchDimensionDef.GetEvaluation(datum.Context) as ISketchDimensionProxy;
             if (transformOcc != null)
                 item = transformOcc.GetEquivalentOccurrence(item);
             return item;
