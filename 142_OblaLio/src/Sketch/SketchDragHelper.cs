@@ -541,9 +541,8 @@ namespace OblaLio.Sketch
                         }
                         catch
                         {
-                            // If any vertex drag throws, everything gathered so far is dropped.
-                            // Points handled after that still add to the new, empty result.
-                            result = new DragHelperResult();
+                            // If any vertex drag throws, the exception is passed on to the caller.
+                            throw;
                         }
                     }
                 }
