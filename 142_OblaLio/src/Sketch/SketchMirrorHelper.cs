@@ -243,8 +243,7 @@ namespace OblaLio.Sketch
             // point. In that case the curve itself is returned as its own mirror.
             if (geomComp == GeometryComparison.Forwards &&
                 (isPeriodicAndOnePeriod || transformedCurve.StartPoint == curve.StartPoint) ||
-                geomComp == GeometryComparison.Reversed && (isPeriodicAndOnePeriod || transformedCurve.StartPoint == curve.EndPoint) ||
-                geomComp == GeometryComparison.None && (isPeriodicAndOnePeriod || transformedCurve.StartPoint == curve.StartPoint))
+                geomComp == GeometryComparison.Reversed && (isPeriodicAndOnePeriod || transformedCurve.StartPoint == curve.EndPoint))
             {
                 return curve;
             }
