@@ -287,11 +287,13 @@ namespace OblaLio.Sketch
             ITrimmedCurve trimmedCurve = this.TrimmedCurve;
             if (this.ShadowCurve != null)
                 trimmedCurve = this.ShadowCurve;
-            // Only ellipses and splines are evaluated. Lines, circles and every other type return
+            // Lines, circles, ellipses and splines are evaluated. Every other type returns
             // the zero-filled array {0, 0}. An evaluated point is mapped into the solver plane and
             // its Z is dropped.
             switch (this.GetCurveType)
             {
+                case CurveType.Line:
+                case CurveType.Circle:
                 case CurveType.Ellipse:
                 case CurveType.Spline:
                     Point3D point3D2 = this.TransformToDCMPlane * ((IHasCurve)((IHasCurve)trimmedCurve).Curve).Evaluate(param).Point;
