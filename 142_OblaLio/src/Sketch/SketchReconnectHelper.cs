@@ -45,7 +45,7 @@ namespace OblaLio.Sketch
                     if (newStartCurve != null)
                         modifiedCurveTable.StartCurves.Add(pair.Key, newStartCurve);
                     if (newEndCurve != null)
-                        modifiedCurveTable.StartCurves.Add(pair.Key, newEndCurve);
+                        modifiedCurveTable.EndCurves.Add(pair.Key, newEndCurve);
                 }
             }
         }
