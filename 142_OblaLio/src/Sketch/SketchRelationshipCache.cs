@@ -228,6 +228,10 @@ namespace OblaLio.Sketch
                                 {
                                     continue;
                                 }
+                                else
+                                {
+                                    vertices.Add(rel.SecondCurveEvaluation.Point);
+                                }
                             }
                         }
                         relationships.Add(rel);
