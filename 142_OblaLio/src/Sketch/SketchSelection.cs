@@ -98,11 +98,10 @@ namespace OblaLio.Sketch
         }
 
         /// <summary>
-        /// Throws when CurveEval is null, because the cast to IHasCurveProxy runs before any null
-        /// check.
+        /// Returns null when CurveEval is null or carries no curve proxy.
         /// </summary>
         public ISketchCurveProxy SketchCurveProxy
-        { get { return (ISketchCurveProxy)((IHasCurveProxy)CurveEval).CurveProxy(Datum); } }
+        { get { return (ISketchCurveProxy)(CurveEval as IHasCurveProxy)?.CurveProxy(Datum); } }
 
         public DCMGeometryType GetDcmGeometryType
         { get { return SketchCurveProxy?.DCMHelper?.GetCurveProxy?.Identify() ?? DCMGeometryType.NONE; } }
