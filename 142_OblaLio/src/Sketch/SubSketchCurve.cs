@@ -131,9 +131,8 @@ namespace OblaLio.Sketch
         ISketchCurveContainer ISketchCurve.Parent
         {
             get => Parent.Parent;
-            // Unlike the other setters, this one writes through and moves the parent, together
-            // with all of its fragments, to another container.
-            set => Parent.Parent = value;
+            // Like the other setters, this one does not move the parent to another container.
+            set => throw Error.ReadOnly;
         }
 
         /// <summary>
@@ -191,9 +190,8 @@ namespace OblaLio.Sketch
 
         public bool TryGetGeometry(out IGeometry geometry)
         {
-            // Dereferences TrimmedCurve with no null check, so on a deleted sub-curve this throws
-            // instead of returning false.
-            geometry = TrimmedCurve.Curve;
+            // Returns false on a deleted sub-curve, where TrimmedCurve is null.
+            geometry = TrimmedCurve?.Curve;
             return geometry != null;
         }
 
