@@ -153,7 +153,7 @@ namespace OblaLio.Sketch
 					{
 						Interval interval = isoCurve.GetInterval();
 						for ( int l = 0; l < maxKnotCount; l++ )
-							grid[ j, l ] = isoCurve.Evaluate( interval[ ( l + 0.0 ) / (double)maxKnotCount ] ).Point;
+							grid[ j, l ] = isoCurve.Evaluate( interval[ ( l + 0.0 ) / (double)( maxKnotCount - 1 ) ] ).Point;
 					}
 				}
 			}
@@ -178,7 +178,7 @@ namespace OblaLio.Sketch
 					{
 						Interval interval = isoCurve.GetInterval();
 						for ( int l = 0; l < maxKnotCount; l++ )
-							grid[ l, n ] = isoCurve.Evaluate( interval[ ( l + 0.0 ) / (double)maxKnotCount ] ).Point;
+							grid[ l, n ] = isoCurve.Evaluate( interval[ ( l + 0.0 ) / (double)( maxKnotCount - 1 ) ] ).Point;
 					}
 				}
 			}
@@ -215,17 +215,21 @@ namespace OblaLio.Sketch
 						gapIndex = i;
 					}
 				}
+				if ( gapIndex < 0 )
+					break;
 				ITrimmedCurve curve = null;
 				double parameter = keys[ gapIndex ] + maxGap / 2.0;
 				if ( dir == UorV.V )
 				{
 					curve = masterFace.ModelerFace.GetUParamCurve( parameter );
-					curve = TrimmedCurve.Create( curve.Curve, masterFace.ModelerFace.BoxUV.IntervalU );
+					if ( curve != null )
+						curve = TrimmedCurve.Create( curve.Curve, masterFace.ModelerFace.BoxUV.IntervalU );
 				}
 				else
 				{
 					curve = masterFace.ModelerFace.GetVParamCurve( parameter );
-					curve = TrimmedCurve.Create( curve.Curve, masterFace.ModelerFace.BoxUV.IntervalV );
+					if ( curve != null )
+						curve = TrimmedCurve.Create( curve.Curve, masterFace.ModelerFace.BoxUV.IntervalV );
 				}
 				// Stops if no iso curve exists there, so the loop cannot spin forever.
 				if ( curve == null )
