@@ -162,7 +162,7 @@ namespace OblaLio.Sketch
         /// </summary>
         public bool IsUVCurveOnSurface(Pair<UorV, int> index)
         {
-            double standardValue = (index.First == UorV.U) ? uKnots[index.Second] : vKnots[index.Second];
+            double standardValue = (index.First == UorV.U) ? vKnots[index.Second] : uKnots[index.Second];
             Interval knotsInterval = (index.First == UorV.U) ? Face.ModelerFace.BoxUV.IntervalV : Face.ModelerFace.BoxUV.IntervalU;
             double epsilon = (index.First == UorV.U) ? Face.ModelerFace.ParameterizationV.Epsilon : Face.ModelerFace.ParameterizationU.Epsilon;
             return knotsInterval.Contains(standardValue, epsilon);
