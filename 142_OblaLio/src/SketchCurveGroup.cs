@@ -112,7 +112,7 @@ namespace OblaLio
     public Box GetBoundingBox(Matrix transf)
     {
       // Every member curve must implement IBounded, or Cast throws InvalidCastException.
-      return Box.Create(SketchCurves.Cast<IBounded>().ToList(), Matrix.Identity);
+      return Box.Create(SketchCurves.Cast<IBounded>().ToList(), transf);
     }
 
     /// <summary>
