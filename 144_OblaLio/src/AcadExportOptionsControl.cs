@@ -59,6 +59,7 @@ namespace OblaLio
 
                 includeDrawingFormat.Enabled = true;
                 includeDrawingFormat.Checked = UserSettings.Default.FileSettings.Autocad.IncludeDrawingFormat;
+                includeDrawingFormat.CheckedChanged -= includeDrawingFormat_CheckedChanged;
                 includeDrawingFormat.CheckedChanged += includeDrawingFormat_CheckedChanged;
                 return;
             }
@@ -94,6 +95,7 @@ namespace OblaLio
                 {
                     scaleDWGOutput.Enabled = true;
                     scaleDWGOutput.Checked = UserSettings.Default.FileSettings.Autocad.ScaleDWGOutput;
+                    scaleDWGOutput.CheckedChanged -= new EventHandler(scaleDWGOutput_CheckedChanged);
                     scaleDWGOutput.CheckedChanged += new EventHandler(scaleDWGOutput_CheckedChanged);
                     return;
                 }
@@ -197,9 +199,11 @@ namespace OblaLio
                 // The units list is scaled by the active document's length scale, so an active
                 // window with a document is required.
                 unitsComboBox.Enabled = UserSettings.Default.FileSettings.Autocad.OverrideExportUnits;
+                var mainWindow = InteractionWindow.ActiveWindow;
+                if (mainWindow == null) return;
                 AutocadDrawingImportOptionsControl.LoadModelSpaceUnitsList(unitsComboBox, unitsComboBox_SelectedIndexChanged,
                     DocumentUnitHelper.GetDocumentLengthScale(
-                        DocManager.Instance.GetContext(InteractionWindow.ActiveWindow.Document)));
+                        DocManager.Instance.GetContext(mainWindow.Document)));
                 return;
             }
         }
@@ -274,6 +278,7 @@ namespace OblaLio
                     InitializeVersionComboBox(versionComboBox);
                     InitializeIncludeDrawingFormat();
                     InitializeScaledDWGOutput();
+                    overrideUnits.Checked = UserSettings.Default.FileSettings.Autocad.OverrideExportUnits;
                     InitializeUnitsComboBox();
                     InitializeViewComboBox();
                     ParentDialog.RefreshControls(this);
