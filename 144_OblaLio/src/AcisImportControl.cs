@@ -60,7 +60,7 @@ namespace OblaLio
         {
             EnableControls();
 
-            this.ParentDialog.RefreshControls(this);
+            this.ParentDialog?.RefreshControls(this);
         }
 
         private void SettingsChanged(object sender, PropertyChangedEventArgs e)
