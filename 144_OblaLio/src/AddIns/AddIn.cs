@@ -1595,6 +1595,7 @@ namespace OblaLio.AddIns
 
             process.StartInfo = info;
             process.Start();
+            process.Dispose();
         }
 
         /// <summary>
