@@ -359,8 +359,8 @@ namespace OblaLio
         IParameterData m = ParameterDataFactory.Create(item);
         targetComboBox.Items.Add(m);
         // With no edited item, the first listed item becomes the selection; once the edited item
-        // is found, each later item replaces it, so the last listed item ends up selected.
-        if (selectionFound || prevSelection == null)
+        // is found, it replaces that selection.
+        if (prevSelection == null || (selectionFound && item == parameterData.SrDesignParameterToEdit.Reference))
         {
           prevSelection = m;
         }
@@ -677,6 +677,7 @@ namespace OblaLio
       {
         parameterData = null;
         targetedTreeNode = null;
+        base.OnVisibleChanged(e);
         return;
       }
 
@@ -951,8 +952,13 @@ namespace OblaLio
           }
         }
 
-        // From here a value id is assumed present: every branch above that allows a missing id has
-        // already returned.
+        // Parameters on other items without a value id are skipped, so from here a value id is
+        // present.
+        if (!parameter.ValueId.HasValue)
+        {
+          continue;
+        }
+
         ICollection<SrDesignParameterValueId> ids;
         if (perEvalValueIds.TryGetValue(parameter.Reference, out ids))
         {
