@@ -881,15 +881,17 @@ namespace OblaLio
         /// </summary>
         private string PromptForMeshSaveFilename()
         {
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "STL Files (*.stl)|*.stl";
-            // DefaultExt adds ".stl" when the user types a name without an extension.
-            dialog.DefaultExt = "stl";
-            if (dialog.ShowDialog() != DialogResult.OK)
+            using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                return string.Empty;
+                dialog.Filter = "STL Files (*.stl)|*.stl";
+                // DefaultExt adds ".stl" when the user types a name without an extension.
+                dialog.DefaultExt = "stl";
+                if (dialog.ShowDialog() != DialogResult.OK)
+                {
+                    return string.Empty;
+                }
+                return dialog.FileName;
             }
-            return dialog.FileName;
         }
 
         private void additiveMfgRegularizeToolCommand_Update(object sender, EventArgs e)
