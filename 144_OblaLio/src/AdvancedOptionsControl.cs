@@ -345,10 +345,9 @@ namespace OblaLio
                 }
                 else
                 {
-                    // GetLanguageIndex compares against EnglishName, so this finds an item only
-                    // when DisplayName equals the English name. Otherwise the first item is
-                    // selected.
-                    cultureName = CultureInfo.GetCultureInfo(UserSettings.Default.UICulture).DisplayName;
+                    // GetLanguageIndex compares against EnglishName, so the English name is looked
+                    // up. If no item matches, the first item is selected.
+                    cultureName = CultureInfo.GetCultureInfo(UserSettings.Default.UICulture).EnglishName;
                 }
 
                 int index = GetLanguageIndex(cultureName, languageComboBox);
@@ -736,8 +735,8 @@ namespace OblaLio
                     try
                     {
                         // Pending edits are pushed into the settings and saved first, so the
-                        // copied file holds the current values. Errors are only traced, and the
-                        // user sees no message.
+                        // copied file holds the current values. Errors are traced and shown to
+                        // the user.
                         parentForm.UpdateSettings();
                         UserSettings.Default.Save();
                         // Copy the config to the export path
@@ -746,6 +745,7 @@ namespace OblaLio
                     catch (Exception exp)
                     {
                         Trace.WriteLine("Error copying config file: " + exp.Message);
+                        UIMessageBox.Show(this, exp.Message);
                     }
                 }
             }
