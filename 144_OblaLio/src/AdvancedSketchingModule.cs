@@ -353,7 +353,8 @@ namespace OblaLio
             // Colouring is a plain toggle; the command's checked state is read back from this same
             // flag on update.
             bConstraintColoringMode = !bConstraintColoringMode;
-            InteractionWindow.ActiveWindow.ActiveView.UpdateScene(UpdateSceneType.Geometry);
+            if (InteractionWindow.ActiveWindow != null)
+                InteractionWindow.ActiveWindow.ActiveView.UpdateScene(UpdateSceneType.Geometry);
         }
 
         private void AdvSk_ConstraintColoring_Update(object sender, EventArgs e)
