@@ -1324,7 +1324,7 @@ namespace OblaLio
             if (create)
             {
                 IVariableFilletInfo varInfo = VariableFilletInfo.Create(part, nomFace);
-                part.FaceAttributes.Add(nomFace, varInfo);
+                part.FaceAttributes.Add(Occurrence.GetMaster<INominalFace>(nomFace), varInfo);
                 return varInfo;
             }
             return null;
