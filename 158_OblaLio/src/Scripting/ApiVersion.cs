@@ -222,14 +222,14 @@ namespace OblaLio.Scripting
         /// Compares the identifier of another <see cref="IApiVersion"/> with the identifier of the current instance.
         /// </summary>
         /// <param name="other">An <see cref="IApiVersion"/> object to compare with this object.</param>
-        /// <returns>The result of comparing the identifier of <paramref name="other"/> with the identifier of this
-        /// instance; 1 if <paramref name="other"/> is not an <see cref="ApiVersion"/>.</returns>
+        /// <returns>The result of comparing the identifier of this instance with the identifier of
+        /// <paramref name="other"/>; 1 if <paramref name="other"/> is not an <see cref="ApiVersion"/>.</returns>
         public int CompareTo(ScriptingContext.Api.IApiVersion other)
         {
             var apiVersionOther = other as ApiVersion;
             if (apiVersionOther == null)
                 return 1;
-            return apiVersionOther.Id.CompareTo(Id);
+            return Id.CompareTo(apiVersionOther.Id);
         }
 
         #endregion
