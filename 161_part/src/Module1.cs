@@ -926,9 +926,11 @@ internal partial class Module1 {
 
 
     internal static unsafe void AdoptIterator(std._Iterator_base12* self, std._Container_base12* parent) {
-        // A null parent leaves the iterator's owner slot unchanged.
+        // A null parent clears the iterator's owner slot.
         if (parent != null) {
             *(long*)self = *(long*)parent;
+        } else {
+            *(long*)self = 0L;
         }
     }
 
