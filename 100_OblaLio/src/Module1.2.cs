@@ -46,10 +46,14 @@ internal unsafe partial class Module1
     internal static void CopyIteratorFromContainer(NativeLayouts._Iterator_base12* self, NativeLayouts._Container_base12* _Parent)
     {
 
-        // A null parent leaves the iterator untouched and does not clear it.
+        // A null parent clears the iterator.
         if (_Parent != null)
         {
             *(long*)self = *(long*)_Parent;
+        }
+        else
+        {
+            *(long*)self = 0L;
         }
     }
 
