@@ -90,8 +90,9 @@ internal unsafe partial class Module1
 
     internal static void AdoptIterator(NativeLayouts._Iterator_base12* iterator, NativeLayouts._Container_base12* _Parent)
     {
-        // A null parent leaves the iterator unchanged instead of clearing it.
+        // A null parent clears the iterator.
         if (_Parent != null) *(long*)iterator = *(long*)_Parent;
+        else *(long*)iterator = 0L;
     }
 
     internal static void DestroyTriangleEdge(TriangleEdge* edge)
