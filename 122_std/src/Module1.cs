@@ -40,6 +40,10 @@ internal unsafe partial class Module1
 		{
 			*(long*)iterator = *(long*)_Parent;
 		}
+		else
+		{
+			*(long*)iterator = 0L;
+		}
 	}
 
 	internal static unsafe _Fake_proxy_ptr_impl* CreateFakeProxy(_Fake_proxy_ptr_impl* proxy, _Fake_allocator* allocator, _Container_base0* container)
