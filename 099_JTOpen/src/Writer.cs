@@ -52,6 +52,7 @@ partial class Writer : ModelerEngine
         // Stays false until every startup step has run, so the finally block can tell a partial
         // construction from a full one and release the base resources only in the first case.
         bool bSuccess = false;
+        bool bModelerStarted = false;
         try
         {
             m_bodyList = null;
@@ -105,11 +106,12 @@ partial class Writer : ModelerEngine
 
             }
 
-            // The monitor is created before the modeler and the toolkit start, so DestroyWriter
-            // can dispose it even if one of those later calls throws.
+            // The monitor is created before the modeler and the toolkit start, so the finally
+            // block below can dispose it even if one of those later calls throws.
             m_translationMonitor = new TranslationMonitor(Process.GetCurrentProcess(),
                 heartbeatSec, cancelEventName);
             StartModeler();
+            bModelerStarted = true;
             StartJTOpenToolkit();
             Log(">> JT Writer started");
 
@@ -117,12 +119,19 @@ partial class Writer : ModelerEngine
         }
         finally
         {
-            // Only the base part is disposed here, not DestroyWriter, so a failed construction
-            // never calls StopModeler.
+            // A failed construction stops the modeler if it started and releases the monitor,
+            // then the base part.
             if (!bSuccess)
             {
                 // class's constructor should clean up in case of failure
-                base.Dispose(true);
+                try
+                {
+                    if (bModelerStarted)
+                        StopModeler();
+                    if (m_translationMonitor != null)
+                        ((IDisposable)m_translationMonitor).Dispose();
+                }
+                finally { base.Dispose(true); }
             }
         }
     }
