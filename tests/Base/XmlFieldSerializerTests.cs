@@ -125,5 +125,22 @@ namespace OblaLio.Tests.Base
 
             Assert.False(XmlFieldSerializer.CheckSerializableObject(null, out error));
         }
+
+        [Fact]
+        public void AnUnknownParameterValueReadFromANewerFileKeepsItsUnknownDataWhenCloned()
+        {
+            var text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+                new XmlFieldSerializer().Serialize(new UnknownFlexibleParameterValue(), writer);
+            var doc = new XmlDocument();
+            doc.LoadXml(text.ToString());
+            doc.DocumentElement.AppendChild(doc.CreateElement("NewerField")).InnerText = "7";
+            var read = new XmlFieldSerializer().CreateObject<UnknownFlexibleParameterValue>(doc.DocumentElement);
+            Assert.True(read.HasXmlUnknownData, text.ToString());
+
+            var clone = (UnknownFlexibleParameterValue)read.Clone();
+
+            Assert.True(clone.HasXmlUnknownData);
+        }
     }
 }
