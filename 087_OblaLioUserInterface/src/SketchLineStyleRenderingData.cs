@@ -453,7 +453,7 @@ namespace OblaLio.UserInterface
                     OblaLio.ILineStyle style = entry.Value.LineStyle;
                     // Curves with the NoDraw system style keep their RGB but get the scene's
                     // invisible-line alpha, so they still take up vertices and runs.
-                    if (style != null && (style.StyleId as SystemLineStyleId).Type == SystemLineStyleId.SystemLineStyleType.NoDraw)
+                    if (style != null && (style.StyleId as SystemLineStyleId)?.Type == SystemLineStyleId.SystemLineStyleType.NoDraw)
                         color = Color.FromArgb(GraphicsScene.InvisibleLineAlpha, color);
                     int argb = color.ToArgb();
                     Point3D p = entry.Value.ObjectPolylineData.Center.Value;
@@ -483,7 +483,7 @@ namespace OblaLio.UserInterface
                     int processedCount = 0;
                     Color color = entry.Value.Color;
                     OblaLio.ILineStyle style = entry.Value.LineStyle;
-                    if (style != null && (style.StyleId as SystemLineStyleId).Type == SystemLineStyleId.SystemLineStyleType.NoDraw)
+                    if (style != null && (style.StyleId as SystemLineStyleId)?.Type == SystemLineStyleId.SystemLineStyleType.NoDraw)
                         color = Color.FromArgb(GraphicsScene.InvisibleLineAlpha, color);
                     int argb = color.ToArgb();
 
