@@ -60,6 +60,76 @@ namespace OblaLio.Tests.Document
             }
         }
 
+        [Fact]
+        public void UndoOfARenameBringsBackTheCustomLineStyleName()
+        {
+            var session = Session.Current;
+            StartModelerAndUndo();
+            IDesign design = null;
+            TemporaryDocumentHolder holder = null;
+            Assert.True(session.ExecuteCommand("New Design", delegate
+            {
+                design = session.CreateEmptyDesign("Renamed");
+                holder = new TemporaryDocumentHolder(design.Context.Document);
+                UndoManagerBase.Instance.ActiveDocument = design.Context.Document;
+            }));
+            try
+            {
+                ICustomLineStyle style = null;
+                Assert.True(session.ExecuteCommand("Create Line Style", delegate
+                {
+                    style = CustomLineStyle.Create(Presentation.GetPresentation(design.Context), "Dashes");
+                }));
+                Assert.True(session.ExecuteCommand("Rename Line Style", delegate
+                {
+                    style.Name = "Dots";
+                }));
+                Assert.Equal("Dots", style.Name);
+
+                session.Undo(1);
+                // Undo puts the definition backed up before the rename back into the document.
+                var restored = (ICustomLineStyleDef)design.Context.Document.GetDefinition(((IEvaluation)style).Id);
+                Assert.Equal("Dashes", restored.Name);
+            }
+            finally
+            {
+                holder?.Dispose();
+            }
+        }
+
+        [Fact]
+        public void UndoOfANewLayerKeepsThePresentationsDecorations()
+        {
+            var session = Session.Current;
+            StartModelerAndUndo();
+            IDesign design = null;
+            TemporaryDocumentHolder holder = null;
+            Assert.True(session.ExecuteCommand("New Design", delegate
+            {
+                design = session.CreateEmptyDesign("Decorated");
+                holder = new TemporaryDocumentHolder(design.Context.Document);
+                UndoManagerBase.Instance.ActiveDocument = design.Context.Document;
+            }));
+            try
+            {
+                IPresentation presentation = Presentation.GetPresentation(design.Context);
+                presentation.DecorationTable["Logo"] = new Decoration("Logo", "Marks", new System.Drawing.Image[0]);
+                Assert.True(session.ExecuteCommand("Create Layer", delegate
+                {
+                    LayerHelper.CreateNewLayer(presentation);
+                }));
+
+                session.Undo(1);
+                // Undo puts the presentation definition backed up before the new layer back into the document.
+                var restored = (IPresentationDef)design.Context.Document.GetDefinition(((IEvaluation)presentation).Id);
+                Assert.Equal(new[] { "Logo" }, restored.DecorationTable.Keys);
+            }
+            finally
+            {
+                holder?.Dispose();
+            }
+        }
+
         /// <summary>
         /// The part's own coordinate systems: its default WorldOrigin is left out, as the program leaves it out.
         /// </summary>
