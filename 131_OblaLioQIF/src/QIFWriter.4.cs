@@ -524,7 +524,7 @@ namespace OblaLio.QIF
                                     - ((IAnnotation)note).Height * ((IAnnotation)note).Frame.DirY;
 
             // Creat text
-            Text tempText = new Text(text, textLocation);
+            Text tempText = new Text(text, dimFrame.Inverse * textLocation);
             // The note is first offset by half its height for the leader and by its full height
             // for the text, so the leader meets the note's mid-height while the text is anchored
             // at its bottom-left corner.
