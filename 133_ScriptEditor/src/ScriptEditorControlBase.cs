@@ -618,13 +618,13 @@ namespace ScriptEditor
             ScriptHelper.ExecuteAllOnMainThread(new Task(() =>
             {
                 var newLanguage = editor.Document.Language;
-                newLanguage.IsUpdating = true;
                 var dll = newLanguage.LexicalStates["DefaultState"] as DynamicLexicalState;
                 if (dll == null)
                     return;
                 var ktc = dll.LexicalPatternGroups["ScriptAPIToken"];
                 if (ktc == null)
                     return;
+                newLanguage.IsUpdating = true;
                 ktc.Clear();
                 foreach (var objectName in objectNameSet)
                 {
@@ -1011,7 +1011,7 @@ namespace ScriptEditor
             try
             {
                 if (offsetFromLineStart > lineEditor.Document.Lines[0].Length)
-                    offsetFromLineStart = lineEditor.Document.Lines[0].Length - 1;
+                    offsetFromLineStart = lineEditor.Document.Lines[0].Length;
                 lineEditor.Caret.Offset = lineEditor.Document.PositionToOffset(new DocumentPosition(0, offsetFromLineStart));
             }
             catch
