@@ -147,6 +147,7 @@ namespace ScriptEditorControls.ActiproExtensions.Providers
                                                             RootFolder = root;
                                                     });
             });
+            t.IsBackground = true;
             t.Start();
         }
     }
