@@ -41,5 +41,18 @@ namespace OblaLio.Tests.Editor
             Assert.True(snapshot.TryGetLineText(2, out string secondLine));
             Assert.Equal("y = 2", secondLine);
         }
+
+        [Fact]
+        public void TheWordAtTheCaretOnASecondLineIsTheWordThere()
+        {
+            var document = new EditorDocument();
+            document.SetText("x = 1\nfoo.bar");
+
+            var word = LocationHelper.GetCurrentWord(document.CurrentSnapshot, 12, false);
+
+            Assert.Equal("bar", word.Item1);
+            Assert.Equal(10, word.Item2.StartOffset);
+            Assert.Equal(13, word.Item2.EndOffset);
+        }
     }
 }
