@@ -212,5 +212,38 @@ namespace OblaLio.Tests.Base
             Assert.False(SnapSettings.AllSketchDisabled.SnapCurveTangent);
             Assert.Throws<ArgumentException>(() => copy.SetState("NoSuchSnap", true));
         }
+
+        [Fact]
+        public void ALineStyleChangedOnALocalCopyOfTheDetailSettingsLeavesTheOriginal()
+        {
+            var original = new UserDetailSettings();
+            original.ChangeAssignment(UserDetailSettings.CenterLinesType,
+                new LineStyleAssignmentPair(LineStyleAssignmentPair.GetLineStyleString(SystemLineStyleId.SystemSolidId), UserDetailSettings.ThinValue));
+
+            UserDetailSettings copy = original.CreateLocalCopy();
+            copy.ChangeAssignment(UserDetailSettings.CenterLinesType,
+                new LineStyleAssignmentPair(LineStyleAssignmentPair.GetLineStyleString(SystemLineStyleId.SystemDashId), UserDetailSettings.ThickValue));
+
+            Assert.True(original.TryGetLineStyleAssignment(UserDetailSettings.CenterLinesType, out LineStyleAssignmentPair kept));
+            Assert.Same(SystemLineStyleId.SystemSolidId, kept.GetLineStyleId());
+            Assert.Equal(UserDetailSettings.ThinValue, kept.LineWeight);
+            Assert.True(copy.TryGetLineStyleAssignment(UserDetailSettings.CenterLinesType, out LineStyleAssignmentPair changed));
+            Assert.Same(SystemLineStyleId.SystemDashId, changed.GetLineStyleId());
+        }
+
+        [Fact]
+        public void ModularGridSettingsWithoutFormatSettingsTakeACopyOfTheSourcesAndCompareEqualToIt()
+        {
+            var source = new CarGridSettings { FormatSettings = CarGridFormatSettings.CreateDefaultFormatSettings() };
+            source.FormatSettings.XAxisName = "Q";
+
+            // The options page edits such a fresh instance.
+            var local = new CarGridSettings();
+            local.CopyFrom(source);
+
+            Assert.Equal("Q", local.FormatSettings.XAxisName);
+            Assert.NotSame(source.FormatSettings, local.FormatSettings);
+            Assert.True(CarGridSettings.Equals(source, local));
+        }
     }
 }
