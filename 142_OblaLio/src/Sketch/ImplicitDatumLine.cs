@@ -184,12 +184,12 @@ namespace OblaLio.Sketch
 		}
 
 		/// <summary>
-		/// The box holds the line's origin only and is built from it as given. Line must implement
+		/// The box holds the line's origin only, placed by the given transform. Line must implement
 		/// IHasOrigin.
 		/// </summary>
 		public Box GetBoundingBox(Matrix transf)
 		{
-			return new Box(((IHasOrigin)Line).Origin);
+			return new Box(transf * ((IHasOrigin)Line).Origin);
 		}
 
 		public void Scale(NonUniformScale scale)
