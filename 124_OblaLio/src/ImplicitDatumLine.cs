@@ -296,8 +296,8 @@ namespace OblaLio
 
         public Box GetBoundingBox(Matrix transf)
         {
-            // The box holds only the line's origin and ignores the matrix passed in.
-            return new Box(this.Line.Origin);
+            // The box holds only the line's origin, placed by the matrix passed in.
+            return new Box(transf * this.Line.Origin);
         }
 
         public void Scale(NonUniformScale scale)
