@@ -88,6 +88,51 @@ namespace OblaLio.Tests.Sketch
         }
 
         /// <summary>
+        /// A sketched line's end point asked for its box in a placement (as a selection's extent is taken through an
+        /// occurrence's transform) lies where the transform puts the point, not at the untransformed point.
+        /// </summary>
+        [Fact]
+        public void ACurvePointsBoxLiesWhereTheGivenTransformPlacesThePoint()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = NewDesign("PointBox", out holder);
+            try
+            {
+                ISketchCurve line = SketchLine(design.RootPart, new Point3D(0, 0, 0), new Point3D(0.02, 0, 0));
+                ICurvePoint end = Assert.Single(line.GetChildren<ICurvePoint>(), p => p.Evaluation is EndPoint && p.Point == new Point3D(0.02, 0, 0));
+
+                Box box = end.GetBoundingBox(Matrix.CreateTranslation(0, 0.01, 0));
+
+                Assert.Equal(new Point3D(0.02, 0.01, 0), box.Center);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The section plane's datum in a design's root part (as SectionPlaneHelper makes it for a window's section)
+        /// answers its survivors, which the selection asks for once the part is gone, with none instead of throwing.
+        /// </summary>
+        [Fact]
+        public void AnImplicitSectionDatumHasNoSurvivorsRatherThanThrowing()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = NewDesign("SectionDatum", out holder);
+            try
+            {
+                IImplicitSectionDatum datum = ImplicitSectionDatum.Create(design.RootPart, Plane.PlaneXY);
+
+                Assert.Empty(datum.Survivors);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        /// <summary>
         /// A sketch with no curves offers nothing to dimension: the program's helper that places a length dimension on
         /// what was picked (DimensionCreationHelper.TryCreateLengthDimension, as the PMI import places one; the dimension
         /// command itself returns no dimension for an empty selection before it runs) answers false and makes nothing.
