@@ -249,8 +249,8 @@ namespace OblaLio
 
         public Point3D ProjectPoint(Point3D point)
         {
-            // Every point projects onto itself, so the input comes back unchanged.
-            return point;
+            // Every point projects onto the datum point.
+            return this.point;
         }
 
         public void Scale(NonUniformScale scale)
