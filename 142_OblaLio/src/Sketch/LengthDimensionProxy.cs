@@ -27,7 +27,7 @@ namespace OblaLio.Sketch
             IDatum datum = Occurrence.GetMaster<IDatum>(parentDatum);
             double dimensionValue = dimensionCreationData.DimensionValue;
             var sketchDimensionDef = new LengthDimensionProxyDef(datum.Definition, dimensionSelections, dimension, dimensionPresentation, ConstraintType.constraintLength, dimensionValue);
-            var item = sketchDimensionDef.GetEvaluation(parentDatum.Context) as ISketchDimensionProxy;
+            var item = sketchDimensionDef.GetEvaluation(datum.Context) as ISketchDimensionProxy;
             if (transformOcc != null)
                 item = transformOcc.GetEquivalentOccurrence(item);
             return item;
