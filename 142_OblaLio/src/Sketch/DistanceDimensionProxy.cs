@@ -66,7 +66,7 @@ namespace OblaLio.Sketch
             var datumMaster = Occurrence.GetMaster(datum);
             var dimensionValue = dimensionCreationData.DimensionValue;
             var chiralityCase = dimensionCreationData.ChiralityCase;
-            var thisProxy = new DistanceDimensionProxyDef(datumMaster.Definition, dimensionList, dimension, dimensionPresentation, dimensionCreationData.DimensionType, dimensionValue, chiralityCase).GetEvaluation(datum.Context) as ISketchDimensionProxy;
+            var thisProxy = new DistanceDimensionProxyDef(datumMaster.Definition, dimensionList, dimension, dimensionPresentation, dimensionCreationData.DimensionType, dimensionValue, chiralityCase).GetEvaluation(datumMaster.Context) as ISketchDimensionProxy;
             // When the datum is a transformed occurrence, the proxy made on the master definition
             // is mapped back into that occurrence.
             if (transOcc != null)
