@@ -35,7 +35,7 @@ namespace OblaLio.Sketch
 			}
 			ITransformOcc val = parentDatum as ITransformOcc;
 			Definition definition = (Definition)new AngleDimensionProxyDef(Occurrence.GetMaster<IDatum>(parentDatum).Definition, dimensionSelections, dimension, dimensionPresentation, dimensionCreationData.DimensionValue, dimensionCreationData.FirstFlipped, dimensionCreationData.SecondFlipped, dimensionCreationData.ChiralityCase);
-			IAngleDimensionProxy val2 = definition.GetEvaluation(((IEvaluation)parentDatum).Context) as IAngleDimensionProxy;
+			IAngleDimensionProxy val2 = definition.GetEvaluation(((IEvaluation)Occurrence.GetMaster<IDatum>(parentDatum)).Context) as IAngleDimensionProxy;
 			if (val != null)
 			{
 				val2 = ((IOccurrence)val).GetEquivalentOccurrence<IAngleDimensionProxy>(val2);
