@@ -39,7 +39,7 @@ namespace OblaLio.Sketch
 			// An unset reversal flag counts as not reversed.
 			bool isArcReversed = dimensionCreationData.IsArcReversed.HasValue && dimensionCreationData.IsArcReversed.Value;
 			ArcLengthDimensionProxyDef val2 = new ArcLengthDimensionProxyDef(master.Definition, dimensionSelections, dim, dimPresentation, dimensionValue, isArcReversed);
-			IArcLengthDimensionProxy val3 = ((Definition)val2).GetEvaluation(((IEvaluation)parentDatum).Context) as IArcLengthDimensionProxy;
+			IArcLengthDimensionProxy val3 = ((Definition)val2).GetEvaluation(((IEvaluation)master).Context) as IArcLengthDimensionProxy;
 			// When the parent is a transform occurrence, the evaluation built from the master
 			// definition is mapped to its counterpart in that occurrence.
 			if (val != null)
