@@ -169,6 +169,35 @@ namespace OblaLio.Tests.Sketch
         }
 
         /// <summary>
+        /// A copy of a pen stroke's definition (what copying it, and the undo record of a change to it, are made of:
+        /// Definition.Clone, CreateBackup) keeps the stroke's construction flag.
+        /// </summary>
+        [Fact]
+        public void ACopiedConstructionPenStrokeStaysConstruction()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = NewDesign("Pen", out holder);
+            try
+            {
+                IPenStroke stroke = null;
+                Assert.True(Session.Current.ExecuteCommand("Pen stroke", delegate
+                {
+                    ISketchCurveContainer sketch = SketchHelper.DemandSketchCurveContainer(design.RootPart, null, SketchCurveContainerType.Normal, Plane.PlaneXY);
+                    stroke = PenStroke.Create(sketch, new[] { new Point3D(0, 0, 0), new Point3D(0.01, 0.01, 0), new Point3D(0.02, 0, 0) }, null, null);
+                    stroke.IsConstruction = true;
+                }));
+
+                var copy = (IPenStrokeDef)((IEvaluation)stroke).Definition.Clone();
+                Assert.True(copy.IsConstruction);
+                Assert.Equal(stroke.Points, copy.Points);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        /// <summary>
         /// What the sketch-line command does for a new line (SketchCurveModificationCommand.Apply, CreateOrCopyCurves with
         /// no original), in a command of its own as each line of a chain is: the sketch the design context demands for
         /// the line tool (SketchHelper.DemandSketchCurveContainer: no active sketching datum, a normal sketch, the sketching
