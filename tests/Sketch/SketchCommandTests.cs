@@ -198,6 +198,36 @@ namespace OblaLio.Tests.Sketch
         }
 
         /// <summary>
+        /// The box of a group of sketch curves seen through a placement (a translation) is the placed box, not the box
+        /// where the curves are drawn.
+        /// </summary>
+        [Fact]
+        public void ASketchCurveGroupsBoxFollowsTheGivenTransform()
+        {
+            TemporaryDocumentHolder holder;
+            IDesign design = NewDesign("Grouped", out holder);
+            try
+            {
+                IPart part = design.RootPart;
+                ISketchCurve first = SketchLine(part, new Point3D(0, 0, 0), new Point3D(0.02, 0, 0));
+                ISketchCurve second = SketchLine(part, new Point3D(0.02, 0, 0), new Point3D(0.02, 0.01, 0));
+                ISketchCurveGroup group = null;
+                Assert.True(Session.Current.ExecuteCommand("Group", delegate
+                {
+                    group = SketchCurveGroup.Create(first.Parent, "Group", SketchCurveGroupType.General, new[] { first, second });
+                }));
+
+                Box box = group.GetBoundingBox(Matrix.CreateTranslation(new Vector(0, 0, 0.05)));
+                Assert.Equal(new Point3D(0, 0, 0.05), box.Min);
+                Assert.Equal(new Point3D(0.02, 0.01, 0.05), box.Max);
+            }
+            finally
+            {
+                holder.Dispose();
+            }
+        }
+
+        /// <summary>
         /// What the sketch-line command does for a new line (SketchCurveModificationCommand.Apply, CreateOrCopyCurves with
         /// no original), in a command of its own as each line of a chain is: the sketch the design context demands for
         /// the line tool (SketchHelper.DemandSketchCurveContainer: no active sketching datum, a normal sketch, the sketching
