@@ -442,7 +442,7 @@ namespace ZaltaVex.Licensing.v4 {
 					// The hint is drawn only with no PasswordChar, and only while focused unless
 					// HideMaskOnLeave is false.
 					if (_textBox.Focused || !_hideMaskOnleave) {
-						if (content.Length < _mask.Length) { // text doesn't fill itself out
+						if (content.Length < _displayMask.Length) { // text doesn't fill itself out
 							// use GDI to draw the portion of the mask not covered by the textbox
 							IntPtr hFont = Font.ToHfont();
 							IntPtr hdc = g.GetHdc();
@@ -578,7 +578,7 @@ namespace ZaltaVex.Licensing.v4 {
 					}
 					// The ref argument is an element of a fresh array copy, so any case folding by
 					// IsValidChar never reaches output; only the true/false result matters here.
-					if (output.Length > checkPos && !IsValidChar(ref output.ToString().ToCharArray()[editPos], checkPos)) {
+					if (output.Length > editPos && !IsValidChar(ref output.ToString().ToCharArray()[editPos], checkPos)) {
 						lastPosition = checkPos;
 						return false;
 					}
@@ -1184,7 +1184,7 @@ namespace ZaltaVex.Licensing.v4 {
 							start = 0;
 						} else {
 							start = caret;
-							if (start == 0)
+							if (start == 0 && _edit.FindEditPosition(_edit._output, 1, _edit._output.Length, true, FindType.Assigned) == -1)
 								length = 2;
 						}
 					} else if (start + length == _edit._parsedMask.Length) {
@@ -1244,7 +1244,7 @@ namespace ZaltaVex.Licensing.v4 {
 						_edit._output.Length = 0;
 						_edit._output.Append(Text);
 						int position;
-						if (!_edit.Replace(_edit._output, text, selectionStart, selectionStart + selectionLength, out position))
+						if (!(selectionLength > 0 ? _edit.Replace(_edit._output, text, selectionStart, selectionStart + selectionLength - 1, out position) : _edit.Insert(_edit._output, text, selectionStart, out position)))
 							return false;
 
 						SetOutputToText(_edit._output.ToString(), false);
