@@ -119,6 +119,8 @@ namespace ZaltaVex.Licensing.v4
 			_request = limit.RegisterAsync (SuperForm.Context, true, _regInfo, Completed);
 			if (_timer != null)
 				_timer.Enabled = true;
+			else
+				_progressing.Style = ProgressBarStyle.Marquee;
 		}
 
 		protected internal override void InitializePanel()
@@ -220,7 +222,7 @@ namespace ZaltaVex.Licensing.v4
 			// While a request is running, the first click only cancels it. The Canceled result
 			// then ends the panel through Completed. Once the request is complete, the click
 			// leaves directly.
-			if (_request.IsComplete)
+			if (_request == null || _request.IsComplete)
 				Return (FormResult.Incomplete);
 			else
 				_request.Cancel ();
