@@ -291,6 +291,7 @@ namespace ZaltaVex.Licensing.v3
         private void _cancel_Click(object sender, EventArgs e)
         {
 			bool complete = true;
+			if (this._requests != null)
 			foreach (RequestEntry entry in this._requests)
 				complete &= entry == null || entry.Request.IsComplete;
 			if (complete)
