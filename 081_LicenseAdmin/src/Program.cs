@@ -56,12 +56,13 @@ namespace LicenseAdmin
                 string fileOutName = fileInWorkingDirectory + System.IO.Path.DirectorySeparatorChar + "la.out";
                 // Append mode creates la.out when absent; FileShare.Read lets readers open the log
                 // while a line is written.
-                System.IO.FileStream fs = new System.IO.FileStream(fileOutName, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.Read);
-                System.IO.StreamWriter m_streamWriter = new System.IO.StreamWriter(fs);
-                m_streamWriter.WriteLine(outString + " at " + DateTime.Now);
-                m_streamWriter.Flush();
-                // Closing the writer also closes the underlying FileStream.
-                m_streamWriter.Close();
+                using (System.IO.FileStream fs = new System.IO.FileStream(fileOutName, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.Read))
+                using (System.IO.StreamWriter m_streamWriter = new System.IO.StreamWriter(fs)) {
+                    m_streamWriter.WriteLine(outString + " at " + DateTime.Now);
+                    m_streamWriter.Flush();
+                    // Closing the writer also closes the underlying FileStream.
+                    m_streamWriter.Close();
+                }
             } catch {
             }
         }
