@@ -485,14 +485,16 @@ namespace OblaLio.Updater
 					Directory.CreateDirectory(directoryString);
 				}
 				// Opening the stream
-				var writer =
+				using (var writer =
 					new StreamWriter(
 						new FileStream(directoryString + Path.DirectorySeparatorChar + "up.out",
-									   FileMode.Append, FileAccess.Write, FileShare.Read));
-				// Saving string to the log-file
-				writer.WriteLine(outString + " at " + DateTime.Now);
-				writer.Flush();
-				writer.Close();
+									   FileMode.Append, FileAccess.Write, FileShare.Read)))
+				{
+					// Saving string to the log-file
+					writer.WriteLine(outString + " at " + DateTime.Now);
+					writer.Flush();
+					writer.Close();
+				}
 			}
 			catch
 			{
