@@ -9,7 +9,7 @@ using OblaLio.Properties;
 namespace OblaLio
 {
     /// <summary>
-    /// A single popup form is built on the first Show and reused afterwards; only its location and
+    /// A single popup form is built on Show when none is open and reused until Hide; only its location and
     /// size are reapplied on each show.
     /// </summary>
     internal static class ReturnToAimPopup
@@ -69,6 +69,8 @@ namespace OblaLio
 
             // Keeps the popup at the same offset when the main window moves. Hide removes the
             // handler from the wrapper stored here.
+            if( mainWindow != null )
+                mainWindow.Moved -= MainWindowOnMove;
             mainWindow = WindowAPIHelper.Wrap( Process.GetCurrentProcess().MainWindowHandle );
             if( mainWindow != null )
                 mainWindow.Moved += MainWindowOnMove;
@@ -95,7 +97,10 @@ namespace OblaLio
                 mainWindow.Moved -= MainWindowOnMove;
 
             if ( popupForm != null )
+            {
                 popupForm.Close();
+                popupForm = null;
+            }
         }
     }
     /// <summary>
@@ -106,6 +111,8 @@ namespace OblaLio
     {
         private static int xOffset = ApplicationHelper.Instance.ScaleDpiValue(-21);
         private static int yOffset = ApplicationHelper.Instance.ScaleDpiValue(7);
+        private static int popupX;
+        private static int popupY;
 
         private static IWindowWrapper mainWindow;
         private static AimPopupForm popupForm;
@@ -148,22 +155,22 @@ namespace OblaLio
                 panel.Items.Add( mainContainer );
                 popupForm.Controls.Add( panel );
             }
+            popupForm.Size = new Size( 374, 165 );
             if ( drawPointer )      // Entity-level suppression; otherwise should be design-level suppression from physics toolbox menu
             {
                 // With a pointer, the popup is placed at the origin shifted by the current offset.
                 // Offsets of (-21, 7) with origin (100, 200) give (79, 207).
-                xOffset = origin.X + xOffset ;
-                yOffset = origin.Y + yOffset ;
+                popupX = origin.X + xOffset ;
+                popupY = origin.Y + yOffset ;
             }
             else
             {
                 // Centres the popup in the container. An 800×600 container and a 374×165 popup
                 // give (213, 218).
-                xOffset = container.Width /2 - popupForm.Width /2;
-                yOffset = container.Height /2 - popupForm.Height/2;
+                popupX = container.Width /2 - popupForm.Width /2;
+                popupY = container.Height /2 - popupForm.Height/2;
             }
-            popupForm.SetPopupLocation(xOffset, yOffset);
-            popupForm.Size = new Size( 374, 165 );
+            popupForm.SetPopupLocation(popupX, popupY);
             popupForm.Show( container );
             popupForm.SetCloseButtonHandler( Content_Click );
 
@@ -175,7 +182,7 @@ namespace OblaLio
         private static void MainWindowOnMove( object sender, EventArgs eventArgs )
         {
             // Reuses the position computed in Show rather than recomputing it from the origin.
-            popupForm.SetPopupLocation( xOffset, yOffset );
+            popupForm.SetPopupLocation( popupX, popupY );
         }
 
         private static void Content_Click( object sender, EventArgs e )
@@ -190,7 +197,10 @@ namespace OblaLio
                 mainWindow.Moved -= MainWindowOnMove;
 
             if ( popupForm != null )
+            {
                 popupForm.Close();
+                popupForm = null;
+            }
         }
     }
 }
