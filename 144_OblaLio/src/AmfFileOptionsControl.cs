@@ -233,9 +233,9 @@ namespace OblaLio
         public override bool SaveChanges()
         {
             if (importAsConnectedRadioButton.Checked)
-                UserSettings.Default.FileSettings.Amf.ImportType =  AmfInputOptions.Graphics;
+                UserSettings.Default.FileSettings.Amf.ImportType =  AmfInputOptions.ConnectedMesh;
             else if (importAsGraphicsRadioButton.Checked)
-                UserSettings.Default.FileSettings.Amf.ImportType =  AmfInputOptions.OneFacePart;
+                UserSettings.Default.FileSettings.Amf.ImportType =  AmfInputOptions.Graphics;
             else if (importAsSolidRadioButton.Checked)
                 UserSettings.Default.FileSettings.Amf.ImportType = AmfInputOptions.Solid;
             UserSettings.Default.FileSettings.Amf.MergeFaces = mergeFacesCheckBox.Checked;
