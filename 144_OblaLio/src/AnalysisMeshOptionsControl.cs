@@ -166,9 +166,9 @@ namespace OblaLio
 			InitializeMeshOptions();
 			InitializeBoundaryLayersControls();
 			// Must run after InitializeBoundaryLayersControls. Selecting the inflation option
-			// there raises comboInflationOptions_SelectedIndexChanged, which disables
-			// threadsUpDown and splitAngleTextBox. The assignments in this method put their state
-			// back from the settings.
+			// there raises comboInflationOptions_SelectedIndexChanged, which sets the state of
+			// threadsUpDown and splitAngleTextBox from check boxes not yet loaded. The assignments
+			// in this method put their state back from the settings.
 			InitializeBlockingControls();
 			// Runs after the combos and boxes are filled, and before SetControlsVisibility, which
 			// measures its offset from the row positions set here.
@@ -216,7 +216,7 @@ namespace OblaLio
 			FormHelper.AlignControls(groupBox1, useSplitAngleCheckBox, FormHelper.Alignment.LeftSide);
 			FormHelper.PositionControlsToRight(new global::System.Windows.Forms.Control[1] { threadsLabel }, new global::System.Windows.Forms.Control[1] { threadsUpDown }, 10);
 			// The group box grows to fit its lowest and rightmost child, plus a 10 px margin.
-			// Example: Right 300 and maxRight 320 add 30 to the width. It is never shrunk.
+			// Example: Width 300 and maxRight 320 add 30 to the width. It is never shrunk.
 			int maxRight = 0;
 			int maxBottom = 0;
 			foreach (global::System.Windows.Forms.Control child in groupBox1.Controls)
@@ -230,13 +230,13 @@ namespace OblaLio
 					maxBottom = child.Bottom;
 				}
 			}
-			if (groupBox1.Right < maxRight)
+			if (groupBox1.Width < maxRight)
 			{
-				groupBox1.Size = new global::System.Drawing.Size(groupBox1.Size.Width + maxRight - groupBox1.Right + 10, groupBox1.Size.Height);
+				groupBox1.Size = new global::System.Drawing.Size(groupBox1.Size.Width + maxRight - groupBox1.Width + 10, groupBox1.Size.Height);
 			}
-			if (groupBox1.Bottom < maxBottom)
+			if (groupBox1.Height < maxBottom)
 			{
-				groupBox1.Size = new global::System.Drawing.Size(groupBox1.Size.Width, groupBox1.Size.Height + maxBottom - groupBox1.Bottom + 10);
+				groupBox1.Size = new global::System.Drawing.Size(groupBox1.Size.Width, groupBox1.Size.Height + maxBottom - groupBox1.Height + 10);
 			}
 		}
 
@@ -573,11 +573,9 @@ namespace OblaLio
 		/// and the result is capped at 2. Example: position 99 gives 100/200×2 = 1.0, then 1.08.
 		/// Position -1 gives exactly 0.
 		/// </summary>
-		private double GetGapFactorSliderValue()
+		private double GetGapFactorSliderValue(int newValue)
 		{
-			double percent = 100.0 * (double)(barGapFactor.Value - barGapFactor.Minimum) / (double)barGapFactor.Maximum;
-			barGapFactor.Value = (int)((double)barGapFactor.Maximum * percent / 100.0 + (double)barGapFactor.Minimum);
-			double result = (double)(barGapFactor.Value - barGapFactor.Minimum) / (double)barGapFactor.Maximum * 2.0;
+			double result = (double)(newValue - barGapFactor.Minimum) / (double)barGapFactor.Maximum * 2.0;
 			if (result > 0.0)
 			{
 				result += 0.08;
@@ -593,11 +591,9 @@ namespace OblaLio
 		/// Maps slider positions -1..500 to 0..5 with the same +0.08 offset and a cap at 5.
 		/// Example: position 99 gives 100/500×5 = 1.0, then 1.08.
 		/// </summary>
-		private double GetMaxHeightOverBaseSliderValue()
+		private double GetMaxHeightOverBaseSliderValue(int newValue)
 		{
-			double percent = 100.0 * (double)(barMaxHeightOverBase.Value - barMaxHeightOverBase.Minimum) / (double)barMaxHeightOverBase.Maximum;
-			barMaxHeightOverBase.Value = (int)((double)barMaxHeightOverBase.Maximum * percent / 100.0 + (double)barMaxHeightOverBase.Minimum);
-			double result = (double)(barMaxHeightOverBase.Value - barMaxHeightOverBase.Minimum) / (double)barMaxHeightOverBase.Maximum * 5.0;
+			double result = (double)(newValue - barMaxHeightOverBase.Minimum) / (double)barMaxHeightOverBase.Maximum * 5.0;
 			if (result > 0.0)
 			{
 				result += 0.08;
@@ -629,11 +625,9 @@ namespace OblaLio
 		/// Maps the slider to 0..1 as (Value − Minimum)/Maximum, adds 0.08 above zero, and caps the
 		/// result at 1.
 		/// </summary>
-		private double GetFilletRatioSliderValue()
+		private double GetFilletRatioSliderValue(int newValue)
 		{
-			double percent = 100.0 * (double)(barFilletRatio.Value - barFilletRatio.Minimum) / (double)barFilletRatio.Maximum;
-			barFilletRatio.Value = (int)((double)barFilletRatio.Maximum * percent / 100.0 + (double)barFilletRatio.Minimum);
-			double result = (double)(barFilletRatio.Value - barFilletRatio.Minimum) / (double)barFilletRatio.Maximum;
+			double result = (double)(newValue - barFilletRatio.Minimum) / (double)barFilletRatio.Maximum;
 			if (result > 0.0)
 			{
 				result += 0.08;
@@ -646,18 +640,18 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// Unlike the max-angle handler, this handler takes its value from the slider itself, not
-		/// from e.NewValue. The same holds for the height and fillet handlers.
+		/// Like the max-angle handler, this handler takes its value from e.NewValue, not from the
+		/// slider itself. The same holds for the height and fillet handlers.
 		/// </summary>
 		private void barGapFactor_ValueChaning(object sender, global::DevComponents.DotNetBar.CancelIntValueEventArgs e)
 		{
-			double gapFactorSliderValue = GetGapFactorSliderValue();
+			double gapFactorSliderValue = GetGapFactorSliderValue(e.NewValue);
 			txtGapFactor.NumericValue = gapFactorSliderValue;
 		}
 
 		private void barMaxHeightOverBase_ValueChaning(object sender, global::DevComponents.DotNetBar.CancelIntValueEventArgs e)
 		{
-			double maxHeightOverBaseSliderValue = GetMaxHeightOverBaseSliderValue();
+			double maxHeightOverBaseSliderValue = GetMaxHeightOverBaseSliderValue(e.NewValue);
 			txtMaxHeightOverBase.NumericValue = maxHeightOverBaseSliderValue;
 		}
 
@@ -671,7 +665,7 @@ namespace OblaLio
 
 		private void barFilletRatio_ValueChaning(object sender, global::DevComponents.DotNetBar.CancelIntValueEventArgs e)
 		{
-			double filletRatioSliderValue = GetFilletRatioSliderValue();
+			double filletRatioSliderValue = GetFilletRatioSliderValue(e.NewValue);
 			txtFilletRatio.NumericValue = filletRatioSliderValue;
 		}
 
@@ -726,8 +720,9 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// Resets every option-dependent row to disabled. The inflation-option handler then enables
-		/// only the rows that the selected option uses.
+		/// Resets every option-dependent row to disabled, except the growth-rate row, which it
+		/// enables. The inflation-option handler then enables only the rows that the selected
+		/// option uses.
 		/// </summary>
 		private void EnableControls()
 		{
@@ -745,13 +740,15 @@ namespace OblaLio
 			txtFirstAspectRatio.Enabled = false;
 			lblAspectRatio.Enabled = false;
 			txtAspectRatio.Enabled = false;
-			threadsUpDown.Enabled = false;
-			splitAngleTextBox.Enabled = false;
+			threadsUpDown.Enabled = !multiThreadingCheckBox.Checked;
+			splitAngleTextBox.Enabled = useSplitAngleCheckBox.Checked;
+			txtGrowthRate.Enabled = true;
+			lblGrowthRate.Enabled = true;
 		}
 
 		/// <summary>
 		/// The cases follow the InflationOptions enum order. Option 4 also disables the growth-rate
-		/// row, which EnableControls does not reset.
+		/// row, which EnableControls enables again.
 		/// </summary>
 		private void comboInflationOptions_SelectedIndexChanged(object sender, global::System.EventArgs e)
 		{
