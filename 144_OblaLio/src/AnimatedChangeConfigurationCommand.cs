@@ -178,7 +178,8 @@ namespace OblaLio
             }
             else
             {
-                if (!configurable.CopyConfiguration(fromConfigName, temporaryConfigName))
+                if (!configurable.CopyConfiguration(fromConfigName, temporaryConfigName)
+                    && !configurable.AddConfiguration(temporaryConfigName, true, assemblyRoot))
                     return;
             }
 
