@@ -555,6 +555,7 @@ namespace OblaLio
                 // happens when a path is currently set.
                 set
                 {
+                    string previousPath = environment.Path;
                     try
                     {
                         string changePath = null;
@@ -587,6 +588,10 @@ namespace OblaLio
                     }
                     catch (Exception)
                     {
+                        // Put the cached path back so the grid matches the window, then let the
+                        // grid report the error to the user.
+                        environment.Path = previousPath;
+                        throw;
                     }
                 }
             }
