@@ -845,6 +845,13 @@ namespace OblaLio
                 Trace.WriteLine(ex.Message);
                 return false;
             }
+            finally
+            {
+                if (stream != null)
+                {
+                    stream.Close();
+                }
+            }
             return true;
         }
 
