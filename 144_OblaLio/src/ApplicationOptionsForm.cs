@@ -382,10 +382,10 @@ namespace OblaLio
         {
           if (index == num)
           {
-            if (string.Compare(command.Text, tempItems[index + 1].Command.Text) <= 0)
+            if (string.Compare(command.Text, tempItems[index].Command.Text) <= 0)
               return index;
           }
-          else if (string.Compare(command.Text, tempItems[index].Command.Text) >= 0 && string.Compare(command.Text, tempItems[index + 1].Command.Text) <= 0)
+          if (string.Compare(command.Text, tempItems[index].Command.Text) >= 0 && string.Compare(command.Text, tempItems[index + 1].Command.Text) <= 0)
             return index + 1;
         }
         return -1;
