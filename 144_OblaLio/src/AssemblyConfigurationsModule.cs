@@ -751,12 +751,16 @@ namespace OblaLio
                     if (configurationsComboBox.ComboBoxEx.DroppedDown)
                         break;
 
-                    // Tag works as a one-time flag, so the combo handlers are attached only once.
-                    // They are detached when the control is disposed.
-                    if (command.Tag == null)
+                    // Tag holds the combo controls that already have the handlers, so each one
+                    // gets them only once. They are detached when the control is disposed.
+                    HashSet<DevComponents.DotNetBar.Controls.ComboBoxEx> attachedCombos = command.Tag as HashSet<DevComponents.DotNetBar.Controls.ComboBoxEx>;
+                    if (attachedCombos == null)
                     {
-                        command.Tag = true;
-
+                        attachedCombos = new HashSet<DevComponents.DotNetBar.Controls.ComboBoxEx>();
+                        command.Tag = attachedCombos;
+                    }
+                    if (attachedCombos.Add(configurationsComboBox.ComboBoxEx))
+                    {
                         configurationsComboBox.ComboBoxEx.SelectionChangeCommitted += SelectionChangeCommittedEventHandler;
                         configurationsComboBox.ComboBoxEx.KeyPress += KeyPressEventHandler;
                         configurationsComboBox.ComboBoxEx.LostFocus += LostFocusEventHandler;
@@ -766,6 +770,7 @@ namespace OblaLio
                             configurationsComboBox.ComboBoxEx.SelectionChangeCommitted -= SelectionChangeCommittedEventHandler;
                             configurationsComboBox.ComboBoxEx.KeyPress -= KeyPressEventHandler;
                             configurationsComboBox.ComboBoxEx.LostFocus -= LostFocusEventHandler;
+                            attachedCombos.Remove(a as DevComponents.DotNetBar.Controls.ComboBoxEx);
                         };
                     }
 
