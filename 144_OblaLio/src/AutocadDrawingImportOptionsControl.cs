@@ -294,6 +294,8 @@ namespace OblaLio
             // Without destination choice the stored option is never changed here.
             if (!this.allowSelectDestinationForImportedData)
                 return;
+            if (inInitializeControlFromOption)
+                return;
             // The setting follows this button alone, so it agrees with the other button's handler
             // whichever of the pair fires first.
             if (importInto3dModelButton.Checked)
@@ -312,6 +314,8 @@ namespace OblaLio
         private void importOntoDrawingSheetOption_CheckedChanged(object sender, EventArgs e)
         {
             if (!this.allowSelectDestinationForImportedData)
+                return;
+            if (inInitializeControlFromOption)
                 return;
             if (importOntoDrawingSheetButton.Checked)
             {
