@@ -117,7 +117,7 @@ namespace OblaLio
 									return false;
 								return UICommandManager.Instance.ProcessShortcuts(modifierKeys);
 							}
-							else if ((Control.ModifierKeys != Keys.ControlKey) && (m.WParam.ToInt32() != (int) Keys.Enter))
+							else if (((Control.ModifierKeys & Keys.Control) != Keys.Control) && (m.WParam.ToInt32() != (int) Keys.Enter))
 								return false; // only these keys run shortcuts if something other than the main window is focused
 						}
 
