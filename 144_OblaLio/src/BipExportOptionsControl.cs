@@ -47,6 +47,7 @@ namespace OblaLio
             resources.ApplyResources(this.perspectiveCameraCheckBox, "perspectiveCameraCheckBox");
             this.perspectiveCameraCheckBox.Name = "perspectiveCameraCheckBox";
             this.perspectiveCameraCheckBox.UseVisualStyleBackColor = true;
+            this.perspectiveCameraCheckBox.CheckedChanged += new System.EventHandler(this.perspectiveCameraCheckBox_CheckedChanged);
             // 
             // BipExportOptionsControl
             // 
