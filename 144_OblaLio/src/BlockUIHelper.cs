@@ -524,9 +524,9 @@ namespace OblaLio
 
                 if (dirX.IsZero)
                 {
-                    // DirX is derived as planeNormal x dirY, so the new frame stays right-handed
+                    // DirX is derived as dirY x planeNormal, so the new frame stays right-handed
                     // with its Z along the plane normal.
-                    frame = new Frame(projectionPlane.ProjectPoint(frame.Origin).Point, Direction.Cross(projectionPlane.DirZ, dirY), dirY);
+                    frame = new Frame(projectionPlane.ProjectPoint(frame.Origin).Point, Direction.Cross(dirY, projectionPlane.DirZ), dirY);
                 }
                 else
                 {
