@@ -104,7 +104,7 @@ namespace OblaLio
             if (this.panel.RestoringNodeExpandState)
                 return;
 
-            Point graphicsScreenLocation = graphicsWindow.PointToScreen(graphicsWindow.Location);
+            Point graphicsScreenLocation = graphicsWindow.PointToScreen(Point.Empty);
             // The height limit is two thirds of the graphics window; for example, an 800-pixel
             // window gives 533.
             int maxHeight = graphicsWindow.Height * 2 / 3;
@@ -334,7 +334,7 @@ namespace OblaLio
             graphicsWindow = InteractionWindow.ActiveWindow as GraphicsWindow;
             if (graphicsWindow == null)
                 return System.Drawing.Point.Empty;
-            return graphicsWindow.PointToScreen(graphicsWindow.Location);
+            return graphicsWindow.PointToScreen(System.Drawing.Point.Empty);
         }
 
         /// <summary>
