@@ -131,8 +131,9 @@ namespace OblaLio
                 string href = mouseDownCell.Text.Split(' ').Where(s => s.StartsWith("href=")).FirstOrDefault();
                 if (!string.IsNullOrEmpty(href))
                 {
-                    // Strips the href= prefix and every quote, so href="a/b" gives the path a/b.
-                    string path = href.Replace("href=\"", string.Empty).Replace("\"", string.Empty);
+                    // Strips the href= prefix, anything from the closing bracket on, and every quote,
+                    // so href="a/b">text gives the path a/b.
+                    string path = href.Substring(5).Split('>')[0].Replace("\"", string.Empty);
                     OnMarkupLinkClick(
                         mouseDownCell,
                         new MarkupLinkClickEventArgs(string.Empty, path));
