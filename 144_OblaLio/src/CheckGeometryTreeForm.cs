@@ -107,6 +107,11 @@ namespace OblaLio
                 Form.Location = location.Value;
             Form.Update(results);
             Form.Show(topWindow);
+            if (aWindow != null)
+            {
+                aWindow.SelectionChanged -= Window_SelectionChanged;
+            }
+            InteractionWindow.ActiveWindowChanged -= InteractionWindow_ActiveWindowChanged;
             // aWindow remembers the window the check ran in, so the dialog can hide while another
             // interaction window is active.
             aWindow = InteractionWindow.ActiveWindow;
@@ -139,7 +144,7 @@ namespace OblaLio
         public void NotifySelectionChange()
         {
             IDesignContext ctxt = InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>();
-            if (ctxt.Selection.Count == 0)
+            if (ctxt != null && ctxt.Selection.Count == 0)
             {
                 rightTree.SelectedNodes.Clear();
             }
@@ -251,6 +256,7 @@ namespace OblaLio
                 {
                     throw ex.InnerException;
                 }
+                throw;
             }
 
             // After the cut, nodes whose referenced topology is now deleted are disabled but stay
@@ -377,6 +383,10 @@ namespace OblaLio
                 }
                 else if (i is DetailEntityNode)
                 {
+                    if (i.Nodes.Count == 0)
+                    {
+                        repairMessages.Add((i as DetailEntityNode).Detail.checkMessage);
+                    }
                     foreach (Node j in i.Nodes)
                     {
                         repairMessages.Add((j as DetailNode).Detail.checkMessage);
@@ -401,8 +411,8 @@ namespace OblaLio
                 }
             }
 
-            // Any failure other than an ArgumentException, directly or as the inner exception, is
-            // not rethrown. The disabling pass below then still runs.
+            // Any failure is rethrown, with an inner ArgumentException unwrapped. The disabling
+            // pass below runs only after the repair succeeded.
             CheckRepairGeometryCommand command = new CheckRepairGeometryCommand(InteractionWindow.ActiveWindow.RootContext, repairMessages);
             try
             {
@@ -418,6 +428,7 @@ namespace OblaLio
                 {
                     throw ex.InnerException;
                 }
+                throw;
             }
 
             if (_topErrorNode != null)
@@ -619,10 +630,12 @@ namespace OblaLio
                 }
                 else if (hovered is DetailIDNode)
                 {
+                    List<IEvaluation> groupObjects = new List<IEvaluation>();
                     foreach (Node child in hovered.Nodes)
                     {
-                            InteractionWindow.ActiveWindow.RootContext.ActiveContext.Highlight = (child as DetailEntityNode).Detail.GetReferencedObjects();  
+                            groupObjects.AddRange((child as DetailEntityNode).Detail.GetReferencedObjects());
                     }
+                    InteractionWindow.ActiveWindow.RootContext.ActiveContext.Highlight = CollectionHelper.Create<IEvaluation>(groupObjects);
                 }
                 else if (hovered is DetailEntityNode)
                 {
