@@ -42,7 +42,10 @@ namespace OblaLio
 
             // The trees are filled before the form becomes visible, so it never appears empty.
             form.Update(results);
-            form.Show(ApplicationHelper.Instance.MainForm);
+            if (form.Visible)
+                form.Activate();
+            else
+                form.Show(ApplicationHelper.Instance.MainForm);
         }
 
         CheckMeshTreeForm()
