@@ -1313,6 +1313,7 @@ namespace OblaLio
           ItemContainer customHorisontalColorContainer = null;
           int[] customColors = ColorPicker.GetCustomColors();
           int baseIndex = 0;
+          int colorIndex = 0;
           int row = 1;
           // Two images per color, so Count / 2 is the number of swatches.
           while (baseIndex < customColorImages.Count / 2)
@@ -1326,8 +1327,11 @@ namespace OblaLio
             innerButton.ImagePaddingHorizontal = ColorButton.padd;
             innerButton.ImagePaddingVertical = ColorButton.padd;
             innerButton.Name = string.Format("customColor{0}ButtonItem", baseIndex);
-            // The pick color is read from the picker's list by the same index as the images.
-            innerButton.Tag = Color.FromArgb(customColors[baseIndex]);
+            // The pick color is read from the picker's list, skipping the same 16777215 slots the
+            // images skip.
+            while (customColors[colorIndex] == 16777215)
+              colorIndex++;
+            innerButton.Tag = Color.FromArgb(customColors[colorIndex++]);
             innerButton.Click += new System.EventHandler(CustomColorButton_Click);
             innerButton.MouseMove += new System.Windows.Forms.MouseEventHandler(ColorSubButton_MouseMove);
             innerButton.MouseHover += new System.EventHandler(ColorSubButton_MouseHover);
