@@ -363,6 +363,11 @@ namespace OblaLio
         {
             return (clipFaceColor != sectionFaceColorInitial);
         }
+
+        public bool ShouldSerializeClipFaceColor()
+        {
+            return ShouldSerializeSectionFaceColor();
+        }
         
         internal DesignGridColor designGridColor;
         [ColorsDescriptionEx(ColorsAttributeByName.GridColor)]
