@@ -197,10 +197,10 @@ namespace OblaLio.Commands
                         // example, with a limit of 3 the fourth candidate stops the loop.
                         if (useCounter) if (++num2 > CommandLine.Instance.MaxOrdDims) break;
                         IDimensionPresentation ordOffsetPres;
-                        // A failed offset dimension returns at once, skipping the text positioning
-                        // and the auto-jog below, though commandResult is already true.
+                        // A failed offset dimension is skipped; the remaining candidates, the text
+                        // positioning and the auto-jog below still run.
                         if (!DimensionUIHelper.TryCreateOffsetOrdinateDimension(this.presentationParent, this.firstReference.Value, pickResult, this.plane, new Point3D?(this.cursorPosition), this.window.Object, this.baseDimension, out ordOffsetPres))
-                            return;
+                            continue;
                         AppearanceHelper.SetLayer((IHasLayer)ordOffsetPres, OblaLio.UserInterface.PresentationHelper.GetLayer((IHasPresentation)UserInterface.InteractionWindow.ActiveWindow.RootContext));
                         this.AddCharcoalPreviewEval((IEvaluation)ordOffsetPres);
                         // Candidate text follows the cursor only when the cache is off, which
