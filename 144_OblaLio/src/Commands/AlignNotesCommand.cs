@@ -26,7 +26,7 @@ namespace OblaLio.Commands
         public static bool Execute(AlignmentType type, string commandName)
         {
             IInteractionWindow window = InteractionWindow.ActiveWindow;
-            ITool tool = window.ActiveTool;
+            ITool tool = window?.ActiveTool;
             return Session.Current.ExecuteCommand(new AlignNotesCommand(type, commandName));
         }
 
