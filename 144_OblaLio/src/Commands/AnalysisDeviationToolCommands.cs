@@ -465,7 +465,8 @@ namespace OblaLio.Commands
             var window = UserInterface.InteractionWindow.ActiveWindow;
             // The as cast yields null when the active tool is not an AnalysisDeviationTool.
             var tool = window.ActiveTool as AnalysisDeviationTool;
-            tool.SwapSourceTarget(window, reverse);
+            if (tool != null)
+                tool.SwapSourceTarget(window, reverse);
         }
 
         public void Finally(bool succeeded)
