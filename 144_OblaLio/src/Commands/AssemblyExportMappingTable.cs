@@ -24,6 +24,9 @@ namespace OblaLio.Commands
         private readonly Association<IPart, IPart> geometryPartToAssemblyPartTable;
         private readonly Set<IInstance> geometryPartInstances;
         private readonly bool exportSubassemblyBodiesSeparately;
+        // Wire body made on the master for each sketch curve, so later occurrences of the same
+        // master can copy their occurrence visibility onto it.
+        private static readonly Dictionary<ISketchCurve, INominalBody> sketchCurveWireBodies = new Dictionary<ISketchCurve, INominalBody>();
 
         /// <summary>
         /// An empty table over the assembly under rootPart; exportSubassemblyBodiesSeparately moves
@@ -71,6 +74,7 @@ namespace OblaLio.Commands
             // Shared across all parts so that a master reached through several occurrences gets
             // its wire bodies only once.
             Set<IPart> wireBodiesProcessed = new Set<IPart>();
+            sketchCurveWireBodies.Clear();
 
             // process curves for the root part
             CreateWireBodies(fileType, this.rootPart, wireBodiesProcessed);
@@ -80,6 +84,7 @@ namespace OblaLio.Commands
             {
                 CreateWireBodies(fileType, partInAssembly, wireBodiesProcessed);
             }
+            sketchCurveWireBodies.Clear();
 
             // Note: when exporting plain geometry the original assembly might not have been modified
             // at all, in which case we can skip all further assembly structural modifications.
@@ -159,6 +164,21 @@ namespace OblaLio.Commands
 
             if (wireBodiesProcessed.Contains(partToExport))
             {
+                if (partOcc != null)
+                {
+                    foreach (ISketchCurveContainer container in partToExport.GetChildren<ISketchCurveContainer>())
+                    {
+                        foreach (ISketchCurve sketchCurve in container.SketchCurves)
+                        {
+                            INominalBody createdBody;
+                            if (sketchCurveWireBodies.TryGetValue(sketchCurve, out createdBody))
+                            {
+                                bool? curveOccVisible = AppearanceHelper.GetVisibleOverride(Occurrence.GetEquivalentOccurrence(partOcc, sketchCurve));
+                                AppearanceHelper.SetVisible(Occurrence.GetEquivalentOccurrence(partOcc, createdBody), curveOccVisible);
+                            }
+                        }
+                    }
+                }
                 return;
             }
 
@@ -188,6 +208,7 @@ namespace OblaLio.Commands
                                         // The wire body goes onto the master, so every occurrence
                                         // of that master shows it.
                                         INominalBody nominalBody = NominalBody.Create(partToExport, wireBody);
+                                        sketchCurveWireBodies[sketchCurve] = nominalBody;
 
                                         // copy explicit color overrides, if any.
                                         {
