@@ -20,7 +20,7 @@ namespace OblaLio.Commands
 
     public static bool Execute(bool attach, string commandName)
     {
-      var activeTool = InteractionWindow.ActiveWindow.ActiveTool;
+      var activeTool = InteractionWindow.ActiveWindow?.ActiveTool;
       return Session.Current.ExecuteCommand(new AttachNotesCommand(attach, commandName));
     }
 
