@@ -165,6 +165,10 @@ namespace OblaLio.Commands
                         ShowDatumCommand command = new ShowDatumCommand(window, annotationPlane, selectionPoints, GenerateOptionalDatumName, makeVisible: true, allowSubselection: true);
                         command.Apply();
                         planarEvaluationParent = command.PickedDatum;
+                        if (planarEvaluationParent == null)
+                        {
+                            return;
+                        }
                     }
                 }
 
@@ -941,6 +945,10 @@ namespace OblaLio.Commands
                 return false;
             }
             if (!feature.TryGetPattern(out IPattern pattern))
+            {
+                return false;
+            }
+            if (pattern.Members.Count == 0 || pattern.Members[0].Faces.Count == 0)
             {
                 return false;
             }
