@@ -459,7 +459,7 @@ namespace OblaLio.Commands
 							if (NominalHelper.IsAlive(preselectedEdge))
 							{
 								ILine preselectionLine = preselectedEdge.GetGeometry<ILine>();
-								if (preselectionLine != null)
+								if (preselectionLine != null && !planeDatum.Direction.IsParallelTo(preselectionLine.Direction))
 								{
 									// The normal is perpendicular to both the datum normal and the
 									// edge, so the plane contains the edge and sees the datum
@@ -669,7 +669,7 @@ namespace OblaLio.Commands
 									if (NominalHelper.IsAlive(preselectedEdge))
 									{
 										ILine preselectionLine = preselectedEdge.GetGeometry<ILine>();
-										if (preselectionLine != null)
+										if (preselectionLine != null && !firstDeterminantPlane.Direction.IsParallelTo(preselectionLine.Direction))
 										{
 											// This cross product gives a plane that contains the
 											// edge and the determinant's normal.
