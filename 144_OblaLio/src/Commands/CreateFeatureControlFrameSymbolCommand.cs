@@ -440,12 +440,11 @@ namespace OblaLio.Commands
                 // the frame itself already exists.
                 commandResult = true;
 
-                // Falls back to the current layer of the globally active window, not of this
-                // command's window.
+                // Falls back to the current layer of this command's window.
                 if (layer != null)
                     AppearanceHelper.SetLayer(_masterFCF, layer);
                 else
-                    AppearanceHelper.SetLayer(_masterFCF, InteractionWindow.ActiveWindow.RootContext.CurrentLayer);
+                    AppearanceHelper.SetLayer(_masterFCF, window.RootContext.CurrentLayer);
             }
 
             // With this flag only the model frame is created; no symbol, dimension or leader is
