@@ -120,6 +120,7 @@ namespace OblaLio.Commands
 
                 DrawingWindow dw = MainForm.MainFormManager.CreateDrawingWindow(new CreateDrawingWindowInfo(newSheet));
                 dw.ZoomExtents();
+                createdWindow = dw;
             }
             finally
             {
