@@ -189,11 +189,14 @@ namespace OblaLio.Commands
                             // point to the nearest edge of the base face. It stays 0 for edge and
                             // vertex bases.
                             radius = Math.Sqrt(snapDistanceSquared);
-                            IscBaseEdgeList.Add(closestEdge);
-                            // The offset along the edge is measured from the modeler start of the
-                            // nearest edge to the projected point. For example, start (0,0,0) and
-                            // projection (3,4,0) give 5.
-                            distFromM = Point3D.GetDistanceOfTwoPoints(((IDesignEdge)(closestEdge)).ModelerEdge.Start.Position, projectedPoint);
+                            if (closestEdge != null)
+                            {
+                                IscBaseEdgeList.Add(closestEdge);
+                                // The offset along the edge is measured from the modeler start of the
+                                // nearest edge to the projected point. For example, start (0,0,0) and
+                                // projection (3,4,0) give 5.
+                                distFromM = Point3D.GetDistanceOfTwoPoints(((IDesignEdge)(closestEdge)).ModelerEdge.Start.Position, projectedPoint);
+                            }
                             IscBaseFaceList.Add(iscBaseFace);
                         }
                     }
