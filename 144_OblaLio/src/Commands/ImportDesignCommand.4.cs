@@ -122,6 +122,8 @@ namespace OblaLio.Commands
                                     else
                                         trimmedCurveToCurveData.Add(trimmedCurve, new Triple<string, bool, int>(name, isEdgeVisible, defaultCurveRGB));
 
+                                    loopingCurves.Add(trimmedCurve);
+
                                     if (importedProfileOrientDataDictionary.TryGetValue(edge, out var orientData))
                                     {
                                         importedProfileOrientDataMap.Add(trimmedCurve, orientData);
@@ -137,7 +139,8 @@ namespace OblaLio.Commands
                         }
 
                         // if all edges can join into a polygon, replace the curves with the polygon
-                        if (TryCreatePolygon(loopingCurves, out ITrimmedCurve polygon))
+                        // (not for beam bodies, whose beams need one segment per edge)
+                        if (!entityProfilePartMap.ContainsKey(wireBody) && TryCreatePolygon(loopingCurves, out ITrimmedCurve polygon))
                         {
                             // A joined polygon replaces all the per-edge entries, so individual
                             // edge names and colours are lost. The polygon takes the body
