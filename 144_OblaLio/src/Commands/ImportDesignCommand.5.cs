@@ -253,6 +253,7 @@ namespace OblaLio.Commands
                                 // The intermediate file is only needed for this second import, so
                                 // it is deleted once processing is done.
                                 ImportDesignHelper.DeleteFile(translatedFileName);
+                                data.AddRange(dataArrayList);
                             }
 
                         }
