@@ -410,9 +410,9 @@ namespace OblaLio.Commands
 			if (!IncubatorOptions.PreserveTemporaryTranslatorFiles)
 			{
 				TranslatorHelper.DeleteFile(text);
-				// Starts at 1 because entry 0's info file is the one in text, which is deleted
-				// just above.
-				for (int i = 1; i < data.Count; i++)
+				// For single parts this starts at 1 because entry 0's info file is the one in
+				// text, which is deleted just above.
+				for (int i = this.entry.IsAssembly ? 0 : 1; i < data.Count; i++)
 				{
 					if (!string.IsNullOrEmpty(data[i].BodyFile))
 					{
