@@ -265,7 +265,7 @@ namespace OblaLio.Commands
       {
         if (File.Exists(fileName) == true)
         {
-          using (FileStream fsRead = new FileStream(fileName, FileMode.Open))
+          using (FileStream fsRead = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
           {
             // The reader is not disposed separately. Disposing the stream closes the file.
             TextReader tr = new StreamReader(fsRead);
