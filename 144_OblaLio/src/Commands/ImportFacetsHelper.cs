@@ -266,14 +266,14 @@ namespace OblaLio.Commands
                     int count = 0;
                     foreach (string warning in reader.Warnings)
                     {
-                        Session.Current.StatusQueue.ReportStatus(warning, StatusMessageType.Warning);
                         // Stops after 16 warnings, then adds one note that more were suppressed.
                         // For example, 40 warnings give 16 messages plus the note.
-                        if (++count > 15)
+                        if (count++ == 16)
                         {
                             Session.Current.StatusQueue.ReportStatus(Properties.Resources.StlTooManyWarnings, StatusMessageType.Warning);
                             break;
                         }
+                        Session.Current.StatusQueue.ReportStatus(warning, StatusMessageType.Warning);
                     }
                 }
             }
@@ -403,7 +403,7 @@ namespace OblaLio.Commands
 
         /// <summary>
         /// Turns each facet set into a connected mesh named after its owning body, then disposes
-        /// that body. Returns false on an empty list or on the first set with no triangles.
+        /// that body. Returns false on an empty list or if any set has no triangles.
         /// </summary>
         internal static bool CreateConnectedMeshFromFacetData(IPart rootPart, IDictionary<Modeler.ISolidBody, INominalBody> solidToNominal, IList<Modeler.FacetData> importedFacetData)
         {
@@ -413,6 +413,7 @@ namespace OblaLio.Commands
                 return false;
             }
 
+            bool allMeshed = true;
             foreach (Modeler.FacetData facetData in importedFacetData)
             {
                 List<Point3D> vertices = facetData.Nodes;
@@ -430,10 +431,13 @@ namespace OblaLio.Commands
                     triVertices.Add(vertices[tri.Vertex2]);
                     ++trianglesProcessed;
                 }
-                // Returning here leaves earlier meshes created and their bodies disposed, while
-                // this body and the rest are not disposed.
+                // An empty set makes no mesh; its body is still disposed and the rest are processed.
                 if (trianglesProcessed == 0)
-                    return false;
+                {
+                    facetData.OwningBody.Dispose();
+                    allMeshed = false;
+                    continue;
+                }
                 ConnectedMesh connectedMesh = ConnectedMesh.Create(triVertices.ToArray());
 
                 // Convert into Dbridge mesh.
@@ -445,7 +449,7 @@ namespace OblaLio.Commands
                 // The body is disposed only after its name has been read for the mesh caption.
                 savedBody.Dispose();
             }
-            return true;
+            return allMeshed;
         }
     }
 }
