@@ -157,9 +157,9 @@ namespace OblaLio.Commands
                     FileName = path.ReadString();
                     size = path.ReadInt32();
                 }
-                // An empty component map ends reading here, so the body, face and edge maps, root
-                // id, last document id and labeler are not read for such data.
-                if (size <= 0) return;
+                // A negative component count ends reading here, so the body, face and edge maps,
+                // root id, last document id and labeler are not read for such data.
+                if (size < 0) return;
 
                 for (int i = 0; i < size; i++)
                 {
