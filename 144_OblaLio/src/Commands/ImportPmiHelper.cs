@@ -188,7 +188,10 @@ namespace OblaLio.Commands
                 if (pmiPattern != null && !patternMap.ContainsKey(pmiPattern))
                 {
                     IPattern pattern = CreatePattern(pmiPattern, pmiImporter);
-                    patternMap.Add(pmiPattern, pattern);
+                    if (pattern != null)
+                    {
+                        patternMap.Add(pmiPattern, pattern);
+                    }
                 }
             }
             return patternMap;
@@ -231,8 +234,11 @@ namespace OblaLio.Commands
                 facesList.Add(faces);
             }
             IPatternGenerator patternGenerator = new TransformCommand.JumbledPatternGenerator(patternList);
-            // If no face matched at all, nBody is still null here and the call throws, which the
-            // catch in ImportPMI reports.
+            // If no face matched at all, nBody is still null here and no pattern is created.
+            if (nBody == null)
+            {
+                return null;
+            }
             IPattern pattern = Pattern.Create(nBody.Parent, patternGenerator);
             for (int i = 0; i < facesList.Count; i++)
             {
