@@ -28,7 +28,7 @@ namespace OblaLio.Commands
 		IComponent component;
 		ModelerCheckLevel checkBodiesLevel;
 		bool checkBodiesDone;
-		bool checkBodiesStatus;
+		bool checkBodiesStatus = true;
 
         IDesignContext context;
         IEvaluation selection;
@@ -440,7 +440,7 @@ namespace OblaLio.Commands
 		{
 			checkBodiesLevel = ModelerCheckLevel.Undefined;
 			// checkBodiesLevel is set to Undefined just above, so this return is always taken and
-			// nothing below it runs; checkBodiesStatus therefore keeps its default of false.
+			// nothing below it runs; checkBodiesStatus therefore keeps its initial value of true.
 			if (this.checkBodiesLevel == ModelerCheckLevel.Undefined) return;
 
 			if (Modeler.DefaultModeler.IsParasolid) return;
