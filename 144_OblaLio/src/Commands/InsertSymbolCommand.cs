@@ -62,7 +62,8 @@ namespace OblaLio.Commands
 		{
 			// Looks up the active tool again at apply time; if it is no longer the notes tool the
 			// command does nothing but still succeeds.
-			NotesEditTool notesEditTool = InteractionWindow.ActiveWindow.ActiveTool as NotesEditTool;
+			IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+			NotesEditTool notesEditTool = (activeWindow != null) ? activeWindow.ActiveTool as NotesEditTool : null;
 			if (notesEditTool != null)
 			{
 				notesEditTool.InsertSymbol(this.symbol);
