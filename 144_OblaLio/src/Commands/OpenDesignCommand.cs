@@ -267,6 +267,8 @@ namespace OblaLio.Commands
             // the caller.
             if (Success)
                 return;
+            BackgroundLoading.Completed -= new EventHandler(BackgroundLoading_Completed);
+            OblaLio.Document.DocumentCompleted -= new EventHandler<SubjectEventArgs<IDocument>>(Document_Completed);
             if (!UserInterface.Session.Current.IsJournalRunning)
                 return;
 
