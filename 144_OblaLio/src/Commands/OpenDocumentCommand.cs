@@ -499,8 +499,10 @@ namespace OblaLio.Commands
             BackgroundLoading.WaitForCompleted();
 
             IPart rootPart = MainForm.GetActiveContext<IDesignContext>().RootPart;
-            // allParts is an instance list that is never cleared, so repeated calls append to it
-            // and parts from an earlier file are visited again.
+            // allParts is an instance list; it is cleared and seeded with the root part so each
+            // call visits only the current file's parts.
+            this.allParts.Clear();
+            this.allParts.Add(rootPart);
             this.GetAllParts(rootPart);
 
             IPart actualPart;
@@ -572,8 +574,8 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// In SAT mode solidToNominal may be null; ContainsKey is only reached in SAT mode when a
-        /// body fails its check, so a null map would throw there.
+        /// In SAT mode solidToNominal may be null; the unit lookup for a body that fails its check
+        /// is then skipped.
         /// </summary>
         private void CheckModelerBodies(ImportFileInformation importFileInformation, ModelerCheckLevel checkBodiesLevel, Dictionary<ISolidBody, INominalBody> solidToNominal, bool writeSAT)
         {
@@ -601,7 +603,7 @@ namespace OblaLio.Commands
                             customId = Path.Combine(CommandLine.Instance.OutputSATDirectory, customId);
                             bool smallUnits = false;
                             bool largeUnits = false;
-                            if (solidToNominal.ContainsKey(modelerBody)
+                            if (solidToNominal != null && solidToNominal.ContainsKey(modelerBody)
                             && solidToNominal[modelerBody].Parent != null)
                             {
                                 smallUnits = DocumentUnitHelper.IsLengthScaleSmall(solidToNominal[modelerBody].Parent.Context);
@@ -978,8 +980,9 @@ namespace OblaLio.Commands
                                     // return the corrected geometry
                                     List<ISolidBody> list = new List<ISolidBody>();
                                     // If the native load failed but stride bodies exist,
-                                    // bodiesContainer is still null here and AddRange will throw.
-                                    list.AddRange(bodiesContainer.Bodies);
+                                    // bodiesContainer may be null and only stride bodies are added.
+                                    if (bodiesContainer != null)
+                                        list.AddRange(bodiesContainer.Bodies);
                                     list.AddRange(strideBodies);
                                     results.Add(inputFile, list);
                                 }
@@ -1050,15 +1053,25 @@ namespace OblaLio.Commands
             if (modeler == ModelerImplementation.Stride)
             {
                 double copyStart = SwissClock.SecondsTick;
-                string strideFile = Path.ChangeExtension(Path.GetTempFileName(), "stride");
-                using (Stream strideStream = new FileStream(strideFile, FileMode.CreateNew))
+                string tempFile = Path.GetTempFileName();
+                string strideFile = Path.ChangeExtension(tempFile, "stride");
+                double loadStart;
+                ICollection<ISolidBody> strideBodies;
+                try
                 {
-                    stream.CopyTo(strideStream);
+                    using (Stream strideStream = new FileStream(strideFile, FileMode.CreateNew))
+                    {
+                        stream.CopyTo(strideStream);
+                    }
+                    loadStart = SwissClock.SecondsTick;
+                    Trace.WriteLine(string.Format("Stride copied from archive in {0}s", loadStart - copyStart));
+                    strideBodies = StrideUtils.LoadStrideItems(strideFile);
                 }
-                double loadStart = SwissClock.SecondsTick;
-                Trace.WriteLine(string.Format("Stride copied from archive in {0}s", loadStart - copyStart));
-                ICollection<ISolidBody> strideBodies = StrideUtils.LoadStrideItems(strideFile);
-                File.Delete(strideFile);
+                finally
+                {
+                    File.Delete(strideFile);
+                    File.Delete(tempFile);
+                }
                 double loadEnd = SwissClock.SecondsTick;
                 Trace.WriteLine(string.Format("Stride loaded in {0}s", loadEnd - loadStart));
                 return strideBodies;
@@ -1114,6 +1127,7 @@ namespace OblaLio.Commands
                             if (TranslatorHelper.TranslateParasolidToParasolid(ModelerImplementation.Parasolid, tempInput, inputDowngraded, defaultVersion.ToString() + "0"))
                             {
                                 // replace original translation input with the downgraded version
+                                ImportDesignHelper.DeleteFile(tempInput);
                                 tempInput = inputDowngraded;
                             }
                         }
