@@ -844,18 +844,19 @@ namespace OblaLio.Commands
                 // transparency.
                 bool isTransparent = (bool)imageBackgroundTransparent
                                      && ImageExportOptionsControl.IsTransparentBackgroundSupported(format);
-                Image bitmap = scene.CreateSnapshot(false, false, UserSettings.Default.AddToolGraphicsToSceneImage, UserSettings.Default.AddDatumsToSceneImage, (Size)imageSize, drawingViewToDrawingSheetMatrix, imageScreenDpi, true, true,
-                                                isTransparent);
-
-                if (format == ImageFormat.Jpeg)
+                using (Image bitmap = scene.CreateSnapshot(false, false, UserSettings.Default.AddToolGraphicsToSceneImage, UserSettings.Default.AddDatumsToSceneImage, (Size)imageSize, drawingViewToDrawingSheetMatrix, imageScreenDpi, true, true,
+                                                isTransparent))
                 {
-                    // JPEG goes through an explicit encoder with quality 100, because
-                    // Image.Save(path, Jpeg) would apply the codec's default quality.
-                    SaveImageAsJpeg(bitmap, FilePath, 100);
-                }
-                else
-                {
-                    bitmap.Save(FilePath, format);
+                    if (format == ImageFormat.Jpeg)
+                    {
+                        // JPEG goes through an explicit encoder with quality 100, because
+                        // Image.Save(path, Jpeg) would apply the codec's default quality.
+                        SaveImageAsJpeg(bitmap, FilePath, 100);
+                    }
+                    else
+                    {
+                        bitmap.Save(FilePath, format);
+                    }
                 }
                 success = true;
             }
@@ -1076,6 +1077,11 @@ namespace OblaLio.Commands
 
             if (!success)
             {
+                if (System.IO.Directory.Exists(directory))
+                {
+                    System.IO.Directory.Delete(directory, true);
+                }
+
                 throw CommandException.Create(message);
             }
 
@@ -1119,6 +1125,11 @@ namespace OblaLio.Commands
                 }
 
                 unsFile = null;
+
+                if (System.IO.Directory.Exists(directory))
+                {
+                    System.IO.Directory.Delete(directory, true);
+                }
 
                 throw CommandException.Create(message);
             }
