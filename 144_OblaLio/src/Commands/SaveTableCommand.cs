@@ -193,7 +193,7 @@ namespace OblaLio.Commands
 		                    sw.Write("\t\t");
 
 		                    foreach (OblaLio.Annotations.TableCell cell in row.Cells)
-		                        sw.Write("<td>" + OblaLio.Annotations.TextHelper.GetString(cell.Text).Replace("\n", "<br />") + "</td>");
+		                        sw.Write("<td>" + System.Net.WebUtility.HtmlEncode(OblaLio.Annotations.TextHelper.GetString(cell.Text)).Replace("\n", "<br />") + "</td>");
 
 		                    sw.WriteLine("");
 		                    // The closing tag is written with Write, so the next "<tr>" follows it
@@ -265,6 +265,8 @@ namespace OblaLio.Commands
 
 								// Strip CRLF and replace with tab spaces for use in a csv file
 								celltext = crChars.Aggregate(celltext, (current, crChar) => current.Replace(crChar, '\t'));
+								if (celltext.IndexOfAny(new[] { ',', '"' }) >= 0)
+									celltext = "\"" + celltext.Replace("\"", "\"\"") + "\"";
 								// The separator is left out after the last cell, so each record
 								// has one fewer comma than cells.
 								sw.Write(celltext + (cell != row.Cells.GetLastMember() ? "," : String.Empty));
