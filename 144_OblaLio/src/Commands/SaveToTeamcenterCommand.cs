@@ -18,7 +18,7 @@ namespace OblaLio.Commands
     public sealed class SaveToTeamcenterCommand : WindowCommand, ICommand, ICommandBase, ICommandReplayable, IJournalCommand, ICustomInterruptibleCommand
     {
         private Dictionary<string, MELMEDEX.CAD.Teamcenter.DataStructure.Item> tcItems;
-        private HashSet<MELMEDEX.CAD.Teamcenter.DataStructure.Item> processedBOMs;
+        private HashSet<MELMEDEX.CAD.Teamcenter.DataStructure.Item> processedBOMs = new HashSet<MELMEDEX.CAD.Teamcenter.DataStructure.Item>();
 
         //Arguments available as properties for running via Journal
         public string ItemName;
@@ -112,7 +112,11 @@ namespace OblaLio.Commands
                 // own.
                 if (child.Count != 0 && !processedBOMs.Contains(child.Value))
                 {
-                    this.MakeBOMFromTree(child);
+                    nRet = this.MakeBOMFromTree(child);
+                    if (nRet != 0)
+                    {
+                        return nRet;
+                    }
                 }
             }
             // Each child revision is located, then attached. The first nonzero code stops the walk
