@@ -125,7 +125,11 @@ namespace OblaLio.Commands
             }
 
             double begin = SwissClock.SecondsTick;
-            this.DoUpdateIdfFile();
+            if (!this.DoUpdateIdfFile())
+            {
+                throw CommandException.Create("Failed to update IDF file");
+            }
+
             double end = SwissClock.SecondsTick;
             double duration = end - begin;
             System.Diagnostics.Trace.WriteLine(string.Format("UpdateIdfFileCommand: updated in in {0:F3} s.\n", duration));
