@@ -25,7 +25,10 @@ namespace OblaLio
 
          // partList is static, so this lookup works without a panel instance and sees the list
          // last built by any instance.
-         if (partList.TryGetValue(id, out part))
+         bool found;
+         lock (partList)
+            found = partList.TryGetValue(id, out part);
+         if (found)
             {
             color = part.Color;
             return true;
@@ -45,6 +48,7 @@ namespace OblaLio
       /// </summary>
       public void SetPartListToInvalidModel()
       {
+         lock (partList)
          foreach (KeyValuePair<string, ConnectParticipant> entry in partList)
          {
             // The host keeps its current model status; only other participants are marked Bad.
@@ -149,17 +153,16 @@ namespace OblaLio
          // While an id is in activeParticipants, later calls only refresh the status and start no
          // new timer. The status is then cleared about 2000 ms after the first call in a burst,
          // not the last.
-         if (!activeParticipants.Contains(id))
+         if (TryAddActiveParticipant(id))
          {
             System.Threading.Thread thread = new System.Threading.Thread(
             delegate ()
             {
                // Runs on a worker thread; UpdateView marshals the tree rebuild to the main thread.
-               activeParticipants.Add(id);
                System.Threading.Thread.Sleep(2000);
                ClearParticipantPenState(id);
                UpdateView();
-               activeParticipants.Remove(id);
+               lock (activeParticipants) activeParticipants.Remove(id);
             });
 
             thread.Start();
@@ -179,16 +182,15 @@ namespace OblaLio
          UpdateView();
 
          // Same single-timer rule as the marking status: one clearing thread per id at a time.
-         if (!activeParticipants.Contains(id))
+         if (TryAddActiveParticipant(id))
          {
             System.Threading.Thread thread = new System.Threading.Thread(
             delegate ()
             {
-               activeParticipants.Add(id);
                System.Threading.Thread.Sleep(2000);
                ClearParticipantCamera(id);
                UpdateView();
-               activeParticipants.Remove(id);
+               lock (activeParticipants) activeParticipants.Remove(id);
             });
 
             thread.Start();
@@ -208,16 +210,15 @@ namespace OblaLio
          UpdateView();
 
          // Same single-timer rule as the marking status: one clearing thread per id at a time.
-         if (!activeParticipants.Contains(id))
+         if (TryAddActiveParticipant(id))
          {
             System.Threading.Thread thread = new System.Threading.Thread(
             delegate ()
             {
-               activeParticipants.Add(id);
                System.Threading.Thread.Sleep(2000);
                ClearParticipantTyping(id);
                UpdateView();
-               activeParticipants.Remove(id);
+               lock (activeParticipants) activeParticipants.Remove(id);
             });
 
             thread.Start();
@@ -230,6 +231,8 @@ namespace OblaLio
       public void BuildListFromNames(string[] nameAndIdList)
       {
          // First build a new list...
+         lock (partList)
+         {
          partList.Clear();
 
          // A null array or an empty first name leaves the list empty, and the view is then
@@ -266,6 +269,7 @@ namespace OblaLio
 
                partList.Add(id, part);
             }
+         }
          }
 
          // Then update the list...
@@ -315,6 +319,7 @@ namespace OblaLio
             advTree.Clear();
 
             // Then add new ones from the database...
+            lock (partList)
             foreach (KeyValuePair<string, ConnectParticipant> entry in partList)
             {
                   advTree.Nodes.Add(new ParticipantNode(entry.Key, entry.Value));
@@ -372,11 +377,25 @@ namespace OblaLio
       #region Utility Methods
       private ConnectParticipant GetParticipant(string id)
       {
+         lock (partList)
+         {
          if (partList.TryGetValue(id, out ConnectParticipant participant))
          {
             return participant;
          }
+         }
          return null;
+      }
+
+      private bool TryAddActiveParticipant(string id)
+      {
+         lock (activeParticipants)
+         {
+            if (activeParticipants.Contains(id))
+               return false;
+            activeParticipants.Add(id);
+            return true;
+         }
       }
       #endregion
 
@@ -555,7 +574,7 @@ namespace OblaLio
       private static readonly Dictionary<string, ConnectParticipant> partList;
 
       // ...as we also save list of currently active...
-      private List<string> activeParticipants;
+      private readonly List<string> activeParticipants = new List<string>();
 
       private System.ComponentModel.IContainer components;
       private PanelEx panelEx1;
