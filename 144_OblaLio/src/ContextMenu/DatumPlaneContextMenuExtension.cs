@@ -34,7 +34,7 @@ namespace OblaLio.ContextMenu
       {
         // When a super sketch exists or this datum is active for sketching, only the sketch items
         // are shown and the usual datum items are skipped.
-        if (isSuperSketchOnDatum || datum.Equals(InteractionWindow.ActiveWindow.ActiveDatumForSketching))
+        if (isSuperSketchOnDatum || (InteractionWindow.ActiveWindow != null && datum.Equals(InteractionWindow.ActiveWindow.ActiveDatumForSketching)))
         {
           e.InsertMenuItem(newIndex++, "EditSuperSketch");
           e.InsertMenuItem(newIndex++, "AdvSk_NewSuperSketch");
