@@ -58,8 +58,8 @@ namespace OblaLio.ContextMenu
     }
 
     /// <summary>
-    /// Adds the rejog submenu only when the selection yields dimensions for rejogging; it works on
-    /// a copy, so the caller's index is not advanced.
+    /// Adds the rejog submenu only when the selection yields dimensions for rejogging, advancing the
+    /// caller's index past its item and separator.
     /// </summary>
     private void AddRejogItems(MenuEventArgs e, ref int index)
     {
@@ -78,6 +78,8 @@ namespace OblaLio.ContextMenu
 
 
       var newMenu = e.MenuInfo.ContextMenu.AddMenuItem(newIndex++, "DimensionRejogSubmenu", null);
+      e.MenuInfo.ContextMenu.AddMenuSeparator(newIndex++);
+      index = newIndex;
       int jj = 0;
 
       newMenu.AddMenuItem(jj++, "RejogSpread", null);
