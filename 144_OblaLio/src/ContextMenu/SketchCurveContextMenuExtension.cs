@@ -51,8 +51,8 @@ namespace OblaLio.ContextMenu
                 {
                     if (curve is ISectionCurve)
                     {
-                        if (curve.IsGeometry<ISpline>())
-                            sectionSplineCount++;
+                        if (!curve.IsGeometry<ISpline>())
+                            continue;
                         // The loop stops as soon as the count passes one, because the check below
                         // only asks whether it is greater than one.
                         if (++sectionSplineCount > 1) break;
