@@ -68,9 +68,9 @@ namespace OblaLio.Core
         public IHelpSystem HelpSystem { get { return (IHelpSystem)MainForm; } }
 
         /// <summary>
-        /// This reads the cached field, so it is null until MainForm has been read at least once.
+        /// This reads through the MainForm property, so the form is fetched if not yet cached.
         /// </summary>
-        public Icon ApplicationIcon { get { return mainForm.Icon; } }
+        public Icon ApplicationIcon { get { return MainForm.Icon; } }
 
         /// <summary>
         /// Calculates DPI scale by taking graphics DPI at main form and dividing by 96
@@ -108,9 +108,9 @@ namespace OblaLio.Core
         public bool IsClosing { get { return OblaLio.MainForm.IsClosing; } }
 
         /// <summary>
-        /// Like ApplicationIcon, this depends on MainForm having been read first.
+        /// Like ApplicationIcon, this reads through the MainForm property.
         /// </summary>
-        public IModuleManager ModuleManager { get { return mainForm.ModuleManager; } }
+        public IModuleManager ModuleManager { get { return ((OblaLio.MainForm)MainForm).ModuleManager; } }
 
         public IHostBehavior HostBehavior { get { return null; } }
     }
