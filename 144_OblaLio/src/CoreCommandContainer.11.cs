@@ -278,7 +278,8 @@ namespace OblaLio
                 if (refImg != null)
                 {
                     // OpenFileDialogをnewする
-                    OpenFileDialog dlg = new OpenFileDialog();
+                    using (OpenFileDialog dlg = new OpenFileDialog())
+                    {
                     dlg.Filter = "Image Files(*.bmp;*.gif;*.jpg;*.pcx;*.png;*.tif;*.avi;*.wmv)" +
                         "|*.bmp;*.gif;*.jpg;*.pcx;*.png;*.tif;*.avi;*.wmv";
 
@@ -315,6 +316,7 @@ namespace OblaLio
                         {
                             ReplaceRefImageCommand.Execute(refImg, fullFileName);
                         }
+                    }
                     }
                 }
             }
