@@ -522,22 +522,29 @@ namespace OblaLio
         {
             // get the selected table
             TableEditTool tableEditTool = ActiveTool as TableEditTool;
+            NotesEditTool notesTool = null;
             if (tableEditTool == null)
-                return;
+            {
+                // While text in a cell is being edited, the table is found through the notes tool.
+                notesTool = ActiveTool as NotesEditTool;
+                if (notesTool == null || !NotesEditTool.TryGetTableEditTool(out tableEditTool) || tableEditTool == null)
+                    return;
+            }
 
             int columnStart, rowStart, columnEnd, rowEnd;
             if (tableEditTool.GetSelection(out columnStart, out rowStart, out columnEnd, out rowEnd))
             {
                 if (columnStart == columnEnd) // only one column selected
                 {
+                    if (notesTool != null)
+                        notesTool.AbortNotesEditTool();
                     SortTableByColumnCommand.Execute(tableEditTool.SelectedTables[0], columnStart);
                 }
             }
         }
 
         /// <summary>
-        /// Unlike execute, this update also looks through the notes tool. It can therefore enable
-        /// the command while execute, which needs a direct TableEditTool, does nothing.
+        /// Like execute, this update also looks through the notes tool to find the table.
         /// </summary>
         void sortBillOfMaterialsByColumnCommand_Update(object sender, EventArgs e)
         {
