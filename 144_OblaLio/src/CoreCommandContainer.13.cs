@@ -562,16 +562,20 @@ namespace OblaLio
             newObjects = OblaLio.Collections.EmptyCollection<IEvaluation>.Default;
 
             string path;
+            string tempFile;
             try
             {
                 // GetTempFileName creates a zero-byte file. Appending the extension gives a second
-                // path, and only that second path is deleted below.
-                path = Path.GetTempFileName() + ".3dm";
+                // path, and both paths are deleted below.
+                tempFile = Path.GetTempFileName();
+                path = tempFile + ".3dm";
             }
             catch (Exception)
             {
                 return false;
             }
+            try
+            {
             if (!ClipboardHelper.WriteMOIClipboardToFile(clipboardData, path))
                 return false;
             InsertFromFileCommand command = new InsertFromFileCommand(window, path, CurrentPartHelper.GetCurrentPart(window), false, false, false, null);
@@ -590,15 +594,19 @@ namespace OblaLio
                     CaptionHelper.SetName((IEvaluation)keyOccurrence, name, false, true);
                 }
             }
-
-            // A failed delete is ignored, because the temporary file is no longer needed once the
+            }
+            finally
+            {
+            // A failed delete is ignored, because the temporary files are no longer needed once the
             // insert has finished.
             try
             {
+                File.Delete(tempFile);
                 File.Delete(path);
             }
             catch (Exception)
             {
+            }
             }
             // Returns true even when the insert produced no component.
             return true;
