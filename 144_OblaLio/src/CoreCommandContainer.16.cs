@@ -178,10 +178,9 @@ namespace OblaLio
                 catch (Exception ex)
                 {
                     Trace.WriteLine("Error creating archive directory: " + ex.Message);
-                    // If the folder cannot be created, the chosen path itself is used as the
-                    // archive folder, so the save and the zip step work relative to that path
-                    // instead.
-                    archiveDir = path;
+                    // If the folder cannot be created, the archive is not saved and the user is told why.
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
 
                 string filePath = Path.Combine(archiveDir, FileName.MakeNativeFilePath(Path.GetFileName(fileName)));
@@ -255,6 +254,9 @@ namespace OblaLio
 
             FileHelper.SaveAsInfo info = FileHelper.CreateSaveAsInfo(context, eval);
 
+            if (eval == null)
+                return;
+
             IDocument document = eval.Document;
             // On first save the dialog gets a bare name, the part name or the document name. Later
             // saves get the current folder and base name, or an empty name when saving a separate
@@ -301,13 +303,19 @@ namespace OblaLio
             options.SetRelatedDocuments(DocumentExportControl.DocumentFilePaths);
             options.SavingAs = true;
 
-            // While embedded, model-manager saving is turned off just for this save. If
-            // ExecuteSave throws, the flag stays set, because no finally block resets it.
+            // While embedded, model-manager saving is turned off just for this save. The flag is
+            // reset even if ExecuteSave throws.
             if (ApplicationHelper.Instance.IsEmbedded)
             {
                 MelmedexModelingModule.DisableModelManagerSave = (Flag)true;
-                MainForm.ExecuteSave(window, options);
-                MelmedexModelingModule.DisableModelManagerSave = (Flag)false;
+                try
+                {
+                    MainForm.ExecuteSave(window, options);
+                }
+                finally
+                {
+                    MelmedexModelingModule.DisableModelManagerSave = (Flag)false;
+                }
             }
             else
             {
