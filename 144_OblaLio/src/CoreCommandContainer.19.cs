@@ -146,8 +146,10 @@ namespace OblaLio
             }
             else if (user.Equals("tester06"))
             {
-                // ActiveWindow is not checked for null in this branch, unlike in the step at the
-                // top of the method.
+                // ActiveWindow is checked for null in this branch, as in the step at the top of
+                // the method.
+                if (ActiveWindow == null)
+                    return;
                 var root = ActiveWindow.RootContext;
 
                 var selection = root.Selection;
@@ -720,9 +722,8 @@ namespace OblaLio
                         // Ensure both bodies have shared topology at the appropriate locations
                         var nomBodies = nomBodyList.ToArray();
                         var res = Accuracy.FitTolerance;
-                        // Each pair is visited once, with j > i, and only b1 is imprinted. The
-                        // body that comes later in the selection is never imprinted by one that
-                        // comes earlier.
+                        // Each ordered pair is visited, with j != i, and only b1 is imprinted, so
+                        // every body is imprinted by each other body it overlaps.
                         for( int i = 0; i < nomBodies.Length; i++ )
                         {
                             var b1 = nomBodies[i];
@@ -732,8 +733,10 @@ namespace OblaLio
                             var body1 = (b1.Form as IBodyForm).Body;
 
                             // Check against the other bodies in the selection list
-                            for( int j = i + 1; j < nomBodies.Length; j++ )
+                            for( int j = 0; j < nomBodies.Length; j++ )
                             {
+                                if( j == i )
+                                    continue;
                                 var b2 = nomBodies[j];
                                 var box2 = b2.GetBoundingBox(Matrix.Identity);
                                 var body2 = (b2.Form as IBodyForm).Body;
@@ -771,8 +774,10 @@ namespace OblaLio
                 foreach ( var eval in selection )
                 {
                     var mesh = eval as IMesh;
+                    if ( mesh == null )
+                        continue;
                     var d = GraphicsSceneContext.GetMeshDisplay(mesh);
-                    // Every selected item is treated as a mesh. All the dumps write to the same
+                    // Items that are not meshes are skipped. All the dumps write to the same
                     // fixed file, so each one overwrites the one before.
                     d.ConnectedMesh.DebugDump( @"c:\temp\cylinders.txt" );
                 }
@@ -807,13 +812,12 @@ namespace OblaLio
                         var c = d.ConnectedMesh;
                         var v = c;
                         var n = c.GetVerticesPositions().Count;
-                        // When a mesh is met, this replaces the array and drops any sketch points
-                        // gathered earlier. A sketch curve that comes after the mesh then writes
-                        // into the mesh's array at index i.
-                        pts = new Point3D[n];
+                        // When a mesh is met, the array grows so its vertices follow the points
+                        // gathered earlier, and a later sketch curve writes after them at index i.
+                        Array.Resize( ref pts, pts.Length - 1 + n );
                         for ( int j = 0; j < n; j++ )
                         {
-                            pts[j] = v.GetVerticesPositions()[j];
+                            pts[i++] = v.GetVerticesPositions()[j];
                         }
 
                         part = mesh.Parent;
@@ -853,8 +857,11 @@ namespace OblaLio
                         else
                         {
                             var mesh = selection.First() as IMesh;
-                            box = GraphicsSceneContext.GetMeshDisplay(mesh).BoundingBox;
-                            part = mesh.Parent;
+                            if ( mesh != null )
+                            {
+                                box = GraphicsSceneContext.GetMeshDisplay(mesh).BoundingBox;
+                                part = mesh.Parent;
+                            }
                         }
 
                         // A part is required because the lattice mesh is created under it.
