@@ -64,7 +64,7 @@ public partial class CoreCommandContainer : Component {
         }
         
         private void fixDatabaseLayerCommand_Update(object sender, EventArgs e) {
-              ((UICommand) sender).Enabled = true;
+              ((UICommand) sender).Enabled = ActiveWindow != null;
         }
         
         private void fixDatabase_RibbonGroup_Update(object sender, EventArgs e) {
@@ -184,7 +184,7 @@ public partial class CoreCommandContainer : Component {
                     }
 
                     IDocument document = ((IHostWindow) InteractionWindow.ActiveWindow).Document;
-                    DocManager.Instance.GetDocumentPath(document);
+                    var originalPath = DocManager.Instance.GetDocumentPath(document);
                     // Pointing the document at the temporary file makes the save below write the
                     // STL there.
                     DocManager.Instance.SetDocumentPath(document, fileLocation);
@@ -196,6 +196,14 @@ public partial class CoreCommandContainer : Component {
                        }
                     } catch (SaveLoadException ex) {
                        Trace.WriteLine("Cura: " + ex.Message);
+                       Session.Current.StatusQueue.ReportStatus(ex.Message);
+                       return;
+                    } finally {
+                       if (string.IsNullOrEmpty(originalPath)) {
+                          DocManager.Instance.RemoveDocumentPath(document);
+                       } else {
+                          DocManager.Instance.SetDocumentPath(document, originalPath);
+                       }
                     }
 
                     Trace.WriteLine("Cura path is  --single-instance \"" + fileLocation + "\"");
@@ -220,8 +228,8 @@ public partial class CoreCommandContainer : Component {
                  registry = registry.OpenSubKey(UninstallKey32On64);
                  foreach (string path in registry.GetSubKeyNames()) {
                     if (path.ToLower().Contains("cura ")) {
-                       registry = registry.OpenSubKey(path);
-                       installedPath = registry.GetValue("UninstallString").ToString();
+                       RegistryKey subKey = registry.OpenSubKey(path);
+                       installedPath = subKey.GetValue("UninstallString").ToString();
                        if (!string.IsNullOrEmpty(installedPath)) {
                           installedPath = Path.GetDirectoryName(installedPath);
                           installedPath = Path.Combine(installedPath, "Cura.exe");
