@@ -160,6 +160,11 @@ namespace OblaLio
                             }
                         }
 
+                        if (rootMesh == null || otherMesh == null)
+                        {
+                            return;
+                        }
+
                         MeshDisplay first = GraphicsSceneContext.GetMeshDisplay(rootMesh);
                         MeshDisplay second = GraphicsSceneContext.GetMeshDisplay(otherMesh);
 
@@ -446,6 +451,11 @@ namespace OblaLio
                             }
                         }
 
+                        if (nominalBody == null)
+                        {
+                            return;
+                        }
+
                         using (Transaction transaction = new Transaction())
                         {
                             double accuracy = 0.01;
@@ -688,6 +698,11 @@ namespace OblaLio
 
                     // This takes the parent of the first selected face, so the selection must
                     // contain at least one face.
+                    if (nomFaces.Count == 0)
+                    {
+                        break;
+                    }
+
                     nomBody = nomFaces.GetFirstMember().Parent;
 
                     // The shell thickness is given as a negative offset.
@@ -833,6 +848,11 @@ namespace OblaLio
                         {
                             break;
                         }
+                    }
+
+                    if (meshRoot == null)
+                    {
+                        break;
                     }
 
                     MeshDisplay display = GraphicsSceneContext.GetMeshDisplay(meshRoot);
