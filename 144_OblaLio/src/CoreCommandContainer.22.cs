@@ -36,6 +36,8 @@ namespace OblaLio
                 }
 
                 // When the primary selection holds no mesh, mesh is still null here.
+                if (mesh is null)
+                    return;
                 BodyDisplay bodyDisplay = GraphicsSceneContext.GetMeshDisplay(mesh);
                 var connectedmesh = bodyDisplay.ConnectedMesh;
 
@@ -90,7 +92,7 @@ namespace OblaLio
                             IFaceInfo faceInfo = null;
                             // A face with no faceting entry leaves faceInfo null and contributes
                             // no triangles.
-                            cadNomBodyDisplay.PerFaceInfo.TryGetValue(nomface.ModelerFace, out faceInfo);
+                            GraphicsSceneContext.GetBodyDisplay((IDesignBody)nomface.Parent).PerFaceInfo.TryGetValue(nomface.ModelerFace, out faceInfo);
 
                             if (faceInfo is not null)
                             {
@@ -311,13 +313,19 @@ namespace OblaLio
                 objReader = File.OpenText("c:\\temp\\edges.txt");
                 float[] ArrayFloatEdges = new float[count];
                 int index = 0;
-                while ((line = objReader.ReadLine()) != null)
+                try
                 {
-                    float x = (float)(Convert.ToDouble(line));
-                    ArrayFloatEdges[index] = x;
-                    index++;
+                    while ((line = objReader.ReadLine()) != null)
+                    {
+                        float x = (float)(Convert.ToDouble(line));
+                        ArrayFloatEdges[index] = x;
+                        index++;
+                    }
                 }
-                objReader.Close();
+                finally
+                {
+                    objReader.Close();
+                }
 
                 ISolidBody body = CollectionHelper.GetFirstMember<ISolidBody>(DefaultModeler.Modeler.CreateCylindersFromPoints(ArrayFloatEdges, 0.001));
 
