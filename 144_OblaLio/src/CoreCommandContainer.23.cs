@@ -169,10 +169,12 @@ namespace OblaLio
                     {
                         faces.Add(tracker.GetNewFace(nomFace.ModelerFace));
                     }
-                    // When MakeSolidFromFaces fails, the loop breaks before Dispose, so only a
-                    // successful copy is disposed.
+                    // The copy is disposed whether or not MakeSolidFromFaces succeeds.
                     if (!body.MakeSolidFromFaces(faces, null))
+                    {
+                        body.Dispose();
                         break;
+                    }
                     body.Dispose();
                     break;
                 }
@@ -374,12 +376,11 @@ namespace OblaLio
                 }
                 if (master == null)
                     break;
-                // The lambda captures window and reads window.Object when the command runs, not
-                // window.RootContext's state from before. The master found above is used only as a
-                // precondition and is not passed in.
+                // The lambda captures the master found above and takes its presentation when the
+                // command runs.
                 Session.Current.ExecuteCommand("Create Blocks", new Task(() =>
                     {
-                        var presentation = Presentation.GetPresentation(window.Object);
+                        var presentation = Presentation.GetPresentation(master);
                         if (presentation == null)
                             return;
                         // The first sketch block holds two crossing line segments and a note. The
@@ -793,8 +794,8 @@ namespace OblaLio
         private void debugValidateAllDimensionsCommand_Execute(object sender, UICommandEventArgs e)
         {
             // Both validators run on the active window's object and skip a missing or deleted one.
-            // InteractionWindow.ActiveWindow itself is assumed to be non-null here.
-            IEvaluation evaluation = InteractionWindow.ActiveWindow.Object;
+            // A missing active window is skipped as well.
+            IEvaluation evaluation = InteractionWindow.ActiveWindow?.Object;
             if (evaluation == null || evaluation.IsDeleted)
                 return;
 
@@ -809,7 +810,7 @@ namespace OblaLio
 
         private void debugValidateAllNotesCommand_Execute(object sender, UICommandEventArgs e)
         {
-            IEvaluation evaluation = InteractionWindow.ActiveWindow.Object;
+            IEvaluation evaluation = InteractionWindow.ActiveWindow?.Object;
             if (evaluation == null || evaluation.IsDeleted)
                 return;
 
