@@ -36,7 +36,7 @@ namespace OblaLio
     private void debugValidateGDTCommand_Execute(object sender, UICommandEventArgs e)
     {
       OblaLio.UserInterface.IInteractionWindow interactWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
-      IEvaluation obj = interactWindow.Object;
+      IEvaluation obj = interactWindow?.Object;
       // A missing or deleted object is silently skipped instead of being validated.
       if (obj == null || obj.IsDeleted == true)
       {
@@ -54,7 +54,7 @@ namespace OblaLio
     private void debugValidateGDTCommandv2_Execute(object sender, UICommandEventArgs e)
     {
       OblaLio.UserInterface.IInteractionWindow interactWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
-      IEvaluation obj = interactWindow.Object;
+      IEvaluation obj = interactWindow?.Object;
       if (obj == null || obj.IsDeleted == true)
       {
         return;
@@ -262,9 +262,8 @@ namespace OblaLio
     private void debugShowBoundingBoxCommand_Execute(object sender, UICommandEventArgs e)
     {
       Options.Default.DebugShowBoundingBox = !Options.Default.DebugShowBoundingBox;
-      // ActiveWindow is not null-checked here, unlike the face seam toggle, so this throws without
-      // an active window.
-      ActiveWindow.UpdateScenes();
+      // Without an active window only the option is flipped.
+      ActiveWindow?.UpdateScenes();
     }
 
     private void debugShowBoundingBoxCommand_Update(object sender, EventArgs e)
@@ -275,7 +274,7 @@ namespace OblaLio
     private void debugShowFaceNormalCommand_Execute(object sender, UICommandEventArgs e)
     {
       Options.Default.DebugShowFaceNormals = !Options.Default.DebugShowFaceNormals;
-      ActiveWindow.UpdateScenes();
+      ActiveWindow?.UpdateScenes();
     }
 
     private void debugShowFaceNormalCommand_Update(object sender, EventArgs e)
@@ -335,7 +334,7 @@ namespace OblaLio
     private void debugShowOffsetPairsCommand_Execute(object sender, UICommandEventArgs e)
     {
       Options.Default.DebugShowOffsetFacePairs = !Options.Default.DebugShowOffsetFacePairs;
-      ActiveWindow.UpdateScenes();
+      ActiveWindow?.UpdateScenes();
     }
 
     private void debugShowOffsetPairsCommand_Update(object sender, EventArgs e)
@@ -581,7 +580,7 @@ namespace OblaLio
     private void debugShowControlPointsCommand_Execute(object sender, UICommandEventArgs e)
     {
       Options.Default.DebugShowControlPoints = !Options.Default.DebugShowControlPoints;
-      ActiveWindow.UpdateScenes();
+      ActiveWindow?.UpdateScenes();
     }
 
     private void debugShowControlPointsCommand_Update(object sender, EventArgs e)
