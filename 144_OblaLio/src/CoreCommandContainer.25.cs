@@ -33,6 +33,12 @@ namespace OblaLio
 		{
 			if (!GraphicsSceneContext.SpecialResultsActive)
 			{
+				UICommand inactiveCommand = sender as UICommand;
+				if (inactiveCommand != null)
+				{
+					inactiveCommand.Visible = false;
+					inactiveCommand.Enabled = false;
+				}
 				return;
 			}
 			UICommand uICommand = sender as UICommand;
@@ -395,7 +401,7 @@ namespace OblaLio
 		{
 			// This does nothing if blend editing is already running or the tool is already active,
 			// so it never stacks a second modal tool.
-			if (!ActiveWindow.IsEditBlend() && !(ActiveTool is EditBlendTool))
+			if (ActiveWindow != null && !ActiveWindow.IsEditBlend() && !(ActiveTool is EditBlendTool))
 			{
 				SetToolCommand.Execute(ActiveWindow, new EditBlendTool(ActiveWindow), editBlendToolCommand.Text, SetToolOperation.DoModal);
 			}
