@@ -351,6 +351,10 @@ namespace OblaLio
                 case OblaLioWebSocketClientData.EventType.CheckMesh:
                     {
                         IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
+                        if (activeWindow == null)
+                        {
+                            break;
+                        }
                         IDesignContext activeContext = activeWindow.GetActiveContext<IDesignContext>();
                         // The visible meshes are collected here on the calling thread. Only the
                         // check and the broadcast run on the main thread, using this snapshot.
@@ -605,9 +609,10 @@ namespace OblaLio
                     int num6;
                     // Up to three snapshots fit in one row, for example 2 snapshots give 100*2+50
                     // = 250 by 124. Above three, the size is capped at 350 by 324, a 3x3 grid.
-                    if (instance.SnapShotThumbnails.Count <= 3)
+                    int count = instance != null ? instance.SnapShotThumbnails.Count : 0;
+                    if (count <= 3)
                     {
-                        num5 = num * instance.SnapShotThumbnails.Count + num3;
+                        num5 = num * count + num3;
                         num6 = num2 + num4;
                     }
                     else
