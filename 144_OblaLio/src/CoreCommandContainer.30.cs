@@ -417,7 +417,7 @@ namespace OblaLio
       multiPad.Name = "freeEdgeMultiplePadButtonItem";
       multiPad.CanCustomize = false;
       multiPad.HotTrackingStyle = eHotTrackingStyle.Color;
-      siCntr5.SubItems.Add(multiPad);
+      siCntr6.SubItems.Add(multiPad);
 
       ItemContainer siCntr7 = new ItemContainer();
       siCntr7.Name = "siCntr7";
