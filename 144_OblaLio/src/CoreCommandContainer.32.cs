@@ -579,7 +579,7 @@ namespace OblaLio
                 return;
 
             IEvalSpace selectionSpace = activeWindow.Object;
-            if (selectionSpace == null && activeWindow.Object is DrawingSheet)
+            if (activeWindow.Object is DrawingSheet)
                 drawingSheetSelected = true;
 
             var viewOptions = NamedProjectionView.GetOrCreateApplicableViews(selectionSpace, drawingSheetSelected);
@@ -694,7 +694,6 @@ namespace OblaLio
                     {
                         case NudgeDirection.Up:
                         case NudgeDirection.Down:
-                            focusedObj.Nudge(direction, type);
                             focusedObj.Nudge(direction, type);
                             break;
                         // Left and right are not applied to the focused object. They move the
