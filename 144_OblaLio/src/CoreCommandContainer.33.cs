@@ -368,7 +368,7 @@ namespace OblaLio
                             "AdditiveMfgReduceTool",
                             "AdditiveMfgFixNonManifold",
                             "AdditiveMfgHolesTool",
-                            "AddityveMfgThickenTool",
+                            "AdditiveMfgThickenTool",
                             "AdditiveMfgExportTool"
                         };
                         updater.RemoveInitialCommands(AdditiveMfgToolCommands);
