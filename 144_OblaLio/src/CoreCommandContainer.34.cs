@@ -541,16 +541,16 @@ namespace OblaLio
 				return;
 			FillStyle fill;
 			FillStyle backFill;
-			// Checked selects Transparent over a TransparentOverride back fill. Unchecked selects
-			// TransparentOverride over an Opaque back fill.
+			// Checked selects an Opaque front fill with the default back fill. Unchecked selects
+			// the default fill with an Opaque back fill.
 			if (((UICommand) sender).Checked == true)
 			{
-				fill = FillStyle.Transparent;
-				backFill = FillStyle.TransparentOverride;
+				fill = FillStyle.Opaque;
+				backFill = FillStyle.UseDefaultColor;
 			}
 			else
 			{
-				fill = FillStyle.TransparentOverride;
+				fill = FillStyle.UseDefaultColor;
 				backFill = FillStyle.Opaque;
 			}
 
