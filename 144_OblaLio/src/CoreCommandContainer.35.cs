@@ -122,6 +122,11 @@ namespace OblaLio
 				command.Checked = true;
 				command.Enabled = true;
 			}
+			else
+			{
+				command.Checked = false;
+				command.Enabled = false;
+			}
 		}
 
 		private void ExecuteClipPlaneFlipDirection(object sender, UICommandEventArgs e)
@@ -279,6 +284,10 @@ namespace OblaLio
 					}
 					command.Enabled = (total > 1);
 					command.Checked = (total > 1 && total == unioned);
+				}
+				else
+				{
+					command.Checked = command.Enabled = false;
 				}
 			}
 			else
