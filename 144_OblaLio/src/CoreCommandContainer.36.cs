@@ -530,9 +530,9 @@ namespace OblaLio
 			if (transformTool != null)
 			{
 				TranslateHandle translateHandle = transformTool.FocusedHandle as TranslateHandle;
-				// Unlike the line command, LinearTrack is not checked for null here; the point is
+				// As in the line command, LinearTrack is checked for null here; the point is
 				// placed at the track origin with no pin reference.
-				if (translateHandle != null)
+				if (translateHandle != null && translateHandle.LinearTrack != null)
 				{
 					IPinReferenceInfo pinReference = null;
 					CreateDatumPointCommand.Execute(this.ActiveWindow, CurrentPartHelper.GetCurrentPart(this.ActiveWindow), translateHandle.LinearTrack.Origin, EmptyCollection<SelectionPoint>.Default, pinReference, !this.ActiveWindow.ShowSection);
