@@ -613,7 +613,9 @@ namespace OblaLio
                     else if ( evaluation is IComponent )
                     {
                         var component = (IComponent)evaluation;
-                        foreach ( INominalBody body in component.SourceOccurrence.WalkAllBodies )
+                        IPartOcc occ = component.SourceOccurrence;
+                        if ( occ != null )
+                        foreach ( INominalBody body in occ.WalkAllBodies )
                         {
                             if ( body.IsLightweight )
                                 convertParts.AddUnique( Occurrence.GetMaster( body ) );
