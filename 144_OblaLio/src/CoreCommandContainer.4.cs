@@ -60,6 +60,7 @@ namespace OblaLio {
                deleteItem.Click += deleteSnapshotButton_Click;
                popupItem.SubItems.Add(deleteItem);
 
+               popupItem.PopupClose += (s, args) => contextMenu.Dispose();
                popupItem.Popup(System.Windows.Forms.Control.MousePosition);
             }
          }
@@ -199,12 +200,13 @@ namespace OblaLio {
             // stopped here even after the file is written or the save dialog is cancelled.
             if (bSave) {
                bQuit = false;
-               var dialog = new System.Windows.Forms.SaveFileDialog();
+               using (var dialog = new System.Windows.Forms.SaveFileDialog()) {
                dialog.Filter = Resources.ConnectPngFilesFilter;
                dialog.FilterIndex = 2;
                dialog.RestoreDirectory = true;
                if (dialog.ShowDialog() == DialogResult.OK) {
                   client.SaveImages(dialog.FileName);
+               }
                }
             }
          }
@@ -227,8 +229,9 @@ namespace OblaLio {
          // current session.
          this.sessionId = OblaLioWebSocketClient.GetKey();
          Tuple<int, int, int> version = OblaLioWebSocketClient.GetVersionInfo();
-         var form = new InviteConnectSessionForm(sessionId, ApplicationHelper.IsOutlookInstalled(), version);
-         form.ShowDialog();
+         using (var form = new InviteConnectSessionForm(sessionId, ApplicationHelper.IsOutlookInstalled(), version)) {
+            form.ShowDialog();
+         }
       }
 
       private void connectSnapshotRecordCommand_Execute(object sender, EventArgs e) {
@@ -242,6 +245,7 @@ namespace OblaLio {
                image.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
                base64 = Convert.ToBase64String(ms.ToArray());
             }
+            image.Dispose();
             client.BroadcastCreateSnapshot(base64);
             Session.Current.StatusQueue.ReportStatus(Resources.ConnectRecordedASnapshot, StatusMessageType.Information);
          }
