@@ -37,7 +37,7 @@ namespace OblaLio
                 IPart part;
                 // The command is enabled only when the window shows something other than the
                 // document root part. It is also disabled when the root part cannot be resolved.
-                enable = !CoreCommandContainer.IsRootPartOfWindowTheRootPartOfDocument(window,out part);
+                enable = !CoreCommandContainer.IsRootPartOfWindowTheRootPartOfDocument(window,out part) && part != null;
             }
 
             command.Enabled = enable;
