@@ -165,7 +165,7 @@ namespace OblaLio
         /// disabled until one exists.
         /// </summary>
         private void showOriginalDimensionValuesCommand_Update(object sender, EventArgs e) {
-            IRedlinePart redlinePartMaster = ActiveWindow.GetRootPartMaster() as IRedlinePart;
+            IRedlinePart redlinePartMaster = ActiveWindow?.GetRootPartMaster() as IRedlinePart;
             if (redlinePartMaster == null) {
                 ((UICommand)sender).Enabled = false;
                 return;
