@@ -139,8 +139,7 @@ namespace OblaLio
         public void UpdateDuplicate(object sender, EventArgs e)
         {
             UICommand source = (UICommand)sender;
-            if (InteractionWindow.ActiveWindow == null)
-                source.Enabled = false;
+            source.Enabled = InteractionWindow.ActiveWindow != null;
         }
 
         private void NewDrawingSheet(IDrawing drawing)
