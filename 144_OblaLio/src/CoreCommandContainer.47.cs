@@ -631,7 +631,7 @@ namespace OblaLio
             {
                 // The false flag opens the dialog in edit mode, as opposed to the insert mode used
                 // below.
-                EditHyperlinkForm editHyperlinks = new EditHyperlinkForm(ActiveWindow, selectedNote, false);
+                using (EditHyperlinkForm editHyperlinks = new EditHyperlinkForm(ActiveWindow, selectedNote, false))
                 if (editHyperlinks.ShowDialog(ApplicationHelper.Instance.MainForm) == DialogResult.OK)
                 {
                     string newHyperlink = editHyperlinks.Hyperlink;
@@ -673,7 +673,7 @@ namespace OblaLio
             INote selectedNote;
             if (AnnotationHelper.TryGetFirstSelectedAsNote(ActiveWindow, out selectedNote))
             {
-                EditHyperlinkForm editHyperlinks = new EditHyperlinkForm(ActiveWindow, selectedNote, true);
+                using (EditHyperlinkForm editHyperlinks = new EditHyperlinkForm(ActiveWindow, selectedNote, true))
 
                 if (editHyperlinks.ShowDialog(ApplicationHelper.Instance.MainForm) == DialogResult.OK)
                 {
