@@ -116,17 +116,19 @@ namespace OblaLio
                 //protection against GAD edits
                 if (nominalBody.Form.Body is ISubDivBody)
                 {
-                    var saveFileDialog1 = new SaveFileDialog();
-                    // Suggested file name "SubDiv" and the .obj extension are only defaults; the
-                    // user can change both in the dialog.
-                    saveFileDialog1.FileName = "SubDiv";
-                    saveFileDialog1.DefaultExt = ".obj";
-                    saveFileDialog1.Filter = "Obj documents (.obj)|*.obj";
-                    // When the dialog is cancelled nothing is written.
-                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    using (var saveFileDialog1 = new SaveFileDialog())
                     {
-                        string exportPath = saveFileDialog1.FileName;
-                        SubDivHelper.SaveSubDivControlCage(nominalBody, exportPath);
+                        // Suggested file name "SubDiv" and the .obj extension are only defaults; the
+                        // user can change both in the dialog.
+                        saveFileDialog1.FileName = "SubDiv";
+                        saveFileDialog1.DefaultExt = ".obj";
+                        saveFileDialog1.Filter = "Obj documents (.obj)|*.obj";
+                        // When the dialog is cancelled nothing is written.
+                        if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                        {
+                            string exportPath = saveFileDialog1.FileName;
+                            SubDivHelper.SaveSubDivControlCage(nominalBody, exportPath);
+                        }
                     }
                 }
             }
