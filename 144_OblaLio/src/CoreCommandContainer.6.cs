@@ -591,10 +591,11 @@ namespace OblaLio
                             // The blocks gallery is collapsed before the modal dialog is shown.
                             form.BlocksGalleryTruncatedButtonItem.Expanded = false;
                             // If the dialog is cancelled, the method returns before the action
-                            // runs. The temporary document holder is then never disposed on this
+                            // runs. The temporary document holder is disposed first on this
                             // path.
                             if (!BlockImportHelper.TryShowImportBlockDialog(out option))
                             {
+                                backupDocHolder?.Dispose();
                                 return;
                             }
                         }
