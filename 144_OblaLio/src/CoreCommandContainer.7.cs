@@ -89,7 +89,21 @@ namespace OblaLio
                     // buttonIndex must be the block's position in the imported library; it is the
                     // same index used when the gallery button was built, so a changed library file
                     // can point at a different symbol.
-                    IBlock externalBlock = importCommand.Blocks[buttonIndex];
+                    IBlock externalBlock;
+                    try
+                    {
+                        externalBlock = importCommand.Blocks[buttonIndex];
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        importCommand.ReleaseDocument();
+                        return;
+                    }
+                    catch (IndexOutOfRangeException)
+                    {
+                        importCommand.ReleaseDocument();
+                        return;
+                    }
                     if (externalBlock != null)
                     {
                         IBlock localConflict = null;
