@@ -193,10 +193,9 @@ namespace OblaLio
 				this.insertSymbolLibraryAction.Execute += new JournalActionEventHandler(this.insertSymbolLibraryAction_Execute);
 				JournalManager.Instance.JournalActionManager.Add(this.insertSymbolLibraryAction);
 			}
-			// The lookup name here differs from the name the action is registered under below, so
-			// this lookup does not find an action added by this method and a new one is created on
-			// each call.
-			this.selectSymbolLibraryAction = (JournalManager.Instance.JournalActionManager.FindName("SelectSymbolAction") as JournalExecutableAction);
+			// The lookup name matches the name the action is registered under below, so a repeated
+			// call reuses the action added by this method.
+			this.selectSymbolLibraryAction = (JournalManager.Instance.JournalActionManager.FindName("SelectSymbolActions") as JournalExecutableAction);
 			if (this.selectSymbolLibraryAction == null)
 			{
 				this.selectSymbolLibraryAction = new JournalExecutableAction("SelectSymbolActions", false);
