@@ -284,8 +284,12 @@ namespace OblaLio
                 {
                     UICommand uiCommand;
                     // MakeBeamProfileButton returns null when no command exists for a part, and
-                    // that null is still added to the panel.
+                    // that part is left out of the panel.
                     var item = MakeBeamProfileButton(window, part, count, out uiCommand);
+                    if (item == null)
+                    {
+                        continue;
+                    }
                     panel.Items.Add(item);
                     if (ReferenceEquals(selectedProfile, part))
                     {
@@ -562,7 +566,7 @@ namespace OblaLio
                     return null;
                 }
 
-                LogBeamProfileLibraryRead(string.Format(string.Format("    Loading profile info from file: '{0}'", filePath)));
+                LogBeamProfileLibraryRead(string.Format("    Loading profile info from file: '{0}'", filePath));
 
                 try
                 {
@@ -621,9 +625,12 @@ namespace OblaLio
                     {
                         // Use the XmlSerializer directly instead of 'storage.GetContent' as that method returns a COM pointer and
                         // there is concern that outside of native code it won't resolve properly under .NET Core 3.1.0
-                        var stream = storage.Open(FileMode.Open, FileAccess.Read);
-                        CustomDocumentProperties customProperties = new XmlSerializer<CustomDocumentProperties>().Deserialize(stream);
-                        stream.Close();
+                        CustomDocumentProperties customProperties;
+                        using (var stream = storage.Open(FileMode.Open, FileAccess.Read))
+                        {
+                            customProperties = new XmlSerializer<CustomDocumentProperties>().Deserialize(stream);
+                            stream.Close();
+                        }
 
                         CustomDocumentProperty nameProp = customProperties.Properties.Find(prop => prop.Name == "BeamProfileName");
                         if (nameProp != null)
