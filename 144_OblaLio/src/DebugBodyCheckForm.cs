@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using OblaLio.Geometry;
 using OblaLio.Tools;
@@ -241,9 +242,9 @@ namespace OblaLio
                     int index2 = text2.IndexOf("(");
                     int index3 = text2.IndexOf(")");
                     // For "xyz(1.5,2,3)" this yields "1.5", "2" and "3". Double.Parse uses the
-                    // current culture.
+                    // invariant culture.
                     string[] parse = text2.Substring(index2 + 1, (index3 - index2 - 1)).Split(',');
-                    Point3D position = new Point3D(Double.Parse(parse[0]), Double.Parse(parse[1]), Double.Parse(parse[2]));
+                    Point3D position = new Point3D(Double.Parse(parse[0], CultureInfo.InvariantCulture), Double.Parse(parse[1], CultureInfo.InvariantCulture), Double.Parse(parse[2], CultureInfo.InvariantCulture));
                 }
             }
 
@@ -431,6 +432,10 @@ namespace OblaLio
                 foreach (ListViewItem item in errorList.SelectedItems)
                 {
                     errorList.Items.Remove(item);
+                    if (!bodyToErrors.ContainsKey(item.Tag as INominalBody))
+                    {
+                        continue;
+                    }
 
                     // Deleting a body's last message removes the body as well, so UpdateForm drops
                     // its row.
