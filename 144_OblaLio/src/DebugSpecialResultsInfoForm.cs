@@ -196,7 +196,10 @@ namespace OblaLio
             {
                 var solutionInterface = MainForm.Instance.SpecialResults.SolutionManager.CurrentSolution;
                 if (null == solutionInterface)
+                {
+                    infoTextBox.Text = sb.ToString();
                     return;
+                }
 
                         if (solutionInterface.Bodies.Any())
                             sb.AppendLine(string.Format("Solution Bodies: {0}", solutionInterface.Bodies.Count));
