@@ -42,6 +42,11 @@ namespace OblaLio
         /// are not written back into CurrentSheetSettings.
         /// </summary>
         private Flag inUpdate;
+
+        /// <summary>
+        /// Set after the first OnLoad, so handlers and bindings are attached only once.
+        /// </summary>
+        private bool defaultDrawingSizeControlsInitialized;
         #endregion
         #region Private Methods
 
@@ -119,13 +124,17 @@ namespace OblaLio
             if (DesignMode)
                 return;
 
-            InitializeDefaultDrawingSizeControls();
+            if (!defaultDrawingSizeControlsInitialized)
+            {
+                defaultDrawingSizeControlsInitialized = true;
+                InitializeDefaultDrawingSizeControls();
 
-            // Set databinding here, since it does not like it when it's loaded
-            // more than once.
-            customPaperHeightTextBox.DataBindings.Add(SheetHeightBinding);
+                // Set databinding here, since it does not like it when it's loaded
+                // more than once.
+                customPaperHeightTextBox.DataBindings.Add(SheetHeightBinding);
 
-            customPaperWidthTextBox.DataBindings.Add(SheetWidthBinding);
+                customPaperWidthTextBox.DataBindings.Add(SheetWidthBinding);
+            }
 
             // Position Height and Width labels and textboxes
             FormHelper.PositionControlToRight(label28, customPaperWidthTextBox, 10);
