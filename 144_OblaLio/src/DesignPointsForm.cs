@@ -390,6 +390,8 @@ namespace OblaLio
 
         protected override void OnVisibleChanged(EventArgs e)
         {
+            base.OnVisibleChanged(e);
+
             // The sweep manager is active only while the table is visible; hiding the form also
             // hides the dialogs and the chart and clears the active study.
             sweepManager.IsActive = Visible;
@@ -1031,6 +1033,9 @@ namespace OblaLio
                     break;
 
                 if (e.ColumnIndex != 0)
+                    break;
+
+                if (e.RowIndex < 0)
                     break;
 
                 lastActiveCell = new OblaLio.Collections.Pair<int, int>(e.RowIndex, e.ColumnIndex);
