@@ -464,7 +464,7 @@ namespace OblaLio
 
         /// <summary>
         /// Does nothing on a null or empty string. Parses the text in the given units and rejects
-        /// negative lengths. It writes only to a writable double property with this name. Every
+        /// negative lengths, except for DimensionTextOffset. It writes only to a writable double property with this name. Every
         /// failure becomes one FormatException built from the entered text.
         /// </summary>
         public static void SetGenericLengthDetailProperty(string name, string value, object settingsObj, IUnits units)
@@ -481,9 +481,9 @@ namespace OblaLio
                 {
                     throw new Exception();
                 }
-                // Negative lengths are rejected even for DimensionTextOffset, whose getter formats
+                // Negative lengths are rejected, except for DimensionTextOffset, whose getter formats
                 // with DefaultAllowNegative.
-                if (OblaLio.Geometry.Accuracy.LengthIsNegative(lengthValue))
+                if (name != "DimensionTextOffset" && OblaLio.Geometry.Accuracy.LengthIsNegative(lengthValue))
                 {
                     throw new Exception();
                 }
@@ -999,7 +999,7 @@ namespace OblaLio
         public string DimensionTextOffset
         {
             // Formats with DefaultAllowNegative, so a negative offset is shown as it is. The
-            // setter still goes through the length parser, which rejects negatives.
+            // setter goes through the length parser, which accepts negatives for this offset.
             get { return GetGenericLengthDetailProperty("DimensionTextOffset", CurrentSettings, Units, OblaLio.Numeric.Length.FormatOptions.DefaultAllowNegative); }
             set { SetLengthDetailProperty("DimensionTextOffset", value); }
         }
