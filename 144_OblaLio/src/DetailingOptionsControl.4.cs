@@ -185,9 +185,8 @@ namespace OblaLio
                 catch (FormatException ex)
                 {
                     UIMessageBox.Show(this, ex.Message);
-                    // There is no snapshot to fall back to on this path, so a bad ratio resets the
-                    // distance to 1.0.
-                    CurrentSettings.CrossSectionArrowPenetrationDistance = 1.0;
+                    // A bad ratio restores the distance held before the toggle.
+                    CurrentSettings.CrossSectionArrowPenetrationDistance = previousTrimBack;
                 }
                 finally
                 {
