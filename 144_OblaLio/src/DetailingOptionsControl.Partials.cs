@@ -277,8 +277,10 @@ namespace OblaLio
 
                 return false; // the user cannot switch away from the Detail panel until they enter a valid value for the section line penetration.
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                UIMessageBox.Show(this, ex.Message);
+
                 CurrentSettings.CopyFrom(previousSettings);
                 return false;
             }
