@@ -153,6 +153,9 @@ namespace OblaLio
                     return subCurve != null ? new Geometry.TrimmedCurve(subCurve, new Geometry.Interval(0, 0)) : null;
                 }
 
+                if (subCurve == null)
+                    return null;
+
                 if (subRange.IsZero)
                 {
                     return new Geometry.TrimmedCurve(subCurve, new Geometry.Interval(0, gap));
@@ -240,9 +243,8 @@ namespace OblaLio
             {
                 return false;
             }
-            // This overload uses the public constructor, so the copy takes the default creation
-            // version instead of keeping this reference's version.
-            copy = new DiameterExtensionReference(newItem, this.index);
+            // The copy keeps this reference's creation version.
+            copy = new DiameterExtensionReference(newItem, this.index, this.CreatedInVersion);
             return true;
         }
 
