@@ -158,6 +158,9 @@ namespace OblaLio
                         continue;
 
                     IHasExtensionGeometry exGeom = display.Geometry as IHasExtensionGeometry;
+                    if (exGeom == null)
+                        continue;
+
                     ILine exLine0 = exGeom.GetExtensionLine(0);
                     ILine exLine1 = exGeom.GetExtensionLine(1);
                     // Only dimensions that share at least one extension line with the dragged one
