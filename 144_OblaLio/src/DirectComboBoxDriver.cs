@@ -42,8 +42,8 @@ namespace OblaLio
 			{
 				if (disposing)
 				{
-					// Handlers are set up only when enable is true, so this call does nothing; the
-					// Disposed delegate is what actually unhooks the events.
+					// Unhooks the combo's events so a combo that outlives this driver no longer
+					// calls into it.
 					this.SetCommandHandlers(false);
 				}
 			}
@@ -81,6 +81,11 @@ namespace OblaLio
 					this.comboBoxItem.ComboBoxEx.SelectionChangeCommitted -= new EventHandler(this.comboBoxEx_SelectionChangeCommitted);
 					this.comboBoxItem.ComboBoxEx.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(this.comboBoxEx_KeyPress);
 				};
+			}
+			else
+			{
+				this.comboBoxItem.ComboBoxEx.SelectionChangeCommitted -= new EventHandler(this.comboBoxEx_SelectionChangeCommitted);
+				this.comboBoxItem.ComboBoxEx.KeyPress -= new System.Windows.Forms.KeyPressEventHandler(this.comboBoxEx_KeyPress);
 			}
 		}
 		private void comboBoxEx_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
