@@ -34,6 +34,7 @@ namespace OblaLio.Disco.Handles
 			// After this the tooltip never shows again for this handle, because ShowToolTip checks
 			// the flag.
 			toolTipShownOnce = true;
+			ttDelayTimer.Stop();
 		}
 
 		private SpecialResultsHandleGroup handleGroup;
