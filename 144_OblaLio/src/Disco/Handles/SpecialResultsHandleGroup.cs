@@ -23,6 +23,7 @@ namespace OblaLio.Disco.Handles
         private bool faded;
         private Timer handleOpaqueTimer;
         private Timer handleFadeTimer;
+        private readonly object fadeLock = new object();
         #endregion
 
         /// <summary>
@@ -164,8 +165,11 @@ namespace OblaLio.Disco.Handles
             {
                 // While the fade-in override is running, it decides opacity alone, even over
                 // pinned or dragging handles.
-                if (opacityOverride > 0)
-                    return opacityOverride;
+                lock (fadeLock)
+                {
+                    if (opacityOverride > 0)
+                        return opacityOverride;
+                }
 
                 if (Pinned || handles.Any(h => h.IsDragging))
                     return 255;
@@ -175,19 +179,15 @@ namespace OblaLio.Disco.Handles
                 double zoneOut = 102 * pixelSize;
 
                 double pctDist = DistanceToCursorRay;
-                if (pctDist > zoneIn)
+                if (pctDist < zoneIn)
                     pctDist = zoneIn;
 
-                if (pctDist < zoneOut)
+                if (pctDist > zoneOut)
                     pctDist = zoneOut;
 
-                // The ratio runs from 1 at zoneIn to 0 at zoneOut after clamping. Since zoneOut
-                // (102 px) is larger than zoneIn (30 px), the first clamp caps the distance at
-                // zoneIn and the second then raises it to at least zoneOut, so the result always
-                // ends at zoneOut and gives 0. For example, at 1 mm per pixel, zoneIn is 30 and
-                // zoneOut is 102; any distance becomes 102, and (30 - 102) / (30 - 102) - 1 is not
-                // what happens, the numerator is 30 - 102 = -72 over -72, giving 255.
-                double ratio = (zoneIn - pctDist) / (zoneIn - zoneOut);
+                // The distance is clamped to the range from zoneIn (30 px) to zoneOut (102 px),
+                // and the ratio runs from 1 at zoneIn to 0 at zoneOut.
+                double ratio = (zoneOut - pctDist) / (zoneOut - zoneIn);
 
                 return (int)(255 * ratio);
             }
@@ -238,12 +238,13 @@ namespace OblaLio.Disco.Handles
                 opacityOverride = 255;
 
                 if (handleOpaqueTimer == null)
+                {
                     handleOpaqueTimer = new Timer(1000);
+                    // The handler is added once, when the timer is created. Dispose removes it.
+                    handleOpaqueTimer.Elapsed += handleOpaqueTimer_Elapsed;
+                }
 
                 handleOpaqueTimer.AutoReset = false;
-                // The handler is added again on every CreateHandles before the first fade
-                // finishes. Dispose removes one subscription per timer.
-                handleOpaqueTimer.Elapsed += handleOpaqueTimer_Elapsed;
                 handleOpaqueTimer.Start();
             }
         }
@@ -251,25 +252,33 @@ namespace OblaLio.Disco.Handles
         private void handleOpaqueTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             if (handleFadeTimer == null)
+            {
                 handleFadeTimer = new Timer(100);
+                handleFadeTimer.Elapsed += handleFadeTimer_Elapsed;
+            }
 
             handleFadeTimer.AutoReset = true;
-            handleFadeTimer.Elapsed += handleFadeTimer_Elapsed;
             handleFadeTimer.Start();
         }
 
         private void handleFadeTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             // This runs on a thread-pool thread of System.Timers, not the UI thread.
-            opacityOverride -= 12;
-
-            if (opacityOverride <= 0)
-                opacityOverride = 0;
-
-            if (opacityOverride == 0)
+            lock (fadeLock)
             {
-                handleFadeTimer.Stop();
-                faded = true;
+                if (faded)
+                    return;
+
+                opacityOverride -= 12;
+
+                if (opacityOverride <= 0)
+                    opacityOverride = 0;
+
+                if (opacityOverride == 0)
+                {
+                    ((Timer)sender).Stop();
+                    faded = true;
+                }
             }
         }
 
@@ -277,17 +286,20 @@ namespace OblaLio.Disco.Handles
         {
             // After the first fade or cancel, faded stays true, so the startup flash runs at most
             // once for the life of this group.
-            if (faded)
-                return;
+            lock (fadeLock)
+            {
+                if (faded)
+                    return;
 
-            if (handleOpaqueTimer != null)
-                handleOpaqueTimer.Stop();
+                if (handleOpaqueTimer != null)
+                    handleOpaqueTimer.Stop();
 
-            if (handleFadeTimer != null)
-                handleFadeTimer.Stop();
+                if (handleFadeTimer != null)
+                    handleFadeTimer.Stop();
 
-            opacityOverride = 0;
-            faded = true;
+                opacityOverride = 0;
+                faded = true;
+            }
         }
         #endregion
 
@@ -717,10 +729,10 @@ namespace OblaLio.Disco.Handles
                     if (h is SpecialResultsOptionsHandle)
                         ((SpecialResultsOptionsHandle)h).HandleFrame = Frame;
 
-                    // Sibling handles get the handle's raw transformation. This skips the snapped
-                    // transform, and the dragged handle itself is skipped as well.
+                    // Sibling handles get the same transform as the frame, snapped when a
+                    // preselection point exists, and the dragged handle itself is skipped.
                     if (!h.IsAnchorHandle)
-                        h.ToolTransformation = handle.Transformation;
+                        h.ToolTransformation = transform;
                 }
             }
         }
