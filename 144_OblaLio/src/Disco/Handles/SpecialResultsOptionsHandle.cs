@@ -67,6 +67,7 @@ namespace OblaLio.Disco.Handles
         /// </summary>
         private void ttDelayTimer_Tick(object sender, EventArgs e)
         {
+            ttDelayTimer.Stop();
             var pos = MainForm.Instance.PointToClient(System.Windows.Forms.Cursor.Position);
             toolTip.Show(Hint, MainForm.Instance, new System.Drawing.Point(pos.X + 10, pos.Y - 10), SpecialResultsHandleHelper.ToolTipDuration);
             toolTip.Active = true;
