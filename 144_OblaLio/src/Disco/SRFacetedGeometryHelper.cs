@@ -241,6 +241,8 @@ namespace OblaLio.Disco
             actualBodyDisplay.EnsureBodyFaceting();
             var faceInfoDictionary = actualBodyDisplay.PerFaceInfo;
             var rootPartDef = CurrentPartHelper.GetRootPart(InteractionWindow.ActiveWindow).Definition;
+            try
+            {
             foreach (KeyValuePair<IFace, IFaceInfo> pair in faceInfoDictionary)
             {
                 IFace face = pair.Key;
@@ -254,12 +256,17 @@ namespace OblaLio.Disco
                 // after the occurrence transform, so facets come out in scaled coordinates.
                 if (IncubatorOptions.DiscoSmallUnits && ApolloUnits.IsSmallUnits(nomBody.Context.Document))
                     submitTransform = transform * Matrix.CreateScale(ApolloUnits.SmallUnitsScale);
-                yield return GetFacetedFace(faceInfo, faceId, submitTransform);
+                // A temporary display is disposed below, so its facets are read before that.
+                yield return temporaryMeshFlag ? new SrFacetedFace(GetFaceFacets(faceInfo, faceId, submitTransform).ToList(), faceId) : GetFacetedFace(faceInfo, faceId, submitTransform);
             }
-            // Disposal only happens if enumeration runs to the end; a caller that stops early, as
-            // GetFacetedFace does on its first match, leaves the temporary display undisposed.
-            if(temporaryMeshFlag)
-                ((Disposable)actualBodyDisplay).Dispose();
+            }
+            finally
+            {
+                // Disposal happens when enumeration ends, including when a caller stops early, as
+                // GetFacetedFace does on its first match.
+                if(temporaryMeshFlag)
+                    ((Disposable)actualBodyDisplay).Dispose();
+            }
         }
 
         public static IEnumerable<IFacetedFace> GetFacetedFaces(IMesh mesh)
