@@ -248,7 +248,7 @@ namespace OblaLio.Disco
             // Adding to changedBodies while enumerating it can invalidate the enumerator on
             // standard collections. The masters are removed only after the loop, for the same
             // reason.
-            foreach (var changedBody in changedBodies)
+            foreach (var changedBody in changedBodies.ToList())
             {
                 foreach (var component in rootPart.WalkChildren<IComponent>())
                 {
