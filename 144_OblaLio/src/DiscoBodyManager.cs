@@ -26,13 +26,12 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// The setter stores into this field, but the ActiveSolutionBodies getter returns the base
-        /// collection.
+        /// The setter stores into this field, and the ActiveSolutionBodies getter returns it once set.
         /// </summary>
-        ICollection<IEvaluation> activeSolutionBodies = new HashSet<IEvaluation>();
+        ICollection<IEvaluation> activeSolutionBodies;
         public override ICollection<IEvaluation> ActiveSolutionBodies
         {
-            get { return base.ActiveSolutionBodies; }
+            get { return activeSolutionBodies ?? base.ActiveSolutionBodies; }
         }
 
         public void SetActiveSolutionBodies(ICollection<IEvaluation> bodies)
