@@ -30,9 +30,13 @@ namespace OblaLio
                         var line = reader.ReadLine();
                         ++count;
 
-                        // A line with fewer than three fields throws an index error, which the
-                        // catch turns into one trace and stops processing the rest of the file.
+                        // A line with fewer than three fields is traced and skipped.
                         var parsedData = line.Split('\t');
+                        if (parsedData.Length < 3)
+                        {
+                            Trace.WriteLine(string.Format("Too few fields - line {0}", count));
+                            continue;
+                        }
                         var commandName = parsedData[0];
                         var resourceName = parsedData[1];
                         var resourceValue = parsedData[2];
