@@ -932,9 +932,8 @@ namespace OblaLio
             {
                 HideSrHandles(SpecialResultsHandleType.LIC);
 
-                // This reads the particle group's data with an ILICHandleData cast, so the value
-                // is usually null and the handle data is rebuilt from the LIC definition.
-                var handleData = ActiveParticlesHandleGroup?.HandleData as ILICHandleData;
+                // When no LIC group exists, the handle data is rebuilt from the LIC definition.
+                var handleData = ActiveLICHandleGroup?.HandleData as ILICHandleData;
                 if (handleData == null)
                 {
                     // Reading LIC.Frame and LIC.Scale pushes the definition's defaults to the
@@ -1177,7 +1176,7 @@ namespace OblaLio
                 }
 
                 // Returns the first proxy marked active. UpdateProxies tries to keep one active
-                // proxy for each type that gets new proxies.
+                // proxy for each registered type.
                 return proxies.FirstOrDefault(p => p.IsActive);
             }
 
@@ -1695,8 +1694,8 @@ namespace OblaLio
             }
 
             /// <summary>
-            /// Deletes the data of the given type from the cache and then clears the whole cache,
-            /// including entries of other types. Only emitter particles are deleted, not particle
+            /// Deletes the data of the given type from the cache and then drops the cache entries
+            /// that are no longer alive. Only emitter particles are deleted, not particle
             /// sets.
             /// </summary>
             internal void DeleteAllSrVisToolsImpl(VisualizationToolType toolType)
@@ -1734,9 +1733,12 @@ namespace OblaLio
                             break;
                     }
                 }
-                // The cache is emptied even when toolType matched nothing, so calling this for
-                // each type in turn leaves only the first call with anything to work on.
-                cachedDataSource.Clear();
+                // Only entries that are no longer alive are dropped, so calling this for each type
+                // in turn still reaches the data of every type.
+                foreach (var deadData in cachedDataSource.Where(d => !d.IsAlive()).ToList())
+                {
+                    cachedDataSource.Remove(deadData);
+                }
             }
 
             public void ClearProxies()
@@ -1969,7 +1971,7 @@ namespace OblaLio
                     }
 
                     // Second pass: create proxies for live data that has none yet. newToolProxies
-                    // gathers only the proxies made in this pass, for the activation step.
+                    // gathers only the proxies made in this pass.
                     var newToolProxies = new Dictionary<VisualizationToolType, ICollection<IVisualizationToolProxy>>();
                     foreach (var data in dataSource)
                     {
@@ -2059,7 +2061,7 @@ namespace OblaLio
 
                     //now requiring at least one active tool, in case the active one
                     //was deleted a surviving one should be activated
-                    foreach (var data in newToolProxies)
+                    foreach (var data in allToolProxies)
                     {
                         if (data.Value.Any(p => p.IsActive))
                         {
@@ -2130,8 +2132,7 @@ namespace OblaLio
             }
 
             /// <summary>
-            /// LIC has no AuxHandleMouseOperationCompleted, so a finished LIC scale drag leaves
-            /// handleProxy and handleDragged as they are until another handler resets them.
+            /// A finished LIC scale drag releases the drag state and resyncs, like the other types.
             /// </summary>
             private ISpecialResultsHandleGroup AddLICHandle(IVisualizationToolProxy proxy)
             {
@@ -2142,6 +2143,7 @@ namespace OblaLio
                 handleConfig.HandleMouseOperationAborted = LICHandle_MouseOperationAborted;
                 handleConfig.AuxHandleDragStarted = LICHandle_ScaleDragStarted;
                 handleConfig.AuxHandleDragged = LIC_ScaleDragged;
+                handleConfig.AuxHandleMouseOperationCompleted = LICHandle_ScaleMouseOperationCompleted;
                 handleConfig.AuxHandleMouseOperationAborted = LICHandle_ScaleMouseOperationAborted;
                 handleConfig.MouseUp = handle_MouseUp;
                 return new Live.Handles.SpecialResultsHandleGroup(proxy, handleConfig);
@@ -2457,6 +2459,13 @@ namespace OblaLio
             private void LICHandle_HandleMouseOperationCompleted(object sender, EventArgs e)
             {
                 SetSelection(sender as Live.Handles.IHasHandleGroup);
+                handleProxy = null;
+                handleDragged = false;
+                UpdateProxies(cachedDataSource);
+            }
+
+            private void LICHandle_ScaleMouseOperationCompleted(object sender, EventArgs e)
+            {
                 handleProxy = null;
                 handleDragged = false;
                 UpdateProxies(cachedDataSource);
@@ -3132,6 +3141,8 @@ namespace OblaLio
             RemoveActiveWindowEventHandlers();
         }
 
+        private Action removePreviousWindowEventHandlers;
+
         /// <summary>
         /// Handles belong to a window. Switching windows drops them and subscribes to the new
         /// window.
@@ -3141,7 +3152,8 @@ namespace OblaLio
             if (e.WindowChanged)
             {
                 ClearSrHandles();
-                // The handlers of the previous window are not removed here.
+                // The handlers of the previous window are removed before subscribing to the new one.
+                removePreviousWindowEventHandlers?.Invoke();
                 AddActiveWindowEventHandlers();
             }
         }
@@ -3154,6 +3166,12 @@ namespace OblaLio
                 window.PreselectionHitListChanged += WindowOnPreselectionHitListChanged;
                 window.ActiveToolChanging += OnActiveToolChanging;
                 window.MouseClick += OnMouseClick;
+                removePreviousWindowEventHandlers = () =>
+                {
+                    window.PreselectionHitListChanged -= WindowOnPreselectionHitListChanged;
+                    window.ActiveToolChanging -= OnActiveToolChanging;
+                    window.MouseClick -= OnMouseClick;
+                };
             }
         }
 
