@@ -152,7 +152,10 @@ namespace OblaLio
                     if (frame == null)
                     {
                         frame = defaultFrame;
-                        SetStreamlineSeedPlane();
+                        if (frame != null)
+                        {
+                            SetStreamlineSeedPlane();
+                        }
                     }
                     return frame;
                 }
@@ -359,7 +362,10 @@ namespace OblaLio
                     if (frame == null)
                     {
                         frame = defaultFrame;
-                        SetLICPlane();
+                        if (frame != null)
+                        {
+                            SetLICPlane();
+                        }
                     }
                     return frame;
                 }
