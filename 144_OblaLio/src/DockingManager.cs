@@ -949,7 +949,9 @@ namespace OblaLio
 					graphicsWindow.DisplayNameChanged += documentControl_DisplayNameChanged;
 					graphicsWindow.Disposed += (a, b) => graphicsWindow.DisplayNameChanged -= documentControl_DisplayNameChanged;
 
+					((ISessionCore)Session.Current).Updated -= Session_Updated;
 					((ISessionCore)Session.Current).Updated += Session_Updated;
+					Session.Current.DocumentSaved -= Session_Updated;
 					Session.Current.DocumentSaved += Session_Updated;
 				}
 				else
@@ -1035,6 +1037,7 @@ namespace OblaLio
 			// more than one tab. The rule is reapplied on every state change.
 			bar.DockTabVisible = BarContainsScriptEditor(bar) || bar.DockTabControl != null && bar.DockTabControl.Tabs.Count > 1;
 			if (IsDocumentBar(bar)) bar.CanUndock = false;
+			bar.BarStateChanged -= Bar_BarStateChanged;
 			bar.BarStateChanged += Bar_BarStateChanged;
 			bar.Disposed += (o, args) => bar.BarStateChanged -= Bar_BarStateChanged;
 			// The handler is removed on close as well as on dispose, so a closed bar is no longer
