@@ -104,7 +104,7 @@ namespace OblaLio
         // ReSharper disable once InconsistentNaming
         private void Document_DocumentCompleted(object sender, SubjectEventArgs<IDocument> e)
         {
-            if (!Document.AnyDocumentChangedHandlers)
+            if (!Document.AnyDocumentChangedHandlers && !Document.AnyCustomPropertiesChangedHandlers)
                 return;
 
             // A completed document gets a fresh baseline, so loading it is not reported as a set
@@ -115,14 +115,15 @@ namespace OblaLio
         // ReSharper disable once InconsistentNaming
         private void DocManager_DocumentRemoved(object sender, SubjectEventArgs<IDocument> e)
         {
-            if (!Document.AnyDocumentChangedHandlers)
+            if (!Document.AnyDocumentChangedHandlers && !Document.AnyCustomPropertiesChangedHandlers)
                 return;
 
             try
             {
-                // Only object trackers are dropped; the property tracker for a removed document
-                // stays in propTrackers.
+                // Both the object tracker and the property tracker for a removed document are
+                // dropped.
                 objTrackers.Remove(e.Subject);
+                propTrackers.Remove(e.Subject);
             }
             catch (Exception)
             {
@@ -154,7 +155,7 @@ namespace OblaLio
             var changedNotes = new List<INote>();
 
             // A note edit counts as a change even without an undo step, and its notes are added to
-            // the changed list of each document.
+            // the changed list of the active document.
             if (sender is Session session)
             {
                 if (session.CommittedCommand is EditNoteCommand eNC)
@@ -203,7 +204,7 @@ namespace OblaLio
                     ObjectList changed = new ObjectList();
                     baseline.GetChanges(added, deleted, changed);
 
-                    if (changedNotes.Any())
+                    if (changedNotes.Any() && docPart == doc)
                     {
                         changed.AddRange(changedNotes);
                     }
@@ -232,9 +233,10 @@ namespace OblaLio
 
                 if (!propTrackers.TryGetValue(doc, out var baseline))
                 {
-                    // As with object trackers, a new tracker without Initialize reports every
-                    // existing property as added.
+                    // A new tracker is initialized so existing properties are not reported as
+                    // added.
                     baseline = new CustomPropertyTracker(doc);
+                    baseline.Initialize();
                     propTrackers.Add(doc, baseline);
                 }
 
