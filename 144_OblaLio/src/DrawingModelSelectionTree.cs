@@ -41,7 +41,7 @@ namespace OblaLio
 
         // The masters are compared by content, so adding or removing a root part on the same sheet
         // still forces a rebuild.
-        if (sheet != null && !CollectionHelper.Equals(sheet.RootPartMasters, this.sheetRootPartMasters))
+        if (sheet != null && (sheet.IsDeleted ? this.sheetRootPartMasters != null : !CollectionHelper.Equals(sheet.RootPartMasters, this.sheetRootPartMasters)))
           return false;
         
         if (multiModelAllowed != tree.AllowAddModels)
