@@ -377,9 +377,10 @@ namespace OblaLio
                     if(Accuracy.EqualDoubles(item.Scale, currentScaleValue.Value.Scale) && Accuracy.EqualDoubles(Sheet.Scale, item.Scale) == false)
                     {
                         condensed = item;
+                        continue;
                     }
                 }
-                else if(itemsSet.Contains(item) == false)
+                if(itemsSet.Contains(item) == false)
                 {
                     ButtonItem newValuesItem = new ButtonItem(item.ScaleText + "Item", item.ScaleText);
                     newValuesItem.Tag = item;
@@ -532,7 +533,7 @@ namespace OblaLio
                 // box.
                 if(ScaleValuePair.TryParse(text, out scaleValue))
                 {
-                    if(GetCurrentScaleType().Value == ViewScaleOptions.IndependentToSheet)
+                    if(GetCurrentScaleType() == ViewScaleOptions.IndependentToSheet)
                     {
                         ScaleValuePair? currentScaleValue = GetCurrentScaleValue();
                         // The outgoing independent scale is kept as originalViewScale only when it
