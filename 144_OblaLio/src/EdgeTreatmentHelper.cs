@@ -26,8 +26,9 @@ namespace OblaLio
                     IEdgeTreatment edgeTreatmt;
                     // The edge treatment table belongs to the master part, so the lookup goes
                     // through the master occurrence rather than the selected instance.
-                    IPart part = (Occurrence.GetMaster(nomEdge)as IEvaluation).GetParent<IPart>();
-                    if(part.EdgeTreatmentTable.TryGetValue(nomEdge,out edgeTreatmt))
+                    INominalEdge masterEdge = Occurrence.GetMaster(nomEdge) as INominalEdge;
+                    IPart part = (masterEdge as IEvaluation).GetParent<IPart>();
+                    if(part.EdgeTreatmentTable.TryGetValue(masterEdge,out edgeTreatmt))
                     {
                         if (edgeTreatmt.BlendRadius > 0)
                         {
