@@ -96,7 +96,8 @@ namespace OblaLio
                 try
                 {
                     // A missing key or any other failure leaves exe null.
-                    exe = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command").GetValue(@"") as string;
+                    using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"http\shell\open\command"))
+                        exe = key.GetValue(@"") as string;
                 }
                 catch { exe = null; }
                 if (!string.IsNullOrWhiteSpace(exe))
@@ -130,10 +131,12 @@ namespace OblaLio
 
         private void EditHyperlinkForm_Load(object sender, EventArgs e)
         {
-            ToolTip myToolTip = new ToolTip();
+            if (components == null)
+                components = new Container();
+            ToolTip myToolTip = new ToolTip(components);
             myToolTip.SetToolTip(browseForFileButton, Properties.Resources.BrowseForFileToolTip);
 
-            ToolTip myToolTip2 = new ToolTip();
+            ToolTip myToolTip2 = new ToolTip(components);
             myToolTip2.SetToolTip(browseTheWebButton, Properties.Resources.BrowseTheWebToolTip);
         }
 
