@@ -36,6 +36,8 @@ namespace OblaLio
 
         private static IDictionary<INominalBoundaryCondition, EditTimeVaryingBcValuesForm> forms = new Dictionary<INominalBoundaryCondition, EditTimeVaryingBcValuesForm>();
 
+        private static bool replayingEdit;
+
         /// <summary>
         /// Journaled commands name a form by its position in the dictionary's enumeration order. An
         /// index past the end throws.
@@ -818,6 +820,7 @@ namespace OblaLio
 		            break;
 	            // Journaled with the form's position in the dictionary and the cell's position
 	            // before any sort, so DoEdit can replay it at the same place.
+	            if (!EditTimeVaryingBcValuesForm.replayingEdit)
 	            EditTimeVaryingBcValuesForm.JournalEdit(Array.IndexOf<EditTimeVaryingBcValuesForm>(
 		                EditTimeVaryingBcValuesForm.forms.Values.ToArray<EditTimeVaryingBcValuesForm>(), this), e.RowIndex,
 		            e.ColumnIndex,
@@ -973,6 +976,7 @@ namespace OblaLio
                     OblaLio.UserInterface.Session.Current.StatusQueue.ReportStatus(Properties.Resources.TimeVaryingBcOverlappingIntervals);
                 }
 
+                this.isDirty = true;
                 this.LoadDataFromUI();
 
                 break;
@@ -1095,9 +1099,9 @@ namespace OblaLio
 	            this.values.Clear();
 	            bool okToLoadTemporaryStorage = false;
 
-	            // With two rows or fewer, that is the default row plus the placeholder, values
-	            // stays empty. UpdateTable then puts back only the default time-0 row.
-	            if (this.timeValueDataGridView.Rows.Count > 2)
+	            // With only the placeholder row, values stays empty. UpdateTable then puts back
+	            // only the default time-0 row.
+	            if (this.timeValueDataGridView.Rows.Count > 1)
 	            {
 		            foreach (DataGridViewRow row in (IEnumerable)this.timeValueDataGridView.Rows)
 		            {
@@ -1523,6 +1527,8 @@ namespace OblaLio
         private void interpolationTypeComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             this.interpolationType = ((InterpolationDropDownItem)this.interpolationTypeComboBox.SelectedItem).Type;
+            if (!(bool)this.ignoreValueChange)
+                this.isDirty = true;
         }
 
         private void IntervalsDataGridView_SelectionChanged(object sender, EventArgs e)
@@ -1864,7 +1870,15 @@ namespace OblaLio
         // This should be called from the playback thread, exclusively.
         public static void JournalExecuteEdit(int formIndex, int cellX, int cellY, double enteredValue)
         {
-            EditTimeVaryingBcValuesForm.GetForm(formIndex).DoEdit(cellX, cellY, enteredValue);
+            EditTimeVaryingBcValuesForm.replayingEdit = true;
+            try
+            {
+                EditTimeVaryingBcValuesForm.GetForm(formIndex).DoEdit(cellX, cellY, enteredValue);
+            }
+            finally
+            {
+                EditTimeVaryingBcValuesForm.replayingEdit = false;
+            }
             EditTimeVaryingBcValuesForm.JournalEdit(formIndex, cellX, cellY, enteredValue);
         }
 
