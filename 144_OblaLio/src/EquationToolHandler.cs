@@ -889,7 +889,7 @@ namespace OblaLio
                     // sketch plane. The check is skipped while updates are paused.
                     if (!pauseUpdatePreview && previewCurves.Count == 0 && _tool.Mode == EquationTool.ToolMode.Curve)
                     {
-                        Session.Current.StatusQueue.ReportStatus(string.Format("Unknown sketch plane", StatusMessageType.Warning));
+                        Session.Current.StatusQueue.ReportStatus(string.Format("Unknown sketch plane"), StatusMessageType.Warning);
                     }
                     
 
@@ -1527,8 +1527,8 @@ namespace OblaLio
                                                        Units.LengthConversionFactorToModeler(InteractionWindow.ActiveWindow.RootContext.Units.LengthProperties.Type));
             // The solid reuses the parameter defaults of the preset at
             // CurrentExpressionBundleIndex. That index comes from the combo box and is applied
-            // here to the Presets order.
-            _mainCache.eqCache.ParameterDefaults = Presets.ToArray()[CurrentExpressionBundleIndex].ParameterDefaults;
+            // here to the same display order.
+            _mainCache.eqCache.ParameterDefaults = AllExpressionBundles.ToArray()[CurrentExpressionBundleIndex].ParameterDefaults;
             foreach (var item in _mainCache.eqCache.ParameterDefaults)
             {
                 // x, y and z are overwritten for each sample point in ImplicitSurface, so only the
@@ -2245,6 +2245,10 @@ namespace OblaLio
             /// </summary>
             public void UpdateEquationFromUI(bool updatePanelParameters = false, ITextInputOption equationInput = null)
             {
+                if (Presets.Contains(handler.GetMainCache().eqCache) || Customs.Contains(handler.GetMainCache().eqCache))
+                {
+                    handler.GetMainCache().eqCache = handler.GetMainCache().eqCache.Copy();
+                }
                 if (equationInput == null)
                 {
                     string[] arrEq = { EquationXInput.Value, EquationYInput.Value, EquationZInput.Value };
@@ -2470,13 +2474,13 @@ namespace OblaLio
                     handler.UpdatePreview();
                     if (!handler.pauseUpdatePreview && handler.previewCurves.Count == 0 && handler.EquationToolMode == EquationTool.ToolMode.Curve)
                     {
-                        Session.Current.StatusQueue.ReportStatus(string.Format("Unknown sketch plane", StatusMessageType.Warning));
+                        Session.Current.StatusQueue.ReportStatus(string.Format("Unknown sketch plane"), StatusMessageType.Warning);
                         return;
                     }
                     // Reached only when updates are paused with an empty curve preview.
                     if(handler._tool.Mode == EquationTool.ToolMode.Curve && handler.previewCurves.Count == 0)
                     {
-                        Session.Current.StatusQueue.ReportStatus(string.Format("Parameters make a singular curve", StatusMessageType.Warning));
+                        Session.Current.StatusQueue.ReportStatus(string.Format("Parameters make a singular curve"), StatusMessageType.Warning);
                     }
                 }
             }
@@ -3161,6 +3165,8 @@ namespace OblaLio
             }
             public override void UndoCallbacks()
             {
+                ValueChanged -= OptionsImplictValueChanged;
+                if (editEquationFormImplicit != null) editEquationFormImplicit.Dispose();
             }
             public override void UpdateEquationEditorWindows()
             {
