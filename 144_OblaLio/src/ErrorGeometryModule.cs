@@ -68,9 +68,9 @@ namespace OblaLio
                 // A null active window counts as not showing error geometry.
                 if (ActiveWindow?.ShowErrorGeometry ?? false)
                 {
-                    // Activates the tab only if it is not already checked, so the user's own tab
+                    // Activates the tab only if it is not already visible, so the user's own tab
                     // switches are not fought on every update.
-                    if (!uiCommand.Checked)
+                    if (!uiCommand.Visible)
                     {
                         RibbonManager.Instance.ActivateRibbonTab(uiCommand, true, true, false);
                     }
