@@ -223,6 +223,7 @@ namespace OblaLio
             this.updatingPercent = true;
             this.percentNumericUpDown.Value = (decimal)newPercent;
             this.updatingPercent = false;
+            this.previousPercent = newPercent;
         }
 
         private void percentNumericUpDown_ValueChanged(object sender, System.EventArgs e)
