@@ -232,6 +232,7 @@ namespace OblaLio
             ReadAngleText(angleTextBox.Text, out angle);
             ReadDeviationText(deviationTextBox.Text, out deviation);
             ReadMaxEdgeLengthText(maxEdgeLengthTextBox.Text);
+            UpdateAspectRatio();
 
             // A disabled limit is stored as its negation, keeping the length: 5 becomes -5.
             if (!edgeLenghtCheckBox.Checked)
