@@ -121,6 +121,9 @@ namespace OblaLio
                     return;
                 }
 
+                this.mruFilletRadiusValues.Remove(stringValue);
+                this.mruFilletRadiusValues.Insert(0, stringValue);
+
                 // Fillet and chamfer faces are handled as separate commands, so a mixed selection
                 // gets both, each with the same new value.
                 var nominalFilletFaces = selection.Where(face => Fillet3DHelper.IsFilletFace(face));
