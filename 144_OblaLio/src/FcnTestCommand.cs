@@ -120,9 +120,17 @@ namespace OblaLio
                     }
                 }
                 // All edges must lie on one common face
-                if (faceEdges.Keys.Count != 1) return;
-
-                var face = faceEdges.Keys.GetFirstMember();
+                INominalFace face = null;
+                foreach (var candidate in faceEdges.Keys) {
+                    int shared = 0;
+                    foreach (var edge in edges) {
+                        foreach (var edgeFace in edge.Faces) {
+                            if (edgeFace.Equals(candidate)) { shared++; break; }
+                        }
+                    }
+                    if (shared == edges.Count) { face = candidate; break; }
+                }
+                if (face == null) return;
                 if (face.IsDeleted) return;
 
                 IPart part = face.Parent.Parent;
@@ -295,7 +303,7 @@ namespace OblaLio
 
                 Point3D par1, par2, par3;
                 bool reversed;
-                (aFace as IDesignFace).ModelerFace.TryGetThreePointsOnCylinderEdge((aEdge as IDesignEdge).ModelerEdge, out par1, out par2, out par3, out reversed);
+                if (!(aFace as IDesignFace).ModelerFace.TryGetThreePointsOnCylinderEdge((aEdge as IDesignEdge).ModelerEdge, out par1, out par2, out par3, out reversed)) return;
                 Vector midVec = par2 - par1;
                 var term1 = TrimmedCurve.Create(new Line(par1, midVec.Direction), new Interval(0, midVec.Magnitude));
                 midVec = par3 - par2;
