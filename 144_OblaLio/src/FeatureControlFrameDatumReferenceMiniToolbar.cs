@@ -365,7 +365,18 @@ namespace OblaLio
             int datumFeatureWithModifierIndex = datumFeatureWithModifierHandle.IndexInDatumReference;
             IDatumSystem datumSystem = datumFeatureWithModifierHandle.Parent.FeatureControlFrame.DatumSystem;
 
-            if (datumReferenceIndex == 1)
+            if (datumReferenceIndex == 0)
+            {
+                List<IDatumFeatureWithModifier> primaryDatumFeatureWithModifier = new List<IDatumFeatureWithModifier>(datumSystem.Primary);
+                for (int i = 0; i < datumSystem.Primary.Count; i++)
+                {
+                    if (i == datumFeatureWithModifierIndex)
+                    {
+                        command.Checked = primaryDatumFeatureWithModifier[i].TranslationModifier;
+                    }
+                }
+            }
+            else if (datumReferenceIndex == 1)
             {
                 List<IDatumFeatureWithModifier> secondaryDatumFeatureWithModifier = new List<IDatumFeatureWithModifier>(datumSystem.Secondary);
                 for (int i = 0; i < datumSystem.Secondary.Count; i++)
