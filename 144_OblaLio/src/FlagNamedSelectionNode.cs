@@ -171,10 +171,13 @@ namespace OblaLio
             this.Text = namedSelection.Name;
 
             // A locked flag always shows the lock icon, whether or not its check failed.
-            if (!namedSelection.NamedSelectionFlag.IsValueLocked)
-                this.Image = namedSelection.NamedSelectionFlag.Definition.CheckFailed ? ImageResources.FlagViolation : ImageResources.Flag;
-            else
-                this.Image = ImageResources.LockOn;
+            if (namedSelection.NamedSelectionFlag != null)
+            {
+                if (!namedSelection.NamedSelectionFlag.IsValueLocked)
+                    this.Image = namedSelection.NamedSelectionFlag.Definition.CheckFailed ? ImageResources.FlagViolation : ImageResources.Flag;
+                else
+                    this.Image = ImageResources.LockOn;
+            }
 
             // The second cell holds the value label; it is added once, on the first update.
             if (this.Cells.Count == 1)
