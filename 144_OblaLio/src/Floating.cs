@@ -61,7 +61,8 @@ namespace OblaLio
             if (activeWindow != null)
             {
                 activeWindow.MouseMove += window_MouseMove;
-                activeWindow.ActiveView.Host.SizeChanged += ActiveView_SizeChanged;
+                if (activeWindow.ActiveView != null)
+                    activeWindow.ActiveView.Host.SizeChanged += ActiveView_SizeChanged;
             }
 
             InteractionWindow.ActiveWindowChanged += InteractionWindow_ActiveWindowChanged;
@@ -90,6 +91,7 @@ namespace OblaLio
         public void ShowPanel()
         {
             SetLocation();
+            Opacity = defaultOpacity;
             Show(mainForm);
         }
 
@@ -176,7 +178,7 @@ namespace OblaLio
             if (window == null)
                 return;
 
-            var location = window.PointToScreen(window.Location);
+            var location = window.PointToScreen(Point.Empty);
 
             int topOffset = TopOffset;
             // If the scaled values stay 57 and 3, a 200-wide panel in a 1000-wide window sits at X
@@ -583,7 +585,10 @@ namespace OblaLio
                 // A pinned panel that is hidden reappears only when no other add-in panel is
                 // visible, so only one shows at a time.
                 if(!mainForm.SrPanelManager.SrFloatingPanels.Any(p=>p.Visible))
+                {
+                    Opacity = defaultOpacity;
                     Show(mainForm);
+                }
             }
         }
 
@@ -595,6 +600,14 @@ namespace OblaLio
                 mainForm.Move -= mainForm_Move;
                 mainForm.Activated -= MainForm_Activated;
                 mainForm.Deactivate -= MainForm_Deactivate;
+
+                InteractionWindow.ActiveWindowChanged -= InteractionWindow_ActiveWindowChanged;
+                if (activeWindow != null)
+                {
+                    activeWindow.MouseMove -= window_MouseMove;
+                    if (activeWindow.ActiveView != null)
+                        activeWindow.ActiveView.Host.SizeChanged -= ActiveView_SizeChanged;
+                }
 
                 if (outerClipPath != null)
                     outerClipPath.Dispose();
