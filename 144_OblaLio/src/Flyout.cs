@@ -156,7 +156,7 @@ namespace OblaLio
             // Assumes the active interaction window is a GraphicsWindow; any other type gives null
             // here and the next line throws.
             var activeWindow = InteractionWindow.ActiveWindow as GraphicsWindow;
-            var activeTopLeft = activeWindow.PointToScreen(activeWindow.Location);
+            var activeTopLeft = activeWindow.PointToScreen(Point.Empty);
             int startReduction = Reduction;
 
 
@@ -589,6 +589,18 @@ namespace OblaLio
                 if (components != null)
                 {
                     components.Dispose();
+                }
+
+                if (outerClipPath != null)
+                {
+                    outerClipPath.Dispose();
+                    outerClipPath = null;
+                }
+
+                if (controlClipPath != null)
+                {
+                    controlClipPath.Dispose();
+                    controlClipPath = null;
                 }
             }
 
