@@ -27,6 +27,7 @@ namespace OblaLio
         private static readonly List<ScriptUIObject> UIObjects = new List<ScriptUIObject>();
 
         private static readonly List<IEvaluation> HighLightObjects = new List<IEvaluation>();
+        private static IInteractionWindow _uiObjectsWindow;
         private readonly IFlyoutData _dataGenerator;
         int _count;
 
@@ -95,16 +96,19 @@ namespace OblaLio
                 }
 
                 string typeName = TypeHelper.GetSimpleNameScript(item.GetType());
-                // Enumerable.Count walks the whole sequence, so a lazy or single-pass enumerable
-                // is consumed before the loop below enumerates it again.
+                // Enumerable.Count walks the whole sequence, so a sequence that is not a collection
+                // is first copied to a list that the loop below can enumerate again.
+                if (!(item is ICollection))
+                    item = Enumerable.ToList(Enumerable.Cast<object>((IEnumerable)item));
                 _text.Append(offset + string.Format("{0}, count = {1}", typeName, Enumerable.Count(item)));
                 var dictionary = item as PythonDictionary;
                 if (dictionary != null)
                 {
-                    // Key and Value types are taken from the first entry only; on an empty
-                    // dictionary the default pair has null Key, and GetType throws.
+                    // Key and Value types are taken from the first entry only; they are skipped when
+                    // the dictionary is empty or the first key or value is null.
                     var first = dictionary.FirstOrDefault();
-                    _text.Append(offset + " (Key = " + TypeHelper.GetSimpleNameScript(first.Key.GetType()) + ", Value=" + TypeHelper.GetSimpleNameScript(first.Value.GetType()) + ")");
+                    if (first.Key != null && first.Value != null)
+                        _text.Append(offset + " (Key = " + TypeHelper.GetSimpleNameScript(first.Key.GetType()) + ", Value=" + TypeHelper.GetSimpleNameScript(first.Value.GetType()) + ")");
                     var keys = item.Keys;
                     var values = item.Values;
                     var list = new List<Tuple<object, object>>();
@@ -124,7 +128,7 @@ namespace OblaLio
                         ic++;
                         // Each entry is turned into a string, so it re-enters AddItem as a plain
                         // value rather than a collection.
-                        var line = item1.Item1.ToString() + " " + item1.Item2.ToString();
+                        var line = item1.Item1.ToString() + " " + Convert.ToString(item1.Item2);
                         if (line != string.Empty)
                             AddItem(line, offset + "    ");
                         // After the eighth entry a "..." line is added and the rest are skipped; a
@@ -161,7 +165,7 @@ namespace OblaLio
             }
             else if (_count < 8)
             {
-                string tmp = offset + (_dataGenerator.GetObjectText(item) ?? string.Empty);
+                string tmp = _dataGenerator.GetObjectText(item) ?? string.Empty;
                 if (!string.IsNullOrEmpty(tmp))
                 {
                     if (_count > 1)
@@ -451,6 +455,7 @@ namespace OblaLio
             {
                 window.RootUIObject.Add(obj);
                 UIObjects.Add(obj);
+                _uiObjectsWindow = window;
             }
         }
 
@@ -463,12 +468,16 @@ namespace OblaLio
             {
                 window.RootContext.ActiveContext.ClearHighlight();
                 HighLightObjects.Clear();
+                var uiWindow = _uiObjectsWindow ?? window;
                 foreach (var obj in UIObjects)
                 {
-                    window.RootUIObject.Remove(obj);
+                    uiWindow.RootUIObject.Remove(obj);
                 }
 
                 UIObjects.Clear();
+                if (!ReferenceEquals(_uiObjectsWindow ?? window, window))
+                    uiWindow.UpdateScenes();
+                _uiObjectsWindow = null;
                 window.UpdateScenes();
             }
         }
