@@ -43,9 +43,11 @@ namespace OblaLio.Forms
         {
             // ShowDialog blocks until one of the buttons calls Close, so Result is final when read
             // here.
-            ContextMenuValidationForm form = new ContextMenuValidationForm(errorSummary, menuErrorString, journalFixupString, step);
-            form.ShowDialog();
-            return form.Result;
+            using (ContextMenuValidationForm form = new ContextMenuValidationForm(errorSummary, menuErrorString, journalFixupString, step))
+            {
+                form.ShowDialog();
+                return form.Result;
+            }
         }
         /// <summary>
         /// the result
