@@ -375,7 +375,7 @@ namespace OblaLio.Forms
 		private void noHitTestCheckBox_CheckedChanged(object sender, EventArgs e)
 		{
 			if (!ignoreNoHitTestCheckBoxChanged)
-				IncubatorOptions.NoHitTestOnMouseMove = !IncubatorOptions.NoHitTestOnMouseMove;
+				GraphicsSceneContext.NoHitTestOnMouseMove = !GraphicsSceneContext.NoHitTestOnMouseMove;
 		}
 
 		private void imageTileSizeNumericUpDown_ValueChanged(object sender, EventArgs e)
