@@ -132,7 +132,7 @@ namespace OblaLio.Forms
 
         private void ShowWhereUsedReport()
         {
-            if (String.IsNullOrEmpty(FilePath) && String.IsNullOrEmpty(FolderPath))
+            if (radioButtonOneFile.Checked ? String.IsNullOrEmpty(FilePath) : String.IsNullOrEmpty(FolderPath))
             {
                 UIMessageBox.Show(this, Properties.Resources.FileReportFormPleaseSpecifyFile);
                 return;
@@ -149,28 +149,39 @@ namespace OblaLio.Forms
             {
                 // The report is written to a temp file, shown in Notepad, then deleted. Any
                 // failure ends the run with no message.
-                string tempPath = Path.GetTempFileName();
-
-                using (var fileReport = new StreamWriter(tempPath))
+                SearchScope scope = default(SearchScope);
+                ICollection<FileInfo> targets = null;
+                Invoke((MethodInvoker)delegate
                 {
                     var searchOption = checkBoxIncludeSubFolders.Checked ?
                         SearchOption.AllDirectories :
                         SearchOption.TopDirectoryOnly;
                     // The search scope honours the subfolder option, while the targets are
                     // top-level files only.
-                    var scope = new SearchScope(FolderPath, OblaLioFilePattern, searchOption);
+                    scope = new SearchScope(String.IsNullOrEmpty(FolderPath) ? Path.GetDirectoryName(Path.GetFullPath(FilePath)) : FolderPath, OblaLioFilePattern, searchOption);
+                    targets = ReportTargets;
+                });
 
-                    foreach (FileInfo info in ReportTargets)
+                string tempPath = Path.GetTempFileName();
+                try
+                {
+                    using (var fileReport = new StreamWriter(tempPath))
                     {
-                        WhereUsed(scope, info.FullName, fileReport);
+                        foreach (FileInfo info in targets)
+                        {
+                            WhereUsed(scope, info.FullName, fileReport);
+                        }
                     }
-                }
 
-                Process process = Process.Start("notepad", tempPath);
-                // Waiting keeps the temp file until Notepad closes. If Process.Start returns null,
-                // the file is deleted at once.
-                if (process != null) process.WaitForExit();
-                File.Delete(tempPath);
+                    Process process = Process.Start("notepad", tempPath);
+                    // Waiting keeps the temp file until Notepad closes. If Process.Start returns null,
+                    // the file is deleted at once.
+                    if (process != null) process.WaitForExit();
+                }
+                finally
+                {
+                    File.Delete(tempPath);
+                }
             }
             catch { }
         }
