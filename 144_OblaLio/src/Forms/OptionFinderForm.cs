@@ -39,7 +39,7 @@ namespace OblaLio.Forms
             _lastSearchText = searchItem;
             searchItem = searchItem.ToLower();
             Dictionary<string, bool> foundOptions = new Dictionary<string, bool>();
-            string[] searchWords = searchItem.Split(new char[]{','});
+            string[] searchWords = Array.ConvertAll(searchItem.Split(new char[]{','}), w => w.Trim());
             
             ICollection<IncubatorOption> options = IncubatorOptions.Options;
             Dictionary<IncubatorOption, bool> foundNames = new Dictionary<IncubatorOption, bool>();
@@ -185,7 +185,9 @@ namespace OblaLio.Forms
             this.foundOptionsClb = new CheckedListBox();
             this.SuspendLayout();            
             this.optionNameTextBox.AutoCompleteMode = AutoCompleteMode.Suggest;
-            this.optionNameTextBox.AutoCompleteSource = AutoCompleteSource.FileSystem;
+            this.optionNameTextBox.AutoCompleteSource = AutoCompleteSource.CustomSource;
+            foreach (IncubatorOption option in IncubatorOptions.Options)
+                this.optionNameTextBox.AutoCompleteCustomSource.Add(option.Name);
             this.optionNameTextBox.Location = new System.Drawing.Point(10, 10);
             this.optionNameTextBox.Name = "optionNameTextBox";
             this.optionNameTextBox.Size = new System.Drawing.Size(150, 20);
@@ -197,13 +199,14 @@ namespace OblaLio.Forms
             this.foundOptionsClb.SelectionMode = SelectionMode.One;
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Text = "OK";
-            buttonCancel.Location = new System.Drawing.Point(10, 110);
+            buttonCancel.Location = new System.Drawing.Point(335, 145);
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(450, 200);
             this.Controls.Add(this.optionNameTextBox);
             this.Controls.Add(this.foundOptionsClb);
+            this.Controls.Add(this.buttonCancel);
             this.Size = new System.Drawing.Size(450, 200);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "OptionFinderForm";
