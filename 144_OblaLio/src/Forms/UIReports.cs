@@ -49,6 +49,7 @@ namespace OblaLio.Forms
             // Moving the caret to 0 makes the report open at its first line.
             form.textBox.SelectionStart = 0;
             form.ShowDialog(owner);
+            form.Dispose();
         }
 
         public static void ShowModeless(IWin32Window owner, string title, string header, string text)
@@ -164,6 +165,8 @@ namespace OblaLio
             {
                 writer = new StreamWriter(pathname, false);
             }
+            try
+            {
             foreach (UICommand command in UICommandManager.Instance.UICommands)
             {
             }
@@ -198,6 +201,14 @@ namespace OblaLio
                 // The file is opened with the default .html handler only after Close, so all
                 // written content is on disk.
                 System.Diagnostics.Process.Start(pathname);
+            }
+            }
+            finally
+            {
+                if (writer != null)
+                {
+                    writer.Close();
+                }
             }
         }
 
@@ -760,7 +771,6 @@ namespace OblaLio
                             {
                                 text.Append(string.Format("{0} ({1}), ", check, item.Name));
                             }
-                            UIReportHelper.WriteHtml(writer, text.ToString());
                             error = true;
                         }
                     }
@@ -768,6 +778,7 @@ namespace OblaLio
 
                 if (error)
                 {
+                    UIReportHelper.WriteHtml(writer, text.ToString());
                     UIReportHelper.WriteHtml(writer, "<br>");
                 }
             }
