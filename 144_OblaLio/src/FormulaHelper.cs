@@ -102,10 +102,7 @@ namespace OblaLio
                     if (fw != null)
                     {
                         s = ((double)fw.Value).ToString("F");
-                        if (currentTotal + s.Length <= position)
-                        {
-                            currentTotal += s.Length;
-                        }
+                        currentTotal += s.Length;
                     }
                     added++;
                 }
@@ -153,10 +150,7 @@ namespace OblaLio
                     if (fw != null)
                     {
                         s = ((double)fw.Value).ToString("F");
-                        if (currentTotal + s.Length <= position)
-                        {
-                            currentTotal += s.Length;
-                        }
+                        currentTotal += s.Length;
                     }
                     added++;
                 }
