@@ -37,8 +37,8 @@ namespace OblaLio
                     var command = new SpecialResultsBCFullConvectionCommand(Window, CurrentSolutionEval, EditBcs,
                       GetCurrentSelection(), e.NewValue[0], e.NewValue[1]);
 
-                    if (Session.Current.ExecuteCommand(command))
-                        HandleSelectionChanged();
+                    Session.Current.ExecuteCommand(command);
+                    HandleSelectionChanged();
                 }
             }
         }
