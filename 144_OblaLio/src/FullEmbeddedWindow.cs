@@ -295,9 +295,9 @@ namespace OblaLio
                 if (tab != null)
                 {
                     // Tag holds the index the page had when it was hidden. Restoring tabs in a
-                    // different order than they were hidden can shift positions, and an index past
-                    // the current count makes Insert throw.
-                    var tabIndex = (int)tab.Tag;
+                    // different order than they were hidden can shift positions, so the index is
+                    // limited to the current count.
+                    var tabIndex = Math.Min((int)tab.Tag, tabTop.TabPages.Count);
                     // Clearing the selection first keeps the Selecting and Deselecting handlers
                     // from firing while a hidden page is reinserted.
                     tabTop.SelectedIndex = -1; // prevent adding a hidden tab raising events
@@ -312,7 +312,7 @@ namespace OblaLio
                 if (tab == null)
                     return;
 
-                var tabIndex1 = (int)tab.Tag;
+                var tabIndex1 = Math.Min((int)tab.Tag, tabBottom.TabPages.Count);
                 tabBottom.SelectedIndex = -1; // prevent adding a hidden tab raising events
                 tabBottom.TabPages.Insert(tabIndex1, tab);
                 tabBottom.SelectedIndex = tabIndex1;
