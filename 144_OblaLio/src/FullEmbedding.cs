@@ -545,8 +545,8 @@ namespace OblaLio
         double newEnclosureVolume = 0;
 
         // Keeps the created body with the largest volume; for several created bodies, for example
-        // volumes 5, 12 and 3, it keeps the 12. Note that newEnclosureVolume is set only from the
-        // first body.
+        // volumes 5, 12 and 3, it keeps the 12. newEnclosureVolume holds the volume of the body
+        // kept so far.
         foreach (INominalBody newBody in createCommand.CreatedBodies)
         {
         double newVolumeTemp;
@@ -563,6 +563,7 @@ namespace OblaLio
         else if (newVolumeTemp > newEnclosureVolume)
         {
             newEnclosureBody = newBody;
+            newEnclosureVolume = newVolumeTemp;
         }
         }
 
@@ -1949,6 +1950,7 @@ namespace OblaLio
       List<IStoredSelection> namedSelections = new List<IStoredSelection>();
       namedSelections.AddRange(selectionTable.GetChildren<INamedSelection>());
       namedSelections.AddRange(selectionTable.GetChildren<INamedScriptParameter>());
+      bool parameterPassFailed = false;
 
       try
       {
@@ -2021,10 +2023,10 @@ namespace OblaLio
           }
         }
       }
-      catch (InvalidOperationException) { }
+      catch (InvalidOperationException) { parameterPassFailed = true; }
       // The overall state is Success even when individual parameters failed; callers should check
       // Failures and UnexpectedResults.
-      status.State = DrivenParameterUpdateStatus.eDrivenParameterUpdateState.Success;
+      status.State = parameterPassFailed ? DrivenParameterUpdateStatus.eDrivenParameterUpdateState.Failed : DrivenParameterUpdateStatus.eDrivenParameterUpdateState.Success;
 
       if (nominalBodiesRequiringUpdate.Count > 0)
       {
@@ -2071,7 +2073,10 @@ namespace OblaLio
             }
           }
         }
-        catch (Exception) { }
+        catch (Exception)
+        {
+          status.State = DrivenParameterUpdateStatus.eDrivenParameterUpdateState.Failed;
+        }
       }
 
       return status;
@@ -3122,7 +3127,7 @@ namespace OblaLio
 
       // Only en-US, zh-Hant, zh-Hans, ja-JP and the empty string are honoured. An unchanged value
       // or any other language is ignored and not saved.
-      if (userSettings.UICulture == language || ((language.ToLower() != "en-us") && (language.ToLower() != "zh-hant") && (language.ToLower() != "zh-hans") && (language.ToLower() != "ja-jp")))
+      if (userSettings.UICulture == language || (!String.IsNullOrEmpty(language) && (language.ToLower() != "en-us") && (language.ToLower() != "zh-hant") && (language.ToLower() != "zh-hans") && (language.ToLower() != "ja-jp")))
       {
         return;
       }
