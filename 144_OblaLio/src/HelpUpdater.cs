@@ -40,7 +40,7 @@ namespace OblaLio
                     }
                     catch (Exception exc)
                     {
-                        Log("An error occurred while updating the help file: " + exc.Message);
+                        Log("An error occurred while updating the help file: {0}", exc.Message);
                     }
                 })
             );
@@ -231,12 +231,12 @@ namespace OblaLio
                 }
                 catch (WebException exc)
                 {
-                    Log("An error occurred while downloading: " + exc.Message);
+                    Log("An error occurred while downloading: {0}", exc.Message);
                     return false;
                 }
                 catch (Exception exc)
                 {
-                    Log("An error occurred while downloading: " + exc.Message);
+                    Log("An error occurred while downloading: {0}", exc.Message);
                     return false;
                 }
                 finally
@@ -319,7 +319,7 @@ namespace OblaLio
             {
                 WebRequest request = WebRequest.Create(url);
                 request.Proxy = null;
-                request.GetResponse();
+                request.GetResponse().Close();
             }
             catch
             {
