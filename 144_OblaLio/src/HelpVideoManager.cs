@@ -78,9 +78,12 @@ namespace OblaLio
                 var uiCommmandName = resultUICommand is not null
                     ? resultUICommand.CommandName
                     : fileName;
-                // Add throws on a duplicate key, such as two files resolving to the same command.
-                // That happens outside the try.
-                uiCommandsToFiles.Add(uiCommmandName, helpVideoFile);
+                // On a duplicate key, such as two files resolving to the same command, the first
+                // file found is kept.
+                if (!uiCommandsToFiles.ContainsKey(uiCommmandName))
+                {
+                    uiCommandsToFiles.Add(uiCommmandName, helpVideoFile);
+                }
             }
         }
 
