@@ -230,6 +230,8 @@ namespace OblaLio
 
             if (bitmap == null)
             {
+                if (pictureBox.Image != null)
+                    pictureBox.Image.Dispose();
                 pictureBox.Image = null;
                 return;
             }
@@ -266,12 +268,12 @@ namespace OblaLio
         {
             // The file is copied into memory and closed before decoding, so the file on disk is
             // not held open by the returned bitmap.
+            var memoryStream = new System.IO.MemoryStream();
             using (var fileStream = System.IO.File.OpenRead(filename))
-            using (var memoryStream = new System.IO.MemoryStream())
             {
                 fileStream.CopyTo(memoryStream);
-                return new Bitmap(memoryStream);
             }
+            return new Bitmap(memoryStream);
         }
 
         public static void TransferTransparentPixels(string expectedPath, string actualPath)
