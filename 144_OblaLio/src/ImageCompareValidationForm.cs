@@ -111,11 +111,13 @@ namespace OblaLio
                                       Bitmap difference,
                                       string diffFile, string message)
         {
-            var form = new ImageCompareValidationForm(actual, actualFile, expected, expectedFile, difference, diffFile);
-            // Set before ShowDialog, which blocks until the form closes.
-            form.toolStripStatusLabel.Text = message;
-            form.ShowDialog();
-            return form.Result;
+            using (var form = new ImageCompareValidationForm(actual, actualFile, expected, expectedFile, difference, diffFile))
+            {
+                // Set before ShowDialog, which blocks until the form closes.
+                form.toolStripStatusLabel.Text = message;
+                form.ShowDialog();
+                return form.Result;
+            }
         }
 
         /// <summary>
@@ -212,7 +214,7 @@ namespace OblaLio
                 {
                     if (MessageBox.Show("Are you sure you want to update the Baseline?", "Update Baseline Confirmation",
                         MessageBoxButtons.YesNo) != DialogResult.Yes)
-                        goAhead = false;
+                        return false;
                 }
                 // The baseline is replaced first, then the diff file is deleted, then the check-in
                 // runs. Any failing step returns false, which keeps Update & Continue from closing
@@ -266,9 +268,10 @@ namespace OblaLio
                 File.Copy(actualFile, expectedFile);
                 File.Delete(actualFile);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any exception in the file steps is reported only as a false result.
+                // Any exception in the file steps is shown to the user and gives a false result.
+                MessageBox.Show(ex.Message, "Update Baseline");
                 return false;
             }
             return true;
