@@ -487,8 +487,10 @@ namespace OblaLio
 				}
 
 				// Selected-object wrappers are kept in the static list, and ProcessParameters maps
-				// journal entries to them by name and order; the list is never cleared here, so
-				// repeated refills add duplicates.
+				// journal entries to them by name and order; outside formula editing the list is
+				// cleared first so only wrappers for the current selection remain.
+				if (!editingFormula)
+					selectedObjectWrappers.Clear();
 				if (currentSelection != null && showSelectedCategory)
 				{
 					foreach (ObjectFieldName name in ObjectFieldTextReference.GetValidFields(currentSelection))
@@ -1289,11 +1291,11 @@ namespace OblaLio
 
 				if (e.KeyCode == Keys.Back)
 				{
-					// Backspace removes from one before the caret to the end of any selection.
-					// Example: caret at 5 with no selection removes 1 character at 4; a selection
-					// of 3 from 5 removes 4 characters from 4.
+					// Backspace removes the selection, or with none the one character before the
+					// caret. Example: caret at 5 with no selection removes 1 character at 4; a
+					// selection of 3 from 5 removes those 3 characters.
 					int selectLen = (formulaTextBox.SelectionLength == 0 ? pos : pos + formulaTextBox.SelectionLength);
-					pos = formulaTextBox.SelectionStart - 1;
+					pos = formulaTextBox.SelectionStart - (formulaTextBox.SelectionLength == 0 ? 1 : 0);
 					if (pos < 0)
 					{
 						return;
