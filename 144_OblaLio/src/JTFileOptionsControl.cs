@@ -142,7 +142,7 @@ namespace OblaLio
             // from code therefore neither rewrites angle nor selects Custom.
             using (new SetFlag(ignoreAngleSlider, true, true))
             {
-                angleSlider.Value = (int)(angle / (maximumAngle - minimumAngle) * (angleSlider.Maximum - angleSlider.Minimum));
+                angleSlider.Value = (int)(angle / maximumAngle * angleSlider.Maximum);
             }
         }
         void SetDeviationSlider(double value)
@@ -198,8 +198,14 @@ namespace OblaLio
         {
             if (ignoreAngleSlider)
                 return;
-            SetAngle((double)angleSlider.Value / (double)angleSlider.Maximum * maximumAngle, false);
+            int position = angleSlider.Value;
+            double value = (double)position / (double)angleSlider.Maximum * maximumAngle;
             customRadioButton.Checked = true;
+            SetAngle(value, false);
+            using (new SetFlag(ignoreAngleSlider, true, true))
+            {
+                angleSlider.Value = position;
+            }
         }
         private void deviationSlider_ValueChanged(object sender, EventArgs e)
         {
@@ -207,8 +213,14 @@ namespace OblaLio
                 return;
             // This is the inverse of SetDeviationSlider. Position 3 of 100 gives 0.0001 + 0.03 *
             // 0.2499 = 0.0076 m, so a slider round trip does not give back a typed value.
-            SetDeviation(minimumDeviation + ((double)deviationSlider.Value / (double)deviationSlider.Maximum * (maximumDeviation - minimumDeviation)), false);
+            int position = deviationSlider.Value;
+            double value = minimumDeviation + ((double)position / (double)deviationSlider.Maximum * (maximumDeviation - minimumDeviation));
             customRadioButton.Checked = true;
+            SetDeviation(value, false);
+            using (new SetFlag(ignoreDeviationSlider, true, true))
+            {
+                deviationSlider.Value = position;
+            }
         }
 
         #endregion
