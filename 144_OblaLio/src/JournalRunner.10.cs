@@ -563,7 +563,7 @@ namespace OblaLio
             try
             {
                 var result = XmlNoNamespaceWriter.FromXmlString<string[]>(xml);
-                if (result != null || result.Length < 2)
+                if (result != null && result.Length >= 2)
                 {
                     AssemblyUICommandHelper.ExternalizeComponents(result);
                 }
