@@ -365,6 +365,7 @@ string[] args)
                 return;
 
             // display the 'Open' default dialog to ask user to locate the Echo out journal.
+            MainForm.FileSystemWatcher?.Dispose();
             MainForm.FileSystemWatcher = new FileSystemWatcher();
 
             var fileDialogPath = FileHelper.GetOpenFileNameFromUser(dialog =>
@@ -383,6 +384,7 @@ string[] args)
                 // ignores every event.
                 dialogName = string.Empty;
                 JournalManager.Instance.IsJournalEcho = false;
+                MainForm.FileSystemWatcher.Dispose();
                 return;
             }
 
@@ -420,6 +422,7 @@ string[] args)
             var executionTimer = new System.Windows.Forms.Timer();
             executionTimer.Interval = 500;
             executionTimer.Start();
+            executionTimer.Dispose();
         }
 
         internal void fileSystemWatcher_Changed(object sender, FileSystemEventArgs e)
@@ -436,6 +439,8 @@ string[] args)
 
             // lock the file while reading to avoid conflicts.
             var fs = new FileStream(e.FullPath, FileMode.Open, FileAccess.Read, FileShare.Write);
+            try
+            {
 
             // Continue reading from the last position when the length is longer than before.
             var length = fs.Length;
@@ -475,11 +480,14 @@ string[] args)
                 var array = strLineArray[0].Split('=');
 
                 // Skip the line when the field has no value after '=' or the value holds ':'. Only
-                // a bare step number reaches Convert.ToInt32.
+                // a bare step number reaches the parse below.
                 if (array.Length <= 1 || array[1].Contains(":"))
                     continue;
 
-                JournalManager.Instance.JournalReplayingStepNumber = Convert.ToInt32(array[1]);
+                if (!int.TryParse(array[1], out var stepNo))
+                    continue;
+
+                JournalManager.Instance.JournalReplayingStepNumber = stepNo;
 
                 // Lines whose step number is not above lastStepNo are dropped.
                 // JournalReplayingStepNumber has already been overwritten by then.
@@ -495,6 +503,11 @@ string[] args)
             // set the last position to the new length.
             lastPos = length;
             fs.Close();
+            }
+            finally
+            {
+                fs.Dispose();
+            }
         }
 
         // this function will dequeue the next item from the quene list begining with the oldest one.
