@@ -48,7 +48,8 @@ public partial class JournalRunner
     if(System.Windows.Forms.Application.MessageLoop)
       System.Windows.Forms.Application.DoEvents();
 
-    JournalManager.Instance.EchoJournalStream = null;
+    if(!initializedEcho)
+      JournalManager.Instance.EchoJournalStream = null;
 
     if(!initializedEcho)
       {
@@ -523,9 +524,10 @@ public partial class JournalRunner
             validationErrorText));
         }
       }
-    catch(Exception)
+    catch(Exception e)
       {
-      return outcome;
+      JournalManager.Instance.SetLastError(ReplayOutcome.ExceptionError, e.Message);
+      return ReplayOutcome.ExceptionError;
       }
 
     return outcome;
@@ -759,19 +761,23 @@ public partial class JournalRunner
   private static void StripCommentIfNotInQuotes(
     ref string line, long step)
     {
-    int index = line.LastIndexOf("//");
-    if(-1 == index)
-      {
-      return;
-      }
-
+    int index = -1;
     int numEmbeddedQuotes = 0;
-    for(int i = 0; i < index; ++i)
+    for(int i = 0; i < line.Length - 1; ++i)
       {
       if(line[i] == '"')
         {
         ++numEmbeddedQuotes;
         }
+      else if(line[i] == '/' && line[i + 1] == '/' && 0 == (numEmbeddedQuotes % 2))
+        {
+        index = i;
+        break;
+        }
+      }
+    if(-1 == index)
+      {
+      return;
       }
 
     if(0 != (numEmbeddedQuotes % 2))
@@ -812,6 +818,7 @@ public partial class JournalRunner
     if(RequestOverlaySnapshot == null)
       { // we have no overlay. Save to disk and move on...
       bitmapRaw.Save(filename);
+      bitmapRaw.Dispose();
       return;
       }
 
@@ -825,6 +832,9 @@ public partial class JournalRunner
       graphics.DrawImage(bitmapOverlayDescaled, 0, 0);
       }
     szImage.Save(filename);
+    szImage.Dispose();
+    bitmapOverlayDescaled.Dispose();
+    bitmapRaw.Dispose();
     }
 
   private static void DoDebugDumpUndoManager()
