@@ -481,8 +481,8 @@ namespace OblaLio
                 }
                 int copyIndex = 0;
                 // Arguments are read from stepNumberIndex + 2 on, skipping the control and method
-                // tokens. copyOffset advances only when a value converts, so an argument that
-                // fails to convert leaves the next parameter reading the same token.
+                // tokens. copyOffset advances for every parameter read, so an argument that fails
+                // to convert leaves a null and the next parameter reads the following token.
                 int copyOffset = 2; // start at 2 and begin grabbing parameters.
                 foreach (ParameterInfo parameterInfo in methodInfo.GetParameters())
                 {
@@ -547,12 +547,13 @@ namespace OblaLio
                     }
                     else if (parameterInfo.ParameterType.Name.Equals("Vector"))
                     {
-                        // A Vector takes three consecutive tokens, but copyOffset still advances
-                        // by one, so the next parameter reads the y token.
-                        double x = System.Convert.ToDouble(tokens[stepNumberIndex + copyOffset]);
-                        double y = System.Convert.ToDouble(tokens[stepNumberIndex + copyOffset + 1]);
-                        double z = System.Convert.ToDouble(tokens[stepNumberIndex + copyOffset + 2]);
+                        // A Vector takes three consecutive tokens, and copyOffset advances past
+                        // all three, so the next parameter reads the token after z.
+                        double x = System.Convert.ToDouble(tokens[stepNumberIndex + copyOffset], System.Globalization.CultureInfo.InvariantCulture);
+                        double y = System.Convert.ToDouble(tokens[stepNumberIndex + copyOffset + 1], System.Globalization.CultureInfo.InvariantCulture);
+                        double z = System.Convert.ToDouble(tokens[stepNumberIndex + copyOffset + 2], System.Globalization.CultureInfo.InvariantCulture);
                         value = new Vector(x, y, z);
+                        copyOffset += 2;
                     }
                     else if (parameterInfo.ParameterType.Name.Equals("SuffixAndType"))
                     {
@@ -582,6 +583,8 @@ namespace OblaLio
                     {
                         System.Diagnostics.Trace.WriteLine("Bad Type " + parameterInfo.ParameterType.Name);
                         JournalManager.Instance.OnReplayOutcome(ReplayOutcome.InnerInterrupt);
+                        copyOffset++;
+                        copyIndex++;
                         continue;
                     }
                     copyOffset++;
@@ -708,9 +711,9 @@ namespace OblaLio
                 return null;
             }
 
-            // The cast throws InvalidCastException if the active window is not a GraphicsWindow,
-            // and that exception is not caught here.
-            var activeWindow = (GraphicsWindow)ActiveWindow;
+            // The result is null if the active window is not a GraphicsWindow, and then no
+            // scene is returned.
+            var activeWindow = ActiveWindow as GraphicsWindow;
             if (activeWindow == null)
             {
                 return null;
