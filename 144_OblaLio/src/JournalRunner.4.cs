@@ -97,8 +97,14 @@ namespace OblaLio
 								// and the finally block puts them back. Saving only when the slot
 								// is still null (lines 147-153) keeps the first saved value if
 								// several commands switch targets.
-								savedValidateClass = OblaLio.Journal.JournalManager.Instance.JournalValidateClass;
-								savedMassPropertiesValidateClass = OblaLio.Journal.JournalManager.Instance.JournalMassPropertiesValidateClass;
+								if (savedValidateClass == null)
+								{
+									savedValidateClass = OblaLio.Journal.JournalManager.Instance.JournalValidateClass;
+								}
+								if (savedMassPropertiesValidateClass == null)
+								{
+									savedMassPropertiesValidateClass = OblaLio.Journal.JournalManager.Instance.JournalMassPropertiesValidateClass;
+								}
 								OblaLio.UserInterface.GraphicsScene graphicsScene = OblaLio.UserInterface.GraphicsSceneContext.TryGetScene(sceneId);
 								if (graphicsScene != null)
 								{
@@ -147,8 +153,14 @@ namespace OblaLio
 							{
 								uvGridData.JournalInfo = OblaLio.UserInterface.JournalUVGridInfo.FromString(key);
 								uint uvSceneId = uvGridData.JournalInfo.SceneId;
-								savedValidateClass = OblaLio.Journal.JournalManager.Instance.JournalValidateClass;
-								savedMassPropertiesValidateClass = OblaLio.Journal.JournalManager.Instance.JournalMassPropertiesValidateClass;
+								if (savedValidateClass == null)
+								{
+									savedValidateClass = OblaLio.Journal.JournalManager.Instance.JournalValidateClass;
+								}
+								if (savedMassPropertiesValidateClass == null)
+								{
+									savedMassPropertiesValidateClass = OblaLio.Journal.JournalManager.Instance.JournalMassPropertiesValidateClass;
+								}
 								if (OblaLio.UserInterface.GraphicsSceneContext.TryGetScene(uvSceneId) != null)
 								{
 									// UV grid data is read from the active tool by id. The command
