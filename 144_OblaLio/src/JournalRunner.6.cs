@@ -312,13 +312,13 @@ namespace OblaLio
             }
             catch (IOException ex)
             {
-                // I/O failures are reported. Every other exception is swallowed, and the step
+                // I/O failures are reported. Every other exception is reported too, and the step
                 // returns false.
                 OutputError(JournalHelper.OutputTraceDebugPlaybackMessage("Journal Playback Error: Failed to resize window", ex));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                OutputError(JournalHelper.OutputTraceDebugPlaybackMessage("Journal Playback Error: Failed to resize window", ex));
             }
 
             return false;
@@ -498,8 +498,9 @@ namespace OblaLio
             {
                 OutputError(JournalHelper.OutputTraceDebugPlaybackMessage("Journal Playback Error: Failed to resize window", ex));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                OutputError(JournalHelper.OutputTraceDebugPlaybackMessage("Journal Playback Error: Failed to resize window", ex));
             }
 
             return false;
