@@ -98,7 +98,7 @@ namespace OblaLio
                     SetUserSettingsCommand.Execute();
                 }
             }
-            catch (IOException excpetion)
+            catch (Exception excpetion)
             {
                 OutputError(JournalHelper.OutputTraceDebugPlaybackMessage("Failed to parse snap options in journal", excpetion));
             }
@@ -806,6 +806,8 @@ namespace OblaLio
         [JournalMethod("TrimJournal")]
         void OnJournalStepTrimJournal(string name)
         {
+            StreamWriter fsTrimJournal = null;
+            StreamReader originalJournalFile = null;
             try
             {
                 // The design is saved first, so the new journal can open it as its first step.
@@ -824,7 +826,7 @@ namespace OblaLio
                 fileName = fileName + ".scjournal";
 
                 // false overwrites any journal of the same name.
-                StreamWriter fsTrimJournal = new StreamWriter(fileName, false);
+                fsTrimJournal = new StreamWriter(fileName, false);
                 JournalManager.Instance.CreateJournalHeader(fsTrimJournal);
                 object[] val = new object[1];
                 val[0] = name;
@@ -846,7 +848,7 @@ namespace OblaLio
 
 
                 // Read the journals from the current journal from step of user activity passed to trim file
-                StreamReader originalJournalFile = new StreamReader(JournalManager.Instance.CurrentRunningJournalFile);
+                originalJournalFile = new StreamReader(JournalManager.Instance.CurrentRunningJournalFile);
                 string line;
                 // Flag to make check after the required step in name journal page starts writing
                 bool requiredUserStepFound = false;
@@ -864,14 +866,21 @@ namespace OblaLio
                     }
                 }
 
-                // Both files are closed only on success. An exception skips these calls and is
-                // only traced.
+                // Both files are closed here on success. On an exception the finally block closes
+                // them, and the exception is only traced.
                 originalJournalFile.Close();
                 fsTrimJournal.Close();
             }
             catch (Exception exception)
             {
                 Trace.WriteLine(exception.Message);
+            }
+            finally
+            {
+                if (originalJournalFile != null)
+                    originalJournalFile.Close();
+                if (fsTrimJournal != null)
+                    fsTrimJournal.Close();
             }
         }
 
