@@ -292,12 +292,17 @@ namespace OblaLio
 			{
 				int oldOptionsVal = Options.Default.JournalSleepValue;
 				// The caller's delay applies only to this replay. The previous value is restored
-				// afterwards, but not if replay throws, because there is no finally.
+				// afterwards, even if replay throws.
 				Options.Default.JournalSleepValue = delay;
 
-				ReplayJournalFile(journalFile, breakpointStepNumber);
-
-				Options.Default.JournalSleepValue = oldOptionsVal;					
+				try
+				{
+					ReplayJournalFile(journalFile, breakpointStepNumber);
+				}
+				finally
+				{
+					Options.Default.JournalSleepValue = oldOptionsVal;
+				}
 			}
 		}
 
@@ -340,7 +345,7 @@ namespace OblaLio
 						OutputError(JournalHelper.OutputTraceDebugPlaybackMessage(message, null));
 
 						JournalManager.Instance.OnReplayOutcome(ReplayOutcome.MissingFile);
-						JournalSetStatusLabel(ReplayOutcome.MissingFile, JournalManager.Instance.CurrentRunningJournalFile);
+						JournalSetStatusLabel(ReplayOutcome.MissingFile, journalFile);
 						JournalManager.Instance.SetLastError(ReplayOutcome.MissingFile, message);
 						return;
 					}
@@ -432,30 +437,36 @@ namespace OblaLio
 					this.resetActiveWindowScenes = true;
 				}
 
-				// The handler is added and later removed on whatever ActiveWindow is at that
-				// moment. If replay changes the active window, the removal targets a different
-				// view than the one that was subscribed.
-				if(ActiveWindow != null)
+				// The handler is added to the view that is active at this moment and later
+				// removed from that same view, even if replay changes the active window.
+				var subscribedView = ActiveWindow != null ? ActiveWindow.ActiveView : null;
+				if(subscribedView != null)
 				{
-					ActiveWindow.ActiveView.ProjectionChanged += View_ProjectionChanged;
+					subscribedView.ProjectionChanged += View_ProjectionChanged;
 				}
 				
 				// Cleared after subscribing, so only projection changes raised during this replay
 				// are seen.
 				projectionChanged = false;
 
-				ReplayOutcome replayJournalOutcome = ReplayJournal(breakpointStepNumber);
+				ReplayOutcome replayJournalOutcome;
+				try
+				{
+					replayJournalOutcome = ReplayJournal(breakpointStepNumber);
 				
-				// Updated files are replaced only on full success. A break, a clean stop or a
-				// failure leaves them as they are.
-				if(replayJournalOutcome == ReplayOutcome.Success)
-				{
-					JournalManager.Instance.ReplaceUpdatedFileAfterJournalComplete();
+					// Updated files are replaced only on full success. A break, a clean stop or a
+					// failure leaves them as they are.
+					if(replayJournalOutcome == ReplayOutcome.Success)
+					{
+						JournalManager.Instance.ReplaceUpdatedFileAfterJournalComplete();
+					}
 				}
-
-				if(ActiveWindow != null)
+				finally
 				{
-					ActiveWindow.ActiveView.ProjectionChanged -= View_ProjectionChanged;
+					if(subscribedView != null)
+					{
+						subscribedView.ProjectionChanged -= View_ProjectionChanged;
+					}
 				}
 
 				if(replayJournalOutcome == ReplayOutcome.Success)
