@@ -27,6 +27,9 @@ namespace OblaLio
                 Color unconsideredColor = Color.White;
 
                 ImageOperations.CompareBitmaps(actual, target, windowSize, maximumIndividualPointError, numberOfSuccessivePointsToBeConsideredAnError, unconsideredColor, out errorResult, out ImageOperations.ImageDifferenceData diffData);
+                errorResult?.Dispose();
+                target?.Dispose();
+                actual?.Dispose();
                 break;
             }
         }
