@@ -288,7 +288,7 @@ namespace OblaLio
                     }
                     else
                     {
-                        Bitmap keyshotLogo = Properties.ImageResources.KeyShot3_32;
+                        using (Bitmap keyshotLogo = Properties.ImageResources.KeyShot3_32)
                         using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(imageStrip))
                         {
                             // Without a bitmap, the 32x32 logo is centred in the slot: (80 - 32) /
