@@ -149,6 +149,7 @@ namespace OblaLio
                 }
                 catch (Exception)
                 {
+                    Session.Current.StatusQueue.ReportStatus(Resources.KeyShotCreateError, StatusMessageType.Warning);
                 }
                 finally
                 {
