@@ -261,6 +261,7 @@ namespace OblaLio
 
             UserSettings.Default.FileSettings.Amf.Angle = angle;
             UserSettings.Default.FileSettings.Amf.Deviation = deviation;
+            UpdateAspectRatio();
             UserSettings.Default.FileSettings.Amf.AspectRatio = aspectRatio;
             UserSettings.Default.FileSettings.Amf.MaxEdgeLength = maxEdgeLength;
 
