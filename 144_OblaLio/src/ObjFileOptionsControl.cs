@@ -318,6 +318,7 @@ namespace OblaLio
             }
             UserSettings.Default.FileSettings.Obj.Angle = angle;
             UserSettings.Default.FileSettings.Obj.Deviation = deviation;
+            UpdateAspectRatio();
             UserSettings.Default.FileSettings.Obj.AspectRatio = aspectRatio;
             UserSettings.Default.FileSettings.Obj.MaxEdgeLength = maxEdgeLength;
 
