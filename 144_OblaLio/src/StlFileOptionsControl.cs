@@ -380,6 +380,7 @@ namespace OblaLio
 				UserSettings.Default.FileSettings.Stl.ResolutionType = StlResolutionType.Custom;
 			UserSettings.Default.FileSettings.Stl.Angle = angle;
 			UserSettings.Default.FileSettings.Stl.Deviation = deviation;
+			UpdateAspectRatio();
 			UserSettings.Default.FileSettings.Stl.AspectRatio = aspectRatio;
 			UserSettings.Default.FileSettings.Stl.MaxEdgeLength = maxEdgeLength;
 
