@@ -472,6 +472,7 @@ namespace OblaLio
 
 			UserSettings.Default.FileSettings.Tgf.Angle = angle;
 			UserSettings.Default.FileSettings.Tgf.Deviation = deviation;
+			UpdateAspectRatio();
 			UserSettings.Default.FileSettings.Tgf.AspectRatio = aspectRatio;
 			UserSettings.Default.FileSettings.Tgf.MaxEdgeLength = maxEdgeLength;
 
