@@ -286,6 +286,7 @@ namespace OblaLio
             }
             UserSettings.Default.FileSettings.Vrml.Angle = Angle;
             UserSettings.Default.FileSettings.Vrml.Deviation = deviation;
+            UpdateAspectRatio();
             UserSettings.Default.FileSettings.Vrml.AspectRatio = aspectRatio;
             return base.SaveChanges();
         }
