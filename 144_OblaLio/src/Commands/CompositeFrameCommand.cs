@@ -53,7 +53,7 @@ namespace OblaLio.Commands
             // The change only applies when the active tool is a notes edit tool showing the
             // geometric tolerance ribbon tab; otherwise the command does nothing and still reports
             // success.
-            NotesEditTool activeTool = InteractionWindow.ActiveWindow.ActiveTool as NotesEditTool;
+            NotesEditTool activeTool = InteractionWindow.ActiveWindow?.ActiveTool as NotesEditTool;
             if (activeTool != null && activeTool.ShowGeometricToleranceRibbonTab)
             {
                 activeTool.GeometricToleranceCompositeFrameChanged(compositeFrame);
