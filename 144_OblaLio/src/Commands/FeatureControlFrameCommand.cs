@@ -59,7 +59,7 @@ namespace OblaLio.Commands
             {
                 // Does nothing unless the active tool is a notes edit tool showing the geometric
                 // tolerance tab. The command still completes without error.
-                NotesEditTool activeTool = InteractionWindow.ActiveWindow.ActiveTool as NotesEditTool;
+                NotesEditTool activeTool = InteractionWindow.ActiveWindow?.ActiveTool as NotesEditTool;
                 if (activeTool != null && activeTool.ShowGeometricToleranceRibbonTab)
                 {
                     // Sets the text of one compartment in one frame. The indices are passed on
