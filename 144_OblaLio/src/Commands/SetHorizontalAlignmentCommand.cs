@@ -77,6 +77,10 @@ namespace OblaLio.Commands
         public void Apply()
         {
             IInteractionWindow window = InteractionWindow.ActiveWindow;
+            if (window == null)
+            {
+                return;
+            }
             IAnnotationsEditTool editTool = window.ActiveTool as IAnnotationsEditTool;
             IParagraphProperties properties = new ParagraphProperties();
             properties.TextAlign = this.textAlign;
