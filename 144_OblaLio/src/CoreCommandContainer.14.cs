@@ -178,6 +178,7 @@ namespace OblaLio
             openFileDialog1.Filter =
                 "Image Files(*.bmp;*.gif;*.jpg;*.pcx;*.png;*.tif;*.avi;*.wmv)|*.bmp;*.gif;*.jpg;*.pcx;*.png;*.tif;*.avi;*.wmv";
 
+            using (openFileDialog1)
             if (openFileDialog1.ShowDialog(ApplicationHelper.Instance.TopWindow) == DialogResult.OK)
             {
                 var fileInfo = new FileInfo(openFileDialog1.FileName);
