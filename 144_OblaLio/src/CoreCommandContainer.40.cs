@@ -540,10 +540,13 @@ namespace OblaLio
 
                 // Returns an empty string on cancel, and the caller treats that as the signal to
                 // abort.
-                if (sfd.ShowDialog() != DialogResult.OK)
-                    return String.Empty;
+                using (sfd)
+                {
+                    if (sfd.ShowDialog() != DialogResult.OK)
+                        return String.Empty;
 
-                return sfd.FileName;
+                    return sfd.FileName;
+                }
             }
         }
 
