@@ -148,6 +148,10 @@ namespace OblaLio
 					}
 					return new TrimmedCurve(extensionLine, new Interval(0.0, 0.0));
 				}
+				if (extensionLine == null)
+				{
+					return null;
+				}
 				// A zero reference interval falls back to a segment from 0 to the scaled gap.
 				return extensionReferenceInterval.IsZero ? new TrimmedCurve(extensionLine, new Interval(0.0, num)) : new TrimmedCurve(extensionLine, extensionReferenceInterval);
 			});
