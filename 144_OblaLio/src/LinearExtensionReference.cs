@@ -206,6 +206,8 @@ namespace OblaLio
 
                 Interval referenceInterval = ((IHasExtensionGeometry)dimensionGeometry).GetExtensionReferenceInterval(index);
                 ICurve line = ((IHasExtensionGeometry)dimensionGeometry).GetExtensionLine(index);
+                if (line == null)
+                    return null;
                 // An empty reference interval would give an invisible curve in older versions, so
                 // the default length is used instead.
                 if (referenceInterval.IsZero)
