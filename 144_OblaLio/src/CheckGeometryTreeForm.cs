@@ -106,7 +106,10 @@ namespace OblaLio
             location = location ?? FormHelper.CenterFormOnParent(topWindow, Form);
                 Form.Location = location.Value;
             Form.Update(results);
-            Form.Show(topWindow);
+            if (Form.Visible)
+                Form.Activate();
+            else
+                Form.Show(topWindow);
             if (aWindow != null)
             {
                 aWindow.SelectionChanged -= Window_SelectionChanged;
