@@ -1199,7 +1199,7 @@ namespace OblaLio
 			{
 				//center on parent instead (picker to graphics window)
 				var parent = (GraphicsWindow)InteractionWindow.ActiveWindow;
-				var parentLoc = parent.PointToScreen(parent.Location);
+				var parentLoc = parent.PointToScreen(Point.Empty);
 				// Centred horizontally on the graphics window, with its bottom 60 scaled pixels
 				// above the window's bottom edge.
 				this.Location = new Point(parentLoc.X + (parent.Width / 2) - (this.Width / 2), parentLoc.Y + parent.Height - this.Height - ApplicationHelper.Instance.ScaleDpiValue(60));
@@ -1215,7 +1215,7 @@ namespace OblaLio
 		private Point KeepInScene(Point origLoc)
 		{
 			var parent = (GraphicsWindow)InteractionWindow.ActiveWindow;
-			var parentLoc = parent.PointToScreen(parent.Location);
+			var parentLoc = parent.PointToScreen(Point.Empty);
 			Point loc = origLoc;
 			var bottom = loc.Y + this.Height;
 			var right = loc.X + this.Width;
