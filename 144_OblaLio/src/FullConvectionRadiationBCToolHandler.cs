@@ -38,8 +38,8 @@ namespace OblaLio
                     var command = new SpecialResultsBCFullConvectionRadiationCommand(Window, CurrentSolutionEval, EditBcs,
                     GetCurrentSelection(), e.NewValue[0], e.NewValue[1], e.NewValue[2], e.NewValue[3]);
 
-                    if (Session.Current.ExecuteCommand(command))
-                        HandleSelectionChanged();
+                    Session.Current.ExecuteCommand(command);
+                    HandleSelectionChanged();
                 }
             }
         }
