@@ -389,7 +389,10 @@ namespace OblaLio
 				bool result = true;
 				if(checkInAutomaticallyCheckBox.Checked && ask)
 				{
-					result = MessageBox.Show("Are you sure you want to update the Baseline?", "Update Baseline Confirmation", MessageBoxButtons.YesNo) == DialogResult.Yes;
+					if(MessageBox.Show("Are you sure you want to update the Baseline?", "Update Baseline Confirmation", MessageBoxButtons.YesNo) != DialogResult.Yes)
+					{
+						return false;
+					}
 				}
 
 				if(result)
@@ -452,8 +455,9 @@ namespace OblaLio
 				System.IO.File.Copy(actualFile, expectedFile);
 				System.IO.File.Delete(actualFile);
 			}
-			catch(Exception)
+			catch(Exception ex)
 			{
+				MessageBox.Show(ex.Message, "Update Baseline");
 				return false;
 			}
 
