@@ -2143,7 +2143,7 @@ namespace OblaLio
                 handleConfig.HandleMouseOperationAborted = LICHandle_MouseOperationAborted;
                 handleConfig.AuxHandleDragStarted = LICHandle_ScaleDragStarted;
                 handleConfig.AuxHandleDragged = LIC_ScaleDragged;
-                handleConfig.AuxHandleMouseOperationCompleted = LICHandle_ScaleMouseOperationCompleted;
+                handleConfig.AuxHandleMouseOperationCompleted = particlesHandle_ScaleMouseOperationCompleted;
                 handleConfig.AuxHandleMouseOperationAborted = LICHandle_ScaleMouseOperationAborted;
                 handleConfig.MouseUp = handle_MouseUp;
                 return new Live.Handles.SpecialResultsHandleGroup(proxy, handleConfig);
@@ -2459,13 +2459,6 @@ namespace OblaLio
             private void LICHandle_HandleMouseOperationCompleted(object sender, EventArgs e)
             {
                 SetSelection(sender as Live.Handles.IHasHandleGroup);
-                handleProxy = null;
-                handleDragged = false;
-                UpdateProxies(cachedDataSource);
-            }
-
-            private void LICHandle_ScaleMouseOperationCompleted(object sender, EventArgs e)
-            {
                 handleProxy = null;
                 handleDragged = false;
                 UpdateProxies(cachedDataSource);
