@@ -475,7 +475,7 @@ namespace OblaLio
                 }
 
                 UIObjects.Clear();
-                if (!ReferenceEquals(_uiObjectsWindow ?? window, window))
+                if (!ReferenceEquals(uiWindow, window))
                     uiWindow.UpdateScenes();
                 _uiObjectsWindow = null;
                 window.UpdateScenes();
