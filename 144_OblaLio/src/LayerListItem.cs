@@ -322,7 +322,10 @@ namespace OblaLio
                 var layer = item.layers[0];
 
                 if (((IDeleteStateProvider)layer).IsDeleted || !item.IsActive || item.Parent == null || !item.Parent.Displayed)
+                {
+                    item.SuspendLayout = false;
                     break;
+                }
 
                 var visualOverrides = ((IHasVisualOverrideProvider)InteractionWindow.ActiveWindow).VisualOverrides;
 
