@@ -91,6 +91,7 @@ namespace OblaLio.Live.Handles
 
         private void ttDelayTimer_Tick(object sender, EventArgs e)
         {
+            ttDelayTimer.Stop();
             // The cursor is converted to main-form client coordinates because the tooltip is shown
             // relative to that window.
             System.Drawing.Point point = MainForm.Instance.PointToClient(Cursor.Position);
