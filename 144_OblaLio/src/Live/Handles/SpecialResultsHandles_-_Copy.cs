@@ -61,6 +61,7 @@ namespace OblaLio.Live.Handles
         }
         private void ttDelayTimer_Tick(object sender, EventArgs e)
         {
+            ttDelayTimer.Stop();
             var point = MainForm.Instance.PointToClient(Control.MousePosition);
             // Placed 10 pixels right of and above the cursor, and hidden again after
             // ToolTipDuration milliseconds.
