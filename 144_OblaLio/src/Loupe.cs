@@ -237,10 +237,17 @@ namespace OblaLio
 				}
 				else if (scene is DrawingScene)
 				{
+					if (this.drawingScene == null)
+					{
+						this.drawingScene = new DrawingSceneLoupe(this);
+						base.Controls.Add(this.drawingScene.Host.Control);
+					}
 					if (this.currentScene != null)
 					{
 						this.currentScene.Visible = false;
 					}
+					this.drawingScene.Location = new System.Drawing.Point(0, 0);
+					this.drawingScene.Size = clientSize;
 					this.currentScene = this.drawingScene;
 				}
 				else
@@ -277,6 +284,7 @@ namespace OblaLio
 
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
 			if (this.currentScene != null)
 			{
 				// Keeps the current view filling the whole client area.
@@ -288,7 +296,7 @@ namespace OblaLio
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			// Both loupe scenes are disposed and nulled. A later SetCurrentScene creates the
-			// design loupe again.
+			// loupe scene it needs again.
 			this.hostScene = null;
 			this.currentScene = null;
 			if (this.designScene != null)
