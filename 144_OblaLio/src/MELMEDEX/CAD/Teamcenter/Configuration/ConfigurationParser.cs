@@ -64,9 +64,16 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
         {
             // Adds to the caller's dictionary instead of creating a new one, so entries from
             // earlier calls are kept.
+            if (_Servers == null)
+            {
+                return;
+            }
             for (int i = 0; i < _Servers.Count; i++)
             {
-                serverNames.Add(_ID, _Servers[i].Name);
+                if (!serverNames.ContainsKey(_ID))
+                {
+                    serverNames.Add(_ID, _Servers[i].Name);
+                }
             }
         }
         
@@ -81,6 +88,10 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
             // The key is the configuration ID joined directly to the server name. For example, ID
             // "c1" and server "srv" give "c1srv". Dictionary.Add throws if that key is already in
             // the dictionary, including a key added by another configuration.
+            if (_Servers == null)
+            {
+                return;
+            }
             for (int i = 0; i < _Servers.Count; i++)
             {
                 servers.Add(_ID + _Servers[i].Name, _Servers[i]);
@@ -386,7 +397,7 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
             // A file with no config elements throws instead of returning an empty set.
             if(configs.Count <= 0)
             {
-                throw new Exception("The configuration file {0} does not contain any valid Teamcenter configuration.");
+                throw new Exception(string.Format("The configuration file {0} does not contain any valid Teamcenter configuration.", configXMLDoc.BaseURI));
             }
 
             List<Configuration> tcConfigs = new List<Configuration>();
@@ -626,6 +637,7 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
         public void Add(Configuration TCConfig)
         {
             configs.Add(TCConfig);
+            _Valid = -1;
         }
 
 
@@ -686,7 +698,10 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
                 List<Server> ServerCollecton = new List<Server>();
                 for (int i = 0; i < configs.Count; i++)
                 {
-                    ServerCollecton.AddRange(configs[i].Servers);
+                    if (configs[i].Servers != null)
+                    {
+                        ServerCollecton.AddRange(configs[i].Servers);
+                    }
                 }
                 return ServerCollecton;
             }
@@ -714,6 +729,7 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
                 return;
             }
             configs.RemoveAt(index);
+            _Valid = -1;
         }
 
 
