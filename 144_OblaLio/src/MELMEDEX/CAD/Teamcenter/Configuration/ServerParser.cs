@@ -71,6 +71,7 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
             {
                 System.Threading.Thread.Sleep(3000);
             }
+            cProcess.Dispose();
         }
     }
 
@@ -335,6 +336,7 @@ namespace MELMEDEX.CAD.Teamcenter.Configuration
 			{
 				System.Threading.Thread.Sleep(3000);
 			}
+			cProcess.Dispose();
 		}
     }
 }
