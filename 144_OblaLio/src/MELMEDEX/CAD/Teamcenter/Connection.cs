@@ -132,7 +132,7 @@ namespace MELMEDEX.CAD.Teamcenter
                 tcFindItemRevisionCreated = tcType.GetMethod("FindItemRevisionCreated");
                 tcCreateRevision = tcType.GetMethod("CreateRevision");
                 tcCreateItemRevision = tcType.GetMethod("CreateItemRevision");
-                tcGetItemUID = tcType.GetMethod("GetRevisionUID");
+                tcGetItemUID = tcType.GetMethod("GetItemUID");
                 tcGetRevisionUID = tcType.GetMethod("GetRevisionUID");
 
                 tcAddChildRevision = tcType.GetMethod("AddChildRevision");
@@ -307,10 +307,10 @@ namespace MELMEDEX.CAD.Teamcenter
         {
             Start();
             int rc = 0;
-            rc = FindItem(name);
+            rc = (int)tcFindItem.Invoke(tcObject, new Object[] { name });
             if (rc == 0)
             {
-                rc = FindRevision(revision);
+                rc = (int)tcFindRevision.Invoke(tcObject, new Object[] { revision });
             }
             End();
             return rc;
@@ -439,6 +439,7 @@ namespace MELMEDEX.CAD.Teamcenter
                 }
 
                 rc = CheckIn(item);
+                Start();
 
                 if (rc != 0)
                 {
@@ -459,6 +460,7 @@ namespace MELMEDEX.CAD.Teamcenter
             if (root != null)
             {
                 rc = CheckIn(root);
+                Start();
                 if (rc != 0)
                 {
                     End();
