@@ -26,7 +26,12 @@ namespace MELMEDEX.CAD.Teamcenter.DataStructure
                     if (cItem.Name.StartsWith("'"))
                     {
                         cItem.Name = cItem.Name.Substring(1);
-                        while (i + 1 < connectionParamArray.Length)
+                        bool closed = cItem.Name.EndsWith("'");
+                        if (closed)
+                        {
+                            cItem.Name = cItem.Name.Substring(0, cItem.Name.Length - 1);
+                        }
+                        while (!closed && i + 1 < connectionParamArray.Length)
                         {
                             parm = connectionParamArray[++i];
                             if (parm.EndsWith("'"))
@@ -51,10 +56,11 @@ namespace MELMEDEX.CAD.Teamcenter.DataStructure
                     cItemRev.UID = parm.Substring(4);
                 }
 
-                // Parsing stops as soon as both names are set, so a PH or PRH after them is not
-                // read. For example, "PN=abc PRN=A PH=x" leaves UID empty.
+                // Parsing stops as soon as both names and both UIDs are set.
                 if (!TCUtilities.IsNullEmptyOrSpaces(cItem.Name) &&
-                     !TCUtilities.IsNullEmptyOrSpaces(cItemRev.Name))
+                     !TCUtilities.IsNullEmptyOrSpaces(cItemRev.Name) &&
+                     !TCUtilities.IsNullEmptyOrSpaces(cItem.UID) &&
+                     !TCUtilities.IsNullEmptyOrSpaces(cItemRev.UID))
                 {
                     break;
                 }
