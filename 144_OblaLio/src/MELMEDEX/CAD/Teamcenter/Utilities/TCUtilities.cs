@@ -92,7 +92,11 @@ namespace MELMEDEX.CAD.Teamcenter.Utilities
             {
                 Uri cUri = new Uri(firstUri);
                 Uri cSecondUri = new Uri(secondUri);
-                comparisonResult = string.Compare(cUri.AbsolutePath, cSecondUri.AbsolutePath, StringComparison.InvariantCultureIgnoreCase);
+                comparisonResult = string.Compare(cUri.GetLeftPart(UriPartial.Path), cSecondUri.GetLeftPart(UriPartial.Path), StringComparison.InvariantCultureIgnoreCase);
+            }
+            catch (ArgumentNullException)
+            {
+                comparisonResult = -1;
             }
             catch (UriFormatException ex)
             {
