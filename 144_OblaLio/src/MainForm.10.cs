@@ -337,6 +337,14 @@ namespace OblaLio
                     uicmd.LargeImage = tempIcon;
             }
         }
+        static Image LoadImageUnlocked(string path)
+        {
+            using (Image img = global::System.Drawing.Image.FromFile(path))
+            {
+                return new Bitmap(img);
+            }
+        }
+
         void SetApplicationButtonImage(RibbonStyle style, RibbonColorScheme colorScheme)
         {
             // Under Office2010 the application button keeps its current images; none of the
@@ -354,21 +362,27 @@ namespace OblaLio
             if (!string.IsNullOrEmpty(resourceSearchPath))
             {
                 string path = resourceSearchPath + "\\logo.png";
-                // Each of the three images is optional and is set independently. Image.FromFile
-                // keeps the file open while the image is alive.
+                // Each of the three images is optional and is set independently. Each file is
+                // copied into memory, so it is not kept open while the image is alive.
                 if (System.IO.File.Exists(path))
                 {
-                    fileButtonItem.Image = global::System.Drawing.Image.FromFile(path);
+                    Image oldImage = fileButtonItem.Image;
+                    fileButtonItem.Image = LoadImageUnlocked(path);
+                    if (oldImage != null) oldImage.Dispose();
                 }
                 path = resourceSearchPath + "\\logo_hover.png";
                 if (System.IO.File.Exists(path))
                 {
-                    fileButtonItem.HoverImage = global::System.Drawing.Image.FromFile(path);
+                    Image oldHover = fileButtonItem.HoverImage;
+                    fileButtonItem.HoverImage = LoadImageUnlocked(path);
+                    if (oldHover != null) oldHover.Dispose();
                 }
                 path = resourceSearchPath + "\\logo_pressed.png";
                 if (System.IO.File.Exists(path))
                 {
-                    fileButtonItem.PressedImage = global::System.Drawing.Image.FromFile(path);
+                    Image oldPressed = fileButtonItem.PressedImage;
+                    fileButtonItem.PressedImage = LoadImageUnlocked(path);
+                    if (oldPressed != null) oldPressed.Dispose();
                 }
             }
             else if (!string.IsNullOrEmpty(OEMConfig.Instance.OEMButtonImage))
