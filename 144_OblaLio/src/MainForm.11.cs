@@ -116,7 +116,7 @@ namespace OblaLio
 		internal static void ExecuteJournalSaveCurrent(object sender, UICommandEventArgs e)
 		{
 			DirectoryInfo directoryInfo = new DirectoryInfo(Path.GetDirectoryName(UserSettings.Default.CurrentJournalLocation));
-			bool anyImagesToSave = false;
+			bool anyImagesToSave = directoryInfo.Exists && directoryInfo.GetFiles(AbstractValidateImageCommand.ImageGuid + "*" + AbstractValidateImageCommand.ImageExtension).Length > 0;
 			string text = FileHelper.GetSaveFileNameFromUserEx(string.Empty, delegate(SaveFileDialogEx dialog)
 			{
 				FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.JournalFileDialogInitialDirectory);
