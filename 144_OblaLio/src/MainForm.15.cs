@@ -569,7 +569,7 @@ namespace OblaLio
         {
             while (true)
             {
-                Bar lowerRightMeshQualityDockBar = MainFormManager.DockingManager.CreateDockingBar(RightReplayOutputBarName, "", eLayoutType.DockContainer, eDockSide.Right);
+                Bar lowerRightMeshQualityDockBar = MainFormManager.DockingManager.CreateDockingBar(RightMeshDisplayBarName + "Quality", "", eLayoutType.DockContainer, eDockSide.Right);
                 lowerRightMeshQualityDockBar.MinimumSize = new System.Drawing.Size(225, 225);
                 
                 if (IncubatorOptions.MelmedexMeshingIntegration)
