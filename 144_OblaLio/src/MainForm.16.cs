@@ -139,9 +139,9 @@ namespace OblaLio
                 else if (Session.Current.ProcessingEndSession)
                 {
                     string tempDir = Path.Combine(Path.GetTempPath(), "temp");
-                    string id = Process.GetCurrentProcess().Id.ToString();
-                    // For example, process 4312 gives "<temp>\temp\4312" followed by the file
-                    // extension. Two running processes therefore never get the same name.
+                    string id = Process.GetCurrentProcess().Id.ToString() + "_" + Guid.NewGuid().ToString("N");
+                    // The name joins the process id and a new GUID, followed by the file
+                    // extension. No two saves, in one process or several, get the same name.
                     fullName = Path.Combine(tempDir, id + FileName.OblaLioFileExtension);
                 }
                 else
@@ -593,7 +593,8 @@ namespace OblaLio
                 // This is fine if scripts is null
                 // saving docs with a client that supplies no script is problematic for now,
                 // so in this one case, the caller should not ask to be prompted for script save prompts
-                return new SaveModifiedForm(modified,scripts).ShowDialog(ApplicationHelper.Instance.TopWindow);
+                using (SaveModifiedForm form = new SaveModifiedForm(modified,scripts))
+                    return form.ShowDialog(ApplicationHelper.Instance.TopWindow);
             }
         }
 
