@@ -756,14 +756,20 @@ namespace OblaLio
 
             if (UserSettings.Default.ShowProgressPopup && progressForm != null)
             {
-                // This Invoke has no try/catch, so an exception from a closed popup reaches the
-                // tracker.
-                progressForm.Invoke((MethodInvoker)(() =>
+                // An exception from a closed popup is ignored here, as in the other handlers.
+                try
                 {
-                    progressForm.DetailMessage = e.Message;
-                    progressForm.UpdateStepCount(e.StepCount);
-                    progressForm.UpdateStep(e.StepNumber);
-                }));
+                    progressForm.Invoke((MethodInvoker)(() =>
+                    {
+                        progressForm.DetailMessage = e.Message;
+                        progressForm.UpdateStepCount(e.StepCount);
+                        progressForm.UpdateStep(e.StepNumber);
+                    }));
+                }
+                catch (Exception)
+                {
+                    // Swallow any exceptions that happen now - which can happen if the ProgressForm has already closed due to a threading issue
+                }
             }
         }
 
@@ -773,17 +779,24 @@ namespace OblaLio
             {
                 // Parallel steps use BeginInvoke, so the worker does not wait; a null step number
                 // or message leaves that part unchanged.
-                progressForm.BeginInvoke((MethodInvoker)(() =>
+                try
                 {
-                    if (e.StepNumber.HasValue)
+                    progressForm.BeginInvoke((MethodInvoker)(() =>
                     {
-                        progressForm.UpdateParallelStep(e.SlotIndex, e.StepNumber.Value);
-                    }
-                    if (e.Message != null)
-                    {
-                        progressForm.UpdateParallelMessage(e.SlotIndex, e.Message);
-                    }
-                }));
+                        if (e.StepNumber.HasValue)
+                        {
+                            progressForm.UpdateParallelStep(e.SlotIndex, e.StepNumber.Value);
+                        }
+                        if (e.Message != null)
+                        {
+                            progressForm.UpdateParallelMessage(e.SlotIndex, e.Message);
+                        }
+                    }));
+                }
+                catch (Exception)
+                {
+                    // Swallow any exceptions that happen now - which can happen if the ProgressForm has already closed due to a threading issue
+                }
             }
         }
 
