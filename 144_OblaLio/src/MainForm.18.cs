@@ -225,9 +225,9 @@ namespace OblaLio
                     // A disabled command stays hidden whatever the setting says.
                     bool commandVisible = bool.Parse(kvp.Value) && command.Enabled;
                     RibbonManager.Instance.SetRibbonTabVisibility(command, commandVisible, false);
-                    // The flag is set when the active tab was just hidden by the user setting, so
-                    // another tab must be selected.
-                    if (command == activeRibbonTab && !bool.Parse(kvp.Value))
+                    // The flag is set when the active tab was just hidden, so another tab must be
+                    // selected.
+                    if (command == activeRibbonTab && !commandVisible)
                     {
                         activeRibbonTabVisible = true;
                     }
@@ -257,8 +257,8 @@ namespace OblaLio
 
             // Rebuild line format controls
             this.AddELMEVIKLineFormatComboBoxes();
-            // This resumes the form's layout. DotNetBarManager.SuspendLayout, set above, is not
-            // cleared here.
+            // This clears DotNetBarManager.SuspendLayout, set above, and resumes the form's layout.
+            DotNetBarManager.SuspendLayout = false;
             ResumeLayout(true);
 
             if (License.Instance.IsReducedELMEVIK)
