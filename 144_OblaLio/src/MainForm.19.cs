@@ -96,7 +96,6 @@ namespace OblaLio
                 {
                     // Tooltips are displayed ALWAYS below the ribbon! (according to the specs).
                     // Standard handling of towards control display closes the Ribbon parent, so we need to handle RibbonBar/Strip differently
-                    return;
                 }
                 else
                 {
