@@ -460,7 +460,7 @@ namespace OblaLio
             if (MinimalHelper.Instance.IsMinimalSr)
             {
                 balloonInfo.BackColor = balloonInfo.BackColor2 = MinimalColors.StatusBalloonBackground;
-                balloonInfo.BorderColor = balloonInfo.BackColor2 = MinimalColors.StatusBalloonBorder;
+                balloonInfo.BorderColor = MinimalColors.StatusBalloonBorder;
             }
 
             balloonInfo.Click += balloonInfo_Click;
@@ -546,6 +546,7 @@ namespace OblaLio
 		private void statusListBox_DoubleClick(object? sender, EventArgs e)
 		{
 			// Zoom, if ctrl is pressed.
+			if (statusListView.SelectedItems.Count == 0) return;
 			ListViewItemData item = (ListViewItemData) statusListView.SelectedItems[0];
 			if (item == null || InteractionWindow.ActiveWindow == null) return;
 			if (item.Status is not CommandStatusEventArgs args || args.StatusObjects == null || args.StatusObjects.Count == 0) return;
