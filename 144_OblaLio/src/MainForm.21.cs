@@ -752,13 +752,12 @@ namespace OblaLio
 
             if (FullEmbedding.IsMultiWindowPrototype)
             {
-                // Overrides any user mapping for U. The Add for U3 throws if the settings already
-                // map U3.
+                // Overrides any user mapping for U and U3.
                 gestureToCommand["U"] = "ModelMenuReturnToAimButton";
 
                 const string copyFullCommand = "AimDemoSendGeometryOnly";
                 UICommands.UICommandHelper.CreateTemporaryCommand(copyFullCommand, string.Empty, null, null, null);
-                gestureToCommand.Add("U3", copyFullCommand);
+                gestureToCommand["U3"] = copyFullCommand;
             }
 
             GraphicsWindow.GestureChanged += delegate (System.Object sender, UserInterface.MouseGestureEventArgs args)
