@@ -301,8 +301,8 @@ namespace OblaLio
         {
             get
             {
-                // The getter tolerates a missing module, but the setter and the composite and
-                // isovalue accessors below read SpecialResults directly.
+                // The getter and setter tolerate a missing module, as do the composite and
+                // isovalue accessors below.
                 var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy == null)
                     return false;
@@ -310,7 +310,7 @@ namespace OblaLio
             }
             set
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy != null)
                     proxy.CutPlaneOn = value;
             }
@@ -408,14 +408,14 @@ namespace OblaLio
         {
             get
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy == null)
                     return 0;
                 return proxy.CompositeBandwidth;
             }
             set
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy != null)
                     proxy.CompositeBandwidth = value;
             }
@@ -425,14 +425,14 @@ namespace OblaLio
         {
             get
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy == null)
                     return 0;
                 return proxy.CompositeCenter;
             }
             set
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy != null)
                     proxy.CompositeCenter = value;
             }
@@ -442,14 +442,14 @@ namespace OblaLio
         {
             get
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy == null)
                     return 0;
                 return proxy.Isovalue;
             }
             set
             {
-                var proxy = SpecialResults.ActiveResultProxy;
+                var proxy = SpecialResults?.ActiveResultProxy;
                 if (proxy != null)
                     proxy.Isovalue = value;
             }
@@ -466,9 +466,9 @@ namespace OblaLio
         {
             get
             {
-                // This returns a value only for fluid solutions, and SpecialResults is read
-                // without a null check.
-                if (!this.SpecialResults.SolutionManager.IsFluidSolution())
+                // This returns a value only for fluid solutions, and null when special results
+                // are not loaded.
+                if (this.SpecialResults == null || !this.SpecialResults.SolutionManager.IsFluidSolution())
                     return null;
                 return SrCurrentTransientSolverTime;
             }
@@ -918,7 +918,15 @@ namespace OblaLio
                 return false;
 
             // Image.FromFile throws on a corrupt or unsupported file rather than returning null.
-            var image = Image.FromFile(imagePath);
+            Image image;
+            try
+            {
+                image = Image.FromFile(imagePath);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
             if (image != null)
             {
                 this.ribbonControl1.BackgroundImagePosition = eBackgroundImagePosition.Right;
