@@ -228,7 +228,7 @@ namespace OblaLio
                 UserSettings.Default.TemplateFileLocation = Path.Combine(Program.OblaLioAppDataDirectory(), "ELMEVIKTemplate.scdot");
                 
                 // Use a white background for drawings.
-                UserSettings.Default.DrawingBackGroundColor = Color.FromArgb(0, 252, 252, 252);
+                UserSettings.Default.DrawingBackGroundColor = Color.FromArgb(255, 252, 252, 252);
             }
             else if (License.Instance.IsELMEVIK)
             {
