@@ -318,10 +318,10 @@ namespace OblaLio
 
 						if (parent is INominalBody || parent is IMesh)
 						{
-							// Bodies and meshes give their own fill material only when no face
-							// material was found and the color is not yet mixed, so a material
-							// seen earlier on the object takes priority.
-							if (!colorMixed && faceMaterial == null && SurfaceColor.TryGetSurfaceColor(parent, out objectFillMaterial))
+							// Bodies and meshes give their own fill material only when no fill
+							// material was found on this object and the color is not yet mixed,
+							// so a material seen earlier on the object takes priority.
+							if (!colorMixed && objectFillMaterial == null && SurfaceColor.TryGetSurfaceColor(parent, out objectFillMaterial))
 							{
 								UpdateOpacity(ref opacity, objectFillMaterial.Color);
 								if (!colorMixed)
@@ -572,8 +572,8 @@ namespace OblaLio
 				// and color commands are disabled while the line combos still follow the license.
 				if (firstLayer == null)
 				{
-					lineStyleCombo.Enabled = lineWeightCombo.Enabled = canChangeLayer;
 					EnableLayerCommands(false);
+					lineStyleCombo.Enabled = lineWeightCombo.Enabled = canChangeLayer;
 				}
 				else
 				{
