@@ -27,35 +27,42 @@ namespace OblaLio
 		public void ExecuteCustomColor(object sender, int a, int r, int g, int b, bool showTextureTab, IColorMaterial colorMaterial, ColorPickedCallBack customColorPickedEvent)
 		{
 			ColorPicker colorPicker = new ColorPicker(a, r, g, b, colorMaterial, showTextureTab, true);
-			if (((Form)colorPicker).ShowDialog((IWin32Window)this) != DialogResult.OK)
+			try
 			{
-				return;
-			}
-			if (customColorPickedEvent == null)
-			{
-				ColorTexturedInfo colorTexturedInfo = colorPicker.ColorTexturedInfo;
-				if (colorTexturedInfo == null)
+				if (((Form)colorPicker).ShowDialog((IWin32Window)this) != DialogResult.OK)
 				{
-					Color color = colorPicker.Color;
-					// A NoAlpha pick is journalled as alpha -1, not as 255.
-					a = (colorPicker.NoAlpha ? (-1) : color.A);
-					r = color.R;
-					g = color.G;
-					b = color.B;
-					setColorJournalAction.OnExecute(a.ToString(), r.ToString(), g.ToString(), b.ToString(), "true");
-					ValidateAttributeTableCommand.Invoke();
-					// Only the plain colour path refreshes the fill style commands. The textured
-					// path does not.
-					CoreCommandContainer.UpdateFillStyleCommands(((IHasRootContext)InteractionWindow.ActiveWindow).RootContext);
 					return;
 				}
-				string[] param = colorTexturedInfo.ToParameters();
-				setColorTexturedJournalAction.OnExecute(param);
-				ValidateAttributeTableCommand.Invoke();
+				if (customColorPickedEvent == null)
+				{
+					ColorTexturedInfo colorTexturedInfo = colorPicker.ColorTexturedInfo;
+					if (colorTexturedInfo == null)
+					{
+						Color color = colorPicker.Color;
+						// A NoAlpha pick is journalled as alpha -1, not as 255.
+						a = (colorPicker.NoAlpha ? (-1) : color.A);
+						r = color.R;
+						g = color.G;
+						b = color.B;
+						setColorJournalAction.OnExecute(a.ToString(), r.ToString(), g.ToString(), b.ToString(), "true");
+						ValidateAttributeTableCommand.Invoke();
+						// Only the plain colour path refreshes the fill style commands. The textured
+						// path does not.
+						CoreCommandContainer.UpdateFillStyleCommands(((IHasRootContext)InteractionWindow.ActiveWindow).RootContext);
+						return;
+					}
+					string[] param = colorTexturedInfo.ToParameters();
+					setColorTexturedJournalAction.OnExecute(param);
+					ValidateAttributeTableCommand.Invoke();
+				}
+				else
+				{
+					customColorPickedEvent(colorPicker.Color);
+				}
 			}
-			else
+			finally
 			{
-				customColorPickedEvent(colorPicker.Color);
+				((Form)colorPicker).Dispose();
 			}
 		}
 
