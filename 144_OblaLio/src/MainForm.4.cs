@@ -152,7 +152,7 @@ namespace OblaLio
                 if (renderer == Renderer.Default || renderer == Renderer.DirectX9)
                     renderer = Renderer.DirectX11;
             }
-            else if (CommandLine.Instance.NullDevice)
+            if (CommandLine.Instance.NullDevice)
             {
                 renderer = Renderer.Null;
             }
