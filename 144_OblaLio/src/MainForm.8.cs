@@ -301,7 +301,7 @@ namespace OblaLio
                 bool first = true;
                 // The backdrop is an 80x80 bitmap clipped to a circle inset by 5 pixels. Each
                 // category's first tile is drawn into it, which gives a round swatch.
-                Bitmap materialBackdrop = new Bitmap(80, 80);
+                using (Bitmap materialBackdrop = new Bitmap(80, 80))
                 using (System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(materialBackdrop))
                 {
                     using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
@@ -350,8 +350,9 @@ namespace OblaLio
                             }                            
 
                             // Tiles are square, with the strip height as both width and height.
-                            // This throws if the category has no image in the images dictionary.
-                            Rectangle source = new Rectangle(0, 0, categoryImage.Height, categoryImage.Height);
+                            // The first tile is scaled to fill the whole backdrop. Drawing throws
+                            // if the category has no image in the images dictionary.
+                            Rectangle source = new Rectangle(0, 0, materialBackdrop.Width, materialBackdrop.Height);
 
                             foreach (var material in categoryPair.Value)
                             {
@@ -366,9 +367,8 @@ namespace OblaLio
                                     buttonGraphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                                     buttonGraphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                                     // The 80-pixel round swatch is scaled down into a 16x16 button
-                                    // icon. The source size uses the strip height, so strips
-                                    // taller than 80 pixels are cropped to the backdrop's bounds.
-                                    buttonGraphics.DrawImage(materialBackdrop, target, 0, 0, categoryImage.Height, categoryImage.Height, GraphicsUnit.Pixel);
+                                    // icon, taking the whole backdrop as the source.
+                                    buttonGraphics.DrawImage(materialBackdrop, target, 0, 0, materialBackdrop.Width, materialBackdrop.Height, GraphicsUnit.Pixel);
                                 }
                                 defaultMapping.TryGetValue(categoryName, out activeCategory);
 
