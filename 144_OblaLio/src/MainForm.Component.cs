@@ -83,7 +83,7 @@ namespace OblaLio
 		{
 			if (tw != null)
 			{
-				tw.WriteLine("      <description>" + entry.Key + "</description>");
+				tw.WriteLine("      <description>" + System.Security.SecurityElement.Escape(entry.Key) + "</description>");
 			}
 			return entry.Key;
 		}
@@ -262,8 +262,8 @@ namespace OblaLio
                     languageCode = dsmLocale.Substring(0, index);
 
                     // assign the store URL according to the DSM Culture string
-                    if (GetBOMUrl(countryCode, out URL) == true)
-                        return URL;
+                    if (GetBOMUrl(countryCode, out var bomUrl) == true)
+                        return bomUrl;
                 }
             }
             catch (Exception e)
@@ -513,7 +513,7 @@ namespace OblaLio
 			var req = (HttpWebRequest)GenerateRsPdlApiRequest(String.Format("{0}manufacturers/{1}/{2}",
 					pdlApiVer,
 					mfgId.Trim(),
-					mfgPartNum.Trim()));
+					Uri.EscapeDataString(mfgPartNum.Trim())));
 			try
 			{
 				using (var resp = (HttpWebResponse)req.GetResponse())
@@ -608,10 +608,9 @@ namespace OblaLio
 					break;
 				}
 
-				if (file.Type.ToLower() == fileType)
+				if (file.Type.ToLower() == fileType && url == null)
 				{
 					url = file.Path.Replace(@"\", string.Empty) + "/" + fileUrl;
-					break;
 				}
 			}
 
@@ -631,7 +630,12 @@ namespace OblaLio
 
 					using (var fileResponse = (HttpWebResponse)fileRequest.GetResponse())
 					{
-						foreach(var elementValue in fileResponse.Headers.GetValues("Content-Disposition"))
+						var dispositionValues = fileResponse.Headers.GetValues("Content-Disposition");
+						if (dispositionValues == null)
+						{
+							tempPdfFile += ".pdf";
+						}
+						foreach(var elementValue in dispositionValues ?? new string[0])
 						{
 							if (elementValue.ToLower().Contains("filename="))
 							{
@@ -809,6 +813,7 @@ namespace OblaLio
 					@"http://{0}.rs-online.com/web/p/products/{1}/?cm_mmc={0}-DS-APP-_-MECH-_-VIEW-_-{1}&utm_source={0}-DS-APP&utm_medium=MECH&utm_campaign={1}",
 					@"http://{0}.alliedelec.com/search/p/products/{1}/?cm_mmc={0}-DS-APP-_-MECH-_-VIEW-_-{1}&utm_source={0}-DS-APP&utm_medium=MECH&utm_campaign={1}",
 			};
+			searchString = Uri.EscapeDataString(searchString ?? string.Empty);
 			string url = string.Format(rsLocales[0], "export", searchString);
 			Tuple<string, int> storeDetails;
 			if (TryGetStoreCode(locale, out storeDetails))
@@ -1066,7 +1071,9 @@ namespace OblaLio
 
 			if (localesList.Contains(targetString.ToLower()))
 			{
-				return urlCollection.TryGetValue(locale, out URL);
+				return urlCollection.TryGetValue(locale, out URL)
+					|| urlCollection.TryGetValue(string.Format("{0}-{1}", targetString, languageCode).ToUpper(), out URL)
+					|| urlCollection.TryGetValue(targetString.ToUpper(), out URL);
 			}
 			else
 			{
