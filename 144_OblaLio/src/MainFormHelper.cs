@@ -142,7 +142,7 @@ namespace OblaLio
                 // "C:\App\Browser.EXE" -- "%1" becomes c:\app\browser.exe -- %1, and this cut
                 // keeps c:\app\browser.exe. Lowercasing lets the case-sensitive "exe" checks
                 // match.
-                if (!string.IsNullOrEmpty(browserPath) && !browserPath.EndsWith("exe"))
+                if (!string.IsNullOrEmpty(browserPath) && !browserPath.EndsWith("exe") && browserPath.Contains(".exe"))
                 {
                     //get rid of everything after the ".exe"
                     browserPath = browserPath.Substring(0, browserPath.LastIndexOf(".exe") + 4);
@@ -175,11 +175,13 @@ namespace OblaLio
 
         private class ThreadMarshall : IThreadMarshall
         {
+            private readonly System.Windows.Threading.Dispatcher mainDispatcher = System.Windows.Threading.Dispatcher.CurrentDispatcher;
+
             public void MarshallToMainThread(Action action)
             {
                 // The action is queued at Input priority and runs later, not before BeginInvoke
                 // returns.
-                System.Windows.Threading.Dispatcher.CurrentDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, action);
+                mainDispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, action);
             }
         }
 
