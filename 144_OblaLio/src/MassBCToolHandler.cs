@@ -38,10 +38,14 @@ namespace OblaLio
                         currentValue = mcBc.Value;
                         selectedOriginReference = mcBc.OriginReference;
                         // The origin point is only taken from the condition when it has an origin
-                        // reference; otherwise the previous selectedOrigin stays.
+                        // reference; otherwise selectedOrigin is cleared.
                         if (selectedOriginReference != null)
                         {
                             selectedOrigin = mcBc.Origin;
+                        }
+                        else
+                        {
+                            selectedOrigin = null;
                         }
                     }
 
