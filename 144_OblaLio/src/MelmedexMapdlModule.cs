@@ -119,7 +119,7 @@ namespace OblaLio
 
             RibbonManager.Instance.ActivateRibbonTab(UICommandManager.Instance.GetUICommand("CaePrepareRibbonTab"), true, false, false);
 
-            UICommand command = (UICommand)sender;
+            UICommand command = UICommandManager.Instance.GetUICommand("Mapdl.PhysicsDefinitionTab");
             // Any existing entry is removed first so Add never meets the key twice. The tab is
             // then recorded as "False".
             if (UserSettings.Default.CustomizedRibbonTabs.ContainsKey(command.CommandName))
