@@ -285,6 +285,10 @@ namespace OblaLio
         {
             if (!String.IsNullOrEmpty(loadDir) && Directory.Exists(loadDir))
                 Directory.Delete(loadDir, true);
+
+            string parentDir = String.IsNullOrEmpty(loadDir) ? null : Path.GetDirectoryName(loadDir);
+            if (!String.IsNullOrEmpty(parentDir) && Directory.Exists(parentDir) && Directory.GetFileSystemEntries(parentDir).Length == 0)
+                Directory.Delete(parentDir);
         }
 
         /// <summary>
