@@ -50,10 +50,11 @@ namespace OblaLio
         private void ComputeBlockingMesh_Execute(object sender, UICommandEventArgs e)
         {
             ICollection<IBlocking> collection = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList();
-            if (collection.Any<IBlocking>())
+            if (collection.Any<IBlocking>() || !BlockingHelper.BlockingMeshUpToDate(ActiveWindow.Document as Document))
             {
-                // Runs only when at least one blocking is selected. Execute handlers assume an
-                // active window because the update handlers disable the command without one.
+                // Runs when at least one blocking is selected or the blocking mesh is out of date.
+                // Execute handlers assume an active window because the update handlers disable the
+                // command without one.
                 Session.Current.ExecuteCommand(new ComputeBlockingMeshCommand(ActiveWindow, collection, false, true, true));
             }
         }
