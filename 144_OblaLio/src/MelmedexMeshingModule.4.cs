@@ -102,9 +102,8 @@ namespace OblaLio
                 if (cacheAutoUpdateMesh)
                 {
                     IPart part = CurrentPartHelper.GetRootPart(InteractionWindow.ActiveWindow);
-                    if ((part == null) || (!part.WalkAllBodies.Any()))
-                        return;
-                    if (part.WalkAllBodies.Where(nomBody => OblaLio.Commands.AmiMeshHelper.GetMeshBody(nomBody) != null).ToList().Any() && IsMeshingStateDirty(part))
+                    if ((part != null) && part.WalkAllBodies.Any() &&
+                        part.WalkAllBodies.Where(nomBody => OblaLio.Commands.AmiMeshHelper.GetMeshBody(nomBody) != null).ToList().Any() && IsMeshingStateDirty(part))
                     {
                         AmiMeshUpdateCommand command = new AmiMeshUpdateCommand(InteractionWindow.ActiveWindow);
                         OblaLio.UserInterface.Session.Current.ExecuteCommand(command);
