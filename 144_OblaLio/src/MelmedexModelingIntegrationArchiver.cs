@@ -200,7 +200,11 @@ namespace OblaLio
         private void InitializeModelManager(IDocPackagePart part, string loadDirectory, bool cleanup)
         {
             //Guards against plugin not being loaded.
-            if (MelmedexSessionModelManager.Instance.ModelManagerCore == null) return;
+            if (MelmedexSessionModelManager.Instance.ModelManagerCore == null)
+            {
+                if (cleanup) CleanupExtractionDir(loadDirectory);
+                return;
+            }
             var model = MelmedexSessionModelManager.Instance.ModelManagerCore.CreateDocumentModelManager();
            
             model.Load(document, loadDirectory);
@@ -224,6 +228,13 @@ namespace OblaLio
                 if (System.IO.Directory.Exists(loadDir))
                 {
                     System.IO.Directory.Delete(loadDir, true);
+                }
+
+                string parentDir = Path.GetDirectoryName(loadDir);
+                if (!string.IsNullOrEmpty(parentDir) && Directory.Exists(parentDir) &&
+                    Directory.GetFileSystemEntries(parentDir).Length == 0)
+                {
+                    Directory.Delete(parentDir);
                 }
             }
         }
