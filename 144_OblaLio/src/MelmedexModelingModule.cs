@@ -597,8 +597,13 @@ namespace OblaLio
                 {
                     BlockingHelper.PostReadMelmedexModeler(document);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    // Trace the error.
+                    string errorText = "An exception occurred while updating the Melmedex Modeler: " + ex.Message;
+                    _logger.WriteLogEntryLine(errorText);
+                    _logger.WriteLogEntryLine(Debug.FormatExceptionDebugOutput(ex));
+                    return;
                 }
             }
             // Process Melmedex modeling commands for model synchronization.
@@ -672,8 +677,13 @@ namespace OblaLio
                 {
                     BlockingHelper.PostReadMelmedexModeler(document);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    // Trace the error.
+                    string errorText = "An exception occurred while updating the Melmedex Modeler: " + ex.Message;
+                    _logger.WriteLogEntryLine(errorText);
+                    _logger.WriteLogEntryLine(Debug.FormatExceptionDebugOutput(ex));
+                    return;
                 }
             }
 
