@@ -51,6 +51,7 @@ namespace OblaLio
         {
             // Equal only when update state, name, suppression and instance suffix all match, so
             // the same part under two owner components is two distinct objects.
+            if ((object)first == null || (object)second == null) return ReferenceEquals(first, second);
             return first.UpdateState == second.UpdateState &&
                    first.Name == second.Name &&
                    first.IsSuppressed == second.IsSuppressed &&
