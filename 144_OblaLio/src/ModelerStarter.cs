@@ -230,15 +230,15 @@ namespace OblaLio
             }
             startArgs.ModelerJournalFile = Path.Combine(dataRoot, "Polygonica");
             var polygonica = new Polygonica();
-            // On a failed start MeshModeler stays unset, and StopPolygonica would then call Stop
-            // on it during dispose.
+            // On a failed start MeshModeler stays unset, and StopPolygonica then skips the Stop
+            // call during dispose.
             if (polygonica.Start(startArgs))
                 DefaultModeler.MeshModeler = polygonica;
         }
 
         static void StopPolygonica()
         {
-            DefaultModeler.MeshModeler.Stop();
+            DefaultModeler.MeshModeler?.Stop();
             DefaultModeler.MeshModeler = null;
         }
 
