@@ -45,7 +45,7 @@ namespace OblaLio.Modules.Melmedex_Modeling.Plugin
             MakeDocumentActive(documentName);
 
             var activeWindow = InteractionWindow.ActiveWindow;
-            if (activeWindow == null)
+            if (activeWindow == null || (!ActiveDocumentName.Equals(documentName) && activeWindow.Document != DocManager.Instance.GetDocument(documentName)))
             {
                 return;
             }
@@ -63,16 +63,14 @@ namespace OblaLio.Modules.Melmedex_Modeling.Plugin
             string desiredExportFileExtension = GetFileExtensionForFormat(format);
 
             var info = new FileInfo(exportFilePath);
-            // The comparison is case sensitive, so "model.AMM" gets ".amm" appended, giving
-            // "model.AMM.amm".
-            if (!info.Extension.Equals(desiredExportFileExtension))
+            // The comparison ignores case, so "model.AMM" is kept as given.
+            if (!info.Extension.Equals(desiredExportFileExtension, StringComparison.OrdinalIgnoreCase))
             {
                 // An unknown format maps to an empty extension, so the path is left as given.
                 exportFilePath += desiredExportFileExtension;
             }
 
-            // Exports the active window's document, which may be a different one if the named
-            // document could not be activated.
+            // Exports the active window's document, which is the named document.
             ApplicationManager.Application.Export(activeWindow.Document, exportFilePath);
         }
 
