@@ -98,7 +98,7 @@ namespace OblaLio.Modules.Teamcenter
         }
 
         /// <summary>
-        /// Shared by the user name and password boxes. Login is enabled only when user name,
+        /// Shared by the user name and password boxes and the server list. Login is enabled only when user name,
         /// password and server text are all non-empty.
         /// </summary>
         private void txtUserName_TextChanged(object sender, EventArgs e)
@@ -211,6 +211,8 @@ namespace OblaLio.Modules.Teamcenter
             this.cmbServers.FormattingEnabled = true;
             resources.ApplyResources(this.cmbServers, "cmbServers");
             this.cmbServers.Name = "cmbServers";
+            this.cmbServers.TextChanged += new System.EventHandler(this.txtUserName_TextChanged);
+            this.cmbServers.SelectedIndexChanged += new System.EventHandler(this.txtUserName_TextChanged);
             // 
             // chkCredentials
             // 
