@@ -132,6 +132,7 @@ namespace OblaLio
             {
                 queryDirectionGroupBox.Visible = false;
                 gizmoConfigGroupBox.Location = groupLocation;
+                gizmoConfigGroupBox.Visible = true;
             }
 
             touchGizmoPictureBox.Image = GraphicsSceneContext.GetMultiTouchGizmoPreview(ImageResources.MultiTouchGizmoPreview, multiTouchGizmo);
@@ -227,6 +228,7 @@ namespace OblaLio
                 multiTouchStyle = style;
                 if (multiTouchStyle == MultiTouchStyle.OblaLio)
                 {
+                    gizmoConfigGroupBox.Visible = false;
                     queryDirectionGroupBox.Location = groupLocation;
                     queryDirectionGroupBox.Visible = true;
                 }
@@ -234,6 +236,7 @@ namespace OblaLio
                 {
                     queryDirectionGroupBox.Visible = false;
                     gizmoConfigGroupBox.Location = groupLocation;
+                    gizmoConfigGroupBox.Visible = true;
                 }
             }
         }
