@@ -23,17 +23,19 @@ namespace OblaLio
         /// </summary>
         public static string GetName()
         {
-            var form = new NameCustomEquationForm();
-            // OK starts disabled because TextChanged has not yet fired for the empty box.
-            form.okButton.Enabled=false;
-            form.ShowDialog(MainForm.Instance);
-            if(form.DialogResult==DialogResult.OK)
+            using (var form = new NameCustomEquationForm())
             {
-                return form.equationNameTextBox.Text;
-            }
-            else
-            {
-                return String.Empty;
+                // OK starts disabled because TextChanged has not yet fired for the empty box.
+                form.okButton.Enabled=false;
+                form.ShowDialog(MainForm.Instance);
+                if(form.DialogResult==DialogResult.OK)
+                {
+                    return form.equationNameTextBox.Text;
+                }
+                else
+                {
+                    return String.Empty;
+                }
             }
         }
 
