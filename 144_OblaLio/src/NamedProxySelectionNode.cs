@@ -526,7 +526,7 @@ namespace OblaLio
 			if (License.Instance.IsViewOnly)
 				return;
 
-			if (NamedSelection.ToolProxy.DerivedValue != null)
+			if (NamedSelection.ToolProxy == null || NamedSelection.ToolProxy.DerivedValue != null)
 				return;
 
 			var window = Window;
