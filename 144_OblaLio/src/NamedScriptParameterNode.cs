@@ -119,9 +119,8 @@ namespace OblaLio
             // A letter at index 0 gives splitIndex 0, so the whole string is parsed and that parse
             // fails.
             newStr = splitIndex > 0 ? value.Substring(0, splitIndex) : value;
-            // The parse result is the fallback. If parsing fails, tryValue is 0, and that value is
-            // still stored below.
-            Double.TryParse(newStr, out tryValue);
+            // The parse result is the fallback. If no parse succeeds, the value is rejected below.
+            bool parsed = Double.TryParse(newStr, out tryValue);
 
             switch (this.Subject.UnitType)
             {
@@ -138,6 +137,7 @@ namespace OblaLio
                     if (LengthValueInfo.Instance.TryParse(value, this.Units, out var lengthResult))
                     {
                         tryValue = lengthResult;
+                        parsed = true;
                     }
 
                     break;
@@ -145,6 +145,7 @@ namespace OblaLio
                     if (AngleValueInfo.Instance.TryParse(value, this.Units, out var angleResult))
                     {
                         tryValue = angleResult;
+                        parsed = true;
                     }
 
                     break;
@@ -152,7 +153,12 @@ namespace OblaLio
                     break;
             }
 
-            // Always stores a value and reports success, even when parsing failed.
+            // Stores the value and reports success only when parsing succeeded.
+            if (!parsed)
+            {
+                return false;
+            }
+
             this.Subject.Value = tryValue;
             return true;
         }
