@@ -93,6 +93,7 @@ namespace OblaLio
                 else
                 {
                     cell = Cells[1];
+                    DisposeCombo(cell);
                     cell.HostedControl = combo;
                 }
 
@@ -104,7 +105,9 @@ namespace OblaLio
         {
             if (cell.HostedControl != null)
             {
+                Control hostedControl = cell.HostedControl;
                 cell.HostedControl = null;
+                hostedControl.Dispose();
             }
         }
     }
@@ -168,16 +171,15 @@ namespace OblaLio
                         isDrawing = true;
                     }
 
-                    // Compares with SelectedIndex, not newShortcut. An old value of -1 against an
-                    // out-of-range index still counts as a change.
-                    if (oldShortcut != SelectedIndex)
+                    // Compares with newShortcut, so an out-of-range index counts as -1.
+                    if (oldShortcut != newShortcut)
                     {
                         UserInterface.Session.Current.ExecuteCommand(new ChangeShortcutNamedViewCommand(root, node.Name, newShortcut, isDrawing));
                     }
                 }
             }
 
-            base.OnSelectedItemChanged(e);
+            base.OnSelectedIndexChanged(e);
         }
     }
 
