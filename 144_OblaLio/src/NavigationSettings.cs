@@ -35,13 +35,12 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// PropertyGrid calls this to decide whether Schema is shown bold and written out. Only the
-        /// three styles are compared; the two zoom directions do not count here.
+        /// PropertyGrid calls this to decide whether Schema is shown bold and written out. All
+        /// five navigation values are compared, including the two zoom directions.
         /// </summary>
         public bool ShouldSerializeSchema()
         {
-            return schema.SpinStyle != defaultSchema.SpinStyle || schema.PanStyle != defaultSchema.PanStyle ||
-                   schema.ZoomStyle != defaultSchema.ZoomStyle;
+            return !schema.Equals(defaultSchema);
         }
 
         /// <summary>
