@@ -104,8 +104,14 @@ namespace OblaLio
             cmbCommands.ButtonDropDown.Visible = true;
 
             // set up a bold font for the combotree group nodes
+            Font oldGroupNodeFont = groupNodeFont;
+            groupNodeFont = new Font(cmbCommands.Font, FontStyle.Bold);
             cmbCommands.GroupNodeStyle = new ElementStyle();
-            cmbCommands.GroupNodeStyle.Font = new Font(cmbCommands.Font, FontStyle.Bold);
+            cmbCommands.GroupNodeStyle.Font = groupNodeFont;
+            if (oldGroupNodeFont != null)
+            {
+                oldGroupNodeFont.Dispose();
+            }
             for (int i = 0; i < cmbCommands.Nodes.Count; i++)
             {
                 if (cmbCommands.Nodes[i].HasChildNodes)
@@ -147,6 +153,7 @@ namespace OblaLio
 
         private ComboTreeItem lastTipItem = null;
         private bool needTip = false;
+        private Font groupNodeFont = null;
         /// <summary>
         /// It is keyed by TreeGroup, and a group without an entry makes InitializeComboTreeData
         /// throw.
@@ -179,8 +186,8 @@ namespace OblaLio
 
             // if the node has no data key then the hover is not on a command
             ComboTreeItem tip = nodeHover.DataKey as ComboTreeItem;
-            // A node with no DataKey is a group header. Header index 0 gets the popular hint and
-            // index 1 the ribbon hint; any other index shows an empty tip.
+            // A node with no DataKey is a group header. Its hint comes from nodeHintDict through
+            // the group of its first child; a header without one shows an empty tip.
             if (tip == null)
             {
                 // the combo tree does not offer a property to give the text if the parent node is highlighted
@@ -188,15 +195,12 @@ namespace OblaLio
                 // that wouldn't be as easy see so we will override the tool tip text
                 string commandName = string.Empty;
                 string tipText = string.Empty;
-                if (nodeHover.Index == 0)
+                ComboTreeItem groupChild = nodeHover.HasChildNodes ? nodeHover.Nodes[0].DataKey as ComboTreeItem : null;
+                string groupHint;
+                if (groupChild != null && nodeHintDict.TryGetValue(groupChild.GroupingNode, out groupHint))
                 {
                     commandName = nodeHover.Text;
-                    tipText = Properties.Resources.NewShortcutFormPopularCommandsHint;
-                }
-                else if (nodeHover.Index == 1)
-                {
-                    commandName = nodeHover.Text;
-                    tipText = Properties.Resources.NewShortcutFormRibbonCommandsHint;
+                    tipText = groupHint;
                 }
 
                 tipComboItem.ToolTipTitle = commandName;
@@ -232,16 +236,18 @@ namespace OblaLio
         /// </summary>
         private void btnAssign_Click(object sender, EventArgs e)
         {
+            CommandItem selectedItem = GetSelectedCommandItem(cmbCommands.SelectedValue);
             // The first prompt covers a pressed key that already belongs to another command.
             if (!string.IsNullOrEmpty(shortcutKeyControl.UsedByCommandName))
             {
                 string message = string.Format(Properties.Resources.CustomShortcutsOverwriteShortcutWarning,
                     shortcutKeyControl.UsedByCommandName,
-                    ((CommandItem)cmbCommands.SelectedValue).FullName);
+                    selectedItem != null ? selectedItem.FullName : string.Empty);
                 if (MessageBox.Show(this, message, Application.Name, MessageBoxButtons.YesNo, 
                     MessageBoxIcon.None, MessageBoxDefaultButton.Button2) == DialogResult.No)
                 {
                     DialogResult = DialogResult.None;
+                    return;
                 }
             }
 
