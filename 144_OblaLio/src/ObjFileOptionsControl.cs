@@ -215,8 +215,8 @@ namespace OblaLio
         {
             using (new SetFlag(ignoreAngleSlider, true, true))
             {
-                angleSlider.Value = (int)(angle / (maximumAngle - minimumAngle) *
-                    (angleSlider.Maximum - angleSlider.Minimum));
+                angleSlider.Value = Math.Max(0, Math.Min(angleSlider.Maximum, (int)((angle - minimumAngle) /
+                    (maximumAngle - minimumAngle) * angleSlider.Maximum)));
             }
         }
 
