@@ -83,8 +83,10 @@ namespace OblaLio
                     case LengthType.Inch:
                         selectedIndex = 1;
                         break;
-                    case LengthType.Foot:
                     case LengthType.MillInch:
+                        selectedIndex = 0;
+                        break;
+                    case LengthType.Foot:
                         selectedIndex = 2;
                         break;
                     case LengthType.Millimeter:
