@@ -247,6 +247,10 @@ namespace OblaLio
                         {
                             melmedexTooltip.Header = title;
                         }
+                        else
+                        {
+                            melmedexTooltip.Header = null;
+                        }
                         melmedexTooltip.Content = toolTipText;
                         melmedexTooltip.IsOpen = true;
                         shown = true;
@@ -285,6 +289,7 @@ namespace OblaLio
                             this.toolTipText = string.Empty;
                             this.helpTopic = string.Empty;
                             this.imageName = string.Empty;
+                            ParseToolTip(tooltip);
                         }
 
                         if (this.TryGetToolTipImage(imageName))
@@ -399,7 +404,9 @@ namespace OblaLio
             // know that a paint actually happened.
             if (this.hwnd == IntPtr.Zero)
             {
-                hwnd = UnsafeNativeMethods.WindowFromDC(e.Graphics.GetHdc());
+                IntPtr hdc = e.Graphics.GetHdc();
+                hwnd = UnsafeNativeMethods.WindowFromDC(hdc);
+                e.Graphics.ReleaseHdc(hdc);
             }
         }
         /// <summary>
