@@ -298,7 +298,7 @@ namespace OblaLio
             ListViewItem item = namedGroupListView.SelectedItems[0];
 
             // Menu operation may have changed the selection but not the focus, so we need to remember the correct ListViewItem
-            if ((lastSelectedItem == null) || (lastSelectedItem.Tag == null) || (lastSelectedItem.Index < 0))
+            if (lastSelectedItem != item)
                 lastSelectedItem = item;
 
             INamedSelection namedSelection = item.Tag as INamedSelection;
@@ -372,6 +372,8 @@ namespace OblaLio
 
             int index = namedGroupListView.SelectedItems[0].Index;
             OnJournalStepSelectedIndexChanged(index);
+            // Only a change made with the mouse is followed by a Click, which must not repeat it.
+            selectionStepDone = Control.MouseButtons != MouseButtons.None;
         }
 
         /// <summary>
@@ -697,8 +699,11 @@ namespace OblaLio
             else
                 lastSelectedItem = null;
 
-            if (namedGroupListView.SelectedItems.Count == 0)
+            if (namedGroupListView.SelectedItems.Count == 0 || selectionStepDone)
+            {
+                selectionStepDone = false;
                 return;
+            }
 
             int index = namedGroupListView.SelectedItems[0].Index;
             OnJournalStepSelectedIndexChanged(index);
@@ -802,6 +807,9 @@ namespace OblaLio
             {
                 // Unsubscribing keeps the session from calling into a disposed panel.
                 session.Updated -= new UpdatedEventHandler(session_Updated);
+
+                if (timer != null)
+                    timer.Dispose();
                 session.CommandCompleted -= session_CommandCompleted;
 
                 if (components != null)
@@ -937,6 +945,11 @@ namespace OblaLio
         /// True when the session has changed since the last rebuild.
         /// </summary>
         bool sessionUpdatePending;
+        /// <summary>
+        /// True when the selection handler has already run the selection step for a selection
+        /// change made with the mouse, so the Click that follows skips it.
+        /// </summary>
+        bool selectionStepDone;
 
         private IContainer components;
         private PanelEx panelEx1;
