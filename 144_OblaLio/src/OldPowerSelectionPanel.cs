@@ -126,7 +126,7 @@ namespace OblaLio
 			UICommandManager.Instance.SetUICommand(this.selectionTypeComboBoxItem, selectionTypes);
 
 			UICommandHelper.SetCommandHandlers("CreatePattern", ExecuteCreatePattern, UpdateCreatePattern, true);
-			this.createPatternAction = JournalManager.Instance.JournalActionManager.FindName("CreatePattern") as JournalExecutableAction;
+			this.createPatternAction = JournalManager.Instance.JournalActionManager.FindName("createPatternAction") as JournalExecutableAction;
 			// The journal action is registered only if it is not already registered.
 			if (this.createPatternAction == null)
 			{
