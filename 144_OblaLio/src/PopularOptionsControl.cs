@@ -517,7 +517,7 @@ namespace OblaLio
         {
             // The stored value is the combo index. What an index means therefore depends on
             // MultiSampleLevels when the page was built.
-            if (UserSettings.Default.AntiAliasing != antialiasLevelComboBox.SelectedIndex)
+            if (antialiasLevelComboBox.SelectedIndex >= 0 && UserSettings.Default.AntiAliasing != antialiasLevelComboBox.SelectedIndex)
                 UserSettings.Default.AntiAliasing = antialiasLevelComboBox.SelectedIndex;
             // -1 means the scene had mixed qualities and the user picked none. Tessellation
             // settings and retessellation are then left alone.
@@ -570,8 +570,8 @@ namespace OblaLio
 
             UserSettings.Default.ToolGuidePosition = (ToolGuidePosition)toolGuidePositionComboBox.SelectedIndex;
 
-            GridGuidePosition gridGuidePositionValue = gridGuidePositionValues[gridGuidePositionComboBox.SelectedIndex];
-            GridGuideSize gridGuideSizeValue = gridGuideSizeValues[gridGuideSizeComboBox.SelectedIndex];
+            GridGuidePosition gridGuidePositionValue = gridGuidePositionComboBox.SelectedIndex >= 0 ? gridGuidePositionValues[gridGuidePositionComboBox.SelectedIndex] : UserSettings.Default.GridGuidePosition;
+            GridGuideSize gridGuideSizeValue = gridGuideSizeComboBox.SelectedIndex >= 0 ? gridGuideSizeValues[gridGuideSizeComboBox.SelectedIndex] : UserSettings.Default.GridGuideSize;
             bool gridGuideChanged = false;
 
             if (UserSettings.Default.GridGuidePosition != gridGuidePositionValue)
@@ -709,7 +709,8 @@ namespace OblaLio
             qualityChanged = true;
             // Recalculate shading is offered only while the selection matches the level the page
             // opened with.
-            recalculateShadingButton.Enabled = initialQualityLevel == qualityLevelComboBox.SelectedIndex;
+            recalculateShadingButton.Enabled = initialQualityLevel == qualityLevelComboBox.SelectedIndex &&
+                InteractionWindow.ActiveWindow != null && GraphicsSceneContext.HasBodies;
             if (!GraphicsSceneContext.OneTessellationQuality)
             {
                 // There is no point setting the level that is already the default.
@@ -821,7 +822,7 @@ namespace OblaLio
                     (e.State & DrawItemState.Focus) == DrawItemState.Focus &&
                     (e.State & DrawItemState.NoFocusRect) != DrawItemState.NoFocusRect)
                 {
-                    if ((e.State & DrawItemState.NoFocusRect) == DrawItemState.ComboBoxEdit)
+                    if ((e.State & DrawItemState.ComboBoxEdit) == DrawItemState.ComboBoxEdit)
                     {
                         Rectangle r = e.Bounds;
                         r.Inflate(2, 2);
