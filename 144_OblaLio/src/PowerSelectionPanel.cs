@@ -57,6 +57,11 @@ namespace OblaLio
 			UICommandHelper.SetCommandHandlers("CreatePattern", new UICommandEventHandler(this.CreatePattern_Execute), new EventHandler(CreatePattern_Update), false);
 
 			UICommandHelper.SetCommandHandlers("PowerSelectionSearchAllBodies", new UICommandEventHandler(this.PowerSelectionSearchAllBodies_Execute), new EventHandler(this.PowerSelectionSearchAllBodies_Update), null, false);
+
+			UICommandHelper.SetCommandHandlers("PowerSelectionMultipleOr", new UICommandEventHandler(this.PowerSelectionMultipleOr_Execute), new EventHandler(this.PowerSelectionMultipleOr_Update), null, false);
+			UICommandHelper.SetCommandHandlers("PowerSelectionMultipleAnd", new UICommandEventHandler(this.PowerSelectionMultipleAnd_Execute), new EventHandler(this.PowerSelectionMultipleAnd_Update), null, false);
+			if (this.selectionTypeAction != null)
+				this.selectionTypeAction.Execute -= new JournalActionEventHandler(selectionTypeAction_Execute);
 		}
 
 		void selectionTypeAction_Execute(object sender, JournalActionEventArgs e)
@@ -361,9 +366,11 @@ namespace OblaLio
 			if (ActiveContext == null)
 			{
 				// The clear is marshalled to the UI thread only when called from another thread.
-				// On the UI thread the tree is left as it is.
+				// On the UI thread the tree is cleared directly.
 				if (this.InvokeRequired)
 					this.BeginInvoke(new MethodInvoker(this.ClearTree));
+				else
+					this.ClearTree();
 				return;
 			}
 
@@ -400,15 +407,16 @@ namespace OblaLio
 				return;
 			}
 
-			seedItems.AddRange(this.NewSelection);
+			var pendingSelection = this.NewSelection.ToList();
+			seedItems.AddRange(pendingSelection);
 			this.groupItems.Clear();
 			try
 			{
 				var seedRelations = new MultiValueDictionary<IEvaluation, InferredGroupItem>();
 				seedItems.Clear();
-				// The read at the top of this block already consumed any pending selection, so
-				// this read returns the window's root selection.
-				seedItems.AddRange(this.NewSelection);
+				// The selection read at the top of this block is reused, because reading
+				// NewSelection again would return the window's root selection.
+				seedItems.AddRange(pendingSelection);
 
 				bool findPattern = LegacyBehavior.IsCurrent(1.232)
 					? relationCategory.Applies(RelationCategory.Pattern)
@@ -815,6 +823,8 @@ namespace OblaLio
         {
             if (!args.WindowChanged)
                 return;
+            // Results from the previous window are discarded before the new search starts.
+            this.items.Clear();
             if (UserSettings.Default.AutoCalculatePowerSelection)
             {
                 SelectionChanged();
@@ -823,8 +833,6 @@ namespace OblaLio
             {
                 ClearTree();
             }
-            // Results from the previous window are discarded after the window change.
-            this.items.Clear();
         }
 
         private void ApplicationForm_FormClosed( object sender, FormClosedEventArgs e )
@@ -903,9 +911,8 @@ namespace OblaLio
                 this.newSelection = null;
                 // Reading this property consumes the pending selection: the stored list is
                 // cleared, so a second read falls back to the window's current root selection.
-                // TakeWhile stops at the first evaluation that is not alive, so every item after
-                // it is dropped too, not only the dead one.
-                return tempSelection.TakeWhile(e => NominalHelper.IsAlive(e));
+                // Evaluations that are no longer alive are left out.
+                return tempSelection.Where(e => NominalHelper.IsAlive(e));
             }
             set
             {
@@ -1310,7 +1317,7 @@ namespace OblaLio
             
             if (MinimalHelper.Instance.IsMinimalSr)
             {
-                switch (inferredRelation.ImageType)
+                switch (imageType)
                 {
                     case ImageType.MinInferredEnclosedRelation:
                         image = Properties.ImageResources.x_PowerSelectionEnclosed;
@@ -1337,7 +1344,7 @@ namespace OblaLio
             }
             else
             {
-                switch (inferredRelation.ImageType)
+                switch (imageType)
                 {
                     case ImageType.MinInferredEnclosedRelation:
                         image = Properties.ImageResources.PowerSelectionEnclosed;
