@@ -120,6 +120,7 @@ namespace OblaLio
                 {
                     // Scales to 85% of the button, e.g. a 150x112 button gives a 127x95 bitmap.
                     Bitmap bmp = new Bitmap(image, (int)((float)ButtonWidth * 0.85), (int)((float)ButtonHeight * 0.85));
+                    image.Dispose();
                     Graphics graphics = Graphics.FromImage(bmp);
                     // Width-1 and Height-1 keep the border inside the bitmap's last pixel row and
                     // column.
