@@ -25,8 +25,11 @@ namespace OblaLio
 		}
 
 		
+		private bool baselineUpdated;
+
 		private void Update(Bitmap actual, string actualFile, Bitmap expected, string expectedFile, Bitmap difference, string diffFile)
 		{
+			this.baselineUpdated = false;
 			this.actual = actual;
 			this.actualFile = actualFile;
 
@@ -379,7 +382,7 @@ namespace OblaLio
 
 		private void commentTextBox_TextChanged(object sender, EventArgs e)
 		{
-			updateBaseLineButton.Enabled = !string.IsNullOrEmpty(commentTextBox.Text);
+			updateBaseLineButton.Enabled = checkInAutomaticallyCheckBox.Enabled && !baselineUpdated && !string.IsNullOrEmpty(commentTextBox.Text);
 		}
 		
 		private bool UpdateBaseLine(bool ask)
@@ -425,6 +428,7 @@ namespace OblaLio
 					}
 				}
 
+				baselineUpdated = true;
 				updateBaseLineButton.Enabled = false;
 
 				return true;
@@ -451,8 +455,7 @@ namespace OblaLio
 					System.IO.File.Delete(blOldFile);
 				}
 				ImageCompareHelper.TransferTransparentPixels(expectedFile, actualFile);
-				System.IO.File.Delete(expectedFile);
-				System.IO.File.Copy(actualFile, expectedFile);
+				System.IO.File.Copy(actualFile, expectedFile, true);
 				System.IO.File.Delete(actualFile);
 			}
 			catch(Exception ex)
