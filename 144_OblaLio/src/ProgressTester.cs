@@ -60,6 +60,7 @@ namespace OblaLio
                 System.Threading.Thread.Sleep(200);
             }
             testForm.Hide();
+            testForm.Dispose();
         }
     }
 
