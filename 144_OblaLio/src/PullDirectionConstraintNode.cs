@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
@@ -125,9 +126,9 @@ namespace OblaLio
             double[] dirs = new double[3];
             for(int i = 0; i < dirs.Length;i++)
             {
-                // double.TryParse uses the current culture, so a decimal comma separator can
-                // collide with the ',' split.
-                if(!double.TryParse(strDirs[i], out value))
+                // Components are parsed with the invariant culture, so the decimal separator is
+                // always '.' and cannot collide with the ',' split.
+                if(!double.TryParse(strDirs[i], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     return false;
                 dirs[i] = value;
             }
