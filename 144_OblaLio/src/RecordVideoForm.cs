@@ -236,6 +236,11 @@ namespace OblaLio
             }
 
             AviController.OnAddFrame -= OnAddFrame;
+            if (stopVideo)
+            {
+                Session.Current.AviController.CloseAvi();
+                stopVideo = false;
+            }
             // Settings are kept in statics so the next instance can reuse them.
             pixelDepthIndex = pixelDepthComboBoxEx.SelectedIndex;
             frameRate = (int)frameRateIntegerInput.Value;
@@ -261,6 +266,7 @@ namespace OblaLio
                 textStartStop = Properties.Resources.RecordVideoStart;
                 FreezeUI(false);
                 Invalidate();
+                startButtonX.Invalidate();
             }
         }
 
@@ -324,8 +330,8 @@ namespace OblaLio
             pixelDepthComboBoxEx.Enabled = enable;
             compressVideoCheckBoxX.Enabled = enable;
             frameRateIntegerInput.Enabled = enable;
-            stopAfterCheckBoxX.Enabled = enable;
-            stopAfterIntegerInput.Enabled = enable;
+            stopAfterCheckBoxX.Enabled = enable && !journalCheckBoxX.Checked;
+            stopAfterIntegerInput.Enabled = enable && !journalCheckBoxX.Checked;
         }
 
         private void TryReplayJournal()
