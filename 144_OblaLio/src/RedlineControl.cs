@@ -283,7 +283,10 @@ namespace OblaLio
 
             if (command.Image != null && command.Image.Size != ImageSize)
             {
-                ThumbnailToImage(thumbData.Image);
+                // Setting Size disposes the holder's old image, which the command shows, so the
+                // command takes the new image even when none could be rendered.
+                thumbData.Size = ImageSize;
+                command.Image = ThumbnailToImage(thumbData.Image);
                 Refresh();
             }
 
@@ -331,6 +334,8 @@ namespace OblaLio
             foreach (ButtonItem button in Thumbnails.Filter<ButtonItem>())
             {
                 IInteractionWindow window = MainForm.GetFirstObjectWindow((button.Tag as RedlineImageHolder).Part);
+                if (window == null)
+                    continue;
                 Size size = window.ActiveView.ClientSize;
                 if (!imageSize.IsEmpty)
                 {
@@ -408,6 +413,7 @@ namespace OblaLio
 
                 BitmapImage bitmap = new BitmapImage();
                 bitmap.BeginInit();
+                bitmap.CacheOption = BitmapCacheOption.OnLoad;
                 bitmap.UriSource = new Uri(path);
                 bitmap.EndInit();
 
@@ -433,6 +439,9 @@ namespace OblaLio
             XpsDocument document = new XpsDocument(dialog.FileName, FileAccess.ReadWrite);
             XpsDocument.CreateXpsDocumentWriter(document).Write(fixedDocSequence);
             document.Close();
+
+            foreach (string tempFile in tempFiles)
+                File.Delete(tempFile);
         }
 
         /// <summary>
