@@ -113,7 +113,7 @@ namespace OblaLio
                 TessellationInfo tessellationInfo;
                 if (optionsGroup.AspectRatio.Checked)
                 {
-                    tessellationInfo = new TessellationInfo(5, false);
+                    tessellationInfo = new TessellationInfo(deviation, angle, aspectRatio, maxEdgeLength, false);
                 }
                 else
                 { tessellationInfo = new TessellationInfo(deviation, angle, aspectRatio, maxEdgeLength, false); }
