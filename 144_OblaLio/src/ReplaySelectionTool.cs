@@ -322,7 +322,11 @@ namespace OblaLio
             }
 
             var activeContext = InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>();
-            // An active design context is assumed here; if none exists this line throws.
+            // Without an active design context, nothing is preselected.
+            if (activeContext == null)
+            {
+                return;
+            }
             activeContext.Selection = evaluations;
         }
 
@@ -418,7 +422,7 @@ namespace OblaLio
             var c = (UICommand)sender;
             var activeContext = InteractionWindow.ActiveWindow.GetActiveContext<IDesignContext>();
             // Accept is enabled only when there is at least one selected point.
-            c.Enabled = activeContext.SelectionPoints.Count > 0;
+            c.Enabled = activeContext != null && activeContext.SelectionPoints.Count > 0;
         }
     }
 }
