@@ -683,7 +683,7 @@ namespace OblaLio.Ribbon
       for (int i = parentButton.SubItems.Count - 1; i >= 0; i--)
       {
         BaseItem button = parentButton.SubItems[i];
-        if (button.Name == buttonName)
+        if (button.Name == buttonName + "ButtonItem")
         {
           button.Dispose();
           parentButton.SubItems.RemoveAt(i);
@@ -1697,7 +1697,8 @@ namespace OblaLio.Ribbon
         {
           return UICommandManager.Instance.GetUICommand("DesignRibbonTab");
         }
-        return this.ribbonTabHistory.Peek();
+        UICommand[] history = this.ribbonTabHistory.ToArray();
+        return history[history.Length - 2];
       }
     }
 
