@@ -99,6 +99,8 @@ namespace OblaLio.Ribbon.V10
 				writer.WriteAttributeString("layoutOrientation", container.LayoutOrientation.ToString().ToLower());
 				writer.WriteAttributeString("isGroup", container.BeginGroup.ToString().ToLower());
 				writer.WriteAttributeString("verticalAlign", container.VerticalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("horizontalAlign", container.HorizontalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("resizeItemsToFit", container.ResizeItemsToFit.ToString().ToLower());
 				// Writing only non-default spacing keeps output short; reading an absent value
 				// gives 1 back.
 				if (container.ItemSpacing != defaultItemSpacing)
