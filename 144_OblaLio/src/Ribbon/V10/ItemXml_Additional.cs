@@ -57,12 +57,16 @@ namespace OblaLio.Ribbon.V10
 			SliderItem slider = component as SliderItem;
 			if (slider != null)
 			{
-				// The element name and attributes written here do not match what Read consumes.
-				using (new XmlWriteElement(writer, "textBox"))
+				// The element name and attributes written here match what Read consumes.
+				using (new XmlWriteElement(writer, "slider"))
 				{
 					writer.WriteAttributeString("id", slider.Name);
 					writer.WriteAttributeString("width", slider.Size.Width.ToString());
 					writer.WriteAttributeString("height", slider.Size.Height.ToString());
+					writer.WriteAttributeString("labelVisible", XmlConvert.ToString(slider.LabelVisible));
+					writer.WriteAttributeString("minimumValue", slider.Minimum.ToString());
+					writer.WriteAttributeString("maximumValue", slider.Maximum.ToString());
+					writer.WriteAttributeString("increment", slider.Step.ToString());
 					WriteCommandAttributes(writer, slider);
 				}
 			}
@@ -96,10 +100,11 @@ namespace OblaLio.Ribbon.V10
 
 			int width = ReadSizeAttribute(node, "width");
 			int height = ReadSizeAttribute(node, "height");
-			// If only one dimension is given, the other is passed as the value ReadSizeAttribute
-			// returned for it.
-			if (width > 0 || height > 0)
-                integerInput.Size = new Size(width, height);
+			// If only one dimension is given, the other keeps its default.
+			if (width > 0)
+                integerInput.Width = width;
+			if (height > 0)
+                integerInput.Height = height;
 
 			int minValue = ReadIntegerAttribute(node, "minimumValue");
 			if (minValue != -1)
@@ -130,7 +135,7 @@ namespace OblaLio.Ribbon.V10
 			IntegerInput integerInput = component as IntegerInput;
 			if (integerInput != null)
 			{
-				using (new XmlWriteElement(writer, "textBox"))
+				using (new XmlWriteElement(writer, "spinBox"))
 				{
 					writer.WriteAttributeString("id", integerInput.Name);
 					writer.WriteAttributeString("width", integerInput.Size.Width.ToString());
