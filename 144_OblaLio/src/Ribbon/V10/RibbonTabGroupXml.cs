@@ -76,10 +76,11 @@ namespace OblaLio.Ribbon.V10
 		public void Write(XmlWriter writer, IComponent component)
 		{
 			RibbonTabItemGroup tabGroup = (RibbonTabItemGroup)component;
-			// Only the id is written, so the label and commands are not written back.
 			using (new XmlWriteElement(writer, "tabGroup"))
 			{
 				writer.WriteAttributeString("id", tabGroup.Name);
+				writer.WriteAttributeString("label", tabGroup.GroupTitle);
+				WriteCommandAttributes(writer, tabGroup);
 			}
 		}
 
