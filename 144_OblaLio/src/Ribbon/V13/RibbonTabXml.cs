@@ -118,8 +118,9 @@ namespace OblaLio.Ribbon.V13
                 {
                     // The last two items are never scanned and start buttons are passed over. The
                     // tab goes before the first non-tab item or grouped tab. With 5 items, indexes
-                    // 0 to 2 are checked, and if none stops the scan, index 2 is used.
+                    // 0 to 2 are checked, and if none stops the scan, index 3 is used.
                     int last = 2;
+                    insertIndex = 0;
                     for (int i = 0; i < ribbonControl.Items.Count - last; i++)
                     {
                         insertIndex = i;
@@ -129,6 +130,7 @@ namespace OblaLio.Ribbon.V13
                             if (item == null || item.Group != null)
                                 break;
                         }
+                        insertIndex = i + 1;
                     }
                 }
                 ribbonControl.Items.Insert(insertIndex, tabItem);
