@@ -33,8 +33,12 @@ namespace OblaLio.Ribbon.V13
                 RibbonControl ribbonControl = RibbonManager.Instance.RibbonControl;
                 for (int i = ribbonControl.Controls.Count - 1; i >= 0; i--)
                 {
-                    if (ribbonControl.Controls[i] is RibbonPanel)
+                    Control panel = ribbonControl.Controls[i];
+                    if (panel is RibbonPanel)
+                    {
                         ribbonControl.Controls.RemoveAt(i);
+                        panel.Dispose();
+                    }
                 }
                 for (int i = ribbonControl.Items.Count - 1; i >= 0; i--)
                 {
