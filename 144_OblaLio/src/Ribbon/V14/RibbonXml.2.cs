@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -58,7 +59,7 @@ namespace OblaLio.Ribbon.V14
 			string sizeAttribute = ReadAttribute(node, attributeName);
 			return string.IsNullOrEmpty(sizeAttribute)
 				? (double?)null
-				: Convert.ToDouble(sizeAttribute);
+				: Convert.ToDouble(sizeAttribute, CultureInfo.InvariantCulture);
 		}
 
 		protected static bool ReadBooleanAttribute(XmlNode node, string attributeName)
@@ -609,6 +610,7 @@ namespace OblaLio.Ribbon.V14
 					).Where(label => StringHelper.IsSignificant(label))
 					.ToArray();
 
+			comboBox.Items.Clear();
 			comboBox.Items.AddRange(items);
 
 			if (command != null)
@@ -749,6 +751,8 @@ namespace OblaLio.Ribbon.V14
 				writer.WriteAttributeString("layoutOrientation", item.LayoutOrientation.ToString().ToLower());
 				writer.WriteAttributeString("isGroup", item.BeginGroup.ToString().ToLower());
 				writer.WriteAttributeString("verticalAlign", item.VerticalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("horizontalAlign", item.HorizontalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("resizeItemsToFit", item.ResizeItemsToFit.ToString().ToLower());
 
 				if (item.ItemSpacing != defaultItemSpacing)
 				{
