@@ -64,7 +64,7 @@ namespace OblaLio.Ribbon.V15
             SliderItem item = component as SliderItem;
             if (item != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", item.Name);
                     writer.WriteAttributeString("width", item.Size.Width.ToString());
