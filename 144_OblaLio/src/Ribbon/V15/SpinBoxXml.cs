@@ -32,7 +32,7 @@ namespace OblaLio.Ribbon.V15
             int height = ItemXml.ReadSizeAttribute(node, "height", -1);
             if ((width > 0) || (height > 0))
             {
-                doubleInput.Size = new Size(width, height);
+                doubleInput.Size = new Size((width > 0) ? width : doubleInput.Size.Width, (height > 0) ? height : doubleInput.Size.Height);
             }
             component.AnchorRight = ItemXml.ReadBooleanAttribute(node, "anchorRight", false);
             if (width > 0)
@@ -71,12 +71,12 @@ namespace OblaLio.Ribbon.V15
 
         public void Write(XmlWriter writer, System.ComponentModel.IComponent component)
         {
-            // Writes an IntegerInput as a "textBox" element; other component types produce no
+            // Writes a DoubleInput as a "spinBox" element; other component types produce no
             // output.
-            IntegerInput input = component as IntegerInput;
+            DoubleInput input = component as DoubleInput;
             if (input != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", input.Name);
                     writer.WriteAttributeString("width", input.Size.Width.ToString());
