@@ -33,7 +33,7 @@ namespace OblaLio.Ribbon.V15
             // positive width.
             if ((width > 0) || (height > 0))
             {
-                textBox.Size = new Size(width, height);
+                textBox.Size = new Size((width > 0) ? width : textBox.Size.Width, (height > 0) ? height : textBox.Size.Height);
             }
             item.AnchorRight = ItemXml.ReadBooleanAttribute(node, "anchorRight", false);
             if (width > 0)
