@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Xml;
 
 using OblaLio.UICommands;
@@ -77,7 +78,7 @@ namespace OblaLio.Ribbon.V16
             if (string.IsNullOrEmpty(text))
                 return null;
             else
-                return Convert.ToDouble(text);
+                return Convert.ToDouble(text, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -264,7 +265,7 @@ namespace OblaLio.Ribbon.V16
             if (buttonItem != null)
             {
                 string attributes = ReadAttribute(node, "commandAttributes");
-                if (StringHelper.IsSignificant(defaultAttributes))
+                if (StringHelper.IsSignificant(defaultAttributes) && !(" " + attributes).EndsWith(" " + defaultAttributes.Trim(), StringComparison.Ordinal))
                 {
                     attributes = attributes + " " + defaultAttributes;
                     attributes = attributes.Trim();
