@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -16,13 +17,20 @@ namespace OblaLio.Ribbon.V16
       if (EqualNames(ReadAttribute(node, "startFromScratch"), "true"))
       {
         RibbonControl ribbon = RibbonManager.Instance.RibbonControl;
+        List<RibbonPanel> removedPanels = new List<RibbonPanel>();
         for (int i = ribbon.Controls.Count - 1; i >= 0; i--)
         {
-          if (ribbon.Controls[i] is RibbonPanel)
+          RibbonPanel panel = ribbon.Controls[i] as RibbonPanel;
+          if (panel != null)
+          {
             ribbon.Controls.RemoveAt(i);
+            removedPanels.Add(panel);
+          }
         }
         for (int i = ribbon.Items.Count - 1; i >= 0; i--)
           ribbon.Items.RemoveAt(i);
+        foreach (RibbonPanel panel in removedPanels)
+          panel.Dispose();
       }
       // Children are read in document order, so tabGroups must precede tabs. Other elements go to
       // ReadControl with no parent.
