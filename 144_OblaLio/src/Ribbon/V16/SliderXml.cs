@@ -108,7 +108,7 @@ namespace OblaLio.Ribbon.V16
 		}
 
 		/// <summary>
-		/// Writes <c>textBox</c> descriptions to an <see cref="XmlWriter"/>.
+		/// Writes <c>slider</c> descriptions to an <see cref="XmlWriter"/>.
 		/// </summary>
 		/// <param name="writer">Writer.</param>
 		/// <param name="component">Component.</param>
@@ -116,13 +116,18 @@ namespace OblaLio.Ribbon.V16
 		{
 			if (component is SliderItem slider)
 			{
-				// A slider is written under the textBox element name with only size and command
-				// attributes.
-				using (new XmlWriteElement(writer, "textBox"))
+				// A slider is written under the slider element name with its size, orientation,
+				// label, range and command attributes.
+				using (new XmlWriteElement(writer, "slider"))
 				{
 					writer.WriteAttributeString("id", slider.Name);
 					writer.WriteAttributeString("width", slider.Size.Width.ToString());
 					writer.WriteAttributeString("height", slider.Size.Height.ToString());
+					writer.WriteAttributeString("orientation", slider.SliderOrientation == eOrientation.Vertical ? "vertical" : "horizontal");
+					writer.WriteAttributeString("labelVisible", slider.LabelVisible ? "true" : "false");
+					writer.WriteAttributeString("minimumValue", slider.Minimum.ToString());
+					writer.WriteAttributeString("maximumValue", slider.Maximum.ToString());
+					writer.WriteAttributeString("increment", slider.Step.ToString());
 
 					WriteCommandAttributes(writer, slider);
 				}
