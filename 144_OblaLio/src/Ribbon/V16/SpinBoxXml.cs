@@ -57,7 +57,7 @@ namespace OblaLio.Ribbon.V16
 			int height = ReadSizeAttribute(node, "height", -1);
 			if (width > 0 || height > 0)
 			{
-				spinBox.Size = new System.Drawing.Size(width, height);
+				spinBox.Size = new System.Drawing.Size(width > 0 ? width : spinBox.Width, height > 0 ? height : spinBox.Height);
 			}
 
 			controlContainer.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
@@ -107,17 +107,16 @@ namespace OblaLio.Ribbon.V16
 		}
 
 		/// <summary>
-		/// Writes <c>textBox</c> descriptions to an <see cref="XmlWriter"/>.
+		/// Writes <c>spinBox</c> descriptions to an <see cref="XmlWriter"/>.
 		/// </summary>
 		/// <param name="writer">Writer.</param>
 		/// <param name="component">Component.</param>
 		public void Write(XmlWriter writer, IComponent component)
 		{
-			// Only IntegerInput is written here, while Read creates DoubleInput, so a box created
-			// by Read writes nothing.
-			if (component is IntegerInput spinBox)
+			// Only DoubleInput, which Read creates, is written here.
+			if (component is DoubleInput spinBox)
 			{
-				using (new XmlWriteElement(writer, "textBox"))
+				using (new XmlWriteElement(writer, "spinBox"))
 				{
 					writer.WriteAttributeString("id", spinBox.Name);
 					writer.WriteAttributeString("width", spinBox.Size.Width.ToString());
