@@ -52,8 +52,8 @@ namespace OblaLio.Ribbon.V16
 			var height = ReadSizeAttribute(node, "height", -1);
 			if (width > 0 || height > 0)
 			{
-				// When only one dimension is given, the other one becomes -1 in the Size.
-				textBox.Size = new System.Drawing.Size(width, height);
+				// When only one dimension is given, the other one keeps the text box's current value.
+				textBox.Size = new System.Drawing.Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
 			}
 
 			controlContainer.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
