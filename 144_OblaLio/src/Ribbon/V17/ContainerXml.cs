@@ -95,6 +95,8 @@ namespace OblaLio.Ribbon.V17
                 writer.WriteAttributeString("layoutOrientation", container.LayoutOrientation.ToString().ToLower());
                 writer.WriteAttributeString("isGroup", container.BeginGroup.ToString().ToLower());
                 writer.WriteAttributeString("verticalAlign", container.VerticalItemAlignment.ToString().ToLower());
+                writer.WriteAttributeString("horizontalAlign", container.HorizontalItemAlignment.ToString().ToLower());
+                writer.WriteAttributeString("resizeItemsToFit", container.ResizeItemsToFit.ToString().ToLower());
                 if (container.ItemSpacing != defaultItemSpacing)
                     writer.WriteAttributeString("itemSpacing", container.ItemSpacing.ToString().ToLower());
 
