@@ -95,7 +95,7 @@ namespace OblaLio.Ribbon.V17
             SliderItem sliderItem = component as SliderItem;
             if (sliderItem != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", sliderItem.Name);
                     writer.WriteAttributeString("width", sliderItem.Size.Width.ToString());
