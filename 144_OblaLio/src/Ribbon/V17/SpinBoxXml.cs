@@ -39,7 +39,7 @@ namespace OblaLio.Ribbon.V17
             int height = ReadSizeAttribute(node, "height", -1);
             if (width > 0 || height > 0)
             {
-                spinBox.Size = new System.Drawing.Size(width, height);
+                spinBox.Size = new System.Drawing.Size(width > 0 ? width : spinBox.Width, height > 0 ? height : spinBox.Height);
             }
 
             itemContainer.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
@@ -91,11 +91,11 @@ namespace OblaLio.Ribbon.V17
         /// <param name="component"></param>
         public void Write(XmlWriter writer, IComponent component)
         {
-            // Only IntegerInput components produce an element. Any other component writes nothing.
-            IntegerInput intInput = component as IntegerInput;
+            // Only DoubleInput components produce an element. Any other component writes nothing.
+            DoubleInput intInput = component as DoubleInput;
             if (intInput != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", intInput.Name);
                     writer.WriteAttributeString("width", intInput.Size.Width.ToString());
