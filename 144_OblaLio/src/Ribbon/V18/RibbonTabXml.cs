@@ -114,9 +114,10 @@ namespace OblaLio.Ribbon.V18
         {
           // Under 1.07 or older version the "start quick access tool bar" is the last tab. This forces it to be first:
           int startButtons = 2;
+          position = 0;
           // Only the first Count - 2 items are examined, and position stops at the first one that
           // is neither the start button nor an ungrouped tab. E.g. [start button, A, grouped B, x,
-          // y] gives 2, before B. With two or fewer items position stays -1.
+          // y] gives 2, before B. With two or fewer items position is 0.
           for (int i = 0; i < ribbon.Items.Count - startButtons; i++)
           {
             position = i;
@@ -127,6 +128,7 @@ namespace OblaLio.Ribbon.V18
               if (existing == null || existing.Group != null)
                 break;
             }
+            position = i + 1;
           }
         }
         ribbon.Items.Insert(position, tabItem);
