@@ -74,7 +74,7 @@ namespace OblaLio.Ribbon.V18
             // Any other component type writes nothing.
             if (slider != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", slider.Name);
 
