@@ -36,7 +36,7 @@ namespace OblaLio.Ribbon.V18
 
             int width = ReadSizeAttribute(node, "width", -1);
             int height = ReadSizeAttribute(node, "height", -1);
-            if (width > 0 || height > 0) { numericInput.Size = new Size(width, height); }
+            if (width > 0 || height > 0) { numericInput.Size = new Size(width > 0 ? width : numericInput.Width, height > 0 ? height : numericInput.Height); }
 
             container.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             if (width > 0) { container.PreferredWidth = width; }
@@ -68,9 +68,9 @@ namespace OblaLio.Ribbon.V18
         public void Write(System.Xml.XmlWriter writer, System.ComponentModel.IComponent component)
         {
             // Any other component type writes nothing.
-            if (component is IntegerInput spinBox)
+            if (component is DoubleInput spinBox)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", spinBox.Name);
 
