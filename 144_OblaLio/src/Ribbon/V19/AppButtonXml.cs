@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -252,7 +253,7 @@ namespace OblaLio.Ribbon.V19
             var value = ReadAttribute(node, attributeName);
             if (string.IsNullOrEmpty(value))
                 return null;
-            return Convert.ToDouble(value);
+            return Convert.ToDouble(value, CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// Anything but "true" in any case, including a missing attribute, reads as false.
