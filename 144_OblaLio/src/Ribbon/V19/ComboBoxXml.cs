@@ -131,6 +131,7 @@ namespace OblaLio.Ribbon.V19
                 node.ChildNodes.Cast<XmlNode>().Where(childNode => EqualNames(childNode.Name, "item")).
                     Select(childNode => ReadAttribute(childNode, "label")).
                     Where(label => label.IsSignificant()).ToArray();
+            comboBox.Items.Clear();
             comboBox.Items.AddRange(items);
 
             if (command != null)
