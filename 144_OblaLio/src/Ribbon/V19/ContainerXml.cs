@@ -210,6 +210,14 @@ namespace OblaLio.Ribbon.V19
                 // round-trips to the same value.
                 if (item.ItemSpacing != defaultItemSpacing)
                     writer.WriteAttributeString("itemSpacing", item.ItemSpacing.ToString().ToLower());
+                writer.WriteAttributeString("horizontalAlign", item.HorizontalItemAlignment.ToString().ToLower());
+                writer.WriteAttributeString("resizeItemsToFit", item.ResizeItemsToFit.ToString().ToLower());
+                if (!item.BackgroundStyle.BackColor.IsEmpty)
+                    writer.WriteAttributeString("backColor", "#" + item.BackgroundStyle.BackColor.ToArgb().ToString("X8"));
+                if (item.MinimumSize.Width > 0)
+                    writer.WriteAttributeString("minimumWidth", item.MinimumSize.Width.ToString());
+                if (item.MinimumSize.Height > 0)
+                    writer.WriteAttributeString("minimumHeight", item.MinimumSize.Height.ToString());
 
                 foreach (BaseItem subItem in item.SubItems)
                 {
