@@ -82,8 +82,12 @@ namespace OblaLio.Ribbon.V19
             var align = ReadAttribute(node, "align");
             if (!string.IsNullOrEmpty(align))
             {
-                // align is parsed case-insensitively as a StringAlignment name; an unknown name
-                // makes Enum.Parse throw.
+                // "left" and "right" map to Near and Far; otherwise align is parsed
+                // case-insensitively as a StringAlignment name; an unknown name makes Enum.Parse throw.
+                if (string.Equals(align, "left", StringComparison.OrdinalIgnoreCase))
+                    align = "Near";
+                else if (string.Equals(align, "right", StringComparison.OrdinalIgnoreCase))
+                    align = "Far";
                 item.TextAlignment =
                     (StringAlignment)
                     Enum.Parse(typeof(StringAlignment), align, true);
@@ -121,9 +125,7 @@ namespace OblaLio.Ribbon.V19
                 writer.WriteAttributeString("width", item.Size.Width.ToString());
                 writer.WriteAttributeString("text", item.Text);
                 writer.WriteAttributeString("align", item.TextAlignment.ToString().ToLower());
-                var uiCommand = GetCommand(item);
-                if (uiCommand != null)
-                    writer.WriteAttributeString("command", uiCommand.CommandName);
+                WriteCommandAttributes(writer, item);
             }
         }
     }
