@@ -292,10 +292,12 @@ namespace OblaLio.Ribbon.V19
         public void Write(XmlWriter writer, IComponent component)
         {
             RibbonTabItemGroup group = (RibbonTabItemGroup) component;
-            // Only the id is written; the label and styling are not.
+            // The id, label and command attributes are written; the styling is not.
             using (XmlWriteElement writeGroup = new XmlWriteElement(writer, "tabGroup"))
             {
                 writer.WriteAttributeString("id", group.Name);
+                writer.WriteAttributeString("label", group.GroupTitle);
+                WriteCommandAttributes(writer, group);
             }
         }
     }
