@@ -131,12 +131,12 @@ namespace OblaLio.Ribbon.V19
         /// <param name="component">Item to be saved</param>
         public void Write(XmlWriter writer, IComponent component)
         {
-            // Only a SliderItem writes output, under element name "textBox" with id, size and
+            // Only a SliderItem writes output, under element name "slider" with id, size and
             // command.
             var item = component as SliderItem;
             if (item != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", item.Name);
                     writer.WriteAttributeString("width", item.Size.Width.ToString());
