@@ -69,10 +69,10 @@ namespace OblaLio.Ribbon.V19
 
             var width = ReadSizeAttribute(node, "width", -1);
             var height = ReadSizeAttribute(node, "height", -1);
-            // When only one dimension is given, the other is passed as -1 in the Size.
+            // When only one dimension is given, the other keeps the control's size.
             if (width > 0 || height > 0)
             {
-                numInput.Size = new Size(width, height);
+                numInput.Size = new Size(width > 0 ? width : numInput.Width, height > 0 ? height : numInput.Height);
             }
 
             containerItem.AnchorRight = ReadBooleanAttribute(node, "anchorRight");
@@ -123,12 +123,12 @@ namespace OblaLio.Ribbon.V19
         /// <param name="component">Item to be saved</param>
         public void Write(XmlWriter writer, IComponent component)
         {
-            // Only an IntegerInput is written, under element name "textBox"; any other component
+            // Only a DoubleInput is written, under element name "spinBox"; any other component
             // writes nothing.
-            var item = component as IntegerInput;
+            var item = component as DoubleInput;
             if (item != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", item.Name);
                     writer.WriteAttributeString("width", item.Size.Width.ToString());
