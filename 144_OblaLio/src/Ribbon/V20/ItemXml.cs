@@ -52,7 +52,7 @@ namespace OblaLio.Ribbon.V20
 		protected static double? ReadDoubleAttribute( XmlNode node, string attributeName )
 		{
 			string value = ReadAttribute( node, attributeName );
-			return string.IsNullOrEmpty( value ) ? (double?)null : Convert.ToDouble( value );
+			return string.IsNullOrEmpty( value ) ? (double?)null : Convert.ToDouble( value, System.Globalization.CultureInfo.InvariantCulture );
 		}
 
 		protected static bool ReadBooleanAttribute( XmlNode node, string attributeName )
@@ -170,6 +170,9 @@ namespace OblaLio.Ribbon.V20
 				// The hosted TextBoxX control is passed rather than the container item, so it is
 				// written as a textBox element.
 				new TextBoxXml().Write( writer, ((ControlContainerItem)component).Control );
+			}
+			else if ( component is ControlContainerItem ) {
+				new ControlContainerXml().Write( writer, component );
 			}
 			else if ( component is LabelItem ) {
 				new LabelXml().Write( writer, component );
