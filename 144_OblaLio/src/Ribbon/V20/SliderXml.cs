@@ -75,7 +75,7 @@ namespace OblaLio.Ribbon.V20
             if (component is SliderItem)
             {
                 SliderItem control = component as SliderItem;
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", control.Name);
                     writer.WriteAttributeString("width", control.Size.Width.ToString());
