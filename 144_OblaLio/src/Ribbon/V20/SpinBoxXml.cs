@@ -36,7 +36,7 @@ namespace OblaLio.Ribbon.V20
             int height = ReadSizeAttribute(node, "height", -1);
             if (width > 0 || height > 0)
             {
-                spinBox.Size = new Size(width, height);
+                spinBox.Size = new Size(width > 0 ? width : spinBox.Width, height > 0 ? height : spinBox.Height);
             }
             container.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             if (width > 0)
@@ -82,10 +82,10 @@ namespace OblaLio.Ribbon.V20
 
         public void Write(XmlWriter writer, IComponent component)
         {
-            if (component is IntegerInput)
+            if (component is DoubleInput)
             {
-                IntegerInput spinBox = component as IntegerInput;
-                using (new XmlWriteElement(writer, "textBox"))
+                DoubleInput spinBox = component as DoubleInput;
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", spinBox.Name);
                     writer.WriteAttributeString("width", spinBox.Size.Width.ToString());
