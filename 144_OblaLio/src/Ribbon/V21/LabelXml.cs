@@ -82,6 +82,11 @@ namespace OblaLio.Ribbon.V21
                 {
                     writer.WriteAttributeString("command", command.CommandName);
                 }
+                var commandAttributes = label.Tag as string;
+                if (!string.IsNullOrEmpty(commandAttributes))
+                {
+                    writer.WriteAttributeString("commandAttributes", commandAttributes);
+                }
             }
         }
     }
