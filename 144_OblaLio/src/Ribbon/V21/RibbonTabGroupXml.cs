@@ -64,6 +64,8 @@ namespace OblaLio.Ribbon.V21
 			using (new XmlWriteElement(writer, "tabGroup"))
 			{
 				writer.WriteAttributeString("id", ribbonTabItemGroup.Name);
+				writer.WriteAttributeString("label", ribbonTabItemGroup.GroupTitle);
+				WriteCommandAttributes(writer, ribbonTabItemGroup);
 			}
 		}
 	}
