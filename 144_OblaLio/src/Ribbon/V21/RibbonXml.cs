@@ -23,7 +23,9 @@ namespace OblaLio.Ribbon.V21
                 {
                     if (ribbonControl.Controls[i] is RibbonPanel)
                     {
+                        Control panel = ribbonControl.Controls[i];
                         ribbonControl.Controls.RemoveAt(i);
+                        panel.Dispose();
                     }
                 }
 
