@@ -78,9 +78,9 @@ namespace OblaLio.Ribbon.V21
             var slider = component as SliderItem;
             if (slider != null)
             {
-                // A slider is written under the element name "textBox", with only its id, size and
+                // A slider is written under the element name "slider", with only its id, size and
                 // command.
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", slider.Name);
                     writer.WriteAttributeString("width", slider.Size.Width.ToString());
