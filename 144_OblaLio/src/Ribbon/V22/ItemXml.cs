@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Xml;
 using DevComponents.DotNetBar;
 using OblaLio.UICommands;
@@ -87,7 +88,7 @@ namespace OblaLio.Ribbon.V22
 			{
 				return null;
 			}
-			return new double?(Convert.ToDouble(value));
+			return new double?(Convert.ToDouble(value, CultureInfo.InvariantCulture));
 		}
 
 		/// <summary>
