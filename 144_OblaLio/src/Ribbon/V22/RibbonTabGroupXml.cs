@@ -5,7 +5,8 @@ using DevComponents.DotNetBar;
 namespace OblaLio.Ribbon.V22
 {
 	/// <summary>
-	/// Reads a tabGroup element into a ribbon tab group and writes only its id back out.
+	/// Reads a tabGroup element into a ribbon tab group and writes its id, label and command
+	/// attributes back out.
 	/// </summary>
 	public class RibbonTabGroupXml : ItemXml
 	{
@@ -63,8 +64,10 @@ namespace OblaLio.Ribbon.V22
 			RibbonTabItemGroup ribbonTabItemGroup = (RibbonTabItemGroup)component;
 			using (new XmlWriteElement(writer, "tabGroup"))
 			{
-				// Only the id is written, so the label and command are not kept on a round trip.
+				// The id, label and command attributes are written, so a round trip keeps them.
 				writer.WriteAttributeString("id", ribbonTabItemGroup.Name);
+				writer.WriteAttributeString("label", ribbonTabItemGroup.GroupTitle);
+				WriteCommandAttributes(writer, ribbonTabItemGroup);
 			}
 		}
 	}
