@@ -123,12 +123,11 @@ namespace OblaLio.Ribbon.V22
                 if (tabIndex == -1)
                 {
                     const int kNumGappingButtonsBefore = 2;
+                    tabIndex = Math.Max(0, control.Items.Count - kNumGappingButtonsBefore);
 
-                    // With two or fewer items the loop never runs and tabIndex stays -1.
+                    // With two or fewer items the loop never runs and the tab goes first.
                     for (int i = 0; i < control.Items.Count - kNumGappingButtonsBefore; i++)
                     {
-                        tabIndex = i;
-
                         if (control.Items[i] is Office2007StartButton)
                             continue;
 
@@ -136,12 +135,12 @@ namespace OblaLio.Ribbon.V22
                         if (nextRibbonTab != null && nextRibbonTab.Group == null)
                             continue;
 
+                        tabIndex = i;
                         break;
                     }
                 }
 
-                // Insert throws when tabIndex is still -1, which happens on a ribbon of two or
-                // fewer items.
+                // tabIndex is never -1 here, so Insert always receives a valid position.
                 control.Items.Insert(tabIndex, tab);
             }
 
