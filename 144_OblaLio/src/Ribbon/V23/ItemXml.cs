@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 using DevComponents.DotNetBar;
@@ -52,7 +53,7 @@ namespace OblaLio.Ribbon.V23
     protected static double? ReadDoubleAttribute(XmlNode node, string attributeName)
     {
       string attribute = ItemXml.ReadAttribute(node, attributeName);
-      return string.IsNullOrEmpty(attribute) ? new double?() : new double?(Convert.ToDouble(attribute));
+      return string.IsNullOrEmpty(attribute) ? new double?() : new double?(Convert.ToDouble(attribute, CultureInfo.InvariantCulture));
     }
 
     /// <summary>
