@@ -120,10 +120,9 @@ namespace OblaLio.Ribbon.V23
                 {
                     const int kNumGappingButtonsBefore = 2;
 
+                    tabIndex = Math.Max(0, control.Items.Count - kNumGappingButtonsBefore);
                     for (int i = 0; i < control.Items.Count - kNumGappingButtonsBefore; i++)
                     {
-                        tabIndex = i;
-
                         if (control.Items[i] is Office2007StartButton)
                             continue;
 
@@ -131,12 +130,12 @@ namespace OblaLio.Ribbon.V23
                         if (nextRibbonTab != null && nextRibbonTab.Group == null)
                             continue;
 
+                        tabIndex = i;
                         break;
                     }
                 }
 
-                // Insert throws when tabIndex is still -1, which happens on a ribbon of two or
-                // fewer items.
+                // On a ribbon of two or fewer items the tab goes first.
                 control.Items.Insert(tabIndex, tab);
             }
 
