@@ -42,7 +42,7 @@ namespace OblaLio.Ribbon.V23
 			int height = ReadSizeAttribute(node, "height", -1);
 			if (width > 0 || height > 0)
 			{
-				numericUpDown.Size = new System.Drawing.Size(width, height);
+				numericUpDown.Size = new System.Drawing.Size(width > 0 ? width : numericUpDown.Width, height > 0 ? height : numericUpDown.Height);
 			}
 
 			autoSizeControlContainerItem.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
@@ -93,12 +93,12 @@ namespace OblaLio.Ribbon.V23
 		/// <param name="component">The child item to write as XML</param>
 		public void Write(XmlWriter writer, IComponent component)
 		{
-			// Only IntegerInput components are written, under the element name "textBox"; other
+			// Only DoubleInput components are written, under the element name "spinBox"; other
 			// types write nothing.
-			IntegerInput numericUpDown = component as IntegerInput;
+			DoubleInput numericUpDown = component as DoubleInput;
 			if (numericUpDown != null)
 			{
-				using (new XmlWriteElement(writer, "textBox"))
+				using (new XmlWriteElement(writer, "spinBox"))
 				{
 					writer.WriteAttributeString("id", numericUpDown.Name);
 					writer.WriteAttributeString("width", numericUpDown.Size.Width.ToString());
