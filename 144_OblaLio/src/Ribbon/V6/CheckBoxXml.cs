@@ -29,7 +29,7 @@ namespace OblaLio.Ribbon.V6
 			using (new XmlWriteElement(writer, "checkBox"))
 			{
 				writer.WriteAttributeString("id", checkBoxItem.Name);
-				writer.WriteAttributeString("text", checkBoxItem.Text);
+				writer.WriteAttributeString("label", checkBoxItem.Text);
 				ItemXml.WriteCommandAttributes(writer, checkBoxItem);
 			}
 		}
