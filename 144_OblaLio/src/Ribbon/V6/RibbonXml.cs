@@ -30,9 +30,10 @@ namespace OblaLio.Ribbon.V6
                 // the indexes still to be visited.
                 for (int index = ribbon1.Controls.Count - 1; index >= 0; index--)
                 {
-                    if (ribbon1.Controls[index] is RibbonPanel)
+                    if (ribbon1.Controls[index] is RibbonPanel panel)
                     {
                         ribbon1.Controls.RemoveAt(index);
+                        panel.Dispose();
                     }
                 }
 
@@ -210,11 +211,12 @@ namespace OblaLio.Ribbon.V6
                 {
                     // With no insertBefore match, the loop scans the items before the last two,
                     // skips the start button, and stops at the first item that is not a plain tab
-                    // or that belongs to a tab group. For example, with items [start, tabA, tabB,
+                    // or that belongs to a tab group; if none is found the new tab goes just before
+                    // the last two. For example, with items [start, tabA, tabB,
                     // groupedTab, x, y] it stops at index 3, so the new tab goes before
                     // groupedTab.
                     const int count = 2; // ignore the last ones
-                    for (int i = 0; i < ribbonControl.Items.Count - count; i++)
+                    for (int i = 0; i <= ribbonControl.Items.Count - count; i++)
                     {
                         tabIndex = i;
                         if (ribbonControl.Items[i] is Office2007StartButton) continue;
@@ -222,9 +224,9 @@ namespace OblaLio.Ribbon.V6
                         if (item == null || item.Group != null) break;
                     }
                 }
-                // If the ribbon has two items or fewer the loop never runs and tabIndex is still
-                // -1 here.
-                ribbonControl.Items.Insert(tabIndex, parentTabItem);
+                // If the ribbon has fewer than two items the loop never runs and tabIndex is still
+                // -1 here, so the tab goes first.
+                ribbonControl.Items.Insert(tabIndex == -1 ? 0 : tabIndex, parentTabItem);
             }
 
             using (new SuspendLayout(tab, false))
