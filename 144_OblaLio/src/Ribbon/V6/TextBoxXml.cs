@@ -29,7 +29,7 @@ namespace OblaLio.Ribbon.V6
 			bool flag = num > 0 || num2 > 0;
 			if (flag)
 			{
-				textBoxX.Size = new Size(num, num2);
+				textBoxX.Size = new Size(num > 0 ? num : textBoxX.Width, num2 > 0 ? num2 : textBoxX.Height);
 			}
 			// The command is bound to the TextBoxX, which is not a BaseItem, so commandAttributes
 			// and label are not applied to it.
