@@ -80,7 +80,15 @@ namespace OblaLio.Ribbon.V7
                 writer.WriteAttributeString("itemHeight", comboBox.ItemHeight.ToString());
                 // Non-font combos are written as "default". Reading that back turns FontCombo off.
                 writer.WriteAttributeString("type", comboBox.FontCombo ? "font" : "default");
+                writer.WriteAttributeString("textEditable", XmlConvert.ToString(comboBox.DropDownStyle == ComboBoxStyle.DropDown));
                 WriteCommandAttributes(writer, comboBox);
+                foreach (object item in comboBox.Items)
+                {
+                    using (new XmlWriteElement(writer, "item"))
+                    {
+                        writer.WriteAttributeString("label", Convert.ToString(item));
+                    }
+                }
             }
         }
 
