@@ -108,6 +108,10 @@ namespace OblaLio.Ribbon.V7
                 writer.WriteAttributeString("label", group.Text);
                 writer.WriteAttributeString("showOptionsButton", group.DialogLauncherVisible.ToString().ToLower());
                 writer.WriteAttributeString("layoutOrientation", group.LayoutOrientation.ToString().ToLower());
+                if (group.MinimumSize.Width > 0)
+                {
+                    writer.WriteAttributeString("minimumWidth", group.MinimumSize.Width.ToString());
+                }
                 // Spacing of 7 is treated as the default and not written.
                 if (group.ItemSpacing != defaultGroupItemSpacing)
                 {
