@@ -76,6 +76,8 @@ namespace OblaLio.Ribbon.V8
         writer.WriteAttributeString("label", buttonItem.Text);
         if (buttonItem.ButtonStyle != eButtonStyle.Default)
           writer.WriteAttributeString("style", buttonItem.ButtonStyle.ToString().ToLower());
+        if (buttonItem.BeginGroup)
+          writer.WriteAttributeString("isGroup", "true");
         if (buttonItem.Image != null)
         {
           // Images narrower than 32 are saved as small, exactly 32 as large; wider images write no
