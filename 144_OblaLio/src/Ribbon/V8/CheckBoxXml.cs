@@ -18,6 +18,9 @@ namespace OblaLio.Ribbon.V8
     private static CheckBoxItem CreateCheckBox(SubItemsCollection parentSubItems, XmlNode node)
     {
       CheckBoxItem instance = DemandComponent<CheckBoxItem>(parentSubItems, node);
+      XmlAttribute textAttribute = node.Attributes["text"];
+      if (textAttribute != null)
+        instance.Text = textAttribute.Value;
       ReadCanCustomizeAttribute(node, (IComponent) instance);
       ReadCommandAttributes(node, (IComponent) instance);
       return instance;
@@ -29,7 +32,7 @@ namespace OblaLio.Ribbon.V8
       using (new XmlWriteElement(writer, "checkBox"))
       {
         writer.WriteAttributeString("id", checkBoxItem.Name);
-        // Saved as "text", but reading only applies "label", so this value is not restored on
+        // Saved as "text"; CreateCheckBox reads it back on
         // load.
         writer.WriteAttributeString("text", checkBoxItem.Text);
         WriteCommandAttributes(writer, (IComponent) checkBoxItem);
