@@ -25,6 +25,9 @@ namespace OblaLio.Ribbon.V8
       // Only positive widths apply; absent gives -1 and is ignored.
       if (num > 0)
         instance.Width = Convert.ToInt32(num);
+      string text = ReadAttribute(node, "text");
+      if (!string.IsNullOrEmpty(text))
+        instance.Text = text;
       string attribute = ReadAttribute(node, "align");
       if (!string.IsNullOrEmpty(attribute))
         instance.TextAlignment = (System.Drawing.StringAlignment) Enum.Parse(typeof (System.Drawing.StringAlignment), attribute, true);
@@ -40,8 +43,7 @@ namespace OblaLio.Ribbon.V8
         writer.WriteAttributeString("width", labelItem.Size.Width.ToString());
         writer.WriteAttributeString("text", labelItem.Text);
         writer.WriteAttributeString("align", labelItem.TextAlignment.ToString().ToLower());
-        if (GetCommand((IComponent) labelItem) != null)
-          writer.WriteAttributeString("command", GetCommand((IComponent) labelItem).CommandName);
+        WriteCommandAttributes(writer, (IComponent) labelItem);
       }
     }
   }
