@@ -104,19 +104,22 @@ namespace OblaLio.Ribbon.V8
                 if (tabIndex == -1)
                 {
                     const int rightTabCount = 2;
+                    tabIndex = Math.Max(0, parent.Items.Count - rightTabCount);
                     for (int i = 0; i < parent.Items.Count - rightTabCount; i++)
                     {
-                        tabIndex = i;
                         if (!(parent.Items[i] is Office2007StartButton))
                         {
                             RibbonTabItem item4 = parent.Items[i] as RibbonTabItem;
                             if (item4 == null || item4.Group != null)
+                            {
+                                tabIndex = i;
                                 break;
+                            }
                         }
                     }
                 }
-                // If the scan never runs (two or fewer items), tabIndex stays -1 and this insert
-                // receives -1.
+                // With no such item the tab goes just before the last two items, or first when
+                // there are two or fewer.
                 parent.Items.Insert(tabIndex, tabButton);
             }
             using (new SuspendLayout(item, false))
