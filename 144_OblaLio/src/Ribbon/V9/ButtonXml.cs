@@ -113,6 +113,11 @@ namespace OblaLio.Ribbon.V9
                     writer.WriteAttributeString("style", item.ButtonStyle.ToString().ToLower());
                 }
 
+                if (item.BeginGroup)
+                {
+                    writer.WriteAttributeString("isGroup", "true");
+                }
+
                 // Size is inferred from the image width: under 32 gives small, exactly 32 gives
                 // large, and wider images write no size.
                 if (item.Image != null)
