@@ -25,6 +25,9 @@ namespace OblaLio.Ribbon.V9
             CheckBoxItem item = DemandComponent<CheckBoxItem>(parentSubItems, node);
             ReadCanCustomizeAttribute(node, item);
             ReadCommandAttributes(node, item);
+            XmlAttribute text = node.Attributes["text"];
+            if (text != null)
+                item.Text = text.Value;
             return item;
         }
 
@@ -34,8 +37,7 @@ namespace OblaLio.Ribbon.V9
             using (XmlWriteElement el = new XmlWriteElement(writer, "checkBox"))
             {
                 writer.WriteAttributeString("id", item.Name);
-                // The caption is written as "text", but reading takes it from "label", so a saved
-                // caption is not read back.
+                // The caption is written as "text", which CreateCheckBox reads back.
                 writer.WriteAttributeString("text", item.Text);
                 WriteCommandAttributes(writer, item);
             }
