@@ -215,7 +215,7 @@ namespace OblaLio
                     var editBco =  SpecialResultsFoundation.NominalBoundaryConditionHelper.SpecialResultsGetAllBCInfo(eval, SolutionManager.CurrentSolution, part)
                         .FirstOrDefault(b => NominalHelper.IsAlive(b) && b.Type == BcType);
                     
-                    condition = editBc as IRotatingWallCondition;
+                    condition = editBco as IRotatingWallCondition;
                     if (condition != null)
                     {
                         if (condition.Origin.IsSet) selectedOrigin = condition.Origin;
