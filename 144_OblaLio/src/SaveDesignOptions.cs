@@ -87,7 +87,7 @@ namespace OblaLio
             // the same directory.
             if (setRelatedDocuments || RuntimeHelper.IsParasolidOblaLio)
             {
-                if (!string.IsNullOrEmpty(fileName) && FileName.IsOblaLioFile(fileName))
+                if (doc != null && !string.IsNullOrEmpty(fileName) && FileName.IsOblaLioFile(fileName))
                 {
                     string directoryName = Path.GetDirectoryName(fileName);
                     Dictionary<IDocument, string> filePaths = new Dictionary<IDocument, string>();
