@@ -134,7 +134,7 @@ namespace OblaLio
                 // With only one row there is no other planned path to clash with. Existing files
                 // are not checked (true) because the user picked this exact file.
                 if (listViewFiles.Items.Count > 1) {
-                    if (GetNonconflictingName(Path.GetDirectoryName(GetFilePath(itemToBeReplaced)), Path.GetDirectoryName(saveAsFilePath),
+                    if (GetNonconflictingName(GetFilePath(itemToBeReplaced), Path.GetDirectoryName(saveAsFilePath),
                         Path.GetFileNameWithoutExtension(saveAsFilePath), FilePaths, true, out baseName)) {
                         aReferenceFileNameWasChanged = true;
                         itemsRenamed.Add(itemToBeReplaced);
@@ -156,14 +156,14 @@ namespace OblaLio
                     foreach (ListViewItem item in listViewFiles.SelectedItems) {
                         string oldName = item.Text;
                         string newName = oldName;
-                        if (GetNonconflictingName(Path.GetDirectoryName(GetFilePath(item)), newPath, oldName, uniqueNames, false, out newName)) {
+                        if (GetNonconflictingName(GetFilePath(item), newPath, oldName, uniqueNames, false, out newName)) {
                             aReferenceFileNameWasChanged = true;
                             itemsRenamed.Add(item);
                         }
                         string newFilePath = CombineFileNameAndPath(newPath, newName);
-                        // GetNonconflictingName has just checked that this path is absent, so Add
-                        // cannot throw here.
-                        uniqueNames.Add(newFilePath, newFilePath);
+                        // This path is either absent or the row's own current path, so the indexer
+                        // is used instead of Add.
+                        uniqueNames[newFilePath] = newFilePath;
                         item.Name = newName;
                         SetFileNameAndPath(item, newPath, newName);
                     }
@@ -184,8 +184,9 @@ namespace OblaLio
         /// "bolt1", then "bolt2". Otherwise returns false and the name unchanged.
         /// </summary>
         bool GetNonconflictingName(string oldPath, string newPath, string newName, IDictionary<string, string> usedNames, bool allowExistingFileConflicts, out string goodName) {
-            if (usedNames.ContainsKey(CombineFileNameAndPath(newPath, newName)) ||
-                    FileExists(newPath, newName, allowExistingFileConflicts)) {
+            if (CombineFileNameAndPath(newPath, newName) != oldPath &&
+                    (usedNames.ContainsKey(CombineFileNameAndPath(newPath, newName)) ||
+                    FileExists(newPath, newName, allowExistingFileConflicts))) {
                 // attempt to create a new unique name by appending numbers
                 int i = 1;
                 while (usedNames.ContainsKey(CombineFileNameAndPath(newPath, newName + i))
