@@ -17,7 +17,11 @@ namespace OblaLio
         {
             // Reading ScriptGroup may look up or create the group, so a rename can create a group
             // that did not exist yet.
-            this.ScriptGroup.Name = newName;
+            var group = this.ScriptGroup;
+            if (group != null)
+            {
+                group.Name = newName;
+            }
         }
 
         /// <summary>
