@@ -598,13 +598,13 @@ namespace OblaLio
         public bool ConvertBeams { get; set; }
 
         /// <summary>
-        /// Strips trailing digits, so "Face12" becomes "Face". Replace removes every occurrence of
-        /// that digit run, so "A1B1" becomes "AB".
+        /// Strips trailing digits, so "Face12" becomes "Face". Only the trailing digit run is cut,
+        /// so "A1B1" becomes "A1B".
         /// </summary>
         private string GetBaseName(string name)
         {
             System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(name, @"\d+$");
-            return match.Success ? name.Replace(match.Value, string.Empty) : name;
+            return match.Success ? name.Substring(0, match.Index) : name;
         }
 
         /// <summary>
@@ -634,11 +634,12 @@ namespace OblaLio
         private string SetName(IScriptObject scriptObject)
         {
             string desiredName = scriptObject.Name;
-            string baseName = GetBaseName(desiredName);
-            int index = GetScriptObjectIndex(desiredName);
 
             if (string.IsNullOrEmpty(desiredName))
                 return desiredName;
+
+            string baseName = GetBaseName(desiredName);
+            int index = GetScriptObjectIndex(desiredName);
 
             while (_scriptObjects.ContainsKey(desiredName)
                    || Session.Current.ScriptingContext.ActiveEnvironment.Document.IsNameFree(desiredName) == false)
@@ -686,7 +687,8 @@ namespace OblaLio
 
             _idMap.TryRemove(obj.Id, out _);
 
-            _idScriptSmartVariableMap.TryRemove(obj.Id, out _);
+            if (obj is IScriptSmartVariable sv)
+                _idScriptSmartVariableMap.TryRemove(sv.OccurrenceSmartVariable.Id, out _);
         }
 
         /// <summary>
@@ -805,7 +807,9 @@ namespace OblaLio
                 return;
             }
 
-            if (_masterSmartVariableObjectMap.TryGetValue(msv, out var old))
+            if (_masterSmartVariableObjectMap.TryGetValue(msv, out var old)
+                && _objectMasterSmartVariableMap.TryGetValue(old, out var current)
+                && ReferenceEquals(current, msv))
             {
                 _objectMasterSmartVariableMap.TryRemove(old, out _);
             }
@@ -1031,7 +1035,8 @@ namespace OblaLio
                     eval = beam;
             }
             var newFv = SmartVariableFactories.FeatureFactory.Wrap(eval) as IFeatureSmartVariable;
-            newFv.CommandObjectId = commandId;
+            if (newFv != null)
+                newFv.CommandObjectId = commandId;
             return newFv;
         }
 
