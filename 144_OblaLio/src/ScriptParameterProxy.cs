@@ -167,6 +167,7 @@ namespace OblaLio
                     }));
             }
 
+            var oldValue = this.Definition.Value;
             try
             {
                 // Records the names of groups already Pending before the value changes and passes
@@ -210,7 +211,9 @@ namespace OblaLio
             catch (Exception)
             {
                 // If the change throws, the command opened above is closed here, because the
-                // completion callback will never run. The exception itself is not rethrown.
+                // completion callback will never run. The previous value is restored and the
+                // exception is rethrown.
+                Definition.Value = oldValue;
                 if (startCommand)
                 {
                     ScriptHelper.ExecuteScriptOnMainThread(new Task(
@@ -220,6 +223,8 @@ namespace OblaLio
                             Session.Current.EndCommand(false, false);
                         }));
                 }
+
+                throw;
             }
         }
 
