@@ -51,7 +51,7 @@ namespace OblaLio.Scripting
       if (storage == null)
         return;
 
-      // Open the storage stream. The caller is responsible for closing this stream.
+      // Open the storage stream. It is closed once saving has finished.
       Stream stream = storage.Open(FileMode.Create, FileAccess.Write);
 
       try
@@ -90,6 +90,10 @@ namespace OblaLio.Scripting
         });
         ScriptHelper.ExecuteAllOnMainThread(task);//run now
       }
+      finally
+      {
+        stream.Close();
+      }
     }
 
     /// <summary>
@@ -105,7 +109,8 @@ namespace OblaLio.Scripting
         return;
 
       // Open a package over the original stream
-      using (Package package = Package.Open(storage.Open(FileMode.Open, FileAccess.Read)) as ZipPackage)
+      using (Stream stream = storage.Open(FileMode.Open, FileAccess.Read))
+      using (Package package = Package.Open(stream) as ZipPackage)
       {
         foreach (var addInArchiver in OblaLio.UserInterface.Session.Current.ScriptingContext.AddInArchivers)
         {
