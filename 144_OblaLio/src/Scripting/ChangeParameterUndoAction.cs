@@ -12,7 +12,7 @@ namespace OblaLio.Scripting
 {
     /// <summary>
     /// One class serves both the Set command and the rename command. An empty or null old name
-    /// selects Set.
+    /// selects Set, as does an old name equal to the name.
     /// </summary>
     public class ChangeParameterUndoAction : IUndoAction
     {
@@ -43,7 +43,7 @@ namespace OblaLio.Scripting
         public void Apply()
         {
             // This Apply is used for both the "Set" command and the "Change parameter name" command. 
-            if (!string.IsNullOrEmpty(_oldName))  // Change parameter name
+            if (!string.IsNullOrEmpty(_oldName) && !string.Equals(_name, _oldName))  // Change parameter name
             {
                 //Change the parameter name in the Variable Manager 
                 ScriptGroupParameters parameters = ScriptGroupParameterManager.Instance.GetParametersObject(_id);
