@@ -256,11 +256,13 @@ namespace OblaLio.Scripting
 
             if (includeNext)
             {
+                bool found = startBlock == StartBlock;
                 foreach (IFeatureTrackBlockViewModel block in StartBlock.GetForwardFlattened())
                 {
-                    if (block == startBlock)
+                    if (!found)
                     {
-                        break;
+                        found = block == startBlock;
+                        continue;
                     }
 
                     if (type != null && !(block is IOblaLioFeatureTrackBlockViewModel oblaLioBlock &&
@@ -1644,6 +1646,7 @@ namespace OblaLio.Scripting
                     _sketchState ?? new ScriptObjectTracker<IEvaluation>()));
                 ActiveSketchBlock.InSketch = false;
                 ActiveSketchBlock = null;
+                _sketchState = null;
                 return;
             }
 
@@ -1972,6 +1975,7 @@ namespace OblaLio.Scripting
             {
                 if (IsSketching || _currentScripter.Script == "pass" || string.IsNullOrEmpty(_currentScripter.Script))
                 {
+                    _currentScripter = null;
                     return;
                 }
 
