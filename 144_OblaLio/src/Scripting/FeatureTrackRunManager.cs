@@ -220,7 +220,7 @@ namespace OblaLio.Scripting
 				// next sibling, which is the last step inside the subtree.
 				if (checkExpanded && this._runToBlock?.Children != null && this._runToBlock.Children.Any<IFeatureTrackBlockViewModel>() && !this._runToBlock.Expanded)
 				{
-					this._runToBlock = this._runToBlock.NextBlock.GetPreviousBlockFlattened(true, false);
+					this._runToBlock = this._runToBlock.NextBlock?.GetPreviousBlockFlattened(true, false) ?? (this._runToBlock.GetLastDescendant(true, false) as IFeatureTrackBlockViewModel);
 				}
 				this.State = FeatureTrackDebuggerState.None;
 				IFeatureTrackUndoState next = ((firstState.NextBlock != null) ? firstState.NextBlock.GetUndoState() : null);
