@@ -185,7 +185,7 @@ namespace OblaLio.Scripting.Helpers
 
         public static Object GetImage(CreateLineCommandInitializer tool) => "SketchLineIcon";
         public static Object GetImage(Create2DFilletCommandInitializer tool) => "SketchRoundedCornerIcon";
-        public static Object GetImage(CreatePolygonCommandInitializer tool) => "SketchRoundedCornerIcon";
+        public static Object GetImage(CreatePolygonCommandInitializer tool) => "SketchPolygonIcon";
         public static Object GetImage(CreateTangentLineCommandInitializer tool) => "SketchTangentLineIcon";
         public static Object GetImage(OffsetCurveCommandInitializer tool) => "SketchOffsetCurveIcon";
         public static Object GetImage(ProjectToSketchCommandInitializer tool) => "SketchProjectIcon";
