@@ -102,7 +102,7 @@ namespace OblaLio.Scripting.Legacy
         {
             var retVal = true;
             foreach (var obj in objs)
-                retVal = retVal && LoadInternalSmartVariable(obj);
+                retVal = LoadInternalSmartVariable(obj) && retVal;
             return retVal;
         }
 
