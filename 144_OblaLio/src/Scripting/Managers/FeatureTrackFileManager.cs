@@ -277,7 +277,7 @@ namespace OblaLio.Scripting.Managers
             }
 
             var result = this.Deserialize(stream, version, out var models);
-            foreach (var parameter in models.OfType<IFeatureTrackBlockViewModel>())
+            foreach (var parameter in models?.OfType<IFeatureTrackBlockViewModel>() ?? Enumerable.Empty<IFeatureTrackBlockViewModel>())
             {
                 parameter.Loaded = true;
             }
@@ -318,7 +318,7 @@ namespace OblaLio.Scripting.Managers
         /// </returns>
         public bool LoadImages(Stream stream)
         {
-            var blockFromMoniker = this.StartBlock.GetForwardFlattened(false, false).ToDictionary(b => (b as IFeatureTrackUpdateable)?.Moniker, b => b);
+            var blockFromMoniker = this.StartBlock.GetForwardFlattened(false, false).Where(b => b is IFeatureTrackUpdateable).ToDictionary(b => ((IFeatureTrackUpdateable)b).ViewMoniker, b => b);
 
             BinaryFormatter formatter = new BinaryFormatter();
             if (!(formatter.Deserialize(stream) is Dictionary<IFeatureTrackBlockViewMoniker, byte[]> previews))
@@ -373,7 +373,7 @@ namespace OblaLio.Scripting.Managers
                         var undoState = (node as IFeatureTrackUpdateable)?.GetUndoState();
                         if (undoState == null)
                         {
-                            return;
+                            continue;
                         }
 
                         undoState.ClearModelState(true);
@@ -531,8 +531,9 @@ namespace OblaLio.Scripting.Managers
                     // reset all state after pulling in new document, in case there's something left open
                     Session.Current.ScriptingContext.FeatureTrackEnvironment.Document.Manager.ClearEvalFeatureMap();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    OblaLio.ApplicationManager.Application.ReportStatus("Unable to load feature track initial file: " + ex.Message, StatusMessageType.Information, null);
                     Session.Current.EndCommand(false, false);
                     UndoManagerBase.Instance.Purge();
                 }
@@ -638,7 +639,7 @@ namespace OblaLio.Scripting.Managers
             }
 
             var dataContractSerializer = new DataContractSerializer(
-                typeof(List<IFeatureTrackBlockData>),
+                typeof(List<IFeatureTrackPersistenceData>),
                 ReplayTypeHelperV2.GetTypes(FeatureTrackEditorViewModel.Instance.ScriptEnvironment.ApiVersion));
             dataContractSerializer.WriteObject(stream, blocks);
             return true;
@@ -690,7 +691,13 @@ namespace OblaLio.Scripting.Managers
         {
             if (disposing)
             {
-                this._initialFileTempDirectory.Delete(true);
+                try
+                {
+                    this._initialFileTempDirectory?.Delete(true);
+                }
+                catch (IOException)
+                {
+                }
             }
 
             base.Dispose(disposing);
