@@ -71,9 +71,9 @@ namespace OblaLio.Scripting.Managers
             // With no resolver, DTDs and external entities in the index are not fetched.
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(fileName);
-            // FirstChild is taken as the root element. An XML declaration or a leading comment
-            // would make it that node instead, and that node has no tool entries.
-            var start = xmlDoc.FirstChild;
+            // The document element is taken as the root, so an XML declaration or a leading
+            // comment before it is skipped.
+            var start = xmlDoc.DocumentElement;
             if (start == null)
             {
                 return;
@@ -284,8 +284,8 @@ namespace OblaLio.Scripting.Managers
 
         /// <summary>
         /// Inserts a new tool right after last. If last is a drop zone, its drop indicator is
-        /// hidden and its owning block is used instead. Whatever followed last is not relinked to
-        /// the new tool: last.NextBlock is simply overwritten. Returns null if the script is
+        /// hidden and its owning block is used instead. Whatever followed last is relinked after
+        /// the new tool. Returns null if the script is
         /// invalid or no block can be built.
         /// </summary>
         public IFeatureTrackBlockViewModel InsertCustomExpression(IFeatureTrackBlockViewModel last, string expression, bool journal = false)
@@ -318,8 +318,14 @@ namespace OblaLio.Scripting.Managers
             }
             tool.Title = title;
             tool.ImageKey = icon;
+            var following = last.NextBlock;
             last.NextBlock = tool;
             tool.PreviousBlock = last;
+            tool.NextBlock = following;
+            if (following != null)
+            {
+                following.PreviousBlock = tool;
+            }
             // Rebuilds Tools so the new block and its drop zone show up.
             Refresh();
             return tool;
