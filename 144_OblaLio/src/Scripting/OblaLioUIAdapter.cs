@@ -489,6 +489,8 @@ namespace OblaLio.Scripting
                             Text = OblaLio.Properties.Resources.BlockMethods
                         };
 
+                        parameterOptions.Add(expandingOption);
+
                         foreach (var item in methodInfos)
                         {
                             var methodInfo = item.Item2;
