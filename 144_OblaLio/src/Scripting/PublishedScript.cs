@@ -115,6 +115,9 @@ namespace OblaLio.Scripting
                                          }
                                          catch (Exception e)
                                          {
+                                             OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptEditorViewModel.ScriptEnvironment.Interpreter.DebugScriptFinished -= InterpreterOnScriptCompleteEvent;
+                                             _debugWait.Dispose();
+                                             _debugWait = null;
                                              return new InterpreterContracts.Results.ScriptResult(null, new InterpreterContracts.Results.ScriptError(new NullSpan(), e.Message), null);
                                          }
                                         
