@@ -134,7 +134,13 @@ namespace OblaLio.Scripting
 				{
 					try
 					{
-						_runningScript.RunAsync().ContinueWith(t => NextScript(t.Result), TaskContinuationOptions.ExecuteSynchronously);
+						var task = _runningScript.RunAsync();
+						if (task == null)
+						{
+							NextScript(null);
+							return;
+						}
+						task.ContinueWith(t => NextScript(t.Result), TaskContinuationOptions.ExecuteSynchronously);
 					}
 					catch
 					{
