@@ -69,8 +69,8 @@ namespace OblaLio.Scripting.Replay.Commands
                 var undoAction = new ChangeMainBlockParameterUndoAction(_parameterMoniker, _newValue, _oldValue, _context);
                 UndoManagerBase.Instance.AddUndoAction(undoAction);
                 // With neither model nor regenerateTo, only the parameter undo is recorded. With
-                // regenerateTo set but no model, _model is null and the foreach throws.
-                if (_regenerateTo is null && _model is null)
+                // regenerateTo set but no model, there is no block to walk from, so likewise.
+                if (_model is null)
                 {
                     break;
                 }
