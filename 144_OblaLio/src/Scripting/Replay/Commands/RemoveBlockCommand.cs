@@ -106,9 +106,8 @@ namespace OblaLio.Scripting.Replay.Commands
                 InsertBlockCommand.UndoToRoot(undoStart, manager, true, undoStart == undoBlock.Parent);
             }
 
-            // postActions is not handed to the command here, so Complete has nothing to run for
-            // it.
-            var cmd = new RemoveBlockCommand(blocks, manager, Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackContext, doUndo, null);
+            // postActions is handed to the command here, so Complete runs and records them.
+            var cmd = new RemoveBlockCommand(blocks, manager, Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackContext, doUndo, postActions);
             Session.Current.ExecuteCommand(cmd);
         }
 
