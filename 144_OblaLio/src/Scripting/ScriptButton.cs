@@ -142,13 +142,16 @@ namespace OblaLio.Scripting
             if (!File.Exists(_filePath))
                 return null;
 
-            // The hh-mm-ss-tt stamp has one second resolution, so two backups within the same
-            // second get the same name.
+            // The hh-mm-ss-tt stamp has one second resolution, so a numbered suffix keeps two
+            // backups within the same second apart.
             string file = Path.GetFileNameWithoutExtension(_filePath) + string.Format("{0:yyyy-MM-dd_hh-mm-ss-tt}", DateTime.Now) + Path.GetExtension(_filePath);
+            string target = Path.Combine(GetScriptButtonBackupDir(), file);
+            for (int i = 1; File.Exists(target); i++)
+                target = Path.Combine(GetScriptButtonBackupDir(), Path.GetFileNameWithoutExtension(file) + "_" + i + Path.GetExtension(file));
             if (remove == false)
-                File.Copy(_filePath, Path.Combine(GetScriptButtonBackupDir(), file));
+                File.Copy(_filePath, target);
             else
-                File.Move(_filePath, Path.Combine(GetScriptButtonBackupDir(), file));
+                File.Move(_filePath, target);
 
             return _filePath;
         }
