@@ -218,10 +218,18 @@ namespace OblaLio.Scripting
                     {
                         if (Path.GetFileName(fileName) == "_script")
                         {
-                            var tempZipLocation = Path.ChangeExtension(Path.GetTempFileName(), "scscript");
-                            System.IO.Compression.ZipFile.CreateFromDirectory(Path.GetDirectoryName(fileName), tempZipLocation);
-                            file = OpenSCScript(tempZipLocation, out attributes, out api, environment, false);
-                            File.Delete(tempZipLocation); //Get rid of it after
+                            var tempFile = Path.GetTempFileName();
+                            var tempZipLocation = Path.ChangeExtension(tempFile, "scscript");
+                            try
+                            {
+                                System.IO.Compression.ZipFile.CreateFromDirectory(Path.GetDirectoryName(fileName), tempZipLocation);
+                                file = OpenSCScript(tempZipLocation, out attributes, out api, environment, false);
+                            }
+                            finally
+                            {
+                                File.Delete(tempZipLocation); //Get rid of it after
+                                File.Delete(tempFile);
+                            }
                             return file;
                         }
                         file = File.ReadAllText(fileName);
@@ -232,7 +240,11 @@ namespace OblaLio.Scripting
                             api = ScriptAPIContextManager.GetContext(version);
                         }
                     }
-                    catch (IOException) { }
+                    catch (IOException ex)
+                    {
+                        Session.Current.StatusQueue.ReportStatus("Error while opening script: " + ex.Message);
+                        return string.Empty;
+                    }
                     return file;
                 }
                 catch (Exception ex)
@@ -293,11 +305,20 @@ namespace OblaLio.Scripting
                                                                                               {
                                                                                                   if (Path.GetFileName(fileName) == "_script")
                                                                                                   {
-                                                                                                      var tempZipLocation = Path.ChangeExtension(Path.GetTempFileName(), "scscript");
-                                                                                                      System.IO.Compression.ZipFile.CreateFromDirectory(Path.GetDirectoryName(fileName), tempZipLocation);
-                                                                                                      OpenFile(tempZipLocation, out tempAttributes, environment);
-                                                                                                      File.Delete(tempZipLocation); //Get rid of it after
-                                                                                                      return true;
+                                                                                                      var tempFile = Path.GetTempFileName();
+                                                                                                      var tempZipLocation = Path.ChangeExtension(tempFile, "scscript");
+                                                                                                      bool opened;
+                                                                                                      try
+                                                                                                      {
+                                                                                                          System.IO.Compression.ZipFile.CreateFromDirectory(Path.GetDirectoryName(fileName), tempZipLocation);
+                                                                                                          opened = OpenFile(tempZipLocation, out tempAttributes, environment);
+                                                                                                      }
+                                                                                                      finally
+                                                                                                      {
+                                                                                                          File.Delete(tempZipLocation); //Get rid of it after
+                                                                                                          File.Delete(tempFile);
+                                                                                                      }
+                                                                                                      return opened;
                                                                                                   }
                                                                                                   environment.CreateNewDocument();
                                                                                                   file = File.ReadAllText(fileName);
@@ -308,7 +329,11 @@ namespace OblaLio.Scripting
                                                                                                       environment.SetApi(api);
                                                                                                   }
                                                                                               }
-                                                                                              catch (IOException) { }
+                                                                                              catch (IOException ex)
+                                                                                              {
+                                                                                                  Session.Current.StatusQueue.ReportStatus("Error while opening script: " + ex.Message);
+                                                                                                  return false;
+                                                                                              }
                                                                                               environment.SetScript(environment.ProcessIndent(file));
                                                                                               return true;
                                                                                           }
@@ -588,7 +613,7 @@ namespace OblaLio.Scripting
                     {
                         part = zip.GetPart(new Uri(@"/_parameters", UriKind.Relative));
                         Stream partStream = part.GetStream();
-                        manager.FileManager.DeserializeParameters(part.GetStream(), (byte)0);
+                        manager.FileManager.DeserializeParameters(partStream, (byte)0);
                         partStream.Close();
                     }
                     //wait for parameters to load.
@@ -599,7 +624,7 @@ namespace OblaLio.Scripting
                     }
                     part = zip.GetPart(new Uri(@"/_replay", UriKind.Relative));
                     Stream replayStream = part.GetStream();
-                    manager.FileManager.DeserializeBlocks(part.GetStream(), (byte)0);
+                    manager.FileManager.DeserializeBlocks(replayStream, (byte)0);
 
                     replayStream.Close();
 
@@ -666,7 +691,7 @@ namespace OblaLio.Scripting
                     var replayStream = part.GetStream();
                     if (!(manager.FileManager is FeatureTrackFileManager fileManager))
                         return false;
-                    var blocks = fileManager.GetBlocksFromStream(part.GetStream(), tempReplaceMap, tempGuidMap);
+                    var blocks = fileManager.GetBlocksFromStream(replayStream, tempReplaceMap, tempGuidMap);
                     replayStream.Close();
                     if (!(manager is IOblaLioFeatureTrackManager oblaLioManager))
                         return false;
@@ -789,7 +814,7 @@ namespace OblaLio.Scripting
                     {
                         part = zip.GetPart(new Uri(@"/_parameters", UriKind.Relative));
                         var partStream = part.GetStream();
-                        manager.FileManager.DeserializeParameters(part.GetStream(), (byte)1);
+                        manager.FileManager.DeserializeParameters(partStream, (byte)1);
                         partStream.Close();
                     }
                     manager.OnParametersLoaded();
@@ -801,14 +826,14 @@ namespace OblaLio.Scripting
                     }
                     part = zip.GetPart(new Uri(@"/_replay", UriKind.Relative));
                     var replayStream = part.GetStream();
-                    manager.FileManager.DeserializeBlocks(part.GetStream(), (byte)1);
+                    manager.FileManager.DeserializeBlocks(replayStream, (byte)1);
                     replayStream.Close();
 
                     if (zip.PartExists(new Uri(@"/_images", UriKind.Relative)))
                     {
                         part = zip.GetPart(new Uri(@"/_images", UriKind.Relative));
                         var imagesStream = part.GetStream();
-                        manager.FileManager.LoadImages(part.GetStream());
+                        manager.FileManager.LoadImages(imagesStream);
                         imagesStream.Close();
                     }
                     if (zip.PartExists(new Uri(@"/_initFile", UriKind.Relative)))
@@ -1281,6 +1306,7 @@ namespace OblaLio.Scripting
         {
             while (true)
             {
+                var attributesSaved = true;
                 try
                 {
                     using (Package package = Package.Open(name, FileMode.Create))
@@ -1310,7 +1336,11 @@ namespace OblaLio.Scripting
                             {
                                 bf.Serialize(s, attributes);
                             }
-                            catch { }
+                            catch (Exception ex)
+                            {
+                                ScriptHelper.ExecuteAllOnMainThread(() => Session.Current.StatusQueue.ReportStatus("Error occurred while saving script: " + ex.Message));
+                                attributesSaved = false;
+                            }
                             finally
                             {
                                 s.Close();
@@ -1431,7 +1461,7 @@ namespace OblaLio.Scripting
                 }
                 catch (Exception) { throw; }
                 ((IScriptEnvironmentBase)Session.Current.ScriptingContext.ActiveEnvironment).FilePath = name;
-                return true;
+                return attributesSaved;
             }
 
         }
