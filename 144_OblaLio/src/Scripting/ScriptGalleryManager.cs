@@ -76,7 +76,7 @@ namespace OblaLio.Scripting
         /// </summary>
         public void DeleteButton(IScriptButton button, UICommand command = null)
         {
-            command = command ?? Gallery.FirstOrDefault(c => ReferenceEquals(c.Tag, button));
+            command = command ?? (Gallery == null ? null : Gallery.FirstOrDefault(c => ReferenceEquals(c.Tag, button)));
             if (command == null) return;
             Melmedex.HistoryTracking.Actions.ScriptDeleteButtonAction.Instance.Record(button.Name);
             RemoveButton(button, command);
@@ -148,7 +148,7 @@ namespace OblaLio.Scripting
         /// </summary>
         public void RemoveButton(IScriptButton button, UICommand command = null)
         {
-            command = command ?? _Gallery.FirstOrDefault(c => ReferenceEquals(c.Tag, button));
+            command = command ?? (_Gallery == null ? null : _Gallery.FirstOrDefault(c => ReferenceEquals(c.Tag, button)));
             if (command == null) return;
 
             Session.Current.StartCommand("Remove Script Button", false, false, false);
