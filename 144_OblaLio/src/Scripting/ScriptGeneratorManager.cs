@@ -163,8 +163,7 @@ namespace OblaLio.Scripting
                     // Only subclasses of a generic base type count; its first generic argument is
                     // the type the generator handles. A generic base that doesn't implement
                     // IScriptGenerator is ignored.
-                    if (baseType == null || !baseType.IsGenericType) continue;
-                    if (baseType.GetInterfaces().Contains(typeof(IScriptGenerator)))
+                    if (baseType != null && baseType.IsGenericType && baseType.GetInterfaces().Contains(typeof(IScriptGenerator)))
                     {
                         var type = baseType.GetGenericArguments().FirstOrDefault();
                         if (type == null) continue;
@@ -306,6 +305,8 @@ namespace OblaLio.Scripting
             if (version < 18) return obj;
             // A factory that yields null falls through to constructing the wrapper type directly
             // with (smartVariable, arg).
+            if (!_smartVariableWrapperMap.ContainsKey(version) && !_smartVariableWrapperFactoryMap.ContainsKey(version))
+                CreateInitializerMaps(version);
             if (obj is IScriptSmartVariable value && _smartVariableWrapperFactoryMap.TryGetValue(version, out var factory))
             {
                 var scriptWrapper = factory?.Create(value);
