@@ -59,12 +59,12 @@ namespace OblaLio.Scripting
         {
             // Only a group belonging to the active window's document is renamed. Groups in other
             // documents are left unchanged.
-            if (!ReferenceEquals(InteractionWindow.ActiveWindow.Document, Document)) return;
+            if (InteractionWindow.ActiveWindow == null || !ReferenceEquals(InteractionWindow.ActiveWindow.Document, Document)) return;
 
             // The name must be bounded by a non-word character or a line end. Renaming w to h
             // turns "Parameters.w + 1" into "Parameters.h + 1" and leaves "Parameters.width"
             // alone.
-            var pattern = "(\\W|^)" + string.Format("Parameters.{0}", oldName) + "(\\W|$)";
+            var pattern = "(?<=\\W|^)" + string.Format("Parameters.{0}", oldName) + "(?=\\W|$)";
             var s = Regex.Replace(Code, pattern,
                 m => m.Value.Replace(string.Format("Parameters.{0}", oldName),
                                      string.Format("Parameters.{0}", newName)));
@@ -195,7 +195,7 @@ namespace OblaLio.Scripting
 
         protected bool Equals(ScriptGroup other)
         {
-            return string.Equals(Name, other.Name) && string.Equals(Code, other.Code);
+            return string.Equals(Name, other.Name) && string.Equals(Code, other.Code) && Equals(Document, other.Document);
         }
 
         public override bool Equals(object obj)
