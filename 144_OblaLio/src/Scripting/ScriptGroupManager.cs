@@ -81,7 +81,13 @@ namespace OblaLio.Scripting
       // Otherwise the chain recurses synchronously, so each group adds a stack frame.
       if (_runningScript.ScriptEnvironment.Debugging && !ApplicationHelper.Instance.IsEmbedded && !JournalManager.Instance.IsJournalRunning)
       {
-        _runningScript.RunAsync().ContinueWith(t => NextScript(t.Result), TaskContinuationOptions.ExecuteSynchronously);
+        var task = _runningScript.RunAsync();
+        if (task == null)
+        {
+          NextScript(null);
+          return;
+        }
+        task.ContinueWith(t => NextScript(t.Result), TaskContinuationOptions.ExecuteSynchronously);
       }
       else
       {
@@ -147,8 +153,8 @@ namespace OblaLio.Scripting
       // when saving the macro
       if (copyCode.StartsWith("#V"))
       {
-        // For example, "#V12\nbody" gives endIndex 4 and parses "12". The code kept is "\nbody",
-        // because the newline is not stripped.
+        // For example, "#V12\nbody" gives endIndex 4 and parses "12". The code kept is "body",
+        // because the newline is stripped too.
         int endIndex = copyCode.IndexOf('\n');
         if (endIndex < 0) { endIndex = copyCode.Length; }
         if (int.TryParse(copyCode.Substring(2, endIndex - 2), out int apiVersionInt))
@@ -157,7 +163,7 @@ namespace OblaLio.Scripting
         }
         // The version line is removed even when its number does not parse, and then the default
         // API context is used.
-        copyCode = copyCode.Substring(endIndex); // Remove the api version string
+        copyCode = copyCode.Substring(Math.Min(endIndex + 1, copyCode.Length)); // Remove the api version string
       }
       var environment = new PublishedScriptEnvironment(apiVersion ?? ((IronPythonScriptingContext.IronPythonScriptingContext)ScriptAPIContextManager.Instance.Context).DefaultApiContext);
       return CreateScriptGroup(name, copyCode, environment, doSave);
