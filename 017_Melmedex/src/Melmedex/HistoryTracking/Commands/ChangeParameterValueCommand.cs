@@ -81,9 +81,9 @@ namespace Melmedex.HistoryTracking.Commands
             var command = new ChangeMainBlockParameterUndoAction(_parameterMoniker, _newValue, _oldValue, _context);
             UndoManagerBase.Instance.AddUndoAction(command);
             _manager.CleanUpParametersAndGroups();
-            // When neither a model nor a stop block is given, only the cleanup runs. If
-            // _regenerateTo is set without _model, GetForwardFlattened is called on null.
-            if (_regenerateTo == null && _model == null)
+            // Without a model, only the cleanup runs, also when a stop block is given, as there
+            // is no block to walk from.
+            if (_model == null)
             {
                 return;
             }
