@@ -120,7 +120,7 @@ namespace Melmedex.HistoryTracking.Commands
                 InsertBlockCommand.UndoToRoot(prev, manager, true, prev == start.Parent);
             }
             // The active scripting context is captured here, not at Apply time.
-            var command = new RemoveBlockCommand(blocks, manager, Session.Current.ScriptingContext.ActiveContext, doUndo);
+            var command = new RemoveBlockCommand(blocks, manager, Session.Current.ScriptingContext.ActiveContext, doUndo, postActions);
             Session.Current.ExecuteCommand(command);
             // The camera is put back only for journal versions above 4, so the rollback does not
             // leave the view changed.
