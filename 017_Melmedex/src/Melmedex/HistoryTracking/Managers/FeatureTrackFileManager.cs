@@ -174,7 +174,7 @@ namespace Melmedex.HistoryTracking.Managers
             List<IFeatureTrackUpdateable> blocks;
             bool ret;
             ret = Deserialize(stream, version, out blocks);
-            foreach (var block in blocks.OfType<IFeatureTrackBlockViewModel>())
+            foreach (var block in blocks?.OfType<IFeatureTrackBlockViewModel>() ?? Enumerable.Empty<IFeatureTrackBlockViewModel>())
             {
                 block.Loaded = true;
             }
@@ -206,7 +206,7 @@ namespace Melmedex.HistoryTracking.Managers
         }
         public bool LoadImages(Stream stream)
         {
-            var dictionary = StartBlock.GetForwardFlattened(includeSelf: false).ToDictionary(b => (b as IFeatureTrackUpdateable)?.Moniker, b => b);
+            var dictionary = StartBlock.GetForwardFlattened(includeSelf: false).Where(b => b is IFeatureTrackUpdateable).ToDictionary(b => ((IFeatureTrackUpdateable)b).ViewMoniker, b => b);
             var binaryFormatter = new BinaryFormatter();
             var dictionary2 = binaryFormatter.Deserialize(stream) as Dictionary<IFeatureTrackBlockViewMoniker, byte[]>;
             if (dictionary2 == null)
@@ -505,7 +505,13 @@ namespace Melmedex.HistoryTracking.Managers
         {
             if (disposing)
             {
-                _initialFileTempDirectory.Delete(true);
+                try
+                {
+                    _initialFileTempDirectory?.Delete(true);
+                }
+                catch (IOException)
+                {
+                }
             }
             base.Dispose(disposing);
         }
