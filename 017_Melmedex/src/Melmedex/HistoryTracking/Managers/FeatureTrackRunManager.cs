@@ -432,7 +432,7 @@ namespace Melmedex.HistoryTracking.Managers
                     if ((_runToBlock?.Children?.Any() ?? false)
                         && !_runToBlock.Expanded)
                     {
-                        _runToBlock = _runToBlock.NextBlock.GetPreviousBlockFlattened();
+                        _runToBlock = _runToBlock.NextBlock?.GetPreviousBlockFlattened() ?? _runToBlock.GetLastDescendant();
                     }
                 }
 
