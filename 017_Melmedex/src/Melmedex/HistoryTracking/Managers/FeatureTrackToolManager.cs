@@ -487,9 +487,16 @@ namespace Melmedex.HistoryTracking.Managers
 
             vm.Title = name;
             vm.ImageKey = image;
-            // The new block is linked as the successor of the target block.
+            // The new block is linked as the successor of the target block, and whatever
+            // followed the target is relinked after it.
+            var following = last.NextBlock;
             last.NextBlock = vm;
             vm.PreviousBlock = last;
+            vm.NextBlock = following;
+            if (following != null)
+            {
+                following.PreviousBlock = vm;
+            }
             Refresh();
 
             return vm;
