@@ -245,7 +245,7 @@ namespace Melmedex.HistoryTracking.Managers
         private string GetBaseName(string name)
         {
             var match = Regex.Match(name, @"\d+$");
-            return match.Success ? name.Replace(match.Value, string.Empty) : name;
+            return match.Success ? name.Substring(0, match.Index) : name;
         }
 
         /// <summary>
@@ -274,12 +274,12 @@ namespace Melmedex.HistoryTracking.Managers
         private string SetName(IScriptObject scriptObject)
         {
             string name = scriptObject.Name;
-            string baseName = GetBaseName(name);
-            int increment = GetScriptObjectIndex(name);
             
             // An empty or null name is left alone. AddScriptObject then does not register the
             // object.
             if (string.IsNullOrEmpty(name)) return name;
+            string baseName = GetBaseName(name);
+            int increment = GetScriptObjectIndex(name);
             // Tries baseName plus increment, then increment + 1 and so on, until the name is free
             // in both places.
             while (_scriptObjects.ContainsKey(name) || !Session.Current.ScriptingContext.ActiveEnvironment.Document.IsNameFree(name))
@@ -360,7 +360,8 @@ namespace Melmedex.HistoryTracking.Managers
             if (old != null && obj != old)
                 ScriptObjects.TryAdd(obj.Name, old);
             _idMap.TryRemove(obj.Id, out var smartVariable);
-            _idScriptSmartVariableMap.TryRemove(obj.Id, out var scriptsmartVariable);
+            if (obj is IScriptSmartVariable sVariable)
+                _idScriptSmartVariableMap.TryRemove(sVariable.OccurrenceSmartVariable.Id, out var scriptsmartVariable);
         }
 
         /// <summary>
@@ -456,9 +457,11 @@ namespace Melmedex.HistoryTracking.Managers
             }
             else
             {
-                // A master maps to one object at a time. Its previous object's entry is removed
-                // before the new one is written.
-                if (_masterSmartVariableObjectMap.TryGetValue(master, out var old))
+                // A master maps to one object at a time. Its previous object's entry is removed,
+                // unless another master has since taken it, before the new one is written.
+                if (_masterSmartVariableObjectMap.TryGetValue(master, out var old)
+                    && _objectMasterSmartVariableMap.TryGetValue(old, out var current)
+                    && current == master)
                 {
                     _objectMasterSmartVariableMap.TryRemove(old, out var cached);
                 }
@@ -1037,7 +1040,8 @@ namespace Melmedex.HistoryTracking.Managers
 
             var result =
                 FeatureFactory.Wrap(eval, null) as IFeatureSmartVariable;
-            result.CommandObjectId = commandId;
+            if (result != null)
+                result.CommandObjectId = commandId;
             return result;
         }
 
