@@ -252,16 +252,10 @@ namespace Melmedex.HistoryTracking.Managers
                     if (type.Namespace == "OblaLio.Api.V16.ScriptGeneration" || type.Namespace == $"OblaLio.Api.V{apiVersion}.Scripting.Internal.ScriptGeneration")
                     {
                         Type parent = type.BaseType;
-                        if (parent == null || !parent.IsGenericType)
-                        {
-                            // This continue also skips the attribute and selection generator
-                            // checks below for this type.
-                            continue;
-                        }
 
                         // The generator is keyed by the first generic argument of its base class.
                         // A class deriving from Base<T> is stored under T.
-                        if (parent.GetInterfaces().Contains(typeof(IScriptGenerator)))
+                        if (parent != null && parent.IsGenericType && parent.GetInterfaces().Contains(typeof(IScriptGenerator)))
                         {
                             Type typeParam = parent.GetGenericArguments().FirstOrDefault();
                             if (typeParam == null)
@@ -512,9 +506,13 @@ namespace Melmedex.HistoryTracking.Managers
                 return obj;
             }
 
-            // The factory is used only if already mapped; this check never triggers a scan. When
-            // the factory is absent or returns no wrapper, the code falls through to constructing
-            // the wrapper type directly.
+            // The version is scanned first if neither map knows it yet. When the factory is
+            // absent or returns no wrapper, the code falls through to constructing the wrapper
+            // type directly.
+            if (!this._smartVariableWrapperMap.ContainsKey(api) && !_smartVariableWrapperFactoryMap.ContainsKey(api))
+            {
+                CreateInitializerMaps(api);
+            }
             if(obj is IScriptSmartVariable scriptObj && _smartVariableWrapperFactoryMap.TryGetValue(api, out var factory1))
             {
                 if (factory1?.Create(scriptObj, environment as IScriptEnvironment) is ISmartVariableWrapper smartVar)
