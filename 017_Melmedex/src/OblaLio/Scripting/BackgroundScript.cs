@@ -344,7 +344,11 @@ namespace OblaLio.Scripting
             catch (Exception e)
             {
                 // Only exceptions thrown while queueing the command land here; in that case the
-                // handler stays subscribed and the wait is skipped.
+                // handler is unsubscribed and the wait is skipped.
+                Session.Current.ScriptingContext.ScriptEditorViewModel.ScriptEnvironment.Interpreter.DebugScriptFinished -=
+                    InterpreterOnScriptCompleteEvent;
+                _debugWait.Dispose();
+                _debugWait = null;
                 return new ScriptResult(
                     code: null,
                     error: new ScriptError(new NullSpan(), e.Message), null);
