@@ -50,6 +50,12 @@ namespace OblaLio
         UnsafeNativeMethods.SendMessage(new HandleRef(null, Handle), UnsafeNativeMethods.EM_SETCUEBANNER, 1, cue);
     }
 
+    protected override void OnHandleCreated(System.EventArgs e)
+    {
+      base.OnHandleCreated(e);
+      UpdateCue();
+    }
+
     public bool IsEmpty
     {
       get => string.IsNullOrEmpty(Text.Trim());
