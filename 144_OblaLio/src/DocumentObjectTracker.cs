@@ -54,6 +54,7 @@ namespace OblaLio
             {
                 // Reference comparison of the update state: a new update state instance counts as
                 // a change even when the name is the same.
+                if ((object)first == null || (object)second == null) return ReferenceEquals(first, second);
                 return first.UpdateState == second.UpdateState &&
                 first.Name == second.Name;
             }
