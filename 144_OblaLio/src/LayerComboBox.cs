@@ -126,11 +126,13 @@ namespace OblaLio
 			int A = e.A; int R = e.R; int G = e.G; int B = e.B;
 			// The dialog starts from the row's current ARGB values and allows transparency. The
 			// color is applied only on OK.
-			ColorPicker dlg = new ColorPicker(A, R, G, B, null, summaryPage: false, allowTransparency: true);
-			if (dlg.ShowDialog(Application.Instance.ApplicationForm) == DialogResult.OK)
+			using (ColorPicker dlg = new ColorPicker(A, R, G, B, null, summaryPage: false, allowTransparency: true))
 			{
-				Color color = dlg.Color;
-				setLayerColorCommand.OnExecute(CollectionHelper.Collection(item.Layers[0].Name), color, true);
+				if (dlg.ShowDialog(Application.Instance.ApplicationForm) == DialogResult.OK)
+				{
+					Color color = dlg.Color;
+					setLayerColorCommand.OnExecute(CollectionHelper.Collection(item.Layers[0].Name), color, true);
+				}
 			}
 		}
 

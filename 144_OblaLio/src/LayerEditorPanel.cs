@@ -565,18 +565,20 @@ namespace OblaLio
             int origG = e.G;
             int origB = e.B;
 
-            ColorPicker picker = new ColorPicker(origA, origR, origG, origB, (IColorMaterial)null, false, true);
-            if (picker.ShowDialog(Application.Instance.ApplicationForm) == DialogResult.OK)
+            using (ColorPicker picker = new ColorPicker(origA, origR, origG, origB, (IColorMaterial)null, false, true))
             {
+                if (picker.ShowDialog(Application.Instance.ApplicationForm) == DialogResult.OK)
+                {
 
-                Color color = picker.Color;
+                    Color color = picker.Color;
 
-                // The custom colour is sent as strings, using the same layer name, ARGB components
-                // and flag shape that journal replay receives. It targets only the row that raised
-                // the event, not the whole selection.
-                setLayerColorAction.OnExecute(new string[] {
-                    layerItem.Layers[0].Name,
-                    color.A.ToString(), color.R.ToString(), color.G.ToString(), color.B.ToString(), "true"});
+                    // The custom colour is sent as strings, using the same layer name, ARGB components
+                    // and flag shape that journal replay receives. It targets only the row that raised
+                    // the event, not the whole selection.
+                    setLayerColorAction.OnExecute(new string[] {
+                        layerItem.Layers[0].Name,
+                        color.A.ToString(), color.R.ToString(), color.G.ToString(), color.B.ToString(), "true"});
+                }
             }
         }
 

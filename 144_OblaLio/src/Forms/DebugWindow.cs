@@ -340,13 +340,15 @@ namespace OblaLio.Forms
 
 		private void accentColorButton_Click(object sender, EventArgs e)
 		{
-			ColorPicker picker = new ColorPicker(innerMix.A, innerMix.R, innerMix.G, innerMix.B, null, false, false);
-			DialogResult result = picker.ShowDialog(this);
-			if (result == DialogResult.OK)
+			using (ColorPicker picker = new ColorPicker(innerMix.A, innerMix.R, innerMix.G, innerMix.B, null, false, false))
 			{
-				accentColorButton.BackColor = picker.Color;
-				GraphicsScene.InnerMix = ColorValue.FromColor(picker.Color);
-				(InteractionWindow.ActiveWindow as IHostWindow).ActiveView.UpdateScene(UpdateSceneType.LAYOUT, false, false);
+				DialogResult result = picker.ShowDialog(this);
+				if (result == DialogResult.OK)
+				{
+					accentColorButton.BackColor = picker.Color;
+					GraphicsScene.InnerMix = ColorValue.FromColor(picker.Color);
+					(InteractionWindow.ActiveWindow as IHostWindow).ActiveView.UpdateScene(UpdateSceneType.LAYOUT, false, false);
+				}
 			}
 		}
 
