@@ -51,6 +51,7 @@ namespace OblaLio
         /// </summary>
         int zoomFactor = 3;
         const int maxZoomFactor = 6;
+        bool baselineUpdated;
 
         IContainer components;
         Button stopButton;
@@ -238,6 +239,7 @@ namespace OblaLio
                             return false;
                     }
                 }
+                baselineUpdated = true;
                 updateBaseLineButton.Enabled = false;
                 return true;
             }
@@ -260,12 +262,10 @@ namespace OblaLio
             {
                 if (File.Exists(oldTempFile))
                     File.Delete(oldTempFile);
-                // Runs while the baseline is still on disk, before it is deleted.
+                // Runs while the old baseline is still on disk, before it is overwritten.
                 ImageCompareHelper.TransferTransparentPixels(expectedFile, actualFile);
-                // File.Copy without overwrite throws if the target exists, so the baseline must be
-                // deleted first.
-                File.Delete(expectedFile);
-                File.Copy(actualFile, expectedFile);
+                // The baseline is overwritten in place, so it stays if the copy fails.
+                File.Copy(actualFile, expectedFile, true);
                 File.Delete(actualFile);
             }
             catch (Exception ex)
@@ -294,7 +294,7 @@ namespace OblaLio
         private void commentTextBox_TextChanged(object sender, EventArgs e)
         {
             // Only Update requires a non-empty comment. Update & Continue does not.
-            updateBaseLineButton.Enabled = !string.IsNullOrEmpty(commentTextBox.Text);
+            updateBaseLineButton.Enabled = !baselineUpdated && !string.IsNullOrEmpty(commentTextBox.Text);
         }
 
         protected override void OnClosed(EventArgs e)
