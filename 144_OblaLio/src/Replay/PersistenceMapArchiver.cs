@@ -50,7 +50,8 @@ namespace OblaLio.Replay
       var storage = part.GetStorage("persistenceMap.bin", true);
       if (storage == null)
         return;
-      CommandBinaryDataManager.Instance.Serialize(doc, storage.Open(FileMode.Create, FileAccess.Write));
+      using (Stream stream = storage.Open(FileMode.Create, FileAccess.Write))
+        CommandBinaryDataManager.Instance.Serialize(doc, stream);
     }
 
     /// <summary>
@@ -64,7 +65,8 @@ namespace OblaLio.Replay
       if (storage == null)
         return;
 
-      CommandBinaryDataManager.Instance.Deserialize(doc, storage.Open(FileMode.Open, FileAccess.Read));
+      using (Stream stream = storage.Open(FileMode.Open, FileAccess.Read))
+        CommandBinaryDataManager.Instance.Deserialize(doc, stream);
     }
 
     #endregion

@@ -53,8 +53,9 @@ namespace OblaLio.Replay
       var storage = part.GetStorage("Replay.screplay", true);
       if (storage == null)
         return;
-      // The storage stream is passed to SaveReplay without being disposed here.
-      Session.Current.ScriptingContext.ScriptFileManager.SaveReplay(storage.Open(FileMode.Create, FileAccess.Write), Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager, true, true);
+      // The storage stream is closed once SaveReplay has written it.
+      using (Stream stream = storage.Open(FileMode.Create, FileAccess.Write))
+        Session.Current.ScriptingContext.ScriptFileManager.SaveReplay(stream, Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager, true, true);
     }
 
     /// <summary>
@@ -88,7 +89,8 @@ namespace OblaLio.Replay
         return;
 
       // build a package from the stream
-      using (var packageReplay = Package.Open(storage.Open(FileMode.Open, FileAccess.Read)) as ZipPackage)
+      using (Stream stream = storage.Open(FileMode.Open, FileAccess.Read))
+      using (var packageReplay = Package.Open(stream) as ZipPackage)
       {
         IApiContext regenerateDocContext;
         // The regenerate context output is not used.
