@@ -704,13 +704,9 @@ namespace OblaLio.Scripting
             return "SketchRoundedCornerIcon";
         }
 
-        /// <summary>
-        /// Polygon creation shares the rounded-corner icon with 2D fillet, not the polygon icon
-        /// used in the switch above.
-        /// </summary>
         public static object GetImage(OblaLio.Commands.CreatePolygonCommandInitializer tool)
         {
-            return "SketchRoundedCornerIcon";
+            return "SketchPolygonIcon";
         }
 
         public static object GetImage(OblaLio.Commands.CreateTangentLineCommandInitializer tool)
