@@ -492,7 +492,7 @@ namespace OblaLio
             var polygonica = new Polygonica();
 
             // The mesh modeler is only registered when Start succeeds. Otherwise MeshModeler stays
-            // unset, and StopPolygonica then calls Stop on it.
+            // unset, and StopPolygonica then skips the Stop call.
             if (polygonica.Start(arguments))
             {
                 Modeler.DefaultModeler.MeshModeler = polygonica;
@@ -501,7 +501,7 @@ namespace OblaLio
 
         private static void StopPolygonica()
         {
-            Modeler.DefaultModeler.MeshModeler.Stop();
+            Modeler.DefaultModeler.MeshModeler?.Stop();
             Modeler.DefaultModeler.MeshModeler = null;
         }
 
