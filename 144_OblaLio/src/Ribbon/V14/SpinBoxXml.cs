@@ -36,7 +36,7 @@ namespace OblaLio.Ribbon.V14
             int h = ReadSizeAttribute(node, "height", -1);
             if ((w > 0) || (h > 0))
             {
-                nudSpinBox.Size = new Size(w, h);
+                nudSpinBox.Size = new Size((w > 0) ? w : nudSpinBox.Width, (h > 0) ? h : nudSpinBox.Height);
             }
             bic.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             if (w > 0)
@@ -76,15 +76,14 @@ namespace OblaLio.Ribbon.V14
         }
 
         /// <summary>
-        /// Only an IntegerInput is written, and it goes out as a "textBox" element; the DoubleInput
-        /// built by Read is not matched here.
+        /// Only the DoubleInput built by Read is written, as a "spinBox" element.
         /// </summary>
         public void Write(XmlWriter writer, IComponent component)
         {
-            var nudSpinBox = component as IntegerInput;
+            var nudSpinBox = component as DoubleInput;
             if (nudSpinBox != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", nudSpinBox.Name);
                     writer.WriteAttributeString("width", nudSpinBox.Size.Width.ToString());

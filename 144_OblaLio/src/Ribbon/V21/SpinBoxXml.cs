@@ -38,8 +38,8 @@ namespace OblaLio.Ribbon.V21
             var height = ReadSizeAttribute(node, "height", -1);
             if (width > 0 || height > 0)
             {
-                // If only one of width or height is given, the other stays -1 in the Size.
-                spinBox.Size = new System.Drawing.Size(width, height);
+                // If only one of width or height is given, the other keeps the control's size.
+                spinBox.Size = new System.Drawing.Size(width > 0 ? width : spinBox.Width, height > 0 ? height : spinBox.Height);
             }
             container.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             if (width > 0)
@@ -76,16 +76,15 @@ namespace OblaLio.Ribbon.V21
         }
 
         /// <summary>
-        /// Write an IntegerInput to Xml.
+        /// Write a DoubleInput to Xml.
         /// </summary>
         public void Write(XmlWriter writer, IComponent component)
         {
-            // Only IntegerInput is written, under the element name "textBox". A DoubleInput made
-            // by Read is not an IntegerInput, so it writes nothing here.
-            var spinBox = component as IntegerInput;
+            // Only a DoubleInput, as made by Read, is written, under the element name "spinBox".
+            var spinBox = component as DoubleInput;
             if (spinBox != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "spinBox"))
                 {
                     writer.WriteAttributeString("id", spinBox.Name);
                     writer.WriteAttributeString("width", spinBox.Size.Width.ToString());
