@@ -64,14 +64,14 @@ namespace OblaLio.Ribbon.V14
         }
 
         /// <summary>
-        /// Only a SliderItem is written, as a "textBox" element carrying its size and command.
+        /// Only a SliderItem is written, as a "slider" element carrying its size and command.
         /// </summary>
         public void Write(XmlWriter writer, IComponent component)
         {
             var slider = component as SliderItem;
             if (slider != null)
             {
-                using (new XmlWriteElement(writer, "textBox"))
+                using (new XmlWriteElement(writer, "slider"))
                 {
                     writer.WriteAttributeString("id", slider.Name);
                     writer.WriteAttributeString("width", slider.Size.Width.ToString());

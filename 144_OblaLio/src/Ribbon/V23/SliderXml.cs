@@ -89,9 +89,9 @@ namespace OblaLio.Ribbon.V23
 			SliderItem slider = component as SliderItem;
 			if (slider != null)
 			{
-				// Sliders are written under the element name "textBox" with size and command data
+				// Sliders are written under the element name "slider" with size and command data
 				// only.
-				using (new XmlWriteElement(writer, "textBox"))
+				using (new XmlWriteElement(writer, "slider"))
 				{
 					writer.WriteAttributeString("id", slider.Name);
 					writer.WriteAttributeString("width", slider.Size.Width.ToString());
