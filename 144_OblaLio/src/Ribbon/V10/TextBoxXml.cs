@@ -34,7 +34,7 @@ namespace OblaLio.Ribbon.V10
 			int width = ReadSizeAttribute(node, "width");
 			int height = ReadSizeAttribute(node, "height");
 			if (width > 0 || height > 0)
-                textBox.Size = new System.Drawing.Size(width, height);
+                textBox.Size = new System.Drawing.Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
 
 			container.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
 

@@ -38,11 +38,11 @@ namespace OblaLio.Ribbon.V14
 
             int w = ReadSizeAttribute(node, "width", -1);
             int h = ReadSizeAttribute(node, "height", -1);
-            // A size is applied when either dimension is given, so a missing one stays -1 in the
-            // Size, e.g. width 120 with no height gives (120, -1).
+            // A size is applied when either dimension is given; a missing one keeps the text box's
+            // current value.
             if ((w > 0) || (h > 0))
             {
-                textBox.Size = new Size(w, h);
+                textBox.Size = new Size((w > 0) ? w : textBox.Width, (h > 0) ? h : textBox.Height);
             }
             bic.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             // Only a positive width becomes the preferred width; height never affects it.

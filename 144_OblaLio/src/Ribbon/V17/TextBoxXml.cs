@@ -38,11 +38,11 @@ namespace OblaLio.Ribbon.V17
 
             int width = ReadSizeAttribute(node, "width", -1);
             int height = ReadSizeAttribute(node, "height", -1);
-            // The size is applied when either attribute is positive. A missing attribute is passed
-            // as -1.
+            // The size is applied when either attribute is positive. A missing attribute keeps the
+            // text box's current value.
             if (width > 0 || height > 0)
             {
-                textBox.Size = new System.Drawing.Size(width, height);
+                textBox.Size = new System.Drawing.Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
             }
 
             itemContainer.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);

@@ -34,7 +34,7 @@ namespace OblaLio.Ribbon.V18
             int width = ReadSizeAttribute(node, "width", -1);
             int height = ReadSizeAttribute(node, "height", -1);
             // Either dimension alone is enough to set the size.
-            if( width > 0 || height > 0) {textBox.Size = new Size(width, height);}
+            if( width > 0 || height > 0) {textBox.Size = new Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);}
 
             container.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             // Only the width feeds the container's preferred width; the height has no counterpart

@@ -73,8 +73,8 @@ namespace OblaLio.Ribbon.V19
             var height = ReadSizeAttribute(node, "height", -1);
             if (width > 0 || height > 0)
             {
-                // When only one dimension is given, the other is passed as -1 in the Size.
-                textBox.Size = new Size(width, height);
+                // When only one dimension is given, the other keeps the control's size.
+                textBox.Size = new Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
             }
 
             containerItem.AnchorRight = ReadBooleanAttribute(node, "anchorRight");

@@ -30,11 +30,11 @@ namespace OblaLio.Ribbon.V20
             container.Control = textBox;
             int width = ReadSizeAttribute(node, "width", -1);
             int height = ReadSizeAttribute(node, "height", -1);
-            // The size is applied when either dimension is positive, so a missing one is passed on
-            // as -1.
+            // The size is applied when either dimension is positive; a missing one keeps the
+            // control's size.
             if (width > 0 || height > 0)
             {
-                textBox.Size = new Size(width, height);
+                textBox.Size = new Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
             }
 
             

@@ -39,8 +39,8 @@ namespace OblaLio.Ribbon.V21
             var height = ReadSizeAttribute(node, "height", -1);
             if (width > 0 || height > 0)
             {
-                // If only one of width or height is given, the other stays -1 in the Size.
-                textBox.Size = new System.Drawing.Size(width, height);
+                // If only one of width or height is given, the other keeps the control's size.
+                textBox.Size = new System.Drawing.Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
             }
             container.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);
             if (width > 0)

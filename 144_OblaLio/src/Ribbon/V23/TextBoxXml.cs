@@ -41,9 +41,8 @@ namespace OblaLio.Ribbon.V23
 			int height = ReadSizeAttribute(node, "height", -1);
 			if (width > 0 || height > 0)
 			{
-				// A missing dimension stays -1 here when only the other is positive, e.g.
-				// width="100" alone gives Size(100, -1).
-				textBox.Size = new System.Drawing.Size(width, height);
+				// A missing dimension keeps the control's size when only the other is positive.
+				textBox.Size = new System.Drawing.Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
 			}
 
 			autoSizeControlContainerItem.AnchorRight = ReadBooleanAttribute(node, "anchorRight", false);

@@ -94,11 +94,11 @@ namespace OblaLio.Ribbon.V7
 
             int width = ReadSizeAttribute(node, "width");
             int height = ReadSizeAttribute(node, "height");
-            // Unlike the gallery, one positive dimension is enough here. The other is passed on as
-            // read.
+            // Unlike the gallery, one positive dimension is enough here. The other keeps the
+            // control's size.
             if (width > 0 || height > 0)
             {
-                textBox.Size = new System.Drawing.Size(width, height);
+                textBox.Size = new System.Drawing.Size(width > 0 ? width : textBox.Width, height > 0 ? height : textBox.Height);
             }
 
             // Command attributes go onto the TextBoxX, not onto the hosting container item.

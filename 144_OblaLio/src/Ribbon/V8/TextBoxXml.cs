@@ -32,9 +32,9 @@ namespace OblaLio.Ribbon.V8
       instance1.Control = (Control) textBoxX;
       int num1 = ReadSizeAttribute(node, "width");
       int num2 = ReadSizeAttribute(node, "height");
-      // If only one dimension is given, the other is passed as -1.
+      // If only one dimension is given, the other keeps the control's size.
       if (num1 > 0 || num2 > 0)
-        ((Control) textBoxX).Size = new Size(num1, num2);
+        ((Control) textBoxX).Size = new Size(num1 > 0 ? num1 : textBoxX.Width, num2 > 0 ? num2 : textBoxX.Height);
       ReadCanCustomizeAttribute(node, (IComponent) instance1);
       // The command is bound to the inner TextBoxX, not the container, which is why writing goes
       // through the control.
