@@ -61,6 +61,7 @@ namespace OblaLio.Ribbon.V15
                               select ItemXml.ReadAttribute(n, "label") into label
                               where StringHelper.IsSignificant(label)
                               select label).ToArray<string>();
+            item.Items.Clear();
             item.Items.AddRange(items);
             if (uiCommand != null)
             {

@@ -141,6 +141,7 @@ namespace OblaLio.Ribbon.V16
 
 			// Only labels that pass IsSignificant are added, so an item node without a usable
 			// label adds no empty row.
+			comboBox.Items.Clear();
 			comboBox.Items.AddRange(items);
 
 			// For an editable box the state starts from the command's text; otherwise the first

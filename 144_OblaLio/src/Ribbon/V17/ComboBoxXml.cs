@@ -60,6 +60,7 @@ namespace OblaLio.Ribbon.V17
                 select label;
             string[] items = itemValues.ToArray();
 
+            comboBox.Items.Clear();
             comboBox.Items.AddRange(items);
             // An editable combo starts with the command's text. A list-only combo selects index 0,
             // or -1 when there are no items.

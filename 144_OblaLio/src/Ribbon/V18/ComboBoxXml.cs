@@ -65,6 +65,7 @@ namespace OblaLio.Ribbon.V18
 				.Select(childNode => ReadAttribute(childNode, "label"))
 				.Where(label => StringHelper.IsSignificant(label)).ToArray();
 
+			comboBox.Items.Clear();
 			comboBox.Items.AddRange(items);
 
 			if (command != null)

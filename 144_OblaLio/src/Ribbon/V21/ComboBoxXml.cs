@@ -83,6 +83,7 @@ namespace OblaLio.Ribbon.V21
             // in the list or the command state.
             var newItems = children.Where(label => label.IsSignificant()).ToArray();
 
+            comboBox.Items.Clear();
             comboBox.Items.AddRange(newItems);
 
             if (command != null)

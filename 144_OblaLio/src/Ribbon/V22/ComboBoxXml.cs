@@ -66,6 +66,7 @@ namespace OblaLio.Ribbon.V22
 					select ItemXml.ReadAttribute(childNode, "label") into label
 					where StringHelper.IsSignificant(label)
 					select label).ToArray<string>();
+				comboBox.Items.Clear();
 				comboBox.Items.AddRange(labels);
 				if (uicommand != null)
 				{

@@ -90,6 +90,7 @@ namespace OblaLio.Ribbon.V23
 							  into label
 							  where label.IsSignificant()
 							  select label).ToArray();
+			autoSizeComboBoxItem.Items.Clear();
 			autoSizeComboBoxItem.Items.AddRange(items);
 			if (command != null)
 			{
