@@ -124,6 +124,8 @@ namespace OblaLio.Ribbon.V19
                 writer.WriteAttributeString("label", button.Text);
                 if (button.ButtonStyle != eButtonStyle.Default)
                     writer.WriteAttributeString("style", button.ButtonStyle.ToString().ToLower());
+                if (button.BeginGroup)
+                    writer.WriteAttributeString("isGroup", "true");
                 if (button.Image != null)
                 {
                     // Image width decides the written size: below 32 is small, exactly 32 is

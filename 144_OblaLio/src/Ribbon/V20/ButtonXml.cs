@@ -129,6 +129,9 @@ namespace OblaLio.Ribbon.V20
 				if ( item.ButtonStyle != DevComponents.DotNetBar.eButtonStyle.Default ) {
 					writer.WriteAttributeString( "style", item.ButtonStyle.ToString().ToLower() );
 				}
+				if ( item.BeginGroup ) {
+					writer.WriteAttributeString( "isGroup", "true" );
+				}
 				if ( item.Image != null ) {
 					// Only 32-pixel images map to large; images wider than 32 write no size
 					// attribute, and neither does a button without an image.

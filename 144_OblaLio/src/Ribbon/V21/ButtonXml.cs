@@ -155,6 +155,10 @@ namespace OblaLio.Ribbon.V21
 						// letter case.
 						writer.WriteAttributeString("style", buttonItem.ButtonStyle.ToString().ToLower());
 					}
+					if (buttonItem.BeginGroup)
+					{
+						writer.WriteAttributeString("isGroup", "true");
+					}
 					if (buttonItem.Image != null)
 					{
 						// Images wider than 32 pixels write no size, so on reading the image

@@ -144,6 +144,10 @@ namespace OblaLio.Ribbon.V22
 				{
 					writer.WriteAttributeString("style", buttonItem.ButtonStyle.ToString().ToLower());
 				}
+				if (buttonItem.BeginGroup)
+				{
+					writer.WriteAttributeString("isGroup", "true");
+				}
 				if (buttonItem.Image != null)
 				{
 					// Image width 32 maps to large and below 32 maps to small. Wider images write

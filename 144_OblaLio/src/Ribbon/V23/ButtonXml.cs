@@ -124,6 +124,8 @@ namespace OblaLio.Ribbon.V23
         writer.WriteAttributeString("label", buttonItem.Text);
         if (buttonItem.ButtonStyle != eButtonStyle.Default)
           writer.WriteAttributeString("style", buttonItem.ButtonStyle.ToString().ToLower());
+        if (buttonItem.BeginGroup)
+          writer.WriteAttributeString("isGroup", "true");
         if (buttonItem.Image != null)
         {
           // Images narrower than 32 write small, exactly 32 write large; wider images write no
