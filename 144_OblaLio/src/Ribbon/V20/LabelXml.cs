@@ -80,11 +80,7 @@ namespace OblaLio.Ribbon.V20
                 writer.WriteAttributeString("align", item.TextAlignment.ToString().ToLower());
 
                 // The command attribute is written only when the item has a command.
-                UICommand command = GetCommand(item);
-                if (command != null)
-                {
-                    writer.WriteAttributeString("command", command.CommandName);
-                }
+                WriteCommandAttributes(writer, item);
 
             }
         }

@@ -87,11 +87,7 @@ namespace OblaLio.Ribbon.V23
 				writer.WriteAttributeString("text", labelItem.Text);
 				writer.WriteAttributeString("align", labelItem.TextAlignment.ToString().ToLower());
 
-				UICommand command = GetCommand(labelItem);
-				if (command != null)
-				{
-					writer.WriteAttributeString("command", command.CommandName);
-				}
+				WriteCommandAttributes(writer, labelItem);
 			}
 		}
 

@@ -56,16 +56,12 @@ namespace OblaLio.Ribbon.V6
             {
                 writer.WriteAttributeString("id", item.Name);
                 writer.WriteAttributeString("width", item.Size.Width.ToString());
-                writer.WriteAttributeString("text", item.Text);
+                writer.WriteAttributeString("label", item.Text);
                 // The alignment is written in lower case; Read parses it without regard to case,
                 // so it round-trips.
                 writer.WriteAttributeString("align", item.TextAlignment.ToString().ToLower());
                 // The command attribute is written only when the label is bound to a real command.
-                OblaLio.UICommands.UICommand command = GetCommand(item);
-                if (command != null)
-                {
-                    writer.WriteAttributeString("command", command.CommandName);
-                }
+                WriteCommandAttributes(writer, item);
             }
         }
     }
