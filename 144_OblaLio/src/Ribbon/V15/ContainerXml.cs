@@ -110,6 +110,8 @@ namespace OblaLio.Ribbon.V15
                 writer.WriteAttributeString("layoutOrientation", container.LayoutOrientation.ToString().ToLower());
                 writer.WriteAttributeString("isGroup", container.BeginGroup.ToString().ToLower());
                 writer.WriteAttributeString("verticalAlign", container.VerticalItemAlignment.ToString().ToLower());
+                writer.WriteAttributeString("horizontalAlign", container.HorizontalItemAlignment.ToString().ToLower());
+                writer.WriteAttributeString("resizeItemsToFit", container.ResizeItemsToFit.ToString().ToLower());
                 if (container.ItemSpacing != 1)
                 {
                     writer.WriteAttributeString("itemSpacing", container.ItemSpacing.ToString().ToLower());

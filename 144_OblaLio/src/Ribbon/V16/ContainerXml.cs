@@ -174,6 +174,8 @@ namespace OblaLio.Ribbon.V16
 				writer.WriteAttributeString("layoutOrientation", itemContainer.LayoutOrientation.ToString().ToLower());
 				writer.WriteAttributeString("isGroup", itemContainer.BeginGroup.ToString().ToLower());
 				writer.WriteAttributeString("verticalAlign", itemContainer.VerticalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("horizontalAlign", itemContainer.HorizontalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("resizeItemsToFit", itemContainer.ResizeItemsToFit.ToString().ToLower());
 
 				if (itemContainer.ItemSpacing != defaultItemSpacing)
 				{

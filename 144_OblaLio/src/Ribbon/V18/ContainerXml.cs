@@ -99,11 +99,12 @@ namespace OblaLio.Ribbon.V18
 			using (new XmlWriteElement(writer, "container"))
 			{
 				writer.WriteAttributeString("id", container.Name);
-				// horizontalAlign, size limits and colour are not written, so they are lost on a
-				// round trip.
+				// Size limits and colour are not written, so they are lost on a round trip.
 				writer.WriteAttributeString("layoutOrientation", container.LayoutOrientation.ToString().ToLower());
 				writer.WriteAttributeString("isGroup", container.BeginGroup.ToString().ToLower());
 				writer.WriteAttributeString("verticalAlign", container.VerticalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("horizontalAlign", container.HorizontalItemAlignment.ToString().ToLower());
+				writer.WriteAttributeString("resizeItemsToFit", container.ResizeItemsToFit.ToString().ToLower());
 				// itemSpacing is omitted at its default of 1, which the reader restores when the
 				// attribute is missing.
 				if (container.ItemSpacing != defaultItemSpacing)
