@@ -79,7 +79,7 @@ namespace OblaLio.Ribbon.V15
       {
         return null;
       }
-      return new double?(Convert.ToDouble(s));
+      return new double?(Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture));
     }
 
     /// <summary>

@@ -57,7 +57,7 @@ namespace OblaLio.Ribbon.V17
             string str = ReadAttribute(node, attributeName);
             if (string.IsNullOrEmpty(str))
                 return null;
-            return Convert.ToDouble(str);            
+            return Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);            
         }
 
         protected static bool ReadBooleanAttribute(XmlNode node, string attributeName)

@@ -58,9 +58,8 @@ namespace OblaLio.Ribbon.V18
 		protected static double? ReadDoubleAttribute(XmlNode node, string attributeName)
 		{
 			string value = ReadAttribute(node, attributeName);
-			// Parsed with the current culture, so "1.5" and "1,5" can read differently depending
-			// on the machine.
-			return (String.IsNullOrEmpty(value)) ? null : (double?)Convert.ToDouble(value);
+			// Parsed with the invariant culture, so "1.5" reads the same on every machine.
+			return (String.IsNullOrEmpty(value)) ? null : (double?)Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		protected static bool ReadBooleanAttribute(XmlNode node, string attributeName)

@@ -76,7 +76,7 @@ namespace OblaLio.Ribbon.V21
 			{
 				return default(double?);
 			}
-			return new double?(Convert.ToDouble(text));
+			return new double?(Convert.ToDouble(text, System.Globalization.CultureInfo.InvariantCulture));
 		}
 
 		protected static bool ReadBooleanAttribute(XmlNode node, string attributeName)
