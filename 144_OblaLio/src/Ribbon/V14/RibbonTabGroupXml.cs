@@ -63,6 +63,8 @@ namespace OblaLio.Ribbon.V14
       using (XmlWriteElement element = new XmlWriteElement(writer, "tabGroup"))
       {
         writer.WriteAttributeString("id", group.Name);
+        writer.WriteAttributeString("label", group.GroupTitle);
+        WriteCommandAttributes(writer, group);
       }
     }
   }

@@ -59,7 +59,7 @@ namespace OblaLio.Ribbon.V17
         }
 
         /// <summary>
-        /// Only the id is written, so the label and command attributes are not part of the output.
+        /// The id, label and command attributes are written.
         /// </summary>
         public void Write(XmlWriter writer, IComponent component)
         {
@@ -68,6 +68,8 @@ namespace OblaLio.Ribbon.V17
             {
                 // Attributes.
                 writer.WriteAttributeString("id", group.Name);
+                writer.WriteAttributeString("label", group.GroupTitle);
+                WriteCommandAttributes(writer, group);
             }
         }
     }

@@ -72,10 +72,12 @@ namespace OblaLio.Ribbon.V18
         {
             RibbonTabItemGroup tabGroup = (RibbonTabItemGroup)component;
 
-            // Only the id is written; the label, style and command are not written back.
+            // The style is not written back.
             using(new XmlWriteElement(writer, "tabGroup"))
             {
                 writer.WriteAttributeString("id", tabGroup.Name);
+                writer.WriteAttributeString("label", tabGroup.GroupTitle);
+                WriteCommandAttributes(writer, tabGroup);
             }
         }
     }

@@ -13,8 +13,7 @@ namespace OblaLio.Ribbon.V20
 {
     using IComponent = System.ComponentModel.IComponent;
     /// <summary>
-    /// Reads and writes a ribbon tab group element; only the id is written back, the label and
-    /// command attributes are not.
+    /// Reads and writes a ribbon tab group element with its id, label and command attributes.
     /// </summary>
     public class RibbonTabGroupXml : ItemXml
     {
@@ -67,6 +66,8 @@ namespace OblaLio.Ribbon.V20
             using (new XmlWriteElement(writer, "tabGroup"))
             {
                 writer.WriteAttributeString("id", tabGroup.Name);
+                writer.WriteAttributeString("label", tabGroup.GroupTitle);
+                WriteCommandAttributes(writer, tabGroup);
             }
         }
     }
