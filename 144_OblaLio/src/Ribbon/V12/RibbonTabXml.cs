@@ -132,8 +132,10 @@ namespace OblaLio.Ribbon.V12
                     // The scan leaves out the last two items and skips the start button. It stops
                     // at the first item that is not a tab item or that belongs to a tab group, so
                     // the new tab lands just before that item. With 6 items, only indexes 0 to 3
-                    // are checked. If nothing stops the scan, the last checked index is used.
+                    // are checked. If nothing stops the scan, the next index is used, and with two or
+                    // fewer items the tab goes first.
                     int last = 2;
+                    insertIndex = 0;
                     for (int i = 0; i < ribbonControl.Items.Count - last; i++)
                     {
                         insertIndex = i;
@@ -143,6 +145,7 @@ namespace OblaLio.Ribbon.V12
                             if (item == null || item.Group != null)
                                 break;
                         }
+                        insertIndex = i + 1;
                     }
                 }
                 ribbonControl.Items.Insert(insertIndex, tabItem);

@@ -106,8 +106,8 @@ namespace OblaLio.Ribbon.V14
                 if (index == -1)
                 {
                     const int numExcludeButtonTabs = 2; // The system tabs to exclude (Help, Environment)
-                    // With fewer than three items the loop never runs and index stays -1.
-                    for (int i = 0; i < ribbonControl.Items.Count - numExcludeButtonTabs; i++)
+                    // With fewer than two items the loop never runs and the tab goes first.
+                    for (int i = 0; i <= ribbonControl.Items.Count - numExcludeButtonTabs; i++)
                     {
                         index = i;
                         // index is already set to the start button's position, so if nothing
@@ -118,6 +118,8 @@ namespace OblaLio.Ribbon.V14
                         if (item == null || item.Group != null)
                             break;
                     }
+                    if (index == -1)
+                        index = 0;
                 }
                 ribbonControl.Items.Insert(index, tabItem);
             }

@@ -126,22 +126,23 @@ namespace OblaLio.Ribbon.V20
 
                 if (index == -1)
                 {
-                    // The last two items are never chosen as the insertion point.
+                    // The last two items always stay after the new tab.
                     const int countAfterTabs = 2;
+                    index = Math.Max(0, ribbonControl.Items.Count - countAfterTabs);
                     
                     // Finds the first item that is not the start button and is either not a tab or
                     // a grouped tab. For example, with [Start, Home, View, Grouped, A, B], the
                     // loop stops at 3 and the new tab lands just before Grouped. With no such
-                    // item, index ends at Count - 3.
+                    // item, the new tab goes just before the last two items, or first when there are fewer.
                     for (int i = 0; i < ribbonControl.Items.Count - countAfterTabs; i++)
                     {
-                        index = i;
                         if (!(ribbonControl.Items[i] is Office2007StartButton))
                         {
                             RibbonTabItem current = ribbonControl.Items[i] as RibbonTabItem;
                             if (current == null || current.Group != null)
                             {
                                 // insert our item at the index of the beginning of the first tab group
+                                index = i;
                                 break;
                             }
                         }
