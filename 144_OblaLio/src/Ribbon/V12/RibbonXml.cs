@@ -34,7 +34,11 @@ namespace OblaLio.Ribbon.V12
                 for (int i = ribbonControl.Controls.Count - 1; i >= 0; i--)
                 {
                     if (ribbonControl.Controls[i] is RibbonPanel)
+                    {
+                        Control panel = ribbonControl.Controls[i];
                         ribbonControl.Controls.RemoveAt(i);
+                        panel.Dispose();
+                    }
                 }
                 for (int i = ribbonControl.Items.Count - 1; i >= 0; i--)
                 {

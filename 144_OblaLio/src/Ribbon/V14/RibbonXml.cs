@@ -25,7 +25,11 @@ namespace OblaLio.Ribbon.V14
                 for (int i = ribbonControl.Controls.Count - 1; i >= 0; i--)
                 {
                     if (ribbonControl.Controls[i] is RibbonPanel)
+                    {
+                        Control panel = ribbonControl.Controls[i];
                         ribbonControl.Controls.RemoveAt(i);
+                        panel.Dispose();
+                    }
                 }
                 // Every item is removed, including the start button and the system tabs that new
                 // tab placement otherwise steps around.

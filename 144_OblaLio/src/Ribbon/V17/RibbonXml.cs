@@ -19,7 +19,11 @@ namespace OblaLio.Ribbon.V17
         for (int i = ribbon.Controls.Count - 1; i >= 0; i--)
         {
           if (ribbon.Controls[i] is RibbonPanel)
+          {
+            Control panel = ribbon.Controls[i];
             ribbon.Controls.RemoveAt(i);
+            panel.Dispose();
+          }
         }
         for (int i = ribbon.Items.Count - 1; i >= 0; i--)
           ribbon.Items.RemoveAt(i);

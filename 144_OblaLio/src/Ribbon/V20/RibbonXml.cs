@@ -21,9 +21,10 @@ namespace OblaLio.Ribbon.V20
                 // Iterating backwards keeps RemoveAt from shifting indexes not yet visited.
                 for (int i = ribbonControl.Controls.Count - 1; i >= 0; i--)
                 {
-                    if (ribbonControl.Controls[i] is RibbonPanel)
+                    if (ribbonControl.Controls[i] is RibbonPanel panel)
                     {
                         ribbonControl.Controls.RemoveAt(i);
+                        panel.Dispose();
                     }
                 }
 

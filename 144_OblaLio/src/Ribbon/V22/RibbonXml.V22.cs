@@ -24,8 +24,11 @@ namespace OblaLio.Ribbon.V22
 
                 // Clear all members of the Ribbon and the Controls in the Ribbon
                 for (int i = control.Controls.Count - 1; i >= 0; i--)
-                    if (control.Controls[i] is DevComponents.DotNetBar.RibbonPanel)
+                    if (control.Controls[i] is DevComponents.DotNetBar.RibbonPanel panel)
+                    {
                         control.Controls.RemoveAt(i);
+                        panel.Dispose();
+                    }
 
                 // Removes every item, including the start button and any non-tab items, not only
                 // tabs.

@@ -22,9 +22,10 @@ namespace OblaLio.Ribbon.V8
                 // Removal runs backwards so indices stay valid while removing.
                 for (int i = parent.Controls.Count - 1; i >= 0; i--)
                 {
-                    if (parent.Controls[i] is RibbonPanel)
+                    if (parent.Controls[i] is RibbonPanel panel)
                     {
                         parent.Controls.RemoveAt(i);
+                        panel.Dispose();
                     }
                 }
                 for (int i = parent.Items.Count - 1; i >= 0; i--)

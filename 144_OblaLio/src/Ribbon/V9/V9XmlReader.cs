@@ -408,6 +408,12 @@ namespace OblaLio.Ribbon.V9
                 labelItem.Width = Convert.ToInt32(width);
             }
 
+            string text = ReadAttribute(node, "text");
+            if (!string.IsNullOrEmpty(text))
+            {
+                labelItem.Text = text;
+            }
+
             // Acceptable values are the names in System.Drawing.StringAlignment (near, center, far)
             string align = ReadAttribute(node, "align");
             if (!string.IsNullOrEmpty(align))
@@ -436,12 +442,8 @@ namespace OblaLio.Ribbon.V9
 
                 writer.WriteAttributeString("align", labelItem.TextAlignment.ToString().ToLower());
 
-                // Only the command name is written for a label, and only when a command is bound.
-                UICommand command = GetCommand(labelItem);
-                if (command != null)
-                {
-                    writer.WriteAttributeString("command", command.CommandName);
-                }
+                // The command name is written only when a command is bound.
+                WriteCommandAttributes(writer, labelItem);
             }
         }
     } 
