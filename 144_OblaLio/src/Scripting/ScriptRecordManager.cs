@@ -130,7 +130,7 @@ namespace OblaLio.Scripting
 
                 if (BufferScripter != null)
                 {
-                    BufferScripter.UndoId = currentUndoId;
+                    BufferScripter.UndoId = (currentUndoId != _undoId ? currentUndoId : 0);
 
                     if (string.IsNullOrEmpty(BufferScripter.Script))
                     {
@@ -733,11 +733,11 @@ namespace OblaLio.Scripting
             instance.Image = _currentImage;
             _currentImage = null;
 
-            var compiledScript = Session.Current.ScriptingContext.ActiveEnvironment.Interpreter.CompileScript(instance.Script);
+            var compiledScript = GetActiveEnvironment()?.Interpreter.CompileScript(instance.Script);
 
             // Compile errors about "return" are ignored; any other error replaces the recorded
             // script with a failure marker.
-            if (compiledScript.GetErrors().Any(e => e.Text != "return" && !e.Message.Contains("return")))
+            if (compiledScript != null && compiledScript.GetErrors().Any(e => e.Text != "return" && !e.Message.Contains("return")))
             {
                 instance.Script = "# Record Failed";
             }
