@@ -37,12 +37,12 @@ namespace OblaLio.Scripting
 		XmlTextWriter _textWriter = null;
 
 		//  to handle "overall" pass/fail state
-		bool _scenarioPassing = false;
+		bool _scenarioPassing = true;
 		/// <summary>
-		/// Starts false, so the overall result stays FAILED until one of the write methods resets
-		/// it to true.
+		/// Starts true and becomes false once a failing scenario is folded in; the write methods
+		/// reset it to true.
 		/// </summary>
-		bool _allPassing = false;
+		bool _allPassing = true;
 
 		//  to create the file names
 		string _fileName = "";
@@ -82,8 +82,8 @@ namespace OblaLio.Scripting
 		//  We wrap this to access it at any time
 		private XmlTextWriter TextWriter
 		{
-			// Every first access opens TESTCASE and may add TESTPATH, so a writer closed by a
-			// write method is not recreated.
+			// Every first access opens TESTCASE and may add TESTPATH, so a writer reset after a
+			// report is written is recreated with a fresh root element.
 			get
 			{
 				if (_textWriter == null)
@@ -188,9 +188,9 @@ namespace OblaLio.Scripting
 		{
 			TextWriter.Flush();
 			_memoryStream.Position = 0;
-			// This reader closes the memory stream when it is disposed, so later writes to the
-			// report cannot reach it.
-			using (StreamReader reader = new StreamReader(_memoryStream))
+			// The final argument leaves the memory stream open so that more XML can still be
+			// written after dumping.
+			using (StreamReader reader = new StreamReader(_memoryStream, Encoding.UTF8, true, 1024, true))
 			{
 				var s = reader.ReadToEnd();
 				ScriptHelper.ExecuteAllOnMainThread(new Task(() => Session.Current.ScriptingContext.ActiveEnvironment.InformationMessage(s)));
@@ -247,7 +247,10 @@ namespace OblaLio.Scripting
 		public void WriteToCustomDir(string dir)
 		{
 			string filename = System.IO.Path.Combine(dir, _fileName);
-			// Closes TESTCASE without writing ELAPSED or RESULT, unlike WriteToFile.
+			// Closes an open SCENARIO and then TESTCASE, without writing ELAPSED or RESULT, unlike
+			// WriteToFile.
+			if (_state == ValidationState.Scenario)
+				TextWriter.WriteEndElement();
 			TextWriter.WriteEndElement();
 			_state = ValidationState.Uninitialized;
 
@@ -260,6 +263,8 @@ namespace OblaLio.Scripting
 				_memoryStream.WriteTo(fs);
 			}
 			TextWriter.Close();
+			_textWriter = null;
+			_memoryStream = null;
 
 			//  reset variables back to their original state
 			_allPassing = true;
@@ -352,9 +357,11 @@ namespace OblaLio.Scripting
 				_memoryStream.WriteTo(fs);
 			}
 
-			// Closing also disposes the memory stream, so the manager cannot write another report
-			// afterwards.
+			// Closing also disposes the memory stream, so both are cleared and recreated for the
+			// next report.
 			TextWriter.Close();
+			_textWriter = null;
+			_memoryStream = null;
 
 			//  reset variables back to their original state
 			_allPassing = true;
