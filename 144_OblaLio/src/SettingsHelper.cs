@@ -7,12 +7,12 @@ namespace OblaLio
         public static string GetLengthProperty(object settingsObject, string name, OblaLio.Numeric.IUnits units)
         {
             // The value is read as a double and formatted in the given units.
-            return OblaLio.Numeric.Length.Format(GetPropertyValue<double>(UserSettings.Default.SheetMetalSettings, name), units, false);
+            return OblaLio.Numeric.Length.Format(GetPropertyValue<double>(settingsObject, name), units, false);
         }
 
         public static void SetLengthProperty(object settingsObject, string name, string value, OblaLio.Numeric.IUnits units)
         {
-            SetPropertyWithConversion<double>(UserSettings.Default.SheetMetalSettings, name, value, units, LengthConverter);
+            SetPropertyWithConversion<double>(settingsObject, name, value, units, LengthConverter);
         }
 
         private static double LengthConverter(string value, OblaLio.Numeric.IUnits units)
