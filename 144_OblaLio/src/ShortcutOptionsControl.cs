@@ -120,16 +120,15 @@ namespace OblaLio
                 }
 
                 //If there is already an existing definition based on the new Shortcut, delete it.
-                foreach (Shortcut existing in shortcuts.ShortcutList)
+                // Walk the list backwards so every clashing entry can be removed safely.
+                for (int i = shortcuts.ShortcutList.Count - 1; i >= 0; i--)
                 {
+                    Shortcut existing = shortcuts.ShortcutList[i];
                     if ((existing.KeysSpecified && s.KeysSpecified && existing.Keys == s.Keys)
                         || (existing.MnemonicSpecified && s.MnemonicSpecified && existing.Mnemonic == s.Mnemonic))
                     {
-                        shortcuts.ShortcutList.Remove(existing);
+                        shortcuts.ShortcutList.RemoveAt(i);
                         ShortcutHelper.DeleteShortcut(existing);
-                        // Leave the loop right after Remove so the changed list is not enumerated
-                        // further; any later clash stays.
-                        break;
                     }
                 }
 
