@@ -1342,6 +1342,8 @@ namespace OblaLio
 
         private void ExecuteCreateLayout(object sender, OblaLio.UICommands.UICommandEventArgs e)
         {
+            if (ActiveWindow == null)
+                return;
             if (ActiveWindow.Object is OblaLio.Drawing.IDrawingSheet)
                 createLayoutDrawing = !createLayoutDrawing;
             else
