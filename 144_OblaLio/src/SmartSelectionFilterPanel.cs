@@ -40,8 +40,8 @@ namespace OblaLio
             int paddingRight = ApplicationHelper.Instance.DpiScale.Equals(1f) ? 0 : ApplicationHelper.Instance.ScaleDpiValue(16);
             int paddingTop = ApplicationHelper.Instance.DpiScale.Equals(1f) ? 0 : ApplicationHelper.Instance.ScaleDpiValue(8);
 
-            Size = new Size(widestControlSize < minPanelWidth ? minPanelWidth : widestControlSize + paddingTop,
-							totalHeight + verticalMargin + paddingRight);
+            Size = new Size(widestControlSize < minPanelWidth ? minPanelWidth : widestControlSize + paddingRight,
+							totalHeight + verticalMargin + paddingTop);
 		}
 
 		public void UpdateLanguage()
