@@ -106,12 +106,15 @@ namespace OblaLio
                 return;
             }
 
-            // Unlike the branch above, this result is used without a null check, so a current type
-            // outside the five mapped values would throw here.
+            // As in the branch above, a current type outside the five mapped values leaves the
+            // image as it was.
             var currentReliefCommand = GetSmtBendReliefCommand(
                 window.SheetMetalManager.CurrentReliefType);
             command.Enabled = true;
-            command.Image = currentReliefCommand.Image;
+            if (currentReliefCommand != null)
+            {
+                command.Image = currentReliefCommand.Image;
+            }
 
             // Runs last so the base handler can adjust the state set above.
             base.rootCommand_Update(sender, e);
