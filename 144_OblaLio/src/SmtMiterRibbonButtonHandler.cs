@@ -68,7 +68,10 @@ namespace OblaLio
                 UICommand currentMiterCommand = GetSmtMiterCommand(
                   hasDesignPartServerSmManager.SheetMetalManager.CurrentMiterType);
                 uiCommand.Enabled = true;
-                uiCommand.Image = currentMiterCommand.Image;
+                if (currentMiterCommand != null)
+                {
+                    uiCommand.Image = currentMiterCommand.Image;
+                }
                 // The base sets Checked while the miter assignment tool is active.
                 base.rootCommand_Update(sender, e);
             }
