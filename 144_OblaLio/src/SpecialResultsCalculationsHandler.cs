@@ -26,7 +26,7 @@ namespace OblaLio
         {
             get
             {
-                if (!dialogResult.CustomSelected && dialogResult.QuickCalcType == QuickCalcType.None && dialogResult.DomainType == CalculationDomainType.ProbeFace)
+                if (dialogResult != null && !dialogResult.CustomSelected && dialogResult.QuickCalcType == QuickCalcType.None && dialogResult.DomainType == CalculationDomainType.ProbeFace)
                 {
                     return CurrentContext.Selection.Any() && HasInletAndOutlet(CurrentContext.Selection);
                 }
