@@ -156,6 +156,7 @@ namespace OblaLio
                     // A custom volume calculator is set up interactively by the calculations tool
                     // rather than by a command created here.
                     SetToolCommand.Execute(window, new SpecialResultsCalculationsTool(window, dialogResult));
+                    return;
                 }
             }
             else
