@@ -697,11 +697,10 @@ namespace OblaLio
             }
             else
             {
-                // The copy constructor copies the selected material, and the name gets a suffix.
-                // No uniqueness check is made here, so copying the same material twice gives two
-                // copies with the same name.
+                // The copy constructor copies the selected material, and the name gets a suffix
+                // and, when needed, a number that keeps it unique in the library.
                 newMaterial = new ApolloMaterial(selectedMaterial);
-                newMaterial.Name = newMaterial.Name + " " + Properties.Resources.SrMaterialLibraryFormCopiedMatSuffix;
+                newMaterial.Name = GetUniqueName(newMaterial.Name + " " + Properties.Resources.SrMaterialLibraryFormCopiedMatSuffix);
             }
 
             // Both new and copied materials are pending adds. The node is placed under the library
@@ -741,8 +740,8 @@ namespace OblaLio
         {
             // The repository of the node selected before rebuilding the tree.
             IApolloMaterialRepository origSelectedMRepo = null;
-            // Holds the old selection until a node for the same material is found in the rebuilt
-            // tree.
+            // Holds the old selection until the tree is cleared, and then a node for the same
+            // material if one is found in the rebuilt tree.
             TreeNode newSelectedNode = materialTreeView.SelectedNode;
             if (newSelectedNode != null)
             {
@@ -755,6 +754,7 @@ namespace OblaLio
                 }
             }
 
+            newSelectedNode = null;
             materialTreeView.BeginUpdate();
             materialTreeView.Nodes.Clear();
 
@@ -809,6 +809,8 @@ namespace OblaLio
             else
             {
                 selectedMaterial = null;
+                materialTreeView.SelectedNode = materialTreeView.Nodes.Cast<TreeNode>()
+                    .FirstOrDefault(n => origSelectedMRepo != null && origSelectedMRepo.Equals(n.Tag)) ?? materialLibraryNode;
             }
             PopulatePropertyList();
         }
@@ -1022,7 +1024,10 @@ namespace OblaLio
             string name = origName;
 
             // Search for materials which has the same name;
-            IEnumerable<string> materialNames = ApolloMaterialRepository.MaterialLibrary.GetAllMaterials().Select(m => m.Name);
+            IEnumerable<string> materialNames = ApolloMaterialRepository.MaterialLibrary.GetAllMaterials().Select(m => m.Name)
+                .Concat(pendingModifications.TryGetValue(PendingModificationType.Add, out var pendingAdds)
+                    && pendingAdds.TryGetValue(ApolloMaterialRepository.MaterialLibrary, out var addedMaterials)
+                    ? addedMaterials.Select(m => m.Name) : Enumerable.Empty<string>());
             var bSameNameExist = false;
 
             // Loop through all the names, and find a number (one above the highest used by another material) to postpend to original name
@@ -1033,11 +1038,11 @@ namespace OblaLio
                 var numStr = matName.Where(Char.IsDigit).ToList(); // get only the numeric characters
                 if (numStr.Count == 0)
                 {
-                    newMaterialCounter = 1;
+                    newMaterialCounter = Math.Max(newMaterialCounter ?? 1, 1);
                     continue;
                 }
                 if (!Int32.TryParse(new string(numStr.ToArray()), out int number)) continue;
-                if (number >= newMaterialCounter) //only update if it is not below the current counter
+                if (number >= (newMaterialCounter ?? 0)) //only update if it is not below the current counter
                 {
                     newMaterialCounter = ++number;
                 }
