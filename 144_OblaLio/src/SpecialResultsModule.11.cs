@@ -616,7 +616,7 @@ namespace OblaLio
         private void specialResultsNewStreamlinesCommand_Execute(object sender, UICommands.UICommandEventArgs e)
         {
             var group = GetHandleGroups(VisualizationTool.VisualizationToolType.Streamline).LastOrDefault();
-            var proxy = group.Proxy;
+            var proxy = group?.Proxy;
 
             // The streamline tool supplies both the initial frame and the box, while LIC below
             // uses only a frame with an empty box.
@@ -632,7 +632,7 @@ namespace OblaLio
         private void specialResultsNewLICCommand_Execute(object sender, UICommands.UICommandEventArgs e)
         {
             var group = GetHandleGroups(VisualizationTool.VisualizationToolType.LIC).LastOrDefault();
-            var proxy = group.Proxy;
+            var proxy = group?.Proxy;
             var frame = SpecialResultsModule.LICToolProxy.GetInitialFrame();
 
             CreateToolDataEval(SolutionManager.CurrentSolution, frame, Box.Empty, VisualizationTool.VisualizationToolType.LIC, true);
