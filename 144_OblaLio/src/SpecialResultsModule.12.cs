@@ -1116,9 +1116,9 @@ namespace OblaLio
         /// </summary>
         private void AutoSwitchOnDeformation()
         {
-            // Acts only while the UI is Running on a modal solution and deformation is not already
-            // shown.
-            if (this.solverUIState != UISolverState.Running || !this.SolutionManager.IsModalSolution() || this.ResultDisp.DeformationOn)
+            // Acts only once the UI has left Running on a modal solution and deformation is not
+            // already shown.
+            if (this.solverUIState == UISolverState.Running || !this.SolutionManager.IsModalSolution() || this.ResultDisp.DeformationOn)
                 return;
 
             bool switchOn = false;
