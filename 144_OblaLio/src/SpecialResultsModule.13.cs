@@ -111,7 +111,7 @@ namespace OblaLio
         internal void EnableFlashlight(bool on)
 		{
 			var window = (IHostWindow)ActiveWindow;
-			window.ToolSupportsFlashlight = ActiveTool is PullTool || ActiveTool is TransformTool;
+			window.ToolSupportsFlashlight = on && (ActiveTool is PullTool || ActiveTool is TransformTool);
 		}
 
 		/// <summary>
