@@ -704,9 +704,9 @@ namespace OblaLio
                     var words = line.Split(' ');
                     if (words[0] == "v" && words.Length == 4)
                     {
-                        var x = float.Parse(words[1]) * scale;
-                        var y = float.Parse(words[2]) * scale;
-                        var z = float.Parse(words[3]) * scale;
+                        var x = float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture) * scale;
+                        var y = float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) * scale;
+                        var z = float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture) * scale;
                         vertices.Add(new Point3d(x, y, z));
                     }
                     else if (words[0] == "f" && words.Length == 4)
