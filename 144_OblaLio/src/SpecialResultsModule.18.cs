@@ -20,8 +20,8 @@ namespace OblaLio
             public void EnsureSrPlaneLocation()
             {
                 UserInterface.IInteractionWindow window = UserInterface.InteractionWindow.ActiveWindow;
-                if (window.SectionMode == UserInterface.SectionMode.Slice ||
-                    window.SectionMode == UserInterface.SectionMode.Cut)
+                if (window != null && (window.SectionMode == UserInterface.SectionMode.Slice ||
+                    window.SectionMode == UserInterface.SectionMode.Cut))
                 {
                     // forceUpdate is true so the frame and cut plane state are re-sent even when
                     // the orientation matches the last frame.
@@ -59,8 +59,8 @@ namespace OblaLio
             }
 
             /// <summary>
-            /// Must remove exactly the handlers added in SetEventHandlers; the per-window handlers
-            /// are removed by the window's Disposed callback instead.
+            /// Must remove exactly the handlers added in SetEventHandlers, and the per-window handlers
+            /// of every window that is still open.
             /// </summary>
             void UnsetEventHandlers()
             {
@@ -72,10 +72,21 @@ namespace OblaLio
                 UserSettings.Default.PropertyChanged -= Preferences_PropertyChanged;
                 UserInterface.Session.Current.Updated -= SessionUpdated;
                 UserInterface.Session.Current.CommandCompleted -= SessionCommandCompleted;
+
+                unhookWindows?.Invoke();
+                unhookWindows = null;
+                foreach (var graphicsWindow in UserInterface.GraphicsWindow.AllWindows)
+                    graphicsWindow.ActiveViewProjectionChanged -= WindowOnActiveViewProjectionChanged;
+                initialized = false;
             }
 
             /// <summary>
-            /// Each window gets its own handlers, detached again by the lambda when that window is
+            /// Removes the per-window handlers of each window hooked by SetActiveWindowEventHandlers.
+            /// </summary>
+            private Action unhookWindows;
+
+            /// <summary>
+            /// Each window gets its own handlers, detached again when that window or this proxy is
             /// disposed. A window made active twice receives the handlers twice, so each event then
             /// syncs twice.
             /// </summary>
@@ -89,13 +100,18 @@ namespace OblaLio
                 ((UserInterface.IHasSectionSiteReadOnly)window).ShowSectionChanged += WindowOnShowSectionChanged;
                 window.SectionPlaneChanged += WindowOnSectionPlaneChanged;
 
-                window.Disposed += (object o, EventArgs args) =>
+                EventHandler onDisposed = null;
+                Action unhook = () =>
                     {
                         // on window changes
                         window.ActiveViewProjectionChanged -= WindowOnActiveViewProjectionChanged;
                         ((UserInterface.IHasSectionSiteReadOnly)window).ShowSectionChanged -= WindowOnShowSectionChanged;
                         window.SectionPlaneChanged -= WindowOnSectionPlaneChanged;
+                        window.Disposed -= onDisposed;
                     };
+                onDisposed = (object o, EventArgs args) => unhook();
+                window.Disposed += onDisposed;
+                unhookWindows += unhook;
             }
 
             private void WindowActiveWindowChanged(object sender, UserInterface.ActiveWindowChangedEventArgs e)
@@ -555,8 +571,8 @@ namespace OblaLio
 
             /// <summary>
             /// Mesh edges are hidden while any result or tool display is on, and the user's own
-            /// setting is restored once all are off. The user value is read after the choice is
-            /// made, so the value saved before displays turned on is what gets restored. Skipped
+            /// setting is restored once all are off. The user value is saved only when the first
+            /// display turns on, so the value saved before displays turned on is what gets restored. Skipped
             /// when no active solution body is a mesh.
             /// </summary>
             void UpdateMeshEdgeDisplay()
@@ -569,12 +585,15 @@ namespace OblaLio
 
                 var edgeDisplayOptions = ActiveWindow.EdgeDisplayOptions;
 
+                bool wasAnyDisplayOn = oldDisplaySnapShot.ResultShown || oldDisplaySnapShot.StreamlinesOn || oldDisplaySnapShot.ParticlesOn ||
+                  oldDisplaySnapShot.VectorsOn || oldDisplaySnapShot.LICOn || oldDisplaySnapShot.DeformationOn;
                 bool showMesh = false;
                 if (!AnyDisplayOn)
                 {
                     showMesh = userShowMeshEdges;
                 }
-                this.userShowMeshEdges = edgeDisplayOptions.ShowMeshEdges;
+                else if (!wasAnyDisplayOn)
+                    this.userShowMeshEdges = edgeDisplayOptions.ShowMeshEdges;
 
                 ActiveWindow.EdgeDisplayOptions =
                   new UserInterface.EdgeDisplayOptions(
