@@ -136,7 +136,7 @@ namespace OblaLio
                 var solution = SolutionManager.CurrentSolution;
                 if (solution == null)
                 {
-                    this.allToolProxies.Clear();
+                    this.ClearSrProxies();
                     return;
                 }
 
