@@ -667,9 +667,15 @@ namespace OblaLio
                         }
                     }
 
-                    // This loop body runs at most once, because both paths break out.
+                    // This loop body runs at most once, because every path breaks out.
                     while (frame == null)
                     {
+                        if (window == null)
+                        {
+                            frame = new Frame(Point3D.Origin, Direction.DirZ);
+                            break;
+                        }
+
                         var b = SrBodyManagerHelper.FirstActiveBody;
                         var ob = OrientedBox.GetSelectionBox(window.RootContext, b, null, false);
                         var p = ob.Center;
