@@ -175,11 +175,10 @@ namespace OblaLio
                 // No existing handle group, make a frame right in front of the selection.
                 if (handleFrame == null)
                 {
-                    // Only this fallback path reads the active window, so window must not be null
-                    // when an active body exists.
+                    // Only this fallback path reads the active window; without one, no frame is made.
                     IInteractionWindow window = InteractionWindow.ActiveWindow;
                     IEvaluation ev = SrBodyManagerHelper.FirstActiveBody;
-                    if (ev != null)
+                    if (ev != null && window != null)
                     {
                         OrientedBox oBox = OrientedBox.GetSelectionBox(window.RootContext, ev);
 
@@ -209,7 +208,13 @@ namespace OblaLio
         /// </summary>
         private class TopoOptTempDisplay
         {
-            private TopoOptTempDisplay() { }
+            private TopoOptTempDisplay()
+            {
+                UICommandManager.Instance.CommandExecuting += UICommandExecuting;
+                SpecialResults.SolutionManager.BeforeSwitchingSolution += SolutionManager_BeforeSwitchingSolutions;
+                GraphicsWindow.WindowAdded += GraphicsWindowOnWindowAdded;
+                SetWindowMouseClickHandler(Window);
+            }
 
             private static TopoOptTempDisplay instance = null;
             public static TopoOptTempDisplay Instance
