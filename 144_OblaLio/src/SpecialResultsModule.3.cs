@@ -343,7 +343,7 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Only the radii are reset here. handleProxy is not cleared and UpdateProxies is not
+        /// Only the radii are reset here, and handleProxy is cleared. UpdateProxies is not
         /// called.
         /// </summary>
         private void streamlinesHandle_ScaleMouseOperationAborted(object sender, EventArgs e)
@@ -357,6 +357,7 @@ namespace OblaLio
                 return;
             toolProxy.ResetToStartRadius(VisualizationTool.HandleAxis.StartRadius);
             toolProxy.ResetToStartRadius(VisualizationTool.HandleAxis.EndRadius);
+            handleProxy = null;
             handleDragged = false;
         }
         #endregion
