@@ -553,15 +553,21 @@ namespace OblaLio
 			// the same mode instead of each stepping from its own. If there is no active proxy the
 			// first proxy in the list becomes the reference.
 			ILICToolProxy licToolProxy = ActiveLICProxy;
-
-			foreach (var proxy in GetLicProxiesToEdit())
+			var proxies = GetLicProxiesToEdit();
+			if (licToolProxy == null)
 			{
-				if (licToolProxy == null)
-				{
-					licToolProxy = proxy;
-				}
+				licToolProxy = proxies.FirstOrDefault();
+			}
+
+			foreach (var proxy in proxies.Where(p => p != licToolProxy))
+			{
 				SetLicTracingMode(proxy, licToolProxy);
 				SetLicOrientationMode(proxy, licToolProxy);
+			}
+			if (licToolProxy != null && proxies.Contains(licToolProxy))
+			{
+				SetLicTracingMode(licToolProxy, licToolProxy);
+				SetLicOrientationMode(licToolProxy, licToolProxy);
 			}
 		}
 
@@ -616,14 +622,19 @@ namespace OblaLio
 		private void srLICToggleTracingCommand_Execute(object sender, UICommandEventArgs e)
 		{
 			ILICToolProxy licToolProxy = ActiveLICProxy;
-
-			foreach (var proxy in GetLicProxiesToEdit())
+			var proxies = GetLicProxiesToEdit();
+			if (licToolProxy == null)
 			{
-				if (licToolProxy == null)
-				{
-					licToolProxy = proxy;
-				}
+				licToolProxy = proxies.FirstOrDefault();
+			}
+
+			foreach (var proxy in proxies.Where(p => p != licToolProxy))
+			{
 				SetLicTracingMode(proxy, licToolProxy);
+			}
+			if (licToolProxy != null && proxies.Contains(licToolProxy))
+			{
+				SetLicTracingMode(licToolProxy, licToolProxy);
 			}
 		}
 
@@ -660,9 +671,14 @@ namespace OblaLio
 			{
 				return;
 			}
-			foreach (var proxy in GetLicProxiesToEdit())
+			var proxies = GetLicProxiesToEdit();
+			foreach (var proxy in proxies.Where(p => p != licToolProxy))
 			{
 				SetLicOrientationMode(proxy, licToolProxy);
+			}
+			if (proxies.Contains(licToolProxy))
+			{
+				SetLicOrientationMode(licToolProxy, licToolProxy);
 			}
 		}
 
