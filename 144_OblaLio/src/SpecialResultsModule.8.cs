@@ -567,7 +567,7 @@ namespace OblaLio
         internal void SetStreamlinesAnimationSpeedSliderValue(double toolValue)
         {
             var step = streamlinesAnimationSpeedSlider.Maximum / 2.0;
-            var sliderValue = ((toolValue - step) * (streamlinesAnimationSpeedSlider.Maximum - step)) /
+            var sliderValue = toolValue <= step ? toolValue : ((toolValue - step) * (streamlinesAnimationSpeedSlider.Maximum - step)) /
                       (maxStreamlineUiAnimationSpeed - step) + step;
             streamlinesAnimationSpeedSlider.SetValue(sliderValue);
         }
