@@ -281,6 +281,8 @@ namespace OblaLio
                     return creatable;
             }
 
+            if (lastQueriedSolutionType != solutionType)
+                isCreatableTypeCache.Clear();
             lastQueriedSolutionType = solutionType;
             var creatableTypes = new HashSet<BoundaryConditionType>(SrModule.GetAllowableBcTypes(solutionType));
             creatable = creatableTypes.Contains(bcType);
