@@ -448,13 +448,15 @@ namespace OblaLio
             // The flag is held only for the duration of the modify command.
             using (new SetFlag(BodyManagerBase.IgnoreSessionCommandCompleted, true, true))
             {
-                return SpecialResultsModifyCommand.Execute(
+                bool executed = SpecialResultsModifyCommand.Execute(
                     new ModifyCommandTask(delegate()
                     {
                         // The solution is reset first, so if no enclosure is created it stays
                         // null, and the cut-plane step below is skipped.
                         this._solution = null;
                         INominalBody enclOccurenceBody = this.CreateEnclosureBody(dirIn, dirUp);
+                        if (enclOccurenceBody == null)
+                            return;
                         if (enclOccurenceBody != null)
                         {
                             SpecialResultsSetupHelper.ConnectToSpecialResults();
@@ -474,6 +476,7 @@ namespace OblaLio
                         this.SetCutPlaneAndView(enclOccurenceBody);
                     }
                 ), Properties.Resources.SrWindTunnelCreate, false, null, null);
+                return executed && this._solution != null;
             }
         }
 
