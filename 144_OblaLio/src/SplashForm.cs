@@ -205,6 +205,10 @@ namespace OblaLio
         {
             while (true)
             {
+                // Wait until the splash thread has created the form and its handle.
+                while (splashThread != null && splashThread.IsAlive && (splashInstance == null || !splashInstance.IsHandleCreated))
+                    System.Threading.Thread.Sleep(10);
+
                 if (splashInstance == null)
                     return;
 
@@ -332,7 +336,10 @@ namespace OblaLio
                         // make the bar red and animate the bar (really a rectangle) during loading.
                         using (System.Drawing.Graphics gfx = System.Drawing.Graphics.FromImage(bmp))
                         {
-                            gfx.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(249, 0, 0)), this.progressBar.Location.X, this.progressBar.Location.Y, this.currentWidth, this.progressBar.Height);
+                            using (System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(249, 0, 0)))
+                            {
+                                gfx.FillRectangle(b, this.progressBar.Location.X, this.progressBar.Location.Y, this.currentWidth, this.progressBar.Height);
+                            }
                         }
                     }
                     else
@@ -351,7 +358,7 @@ namespace OblaLio
 
                     // The HBITMAP keeps the per-pixel alpha that AC_SRC_ALPHA needs; it is a GDI
                     // object owned here and is deleted below after being deselected.
-                    System.IntPtr ptrBitmap = bmp.GetHbitmap(System.Drawing.Color.Black);
+                    System.IntPtr ptrBitmap = bmp.GetHbitmap(System.Drawing.Color.FromArgb(0));
                     System.IntPtr ptrPrev = Win32.UnsafeNativeMethods.SelectObject(hdcMem, ptrBitmap);
 
                     Win32.UnsafeNativeMethods.BLENDFUNCTION blend = new Win32.UnsafeNativeMethods.BLENDFUNCTION
