@@ -253,10 +253,10 @@ namespace OblaLio
             {
                 if (UseAllBodies)
                 {
-                    // The cache is only ever added to here and never cleared, so a refresh adds
-                    // bodies onto the entries already there.
+                    // The cache is emptied and filled again here on each refresh.
                     if (refreshCachedAllBodies)
                     {
+                        cachedAllBodies.Clear();
                         bool isFluid = IsFluidSolution;
                         foreach (var body in BodyManagerHelper.GetAllBodyEvals(this.document, isFluid))
                         {
