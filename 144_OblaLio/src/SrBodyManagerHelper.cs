@@ -108,7 +108,7 @@ namespace OblaLio
         /// </summary>
         public static bool ReplaceCachedBody(IEvaluation origBody, IEvaluation newBody)
         {
-            var srSolMgr = ActiveBodyManager.SolutionManager;
+            var srSolMgr = ActiveBodyManager?.SolutionManager;
             if (srSolMgr == null)
             {
                 return false;
