@@ -668,9 +668,10 @@ namespace OblaLio
                   float ratio = (float)((pair.Value - minOutputValue) / diff);
                   ColorValue color = calculateColorFromRange(ratio);
 
-                  if (pair.Key - 1 < colors.Length)
+                  int seriesIndex = seriesToDesignPoints.Keys.ToList().IndexOf(pair.Key);
+                  if (seriesIndex >= 0 && seriesIndex < colors.Length)
                   {
-                      colors[pair.Key - 1] = System.Windows.Media.Color.FromRgb((byte)color.R, (byte)color.G, (byte)color.B);
+                      colors[seriesIndex] = System.Windows.Media.Color.FromRgb((byte)color.R, (byte)color.G, (byte)color.B);
                   }
               }
           }
