@@ -268,7 +268,9 @@ namespace OblaLio
                 if(value < 0)
                 {
                     Session.Current.StatusQueue.ReportStatus(OblaLio.Properties.Resources.InvalidValueMustBeNonNegative);
+                    return false;
                 }
+                return true;
             }
             else
             {
@@ -538,11 +540,11 @@ namespace OblaLio
             }
 
             IApolloCalculatorDomain domain = monitor.GetCalculationDomain();
-            // A volume result is only converted for a scalar total over a volume domain, from
-            // cubic metres. Any other volume setup reports failure.
+            // A volume result is only converted for a scalar total over a volume or part domain,
+            // from cubic metres. Any other volume setup reports failure.
             if(resultType == ResultType.Volume)
             {
-                if(domain is IApolloVolumeDomain && monitor.Integrant == IntegrantType.Scalar && monitor.DiscreteOperator == DiscreteOperatorType.None && monitor.StatisticalOperator == StatisticalOperatorType.Total)
+                if((domain is IApolloVolumeDomain || domain is IApolloPartDomain) && monitor.Integrant == IntegrantType.Scalar && monitor.DiscreteOperator == DiscreteOperatorType.None && monitor.StatisticalOperator == StatisticalOperatorType.Total)
                 {
                     calcValue = ApolloUnits.GetValueInCurrentUnit(outValue, QuantityType.Volume, UnitsNet.Units.VolumeUnit.CubicMeter);
                     return true;
