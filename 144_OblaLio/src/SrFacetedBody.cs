@@ -56,7 +56,7 @@ namespace OblaLio {
         /// </summary>
         public IEnumerable<ISrFacetedFace> Faces {
             get {
-                if (NeedUpdate)
+                if (NeedUpdate || VisibleChanged)
                     ResetNeedUpdate();
 
                 // A deleted body, or one that is neither a nominal body nor a mesh, yields an
