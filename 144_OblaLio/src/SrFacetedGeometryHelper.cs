@@ -78,7 +78,9 @@ namespace OblaLio
             // folded into it. Every face yielded by this body shares that one transform.
             Matrix matrix = TransformOcc.GetTransformFromMaster((IEvaluation)nominalBody);
 
-            (OblaLio.UserInterface.GraphicsSceneContext.GetBodyDisplay(nominalBody) as OblaLio.UserInterface.IBodyDisplay).TryGetActualBodyDisplay(out displayInternal);
+            OblaLio.UserInterface.IBodyDisplay bodyDisplayInt = OblaLio.UserInterface.GraphicsSceneContext.GetBodyDisplay(nominalBody) as OblaLio.UserInterface.IBodyDisplay;
+            if (bodyDisplayInt != null)
+                bodyDisplayInt.TryGetActualBodyDisplay(out displayInternal);
             // The body id is fetched here but not used on the face path. Faces are keyed only by
             // their own face ids.
             SpecialResultsBodyTable.TryGetBodyId(partDef, nominalBody, out bodyId);
@@ -147,7 +149,7 @@ namespace OblaLio
             uint bodyId = 0;
             BodyDisplay displayInternal = null;
             Matrix matrix = TransformOcc.GetTransformFromMaster(mesh);
-            GraphicsSceneContext.GetMeshDisplay(mesh).TryGetActualBodyDisplay(out displayInternal);
+            GraphicsSceneContext.GetMeshDisplay(mesh)?.TryGetActualBodyDisplay(out displayInternal);
             
             if (displayInternal == null)
                 yield break;
@@ -400,14 +402,14 @@ namespace OblaLio
                         if (bodyDisplay != null)
                         {
                             // The mesh's master transform comes first, and the occurrence
-                            // transform is multiplied on only when it is not the identity. This
+                            // transform is multiplied on the left only when it is not the identity. This
                             // matches the order the facet generation uses.
                             Matrix transform = mesh.MasterTransform;
                             Matrix occTransform = mesh is IOccurrence
                                 ? TransformOcc.GetTransformFromMaster(mesh)
                                 : Matrix.Identity;
                             if (!occTransform.IsIdentity)
-                                transform *= occTransform;
+                                transform = occTransform * transform;
                             return bodyDisplay.GetBoundingBox(transform);
                         }
                     }
