@@ -29,7 +29,7 @@ namespace OblaLio
         ISrParameterStudy activeStudy = null;
         bool? anyDesignPoints = null;
         int currentStep = 1;
-        Flag startingSweep = null;
+        Flag startingSweep = new Flag();
         private bool chartShownOnce = false;
         private bool startNewSeries = false;
         private IComponent topoExportContainerComponent;
@@ -463,7 +463,7 @@ namespace OblaLio
                 parameter = SrDesignParameter.Create(activeStudy, eval, steps, startValue, endValue, valueType, valueId);
                 Parameters.Add(parameter);
                 parameter.Definition.PopulateValues();
-                activeStudy.RebuildDesignPoints();
+                RebuildDesignPoints();
             }));
             
             return parameter;
@@ -479,7 +479,7 @@ namespace OblaLio
                 parameter.Definition.ValueId = valueId;
                 parameter.Definition.ValueType = valueType;
                 parameter.Definition.PopulateValues();
-                activeStudy.RebuildDesignPoints();
+                RebuildDesignPoints();
             }));
         }
 
