@@ -453,7 +453,7 @@ namespace OblaLio
 			if (text.Length > 0 && Numeric.Angle.Parse(text, out angleResult)
 				&& this.screenAngle != angleResult)
 			{
-				value = angleResult;
+				value = angleResult * 180.0 / Math.PI;
 				this.customRadioButton.Checked = true;
 				result = true;
 			}
