@@ -994,6 +994,7 @@ namespace OblaLio
             {
                 if (IncubatorOptions.ForceLatestSuperSketcher)
                 {
+                    return true;
                 }
                 return _shouldSuperSketchSelectionOrderNewFilter;
             }
