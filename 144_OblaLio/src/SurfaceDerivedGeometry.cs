@@ -483,9 +483,8 @@ namespace OblaLio
             ICurveEvaluation minEvaluation = null;
             ICurveEvaluation maxEvaluation = null;
             // The axis extent is found by projecting the exact oriented box corners onto the axis
-            // line and keeping the lowest and highest parameters. Because the test is else-if, the
-            // first corner only sets the maximum, so minEvaluation stays null unless a later
-            // corner lies lower.
+            // line and keeping the lowest and highest parameters. Each corner is tested against
+            // both the minimum and the maximum.
             foreach (Point3D corner in orientedBox.Corners)
             {
                 ICurveEvaluation evaluation = ((IHasCurve)axisLine).ProjectPoint(corner);
@@ -494,7 +493,7 @@ namespace OblaLio
                     maxParam = evaluation.Param;
                     maxEvaluation = evaluation;
                 }
-                else if (evaluation.Param < minParam)
+                if (evaluation.Param < minParam)
                 {
                     minParam = evaluation.Param;
                     minEvaluation = evaluation;
