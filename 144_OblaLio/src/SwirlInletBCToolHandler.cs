@@ -176,7 +176,7 @@ namespace OblaLio
 				{
 					IPart rootPart = CurrentPartHelper.GetRootPart(base.Window);
 					IEnumerable<INominalBoundaryCondition> source = NominalBoundaryConditionHelper.SpecialResultsGetAllBCInfo(evalOfSelection, this.SolutionManager.CurrentSolution, rootPart);
-					source.FirstOrDefault((INominalBoundaryCondition b) => NominalHelper.IsAlive(b) && b.Type == this.BcType);
+					this.editBc = source.FirstOrDefault((INominalBoundaryCondition b) => NominalHelper.IsAlive(b) && b.Type == this.BcType);
 					// Loads origin, reference, vector and velocity from an existing swirl inlet
 					// condition so the fields show its stored values.
 					editBc = (this.editBc as ISwirlInletCondition);
