@@ -21,7 +21,7 @@ namespace OblaLio
                     ButtonStyle = eButtonStyle.Default,
                     Tag = "nokeytipvalidation",
                 };
-            var commandName = string.Format("InsertSymbol_{0:X}_Command", symbol);
+            var commandName = string.Format(gdtStandard == GdtStandard.Asme ? "InsertSymbol_{0:X}_Command" : "InsertSymbol_{0:X}_Iso_Command", symbol);
             var uiCommand = UICommandManager.Instance.GetUICommand(commandName);
             // A command found by name keeps its first handler and Tag, so a later
             // executeEventHandler is ignored for that symbol.
@@ -43,8 +43,8 @@ namespace OblaLio
             Image image;
             if (!d.TryGetValue(symbol, out image))
                 d[symbol] = image = ResourceHelper.GenerateImageFromString(((char) symbol).ToString(), fontName, 22, 28);
-            // The image is set even on a reused command, so the last standard passed decides the
-            // image every button sharing it shows.
+            // The image is set even on a reused command; commands are kept apart per standard,
+            // so buttons sharing one always show the same standard's glyph.
             uiCommand.Image = image;
 
             UICommandManager.Instance.SetUICommand(buttonItem, uiCommand);
