@@ -444,13 +444,13 @@ namespace OblaLio
 			// Stored negated when unchecked. A zero length stays zero.
 			if (edgeLenghtCheckBox.Checked == false)
 			{
-				maxEdgeLength = -maxEdgeLength;
+				maxEdgeLength = -Math.Abs(maxEdgeLength);
 			}
 
 			ReadFeatureAngleText(featureAngleTextBox.Text);
             if (extractFeatureEdgesCheckBox.Checked==false)
             {
-				featureAngle = -featureAngle;
+				featureAngle = -Math.Abs(featureAngle);
 			}
 
 			if (coarseRadioButton.Checked)
