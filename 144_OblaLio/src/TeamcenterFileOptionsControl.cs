@@ -28,7 +28,7 @@ namespace OblaLio
         /// </summary>
         private void installBrowseButton_Click(object sender, System.EventArgs e)
         {
-            FolderBrowserDialog os = new FolderBrowserDialog();
+            using (FolderBrowserDialog os = new FolderBrowserDialog())
             if (os.ShowDialog(this) == DialogResult.OK)
             {
                 this.installTextBox.Text = os.SelectedPath;
@@ -169,7 +169,7 @@ namespace OblaLio
             // 
             this.discriminatorTextBox.AcceptsReturn = true;
             resources.ApplyResources(this.discriminatorTextBox, "discriminatorTextBox");
-            this.installTextBox.Name = "discriminatorTextBox";
+            this.discriminatorTextBox.Name = "discriminatorTextBox";
             // 
             // credentialsPanel
             // 
