@@ -245,9 +245,11 @@ namespace OblaLio
             foreach (KeyValuePair<string, Item> kvp in items)
             {
                 string path = kvp.Key;
-                // Thumbnails share the temp folder and naming rule of the JT preview, with a .png
-                // extension.
-                string thumbnailPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileNameWithoutExtension(path)) + ".png";
+                // Each thumbnail gets its own folder under temp and follows the naming rule of the
+                // JT preview, with a .png extension.
+                string thumbnailFolder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+                System.IO.Directory.CreateDirectory(thumbnailFolder);
+                string thumbnailPath = System.IO.Path.Combine(thumbnailFolder, System.IO.Path.GetFileNameWithoutExtension(path)) + ".png";
                 // Uses the thumbnail stored in the file when there is one and renders a new one
                 // from the loaded document otherwise.
                 Image image = DocFile.GetThumbnail(path);
@@ -261,6 +263,8 @@ namespace OblaLio
                 // Items without any thumbnail are still saved, just without a preview reference.
                 if (image != null)
                     kvp.Value.Revision.Datasets[0].NamedReferences.Add(new NamedReference(thumbnailPath, "ANS3SCPreview", false, true));
+                if (image != null)
+                    image.Dispose();
             }
         }
 
