@@ -140,9 +140,11 @@ namespace OblaLio
         {
             IInteractionWindow window = InteractionWindow.ActiveWindow;
             // Takes the single selection as the blank and the first secondary selection as the
-            // tool. Both are assumed to be bodies.
+            // tool. If either is not a body, the command does nothing.
             INominalBody blank = ((IHasSelection)window.RootContext).SingleSelection as INominalBody;
             INominalBody tool = CollectionHelper.GetFirstMember(((IHasSelection)window.RootContext).SecondarySelection) as INominalBody;
+            if (blank == null || tool == null)
+                return;
             OblaLio.Modeler.ISolidBody blank_body = blank.Form.Body;
             OblaLio.Modeler.ISolidBody tool_body = tool.Form.Body;
 
