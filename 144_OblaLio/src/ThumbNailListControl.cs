@@ -104,9 +104,6 @@ namespace OblaLio
         }
         private void ThumbnailListControl_Resize(object sender, EventArgs e)
         {
-            // BeginInvoke below needs a window handle.
-            if (Handle == IntPtr.Zero) return;
-
             // Wider than tall: buttons fill the height at 4:3, e.g. height 120 gives width 159.
             // Otherwise they fill the width, e.g. width 150 gives height 112.
             if (Width > Height)
@@ -130,6 +127,8 @@ namespace OblaLio
                 ((BaseItem)item).Size = new Size(buttonWidth, buttonHeight);
             }
             itemPanel1.ResumeLayout(true);
+            // BeginInvoke below needs a window handle.
+            if (!IsHandleCreated) return;
             // Deferred so images are rebuilt after the new layout has been applied. It runs later
             // on the UI thread.
             BeginInvoke((MethodInvoker)delegate
