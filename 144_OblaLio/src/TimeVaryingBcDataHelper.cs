@@ -277,9 +277,9 @@ namespace OblaLio
             double parsedValue;
             var isValid = valueInfo.TryParse(valueToParse, units, out parsedValue);
 
-            // With getAsParsedValue set, the raw culture-parsed number is returned even though
-            // validity came from the unit-aware parse.
-            value = getAsParsedValue? result : parsedValue;
+            // With getAsParsedValue set, the number as written is returned. When only the
+            // unit-aware parse reads it, e.g. "5 kPa", its value is given in the document units.
+            value = getAsParsedValue? (success ? result : valueInfo.ConvertTo(parsedValue, units)) : parsedValue;
             return isValid;
         }
     }
