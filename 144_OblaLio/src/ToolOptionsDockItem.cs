@@ -151,7 +151,7 @@ namespace OblaLio
             if (ApplicationHelper.Instance.IsEmbedded)
                 ToolOptionsControl = emptyControl;
             else
-                Control = InteractionWindow.ActiveWindow.ClearToolOptionsUI();
+                Control = InteractionWindow.ActiveWindow?.ClearToolOptionsUI();
         }
 
         private void UpdateTitle()
