@@ -152,7 +152,11 @@ namespace OblaLio.Tools.Manufacturing_Tools
 
                 //Symmetrically combine the main sheet, to reflect the operations in the true sense
                 if (CreateSymmetry(passedInPlane, completedProfileMasterSheet, out intersectionCurves) == false)
+                {
+                    if (!completedProfileMasterSheet.IsDeleted)
+                        completedProfileMasterSheet.Dispose();
                     return false;
+                }
             }
 
             //dispose body
@@ -221,9 +225,15 @@ namespace OblaLio.Tools.Manufacturing_Tools
             // Both sheets are thickened by 0.0001 into thin solids before they are checked and
             // united.
             if (masterSheet.Thicken(0.0001, true) == false)
+            {
+                flippedSymSheet.Dispose();
                 return false;
+            }
             if (flippedSymSheet.Thicken(0.0001, true) == false)
+            {
+                flippedSymSheet.Dispose();
                 return false;
+            }
 
             var checkMessages = new List<CheckMessage>();
             bool checkMisclassifications = false;
@@ -231,7 +241,10 @@ namespace OblaLio.Tools.Manufacturing_Tools
             // failure here.
             flippedSymSheet.Check(ModelerCheckLevel.BodyCheck_TopologyOnly, checkMisclassifications, checkMessages);
             if (masterSheet.Check(ModelerCheckLevel.BodyCheck_TopologyOnly, checkMisclassifications, checkMessages) == false)
+            {
+                flippedSymSheet.Dispose();
                 return false;
+            }
 
             BooleanOperation boolOfOp1 = BooleanOperation.Union;
             BooleanOptions bop1 = new BooleanOptions { DebugOperation = false, AllowDisjoint = true };
@@ -440,12 +453,15 @@ namespace OblaLio.Tools.Manufacturing_Tools
             }
 
             //Directional.
-            Point3D onAxisPoint = axis.ProjectPoint(furthestOutsideBodyPoint).Point;
-            Vector tmpV = furthestOutsideBodyPoint - onAxisPoint;
-            Direction pointToAxisDirection = tmpV.Direction;
-            // Pushes the point 0.01 further from the axis along the radial direction, so it sits
-            // just outside the body. For example, a point 5 from the axis ends up 5.01 from it.
-            furthestOutsideBodyPoint += pointToAxisDirection * 0.01;
+            if (topHeight > 0)
+            {
+                Point3D onAxisPoint = axis.ProjectPoint(furthestOutsideBodyPoint).Point;
+                Vector tmpV = furthestOutsideBodyPoint - onAxisPoint;
+                Direction pointToAxisDirection = tmpV.Direction;
+                // Pushes the point 0.01 further from the axis along the radial direction, so it sits
+                // just outside the body. For example, a point 5 from the axis ends up 5.01 from it.
+                furthestOutsideBodyPoint += pointToAxisDirection * 0.01;
+            }
 
             foreach (ITrimmedCurve tcL in curvesToSplit)
             {
@@ -560,6 +576,10 @@ namespace OblaLio.Tools.Manufacturing_Tools
 
             // The axis comes only from the selected face's own geometry.
             axis = GetBodyAxis(selectedFace);
+            if (axis == null)
+            {
+                return false;
+            }
 
             Dictionary<INominalFace, Point3D> faceHighPoints = new Dictionary<INominalFace, Point3D>();
             foreach (INominalFace nFace in selectedFace.Parent.Faces)
@@ -622,6 +642,10 @@ namespace OblaLio.Tools.Manufacturing_Tools
                 }
             }
 
+            if (faceHighPoints.Count == 0)
+            {
+                return false;
+            }
             point = faceHighPoints.Values.First();
             foreach (var f in faceHighPoints)
             {
