@@ -42,7 +42,8 @@ namespace OblaLio.Tools
                         }
                         break;
                     case JoinState.One:
-                        meshAreaDisplay = new MeshAreaDisplay();
+                        if (meshAreaDisplay == null)
+                            meshAreaDisplay = new MeshAreaDisplay();
                         break;
                 }
             }
@@ -95,9 +96,9 @@ namespace OblaLio.Tools
                     
                     ExecuteCommand();
                 }
-                if (value)
+                if (value && state == JoinState.One && meshAreaDisplay == null)
                 {
-                    // A new display is created on every enable, even when State is All.
+                    // A display is created on enable in One mode when none exists yet.
                     meshAreaDisplay = new MeshAreaDisplay();
 
                 }
