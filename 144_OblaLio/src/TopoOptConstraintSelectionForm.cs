@@ -37,11 +37,13 @@ namespace OblaLio
 
 			if (form.DialogResult != DialogResult.OK)
 			{
+				form.Dispose();
 				return false;
 			}
 
 			geometryConstraintTypes = form.GetSelectedGeometryConstraints().ToList();
 			solutionConstraintTypes = form.GetSelectedSolutionConstraints().ToList();
+			form.Dispose();
 
 			// Incompatible constraints are never listed, so any such constraint in the settings is
 			// missing from the result and counts as a change.
