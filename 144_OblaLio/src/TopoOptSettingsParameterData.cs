@@ -50,7 +50,7 @@ namespace OblaLio
             switch (this.ValueId)
             {
                 case SrDesignParameterValueId.TopoOptTargetVolumeValue:
-                    this.DimensionValueType = DimensionValueType.Mass;
+                    this.DimensionValueType = DimensionValueType.Volume;
                     break;
                 case SrDesignParameterValueId.TopoOptVolumeReductionValue:
                     this.DimensionValueType = DimensionValueType.Percentage;
