@@ -41,32 +41,34 @@ namespace OblaLio
             // Stays null unless the dialog ends with OK.
             newSelectedSolutions = null;
 
-            var form = new TopoOptSolutionSelectionForm(currentSelectedSolutions);
-            Point mouse = Cursor.Position;
-            // Opens 2 px right of the cursor with its bottom edge at the cursor, so it sits above
-            // the pointer. A cursor at (500, 400) and a height of 300 give a location of (502,
-            // 100).
-            form.Location = new Point(mouse.X + 2, mouse.Y - form.Height);
-            // Items must be added before ShowDialog, because the checked state comes from
-            // currentSelectedSolutions.
-            form.PopulateItems();
-            form.ShowDialog(MainForm.Instance);
-
-            // Only okButton_Click sets OK. The Cancel button and closing the form leave any other
-            // result.
-            if (form.DialogResult == DialogResult.OK)
+            using (var form = new TopoOptSolutionSelectionForm(currentSelectedSolutions))
             {
-                newSelectedSolutions = form.GetSelectedSolutions().ToList();
+                Point mouse = Cursor.Position;
+                // Opens 2 px right of the cursor with its bottom edge at the cursor, so it sits above
+                // the pointer. A cursor at (500, 400) and a height of 300 give a location of (502,
+                // 100).
+                form.Location = new Point(mouse.X + 2, mouse.Y - form.Height);
+                // Items must be added before ShowDialog, because the checked state comes from
+                // currentSelectedSolutions.
+                form.PopulateItems();
+                form.ShowDialog(MainForm.Instance);
 
-                // When CollectionHelper.Equals finds the selection unchanged, the method returns
-                // false even though newSelectedSolutions is already set.
-                if (CollectionHelper.Equals<ISpecialResultsSolution>(currentSelectedSolutions, newSelectedSolutions))
-                    return false;
-                else
-                    return true;
+                // Only okButton_Click sets OK. The Cancel button and closing the form leave any other
+                // result.
+                if (form.DialogResult == DialogResult.OK)
+                {
+                    newSelectedSolutions = form.GetSelectedSolutions().ToList();
+
+                    // When CollectionHelper.Equals finds the selection unchanged, the method returns
+                    // false even though newSelectedSolutions is already set.
+                    if (CollectionHelper.Equals<ISpecialResultsSolution>(currentSelectedSolutions, newSelectedSolutions))
+                        return false;
+                    else
+                        return true;
+                }
+
+                return false;
             }
-
-            return false;
         }
 
         private IEnumerable<ISpecialResultsSolution> GetSelectedSolutions()
