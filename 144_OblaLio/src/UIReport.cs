@@ -174,7 +174,10 @@ namespace OblaLio
                 rect.Width,
                 tabHeight + panelHeight
             );
-            return bitmap.Clone(crop, bitmap.PixelFormat);
+            using (bitmap)
+            {
+                return bitmap.Clone(crop, bitmap.PixelFormat);
+            }
         }
 
         public override string Name
@@ -275,7 +278,10 @@ namespace OblaLio
                 bitmap.Width,
                 rect.Height - 1
             );
-            return bitmap.Clone(crop, bitmap.PixelFormat);
+            using (bitmap)
+            {
+                return bitmap.Clone(crop, bitmap.PixelFormat);
+            }
         }
 
         public override string Name
