@@ -164,7 +164,7 @@ namespace OblaLio
             var row = new StringBuilder();
             row.Append("<tr>");
             if(groupRowSpan > 0) {
-                row.Append(string.Format("<td class=\"group-row-header\"rowspan={0} align=\"center\">{1}&nbsp;</td>", groupRowSpan, groupName));
+                row.Append(string.Format("<td class=\"group-row-header\"rowspan={0} align=\"center\">{1}&nbsp;</td>", groupRowSpan, groupName?.Replace("{", "{{").Replace("}", "}}")));
             }
             // The row becomes a format string: {0}..{11} follow the arguments passed to
             // String.Format below. The hint fills both the title attribute {3} and the cell {4}.
