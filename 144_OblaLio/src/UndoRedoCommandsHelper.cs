@@ -74,11 +74,13 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Skipped during animation, matching Session_Rolling, so suspendGraphics is only disposed
-        /// when it was set.
+        /// The graphics part is skipped during animation, matching Session_Rolling, so suspendGraphics
+        /// is only disposed when it was set.
         /// </summary>
         private static void Session_Rolled(object sender, SessionRollEventArgs e)
         {
+            CreateUndoRedoCommands(UndoManagerBase.Instance.UndoStepCount, undoStepCommands, "UndoStep", ExecuteUndoStep);
+            CreateUndoRedoCommands(UndoManagerBase.Instance.RedoStepCount, redoStepCommands, "RedoStep", ExecuteRedoStep);
             var isAnimating = Animation.IsAnimating;
             if (isAnimating)
             {
