@@ -60,6 +60,10 @@ namespace OblaLio.UserInterface
 			{
 				this.TabUICommand.Update += this.ribbonTabCommand_Update;
 			}
+			else
+			{
+				this.TabUICommand.Update -= this.ribbonTabCommand_Update;
+			}
 		}
 
 		void ribbonTabCommand_Update(object sender, EventArgs e)
