@@ -62,8 +62,8 @@ namespace OblaLio.UserInterface
         {
             // The new value is stored even when no update runs. The next call then compares
             // against the latest root part.
-            IPart selectedRootPart = tool.SelectedOrDefaultViewRootPart;
-            if (cachedRootPart != tool.SelectedOrDefaultViewRootPart)
+            IPart selectedRootPart = rootPart;
+            if (cachedRootPart != selectedRootPart)
                 Update();
             cachedRootPart = selectedRootPart;
         }
@@ -469,11 +469,11 @@ namespace OblaLio.UserInterface
 
             // The animation starts from the previous projection, so the preview turns from where
             // it was.
-            AnimatedOrientation = this.Properties.OldProjectionViewProperty.GetProjection(Window);
-            GeneralViewSpinProxy animator = new GeneralViewSpinProxy(this);
             isAnimating = true;
             try
             {
+                AnimatedOrientation = this.Properties.OldProjectionViewProperty.GetProjection(Window);
+                GeneralViewSpinProxy animator = new GeneralViewSpinProxy(this);
                 animator.AnimateProjectionCommand(newNamedProjectionView.GetProjection(Window), false);
             }
             finally
