@@ -292,10 +292,11 @@ namespace OblaLio.UserInterface
 			if (window != null)
 			{
 				// checking to see if selected from the views
-				if (window.ActiveTool is AddGeneralViewTool)
+				AddGeneralViewTool tool = window.ActiveTool as AddGeneralViewTool;
+				if (tool != null)
 				{
-					IPart selectedPart = SelectedPartFromListOfCommonPartsOnCurrentTool;
-					if (selectedPart != null)
+					IPart selectedPart = tool.SelectedPartFromListOfCommonParts;
+					if (selectedPart != null && !selectedPart.IsDeleted)
 						return selectedPart;
 				}
 			}
