@@ -184,7 +184,7 @@ namespace OblaLio.UserInterface
         }
 
         public bool OnPickbox(ICollection<SelectionPoint> pickboxSelection) =>
-            callback.OnPickbox(pickboxSelection.Select(selectionPoint => selectionPoint.Target).ToList());
+            callback != null && callback.OnPickbox(pickboxSelection.Select(selectionPoint => selectionPoint.Target).ToList());
 
         public override bool ShowObjectMiniToolbarOnSelection(IEvaluation eval) => callback != null && callback.ShowObjectMiniToolbarOnSelection(eval);
 
@@ -302,7 +302,7 @@ namespace OblaLio.UserInterface
 
         public void OnProblemAreasSelected()
         {
-            callback.OnProblemAreasSelected();
+            callback?.OnProblemAreasSelected();
         }
 
         public IInteractionHandler OriginalHandler => ((AddInInteractionHandler)InteractionHandler).OriginalHandler;
@@ -347,7 +347,7 @@ namespace OblaLio.UserInterface
                     return;
 
                 base.FocusedHandle = value;
-                callback.OnSelectedHandleChanged();
+                callback?.OnSelectedHandleChanged();
             }
         }
 
