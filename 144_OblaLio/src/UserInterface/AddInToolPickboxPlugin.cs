@@ -89,7 +89,7 @@ namespace OblaLio.UserInterface
         {
             // An add-in tool that returns true from OnPickbox has consumed the selection. Any
             // other tool type, or a false return, falls through to the base selection.
-            if (!(Tool is AddInTool tool) || tool.OnPickbox(pickboxSelection))
+            if (Tool is AddInTool tool && tool.OnPickbox(pickboxSelection))
             {
                 return;
             }
