@@ -163,7 +163,7 @@ namespace OblaLio.UserInterface
                     _proximityMinimumSize.ShowDefaultWatermark = true;
                     // The watermark falls back to the generic default text unless the settings
                     // supply a default for this key.
-                    if (Handler.CurrentMeshSettings.WatermarkDefaults != null && Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(minimumSizeSettingKey))
+                    if (Handler.CurrentMeshSettings != null && Handler.CurrentMeshSettings.WatermarkDefaults != null && Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(minimumSizeSettingKey))
                         _proximityMinimumSize.WatermarkDisplayText = Handler.CurrentMeshSettings.WatermarkDefaults[minimumSizeSettingKey];
                 }
             }
@@ -221,7 +221,7 @@ namespace OblaLio.UserInterface
                 else
                 {
                     _numCellsAcrossGap.ShowDefaultWatermark = true;
-                    if (Handler.CurrentMeshSettings.WatermarkDefaults != null && Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(numberOfCellsAcrossGapSettingKey))
+                    if (Handler.CurrentMeshSettings != null && Handler.CurrentMeshSettings.WatermarkDefaults != null && Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(numberOfCellsAcrossGapSettingKey))
                         _numCellsAcrossGap.WatermarkDisplayText = Handler.CurrentMeshSettings.WatermarkDefaults[numberOfCellsAcrossGapSettingKey];
                 }
             }
@@ -341,7 +341,7 @@ namespace OblaLio.UserInterface
 
             // The journal action is looked up first, so reopening the panel does not register a
             // second action or attach the handler twice.
-            loadBlockingAction = JournalManager.Instance.JournalActionManager.FindName(@"loadBlockingAction") as JournalExecutableAction;
+            loadBlockingAction = JournalManager.Instance.JournalActionManager.FindName(@"LoadBlockingAction") as JournalExecutableAction;
             if (loadBlockingAction == null)
             {
                 loadBlockingAction = new JournalExecutableAction("LoadBlockingAction", false);
@@ -368,6 +368,9 @@ namespace OblaLio.UserInterface
                 return;
             }
 
+            if (!add)
+                return;
+
             IOptionGroup gridSpacingContainer = CreateItemContainer(OptionGroupOrientation.Horizontal);
             GridSpacingCombo = CreateComboInput(gridSpacingContainer.SubItems, () => Properties.Resources.BlockingCartesianGridSpacingLabel, CartesiaonGridSpacingValues, Handler, CartesianGridSpacingId, 0);
 
@@ -393,6 +396,9 @@ namespace OblaLio.UserInterface
                 IsBlockMaterialOptionInitialized = false;
                 return;
             }
+
+            if (!add)
+                return;
 
             var blockMaterialOpts = new[]
             {
