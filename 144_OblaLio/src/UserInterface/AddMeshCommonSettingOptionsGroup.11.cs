@@ -49,6 +49,7 @@ namespace OblaLio.UserInterface
                         {
                             selection.AddUnique(beam);
                         }
+                        selectedObject = selection.First();
                     }
                 }
 
@@ -507,7 +508,7 @@ namespace OblaLio.UserInterface
 							}
 							else if (DefeatureSize.Value > 0 && !isMeshBasedDefeaturingOff)
 							{
-								minSize = DefeatureSize.Value;
+								minSize = Math.Max(minSize, DefeatureSize.Value);
 							}
 						}
 					}
