@@ -59,7 +59,7 @@ namespace OblaLio.UserInterface
             // per-entity resolution below.
             if (Handler.MeshingType == MeshingType.Tetrahedral && Handler.CurrentToolMode == AddMeshToolMode.Tools && !IsFromEnhancedProperties())
             {
-                if ((evaluationsToEvaluate.OfType<INominalBody>().Any() || evaluationsToEvaluate.OfType<INominalFace>().Any()) && Handler.CurrentMeshSettings != null)
+                if (evaluationsToEvaluate != null && (evaluationsToEvaluate.OfType<INominalBody>().Any() || evaluationsToEvaluate.OfType<INominalFace>().Any()) && Handler.CurrentMeshSettings != null)
                 {
                     var state = AmiMeshSettingsHelper.GetBooleanPropertyFromMeshSettings(parameterType, Handler.CurrentMeshSettings);
                     if(state.HasValue)
