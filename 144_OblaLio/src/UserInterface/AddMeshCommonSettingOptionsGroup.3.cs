@@ -498,7 +498,7 @@ namespace OblaLio.UserInterface
             string key = propertyName.ToString();
             // An empty value removes the key so it no longer counts as a user change; otherwise
             // the entry is added or overwritten.
-            if (string.IsNullOrEmpty(propertyValue) && Handler.ModifiedCurrentSettings.ContainsKey(key))
+            if (string.IsNullOrEmpty(propertyValue))
                 Handler.ModifiedCurrentSettings.Remove(key);
             else
                 Handler.ModifiedCurrentSettings[key] = propertyValue;
