@@ -574,7 +574,7 @@ namespace OblaLio.UserInterface
             // selected value is synced, which avoids resetting the combo.
             if (!(DecompositionCombo.Items is null) && !DecompositionCombo.Items.SequenceEqual(stringList))
                 DecompositionCombo.SetItems(stringList, currentDecompositionString);
-            else if (DecompositionCombo.Value is not null && DecompositionCombo.Value != currentDecompositionString)
+            else if (DecompositionCombo.Value != currentDecompositionString)
                 DecompositionCombo.SetValue(currentDecompositionString);
             #endregion
 
