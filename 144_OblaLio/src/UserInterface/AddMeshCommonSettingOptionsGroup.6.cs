@@ -445,7 +445,7 @@ namespace OblaLio.UserInterface
                         _beamDivision.SetValue(beamSizeControl.EdgeDivision.Value);
                     }
 
-                    if (currentBeamDivision > 0)
+                    if (_beamDivision.GetIntegerValue() > 0)
                     {
                         _beamDivision.ShowDefaultWatermark = false;
                     }
