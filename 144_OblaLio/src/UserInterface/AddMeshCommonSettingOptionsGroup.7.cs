@@ -217,7 +217,7 @@ namespace OblaLio.UserInterface
                         this.DefeatureSize.ShowDefaultWatermark = true;
                         // With structural physics, the watermark text can come from per-property
                         // defaults keyed by the property name.
-                        if ((AmiMeshHelper.GetPhysicsType() == PhysicsType.Structural) && (this.Handler.CurrentMeshSettings.WatermarkDefaults != null) &&
+                        if ((AmiMeshHelper.GetPhysicsType() == PhysicsType.Structural) && (this.Handler.CurrentMeshSettings != null) && (this.Handler.CurrentMeshSettings.WatermarkDefaults != null) &&
                                this.Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(AnalysisMeshValidationSettings.GetPropertyName<double?>(() => this.Handler.CurrentMeshSettings.DefeaturingTolerance)))
                         {
                             this.DefeatureSize.WatermarkDisplayText = this.Handler.CurrentMeshSettings.WatermarkDefaults[AnalysisMeshValidationSettings.GetPropertyName<double?>(() => this.Handler.CurrentMeshSettings.DefeaturingTolerance)];
@@ -484,6 +484,7 @@ namespace OblaLio.UserInterface
             }
 
             ICollection<IEvaluation> selection = ((IHasSelection)Window.RootContext).Selection;
+            this.SweepNumDivisions.HasConflicts = false;
             this.SweepNumDivisions.ShowDefaultWatermark = false;
             this.SweepNumDivisions.IsUserModified = false;
             this.SweepNumDivisions.Visible = false;
@@ -515,9 +516,9 @@ namespace OblaLio.UserInterface
                 this.SweepNumDivisions.Enabled = isSweepNumDivisionsEnabled;
             }
 
-            // Because the test is >= 0, the spin's minimum of 0 still counts as a value to keep
-            // whenever nothing is stored.
-            if (this.Handler.IsValidMeshingSelection && (!settingValue.HasValue) && (this.SweepNumDivisions.Value >= 0.0d))
+            // Only a positive division count is kept when nothing is stored; the spin's minimum
+            // of 0 does not count as a value to keep.
+            if (this.Handler.IsValidMeshingSelection && (!settingValue.HasValue) && (this.SweepNumDivisions.Value > 0.0d))
             {
                 this.SweepNumDivisions.IsUserModified = true;
             }
