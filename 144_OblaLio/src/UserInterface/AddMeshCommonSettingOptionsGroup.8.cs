@@ -82,10 +82,10 @@ namespace OblaLio.UserInterface
                     CartesianSize.DefaultValue = cartesianSize.Value;
                     // Only a positive value that differs from Auto can count as user-modified, so
                     // an Auto cartesian size keeps its watermark. The modified status is read
-                    // under the defeaturing tolerance property name, not the cartesian size name.
+                    // under the cartesian size property name.
                     CartesianSize.IsUserModified = !isCartesianSizeAuto && GetUserModifiedStatus(
                         AnalysisMeshValidationSettings.GetPropertyName(
-                            () => Handler.CurrentMeshSettings.DefeaturingTolerance));
+                            () => Handler.CurrentMeshSettings.CartesianSize));
 
                     // MCM-75320: For SAT models, 'Cartesian Size' is populated with a negative value when the Blocking Type is Non-Conforming
                     if (Handler.MeshingType == MeshingType.Structured && isCartesianSizeAuto)
@@ -134,10 +134,10 @@ namespace OblaLio.UserInterface
                 // We need to set the cartesian size type to process the custom cartesian size.
                 // Only handle this for positive values since negative ones mean they are defaulted to Auto
                 // and we shouldn't change that.
-                if (CartesianSize.IsUserModified)
+                if (CartesianSize.IsUserModified && Handler.CurrentMeshSettings != null)
                 {
-                    // Handler.CurrentMeshSettings may be null above, but it is dereferenced here
-                    // without a null check.
+                    // Handler.CurrentMeshSettings may be null above, so it is checked before it
+                    // is dereferenced here.
                     Handler.CurrentMeshSettings.CartesianSizeType = CartesianSizeType.User;
                 }
             }
