@@ -129,7 +129,7 @@ namespace OblaLio.UserInterface
                         // No stored value and no conflict: the generic watermark set above stays
                         // unless the settings supply a per-setting default text.
                         _growthRate.ShowDefaultWatermark = true;
-                        if (Handler.CurrentMeshSettings.WatermarkDefaults != null &&
+                        if (Handler.CurrentMeshSettings?.WatermarkDefaults != null &&
                             Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(settingName))
                         {
                             _growthRate.WatermarkDisplayText = Handler.CurrentMeshSettings.WatermarkDefaults[settingName];
@@ -424,7 +424,7 @@ namespace OblaLio.UserInterface
                     else
                     {
                         _curvatureMinimumSize.ShowDefaultWatermark = true;
-                        if (Handler.CurrentMeshSettings.WatermarkDefaults != null &&
+                        if (Handler.CurrentMeshSettings?.WatermarkDefaults != null &&
                             Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(settingName))
                         {
                             _curvatureMinimumSize.WatermarkDisplayText =
@@ -487,7 +487,7 @@ namespace OblaLio.UserInterface
                     else
                     {
                         _curvatureNormalAngle.ShowDefaultWatermark = true;
-                        if (Handler.CurrentMeshSettings.WatermarkDefaults != null &&
+                        if (Handler.CurrentMeshSettings?.WatermarkDefaults != null &&
                             Handler.CurrentMeshSettings.WatermarkDefaults.ContainsKey(settingName))
                         {
                             _curvatureNormalAngle.WatermarkDisplayText =
