@@ -599,6 +599,7 @@ namespace OblaLio.UserInterface
                 {
                     context.ClearSelection();
                 }
+                selectionSetToPreview = false;
             }
             state = newState;
             switch (newState)
