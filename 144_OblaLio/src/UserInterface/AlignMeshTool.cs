@@ -209,7 +209,10 @@ namespace OblaLio.UserInterface
 			// When neither a plane nor a cylinder fits, the preview stays cleared and nothing is
 			// drawn.
 			if ((plane == null) && (cylinder == null))
+			{
+				sceneGraph = null;
 				return;
+			}
 
 			if (cylinder != null)
 			{
