@@ -255,14 +255,14 @@ namespace OblaLio.UserInterface
         if (BlockingHelper.HasBlocking(this.Window.Document as Document))
         {
           this.HandlePickboxOrKeyboardSelection(this.CurrentContext.Selection);
+          this.ctrlPressed = false;
+          this.RestoreCtrlSelectMode();
+          UICommandManager.Instance.GetUICommand("ToolGuideFaceStyleControlComplete").Enabled = true;
         }
         else if (this.ctrlPressed && this.SelectMode != MappedMeshControlSelectMode.SweepFaces)
         {
           this.ctrlPressed = false;
-          if (this.SelectMode == MappedMeshControlSelectMode.Vertex && this.cornerPoints.IsEmpty() && this.endPoints.IsEmpty() && this.sidePoints.IsEmpty())
-          {
-            this.SelectMode = this.oldSelectMode;
-          }
+          this.RestoreCtrlSelectMode();
 
           var selectedPts = this.CurrentContext.Selection.OfType<IEdgePoint>();
           // Points already classified under the current vertex mode are skipped, so Ctrl release
@@ -292,6 +292,15 @@ namespace OblaLio.UserInterface
       }
 
       return false;
+    }
+
+    private void RestoreCtrlSelectMode()
+    {
+      if (this.SelectMode == MappedMeshControlSelectMode.Face && this.oldSelectMode == MappedMeshControlSelectMode.Vertex)
+      {
+        this.SelectMode = this.oldSelectMode;
+        this.oldSelectMode = MappedMeshControlSelectMode.Face;
+      }
     }
 
     /// <summary>
