@@ -193,12 +193,11 @@ namespace OblaLio.UserInterface
 			}
 			IEdgePoint edgePoint = selection as IEdgePoint;
 			IAnalysisMeshFaceStyleControl analysisMeshFaceStyleControl = selection as IAnalysisMeshFaceStyleControl;
-			if (edgePoint == null && analysisMeshFaceStyleControl == null)
+			if (edgePoint == null)
 			{
 				return false;
 			}
-			// Only the null pair is rejected above, so a pick that is a face-style control without
-			// also being an edge point still reaches this dereference of edgePoint.
+			// Any pick that is not an edge point is rejected above, so edgePoint is set here.
 			EdgePoint edgePoint2 = edgePoint.GetMaster() as EdgePoint;
 			if (edgePoint2 == null)
 			{
