@@ -336,13 +336,9 @@ namespace OblaLio.UserInterface
 
             public void SetSizeVisibility()
             {
-                // When map size is on, the size field is always enabled, even if the faces carry a
-                // size control.
-                if (this.UseMapMeshSize == ActiveMapSize.On)
-                {
-                    this.ElementSize.Enabled = true;
-                }
-                else if (this.HasSizeControl())
+                // A size control on the faces disables the size field; otherwise it is enabled
+                // only when map size is on and the size field is not flagged disabled.
+                if (this.HasSizeControl())
                 {
                     this.ElementSize.Enabled = false;
                 }
@@ -712,9 +708,9 @@ namespace OblaLio.UserInterface
                     return;
 
                 // The handler's current element shape is set along with the conversion shape, so
-                // both are Prism after this command.
-                this.ConvertSolidElementShapeType = ElementShapeType.Prism;
-                this.handler.currentElementShape = ElementShapeType.Prism;
+                // both are Hexa after this command.
+                this.ConvertSolidElementShapeType = ElementShapeType.Hexa;
+                this.handler.currentElementShape = ElementShapeType.Hexa;
             }
         }
     }    
