@@ -417,6 +417,7 @@ namespace OblaLio.UserInterface
                     // A selection made before the tool opened is taken in and then cleared, except
                     // when it contains bodies. Bodies stay selected so the block conversion branch
                     // below can use them.
+                    bool facesPreselected = CurrentContext != null && CurrentContext.Selection.OfType<INominalFace>().Any();
                     if (CurrentContext != null && CurrentContext.Selection.Any() && CurrentContext.Selection.OfType<INominalBody>().Any() == false)
                     {
                         InitFromSelection(CurrentContext.Selection);
@@ -462,7 +463,7 @@ namespace OblaLio.UserInterface
 
 					// If faces were selected before the tool opened, picking is limited to nominal
 					// faces.
-					if (CurrentContext.Selection.OfType<INominalFace>().Any())
+					if (facesPreselected)
 					{
                         MappedMeshSelectionFilter = PickBoxFilter.NominalFaces;
 					}
