@@ -1360,7 +1360,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         private void UpdateAngleDefault()
         {
-            double angleRotat = AngleHelper.ToRadians(this.MatchToolOptionsGroup.RotationAngleInput.Value);
+            double angleRotat = this.MatchToolOptionsGroup.RotationAngleInput.Value;
             if (highFaces.Count == 1 && lowFaces.Count == 1)
             {
                 var face1 = highFaces.FirstOrDefault();
@@ -1524,6 +1524,10 @@ namespace OblaLio.UserInterface
                 return 1;
             }
             if (fA != null && bA != null)
+            {
+                return 1;
+            }
+            if (bA != null && a.Target is IAnalysisMeshMatchControl)
             {
                 return 1;
             }
