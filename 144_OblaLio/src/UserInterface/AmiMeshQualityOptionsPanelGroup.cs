@@ -587,9 +587,8 @@ namespace OblaLio.UserInterface
 		    BlockingHelper.ComputeMeshGlobalQualityHistogram((eIcemHexaQualityType)BlockingMeshSettings.QualityCriterion,
                 out _minMetric, out _maxMetric);
 
-            // This local units value hides the field. The field used by hasLength conversions is
-            // not updated here.
-            IUnits units = SetUnitsCommand.GetUnits(InteractionWindow.ActiveWindow);
+            // The units field used by hasLength conversions is updated here.
+            units = SetUnitsCommand.GetUnits(InteractionWindow.ActiveWindow);
             // With the whole range selected, the selection follows the newly computed extremes.
             // Otherwise the user's stored blocking range is kept.
             if (IsMinMaxSelected)
