@@ -443,6 +443,13 @@ namespace OblaLio.UserInterface
                         }
                     }
                 }
+                else if (TypeHelper.IsType<INominalBody>(eval))
+                {
+                    // A body is on a size control through its faces, and the remove command takes
+                    // faces, so the body's controlled faces are unlinked.
+                    var selectedNomBody = eval as INominalBody;
+                    nomCollection.AddUnique(selectedNomBody.Faces.Where(face => AmiToolHelper.IsSelectionOnSizeControl(face)).Cast<IEvaluation>());
+                }
                 else if (TypeHelper.IsType<IBeam>(eval))
                 {
                     if (AnalysisMeshBeamSizeControl.GetControl(eval as IBeam) != null)
