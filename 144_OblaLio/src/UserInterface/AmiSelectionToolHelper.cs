@@ -778,7 +778,7 @@ namespace OblaLio.UserInterface
             }
             UICommand command = (UICommand)sender;
             command.Enabled = EdgeDivisionButtonEnable;
-            command.Checked = elementSizeMode == AnalysisEdgeControlSizeMode.EdgeDivision;
+            command.Checked = elementSizeMode == AnalysisEdgeControlSizeMode.EdgeDivision && !SizeModeConflict;
         }
 
         /// <summary>
