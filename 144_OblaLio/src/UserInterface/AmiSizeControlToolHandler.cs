@@ -605,6 +605,7 @@ namespace OblaLio.UserInterface
         {
           // Objects added to the preview are not drawn with the normal selection style. Instead,
           // Render draws them as a size preview, and the skip flag is cleared again on disable.
+          this.preview.Clear();
           foreach (IEvaluation eval in this.SelectedObjects)
           {
             if (eval is INominalEdge || eval is INominalFace || eval is IAnalysisMeshEdgeControl
@@ -952,6 +953,8 @@ namespace OblaLio.UserInterface
       var IloopEdge1 = a.Target as ILoopEdgesProxy;
       if (IblockEdge2 != null && IdEdge1 != null) // choose the block edge
         return 1;
+      if (IblockEdge2 != null && IloopEdge1 != null) // choose the block edge
+        return 1;
       var IblockEdge3 = a.Target as IBlockEdge;
       var cmesh = b.Target as IAnalysisMeshEdgeControl;
       if (IblockEdge3 != null && cmesh != null) // choose the block edge
@@ -966,16 +969,16 @@ namespace OblaLio.UserInterface
       var  dFace  = a.Target as INominalFace;
       var  dmesh  = a.Target as IAnalysisMeshFaceControl;
       if (dFace != null && blockFace1 != null) // choose the block face
-        return -1;
+        return 1;
       if (dmesh != null && blockFace1 != null) // choose the block face
-        return -1;
+        return 1;
       var blockFace2 = a.Target as IBlockFace;
       var nFace = b.Target as INominalFace;
       var mFace = b.Target as IAnalysisMeshFaceControl;
       if (nFace != null && blockFace2 != null) // choose the block face
-        return 1;
+        return -1;
       if (mFace != null && blockFace2 != null) // choose the block face
-        return 1;
+        return -1;
 
       // While Ctrl is held, the mesh control is ranked above the nominal edge or face beneath it.
       if (ModifierKeyHelper.IsPressed(Keys.Control)) // dnode from the geom (hover highlight), prefer the mesh
@@ -2459,12 +2462,12 @@ namespace OblaLio.UserInterface
       if (conflictsList.Contains(AnalysisSizeControlParameterType.ElementSize) 
               && ElementSizeMode == AnalysisEdgeControlSizeMode.Divisions)
       {
-        return false;
+        return conflictsList.Any(c => c != AnalysisSizeControlParameterType.ElementSize);
       }
       if (conflictsList.Contains(AnalysisSizeControlParameterType.EdgeDivision) 
               && ElementSizeMode == AnalysisEdgeControlSizeMode.ElementSize)
       {
-        return false;
+        return conflictsList.Any(c => c != AnalysisSizeControlParameterType.EdgeDivision);
       }
 
       return true;
