@@ -343,7 +343,7 @@ namespace OblaLio.UserInterface
 
 		public virtual bool IsValid(IEvaluation target, bool preselection)
 		{
-			return target != null || target is INominalFace || target is INominalBody || target is ISketchCurve;
+			return target is INominalEdge || target is INominalFace || target is INominalBody || target is ISketchCurve;
 		}
 
 		/// <summary>
@@ -389,11 +389,12 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private void SelectionChanged(object sender, SelectionEventArgs e)
 		{
+			bool hadItems = Faces.Count > 0 || Edges.Count > 0;
 			if (UpdateObjectsList())
 			{
 				base.Window.UpdateScenes();
 			}
-			else if (Faces.Count > 0 || Edges.Count > 0)
+			else if (hadItems)
 			{
 				DisposeRendering();
 				base.Window.UpdateScenes();
