@@ -115,8 +115,9 @@ namespace OblaLio.UserInterface
                 hudAnalysisDeviationToolExpendOptionsGroup.HudOutsideColor.Value = options.DeviationDefaultPosColor;
                 var deviationToolOptionsGroup =
                     options as AnalysisDeviationToolOptionsGroup;
-                hudAnalysisDeviationToolExpendOptionsGroup.HudToleranceColor.Value =
-                    deviationToolOptionsGroup.DefaultToleranceColorValue;
+                if (deviationToolOptionsGroup != null)
+                    hudAnalysisDeviationToolExpendOptionsGroup.HudToleranceColor.Value =
+                        deviationToolOptionsGroup.DefaultToleranceColorValue;
                 hudAnalysisDeviationToolExpendOptionsGroup.HudTransitionPercentInput.Value = defaultTransitionPercent;
 
                 hudAnalysisDeviationToolExpendOptionsGroup.HudInsideColor.ValueChanged +=
@@ -388,6 +389,7 @@ namespace OblaLio.UserInterface
                     window.HighlightChanged -= this.HighlightChanged;
                     window.PreselectionHitListChanged -=
                         this.Window_PreselectionHitListChanged;
+                    window.ActiveToolChanged -= this.window_ActiveToolChanged;
 
                     InteractionWindow.ActiveWindowChanged -=
                         this.InteractionWindow_ActiveWindowChanged;
@@ -524,7 +526,7 @@ namespace OblaLio.UserInterface
         private IEvaluation GetNewTarget(IEvaluation source, IEvaluation target)
         {
             IEvaluation newTarget = target;
-            var path = Occurrence.GetPathToMaster(deviationData.Source);
+            var path = Occurrence.GetPathToMaster(source);
             if (path.Count > 0 && path[0] is IAbstractView)
             {
                 var activeView = source.TryGetViewOfOccurrence(true);
