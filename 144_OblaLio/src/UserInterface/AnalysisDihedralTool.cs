@@ -271,11 +271,12 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private void SelectionChanged(object sender, SelectionEventArgs e)
 		{
+			bool wasEmpty = edgesDrawInfoTable.IsEmpty;
 			if (UpdateObjectsList())
 			{
 				((IHostWindow)base.Window).UpdateScenes(UpdateSceneType.AllSelectionChanges, false, false);
 			}
-			else if (!edgesDrawInfoTable.IsEmpty)
+			else if (!wasEmpty)
 			{
 				DisposeRendering();
 				((IHostWindow)base.Window).UpdateScenes(UpdateSceneType.AllSelectionChanges, false, false);
