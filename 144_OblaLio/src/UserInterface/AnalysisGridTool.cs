@@ -97,6 +97,8 @@ namespace OblaLio.UserInterface
                 hudAnalysisGridToolOptionsGroup.hudScaleDropdown.ValueChanging -= HudScaleDropdown_ValueChanging;
                 hudAnalysisGridToolOptionsGroup.hudScaleDropdown.ValueChanged -= HudScaleDropdown_ValueChanged;
 
+                hudAnalysisGridToolOptionsGroup.hudShadingColor.ValueChanged -= HudShade_ValueChanged;
+                hudAnalysisGridToolOptionsGroup.hudTextureCombo.ValueChanged -= HudShade_ValueChanged;
                 hudAnalysisGridToolOptionsGroup.hudShadingColor.ValueChanged -= HudShadingColor_ValueChanged;
                 hudAnalysisGridToolOptionsGroup.hudAnalysisGridToolResetScale.Execute -= HudAnalysisGridToolResetScale_Execute;
 
@@ -310,8 +312,8 @@ namespace OblaLio.UserInterface
                 }
                 else
                 {
-                    // The dictionaries are cleared here without their draw info being disposed.
-                    faces.Clear();
+                    // The draw info in the dictionaries is disposed and the dictionaries are cleared here.
+                    DisposeRendering();
                     window.SelectionChanged -= SelectionChanged;
                     Session.Current.Updated -= SessionUpdated;
                     window.PopSelectionPostFilter(this, true);
@@ -384,9 +386,10 @@ namespace OblaLio.UserInterface
             // A non-empty list redraws the model, with a full clear when a body mesh was
             // revalidated. An empty list that replaced faces still shown is disposed and redrawn
             // once, so the old grid is removed.
+            bool hadFaces = faces.Count > 0;
             if (UpdateObjectList(out bool redrawAll))
                 Window.UpdateScenes(redrawAll ? UpdateSceneType.UpdateModelAndClear : UpdateSceneType.UpdateModel, false, false);
-            else if (faces.Count > 0)
+            else if (hadFaces)
             {
                 DisposeRendering();
                 Window.UpdateScenes(UpdateSceneType.UpdateModel, false, false);
@@ -416,13 +419,19 @@ namespace OblaLio.UserInterface
                         // Faces and bodies that are lightweight are left out, which matches the
                         // rule in IsValid.
                         if (face != null && !face.Parent.IsLightweight)
-                            UpdateFaceList(face, tmpFaces, out redrawAll);
+                        {
+                            UpdateFaceList(face, tmpFaces, out bool faceRedraw);
+                            redrawAll |= faceRedraw;
+                        }
                         else
                         {
                             INominalBody body = point.Target as INominalBody;
                             if (body != null && !body.IsLightweight)
                                 foreach (INominalFace bodyFace in body.Faces)
-                                    UpdateFaceList(bodyFace, tmpFaces, out redrawAll);
+                                {
+                                    UpdateFaceList(bodyFace, tmpFaces, out bool bodyFaceRedraw);
+                                    redrawAll |= bodyFaceRedraw;
+                                }
                         }
                     }
                 }
