@@ -158,6 +158,7 @@ namespace OblaLio.UserInterface
                     selection.Clear();
                     window.SelectionChanged -= SelectionChanged;
                     window.PreselectionHitListChanged -= Window_PreselectionHitListChanged;
+                    window.ActiveToolChanged -= window_ActiveToolChanged;
                     InteractionWindow.ActiveWindowChanged -= InteractionWindow_ActiveWindowChanged;
                     Session.Current.Updated -= SessionUpdated;
                     window.PopSelectionPostFilter(this);
@@ -170,7 +171,7 @@ namespace OblaLio.UserInterface
             IInteractionWindow window = Window;
 
             if (window == InteractionWindow.ActiveWindow
-                && window.ActiveTool is AnalysisDeviationTool
+                && window.ActiveTool is AnalysisMeshClearanceTool
                 && deviationData != null
                 && !deviationData.IsEmpty)
             {
@@ -270,8 +271,8 @@ namespace OblaLio.UserInterface
         private IEvaluation GetNewTarget(IEvaluation source, IEvaluation target)
         {
             IEvaluation newTarget = target;
-            // The path is taken from the stored source, not from the source parameter.
-            IList<IInstance> path = deviationData.Source.GetPathToMaster();
+            // The path is taken from the source parameter.
+            IList<IInstance> path = source.GetPathToMaster();
             if (path.Count > 0 && path[0] is IAbstractView)
             {
                 IDrawingView dsView = DrawingSheetHelper.TryGetViewOfOccurrence(source, true);
@@ -685,9 +686,9 @@ namespace OblaLio.UserInterface
                 // is asked for.
                 if (deviationData.Source == null && deviationData.Target == null)
                     return Properties.HintResources.DeviationSelectSourceBody;
-                if (deviationData.Source is INominalBody)
+                if (deviationData.Target == null && deviationData.Source is INominalBody)
                     return Properties.HintResources.DeviationSelectMeshOrBody;
-                if (deviationData.Source is IMesh)
+                if (deviationData.Target == null && deviationData.Source is IMesh)
                     return Properties.HintResources.DeviationSelectTargetBody;
                 return Properties.HintResources.DeviationBothSelected;
             }
