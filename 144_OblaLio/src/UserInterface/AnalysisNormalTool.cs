@@ -388,11 +388,12 @@ namespace OblaLio.UserInterface
 		{
 			// A non-empty selection always redraws. An empty one redraws only if normals were
 			// drawn before, so each empty selection change does not refresh the scene again.
+			bool hadFaces = faces.Count > 0;
 			if (UpdateFacesList())
 			{
 				Window.UpdateScenes(UpdateSceneType.History);
 			}
-			else if (faces.Count > 0)
+			else if (hadFaces)
 			{
 				faces.Clear();
 				Window.UpdateScenes(UpdateSceneType.History);
