@@ -297,12 +297,14 @@ namespace OblaLio.UserInterface
                 // The base rendering runs first, so the stripes are drawn after it.
                 base.Render(graphics, pixelSize, highLight);
 
-                // A pending update drops the cached face lists instead of rebuilding them here, so
-                // after an external change the stripes vanish until the next selection change
-                // refills them.
+                // A pending update drops the cached face lists and rebuilds them here from the
+                // current selection, so the stripes stay shown after an external change.
                 if (needsUpdate)
                 {
+                    selection.Clear();
                     faces.Clear();
+                    if (CurrentContext.SelectionPoints.Count > 0)
+                        UpdateFaceList();
                     needsUpdate = false;
                 }
 
