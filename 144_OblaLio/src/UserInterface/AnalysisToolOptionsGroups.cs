@@ -406,7 +406,8 @@ namespace OblaLio.UserInterface
     /// </summary>
     private void UpdateToleranceSlider(AnalysisDeviationData data)
     {
-      var sliderTol = (int)Math.Ceiling(data.Tolerance / data.AbsDistance * toleranceSliderResolution);
+      var sliderTol = Accuracy.LengthIsZero(data.AbsDistance) ? 0 :
+        (int)Math.Ceiling(data.Tolerance / data.AbsDistance * toleranceSliderResolution);
       this.toleranceSlider.SetValue(sliderTol);
       // With zero AbsDistance a position can't map to a length, so both sliders are disabled.
       this.toleranceSlider.Enabled = !Accuracy.LengthIsZero(data.AbsDistance);
