@@ -68,7 +68,9 @@ namespace OblaLio.UserInterface
                 {
                     // The transition from 0 to 1 is mapped to a slider from 0 to 100, rounded. For
                     // example, 0.256 gives 25.6 + 0.5 = 26.1, which becomes 26.
+                    ignoreDeviationTolerance = true;
                     deviationColorTransitionSliderItem.Value = (int)(transition * 100 + 0.5);
+                    ignoreDeviationTolerance = false;
                 }
                 return;
             }
@@ -104,7 +106,7 @@ namespace OblaLio.UserInterface
                         // AbsDistance 2 and tolerance 0.5, 0.5 / 2 * 200 + 0.5 = 50.5, which
                         // truncates to 50. The flag stops the slider's ValueChanged handler from
                         // sending this value back as a new tolerance command.
-                        deviationToleranceSliderItem.Value = (int)(tolerance / data.AbsDistance * 200 + 0.5);
+                        deviationToleranceSliderItem.Value = data.AbsDistance == 0 ? 0 : (int)(tolerance / data.AbsDistance * 200 + 0.5);
                         ignoreDeviationTolerance = false;
                     }
 
