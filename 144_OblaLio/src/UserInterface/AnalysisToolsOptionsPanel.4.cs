@@ -252,7 +252,7 @@ namespace OblaLio.UserInterface
         public void AnalysisGridWireExecute(object sender, UICommandEventArgs e)
         {
             // Wire mode disables the texture and scale controls and enables the wire density
-            // label.
+            // controls.
             showFaceGridAs = AnalysisGridShowFaceGridAs.AsWireframe;
             this.faceGridShadingTextureLabelItem.Enabled = false;
             this.faceGridShadingTextureScaleLabelItem.Enabled = false;
@@ -262,6 +262,9 @@ namespace OblaLio.UserInterface
             this.faceGridShadingTextureButtonItem.Enabled = false;
 
             this.faceGridWireDensityLabelItem.Enabled = true;
+            this.dencityMinusButtonItem.Enabled = true;
+            this.dencityPlusButtonItem.Enabled = true;
+            this.dencityDropButtonItem.Enabled = true;
             ((IHostWindow)InteractionWindow.ActiveWindow).UpdateScenes();
         }
 
