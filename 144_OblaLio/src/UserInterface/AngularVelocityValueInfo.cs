@@ -28,7 +28,7 @@ namespace OblaLio.UserInterface
             }
         }
 
-        public override QuantityType QuantityType => QuantityType.Acceleration;
+        public override QuantityType QuantityType => QuantityType.RotationalSpeed;
 
         /// <summary>
         /// A fixed symbol, so the unit text does not change with culture.
