@@ -55,12 +55,13 @@ namespace OblaLio.UserInterface
 			ICommand command = null;
 			// If either the start ray or the current ray misses the plane, no command is made and
 			// the anchor point stays as it was.
-			if (!annotationPlane.TryGetPointInPlane(startRay, out var point) || !annotationPlane.TryGetPointInPlane(ray, out endPoint))
+			if (!annotationPlane.TryGetPointInPlane(startRay, out var point) || !annotationPlane.TryGetPointInPlane(ray, out var newEndPoint))
 			{
 				return null;
 			}
 			// The handle moves with the cursor on every drag, even when no command comes out of
 			// it.
+			endPoint = newEndPoint;
 			handle.AnchorPoint = endPoint;
 			OblaLio.Annotations.AnnotationHelper.GetSelectionHandlePoints(handled, window.ActiveView.PixelSize, out var points, out var _, out var _);
 			AnchorPosition nearestAnchor = OblaLio.Annotations.AnnotationHelper.GetNearestAnchor(point, points);
