@@ -618,7 +618,6 @@ namespace OblaLio.UserInterface
 			if (e.KeyChar == '\r')
 			{
 				Control comboBoxEx = sender as ComboBoxEx;
-				FontSizeCommandExecute(comboBoxEx.Text, InteractionWindow.ActiveWindow);
 
 				OblaLio.Commands.SetFontFaceCommand.Execute(comboBoxEx.Text);
 
@@ -1020,6 +1019,10 @@ namespace OblaLio.UserInterface
 				{
 					FontWidthFactorCommandExecute(widthFactorText, interactionWindow);
 				}
+			}
+			else
+			{
+				FontWidthFactorCommandExecute(widthFactorText, interactionWindow);
 			}
 		}
 
