@@ -119,9 +119,9 @@ namespace OblaLio.UserInterface
                 if (fileName != null)
                 {
                     fileNames.Add(fileName);
-                    // Dictionary.Add throws when two selected nodes share a file, such as the root
-                    // and one of its configuration nodes.
-                    fileNameToConfigName.Add(fileName, names[1]);
+                    // When two selected nodes share a file, such as the root and one of its
+                    // configuration nodes, the later node's configuration is kept.
+                    fileNameToConfigName[fileName] = names[1];
                 }
             }
 
