@@ -110,6 +110,11 @@ namespace OblaLio.UserInterface
                     this.emptySweepCurve = false;
                 }
                 this.sweepCurve = trimmedCurve;
+                if (trimmedCurve == null)
+                {
+                    this.Geometry = null;
+                    break;
+                }
                 this.UpdateDimensionGeometryAndPlane();
                 break;
             }
@@ -300,7 +305,7 @@ namespace OblaLio.UserInterface
                 IEvaluation selected;
                 if (!CollectionHelper.TryGetSingleMember<IEvaluation>(handler.CurrentContext.SecondarySelection, out selected))
                 {
-                    break;
+                    return GetSweepEdge(sideFaces, handler.Vertices, handler.SectionPlane, out edge);
                 }
                 edge = (selected as INominalEdge);
                 ICurvePoint curvePoint = selected as ICurvePoint;
@@ -492,9 +497,10 @@ namespace OblaLio.UserInterface
                 }
             }
             positiveParams.Sort();
-            // After sorting, index 0 of the negative list is the most negative value. That makes
-            // the lower end the farthest hit below, not the nearest.
+            // After sorting and reversing, index 0 of the negative list is the value nearest zero.
+            // That makes the lower end the nearest hit below.
             negativeParams.Sort();
+            negativeParams.Reverse();
             if (positiveParams.Count > 0 && negativeParams.Count > 0)
             {
                 return LineSegment.Create(line.Evaluate(negativeParams[0]).Point, line.Evaluate(positiveParams[0]).Point);
