@@ -166,11 +166,10 @@ namespace OblaLio.UserInterface
 
                 handler.ExplodeSpacing = ExplodeSpacingType.Normal;
                 // The combo is set from the Normal name, and the slider is then derived from the
-                // combo through the spacing-type index. This way the start value never reads the
-                // handler's last ExplodeSpacingValue.
+                // handler's spacing value, which setting ExplodeSpacing to Normal has just set.
                 optionsGroup.SpacingCombo.Value = Resources.ExplodeSpacingTypeNormal;
                 optionsGroup.SpacingSlider.Value = ExplodeSpacingExtensions.
-                    SpacingSliderValue((int)ExplodeSpacingExtensions.ExplodeSpacingType(optionsGroup.SpacingCombo.Value));
+                    SpacingSliderValue(handler.ExplodeSpacingValue);
                 // Depth starts at 1 in both the panel and the handler each time the panel opens.
                 optionsGroup.Depth.Value = handler.Depth = 1;
                 AssertInSync();
