@@ -1009,7 +1009,7 @@ namespace OblaLio.UserInterface
                 Point3D projectedBoxCenter = worldToLine.Inverse * axis.ProjectPoint(boxCenter).Point;
                 // The near and far parameters of each box along the axis become the group extent
                 // used for spacing.
-                bbox.ProjectToLine(this.axis, out double nearParam, out double farParam);
+                bbox.ProjectToLine(axis, out double nearParam, out double farParam);
                 componentInfoList.Add(new ComponentBBoxInfo(component, boxCenter, projectedBoxCenter, nearParam, farParam));
             }
 
