@@ -479,7 +479,7 @@ namespace OblaLio.UserInterface
 
             foreach (IComponent childComponent in componentPart.Components)
             {
-                if (ShouldAutoBalloonComponent(childComponent, view))
+                if (childComponent.SourceOccurrence != null && ShouldAutoBalloonComponent(childComponent, view))
                 {
                     return true;
                 }
@@ -838,7 +838,7 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// Follows the first child that has a source occurrence at each level. If no child has one,
-        /// component is unchanged and the same call repeats.
+        /// component itself is returned.
         /// </summary>
         private static IComponent GetFirstLeafSubcomponent(IComponent component)
         {
@@ -849,12 +849,11 @@ namespace OblaLio.UserInterface
             {
                 if (child.SourceOccurrence != null)
                 {
-                    component = child;
-                    break;
+                    return GetFirstLeafSubcomponent(child);
                 }
             }
 
-            return GetFirstLeafSubcomponent(component);
+            return component;
         }
 
         // sorts the balloons and adjusts their positions
