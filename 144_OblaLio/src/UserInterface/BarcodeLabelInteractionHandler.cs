@@ -257,7 +257,7 @@ namespace OblaLio.UserInterface
                 if (IncubatorOptions.UniqueDatum && (framedEvaluation == null || (framedEvaluation is IDatum && framedEvaluation.GetChildren<IEvaluation>().Any<IEvaluation>())))
                 {
                     IDatum datum = framedEvaluation as IDatum;
-                    IEvaluation evaluation = framedEvaluation.Parent;
+                    IEvaluation evaluation = framedEvaluation != null ? framedEvaluation.Parent : null;
                     // This walks up the parent chain until it reaches an IPart. If it reaches the
                     // root without finding one, evaluation is null and the datum is not replaced.
                     while (evaluation != null && !(evaluation is IPart))
