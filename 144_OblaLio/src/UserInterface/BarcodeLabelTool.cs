@@ -56,7 +56,7 @@ namespace OblaLio.UserInterface
             return;
           }
           BarcodeLabelInteractionHandler.Type = barcode.Type;
-          BarcodeLabelInteractionHandler.CheckDigitMethod = barcode.Properties.CheckDigitMethod;
+          BarcodeLabelInteractionHandler.CheckDigitMethod = barcode.Properties != null ? barcode.Properties.CheckDigitMethod : BarcodeLabelInteractionHandler.CheckDigitMethod.GetValueOrDefault();
           BarcodeLabelInteractionHandler.Data = barcode.Data;
           BarcodeLabelInteractionHandler.Width = barcode.Width;
           BarcodeLabelInteractionHandler.Height = barcode.Height;
@@ -216,7 +216,7 @@ namespace OblaLio.UserInterface
     {
       for (; ; )
       {
-        BarcodeLabelInteractionHandler.ShowText = !BarcodeLabelInteractionHandler.ShowText;
+        BarcodeLabelInteractionHandler.ShowText = !(BarcodeLabelInteractionHandler.ShowText ?? true);
         handler.BarcodePreview = MakePreview();
         Window.Control.Refresh();
         return;
@@ -330,7 +330,7 @@ namespace OblaLio.UserInterface
                     // works out the width from it.
                     if (handler.BarcodePreview != null && handler.BarcodePreview.HeightToWidthRatio != null)
                     {
-                      BarcodeLabelInteractionHandler.Height = val / handler.BarcodePreview.HeightToWidthRatio.Value;
+                      BarcodeLabelInteractionHandler.Height = val * handler.BarcodePreview.HeightToWidthRatio.Value;
                     }
                     else
                     {
