@@ -1486,7 +1486,11 @@ namespace OblaLio.UserInterface
                     }
 
                     // Find and add new datum problem areas.
-                    ICollection<IProblemArea> newProblemAreas = FindProblemAreas(datums, out interrupted, out truncated);
+                    bool interrupted3;
+                    bool truncated3;
+                    ICollection<IProblemArea> newProblemAreas = FindProblemAreas(datums, out interrupted3, out truncated3);
+                    interrupted |= interrupted3;
+                    truncated |= truncated3;
                     problemAreas.AddRange(newProblemAreas);
                 }
                 ((IHostWindow)base.Window).UpdateScenes(UpdateSceneType.OverlayGeometry, false, false);
