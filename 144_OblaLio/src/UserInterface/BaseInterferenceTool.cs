@@ -205,6 +205,7 @@ namespace OblaLio.UserInterface
         protected void ProcessSelection()
         {
             // Groups are rebuilt from scratch on every selection change.
+            SetSkipPreselection(false);
             nomBodyGroups.Clear();
             nomBodies.Clear();
             this.AddSelectionToGroup(CurrentContext.Selection);
