@@ -93,7 +93,7 @@ namespace OblaLio.UserInterface
                 return false;
             // A mesh that is already a target is not valid, so preselection does not offer it
             // again.
-            return !targetPoints.Any(sp => sp.Target.Equals(mesh));
+            return !targetPoints.Any(sp => sp.Target != null && sp.Target.Equals(mesh));
         }
 
         protected virtual void UpdateHighlighting()
@@ -182,7 +182,7 @@ namespace OblaLio.UserInterface
 
             // Clicking a body that is already a target removes it; otherwise it is added. So a
             // second click deselects.
-            if (targetPoints.RemoveAll(sp => sp.Target.Equals(target)) == 0)
+            if (targetPoints.RemoveAll(sp => sp.Target != null && sp.Target.Equals(target)) == 0)
                 targetPoints.Add(targetPoint);
         }
 
