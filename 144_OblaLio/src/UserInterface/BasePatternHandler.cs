@@ -280,9 +280,9 @@ internal abstract partial class BasePatternHandler : BaseToolHandler, IUndoableS
 
     protected void GetBaseState(BasePatternUndoState state)
     {
-        // This stores a reference to the live list, not a copy, so later changes to the list show
-        // up in the saved state until RestoreState clones from it.
-        state.PreviewObjects = previewObjects;
+        // This stores clones of the live previews, so later changes to the list do not show up in
+        // the saved state; RestoreState clones from them again.
+        state.PreviewObjects = previewObjects.ConvertAll<BasePatternMemberPreview>(p => p.Clone());
         state.Generator = generator;
         state.ValidPatternMembers = validPatternMembers;
         state.Mode = mode;
