@@ -22,6 +22,8 @@ namespace OblaLio.UserInterface
         {
             // calculate pixel size adjustment, necessary to minimize issues with z buffer resolution while roaming
             GraphicsScene scene = GetScene(graphics);
+            if (scene == null)
+                return true;
             double pixelSizeAdjust = GetPixelSizeAdjust(scene);
             // update label values
             bool isLeftHanded = this.coordinateSystem.IsLeftHanded;
