@@ -301,14 +301,8 @@ namespace OblaLio.UserInterface
         }
 
 
-        ~BaseSketchToolOptionsPanel()
-        {
-            Dispose();
-        }
-
         /// <summary>
-        /// The flag makes repeated Dispose calls, including the one from the finalizer, do nothing
-        /// after the first.
+        /// The flag makes repeated Dispose calls do nothing after the first.
         /// </summary>
         bool disposed = false;
         public void Dispose()
