@@ -113,8 +113,13 @@ namespace OblaLio.UserInterface
 
 		public override bool IsValid(IEvaluation target, bool preselection, bool initializing)
 		{
-			// Face, edge and vertex modes still only accept subdivision bodies here, since face
-			// hits are upselected to bodies during preselection.
+			// Edge and vertex modes still only accept subdivision bodies here; face mode also
+			// accepts subdivision faces, since face hits are not upselected in that mode.
+			INominalFace nf = target as INominalFace;
+			if (this.Mode == BaseSubDClickHandler.ToolMode.PickingSubDivFace && nf != null && nf.ModelerFace is ISubDivFace)
+			{
+				return !this.Targets.Contains(target);
+			}
 			if (this.Mode != BaseSubDClickHandler.ToolMode.PickingSubDivBody && this.Mode != BaseSubDClickHandler.ToolMode.PickingSubDivFace && this.Mode != BaseSubDClickHandler.ToolMode.PickingSubDivEdge && this.Mode != BaseSubDClickHandler.ToolMode.PickingSubDivVertex)
 			{
 				if (this.Mode != BaseSubDClickHandler.ToolMode.PickingMeshBody)
@@ -222,7 +227,10 @@ namespace OblaLio.UserInterface
 
 		public virtual void PreselectionHitListChanged(object sender, PreselectionHitListEventArgs e)
 		{
-			ToolHelper.UpselectFacesToBodies(e);
+			if (this.Mode != BaseSubDClickHandler.ToolMode.PickingSubDivFace)
+			{
+				ToolHelper.UpselectFacesToBodies(e);
+			}
 		}
 
 		public virtual bool CanClick()
@@ -279,7 +287,7 @@ namespace OblaLio.UserInterface
 			}
 			// Toggle: if the target is already picked it is removed, otherwise it is added; the
 			// method returns true either way because the target was of the right kind.
-			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target.Equals(target)) == 0)
+			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target != null && sp.Target.Equals(target)) == 0)
 			{
 				this.targetPoints.Add(targetPoint);
 			}
@@ -294,7 +302,7 @@ namespace OblaLio.UserInterface
 			{
 				return false;
 			}
-			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target.Equals(target)) == 0)
+			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target != null && sp.Target.Equals(target)) == 0)
 			{
 				this.targetPoints.Add(targetPoint);
 			}
@@ -309,7 +317,7 @@ namespace OblaLio.UserInterface
 			{
 				return false;
 			}
-			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target.Equals(target)) == 0)
+			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target != null && sp.Target.Equals(target)) == 0)
 			{
 				this.targetPoints.Add(targetPoint);
 			}
@@ -326,7 +334,7 @@ namespace OblaLio.UserInterface
 			{
 				return false;
 			}
-			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target.Equals(target)) == 0)
+			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target != null && sp.Target.Equals(target)) == 0)
 			{
 				this.targetPoints.Add(targetPoint);
 			}
@@ -340,7 +348,7 @@ namespace OblaLio.UserInterface
 			{
 				return false;
 			}
-			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target.Equals(target)) == 0)
+			if (this.targetPoints.RemoveAll((ISelectionPoint sp) => sp.Target != null && sp.Target.Equals(target)) == 0)
 			{
 				this.targetPoints.Add(targetPoint);
 			}
