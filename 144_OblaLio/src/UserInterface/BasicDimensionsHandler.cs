@@ -825,6 +825,7 @@ namespace OblaLio.UserInterface
                             // The PlaceDistanceToAxisZ label is where the linear X, Y and Z checks
                             // start, so the datum target step continues there.
                             goto case BasicDimensionsToolStep.PlaceDistanceToAxisZ;
+                        case BasicDimensionsToolStep.PlaceDatumTargetsSetStepAngle:
                         case BasicDimensionsToolStep.PlaceDistanceToAxisZ:
                             if (this.CanShowBasicDimensionX) {
                                 if (this.CanShowBasicDimensionXOnPlanarEvaluation) {
