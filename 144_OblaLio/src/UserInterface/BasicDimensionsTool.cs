@@ -562,7 +562,8 @@ namespace OblaLio.UserInterface
             // face must be picked before a dimension can be placed on it.
             bool isNotInit = this.handler.Step != BasicDimensionsToolStep.Init
                           && this.handler.Step != BasicDimensionsToolStep.SelectPatternMember
-                          && this.handler.Step != BasicDimensionsToolStep.SelectCompositeFeatureFace;
+                          && this.handler.Step != BasicDimensionsToolStep.SelectCompositeFeatureFace
+                          && this.handler.Step != BasicDimensionsToolStep.SelectDatumTargetsSetMember;
 
             BasicDimensionsToolStep tag = (BasicDimensionsToolStep)uICommand.Tag;
             // Steps without a case here leave Enabled and Checked untouched. PlaceAnnotationPlane
