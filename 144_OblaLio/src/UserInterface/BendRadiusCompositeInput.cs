@@ -230,13 +230,13 @@ namespace OblaLio.UserInterface
 		}
 
 		/// <summary>
-		/// The text and combo inputs are always shown as opposites, with the panel refreshed to lay
-		/// them out again.
+		/// While the composite input is visible, the text and combo inputs are shown as opposites,
+		/// with the panel refreshed to lay them out again.
 		/// </summary>
 		private void SetVisibility(bool radiusTableExists)
 		{
-			bendRadiusInput.Visible = !radiusTableExists;
-			bendRadiusComboInput.Visible = radiusTableExists;
+			bendRadiusInput.Visible = visible && !radiusTableExists;
+			bendRadiusComboInput.Visible = visible && radiusTableExists;
 			optionsPanelGroup.Refresh();
 		}
 
