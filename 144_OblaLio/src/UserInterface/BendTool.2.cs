@@ -77,8 +77,8 @@ namespace OblaLio.UserInterface
         {
             DraggedCurve = null;
             draggingByOrigin = false;
-            // Tangent lists are cleared here. SetupDragCurve only appends to them, so without this
-            // they would gather entries across drags.
+            // Tangent lists are cleared here so that they do not carry entries past the end of a
+            // drag.
             startCurveTangents.Clear();
             endCurveTangents.Clear();
         }
@@ -147,6 +147,9 @@ namespace OblaLio.UserInterface
             // Setting this to null first removes any earlier dimensions, so a failed setup leaves
             // no stale dimensions behind.
             DraggedCurve = null;
+            draggingByOrigin = false;
+            startCurveTangents.Clear();
+            endCurveTangents.Clear();
 
             ISketchCurve curve = preselection as ISketchCurve;
             if (curve == null)
@@ -193,7 +196,7 @@ namespace OblaLio.UserInterface
                     // If the neighbour passes exactly through the start point at its own end, that
                     // end's outward tangent is used. Otherwise the tangent comes from the
                     // projection of the start point onto the neighbour's interior.
-                    if (curvePair.Second.ProjectPoint(start).Point == start)
+                    if (curvePair.Second.StartPoint == start)
                     {
                         tangent = TrimmedCurve.StartTangentOut(curvePair.Second);
                     }
@@ -213,7 +216,7 @@ namespace OblaLio.UserInterface
                 if (curvePair.Second.ContainsPoint(end))
                 {
                     Direction tangent;
-                    if (curvePair.Second.ProjectPoint(end).Point == end)
+                    if (curvePair.Second.EndPoint == end)
                     {
                         // The end tangent is negated so that it points back into the neighbour,
                         // matching how the start case uses the outward start tangent.
