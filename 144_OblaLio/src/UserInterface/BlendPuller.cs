@@ -494,13 +494,16 @@ namespace OblaLio.UserInterface
                     TakeOffId takeOffId = new TakeOffId(curveIndex, trimmedCurve, takeOffLocation);
                     ICurveEvaluation curveEvaluation = trimmedCurve.EvalProportion(LoftEdgeTakeOffVectors.GetParam(takeOffLocation));
                     bool flag = false;
+                    Point3D point = curveEvaluation.Point;
+                    if (sectionTransform != (OblaLio.Geometry.Matrix)null)
+                        point = sectionTransform * point;
                     // Take-offs from different curves that evaluate to the same point are merged
                     // into one averager, so a shared corner gets one handle that drives every id
-                    // it holds. The match uses the untransformed point, while a new averager
-                    // stores the point after the section transform.
+                    // it holds. The match and a new averager both use the point after the
+                    // section transform.
                     foreach (TangentAverager tangentAverager in averagerList)
                     {
-                        if (!(tangentAverager.point != curveEvaluation.Point))
+                        if (!(tangentAverager.point != point))
                         {
                             tangentAverager.tangents.Add(curveEvaluation.Tangent);
                             tangentAverager.ids.Add(takeOffId);
@@ -510,9 +513,6 @@ namespace OblaLio.UserInterface
                     }
                     if (!flag)
                     {
-                        Point3D point = curveEvaluation.Point;
-                        if (sectionTransform != (OblaLio.Geometry.Matrix)null)
-                            point = sectionTransform * point;
                         averagerList.Add(new TangentAverager(point, curveEvaluation.Tangent, takeOffId));
                     }
                 }
@@ -877,7 +877,7 @@ namespace OblaLio.UserInterface
                     bool flag = false;
                     foreach (LoftSection loftSection in this.loftSet.Sections)
                     {
-                        if (loftSection.NominalFace != null && !loftSection.NominalFace.IsDeleted && (!loftSection.FaceUpdateState.Equals(loftSection.NominalFace.UpdateState) || !this.SelectionCache.SelectedOrPreselectedFaces.Contains(loftSection.NominalFace)))
+                        if (loftSection.NominalFace != null && (loftSection.NominalFace.IsDeleted || !loftSection.FaceUpdateState.Equals(loftSection.NominalFace.UpdateState) || !this.SelectionCache.SelectedOrPreselectedFaces.Contains(loftSection.NominalFace)))
                         {
                             flag = true;
                             break;
