@@ -205,14 +205,14 @@ namespace OblaLio.UserInterface
 						// The first move after pressing only records the start point and ray;
 						// nothing is modified until the next move.
 						DraggingEdgePoint = true;
+						// Opens an undo group closed on mouse up, so a drag undoes as one step.
+						BlockingUndoHelper.BlockingUndoGroupBegin(blockEdge.Parent);
 						startPoint = blockEdge.SegmentPoints[editVertex + 1];
 						startRay = cursorRay.Ray;
 						return;
 					}
 					else
 					{
-						// Opens an undo group closed on mouse up, so a drag undoes as one step.
-						BlockingUndoHelper.BlockingUndoGroupBegin(blockEdge.Parent);
 						endRay = cursorRay.Ray;
 
 						// Rays are brought into the edge's component space so the transform
@@ -223,11 +223,11 @@ namespace OblaLio.UserInterface
 						var endRayLocal = new Line(worldToComp * endRay.Origin, worldToComp * endRay.Direction);
 
 						Matrix transform;
-						if (!GetTransform(blockEdge, startPoint, startRayLocal, endRayLocal, out transform))
+						if (!GetTransform(blockEdge, worldToComp * startPoint, startRayLocal, endRayLocal, out transform))
 							transform = Matrix.Identity;
 
 						// Transform is mapped back to world space before it is applied.
-						transform = worldToComp * transform * worldToComp.Inverse;
+						transform = worldToComp.Inverse * transform * worldToComp;
 
 						var newLoc = transform * startPoint;
 						// The moved location is projected back onto the segment so the point stays
