@@ -362,9 +362,10 @@ namespace OblaLio.UserInterface
                         // the first command labels the grouped undo step.
                         if (!sourceEdge.Equals(eval))
                         {
-                            // A selected item that is not an edge gives a null target here.
+                            // A selected item that is not an edge is skipped.
                             IBlockEdge blockEdge = eval as IBlockEdge;
-                            commands.Add(new LinkBlockEdgeShapeCommand(Window, sourceEdge, blockEdge, factor, false));
+                            if (blockEdge != null)
+                                commands.Add(new LinkBlockEdgeShapeCommand(Window, sourceEdge, blockEdge, factor, false));
                         }
                     }
 
@@ -694,18 +695,20 @@ namespace OblaLio.UserInterface
             }
             else if(BlockEdgeShapeOrLinkEdgeTool.SplitEdgeAutomatic)
             {
-                // The edges are split automatically first, and the shared click action then runs
-                // on the same selection.
+                // Outside edge shape mode the edges are split here; in edge shape mode the shared
+                // click action splits them.
                 List<IBlockEdge> blockEdgesList = CurrentContext.Selection.OfType<IBlockEdge>().ToList();
-                tool.ModifyEdgeShapeAutomatic(blockEdgesList);
+                if (tool.mode != EdgeShapeOrLinkEdgeMode.EdgeShape)
+                    tool.ModifyEdgeShapeAutomatic(blockEdgesList);
                 LinkEdgeStartClickAction();
             }
             else
             {
                 foreach (IEvaluation eval in selection)
                 {
-                    // Each item is handed to the tool as the edge to modify; a non-edge item gives
-                    // a null edge.
+                    // Each item is handed to the tool as the edge to modify; a non-edge item is
+                    // skipped.
+                    if (!(eval is IBlockEdge)) continue;
                     tool.blockEdge = eval as IBlockEdge;
                     tool.ModifyEdgeShape();
                     LinkEdgeStartClickAction();
