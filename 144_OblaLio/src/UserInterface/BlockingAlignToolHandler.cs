@@ -161,6 +161,8 @@ namespace OblaLio.UserInterface
             CurrentContext.ClearSelection();
             CurrentContext.ClearSecondarySelection();
             mode = ToolMode.Target;
+            Window.NextSelectionAlt = false;
+            Window.ControlSelection = false;
         }
 
         /// <summary>
