@@ -385,7 +385,7 @@ namespace OblaLio.UserInterface
             List<IEvaluation> evaluationList = new List<IEvaluation>();
             foreach (IEvaluation selection1 in (IEnumerable<IEvaluation>)selection)
             {
-                if (selection1 is INominalEdge || selection1 is INominalFace || (selection1 is IEdgePoint || selection1 is INamedSelection))
+                if (selection1 is INominalEdge || selection1 is INominalFace || (selection1 is IEdgePoint || selection1 is IMesh || selection1 is INamedSelection))
                     evaluationList.Add(selection1);
             }
             return (ICollection<IEvaluation>)evaluationList;
