@@ -16,7 +16,7 @@ namespace OblaLio.UserInterface
 
         public static BlockingEdgeLengthDimension Create(UIObject parent, IBlockEdge edge, Point3D targetPoint)
         {
-            ShortestDistanceUIDimensionGeometry geo = new ShortestDistanceUIDimensionGeometry(edge.StartVertex.Position);
+            ShortestDistanceUIDimensionGeometry geo = new ShortestDistanceUIDimensionGeometry(BlockingEdgePercentDimension.GetBasePoint(edge, targetPoint));
             BlockingEdgeLengthDimension dimension = new BlockingEdgeLengthDimension(parent, geo, edge, targetPoint);
             dimension.Initialize();
 
