@@ -562,11 +562,12 @@ namespace OblaLio.UserInterface
     }
 
     /// <summary>
-    /// IsQuadraticElement is not changed here, so the refresh below checks buttons according to
-    /// whatever value the property already holds.
+    /// IsQuadraticElement is set before the refresh, because UpdateElementOrderValues reads it to
+    /// decide which button to check.
     /// </summary>
     private void SwitchElementOrderOption(bool isQuadratic)
     {
+      IsQuadraticElement = isQuadratic;
       handler.UpdateElementOrder(isQuadratic);
 
       UpdateElementOrderValues();
