@@ -39,9 +39,9 @@ namespace OblaLio.UserInterface
         ///
         public override SelectionHit GetFirstHit(OblaLio.IGraphics graphics, ICursorRay cursorRay)
         {
-            // Unlike the base class, CanSelect is not checked here, so bodies stay pickable while
+            // As in the base class, CanSelect is checked here, so bodies are not pickable while
             // the selection controller refuses selection.
-            if (!this.IsAlive)
+            if (!this.IsAlive || !this.CanSelect)
                 return SelectionHit.Empty;
 
             foreach (INominalBody nomBody in this.nomBodies)
