@@ -237,8 +237,10 @@ namespace OblaLio.UserInterface
         {
             var plane = manager.TryGetAnnotationPlane();
             Point3D pointInPlane;
-            plane.TryGetPointInPlane(ray, out pointInPlane);
-            this.cursorPosition = pointInPlane;
+            if (plane.TryGetPointInPlane(ray, out pointInPlane))
+            {
+                this.cursorPosition = pointInPlane;
+            }
         }
 
         private void ProcessClick(ILine cursorRay)
