@@ -241,7 +241,10 @@ namespace OblaLio.UserInterface
         {
 
             IPlane plane = manager.TryGetAnnotationPlane();
-            plane.TryGetPointInPlane(ray, out cursorPosition);
+            // A ray that cannot be placed in the plane keeps the last cursor position.
+            Point3D pointInPlane;
+            if (plane.TryGetPointInPlane(ray, out pointInPlane))
+                cursorPosition = pointInPlane;
         }
 
         private void ProcessClick(ILine cursorRay)
