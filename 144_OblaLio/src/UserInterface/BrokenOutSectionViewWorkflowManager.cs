@@ -20,6 +20,7 @@ namespace OblaLio.UserInterface
         // States
         IBrokenOutSectionViewStateHandle currentState;
         IBrokenOutSectionViewStateHandle previousState;
+        bool currentStateExited;
 
         // Misc variables
         Drawing.IDrawingView selectedDrawingView;
@@ -141,10 +142,13 @@ namespace OblaLio.UserInterface
             {
                 base.IsEnabled = value;
                 // Disabling exits the current state so it can detach its selection filter and
-                // event handlers.
+                // event handlers. Enabling does not enter it again, since the initial state's Enter
+                // clears the origin that a finished spline sketch still needs; the next MoveToState
+                // then does not exit it a second time.
                 if (value == false)
                 {
                     CurrentState.Exit(this);
+                    currentStateExited = true;
                 }
                 // Clipped body display is resumed whether the handler is being enabled or
                 // disabled.
@@ -294,11 +298,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void MoveToState(IBrokenOutSectionViewStateHandle newState)
         {
-            if (CurrentState != null)
+            if (CurrentState != null && !currentStateExited)
             {
                 // Null only for the first transition made from a constructor.
                 CurrentState.Exit(this);
             }
+            currentStateExited = false;
             PreviousState = CurrentState;
             CurrentState = newState;
             newState.Enter(this);
