@@ -313,8 +313,8 @@ namespace OblaLio.UserInterface
       BrokenViewTool.cutStyle = BrokenViewCutStyle.Straight;
       BrokenViewTool.cutDirection = BrokenViewCutDirection.Horizontal;
       BrokenViewTool.disableScaleCommandExecute = (Flag) false;
-      UICommandHelper.SetCommandHandlers("BrokenViewToolCutDirectionVertical", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutDirectionHorizontal), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutDirectionHorizontal), true);
-      UICommandHelper.SetCommandHandlers("BrokenViewToolCutDirectionHorizontal", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutDirectionVertical), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutDirectionVertical), true);
+      UICommandHelper.SetCommandHandlers("BrokenViewToolCutDirectionVertical", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutDirectionVertical), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutDirectionVertical), true);
+      UICommandHelper.SetCommandHandlers("BrokenViewToolCutDirectionHorizontal", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutDirectionHorizontal), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutDirectionHorizontal), true);
       UICommandHelper.SetCommandHandlers("BrokenViewToolCutDirectionAligned", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutDirectionAligned), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutDirectionAligned), true);
       UICommandHelper.SetCommandHandlers("BrokenViewToolStraightCut", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutStyleStraight), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutStyleStraight), true);
       UICommandHelper.SetCommandHandlers("BrokenViewToolFreehandSplineCut", new UICommandEventHandler(BrokenViewTool.ExecuteBrokenViewToolCutStyleFreehandSpline), new EventHandler(BrokenViewTool.UpdateBrokenViewToolCutStyleFreehandSpline), true);
@@ -1159,6 +1159,7 @@ namespace OblaLio.UserInterface
       private IDrawingView viewToBreak;
       private IDerivedPlanarGeometry alignmentGeometry;
       private Point3D firstBreakPoint;
+      private bool currentStateExited;
 
       public BrokenViewWorkflowManager(IInteractionWindow window, BrokenViewTool tool)
         : base(window)
@@ -1237,7 +1238,8 @@ namespace OblaLio.UserInterface
 
       /// <summary>
       /// Disabling exits the current state, which pops its selection filter and preselection
-      /// handler. Enabling does not re-enter it, so MoveToState is the only place Enter is called.
+      /// handler. Enabling re-enters only a state exited that way, so the state entered by the
+      /// constructor is not entered twice; a repeated value leaves the state as it is.
       /// </summary>
       public override bool IsEnabled
       {
@@ -1247,10 +1249,17 @@ namespace OblaLio.UserInterface
         }
         set
         {
+          bool wasEnabled = base.IsEnabled;
           base.IsEnabled = value;
           BrokenViewTool.IBrokenViewStateHandle currentState = this.CurrentState;
-          if (currentState != null && !value)
-            currentState.Exit((BrokenViewTool.IBrokenViewWorkflowManager) this);
+          if (currentState != null && value != wasEnabled && value == this.currentStateExited)
+          {
+            if (value)
+              currentState.Enter((BrokenViewTool.IBrokenViewWorkflowManager) this);
+            else
+              currentState.Exit((BrokenViewTool.IBrokenViewWorkflowManager) this);
+            this.currentStateExited = !value;
+          }
           // Clipped body display suspension is cleared on every enable and every disable.
           GraphicsSceneContext.SuspendClippedBodyDisplays = false;
         }
