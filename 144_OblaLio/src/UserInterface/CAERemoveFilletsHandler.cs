@@ -67,7 +67,10 @@ namespace OblaLio.UserInterface
                 // Cached maps refer to model entities, so they are cleared on every session update
                 // while the tool is enabled.
                 if (value)
+                {
+                    ResetMaps();
                     Session.Current.Updated += Session_Updated;
+                }
                 else
                     Session.Current.Updated -= Session_Updated;
 
