@@ -426,8 +426,8 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Either cushion input writes the shared proportion. Only the create-options input is
-        /// pushed back through UpdateCushionValue, and the preview is always rebuilt.
+        /// Either cushion input writes the shared proportion, UpdateCushionValue copies it to the
+        /// other input, and the preview is always rebuilt.
         /// </summary>
         private void optionsGroup_ValueChanged(object sender, System.EventArgs e)
         {
@@ -528,7 +528,14 @@ namespace OblaLio.UserInterface
 
         public void UpdateCushionValue(bool fromPrimary)
         {
-            createOptionsGroup.DefaultCushionInput.SetValue(PersistentDefaultCushionProportion);
+            if (fromPrimary)
+            {
+                createOptionsGroup.DefaultCushionInput.SetValue(PersistentDefaultCushionProportion);
+            }
+            else if (primaryOptionsGroup != null)
+            {
+                primaryOptionsGroup.PrimaryCushionInput.SetValue(PersistentDefaultCushionProportion);
+            }
         }
 
         /// <summary>
@@ -644,6 +651,7 @@ namespace OblaLio.UserInterface
                 if (!Accuracy.ModelingRange.Contains(bounds))
                 {
                     Session.Current.StatusQueue.ReportStatus("Modeling range exceeded", StatusMessageType.Error);
+                    enclosureBody.Dispose();
                     return;
                 }
             }
