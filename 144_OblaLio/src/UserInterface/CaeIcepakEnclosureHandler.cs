@@ -305,8 +305,12 @@ namespace OblaLio.UserInterface
             }
 
             // This is null when the target is a mesh, because a mesh is not an INominalBody, or
-            // when it is neither a body nor a face. The null is still added to the list.
+            // when it is neither a body nor a face. Such a pick is ignored.
             var body = GetValidEvaluation(pre.Target) as INominalBody;
+            if (body == null)
+            {
+                return;
+            }
 
             selectionList.Add(body);
 
