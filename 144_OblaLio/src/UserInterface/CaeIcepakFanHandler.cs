@@ -105,9 +105,12 @@ namespace OblaLio.UserInterface
                 return;
             }
 
-            // This is null for anything that is not a nominal face, and the null is still counted
-            // as a selection.
+            // This is null for anything that is not a nominal face, and such a pick is ignored.
             var face = GetValidEvaluation(pre.Target) as INominalFace;
+            if (face == null)
+            {
+                return;
+            }
 
             selectionList.Add(face);
             // Other transient geometry is dimmed so the face highlighted by Render stands out.
