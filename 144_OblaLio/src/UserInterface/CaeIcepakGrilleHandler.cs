@@ -76,7 +76,7 @@ namespace OblaLio.UserInterface
                 preserveOpenings.TransferValue(this, value);
                 base.IsEnabled = value;
                 SetCommandHandlers(value);
-                if (PolygonalSelected())
+                if (value && PolygonalSelected())
                     SetStateForPolygonalGrilleCreation();
             }
         }
@@ -471,7 +471,8 @@ namespace OblaLio.UserInterface
                         // selection can report it, and it is not selected.
                         if (!NominalFaceHelper.IsCoincidentPlanarSet(new List<INominalFace>() { selectionList.First().Faces.First() , nominalBodyFromTarget.Faces.First() }))
                         {
-                            ignoredBodies.Add((IEvaluation)nominalBodyFromTarget);
+                            if (!preselection && !ignoredBodies.Contains((IEvaluation)nominalBodyFromTarget))
+                                ignoredBodies.Add((IEvaluation)nominalBodyFromTarget);
                             return false;
                         }
                         return true;
@@ -484,7 +485,8 @@ namespace OblaLio.UserInterface
                     {
                         if (!NominalFaceHelper.IsCoincidentPlanarSet(new List<INominalFace>() { planarSeedFace , nominalBodyFromTarget.Faces.First() }))
                         {
-                            ignoredBodies.Add((IEvaluation)nominalBodyFromTarget);
+                            if (!preselection && !ignoredBodies.Contains((IEvaluation)nominalBodyFromTarget))
+                                ignoredBodies.Add((IEvaluation)nominalBodyFromTarget);
                             return false;
                         }
                         return true;
