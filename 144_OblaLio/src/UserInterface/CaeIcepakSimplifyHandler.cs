@@ -361,6 +361,8 @@ namespace OblaLio.UserInterface
             // A face resolves to its parent body, a body or mesh resolves to itself, and anything
             // else resolves to null.
             var body = GetValidEvaluation(selPoint.Target) as INominalBody;
+            if (body == null)
+                return;
 
             selectionList.Add(body);
             // Transient geometry is dimmed before the command runs, so the results are easier to
