@@ -362,7 +362,11 @@ namespace OblaLio.UserInterface
                     maxTolerance = maxTol;
             }
             if (modelerBodies.Count > 0)
-                DefaultModeler.Modeler.GetEdgeLengthsQuantile(modelerBodies, 0.1, out maxTolerance);
+            {
+                double edgeQuantile;
+                DefaultModeler.Modeler.GetEdgeLengthsQuantile(modelerBodies, 0.1, out edgeQuantile);
+                maxTolerance = Math.Min(maxTolerance, edgeQuantile);
+            }
             // Floors the maximum at ten times FitTolerance, so even tiny models accept a tolerance
             // of at least 10 × FitTolerance.
             return Math.Max(maxTolerance, Accuracy.FitTolerance * 10);
@@ -506,15 +510,16 @@ namespace OblaLio.UserInterface
                         {
                             // An instance qualifies for instance imprinting when it holds an
                             // unlocked visible body, or failing that a visible sketch curve (only
-                            // the section-plane curves when a section is shown). Once found is set
-                            // for one instance, every later instance of the same source is added
-                            // without being checked.
+                            // the section-plane curves when a section is shown). Each instance is
+                            // checked on its own; found records whether any instance qualified.
+                            bool instanceFound = false;
                             if (instance.WalkAllBodies.Any(body => !NominalHelper.IsLocked(body) && AppearanceHelper.IsVisible(body, Window.VisualOverrides)))
                             {
+                                instanceFound = true;
                                 found = true;
                                 allPartComponentsToBeTranslated.Add(ins);
                             }
-                            if (!found)
+                            if (!instanceFound)
                             {
                                 foreach (var sketch in instance.GetChildren<ISketchCurveContainer>())
                                 {
@@ -532,6 +537,7 @@ namespace OblaLio.UserInterface
                                     {
                                         if (AppearanceHelper.IsVisible(curve, Window.VisualOverrides))
                                         {
+                                            instanceFound = true;
                                             found = true;
                                             allPartComponentsToBeTranslated.Add(ins);
                                             break;
