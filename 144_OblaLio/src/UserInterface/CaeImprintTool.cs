@@ -109,11 +109,11 @@ namespace OblaLio.UserInterface
             // Picks the radio entry that matches either a checked command or the handler's current
             // instance type, tested in this order. A checked command wins over a different handler
             // value. If nothing matches, no index is set.
-            if (HudCaeIgnoreInstances.Checked || Handler.ImprintInstanceType == ImprintInstanceType.DoNotImprint)
+            if (HudCaeIgnoreInstances.Checked || (!HudCaeImprintAcrossInstances.Checked && !HudCaeImprintAndBreakInstances.Checked && Handler.ImprintInstanceType == ImprintInstanceType.DoNotImprint))
             {
                 radioInput.UpdateIndex(commands.IndexOf(HudCaeIgnoreInstances));
             }
-            else if (HudCaeImprintAcrossInstances.Checked || Handler.ImprintInstanceType == ImprintInstanceType.Imprint)
+            else if (HudCaeImprintAcrossInstances.Checked || (!HudCaeImprintAndBreakInstances.Checked && Handler.ImprintInstanceType == ImprintInstanceType.Imprint))
             {
                 radioInput.UpdateIndex(commands.IndexOf(HudCaeImprintAcrossInstances));
             }
