@@ -311,6 +311,8 @@ namespace OblaLio.UserInterface
             }
             else if (!targetSketchCurveSelectionPoint.IsEmpty)
             {
+                if (!ApplySketchExtend(preselectionPoint))
+                    return;
                 ((IHostWindow)Window).Session.CompleteCommand(false);
                 ResetState();
             }
