@@ -61,9 +61,12 @@ namespace OblaLio.UserInterface
 					return;
 				base.IsEnabled = value;
 				SetCommandHandlers(value); // to enable and disable the command handlers and show ToolGuide
-                // This line runs for both enabling and disabling and nothing here unsubscribes, so
-                // each real toggle adds another subscription to SelectionChanged.
-                Window.SelectionChanged += Window_SelectionChanged;
+                // Enabling subscribes to SelectionChanged and disabling unsubscribes, so at most
+                // one subscription exists at a time.
+                if (value)
+                    Window.SelectionChanged += Window_SelectionChanged;
+                else
+                    Window.SelectionChanged -= Window_SelectionChanged;
 			}
 		}
 
