@@ -1020,10 +1020,10 @@ namespace OblaLio.UserInterface
             {
                 foreach (var faceItem in item.FaceItems)
                 {
-                    // When min or max is first set it takes the item's Offset, but later items are
-                    // compared with the offset argument instead of their own Offset.
-                    min = min == null ? faceItem.Offset : Math.Min((double)min, offset);
-                    max = max == null ? faceItem.Offset : Math.Max((double)max, offset);
+                    // When min or max is first set it takes the item's Offset, and later items are
+                    // compared by their own Offset as well.
+                    min = min == null ? faceItem.Offset : Math.Min((double)min, faceItem.Offset);
+                    max = max == null ? faceItem.Offset : Math.Max((double)max, faceItem.Offset);
                 }
             }
 
