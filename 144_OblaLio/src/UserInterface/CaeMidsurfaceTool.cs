@@ -154,8 +154,9 @@ namespace OblaLio.UserInterface
               this.handler,
               overlayIdCount++);
           this.maxThicknessTextBox.OverlayHelpId = "CaeMidsurfaceMaximumThickness";
-          // Only the maximum field is seeded here. The minimum field gets its value through
-          // UpdatePanel when an option change raises UpdateOptionPanels.
+          // Both fields are seeded here. Later option changes refresh them through
+          // UpdatePanel when UpdateOptionPanels is raised.
+          this.minThicknessTextBox.SetValue(this.MinimumThickness);
           this.maxThicknessTextBox.SetValue(this.MaximumThickness);
 
           //Create a group for the Create Group and Thickness Range
@@ -228,7 +229,7 @@ namespace OblaLio.UserInterface
         EnableThicknessControls(UseRangeMode);
 
         // Handlers are attached after the fields are built and seeded, so the setup above raises
-        // no ValueChanged callbacks. The disable branch removes exactly these two.
+        // no ValueChanged callbacks. The disable branch removes these two.
         this.minThicknessTextBox.ValueChanged += this.minThicknessTextBox_ValueChanged;
         this.maxThicknessTextBox.ValueChanged += this.maxThicknessTextBox_ValueChanged;
 
@@ -236,7 +237,8 @@ namespace OblaLio.UserInterface
       else
       {
         // This assumes the enable call ran first; otherwise the text boxes are null. The
-        // UpdatePanel subscription is not removed here.
+        // UpdatePanel subscription is removed here as well.
+        UpdateOptionPanels -= this.UpdatePanel;
         this.minThicknessTextBox.ValueChanged -= this.minThicknessTextBox_ValueChanged;
         this.maxThicknessTextBox.ValueChanged -= this.maxThicknessTextBox_ValueChanged;
       }
