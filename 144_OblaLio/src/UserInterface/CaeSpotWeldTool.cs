@@ -1913,6 +1913,7 @@ namespace OblaLio.UserInterface
                     double oldIncrement = manager.Increment;
                     double oldSearchRange = manager.SearchRange;
                     int oldNumberOfPoints = manager.NumberOfPoints;
+                    bool oldUseNumberOfPoints = manager.UseNumberOfPoints;
 
                     // distribute parameters
                     manager.StartOffset = tmpStartOffset;
@@ -2006,6 +2007,7 @@ namespace OblaLio.UserInterface
                         manager.Increment = oldIncrement;
                         manager.SearchRange = oldSearchRange;
                         manager.NumberOfPoints = oldNumberOfPoints;
+                        manager.UseNumberOfPoints = oldUseNumberOfPoints;
                         UpdatePanelValues(flowNumoptions, flowPrimaryoptions, flowCommonoptions, manager);
                     }
 
