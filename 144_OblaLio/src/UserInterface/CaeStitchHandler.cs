@@ -158,13 +158,6 @@ namespace OblaLio.UserInterface
                 foreach (Pair<Pair<INominalEdge, INominalEdge>, double> nomEdgesWithDistance in nomEdgePairs)
                 {
                     double tolerance = nomEdgesWithDistance.Second;
-                    // _prevMaxGap can grow to the largest pair distance. A later call with the
-                    // original maxGap then misses the cache. For example, maxGap 0.0001 with a
-                    // pair at 0.0002 raises _prevMaxGap to 0.0002.
-                    if (tolerance > _prevMaxGap)
-                    {
-                        _prevMaxGap = tolerance;
-                    }
                     // Pairs wider than the current gap are skipped but stay in the cache.
                     if (tolerance > maxGap)
                     {
@@ -255,9 +248,10 @@ namespace OblaLio.UserInterface
             {
                 return;
             }
-            // Changing the coincidence option does not clear the edge cache. Only a change in
-            // maxGap or an explicit clear forces a new search.
+            // Changing the coincidence option changes which pairs exist, so the edge cache is
+            // cleared before the refresh.
             findCoincidentSurfaces = !findCoincidentSurfaces;
+            ClearCachedStitchInfo();
             UpdateProblemAreas(true);
         }
 
