@@ -283,9 +283,14 @@ namespace OblaLio.UserInterface
                 ray = Window.ActiveView.CursorRay.Ray;
             }
 
-            // If the cursor ray misses the annotation plane, the result is ignored and
-            // cursorPosition keeps whatever TryGetPointInPlane wrote.
-            manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out cursorPosition);
+            // If there is no annotation plane or the cursor ray misses it, cursorPosition keeps
+            // its last value.
+            var annotationPlane = manager.TryGetAnnotationPlane();
+            Point3D point;
+            if (annotationPlane != null && annotationPlane.TryGetPointInPlane(ray, out point))
+            {
+                cursorPosition = point;
+            }
             currentCursorRay = ray;
         }
 
