@@ -18,6 +18,7 @@ namespace OblaLio.UserInterface
     private CenterLineTool tool;
     private Point3D pickPoint;
     private ICenterLineExtensionHandle draggedExtensionHandle;
+    private bool currentStateExited;
 
     public CenterLineWorkflowManager(IInteractionWindow window, CenterLineTool tool)
       : base(window)
@@ -66,7 +67,10 @@ namespace OblaLio.UserInterface
         // Disabling only exits the current state without changing it; enabling always starts a
         // fresh initial state.
         if (!value)
+        {
           CurrentState.Exit(this);
+          currentStateExited = true;
+        }
         else
           MoveToState(new CenterLineToolInitialState(Window));
       }
@@ -174,10 +178,11 @@ namespace OblaLio.UserInterface
 
     public void MoveToState(ICenterLineStateHandle newState)
     {
-      // The previous state is exited before the new one is entered; PreviousState keeps the exited
-      // state and is null after the first move.
-      if (CurrentState != null)
+      // The previous state is exited before the new one is entered, unless disabling already exited
+      // it; PreviousState keeps the exited state and is null after the first move.
+      if (CurrentState != null && !currentStateExited)
         CurrentState.Exit(this);
+      currentStateExited = false;
       PreviousState = CurrentState;
       CurrentState = newState;
       newState.Enter(this);
