@@ -353,8 +353,8 @@ namespace OblaLio.UserInterface
             // was never entered.
             if (Mode == ReplaySelectionToolMode.Manual)
             {
-                CurrentContext.SelectionPoints = _primaryBackup;
-                CurrentContext.SecondarySelectionPoints = _secondaryBackup;
+                CurrentContext.SelectionPoints = _primaryBackup ?? CurrentContext.SelectionPoints;
+                CurrentContext.SecondarySelectionPoints = _secondaryBackup ?? CurrentContext.SecondarySelectionPoints;
             }
 
             Mode = ReplaySelectionToolMode.GeneralSelect;
