@@ -15,11 +15,11 @@ namespace OblaLio.UserInterface
             IScriptParameterObject parameterObject)
             : base(window)
         {
-            // A method already stored on the parameter object is reused so reopening the tool
-            // resumes the earlier choice; otherwise the supplied method is cloned so edits never
-            // touch the caller's template.
+            // A method already stored on the parameter object is cloned so reopening the tool
+            // resumes the earlier choice; otherwise the supplied method is cloned. Either way edits
+            // never touch the stored value or the caller's template.
             var method = parameterObject.NewValue as IScriptCreateMethod;
-            CreateMethod = method ?? directionMethod.Clone();
+            CreateMethod = (method ?? directionMethod).Clone();
             // Goes through the Mode setter, so an invalid method clears the matching selection set
             // right at construction.
             Mode = CreateMethod.Mode;
