@@ -52,6 +52,8 @@ namespace OblaLio.UserInterface
 				{
 					offset = currOffset;
 					snapRadius = circle.Radius;
+					trimmedCurves.Clear();
+					sketchCurves.Clear();
 				}
 				// Only circles whose radius equals the current snap radius are recorded as
 				// equal-radius partners.
