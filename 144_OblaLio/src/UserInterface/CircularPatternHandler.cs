@@ -44,17 +44,17 @@ namespace OblaLio.UserInterface
         static private bool standAloneMode = (ApplicationHelper.Instance.EmbeddingType != EmbeddingType.Melmedex);
         #region save/restore state
         /// <summary>
-        /// Stores the four direction handles by reference, without the rotation handle;
+        /// Stores copies of the four direction handles, without the rotation handle;
         /// RestoreState clones them back.
         /// </summary>
         public override IPatternUndoState GetState()
         {
             CircularPatternUndoState state = new CircularPatternUndoState();
             GetBaseState(state);
-            state.HandleAngle1 = this.DirHandleAngle1;
-            state.HandleAngle2 = this.DirHandleAngle2;
-            state.HandleLinear1 = this.DirHandleLinear1;
-            state.HandleLinear2 = this.DirHandleLinear2;
+            state.HandleAngle1 = this.DirHandleAngle1 != null ? this.DirHandleAngle1.Clone() : null;
+            state.HandleAngle2 = this.DirHandleAngle2 != null ? this.DirHandleAngle2.Clone() : null;
+            state.HandleLinear1 = this.DirHandleLinear1 != null ? this.DirHandleLinear1.Clone() : null;
+            state.HandleLinear2 = this.DirHandleLinear2 != null ? this.DirHandleLinear2.Clone() : null;
 
             return state;
         }
