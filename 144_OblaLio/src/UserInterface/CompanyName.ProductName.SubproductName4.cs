@@ -76,8 +76,8 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// Hole diameter and bottom diameter constrain each other. The hole diameter must be
-        /// strictly smaller than the bottom diameter. A bottom diameter is only rejected when it is
-        /// smaller than the hole diameter, so on this side an equal value passes.
+        /// strictly smaller than the bottom diameter. A bottom diameter is rejected when it is
+        /// smaller than or equal to the hole diameter.
         /// </summary>
         public override bool Validate(SheetMetalFormParameterType paramType, double value, SheetMetalObjectParameterList<SheetMetalFormParameterType> allValues, double thickness)
         {
@@ -110,7 +110,7 @@ namespace OblaLio.UserInterface
                     double diameter;
                     if (OblaLio.Commands.SheetMetal.FormShapeFactory.TryGetNumericParameterValue(allValues, SheetMetalFormParameterType.HoleDiameter, out diameter))
                     {
-                        if (Accuracy.CompareLength(value, diameter) < 0)
+                        if (Accuracy.CompareLength(value, diameter) <= 0)
                         {
                             throw new FormatException(
                                 string.Format(Properties.Resources.SmtFormParameterValueMustBeLargerThan,
