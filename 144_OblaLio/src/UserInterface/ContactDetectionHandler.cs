@@ -217,8 +217,8 @@ namespace OblaLio.UserInterface
                 rootPath = Path.Combine(rootPath, "Dev", "OblaLio", "MelmedexMeshing", "ContactDetectionPlot", "D3Code", "flare-imports.json");
                 if (File.Exists(rootPath))
                     File.Delete(rootPath);
-                // The JSON is written by hand, so names containing quotes or backslashes are not
-                // escaped. If a write throws, the writer is not closed.
+                // The JSON is written by hand, with quotes and backslashes in names escaped. If a
+                // write throws, the writer is not closed.
                 StreamWriter writer = File.CreateText(rootPath);
                 writer.WriteLine("{0}", '[');
 
@@ -239,7 +239,7 @@ namespace OblaLio.UserInterface
                     // Each name is written as design.part.body, and every caption has its Id value
                     // appended. For example, captions "D", "P", "B" with ids 3, 5, 7 give
                     // "D3.P5.B7".
-                    writer.Write("{0}{1}name{1}:{1}{2}.{3}.{4}{1},", '{', '"', designName, partName, nodeName);
+                    writer.Write("{0}{1}name{1}:{1}{2}.{3}.{4}{1},", '{', '"', EscapeJson(designName), EscapeJson(partName), EscapeJson(nodeName));
                     var moniker = currentNode.Id.VersionIndex + "." + currentNode.Id.Value;
                     writer.Write("{0}moniker{0}:{0}{1}{0},", '"', moniker);
                     writer.Write("{0}size{0}:{0}1{0},", '"');
@@ -316,7 +316,7 @@ namespace OblaLio.UserInterface
                             nodeName = CaptionHelper.GetName(component, true) + component.Id.Value;
                             partName = CaptionHelper.GetName(componentOfNode, true) + componentOfNode.Id.Value;
                             designName = CaptionHelper.GetName(designOfComponent, true) + designOfComponent.Id.Value;
-                            writer.Write("{1}{0}.{2}.{3}{1}", designName, '"', partName, nodeName);
+                            writer.Write("{1}{0}.{2}.{3}{1}", EscapeJson(designName), '"', EscapeJson(partName), EscapeJson(nodeName));
 
                             contactTypes.Add(import.ContactType);
                         }
@@ -340,6 +340,11 @@ namespace OblaLio.UserInterface
                 writer.Close();
                 break;
             }
+        }
+
+        private static string EscapeJson(string value)
+        {
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         private void ClearProblemAreas()
