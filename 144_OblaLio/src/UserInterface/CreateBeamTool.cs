@@ -189,6 +189,7 @@ namespace OblaLio.UserInterface
                 get { return base.IsEnabled; }
                 set
                 {
+                    bool wasEnabled = base.IsEnabled;
                     base.IsEnabled = value;
                     if (!value)
                     {
@@ -197,7 +198,16 @@ namespace OblaLio.UserInterface
                         CurrentState.Exit(this);
                         return;
                     }
-                    MoveToState(new CreateBeamToolInitialState(Window));
+                    if (wasEnabled)
+                    {
+                        MoveToState(new CreateBeamToolInitialState(Window));
+                        return;
+                    }
+                    // The current state was already exited on disable, so it is not exited again.
+                    ICreateBeamUIStateHandle initialState = new CreateBeamToolInitialState(Window);
+                    PreviousState = CurrentState;
+                    CurrentState = initialState;
+                    initialState.Enter(this);
                 }
             }
             public override bool ProcessEscape()
@@ -1657,8 +1667,10 @@ namespace OblaLio.UserInterface
             {
                 get {
                     // Only midpoints and endpoints are valid, and an endpoint also needs its side
-                    // set. Unlike the base class, this does not check the segment, so the segment
-                    // being alive is not verified here.
+                    // set. As in the base class, the segment must be alive.
+                    if (!base.IsValid)
+                        return false;
+
                     if (Type != BeamUIPointType.SegmentMidPoint && Type != BeamUIPointType.SegmentEndPoint)
                         return false;
 
