@@ -969,7 +969,7 @@ namespace OblaLio.UserInterface
                             if (obj is IBlockInstanceNote instanceNote)
                             {
                                 if (instanceNote.OriginalNote == null || instanceNote.OriginalNote.IsDeleted)
-                                    return;
+                                    continue;
                                 // Variable notes are removed through the block master. The master
                                 // original is unregistered from VariableNoteOriginals before it is
                                 // deleted, and the instance is then updated to drop its copy.
@@ -1380,14 +1380,15 @@ namespace OblaLio.UserInterface
                 ResetDragVariables();
                 // In remove mode, a click on a leader or origin handle deletes that descriptor and
                 // stops, so the object under it is not also removed from the selection. Descriptor
-                // 0 can also be removed this way.
+                // 0, the origin marker, is kept.
                 if (manager.Tool.SelectionMode == CreateBlockToolSelectionMode.RemoveObject &&
                     leaderAttachmentsHandle.PreSelectedIntersectionPoint != null)
                 {
                     var remIndex = Descriptors.IndexOf(leaderAttachmentsHandle.PreSelectedIntersectionPoint);
                     if (remIndex > -1)
                     {
-                        Descriptors.RemoveAt(remIndex);
+                        if (remIndex > 0)
+                            Descriptors.RemoveAt(remIndex);
                         leaderAttachmentsHandle.PreSelectedIntersectionPoint = null;
                         return;
                     }
