@@ -145,7 +145,7 @@ namespace OblaLio.UserInterface
                         dirX = (projected1 - projected0).Direction;
                         // DirY is rebuilt from the projected axis and the screen normal, so the
                         // plane stays in the screen plane with DirX along the axis.
-                        dirY = Vector.Cross(dirX, screenPlane.DirZ).Direction;
+                        dirY = Vector.Cross(screenPlane.DirZ, dirX).Direction;
                     }
                 }
             }
