@@ -1028,11 +1028,11 @@ namespace OblaLio.UserInterface
                     int num2;
                     if (item2 == 1)
                     {
-                        if (list[index + 2] == null)
+                        if (index + 2 < list.Count && list[index + 2] == null)
                         {
                             return false;
                         }
-                        double magnitude = (result[2].EndPoint - list[index + 2].StartPoint).Magnitude;
+                        double magnitude = (index + 2 < list.Count) ? (result[2].EndPoint - list[index + 2].StartPoint).Magnitude : double.MaxValue;
                         list4.Add(newSegments[0]);
                         list5.Add(item3);
                         // The shifted end lies within hitRadius of the start of the segment two
@@ -1163,11 +1163,11 @@ namespace OblaLio.UserInterface
                     num2 = 0;
                     if (item2 == 1)
                     {
-                        if (list[index + 2] == null)
+                        if (index + 2 < list.Count && list[index + 2] == null)
                         {
                             return false;
                         }
-                        double magnitude2 = (result[2].EndPoint - list[index + 2].StartPoint).Magnitude;
+                        double magnitude2 = (index + 2 < list.Count) ? (result[2].EndPoint - list[index + 2].StartPoint).Magnitude : double.MaxValue;
                         list4.Add(newSegments[0]);
                         list5.Add(item3);
                         if (magnitude2 <= hitRadius)
