@@ -159,9 +159,13 @@ namespace OblaLio.UserInterface
 
         private void UpdateCursorPoint(ILine ray)
         {
-            // If the ray misses the plane, cursorPosition is left as whatever the call writes out,
-            // so a miss can move the view.
-            manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out cursorPosition);
+            // If the ray misses the plane, cursorPosition keeps its last value,
+            // so a miss does not move the view.
+            Point3D point;
+            if (manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out point))
+            {
+                cursorPosition = point;
+            }
         }
 
         /// <summary>
