@@ -136,12 +136,12 @@ namespace OblaLio.UserInterface
             };
 
             // The item list is replaced only when it differs from the two valid labels; otherwise
-            // only a changed, non-null value is set, so an unchanged combo is not touched.
+            // only a changed value is set, so an unchanged combo is not touched.
             if ((GridSpacingCombo.Items != null) && !GridSpacingCombo.Items.SequenceEqual(validItems))
             {
                 GridSpacingCombo.SetItems(validItems, newGridSpacing);
             }
-            else if (GridSpacingCombo.Value != null && GridSpacingCombo.Value != newGridSpacing)
+            else if (GridSpacingCombo.Value != newGridSpacing)
             {
                 GridSpacingCombo.SetValue(newGridSpacing);
             }
