@@ -265,7 +265,11 @@ namespace OblaLio.UserInterface
 
         private void UpdateCursorPoint(ILine ray)
         {
-            manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out this.cursorPosition);
+            Point3D pointInPlane;
+            if (manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out pointInPlane))
+            {
+                this.cursorPosition = pointInPlane;
+            }
         }
 
         private void ProcessClick(ILine cursorRay)
