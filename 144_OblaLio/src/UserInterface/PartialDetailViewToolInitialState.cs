@@ -291,8 +291,8 @@ namespace OblaLio.UserInterface
         void UpdateCursorPoint(ILine ray)
         {
             Point3D pickPoint;
-            manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out pickPoint);
-            cursorPosition = pickPoint;
+            if (manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out pickPoint))
+                cursorPosition = pickPoint;
         }
 
         /// <summary>
