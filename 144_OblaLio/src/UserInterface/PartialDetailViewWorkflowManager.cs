@@ -17,6 +17,7 @@ namespace OblaLio.UserInterface
     {
         IPartialDetailViewStateHandle currentState;
         IPartialDetailViewStateHandle previousState;
+        bool currentStateExited;
 
         IDrawingView selectedDrawingView;
         Point3D? origin;
@@ -215,6 +216,7 @@ namespace OblaLio.UserInterface
                 if (value == false)
                 {
                     CurrentState.Exit(this);
+                    currentStateExited = true;
                 }
 
                 GraphicsSceneContext.SuspendClippedBodyDisplays = false;
@@ -360,10 +362,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void MoveToState(IPartialDetailViewStateHandle newState)
         {
-            if (CurrentState != null)
+            // A state already exited by disabling is not exited a second time.
+            if (CurrentState != null && !currentStateExited)
             {
                 CurrentState.Exit(this);
             }
+            currentStateExited = false;
             PreviousState = CurrentState;
             this.CurrentState = newState;
             newState.Enter(this);
