@@ -456,7 +456,7 @@ namespace OblaLio
 
 		private void calcNameTextBox_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyCode == ModifierKeys)
+			if (e.KeyCode == Keys.ShiftKey || e.KeyCode == Keys.ControlKey || e.KeyCode == Keys.Menu)
 				return;
 
 			// Any key press while the box holds text marks the name as user-owned. Automatic
