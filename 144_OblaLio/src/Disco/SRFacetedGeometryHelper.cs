@@ -211,7 +211,8 @@ namespace OblaLio.Disco
             Matrix transform = TransformOcc.GetTransformFromMaster(nomBody);
 
             var bodyDisplay = GraphicsSceneContext.GetBodyDisplay(nomBody);
-            bodyDisplay.TryGetActualBodyDisplay(out BodyDisplay actualBodyDisplay);
+            BodyDisplay actualBodyDisplay = null;
+            bodyDisplay?.TryGetActualBodyDisplay(out actualBodyDisplay);
             uint bodyId;
             // The body id is looked up but not used for faces here; each face gets its own id from
             // the face table, or 0 when lookup fails.
@@ -285,7 +286,7 @@ namespace OblaLio.Disco
 
             BodyDisplay bodyDisplay = null;
             Matrix transform = TransformOcc.GetTransformFromMaster(mesh);
-            ((BodyDisplay)GraphicsSceneContext.GetMeshDisplay(mesh)).TryGetActualBodyDisplay(out bodyDisplay);
+            ((BodyDisplay)GraphicsSceneContext.GetMeshDisplay(mesh))?.TryGetActualBodyDisplay(out bodyDisplay);
 
 
             if (bodyDisplay == null)
