@@ -246,6 +246,7 @@ namespace OblaLio.UserInterface
                 }
                 set
                 {
+                    bool wasEnabled = base.IsEnabled;
                     base.IsEnabled = value;
                     if (!value)
                     {
@@ -254,7 +255,16 @@ namespace OblaLio.UserInterface
                     }
                     // Each enable starts a fresh initial state, so nothing carries over from an
                     // earlier activation; disabling only exits the current state.
-                    MoveToState(new OrientBeamToolInitialState(Window, _session));
+                    if (wasEnabled)
+                    {
+                        MoveToState(new OrientBeamToolInitialState(Window, _session));
+                        return;
+                    }
+                    // The current state was already exited on disable, so it is not exited again.
+                    IOrientBeamUIStateHandle initialState = new OrientBeamToolInitialState(Window, _session);
+                    PreviousState = CurrentState;
+                    CurrentState = initialState;
+                    initialState.Enter(this);
                 }
             }
 
