@@ -2034,6 +2034,7 @@ namespace OblaLio.UserInterface
                 }
                 set
                 {
+                    bool wasEnabled = base.IsEnabled;
                     base.IsEnabled = value;
                     // The state is exited before the edited instance is cleared, so Exit still
                     // sees edit mode. Enabling always starts a fresh initial state, so descriptors
@@ -2043,8 +2044,16 @@ namespace OblaLio.UserInterface
                         CurrentState.Exit(this);
                         SelectedBlockInstance = null;
                     }
-                    else
+                    else if (wasEnabled)
                         MoveToState(new CreateBlockToolInitialState(Window));
+                    else
+                    {
+                        // The current state was already exited on disable, so it is not exited again.
+                        ICreateBlockUIStateHandle initialState = new CreateBlockToolInitialState(Window);
+                        PreviousState = CurrentState;
+                        CurrentState = initialState;
+                        initialState.Enter(this);
+                    }
                 }
             }
             #endregion
