@@ -69,7 +69,7 @@ namespace OblaLio.UserInterface
 
         #region save/restore state
         /// <summary>
-        /// Stores the four direction handles by reference and the selection cache; RestoreState
+        /// Stores copies of the four direction handles and the selection cache; RestoreState
         /// clones the handles back.
         /// </summary>
         public override IPatternUndoState GetState()
@@ -77,10 +77,10 @@ namespace OblaLio.UserInterface
             LinearPatternUndoState state = new LinearPatternUndoState();
             GetBaseState(state);
             state.SelectionCache = this.selectionCache;
-            state.HandleX1 = this.DirHandleX1;
-            state.HandleX2 = this.DirHandleX2;
-            state.HandleY1 = this.DirHandleY1;
-            state.HandleY2 = this.DirHandleY2;
+            state.HandleX1 = this.DirHandleX1 != null ? this.DirHandleX1.Clone() : null;
+            state.HandleX2 = this.DirHandleX2 != null ? this.DirHandleX2.Clone() : null;
+            state.HandleY1 = this.DirHandleY1 != null ? this.DirHandleY1.Clone() : null;
+            state.HandleY2 = this.DirHandleY2 != null ? this.DirHandleY2.Clone() : null;
 
             return state;
         }
