@@ -82,9 +82,8 @@ namespace OblaLio.UserInterface
                     double columnWidth;
                     if (FormShapeFactory.TryGetNumericParameterValue(allValues, SheetMetalFormParameterType.BWC, out columnWidth))
                     {
-                        // A pad width equal to the column width passes here, so the two checks are
-                        // not symmetric.
-                        if (Accuracy.CompareLength(value, columnWidth) < 0)
+                        // Equality with the column width is rejected as well.
+                        if (Accuracy.CompareLength(value, columnWidth) <= 0)
                         {
                             throw new FormatException(
                                 String.Format(Properties.Resources.SmtFormParameterValueMustBeLargerThan,
