@@ -768,12 +768,15 @@ namespace OblaLio.UserInterface
             return planarGeometry != null;
         }
         /// <summary>
-        /// The result of TryGetPointInPlane is ignored, so cursorPosition keeps its last value when
-        /// the ray misses the plane.
+        /// cursorPosition keeps its last value when the ray misses the plane.
         /// </summary>
         private void UpdateCursorPoint(ILine ray)
         {
-            manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out cursorPosition);
+            Point3D point;
+            if (manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out point))
+            {
+                cursorPosition = point;
+            }
         }
 
         /// <summary>
