@@ -163,9 +163,12 @@ namespace OblaLio.UserInterface
 
 		private void UpdateCursorPoint( ILine ray )
 		{
-			// If the ray misses the annotation plane, the failure is ignored and the position is
-			// left as the try call sets it.
-			manager.TryGetAnnotationPlane().TryGetPointInPlane( ray, out this.cursorPosition );
+			// If the ray misses the annotation plane, the position keeps its last value.
+			Point3D point;
+			if ( manager.TryGetAnnotationPlane().TryGetPointInPlane( ray, out point ) )
+			{
+				this.cursorPosition = point;
+			}
 		}
 
 		public override bool ProcessEscape()
