@@ -1322,7 +1322,11 @@ namespace OblaLio.UserInterface
             {
                 plane = new Plane(manager.DraggedSideOffsetHandle.StartLocation, plane.DirX, plane.DirY);
             }
-            plane.TryGetPointInPlane(ray, out this.cursorPosition);
+            Point3D point;
+            if (plane.TryGetPointInPlane(ray, out point))
+            {
+                this.cursorPosition = point;
+            }
             this.currentCursorRay = ray;
         }
 
