@@ -824,8 +824,13 @@ namespace OblaLio.UserInterface
 
             // Preview gallery
             UICommandHelper.SetCommandHandlers("ShtPreview", null, this.ShtPreview_Update, add);
-            // The Initialize handler is attached on both add and remove, never detached.
-            UICommandManager.Instance.GetUICommand("ShtPreview").Initialize += this.shtPreviewCommand_Initialize;
+            // The Initialize handler is attached on add and detached on remove.
+            if (add) {
+                UICommandManager.Instance.GetUICommand("ShtPreview").Initialize += this.shtPreviewCommand_Initialize;
+            }
+            else {
+                UICommandManager.Instance.GetUICommand("ShtPreview").Initialize -= this.shtPreviewCommand_Initialize;
+            }
 
             // Hole diameter
             UICommandHelper.SetCommandHandlers("ShtSizeInput", this.ShtSizeInput_Execute, this.ShtSizeInput_Update, add);
