@@ -841,6 +841,7 @@ namespace OblaLio.UserInterface
                 if (!TurnProfileToolHelper.GetOutsidePointFromMeshedBody(
                         selectedFace, out outsidePoint, out axis))
                 {
+                    copyMiddleBody.Dispose();
                     return false;
                 }
 
