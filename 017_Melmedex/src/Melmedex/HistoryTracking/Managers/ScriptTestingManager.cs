@@ -130,7 +130,8 @@ namespace Melmedex.HistoryTracking.Managers
 		{
 			TextWriter.Flush();
 			_memoryStream.Position = 0;
-			using (var reader = new StreamReader(_memoryStream))
+			// leaveOpen keeps _memoryStream usable for later writes, as in printXML.
+			using (var reader = new StreamReader(_memoryStream, Encoding.UTF8, true, 1024, true))
 			{
 				string text = reader.ReadToEnd();
 				OblaLio.UserInterface.ScriptHelper.ExecuteAllOnMainThread(
@@ -169,6 +170,9 @@ namespace Melmedex.HistoryTracking.Managers
 		public void WriteToCustomDir(String dir)
 		{
 			string filename = Path.Combine(dir, _fileName);
+			// A scenario still open is ended before TESTCASE, so the file is whole XML.
+			if (_state == ValidationState.Scenario)
+				TextWriter.WriteEndElement();
 			TextWriter.WriteEndElement();
 			_state = ValidationState.Uninitialized;
 			TextWriter.Flush();
@@ -176,6 +180,9 @@ namespace Melmedex.HistoryTracking.Managers
 			{
 				_memoryStream.WriteTo(fs);
 				TextWriter.Close();
+				// Closing disposes the stream, so both are recreated for the next report.
+				_textWriter = null;
+				_memoryStream = null;
 				_allPassing = true;
 				_allNoError = true;
 			}
@@ -259,6 +266,9 @@ namespace Melmedex.HistoryTracking.Managers
 			{
 				_memoryStream.WriteTo(fs);
 				TextWriter.Close();
+				// Closing disposes the stream, so both are recreated for the next report.
+				_textWriter = null;
+				_memoryStream = null;
 				_allPassing = true;
 				_allNoError = true;
 			}
