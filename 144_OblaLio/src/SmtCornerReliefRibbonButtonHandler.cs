@@ -81,12 +81,15 @@ namespace OblaLio
             }
 
 
-            // Unlike the branch above, this result is not null-checked. A current type that is
-            // absent from GetSmtCornerReliefCommand throws at the image assignment.
+            // As in the branch above, a current type that is absent from GetSmtCornerReliefCommand
+            // leaves the last image in place.
             UICommand subCommand2 = this.GetSmtCornerReliefCommand(((IHasSheetMetalManager)window).SheetMetalManager.CurrentCornerReliefType);
 
             command.Enabled = true;
-            command.Image = subCommand2.Image;
+            if (subCommand2 is not null)
+            {
+                command.Image = subCommand2.Image;
+            }
             this.UpdateMiniToolbar();
 
             base.rootCommand_Update(sender, e);
