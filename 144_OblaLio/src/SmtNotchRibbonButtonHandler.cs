@@ -67,10 +67,11 @@ namespace OblaLio
                 return;
             }
 
-            // Here the current type must map to a command; a type with no command would throw.
+            // As above, a type with no command leaves the image as it was.
             var notchCommand = GetSmtNotchCommand(window.SheetMetalManager.CurrentNotchType);
             command.Enabled = true;
-            command.Image = notchCommand.Image;
+            if (notchCommand != null)
+                command.Image = notchCommand.Image;
             base.rootCommand_Update(sender, e);
         }
 
