@@ -58,11 +58,12 @@ internal class SmtJunctionRibbonButtonHandler : SmtBaseRibbonButtonHandler<IShee
             return;
         }
 
-        // GetSmtJunctionCommand returns null for any type it has no case for. Reading Image below
-        // therefore assumes CurrentJunctionType is one of the six listed types.
+        // GetSmtJunctionCommand returns null for any type it has no case for, which leaves the
+        // image as it was.
         var smtJunctionCommand = GetSmtJunctionCommand(smtMgr.CurrentJunctionType);
         command.Enabled = true;
-        command.Image = smtJunctionCommand!.Image; //Update the image based on the current type
+        if (smtJunctionCommand != null)
+            command.Image = smtJunctionCommand.Image; //Update the image based on the current type
         base.rootCommand_Update(sender, e);
     }
 
