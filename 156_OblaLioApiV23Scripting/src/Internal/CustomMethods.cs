@@ -148,11 +148,10 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         // 0.25). Lines with extra spacing or a fourth value are ignored.
                         if (splitLine[0] == "v" && splitLine.Length == 4) // vertex - points section in format of "v x y z" and we can assume x y and z are space seperated
                         {
-                            // float.Parse uses the current culture, so the decimal separator in
-                            // the file must match it.
-                            float xformatted = float.Parse(splitLine[1]) * 0.001f;
-                            float yformatted = float.Parse(splitLine[2]) * 0.001f;
-                            float zformatted = float.Parse(splitLine[3]) * 0.001f;
+                            // OBJ files use a dot as the decimal separator whatever the locale.
+                            float xformatted = float.Parse(splitLine[1], System.Globalization.CultureInfo.InvariantCulture) * 0.001f;
+                            float yformatted = float.Parse(splitLine[2], System.Globalization.CultureInfo.InvariantCulture) * 0.001f;
+                            float zformatted = float.Parse(splitLine[3], System.Globalization.CultureInfo.InvariantCulture) * 0.001f;
                             points.Add(new Point3D(xformatted, yformatted, zformatted));
                         }
                         else if (splitLine[0] == "f" && splitLine.Length == 4) // faces - triangle section section in format of "f v1/v2/v3" and we can assume triangle points are space seperated
