@@ -208,6 +208,7 @@ namespace OblaLio.UserInterface
 			if( Session.Current.IsJournalRunning )
 			{
 				HandleHelper.GetJournalSnap( window, null, origin, dist, ref jhandle, ref origin, ref dist );
+				inst = jhandle;
 			}
 			if( inst == null ) return false;
 
