@@ -26,6 +26,7 @@ namespace OblaLio.UserInterface
         private IGeometry guideGeometry;
         private Point3D? initialPoint;
         private Flag doSnap;
+        private Session session;
 
         public static double LengthFactor { get { return lengthFactor; } }
 
@@ -85,7 +86,7 @@ namespace OblaLio.UserInterface
 
             // Reads the private "session" field of the root object by reflection and subscribes to
             // both update events; this throws if the field is absent.
-            Session session = parent.RootUIObject.GetType().GetField("session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(parent.RootUIObject) as Session;
+            this.session = parent.RootUIObject.GetType().GetField("session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(parent.RootUIObject) as Session;
             session.PreUpdated += OnSessionUpdated;
             session.Updated += OnSessionUpdated;
         }
@@ -98,17 +99,25 @@ namespace OblaLio.UserInterface
 
             if (RootUIObject.IsDisposed)
             {
+                UnsubscribeSession();
                 Dispose();
                 return;
             }
             //Sketch spline deleted or changed, or context switched
             if (curvePoint.IsDeleted || CurrentContext == null || CurrentContext.SingleSelection != curvePoint.Parent)
             {
+                UnsubscribeSession();
                 RootUIObject.Remove(this);
                 return;
             }
 
             UpdateGuideGeometryFromSelection();
+        }
+
+        private void UnsubscribeSession()
+        {
+            session.PreUpdated -= OnSessionUpdated;
+            session.Updated -= OnSessionUpdated;
         }
 
         #endregion Events
