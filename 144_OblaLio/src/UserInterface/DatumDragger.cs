@@ -30,13 +30,13 @@ namespace OblaLio.UserInterface
 
         public ICommand Drag(ILine ray)
         {
-            // Only the current ray is moved into the native context. The start ray is used exactly
-            // as it was given.
+            // Both the current ray and the start ray are moved into the native context.
             ray = ray.CreateTransformedCopy(nativeContext.TransformToContext);
+            ILine nativeStartRay = startRay.CreateTransformedCopy(nativeContext.TransformToContext);
             Point3D startPoint;
             Point3D currentPoint;
             // If either ray misses the plane, the drag step yields no command.
-            if (!plane.TryGetPointInPlane(startRay, out startPoint) ||
+            if (!plane.TryGetPointInPlane(nativeStartRay, out startPoint) ||
                 !plane.TryGetPointInPlane(ray, out currentPoint))
                 return null;
 
