@@ -14,6 +14,7 @@ namespace OblaLio.UserInterface
         private IDatumReferenceFrameAxisArrowHandle axisArrowHandle;
         private readonly ILine startRay;
         private bool swapped;
+        private bool behindOrigin;
 
         /// <summary>
         /// The drag starts from the axis's current swap state, so each crossing of the origin
@@ -100,10 +101,12 @@ namespace OblaLio.UserInterface
             // Only motion along the axis counts, so both points are projected onto it.
             startPoint = axisLine.ProjectPoint(startPoint).Point;
             endPoint = axisLine.ProjectPoint(endPoint).Point;
-            // A point behind the origin flips the direction flag; each crossing toggles it again.
-            if (normalDir.IsOppositeTo((endPoint - datumAnnotation.Origin).Direction))
+            // Moving behind the origin flips the direction flag; each crossing toggles it again.
+            bool behind = normalDir.IsOppositeTo((endPoint - datumAnnotation.Origin).Direction);
+            if (behind != this.behindOrigin)
             {
                 this.swapped = !this.swapped;
+                this.behindOrigin = behind;
             }
             return this.Drag(endPoint - startPoint);
         }
