@@ -59,7 +59,7 @@ namespace OblaLio.UserInterface
                 var blocking = parentBody as IBlocking;
                 
                 //start delete the entire body
-                if (blocks.Count == blocking.BlockVolumes.Count)
+                if (blocks.All(b => b.GetParent<IEvaluation>() == parentBody) && blocks.Count == blocking.BlockVolumes.Count)
                 {
                     var evals = new List<IEvaluation>();
                     evals.Add(parentBody);
