@@ -77,7 +77,7 @@ namespace OblaLio.UserInterface
                 // To override Perpendicularity check because of the fragileness of RayCast of precise points.
                 // Projecting the points on to the the ordinate ray would also introduce over accuracy.
                 ILine _measurementRay = new Line(_baseDisplay.Geometry.GetExtensionLine(1).Origin,
-                    _baseDisplay.StartExtensionDirection);
+                    _baseDisplay.EndExtensionDirection);
 
                 // compute the "preferred interval" which is unobstructed by geometry
                 Interval _preferredInterval = Interval.Empty;
