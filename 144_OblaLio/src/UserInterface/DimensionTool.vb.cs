@@ -136,7 +136,10 @@ namespace OblaLio.UserInterface
                             inverseViewMatrix = ((OblaLio.Drawing.IDrawingView)firstPickPool.View).Orientation.Transform * inverseViewMatrix;
                             ILine transformedRay = this.cursorRay.CreateTransformedCopy(inverseViewMatrix);
                             var viewPlane = this.plane.CreateTransformedCopy(inverseViewMatrix);
-                            viewPlane.TryGetPointInPlane(transformedRay, out cursorPos);
+                            if (viewPlane.TryGetPointInPlane(transformedRay, out Point3D planePoint))
+                            {
+                                cursorPos = planePoint;
+                            }
                         }
 
                         IDerivedProjectedTrimmedCurve pointSegment = new FreePoint(cursorPos);
