@@ -410,8 +410,10 @@ namespace OblaLio.UserInterface
 					ray = Window.ActiveView.CursorRay.Ray;
 				// Projects the cursor ray onto the note's own plane. If the ray does not meet the
 				// plane, cursorPosition keeps its previous value.
-				new Plane(manager.DraggedNote.Frame.Origin, manager.DraggedNote.Frame.DirZ).
-					TryGetPointInPlane(ray, out cursorPosition);
+				Point3D projected;
+				if (new Plane(manager.DraggedNote.Frame.Origin, manager.DraggedNote.Frame.DirZ).
+					TryGetPointInPlane(ray, out projected))
+					cursorPosition = projected;
 				currentCursorRay = ray;
 			}
 			public override bool ProcessEscape()
