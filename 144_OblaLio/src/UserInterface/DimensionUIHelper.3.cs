@@ -186,8 +186,8 @@ namespace OblaLio.UserInterface
 
                 IDerivedBoundedGeometry geometry = new CircleOfDatumTargetCircle(dimensionSpaceDatumTargetCircle);
                 // For a cylindrical face, the circle is replaced by one built from the cylinder
-                // itself. A deleted or missing face stops the pick. The replacement from TryCreate
-                // can be null and is passed on as it is.
+                // itself. A deleted or missing face stops the pick. A replacement that TryCreate
+                // cannot build also stops the pick.
                 if (faceSurfaceType == SurfaceType.Cylinder)
                 {
                     INominalFace face = dimensionSpaceDatumTargetCircle.Face;
@@ -197,6 +197,10 @@ namespace OblaLio.UserInterface
                     }
 
                     geometry = CircleOfCylinder.TryCreate(face);
+                    if (geometry == null)
+                    {
+                        return false;
+                    }
                 }
                 result = new DerivedGeometryPickResult(null, geometry, rootModel, dimensionSpaceEval, dimensionSpaceEval.Context, displayEval, drawingView);
                 return true;
