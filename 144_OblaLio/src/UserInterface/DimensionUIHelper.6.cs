@@ -101,7 +101,7 @@ namespace OblaLio.UserInterface
                 return false;
             }
 
-            if (fOriginal.Items == null || fOriginal.Items.Length != 2)
+            if (fOriginal == null || fOriginal.Items == null || fOriginal.Items.Length != 2)
             {
                 return false;
             }
