@@ -508,6 +508,10 @@ namespace OblaLio.UserInterface
                 {
                     toogleStatus = Convert.ToBoolean(GetDefaultValueForSetting(AnalysisMeshSettingsParameterType.RemoveSmallHoles));
                 }
+                else
+                {
+                    toogleStatus = Convert.ToBoolean(Handler.CurrentMeshSettings.GetCurrentSettingValue(AnalysisMeshSettingsParameterType.RemoveSmallHoles.ToString()));
+                }
                 toogleStatus = !toogleStatus; //toogle value
 
                 Handler.CurrentMeshSettings.UpdateCurrentSettingValue(AnalysisMeshSettingsParameterType.RemoveSmallHoles, toogleStatus.ToString());
