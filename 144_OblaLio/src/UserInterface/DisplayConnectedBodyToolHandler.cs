@@ -82,7 +82,7 @@ namespace OblaLio.UserInterface
                     if ( item is INominalBody || item is ISketchCurve || item is IBeam )
                         newSelections.Add( item );
                     // A component is expanded into all bodies of its source part and its sketch
-                    // curves, because only bodies and curves are resolved by AddTopologies.
+                    // curves, because only bodies, curves and beams are resolved by AddTopologies.
                     if ( item is IComponent component )
                     {
                         newSelections.AddRange( ( (IPart)component.SourceOccurrence ).WalkAllBodies );
@@ -148,11 +148,12 @@ namespace OblaLio.UserInterface
             {
                 var selectedEvals = new List<IEvaluation> { CurrentContext.Preselection };
 
-                // With Control held, the new pick is added to the bodies already selected, and the
-                // connected set is emptied because AddTopologies rebuilds it from all of them.
+                // With Control held, the new pick is added to the bodies and beams already selected,
+                // and the connected set is emptied because AddTopologies rebuilds it from all of them.
                 if ( ModifierKeyHelper.IsPressed( System.Windows.Forms.Keys.Control ) )
                 {
                     selectedEvals.AddUnique( selectedBodies );
+                    selectedEvals.AddUnique( selectedBeams );
                     connectedBodies.Clear();
                 }
                 else
@@ -199,7 +200,7 @@ namespace OblaLio.UserInterface
         public override string Hint { get => Properties.HintResources.HighlightConnectedBodies; }
 
         /// <summary>
-        /// Adds the given bodies and sketch curves to the selection, finds what they are linked to,
+        /// Adds the given bodies, sketch curves and beams to the selection, finds what they are linked to,
         /// and repaints the body overlays; other kinds of evaluation are ignored.
         /// </summary>
         public void AddTopologies( ICollection<IEvaluation> topos )
@@ -332,11 +333,11 @@ namespace OblaLio.UserInterface
                         }
                     }
                 }
-                else if ( top is ISketchCurve curve )
+                else if ( top is ISketchCurve || top is IBeam )
                 {
                     // A sketch curve stands for a beam segment; the beam, not the curve, is what
                     // the shared groups and the render list work with.
-                    var beam = BeamReferenceHelper.GetBeamForSegment( curve );
+                    var beam = top as IBeam ?? BeamReferenceHelper.GetBeamForSegment( (ISketchCurve)top );
                     selectedBeams.Add( beam );
                     beamNsLookup.TryGetValue( beam, out var beamGroup );
                     if ( beamGroup != null )
