@@ -327,11 +327,11 @@ namespace OblaLio.UserInterface
                 var newDatumPart = ShowDatumCommand.CreateInPart(Window);
                 // If the target part already has a reference datum on the same plane, that datum's
                 // plane and part are previewed, so confirming reuses it rather than making a
-                // duplicate. With AllowSSDatum the search excludes datums holding sketches.
+                // duplicate. Without AllowSSDatum the search excludes datums holding sketches.
                 if (newDatumPart != null)
                 {
                     IDatum existingDatum = null;
-                    if (AllowSSDatum)
+                    if (!AllowSSDatum)
                     {
                         if (DatumHelper.TryGetFirstNonSSReferenceDatumOnAPlane(newDatumPart, previewDatumPlane, Window.VisualOverrides, out existingDatum))
                         {
