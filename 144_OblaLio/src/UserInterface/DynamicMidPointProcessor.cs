@@ -100,7 +100,7 @@ namespace OblaLio.UserInterface
                             nullable1 = new double?(parameter.FirstCurveEvaluation.Param);
                         }
                     }
-                    else if (parameter.FirstCurveEvaluation.IsOnCurve && parameter.SecondCurveEvaluation.IsOnCurve)
+                    else if (parameter.SecondCurveEvaluation != null && parameter.FirstCurveEvaluation.IsOnCurve && parameter.SecondCurveEvaluation.IsOnCurve)
                     {
                         ISketchCurve secondCurve = parameter.SecondCurve;
                         if (!snapIgnoreList.Contains(secondCurve))
