@@ -379,6 +379,11 @@ namespace OblaLio.UserInterface
                 TextBoxItem.TextBox.EnabledChanged -= textBox_EnabledChanged;
             }
             base.Dispose(disposing);
+            if (disposing && styledFont != null)
+            {
+                styledFont.Dispose();
+                styledFont = null;
+            }
         }
 
         #region Fields
@@ -388,6 +393,7 @@ namespace OblaLio.UserInterface
         private string waterMarkDisplayText = Properties.Resources.TextInputDefaultWatermark;
         private bool hasConflicts;
         private bool isUserModified;
+        private Font styledFont;
         #endregion
 
         #region Exposed Members
@@ -643,15 +649,27 @@ namespace OblaLio.UserInterface
         {
             if (this.isUserModified || !IsDefault)
             {
-                this.TextBoxItem.TextBox.Font = new Font(this.TextBoxItem.TextBox.Font, FontStyle.Bold);
+                this.SetTextFontStyle(FontStyle.Bold);
                 this.HideDefaultWatermark();
             }
             else
             {
-                TextBoxItem.TextBox.Font = new Font(TextBoxItem.TextBox.Font, FontStyle.Regular);
+                this.SetTextFontStyle(FontStyle.Regular);
             }
 
             this.UpdateConflictBackground();
+        }
+
+        private void SetTextFontStyle(FontStyle style)
+        {
+            Font current = TextBoxItem.TextBox.Font;
+            if (current.Style == style)
+                return;
+            Font previous = styledFont;
+            styledFont = new Font(current, style);
+            TextBoxItem.TextBox.Font = styledFont;
+            if (previous != null)
+                previous.Dispose();
         }
             
         protected void DisplayDefaultWatermark()
