@@ -85,5 +85,15 @@ namespace OblaLio.UserInterface
 			if (Bounds.Width > 10)
 				chartRect = new Rectangle(Bounds.Left + 22, Bounds.Top, Bounds.Width - 45, Bounds.Height - 2);
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && chartImage != null)
+			{
+				chartImage.Dispose();
+				chartImage = null;
+			}
+			base.Dispose(disposing);
+		}
 	}
 }
