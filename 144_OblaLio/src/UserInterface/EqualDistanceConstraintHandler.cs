@@ -377,9 +377,10 @@ namespace OblaLio.UserInterface
         protected override IEnumerable<ISketchCurve> Create(bool complete)
         {
 
-            // Create reads four entries from the rebuilt list; anything other than exactly four
-            // yields no curves.
-            GetSketchSelectionsFromTargetAnchor();
+            // Create reads four entries from the list, rebuilt from the picks unless the preselected
+            // set was just fetched; anything other than exactly four yields no curves.
+            if (!ProcessPreselections)
+                GetSketchSelectionsFromTargetAnchor();
 
 
             if (_sketchSelections.Count != 4)
@@ -402,7 +403,7 @@ namespace OblaLio.UserInterface
                 Session.Current.StatusQueue.ReportStatus(Properties.Resources.AdvSkInvalidInputGeometries,//report back why
                         StatusMessageType.Warning, new List<IEvaluation>() { target1, target2, anchor1, anchor2 });
                 _sketchSelections.Clear();
-                ((IHasSelection)((IHasRootContext)InteractionWindow.ActiveWindow).RootContext).ClearSelection();
+                Reset();
                 return EmptyCollection<ISketchCurve>.Default;
             }
             // After a successful constraint all picks are cleared before the base class finishes.
@@ -422,9 +423,10 @@ namespace OblaLio.UserInterface
                 return false;
             IEvaluation target1 = null, target2 = null, anchor1 = null, anchor2 = null;
 
-            // Reads the stored field, not Mode, so this check does not trigger the Alt handling
-            // and its recursion into IsValid.
-            if (mode == ToolMode.PickingTargets)
+            // Reads the stored field and the Alt key directly, not Mode, so this check does not
+            // trigger the Alt handling and its recursion into IsValid.
+            ToolMode currentMode = ModifierKeyHelper.IsPressed(Keys.Alt) ? ToolMode.PickingAnchors : mode;
+            if (currentMode == ToolMode.PickingTargets)
             {
                 if (TargetSelections.Count == 0)
                 {
@@ -459,7 +461,7 @@ namespace OblaLio.UserInterface
                     return false;
                 }
             }
-            else if (mode == ToolMode.PickingAnchors)
+            else if (currentMode == ToolMode.PickingAnchors)
             {
                 if (AnchorSelections.Count == 0)
                 {
