@@ -228,7 +228,8 @@ namespace OblaLio.UserInterface
             if (CurrentState == 1 && CurrentContext.SelectionPoints.Count == 0)
                 return false;
 
-            return DCMConstraintValidationHelper.IsValidFirstSelectionForEqualLength(eval);
+            return DCMConstraintValidationHelper.IsValidFirstSelectionForEqualLength(eval)
+                && CurrentContext.SelectionPoints.Any(selection => DCMConstraintValidationHelper.IsValidEqualLengthPair(eval, selection.Target));
         }
 
         public override bool IsEnabled
