@@ -106,7 +106,11 @@ namespace OblaLio.UserInterface
             // parameter before being stored.
             var param = this.Track.Curve.ProjectPoint(this.Location).Param;
             double arcLengthParam;
-            this.Track.Curve.TryGetLengthParam(param, value, out arcLengthParam);
+            if (!this.Track.Curve.TryGetLengthParam(param, value, out arcLengthParam))
+            {
+                return;
+            }
+
             this.AbsoluteDragValue = this.Track.Evaluate(arcLengthParam).Param;
         }
 
