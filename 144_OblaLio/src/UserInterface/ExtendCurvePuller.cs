@@ -150,7 +150,7 @@ namespace OblaLio.UserInterface
                 double param = proj.Param + distance;
                 linearExtendedPoint = curve.Evaluate(param).Point;
             }
-            return ExtendCurvePullerHelper.BuildExtendCurvePullerCommand(this.initialPullingPoints, distance, linear, handle2.IsReverse, base.Window, this.CurrentContext, Resources.TrimBothCommandName, null, linearExtendedPoint);
+            return ExtendCurvePullerHelper.BuildExtendCurvePullerCommand(this.initialPullingPoints, distance, linear, (handle2 != null) && handle2.IsReverse, base.Window, this.CurrentContext, Resources.TrimBothCommandName, null, linearExtendedPoint);
         }
 
         public override bool IsFullPullEnabled
