@@ -36,8 +36,10 @@ namespace OblaLio.UserInterface
     {
       if (copyEdgeMode)
         this.copyEdgeMode = true;
+      copyEdgeRequested = copyEdgeMode;
     }
     readonly bool allLaminarEdges;
+    readonly bool copyEdgeRequested;
     bool copyEdgeMode;
 
     public override string Text
@@ -64,12 +66,9 @@ namespace OblaLio.UserInterface
     public override void StartPull(IInteractionHandler handle)
     {
       // Ctrl is latched here for the whole drag; releasing it mid-drag does not leave copy mode,
-      // and copyEdgeMode is never reset to false.
-      if (ModifierKeyHelper.IsPressed(Keys.Control))
-      {
-        ctrlPressed = true;
-        copyEdgeMode = true;
-      }
+      // and copyEdgeMode is recomputed at the start of each drag.
+      ctrlPressed = ModifierKeyHelper.IsPressed(Keys.Control);
+      copyEdgeMode = allLaminarEdges || copyEdgeRequested || ctrlPressed;
 
       moveImprintEdgeInsteadOfCopy = false;
       if (Tool is PullTool pullTool)
