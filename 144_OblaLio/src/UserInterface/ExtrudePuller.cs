@@ -142,6 +142,10 @@ namespace OblaLio.UserInterface
                 SheetMetalSettings smSettings = UserSettings.Default.SheetMetalSettings;
                 GetSheetMetalWallSideFacesToExtrudeByExtrudeEdges(Window, Tool, selectedFaces, ref extrudeWallSideFacesByEdges, 0.0, smSettings.Create2DCorners);
             }
+            else
+            {
+                extrudeWallSideFacesByEdges = new ExtrudeSheetMetalWallSideFacesByEdges();
+            }
         }
 
         #endregion
@@ -353,7 +357,7 @@ namespace OblaLio.UserInterface
             public Dictionary<INominalEdge, INominalFace> sheetMetalEdge2WallSideFace;
         }
 
-        private ExtrudeSheetMetalWallSideFacesByEdges extrudeWallSideFacesByEdges;
+        private ExtrudeSheetMetalWallSideFacesByEdges extrudeWallSideFacesByEdges = new ExtrudeSheetMetalWallSideFacesByEdges();
 
         /// <summary>
         /// Get the wallside face that are on the downstream end of the edge, update the extrude direction.
@@ -684,7 +688,7 @@ namespace OblaLio.UserInterface
                     double dist = Vector.Dot(point2 - pj, direction);
                     // The smallest non-zero offset among the scan points is kept. A zero result
                     // means nothing lies off the axis, so no command is made.
-                    if (Accuracy.LengthIsZero(scanDist) || Math.Abs(dist) < Math.Abs(scanDist))
+                    if (!Accuracy.LengthIsZero(dist) && (Accuracy.LengthIsZero(scanDist) || Math.Abs(dist) < Math.Abs(scanDist)))
                     {
                         scanDist = dist;
                     }
@@ -716,7 +720,7 @@ namespace OblaLio.UserInterface
 
                         // A curve end already pointing along the handle is extended itself instead
                         // of being swept. In direction mode, only line ends qualify.
-                        if (endPoint.Derivative.Direction.IsParallelTo(transformHandle.Direction))
+                        if (endPoint != null && endPoint.Derivative.Direction.IsParallelTo(transformHandle.Direction))
                         {
                             if (Tool.Action != PullAction.ExtrudeDirection || endPoint.TrimmedCurveOwner.IsGeometry<ILine>())
                             {
