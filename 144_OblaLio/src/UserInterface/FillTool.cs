@@ -627,8 +627,8 @@ namespace OblaLio.UserInterface
 			}
 		}
 		/// <summary>
-		/// Runs a single-face replacement first whenever one can be built. The fill below still
-		/// runs whatever that outcome was.
+		/// Runs a single-face replacement whenever one can be built and returns its outcome;
+		/// otherwise the fill below runs.
 		/// </summary>
 		public static bool TryObjectAction(IInteractionWindow window, IInteractionContext context)
 		{
@@ -638,7 +638,7 @@ namespace OblaLio.UserInterface
             ReplaceWithSingleFaceCommand command = ReplaceWithSingleFaceCommand.TryCreate(window.RootContext, context.Selection, context.SecondarySelection, true, false);
             if (command != null)
             {
-                Session.Current.ExecuteCommand(command);
+                return Session.Current.ExecuteCommand(command);
             }
 
             if (!FillCommand.TryGetArguments(window, context, out selection, out list2))
@@ -776,6 +776,7 @@ namespace OblaLio.UserInterface
             {
                 foreach (BodyDisplayTmp fillPreview in patchFillPreview)
                 {
+                    fillPreview.SolidBody.Dispose();
                     fillPreview.Dispose();
                 }
                 patchFillPreview = null;
@@ -830,7 +831,6 @@ namespace OblaLio.UserInterface
 
                         GraphicsScene.DrawPatchFillPreview(graphics, fillPreview, filet, uvGridFrequency, uvGridColor);
                     }
-                    fillPreview.SolidBody.Dispose();
                 }
             }
 
