@@ -196,7 +196,10 @@ namespace OblaLio.UserInterface
                         graphics.DrawRectangle(pen, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
                     }
             }
+            Image previousImage = deviationGradientLabelItem.Image;
             deviationGradientLabelItem.Image = bitmap;
+            if (previousImage != null && previousImage != deviationGradientImage)
+                previousImage.Dispose();
         }
 
         #region Event Handers
@@ -276,13 +279,12 @@ namespace OblaLio.UserInterface
                 else if (deviation != newDeviation)
                 {
                     deviation = newDeviation;
-                    // Listeners run before the flag and label change below, so they still see the
-                    // previous UseEstimatedDeviation.
-                    if (OnDeviationChanged != null)
-                        OnDeviationChanged(this, EventArgs.Empty);
+                    // Listeners run after the flag and label change below, so they see manual mode.
                     useEstimatedDeviation = false;
                     estimatedDeviationLabelItem.Visible = false;
                     Refresh();
+                    if (OnDeviationChanged != null)
+                        OnDeviationChanged(this, EventArgs.Empty);
                 }
             }
             else
