@@ -583,15 +583,15 @@ namespace OblaLio.UserInterface {
                         // location, so the drag copies the point rather than moving it.
                         if(negative && Object.ReferenceEquals(mHandle,moveHandle)) {
                             Point3D mPnt = transform.Inverse*moveHandle.Location;
-                            percentage = this.track.Interval.GetProportion(this.track.ProjectPoint(mPnt).Param);
-                            filletPoints2.Add(sketchFace,new OblaLio.Modeler.FilletPoint(mPnt,percentage,mHandleRadius));
+                            double mPntProportion = this.track.Interval.GetProportion(this.track.ProjectPoint(mPnt).Param);
+                            filletPoints2.Add(sketchFace,new OblaLio.Modeler.FilletPoint(mPnt,mPntProportion,mHandleRadius));
                         }
                     }
                     // Fillet points are stored in master space, so locations are mapped back
                     // through the inverse occurrence transform before projecting onto the track.
                     mHandleLoc2 = transform.Inverse*mHandleLoc2;
-                    percentage = this.track.Interval.GetProportion(this.track.ProjectPoint(mHandleLoc2).Param);
-                    filletPoints2.Add(sketchFace,new OblaLio.Modeler.FilletPoint(mHandleLoc2,percentage,mHandleRadius));
+                    double mHandleProportion = this.track.Interval.GetProportion(this.track.ProjectPoint(mHandleLoc2).Param);
+                    filletPoints2.Add(sketchFace,new OblaLio.Modeler.FilletPoint(mHandleLoc2,mHandleProportion,mHandleRadius));
                 }
             }
             variableFilletCommand.Update(filletPoints2,true);
@@ -672,10 +672,10 @@ namespace OblaLio.UserInterface {
                     break;
 
                 ICollection<OblaLio.Modeler.FilletPoint> neighborFilletPoints;
-                // The point list is read from sketchFace, not the neighbour; when it exists, its
+                // The point list is read from the neighbour; when it exists, its
                 // min and max proportion points decide which neighbour end gets the dragged
                 // radius, and the other points are copied as they are.
-                if(Fillet3DHelper.GetFilletPoints(sketchFace,out neighborFilletPoints)) {
+                if(Fillet3DHelper.GetFilletPoints(neighborSketchFace,out neighborFilletPoints)) {
                     OblaLio.Modeler.FilletPoint p1 = null;
                     OblaLio.Modeler.FilletPoint p2 = null;
                     foreach(OblaLio.Modeler.FilletPoint test in neighborFilletPoints) {
