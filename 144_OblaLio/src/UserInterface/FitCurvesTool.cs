@@ -232,7 +232,8 @@ namespace OblaLio.UserInterface
                 // The starting tolerance scales with the scene. For example, a scene box with a
                 // diagonal of 300 mm gives 1 mm, and an empty scene falls back to 1e-3.
                 double defaultTolerance = box.IsEmpty ? 1e-3 : box.Size.Magnitude / 300.0;
-                this.optionsGroup.DistanceToleranceInput.SetValue(defaultTolerance);
+                this.optionsGroup.DistanceToleranceInput.SetValue(
+                    lastTolerance == FitCurvesTool.defaultTolerance ? defaultTolerance : lastTolerance);
                 // The floor keeps the tolerance from going below the length accuracy the modeler
                 // can resolve.
                 this.optionsGroup.DistanceToleranceInput.MinimumValue = Accuracy.LengthAccuracy;
