@@ -347,8 +347,9 @@ namespace OblaLio.UserInterface
 
             if (!enable)
             {
-                // Only the options group is disposed here; the fix options group is left as it is.
+                // Both the options group and the fix options group are disposed here.
                 optionsGroup.Dispose();
+                fixOptionsGroup.Dispose();
             }
         }
 
@@ -537,9 +538,9 @@ namespace OblaLio.UserInterface
             // GetFaceAngle.
             Matrix axisTransform = Matrix.CreateRotationAboutAxis(problem.Axis, -problem.Angle);
 
-            // If snapping is disabled, just rotate and return
+            // If snapping is disabled or its step is zero, just rotate and return
             Matrix snapTransform;
-            if (!fixOptionsGroup.LinearSnapInput.Checked)
+            if (!fixOptionsGroup.LinearSnapInput.Checked || fixOptionsGroup.LinearSnapInput.Value == 0)
             {
                 snapTransform = Matrix.Identity;
             }
@@ -553,13 +554,12 @@ namespace OblaLio.UserInterface
                 // follows the chosen frame rather than world axes.
                 Point3D localPoint = m.Inverse * problem.Axis.Origin;
                 // Each coordinate is rounded to the nearest multiple of the step, e.g. 12.3 with a
-                // step of 5 becomes 10; a zero step divides by zero, which the minimum of 0 still
-                // allows.
+                // step of 5 becomes 10; a zero step skips snapping above.
                 Point3D newLocalPoint = new Point3D(Math.Round(localPoint.X / snap) * snap, 
                                                     Math.Round(localPoint.Y / snap) * snap, 
                                                     Math.Round(localPoint.Z / snap) * snap);
 
-                snapTransform = Matrix.CreateTranslation(m.Inverse * (newLocalPoint - localPoint));
+                snapTransform = Matrix.CreateTranslation(m * (newLocalPoint - localPoint));
             }
 
             // The rotation is applied first and the snap translation after it, so the snap moves
