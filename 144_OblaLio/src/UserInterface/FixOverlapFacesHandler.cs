@@ -32,6 +32,7 @@ namespace OblaLio.UserInterface
             // example, 50 faces gives 1, 500 gives 27, 5000 gives 125, and 20000 or more gives
             // 512.
             int weightTotal = 0;
+            Queue<int> bodyWeights = new Queue<int>();
             foreach (INominalBody nomBody in nomBodies)
             {
                 int numFaces = nomBody.Faces.Count;
@@ -41,15 +42,16 @@ namespace OblaLio.UserInterface
                 else if (numFaces < 10000) weight = 5;
                 else weight = 8;
                 weightTotal += weight * weight * weight;
+                bodyWeights.Enqueue(weight * weight * weight);
             }
 
             int processed = weightTotal;
             // The body count is added because each body also takes one Step call.
             processed += nomBodies.Count;
             int numProcessed = 0;
-            // Integer division keeps this below 1 whenever there is at least one body, so it is 0
-            // in that case. With no bodies, processed is 0 and the division throws.
-            int weightPerFace = weightTotal / processed;
+            // Set per body below to that body's weight, so the helper's reporting covers
+            // weightTotal across all bodies.
+            int weightPerFace = 0;
 
             int numIterations = 0;
 
@@ -60,6 +62,7 @@ namespace OblaLio.UserInterface
                 {
                     progressTask.Step(string.Format(Properties.Resources.ProcessingBody, CaptionHelper.GetName(nomBody)));
                     ICollection<INominalFace> nomFaces = null;
+                    weightPerFace = bodyWeights.Dequeue();
                     // The helper reports its own progress with the given weight, and its counts
                     // and iterations are not used here.
                     FindFixHelper.FindOverlapFaces(nomBody, interruptor, progressTask, weightPerFace, out numProcessed, out numIterations, out nomFaces);
