@@ -71,12 +71,8 @@ namespace OblaLio.UserInterface
 
         public FixSmallFacesHandler(IInteractionWindow window) : base(window)
         {
-            // Only ever switched on; once set, it stays true for every later handler because the
-            // field is static.
-            if (IncubatorOptions.FindSliverAppendage == true)
-            {
-                sliverAppendageEnabled = true;
-            }
+            // Follows the incubator option each time a handler is created.
+            sliverAppendageEnabled = IncubatorOptions.FindSliverAppendage == true;
         }
 
         public SmallFacesOptionsPanelGroup OptionsGroup
@@ -277,10 +273,9 @@ namespace OblaLio.UserInterface
             InitializeCheckInterrupt(out interrupted, out truncated);
             var findInterruptor = new FindInterruptor(this);
             var options = new ProgressTrackerTask.Options() { PopupOptions = ProgressPopupOptions.Popup, Delay = false };
-            // The step count covers one step per body for each enabled criterion, but the area
-            // branch steps twice per body and the appendage pass steps too, so the bar can run
-            // past this total.
-            int nStates = ((areaEnabled ? 1 : 0) + (widthEnabled ? 1 : 0)) * nomBodies.Count;
+            // The step count covers two steps per body for the area branch and one step per body
+            // for the sliver and appendage passes.
+            int nStates = ((areaEnabled ? 2 : 0) + (widthEnabled ? 1 : 0) + (sliverAppendageEnabled ? 1 : 0)) * nomBodies.Count;
             List<IProblemArea> problemAreas = new List<IProblemArea>();
             using (var trackTask = new ProgressTrackerTask(null, nStates, options))
             {
@@ -310,7 +305,10 @@ namespace OblaLio.UserInterface
                                 (Properties.Resources.ProcessingBody, CaptionHelper.GetName(nomBody, true)));
                             foreach (var nomFace in FindFixHelper.FindSmallFaces(nomBody, maxArea, findInterruptor))
                             {
-                                problemAreas.Add(new FaceProblemArea(RootProblemArea, CollectionHelper.Collection(nomFace), this));
+                                if (FindProblemArea(nomFace, problemAreas) == null)
+                                {
+                                    problemAreas.Add(new FaceProblemArea(RootProblemArea, CollectionHelper.Collection(nomFace), this));
+                                }
                                 if (CheckLimitAndRefreshDisplay(problemAreas, out truncated))
                                 {
                                     return problemAreas;
