@@ -83,6 +83,7 @@ internal class FixTangencyHandler : BaseFixHandler
 
         InitializeCheckInterrupt(out interrupted, out truncated);
         FindInterruptor interruptor = new FindInterruptor(this);
+        visitedEdges.Clear();
 
         List<IProblemArea> results = new List<IProblemArea>();
 
