@@ -166,9 +166,9 @@ namespace OblaLio.UserInterface
           num2 = this.actualSize.Value - num1;
           this.sliderActualSize.Value = this.ConvertToSlider(num2, this.actualSize.MaximumValue.Value, this.actualSize.MinimumValue.Value);
         }
-        // Form bonus is the distance of the actual size above the range minimum, and zero when the
-        // tool's envelope rule bonus is off. Example: actual 10.1 with minimum 9.9 gives 0.2.
-        this.formBonus.SetValue(this.tool.EnvelopeRuleApplyBonus ? this.actualSize.Value - this.actualSize.MinimumValue.Value : 0.0);
+        // Form bonus is the distance of the actual size from MMC, and zero when the
+        // tool's envelope rule bonus is off. Example: a hole at 10.1 with MMC 9.9 gives 0.2.
+        this.formBonus.SetValue(this.tool.EnvelopeRuleApplyBonus ? (isShaft ? this.actualSize.MaximumValue.Value - this.actualSize.Value : this.actualSize.Value - this.actualSize.MinimumValue.Value) : 0.0);
         this.sliderChanged = false;
       }
 
