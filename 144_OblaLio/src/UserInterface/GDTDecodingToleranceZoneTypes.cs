@@ -185,7 +185,6 @@ namespace OblaLio.UserInterface
 									{
 										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, num4, text2);
 									}
-									text = string.Concat("a tolerance zone of ", num5, " diameter at MMC and located with respect to a datum reference frame established by ...");
 									TooltipTitle = Properties.Resources.GDTToleranceZoneTitle;
 									break;
 								case ToleranceValueElementType.Modifier:
@@ -198,7 +197,6 @@ namespace OblaLio.UserInterface
 									{
 										text = string.Format(Properties.Resources.GDTToleranceValueZeroToleranceWithMMCModifier, num4, text2);
 									}
-									text = string.Concat("a tolerance zone of ", num5, " diameter at MMC and located with respect to a datum reference frame established by ...");
 									break;
 								}
 								case ToleranceValueElementType.TangentPlaneType:
@@ -296,7 +294,7 @@ namespace OblaLio.UserInterface
 							{
 								solidBody.Offset(num2, true);
 							}
-							solidBody.Thicken(FCF.ToleranceValue.Value / 2.0 * scale * scale, true);
+							solidBody.Thicken(FCF.ToleranceValue.Value / 2.0 * scale, true);
 							solidBody.Transform(transformFromMaster);
 							BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody);
 							bodyDisplayTmp.EnsureGraphics();
@@ -521,7 +519,7 @@ namespace OblaLio.UserInterface
 				ISolidBody innerBody = null;
 				ISolidBody outerBody = null;
 				int bodyCount = 0;
-				bool flag2 = true;
+				bool flag2 = false;
 				// An all-around feature is first tried as one sewn sheet. If that fails, or the
 				// feature is not all-around, each face is thickened separately.
 				if (((IHasName)feature).Name == resultString)
@@ -1816,6 +1814,8 @@ namespace OblaLio.UserInterface
 
 			private readonly IPlane plane;
 
+			private readonly List<BodyDisplayTmp> displayListRed = new List<BodyDisplayTmp>();
+
 			private readonly IInteractionContext currentContext;
 
 			public IFeatureControlFrame FCF { get; set; }
@@ -2036,6 +2036,14 @@ namespace OblaLio.UserInterface
 						}
 					}
 				}
+				if (solidBody != null)
+				{
+					ITransformOcc transformOcc = feature as ITransformOcc;
+					solidBody.Transform((transformOcc != null) ? transformOcc.TransformFromMaster : Matrix.Identity);
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody);
+					bodyDisplayTmp.EnsureGraphics();
+					displayListRed.Add(bodyDisplayTmp);
+				}
 				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 				string text = string.Empty;
 				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
@@ -2128,11 +2136,16 @@ namespace OblaLio.UserInterface
 
 			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
 			{
-				displayBodies = new GDTToleranceZoneDisplayBodies();
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed);
 			}
 
 			public void ResetCache()
 			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
 			}
 		}
 
