@@ -53,6 +53,7 @@ namespace OblaLio.UserInterface
                     Set<INominalFace> otherMirrorFaces = new Set<INominalFace>();
                     foreach (INominalFace face in SelectionCache.SelectedOrPreselectedFaces)
                     {
+                        otherMirrorFaces = new Set<INominalFace>();
                         // The part is looked up only when a mirror partner exists. Each partner is
                         // mapped to its occurrence in the same part as the selected face, and the
                         // set removes repeats.
@@ -282,7 +283,7 @@ namespace OblaLio.UserInterface
                         this.Tool.DefaultGeometryCommandOptions,
                         pullResults));
                 }
-                if (par.Count > 0 && perp.Count > 0)
+                if (perp.Count > 0)
                 {
                     commands.Add(new Commands.RevolveHelixFacesCommand(this.Tool.Window.RootContext, perp,
                         new List<INominalEdge>(this.SelectionCache.SelectedOrPreselectedEdges),
