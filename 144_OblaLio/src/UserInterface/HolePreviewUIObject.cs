@@ -195,8 +195,8 @@ namespace OblaLio.UserInterface
 
 			// Make many curves
 			var curves = new List<ITrimmedCurve>();
-			// vHairCurve is added twice, so the list holds seven curves rather than six.
-			curves.AddRange( new[] { uHairCurve, vHairCurve } );
+			// uHairCurve and vHairCurve are each added once, so the list holds six curves.
+			curves.Add( uHairCurve );
 			curves.Add( vHairCurve );
 
 			// Get cross-hair curves outside hole
