@@ -114,6 +114,7 @@ namespace OblaLio.UserInterface
             // If we have 2+ pairs of the same perpendicular faces, we will use the first solution and flip the X axis until X and Y are 90 degrees rotated
             INominalFace firstFace = faceIn;
             INominalFace faceFirstPair = null; // The first face for the origin of measurement pair of planes
+            INominalFace lineFirstFace = null; // The face whose trace is held in lineOriginOfMeasurement1
             ILine lineOriginOfMeasurement1 = null;
             Direction lineOriginOfMeasurement1Direction = Direction.Zero;
 
@@ -121,12 +122,13 @@ namespace OblaLio.UserInterface
             {
                 // Pairs arrive grouped by their first face, so the first intersection line is only
                 // recomputed when that face changes.
-                if (!ReferenceEquals(faceFirstPair, perpendicularFacePair.First))
+                if (!ReferenceEquals(lineFirstFace, perpendicularFacePair.First))
                 {
-                    faceFirstPair = perpendicularFacePair.First;
-                    lineOriginOfMeasurement1 = baseFacePlane.Intersect(faceFirstPair.GetGeometry<IPlane>());
+                    lineFirstFace = perpendicularFacePair.First;
+                    lineOriginOfMeasurement1 = baseFacePlane.Intersect(lineFirstFace.GetGeometry<IPlane>());
                     lineOriginOfMeasurement1Direction = lineOriginOfMeasurement1.Direction;
                 }
+                faceFirstPair = perpendicularFacePair.First;
 
                 // When we have multiple face pairs we need to check the first one encountered does not end up 90 degrees rotated from the sketch plane
                 INominalFace workFacePair = perpendicularFacePair.Second;
@@ -170,8 +172,8 @@ namespace OblaLio.UserInterface
                     }
 
                     // The swap affects only the roles recorded for this origin.
-                    // lineOriginOfMeasurement1 and the faceFirstPair comparison keep their values,
-                    // so after a swap the next pair with the same first face recomputes the line.
+                    // lineOriginOfMeasurement1 and the face it was computed from keep their values,
+                    // so after a swap the next pair with the same first face reuses the line.
                     if (performSwap)
                     {
                         INominalFace faceOfOrigin = faceFirstPair;
