@@ -96,9 +96,10 @@ namespace OblaLio.UserInterface
         {
             if (sender is IColorOption && tool.EdgeOptions is AnalysisEdgeCurvatureToolOptionsGroup edgeOption)
             {
-                // This does not call OnValueChanged, so IsDefaultEdgeCurvatureColor stays
-                // unchanged by this path.
+                // Setting the panel colour value alone does not redraw; OnValueChanged updates
+                // IsDefaultEdgeCurvatureColor and the scene.
                 edgeOption.CurveColorOption.Value = this.HudCurveColor.Value;
+                edgeOption.OnValueChanged(edgeOption.CurveColorOption);
             }
         }
 
