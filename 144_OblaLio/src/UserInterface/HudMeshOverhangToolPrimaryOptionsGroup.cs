@@ -31,7 +31,7 @@ namespace OblaLio.UserInterface
 
             int rowCount = 0;
             // The row counter increments after use, so this input sits in row 0.
-            this.overhangAngleInput = this.CreateTextInput(this.SubItems, OptionValueType.None, delegate () { return OblaLio.Properties.Resources.AdditiveMfgOverhangAngle; }, this.handler, rowCount++, 0, false, false, null, null);
+            this.overhangAngleInput = this.CreateTextInput(((IOptionGroup)groupContainer).SubItems, OptionValueType.None, delegate () { return OblaLio.Properties.Resources.AdditiveMfgOverhangAngle; }, this.handler, rowCount++, 0, false, false, null, null);
             // Limits are given in radians, so the accepted angle range is 0 to 90 degrees.
             this.overhangAngleInput.MinimumValue = OblaLio.Numeric.Angle.ToRadians(0);
             this.overhangAngleInput.MaximumValue = OblaLio.Numeric.Angle.ToRadians(90);
