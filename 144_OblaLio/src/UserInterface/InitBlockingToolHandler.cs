@@ -52,11 +52,15 @@ namespace OblaLio.UserInterface
                 SetCommandHandlers(value);
 
                 if (value)
+                {
                     Window.PreselectionHitListChanged += Window_PreselectionHitListChanged;
+                    Window.SelectionChanged += Window_SelectionChanged;
+                }
                 else
+                {
                     Window.PreselectionHitListChanged -= Window_PreselectionHitListChanged;
-
-                Window.SelectionChanged += Window_SelectionChanged;
+                    Window.SelectionChanged -= Window_SelectionChanged;
+                }
             }
         }
 
