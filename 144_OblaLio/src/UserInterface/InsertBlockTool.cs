@@ -2375,6 +2375,7 @@ namespace OblaLio.UserInterface
                 base.MouseDown(cursorRay);
                 Refresh(cursorRay);
                 goThroughMouseDown = true;
+                startDrag = false;
 
                 if (manager.SearchForPlane)
                 {
