@@ -1415,7 +1415,7 @@ namespace OblaLio.UserInterface
                     // option handlers also test placementGroup for null, so later updates become
                     // no-ops.
                     InitializeToolOptions(NormalWorkflowManager, false);
-                    placementGroup.Dispose();
+                    placementGroup?.Dispose();
                     placementGroup = null;
                     if (insertDatumTargetToolMode == InsertDatumTargetToolMode.CreateNewDatumTargetCalloutOnly)
                     {
