@@ -284,7 +284,11 @@ namespace OblaLio.UserInterface
         public override bool Visible
         {
             get { return labelItem.Visible; }
-            set { labelItem.Visible = value; }
+            set
+            {
+                labelItem.Visible = value;
+                container.Visible = value;
+            }
         }
 
         public int? MinimumValue
@@ -328,6 +332,13 @@ namespace OblaLio.UserInterface
             if (disposing)
             {
                 integerInputItem.ValueChanged -= integerInputItem_ValueChanged;
+                if (boldFont != null)
+                {
+                    if (bold && baseFont != null)
+                        integerInputItem.Font = baseFont;
+                    boldFont.Dispose();
+                    boldFont = null;
+                }
                
             }
             base.Dispose(disposing);
