@@ -17,6 +17,7 @@ namespace OblaLio.UserInterface
 
         private bool _hasConflicts;
         private bool _isUserModified;
+        private Font _textStyleFont;
 
         public static IntegerSpinInputWithDefault Create(IInputBaseParent parent, SubItemsCollection parentSubItemsCollection, OptionTextDelegate labelTextDelegate, IHasIsActive hasIsActive, int? minVal, int? maxVal, int index, int indent)
         {
@@ -46,6 +47,11 @@ namespace OblaLio.UserInterface
             }
 
             base.Dispose(disposing);
+            if (disposing)
+            {
+                _textStyleFont?.Dispose();
+                _textStyleFont = null;
+            }
         }
 
         public int DefaultValue
@@ -175,14 +181,21 @@ namespace OblaLio.UserInterface
         {
             if (_isUserModified || !IsDefault)
             {
-                IntegerInputItem.Font = new Font(IntegerInputItem.Font, FontStyle.Bold);
+                ApplyFontStyle(FontStyle.Bold);
                 HideDefaultWatermark();
             }
             else
             {
-                IntegerInputItem.Font = new Font(IntegerInputItem.Font, FontStyle.Regular);
+                ApplyFontStyle(FontStyle.Regular);
             }
             UpdateConflictBackground();
+        }
+        private void ApplyFontStyle(FontStyle style)
+        {
+            Font previousFont = _textStyleFont;
+            _textStyleFont = new Font(IntegerInputItem.Font, style);
+            IntegerInputItem.Font = _textStyleFont;
+            previousFont?.Dispose();
         }
         protected void DisplayDefaultWatermark()
         {
