@@ -28,8 +28,10 @@ namespace OblaLio.UserInterface
 
                 // Only a parsable length updates the offset and raises OffsetChanged; bad text is
                 // ignored.
-                if (Length.Parse(e.Parameters[0], Window.RootContext, out offset))
+                double parsed;
+                if (Length.Parse(e.Parameters[0], Window.RootContext, out parsed))
                 {
+                    this.offset = parsed;
                     this.OnOffsetChanged(EventArgs.Empty);
                 }
                 return;
