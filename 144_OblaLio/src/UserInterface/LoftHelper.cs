@@ -230,8 +230,7 @@ namespace OblaLio.UserInterface
         {
           var edge = ((IDesignEdge)eGuideEdge).ModelerEdge;
           var edgeTmatred = edge as TransformedEdge;
-          if (edgeTmatred != null)
-            curTfrom = edgeTmatred.Transform;
+          curTfrom = edgeTmatred != null ? edgeTmatred.Transform : Matrix.Identity;
 
           selectedGuideCurves.Add(edge);
           selectedGuideEdges.Add(eGuideEdge);
@@ -382,10 +381,11 @@ namespace OblaLio.UserInterface
         bool startInVicinity = false,
           endInVicinity = false;
         // Each profile's start and end must both lie near some guide chain end point. The flags
-        // are not reset per profile, so after the first profile matches, later profiles pass
-        // without being checked.
+        // are reset per profile, so every profile is checked.
         for (int i = 0; i < endPointsProfile.Count; i++)
         {
+          startInVicinity = false;
+          endInVicinity = false;
           for (int j = 0; j < endPointsGuide.Count; j++)
           {
             if ((endPointsProfile[i].First.IsInVicinity(endPointsGuide[j].First, tol))
@@ -399,7 +399,7 @@ namespace OblaLio.UserInterface
               break;
           }
 
-          // If both end points of the first profile are never matched, no swap is made.
+          // If both end points of a profile are not matched, no swap is made.
           if (!startInVicinity || !endInVicinity)
             return false;
         }
