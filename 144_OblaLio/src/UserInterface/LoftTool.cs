@@ -145,7 +145,7 @@ namespace OblaLio.UserInterface
 			// With no aggregator yet the center-line command stays enabled; once profiles exist it
 			// is disabled unless all of them are planar, because a center line needs planar
 			// profiles.
-			if (this.loftAggregator == null)
+			if (this.loftAggregator == null || this.loftAggregator.AllPlanarProfiles())
 			{
                 ((UICommand)sender).Enabled = true;
             }
@@ -903,6 +903,7 @@ namespace OblaLio.UserInterface
 		{
 			List<Primitive> meshPrimitives = new List<Primitive>();
 			IList<ISolidBody> bodies = null;
+			this.canComplete = false;
 			// Preview bodies are built in the scratch partition so they do not enter the document.
 			using (new SetPartition(Partition.Scratch))
 			{
@@ -1004,6 +1005,7 @@ namespace OblaLio.UserInterface
 				body = new BodyAppearanceHelper(evals.OfType<INominalFace>().First<INominalFace>().Parent);
 			}
 			Color color = ((body == null) || !body.OverrideColor.HasValue) ? ((IHasPresentation)designContext).CurrentLayer.Color : body.OverrideColor.Value;
+			this.ResetGraphics();
 			this.graphics = new LoftGraphics();
 			this.graphics.SetColors(color);
 			BodyDisplayTmp[] displays = new BodyDisplayTmp[bodies.Count];
