@@ -318,6 +318,7 @@ namespace OblaLio.UserInterface
     }
 
     private Nullable<LengthType> unitsOverride = null;
+    private Nullable<LengthType> lastDocumentLengthType = null;
     private Nullable<LengthType> UnitsOverride
     {
       get
@@ -1190,9 +1191,9 @@ namespace OblaLio.UserInterface
       //if a evaluation was added with nothing existing, we may need to add more evals
       if (incomingSelectionSet.Count > 0 && outgoingSelectionSet.Count == 0 || evaluatatedAdded.Count > 0 && evaluatatedComplement.Count == 0)
       {
-        // Here the extracted set is computed but not merged, so this case has no effect on
-        // newSelections.
-        ExtractMoreEvals(window, incomingSelectionSet);
+        // Here the extracted set is merged into newSelections.
+        SelectionPointSet extractedInitialSelections = ExtractMoreEvals(window, incomingSelectionSet);
+        newSelections.AddRange(extractedInitialSelections.Evaluations);
       }
       //handle subtraction, while keeping remaining children under a selected parent selected
       if (CollectionHelper.Equals(evaluatatedComplement.Evaluations, incomingSelectionSet.Evaluations) && outgoingSelectionSet.Count > incomingSelectionSet.Count)
@@ -3002,10 +3003,11 @@ namespace OblaLio.UserInterface
     private void Session_Updated(object sender, EventArgs e)
     {
       OblaLio.Numeric.LengthType currentType = Window.RootContext.Units.LengthProperties.Type;
-      if (MeasureToolOptionsPanelGroup.GetCurrentOverrideIndex(measureOptionsGroup.UnitsOverride.Value) != currentType)
+      if (lastDocumentLengthType.HasValue && lastDocumentLengthType.Value != currentType && MeasureToolOptionsPanelGroup.GetCurrentOverrideIndex(measureOptionsGroup.UnitsOverride.Value) != currentType)
       {
         measureOptionsGroup.UnitsOverride.Value = MeasureToolOptionsPanelGroup.GetCurrentUnitOverride(currentType, Window.RootContext.Units.LengthProperties.LengthScale);
       }
+      lastDocumentLengthType = currentType;
 
       ProcessAndUpdateSelection();
     }
