@@ -115,9 +115,8 @@ namespace OblaLio.UserInterface
             if (value == null)
                 return string.Empty;
             var result = new StringBuilder();
-            // Unlike LabelText, an empty alternate name is used here as it stands, because only
-            // null falls back.
-            result.Append(alternateName ?? valueInfo.LongName);
+            // As in LabelText, a null or empty alternate name falls back to the long name.
+            result.Append(string.IsNullOrEmpty(alternateName) ? valueInfo.LongName : alternateName);
             result.Append(": ");
             result.Append(valueInfo.Format(value, Units));
             result.AppendLine();
