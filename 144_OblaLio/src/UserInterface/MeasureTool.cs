@@ -726,6 +726,7 @@ namespace OblaLio.UserInterface
         }
 
         LengthType? unitsOverride;
+        LengthType? lastDocumentLengthType;
         LengthType? UnitsOverride
         {
             get
@@ -898,7 +899,9 @@ namespace OblaLio.UserInterface
             //Check for Unit Change
             LengthType curLengthType = (this.Window.RootContext as IHasUnits).Units.LengthProperties.Type;
             // A document unit change resets the units override to the new document type.
-            if (MeasureToolOptionsPanelGroup.GetCurrentOverrideIndex(this.optionsGroup.UnitsOverride.Value) != curLengthType)
+            bool documentUnitsChanged = lastDocumentLengthType != curLengthType;
+            lastDocumentLengthType = curLengthType;
+            if (documentUnitsChanged && MeasureToolOptionsPanelGroup.GetCurrentOverrideIndex(this.optionsGroup.UnitsOverride.Value) != curLengthType)
             {
                 this.optionsGroup.UnitsOverride.Value = MeasureToolOptionsPanelGroup.GetCurrentUnitOverride(
                     curLengthType, (this.Window.RootContext as IHasUnits).Units.LengthProperties.LengthScale);
@@ -2570,7 +2573,7 @@ namespace OblaLio.UserInterface
             foreach (MeasureTextField child in textField.ChildFields)
             {
                 // Children lying on the parent's segment are not drawn twice.
-                if (child.LineSegment != null && !GeometryComparisonHelper.CoincidentForms(child.LineSegment, segment))
+                if (child.LineSegment != null && (textField.LineSegment == null || !GeometryComparisonHelper.CoincidentForms(child.LineSegment, textField.LineSegment)))
                 {
                     DrawMeasurement(render, child);
                 }
@@ -3004,6 +3007,7 @@ namespace OblaLio.UserInterface
                 {
                     // The persisted XYZ option is restored on activation.
                     this.showXYZmeasurements = showXYZmeasurementsSetting;
+                    this.lastDocumentLengthType = (window.RootContext as IHasUnits)?.Units.LengthProperties.Type;
                 }
                 if (value)
                 {
