@@ -167,7 +167,7 @@ namespace OblaLio.UserInterface
                 switch (state)
                 {
                     case DetachOptions.One:
-                        meshAreaDisplay = new MeshAreaDisplay();
+                        meshAreaDisplay = meshAreaDisplay ?? new MeshAreaDisplay();
                         break;
                     case DetachOptions.All:
                         if (meshAreaDisplay != null)
@@ -283,7 +283,7 @@ namespace OblaLio.UserInterface
                         {
                             // If the hit facet is already inside the previewed shell, the shell is
                             // reused and extraction is skipped.
-                            if (Facets != null && Facets.Contains(point.FacetIndex))
+                            if (Facets != null && Target == point.Parent && Facets.Contains(point.FacetIndex))
                             {
                                 newTarget = Target;
                                 newFacets = Facets;
