@@ -41,15 +41,15 @@ namespace OblaLio.UserInterface
             MeshDetachPiecesHandler handler = Handler as MeshDetachPiecesHandler;
             // The group is built from the handler, so Handler must already be a
             // MeshDetachPiecesHandler, which the constructor sets up.
-            detachPiecesToolExtendedOptionsGroup = new HudMeshDetachPiecesToolExtendedOptionsGroup(extended, handler);
-
             if (enable)
             {
+                detachPiecesToolExtendedOptionsGroup = new HudMeshDetachPiecesToolExtendedOptionsGroup(extended, handler);
+
                 // Controls are added only on enable. The field then holds the live group until a
                 // disable call disposes it and clears it.
                 detachPiecesToolExtendedOptionsGroup.AddInputControls(extended);
             }
-            else
+            else if (detachPiecesToolExtendedOptionsGroup != null)
             {
                 detachPiecesToolExtendedOptionsGroup.Dispose();
                 detachPiecesToolExtendedOptionsGroup = null;
