@@ -89,6 +89,8 @@ namespace OblaLio.UserInterface
                 // stepping back through history does not re-add sketch curves.
                 if (!value && !UndoManagerBase.Instance.IsRolling)
                     CreateCurves();
+                if (!value)
+                    ClearPreviewUIObjects();
             }
         }
 
@@ -298,6 +300,7 @@ namespace OblaLio.UserInterface
 
                 toCreateTrimmedCurves.Add(curvePreviewUIObject.TrimmedCurve);
             }
+            if (toCreateTrimmedCurves.Count == 0) return;
             
             var modifiedCurveTable = new ModifiedCurveTable();
             modifiedCurveTable.AddRange(null, toCreateTrimmedCurves);
