@@ -369,7 +369,7 @@ namespace OblaLio.UserInterface
                     var hit = Window.ActiveTool.SelectedHandle as MeshRegionProblemArea;
                     if (hit != null)
                     {
-                        Select(hit, PickboxSelectionMergeType.Replace);
+                        Select(hit, PickboxSelectionMergeType.Toggle);
                         Window.UpdateScenes(UpdateSceneType.RenderRecord | UpdateSceneType.KeepChanged, false, true);
                     }
                     return;
