@@ -14,6 +14,7 @@ namespace OblaLio.UserInterface
         private readonly ICollection<GeneralMeshPrimitive> meshPrimitives;
         private readonly int regionIndex;
         private readonly SceneGraph sceneGraph;
+        private readonly Matrix transformation;
 
         private static readonly Color fillColor = Color.FromArgb( 90, 255, 60, 60 );
         private static readonly Color edgeColor = Color.FromArgb( 90, 200, 60, 60 );
@@ -34,6 +35,7 @@ namespace OblaLio.UserInterface
             : base( parent, meshEdgeLoops, selectionController )
         {
             this.regionIndex = regionIndex;
+            this.transformation = transformation;
             this.meshPrimitives = meshPrimitives ?? new List<GeneralMeshPrimitive>();
 
             var facets = new List<Primitive>( this.meshPrimitives );
@@ -124,7 +126,8 @@ namespace OblaLio.UserInterface
 
         public override IProblemArea Clone()
         {
-            return new MeshPolylineProblemArea( null, TypedEvals, SelectionController );
+            // The copy has no parent and is built from the same region, facets, loops and placement.
+            return new MeshRegionProblemArea( null, this.regionIndex, this.meshPrimitives, TypedEvals, SelectionController, this.transformation );
         }
     }
 }
