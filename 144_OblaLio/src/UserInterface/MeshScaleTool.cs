@@ -348,9 +348,8 @@ namespace OblaLio.UserInterface
                 {
                     return selectedOriginPoint;
                 }
-                // SingleOrDefault needs at most one secondary item. With several it throws rather
-                // than picking one.
-                var target = ((IHasSelection)Window.RootContext).SecondarySelection.SingleOrDefault();
+                // With several secondary items, the most recently added one is used.
+                var target = ((IHasSelection)Window.RootContext).SecondarySelection.LastOrDefault();
                 if (target != null)
                 {
                     selectedOriginPoint = PullSelectionCache.GetPointFromObject(target);
@@ -438,22 +437,18 @@ namespace OblaLio.UserInterface
         {
             if (FocusedHandle is null)
                 return;
-            // The loop bound uses <=, so the index can reach Handles.Count.
-            for (int i = 0; i <= this.Handles.Count; i += 1)
+            var start = Handles.IndexOf(FocusedHandle);
+            for (int i = 1; i <= this.Handles.Count; i += 1)
             {
-                var item = Handles[i];
+                var nextPos = (start + i) % Handles.Count;
+                var item = Handles[nextPos];
                 if (item is null)
                     return;
-                // The search starts from the first non-greyed handle, not from the focused one,
-                // and then focuses the handle after it, wrapping with the modulo. Example: with 3
-                // handles and index 2 enabled, focus moves to index 0.
+                // The search starts after the focused handle and focuses the next non-greyed
+                // handle, wrapping with the modulo.
                 if (!((IGreyableHandle)item).IsGreyed)
                 {
-                    var pos = Handles.IndexOf(item);
-                    if (pos is -1)
-                        return;
-                    var nextPos = (pos + 1) % Handles.Count;
-                    FocusedHandle = Handles[nextPos];
+                    FocusedHandle = item;
                     // The index is remembered so SetupHandles can restore focus after the handles
                     // are rebuilt.
                     lastSelectedNonUniformHandle = nextPos;
