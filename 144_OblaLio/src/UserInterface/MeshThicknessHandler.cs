@@ -296,7 +296,8 @@ namespace OblaLio.UserInterface
 
                         // A refinement length at or below the fit tolerance is treated as off,
                         // since subdividing to such a tiny edge length would be meaningless.
-                        bool useMaxEdgeLength = this.MaxEdgeLengthEnabled && this.optionsGroup.MaxEdgeLength.Value > Accuracy.FitTolerance;
+                        double maxEdgeLengthValue = this.optionsGroup != null ? this.optionsGroup.MaxEdgeLength.Value : this.MaxEdgeLength;
+                        bool useMaxEdgeLength = this.MaxEdgeLengthEnabled && maxEdgeLengthValue > Accuracy.FitTolerance;
                         if (meshTarget != null)
                         {
                             if (useMaxEdgeLength)
@@ -306,7 +307,7 @@ namespace OblaLio.UserInterface
                                 // created for this target, although its overlay is still set.
                                 if (mesh != null)
                                 {
-                                    ConnectedMesh newMesh = mesh.SubDivideTrianglesToEdgeLength(this.optionsGroup.MaxEdgeLength.Value, null);
+                                    ConnectedMesh newMesh = mesh.SubDivideTrianglesToEdgeLength(maxEdgeLengthValue, null);
                                     this.tool.analysisData.Create(eval, this.printDir, newMesh);
                                 }
                             }
@@ -325,7 +326,7 @@ namespace OblaLio.UserInterface
                             MeshSettings meshSettings = UserSettings.Default.MeshSettings;
                             TessellationInfo tessInfo
                                 = new TessellationInfo(meshSettings.Deviation, meshSettings.Angle,
-                                    meshSettings.AspectRatio, this.optionsGroup.MaxEdgeLength.Value, false);
+                                    meshSettings.AspectRatio, maxEdgeLengthValue, false);
                             ConnectedMesh mesh = ConnectedMeshHelper.ConvertSolidBody(bodyTarget.GetMaster(), Matrix.Identity, useMaxEdgeLength, null, tessInfo);
                             this.tool.analysisData.Create(eval, this.printDir, mesh);
                         }
@@ -652,6 +653,7 @@ namespace OblaLio.UserInterface
             {
                 ISliderOption<int> slider = (ISliderOption<int>) sender;
                 this.UpdateValue(slider.Value, this.maxThicknessInput);
+                this.OnValueChanged(slider); // notify for thickness view refresh
             }
 
             private void MaxThicknessSliderDropDown_MouseDown(object sender, EventArgs e)
