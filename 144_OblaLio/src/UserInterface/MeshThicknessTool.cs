@@ -139,11 +139,11 @@ namespace OblaLio.UserInterface
                 }
                 // The overlay is only removed when the record holds a mesh or body; an empty
                 // record never added one.
-                if (!analysisData.IsEmpty)
+                if (analysisData != null && !analysisData.IsEmpty)
                 {
                     window.RemoveOverlayAppearance(analysisData.MeshOrBody);
                 }
-                analysisData.Dispose();
+                if (analysisData != null) analysisData.Dispose();
                 AnalysisThicknessData thicknessData;
                 // The same record can be disposed twice here, once through analysisData and once
                 // from the table, when both point to the same object.
