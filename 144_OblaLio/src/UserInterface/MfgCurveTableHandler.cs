@@ -159,6 +159,9 @@ namespace OblaLio.UserInterface
       base.IsDragging = isDraggingPointTable = false;
       mfgCurveTableTool.PointTable = null;
       dragger.Dragger = null;
+      startPoint = null;
+      pointTablePlane = null;
+      pointTablePlanarParent = null;
       ((IHostWindow)Window).ActiveView.ApplyCommandHighlightList.Clear();
       ((IHostWindow)Window).Session.CompleteCommand();
     }
@@ -183,12 +186,12 @@ namespace OblaLio.UserInterface
 
     bool IKeyboardHandler.ProcessKeyPress(KeyPressEventArgs e)
     {
-      return true;
+      return false;
     }
 
     bool IKeyboardHandler.ProcessKeyUp(KeyEventArgs e)
     {
-      return true;
+      return false;
     }
 
     #endregion
@@ -220,6 +223,9 @@ namespace OblaLio.UserInterface
         isDraggingPointTable = base.IsDragging = false;
         mfgCurveTableTool.PointTable = null;
         dragger.Dragger = null;
+        startPoint = null;
+        pointTablePlane = null;
+        pointTablePlanarParent = null;
         ((IHostWindow)Window).Session.CompleteCommand();
         // Undoes the completed drag and creation, then drops redo steps so the table cannot be
         // restored.
