@@ -41,7 +41,10 @@ namespace OblaLio.UserInterface
 
             // Set before the rollback so a reentrant call during undo does not roll back again.
             this.aborted = true;
-            ((ISessionCore)((IHostWindow)InteractionWindow.ActiveWindow).Session).AbortCommand(false, false);
+            if (InteractionWindow.ActiveWindow != null)
+            {
+                ((ISessionCore)((IHostWindow)InteractionWindow.ActiveWindow).Session).AbortCommand(false, false);
+            }
 
             // Undo at least one step; when setup recorded a baseline and steps were added since,
             // undo all of them, e.g. baseline 4 and now 7 undoes 3.
