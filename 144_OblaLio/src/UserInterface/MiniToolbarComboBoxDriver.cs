@@ -88,6 +88,8 @@ namespace OblaLio.UserInterface
 
         protected void ConnectComponent(ComboBoxItem comboBox)
         {
+            comboBox.ComboBoxEx.SelectionChangeCommitted -= comboBoxEx_SelectionChangeCommitted;
+            comboBox.ComboBoxEx.KeyPress -= new KeyPressEventHandler(comboBoxEx_KeyPress);
             comboBox.ComboBoxEx.SelectionChangeCommitted += comboBoxEx_SelectionChangeCommitted;
             comboBox.ComboBoxEx.KeyPress += new KeyPressEventHandler(comboBoxEx_KeyPress);
             // Handlers are removed when the control is disposed, so the driver does not keep a
