@@ -312,12 +312,12 @@ namespace OblaLio.UserInterface
             double currentLength = Track.Interval.GetProportion(Track.ProjectPoint(Location).Param) * Track.Length;
             double diff = length - currentLength;
             Direction movingDirection = new Direction(Location, Track.StartPoint);
-            // The sign of the step comes from the handle's arrow versus the direction back to the
-            // start, not from the sign of diff.
+            // The step is diff away from the start: along the handle's arrow when it points away
+            // from the start, against it otherwise.
             if (movingDirection.IsOppositeTo(this.Direction))
-                GoToRelativeValue(-Math.Abs(diff));
+                GoToRelativeValue(diff);
             else
-                GoToRelativeValue(Math.Abs(diff));
+                GoToRelativeValue(-diff);
         }
 
         public override void GoToValueInDrag(double value)
