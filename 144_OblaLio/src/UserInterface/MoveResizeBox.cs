@@ -50,6 +50,7 @@ namespace OblaLio.UserInterface
         void IUndoableState<AddedRotation>.RestoreState(AddedRotation state)
         {
             AddedRotationMatrix = state.Transform;
+            Invalidate();
         }
 
         AddedScale IUndoableState<AddedScale>.GetState()
