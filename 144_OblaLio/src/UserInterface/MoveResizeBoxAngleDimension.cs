@@ -46,7 +46,7 @@ namespace OblaLio.UserInterface
             // Undoing the added rotation gives the start orientation, from which the angle is
             // measured.
             var orientation = frame.CreateTransformedCopy(this.Parent.AddedRotationMatrix.Inverse);
-            _ = this.Parent.RotateHandle.Location;
+            var rotateHandleLocation = this.Parent.RotateHandle.Location;
             var angleGeom = this.Geometry as AngleUIDimensionGeometry;
             IUIDimensionGeometry newGeom;
             // At zero, the normal is chosen by where the rotate handle sits: if the angle measured
@@ -56,7 +56,7 @@ namespace OblaLio.UserInterface
             {
                 newGeom = new AngleUIDimensionGeometry(
                     box.Center, orientation.DirY, true, false, true, frame.DirZ);
-                if ((newGeom.Evaluate(this.TargetPoint).Value - Math.PI).AngleIsPositive())
+                if ((newGeom.Evaluate(rotateHandleLocation).Value - Math.PI).AngleIsPositive())
                 {
                     newGeom = new AngleUIDimensionGeometry(
                         box.Center, orientation.DirY, true, false, true,
