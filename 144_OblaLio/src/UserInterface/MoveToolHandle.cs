@@ -316,7 +316,7 @@ namespace OblaLio.UserInterface
                     return GetDragLocationSection(target, anchorPoint);
                 case SectionMode.Surface:
                     {
-                        PointOnSegment cachedSegmentPoint = null;
+                        PointOnSegment cachedSegmentPoint = anchorPoint.SegmentPoint;
                         // The segment point found here is cached on the anchor so that later calls
                         // made outside a drag reuse it.
                         Point3D? newLocation = TransformHelper.GetDragLocation3D(target, anchorPoint.SelectionPoint.ApproximatePoint, startLocation, IsDragging, ref cachedSegmentPoint);
