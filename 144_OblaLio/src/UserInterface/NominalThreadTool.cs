@@ -265,14 +265,14 @@ namespace OblaLio.UserInterface
                 return TryGetHelper.Failed(out newThread);
             
             INominalFace nomFace = null;
-            // nomFace may be set by a failed try, so only a null after both tries is treated as
-            // failure.
+            // A failed try clears nomFace, so a null after both tries is treated as failure.
             foreach (bool isReversed in Walk.Over<bool>(true, false))
             {
                 if (NominalThreadGeometryHelper.CanThreadEdge(nomEdge, out nomFace, isReversed)) //pick side
                 {
                     break;
                 }
+                nomFace = null;
             }
             if (nomFace == null) //neither side is eligible, abort
                 return TryGetHelper.Failed(out newThread);
@@ -339,9 +339,9 @@ namespace OblaLio.UserInterface
 
         private void MakeThread(IInteractionContext context, ICollection<INominalEdge> selections)
         {
-            // optionsPanel is only set between InitializeToolOptions(enable) calls; this line
-            // dereferences it without checking.
-            string tableHint = optionsPanel.SelectedSeriesName;
+            // optionsPanel is only set between InitializeToolOptions(enable) calls; without it no
+            // series is hinted and every size table is searched.
+            string tableHint = optionsPanel != null ? optionsPanel.SelectedSeriesName : null;
 
             foreach (INominalEdge nomEdge in selections)
             {
