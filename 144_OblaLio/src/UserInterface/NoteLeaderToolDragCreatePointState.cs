@@ -155,7 +155,7 @@ namespace OblaLio.UserInterface
 			// Holding Shift drops the preselection and uses the ortho-snapped free point instead.
 			if (ModifierKeyHelper.IsPressed(Keys.Shift))
 			{
-				return DerivedPointGeometryFactory.TryCreatePointGeometry(null, GetOrthoPoint(manager.TryGetAnnotationPlane(), cursorPt, manager.FirstPickPoint));
+				return DerivedPointGeometryFactory.TryCreatePointGeometry(null, GetOrthoPoint(annotationPlane ?? manager.TryGetAnnotationPlane(), cursorPt, manager.FirstPickPoint));
 			}
 			return DerivedPointGeometryFactory.TryCreatePointGeometry(((IHasSelection)CurrentContext).Preselection, cursorPt);
 		}
