@@ -104,7 +104,7 @@ namespace OblaLio.UserInterface
       Window.PopSelectionPostFilter(this);
       // Unsubscribes under the same condition used to subscribe in Enter, since annotation is not
       // reassigned after Enter.
-      if (annotation == null)
+      if (annotation == null || annotation is IWeldingSymbol)
         Window.PreselectionChanged -= Window_PreselectionChanged;
       if (leaderHandle != null)
         leaderHandle.IsEnabled = false;
