@@ -415,7 +415,7 @@ namespace OblaLio.UserInterface
                 // The double-click's second click has already added a duplicate point through
                 // Click, so that point is dropped before completing at the cursor.
                 this.clickPointList.RemoveAt(this.clickPointList.Count - 1);
-                complete = CompleteCommand(this.cursorRay.Ray, true, out _);
+                complete = CompleteCommand(this.cursorRay?.Ray, true, out _);
             }
             else
             {
@@ -443,7 +443,7 @@ namespace OblaLio.UserInterface
             {
                 // Escape completes with the last click as the end point, so the leader ends where
                 // the user last clicked and not at the cursor.
-                CompleteCommand(this.cursorRay.Ray, false, out _);
+                CompleteCommand(this.cursorRay?.Ray, false, out _);
                 complete = true;
             }
 
