@@ -125,7 +125,7 @@ namespace OblaLio.UserInterface
                 // chosen while dragging.
                 annotationTag = LeaderHelper.TryGetTagFromParentPoint(parentTerminalLeaderPoint);
                 currentTag = annotationTag;
-                annotationTagWithSameSide = LeaderHelper.GetOppositeSideTag(annotationTag);
+                annotationTagWithSameSide = annotationTag;
                 parentAnnotation.TryEvaluateInnerPoint(annotationTag, out annotationTagInnerPoint);
                 break;
             }
@@ -450,8 +450,11 @@ namespace OblaLio.UserInterface
             while (true)
             {
                 // cursorRay is the last ray from OnMouseMove. If a click arrives before any move,
-                // it is null here.
-                this.CompleteCommand(cursorRay.Ray);
+                // it is null here and no command has been applied, so there is nothing to complete.
+                if (!object.Equals(cursorRay, null))
+                {
+                    this.CompleteCommand(cursorRay.Ray);
+                }
                 if (manager.IsNested)
                 {
                     manager.MoveToState(new NoteLeaderToolInitialState(Window));
