@@ -112,7 +112,7 @@ namespace OblaLio.UserInterface
                 {
                     IEvaluation target = CurrentContext.PreselectionHit.TargetEvaluation;
                     ILeader leader = Leader;
-                    if (!ReferenceEquals(target, leader) || (!ReferenceEquals(leader, null) && !object.Equals(target, null) && !EvaluationHelper.IsParentOf(leader, target)))
+                    if (!ReferenceEquals(target, leader) && (ReferenceEquals(leader, null) || object.Equals(target, null) || !EvaluationHelper.IsParentOf(leader, target)))
                     {
                         cursorPt = CurrentContext.PreselectionHit.ApproximatePoint;
                     }
