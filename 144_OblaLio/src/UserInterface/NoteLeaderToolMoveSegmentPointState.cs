@@ -365,8 +365,10 @@ namespace OblaLio.UserInterface
 
     private void CompleteJogMovement()
     {
-      // Relies on cursorRay having been set by an earlier mouse move.
-      CompleteCommand(cursorRay.Ray);
+      // cursorRay stays null when no mouse move has happened yet in this state; then no command
+      // has been applied and cursorPt is unset, so there is nothing to complete.
+      if (cursorRay != null)
+        CompleteCommand(cursorRay.Ray);
       if (manager.IsNested)
       {
         manager.MoveToState(new NoteLeaderToolInitialState(this.Window));
