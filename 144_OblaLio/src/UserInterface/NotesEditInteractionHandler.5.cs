@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface
                 ITableNote tableNote = note as ITableNote;
                 if (tableNote != null)
                 {
-                    if (keyCode == Keys.Up && caret.TextPosition.LineIndex == 0)
+                    if (keyCode == Keys.Up && caret.TextPosition.ParagraphIndex == 0 && caret.TextPosition.LineIndex == 0)
                     {
                         ITable table = tableNote.Parent;
 
