@@ -141,6 +141,7 @@ namespace OblaLio.UserInterface
                             // we need convert all points from note text coords to note model coords
                             for (int i = 0; i < topEditTextFrameBox.Length; ++i)
                             {
+                                topEditTextFrameBox[i].Z = 0.0;
                                 topEditTextFrameBox[i] = transformToNoteTextCoord * topEditTextFrameBox[i];
                             }
                             for (int i = 0; i < frameBoxWithoutTopEditTextFrameBox.Length; ++i)
@@ -342,6 +343,7 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
+                        this.NeedsUpdate = true;
                         UpdateSelectedNoteInfo();
                         ((IEvaluation)note).Update();
                         notesEditInteractionHandler.UpdateScene();
