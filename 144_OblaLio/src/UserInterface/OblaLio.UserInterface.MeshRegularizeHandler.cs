@@ -405,9 +405,8 @@ namespace OblaLio.UserInterface
             MeshRemeshCommand command = new MeshRemeshCommand(Window, selectionClone, tolerance, maxError, maxEdgeLength, -1, CurvatureDependentSmoothing);
             Session.Current.ExecuteCommand(command);
 
-            // The result is selected only when mesh points come back; a run that yields only
-            // meshes leaves the selection unchanged.
-            if (command.ResultMeshPointCollection.Any())
+            // The result is selected when mesh points or meshes come back.
+            if (command.ResultMeshPointCollection.Any() || command.ResultMeshCollection.Any())
             {
                 // Select the result
                 List<IEvaluation> meshAndMeshPointClone = new List<IEvaluation>();
@@ -440,7 +439,7 @@ namespace OblaLio.UserInterface
                 new MeshSmoothCommand(Window, selectionCloneMesh, MeshSmoothCommand.SmoothType.Regularize, angleTolerance);
             Session.Current.ExecuteCommand(command);
 
-            // Unlike remesh, either kind of result is enough to reselect here.
+            // As with remesh, either kind of result is enough to reselect here.
             if (command.ResultMeshPointCollection.Any() || command.ResultMeshCollection.Any())
             {
                 // Select the result
