@@ -141,6 +141,7 @@ namespace OblaLio.UserInterface
     internal class SetAllAroundTool : WindowTool, ISelectionPostFilter, IHasToolHints, IToolGuide
     {
         private readonly SetAllAroundToolHandler handler;
+        private bool attachedToWindow;
 
         private static List<UICommand> commands = new List<UICommand>();
         private static List<UICommand> toolGuideCommands = new List<UICommand>();
@@ -231,17 +232,19 @@ namespace OblaLio.UserInterface
                 if (value)
                 {
                     // Subscribing and pushing the filter happen only when both windows exist. The
-                    // disable path checks the same condition, so it undoes only what was done.
+                    // disable path checks whether this was done, so it undoes only what was done.
                     if (InteractionWindow.ActiveWindow != null && Window != null)
                     {
                         Window.PreselectionChanged += PreselectionChanged;
                         Window.PushSelectionPostFilter(this, true);
+                        attachedToWindow = true;
                     }
                 }
-                else if (InteractionWindow.ActiveWindow != null && Window != null)
+                else if (attachedToWindow && Window != null)
                 {
                     Window.PreselectionChanged -= PreselectionChanged;
                     Window.PopSelectionPostFilter(this, true);
+                    attachedToWindow = false;
                 }
             }
         }
