@@ -161,14 +161,14 @@ namespace OblaLio.UserInterface
                             {
                                 var occurrence = Occurrence.GetEquivalentOccurrence(masterComp, baselineFace);
                                 // Skips a face baseline whose occurrence is already in the set.
-                                // The set is filled with the first face's occurrence, so it only
-                                // matches baseline faces that equal a face added earlier.
+                                // The set is filled with each drawn baseline face's occurrence, so
+                                // each baseline face is drawn only once.
                                 if (renderedFaces.Contains(occurrence))
                                     continue;
 
                                 var renderFaceItem = new FaceBaselineRenderItem(occurrence);
                                 renderItems.Add(renderFaceItem);
-                                renderedFaces.Add(Occurrence.GetEquivalentOccurrence(masterComp, surface1));
+                                renderedFaces.Add(occurrence);
                             }
                         }
 
