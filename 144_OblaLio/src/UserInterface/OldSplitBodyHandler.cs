@@ -103,9 +103,10 @@ namespace OblaLio.UserInterface
         private void ExecuteExtendFaces(object sender, EventArgs e)
         {
             if (!IsActive) return;
-            // Takes effect on the next preview update and the next split, since both read this
+            // Takes effect on the preview right away and on the next split, since both read this
             // flag.
             extendFaces = !extendFaces;
+            this.UpdatePreview();
         }
 
         private void UpdateExtendFaces(object sender, EventArgs e)
