@@ -63,10 +63,11 @@ namespace OblaLio.UserInterface
 
         IPlane GetNextWorldOriginPlane()
         {
-            // Advances before reading, so the first click after activation targets index 1 (normal
-            // -Y), not index 0. With three planes the index runs 1, 2, 0, 1, and so on.
-            currWorldOriginPlaneIndex = (++currWorldOriginPlaneIndex) % worldOriginPlanes.Length;
-            return worldOriginPlanes[currWorldOriginPlaneIndex];
+            // Reads before advancing, so the first click after activation targets index 0 (normal
+            // +Z), the plane shown in the preview. With three planes the index runs 0, 1, 2, 0, and so on.
+            IPlane plane = worldOriginPlanes[currWorldOriginPlaneIndex];
+            currWorldOriginPlaneIndex = (currWorldOriginPlaneIndex + 1) % worldOriginPlanes.Length;
+            return plane;
         }
         #endregion Properties
 
