@@ -694,7 +694,7 @@ namespace OblaLio.UserInterface
 			}
 
 			IDrawingView view = eval.TryGetView();
-			if (eval == null)
+			if (view == null)
 			{
 				return false;
 			}
