@@ -220,7 +220,10 @@ namespace OblaLio.UserInterface
             double newEndParam;
             // The new end is found by walking newValue along the curve from the current start,
             // then projected onto the full curve to get its proportion.
-            currentCurve.Curve.TryGetLengthParam(currentCurve.Interval.Start, newValue, out newEndParam);
+            if (!currentCurve.Curve.TryGetLengthParam(currentCurve.Interval.Start, newValue, out newEndParam))
+            {
+                return;
+            }
             Point3D newEndPoint = currentCurve.Evaluate(newEndParam).Point;
             double newEndProportion = fullCurve.Interval.GetProportion(fullCurve.ProjectPoint(newEndPoint).Param);
 
