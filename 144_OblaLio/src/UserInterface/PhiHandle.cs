@@ -86,7 +86,7 @@ namespace OblaLio.UserInterface
             {
                 // While selected, a ghost plane slightly larger than the handle distance shows the
                 // plane the vector will swing in.
-                RotateToolHandle.RenderGhostPlane(graphics, spherical.ThetaPlane, 1.2 * size);
+                RotateToolHandle.RenderGhostPlane(graphics, spherical.PhiPlane, 1.2 * size);
                 Direction dirToHandle = (HandleLocation - spherical.Frame.Origin).Direction;
                 // The double cross product gives the part of DirX perpendicular to the handle
                 // direction; it is zero when the handle lies along DirX, and then no arc is drawn.
