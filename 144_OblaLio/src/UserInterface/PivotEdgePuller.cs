@@ -40,9 +40,9 @@ namespace OblaLio.UserInterface
         var pullEdgeHandle = iHandle as SelectablePullEdgeHandle;
         if (pullEdgeHandle != null)
         {
-          // Dictionary.Add throws if two handles report the same tangent face.
+          // A later handle that reports the same tangent face replaces the earlier entry.
           if (pullEdgeHandle.Info.OtherEnd != null && pullEdgeHandle.Info.TangentFace != null)
-            dict.Add(pullEdgeHandle.Info.TangentFace, pullEdgeHandle.Info.OtherEnd.Value);
+            dict[pullEdgeHandle.Info.TangentFace] = pullEdgeHandle.Info.OtherEnd.Value;
         }
       }
 
