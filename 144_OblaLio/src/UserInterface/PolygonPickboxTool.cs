@@ -91,6 +91,7 @@ namespace OblaLio.UserInterface
 			public void DoubleClick()
 			{
 				ApplyPickbox(PickBox);
+				clickCount = 0;
 			}
 
 			#endregion
@@ -136,8 +137,8 @@ namespace OblaLio.UserInterface
 					{
 						Window.RootContext.Preselection = null;
 						Window.ActiveView.UpdateScene(UpdateSceneType.Pickbox, false, false);
+						clickCount++;
 					}
-					clickCount++;
 				}
 				else
 				{
@@ -146,6 +147,7 @@ namespace OblaLio.UserInterface
 					if (IsCrossing(PickBox, Window.ActiveView))
 					{
 						ApplyPickbox(PickBox);
+						clickCount = 0;
 					}
 				}
 
