@@ -225,9 +225,9 @@ namespace OblaLio.UserInterface
                 preselectionCandidate = baseItem.Determinants(presentation.Context).GetFirstMember();
 
                 // In all cases, we should treat the time-stamped baselines as if they are drawn on the view.
-                if (presentation.Views.Count > 1)
+                if (presentation.Views.Count > 0)
                 {
-                  if (presentation.Views[1] is IDrawingView drawingView)
+                  if (presentation.Views[0] is IDrawingView drawingView)
                   {
                     preselectionCandidate = drawingView.GetOccurrence(preselectionCandidate);
                   }
