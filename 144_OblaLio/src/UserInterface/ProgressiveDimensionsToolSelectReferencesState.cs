@@ -288,9 +288,10 @@ namespace OblaLio.UserInterface
                 }
                 if (target is IVirtualSharpPresentation)
                     return true;
-                // Extension curve handles never reach the projectibility test below; they end in
-                // the final return false. A handle on the dimension being created by the current
-                // CreateDimensionCommand is also turned away.
+                // Extension curve handles never reach the projectibility test below; they are
+                // accepted only when their datum plane coincides with the annotation plane. A
+                // handle on the dimension being created by the current CreateDimensionCommand is
+                // also turned away.
                 if (target is IDimensionExtensionCurveHandle)
                 {
                     CreateDimensionCommand currentCommand = OblaLio.UserInterface.Session.Current.CurrentCommand as CreateDimensionCommand;
@@ -304,8 +305,7 @@ namespace OblaLio.UserInterface
                         IDatum parent1 = parent.Parent as IDatum;
                         if (parent1 != null)
                         {
-                            Plane.Coincident(parent1.Plane, this.manager.TryGetAnnotationPlane());
-                            break;
+                            return Plane.Coincident(parent1.Plane, this.manager.TryGetAnnotationPlane());
                         }
                         break;
                     }
