@@ -328,6 +328,8 @@ namespace OblaLio.UserInterface
             IDrawingView view = DrawingViewHelper.TryGetView(nomBody);
             if (view != null)
               contextPart = view.RootPart;
+            if (contextPart == null)
+              return candidates;
           }
           
           IList<BodyWithTransformation> scene;
