@@ -69,6 +69,7 @@ namespace OblaLio.UserInterface
         void targetNomFaces_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // An empty list removes all overlays instead of leaving the last highlight visible.
+            overlayAppearanceTracker.Clear(Window);
             if (targetNomFaces.Count > 0)
             {
                 IEnumerable<IGrouping<INominalBody, INominalFace>> groupedNomFaces = targetNomFaces.GroupBy(f => f.Parent);
