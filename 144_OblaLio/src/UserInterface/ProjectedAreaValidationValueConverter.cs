@@ -23,7 +23,7 @@ namespace OblaLio.UserInterface
             if (stringValue != null)
             {
                 ProjectedAreaValidationValue par;
-                if (ProjectedAreaValidationValue.TryParse(stringValue, culture, out par))
+                if (ProjectedAreaValidationValue.TryParse(stringValue, CultureInfo.InvariantCulture, out par))
                     return par;
                 return null;
             }
