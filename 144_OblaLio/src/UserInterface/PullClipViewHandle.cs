@@ -206,7 +206,7 @@ namespace OblaLio.UserInterface
                 double radius = startRadius + (dragValue - StartValue);
                 snapInstance = this.CurrentContext.SnapManager.SnapSolid(cursorRay, radius, this.SnapIgnoreList);
                 if (snapInstance != null && snapInstance.SnapValue > 0.0)
-                    dragValue = this.StartValue + (startRadius - snapInstance.SnapValue);
+                    dragValue = this.StartValue + (snapInstance.SnapValue - startRadius);
             }
             return snapInstance;
         }
