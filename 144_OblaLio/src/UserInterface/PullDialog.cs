@@ -86,6 +86,7 @@ namespace OblaLio.UserInterface
 		{
 			if (view == null)
 				return;
+			this.RemoveViewHandlers(this.view);
 			this.view = view;
 			this.Parent = view;
 			// Removing first keeps the handler from being attached twice when the same view is set
