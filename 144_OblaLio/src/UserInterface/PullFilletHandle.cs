@@ -334,15 +334,15 @@ namespace OblaLio.UserInterface
 			if (concave)
 			{
 				toBend = length * -Direction;
-				// A zero-length line is returned when the offset has length and a point curve when
-				// it does not; the condition is as written.
-				if (!toBend.IsLength())
+				// A line is returned when the offset has length and a point curve when it does
+				// not.
+				if (toBend.IsLength())
 				{
 					return new LineSegment(pt3d, pt3d + toBend);
 				}
 				return TrimmedCurve.Create(new PointGeometryCurve(pt3d));
 			}
-			if (!toBend.IsLength())
+			if (toBend.IsLength())
 			{
 				return new LineSegment(pt3d + toBend, pt3d);
 			}
