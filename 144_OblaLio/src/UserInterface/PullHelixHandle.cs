@@ -375,7 +375,7 @@ namespace OblaLio.UserInterface
                     location = newAngle;
                     // The rotation is rebuilt after the angle update and the snap repeated against
                     // the new plane.
-                    rotateMatrix = Matrix.CreateRotationAboutAxis(this.Axis, this.Angle);
+                    rotateMatrix = Matrix.CreateRotationAboutAxis(this.Axis, this.Tool.Options.HelixRightHanded ? newAngle : -newAngle);
                     plane = new Plane(rotateMatrix * this.faceCenter, rotateMatrix * this.snapFaceNormal);
                     snap = ((ISnapManager3D)this.CurrentContext.SnapManager).SnapSolid(cursorRay, plane, this.SnapIgnoreList);
                 }
