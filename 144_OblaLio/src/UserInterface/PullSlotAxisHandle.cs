@@ -215,14 +215,14 @@ namespace OblaLio.UserInterface
         {
             double newOffset = value;
             // Turns a typed length into an offset for the chosen end: at end 1, fixed 0, start 2,
-            // value 5 gives an offset of 3; end 0 uses OtherParam − value.
+            // value 5 gives an offset of 3; end 0 uses OtherParam − value − AxisParam.
             if (axisEnd == 1)
             {
                 newOffset = this.OtherParam + value - this.AxisParam;
             }
             else
             {
-                newOffset = this.OtherParam - value;
+                newOffset = this.OtherParam - value - this.AxisParam;
             }
 
             GoToRelativeValue(newOffset);
