@@ -123,7 +123,10 @@ namespace OblaLio.UserInterface
             dragScreenPoint = cursorRay.Point;
             // A zero movement has no direction, so it is skipped.
             if (startScreenPoint == dragScreenPoint)
+            {
+                ratio = 0.0;
                 return;
+            }
 
             // The first non-zero movement fixes which screen direction counts as forward for the
             // rest of the drag.
