@@ -166,7 +166,7 @@ namespace OblaLio.UserInterface
 						if (cylinder is null && cone is null)
 							return false;
 
-						if (cone is not null && (!cone.HalfAngle.AngleIsZero() || !(Math.Abs(cone.HalfAngle) - Math.PI).AngleIsZero()))
+						if (cone is not null && (!cone.HalfAngle.AngleIsZero() && !(Math.Abs(cone.HalfAngle) - Math.PI).AngleIsZero()))
 							return false;
 
 						ILine slotDirection = ((cylinder is not null) ? cylinder.Axis : cone.Axis);
@@ -267,7 +267,7 @@ namespace OblaLio.UserInterface
 
 							if (walkFaces[0] == walkFaces[1])
 							{
-								if (slotSideOther is null || slotSideOther == nomEdgesOnLine[0])
+								if (slotSideOther is null || slotSideOther == walkFaces[0])
 								{
 									return true;
 								}
@@ -282,7 +282,7 @@ namespace OblaLio.UserInterface
 								var cylinder = walkFace.ModelerFace.GetGeometry<ICylinder>();
 								var cone = walkFace.ModelerFace.GetGeometry<ICone>();
 
-								if (cone is not null && (!cone.HalfAngle.AngleIsZero() || !(Math.Abs(cone.HalfAngle) - Math.PI).AngleIsZero()))
+								if (cone is not null && (!cone.HalfAngle.AngleIsZero() && !(Math.Abs(cone.HalfAngle) - Math.PI).AngleIsZero()))
 									return false;
 
 								ILine axis = ((cylinder is not null) ? cylinder.Axis : cone.Axis);
