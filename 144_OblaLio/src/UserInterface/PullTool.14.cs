@@ -525,7 +525,7 @@ namespace OblaLio.UserInterface
 					{
 						contextObj = preferredContext.ConvertToContext(windowObj);
 						context = preferredContext;
-						var flag2 = context != null;
+						var flag2 = contextObj != null;
 						result = flag2;
 						return result;
 					}
