@@ -875,7 +875,7 @@ namespace OblaLio.UserInterface
                 1.0,
                 -1.0,
                 -1.0,
-                -1.0,
+                1.0,
             };
 
             for (int i = 0; i < 4; i++)
