@@ -176,8 +176,8 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// The getter reads the handler's mode while the setter writes the local field, so a set
-        /// only shows in the getter if the handler follows the same value.
+        /// The getter reads the handler's mode and the setter writes both the local field and the
+        /// handler's mode, so a set shows in the getter.
         /// </summary>
         public MirrorAddRemoveMode Mode    
         {
@@ -185,9 +185,10 @@ namespace OblaLio.UserInterface
             set
             {
                 // Setting the same value returns early, leaving the pickbox filter alone.
-                if (mode == value) return;
+                if (Mode == value) return;
 
                 mode = value;
+                handler.Mode = value;
 
                 // Force pickbox to update its filter
                 if (pickboxPlugin != null)
