@@ -137,8 +137,8 @@ namespace OblaLio.UserInterface
             {
                 foreach (IEvaluation eval in CurrentContext.Selection)
                 {
-                    // This cast throws if a selected item is not a face.
-                    INominalFace masterNomFace = Occurrence.GetMaster<INominalFace>((INominalFace)eval);
+                    // Items that are not faces give no master and are skipped.
+                    INominalFace masterNomFace = Occurrence.GetMaster<INominalFace>(eval as INominalFace);
                     if (masterNomFace != null)
                     {
                         MirrorRelationshipHelper.FindOnlyRelatedMirrorFaces(masterNomFace, otherFaces);       // We don't report constant mirror faces, because this tool operates on nominal faces.
@@ -186,6 +186,7 @@ namespace OblaLio.UserInterface
             // Related faces are rebuilt from the new selection each time, never carried over from
             // the previous one.
             otherFaces.Clear();
+            nomFaces.Clear();
             if (newNumSelected > 0)
             {
                 // Gets the only item selected
@@ -303,15 +304,15 @@ namespace OblaLio.UserInterface
             }
 
             Window.HandleTripleClickSelection(CurrentContext);
-			// The body is added to selectedBodies before the null check, so a null master can also
-			// end up in the set.
+			// The body is added to selectedBodies only after the null check.
 			nomBody = Occurrence.GetMaster<INominalBody>(CurrentContext.Selection.GetFirstMember() as INominalBody);
-            selectedBodies.Add(nomBody);
             if (nomBody == null)
                 return false;
-            // Reset clears faces and plane but not selectedBodies, so the triple-clicked body is
-            // still there when the command runs.
+            // Reset clears selectedBodies too, so the triple-clicked body is added after it and is
+            // there when the command runs.
+            INominalBody tripleClickedBody = nomBody;
             Reset();
+            selectedBodies.Add(tripleClickedBody);
 
             Window.HandleSelection(CurrentContext);
 
@@ -631,7 +632,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Leaves the tool waiting for objects to mirror; selectedBodies is not cleared here.
+        /// Leaves the tool waiting for objects to mirror; selectedBodies is cleared here as well.
         /// </summary>
         void Reset()
         {
@@ -642,6 +643,7 @@ namespace OblaLio.UserInterface
             nomFaces.Clear();
             otherFaces.Clear();
             selectedFaces.Clear();
+            selectedBodies.Clear();
             mirrorPlane = null;
 
             state = MirrorState.SelectingObjectsToMirror;
