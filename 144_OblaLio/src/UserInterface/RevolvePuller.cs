@@ -591,7 +591,7 @@ namespace OblaLio.UserInterface
                 var preselectedCurve = ((IHasSelection)CurrentContext).Preselection as Sketch.ISketchCurve;
                 var preselectedPoint = ((IHasSelection)CurrentContext).Preselection as ISegmentPoint;
                 ITrimmedCurve axisCurve = ToolHelper.GetRevolveAxis(CurrentContext, SelectionCache.SecondarySelection);
-                ILine axis = axisCurve.GetCurve<ILine>();
+                ILine axis = axisCurve == null ? null : axisCurve.GetCurve<ILine>();
                 axis = rotateHandle.Axis;
                 bool isParallel = false;
                 bool isPerpendicular = false;
@@ -802,10 +802,10 @@ namespace OblaLio.UserInterface
                                 break;
                             }
                         }
-
-                        if (rotateAxis == null)
-                            rotateAxis = axisCurve.GetCurve<ILine>();
                     }
+
+                    if (rotateAxis == null)
+                        rotateAxis = axisCurve == null ? null : axisCurve.GetCurve<ILine>();
 
                     return new RotateUpToBodyCommand(
                         ((IHasRootContext)Window).RootContext,
@@ -900,8 +900,8 @@ namespace OblaLio.UserInterface
         {
             ICollection<IEvaluation> changedObjects = new Set<IEvaluation>();
             ICollection<IEvaluation> objects = new CollectionConverter<INominalFace, IEvaluation>(faces);
-            // Ctrl makes a copy, and Alt turns off the second option.
-            var options = new TransformCommandOptions(ModifierKeyHelper.IsPressed(Keys.Control), !ModifierKeyHelper.IsPressed(Keys.Alt), true, CurrentContext.ModificationOptions);
+            // The copy state set at pull start makes a copy, and Alt turns off the second option.
+            var options = new TransformCommandOptions(copy, !ModifierKeyHelper.IsPressed(Keys.Alt), true, CurrentContext.ModificationOptions);
 
             if (passengers.Count > 0)
                 objects = CompoundCollection<IEvaluation>.Create(objects, passengers);
