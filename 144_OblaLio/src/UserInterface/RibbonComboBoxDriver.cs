@@ -319,8 +319,8 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// A commit does not apply the value directly. It hands the item's journal text to the
-        /// journal action, and any exception is swallowed so a failing commit does not reach the UI
-        /// event loop.
+        /// journal action, and any exception is shown to the user so a failing commit does not reach
+        /// the UI event loop.
         /// </summary>
         protected virtual void CommitChange(ComboBoxEx comboBox, bool hideAfterCommit)
         {
@@ -341,7 +341,10 @@ namespace OblaLio.UserInterface
                 string value = item.JournalText;
                 journalAction.OnExecute(value);
             }
-            catch {}
+            catch (Exception ex)
+            {
+                UIMessageBox.Show(ex.Message, System.Windows.Forms.MessageBoxIcon.Error);
+            }
         }
         #endregion Public
 
