@@ -82,10 +82,10 @@ namespace OblaLio.UserInterface
         return TryGetHelper.Failed(out handleLocation);
       Point3D target;
       INominalBody nominalBody;
+      IMesh mesh;
       if (objects.Filter<INominalBody>().TryGetFirstMember(out nominalBody))
         target = OrientedBox.GetSelectionBox(context, nominalBody.Collection<IEvaluation>(), Frame.World, true).Center;
-      IMesh mesh;
-      if (objects.Filter<IMesh>().TryGetFirstMember(out mesh))
+      else if (objects.Filter<IMesh>().TryGetFirstMember(out mesh))
         target = OrientedBox.GetSelectionBox(context, mesh.Collection<IEvaluation>(), Frame.World, true).Center;
       else
         target = OrientedBox.GetSelectionBox(context, ((IEvaluation)objects.Filter<IBounded>().GetFirstMember()).Collection(), Frame.World, true).Center;
