@@ -63,9 +63,9 @@ namespace OblaLio.UserInterface
             selectedSheetMetalEndFaces = null;
             sheetMetalBehavior = null;
             sheetMetalBehaviorSet = false;
-            // The unfold info object itself is not cleared. With the flag false it is recomputed
-            // on next read, but if no part is selected then the value from the previous selection
-            // is returned.
+            // The unfold info object is cleared along with its flag, so it is recomputed on next
+            // read and stays null if no part is selected.
+            sheetMetalUnfoldInfo = null;
             sheetMetalUnfoldInfoSet = false;
             anyLockedBodies = null;
             anyAnchoredComponents = null;
@@ -219,6 +219,7 @@ namespace OblaLio.UserInterface
                     // Once a junction is found, the edges of all its faces are marked as visited.
                     // Other selected edges of the same junction then do not add it a second time.
                     Collections.Set<INominalEdge> visitedEdges = new Collections.Set<INominalEdge>();
+                    HashSet<ISheetMetalJunction> foundJunctions = new HashSet<ISheetMetalJunction>();
                     foreach ( INominalEdge edge in SelectedEdges )
                     {
                         if ( !edge.IsAlive() || visitedEdges.Contains( edge ) )
@@ -230,18 +231,18 @@ namespace OblaLio.UserInterface
                             {
                                 visitedEdges.AddRange( face.Edges );
                             }
+                            foundJunctions.Add( junction );
                             lazyList.Add( junction );
                         }
                     }
-                    // Junctions found through faces are not deduplicated against those found
-                    // through edges, so the same junction can appear twice when both its edge and
-                    // its face are selected.
+                    // Junctions found through faces are deduplicated against those already found,
+                    // so a junction appears once even when both its edge and its face are selected.
                     foreach ( INominalFace face in SelectedFaces )
                     {
                         if ( face != null && !face.IsDeleted )
                         {
                             ISheetMetalJunction junction;
-                            if ( SheetMetalHelper.TryGetJunction( face, out junction, true ) )
+                            if ( SheetMetalHelper.TryGetJunction( face, out junction, true ) && foundJunctions.Add( junction ) )
                             {
                                 lazyList.Add( junction );
                             }
