@@ -995,8 +995,9 @@ namespace OblaLio.UserInterface
                                 if (patternArrayDimensioningScheme != null)
                                 {
                                     // Y count goes through SetCountYplus with its last flag false,
-                                    // and this case always returns false even after the call.
+                                    // and this case returns true after the call.
                                     patternArrayDimensioningScheme.SetCountYplus((int)value, this.lastProxy, false);
+                                    return true;
                                 }
                             }
                         }
@@ -1853,7 +1854,7 @@ namespace OblaLio.UserInterface
                     SmtToolHelper.EnablePersonality(window, this, ref smtPersonality, value);
 
                 // Melmedex Meshing
-                if (IncubatorOptions.MelmedexMeshingIntegration && AmiToolRibbonHelper.AmiMeshingTabActive())
+                if (IncubatorOptions.MelmedexMeshingIntegration && (!value || AmiToolRibbonHelper.AmiMeshingTabActive()))
                 {
                     if (value)
                     {
@@ -1866,8 +1867,10 @@ namespace OblaLio.UserInterface
                     {
                         if (amiSelectionToolHelper != null)
                         {
-                            // The helper is disposed on disable but the field keeps its reference.
+                            // The helper is disposed on disable, which unhooks its value-changed
+                            // handlers, and the field is cleared.
                             amiSelectionToolHelper.Dispose();
+                            amiSelectionToolHelper = null;
                         }
                     }
                 }
@@ -2289,7 +2292,7 @@ namespace OblaLio.UserInterface
         {
             // The release is handled only when Control alone is released after a press was
             // recorded.
-            if (e.KeyData == Keys.Control && ctrlKeyPressed)
+            if (e.KeyCode == Keys.ControlKey && ctrlKeyPressed)
             {
                 ctrlKeyPressed = false;
                 if (DragPointToPointHandler.ShowMoveCursor(Window))
