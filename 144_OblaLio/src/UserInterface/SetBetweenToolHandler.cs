@@ -151,7 +151,7 @@ namespace OblaLio.UserInterface
 			{
 				return false;
 			}
-			if (this.selectedFromEdge == null || this.selectedToEdge == null)
+			if (this.selectedFromEdge == null || this.selectedToEdge == null || this.Step == SetBetweenToolStep.SelectBetweenToEdge)
 			{
 				INominalEdge nominalEdge = target as INominalEdge;
 				if (nominalEdge == null || nominalEdge.GetGeometry<ILine>() == null)
