@@ -86,14 +86,16 @@ namespace OblaLio.UserInterface
                     displayMessage += string.Format(Resources.ShareVertexPlural, numVertices) +
                                       ((numBaffles + numForceShareGrps) > 0 ? ", " : ".");
                 }
-                // Baffles always end with "." rather than looking ahead to force-share groups.
+                // Baffles look ahead to force-share groups only.
                 if (numBaffles == 1)
                 {
-                    displayMessage += string.Format(Resources.ShareBaffleSingular, numBaffles) + ".";
+                    displayMessage += string.Format(Resources.ShareBaffleSingular, numBaffles) +
+                                      (numForceShareGrps > 0 ? ", " : ".");
                 }
                 else if (numBaffles > 1)
                 {
-                    displayMessage += string.Format(Resources.ShareBafflePlural, numBaffles) + ".";
+                    displayMessage += string.Format(Resources.ShareBafflePlural, numBaffles) +
+                                      (numForceShareGrps > 0 ? ", " : ".");
                 }
                 if (numForceShareGrps == 1)
                 {
