@@ -167,7 +167,7 @@ namespace OblaLio.UserInterface
 					SheetMetalToolOptionsSetting.HemCreationOption, HemCreationOption>(
 					((IHasSheetMetalManager)Window).SheetMetalManager.CurrentHemCreationOption);
 				// The setting is left unchanged when the current option has no saved counterpart.
-				if (converted != null)
+				if (converted != null && toolOptionsSetting != null)
 					toolOptionsSetting.HemOption = (SheetMetalToolOptionsSetting.HemCreationOption)converted;
 			}
 		}
