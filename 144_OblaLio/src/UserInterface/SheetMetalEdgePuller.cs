@@ -381,8 +381,8 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Forces the body colour to full saturation. A grey colour (saturation below 0.0001) only
-        /// gets a hue of 120, which leaves it grey unless its saturation is changed elsewhere.
+        /// Forces the body colour to full saturation. A grey colour (saturation below 0.0001) also
+        /// gets a hue of 120.
         /// </summary>
         static public Color GetBodyColor(IInteractionWindow window, INominalBody nomBody)
         {
@@ -390,7 +390,10 @@ namespace OblaLio.UserInterface
             {
                 var nomBodyColor = (ColorHls)window.GetOverlayAppearance(nomBody).ResolveColor(AppearanceHelper.GetColor(nomBody, window.VisualOverrides));
                 if (nomBodyColor.Saturation < 0.0001)
+                {
                     nomBodyColor.Hue = 120f;
+                    nomBodyColor.Saturation = 1f;
+                }
                 else
                     nomBodyColor.Saturation = 1f;
                 return (Color)nomBodyColor;
