@@ -154,18 +154,18 @@ namespace OblaLio.UserInterface
 
                 switch (this.toolOptions.SheetMetalPullDimensionReference)
                 {
-                    // Inside measuring: once the pull turns negative the base point moves back by
-                    // one thickness; when it turns positive again it moves forward and the shift
+                    // Inside measuring: once the pull turns negative the base point moves forward by
+                    // one thickness; when it turns positive again it moves back and the shift
                     // is undone.
                     case SheetMetalPullDimensionReference.Inside:
                         {
                             if (!this.bFlippedBasePointInDragging && Accuracy.LengthIsNegative(pullOffset))
                             {
-                                newBasePoint = basePoint - this.thicknessInDragging * this.Direction;
+                                newBasePoint = basePoint + this.thicknessInDragging * this.Direction;
                             }
                             else if (this.bFlippedBasePointInDragging && Accuracy.LengthIsPositive(pullOffset))
                             {
-                                newBasePoint = basePoint + this.thicknessInDragging * this.Direction;
+                                newBasePoint = basePoint - this.thicknessInDragging * this.Direction;
                             }
                             break;
                         }
@@ -264,9 +264,9 @@ namespace OblaLio.UserInterface
                 {
                     case SheetMetalPullDimensionReference.Inside:
                         {
-                            // Inside: a positive value is used as is; zero or negative is pulled
-                            // one thickness further back.
-                            value = Accuracy.LengthIsPositive(value) ? value : value - thickness;
+                            // Inside: a positive value is used as is; zero or negative gains
+                            // one thickness.
+                            value = Accuracy.LengthIsPositive(value) ? value : value + thickness;
                             base.GoToValueInDrag(value);
                             break;
                         }
