@@ -142,10 +142,9 @@ namespace OblaLio.UserInterface
         /// </summary>
         public bool ApplyCommand()
         {
-            // An empty state is kept as the restore target on failure and as the "before" side of
-            // the undo step.
-            var previousState = new ShellToolState();
-            var currentState = GetState();
+            // The state on entry is kept as the restore target on failure and as the "before" side
+            // of the undo step.
+            var previousState = GetState();
 
             bool successful;
             using (new SetFlag(inApplyCommand, true, true))
@@ -204,6 +203,7 @@ namespace OblaLio.UserInterface
                 }
             }
              
+            var currentState = GetState();
             this.AddUIStateUndoAction(previousState, currentState);
             return true;
         }
@@ -1071,6 +1071,7 @@ namespace OblaLio.UserInterface
                 if (nomBody != null)
                 {
                     selectedNomBody = nomBody;
+                    this.originalFaces.AddRange(nomBody.Faces);
                     ApplyCommand();
                     return true;
                 }
