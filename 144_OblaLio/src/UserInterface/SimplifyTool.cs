@@ -400,9 +400,8 @@ namespace OblaLio.UserInterface
           {
             foreach (var face in specifiedFaces)
             {
-              // Add would throw on a duplicate key; this relies on specifiedFaces holding each
-              // face once, unlike the indexer used above.
-              fixedFaceTable.Add(face, false);
+              // The indexer is used because specifiedFaces can hold a face more than once.
+              fixedFaceTable[face] = false;
             }
             this.CancelTimer();
           }
