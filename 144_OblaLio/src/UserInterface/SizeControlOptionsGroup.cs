@@ -901,7 +901,7 @@ namespace OblaLio.UserInterface
                     currentVal = DefeatureSize.Value;
                     DefeatureSize.ClearValue();
                     if (currentVal != null)
-                        DefeatureSize.DefaultValue = DefeatureSize.Value;
+                        DefeatureSize.DefaultValue = (double)currentVal;
                     else
                         DefeatureSize.ShowDefaultWatermark = true;
 
