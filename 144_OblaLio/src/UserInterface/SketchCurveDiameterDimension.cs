@@ -106,11 +106,11 @@ namespace OblaLio.UserInterface
                 if (!curveTrimmed.ContainsPoint(point3d))
                 {
                     var projectedParameter = curveTrimmed.ProjectPoint(point).Param;
-                    // Clamps the projected parameter to the interval span when the projection
+                    // Clamps the projected parameter to the interval end when the projection
                     // falls past the end of the trimmed curve.
-                    if (projectedParameter > curveTrimmed.Interval.Span)
+                    if (projectedParameter > curveTrimmed.Interval.End)
                     {
-                        projectedParameter = curveTrimmed.Interval.Span;
+                        projectedParameter = curveTrimmed.Interval.End;
                     }
                     point3d = curveTrimmed.Evaluate(projectedParameter).Point;
                 }
