@@ -62,6 +62,10 @@ namespace OblaLio.UserInterface
 
     public static UIDimension SetupOffsetDimension(IInteractionWindow window, ISketchCurve curve, Point3D preferredBasePoint, SketchDragContext dragContext)
     {
+      // No sketch plane means no perpendicular direction can be built, so no dimension is created.
+      if (dragContext.Plane == null)
+        return null;
+
       SketchCurveOffsetDimension dimension = new SketchCurveOffsetDimension(window.RootUIObject, curve, dragContext);
 
       // Clearing Geometry forces the anchor search below to run again, this time favouring
@@ -161,9 +165,9 @@ namespace OblaLio.UserInterface
           {
             foreach (ICurveRelationship relationship in dragContext.GetRelationships((ICurvePoint) startAnchorSelection))
             {
-              // The cast result is used without a null check, so every related SecondCurve here is
-              // expected to have a section-curve master.
-              if ((relationship.SecondCurve.GetMaster<ISketchCurve>() as ISectionCurve).Face == curveMaster.Face &&
+              // Related curves without a section-curve master are skipped.
+              ISectionCurve secondMaster = relationship.SecondCurve.GetMaster<ISketchCurve>() as ISectionCurve;
+              if (secondMaster != null && secondMaster.Face == curveMaster.Face &&
                   relationship.SecondCurvePoint != null)
               {
                 startAnchorSelection = Occurrence.GetEquivalentOccurrence<ICurvePoint>(curve, relationship.SecondCurvePoint);
