@@ -69,13 +69,17 @@ namespace OblaLio.UserInterface
                         ITrimmedCurve scretchedCurve = this.curve.TrimmedCurve;
                         Point3D closestPoint = scretchedCurve.ProjectPoint(middleScreenPoint).Point;
                         // When the projection falls off the trimmed arc, the parameter is clamped
-                        // to the interval span so the target stays on it.
+                        // to the interval bounds so the target stays on it.
                         if (!scretchedCurve.ContainsPoint(closestPoint))
                         {
                             double param = scretchedCurve.ProjectPoint(middleScreenPoint).Param;
-                            if(param > scretchedCurve.Interval.Span)
+                            if(param > scretchedCurve.Interval.End)
                             {
-                                param = scretchedCurve.Interval.Span;
+                                param = scretchedCurve.Interval.End;
+                            }
+                            if(param < scretchedCurve.Interval.Start)
+                            {
+                                param = scretchedCurve.Interval.Start;
                             }
                             closestPoint = scretchedCurve.Evaluate(param).Point;
                         }
