@@ -47,9 +47,8 @@ namespace OblaLio.UserInterface
         {
             var cmd = (UICommand)sender;
             var dimension = GetSelectedDimension(InteractionWindow.ActiveWindow);
-            // With no selected dimension the command keeps whatever Enabled state it already had.
-            if (dimension == null) return;
-            cmd.Enabled = dimension.TryMakeDimensionAngular(true);
+            // With no selected dimension the command is disabled.
+            cmd.Enabled = dimension != null && dimension.TryMakeDimensionAngular(true);
         }
 
         public static void UIDimensionDistance_Execute(object sender, EventArgs e)
@@ -63,8 +62,7 @@ namespace OblaLio.UserInterface
         {
             var cmd = (UICommand)sender;
             var dimension = GetSelectedDimension(InteractionWindow.ActiveWindow);
-            if (dimension == null) return;
-            cmd.Enabled = dimension.TryMakeDimensionDistance(true);
+            cmd.Enabled = dimension != null && dimension.TryMakeDimensionDistance(true);
         }
 
         public static void UIDimensionDirectedDistance_Execute(object sender, EventArgs e)
@@ -78,8 +76,7 @@ namespace OblaLio.UserInterface
         {
             var cmd = (UICommand)sender;
             var dimension = GetSelectedDimension(InteractionWindow.ActiveWindow);
-            if (dimension == null) return;
-            cmd.Enabled = dimension.TryMakeDimensionDirectedDistance(true);
+            cmd.Enabled = dimension != null && dimension.TryMakeDimensionDirectedDistance(true);
         }
 
         public static void UIDimensionCartesian_Execute(object sender, EventArgs e)
