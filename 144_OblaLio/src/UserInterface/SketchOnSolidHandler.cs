@@ -684,6 +684,7 @@ namespace OblaLio.UserInterface
                 // No undo step is recorded during the drag. OnMouseUp records it once the button
                 // is released.
                 this.Vertices.RemoveAt(this.EditingVertex);
+                this.EditingVertex = -1;
                 this.Preview();
                 this.RecordUndoState();
             }
