@@ -255,6 +255,10 @@ namespace OblaLio.UserInterface
         public static ICollection<UIDimension> GetSketchVertexDimensions(IInteractionWindow window, ICurvePoint selectedCurvePoint, SketchDragContext dragContext, bool cartesian)
         {
             selectedCurvePoint = NativeContextHelper.GetNativeEval(window.RootContext, selectedCurvePoint);
+            if (selectedCurvePoint == null)
+            {
+                return EmptyCollection<UIDimension>.Default;
+            }
             IPlane plane = dragContext.Plane;
             // The frame starts at the vertex itself with the plane axes, so both dimensions read
             // zero until the gizmo below re-anchors them.
