@@ -96,6 +96,7 @@ namespace OblaLio.UserInterface
             }
 
             Points.Remove(handle);
+            handle.Changed -= handle_Changed;
             Remove(handle);
             if(tool.Handles.Contains(handle))
             {
@@ -525,6 +526,10 @@ namespace OblaLio.UserInterface
 
         protected override void Dispose(bool disposing)
         {
+            foreach(var point in Points)
+            {
+                point.Changed -= handle_Changed;
+            }
             tool.RemoveHandle(this);
             base.Dispose(disposing);
         }
