@@ -15,7 +15,12 @@ namespace OblaLio.UserInterface
         internal SkinSurfaceToolHandler.SelectionMode mode;
         internal List<SkinSurfaceCurveHandle> undoCurvesHandles;
 
-        internal static SkinSurfaceHandlerState Empty => new SkinSurfaceHandlerState();
+        internal static SkinSurfaceHandlerState Empty => new SkinSurfaceHandlerState
+        {
+            curves = new List<SkinSurfaceCurveState>(),
+            selections = new List<IEvaluation>(),
+            planes = new List<SkinSurfaceLoopState>()
+        };
 
         public string Name => Properties.Resources.SkinSurfaceModifyBoundaryUndoText;
 
@@ -32,8 +37,12 @@ namespace OblaLio.UserInterface
         }
         public void SetUndoCurveHandles(ICollection<SkinSurfaceCurveHandle> curveHandles)
         {
-            // Replaces the contents rather than the list itself, so this needs undoCurvesHandles
-            // to be non-null, which Empty does not guarantee.
+            // Replaces the contents rather than the list itself, creating the list first if
+            // it is missing, as it is in a new state.
+            if (undoCurvesHandles == null)
+            {
+                undoCurvesHandles = new List<SkinSurfaceCurveHandle>();
+            }
             undoCurvesHandles.Clear();
             foreach (var handle in curveHandles)
             {
