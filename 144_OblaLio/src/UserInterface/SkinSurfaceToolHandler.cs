@@ -911,7 +911,7 @@ namespace OblaLio.UserInterface
 		{
 			List<object> list = base.Window.CurrentHitList.Select((SelectionHit h) => h.Target).ToList();
 			IMeshPoint meshPoint = list.FirstOrDefault((object item) => item is IMeshPoint) as IMeshPoint;
-			INominalFace nominalFace = base.Window.CurrentHit.TargetEvaluation as INominalFace;
+			INominalFace nominalFace = base.Window.CurrentHit?.TargetEvaluation as INominalFace;
 			INominalEdge nominalEdge = list.FirstOrDefault((object item) => item is INominalEdge) as INominalEdge;
 			// A face with 2 to 4 edges hit on the mesh, with no edge under the cursor, can be
 			// recovered as a whole patch.
