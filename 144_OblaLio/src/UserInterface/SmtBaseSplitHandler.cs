@@ -102,6 +102,8 @@ namespace OblaLio.UserInterface
 					// A new dimension scheme is built on every enable because disabling disposes
 					// the previous one and sets it to null. While disabled, any path that touches
 					// dimScheme, such as ResetInteractionState, would throw.
+					if (dimScheme != null)
+						dimScheme.Dispose();
 					dimScheme = new SmtSplitFaceDimensionScheme(this, tool.Window.RootUIObject);
 					dimScheme.ValueChanged += dimScheme_ValueChanged;
 				}
