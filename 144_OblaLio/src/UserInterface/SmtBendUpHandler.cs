@@ -1365,7 +1365,9 @@ namespace OblaLio.UserInterface
 														BendUpSheetMetalCommand.BendDirection
 															   .Up,
 														optionsGroup.BendAngleInput.Value,
-														GetEffectiveBendRadius(),
+														createObjectType == CreateObjectType.Bead
+															? optionsGroup.BeadRadiusInput.Value
+															: GetEffectiveBendRadius(),
 														optionsGroup.BendAllowanceInput.Value,
 														GetVeeDieWidthValue(
 															optionsGroup.VeeDieWidthInput
