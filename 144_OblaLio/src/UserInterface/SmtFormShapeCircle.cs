@@ -52,13 +52,19 @@ namespace OblaLio.UserInterface
 		{
             get
             {
-                // For bend, both bend-relief types and bead, every parameter bit is allowed. All
-                // other form types use the base mask.
+                // For bend, both bend-relief types and bead, every parameter bit is allowed. Emboss,
+                // louver and dimple use the base mask with Radius added. All other form types use
+                // the base mask.
                 if (this.Group.FormType == SheetMetalFormType.Bend || 
                     this.Group.FormType == SheetMetalFormType.LowerBendRelief ||
                     this.Group.FormType == SheetMetalFormType.UpperBendRelief ||
                     this.Group.FormType == SheetMetalFormType.Bead)
                     return unchecked( (SheetMetalFormParameterType)~0 );
+
+                if (this.Group.FormType == SheetMetalFormType.Emboss ||
+                    this.Group.FormType == SheetMetalFormType.Louver ||
+                    this.Group.FormType == SheetMetalFormType.Dimple)
+                    return base.AllowedParameterMask | SheetMetalFormParameterType.Radius;
 
                 return base.AllowedParameterMask;
             }
