@@ -177,9 +177,7 @@ namespace OblaLio.UserInterface
         {
             if (!IsActive)
                 return;
-            // The through and partial commands both flip the same flag, so each acts as a toggle
-            // between the two modes.
-            throughHole = !throughHole;
+            throughHole = true;
         }
 
         private void smtPunchThroughHole_Update(object sender, EventArgs e)
@@ -193,7 +191,7 @@ namespace OblaLio.UserInterface
         {
             if (!IsActive)
                 return;
-            throughHole = !throughHole;
+            throughHole = false;
         }
 
         private void smtPunchPartialHole_Update(object sender, EventArgs e)
@@ -226,7 +224,7 @@ namespace OblaLio.UserInterface
         {
             if (!IsActive)
                 return;
-            countersinkFull = !countersinkFull;
+            countersinkFull = true;
         }
 
         private void smtPunchCountersinkFull_Update(object sender, EventArgs e)
@@ -243,8 +241,7 @@ namespace OblaLio.UserInterface
         {
             if (!IsActive)
                 return;
-            // The partial-countersink command flips the same flag as the full one.
-            countersinkFull = !countersinkFull;
+            countersinkFull = false;
         }
 
         private void smtPunchCountersinkPartial_Update(object sender, EventArgs e)
