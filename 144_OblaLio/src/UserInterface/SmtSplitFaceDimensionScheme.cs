@@ -81,8 +81,8 @@ namespace OblaLio.UserInterface
                 lengthDimension.Geometry = new ShortestDistanceUIDimensionGeometry(basePoint);
             }
 
-            // Returns false on every path, including after a dimension was created.
-            return false;
+            // Returns true once the dimension has been created or updated.
+            return true;
         }
     }
 }
