@@ -282,7 +282,7 @@ namespace OblaLio.UserInterface
                     if ((bodyInfoType & BodyInfoType.NonSquaredUpEdges) != 0)
                     {
                         ICollection<INominalFace> nomFaces = new List<INominalFace>();
-                        foreach (ISheetMetalForm form in Occurrence.GetMaster(part).GetChildren<ISheetMetalForm>())
+                        foreach (ISheetMetalForm form in masterPart.GetChildren<ISheetMetalForm>())
                         {
                             foreach (INominalFace nomFace in form.Faces)
                             {
