@@ -45,13 +45,16 @@ namespace OblaLio.UserInterface
 
             Tool.UpdateLinearRulerDimensioningSchemeWhenHandleChanged(transformHandle);
             // The sheet-metal side-face lookup is skipped for copy offsets and for handles other
-            // than TrackTransformHandle. In those cases the cached extrusion commands keep
-            // whatever they held before.
+            // than TrackTransformHandle. In those cases the cached extrusion commands are cleared.
             if (!copyFaces && transformHandle != null)
             {
                 var nominalFaces = SelectionCache.SelectedOrPreselectedFaces;
                 SheetMetalSettings sheetMetalSettings = UserSettings.Default.SheetMetalSettings;
                 ExtrudePuller.GetSheetMetalWallSideFacesToExtrudeByExtrudeEdges(Window, Tool, nominalFaces, ref this.extrudeWallSideFacesByEdges, 0.0, sheetMetalSettings.Create2DCorners);
+            }
+            else
+            {
+                this.extrudeWallSideFacesByEdges = new ExtrudePuller.ExtrudeSheetMetalWallSideFacesByEdges();
             }
 
             if (IncubatorOptions.MeshOffset
@@ -136,9 +139,9 @@ namespace OblaLio.UserInterface
             }
             if (nominalFaces.Count > 0)
             {
-                // Sharp is used whenever thin mode is off or MaintainThin is set. MaintainThinBody
-                // is chosen only when thin is enabled and MaintainThin is cleared.
-                OffsetMode offsetMode = !Tool.IsThinEnabled || Tool.Options.MaintainThin ? OffsetMode.Sharp : OffsetMode.MaintainThinBody;
+                // Sharp is used whenever thin mode is off or MaintainThin is cleared. MaintainThinBody
+                // is chosen only when thin is enabled and MaintainThin is set.
+                OffsetMode offsetMode = !Tool.IsThinEnabled || !Tool.Options.MaintainThin ? OffsetMode.Sharp : OffsetMode.MaintainThinBody;
                 commands.Add(new OffsetFacesCommand(Window, distance, transformHandle.Direction,
                  offsetMode, nominalFaces, copyFaces, Tool.Options.ExtrudeType));
             }
