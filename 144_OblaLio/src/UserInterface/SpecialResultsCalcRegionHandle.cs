@@ -155,7 +155,7 @@ namespace OblaLio.UserInterface
                 double radius = startRadius + ( dragValue - StartValue );
                 snap = CurrentContext.SnapManager.SnapSolid( cursorRay, radius, SnapIgnoreList );
                 if ( ( snap != null ) && ( snap.SnapValue > 0 ) )
-                    dragValue = StartValue + ( startRadius - snap.SnapValue );
+                    dragValue = StartValue + ( snap.SnapValue - startRadius );
             }
             return snap;
         }
