@@ -48,6 +48,7 @@ namespace OblaLio.UserInterface
         public override void StartPull(IInteractionHandler handle)
         {
             base.StartPull(handle);
+            currentRadius = initialRadius;
         }
 
         public override void EndPull(IInteractionHandler handle)
@@ -58,7 +59,7 @@ namespace OblaLio.UserInterface
             ModifyCommand.Execute(() =>
                 {
                     // Commits the last radius computed by Pull. If no Pull has run, currentRadius
-                    // is still 0.
+                    // is still the initial radius.
                     calc.Definition.SetRegion(initialFrame, currentRadius, true);
                 },
                 Resources.SrCalculatorToolResizeCalcRegion);
