@@ -100,7 +100,7 @@ namespace OblaLio.UserInterface
                 {
                     // From here on, picks go to the secondary selection, and IsValid checks them
                     // against SecondaryMode.
-                    Window.NextSelectionAlt = true;
+                    Window.NextSelectionAlt = value;
                 }
             }
         }
