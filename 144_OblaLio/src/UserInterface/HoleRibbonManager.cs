@@ -497,8 +497,8 @@ namespace OblaLio.UserInterface
                 }
             }
 
-            // These lookups run on both add and remove, and the Click handler is attached on both.
-            // Every call adds another handler.
+            // These lookups run on both add and remove. The Click handler is attached on add and
+            // detached on remove.
             this.holeDiameterTextBoxItem = this.GetTextBoxX("ShtDiameterInput");
             this.holeDepthTextBoxItem = this.GetTextBoxX("ShtHoleDepthInput");
             this.countersinkDiameterTextBoxItem = this.GetTextBoxX("ShtCountersinkDiameterInput");
@@ -507,7 +507,12 @@ namespace OblaLio.UserInterface
             this.counterboreDepthTextBoxItem = this.GetTextBoxX("ShtCounterboreDepthInput");
             this.threadDepthTextBoxItem = this.GetTextBoxX("ShtTapDistanceInput");
             this.pointAngleTextBoxItem = this.GetTextBoxX("ShtDrillPointAngleInput");
-            this.holeDiameterTextBoxItem.Click += this.holeDiameterTextBoxItem_Click;
+            if (add) {
+                this.holeDiameterTextBoxItem.Click += this.holeDiameterTextBoxItem_Click;
+            }
+            else {
+                this.holeDiameterTextBoxItem.Click -= this.holeDiameterTextBoxItem_Click;
+            }
         }
 
         /// <summary>
@@ -815,8 +820,8 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// The preview helper has to exist before the gallery images below are made, and on removal
-        /// it is disposed before them. The close commands are always registered, whatever add is.
+        /// The preview helper has to exist before the gallery images below are made, which happens
+        /// only on add. The close commands are registered on add and removed on remove.
         /// </summary>
         protected override void InitializeCommands(bool add)
         {
@@ -889,30 +894,32 @@ namespace OblaLio.UserInterface
                 this.previewHelper = null;
             }
 
-            CreateGalleryCommand("ShtGalleryThrough", Resources.ShtGalleryThrough, Resources.ShtGalleryThroughHint,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
-                    false, false, false, StandardHolePreviewImageHelper.Dimensions.None));
-            CreateGalleryCommand("ShtGalleryThroughCountersink", Resources.ShtGalleryThroughCountersink,
-                Resources.ShtGalleryThroughCountersink,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
-                    true, false, false, StandardHolePreviewImageHelper.Dimensions.None));
-            CreateGalleryCommand("ShtGalleryThroughCounterbore", Resources.ShtGalleryThroughCounterbore, Resources.ShtGalleryThroughCounterboreHint,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
-                    false, true, false, StandardHolePreviewImageHelper.Dimensions.None));
-            CreateGalleryCommand("ShtGalleryThroughCounterboreCountersink", Resources.ShtGalleryThroughCounterboreCountersink, Resources.ShtGalleryThroughCounterboreCountersinkHint,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
-                    true, true, false, StandardHolePreviewImageHelper.Dimensions.None));
-            
-            CreateGalleryCommand("ShtGalleryBlind", Resources.ShtGalleryBlind, Resources.ShtGalleryBlindHint,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Blind,
-                    false, false, false, StandardHolePreviewImageHelper.Dimensions.None));
-            CreateGalleryCommand("ShtGalleryBlindPoint", Resources.ShtGalleryBlindPoint, Resources.ShtGalleryBlindPointHint,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.DrillPointToTip,
-                    false, false, false, StandardHolePreviewImageHelper.Dimensions.None));
-            CreateGalleryCommand("ShtGalleryBlindPointThreaded", Resources.ShtGalleryBlindPointThreaded,
-                Resources.ShtGalleryBlindPointThreadedHint,
-                this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.DrillPointToTip,
-                    false, false, true, StandardHolePreviewImageHelper.Dimensions.None));
+            if (add) {
+                CreateGalleryCommand("ShtGalleryThrough", Resources.ShtGalleryThrough, Resources.ShtGalleryThroughHint,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
+                        false, false, false, StandardHolePreviewImageHelper.Dimensions.None));
+                CreateGalleryCommand("ShtGalleryThroughCountersink", Resources.ShtGalleryThroughCountersink,
+                    Resources.ShtGalleryThroughCountersink,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
+                        true, false, false, StandardHolePreviewImageHelper.Dimensions.None));
+                CreateGalleryCommand("ShtGalleryThroughCounterbore", Resources.ShtGalleryThroughCounterbore, Resources.ShtGalleryThroughCounterboreHint,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
+                        false, true, false, StandardHolePreviewImageHelper.Dimensions.None));
+                CreateGalleryCommand("ShtGalleryThroughCounterboreCountersink", Resources.ShtGalleryThroughCounterboreCountersink, Resources.ShtGalleryThroughCounterboreCountersinkHint,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Through,
+                        true, true, false, StandardHolePreviewImageHelper.Dimensions.None));
+
+                CreateGalleryCommand("ShtGalleryBlind", Resources.ShtGalleryBlind, Resources.ShtGalleryBlindHint,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.Blind,
+                        false, false, false, StandardHolePreviewImageHelper.Dimensions.None));
+                CreateGalleryCommand("ShtGalleryBlindPoint", Resources.ShtGalleryBlindPoint, Resources.ShtGalleryBlindPointHint,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.DrillPointToTip,
+                        false, false, false, StandardHolePreviewImageHelper.Dimensions.None));
+                CreateGalleryCommand("ShtGalleryBlindPointThreaded", Resources.ShtGalleryBlindPointThreaded,
+                    Resources.ShtGalleryBlindPointThreadedHint,
+                    this.previewHelper.GetImage(StandardHolePreviewImageHelper.BaseType.DrillPointToTip,
+                        false, false, true, StandardHolePreviewImageHelper.Dimensions.None));
+            }
 
             UICommandHelper.SetCommandHandlers("ShtGalleryThrough", this.ShtGalleryThrough_Execute, null, add);
             UICommandHelper.SetCommandHandlers("ShtGalleryThroughCountersink", this.ShtGalleryThroughCountersink_Execute, null, add);
@@ -922,8 +929,8 @@ namespace OblaLio.UserInterface
             UICommandHelper.SetCommandHandlers("ShtGalleryBlindPoint", this.ShtGalleryBlindPoint_Execute, null, add);
             UICommandHelper.SetCommandHandlers("ShtGalleryBlindPointThreaded", this.ShtGalleryBlindPointThreaded_Execute, null, add);
 
-            UICommandHelper.SetCommandHandlers("ShtClose", this.shtCloseCommand_Execute, this.shtCloseCommand_Update, true);
-            UICommandHelper.SetCommandHandlers("ShtCloseRibbonGroup", null, this.shtCloseRibbonGroupCommand_Update, true);
+            UICommandHelper.SetCommandHandlers("ShtClose", this.shtCloseCommand_Execute, this.shtCloseCommand_Update, add);
+            UICommandHelper.SetCommandHandlers("ShtCloseRibbonGroup", null, this.shtCloseRibbonGroupCommand_Update, add);
         }
 
         private static UICommand CreateGalleryCommand(string uiCommandName, string text, string hint, Image image)
