@@ -39,15 +39,16 @@ namespace OblaLio.UserInterface
         public ILine StartRay { get { return startRay; } }
 
         /// <summary>
-        /// The ray is moved into the native context, then both rays are intersected with the plane.
+        /// Both rays are moved into the native context, then intersected with the plane.
         /// A miss on either one yields no command.
         /// </summary>
         public ICommand Drag(ILine ray)
         {
             ray = ray.CreateTransformedCopy(nativeContext.TransformToContext);
+            ILine nativeStartRay = startRay.CreateTransformedCopy(nativeContext.TransformToContext);
             Point3D startPoint;
             Point3D currentPoint;
-            if (!plane.TryGetPointInPlane(startRay, out startPoint) ||
+            if (!plane.TryGetPointInPlane(nativeStartRay, out startPoint) ||
                 !plane.TryGetPointInPlane(ray, out currentPoint))
                 return null;
 
