@@ -155,7 +155,8 @@ namespace OblaLio.UserInterface
 					{
 						ray = ((IHostWindow)base.Window).ActiveView.CursorRay.Ray;
 					}
-					((IPlane)new Plane(((IAnnotation)manager.DraggedNote).Frame.Origin, ((IAnnotation)manager.DraggedNote).Frame.DirZ)).TryGetPointInPlane(ray, out cursorPosition);
+					if (((IPlane)new Plane(((IAnnotation)manager.DraggedNote).Frame.Origin, ((IAnnotation)manager.DraggedNote).Frame.DirZ)).TryGetPointInPlane(ray, out var projected))
+						cursorPosition = projected;
 					currentCursorRay = ray;
 					break;
 				}
@@ -381,7 +382,8 @@ namespace OblaLio.UserInterface
 					{
 						ray = ((IHostWindow)base.Window).ActiveView.CursorRay.Ray;
 					}
-					((IPlane)new Plane(((IPlanarEvaluation)manager.DimensionCurveHandle.Parent).Plane)).TryGetPointInPlane(ray, out cursorPosition);
+					if (((IPlane)new Plane(((IPlanarEvaluation)manager.DimensionCurveHandle.Parent).Plane)).TryGetPointInPlane(ray, out var projected))
+						cursorPosition = projected;
 					currentCursorRay = ray;
 					break;
 				}
@@ -611,7 +613,8 @@ namespace OblaLio.UserInterface
 					{
 						ray = ((IHostWindow)base.Window).ActiveView.CursorRay.Ray;
 					}
-					((IPlane)new Plane(((IPlanarEvaluation)manager.DimensionExtensionPointHandle.Parent.Parent).Plane)).TryGetPointInPlane(ray, out cursorPosition);
+					if (((IPlane)new Plane(((IPlanarEvaluation)manager.DimensionExtensionPointHandle.Parent.Parent).Plane)).TryGetPointInPlane(ray, out var projected))
+						cursorPosition = projected;
 					currentCursorRay = ray;
 					break;
 				}
@@ -854,7 +857,8 @@ namespace OblaLio.UserInterface
 					{
 						ray = ((IHostWindow)base.Window).ActiveView.CursorRay.Ray;
 					}
-					((IPlane)new Plane(((IPlanarEvaluation)manager.DimensionJogPoint.Parent.Parent).Plane)).TryGetPointInPlane(ray, out cursorPosition);
+					if (((IPlane)new Plane(((IPlanarEvaluation)manager.DimensionJogPoint.Parent.Parent).Plane)).TryGetPointInPlane(ray, out var projected))
+						cursorPosition = projected;
 					currentCursorRay = ray;
 					break;
 				}
