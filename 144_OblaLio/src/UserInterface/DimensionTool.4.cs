@@ -208,7 +208,7 @@ namespace OblaLio.UserInterface
             }
             /// <summary>
             /// A null ray falls back to the view's current cursor ray, so callers may pass null.
-            /// The plane lookups ignore their success flags, so a failed projection leaves
+            /// The plane lookup ignores its success flag; a failed projection leaves
             /// cursorPosition as it was.
             /// </summary>
             private void UpdateCursorPoint(ILine ray)
@@ -221,7 +221,8 @@ namespace OblaLio.UserInterface
                     }
                     IPlane plane;
                     this.manager.VirtualSharpExtensionPointHandle.Parent.TryGetPlane(out plane);
-                    plane.TryGetPointInPlane(ray, out this.cursorPosition);
+                    if (plane.TryGetPointInPlane(ray, out var projected))
+                        this.cursorPosition = projected;
                     this.currentCursorRay = ray;
                     break;
                 }
@@ -413,7 +414,8 @@ namespace OblaLio.UserInterface
             /// </summary>
             private void UpdateCursorPoint(ILine ray)
             {
-                this.manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out this.cursorPosition);
+                if (this.manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out var projected))
+                    this.cursorPosition = projected;
             }
             /// <summary>
             /// Only the left button can flip dimension arrows.
