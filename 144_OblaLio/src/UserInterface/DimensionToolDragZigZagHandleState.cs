@@ -183,8 +183,8 @@ namespace OblaLio.UserInterface
 				// Cursor points are taken in the plane of the handle's grandparent, so the handle
 				// must have two parent levels.
 				var plane = new Plane(manager.DraggedZigZagHandle.Parent.Parent.Plane);
-				plane.TryGetPointInPlane(ray, out cursorPosition);
-				plane.TryGetPointInPlane(ray, out cursorPosition);
+				if (plane.TryGetPointInPlane(ray, out var projected))
+					cursorPosition = projected;
 				currentCursorRay = ray;
 			}
 			public override bool ProcessEscape()
