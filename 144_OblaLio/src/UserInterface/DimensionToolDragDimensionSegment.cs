@@ -330,9 +330,10 @@ namespace OblaLio.UserInterface
                     ray = Window.ActiveView.CursorRay.Ray;
                 }
 
-                // The cursor is projected into the dragged dimension's own annotation plane. The
-                // success flag of the projection is ignored.
-                new OblaLio.Geometry.Plane(LeaderHelper.GetAnnotationPlaneFromEvaluation(manager.DraggedJogSegment.Parent.Parent)).TryGetPointInPlane(ray, out this.cursorPosition);
+                // The cursor is projected into the dragged dimension's own annotation plane. A ray
+                // that misses the plane leaves cursorPosition as it was.
+                if (new OblaLio.Geometry.Plane(LeaderHelper.GetAnnotationPlaneFromEvaluation(manager.DraggedJogSegment.Parent.Parent)).TryGetPointInPlane(ray, out var projected))
+                    this.cursorPosition = projected;
                 this.currentCursorRay = ray;
             }
             #endregion
