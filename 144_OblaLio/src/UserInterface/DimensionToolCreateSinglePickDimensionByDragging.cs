@@ -265,8 +265,10 @@ namespace OblaLio.UserInterface
             /// <param name="ray">The ray.</param>
             private void UpdateCursorPoint(ILine ray)
             {
-                // Assumes an annotation plane exists; the projection's success flag is ignored.
-                manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out this.cursorPosition);
+                // Assumes an annotation plane exists; a ray that misses it leaves cursorPosition
+                // as it was.
+                if (manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out var projected))
+                    this.cursorPosition = projected;
             }
             #endregion
 
