@@ -436,9 +436,10 @@ namespace OblaLio.UserInterface
             private void UpdateCursorPoint(ILine ray)
             {
                 this.cursorRay = ray;
-                // The projection's success flag is ignored. An annotation plane is assumed to
-                // exist.
-                manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out this.cursorPosition);
+                // A ray that misses the plane leaves cursorPosition as it was. An annotation plane
+                // is assumed to exist.
+                if (manager.TryGetAnnotationPlane().TryGetPointInPlane(ray, out var projected))
+                    this.cursorPosition = projected;
 
                 this.UpdateSecondProjectedPickPoint(ray);
             }
