@@ -938,18 +938,14 @@ namespace OblaLio
         public static bool AddMirroredFaces(ICollection<IEvaluation> selection)
         {
             bool added = false;
-            Set<INominalFace> otherFaces = new Set<INominalFace>();
             foreach (var face in Walk.Filter<INominalFace>(CollectionHelper.Copy(selection)))
             {
-                // The otherFaces set is shared across the whole selection. Each later face re-adds
-                // every face collected so far, and duplicates depend on how the selection
-                // collection handles them.
+                // Each face gets its own set, so only its own partners are mapped into its part.
+                Set<INominalFace> otherFaces = new Set<INominalFace>();
                 bool find = FindOtherMirrorFaces(Occurrence.GetMaster<INominalFace>(face), otherFaces);
                 IPart part = null;
                 if (find)
                 {
-                    // When nothing is found the part stays null, though faces gathered earlier may
-                    // still be in the set.
                     part = face.GetParent<IPart>();
                 }
                 foreach (var otherFace in otherFaces)
@@ -965,9 +961,9 @@ namespace OblaLio
         public static bool AddMirroredEdges(ICollection<IEvaluation> selection)
         {
             bool added = false;
-            Set<INominalEdge> otherEdges = new Set<INominalEdge>();
             foreach (var edge in Walk.Filter<INominalEdge>(CollectionHelper.Copy(selection)))
             {
+                Set<INominalEdge> otherEdges = new Set<INominalEdge>();
                 bool find = FindOtherMirrorEdges(Occurrence.GetMaster<INominalEdge>(edge), otherEdges);
                 IPart part = null;
                 if (find)
