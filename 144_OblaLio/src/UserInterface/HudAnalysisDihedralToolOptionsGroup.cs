@@ -108,8 +108,9 @@ namespace OblaLio.UserInterface
             if(colorOption != null && analysisDihedralToolOptionsGroup != null)
             {
                 // The value is read from HudCurveColor and not from the sender; the sender is only
-                // checked for type.
+                // checked for type. OnValueChanged clears IsDefaultEdgeDihedralColor and redraws.
                 analysisDihedralToolOptionsGroup.CurveColorOption.Value = this.HudCurveColor.Value;
+                analysisDihedralToolOptionsGroup.OnValueChanged(analysisDihedralToolOptionsGroup.CurveColorOption);
             }
         }
 
