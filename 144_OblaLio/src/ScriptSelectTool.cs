@@ -29,17 +29,17 @@ namespace OblaLio
         {
             while (true)
             {
-                // A group is always built; when the panel is disabled it is disposed at once, so
-                // the field is null whenever extended options are off.
-                scriptSelectToolExtendedOptionsGroup = new HudScriptSelectToolExtendedOptionsGroup(extended,
-                    _baseToolHandler);
+                // The group is built on enable and the live one is disposed on disable, so the
+                // field is null whenever extended options are off.
                 if (enable)
                 {
+                    scriptSelectToolExtendedOptionsGroup = new HudScriptSelectToolExtendedOptionsGroup(extended,
+                        _baseToolHandler);
                     scriptSelectToolExtendedOptionsGroup.AddInputControls(extended);
                     return;
                 }
 
-                scriptSelectToolExtendedOptionsGroup.Dispose();
+                scriptSelectToolExtendedOptionsGroup?.Dispose();
                 scriptSelectToolExtendedOptionsGroup = null;
                 return;
             }
