@@ -450,7 +450,7 @@ namespace OblaLio.UserInterface
         // A double click also delivers a click first, so the duplicate bend point it added is
         // dropped before completing.
         clickPointList.RemoveAt(clickPointList.Count - 1);
-        result = CompleteCommand(cursorRay.Ray, true);
+        result = CompleteCommand(cursorRay?.Ray, true);
       }
       else
       {
@@ -538,7 +538,7 @@ namespace OblaLio.UserInterface
       {
         // Escape with bend points finishes the leader at the last bend point instead of at the
         // cursor.
-        CompleteCommand(cursorRay.Ray, false);
+        CompleteCommand(cursorRay?.Ray, false);
         breakChain = true;
       }
 
