@@ -228,10 +228,8 @@ namespace OblaLio.UserInterface
                 // the default of 0.2 passes 1.0 - 0.2 = 0.8 and a value of 0.35 passes 0.65.
                 MeshReduceCommand command = new MeshReduceCommand(this.Window, IEnumMesh, 1.0 - this.optionsGroup.MaxFaceCountPercent.Value, this.optionsGroup.MaxError.Value);
                 Session.Current.ExecuteCommand(command);
-                // The selection is replaced only when the command produced mesh points. Otherwise
-                // the current selection is left untouched, even if ResultMeshCollection holds
-                // entries.
-                if (command.ResultMeshPointCollection.Any())
+                // The selection is replaced when the command produced mesh points or meshes.
+                if (command.ResultMeshPointCollection.Any() || command.ResultMeshCollection.Any())
                 {
                     List<IEvaluation> selection = new List<IEvaluation>();
                     selection.AddRange(command.ResultMeshPointCollection);
