@@ -334,12 +334,15 @@ namespace OblaLio.UserInterface
 
             List<IEvaluation> newSelection = null;
 
-            // The new selection holds the result points plus the old selection items that are
-            // still alive. With no result points the current selection is left as it was.
-            if (cmd.ResultMeshPointCollection.Count > 0)
+            // The new selection holds the result points, or the result meshes when whole meshes
+            // were smoothed, plus the old selection items that are still alive.
+            if (cmd.ResultMeshPointCollection.Count > 0 || cmd.ResultMeshCollection.Count > 0)
             {
                 newSelection = new List<IEvaluation>();
-                newSelection.AddRange(cmd.ResultMeshPointCollection);
+                if (cmd.ResultMeshPointCollection.Count > 0)
+                    newSelection.AddRange(cmd.ResultMeshPointCollection);
+                else
+                    newSelection.AddRange(cmd.ResultMeshCollection);
                 newSelection.AddRange(NominalHelper.GetAliveObjects(selection).ToList());
             }
 
