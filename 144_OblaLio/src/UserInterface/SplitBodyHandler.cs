@@ -284,6 +284,7 @@ namespace OblaLio.UserInterface
                 return;
             }
             ExtendFaces = !ExtendFaces;
+            UpdatePreview();
         }
 
         private void splitBodyExtendFaces_Update(object sender, EventArgs e)
