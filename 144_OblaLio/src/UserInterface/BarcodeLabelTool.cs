@@ -183,7 +183,7 @@ namespace OblaLio.UserInterface
             if (InteractionWindow.ActiveWindow != null && this.Window != null)
               this.Window.PushSelectionPostFilter(this, true);
           }
-          else if (InteractionWindow.ActiveWindow != null && this.Window != null)
+          else if (this.Window != null)
             this.Window.PopSelectionPostFilter(this, true);
 
           // The font size must be saved here before TrySetBarcodeSizeOverride below can overwrite
