@@ -223,7 +223,7 @@ namespace OblaLio.UserInterface
               Window.Session.Updated += SessionUpdated;
             }
           }
-          else if (InteractionWindow.ActiveWindow != null && Window != null)
+          else if (Window != null)
           {
             InteractionWindow.ActiveWindowChanged -= InteractionWindow_ActiveWindowChanged;
             Window.ActiveToolChanged -= InteractionWindow_ActiveToolChanged;
