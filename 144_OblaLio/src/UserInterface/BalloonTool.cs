@@ -38,7 +38,8 @@ namespace OblaLio.UserInterface
                 base.EnableHandler(handler, value);
                 if (value)
                 {
-                    // The filter push and pop use the same condition, so they stay paired.
+                    // The filter is pushed only with an active window; the pop needs only the
+                    // window, as popping a filter that is not on the stack does nothing.
                     if (InteractionWindow.ActiveWindow != null && Window != null)
                     {
                         Window.PushSelectionPostFilter(this, true);
@@ -48,7 +49,7 @@ namespace OblaLio.UserInterface
                 }
                 else
                 {
-                    if (InteractionWindow.ActiveWindow != null && Window != null)
+                    if (Window != null)
                     {
                         Window.PopSelectionPostFilter(this, true);
                     }
