@@ -297,8 +297,9 @@ namespace OblaLio.UserInterface
                 if (value)
                 {
                     // The window events and selection post filter are attached only when an active
-                    // window exists. If there is no active window when enabling, but one exists
-                    // when disabling, the removal and pop run without a matching add.
+                    // window exists. They are removed whenever the window exists, so none stays
+                    // attached when the active window is gone at disable; removing what was not
+                    // added does nothing.
                     if (InteractionWindow.ActiveWindow != null && Window != null)
                     {
                         Window.SelectionChanged += SelectionChanged;
@@ -310,7 +311,7 @@ namespace OblaLio.UserInterface
                 }
                 else
                 {
-                    if (InteractionWindow.ActiveWindow != null && Window != null)
+                    if (Window != null)
                     {
                         Window.SelectionChanged -= SelectionChanged;
                         Window.PreselectionChanged -= PreselectionChanged;
