@@ -43,14 +43,15 @@ namespace OblaLio.UserInterface
           if (value)
           {
             // The post filter is pushed only when an active window and this tool's window both
-            // exist; the pop on deactivation is guarded by the same check.
+            // exist; the pop on deactivation needs only this tool's window, as popping a filter
+            // that is not on the stack does nothing.
             if (InteractionWindow.ActiveWindow != null && this.Window != null)
               ((IHasSelectionPostFilters)this.Window).PushSelectionPostFilter(this, true);
             InteractionWindow.ActiveWindowChanged += this.InteractionWindow_ActiveWindowChanged;
             this.Window.SelectionChanged += this.InteractionWindow_SelectionChanged;
             return;
           }
-          if (InteractionWindow.ActiveWindow != null && this.Window != null)
+          if (this.Window != null)
             (this.Window as IHasSelectionPostFilters).PopSelectionPostFilter(this, true);
           InteractionWindow.ActiveWindowChanged -= this.InteractionWindow_ActiveWindowChanged;
           this.Window.SelectionChanged -= this.InteractionWindow_SelectionChanged;
