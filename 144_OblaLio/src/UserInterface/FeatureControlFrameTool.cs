@@ -713,10 +713,10 @@ namespace OblaLio.UserInterface
                     Window.SelectionChanged -= SelectionChanged;
                 }
 
-                // Both windows are checked because a post filter can only be pushed or popped on a
-                // live window. Push and pop always happen in matching pairs through this setter,
-                // since it returns early when the value does not change.
-                if (InteractionWindow.ActiveWindow != null && Window != null)
+                // The filter is pushed only with an active window; the pop needs only the window,
+                // so the filter does not stay pushed when the active window is gone at disable.
+                // Popping a filter that is not on the stack does nothing.
+                if (Window != null && (!value || InteractionWindow.ActiveWindow != null))
                 {
                     if (value)
                     {
