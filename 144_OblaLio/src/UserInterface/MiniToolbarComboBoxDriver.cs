@@ -142,12 +142,13 @@ namespace OblaLio.UserInterface
                     comboBox.Items.Clear();
                     Window.CloseMiniToolbar(null);
                 }
-                // Exceptions from ApplyValue are swallowed by the catch below, so a value that
-                // fails to apply leaves no trace.
+                // Exceptions from ApplyValue are shown to the user by the catch below, so a value
+                // that fails to apply does not pass unnoticed.
                 ApplyValue(value);
             }
-            catch
+            catch (Exception ex)
             {
+                UIMessageBox.Show(ex.Message, MessageBoxIcon.Error);
             }
         }
 
