@@ -133,8 +133,9 @@ namespace OblaLio
 					this.ApplyValue(text);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				UIMessageBox.Show(ex.Message, System.Windows.Forms.MessageBoxIcon.Error);
 			}
 		}
 		public override string ToString()
