@@ -106,11 +106,15 @@ namespace OblaLio.UserInterface
                 if (!curveTrimmed.ContainsPoint(point3d))
                 {
                     var projectedParameter = curveTrimmed.ProjectPoint(point).Param;
-                    // Clamps the projected parameter to the interval end when the projection
-                    // falls past the end of the trimmed curve.
+                    // Clamps the projected parameter to the interval bounds when the projection
+                    // falls off the trimmed curve.
                     if (projectedParameter > curveTrimmed.Interval.End)
                     {
                         projectedParameter = curveTrimmed.Interval.End;
+                    }
+                    if (projectedParameter < curveTrimmed.Interval.Start)
+                    {
+                        projectedParameter = curveTrimmed.Interval.Start;
                     }
                     point3d = curveTrimmed.Evaluate(projectedParameter).Point;
                 }
