@@ -56,6 +56,7 @@ namespace OblaLio.UserInterface
 				// This way of implementing the Tool is interesting because it does not directly subclass InteractionTool.
 				// That being the case, we do our own view cleanup further.
 				Tool.CancelInteraction();
+				clickCount = 0;
 			}
 
 
@@ -85,6 +86,7 @@ namespace OblaLio.UserInterface
 				else if (clickCount == 1)
 				{
 					ApplyPickbox(PickBox);
+					clickCount = 0;
 				}
 
 				return true;
