@@ -1685,6 +1685,10 @@ namespace OblaLio.UserInterface
 		{
 			private readonly IInteractionContext currentContext;
 
+			private readonly List<BodyDisplayTmp> displayListRed = new List<BodyDisplayTmp>();
+
+			private readonly List<BodyDisplayTmp> displayListYellow = new List<BodyDisplayTmp>();
+
 			public IFeatureControlFrame FCF { get; set; }
 
 			public string TooltipText { get; private set; }
@@ -1714,7 +1718,16 @@ namespace OblaLio.UserInterface
 					return false;
 				}
 				double value = FCF.ToleranceValue.Value;
-				GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out var _, out var _);
+				ISolidBody solidBody = GDTDecodingToleranceZoneTypes.DoThicken(feature, value, value, scale, simpleThicken: false, out var innerBody, out var _);
+				if (solidBody != null && innerBody != null)
+				{
+					BodyDisplayTmp bodyDisplayTmp = new BodyDisplayTmp(solidBody, createBodyCopy: true);
+					BodyDisplayTmp bodyDisplayTmp2 = new BodyDisplayTmp(innerBody, createBodyCopy: true);
+					bodyDisplayTmp.EnsureGraphics();
+					bodyDisplayTmp2.EnsureGraphics();
+					displayListRed.Add(bodyDisplayTmp);
+					displayListYellow.Add(bodyDisplayTmp2);
+				}
 				double mmcSize = GDTDecodingToleranceZoneTypes.FindMmcSize(FCF);
 				string text = string.Empty;
 				foreach (SelectionHit item in ((IHostWindow)activeWindow).CurrentHitList)
@@ -1800,11 +1813,21 @@ namespace OblaLio.UserInterface
 
 			public void GetToleranceZoneBodies(out GDTToleranceZoneDisplayBodies displayBodies)
 			{
-				displayBodies = new GDTToleranceZoneDisplayBodies();
+				displayBodies = new GDTToleranceZoneDisplayBodies(null, displayListRed, displayListYellow);
 			}
 
 			public void ResetCache()
 			{
+				foreach (BodyDisplayTmp item in displayListRed)
+				{
+					item.Dispose();
+				}
+				displayListRed.Clear();
+				foreach (BodyDisplayTmp item2 in displayListYellow)
+				{
+					item2.Dispose();
+				}
+				displayListYellow.Clear();
 			}
 		}
 
