@@ -89,9 +89,10 @@ internal class TranslateHandle : TransformBaseHandle, IMinimalMoveGizmo
         }
 
         // Converts a distance along the curve, measured from StartValue, into a curve parameter,
-        // so value means arc length rather than raw parameter. The returned success flag is not
-        // checked.
-        Track.Curve.TryGetLengthParam(StartValue, value, out var param);
+        // so value means arc length rather than raw parameter. When no parameter is found the
+        // handle stays where it is.
+        if (!Track.Curve.TryGetLengthParam(StartValue, value, out var param))
+            return;
         AbsoluteDragValue = Track.Evaluate(param).Param;
     }
 
