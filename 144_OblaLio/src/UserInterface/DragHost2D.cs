@@ -229,7 +229,7 @@ namespace OblaLio.UserInterface
                         return new NominalBodyDragger(Window, ListHelper.List(nominalFace.Parent), cursorRay, Window.SectionPlane, false);
 
                     IDatum datum = windowSpaceEval as IDatum;
-                    if (datum != null && datum.HasCurves())
+                    if (datum.HasCurves())
                         return new DatumDragger(Window, ListHelper.List(datum), cursorRay, Window.SectionPlane);
                 }
             }

@@ -267,12 +267,7 @@ namespace OblaLio.UserInterface
 			}
 			else if (preselection == null || preselection is IDatum)
 			{
-				IPlane plane = manager.TryGetAnnotationPlane();
-				if (plane == null)
-				{
-					return;
-				}
-				plane.TryGetPointInPlane(cursorRay, out Point3D point);
+				manager.TryGetAnnotationPlane().TryGetPointInPlane(cursorRay, out Point3D point);
 				manager.DerivedStartPointGeometry = DerivedPointGeometryFactory.TryCreatePointGeometry(null, point);
 				manager.FirstPickPoint = point;
 				manager.MoveToState(new NoteLeaderToolLookForGeometryState(base.Window));

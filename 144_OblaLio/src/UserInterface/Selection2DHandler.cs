@@ -754,8 +754,9 @@ namespace OblaLio.UserInterface
                 if (LegacyHelper.NewSectionModes)
                 {
                     IEvaluation preselection = this.CurrentContext.Preselection;
-                    // HasCurves is called only when the preselection is a datum.
-                    if (IncubatorOptions.ValdanoMark && (preselection is INominalFace || (preselection is IDatum datum && datum.HasCurves())))
+                    // The preselection is cast to IDatum with as, then HasCurves is called on the
+                    // result, which may be null when the preselection is not a datum.
+                    if (IncubatorOptions.ValdanoMark && (preselection is INominalFace || (preselection as IDatum).HasCurves()))
                     {
                         return true;
                     }

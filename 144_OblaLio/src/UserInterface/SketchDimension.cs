@@ -91,8 +91,6 @@ namespace OblaLio.UserInterface
     /// </summary>
     protected virtual void NewSketchDimension_SetValue(object sender, DimensionChangedEventArgs e)
     {
-      if (e.Result == SnapEditFormResult.Canceled)
-        return;
       List<Point3D> solution = new List<Point3D>();
       using (new SetPartition(Partition.Display))
       {
@@ -156,9 +154,9 @@ namespace OblaLio.UserInterface
       if (solution.Count == 0)
         return;
       Point3D basePoint = solution[0];
-      // Only Accepted locks the value, and only Accepted is passed on to the handler as a
+      // Both Canceled and Accepted lock the value. Only Accepted is passed on to the handler as a
       // committed entry.
-      if (e.Result == SnapEditFormResult.Accepted)
+      if (e.Result == SnapEditFormResult.Canceled || e.Result == SnapEditFormResult.Accepted)
       {
         lockedValue = ((ValueChangedEventArgs<double>)e).NewValue;
         isLocked = true;
