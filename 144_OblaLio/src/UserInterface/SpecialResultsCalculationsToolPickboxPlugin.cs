@@ -21,7 +21,7 @@ namespace OblaLio.UserInterface
         {
             // If no pick needs lifting, the original collection is returned unchanged.
             if ( selection.Any( s => ( s.Target is IMeshPoint ) || ( ( tool.Mode == CalculationDomainType.Face ) && ( s.Target is INominalFace ) ) ) )
-                return selection.Select( s => ( ( s.Target is IMeshPoint ) || ( s.Target is INominalFace ) ) ? new SelectionPoint( s.Target.Parent, s.SelectionInfo ) : s ).Distinct().ToList();
+                return selection.Select( s => ( ( s.Target is IMeshPoint ) || ( ( tool.Mode == CalculationDomainType.Face ) && ( s.Target is INominalFace ) ) ) ? new SelectionPoint( s.Target.Parent, s.SelectionInfo ) : s ).Distinct().ToList();
             return selection;
         }
     }
