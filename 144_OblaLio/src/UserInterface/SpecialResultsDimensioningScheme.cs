@@ -117,7 +117,7 @@ namespace OblaLio.UserInterface
       }
 
       // Vector conditions get no single-value dimension, so false is returned.
-      if (NominalHelper.IsAlive(bc) && bc.Value != double.NaN)
+      if (NominalHelper.IsAlive(bc) && !double.IsNaN(bc.Value))
       {
         if (NominalBoundaryCondition.IsVectorBCType(bc.Type))
           return false;
