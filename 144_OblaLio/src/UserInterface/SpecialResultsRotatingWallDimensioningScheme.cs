@@ -127,7 +127,7 @@ namespace OblaLio.UserInterface
                 else
                     vector = -FaceGeometry.Normal(modelerFace).UnitVector * magnitude;
 
-                defaultVector = vector;
+                defaultVector = vector.Direction.IsZero ? lastNoneZeroVector : vector;
 
                 magnitude = vector.Magnitude;
 
