@@ -99,8 +99,8 @@ namespace OblaLio.UserInterface
             return userValue;
         }
 
-        public override int Compare(double valueA, double valueB) => valueA == valueB ? 1 : 0;
+        public override int Compare(double valueA, double valueB) => valueA.CompareTo(valueB);
 
-        public override bool IsValid(double value) => double.IsNaN(Convert.ToDouble(value));
+        public override bool IsValid(double value) => !double.IsNaN(Convert.ToDouble(value));
     }
 }
