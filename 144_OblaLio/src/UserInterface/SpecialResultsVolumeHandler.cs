@@ -876,6 +876,8 @@ namespace OblaLio.UserInterface
                     bool previewInsideFaces;
                     createVolumeExtractBodyCommand = CreateVolumeExtractBodyCommand.Create(Window, ((IHasSelection)CurrentContext).SelectionPoints,
                         (ICollection<SelectionPoint>)seedFaceSp, mergeCreatedVolume, imprintCappingEdges, false, true, false, out previewInsideFaces, new Point3D?(), (OblaLio.Commands.Script.ICommandInfo)null);
+                    if (createVolumeExtractBodyCommand == null)
+                        return;
                     // The merged body and the unmerged bodies are temporary. They are renamed and
                     // hidden here and deleted by RemoveMergedBody.
                     mergedNominalBody = createVolumeExtractBodyCommand.GetMergedNomBody(out unmergedBodies);
@@ -1134,7 +1136,10 @@ namespace OblaLio.UserInterface
 		private void MakePreviewDisplays()
 		{
 			foreach (Port port in this.ports)
+			{
+				port.Dispose();
 				port.SolidBodies = this.MakePreviewDisplay(port.NomFace);
+			}
 		}
 
 		private void UpdatePreSelPreviewPort()
@@ -1143,10 +1148,13 @@ namespace OblaLio.UserInterface
 			// manipulation. In any other state the method leaves at once.
 			if (this.Window != null && ((IHostWindow) this.Window).ActiveView.ViewManipulation != ViewManipulation.Rotate)
 				return;
-			// The old preview port is disposed here but its reference is kept, so DrawPort still
-			// receives it. After Dispose it has no live graphics.
+			// The old preview port is disposed here and its reference is cleared, so DrawPort no
+			// longer receives it.
 			if (this.preSelPreviewPort != null)
+			{
 				this.preSelPreviewPort.Dispose();
+				this.preSelPreviewPort = null;
+			}
 			if (((IHasSelection) this.CurrentContext).Preselection == null || ((IHasSelection) this.CurrentContext).Selection.Contains(((IHasSelection) this.CurrentContext).Preselection))
 				return;
 			INominalFace face = ((IHasSelection) this.CurrentContext).Preselection as INominalFace;
@@ -1238,7 +1246,10 @@ namespace OblaLio.UserInterface
 		private void CleanupPreviewFaces()
 		{
 			if (this.preSelPreviewPort != null)
+			{
 				this.preSelPreviewPort.Dispose();
+				this.preSelPreviewPort = null;
+			}
 			foreach (Port port in this.ports)
 				port.Dispose();
 			this.ports.Clear();
