@@ -195,7 +195,10 @@ namespace OblaLio.UserInterface
                 return true;
 
             if (this.ShowSpot(graphics, out SpotInfo spot))
+            {
                 this.DrawSpot(graphics, this.BoundingBox.Center, spot.RadiusPixels, highlight);
+                return true;
+            }
 
             // Spots are still drawn when there is no scene; only the per-evaluation overlay needs
             // one.
