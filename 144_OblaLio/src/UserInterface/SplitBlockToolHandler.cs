@@ -648,6 +648,8 @@ namespace OblaLio.UserInterface
 
             if ( ( Window as IHostWindow ).NextSelectionAlt )
                 secondaryBlockEdges = ( (IHasSelection)( ( (IHasRootContext)Window ).RootContext ) ).SecondarySelection.OfType<IBlockEdge>().ToList();
+            else
+                secondaryBlockEdges = new List<IBlockEdge>();
 
             if ( UsingAtEdges || UsingBlendAcrossLoops )
             {
@@ -661,10 +663,9 @@ namespace OblaLio.UserInterface
                     else if ( blockFaces != null && blockFaces.Count > 0 )
                         parentBlk = GetFreeBlockFromFaces( blockFaces );
                 }
-                // The method is forced back to AtEdges before the command is built, so
-                // BlendAcrossLoops is not passed on and stays off for later uses of the tool. The
-                // field is static, so this affects every instance.
-                splitFreeBlockMethod = SplitFreeBlockMethodType.AtEdges;
+                // The method is reset to AtEdges after the command is built, so BlendAcrossLoops
+                // stays off for later uses of the tool. The field is static, so this affects every
+                // instance.
                 if ( parentBlk != null && blockEdges != null && blockEdges.Count > 0 )
                 {
                     Session.Current.ExecuteCommand( new SplitBlockByEdgesCommand( Window, blockEdges, parentBlk, null, splitFreeBlockMethod ) );
@@ -675,6 +676,7 @@ namespace OblaLio.UserInterface
                     Session.Current.ExecuteCommand( new SplitBlockByEdgesCommand( Window, null, parentBlk, blockFaces, splitFreeBlockMethod ) );
                     (Window as IHostWindow).ResetSelection();
                 }
+                splitFreeBlockMethod = SplitFreeBlockMethodType.AtEdges;
             }
             else if ( UsingFromProjections )
             {
@@ -682,8 +684,8 @@ namespace OblaLio.UserInterface
                 // A vertex shared by two edges is added and then removed. For example, edges A-B
                 // and B-C leave A and C. A closed loop leaves nothing.
                 List<IBlockVertex> Verts = new List<IBlockVertex>();
-                // secondaryBlockEdges is set only when NextSelectionAlt is true, so this path
-                // relies on a linked edge selection having been made.
+                // secondaryBlockEdges is empty unless NextSelectionAlt is true, so without a
+                // linked edge selection no vertices are added.
                 foreach ( var ed in secondaryBlockEdges )
                 {
                     if ( Verts.Count == 0 )
