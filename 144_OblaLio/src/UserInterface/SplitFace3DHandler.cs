@@ -540,7 +540,7 @@ namespace OblaLio.UserInterface
                         Point3D approxPoint = hit.ApproximatePoint;
                         if (nomEdge is INominalEdgeOcc)
                         {
-                            approxPoint = ((INominalEdgeOcc)nomEdge).TransformFromMaster * approxPoint;
+                            approxPoint = ((INominalEdgeOcc)nomEdge).TransformFromMaster.Inverse * approxPoint;
                         }
 
                         Point3D snapPoint = subDivEdge.MidPoint;
@@ -567,7 +567,7 @@ namespace OblaLio.UserInterface
 
                         if (nomEdge is INominalEdgeOcc)
                         {
-                            snapPoint = ((INominalEdgeOcc)nomEdge).TransformFromMaster.Inverse * snapPoint;
+                            snapPoint = ((INominalEdgeOcc)nomEdge).TransformFromMaster * snapPoint;
                         }
 
                         this.currentSplitter = new FaceSplitter(CurrentContext.PreselectionPoint, selectedEvaluation, snapPoint, FaceSplitter.RenderingStyle.Pick);
@@ -1867,7 +1867,7 @@ namespace OblaLio.UserInterface
         private void SelectEdgeSplitter()
         {
             IEvaluation evaluation = this.CurrentContext.Preselection;
-            if (this.splitterType == SplitterType.TwoEdges && this.storedSplitters.Count == 0)
+            if (this.splitterType == SplitterType.TwoEdges && this.storedSplitters.Count == 0 && this.State != ToolState.SelectEdgeSplitter)
             {
                 this.storedSplitters.Add(this.currentSplitter);
                 return;
