@@ -545,6 +545,7 @@ namespace OblaLio.UserInterface
                 {
                     CurveLengthUIDimension curveDimension0 = dimensionForFace[0].Dimension as CurveLengthUIDimension;
                     curveDimension0.Length = dimension.Length;
+                    curveDimension0.TrySetBasePoint(frame.Origin);
                     curveDimension0.TargetPoint = targetPoint;
                     curveDimension0.Geometry = dimension.Geometry;
                 }
@@ -562,6 +563,7 @@ namespace OblaLio.UserInterface
                 {
                     CurveLengthUIDimension curveDimension1 = dimensionForFace[1].Dimension as CurveLengthUIDimension;
                     curveDimension1.Length = dimension.Length;
+                    curveDimension1.TrySetBasePoint(frame.Origin);
                     curveDimension1.TargetPoint = targetPoint;
                     curveDimension1.Geometry = dimension.Geometry;
                 }
