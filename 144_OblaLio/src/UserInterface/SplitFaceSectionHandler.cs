@@ -30,7 +30,7 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// With no end point, the preselection point is used as it stands; otherwise the picked
-        /// point is paired with the current preselection.
+        /// point is paired with the remembered face.
         /// </summary>
         private void Click(INominalFace nomFace, Point3D? point)
         {
@@ -40,7 +40,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
-                Split(new SelectionPoint(CurrentContext.Preselection, point, null));
+                Split(new SelectionPoint(nomFace, point, null));
             }
         }
 
