@@ -639,7 +639,7 @@ namespace OblaLio.UserInterface
                                 foreach (var intPoint in pointIntersections)
                                 {
                                     Point3D pt2 = intPoint.Point;
-                                    double distance = (planarTest.Origin - pt2).Magnitude;
+                                    double distance = (localPlaneTest.Origin - pt2).Magnitude;
                                     // Only crossings within the search range count, and at least
                                     // the tolerance away from the weld point. This skips the edge
                                     // the weld itself sits on.
