@@ -98,6 +98,10 @@ namespace OblaLio.UserInterface
                     PlaceHole(((IHasSelection)CurrentContext).PreselectionPoint, null, null);
                     break;
                 case ToolMode.GridPlacement:
+                    if (Vertices.Count <= 0)
+                    {
+                        break;
+                    }
                     {
                         bool offFace;
                         // In grid mode the first vertex is the grid point. When it lies off any
@@ -392,6 +396,9 @@ namespace OblaLio.UserInterface
                 }
                 command = new CreateStandardHolesCommand(Window, mvd, null, HoleRibbonManager.Instance.CreationInfo);
             }
+            // The state is captured before the command runs so the UI undo step can restore the
+            // placed previews.
+            StandardHoleUndoState oldState = GetState();
             // A double click clears the previews before the command runs, which removes them even
             // when no command is built.
             if (isDoubleClick)
@@ -403,9 +410,6 @@ namespace OblaLio.UserInterface
                 ClearPreviewUIObjects();
                 return;
             }
-            // The state is captured before the command runs so the UI undo step can restore the
-            // placed previews.
-            StandardHoleUndoState oldState = GetState();
             Session.Current.ExecuteCommandInStages(command, () =>
             {
                 ClearPreviewUIObjects();
