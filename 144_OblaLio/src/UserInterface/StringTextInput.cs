@@ -206,6 +206,10 @@ namespace OblaLio.UserInterface
                 {
                     boldFont.Dispose();
                 }
+                if (baseFont != null && ((!string.IsNullOrEmpty(fontName)) || fontSize.HasValue))
+                {
+                    baseFont.Dispose();
+                }
                 if (Parent is MiniToolbar)
                 {
                     // No tabling in MiniToolbar
@@ -284,6 +288,10 @@ namespace OblaLio.UserInterface
             string valueString = textBoxItem.Text;
             try
             {
+                if (!Validate(valueString))
+                {
+                    throw new FormatException();
+                }
                 ErrorLabelItem.Visible = false;
                 ErrorLabelItem.Tooltip = string.Empty;
                 Parent.Refresh();
