@@ -319,6 +319,7 @@ namespace OblaLio.UserInterface
             if (ModifierKeyHelper.IsPressed(Keys.Control) && this.CurrentContext.Preselection != null)
             {
                 this.CurrentContext.Selection = new[] { this.CurrentContext.Preselection };
+                TryGetSource(this.CurrentContext.Selection);
                 return true;
             }
             return false;
