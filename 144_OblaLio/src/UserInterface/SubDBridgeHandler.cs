@@ -69,6 +69,7 @@ namespace OblaLio.UserInterface
       ISubDivBody body = null;
       int faceOffset = 0;
       int edgeOffset = 0;
+      ISubDivBody faceBody2 = null;
       // Two edges take priority; faces are only considered when this branch did not build a body.
       if (selectedEdges.Count == 2)
       {
@@ -133,6 +134,7 @@ namespace OblaLio.UserInterface
           // Faces of the second body follow those of the first after combining, so their indices
           // are offset by the first body's face count.
           faceOffset = body.Faces.Count;
+          faceBody2 = body2;
           ISubDivBody body2Copy = body2.Copy(null) as ISubDivBody;
           INominalBodyOcc occ2 = face2.Parent as INominalBodyOcc;
           if (occ2 != null)
@@ -193,8 +195,10 @@ namespace OblaLio.UserInterface
             }
             else
             {
-              // A face not on the first body is taken to belong to the second; a -1 index stays
-              // unshifted so no wrong face is picked.
+              // Only a face on the second body is shifted into the combined copy; faces of other
+              // bodies are skipped. A -1 index stays unshifted so no wrong face is picked.
+              if (face.Parent.Form.Body != faceBody2)
+                continue;
               int index = (face.Parent.Form.Body as ISubDivBody).GetFaceIndex(modelerFace);
               if (index != -1)
                 index += faceOffset;
