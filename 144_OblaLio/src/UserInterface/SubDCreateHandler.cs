@@ -227,9 +227,9 @@ namespace OblaLio.UserInterface
             if (point3D != null)
             {
                 var point3D2 = point3D.Value;
-                // Comparing with the last hit skips re-setting the three fields when the same
-                // point is reported again. This avoids three redundant preview rebuilds.
-                if (_lastHitPoint != point3D2)
+                // Comparing with the current position fields skips re-setting the three fields
+                // when they already hold this point. This avoids three redundant preview rebuilds.
+                if (SubDCreatePositionX.Value != point3D2.X || SubDCreatePositionY.Value != point3D2.Y || SubDCreatePositionZ.Value != point3D2.Z)
                 {
                     _lastHitPoint = point3D2;
                     SubDCreatePositionX.Value = _lastHitPoint.X;
