@@ -78,7 +78,7 @@ namespace OblaLio.UserInterface
                     Mode = SelectMode.Single;
                     Window.PreselectionHitListChanged -= window_PreselectionHitListChanged;
                 }
-                UICommandManager.Instance.GetUICommand("SubDSubdivideToolSelect").Checked = true;
+                UICommandManager.Instance.GetUICommand("SubDSubdivideToolSelect").Checked = value;
                 SetCommandHandlers(value);
                 // Moves the stored cut count to or from the on-screen input, in a direction set by
                 // the enabled state; the input must already exist.
