@@ -715,7 +715,7 @@ namespace OblaLio.UserInterface
                         IHasOrigin[] tangents = GetTangentIndicators(baseCircle);
                         for (int i = 0; i < tangents.Length; i++)
                         {
-                            if (tangents[i] != null)
+                            if (tangents[i] != null && GetAssociatedParamPoint(i) != null)
                             {
                                 ParamPoint baseASSOC = GetAssociatedParamPoint(i);
                                 baseASSOC = baseASSOC.Clone(baseASSOC.Curve.ProjectPoint(tangents[i].Origin).Param);
@@ -943,10 +943,10 @@ namespace OblaLio.UserInterface
                         targetPoint = circle.ProjectPoint(targetPoint1).Point;
 
                         Point3D intersection;
-                        // For parallel tangent lines, a target on the same side of the center as
+                        // For intersecting tangent lines, a target on the same side of the center as
                         // the line intersection point is mirrored through the center to the
                         // opposite branch.
-                        if (CurvesHelper.TryIntersectLines(tangent1, tangent2, out intersection) == LineIntersection.LinesDoNotIntersect &&
+                        if (CurvesHelper.TryIntersectLines(tangent1, tangent2, out intersection) != LineIntersection.LinesDoNotIntersect &&
                             Accuracy.LengthIsPositive(Vector.Dot(targetPoint - circle.Origin, intersection - circle.Origin)))
                         {
                             // we went to the branch of circle which is correspondent circle of intersection of tangent vectors (like alterer)
