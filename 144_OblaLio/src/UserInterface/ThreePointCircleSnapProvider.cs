@@ -181,7 +181,7 @@ namespace OblaLio.UserInterface
                 // by the hit distance or more, which keeps the snap local to the cursor's radius.
                 if (currentCurve == null ||
                     currentCurve.Origin == handler.StartVertex ||
-                    cursorCircle == null || getCenter == null ||
+                    cursorCircle == null ||
                     Math.Abs(cursorCircle.Radius - currentCurve.Radius) >= snapInfo.HitDistance)
                     continue;
 
@@ -205,6 +205,8 @@ namespace OblaLio.UserInterface
                 }
 
                 // Null when no circle of this radius satisfies the tangent or point constraints.
+                if (getCenter == null)
+                    continue;
                 Point3D? center = getCenter.Invoke(currentCurve.Radius);
                 if (!center.HasValue)
                     continue;
