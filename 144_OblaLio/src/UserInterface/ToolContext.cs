@@ -23,9 +23,7 @@ namespace OblaLio.UserInterface
             {
                 if(facadeToolContext != null)
                 {
-                    // Once a facade is seen, the default instance is dropped, so clearing the
-                    // facade later makes Instance return null.
-                    instance = null;
+                    // While a facade is set it takes precedence over the default instance.
                     return facadeToolContext;
                 }
                 return instance;
@@ -53,6 +51,7 @@ namespace OblaLio.UserInterface
                     }
                     foreach (var closedWindow in closedWindows)
                     {                       
+                            (providers[closedWindow] as IDisposable)?.Dispose();
                             providers.Remove(closedWindow);
                     }
                     // The new provider takes the current mode so it matches the providers already
