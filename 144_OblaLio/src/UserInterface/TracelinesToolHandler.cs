@@ -549,8 +549,8 @@ namespace OblaLio.UserInterface
             }
             if (configurable != null)
             {
-                configurable.TryGetPart(out IPart part);
-                part.ConfigurableRoot = part;
+                if (configurable.TryGetPart(out IPart part))
+                    part.ConfigurableRoot = part;
             }
             return configurable;
         }
@@ -759,7 +759,10 @@ namespace OblaLio.UserInterface
                 else
                 {
                     if (Traceline.TryGetTraceline(first, second, out traceline))
+                    {
+                        Step = TracelinesToolStep.Select1stReference;
                         return;
+                    }
                     ModifyCommand.Execute(delegate
                     {
                         Traceline.TryCreate(first, second, InteractionWindow.ActiveWindow?.RootContext is IDrawingSheetContext, out traceline);
