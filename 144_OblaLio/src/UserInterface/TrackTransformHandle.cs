@@ -357,7 +357,7 @@ namespace OblaLio.UserInterface
         {
             // This unregisters the journal action so the journal manager drops its reference to
             // this handle.
-            if (disposing)
+            if (disposing && base.IsEnabled && dimensionEditJournalAction != null)
                 RegisterJournalCommand(false);
 
             base.Dispose(disposing);
@@ -667,14 +667,16 @@ namespace OblaLio.UserInterface
             double param;
             if (!TryGetParamOnTrack(cursorRay, out param))
             {
-                // When the ray misses the track, only the view state is dropped. Results hidden
-                // during the drag stay hidden here.
+                // When the ray misses the track, only the view state is dropped and results hidden
+                // during the drag are shown again.
                 initialDragTransform = null;
+                ReEnableSrResults();
                 return;
             }
 
             // Stabilize the preview at the end of the pull
             EndPreview(cursorRay);
+            isDragging = false;
             // Assigning ToolTransformation also resets the drag variables to the current drag
             // value.
             ToolTransformation = Transformation;
