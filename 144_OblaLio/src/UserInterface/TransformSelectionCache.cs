@@ -369,7 +369,7 @@ namespace OblaLio.UserInterface
             get
             {
                 if (selectedPatternMembers == null)
-                    selectedPatternMembers = GetPatternMembers(nomBody, selectedFaces, out selectedPattern);
+                    selectedPatternMembers = SelectedPatternMembers;
 
                 return selectedPattern;
             }
