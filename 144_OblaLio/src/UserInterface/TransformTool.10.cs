@@ -519,9 +519,8 @@ namespace OblaLio.UserInterface
 
             if (LegacyHelper.NewSectionModes)
             {
-                // In this mode section curves are never moved, even though the mode name suggests
-                // they would be allowed.
-                if (AltSelectMode == TransformSelectMode.AllowSectionCurves && target.GetParentOrSelf<ISectionCurve>() != null)
+                // Section curves are moved only in the mode that allows them.
+                if (AltSelectMode != TransformSelectMode.AllowSectionCurves && target.GetParentOrSelf<ISectionCurve>() != null)
                 {
                     return false;
                 }
