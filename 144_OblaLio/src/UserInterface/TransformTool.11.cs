@@ -572,7 +572,7 @@ namespace OblaLio.UserInterface {
 				if (preferredContext != null) {
 					contextObj = ((IHasSelection)preferredContext).ConvertToContext<IEvaluation>(windowObj);
 					context = preferredContext;
-					return context != null;
+					return contextObj != null;
 				}
 
 				if (this.tool.mode == TransformToolMode.SectionPlane)
