@@ -187,7 +187,7 @@ namespace OblaLio.UserInterface
         {
             rotateNomFace = null;
 
-            bool allNomFaces = true;
+            bool allNomFaces = false;
             var faceAndEdges = new Set<INominalFace>();
             foreach (var nominal in storedSelection.GetSelectionSurvivors(SelectionBucket.Primary))
             {
@@ -335,7 +335,7 @@ namespace OblaLio.UserInterface
             if (proxy == null)
                 return;
 
-            Converter<IEvaluation, IEvaluation> converter = eval => context.ConvertToContext(this.CurrentContext.ConvertToWindow(eval));
+            Converter<IEvaluation, IEvaluation> converter = eval => this.CurrentContext.ConvertToContext(context.ConvertToWindow(eval));
             // This is the reverse of the transform in CreateToolProxy: it maps from the recorded
             // context back into this tool's context.
             var transform = this.CurrentContext.TransformToContext * context.TransformToWindow;
