@@ -929,18 +929,17 @@ namespace OblaLio.UserInterface
                 {
                     return null;
                 }
-                // Flips are applied in sequence. When both flags are set, all three branches run
-                // one after another, so each later step acts on the frame the earlier one
-                // produced.
+                // Only one flip branch runs. When both flags are set, X and Y are reversed together
+                // in a single step.
                 if (this.flipX && this.flipY)
                 {
                     flipped = new Frame(flipped.Origin, -flipped.DirX, -flipped.DirY);
                 }
-                if (this.flipX)
+                else if (this.flipX)
                 {
                     flipped = new Frame(flipped.Origin, -flipped.DirX, flipped.DirZ);
                 }
-                if (this.flipY)
+                else if (this.flipY)
                 {
                     flipped = new Frame(flipped.Origin, -flipped.DirY, flipped.DirX);
                 }
