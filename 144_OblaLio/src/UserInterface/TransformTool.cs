@@ -343,8 +343,8 @@ namespace OblaLio.UserInterface
         public void SetupXYZDimension()
         {
             // The XYZ dimension needs a handle frame and at least one handle. It is not added
-            // while a handle is focused or during a radial move.
-            if (HandleFrame == null || FocusedHandle != null || !Handles.Any() || radialMoveInformation != null)
+            // during a radial move.
+            if (HandleFrame == null || !Handles.Any() || radialMoveInformation != null)
                 return;
 
             IInteractionHandler focusedHandle = FocusedHandle;
