@@ -711,11 +711,11 @@ namespace OblaLio.UserInterface
                   trackHandle = tool.FocusedHandle as TrackTransformHandle;
                   if (trackHandle == null)
                     throw CommandException.Create(Resources.Error);
-                  trackHandle.GoToRelativeValue(-handleIncrement);
+                  trackHandle.GoToRelativeValue(-(handleIncrement + increment2));
                   trackHandle = tool.FocusedHandle as TrackTransformHandle;
                   if (trackHandle == null)
                     throw CommandException.Create(Resources.Error);
-                  // The two relative moves net to increment2, so totalChange stays correct.
+                  // The two relative moves net to zero, leaving the handle at increment2, so totalChange stays correct.
                   trackHandle.GoToRelativeValue((handleIncrement + increment2));
                   change = GetStalkerValue() - current;
                   if (zeroTest(change))
