@@ -173,8 +173,12 @@ namespace OblaLio.UserInterface
         public IPlane SymmetricPlaneInTranslate
         {
             get { return this.symmetricPlaneInTranslate; }
-            // Unlike the frame setters, this one calls no Backup and keeps the caller's instance.
-            set { this.symmetricPlaneInTranslate = value; }
+            // Unlike the frame setters, this one keeps the caller's instance.
+            set
+            {
+                Backup();
+                this.symmetricPlaneInTranslate = value;
+            }
         }
 
         public IFrame SymmetricFrameInFrontSide
