@@ -333,8 +333,7 @@ namespace OblaLio.UserInterface
         /// <returns></returns>
         protected override Rectangle GetTextRectangle(IGraphics renderer, Matrix transformToWindow, string text)
         {
-            // Computed once and cached; it does not follow later changes to Value or Units.
-            if (textBoundingBox.IsEmpty)
+            // Recomputed on each call so it follows changes to Value or Units.
             {
                 textBoundingBox = SnapAnnotation.RenderAngle(renderer, true, this.Units,
                     this.Value, Circle.Origin);
