@@ -37,6 +37,7 @@ namespace OblaLio.UserInterface
         private TurnProfileToolDimensioningScheme dimScheme;
         private double curveOffsetDistance;
         private INominalFace lastPreselectedNomFace;
+        private bool clearingSelection;
         private INominalBody selectedNomBody;
         private readonly Set<INominalFace> selectedFaces = new Set<INominalFace>();
         private readonly Set<INominalFace> originalFaces = new Set<INominalFace>();
@@ -214,7 +215,7 @@ namespace OblaLio.UserInterface
                 return;
             }
 
-            if (testPrsntSelcPoint.Target is INominalFace)
+            if (testPrsntSelcPoint.Target is INominalFace && !clearingSelection)
             {
                 GenerateTurnProfileForRendering();
             }
@@ -341,8 +342,14 @@ namespace OblaLio.UserInterface
                 IFrame originIs;
 
                 ICoordinateSystem newCoordinateSystem;
+                ICoordinateSystem previousCoordinateSystem = userSelectedCoordinateSystem;
                 if (TryGetCoordinateSystem(target, out newCoordinateSystem, out originIs))
                 {
+                    if (preselection)
+                    {
+                        userSelectedCoordinateSystem = previousCoordinateSystem;
+                    }
+
                     return true;
                 }
             }
@@ -434,7 +441,15 @@ namespace OblaLio.UserInterface
                     break;
             }
 
-            ((IHasSelection)((IHasRootContext)base.Window).RootContext).ClearSelection();
+            clearingSelection = true;
+            try
+            {
+                ((IHasSelection)((IHasRootContext)base.Window).RootContext).ClearSelection();
+            }
+            finally
+            {
+                clearingSelection = false;
+            }
         }
         /// <summary>
         /// Called when someone does a click
@@ -471,10 +486,12 @@ namespace OblaLio.UserInterface
                 selectedFaces.Add(pickNmnlFace);
             }
 
-            // The first pick fixes the body; later picks keep it and do not add its faces again.
-            if (selectedNomBody == (INominalBody)null)
+            // A pick on a new body takes that body and its faces; later picks on the same body do
+            // not add its faces again.
+            if (selectedNomBody != pickNmnlFace.Parent)
             {
                 selectedNomBody = pickNmnlFace.Parent;
+                originalFaces.Clear();
                 originalFaces.AddRange(pickNmnlFace.Parent.Faces);
             }
 
@@ -719,9 +736,11 @@ namespace OblaLio.UserInterface
                         {
                             if (outsideLineBoxSolid == null)
                             {
-                                // With nothing above the axis, the first lump below is copied as
-                                // is and is not turned onto the upper side.
+                                // With nothing above the axis, the first lump below is copied and
+                                // turned onto the upper side like the later ones.
                                 outsideLineBoxSolid = lump.Copy();
+                                outsideLineBoxSolid.Transform(
+                                    Matrix.CreateRotationAboutAxis(serviceAxis, Math.PI));
                             }
                             else
                             {
@@ -798,11 +817,15 @@ namespace OblaLio.UserInterface
                                 imprintPlane, compositeCurveHolder1, out cleanedUpIntersectionCurves,
                                 out pointToUseForOffsetCalculation))
                         {
+                            if (!outsideLineBoxSolid.IsDeleted)
+                            {
+                                outsideLineBoxSolid.Dispose();
+                            }
+
                             return false;
                         }
 
-                        // outsideLineBoxSolid is disposed of only on this path; the earlier return
-                        // leaves it undisposed.
+                        // outsideLineBoxSolid is disposed of here as well as on the earlier return.
                         TurnProfileCurves = cleanedUpIntersectionCurves;
                         if (!outsideLineBoxSolid.IsDeleted)
                         {
@@ -1016,7 +1039,7 @@ namespace OblaLio.UserInterface
         {
             origin           = null;
             // Besides reporting, this stores the coordinate system as the user's choice, so
-            // IsValid sets the orientation while it checks a target.
+            // IsValid sets the orientation when it checks a picked target.
             coordinateSystem = altSelection as ICoordinateSystem;
 
             if (coordinateSystem != null)
