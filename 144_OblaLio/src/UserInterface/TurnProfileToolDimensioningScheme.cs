@@ -66,6 +66,7 @@ namespace OblaLio.UserInterface
       GetOffsetPoints(firstFace, secondFace, Math.Abs(offsetRelationship.Offset), out firstPoint, out secondPoint);
       dimension = CreateLinearDistanceDimension(firstPoint, secondPoint);
 
+      AddDimension(dimension);
       return true;
     }
 
@@ -88,7 +89,8 @@ namespace OblaLio.UserInterface
       onSecondSurfaceOnFirstSurface = secondFace.ProjectPointToSurface(onFirstSurfaceOnSecondSurface.Point);
       p1 = onFirstSurfaceOnSecondSurface.Point;
       p2 = onSecondSurfaceOnFirstSurface.Point;
-      // The check reuses the distance squared from the first pair.
+      // The check uses the distance squared of the second pair.
+      diffSq = (p2 - p1).MagnitudeSquared;
       return Geometry.Accuracy.LengthSquaredIsZero(diffSq - expectedOffset * expectedOffset);
     }
 
