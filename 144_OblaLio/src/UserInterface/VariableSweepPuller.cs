@@ -154,7 +154,7 @@ namespace OblaLio.UserInterface
                         {
                             directionSegments.Add(segment);
                         }
-                        else
+                        else if (mode != PullSelectMode.SelectRotate)
                         {
                             sweepSegments.Add(segment);
                         }
