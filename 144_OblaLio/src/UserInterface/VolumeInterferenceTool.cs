@@ -133,7 +133,7 @@ namespace OblaLio.UserInterface
                 else { iW.PopSelectionPostFilter(this, true); }
 
                 // Journal recording: register journaling commands if we are journaling.
-                if (JournalManager.Instance.IsJournalRunning)
+                if (JournalManager.Instance.IsJournalRunning || !value)
                 {
                     // The copy, flag and script handlers are only wired while a journal is
                     // running, so in interactive use they stay unregistered.
@@ -270,7 +270,10 @@ namespace OblaLio.UserInterface
                 forcedRecord = true;
             }
 
+            try
+            {
             MeasureToolTextBox textBox = window.RootUIObject.UIObjects.OfType<MeasureToolTextBox>().FirstOrDefault();
+            if (textBox == null) return;
             IList<UITextField> fields = textBox.VisibleFields;
             int index = textBox.highlightedIndex;
             MeasureTextField field = (MeasureTextField)fields[index];
@@ -327,10 +330,14 @@ namespace OblaLio.UserInterface
             {
                 Session.Current.ExecuteCommand(scripter.Name ?? "Measure", () => { });
             }
+            }
+            finally
+            {
             // reset record
             if (forcedRecord)
             {
                 Session.Current.ScriptingContext.ActiveEnvironment.RecordEnabled = false;
+            }
             }
         }
 
@@ -642,11 +649,11 @@ namespace OblaLio.UserInterface
             Matrix tranform = wtos * ptow;
 
             // A new dictionary is built instead of removing entries while enumerating. Entries
-            // that are already deleted are dropped without their displays being disposed.
+            // that are already deleted are dropped and their displays disposed.
             var newIntersectBodies = new Dictionary<ISolidBody, BodyDisplay>();
             foreach (var kv in intersectBodies)
             {
-                if (kv.Key.IsDeleted) continue;
+                if (kv.Key.IsDeleted) { kv.Value.Dispose(); continue; }
                 BodyDisplay bodyDisplay = kv.Value;
                 Box boundingBox = bodyDisplay.GetBoundingBox(Matrix.Identity);
                 Box pickbox = pb.GetPickBox(boundingBox, wtos);
