@@ -209,7 +209,8 @@ namespace OblaLio.UserInterface
 
         // One row per visible command found on the toolbar. A command that has children becomes a
         // dropdown with one row per child; any other command becomes a single button.
-        foreach (UICommandNode node in UICommandNode.CommandNodes(miniToolbar.MiniToolbarInstance))
+        var toolbar = miniToolbar.MiniToolbarInstance;
+        foreach (UICommandNode node in toolbar == null ? Enumerable.Empty<UICommandNode>() : UICommandNode.CommandNodes(toolbar))
         {
           if (node.Children.Any())
           {
@@ -228,6 +229,7 @@ namespace OblaLio.UserInterface
           }
         }
 
+        toolbar?.Dispose();
         extendedOptionsGroup.SubItems.Add(container);
       }
 
