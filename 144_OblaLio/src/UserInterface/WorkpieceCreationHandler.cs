@@ -70,7 +70,7 @@ namespace OblaLio.UserInterface
         {
             // While the window's alternate-selection flag is set, the mode reads as
             // PickingOrientation whatever the stored mode is; StartClick clears that flag after an
-            // orientation pick, so the tool falls back to the stored mode.
+            // orientation pick, and a stored PickingOrientation goes back to PickingBodies.
             get { return Window.NextSelectionAlt ? ToolMode.PickingOrientation : mode; }
             set
             {
@@ -316,8 +316,8 @@ namespace OblaLio.UserInterface
             {
                 // hijack the secondary seletion here; the user has picked something, save it
                 Window.RootContext.SecondarySelection = ListHelper.List(Window.RootContext.Preselection);
-                // now go back to picking bodies
-                Window.NextSelectionAlt = false;
+                // now go back to picking bodies, or faces if the user was picking faces
+                Mode = mode == ToolMode.PickingOrientation ? ToolMode.PickingBodies : mode;
                 // and don't deselect the things they just picked
                 return;
             }
@@ -592,6 +592,7 @@ namespace OblaLio.UserInterface
             // manufacturing tab
             UICommandHelper.SetCommandHandlers("MfgWorkpieceCreationMakeBox", new UICommandEventHandler(MfgWorkpieceCreationMakeBox_Execute), new EventHandler(MfgWorkpieceCreationMakeBox_Update), add);
             UICommandHelper.SetCommandHandlers("MfgWorkpieceCreationMakeCylinder", new UICommandEventHandler(MfgWorkpieceCreationMakeCylinder_Execute), new EventHandler(MfgWorkpieceCreationMakeCylinder_Update), add);
+            UICommandHelper.SetCommandHandlers("MfgWorkpieceCreationMakeSphere", new UICommandEventHandler(MfgWorkpieceCreationMakeSphere_Execute), new EventHandler(MfgWorkpieceCreationMakeSphere_Update), add);
             UICommandHelper.SetCommandHandlers("MfgWorkpieceCreationShowSymmetricDimensions", new UICommandEventHandler(MfgWorkpieceCreationShowSymmetricDimensions_Execute), new EventHandler(MfgWorkpieceCreationShowSymmetricDimensions_Update), add);
         }
 
