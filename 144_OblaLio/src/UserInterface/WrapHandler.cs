@@ -95,16 +95,16 @@ namespace OblaLio.UserInterface
         #region fields
 
         /// <summary>
-        /// Datum point or coordinate system chosen as the alignment origin. Only a non-null value
-        /// that differs from the current one is stored, and storing it clears the pending command
-        /// first; assigning null is ignored, so the field keeps its last datum.
+        /// Datum point or coordinate system chosen as the alignment origin. Only a value that
+        /// differs from the current one is stored, and storing it clears the pending command
+        /// first; assigning null removes the datum.
         /// </summary>
         IEvaluation _alignmentDatum;
         private IEvaluation alignmentDatum
         {
             set
             {
-                if (value != null && _alignmentDatum != value)
+                if (_alignmentDatum != value)
                 {
                     this.Tool.Command.Clear();
                     this._alignmentDatum = value;
@@ -212,8 +212,7 @@ namespace OblaLio.UserInterface
                 else
                 {
                     // Clearing the command before alignmentDatum is set to null matters, because
-                    // the null assignment is ignored by the setter and would not clear the command
-                    // itself.
+                    // the setter clears the command only when the datum actually changes.
                     this.Tool.Command.Clear();
                     CurrentContext.ClearSelection();
                     this.alignmentDatum = null;
@@ -262,6 +261,7 @@ namespace OblaLio.UserInterface
             CurrentContext.ClearSelection();
             CurrentContext.ClearSecondarySelection();
             Window.SelectionChanged += this.SelectionChanged;
+            this.alignmentDatum = null;
             this.Tool.Command.Clear();
             SetupPreviewGraphicsData();
             return false;
@@ -728,7 +728,8 @@ namespace OblaLio.UserInterface
             // After the geometry point moves, the command may shift the target point, so the
             // target handle is moved to the updated alignment to keep the two handles in step.
             currentAlignment = this.Tool.Command.Alignment();
-            TargetHandle.DragLocation = currentAlignment.Item1;
+            if (TargetHandle != null)
+                TargetHandle.DragLocation = currentAlignment.Item1;
             Window.UpdateScenes();
         }
 
