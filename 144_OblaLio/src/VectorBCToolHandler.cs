@@ -421,6 +421,10 @@ namespace OblaLio
                         // With the start at (0,0,0) and the end at (0,2,0), the direction is +Y;
                         // both points are then cleared so the next pair starts fresh.
                         directionFromObject = (this.dirPointEnd.Value - this.dirPointStart.Value).Direction;
+                        if (directionFromObject.Value.IsZero)
+                        {
+                            directionFromObject = null;
+                        }
                         // If the start and end points are the same, the difference has no length
                         // to give a direction from.
                         this.dirPointStart = null;
@@ -545,7 +549,7 @@ namespace OblaLio
                     var snm = getAllBCInfo.FirstOrDefault(b => b.IsAlive() && b.Type == this.BcType);
                     if (snm != null)
                     {
-                        if (this.ToolSelectionMode != SelectionMode.Direction)
+                        if (this.ToolSelectionMode != SelectionMode.Direction && !this.isDirectionChange)
                         {
                             this.CurrentVectorValue = snm.VectorValue;
                         }
