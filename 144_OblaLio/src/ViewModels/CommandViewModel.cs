@@ -221,6 +221,11 @@ namespace OblaLio.ViewModels
                     this.LargeBitmapIcon = Convert(this.largeBitmap as Bitmap);
                 }
             }
+            else
+            {
+                this.largeBitmap = null;
+                this.LargeBitmapIcon = null;
+            }
 
             var newImage = command.Image;
             // In large-bitmap mode the main icon uses the large image when one exists, otherwise
@@ -308,7 +313,7 @@ namespace OblaLio.ViewModels
                 if (_LargeImage != value)
                 {
                     _LargeImage = value;
-                    Notify("LargeImage");
+                    Notify("HintImage");
                 }
             }
         }
@@ -503,7 +508,7 @@ namespace OblaLio.ViewModels
                     {
                         CommandViewModel.Previews.Add(this.command);
                     }
-                    else if (CommandViewModel.Previews.Contains(this.command))
+                    else if (!value && CommandViewModel.Previews.Contains(this.command))
                     {
                         CommandViewModel.Previews.Remove(this.command);
                     }
