@@ -31,7 +31,7 @@ namespace OblaLio.ViewModels
 
         private readonly IDynamicMeshMessage _messageData; 
 
-        private ICollection<IEvaluation> _Objects;
+        private ICollection<IEvaluation> _Objects = new List<IEvaluation>();
 
         private FlashTimer previewTimer;
 
@@ -88,8 +88,7 @@ namespace OblaLio.ViewModels
         }
 
         /// <summary>
-        /// Leaves the window, message and object list null, so Select and HasMultipleObjects would
-        /// throw on an item built this way.
+        /// Leaves the window and message null; the object list starts empty.
         /// </summary>
         public DynamicStatusItemViewModel()
         {
@@ -101,6 +100,16 @@ namespace OblaLio.ViewModels
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && previewTimer != null)
+            {
+                previewTimer.Flash -= previewTimer_Flash;
+                if (previewTimer.IsAnimating)
+                {
+                    previewTimer.Stop();
+                }
+                previewTimer.Dispose();
+                previewTimer = null;
+            }
             if (disposing && _messageData != null)
             {
                 _messageData.Update(true);
@@ -149,10 +158,10 @@ namespace OblaLio.ViewModels
             {
                 return;
             }
-            // Writes the backing fields directly, so Selection and Message raise no change
-            // notification; only Remove notifies.
-            _Selection = GetEvalString(eventArgs.RepairMessage, _window);
-            _Message = eventArgs.Message;
+            // Sets Selection, Message and Remove through their properties so each raises change
+            // notification.
+            Selection = GetEvalString(eventArgs.RepairMessage, _window);
+            Message = eventArgs.Message;
             Remove = eventArgs.Remove;
         }
 
@@ -349,9 +358,7 @@ namespace OblaLio.ViewModels
                 {
                     Visible = false;
                 }
-                // The notified name is "Removed", not the property name, so bindings to Remove are
-                // not updated by this.
-                Notify("Removed");
+                Notify("Remove");
             }
         }
 
