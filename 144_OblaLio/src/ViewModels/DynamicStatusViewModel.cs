@@ -226,6 +226,8 @@ namespace OblaLio.ViewModels
         {
             item.Preview();
             // Preview changes the selection without setting the Selected flag.
+            if (selectedItem != null && selectedItem != item)
+                selectedItem.Selected = false;
             selectedItem = item;
         }
 
