@@ -350,7 +350,7 @@ namespace OblaLio.ViewModels
     }
 
     /// <summary>
-    /// Inserts a selection reference in the format of the record manager's current mode. A
+    /// Inserts a selection reference in the format of this panel's selection mode. A
     /// non-empty editor selection is deleted first, so the text replaces it. An unknown mode
     /// throws.
     /// </summary>
@@ -358,7 +358,7 @@ namespace OblaLio.ViewModels
     {
       string text;
 
-      switch (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode)
+      switch (_selectionMode)
       {
         case ScriptSelectionMode.Smart:
           text = Session.Current.ScriptingContext.ScriptRecordManager.GetSelectionId();
@@ -385,8 +385,7 @@ namespace OblaLio.ViewModels
     }
 
     /// <summary>
-    /// The check marks reflect this panel's own mode field, not the record manager's mode used when
-    /// inserting.
+    /// The check marks reflect this panel's own mode field, which is also used when inserting.
     /// </summary>
     private void DoIndexUpdate(object sender, EventArgs e)
     {
