@@ -272,6 +272,14 @@ namespace OblaLio.ViewModels.Generic
         }
         private void UnPreviewTheme()
         {
+            if (this.firstLayer.HasValue)
+            {
+                UserSettings.Default.FirstLayerColor = this.firstLayer.Value;
+                UserSettings.Default.DesignBackGroundColor = this.background.Value;
+                UserSettings.Default.DesignGridLineColor = this.gridLine.Value;
+                UserSettings.Default.DesignGridXAxisColor = this.gridLineX.Value;
+                UserSettings.Default.DesignGridYAxisColor = this.gridLineY.Value;
+            }
             ClearPreview();
             UpdateScenes();
         }
