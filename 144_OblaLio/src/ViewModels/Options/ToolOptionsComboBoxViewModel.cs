@@ -245,9 +245,10 @@ namespace OblaLio.ViewModels.Options
 			{
 				if (!ReferenceEquals(_InternalValues, value))
 				{
-					_InternalValues = value;
 					// Items are rebuilt from the strings to keep both lists index-aligned.
-					_Values = new ObservableCollection<T>(ConvertManyToExternal(_InternalValues));
+					ObservableCollection<T> values = new ObservableCollection<T>(ConvertManyToExternal(value));
+					_InternalValues = value;
+					_Values = values;
 					Notify("Values");
 					Notify("InternalValues");
 				}
@@ -265,7 +266,7 @@ namespace OblaLio.ViewModels.Options
 
 		protected virtual T ConvertToExternal(String value)
 		{
-			if (String.IsNullOrEmpty(value))
+			if (String.IsNullOrEmpty(value) || _InternalValues == null)
 			{
 				return default(T);
 			}
