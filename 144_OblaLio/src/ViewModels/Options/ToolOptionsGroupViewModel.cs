@@ -696,8 +696,12 @@ namespace OblaLio.ViewModels.Options
             }
             set
             {
-                // The setter reads the active tool's type directly, so it relies on an active
-                // window with an active tool being present.
+                // With no active window or tool there is nowhere to store the value, so the
+                // write is ignored.
+                if (InteractionWindow.ActiveWindow == null || InteractionWindow.ActiveWindow.ActiveTool == null)
+                {
+                    return;
+                }
                 Type toolType = InteractionWindow.ActiveWindow.ActiveTool.GetType();
                 if (!ExpansionMemory.ContainsKey(toolType))
                 {
