@@ -15,6 +15,15 @@ namespace OblaLio.ViewModels.Options
     {
         private const string squaredSymbol = "²";
 
+        private static bool EndsWithUnitSymbol(string text, string symbol)
+        {
+            text = text.TrimEnd();
+            if (!text.EndsWith(symbol))
+                return false;
+            int i = text.Length - symbol.Length - 1;
+            return i < 0 || !char.IsLetter(text[i]);
+        }
+
         public static string FormatValue(OptionValueType valueType, Length.FormatOptions lengthFormatOptions, double value, int? decimals = null)
         {
             string s;
@@ -110,7 +119,7 @@ namespace OblaLio.ViewModels.Options
                             // A bare number, or text ending in the default unit symbol, counts as
                             // an area already in default units. Any other unit is read as a length
                             // and squared.
-                            var isDefaultUnit = valueString.TrimEnd().EndsWith(Units.Default.LengthProperties.Symbol) || double.TryParse(valueString, out _);
+                            var isDefaultUnit = EndsWithUnitSymbol(valueString, Units.Default.LengthProperties.Symbol) || double.TryParse(valueString, out _);
                             if (!Length.Parse(valueString, Units.Default, out double valueMeter))
                                 throw new FormatException(Properties.Resources.UnableToParseDouble);
                             // With a factor of 1000, "2cm" parses to 0.02 m. That is 20 default
@@ -238,7 +247,7 @@ namespace OblaLio.ViewModels.Options
                     break;
                 case OptionValueType.Percentage:
                     if (!Percentage.Parse(valueString, false, out value))
-                        throw new FormatException(string.Format(Properties.Resources.InvalidValueFormatString, value));
+                        throw new FormatException(string.Format(Properties.Resources.InvalidValueFormatString, valueString));
                     break;
                 case OptionValueType.Ratio:
                     // Ratio reports bad text by returning false, never by throwing.
