@@ -116,7 +116,7 @@ namespace OblaLio.ViewModels.Options
                     Image = CommandViewModel.Convert(value as Bitmap);
                     // OriginalHeight follows the new image's pixel height. Height and Width keep
                     // whatever was set.
-                    OriginalHeight = value.Height;
+                    OriginalHeight = value?.Height;
                     // Raised last, so handlers see Image and OriginalHeight already updated.
                     if (ValueChanged != null)
                     {
