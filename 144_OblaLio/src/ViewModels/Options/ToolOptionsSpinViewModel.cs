@@ -148,7 +148,7 @@ namespace OblaLio.ViewModels.Options
         /// </summary>
         protected void SetText(double value)
         { 
-            string formattedText = value.ToString(GetFormat(DecimalPlaces));
+            string formattedText = value.ToString("F", GetFormat(DecimalPlaces));
             if (_Text != formattedText)
             {
                 _Text = formattedText;
