@@ -113,8 +113,11 @@ namespace OblaLio.ViewModels.Options
         public ToolOptionsXmlTextInputViewModel(CT_Textbox xsd)
             : base(xsd)
         { 
-            Value = command.Text;
-            Hint = command.Hint;
+            if (command != null)
+            {
+                Value = command.Text;
+                Hint = command.Hint;
+            }
         }
 
         protected override void CommandUpdated(UICommand sender)
