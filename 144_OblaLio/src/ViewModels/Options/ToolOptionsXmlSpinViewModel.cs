@@ -75,7 +75,7 @@ namespace OblaLio.ViewModels.Options
                     state.Value = this.Value;
                     command.Text = state.ToString();
                     JournalCommandTextChange(command);
-                    command.OnTextChanged(command, oldText, value);
+                    command.OnTextChanged(command, oldText, base.Text);
                 }
             }
         }
