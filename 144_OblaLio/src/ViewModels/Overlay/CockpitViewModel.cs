@@ -642,7 +642,7 @@ namespace OblaLio.ViewModels.Overlay
                 {
                     // With nothing selected the bracket covers the whole scene box instead of
                     // collapsing to empty.
-                    if (window.RootContext.Selection.Any())
+                    if (window.RootContext != null && window.RootContext.Selection.Any())
                     {
                         Box box = window.ActiveView.GetSelectionBoundingBox(window.RootContext, Matrix.Identity);
                         target = Project(window, box);
