@@ -170,7 +170,7 @@ namespace OblaLio.ViewModels.Overlay
         {
             get
             {
-                return resultToolData.LegendSettings[(int)resultType];
+                return resultToolData.LegendSettings.TryGetValue((int)resultType, out var stored) ? stored : new StoredLegendSettings();
             }
             set
             {
