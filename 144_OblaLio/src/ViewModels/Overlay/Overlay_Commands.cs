@@ -51,9 +51,11 @@ namespace OblaLio.ViewModels.Overlay
         public static void JournalExecute(ApolloAdapter.ResultType resultType)
         {
             // Replay finds the menu entry whose command carries this result type, so the journaled
-            // run goes through the same Execute path as a click. Entries whose command is not a
-            // SetResultCommand become null before the match is tried.
-            var c = MainForm.Instance.ViewModels.SpecialResults.Legend.Result.ContextMenu.Select((r) => r.Command as SetResultCommand).FirstOrDefault((cmd) => cmd.resultType == resultType);
+            // run goes through the same Execute path as a click. The entries of the sub-menu are
+            // searched too; entries whose command is not a SetResultCommand become null and are
+            // skipped.
+            var menu = MainForm.Instance.ViewModels.SpecialResults.Legend.Result.ContextMenu;
+            var c = menu.Concat(menu.Where((r) => r.ContextMenu != null).SelectMany((r) => r.ContextMenu)).Select((r) => r.Command as SetResultCommand).FirstOrDefault((cmd) => cmd != null && cmd.resultType == resultType);
             c.Execute(null);
         }
 
@@ -183,7 +185,7 @@ namespace OblaLio.ViewModels.Overlay
             // Modes are matched by their integer value. A mode with no entry in the menu finds no
             // command here.
             var c = MainForm.Instance.ViewModels.SpecialResults.Legend.Modes.ContextMenu.Select((r) => r.Command as SetModeCommand).FirstOrDefault((cmd) => cmd.mode == mode);
-            c.Execute(null);
+            c?.Execute(null);
         }
 
 
