@@ -670,14 +670,13 @@ namespace OblaLio.ViewModels.Overlay
             {
                 SetProperty(ref _bandwidthLowerBound, value);
 
-                // Setting the lower bound re-derives the upper bound from the mid value and the
-                // stored half-width. It does not use the new lower bound, so the band stays
-                // symmetric around MidValue.
+                // Setting the lower bound re-derives the upper bound by mirroring the new lower
+                // bound around the mid value, so the band stays symmetric around MidValue.
                 if (!isSettingUpperBound)
                 {
                     using (new SetFlag(isSettingLowerBound, true))
                     {
-                        BandwidthUpperBound = MidValue + DenormalizedHalfBandwidth;
+                        BandwidthUpperBound = MidValue + (MidValue - _bandwidthLowerBound);
                     }
                 }
 
@@ -883,9 +882,8 @@ namespace OblaLio.ViewModels.Overlay
                     SrLegendInstance.PostLegendChanges();
                 }
 
-                // The reset command's enabled state follows whichever end was set last, so setting
-                // HighValue after LowValue can overwrite this state.
-                ResetCommand.Enabled = SrLegendInstance.IsUserDefinedMin;
+                // The reset command is enabled while either end is user-defined.
+                ResetCommand.Enabled = SrLegendInstance.IsUserDefinedMin || SrLegendInstance.IsUserDefinedMax;
 
                 UpdateScenes();
             }
@@ -937,7 +935,7 @@ namespace OblaLio.ViewModels.Overlay
                     SrLegendInstance.PostLegendChanges();
                 }
 
-                ResetCommand.Enabled = SrLegendInstance.IsUserDefinedMax;
+                ResetCommand.Enabled = SrLegendInstance.IsUserDefinedMin || SrLegendInstance.IsUserDefinedMax;
 
                 UpdateScenes();
             }
@@ -1773,7 +1771,7 @@ namespace OblaLio.ViewModels.Overlay
                                 // The clip value takes the larger of the result minimum and the
                                 // stored clip. For example, a result minimum of 5 and a stored low
                                 // of 3 give LowValue 5.
-                                Minimum = settings.UserEditedMin ? settings.LastKnownMin : valueMin;
+                                Minimum = settings.UserEditedMin ? ConvertToCurrentUnits((float)settings.LastKnownMin) : valueMin;
                                 LowValue = valueMin > storedMin ? valueMin : storedMin;
                             }
 
@@ -1783,7 +1781,7 @@ namespace OblaLio.ViewModels.Overlay
                                 // We need to compare with the settings we might have saved last time.
                                 float valueMax = ConvertToCurrentUnits(SrLegendInstance.ResultMax);
                                 float storedMax = ConvertToCurrentUnits((float)settings.HighValue);
-                                Maximum = settings.UserEditedMax ? settings.LastKnownMax : valueMax;
+                                Maximum = settings.UserEditedMax ? ConvertToCurrentUnits((float)settings.LastKnownMax) : valueMax;
                                 // This mirrors the low end: the clip takes the smaller of the
                                 // result maximum and the stored clip, so a saved clip never
                                 // reaches beyond the data now shown. For example, a result maximum
