@@ -142,11 +142,12 @@ namespace OblaLio.ViewModels.Overlay
         protected override void Dispose(Boolean disposing)
         {
             base.Dispose(disposing);
-            // The active-tool watcher is disposed and the settings handler detached here. Without
-            // this, the settings object would keep referencing this view model.
+            // The active-tool and section-mode watchers are disposed and the settings handler
+            // detached here. Without this, the settings object would keep referencing this view model.
             if (disposing)
             {
                 WatchTool.Dispose();
+                WatchSection.Dispose();
                 UserSettings.Default.PropertyChanged -= Settings_PropertyChanged;
             }
         }
