@@ -143,11 +143,11 @@ namespace OblaLio.ViewModels.Script
 
 		private void SplitButtonOnPropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
-			if (e.PropertyName != "Expanded")
+			if (e.PropertyName != "Expanded" || !SplitButton.Expanded)
 				return;
 
-			// The list is rebuilt each time the Expanded property changes, on closing as well as
-			// on opening, using the selector's previous, self and next filters.
+			// The list is rebuilt each time the split button opens, using the selector's previous,
+			// self and next filters.
 			var blocks = _manager.GetBlocks(_updateable, _selector.Type, _selector.IncludePrevious, _selector.IncludeSelf, _selector.IncludeNext, false);
 			BlockSelectorButtonOpenAction.Instance.Record(((IFeatureTrackObject)_parameter).Moniker.ToString());
 			Update(blocks);
