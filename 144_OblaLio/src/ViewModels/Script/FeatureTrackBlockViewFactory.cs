@@ -252,7 +252,7 @@ namespace OblaLio.ViewModels.Script
             {
                 // For an assignment, the target name replaces the given name and the right-hand
                 // side becomes the value.
-                if (assignment.Names.Count != 1 && assignment.DottedNames.Count != 0) return false;
+                if (assignment.Names.Count != 1 || assignment.DottedNames.Count != 0) return false;
                 name = assignment.Names[0];
                 exp = assignment.Right;
             }
