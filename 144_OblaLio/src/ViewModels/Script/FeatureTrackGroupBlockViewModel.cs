@@ -174,10 +174,10 @@ namespace OblaLio.ViewModels.Script
                 else
                 {
                     int index = this.Children.IndexOf(first);
-                    // Both inserts use the same index, so the drop zone lands in front of the
-                    // block. For example, [StartDrop, A, dzA] becomes [StartDrop, dzB, B, A, dzA].
+                    // The drop zone is inserted right after the block. For example,
+                    // [StartDrop, A, dzA] becomes [StartDrop, B, dzB, A, dzA].
                     this.Children.Insert(index, block);
-                    this.Children.Insert(index, block.DropZone);
+                    this.Children.Insert(index + 1, block.DropZone);
                     first.PreviousBlock = block;
                     block.NextBlock = first;
                     block.PreviousBlock = null;
