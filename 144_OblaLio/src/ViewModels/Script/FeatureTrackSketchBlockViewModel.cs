@@ -196,6 +196,7 @@ namespace OblaLio.ViewModels.Script
                     // A step that fails to become a block is reported and skipped, and its pending
                     // merged changes go to the next scripted step.
                     ApplicationManager.Application.ReportStatus("Error while recording sketch block. Replay may fail.", StatusMessageType.Error, null);
+                    tempStep.Merge(step);
                     continue;
                 }
                 ((IOblaLioFeatureTrackBlockViewModel)sketchScriptNew).ImageKey = ReplayImageHelper.GetImage((dynamic)scripter);
