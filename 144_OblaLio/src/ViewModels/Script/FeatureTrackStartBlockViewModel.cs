@@ -268,7 +268,7 @@ namespace OblaLio.ViewModels.Script
         {
             try
             {
-                if (!File.Exists(_fileTextBox.Value))
+                if (File.Exists(_fileTextBox.Value))
                 {
                     (Block as IStartBlock).SetFileName(_fileTextBox.Value, Context);
                 }
