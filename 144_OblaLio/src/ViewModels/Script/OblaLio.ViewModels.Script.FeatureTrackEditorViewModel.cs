@@ -449,7 +449,10 @@ namespace OblaLio.ViewModels.Script
     IFeatureTrackEnvironment environment = CreateEnvironment(false, false, true);
     ActivateEnvironment(environment, false);
    }
-   ParameterExpressionLine.Interpreter = FeatureTrackEnvironment.Interpreter;
+   if (FeatureTrackEnvironment != null)
+   {
+    ParameterExpressionLine.Interpreter = FeatureTrackEnvironment.Interpreter;
+   }
   }
 
   /// <summary>
@@ -1642,7 +1645,7 @@ namespace OblaLio.ViewModels.Script
     }
     else
     {
-     IDocument document = InteractionWindow.ActiveWindow.Document;
+     IDocument document = InteractionWindow.ActiveWindow?.Document;
      if (document != null)
      {
       if (this._environment == null)
