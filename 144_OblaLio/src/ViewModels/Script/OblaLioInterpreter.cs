@@ -63,7 +63,7 @@ namespace OblaLio.ViewModels.Script
             {
                 // Waits at most 10 ms for the scope lock; a lock timeout is reported as false
                 // rather than thrown.
-                return Scope.IsNameFree(name, 10);
+                return !Scope.IsNameFree(name, 10);
             }
             catch (TypeDerivationContracts.Exceptions.LockFailedException)
             {
@@ -122,7 +122,8 @@ namespace OblaLio.ViewModels.Script
                 {
                     // A failed script aborts the command only at the outer level; a nested script
                     // just ends it, leaving the outer command to decide.
-                    if (t.Result.HasError & startCommand)
+                    var res = t.Status == TaskStatus.RanToCompletion ? t.Result : null;
+                    if ((res == null || res.HasError) & startCommand)
                         ScriptHelper.ExecuteScriptOnMainThread((new Task(() => Session.Current.AbortCommand())));
                     else
                         ScriptHelper.ExecuteScriptOnMainThread((new Task(() => Session.Current.EndCommand())));
@@ -133,7 +134,7 @@ namespace OblaLio.ViewModels.Script
                     // queued, so a new run cannot start in between.
                     exSwitch.Dispose();
 
-                    NotifyComplete(new InterpreterContracts.Events.ScriptCompleteEventArgs(t.Result ?? new InterpreterContracts.Results.ScriptResult(null, new InterpreterContracts.Results.ScriptError(null, "Unexpected error"))));
+                    NotifyComplete(new InterpreterContracts.Events.ScriptCompleteEventArgs(res ?? new InterpreterContracts.Results.ScriptResult(null, new InterpreterContracts.Results.ScriptError(null, "Unexpected error"))));
                 }
                 , TaskContinuationOptions.ExecuteSynchronously);
                 return task;
@@ -186,7 +187,8 @@ namespace OblaLio.ViewModels.Script
                         UndoManagerBase.Instance.AddUndoAction(new Scripting.EmptyAction());
                     }
 
-                    if (t.Result.HasError & startCommand)
+                    var res = t.Status == TaskStatus.RanToCompletion ? t.Result : null;
+                    if ((res == null || res.HasError) & startCommand)
                         ScriptHelper.ExecuteScriptOnMainThread((new Task(() => Session.Current.AbortCommand())));
                     else
                         ScriptHelper.ExecuteScriptOnMainThread((new Task(() => Session.Current.EndCommand())));
@@ -196,10 +198,10 @@ namespace OblaLio.ViewModels.Script
                     exSwitch.Dispose();
                     // A null result counts as no error here, and NotifyComplete then reports
                     // "Unexpected error" in its place.
-                    if (t.Result?.HasError ?? false)
-                        Trace.WriteLine("Script failed: " + (t.Result.Error?.Message ?? string.Empty));
+                    if (res?.HasError ?? false)
+                        Trace.WriteLine("Script failed: " + (res.Error?.Message ?? string.Empty));
 
-                    NotifyComplete(new InterpreterContracts.Events.ScriptCompleteEventArgs(t.Result ?? new InterpreterContracts.Results.ScriptResult(null, new InterpreterContracts.Results.ScriptError(null, "Unexpected error"))));
+                    NotifyComplete(new InterpreterContracts.Events.ScriptCompleteEventArgs(res ?? new InterpreterContracts.Results.ScriptResult(null, new InterpreterContracts.Results.ScriptError(null, "Unexpected error"))));
                 }, TaskContinuationOptions.ExecuteSynchronously);
                 return task;
             }
@@ -279,11 +281,11 @@ namespace OblaLio.ViewModels.Script
                 return new InterpreterContracts.Results.ScriptResult(null, new InterpreterContracts.Results.ScriptError(null, "Unable to obtain execution lock -- script is already running"));
             }
 
-            // A compile exception escapes here without disposing exSwitch, because the using block
-            // has not yet begun.
-            var doc = CompileScript(script);
+            // The script is compiled inside the using block, so exSwitch is disposed even when
+            // compiling throws.
             using (exSwitch)
             {
+                var doc = CompileScript(script);
                 EnvironmentBase.LoadScriptObjects();
                 var result = WrapInCommand(commandName ?? GetTitle(script), () => this.RunScriptBase(doc), forceUndo, startFeatureTracking);
                 if (result != null && result.HasError)
