@@ -353,10 +353,10 @@ namespace OblaLio.ViewModels.Script
 				return;
 
 			SplitButton.Expanded = false;
-			ChangeParameterValueCommand.Execute(_parameter, value, null, null, false);
+			ChangeParameterValueCommand.Execute(resolvedParameter, value, null, null, false);
 			// The selection is remembered for the preview tooltip only when the change really
 			// produced a link.
-			button.Checked = _parameter?.Value?.ParameterBlock != null;
+			button.Checked = resolvedParameter.Value?.ParameterBlock != null;
 			if (button.Checked)
 				_selectedParameter = block;
 			SplitButton.Expanded = false;
