@@ -154,12 +154,12 @@ namespace OblaLio.ViewModels.Script
                 if (primitiveValue.Type == typeof(string))
                 {
                     // On the start block, a string that ends with "scdoc" (case-insensitive) or
-                    // contains ".dsco" gets no text box. Value is dereferenced without a null
-                    // check here.
+                    // contains ".dsco" gets no text box. A value that is not yet evaluated is
+                    // read as an empty string here.
                     if (updateable is Melmedex.HistoryTracking.ViewModels.IOblaLioStartBlockViewModel)
                     {
-                        if (primitiveValue.Value.ToString().EndsWith(@"scdoc", true, CultureInfo.InvariantCulture) ||
-                        primitiveValue.Value.ToString().ToLower().Contains(".dsco"))
+                        if ((primitiveValue.Value?.ToString() ?? "").EndsWith(@"scdoc", true, CultureInfo.InvariantCulture) ||
+                        (primitiveValue.Value?.ToString() ?? "").ToLower().Contains(".dsco"))
                             return null;
                     }
 
@@ -227,10 +227,11 @@ namespace OblaLio.ViewModels.Script
             container.Options.Add(label);
 
             var moniker = block.Moniker;
-            // A command name is derived from moniker and output name. If it is already registered,
-            // a counter is appended: "M:out", then "M:out0", "M:out1" and so on until the name is
-            // free.
+            // A command name is derived from moniker and output name. An earlier command with that
+            // name is removed first; if it is still registered, a counter is appended: "M:out",
+            // then "M:out0", "M:out1" and so on until the name is free.
             var cmdName = $"{moniker}:{name}";
+            UICommandManager.Instance.RemoveUICommand(cmdName);
             int i = 0;
             while (UICommandManager.Instance.GetUICommand(cmdName) != null)
             {
@@ -1062,19 +1063,28 @@ namespace OblaLio.ViewModels.Script
 
 
             };
-            // A lambda handler cannot be removed, so every rebuild of this control adds one more
-            // subscription to the parameter.
-            parameter.ValueChanging += (sender, args) =>
-            {
-                if (!(args.NewValue is IPrimitiveExpressionValue pv) || !pv.Type.IsEnum)
-                {
-                    args.RequiresUIUpdate = true;
-                    return;
-                }
-                param.Value = pv.Value.ToString();
-            };
+            // Unsubscribe before subscribing so repeated builds leave exactly one handler on the
+            // parameter.
+            SetViewModel(parameter, param);
+            parameter.ValueChanging -= EnumParameterOnValueChanging;
+            parameter.ValueChanging += EnumParameterOnValueChanging;
 
             model.Options.Add(param);
+        }
+
+        private static void EnumParameterOnValueChanging(object sender, ParameterValueChangingArgs e)
+        {
+            if (!(e.NewValue is IPrimitiveExpressionValue pv) || !pv.Type.IsEnum)
+            {
+                e.RequiresUIUpdate = true;
+                return;
+            }
+            if (!(e.SenderUI is MelmedexOptionComboBoxViewModel param))
+            {
+                e.RequiresUIUpdate = true;
+                return;
+            }
+            param.Value = pv.Value.ToString();
         }
 
         /// <summary>
@@ -1242,9 +1252,9 @@ namespace OblaLio.ViewModels.Script
         {
             OptionDropdownViewModel button;
             var parameterName = parameter.Parameter.DisplayName;
-            // The lookup uses parameter.Parameter.Moniker but the store uses parameter.Moniker.
-            // When these differ, a new drop-down is created on every call.
-            if (!_dropDownMap.TryGetValue(parameter.Parameter.Moniker, out button))
+            // The lookup and the store both use parameter.Moniker, so the drop-down is reused.
+            var isNew = !_dropDownMap.TryGetValue(parameter.Moniker, out button);
+            if (isNew)
             {
                 _dropDownMap[parameter.Moniker] = button =
                     new OptionDropdownViewModel
@@ -1260,8 +1270,9 @@ namespace OblaLio.ViewModels.Script
                 if (viewModel != null)
                 {
                     button.Options.Add(viewModel);
-                    // Attached on every rebuild with a lambda, so handlers accumulate. Each
-                    // collapses the drop-down when a member change asks for a UI update.
+                    // Attached only when the drop-down is first created. It collapses the
+                    // drop-down when a member change asks for a UI update.
+                    if (isNew)
                     memberParameter.Parameter.ValueChanged += (sender, args) =>
                     {
                         if (args.UpdateUI)
