@@ -188,6 +188,7 @@ namespace OblaLio.ViewModels.Script
             }
             catch
             {
+                objs.Clear();
                 // V1 fallback
                 var serializer = new DataContractSerializer(typeof(IScriptObject), null,
                     int.MaxValue, false, false,
@@ -238,6 +239,7 @@ namespace OblaLio.ViewModels.Script
             }
             catch
             {
+                objs.Clear();
                 // V1 fallback
                 var serializer = new DataContractSerializer(typeof(IScriptObject), null,
                     int.MaxValue, false, false,
