@@ -122,7 +122,7 @@ namespace OblaLio.ViewModels.Script
             }
         }
 
-        public override IOblaLioInterpreter Interpreter => ConsoleViewModel.Interpreter as IOblaLioInterpreter;
+        public override IOblaLioInterpreter Interpreter => ConsoleViewModel?.Interpreter as IOblaLioInterpreter;
 
         public override void ClearOutput()
         {
@@ -165,6 +165,10 @@ namespace OblaLio.ViewModels.Script
             var block = $"\n# {scripter.Name}\n{scripter.Script.Trim()}\n# EndBlock";
             // Focus-on-command is turned off while the text is appended and the view scrolls, then
             // restored in finally even if a command throws.
+            if (DocumentViewModel == null)
+            {
+                return;
+            }
             var currentFoc = DocumentViewModel.FocusOnCommand;
             DocumentViewModel.FocusOnCommand = false;
             try
