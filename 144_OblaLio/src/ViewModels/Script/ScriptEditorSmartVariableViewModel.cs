@@ -90,10 +90,10 @@ namespace OblaLio.ViewModels.Script
                 // Once four weighted matches are listed and the list holds more than six, the rest
                 // collapse into one summary line. That line shows the weight of the current match
                 // with a '≤' sign. Example: with 9 matches the fifth counted one prints a summary
-                // of 9 - 5 = 4.
+                // of 9 - 4 = 5.
                 if (matchCount >= 5 && matches.Count > 6)
                 {
-                    message.AppendLine (string.Format (Properties.Resources.SmartVariableHintOtherMatchesAndWeight, matches.Count - 5, match.NormalizedWeight, '≤'));
+                    message.AppendLine (string.Format (Properties.Resources.SmartVariableHintOtherMatchesAndWeight, matches.Count - 4, match.NormalizedWeight, '≤'));
                     break;
                 }
                 // The "..." marks a match that resolves to several evaluations, of which only the
@@ -248,9 +248,9 @@ namespace OblaLio.ViewModels.Script
                     return GetText (curve);
                 default:
                     var result = eval.ToString ();
-                    var replace = System.Text.RegularExpressions.Regex.Match (result, @"nom\w*", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    var replace = System.Text.RegularExpressions.Regex.Match (result, @"\bnom\w*", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     if (replace.Success)
-                        result = result.Replace (replace.Value, string.Empty).Trim ();
+                        result = result.Remove (replace.Index, replace.Length).Trim ();
                     return result;
             }
         }
@@ -265,13 +265,13 @@ namespace OblaLio.ViewModels.Script
             System.Collections.Generic.IList<ISmartVariableMatch> matches = info.Matches;
             // The bound match is moved to the front of info.Matches so it always appears among the
             // first five rows. This reorders that list in place. When the bound object is not
-            // among the matches, null is returned instead of a list.
+            // among the matches, the order is left as it is.
             if (bound != null)
             {
                 var boundMatch = matches.FirstOrDefault (m => info.EqualMatches (m, bound));
                 if (boundMatch == null)
-                    return null;
-                if (matches.First () != boundMatch)
+                    bound = null;
+                else if (matches.First () != boundMatch)
                 {
                     matches.Remove (boundMatch);
                     matches.Insert (0, boundMatch);
