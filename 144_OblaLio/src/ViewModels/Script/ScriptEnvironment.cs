@@ -188,7 +188,8 @@ namespace OblaLio.ViewModels.Script
         {
             // Script objects are pushed into the interpreter before every run so that their
             // variable names resolve.
-            LoadScriptObjects();
+            if (Document?.Scope != null)
+                LoadScriptObjects();
             return Document?.Scope != null
                 ? Interpreter?.RunScript(Document.Scope)
                 : new ScriptResult(null, new ScriptError(null, "Null script"), null);
