@@ -513,6 +513,7 @@ namespace OblaLio.ViewModels
                             g.DrawImage(image, new System.Drawing.Rectangle(0, 0, dest.Width, dest.Height), r, System.Drawing.GraphicsUnit.Pixel);
                         }
 
+                        image.Dispose();
                         image = dest;
                     }
                     catch
@@ -940,6 +941,7 @@ namespace OblaLio.ViewModels
                     ActiveDocument.Name = Path.GetFileNameWithoutExtension(fileName);
                 }
             }
+            openDialog.Dispose();
         }
 
         protected override void OnScriptFinished(IScriptResult result)
@@ -1207,7 +1209,8 @@ namespace OblaLio.ViewModels
                 }
 
                 //If there is selected text delete it
-                if (!Equals(ActiveDocument.CurrentSelection.Start, ActiveDocument.CurrentSelection.End))
+                if (ActiveDocument.CurrentSelection != null &&
+                    !Equals(ActiveDocument.CurrentSelection.Start, ActiveDocument.CurrentSelection.End))
                 {
                     ActiveDocument.RunCommand("Delete", null);
                 }
@@ -1421,11 +1424,11 @@ namespace OblaLio.ViewModels
                 //Check for discovery
                 if (RuntimeHelper.IsDisco)
                 {
-                    ActiveDocument.Name = name;
+                    ActiveDocument.Name = newGroup.Name;
                 }
                 else
                 {
-                    ActiveDocument.Name = "Group: " + name;
+                    ActiveDocument.Name = "Group: " + newGroup.Name;
                 }
 
                 //Add to published scripts to capture close
