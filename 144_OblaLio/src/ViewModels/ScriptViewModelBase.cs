@@ -61,8 +61,12 @@ namespace OblaLio.ViewModels
             // does.
             if (this.ActiveConsole.Line != null)
             {
+                this.ActiveConsole.Line.TextChangedEvent -=
+                    this.ActiveLineOnTextChangedEvent;
                 this.ActiveConsole.Line.TextChangedEvent +=
                     this.ActiveLineOnTextChangedEvent;
+                this.ActiveConsole.Line.SelectionChangedEvent -=
+                    this.ActiveLineOnSelectionChangedEvent;
                 this.ActiveConsole.Line.SelectionChangedEvent +=
                     this.ActiveLineOnSelectionChangedEvent;
             }
