@@ -86,6 +86,10 @@ using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
         {
             if (e.NewItem)
             {
+                // Runs only when the dynamic status reports a new item, so its entries are merged
+                // into the history on that event.
+                RefreshItemsList();
+                Trace.WriteLine(string.Format("Updated Item List....{0}", Items.Count));
                 // The updaters run before History.Update so the button text, hint and image come
                 // from the newest visible item.
                 this.history.OnUpdate(null, UICommandOnUpdateEventArgs.CreateFromAllUpdaters());
@@ -102,10 +106,6 @@ using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
                 {
                     History.ShowHint = false;
                 }
-                // Runs only when the dynamic status reports a new item, so its entries are merged
-                // into the history on that event.
-                RefreshItemsList();
-                Trace.WriteLine(string.Format("Updated Item List....{0}", Items.Count));
             }
             
         }
@@ -324,7 +324,8 @@ using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
 
             // The id is stored only after the empty-message check, so an empty message does not
             // use up the slot for its command.
-            lastCommandStatusCommandId = _session.CurrentCommandId;
+            if (commandEvent != null && commandEvent.Command != null)
+                lastCommandStatusCommandId = _session.CurrentCommandId;
 
             // A new entry starts selected, so a following Preview flash draws it.
             var item = new StatusHistoryItemViewModel(e, GetWindowForStatusEvent(e)) { Selected = true };
@@ -448,8 +449,8 @@ using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
         private void previewTimer_Flash(object sender, FlashTimerEventArgs e)
         {
             var item = (sender as FlashTimer).Tag as StatusHistoryItemViewModel;
-            // A flash does nothing once the user has deselected its item.
-            if (!item.Selected) { return; }
+            // Once the user has deselected its item, only the off phase runs, clearing the highlight.
+            if (!item.Selected && e.FlashOn) { return; }
 
             if (item.Status is CommandStatusEventArgs commandEvent && commandEvent.StatusObjects?.Any() == true)
             {
