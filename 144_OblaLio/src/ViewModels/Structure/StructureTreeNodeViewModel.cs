@@ -459,6 +459,7 @@ namespace OblaLio.ViewModels.Structure
             var eval = treeView.SelectedNode as EvaluationNodeBase;
             if (eval == null)
             {
+                menu.Dispose();
                 return new ObservableCollection<ICommandViewModel>();
             }
 
