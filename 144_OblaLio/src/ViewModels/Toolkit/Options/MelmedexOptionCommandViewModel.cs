@@ -69,6 +69,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
                     }
                 }
             }
+            base.Dispose(disposing);
         }
 
         /// <inheritdoc />
