@@ -193,7 +193,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
             if (string.IsNullOrEmpty(journalActionName))
                 journalActionName = string.Format(TextInputJournalActionFormat, index);
             
-            var option = new MelmedexOptionNumericTextBoxViewModel(journalActionName, hasIsActive, labelTextDelegate(), valueType, showSlider, false);
+            var option = new MelmedexOptionNumericTextBoxViewModel(journalActionName, hasIsActive, labelTextDelegate(), valueType, showSlider, updateOnSlide);
             option.ValueChanged += OptionValueChanged;
             option.PreValidate += OptionPreValidate;
             option.ValidationChange += OptionValidationChange;
