@@ -33,7 +33,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
         /// </summary>
         ~MelmedexOptionImageViewModel()
         {
-            Dispose();
+            System.Windows.Application.Current?.Dispatcher?.BeginInvoke(new System.Action(Dispose));
         }
 
         #region From older OptionImageViewModel which had the Value property directly
