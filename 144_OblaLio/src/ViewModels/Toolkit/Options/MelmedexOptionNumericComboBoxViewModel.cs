@@ -68,9 +68,12 @@ namespace OblaLio.ViewModels.Toolkit.Options
             }
             if (e.PropertyName == "SelectedValueIndex")
             {
-                using (new SetFlag(_writingJournal, true))
+                if (_combo.SelectedValueIndex >= 0)
                 {
-                    _journalAction.DoJournalIn(new object[] { _combo.Values[_combo.SelectedValueIndex] });
+                    using (new SetFlag(_writingJournal, true))
+                    {
+                        _journalAction.DoJournalIn(new object[] { _combo.Values[_combo.SelectedValueIndex] });
+                    }
                 }
                 ValueChanged?.Invoke(this, new EventArgs());
             }
