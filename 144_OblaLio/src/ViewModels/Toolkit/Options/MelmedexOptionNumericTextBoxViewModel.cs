@@ -96,6 +96,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
                 {
                     value = _slider.Maximum;
                 }
+                _last = ToolOptionsHelper.FormatValue(ValueType, Convert(LengthFormatOptions, DecimalPlaces), value, DecimalPlaces);
                 Value = value;
                 break;
             }
