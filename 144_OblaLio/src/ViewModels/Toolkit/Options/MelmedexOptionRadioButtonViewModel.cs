@@ -51,10 +51,13 @@ namespace OblaLio.ViewModels.Toolkit.Options
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             // The inequality test stops the echo when the change came from OnUpdate.
-            // CheckedChanged therefore fires only when this row changes the command.
-            if (propertyName == "Checked" && UICommand.Checked != Checked)
+            // CheckedChanged fires whenever the row's checked state changes.
+            if (propertyName == "Checked")
             {
-                UICommand.Checked = Checked;
+                if (UICommand.Checked != Checked)
+                {
+                    UICommand.Checked = Checked;
+                }
                 CheckedChanged?.Invoke(this, new EventArgs());
             }
             base.OnPropertyChanged(propertyName);
