@@ -86,7 +86,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
 
         /// <summary>
         /// At drag start, ValueBeforeChange is raised if it has subscribers, otherwise
-        /// ValueChanging. At release, Value is journaled and ValueChanged is raised.
+        /// ValueChanging. At release, LowValue is journaled and ValueChanged is raised.
         /// </summary>
         protected override void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
@@ -106,9 +106,8 @@ namespace OblaLio.ViewModels.Toolkit.Options
                     // Record journal when sliding completes.
                     using (var temp = new SetFlag(_writingJournal, true, true))
                     {
-                        // Value here is the int property declared below, not LowValue or
-                        // HighValue, so it is journaled as a plain integer string.
-                        _journalAction.DoJournalIn(Value.ToString());
+                        // LowValue is journaled rounded, matching what replay assigns.
+                        _journalAction.DoJournalIn(Math.Round(LowValue).ToString());
                     }
 
                     // Hook into the value changed event so we can record it in our undo action when it's committed.
@@ -282,8 +281,7 @@ namespace OblaLio.ViewModels.Toolkit.Options
         }
 
         /// <summary>
-        /// A plain auto-property with no change notification. Only the release branch of
-        /// OnPropertyChanged reads it, to journal it.
+        /// A plain auto-property with no change notification. OnPropertyChanged does not read it.
         /// </summary>
         public int Value { get; set; }
 
