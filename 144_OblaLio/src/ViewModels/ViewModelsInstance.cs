@@ -30,6 +30,16 @@ namespace OblaLio.ViewModels
         /// </summary>
         bool _cockpitEnabled;
 
+        /// <summary>
+        /// The standard overlay replaced by the cockpit.
+        /// </summary>
+        IOblaLioStandardOverlayViewModel _ribbon;
+
+        /// <summary>
+        /// The place of the standard overlay in the overlays before the cockpit replaced it.
+        /// </summary>
+        int _ribbonIndex;
+
         #endregion
 
         /// <summary>
@@ -146,6 +156,8 @@ namespace OblaLio.ViewModels
                 Overlays.Overlays.Add(Cockpit);
                 if (ribbon != null)
                 {
+                    _ribbon = ribbon as IOblaLioStandardOverlayViewModel;
+                    _ribbonIndex = Overlays.Overlays.IndexOf(ribbon);
                     Overlays.Overlays.Remove(ribbon);
                 }
             }
@@ -154,9 +166,9 @@ namespace OblaLio.ViewModels
                 // Removed from the overlays before disposal, then nulled, which raises a Cockpit
                 // notification.
                 Overlays.Overlays.Remove(Cockpit);
-                if (ribbon != null)
+                if (ribbon == null && _ribbon != null)
                 {
-                    Overlays.Overlays.Remove(ribbon);
+                    Overlays.Overlays.Insert(_ribbonIndex, _ribbon);
                 }
                 Cockpit.Dispose();
                 Cockpit = null;
