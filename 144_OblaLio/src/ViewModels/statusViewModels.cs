@@ -22,6 +22,7 @@ namespace OblaLio.ViewModels
     internal class StatusProgressViewModel : Generic.BaseThreadedViewModel, IStatusProgressViewModel
     {
         private System.Timers.Timer timer;
+        private volatile bool tracking;
 
         private readonly IAppearanceManagerViewModel appearance = AppearanceManagerHelper.GetRoot();
         AppearanceSkinKey _SkinId;
@@ -71,6 +72,8 @@ namespace OblaLio.ViewModels
             // Math.Max and Math.Min turn infinity into 100, but NaN passes through both unchanged.
             double doubleValue = stepNumber / stepCount;
             doubleValue *= 100.0;
+            if (double.IsNaN(doubleValue))
+                doubleValue = 0.0;
 
             // Clamp the value between [0,100]
             doubleValue = Math.Max(0.0, doubleValue);
@@ -84,8 +87,9 @@ namespace OblaLio.ViewModels
 
         private void Instance_TrackingEnd(object sender, EventArgs e)
         {
-            // Stopping the timer here keeps a pending delayed show from making the bar visible
-            // after tracking has already ended.
+            // Clearing the tracking flag and stopping the timer here keeps a pending delayed show
+            // from making the bar visible after tracking has already ended.
+            tracking = false;
             Visible = false;
             timer.Stop();
         }
@@ -99,6 +103,7 @@ namespace OblaLio.ViewModels
                 return;
             }
 
+            tracking = true;
             // StartDelay is in seconds and the timer interval is in milliseconds, so a delay of
             // 0.5 gives 500.
             double delay = e.StartDelay * 1000.0;
@@ -126,7 +131,12 @@ namespace OblaLio.ViewModels
         /// </summary>
         private void timer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            Visible = true;
+            if (tracking)
+            {
+                Visible = true;
+                if (!tracking)
+                    Visible = false;
+            }
         }
 
         /// <summary>
@@ -185,7 +195,7 @@ namespace OblaLio.ViewModels
 
     /// <summary>
     /// Maps history item types to image keys and localized type labels. Success is grouped with
-    /// Failure and shown as an error in both mappings.
+    /// the information types in both mappings.
     /// </summary>
     internal class StatusHistoryHelper
     {
@@ -193,9 +203,9 @@ namespace OblaLio.ViewModels
         {
             switch (type)
             {
-                case StatusHistoryItemType.Success:
                 case StatusHistoryItemType.Failure:
                     return "StatusError";
+                case StatusHistoryItemType.Success:
                 case StatusHistoryItemType.PassiveInformation:
                 case StatusHistoryItemType.Information:
                 case StatusHistoryItemType.Query:
@@ -210,9 +220,9 @@ namespace OblaLio.ViewModels
         {
             switch (type)
             {
-                case StatusHistoryItemType.Success:
                 case StatusHistoryItemType.Failure:
                     return Resources.StatusMessageTypeError;
+                case StatusHistoryItemType.Success:
                 case StatusHistoryItemType.PassiveInformation:
                 case StatusHistoryItemType.Information:
                 case StatusHistoryItemType.Query:
@@ -299,15 +309,19 @@ namespace OblaLio.ViewModels
         {
             get
             {
-                // Only Failure, Information and Warning are accepted. Any other type, including
-                // Success, PassiveWarning, PassiveInformation and Query, throws here and in
-                // ImageKey, even though StatusHistoryHelper maps them.
+                // Every type that StatusHistoryHelper lists is accepted here and in ImageKey;
+                // any other type throws.
                 switch (this.Type)
                 {
+                    case StatusHistoryItemType.Error:
                     case StatusHistoryItemType.Failure:
                         return Error.Image;
+                    case StatusHistoryItemType.Success:
+                    case StatusHistoryItemType.PassiveInformation:
+                    case StatusHistoryItemType.Query:
                     case StatusHistoryItemType.Information:
                         return Info.Image;
+                    case StatusHistoryItemType.PassiveWarning:
                     case StatusHistoryItemType.Warning:
                         return Warning.Image;
                     default:
@@ -322,10 +336,15 @@ namespace OblaLio.ViewModels
             {
                 switch (this.Type)
                 {
+                    case StatusHistoryItemType.Error:
                     case StatusHistoryItemType.Failure:
                         return "StatusError";
+                    case StatusHistoryItemType.Success:
+                    case StatusHistoryItemType.PassiveInformation:
+                    case StatusHistoryItemType.Query:
                     case StatusHistoryItemType.Information:
                         return "StatusInfo";
+                    case StatusHistoryItemType.PassiveWarning:
                     case StatusHistoryItemType.Warning:
                         return "StatusWarning";
                     default:
@@ -404,6 +423,7 @@ namespace OblaLio.ViewModels
         private readonly WatchActiveView watchView;
 
         private UICommand initiator;
+        private SessionCore.ISessionCore viewSession;
 
         protected override void Dispose(bool disposing)
         {
@@ -419,6 +439,9 @@ namespace OblaLio.ViewModels
                 Commands.SetToolCommand.BeforeExecute -= SetToolCommand_BeforeExecute;
 
                 MainForm.Instance.Ready -= Instance_Ready;
+                Initialize(false);
+                if (viewSession != null)
+                    viewSession.Updated -= Session_Updated;
             }
         }
 
@@ -536,6 +559,7 @@ namespace OblaLio.ViewModels
             {
                 ((SessionCore.ISessionCore)newView.HostWindow.Session).Updated += Session_Updated;
             }
+            viewSession = newView != null ? (SessionCore.ISessionCore)newView.HostWindow.Session : null;
         }
 
 
@@ -588,8 +612,8 @@ namespace OblaLio.ViewModels
 
         /// <summary>
         /// The fallback order is: the tool's own command, then the command that set the tool, then
-        /// the generic "Suggested Tools" command. initiator is never cleared here, so a stale
-        /// initiator can be reused later.
+        /// the generic "Suggested Tools" command. initiator is cleared after each tool change, so
+        /// it applies only to the change it started.
         /// </summary>
         private void ToolChanged(object sender, ToolChangedEventArgs args)
         {
@@ -606,6 +630,7 @@ namespace OblaLio.ViewModels
             {
                 Command = Wrap("ToolShortcuts");
             }
+            initiator = null;
         }
 
         /// <summary>
