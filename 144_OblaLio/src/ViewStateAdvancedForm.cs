@@ -17,6 +17,7 @@ namespace OblaLio
         private IInteractionWindow window;
         private CreateOrModifyNamedViewCommandArgs args;
         private bool isCustom;
+        private bool showingValidationMessage;
 
         /// <summary>
         /// Create mode: index -1 marks a view that does not exist yet, and the shortcut, storage
@@ -236,7 +237,7 @@ namespace OblaLio
         {
             try
             {
-                if (!this.storeOrientationCheckBox.Checked && !this.storeEntityVisibilityCheckBox.Checked && !this.storeEntityAppearanceCheckBox.Checked)
+                if (!this.storeOrientationCheckBox.Checked && !this.storeEntityVisibilityCheckBox.Checked)
                 {
                     throw new Exception(Properties.Resources.ViewStateFormNothingSelectedToStoreError);
                 }
@@ -247,7 +248,9 @@ namespace OblaLio
             }
             catch (Exception ex)
             {
+                this.showingValidationMessage = true;
                 UIMessageBox.Show(this, ex.Message);
+                this.showingValidationMessage = false;
                 return false;
             }
             return true;
@@ -256,8 +259,9 @@ namespace OblaLio
         protected override void WndProc(ref Message m)
         {
             // 0x86 is WM_NCACTIVATE, and a wParam of 0 means the window is losing activation. The
-            // borderless dialog therefore closes as soon as focus moves elsewhere.
-            if (m.Msg == 0x86 && m.WParam.ToInt32() == 0)
+            // borderless dialog therefore closes as soon as focus moves elsewhere, unless a
+            // validation message is showing.
+            if (m.Msg == 0x86 && m.WParam.ToInt32() == 0 && !this.showingValidationMessage)
             {
                 Close();
             }
