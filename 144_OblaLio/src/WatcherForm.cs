@@ -473,6 +473,13 @@ namespace OblaLio
 			this.listView.Enabled = false;
 			this.listView.Items.Clear();
 			var window = InteractionWindow.ActiveWindow;
+			if (window == null)
+			{
+				this.UpdateTotal();
+				this.listView.Enabled = true;
+				this.listView.EndUpdate();
+				return;
+			}
 			var filter = window.CurrentSelectionPostFilter;
 			IEvaluation preselection = window.RootContext.Preselection;
 			if (window.ActiveView.IsMouseIn)
@@ -558,7 +565,14 @@ namespace OblaLio
 		{
 			this.listView.BeginUpdate();
 			this.listView.Items.Clear();
-			var snapManager = InteractionWindow.ActiveWindow.RootContext.SnapManager;
+			var activeWindow = InteractionWindow.ActiveWindow;
+			if (activeWindow == null)
+			{
+				this.UpdateTotal();
+				this.listView.EndUpdate();
+				return;
+			}
+			var snapManager = activeWindow.RootContext.SnapManager;
 			foreach (var snapInstance in snapManager.SnapInstances)
 			{
 				var o = (object)snapInstance;
@@ -705,6 +719,7 @@ namespace OblaLio
 			var windows = InteractionWindow.AllWindows.OrderByDescending(w => -w.Id);
 			if (!windows.Any())
 			{
+				this.UpdateTotal();
 				return;
 			}
 			foreach (var window in windows)
@@ -735,7 +750,10 @@ namespace OblaLio
 					// replaces the active window's highlight, and an empty list replaces it with
 					// nothing.
 					IEvaluation eval = item.Tag as IEvaluation;
-					selection.Add(eval);
+					if (eval != null)
+					{
+						selection.Add(eval);
+					}
 				}
 			}
 			InteractionWindow.ActiveWindow.RootContext.Highlight = selection;
