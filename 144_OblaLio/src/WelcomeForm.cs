@@ -444,6 +444,10 @@ namespace OblaLio
 			    fileOpener.ServerUrl = serverUrl;
 
 			    string  localFllename = Path.Combine(userWelcomeDir, relativeFilename);
+			    if (!Path.GetFullPath(localFllename).StartsWith(Path.GetFullPath(userWelcomeDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+			    {
+			        return null;
+			    }
 			    localFllename = localFllename.Replace('/', '\\');
 			    fileOpener.LocalFilename = localFllename;
 
@@ -1014,9 +1018,11 @@ namespace OblaLio
 					if (File.Exists(localFileName))
 					{
 						// Don't lock file
-						FileStream stream = new FileStream(localFileName, FileMode.Open, FileAccess.Read);
-						btnItem.Image = Image.FromStream(stream);
-						stream.Close();
+						using (FileStream stream = new FileStream(localFileName, FileMode.Open, FileAccess.Read))
+						using (Image streamImage = Image.FromStream(stream))
+						{
+							btnItem.Image = new Bitmap(streamImage);
+						}
 					}
 					else
 					{
@@ -1064,6 +1070,7 @@ namespace OblaLio
 
 		private void WelcomeForm_FormClosed(object sender, FormClosedEventArgs e)
 		{
+			CancelDownload();
 			UserSettings.Default.ShowWelcomeScreen = this.showAtStartupCheckBox.Checked;
 		}
 
