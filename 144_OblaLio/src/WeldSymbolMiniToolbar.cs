@@ -1149,7 +1149,7 @@ namespace OblaLio
             weldingSymbol.WeldingSymbolPresentation.TryGetWeldHandle(newWeld, out IWeldHandle newWeldHandle);
 
             // select the new weld handle
-            var newSelection = new List<IEvaluation>(window.RootContext.Selection);
+            var newSelection = new List<IEvaluation>();
             newSelection.Add(newWeldHandle);
             window.RootContext.Selection = newSelection;
         }
