@@ -489,9 +489,8 @@ namespace OblaLio
             IWeldingSymbol parentSymbol = referenceLineHandle.Parent;
             IReferenceLine referenceLine = referenceLineHandle.ReferenceLine;
 
-            // Enabled state reads Location from referenceLine.NoSideSignificance, while Execute
-            // reads it from ArrowSide.
-            command.Enabled = referenceLine.NoSideSignificance.Location != JointReference.NoSideSignificance 
+            // Enabled state reads Location from ArrowSide, as Execute does.
+            command.Enabled = referenceLine.ArrowSide.Location != JointReference.NoSideSignificance 
                               && referenceLine.ArrowSide.WeldSymbol != Weld.SpotProjectionWeldSymbol
                               && referenceLine.ArrowSide.WeldSymbol != Weld.DoubleRadiusWeldSymbol;
         }
@@ -899,9 +898,9 @@ namespace OblaLio
             // line that replaced the old one at its index.
             IReferenceLineHandle newReferenceLineHandle;
             weldingSymbol.WeldingSymbolPresentation.TryGetReferenceLineHandle(newReferenceLine, out newReferenceLineHandle);
-            // A copy of the current selection gets the new handle, and the whole list is assigned
-            // back instead of being edited in place.
-            var newSelection = new List<IEvaluation>(window.RootContext.Selection);
+            // A new list holding only the new handle is assigned back as the whole selection
+            // instead of the selection being edited in place.
+            var newSelection = new List<IEvaluation>();
             newSelection.Add(newReferenceLineHandle);
             window.RootContext.Selection = newSelection;
         }
