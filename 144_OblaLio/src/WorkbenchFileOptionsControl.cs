@@ -289,7 +289,9 @@ namespace OblaLio
                     fileTypeReaderOptionControl.SizeMode = PictureBoxSizeMode.CenterImage;
                     fileTypeReaderOptionControl.Anchor = AnchorStyles.None;
 
-                    importTypeTableLayoutPanel.Controls.Remove(importTypeTableLayoutPanel.GetControlFromPosition(readerPreferenceCheckBox.Checked ? 2 : 1, configCadRow));
+                    Control oldReaderOptionControl = importTypeTableLayoutPanel.GetControlFromPosition(readerPreferenceCheckBox.Checked ? 2 : 1, configCadRow);
+                    importTypeTableLayoutPanel.Controls.Remove(oldReaderOptionControl);
+                    if (oldReaderOptionControl != null) oldReaderOptionControl.Dispose();
                 }
             }
             
