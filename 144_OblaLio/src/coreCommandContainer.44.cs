@@ -507,8 +507,9 @@ namespace OblaLio
                     }
                 }
             }
-            catch 
-            { 
+            catch (Exception ex)
+            {
+                MessageBox.Show(ApplicationHelper.Instance.TopWindow, ex.Message);
             }
         }
 
