@@ -44,11 +44,16 @@ namespace OblaLio.Api.V16.ScriptGeneration
                     ScriptingHelper.GenerateSelection(primarySelectionPoints.Cast<ISelectionPoint>().ToList(), null, false));
                 command.AppendFormat("secondarySelection = {0}\n",
                     ScriptingHelper.GenerateSelection(secondarySelectionPoints.Cast<ISelectionPoint>().ToList(), null, false));
-                // The name is quoted without escaping, so a name containing a double quote
-                // produces a broken script line.
-                command.AppendFormat("result = NamedSelection.Replace(\"{0}\", primarySelection, secondarySelection)\n", initializer.ToReplace.Name);
+                // The name is quoted with backslashes and double quotes escaped, so the
+                // recorded script line stays well formed.
+                command.AppendFormat("result = NamedSelection.Replace(\"{0}\", primarySelection, secondarySelection)\n", EscapeName(initializer.ToReplace.Name));
             }
             return command.ToString();
+        }
+
+        private static string EscapeName(string name)
+        {
+            return name == null ? name : name.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
