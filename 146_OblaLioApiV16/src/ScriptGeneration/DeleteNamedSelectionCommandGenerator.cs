@@ -18,7 +18,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             _commandString = new StringBuilder();
             // Each selection name is quoted and joined with ", ", for example "A", "B"; an empty
             // collection gives Delete() with no arguments.
-            _commandString.AppendFormat("result = NamedSelection.Delete({0})\n", StringHelper.CreateList(initializer.NamedSelections.Select<INamedSelection, string>(i => "\"" + i.Name + "\""), ", "));
+            _commandString.AppendFormat("result = NamedSelection.Delete({0})\n", StringHelper.CreateList(initializer.NamedSelections.Select<INamedSelection, string>(i => "\"" + i.Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\""), ", "));
         }
 
         public override string GenerateScript(DeleteNamedSelectionGroupCommandInitializer initializer)
