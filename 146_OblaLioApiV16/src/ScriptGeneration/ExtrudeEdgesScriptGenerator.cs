@@ -52,16 +52,16 @@ namespace OblaLio.Api.V16.ScriptGeneration
 
                 string opString = null;
 
-                // The lines for PullSymmetric and Copy always write true. In verbose mode that is
+                // The lines for PullSymmetric and Copy write the flag's value. In verbose mode they are
                 // written even when the flag is off.
                 if (initializer.ExtrudeSymmetric || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.PullSymmetric = {0}\n", ScriptingHelper.GenerateCodeForParameter(true));
+                    opString += string.Format("options.PullSymmetric = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.ExtrudeSymmetric));
                 }
 
                 if (initializer.CopyEdgeCurves || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(true));
+                    opString += string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CopyEdgeCurves));
                 }
 
                 // ForceIntersect is the extrude type treated as default, so it is recorded only in
