@@ -29,10 +29,10 @@ namespace OblaLio.Api.V16.ScriptGeneration
             sb.AppendLine(_selectString);
 
             // Any positive thickness forces options to be created so that the Outward direction
-            // gets recorded. The default comparison uses the magnitude of the thickness.
+            // gets recorded. The default comparison uses the signed thickness.
             bool createOptionsObject = Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || initializer.FixupSelfIntersections || 
-                !Accuracy.EqualLengths(System.Math.Abs(initializer.Thickness), FacetThickenOptions.DefaultThickness) ||
-                initializer.Thickness > 0.0;
+                !Accuracy.EqualLengths(initializer.Thickness, FacetThickenOptions.DefaultThickness) ||
+                initializer.Thickness > 0.0 || initializer.OffsetBoth;
 
             if (createOptionsObject)
                 sb.AppendLine("options = FacetThickenOptions()");
@@ -48,7 +48,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
 
             // OffsetBoth overrides the sign. Otherwise positive means Outward and zero or negative
             // means Inward, which is written only when verbose.
-            if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || (initializer.Thickness > 0.0))
+            if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || (initializer.Thickness > 0.0) || initializer.OffsetBoth)
                 sb.AppendLine(string.Format("options.Direction = ThickenDirection.{0}",initializer.OffsetBoth? "Both" : initializer.Thickness>0.0? "Outward" : "Inward"));
 
             sb.AppendLine(string.Format("result = FacetThicken.Execute(selection{0})", createOptionsObject ? ", options" : string.Empty));
