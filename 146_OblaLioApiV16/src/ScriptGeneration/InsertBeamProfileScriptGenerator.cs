@@ -44,7 +44,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
                                : FileType.PartLibraryFileName;
 
             return string.Format("CreateBeamProfile.FromFile(\"{0}\", \"{1}\", {2}{3})",
-                filename, initializer.ItemName, fileType.GenerateCodeForParameter(),
+                filename.Replace("\\", "\\\\"), initializer.ItemName, fileType.GenerateCodeForParameter(),
                 commandName);
         }
     }
