@@ -29,34 +29,34 @@ namespace OblaLio.Api.V16.ScriptGeneration
                 if (!initializer.options.Options.MaintainMirrorRelationships
                     || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    // The value is always false, so in verbose mode a relationship that is still
-                    // kept is recorded as cleared.
-                    opString += string.Format("options.MaintainMirrorRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(false));
+                    // The current value is written, so in verbose mode a relationship that is still
+                    // kept is recorded as kept.
+                    opString += string.Format("options.MaintainMirrorRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.options.Options.MaintainMirrorRelationships));
                 }
 
                 if (!initializer.options.Options.MaintainConnectivity
                     || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.MaintainConnectivity = {0}\n", ScriptingHelper.GenerateCodeForParameter(false));
+                    opString += string.Format("options.MaintainConnectivity = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.options.Options.MaintainConnectivity));
                 }
 
                 if (!initializer.options.Options.MaintainOffsetRelationships
                     || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.MaintainOffsetRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(false));
+                    opString += string.Format("options.MaintainOffsetRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.options.Options.MaintainOffsetRelationships));
                 }
 
                 if (initializer.extrudeBothSides
                     || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.PullSymmetric = {0}\n", ScriptingHelper.GenerateCodeForParameter(true));
+                    opString += string.Format("options.PullSymmetric = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.extrudeBothSides));
                 }
 
-                // The ctrPressed flag is recorded as Copy = true.
+                // The ctrPressed flag is recorded as the Copy option.
                 if (initializer.ctrPressed
                     || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(true));
+                    opString += string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.ctrPressed));
                 }
 
                 if (initializer.op != ExtrudeType.ForceIntersect
@@ -68,7 +68,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
                 if (initializer.removeOriginEdges
                     || UserInterface.Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                 {
-                    opString += string.Format("options.RemoveOriginEdges = {0}\n", ScriptingHelper.GenerateCodeForParameter(true));
+                    opString += string.Format("options.RemoveOriginEdges = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.removeOriginEdges));
                 }
 
                 // Converted by name between the initializer's mode enum and MoveImprintEdgeMode; a
