@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using OblaLio.Api.Scripting;
@@ -170,7 +171,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             // The trajectory position is recorded as a fraction of the full curve length rather
             // than as a curve parameter, so the replayed move scales with the trajectory. Example:
             // a projected Param of 25 on a curve of Length 100 is recorded as 0.25.
-            return script + $"result = Move.AlongTrajectory(selection, trajectory, {curveEvaluation.Param / curvedPatternGenerator.FullCurve.Length}, options{(flag ? ", localSystem" : string.Empty)})\n";
+            return script + $"result = Move.AlongTrajectory(selection, trajectory, {(curveEvaluation.Param / curvedPatternGenerator.FullCurve.Length).ToString(CultureInfo.InvariantCulture)}, options{(flag ? ", localSystem" : string.Empty)})\n";
         }
 
         public static string GenerateForTransformAlongTrajectory(ICollection<IEvaluation> selection, ICollection<IEvaluation> secondarySelection, IEvaluation upto, IFrame frame, bool maintainOrientation, OblaLio.TransformCommandOptions transformOptions)
