@@ -86,9 +86,9 @@ namespace OblaLio.Api.V16.ScriptGeneration
         {
             string searchOptionInfo = "PowerSelectOptions(True)";
             if (initializer.FromSeed)
-                return string.Format("PowerSelection.Bodies.ByVolume({0}, \n\t{1}, \n\tSearchCriteria.SizeComparison.{2})",
+                return string.Format("PowerSelection.Bodies.BySurfaceArea({0}, \n\t{1}, \n\tSearchCriteria.SizeComparison.{2})",
                     initializer.SeedItems.GenerateSelection(), searchOptionInfo, initializer.Comparison.GetExternal());
-            return string.Format("PowerSelection.Bodies.ByVolume({0}, \n\t{1}, \n\tSearchCriteria.SizeComparison.{2})",
+            return string.Format("PowerSelection.Bodies.BySurfaceArea({0}, \n\t{1}, \n\tSearchCriteria.SizeComparison.{2})",
                 initializer.SurfaceArea.GenerateCodeForLength2(), searchOptionInfo, initializer.Comparison.GetExternal());
         }
     }
