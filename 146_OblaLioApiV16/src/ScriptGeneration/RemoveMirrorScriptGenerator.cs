@@ -34,8 +34,9 @@ namespace OblaLio.Api.V16.ScriptGeneration
             }
             else
             {
-                // Only this branch may leave selectionString from a previous command in place when
-                // SelPointFace1 has no target, because the later lines append with +=.
+                // This branch starts from an empty selectionString, because the later lines
+                // append with += and SelPointFace1 may have no target.
+                selectionString = string.Empty;
                 if (initializer.SelPointFace1.Target != null)
                     selectionString = string.Format("face1 = {0}\n", ScriptingHelper.GenerateSelection(new System.Collections.ObjectModel.Collection<ISelectionPoint>()
                 {
@@ -90,13 +91,12 @@ namespace OblaLio.Api.V16.ScriptGeneration
             else
             {
                 // Each face slot becomes either its variable name or None, keeping the positional
-                // argument count fixed. The third slot tests only for null, so an empty
-                // NomPointFaces list still passes faceSelection, which the pre-script did not
-                // define in that case.
+                // argument count fixed. The third slot passes None for a null or empty
+                // NomPointFaces list, matching when the pre-script defines faceSelection.
                 command.AppendFormat("result = Mirror.SetUpOrRemove({0}{1}{2} mirrorPlane, IsAddMirrorMode{3})\n",
                     initializer.SelPointFace1.Target == null ? string.Format("None, ") : string.Format("face1, "),
                     initializer.SelPointFace2.Target == null ? string.Format("None, ") : string.Format("face2, "),
-                    initializer.NomPointFaces == null ? string.Format("None, ") : string.Format("faceSelection, "),
+                    initializer.NomPointFaces == null || initializer.NomPointFaces.Count == 0 ? string.Format("None, ") : string.Format("faceSelection, "),
                     commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
             }
 
