@@ -11,12 +11,16 @@ namespace OblaLio.Api.V16.ScriptGeneration
         {
         }
 
+        private static string EscapeName(string value)
+        {
+            return value == null ? value : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
+
         public override string GenerateScript(RenameNamedSelectionCommandInitializer initializer)
         {
             StringBuilder command = new StringBuilder();
-            // Both names are inserted between quotes as they are, with no escaping of quotes or
-            // backslashes.
-            command.AppendFormat("result = NamedSelection.Rename(\"{0}\", \"{1}\")\n", initializer.OldName, initializer.NewName);
+            // Both names are inserted between quotes, with quotes and backslashes escaped.
+            command.AppendFormat("result = NamedSelection.Rename(\"{0}\", \"{1}\")\n", EscapeName(initializer.OldName), EscapeName(initializer.NewName));
             return command.ToString();
         }        
     }
