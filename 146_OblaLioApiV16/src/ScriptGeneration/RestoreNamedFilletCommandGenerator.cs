@@ -13,7 +13,12 @@ namespace OblaLio.Api.V16.ScriptGeneration
         {
             // Names are quoted and comma-joined into one variable, for example "R1", "R2". Without
             // brackets, two or more names assign a tuple rather than a single string.
-            selectionString = string.Format("roundsNameSelection = {0}\n", StringHelper.CreateList(initializer.FilletList.Select<INamedFilletSelection, string>(i => "\"" + i.Name + "\""), ", "));
+            selectionString = string.Format("roundsNameSelection = {0}\n", StringHelper.CreateList(initializer.FilletList.Select<INamedFilletSelection, string>(i => QuoteName(i.Name)), ", "));
+        }
+
+        private static string QuoteName(string name)
+        {
+            return "\"" + (name ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         public override string GenerateScript(RestoreNamedFilletCommandInitializer initializer)
