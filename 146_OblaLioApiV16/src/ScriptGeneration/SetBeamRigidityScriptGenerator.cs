@@ -17,12 +17,13 @@ namespace OblaLio.Api.V16.ScriptGeneration
 	public class SetBeamRigidityScriptGenerator : Api.Scripting.ScriptGenerator<SetBeamRigidityCommandInitializer>
 	{
 		/// <summary>
-		/// This builder is a field, so its text persists between calls: a second GenerateScript on
-		/// the same instance also returns the lines from earlier calls.
+		/// This builder is a field; it is cleared at the start of each GenerateScript call, so
+		/// each call returns only its own lines.
 		/// </summary>
 		StringBuilder command = new StringBuilder();
 		public override string GenerateScript(SetBeamRigidityCommandInitializer initializer)
 		{
+			command.Clear();
 			foreach (var beam in initializer.Beams)
 			{
 				if (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode == ScriptSelectionMode.Objects)
