@@ -18,6 +18,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
         public override void GeneratePreScript(SliceBodyByPlaneCommandInitializer initializer)
         {
             selectionString = string.Format("selection = {0}", ScriptingHelper.GenerateSelection(initializer.TargetNomBodies));
+            planeString = null;
             // A plane that exists only as transient geometry cannot be written as a selection.
             // planeString then stays null and the plane is written as an inline value instead.
             if (initializer.PlaneEval != null && !(initializer.PlaneEval is TransientGeometryBase))
@@ -34,8 +35,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             }
             var o = initializer.CommandInfo;
             var commandName = o == null ? string.Empty : ", " + o.Name;
-            // planeString is never reset in this class, so a value left over from an earlier
-            // pre-script on the same instance would still be used here.
+            // planeString is reset by each pre-script, so it only holds the plane of the current initializer.
             if (planeString != null)
             {
                 sb.AppendLine(planeString);
