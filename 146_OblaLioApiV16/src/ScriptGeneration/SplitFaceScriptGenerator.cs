@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V16.Scripting;
@@ -57,7 +58,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
                         - nominalEdge.ModelerEdge.Interval.Start;
                     // A zero-span interval would divide by zero here.
                     param /= nominalEdge.ModelerEdge.Interval.Span;
-                    generatedScript.AppendLine(string.Format("splitter.AddSplitPoint({0}, {1})", ScriptingHelper.GenerateSelection(ListHelper.List(selectionPoint), null, false), param));
+                    generatedScript.AppendLine(string.Format(CultureInfo.InvariantCulture, "splitter.AddSplitPoint({0}, {1})", ScriptingHelper.GenerateSelection(ListHelper.List(selectionPoint), null, false), param));
                 }
                 else if (faceSplitter.Target is INominalFace)
                 {
@@ -70,7 +71,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
                     Double param2 = face.ModelerFace.ProjectPoint(faceSplitter.Point.Value).Param.V
                         - face.ModelerFace.BoxUV.IntervalV.Start;
                     param2 /= face.ModelerFace.BoxUV.IntervalV.Span;
-                    generatedScript.AppendLine(string.Format("splitter.AddSplitPoint({0}, {1}, {2})", ScriptingHelper.GenerateSelection(ListHelper.List(selectionPoint), null, false), param1, param2));
+                    generatedScript.AppendLine(string.Format(CultureInfo.InvariantCulture, "splitter.AddSplitPoint({0}, {1}, {2})", ScriptingHelper.GenerateSelection(ListHelper.List(selectionPoint), null, false), param1, param2));
                 }
             }
             _splitterString = generatedScript.ToString();
