@@ -71,9 +71,10 @@ namespace OblaLio.Api.V16.ScriptGeneration
 			}
 			catch
 			{
+				scommand = string.Empty;
 			}
-			// On an exception the field is not reset, so its partial text would lead the next
-			// recording unless GeneratePreScript runs first.
+			// On an exception the field is reset, so its partial text does not lead the next
+			// recording.
 			return null;
 		}
 	}
