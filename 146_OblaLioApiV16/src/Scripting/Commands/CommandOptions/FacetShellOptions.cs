@@ -107,9 +107,8 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
             Thickness = DefaultThickness;
             Direction = ThickenDirection.Inward;
             InfillIncrement = DefaultInFillIncrement;
-            // InfillThickness is seeded from DefaultThickness here. DefaultInFillThickness is not
-            // read anywhere in the shown code.
-            InfillThickness = DefaultThickness;
+            // InfillThickness is seeded from DefaultInFillThickness here.
+            InfillThickness = DefaultInFillThickness;
             KeepOriginal = false;
             // A null custom pattern means no pattern selection is passed on. InfillType keeps its
             // enum default because it is not assigned here.
