@@ -29,9 +29,9 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandOptions
         /// </summary>
         public FacetSmoothOptions()
         {
-            // AngleTolerance is not assigned here, so it stays 0 until the caller sets it.
-            // DefaultAngleTolerance (pi/3, about 1.047 rad, which is 60 degrees) is not applied
-            // automatically.
+            // AngleTolerance starts at DefaultAngleTolerance until the caller sets it.
+            // DefaultAngleTolerance is pi/3, about 1.047 rad, which is 60 degrees.
+            AngleTolerance = DefaultAngleTolerance;
             Regularize = false;
             LocalSmoothing = false;
         }
