@@ -19,10 +19,10 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
         public IList<IDocObject> CreatedBodies { get; private set; }
 
         /// <summary>
-        /// This throws when CreatedBodies is null, which happens when no subject was passed. It
+        /// This returns null when CreatedBodies is null, which happens when no subject was passed. It
         /// returns null when the list is empty.
         /// </summary>
-        public IDocObject CreatedBody => CreatedBodies.FirstOrDefault();
+        public IDocObject CreatedBody => CreatedBodies?.FirstOrDefault();
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ExtrudeFacesResult"/> class.
@@ -33,7 +33,7 @@ namespace OblaLio.Api.V16.Scripting.Commands.CommandResults
             : base(success)
         {
             // When no subject is passed, CreatedBodies stays null and reading CreatedBody then
-            // fails.
+            // returns null.
             if (subject != null)
             {
                 // Each nominal body is wrapped into a script IDocObject.
