@@ -93,21 +93,21 @@ namespace OblaLio.Api.V16.Scripting.Commands
             IDesignEdge edge = obj as IDesignEdge;
             if (edge != null)
             {
-                // The edge, curve and face branches pass false and ignore the caller's select
-                // flag; only the fallback branch keeps it.
-                return Create(edge, u, false);
+                // The edge, curve and face branches pass the caller's select
+                // flag, as does the fallback branch.
+                return Create(edge, u, select);
             }
 
             IDesignCurve curve = obj as IDesignCurve;
             if (curve != null)
             {
-                return Create(curve, u, false);
+                return Create(curve, u, select);
             }
 
             IDesignFace face = obj as IDesignFace;
             if (face != null)
             {
-                return Create(face, u, v, false);
+                return Create(face, u, v, select);
             }
 
             // Any other object falls back to its evaluated point, and u and v are ignored.
