@@ -64,11 +64,12 @@ namespace OblaLio.Api.V16.Scripting.Commands
             }
             catch (Exception e)
             {
-                // Any other exception is dropped and the method still reports success.
+                // Any other exception is reported as a failed result.
                 if (e.InnerException is ArgumentException)
                 {
                     throw e.InnerException;
                 }
+                return new CommandResult(false);
             }
             
             return new CommandResult(true);
@@ -122,6 +123,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 {
                     throw e.InnerException;
                 }
+                return new CommandResult(false);
             }
             
 
@@ -187,10 +189,11 @@ namespace OblaLio.Api.V16.Scripting.Commands
         private readonly bool wasSuppressed;
         public ApplySettings(FileSettings settings)
         {
-            // Null settings leave everything untouched; wasSuppressed then stays false, so Dispose
-            // clears suppression.
+            // Null settings leave everything untouched; the current suppression state is kept, so
+            // Dispose leaves it as it was.
             if (settings == null)
             {
+                wasSuppressed = WatchSettingsProperty.IsSuppressed;
                 oldSettings = null;
                 return;
             }
@@ -265,6 +268,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 {
                     throw e.InnerException;
                 }
+                return new CommandResult(false);
             }
             
             
@@ -301,6 +305,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 {
                     throw e.InnerException;
                 }
+                return new CommandResult(false);
             }            
             
             return new CommandResult(true);
@@ -334,6 +339,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 {
                     throw e.InnerException;
                 }
+                return new CommandResult(false);
             }            
             
             return new CommandResult(true);
@@ -367,6 +373,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 {
                     throw e.InnerException;
                 }
+                return new CommandResult(false);
             }
 
             return new CommandResult(true);
