@@ -66,13 +66,12 @@ namespace OblaLio.Api.V16.Scripting.Commands
             }
             catch (Exception ex)
             {
-                // Any wrapped exception that is not an argument error is swallowed, and the method
-                // still reports success below.
+                // A wrapped argument error is unwrapped; any other failure gives a failed result.
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
-            // Success is reported whenever no argument error escaped, even if an insert failed for
-            // another reason.
+            // Success is reported only when every insert completed without an exception.
             return new CommandResult(true);
         }
 
@@ -118,6 +117,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             {
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
