@@ -165,7 +165,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                         activeSelection.AddRange(points.GetAliveObjects());
                     }
 
-                    if (smoothedPoints.Count > 0)
+                    if (smoothedPoints.Count > 0 && activeSelection == null)
                     {
                         if (activeSelection == null)
                         {
