@@ -88,11 +88,16 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // or updates can be told apart from those already present.
             ObjectTracker<IMesh> meshTracker = new ObjectTracker<IMesh>(((IHostWindow)InteractionWindow.ActiveWindow).Document);
             meshTracker.Initialize();
-            ((OblaLio.Commands.CommandInitializer)meshConvertCommandInitializer).Execute();
-
-            if (userSettings != null)
+            try
             {
-                UserSettings.Default.MeshSettings = userSettings;
+                ((OblaLio.Commands.CommandInitializer)meshConvertCommandInitializer).Execute();
+            }
+            finally
+            {
+                if (userSettings != null)
+                {
+                    UserSettings.Default.MeshSettings = userSettings;
+                }
             }
             List<IMesh> addedObjects = new List<IMesh>();
             List<IMesh> deletedObjects = new List<IMesh>();
