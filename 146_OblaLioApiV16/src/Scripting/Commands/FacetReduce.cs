@@ -86,9 +86,9 @@ namespace OblaLio.Api.V16.Scripting.Commands
                     // selection.
                     createdAndUpdatedEvals.AddRange(pointsToReduce.GetAliveObjects());
                 }
-                // Runs under the same condition as the block above, so each point is added twice
-                // to the selection.
-                if (createdMeshPoints.Count > 0)
+                // Runs only when the block above has not already built the list, so each point is
+                // added once to the selection.
+                if (createdAndUpdatedEvals == null && createdMeshPoints.Count > 0)
                 {
                     if (createdAndUpdatedEvals == null)
                         createdAndUpdatedEvals = new List<IEvaluation>();
