@@ -82,10 +82,11 @@ namespace OblaLio.Api.V16.Scripting.Commands
             }
             catch (Exception ex)
             {
-                // Non-argument failures are swallowed, so the result below is true unless an
-                // argument error escaped.
+                // Non-argument failures are reported as an unsuccessful result; a wrapped
+                // argument error is rethrown.
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
