@@ -181,7 +181,12 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 if (datum != null)
                 {
                     mirroPlanerObject = datum;
-                    chosenPlane = (datum as IPlanarEvaluation).Plane;
+                    IPlanarEvaluation planarDatum = datum as IPlanarEvaluation;
+                    if (planarDatum == null)
+                    {
+                        throw new ArgumentException("Invalid mirror plane selected");
+                    }
+                    chosenPlane = planarDatum.Plane;
                 }
             }
 
@@ -288,7 +293,12 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 if (datum != null)
                 {
                     mirrorPlaneObject = datum;
-                    chosenPlane = (datum as IPlanarEvaluation).Plane;
+                    IPlanarEvaluation planarDatum = datum as IPlanarEvaluation;
+                    if (planarDatum == null)
+                    {
+                        throw new ArgumentException("Invalid mirror plane selected");
+                    }
+                    chosenPlane = planarDatum.Plane;
                 }
             }
 
