@@ -164,9 +164,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
             #region progress_ExecuteCommand
             var cmd = new OblaLio.Commands.RenameNamedSelectionCommandInitializer(target, newName);
-            cmd.Execute();
-            // Success is reported whatever cmd.Execute does, since its return value is not read.
-            return new CommandResults.CommandResult(true);
+            // The result reports whatever cmd.Execute returns.
+            return new CommandResults.CommandResult(cmd.Execute());
             #endregion
         }
         #endregion
