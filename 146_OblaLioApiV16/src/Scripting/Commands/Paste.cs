@@ -53,7 +53,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             }
 
             //Throw the results back the the user, create the Commandresult type.
-            return new PasteResult(executed, PasteFromClipboardCommand.LastPastedObjects);
+            return new PasteResult(executed, executed ? PasteFromClipboardCommand.LastPastedObjects : new List<OblaLio.IEvaluation>());
         }
 
     }
