@@ -52,7 +52,8 @@ namespace OblaLio.Api.V16.Scripting.Commands.ProblemAreas
                     pointToEdgesCollection = new Tuple<Point3D, ICollection<INominalEdge>>(endPoint, new List<INominalEdge>());
                     pointToNominalEdges.Add(pointToEdgesCollection);
                 }
-                pointToEdgesCollection.Item2.Add(designEdge);
+                if (!pointToEdgesCollection.Item2.Contains(designEdge))
+                    pointToEdgesCollection.Item2.Add(designEdge);
             }
 
             Points = new List<IEdgePoint>();
