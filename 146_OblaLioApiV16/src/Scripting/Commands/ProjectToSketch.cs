@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands;
 using OblaLio.Sketch;
@@ -118,10 +119,9 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // The view is put into solid mode on the target plane before projecting.
             ViewHelper.SetViewMode(InteractionMode.Solid, plane);
 
-            // CurvesToRemove is used without a null check. Default options must therefore supply a
-            // non-null selection.
+            // A null CurvesToRemove is treated as an empty list of curves to remove.
             var curvesCreated = ProjectToSketchHelper.ProjectSelection(projectTool, selection.GetEvaluations(),
-                options.CurvesToRemove.GetEvaluations().OfType<ISketchCurve>().ToList());
+                options.CurvesToRemove == null ? new List<ISketchCurve>() : options.CurvesToRemove.GetEvaluations().OfType<ISketchCurve>().ToList());
 
             // Success means at least one curve was created. A null or empty result counts as
             // failure.
