@@ -86,7 +86,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 throw new ArgumentException("No valid bodies selected");
             } 
 
-            bool success = false;
+            bool success = true;
             ICollection<SelectionPoint> validTargets = new List<SelectionPoint>(targets);
             bool nonClosedSelected = false;
             foreach (SelectionPoint point in targets)
@@ -110,9 +110,9 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 newTargets.Add(target);            
                 var initializer = new MakeShellCommandInitializer(InteractionWindow.ActiveWindow,
                 offset, newTargets, default(IEnumerable<IEvaluation>), true);
-                // The result is overwritten each time, so only the last body's outcome is
+                // The results are combined, so a failure of any body is
                 // reported.
-                success = initializer.Execute();
+                success = initializer.Execute() && success;
             }
             return new CommandResult(success);
         }
