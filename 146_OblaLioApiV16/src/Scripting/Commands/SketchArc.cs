@@ -185,13 +185,41 @@ namespace OblaLio.Api.V16.Scripting.Commands
 		[AutoAnnotationName("OblaLio.SketchInterface.Arc3Point")]
 		public static SketchCurveResult Create(Circle circle, Interval interval)
         {
-            // Converts the interval to three 3D points and reuses the point form, which refits the
-            // plane.
-            return SketchArc.Create(
-				circle.Frame.Origin,
-				circle.Evaluate(interval.Start).Point,
-				circle.Evaluate(interval.End).Point
+            // Converts the interval to 3D points; the plane is fitted with an extra point on the
+            // arc, and the circle normal sets the sweep direction.
+            var centerPoint = Point.Unwrap("point", circle.Frame.Origin);
+            var startPoint = Point.Unwrap("point", circle.Evaluate(interval.Start).Point);
+            var endPoint = Point.Unwrap("point", circle.Evaluate(interval.End).Point);
+
+			Plane plane = ScriptSketchHelper.SketchPlaneFromPoints(
+				new List<Point>
+				{
+					circle.Frame.Origin,
+					circle.Evaluate(interval.Start).Point,
+					circle.Evaluate((interval.Start + interval.End) / 2).Point,
+					circle.Evaluate(interval.End).Point
+				}
+			);
+
+			if (plane == null)
+			{
+				throw new ArgumentException(@"Points cannot be collinear.");
+			}
+
+			var arc = new Arc(centerPoint, startPoint, endPoint, Direction.Unwrap("dir", circle.Frame.DirZ));
+
+            ViewHelper.SetViewMode(InteractionMode.Solid, plane);
+            var table = new ModifiedCurveTable();
+            table.Add(null, arc);
+
+			var initializer = new SketchCurveModificationCommandInitializer(
+				InteractionWindow.ActiveWindow.RootContext,
+				SketchCommandType.Sketch3PointArc,
+				false,
+                table
 				);
+			var result = initializer.Execute();
+			return new SketchCurveResult(result, initializer.CreatedOrModifiedCurves);
         }
     }
 }
