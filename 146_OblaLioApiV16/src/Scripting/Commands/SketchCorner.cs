@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using OblaLio.Api.V16.Geometry;
@@ -70,7 +71,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
             // The recorded parameters pick which side of each curve survives; replaying with other
             // values keeps other segments.
-            sb.AppendLine(string.Format("result = SketchCorner.Create(curveOne, {0}, curveTwo, {1}{2})",
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "result = SketchCorner.Create(curveOne, {0}, curveTwo, {1}{2})",
                 options.FirstPair.Second.Param, options.SecondPair.Second.Param,
                 (includeOptions ? ", options" : string.Empty)));
 
