@@ -202,7 +202,7 @@ namespace OblaLio.UserInterface
                     this.vector = -FaceGeometry.Normal(faceM).UnitVector * this.magnitude;
                 }
 
-                this.defaultVector = this.vector;
+                this.defaultVector = this.vector.Direction == Direction.Zero ? this.lastNoneZeroVector : this.vector;
                 this.magnitude = this.vector.Magnitude;
 
                 this.origin = !HasCustomOrigin ? body.GetBoundingBox(Matrix.Identity).Center : this.selectedOrigin.Value;
