@@ -682,16 +682,16 @@ namespace OblaLio.UserInterface
                 command = shape.CreateCommand(Window, location, GetSafeParameters());
             }
 
-            // On a double click the previews are cleared before the undo snapshot is taken, so
-            // undoing returns to an empty tool rather than to the preview that was just committed.
+            // The snapshot is taken after the command has been built from the previews, and the
+            // callback below records it with the post-command state as a single UI undo step.
+            SmtFormUndoState oldState = GetState();
+
+            // On a double click the previews are cleared after the undo snapshot is taken, so
+            // undoing returns to the preview that was just committed.
             if (isDoubleClick)
             {
                 ClearPreviewUIObjects();
             }
-
-            // The snapshot is taken after the command has been built from the previews, and the
-            // callback below records it with the post-command state as a single UI undo step.
-            SmtFormUndoState oldState = GetState();
             Session.Current.ExecuteCommandInStages(command,
                 delegate
                 {
