@@ -707,7 +707,7 @@ namespace OblaLio.ViewModels.Overlay
                 {
                     using (new SetFlag(isSettingUpperBound, true))
                     {
-                        BandwidthLowerBound = MidValue - DenormalizedHalfBandwidth;
+                        BandwidthLowerBound = MidValue - (_bandwidthUpperBound - MidValue);
                     }
                 }
 
