@@ -466,7 +466,7 @@ namespace Melmedex.HistoryTracking.ViewModels
             {
                 // Only a single plain name on the left is accepted. Its name replaces the name
                 // passed in.
-                if (assignmentStatement.Names.Count != 1 && assignmentStatement.DottedNames.Count != 0)
+                if (assignmentStatement.Names.Count != 1 || assignmentStatement.DottedNames.Count != 0)
                     return false;
                 name = assignmentStatement.Names[0];
                 valueExpression = assignmentStatement.Right;
