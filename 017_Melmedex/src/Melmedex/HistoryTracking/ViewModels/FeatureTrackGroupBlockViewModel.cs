@@ -139,10 +139,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 else
                 {
                     var index = this.Children.IndexOf(last);
-                    // Both inserts use the same index, so the drop zone is placed before the new
-                    // block; the new pair sits in front of the former first block.
+                    // The drop zone goes right after the new block, and the pair sits in front of
+                    // the former first block.
                     this.Children.Insert(index, block);
-                    this.Children.Insert(index, block.DropZone);
+                    this.Children.Insert(index + 1, block.DropZone);
                     last.PreviousBlock = block;
                     block.NextBlock = last;
                     block.PreviousBlock = null;
