@@ -97,7 +97,7 @@ namespace OblaLio
                     return;
                 try
                 {
-                    if (!File.Exists(fileTextBox.Value))
+                    if (File.Exists(fileTextBox.Value))
                     {
                         block.SetFileName(fileTextBox.Value, startBlock.FeatureTrackManager.Context);
                     }
