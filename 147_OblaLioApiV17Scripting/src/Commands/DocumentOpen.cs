@@ -67,10 +67,10 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
             catch (Exception ex)
             {
-                // Every other failure is swallowed and the call still reports success, so the
-                // result does not show whether the files opened.
+                // Every other failure is reported as a failed result.
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -116,6 +116,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
