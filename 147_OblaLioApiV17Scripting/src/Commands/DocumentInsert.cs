@@ -61,10 +61,10 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
             catch (Exception ex)
             {
-                // Failures other than ArgumentException are swallowed, so the result is true even
-                // when an insert fails.
+                // Failures other than ArgumentException give a failed result.
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -110,6 +110,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
