@@ -59,9 +59,10 @@ namespace OblaLio.Api.V17.Scripting.Commands
             catch (Exception ex)
             {
                 // Only ArgumentException, whether direct or wrapped as an inner exception, reaches
-                // the caller. Other failures are swallowed and success is still returned.
+                // the caller. Other failures give a failed result.
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -91,6 +92,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -121,6 +123,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -151,6 +154,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (ex.InnerException is ArgumentException)
                     throw ex.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
