@@ -91,11 +91,10 @@ namespace OblaLio.Api.V17.Scripting.Commands
                     throw ex.InnerException;
                 }
 
-                //fall through.
+                return new FillResult(false, info);
             }
 
-            // Reached after success and after any exception that is not an argument exception,
-            // which is swallowed; in both cases the result reports true.
+            // Reached only when the fill ran without an exception.
             return new FillResult(true, info);
         }
 
