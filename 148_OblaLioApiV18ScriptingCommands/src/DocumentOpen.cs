@@ -78,10 +78,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			catch (Exception ex)
 			{
 				// An argument error wrapped by the main thread call is unwrapped and rethrown. Any
-				// other failure is swallowed and the method still returns success.
+				// other failure gives a failed result.
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
@@ -122,6 +123,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
