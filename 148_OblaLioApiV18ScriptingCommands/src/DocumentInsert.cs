@@ -94,11 +94,12 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			}
 			catch (Exception ex)
 			{
-				// A wrapped argument error is unwrapped and rethrown; any other failure is
-				// swallowed and success is still returned.
+				// A wrapped argument error is unwrapped and rethrown; any other failure gives a
+				// failed result.
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
@@ -146,10 +147,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			}
 			catch (Exception ex)
 			{
-				// As above, only argument errors surface; anything else reports success.
+				// As above, only argument errors surface; anything else reports failure.
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
