@@ -79,10 +79,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			catch (Exception ex)
 			{
 				// An argument error wrapped by the main thread call is unwrapped and rethrown; any
-				// other failure is swallowed and success is still returned.
+				// other failure gives a failed result.
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
@@ -126,6 +127,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
@@ -163,10 +165,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			}
 			catch (Exception ex)
 			{
-				// Only wrapped argument errors surface; other failures still return success.
+				// Only wrapped argument errors surface; other failures give a failed result.
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
@@ -207,6 +210,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 				var argumentEx = ex.InnerException as ArgumentException;
 				if (argumentEx != null)
 					throw argumentEx;
+				return new CommandResult(false);
 			}
 
 			return new CommandResult(true);
