@@ -127,16 +127,16 @@ namespace OblaLio.Api.V18.Scripting.Commands
 			catch(Exception e)
 			{
 				// An ArgumentException wrapped inside another exception is unwrapped and rethrown;
-				// any other exception is swallowed.
+				// any other exception gives a failed result.
 				if (e.InnerException is ArgumentException)
 				{
 					// Rethrowing the inner exception this way starts a new stack trace.
 					throw e.InnerException;
 				}
+				return new FillResult(false, info);
 			}
 
-			// Reached after any swallowed exception too, so the result reports true whenever no
-			// argument error escaped.
+			// Reached only when the fill ran without an exception.
 			return new FillResult(true, info);
 		}
 	}
