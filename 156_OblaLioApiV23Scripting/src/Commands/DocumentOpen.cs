@@ -38,7 +38,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // All overloads share this error shape: an ArgumentException, thrown directly or as
             // the inner exception of a wrapper from the main-thread call, reaches the script,
-            // while any other exception is swallowed and the command still reports success.
+            // while any other exception makes the command report failure.
             try
             {
                 ScriptHelper.ExecuteAllOnMainThread(
@@ -66,9 +66,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             catch (Exception exception)
             {
                 // Only the inner exception is looked at, one level deep, so an ArgumentException
-                // nested deeper is swallowed like any other failure.
+                // nested deeper gives a failed result like any other failure.
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -111,6 +112,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -178,6 +180,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -218,6 +221,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
