@@ -78,10 +78,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
             catch (Exception exception)
             {
-                // An inner ArgumentException is passed on; other failures are swallowed and
-                // success is still reported.
+                // An inner ArgumentException is passed on; other failures give a failed result.
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -137,6 +137,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -187,6 +188,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -251,6 +253,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
