@@ -53,10 +53,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
             catch (Exception exception)
             {
-                // An ArgumentException wrapped one level deep is passed on; every other failure is
-                // swallowed and success is still returned.
+                // An ArgumentException wrapped one level deep is passed on; every other failure
+                // gives a failed result.
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -91,6 +92,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -136,6 +138,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -161,6 +164,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
@@ -186,6 +190,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 if (exception.InnerException is ArgumentException)
                     throw exception.InnerException;
+                return new CommandResult(false);
             }
             return new CommandResult(true);
         }
