@@ -103,9 +103,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			catch (Exception e)
 			{
 				// An argument error wrapped by another exception is unwrapped and rethrown; every
-				// other failure is swallowed, and the method still reports success.
+				// other failure gives a failed result.
 				if (e.InnerException is ArgumentException)
 					throw e.InnerException;
+				return new Command(false, info);
 			}
 
 			return new Command(true, info);
