@@ -117,15 +117,15 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 throw new System.ArgumentException("No Closed Bodies selected");
             }
 
-            bool success = false;
-            // Each body is shelled in its own command. success keeps only the result of the last
-            // one, so an earlier failure is not reported.
+            bool success = true;
+            // Each body is shelled in its own command. The results are combined, so a failure of
+            // any body is reported.
             foreach (var pt in validBodySelPts)
             {
                 ICollection<SelectionPoint> temp = new Collection<SelectionPoint>();
                 temp.Add(pt);
                 success = new MakeShellCommandInitializer(
-                    InteractionWindow.ActiveWindow, offset, temp, null, true, info).Execute();
+                    InteractionWindow.ActiveWindow, offset, temp, null, true, info).Execute() && success;
             }
 
             return new ShellResult(success, info);
