@@ -56,7 +56,8 @@ namespace OblaLio.Api.V17.Scripting.Commands.ProblemAreas
                     endTuple = new Tuple<Point3D, ICollection<INominalEdge>>(endPt, new List<INominalEdge>());
                     points.Add(endTuple);
                 }
-                endTuple.Item2.Add(edge);
+                if (!endTuple.Item2.Contains(edge))
+                    endTuple.Item2.Add(edge);
             }
             this.Points = new List<IEdgePoint>();
             foreach (var tuple in points)
