@@ -48,9 +48,9 @@ namespace OblaLio.Api.V23.Scripting.Commands.ProblemAreas
           endPointGroup = new Tuple<Point3D, ICollection<OblaLio.INominalEdge>>(endPoint, new List<OblaLio.INominalEdge>());
           endPointGroups.Add(endPointGroup);
         }
-        // A closed edge whose start equals its end is added twice to one group, so on its own it
-        // yields a split point.
-        endPointGroup.Item2.Add(edge);
+        // A closed edge whose start equals its end is added once to its group.
+        if (!endPointGroup.Item2.Contains(edge))
+          endPointGroup.Item2.Add(edge);
       }
 
       Points = new List<OblaLio.IEdgePoint>();
