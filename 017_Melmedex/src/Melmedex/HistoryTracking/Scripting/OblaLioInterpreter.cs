@@ -121,14 +121,14 @@ namespace Melmedex.HistoryTracking.Scripting
         /// Check if the interpreter has a variable in its scope.
         /// </summary>
         /// <param name="name">The name of the variable.</param>
-        /// <returns>The result of the scope's name check, or false if the scope could not be locked.</returns>
+        /// <returns>Whether the name is taken in the scope, or false if the scope could not be locked.</returns>
         public bool ContainsVariable(string name)
         {
             try
             {
                 // Only 10 ms is spent waiting for the scope lock. A lock timeout is reported as
-                // false, the same answer as when the name check fails.
-                return Scope.IsNameFree(name, 10);
+                // false, the same answer as when the name is free.
+                return !Scope.IsNameFree(name, 10);
             }
             catch (LockFailedException)
             {
@@ -196,9 +196,10 @@ namespace Melmedex.HistoryTracking.Scripting
                 // marshalled back to the main thread.
                 task.ContinueWith(t =>
                 {
+                    var res = t.Status == TaskStatus.RanToCompletion ? t.Result : null;
                     try
                     {
-                        if (t.Result.HasError && startCommand)
+                        if ((res?.HasError ?? true) && startCommand)
                         {
                             ScriptHelper.ExecuteScriptOnMainThread(new Task(() =>Session.Current.AbortCommand()));
                         }
@@ -226,7 +227,7 @@ namespace Melmedex.HistoryTracking.Scripting
 
                     }
                     
-                    NotifyComplete(new ScriptCompleteEventArgs(t.Result ?? new ScriptResult(null, new ScriptError(null, "Unexpected error"))));
+                    NotifyComplete(new ScriptCompleteEventArgs(res ?? new ScriptResult(null, new ScriptError(null, "Unexpected error"))));
                 }, TaskContinuationOptions.ExecuteSynchronously);
                 return task;
             }
@@ -286,7 +287,8 @@ namespace Melmedex.HistoryTracking.Scripting
                     {
                         UndoManagerBase.Instance.AddUndoAction(new OblaLio.Scripting.EmptyAction(), UndoActionType.Command);
                     }
-                    if (t.Result.HasError && startCommand)
+                    var res = t.Status == TaskStatus.RanToCompletion ? t.Result : null;
+                    if ((res?.HasError ?? true) && startCommand)
                     {
                         ScriptHelper.ExecuteScriptOnMainThread(new Task(() => Session.Current.AbortCommand()));
                     }
@@ -297,13 +299,13 @@ namespace Melmedex.HistoryTracking.Scripting
                     if (startCommand)
                         ScriptHelper.ExecuteScriptOnMainThread(new Task(() => Session.Current.OnEndInterruptibleOperation(new EventArgs())));
                     exSwitch.Dispose();
-                    // A null result counts as no error here, although the earlier HasError access
-                    // in this continuation would already have thrown on it.
-                    if (t.Result?.HasError ?? false)
+                    // A null result is not traced here; NotifyComplete reports "Unexpected error"
+                    // in its place.
+                    if (res?.HasError ?? false)
                     {
-                        Trace.WriteLine("Script failed: " + (t.Result.Error?.Message ?? string.Empty));
+                        Trace.WriteLine("Script failed: " + (res.Error?.Message ?? string.Empty));
                     }
-                    NotifyComplete(new ScriptCompleteEventArgs(t.Result ?? new ScriptResult(null,new ScriptError(null, "Unexpected error"))));
+                    NotifyComplete(new ScriptCompleteEventArgs(res ?? new ScriptResult(null,new ScriptError(null, "Unexpected error"))));
                 }, TaskContinuationOptions.ExecuteSynchronously);
                 return task;
             }
@@ -393,11 +395,11 @@ namespace Melmedex.HistoryTracking.Scripting
                 Trace.WriteLine("Unable to obtain execution lock -- script is already running");
                 return new ScriptResult(null, new ScriptError(null, "Unable to obtain execution lock -- script is already running"));
             }
-            // Compilation happens after the lock is taken but outside the using block, so a
-            // compile exception would leave the switch undisposed.
-            var newScript = CompileScript(script);
+            // Compilation happens inside the using block, so a compile exception still disposes
+            // the switch.
             using(exSwitch)
             {
+                var newScript = CompileScript(script);
                 var result = WrapInCommand(commandName ?? GetTitle(script), () => base.RunScript(newScript), forceUndo, startFeatureTracking);
                 if (result != null && result.HasError)
                 {
