@@ -183,7 +183,7 @@ namespace Melmedex.HistoryTracking.Scripting
     {
       var scriptObjects = new List<IScriptObject>();
       // One bad string in the new format sends all strings, including already parsed ones, through
-      // the fallback; the list keeps the earlier entries, so they may appear twice.
+      // the fallback; the earlier entries are dropped first, so none appears twice.
       try
       {
         foreach (var xml in xmls)
@@ -196,6 +196,7 @@ namespace Melmedex.HistoryTracking.Scripting
       }
       catch ( Exception )
       {
+        scriptObjects.Clear();
         var serializer = new DataContractSerializer( typeof( IScriptObject )
           , null
           , int.MaxValue
@@ -245,6 +246,7 @@ namespace Melmedex.HistoryTracking.Scripting
       }
       catch ( Exception )
       {
+        scriptObjects.Clear();
         var serializer = new DataContractSerializer( typeof( IScriptObject )
           , null
           , int.MaxValue
