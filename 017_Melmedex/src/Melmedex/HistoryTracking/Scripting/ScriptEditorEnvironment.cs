@@ -104,7 +104,7 @@ namespace Melmedex.HistoryTracking.Scripting
         }
 
         /// <inheritdoc/>
-        public override IOblaLioInterpreter Interpreter => ConsoleViewModel.Interpreter as IOblaLioInterpreter;
+        public override IOblaLioInterpreter Interpreter => ConsoleViewModel?.Interpreter as IOblaLioInterpreter;
 
         /// <inheritdoc/>
         public override void ClearOutput()
@@ -157,6 +157,10 @@ namespace Melmedex.HistoryTracking.Scripting
                     scripter.Script.Trim() + "\n"
                 + "# EndBlock";
 
+            if (DocumentViewModel == null)
+            {
+                return;
+            }
             var focus = DocumentViewModel.FocusOnCommand;
             // Focus on command is turned off while text is appended, and the finally block
             // restores the saved value even if a command throws.
