@@ -374,11 +374,11 @@ namespace Melmedex.HistoryTracking.Scripting
         /// <returns>The result of running the script.</returns>
         public IScriptResult RunScriptNoCommand()
         {
-            // Script objects are pushed into the interpreter before running, so the script can
-            // reference them by name.
-            LoadScriptObjects();
             if (Document?.Scope != null)
             {
+                // Script objects are pushed into the interpreter before running, so the script can
+                // reference them by name.
+                LoadScriptObjects();
                 var result = Interpreter?.RunScriptNoCommand(Document.Scope.Text);
                 var ex = result?.Error?.Exception?.InnerException;
                 // Journal validation failures, and any failure when ScriptThrow is on, are
@@ -457,10 +457,9 @@ namespace Melmedex.HistoryTracking.Scripting
         /// <returns>The result of running the script.</returns>
         public IScriptResult RunScript()
         {
-            LoadScriptObjects();
-
             if (Document?.Scope != null)
             {
+                LoadScriptObjects();
 
                 var result = Interpreter?.RunScript(Document.Scope);
                 var ex = result?.Error?.Exception?.InnerException;
