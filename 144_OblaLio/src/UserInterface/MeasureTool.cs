@@ -3020,7 +3020,7 @@ namespace OblaLio.UserInterface
                 this.SetCommandHandlers(value);
 
                 //Adding MiniToolbar Prevents Command Recording from any other mini-toolbar Command.
-                if (JournalManager.Instance.IsJournalRunning)
+                if (JournalManager.Instance.IsJournalRunning || !value)
                 {
                     this.SetMiniToolBarCommandHandlers(value);
                 }
