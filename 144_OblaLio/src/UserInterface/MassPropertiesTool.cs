@@ -473,7 +473,7 @@ namespace OblaLio.UserInterface
         SetCommandHandlers(value);
 
         // The mini-toolbar handlers are wired here only while a journal is running.
-        if (JournalManager.Instance.IsJournalRunning)
+        if (JournalManager.Instance.IsJournalRunning || !value)
         {
           SetMiniToolBarCommandHandlers(value);
         }
