@@ -278,14 +278,14 @@ namespace OblaLio.ViewModels.Script
   }
 
   /// <summary>
-  /// The text inserted comes from the recorder's selection mode, not from the local _selectionMode
-  /// field that the check handlers toggle. Any other mode throws. A non-empty text selection is
+  /// The text inserted comes from the local _selectionMode field that the check handlers toggle.
+  /// Any other mode throws. A non-empty text selection is
   /// deleted first, so the new text replaces it at the caret.
   /// </summary>
   private void DoInsertSelection(object sender, UICommandEventArgs e)
   {
    string selection;
-   switch (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode)
+   switch (_selectionMode)
    {
     case ScriptSelectionMode.Id:
      selection = Session.Current.ScriptingContext.ScriptRecordManager.GetSelectionId();
