@@ -210,6 +210,7 @@ namespace OblaLio.UserInterface
             else
             {
                 EndPreview(cursorRay);
+                isDragging = false;
                 ToolTransformation = Transformation;
                 OnMouseOperationCompleted(EventArgs.Empty);
                 // Rebased on the current location, so the next drag is measured from where this
