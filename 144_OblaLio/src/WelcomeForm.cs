@@ -389,6 +389,10 @@ namespace OblaLio
 			fileOpener.ServerUrl = serverUrl;
 
 			string localFilename = Path.Combine(userWelcomeDir, relativeFilename);
+			if (!Path.GetFullPath(localFilename).StartsWith(Path.GetFullPath(userWelcomeDir).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
+			{
+				return null;
+			}
 			localFilename = localFilename.Replace('/', '\\');
 			fileOpener.LocalFilename = localFilename;
 
