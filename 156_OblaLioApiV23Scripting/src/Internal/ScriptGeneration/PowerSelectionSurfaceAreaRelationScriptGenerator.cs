@@ -9,10 +9,10 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         {
             // The options are fixed at search-all.
             var searchInfoString = "PowerSelectOptions(True)";
-            // Both branches emit ByVolume and pass the area through GenerateCodeForLength2.
+            // Both branches emit BySurfaceArea and pass the area through GenerateCodeForLength2.
             return initializer.FromSeed ?
-                $"PowerSelection.Bodies.ByVolume({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoString}, \n\tSearchCriteria.SizeComparison.{SearchCriteriaHelper.GetExternal(initializer.Comparison)})" :
-                $"PowerSelection.Bodies.ByVolume({ScriptingHelper.GenerateCodeForLength2(initializer.SurfaceArea)}, \n\t{searchInfoString}, \n\tSearchCriteria.SizeComparison.{SearchCriteriaHelper.GetExternal(initializer.Comparison)})";
+                $"PowerSelection.Bodies.BySurfaceArea({ScriptingHelper.GenerateSelection(initializer.SeedItems)}, \n\t{searchInfoString}, \n\tSearchCriteria.SizeComparison.{SearchCriteriaHelper.GetExternal(initializer.Comparison)})" :
+                $"PowerSelection.Bodies.BySurfaceArea({ScriptingHelper.GenerateCodeForLength2(initializer.SurfaceArea)}, \n\t{searchInfoString}, \n\tSearchCriteria.SizeComparison.{SearchCriteriaHelper.GetExternal(initializer.Comparison)})";
         }
     }
 }
