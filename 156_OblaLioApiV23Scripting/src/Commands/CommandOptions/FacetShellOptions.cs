@@ -15,8 +15,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         internal static double DefaultFilletRadius = 0;
         internal static double DefaultThickness = 1e-3;
         /// <summary>
-        /// No constructor shown here reads DefaultInFillThickness; InfillThickness is seeded from
-        /// DefaultThickness instead.
+        /// The constructor seeds InfillThickness from DefaultInFillThickness.
         /// </summary>
         internal static double DefaultInFillThickness = 1e-4;
         internal static double DefaultInFillIncrement = 1e-3;
@@ -99,9 +98,8 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
             Thickness = DefaultThickness;
             Direction = ThickenDirection.Inward;
             InfillIncrement = DefaultInFillIncrement;
-            // This uses DefaultThickness (1e-3), not DefaultInFillThickness (1e-4), so a new
-            // instance starts with an infill thickness of one millimetre.
-            InfillThickness = DefaultThickness;
+            // A new instance starts with the default infill thickness of 0.1 millimetre.
+            InfillThickness = DefaultInFillThickness;
             FilletRadius = DefaultFilletRadius;
             KeepOriginal = false;
             CustomPattern = null;
