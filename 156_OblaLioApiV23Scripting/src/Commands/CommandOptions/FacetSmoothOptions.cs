@@ -23,8 +23,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 
 
         /// <summary>
-        /// The constructor does not set AngleTolerance, so it starts at 0, not
-        /// DefaultAngleTolerance. Callers that want the default must assign it.
+        /// The constructor sets AngleTolerance to DefaultAngleTolerance.
         /// </summary>
         [OblaLio.Scripting.ValueParameterAttribute("AngleTolerance", OblaLio.ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptAngleTolerance")]
         public double AngleTolerance
@@ -36,6 +35,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         public FacetSmoothOptions()
         {
             SmoothType = SmoothType.ApproximateSmoothing;
+            AngleTolerance = DefaultAngleTolerance;
         }
     }
     /// <summary>
