@@ -21,6 +21,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     public override void GeneratePreScript(SliceBodyByPlaneCommandInitializer initializer)
     {
       this.selectionString = string.Format("selection = {0}", ScriptingHelper.GenerateSelection(initializer.TargetNomBodies));
+      this.planeString = null;
 
       // Transient geometry cannot be selected in a replay, so it is left out here and written as a
       // literal parameter instead.
