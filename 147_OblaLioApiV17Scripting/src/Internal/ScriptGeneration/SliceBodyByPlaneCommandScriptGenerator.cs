@@ -28,6 +28,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
         public override void GeneratePreScript(SliceBodyByPlaneCommandInitializer initializer)
         {
             selectionString = string.Format("selection = {0}", ScriptingHelper.GenerateSelection(initializer.TargetNomBodies));
+            planeString = null;
             // A transient plane has no model object to select, so planeString stays null and
             // GenerateScript writes the plane as a literal parameter instead.
             if (initializer.PlaneEval != null && !(initializer.PlaneEval is TransientGeometryBase))
