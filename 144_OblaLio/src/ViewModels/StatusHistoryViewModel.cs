@@ -116,7 +116,7 @@ using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
         private void History_OnHintInteraction(object sender, EventArgs e)
         {
             // Takes the newest visible entry, the same one the history button shows. If nothing is
-            // visible this passes null to Select.
+            // visible this passes null to Select, which then selects nothing.
             var last = Items.LastOrDefault(i => i.Visible);
             Select(last);
         }
@@ -389,9 +389,11 @@ using CommandStatusEventArgs = OblaLio.SessionCore.CommandStatusEventArgs;
                 return;
             }
 
-            // Anything that is not dynamic is taken to be a StatusHistoryItemViewModel. Any other
-            // type gives null here.
+            // Anything that is not dynamic is taken to be a StatusHistoryItemViewModel. Null or any
+            // other type selects nothing.
             var historyItem = item as StatusHistoryItemViewModel;
+            if (historyItem == null)
+                return;
             if (historyItem.Status?.Task != null)
             {
                 historyItem.Status.Task.Invoke();
