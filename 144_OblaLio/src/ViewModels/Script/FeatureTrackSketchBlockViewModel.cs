@@ -176,7 +176,7 @@ namespace OblaLio.ViewModels.Script
                 lastElement = children[children.Count - 4];
             }
 
-            EmptyFeatureTrackUndoStep tempStep = new EmptyFeatureTrackUndoStep(true);
+            IFeatureTrackUndoStep tempStep = new EmptyFeatureTrackUndoStep(true);
             foreach (IFeatureTrackSketchUndoStep step in preScripts)
             {
                 IScripter scripter = step.Scripter;
@@ -184,7 +184,7 @@ namespace OblaLio.ViewModels.Script
                 {
                     // Steps without a scripter produce no block; their changes are carried into
                     // the next scripted step's model step.
-                    tempStep.Merge(step);
+                    tempStep = tempStep.Merge(step);
                     continue;
                 }
                 IFeatureTrackBlockViewBase blockViewNew;
@@ -196,7 +196,7 @@ namespace OblaLio.ViewModels.Script
                     // A step that fails to become a block is reported and skipped, and its pending
                     // merged changes go to the next scripted step.
                     ApplicationManager.Application.ReportStatus("Error while recording sketch block. Replay may fail.", StatusMessageType.Error, null);
-                    tempStep.Merge(step);
+                    tempStep = tempStep.Merge(step);
                     continue;
                 }
                 ((IOblaLioFeatureTrackBlockViewModel)sketchScriptNew).ImageKey = ReplayImageHelper.GetImage((dynamic)scripter);
