@@ -18,7 +18,6 @@ namespace OblaLio.Api.V16.ScriptGeneration
 
         public override void GeneratePreScript(MakeShellCommandInitializer initializer)
         {
-            _selection = null;
             if (initializer.SelectionPoints != null)
             {
                 List<ISelectionPoint> sel = new List<ISelectionPoint>();

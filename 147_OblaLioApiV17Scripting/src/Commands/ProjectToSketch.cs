@@ -81,9 +81,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 .Select(e => e is ISectionCurve ? (e as ISectionCurve).Face.Edges.FirstOrDefault(edge => ((OblaLio.IDesignEdge)edge).TrimmedCurve.CompareGeometry(((ISketchCurve)e).TrimmedCurve) == GeometryComparison.Same) : e).ToList();
 
             // Curves listed in options.CurvesToRemove go to the helper as sketch curves; other
-            // kinds of items in that selection are dropped by OfType. A null CurvesToRemove
-            // removes no curves.
-            var projectedCurves = ProjectToSketchHelper.ProjectSelection(projectToSketchTool, projectedEvaluations, options.CurvesToRemove == null ? new System.Collections.Generic.List<ISketchCurve>() : SelectionMethods.GetEvaluations(options.CurvesToRemove).OfType<ISketchCurve>().ToList());
+            // kinds of items in that selection are dropped by OfType.
+            var projectedCurves = ProjectToSketchHelper.ProjectSelection(projectToSketchTool, projectedEvaluations, SelectionMethods.GetEvaluations(options.CurvesToRemove).OfType<ISketchCurve>().ToList());
 
             // Success means at least one curve was produced; a null or empty result is reported as
             // a failure with no exception.

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using OblaLio.Commands;
 using OblaLio.Sketch;
@@ -119,9 +118,10 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // The view is put into solid mode on the target plane before projecting.
             ViewHelper.SetViewMode(InteractionMode.Solid, plane);
 
-            // A null CurvesToRemove is treated as an empty list of curves to remove.
+            // CurvesToRemove is used without a null check. Default options must therefore supply a
+            // non-null selection.
             var curvesCreated = ProjectToSketchHelper.ProjectSelection(projectTool, selection.GetEvaluations(),
-                options.CurvesToRemove == null ? new List<ISketchCurve>() : options.CurvesToRemove.GetEvaluations().OfType<ISketchCurve>().ToList());
+                options.CurvesToRemove.GetEvaluations().OfType<ISketchCurve>().ToList());
 
             // Success means at least one curve was created. A null or empty result counts as
             // failure.

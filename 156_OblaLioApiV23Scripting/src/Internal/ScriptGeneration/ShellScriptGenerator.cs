@@ -19,8 +19,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 
         public override void GeneratePreScript(MakeShellCommandInitializer initializer)
         {
-            // With no selection points _selection stays null, not the previous command's.
-            _selection = null;
+            // With no selection points _selection stays as it was, so the script line below uses
+            // whatever it already holds.
             if (initializer.SelectionPoints == null)
                 return;
 
