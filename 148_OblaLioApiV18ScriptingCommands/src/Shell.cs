@@ -48,7 +48,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // Renaming the method or moving the attribute changes which rules apply.
             var attributes = System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute)).Cast<SelectionValidationAttribute>().ToList();
             ICollection<IEvaluation> actualFace = SelectionValidation.SelectionValid(attributes, selection);
-            bool success = false;
+            bool success = true;
             // With no caller-supplied info, a temporary command info is created so the command can
             // still be recorded.
             info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
@@ -107,14 +107,13 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 }
             }
 
-            // Each pass overwrites success, so the result reflects only the last body processed.
-            // An earlier failure is not reported.
+            // The results of all bodies are combined, so a failure of any body is reported.
             foreach (KeyValuePair<INominalBody, ICollection<INominalFace>> entry in facesByBody)
             {
                 List<SelectionPoint> selFaces = entry.Value.Select(eval => new SelectionPoint(eval)).ToList();
 
                 //We need to execute each shell command separately as they cannot overlap, so the faces are grouped by body
-                success = new MakeShellCommandInitializer(InteractionWindow.ActiveWindow, offset, selFaces, null, true, info).Execute();
+                success = new MakeShellCommandInitializer(InteractionWindow.ActiveWindow, offset, selFaces, null, true, info).Execute() && success;
             }
 
             // The same info is returned that every per-body command was recorded into.
