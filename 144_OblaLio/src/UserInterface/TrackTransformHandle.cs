@@ -656,8 +656,8 @@ namespace OblaLio.UserInterface
 
         public override void EndDrag(ILine cursorRay)
         {
-            // isDragging is cleared first so that the final MouseMoved inside EndPreview does not
-            // recapture the drag transform.
+            // isDragging is cleared here and again after EndPreview, whose final MouseMoved sets
+            // it back.
             isDragging = false;
 
             Matrix viewToUndo = TransformToUndoViewTransformationDuringDrag;
