@@ -309,8 +309,8 @@ namespace OblaLio.ViewModels
         {
             get
             {
-                // Every type that StatusHistoryHelper lists is accepted here and in ImageKey;
-                // any other type throws.
+                // Error and every type that StatusHistoryHelper lists are accepted here and in
+                // ImageKey; any other type throws.
                 switch (this.Type)
                 {
                     case StatusHistoryItemType.Error:
