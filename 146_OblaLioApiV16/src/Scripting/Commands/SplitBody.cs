@@ -41,7 +41,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
             var faces = toolFaces.GetEvaluations().Filter<INominalFace>().ToList();
             if (!faces.Any())
                 throw new System.ArgumentException("No tools selected");
-            SliceBodyByFacesCommandInitializer splitBodyByFacesCommand = new SliceBodyByFacesCommandInitializer(InteractionWindow.ActiveWindow.Document, body, faces, extendSurfaces, new OblaLio.CommandResults(), null);
+            SliceBodyByFacesCommandInitializer splitBodyByFacesCommand = new SliceBodyByFacesCommandInitializer(InteractionWindow.ActiveWindow.Document, body, faces, extendSurfaces, new OblaLio.CommandResults(), info);
             var result = splitBodyByFacesCommand.Execute();
 
             // AddedItems may be null after execution, in which case an empty body list is returned
