@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using OblaLio;
@@ -54,7 +55,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                         else
                             paramToSplit = interval1.End;
 
-                        builder.AppendLine(string.Format("result = SplitSketchCurve.Execute(selection, {0})", paramToSplit));
+                        builder.AppendLine(string.Format(CultureInfo.InvariantCulture, "result = SplitSketchCurve.Execute(selection, {0})", paramToSplit));
                     }
                 }
             }
