@@ -42,8 +42,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// <seealso cref="ExtendCommandOptions"/>
         public static CommandResult Execute(string commandName, params object[] parameters)
         {
-            // Options found among the parameters are kept on the shared helper during reflection,
-            // before the command runs.
+            // Options found among the parameters are handed to the command's factory with the
+            // other arguments, before the command runs.
             var command = Static.ReflectCommandInternal(commandName, parameters);
             return Static.ExecuteCommandInternal(command);
         }
@@ -108,8 +108,6 @@ namespace OblaLio.Api.V16.Scripting.Commands
 
     internal class ToolCommandStatic : RemoteStatic
     {
-        private Commands.CommandOptions.CommandOptionsBase _commandOptions = null;
-
         #region Helper Methods
         public ICommand ReflectCommandInternal(string commandName, params object[] parameters)
         {
@@ -126,8 +124,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 throw new ArgumentException(string.Format("Unknown command name: {0}", commandName));
             }
 
-            // The slot of an options argument stays null, so the array keeps the caller's length
-            // and positions.
+            // An options argument is passed through in its own slot, so the array keeps the
+            // caller's length and positions.
             var unwrappedArgs = new object[parameters.Length];
 
             for (int index = 0; index < parameters.Length; index++)
@@ -141,9 +139,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
                         throw new ArgumentException(
                             String.Format("Illegal location of CommandOption argument in parameter list"));
                     }
-                    // The options are stored on the shared helper instance, so they outlive this
-                    // call until another options argument replaces them.
-                    _commandOptions = parameters[index] as Commands.CommandOptions.CommandOptionsBase;
+                    // The options are handed to the factory method for this call only.
+                    unwrappedArgs[index] = parameters[index];
                     continue;
                 }
                 // Only Direction, Point and Line are converted to internal geometry. Every other
