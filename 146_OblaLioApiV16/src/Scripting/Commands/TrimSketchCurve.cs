@@ -58,8 +58,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
                             Geometry.Interval.Unwrap("interval", curve1.Bounds)));
 
                         // If several pieces were removed, only the longest one is replayed.
-                        // Aggregate with no seed throws when the set is empty.
-                        var maximumInterval = intervals.Intervals.Aggregate((max, inter) =>
+                        // An empty set yields a default interval.
+                        var maximumInterval = intervals.Intervals.DefaultIfEmpty().Aggregate((max, inter) =>
                                 inter.Span > max.Span ? inter : max);
                         // A default interval is treated as nothing removed and falls back to
                         // removing the whole curve.
