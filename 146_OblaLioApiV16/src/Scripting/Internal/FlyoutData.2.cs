@@ -175,7 +175,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
                 if (Accuracy.EqualLengths(smartVariableMatch.Weight, fullWeight))
                     return "Full Match:<br/>    " + string.Format("{0}:<br/>    ", smartVariable.TypeName) + array;
                 return string.Format("Partial Match {0}%:<br/>    ", (int)(smartVariableMatch.Weight / fullWeight * 100)) +
-                    string.Format("{0} Edges:<br/>    ", smartVariable.TypeName) + array;
+                    string.Format("{0}:<br/>    ", smartVariable.TypeName) + array;
             }
 
             return string.Empty;
