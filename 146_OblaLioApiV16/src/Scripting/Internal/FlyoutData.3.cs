@@ -136,12 +136,12 @@ namespace OblaLio.Api.V16.Scripting.Internal
 
 		private string GetText(CommandResult command)
 		{
-			return String.Format("Result, Success={0}", command);
+			return String.Format("Result, Success={0}", command.Success);
 		}
 		
 		private string GetText(FixCommandResult command)
 		{
-			return String.Format("FixResult, Success={0}, No of ProblemAreas fixed={1}", command, command.Fixes);
+			return String.Format("FixResult, Success={0}, No of ProblemAreas fixed={1}", command.Success, command.Fixes);
 		}
 
 		private string GetText(CommandOptions.FixMissingFacesOptions opts)
