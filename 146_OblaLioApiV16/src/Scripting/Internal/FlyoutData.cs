@@ -111,7 +111,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
                 sb.Append("        " + powerSelection.AvailableString.Replace(Environment.NewLine, "<br/>        "));
                 // Spaces become non-breaking spaces so the HTML renderer does not collapse the
                 // indentation.
-                return sb.ToString().Replace(" ", "<p>&nbsp;</p>");
+                return sb.ToString().Replace(" ", "&nbsp;");
             }
         }
         string GetText(OblaLio.Geometry.Matrix matrix)
@@ -148,7 +148,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
 
             // Padding spaces are turned into non-breaking spaces so the column alignment survives
             // HTML whitespace collapsing.
-            return sb.ToString().Replace(" ", "<p>&nbsp;</p>");
+            return sb.ToString().Replace(" ", "&nbsp;");
         }
         string GetText(PasteResult result)
         {
