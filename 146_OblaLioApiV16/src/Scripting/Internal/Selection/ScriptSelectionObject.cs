@@ -21,6 +21,7 @@ namespace OblaLio.Api.V16.Scripting.Internal.Selection
         /// </summary>
         private ICollection<Guid> _variableIds;
         private ICollection<IOccurrenceSmartVariable> _variableCache;
+        private string _selectionBeforeCopy;
         #endregion
         #region Constructor
         public ScriptSelectionObject(string selection, ICollection<IOccurrenceSmartVariable> variables, string end = null)
@@ -45,17 +46,24 @@ namespace OblaLio.Api.V16.Scripting.Internal.Selection
         [OnSerializing]
         internal void OnSerializing(StreamingContext context)
         {
+            _selectionBeforeCopy = Selection;
             if (String.IsNullOrEmpty(Selection))
                 return;
             Selection =
                 Session.Current.ScriptingContext.ActiveEnvironment.ProcessCopy(Selection);
         }
 
+        [OnSerialized]
+        internal void OnSerialized(StreamingContext context)
+        {
+            Selection = _selectionBeforeCopy;
+            _selectionBeforeCopy = null;
+        }
+
         /// <summary>
-        /// This hook runs before the members are read back, so Selection holds whatever was set
-        /// before deserialization, not the stored text.
+        /// This hook runs after the members are read back, so Selection holds the stored text.
         /// </summary>
-        [OnDeserializing]
+        [OnDeserialized]
         internal void OnDeserializing(StreamingContext context)
         {
             if (String.IsNullOrEmpty(Selection))
@@ -196,7 +204,7 @@ namespace OblaLio.Api.V16.Scripting.Internal.Selection
             // The old name only matches as a whole identifier that does not follow a letter,
             // digit, underscore, hyphen or dot, so "x" is not renamed inside "box" or "obj.x". The
             // old name goes into the pattern unescaped.
-            return Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + oldName + @"(\W|$)", m => ReplaceName(oldName, newName, m));
+            return Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + oldName + @"(?=\W|$)", m => ReplaceName(oldName, newName, m));
         }
 
         #endregion
