@@ -48,13 +48,13 @@ namespace OblaLio.Api.V16.Scripting.Managers
         public void Dispose()
         {
             // This part had to be added for preventing crashes
-            if (OblaLio.UserInterface.InteractionWindow.ActiveWindow != null &&
-                ((OblaLio.UserInterface.IHostWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Session != null)
+            if (this.myCurrentWindow != null &&
+                ((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session != null)
             {
-                ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Session).CommandCompleted -= new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
+                ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session).CommandCompleted -= new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
 
                 // Unhook from disposed
-                ((OblaLio.INotifyDisposed)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Disposed -= new EventHandler(this.WindowGone);
+                ((OblaLio.INotifyDisposed)this.myCurrentWindow).Disposed -= new EventHandler(this.WindowGone);
             }
         }
 
@@ -131,12 +131,17 @@ namespace OblaLio.Api.V16.Scripting.Managers
                                 // Clearing first keeps SelectByGroup from adding to whatever the
                                 // user already had selected.
                                 Window.ActiveWindow.ActiveContext.Selection = new Collection<IDocObject>();
-                                Window.ActiveWindow.ActiveContext.SelectByGroup(new[] { this.GroupName });
-                                returnValue = Window.ActiveWindow.ActiveContext.Selection;
-                                // The user's selection is put back after the group members are
-                                // copied out; an exception before this line would leave it
-                                // changed.
-                                Window.ActiveWindow.ActiveContext.Selection = previousSelected;
+                                try
+                                {
+                                    Window.ActiveWindow.ActiveContext.SelectByGroup(new[] { this.GroupName });
+                                    returnValue = Window.ActiveWindow.ActiveContext.Selection;
+                                }
+                                finally
+                                {
+                                    // The user's selection is put back after the group members are
+                                    // copied out, even if selecting the group fails.
+                                    Window.ActiveWindow.ActiveContext.Selection = previousSelected;
+                                }
                             }
                         }
 
@@ -162,28 +167,30 @@ namespace OblaLio.Api.V16.Scripting.Managers
                 return this.enabled;
             }
 
-            // Handlers are added on every true assignment with no check of the current state, so
-            // setting true twice subscribes twice and the callback then runs twice per change.
+            // Handlers are removed before they are added, so setting true twice still leaves a
+            // single subscription.
             set
             {
                 if (value)
                 {
-                    if (OblaLio.UserInterface.InteractionWindow.ActiveWindow != null &&
-                        ((OblaLio.UserInterface.IHostWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Session != null)
+                    if (this.myCurrentWindow != null &&
+                        ((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session != null)
                     {
-                        ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Session).CommandCompleted += new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
-                        ((OblaLio.INotifyDisposed)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Disposed += new EventHandler(this.WindowGone);
+                        ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session).CommandCompleted -= new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
+                        ((OblaLio.INotifyDisposed)this.myCurrentWindow).Disposed -= new EventHandler(this.WindowGone);
+                        ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session).CommandCompleted += new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
+                        ((OblaLio.INotifyDisposed)this.myCurrentWindow).Disposed += new EventHandler(this.WindowGone);
                     }
                 }
                 else
                 {
-                    // Removal is against the window active now, which may differ from the one
-                    // subscribed to; the flag is still updated either way.
-                    if (OblaLio.UserInterface.InteractionWindow.ActiveWindow != null &&
-                        ((OblaLio.UserInterface.IHostWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Session != null)
+                    // Removal is against the window captured at construction, the one subscribed
+                    // to; the flag is still updated either way.
+                    if (this.myCurrentWindow != null &&
+                        ((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session != null)
                     {
-                        ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Session).CommandCompleted -= new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
-                        ((OblaLio.INotifyDisposed)OblaLio.UserInterface.InteractionWindow.ActiveWindow).Disposed -= new EventHandler(this.WindowGone);
+                        ((OblaLio.SessionCore.ISessionCore)((OblaLio.UserInterface.IHostWindow)this.myCurrentWindow).Session).CommandCompleted -= new EventHandler<OblaLio.CommandCommittedEventArgs>(this.Current_CommandCompleted);
+                        ((OblaLio.INotifyDisposed)this.myCurrentWindow).Disposed -= new EventHandler(this.WindowGone);
                     }
                 }
 
@@ -214,7 +221,14 @@ namespace OblaLio.Api.V16.Scripting.Managers
             // tears the manager down.
             if ((OblaLio.UserInterface.IInteractionWindow)sender == this.myCurrentWindow)
             {
-                this.Delete();
+                if (ScriptEventManager.instance == this)
+                {
+                    this.Delete();
+                }
+                else
+                {
+                    this.Dispose();
+                }
             }
         }
 
