@@ -114,7 +114,7 @@ namespace OblaLio.Api.V16.SnippetGeneration
                 "options.PullSymmetric = False" + "\n" +
                 "options.Copy = False" + "\n" +
                 "options.ExtrudeType = ExtrudeType.Add" + "\n" +
-                "result = ExtrudeEdges.Execute(selection, " + ScriptingHelper.GenerateCodeForParameter(new Direction(1, 0, 0)) + ", " + ScriptingHelper.GenerateCodeForParameter(new Direction(1, 0, 0)) + ", " + ScriptingHelper.GenerateCodeForLength(0.001) +", options)"
+                "result = ExtrudeEdges.Execute(selection, " + ScriptingHelper.GenerateCodeForParameter(new Point3D(0, 0, 0)) + ", " + ScriptingHelper.GenerateCodeForParameter(new Direction(1, 0, 0)) + ", " + ScriptingHelper.GenerateCodeForLength(0.001) +", options)"
                 , "Extrudes Edge(s) along a direction a specified distance"));
             Snippets = snippets;
         }
@@ -233,7 +233,7 @@ namespace OblaLio.Api.V16.SnippetGeneration
             List<Snippet> snippets = new List<Snippet>();
 
             snippets.Add(new Snippet("Thicken Faces", @"Pull Tools\Thicken Faces",
-                "options = OffsetFaceOptions()" + "\n" +
+                "options = ThickenFaceOptions()" + "\n" +
                 "result = ThickenFaces.Execute(selection, " + ScriptingHelper.GenerateCodeForParameter(new Direction(1, 0, 0)) + ", " + ScriptingHelper.GenerateCodeForLength(0.001) + ", options)"
                 , "Thickens a face along a direction a specified distance"));
 
