@@ -15,11 +15,11 @@ namespace OblaLio.Api.V16.SnippetGeneration
     {
         public new static void BuildSnippets()
         {            
-            // 2E-05 is passed to the area helper, GenerateCodeForLength2, rather than the length
+            // 4E-04 is passed to the area helper, GenerateCodeForLength2, rather than the length
             // helper.
             Snippets = new List<Snippet>
             {
-                new Snippet("Face Area - By Value", @"Power Selection//Faces", "pSel = PowerSelection.Faces.ByArea(" + ScriptingHelper.GenerateCodeForLength2(2E-05) + ", None, SearchCriteria.SizeComparison.SmallerOrEqual)", "Searches all bodies for faces of area smaller or equal to 400 mm^2"),
+                new Snippet("Face Area - By Value", @"Power Selection//Faces", "pSel = PowerSelection.Faces.ByArea(" + ScriptingHelper.GenerateCodeForLength2(4E-04) + ", None, SearchCriteria.SizeComparison.SmallerOrEqual)", "Searches all bodies for faces of area smaller or equal to 400 mm^2"),
                 new Snippet("Face Round with Radius - By Seed", @"Power Selection//Faces", "pSel = PowerSelection.Faces.ByRoundRadius(Selection.GetActive(), None, SearchCriteria.SizeComparison.SmallerOrEqual)", "Given seed Face (active selection), search all bodies for round faces of equal or smaller radii"),
             };
         }
