@@ -166,9 +166,9 @@ namespace OblaLio.Api.V17.Scripting.Commands
                     {
                         // Each tool body is intersected on its own, one initializer per body.
                         initializer = OblaLio.Commands.BodyCombineHelper.DoIntersectBodyForMakeCurvesInitializerGetter(InteractionWindow.ActiveWindow, targetBodies, new Set<INominalBody>(CollectionHelper.Collection<INominalBody>(body)), curveOptions.ImprintAsEdges, curveOptions.ExtendIntersections, results, info);
-                        // Short-circuit: after the first failure the later initializers are built
-                        // but never executed.
-                        result = result && initializer.Execute();
+                        // Every initializer is executed; a failure only clears the combined
+                        // result.
+                        result = initializer.Execute() && result;
                     }
                 }
                 else if (solidOptions != null)
@@ -198,7 +198,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                     foreach (var body in specifiedToolBodies)
                     {
                         initializer = OblaLio.Commands.BodyCombineHelper.DoIntersectBodyForMakeCurvesInitializerGetter(InteractionWindow.ActiveWindow, targetBodies, new Set<INominalBody>(CollectionHelper.Collection<INominalBody>(body)), curveOptions.ImprintAsEdges, curveOptions.ExtendIntersections, results, info);
-                        result = result && initializer.Execute();
+                        result = initializer.Execute() && result;
                     }
                 }
                 else if (solidOptions != null)
