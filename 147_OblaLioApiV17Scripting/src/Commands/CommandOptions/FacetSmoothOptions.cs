@@ -32,9 +32,10 @@ namespace OblaLio.Api.V17.Scripting.Commands.CommandOptions
         /// </summary>
         public FacetSmoothOptions()
         {
-            // Only the two flags are set here. AngleTolerance keeps its field default.
+            // The two flags are cleared and AngleTolerance takes the declared default.
             Regularize = false;
             LocalSmoothing = false;
+            AngleTolerance = DefaultAngleTolerance;
         }
     }
 }
