@@ -510,6 +510,11 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 }
             }
 
+            if (selections.Count == 0)
+            {
+                return new SketchCurveResult(false);
+            }
+
             DCMConstraintCreationData data;
             // A single selection uses the single-selection form. Two or more make the first
             // remaining selection the base and pass the rest as targets.
