@@ -68,10 +68,10 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
             // any time a new bounded mesh was created remove the need for the reduce to gather up any
             // new bounded meshes
-            if (createdMeshes.Count > 0)
+            if (createdMeshes.Count > 0 && newSelection == null)
             {
-               // This block repeats the one above, so each created point and each live point is
-               // added to the new selection twice.
+               // This block only runs when the one above has not already built the new
+               // selection, so each point is added once.
                if (newSelection == null)
                   newSelection = new List<IEvaluation>();
 
