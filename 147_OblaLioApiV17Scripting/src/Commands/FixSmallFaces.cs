@@ -61,8 +61,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
 
         /// <summary>
-        /// This overload always calls Fix with no arguments, so any commandInfo passed here is not
-        /// used.
+        /// This overload passes any commandInfo given here on to Fix.
         /// </summary>
         public static CommandResult FindAndFix(FixSmallFacesOptions opts, ICommandInfo commandInfo = null) 
         {
@@ -73,7 +72,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
             fixSmallFaces.FindProblemAreas();
 
-            return fixSmallFaces.Fix();
+            return fixSmallFaces.Fix(commandInfo);
         }
 
         public static CommandResult FindAndFix(ICommandInfo commandInfo = null) 
