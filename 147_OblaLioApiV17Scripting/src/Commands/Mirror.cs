@@ -129,8 +129,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         [ScriptGeneratorMethodId(4)]
         public static CommandResult Remove(ISelection selection,  ICommandInfo info = null)
         {
-            // Only the result of the last Execute is kept. With several pairs, a later pair that
-            // fails overwrites an earlier success, and with no pairs the result is false.
+            // The result is true when any Execute succeeds. With no pairs the result is false.
             bool mirrorRemoved = false;
             IEvaluation evaluatedMirrorPlane = null;
             IPlane planeMirrorPlane = null;
@@ -187,7 +186,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
                         if (removeCommand != null)
                         {
-                            mirrorRemoved = removeCommand.Execute();
+                            mirrorRemoved |= removeCommand.Execute();
                         }
                     }
                 }
@@ -225,7 +224,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
                                 if (removeCommand != null)
                                 {
-                                    mirrorRemoved = removeCommand.Execute();
+                                    mirrorRemoved |= removeCommand.Execute();
                                 }
                             }
                         }
@@ -254,8 +253,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         [ScriptGeneratorMethodId(5)]
         public static CommandResult SetupNew(ISelection selection, ICommandInfo info = null)
         {
-            // Despite its name, this flag tracks whether a link was created, and only the last
-            // Execute counts.
+            // Despite its name, this flag tracks whether any link was created.
             bool mirrorRemoved = false;
             IEvaluation evaluatedMirrorPlane = null;
             IPlane planeMirrorPlane = null;
@@ -315,7 +313,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
                                 if (removeCommand != null)
                                 {
-                                    mirrorRemoved = removeCommand.Execute();
+                                    mirrorRemoved |= removeCommand.Execute();
                                 }
                             }
                         }
@@ -357,9 +355,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
                     planeMirrorPlane = (evaluatedMirrorPlane as IDatum).Plane;
                 }
 
-                // This body branch passes null rather than info, so unlike the face branch it does
-                // not forward the caller's info.
-                RemoveMirrorCommandInitializer removeCommand = new RemoveMirrorCommandInitializer(InteractionWindow.ActiveWindow, new SelectionPoint(body), planeMirrorPlane, evaluatedMirrorPlane, false, null);
+                // This body branch forwards the caller's info, as the face branch does.
+                RemoveMirrorCommandInitializer removeCommand = new RemoveMirrorCommandInitializer(InteractionWindow.ActiveWindow, new SelectionPoint(body), planeMirrorPlane, evaluatedMirrorPlane, false, info);
 
                 if (removeCommand != null)
                 {
@@ -368,10 +365,16 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
             else if (isFace)
             {
-                // The foreach casts each evaluation to a face, so a mixed selection only takes
+                // Evaluations that are not faces are skipped, and a mixed selection only takes
                 // this branch when its first item is a face.
-                foreach (INominalFace face in selection.GetEvaluations())
+                foreach (IEvaluation eval in selection.GetEvaluations())
                 {
+                    INominalFace face = eval as INominalFace;
+                    if (face == null)
+                    {
+                        continue;
+                    }
+
                     IEvaluation evaluatedMirrorPlane = CollectionHelper.GetFirstMember(mirrorPlaneSelection.GetEvaluations());
                     IPlane planeMirrorPlane = evaluatedMirrorPlane as IPlane;
                     if (planeMirrorPlane == null)
