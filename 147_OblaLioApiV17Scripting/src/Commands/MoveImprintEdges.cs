@@ -375,8 +375,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
             OblaLio.INominalEdge nominalEdge = list.FirstOrDefault();
             // When the given face does not border the first edge, each face on the edge is scored
             // by the summed weights of the given face's refine characteristics matched against
-            // that face's master, and the highest score wins. If every score is 0, the given face
-            // is kept.
+            // that face's master, and the highest score wins. If every score is 0, an argument
+            // error is raised.
             if (nominalEdge == null || nominalEdge.Faces == null || !nominalEdge.Faces.Any() || !nominalEdge.Faces.Contains(nominalFace))
             {
                 if (nominalEdge != null && nominalEdge.Faces != null && nominalEdge.Faces.Any() && !nominalEdge.Faces.Contains(nominalFace))
@@ -402,7 +402,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                             num = num2;
                         }
                     }
-                    if (nominalFace == null)
+                    if (nominalFace == null || !nominalEdge.Faces.Contains(nominalFace))
                     {
                         throw new ArgumentException("First provided edge does not reside on provided face");
                     }
@@ -469,7 +469,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                             num = num2;
                         }
                     }
-                    if (nominalFace == null)
+                    if (nominalFace == null || !nominalEdge.Faces.Contains(nominalFace))
                     {
                         throw new ArgumentException("First provided edge does not reside on provided face");
                     }
