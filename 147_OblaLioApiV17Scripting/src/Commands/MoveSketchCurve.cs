@@ -88,8 +88,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 nativeContext = natContext;
             }
             bool sketchContextsAdded = false;
-            // nativeContext must be set, either from an earlier call or through natContext.
-            IPlane natContextPlane = nativeContext.SketchingPlane;
+            // nativeContext comes from an earlier call or through natContext, and may be null.
+            IPlane natContextPlane = nativeContext != null ? nativeContext.SketchingPlane : null;
             bool containsEditBlends = false;
             // If any dragged curve is an edit-blend curve, the context's active sketches are never
             // added.
