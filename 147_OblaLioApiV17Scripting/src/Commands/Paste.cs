@@ -37,15 +37,15 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
             catch (Exception e)
             {
-                // Non-argument failures are swallowed, leaving result false while info is still
-                // filled below.
+                // Non-argument failures are swallowed, leaving result false.
                 if (e.InnerException is ArgumentException) { throw e.InnerException; }
             }
 
             TempCommandInfo info = new TempCommandInfo();
-            // Pasted objects are taken from a static on the command class, so they reflect the
-            // most recent paste, and only when this one reached it.
-            info.Update(PasteFromClipboardCommand.LastPastedObjects, new List<IEvaluation>(), new List<IEvaluation>(), null);
+            // Pasted objects are taken from a static on the command class, so they are read only
+            // when this paste succeeded; a failed paste reports no objects.
+            if (result)
+                info.Update(PasteFromClipboardCommand.LastPastedObjects, new List<IEvaluation>(), new List<IEvaluation>(), null);
 
             return new PasteResult(result, info); 
         }
