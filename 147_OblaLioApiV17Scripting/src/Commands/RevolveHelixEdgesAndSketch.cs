@@ -66,7 +66,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 // pitch, taper and handedness.
                 double angle = Math.PI;
 
-                // The helix is always built as ForceCut, whatever the caller might expect.
+                // The helix is always built with Add, as the interactive helix tool builds it.
                 CommandInitializer commandInitializer =
                     new RevolveHelixEdgesAndSketchCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, 
                                                                 ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext, 
@@ -74,7 +74,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                                                                 Line.Unwrap("line", revolveAxis), angle, false /*symmetric*/,
                                                                 height, pitch, taperAngle, rightHanded, bothSides, 
                                                                 new PullResults(),
-                                                                OblaLio.Commands.ExtrudeType.ForceCut, info);
+                                                                OblaLio.Commands.ExtrudeType.Add, info);
 
                 bResult = commandInitializer.Execute();
             }
