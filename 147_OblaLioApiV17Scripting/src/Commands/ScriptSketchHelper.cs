@@ -41,7 +41,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         {
             // Non-curve items in the selection are silently skipped.
             IEnumerable<ISketchCurve> curves = selection.GetEvaluations().OfType<ISketchCurve>();
-            if (curves == null)
+            if (curves == null || !curves.Any())
             {
                 throw new ArgumentException("Parameter \"selection\" must contain at least one curve.");
             }
