@@ -99,7 +99,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             var selection2 = string.Empty;
             // When one curve is rounded against itself, its trimmed curve and selection string are
             // reused for the second point so both sides refer to it.
-            if (curveTableKeys.Count == 1 && outRecords.Count == 1)
+            if (curveTableKeys.Count <= 2 && outRecords.Count == 1)
             {
                 trimmedCurves.Add(outRecords.First().Curve);
                 selection2 = selection1;
