@@ -119,7 +119,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 // Reflection wraps factory errors in TargetInvocationException; an inner
                 // ArgumentException is rethrown on its own, and any other failure leaves command
-                // null.
+                // null, which gives a false result.
                 if (exception.InnerException is ArgumentException)
                 {
                     throw exception.InnerException;
@@ -130,6 +130,9 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
         public Common.CommandResult ExecuteCommandInternal(OblaLio.Commands.ICommand command)
         {
+            // A command the factory could not build is a failure like any other non-argument one.
+            if (command == null)
+                return new Common.CommandResult(false);
             try
             {
                 return new Common.CommandResult(UserInterface.Session.Current.ExecuteCommand(command));
