@@ -330,8 +330,8 @@ namespace OblaLio.Api.V17.Scripting.Helpers
         }
 
         /// <summary>
-        /// Only the first component is processed, because the loop returns on its first pass; an
-        /// empty collection returns false.
+        /// Each component is processed in turn, stopping at the first that fails; an empty
+        /// collection returns false.
         /// </summary>
         public static ComponentCommandResult MakeIndependent(ICollection<IComponent> comps, ICommandInfo info = null)
         {
@@ -342,7 +342,8 @@ namespace OblaLio.Api.V17.Scripting.Helpers
                 res = new MakeIndependentCommandInitializer(InteractionWindow.ActiveWindow.RootContext,
                     new List<OblaLio.IComponent>() {c},
                     info).Execute();
-                return new ComponentCommandResult(res, info);
+                if (!res)
+                    return new ComponentCommandResult(res, info);
             }
             return new ComponentCommandResult(res, info);
         }
