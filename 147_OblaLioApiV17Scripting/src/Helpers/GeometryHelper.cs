@@ -252,6 +252,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
       double cumDir_xVal = 0;
       double cumDir_yVal = 0;
       double cumDir_zVal = 0;
+      int pointCount = 0;
       foreach (ISelection selection in selectionPoints)
       {
         // A selection whose evaluations are all deleted adds nothing to the sums or to
@@ -316,6 +317,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
         cumDir_zVal += curveDir.Z;
         if (point != null)
         {
+          pointCount++;
           cumPoint_xVal += point.Value.X;
           cumPoint_yVal += point.Value.Y;
           cumPoint_zVal += point.Value.Z;
@@ -329,10 +331,11 @@ namespace OblaLio.Api.V17.Scripting.Helpers
       Direction retVal = Direction.Create(cumDir_xVal / iCount, cumDir_yVal / iCount, cumDir_zVal / iCount);
       if (reverse)
         retVal = -retVal;
-      // The start point stored for replay is the averaged selection position, with the same
-      // divisor as the direction, so skipped selections pull it toward the origin.
+      // The start point stored for replay is the averaged position of the selections that
+      // supplied a point.
+      int iPointCount = Math.Max(pointCount, 1);
       OblaLio.Api.V17.Scripting.Helpers.GeometryHelper.BaseDirectionCreateMethod create =
-          new BaseDirectionCreateMethod(selectionList, reverse) { StartPoint = new Point3D(cumPoint_xVal / iCount, cumPoint_yVal / iCount, cumPoint_zVal / iCount) };
+          new BaseDirectionCreateMethod(selectionList, reverse) { StartPoint = new Point3D(cumPoint_xVal / iPointCount, cumPoint_yVal / iPointCount, cumPoint_zVal / iPointCount) };
       retVal.CreateMethod = create;
 
       return retVal;
@@ -376,10 +379,9 @@ namespace OblaLio.Api.V17.Scripting.Helpers
         cumPoint_yVal += point.Value.Y;
         cumPoint_zVal += point.Value.Z;
       }
-      // The divisor counts skipped selections too, so the averaged point shrinks toward the origin
-      // when any selection is skipped: points (3,0,0) and (5,0,0) plus one skipped entry average
-      // to (2.667,0,0), not (4,0,0).
-      int iCount = selectionPoints.Count;
+      // The divisor counts only the selections that supplied a point: points (3,0,0) and (5,0,0)
+      // plus one skipped entry average to (4,0,0).
+      int iCount = Math.Max(selectionList.Count, 1);
       Point spacePoint = Point.Create(cumPoint_xVal / iCount, cumPoint_yVal / iCount, cumPoint_zVal / iCount);
       OblaLio.Api.V17.Scripting.Helpers.GeometryHelper.BasePointCreateMethod create = new BasePointCreateMethod(selectionList);
       spacePoint.CreateMethod = create;
