@@ -57,7 +57,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                 List<MidsurfaceFaceItem> overriddenItems;
                 List<MidsurfaceFaceItem> reversedItems;
                 // Order fills overriddenItems with the ignored items, and ignored items never
-                // reach this loop, so only reversedItems grows here.
+                // reach this loop, so only reversedItems is trimmed here.
                 foreach (var faceItem in Order(bodyItem.FaceItems, out overriddenItems, out reversedItems))
                 {
                     if (faceItem.Ignore)
@@ -96,7 +96,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 
                     if (faceItem.Reversed)
                     {
-                        if (faceItem.ReversePoint.Target != null) reversedItems.Add(faceItem);
+                        if (faceItem.ReversePoint.Target == null) reversedItems.Remove(faceItem);
                     }
 
                 }
@@ -109,6 +109,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                 // pairs that must already exist in the command.
                 foreach (MidsurfaceFaceItem item in overriddenItems)
                 {
+                    if (item.IgnorePoint.Target == null) continue;
                     sb.AppendLine($"command.RemoveFacePair({ScriptingHelper.GenerateSelection(new List<ISelectionPoint>() { item.IgnorePoint })})");
                 }
                 foreach (MidsurfaceFaceItem item in reversedItems)
