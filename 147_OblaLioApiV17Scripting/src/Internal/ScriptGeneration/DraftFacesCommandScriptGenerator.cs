@@ -57,30 +57,30 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             string option = null;
 
             // Each option is written only when it was turned off or verbose recording is on, and
-            // it is always written as false, whatever its actual value.
+            // it is written with its actual value.
             if (initializer.Options.MaintainMirrorRelationships == false ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
                 option += string.Format(CultureInfo.InvariantCulture, "options.MaintainMirrorRelationships = {0}\n",
-                                ScriptingHelper.GenerateCodeForParameter(false));
+                                ScriptingHelper.GenerateCodeForParameter(initializer.Options.MaintainMirrorRelationships));
             }
             if (initializer.Options.MaintainConnectivity == false ||
                Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
                 option += string.Format(CultureInfo.InvariantCulture, "options.MaintainConnectivity = {0}\n",
-                                ScriptingHelper.GenerateCodeForParameter(false));
+                                ScriptingHelper.GenerateCodeForParameter(initializer.Options.MaintainConnectivity));
             }
             if (initializer.Options.MaintainOffsetRelationships == false ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
                 option += string.Format(CultureInfo.InvariantCulture, "options.MaintainOffsetRelationships = {0}\n",
-                                ScriptingHelper.GenerateCodeForParameter(false));
+                                ScriptingHelper.GenerateCodeForParameter(initializer.Options.MaintainOffsetRelationships));
             }
             if (initializer.Options.Modify3D == false ||
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
             {
                 option += string.Format(CultureInfo.InvariantCulture, "options.Modify3D = {0}\n",
-                                ScriptingHelper.GenerateCodeForParameter(false));
+                                ScriptingHelper.GenerateCodeForParameter(initializer.Options.Modify3D));
             }
 
             // The option text is the format string itself, so any brace in it would be read as a
