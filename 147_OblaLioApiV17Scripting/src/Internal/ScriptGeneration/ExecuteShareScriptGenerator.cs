@@ -28,10 +28,10 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             IScriptObject selectionObject = Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptObject(shareAreaSelections);
             if (selectionObject != null)
             {
-                // options begins with the object name, so the emitted call appends it directly
-                // after "selection". commandInfo is dereferenced without a null check here.
+                // options begins with the object name, which the emitted call takes as its first
+                // argument. commandInfo is dereferenced without a null check here.
                 string options = selectionObject.Name + ", " + commandInfo.Name;
-                builder.AppendLine(string.Format("result = ShareTopology.FixSpecific(selection{0})", options));
+                builder.AppendLine(string.Format("result = ShareTopology.FixSpecific({0})", options));
                 return builder.ToString();
             }
             return null;
