@@ -42,7 +42,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             this._selectionString =string.Format("selection = {0}\n", ScriptingHelper.GenerateSelection(targets, null, false));
             
             // Only method 3 reads a secondary selection taken here. An empty one is left out, and
-            // the Execute call for method 3 then refers to a variable that was never assigned.
+            // method 3 then falls through to the final branch, which uses location and direction.
             if (initializer.MethodId == 3 && initializer.SecondarySelection != null && initializer.SecondarySelection.Variables.Any())
             {
                 this._selectionString += string.Format("secondarySelection = {0}\n", initializer.SecondarySelection.GenerateSelection(false));
@@ -95,7 +95,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                     // command info is a script object.
                     this._selectionString+= string.Format("result = ExtrudeEdges.Execute(selection, secondarySelection, {0}, options{1})\n", ScriptingHelper.GenerateCodeForLength(initializer.Height), commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
                 }
-                else if (initializer.MethodId == 3)
+                else if (initializer.MethodId == 3 && initializer.SecondarySelection != null && initializer.SecondarySelection.Variables.Any())
                 {
                     this._selectionString+= string.Format("result = ExtrudeEdges.Execute(selection, secondarySelection, {0}, options{1})\n", ScriptingHelper.GenerateCodeForLength(initializer.Height), commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
                 }
