@@ -32,6 +32,8 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             // CurveTable is set.
             if (initializer.CurveTable != null)
                 _selectionString = ScriptingHelper.GenerateSelection(initializer.Points.Cast<ISelectionPoint>().ToList(), null, true);
+            else
+                _selectionString = null;
         }
     }
 }
