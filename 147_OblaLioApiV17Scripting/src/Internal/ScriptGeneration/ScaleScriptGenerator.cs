@@ -39,14 +39,14 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
 
             commands += string.Format("preserveHoles = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.PreserveHoles));
 
-            // A directional scale adds its own Execute line. Then either a non-uniform or a
-            // uniform call follows, so two result lines can be recorded.
+            // A directional scale adds its own Execute line. Otherwise either a non-uniform or a
+            // uniform call follows, so one result line is recorded.
             if (initializer.Direction.HasValue)
                 commands += string.Format("result = Scale.Execute(selection, {0}, {1}, {2}, preserveHoles)\n", ScriptingHelper.GenerateCodeForParameter(initializer.Origin), ScriptingHelper.GenerateCodeForParameter(initializer.Direction), ScriptingHelper.GenerateCodeForParameter(initializer.ScaleFactor));
 
             // A scale that differs from the identity is recorded with its frame and factors.
             // Otherwise the uniform origin and factor form is used.
-            if (initializer.Scale != OblaLio.Geometry.NonUniformScale.Identity)
+            else if (initializer.Scale != OblaLio.Geometry.NonUniformScale.Identity)
                 commands += string.Format("result = Scale.Execute(selection, {0}, {1}, preserveHoles)\n", ScriptingHelper.GenerateCodeForParameter(initializer.Scale.Frame), ScriptingHelper.GenerateCodeForParameter(initializer.Scale.Scale));
             else
                 commands += string.Format("result = Scale.Execute(selection, {0}, {1}, preserveHoles)\n", ScriptingHelper.GenerateCodeForParameter(initializer.Origin), ScriptingHelper.GenerateCodeForParameter(initializer.ScaleFactor));
