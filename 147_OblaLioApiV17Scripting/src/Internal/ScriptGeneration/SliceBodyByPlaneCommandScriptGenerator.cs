@@ -142,7 +142,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             
             return string.Format(
                 "result = CreateBeamProfile.FromFile(\"{0}\", \"{1}\", {2}{3})",
-                filename, 
+                filename.Replace("\\", "\\\\"), 
                 initializer.ItemName,
                 ScriptingHelper.GenerateCodeForParameter(filetype),
                 commandInfoArgument);
