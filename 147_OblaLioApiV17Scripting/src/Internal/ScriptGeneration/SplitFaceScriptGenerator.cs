@@ -49,6 +49,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                 }
             }
             int index = 0;
+            IList<IEvaluation> cutter = new List<IEvaluation>();
             foreach (FaceSplitter item in splitterList)
             {               
 
@@ -60,14 +61,11 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                         sp = new SelectionPoint(item.Target, null);
                 }
 
-                // Each cutter overwrites "cutter", so only the last splitter's target reaches the
-                // Execute call.
+                // Every splitter's target is collected into "cutter", which is written once after
+                // the loop.
                 if (_splitType == SplitterType.FaceOrCurves)
                 {
-                    IList<IEvaluation> cutter = new List<IEvaluation>();
                     cutter.Add(item.Target);
-                    str.AppendLine(string.Format(CultureInfo.InvariantCulture, "cutter = {0}",
-                    ScriptingHelper.GenerateSelection(cutter)));
                 }
                 else
                 {                   
@@ -138,6 +136,11 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                 }
 
             }
+            if (_splitType == SplitterType.FaceOrCurves)
+            {
+                str.AppendLine(string.Format(CultureInfo.InvariantCulture, "cutter = {0}",
+                ScriptingHelper.GenerateSelection(cutter)));
+            }
             _pointString = str.ToString();
         }
 
@@ -185,7 +188,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                     (generateSplitFaceOptions) ? ", options" : string.Empty,
                     commandInfoOutput));
             }
-            // FaceOrCurves uses the last cutter written above.
+            // FaceOrCurves uses the cutter selection written above.
             if (_splitType == SplitterType.FaceOrCurves)
             {             
                 str.AppendLine(string.Format(CultureInfo.InvariantCulture, "result = SplitFace.Execute(selection, cutter{0}{1})",
