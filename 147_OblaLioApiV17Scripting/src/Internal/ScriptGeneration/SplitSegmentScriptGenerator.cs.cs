@@ -33,9 +33,11 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             if (initializer.dimensionInfo.Value.type == SplitEdgeDimensionType.Proportion ||
                 initializer.dimensionInfo.Value.type == SplitEdgeDimensionType.Length)
             {
-                // With no anchor, no referencePoint line is written for this command.
+                // With no anchor, referencePoint is set to None for this command.
                 if (initializer.anchorEdgePoint != null)
                     command.AppendFormat("referencePoint = {0}\n", ScriptingHelper.GenerateSelection(ListHelper.List(initializer.anchorEdgePoint)));
+                else
+                    command.Append("referencePoint = None\n");
             }
         }
 
