@@ -280,7 +280,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             else if (initializer.SelectFace)
                 builder.AppendFormat("result = IcepakGrille.Execute(faceSelection, grilleOptions{0})\n",
                     commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
-            else if (initializer.PolygonalGrilleSelected)
+            else if (initializer.PolygonalGrilleSelected && (IcepakGrilleType)initializer.GrilleType == IcepakGrilleType.Polygonal)
                 builder.AppendFormat("result = IcepakGrille.Execute(faceSelection, bodySelection, grilleOptions{0})\n",
                     commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
 
