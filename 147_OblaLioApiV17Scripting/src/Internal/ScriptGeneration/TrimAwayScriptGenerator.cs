@@ -16,8 +16,8 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     public class TrimAwayScriptGenerator : ScriptGenerator<TrimAwayCommandInitializer>
     {
         /// <summary>
-        /// Only assigned in GeneratePreScript, and not on every path, so a value from an earlier
-        /// command can remain.
+        /// Assigned in GeneratePreScript on every path, so no value from an earlier command
+        /// remains.
         /// </summary>
         private string _selectionString;
 
@@ -62,8 +62,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                         }
                     }
                 }
-                // With nothing collected no list is written, leaving the string as it was before.
-                if(curvesAndPoints.Count > 0)
+                // With nothing collected an empty list is written, so no earlier selection remains.
               _selectionString = string.Format(CultureInfo.InvariantCulture, "curveSelPointList = {0}\n",
                   ScriptingHelper.GenerateSelectionPoint(curvesAndPoints));
             }
