@@ -14,8 +14,8 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
     public class TrimCornerScriptGenerator : ScriptGenerator<TrimCornerCommandInitializer>
     {
         /// <summary>
-        /// Never reset here, so the += below appends to any text left by a previous command
-        /// recorded with this generator.
+        /// Reset at the start of each pre script, so the += below appends only to text of the
+        /// current command.
         /// </summary>
         private string _selectionString;
 
@@ -27,6 +27,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
         {
             // Each pair is recorded only when its curve is set; the Create line below still names
             // both variables either way.
+            _selectionString = string.Empty;
             if(initializer.FirstPair.First != null) 
             _selectionString = string.Format(CultureInfo.InvariantCulture, "curveOneSelPoint = {0}\n",
                 ScriptingHelper.GenerateSelectionPoint(initializer.FirstPair.First, new double?[] { initializer.FirstPair.Second.Param }));
