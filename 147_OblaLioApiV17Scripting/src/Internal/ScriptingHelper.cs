@@ -266,7 +266,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                         // The click is stored as the face's UV parameters, so it survives changes
                         // to world coordinates.
                         var surface = face.ModelerFace.ProjectPoint(point.RefinedPoint.Value);
-                        codeMergeStrings.Add("(" + varString + ", " + surface.Param.U + ", " + surface.Param.V + ")");
+                        codeMergeStrings.Add("(" + varString + ", " + GenerateCodeForDouble(surface.Param.U) + ", " + GenerateCodeForDouble(surface.Param.V) + ")");
                         continue;
                     }
 
@@ -381,7 +381,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
             {
                 return string.Format("SelectionPoint.Create({0})", varString);
             }
-            return string.Format("SelectionPoint.Create({0}, {1})", varString, StringHelper.CreateList(points.Select(p => !p.HasValue ? "None" : p.ToString())));
+            return string.Format("SelectionPoint.Create({0}, {1})", varString, StringHelper.CreateList(points.Select(p => !p.HasValue ? "None" : GenerateCodeForDouble(p.Value))));
         }
         
         public static string GenerateSelectionPoint(
@@ -1665,7 +1665,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                                                                     group.First().SelectionInfo.Equals(selPoint.SelectionInfo)))
                         {
                             group.Add(selPoint);
-                            GroupSelectionPoints(selPoints, groups, null, currentIndex + 1);
+                            GroupSelectionPoints(selPoints, groups, current, currentIndex + 1);
                             added = true;
                             break;
                         }
@@ -1888,15 +1888,17 @@ namespace OblaLio.Api.V17.Scripting.Internal
                                     var c = group.Count;
                                     var connections = ConnectionHelper.GetConnections(lastSelected, -2);
 
+                                    bool matched = false;
                                     foreach (Set<IEvaluation> con in connections)
                                     {
                                         ++index;
 
                                         // The loop stops at the first connection of the same size
-                                        // as the group whose symmetric difference with it also has
-                                        // that size.
+                                        // as the group whose intersection with it also has that
+                                        // size, that is, the connection made of the group's members.
                                         if (con.Count != c || (con ^ group).Count != c)
                                             continue;
+                                        matched = true;
                                         break;
                                     }
 
@@ -1916,7 +1918,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
                                         return GenerateSelection(sPoints, ScriptSelectionMode.ByRay, force);
                                     }
 
-                                    if (index >= connections.Count)
+                                    if (!matched)
                                     {
                                         return
                                             GenerateSelection(points.Select(p => p.Target).ToList());
@@ -2763,9 +2765,9 @@ namespace OblaLio.Api.V17.Scripting.Internal
                     GenerateCodeForLength(axis.Origin.X), 
                     GenerateCodeForLength(axis.Origin.Y), 
                     GenerateCodeForLength(axis.Origin.Z),
-                    axis.Direction.X, 
-                    axis.Direction.Y, 
-                    axis.Direction.Z
+                    GenerateCodeForDouble(axis.Direction.X), 
+                    GenerateCodeForDouble(axis.Direction.Y), 
+                    GenerateCodeForDouble(axis.Direction.Z)
                     ));
             }
 
@@ -3044,7 +3046,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
             if (i < 0)
                 return string.Empty;
 
-            if (dLine.Parent is DatumLineOcc)
+            if (dLine is DatumLineOcc)
                 return string.Format(".DatumLines()[{0}]", i);
             return string.Format(".DatumLines[{0}]", i);
         }
@@ -3059,7 +3061,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
             if (i < 0)
                 return string.Empty;
             
-            if (dPoint.Parent is DatumPointOcc)
+            if (dPoint is DatumPointOcc)
                 return string.Format(".DatumPoints()[{0}]", i);
             return string.Format(".DatumPoints[{0}]", i);
         }
@@ -3256,7 +3258,7 @@ namespace OblaLio.Api.V17.Scripting.Internal
 
         private static string Quote(string s)
         {
-            return "r\"" + s + "\"";
+            return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         public static T1 ConvertEnum<T1, T2>(T2 from)
