@@ -38,10 +38,14 @@ namespace OblaLio.Api.V17.Scripting.Managers
     {
       set
       {
+        bool wasEnabled = Enabled;
+        // The handler for the old type is removed first, because the setter unsubscribes only by
+        // the current EventType.
+        if (wasEnabled)
+          Enabled = false;
         _eventType = value;
-        // Re-assigning Enabled subscribes for the new type. The handler for the old type is not
-        // removed here, because the setter unsubscribes only by the current EventType.
-        if (Enabled)
+        // Re-assigning Enabled subscribes for the new type.
+        if (wasEnabled)
           Enabled = true; // reset things back.
       }
       get
@@ -66,6 +70,7 @@ namespace OblaLio.Api.V17.Scripting.Managers
       if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
       {
         InteractionWindow.ActiveWindow.Session.CommandCompleted -= Current_CommandCompleted;
+        InteractionWindow.ActiveWindow.SelectionChanged -= Selection_Changed;
         InteractionWindow.ActiveWindow.Disposed -= WindowGone;
       }
     }
