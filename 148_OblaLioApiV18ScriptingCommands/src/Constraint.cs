@@ -339,6 +339,8 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     sl.Add(sketchSelection);
             }
 
+            if (sl.Count == 0)
+                return new SketchCurveResult(false);
             DCMConstraintCreationData data;
             // A single selection uses the single-selection creation data. With more, the first
             // item is taken as the primary and the rest are passed as a separate list.
