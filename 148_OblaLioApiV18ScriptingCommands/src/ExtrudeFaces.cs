@@ -257,14 +257,14 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 }
             }
             // Only the first collected face is used to pick the direction. The cast to IDesignFace
-            // has no type check, and an empty face list makes FirstOrDefault return a default
-            // SelectionPoint before the Target access.
-            global::OblaLio.Modeler.IFace biggestFace = ((global::OblaLio.IDesignFace)(facesToExtrude.FirstOrDefault().Target as global::OblaLio.INominalFace)).ModelerFace;
+            // has no type check. An empty face list leaves no face, so the fallbacks below pick
+            // the direction.
+            global::OblaLio.Modeler.IFace biggestFace = facesToExtrude.Any() ? ((global::OblaLio.IDesignFace)(facesToExtrude.First().Target as global::OblaLio.INominalFace)).ModelerFace : null;
             global::OblaLio.Geometry.Direction dir;
             // The face normal is taken only when the face's own midpoint lies on the face. For a
             // face with a hole or a curved outline the midpoint can fall outside, and in that case
             // the normal at that point cannot be relied on.
-            if(biggestFace.ContainsPoint(global::OblaLio.Modeler.FaceGeometry.MidPoint(biggestFace)))
+            if(biggestFace != null && biggestFace.ContainsPoint(global::OblaLio.Modeler.FaceGeometry.MidPoint(biggestFace)))
             {
                 dir = global::OblaLio.Modeler.FaceGeometry.Normal(biggestFace);
             }
