@@ -85,8 +85,8 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 //Update selection to the appropriate meshes
                 List<IEvaluation> meshSelection = null;
 
-                // These two blocks are identical, so the new points and the surviving input points
-                // are each added twice to the new selection.
+                // The second block runs only when the first has not built a selection, so the new
+                // points and the surviving input points are each added once.
                 if (points.Count > 0)
                 {
                     if (meshSelection == null)
@@ -96,7 +96,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     // the selection.
                     meshSelection.AddRange(NominalHelper.GetAliveObjects(inputMeshPoints));
                 }
-                if (points.Count > 0)
+                if (meshSelection == null && points.Count > 0)
                 {
                     if (meshSelection == null)
                         meshSelection = new List<IEvaluation>();
