@@ -78,7 +78,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     // alive, so inputs replaced by the remesh drop out of the selection.
                     selList.AddRange(OblaLio.NominalHelper.GetAliveObjects(meshPoints));
                 }
-                if (createdMeshePoints.Count > 0)
+                if (createdMeshePoints.Count > 0 && selList == null)
                 {
                     if (selList == null)
                         selList = new List<IEvaluation>();
