@@ -101,8 +101,8 @@ namespace OblaLio.Api.V18.Scripting.Commands
 
                     List<IEvaluation> meshSelection = null;
 
-                    // These two blocks are identical, so the new points and the surviving input
-                    // points each appear twice in the new selection.
+                    // The second block runs only when the first has not built the selection, so
+                    // the new points and the surviving input points each appear once.
                     if (points.Count > 0)
                     {
                         if (meshSelection == null)
@@ -112,7 +112,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                         // selected.
                         meshSelection.AddRange(NominalHelper.GetAliveObjects(inputMeshPoints));
                     }
-                    if (points.Count > 0)
+                    if (meshSelection == null && points.Count > 0)
                     {
                         if (meshSelection == null)
                             meshSelection = new List<IEvaluation>();
