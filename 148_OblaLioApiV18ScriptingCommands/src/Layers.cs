@@ -151,9 +151,8 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 if (!(ev is IHasLayer))
                     throw new ArgumentException("AssignLayer expects IHasLayer objects.", "selection");
-                // Once an assignment fails, the && short-circuits, so the remaining objects are
-                // still type-checked but no longer assigned.
-                all = all && AssignLayerCommand.Execute(InteractionWindow.ActiveWindow, ev as IHasLayer, layer);
+                // Every object is assigned; a failed assignment only clears the overall result.
+                all = AssignLayerCommand.Execute(InteractionWindow.ActiveWindow, ev as IHasLayer, layer) && all;
             }
             return new CommandResult(all, info);
         }
