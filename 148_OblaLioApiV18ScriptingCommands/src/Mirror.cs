@@ -301,12 +301,15 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 // A face selection may itself be a plane. Otherwise the selection is treated as a
                 // datum, and its plane is used.
                 OblaLio.Geometry.IPlane mirrorPlane = mirrorPlaneSelection2 as OblaLio.Geometry.IPlane;
-                if (mirrorPlane == null)
+                if (mirrorPlane == null && mirrorPlaneSelection2 is OblaLio.IDatum)
                     mirrorPlane = (mirrorPlaneSelection2 as OblaLio.IDatum).Plane;
+                if (mirrorPlane == null)
+                    mirrorPlane = OblaLio.Sketch.SketchMirrorHelper.GetMirrorPlaneFromObject(mirrorPlaneSelection2, OblaLio.Api.V18.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane()));
+                if (mirrorPlane == null)
+                    throw new ArgumentException("Invalid mirror plane selected");
 
-                // Only the first body is processed, and null is passed for info here, unlike in
-                // the face branch.
-                RemoveMirrorCommandInitializer removeMirror = new RemoveMirrorCommandInitializer(InteractionWindow.ActiveWindow, new SelectionPoint(nominalBodySelection), mirrorPlane, mirrorPlaneSelection2, false, null);
+                // Only the first body is processed.
+                RemoveMirrorCommandInitializer removeMirror = new RemoveMirrorCommandInitializer(InteractionWindow.ActiveWindow, new SelectionPoint(nominalBodySelection), mirrorPlane, mirrorPlaneSelection2, false, info);
                 if (removeMirror != null)
                 {
                     success = removeMirror.Execute();
@@ -320,8 +323,12 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 {
                     OblaLio.IEvaluation mirrorPlaneSelection2 = wrappedMirrorPlaneSelection.GetFirstMember<OblaLio.IEvaluation>();
                     OblaLio.Geometry.IPlane mirrorPlane = mirrorPlaneSelection2 as OblaLio.Geometry.IPlane;
-                    if (mirrorPlane == null)
+                    if (mirrorPlane == null && mirrorPlaneSelection2 is OblaLio.IDatum)
                         mirrorPlane = (mirrorPlaneSelection2 as OblaLio.IDatum).Plane;
+                    if (mirrorPlane == null)
+                        mirrorPlane = OblaLio.Sketch.SketchMirrorHelper.GetMirrorPlaneFromObject(mirrorPlaneSelection2, OblaLio.Api.V18.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane()));
+                    if (mirrorPlane == null)
+                        throw new ArgumentException("Invalid mirror plane selected");
 
                     // The relationship returned is used without a null check, so a face with no
                     // relationship on this plane fails at the next line.
