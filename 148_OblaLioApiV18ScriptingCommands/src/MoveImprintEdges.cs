@@ -167,8 +167,9 @@ using IDesignEdge = OblaLio.IDesignEdge;
                     // weight replaces the selection.
                     var refineCharacteristics = ((ISmartVariable)OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(selectedFace).OccurrenceSmartVariable.Master).RefineCharacteristics;
                     // Starting at zero means a face is adopted only with a strictly positive
-                    // score; if no face scores, selectedFace keeps the face passed in.
+                    // score; if no face scores, selectedFace stays null and the selection is rejected.
                     var currentMatchWeight = 0.0;
+                    selectedFace = null;
                     foreach (var edgeFace in refEdge.Faces)
                     {
                         var faceOccurrence = edgeFace as IOccurrence;
@@ -233,9 +234,8 @@ using IDesignEdge = OblaLio.IDesignEdge;
 
             var localSecondarySelection = SelectionMethods.GetEvaluations(secondarySelection).Filter<INominalFace>().ToList();
 
-            // As in Execute, only an empty face list fails here; with several faces the first one
-            // is used.
-            if (!localSecondarySelection.Any() && localSecondarySelection.Count != 1)
+            // The face list must hold exactly one face.
+            if (!localSecondarySelection.Any() || localSecondarySelection.Count != 1)
                 throw new ArgumentException("Single face not selected");
 
             INominalFace selectedFace = localSecondarySelection.FirstOrDefault();
@@ -249,6 +249,7 @@ using IDesignEdge = OblaLio.IDesignEdge;
                 {
                     var refineCharacteristics = ((ISmartVariable)OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(selectedFace).OccurrenceSmartVariable.Master).RefineCharacteristics;
                     var currentMatchWeight = 0.0;
+                    selectedFace = null;
                     foreach (var edgeFace in refEdge.Faces)
                     {
                         var faceOccurrence = edgeFace as IOccurrence;
