@@ -97,11 +97,11 @@ namespace OblaLio.Api.V18.Scripting.Internal.ScriptGeneration
         /// </summary>
         public string GenerateScriptForConstraint(ISketchConstraintProxy sketchConstraint)
         {
-            string value = DoGenerateScriptForConstraint(sketchConstraint);
-            // Line endings are normalized in this order so a "\r\n" pair is indented once, not
-            // twice; replacing "\n" last catches only the newlines not already handled.
-            value = value.Replace("\r\n", "\n    ")
-                .Replace("\r", "\n    ")
+            string value = DoGenerateScriptForConstraint(sketchConstraint) ?? "pass";
+            // Line endings are first normalized to "\n" so a "\r\n" pair is indented once, not
+            // twice; replacing "\n" last then indents every newline.
+            value = value.Replace("\r\n", "\n")
+                .Replace("\r", "\n")
                 .Replace("\n", "\n    ");
             // Every line of the constraint body is re-indented by four spaces so it sits inside
             // the Python try block; a failing constraint is reported and replay continues with the
@@ -171,9 +171,9 @@ namespace OblaLio.Api.V18.Scripting.Internal.ScriptGeneration
                 case ConstraintType.EqualSpacing:
                     break;
             }
-            // Unhandled constraint types yield null, which the caller's String.Format turns into
-            // an empty try body, so the generated block still reports an error rather than
-            // breaking the script.
+            // Unhandled constraint types yield null, which the caller replaces with a pass
+            // statement, so the generated try block stays valid rather than breaking the
+            // script.
             return null;
         }
 
@@ -437,9 +437,9 @@ namespace OblaLio.Api.V18.Scripting.Internal.ScriptGeneration
             ParamUV oriUV = sketchPlane.ProjectPoint(polygon.Origin).Param;
             double startToProject = polygon.ProjectPoint(tCurve.StartPoint).Param;
             double endToProject = polygon.ProjectPoint(tCurve.EndPoint).Param;
-            // Unlike circles and ellipses, this plane is built from the sketch normal alone, so
-            // its U,V axes may differ from the sketch plane's DirX and DirY.
-            Plane sketchbysurface = new Plane(Point3D.Origin, sketchPlane.DirZ);
+            // As for circles and ellipses, this plane passes through the origin with the sketch
+            // plane's DirX and DirY, so only the in-plane components of the axes are kept.
+            Plane sketchbysurface = new Plane(Point3D.Origin, sketchPlane.DirX, sketchPlane.DirY);
             ISurfaceEvaluation surfacedirX =
                 sketchbysurface.ProjectPoint(new Point3D(polygon.DirX.X, polygon.DirX.Y, polygon.DirX.Z));
             ISurfaceEvaluation surfacedirY =
