@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using OblaLio.Collections;
 using OblaLio.Commands.Scripting;
@@ -16,7 +17,7 @@ namespace OblaLio.Api.V18.Scripting.Internal
         /// </summary>
         static string GetRayFireString(ISelectionInfo info, int index, string newLine)
         {
-            return string.Format("RayFire.Fire({0},{5}{1},{5}{2}, {3})[{4}]", ScriptingHelper.GenerateCodeForParameter(info.Ray.Origin), ScriptingHelper.GenerateCodeForParameter(info.Ray.Direction), info.PixelSize, info.HitRadius, index, newLine);
+            return string.Format(CultureInfo.InvariantCulture, "RayFire.Fire({0},{5}{1},{5}{2}, {3})[{4}]", ScriptingHelper.GenerateCodeForParameter(info.Ray.Origin), ScriptingHelper.GenerateCodeForParameter(info.Ray.Direction), info.PixelSize, info.HitRadius, index, newLine);
         }
 
         /// <summary>
