@@ -84,8 +84,8 @@ namespace OblaLio.Api.V18.Scripting.Internal
 			// select the evaluations for which validation is done
 			var returnedEvaluations = new HashSet<IEvaluation>();
 
-			// The returned set accumulates across attributes and is never cleared, so each count
-			// check sees this attribute's matches plus every earlier attribute's matches.
+			// The returned set accumulates across attributes and is never cleared; each count
+			// check sees only this attribute's matches.
 			foreach (SelectionValidationAttribute attribute in validationAttributes)
 			{
 				// a curve type in the attribute also accepts the curve type selections
@@ -99,17 +99,18 @@ namespace OblaLio.Api.V18.Scripting.Internal
 				}
 
 				// check all types in the attribute and add them to the return ICollection
+				var attributeEvaluations = new HashSet<IEvaluation>();
 				foreach (var selectionTypeEntry in typeDictionary)
 				{
 					if ((int)(selectionTypeEntry.Key & validationType ) > 0)
 					{
-						returnedEvaluations.UnionWith(selectionTypeEntry.Value);
+						attributeEvaluations.UnionWith(selectionTypeEntry.Value);
 					}
 				}
 
 				// now do the actual comparison based on the comparison type
 				if (attribute.Comparer == ValidationComparer.GreaterThan
-					&& returnedEvaluations.Count <= attribute.Count)
+					&& attributeEvaluations.Count <= attribute.Count)
 				{
 					// The comparisons are strict, so GreaterThan with Count 2 needs at least 3
 					// matched items, and LessThan with Count 2 allows at most 1.
@@ -117,16 +118,18 @@ namespace OblaLio.Api.V18.Scripting.Internal
 				}
 
 				if (attribute.Comparer == ValidationComparer.Equal
-					&& returnedEvaluations.Count != attribute.Count)
+					&& attributeEvaluations.Count != attribute.Count)
 				{
 					throw new ArgumentException(attribute.ErrorMessage);
 				}
 
 				if (attribute.Comparer == ValidationComparer.LessThan
-					&& returnedEvaluations.Count >= attribute.Count)
+					&& attributeEvaluations.Count >= attribute.Count)
 				{
 					throw new ArgumentException(attribute.ErrorMessage);
 				}
+
+				returnedEvaluations.UnionWith(attributeEvaluations);
 			}
 
 			// lets throw a warning if the selection contains evaluations not selected by these filters
