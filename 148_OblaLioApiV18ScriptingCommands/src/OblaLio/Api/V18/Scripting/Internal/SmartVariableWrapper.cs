@@ -4,6 +4,7 @@ using System.Dynamic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using IronPython.Runtime.Types;
 using OblaLio.Api.V18.Geometry;
 using OblaLio.Api.V18.Scripting.Internal;
@@ -399,15 +400,25 @@ namespace OblaLio.Api.V18.Scripting.Internal
     }
 
     /// <summary>
-    /// Works on the raw item, not on the custom wrapper that member gets use. GetMethod throws
-    /// AmbiguousMatchException when the name is overloaded.
+    /// Works on the raw item, not on the custom wrapper that member gets use. An overloaded name is
+    /// resolved by trying each overload in turn.
     /// </summary>
     public override bool TryInvokeMember(InvokeMemberBinder binder, object[] args, out object result)
     {
       dynamic smartVariableItem = _scriptSmartVariable.Item;
       if (smartVariableItem == null)
         return base.TryInvokeMember(binder, args, out result);
-      dynamic first = smartVariableItem.GetType().GetMethod(binder.Name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
+      dynamic first;
+      try
+      {
+        first = smartVariableItem.GetType().GetMethod(binder.Name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public);
+      }
+      catch (AmbiguousMatchException)
+      {
+        object item = smartVariableItem;
+        List<MethodInfo> overloads = item.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public).Where(m => m.Name == binder.Name).ToList();
+        return new MethodInvoker(overloads, item).TryInvokeMember(binder, args, out result);
+      }
       if (first == null)
         return base.TryInvokeMember(binder, args, out result);
       if (first.IsGenericMethod)
@@ -455,7 +466,7 @@ namespace OblaLio.Api.V18.Scripting.Internal
     /// <summary>
     /// Callable returned for a method name. Indexing it (method[Type]) records generic type
     /// arguments from Python types; calling it tries each overload in order and returns the first
-    /// that does not throw.
+    /// whose arguments match.
     /// </summary>
     private class MethodInvoker : DynamicObject
     {
@@ -494,7 +505,7 @@ namespace OblaLio.Api.V18.Scripting.Internal
       {
         result = null;
         // Overloads are tried in the order reflection returned them. A failed match is swallowed,
-        // so an exception thrown inside a method also just moves on to the next overload.
+        // while an exception thrown inside a method is passed on to the caller.
         foreach (MethodInfo methodInfo1 in _info)
         {
           MethodInfo methodInfo = methodInfo1;
@@ -513,6 +524,10 @@ namespace OblaLio.Api.V18.Scripting.Internal
             else
               result = methodInfo.Invoke(_item, args);
             return true;
+          }
+          catch (TargetInvocationException ex) when (ex.InnerException != null)
+          {
+            ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
           }
           catch (Exception ex)
           {
@@ -541,6 +556,10 @@ namespace OblaLio.Api.V18.Scripting.Internal
             else
               result = methodInfo.Invoke(_item, args);
             return true;
+          }
+          catch (TargetInvocationException ex) when (ex.InnerException != null)
+          {
+            ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
           }
           catch (Exception ex)
           {
