@@ -68,7 +68,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             OblaLio.Commands.BaselineOptions opts = (OblaLio.Commands.BaselineOptions) (Enum.Parse(typeof(OblaLio.Commands.BaselineOptions), options.ToString()));
 
             //Assign thin baseline
-            bool success = Session.Current.ExecuteCommand(new AssignThinBaselineCommand(InteractionWindow.ActiveWindow, eval, opts));
+            bool success = Session.Current.ExecuteCommand(new AssignThinBaselineCommand(InteractionWindow.ActiveWindow, selFaceSet.ToList(), opts));
 
             //Modify the offset
             if (opts != OblaLio.Commands.BaselineOptions.None)
