@@ -47,11 +47,12 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     throw e.InnerException;
                 }
             }
-            // The new objects are read from a static holder after execution, so they are whatever
-            // the most recent paste left there, even if this paste failed.
+            // The new objects are read from a static holder after execution, so they are only
+            // read when this paste succeeded.
             var commandInfo = new TempCommandInfo();
 
-            commandInfo.Update(PasteFromClipboardCommand.LastPastedObjects, new List<IEvaluation>(), new List<IEvaluation>(), null);
+            if (ans)
+                commandInfo.Update(PasteFromClipboardCommand.LastPastedObjects, new List<IEvaluation>(), new List<IEvaluation>(), null);
 
             return new PasteResult(ans, commandInfo);
         }
