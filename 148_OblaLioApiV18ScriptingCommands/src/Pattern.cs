@@ -216,7 +216,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
 
                 // When several members are selected, only the pattern of the first member in the
                 // set is used.
-                patternBase = selectedMembers.First().Pattern;
+                patternBase = selectedMembers.FirstOrDefault()?.Pattern;
             }
 
             return patternBase;
@@ -300,7 +300,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
         /// Modifies a circular pattern
         /// </summary>
         [global::OblaLio.Commands.ScriptGeneratorMethodIdAttribute(4)]
-        [global::OblaLio.Scripting.SelectionValidationAttribute("CreateCircularPattern", "selection", "Select a Pattern, Component, Edge, or Face with a circular Pattern to modify", global::OblaLio.Scripting.SelectionType.All, global::OblaLio.Scripting.ValidationCount.One_OrMore, global::OblaLio.Scripting.ValidationComparer.Equal, "The ModifyCircularPattern command must include a Component, Edge, or Face selection")]
+        [global::OblaLio.Scripting.SelectionValidationAttribute("ModifyCircularPattern", "selection", "Select a Pattern, Component, Edge, or Face with a circular Pattern to modify", global::OblaLio.Scripting.SelectionType.All, global::OblaLio.Scripting.ValidationCount.One_OrMore, global::OblaLio.Scripting.ValidationComparer.Equal, "The ModifyCircularPattern command must include a Component, Edge, or Face selection")]
         public static global::OblaLio.Api.V18.Scripting.Commands.CommandResults.PatternResult ModifyCircular(global::OblaLio.Api.V18.Scripting.Selection.ISelection selection, global::OblaLio.Api.V18.Scripting.Commands.CommandData.CircularPatternModificationData data, global::OblaLio.Commands.Script.ICommandInfo info = null)
         {
             global::System.Collections.Generic.ICollection<global::OblaLio.IEvaluation> selectionEvals = global::OblaLio.Api.V18.Scripting.Internal.SelectionValidation.SelectionValid(
