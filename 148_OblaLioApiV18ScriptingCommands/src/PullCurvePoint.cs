@@ -73,7 +73,7 @@ namespace OblaLio.Api.V18.Scripting.Commands {
         }
 
         [SelectionValidationAttribute("PullCurvePoint", "selectObject", "Select CurvePoints to extrude", SelectionType.CurvePoint, 0, default(ValidationComparer), "The PullCurvePoint command must include a CurvePoint selection")]
-        [SelectionValidationAttribute("PullCurvePoint", "pullUpTo", "Select a single Datum, Face, Edge, Curve or Point at which to terminate the extrusion", SelectionType.Datum|SelectionType.Edge|SelectionType.Curve|SelectionType.Point, 0, default(ValidationComparer), "The PullCurvePoint command must include a face, edge, curve or point pullUpTo selection")]
+        [SelectionValidationAttribute("PullCurvePoint", "pullUpTo", "Select a single Datum, Face, Edge, Curve or Point at which to terminate the extrusion", SelectionType.Datum|SelectionType.Face|SelectionType.Edge|SelectionType.Curve|SelectionType.Point, 0, default(ValidationComparer), "The PullCurvePoint command must include a face, edge, curve or point pullUpTo selection")]
         public static PullCurvePointCommandResult UpTo(ISelection selectObject, ISelection pullUpTo, ICommandInfo info = null)
         {
             var filters = ((MethodBase)MethodInfo.GetCurrentMethod()).GetCustomAttributes(typeof(SelectionValidationAttribute)).Cast<SelectionValidationAttribute>().ToList();
