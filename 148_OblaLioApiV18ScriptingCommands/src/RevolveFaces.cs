@@ -109,7 +109,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // how each one relates to this line.
             ILine line = OblaLio.Api.V18.Geometry.Line.Unwrap("line", axis);
             PullHelper.SeparateByAxis(line,
-                faces.Cast<INominalFace>().ToList(), out nomFaces, out facesOrig, out facesReversed);
+                Walk.Filter<INominalFace>(faces).ToList(), out nomFaces, out facesOrig, out facesReversed);
 
             IList<bool> flags = new List<bool>(faces.Count);
             // This replaces the list built on the line above. The flags must line up with
@@ -135,7 +135,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // command which faces to flip. With even one facesOrig face, the unflagged overload is
             // used.
             var commandInitializer = nomFaces.Count > 0 && facesOrig.Count == 0
-                ? new RevolveFacesCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.RootContext, faces, flags, selEdges, selDatumCurves, line, angle, extrudeType, commandOptions, options.PullSymmetric, options.Copy, new PullResults(), null, null, info, true)
+                ? new RevolveFacesCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.RootContext, nomFaces.Cast<IEvaluation>().ToList(), flags, selEdges, selDatumCurves, line, angle, extrudeType, commandOptions, options.PullSymmetric, options.Copy, new PullResults(), null, null, info, true)
                 : new RevolveFacesCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.RootContext, faces, selEdges, selDatumCurves, line, angle, extrudeType, commandOptions, options.PullSymmetric, options.Copy, new PullResults(), null, null, info, true);
 
             return new RevolveCommandResult(commandInitializer.Execute(), info);
@@ -276,9 +276,9 @@ namespace OblaLio.Api.V18.Scripting.Commands
             var edges = new List<OblaLio.UserInterface.SelectionPoint>();
             var datumCurves = new List<OblaLio.UserInterface.SelectionPoint>();
 
-            // Every validated item is wrapped with an "as INominalFace" cast. An item of any other
-            // type turns into a SelectionPoint built from null, rather than being skipped.
-            foreach (var eval in evals)
+            // Every validated face is wrapped with an "as INominalFace" cast. An item of any other
+            // type is skipped here.
+            foreach (var eval in evals.OfType<INominalFace>())
                 nomFaces.Add(new OblaLio.UserInterface.SelectionPoint(eval as INominalFace));
 
             // Edges and datums are taken from the raw selection instead of the validated one, so
