@@ -295,7 +295,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // The script wrappers are turned back into internal identified holes before the
             // convert command is built.
             var identifiedHolesList = holes.Select(e => IdentifiedHole.GetInternal(e)).ToList();
-            var command = new OblaLio.Commands.IdentifyStandardHolesCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, identifiedHolesList, null
+            var command = new OblaLio.Commands.IdentifyStandardHolesCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, identifiedHolesList, info
             );
 
             return new ConvertStandardHolesResult(command.Execute(), info);
@@ -314,7 +314,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // becomes a null entry in the list.
             return ConvertByFaces(DocObjectGeneral.Wrap(SelectionValidation.SelectionValid(
                 System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute))
-                    .Cast<SelectionValidationAttribute>().ToList(), selection, "selection")).Select(e => e as IDesignFace).ToList());
+                    .Cast<SelectionValidationAttribute>().ToList(), selection, "selection")).Select(e => e as IDesignFace).ToList(), info);
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             if (!selholes.Any())
                 throw new ArgumentException("Selection contains no valid Hole Faces");
 
-            return Convert(selholes);
+            return Convert(selholes, info);
         }
         #endregion
 
@@ -405,14 +405,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
             foreach (var hole in selHoles)
             {
                 // The options are read from each hole in turn, one property is replaced, and they
-                // are applied to the whole collection. Every other setting therefore ends up taken
-                // from the last hole processed. The same pattern is repeated in every Modify
-                // method below.
+                // are applied to that hole only, so its other settings are kept.
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.SeriesName = seriesName;
-                // Modify runs once per hole in the collection, each time over the full collection,
-                // so n holes lead to n modify commands.
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                // Modify runs once per hole, each time over that single hole.
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -445,7 +442,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.FastenerName = fastenerName;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -513,7 +510,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.HoleRadius = holeRadius;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
