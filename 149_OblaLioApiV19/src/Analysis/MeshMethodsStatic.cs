@@ -239,7 +239,10 @@ namespace OblaLio.Api.V19.Analysis
             // when no bodies were selected.
             if (inputBodies.Any())
             {
-                printCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
+                if (bodySet.Any() || (!blockBodySet.Any() && !faceBodySet.Any()))
+                    printCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
+                else
+                    blockCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
             }
             else
                 if (faceBodySet.Any())
@@ -356,7 +359,7 @@ namespace OblaLio.Api.V19.Analysis
                             {
                                 generateAnnulusMesh = settings.CreateOGridInflation.Value;
                             }
-                            else
+                            else if (generateAnnulusMesh)
                             {
                                 generateAnnulusMesh = true;
                             }
@@ -371,7 +374,7 @@ namespace OblaLio.Api.V19.Analysis
 
                         // The blocking command always uses the last body's decomposition and init
                         // type, even when vBodies is empty.
-                        blockCommand.Add(new CreateBlockingCommand(InteractionWindow.ActiveWindow, vBodies, inputMeshes, vNoHoleFaces, vSweepSourceFaces, blockingInitType, mappingType, generateAnnulusMesh, logFile, targetMeshFolder, defeaturingTolerance.Value, false, null, false, 0, 0, false));
+                        blockCommand.Add(new CreateBlockingCommand(InteractionWindow.ActiveWindow, vBodies, inputMeshes, vNoHoleFaces, vSweepSourceFaces, blockingInitType, mappingType, generateAnnulusMesh, logFile, targetMeshFolder, defeaturingTolerance ?? -1, false, null, false, 0, 0, false));
 
                         if (blockCommand.Any())
                         {
