@@ -130,7 +130,7 @@ namespace OblaLio.Api.V19
 
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate
                 {
                     this.Subject.Offset = value;
                 });
