@@ -227,7 +227,7 @@ namespace OblaLio.Api.V19
     public bool IsSuppressed
     {
       get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
-      set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
+      set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
     }
 
     #endregion
