@@ -171,11 +171,13 @@ namespace OblaLio.Api.V19
         #region Copying
 
         /// <summary>
-        /// The cast throws InvalidCastException if the face is an occurrence rather than a
-        /// DesignFace.
+        /// A face that is an occurrence rather than a DesignFace is mapped to its master by the
+        /// interface create call.
         /// </summary>
         ICupForm ICupForm.Copy(IDesignFace substrate, Frame frame) =>
-            Copy((DesignFace)substrate, frame);
+            substrate is DesignFace designFace
+                ? Copy(designFace, frame)
+                : Create(substrate, GetTransToFrame(frame) * Profile, Height, TaperAngle, TopRadius, BottomRadius);
 
         /// <summary>
         /// Moves the surviving face to the other substrate and returns the new cup form.
