@@ -299,7 +299,7 @@ namespace OblaLio.Api.V19
                         () => 
                         {
                             var graph = Subject.Rendering;
-                            if (graph.Version != OblaLio.Display.SceneGraphVersion.GraphicRoot)
+                            if (graph == null || graph.Version != OblaLio.Display.SceneGraphVersion.GraphicRoot)
                                 return null;
                             return OblaLio.Api.V19.Display.Graphic.Wrap(graph.Root);
                         });
