@@ -466,7 +466,7 @@ namespace OblaLio.Api.V19
             set
             {
                 // Suppression is changed through SuppressHelper inside RemoteObject.Execute.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () =>
                 {
                     SuppressHelper.SetIsSuppressed(Subject, value);
                 });
