@@ -229,8 +229,10 @@ namespace OblaLio.Api.V19
             return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
             {
                 var bd = OblaLio.UserInterface.GraphicsSceneContext.GetBodyDisplay((OblaLio.IDesignBody)Subject);
-                // Unlike the face and edge tessellation methods, this method does not check the
-                // display for null before using it.
+                // Without a body display there is no tessellation, so an empty box is returned, as the
+                // edge tessellation method returns null.
+                if (bd == null)
+                    return Geometry.Box.Empty;
                 bd.EnsureBodyFaceting();
                 var mat = OblaLio.Api.V19.Geometry.Matrix.Unwrap( "trans", trans );
                 OblaLio.Geometry.Box box;
@@ -744,8 +746,8 @@ namespace OblaLio.Api.V19
         public bool IsSuppressed
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { return SuppressHelper.GetIsSuppressed( Subject ); }); }
-            // The setter runs under Read access, not Write, although it changes suppression state.
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { SuppressHelper.SetIsSuppressed( Subject, value ); }); }
+            // The setter runs under Write access because it changes suppression state.
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => { SuppressHelper.SetIsSuppressed( Subject, value ); }); }
         }
         #endregion
 
