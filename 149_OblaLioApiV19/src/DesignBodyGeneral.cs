@@ -198,9 +198,8 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                // This setter runs under read access, unlike the other setters in this class,
-                // which use write access.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value));
+                // This setter runs under write access, like the other setters in this class.
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value));
             }
         }
         #endregion
