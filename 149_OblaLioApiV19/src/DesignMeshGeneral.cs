@@ -109,9 +109,8 @@ namespace OblaLio.Api.V19
 
     public new Modeler.Mesh Shape
     {
-      // Unlike the master's Shape, a null triangle mesh is not checked here before building the
-      // mesh.
-      get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => new Modeler.Mesh(UserInterface.GraphicsSceneContext.GetTriangleIndexMesh((IMesh)Subject), Geometry.Matrix.Unwrap("m", MasterTransform))); }
+      // As in the master's Shape, a null triangle mesh gives a null result rather than a mesh.
+      get { return RemoteObject.Result<Modeler.Mesh>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { var triangleMesh = UserInterface.GraphicsSceneContext.GetTriangleIndexMesh((IMesh)Subject); return triangleMesh == null ? null : new Modeler.Mesh(triangleMesh, Geometry.Matrix.Unwrap("m", MasterTransform)); }); }
     }
     
     public IDesignMeshTopology GetDesignMeshTopology(Modeler.MeshTopology meshTopology)
