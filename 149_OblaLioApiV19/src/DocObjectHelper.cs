@@ -202,11 +202,11 @@ namespace OblaLio.Api.V19
       factory.AddCreator(new DesignCurve.Creator());
       SetParentTypes<DesignCurve>(typeof(Part), typeof(DatumPlane), typeof(DrawingSheet));
       factory.AddCreator(new DesignCurveGroup.Creator());
-      SetParentTypes<DesignCurve>(typeof(Part), typeof(DatumPlane), typeof(DrawingSheet));
+      SetParentTypes<DesignCurveGroup>(typeof(Part), typeof(DatumPlane), typeof(DrawingSheet));
       factory.AddCreator(new Note.Creator());
       SetParentTypes<Note>(typeof(DatumPlane), typeof(DrawingSheet));
       factory.AddCreator(new SurfaceFinish.Creator());
-      SetParentTypes<Note>(typeof(DatumPlane), typeof(DrawingSheet));
+      SetParentTypes<SurfaceFinish>(typeof(DatumPlane), typeof(DrawingSheet));
       factory.AddCreator(new Barcode.Creator());
       SetParentTypes<Barcode>(typeof(DatumPlane), typeof(DrawingSheet));
       factory.AddCreator(new Table.Creator());
@@ -331,19 +331,19 @@ namespace OblaLio.Api.V19
       factory.AddCreator(new Live.Solution.Creator());
       SetParentTypes<Live.Solution>(typeof(Part));
       factory.AddCreator(new Live.BoundaryCondition.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.BoundaryCondition>(typeof(Part));
       factory.AddCreator(new Live.FullConvectionBoundaryCondition.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.FullConvectionBoundaryCondition>(typeof(Part));
       factory.AddCreator(new Live.SupportBoundaryCondition.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.SupportBoundaryCondition>(typeof(Part));
       factory.AddCreator(new Live.MassBoundaryCondition.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.MassBoundaryCondition>(typeof(Part));
       factory.AddCreator(new Live.RemoteForceBoundaryCondition.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.RemoteForceBoundaryCondition>(typeof(Part));
       factory.AddCreator(new Live.RotationalVelocityBoundaryCondition.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.RotationalVelocityBoundaryCondition>(typeof(Part));
       factory.AddCreator(new Live.Calculator.Creator());
-      SetParentTypes<Live.Solution>(typeof(Part));
+      SetParentTypes<Live.Calculator>(typeof(Part));
     }
 
     /// <summary>
