@@ -305,9 +305,9 @@ namespace OblaLio.Api.V19
           return false;
         List<OblaLio.MaterialProperty> materialProperties = materialPropertyList.ListCopy;
         materialProperties.Remove(tokenNamed);
-        // When only one entry is left, the whole list is cleared. This pairs with SetProperty
-        // adding the model entry to an empty list, so no lone entry is kept.
-        if (materialProperties.Count == 1)
+        // When only the model entry is left, the whole list is cleared. This pairs with SetProperty
+        // adding the model entry to an empty list, so no lone model entry is kept.
+        if (materialProperties.Count == 1 && materialProperties[0].Prop == MaterialModel.Prop)
           materialProperties.Clear();
         material.MaterialProperties = new MaterialProperties(materialProperties.ToArray());
         return true;
