@@ -776,7 +776,8 @@ namespace OblaLio.Api.V19
               }
             }
 
-            replayParameters.Add(replayParameter);
+            if (replayParameter != null)
+              replayParameters.Add(replayParameter);
           }
         }
 
@@ -800,7 +801,8 @@ namespace OblaLio.Api.V19
               }
             }
 
-            replayParameters.Add(replayParameter);
+            if (replayParameter != null)
+              replayParameters.Add(replayParameter);
           }
         }
 
