@@ -20,21 +20,27 @@ namespace OblaLio.Api.V19
 
     public void AddShim(HandlerShim<TShimArgs> shim)
     {
-      // The underlying handler is attached only on the transition from zero shims, so adding
-      // several shims never subscribes twice.
-      if (shims.Count == 0)
-        AddHandler();
-      shims.Add(shim);
+      lock (shims)
+      {
+        // The underlying handler is attached only on the transition from zero shims, so adding
+        // several shims never subscribes twice.
+        if (shims.Count == 0)
+          AddHandler();
+        shims.Add(shim);
+      }
     }
 
     public void RemoveShim(HandlerShim<TShimArgs> shim)
     {
-      // Removing a shim that is not registered is a no-op, so a shim dropped after a disconnect
-      // can be removed again without detaching the handler.
-      if (!shims.Remove(shim))
-        return;
-      if (shims.Count == 0)
-        RemoveHandler();
+      lock (shims)
+      {
+        // Removing a shim that is not registered is a no-op, so a shim dropped after a disconnect
+        // can be removed again without detaching the handler.
+        if (!shims.Remove(shim))
+          return;
+        if (shims.Count == 0)
+          RemoveHandler();
+      }
     }
 
     public bool IsEmpty
@@ -61,7 +67,10 @@ namespace OblaLio.Api.V19
       // raised on the UI thread; off the main thread every handler is called inline.
       bool mainThread = !ApplicationHelper.Instance.MainForm.InvokeRequired;
       // Iterates over a copy because a failing shim removes itself from the list while forwarding.
-      foreach (HandlerShim<TShimArgs> handler in shims.ToArray())
+      HandlerShim<TShimArgs>[] snapshot;
+      lock (shims)
+        snapshot = shims.ToArray();
+      foreach (HandlerShim<TShimArgs> handler in snapshot)
       {
         if (mainThread && !IsFromThisProcess(handler))
           remoteHandlers.Add(handler);
