@@ -47,7 +47,7 @@ namespace OblaLio.Api.V19.Geometry
         ///</summary>
         ///<param name="trans">Transformation in which the copy is applied.</param>
         ///<returns>The transformed object.</returns>
-        public CurveSegment CreateTransformedCopy(Matrix trans) { return new CurveSegment(this, trans); }
+        public CurveSegment CreateTransformedCopy(Matrix trans) { return new CurveSegment(new CurveSegment(this, trans).Subject, reversed); }
         #endregion
         ///<summary>
         /// Creates the reverse of this curve segment; that is, it joins the same points but
