@@ -193,8 +193,8 @@ namespace OblaLio.Api.V19.Geometry
 			}
 
 			double[] vertexArray = bsplineData.VertexArray;
-			// E.g. 12 values with dimension 3 give 4 control points; GetControlPoints still reads
-			// three values per point.
+			// E.g. 12 values with dimension 3 give 4 control points; GetControlPoints reads the
+			// first three values of each point.
 			int nControlPoints = vertexArray.Length / bsplineData.VertexDimension;
 			controlPoints = GetControlPoints(nControlPoints, vertexArray, weightsArray);
 
@@ -204,14 +204,14 @@ namespace OblaLio.Api.V19.Geometry
 		}
 
 		/// <summary>
-		/// Reads packed xyz triples; point i takes values 3i to 3i+2 and weight i.
+		/// Reads packed vertices; point i takes its xyz from the start of vertex i and weight i.
 		/// </summary>
 		private static ControlPoint[] GetControlPoints(int nControlPoints, double[] vertexArray, double[] weightsArray)
 		{
 			ControlPoint[] controlPoints = new ControlPoint[nControlPoints];
 			for (int i = 0; i < nControlPoints; i++)
 			{
-				int j = 3 * i;
+				int j = (vertexArray.Length / nControlPoints) * i;
 				double x = vertexArray[j];
 				double y = vertexArray[j + 1];
 				double z = vertexArray[j + 2];
