@@ -161,9 +161,9 @@ namespace OblaLio.Api.V19.Geometry
             var result = new ControlPointUV[nControlPoints];
             for (int i = 0; i < nControlPoints; ++i)
             {
-                // Vertices are read with a stride of three, taking only the first two values as U
-                // and V. This matches the count above only when the vertex dimension is 3.
-                int index = 3 * i;
+                // Vertices are read with a stride equal to the vertex dimension, taking only the
+                // first two values as U and V.
+                int index = (vertexArray.Length / nControlPoints) * i;
                 double x = vertexArray[index];
                 double y = vertexArray[index + 1];
                 double weight;
