@@ -15,7 +15,8 @@ namespace OblaLio.Api.V19
     {
       Argument.ObjectIsNotNull("parent", parent);
       // The name is trimmed before the empty check, so a name of only whitespace is rejected. A
-      // null name fails at Trim with a NullReferenceException before any argument check.
+      // null name is rejected by the argument check before Trim.
+      Argument.ObjectIsNotNull("name", name);
       name = name.Trim();
       Argument.StringIsNotEmpty("name", name);
       Argument.ObjectIsNotNull("members", members);
@@ -35,6 +36,7 @@ namespace OblaLio.Api.V19
     public Group Create(DrawingSheet parent, string name, ICollection<IDocObject> members)
     {
       Argument.ObjectIsNotNull("parent", parent);
+      Argument.ObjectIsNotNull("name", name);
       name = name.Trim();
       Argument.StringIsNotEmpty("name", name);
       Argument.ObjectIsNotNull("members", members);
