@@ -452,8 +452,9 @@ namespace OblaLio.Api.V19
 					// the caller gets its own bitmap to dispose.
 					byte[] arrayImage = Subject.Image;
 					using (MemoryStream stream = new MemoryStream(arrayImage))
+					using (System.Drawing.Image decoded = System.Drawing.Image.FromStream(stream))
 					{
-						return new Bitmap(System.Drawing.Image.FromStream(stream));
+						return new Bitmap(decoded);
 					}
 				});
 			}
