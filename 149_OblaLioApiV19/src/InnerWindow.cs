@@ -215,11 +215,11 @@ namespace OblaLio.Api.V19
         }
 
         /// <summary>
-        /// Resolves the live window, so this throws for a wrapper whose window has been deleted.
+        /// Uses only the id, so this still answers for a wrapper whose window has been deleted.
         /// </summary>
         public override int GetHashCode()
         {
-            return Subject.GetHashCode();
+            return subjectId.GetHashCode();
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace OblaLio.Api.V19
                                 var sceneIndex = window.SelectedView.SceneIndex;
                                 // The vertical proportion is kept as it was; only the left
                                 // proportion comes from the value.
-                                window.Split(ViewArrangement.BottomTwo, (float)leftRight.LeftProportion, window.VSplit);
+                                window.Split(ViewArrangement.RightTwo, (float)leftRight.LeftProportion, window.VSplit);
                                 if (sceneIndex == 0 || sceneIndex == 1)
                                 {
                                     window.Views[0].Projection = Matrix.Unwrap("Projections", leftRight.Projections[LeftRightSplit.Pane.Left]);
@@ -367,7 +367,7 @@ namespace OblaLio.Api.V19
                                 var sceneIndex = window.SelectedView.SceneIndex;
                                 // The horizontal proportion is kept as it was; only the top
                                 // proportion comes from the value.
-                                window.Split(ViewArrangement.RightTwo, window.HSplit, (float)topBottom.TopProportion);
+                                window.Split(ViewArrangement.BottomTwo, window.HSplit, (float)topBottom.TopProportion);
                                 if (sceneIndex == 0 || sceneIndex == 3)
                                 {
                                     window.Views[0].Projection = Matrix.Unwrap("Projections", topBottom.Projections[TopBottomSplit.Pane.Top]);
@@ -818,7 +818,8 @@ namespace OblaLio.Api.V19
                         true,
                         true,
                         false);
-                    bitmap.Save(path, imageFormat);
+                    using (bitmap)
+                        bitmap.Save(path, imageFormat);
                 }
                 else
                 {
