@@ -172,9 +172,10 @@ namespace OblaLio.Api.V19 {
 
         ILouverForm ILouverForm.Copy(IDesignFace substrate, Frame frame)
         {
-            // The cast throws InvalidCastException for an IDesignFace that is not a DesignFace,
-            // such as a face inside an occurrence.
-            return Copy((DesignFace)substrate, frame);
+            // A face that is not a DesignFace, such as a face inside an occurrence, goes through
+            // the occurrence-aware Create overload.
+            var designFace = substrate as DesignFace;
+            return designFace != null ? Copy(designFace, frame) : Create(substrate, frame, Height, Length, Width);
         }
 
         #region Copy
