@@ -111,7 +111,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (Task)(() =>
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, (Task)(() =>
                 {
                     Subject.IsEnabled = value;
                 }));
@@ -551,7 +551,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (Task)(() =>
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, (Task)(() =>
                 {
                     ((OblaLio.IMatingCondition)Subject).Offset = value;
                 }));
@@ -739,7 +739,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, (Task)(() =>
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, (Task)(() =>
                 {
                     Subject.Offset = value;
                 }));
