@@ -900,7 +900,7 @@ namespace OblaLio.Api.V19.Modeler
             if (faces.Count == 0)
                 return;
 
-            RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate
+            RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate
             {
                 OblaLio.Modeler.ISolidBody subject = Subject;
                 ICollection<OblaLio.Modeler.IFace> internalFaces = Face.Unwrap("faces", faces);
@@ -1250,7 +1250,7 @@ namespace OblaLio.Api.V19.Modeler
 
         /// <summary>
         /// Wraps onto the tangent-continuous chain of faces that the ray from source to target hits
-        /// first. This path never disposes the copied body it creates.
+        /// first. The copied body it creates is disposed after the wrap.
         /// </summary>
         private ICollection<OblaLio.Api.V19.Geometry.ITrimmedCurve> WrapPlanarCurvesImpl(ICollection<OblaLio.Api.V19.Geometry.ITrimmedCurve> segments, OblaLio.Api.V19.Geometry.Plane planeHint, OblaLio.Api.V19.Geometry.Point sourcePoint, OblaLio.Api.V19.Geometry.Point targetPoint, int numThreads = 1, bool connected = true)
         {
@@ -1311,7 +1311,10 @@ namespace OblaLio.Api.V19.Modeler
                 if (IncubatorOptions.ValdanoDebug)
                     System.Diagnostics.Trace.WriteLine("WrapPlanarCurves 4");
 
-                return DoWrap(numThreads, connected, wrapBody, targetFace, hitPoint, sourceNormal, targetNormal, plane, trimmedCurves, internalSourcePoint);
+                IList<OblaLio.Api.V19.Geometry.ITrimmedCurve> wrapped = DoWrap(numThreads, connected, wrapBody, targetFace, hitPoint, sourceNormal, targetNormal, plane, trimmedCurves, internalSourcePoint);
+                ((IDisposable)wrapBody).Dispose();
+
+                return wrapped;
             });
         }
 
