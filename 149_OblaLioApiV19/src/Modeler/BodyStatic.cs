@@ -171,8 +171,16 @@ namespace OblaLio.Api.V19.Modeler
                     {
                         // Add throws if the caller's dictionary already holds a key for one of
                         // these curves.
-                        foreach (var pair in curveMap!)
-                            curvesToEdges.Add(TrimmedCurve.Wrap(pair.Key), Edge.Wrap(pair.Value));
+                        try
+                        {
+                            foreach (var pair in curveMap!)
+                                curvesToEdges.Add(TrimmedCurve.Wrap(pair.Key), Edge.Wrap(pair.Value));
+                        }
+                        catch
+                        {
+                            body.Dispose();
+                            throw;
+                        }
                     }
 
                     NewBodies.Add(body);
