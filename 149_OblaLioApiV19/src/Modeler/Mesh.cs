@@ -410,8 +410,8 @@ namespace OblaLio.Api.V19.Modeler
 
         public override int GetHashCode()
         {
-            // The hash uses the wrapper, not the inner mesh that Equals compares.
-            return InternalMesh.GetHashCode();
+            // The hash uses the inner mesh that Equals compares, not the wrapper.
+            return InternalMesh.MeshInternal.GetHashCode();
         }
     }
 
