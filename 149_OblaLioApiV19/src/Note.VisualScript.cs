@@ -248,13 +248,13 @@ namespace OblaLio.Api.V19
             {
                 // if we are DirZ is opposite plane DirZ, reverse direction of noteAxis
                 IPlane parentPlane;
-                // The return value is ignored, so parentPlane is assumed to be found whenever the
-                // note has a rotation.
-                DimensionHelper.TryGetParentPlane(note, out parentPlane);
+                // When no parent plane is found, the note is treated as not mirrored, as
+                // IsMirrored does.
+                bool hasPlane = DimensionHelper.TryGetParentPlane(note, out parentPlane);
                 // For a mirrored note, whose Z is opposite the plane's Z, the sign rule is
                 // reversed. Theta flips when the axis is not opposite the note's Z. For an
                 // unmirrored note it flips when the axis is opposite.
-                if (note.Frame.DirZ.IsOppositeTo(parentPlane.DirZ))
+                if (hasPlane && note.Frame.DirZ.IsOppositeTo(parentPlane.DirZ))
                 {
                     if (!axis.IsOppositeTo(note.Frame.DirZ))
                         theta = -theta;
@@ -350,11 +350,19 @@ namespace OblaLio.Api.V19
                             break;
                     }
 
+                    // A straight note has no old arc, so the curvature is applied without moving
+                    // the frame.
+                    if (note.NoteText.Properties.CircularTextProperties == null)
+                    {
+                        note.CircularTextType = textType;
+                        note.CircularTextRadius = value.Radius;
+                        SetCircularTextAngle(note, value.Angle);
+                        return;
+                    }
+
                     // store the old radius and center
                     var origRadius = note.CircularTextRadius;
-                    // This reads the circular text properties without a null check. So a note that
-                    // currently has no curvature may fail here before any new curvature is
-                    // applied.
+                    // The circular text properties are present here.
                     var origCenter = note.NoteText.Properties.CircularTextProperties.Center;
 
                     // set the curvature on the note
