@@ -143,7 +143,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Read, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
+                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Write, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
                 {
                     this.Subject.IsRotationDirectionReversed = value;
                 });
@@ -419,7 +419,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Read, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
+                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Write, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
                 {
                     this.Subject.IsRotationDirectionReversed = value;
                 });
@@ -576,7 +576,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Read, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
+                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Write, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
                 {
                     this.Subject.IsReversed = value;
                 });
@@ -826,7 +826,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Read, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
+                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Write, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
                 {
                     this.Subject.IsReversed = value;
                 });
@@ -1026,7 +1026,7 @@ namespace OblaLio.Api.V19
             }
             set
             {
-                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Read, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
+                global::OblaLio.Api.V19.RemoteObject.Execute(global::OblaLio.Api.V19.RemoteObject.Access.Write, global::OblaLio.Api.V19.RemoteObject.UseThread.Any, delegate()
                 {
                     this.Subject.IsEnabled = value;
                 });
