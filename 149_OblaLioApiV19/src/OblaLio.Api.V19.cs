@@ -143,7 +143,7 @@ namespace OblaLio.Api.V19
             {
                 // The setter assigns straight to the subject and adds no check of its own; any
                 // range or validity check on the offset belongs to the subject.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => {Subject.Offset = value;});
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => {Subject.Offset = value;});
             }
         }
         /// <summary>
@@ -750,7 +750,7 @@ namespace OblaLio.Api.V19
                 // CheckReadOnly runs inside the same delegate as the assignment, so the read-only
                 // test and the write happen in one remote call. Moving the check outside would
                 // test the state in a separate call from the write.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => {CheckReadOnly(); ((ICoordinateSystemAxis)Subject).Label = value;});
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => {CheckReadOnly(); ((ICoordinateSystemAxis)Subject).Label = value;});
             }
         }
         public OblaLio.Api.V19.Geometry.ICurveShape<OblaLio.Api.V19.Geometry.Line> Shape
