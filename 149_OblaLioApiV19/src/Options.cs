@@ -161,7 +161,7 @@ namespace OblaLio.Api.V19
         /// The specified workbench language (if <see cref="UseWorkbenchLanguage"/> is set to
         /// true).
         /// </summary>
-        [DefaultValue(false)]
+        [DefaultValue("")]
         public string WorkbenchLanguage
         {
             get; set;
@@ -201,8 +201,8 @@ namespace OblaLio.Api.V19
         /// </summary>
         public System.Collections.Generic.ICollection<string> SupportDirectories
         {
-            // Only this property has no DefaultValue, so the parameterless constructor leaves it
-            // null. Apply passes it to SupportDirectoriesSetting.SetValue, which rejects null.
+            // Only this property has no DefaultValue, so the parameterless constructor sets it to
+            // an empty collection. Apply passes it to SupportDirectoriesSetting.SetValue, which rejects null.
             get; set;
         }
 
@@ -374,6 +374,7 @@ namespace OblaLio.Api.V19
         internal Options()
         {
             this.SetDefaults();
+            SupportDirectories = new System.Collections.Generic.List<string>();
             Import = new ImportOptions();
             Export = new ExportOptions();
             DesignWindow = new DesignWindowOptions();
@@ -648,7 +649,7 @@ namespace OblaLio.Api.V19
 
         static class AutomaticBackupSetting
         {
-            public const string Name = "AutomaticBackup";
+            public const string Name = "Autosave";
 
             public static bool GetValue(UserSettings settings)
             {
@@ -689,7 +690,7 @@ namespace OblaLio.Api.V19
 
         static class RenderingQualitySetting
         {
-            public const string Name = "RenderingQuality";
+            public const string Name = "TessellationQuality";
 
             public static int GetValue(UserSettings settings)
             {
