@@ -53,7 +53,7 @@ namespace OblaLio.Api.V19
 
           var design = Design.GetDesign(DocManager.Instance.GetContext(Document.Unwrap("doc", doc)));
           var master = design.RootPart;
-          var beamDesign = OblaLio.Part.Create(design, name, OblaLio.PartType.Beam);
+          var beamDesign = OblaLio.Part.Create(design, name, OblaLio.PartType.BeamProfile);
           // The new beam part is placed under the root part as a component, and its occurrence is
           // used from here on.
           beamDesign = OblaLio.Component.Create(master, OblaLio.Occurrence.GetMaster<OblaLio.IPart>(beamDesign)).SourceOccurrence;
