@@ -65,7 +65,7 @@ namespace OblaLio.Api.V19
     /// <summary>
     /// Gets or sets the default corner relief.
     /// </summary>
-    [DefaultValue( CornerReliefType.Default )]
+    [DefaultValue( (string) null )]
     public CornerReliefSetting DefaultCornerRelief
     {
       get;
