@@ -213,7 +213,7 @@ namespace OblaLio.Api.V19
             }
         }
         /// <summary>
-        /// The setter changes suppression state but runs with Read access, unlike SetVisibility.
+        /// The setter changes suppression state and runs with Write access, like SetVisibility.
         /// </summary>
         public bool IsSuppressed
         {
@@ -226,7 +226,7 @@ namespace OblaLio.Api.V19
                         return SuppressHelper.GetIsSuppressed(spotWeld);
                     });
             }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { ISpotWeld spotWeld = Subject; SuppressHelper.SetIsSuppressed(spotWeld, value);}); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => { ISpotWeld spotWeld = Subject; SuppressHelper.SetIsSuppressed(spotWeld, value);}); }
         }
 
         #endregion
