@@ -187,8 +187,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 if(curvesOptions != null)
                 {
                     // Starts true so the and-chain below reports success only if every per-tool
-                    // command succeeds; once a step fails, the && skips the remaining Execute
-                    // calls.
+                    // command succeeds; every Execute still runs after a failure.
                     executed = true;
                     foreach(INominalBody toolBody in toolBodies)
                     {
@@ -196,7 +195,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                         // own command, all writing into the same results.
                         Set<INominalBody> toolBodiesSet =new Set<INominalBody>(CollectionHelper.Collection(toolBody));
                         commandInit = BodyCombineHelper.DoIntersectBodyForMakeCurvesInitializerGetter(InteractionWindow.ActiveWindow, nominalBodies, toolBodiesSet, curvesOptions.ImprintAsEdges, curvesOptions.ExtendIntersections, results, info);
-                        executed = executed && commandInit.Execute();
+                        executed = commandInit.Execute() && executed;
                     }
                 }
                 else if(solidsOptions != null)
@@ -232,7 +231,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                     {
                         Set<INominalBody> toolBodiesSet =new Set<INominalBody>(CollectionHelper.Collection(toolBody));
                         commandInit = BodyCombineHelper.DoIntersectBodyForMakeCurvesInitializerGetter(InteractionWindow.ActiveWindow, nominalBodies, toolBodiesSet, curvesOptions.ImprintAsEdges, curvesOptions.ExtendIntersections,results, info);
-                        executed = executed && commandInit.Execute();
+                        executed = commandInit.Execute() && executed;
                     }
                 }
                 else if(solidsOptions != null)
