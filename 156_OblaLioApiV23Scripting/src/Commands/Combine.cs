@@ -192,8 +192,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 Set<INominalBody> realToolBodies = BodyCombineHelper.GetToolBodies(temp, EmptyCollection<IEvaluation>.Default, toolBodies);
 
                 // For curves, each tool body runs as its own command. Success is the AND of all of
-                // them, and the short-circuit skips Execute once any one has failed. An empty tool
-                // set counts as success.
+                // them, and every Execute runs even after one has failed. An empty tool set counts
+                // as success.
                 if (makeCurvesOptions != null)
                 {
                     success = true;
@@ -206,7 +206,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                                                                                                     makeCurvesOptions.ExtendIntersections,
                                                                                                     result, info
                                                                                                     );
-                        success = success && command.Execute();
+                        success = command.Execute() && success;
                     }
                 }
                 else if (makeSolidsOptions != null)
@@ -249,7 +249,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                                                                                                     makeCurvesOptions.ExtendIntersections,
                                                                                                     result, info
                                                                                                     );
-                        success = success && command.Execute();
+                        success = command.Execute() && success;
                     }
                 }
                 else if (makeSolidsOptions != null)
