@@ -67,7 +67,7 @@ namespace OblaLio.Api.V18.Scripting.Commands.CommandOptions
             this.Thickness = DefaultThickness;
             this.Direction = ThickenDirection.Inward;
             this.InfillIncrement = DefaultInFillIncrement;
-            this.InfillThickness = DefaultThickness;
+            this.InfillThickness = DefaultInFillThickness;
             this.KeepOriginal = false;
             // A null CustomPattern means no custom selection has been given. InfillType is left at
             // the enum's zero value.
