@@ -26,6 +26,7 @@ namespace OblaLio.Api.V18.Scripting.Commands.CommandOptions
         public FacetSmoothOptions()
         {
             SmoothType = SmoothType.ApproximateSmoothing;
+            AngleTolerance = System.Math.PI / 3.0; // 60 Degrees, V23's default
         }
     }
 }
