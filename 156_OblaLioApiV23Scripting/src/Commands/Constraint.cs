@@ -55,8 +55,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
 
             // With one resolved item a single-selection constraint is built. Otherwise the first
-            // item is the anchor and the rest are passed as the others. If no item resolved,
-            // list[0] throws ArgumentOutOfRangeException.
+            // item is the anchor and the rest are passed as the others. If no item resolved, the
+            // result is a failure.
+            if (list.Count == 0)
+                return new SketchCurveResult(false);
             DCMConstraintCreationData dataFixed;
             if (list.Count == 1)
             {
