@@ -80,7 +80,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					selectionItems.AddRange(createdMeshPoints);
 					selectionItems.AddRange(NominalHelper.GetAliveObjects(meshPoints));
 				}
-				if (createdMeshPoints.Count > 0)
+				if (createdMeshPoints.Count > 0 && selectionItems == null)
 				{
 					if (selectionItems == null)
 						selectionItems = new List<IEvaluation>();
