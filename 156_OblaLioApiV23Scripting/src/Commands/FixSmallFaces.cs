@@ -98,8 +98,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             opts = opts ?? new CommandOptions.FixSmallFacesOptions();
             FixSmallFaces sCmd = new FixSmallFaces(opts);
             sCmd.FindProblemAreas();
-            // commandInfo is not passed on here, unlike the selection overload.
-            return sCmd.Fix();
+            // commandInfo is passed on here, as in the selection overload.
+            return sCmd.Fix(commandInfo);
         }
 
         /// <summary>
