@@ -154,11 +154,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
                 foreach (var relatedFace in foundFaces)
                 {
-                    // executed keeps only the last pair's outcome, and stays false when no related
+                    // executed is true when any pair was unlinked, and stays false when no related
                     // faces are found.
                     RemoveMirrorCommandInitializer rmm = new RemoveMirrorCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, new SelectionPoint(selFace), new SelectionPoint(relatedFace), selections, plane, mirrorPlane, false, info);
                     if (rmm != null)
-                        executed = rmm.Execute();
+                        executed |= rmm.Execute();
                 }
             }
             else
@@ -182,7 +182,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                         {
                             RemoveMirrorCommandInitializer rmm = new RemoveMirrorCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, new SelectionPoint(selFace1), new SelectionPoint(selFace2), selections, plane, mirrorPlane, false, info);
                             if (rmm != null)
-                                executed = rmm.Execute();
+                                executed |= rmm.Execute();
                         }
                     }
                 }
@@ -242,7 +242,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                             // create the relationship instead.
                             RemoveMirrorCommandInitializer rmm = new RemoveMirrorCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, new SelectionPoint(selFace1), new SelectionPoint(selFace2), selections, plane, mirrorPlane, true, info);
                             if (rmm != null)
-                                executed = rmm.Execute();
+                                executed |= rmm.Execute();
                         }
                     }
                 }
@@ -285,15 +285,16 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     mirrPlane = ((plane as IDatum).Plane);
                 }
 
-                // For a body, every relationship to this plane is removed in one command; null is
-                // passed in place of info.
-                RemoveMirrorCommandInitializer rmm = new RemoveMirrorCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, new SelectionPoint(body), mirrPlane, plane, false, null);
+                // For a body, every relationship to this plane is removed in one command, with the
+                // caller's info as in the face branch.
+                RemoveMirrorCommandInitializer rmm = new RemoveMirrorCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, new SelectionPoint(body), mirrPlane, plane, false, info);
                 if (rmm != null)
                     executed = rmm.Execute();
             }
             else if (selIsFace)
             {
-                foreach (INominalFace face in selected)
+                // Items that are not faces, such as a body after a first face, are skipped.
+                foreach (INominalFace face in selected.OfType<INominalFace>())
                 {
                     var mirrorPlane = CollectionHelper.GetFirstMember(planeSelection);
                     OblaLio.Geometry.IPlane mirrPlane = mirrorPlane as OblaLio.Geometry.IPlane;
