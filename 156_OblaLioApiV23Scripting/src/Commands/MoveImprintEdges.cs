@@ -256,14 +256,14 @@ namespace OblaLio.Api.V23.Scripting.Commands
 								num += (refineCharacteristic.GetMatch(master).Weight);
 						}
 						// Because the comparison is strict, ties keep the earlier face. If no face
-						// scores above zero, Face keeps the originally selected face.
+						// scores above zero, an argument error is raised below.
 						if (num > val1)
 						{
 							Face = nf;
 							val1 = num;
 						}
 					}
-					if (Face == null)
+					if (Face == null || !Edge.Faces.Contains(Face))
 						throw new ArgumentException("First provided edge does not reside on provided face");
 				}
 				else
@@ -369,7 +369,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 							val1 = val2;
 						}
 					}
-					if (Face == null)
+					if (Face == null || !Edge.Faces.Contains(Face))
 						throw new ArgumentException("First provided edge does not reside on provided face");
 				}
 				else
