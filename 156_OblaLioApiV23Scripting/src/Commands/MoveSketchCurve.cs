@@ -57,8 +57,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             draggedCurves.AddRange(points.Select(p => p.Parent));
 
             // Must be set before GetAllCurves, which reads SketchingPlane from this field; if
-            // neither curves nor points are selected it stays null and GetAllCurves will fail on
-            // it.
+            // neither curves nor points give a context it stays null, and GetAllCurves then adds
+            // no active sketches.
             nativeContext = GetNativeContext(curves, points, InteractionWindow.ActiveWindow);
             var sketchCurves = GetAllCurves(draggedCurves, false);
 
@@ -90,7 +90,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 nativeContext = natContext;
             }
             bool doIntercurveMods = false;
-            IPlane sketchingPlane = nativeContext.SketchingPlane;
+            IPlane sketchingPlane = nativeContext != null ? nativeContext.SketchingPlane : null;
             var isEditingBlend = false;
             // One blend-editing curve anywhere in the drag disables adding the other active
             // sketches for every curve.
