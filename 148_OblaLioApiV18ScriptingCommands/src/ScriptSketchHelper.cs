@@ -39,10 +39,10 @@ namespace OblaLio.Api.V18.Scripting.Commands
 
         internal static ICollection<ISketchCurve> GetSketchCurvesFromSelection(ISelection selection)
         {
-            // OfType never yields null, so the throw below never runs. An empty selection returns
-            // an empty list.
+            // OfType never yields null, so a selection with no curves is caught by the emptiness
+            // test.
             var sketchCurves = selection.GetEvaluations().OfType<ISketchCurve>();
-            return (sketchCurves ?? throw new ArgumentException($"Parameter \"{nameof(selection)}\" must contain at least one curve.")).ToList();
+            return (sketchCurves.Any() ? sketchCurves : throw new ArgumentException($"Parameter \"{nameof(selection)}\" must contain at least one curve.")).ToList();
         }
 
         internal static Tuple<ISketchCurve, LineSegment> GetLineFromSelection(ISelection connectLine)
