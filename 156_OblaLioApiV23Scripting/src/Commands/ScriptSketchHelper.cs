@@ -41,10 +41,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         internal static ICollection<ISketchCurve> GetSketchCurvesFromSelection(ISelection selection)
         {
-            // OfType yields an empty sequence rather than null, so a selection with no curves
-            // returns an empty list instead of throwing here.
+            // OfType yields an empty sequence rather than null, so a selection with no curves is
+            // caught by the emptiness test.
             var filter = SelectionMethods.GetEvaluations(selection).OfType<ISketchCurve>();
-            if (filter == null)
+            if (filter == null || !filter.Any())
             {
                 throw new ArgumentException(@"Parameter ""selection"" must contain at least one curve.");
             }
