@@ -97,7 +97,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             string endCurveSelection = string.Empty;
             // Both ends on one curve: the single record is duplicated so both selection points
             // refer to it.
-            if (selectionCurves.Count == 1 && records.Count == 1)
+            if (selectionCurves.Count <= 2 && records.Count == 1)
             {
                 intializedCurves.Add(records.First().Curve);
                 endCurveSelection = startCurveSelection;
