@@ -60,9 +60,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
 
             // Collects the objects created by the paste so the result can expose them to the
-            // script.
+            // script; they are read from a static holder, so only when this paste succeeded.
             OblaLio.Commands.ScriptObject.V1.TempCommandInfo info = new OblaLio.Commands.ScriptObject.V1.TempCommandInfo();
-            info.Update(PasteFromClipboardCommand.LastPastedObjects as ICollection<IEvaluation>, new List<IEvaluation>(), new List<IEvaluation>(), null);
+            if (cmdSuccess)
+                info.Update(PasteFromClipboardCommand.LastPastedObjects as ICollection<IEvaluation>, new List<IEvaluation>(), new List<IEvaluation>(), null);
 
             return new CommandResults.PasteResult(cmdSuccess, info);
         }
