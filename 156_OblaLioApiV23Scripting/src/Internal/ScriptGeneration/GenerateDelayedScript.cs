@@ -179,12 +179,12 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
             // reported and does not stop the rest of the script. Every kind of line break is
             // turned into a newline plus four spaces, which keeps multi-line output inside the try
             // block.
-            string result = DoGenerateScriptForConstraint(sketchConstraint);
+            string result = DoGenerateScriptForConstraint(sketchConstraint) ?? "pass";
 
             // The first line is indented by the format string, and the later lines by the Replace
-            // chain. CRLF is replaced before a lone CR or LF, so a CRLF pair is not indented
-            // twice.
-            return String.Format("try:\n    {0}\nexcept Exception  as inst:\n    ApplicationHelper.ReportError(str(inst))\n    pass", result.Replace("\r\n", "\n    ").Replace("\r", "\n    ").Replace("\n", "\n    "));
+            // chain. Line endings are first normalized to "\n", so a CRLF pair is indented once,
+            // not twice.
+            return String.Format("try:\n    {0}\nexcept Exception  as inst:\n    ApplicationHelper.ReportError(str(inst))\n    pass", result.Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\n    "));
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
                         return GenerateScriptForCircularPatternConstraint(patterns);
                     }
                     // A pattern of an unrecognised kind gives an empty string. Any non-pattern
-                    // type not listed in the switch gives null.
+                    // type not listed in the switch gives null, which the caller writes as pass.
                     return string.Empty;
             }
             return null;
