@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using OblaLio.Api.V23.Scripting;
 using OblaLio.Collections;
@@ -16,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 		/// </summary>
 		private static string GetRayFireString(OblaLio.ISelectionInfo info, int index, string newLine)
 		{
-			return string.Format(
+			return string.Format(CultureInfo.InvariantCulture,
 				"RayFire.Fire({0},{5}{1},{5}{2}, {3})[{4}]", 
 				ScriptingHelper.GenerateCodeForParameter(info.Ray.Origin, paramName: null),
 				ScriptingHelper.GenerateCodeForParameter(info.Ray.Direction, paramName: null),
