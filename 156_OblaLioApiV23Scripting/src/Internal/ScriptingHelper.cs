@@ -3047,7 +3047,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                 {
                                     pt = string.Format(
                                         $"RayFire.Fire({GenerateCodeForParameter(point.Value)},{join}{GenerateCodeForParameter(direction.Value)},{join}" +
-                                        $"{pixelSize}, {hitRadius})[{index}]");
+                                        $"{pixelSize.ToString(CultureInfo.InvariantCulture)}, {hitRadius.ToString(CultureInfo.InvariantCulture)})[{index}]");
                                 }
 
                                 break;
@@ -3137,7 +3137,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                                                          .Value)},{join}{
                                             GenerateCodeForParameter(direction
                                                                          .Value)},{join}" +
-                                    $"{pixelSize}, {hitRadius})[{index}].GetConnection({token})");
+                                    $"{pixelSize.ToString(CultureInfo.InvariantCulture)}, {hitRadius.ToString(CultureInfo.InvariantCulture)})[{index}].GetConnection({token})");
                             }
                         }
                     }
