@@ -139,11 +139,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
 
             // The info object records what the paste created, so the script can reach the new
-            // objects through the result.
+            // objects through the result; they are read only when this paste succeeded.
             OblaLio.Commands.ScriptObject.V1.TempCommandInfo info = new OblaLio.Commands.ScriptObject.V1.TempCommandInfo();
             // LastPastedObjects is cast with "as", so a value that is not an
             // ICollection<IEvaluation> reaches Update as null.
-            info.Update(PasteFromClipboardCommand.LastPastedObjects as ICollection<IEvaluation>, new List<IEvaluation>(), new List<IEvaluation>(), null);
+            if (cmdSuccess)
+                info.Update(PasteFromClipboardCommand.LastPastedObjects as ICollection<IEvaluation>, new List<IEvaluation>(), new List<IEvaluation>(), null);
 
             return new CommandResults.CopyResult(cmdSuccess, info);
         }
