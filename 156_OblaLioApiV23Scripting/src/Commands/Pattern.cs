@@ -135,8 +135,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// Finds the pattern an edit applies to. A selected pattern wins, and only the first one is
         /// used. Otherwise the owner of the first selected pattern member is taken, whether it was
         /// picked directly or through one of its faces. If nothing selected belongs to a pattern,
-        /// First() throws InvalidOperationException before the null check in the callers is
-        /// reached.
+        /// null is returned and the callers report it.
         /// </summary>
         static IPatternBase GetPatternBase(ICollection<IEvaluation> evals)
         {
@@ -153,7 +152,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 var selPatternMembers = new Set<IPatternMemberBase>();
                 selPatternMembers.AddRange(PatternCommandHelper.GetSelectedPatternMembers(evals));
                 selPatternMembers.AddRange(PatternBaseHelper.GetSelectedPatternMembersFromFaces(evals));
-                patternBase = selPatternMembers.First().Pattern;
+                patternBase = selPatternMembers.FirstOrDefault()?.Pattern;
             }
             return patternBase;
         }
@@ -314,7 +313,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         /// returned with its properties defined. See CommandInfo</param>
         /// <returns>PattenResult object</returns>
         [ScriptGeneratorMethodId(4)]
-        [SelectionValidationAttribute2("CreateCircularPattern", "selection", SelectionType.Any, 0, ValidationComparer.IsAssignableFrom, "ScriptSelection", null, "ScriptSelectionError")]
+        [SelectionValidationAttribute2("ModifyCircularPattern", "selection", SelectionType.Any, 0, ValidationComparer.IsAssignableFrom, "ScriptSelection", null, "ScriptSelectionError")]
         [LocalizedParameter("data", "ScriptData", null)]
         static public CommandResults.PatternResult ModifyCircular(ISelection selection, CircularPatternModificationData data, ICommandInfo info = null) 
         {
