@@ -139,12 +139,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             RevolveFacesCommandInitializer initializer = null;
             // The constructor that takes symmetric flags is only used when the axis leaves no
-            // faces in matFaces. Otherwise the overload without flags runs. Both receive the full
-            // validated selection, not the reordered faces list.
+            // faces in matFaces. It receives the reordered faces list that symFlags lines up with;
+            // otherwise the overload without flags runs on the full validated selection.
             if (faces.Count > 0 && matFaces.Count == 0)
                 initializer = new RevolveFacesCommandInitializer(InteractionWindow.ActiveWindow,
                     ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext,
-                    evals, symFlags, nomEdges, secondaryEval, ax, angle, extrudeType, geomOpts, options.PullSymmetric,
+                    faces.Cast<IEvaluation>().ToList(), symFlags, nomEdges, secondaryEval, ax, angle, extrudeType, geomOpts, options.PullSymmetric,
                     options.Copy, new PullResults(), null, null, info, true);
             else
                 initializer = new RevolveFacesCommandInitializer(InteractionWindow.ActiveWindow,
