@@ -477,7 +477,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 // A null fit is passed through as null, just like the other nullable settings
                 // below.
                 newHoleOptions.HoleFit = fit;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -544,7 +544,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 // A null depth is passed unchanged into the options.
                 newHoleOptions.HoleDepth = holeDepth;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -577,7 +577,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.DepthMeasurement = depthMeasurement;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -610,7 +610,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.DrillSize = drillSize;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -643,7 +643,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.DrillPointAngle = drillPointAngle;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -676,7 +676,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.CountersinkRadius = countersinkRadius;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -709,7 +709,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.CountersinkAngle = countersinkAngle;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -742,7 +742,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.CounterboreRadius = counterboreRadius;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -775,7 +775,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.CounterboreDepth = counterboreDepth;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -807,7 +807,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.Tapped = tapped;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -839,7 +839,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.CosmeticThread = cosmeticThread;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
@@ -872,7 +872,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             {
                 var newHoleOptions = StandardHolesOptions.GetStandardHoleOptions(hole);
                 newHoleOptions.TapDepth = tapDepth;
-                Modify(selHoles.ToList(), newHoleOptions, info);
+                Modify(new List<IHole> { hole }, newHoleOptions, info);
             }
         }
 
