@@ -265,9 +265,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var cmdOptions = holes
                 .Select(e => IdentifiedHole.GetInternal(e))
                 .ToList();
-            // Null is passed as the initializer's third argument. The info is used only when
-            // wrapping the result.
-            return new OblaLio.Api.V23.Scripting.Commands.CommandResults.ConvertStandardHolesResult(new IdentifyStandardHolesCommandInitializer(InteractionWindow.ActiveWindow, cmdOptions, null).Execute(), info);
+            // The info is passed to the initializer and used when wrapping the result.
+            return new OblaLio.Api.V23.Scripting.Commands.CommandResults.ConvertStandardHolesResult(new IdentifyStandardHolesCommandInitializer(InteractionWindow.ActiveWindow, cmdOptions, info).Execute(), info);
         }
 
         [SelectionValidationAttribute2("ConvertByFaces", "selection", SelectionType.DesignFace, 0, ValidationComparer.Equal, "ScriptVertexSelection",
@@ -280,9 +279,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 .Wrap()
                 .Select(e => e as IDesignFace)
                 .ToList();
-            // The info argument is not forwarded, so this call always runs the collection overload
-            // with its default.
-            return ConvertByFaces(faces);
+            // The info argument is forwarded to the collection overload.
+            return ConvertByFaces(faces, info);
         }
 
         [LocalizedParameter("faces", "ScriptFaces")]
@@ -312,9 +310,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Faces that belong to no identified hole are ignored. The call fails only when none
             // of the faces matched a hole, and it then converts nothing.
             if (!holes.Any()) { throw new ArgumentException("Selection contains no valid Hole Faces"); }
-            // The info argument is not forwarded here either, so Convert creates its own temporary
-            // info.
-            return Convert(holes);
+            // The info argument is forwarded to Convert.
+            return Convert(holes, info);
         }
 
         public static OblaLio.Api.V23.Scripting.Commands.CommandResults.ModifyStandardHolesResult Modify(ICollection<IHole> holes, StandardHolesOptions options, ICommandInfo info = null)
@@ -347,8 +344,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
         }
 
         // This reads the current settings of a hole, changes only the series name, and applies the
-        // result through Modify. Each pass applies that hole's settings to every hole in selHoles,
-        // so n holes run Modify n times.
+        // result through Modify. Each pass applies that hole's settings to that hole only.
         public static void ModifySeriesName(ICollection<IHole> selHoles, string seriesName, ICommandInfo info = null)
         {
             foreach (IHole hole in selHoles)
@@ -357,7 +353,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // are. Only the field set on the next line changes.
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.SeriesName = seriesName;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -381,7 +377,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.FastenerName = fastenerName;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -405,7 +401,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.HoleFit = fit;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -429,7 +425,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.HoleRadius = holeRadius;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -453,7 +449,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.HoleDepth = holeDepth;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -477,7 +473,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.DepthMeasurement = depthMeasurement;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -501,7 +497,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.DrillSize = drillSize;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -525,7 +521,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.DrillPointAngle = drillPointAngle;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -549,7 +545,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.CountersinkRadius = countersinkRadius;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -573,7 +569,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.CountersinkAngle = countersinkAngle;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -597,7 +593,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.CounterboreRadius = counterboreRadius;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -621,7 +617,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.CounterboreDepth = counterboreDepth;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -645,7 +641,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.Tapped = tapped;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -671,7 +667,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.CosmeticThread = cosmeticThread;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
@@ -695,7 +691,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 OblaLio.Api.V23.Scripting.Commands.CommandOptions.StandardHolesOptions options = StandardHolesOptions.GetStandardHoleOptions(hole);
                 options.TapDepth = tapDepth;
-                Modify(selHoles.ToList(), options, info);
+                Modify(new List<IHole> { hole }, options, info);
             }
         }
 
