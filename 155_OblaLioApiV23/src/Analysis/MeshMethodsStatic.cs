@@ -50,7 +50,10 @@ namespace OblaLio.Api.V23.Analysis
             // when no bodies were selected.
             if (inputBodies.Any())
             {
-                printCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
+                if (bodySet.Any() || (!blockBodySet.Any() && !faceBodySet.Any()))
+                    printCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
+                else
+                    blockCommand.Add(winOrig.CalculateDefaultsAndInitializeBodySettings(inputBodies));
             }
             else
                 if (faceBodySet.Any())
@@ -167,7 +170,7 @@ namespace OblaLio.Api.V23.Analysis
                             {
                                 generateAnnulusMesh = settings.CreateOGridInflation.Value;
                             }
-                            else
+                            else if (generateAnnulusMesh)
                             {
                                 generateAnnulusMesh = true;
                             }
@@ -182,7 +185,7 @@ namespace OblaLio.Api.V23.Analysis
 
                         // The blocking command always uses the last body's decomposition and init
                         // type, even when vBodies is empty.
-                        blockCommand.Add(new CreateBlockingCommand(InteractionWindow.ActiveWindow, vBodies, inputMeshes, vNoHoleFaces, vSweepSourceFaces, blockingInitType, mappingType, generateAnnulusMesh, logFile, targetMeshFolder, defeaturingTolerance.Value, false, null, false, 0, 0, false));
+                        blockCommand.Add(new CreateBlockingCommand(InteractionWindow.ActiveWindow, vBodies, inputMeshes, vNoHoleFaces, vSweepSourceFaces, blockingInitType, mappingType, generateAnnulusMesh, logFile, targetMeshFolder, defeaturingTolerance ?? -1, false, null, false, 0, 0, false));
 
                         if (blockCommand.Any())
                         {
