@@ -30,8 +30,10 @@ namespace OblaLio.Api.V17
         public void Dispose()
         {
             if (oldOptions != null)
+            {
                 oldOptions.Apply(UserSettings.Default);
-            WatchSettingsProperty.IsSuppressed = wasSuppressed;
+                WatchSettingsProperty.IsSuppressed = wasSuppressed;
+            }
         }
     }
 }
