@@ -36,10 +36,12 @@ namespace OblaLio.Api.V23
         public void Dispose()
         {
             if (oldOptions != null)
+            {
                 oldOptions.Apply(UserSettings.Default);
-            // Restores the suppression flag saved at construction, even when a nested scope had
-            // turned it on.
-            WatchSettingsProperty.IsSuppressed = wasSuppressed;
+                // Restores the suppression flag saved at construction, even when a nested scope had
+                // turned it on.
+                WatchSettingsProperty.IsSuppressed = wasSuppressed;
+            }
         }
 
         #endregion
