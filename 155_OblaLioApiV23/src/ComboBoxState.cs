@@ -126,7 +126,7 @@ namespace OblaLio.Api.V23
         ///     SelectedIndex-th item; otherwise, this can be an
         ///     arbitrary string.
         /// </value>
-        public string Text => text ?? items[selectedIndex];
+        public string Text => text ?? (selectedIndex >= 0 ? items[selectedIndex] : string.Empty);
 
         /// <summary>
         ///     Gets the selected item.
