@@ -72,7 +72,7 @@ namespace OblaLio.Api.V16.Scripting.Commands
                             // The midpoint of the removed interval is used so the replay lands
                             // inside that segment, e.g. an interval of 2 to 6 gives 4.
                             var point = maximumInterval.Start + (maximumInterval.Span / 2);
-                            sb.AppendLine(string.Format("result = TrimSketchCurve.Execute(selection, {0})",
+                            sb.AppendLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "result = TrimSketchCurve.Execute(selection, {0})",
                                 point));
                         }
                     }
