@@ -76,7 +76,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
 				}
 				else
 				{
-					return string.Format("Partial Match {0}%:<br/>    ", (int)(match.Weight / totalWeight * 100)) + smartVariable.BaseName + " Edges:<br/>    " + displayText;
+					return string.Format("Partial Match {0}%:<br/>    ", (int)(match.Weight / totalWeight * 100)) + smartVariable.BaseName + ":<br/>    " + displayText;
 				}
 			}
 			// Reached only if Count is negative, which the earlier checks leave as the sole
