@@ -51,6 +51,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.Selection
         [OnSerializing]
         internal void OnSerializing(StreamingContext context)
         {
+            _selectionBeforeCopy = Selection;
             if (string.IsNullOrEmpty(Selection))
             {
                 return;
@@ -61,11 +62,17 @@ namespace OblaLio.Api.V23.Scripting.Internal.Selection
             Selection = Session.Current.ScriptingContext.ActiveEnvironment.ProcessCopy(Selection);
         }
 
-        [OnDeserializing]
+        [OnSerialized]
+        internal void OnSerialized(StreamingContext context)
+        {
+            Selection = _selectionBeforeCopy;
+            _selectionBeforeCopy = null;
+        }
+
+        [OnDeserialized]
         internal void OnDeserializing(StreamingContext context)
         {
-            // This runs before the data members are read, so Selection still holds its default
-            // here and the guard returns early.
+            // This runs after the data members are read, so Selection holds the stored text.
             if (string.IsNullOrEmpty(Selection))
             {
                 return;
@@ -223,12 +230,14 @@ namespace OblaLio.Api.V23.Scripting.Internal.Selection
         public static string RenameScriptObject(string oldName, string newName, string script)
         {
             return Regex.Replace(script,
-                @"([^a-zA-Z_0-9\-\.]|^)" + oldName + @"(\W|$)",
+                @"([^a-zA-Z_0-9\-\.]|^)" + oldName + @"(?=\W|$)",
                 m => ReplaceName(oldName, newName, m));
         }
 
         private ICollection<Guid> _variableIds;
 
         private ICollection<IOccurrenceSmartVariable> _variableCache;
+
+        private string _selectionBeforeCopy;
     }
 }
