@@ -98,7 +98,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.Selection
         /// </summary>
         public static string RenameScriptObject(string oldName, string newName, string script)
         {
-            return Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + oldName + @"(\W|$)", m => ReplaceName(oldName, newName, m));
+            return Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + oldName + @"(?=\W|$)", m => ReplaceName(oldName, newName, m));
         }
     }
 }
