@@ -45,10 +45,10 @@ namespace OblaLio.Api.V23.Scripting.Managers
 
         public void Dispose()
         {
-            if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
+            if (this.activeWindow != null && this.activeWindow.Session != null)
             {
-                ((SessionCore.ISessionCore)InteractionWindow.ActiveWindow.Session).CommandCompleted -= this.Current_CommandCompleted;
-                InteractionWindow.ActiveWindow.Disposed -= this.WindowGone;
+                ((SessionCore.ISessionCore)this.activeWindow.Session).CommandCompleted -= this.Current_CommandCompleted;
+                this.activeWindow.Disposed -= this.WindowGone;
             }
         }
 
@@ -77,11 +77,15 @@ namespace OblaLio.Api.V23.Scripting.Managers
                         // The user's selection is saved and cleared so that SelectByGroup yields
                         // only the group's members, then put back.
                         Window.ActiveWindow.ActiveContext.Selection = new Collection<IDocObject>();
-
-                        Window.ActiveWindow.ActiveContext.SelectByGroup(new string[] { this.GroupName });
-                        docObjs = Window.ActiveWindow.ActiveContext.Selection;
-
-                        Window.ActiveWindow.ActiveContext.Selection = selection;
+                        try
+                        {
+                            Window.ActiveWindow.ActiveContext.SelectByGroup(new string[] { this.GroupName });
+                            docObjs = Window.ActiveWindow.ActiveContext.Selection;
+                        }
+                        finally
+                        {
+                            Window.ActiveWindow.ActiveContext.Selection = selection;
+                        }
                     }
                     return docObjs;
                 });
@@ -99,28 +103,35 @@ namespace OblaLio.Api.V23.Scripting.Managers
             {
                 if (value)
                 {
-                    // With no active window or session nothing is subscribed, yet enabled is still
-                    // set to the requested value.
-                    if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
+                    // With no captured window or session nothing is subscribed, yet enabled is
+                    // still set to the requested value. Handlers are removed before they are
+                    // added, so setting true twice still leaves a single subscription.
+                    if (this.activeWindow != null && this.activeWindow.Session != null)
                     {
+                        ((SessionCore.ISessionCore)this.activeWindow.Session).CommandCompleted -= this.Current_CommandCompleted;
+                        this.activeWindow.SelectionChanged -= this.Selection_Changed;
+                        this.activeWindow.Disposed -= this.WindowGone;
+
                         if (this.EventType == ScriptEventType.OnDocObjectUpdate)
-                            ((SessionCore.ISessionCore)InteractionWindow.ActiveWindow.Session).CommandCompleted += this.Current_CommandCompleted;
+                            ((SessionCore.ISessionCore)this.activeWindow.Session).CommandCompleted += this.Current_CommandCompleted;
 
                         if (this.EventType == ScriptEventType.OnSelectionChanged)
-                            InteractionWindow.ActiveWindow.SelectionChanged += this.Selection_Changed;
+                            this.activeWindow.SelectionChanged += this.Selection_Changed;
                         // Disposal of the window is watched for either event type, so the manager
                         // is deleted along with its window.
-                        InteractionWindow.ActiveWindow.Disposed += this.WindowGone;
+                        this.activeWindow.Disposed += this.WindowGone;
                     }
                 }
-                else if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
+                else if (this.activeWindow != null && this.activeWindow.Session != null)
                 {
+                    // Removal is against the window captured at construction, the one subscribed
+                    // to.
                     if (this.EventType == ScriptEventType.OnDocObjectUpdate)
-                        ((SessionCore.ISessionCore)InteractionWindow.ActiveWindow.Session).CommandCompleted -= this.Current_CommandCompleted;
+                        ((SessionCore.ISessionCore)this.activeWindow.Session).CommandCompleted -= this.Current_CommandCompleted;
 
                     if (this.EventType == ScriptEventType.OnSelectionChanged)
-                        InteractionWindow.ActiveWindow.SelectionChanged -= this.Selection_Changed;
-                    InteractionWindow.ActiveWindow.Disposed -= this.WindowGone;
+                        this.activeWindow.SelectionChanged -= this.Selection_Changed;
+                    this.activeWindow.Disposed -= this.WindowGone;
                 }
                 this.enabled = value;
             }
@@ -147,7 +158,10 @@ namespace OblaLio.Api.V23.Scripting.Managers
             // Only the window the manager was created for triggers deletion.
             if ((IInteractionWindow)sender == this.activeWindow)
             {
-                this.Delete();
+                if (instance == this)
+                    this.Delete();
+                else
+                    this.Dispose();
             }
         }
 
