@@ -776,7 +776,8 @@ namespace OblaLio.Api.V23
               }
             }
 
-            replayParameters.Add(replayParameter);
+            if (replayParameter != null)
+              replayParameters.Add(replayParameter);
           }
         }
 
@@ -800,7 +801,8 @@ namespace OblaLio.Api.V23
               }
             }
 
-            replayParameters.Add(replayParameter);
+            if (replayParameter != null)
+              replayParameters.Add(replayParameter);
           }
         }
 
