@@ -462,9 +462,12 @@ namespace OblaLio.Api.V23
 			public Box GetBoundingBox(Matrix trans, bool tight)
 			{
 				OblaLio.Geometry.Box bound;
-				OblaLio.Drawing.IDrawingSheet subject = Subject;
-				bound = new OblaLio.Geometry.Box(OblaLio.Geometry.Point3D.Origin, 
-					new OblaLio.Geometry.Point3D(subject.Width, subject.Height, 0));
+				bound = RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+				{
+					OblaLio.Drawing.IDrawingSheet subject = Subject;
+					return new OblaLio.Geometry.Box(OblaLio.Geometry.Point3D.Origin, 
+						new OblaLio.Geometry.Point3D(subject.Width, subject.Height, 0));
+				});
 				return Box.Wrap(Matrix.Unwrap(nameof(trans), trans) * bound);
 			}
 			
