@@ -333,11 +333,13 @@ namespace OblaLio.Api.V9
             /// </summary>
             public Box GetBoundingBox(Matrix trans, bool tight)
             {
-                OblaLio.Drawing.IDrawingSheet subject = Subject;
-                return Box.Wrap(Matrix.Unwrap("trans", trans) * new OblaLio.Geometry.Box(new OblaLio.Geometry.Point3D[]
-                {
-                    OblaLio.Geometry.Point3D.Origin,
-                    new OblaLio.Geometry.Point3D(subject.Width, subject.Height, 0.0)
+                return RemoteObject.Result<Box>(Access.Read, UseThread.Any, (() => {
+                    OblaLio.Drawing.IDrawingSheet subject = Subject;
+                    return Box.Wrap(Matrix.Unwrap("trans", trans) * new OblaLio.Geometry.Box(new OblaLio.Geometry.Point3D[]
+                    {
+                        OblaLio.Geometry.Point3D.Origin,
+                        new OblaLio.Geometry.Point3D(subject.Width, subject.Height, 0.0)
+                    }));
                 }));
             }
             /// <summary>
