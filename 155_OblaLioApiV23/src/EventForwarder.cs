@@ -24,21 +24,27 @@ namespace OblaLio.Api.V23
 
     public void AddShim(HandlerShim<TShimArgs> shim)
     {
-      // The real handler is hooked on the first shim only, so the subject holds at most one
-      // handler per forwarder.
-      if (shims.Count == 0)
-        AddHandler();
-      shims.Add(shim);
+      lock (shims)
+      {
+        // The real handler is hooked on the first shim only, so the subject holds at most one
+        // handler per forwarder.
+        if (shims.Count == 0)
+          AddHandler();
+        shims.Add(shim);
+      }
     }
 
     public void RemoveShim(HandlerShim<TShimArgs> shim)
     {
-      // Removing a shim that is not registered is ignored. It must not unhook a handler that other
-      // shims still use.
-      if (!shims.Remove(shim))
-        return;
-      if (shims.Count == 0)
-        RemoveHandler();
+      lock (shims)
+      {
+        // Removing a shim that is not registered is ignored. It must not unhook a handler that
+        // other shims still use.
+        if (!shims.Remove(shim))
+          return;
+        if (shims.Count == 0)
+          RemoveHandler();
+      }
     }
 
     public bool IsEmpty
@@ -61,7 +67,10 @@ namespace OblaLio.Api.V23
       bool isMainThread = !ApplicationHelper.Instance.MainForm.InvokeRequired;
       // The loop runs over a copy, because a failing remote shim removes itself while the loop is
       // running.
-      foreach (HandlerShim<TShimArgs> shim in shims.ToArray())
+      HandlerShim<TShimArgs>[] snapshot;
+      lock (shims)
+        snapshot = shims.ToArray();
+      foreach (HandlerShim<TShimArgs> shim in snapshot)
       {
         if (!isMainThread || IsFromThisProcess(shim))
           ForwardEvent(shim, shimArgs);
