@@ -34,17 +34,23 @@ namespace OblaLio.Api.V13
 
 		public void AddShim(EventHandlerShim<TEventArgs> shim)
 		{
-			// The handler is bound only when the first listener arrives.
-			if (shims.Count == 0) AddHandler();
-			shims.Add(shim);
+			lock (shims)
+			{
+				// The handler is bound only when the first listener arrives.
+				if (shims.Count == 0) AddHandler();
+				shims.Add(shim);
+			}
 		}
 
 		public void RemoveShim(EventHandlerShim<TEventArgs> shim)
 		{
 			// Removing a shim that is not in the list does nothing, so a second removal cannot
 			// unbind the handler.
-			if (!shims.Remove(shim)) return;
-			if (shims.Count == 0) RemoveHandler();
+			lock (shims)
+			{
+				if (!shims.Remove(shim)) return;
+				if (shims.Count == 0) RemoveHandler();
+			}
 		}
 
 		public bool IsEmpty { get { return shims.Count == 0; } }
@@ -61,7 +67,10 @@ namespace OblaLio.Api.V13
 			// background thread, so the main thread does not wait on cross-process calls.
 			bool isMainThread = !InvokeHelper.InvokeRequired;
 			// note: toArray makes a copy so it is safe to iterate while listeners are added
-			foreach (EventHandlerShim<TEventArgs> shim in shims.ToArray())
+			EventHandlerShim<TEventArgs>[] snapshot;
+			lock (shims)
+				snapshot = shims.ToArray();
+			foreach (EventHandlerShim<TEventArgs> shim in snapshot)
 			{
 				if (isMainThread && !IsFromThisProcess(shim))
 				{
