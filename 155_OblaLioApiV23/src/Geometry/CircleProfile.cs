@@ -103,12 +103,12 @@ namespace OblaLio.Api.V23.Geometry
 
         public override Box GetBoundingBox(Matrix trans, bool tight)
         {
-            // Only the loose form is supported here; the transform argument is not applied to the
-            // result.
+            // Only the loose form is supported here; the transform argument is applied to the plane
+            // before the center is evaluated.
             if (tight)
                 throw new NotImplementedException();
 
-            return Box.Create(Plane.Evaluate(Location).Point).Inflate(Radius);
+            return Box.Create((trans * Plane).Evaluate(Location).Point).Inflate(Radius);
         }
     }
 }
