@@ -50,7 +50,7 @@ namespace OblaLio.Api.V23.Geometry
 		/// <param name="trans">The transform matrix.</param>
 		public CurveSegment CreateTransformedCopy(Matrix trans)
 		{
-			return new CurveSegment(this, trans);
+			return new CurveSegment(new CurveSegment(this, trans).Subject, reversed);
 		}
 		/// <summary>
 		/// Returns a copy of the curve segment with the direction of the curve reversed. The trimmed curve 
