@@ -21,6 +21,6 @@ namespace OblaLio.Api.V13
 
         public override bool Equals(object obj) { return obj is TransformedData<T> && Equals((TransformedData<T>)obj); }
 
-        public override int GetHashCode() { return (Data.GetHashCode() * 397) ^ (Transform != null ? Transform.GetHashCode() : 0); }
+        public override int GetHashCode() { return ((Data != null ? Data.GetHashCode() : 0) * 397) ^ (Transform != null ? Transform.GetHashCode() : 0); }
     }
 }
