@@ -36,7 +36,7 @@ namespace OblaLio.Api.V23.Geometry
         {
             // Multiplying by the odd prime 397 before XOR keeps swapped Data and Transform hashes
             // from cancelling out.
-            return (Data.GetHashCode() * 397) ^ (Transform != null ? Transform.GetHashCode() : 0);
+            return ((Data != null ? Data.GetHashCode() : 0) * 397) ^ (Transform != null ? Transform.GetHashCode() : 0);
         }
     }
 }
