@@ -113,14 +113,14 @@ namespace OblaLio.Api.V23.Geometry
 		}
 
 		/// <summary>
-		/// Reads packed xyz triples; point i takes values 3i to 3i+2 and weight i.
+		/// Reads packed vertices; point i takes its xyz from the start of vertex i and weight i.
 		/// </summary>
 		private static ControlPoint[] GetControlPoints(int nControlPoints, double[] vertexArray, double[] weightsArray)
 		{
 			ControlPoint[] points = new ControlPoint[nControlPoints];
 			for (int i = 0; i < nControlPoints; i++)
 			{
-				int j = 3 * i;
+				int j = (vertexArray.Length / nControlPoints) * i;
 				double weight = weightsArray != null ? weightsArray[i] : 1;
 				points[i] = new ControlPoint(Point.Create(vertexArray[j], vertexArray[j + 1], vertexArray[j + 2]), weight);
 			}
