@@ -140,7 +140,7 @@ namespace OblaLio.Api.V23.Geometry
                 double radius = Height / 2;
                 double length = Width - Height;
 
-                BoxUV[] boxUVs = new PointUV[] { PointUV.Create(-length, 0), PointUV.Create(length, 0) }.ApplyPlacement(this).Select((point) => OblongProfile.GetBoxOfCircle(point, radius)).ToArray();
+                BoxUV[] boxUVs = new PointUV[] { PointUV.Create(-length / 2, 0), PointUV.Create(length / 2, 0) }.ApplyPlacement(this).Select((point) => OblongProfile.GetBoxOfCircle(point, radius)).ToArray();
                 return boxUVs[0] | boxUVs[1];
             }
         }
