@@ -70,7 +70,7 @@ namespace OblaLio.Api.V23.Geometry
             var plane = trans * this.Plane;
             if (this.cache.PointsUV == null)
             {
-                return new PolygonProfile(plane, this.cache.Points.Select(point => trans * point).ToArray());
+                return new PolygonProfile(plane, this.Points.Select(point => trans * point).ToArray());
             }
             else
             {
