@@ -516,8 +516,8 @@ namespace OblaLio.Api.V23.Geometry
       var point = Point;
       var normal = Normal;
       // Steps a little way along dir and keeps the tangential part of the chord. The step grows
-      // fivefold until that part is non-zero. This never terminates if every step stays
-      // degenerate.
+      // fivefold until that part is non-zero. A zero direction is returned once a degenerate step
+      // leaves the parameterization or the step cannot grow further.
       var gap = 100 * Accuracy.LinearResolution;
       while (true)
       {
@@ -529,6 +529,8 @@ namespace OblaLio.Api.V23.Geometry
         var tangent = u.Direction;
         if (!tangent.IsZero)
           return tangent;
+        if (!surface.ContainsParam(param + gap * dir) || double.IsInfinity(gap * 5))
+          return Direction.Zero;
         gap *= 5;
       }
     }
