@@ -60,7 +60,7 @@ namespace OblaLio.Api.V23
             this.plane = firstFace.GetGeometry<IPlane>();
             // A reversed face has its plane flipped, so the normal matches the face's outward side
             // and the 2D loop orientation is consistent.
-            if (firstFace.IsReversed)
+            if (firstFace.IsReversed && this.plane != null)
                 this.plane = this.plane.Reverse();
             // Only the first face's plane is checked for null; every other face must be coincident
             // with it or an ArgumentException is thrown.
