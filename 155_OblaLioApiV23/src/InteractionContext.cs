@@ -1085,7 +1085,7 @@ namespace OblaLio.Api.V23
 		{
 			return Result<double>(Access.Read, UseThread.Main, () =>
 			{
-				var scPoint = Point.Unwrap("point", point);
+				var scPoint = TransToScene * Point.Unwrap("point", point);
 				// The view measures the pixel in scene space; the result is then scaled into the
 				// context.
 				return TransToContext * Subject.ActiveView.GetPixelSize(scPoint);
