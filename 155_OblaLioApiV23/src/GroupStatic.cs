@@ -19,8 +19,9 @@ namespace OblaLio.Api.V23
       Group Create(Part parent, string name, ICollection<IDocObject> members, ICollection<IDocObject> secondaryMembers = null)
     {
       Argument.ObjectIsNotNull("parent", parent);
-      // A null name throws NullReferenceException here, not an argument exception. Surrounding
-      // spaces are trimmed before the empty check.
+      // A null name is rejected by the argument check before Trim. Surrounding spaces are trimmed
+      // before the empty check.
+      Argument.ObjectIsNotNull("name", name);
       name = name.Trim();
       Argument.StringIsNotEmpty("name", name);
       Argument.ObjectIsNotNull("members", members);
@@ -74,6 +75,7 @@ namespace OblaLio.Api.V23
     public Group Create(DrawingSheet parent, string name, ICollection<IDocObject> members, ICollection<IDocObject> secondaryMembers = null)
     {
       Argument.ObjectIsNotNull("parent", parent);
+      Argument.ObjectIsNotNull("name", name);
       name = name.Trim();
       Argument.StringIsNotEmpty("name", name);
       Argument.ObjectIsNotNull("members", members); 
