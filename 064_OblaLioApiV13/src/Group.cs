@@ -275,6 +275,7 @@ namespace OblaLio.Api.V13
       Argument.ObjectIsNotNull("parent", parent);
       // The name is trimmed before the emptiness check, so a whitespace-only name is rejected and
       // stored names never carry outer spaces.
+      Argument.ObjectIsNotNull("name", name);
       name = name.Trim();
       Argument.StringIsNotEmpty("name", name);
       Argument.ObjectIsNotNull("members", members);
@@ -289,6 +290,7 @@ namespace OblaLio.Api.V13
     public Group Create(DrawingSheet parent, string name, System.Collections.Generic.ICollection<IDocObject> members)
     {
       Argument.ObjectIsNotNull("parent", parent);
+      Argument.ObjectIsNotNull("name", name);
       name = name.Trim();
       Argument.StringIsNotEmpty("name", name);
       Argument.ObjectIsNotNull("members", members);
