@@ -155,11 +155,11 @@ namespace OblaLio.Api.V23
 		}
 		
 		/// <summary>
-		/// Unlike Equals, this goes through Subject, so hashing a wrapper whose window has closed
-		/// throws.
+		/// Uses only the id, like Equals, so this still answers for a wrapper whose window has
+		/// closed.
 		/// </summary>
 		public override int GetHashCode() {
-			return Subject.GetHashCode();
+			return subjectId.GetHashCode();
 		}
 		public WindowSplit Split {
 			get {
@@ -253,7 +253,7 @@ namespace OblaLio.Api.V23
 						if ((y != null)) {
 							// Only the horizontal proportion comes from the value; the current
 							// vertical one is kept.
-							window.Split(ViewArrangement.BottomTwo, ((float)(y.LeftProportion)), window.VSplit);
+							window.Split(ViewArrangement.RightTwo, ((float)(y.LeftProportion)), window.VSplit);
 							if (((index == 0) 
 										|| (index == 1))) {
 								window.Views[0].Projection = Matrix.Unwrap("Projections", y.Projections[LeftRightSplit.Pane.Left]);
@@ -272,7 +272,7 @@ namespace OblaLio.Api.V23
 						if ((z != null)) {
 							// Only the vertical proportion comes from the value; the current
 							// horizontal one is kept.
-							window.Split(ViewArrangement.RightTwo, window.HSplit, ((float)(z.TopProportion)));
+							window.Split(ViewArrangement.BottomTwo, window.HSplit, ((float)(z.TopProportion)));
 							if (((index == 0) 
 										|| (index == 3))) {
 								window.Views[0].Projection = Matrix.Unwrap("Projections", z.Projections[TopBottomSplit.Pane.Top]);
