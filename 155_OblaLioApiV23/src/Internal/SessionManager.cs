@@ -33,7 +33,7 @@ namespace OblaLio.Api.V23.Internal
 					CreateNoWindow = true
 				});
 			}
-			catch (FileNotFoundException e) // ignore issues starting the process, caller should fail on connect
+			catch (System.ComponentModel.Win32Exception e) // ignore issues starting the process, caller should fail on connect
 			{
 				Trace.WriteLine(e.Message);
 			}
@@ -83,11 +83,19 @@ namespace OblaLio.Api.V23.Internal
 
 		public int GetTcpPort(Session session, bool forceRemoteAccess)
 		{
+			if (forceRemoteAccess)
+				CheckAllowRemoteManagement();
 			RemoteHolder<int> portHolder = new RemoteHolder<int>(-1);
 			AppDomain clientDomain = AppDomain.CreateDomain("client for getting port number");
-			Work work = new Work(session, portHolder, forceRemoteAccess);
-			clientDomain.DoCallBack(work.Task);
-			AppDomain.Unload(clientDomain);
+			try
+			{
+				Work work = new Work(session, portHolder, forceRemoteAccess);
+				clientDomain.DoCallBack(work.Task);
+			}
+			finally
+			{
+				AppDomain.Unload(clientDomain);
+			}
 			return portHolder.Value;
 		}
 
