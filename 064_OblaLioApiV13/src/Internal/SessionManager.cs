@@ -66,7 +66,7 @@ namespace OblaLio.Api.V13.Internal
 			try
 			{
 				Process.Start(info);
-			} catch (FileNotFoundException ex)
+			} catch (System.ComponentModel.Win32Exception ex)
 			{
 				Trace.WriteLine(ex.Message);
 				return;
@@ -131,11 +131,19 @@ namespace OblaLio.Api.V13.Internal
 		/// </summary>
 		public int GetTcpPort(Session session, bool forceRemoteAccess)
 		{
+			if (forceRemoteAccess)
+				CheckAllowRemoteManagement();
 			RemoteHolder<int> holder = new RemoteHolder<int>(-1);
 			AppDomain domain = AppDomain.CreateDomain("client for getting port number");
-			domain.DoCallBack(
-				new Work(session, holder, forceRemoteAccess).Task);
-			AppDomain.Unload(domain);
+			try
+			{
+				domain.DoCallBack(
+					new Work(session, holder, forceRemoteAccess).Task);
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
 			return holder.Value;
 		}
 		
