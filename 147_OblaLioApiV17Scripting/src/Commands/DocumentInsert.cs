@@ -85,8 +85,8 @@ namespace OblaLio.Api.V17.Scripting.Commands
             try
             {
                 ScriptHelper.ExecuteScriptOnMainThread(() => {
-                    // Null settings leave the current file settings in place but clear the
-                    // suppression flag on disposal.
+                    // Null settings leave the current file settings and the suppression flag as they
+                    // are.
                     using (ApplySettings apply = new ApplySettings(settings.TypedUnwrap().Settings))
                     {
                         using (var setBackgroundLoading = new SetFlag(PackagePartArchiverManager.DisableBackgroundLoading, true, true))

@@ -171,10 +171,11 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
 		public ApplySettings(FileSettings settings)
 		{
-			// With null settings nothing is replaced and wasSuppressed stays false, so Dispose
-			// sets IsSuppressed to false even if it was true before.
+			// With null settings nothing is replaced and wasSuppressed keeps the current state, so
+			// Dispose leaves IsSuppressed as it was before.
 			if (settings == null)
 			{
+				this.wasSuppressed = WatchSettingsProperty.IsSuppressed;
 				this.oldSettings = null;
 				return;
 			}
