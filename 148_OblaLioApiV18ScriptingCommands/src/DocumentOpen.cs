@@ -186,10 +186,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
 
 		public ApplySettings(FileSettings settings)
 		{
-			// With null settings nothing is changed; wasSuppressed keeps its default false, so
-			// Dispose sets IsSuppressed to false.
+			// With null settings nothing is changed; wasSuppressed records the current state, so
+			// Dispose leaves IsSuppressed as it was.
 			if (settings == null)
 			{
+				this.wasSuppressed = WatchSettingsProperty.IsSuppressed;
 				this.oldSettings = null;
 				return;
 			}
