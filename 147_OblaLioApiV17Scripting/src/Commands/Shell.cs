@@ -55,7 +55,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
 
             // Faces that already have an offset relationship, meaning they are thin, are dropped
-            // from the check. However, selPts is still passed unchanged to the initializer below.
+            // from the check, and from the selection points passed to the initializer below.
             foreach (var face in faceTargets)
             {
                 if (OblaLio.OffsetRelationshipHelper.FindRelationship(face) != null)
@@ -70,6 +70,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 throw new System.ArgumentException("Only thin faces selected");
             }
+            selPts = selPts.Where(p => !(p.Target is INominalFace) || faces.Contains((INominalFace)p.Target)).ToList();
 
             return new ShellResult(new MakeShellCommandInitializer(
                 InteractionWindow.ActiveWindow, offset, selPts, null, true, info).Execute(),
