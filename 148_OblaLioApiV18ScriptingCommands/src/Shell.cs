@@ -63,8 +63,8 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 selectedFaces.Add(face);
             }
 
-            // The set is used only to decide whether any usable faces remain. The faces passed on
-            // to shelling are taken again from selPoints below.
+            // The set decides whether any usable faces remain. The faces passed on to shelling are
+            // taken from this set below.
             var selFaceSet = new Set<INominalFace>(selectedFaces);
             bool onlyThinSelected = false;
 
@@ -76,7 +76,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             foreach (INominalFace face in selectedFaces)
             {
                 // A face with an offset relationship is thin, so it is removed from the usable
-                // set. This check does not remove it from the faces that are shelled later.
+                // set, and so from the faces that are shelled later.
                 if (OffsetRelationshipHelper.FindRelationship(face, null) != null)
                 {
                     selFaceSet.Remove(face);
@@ -95,7 +95,7 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // shell operations cannot overlap.
             Dictionary<INominalBody, ICollection<INominalFace>> facesByBody = new Dictionary<INominalBody, ICollection<INominalFace>>();
 
-            foreach (INominalFace face in selPoints.Select(e => e.Target).OfType<INominalFace>())
+            foreach (INominalFace face in selFaceSet)
             {
                 if (facesByBody.ContainsKey(face.Parent))
                 {
@@ -165,9 +165,9 @@ namespace OblaLio.Api.V18.Scripting.Commands
                 throw new ArgumentException("No Closed Bodies selected");
             }
 
-            // The command is built from selPoints, the full original list, not from the filtered
-            // selectionPoints.
-            bool success = new MakeShellCommandInitializer((IInteractionWindow)InteractionWindow.ActiveWindow, offset, selPoints, null, true, info).Execute();
+            // The command is built from the filtered selectionPoints, not from selPoints, the full
+            // original list.
+            bool success = new MakeShellCommandInitializer((IInteractionWindow)InteractionWindow.ActiveWindow, offset, selectionPoints, null, true, info).Execute();
 
             return new ShellResult(success, info);
         }
