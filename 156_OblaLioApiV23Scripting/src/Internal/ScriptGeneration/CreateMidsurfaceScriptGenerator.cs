@@ -315,6 +315,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             int removeIndex = 1;
             foreach (MidsurfaceFaceItem item in ignoreFaceItems)
             {
+                if (item.IgnorePoint.Target == null) continue;
                 if (Session.Current.ScriptingContext.ActiveEnvironment is IFeatureTrackEnvironment)
                 {
                     starter.AppendLine(string.Format("removeSelection{0} = {1}", removeIndex, ScriptingHelper.GenerateSelection(new List<ISelectionPoint>() { item.IgnorePoint })));
