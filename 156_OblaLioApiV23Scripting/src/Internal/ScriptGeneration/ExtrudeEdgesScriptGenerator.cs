@@ -191,10 +191,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 ", ScriptingHelper.GenerateCodeForLength(initializer.Height), commandInfo == null ? string.Empty : String.Format(", {0}", commandInfo.Name));
                     }
                 }
-                else if (initializer.MethodId == MethodBody)
+                else if (initializer.MethodId == MethodBody
+                    && initializer.SecondarySelection != null
+                    && initializer.SecondarySelection.Variables.Any())
                 {
                     // This branch uses the secondarySelection variable, which GeneratePreScript
-                    // writes only if there were secondary variables.
+                    // writes only if there were secondary variables. Without them this method id
+                    // falls to the final else branch and records the location/direction form.
                     if (DimensionDriven)
                     {
                         _selectionString += String.Format(@"result = ExtrudeEdges.SetDimension(selection, secondarySelection, reference, {0}, options{1})
