@@ -32,11 +32,15 @@ namespace OblaLio.Api.V16.ScriptGeneration
         /// <inheritdoc/>
         public override void GeneratePreScript(FixCurveGapsCommandInitializer initializer)
         {
-            // Points are read only when a curve table exists. Otherwise the previous selection
-            // string is kept.
+            // Points are read only when a curve table exists. Otherwise the selection string is
+            // cleared, so no earlier command's selection is recorded.
             if (initializer.CurveTable != null)
             {
                 _selectionString = ScriptingHelper.GenerateSelection(initializer.Points.Cast<ISelectionPoint>().ToList(), null, true);
+            }
+            else
+            {
+                _selectionString = null;
             }
         }
 
