@@ -23,6 +23,8 @@ namespace OblaLio.Api.V16.ScriptGeneration
                 initializer.dimensionInfo.Value.type == SplitEdgeDimensionType.Length)
                 if (initializer.anchorEdgePoint != null)
                     command.AppendFormat("referencePoint = {0}\n", ScriptingHelper.GenerateSelection(ListHelper.List(initializer.anchorEdgePoint)));
+                else
+                    command.Append("referencePoint = None\n");
         }
         public override string GenerateScript(SplitSegmentCommandInitializer initializer)
         {
