@@ -13,11 +13,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         public ApplySettings( FileSettings settings )
         {
-            // Null settings leave the current file settings in place; Dispose then only resets
-            // suppression to false.
+            // Null settings leave the current file settings and the suppression state in place.
+            wasSuppressed = WatchSettingsProperty.IsSuppressed;
             if (settings == null)
                 return;
-            wasSuppressed = WatchSettingsProperty.IsSuppressed;
             WatchSettingsProperty.IsSuppressed = true;
             // The previous object is restored by reference in Dispose, undoing the swap.
             oldSettings = UserSettings.Default.FileSettings;
