@@ -28,15 +28,14 @@ namespace OblaLio.Api.V23.Scripting.Commands
         public static ShellResult RemoveFaces(ISelection selection, double offset, OblaLio.Commands.Script.ICommandInfo info = null)
         {
             var arr = SelectionValidation.SelectionValid(System.Reflection.MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(OblaLio.Scripting.SelectionValidationAttribute2)).Cast<OblaLio.Scripting.ISelectionValidationAttribute>().ToList(), selection);
-            bool success = false;
+            bool success = true;
 
             // Without caller info, a temporary command info is created, so ShellResult always has
             // one to return.
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
 
             var validFaces = new System.Collections.ObjectModel.Collection<OblaLio.INominalFace>();
-            // Duplicates are removed later through the set, but bodyMap below is built from these
-            // raw points.
+            // Duplicates are removed later through the set, from which bodyMap below is built.
             var selectedPoints = arr.Select(e => new OblaLio.UserInterface.SelectionPoint(e)).ToList();
 
             foreach (var nominal in selectedPoints.Select(p => p.Target).OfType<OblaLio.INominalFace>())
@@ -71,9 +70,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             var bodyMap = new Dictionary<OblaLio.INominalBody, System.Collections.Generic.ICollection<OblaLio.INominalFace>>();
 
-            // bodyMap is built from all selected faces, including the thin ones just filtered out.
-            // A face selected twice is also added twice.
-            foreach (var nominal in selectedPoints.Select(e => e.Target).OfType<OblaLio.INominalFace>())
+            // bodyMap is built from the faces left after the thin ones were filtered out.
+            foreach (var nominal in uniqueFaces)
             {
                 if (bodyMap.ContainsKey(nominal.Parent))
                 {
@@ -85,13 +83,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 }
             }
 
-            // One shell command runs per parent body. Only the last command's result ends up in
-            // success, so an earlier failure is hidden.
+            // One shell command runs per parent body. The results are combined, so a failure of
+            // any body is reported.
             foreach (var pair in bodyMap)
             {
                 var pointsToPass = pair.Value.Select(eval => new OblaLio.UserInterface.SelectionPoint(eval)).ToList();
 
-                success = new OblaLio.Commands.MakeShellCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, offset, pointsToPass, null, true, info).Execute();
+                success = new OblaLio.Commands.MakeShellCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, offset, pointsToPass, null, true, info).Execute() && success;
             }
 
             return new ShellResult(success, info);
@@ -136,9 +134,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("No Closed Bodies selected");
             }
 
-            // uniqueBodies is passed here, the unfiltered list, so validBodies only controls
-            // whether this exception is thrown.
-            bool success = new OblaLio.Commands.MakeShellCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, offset, uniqueBodies, null, true, info).Execute();
+            // validBodies is passed here, the list without the bodies that cannot be shelled.
+            bool success = new OblaLio.Commands.MakeShellCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, offset, validBodies, null, true, info).Execute();
 
             return new ShellResult(success, info);
         }
