@@ -30,8 +30,8 @@ namespace OblaLio.Api.V16.Scripting.Commands
         /// <returns>Returns the Command Result indicating success or failure</returns>
         public static CommandResult RemoveFaces(ISelection selection, double offset)
         {
-            // Only face targets are gathered for checking; the shell itself still receives every
-            // selected target.
+            // Only face targets are gathered for checking; the shell receives every selected target
+            // but the thin faces.
             ICollection<INominalFace> faces = new Collection<INominalFace>();
             ICollection<SelectionPoint> targets = SelectionMethods.GetEvaluations(selection).Select(e => new SelectionPoint(e)).ToList();      
             foreach(INominalFace nomFace in targets.Select(p => p.Target).OfType<INominalFace>())
@@ -58,11 +58,12 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 }
             }
             // An error is thrown only when every selected face is thin; if some faces are valid,
-            // the shell still runs on the full target list, thin faces included.
+            // the shell runs on the target list without the thin faces.
             if (!validFaces.Any())
             {
                 throw new ArgumentException("Only thin faces selected");
             }
+            targets = targets.Where(p => !(p.Target is INominalFace) || validFaces.Contains((INominalFace)p.Target)).ToList();
  
             var initializer = new MakeShellCommandInitializer(InteractionWindow.ActiveWindow,
                 offset, targets, default(IEnumerable<IEvaluation>), true);
