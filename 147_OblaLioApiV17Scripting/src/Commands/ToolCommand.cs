@@ -83,17 +83,16 @@ namespace OblaLio.Api.V17.Scripting.Commands
             var parametersInternal = new object[parameters.Length];
             for (int i = 0; i < parameters.Length; i++)
             {
-                // An options object is accepted only as the last argument, and its slot in the
-                // array passed on is left null.
+                // An options object is accepted only as the last argument, and is passed on in its
+                // own slot.
                 if(parameters[i] is CommandOption.CommandOptionsBase)
                 {
                     if (parameters.Length - 1 != i)
                     {
                         throw new ArgumentException(string.Format("Illegal location of CommandOption argument in parameter list"));
                     }
-                    // The options are kept on the shared instance, so they stay in place for later
-                    // calls that pass none.
-                    _commandOptions = parameters[i] as CommandOption.CommandOptionsBase;
+                    // The options are handed to the factory method for this call only.
+                    parametersInternal[i] = parameters[i];
                 }
                 else
                 {
