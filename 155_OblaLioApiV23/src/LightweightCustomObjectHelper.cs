@@ -115,6 +115,7 @@ namespace OblaLio.Api.V23
                                 if (constructor == null)
                                     return;
                                 collection = constructor.Invoke(EmptyArray<object>.Default);
+                                info.SetValue(data, collection);
                             }
                             else
                                 collectionType.GetMethod("Clear").Invoke(collection, EmptyArray<object>.Default);
@@ -140,8 +141,8 @@ namespace OblaLio.Api.V23
                                     correctItem =item;
                                 addMethod.Invoke(collection, new[] {correctItem});                                
                             }
-                            // The collection has been filled in place, so the field is not
-                            // reassigned.
+                            // The collection has been filled in place and the field already
+                            // refers to it, so the field is not reassigned here.
                             return;
                         }
                     }
