@@ -159,7 +159,10 @@ namespace OblaLio.Api.V23
 
         IRoundedLouverForm IRoundedLouverForm.Copy(IDesignFace substrate, Frame frame)
         {
-            return Copy((DesignFace)substrate, frame);
+            // A face that is not a DesignFace, such as a face inside an occurrence, goes through
+            // the occurrence-aware Create overload.
+            var designFace = substrate as DesignFace;
+            return designFace != null ? Copy(designFace, frame) : Create(substrate, frame, Height, Length, Width, TopRadius, BottomRadius);
         }
 
 
