@@ -553,7 +553,7 @@ namespace OblaLio.Api.V23.Modeler
 				return;
 
 			RemoteObject.Execute(
-				RemoteObject.Access.Read,
+				RemoteObject.Access.Write,
 				RemoteObject.UseThread.Any,
 				delegate()
 				{
