@@ -328,8 +328,16 @@ namespace OblaLio.Api.V23.Modeler
                 {
                     // Add throws if the caller's dictionary already holds one of the curves, so it
                     // should be passed in empty.
-                    foreach (KeyValuePair<OblaLio.Geometry.ITrimmedCurve, ICollection<OblaLio.Modeler.IEdge>> pair in newCurvesToEdges)
-                        curvesToEdges.Add(Geometry.TrimmedCurve.Wrap(pair.Key), Edge.Wrap(pair.Value));
+                    try
+                    {
+                        foreach (KeyValuePair<OblaLio.Geometry.ITrimmedCurve, ICollection<OblaLio.Modeler.IEdge>> pair in newCurvesToEdges)
+                            curvesToEdges.Add(Geometry.TrimmedCurve.Wrap(pair.Key), Edge.Wrap(pair.Value));
+                    }
+                    catch
+                    {
+                        modelerBody.Dispose();
+                        throw;
+                    }
                 }
                 NewBodies.Add(modelerBody);
                 return Body.Wrap(modelerBody);
