@@ -142,7 +142,7 @@ namespace OblaLio.Api.V23.Modeler
     /// </summary>
     /// <param name="point">Point to be projected</param>
     /// <returns>Parameter corresponding to the closest possible projection</returns>
-    public CurveEvaluation ProjectPoint(Point point) { return new CurveEvaluation(((OblaLio.Geometry.IHasCurve)Subject).ProjectPoint(Point.Unwrap("point", point))); }
+    public CurveEvaluation ProjectPoint(Point point) { return RemoteObject.Result<CurveEvaluation>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => new CurveEvaluation(((OblaLio.Geometry.IHasCurve)Subject).ProjectPoint(Point.Unwrap("point", point)))); }
 
     /// <summary>
     /// Gets the interval of parameter values for the curve. For a circular curve, Start is not necessarily less than End.<br/>
