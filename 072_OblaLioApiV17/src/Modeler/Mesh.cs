@@ -270,9 +270,9 @@ namespace OblaLio.Api.V17.Modeler
 
         public override int GetHashCode()
         {
-            // The hash uses only the mesh, so all items of one mesh share a hash; it stays
-            // consistent with Equals but gives poor spread in hash sets.
-            return InternalMesh.GetHashCode();
+            // The hash uses only the inner mesh that Equals compares, so all items of one mesh
+            // share a hash; it stays consistent with Equals but gives poor spread in hash sets.
+            return InternalMesh.MeshInternal.GetHashCode();
         }
     }
 
