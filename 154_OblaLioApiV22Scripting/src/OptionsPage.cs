@@ -52,7 +52,13 @@ namespace OblaLio.Api.V22
             if (control != null)
             {
                 control.Disposed += (a, b) => control = null;
-                control.BackColor = System.Drawing.Color.Transparent;
+                try
+                {
+                    control.BackColor = System.Drawing.Color.Transparent;
+                }
+                catch (System.ArgumentException)
+                {
+                }
             }
             return control;
         }
