@@ -41,7 +41,13 @@ namespace OblaLio.Api.V13
             {
                 control.Disposed += (a, b) => control = null;
                 // Transparent background, likely to blend with the host page.
-                control.BackColor = System.Drawing.Color.Transparent;
+                try
+                {
+                    control.BackColor = System.Drawing.Color.Transparent;
+                }
+                catch (System.ArgumentException)
+                {
+                }
             }
             return ControlCaddy.FromControl(control);
         }
