@@ -914,7 +914,7 @@ namespace OblaLio.Api.V23
     {
       Argument.ObjectIsNotNull("desCurve", desCurve);
       RemoteObject.Execute(
-                     RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                     RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                      () => { PartHelper.SetSketchCurve(Subject, desCurve, isSketchCurve); });
     }
 
@@ -950,21 +950,26 @@ namespace OblaLio.Api.V23
       {
         // A value that is not one of these four cases leaves ShareTopology unchanged and throws
         // nothing.
-        switch (value)
-        {
-          case ShareTopologyType.None:
-            Subject.ShareTopology = OblaLio.ShareTopologyType.None;
-            break;
-          case ShareTopologyType.Share:
-            Subject.ShareTopology = OblaLio.ShareTopologyType.Share;
-            break;
-          case ShareTopologyType.Merge:
-            Subject.ShareTopology = OblaLio.ShareTopologyType.Merge;
-            break;
-          case ShareTopologyType.Groups:
-            Subject.ShareTopology = OblaLio.ShareTopologyType.Groups;
-            break;
-        }
+        RemoteObject.Execute(
+          RemoteObject.Access.Write, RemoteObject.UseThread.Any,
+          () =>
+          {
+            switch (value)
+            {
+              case ShareTopologyType.None:
+                Subject.ShareTopology = OblaLio.ShareTopologyType.None;
+                break;
+              case ShareTopologyType.Share:
+                Subject.ShareTopology = OblaLio.ShareTopologyType.Share;
+                break;
+              case ShareTopologyType.Merge:
+                Subject.ShareTopology = OblaLio.ShareTopologyType.Merge;
+                break;
+              case ShareTopologyType.Groups:
+                Subject.ShareTopology = OblaLio.ShareTopologyType.Groups;
+                break;
+            }
+          });
       }
     }
 
