@@ -300,8 +300,8 @@ namespace OblaLio.Api.V23
         public void SetSketchCurve(IDesignCurve desCurve, bool isSketchCurve)
         {
             Argument.ObjectIsNotNull("desCurve", desCurve);
-            // This setter runs under read access, not write access.
-            RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => PartHelper.SetSketchCurve(Subject, desCurve, isSketchCurve));
+            // This setter runs under write access.
+            RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => PartHelper.SetSketchCurve(Subject, desCurve, isSketchCurve));
         }
 
         /// <summary>
