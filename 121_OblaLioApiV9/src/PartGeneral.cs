@@ -141,7 +141,7 @@ namespace OblaLio.Api.V9
         public void SetSketchCurve(IDesignCurve desCurve, bool isSketchCurve)
         {
             Argument.ObjectIsNotNull("desCurve", desCurve);
-            RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { PartHelper.SetSketchCurve(Subject, desCurve, isSketchCurve); });
+            RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { PartHelper.SetSketchCurve(Subject, desCurve, isSketchCurve); });
         }
 
         public bool ShareTopology
