@@ -255,9 +255,9 @@ namespace OblaLio.Api.V23
                         return SuppressHelper.GetIsSuppressed(spotWeld);
                     });
             }
-            // The setter changes suppression state but runs with Read access, unlike the layer and
+            // The setter changes suppression state and runs with Write access, like the layer and
             // visibility setters.
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { ISpotWeld spotWeld = Subject; SuppressHelper.SetIsSuppressed(spotWeld, value);}); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => { ISpotWeld spotWeld = Subject; SuppressHelper.SetIsSuppressed(spotWeld, value);}); }
         }
 
         #endregion
