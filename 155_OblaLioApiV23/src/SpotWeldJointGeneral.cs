@@ -190,7 +190,7 @@ namespace OblaLio.Api.V23
             }
         }
         /// <summary>
-        /// The setter changes suppression state but runs with Read access, unlike SetVisibility.
+        /// The setter changes suppression state and runs with Write access, like SetVisibility.
         /// </summary>
         public bool IsSuppressed
         {
@@ -203,7 +203,7 @@ namespace OblaLio.Api.V23
                         return SuppressHelper.GetIsSuppressed(spotWeld);
                     });
             }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { ISpotWeld spotWeld = Subject; SuppressHelper.SetIsSuppressed(spotWeld, value);}); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => { ISpotWeld spotWeld = Subject; SuppressHelper.SetIsSuppressed(spotWeld, value);}); }
         }
 
         #endregion
