@@ -70,10 +70,9 @@ namespace OblaLio.Api.V23
         if (form != null)
           switch (form.Type)
           {
-            // Cup falls through to the generic SheetMetalForm wrapper. Only Cup_Single maps to
-            // CupForm.
+            // Cup and Cup_Single both map to CupForm.
             case V1.SheetMetalFormType.Cup:
-              break;
+              return cupFormCreator.CreateWrapper(form);
 
             // Standard and Custom forms are both wrapped as CutoutForm. The separate CustomForm
             // wrapper is used only for CustomStandalone.
@@ -121,7 +120,7 @@ namespace OblaLio.Api.V23
               return customFormCreator.CreateWrapper(form);
           }
 
-        // This is the fallback for Cup and for any type not listed: a plain SheetMetalForm with no
+        // This is the fallback for any type not listed: a plain SheetMetalForm with no
         // specialised wrapper.
         return new SheetMetalForm((V1.ISheetMetalForm)subject);
       }
