@@ -89,7 +89,7 @@ namespace OblaLio.Api.V9
             set
             {
                 // The read-only test reads the parent, so it runs in the same call as the write.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate
                 {
                     CheckReadOnly();
                     Subject.Label = value;
