@@ -69,7 +69,7 @@ namespace OblaLio.Api.V9
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Subject.Label; }); }
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate
                 {
                     CheckReadOnly();
                     Subject.Label = value;
