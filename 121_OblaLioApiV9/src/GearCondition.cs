@@ -49,7 +49,7 @@ namespace OblaLio.Api.V9
         public bool IsBelt
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Subject.IsRotationDirectionReversed; }); }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { Subject.IsRotationDirectionReversed = value; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { Subject.IsRotationDirectionReversed = value; }); }
         }
 
         #endregion
