@@ -43,7 +43,7 @@ namespace OblaLio.Api.V9
         public bool IsBelt
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return ((OblaLio.IMatingCondition)Subject).IsRotationDirectionReversed; }); }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { ((OblaLio.IMatingCondition)Subject).IsRotationDirectionReversed = value; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { ((OblaLio.IMatingCondition)Subject).IsRotationDirectionReversed = value; }); }
         }
 
         #endregion
