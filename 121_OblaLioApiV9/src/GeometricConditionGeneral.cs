@@ -53,7 +53,7 @@ namespace OblaLio.Api.V9
         public bool IsReversed
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return ((OblaLio.IMatingCondition)Subject).IsReversed; }); }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { ((OblaLio.IMatingCondition)Subject).IsReversed = value; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { ((OblaLio.IMatingCondition)Subject).IsReversed = value; }); }
         }
 
         public bool IsValid
