@@ -68,7 +68,7 @@ namespace OblaLio.Api.V9
         public bool IsEnabled
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return Subject.IsEnabled; }); }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { Subject.IsEnabled = value; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { Subject.IsEnabled = value; }); }
         }
 
         public bool IsSatisfied
