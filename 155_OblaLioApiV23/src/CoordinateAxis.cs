@@ -113,7 +113,7 @@ namespace OblaLio.Api.V23
       {
         // The read-only check runs inside the remote call because it reads Subject.Parent, so a
         // default system's axis label cannot be changed.
-        RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () =>
         {
           CheckReadOnly();
           Subject.Label = value;
