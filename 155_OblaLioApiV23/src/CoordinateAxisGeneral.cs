@@ -130,7 +130,7 @@ namespace OblaLio.Api.V23
                 // CheckReadOnly runs inside the same delegate as the assignment, so the read-only
                 // test and the write happen in one remote call. Moving the check outside would
                 // test the state in a separate call from the write.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => {CheckReadOnly(); ((ICoordinateSystemAxis)Subject).Label = value;});
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => {CheckReadOnly(); ((ICoordinateSystemAxis)Subject).Label = value;});
             }
         }
         public OblaLio.Api.V23.Geometry.ICurveShape<OblaLio.Api.V23.Geometry.Line> Shape
