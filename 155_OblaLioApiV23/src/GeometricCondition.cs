@@ -56,7 +56,7 @@ namespace OblaLio.Api.V23
         public bool IsReversed
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => Subject.IsReversed); }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => { Subject.IsReversed = value; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => { Subject.IsReversed = value; }); }
         }
     }
 }
