@@ -202,9 +202,12 @@ namespace OblaLio.Api.V23
                 RemoteObject.UseThread.Any,
                 () =>
                 {
-                    // Only real axis children are searched here, without the implicit fallback
-                    // Axes uses. An implicit system with no children therefore returns null.
+                    // Uses the same implicit fallback as Axes, so an implicit system with no
+                    // children still finds its X, Y and Z axes.
                     ICollection<OblaLio.ICoordinateSystemAxis> axes = this.Subject.GetChildren<OblaLio.ICoordinateSystemAxis>();
+                    ImplicitCoordinateSystem systemAnchor = this.Subject as ImplicitCoordinateSystem;
+                    if (axes.Count == 0 && systemAnchor != null)
+                        axes = new Collection<OblaLio.ICoordinateSystemAxis> { systemAnchor.GetAxis(AxisId.X), systemAnchor.GetAxis(AxisId.Y), systemAnchor.GetAxis(AxisId.Z) };
                     foreach (OblaLio.ICoordinateSystemAxis axis in axes)
                     {
                         if (CoordinateAxis.GetAxisType(axis.AxisId) == axisType)
@@ -268,8 +271,8 @@ namespace OblaLio.Api.V23
             }
             set
             {
-                // Unlike Name, visibility and Transform, this setter does not call CheckReadOnly
-                // first.
+                // Like Name, visibility and Transform, this setter calls CheckReadOnly first.
+                CheckReadOnly();
                 RemoteObject.Execute(
                     RemoteObject.Access.Write,
                     RemoteObject.UseThread.Any,
@@ -372,10 +375,9 @@ namespace OblaLio.Api.V23
         {
             get
             {
-                // The point geometry is built from Subject.Origin before the read access is
-                // entered. Only building the CurveShape runs inside RemoteObject.Result.
-                PointCurve geometry = PointCurve.Wrap((OblaLio.Geometry.IPointCurve)new OblaLio.Geometry.PointGeometryCurve(Subject.Origin));
-                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => new CurveShape<PointCurve>(geometry, false));
+                // The point geometry is built from Subject.Origin and the CurveShape is built, both
+                // inside RemoteObject.Result.
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => new CurveShape<PointCurve>(PointCurve.Wrap((OblaLio.Geometry.IPointCurve)new OblaLio.Geometry.PointGeometryCurve(Subject.Origin)), false));
             }
         }
 
@@ -407,8 +409,8 @@ namespace OblaLio.Api.V23
         public bool IsSuppressed
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
-            // Suppression is changed under Read access and with no read-only check.
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
+            // Suppression is changed under Write access after the read-only check.
+            set { CheckReadOnly(); RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
         }
 
         #endregion
