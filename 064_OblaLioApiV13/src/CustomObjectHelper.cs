@@ -90,6 +90,8 @@ namespace OblaLio.Api.V13
                                 for (int index = 0; index < array.Length; index++)
                                 {
                                     var existing = (Array) array.GetValue(index);
+                                    if (existing == null)
+                                        continue;
                                     var copy = Array.CreateInstance(elementType.GetElementType(), existing.Length);
                                     Array.Copy(existing, copy, existing.Length);
                                     typedArray.SetValue(copy, index);
@@ -119,6 +121,7 @@ namespace OblaLio.Api.V13
                                     return;
 
                                 field = constructor.Invoke(Collections.EmptyArray<object>.Default);
+                                info.SetValue(data, field);
                             }
                             else
                             {
