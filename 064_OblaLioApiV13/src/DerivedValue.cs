@@ -47,9 +47,9 @@ namespace OblaLio.Api.V13
             {
                 // A fresh instance is filled, so fields with nothing stored keep the defaults set
                 // by TValue's constructor.
-                var newValue = new TValue();
+                object newValue = new TValue();
                 custom.GetFields(this.name, newValue, fields);
-                this.value = newValue;
+                this.value = (TValue)newValue;
             }
         }
 
