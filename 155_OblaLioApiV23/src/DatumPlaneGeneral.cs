@@ -400,7 +400,7 @@ namespace OblaLio.Api.V23
             set
             {
                 // Suppression is changed through SuppressHelper inside RemoteObject.Execute.
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () =>
                 {
                     SuppressHelper.SetIsSuppressed(Subject, value);
                 });
