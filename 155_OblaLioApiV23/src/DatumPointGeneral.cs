@@ -101,8 +101,8 @@ namespace OblaLio.Api.V23
         public bool IsSuppressed
         {
             get => Result(Access.Read, UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject));
-            // The setter changes state yet requests only Read access.
-            set => Execute(Access.Read, UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value));
+            // The setter changes state, so it requests Write access.
+            set => Execute(Access.Write, UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value));
         }
 
         /// <summary>
