@@ -569,8 +569,8 @@ namespace OblaLio.Api.V23
         public bool IsSuppressed
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
-            // The setter changes suppression state while asking only for read access.
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
+            // The setter changes suppression state, so it asks for write access.
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
         }
 
         /// <summary>
