@@ -172,7 +172,7 @@ namespace OblaLio.Api.V23
         public bool IsSuppressed
         {
             get { return Result(Access.Read, UseThread.Any, delegate { return SuppressHelper.GetIsSuppressed(this.Subject); }); }
-            set { Execute(Access.Read, UseThread.Any, delegate { SuppressHelper.SetIsSuppressed(this.Subject, value); }); }
+            set { Execute(Access.Write, UseThread.Any, delegate { SuppressHelper.SetIsSuppressed(this.Subject, value); }); }
         }
 
         #endregion
