@@ -331,7 +331,7 @@ namespace OblaLio.Api.V23
             get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
             // The setter does not call CheckReadOnly, so suppression can be changed on default
             // coordinate systems too.
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
         }
 
         #endregion
