@@ -436,8 +436,8 @@ namespace OblaLio.Api.V23
 			}
 			set
 			{
-				// This setter runs under Access.Read even though it changes suppression state.
-				Execute(Access.Read, UseThread.Any, () =>
+				// This setter runs under Access.Write because it changes suppression state.
+				Execute(Access.Write, UseThread.Any, () =>
 				{
 					SuppressHelper.SetIsSuppressed(Subject, value);
 				});
