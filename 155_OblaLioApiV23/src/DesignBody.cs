@@ -134,6 +134,9 @@ namespace OblaLio.Api.V23
                 (GetValue<OblaLio.Api.V23.Geometry.Box>)(() =>
                 {
                     OblaLio.UserInterface.IBodyDisplay display = OblaLio.UserInterface.GraphicsSceneContext.GetBodyDisplay(this.Subject);
+                    // Without a body display there is no tessellation, so an empty box is returned.
+                    if (display == null)
+                        return OblaLio.Api.V23.Geometry.Box.Empty;
                     display.EnsureBodyFaceting();
 
                     OblaLio.Geometry.Matrix modelerTrans = Geometry.Matrix.Unwrap("trans", trans);
