@@ -902,7 +902,7 @@ namespace OblaLio.Api.V23
             }
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                 (Task)(() => SuppressHelper.SetIsSuppressed(Subject, value)));
             }
         }
