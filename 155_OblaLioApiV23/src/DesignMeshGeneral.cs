@@ -195,9 +195,10 @@ namespace OblaLio.Api.V23
                                            RemoteObject.UseThread.Any,
                                            delegate
                                            {
-                                               // Unlike the master Shape, the triangle mesh is not
-                                               // checked for null before the Mesh is built.
-                                               return new OblaLio.Api.V23.Modeler.Mesh(OblaLio.UserInterface.GraphicsSceneContext.GetTriangleIndexMesh(Subject), OblaLio.Api.V23.Geometry.Matrix.Unwrap("m", this.MasterTransform));
+                                               // As in the master Shape, a null triangle mesh gives
+                                               // a null result rather than a Mesh.
+                                               var triangleMesh = OblaLio.UserInterface.GraphicsSceneContext.GetTriangleIndexMesh(Subject);
+                                               return triangleMesh == null ? null : new OblaLio.Api.V23.Modeler.Mesh(triangleMesh, OblaLio.Api.V23.Geometry.Matrix.Unwrap("m", this.MasterTransform));
                                            });
             }
         }
