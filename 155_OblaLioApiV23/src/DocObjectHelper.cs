@@ -444,7 +444,7 @@ namespace OblaLio.Api.V23
 
             // DesignCurveGroup
             factory.AddCreator(new DesignCurveGroup.Creator());
-            SetParentTypes<DesignCurve>(
+            SetParentTypes<DesignCurveGroup>(
                 typeof(Part),
                 typeof(DatumPlane),
                 typeof(DrawingSheet));
@@ -462,7 +462,7 @@ namespace OblaLio.Api.V23
 
             // SurfaceFinish
             factory.AddCreator(new SurfaceFinish.Creator());
-            SetParentTypes<Note>(
+            SetParentTypes<SurfaceFinish>(
                 typeof(DatumPlane),
                 typeof(DrawingSheet));
 
@@ -735,19 +735,19 @@ namespace OblaLio.Api.V23
             factory.AddCreator(new Unsupported.Live.Solution.Creator());
             SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.BoundaryCondition.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.BoundaryCondition>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.FullConvectionBoundaryCondition.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.FullConvectionBoundaryCondition>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.SupportBoundaryCondition.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.SupportBoundaryCondition>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.MassBoundaryCondition.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.MassBoundaryCondition>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.RemoteForceBoundaryCondition.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.RemoteForceBoundaryCondition>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.RotationalVelocityBoundaryCondition.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.RotationalVelocityBoundaryCondition>(typeof(Part));
             factory.AddCreator(new Unsupported.Live.Calculator.Creator());
-            SetParentTypes<Unsupported.Live.Solution>(typeof(Part));
+            SetParentTypes<Unsupported.Live.Calculator>(typeof(Part));
         }
 
         /// <summary>
