@@ -333,8 +333,8 @@ namespace OblaLio.Api.V9
                     {
                         SceneGraph scene = Subject.Rendering;
                         // Only version V0 scene graphs can be shown through the API; other
-                        // versions read as null.
-                        return scene.Version == SceneGraphVersion.V0 ? OblaLio.Api.V9.Display.Graphic.Wrap(scene.Root) : null;
+                        // versions and a cleared rendering read as null.
+                        return scene != null && scene.Version == SceneGraphVersion.V0 ? OblaLio.Api.V9.Display.Graphic.Wrap(scene.Root) : null;
                     });
             }
             internal set
