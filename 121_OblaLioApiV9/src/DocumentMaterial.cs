@@ -340,11 +340,10 @@ namespace OblaLio.Api.V9
                                                                                                   var list = properties.ListCopy;
                                                                                                   list.Remove(mp);
 
-                                                                                                  // When only one entry remains after removal, the
-                                                                                                  // list is emptied, which also removes the
-                                                                                                  // material-model entry added by SetProperty; a later
-                                                                                                  // SetProperty adds that entry again.
-                                                                                                  if (list.Count == 1)
+                                                                                                  // When only the material-model entry added by
+                                                                                                  // SetProperty remains after removal, the list is
+                                                                                                  // emptied; a later SetProperty adds that entry again.
+                                                                                                  if (list.Count == 1 && list[0].Prop == MaterialModel.Prop)
                                                                                                       list.Clear();
 
                                                                                                   subject.MaterialProperties = new MaterialProperties(list.ToArray());
