@@ -377,9 +377,11 @@ namespace OblaLio.Api.V23
             {
                 Type elementType = parameter.ParameterType.GetElementType();
                 var array = value as Array;
+                if (array == null)
+                    return false;
                 foreach (Object item in array)
                 {
-                    if (!TypeHelper.IsType(item.GetType(), elementType))
+                    if (item == null || !TypeHelper.IsType(item.GetType(), elementType))
                         return false;
                 }
                 Array newArray = Array.CreateInstance(elementType, array.Length);
