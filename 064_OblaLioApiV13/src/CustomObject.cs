@@ -243,8 +243,11 @@ namespace OblaLio.Api.V13 {
 			if (param_0.ParameterType.IsArray) {
 				Type elementType = param_0.ParameterType.GetElementType();
 				Array source = value as Array;
+				if ((source == null)) {
+					return false;
+				}
 				foreach (var item in source) {
-					if ((TypeHelper.IsType(item.GetType(), elementType) == false)) {
+					if (((item == null) || (TypeHelper.IsType(item.GetType(), elementType) == false))) {
 						return false;
 					}
 				}
