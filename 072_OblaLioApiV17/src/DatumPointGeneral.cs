@@ -176,7 +176,7 @@ namespace OblaLio.Api.V17
             get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return SuppressHelper.GetIsSuppressed(this.Subject); }); }
             // Any value other than true, including null, removes suppression (see
             // SuppressHelper.SetIsSuppressed).
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { SuppressHelper.SetIsSuppressed(this.Subject, value); }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { SuppressHelper.SetIsSuppressed(this.Subject, value); }); }
         }
 
         #endregion
