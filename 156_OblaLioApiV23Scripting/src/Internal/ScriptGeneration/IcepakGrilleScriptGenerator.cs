@@ -117,10 +117,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     "result = IcepakGrille.Execute(faceSelection, grilleOptions{0})\n",
                     trackerInfo == null ? string.Empty : string.Format(", {0}", trackerInfo.Name));
             }
-            else if (initializer.PolygonalGrilleSelected)
+            else if (initializer.PolygonalGrilleSelected && initializer.GrilleType ==
+                (int)OblaLio.Api.V23.Scripting.Commands.CommandOptions.IcepakGrilleType.CustomArea)
             {
-                // Only this form passes bodySelection, which is defined only for a custom-area
-                // grille. Another grille type leaves it undefined here.
+                // Only this form passes bodySelection, which is written above for the same
+                // custom-area grille.
                 code.AppendFormat(
                     "result = IcepakGrille.Execute(faceSelection, bodySelection, grilleOptions{0})\n",
                     trackerInfo == null ? string.Empty : string.Format(", {0}", trackerInfo.Name));
