@@ -54,12 +54,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             }
           }
         }
-        // If every curve was skipped, no list variable is written.
-        if (tupleList.Count > 0)
-        {
-          _selectionString = string.Format("curveSelPointList = {0}\n",
-                ScriptingHelper.GenerateSelectionPoint(tupleList));
-        }
+        // If every curve was skipped, an empty list is written, so no earlier selection remains.
+        _selectionString = string.Format("curveSelPointList = {0}\n",
+              ScriptingHelper.GenerateSelectionPoint(tupleList));
       }
     }
     public override string GenerateScript(TrimAwayCommandInitializer initializer)
