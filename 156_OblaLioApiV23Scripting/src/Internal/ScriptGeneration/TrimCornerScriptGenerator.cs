@@ -19,6 +19,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     {
       // A pair whose curve is null writes no variable, yet the create call still names both
       // variables.
+      _selectionString = string.Empty;
       if (initializer.FirstPair.First != null)
       {
         _selectionString = string.Format("curveOneSelPoint = {0}\n",
