@@ -693,8 +693,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
                             {
                                 var projection = f.ModelerFace.ProjectPoint(p.RefinedPoint.Value);
                                 lines.Add(
-                                    "(" + point + ", " + projection.Param.U + ", " +
-                                                projection.Param.V + ")");
+                                    "(" + point + ", " + GenerateCodeForDouble(projection.Param.U) + ", " +
+                                                GenerateCodeForDouble(projection.Param.V) + ")");
                                 break;
                             }
 
@@ -2827,7 +2827,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     GroupSelectionPoints(
                         selPoints,
                         groups,
-                        null,
+                        current,
                         currentIndex + 1);
                     return;
                 }
@@ -3955,9 +3955,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                 GenerateCodeForLength(rotationAxis.Origin.Y)}, {
                                 GenerateCodeForLength(rotationAxis.Origin.Z)}),\n\t" +
                                                 $"Direction.Create({
-                                                    rotationAxis.Direction.X}, {
-                                                    rotationAxis.Direction.Y}, {
-                                                    rotationAxis.Direction.Z}))"));
+                                                    GenerateCodeForDouble(rotationAxis.Direction.X)}, {
+                                                    GenerateCodeForDouble(rotationAxis.Direction.Y)}, {
+                                                    GenerateCodeForDouble(rotationAxis.Direction.Z)}))"));
             }
 
             matrixStr.AppendLine(
@@ -4282,7 +4282,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
             if (index < 0) return string.Empty;
 
-            if (datumLine.Parent is DatumLineOcc)
+            if (datumLine is DatumLineOcc)
             {
                 return string.Format($".Content.DatumLines[{index}]");
             }
@@ -4297,7 +4297,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
             if (index < 0) return string.Empty;
 
-            if (datumPoint.Parent is DatumPointOcc)
+            if (datumPoint is DatumPointOcc)
             {
                 return string.Format($".Content.DatumPoints[{index}]");
             }
@@ -4789,7 +4789,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
         private static string Quote(string s)
         {
-            return "r\"" + s + "\"";
+            return "\"" + s.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
         }
 
         #endregion String conversion
