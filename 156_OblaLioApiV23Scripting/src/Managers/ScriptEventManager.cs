@@ -26,9 +26,14 @@ namespace OblaLio.Api.V23.Scripting.Managers
             get => this._eventType;
             set
             {
+                bool wasEnabled = this.Enabled;
+                // The handler for the old type is removed first, because the setter unsubscribes
+                // only by the current EventType.
+                if (wasEnabled)
+                    this.Enabled = false;
                 this._eventType = value;
-                // Setting Enabled again moves the handlers over to the new event type.
-                if (this.Enabled)
+                // Setting Enabled again subscribes for the new event type.
+                if (wasEnabled)
                     this.Enabled = true;
             }
         }
@@ -48,6 +53,7 @@ namespace OblaLio.Api.V23.Scripting.Managers
             if (this.activeWindow != null && this.activeWindow.Session != null)
             {
                 ((SessionCore.ISessionCore)this.activeWindow.Session).CommandCompleted -= this.Current_CommandCompleted;
+                this.activeWindow.SelectionChanged -= this.Selection_Changed;
                 this.activeWindow.Disposed -= this.WindowGone;
             }
         }
