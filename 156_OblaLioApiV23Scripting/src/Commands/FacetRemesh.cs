@@ -66,9 +66,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					// new ones.
 					newSelList.AddRange(NominalHelper.GetAliveObjects(meshpointlist));
 				}
-				// This repeats the block above, so with, for example, 2 new points and 1 surviving
-				// old one, the selection list holds 6 entries.
-				if (newMeshPoints.Count > 0)
+				// Runs only when the block above has not already built the list, so each point is
+				// added once to the selection.
+				if (newSelList == null && newMeshPoints.Count > 0)
 				{
 					if (newSelList == null)
 					{
