@@ -81,8 +81,6 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 {
                     Count += selectedMeshPoints.Count;
                     List<IEvaluation> finalSelection = null;
-                    // The same created points and surviving originals are appended twice, so the
-                    // selection list holds each item twice.
                     if (selectedMeshPoints.Count > 0)
                     {
                         finalSelection = new List<IEvaluation>();
@@ -90,7 +88,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
                         // Only original points still alive after smoothing are reselected.
                         finalSelection.AddRange(OblaLio.NominalHelper.GetAliveObjects(arrPoints));
                     }
-                    if (selectedMeshPoints.Count > 0)
+                    // Runs only when the block above has not already built the list, so each
+                    // point is added once to the selection.
+                    if (finalSelection == null && selectedMeshPoints.Count > 0)
                     {
                         if (finalSelection == null)
                         {
