@@ -67,8 +67,9 @@ namespace OblaLio.Api.V17.Scripting.Commands
           finalSel.AddRange(meshPoints.GetAliveObjects());
         }
 
-        // This block repeats the one above, so every item is added to the final selection twice.
-        if (createdMeshePoints.Count > 0)
+        // Runs only when the block above has not already built the list, so each item is added
+        // once to the final selection.
+        if (finalSel == null && createdMeshePoints.Count > 0)
         {
           if (finalSel == null)
           {
