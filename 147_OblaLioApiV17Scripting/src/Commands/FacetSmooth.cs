@@ -82,9 +82,9 @@ namespace OblaLio.Api.V17.Scripting.Commands
                         evaluations.AddRange(createdPoints);
                         evaluations.AddRange(NominalHelper.GetAliveObjects(meshPoints));
                     }
-                    // This block repeats the condition of the one above, so each point and each
-                    // surviving input is added to the list twice.
-                    if (createdPoints.Count > 0)
+                    // Runs only when the block above has not already built the list, so each point
+                    // and each surviving input is added once.
+                    if (evaluations == null && createdPoints.Count > 0)
                     {
                         if (evaluations == null)
                             evaluations = new List<IEvaluation>();
