@@ -278,12 +278,15 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 INominalBody body = CollectionHelper.GetFirstMember(selected) as INominalBody;
                 IEvaluation plane = CollectionHelper.GetFirstMember(planeSelection);
                 OblaLio.Geometry.IPlane mirrPlane = plane as OblaLio.Geometry.IPlane;
-                // A datum that is not itself a plane supplies its plane; the cast assumes the
-                // selection is a datum.
-                if (mirrPlane == null)
+                // A datum that is not itself a plane supplies its plane; a face gives its plane
+                // as in Execute.
+                if (mirrPlane == null && plane is IDatum)
                 {
                     mirrPlane = ((plane as IDatum).Plane);
                 }
+                if (mirrPlane == null)
+                    mirrPlane = OblaLio.Sketch.SketchMirrorHelper.GetMirrorPlaneFromObject(plane, OblaLio.Api.V23.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane()));
+                if (mirrPlane == null) throw new ArgumentException("Invalid mirror plane selected");
 
                 // For a body, every relationship to this plane is removed in one command, with the
                 // caller's info as in the face branch.
@@ -298,10 +301,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 {
                     var mirrorPlane = CollectionHelper.GetFirstMember(planeSelection);
                     OblaLio.Geometry.IPlane mirrPlane = mirrorPlane as OblaLio.Geometry.IPlane;
-                    if (mirrPlane == null)
+                    if (mirrPlane == null && mirrorPlane is IDatum)
                     {
                         mirrPlane = ((mirrorPlane as IDatum).Plane);
                     }
+                    if (mirrPlane == null)
+                        mirrPlane = OblaLio.Sketch.SketchMirrorHelper.GetMirrorPlaneFromObject(mirrorPlane, OblaLio.Api.V23.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane()));
+                    if (mirrPlane == null) throw new ArgumentException("Invalid mirror plane selected");
                     // The relationship is looked up per face against the chosen plane, and its
                     // result is used without a null check.
                     var mirrorRelationship = OblaLio.MirrorRelationshipHelper.FindMirrorRelationshipByMirrorPlaneAndFace(mirrPlane, face);
