@@ -132,8 +132,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // A selection that resolves to no evaluations leaves the loop unrun, and the result
             // reports success.
             ICollection<OblaLio.IEvaluation> tes = SelectionMethods.TryGetEvaluations(selection);
-            // Once one assignment fails, short-circuiting stops later objects from being assigned;
-            // objects assigned earlier keep their new layer.
+            // Every object is assigned; a failed assignment only clears the overall result.
             bool execute = true;
             foreach(OblaLio.IEvaluation te in tes)
             {
@@ -144,7 +143,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     // on the new layer.
                     throw new ArgumentException("AssignLayer expects IHasLayer objects.", "selection");
                 }
-                execute = execute && OblaLio.Commands.AssignLayerCommand.Execute(InteractionWindow.ActiveWindow, hasLayer, layer);
+                execute = OblaLio.Commands.AssignLayerCommand.Execute(InteractionWindow.ActiveWindow, hasLayer, layer) && execute;
             }
 
             return new CommandResult(execute, info);
