@@ -340,7 +340,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			if (!EdgeList.Any())
 				throw new ArgumentException("No edges selected");
 			List<OblaLio.INominalFace> FaceList = System.Linq.Enumerable.ToList(secondarySelection.GetEvaluations().Filter<OblaLio.INominalFace>());
-			if (!FaceList.Any() && FaceList.Count != 1)
+			if (!FaceList.Any() || FaceList.Count != 1)
 				throw new ArgumentException("Single face not selected");
 			OblaLio.INominalFace Face = FaceList.FirstOrDefault();
 			OblaLio.INominalEdge Edge = EdgeList.FirstOrDefault();
