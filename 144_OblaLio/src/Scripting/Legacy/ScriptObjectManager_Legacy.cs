@@ -123,7 +123,7 @@ namespace OblaLio.Scripting.Legacy
         /// </summary>
         private string RenameScriptObject(string oldName, string newName, string script)
         {
-            return Regex.Replace(script, "([^a-zA-Z_0-9\\-\\.]|^)" + oldName + "(\\W|$)",
+            return Regex.Replace(script, "([^a-zA-Z_0-9\\-\\.]|^)" + oldName + "(?=\\W|$)",
                               m => m.Value.Replace(oldName, newName));
         }
 
