@@ -1641,7 +1641,7 @@ namespace OblaLio.Scripting
                                         template.Add(obj);
                                     else if (obj.Name != null)
                                     {
-                                        script = Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + obj.Name + @"(\W|$)",
+                                        script = Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + obj.Name + @"(?=\W|$)",
                                                                m => m.Value.Replace(obj.Name, "None"));
                                     }
                                 }
