@@ -312,7 +312,7 @@ namespace OblaLio.ViewModels.Script
                     // The name is inserted into the pattern unescaped and must match as a separate
                     // identifier, not after a letter, digit, underscore, hyphen or dot: with name
                     // "A", "x = A + B.A" becomes "x = None + B.A".
-                    script = System.Text.RegularExpressions.Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + obj.Name + @"(\W|$)", m => m.Value.Replace(obj.Name, "None"));
+                    script = System.Text.RegularExpressions.Regex.Replace(script, @"([^a-zA-Z_0-9\-\.]|^)" + obj.Name + @"(?=\W|$)", m => m.Value.Replace(obj.Name, "None"));
                 }
             }
 
