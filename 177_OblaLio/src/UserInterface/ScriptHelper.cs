@@ -72,7 +72,7 @@ namespace OblaLio.UserInterface
 
         public static string RenameVariable(string oldName, string newName, string script)
         {
-            string variableExpression = @"([^a-zA-Z_0-9\.]|^)" + oldName + @"(\W|$)";
+            string variableExpression = @"([^a-zA-Z_0-9\.]|^)" + oldName + @"(?=\W|$)";
             // A match whose first character is a quote is left as is, so a name right after an
             // opening quote stays unchanged; other occurrences inside strings are still renamed.
             return Regex.Replace(script, variableExpression,
@@ -85,7 +85,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static string RenameStandAloneVariable(string oldName, string newName, string script)
         {
-            string variableExpression = @"([^a-zA-Z_0-9\.]|^)" + oldName + @"[^\.\w]";
+            string variableExpression = @"([^a-zA-Z_0-9\.]|^)" + oldName + @"(?=[^\.\w])";
             return Regex.Replace(script, variableExpression,
                 m => m.Value.StartsWith("\"") ? m.Value : ReplaceName(oldName, newName, m)
                 );
