@@ -347,13 +347,17 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 INominalBody body = CollectionHelper.GetFirstMember(selection.GetEvaluations()) as INominalBody;
                 IEvaluation evaluatedMirrorPlane = CollectionHelper.GetFirstMember(mirrorPlaneSelection.GetEvaluations());
-                // A plane is used as it is. Otherwise the evaluation is treated as a datum and its
-                // Plane is taken.
+                // A plane is used as it is, a datum gives its Plane, and any other object (a face)
+                // gives its plane as in Execute.
                 IPlane planeMirrorPlane = evaluatedMirrorPlane as IPlane;
-                if (planeMirrorPlane == null)
+                if (planeMirrorPlane == null && evaluatedMirrorPlane is IDatum)
                 {
                     planeMirrorPlane = (evaluatedMirrorPlane as IDatum).Plane;
                 }
+                if (planeMirrorPlane == null)
+                    planeMirrorPlane = SketchMirrorHelper.GetMirrorPlaneFromObject(evaluatedMirrorPlane, Api.V17.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane()));
+                if (planeMirrorPlane == null)
+                    throw new ArgumentException("Invalid mirror plane selected");
 
                 // This body branch forwards the caller's info, as the face branch does.
                 RemoveMirrorCommandInitializer removeCommand = new RemoveMirrorCommandInitializer(InteractionWindow.ActiveWindow, new SelectionPoint(body), planeMirrorPlane, evaluatedMirrorPlane, false, info);
@@ -377,10 +381,14 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
                     IEvaluation evaluatedMirrorPlane = CollectionHelper.GetFirstMember(mirrorPlaneSelection.GetEvaluations());
                     IPlane planeMirrorPlane = evaluatedMirrorPlane as IPlane;
-                    if (planeMirrorPlane == null)
+                    if (planeMirrorPlane == null && evaluatedMirrorPlane is IDatum)
                     {
                         planeMirrorPlane = ( evaluatedMirrorPlane as IDatum).Plane;
                     }
+                    if (planeMirrorPlane == null)
+                        planeMirrorPlane = SketchMirrorHelper.GetMirrorPlaneFromObject(evaluatedMirrorPlane, Api.V17.Geometry.Plane.Unwrap("plane", ViewHelper.GetSketchPlane()));
+                    if (planeMirrorPlane == null)
+                        throw new ArgumentException("Invalid mirror plane selected");
 
                     // The linked face is looked up through the relationship on this plane, and the
                     // partner is whichever side is not the current face.
