@@ -367,7 +367,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             List<OblaLio.INominalFace> list2 = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
             // Only an empty face list raises this; when several faces are given, the first one is
             // used.
-            if (!list2.Any() && list2.Count != 1)
+            if (!list2.Any() || list2.Count != 1)
             {
                 throw new ArgumentException("Single face not selected");
             }
@@ -436,7 +436,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 throw new ArgumentException("No edges selected");
             }
             List<OblaLio.INominalFace> list2 = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
-            if (!list2.Any() && list2.Count != 1)
+            if (!list2.Any() || list2.Count != 1)
             {
                 throw new ArgumentException("Single face not selected");
             }
