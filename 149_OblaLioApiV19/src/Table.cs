@@ -42,13 +42,13 @@ namespace OblaLio.Api.V19
 		}
 		
 		/// <summary>
-		/// Lazily created on first access with no lock; two threads racing here could each build a
-		/// table and one set of subscriptions would be lost.
+		/// Lazily created on first access; only the first table published is kept, so all threads
+		/// share one set of subscriptions.
 		/// </summary>
 		private static EventForwarderTable<OblaLio.Annotations.ITable, EventHandlerArgs<TableCellChangedEventArgs>, CellValueChangedForwarder> CellValueChangedTable {
 			get {
 				if ((executedTable == null)) {
-					executedTable = new EventForwarderTable<OblaLio.Annotations.ITable, EventHandlerArgs<TableCellChangedEventArgs>, CellValueChangedForwarder>();
+					System.Threading.Interlocked.CompareExchange(ref executedTable, new EventForwarderTable<OblaLio.Annotations.ITable, EventHandlerArgs<TableCellChangedEventArgs>, CellValueChangedForwarder>(), null);
 				}
 				return executedTable;
 			}
