@@ -37,7 +37,10 @@ namespace OblaLio.Api.V19
                 if (annotation.FlagnoteType != FlagnoteType.None)
                     throw new InvalidOperationException("TextInfo not supported for flag notes");
 
-                var noteOriginVect = new Vector(Point3D.Origin, annotation.NoteText.Origin);
+                var text = annotation.NoteText;
+                if (text is null)
+                    throw new InvalidOperationException("Unable to get note text.");
+                var noteOriginVect = new Vector(Point3D.Origin, text.Origin);
                 var textLocationVect = new Vector(Point3D.Origin, TextRun.Origin);
                 // Adding Descent along world Y moves the run origin from the baseline to the
                 // bottom of the descender.
@@ -46,9 +49,6 @@ namespace OblaLio.Api.V19
                 // Sum of note, run, descender and parent offsets in note space; only the
                 // straight-text branch uses it.
                 Vector textOriginCalloutFrame = noteOriginVect + textLocationVect + textEditNegDescenderDepth + parentOriginVect;
-                var text = annotation.NoteText;
-                if (text is null)
-                    throw new InvalidOperationException("Unable to get note text.");
                 // Every model-space length below is multiplied by this scale, except LineHeight,
                 // CharacterSpacing and WidthFactor.
                 double scale = annotation.TransformToModelScale;
