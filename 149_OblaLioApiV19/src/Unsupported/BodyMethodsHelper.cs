@@ -51,8 +51,8 @@ namespace OblaLio.Api.V19.Unsupported
         if (!dir.IsParallelTo(plane.DirZ))
           throw new ArgumentException("Provided direction is not normal to privided plane");
 
-        if (trimmedCurves.Any(c => c.Geometry is OblaLio.Api.V19.Geometry.PointCurve && !plane.ContainsPoint(c.StartPoint) ||
-                                  !(c.Geometry is OblaLio.Api.V19.Geometry.PointCurve) && !plane.ContainsCurve(c)))
+        if (trimmedCurves.Any(c => c.Geometry is OblaLio.Geometry.IPointCurve && !plane.ContainsPoint(c.StartPoint) ||
+                                  !(c.Geometry is OblaLio.Geometry.IPointCurve) && !plane.ContainsCurve(c)))
           throw new ArgumentException("Provided plane does not contain all provided curves");
       }
       else if (!OblaLio.Geometry.TrimmedCurve.IsPlanarSet(trimmedCurves, out plane))
