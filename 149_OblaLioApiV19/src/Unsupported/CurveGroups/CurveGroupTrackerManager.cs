@@ -218,7 +218,8 @@ namespace OblaLio.Api.V19.Unsupported.CurveGroups
                     {
                         // Old and new curve lists are the same snapshot here, so only the group
                         // itself is flagged and no membership difference can be read from it.
-                        modifiedGroups.Add(new ModifiedCurveGroupInfo(group.Master, group.Master.Curves, group.Master.Curves));
+                        if (!modifiedGroups.Any(info => info.Group == group.Master))
+                            modifiedGroups.Add(new ModifiedCurveGroupInfo(group.Master, group.Master.Curves, group.Master.Curves));
                     }
 
                     //Remove grouped curves from base change list
