@@ -378,6 +378,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
           // March at most 10 steps. Each step takes the extreme point of the trimmed copy, then
           // turns toExtreme to follow the face normal found at that point.
           int num = 0;
+          bool converged = false;
           do {
             ++num;
             OblaLio.Geometry.Point3D extremePoint1;
@@ -387,8 +388,10 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
             currentPoint = extremePoint1;
             // Converged: the last step moved no more than FitTolerance, so currentPoint is
             // accepted without updating the normal.
-            if (magnitude <= OblaLio.Geometry.Accuracy.FitTolerance)
+            if (magnitude <= OblaLio.Geometry.Accuracy.FitTolerance) {
+              converged = true;
               break;
+            }
             currentNormal = normal;
             // The new marching direction is tangent x normal, which stays perpendicular to the
             // caller's tangent. Flipping it by flag keeps it pointing the way the original
@@ -397,7 +400,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
             if (flag)
               toExtreme = -toExtreme;
           } while (num < 10);
-          if (num > 10) return false;
+          if (!converged) return false;
           extremePoint = currentPoint;
           return true;
         }
