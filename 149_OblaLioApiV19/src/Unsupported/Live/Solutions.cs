@@ -98,7 +98,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         /// </summary>
         public void AddBodies(ICollection<IDocObject> docObjects)
         {
-            RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, new Task(() =>
+            RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, new Task(() =>
             {
                 // A set, so an object that is already assigned or passed twice ends up only once
                 // in the list handed to SetBodies.
@@ -386,7 +386,7 @@ namespace OblaLio.Api.V19.Unsupported.Live
         public Solution GetCurrentSolution()
         {
             // GetCurrentSolution on Solution turns a null result into an exception.
-            return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, new GetValue<Solution>(() => Solution.Wrap(ApplicationHelper.Instance.CurrentSolution as ISpecialResultsSolution)));
+            return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Main, new GetValue<Solution>(() => ApplicationHelper.Instance.CurrentSolution is ISpecialResultsSolution current ? Solution.Wrap(current) : null));
         }
     }
 }
