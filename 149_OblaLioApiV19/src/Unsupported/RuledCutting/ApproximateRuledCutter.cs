@@ -93,7 +93,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                 if (curves[0].Length < FitTolerance)
                     curves.RemoveAt(0);
 
-                if (curves[curves.Count - 1].Length < FitTolerance)
+                if (curves.Count > 1 && curves[curves.Count - 1].Length < FitTolerance)
                     curves.RemoveAt(curves.Count - 1);
             }
 
