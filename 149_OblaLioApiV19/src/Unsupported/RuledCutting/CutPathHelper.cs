@@ -142,6 +142,10 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                     curves.Insert(0, twigSeg);
                 }
             }
+            else if (startSeg != null && startSeg != endSeg)
+            {
+                curves.Insert(0, startSeg);
+            }
 
             if (adjustEnd && endSeg != null)
             {
@@ -1179,9 +1183,8 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
             // Add the shared edge, if necessary, but only once.
             foreach (var edge in face.GetCoincidentEdges(cutLine, Cutter.FitTolerance))
             {
-                // This tests the point Start + (Start - End)/2, which lies outside the segment
-                // rather than at its midpoint, so the duplicate check depends on that point.
-                if (!segments.Any(segment => edge.ContainsPoint(segment.Start + (0.5 * (segment.Start - segment.End)))))
+                // This tests the midpoint of each segment, so the duplicate check depends on that point.
+                if (!segments.Any(segment => edge.ContainsPoint(segment.Start + (0.5 * (segment.End - segment.Start)))))
                 {
                     segments.Add(new LineSegment(edge.StartVertex.Position, edge.EndVertex.Position));
                 }
