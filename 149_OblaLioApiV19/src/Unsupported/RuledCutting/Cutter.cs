@@ -80,9 +80,13 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                 if (face.Geometry is Cone)
                 {
                     var lineSegment = CurveSegmentHelper.CreateLongSegment(line);
-                    // If no edge meets the line, FirstOrDefault yields a default intersection and
-                    // its point is used.
-                    var pnt = face.Edges.SelectMany(e => e.IntersectCurve(lineSegment)).FirstOrDefault().Point;
+                    // If no edge meets the line, there is no point to retry from and the empty
+                    // result is returned.
+                    var hits = face.Edges.SelectMany(e => e.IntersectCurve(lineSegment)).ToList();
+                    if (hits.Count == 0)
+                        return new List<LineSegment>();
+
+                    var pnt = hits[0].Point;
 
                     pnt = face.ProjectPoint(pnt).Point;
 
