@@ -14,7 +14,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
 		public static double GetAngle(this Direction dir, Direction otherDir)
 		{
 			// Unsigned angle in the range 0 to pi.
-			return Math.Acos(Vector.Dot(dir.UnitVector, otherDir.UnitVector));
+			return Math.Acos(Math.Max(-1.0, Math.Min(1.0, Vector.Dot(dir.UnitVector, otherDir.UnitVector))));
 		}
 
 		public static bool IsOppositeTo(this Direction dir, Direction otherDir)
