@@ -41,12 +41,13 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
         }
 
         /// <summary>
-        /// The edge counts as lying in the plane only when every corner of its bounding box does,
+        /// The edge counts as lying in the plane only when its ends and several sampled points along it do,
         /// so a curve that bulges out of the plane fails.
         /// </summary>
         public static bool IsCoincident(this Edge edge, Plane plane)
         {
-            return edge.GetBoundingBox(Matrix.Identity, true).Corners.All(x => plane.ContainsPoint(x));
+            var bounds = edge.Bounds;
+            return new[] { 0.0, 0.274, 0.629, 0.832, 1.0 }.All(t => plane.ContainsPoint(edge.Geometry.Evaluate(bounds[t]).Point));
         }
     }
 }
