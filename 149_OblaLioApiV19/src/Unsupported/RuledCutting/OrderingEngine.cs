@@ -796,11 +796,10 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                         sumu += avg.X;
                         sumv += avg.Y;
                     }
-                    // The divisor is Count + 1, one more than the number of points summed. For
-                    // example, one outer and two inners give Count = 3, three averages summed,
-                    // divided by 4. This skews the group centre toward the origin; it is only used
-                    // to choose the visiting order of the groups.
-                    avgPts.Add(new Double2(sumu / (outMap[ii].Count + 1), sumv / (outMap[ii].Count + 1)));
+                    // The divisor is Count, the number of points summed. For example, one outer
+                    // and two inners give Count = 3, three averages summed, divided by 3. The
+                    // group centre is only used to choose the visiting order of the groups.
+                    avgPts.Add(new Double2(sumu / outMap[ii].Count, sumv / outMap[ii].Count));
                 }
                 // GetShortestPath tries every permutation (N! paths), so it is only used for fewer
                 // than 10 groups; larger counts fall back to the greedy nearest-neighbour path.
@@ -1654,7 +1653,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
             posRet.Sort(DoubleGT);
             // If the gap before the first item is larger than the wrap-around gap, the last item
             // is rotated to the front so the sweep starts at the larger gap.
-            if (Tmax - posRet[0].Item1 > ret[size - 1].Item1 - (Tmax - 2 * Math.PI))
+            if (Tmax - posRet[0].Item1 > posRet[size - 1].Item1 - (Tmax - 2 * Math.PI))
             {
                 posRet.Insert(0, posRet[size - 1]);
                 posRet.RemoveAt(size);
@@ -4080,7 +4079,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                     // The neighbour names are swapped relative to their use: the "next" entry is
                     // the contour cut before this one, and the "prev" entry is the one cut after.
                     b_eq_q = ii - 1 + n_scribes >= 0 && order[ii - 1 + n_scribes] >= n_scribes;
-                    a_eq_s = ii + 1 + n_scribes < LPs.Length && order[ii + 1 + n_scribes] >= n_scribes;
+                    a_eq_s = ii + 1 + n_scribes < order.Length && order[ii + 1 + n_scribes] >= n_scribes;
 
                     if (b_eq_q)
                     {
@@ -5204,10 +5203,10 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
             }
             else if (data.type == CurveDataType.Line)
             {
-                // A line's parameter is measured from par0 here, unlike PointOnCurve and
-                // IntersectCurveAndSegment, which measure from the origin.
-                p.X = data.originX + (t - data.par0) * data.dir1X;
-                p.Y = data.originY + (t - data.par0) * data.dir1Y;
+                // A line's parameter is measured from the origin, as in PointOnCurve and
+                // IntersectCurveAndSegment.
+                p.X = data.originX + t * data.dir1X;
+                p.Y = data.originY + t * data.dir1Y;
                 dir.X = data.dir1X;
                 dir.Y = data.dir1Y;
                 ret = true;
@@ -5500,7 +5499,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                 double dellix1 = x - data.originX;
                 double delliy1 = y - data.originY;
                 // A point counts as hit when it lies roughly on the move.
-                if (Math.Abs(dellix * delliy1 + delliy * dellix1) < 0.5 * eps * len)
+                if (Math.Abs(dellix * delliy1 - delliy * dellix1) < 0.5 * eps * len)
                 {
                     intersections.Add(new Tuple<Double2, double, double>(
                         new Double2(data.originX, data.originY), 
