@@ -65,8 +65,8 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
 			
 			/// <summary>
 			/// Points before the start along the track clamp to 0 and points past the end clamp to
-			/// 1; otherwise the distance from the start is divided by the length, so off-track
-			/// points use their full distance, not just the along-track part.
+			/// 1; otherwise the distance from the start along the track is divided by the length,
+			/// so only the along-track part counts for off-track points.
 			/// </summary>
 			internal override double Proportion(Point p)
 			{
@@ -75,7 +75,7 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
 					return 0;
 				if (Vector.Dot(p - this.end, this.dir.UnitVector) > 0)
 					return 1;
-				return v.Magnitude / this.length;
+				return Vector.Dot(v, this.dir.UnitVector) / this.length;
 			}
 
 			internal override Point GetPoint(double proportion)
@@ -153,10 +153,10 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
 			if (!this.intersectionPt.HasValue)
 				return (this.bottomTrack.Start - this.topTrack.Start).Direction;
 
-			// A top track that is a single point is the apex, so the middle of the bottom track
-			// gives the direction.
+			// A top track that is a single point is the apex, so the direction runs from it
+			// through the projected point.
 			if (this.topTrack is PointTrack)
-				return (this.bottomTrack.GetPoint(0.5) - this.topTrack.GetPoint(0.5)).Direction;
+				return (this.facePlane.ProjectPoint(point).Point - this.topTrack.GetPoint(0.5)).Direction;
 
 			Direction dir = (this.facePlane.ProjectPoint(point).Point - this.intersectionPt.Value).Direction;
 			if (Vector.Dot(this.stDir.UnitVector, dir.UnitVector) < 0)
