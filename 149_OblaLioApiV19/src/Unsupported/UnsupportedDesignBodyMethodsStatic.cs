@@ -127,9 +127,8 @@ namespace OblaLio.Api.V19.Unsupported
 
         public bool UnstitchNonmanifoldEdge(DesignEdge desEdge)
         {
-            // This changes topology but runs under read access, so it does not open a write the
-            // way OffsetEdges does.
-            return GetValue(access: Access.Read,
+            // This changes topology, so it runs under write access the way OffsetEdges does.
+            return GetValue(access: Access.Write,
                             thread: UseThread.Any,
                             getValue: () =>
                       {
