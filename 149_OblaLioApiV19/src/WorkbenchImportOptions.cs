@@ -28,31 +28,31 @@ namespace OblaLio.Api.V19
 
 		/// <summary>
 		/// Reads each setting through its accessor class in the same order Apply writes them, and
-		/// assigns MergeBeams from the settings.
+		/// assigns each property from the settings.
 		/// </summary>
 		internal WorkbenchImportOptions(UserSettings settings)
 		{
-			ImportSolidBodiesSetting.GetValue(settings);
-			ImportSurfaceBodiesSetting.GetValue(settings);
-			ImportLineBodiesSetting.GetValue(settings);
-			ImportAttributesSetting.GetValue(settings);
-			ImportAttributesKeySetting.GetValue(settings);
-			ImportParametersSetting.GetValue(settings);
-			ImportParameterKeySetting.GetValue(settings);
-			ImportNamedSelectionsSetting.GetValue(settings);
-			ImportNamedSelectionKeySetting.GetValue(settings);
-			ImportMaterialPropertiesSetting.GetValue(settings);
-			ImportAnalysisTypeSetting.GetValue(settings);
-			UseAssociativitySetting.GetValue(settings);
-			CoordinateSystemsSetting.GetValue(settings);
-			ImportCoordinateSystemKeySetting.GetValue(settings);
-			WorkPointsSetting.GetValue(settings);
+			ImportSolidBodies = ImportSolidBodiesSetting.GetValue(settings);
+			ImportSurfaceBodies = ImportSurfaceBodiesSetting.GetValue(settings);
+			ImportLineBodies = ImportLineBodiesSetting.GetValue(settings);
+			ImportAttributes = ImportAttributesSetting.GetValue(settings);
+			ImportAttributeKey = ImportAttributesKeySetting.GetValue(settings);
+			ImportParameters = ImportParametersSetting.GetValue(settings);
+			ImportParameterKey = ImportParameterKeySetting.GetValue(settings);
+			ImportNamedSelections = ImportNamedSelectionsSetting.GetValue(settings);
+			ImportNamedSelectionKey = ImportNamedSelectionKeySetting.GetValue(settings);
+			ImportMaterialProperties = ImportMaterialPropertiesSetting.GetValue(settings);
+			ImportAnalysisType = ImportAnalysisTypeSetting.GetValue(settings);
+			UseAssociativity = UseAssociativitySetting.GetValue(settings);
+			CoordinateSystems = CoordinateSystemsSetting.GetValue(settings);
+			ImportCoordinateSystemKey = ImportCoordinateSystemKeySetting.GetValue(settings);
+			WorkPoints = WorkPointsSetting.GetValue(settings);
 			MergeBeams = MergeBeamsSetting.GetValue(settings);
-			ReaderModeSavesUpdatedFileSetting.GetValue(settings);
-			ImportUsingInstancesSetting.GetValue(settings);
-			SmartCADUpdateSetting.GetValue(settings);
-			DecomposeDisjointGeometrySetting.GetValue(settings);
-			MixedImportResolutionSetting.GetValue(settings);
+			ReaderModeSavesUpdatedFile = ReaderModeSavesUpdatedFileSetting.GetValue(settings);
+			ImportUsingInstances = ImportUsingInstancesSetting.GetValue(settings);
+			SmartCADUpdate = SmartCADUpdateSetting.GetValue(settings);
+			DecomposeDisjointGeometry = DecomposeDisjointGeometrySetting.GetValue(settings);
+			MixedImportResolution = MixedImportResolutionSetting.GetValue(settings);
 		}
 
 		/// <summary>
