@@ -88,14 +88,20 @@ namespace OblaLio.Api.V19
 
         public void AddWrapper(TSubject subject, TWrapper wrapper)
         {
-            // Unlike CreateWrapper this runs without taking the lock.
-            subjectToWrapper.Add(subject, wrapper);
+            // Like CreateWrapper this runs under the lock.
+            lock (subjectToWrapper)
+            {
+                subjectToWrapper.Add(subject, wrapper);
+            }
         }
 
         public void RemoveWrapper(TSubject key)
         {
-            if (subjectToWrapper.ContainsKey(key))
-                subjectToWrapper.Remove(key);
+            lock (subjectToWrapper)
+            {
+                if (subjectToWrapper.ContainsKey(key))
+                    subjectToWrapper.Remove(key);
+            }
         }
 
         /// <summary>
