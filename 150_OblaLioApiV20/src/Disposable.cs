@@ -78,6 +78,7 @@ namespace OblaLio.Api.V20
 			{
 				// Runs even if Dispose(true) throws, so the finalizer never later calls
 				// Dispose(false) on an object already released by hand.
+				disposed = true;
 				GC.SuppressFinalize(this);
 			}
 		}
