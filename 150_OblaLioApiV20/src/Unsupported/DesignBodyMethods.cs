@@ -349,10 +349,10 @@ namespace OblaLio.Api.V20.Unsupported
         [Private]
         public bool UnstitchNonmanifoldEdge(DesignEdge desEdge)
         {
-            // This split changes topology yet runs under read access. The tracker is built for the
+            // This split changes topology, so it runs under write access. The tracker is built for the
             // edge's parent with no bodies and is then discarded, so the split's changes are not
             // reported to the caller.
-            return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, new GetValue<bool>(() =>
+            return RemoteObject.Result<bool>(RemoteObject.Access.Write, RemoteObject.UseThread.Any, new GetValue<bool>(() =>
             {
                 INominalEdge edge = DesignEdge.Unwrap("desEdge", desEdge);
                 OblaLio.Modeler.IEdge internalEdge = edge.ModelerEdge;
