@@ -122,6 +122,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
                 thread.Start();
                 while (!reset.WaitOne(1)) System.Windows.Forms.Application.DoEvents();
             });
+            reset.Dispose();
         }
 
         /// <summary>
