@@ -16,8 +16,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
         public enum CheckMessageID
         {
             /// <summary>
-            /// The external IDs below ErrorFaceDisplay are mapped by CheckMessageTypeHelper. The
-            /// later ones have no case there.
+            /// Each external ID is mapped by name by CheckMessageTypeHelper.
             /// </summary>
             Unknown,
             None,

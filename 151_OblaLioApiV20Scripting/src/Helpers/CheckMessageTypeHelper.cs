@@ -49,9 +49,8 @@ namespace OblaLio.Api.V20.Scripting.Helpers
         }
 
         /// <summary>
-        /// Only the IDs from Unknown through ErrorFaceDisplay are handled. Any other value, such as
-        /// ErrorFaceIntersection or the later warnings, throws ArgumentOutOfRangeException. A
-        /// CheckGeometry call that meets one of those therefore fails.
+        /// Every ID the public enum declares is mapped. Any other value throws
+        /// ArgumentOutOfRangeException.
         /// </summary>
         public static CheckMessage.CheckMessageID GetExternal(this CheckMessageID type)
         {
@@ -95,6 +94,20 @@ namespace OblaLio.Api.V20.Scripting.Helpers
                     return CheckMessage.CheckMessageID.InternalError;
                 case CheckMessageID.ErrorFaceDisplay:
                     return CheckMessage.CheckMessageID.ErrorFaceDisplay;
+                case CheckMessageID.ErrorFaceIntersection:
+                    return CheckMessage.CheckMessageID.ErrorFaceIntersection;
+                case CheckMessageID.ErrorFaceSelfIntersectingTopology:
+                    return CheckMessage.CheckMessageID.ErrorFaceSelfIntersectingTopology;
+                case CheckMessageID.ErrorEdgeOffInexact:
+                    return CheckMessage.CheckMessageID.ErrorEdgeOffInexact;
+                case CheckMessageID.ErrorMeshInconsistentOrientation:
+                    return CheckMessage.CheckMessageID.ErrorMeshInconsistentOrientation;
+                case CheckMessageID.WarningGeometryNonG1:
+                    return CheckMessage.CheckMessageID.WarningGeometryNonG1;
+                case CheckMessageID.WarningGeometrySelfIntersects:
+                    return CheckMessage.CheckMessageID.WarningGeometrySelfIntersects;
+                case CheckMessageID.WarningLoopIsNotClosedProperly:
+                    return CheckMessage.CheckMessageID.WarningLoopIsNotClosedProperly;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
             }
@@ -146,6 +159,20 @@ namespace OblaLio.Api.V20.Scripting.Helpers
                     return CheckMessageID.InternalError;
                 case CheckMessage.CheckMessageID.ErrorFaceDisplay:
                     return CheckMessageID.ErrorFaceDisplay;
+                case CheckMessage.CheckMessageID.ErrorFaceIntersection:
+                    return CheckMessageID.ErrorFaceIntersection;
+                case CheckMessage.CheckMessageID.ErrorFaceSelfIntersectingTopology:
+                    return CheckMessageID.ErrorFaceSelfIntersectingTopology;
+                case CheckMessage.CheckMessageID.ErrorEdgeOffInexact:
+                    return CheckMessageID.ErrorEdgeOffInexact;
+                case CheckMessage.CheckMessageID.ErrorMeshInconsistentOrientation:
+                    return CheckMessageID.ErrorMeshInconsistentOrientation;
+                case CheckMessage.CheckMessageID.WarningGeometryNonG1:
+                    return CheckMessageID.WarningGeometryNonG1;
+                case CheckMessage.CheckMessageID.WarningGeometrySelfIntersects:
+                    return CheckMessageID.WarningGeometrySelfIntersects;
+                case CheckMessage.CheckMessageID.WarningLoopIsNotClosedProperly:
+                    return CheckMessageID.WarningLoopIsNotClosedProperly;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
             }
