@@ -380,7 +380,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
                 Name = name,
                 Value = null,
                 SelectionFilter = selectionFilterFilter,
-                IsSelectionRequired = true,
+                IsSelectionRequired = isSelectionRequired,
                 RequiredSelectionCount = requiredSelectionCount,
 
             };
@@ -462,6 +462,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
                 Value = null,
                 SelectionFilter = SelectionFilter.None,
                 ValidationMethod = validationMethod,
+                IsSelectionRequired = isSelectionRequired,
                 RequiredSelectionCount = requiredSelectionCount,
             };
             selection.Value = selection;
