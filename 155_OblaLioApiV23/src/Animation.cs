@@ -20,9 +20,10 @@ namespace OblaLio.Api.V23
         {
             // Null when there are no subscribers; the check keeps completion without handlers from
             // throwing.
-            if ((this.Completed != null))
+            System.EventHandler<OblaLio.Api.V23.AnimationCompletedEventArgs> handler = this.Completed;
+            if ((handler != null))
             {
-                this.Completed(this, args);
+                handler(this, args);
             }
         }
     }
