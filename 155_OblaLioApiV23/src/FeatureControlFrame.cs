@@ -92,7 +92,7 @@ namespace OblaLio.Api.V23
 
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(
                 string.Format(
-                @"(?<diameter>{0})?\s*(?<tolerance>{1})\s*(?<matCondition>{2})?\s*(?<projectedZone>{3})?",
+                @"^(?<diameter>{0})?\s*(?<tolerance>{1})\s*(?<matCondition>{2})?\s*(?<projectedZone>{3})?$",
                 diameterGlyph,
                 "[\\d.]+",
                 materialConditionGlyphs,
@@ -107,7 +107,7 @@ namespace OblaLio.Api.V23
             System.Text.RegularExpressions.Group diameterGroup = match.Groups["diameter"];
             diametric = diameterGroup.Success;
 
-            if (!double.TryParse(match.Groups["tolerance"].Value, out tolerance))
+            if (!double.TryParse(match.Groups["tolerance"].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tolerance))
                 return TryGetHelper.Failed(out diametric, out tolerance, out materialCondition, out projectedZone);
 
 			// The tolerance in the frame text is in display units and is converted here by
@@ -146,7 +146,7 @@ namespace OblaLio.Api.V23
                 // Substring(1) drops the projected zone glyph, and leading spaces are left for
                 // double.TryParse to accept. Dividing by LengthFactor puts the value in the same
                 // units as the tolerance.
-                if (!double.TryParse(zoneGroup.Value.Substring(1), out projectedZone))
+                if (!double.TryParse(zoneGroup.Value.Substring(1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out projectedZone))
                     return TryGetHelper.Failed(out diametric, out tolerance, out materialCondition, out projectedZone);
 
 				projectedZone = projectedZone / units.LengthFactor;
