@@ -229,11 +229,15 @@ namespace OblaLio.Api.V23.Geometry
             // The kernel fills intersectPoints with one tuple per line.
             Subject.Intersect(lineGeometry, intersectPoints);
             
-            // Only the hit flag of each tuple is kept; the two parameters are discarded. Results
-            // follow the order of intersectPoints.
+            // A hit is kept only if one of its two parameters lies in that curve's parameter range,
+            // as in IntersectsLine. Results follow the order of intersectPoints.
             List<bool> resultsList = new List<bool>();
-            foreach(var f in intersectPoints)
-                resultsList.Add(f.Item1);
+            for (int i = 0; i < intersectPoints.Count; i++)
+            {
+                var f = intersectPoints[i];
+                var range = TrimmedCurve.Unwrap("line", lines[i]).Parameterization.Range;
+                resultsList.Add(f.Item1 && (range.Contains(f.Item2) || range.Contains(f.Item3)));
+            }
 
             return resultsList;
         }
