@@ -8,8 +8,11 @@ namespace OblaLio.Api.V23
     /// </summary>
     public class ModifyLockedDocumentBlock : Disposable
     {
+        private readonly bool previousValue;
+
         public ModifyLockedDocumentBlock()
         {
+            previousValue = Definition.DisableLockedDocumentCheck.Value;
             Definition.DisableLockedDocumentCheck.Value = true;
         }
 
@@ -20,9 +23,9 @@ namespace OblaLio.Api.V23
             if (!disposing)
                 throw new InvalidOperationException("ModifyLockedDocument was not explicitly disposed.");
 
-            // Resets to false rather than to an earlier value, so nested blocks turn the check
-            // back on when the inner one ends.
-            Definition.DisableLockedDocumentCheck.Value = false;
+            // Restores the value seen on creation, so nested blocks leave the check off until
+            // the outermost one ends.
+            Definition.DisableLockedDocumentCheck.Value = previousValue;
 
             base.Dispose(true);
         }
