@@ -163,13 +163,15 @@ namespace OblaLio.Api.V23
             foreach (SC.INominalBody nbody in part.WalkAllBodies)
             {
                 SC.INominalBody nbodyMaster = Occurrence.GetMaster<SC.INominalBody>(nbody);
+                if (nbodyMaster.Id == objId)
+                    return nbody;
                 foreach (IEvaluation iBody in nbody.GetChildren<IEvaluation>())
                 {
                     try
                     {
                         IEvaluation iBodyMaster = Occurrence.GetMaster<IEvaluation>(iBody);
-                        // The body's own id is checked inside the loop over its children, so a
-                        // body with no children is never matched by its id.
+                        // The body's own id is also checked before the loop over its children, so
+                        // a body with no children is still matched by its id.
                         if (nbodyMaster .Id == objId)
                             return nbody;
                         if (iBodyMaster.Id == objId)
