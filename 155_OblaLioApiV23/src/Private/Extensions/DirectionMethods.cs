@@ -16,7 +16,7 @@ namespace OblaLio.Api.V23.Private.Extensions
         /// Result is in radians from 0 to pi; for example, perpendicular directions give pi/2.
         /// </summary>
         public static double GetAngle(this Direction dir, Direction otherDir)
-        { return Math.Acos(Vector.Dot(dir.UnitVector, otherDir.UnitVector)); }
+        { return Math.Acos(Math.Max(-1.0, Math.Min(1.0, Vector.Dot(dir.UnitVector, otherDir.UnitVector)))); }
 
         /// <summary>
         /// Parallel directions with a negative dot product point opposite ways, for example +Z and
