@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace OblaLio.Api.V23.Unsupported
 {
@@ -53,9 +54,9 @@ namespace OblaLio.Api.V23.Unsupported
             double maxDist = 0;
             foreach (Point p in b.Corners)
             {
-                // plane is dereferenced here, so this overload needs a plane even though the
-                // parameter defaults to null.
-                double d = (plane.Frame.Origin - p).Magnitude;
+                // Without a plane, distances are measured from the first curve's start point,
+                // which lies in the curves' own plane.
+                double d = ((plane != null ? plane.Frame.Origin : trimmedCurves.First().StartPoint) - p).Magnitude;
                 if (d > maxDist)
                 {
                     maxDist = d;
