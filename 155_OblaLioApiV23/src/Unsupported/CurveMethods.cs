@@ -60,6 +60,7 @@ namespace OblaLio.Api.V23.Unsupported
               context.ActiveEnvironment.ErrorMessage("Exception in modeler.");
             }
             ));
+        throw;
       }
       foreach (Pair<bool, double> p in retvals)
         oParams.Add(p);
