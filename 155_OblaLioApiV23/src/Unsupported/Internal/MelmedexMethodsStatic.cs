@@ -801,8 +801,16 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 					// Back up the live configuration before overwriting it. The finally block
 					// copies this backup back, so the caller's configuration is in force only
 					// while the document is opened.
-					System.IO.File.Copy(configFileName, configFileName + ".ScriptBackup", true);
-					System.IO.File.Copy(configFilePath, configFileName, true);
+					try
+					{
+						System.IO.File.Copy(configFileName, configFileName + ".ScriptBackup", true);
+						System.IO.File.Copy(configFilePath, configFileName, true);
+					}
+					catch
+					{
+						lockFile.Dispose();
+						throw;
+					}
 
 					try
 					{
@@ -810,6 +818,9 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 						// released. The next caller then cannot copy its own configuration over
 						// this one until it has been read.
 						OblaLio.Properties.SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+						// Put the original file back while still holding the lock, so the next
+						// caller backs up the original configuration.
+						System.IO.File.Copy(configFileName + ".ScriptBackup", configFileName, true);
 						lockFile.Close();
 						lockFile.Dispose();
 						// The lock is released before opening, so a slow open does not stall other
@@ -845,6 +856,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 				{
 					throw ae;
 				}
+				throw;
 			}
 		}
 
@@ -862,8 +874,16 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 					var lockFile = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock",
 						System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
 
-					System.IO.File.Copy(configFileName, configFileName + ".ScriptBackup", true);
-					System.IO.File.Copy(configFilePath, configFileName, true);
+					try
+					{
+						System.IO.File.Copy(configFileName, configFileName + ".ScriptBackup", true);
+						System.IO.File.Copy(configFilePath, configFileName, true);
+					}
+					catch
+					{
+						lockFile.Dispose();
+						throw;
+					}
 
 					try
 					{
@@ -897,6 +917,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 				{
 					throw ae;
 				}
+				throw;
 			}
 		}
 
@@ -1188,19 +1209,24 @@ namespace OblaLio.Api.V23.Unsupported.Internal
             
             // Iteration uses a snapshot. IsCustomObjectPostUpdating can report membership while
             // PostUpdate calls are in progress, and it returns false once both sets are cleared.
-            _postUpdating = new HashSet<ICustomWrapperPostUpdate>(_postUpdateSet);
-            foreach (ICustomWrapperPostUpdate update in _postUpdating)
+            try
             {
-                update.PostUpdate();
+                _postUpdating = new HashSet<ICustomWrapperPostUpdate>(_postUpdateSet);
+                foreach (ICustomWrapperPostUpdate update in _postUpdating)
+                {
+                    update.PostUpdate();
+                }
             }
+            finally
+            {
+                Session.Current.EndCommand(true, false);
 
-            Session.Current.EndCommand(true, false);
-
-            _postUpdating = null;
-            // Clearing the set makes the next registration create a new set and hook
-            // WhenCommandCompleted again. Per the RunAfterCommand summary, each hook runs only
-            // once.
-            _postUpdateSet = null;
+                _postUpdating = null;
+                // Clearing the set makes the next registration create a new set and hook
+                // WhenCommandCompleted again. Per the RunAfterCommand summary, each hook runs only
+                // once.
+                _postUpdateSet = null;
+            }
         }
 
         private ISet<ICustomWrapperPostUpdate> _postUpdateSet;
@@ -1224,8 +1250,16 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 					System.IO.FileStream lockFile = WaitForFile(Session.ApplicationContext.ConfigurationFilePath + ".lock",
 						System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
 
-					System.IO.File.Copy(configFileName, configFileName + ".ScriptBackup", true);
-					System.IO.File.Copy(configFilePath, configFileName, true);
+					try
+					{
+						System.IO.File.Copy(configFileName, configFileName + ".ScriptBackup", true);
+						System.IO.File.Copy(configFilePath, configFileName, true);
+					}
+					catch
+					{
+						lockFile.Dispose();
+						throw;
+					}
 
 					try
 					{
@@ -1266,6 +1300,7 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 				{
 					throw ae;
 				}
+				throw;
 			}
 		}
 
@@ -1344,9 +1379,9 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 				{
 				}
 			}
-			// This path returns true even when no Wrap produced a value, leaving value as
+			// This path returns false when no Wrap produced a value, leaving value as
 			// default(T).
-			return true;
+			return false;
 		}
 
 		public ICollection<Document> GetAllDocuments()
