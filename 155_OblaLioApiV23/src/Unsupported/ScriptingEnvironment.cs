@@ -310,7 +310,7 @@ namespace OblaLio.Api.V23.Unsupported
         /// </summary>
         public void Close()
         {
-            Session.Current.ScriptingContext.CloseEnvironment(Session.Current.ScriptingContext.FeatureTrackEnvironment);
+            Session.Current.ScriptingContext.CloseEnvironment(Subject as IScriptEditorEnvironment);
         }
 
         /// <summary>
