@@ -40,19 +40,22 @@ namespace OblaLio.Api.V23.Unsupported
     }
     private class WindowActiveToolDatumCreatedForwarder : EventForwarder<DatumPlane, EventHandlerArgs<SubjectEventArgs<DatumPlane>>>
     {
+      private IInteractionWindow attachedWindow;
       protected override void AddHandler()
       {
         // With no active window the handler is not attached at all, and a later active window does
         // not cause it to be attached.
-        if ( InteractionWindow.ActiveWindow != null )
-          InteractionWindow.ActiveWindow.ActiveToolDatumCreated += new EventHandler<OblaLio.IDatum>(HandleEvent);
+        attachedWindow = InteractionWindow.ActiveWindow;
+        if ( attachedWindow != null )
+          attachedWindow.ActiveToolDatumCreated += new EventHandler<OblaLio.IDatum>(HandleEvent);
       }
       protected override void RemoveHandler()
       {
         // Removal works with a new delegate because delegate equality compares target and method;
-        // it detaches only from whichever window is active now.
-        if (InteractionWindow.ActiveWindow != null)
-          InteractionWindow.ActiveWindow.ActiveToolDatumCreated -= new EventHandler<OblaLio.IDatum>(HandleEvent);
+        // it detaches from the window it was attached to.
+        if (attachedWindow != null)
+          attachedWindow.ActiveToolDatumCreated -= new EventHandler<OblaLio.IDatum>(HandleEvent);
+        attachedWindow = null;
       }
       private void HandleEvent(object sender, IDatum args)
       {
