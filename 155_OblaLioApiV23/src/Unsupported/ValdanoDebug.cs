@@ -143,9 +143,9 @@ namespace OblaLio.Api.V23.Unsupported
                           ((IDocObject) part).GetDescendants<IDesignBody>().FirstOrDefault();
             if (desBody == null) throw new ArgumentException("Unable to find a body to project onto");
 
-            var body = desBody.Master.Shape;
-            // The master shape is transformed in place, with no copy as in the overload taking a
-            // design body, so the master geometry itself is moved.
+            var body = desBody.Master.Shape.Copy();
+            // A copy of the master shape is transformed, as in the overload taking a design body,
+            // so the master geometry itself is left as it is.
             body.Transform(desBody.TransformToMaster.Inverse);
             return body;
         }
