@@ -1015,6 +1015,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					.GroupBy(p => p.Container);
 
 				ModifiedCurveTable table = new ModifiedCurveTable();
+				bool allGroupsFixed = true;
 
 				foreach (IGrouping<ISketchCurveContainer, BeamConnectionProblemArea> typedProblems in beamGroups)
 				{
@@ -1026,8 +1027,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					try
 					{
 						ICollection<FixCurveGapsHelper.Gap> unfixedGaps;
-						// A group whose gap fixing throws is dropped by the empty catch and adds
-						// no curves. Other groups are still processed.
+						// A group whose gap fixing throws is dropped by the catch, adds no curves
+						// and makes the result false. Other groups are still processed.
 						var eval = FixCurveGapsHelper.FixGapsForBeams(gaps, plane, out unfixedGaps);
 						foreach (KeyValuePair<ITrimmedCurve, ITrimmedCurve> pair in eval)
 						{
@@ -1036,12 +1037,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					}
 					catch
 					{
+						allGroupsFixed = false;
 					}
 				}
 
 				// With no modified curves the command is never created and the result is false.
-				// Otherwise the result is the command's own success.
-				return table.KeyCount > 0 && new FixConnectBeamsCommandInitializer(InteractionWindow.ActiveWindow, table, new List<SelectionPoint>(), null, null, commandInfo).Execute();
+				// Otherwise the result is the command's own success, and false if any group threw.
+				return table.KeyCount > 0 && new FixConnectBeamsCommandInitializer(InteractionWindow.ActiveWindow, table, new List<SelectionPoint>(), null, null, commandInfo).Execute() && allGroupsFixed;
 			}
 
 			public override void ExcludeProblemArea(OblaLio.Api.V23.Scripting.Selection.ISelection selectObject)
