@@ -125,7 +125,8 @@ namespace OblaLio.Api.V23.Scripting.Commands {
 			info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as global::OblaLio.Commands.Script.ICommandInfo;
 			var commandInitializer = new global::OblaLio.Commands.InsertBeamProfileCommandInitializer(global::OblaLio.UserInterface.InteractionWindow.ActiveWindow, fileName, name, info);
 			commandInitializer.Execute();
-			return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.CreateBeamProfileResult(true, info);
+			bool partCreated = commandInitializer.AddedItems.OfType<global::OblaLio.IPart>().Any();
+			return new global::OblaLio.Api.V23.Scripting.Commands.CommandResults.CreateBeamProfileResult(partCreated, info);
 		}
 		
 		/// <summary>
