@@ -62,10 +62,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
       catch (Exception ex)
       {
         // An ArgumentException wrapped inside another exception is unwrapped so the script sees
-        // the real message. Any other exception stops here, and the method still returns a result
-        // built with true.
+        // the real message. Any other exception stops here, and the method returns a result
+        // built with false.
         if (ex.InnerException is ArgumentException)
           throw ex.InnerException;
+        return new SketchBlendCurveResult(false, info);
       }
       return new SketchBlendCurveResult(true, info);
     }
