@@ -53,8 +53,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // sourceBlock is null when the secondary selection has no block edge, in which case
             // the parameters come from options alone.
             var sourceBlock = SelectionMethods.GetEvaluations(source).OfType<OblaLio.IBlockEdge>().FirstOrDefault();
-            // options defaults to null in the signature but is dereferenced for every field, so
-            // omitting it throws NullReferenceException.
+            // options defaults to null in the signature, so default settings are used when it is
+            // omitted.
+            options = options ?? new BlockEdgeParamsOptions();
             OblaLio.Commands.SizeControlInputs parms = new OblaLio.Commands.SizeControlInputs {
                 SizeMode = (BriveVik.MeshModeler.AnalysisEdgeControlSizeMode)options.SizeMode, ElementSize = options.ElementSize, NumberDivision = options.NumberDivision,
                 Behavior = (BriveVik.MeshModeler.AnalysisSizeControlBehavior)options.Behavior, Bias = (BriveVik.MeshModeler.AnalysisMeshControlBiasType)options.Bias, BiasOption = (BriveVik.MeshModeler.BiasOptions)options.BiasOption, BiasFactor = options.BiasFactor,
@@ -64,8 +65,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             OblaLio.Commands.Script.ICommandInfo commandInfo = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
 
             // CopyToParallelEdges spreads the sizing to parallel edges, and LinkSourceBlockEdge
-            // ties the targets to the source edge; both are read from options, so they share its
-            // null requirement.
+            // ties the targets to the source edge; both are read from options.
             OblaLio.Commands.BlockEdgeMeshParamsCommandInitializer initializer = new OblaLio.Commands.BlockEdgeMeshParamsCommandInitializer(InteractionWindow.ActiveWindow, block, parms, options.CopyToParallelEdges, sourceBlock, options.LinkSourceBlockEdge, commandInfo);
             bool resultBool = initializer.Execute();
             return new BlockEdgeParamsResult(resultBool, commandInfo);
