@@ -31,8 +31,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // options, with enums cast to their nullable platform counterparts.
             var inputs = new SizeControlInputs();
             inputs.SizeMode = BriveVik.MeshModeler.AnalysisEdgeControlSizeMode.MeshSizeControl;
-            // Unlike the mesh commands, options is not defaulted here, so a call without options
-            // reaches this dereference with null.
+            // As in the mesh commands, options is defaulted here when a call passes none.
+            options = options ?? new BlockFaceParamsOptions();
             inputs.ElementSize = options.ElementSize;
             inputs.DefeatureSize = options.DefeatureSize;
             inputs.GrowthRate = options.GrowthRate;
