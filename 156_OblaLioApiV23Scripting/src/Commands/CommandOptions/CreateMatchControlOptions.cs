@@ -24,10 +24,10 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 		}
 
 		/// <summary>
-		/// This angle is declared with the Length value type and an unbounded range, so no
+		/// This angle is declared with the Angle value type and an unbounded range, so no
 		/// angle-specific range check happens at this level.
 		/// </summary>
-		[ValueParameter("RotationAngle", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptRotationAngle", null)]
+		[ValueParameter("RotationAngle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptRotationAngle", null)]
 		public double RotationAngle
 		{
 			get;
