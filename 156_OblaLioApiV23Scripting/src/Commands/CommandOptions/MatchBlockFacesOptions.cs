@@ -24,9 +24,9 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 		}
 
 		/// <summary>
-		/// Declared with the Length value type and an unbounded range, so no limit applies here.
+		/// Declared with the Angle value type and an unbounded range, so no limit applies here.
 		/// </summary>
-		[ValueParameter("Angle", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptAngle", null)]
+		[ValueParameter("Angle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptAngle", null)]
 		public double Angle
 		{
 			get;
