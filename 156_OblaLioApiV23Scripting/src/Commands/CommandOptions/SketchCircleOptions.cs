@@ -19,7 +19,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// <summary>
         /// Provides a <see cref="DirectionUV"/> indicating the local y-axis of the circle's plane.
         /// </summary>
-        [LocalizedParameter("DirV", "ScriptProximitySizeFunctionSources")]
+        [LocalizedParameter("DirV", "ScriptDirV")]
         public DirectionUV DirV { get; set; }
         /// <summary>
         /// Provides a value indicating the parameter at which to start taking the arc.
