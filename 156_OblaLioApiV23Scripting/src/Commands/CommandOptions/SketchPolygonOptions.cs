@@ -17,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
         /// <summary>
         /// Provides a value indicating the parameter at which to stop taking the polygon
         /// </summary>
-        [ValueParameter("EndParam", ScriptValueType.Volume, -double.MaxValue, double.MaxValue, true, "ScriptEndParam")]
+        [ValueParameter("EndParam", ScriptValueType.Angle, -double.MaxValue, double.MaxValue, true, "ScriptEndParam")]
         public double EndParam { get; set; }
         /// <summary>
         /// Provides default settings for the <see cref="OblaLio.Api.V23.Scripting.Commands.Current.SketchPolygon(OblaLio.Api.V23.Geometry.Point, OblaLio.Api.V23.Geometry.Point, int, SketchPolygonOptions)">Sketch Polygon</see>, 
