@@ -29,8 +29,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
 
-            // options defaults to null, but UseMidsideNodes is read without a check, so calling
-            // without options throws.
+            // options defaults to null; fall back to the default options when none are given.
+            options = options ?? new ConvertBlockElementOrderOptions();
             return new CommandResults.ConvertBlockElementOrderResult(
                 new ConvertBlockElementOrderCommandInitializer(
                     InteractionWindow.ActiveWindow, 
