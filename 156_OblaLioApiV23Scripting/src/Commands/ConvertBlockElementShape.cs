@@ -25,8 +25,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
         {
             // Every evaluation from the face selection is forwarded as it is.
             var entities = faces.GetEvaluations().ToList();
-            // options defaults to null yet is read here, so omitting it throws before any command
-            // runs.
+            // options defaults to null, so default options are used when it is omitted.
+            options = options ?? new ConvertBlockElementShapeOptions();
             var select = options.ElementShape;
 
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
