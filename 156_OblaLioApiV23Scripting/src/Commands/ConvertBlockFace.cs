@@ -59,12 +59,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var eval = SelectionMethods.GetEvaluations(faces).OfType<OblaLio.IBlockFace>().ToList();
             var sideEval = SelectionMethods.GetEvaluations(sideVtx).OfType<OblaLio.IBlockVertex>().ToList();
             var endEval = SelectionMethods.GetEvaluations(endVtx).OfType<OblaLio.IBlockVertex>().ToList();
-	        // options defaults to null but is dereferenced here, so omitting it throws; a null
+	        // options defaults to null, and then both settings stay null; a null
 	        // ConvertType passes through as null so the initializer can pick its own convert type.
-	        BlockModeler.ConvertBlockType? type = options.ConvertType != null ? (BlockModeler.ConvertBlockType)((BlockModeler.ConvertBlockType)options.ConvertType) : null;
+	        BlockModeler.ConvertBlockType? type = options?.ConvertType != null ? (BlockModeler.ConvertBlockType)((BlockModeler.ConvertBlockType)options.ConvertType) : null;
 	        // ElementShape matters only for mapped mesh conversion; a null shape passes through
 	        // unchanged.
-	        OblaLio.ElementShapeType? shape = options.ElementShape != null ? (OblaLio.ElementShapeType)((ElementShapeType)options.ElementShape) : null;
+	        OblaLio.ElementShapeType? shape = options?.ElementShape != null ? (OblaLio.ElementShapeType)((ElementShapeType)options.ElementShape) : null;
             OblaLio.Commands.Script.ICommandInfo commandInfo = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
 
             // Side and end vertices go in separate lists because they set different orientations:
