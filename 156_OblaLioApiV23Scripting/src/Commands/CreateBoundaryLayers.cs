@@ -61,16 +61,16 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // target volume and may be empty.
             var items = SelectionMethods.GetEvaluations(selection).ToList();
             var target = SelectionMethods.GetEvaluations(secondarySelection).ToList();
-            // options defaults to null in the signature, yet every field is read from it here, so
-            // a call without options throws NullReferenceException before any layers are created.
+            // options defaults to null in the signature; default options are used when none are given,
+            // since every field is read from it here.
+            options = options ?? new CreateBoundaryLayersOptions();
             OblaLio.Commands.BoundaryLayersControlInputs parms = new OblaLio.Commands.BoundaryLayersControlInputs {
                 InflationOptions = (global::BriveVik.MeshModeler.InflationOptions)options.InflationOptions, NumLayers = options.NumLayers, MaxLayers = options.MaxLayers,
                 FirstLayerHeight = options.FirstLayerHeight, FirstAspectRatio = options.FirstAspectRatio,
 				InflationGrowthRate = options.InflationGrowthRate, TransitionRatio = options.TransitionRatio,
 				MaxThickness = options.MaxThickness, AspectRatio = options.AspectRatio
 	        };
-            // The info is resolved after the inputs are copied, so a missing options object fails
-            // before a temporary info is created.
+            // The info is resolved after the inputs are copied.
             OblaLio.Commands.Script.ICommandInfo commandInfo = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
 
             // Target faces follow the control inputs in the initializer's argument order, which
