@@ -32,8 +32,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // to one, the same mapping that block face parameters use.
             var inputs = new SizeControlInputs();
             inputs.SizeMode = BriveVik.MeshModeler.AnalysisEdgeControlSizeMode.MeshSizeControl;
-            // Options is not replaced by defaults when omitted, so these reads expect a
-            // caller-supplied object.
+            // Options is replaced by defaults when omitted, so these reads always have an
+            // object.
+            options = options ?? new CreateFaceSizeControlOptions();
             inputs.ElementSize = options.ElementSize;
             inputs.DefeatureSize = options.DefeatureSize;
             inputs.GrowthRate = options.GrowthRate;
