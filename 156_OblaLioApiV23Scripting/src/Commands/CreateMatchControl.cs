@@ -48,8 +48,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             var axisEvals = axisSelection.GetEvaluations().ToList();
             var vertexEvals = vertexSelection.GetEvaluations().ToList();
             Point3D? highPoint = null;
-            // Options defaults to null in the signature but is dereferenced here without a check,
-            // so omitting it throws NullReferenceException.
+            // Options defaults to null in the signature; a missing value falls back to default
+            // options.
+            options = options ?? new CreateMatchControlOptions();
             if (options.HighPoint.HasValue)
             {
                 // A point is unwrapped only when supplied; otherwise the input stays null and no
