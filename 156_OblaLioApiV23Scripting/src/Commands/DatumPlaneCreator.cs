@@ -131,6 +131,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                         }
                     }
                 }
+                int priorCount = createdDpList.Count;
                 // The three calls share one info, and each call's created datums are collected
                 // before the next call runs.
                 DatumPlaneCreator.Create(plane.Frame.Origin, plane.Frame.DirX, plane.Frame.DirY, select, info);
@@ -144,16 +145,16 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // Replaces the created list with the combined list, keeping modified and deleted
                 // unchanged.
                 info.Update(createdDpList, info.Modified, info.Deleted);
-                // Success requires exactly three created objects, so earlier objects carried in a
-                // reused info make this fail.
-                if ((info.Created.Count == 3))
+                // Success requires exactly three objects created by these calls; earlier objects
+                // carried in a reused info are not counted.
+                if (((info.Created.Count - priorCount) == 3))
                 {
                     result_dp = new DatumPlaneResult(true, info);
                 }
                 else
                 {
-                    // This failure result carries no info, unlike the other failure paths.
-                    result_dp = new DatumPlaneResult(false, null);
+                    // This failure result carries the info, like the other failure paths.
+                    result_dp = new DatumPlaneResult(false, info);
                 }
             }
             else
