@@ -60,9 +60,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 {
                     throw e.InnerException;
                 }
+                return new CommandResults.FaceOffsetResult(false, info);
             }
-            // The result always reports success, even when a non-argument exception was swallowed
-            // above.
+            // The result reports success only when no exception was swallowed above.
             return new CommandResults.FaceOffsetResult(true, info);
         }
         #endregion
