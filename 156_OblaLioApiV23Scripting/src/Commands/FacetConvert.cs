@@ -75,14 +75,18 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // A caller-supplied info is kept so created objects collect there; otherwise a
             // temporary one is made.
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo;
-            (new MeshConvertCommandInitializer(window, sel, options.Deviation, options.Angle, 
-                options.AspectRatio==null ? -1d : options.AspectRatio.GetValueOrDefault(),
-                options.MaxEdgeLength==null? -1d : options.MaxEdgeLength.GetValueOrDefault(),
-                options.KeepOriginal, true, info)).Execute();
-
-            // Settings are restored only on normal return; an exception from Execute leaves the
-            // changed settings in place.
-            if (storedMeshSettings != null) OblaLio.UserSettings.Default.MeshSettings = storedMeshSettings;
+            try
+            {
+                (new MeshConvertCommandInitializer(window, sel, options.Deviation, options.Angle, 
+                    options.AspectRatio==null ? -1d : options.AspectRatio.GetValueOrDefault(),
+                    options.MaxEdgeLength==null? -1d : options.MaxEdgeLength.GetValueOrDefault(),
+                    options.KeepOriginal, true, info)).Execute();
+            }
+            finally
+            {
+                // Settings are restored whether Execute returns normally or throws.
+                if (storedMeshSettings != null) OblaLio.UserSettings.Default.MeshSettings = storedMeshSettings;
+            }
             // Success means at least one object was recorded as created in the info.
             return new OblaLio.Api.V23.Scripting.Commands.CommandResults.FacetConvertResult(info.Created.Count > 0, info);
         }
