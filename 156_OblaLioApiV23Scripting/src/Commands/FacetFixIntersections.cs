@@ -29,10 +29,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The selection is validated against this method's own attribute, read back by
             // reflection, so the attribute arguments govern what passes.
             OblaLio.Api.V23.Scripting.Selection.Selection sel = new OblaLio.Api.V23.Scripting.Selection.Selection(
-                DocObjectGeneral.Wrap(Scripting.Internal.SelectionValidation.SelectionValid( ((System.Reflection.MemberInfo)System.Reflection.MethodBase.GetCurrentMethod()).GetCustomAttributes(typeof(SelectionValidationAttribute2), false).Cast<SelectionValidationAttribute2>().ToList(), bodies, "bodies" ) ) );
-            // A null selection stays null so the list overload falls back to its default set of
-            // bodies; otherwise only design meshes in the selection are kept.
-            return Execute(bodies == null ? null : sel.Items.OfType<OblaLio.Api.V23.IDesignMesh>().ToList());
+                DocObjectGeneral.Wrap(Scripting.Internal.SelectionValidation.SelectionValid( ((System.Reflection.MemberInfo)System.Reflection.MethodBase.GetCurrentMethod()).GetCustomAttributes(typeof(SelectionValidationAttribute2), false).Cast<SelectionValidationAttribute2>().ToList(), bodies ?? OblaLio.Api.V23.Scripting.Selection.Selection.GetActive(), "bodies" ) ) );
+            // A null selection takes the active selection; with no meshes there it stays null so the
+            // list overload falls back to its default set of bodies; otherwise only design meshes
+            // in the selection are kept.
+            List<OblaLio.Api.V23.IDesignMesh> meshes = sel.Items.OfType<OblaLio.Api.V23.IDesignMesh>().ToList();
+            return Execute(bodies == null && !meshes.Any() ? null : meshes);
         }
 
         /// <summary>
