@@ -33,11 +33,16 @@ namespace OblaLio.Api.V23.Scripting.Commands
         [LocalizedParameter("options", "ScriptOptions")]
         public static FacetShellResult Execute(ISelection bodies, ISelection openFaces, FacetShellOptions options = null, ICommandInfo info = null)
         {
-            // Only the bodies argument is validated here; open faces go through unvalidated.
+            // The bodies and open faces arguments are each validated against their own label.
             var arrEval = SelectionValidation.SelectionValid
                (
                    MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(),
                    bodies, "bodies"
+               );
+            var openEval = (openFaces == null) ? null : SelectionValidation.SelectionValid
+               (
+                   MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList(),
+                   openFaces, "openFaces"
                );
             // The license is checked after validation, so selection errors take priority over
             // license errors.
@@ -64,7 +69,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 // passes null rather than an empty list.
                 return new FacetShellResult(new MeshShellCommandInitializer(ActiveWindow,
                         arrEval.Select(e => new SelectionPoint(e)).ToList(), null,
-                        (openFaces == null) ? null : openFaces.GetEvaluations().Select(e => new SelectionPoint(e)).ToList(),
+                        (openEval == null) ? null : openEval.Select(e => new SelectionPoint(e)).ToList(),
                         o: options.Direction == ThickenDirection.Outward ? options.Thickness : options.Thickness * -1, i: options.InfillIncrement, it: options.InfillThickness,
                         r: options.FilletRadius, f: options.InfillType.GetInternalInfillType(), k: options.KeepOriginal, p: pattern, boundingBoxFit: options.ScaleToFit, vi: options.AllowVariableInfill, addToNominalBodies: true,
                         info: info).Execute(), info);
