@@ -121,7 +121,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The work field does not limit this path, because the problem areas are passed in
             // directly rather than found by FindProblemAreas.
             FixDuplicateCurves command = new FixDuplicateCurves(WorkingField.RootPart);
-            return new CommandResult(command.FixProblemAreas(problems));
+            return new CommandResult(command.FixProblemAreas(problems, commandInfo));
         }
 
         /// <summary>
