@@ -84,7 +84,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
 			foreach (INominalBody body in BodyList)
 			{
-				foreach (INominalBody mergingbody in BodyList)
+				foreach (INominalBody mergingbody in new[] { body })
 				{
 					foreach (INominalEdge nominalEdge in FindFixHelper.FindImprovableEdges(mergingbody, angle, null))
 					{
