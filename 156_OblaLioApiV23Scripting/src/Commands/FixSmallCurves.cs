@@ -200,11 +200,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
             if (fpa.Count > 0)
             {
                 fsc.ProblemAreas.Clear();
-                // Only the first matching area is repaired, and the result reports false whether
-                // or not a repair ran.
-                fsc.ProblemAreas.Add(fpa.FirstOrDefault());
-                fsc.Fix(commandInfo);
-                return new CommandResult(false);
+                // Every matching area is repaired, and the result reports the outcome of the fix.
+                foreach (var area in fpa)
+                {
+                    fsc.ProblemAreas.Add(area);
+                }
+                return fsc.Fix(commandInfo);
             }
 
             return new CommandResult(false);
