@@ -256,9 +256,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 unexcludedProblemAreas.Cast<OblaLio.Commands.ICoincidentProblemArea>().ToList(),
                 _opts.Tolerance);
             list.Add(command);
-            if (list.Count == 0)
+            if (unexcludedProblemAreas.Count == 0)
                 return new CommandResults.CommandResult(false);
-            return FixSpecificCommands(list);
+            return FixSpecificCommands(list, commandInfo);
         }
 
         /// <summary>
