@@ -15,11 +15,15 @@ namespace OblaLio.Api.V23.Scripting.Commands
     public class HoleLocation 
     {
         /// <summary>
-        /// Takes the first selected item as the face without checking the count or the type. A
-        /// non-face item leaves Face null, so the Evaluate call below throws.
+        /// Accepts only a selection of exactly one face, checked before the face is evaluated.
         /// </summary>
         public HoleLocation(ISelection selection, OblaLio.Api.V23.Geometry.PointUV point, OblaLio.Api.V23.Geometry.Direction? direction = default(OblaLio.Api.V23.Geometry.Direction?), OblaLio.Api.V23.Geometry.Point? overridePoint = default(OblaLio.Api.V23.Geometry.Point?))
         {
+            if (selection.Items.Count != 1 || !(selection.Items.First() is IDesignFace))
+            {
+                throw new ArgumentException("Invalid selection: expecting a single face.");
+            }
+
             this.Face = selection.Items.First() as IDesignFace;
             // Only the evaluated 3D point is stored; the UV pair given here is not kept in the
             // Point property.
