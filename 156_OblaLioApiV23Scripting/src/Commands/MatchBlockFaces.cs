@@ -48,8 +48,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Unlike the other commands, the info is resolved before the options are read.
             info = info ?? Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             Point3D? highPoint = null;
-            // Options defaults to null but is read without a check, so calling without options
-            // throws NullReferenceException.
+            // Options defaults to null, in which case the default options are used.
+            options = options ?? new MatchBlockFacesOptions();
             if (options.HighPoint.HasValue)
             {
                 // Each point is converted only when present, leaving the matching input null
