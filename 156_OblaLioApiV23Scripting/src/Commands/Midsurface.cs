@@ -220,7 +220,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 						lastOffset = new double?(offset);
 						IFacePairSearchResult searchResult = (IFacePairSearchResult) mFace.SearchResult;
 						IFacePairSearchResult facePairSearchResult = searchResult ?? (IFacePairSearchResult) new OffsetSearchResult(offset);
-						MidsurfaceFaceItem midsurfaceFaceItem = new MidsurfaceFaceItem(MidsurfaceFaceItem.PairType.Offset, face1, face2, facePairSearchResult);
+						MidsurfaceFaceItem midsurfaceFaceItem = new MidsurfaceFaceItem(mFace.PairType == MidsurfaceFaceItem.PairType.Default ? MidsurfaceFaceItem.PairType.Offset : mFace.PairType, face1, face2, facePairSearchResult);
 						midsurfaceFaceItemList.Add(midsurfaceFaceItem);
 					}
 				}
