@@ -106,8 +106,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         public override int GetHashCode()
         {
-            return (Face1 != null ? Face1.GetHashCode() : 0) ^ (Face2 != null ? Face2.GetHashCode() : 0 ^
-                (SearchResult != null ? SearchResult.GetHashCode() : 0));
+            return (Face1 != null ? Face1.GetHashCode() : 0) ^ (Face2 != null ? Face2.GetHashCode() : 0);
         }
     }
 }
