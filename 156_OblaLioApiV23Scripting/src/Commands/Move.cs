@@ -1114,9 +1114,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             Geometry.ILine pRadialMoveAxis = OblaLio.Commands.TransformHelper.GetRadialMoveAxis(secondarySelections.GetFirstMember());
             Geometry.ILine axis = localAxis.RemoveWrapper();
 
-            // This tests the selection object and not the resolved axis. A null pRadialMoveAxis is
-            // still passed to RadialMoveInformation and does not reach the throw.
-            OblaLio.RadialMoveHelper.RadialMoveInformation radialMoveInformation = radialMoveAxis != null ? new OblaLio.RadialMoveHelper.RadialMoveInformation(InteractionWindow.ActiveWindow.RootContext, pRadialMoveAxis) : null;
+            // This tests the resolved axis. A null pRadialMoveAxis leaves the information null and
+            // reaches the throw.
+            OblaLio.RadialMoveHelper.RadialMoveInformation radialMoveInformation = pRadialMoveAxis != null ? new OblaLio.RadialMoveHelper.RadialMoveInformation(InteractionWindow.ActiveWindow.RootContext, pRadialMoveAxis) : null;
             if (radialMoveInformation != null)
             {
                 OblaLio.Commands.TransformHelper.UpdateRadialMoveInformation(selections, InteractionWindow.ActiveWindow.RootContext, ref radialMoveInformation);
