@@ -197,10 +197,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
         public static ICollection<Group> GetGroups(IPart part)
         {
             List<INamedSelection> groups = new List<INamedSelection>();
-            // Unlike the parameterless overload, a null table is not checked, so a part without
-            // one fails at GetChildren.
+            // As in the parameterless overload, a part without a table yields no groups.
             IStoredSelectionTable table = OblaLio.StoredSelectionHelper.GetStoredSelectionTable(PartGeneral.Unwrap(nameof(part), part));
-            groups.AddRange(table.GetChildren<INamedSelection>());
+            if (table != null)
+            {
+                groups.AddRange(table.GetChildren<INamedSelection>());
+            }
             return Group.Wrap(groups.Cast<IStoredSelection>().ToList());
         }
 
@@ -300,10 +302,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 return new CommandResults.CommandResult(false);
             }
-            // The initializer's result is discarded and true is returned whenever the group was
-            // found.
-            new RenameNamedSelectionCommandInitializer(namedSelection, newName).Execute();
-            return new CommandResults.CommandResult(true);
+            // The initializer's result is returned to the caller.
+            return new CommandResults.CommandResult(new RenameNamedSelectionCommandInitializer(namedSelection, newName).Execute());
         }
 
         /// <summary>Replaces the specified by name Named Selection.</summary>
