@@ -67,6 +67,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Selected objects that are not nominal edges are dropped; the size control is created
             // only on the edges that remain.
             var evaluations = SelectionMethods.GetEvaluations(edges).OfType<INominalEdge>().ToList();
+            options = options ?? new CommandOptions.CreateEdgeSizeControlOptions();
             // Every sizing field is copied across one to one. The initializer receives all of them
             // whatever the size mode is, and decides which ones apply.
             var inputs = new OblaLio.Commands.SizeControlInputs
@@ -108,6 +109,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 SelectionMethods.GetEvaluations(corners).OfType<IEdgePoint>().ToList() : null);
             var collectionEvaluation2 = SelectionMethods.GetEvaluations(sides).OfType<IEdgePoint>().ToList();
             var collection2 = SelectionMethods.GetEvaluations(ends).OfType<IEdgePoint>().ToList();
+            options = options ?? new CommandOptions.SetFaceMeshTypeOptions();
             var nDivisions = options.@NumberDivisions;
             // The method enum is handed to the initializer as its integer value, so reordering or
             // renumbering that enum changes which method is requested.
