@@ -44,6 +44,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The scripting enum is mapped to the command enum by name, so both enums must have
             // matching member names or Parse throws.
             OblaLio.Commands.BaselineOptions baselineSet = (OblaLio.Commands.BaselineOptions)System.Enum.Parse(typeof(OblaLio.Commands.BaselineOptions), options.ToString());
+            if (baselineSet != OblaLio.Commands.BaselineOptions.None && !OblaLio.Commands.ModifyThinCommand.ValidateOffset(offset))
+            {
+                throw new System.ArgumentException("Input offset is invalid");
+            }
             // The baseline command gets faces, the unfiltered list, while the offset change below
             // uses only the thin faces.
             bool success = OblaLio.UserInterface.Session.Current.ExecuteCommand(new OblaLio.Commands.AssignThinBaselineCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow, faces, baselineSet));
@@ -54,7 +58,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             {
                 var relationFaces = OblaLio.Commands.ThinCommandHelper.GetSelectedThinFaceRelationships(uniqueFaces);                
                 
-                // An invalid offset throws after the baseline change has already been executed.
+                // An invalid offset has already been rejected before the baseline change was executed.
                 if (OblaLio.Commands.ModifyThinCommand.ValidateOffset(offset))
                 {
                     success = OblaLio.UserInterface.Session.Current.ExecuteCommand(new OblaLio.Commands.ModifyThinCommand(OblaLio.UserInterface.InteractionWindow.ActiveWindow, offset, relationFaces.Values));
