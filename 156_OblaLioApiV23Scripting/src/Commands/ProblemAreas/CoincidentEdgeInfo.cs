@@ -105,12 +105,12 @@ namespace OblaLio.Api.V23.Scripting.Commands.ProblemAreas
             this.beams.Clear();
             CollectionHelper.AddUnique(this.beams, newBeams);
 
-            // Dictionary.Add throws if two bodies map to the same modified entity, so the update
-            // would stop partway through.
+            // If two bodies map to the same modified entity, the later entry replaces the earlier
+            // one.
             Dictionary<INominalBody, Pair<ITrimmedCurve, double>> newBodyToTrimmedCurve = new Dictionary<INominalBody, Pair<ITrimmedCurve, double>>();
             foreach (KeyValuePair<INominalBody, Pair<ITrimmedCurve, double>> pair in bodyToTrimmedCurve)
             {
-                newBodyToTrimmedCurve.Add((INominalBody)ShareTopologyHelper.GetModifiedEntity(pair.Key, idToEvalsInfo), pair.Value);
+                newBodyToTrimmedCurve[(INominalBody)ShareTopologyHelper.GetModifiedEntity(pair.Key, idToEvalsInfo)] = pair.Value;
             }
             bodyToTrimmedCurve.Clear();
             CollectionHelper.AddUnique(bodyToTrimmedCurve, newBodyToTrimmedCurve);
@@ -118,7 +118,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.ProblemAreas
             Dictionary<INominalEdge, List<Point3D>> newEdgeToPoints = new Dictionary<INominalEdge, List<Point3D>>();
             foreach (KeyValuePair<INominalEdge, List<Point3D>> pair in edgeToPoints)
             {
-                newEdgeToPoints.Add((INominalEdge)ShareTopologyHelper.GetModifiedEntity(pair.Key, idToEvalsInfo), pair.Value);
+                newEdgeToPoints[(INominalEdge)ShareTopologyHelper.GetModifiedEntity(pair.Key, idToEvalsInfo)] = pair.Value;
             }
             edgeToPoints.Clear();
             CollectionHelper.AddUnique(edgeToPoints, newEdgeToPoints);
@@ -126,7 +126,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.ProblemAreas
             Dictionary<OblaLio.IBeam, ITrimmedCurve> newBeamToTrimmedCurve = new Dictionary<OblaLio.IBeam, ITrimmedCurve>();
             foreach (KeyValuePair<OblaLio.IBeam, ITrimmedCurve> pair in beamToTrimmedCurve)
             {
-                newBeamToTrimmedCurve.Add((OblaLio.IBeam)ShareTopologyHelper.GetModifiedEntity(pair.Key, idToEvalsInfo), pair.Value);
+                newBeamToTrimmedCurve[(OblaLio.IBeam)ShareTopologyHelper.GetModifiedEntity(pair.Key, idToEvalsInfo)] = pair.Value;
             }
             // This clears the same dictionary that the backing field refers to, because the
             // property returns that field.
