@@ -53,7 +53,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 		}
 
 		[global::OblaLio.Scripting.SelectionValidationAttribute2("PullCurvePoint", "selectObject", global::OblaLio.Scripting.SelectionType.Design | global::OblaLio.Scripting.SelectionType.Point, 0, global::OblaLio.Scripting.ValidationComparer.GreaterThanOrEqual, "ScriptSelection", null, "ScriptPointCurveSelectionError")]
-		[global::OblaLio.Scripting.SelectionValidationAttribute2("PullCurvePoint", "selectObject", global::OblaLio.Scripting.SelectionType.All, 0, global::OblaLio.Scripting.ValidationComparer.GreaterThanOrEqual, "ScriptSecondarySelection", null, "ScriptSelectionError")]
+		[global::OblaLio.Scripting.SelectionValidationAttribute2("PullCurvePoint", "reference", global::OblaLio.Scripting.SelectionType.All, 0, global::OblaLio.Scripting.ValidationComparer.GreaterThanOrEqual, "ScriptSecondarySelection", null, "ScriptSelectionError")]
 		[global::OblaLio.Scripting.LocalizedParameterAttribute("options", "ScriptOptions", null)]
 		[global::OblaLio.Scripting.ValueParameterAttribute("dimension", OblaLio.ScriptValueType.Number, Double.MinValue, Double.MaxValue, true, "ScriptDimension", null)]
 		[global::OblaLio.Commands.ScriptGeneratorMethodId(2)]
@@ -88,6 +88,8 @@ double? amount = OblaLio.Commands.TransformDistanceFromRulerDimension.GetDistanc
 				selections.Add(selection);
 			}
 			// Only the first pull-up-to evaluation is used as the target.
+			if (pullUpToEvaluations.Count == 0)
+				return new PullCurvePointCommandResult(false, info);
 			return new PullCurvePointCommandResult(new global::OblaLio.Commands.PullCurvePointCommandInitializer(selections, pullUpToEvaluations.First(), OblaLio.UserInterface.InteractionWindow.ActiveWindow, OblaLio.UserInterface.InteractionWindow.ActiveWindow.RootContext, info, true).Execute(), info);
 		}
 	}
