@@ -33,7 +33,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // Target faces are cast to INominalFace, so the validation is relied on to return only
             // design faces here.
             var selection = SelectionValidation.SelectionValid(validations, TargetSelection, "TargetSelection").Cast<INominalFace>().ToList();
-            var selection2 = SelectionValidation.SelectionValid(validations, ReplacementSelection, "TargetSelection");
+            var selection2 = SelectionValidation.SelectionValid(validations, ReplacementSelection, "ReplacementSelection");
 
             try
             {
