@@ -153,7 +153,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
     [SelectionValidationAttribute2("RevolveEdges", "selTargets", SelectionType.Edges | SelectionType.Sketch, 0, ValidationComparer.AtLeast, "ScriptSelection", null, "ScriptEdgeCurveSelectionError")]
     [ValueParameter("height", ScriptValueType.Distance, double.MinValue, double.MaxValue, true, "ScriptHeight", null)]
     [ValueParameter("pitch", ScriptValueType.Distance, double.MinValue, double.MaxValue, true, "ScriptPitch", null)]
-    [ValueParameter("taperAngle", ScriptValueType.Distance, double.MinValue, double.MaxValue, true, "ScriptTaperAngle", null)]
+    [ValueParameter("taperAngle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptTaperAngle", null)]
     [LocalizedParameter("rightHanded", "ScriptRightHanded")]
     [LocalizedParameter("bothSides", "ScriptBothSides")]
     [LocalizedParameter("revolveAxis", "ScriptRevolveAxis")]
