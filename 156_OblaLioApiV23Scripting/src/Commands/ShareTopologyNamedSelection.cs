@@ -94,11 +94,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     if (iSketchCurve != null)
                     {
                         var beam = BeamReferenceHelper.GetBeamForSegment(iSketchCurve);
-                        // This continue also skips the last-item check below, so if the final item
-                        // is a curve without a beam, the open group is never added to list.
-                        if (beam == null)
-                            continue;
-                        sel.Add(new SelectionPoint(beam, null));
+                        // A curve without a beam adds nothing, but the last-item check below still
+                        // runs, so the open group is still added to list.
+                        if (beam != null)
+                            sel.Add(new SelectionPoint(beam, null));
                     }
                     else
                         sel.Add(new SelectionPoint(item, null));
