@@ -633,11 +633,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             var startPt = plane.Evaluate(new ParamUV(start.X, start.Y)).Point;
             var endPt = plane.Evaluate(new ParamUV(end.X, end.Y)).Point;
-            // The tangent U, V is evaluated as a point on the plane, so the resulting direction
-            // runs from the model origin to that point and includes the plane's offset, not only
-            // the in-plane vector.
+            // The tangent U, V is evaluated as a point on the plane, and the resulting direction
+            // runs from the plane's own origin to that point, so only the in-plane vector is kept.
             var tan = plane.Evaluate(new ParamUV(tangentDir.U, tangentDir.V)).Point;
-            var dir = new OblaLio.Geometry.Direction(tan.X, tan.Y, tan.Z);
+            var planeOrigin = plane.Evaluate(new ParamUV(0, 0)).Point;
+            var dir = new OblaLio.Geometry.Direction(tan.X - planeOrigin.X, tan.Y - planeOrigin.Y, tan.Z - planeOrigin.Z);
 
             var executeSucceed = false;
             var context = InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>();
