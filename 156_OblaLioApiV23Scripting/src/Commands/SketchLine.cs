@@ -361,9 +361,9 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
 
             IInteractionContext activeContext = InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>();
-            // Both evaluation arguments are null, so the command receives only the two resolved
-            // points.
-            var createCommand = new CreateTangentLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, activeContext, null, null, startPoint, endPoint);
+            // Only the end carries a tangent evaluation. Passing null for the start leaves that
+            // end as a free point.
+            var createCommand = new CreateTangentLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, activeContext, null, endSelection.GetEvaluations().ElementAt(0), startPoint, endPoint);
             bool success = createCommand.Execute();
             var createdCurves = createCommand.CreatedOrModifiedCurves;
             return new SketchCurveResult(success && createdCurves != null, createdCurves);
@@ -455,8 +455,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
             }
 
             IInteractionContext activeContext = InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>();
-            // As in the Point2D overload, no evaluation is passed, only the two resolved points.
-            var createCommand = new CreateTangentLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, activeContext, null, null, startPoint, endPoint);
+            // As in the Point2D overload, only the end carries a tangent evaluation.
+            var createCommand = new CreateTangentLineCommandInitializer(InteractionWindow.ActiveWindow.RootContext, activeContext, null, endSelection.GetEvaluations().ElementAt(0), startPoint, endPoint);
             bool success = createCommand.Execute();
             var createdCurves = createCommand.CreatedOrModifiedCurves;
             return new SketchCurveResult(success && createdCurves != null, createdCurves);
