@@ -195,15 +195,15 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 controlPoints.Add(Point.Wrap(sketchPoint));
             }
 
-            // The tangent vectors are evaluated as points on the sketch plane, and their X, Y and
-            // Z are then used as direction components. The result therefore includes the plane
-            // origin as well as the (U, V) offset.
+            // The tangent vectors are evaluated as points on the sketch plane, and the plane
+            // origin is subtracted so that only the (U, V) offset is used as the direction.
+            var planeOrigin = activeSketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(0, 0)).Point;
             var startDirection = activeSketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(startVector.U, startVector.V)).Point;
             var endDirection = activeSketchPlane.Evaluate(new OblaLio.Geometry.ParamUV(endVector.U, endVector.V)).Point;
 
             return Create(NurbsCurve.CreateFromKnotPoints(periodic, controlPoints,
-                Vector.Create(startDirection.X, startDirection.Y, startDirection.Z),
-                Vector.Create(endDirection.X, endDirection.Y, endDirection.Z)));
+                Vector.Create(startDirection.X - planeOrigin.X, startDirection.Y - planeOrigin.Y, startDirection.Z - planeOrigin.Z),
+                Vector.Create(endDirection.X - planeOrigin.X, endDirection.Y - planeOrigin.Y, endDirection.Z - planeOrigin.Z)));
         }
 
         /// <summary>
