@@ -142,7 +142,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
         static Tuple<ICollection<Geometry.ITrimmedCurve>, Plane> CheckInput(ISelection selection)
         {
-            List<Geometry.ITrimmedCurve> orig = GetTrimmedCurvesFromSelection(selection).ToList();
+            List<Geometry.ITrimmedCurve> orig = GetTrimmedCurvesFromSelection(selection)?.ToList();
             if (orig == null || !orig.Any())
             {
                 throw new ArgumentException("Parameter \"selection\" must contain at least one curve.");
