@@ -25,10 +25,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             StringBuilder builder = new StringBuilder();
 
-			// In Plane section mode the 3D origin is written out. Otherwise the origin is
+			// Outside Plane section mode the 3D origin is written out. In Plane mode the origin is
 			// projected onto the section plane and written as a UV point, so the script replays
 			// through Create(Point2D).
-			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.SectionMode == OblaLio.UserInterface.SectionMode.Plane)
+			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.SectionMode != OblaLio.UserInterface.SectionMode.Plane)
             {
                 builder.AppendLine(String.Format("point = {0}", ScriptingHelper.GenerateCodeForParameter(point.Origin)));
                 builder.AppendLine("result = SketchPoint.Create(point)");
