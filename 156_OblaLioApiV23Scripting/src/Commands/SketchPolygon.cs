@@ -50,13 +50,14 @@ namespace OblaLio.Api.V23.Scripting.Commands
 			if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.ActiveDatumForSketching == null)
                 global::OblaLio.Api.V23.Scripting.Helpers.SketchHelper.StartConstraintSketching();
 
-            // Each UV direction is evaluated as a plane point, and that point's 3D coordinates
-            // become the direction.
+            // Each UV direction is evaluated as a plane point, and that point's offset from the
+            // plane origin becomes the direction.
             var point = plane.Evaluate(new OblaLio.Geometry.ParamUV(origin.X, origin.Y)).Point;
+            var planeOrigin = plane.Evaluate(new OblaLio.Geometry.ParamUV(0, 0)).Point;
             var dx = plane.Evaluate(new OblaLio.Geometry.ParamUV(dirX.U, dirX.V)).Point;
             var dy = plane.Evaluate(new OblaLio.Geometry.ParamUV(dirY.U, dirY.V)).Point;
-            var dirXNomCore = new OblaLio.Geometry.Direction(dx.X, dx.Y, dx.Z);
-            var dirYNomCore = new OblaLio.Geometry.Direction(dy.X, dy.Y, dy.Z);
+            var dirXNomCore = new OblaLio.Geometry.Direction(dx.X - planeOrigin.X, dx.Y - planeOrigin.Y, dx.Z - planeOrigin.Z);
+            var dirYNomCore = new OblaLio.Geometry.Direction(dy.X - planeOrigin.X, dy.Y - planeOrigin.Y, dy.Z - planeOrigin.Z);
             OblaLio.Sketch.ModifiedCurveTable modifiedCurveTable = new OblaLio.Sketch.ModifiedCurveTable();
             // With options, the polygon is trimmed to StartParam..EndParam. Without them,
             // TrimmedCurve.Create is given the polygon alone.
