@@ -421,8 +421,8 @@ namespace OblaLio.Api.V23.Scripting.Commands
                         if (((IDesignFace)(docObj as IDesignFace)).Shape.ContainsPoint(pointStart))
                         {
                             OblaLio.Geometry.Point3D p3d = pointStart.Unwrap("");
-                            spt = new FaceSplitter(WrapperHelper.RemoveWrapper(item), p3d);
-                            inputFace = item as IDesignFace;
+                            spt = new FaceSplitter(WrapperHelper.RemoveWrapper(docObj), p3d);
+                            inputFace = docObj as IDesignFace;
                             break;
                         }
                     }
