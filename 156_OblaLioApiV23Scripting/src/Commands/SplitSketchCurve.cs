@@ -69,7 +69,11 @@ namespace OblaLio.Api.V23.Scripting.Commands
             bool result = false;
             // Every target curve is split by the first evaluation of the tool selection only.
             ICollection<ISketchCurve> targetCurves = ScriptSketchHelper.GetSketchCurvesFromSelection(targetSelection);
-            IEvaluation toolCurve = SelectionMethods.GetEvaluations(toolSelection).First() as IEvaluation;
+            IEvaluation toolCurve = SelectionMethods.GetEvaluations(toolSelection).FirstOrDefault() as IEvaluation;
+            if (toolCurve == null)
+            {
+                return new SketchCurveResult(false, null);
+            }
             SplitCurveCommandInitializer csi = new SplitCurveCommandInitializer(
                  InteractionWindow.ActiveWindow.RootContext, InteractionWindow.ActiveWindow.GetActiveContext<IInteractionContext>(),
                  (List<ISketchCurve>)targetCurves, toolCurve);
