@@ -183,7 +183,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             StitchOptions opts = new StitchOptions(0.0001, false, false, true);
             // This always uses the default tolerance and ignores MaintainComponents, since the
             // initializer takes no such argument.
-            var cmd = new OblaLio.Commands.StitchWithToleranceCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, validEvals.Select(eval => new OblaLio.UserInterface.SelectionPoint(eval)).ToList(), opts.MaximumDistance, opts.AllowMultipleBodies, opts.CheckForCoincidence, commandInfo);
+            var cmd = new OblaLio.Commands.StitchWithToleranceCommandInitializer(OblaLio.UserInterface.InteractionWindow.ActiveWindow, uniqueEvals.Select(eval => new OblaLio.UserInterface.SelectionPoint(eval)).ToList(), opts.MaximumDistance, opts.AllowMultipleBodies, opts.CheckForCoincidence, commandInfo);
 
             try
             {
