@@ -85,7 +85,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     throw new ArgumentException(@"Parameter ""selection"" must contain a single curve.");
 
                 // The flag is set when this curve was already seen and cleared once the extra
-                // point is appended, so it only describes the current selection.
+                // point is appended or the pick is skipped, so it only describes the current selection.
                 if (sketchCurveAndNormalPointsDictionary.ContainsKey(sketchCurve))
                 {
                     flagIsMultiSelectionOfSameSketch = true;
@@ -98,7 +98,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 {
                     // A repeated curve with no parameter is skipped so Add does not throw on a
                     // duplicate key.
-                    if (flagIsMultiSelectionOfSameSketch) continue;
+                    if (flagIsMultiSelectionOfSameSketch) { flagIsMultiSelectionOfSameSketch = false; continue; }
                     sketchCurveAndNormalPointsDictionary.Add(sketchCurve, null);
                     continue;
                 }
