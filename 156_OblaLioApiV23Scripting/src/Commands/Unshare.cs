@@ -175,6 +175,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
             // The options returned here are ignored; the caller's opts decide groups and lower
             // topology, and only the collected bodies and curves are used.
             GetOptions(specifics, out dObj);
+            if (opts == null)
+            {
+                opts = new FixUnshareOptions();
+            }
             var sel = new Selection.Selection(dObj);
             var attributes = MethodBase.GetCurrentMethod().GetCustomAttributes(typeof(SelectionValidationAttribute2)).Cast<SelectionValidationAttribute2>().ToList();
             var filteredSelection = SelectionValidation.SelectionValid(attributes, specifics, "specifics");
@@ -314,7 +318,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             public ICollection<IEvaluation> Evals { get; }
 
-            public ITrimmedCurve TrimmedCurve { get; }
+            public ITrimmedCurve TrimmedCurve
+            {
+                get { return trimmedCurve; }
+            }
 
             public double Tol { get;  }
 
