@@ -61,10 +61,12 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 var added = new List<IEvaluation>();
                 var modified = new List<IEvaluation>();
                 var deleted = new List<IEvaluation>();
-                // Any info the caller passed is replaced here, unlike the overload that takes
-                // directions. The object returned is always a new TempCommandInfo whenever the
-                // command runs.
-                info = new TempCommandInfo();
+                // Reuse the caller's info when one is given, as the overload that takes directions
+                // does. A new TempCommandInfo is made only when none is supplied.
+                if (info == null)
+                {
+                    info = new TempCommandInfo();
+                }
                 tracker.GetChanges(added, modified, deleted, false);
                 // Update takes deleted before modified, which is the reverse of the order
                 // GetChanges uses. Keep the argument order as it is.
