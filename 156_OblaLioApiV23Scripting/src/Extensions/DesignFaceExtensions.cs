@@ -302,8 +302,8 @@ namespace OblaLio.Api.V23.Scripting.Extensions
         /// <remarks>Use this method to get the ending point of the surface.</remarks>
         public static SurfaceEvaluation EvalEnd(this IDesignFace desFace)
         {
-            // Only U goes to its end; V stays at the start of its range (proportions 1 and 0).
-            return desFace.EvalProportion(1, 0);
+            // Corner at the end of both U and V ranges.
+            return desFace.EvalProportion(1, 1);
         }
 
         #region Connections
