@@ -71,10 +71,9 @@ namespace OblaLio.Api.V23.Scripting.Extensions
                 var collection = obj as ICollection;
                 if (collection != null)
                 {
-                    // Only int members are counted, so a range holding a non-int plus two ints
-                    // still passes this check.
+                    // A range must hold exactly two members, and both must be ints.
                     var items = collection.OfType<int>();
-                    if (items.Count() != 2)
+                    if (items.Count() != 2 || collection.Count != 2)
                     {
                         throw new ArgumentException("Invalid index");
                     }
