@@ -145,6 +145,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
                     System.Windows.Forms.Application.DoEvents();
                 }
             });
+            doneEvent.Dispose();
         }
 
         /// <summary>
