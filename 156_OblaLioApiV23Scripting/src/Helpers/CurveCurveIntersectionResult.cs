@@ -40,7 +40,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
             {
                 if (this.IntersectionData != null)
                 {
-                    Point[] pointLocations = new Point[this.NumberOfIntersections];
+                    Point[] pointLocations = new Point[this.IntersectionData.Count];
                     int counter = 0;
                     foreach (var point in this.IntersectionData)
                     {
