@@ -219,7 +219,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 			}
 
             /// <summary>
-            /// IsSelectionRequired is always set to true here, whatever the argument says.
+            /// IsSelectionRequired is taken from the argument, which defaults to true.
             /// </summary>
             public static IScriptSelectionInputParameterObject CreateSelection(string name, SelectionFilter selectionFilterFilter, int requiredSelectionCount, bool isSelectionRequired = true)
             {
@@ -229,7 +229,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
                     Name = name,
                     Value = null,
                     SelectionFilter = selectionFilterFilter,
-                    IsSelectionRequired = true,
+                    IsSelectionRequired = isSelectionRequired,
                     RequiredSelectionCount = requiredSelectionCount
                 };
                 param.Value = param;
