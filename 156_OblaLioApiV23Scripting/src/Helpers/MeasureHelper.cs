@@ -571,9 +571,11 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 				return null;
 			}
 			double offset;
-			// The result of the Try call is not checked, so a failed lookup returns whatever was
-			// written to offset.
-			FaceOffsets.TryGetOffsetValue(faces.ElementAt(0).ModelerFace, faces.ElementAt(1).ModelerFace, OblaLio.Geometry.Accuracy.LengthAccuracy, out offset);
+			// A failed lookup returns null.
+			if (!FaceOffsets.TryGetOffsetValue(faces.ElementAt(0).ModelerFace, faces.ElementAt(1).ModelerFace, OblaLio.Geometry.Accuracy.LengthAccuracy, out offset))
+			{
+				return null;
+			}
 			return offset;
 		}
 
