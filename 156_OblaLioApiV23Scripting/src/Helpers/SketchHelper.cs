@@ -71,9 +71,9 @@ namespace OblaLio.Api.V23.Scripting.Helpers
 
                     cmd.OnUpdate(null, UICommands.UICommandOnUpdateEventArgs.CreateFromAllUpdaters());
                     // The command is a toggle, so it runs only when the refreshed checked state
-                    // differs from the requested value; a null value never equals a refreshed
-                    // state that is true or false, so it flips the mode.
-                    if (cmd.Checked == value)
+                    // differs from the requested value; a null value is treated as false, since it
+                    // means the sketch is not a layout sketch.
+                    if (cmd.Checked == (value ?? false))
                     {
                         return;
                     }
