@@ -474,7 +474,12 @@ namespace OblaLio.Api.V23.Scripting.Helpers
             // The origin is captured before any move, because the translation is measured from it.
             // For example, origin (0,0,5) and move-to point (0,0,12) give a translation of
             // (0,0,7).
-            Point sketchPlaneOrigin = GetSketchPlane().Frame.Origin;
+            Plane sketchPlane = GetSketchPlane();
+            if (sketchPlane == null)
+            {
+                throw new ArgumentException("Could not find sketch plane to transform");
+            }
+            Point sketchPlaneOrigin = sketchPlane.Frame.Origin;
             IEvaluation target = selection.GetEvaluations().FirstOrDefault();
             if (target == null)
             {
