@@ -32,7 +32,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         {
                             overrides.Add(face, colorPlanar);
                         }
-                        else if (!(hybridFace.GeomFace is OblaLio.Modeler.ISubDivFace))
+                        else if (hybridFace.GeomFace is OblaLio.Modeler.ISubDivFace)
                         {
                             overrides.Add(face, colorSubd);
                         }
