@@ -64,7 +64,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         //We are generating the sketch inside context of some Part/Assy.. That means we need to convert the sketch curve from global space to local space.
                         //Therefore we will need to apply the transform 'inverse' to the curve.
                         OblaLio.Geometry.ICurve sketchCurveGeom = sketchCurve.TrimmedCurve.Curve;
-                        if (masterNc is OblaLio.INominalBodyOcc mNbo && !mNbo.TransformFromMaster.IsIdentity)
+                        if (kv.Key is OblaLio.INominalBodyOcc mNbo && !mNbo.TransformFromMaster.IsIdentity)
                         {
                             sketchCurveGeom = sketchCurveGeom.CreateTransformedCopy(mNbo.TransformFromMaster.Inverse);
                         }
@@ -174,10 +174,10 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 meshSelectionInput.Add(selAllCurrentBody);
                 MeshBodyTobeRemeshed.Remesh(-1, -1, maxEdgeLength, meshSelectionInput, false, -1, false, false, curvatureDepRemesh);
                 OblaLio.Collections.ListHelper.RemoveTail(meshSelectionInput);
-                if (!undoOffsetAsPostOp && offset > 0)
+                if (!undoOffsetAsPostOp && offset > 0 && meshSelectionInput.Count > 0)
                 {
-                    // This indexes the first element, so it assumes at least one protected region.
-                    // With an empty list and offset > 0 there is no element 0.
+                    // This indexes the first element, so it runs only when there is at least one
+                    // protected region.
                     OblaLio.Modeler.IMeshSelection protectedRegionSel = meshSelectionInput[0];
                     for (int i = 1; i < meshSelectionInput.Count(); ++i)
                     {
