@@ -590,9 +590,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
         /// <returns></returns>
         public static double[] QAGetMassProperties( OblaLio.Api.V23.IDesignMesh designMesh )
         {
-            // The layout is 17 slots: slots 4-6 are centroid sums, 3, 7, 10 and 12-14 are inertia
-            // sums, 15 is the face count and 16 is the vertex count. Slots 0-2, 8, 9 and 11 stay 0
-            // in the shown code.
+            // The layout is 17 slots: slots 0 and 1 are area and volume sums, 4-6 are centroid sums,
+            // 3, 7, 10 and 12-14 are inertia sums, 15 is the face count and 16 is the vertex count.
+            // Slots 2, 8, 9 and 11 stay 0 in the shown code.
             var mp = new double[ 17];
             
             OblaLio.UserInterface.ScriptHelper.ExecuteAllOnMainThread( delegate ()
@@ -644,6 +644,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                         // simple volume formula
                         var tet_volume = v0.Dot( v1.Cross( v2 ) ) / 6.0;
+
+                        mp[ 0 ] += face_area;
+                        mp[ 1 ] += tet_volume;
 
                         // panel centroid coordinates
                         mp[ 4 ] += ( p0.X + p1.X + p2.X ) / 3.0;
