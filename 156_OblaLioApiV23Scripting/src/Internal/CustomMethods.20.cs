@@ -135,7 +135,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     {
                         var curveOfCap = OblaLio.Modeler.FitCurveHelper.FitPolyline(polylineOfCap, tol, OblaLio.Modeler.FitCurveHelper.FitMethod.Bisector);
                         var curveOfSphere = OblaLio.Modeler.FitCurveHelper.FitPolyline(polylineOfSphere, tol, OblaLio.Modeler.FitCurveHelper.FitMethod.Bisector);
-                        if (curveOfCap.Count ==1 && curveOfCap.Count == 1)
+                        if (curveOfCap.Count ==1 && curveOfSphere.Count == 1)
                         {
                             HashSet<int> neighborhoodFaces = new HashSet<int>();
                             // This collects every facet touching either chosen loop, through both
@@ -335,7 +335,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 {
                     var curveOfCap = OblaLio.Modeler.FitCurveHelper.FitPolyline(polylineOfCap, tol, OblaLio.Modeler.FitCurveHelper.FitMethod.Bisector);
                     var curveOfSphere = OblaLio.Modeler.FitCurveHelper.FitPolyline(polylineOfSphere, tol, OblaLio.Modeler.FitCurveHelper.FitMethod.Bisector);
-                    if (curveOfCap.Count ==1 && curveOfCap.Count == 1)
+                    if (curveOfCap.Count ==1 && curveOfSphere.Count == 1)
                     {
                         HashSet<int> neighborhoodFaces = new HashSet<int>();
                         foreach (int i in faceIdsOfCap)
@@ -525,7 +525,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             OblaLio.UserInterface.MeshDisplay deformedMD = (OblaLio.UserInterface.MeshDisplay)OblaLio.UserInterface.GraphicsSceneContext.GetMeshDisplay(deformedMeshImpl);
             if (deformedMD != null && deformedMD.ConnectedMesh != null)
             {
-                if (deformedMD != null && deformedMD.ConnectedMesh != null)
+                if (originalMD != null && originalMD.ConnectedMesh != null)
                 {
                     OblaLio.ConnectedMesh cmOriginal = originalMD.ConnectedMesh;
                     OblaLio.ConnectedMesh cmDeformed = deformedMD.ConnectedMesh;
