@@ -81,11 +81,11 @@ namespace OblaLio.Api.V23.Scripting.Internal
 						GraphicsSceneContext.CreateMesh(theMesh.Parent, stitchedMesh, null);
 						AppearanceHelper.SetVisible(theMesh, false);
 					}
-				}
 
-				// The progress step runs once after all meshes are done, not once per mesh, so the
-				// tracker sized to designMeshes.Length advances a single step.
-				task.Step();
+					// The progress step runs once per mesh, so the tracker sized to
+					// designMeshes.Length advances one step for each mesh.
+					task.Step();
+				}
 			}
 		}
 
@@ -457,10 +457,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
                             OblaLio.Geometry.Point3D pt1 = cm.Vertices[theStart].Position;
                             OblaLio.Geometry.Point3D pt2 = cm.Vertices[theEnd].Position;
                             OblaLio.Geometry.Vector chord = pt2 - pt1;
-                            // This removes nothing from the chord. It adds the normal times its
-                            // dot product with the chord, so the vector is the chord plus its
-                            // normal component.
-                            OblaLio.Geometry.Vector midPoint = (pt2 + (normal * OblaLio.Geometry.Vector.Dot(normal, chord))) - pt1;
+                            // This subtracts the normal times its dot product with the chord, so
+                            // the vector is the chord with its normal component removed.
+                            OblaLio.Geometry.Vector midPoint = (pt2 - (normal * OblaLio.Geometry.Vector.Dot(normal, chord))) - pt1;
                             OblaLio.Geometry.Vector middleOffset = OblaLio.Geometry.Vector.Cross(normal, midPoint);
                             middleOffset = middleOffset / middleOffset.Magnitude;
                             // Now I scale this middle offset by 1/2 the perpendicular projection.
