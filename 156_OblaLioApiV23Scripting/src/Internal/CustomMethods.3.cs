@@ -565,15 +565,15 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 IMesh deformedMasterMesh = OblaLio.Occurrence.GetMaster(deformedTemp);
                 var originalTrans = originalMasterMesh.MasterTransform;
                 var deformedTrans = deformedMasterMesh.MasterTransform;
-                if (originalMesh is IMeshOcc)
+                if (originalTemp is IMeshOcc)
                 {
-                    IMeshOcc temp = originalMesh as IMeshOcc;
+                    IMeshOcc temp = originalTemp as IMeshOcc;
                     originalTrans *= temp.TransformFromMaster;
                 }
 
-                if (deformedMesh is IMeshOcc)
+                if (deformedTemp is IMeshOcc)
                 {
-                    IMeshOcc temp = deformedMesh as IMeshOcc;
+                    IMeshOcc temp = deformedTemp as IMeshOcc;
                     deformedTrans *= temp.TransformFromMaster;
                 }
 
