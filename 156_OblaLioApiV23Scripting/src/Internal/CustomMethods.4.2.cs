@@ -62,8 +62,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                         }
                                         else
                                         {
-                                            // An index equal to the count is not rejected here.
-                                            if (vertexIndex > count)
+                                            // An index equal to the count is rejected here.
+                                            if (vertexIndex >= count)
                                             {
                                                 return;
                                             }
