@@ -27,11 +27,11 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                 Session.Current.ExecuteCommand("Load point cloud", delegate
                 {
-                    // The reader is not disposed, so the file stays open until it is finalized.
-                    StreamReader sr = new StreamReader(filename);
                     List<Point3D> list = new List<Point3D>();
                     string strLine;
                     int lineCounter = 0;
+                    // The reader is disposed when reading ends, including when a line fails to parse.
+                    using (StreamReader sr = new StreamReader(filename))
                     while ((strLine = sr.ReadLine()) != null)
                     {
                         // The first five lines, indices 0 to 4, are treated as a header and
