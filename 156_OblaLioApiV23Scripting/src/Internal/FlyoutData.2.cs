@@ -372,7 +372,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 if ( OblaLio.Geometry.Accuracy.EqualLengths( match.Weight, fullWeight ) )
                     return string.Format( "Full Match:\n    {0}:\n    ", smartVariable.TypeName ) + text;
 
-                return string.Format("Partial Match {0}%:\n    {1} Edges:\n    ",
+                return string.Format("Partial Match {0}%:\n    {1}:\n    ",
                     (int)(match.Weight / fullWeight * 100), smartVariable.TypeName ) + text;
             }
 
