@@ -328,9 +328,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                         list.AddRange(AddUI(evaluation.Survivors));
                                     continue;
                                 }
-                                // Add puts the whole enumerable from AddUI into the list as one
-                                // element, unlike the AddRange calls nearby.
-                                list.Add(AddUI(evaluation));
+                                // AddRange puts each object from AddUI into the list, like the
+                                // AddRange calls nearby.
+                                list.AddRange(AddUI(evaluation));
                             }
                         }
                     }
