@@ -121,7 +121,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             // Checked before IEnumerable because a string is also IEnumerable and would otherwise
             // be returned as a sequence of characters.
             if (ob is string)
-                return null;
+                return new List<Object>();
             // Any other sequence is handed back as is, not copied, so the caller enumerates the
             // original collection.
             if (ob is IEnumerable)
