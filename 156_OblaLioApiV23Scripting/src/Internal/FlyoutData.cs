@@ -608,7 +608,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                         stringVersion += string.Format("\nCreatedBodies = {0}", body.RemoveWrapper().Id.ToString());
                     }
                     else
-                        stringVersion += string.Format("\nDeleted face");
+                        stringVersion += string.Format("\nDeleted body");
                 }
             }
             return stringVersion;
