@@ -52,10 +52,10 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 meshCheckResults.Add(meshMessages);
             }
 
-            // List.Sort uses the default comparer, and this type does not implement IComparable,
-            // so sorting two or more results throws InvalidOperationException; zero or one result
-            // sorts without error.
-            meshCheckResults.Sort();
+            // Results are sorted with the most errors first, then the most warnings.
+            meshCheckResults.Sort((a, b) => a.ErrorCount != b.ErrorCount
+                ? b.ErrorCount.CompareTo(a.ErrorCount)
+                : b.WarningCount.CompareTo(a.WarningCount));
 
             return meshCheckResults;
         }
