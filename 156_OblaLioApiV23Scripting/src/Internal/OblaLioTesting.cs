@@ -427,8 +427,8 @@ namespace OblaLio.Api.V23.Scripting.Internal
             }
 
             IIcepakBodyAspect icepak;
-            // When no aspect is found, comparison is false through short-circuiting, but the
-            // description below still reads from icepak.
+            // When no aspect is found, comparison is false through short-circuiting and the
+            // description below reports that no aspect was found.
             var result = IcepakBodyHelper.TryGetIcepakBodyAspect(body, out icepak);
 
             bool comparison = result &&
@@ -436,7 +436,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
                               FixIcepakObjectTypeHelper.GetInternal(icepakObjTarget) == icepak.ObjectType;
 
             var target = icepakGeoTarget.ToString() + ", " + icepakObjTarget.ToString();
-            var description = icepak.GeometryType.ToString() + ", " + icepak.ObjectType.ToString();
+            var description = result && icepak != null
+                ? icepak.GeometryType.ToString() + ", " + icepak.ObjectType.ToString()
+                : "No Icepak aspect";
 
             var res = new ScriptValidation(comparison, "BodyType Validation", target, description);
 
