@@ -59,7 +59,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             }
             // The update expression is assigned to the parameter by name in the active script
             // environment.
-            scriptingContext.ActiveEnvironment.RunScriptNoCommand(Parameter.__Name + " = " + this._updateParam);
+            scriptingContext.ActiveEnvironment.RunScriptNoCommand(Parameter.__Name + " = " + this._updateParamScript);
             var helper = new ReplayBlockHelper();
             var value = helper.ComputeValue(null, Parameter.__Name ?? "");
             Session.Current.ScriptingContext.FeatureTrackEnvironment.ConsoleViewModel.WriteMessage($"New Parameter Value: {value}");
