@@ -79,12 +79,12 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                     continue;
                 }
 
-                var replayParam = new ReplayParameter(parameter.Name, this);
+                var uniqueName = GetUniqueName(parameter.Name, usedNames);
+                var replayParam = new ReplayParameter(uniqueName, this);
                 replayParam.Initialize(argument, (info as ReplayScriptInfo)?.Scope);
                 newParameters.Add(replayParam);
-                // The call text uses the unique name, while the ReplayParameter keeps the declared
-                // parameter name.
-                paramterNames.Add(GetUniqueName(parameter.Name, usedNames));
+                // The call text and the ReplayParameter both use the unique name.
+                paramterNames.Add(uniqueName);
                 replayParam.Value.ValidationAttribute =
                     _attributes.FirstOrDefault(a => a.ParameterName == parameter.Name);
                 replayParam.Hint = _documentation.Parameters.FirstOrDefault(p => p.Name == parameter.Name)?.Summary;
@@ -98,8 +98,12 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
 
         public override void InitializeParameters(IReplayScriptInfo info)
         {
-            // Method must be non-null here; ConvertParameters checks for null but this method does
-            // not.
+            // Without a reflected method there is nothing to initialize.
+            if (Method == null)
+            {
+                return;
+            }
+
             var parameters = Method.GetParameters();
             for (int i = 0; i < _expression.ArgExpressions.Count; i++)
             {
