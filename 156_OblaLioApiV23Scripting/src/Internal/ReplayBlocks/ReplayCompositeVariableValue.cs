@@ -170,6 +170,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 return false;
             }
             this.InnerParameters = variableValue.InnerParameters;
+            variableValue.InnerParameters = null;
             this.InnerMethod = variableValue.InnerMethod;
             this.Type = variableValue.Type;
             // Raised once after the swap so listeners see the new inner parameters, method and
