@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using OblaLio.Api.V23.Scripting.Selection;
@@ -82,7 +83,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 if (pureNumeric)
                 {
                     // Text that does not parse as a double silently becomes 0.0.
-                    if (!double.TryParse(initialExpression.Text, out var value))
+                    if (!double.TryParse(initialExpression.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var value))
                         value = 0.0;
                     return new ReplayPureNumericParameterValue(value);
                 }
@@ -147,7 +148,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                     default:
                         // A bare name that resolves to a numeric parameter block produces a bound
                         // copy of its value. Any other name is kept as custom text.
-                        if(nameExpression == null || !(Session.Current.ScriptingContext.FeatureTrackEnvironment as IFeatureTrackEnvironment_Legacy).ReplayBlockManager.TryGetBlock(nameExpression.Name, out block))
+                        if(nameExpression == null || !(Session.Current.ScriptingContext.FeatureTrackEnvironment is IFeatureTrackEnvironment_Legacy legacyEnvironment) || !legacyEnvironment.ReplayBlockManager.TryGetBlock(nameExpression.Name, out block))
                             return new ReplayCustomVariableValue(initialExpression.Text);
                         if (!(block is IReplayNumericParameterBlock numericBlock))
                             return new ReplayCustomVariableValue(initialExpression.Text);
