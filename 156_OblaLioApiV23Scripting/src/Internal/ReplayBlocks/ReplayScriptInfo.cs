@@ -200,19 +200,16 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 return;
 
             // Lines that are not replayable are kept as plain script lines.
-            string[] splitScript = script.Split(new[] { "\r\n", "\r", "\n" },
+            string[] splitScript = script.Trim().Split(new[] { "\r\n", "\r", "\n" },
                 StringSplitOptions.None);
-            // The scope is parsed from the trimmed script while lines come from the untrimmed
-            // text, so leading blank lines can shift expression line numbers against splitScript
-            // indexes.
+            // The scope and the lines both come from the trimmed script, so expression line
+            // numbers match splitScript indexes.
             Scope = (Session.Current.ScriptingContext.FeatureTrackEnvironment as IScriptEnvironmentBase)?.ParseScript(script.Trim());
 
-            // On a parse error the script keeps no lines at all, so Script returns an empty
-            // string.
-            if (Scope == null || Scope.GetErrors().Count > 0)
-                return;
-
-            var expression = Scope.GetExpression(1);
+            // On a parse error no expressions are read, and every line is kept raw below.
+            var expression = Scope == null || Scope.GetErrors().Count > 0
+                ? null
+                : Scope.GetExpression(1);
 
             int lastEnd = 0;
 
