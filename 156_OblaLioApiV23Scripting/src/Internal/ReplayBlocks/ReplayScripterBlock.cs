@@ -237,10 +237,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
         [ScriptIntellisenseUsage(UsageFilter.All)]
         public void AddCreatedSmartVariables(ICollection<IMasterSmartVariable> smartVariables)
         {
+            var existing = SmartVariables;
             if (_createdSmartVariableIds == null)
                 _createdSmartVariableIds = new List<Guid>();
             if (_createdSmartVariables == null)
                 _createdSmartVariables = new List<IMasterSmartVariable>();
+            _createdSmartVariableIds = _createdSmartVariableIds.Concat(smartVariables.Select(s => s.Id)).ToList();
+            _createdSmartVariables = existing.Concat(smartVariables).ToList();
         }
 
         #region IReplayRecordWriter
