@@ -135,9 +135,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 return new FaceSelection(selectionInput.OfType<IDesignFace>().ToList());
             if (typeof(IDesignEdge).IsAssignableFrom(typeof(TEval)))
                 return new EdgeSelection(selectionInput.OfType<IDesignEdge>().ToList());
-            // This branch tests ISketchCurveSelection, not ISketchCurve as GetSelectionProperty
-            // does, so a collection of sketch curves falls through to the generic Selection.
-            if (typeof(ISketchCurveSelection).IsAssignableFrom(typeof(TEval)))
+            // This branch tests ISketchCurve, as GetSelectionProperty does, so a collection of
+            // sketch curves becomes a curve selection.
+            if (typeof(ISketchCurve).IsAssignableFrom(typeof(TEval)))
                 return new SketchCurveSelection(selectionInput.OfType<IDesignCurve>().ToList());
             if (typeof(IComponent).IsAssignableFrom(typeof(TEval)))
                 return new ComponentSelection(selectionInput.OfType<IComponent>().ToList());
