@@ -87,6 +87,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             // handler is not subscribed twice.
             if (_parameterValue != null)
             {
+                _parameterValue.ParameterChanged -= ParameterValueOnStringChanged;
                 foreach (var block in _parameterValue.GetReferencedBlocks())
                 {
                     block.ScriptUpdated -= OnRefScriptChanged;
