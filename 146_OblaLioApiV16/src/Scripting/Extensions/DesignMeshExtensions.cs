@@ -69,9 +69,8 @@ namespace OblaLio.Api.V16.Scripting.Extensions
                 if (range != null)
                 {
                     IEnumerable<int> intRange = range.OfType<int>();
-                    // A nested range must hold exactly two integers; non-integer members are
-                    // dropped by OfType before counting.
-                    if (intRange.Count() != 2) throw new ArgumentException("Invalid index");
+                    // A nested range must hold exactly two members, and both must be integers.
+                    if (intRange.Count() != 2 || range.Count != 2) throw new ArgumentException("Invalid index");
                     int min = intRange.First();
                     int max = intRange.Last();
                     // Ranges are inclusive, e.g. [3, 6] adds 3, 4, 5, 6. If max is below min the
