@@ -282,6 +282,7 @@ namespace OblaLio.Api.V23.Scripting.Helpers
                     Value = null,
                     SelectionFilter = SelectionFilter.None,
                     ValidationMethod = validationMethod,
+                    IsSelectionRequired = isSelectionRequired,
                     RequiredSelectionCount = requiredSelectionCount
                 };
                 param.Value = param;
