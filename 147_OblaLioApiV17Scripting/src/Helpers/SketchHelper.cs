@@ -32,7 +32,7 @@ namespace OblaLio.Api.V17.Scripting.Helpers
                 layoutCommand.OnUpdate(null, UICommandOnUpdateEventArgs.CreateFromAllUpdaters());
                 // The command is executed only when the requested state differs from the current
                 // one, so setting the value it already has does nothing.
-                if (layoutCommand.Checked == value)
+                if (layoutCommand.Checked == (value ?? false))
                 {
                     return;
                 }
