@@ -1,0 +1,28 @@
+using OblaLio.Api.V23.Geometry;
+using OblaLio.Api.V23.Scripting.Helpers;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// Mends of group 54 that a run can show: the required flag a script gives a selection input
+    /// (API 23 InputHelper).
+    /// </summary>
+    public class Mends54Tests
+    {
+        static bool IsSelectionRequired(object selection)
+        {
+            return (bool)selection.GetType().GetProperty("IsSelectionRequired").GetValue(selection);
+        }
+
+        [Fact]
+        public void ASelectionTakesTheRequiredFlagTheScriptGives()
+        {
+            object optional = InputHelper.CreateSelection("Faces", SelectionFilter.Face, 1, false);
+            object validated = InputHelper.CreateSelection(o => true, "Faces", 1);
+
+            Assert.False(IsSelectionRequired(optional));
+            Assert.True(IsSelectionRequired(validated));
+        }
+    }
+}
