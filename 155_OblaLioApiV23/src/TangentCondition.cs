@@ -89,7 +89,7 @@ namespace OblaLio.Api.V23
         {
             get => RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 () => Subject.Offset);
-            set => RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+            set => RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                 () => { Subject.Offset = value; });
         }
 
