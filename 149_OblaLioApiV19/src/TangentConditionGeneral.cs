@@ -95,10 +95,10 @@ namespace OblaLio.Api.V19
         public double Offset
         {
             // Reads and writes go through RemoteObject so the host object is touched under the
-            // declared access mode; the setter uses the same Read access as the getter.
+            // declared access mode; the setter uses Write access.
             get => RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
                 () => ((OblaLio.IMatingCondition) Subject).Offset);
-            set => RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+            set => RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                 () => { ((OblaLio.IMatingCondition) Subject).Offset = value; });
         }
 
