@@ -43,7 +43,7 @@ namespace OblaLio.Api.V9
         public double Offset
         {
             get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { return ((OblaLio.IMatingCondition)Subject).Offset; }); }
-            set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate { ((OblaLio.IMatingCondition)Subject).Offset = value; }); }
+            set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate { ((OblaLio.IMatingCondition)Subject).Offset = value; }); }
         }
 
         #endregion
