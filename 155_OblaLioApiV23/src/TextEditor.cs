@@ -65,13 +65,15 @@ namespace OblaLio.Api.V23
         public void ReplaceText(int index, int length, string text)
         {
             this.ClampTextRange(ref index, ref length);
-            if (length == 0)
+            if (length == 0 && string.IsNullOrEmpty(text))
                 return;
             this.Apply((Task)(() =>
             {
                 int index1 = index;
                 index = index1 + 1;
                 this.subject.InsertText(index, text);
+                if (length == 0)
+                    return;
                 this.subject.SetSelection(index + text.Length, index + length + text.Length);
                 this.subject.DeleteSelected();
                 this.subject.ClearSelection();
