@@ -1066,8 +1066,8 @@ namespace OblaLio.Api.V19.Modeler
                     // test, because a degenerate point curve cannot be checked as a curve in the
                     // plane.
                     if (trimmedCurves.Any(c =>
-                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
-                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve) && !plane.ContainsCurve(c)))
+                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
+                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane.ContainsCurve(c)))
                     {
                         throw new ArgumentException("Provided plane does not contain all provided curves");
                     }
@@ -1135,8 +1135,8 @@ namespace OblaLio.Api.V19.Modeler
                 {
                     plane = OblaLio.Api.V19.Geometry.Plane.Unwrap("planeHint", planeHint);
                     if (trimmedCurves.Any(c =>
-                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
-                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve) && !plane.ContainsCurve(c)))
+                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
+                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane.ContainsCurve(c)))
                     {
                         throw new ArgumentException("Provided plane does not contain all provided curves");
                     }
@@ -1199,8 +1199,8 @@ namespace OblaLio.Api.V19.Modeler
                 {
                     plane = OblaLio.Api.V19.Geometry.Plane.Unwrap("planeHint", planeHint);
                     if (trimmedCurves.Any(c =>
-                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
-                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve) && !plane.ContainsCurve(c)))
+                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
+                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane.ContainsCurve(c)))
                     {
                         throw new ArgumentException("Provided plane does not contain all provided curves");
                     }
@@ -1268,8 +1268,8 @@ namespace OblaLio.Api.V19.Modeler
                 {
                     plane = OblaLio.Api.V19.Geometry.Plane.Unwrap("planeHint", planeHint);
                     if (trimmedCurves.Any(c =>
-                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
-                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Api.V19.Geometry.PointCurve) && !plane.ContainsCurve(c)))
+                        ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane).ContainsPoint(c.StartPoint) ||
+                        !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane.ContainsCurve(c)))
                     {
                         throw new ArgumentException("Provided plane does not contain all provided curves");
                     }
