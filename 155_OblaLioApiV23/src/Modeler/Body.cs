@@ -1193,7 +1193,7 @@ namespace OblaLio.Api.V23.Modeler
 						// When a plane is given, point curves are tested by their start point and
 						// other curves by containment. Any curve off the plane rejects the whole
 						// call.
-						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve && !((OblaLio.Geometry.ISpatial)hintPlane).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve) && !hintPlane.ContainsCurve(c))))
+						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)hintPlane).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !hintPlane.ContainsCurve(c))))
 							throw new ArgumentException("Provided plane does not contain all provided curves");
 						plane = hintPlane;
 					}
@@ -1252,7 +1252,7 @@ namespace OblaLio.Api.V23.Modeler
 					if (planeHint != (Plane)null)
 					{
 						OblaLio.Geometry.IPlane plane1 = Plane.Unwrap("planeHint", planeHint);
-						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve && !((OblaLio.Geometry.ISpatial)plane1).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve) && !plane1.ContainsCurve(c))))
+						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane1).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane1.ContainsCurve(c))))
 							throw new ArgumentException("Provided plane does not contain all provided curves");
 						plane = plane1;
 					}
@@ -1312,7 +1312,7 @@ namespace OblaLio.Api.V23.Modeler
 					if (planeHint != (Plane)null)
 					{
 						OblaLio.Geometry.IPlane plane1 = Plane.Unwrap("planeHint", planeHint);
-						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve && !((OblaLio.Geometry.ISpatial)plane1).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve) && !plane1.ContainsCurve(c))))
+						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane1).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane1.ContainsCurve(c))))
 							throw new ArgumentException("Provided plane does not contain all provided curves");
 						plane = plane1;
 					}
@@ -1368,7 +1368,7 @@ namespace OblaLio.Api.V23.Modeler
 					if (planeHint != (Plane)null)
 					{
 						OblaLio.Geometry.IPlane plane1 = Plane.Unwrap("planeHint", planeHint);
-						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve && !((OblaLio.Geometry.ISpatial)plane1).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is PointCurve) && !plane1.ContainsCurve(c))))
+						if (list.Any<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => ((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve && !((OblaLio.Geometry.ISpatial)plane1).ContainsPoint(c.StartPoint) || !(((OblaLio.Geometry.IHasGeometry)c).Geometry is OblaLio.Geometry.IPointCurve) && !plane1.ContainsCurve(c))))
 							throw new ArgumentException("Provided plane does not contain all provided curves");
 						plane = plane1;
 					}
