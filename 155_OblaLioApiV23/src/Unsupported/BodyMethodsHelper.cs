@@ -58,8 +58,8 @@ namespace OblaLio.Api.V23.Unsupported
 				if (
 					trimmedCurves.Any(
 						c =>
-						(c.Geometry is PointCurve && !plane.ContainsPoint(c.StartPoint)) ||
-						(!(c.Geometry is PointCurve) && !plane.ContainsCurve(c))))
+						(c.Geometry is OblaLio.Geometry.IPointCurve && !plane.ContainsPoint(c.StartPoint)) ||
+						(!(c.Geometry is OblaLio.Geometry.IPointCurve) && !plane.ContainsCurve(c))))
 					throw new ArgumentException("Provided plane does not contain all provided curves");
 			}
 			else
