@@ -1399,7 +1399,14 @@ namespace OblaLio.Api.V23.Modeler
 					}
 					if (IncubatorOptions.ValdanoDebug)
 						Trace.WriteLine("WrapPlanarCurves 4");
-					return this.DoWrap(numThreads, connected, body, wrapTargetFace, refTargetPoint, dirZ, dir, plane, list, point);
+					try
+					{
+						return this.DoWrap(numThreads, connected, body, wrapTargetFace, refTargetPoint, dirZ, dir, plane, list, point);
+					}
+					finally
+					{
+						((IDisposable)body).Dispose();
+					}
 				}));
 		}
 
@@ -1429,7 +1436,6 @@ namespace OblaLio.Api.V23.Modeler
 			}
 			finally
 			{
-				((IDisposable)copiedBody).Dispose();
 				// Restoring the saved option must stay in the finally block. Otherwise a failed
 				// wrap would leave the narrowed value set for later calls.
 				IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, flag1);
