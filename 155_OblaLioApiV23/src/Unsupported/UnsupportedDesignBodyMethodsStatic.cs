@@ -358,9 +358,9 @@ namespace OblaLio.Api.V23.Unsupported
         /// </summary>
         public bool UnstitchNonmanifoldEdge(DesignEdge desEdge)
         {
-            // Requested with read access even though the split modifies the body; the tracker
-            // records the change on the parent body.
-            return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+            // The split modifies the body, so it runs under write access; the tracker records the
+            // change on the parent body.
+            return RemoteObject.Result<bool>(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                 new GetValue<bool>(() =>
                 {
                     var nomEdge = DesignEdge.Unwrap("desEdge", desEdge);
