@@ -31,11 +31,20 @@ namespace OblaLio.Api.V16.Scripting.Commands
             if (point == null)
                 return null;
 
-            // The point is written as (U, V) on the active sketch plane, so replay needs the same
-            // plane active.
+            var text = new StringBuilder();
+            // Outside a section view there is no section plane, so the point is written as a 3D
+            // point, as SketchRectangle does.
+            if (OblaLio.UserInterface.InteractionWindow.ActiveWindow.SectionMode != OblaLio.UserInterface.SectionMode.SectionView)
+            {
+                text.AppendLine(string.Format("point = {0}", ScriptingHelper.GenerateCodeForParameter(point.Origin)));
+                text.AppendLine("result = SketchPoint.Create(point)");
+                return text.ToString();
+            }
+
+            // In a section view the point is written as (U, V) on the section plane, so replay
+            // needs the same plane active.
             var site_param = (Window.Unwrap("Window", Window.ActiveWindow).SectionPlane.ProjectPoint(point.Origin).Param);
 
-            var text = new StringBuilder();
             text.AppendLine(string.Format("point = {0}", Point2D.Create(site_param.U, site_param.V).GenerateCodeForParameter()));
             text.AppendLine("result = SketchPoint.Create(point)");
             return text.ToString();
