@@ -117,7 +117,7 @@ namespace OblaLio.Api.V16.Scripting.Internal
         {
             // Must come before the IEnumerable test, because a string is itself enumerable.
             if (ob is string)
-                return null;
+                return new List<object>();
 
             if (ob is System.Collections.IEnumerable)
                 return (IEnumerable<object>)ob;
