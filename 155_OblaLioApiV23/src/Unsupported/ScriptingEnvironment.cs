@@ -334,7 +334,7 @@ namespace OblaLio.Api.V23.Unsupported
                 // closing cannot cut the saved data short.
                 Session.Current.ScriptingContext.ScriptFileManager.SaveReplay(stream, m, false, false);
                 if (close)
-                    Session.Current.ScriptingContext.CloseEnvironment(Session.Current.ScriptingContext.FeatureTrackEnvironment);
+                    Session.Current.ScriptingContext.CloseEnvironment(ft);
                 // ToArray still works after the stream is disposed, but the call is made inside
                 // the using block.
                 return stream.ToArray();
