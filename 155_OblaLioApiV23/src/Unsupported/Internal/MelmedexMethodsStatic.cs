@@ -888,6 +888,9 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 					try
 					{
 						OblaLio.Properties.SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+						// Put the original file back while still holding the lock, so the next
+						// caller backs up the original configuration.
+						System.IO.File.Copy(configFileName + ".ScriptBackup", configFileName, true);
 						lockFile.Close();
 						lockFile.Dispose();
 						// Save runs after the lock is released, under the swapped-in settings. The
@@ -1264,6 +1267,9 @@ namespace OblaLio.Api.V23.Unsupported.Internal
 					try
 					{
 						OblaLio.Properties.SettingsAPIHelper.Reset(Session.ApplicationContext.IsHeadless);
+						// Put the original file back while still holding the lock, so the next
+						// caller backs up the original configuration.
+						System.IO.File.Copy(configFileName + ".ScriptBackup", configFileName, true);
 						lockFile.Close();
 						lockFile.Dispose();
 						// Extension matching ignores case, so ".DEF" and ".def" both take the
