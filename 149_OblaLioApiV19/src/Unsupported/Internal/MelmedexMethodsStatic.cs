@@ -400,7 +400,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                 }
                 catch { }
             }
-            return true;
+            return false;
         }
         #endregion
 
@@ -673,6 +673,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                                 // Reset reloads settings from the swapped-in file, so the open
                                 // runs under the caller's configuration rather than the session's.
                                 SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
+                                // Put the original file back while still holding the lock, so the next
+                                // caller backs up the original configuration.
+                                File.Copy(tempFilePath + ".ScriptBackup", tempFilePath, true);
                                 // The lock is released before the open, which may take a long
                                 // time, so other waiters are not held up for that whole span.
                                 fsLock.Close();
@@ -707,6 +710,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 if (e.InnerException is ArgumentException)
                     throw e.InnerException;
+                throw;
             }
         }
 
@@ -729,6 +733,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                             try
                             {
                                 SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
+                                // Put the original file back while still holding the lock, so the next
+                                // caller backs up the original configuration.
+                                File.Copy(tempFilePath + ".ScriptBackup", tempFilePath, true);
                                 fsLock.Close();
                                 fsLock.Dispose();
                                 Window.ActiveWindow.Document.Save();
@@ -756,6 +763,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 if (e.InnerException is ArgumentException)
                     throw e.InnerException;
+                throw;
             }
         }
 
@@ -822,17 +830,23 @@ namespace OblaLio.Api.V19.Unsupported.Internal
         private void ProcessPostUpdate()
         {
             UserInterface.Session.Current.StartCommand("Custom Update", false, false, false);
-            _postUpdating = new HashSet<ICustomWrapperPostUpdate>();
-            foreach (var val in _postUpdateSet)
+            try
             {
-                _postUpdating.Add(val);
-                val.PostUpdate();
+                _postUpdating = new HashSet<ICustomWrapperPostUpdate>();
+                foreach (var val in _postUpdateSet)
+                {
+                    _postUpdating.Add(val);
+                    val.PostUpdate();
+                }
             }
-            UserInterface.Session.Current.EndCommand(true);
-            // Both sets are cleared once the pass ends. After that, IsCustomObjectPostUpdating
-            // returns false for every wrapper.
-            _postUpdating = null;
-            _postUpdateSet = null;
+            finally
+            {
+                UserInterface.Session.Current.EndCommand(true);
+                // Both sets are cleared once the pass ends. After that, IsCustomObjectPostUpdating
+                // returns false for every wrapper.
+                _postUpdating = null;
+                _postUpdateSet = null;
+            }
         }
 
         public bool SplitOpenBodies(Body targetBody, ICollection<Body> toolBodies, ICollection<global::OblaLio.Api.V19.Geometry.Plane> toolPlanes, bool extendIntersections)
@@ -864,6 +878,9 @@ namespace OblaLio.Api.V19.Unsupported.Internal
                             try
                             {
                                 SettingsAPIHelper.Reset(UserInterface.Session.ApplicationContext.IsHeadless);
+                                // Put the original file back while still holding the lock, so the next
+                                // caller backs up the original configuration.
+                                File.Copy(tempFilePath + ".ScriptBackup", tempFilePath, true);
                                 fsLock.Close();
                                 fsLock.Dispose();
 
@@ -903,6 +920,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal
             {
                 if (e.InnerException is ArgumentException)
                     throw e.InnerException;
+                throw;
             }
         }
         #endregion
