@@ -143,9 +143,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
             IDesignBody targetBody = part.Bodies.FirstOrDefault() ?? part.GetDescendants<IDesignBody>().FirstOrDefault();
             if (targetBody == null) throw new ArgumentException("Unable to find a body to project onto");
 
-            // Unlike GetBody(IDesignBody), this transforms the master shape itself with no copy,
-            // and it does so on every call.
-            Body body = targetBody.Master.Shape;
+            // As in GetBody(IDesignBody), a copy of the master shape is transformed, so the master
+            // geometry itself is left as it is.
+            Body body = targetBody.Master.Shape.Copy();
             body.Transform(targetBody.TransformToMaster.Inverse);
 
             return body;
