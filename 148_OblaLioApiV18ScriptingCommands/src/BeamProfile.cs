@@ -84,12 +84,10 @@ namespace OblaLio.Api.V18.Scripting.Commands {
                 }
             }
 
-            CommandInitializer cmd = new InsertBeamProfileCommandInitializer(InteractionWindow.ActiveWindow, fileName, name, info);
+            InsertBeamProfileCommandInitializer cmd = new InsertBeamProfileCommandInitializer(InteractionWindow.ActiveWindow, fileName, name, info);
             cmd.Execute();
 
-            // This result is true whenever Execute returns without throwing. The added items are
-            // not inspected here, which is different from every other creator in this class.
-            return new CreateBeamProfileResult(true, info);
+            return cmd.AddedItems.OfType<OblaLio.IPart>().Any() ? new CreateBeamProfileResult(true, info) : new CreateBeamProfileResult(false, info);
 
         }
 
