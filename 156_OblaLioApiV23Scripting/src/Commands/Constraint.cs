@@ -110,11 +110,13 @@ namespace OblaLio.Api.V23.Scripting.Commands
                 throw new ArgumentException("At least one selection must be on the datum");
 
             SketchSelection sketchSelection;
-            // The return value of GetSketchSelectionData is ignored here. If resolution fails,
-            // whatever is in the out value is still added to the list.
-            datum.GetSketchSelectionData(new OblaLio.UserInterface.SelectionPoint(eval1), out sketchSelection);
+            // If GetSketchSelectionData cannot resolve either selection, an ArgumentException
+            // is thrown.
+            if (!datum.GetSketchSelectionData(new OblaLio.UserInterface.SelectionPoint(eval1), out sketchSelection))
+                throw new ArgumentException("At least one selection must be on the datum");
             list.Add(sketchSelection);
-            datum.GetSketchSelectionData(new OblaLio.UserInterface.SelectionPoint(eval2), out sketchSelection);
+            if (!datum.GetSketchSelectionData(new OblaLio.UserInterface.SelectionPoint(eval2), out sketchSelection))
+                throw new ArgumentException("At least one selection must be on the datum");
             list.Add(sketchSelection);
           
             // The parameter is evaluated on the trimmed proxy curve, so it is read in that curve's
