@@ -144,8 +144,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             }
 
             var command = new RenameNamedSelectionCommandInitializer(nselOut, newName);
-            command.Execute();
-            return new CommandResults.CommandResult(true);
+            return new CommandResults.CommandResult(command.Execute());
         }
 
         /// <summary>
