@@ -58,9 +58,13 @@ namespace OblaLio.Api.V16.Scripting.Commands
             // with no internal match of the same name makes Enum.Parse throw.
             var parsedOption = (OblaLio.Commands.BaselineOptions)Enum.Parse(typeof(OblaLio.Commands.BaselineOptions), options.ToString());
 
-            // The baseline command receives the thin-only set, not the full face list. It runs
-            // before the offset is validated, so it has already executed when the offset check
-            // below throws.
+            if (parsedOption != OblaLio.Commands.BaselineOptions.None && !ModifyThinCommand.ValidateOffset(offset))
+            {
+                throw new ArgumentException("Input offset is invalid");
+            }
+
+            // The baseline command receives the thin-only set, not the full face list. An invalid
+            // offset has already been rejected above, before it runs.
             bool successful = Session.Current.ExecuteCommand(new AssignThinBaselineCommand(InteractionWindow.ActiveWindow, set.ToList(), parsedOption));
 
             // With None, only the baseline command runs and the offset argument is ignored.
