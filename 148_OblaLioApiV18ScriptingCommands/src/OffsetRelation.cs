@@ -67,6 +67,11 @@ namespace OblaLio.Api.V18.Scripting.Commands
             // keep the same member names, or Enum.Parse throws.
             OblaLio.Commands.BaselineOptions opts = (OblaLio.Commands.BaselineOptions) (Enum.Parse(typeof(OblaLio.Commands.BaselineOptions), options.ToString()));
 
+            if (opts != OblaLio.Commands.BaselineOptions.None && !ModifyThinCommand.ValidateOffset(offset))
+            {
+                throw new ArgumentException("Input offset is invalid");
+            }
+
             //Assign thin baseline
             bool success = Session.Current.ExecuteCommand(new AssignThinBaselineCommand(InteractionWindow.ActiveWindow, selFaceSet.ToList(), opts));
 
