@@ -108,9 +108,9 @@ namespace OblaLio.UserInterface
             Dictionary<INominalBody, Pair<ITrimmedCurve, double>> modBodyToTC = new Dictionary<INominalBody, Pair<ITrimmedCurve, double>>();
             foreach ( KeyValuePair<INominalBody, Pair<ITrimmedCurve, double>> oldPair in this.bodyToTrimmedCurve )
             {
-                // Dictionary.Add throws if two old keys map to the same modified body; the curve
-                // and its value are carried over unchanged.
-                modBodyToTC.Add( (INominalBody)ShareTopologyHelper.GetModifiedEntity(oldPair.Key, idToEvalsInfo), oldPair.Value );
+                // If two old keys map to the same modified body, the later entry replaces the
+                // earlier one; the curve and its value are carried over unchanged.
+                modBodyToTC[ (INominalBody)ShareTopologyHelper.GetModifiedEntity(oldPair.Key, idToEvalsInfo) ] = oldPair.Value;
             }
             this.bodyToTrimmedCurve.Clear();
             CollectionHelper.AddUnique( this.bodyToTrimmedCurve, modBodyToTC);
@@ -122,7 +122,7 @@ namespace OblaLio.UserInterface
             {
                 // Split points stay as computed; only the edge key is replaced with its modified
                 // entity.
-                modEdgeToPoints.Add((INominalEdge)ShareTopologyHelper.GetModifiedEntity(oldPair.Key, idToEvalsInfo), oldPair.Value);
+                modEdgeToPoints[(INominalEdge)ShareTopologyHelper.GetModifiedEntity(oldPair.Key, idToEvalsInfo)] = oldPair.Value;
             }
             this.edgeToPoints.Clear();
             CollectionHelper.AddUnique(this.edgeToPoints, modEdgeToPoints);
@@ -131,8 +131,8 @@ namespace OblaLio.UserInterface
             Dictionary<IBeam, ITrimmedCurve> modBeamToTC = new Dictionary<IBeam, ITrimmedCurve>();
             foreach ( KeyValuePair<IBeam, ITrimmedCurve> oldPair in this.beamToTrimmedCurve )
             {
-                // Same rule as for bodies: a duplicate modified beam makes Add throw.
-                modBeamToTC.Add( (IBeam)ShareTopologyHelper.GetModifiedEntity(oldPair.Key, idToEvalsInfo), oldPair.Value );
+                // Same rule as for bodies: a duplicate modified beam replaces the earlier entry.
+                modBeamToTC[ (IBeam)ShareTopologyHelper.GetModifiedEntity(oldPair.Key, idToEvalsInfo) ] = oldPair.Value;
             }
             // The property returns the same dictionary as the field, so this clears the map that
             // is refilled on the next line.
