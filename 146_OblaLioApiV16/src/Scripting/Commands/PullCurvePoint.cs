@@ -66,8 +66,12 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 curvePointList.Add(curvePoint);
             }
 
-            // Only the first up-to evaluation is used, and First throws if the up-to selection is
-            // empty. commandInfo is not passed on.
+            // Only the first up-to evaluation is used; an empty up-to selection gives a failed
+            // result. commandInfo is not passed on.
+            if (!pullUpTo.GetEvaluations().Any())
+            {
+                return new CommandResult(false);
+            }
             ICommand command = new PullCurvePointCommandInitializer(curvePointList, pullUpTo.GetEvaluations().First(), InteractionWindow.ActiveWindow, ((IHasRootContext)InteractionWindow.ActiveWindow).RootContext).GetCommand();
 
             return new CommandResult(Session.Current.ExecuteCommand(command));
