@@ -413,7 +413,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             "ScriptFaceSelection", null, "ScriptFaceSelectionError")]
         [ValueParameter("height", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptHeight", null)]
         [ValueParameter("pitch", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptPitch", null)]
-        [ValueParameter("taperAngle", ScriptValueType.Length, double.MinValue, double.MaxValue, true, "ScriptTaperAngle", null)]
+        [ValueParameter("taperAngle", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptTaperAngle", null)]
         [LocalizedParameter("direction", "ScriptDirection", null)]
         [LocalizedParameter("revolveAxis", "ScriptRevolveAxis", null)]
         [LocalizedParameter("options", "ScriptOptions", null)]
