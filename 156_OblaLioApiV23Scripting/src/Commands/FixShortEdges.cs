@@ -160,7 +160,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
 
             // The initializer takes the same maximum length used by the search, so the fix works
             // to the threshold the edges were found with.
-            FixAllShortEdgesCommandInitializer init = new FixAllShortEdgesCommandInitializer(InteractionWindow.ActiveWindow, null, shortEdgesOptions.MaxEdgeLength, false, false);
+            FixAllShortEdgesCommandInitializer init = new FixAllShortEdgesCommandInitializer(InteractionWindow.ActiveWindow, null, shortEdgesOptions.MaxEdgeLength, false, false, commandInfo);
             // All included edges go into a single FixShortEdgesCommand rather than one command per
             // problem area.
             init.SetCommand(new List<IFixCommand>()
