@@ -62,7 +62,7 @@ namespace OblaLio.Api.V23.Scripting.Commands
             return new CommandResult(true);
         }
 
-        [LocalizedParameter("settigns", "ScriptSettings"),
+        [LocalizedParameter("settings", "ScriptSettings"),
          FileSaveValidation( "fileName", "ScriptFileName", "ScriptFileSaveHint" )]
         public static CommandResult Execute( string fileName, IScriptObject<IFileSettings> settings )
         {
