@@ -89,16 +89,16 @@ namespace OblaLio.Api.V17.Scripting.Commands
                         ISketchCurveContainer curveContainer = item as ISketchCurveContainer;
                         if (curveContainer != null)
                         {
-                            // Plain Add is used here and for children, so a container selected
+                            // AddUnique is used here and for children, so a container selected
                             // directly and also reached through one of its curves or a parent
-                            // object can appear twice.
-                            CurveContainerList.Add(curveContainer);
+                            // object is listed once.
+                            CurveContainerList.AddUnique<ISketchCurveContainer>(curveContainer);
                         }
                         else
                         {
                             foreach (ISketchCurveContainer child in item.GetChildren<ISketchCurveContainer>())
                             {
-                                CurveContainerList.Add(child);
+                                CurveContainerList.AddUnique<ISketchCurveContainer>(child);
                             }
                         }
                     }
