@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using OblaLio.Api.V23.Scripting.Commands;
+using OblaLio.Api.V23.Scripting.Commands.CommandResults;
+using OblaLio.Api.V23.Scripting.Commands.ProblemAreas;
+using OblaLio.Api.V23.Scripting.Selection;
+using OblaLio.Commands.Script;
+using OblaLio.Core;
+using OblaLio.Sketch;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// Mends of group 51 that a run can show: the sketches a repair command (API 23 FixCommand)
+    /// gathers from a selection that holds a sketch together with one of its curves, with
+    /// stand-ins for the selection, its wrappers and the sketch objects.
+    /// </summary>
+    public class Mends51Tests
+    {
+        static readonly Assembly Program = typeof(Bootstrapper).Assembly;
+
+        class Probe : FixCommand
+        {
+            public Probe(ISelection selection) : base(selection)
+            {
+            }
+
+            public int ContainerCount { get { return CurveContainerList.Count; } }
+
+            public override IList<ProblemArea> FindProblemAreas() { return new List<ProblemArea>(); }
+
+            public override CommandResult Fix(ICommandInfo commandInfo = null) { return null; }
+        }
+
+        static object Wrapper(object subject)
+        {
+            return Fake.Of(Program.GetType("OblaLio.Api.V23.IDocObjectWrapper", true),
+                (m, args) => m.Name == "get_RawSubject" ? subject : null);
+        }
+
+        [Fact]
+        public void ASketchSelectedWithOneOfItsCurvesIsGatheredOnce()
+        {
+            var sketch = Fake.Of<ISketchCurveContainer>((m, args) => null);
+            var curve = Fake.Of<ISketchCurve>((m, args) => m.Name == "get_Parent" ? sketch : null);
+            var items = new List<OblaLio.Api.V23.IDocObject>
+            {
+                (OblaLio.Api.V23.IDocObject)Wrapper(curve),
+                (OblaLio.Api.V23.IDocObject)Wrapper(sketch)
+            };
+            var selection = Fake.Of<ISelection>((m, args) =>
+                m.Name == "IsValid" ? (object)true : m.Name == "get_Items" ? items : null);
+
+            var command = new Probe(selection);
+
+            Assert.Equal(1, command.ContainerCount);
+        }
+
+        /// <summary>
+        /// A stand-in for an interface: each member gives what <c>answer</c> gives for it, or its
+        /// type's default; it equals only itself.
+        /// </summary>
+        class Fake : RealProxy
+        {
+            readonly Func<MethodInfo, object[], object> answer;
+
+            Fake(Type type, Func<MethodInfo, object[], object> answer) : base(type)
+            {
+                this.answer = answer;
+            }
+
+            public static T Of<T>(Func<MethodInfo, object[], object> answer)
+            {
+                return (T)Of(typeof(T), answer);
+            }
+
+            public static object Of(Type type, Func<MethodInfo, object[], object> answer)
+            {
+                return new Fake(type, answer).GetTransparentProxy();
+            }
+
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                var method = (MethodInfo)call.MethodBase;
+                object self = GetTransparentProxy();
+                object result = method.Name == "Equals" && call.ArgCount == 1 ? ReferenceEquals(self, call.Args[0])
+                    : method.Name == "GetHashCode" && call.ArgCount == 0 ? RuntimeHelpers.GetHashCode(self)
+                    : answer(method, call.Args);
+                if (result == null && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
+                    result = Activator.CreateInstance(method.ReturnType);
+                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+    }
+}
