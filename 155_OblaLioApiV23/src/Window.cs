@@ -498,10 +498,12 @@ namespace OblaLio.Api.V23
         {
             // The first true value makes the grid visible and the second makes the drawing matte
             // visible; a null projection and an opaque background are passed for the rest.
-            System.Drawing.Image image = ImageHelper.FromStream(InnerWrapper.CreateBitmap(size, true, true, null, false));
-            // A copy is made so the returned bitmap does not depend on the decoded image, and a
-            // null image from ImageHelper gives a null result.
-            return image == null ? null : new System.Drawing.Bitmap(image);
+            using (System.Drawing.Image image = ImageHelper.FromStream(InnerWrapper.CreateBitmap(size, true, true, null, false)))
+            {
+                // A copy is made so the returned bitmap does not depend on the decoded image, and a
+                // null image from ImageHelper gives a null result.
+                return image == null ? null : new System.Drawing.Bitmap(image);
+            }
         }
 
         /// <summary>
@@ -511,8 +513,10 @@ namespace OblaLio.Api.V23
         {
             // The public options are stated as hide flags, but the inner call expects show flags,
             // so both are negated here.
-            System.Drawing.Image image = ImageHelper.FromStream(InnerWrapper.CreateBitmap(size, !hideGrid, !hideDrawingMatte, projection, transparentBackground));
-            return image == null ? null : new System.Drawing.Bitmap(image);
+            using (System.Drawing.Image image = ImageHelper.FromStream(InnerWrapper.CreateBitmap(size, !hideGrid, !hideDrawingMatte, projection, transparentBackground)))
+            {
+                return image == null ? null : new System.Drawing.Bitmap(image);
+            }
         }
 
         /// <summary>
