@@ -82,8 +82,11 @@ namespace OblaLio.Api.V9
 
 		public void AddWrapper(TSubject subject, TWrapper wrapper)
 		{
-			// Adds to the cache without taking the lock that CreateWrapper uses.
-			subjectToWrapper.Add(subject, wrapper);
+			// Like CreateWrapper this runs under the lock.
+			lock (subjectToWrapper)
+			{
+				subjectToWrapper.Add(subject, wrapper);
+			}
 		}
 	}
 }
