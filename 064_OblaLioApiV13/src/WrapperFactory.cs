@@ -80,8 +80,11 @@ namespace OblaLio.Api.V13
 
         public void AddWrapper(TSubject subject, TWrapper wrapper)
         {
-            // Adds the wrapper outside the lock that CreateWrapper takes.
-            subjectToWrapper.Add(subject, wrapper);
+            // Like CreateWrapper this runs under the lock.
+            lock (subjectToWrapper)
+            {
+                subjectToWrapper.Add(subject, wrapper);
+            }
         }
 
         /// <summary>
