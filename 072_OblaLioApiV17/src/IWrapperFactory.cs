@@ -81,17 +81,23 @@ namespace OblaLio.Api.V17
         }
 
         /// <summary>
-        /// Adds without taking the lock used by CreateWrapper.
+        /// Like CreateWrapper this runs under the lock.
         /// </summary>
         public void AddWrapper(TSubject subject, TWrapper wrapper)
         {
-            subjectToWrapper.Add(subject, wrapper);
+            lock (subjectToWrapper)
+            {
+                subjectToWrapper.Add(subject, wrapper);
+            }
         }
 
         public void RemoveWrapper(TSubject key)
         {
-            if (subjectToWrapper.ContainsKey(key))
-                subjectToWrapper.Remove(key);
+            lock (subjectToWrapper)
+            {
+                if (subjectToWrapper.ContainsKey(key))
+                    subjectToWrapper.Remove(key);
+            }
         }
 
         /// <summary>
