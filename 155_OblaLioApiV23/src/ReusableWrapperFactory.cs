@@ -35,18 +35,23 @@ namespace OblaLio.Api.V23
         }
 
         /// <summary>
-        /// Adds outside the lock used by CreateWrapper, so concurrent calls with CreateWrapper are
-        /// not serialised.
+        /// Like CreateWrapper this runs under the lock.
         /// </summary>
         public void AddWrapper(TSubject subject, TWrapper wrapper)
         {
-            subjectToWrapper.Add(subject, wrapper);
+            lock (subjectToWrapper)
+            {
+                subjectToWrapper.Add(subject, wrapper);
+            }
         }
 
         public void RemoveWrapper(TSubject key)
         {
-            if (subjectToWrapper.ContainsKey(key))
-                subjectToWrapper.Remove(key);
+            lock (subjectToWrapper)
+            {
+                if (subjectToWrapper.ContainsKey(key))
+                    subjectToWrapper.Remove(key);
+            }
         }
     }
 }
