@@ -27,8 +27,7 @@ namespace OblaLio.Api.V19
     {
       // With no subscribers the event field is null, so completion is silently ignored rather than
       // throwing.
-      if (Completed != null)
-        Completed.Invoke(this, args);
+      Completed?.Invoke(this, args);
     }
 
     /// <inheritdoc cref="IAnimator.Advance"/>
