@@ -21,8 +21,7 @@ namespace OblaLio.Api.V20
     {
       // With no subscribers the event field is null, so completion is silently ignored rather than
       // throwing.
-      if (Completed != null)
-        Completed.Invoke(this, args);
+      Completed?.Invoke(this, args);
     }
 
     /// <inheritdoc cref="UserInterface.IAnimator.Advance"/>
