@@ -60,10 +60,9 @@ namespace OblaLio.Api.V19
             var diameterText = string.Format("{0}", (char)0xF077);
             var conditionText = string.Format("[{0}{1}{2}]", (char)0xF06D, (char)0xF06C, (char)0xF0DF);
             var projectedZoneText = string.Format("{0}\\s*[\\d.]+", (char)0xF070);
-            // The match is not anchored, so leading or trailing text is ignored and only the first
-            // number-shaped run counts. A lone "." still matches here and is rejected by the parse
-            // below.
-            var regex = new Regex(string.Format("(?<diameter>{0})?\\s*(?<tolerance>{1})\\s*(?<matCondition>{2})?\\s*(?<projectedZone>{3})?", diameterText, @"[\d.]+", conditionText, projectedZoneText));
+            // The match is anchored, so leading or trailing text makes the parse fail. A lone "."
+            // still matches here and is rejected by the parse below.
+            var regex = new Regex(string.Format("^(?<diameter>{0})?\\s*(?<tolerance>{1})\\s*(?<matCondition>{2})?\\s*(?<projectedZone>{3})?$", diameterText, @"[\d.]+", conditionText, projectedZoneText));
             var match = regex.Match(toleranceText);
             if (!match.Success)
                 return TryGetHelper.Failed(out diametric, out tolerance, out materialCondition, out projectedZone);
@@ -71,7 +70,7 @@ namespace OblaLio.Api.V19
             var group = match.Groups["diameter"];
             diametric = group.Success;
 
-            if (!double.TryParse(match.Groups["tolerance"].Value, out tolerance))
+            if (!double.TryParse(match.Groups["tolerance"].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out tolerance))
                 return TryGetHelper.Failed(out diametric, out tolerance, out materialCondition, out projectedZone);
 
             // Converts from display units to internal length; for example a LengthFactor of 1000
@@ -108,7 +107,7 @@ namespace OblaLio.Api.V19
             {
                 // Substring(1) drops the projected-zone glyph; the rest is the zone length, which
                 // may have whitespace before it.
-                if (!double.TryParse(group.Value.Substring(1), out projectedZone))
+                if (!double.TryParse(group.Value.Substring(1), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out projectedZone))
                     return TryGetHelper.Failed(out diametric, out tolerance, out materialCondition, out projectedZone);
 
                 projectedZone = projectedZone / this.units.LengthFactor;
