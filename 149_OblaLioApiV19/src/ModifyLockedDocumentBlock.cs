@@ -5,9 +5,12 @@ namespace OblaLio.Api.V19
     // Use this class to allow external control over Disposal of the Definition.DisableLockedDocumentCheck bool.
     public class ModifyLockedDocumentBlock : Disposable
     {
+        private readonly bool previousValue;
+
         public ModifyLockedDocumentBlock()
         {
             // The locked document check stays off from construction until Dispose runs.
+            previousValue = Definition.DisableLockedDocumentCheck.Value;
             Definition.DisableLockedDocumentCheck.Value = true;
         }
 
@@ -20,7 +23,8 @@ namespace OblaLio.Api.V19
                 throw new InvalidOperationException("ModifyLockedDocument was not explicitly disposed.");
             }
 
-            Definition.DisableLockedDocumentCheck.Value = false;
+            // Restores the value seen on creation, so an outer block keeps the check off.
+            Definition.DisableLockedDocumentCheck.Value = previousValue;
             base.Dispose(true);
         }
 
