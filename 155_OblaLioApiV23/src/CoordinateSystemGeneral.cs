@@ -289,11 +289,11 @@ namespace OblaLio.Api.V23
         {
             get
             {
-                // The origin is read and the point curve built before entering the RemoteObject
-                // call, so only the shape construction runs under read access.
-                PointCurve curve = PointCurve.Wrap(new OblaLio.Geometry.PointGeometryCurve(Subject.Origin));
+                // The origin is read and the point curve built inside the RemoteObject call, so
+                // the whole shape construction runs under read access.
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate()
                 {
+                    PointCurve curve = PointCurve.Wrap(new OblaLio.Geometry.PointGeometryCurve(Subject.Origin));
                     // The shape is a single point at the origin; the false flag is passed
                     // unchanged to CurveShape.
                     return new OblaLio.Api.V23.Geometry.CurveShape<PointCurve>(curve, false);
