@@ -207,10 +207,8 @@ namespace OblaLio.Api.V19
     /// </summary>
     public ICurveShape<PointCurve> Shape { get { 
         
-        // Subject.Origin is read outside the remote call, before the wrapper around the point
-        // curve is built.
-        PointCurve curve = PointCurve.Wrap(new PointGeometryCurve(Subject.Origin));
-        return RemoteObject.Result<CurveShape<PointCurve>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => new CurveShape<PointCurve>(curve, false)); 
+        // Subject.Origin is read inside the remote call, where the point curve is built.
+        return RemoteObject.Result<CurveShape<PointCurve>>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => new CurveShape<PointCurve>(PointCurve.Wrap(new PointGeometryCurve(Subject.Origin)), false)); 
     } }
     ICurveShape IHasCurveShape.Shape { get { return this.Shape; } }
     IShape IHasShape.Shape { get { return this.Shape; } }
