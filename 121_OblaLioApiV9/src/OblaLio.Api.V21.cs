@@ -229,11 +229,10 @@ namespace OblaLio.Api.V9 {
         }
         public OblaLio.Api.V9.Geometry.ICurveShape<OblaLio.Api.V9.Geometry.PointCurve> Shape {
             get {
-                // The origin is read and wrapped before RemoteObject.Result, so Subject.Origin is
-                // accessed outside the remote read call. Only the shape construction runs inside
-                // it.
-                OblaLio.Api.V9.Geometry.PointCurve origin = OblaLio.Api.V9.Geometry.PointCurve.Wrap(new OblaLio.Geometry.PointGeometryCurve(Subject.Origin));
+                // The origin is read and wrapped inside RemoteObject.Result, so Subject.Origin is
+                // accessed under the remote read call.
                 return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+                            OblaLio.Api.V9.Geometry.PointCurve origin = OblaLio.Api.V9.Geometry.PointCurve.Wrap(new OblaLio.Geometry.PointGeometryCurve(Subject.Origin));
                             return new OblaLio.Api.V9.Geometry.CurveShape<OblaLio.Api.V9.Geometry.PointCurve>(origin, false);
                         });
             }
