@@ -180,7 +180,7 @@ namespace OblaLio.Api.V19
     {
       get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
       // This setter writes state but is run with read access, unlike the other setters.
-      set { RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
+      set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
     }
 
     /// <summary>
