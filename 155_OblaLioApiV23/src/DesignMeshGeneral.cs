@@ -323,7 +323,7 @@ namespace OblaLio.Api.V23
             }
             set
             {
-                RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+                RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any,
                     () => SuppressHelper.SetIsSuppressed(this.Subject, value));
             }
         }
