@@ -282,8 +282,8 @@ namespace OblaLio.Api.V23 {
         });
       }
       set {
-        // The write here is run under Read access.
-        RemoteObject.Execute(RemoteObject.Access.Read, RemoteObject.UseThread.Any, delegate {
+        // The write here is run under Write access.
+        RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, delegate {
           SuppressHelper.SetIsSuppressed(Subject, value);
         });
       }
