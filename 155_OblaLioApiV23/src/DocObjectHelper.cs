@@ -127,7 +127,7 @@ namespace OblaLio.Api.V23
             // IDimension
             factory.AddCreator(new DimensionGeneral.Creator());
             SetParentTypes<IDimension>(
-                typeof(DatumPlane));
+                typeof(IDatumPlane));
 
             // INote
             factory.AddCreator(new NoteGeneral.Creator());
