@@ -194,8 +194,7 @@ namespace OblaLio.Api.V19
 		public bool IsSuppressed
 		{
 			get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
-			// The suppress state is written under a Read access, unlike the other setters, which
-			// use Write.
+			// The suppress state is written under Write access, like the other setters.
 			set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
 		}
 	}

@@ -179,7 +179,7 @@ namespace OblaLio.Api.V19
     public bool IsSuppressed
     {
       get { return RemoteObject.Result<bool>(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => SuppressHelper.GetIsSuppressed(Subject)); }
-      // This setter writes state but is run with read access, unlike the other setters.
+      // This setter writes state, so it runs with write access, like the other setters.
       set { RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Any, () => SuppressHelper.SetIsSuppressed(Subject, value)); }
     }
 

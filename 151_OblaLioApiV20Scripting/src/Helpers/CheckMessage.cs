@@ -16,7 +16,7 @@ namespace OblaLio.Api.V20.Scripting.Helpers
         public enum CheckMessageID
         {
             /// <summary>
-            /// Each external ID is mapped by name by CheckMessageTypeHelper.
+            /// Each external ID is mapped by CheckMessageTypeHelper.
             /// </summary>
             Unknown,
             None,
