@@ -205,9 +205,8 @@ namespace OblaLio.Api.V16.Scripting.Extensions
 		/// <returns>the surface evaluation</returns>
 		public static SurfaceEvaluation EndPoint(this IDesignFace desFace)
 		{
-			// Evaluates at (1, 0), the far corner in U along the V start, not the opposite corner
-			// (1, 1).
-			return EvalProportion(desFace, 1.0, 0.0);
+			// Corner at the end of both U and V ranges, opposite StartPoint's (0, 0).
+			return EvalProportion(desFace, 1.0, 1.0);
 		}
 
 		/// <summary>
