@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using OblaLio.Commands;
 using OblaLio.Geometry;
 using OblaLio.UserInterface;
@@ -68,39 +66,6 @@ namespace OblaLio.Tests.Ui
             secondStep.Apply();
 
             Assert.Equal(new[] { true }, written);
-        }
-
-        /// <summary>
-        /// A stand-in for an interface: each member gives what <c>answer</c> gives for it, or its type's default.
-        /// </summary>
-        class Fake : RealProxy
-        {
-            readonly Func<MethodInfo, object[], object> answer;
-
-            Fake(Type type, Func<MethodInfo, object[], object> answer) : base(type)
-            {
-                this.answer = answer;
-            }
-
-            public static T Of<T>(Func<MethodInfo, object[], object> answer)
-            {
-                return (T)Of(typeof(T), answer);
-            }
-
-            public static object Of(Type type, Func<MethodInfo, object[], object> answer)
-            {
-                return new Fake(type, answer).GetTransparentProxy();
-            }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                var method = (MethodInfo)call.MethodBase;
-                object result = answer(method, call.Args);
-                if (result == null && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
-                    result = Activator.CreateInstance(method.ReturnType);
-                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }

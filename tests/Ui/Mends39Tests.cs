@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using OblaLio.Api.V16;
 using OblaLio.Api.V16.Scripting.Commands.ProblemAreas;
 using OblaLio.Core;
@@ -34,37 +32,6 @@ namespace OblaLio.Tests.Ui
             var area = new SplitEdgeProblemArea(new List<IDocObject> { wrapper });
 
             Assert.Empty(area.Points);
-        }
-
-        /// <summary>
-        /// A stand-in for an interface: each member gives what <c>answer</c> gives for it, or its type's default;
-        /// it equals itself only.
-        /// </summary>
-        class Fake : RealProxy
-        {
-            readonly Func<MethodInfo, object[], object> answer;
-
-            Fake(Type type, Func<MethodInfo, object[], object> answer) : base(type)
-            {
-                this.answer = answer;
-            }
-
-            public static T Of<T>(Func<MethodInfo, object[], object> answer)
-            {
-                return (T)new Fake(typeof(T), answer).GetTransparentProxy();
-            }
-
-            public override IMessage Invoke(IMessage message)
-            {
-                var call = (IMethodCallMessage)message;
-                var method = (MethodInfo)call.MethodBase;
-                // Equal to itself only.
-                object result = method.Name == "Equals" && call.ArgCount == 1
-                    ? ReferenceEquals(GetTransparentProxy(), call.Args[0]) : answer(method, call.Args);
-                if (result == null && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
-                    result = Activator.CreateInstance(method.ReturnType);
-                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-            }
         }
     }
 }
