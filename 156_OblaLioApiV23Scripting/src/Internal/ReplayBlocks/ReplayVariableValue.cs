@@ -190,7 +190,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 return;
 
             // 找到正则表达式中的所有单词。
-            _valueString = Regex.Replace(_valueString, @"(^|\W)\w+(\W|$)", m =>
+            _valueString = Regex.Replace(_valueString, @"(?<!\w)\w+(?!\w)", m =>
             {
                 // 去掉空白和非单词字符，只剩下单词。
                 var word = Regex.Match(m.Value, @"\w+").Value;
@@ -294,6 +294,10 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
             var paramMatch2 = Regex.Match(value.Trim(), "^X\\d+\\.Value$");
             if (!paramMatch.Success && !paramMatch2.Success)
             {
+                if (_parameterBlock != null)
+                {
+                    _parameterBlock.ValueUpdated -= OnParameterChanged;
+                }
                 _parameterBlock = null;
                 return true;
             }
@@ -304,6 +308,14 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                     out referenceBlock))
             {
                 ParameterBlock = referenceBlock as IReplayParameterBlockInterface;
+            }
+            else
+            {
+                if (_parameterBlock != null)
+                {
+                    _parameterBlock.ValueUpdated -= OnParameterChanged;
+                }
+                _parameterBlock = null;
             }
 
             return true;
@@ -322,9 +334,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
         private void FindReferencedBlocks(string value)
         {
             ReferencedBlocks = new List<IReplayBlockBase_Legacy>();
-            // The delimiter consumes one character, so adjacent references separated by a single
-            // character can lose the second match, as in "P1+P2".
-            var match = Regex.Match(value, @"(^|\W)P\d+($|\W)");
+            // The delimiter is matched by lookarounds and not consumed, so adjacent references
+            // separated by a single character are all found, as in "P1+P2".
+            var match = Regex.Match(value, @"(?<!\w)P\d+(?!\w)");
             
             while (match.Success)
             {
@@ -338,7 +350,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 match = match.NextMatch();
             }
 
-            match = Regex.Match(value, @"(^|\W)X\d+\.Value($|\W)");
+            match = Regex.Match(value, @"(?<!\w)X\d+\.Value(?!\w)");
             
             while (match.Success)
             {
@@ -352,7 +364,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ReplayBlocks
                 match = match.NextMatch();
             }
 
-            match = Regex.Match(value, @"(^|\W)B\d+\.\w+($|\W)");
+            match = Regex.Match(value, @"(?<!\w)B\d+\.\w+(?!\w)");
             
             while (match.Success)
             {
