@@ -68,9 +68,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 
 
       ICommandInfo commandInfo = initializer.CommandInfo;
-      // The format string has no placeholder, so the command name argument never appears in the
+      // When command info is present, its name is passed as an extra argument in the
       // output.
-      script.AppendFormat("result = Unshare.FixSpecific(selection)\n", commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
+      script.AppendFormat("result = Unshare.FixSpecific(selection{0})\n", commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
       return script.ToString();
     }
   }
