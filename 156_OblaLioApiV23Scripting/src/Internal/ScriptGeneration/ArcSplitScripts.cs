@@ -193,7 +193,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     string startBoolName = (iSp == 0) ? "startPoint" : "endPoint";
 
                     INominalEdge edge = splitter.Target as INominalEdge;
-                    if (edge != null)
+                    if (edge != null && !splitter.Point.HasValue)
+                    {
+                        sb.AppendLine(string.Format("{0} = {1}.Items[0].EvalProportion().Point", startBoolName, ScriptingHelper.GenerateSelection(ListHelper.List(pick))));
+                    }
+                    else if (edge != null)
                     {
                         double param = edge.ModelerEdge.ProjectPoint(splitter.Point.Value).Param - edge.ModelerEdge.Interval.Start;
                         param /= edge.ModelerEdge.Interval.Span;
