@@ -16,12 +16,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 
         public override void GeneratePreScript(BackToCADCommandInitializer initializer)
         {
-            // With no meshes _selectStrings stays as it was, and the recorded call names a
-            // "bodies" variable that this pass never defines.
+            _selectStrings = new StringBuilder();
+
+            // With no meshes nothing is selected, and GenerateScript records no call.
             if (initializer.Meshes == null || initializer.Meshes.Count == 0)
                 return;
-
-            _selectStrings = new StringBuilder();
 
             var points = new List<ISelectionPoint>();
             foreach (var mesh in initializer.Meshes)
@@ -49,6 +48,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             var sb = new StringBuilder();
 
             sb.Append(_selectStrings);
+
+            if (initializer.Meshes == null || initializer.Meshes.Count == 0)
+                return sb.ToString();
 
             if (initializer.NominalBodies == null || initializer.NominalBodies.Count == 0)
                 sb.AppendLine("result = AutoSkin.Execute(bodies)");
