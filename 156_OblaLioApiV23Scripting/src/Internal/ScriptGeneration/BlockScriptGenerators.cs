@@ -537,15 +537,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 sb.AppendLine("options.ElementSize = " +
                   ScriptingHelper.GenerateCodeForLength(initializer.ElementSize.Value));
             }
-            // A defeature size greater than zero is written as a length. Zero, a negative value,
-            // or null takes the else branch and is written as a plain double. If the value is
-            // null, reading .Value there throws an InvalidOperationException.
+            // A defeature size greater than zero is written as a length. Zero or a negative value
+            // takes the else branch and is written as a plain double. A null value is left out,
+            // like the other unset fields.
             if (initializer.DefeatureSize > 0.0)
             {
                 sb.AppendLine("options.DefeatureSize = " +
                   ScriptingHelper.GenerateCodeForLength(initializer.DefeatureSize.Value));
             }
-            else
+            else if (initializer.DefeatureSize != null)
             {
                 sb.AppendLine("options.DefeatureSize = " +
                   ScriptingHelper.GenerateCodeForDouble(initializer.DefeatureSize.Value));
