@@ -270,11 +270,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         {
             var stringBuilder = new StringBuilder();
             stringBuilder.AppendLine("bodySelection = " + initializer.BodySelection.GenerateSelection());
-            // The sweepFaces line is written only when a sweep face selection exists. The Execute
-            // call below always names sweepFaces.
+            // The sweepFaces line holds the sweep face selection, or None when there is none. The
+            // Execute call below always names sweepFaces.
             if (initializer.SweepFaceSelection != null)
             {
                 stringBuilder.AppendLine("sweepFaces = " + initializer.SweepFaceSelection.GenerateSelection());
+            }
+            else
+            {
+                stringBuilder.AppendLine("sweepFaces = None");
             }
             stringBuilder.AppendLine("elementShape = " + ScriptingHelper.GenerateCodeForParameter(initializer.ElementShape));
             stringBuilder.AppendLine("blockingType = " + ScriptingHelper.GenerateCodeForParameter(initializer.BlockingType));
@@ -345,11 +349,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             string text = (info == null ? string.Empty : ", " + ((IScriptObject)info).Name);
 
             stringBuilder.AppendLine("faceSelection = " + initializer.FaceSelection.GenerateSelection());
-            // The corner, side and end point lines are each written only when the matching
-            // selection is non-null. The Execute call below always passes all three names.
+            // The corner point line holds the corner selection, or None when it is null; the side
+            // and end point selections are never null. The Execute call below passes all three.
             if (initializer.CornerPoints != null)
             {
                 stringBuilder.AppendLine("cornerPoints = " + initializer.CornerPoints.GenerateSelection());
+            }
+            else
+            {
+                stringBuilder.AppendLine("cornerPoints = None");
             }
             if (initializer.SidePoints != null)
             {
