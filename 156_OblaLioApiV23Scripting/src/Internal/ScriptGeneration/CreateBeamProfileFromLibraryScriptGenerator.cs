@@ -16,17 +16,22 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       var cmdInfo = ((EvalTrackerCommandInitializer)initializer).CommandInfo;
       var newObjectNameParams = cmdInfo == null ? string.Empty : (", " + cmdInfo.Name);
 
-      // Item, family, modifier and library names are quoted without escaping, so a quote in any of
-      // them ends the string early.
+      // Item, family, modifier and library names are quoted, with quotes and backslashes in
+      // them escaped.
       return string.Format("result = BeamProfile.CreateFromLibrary({0}, \"{1}\", \"{2}\", \"{3}\", \"{4}\", {5}{6})",
         ScriptingHelper.GenerateCodeForParameter(CrossSectionEnumHelper.GetExternal(initializer.ItemType)),
-        initializer.ItemName,
-        initializer.FamilyName,
-        initializer.Modifier,
-        initializer.LibraryName,
+        EscapeStringLiteral(initializer.ItemName),
+        EscapeStringLiteral(initializer.FamilyName),
+        EscapeStringLiteral(initializer.Modifier),
+        EscapeStringLiteral(initializer.LibraryName),
         ScriptingHelper.GenerateCodeForParameter(CrossSectionEnumHelper.GetExternal(initializer.CreationType)), 
         newObjectNameParams
       );
+    }
+
+    private static string EscapeStringLiteral(string value)
+    {
+      return value == null ? null : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
     }
   }
 }
