@@ -174,7 +174,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 }
                 if (reversedFaceItems != null) 
                 {
-                    reverseFaceItems.AddRange(reversedFaceItems);
+                    reverseFaceItems.AddRange(reversedFaceItems.Where(f => f.ReversePoint.Target != null));
                 }
 
                 foreach (MidsurfaceFaceItem faceItem in ordered)
