@@ -48,11 +48,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             {
                 sb.AppendFormat("primarySelection = {0}\n", _primary);
                 sb.AppendFormat("secondarySelection = {0}\n", _secondary);
-                // The name is put between quotes without escaping, so a quote in the name would
-                // break the script line.
-                sb.AppendFormat("result = NamedSelection.Replace(\"{0}\", primarySelection, secondarySelection)\n", initializer.ToReplace.Name);
+                // The name is put between quotes with its quotes and backslashes escaped.
+                sb.AppendFormat("result = NamedSelection.Replace(\"{0}\", primarySelection, secondarySelection)\n", EscapeName(initializer.ToReplace.Name));
             }
             return sb.ToString();
+        }
+
+        private static string EscapeName(string name)
+        {
+            return name == null ? null : name.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
