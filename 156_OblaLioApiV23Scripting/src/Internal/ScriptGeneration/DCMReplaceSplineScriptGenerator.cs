@@ -15,11 +15,12 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     private string preString;
 
     /// <summary>
-    /// Leaves preString untouched when the spline curve is null or nothing is to be removed.
+    /// Leaves preString empty when the spline curve is null or nothing is to be removed.
     /// </summary>
     public override void GeneratePreScript(DCMReplaceSplineCommandInitializer initializer)
     {
       StringBuilder str = new StringBuilder();
+      this.preString = string.Empty;
       if (initializer.IsAddSplinePoint)
       {
         ISketchCurve splineCurve = initializer.SplineCurve;
