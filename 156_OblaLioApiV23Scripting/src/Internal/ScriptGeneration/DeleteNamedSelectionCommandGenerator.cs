@@ -16,10 +16,10 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         public override void GeneratePreScript(DeleteNamedSelectionGroupCommandInitializer initializer)
         {
             _commandString = new StringBuilder();
-            // Each named selection is quoted and comma-joined into the argument list, without
-            // escaping.
+            // Each named selection is quoted and comma-joined into the argument list, with
+            // backslashes and double quotes escaped.
             _commandString.AppendFormat("result = NamedSelection.Delete({0})\n",
-                StringHelper.CreateList((from i in initializer.NamedSelections select "\"" + i.Name + "\""), ", "));
+                StringHelper.CreateList((from i in initializer.NamedSelections select "\"" + i.Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\""), ", "));
         }
 
         public override string GenerateScript(DeleteNamedSelectionGroupCommandInitializer initializer)
