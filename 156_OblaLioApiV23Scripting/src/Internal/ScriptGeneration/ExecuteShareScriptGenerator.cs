@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Text;
 
 using Text = System.Text;
@@ -107,9 +108,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             // interval 5..15 gives 0.2; a zero-span interval divides by zero.
             double param = curve.ProjectPoint(point).Param - curve.Interval.Start;
             param = param / curve.Interval.Span;
-            // The proportion is formatted with current culture, so the emitted number follows the
-            // thread's decimal separator.
-            pointScript = string.Format("{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new Collection<IEvaluation> { beam }), param);
+            // The proportion is formatted with the invariant culture, so the emitted number always
+            // uses a period as the decimal separator.
+            pointScript = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new Collection<IEvaluation> { beam }), param);
             break;
           }
         }
@@ -120,7 +121,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           double param = edge.ModelerEdge.ProjectPoint(point).Param - edge.ModelerEdge.Interval.Start;
           param = param / edge.ModelerEdge.Interval.Span;
 
-          pointScript = string.Format("{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new Collection<IEvaluation> { edge }), param);
+          pointScript = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new Collection<IEvaluation> { edge }), param);
           break;
         }
 
@@ -135,7 +136,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
           double paramV = face.ModelerFace.ProjectPoint(point).Param.V - face.ModelerFace.BoxUV.IntervalV.Start;
           paramV = paramV / face.ModelerFace.BoxUV.IntervalV.Span;
 
-          pointScript = string.Format("{0}.Items[0].EvalProportion({1}, {2}).Point", ScriptingHelper.GenerateSelection(new Collection<IEvaluation> { face }), paramU, paramV);
+          pointScript = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}, {2}).Point", ScriptingHelper.GenerateSelection(new Collection<IEvaluation> { face }), paramU, paramV);
           break;
         }
       }
