@@ -17,9 +17,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         {
             _commandString = new StringBuilder();
 
-            // Names are quoted and comma-joined into separate arguments, without escaping.
+            // Names are escaped, quoted and comma-joined into separate arguments.
             _commandString.AppendFormat("result = NamedSelection.Explode({0})\n",
-                StringHelper.CreateList((from i in initializer.TargetNamedSelections select "\"" + i.Name + "\""), ", "));
+                StringHelper.CreateList((from i in initializer.TargetNamedSelections select "\"" + i.Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\""), ", "));
         }
 
         public override string GenerateScript(ExplodeNamedSelectionsCommandInitializer initializer)
