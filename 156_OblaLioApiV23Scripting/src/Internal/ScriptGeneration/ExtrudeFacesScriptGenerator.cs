@@ -126,7 +126,10 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     DimensionDriven = false;
                 }
             }
-            catch { }
+            catch
+            {
+                DimensionDriven = false;
+            }
         }
 
 
