@@ -66,6 +66,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                                 !Accuracy.EqualLengths(initializer.InfillThickness, FacetShellOptions.DefaultInFillThickness) ||
                                 !Accuracy.EqualLengths(initializer.InfillIncrement, FacetShellOptions.DefaultInFillIncrement) ||
                                 initializer.CustomPattern != null ||
+                                initializer.FilletRadius > 0 ||
                                 initializer.AllowVariableInfill);
             if (useOptions)
             {
