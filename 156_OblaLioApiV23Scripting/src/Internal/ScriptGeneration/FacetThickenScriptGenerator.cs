@@ -48,7 +48,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             bool useOptions = (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord
                                 || initializer.FixupSelfIntersections
                                 || !Accuracy.EqualLengths(Math.Abs(initializer.Thickness), FacetThickenOptions.DefaultThickness)
-                                || initializer.Thickness > 0);
+                                || initializer.Thickness > 0
+                                || initializer.OffsetBoth);
 
             if (useOptions)
             {
@@ -73,7 +74,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             }
 
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
-                initializer.Thickness > 0)
+                initializer.Thickness > 0 || initializer.OffsetBoth)
             {
                 // OffsetBoth takes precedence over the sign of Thickness. For example, Thickness
                 // -1 with OffsetBoth set records Both.
