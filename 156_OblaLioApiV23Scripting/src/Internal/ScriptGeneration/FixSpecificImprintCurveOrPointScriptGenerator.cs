@@ -4,6 +4,7 @@ using EvalTrackerCommandInitializer = OblaLio.Commands.Script.EvalTrackerCommand
 using OblaLio.Geometry;
 using OblaLio.Sketch;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -104,7 +105,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 					// replay does not depend on raw parameter values. For example, an interval
 					// from 2 to 6 with parameter 3 gives (3 - 2) / 4 = 0.25.
 					var proportion = (parameter - beamCurve.Interval.Start) / beamCurve.Interval.Span;
-					str = string.Format("{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { beam }), proportion);
+					str = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { beam }), proportion);
 					break;
 				}
 				else if (item is ISketchCurve curve && curve.ContainsPoint(point)
@@ -112,7 +113,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 				{
 					var parameter = trimmedCurve.ProjectPoint(point).Param;
 					var proportion = (parameter - trimmedCurve.Interval.Start) / trimmedCurve.Interval.Span;
-					str = string.Format("{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { curve }), proportion);
+					str = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { curve }), proportion);
 					break;
 				}
 				else if (item is INominalEdge edge && edge.ContainsPoint(point))
@@ -120,7 +121,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 					// This is the same proportion as for curves, taken from the edge's modeler
 					// curve and its trimmed interval.
 					var proportion = (((IHasCurve)((IDesignEdge)edge).ModelerEdge).ProjectPoint(point).Param - ((ITrimmedCurve)((IDesignEdge)edge).ModelerEdge).Interval.Start) / ((ITrimmedCurve)((IDesignEdge)edge).ModelerEdge).Interval.Span;
-					str = string.Format("{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { edge }), proportion);
+					str = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { edge }), proportion);
 					break;
 				}
 				else if (item is INominalFace nomFace && nomFace.ContainsPoint(point))
@@ -129,7 +130,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 					// from 0 to 10 with the projected U at 5 gives 0.5.
 					var uProportion = (((IHasSurface)((IDesignFace)nomFace).ModelerFace).ProjectPoint(point).Param.U - ((ITrimmedSurface)((IDesignFace)nomFace).ModelerFace).BoxUV.IntervalU.Start) / ((ITrimmedSurface)((IDesignFace)nomFace).ModelerFace).BoxUV.IntervalU.Span;
 					var vProportion = (((IHasSurface)((IDesignFace)nomFace).ModelerFace).ProjectPoint(point).Param.V - ((ITrimmedSurface)((IDesignFace)nomFace).ModelerFace).BoxUV.IntervalV.Start) / ((ITrimmedSurface)((IDesignFace)nomFace).ModelerFace).BoxUV.IntervalV.Span;
-					str = string.Format("{0}.Items[0].EvalProportion({1}, {2}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { nomFace }), uProportion, vProportion);
+					str = string.Format(CultureInfo.InvariantCulture, "{0}.Items[0].EvalProportion({1}, {2}).Point", ScriptingHelper.GenerateSelection(new List<IEvaluation> { nomFace }), uProportion, vProportion);
 					break;
 				}
 			}
