@@ -16,8 +16,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
   {
     #region ScriptGenerator overrides
     /// <summary>
-    /// Uses the selection string captured in GeneratePreScript. It stays null if SelPoints was
-    /// null.
+    /// Uses the selection string captured in GeneratePreScript, an empty selection if SelPoints
+    /// was null.
     /// </summary>
     public override string GenerateScript(FixSplitEdgesCommandInitializer initializer)
     {
@@ -34,8 +34,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 
     public override void GeneratePreScript(FixSplitEdgesCommandInitializer initializer)
     {
-      if (initializer.SelPoints != null)
-        this._selectionString = ScriptingHelper.GenerateSelection(initializer.SelPoints.Cast<ISelectionPoint>().ToList(), null, true);
+      this._selectionString = (initializer.SelPoints != null) ? ScriptingHelper.GenerateSelection(initializer.SelPoints.Cast<ISelectionPoint>().ToList(), null, true) : "Selection.Empty()";
     }
     #endregion
 
