@@ -42,7 +42,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       FileType type = (initializer.Filename == filename) ? FileType.File : FileType.Library;
 
       return string.Format("result = BeamProfile.CreateFromFile(\"{0}\", \"{1}\", {2}{3})",
-        filename,
+        filename.Replace("\\", "\\\\").Replace("\"", "\\\""),
         initializer.ItemName,
         ScriptingHelper.GenerateCodeForParameter(type),
         newObjectNameParams
