@@ -32,13 +32,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             }
 
             IList<IDatum> data = new List<IDatum>();
-            // When Planes is null, the field keeps any selection from an earlier call on this
-            // instance, or stays null, and the line is still written.
+            // When Planes is null, an empty selection is written, as the command then clips
+            // with no plane.
             if (initializer?.Planes != null)
             {
                 data.Add(initializer.Planes);
-                _selectionString = ScriptingHelper.GenerateSelection(data);
             }
+            _selectionString = ScriptingHelper.GenerateSelection(data);
 
             return string.Format("result = ClipWithPlane.Execute({0})", _selectionString);
         }
@@ -56,9 +56,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         /// </summary>
         public override string GenerateScript(OrientBeamsCommandInitializer initializer)
         {
+            if ((Session.Current.ScriptingContext == null) || (!Session.Current.ScriptingContext.ScriptRecordManager.IsRecordEnabled))
+            {
+                return null;
+            }
+
             StringBuilder sb = new StringBuilder();
-            // This reads ScriptingContext without a null check, unlike the generators that first
-            // test it and recording.
+            // ScriptingContext and recording are checked above, as in the other generators.
             if (Session.Current.ScriptingContext.ScriptRecordManager.SelectionMode == ScriptSelectionMode.FirstStep)
             {
                 string selectionString = ScriptingHelper.GenerateSelection(initializer.Beams, ScriptSelectionMode.FirstStep);
