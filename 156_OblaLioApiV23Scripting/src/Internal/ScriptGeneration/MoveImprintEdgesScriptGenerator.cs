@@ -50,7 +50,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 // The initializer's flag is only a request. It stays set only when the dimension
                 // reproduces the drag distance; any mismatch or exception clears it, and the plain
                 // drag distance is recorded instead.
-                DimensionDriven = initializer.DimensionDriven;
+                DimensionDriven = initializer.DimensionDriven && initializer.Reference != null && initializer.Dimension != null;
                 
                 // see if we should set a dimension instead (it's needed for dimensions already on the part).
                 if (DimensionDriven && initializer.Reference != null)
@@ -100,7 +100,11 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     }
                 }
             }
-            catch { }
+            catch
+            {
+                _selection = null;
+                DimensionDriven = false;
+            }
         }
 
         public override string GenerateScript(MoveImprintEdgesCommandInitializer initializer)
@@ -117,6 +121,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             try
             {
                 var scommand = _selection;
+                if (scommand == null)
+                    return null;
                 var scommandOptions = string.Empty;
 
                 // Each option is written only when it differs from its default (true, true, true,
