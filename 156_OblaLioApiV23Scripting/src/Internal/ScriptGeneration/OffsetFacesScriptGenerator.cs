@@ -61,9 +61,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             //We need to try to set offset as Radius to match what we have set on the command
             else if (UserSetRadius)
             {
-                // Radius mode is kept only when the dimension converts to a radius-derived offset
+                // Radius mode is kept only when the new radius converts to a radius-derived offset
                 // equal to the actual offset, so a replay gives the same geometry.
-                UserSetRadius = initializer.Dimension is double dimension && TransformDistanceFromRulerDimension.GetDistanceFromRadius(new List<IEvaluation>(initializer.originalNomFaces), dimension) is double Radius && Accuracy.EqualLengths(Radius, initializer.offset);
+                UserSetRadius = initializer.NewRadius is double dimension && TransformDistanceFromRulerDimension.GetDistanceFromRadius(new List<IEvaluation>(initializer.originalNomFaces), dimension) is double Radius && Accuracy.EqualLengths(Radius, initializer.offset);
             }
         }
 
