@@ -47,10 +47,10 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     // see if we should set a dimension instead (it's needed for dimensions already on the part).
                     double? dist = TransformDistanceFromRulerDimension.GetDistance(new List<IEvaluation>(initializer.Points), initializer.ReferenceEval, initializer.Dimension, TransformDistanceFromRulerDimension.TransformCommandType.PullCurvePoint);
 
-                    if (dist != null && Accuracy.EqualLengths(dist.Value, distance))
+                    if (dist != null && Accuracy.EqualLengths(dist.Value, distance) && initializer.Reference != null)
                     {
-                        // A null Reference throws here, and the catch leaves DimensionDriven as it
-                        // was set from the initializer.
+                        // A null Reference takes the else branch, so a plain pull is recorded
+                        // instead.
                         commandString.AppendFormat("reference = " + initializer.Reference.GenerateSelection() + "\n");
                     }
                     else
