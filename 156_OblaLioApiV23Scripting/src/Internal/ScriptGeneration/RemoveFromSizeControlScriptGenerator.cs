@@ -18,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       string defaultString = scriptInfo == null ? string.Empty : ", " + scriptInfo.Name;
       
       builder.AppendLine("objects = " + initializer.Objects.GenerateSelection());
-      builder.AppendLine("result = RemoveFromSizeControl.Execute(objects, options" + defaultString + ")");
+      builder.AppendLine("result = RemoveFromSizeControl.Execute(objects" + defaultString + ")");
 
       return builder.ToString();
     }
