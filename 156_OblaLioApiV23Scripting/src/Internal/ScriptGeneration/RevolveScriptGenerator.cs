@@ -50,7 +50,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                    ScriptingHelper.GenerateCodeForAngle(initializer.Angle));
             }
             catch
-            { }
+            { _scommand = null; }
         }
 
         public override string GenerateScript(OblaLio.Commands.Pull3D.RevolveFacesCommandScripter initializer)
