@@ -17,11 +17,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
       builder.AppendLine("blockingSelection = " + initializer.BlockingSelection.GenerateSelection());
       builder.AppendLine("fileName = " + fileName);
 
-      // The fileFormat line is written only when a format is set.
+      // fileFormat holds the set format, or None when no format is set.
       if (initializer.FileFormat != null)
       {
         string format = $"r\"{initializer.FileFormat}\"";
         builder.AppendLine("fileFormat = " + format);
+      }
+      else
+      {
+        builder.AppendLine("fileFormat = None");
       }
 
       builder.AppendLine("result = SaveBlocking.Execute(blockingSelection, fileName, fileFormat)");
