@@ -39,7 +39,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                       || !Accuracy.EqualLengths(initializer.MaxSize, 0.01)
                       || !Accuracy.EqualLengths(initializer.MinSize, 0.01)
                       || initializer.SecondarySelectionGapSize >= 0
-                      || initializer.UseFeatureAngle;
+                      || initializer.UseFeatureAngle
+                      || initializer.CurvatureNormalAngle != 0;
             if (optionUsed)
                 scriptString.AppendLine("options = ShrinkwrapOptions()");
 
@@ -57,8 +58,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             // features are not preserved.
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || initializer.UseFeatureAngle)
                 scriptString.AppendLine(string.Format(@"options.AngleTolerance = {0}", initializer.UseFeatureAngle ? ScriptingHelper.GenerateCodeForAngle(initializer.FeatureAngle) : "None"));
-            // The curvature angle does not take part in optionUsed, so a nonzero value outside
-            // verbose recording writes to options without creating it.
+            // The curvature angle is written when nonzero or when recording verbosely.
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || initializer.CurvatureNormalAngle != 0)
                 scriptString.AppendLine(string.Format(@"options.CurvatureNormalAngle = {0}", ScriptingHelper.GenerateCodeForAngle(initializer.CurvatureNormalAngle)));
 
