@@ -44,8 +44,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             bool verboseOutput =
                 Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
                 !Accuracy.EqualLengths(initializer.Tolerance, FitCurvesOptions.DefaultTolerance) ||
-                initializer.FitLines ||
-                initializer.FitArcs ||
+                !initializer.FitLines ||
+                !initializer.FitArcs ||
                 initializer.FitSplines ||
                 initializer.Tangentize;
 
@@ -63,9 +63,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     ScriptingHelper.GenerateCodeForLength(initializer.Tolerance)));
             }
 
-            // FitLines is written when it is false, which is the reverse of the test that decides
-            // whether options exist. So with every flag false and the default tolerance, this line
-            // still refers to options although no options object was created.
+            // FitLines is written when it is false, which matches the condition that creates
+            // options.
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
                 !initializer.FitLines)
             {
@@ -73,8 +72,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     ScriptingHelper.GenerateCodeForBoolean(initializer.FitLines)));
             }
 
-            // FitArcs follows the same rule as FitLines. It is written when false, even though a
-            // false value alone does not create options.
+            // FitArcs follows the same rule as FitLines. It is written when false, and a false
+            // value creates options.
             if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord ||
                 !initializer.FitArcs)
             {
