@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V23.Scripting.Commands;
@@ -595,9 +596,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                 // can be rebuilt when the script is replayed.
                 if (initializer.useObjects)
                 {
-                    // alongParam is formatted with the default string conversion, not the length
+                    // alongParam is formatted with the invariant culture, not the length
                     // or angle helpers.
-                    code += string.Format("result = Move.AlongTrajectory(selection, trajectory, {0}, options{1})\n",
+                    code += string.Format(CultureInfo.InvariantCulture, "result = Move.AlongTrajectory(selection, trajectory, {0}, options{1})\n",
                                         initializer.alongParam, commandInfoString);
                 }
 
@@ -608,7 +609,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                                         ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX),
                                         ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY));
 
-                    code += string.Format("result = Move.AlongTrajectory(selection, trajectory, {0}, options, moveFrame{1})\n",
+                    code += string.Format(CultureInfo.InvariantCulture, "result = Move.AlongTrajectory(selection, trajectory, {0}, options, moveFrame{1})\n",
                                         initializer.alongParam, commandInfoString);
                 }
                 return code;
