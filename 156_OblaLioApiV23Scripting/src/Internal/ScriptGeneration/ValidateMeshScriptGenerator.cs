@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using OblaLio.Api.Scripting;
 using OblaLio.Geometry;
@@ -33,13 +34,13 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             // Execute line stays short and the variable can be reused.
             sb.AppendLine("meshSelection = " + initializer.MeshSelection.GenerateSelection(false));
 
-            // Each count and value is formatted with the current culture through string.Format, so
-            // a culture that writes decimals with a comma would give script text that Python reads
-            // differently.
+            // Each count is formatted with the current culture through string.Format; the decimal
+            // values use the invariant culture, so that Python reads them the same way whatever
+            // the culture.
             sb.AppendLine(string.Format("nNodes = {0}", initializer.NumberNodes));
             sb.AppendLine(string.Format("nElements = {0}", initializer.NumberElements));
-            sb.AppendLine(string.Format("quality = {0}", initializer.Quality));
-            sb.AppendLine(string.Format("tolerance = {0}", initializer.Tolerance));                    
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "quality = {0}", initializer.Quality));
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "tolerance = {0}", initializer.Tolerance));
 
             sb.AppendLine("result = ValidateMesh.Execute(meshSelection, nNodes, nElements, quality, tolerance)");
 
