@@ -3,6 +3,7 @@ using OblaLio.Commands;
 using OblaLio.Commands.Script;
 using OblaLio.Collections;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using OblaLio.Geometry;
@@ -37,15 +38,15 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         case ScriptSelectionMode.ScriptByIndexOrList:
                         case ScriptSelectionMode.ScriptInlineList:
                             string selection = ScriptingHelper.ToIndex(initializer.SeedPoint.Target);
-                            extraOptions = string.Format("options.SeedPoint = {0}.EvalProportion({1}, {2})", selection, u, v);
+                            extraOptions = string.Format(CultureInfo.InvariantCulture, "options.SeedPoint = {0}.EvalProportion({1}, {2})", selection, u, v);
                             break;
                         case ScriptSelectionMode.ScriptInlineSelectionRay:
                             string selectionRay = ScriptingHelper.GetSelectionRay(ListHelper.List<ISelectionPoint>(initializer.SeedPoint), true);
-                            extraOptions = string.Format("options.SeedPoint = {0}.EvalProportion({1}, {2})", selectionRay, u, v);
+                            extraOptions = string.Format(CultureInfo.InvariantCulture, "options.SeedPoint = {0}.EvalProportion({1}, {2})", selectionRay, u, v);
                             break;
                         case ScriptSelectionMode.ScriptInRecordPlayback:
                             string parameter = ScriptingHelper.ToObject(initializer.SeedPoint).Name;
-                            extraOptions = string.Format("options.SeedPoint = {0}.EvalProportion({1}, {2})", parameter, u, v);
+                            extraOptions = string.Format(CultureInfo.InvariantCulture, "options.SeedPoint = {0}.EvalProportion({1}, {2})", parameter, u, v);
                             break;
                         default:
                             // Any new selection mode must be added here or recording throws.
