@@ -33,9 +33,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
             writer.WriteStartElement("VALIDATE");
             writer.WriteAttributeString("INFO", infoName);
             writer.WriteAttributeString("ITEM", propertyName);
-            // A null expected or actual value makes ToString throw before the element is finished.
-            writer.WriteAttributeString("TARGET", expectedValue.ToString());
-            writer.WriteAttributeString("TEST", actualValue.ToString());
+            // A null expected or actual value is written as an empty attribute.
+            writer.WriteAttributeString("TARGET", expectedValue);
+            writer.WriteAttributeString("TEST", actualValue);
             // The element text is PASSED or FAILED, taken from the pass flag.
             writer.WriteString(passed ? "PASSED" : "FAILED");
             writer.WriteEndElement();
