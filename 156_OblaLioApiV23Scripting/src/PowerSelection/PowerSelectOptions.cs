@@ -100,7 +100,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
         {
             return new PowerSelectOptions(SearchAllBodies)
             {
-                _seed = Selection.Selection.Create(((IScriptSelection)Seed).Items),
+                _seed = _seed != null ? Selection.Selection.Create(((IScriptSelection)_seed).Items) : null,
                 OtherBodies = new Set<IDesignBody>(OtherBodies),
                 SelectSeed = SelectSeed,
             };
