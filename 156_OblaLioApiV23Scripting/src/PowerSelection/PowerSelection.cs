@@ -67,9 +67,9 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
         /// </summary>
         public static ISelection operator -(PowerSelection sel, ISelection other)
         {
-            // Both subtraction overloads build the result as current items minus other, so "other
-            // - sel" gives the same result as "sel - other". Only the current relation's items are
-            // used, not the whole filtered list.
+            // Each subtraction overload keeps its operand order, so "other - sel" removes the
+            // current items from other. Only the current relation's items are used, not the whole
+            // filtered list.
             return new OblaLio.Api.V23.Scripting.Selection.Selection(sel.CurrentSelection.Items) - other;
         }
 
@@ -78,7 +78,7 @@ namespace OblaLio.Api.V23.Scripting.PowerSelection
         /// </summary>
         public static ISelection operator -(ISelection other, PowerSelection sel)
         {
-            return new OblaLio.Api.V23.Scripting.Selection.Selection(sel.CurrentSelection.Items) - other;
+            return other - new OblaLio.Api.V23.Scripting.Selection.Selection(sel.CurrentSelection.Items);
         }
 
         /// <summary>
