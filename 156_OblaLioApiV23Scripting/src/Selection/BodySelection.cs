@@ -20,8 +20,8 @@ namespace OblaLio.Api.V23.Scripting.Selection
     public class BodySelection : TypedSelection<IBodyItem, IBodySelection>, IBodySelection
     {
         /// <summary>
-        /// Set only by the constructor that takes bodies; selections built from items and an index
-        /// leave it null, so filters and Bodies on a Tail selection have no bodies to work from.
+        /// Set by both constructors; selections built from items and an index hold the bodies of
+        /// the items from that index onward.
         /// </summary>
         readonly ICollection<IDesignBody> _bodies;
 
@@ -40,6 +40,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         internal BodySelection(IList<IBodyItem> items, int index)
             : base(items, index)
         {
+            _bodies = items.Skip(index).Select(i => i.Body).ToList();
         }
 
         [CanRenderPrimitiveMethod]
