@@ -24,6 +24,12 @@ namespace OblaLio.Api.V23.Scripting.Selection
         internal CircleSelection(IList<ICircleCurveItem> items, int index)
             : base(items, index)
         {
+            _circles = items.Skip(index).Select(i => i.Curve).ToList();
+            foreach (var item in items.Skip(index))
+            {
+                if (item.Circle != null)
+                    _map[item.Curve] = item.Circle;
+            }
         }
 
         /// <summary>
@@ -115,8 +121,8 @@ namespace OblaLio.Api.V23.Scripting.Selection
         }
 
         /// <summary>
-        /// Next-item selection sharing the list; it carries no circles map, so filters on it have
-        /// no curves.
+        /// Next-item selection sharing the list; its filters work on the curves from the next item
+        /// onward.
         /// </summary>
         public override ICircleSelection Tail
         {
