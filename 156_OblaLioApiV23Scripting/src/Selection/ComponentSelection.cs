@@ -32,6 +32,11 @@ namespace OblaLio.Api.V23.Scripting.Selection
     internal ComponentSelection(IList<IComponentItem> items, int index) : base(items, index)
     { }
 
+    private ComponentSelection(IList<IComponentItem> items, int index, ICollection<IComponent> components) : base(items, index)
+    {
+      _components = components;
+    }
+
     [CanRenderPrimitiveMethod]
     public static ComponentSelection Create(IComponent components)
     {
@@ -218,7 +223,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         // Returns null rather than an empty selection once the last item has been reached.
         if (list.Count > index + 1)
         {
-          return new ComponentSelection(list, index + 1);
+          return new ComponentSelection(list, index + 1, _components.Skip(1).ToList());
         }
         return null;
       }
