@@ -115,7 +115,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         // Returns null instead of an empty selection when no items remain.
         if (list.Count > index + 1)
         {
-          return new CylinderSelection(list, index + 1);
+          return new CylinderSelection(_cylinders.Skip(index + 1).ToList());
         }
         return null;
       }
