@@ -138,7 +138,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         /// </summary>
         public double GetAngleBetween(Line line)
         {
-            return Math.Acos(Vector.Dot(Line.Direction.UnitVector, line.Direction.UnitVector));
+            return Math.Acos(Math.Max(-1.0, Math.Min(1.0, Vector.Dot(Line.Direction.UnitVector, line.Direction.UnitVector))));
         }
     }
 }
