@@ -22,11 +22,11 @@ namespace OblaLio.Api.V23.Scripting.Selection
 
         /// <summary>
         /// Gives the angle in radians from 0 to pi, so opposite directions give pi rather than 0. A
-        /// dot product that rounds just past 1 makes Acos return NaN.
+        /// dot product that rounds just past 1 is clamped to the range of Acos.
         /// </summary>
         public double GetAngleBetween(Line line)
         {
-            return Math.Acos(Vector.Dot(this.Line.Direction.UnitVector, line.Direction.UnitVector));
+            return Math.Acos(Math.Max(-1.0, Math.Min(1.0, Vector.Dot(this.Line.Direction.UnitVector, line.Direction.UnitVector))));
         }
 
         internal LineSmartVariableWrapper(IScriptSmartVariable smartVariable) : base(smartVariable)
