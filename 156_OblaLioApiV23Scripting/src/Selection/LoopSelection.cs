@@ -228,6 +228,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
 
         internal LoopSelection(IList<ILoopItem> items, int index) : base(items, index)
         {
+            this._loops = items.Skip(index).ToList();
         }
     }
 
