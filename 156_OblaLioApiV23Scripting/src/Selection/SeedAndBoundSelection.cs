@@ -146,15 +146,14 @@ namespace OblaLio.Api.V23.Scripting.Selection
             // of the expected result.
             if (onlyExpand && faces != null)
             {
-                residualSelection.Union(faces.Except(boundedFaces));
+                residualSelection.UnionWith(faces.Except(boundedFaces));
                 boundedFaces.UnionWith(faces);
             }
 
             if (currentSelection != null)
             {
-                // SequenceEqual compares order as well as content, so the same faces in another
-                // order give false.
-                return currentSelection.SequenceEqual(boundedFaces);
+                // SetEquals compares content only, so the same faces in another order give true.
+                return boundedFaces.SetEquals(currentSelection);
             }
 
             return false;
