@@ -1973,7 +1973,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
             // Any deleted member rejects the whole collection before anything is added.
             if (docObjects.Any(obj => obj.IsDeleted))
             {
-                throw new EmptySelectionException(docObjects.First());
+                throw new EmptySelectionException(docObjects.First(obj => obj.IsDeleted));
             }
 
             foreach (IDocObject docObject in docObjects)
