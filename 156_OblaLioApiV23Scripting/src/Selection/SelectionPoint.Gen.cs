@@ -336,9 +336,9 @@ namespace OblaLio.Api.V23.Scripting.Selection
 					{
 						throw new ArgumentException("Invalid tuple form. Expecting form (edge, u) or (face, u, v)");
 					}
-					// Going through ToString relies on the current culture to parse the text back;
-					// it is the numeric type check above that keeps non-numbers out.
-					parameters.Add(Convert.ToDouble(param.ToString()));
+					// The boxed number is converted directly; it is the numeric type check above
+					// that keeps non-numbers out.
+					parameters.Add(Convert.ToDouble(param));
 				}
 			}
 
