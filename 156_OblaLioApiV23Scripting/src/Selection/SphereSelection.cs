@@ -75,7 +75,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
 				// Tail moves to the next item and returns null at the last one.
 				if (this.list.Count > this.index + 1)
 				{
-					return new SphereSelection(this.list, index + 1);
+					return new SphereSelection(_spheres.Skip(index + 1).ToList());
 				}
 				return null;
 			}
