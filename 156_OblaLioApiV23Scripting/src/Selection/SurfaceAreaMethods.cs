@@ -163,8 +163,10 @@ namespace OblaLio.Api.V23.Scripting.Selection
                 }
 
                 // Seeds the minimum from the first object actually entered in the dictionary, so
-                // the 0 start value never wins over real areas. Skipped objects keep area 0 and
-                // can still lower the minimum below this seed.
+                // the 0 start value never wins over real areas. Skipped objects never reach this
+                // point, so they cannot lower the minimum.
+                if (!areaDict.ContainsKey(obj))
+                    continue;
                 if (areaDict.Count == 1)
                     minArea = area;
                 if (area < minArea)
