@@ -120,6 +120,6 @@ namespace OblaLio.Api.V23.Scripting.Selection
         /// <summary>
         /// Returns null at the last item, not an empty selection.
         /// </summary>
-        public override ITorusSelection Tail => list.Count > index + 1 ? new TorusSelection(list, index + 1) : null;
+        public override ITorusSelection Tail => list.Count > index + 1 ? new TorusSelection(_tori.Skip(index + 1).ToList()) : null;
     }
 }
