@@ -140,8 +140,10 @@ namespace OblaLio.Api.V23.Scripting.Selection
           volume = body.Shape.Volume;
           volumes.Add(body, volume);
         }
-        // The first recorded object seeds the minimum; a skipped object leaves the count
-        // unchanged, and its zero volume can then lower min below every recorded value.
+        // The first recorded object seeds the minimum; objects that were not recorded are
+        // skipped, so they never change min.
+        if (!volumes.ContainsKey(obj))
+          continue;
         if (volumes.Count == 1)
           min = volume;
 
