@@ -36,8 +36,8 @@ namespace OblaLio.Core.Design
                 enableIdPersistence = true;
             }
 
-            // The extension check is case-sensitive, so ".CGR" is not rejected here.
-            if (Path.GetExtension(fileName) == ".cgr")
+            // The extension check ignores case, so ".CGR" is rejected here too.
+            if (string.Equals(Path.GetExtension(fileName), ".cgr", StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }
@@ -76,11 +76,11 @@ namespace OblaLio.Core.Design
             }
             bool designListingIsInSmallUnits = DocumentUnitHelper.IsLengthScaleSmall(design.Context);
             bool designListingIsInLargeUnits = DocumentUnitHelper.IsLengthScaleLarge(design.Context);
-            importedPart = StrideTranslator.LoadStrideSolution(fileName, importOntoThisPart, melmedexIdToObjectId, strictImport, enableIdPersistence, entry, designListingIsInSmallUnits, designListingIsInLargeUnits);
+            importedPart = StrideTranslator.LoadStrideSolution(fileName, importOntoThisPart, melmedexIdToObjectId, strictImport, enableIdPersistence, orig, designListingIsInSmallUnits, designListingIsInLargeUnits);
 
             // Naming the document, attaching import data and saving after import happen only when
-            // the caller supplied the target part. A part created here gets none of these steps.
-            if (!partCreatedInside)
+            // the target part was created here. A part supplied by the caller gets none of these steps.
+            if (partCreatedInside)
             {
                 if (importedPart != null)
                 {
@@ -143,7 +143,7 @@ namespace OblaLio.Core.Design
 
         public static bool ReImportingComponentAsHeavyWeight(string componentName)
         {
-            return componentName != null;
+            return !string.IsNullOrEmpty(componentName);
         }
 
         /// <summary>
