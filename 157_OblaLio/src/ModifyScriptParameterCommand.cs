@@ -5,6 +5,7 @@ using OblaLio.Numeric;
 using OblaLio.Scripting;
 using OblaLio.UserInterface;
 using System;
+using System.Globalization;
 using OblaLio.Core.Design.Properties;
 
 namespace OblaLio
@@ -92,10 +93,10 @@ namespace OblaLio
                 throw CommandException.Create(Modeler.Properties.Resources.Failed);
             }
 
-            // The success test for the target comes from the unit of the modified input, not from
-            // the unit of the measurement.
+            // The success test for the target comes from the unit of the measurement, not from
+            // the unit of the modified input.
             Func<double, bool> isZero;
-            var unit = ParameterScriptHelper.InferValueInfoFromVariableName(name);
+            var unit = measureScriptUnit;
             if (unit == null)
             {
                 isZero = Accuracy.LengthIsZero;
@@ -189,6 +190,7 @@ namespace OblaLio
                     {
                         // Couldn't move it. Try to move it back to where it was and reduce the
                         // distance we try to move it next iteration
+                        DoModification(-cascade);
                         cascade -= slop;
                         slop *= 0.5;
                         oldDelta = null;
@@ -255,8 +257,8 @@ namespace OblaLio
             using (new ParameterScriptLock(this.proxy.Context.Document))
             {
                 // The new value is injected as a val assignment ahead of the user's modify script.
-                // The number is formatted with the current culture.
-                var scriptString = string.Format("val = {0}\r\n", newVal) + proxy.ModifyScript;
+                // The number is formatted with the invariant culture.
+                var scriptString = string.Format(CultureInfo.InvariantCulture, "val = {0}\r\n", newVal) + proxy.ModifyScript;
                 var oldState = Session.Current.StatusQueue.SkipEvents;
                 try
                 {
