@@ -180,11 +180,12 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Only the modify script is remapped. The measure script is left as it is.
+        /// Both the modify script and the measure script are remapped.
         /// </summary>
         public void ApplyReplacements(TryGetReplacement tryGetReplacements)
         {
             ModifyScript = ParameterScriptHelper.RemapScript(Context.Document, ModifyScript, tryGetReplacements);
+            MeasureScript = ParameterScriptHelper.RemapScript(Context.Document, MeasureScript, tryGetReplacements);
         }
     }
 }
