@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace OblaLio
@@ -28,7 +29,7 @@ namespace OblaLio
 					// There may be more than one digits in number
 					while (i < tokens.Length && (tokens[i] >= '0' && tokens[i] <= '9' || tokens[i] == '.'))
 						sbuf.Append(tokens[i++]);
-					values.Push(Double.Parse(sbuf.ToString()));
+					values.Push(Double.Parse(sbuf.ToString(), CultureInfo.InvariantCulture));
 
 					// right now the i points to the character next to the digit, since the for loop also increases the i, we would skip one
 					//  token position; we need to decrease the value of i by 1 to correct the offset.
@@ -42,8 +43,13 @@ namespace OblaLio
 				// Closing brace encountered, solve entire brace
 				else if (tokens[i] == ')')
 				{
-					while (ops.Peek() != '(')
+					while (ops.Count > 0 && ops.Peek() != '(' && values.Count >= 2)
 						values.Push(applyOp(ops.Pop(), values.Pop(), values.Pop()));
+					if (ops.Count == 0 || ops.Peek() != '(')
+					{
+						result = 0;
+						return false;
+					}
 					ops.Pop();
 				}
 
@@ -55,7 +61,14 @@ namespace OblaLio
 					// token, which is an operator. Apply operator on top of 'ops'
 					// to top two elements in values stack
 					while (ops.Count > 0 && hasPrecedence(tokens[i], ops.Peek()))
+					{
+						if (values.Count < 2)
+						{
+							result = 0;
+							return false;
+						}
 						values.Push(applyOp(ops.Pop(), values.Pop(), values.Pop()));
+					}
 
 					// Push current token to 'ops'.
 					ops.Push(tokens[i]);
@@ -70,7 +83,20 @@ namespace OblaLio
 			// Entire expression has been parsed at this point, apply remaining
 			// ops to remaining values
 			while (ops.Count > 0)
+			{
+				if (values.Count < 2)
+				{
+					result = 0;
+					return false;
+				}
 				values.Push(applyOp(ops.Pop(), values.Pop(), values.Pop()));
+			}
+
+			if (values.Count == 0)
+			{
+				result = 0;
+				return false;
+			}
 
 			// Top of 'values' contains result, return it
 			result = values.Pop();
