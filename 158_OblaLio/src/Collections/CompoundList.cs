@@ -91,7 +91,7 @@ namespace OblaLio.Collections
 			IList<T> last = null;
 			foreach (IList<T> list in lists)
 			{
-				if (!list.IsEmpty())
+				if (list != null && !list.IsEmpty())
 				{
 					if (last == null)
 					{
@@ -99,10 +99,10 @@ namespace OblaLio.Collections
 					}
 					else
 					{
-						// Only reached once a second non-empty list is found. The whole params
-						// array is kept, empty and null entries included, so every member must
+						// Only reached once a second non-empty list is found. Null entries are
+						// dropped, while empty entries are kept, so every member must
 						// tolerate them.
-						return new CompoundList<T>(lists);
+						return new CompoundList<T>(Array.FindAll(lists, l => l != null));
 					}
 				}
 			}
