@@ -77,7 +77,8 @@ namespace OblaLio.Collections
                 // Walking backwards lets earlier indexes overwrite later ones, so duplicates map
                 // to their first index, matching List.IndexOf.
                 for (int i = Count - 1; i >= 0; --i)
-                    table[this[i]] = i;
+                    if (this[i] != null)
+                        table[this[i]] = i;
                 invalid = false;
             }
         }
@@ -89,7 +90,7 @@ namespace OblaLio.Collections
 
         public new int IndexOf(T item)
         {
-            if (!useTable)
+            if (!useTable || item == null)
                 return base.IndexOf(item);
             if (invalid)
             {
@@ -144,7 +145,7 @@ namespace OblaLio.Collections
             base.Add(item);
             int count = Count;
             // Also fills the table while below the threshold. The first index of an item is kept.
-            if (!this.table.ContainsKey(item))
+            if (item != null && !this.table.ContainsKey(item))
                 this.table[item] = count - 1;
             // Crossing the threshold marks the table for a full rebuild on the next IndexOf.
             if (!useTable && count >= CountAtWhichToUseDictionary)
