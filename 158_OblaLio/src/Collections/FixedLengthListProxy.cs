@@ -26,7 +26,7 @@ namespace OblaLio.Collections
         public int IndexOf(TValue item)
         {
             for (int i = 0; i < count; ++i)
-                if (getMethod(i).Equals(item))
+                if (object.Equals(getMethod(i), item))
                     return i;
 
             return -1;
