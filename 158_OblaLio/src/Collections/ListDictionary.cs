@@ -57,10 +57,10 @@ namespace OblaLio.Collections
         {
             // The hash is an XOR of the item hashes, so it ignores order: {1,2} and {2,1} share a
             // hash, and Equals tells them apart. Equal items cancel out, so {x,x} hashes to 0. A
-            // null item throws.
+            // null item adds 0.
             int hashCode = 0;
             foreach (T value in list)
-                hashCode ^= value.GetHashCode();
+                hashCode ^= value == null ? 0 : value.GetHashCode();
             return hashCode;
         }
     }
