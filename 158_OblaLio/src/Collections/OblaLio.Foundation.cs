@@ -593,9 +593,9 @@ namespace OblaLio.Collections
             {
                 // count is the net of queued adds minus key removals, so a sum of zero means the
                 // queued key removals are expected to empty the dictionary. Example: 3 entries and
-                // 3 queued removals give 3 + (-3) = 0, so the dictionary is cleared and nothing
-                // queued is replayed, additions included.
-                if (dict.Count + this.count == 0)
+                // 3 queued removals that cover all 3 keys, with no additions, give 3 + (-3) = 0, so
+                // the dictionary is cleared and nothing queued is replayed.
+                if (dict.Count + this.count == 0 && RemovesEveryKey())
                 {
                     dict.Clear();
                     return;
@@ -616,6 +616,28 @@ namespace OblaLio.Collections
             {
                 base.Dispose(disposing);
             }
+        }
+
+        bool RemovesEveryKey()
+        {
+            foreach (Modification mod in modifications)
+                if (mod.IsAddition)
+                    return false;
+            foreach (TKey key in dict.Keys)
+            {
+                bool found = false;
+                foreach (Modification mod in modifications)
+                {
+                    if (EqualityComparer<TKey>.Default.Equals(mod.Key, key))
+                    {
+                        found = true;
+                        break;
+                    }
+                }
+                if (!found)
+                    return false;
+            }
+            return true;
         }
     }
 
@@ -949,7 +971,7 @@ namespace OblaLio.Collections
             /// </summary>
             int IEqualityComparer<DoubleKey>.GetHashCode(DoubleKey obj)
             {
-                return obj.KeyA.GetHashCode() ^ obj.KeyB.GetHashCode();
+                return EqualityComparer<TKey>.Default.GetHashCode(obj.KeyA) ^ EqualityComparer<TKey>.Default.GetHashCode(obj.KeyB);
             }
         }
     }
