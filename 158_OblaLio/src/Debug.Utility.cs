@@ -35,12 +35,13 @@ namespace OblaLio {
             if (timefirst) {
                 Time = SwissClock.SecondsTick;
             }
-            Process p = Process.GetCurrentProcess();
-            VirtualMemorySize = p.VirtualMemorySize64;
-            PeakVirtualMemorySize = p.PeakVirtualMemorySize64;
-            WorkingSet = p.WorkingSet64;
-            PeakWorkingSet = p.PeakWorkingSet64;
-            PrivateMemorySize = p.PrivateMemorySize64;
+            using (Process p = Process.GetCurrentProcess()) {
+                VirtualMemorySize = p.VirtualMemorySize64;
+                PeakVirtualMemorySize = p.PeakVirtualMemorySize64;
+                WorkingSet = p.WorkingSet64;
+                PeakWorkingSet = p.PeakWorkingSet64;
+                PrivateMemorySize = p.PrivateMemorySize64;
+            }
             // The collection is bracketed by these calls so DisposableLock knows a blocking GC is
             // in progress; the finally ensures DoneTryingToAcquireLock runs even if Collect or
             // GetTotalMemory throws.
