@@ -194,7 +194,7 @@ namespace OblaLio
         /// </summary>
         private static string ConvertToString(char c)
         {
-            short number = Convert.ToInt16(c);
+            int number = Convert.ToInt32(c);
             if (char.IsControl(c) || char.IsWhiteSpace(c))
                 return string.Format("U+{0:X4}", number);
             else
