@@ -163,9 +163,11 @@ namespace OblaLio
             }
             catch (LockRecursionException)
             {
-                // On recursion nothing is held, so Dispose does nothing. The count is lowered even
-                // for a read lock, whose increment never happened.
+                // On recursion nothing is held, so Dispose does nothing. The count is lowered only
+                // for a write lock, whose increment happened.
                 this.readerWriterLock = null;
+                if (lockType != LockType.Write)
+                    return;
 
                 Interlocked.Decrement(ref writeLockCount);                   
             }
@@ -184,7 +186,17 @@ namespace OblaLio
                     break;
                 case LockType.Write:
                     Interlocked.Increment(ref writeLockCount);
-                    if (readerWriterLock.TryEnterWriteLock(timeout))
+                    bool entered;
+                    try
+                    {
+                        entered = readerWriterLock.TryEnterWriteLock(timeout);
+                    }
+                    catch (LockRecursionException)
+                    {
+                        Interlocked.Decrement(ref writeLockCount);
+                        throw;
+                    }
+                    if (entered)
                     {
                         this.readerWriterLock = readerWriterLock;
                     }
@@ -211,7 +223,8 @@ namespace OblaLio
         {
 			try
 			{
-                if (readerWriterLock == null)
+                // The finalizer thread never owns the lock, so it cannot release it.
+                if (readerWriterLock == null || !disposing)
                     return;
                 switch (lockType)
                 {
