@@ -123,7 +123,7 @@ namespace OblaLio
             public static void Ldargs(ILGenerator gen, int index, int count)
             {
                 while (--count >= 0)
-                    gen.Emit(OpCodes.Ldarg, index++);
+                    gen.Emit(OpCodes.Ldarg, (short)(index++));
             }
         }
 
@@ -242,7 +242,7 @@ namespace OblaLio
 
             public bool IsProxyType(Type type)
             {
-                return this.generatedTypes.ContainsKey(new ProxyKey(type));
+                return type != null && this.generatedTypes.ContainsValue(type);
             }
 
             public Type this[Type sourceType]
