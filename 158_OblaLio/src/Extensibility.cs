@@ -13,6 +13,7 @@ namespace OblaLio
     public class ExtensionManager<TSubject, TExtension> where TSubject : class
     {
         private readonly Dictionary<System.Type, TExtension> typeToExtension = new Dictionary<System.Type, TExtension>();
+        private readonly Dictionary<System.Type, TExtension> cachedExtensions = new Dictionary<System.Type, TExtension>();
 
         //Contract:  must do these.
         /// <summary>
@@ -30,7 +31,11 @@ namespace OblaLio
         public void AddExtension( System.Type subjectType, TExtension extension )
         {
             // Setting the same subject type again replaces the earlier extension.
-            this.typeToExtension[subjectType] = extension;
+            lock( this.typeToExtension )
+            {
+                this.typeToExtension[subjectType] = extension;
+                this.cachedExtensions.Clear();
+            }
         }
 
         public void AddExtension<TType>( TExtension extension ) where TType : TSubject
@@ -59,7 +64,7 @@ namespace OblaLio
             lock( this.typeToExtension )
             {
                 TExtension extension;
-                if( !this.typeToExtension.TryGetValue( subjectType, out extension ) )
+                if( !this.typeToExtension.TryGetValue( subjectType, out extension ) && !this.cachedExtensions.TryGetValue( subjectType, out extension ) )
                 {
                     // find the first assignable type
                     System.Type tMatch = null;
@@ -79,7 +84,7 @@ namespace OblaLio
                     }
 
                     // cache this type
-                    this.typeToExtension[subjectType] = extension;
+                    this.cachedExtensions[subjectType] = extension;
                 }
 
                 return extension;
