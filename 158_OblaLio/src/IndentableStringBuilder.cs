@@ -49,7 +49,8 @@ namespace OblaLio
 		/// </summary>
 		public void AppendLine(string text)
 		{
-			builder.AppendLine(text);
+			Append(text);
+			builder.AppendLine();
 			startOfLine = true;
 		}
 
