@@ -80,6 +80,9 @@ namespace OblaLio
 		IntPtr hProcess,
 		uint dwMilliseconds);
 
+		[DllImport("kernel32.dll", SetLastError = true)]
+		private static extern bool CloseHandle(IntPtr hObject);
+
 		public static Process StartProcess(string appPath, string commandLineArguments, uint timeout = 0)
 		{
 			STARTUPINFO startupInfo = new STARTUPINFO();
@@ -118,6 +121,11 @@ namespace OblaLio
 				Trace.WriteLine(error.Message);
 				return null;
 			}
+			finally
+			{
+				CloseHandle(processInfo.hThread);
+				CloseHandle(processInfo.hProcess);
+			}
 		}
 		public static bool StartProcess(string appPath, string commandLineArguments, out int processId)
 		{
@@ -141,6 +149,8 @@ namespace OblaLio
 			}
 
 			processId = (int)processInfo.dwProcessId;
+			CloseHandle(processInfo.hThread);
+			CloseHandle(processInfo.hProcess);
 			return true;
 		}
 
@@ -213,6 +223,7 @@ namespace OblaLio
 
 				if (!Process32First(handleToSnapshot, ref procEntry))
 				{
+					CloseHandle(handleToSnapshot);
 					return null;
 				}
 
@@ -223,6 +234,7 @@ namespace OblaLio
 						ParentPID = (int)procEntry.th32ParentProcessID;
 					}
 				} while (ParentPID == 0 && Process32Next(handleToSnapshot, ref procEntry)); // Keep going unil we've got the parent ID
+				CloseHandle(handleToSnapshot);
 
 				if (ParentPID > 0)
 				{
