@@ -72,7 +72,7 @@ namespace OblaLio
 		/// </summary>
 		private int CalculateRootStepNumber( int newStepNumber )
 		{
-			return ( subNumberSteps * originalCurrentStep / originalNumSteps ) + newStepNumber;
+			return (int)( (long)subNumberSteps * originalCurrentStep / originalNumSteps ) + newStepNumber;
 		}
 
 		public void SetMessage( string message )
@@ -101,6 +101,8 @@ namespace OblaLio
 			{
 				if(originalCurrentStep < originalNumSteps)
 					rootTask.ProgressTracker.InternalSetStepCount( originalCurrentStep + 1, originalNumSteps );
+				else
+					rootTask.ProgressTracker.InternalSetStepCount( originalCurrentStep, originalNumSteps );
 				// Detaches from the parent, so the parent no longer reports this subtask.
 				parentTask.SubTask = null;
 			}
