@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 
 namespace OblaLio
 {
@@ -49,7 +50,7 @@ namespace OblaLio
 		private readonly ProgressTracker progressTracker;
 		private readonly string title;
 		/// <summary>
-		/// Counts live tasks across all threads without locking. Each constructor increments it and
+		/// Counts live tasks across all threads, changed atomically. Each constructor increments it and
 		/// each Dispose decrements it, so every task must be disposed.
 		/// </summary>
 		private static int nestingLevel;
@@ -105,8 +106,7 @@ namespace OblaLio
 		{
 			// Incremented before the check, so the first task sees 1. Dispose decrements it, even
 			// for nested tasks that never started the tracker.
-			nestingLevel++;
-			if ( nestingLevel <= 1 )
+			if ( Interlocked.Increment( ref nestingLevel ) <= 1 )
 			{
 				progressTracker = ProgressTracker.Instance;
 				if ( progressTracker != null )
@@ -218,7 +218,7 @@ namespace OblaLio
 
 				if ( progressTracker != null )
 					progressTracker.End();
-				nestingLevel--;
+				Interlocked.Decrement( ref nestingLevel );
 			}
 			finally
 			{
