@@ -106,7 +106,7 @@ namespace OblaLio
 		{
 			try
 			{
-				var key = Registry.CurrentUser.OpenSubKey( keyPath );
+				using( var key = Registry.CurrentUser.OpenSubKey( keyPath ) )
 				if( key != null )
 				{
 					value = (long) key.GetValue( valueName );
@@ -124,7 +124,7 @@ namespace OblaLio
 		{
 			try
 			{
-				var key = Registry.CurrentUser.OpenSubKey( keyPath );
+				using( var key = Registry.CurrentUser.OpenSubKey( keyPath ) )
 				if( key != null )
 				{
 					// A missing value gives null and returns false. A non-string value makes the
