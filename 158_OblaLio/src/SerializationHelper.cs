@@ -412,7 +412,7 @@ namespace OblaLio
             OneArgumentConstructor<int> constructor;
 
             // Only rank-1 arrays have a fast constructor; other ranks are created by reflection
-            // with a single length argument.
+            // with one length argument per dimension.
             if (arrayRank == 1)
                 constructor = XmlConstructionHelper.GetOneDimensionalArrayConstructor(elementType);
             else
@@ -425,7 +425,7 @@ namespace OblaLio
             else
             {
                 Type arType = elementType.MakeArrayType(arrayRank);
-                array = (Array)SerializationHelper.CreateInstance(arType, new object[] { count });
+                array = (Array)SerializationHelper.CreateInstance(arType, Enumerable.Repeat<object>(count, arrayRank).ToArray());
             }
 
             return array;
@@ -1821,8 +1821,11 @@ namespace OblaLio
         public static TypeConverter GetConverter(this Type type)
         {
             TypeConverter converter;
-            if (typeConvertersCache.TryGetValue(type, out converter))
-                return converter;
+            lock (typeConvertersCache)
+            {
+                if (typeConvertersCache.TryGetValue(type, out converter))
+                    return converter;
+            }
 
             converter = TypeDescriptor.GetConverter(type);
             // TypeDescriptor returns the plain base TypeConverter when nothing specific is
@@ -1853,8 +1856,9 @@ namespace OblaLio
                 }
             }
             // Results, including null, are cached so reflection runs once per type; this
-            // dictionary is not locked.
-            typeConvertersCache[type] = converter;
+            // dictionary is locked on each access.
+            lock (typeConvertersCache)
+                typeConvertersCache[type] = converter;
             return converter;
         }
 
