@@ -101,7 +101,7 @@ namespace OblaLio {
 			if( items == null )
 				return EmptyArray<string>.Default;
 			if( pattern == null )
-        		pattern = "*";
+        		pattern = ".*";
             Regex wc = new Regex(pattern, opts);
             LazyList<string> matches = new LazyList<string>();
 			foreach(T item in items) {
