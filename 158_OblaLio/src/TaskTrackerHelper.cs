@@ -54,7 +54,7 @@ namespace OblaLio
 
 			if ( total > max )
 			{
-				step = total / max;
+				step = total / max + ( total % max != 0 ? 1 : 0 );
 				taskTracker.Start( max );
 				return;
 			}
