@@ -86,17 +86,20 @@ namespace OblaLio
 
             psi.Arguments = tfArgs;
 
-            // Waits for exit before reading stderr, so a large output could block tf.exe on a full
-            // pipe.
-            Process tfProcess = Process.Start(psi);
-            tfProcess.WaitForExit();
-
-            // Only stderr is shown on failure; stdout is redirected but never read.
-            if (tfProcess.ExitCode != 0)
+            // Drains stdout in the background and reads stderr before waiting for exit, so a large
+            // output cannot block tf.exe on a full pipe.
+            using (Process tfProcess = Process.Start(psi))
             {
+                tfProcess.BeginOutputReadLine();
                 string errors = tfProcess.StandardError.ReadToEnd();
-                MessageBox.Show(null, errors, "Cannot " + action + " file", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return false;
+                tfProcess.WaitForExit();
+
+                // Only stderr is shown on failure; stdout is drained but discarded.
+                if (tfProcess.ExitCode != 0)
+                {
+                    MessageBox.Show(null, errors, "Cannot " + action + " file", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return false;
+                }
             }
             return true;
 
