@@ -13,6 +13,8 @@ namespace OblaLio.Threading
         private readonly ItemPackage<T>[] buffer;
         private int producerIndex;
         private int consumerIndex;
+        private volatile bool cancelled;
+        private int owners = 2;
 
         public Pipeline(IEnumerable<T> producer, int bufferLength)
         {
@@ -26,9 +28,11 @@ namespace OblaLio.Threading
                     {
                         ItemPackage<T> package = buffer[producerIndex];
                         package.WaitForConsumed();
+                        if (cancelled) break;
                         package.Produce(item);
                         IncrementIndex(ref producerIndex);
                     }
+                    if (!cancelled)
                     {
                         // After the last item, the next slot still has to be consumed before it is
                         // marked finished, so the end marker never overwrites an unread item.
@@ -36,7 +40,16 @@ namespace OblaLio.Threading
                         package.WaitForConsumed();
                         package.Finish();
                     }
+                    ReleaseBuffer();
                 });
+        }
+
+        private void ReleaseBuffer()
+        {
+            // The producer and the consumer each release once; the last one out disposes the slots.
+            if (Interlocked.Decrement(ref owners) == 0)
+                foreach (ItemPackage<T> package in buffer)
+                    package.Dispose();
         }
 
         private void IncrementIndex(ref int index)
@@ -47,18 +60,26 @@ namespace OblaLio.Threading
 
         public IEnumerator<T> GetEnumerator()
         {
-            while (true)
+            try
             {
-                ItemPackage<T> package = buffer[consumerIndex];
-                package.WaitForProduced();
-                if (package.IsFinished) break;
-                yield return package.Consume();
-                IncrementIndex(ref consumerIndex);
+                while (true)
+                {
+                    ItemPackage<T> package = buffer[consumerIndex];
+                    package.WaitForProduced();
+                    if (package.IsFinished) break;
+                    yield return package.Consume();
+                    IncrementIndex(ref consumerIndex);
+                }
             }
-            // Slots are disposed after the end marker, so the pipeline supports one full
-            // enumeration.
-            foreach (ItemPackage<T> package in buffer)
-                package.Dispose();
+            finally
+            {
+                // Slots are disposed once both the producer and this enumeration are done, so the
+                // pipeline supports one enumeration.
+                cancelled = true;
+                foreach (ItemPackage<T> package in buffer)
+                    package.Consume();
+                ReleaseBuffer();
+            }
         }
 
         IEnumerator IEnumerable.GetEnumerator()
