@@ -527,7 +527,7 @@ namespace OblaLio.Xml.Serialization
             }
 
             XmlSchemaElement schemaElement = new XmlSchemaElement();
-            schemaElement.Name = Name;
+            schemaElement.Name = RuntimeHelper.SerializationOptions == SerializationOptions.UseXmlElementAttribute ? ElementName : Name;
             if (IsNullable)
             {
                 schemaElement.MinOccurs = 0M;
