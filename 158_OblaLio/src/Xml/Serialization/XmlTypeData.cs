@@ -1388,7 +1388,7 @@ namespace OblaLio.Xml.Serialization
     internal IEnumerable<KeyValuePair<string, XmlFieldData>> WalkEntries(
       Predicate<KeyValuePair<string, XmlFieldData>> pred)
     {
-      return WalkEntries(pred, recursive: true);
+      return WalkEntries(pred, recursive: false);
     }
 
     public IEnumerable<KeyValuePair<string, XmlFieldData>> WalkXmlFields(
