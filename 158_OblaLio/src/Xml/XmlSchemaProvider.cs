@@ -107,16 +107,20 @@ namespace OblaLio.Xml
             // pipeline it to temp dir, reload it and dispose
             string tempDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(tempDir);
-            XmlSchemaHelper.SaveSchemaSet(schemaSet!, tempDir);
+            try
+            {
+                XmlSchemaHelper.SaveSchemaSet(schemaSet!, tempDir);
             
-            // LoadSchemaSet can return null, and the ! hides that; here it cannot, because the
-            // directory was just created.
-            schemaSet = XmlSchemaHelper.LoadSchemaSet(tempDir);
-            XmlSchemaHelper.CompileSchemaSet(schemaSet!);
-
-            // Runs only if saving, loading and compiling did not throw; an exception leaves the
-            // temp folder behind.
-            Directory.Delete(tempDir, true);
+                // LoadSchemaSet can return null, and the ! hides that; here it cannot, because the
+                // directory was just created.
+                schemaSet = XmlSchemaHelper.LoadSchemaSet(tempDir);
+                XmlSchemaHelper.CompileSchemaSet(schemaSet!);
+            }
+            finally
+            {
+                // Runs whether or not saving, loading and compiling threw.
+                Directory.Delete(tempDir, true);
+            }
         }
     }
 
@@ -614,9 +618,11 @@ namespace OblaLio.Xml
             if (e != null)
             {
                 string lineInfo = string.Format("({0},{1})", e.LineNumber, e.LinePosition);
-                // Needs an absolute SourceUri; a null or relative one throws here.
-                Uri uri = new Uri(e.SourceUri);
-                System.Diagnostics.Trace.WriteLine(e.Message, uri.LocalPath + lineInfo);
+                // An absolute SourceUri is shown as a local path; otherwise it is shown as given.
+                string? source = e.SourceUri;
+                if (Uri.TryCreate(e.SourceUri, UriKind.Absolute, out Uri? uri))
+                    source = uri.LocalPath;
+                System.Diagnostics.Trace.WriteLine(e.Message, source + lineInfo);
             }
         }
 
