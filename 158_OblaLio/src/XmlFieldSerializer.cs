@@ -94,8 +94,7 @@ namespace OblaLio
         {
             if (fieldType == null || fieldValue == null)
                 return true;
-            if (!cacheSkipReportDataField.HasValue)
-                cacheSkipReportDataField = ElementIdEvent == null && !UnknownDataSupport;
+            cacheSkipReportDataField = ElementIdEvent == null && !UnknownDataSupport;
             return cacheSkipReportDataField.Value;
         }
 
@@ -193,7 +192,7 @@ namespace OblaLio
         {
             foreach (DataAddress item in currentDataAddress)
             {
-                if (TypeHelper.IsType<T>(item.Type))
+                if (TypeHelper.IsType<T>(item.Type) && !(item.Source is Type))
                     return (T)item.Source;
             }
             return default(T);
