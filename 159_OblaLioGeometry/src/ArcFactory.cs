@@ -89,7 +89,7 @@ namespace OblaLio.Geometry
 
 		public static ITrimmedCurve CreateCircle(Point3D centerPoint, Vector vx, Direction dirZ)
 		{
-			Circle circle = new Circle(centerPoint, vx.Direction, Vector.Cross(vx, dirZ).Direction, vx.Magnitude);
+			Circle circle = new Circle(centerPoint, vx.Direction, Direction.Cross(dirZ, vx.Direction), vx.Magnitude);
 			ITrimmedCurve result = TrimmedCurve.Create(circle);
 			return result;
 		}
