@@ -201,6 +201,7 @@ namespace OblaLio.Geometry
             BSplineData data = new BSplineData(this);
             int dimension = data.VertexDimension;
             if (dimension != 2 && dimension != 3) return data;
+            data.VertexArray = (double[])this.vertexArray.Clone();
 
             for (int i = 0; i < data.VertexArray.Length; i += data.VertexDimension)
             {
