@@ -251,7 +251,7 @@ namespace OblaLio.Geometry
             if (parameter < knots[k]) {
                 index = k;
             }   
-            else if (parameter > knots[n - 1]) {
+            else if (parameter >= knots[n - 1]) {
                 index = n;
             }
             else {
@@ -351,7 +351,7 @@ namespace OblaLio.Geometry
                 if (distRight < KnotPrecision) {
                     ++leftKnotIndex;
                     multiplicity = 1;
-                    while (knots[leftKnotIndex + multiplicity] < knots[leftKnotIndex] + KnotPrecision) {
+                    while (knots[leftKnotIndex + 1] < knots[leftKnotIndex] + KnotPrecision) {
                         ++leftKnotIndex;
                         ++multiplicity;
                     }
@@ -438,7 +438,7 @@ namespace OblaLio.Geometry
             }
 
             firstSplineIndex = index - k;
-            basis = new double[k, k];
+            basis = new double[k, Math.Max(k, request + 1)];
 
             // The recurrence is built in place: column k - 1 starts as the order-one function, and
             // each pass j raises the order by one, writing into the column to its left.
@@ -460,7 +460,7 @@ namespace OblaLio.Geometry
 
             // Derivatives are formed from differences of the lower-order functions kept in the
             // columns, scaled by the current degree j over the knot span.
-            for (int derivative = 1; derivative <= request; ++derivative) {
+            for (int derivative = 1; derivative <= request && derivative < k; ++derivative) {
                 for (int rightFuncIndex = derivative; rightFuncIndex > 0; --rightFuncIndex) {
                     double factor = 0.0;
                     int j = k - rightFuncIndex;
@@ -1544,7 +1544,7 @@ namespace OblaLio.Geometry
             }
             if (v) {
                 NurbsData newData = RaiseNurbsDataDegree(data.VNurbsData);
-                if (newData == null) return;
+                if (newData == null) { data.ControlPoints = newPoints; return; }
                 data.VNurbsData = newData;
                 ControlPoint[,] temp = new ControlPoint[data.uN, data.vN + 2];
                 for (int i = 0; i < data.uN; i++) temp[i, 0] = newPoints[i, 0];
