@@ -174,9 +174,9 @@ namespace OblaLio.Geometry
 			get
 			{
 				// The apex lies where r + v*tan(a) = 0. For example, radius 1 and halfAngle PI/4
-				// give v = -1. Because Abs(radius) is used, the apex always lies on the side
-				// opposite the sign of tan(halfAngle).
-				return -Math.Abs(radius) / Math.Tan(halfAngle);
+				// give v = -1. The side of the apex depends on the signs of both radius and
+				// tan(halfAngle).
+				return -radius / Math.Tan(halfAngle);
 			}
 		}
 
