@@ -118,7 +118,7 @@ namespace OblaLio.Geometry
 		{
 			// This is infinite at the apex, where RadiusV is 0, and it has a sign that follows
 			// RadiusV.
-			get { return 1.0 / RadiusV; }
+			get { return Math.Cos(cone.HalfAngle) / RadiusV; }
 		}
 
 		/// <inheritdoc />
