@@ -22,18 +22,15 @@ namespace OblaLio.Geometry
       ISpline spline;
       double tolerance = Accuracy.LengthAccuracy;
       // Each pass retries the original spline with ten times the tolerance, up to the UI linear
-      // threshold. Any status other than partial or full repair stops the loop. The spline from
+      // threshold. A partial or full repair stops the loop. The spline from
       // the last Repair call is the one used.
       do
       {
         GeometryRepairStatus status = originalSpline.Repair(tolerance, out spline);
         tolerance *= 10;
-        if (status != GeometryRepairStatus.PartiallyRepaired)
+        if (status == GeometryRepairStatus.PartiallyRepaired || status == GeometryRepairStatus.FullyRepaired)
         {
-          if (status != GeometryRepairStatus.FullyRepaired)
-          {
-            break;
-          }
+          break;
         }
       }
       while (tolerance < UIAccuracy.LinearThreshold);
