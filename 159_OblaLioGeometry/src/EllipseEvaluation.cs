@@ -27,7 +27,7 @@ namespace OblaLio.Geometry
 		public Vector Derivative2 => -ellipse.MajorRadius * Math.Cos(t) * ellipse.DirX - ellipse.MinorRadius * Math.Sin(t) * ellipse.DirY;
 
 		/// <inheritdoc cref="P:OblaLio.Geometry.ICurveEvaluation.Curvature" />
-		public double Curvature => Derivative2.Magnitude / Derivative.MagnitudeSquared;
+		public double Curvature => ellipse.MajorRadius * ellipse.MinorRadius / Math.Pow(Derivative.MagnitudeSquared, 1.5);
 
 		/// <summary>
 		/// Gets the associated ellipse.
