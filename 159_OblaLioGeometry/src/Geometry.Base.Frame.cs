@@ -65,7 +65,7 @@ namespace OblaLio.Geometry
             Direction dirX = sense ? curveEvalFrame.Tangent : -curveEvalFrame.Tangent;
             // Tangent cross second derivative is zero on straight stretches, where the curve gives
             // no normal.
-            Direction dirZ = Direction.Cross( dirX, curveEvalFrame.Derivative2.Direction );
+            Direction dirZ = Direction.Cross( Direction.Cross( dirX, curveEvalFrame.Derivative2.Direction ), dirX );
             
             // Check validity of the normal vector to set zAxis with ref axis if any
 	        if (dirZ.IsZero || dirZ.IsParallelTo(dirX))
