@@ -56,7 +56,7 @@ namespace OblaLio.Geometry
 			double [ ] fvec = new double[helper.OutputSize];
 			double [ , ] fjac = new double[helper.OutputSize, helper.InputSize];
 			NVector p = new NVector(helper.InputSize);
-			NewtonResult result = NewtonResult.NewtonConverged;
+			NewtonResult result = NewtonResult.NewtonContinue;
 
 			output = null;
 
@@ -129,8 +129,18 @@ namespace OblaLio.Geometry
 			l = l * Math.Max(1.0 / 3.0, 1 - (2.0 * r - 1) * (2.0 * r - 1) * (2.0 * r - 1));
 
 			double[] newGuess = (double[]) guess;
+			bool moved = false;
 			for (int i = 0; i < guess.Count; i++)
+			{
+				moved |= newGuess[i] + p[i] != newGuess[i];
 				newGuess[i] += p[i];
+			}
+
+			// Converged once the accepted step no longer changes the guess.
+			if (!moved)
+			{
+				result = NewtonResult.NewtonConverged;
+			}
 
 			output = new NVector(newGuess);
 
