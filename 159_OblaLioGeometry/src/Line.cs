@@ -183,7 +183,7 @@ namespace OblaLio.Geometry
 
 		public ICurveEvaluation EvaluateTest(double t)
 		{
-			// This evaluation holds only the line and parameter; Point and Tangent stay default.
+			// This evaluation holds the line as well as the point and tangent it evaluates to.
 			return new LineEvaluation(this, t);
 		}
 

@@ -62,6 +62,8 @@ namespace OblaLio.Geometry
 		{
 			this.line = line;
 			t = param;
+			direction = line.Direction;
+			point = line.Origin + param * direction;
 		}
 
 		/// <inheritdoc cref="M:OblaLio.Geometry.ICurveEvaluation.EqualForms(System.Nullable{OblaLio.Geometry.CurveEvaluation}@)" />
@@ -75,8 +77,8 @@ namespace OblaLio.Geometry
 			{
 				return true;
 			}
-			// Reads line from both sides, so evaluations made without a line throw here.
-			if (Accuracy.EqualDoubles(first.Param, second.Param) && Accuracy.EqualDoubles(first.Curvature, second.Curvature) && first.line.Origin == second.line.Origin)
+			// Compares the evaluated point and direction, which both constructors set.
+			if (Accuracy.EqualDoubles(first.Param, second.Param) && Accuracy.EqualDoubles(first.Curvature, second.Curvature) && first.Point == second.Point && first.Tangent.Equals(second.Tangent))
 			{
 				return true;
 			}
