@@ -29,7 +29,7 @@ namespace OblaLio.Geometry
         /// end points, so EndPoint and MidPoint are derived on every request.
         /// </summary>
         private Direction dir;
-        private readonly double length;
+        private double length;
 
         /// <summary>
         /// Creates a new LineSegment with the specified start and end points.
@@ -383,12 +383,13 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
-		/// Only start and dir are updated; length is readonly and stays unchanged.
+		/// Start, dir and length are recomputed from the transformed end points.
 		/// </summary>
 		public void Transform(Matrix trans)
 		{
+			Point3D end = trans*EndPoint;
 			start = trans*start;
-			dir = trans*dir;
+			(end - start).Decompose(out dir, out length);
 		}
 		#endregion
 		#region Internal Things
