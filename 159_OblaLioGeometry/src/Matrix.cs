@@ -846,7 +846,7 @@ namespace OblaLio.Geometry
 
       Matrix translation = Matrix.CreateTranslation(this.Translation.Mirror(plane));
 
-      return (this.ScaleElement * translation) * rotation;
+      return (translation * this.ScaleElement) * rotation;
     }
 
 
@@ -1264,7 +1264,8 @@ namespace OblaLio.Geometry
 
     public override int GetHashCode()
     {
-      return a10.GetHashCode() ^ a21.GetHashCode() ^ a03.GetHashCode();
+      // Equality is tolerant and not transitive, so equal matrices must share one hash code.
+      return 0;
     }
 
     #endregion
