@@ -125,11 +125,11 @@ namespace OblaLio.Geometry
 
 		public ParamPoint(ITrimmedCurve owner, double param) : base(owner)
 		{
-			// A zero-length interval would divide by zero; here the raw Start is stored instead of
-			// a fraction.
+			// A zero-length interval would divide by zero; here the fraction 0 (the Start) is
+			// stored instead.
 			if (Accuracy.EqualDoubles(owner.Interval.Span, 0.0))
 			{
-				this.param = owner.Interval.Start;
+				this.param = 0.0;
 				return;
 			}
 			// Example: interval [2, 6] and param 3 give 0.25.
