@@ -39,9 +39,9 @@ namespace OblaLio.Geometry
 
 		public override int GetHashCode()
 		{
-			// Hashes the exact param while Equals is tolerant, so two equal values within
-			// tolerance can hash differently.
-			return this.param.GetHashCode();
+			// Equals is tolerant and not transitive, so all values share one hash code to
+			// keep hashing consistent with Equals.
+			return 0;
 		}
 
 		public bool IsValidFor(ITrimmedCurve curve)
