@@ -33,7 +33,7 @@ namespace OblaLio.Geometry
                     this.qualityFactors[index] = qualityFactors[index];
 
             if (faceAngleDeviations != null)
-                for (int index = faceAngleDeviations.Length - 1; index >= 0; index--)
+                for (int index = Math.Min(surfaceAngleDeviation.Length, faceAngleDeviations.Length) - 1; index >= 0; index--)
                     surfaceAngleDeviation[index] = faceAngleDeviations[index];
         }
 
