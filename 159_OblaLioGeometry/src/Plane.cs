@@ -518,7 +518,7 @@ namespace OblaLio.Geometry
 			if (Accuracy.EqualLengths(distFromCenter, circle.Radius))
 				return CollectionHelper.Create(projectCenter);
 			if (distFromCenter > circle.Radius)
-				return null;
+				return EmptyCollection<Point3D>.Default;
 
 			double distFromPoint = Math.Sqrt(circle.Radius * circle.Radius - distFromCenter * distFromCenter);
 			return CollectionHelper.Create(
