@@ -249,6 +249,8 @@ namespace OblaLio.Geometry
         // The end vertex is excluded here so that it is matched as vertex i+1 at the start of the
         // next side.
         if (pointInterpret.Direction.IsParallelTo(vecAlongSegment.Direction)
+              && Vector.Dot(pointInterpret, vecAlongSegment.Direction) > 0
+              && !Accuracy.LengthIsPositive(pointInterpret.Magnitude - vecAlongSegment.Magnitude)
               && point != this.Points[(i + 1) % this.numSides])
         {
           double returnParam = pointInterpret.Magnitude / vecAlongSegment.Magnitude;
@@ -336,7 +338,7 @@ namespace OblaLio.Geometry
     {
       // This is an approximate side length. The end parameter assumes the length is spread evenly
       // over each AngleIncrement.
-      double sideLength = Math.Cos(AngleIncrement) * this.outerRadius * 2;
+      double sideLength = Math.Sin(AngleIncrement / 2) * this.outerRadius * 2;
       endParam = startParam + ((length / sideLength) * AngleIncrement);
       return true;
     }
@@ -484,12 +486,12 @@ namespace OblaLio.Geometry
     }
 
     /// <summary>
-    /// Negating DirY reverses the direction of travel. The radius passed here is the outer radius,
-    /// while the constructor treats its argument as the inner radius.
+    /// Negating DirY reverses the direction of travel. The radius passed here is the inner radius,
+    /// matching what the constructor expects.
     /// </summary>
     public ICurve Reverse
     {
-      get { return new Polygon(this.Origin, this.DirX, -this.DirY, this.outerRadius, this.numSides); }
+      get { return new Polygon(this.Origin, this.DirX, -this.DirY, this.Radius, this.numSides); }
     }
 
     /// <summary>
@@ -532,7 +534,7 @@ namespace OblaLio.Geometry
         }
         return true;
       }
-      return true;
+      return false;
     }
 
     public bool TryFindMaximumCurvature(Interval interval, out double param)
@@ -597,7 +599,7 @@ namespace OblaLio.Geometry
       // This counts how many side angles separate the two DirX axes. A whole number means the
       // vertices coincide up to rotation.
       double div = Math.Acos(Vector.Dot(this.DirX, otherPolygon.DirX)) / (AngleIncrement);
-      if (Accuracy.AngleIsZero(div - Math.Floor(div)))
+      if (Accuracy.AngleIsZero(div - Math.Round(div)))
       {
         if (!sameDirs)
           return GeometryComparison.OppositeForm;
@@ -906,7 +908,7 @@ namespace OblaLio.Geometry
 
                 // Frame DirX is kept when this corner lies a whole number of steps from it.
                 // Otherwise the corner itself becomes DirX.
-                if (Accuracy.EqualDoubles(angleIncrement, Math.Floor(angleIncrement)))
+                if (Accuracy.EqualDoubles(angleIncrement, Math.Round(angleIncrement)))
                 {
                   dirX = frame.DirX;
                 }
