@@ -30,7 +30,9 @@ namespace OblaLio.Geometry
 			{
 				PolygonPoint polygonPoint = (PolygonPoint)a;
 				PolygonPoint polygonPoint2 = (PolygonPoint)b;
-				return polygonPoint.index.CompareTo(polygonPoint2.index);
+				double param = AngleHelper.ClampMin(polygonPoint.Param, polygonPoint.owner.Interval.Start);
+				double param2 = AngleHelper.ClampMin(polygonPoint2.Param, polygonPoint2.owner.Interval.Start);
+				return param.CompareTo(param2);
 			}
 
 			public bool CheckType(ITrimmedCurveEvaluation evaluation)
@@ -218,8 +220,9 @@ namespace OblaLio.Geometry
 		{
 			get
 			{
-				// Index 0 maps to NumSides, outside 0..NumSides-1, which IsValidFor rejects.
-				return new PolygonPoint(this.owner, ((IPolygon)this.Curve).NumSides - this.index);
+				// Index 0 maps back to 0, so the result stays within 0..NumSides-1.
+				int numSides = ((IPolygon)this.Curve).NumSides;
+				return new PolygonPoint(this.owner, (numSides - this.index) % numSides);
 			}
 		}
 	}
