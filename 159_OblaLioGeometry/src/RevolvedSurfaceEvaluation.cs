@@ -45,10 +45,11 @@ namespace OblaLio.Geometry
 			get
 			{
 				ICurveEvaluation pointOnProfile = revolvedSurface.Generatrix.Evaluate(param.V);
-				// The profile tangent's X and Y components are used as the radial and axial parts,
-				// which assumes they are expressed in the profile's plane.
-				return (pointOnProfile.Tangent.X * (Math.Cos(param.U) * revolvedSurface.DirX + Math.Sin(param.U) * revolvedSurface.DirY)
-									  - pointOnProfile.Tangent.Y * revolvedSurface.DirZ).Direction;
+				// The profile tangent is projected onto DirX and DirZ to get its radial and axial parts.
+				double tangent_r = Vector.Dot(pointOnProfile.Tangent, revolvedSurface.DirX);
+				double tangent_z = Vector.Dot(pointOnProfile.Tangent, revolvedSurface.DirZ);
+				return (tangent_z * (Math.Cos(param.U) * revolvedSurface.DirX + Math.Sin(param.U) * revolvedSurface.DirY)
+									  - tangent_r * revolvedSurface.DirZ).Direction;
 			}
 		}
 	}
