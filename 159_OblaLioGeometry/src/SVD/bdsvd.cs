@@ -61,9 +61,9 @@ namespace SVD
                     {
                         for (int j = 0; j < minOfTwo; ++j)
                         {
-                            // vt1 is read with stride minOfTwo per column i, so entry (j, i) of
-                            // the transpose comes from j + i * minOfTwo.
-                            vt[j,i] = vt1[j + i * minOfTwo];
+                            // vt1 is row-major, minOfTwo by nCol, so entry (j, i) comes from
+                            // i + nCol * j.
+                            vt[j,i] = vt1[i + nCol * j];
                         }
                     }
                 }
