@@ -153,7 +153,8 @@ namespace OblaLio.Geometry
 
         public override int GetHashCode()
         {
-            throw new System.InvalidOperationException();
+            // Tangent vectors are left out so the hash stays consistent with == whatever Vector hashes.
+            return periodic.GetHashCode() ^ (startTangency.GetHashCode() * 31) ^ (endTangency.GetHashCode() * 17);
         }
 
         /// <summary>
