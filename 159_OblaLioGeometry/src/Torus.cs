@@ -99,7 +99,7 @@ namespace OblaLio.Geometry
         /// Classifies the torus and sets maxV, the half-width of the V range. Donut (major &gt;
         /// minor) and OsculatingApple (equal radii) both use the full ±π. Apple uses π − acos(R/r):
         /// for R = 1, r = 2, acos(0.5) = π/3, so maxV = 2π/3. Lemon (R &lt; 0) uses acos(|R|/r):
-        /// for R = -1, r = 2, maxV = π/3. R = 0 falls through to Apple with ±π.
+        /// for R = -1, r = 2, maxV = π/3. R = 0 falls through to Apple with ±π/2.
         /// </summary>
         public TorusType GetTorusType(out double maxV)
         {
@@ -125,7 +125,7 @@ namespace OblaLio.Geometry
                 maxV = Math.Acos(Math.Abs(this.majorRadius) / this.minorRadius);
                 return TorusType.Lemon;
             }
-            maxV = Math.PI;
+            maxV = Math.PI / 2;
             return TorusType.Apple;
         }
 
@@ -334,7 +334,7 @@ namespace OblaLio.Geometry
             // candidates are evaluated and the closer surface point wins.
             Vector vector4 = vector + vector2;
             double num3 = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -3.141592653589793);
-            double num4 = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector4), Vector.Dot(direction, vector4)), -3.141592653589793);
+            double num4 = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector4), Vector.Dot(-direction, vector4)), -3.141592653589793);
             if ((this.Evaluate(new ParamUV(u, num3)).Point - point).MagnitudeSquared < (this.Evaluate(new ParamUV(u + 3.1415926535897931, num4)).Point - point).MagnitudeSquared)
             {
                 return this.Evaluate(new ParamUV(u, num3));
