@@ -101,7 +101,7 @@ namespace OblaLio.Geometry
         }
 
         /// <summary>
-        /// One value is 1/MinorRadius along the V tangent. The other is the reciprocal of the
+        /// One value is 1/MinorRadius along the V tangent. The other is cos v divided by the
         /// point's distance from the axis, along the U tangent. On the axis that second value is
         /// NaN with a zero direction, and no swap is made. Otherwise the pair is swapped when the
         /// first exceeds the second beyond tolerance. For R = 3, r = 1, v = 0 the values are 1 and
@@ -113,7 +113,7 @@ namespace OblaLio.Geometry
             minDir = this.VDerivative.Direction;
             Point3D point = this.Point;
             Point3D point2 = this.torus.Axis.ProjectPoint(this.Point).Point;
-            maxCurvature = (point == point2) ? double.NaN : (1.0 / (point - point2).Magnitude);
+            maxCurvature = (point == point2) ? double.NaN : (Math.Cos(this.param.V) / (point - point2).Magnitude);
             maxDir = (point == point2) ? Direction.Zero : this.UDerivative.Direction;
             if ((point != point2) && Accuracy.LengthIsPositive(minCurvature - maxCurvature))
             {
