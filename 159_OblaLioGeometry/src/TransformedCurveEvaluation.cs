@@ -25,6 +25,13 @@ namespace OblaLio.Geometry
 
 		public Vector Derivative2 => trans * master.Derivative2;
 
-		public double Curvature => trans * master.Curvature;
+		public double Curvature
+		{
+			get
+			{
+				double c = master.Curvature;
+				return c == 0 ? 0 : 1.0 / (trans * (1.0 / c));
+			}
+		}
 	}
 }
