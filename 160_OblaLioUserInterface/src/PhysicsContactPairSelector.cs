@@ -34,13 +34,13 @@ namespace OblaLio.UserInterface
                 if (physicsConditionDisplay != null && physicsConditionDisplay.EditMode != EditMode.Edit)
                     continue;
 
-                // Each anchor inside the box adds the pair again, so a pair with two hits appears
-                // twice in the result.
+                // The pair is added once as soon as any of its anchors lies inside the box.
                 foreach (var pair in contactPair.LocationPairs)
                 {
                     if (PickBoxHelper.SelectPoint(pickBoxInfo, pair.Anchor))
                     {
                         result.Add((IEvaluation)contactPair);
+                        break;
                     }
                 }
             }
