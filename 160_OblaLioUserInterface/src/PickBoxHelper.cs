@@ -22,20 +22,22 @@ namespace OblaLio.UserInterface
             // We want to do this all in the modeler, not the datum or projection partition
             using(new SetPartition(Partition.ActiveSketch))
             {
-                ISolidBody body = CreatePolygonBody(context, points, plane);
-                if (body == null)
-                    return EmptyCollection<IList<Point3D>>.Default;
+                using (ISolidBody body = CreatePolygonBody(context, points, plane))
+                {
+                    if (body == null)
+                        return EmptyCollection<IList<Point3D>>.Default;
 
-                // Merges edges left between faces of the layout surface, so each face is bounded
-                // only by the lasso outline and its self-intersections. Each face becomes one
-                // polygon region.
-                body.DeleteMergeableEdges(body.Edges, null);
+                    // Merges edges left between faces of the layout surface, so each face is bounded
+                    // only by the lasso outline and its self-intersections. Each face becomes one
+                    // polygon region.
+                    body.DeleteMergeableEdges(body.Edges, null);
 
-                ICollection<IList<Point3D>> polygonRegions = new List<IList<Point3D>>(body.Faces.Count);
-                foreach (IFace face in body.Faces)
-                    polygonRegions.Add(GetPolygonPointsFromFace(face, plane));
+                    ICollection<IList<Point3D>> polygonRegions = new List<IList<Point3D>>(body.Faces.Count);
+                    foreach (IFace face in body.Faces)
+                        polygonRegions.Add(GetPolygonPointsFromFace(face, plane));
 
-                return polygonRegions;
+                    return polygonRegions;
+                }
             }
         }
 
@@ -43,7 +45,7 @@ namespace OblaLio.UserInterface
         {
             bool showIntermediateSurfaces = Options.Default.DebugShowIntermediateSurfaces;
             // The option is switched off while the body is built and restored at the end. If the
-            // layout surface call throws, the option is not restored.
+            // layout surface call throws, the option is still restored.
             Options.Default.DebugShowIntermediateSurfaces = false; // Currently getting an exception tranisiting to active sketch with this on
 
             double timestamp = OblaLio.SwissClock.SecondsTick;
@@ -65,7 +67,10 @@ namespace OblaLio.UserInterface
             // closing edge is added after this check and is left out of the bounding box, because
             // it joins points already inside it.
             if (curves.Count == 0 || boundingBox.IsEmpty)
+            {
+                Options.Default.DebugShowIntermediateSurfaces = showIntermediateSurfaces;
                 return null;
+            }
 
 
             Point3D lastPoint0 = points.GetLastMember();
@@ -81,10 +86,14 @@ namespace OblaLio.UserInterface
 
             ISolidBody body;
 
-            body = SubdivideSketchHelper.CreateModelerLayoutSurface(plane, boundingBox, curves, out _);
-
-
-            Options.Default.DebugShowIntermediateSurfaces = showIntermediateSurfaces;
+            try
+            {
+                body = SubdivideSketchHelper.CreateModelerLayoutSurface(plane, boundingBox, curves, out _);
+            }
+            finally
+            {
+                Options.Default.DebugShowIntermediateSurfaces = showIntermediateSurfaces;
+            }
             return body;
         }
 
@@ -118,7 +127,8 @@ namespace OblaLio.UserInterface
                     {
                         using (ISolidBody body = CreatePolygonBody(context, points, plane))
                         {
-                            body.DeleteMergeableEdges(body.Edges, null);
+                            if (body != null)
+                                body.DeleteMergeableEdges(body.Edges, null);
                         }
                     });
             }
