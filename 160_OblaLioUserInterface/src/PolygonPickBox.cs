@@ -149,7 +149,7 @@ namespace OblaLio.UserInterface
         Point3D p = point;
         view.Project(ref p);
         // Rounds half away from zero to whole pixels. Example: 2.5 becomes 3 and -2.5 becomes -3.
-        vectorArray[index++] = new Vector2(Math.Floor(p.X + (p.X >= 0.0 ? 0.5 : -0.5)), Math.Floor(p.Y + (p.Y >= 0.0 ? 0.5 : -0.5)));
+        vectorArray[index++] = new Vector2(Math.Round(p.X, MidpointRounding.AwayFromZero), Math.Round(p.Y, MidpointRounding.AwayFromZero));
       }
       if (this.closePolygon)
         vectorArray[this.vertices.Count] = vectorArray[0];
