@@ -279,7 +279,7 @@ namespace OblaLio.UserInterface
       {
         view.Project(ref p);
         // Rounded to whole pixels, half away from zero, the same as the polygon outline.
-        return new Vector2(Math.Floor(p.X + (p.X >= 0.0 ? 0.5 : -0.5)), Math.Floor(p.Y + (p.Y >= 0.0 ? 0.5 : -0.5)));
+        return new Vector2(Math.Round(p.X, MidpointRounding.AwayFromZero), Math.Round(p.Y, MidpointRounding.AwayFromZero));
       }
       Vector2[] vector2Array = new Vector2[5]
       {
