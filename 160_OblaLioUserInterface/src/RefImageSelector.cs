@@ -282,7 +282,7 @@ namespace OblaLio.UserInterface
                             if (PointHelper.PointInPoly2D(p1, p2))
                             {
                                 contains = true;
-                                break;
+                                continue;
                             }
                         }
                     }
@@ -320,7 +320,7 @@ namespace OblaLio.UserInterface
                             if (PointHelper.PointInPoly2D(p1, p2))
                             {
                                 contains = true;
-                                break;
+                                continue;
                             }
                         }
                     }
