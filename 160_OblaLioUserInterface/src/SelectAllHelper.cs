@@ -546,9 +546,12 @@ namespace OblaLio.UserInterface
                                         INominalBody masterBody = Occurrence.GetMaster(nomBody);
                                         foreach (var vertex in ((IBodyWithVerticesInternal)(masterBody.Form.Body)).Vertices)
                                         {
-                                            // Unlike the edge-point branch above, vertices are not
-                                            // checked for having edges before the first edge is
-                                            // taken.
+                                            // As in the edge-point branch above, vertices with no
+                                            // edges are skipped before the first edge is taken.
+                                            if (vertex.Edges.Count == 0)
+                                            {
+                                                continue;
+                                            }
                                             var edge = CollectionHelper.GetFirstMember(vertex.Edges);
                                             var edgepoints = masterBody.Form.GetDesignEdge(edge).GetEndPoints();
                                             foreach (var edgepoint in edgepoints)
