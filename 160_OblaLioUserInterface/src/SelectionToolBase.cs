@@ -394,8 +394,12 @@ namespace OblaLio.UserInterface {
                         }
                         // The first polyline point is used as the hit location. The whole polyline
                         // is kept so the section can be identified.
-                        MeshHitInfoInternal hitInfo = MeshHitInfoInternal.CreateSectionHitInfo(points[0], 0.0, points);
-                        ITrimmedCurve curve = Geometry.TrimmedCurve.Create(new PointGeometryCurve(points[0]));
+                        Point3D[] masterPoints = new Point3D[points.Length];
+                        for (int j = 0; j < points.Length; j++) {
+                            masterPoints[j] = matrix * points[j];
+                        }
+                        MeshHitInfoInternal hitInfo = MeshHitInfoInternal.CreateSectionHitInfo(masterPoints[0], 0.0, masterPoints);
+                        ITrimmedCurve curve = Geometry.TrimmedCurve.Create(new PointGeometryCurve(masterPoints[0]));
                         IMeshPoint meshPoint = MeshPoint.Create(refComponent, hitInfo, curve);
                         if(component != null) {
                             meshPoint = Occurrence.GetEquivalentOccurrence(component, meshPoint);
