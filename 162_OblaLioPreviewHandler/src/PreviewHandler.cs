@@ -170,10 +170,10 @@ namespace OblaLioPreviewHandler
 				if( initialize )
 				{
 					scene.Initialize();
-                    SetParent( scene.Handle, parentHandle );
-                    scene.Bounds = winRec;
                     initialize = false;
                 }
+                SetParent( scene.Handle, parentHandle );
+                scene.Bounds = winRec;
 
                 scene.Visible = true;
 				scene.Reset();
@@ -224,11 +224,14 @@ namespace OblaLioPreviewHandler
 		uint IPreviewHandler.TranslateAccelerator( ref MSG pmsg )
 		{
 			Message m = Message.Create( pmsg.hwnd, (int)pmsg.message, pmsg.wParam, pmsg.lParam );
+			bool handled = false;
 			scene.Invoke( new MethodInvoker( delegate
 			{
-				scene.PreProcessMessage( ref m );
+				handled = scene.PreProcessMessage( ref m );
 			} ) );
-			return 0;
+			if( handled )
+				return 0;
+			return frame != null ? frame.TranslateAccelerator( ref pmsg ) : 1; // S_FALSE
         }
 
         #endregion
