@@ -116,7 +116,7 @@ namespace BrasaLia {
         public bool TryGetFaceMeshBox(IFace face, out Box box) {
             EnsureBodyFaceting();
             FaceInfo fi;
-            if (perFaceInfo.TryGetValue(face, out fi)) {
+            if (perFaceInfo != null && perFaceInfo.TryGetValue(face, out fi)) {
                 box = fi.MeshBox;
                 return true;
             }
@@ -188,7 +188,9 @@ namespace BrasaLia {
             DisposeBodyMesh();
         }
         public bool IsBodyFacetingReady(bool textured) {
-            if (!(isBuildBodyFacetingReady && textured))
+            if (!isBuildBodyFacetingReady)
+                return false;
+            if (!textured)
                 return true;
             return isUVReady;
         }
@@ -1096,7 +1098,7 @@ namespace BrasaLia {
             perFaceInfoIncomplete[id] = fi;
             this.meshBox += fi.MeshBox;
             this.meshVertexCount += fi.FacetsVerticesCount;
-            this.meshFacetCount += fi.FacetsIndicesCount;
+            this.meshFacetCount += fi.FacetsIndicesCount / 3;
         }
         struct Position {
             public double x;
