@@ -817,8 +817,14 @@ namespace BrasaLia
 
                 if (effectsStream != null)
                 {
-                    this.LoadEffects(effectsStream);
-                    effectsStream.Close();
+                    try
+                    {
+                        this.LoadEffects(effectsStream);
+                    }
+                    finally
+                    {
+                        effectsStream.Close();
+                    }
                 }
             }
 
@@ -978,15 +984,16 @@ namespace BrasaLia
 								else
 									this.bodies.Add(bodyDisplayItem);
 
-								// The bounding box is taken to world space with the part transform
-								// first and then the body's own transform, matching the order used
+								// The bounding box is taken to world space with the body's own
+								// transform first and then the part transform, matching the order used
 								// when the bodies are drawn; a null body transform leaves the box
 								// in part space.
-								Box box = renderPart.transform * bodyDisplay.BoundingBox;
+								Box box = bodyDisplay.BoundingBox;
 								if ((object)bodyDisplayItem.transform != null)
 								{
 									box = bodyDisplayItem.transform * box;
 								}
+								box = renderPart.transform * box;
 								sceneBox += box;
 							}
 						}
@@ -1244,7 +1251,7 @@ namespace BrasaLia
                         string pid = reader[0];
                         // The value has three colon-separated parts: a GUID, an occurrence count
                         // and the path of the external document.
-                        string[] incIDAndOcc = pid.Split(':');
+                        string[] incIDAndOcc = pid.Split(new char[] { ':' }, 3);
                         Guid incID = new Guid(incIDAndOcc[0]);
                         int occCount = XmlConvert.ToInt32(incIDAndOcc[1]);
                         string docPath = incIDAndOcc[2];
