@@ -107,11 +107,11 @@ namespace BrasaLia
 
             this.array = new T[pageCount][];
             int i = 0;
-            do
+            while (i < pageCount)
             {
                 array[i] = new T[1 << pageBase];
                 i++;
-            } while (i < pageCount);
+            }
 
             // Turns the page size into the low-bit mask the indexer uses, for example 2048 becomes
             // 2047.
