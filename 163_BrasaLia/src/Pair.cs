@@ -43,7 +43,7 @@ namespace BrasaLia
         #endregion
         public override int GetHashCode()
         {
-            return first.GetHashCode() ^ second.GetHashCode();
+            return EqualityComparer<TFirst>.Default.GetHashCode(first) ^ EqualityComparer<TSecond>.Default.GetHashCode(second);
         }
 
         #region IComparable Members
