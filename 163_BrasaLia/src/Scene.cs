@@ -753,6 +753,8 @@ namespace BrasaLia
 		{
 			Package pkg = Package.Open(doc.Path,
 				FileMode.Open, FileAccess.Read, FileShare.Read);
+			try
+			{
 			PackagePart source = null;
 			foreach (PackageRelationship rel in
 					 pkg.GetRelationshipsByType("http://www.oblalio.com/relationships/internal/mainDocument"))
@@ -806,7 +808,11 @@ namespace BrasaLia
 					LoadSCdocGraphics(external);
 				}
 			}
-			pkg.Close();
+			}
+			finally
+			{
+				pkg.Close();
+			}
 		}
 
 		private void ReadFacets(PackageRelationship rel, IDocument doc)
@@ -2029,6 +2035,7 @@ namespace BrasaLia
 				Gx.Device.SetRenderState(Device.RenderStateBias32Slope5Cullnone);
 			}
 			program = Gx.Device.SetProgram(program);
+			Gx.Device.BeginProgram();
 			// back faces first, then front faces
 			for (int pass = 0; pass < 2; pass++)
 			{
