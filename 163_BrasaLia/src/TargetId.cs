@@ -29,7 +29,7 @@ namespace BrasaLia
 		bool IEquatable<TargetId<T>>.Equals(TargetId<T> other)
 		{
 			// Two targets are equal only when both the document and the id inside it are equal.
-			return document.Equals(other.document) && id.Equals(other.id);
+			return object.Equals(document, other.document) && object.Equals(id, other.id);
 		}
 
 		public override bool Equals(object obj)
@@ -45,7 +45,7 @@ namespace BrasaLia
 		public override int GetHashCode()
 		{
 			// Combines both parts with XOR, matching Equals, which compares both parts.
-			return document.GetHashCode() ^ id.GetHashCode();
+			return (document == null ? 0 : document.GetHashCode()) ^ (id == null ? 0 : id.GetHashCode());
 		}
 
 		public override string ToString()
