@@ -236,11 +236,10 @@ namespace BrasaLia
         Etc.SetWindowPosFlags.SWP_SHOWWINDOW |
         Etc.SetWindowPosFlags.SWP_NOSIZE |
         Etc.SetWindowPosFlags.SWP_NOACTIVATE);
-      // Redraw happens before visible is set, so this paint still draws the empty slice.
-      Etc.RedrawWindow(cursors[id], ref cursorRectangle, IntPtr.Zero,
-        (uint)(Etc.RedrawWindowFlags.RDW_UPDATENOW));
-
       visible[id] = true;
+      // visible is set first so this redraw paints the slice.
+      Etc.RedrawWindow(cursors[id], ref cursorRectangle, IntPtr.Zero,
+        (uint)(Etc.RedrawWindowFlags.RDW_UPDATENOW | Etc.RedrawWindowFlags.RDW_INVALIDATE));
     }
 
     public static void Update(int id, Point location)
