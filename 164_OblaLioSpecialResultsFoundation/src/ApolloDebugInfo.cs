@@ -324,16 +324,16 @@ namespace OblaLio.SpecialResultsFoundation
 
                 sb.AppendLine();
 
-                // Solution item locations are read only while special results are active; the
-                // condition's Solution and SolutionItem are dereferenced without a null check
-                // here.
-                if (GraphicsSceneContext.SpecialResultsActive)
+                // Solution item locations are read only while special results are active and the
+                // condition has both a Solution and a SolutionItem.
+                if (GraphicsSceneContext.SpecialResultsActive && bc.Solution != null && bc.SolutionItem != null)
                 {
                     var locations = ApolloSolutionDefinitionContextHelper.GetSolutionItemLocations(
                         bc.SolutionItem.GetInternalType<SolutionItemWrapper>(),
                         bc.Solution.GetInternalType<SolutionWrapper>());
 
                     var count = 1;
+                    var isFirstLocation = true;
                     foreach (var location in locations)
                     {
                         Point3D? bcOrigin = null;
@@ -382,11 +382,11 @@ namespace OblaLio.SpecialResultsFoundation
                             faces.Add(new Tuple<uint, uint>(surface.PartId, surface.SurfaceId));
                         }
 
-                        // count is 1 only for the first location, because it is advanced while
-                        // listing parts and reset to 1 after the face list.
-                        if (count == 1)
+                        // The header is written only for the first location.
+                        if (isFirstLocation)
                         {
                             sb.AppendLine($"{locations.Count()} Solution Item Locations:");
+                            isFirstLocation = false;
                         }
 
                         if (bcOrigin != null)
@@ -402,6 +402,7 @@ namespace OblaLio.SpecialResultsFoundation
                         }
 
                         sb.AppendLine("Part Locations");
+                        count = 1;
                         foreach (var p in parts)
                         {
                             sb.AppendLine($"{count++}: {p}");
