@@ -146,6 +146,10 @@ namespace OblaLio.SpecialResultsFoundation.Commands.Calculators
                                 // these have non-null Parent 
                                 meshEvals.AddUnique(evaluation.Parent);
                             }
+                            else
+                            {
+                                meshEvals.AddUnique(evaluation);
+                            }
                         }
                         else
                         {
@@ -176,6 +180,10 @@ namespace OblaLio.SpecialResultsFoundation.Commands.Calculators
                 if (meshEvals.Count != 0)
                 {
                     return meshEvals.Select(f => f).ToList();
+                }
+                if (faceBodyEvals.Count != 0)
+                {
+                    return faceBodyEvals.ToList();
                 }
             }
             
