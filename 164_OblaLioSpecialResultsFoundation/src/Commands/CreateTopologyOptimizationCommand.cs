@@ -137,11 +137,12 @@ namespace OblaLio.SpecialResultsFoundation.Commands
 
     /// <summary>
     /// Undo step for creating topology optimization; applying it switches the optimization instance
-    /// off.
+    /// off, and its redo step restores the recorded enabled state.
     /// </summary>
     public class TopoOptUndoAction : IUndoAction
     {
         private bool isEnabled;
+        private bool isRedo;
         ITopologyOptimizationData topoOpt;
         public static void AddUndoAction(ITopologyOptimizationData topoOpt, UndoActionType type = UndoActionType.Undo)
         {
@@ -150,18 +151,18 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         public TopoOptUndoAction(ITopologyOptimizationData topoOpt)
         {
             this.topoOpt = topoOpt;
-            // The enabled state is recorded when the step is built but is not read by Apply.
+            // The enabled state is recorded when the step is built and is restored by the redo step.
             this.isEnabled = ApolloTopologyOptimizationInstance.IsEnabled;
         }
         public IUndoAction GetRedoAction()
         {
-            // The redo step is of the same type, so redoing disables the instance again rather
-            // than re-enabling it.
-            return new TopoOptUndoAction(topoOpt);
+            // The redo step is of the same type and restores the recorded enabled state.
+            return new TopoOptUndoAction(topoOpt) { isRedo = !isRedo, isEnabled = isEnabled };
         }
         public void Apply()
         {
-            ApolloTopologyOptimizationInstance.Enable(false, null);
+            // Switching on needs the data to build the session from.
+            ApolloTopologyOptimizationInstance.Enable(isRedo && isEnabled, isRedo && isEnabled ? topoOpt : null);
         }
     }
 
@@ -481,6 +482,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
     {
         private string newMaterialName;
         private string oldMaterialName;
+        private Action restoreOldIdentifier;
         private ApolloSolutionDefinitionManaged.MaterialAssignmentWrapper materialAssignment;
 
         public static void AddUndoAction(ApolloSolutionDefinitionManaged.MaterialAssignmentWrapper materialAssignment, string materialName, UndoActionType type = UndoActionType.Undo)
@@ -494,7 +496,9 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             this.newMaterialName = materialName;
 
             // The old name is recorded only for library materials; for any other identifier it
-            // stays null, and Apply builds an identifier from that null.
+            // stays null, and Apply puts back the original identifier instead.
+            var oldIdentifier = materialAssignment.MaterialIdentifier;
+            restoreOldIdentifier = () => materialAssignment.MaterialIdentifier = oldIdentifier;
             if (materialAssignment.MaterialIdentifier is ApolloSolutionDefinitionManaged.XmlMaterialLibraryIdentifier libraryIdentifier)
             {
                 oldMaterialName = libraryIdentifier.MaterialName;
@@ -508,7 +512,10 @@ namespace OblaLio.SpecialResultsFoundation.Commands
 
         public void Apply()
         {
-            materialAssignment.MaterialIdentifier = new ApolloSolutionDefinitionManaged.XmlMaterialLibraryIdentifier(oldMaterialName);
+            if (oldMaterialName == null)
+                restoreOldIdentifier();
+            else
+                materialAssignment.MaterialIdentifier = new ApolloSolutionDefinitionManaged.XmlMaterialLibraryIdentifier(oldMaterialName);
         }
     }
 
