@@ -69,7 +69,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands {
 				}
 
 				var multiPhysics = MultiPhysicsHelper.GetMultiPhysicsFromBcType( solutionEval.SolutionType, bcType );
-				if ( multiPhysics != null ) {
+				if ( multiPhysics != null && resultBcs.Any() ) {
 					// Runs as a separate command after the creation, so it is a second step in the
 					// session.
 					SpecialResultsChangeSolutionTypeCommand.Execute( this.Window, solutionEval, multiPhysics.Value );
