@@ -66,14 +66,14 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                     
                     if (matchingBc == null || editBcs.Contains(matchingBc))
                     {
-                        CollectionHelper.AddUnique(selectedRefsWithoutBc, selectedObject);
-                    }
-                    else
-                    {
                         IMeshPoint evalAsMeshPoint = selectedObject as IMeshPoint;
                         if (evalAsMeshPoint != null && NominalBoundaryCondition.IsValidMeshPointCode(evalAsMeshPoint))
                         {
                             selectedMeshPoints.Add(evalAsMeshPoint);
+                        }
+                        else
+                        {
+                            CollectionHelper.AddUnique(selectedRefsWithoutBc, selectedObject);
                         }
                     }
                 }
