@@ -115,7 +115,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         }
 
         /// <summary>
-        /// Uses the swirl inlet labels for both edit and create.
+        /// Uses the rotating wall labels for edit and create.
         /// </summary>
         public override string Name
         {
@@ -123,8 +123,8 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             {
                 return
                     IsEdit
-                        ? Resources.EditSwirlInletCommandName
-                        : Resources.CreateSwirlInletCommandName;
+                        ? Resources.EditRotatingWallCommandName
+                        : Resources.CreateRotatingWallCommandName;
             }
         }
     }

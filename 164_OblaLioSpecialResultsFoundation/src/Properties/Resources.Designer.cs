@@ -201,6 +201,12 @@ namespace OblaLio.SpecialResultsFoundation.Properties {
             }
         }
         
+        internal static string CreateRotatingWallCommandName {
+            get {
+                return ResourceManager.GetString("CreateRotatingWallCommandName", resourceCulture);
+            }
+        }
+        
         internal static string CreateRotationalVelocityCommandName {
             get {
                 return ResourceManager.GetString("CreateRotationalVelocityCommandName", resourceCulture);
@@ -336,6 +342,12 @@ namespace OblaLio.SpecialResultsFoundation.Properties {
         internal static string EditRemoteForceCommandName {
             get {
                 return ResourceManager.GetString("EditRemoteForceCommandName", resourceCulture);
+            }
+        }
+        
+        internal static string EditRotatingWallCommandName {
+            get {
+                return ResourceManager.GetString("EditRotatingWallCommandName", resourceCulture);
             }
         }
         
