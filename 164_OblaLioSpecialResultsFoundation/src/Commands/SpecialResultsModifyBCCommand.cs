@@ -200,7 +200,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
                             // ModifyType may return the same object or a new one; the two cases
                             // need different undo handling below.
                             INominalBoundaryCondition newNominalBc = nomBc.ModifyType(newBcType);
-                            if (nomBc == null)
+                            if (newNominalBc == null)
                             {
                                 throw CommandException.Create(Resources.BcTypeChangeFailed);
                             }
