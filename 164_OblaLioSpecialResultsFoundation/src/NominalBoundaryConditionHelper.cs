@@ -472,6 +472,11 @@ namespace OblaLio.SpecialResultsFoundation
       ISpecialResultsSolution solution = null,
       IPart part = null)
     {
+      if (solution != null && solution.SolutionWrapper == null)
+      {
+        return Enumerable.Empty<INominalBoundaryCondition>();
+      }
+
       return SpecialResultsGetAllBCInfo(eval,
         solution?.SolutionWrapper.GetInternalType<SolutionWrapper>(), part);
     }
