@@ -166,17 +166,19 @@ namespace OblaLio.SpecialResultsFoundation
 		public static void Discretize(IDocument document, Box totalEnclosureBoundingBox, bool isEnclosure)
 		{
 			double start = SwissClock.SecondsTick;
-			OnDiscretizing(totalEnclosureBoundingBox, isEnclosure);
-			ApolloAdapter.ApolloGraphics.Instance.UseExternalZBuffer(true);
 			if (isEnclosure)
 			{
 				if(ApolloUnits.IsSmallUnits(document))
 				{
 					// Small-unit documents have their box scaled by 0.001 before it is passed to
-					// the solver; the occupancy estimate above uses the unscaled box.
+					// the solver; the occupancy estimate below uses the same scaled box.
 					totalEnclosureBoundingBox = Matrix.CreateScale(0.001)*totalEnclosureBoundingBox;
 				}
-
+			}
+			OnDiscretizing(totalEnclosureBoundingBox, isEnclosure);
+			ApolloAdapter.ApolloGraphics.Instance.UseExternalZBuffer(true);
+			if (isEnclosure)
+			{
 				ApolloAdapter.ApolloInputManager.Instance.DiscretizeGeometry((float)totalEnclosureBoundingBox.Min.X, (float)totalEnclosureBoundingBox.Min.Y, (float)totalEnclosureBoundingBox.Min.Z, (float)totalEnclosureBoundingBox.Max.X, (float)totalEnclosureBoundingBox.Max.Y, (float)totalEnclosureBoundingBox.Max.Z);
 			}
 			else
