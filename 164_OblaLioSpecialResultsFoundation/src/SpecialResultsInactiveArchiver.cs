@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.IO;
 using ApolloAdapter;
 using ApolloSolutionDefinitionManaged;
+using OblaLio.SpecialResultsFoundation.Properties;
+using OblaLio.UserInterface;
 
 namespace OblaLio.SpecialResultsFoundation
 {
@@ -65,6 +67,9 @@ namespace OblaLio.SpecialResultsFoundation
             }
             catch (Exception)
             {
+                // Report a warning that saving failed
+                Session.Current.StatusQueue.ReportStatus(Resources.SrArchiverSaveFailed);
+                throw;
             }
             finally
             {
@@ -112,8 +117,8 @@ namespace OblaLio.SpecialResultsFoundation
                 // Keep an in-memory copy of the embedded database for this document
                 using (Stream zipStream = new BufferedStream(storage.Open(FileMode.Open, FileAccess.Read)))
                 {
-                    // Length needs a seekable stream; if it throws, the catch below swallows it
-                    // and nothing is kept.
+                    // Length needs a seekable stream; if it throws, the error is passed on to the
+                    // caller and nothing is kept.
                     var inactiveDatabase = new byte[zipStream.Length];
                     var offset = 0;
                     // Read may return fewer bytes than asked, so reading loops until the buffer is
@@ -143,6 +148,7 @@ namespace OblaLio.SpecialResultsFoundation
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
