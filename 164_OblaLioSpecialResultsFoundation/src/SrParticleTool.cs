@@ -69,10 +69,9 @@ namespace OblaLio.SpecialResultsFoundation
             set {
                 isEmitter = value;
 
-                // Setting true always builds a new emitter, even when the wrapper already is one,
-                // so emitter radius, rate and position go back to the new wrapper's values. The
+                // Setting true builds a new emitter only when the wrapper is not one already. The
                 // old wrapper is disposed without being hidden first.
-                if (value && toolWrapper != null)
+                if (value && toolWrapper != null && !(toolWrapper is ParticleEmitterToolWrapper))
                 {
                     //change to emitter if needed
                     toolWrapper.Dispose();
