@@ -303,7 +303,7 @@ namespace OblaLio.SpecialResultsFoundation
                 Graphics.RayCasterMode = (ApolloAdapter.RayCasterMode)value; 
 
                 // Don't show legend for isosurface
-                if (value == RayCasterMode.Isosurface || value == RayCasterMode.IsosurfaceBest)
+                if (value == RayCasterMode.Isosurface || value == RayCasterMode.IsosurfaceBetter || value == RayCasterMode.IsosurfaceBest)
                 {
                     // Red color for isosurface results
                     ColorMode = DisplayColorMode.Constant;
