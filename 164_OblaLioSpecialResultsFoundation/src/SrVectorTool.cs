@@ -32,6 +32,7 @@ namespace OblaLio.SpecialResultsFoundation
                 return;
 
             toolWrapper.Show();
+            visible = true;
         }
 
         protected override void Hide()
@@ -40,6 +41,7 @@ namespace OblaLio.SpecialResultsFoundation
                 return;
 
             toolWrapper.Hide();
+            visible = false;
         }
 
         public VectorToolSizingMode SizingMode { get => toolWrapper.SizingMode; set => toolWrapper.SizingMode = value; }
@@ -76,6 +78,11 @@ namespace OblaLio.SpecialResultsFoundation
             DisposeToolWrapper();
 
             toolWrapper = new VectorToolWrapper(ApolloInputManager.GetInputManager());
+
+            if (Visible)
+            {
+                toolWrapper.Show();
+            }
         }
 
         public override void Dispose()
