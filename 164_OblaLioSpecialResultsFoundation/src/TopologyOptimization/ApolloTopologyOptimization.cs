@@ -407,7 +407,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                         newConstraint = new PercentVolumeReduction(cachedPercentVolReduction ?? 0.6);
                         break;
                     case GeometryConstraintType.MaximumThickness:
-                        newConstraint = new MaximumThickness(Length.FromMeters(.005)); //.005m/5mm first seen on SRF-984
+                        newConstraint = new MaximumThickness(cachedMaximumThickness ?? Length.FromMeters(.005)); //.005m/5mm first seen on SRF-984
                         break;
                 }
 
@@ -532,12 +532,12 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     {
                         var solConstraint = c as PercentVolumeReduction;
 
-                        // Returning here leaves the loop before the remaining snapshot entries are
-                        // re-added, so constraints after this one are dropped from the session and
-                        // no event is raised.
+                        // An equal value keeps the existing constraint, and the remaining snapshot
+                        // entries are still re-added.
                         if (solConstraint.PercentReduction == val)
                         {
-                            return;
+                            Session.Constraints.Add(c);
+                            continue;
                         }
 
                         Session.Constraints.Add(new PercentVolumeReduction(val));
@@ -590,11 +590,12 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     {
                         var targetVolumeConstraint = c as TargetVolume;
 
-                        // An equal value returns mid-loop, which drops any constraints still to be
-                        // re-added from the snapshot.
+                        // An equal value keeps the existing constraint, and the remaining snapshot
+                        // entries are still re-added.
                         if (targetVolumeConstraint.Volume.Equals(val))
                         {
-                            return;
+                            Session.Constraints.Add(c);
+                            continue;
                         }
 
                         Session.Constraints.Add(new TargetVolume(val));
@@ -647,11 +648,12 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     {
                         var targetVolumeConstraint = c as MaximumThickness;
 
-                        // An equal value returns mid-loop, which drops any constraints still to be
-                        // re-added from the snapshot.
+                        // An equal value keeps the existing constraint, and the remaining snapshot
+                        // entries are still re-added.
                         if (targetVolumeConstraint.MaxThickness.Equals(val))
                         {
-                            return;
+                            Session.Constraints.Add(c);
+                            continue;
                         }
 
                         Session.Constraints.Add(new MaximumThickness(val));
