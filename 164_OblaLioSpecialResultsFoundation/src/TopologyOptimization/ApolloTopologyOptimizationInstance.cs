@@ -63,8 +63,8 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
         }
 
         /// <summary>
-        /// Unhooks every forwarded handler when the instance is disposing. The field is not
-        /// cleared, so later calls still reach the disposed object.
+        /// Unhooks every forwarded handler when the instance is disposing. The field is
+        /// cleared, so the next access creates a new instance.
         /// </summary>
         private static void Instance_Disposing(object sender, EventArgs e)
         {
@@ -75,6 +75,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
             WeakEventManager<IApolloTopologyOptimization, EventArgs>.RemoveHandler(instance, nameof(IApolloTopologyOptimization.ReductionTypeChanged), Instance_ReductionTypeChanged);
             WeakEventManager<IApolloTopologyOptimization, TopoOptPropertyChangedEventArgs>.RemoveHandler(instance, nameof(IApolloTopologyOptimization.PropertyChanged), Instance_PropertyChanged);
             WeakEventManager<IApolloTopologyOptimization, EventArgs>.RemoveHandler(instance, nameof(IApolloTopologyOptimization.Disposing), Instance_Disposing);
+            instance = null;
         }
 
         /// <summary>
