@@ -594,9 +594,9 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     constraint = new ApolloSolution.PercentComplianceIncrease(correctedValue);
                     break;
                 case SolutionConstraintType.TargetFrequency:
-                    // The frequency uses the raw value, not the clamped one, so a negative
-                    // frequency passes through.
-                    constraint = new ApolloSolution.TargetFrequency(UnitsNet.Frequency.FromHertz(value));
+                    // The frequency uses the clamped value, so a negative
+                    // frequency becomes zero.
+                    constraint = new ApolloSolution.TargetFrequency(UnitsNet.Frequency.FromHertz(correctedValue));
                     break;
             }
 
