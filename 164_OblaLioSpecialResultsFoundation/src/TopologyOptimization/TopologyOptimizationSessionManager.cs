@@ -154,9 +154,9 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
 
         /// <summary>
         /// Marks only topoOpt as active and clears every other study. The change is handled only
-        /// when some study newly became active. Passing null, or a study that is already active,
-        /// clears the others without touching the session or raising
-        /// ActiveTopologyOptimizationChanged.
+        /// when some study newly became active or a previously active study was cleared. When no
+        /// study changes state, the session is not touched and
+        /// ActiveTopologyOptimizationChanged is not raised.
         /// </summary>
         public void SetActive(IPart rootPart, ITopologyOptimizationData topoOpt)
         {
@@ -178,7 +178,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
                     oldActTopoOpt = t;
                 }
             }
-            if (changed)
+            if (changed || oldActTopoOpt != null)
             {
                 OnActiveTopoOptChanged(oldActTopoOpt, topoOpt);
             }
@@ -282,7 +282,7 @@ namespace OblaLio.SpecialResultsFoundation.TopologyOptimization
             }
             // A running session is switched off and back on with this study, not just updated, so
             // that it is rebuilt for the new set of analyses.
-            if (ApolloTopologyOptimizationInstance.IsEnabled)
+            if (ApolloTopologyOptimizationInstance.IsEnabled && topoOptSettings.IsActive)
             {
                 ApolloTopologyOptimizationInstance.Enable(false, null);
                 ApolloTopologyOptimizationInstance.Enable(true, topoOptSettings);
