@@ -219,7 +219,7 @@ namespace OblaLio.Scripting
         #region IComparable<IApiVersion> Members
 
         /// <summary>
-        /// Compares the identifier of another <see cref="IApiVersion"/> with the identifier of the current instance.
+        /// Compares the identifier of the current instance with the identifier of another <see cref="IApiVersion"/>.
         /// </summary>
         /// <param name="other">An <see cref="IApiVersion"/> object to compare with this object.</param>
         /// <returns>The result of comparing the identifier of this instance with the identifier of
