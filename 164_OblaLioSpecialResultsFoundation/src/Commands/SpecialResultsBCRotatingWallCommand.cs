@@ -31,7 +31,7 @@ namespace OblaLio.SpecialResultsFoundation.Commands
             [CanBeNull] Point3D? origin,
             bool unsetKeepOriginUpdated
         )
-            : base(window, solutionEval, editBcs, selection, BoundaryConditionType.SwirlInlet, bcValue)
+            : base(window, solutionEval, editBcs, selection, BoundaryConditionType.RotatingWall, bcValue)
         {
             this.originReference = originReference;
             this.origin = origin;
@@ -42,9 +42,9 @@ namespace OblaLio.SpecialResultsFoundation.Commands
         {
             IPart rootPart = CurrentPartHelper.GetRootPart(Window);
 
-            // Selections are matched as swirl inlet, the same type that is passed to the base.
+            // Selections are matched as rotating wall, the same type that is passed to the base.
             SpecialResultsBCCommandHelper.ProcessSelections(
-                BoundaryConditionType.SwirlInlet, solution, rootPart, editBcs, selection, selectedRefsWithoutBc, selectedMeshPoints);
+                BoundaryConditionType.RotatingWall, solution, rootPart, editBcs, selection, selectedRefsWithoutBc, selectedMeshPoints);
 
             if (selectedRefsWithoutBc.Count == 0 && selectedMeshPoints.Count == 0)
             {
