@@ -20,8 +20,8 @@ namespace OblaLio.Api.V16.ScriptGeneration
 			}
 			public override void GeneratePreScript(OblaLio.Commands.FixSplitEdgesCommandInitializer initializer)
 			{
-				// If SelPoints is null the selection stays unset, so FixSpecific is recorded with
-				// no selection.
+				// If SelPoints is null, FixSpecific is recorded with an empty selection.
+				this._selectionString = "Selection.Empty()";
 				if (initializer.SelPoints != null)
 				{
 					this._selectionString = OblaLio.Api.V16.Scripting.Internal.ScriptingHelper.GenerateSelection(((System.Collections.Generic.IList<OblaLio.ISelectionPoint>)initializer.SelPoints.Cast<OblaLio.ISelectionPoint>().ToList<OblaLio.ISelectionPoint>()), default, true);
