@@ -5,7 +5,7 @@ using OblaLio.Commands;
 namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 {
     /// <summary>
-    /// Records a rename; both names are quoted without escaping.
+    /// Records a rename; both names are quoted, with backslashes and quotes escaped.
     /// </summary>
     public class RenameNamedSelectionCommandGenerator : ScriptGenerator<RenameNamedSelectionCommandInitializer>
     {
@@ -20,8 +20,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         {
             var commandString = new StringBuilder();
 
-            commandString.AppendFormat("result = NamedSelection.Rename(\"{0}\", \"{1}\")\n", initializer.OldName,
-                initializer.NewName);
+            commandString.AppendFormat("result = NamedSelection.Rename(\"{0}\", \"{1}\")\n", initializer.OldName?.Replace("\\", "\\\\").Replace("\"", "\\\""),
+                initializer.NewName?.Replace("\\", "\\\\").Replace("\"", "\\\""));
 
             return commandString.ToString();
         }
