@@ -211,7 +211,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             if (powerSels?.Count == evals.Count())
             {
                 // Clears the active power selections while the nested call runs so that it cannot
-                // match them again. They are restored only after a result has been produced.
+                // match them again. They are restored once the nested call finishes.
                 Session.Current.ScriptingContext.ScriptRecordManager.OnPowerSelection(null);
 
                 var wasInCheck = _inCheck;
@@ -225,15 +225,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                     var result = GenerateSelection(powerSels, scriptSelectionMode, ignoreSpecial: true);
 
-                    // This restore is skipped if the nested call throws; in that case the active
-                    // power selections stay cleared.
-                    Session.Current.ScriptingContext.ScriptRecordManager.OnPowerSelection(powerSels);
-
                     return result;
                 }
                 finally
                 {
                     _inCheck = wasInCheck;
+
+                    // The active power selections are restored even if the nested call throws.
+                    Session.Current.ScriptingContext.ScriptRecordManager.OnPowerSelection(powerSels);
                 }
             }
 
@@ -1235,15 +1234,15 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 }
 
                 // Each element is written on its own without a name. Worked example: [1.0, 2.5]
-                // with name "vals" gives "vals = [1, 2.5]". An empty collection throws, because
-                // Aggregate has no seed.
+                // with name "vals" gives "vals = [1, 2.5]". An empty collection gives
+                // "vals = []".
                 var collection = new System.Text.StringBuilder(
-                    Microsoft.Scripting.Utils.CollectionUtils.Select(
+                    string.Join(", ", Microsoft.Scripting.Utils.CollectionUtils.Select(
                         enumerable,
                         e => GenerateCodeForScriptParameter(
                             e,
                             null)
-                            .Trim()).Aggregate((acc, st) => acc + ", " + st));
+                            .Trim())));
 
                 result.AppendLine(
                     paramName + string.Format(" = [{0}]", collection));
@@ -1517,7 +1516,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             else if (typeof(V23.Geometry.Line).IsAssignableFrom(type))
             {
                 result.Append(
-                    "Line.Create(Point.Create(MM(0), MM(0), MM(0), Direction.Create(0, 0, 1))");
+                    "Line.Create(Point.Create(MM(0), MM(0), MM(0)), Direction.Create(0, 0, 1))");
             }
             else if (typeof(V23.Geometry.PointUV).IsAssignableFrom(type))
             {
@@ -2967,7 +2966,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
 
                             // Mesh data is in master coordinates, so an occurrence's point and
                             // direction are moved into its own placement.
-                            if (mesh is MeshOcc mo)
+                            if (mesh is MeshOcc mo && point.HasValue)
                             {
                                 point = mo.TransformFromMaster *
                                 point.Value;
@@ -3099,6 +3098,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                 // equal the picked set. When none match, it ends one past the last
                                 // connection, which is caught below.
                                 var connections = Commands.Scripting.ConnectionHelper.GetConnections(proxy, -2);
+                                var matched = false;
                                 foreach (var item in connections)
                                 {
                                     token++;
@@ -3106,9 +3106,15 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                     {
                                         if (((item ^ set).Count == sSize))
                                         {
+                                            matched = true;
                                             break;
                                         }
                                     }
+                                }
+
+                                if (!matched && token >= 0)
+                                {
+                                    token = connections.Count;
                                 }
 
                                 // With no connections at all, grouping is switched off on every
@@ -3984,7 +3990,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
             if (tempMatrix.HasScale)
             {
                 matrixStr.AppendLine(
-                        $"{name ?? "matrix"} = {name ?? "matrix"} * Matrix.CreateScale({scale})");
+                        $"{name ?? "matrix"} = {name ?? "matrix"} * Matrix.CreateScale({scale.ToString(CultureInfo.InvariantCulture)})");
             }
 
             return matrixStr.ToString();
