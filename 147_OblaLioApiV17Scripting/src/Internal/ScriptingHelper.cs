@@ -2786,9 +2786,8 @@ namespace OblaLio.Api.V17.Scripting.Internal
             
             if (mat.HasScale)
             {
-                // The scale factor is written with ToString and not through a unit or culture
-                // formatter.
-                sb.AppendLine(string.Format("{0} = {0} * Matrix.CreateScale({1})", name ?? "matrix", scale));
+                // The scale factor is a plain number, written with a period whatever the culture.
+                sb.AppendLine(string.Format("{0} = {0} * Matrix.CreateScale({1})", name ?? "matrix", scale.ToString(CultureInfo.InvariantCulture)));
             }
 
             return sb.ToString();
