@@ -4547,7 +4547,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
                 return string.Empty;
             }
 
-            return "NamedSelection.GetGroup(\"" + selection.Name + "\")";
+            return "NamedSelection.GetGroup(\"" + selection.Name?.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\")";
         }
 
 
