@@ -89,9 +89,8 @@ namespace Preview
 		/// <returns>A 32-bit signed integer hash code.</returns>
 		public override int GetHashCode()
 		{
-			// Throws NullReferenceException if a reference-type element is null. Equal elements
-			// cancel out: Pair(5, 5) hashes to 0, and (1, 2) and (2, 1) share a hash.
-			return first.GetHashCode() ^ second.GetHashCode();
+			// Equal elements cancel out: Pair(5, 5) hashes to 0, and (1, 2) and (2, 1) share a hash.
+			return EqualityComparer<TFirst>.Default.GetHashCode(first) ^ EqualityComparer<TSecond>.Default.GetHashCode(second);
 		}
 
 		#region IComparable Members
