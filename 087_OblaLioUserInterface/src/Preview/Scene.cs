@@ -1411,6 +1411,8 @@ return done;
 void LoadSCdocGraphics(IDocument doc)
 {
 Package package = Package.Open(doc.Path, FileMode.Open, FileAccess.Read, FileShare.Read);
+try
+{
 PackagePart part = null;
 foreach (PackageRelationship rel in package.GetRelationshipsByType("http://www.oblalio.com/relationships/internal/mainDocument"))
 {
@@ -1457,7 +1459,11 @@ break;
 LoadSCdocGraphics(extdoc);
 }
 }
+}
+finally
+{
 package.Close();
+}
 }
 
 void ReadFacets(PackageRelationship rel, IDocument doc)
