@@ -91,13 +91,14 @@ namespace Preview
                                 this.bodies.Add(bodyItem);
                             }
 
-                            // The bounds get the part transform first and then the body's own
-                            // transform when it has one.
-                            Box box = partItem.transform * body.BoundingBox;
+                            // The bounds get the body's own transform first, when it has one,
+                            // and then the part transform, as the bodies are drawn.
+                            Box box = body.BoundingBox;
                             if (bodyItem.transform != null)
                             {
                                 box = bodyItem.transform * box;
                             }
+                            box = partItem.transform * box;
 
                             this.sceneBox += box;
                         }
