@@ -3,8 +3,7 @@ using System;
 namespace Preview
 {
     /// <summary>
-    /// Identifies a target by its owning document plus an id. Empty has a null document, so Equals
-    /// and GetHashCode throw on it.
+    /// Identifies a target by its owning document plus an id. Empty has a null document.
     /// </summary>
     public struct TargetId<T> : IEquatable<TargetId<T>>
     {
@@ -36,7 +35,7 @@ namespace Preview
         /// </summary>
         bool IEquatable<TargetId<T>>.Equals(TargetId<T> other)
         {
-            return this.document.Equals(other.document) && this.id.Equals(other.id);
+            return object.Equals(this.document, other.document) && object.Equals(this.id, other.id);
         }
 
         #endregion
@@ -54,7 +53,7 @@ namespace Preview
         {
             // XOR of the two hashes, so equal targets always hash alike. Swapping the document and
             // id hashes gives the same result.
-            return this.document.GetHashCode() ^ this.id.GetHashCode();
+            return (this.document == null ? 0 : this.document.GetHashCode()) ^ (this.id == null ? 0 : this.id.GetHashCode());
         }
 
         public override string ToString()
