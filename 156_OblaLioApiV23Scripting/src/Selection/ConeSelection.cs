@@ -202,7 +202,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
       {
         if (list.Count > index + 1)
         {
-          return new ConeSelection(list, index + 1);
+          return new ConeSelection(_cones.Skip(index + 1).ToList());
         }
         return null;
       }
