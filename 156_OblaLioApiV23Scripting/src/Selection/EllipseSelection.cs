@@ -95,7 +95,7 @@ namespace OblaLio.Api.V23.Scripting.Selection
         {
             get
             {
-                return list.Count > index + 1 ? new EllipseSelection(list, index + 1) : null;
+                return list.Count > index + 1 ? new EllipseSelection(_ellipsis.Skip(index + 1).ToList()) : null;
             }
         }
     }
