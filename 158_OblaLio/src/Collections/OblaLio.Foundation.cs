@@ -703,13 +703,8 @@ namespace OblaLio.Collections
         {
             try
             {
-                // Same shortcut as DictionaryModifier: when KeyCount plus the net of additions and
-                // key removals is zero, the dictionary is cleared and nothing queued is replayed.
-                if (dict.KeyCount + this.count == 0)
-                {
-                    dict.Clear();
-                    return;
-                }
+                // Changes are replayed in the order they were queued; a net count of zero does not
+                // show that every key is removed, so there is no clearing shortcut.
                 foreach (Modification mod in modifications)
                 {
                     switch (mod.Operation)
