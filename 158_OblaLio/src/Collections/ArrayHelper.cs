@@ -130,13 +130,13 @@ namespace OblaLio.Collections
         }
 
         /// <summary>
-        /// Uses the item's own Equals, so a null element in source throws. Returns -1 when nothing
-        /// matches.
+        /// Uses object.Equals, so a null element in source is skipped or matched. Returns -1 when
+        /// nothing matches.
         /// </summary>
         public static int IndexOf<T>(this T[] source, T item)
         {
             for (int i = 0; i < source.Length; i++)
-                if (source[i].Equals(item))
+                if (object.Equals(source[i], item))
                     return i;
 
             return -1;
