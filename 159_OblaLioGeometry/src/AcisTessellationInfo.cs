@@ -35,15 +35,14 @@ namespace OblaLio.Geometry
                 for (int index = System.Math.Min(qualityFactorsR21.Length, qualityFactors.Length) - 1; index >= 0; index--)
                     qualityFactorsR21[index] = qualityFactors[index];        
            
-            // These loops are not clamped to 11. An input array longer than 11 throws
-            // IndexOutOfRangeException, and a shorter one keeps the defaults for the remaining
-            // levels.
+            // These loops are clamped to 11 as well. A shorter input array keeps the defaults for
+            // the remaining levels.
             if (faceAngleDeviations != null)         
-                for (int index = faceAngleDeviations.Length - 1; index >= 0; index--)
+                for (int index = System.Math.Min(surfaceAngleDeviationR21.Length, faceAngleDeviations.Length) - 1; index >= 0; index--)
                     surfaceAngleDeviationR21[index] = faceAngleDeviations[index];            
             
             if (edgeFactors != null)            
-                for (int index = edgeFactors.Length - 1; index >= 0; index--)    
+                for (int index = System.Math.Min(edgeFactor.Length, edgeFactors.Length) - 1; index >= 0; index--)    
                     edgeFactor[index] = edgeFactors[index];
         }
 
