@@ -47,8 +47,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
 
 
       ICommandInfo commandInfo = initializer.CommandInfo;
-      // No placeholder in the format, so the command name is never emitted.
-      script.AppendFormat("result = ShareTopologyNamedSelection.FixSpecific(selection)\n", commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
+      // When command info is present, its name is passed as an extra argument.
+      script.AppendFormat("result = ShareTopologyNamedSelection.FixSpecific(selection{0})\n", commandInfo == null ? string.Empty : string.Format(", {0}", commandInfo.Name));
       return script.ToString();
     }
   }
