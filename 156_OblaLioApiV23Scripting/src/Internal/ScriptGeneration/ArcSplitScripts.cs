@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Scripting.Commands.CommandOptions;
@@ -71,7 +72,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     // 2..6 with a projected param of 3 gives (3 - 2) / 4 = 0.25.
                     double param = edge.ModelerEdge.ProjectPoint(splitter.Point.Value).Param - edge.ModelerEdge.Interval.Start;
                     param /= edge.ModelerEdge.Interval.Span;
-                    sb.AppendLine(string.Format("point = {0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(ListHelper.List(pick)), param));
+                    sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "point = {0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(ListHelper.List(pick)), param));
                     continue;
                 }
 
@@ -84,7 +85,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     u /= nFace.ModelerFace.BoxUV.IntervalU.Span;
                     double v = nFace.ModelerFace.ProjectPoint(splitter.Point.Value).Param.V - nFace.ModelerFace.BoxUV.IntervalV.Start;
                     v /= nFace.ModelerFace.BoxUV.IntervalV.Span;
-                    sb.AppendLine(string.Format("point = {0}.Items[0].EvalProportion({1}, {2}).Point", ScriptingHelper.GenerateSelection(ListHelper.List(pick)), u, v));
+                    sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "point = {0}.Items[0].EvalProportion({1}, {2}).Point", ScriptingHelper.GenerateSelection(ListHelper.List(pick)), u, v));
                 }
 
                 // An IEdgePoint target is written by its position rather than by a proportion.
@@ -201,7 +202,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                     {
                         double param = edge.ModelerEdge.ProjectPoint(splitter.Point.Value).Param - edge.ModelerEdge.Interval.Start;
                         param /= edge.ModelerEdge.Interval.Span;
-                        sb.AppendLine(string.Format("{0} = {1}.Items[0].EvalProportion({2}).Point", startBoolName, ScriptingHelper.GenerateSelection(ListHelper.List(pick)), param));
+                        sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} = {1}.Items[0].EvalProportion({2}).Point", startBoolName, ScriptingHelper.GenerateSelection(ListHelper.List(pick)), param));
                     }
 
                     else if (splitter.Target is IEdgePoint)
@@ -217,7 +218,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                             u /= nFace.ModelerFace.BoxUV.IntervalU.Span;
                             double v = nFace.ModelerFace.ProjectPoint(splitter.Point.Value).Param.V - nFace.ModelerFace.BoxUV.IntervalV.Start;
                             v /= nFace.ModelerFace.BoxUV.IntervalV.Span;
-                            sb.AppendLine(string.Format("{0} = {1}.Items[0].EvalProportion({2}, {3}).Point", startBoolName, ScriptingHelper.GenerateSelection(ListHelper.List(pick)), u, v));
+                            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0} = {1}.Items[0].EvalProportion({2}, {3}).Point", startBoolName, ScriptingHelper.GenerateSelection(ListHelper.List(pick)), u, v));
                         }
                     }
                     // The index advances even when no line was emitted for a splitter, so the
@@ -235,7 +236,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                         {
                             double param = edge.ModelerEdge.ProjectPoint(splitter.Point.Value).Param - edge.ModelerEdge.Interval.Start;
                             param /= edge.ModelerEdge.Interval.Span;
-                            sb.AppendLine(string.Format("point = {0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(ListHelper.List(pick)), param));
+                            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "point = {0}.Items[0].EvalProportion({1}).Point", ScriptingHelper.GenerateSelection(ListHelper.List(pick)), param));
                         }
                     }
 
