@@ -18,7 +18,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
             // The names are comma-joined without brackets, so with several names the Python
             // assignment builds a tuple, and with one it is a plain string.
             selectionString = string.Format("roundsNameSelection = {0}\n",
-                StringHelper.CreateList(from namesel in initializer.FilletList select "\"" + namesel.Name + "\"", ", "));
+                StringHelper.CreateList(from namesel in initializer.FilletList select "\"" + namesel.Name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"", ", "));
         }
 
         public override string GenerateScript(RestoreNamedFilletCommandInitializer initializer)
