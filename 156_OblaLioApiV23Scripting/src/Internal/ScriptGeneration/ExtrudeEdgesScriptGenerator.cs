@@ -125,6 +125,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
                                 DimensionDriven = false;
                             }
                         }
+                        DimensionDriven = false;
                     }
                     catch
                     {
