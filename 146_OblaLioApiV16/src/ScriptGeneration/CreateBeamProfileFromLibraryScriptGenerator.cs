@@ -17,14 +17,18 @@ namespace OblaLio.Api.V16.ScriptGeneration
             var o = initializer.CommandInfo;
             var commandName = o == null ? string.Empty : ", " + o.Name;
 
-            // Names are placed between quotes without escaping, so a name containing a double
-            // quote would break the generated line. The enums are converted to their external
-            // scripting values before formatting.
+            // Names are placed between quotes, with their backslashes and double quotes escaped.
+            // The enums are converted to their external scripting values before formatting.
             return string.Format("result = CreateBeamProfile.FromLibrary({0}, \"{1}\", \"{2}\", \"{3}\", \"{4}\", {5}{6})",
                 CrossSectionEnumHelper.GetExternal(initializer.ItemType).GenerateCodeForParameter(),
-                initializer.ItemName, initializer.FamilyName, initializer.Modifier, initializer.LibraryName,
+                Escape(initializer.ItemName), Escape(initializer.FamilyName), Escape(initializer.Modifier), Escape(initializer.LibraryName),
                 CrossSectionEnumHelper.GetExternal(initializer.CreationType).GenerateCodeForParameter(),
                 commandName);
+        }
+
+        private static string Escape(string value)
+        {
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
     }
 }
