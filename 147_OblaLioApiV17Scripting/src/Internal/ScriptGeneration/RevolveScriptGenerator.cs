@@ -48,6 +48,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
             }
             catch
             {
+                _scommand = null;
             }
         }
 
