@@ -13,9 +13,8 @@ namespace OblaLio.Api.V16.ScriptGeneration
     {
         public override void GeneratePreScript(RevolveFacesCommandScripter initializer)
         {
-            // When recording is off or an exception is thrown, _scommand keeps its previous value.
-            // That value may be null, or it may be text from an earlier command on the same
-            // instance.
+            // When recording is off, _scommand keeps its previous value. That value may be null,
+            // or it may be text from an earlier command on the same instance; an exception clears it.
             if ((Session.Current.ScriptingContext != null) && Session.Current.ScriptingContext.ScriptRecordManager.IsRecordEnabled)
             {
                 try
@@ -44,6 +43,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
                 }
                 catch
                 {
+                    this._scommand = null;
                 }
             }
         }
