@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using OblaLio.Api.Scripting;
 using OblaLio.Api.V17.Scripting.Commands;
@@ -454,7 +455,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                 // frame, built from the origin and the X and Y directions, is passed as well.
                 if (initializer.useObjects)
                 {
-                    output += string.Format("result = Move.AlongTrajectory(selection, trajectory, {0}, options{1})\n",
+                    output += string.Format(CultureInfo.InvariantCulture, "result = Move.AlongTrajectory(selection, trajectory, {0}, options{1})\n",
                         initializer.alongParam, commandInfoScript);
                     return output;
                 }
@@ -464,7 +465,7 @@ namespace OblaLio.Api.V17.Scripting.Internal.ScriptGeneration
                         ScriptingHelper.GenerateCodeForParameter(initializer.frame.Origin),
                         ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirX),
                         ScriptingHelper.GenerateCodeForParameter(initializer.frame.DirY));
-                    output += string.Format("result = Move.AlongTrajectory(selection, trajectory, {0}, options, moveFrame{1})\n",
+                    output += string.Format(CultureInfo.InvariantCulture, "result = Move.AlongTrajectory(selection, trajectory, {0}, options, moveFrame{1})\n",
                         initializer.alongParam, commandInfoScript);
                     return output;
                 }
