@@ -1,6 +1,7 @@
 using System.Linq;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 using OblaLio.Api.Scripting;
@@ -51,15 +52,15 @@ namespace OblaLio.Api.V16.ScriptGeneration
 						case ScriptSelectionMode.Targets:
 						case ScriptSelectionMode.None:
 							var name = ScriptingHelper.ToIndex(initializer.SeedPoint.Target);
-							seedPointLine = string.Format("options.SeedPoint = {0}.EvalProportion({1}, {2})", name, percentU, percentV);
+							seedPointLine = string.Format(CultureInfo.InvariantCulture, "options.SeedPoint = {0}.EvalProportion({1}, {2})", name, percentU, percentV);
 							break;
 						case ScriptSelectionMode.Pick:
 							var selectionRay = ScriptingHelper.GetSelectionRay(new List<ISelectionPoint> { initializer.SeedPoint }, true, false);
-							seedPointLine = string.Format("options.SeedPoint = {0}.EvalProportion({1}, {2})", selectionRay, percentU, percentV);
+							seedPointLine = string.Format(CultureInfo.InvariantCulture, "options.SeedPoint = {0}.EvalProportion({1}, {2})", selectionRay, percentU, percentV);
 							break;
 						case ScriptSelectionMode.Variables:
 							var seed = ScriptingHelper.ToObject(initializer.SeedPoint);
-							seedPointLine = string.Format("options.SeedPoint = {0}.Item.EvalProportion({1}, {2})", seed.Name, percentU, percentV);
+							seedPointLine = string.Format(CultureInfo.InvariantCulture, "options.SeedPoint = {0}.Item.EvalProportion({1}, {2})", seed.Name, percentU, percentV);
 							break;
 						default:
 							// Any mode other than the four handled ones throws here instead of
