@@ -53,9 +53,9 @@ namespace OblaLio.Api.V21.Scripting.Internal
 			writer.WriteStartElement("VALIDATE");
 			writer.WriteAttributeString("INFO", infoName);
 			writer.WriteAttributeString("ITEM", propertyName);
-			// Calling ToString() on a null expected or actual value throws, so both must be set.
-			writer.WriteAttributeString("TARGET", expectedValue.ToString());
-			writer.WriteAttributeString("TEST", actualValue.ToString());
+			// A null expected or actual value is written as an empty attribute.
+			writer.WriteAttributeString("TARGET", expectedValue);
+			writer.WriteAttributeString("TEST", actualValue);
 			// The element text is the outcome, so a reader can find failures without comparing
 			// TARGET and TEST.
 			writer.WriteString(passed ? "PASSED" : "FAILED");
