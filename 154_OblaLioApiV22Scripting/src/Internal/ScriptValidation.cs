@@ -36,11 +36,10 @@ namespace OblaLio.Api.V22.Scripting.Internal
             writer.WriteStartElement("VALIDATE");
             writer.WriteAttributeString("INFO", infoName);
             writer.WriteAttributeString("ITEM", propertyName);
-            // expectedValue and actualValue must not be null, because calling ToString on them
-            // would throw. Attributes must be written before the text content, or XmlWriter
-            // throws.
-            writer.WriteAttributeString("TARGET", expectedValue.ToString());
-            writer.WriteAttributeString("TEST", actualValue.ToString());
+            // A null expected or actual value is written as an empty attribute. Attributes must
+            // be written before the text content, or XmlWriter throws.
+            writer.WriteAttributeString("TARGET", expectedValue);
+            writer.WriteAttributeString("TEST", actualValue);
             writer.WriteString(passed ? "PASSED" : "FAILED");
             writer.WriteEndElement();
         }
