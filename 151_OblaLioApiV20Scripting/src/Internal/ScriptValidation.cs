@@ -50,10 +50,9 @@ namespace OblaLio.Api.V20.Scripting.Internal
             writer.WriteStartElement("VALIDATE");
             writer.WriteAttributeString("INFO", infoName);
             writer.WriteAttributeString("ITEM", propertyName);
-            // expectedValue and actualValue must be non-null here, since ToString is called on
-            // them directly.
-            writer.WriteAttributeString("TARGET", expectedValue.ToString());
-            writer.WriteAttributeString("TEST", actualValue.ToString());
+            // A null expected or actual value is written as an empty attribute.
+            writer.WriteAttributeString("TARGET", expectedValue);
+            writer.WriteAttributeString("TEST", actualValue);
             writer.WriteString(passed ? "PASSED" : "FAILED");
             writer.WriteEndElement();
         }
