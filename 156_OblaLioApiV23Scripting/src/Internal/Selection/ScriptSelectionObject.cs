@@ -174,9 +174,9 @@ namespace OblaLio.Api.V23.Scripting.Internal.Selection
                         var variable = Variables.ElementAt(i);
                         var scriptVariable =
                             Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(variable);
-                        // No comma goes before the first name after "(" or when there is no
+                        // No comma goes before the first name, after "(" or when there is no
                         // prefix. Example: prefix "Sel(" with variables a and b gives "Sel(a, b)".
-                        if ((i == 0 && Selection.Trim().EndsWith("(")) || string.IsNullOrEmpty(Selection))
+                        if (i == 0 && (string.IsNullOrEmpty(Selection) || Selection.Trim().EndsWith("(")))
                         {
                             stringBuilder.Append(scriptVariable.Name);
                         }
