@@ -217,6 +217,7 @@ namespace OblaLio.Api.V23.Scripting.Managers
                                         });
                                     });
                                 }
+                                break;
                             }
                         }
                     }
