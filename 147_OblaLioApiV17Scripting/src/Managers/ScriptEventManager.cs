@@ -67,11 +67,11 @@ namespace OblaLio.Api.V17.Scripting.Managers
 
     public void Dispose()
     {
-      if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
+      if (activeWindow != null && activeWindow.Session != null)
       {
-        InteractionWindow.ActiveWindow.Session.CommandCompleted -= Current_CommandCompleted;
-        InteractionWindow.ActiveWindow.SelectionChanged -= Selection_Changed;
-        InteractionWindow.ActiveWindow.Disposed -= WindowGone;
+        activeWindow.Session.CommandCompleted -= Current_CommandCompleted;
+        activeWindow.SelectionChanged -= Selection_Changed;
+        activeWindow.Disposed -= WindowGone;
       }
     }
 
@@ -144,28 +144,28 @@ namespace OblaLio.Api.V17.Scripting.Managers
 
         if (value)
         {
-          if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
+          if (activeWindow != null && activeWindow.Session != null)
           {
             if (EventType == ScriptEventType.OnDocObjectUpdate)
-              InteractionWindow.ActiveWindow.Session.CommandCompleted += Current_CommandCompleted;
+              activeWindow.Session.CommandCompleted += Current_CommandCompleted;
 
             if (EventType == ScriptEventType.OnSelectionChanged)
-              InteractionWindow.ActiveWindow.SelectionChanged += Selection_Changed;
+              activeWindow.SelectionChanged += Selection_Changed;
 
-            InteractionWindow.ActiveWindow.Disposed += WindowGone;
+            activeWindow.Disposed += WindowGone;
           }
         }
         else
         {
-          if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.Session != null)
+          if (activeWindow != null && activeWindow.Session != null)
           {
             if (EventType == ScriptEventType.OnDocObjectUpdate)
-              InteractionWindow.ActiveWindow.Session.CommandCompleted -= Current_CommandCompleted;
+              activeWindow.Session.CommandCompleted -= Current_CommandCompleted;
 
             if (EventType == ScriptEventType.OnSelectionChanged)
-              InteractionWindow.ActiveWindow.SelectionChanged -= Selection_Changed;
+              activeWindow.SelectionChanged -= Selection_Changed;
 
-            InteractionWindow.ActiveWindow.Disposed -= WindowGone;
+            activeWindow.Disposed -= WindowGone;
           }
         }
 
@@ -218,8 +218,7 @@ namespace OblaLio.Api.V17.Scripting.Managers
         var evaluationChanges = ScriptManagerObjectTrackerHelper.ScriptManagerGetChangedEvaluationsFromTracker();
         if (evaluationChanges.Changed.Count > 0)
         {
-          // One command is queued per changed group member, so the callback can run several times
-          // for one command.
+          // The callback runs once per command, for the first changed group member found.
           foreach (var docObj in Items)
           {
             var eval = Occurrence.GetMaster<IEvaluation>(WrapperHelper.RemoveWrapper(docObj));
@@ -237,6 +236,7 @@ namespace OblaLio.Api.V17.Scripting.Managers
                   });
                 }));
               }
+              break;
             }
           }
         }
