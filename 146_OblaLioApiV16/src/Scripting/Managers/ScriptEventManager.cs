@@ -270,8 +270,7 @@ namespace OblaLio.Api.V16.Scripting.Managers
                                     if (this.funcCall != null)
                                     {
                                         // The callback runs inside its own command so its edits
-                                        // are committed and undoable, and fires once for each
-                                        // changed group member.
+                                        // are committed and undoable, and fires once per update.
                                         OblaLio.UserInterface.Session.Current.ExecuteCommand(
                                             "ScriptEvent",
                                             new OblaLio.Task(
@@ -287,6 +286,7 @@ namespace OblaLio.Api.V16.Scripting.Managers
                                                         }));
                                                 }));
                                     }
+                                    break;
                                 }
                             }
                         }
