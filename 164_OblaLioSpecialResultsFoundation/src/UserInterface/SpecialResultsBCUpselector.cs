@@ -47,7 +47,7 @@ namespace OblaLio.SpecialResultsFoundation.UserInterface
                     continue;
                 
                 INominalBoundaryCondition nomBC = null;
-                NominalBoundaryConditionHelper.SpecialResultsGetFaceBCInfo(nomFace);                
+                nomBC = NominalBoundaryConditionHelper.SpecialResultsGetFaceBCInfo(nomFace);
 
                 if (nomBC == null)
                     continue;
