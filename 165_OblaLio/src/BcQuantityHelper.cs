@@ -193,9 +193,10 @@ namespace OblaLio
                 case ApolloSolutionDefinitionManaged.PressureWrapper x: x.Value = (Pressure)quantities[0]; break;
                 case ApolloSolutionDefinitionManaged.RemoteForceWrapper x:
                     {
-                        // Always reads six entries, so the array must hold the origin too.
+                        // The origin is read only when origin entries were supplied, giving 3 or 6 entries.
                         x.X = (Force)quantities[0]; x.Y = (Force)quantities[1]; x.Z = (Force)quantities[2];
-                        x.Origin = new double[] { ((Length)quantities[3]).Meters, ((Length)quantities[4]).Meters, ((Length)quantities[5]).Meters };
+                        if (quantities.Length > 3)
+                            x.Origin = new double[] { ((Length)quantities[3]).Meters, ((Length)quantities[4]).Meters, ((Length)quantities[5]).Meters };
                     }
                     break;
                 case ApolloSolutionDefinitionManaged.ConvectionWrapper x: x.FilmCoefficient = (HeatTransferCoefficient)quantities[0]; break;
