@@ -85,9 +85,14 @@ namespace OblaLio
             }
 
             IFullConvectionRadiationSolutionItem solutionItem = FullConvectionRadiationSolutionItem.Create();
-            // The copy keeps only the name; film coefficient, temperature, emissivity and
-            // far-field temperature revert to the wrapper's defaults.
+            // The copy keeps the name, film coefficient, temperature, emissivity and
+            // far-field temperature.
             solutionItem.Name = solutionItemWrapper.Name;
+            FullConvectionRadiationSolutionItem copy = (FullConvectionRadiationSolutionItem)solutionItem;
+            copy.FilmCoefficient = FilmCoefficient;
+            copy.Temperature = Temperature;
+            copy.Emissivity = Emissivity;
+            copy.FarfieldTemperature = FarfieldTemperature;
             return solutionItem;
         }
 
