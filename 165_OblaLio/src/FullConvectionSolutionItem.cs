@@ -65,9 +65,10 @@ namespace OblaLio
                 return null;
             }
             IFullConvectionSolutionItem solutionItem = FullConvectionSolutionItem.Create();
-            // Only the name is carried over; the copy gets default film coefficient and
-            // temperature instead of this item's values.
+            // The name, film coefficient and temperature are carried over to the copy.
             solutionItem.Name = solutionItemWrapper.Name;
+            solutionItem.FilmCoefficient = FilmCoefficient;
+            solutionItem.Temperature = Temperature;
             return solutionItem;
         }
 
