@@ -851,6 +851,13 @@ namespace OblaLio
             this.compositeBandwidths = new System.Collections.Generic.Dictionary<int, double>(other.compositeBandwidths);
             this.compositeCenters = new System.Collections.Generic.Dictionary<int, double>(other.compositeCenters);
             this.isovalues = new System.Collections.Generic.Dictionary<int, double>(other.isovalues);
+            foreach (var item in other.legendSettings)
+            {
+                this.legendSettings.Add(item.Key, StoredLegendSettings.Copy(item.Value));
+            }
+            this.compositeBandwidth = other.compositeBandwidth;
+            this.compositeCenter = other.compositeCenter;
+            this.isovalue = other.isovalue;
             this.modalSet = other.ModalSet;
         }
 
