@@ -391,9 +391,26 @@ namespace OblaLio
 		        // the antisymmetric off-diagonal pairs. W stays non-negative. A zero component
 		        // stays zero because Math.Sign(0) is 0. Example: a 90° turn about Z has A10 = 1
 		        // and A01 = -1, giving [0.707, 0, 0, 0.707].
-		        qb *= Math.Sign(qb * (m.A21 - m.A12));
-		        qc *= Math.Sign(qc * (m.A02 - m.A20));
-		        qd *= Math.Sign(qd * (m.A10 - m.A01));
+		        if (m.A21 == m.A12 && m.A02 == m.A20 && m.A10 == m.A01)
+		        {
+		            // A symmetric matrix is the identity or a half turn, where W is zero and the
+		            // differences carry no sign, so relative signs come from the symmetric sums.
+		            if (qb > 0)
+		            {
+		                qc *= Math.Sign(m.A01 + m.A10);
+		                qd *= Math.Sign(m.A02 + m.A20);
+		            }
+		            else
+		            {
+		                qd *= qc > 0 ? Math.Sign(m.A12 + m.A21) : 1;
+		            }
+		        }
+		        else
+		        {
+		            qb *= Math.Sign(qb * (m.A21 - m.A12));
+		            qc *= Math.Sign(qc * (m.A02 - m.A20));
+		            qd *= Math.Sign(qd * (m.A10 - m.A01));
+		        }
 
 		        // order is W,X,Y,Z
                 return new[] {qa, qb, qc, qd};
