@@ -118,7 +118,7 @@ namespace OblaLio
             foreach (IMoniker face in other.refMonikers)
                 refMonikers.Add(face);
 
-            faceIds = other.faceIds;
+            faceIds = new List<ObjectId>(other.faceIds);
             bodyId = other.bodyId;
             isDefaultBc = other.isDefaultBc;
             isInsulatedFace = other.isInsulatedFace;
@@ -1278,6 +1278,7 @@ namespace OblaLio
                     else if ((lastEntity is INominalBody) || (lastEntity is IMesh))
                     {
                         SpecialResultsBodyTable.TryGetBodyId(rootPart, lastEntity, out bodyId);
+                        previousEval = null;
 
                         // If Body is ported mesh, take master id.
                         faceIds.Add(lastEntity.GetMaster().Definition.Id);
