@@ -353,9 +353,8 @@ namespace OblaLio
 			info.AddValue("originReferenceMoniker", originReferenceMoniker);
 			info.AddValue("keepOriginUpdated", keepOriginUpdated);
 			base.GetObjectData(info, context);
-			// The proxy type written here is RemoteForceConditionDef_v1, while loading reads from
-			// RemoteConditionDef_v1.
-			DeserializationProxy.SetType(info, typeof(RemoteForceConditionDef_v1));
+			// The proxy type written here is RemoteConditionDef_v1, which loading reads from.
+			DeserializationProxy.SetType(info, typeof(RemoteConditionDef_v1));
 		}
 
 		internal void SetObjectData(RemoteConditionDef_v1 data)
