@@ -85,9 +85,12 @@ namespace OblaLio
                     return null;
                 }
                 IRemoteForceSolutionItem solutionItem = RemoteForceSolutionItem.Create();
-                // The copy keeps the name but not the force components or origin, which return to
-                // the wrapper's defaults.
+                // The copy keeps the name, the force components and the origin.
                 solutionItem.Name = solutionItemWrapper.Name;
+                solutionItem.X = X;
+                solutionItem.Y = Y;
+                solutionItem.Z = Z;
+                solutionItem.Origin = Origin == null ? null : (double[])Origin.Clone();
                 return solutionItem;
         }
 
