@@ -79,9 +79,9 @@ namespace OblaLio
             {
                 return null;
             }
-            // This uses the parameterless Create, so the copy loses this item's X, Y and Z speeds
-            // and keeps only the name.
-            IRotatingWallSolutionItem solutionItem = RotatingWallSolutionItem.Create();
+            // This passes this item's X, Y and Z speeds to Create
+            // and copies the name.
+            IRotatingWallSolutionItem solutionItem = RotatingWallSolutionItem.Create(X, Y, Z);
             solutionItem.Name = solutionItemWrapper.Name;
             return solutionItem;
         }
