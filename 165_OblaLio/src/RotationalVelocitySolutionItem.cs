@@ -73,10 +73,11 @@ namespace OblaLio
             {
                 return null;
             }
-            // The copy keeps only the name; angular velocity and origin revert to the wrapper's
-            // defaults.
+            // The copy keeps the name, angular velocity and origin.
             IRotationalVelocitySolutionItem solutionItem = RotationalVelocitySolutionItem.Create();
             solutionItem.Name = solutionItemWrapper.Name;
+            solutionItem.AngularVelocity = AngularVelocity;
+            solutionItem.Origin = Origin;
             return solutionItem;
         }
 
