@@ -8,7 +8,7 @@ using UnitsNet;
 namespace OblaLio
 {
     [Serializable]
-    public class RotatingWallConditionDef : RemoteConditionDef, IRotatingWallConditionDef
+    public class RotatingWallConditionDef : RemoteConditionDef, ISerializable, IRotatingWallConditionDef
     {
 
         /// <summary>
