@@ -403,8 +403,9 @@ namespace OblaLio
                 {
                     if (monitor.Location != this.screenPosition.Value)
                     {
-                        // KeepInScene clamps the monitor's current location into the scene rather
-                        // than copying the cached position.
+                        // The cached position is applied to the monitor, then KeepInScene clamps it
+                        // into the scene.
+                        monitor.Location = this.screenPosition.Value;
                         this.KeepInScene(visibleSceneArea);
                     }
                 }
@@ -589,6 +590,8 @@ namespace OblaLio
         {
             get
             {
+                if (monitor == null)
+                    return null;
                 IApolloDataCalculator dataCalculator = monitor.Calculator as IApolloDataCalculator;
                 if (dataCalculator == null)
                     return null;
@@ -681,8 +684,8 @@ namespace OblaLio
      
         /// <summary>
         /// Backup runs before removal so undo can restore the monitor. The calculator is
-        /// unregistered from the manager before either object is disposed. The monitor field keeps
-        /// its reference afterwards.
+        /// unregistered from the manager before either object is disposed. The monitor field is
+        /// cleared afterwards.
         /// </summary>
         public void DeleteMonitor()
         {
@@ -693,6 +696,7 @@ namespace OblaLio
                 ApolloInputManager.Instance.CurrentDocument.CalculatorManager.RemoveCalculator(Monitor.Calculator);
                 Monitor.Calculator.Dispose();
                 Monitor.Dispose();
+                monitor = null;
             }
         }
 
@@ -1022,11 +1026,10 @@ namespace OblaLio
                                     {
                                         uint faceId;
                                         var masterFace = face.GetMaster();
-                                        // The result of the face lookup is not checked here,
-                                        // unlike in the Surface case, so the location is added
-                                        // whatever faceId holds.
-                                        SpecialResultsFaceTable.TryGetFaceId(rootDef, masterFace, out faceId);
-                                        locs.Add(new SurfaceLocationWrapper(bodyId, faceId));
+                                        // The location is added only when the face lookup
+                                        // succeeds, as in the Surface case.
+                                        if (SpecialResultsFaceTable.TryGetFaceId(rootDef, masterFace, out faceId))
+                                            locs.Add(new SurfaceLocationWrapper(bodyId, faceId));
                                     }
                                 }
                             }
