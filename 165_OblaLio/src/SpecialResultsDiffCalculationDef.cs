@@ -174,8 +174,13 @@ namespace OblaLio
     {
       get
       {
-        // Unlike DiffLocation, this getter does not check for a null monitor before reading its
+        // Like DiffLocation, this getter checks for a null monitor before reading its
         // calculator.
+        if (this.monitor == null)
+        {
+          return null;
+        }
+
         var diffCalculator = this.monitor.Calculator as IApolloDiffCalculator;
         if (diffCalculator == null)
         {
@@ -214,7 +219,7 @@ namespace OblaLio
       var context = DocManager.Instance.GetContext(this.Document);
       var calcManager = ApolloInputManager.Instance.CurrentDocument.CalculatorManager;
 
-      var calculator = this.monitor.Calculator as IApolloDiffCalculator;
+      var calculator = this.monitor == null ? null : this.monitor.Calculator as IApolloDiffCalculator;
       if (calculator == null)
       {
         return;
@@ -244,7 +249,7 @@ namespace OblaLio
       var context = DocManager.Instance.GetContext(this.Document);
       var calcManager = ApolloInputManager.Instance.CurrentDocument.CalculatorManager;
 
-      var calculator = this.monitor.Calculator as IApolloDiffCalculator;
+      var calculator = this.monitor == null ? null : this.monitor.Calculator as IApolloDiffCalculator;
       if (calculator == null)
       {
         return;
