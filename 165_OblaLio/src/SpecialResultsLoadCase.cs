@@ -464,7 +464,7 @@ namespace OblaLio
             info.AddValue("loadCaseSolution", loadCaseSolution);
             info.AddValue("loadCaseName", loadCaseName);
             info.AddValue("isActive", isActive);
-            DeserializationProxy.SetType(info, typeof(SpecialResultsSolutionDef_v1));
+            DeserializationProxy.SetType(info, typeof(SpecialResultsLoadCaseDef_v1));
         }
 
         internal void SetObjectData(SpecialResultsLoadCaseDef_v1 data)
