@@ -80,6 +80,10 @@ namespace OblaLio
             this.evalMonikers = new List<IMoniker<IEvaluation>>(other.evalMonikers);
             // Settings is a struct, so this assignment copies the value.
             this.settings = other.settings;
+            this.solutionId = other.solutionId;
+            this.isActiveWhenSaved = other.isActiveWhenSaved;
+            this.lastKnownType = other.lastKnownType;
+            this.lastKnownTimeIntegrationType = other.lastKnownTimeIntegrationType;
         }
 
         /// <summary>
