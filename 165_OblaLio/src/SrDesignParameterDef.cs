@@ -111,8 +111,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Copy constructor used by Clone. The values map and valueType are not copied, so a clone
-        /// starts with an empty map and a null value type.
+        /// Copy constructor used by Clone. The values map and valueType are copied, and the clone
+        /// gets its own instance of the map.
         /// </summary>
         protected SrDesignParameterDef(SrDesignParameterDef other)
             : base(other)
@@ -128,6 +128,8 @@ namespace OblaLio
             this.startValue = other.startValue;
             this.endValue = other.endValue;
             this.valueId = other.valueId;
+            this.valueType = other.valueType;
+            this.values = new Dictionary<int, double>(other.values);
         }
 
         protected internal SrDesignParameterDef(IDeserializationProxy proxy)
