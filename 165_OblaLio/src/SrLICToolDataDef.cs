@@ -300,12 +300,12 @@ public static class SrLICToolHelper
         // Corners are projected onto the frame's XY plane, where U follows DirX and V follows
         // DirY.
         var plane = new Plane(frame.Origin, frame.DirX, frame.DirY);
-        // The bounds start at zero, so the frame origin always lies inside the measured range. For
-        // example, if corner U values run from 2 to 5, scaleX is 5, not 3.
-        double maxU = 0.0;
-        double maxV = 0.0;
-        double minU = 0.0;
-        double minV = 0.0;
+        // The bounds start empty, so only the projected corners define the measured range. For
+        // example, if corner U values run from 2 to 5, scaleX is 3.
+        double maxU = double.NegativeInfinity;
+        double maxV = double.NegativeInfinity;
+        double minU = double.PositiveInfinity;
+        double minV = double.PositiveInfinity;
         foreach(var corner in bbox.WalkCorners)
         {
             var projected = plane.ProjectPoint(corner);
