@@ -87,6 +87,11 @@ namespace OblaLio
             {
                 designPoints.Add(pair);
             }
+
+            foreach (KeyValuePair<int, byte[]> kvp in other.thumbnails)
+            {
+                thumbnails.Add(kvp);
+            }
         }
 
         /// <summary>
@@ -193,8 +198,8 @@ namespace OblaLio
             info.AddValue("chartYAxisSelectedItem", chartYAxisSelectedItem);
             info.AddValue("chartColorBySelectedItem", chartColorBySelectedItem);
 
-            // Only resolved runtime results are written. When they were never built, because
-            // Results was not read since loading, no "savedResults" entry is written at all.
+            // Resolved runtime results are written when built. When Results was not read since
+            // loading, the results read from the archive are written back as they are.
             if (runtimeResults != null)
             {
                 //make a flattened Set containing data to be saved
@@ -206,6 +211,18 @@ namespace OblaLio
                         // Each value becomes one (calculation moniker, (design point, value))
                         // entry; a calculation with 3 design points writes 3 entries.
                         resultsToSave.Add(new KeyValuePair<IMoniker<ISpecialResultsCalculation>, KeyValuePair<int, double>>(kvp.Key.Moniker, new KeyValuePair<int, double>(innerKvp.Key, innerKvp.Value)));
+                    }
+                }
+                info.AddValue("savedResults", resultsToSave.ToArray());
+            }
+            else if (savedResults != null)
+            {
+                var resultsToSave = new Set<KeyValuePair<IMoniker<ISpecialResultsCalculation>, KeyValuePair<int, double>>>();
+                foreach (KeyValuePair<IMoniker<ISpecialResultsCalculation>, IDictionary<int, double>> kvp in savedResults)
+                {
+                    foreach (KeyValuePair<int, double> innerKvp in kvp.Value)
+                    {
+                        resultsToSave.Add(new KeyValuePair<IMoniker<ISpecialResultsCalculation>, KeyValuePair<int, double>>(kvp.Key, innerKvp));
                     }
                 }
                 info.AddValue("savedResults", resultsToSave.ToArray());
@@ -318,12 +335,16 @@ namespace OblaLio
             get
             {
                 // Resolved only once. A calculation whose moniker does not resolve is dropped for
-                // good, and entries that could not be resolved because there was no context at
-                // that time are not retried later.
+                // good. While there is no context, saved results are not cached, so they are
+                // resolved on a later read.
                 if (runtimeResults == null) //if results are not runtime cached, regenerate from saved results.
                 {
-                    runtimeResults = new Dictionary<ISpecialResultsCalculation, IDictionary<int, double>>();
                     var context = DocManager.Instance.GetContext(Document);
+                    if (context == null && savedResults != null)
+                    {
+                        return new Dictionary<ISpecialResultsCalculation, IDictionary<int, double>>();
+                    }
+                    runtimeResults = new Dictionary<ISpecialResultsCalculation, IDictionary<int, double>>();
                     if (savedResults != null && context != null)
                     {
                         foreach (var compositeKey in savedResults)
