@@ -157,6 +157,8 @@ public class SrParticleToolDataDef : SrVisualizationToolDataDef, ISrParticleTool
             }
 
             isEmitter = value;
+            // Whether a curve applies depends on the emitter flag, so the cached curve is rebuilt here.
+            trimmedCurve = GetTrimmedCurve();
         }
     }
 
