@@ -110,8 +110,8 @@ namespace OblaLio
 
         public IMoniker<TOtherEvaluation> ConvertToTypedMoniker<TOtherEvaluation>() where TOtherEvaluation : class, IEvaluation
         {
-            // Converts to a different moniker type, not to this class.
-            return new RefImage2DTransformHelperMoniker<TOtherEvaluation>();
+            // Converts to this moniker class with the other evaluation type.
+            return new SrVisualizationToolDataHelperMoniker<TOtherEvaluation>();
         }
 
         /// <summary>
