@@ -84,9 +84,13 @@ namespace OblaLio
             }
 
             ISwirlInletSolutionItem solutionItem = SwirlInletSolutionItem.Create();
-            // Only the name survives the copy; the three rotational speeds and the velocity come
-            // back as wrapper defaults.
+            // The name, the three rotational speeds and the velocity are carried over to the copy.
             solutionItem.Name = solutionItemWrapper.Name;
+            SwirlInletSolutionItem swirlCopy = (SwirlInletSolutionItem)solutionItem;
+            swirlCopy.X = X;
+            swirlCopy.Y = Y;
+            swirlCopy.Z = Z;
+            swirlCopy.Velocity = Velocity;
             return solutionItem;
         }
 
