@@ -119,7 +119,10 @@ namespace OblaLio
 
             // Constraints are written only when the list is non-empty, so a missing entry loads as
             // an empty list.
-            var constraints_array = info.GetValue("constraints", typeof(SolutionConstraintData[])) as SolutionConstraintData[];
+            SolutionConstraintData[] constraints_array = null;
+            foreach (SerializationEntry entry in info)
+                if (entry.Name == "constraints")
+                    constraints_array = info.GetValue("constraints", typeof(SolutionConstraintData[])) as SolutionConstraintData[];
             this.constraints = constraints_array == null ? new List<SolutionConstraintData>() : new List<SolutionConstraintData>(constraints_array);
         }
 
