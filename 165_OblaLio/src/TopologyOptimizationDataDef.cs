@@ -463,16 +463,15 @@ namespace OblaLio
         /// <inheritdoc cref="ITopologyOptimizationDataDef.ExcludeBodies"/>
         public void ExcludeBodies(IEnumerable<IEvaluation> bodies)
         {
-            // Union and Except return lazy sequences over the previous value and the argument, so
-            // each call stacks another layer until IncludeAllBodies or a load resets it to a
-            // concrete set.
-            this.excludedBodies = this.excludedBodies.Union(bodies.Select(b => b.Moniker));
+            // The union is copied into a concrete set, so later changes to the caller's collection
+            // do not change the exclusions.
+            this.excludedBodies = new OblaLio.Collections.Set<IMoniker<IEvaluation>>(this.excludedBodies.Union(bodies.Select(b => b.Moniker)));
         }
 
         /// <inheritdoc cref="ITopologyOptimizationDataDef.IncludeBodies"/>
         public void IncludeBodies(IEnumerable<IEvaluation> bodies)
         {
-            this.excludedBodies = this.excludedBodies.Except(bodies.Select(b => b.Moniker));
+            this.excludedBodies = new OblaLio.Collections.Set<IMoniker<IEvaluation>>(this.excludedBodies.Except(bodies.Select(b => b.Moniker)));
         }
 
         /// <inheritdoc cref="ITopologyOptimizationDataDef.IncludeAllBodies"/>
@@ -506,8 +505,7 @@ namespace OblaLio
                     var solution = setting.Solution.Resolve(context);
                     if (!solution.IsAlive())
                     {
-                        // Dead targets only set the flag; validTargets is collected but
-                        // solutionSettings itself is left unchanged here.
+                        // Dead targets set the flag and are dropped from solutionSettings below.
                         this.targetSolutionsUpdated = true;
                     }
                     else
@@ -515,6 +513,9 @@ namespace OblaLio
                         validTargets.Add(setting);
                     }
                 }
+
+                if (validTargets.Count != this.solutionSettings.Count)
+                    this.solutionSettings = validTargets;
 
                 foreach (var item in this.resultBodyInfo.Keys)
                 {
@@ -611,10 +612,11 @@ namespace OblaLio
             this.solutionSettings = new List<TopoOptSolutionSettingsData>(other.solutionSettings);
 
             this.bcInflationSize = other.bcInflationSize;
+            this.excludedBodies = new OblaLio.Collections.Set<IMoniker<IEvaluation>>(other.excludedBodies);
 
             // Both moniker maps are copied level by level so later adds and removes on the clone
-            // don't touch the source. The runtime map and excludedBodies are not copied, leaving
-            // the clone with no exclusions and an empty runtime map rebuilt on demand.
+            // don't touch the source. The runtime map is not copied, leaving the clone with an
+            // empty runtime map rebuilt on demand.
             this.resultBodyInfo = new Dictionary<IMoniker<IEvaluation>, bool>();
             foreach (var pair in other.resultBodyInfo)
             {
