@@ -41,7 +41,8 @@ namespace OblaLio
         /// </summary>
         public static ITopologyOptimizationSettings Create(ISpecialResultsSolution solution)
         {
-            var existingOptSettings = GetSettings(solution);
+            var existingOptSettings = GetSettings(solution)
+                ?? solution.GetChildren<ITopologyOptimizationSettings>().FirstOrDefault();
             if (null != existingOptSettings)
             {
                 return existingOptSettings;
