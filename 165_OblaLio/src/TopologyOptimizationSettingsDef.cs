@@ -99,8 +99,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Copies only the base state; the topology fields start at their initializer defaults, not
-        /// at the values of other.
+        /// Copies the base state and the topology fields of other; the mesh maps are copied so the
+        /// two definitions do not share them.
         /// </summary>
         protected TopologyOptimizationSettingsDef(TopologyOptimizationSettingsDef other) : base(other)
         {
@@ -108,6 +108,13 @@ namespace OblaLio
             {
                 throw new ArgumentNullException(nameof(other));
             }
+
+            reductionType = other.reductionType;
+            targetVolume = other.targetVolume;
+            percentReduction = other.percentReduction;
+            bcInflationSize = other.bcInflationSize;
+            resultMeshInfo = GetResultMeshInfo(other);
+            bcRefToPersistentMeshPointsMap = GetBcRefToPersistentMeshPointsMap(other);
         }
 
         /// <summary>
