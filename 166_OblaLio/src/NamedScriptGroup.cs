@@ -54,7 +54,7 @@ namespace OblaLio
         public override void Delete()
         {
             // The proxy is deleted first, while it is still reachable as a child.
-            ScriptProxy.Delete();
+            ScriptProxy?.Delete();
             IEvaluation parent = Parent;
             base.Delete();
             parent.Update();
@@ -68,10 +68,13 @@ namespace OblaLio
             set
             {
                 if (Definition.Name == value) return;
-                // The proxy is renamed before the definition. If the definition refuses a
-                // duplicate name, the proxy keeps the new name anyway.
+                // The proxy is renamed first, while the group still has its old name (the proxy
+                // finds its script group by that name). If the definition refuses the new name,
+                // for example a duplicate, the proxy is renamed back.
+                string oldName = Definition.Name;
                 ScriptProxy.Rename(value);
                 Definition.Name = value;
+                if (Definition.Name != value) ScriptProxy.Rename(oldName);
             }
         }
 
