@@ -28,9 +28,10 @@ namespace OblaLio
 
         protected NamedScriptGroupDef(NamedScriptGroupDef other) : base(other)
         {
-            // The clone copies only the name; state and the cached parameter states start at their
-            // defaults.
+            // The clone copies the name, the state and the cached parameter states.
             name = other.name;
+            state = other.state;
+            parameterUpdateStates = other.parameterUpdateStates == null ? null : new List<Pair<string, ObjectId>>(other.parameterUpdateStates);
         }
 
         public new INamedScriptGroup GetEvaluation(IEvalContext context) => (INamedScriptGroup)base.GetEvaluation(context);
