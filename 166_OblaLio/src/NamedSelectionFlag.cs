@@ -75,8 +75,10 @@ namespace OblaLio
 		public INamedSelectionFlag CreateTransformedCopy(INamedSelection newParent, OccurrenceTransform transform)
 		{
 			IDerivedValue<double> derivedValue = DerivedValue;
-			if (derivedValue != null)
-				derivedValue.TryCreateRemappedCopy(Context, newParent.Context, new RemapEvaluation(transform.GetTransformedVersion<IEvaluation>), out IDerivedObject remappedDerivedValue);
+			if (derivedValue != null
+				&& derivedValue.TryCreateRemappedCopy(Context, newParent.Context, new RemapEvaluation(transform.GetTransformedVersion<IEvaluation>), out IDerivedObject remappedDerivedValue)
+				&& remappedDerivedValue is IDerivedValue<double> remappedDerivedValue1)
+				derivedValue = remappedDerivedValue1;
 			return Create(newParent, derivedValue);
 		}
 	}
