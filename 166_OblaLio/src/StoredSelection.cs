@@ -563,6 +563,7 @@ namespace OblaLio
                     // New monikers go through CheckMoniker, so replacements that fail it are
                     // dropped from the stored selection.
                     definition.SetSelection(bucket, GetSelectionMonikers(list));
+                    survivors.Remove(bucket);
                 }
             }
         }
