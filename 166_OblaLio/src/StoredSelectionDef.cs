@@ -209,8 +209,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// This returns only the non-empty buckets. needsUpdate becomes true if any moniker was
-        /// replaced by its survivors.
+        /// This returns every bucket, including those left empty. needsUpdate becomes true if any
+        /// moniker was replaced by its survivors.
         /// </summary>
         private Dictionary<SelectionBucket, List<IMoniker<IEvaluation>>> Update(Dictionary<SelectionBucket, List<IMoniker<IEvaluation>>> bucketToEvals, out bool needsUpdate)
         {
@@ -220,8 +220,7 @@ namespace OblaLio
             foreach (var item in bucketToEvals)
             {
                 var update = Update(doc, item.Value, ref needsUpdate);
-                if (update.Count > 0)
-                    updated.Add(item.Key, update);
+                updated.Add(item.Key, update);
             }
             return updated;
         }
@@ -525,8 +524,8 @@ namespace OblaLio
             /// <param name="val"></param>
             public MonikerCacheGuard(bool val)
             {
+                this.m_prevVal = cacheEnabled;
                 EnableMonikerCache(val);
-                this.m_prevVal = val;
             }
 
             /// <summary>
@@ -568,8 +567,11 @@ namespace OblaLio
 
                 foreach (IMoniker<IEvaluation> mon in monikers)
                 {
-                    // Lookups and additions to monmap happen whether or not cacheEnabled is set.
-                    if (!monmap.TryGetValue(mon, out IEvaluation eval))
+                    // Lookups and additions to monmap happen only while cacheEnabled is set.
+                    IEvaluation eval;
+                    if (!cacheEnabled)
+                        eval = mon.Resolve(context);
+                    else if (!monmap.TryGetValue(mon, out eval))
                     {
                         eval = mon.Resolve(context);
                         monmap.Add(mon, eval);
