@@ -185,13 +185,15 @@ namespace OblaLio
         {
             IDerivedValue derivedValue = DerivedValue;
 
-            // The remapped copy in tmpDerivedValue is not used; the new proxy gets the original
-            // derived value.
+            // When remapping succeeds, the new proxy gets the remapped copy in tmpDerivedValue.
             IDerivedObject tmpDerivedValue = null;
             if (derivedValue != null)
             {
-                ((ICopyRemappable<IDerivedObject>)derivedValue).TryCreateRemappedCopy(this.Context, newParent.Context,
-                    transform.GetTransformedVersion<IEvaluation>, out tmpDerivedValue);
+                if (((ICopyRemappable<IDerivedObject>)derivedValue).TryCreateRemappedCopy(this.Context, newParent.Context,
+                    transform.GetTransformedVersion<IEvaluation>, out tmpDerivedValue))
+                {
+                    derivedValue = (IDerivedValue)tmpDerivedValue;
+                }
             }
             return ToolProxy.Create((IStoredSelection)newParent, derivedValue);
         }
