@@ -163,7 +163,7 @@ namespace OblaLio
             return new ToolProxy(context, this);
         }
 
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("anchor", this.anchor);
