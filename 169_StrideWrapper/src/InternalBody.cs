@@ -886,7 +886,7 @@ internal partial class InternalBody : IStrideBodyInternal
                     // vec is built from the candidate and the current best point. The sign of its
                     // dot product with each direction decides whether the candidate replaces the
                     // current best.
-                    vec = new Vector(tempExtremePoint, overallExtremePoint);
+                    vec = new Vector(overallExtremePoint, tempExtremePoint);
                     // A positive dot product with dir1 makes the candidate win outright. For
                     // example, a dot product of 0.5 replaces the point, and -0.5 or 0 keeps the
                     // current one unless the tie-breakers below apply.
