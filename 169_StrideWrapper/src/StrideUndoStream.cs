@@ -258,6 +258,17 @@ public class StrideUndoStream : IDisposable
                 // Clearing m_previous makes any backward walk stop at the new root.
                 dooam_first_survivor_delta.m_previous = 
                     null; //OblaLio.Modeler.StrideDelta.m_previous
+                if (state == m_activeState)
+                {
+                    // The active delta was released, so an EmptyDelta with the active state is
+                    // put in front of the surviving redo deltas. Only then: if an older active
+                    // state was released with newer ones, the survivors do not follow it.
+                    EmptyDelta dooam_active_delta = new EmptyDelta(this);
+                    dooam_active_delta.m_state = m_activeState;
+                    dooam_active_delta.m_next = dooam_first_survivor_delta;
+                    dooam_first_survivor_delta.m_previous = dooam_active_delta;
+                    m_rootAction = dooam_active_delta;
+                }
             }
         }
     }
