@@ -254,13 +254,13 @@ namespace OblaLio
 				ChangeBlockMaterialVisibility(evals, show);
 
 				//change check state
-				State = show ? CustomTreeNode.CheckState.YesByLayer : CustomTreeNode.CheckState.YesPartial;
+				State = show ? CustomTreeNode.CheckState.YesByLayer : CustomTreeNode.CheckState.No;
 
 				if (treeView.SelectedNodes.Count > 1)
 				{
 					foreach (EvaluationNodeBase evalNode in treeView.SelectedNodes.Filter<EvaluationNodeBase>())
 					{			
-						evalNode.State = show ? CustomTreeNode.CheckState.YesByLayer : CustomTreeNode.CheckState.YesPartial;
+						evalNode.State = show ? CustomTreeNode.CheckState.YesByLayer : CustomTreeNode.CheckState.No;
 					}
 
 					groupState = true;
