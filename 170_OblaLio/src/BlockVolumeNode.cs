@@ -20,10 +20,10 @@ namespace OblaLio
     class BlockVolumeNode : EvaluationNode<IBlockVolume>
     {
         /// <summary>
-        /// Set once this node has changed a multi-node selection; later multi-selections that
-        /// include this node then do nothing.
+        /// The command list of the visibility change in which this node changed a multi-node
+        /// selection; the other calls of that same change for the selection then do nothing.
         /// </summary>
-        private bool? groupState;
+        private List<ICommand> groupState;
 
         public BlockVolumeNode(StructureTreeView treeView, IBlockVolume obj)
             : base(treeView, obj)
@@ -157,7 +157,7 @@ namespace OblaLio
                 foreach (EvaluationNodeBase node in Walk.Filter<EvaluationNodeBase>(((IEnumerable)treeView.SelectedNodes)))
                 {
                     BlockVolumeNode blockNode = node as BlockVolumeNode;
-                    if (blockNode != null && blockNode.groupState != null)
+                    if (blockNode != null && blockNode.groupState == visibilityCommands)
                       {
                         // A null set means no command is run for this selection.
                         blocks = null;
@@ -189,7 +189,7 @@ namespace OblaLio
                     {
                         node.State = visible ? CheckState.Yes : CheckState.No;
                     }
-                    this.groupState = true;
+                    this.groupState = visibilityCommands;
                 }
             }
         }
