@@ -129,8 +129,8 @@ namespace OblaLio
 			Text = caption.Name;
 			ToolTipText = caption.Description;
 			IInteractionWindow window = InteractionWindow.ActiveWindow;
-			bool isActiveDatum = window.ActiveDatum == datum;
-			bool isSketchPlaneActiveDatum = window.ActiveDatumForSketching == datum;
+			bool isActiveDatum = window is not null && window.ActiveDatum == datum;
+			bool isSketchPlaneActiveDatum = window is not null && window.ActiveDatumForSketching == datum;
 			if (isActiveDatum)
 			{
 				// Bold marks the active datum and italic marks the datum active for sketching;
