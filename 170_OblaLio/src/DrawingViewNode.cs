@@ -126,7 +126,7 @@ namespace OblaLio
             {
                 State = ((bool)visibilityOverride) ? CheckState.Yes : CheckState.No;
             }
-            else
+            else if (InteractionWindow.ActiveWindow != null)
             {
                 State = AppearanceHelper.IsVisible(drawingView, InteractionWindow.ActiveWindow.VisualOverrides) ? CheckState.YesByLayer : CheckState.NoByLayer;
             }
