@@ -50,8 +50,9 @@ namespace OblaLio
 				// Takes the centered 16 by 16 area; a 32 by 32 image gives the rectangle at 8,8.
 				// Images smaller than 16 pixels make the clone throw.
 				Rectangle rect = new Rectangle((symbolImage.Width / 2) - 8, (symbolImage.Height / 2) - 8, 16, 16);            //to crop the specific 16x16 portion of the png
-				clonedImage = clonedImage.Clone(rect, clonedImage.PixelFormat);
-				images.Add(clonedImage);
+				Bitmap croppedImage = clonedImage.Clone(rect, clonedImage.PixelFormat);
+				clonedImage.Dispose();
+				images.Add(croppedImage);
 				// Every enum value gets an index, so lookups throw only for values outside the
 				// enum.
 				imageTable[gdtSymbol] = images.Count - 1;
