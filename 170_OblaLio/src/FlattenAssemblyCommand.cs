@@ -163,7 +163,7 @@ namespace OblaLio
             // keeps the same view.
             if (nestedConfigurables)
             {
-                ((IConfigurable)this.part).SetActiveConfiguration(current);
+                configurableRoot.SetActiveConfiguration(current);
             }
         }
 
