@@ -136,10 +136,10 @@ namespace OblaLio
 
         public override void Delete()
         {
-            // Only features are deleted; datum reference frames listed in the folder are kept.
-            foreach (IEvaluation bom in GDT)
+            // Features and datum reference frames listed in the folder are deleted.
+            foreach (IEvaluation bom in GDT.ToList())
             {
-                if (bom.IsAlive() && bom is IFeature)
+                if (bom.IsAlive())
                 {
                     bom.Delete();
                 }
