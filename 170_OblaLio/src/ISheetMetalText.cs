@@ -359,7 +359,7 @@ namespace OblaLio
         /// </summary>
         public override ExpansionNode GetExpansionNode<TParent>(StructureTreeView treeView, IDictionary<Type, int> states)
         {
-            int index = GetIndex<IEvaluation>(states);
+            int index = GetIndex<OblaLio.SheetMetal.ISheetMetalText>(states);
             return new ExpansionNode<TParent, OblaLio.SheetMetal.ISheetMetalText>(treeView, index)
             {
                 Text = extraLevel && index == 0 ? Properties.Resources.SheetMetalText : Properties.Resources.MoreSheetMetalText,
