@@ -321,7 +321,7 @@ namespace OblaLio.Journal
 
 		protected override void OnDragOver(DragEventArgs dragEvent)
 		{
-			OnDragOverType(dragEvent, typeof(TreeNode));
+			OnDragOverType(dragEvent, typeof(DragNodeWrapper));
 		}
 
 		protected void OnDragOverType(DragEventArgs dragEvent, Type type)
@@ -427,8 +427,8 @@ namespace OblaLio.Journal
 
 				if (!JournalManager.Instance.IsJournalRunning && IsModificationAllowed())
 				{
-					// Empty names make the step resolve the node from the cursor position.
-					OnJournalStepFolderCollapse(cursorPosition.X, cursorPosition.Y, string.Empty, string.Empty);
+					// The collapsed node's own paths are passed, so the step resolves that node by id.
+					OnJournalStepFolderCollapse(cursorPosition.X, cursorPosition.Y, BuildHierarchicalName(string.Empty, e.Node, true), BuildHierarchicalName(string.Empty, e.Node, false));
 				}
 			}
 			finally
@@ -465,7 +465,7 @@ namespace OblaLio.Journal
 			cursorPosition = PointToClient(cursorPosition);
 			if (!JournalManager.Instance.IsJournalRunning && IsModificationAllowed())
 			{
-				OnJournalStepFolderExpand(cursorPosition.X, cursorPosition.Y);
+				OnJournalStepFolderExpand(cursorPosition.X, cursorPosition.Y, BuildHierarchicalName(string.Empty, e.Node, true), BuildHierarchicalName(string.Empty, e.Node, false));
 			}
 		}
 
