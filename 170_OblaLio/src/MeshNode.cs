@@ -25,6 +25,7 @@ namespace OblaLio
         {
             // Computed here as well as on update, so the icon is valid before the first update.
             connected = GraphicsSceneContext.IsMeshConnected(Evaluation, out solid);
+            manifold = GraphicsSceneContext.IsMeshManifold(Evaluation);
         }
 
         public override ICollection<IEvaluation> GetChildren()
