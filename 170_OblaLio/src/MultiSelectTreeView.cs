@@ -131,15 +131,18 @@ public class MultiSelectTreeView : TreeView
     selectedNodes = new SelectedNodesList(this, NodeSelectionState.Primary);
     secondaryNodes = new SelectedNodesList(this, NodeSelectionState.Secondary);
     DrawNode += new DrawTreeNodeEventHandler(DrawNodeInternal);
-    // This subscribes to the static session event with no unsubscribe shown, so the session keeps
-    // a reference to this control.
+    // This subscribes to the static session event. `Dispose` unsubscribes, so the session only
+    // keeps a reference to this control while it is alive.
     Session.Current.DocumentSaved += RefreshAfterDocumentSaved;
     // Scale Dpi
     if (ApplicationHelper.Instance.DpiScale > 1)
     {
       // Under DPI scaling above 1 the blank icon is scaled to 95% of the DPI factor. Its size then
       // sets the icon slot width used in layout.
-      treeNodeImage = new Bitmap(ImageOperations.ScaleImage(StructureViewImages.Images[StructureViewImages.Empty], ApplicationHelper.Instance.DpiScale * 0.95, PixelFormat.Format32bppPArgb));
+      using (var scaledImage = ImageOperations.ScaleImage(StructureViewImages.Images[StructureViewImages.Empty], ApplicationHelper.Instance.DpiScale * 0.95, PixelFormat.Format32bppPArgb))
+      {
+        treeNodeImage = new Bitmap(scaledImage);
+      }
     }
     else
     {
@@ -161,6 +164,19 @@ public class MultiSelectTreeView : TreeView
   private void RefreshAfterDocumentSaved(object sender, EventArgs e)
   {
     Invalidate();
+  }
+
+  protected override void Dispose(bool disposing)
+  {
+    if (disposing)
+    {
+      Session.Current.DocumentSaved -= RefreshAfterDocumentSaved;
+      if (treeNodeImage != null)
+        treeNodeImage.Dispose();
+      if (treeNodeImage2 != null)
+        treeNodeImage2.Dispose();
+    }
+    base.Dispose(disposing);
   }
 
   protected override void OnHandleCreated(EventArgs e)
@@ -1039,10 +1055,15 @@ public class MultiSelectTreeView : TreeView
       int x = Margin.Left + ScrollPosition + node.Level * Indent + 3;
       int h = bounds.Height;
       if (ShowPlusMinus)
-        x += h + 3;
+      {
+        int offset = 17;
+        if (ApplicationHelper.Instance.DpiScale > 1)
+          offset = (int)(ApplicationHelper.Instance.DpiScale * offset);
+        x += offset;
+      }
       if (CheckBoxes && customNode.CheckBoxes)
-        x += h + 2;
-      x += h + 2;
+        x += StructureViewImages.CheckBoxSize.Width + StructureViewImages.Spacing + 2;
+      x += treeNodeImage.Width + StructureViewImages.Spacing;
       using (Graphics g = Graphics.FromHwnd(Handle))
       {
         string text = GetNodeText(customNode);
