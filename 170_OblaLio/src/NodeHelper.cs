@@ -29,9 +29,8 @@ namespace OblaLio
             e.InsertMenuItem(index++, node.IsExpanded ? "Collapse" : "Expand");
             if (AnyUnexpandedChildNodes(node))
                 e.InsertMenuItem(index++, "ExpandAll");
-            // Looks at the tree's selected node, not node itself. It throws if there is no
-            // selection or the selection has no Tag.
-            if (node.TreeView.SelectedNode.Tag.ToString().ToUpperInvariant().Contains("DRAWINGSHEET"))
+            // Looks at node itself. A node without a Tag gets no Duplicate item.
+            if (node.Tag != null && node.Tag.ToString().ToUpperInvariant().Contains("DRAWINGSHEET"))
             {
                 e.InsertMenuSeparator(index++);
                 e.InsertMenuItem(index++, "Duplicate");
