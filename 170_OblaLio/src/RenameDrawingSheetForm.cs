@@ -17,6 +17,7 @@ namespace OblaLio
 	{
 		private IInteractionWindow window;
 		private IDrawingSheet sheet;
+		private bool showingMessage;
 		private System.Windows.Forms.Panel panel1;
 		private DevComponents.DotNetBar.Controls.TextBoxX overrideNameTextBox;
 		private System.Windows.Forms.CheckBox overrideNameCheckBox;
@@ -115,7 +116,15 @@ namespace OblaLio
 			}
 			catch (Exception e)
 			{
-				UIMessageBox.Show(this, e.Message);
+				showingMessage = true;
+				try
+				{
+					UIMessageBox.Show(this, e.Message);
+				}
+				finally
+				{
+					showingMessage = false;
+				}
 				return false;
 			}
 			return true;
@@ -133,7 +142,7 @@ namespace OblaLio
             if (m.Msg == 0x0086)
             {
                 bool active = m.WParam.ToInt32() != 0;
-                if (!active)
+                if (!active && !showingMessage)
                 {
                     Close();
                 }
