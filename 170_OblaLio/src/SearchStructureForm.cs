@@ -379,14 +379,14 @@ namespace OblaLio
 
         private void findWhatComboBox_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Return)
+            if (e.KeyCode == Keys.Return && findNextButton.Enabled)
                 OnFindNext();
         }
 
         private void UpdateFindSelectButtons()
         {
-            // Enabled by text alone; the active window is not checked here.
-            bool enabled = !string.IsNullOrEmpty(findWhatComboBox.Text);
+            // Enabled only when there is text and a window is active.
+            bool enabled = !string.IsNullOrEmpty(findWhatComboBox.Text) && InteractionWindow.ActiveWindow != null;
             findNextButton.Enabled = enabled;
             selectAllButton.Enabled = enabled;
         }
@@ -444,7 +444,7 @@ namespace OblaLio
                         // so it is tested on the way.
                         if (foundNode == null && currentNode != parentNode)
                         {
-                            doCheckText = true;
+                            doCheckText = !searchUp;
                             checkChildren = true;
                             do
                             {
