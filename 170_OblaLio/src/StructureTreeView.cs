@@ -958,7 +958,6 @@ namespace OblaLio
 			if (part.IsConcealedInside(master))
 			{
 				childStates.Apply(CheckState.No);
-				return;
 			}
 			else
 			{
