@@ -38,8 +38,11 @@ namespace OblaLio
                     ISketch _sketch = pair.Key;
                     if (pair.Value > tempMaxId)
                         tempMaxId = pair.Value;
-                    if (!_sketch.IsAlive())
+                    if (!_sketch.IsAlive() && !sketchDic.ContainsKey(realSketch))
+                    {
+                        sketchDic.Remove(_sketch);
                         sketchDic[realSketch] = pair.Value;
+                    }
                 }
                 if (!sketchDic.TryGetValue(realSketch, out maxId))
                     sketchDic[realSketch] = tempMaxId + 1;
@@ -76,9 +79,8 @@ namespace OblaLio
 
         public override void MenuOpening(MenuEventArgs e, int index)
         {
-            // Both items go at the same index; the second is inserted above the first and only
-            // then is index advanced.
-            e.InsertMenuItem(index, "AdvSk_ActivateSuperSketch");
+            // Each item goes at the current index, which is then advanced.
+            e.InsertMenuItem(index++, "AdvSk_ActivateSuperSketch");
             e.InsertMenuItem(index++, "AdvSk_RetainSuperSketch");
             if (this.Evaluation != null)
             {
