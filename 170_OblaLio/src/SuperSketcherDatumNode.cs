@@ -27,7 +27,7 @@ namespace OblaLio
         readonly int localId;
         /// <summary>
         /// Static per-part map from master datum to its number; it lives for the whole process and
-        /// entries are only ever added or overwritten, never removed.
+        /// entries are added or overwritten; a dead datum's entry is removed when its number is reused.
         /// </summary>
         static readonly Dictionary<IPart, Dictionary<IDatum, int>> GlobalDatumDictionary = new Dictionary<IPart, Dictionary<IDatum, int>>();
         public SuperSketcherDatumNode(StructureTreeView iTreeView, IDatum iDatum)
@@ -49,10 +49,13 @@ namespace OblaLio
                     IDatum _datum = pair.Key;
                     if (pair.Value > tempMaxId)
                         tempMaxId = pair.Value;
-                    // A dead datum's number is handed to this datum; if several are dead, the last
-                    // one seen wins, and the dead entry stays in the map.
-                    if (!_datum.IsAlive())
+                    // A dead datum's number is handed to this datum if it has none yet; the first
+                    // dead one seen is used and its entry leaves the map.
+                    if (!_datum.IsAlive() && !datumDic.ContainsKey(realDatum))
+                    {
                         datumDic[realDatum] = pair.Value;
+                        datumDic.Remove(_datum);
+                    }
                 }
                 // An existing entry, including one just taken over from a dead datum, is kept;
                 // only an unknown datum gets max plus one.
@@ -140,7 +143,7 @@ namespace OblaLio
             ToolTipText = caption.Description;
 
             // The datum currently active for sketching is shown in bold.
-            bool isActive = (InteractionWindow.ActiveWindow.ActiveDatumForSketching == datum);
+            bool isActive = (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.ActiveDatumForSketching == datum);
             NodeFont = (isActive ? StructureViewPanel.BoldFont : StructureViewPanel.RegularFont);
             State = TreeView.GetVisibilityOrLayerVisibility(datum);
             
