@@ -109,9 +109,9 @@ namespace OblaLio.UserInterface
                     if (!MultiSelect && value.Count > 1)
                         return;
                     HashSet<TObject> newSelectedTags = new HashSet<TObject>(value);
-                    // Only top-level nodes are visited, so tags held by nested nodes are not
-                    // selected here.
-                    foreach (BrowserTreeNode node in Nodes)
+                    // Every loaded node is visited, including nested ones, so tags held by nested
+                    // nodes are selected too.
+                    foreach (BrowserTreeNode node in CollectBrowserNodes(Nodes))
                     {
                         if (newSelectedTags.Contains(node.Tag))
                         {
@@ -134,6 +134,17 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
+        }
+
+        static List<BrowserTreeNode> CollectBrowserNodes(NodeCollection nodes)
+        {
+            List<BrowserTreeNode> result = new List<BrowserTreeNode>();
+            foreach (BrowserTreeNode node in nodes)
+            {
+                result.Add(node);
+                result.AddRange(CollectBrowserNodes(node.Nodes));
+            }
+            return result;
         }
 
         readonly Flag inUpdate = false;
@@ -262,6 +273,8 @@ namespace OblaLio.UserInterface
                         // new nodes below.
                         if (node.Update())
                             remainingObjects.Remove(node.Tag);
+                        else
+                            oldNodes.Add(node);
                     }
                     else
                         oldNodes.Add(node);
