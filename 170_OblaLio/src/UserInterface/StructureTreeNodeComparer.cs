@@ -100,11 +100,9 @@ namespace OblaLio.UserInterface
         int result = CompareTypes(tagA, tagB);
         if (result == 0)
         {
-          if (tagA is IMatingCondition matingA)
+          if (tagA is IMatingCondition matingA && tagB is IMatingCondition matingB)
           {
-            // Equal sort values are taken to mean both tags are mating conditions, which are then
-            // ordered by master Id.
-            var matingB = (IMatingCondition)tagB;
+            // Two mating conditions of equal sort value are ordered by master Id.
             return matingA.GetMaster().Id.CompareTo(matingB.GetMaster().Id);
           }
         }
@@ -116,9 +114,8 @@ namespace OblaLio.UserInterface
         // part.
         if (result == 0 && IncubatorOptions.Default.SortComponentsInSolveOrder)
         {
-          if (tagA is IPartOcc occA)
+          if (tagA is IPartOcc occA && tagB is IPartOcc occB)
           {
-            var occB = (IPartOcc)tagB;
             var dyadicA = (IComponent)occA.ImmediateInstance;
             var dyadicB = (IComponent)occB.ImmediateInstance;
             var components = ((IPart)dyadicA.Parent).Components;
