@@ -740,6 +740,7 @@ namespace OblaLio.UserInterface
 					g.DrawImage(overlay, 0, 0, overlay.Width, overlay.Height);
 				}
 			}
+			ia.Dispose();
 
 			return bitmap;
 		}
