@@ -341,10 +341,12 @@ namespace OblaLio.UserInterface
 			foreach (IEvaluation eval in selectedObjects)
 			{
 				bool anyLayerOverridden = false;
+				bool evalOverridden = true;
 				// For each evaluation, the state reports an independent override, visibility
 				// linked to a hidden parent, and whether every body, datum and layer override is
 				// on.
-				GetAlwaysVisibleState(eval, overrider, ref overridden, ref linkOverridden, ref anyLayerOverridden);
+				GetAlwaysVisibleState(eval, overrider, ref evalOverridden, ref linkOverridden, ref anyLayerOverridden);
+				overridden &= evalOverridden;
 				layerOverridden |= anyLayerOverridden;
 				// The scan can stop once all three results are settled, since later evaluations
 				// could not change the enabled or checked state.
@@ -1757,10 +1759,10 @@ namespace OblaLio.UserInterface
 									break;
 								if(evals.Contains(preselection))
 									treeView.preselectedNode = topNode;
-								// Nodes that are not EvaluationNodeBase do not advance topNode, so
-								// the loop stays on them until num1 reaches VisibleCount.
-								topNode = topNode.NextVisibleNode;
 							}
+							// Every node advances topNode, including nodes that are not
+							// EvaluationNodeBase.
+							topNode = topNode.NextVisibleNode;
 						}
 						if(treeView.preselectedNode != null)
 						{
@@ -2417,7 +2419,7 @@ namespace OblaLio.UserInterface
 				// non-empty; the branch above guarantees that at least one is.
 				if(selectedWindow == null && activeWindow != null && treeWindowSecondarySelections.ContainsKey(activeWindow))
 					selectedWindow = activeWindow;
-				else if(treeWindowSecondarySelections.Count != 0)
+				else if(selectedWindow == null && treeWindowSecondarySelections.Count != 0)
 					selectedWindow = treeWindowSecondarySelections.Keys.GetFirstMember();
 				var priSelection = new SelectionPointSet();
 				if(treeWindowSelections.ContainsKey(selectedWindow))
@@ -2794,6 +2796,9 @@ namespace OblaLio.UserInterface
 				}
 				if(components != null)
 					components.Dispose();
+				InteractionWindow.ActiveWindowChanged -= InteractionWindow_ActiveWindowChanged;
+				BackgroundLoading.Completed -= BackgroundLoading_Completed;
+				GraphicsSceneContext.OnResumeGraphics -= OnResumeGraphics;
 			}
 			base.Dispose(disposing);
 		}
@@ -2879,6 +2884,8 @@ namespace OblaLio.UserInterface
 				boldFont = new Font(this.treeView.Font, FontStyle.Bold);
 			if (MinimalHelper.Instance.IsMinimalSr)
 			{
+				if(boldFont != null)
+					boldFont.Dispose();
 				boldFont = new Font("BankGothic", 9, FontStyle.Bold);
 			}
 			if(italicFont == null)
