@@ -792,8 +792,8 @@ namespace OblaLio
                         if (child != null)
                         {
                             bool selected;
-                            UpdateOneNode(treeView, parentNativeContext, null, child, null, forceUpdateChildren, ref selectedByType, out selected);
-                            treeView.AddNode(nodes, child);
+                            if (UpdateOneNode(treeView, parentNativeContext, null, child, null, forceUpdateChildren, ref selectedByType, out selected))
+                                treeView.AddNode(nodes, child);
                         }
                     }
                 }
