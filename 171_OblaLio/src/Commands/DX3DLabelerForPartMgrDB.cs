@@ -235,9 +235,10 @@ namespace OblaLio.Commands
                 }
             }
 
-            var tempPMDBFile = Path.Combine(Path.GetTempPath(), "tempPMDB.pmdb");
+            var tempPMDBFile = Path.Combine(Path.GetTempPath(), "tempPMDB" + Guid.NewGuid().ToString() + ".pmdb");
             WelsaZa.SaveToFile(tempPMDBFile, 0, eEntityState.Simulation);
             var pmdbFileAsBytes = File.ReadAllBytes(tempPMDBFile);
+            File.Delete(tempPMDBFile);
             // The part database goes last as length-prefixed bytes, so the reader takes exactly
             // that many bytes.
             path.Write(pmdbFileAsBytes.Length);
@@ -646,11 +647,19 @@ namespace OblaLio.Commands
         }
 
 
+        private static int resolveHandlerAdded;
+
         private void ResolveMissingLibraries()
         {
             // Adds the install folders to PATH before any interop loads, so native libraries next
             // to the managed DLLs can be found.
             Initialize();
+
+            // The resolve handler is registered once per process.
+            if (System.Threading.Interlocked.Exchange(ref resolveHandlerAdded, 1) == 1)
+            {
+                return;
+            }
 
             // Cache keyed by full assembly name, shared by every call of this handler, so each
             // assembly is loaded only once.
