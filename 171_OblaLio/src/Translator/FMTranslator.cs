@@ -107,6 +107,7 @@ namespace OblaLio.Translator
       string extraOptions = transArgs.ProcessArguments;
       string inputExt = Path.GetExtension(transArgs.InputFile);
       string outputExt = Path.GetExtension(transArgs.OutputFile);
+      fmdFile = string.Empty;
 
       // TGF export
       if (inputExt.Equals(".xml", StringComparison.CurrentCultureIgnoreCase) &&
@@ -192,9 +193,8 @@ namespace OblaLio.Translator
         // 'Incubator -> Use Single-threaded Faceter for Export'.
         bool useMultiThreaderFacter = !IncubatorOptions.UseSingleThreadedFaceterForExport;
 
-        // fmdFile is static, so once an .fmd export sets it, it stays set for every later run of
-        // any FMTranslator instance in the process; later runs then pass it as -fmdFile, log it,
-        // and may delete or copy it.
+        // fmdFile is cleared at the start of each run, so only this .fmd export passes it as
+        // -fmdFile, logs it and copies it.
         fmdFile = transArgs.OutputFile;
 
         extraOptions += " -surfaceTolerance " +
