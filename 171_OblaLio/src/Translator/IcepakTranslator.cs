@@ -770,7 +770,7 @@ namespace OblaLio.Translator
             double z2 = point2.Z / smallUnitsScaleFactor;
 
             streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, indentString + "\tshape body_shape shape_hexa"));
-            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, indentString + "\t\tsetval point1 {{{0} {1} {2}}} \tpoint2 {{{3} {4} {5}}} \tdiff {{{6} {7} {8}}} \tvolume_flag {{1}} diff_flag {{0}}", x1, y1, z1, x2, y2, z2, x1 - x2, y1 - y2, z1 - z2));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, indentString + "\t\tsetval point1 {{{0} {1} {2}}} \tpoint2 {{{3} {4} {5}}} \tdiff {{{6} {7} {8}}} \tvolume_flag {{1}} diff_flag {{0}}", x1, y1, z1, x2, y2, z2, x2 - x1, y2 - y1, z2 - z1));
             if (!units.Equals("m"))
             {
                 streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, indentString + "\t\tsetunits xs {0} xe {1} ys {2} ye {3} zs {4} ze {5}", units, units, units, units, units, units));
@@ -811,9 +811,9 @@ namespace OblaLio.Translator
                 // for Z. A tilted normal gives 3, and a curve that is not planar leaves -1.
                 double tolerance = 1e-5;
 
-                double dirStartX = System.Math.Abs(plane.DirZ.X / smallUnitsScaleFactor);
-                double dirStartY = System.Math.Abs(plane.DirZ.Y / smallUnitsScaleFactor);
-                double dirStartZ = System.Math.Abs(plane.DirZ.Z / smallUnitsScaleFactor);
+                double dirStartX = System.Math.Abs(plane.DirZ.X);
+                double dirStartY = System.Math.Abs(plane.DirZ.Y);
+                double dirStartZ = System.Math.Abs(plane.DirZ.Z);
 
                 if (dirStartX > tolerance && dirStartY <= tolerance && dirStartZ <= tolerance)
                 {
@@ -1129,7 +1129,7 @@ namespace OblaLio.Translator
             streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " simplified {{0}}"));
             streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " radius {{{0}}}", radius));
             streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " iradius {{0}}"));
-            streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " radius {{{0}}}", radius));
+            streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " radius2 {{{0}}}", radius));
             streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " iradius2 {{0}}"));
             streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " sflag000 {{1}}"));
             streamWriter.Write(string.Format(CultureInfo.InvariantCulture, " sflag001 {{1}}"));
@@ -1436,6 +1436,13 @@ namespace OblaLio.Translator
             double height;
             double caseSize;
             GetFanParameters(nomBody, out cylinderCenter, out hubRadius, out shroudRadius, out alignment, out caseMin, out caseMax, out height, out caseSize);
+            cylinderCenter = new Point3D(cylinderCenter.X / smallUnitsScaleFactor, cylinderCenter.Y / smallUnitsScaleFactor, cylinderCenter.Z / smallUnitsScaleFactor);
+            caseMin = new Point3D(caseMin.X / smallUnitsScaleFactor, caseMin.Y / smallUnitsScaleFactor, caseMin.Z / smallUnitsScaleFactor);
+            caseMax = new Point3D(caseMax.X / smallUnitsScaleFactor, caseMax.Y / smallUnitsScaleFactor, caseMax.Z / smallUnitsScaleFactor);
+            hubRadius = hubRadius / smallUnitsScaleFactor;
+            shroudRadius = shroudRadius / smallUnitsScaleFactor;
+            height = height / smallUnitsScaleFactor;
+            caseSize = caseSize / smallUnitsScaleFactor;
 
             // Plane is computed based on fan alignment
             int plane = -1;
@@ -1463,9 +1470,8 @@ namespace OblaLio.Translator
             }
 
             streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, indentString + "\tshape case_shape shape_hexa"));
-            // The case, fan and hub shapes are written without any division by
-            // smallUnitsScaleFactor, so their values stay in model units even when small units are
-            // chosen.
+            // The case, fan and hub values were divided by smallUnitsScaleFactor after they were
+            // read, so they use the same units as the other shape writers.
             streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, indentString + "\t\tconfig -grid_length {{0 0 0}} -grid_height {{0 0 0 0 0 0}} -grid_ratio {{0 0 0 0 0 0}}"));
             double diffX = caseMax.X - caseMin.X;
             double diffY = caseMax.Y - caseMin.Y;
@@ -2265,8 +2271,10 @@ namespace OblaLio.Translator
             ISphere sphere = modelerFace.GetSurface<ISphere>();
             if (sphere != null)
             {
-                Point3D origin = sphere.Origin;
-                double radius = sphere.Radius;
+                Matrix parentMatrix = FindFixHelper.GetParentMatrices(nomBody, new List<Matrix>());
+                Point3D origin = parentMatrix * sphere.Origin;
+                origin = new Point3D(origin.X / smallUnitsScaleFactor, origin.Y / smallUnitsScaleFactor, origin.Z / smallUnitsScaleFactor);
+                double radius = sphere.Radius / smallUnitsScaleFactor;
 
                 // The box corners are origin plus and minus the radius on each axis. For example,
                 // origin (0,0,0) with radius 5 gives (5,5,5), (-5,-5,-5) and a diff of 10 on each
@@ -2326,15 +2334,15 @@ namespace OblaLio.Translator
                         IEllipse ellipse = trimmedCurve.GetGeometry<IEllipse>();
                         if (ellipse != null)
                         {
-                            // These ellipse values and the origins are stored without dividing by
-                            // smallUnitsScaleFactor, unlike the height in index 11.
-                            cylData[9] = ellipse.MajorRadius;
-                            cylData[10] = ellipse.MinorRadius;
+                            // These ellipse values and the origins are divided by
+                            // smallUnitsScaleFactor, like the height in index 11.
+                            cylData[9] = ellipse.MajorRadius / smallUnitsScaleFactor;
+                            cylData[10] = ellipse.MinorRadius / smallUnitsScaleFactor;
 
                             Point3D origin = ellipse.Origin;
-                            cylData[3] = origin.X;
-                            cylData[4] = origin.Y;
-                            cylData[5] = origin.Z;
+                            cylData[3] = origin.X / smallUnitsScaleFactor;
+                            cylData[4] = origin.Y / smallUnitsScaleFactor;
+                            cylData[5] = origin.Z / smallUnitsScaleFactor;
 
                             dirX = ellipse.DirX;
                             dirY = ellipse.DirY;
@@ -2347,9 +2355,9 @@ namespace OblaLio.Translator
                         if (ellipse != null)
                         {
                             Point3D origin = ellipse.Origin;
-                            cylData[6] = origin.X;
-                            cylData[7] = origin.Y;
-                            cylData[8] = origin.Z;
+                            cylData[6] = origin.X / smallUnitsScaleFactor;
+                            cylData[7] = origin.Y / smallUnitsScaleFactor;
+                            cylData[8] = origin.Z / smallUnitsScaleFactor;
                         }
 
                         // This uses the parent-transformed normal, while the axis test above uses
@@ -2419,21 +2427,22 @@ namespace OblaLio.Translator
                 {
                     ICylinder tempCylinder = modelerFace.GetGeometry<ICylinder>();
 
-                    // Cylindrical faces are ranked by radius as they are visited. A new largest
-                    // radius becomes the shroud and pushes the previous shroud down to hub. Any
-                    // face that is not larger becomes the hub. Because radius is then reset to
-                    // that face's value, a later face only has to beat the hub to be promoted. The
-                    // result therefore depends on face order.
+                    // Cylindrical faces are ranked by radius as they are visited. The largest
+                    // radius becomes the shroud, and the smallest radius below it becomes the
+                    // hub, so split faces and face order do not change the result.
                     if (tempCylinder.Radius > radius)
                     {
-                        hubCylinder = shroudCylinder;
+                        if (hubCylinder == null)
+                        {
+                            hubCylinder = shroudCylinder;
+                        }
+
                         shroudCylinder = tempCylinder;
                         radius = tempCylinder.Radius;
                     }
-                    else
+                    else if (tempCylinder.Radius < radius && (hubCylinder == null || tempCylinder.Radius < hubCylinder.Radius))
                     {
                         hubCylinder = tempCylinder;
-                        radius = tempCylinder.Radius;
                     }
                 }
             }
