@@ -1,6 +1,7 @@
 namespace OblaLio.Translator
 {
     using System;
+    using System.Globalization;
     using System.IO;
     using OblaLio.TranslatorUtilities;
 
@@ -46,10 +47,10 @@ namespace OblaLio.Translator
             string sourceUnitScale = string.Empty;
             if (TryGetUnitScale(StrideSourceUnits, out double? unitScale))
             {
-                sourceUnitScale = " -iu " + unitScale.Value;
+                sourceUnitScale = " -iu " + unitScale.Value.ToString(CultureInfo.InvariantCulture);
             }
 
-            string destinationUnits = " -u " + TranslatorExportUnits;
+            string destinationUnits = " -u " + TranslatorExportUnits.ToString(CultureInfo.InvariantCulture);
             // The fallback switch is passed only when not running under IsDisco.
             string fallBackString = ApplicationHelper.Instance.IsDisco ? "" : " -fallback ";
             // Example with source units "M", 8 cores and export units "M": appends " -iu 1000 -u
