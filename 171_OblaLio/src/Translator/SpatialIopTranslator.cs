@@ -257,7 +257,7 @@ namespace OblaLio.Translator
                     pmiLogFile = Path.Combine(tempDirectory, baseName);
                     ///For CatiaV5 cgr files, the cgr files do not read PMI Data and will create a spurious PMI log file
                     ///that will fool OblaLio into thinking that PMI Data exists in the CGR file. 
-                    if (inputFileName.EndsWith(".cgr"))
+                    if (inputFileName.EndsWith(".cgr", StringComparison.OrdinalIgnoreCase))
                         importJtParts = true;
                 }
                 else if (TranslatorBase.StringsEqual(srcFileFormat, FileTypes.STEP.ToString()))
@@ -347,6 +347,8 @@ namespace OblaLio.Translator
                 }
                 catch (Exception e)
                 {
+                    // Clean temporary directory
+                    Directory.Delete(catiaExportTempDir, true);
                     throw CommandException.Create(e.Message);
                 }
             }
