@@ -307,6 +307,7 @@ namespace OblaLio.Translator
             {
                 // The system cannot find the file specified?
                 Trace.WriteLine(w.ToString());
+                exitCode = TranslatorExitCode.FailedToStartTranslator;
             }
 
             if (!success)
@@ -438,7 +439,7 @@ namespace OblaLio.Translator
                     Session.Current.StatusQueue.ReportStatus(Properties.Resources.InvalidInputFile, StatusMessageType.Error);
                     return false;
                 }
-                else if (inputFileFormat.Equals("TIN"))
+                else if (string.Equals(inputFileFormat, "TIN"))
                 {
                     string discardedBodiesMessage;
 
