@@ -50,13 +50,13 @@ namespace OblaLio.Translator
             OblaLioVersionInfo = null;
 
             var datetimestr = DateTime.Now.ToString("yyyyMMdd_HHmmss", CultureInfo.InvariantCulture);
-            // The stamp, process ID, managed thread ID and run count are joined with no separators
-            // after the underscore. For example, process 4120, thread 7 and count 3 give the
-            // suffix "_412073".
+            // The stamp, process ID, managed thread ID and run count are joined with underscores.
+            // For example, process 4120, thread 7 and count 3 give the
+            // suffix "_4120_7_3".
             JobId = $"{datetimestr}_" +
                     $"{Process.GetCurrentProcess().Id.ToString(CultureInfo.InvariantCulture)}" +
-                    $"{Thread.CurrentThread.ManagedThreadId}" +
-                    $"{Interlocked.Increment(ref runCount).ToString(CultureInfo.InvariantCulture)}";
+                    $"_{Thread.CurrentThread.ManagedThreadId}" +
+                    $"_{Interlocked.Increment(ref runCount).ToString(CultureInfo.InvariantCulture)}";
 
             // These names are derived from JobId, so they must follow its assignment. They are
             // settable, so they may later stop matching JobId.
