@@ -117,9 +117,11 @@ namespace OblaLio.Translator
                     File.Copy(sourceFile, targetFile, true);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                // Bad name, doesn't should be occur when translator runned by product
+                // The callers only capture files for diagnosis, so one failed copy is traced and
+                // the other files are still copied.
+                System.Diagnostics.Trace.WriteLine("Could not copy " + sourceFile + ": " + e.Message);
             }
         }
 
