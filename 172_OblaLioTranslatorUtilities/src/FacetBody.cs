@@ -161,7 +161,8 @@ namespace OblaLio.TranslatorUtilities
             FacetBody mirrored = new FacetBody();
             foreach (FacetGroup group in Groups)
             {
-                mirrored.Add(group.Mirror(plane));
+                mirrored.Add(group is FacetStrip ? (FacetGroup)((FacetStrip)group).Mirror(plane)
+                    : group is FacetFan ? (FacetGroup)((FacetFan)group).Mirror(plane) : group.Mirror(plane));
             }
 
             return mirrored;
@@ -176,7 +177,8 @@ namespace OblaLio.TranslatorUtilities
             IList<FacetGroup> newGroups = new List<FacetGroup>();
             foreach (var group in Groups)
             {
-                newGroups.Add(group.Scale(scale));
+                newGroups.Add(group is FacetStrip ? (FacetGroup)((FacetStrip)group).Scale(scale)
+                    : group is FacetFan ? (FacetGroup)((FacetFan)group).Scale(scale) : group.Scale(scale));
             }
             // New groups are built before Clear because Clear replaces Groups; re-adding them
             // recomputes the bounding box and counts for the scaled geometry.
@@ -196,7 +198,8 @@ namespace OblaLio.TranslatorUtilities
             IList<FacetGroup> newGroups = new List<FacetGroup>();
             foreach (var group in Groups)
             {
-                newGroups.Add(group.Transform(trans));
+                newGroups.Add(group is FacetStrip ? (FacetGroup)((FacetStrip)group).Transform(trans)
+                    : group is FacetFan ? (FacetGroup)((FacetFan)group).Transform(trans) : group.Transform(trans));
             }
             // Built before Clear for the same reason as Scale: Add rebuilds the box and counts
             // from the transformed groups.
@@ -359,9 +362,9 @@ namespace OblaLio.TranslatorUtilities
             try
             {
                 byte[] hdr = new byte[16];
-                // The 16-byte header holds the ten ASCII bytes of "OblaLio" followed by zero
+                // The 16-byte header holds the ASCII bytes of "OblaLio" followed by zero
                 // padding; Load skips all 16 bytes.
-                Encoding.ASCII.GetBytes("OblaLio", 0, 10, hdr, 0);
+                Encoding.ASCII.GetBytes("OblaLio", 0, "OblaLio".Length, hdr, 0);
                 int version = 1;
                 using (var binWriter = new BinaryWriter(File.Open(fileName, FileMode.Create)))
                 {
