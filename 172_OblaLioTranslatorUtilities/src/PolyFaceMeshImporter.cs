@@ -45,10 +45,12 @@ namespace OblaLio.TranslatorUtilities
                                                     { { 0, 1 }, { 1, 2 }, { 2, 3 }, { 3, 0 } } };
 
         // buffers used in FindShellsAndOrientEdges
-        private static int[] faceidx = new int[4];
+        [ThreadStatic()]
+        private static int[] faceidx;
 
         // index numbers are one based
-        private static readonly bool[] visibility = new bool[4];
+        [ThreadStatic()]
+        private static bool[] visibility;
 
         /// <summary>
         /// Visits one face of a shell and returns the faces that share an edge with it. Its edge
@@ -273,6 +275,10 @@ namespace OblaLio.TranslatorUtilities
             {
                 // The maps are created once per thread and cleared before use, so data from an
                 // earlier import on this thread cannot leak in.
+                if (faceidx == null)
+                { faceidx = new int[4]; }
+                if (visibility == null)
+                { visibility = new bool[4]; }
                 if (trimmedCurves == null)
                 { trimmedCurves = new List<ITrimmedCurve>(); }
                 trimmedCurves.Clear();
@@ -378,6 +384,10 @@ namespace OblaLio.TranslatorUtilities
             try
             {
                 bool improveBodies = UserSettings.Default.FileSettings.ImportProcessing.ImproveImportedBodies;
+                if (faceidx == null)
+                {
+                    faceidx = new int[4];
+                }
 
                 // Edges are tested only in one direction for speed reasons.
                 // If a shared edge exists in opposing directions this could
@@ -495,6 +505,8 @@ namespace OblaLio.TranslatorUtilities
                     = new DoubleKeyDictionary<int, IForeignEdge>();
                 Dictionary<int, IForeignVertex> foreignVertexDictionary = new Dictionary<int, IForeignVertex>();
                 LazyList<ISolidBody> allBodies = new LazyList<ISolidBody>();
+                try
+                {
                 // One foreign body with one lump and one shell is built for each shell ID.
                 foreach (var shellId in uniqueShellIds)
                 {
@@ -742,8 +754,6 @@ namespace OblaLio.TranslatorUtilities
                     }
                 }
 
-                try
-                {
                     if (overrideColor != null)
                     {
                         foreach (var body in allBodies)
