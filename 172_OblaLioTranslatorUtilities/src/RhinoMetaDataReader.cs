@@ -12,6 +12,8 @@ namespace OblaLio.TranslatorUtilities
     {
         private readonly XmlReader reader;
 
+        private bool onUnreadTable;
+
         private RhinoMetaDataReader(XmlReader reader)
         {
             this.reader = reader;
@@ -32,7 +34,7 @@ namespace OblaLio.TranslatorUtilities
 
         /// <summary>
         /// Reads just once: the reader is closed in finally. Tables are looked for in the order the
-        /// writer emits them, since ReadToFollowing only moves forward. Any error is traced and
+        /// writer emits them, since the reader only moves forward. Any error is traced and
         /// swallowed, which leaves the lists partly filled.
         /// </summary>
         public void ReadLayerAndMaterial(IList<RhinoLayer> layers, IList<RhinoMaterial> materials)
@@ -48,7 +50,7 @@ namespace OblaLio.TranslatorUtilities
                     this.reader.HasAttributes &&
                     this.reader.GetAttribute("Version") == "0.1")
                 {
-                    if (this.reader.ReadToFollowing("LayerTable"))
+                    if (this.ReadToTable("LayerTable"))
                     {
                         if (this.reader.ReadToDescendant("Layer"))
                         {
@@ -90,7 +92,7 @@ namespace OblaLio.TranslatorUtilities
                         }
                     }
 
-                    if (this.reader.ReadToFollowing("EntityLayerInfoTable"))
+                    if (this.ReadToTable("EntityLayerInfoTable"))
                     {
                         if (this.reader.ReadToDescendant("EntityLayerInfo"))
                         {
@@ -121,7 +123,7 @@ namespace OblaLio.TranslatorUtilities
                         }
                     }
 
-                    if (this.reader.ReadToFollowing("MaterialTable"))
+                    if (this.ReadToTable("MaterialTable"))
                     {
                         if (this.reader.ReadToDescendant("Material"))
                         {
@@ -139,7 +141,7 @@ namespace OblaLio.TranslatorUtilities
                         }
                     }
 
-                    if (this.reader.ReadToFollowing("EntityMaterialInfoTable"))
+                    if (this.ReadToTable("EntityMaterialInfoTable"))
                     {
                         if (this.reader.ReadToDescendant("EntityMaterialInfo"))
                         {
@@ -176,6 +178,31 @@ namespace OblaLio.TranslatorUtilities
             {
                 this.reader?.Close();
             }
+        }
+
+        private bool ReadToTable(string name)
+        {
+            if (this.reader.NodeType == XmlNodeType.Element && this.reader.LocalName == name)
+            {
+                this.onUnreadTable = false;
+                return true;
+            }
+            // A later table reached while looking for a missing one is not read yet, so the
+            // reader stays on it.
+            if (this.onUnreadTable)
+            {
+                return false;
+            }
+            while (this.reader.Read())
+            {
+                if (this.reader.NodeType == XmlNodeType.Element &&
+                    this.reader.LocalName.EndsWith("Table", StringComparison.Ordinal))
+                {
+                    this.onUnreadTable = this.reader.LocalName != name;
+                    return !this.onUnreadTable;
+                }
+            }
+            return false;
         }
     }
 }
