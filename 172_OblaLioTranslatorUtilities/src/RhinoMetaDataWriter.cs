@@ -132,6 +132,8 @@ namespace OblaLio.TranslatorUtilities
             {
                 return;
             }
+            try
+            {
             WriteMetaDataStartElement();
             if (layers != null && 
                 layers.Count > 0)
@@ -196,7 +198,11 @@ namespace OblaLio.TranslatorUtilities
             }
             // Closes the RhinoMetaData element opened at the start.
             WriteEndElement();
-            CloseXmlWriter();
+            }
+            finally
+            {
+                CloseXmlWriter();
+            }
         }        
     }
 }
