@@ -68,9 +68,9 @@ namespace OblaLio.TranslatorUtilities
                     string line;
                     while ((line = reader.ReadLine()) != null)
                     {
-                        // Lines with no '=' or more than one are skipped, so no value may contain
-                        // '='. That includes ModelView XML holding attributes.
-                        var pair = line.Split('=');
+                        // Lines with no '=' are skipped. The key ends at the first '=', so a value
+                        // may contain '=', as ModelView XML holding attributes does.
+                        var pair = line.Split(new[] { '=' }, 2);
                         if (pair.Length != 2)
                         {
                             continue;
