@@ -26,6 +26,11 @@ namespace OblaLio.TranslatorUtilities
 
         public override void Fail(string message, string detailMessage) 
         {
+            if (!string.IsNullOrEmpty(message))
+            {
+                Trace.WriteLine(message + "\n");
+            }
+
             if (!string.IsNullOrEmpty(detailMessage))
             {
                 Trace.WriteLine(detailMessage + "\n");
