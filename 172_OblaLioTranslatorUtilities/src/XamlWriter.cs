@@ -183,6 +183,7 @@ namespace OblaLio.TranslatorUtilities
                 {
                     writer.Flush();
                     writer.Close();
+                    writer = null;
                 }
             }
             return isSuccessed;
@@ -521,7 +522,7 @@ namespace OblaLio.TranslatorUtilities
             writer.WriteAttributeString("x", "Key", null, string.Format(CultureInfo.InvariantCulture, "Material:{0}", index));
             // ToArgb formatted as hex gives ARGB, e.g. opaque red becomes "#FFFF0000". The reader
             // parses this value back as hex.
-            writer.WriteAttributeString("Brush", string.Format(CultureInfo.InvariantCulture, "#{0:X}", color.ToArgb()));
+            writer.WriteAttributeString("Brush", string.Format(CultureInfo.InvariantCulture, "#{0:X8}", color.ToArgb()));
             EndElement();
         }
 
