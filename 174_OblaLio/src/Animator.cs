@@ -197,7 +197,7 @@ namespace OblaLio
 			}
 
 			[ThreadStatic]
-			private int threadWriterLockWaitCount;
+			private static int threadWriterLockWaitCount;
 
 			public int ThreadWriterLockWaitCount
 			{
@@ -770,6 +770,7 @@ namespace OblaLio
 				if (KUP_hWnd != IntPtr.Zero)
 				{
 					UnsafeNativeMethods.PostMessage(KUP_hWnd, (uint)UnsafeNativeMethods.WindowsMessages.WM_KEYUP, KUP_wParam, KUP_lParam);
+					KUP_hWnd = IntPtr.Zero;
 				}
 				break;
 			}
