@@ -443,11 +443,11 @@ namespace OblaLio
                         return null;
                     }
 
+                    // Release the COM Object properly
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Activator.CreateInstance(type));
+
                     // Save the instance of a reference ..
                     assemblyLocation = type;
-
-                    // Release the COM Object properly
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(Activator.CreateInstance(assemblyLocation));
 
                     // Return this instance to the caller
                     return assemblyLocation;
@@ -587,7 +587,7 @@ namespace OblaLio
                     // replaced, not text inside another name. Regex.Escape keeps the backslash
                     // literal.
                     string debug = Regex.Escape(string.Format("{0}debug{0}", Path.DirectorySeparatorChar));
-                    string release = Regex.Escape(string.Format("{0}release{0}", Path.DirectorySeparatorChar));
+                    string release = string.Format("{0}release{0}", Path.DirectorySeparatorChar);
                     // Regex.Replace throws ArgumentNullException if SC_EXE_DIR is not set while
                     // ANS_USE_PELRAVEX_INSTALL is "0".
                     return Regex.Replace(configsPath, debug, release, RegexOptions.IgnoreCase);
