@@ -83,7 +83,7 @@ namespace OblaLio
             ofn.lStructSize = Marshal.SizeOf(ofn);
             ofn.hwndOwner = UnsafeNativeMethods.GetForegroundWindow();
             ofn.lpstrFile = fileNameBuffer;
-            ofn.nMaxFile = UnmanagedBufferSize;
+            ofn.nMaxFile = UnmanagedBufferSize / 2;
             ofn.lpstrDefExt = defaultExtBuffer;
             ofn.lpstrTitle = titleBuffer;
             ofn.lpstrFilter = fileFilterBuffer;
@@ -325,6 +325,7 @@ namespace OblaLio
         /// <returns>Returns a DialogResult. Possible values are OK or Cancel.</returns>
         public virtual DialogResult ShowDialog()
         {
+            forcedClosed = false;
             FireBeforeDialogDisplayedEvent();
             // Show returns false in this base class, so unless a subclass overrides it the result
             // is None.
@@ -399,6 +400,7 @@ namespace OblaLio
                     }
                 case WM_INIT_PANEL:
                     {
+                        lastFilter = null;
                         OnNotify((ushort)UnsafeNativeMethods.CDN.TYPECHANGE);
                         return IntPtr.Zero;
                     }
@@ -638,13 +640,13 @@ namespace OblaLio
             byte[] bytes = new UnicodeEncoding().GetBytes(source);
             int length2 = bytes.Length;
             // Length is in bytes and a UTF-16 character is 2 bytes. The terminator written after
-            // the copy is a single byte.
-            if (length2 > length)
+            // the copy is two bytes.
+            if (length2 > length - 2)
             {
-                length2 = length;
+                length2 = length - 2;
             }
             Marshal.Copy(bytes, 0, destination, length2);
-            Marshal.WriteByte(destination + length2, 0);
+            Marshal.WriteInt16(destination + length2, 0);
         }
 
         private static void CopyStringToBuffer(string source, IntPtr destination)
@@ -662,7 +664,7 @@ namespace OblaLio
             // list ends at the first double null.
             string value = Marshal.PtrToStringUni(buffer, 2048);
             int num = value.IndexOf("\0\0");
-            if (num > 0)
+            if (num >= 0)
             {
                 return value.Substring(0, num);
             }
