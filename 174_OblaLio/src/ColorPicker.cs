@@ -1328,7 +1328,7 @@ namespace OblaLio
             {
                 imagePictureBox.Image = initialTextureImage;
             }
-            addInitialImageButtonX.Enabled = flag;
+            addInitialImageButtonX.Enabled = flag && (initialTextureImage != null);
             removeImageButtonX.Enabled = !flag;
             initialImageButton.Enabled = false;
             removeAllImagesButtonX.Enabled = (imagesItemPanel.Items.Count > 0);
@@ -1439,7 +1439,6 @@ namespace OblaLio
             images.Add(initialTextureFile, image);
             ImageButtonItem newButton = new ImageButtonItem();
             newButton.selected = true;
-            imagesItemPanel.EnsureVisible(newButton);
             Image im = new Bitmap(71, 71);
             Image hoverImage = new Bitmap(71, 71);
             GetCustomColorImage(image, im, hoverImage);
@@ -1450,7 +1449,7 @@ namespace OblaLio
             newButton.HotTrackingStyle = eHotTrackingStyle.Image;
             newButton.ImagePaddingHorizontal = 4;
             newButton.ImagePaddingVertical = 4;
-            newButton.Name = string.Format("image{0}", this.initialTextureImage);
+            newButton.Name = string.Format("image{0}", this.initialTextureFile);
             newButton.file = this.initialTextureFile;
             newButton.Click += ImageButton_Click;
             imagesItemPanel.Items.Add(newButton);
@@ -1467,6 +1466,7 @@ namespace OblaLio
 
             imagesItemPanel.RecalcLayout();
             imagesItemPanel.Update();
+            imagesItemPanel.EnsureVisible(newButton);
         }
 
         protected override void Dispose(bool disposing)
