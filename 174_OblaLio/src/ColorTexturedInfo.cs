@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using OblaLio.Controls.Utilities;
 using Color = System.Drawing.Color;
 
@@ -41,24 +42,24 @@ namespace OblaLio
                 var textureFile = textureParams[1];
 
                 var alphaParams = parameters[2].Split('|');
-                // Convert.ToSingle parses with the current culture, while ToParameters formats
-                // with it too, so a round trip only holds under the same culture.
-                var alpha = Convert.ToSingle(alphaParams[1]);
+                // ToParameters formats with the current culture, so a ',' decimal separator is
+                // read as '.' and the value is parsed with the invariant culture.
+                var alpha = ParseStoredSingle(alphaParams[1]);
 
                 var offsetXParams = parameters[3].Split('|');
-                var offsetX = Convert.ToSingle(offsetXParams[1]);
+                var offsetX = ParseStoredSingle(offsetXParams[1]);
 
                 var offsetYParams = parameters[4].Split('|');
-                var offsetY = Convert.ToSingle(offsetYParams[1]);
+                var offsetY = ParseStoredSingle(offsetYParams[1]);
 
                 var scaleXParams = parameters[5].Split('|');
-                var scaleX = Convert.ToSingle(scaleXParams[1]);
+                var scaleX = ParseStoredSingle(scaleXParams[1]);
 
                 var scaleYParams = parameters[6].Split('|');
-                var scaleY = Convert.ToSingle(scaleYParams[1]);
+                var scaleY = ParseStoredSingle(scaleYParams[1]);
 
                 var angleParams = parameters[7].Split('|');
-                var angle = Convert.ToSingle(angleParams[1]);
+                var angle = ParseStoredSingle(angleParams[1]);
 
                 var addressModeXParams = parameters[8].Split('|');
                 var addressModeX = Convert.ToInt16(addressModeXParams[1]);
@@ -70,6 +71,11 @@ namespace OblaLio
                     addressModeX, addressModeY);
             }
             return info;
+        }
+
+        private static float ParseStoredSingle(string value)
+        {
+            return float.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
