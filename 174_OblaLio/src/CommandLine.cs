@@ -686,7 +686,7 @@ namespace OblaLio
             try
             {
                 // compare without case sensitivity
-                argumentName = argumentName.ToUpper();
+                argumentName = argumentName.ToUpperInvariant();
                 switch (argumentName)
                 {
                     /************************************************************************/
