@@ -210,11 +210,11 @@ namespace OblaLio
         public DialogResult ShowDialog()
         {
             // A zero handle means no owner was set; otherwise the owner is looked up from the
-            // handle.
+            // handle, or the raw handle is wrapped when it is not a WinForms control.
             if (parentWindow == IntPtr.Zero)
                 return dialog.ShowDialog();
             else
-                return dialog.ShowDialog(Control.FromHandle(parentWindow));
+                return dialog.ShowDialog(Control.FromHandle(parentWindow) ?? (IWin32Window)new OblaLio.Core.Win32Window(parentWindow));
         }
 
         protected override void Dispose(bool disposing)
