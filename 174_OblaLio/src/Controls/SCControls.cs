@@ -70,7 +70,7 @@ namespace OblaLio.Controls
 				base.Visible = value;
 				if (helpTooltipLabel != null)
 				{
-					helpTooltipLabel.Visible = value;
+					helpTooltipLabel.Visible = value && !string.IsNullOrWhiteSpace(helpTooltip);
 				}
 			}
 		}
@@ -129,10 +129,14 @@ namespace OblaLio.Controls
 
 		public static void UpdateHelpTooltip(ISCControl control)
 		{
-			// Nothing is done without tooltip text, a parent or visibility, so an icon is only
-			// built once all three are present.
+			// An icon is only built once tooltip text, a parent and visibility are all present;
+			// an existing icon is hidden when the tooltip text is cleared.
 			if (string.IsNullOrWhiteSpace(control.HelpTooltip) || control.BaseControl.Parent == null || !control.Visible)
 			{
+				if (string.IsNullOrWhiteSpace(control.HelpTooltip) && control.HelpTooltipLabel != null)
+				{
+					control.HelpTooltipLabel.Visible = false;
+				}
 				return;
 			}
 			Control userControlParent = GetUserControlParent(control);
@@ -257,7 +261,7 @@ namespace OblaLio.Controls
 				base.Visible = value;
 				if (helpTooltipLabel != null)
 				{
-					helpTooltipLabel.Visible = value;
+					helpTooltipLabel.Visible = value && !string.IsNullOrWhiteSpace(helpTooltip);
 				}
 			}
 		}
@@ -358,7 +362,7 @@ namespace OblaLio.Controls
 				base.Visible = value;
 				if (helpTooltipLabel != null)
 				{
-					helpTooltipLabel.Visible = value;
+					helpTooltipLabel.Visible = value && !string.IsNullOrWhiteSpace(helpTooltip);
 				}
 			}
 		}
@@ -443,7 +447,7 @@ namespace OblaLio.Controls
 				base.Visible = value;
 				if (helpTooltipLabel != null)
 				{
-					helpTooltipLabel.Visible = value;
+					helpTooltipLabel.Visible = value && !string.IsNullOrWhiteSpace(helpTooltip);
 				}
 			}
 		}
@@ -528,7 +532,7 @@ namespace OblaLio.Controls
 				base.Visible = value;
 				if (helpTooltipLabel != null)
 				{
-					helpTooltipLabel.Visible = value;
+					helpTooltipLabel.Visible = value && !string.IsNullOrWhiteSpace(helpTooltip);
 				}
 			}
 		}
