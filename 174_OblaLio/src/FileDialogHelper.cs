@@ -34,8 +34,8 @@ namespace OblaLio
 
 		/// <summary>
 		/// Returns the display names, the even entries of a "name|pattern|name|pattern" string. For
-		/// example, "Text|*.txt|All|*.*" gives {"Text","All"}. An odd number of parts would
-		/// overflow the result array.
+		/// example, "Text|*.txt|All|*.*" gives {"Text","All"}. An odd number of parts keeps
+		/// the trailing name.
 		/// </summary>
 		public static string[] ParseFilter(string filter)
 		{
@@ -44,7 +44,7 @@ namespace OblaLio
 			{
 				return new string[0];
 			}
-			string[] array2 = new string[array.Length / 2];
+			string[] array2 = new string[(array.Length + 1) / 2];
 			int num = 0;
 			int num2 = 0;
 			while (num < array.Length)
