@@ -182,11 +182,13 @@ namespace OblaLio
                         continue;
 
                     var itemSize = graphics.MeasureString(strItem, control.Font);
-                    // Padding is added inside the loop, after each non-empty item, so a list with
-                    // n non-empty items ends up padded up to n times rather than once.
+                    // Padding is added once after the loop, and only when a non-empty item was
+                    // measured.
                     newWidth = (int)Math.Max(itemSize.Width + scrollSize, newWidth);
-                    newWidth += padding;
                 }
+
+                if (newWidth > 0)
+                    newWidth += padding;
             }
             else
             {
@@ -347,9 +349,9 @@ namespace OblaLio
             Control first = controls.First();
             Control last = controls.Last();
             // A negative spacing means even spacing across the current first-to-last span.
-            // Example: Y of 10 and 70 over 4 controls gives 60 / 3 = 20. A single control divides
-            // by zero.
-            spacing = spacing < 0 ? Math.Abs(last.Location.Y - first.Location.Y) / (controls.Length - 1) : spacing;
+            // Example: Y of 10 and 70 over 4 controls gives 60 / 3 = 20. A single control is left
+            // where it is.
+            spacing = spacing < 0 ? Math.Abs(last.Location.Y - first.Location.Y) / Math.Max(controls.Length - 1, 1) : spacing;
             var nextY = first.Location.Y;
             foreach (var control in controls)
             {
