@@ -83,9 +83,9 @@ namespace OblaLio
 				string fileName = Path.GetFileName(currentSelection);
 				string directoryName = Path.GetDirectoryName(currentSelection);
 				Trace.WriteLine("File is " + currentSelection);
-				// The handler fires only when the file name differs from the last one seen and the
-				// file exists, so repeats and folders are skipped.
-				if (fileName != BaseFileDialogEx.LastFile && File.Exists(currentSelection))
+				// The handler fires only when the file name or folder differs from the last one seen
+				// and the file exists, so repeats and folders are skipped.
+				if ((fileName != BaseFileDialogEx.LastFile || directoryName != BaseFileDialogEx.LastPath) && File.Exists(currentSelection))
 				{
 					openDialog.selectionHandler(currentSelection, this);
 				}
@@ -113,7 +113,7 @@ namespace OblaLio
 				{
 					displayedPanels.Add(allPanel);
 				}
-				else if (innerPanel.FilterMatches(BaseFileDialogEx.LastFilter) && !displayedPanels.Contains(allPanel))
+				else if (innerPanel.FilterMatches(filter) && !displayedPanels.Contains(allPanel))
 				{
 					displayedPanels.Add(allPanel);
 				}
