@@ -18,7 +18,9 @@ namespace OblaLio
             // stream, and the Bitmap constructor throws.
             using (Stream resource = type.Module.Assembly.GetManifestResourceStream(resourceName))
             {
-                Bitmap bitmap = new Bitmap(resource);
+                Bitmap bitmap;
+                using (Bitmap source = new Bitmap(resource))
+                    bitmap = new Bitmap(source);
                 resource.Close();
                 return bitmap;
             }
@@ -28,7 +30,9 @@ namespace OblaLio
         {
             using (Stream resource = assembly.GetManifestResourceStream(resourceName))
             {
-                Bitmap bitmap = new Bitmap(resource);
+                Bitmap bitmap;
+                using (Bitmap source = new Bitmap(resource))
+                    bitmap = new Bitmap(source);
                 resource.Close();
                 return bitmap;
             }
@@ -105,6 +109,7 @@ namespace OblaLio
                 scale -= .1f;
             }
 
+            graphics.Dispose();
             bmp.Dispose();
             bmp = new Bitmap(width, height);
             graphics = Graphics.FromImage(bmp);
