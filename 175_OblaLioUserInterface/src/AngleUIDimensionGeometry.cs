@@ -136,7 +136,7 @@ namespace OblaLio.UserInterface
 			// of solutions.
 			if (dirZ.IsZero && sketchPlane == null)
 				return CollectionHelper.Create(
-					(IHasGeometry)new Cone(basePoint, direction, 0.0, doubleValue ? value / 2.0 : value));
+					(IHasGeometry)new Cone(basePoint, direction, 0.0, value));
 
 			// When dirZ is zero, sketchPlane cannot be null here because the null case returned
 			// above.
