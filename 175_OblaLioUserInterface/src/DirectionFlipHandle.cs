@@ -144,7 +144,7 @@ namespace OblaLio.UserInterface
                 var firstCurveEval = circle.ProjectPoint(endPoints[0]);
 
                 var point = lastCurveEval.Point;
-                var offset = (point - position);
+                var offset = (1.0 / l) * (point - position);
                 // The arrow head points along the end tangent, plus a small push outward from the
                 // center; its radius is trimmed to 95% so it sits inside the tube.
                 render.DrawArrow(point, point + (arrowRadius *5.0*lastCurveEval.Tangent +( pixelSize1*8 * offset)), arrowRadius*0.95, color, false);
