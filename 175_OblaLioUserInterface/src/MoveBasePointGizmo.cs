@@ -370,16 +370,31 @@ namespace OblaLio.UserInterface
 		
 		protected override object GetInitialState()
         {
-            // One direction is saved, or Direction.Zero if no dimension matches. Restoring gives
-            // every dimension that same direction.
-            return ChangeReferenceAngleGizmo.GetDirection(Dimensions);
+            // Each dimension's own direction is saved, so restoring keeps their relative angles.
+            // Dimensions of other kinds save the common direction, or Direction.Zero if none.
+            Direction common = ChangeReferenceAngleGizmo.GetDirection(Dimensions);
+            Dictionary<UIDimension, Direction> directions = new Dictionary<UIDimension, Direction>();
+            foreach (UIDimension dimension in Dimensions)
+            {
+                DirectedDistanceUIDimensionGeometry directedDistance = dimension.Geometry as DirectedDistanceUIDimensionGeometry;
+                AngleUIDimensionGeometry angleDimension = dimension.Geometry as AngleUIDimensionGeometry;
+                if (directedDistance != null)
+                    directions[dimension] = directedDistance.Direction;
+                else if (angleDimension != null)
+                    directions[dimension] = angleDimension.Direction;
+                else
+                    directions[dimension] = common;
+            }
+            return directions;
         }
 		
 		protected override void RestoreInitialState(object state)
         {
             foreach (UIDimension dimension in Dimensions)
             {
-                dimension.TrySetDirection((Direction)state, false);
+                Direction direction;
+                if (((Dictionary<UIDimension, Direction>)state).TryGetValue(dimension, out direction))
+                    dimension.TrySetDirection(direction, false);
             }
         }
     }
