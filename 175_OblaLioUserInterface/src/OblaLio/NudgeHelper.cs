@@ -37,9 +37,9 @@ namespace OblaLio
                         case UnitsType.Imperial:
                             return UserSettings.Default.NudgeSettings.DistanceSmall.Imperial;
                         default:
-                            // For small nudges this fallback reads the normal Distance setting,
-                            // not DistanceSmall.
-                            return UserSettings.Default.NudgeSettings.Distance.Imperial;
+                            // A unit system that is neither metric nor imperial falls back to the
+                            // imperial DistanceSmall value.
+                            return UserSettings.Default.NudgeSettings.DistanceSmall.Imperial;
                     }
                 case NudgeType.Big:
                     switch (context.Units.UnitsType)
