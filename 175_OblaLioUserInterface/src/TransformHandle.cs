@@ -81,9 +81,9 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                // Requires the active tool to implement IHandleSite; a null active tool throws
-                // here rather than returning false.
-                return ((IHandleSite)Window.ActiveTool).SelectedHandle == this;
+                // Requires the active tool to implement IHandleSite; a null active tool
+                // returns false.
+                return Window.ActiveTool != null && ((IHandleSite)Window.ActiveTool).SelectedHandle == this;
             }
         }
 
