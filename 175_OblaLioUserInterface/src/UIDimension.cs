@@ -1011,6 +1011,7 @@ namespace OblaLio.UserInterface
 			if (!double.TryParse(e.Parameters[0], NumberStyles.Any, NumberFormatInfo.InvariantInfo, out value) && !DimensionText.VisibleFields[fieldIndex].ParseValue(e.Parameters[0], out objectValue))
 			{
 				objectValue = null;
+				return;
 			}
 
 			switch (result)
