@@ -75,8 +75,10 @@ namespace OblaLio.UserInterface
                 return false;
 
             Box textBoundingBox = Parent.DimensionText.GetTextBoundingBox(graphics);
-            // Unlike GetCurve's callers, this path does not check for a null curve.
+            // Like GetCurve's other callers, this path checks for a null curve.
             ITrimmedCurve primaryLine = GetCurve(graphics, graphics.PixelSize, Parent.GetPlane(graphics));
+            if (primaryLine == null)
+                return false;
             // This returns true when the text's bounding box diameter is longer than the line,
             // which is the reverse of what the method name suggests. Callout dimensions always
             // return false here.
@@ -144,7 +146,7 @@ namespace OblaLio.UserInterface
             lineDir = Direction.Zero;
 
             IPlane dimensionPlane = Parent.GetPlane(graphics);
-            dirZ = dimensionPlane.DirZ;
+            dirZ = dimensionPlane?.DirZ ?? Direction.Zero;
             ITrimmedCurve curve = GetCurve(graphics, pixelSize, dimensionPlane);
             if (curve == null)
                 return false;
