@@ -163,7 +163,7 @@ namespace OblaLio.UserInterface
                 // A MapVirtualKey mode of 2 gives the unshifted character for the key, which is
                 // compared with the current culture's decimal separator.
                 uint ch = OblaLio.Win32.UnsafeNativeMethods.MapVirtualKey(virtualKeyCode, 2);
-                if (Convert.ToChar((int)ch).ToString() == CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator)
+                if (Convert.ToChar((int)(ch & 0xFFFF)).ToString() == CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator)
                 {
                     e.JumpToEnd = true;
                     return;
