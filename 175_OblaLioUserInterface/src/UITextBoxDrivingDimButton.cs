@@ -88,6 +88,7 @@ namespace OblaLio.UserInterface
             }
             else
             {
+                toolTipShowDelayTimer?.Stop();
                 HideToolTip();
             }
         }
@@ -249,7 +250,7 @@ namespace OblaLio.UserInterface
 
                 if (toolTipShowDurationTimer != null)
                 {
-                    toolTipShowDurationTimer.Elapsed -= ToolTipShowDelayTimer_Elapsed;
+                    toolTipShowDurationTimer.Elapsed -= ToolTipShowDurationTimer_Elapsed;
                     toolTipShowDurationTimer.Dispose();
                     toolTipShowDurationTimer = null;
                 }
