@@ -401,7 +401,7 @@ namespace OblaLio.UserInterface
 
             // The field may no longer be visible (Index is -1 or past the end); then no edit box
             // is shown.
-            if (fields.GetLength(0) <= index) return;
+            if (index < 0 || fields.GetLength(0) <= index) return;
             Rectangle field = fields.GetLength(1) == 1 ? fields[index, 0] : fields[index, 1];
 
             // Create the form
