@@ -253,6 +253,11 @@ namespace OblaLio
 
             public PackageStream(IDocPackage package, Stream stream) : this(package, stream, false) {}
 
+            public PackageStream(Stream stream, IDisposable owner) : this(null, stream, false)
+            {
+                this.owner = owner;
+            }
+
             /// <summary>
             /// When binary is true the content is read as raw image bytes; otherwise it is parsed
             /// as an XML document holding a base64 thumbnail.
@@ -268,6 +273,7 @@ namespace OblaLio
             private Stream stream;
             private IDocPackage package;
             private bool binary;
+            private IDisposable owner;
 
             private Stream Stream { get { return this.stream; } }
 
@@ -285,6 +291,10 @@ namespace OblaLio
                     using (this.package)
                     {
                         this.package = null;
+                    }
+                    using (this.owner)
+                    {
+                        this.owner = null;
                     }
                 }
 
@@ -412,9 +422,9 @@ namespace OblaLio
                 // Open through old code, with delete when closed
                 stream = new TempInputStream(tempFileName);
             }
-            // For package files this is the main document item. For plain XML it is the file
-            // stream itself. Disposing that item does not dispose the file stream that owns it.
-            return stream.DocumentStream;
+            // For package files this is the main document item, wrapped so that disposing it also
+            // disposes the file stream that owns it. For plain XML it is the file stream itself.
+            return stream.IsNonPackageFile ? stream.DocumentStream : new PackageStream(stream.DocumentStream, stream);
         }
 
         #endregion
@@ -456,6 +466,7 @@ namespace OblaLio
                             return new PackageStream(package, data);
                         }
                     }
+                    package.Dispose();
                 }
             }
 
@@ -473,6 +484,7 @@ namespace OblaLio
                 {
                     return new PackageStream(package, preview, true);
                 }
+                package.Dispose();
             }
             return null;
         }
@@ -497,7 +509,16 @@ namespace OblaLio
             {
             if (IsBinaryImageStream(input))
             {
-                Image image = Image.FromStream(input);
+                // The image keeps reading from its stream, so it is given a copy that outlives input.
+                MemoryStream copy = new MemoryStream();
+                byte[] chunk = new byte[4096];
+                int read;
+                while ((read = input.Read(chunk, 0, chunk.Length)) > 0)
+                {
+                    copy.Write(chunk, 0, read);
+                }
+                copy.Position = 0;
+                Image image = Image.FromStream(copy);
                 CheckMarkThumbnail(image);
                 
                 return image;
@@ -674,9 +695,9 @@ namespace OblaLio
                     {
                         buffer.Write(raw, 0, count);
                     }
-                    // Image.FromStream starts reading at the current position, which here is the
-                    // end of the written data.
-                    return Image.FromStream(buffer);
+                    // Image.FromStream starts reading at the current position, so it is given a
+                    // fresh stream over the written data that stays open with the image.
+                    return Image.FromStream(new MemoryStream(buffer.ToArray()));
                 }
             }
         }
