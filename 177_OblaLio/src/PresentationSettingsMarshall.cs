@@ -14,7 +14,7 @@ namespace OblaLio
                 if(gtolFont.Equals(FontHelper.AsmeFontName) || (gtolFont.Equals(FontHelper.IsoFontName)))
                     return japaneseFont; 
             // Return the same marshalling in Simplified Chinese. - EXT-42862
-            if (InputLanguage.DefaultInputLanguage.Culture.TwoLetterISOLanguageName == "zh")
+            if (InputLanguage.CurrentInputLanguage.Culture.TwoLetterISOLanguageName == "zh")
                 if (gtolFont.Equals(FontHelper.AsmeFontName) || (gtolFont.Equals(FontHelper.IsoFontName)))
                     return chineseFont;
             // Any other font, or any other language, keeps the font passed in.
