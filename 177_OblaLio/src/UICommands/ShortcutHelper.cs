@@ -190,9 +190,8 @@ namespace OblaLio.UICommands
         }
 
         /// <summary>
-        /// Builds the tree only once unless forceInitialization is set. A forced rebuild does not
-        /// clear commandArray or popularCommandArray, so arrays already built keep pointing at the
-        /// earlier tree.
+        /// Builds the tree only once unless forceInitialization is set. A forced rebuild also
+        /// clears commandArray and popularCommandArray, so they are rebuilt from the new tree.
         /// </summary>
         public static void Initialize(RibbonControl ribbon, bool forceInitialization = false)
         {
@@ -202,6 +201,8 @@ namespace OblaLio.UICommands
             }
 
             CreateCommandTree(ribbon);
+            commandArray = null;
+            popularCommandArray = null;
 
             initialized = true;
         }
@@ -618,7 +619,7 @@ namespace OblaLio.UICommands
         {
             get
             {
-                // Built lazily once and cached. It is not rebuilt when the tree is recreated or
+                // Built lazily once and cached. It is rebuilt after the tree is recreated, but not
                 // when updaters change state.
                 if (commandArray == null)
                 {
@@ -756,17 +757,18 @@ namespace OblaLio.UICommands
 
             foreach (BaseItem subItem in item.SubItems)
             {
+                CommandGroupItem targetGroup = groupItem;
                 if (subItem is GalleryContainer)
                 {
                     var tempCmd = UICommandManager.Instance.GetUICommand(subItem.Parent);
                     if (!UICommandHelper.IsNullOrEmpty(tempCmd))
                     {
-                        // This reassigns the local groupItem, so the new group also receives all
-                        // later siblings in this loop, not just the gallery.
-                        groupItem = groupItem.AddGroup(tempCmd.CommandName, tempCmd.Text);
+                        // The new group receives only the gallery, not the later siblings in
+                        // this loop.
+                        targetGroup = groupItem.AddGroup(tempCmd.CommandName, tempCmd.Text);
                     }
                 }
-                GetAppUICommands(groupItem, subItem);
+                GetAppUICommands(targetGroup, subItem);
             }
         }
 
