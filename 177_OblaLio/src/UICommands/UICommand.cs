@@ -512,11 +512,13 @@ namespace OblaLio.UICommands {
                 }
 
                 // The manager's name map is updated only for commands that are registered in it.
-                // The old key is removed and the new key is added only if that name is free, so
-                // when two commands share a name, the first one keeps the entry.
+                // The old key is removed only if it maps to this command, and the new key is added
+                // only if that name is free, so when two commands share a name, the first one keeps
+                // the entry.
                 if (name != null &&
                     commandManager.UICommands.Contains(this) &&
-                    commandManager.UICommands.UICommandNameToCommands.ContainsKey(name)) {
+                    commandManager.UICommands.UICommandNameToCommands.ContainsKey(name) &&
+                    ReferenceEquals(commandManager.UICommands.UICommandNameToCommands[name], this)) {
                     commandManager.UICommands.UICommandNameToCommands.Remove(name);
                 }
 
@@ -1495,7 +1497,7 @@ namespace OblaLio.UICommands {
             private void AddOrRemoveEvents(bool add) {
                 AddOrRemoveEvent("Disposed",
                                  command.CommandManager.OnComponentDisposed,
-                                 false,
+                                 true,
                                  add);
 
                 if (component is RibbonBar) {
@@ -1505,6 +1507,7 @@ namespace OblaLio.UICommands {
                 } else if (component is RibbonTabItem) {
                     RibbonTabItem item = (RibbonTabItem)component;
                     if (add) {
+                        item.CheckedChanged -= this.ribbonTabItem_CheckedChanged;
                         item.CheckedChanged += this.ribbonTabItem_CheckedChanged;
                     } else {
                         item.CheckedChanged -= this.ribbonTabItem_CheckedChanged;
