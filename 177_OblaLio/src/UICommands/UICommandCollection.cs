@@ -151,7 +151,10 @@ namespace OblaLio.UICommands
 
         private void RemoveFromDictionary(UICommand command)
         {
-            if (null != command.CommandName)
+            UICommand mapped;
+            if (null != command.CommandName
+                && commandNameToCommands.TryGetValue(command.CommandName, out mapped)
+                && ReferenceEquals(mapped, command))
             {
                 commandNameToCommands.Remove(command.CommandName);
             }
