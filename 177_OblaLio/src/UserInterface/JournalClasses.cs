@@ -617,9 +617,9 @@ namespace OblaLio.UserInterface
           splitString = splitString[1].Split(new[] { ':' });
           if (splitString.Length == 2 && splitString[0].Trim() == "DiffPixelCountLimit")
           {
-            // Parses with the current culture, while ToString formats with the current culture
-            // too. Both therefore need the same culture to round-trip.
-            double diffPixelCountLimit = double.Parse(splitString[1].Trim());
+            // Parses with the invariant culture, and ToString formats with the invariant culture
+            // too. Both therefore round-trip under any current culture.
+            double diffPixelCountLimit = double.Parse(splitString[1].Trim(), CultureInfo.InvariantCulture);
             return new JournalAnalysisImageInfo(imageName, diffPixelCountLimit);
           }
         }
@@ -659,7 +659,7 @@ namespace OblaLio.UserInterface
     {
       // Always writes the limit key, even for 0, so the converter reads it back through the
       // two-part branch.
-      return string.Format("{0},{1}:{2}",
+      return string.Format(CultureInfo.InvariantCulture, "{0},{1}:{2}",
         imageName,
         "DiffPixelCountLimit",
         diffPixelCountLimit);
