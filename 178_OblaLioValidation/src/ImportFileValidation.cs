@@ -197,10 +197,12 @@ namespace OblaLio.Validation
         public static ImportFileValidation Deserialize(string fileName)
         {
             XmlSerializer importFileValidationValidation = new XmlSerializer(typeof(ImportFileValidation));
-            StreamReader s = File.OpenText(fileName);
-            ImportFileValidation result = (ImportFileValidation)importFileValidationValidation.Deserialize(s);
-            s.Close();
-            return result;
+            using (StreamReader s = File.OpenText(fileName))
+            {
+                ImportFileValidation result = (ImportFileValidation)importFileValidationValidation.Deserialize(s);
+                s.Close();
+                return result;
+            }
         }
 
         /// <summary>
