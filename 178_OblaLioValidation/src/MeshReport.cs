@@ -317,8 +317,24 @@ namespace OblaLio.Validation
             // released either way.
             if (s != null)
             {
-                s.Flush();
-                s.Close();
+                try
+                {
+                    s.Flush();
+                }
+                catch (Exception e)
+                {
+                    status = false;
+                    System.Diagnostics.Trace.WriteLine(e.Message);
+                }
+                try
+                {
+                    s.Close();
+                }
+                catch (Exception e)
+                {
+                    status = false;
+                    System.Diagnostics.Trace.WriteLine(e.Message);
+                }
             }
             return status;
         }
@@ -330,8 +346,15 @@ namespace OblaLio.Validation
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(MeshReport));
             StreamReader streamReader = File.OpenText(fileName);
-            MeshReport meshReport = (MeshReport)xmlSerializer.Deserialize(streamReader);
-            streamReader.Close();
+            MeshReport meshReport;
+            try
+            {
+                meshReport = (MeshReport)xmlSerializer.Deserialize(streamReader);
+            }
+            finally
+            {
+                streamReader.Close();
+            }
             return meshReport;
         }
 
