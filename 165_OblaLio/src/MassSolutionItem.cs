@@ -55,8 +55,9 @@ namespace OblaLio
                 return null;
             }
             IMassSolutionItem solutionItem = MassSolutionItem.Create();
-            // Only the name is copied; the mass value is not carried over.
+            // The name and the mass value are carried over to the copy.
             solutionItem.Name = solutionItemWrapper.Name;
+            solutionItem.Value = Value;
             return solutionItem;
         }
 
