@@ -818,6 +818,9 @@ namespace OblaLio
                 // the copy's legend leaves the original unchanged.
                 streamline.legendSettings.Add(item.Key, StoredLegendSettings.Copy(item.Value));
             }
+            streamline.compositeBandwidth = srResultDataDef.compositeBandwidth;
+            streamline.compositeCenter = srResultDataDef.compositeCenter;
+            streamline.isovalue = srResultDataDef.isovalue;
 
             return streamline;
         }
