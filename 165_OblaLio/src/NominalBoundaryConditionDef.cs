@@ -99,7 +99,7 @@ namespace OblaLio
             foreach (IMoniker face in origDef.refMonikers)
                 refMonikers.Add(face);
 
-            faceIds = origDef.faceIds;
+            faceIds = new List<ObjectId>(origDef.faceIds);
             bodyId = origDef.bodyId;
             isInsulatedFace = origDef.isInsulatedFace;
             isDefaultBc = origDef.isDefaultBc;
