@@ -738,7 +738,7 @@ namespace OblaLio
         {
             var viewContext = DocManager.Instance.GetContext(Document);
             var cm = ApolloInputManager.Instance.CurrentDocument.CalculatorManager;
-            var dataCalculator = monitor.Calculator as IApolloDataCalculator;
+            var dataCalculator = monitor == null ? null : monitor.Calculator as IApolloDataCalculator;
             if (dataCalculator == null)
                 return;
             UpdateDomain(viewContext, cm, dataCalculator, clickedPoint);
