@@ -92,8 +92,8 @@ namespace OblaLio
 
         public override IMoniker<TOtherEvaluation> ConvertToTypedMoniker<TOtherEvaluation>()
         {
-            // Conversion passes only the part moniker; the stored point does not carry over.
-            return new ImplicitDatumAxisMoniker<TOtherEvaluation>(this.partMoniker);
+            // Converts to this moniker class with the other evaluation type, keeping the point.
+            return new ImplicitDatumPointMoniker<TOtherEvaluation>(this.partMoniker, this.Point);
         }
 
         public sealed override bool IsCanonical
