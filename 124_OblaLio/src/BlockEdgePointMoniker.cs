@@ -143,13 +143,12 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// Gives a BlockEdgeCurveMoniker with no vertex or index data, which always resolves to
-		/// null.
+		/// Gives this moniker class with the other evaluation type and the same edge point data.
 		/// </summary>
 		public IMoniker<TOtherEvaluation> ConvertToTypedMoniker<TOtherEvaluation>()
 			where TOtherEvaluation : class, IEvaluation
 		{
-			return new BlockEdgeCurveMoniker<TOtherEvaluation>();
+			return new BlockEdgePointMoniker<TOtherEvaluation>( blockingMoniker, startVertexNumber, endVertexNumber, index );
 		}
 
 		public bool IsCanonical => true;
