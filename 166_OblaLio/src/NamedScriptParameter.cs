@@ -54,7 +54,7 @@ namespace OblaLio
 
         public override void Delete()
         {
-            ScriptProxy.Delete();
+            ScriptProxy?.Delete();
             IEvaluation parent = Parent;
             base.Delete();
             parent.Update();
