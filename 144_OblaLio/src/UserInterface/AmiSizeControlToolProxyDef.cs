@@ -61,7 +61,7 @@ namespace OblaLio.UserInterface
             set { this.lockOrder = value; }
         }
 
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("action", action);
