@@ -101,7 +101,7 @@ namespace OblaLio.UserInterface
 		/// Keys written here must match the names the version 1 proxy reads back, and the proxy
 		/// type recorded last decides how the data is restored.
 		/// </summary>
-		public new void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 			info.AddValue("mode", this.mode);
