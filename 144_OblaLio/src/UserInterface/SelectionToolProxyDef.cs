@@ -77,7 +77,7 @@ namespace OblaLio.UserInterface
            set { this.lockOrderList = value; }
        }
 
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("action", action);
