@@ -207,7 +207,7 @@ namespace OblaLio.UserInterface
 
         #region ISerializable Members
 
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("handleAxis", this.handleAxis);
