@@ -187,8 +187,24 @@ namespace OblaLio.Validation
             // released; a failure leaves that partial file on disk.
             if (s != null)
             {
-                s.Flush();
-                s.Close();
+                try
+                {
+                    s.Flush();
+                }
+                catch (Exception e)
+                {
+                    result = false;
+                    Trace.WriteLine(e.Message);
+                }
+                try
+                {
+                    s.Close();
+                }
+                catch (Exception e)
+                {
+                    result = false;
+                    Trace.WriteLine(e.Message);
+                }
             }
             return result;
         }
