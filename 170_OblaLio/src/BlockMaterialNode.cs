@@ -15,10 +15,10 @@ namespace OblaLio
 	class BlockMaterialNode : EvaluationNode<IBlockMaterial>
 	{
 		/// <summary>
-		/// Set only after a multi-selection visibility toggle; while any selected node has it,
-		/// later multi-selection toggles are skipped entirely.
+		/// The command list of the visibility change in which this node toggled a multi-selection;
+		/// the other calls of that same change for the selection are skipped.
 		/// </summary>
-		private bool? groupState;
+		private List<ICommand> groupState;
 
 		public BlockMaterialNode(StructureTreeView treeView, IBlockMaterial obj)
 			: base(treeView, obj)
@@ -222,9 +222,9 @@ namespace OblaLio
 				{
 					var blockMaterialNode = evalNode as BlockMaterialNode;
 					
-					// A node already holding a group state aborts the whole multi-selection
-					// toggle; setting evals to null skips the command below.
-					if (blockMaterialNode != null && blockMaterialNode.groupState.HasValue)
+					// A node that already toggled this selection in the same change aborts the
+					// whole multi-selection toggle; setting evals to null skips the command below.
+					if (blockMaterialNode != null && blockMaterialNode.groupState == visibilityCommands)
 					{					
 						evals = null;
 						break;
@@ -263,7 +263,7 @@ namespace OblaLio
 						evalNode.State = show ? CustomTreeNode.CheckState.YesByLayer : CustomTreeNode.CheckState.No;
 					}
 
-					groupState = true;
+					groupState = visibilityCommands;
 				}
 			}
 		}
