@@ -15,6 +15,7 @@ namespace OblaLio
     {
         private IInteractionWindow window;
         private ICrossSection view;
+        private bool showingMessage;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Label label29;
         private DevComponents.DotNetBar.Controls.TextBoxX nameTextBox;
@@ -97,22 +98,30 @@ namespace OblaLio
             }
             catch (Exception e)
             {
-                UIMessageBox.Show(this, e.Message);
+                showingMessage = true;
+                try
+                {
+                    UIMessageBox.Show(this, e.Message);
+                }
+                finally
+                {
+                    showingMessage = false;
+                }
                 return false;
             }
             return true;
         }
 
         /// <summary>
-        /// For this message a zero WParam closes the form. Base handling still runs for every
-        /// message.
+        /// For this message a zero WParam closes the form, except while the validation message is
+        /// shown. Base handling still runs for every message.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
             if (m.Msg == 0x0086)
             {
                 bool active = m.WParam.ToInt32() != 0;
-                if (!active)
+                if (!active && !showingMessage)
                 {
                     Close();
                 }
