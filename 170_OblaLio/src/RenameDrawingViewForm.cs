@@ -21,6 +21,7 @@ namespace OblaLio {
 	{
 		private UserInterface.IInteractionWindow window;
 		private IDrawingView view;
+		private bool showingMessage;
 
 		public RenameDrawingViewForm(UserInterface.IInteractionWindow window, IDrawingView view, Point location)
 		{
@@ -161,7 +162,15 @@ namespace OblaLio {
 			}
 			catch (Exception exception)
 			{
-				UIMessageBox.Show(this, exception.Message);
+				showingMessage = true;
+				try
+				{
+					UIMessageBox.Show(this, exception.Message);
+				}
+				finally
+				{
+					showingMessage = false;
+				}
 				return false;
 			}
 			return true;
@@ -203,11 +212,11 @@ namespace OblaLio {
 
 		protected override void WndProc(ref Message m)
 		{
-			// Closes the dialog when message 134 arrives with a zero WParam, and still passes that
-			// message on to the base handler.
+			// Closes the dialog when message 134 arrives with a zero WParam, except while the
+			// validation message is shown, and still passes that message on to the base handler.
 			if (m.Msg == 134)
 			{
-				if ((int)m.WParam == 0)
+				if ((int)m.WParam == 0 && !showingMessage)
 				{
 					this.Close();
 				}
