@@ -76,7 +76,7 @@ namespace OblaLio
 
             // Italic marks the folder of the current part, but only while no datum is active for
             // sketching.
-            if (InteractionWindow.ActiveWindow.ActiveDatumForSketching != null)
+            if (InteractionWindow.ActiveWindow != null && InteractionWindow.ActiveWindow.ActiveDatumForSketching != null)
                 NodeFont = StructureViewPanel.RegularFont;
             else if (CurrentPartHelper.GetCurrentPart(InteractionWindow.ActiveWindow) == evaluation.Parent)
                 NodeFont = StructureViewPanel.ItalicFont;
