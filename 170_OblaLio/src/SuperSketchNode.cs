@@ -169,7 +169,7 @@ namespace OblaLio
             NodeFont = StructureViewPanel.RegularFont;
             // Bold only when the parent datum is the one active for sketching and this container
             // is its active sketch.
-            if (container != null && object.Equals(container.Parent, InteractionWindow.ActiveWindow.ActiveDatumForSketching) &&
+            if (container != null && InteractionWindow.ActiveWindow != null && object.Equals(container.Parent, InteractionWindow.ActiveWindow.ActiveDatumForSketching) &&
                 container.ActiveSketch)
             {
                 NodeFont = StructureViewPanel.BoldFont;
