@@ -678,9 +678,9 @@ namespace OblaLio.UserInterface
 							writer.WriteAttributeString("x", "Key", null, string.Format(CultureInfo.InvariantCulture, string.Format("Fill:{0}", num)));
 							if (color != null)
 							{
-								// Written as hex ARGB; components below 0x10 are not padded,
-								// though the leading alpha usually is.
-								writer.WriteAttributeString("Brush", string.Format("#{0:X}", color.Value.ToArgb()));
+								// Written as eight hex digits of ARGB, so an alpha below 0x10
+								// keeps its place.
+								writer.WriteAttributeString("Brush", string.Format("#{0:X8}", color.Value.ToArgb()));
 							}
 							else
 							{
