@@ -432,24 +432,24 @@ namespace OblaLio
                 string texturefile = s[1];
 
                 s = parameters[2].Split('|');
-                // Convert.ToSingle uses the current culture, and ToParameters writes with it too.
-                // A string made under one decimal separator may not read back under another.
-                float alpha = Convert.ToSingle(s[1]);
+                // ToParameters writes with the current culture, so a ',' decimal separator is
+                // read as '.' and the value is parsed with the invariant culture.
+                float alpha = ParseStoredSingle(s[1]);
 
                 s = parameters[3].Split('|');
-                float offsetx = Convert.ToSingle(s[1]);
+                float offsetx = ParseStoredSingle(s[1]);
 
                 s = parameters[4].Split('|');
-                float offsety = Convert.ToSingle(s[1]);
+                float offsety = ParseStoredSingle(s[1]);
 
                 s = parameters[5].Split('|');
-                float scalex = Convert.ToSingle(s[1]);
+                float scalex = ParseStoredSingle(s[1]);
 
                 s = parameters[6].Split('|');
-                float scaley = Convert.ToSingle(s[1]);
+                float scaley = ParseStoredSingle(s[1]);
 
                 s = parameters[7].Split('|');
-                float angle = Convert.ToSingle(s[1]);
+                float angle = ParseStoredSingle(s[1]);
 
                 s = parameters[8].Split('|');
                 short addressModeX = Convert.ToInt16(s[1]);
@@ -460,6 +460,11 @@ namespace OblaLio
                 info = new ColorTexturedInfo(color, texturefile, alpha, offsetx, offsety, scalex, scaley, angle, addressModeX, addressModeY);
             }
             return info;
+        }
+
+        private static float ParseStoredSingle(string value)
+        {
+            return float.Parse(value.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
