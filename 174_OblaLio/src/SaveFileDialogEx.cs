@@ -38,9 +38,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// The order matters. LastFilter must be set before UpdatePanels, because panels are
-        /// matched against LastFilter. PrefillFilename runs last so it sees the new
-        /// FileTypeExtensions.
+        /// The order matters. Panels are matched against the new display name, and
+        /// PrefillFilename runs last so it sees the new FileTypeExtensions.
         /// </summary>
         private void saveDialog_FileTypeChanged(object sender, EventArgs e)
         {
@@ -75,7 +74,7 @@ namespace OblaLio
                     displayedPanels.Add(panelControl);
                     continue;
                 }
-                if (panel != null && panel.FilterMatches(LastFilter) && !displayedPanels.Contains(panelControl))
+                if (panel != null && panel.FilterMatches(filter) && !displayedPanels.Contains(panelControl))
                     displayedPanels.Add(panelControl);
             }
 
