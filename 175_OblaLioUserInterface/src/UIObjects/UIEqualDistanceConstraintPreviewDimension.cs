@@ -36,6 +36,8 @@ namespace UIObjects
         public override bool Render(IGraphics render, double pixelSize, bool highLight)
         {
             ITrimmedCurve dimensionCurve = DimensionLine.GetCurve(render, render.PixelSize, GetPlane(render));
+            if (dimensionCurve == null)
+                return false;
             Point3D midPoint = dimensionCurve.MidPoint;
             ILine baseCurve = dimensionCurve.Curve.Geometry as ILine;
             // Perpendicular to the dimension line within the plane, used to place the marker off
