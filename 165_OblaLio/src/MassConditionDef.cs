@@ -9,7 +9,7 @@ namespace OblaLio
 	/// from RemoteConditionDef.
 	/// </summary>
 	[Serializable]
-	public class MassConditionDef : RemoteConditionDef, IMassConditionDef
+	public class MassConditionDef : RemoteConditionDef, System.Runtime.Serialization.ISerializable, IMassConditionDef
 	{
 		/// <summary>
 		/// A new point mass of mass kilograms on the given faces, placed at origin (none: the
