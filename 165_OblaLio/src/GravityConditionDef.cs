@@ -10,7 +10,7 @@ namespace OblaLio
 	/// metres per second squared.
 	/// </summary>
 	[Serializable]
-	public class GravityConditionDef : NominalBoundaryConditionDef, IGravityConditionDef
+	public class GravityConditionDef : NominalBoundaryConditionDef, System.Runtime.Serialization.ISerializable, IGravityConditionDef
 	{
 		/// <summary>
 		/// Builds a new acceleration item, registers it with the solution, then wraps it. The
