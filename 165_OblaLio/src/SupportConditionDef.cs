@@ -16,7 +16,7 @@ namespace OblaLio
     /// the item so the local axes survive undo, copy and serialization.
     /// </summary>
     [Serializable]
-    public class SupportConditionDef : NominalBoundaryConditionDef, ISupportConditionDef
+    public class SupportConditionDef : NominalBoundaryConditionDef, ISerializable, ISupportConditionDef
     {
         private IFrame frame;
 
