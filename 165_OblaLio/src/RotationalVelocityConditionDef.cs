@@ -12,7 +12,8 @@ namespace OblaLio
     [Serializable]
     public class RotationalVelocityConditionDef : NominalBoundaryConditionDef, //Any non-Set access to solution item should invalidate cached direction 
         IHasOrigin,
-        IRotationalVelocityConditionDef
+        IRotationalVelocityConditionDef,
+        ISerializable
     {
         protected internal RotationalVelocityConditionDef(IDeserializationProxy proxy)
             : base(proxy)
