@@ -242,10 +242,10 @@ namespace OblaLio
       else
       {
         // An invalid handle falls back to the presentation's current tolerance value handle, which
-        // can be null, and the method still returns true.
+        // can be null, in which case the method returns false.
         validFeatureControlFrameSymbolElementHandle = Parent.Presentation.ToleranceValueHandle as T;
       }
-      return true;
+      return validFeatureControlFrameSymbolElementHandle != null;
     }
 
     /// <summary>
