@@ -72,12 +72,12 @@ namespace OblaLio
 		/// </summary>
 		public void Upgrade()
 		{
-			CreatedInVersion = BuildVersion.MajorReleaseVersions.v222;
+			CreatedInVersion = BuildVersion.MajorReleaseVersions.v231;
 		}
 		public bool Is2009SP2Behavior
 		{
-			// True only for definitions created in v231 or later; Upgrade stamps v222, which keeps
-			// this false.
+			// True only for definitions created in v231 or later; Upgrade stamps v231, which makes
+			// this true.
 			get { return CreatedInVersion >= BuildVersion.MajorReleaseVersions.v231; }
 		}
 
