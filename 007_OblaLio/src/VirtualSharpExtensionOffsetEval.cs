@@ -141,9 +141,9 @@ namespace OblaLio
             {
                 return false;
             }
-            // The moniker instances are compared by reference, not by Equals, so an equal but
-            // separate parent moniker does not match.
-            if (virtualSharpExtensionOffset.Parent.Moniker == this.virtualSharpMoniker)
+            // The parent monikers are compared with Equals, so an equal but separate parent
+            // moniker matches.
+            if (this.virtualSharpMoniker.Equals(virtualSharpExtensionOffset.Parent.Moniker))
             {
                 return virtualSharpExtensionOffset.IsLeft.Equals(this.isLeft);
             }
