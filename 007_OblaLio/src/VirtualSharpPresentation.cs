@@ -541,7 +541,7 @@ namespace OblaLio
                     // not retried until Update clears the field.
                     geometry = InvalidVirtualSharpData.Instance;
                     IVirtualSharpGeometry tempGeometry;
-                    if (TryCalculateGeometry(this.VirtualSharp.Definition.CreatedInVersion, false, this.VirtualSharp.ForcePaperSpace, out tempGeometry))
+                    if (TryCalculateGeometry(this.VirtualSharp.Definition.CreatedInVersion, this.VirtualSharp.ForcePaperSpace, false, out tempGeometry))
                     {
                         geometry = tempGeometry;
                     }
@@ -567,7 +567,7 @@ namespace OblaLio
                 if (cachedIsValid == null)
                 {
                     IVirtualSharpGeometry tempGeometry;
-                    if (!TryCalculateGeometry(this.VirtualSharp.Definition.CreatedInVersion, this.VirtualSharp.ForcePaperSpace, true, out tempGeometry))
+                    if (this.VirtualSharp == null || !TryCalculateGeometry(this.VirtualSharp.Definition.CreatedInVersion, this.VirtualSharp.ForcePaperSpace, true, out tempGeometry))
                     {
                         cachedIsValid = false;
                         return false;
