@@ -188,10 +188,12 @@ namespace OblaLio
 					}
 
 					// A text that is only the angular mark counts as empty and is cleared. Any
-					// other non-empty text without a trailing degree sign gets the mark appended.
+					// other non-empty text without a trailing degree sign or angular mark gets the
+					// mark appended.
 					if (text == angleUnicode)
 						note.NoteText.DeleteAll();
-					else if (text.Length > 0 && text[text.Length - 1] != '°')
+					else if (text.Length > 0 && text[text.Length - 1] != '°' &&
+					         !text.EndsWith(angleUnicode, System.StringComparison.Ordinal))
 						note.NoteText.InsertText(-1, angleUnicode);
 				}
 
@@ -339,7 +341,7 @@ namespace OblaLio
 					return false;
 				foreach (var handle in Parent.WeldingSymbolPresentation.WeldDimensionHandles)
 				{
-					if (handle == this)
+					if (Equals(handle))
 						return true;
 				}
 				return false;
