@@ -66,10 +66,10 @@ namespace OblaLio
         {
             IWeldingSymbolElementHandle weldingSymbolElementHandle = eval as IWeldingSymbolElementHandle;
             if (weldingSymbolElementHandle == null) return false;
-            // Walks handle, then parent, then grandparent and compares that moniker by reference
-            // with the stored one; the reference line is not checked, so any handle under that
+            // Takes the handle's parent and compares its moniker by value with the stored one;
+            // the reference line is not checked, so any handle under that
             // symbol matches.
-            return ((object)((IHasMoniker<IEvaluation>)((IEvaluation)weldingSymbolElementHandle.Parent).Parent).Moniker == (object)this.weldingSymbolMoniker);
+            return object.Equals((object)weldingSymbolElementHandle.Parent.Moniker, (object)this.weldingSymbolMoniker);
         }
 
         public sealed override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
