@@ -76,8 +76,8 @@ namespace WelsaFen.Engine.COM {
 	  /// </summary>
 	  [MethodImpl(MethodImplOptions.InternalCall)]
 		void GetGeomDetails([In, MarshalAs(UnmanagedType.Interface)] IMelvirenTopologyReferenceCOM pEntityTopoRef, out global::Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType eType,
-		  out uint iSizeIntArray, [MarshalAs(UnmanagedType.LPArray)] out int [] iArray , out uint iSizeDblArray,
-		  [MarshalAs(UnmanagedType.LPArray)] out double [] dArray, [MarshalAs(UnmanagedType.Interface)] out IABrEvaluator piEval);
+		  out uint iSizeIntArray, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] out int [] iArray , out uint iSizeDblArray,
+		  [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] out double [] dArray, [MarshalAs(UnmanagedType.Interface)] out IABrEvaluator piEval);
 	
 	  /// <summary>
 	  /// Returns all edges of the volume in a single collection.
