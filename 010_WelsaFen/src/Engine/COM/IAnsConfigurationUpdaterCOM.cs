@@ -51,8 +51,8 @@ namespace WelsaFen.Engine.COM
         /// boundary.
         /// </summary>
         void GetGeomDetails([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM topology, out eABrTopoType topoType,
-                            out uint intArraySize, [Out, MarshalAs(UnmanagedType.LPArray)] out Int32[] intArray,
-                            out uint doubleArraySize, [Out, MarshalAs(UnmanagedType.LPArray)] out Double[] doubleArray,
+                            out uint intArraySize, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] out Int32[] intArray,
+                            out uint doubleArraySize, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 4)] out Double[] doubleArray,
                             [Out, MarshalAs(UnmanagedType.Interface)] out IABrEvaluator evaluator);
 
         void GetMassProperty([MarshalAs(UnmanagedType.Interface), In] ReferenceManager.COM.IMelvirenModelerReferenceCOM volume, out double massProperty);
