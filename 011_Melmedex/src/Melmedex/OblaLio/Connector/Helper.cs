@@ -512,7 +512,7 @@ namespace Melmedex.OblaLio.Connector
 
             foreach (String id in workbenchDocReplayParameterIds)
             {
-                ReplayParameter replayParameter = nameToReplayParameters[id];
+                nameToReplayParameters.TryGetValue(id, out ReplayParameter replayParameter);
                 if (replayParameter != null)
                 {
                     if (!replayParameterIds.Contains(id))
@@ -867,7 +867,7 @@ namespace Melmedex.OblaLio.Connector
                 {
                     case ImperialLengthUnit.Mile:
                         parameterValue = parameterValue * (window.Units.Length.ConversionFactor);
-                        workbenchUnit = (int)WB2UnitsType.WB2UT_Inch;
+                        workbenchUnit = (int)WB2UnitsType.WB2UT_Mile;
                         break;
                     case ImperialLengthUnit.Feet:
                         parameterValue = parameterValue * (window.Units.Length.ConversionFactor);
@@ -878,7 +878,7 @@ namespace Melmedex.OblaLio.Connector
                         workbenchUnit = (int)WB2UnitsType.WB2UT_Inch;
                         break;
                     case ImperialLengthUnit.Microinch:
-                        parameterValue = parameterValue * (window.Units.Length.ConversionFactor) / 1000;
+                        parameterValue = parameterValue * (window.Units.Length.ConversionFactor) / 1000000;
                         workbenchUnit = (int)WB2UnitsType.WB2UT_Inch;
                         break;
                     default:
@@ -938,8 +938,8 @@ namespace Melmedex.OblaLio.Connector
             {
                 command = Command.Create(uniqueName);
                 command.Image = Resources.MelmedexLogoSmall;
-                command.Text = uniqueSystemName;
             }
+            command.Text = uniqueSystemName;
 
             foreach (Window window in Window.GetWindows(doc))
             {
@@ -2589,7 +2589,7 @@ namespace Melmedex.OblaLio.Connector
                 switch (window.Units.ImperialUnits.Length)
                 {
                     case ImperialLengthUnit.Mile:
-                        meter = 1 / (0.025400 * 12);
+                        meter = 1 / 1609.344;
                         break;
                     case ImperialLengthUnit.Feet:
                         meter = 1 / (0.025400 * 12);
