@@ -149,7 +149,11 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                 return false;
             }
 
-            bool cr_status = doSave? (dB.Save() && dB.Close()): dB.Close();
+            if (doSave && !dB.Save())
+            {
+                return false;
+            }
+            bool cr_status = dB.Close();
             // Clears all three fields even when the close reports failure, so the handler never
             // points at a closed database.
             dB = null;
