@@ -111,7 +111,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                 if( !string.IsNullOrEmpty( info.Thickness ) )
                 {
                     Value thickness = new Value(info.Thickness);
-                    layerEle.SetAttribute("Thickness", Convert.ToString(thickness.ToDouble()));
+                    layerEle.SetAttribute("Thickness", Convert.ToString(thickness.ToDouble(), System.Globalization.CultureInfo.InvariantCulture));
                 }
                 if (!string.IsNullOrEmpty(info.HallHuraySurfaceRatio))
                     layerEle.SetAttribute("HallHuraySurfaceRatio", info.HallHuraySurfaceRatio);
@@ -122,7 +122,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                 // Zero etch factor means none and is left out; ReadXml maps a missing attribute
                 // back to zero.
                 if (info.EtchFactor != 0.0)
-                    layerEle.SetAttribute("EtchFactor", Convert.ToString(info.EtchFactor));
+                    layerEle.SetAttribute("EtchFactor", Convert.ToString(info.EtchFactor, System.Globalization.CultureInfo.InvariantCulture));
                 // SolveInside is written only when solver properties are in use, and ReadXml sets
                 // UseSolverProperties from the presence of the attribute.
                 if (info.UseSolverProperties)
@@ -169,7 +169,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                         layer.UseSolverProperties = true;
                         layer.SolveInside = Convert.ToBoolean(parseReader["SolveInside"]);
                     }
-                    layer.EtchFactor = string.IsNullOrEmpty(parseReader["EtchFactor"]) ? 0.0 : Convert.ToDouble(parseReader["EtchFactor"]);
+                    layer.EtchFactor = string.IsNullOrEmpty(parseReader["EtchFactor"]) ? 0.0 : Convert.ToDouble(parseReader["EtchFactor"], System.Globalization.CultureInfo.InvariantCulture);
                     layer.RoughnessVal = parseReader["RoughnessVal"];
                     layer.HallHuraySurfaceRatio = parseReader["HallHuraySurfaceRatio"];
                     layer.Delete = !string.IsNullOrEmpty( parseReader[ "Delete" ] ) && Convert.ToBoolean( parseReader[ "Delete" ] );
