@@ -301,7 +301,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                             modelInfo.SolveIndependent = Convert.ToBoolean(str);
                         }
                         // read Netlist
-                        modelInfo.Netlist = reader.ReadInnerXml().Trim();
+                        modelInfo.Netlist = reader.ReadElementContentAsString().Trim();
                         break;
                     }
             }
