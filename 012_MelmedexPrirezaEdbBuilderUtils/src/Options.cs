@@ -123,6 +123,8 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                         ret.PortNamingConvention = val;
                         break;
                     case "ImportXNets":
+                        if (r.NodeType != XmlNodeType.Element)
+                            continue;
                         ret.XNetRThreshold = r["RThreshold"];
                         ret.XNetLThreshold = r["LThreshold"];
                         ret.XNetCThreshold = r["CThreshold"];
@@ -192,14 +194,12 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                     parts = partDef.GetName();
                 }
             }
-            // Names are inserted in the order pin, net, refdes, part, so a pin or net name
-            // containing "$REFDES" or "$PARTNAME" would be replaced as well. Replacement strings
-            // are regex replacement text, so a "$" in a name is read as a substitution.
-            var porName = Regex.Replace(
-                Regex.Replace(
-                    Regex.Replace(
-                        Regex.Replace(PortNamingConvention, @"\$PINNAME", pins), @"\$NETNAME", nets), @"\$REFDES",
-                    comps), @"\$PARTNAME", parts);
+            // All tokens are replaced in a single pass and names are inserted literally.
+            var porName = Regex.Replace(PortNamingConvention, @"\$(PINNAME|NETNAME|REFDES|PARTNAME)",
+                m => m.Groups[1].Value == "PINNAME" ? pins
+                    : m.Groups[1].Value == "NETNAME" ? nets
+                    : m.Groups[1].Value == "REFDES" ? comps
+                    : parts);
 
             return porName;
         }
