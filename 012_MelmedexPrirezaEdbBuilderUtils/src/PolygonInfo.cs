@@ -23,7 +23,8 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             string units = reader["LengthUnit"] == null ? "" : reader["LengthUnit"];
 
             XmlReader parseReader = reader.ReadSubtree();
-            parseReader.ReadToFollowing("Polygon");
+            if (!parseReader.ReadToFollowing("Polygon"))
+                return polygons;
 
             do
             {
