@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace Melmedex.Prireza.EdbBuilderUtils
@@ -56,7 +57,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             {
                 return null;
             }
-            double z0 = Convert.ToDouble(reader["Z0"]);
+            double z0 = Convert.ToDouble(reader["Z0"], CultureInfo.InvariantCulture);
             var terminals = new List<Terminal>();
             // read Port info
             var portreader = reader.ReadSubtree();
