@@ -3,6 +3,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
     using Melmedex.Prireza.SimSetupData.Data.SIwave;
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Xml;
 
     /// <summary>
@@ -145,8 +146,8 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                 SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "PerformAdaptiveRefinement", Convert.ToString(info.DCAdvancedSettings.PerformAdaptiveRefinement));
                 SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "MinNumPasses", Convert.ToString(info.DCAdvancedSettings.MinNumPasses));
                 SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "MaxNumPasses", Convert.ToString(info.DCAdvancedSettings.MaxNumPasses));
-                SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "PercentLocalRefinement", Convert.ToString(info.DCAdvancedSettings.PercentLocalRefinement));
-                SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "EnergyError", Convert.ToString(info.DCAdvancedSettings.EnergyError));
+                SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "PercentLocalRefinement", Convert.ToString(info.DCAdvancedSettings.PercentLocalRefinement, CultureInfo.InvariantCulture));
+                SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "EnergyError", Convert.ToString(info.DCAdvancedSettings.EnergyError, CultureInfo.InvariantCulture));
                 SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "RefineBws", Convert.ToString(info.DCAdvancedSettings.RefineBws));
                 SetupInfo.AppendChildElementWithInnerText(doc, svelemDCAdv, "RefineVias", Convert.ToString(info.DCAdvancedSettings.RefineVias));
                 custom.AppendChild(svelemDCAdv);
@@ -358,10 +359,10 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                                             setup.DCAdvancedSettings.MaxNumPasses = Convert.ToInt32(SetupInfo.ReadInnerXmlNoAdvance(dcadv));
                                             break;
                                         case "PercentLocalRefinement":
-                                            setup.DCAdvancedSettings.PercentLocalRefinement = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(dcadv));
+                                            setup.DCAdvancedSettings.PercentLocalRefinement = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(dcadv), CultureInfo.InvariantCulture);
                                             break;
                                         case "EnergyError":
-                                            setup.DCAdvancedSettings.EnergyError = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(dcadv));
+                                            setup.DCAdvancedSettings.EnergyError = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(dcadv), CultureInfo.InvariantCulture);
                                             break;
                                         case "RefineBws":
                                             setup.DCAdvancedSettings.RefineBws = Convert.ToBoolean(SetupInfo.ReadInnerXmlNoAdvance(dcadv));
