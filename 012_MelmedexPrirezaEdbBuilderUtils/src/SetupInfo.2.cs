@@ -75,9 +75,9 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             List<NetSetupInfo> ninfos = new List<NetSetupInfo>();
 
             XmlReader nodes = reader.ReadSubtree();
-            // The do/while runs the body once even if no Net was found. In that case the attribute
-            // reads give null, and a net with a null name is added.
-            nodes.ReadToFollowing("Net");
+            // The do/while runs only when a first Net was found, so a section with no Net adds
+            // nothing.
+            if (nodes.ReadToFollowing("Net"))
             do
             {
                 try
@@ -453,12 +453,12 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                                     XmlReader model = part.ReadSubtree();
                                     while (model.Read())
                                     {
-                                        switch (part.Name)
+                                        switch (model.Name)
                                         {
                                             case "RLCModel":
                                             case "NPortModel":
                                             case "NetlistModel":
-                                                minf = ModelInfo.ReadXml(reader, resolver);// one of the 3
+                                                minf = ModelInfo.ReadXml(model, resolver);// one of the 3
                                                 break;
                                         }
                                     }
