@@ -27,7 +27,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
         uint AddTopologicalEntity([In, MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiKeySize, [In, MarshalAs(UnmanagedType.LPArray)] byte[] pKey);
 
         [DispId(22)]
-        void AddToCadMap([In, MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiKeySize, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] byte[] pKey);
+        void AddToCadMap([In, MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiKeySize, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] byte[] pKey);
 
         [DispId(23)]
         void AddRefTopoPair([In, MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiRefId, [In] epmRefType eRefType);
