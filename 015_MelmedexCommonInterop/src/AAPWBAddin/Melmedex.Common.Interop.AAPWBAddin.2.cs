@@ -229,23 +229,23 @@ namespace Melmedex.Common.Interop.AAPWBAddin
         );
 
         /// <summary>
-        /// The arrays here are also marked In only, so any values the native side writes into them
-        /// are not guaranteed to be copied back to the managed arrays.
+        /// The arrays here are marked In and Out, so values the native side writes into them are
+        /// copied back to the managed arrays.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         void GetCrossSectionAlignByEdgeRefId(
             int refId,
-            [In] double[] pOrig,
-            [In] double[] pOrientDir,
-            [In] double[] pBeamDir
+            [In, Out] double[] pOrig,
+            [In, Out] double[] pOrientDir,
+            [In, Out] double[] pBeamDir
         );
 
         /// <summary>
-        /// The same In-only marshalling applies to offset, so read results may not come back to the
+        /// The same In and Out marshalling applies to offset, so read results come back to the
         /// caller.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetCrossSectionOffsetByBodyRefId(int refId, [In] double[] offset);
+        void GetCrossSectionOffsetByBodyRefId(int refId, [In, Out] double[] offset);
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         void SetCrossSectionOffsetByBodyRefId(int refId, [In] double[] offset);
