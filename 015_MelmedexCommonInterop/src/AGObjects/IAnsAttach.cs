@@ -789,7 +789,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		
 		#region PmAssembly
 		/// <summary>
-		/// Returned as IntPtr although marshalled as IDispatch; the caller receives a raw pointer,
+		/// Returned as IntPtr holding an IDispatch pointer; the caller receives a raw pointer,
 		/// not a runtime-managed wrapper, and handles its reference count itself.
 		/// </summary>
 		[System.Runtime.InteropServices.DispIdAttribute(81)]
@@ -797,7 +797,7 @@ namespace Melmedex.Common.Interop.AGObjects
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 			[System.Runtime.InteropServices.DispIdAttribute(81)]
-			[return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+			[return: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.SysInt)]
 			get;
 		}
 		#endregion PmAssembly
