@@ -342,10 +342,10 @@ namespace Melmedex.Common.Interop.AGObjects
 	    [DispId(22)]
 	    IntPtr PmAssembly
         {
-            // The declared type is IntPtr while the marshalling says IDispatch, so callers receive
-            // a raw pointer value rather than a wrapped object.
+            // The declared type is IntPtr and the marshalling is a native-sized integer, so callers
+            // receive a raw pointer value rather than a wrapped object.
             [MethodImpl(MethodImplOptions.InternalCall)]
-            [return: MarshalAs(UnmanagedType.IDispatch)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
         }
 
