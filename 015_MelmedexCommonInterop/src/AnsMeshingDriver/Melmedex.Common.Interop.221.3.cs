@@ -474,6 +474,6 @@ namespace Melmedex.Common.Interop.AnsSkinDetectionToolObjects
         /// native side gets. Keep iNumAngles equal to pAngles.Length; for example, angles {30.0,
         /// 60.0, 90.0} go with iNumAngles = 3.
         /// </summary>
-        void SetParams([In()] int iNumAngles, [In()] double[] pAngles);
+        void SetParams([In()] int iNumAngles, [In()] [MarshalAs(UnmanagedType.LPArray)] double[] pAngles);
     }
 }
