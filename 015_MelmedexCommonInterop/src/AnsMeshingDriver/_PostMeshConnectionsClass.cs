@@ -228,7 +228,7 @@ namespace Melmedex.Common.Interop.AnsMeshingDriver
 		/// reports.
 		/// </summary>
 		[DispId(44), MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void CheckMasterAssemblyBaseMesh([In] ref bool isAvailable);
+		public virtual extern void CheckMasterAssemblyBaseMesh([In][Out] ref bool isAvailable);
 
 		/// <summary>
 		/// Steps back one connected mesh, while the next member goes all the way back to the base
