@@ -349,7 +349,7 @@ namespace Melmedex.Common.Interop.CAERepObjects
         IntPtr AllAnsScopingIds
         {
             [DispId(48)]
-            [return: MarshalAs(UnmanagedType.Interface)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
         }
 
