@@ -484,12 +484,12 @@ namespace Melmedex.Common.Interop.CAERepObjects {
         string bsId);
 
         /// <summary>
-        /// Declared as nint but the getter is marshalled as Interface, so the value is an interface
+        /// Declared as nint and the getter is marshalled as SysInt, so the value is a raw interface
         /// pointer. The caller must treat it as a COM reference and not as a number.
         /// </summary>
         [System.Runtime.InteropServices.DispId(48)]
         public virtual extern nint AllAnsScopingIds {
-            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.SysInt)]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [System.Runtime.InteropServices.DispId(48)]
             get;
