@@ -316,7 +316,7 @@ namespace Melmedex.Common.Interop.DSObjects
         /// Property Variable Type Name = Temperature
         /// It does not check if the associated property value is zero or not.
         /// </summary>
-        void hasMaterialProperty([MarshalAs(UnmanagedType.BStr)] string propertyTypeName, [MarshalAs(UnmanagedType.BStr)] string propertyDataTypeName, [MarshalAs(UnmanagedType.BStr)] string propertyDataDefinitionMethod, [MarshalAs(UnmanagedType.BStr)] string propertyDataBehavior, [MarshalAs(UnmanagedType.BStr)] string variableTypeName);
+        bool hasMaterialProperty([MarshalAs(UnmanagedType.BStr)] string propertyTypeName, [MarshalAs(UnmanagedType.BStr)] string propertyDataTypeName, [MarshalAs(UnmanagedType.BStr)] string propertyDataDefinitionMethod, [MarshalAs(UnmanagedType.BStr)] string propertyDataBehavior, [MarshalAs(UnmanagedType.BStr)] string variableTypeName);
 
         /// <summary>
         /// Check if the material has a non-zero ConstantDampingRatio physics appearing in structural dynamics analysis.
