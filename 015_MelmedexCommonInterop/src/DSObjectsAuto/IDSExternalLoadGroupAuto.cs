@@ -134,11 +134,11 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [DispId(64)]
         bool TransferLoadsDuringSolve { [MethodImpl(MethodImplOptions.InternalCall), DispId(64)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(64)] [param: In] set; }
         /// <summary>
-        /// Returned as a raw IntPtr while marshalled as an interface; the caller receives an
+        /// Returned as a raw IntPtr without interface marshalling; the caller receives an
         /// unmanaged pointer and must handle its lifetime and conversion manually.
         /// </summary>
         [DispId(66)]
-        IntPtr VariationsRpm { [MethodImpl(MethodImplOptions.InternalCall), DispId(66)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        IntPtr VariationsRpm { [MethodImpl(MethodImplOptions.InternalCall), DispId(66)] get; }
         /// <summary>
         /// Creates loads for every speed in VariationsRpm at once, using the current selection in
         /// piSelectMgr.
