@@ -641,7 +641,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(56)]
-            [return: MarshalAs(UnmanagedType.Interface)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
         }
 
@@ -679,7 +679,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(62)]
-            [return: MarshalAs(UnmanagedType.Interface)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
         }
 
