@@ -374,13 +374,13 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         }
 
         /// <summary>
-        /// Both coordinate systems come back through ref parameters that are also marked In. The
+        /// Both coordinate systems come back through ref parameters that are marked In and Out. The
         /// interface objects the caller passes in are therefore marshalled to the host, and
         /// whatever the host assigns is returned in the same variables.
         /// </summary>
         [System.Runtime.InteropServices.DispIdAttribute(41)]
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void get_SourceTargetCoordSys([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] ref Melmedex.Common.Interop.AnsCoreObjects.IAnsCoordinateSystem source, [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] ref Melmedex.Common.Interop.AnsCoreObjects.IAnsCoordinateSystem target);
+        void get_SourceTargetCoordSys([System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] ref Melmedex.Common.Interop.AnsCoreObjects.IAnsCoordinateSystem source, [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)] ref Melmedex.Common.Interop.AnsCoreObjects.IAnsCoordinateSystem target);
 
         /// <summary>
         /// Read-only flag.
