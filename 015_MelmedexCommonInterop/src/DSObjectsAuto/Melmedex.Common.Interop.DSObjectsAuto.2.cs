@@ -349,7 +349,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto {
         IntPtr HarmonicUserForcingFrequencySteps {
             [DispId(214)]
             [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-            [return: MarshalAs(UnmanagedType.Interface)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
         }
         
