@@ -237,7 +237,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         {
             [MethodImpl(MethodImplOptions.InternalCall)]
             [DispId(19)]
-            [return: MarshalAs(UnmanagedType.Interface)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
         }
 
