@@ -376,14 +376,14 @@ public interface INSHelper {
     IntPtr PartManager{
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(1)]
-        [param: MarshalAs(UnmanagedType.Interface)]
+        [param: In]
         set; }
     
     [DispId(2)]
     IntPtr Application{
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]
-        [param: MarshalAs(UnmanagedType.IDispatch)]
+        [param: In]
         set; }
     
     /// <summary>
