@@ -830,7 +830,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
         [DispId(230)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void DeleteBodies([In] uint uiNumBodies,
-            [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] uint[] uiBodyRefIds);
+            [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] uint[] uiBodyRefIds);
 
         /// <summary>
         /// Pass the first element of the array by ref. The native side reads iNumEntities values
