@@ -36,6 +36,6 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		/// Passed by ref, so the native side may replace the caller's reference.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void Update([In][MarshalAs(UnmanagedType.Interface)] ref IPmPlaneContainer ppiIncoming);
+		void Update([In][Out][MarshalAs(UnmanagedType.Interface)] ref IPmPlaneContainer ppiIncoming);
 	}
 }
