@@ -44,7 +44,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
         [DispId(22)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         void AddToCadMap([MarshalAs(UnmanagedType.Interface), In] IPmPart piPart, 
-                                    [In] uint uiTopoId, [In] uint uiKeySize, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=1), In] byte[] pKey);
+                                    [In] uint uiTopoId, [In] uint uiKeySize, [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=2), In] byte[] pKey);
 
         [DispId(23)]
         [MethodImpl(MethodImplOptions.InternalCall)]
