@@ -101,9 +101,9 @@ namespace Melmedex.Common.Interop.FEControllerObjects
         public virtual extern void ConvertTotalStraintoPlasticStrain([In][MarshalAs(UnmanagedType.IDispatch)] object pIDispatch, [In] int eMatlPropType);
 
         /// <summary>
-        /// An IntPtr property marshalled as IDispatch.
+        /// An IntPtr property passed as a raw IDispatch pointer.
         /// </summary>
-        public virtual extern IntPtr Library { [MethodImpl(MethodImplOptions.InternalCall)] [param: MarshalAs(UnmanagedType.IDispatch)] set; }
+        public virtual extern IntPtr Library { [MethodImpl(MethodImplOptions.InternalCall)] set; }
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SaveResources([MarshalAs(UnmanagedType.BStr)][In] string bsFilePathName);
