@@ -198,7 +198,7 @@ namespace Melmedex.Common.Interop.GraphicsDataModel
  = 3)] double[] xyz);
 
         [DispId(50)]
-        void SetLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst
+        void SetLocation([In, MarshalAs(UnmanagedType.LPArray, SizeConst
  = 3)] double[] xyz);
 
         [DispId(51)]
@@ -210,7 +210,7 @@ namespace Melmedex.Common.Interop.GraphicsDataModel
  = 3)] double[] xyz);
 
         [DispId(54)]
-        void SetTarget([Out, MarshalAs(UnmanagedType.LPArray, SizeConst
+        void SetTarget([In, MarshalAs(UnmanagedType.LPArray, SizeConst
  = 3)] double[] xyz);
 
         [DispId(55)]
