@@ -180,7 +180,7 @@ namespace Melmedex.Common.Interop.HydraMesh
 		/// The result is returned through the ref bool, not through a return value.
 		/// </summary>
 		[DispId(42)]
-		void IsRegionConfigPersistent([In] ref bool isMeshPersistent);
+		void IsRegionConfigPersistent([In, Out] ref bool isMeshPersistent);
 		[DispId(43)]
 		void AssociateNonConformalFace([In] ulong iFaceId, [In][MarshalAs(UnmanagedType.Interface)] IAnsMINTColl pAssociatedFaceList);
 		[DispId(44)]
