@@ -87,7 +87,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// The answer comes back through the ref bool argument, not a return value.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x2a)]
-        public virtual extern void IsRegionConfigPersistent([In] ref bool isMeshPersistent);
+        public virtual extern void IsRegionConfigPersistent([In, Out] ref bool isMeshPersistent);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x2b)]
         public virtual extern void AssociateNonConformalFace([In] ulong iFaceId, [In, MarshalAs(UnmanagedType.Interface)] IAnsMINTColl pAssociatedFaceList);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x2c)]
