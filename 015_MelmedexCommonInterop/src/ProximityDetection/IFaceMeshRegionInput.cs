@@ -93,11 +93,11 @@ namespace Melmedex.Common.Interop.ProximityDetection
         uint NumQuad8Elements();
 
         /// <summary>
-        /// The marshalled size is four even though the name suggests eight nodes, so only the first
-        /// four indices cross the boundary.
+        /// Eight node indices are marshalled per quadratic quad, so all eight indices cross the
+        /// boundary.
         /// </summary>
         [DispId(20), MethodImpl(MethodImplOptions.InternalCall)]
-        void AddQuad8Element([In, MarshalAs(UnmanagedType.LPArray, SizeConst = 4)] uint[] iElementIndexList);
+        void AddQuad8Element([In, MarshalAs(UnmanagedType.LPArray, SizeConst = 8)] uint[] iElementIndexList);
 
         /// <summary>
         /// Unlike the other getters this returns a new array instead of filling one the caller
