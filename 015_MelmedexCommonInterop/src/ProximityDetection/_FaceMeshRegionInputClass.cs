@@ -110,12 +110,12 @@ namespace Melmedex.Common.Interop.ProximityDetection
 		public virtual extern uint NumQuad8Elements();
 		
 		/// <summary>
-		/// Marshalled with SizeConst 4 like Quad4, so only four indices cross the boundary for each
+		/// Marshalled with SizeConst 8, so all eight indices cross the boundary for each
 		/// element.
 		/// </summary>
 		[DispId(20)]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-		public virtual extern void AddQuad8Element([In][MarshalAs(UnmanagedType.LPArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)] uint[] iElementIndexList);
+		public virtual extern void AddQuad8Element([In][MarshalAs(UnmanagedType.LPArray, SizeConst = 8, ArraySubType = UnmanagedType.U4)] uint[] iElementIndexList);
 		
 		/// <summary>
 		/// Unlike the other getters, this one returns a new array instead of filling one from the
