@@ -390,7 +390,7 @@ namespace Melmedex.Common.Interop.VelmeLia
     /// The mesh comes back through the ref parameter.
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void GetUnderlyingMesh([In] [MarshalAs(UnmanagedType.IUnknown)] ref object ppiMesh);
+    void GetUnderlyingMesh([In] [Out] [MarshalAs(UnmanagedType.IUnknown)] ref object ppiMesh);
 
     [MethodImpl(MethodImplOptions.InternalCall)]
     void SetUnderlyingMesh([In] [MarshalAs(UnmanagedType.IUnknown)] object piMesh);
