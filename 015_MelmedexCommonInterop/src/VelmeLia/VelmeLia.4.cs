@@ -581,7 +581,7 @@ namespace Melmedex.Common.Interop.VelmeLia
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void GetUnderlyingAttribute(
-			[In][MarshalAs(UnmanagedType.IUnknown)] ref object ppiAtt);
+			[In][Out][MarshalAs(UnmanagedType.IUnknown)] ref object ppiAtt);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		void SetUnderlyingAttribute(
