@@ -114,11 +114,11 @@ namespace Melmedex.Common.Interop.WBControls
     /// </summary>
     [System.Runtime.InteropServices.DispIdAttribute(1)]
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-    void Next([System.Runtime.InteropServices.In()] ulong ulNum, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] out object pdVals, out ulong pcFetched);
+    void Next([System.Runtime.InteropServices.In()] uint ulNum, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] out object pdVals, out uint pcFetched);
 
     [System.Runtime.InteropServices.DispIdAttribute(2)]
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-    void Skip([System.Runtime.InteropServices.In()] ulong ulNum);
+    void Skip([System.Runtime.InteropServices.In()] uint ulNum);
 
     [System.Runtime.InteropServices.DispIdAttribute(3)]
     [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
