@@ -3,8 +3,8 @@ using System.Runtime.InteropServices;
 
 namespace Melmedex.Common.Interop.WBPostMesh {
     /// <summary>
-    /// Every property is typed nint, so string-marshalled ones pass a pointer-sized value while the
-    /// attributes request BSTR.
+    /// Every property is typed nint, so string-valued ones pass the BSTR pointer as a pointer-sized
+    /// value.
     /// </summary>
     [ComImport, InterfaceType(ComInterfaceType.InterfaceIsDual), Guid("37315040-b852-41fc-91ce-e6963e90e54b")]
     public interface IAnsEvalResultEventArgs {
@@ -31,28 +31,28 @@ namespace Melmedex.Common.Interop.WBPostMesh {
         }
 
         /// <summary>
-        /// Both accessors carry BStr attributes.
+        /// Both accessors carry SysInt attributes; the value is the raw BSTR pointer.
         /// </summary>
         [DispId(3)]
         nint Expression {
             [DispId(3), MethodImpl(MethodImplOptions.InternalCall)]
-            [return: MarshalAs(UnmanagedType.BStr)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
             [DispId(3), MethodImpl(MethodImplOptions.InternalCall)]
-            [param: MarshalAs(UnmanagedType.BStr)]
+            [param: MarshalAs(UnmanagedType.SysInt)]
             set;
         }
 
         /// <summary>
-        /// Same pattern as Expression: paired accessors with BStr attributes.
+        /// Same pattern as Expression: paired accessors with SysInt attributes.
         /// </summary>
         [DispId(4)]
         nint Name {
             [DispId(4), MethodImpl(MethodImplOptions.InternalCall)]
-            [return: MarshalAs(UnmanagedType.BStr)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
             [DispId(4), MethodImpl(MethodImplOptions.InternalCall)]
-            [param: MarshalAs(UnmanagedType.BStr)]
+            [param: MarshalAs(UnmanagedType.SysInt)]
             set;
         }
     }
