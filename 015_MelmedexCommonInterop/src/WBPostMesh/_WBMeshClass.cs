@@ -432,6 +432,7 @@ namespace Melmedex.Common.Interop.WBPostMesh {
 					out int pNRepeat, 
 					
 					[global::System.Runtime.InteropServices.Out()] 
+					[global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.LPArray, SizeConst = 1)] 
 					global::Melmedex.Common.Interop.DSObjectTypes.DSSymmetryExpansionType[] functionDataPerComp, 
 					out int pMethod, 
 					out double pDelX, 
