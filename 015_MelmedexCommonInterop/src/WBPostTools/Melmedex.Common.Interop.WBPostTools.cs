@@ -282,7 +282,7 @@ namespace Melmedex.Common.Interop.WBPostTools
         /// </summary>
         [DispId(24)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void GetPostPreferences([In][MarshalAs(UnmanagedType.IDispatch)] ref object ppPostPreferencesDisp);
+        void GetPostPreferences([In][Out][MarshalAs(UnmanagedType.IDispatch)] ref object ppPostPreferencesDisp);
 
         [DispId(25)]
         object OnAddPlane
