@@ -170,7 +170,7 @@ namespace Melmedex.Common.Interop.WBPostTools
 		/// </summary>
 		[DispId(24)]
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		public virtual extern void GetPostPreferences([In][MarshalAs(UnmanagedType.IDispatch)] ref object ppPostPreferencesDisp);
+		public virtual extern void GetPostPreferences([In][Out][MarshalAs(UnmanagedType.IDispatch)] ref object ppPostPreferencesDisp);
 
 		[DispId(25)]
 		public virtual extern object OnAddPlane
