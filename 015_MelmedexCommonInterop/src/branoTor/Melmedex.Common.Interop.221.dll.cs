@@ -455,7 +455,7 @@ namespace Melmedex.Common.Interop.branoTor {
         }
         
         [System.Runtime.InteropServices.DispIdAttribute(((int)(0x67)))]
-        nint TypeName {
+        string TypeName {
             [System.Runtime.InteropServices.DispIdAttribute(((int)(0x67)))]
             [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
             get;
