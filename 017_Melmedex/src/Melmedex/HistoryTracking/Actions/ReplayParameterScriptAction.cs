@@ -61,7 +61,11 @@ namespace Melmedex.HistoryTracking.Actions
       int id = int.Parse( e.Parameters[0] );
       bool on = bool.Parse( e.Parameters[1] );
 
-      (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IFeatureTrackManager).GetFromIndex( id ).ParameterOpen = on;
+      var block = (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as IFeatureTrackManager).GetFromIndex( id );
+      if( block != null )
+      {
+        block.ParameterOpen = on;
+      }
     }
   }
 }
