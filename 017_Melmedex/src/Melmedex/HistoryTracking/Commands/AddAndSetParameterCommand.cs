@@ -216,7 +216,7 @@ namespace Melmedex.HistoryTracking.Commands
                 target = "self";
             }
 
-            var name = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(_parameter.DisplayName) ?? "";
+            var name = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(_parameter.DisplayName ?? "");
 
             switch (_type)
             {
