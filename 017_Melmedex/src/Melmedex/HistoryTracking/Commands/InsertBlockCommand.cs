@@ -25,6 +25,7 @@ namespace Melmedex.HistoryTracking.Commands
 
         private readonly bool _prepend;
         private IFeatureTrackBlockViewModel _toItem;
+        private readonly IFeatureTrackBlockViewModel _originalToItem;
         private readonly bool _expanded;
 
         public InsertBlockCommand(IFeatureTrackBlockViewModel item, IBlockBase block, IFeatureTrackBlockViewModel toItem, bool prepend, IFeatureTrackManager manager, IFeatureTrackBlockContext context, bool clearStateOnUndo)
@@ -32,6 +33,7 @@ namespace Melmedex.HistoryTracking.Commands
             _view = item;
             _block = block;
             _toItem = toItem;
+            _originalToItem = toItem;
             _prepend = prepend;
             _manager = manager;
             _context = context;
@@ -221,7 +223,7 @@ namespace Melmedex.HistoryTracking.Commands
 
         public void Finally(bool succeeded)
         {
-            _toItem.Expanded = _expanded;
+            _originalToItem.Expanded = _expanded;
         }
 
         public void Prepare()
