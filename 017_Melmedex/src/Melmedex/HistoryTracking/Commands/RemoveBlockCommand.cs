@@ -206,7 +206,7 @@ namespace Melmedex.HistoryTracking.Commands
                 // Only whole names are replaced, so "a1" is left alone when removing "a". The
                 // replacement is wrapped in brackets to keep precedence: removing "a" with script
                 // "b+1" turns "a*2" into "(b+1)*2".
-                var scriptNew = Regex.Replace(opBlock.__Script, "([^a-zA-Z_0-9\\-\\.]|^)" + block.__Name + "(\\W|$)", 
+                var scriptNew = Regex.Replace(opBlock.__Script, "([^a-zA-Z_0-9\\-\\.]|^)" + block.__Name + "(?=\\W|$)", 
                                                 match => match.Value.Replace(block.__Name, "(" + block.__Script + ")"));
                 // The name does not appear in the script, so no change command is issued.
                 if (opBlock.__Script == scriptNew)
