@@ -103,6 +103,7 @@ namespace Melmedex.HistoryTracking.Commands
                     {
                         ChangeParameterValueCommand.Execute(par, value);
                     }
+                    context.BlockTracker.SelfBlock = oldBlock;
                 }
             }
         }
