@@ -52,6 +52,7 @@ namespace Melmedex.HistoryTracking.Commands
                 {
                     return false;
                 }
+                i++;
             }
             return true;
         }
