@@ -273,6 +273,11 @@ namespace Melmedex.HistoryTracking.Managers
                     command.Hint = hint;
                     _commandNameMap.Remove(command.CommandName);
                 }
+                if (_commandNameMapDisco.TryGetValue(command.CommandName, out var geometryHint))
+                {
+                    command.Hint = geometryHint;
+                    _commandNameMapDisco.Remove(command.CommandName);
+                }
                 return;
             }
 
