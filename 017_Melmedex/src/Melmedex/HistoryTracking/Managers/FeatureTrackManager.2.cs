@@ -171,6 +171,8 @@ namespace Melmedex.HistoryTracking.Managers
             }
         }
 
+        private Action _detachSectionHandler;
+
         public bool IsManagerActive
         {
             get { return _isManagerActive; }
@@ -181,6 +183,8 @@ namespace Melmedex.HistoryTracking.Managers
             set
             {
                 _isManagerActive = value;
+                _detachSectionHandler?.Invoke();
+                _detachSectionHandler = null;
                 var window = InteractionWindow.ActiveWindow;
                 if (window != null)
                 {
@@ -188,6 +192,7 @@ namespace Melmedex.HistoryTracking.Managers
                     if (value)
                     {
                         window.ShowSectionChanged += ActiveWindowOnSectionModeChanged;
+                        _detachSectionHandler = () => window.ShowSectionChanged -= ActiveWindowOnSectionModeChanged;
                     }
                 }
 
@@ -306,9 +311,9 @@ namespace Melmedex.HistoryTracking.Managers
         public int SmartVariableVersion => ScriptEnvironment.SmartVariableVersion;
 
         /// <summary>
-        /// Throws if RunManager has never been read, because _runManager is created lazily there.
+        /// Returns false if RunManager has never been read, because _runManager is created lazily there.
         /// </summary>
-        public bool IsRunning => _runManager.IsRunning;
+        public bool IsRunning => _runManager?.IsRunning ?? false;
 
         #endregion IFeatureTrackBlockManager
 
