@@ -659,12 +659,14 @@ namespace Melmedex.HistoryTracking.Managers
                 data.ForceUpdate = true;
                 _runManager?.Regenerate(StartBlock as IFeatureTrackUpdateable, true, true, true);
                 // Regeneration can replace the import data, so it is fetched again and the flag is
-                // reset on the current object.
-                data = (StartBlock as IOblaLioFeatureTrackBlockViewModel)?.ImportData;
-                if (data == null)
+                // reset on the current object as well as on the original one.
+                var current = (StartBlock as IOblaLioFeatureTrackBlockViewModel)?.ImportData;
+                if (current == null)
                 {
                     return;
                 }
+
+                current.ForceUpdate = false;
             }
             finally
             {
