@@ -72,10 +72,13 @@ namespace Melmedex.HistoryTracking.Managers
 
         public bool Rename(IReplayBlockBase_Legacy block, string name)
         {
-            // The old name is removed from both the map and the scope before the new one is set;
-            // the block's own BlockName is not changed here.
-            _blockNameMap.Remove(block.BlockName);
-            Interpreter.Scope.RemoveVariable(block.BlockName);
+            // The old name is removed from both the map and the scope, when it still refers to this
+            // block, before the new one is set; the block's own BlockName is not changed here.
+            if (_blockNameMap.TryGetValue(block.BlockName, out var current) && ReferenceEquals(current, block))
+            {
+                _blockNameMap.Remove(block.BlockName);
+                Interpreter.Scope.RemoveVariable(block.BlockName);
+            }
             Interpreter.Scope.SetVariable(name, block);
             _blockNameMap[name] = block;
             return true;
