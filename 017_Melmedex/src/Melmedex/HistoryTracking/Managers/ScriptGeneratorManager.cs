@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using OblaLio;
 using OblaLio.Api.Scripting;
 using OblaLio.Commands;
@@ -60,7 +61,7 @@ namespace Melmedex.HistoryTracking.Managers
         /// <summary>
         /// Gets the singleton instance
         /// </summary>
-        public static ScriptGeneratorManager Instance => _instance ?? (_instance = new ScriptGeneratorManager());
+        public static ScriptGeneratorManager Instance => _instance ?? Interlocked.CompareExchange(ref _instance, new ScriptGeneratorManager(), null) ?? _instance;
 
         /// <summary>
         /// Gets the assembly related to a given api
