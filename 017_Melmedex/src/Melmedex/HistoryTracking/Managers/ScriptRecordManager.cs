@@ -130,7 +130,7 @@ namespace Melmedex.HistoryTracking.Managers
                 return;
             }
 
-            var runKey = InteractionWindow.ActiveWindow.Document?.RuntimeKey;
+            var runKey = (sender as IInteractionWindow)?.Document?.RuntimeKey;
             if (runKey == null)
             {
                 return;
@@ -162,7 +162,10 @@ namespace Melmedex.HistoryTracking.Managers
                 {
                     GeneratePreScript(preScripter);
                 }
-                var scripter = command.GetExecutableCommand() as IScripter;
+                if (!(command.GetExecutableCommand() is IScripter scripter))
+                {
+                    return;
+                }
                 GenerateScript(scripter);
 
                 if (string.IsNullOrEmpty(scripter.Script))
@@ -177,7 +180,7 @@ namespace Melmedex.HistoryTracking.Managers
             catch (Exception ex)
             {
                 // The message text is rewritten so each extra line stays inside a Python comment.
-                Add($"\n# System failure: cannot generate record script selection\n#Error = {{0}}" + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
+                Add("\n# System failure: cannot generate record script selection\n#Error = " + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
                 Trace.WriteLine(ex.Message);
                 Trace.WriteLine(ex.StackTrace);
             }
@@ -367,7 +370,7 @@ namespace Melmedex.HistoryTracking.Managers
             }
             catch (Exception ex)
             {
-                Add($"\n# System failure: cannot generate record script selection\n#Error = {{0}}" + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
+                Add("\n# System failure: cannot generate record script selection\n#Error = " + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
                 Buffer = null;
                 BufferScripter = null;
                 Trace.WriteLine(ex.Message);
@@ -512,7 +515,7 @@ namespace Melmedex.HistoryTracking.Managers
                 }
                 else
                 {
-                    Add($"\n# System failure: cannot generate record script selection\n#Error = {{0}}" + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
+                    Add("\n# System failure: cannot generate record script selection\n#Error = " + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
                     Trace.WriteLine(ex.Message);
                     Trace.WriteLine(ex.StackTrace);
                 }
@@ -856,7 +859,7 @@ namespace Melmedex.HistoryTracking.Managers
                 return currentStepScripter;
             }
 
-            currentStepScripter.Script = command.Replace(firstLine, string.Empty).Trim();
+            currentStepScripter.Script = command.Remove(command.IndexOf(firstLine, StringComparison.Ordinal), firstLine.Length).Trim();
             currentStepScripter.Name = newName;
             return currentStepScripter;
         }
