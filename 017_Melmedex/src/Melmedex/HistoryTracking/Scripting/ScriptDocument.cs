@@ -363,10 +363,11 @@ namespace Melmedex.HistoryTracking.Scripting
     }
 
     /// <summary>
-    /// Assumes the legacy manager exists; the loader above never creates it first.
+    /// Creates the legacy manager first if it does not exist yet.
     /// </summary>
     private void LoadScriptObjects_Legacy(ref string script, ICollection<IScriptObject_Legacy> objs)
     {
+      CreateLegacyScriptObjectManager();
       Manager_Legacy.LoadObjectsWithRename(objs, ref script);
     }
   }
