@@ -864,7 +864,7 @@ namespace Melmedex.HistoryTracking.Scripting
         {
             var objs = Document?.Manager?.GetAllScriptObjects();
             var varsToSet = new Dictionary<string, object>();
-            if (objs != null)
+            if (objs != null && Document?.Scope != null)
             {
                 foreach (var obj in objs)
                 {
