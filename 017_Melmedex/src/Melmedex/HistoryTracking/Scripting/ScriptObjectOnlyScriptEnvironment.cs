@@ -220,11 +220,11 @@ namespace Melmedex.HistoryTracking.Scripting
         public IScriptDocument Document { get; }
 
         /// <summary>
-        /// Interpreter is always null in this class, so this call throws NullReferenceException.
+        /// Interpreter is always null in this class, so this call returns null.
         /// </summary>
         public IScriptResult RunScriptNoCommand(string script)
         {
-            return Interpreter.RunCommandNoTrace(script);
+            return Interpreter?.RunCommandNoTrace(script);
         }
     }
 }
