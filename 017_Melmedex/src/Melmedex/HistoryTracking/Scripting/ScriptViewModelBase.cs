@@ -52,10 +52,11 @@ namespace Melmedex.HistoryTracking.Scripting
             ActiveDocument.PasteDropEvent += ActiveDocumentOnPasteDropEvent;
             if (ActiveConsole.Line != null)
             {
-                // These console handlers are added without removing first, so calling this again
-                // after the console exists subscribes them twice; CreateConsole removes before
-                // adding.
+                // These console handlers are removed before they are added, as CreateConsole
+                // does, so calling this again never subscribes them twice.
+                ActiveConsole.Line.TextChangedEvent -= ActiveLineOnTextChangedEvent;
                 ActiveConsole.Line.TextChangedEvent += ActiveLineOnTextChangedEvent;
+                ActiveConsole.Line.SelectionChangedEvent -= ActiveLineOnSelectionChangedEvent;
                 ActiveConsole.Line.SelectionChangedEvent += ActiveLineOnSelectionChangedEvent;
             }
             // The journal record version is chosen once here from whether a journal is running at
