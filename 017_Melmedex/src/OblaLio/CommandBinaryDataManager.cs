@@ -60,7 +60,7 @@ namespace OblaLio
 			        continue;
 		        }
 		        
-		        var doc = eval.Definition.Document;
+		        var doc = eval.Definition.Document ?? InteractionWindow.ActiveWindow.Document;
 		        
 		        DocumentBinaryDataMap map;
 		        if (_documentDataMap.TryGetValue(doc.Id, out map) == false)
