@@ -197,18 +197,18 @@ namespace OblaLio
                         });
                         return task;
                     }
-                    catch
+                    catch (Exception e)
                     {
                         Monitor.Exit(ContextLock);
                         envSwitch.Dispose();
-                        return null;
+                        return System.Threading.Tasks.Task.FromException<T>(e);
                     }
                 }
-                catch
+                catch (Exception e)
                 {
                     Monitor.Exit(ContextLock);
+                    return System.Threading.Tasks.Task.FromException<T>(e);
                 }
-                return null;
             });
                
         }
