@@ -47,7 +47,7 @@ namespace OblaLio.ViewModels.Script
 		public string __Error { get; set; }
 		public string __Warning { get; set; }
 		[DataMember]
-		public string __Name { get; }
+		public string __Name { get; private set; }
 		public string __ScriptName { get { return __Name; } }
 		public string __Script { get { return "pass"; } }
 		public TypeDerivationContracts.Namespace.IScope __Scope { get { return null; } }
