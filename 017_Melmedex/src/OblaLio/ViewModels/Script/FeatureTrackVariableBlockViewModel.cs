@@ -102,7 +102,7 @@ namespace OblaLio.ViewModels.Script
                 // Ending the preview resets the resolver and leaves Hint unchanged.
                 if (!value)
                 {
-                    resolver.Resolve(null);
+                    resolver?.Resolve(null);
                     return;
                 }
 
