@@ -112,10 +112,12 @@ namespace OblaLio.ViewModels.Script.ReplayData.V2
 					// first character. For GetMaps("abc") this gives abc" here, and the next step
 					// trims the last character to abc.
 					string text = Block?.__Script?.Split(new[] { "GetMaps(" }, StringSplitOptions.None)?
-						.LastOrDefault()?.Split(')')?.FirstOrDefault()?.Substring(1);
+						.LastOrDefault()?.Split(')')?.FirstOrDefault();
+					if (!string.IsNullOrEmpty(text))
+						text = text.Substring(1);
 					// A script without GetMaps still yields text, so a string shorter than one
 					// character would make Substring throw.
-					if (text != null)
+					if (!string.IsNullOrEmpty(text))
 						((ICommandBinaryData)(object)this.ImportData).FilePersistenceId = text.Substring(0, text.Length - 1);
 					// Registers the restored import data so that script commands can find it by
 					// its persistence id.
