@@ -1,6 +1,7 @@
 namespace Melmedex.Toolkit.Common.Extensions.Parsers
 {
     using System;
+    using System.Globalization;
 
     /// <summary>
     /// ParseFunctions.
@@ -22,11 +23,11 @@ namespace Melmedex.Toolkit.Common.Extensions.Parsers
 
             // The text must be "x,y" with a comma. Input without a comma throws
             // IndexOutOfRangeException at values[1], and any extra parts are ignored. double.Parse
-            // uses the current culture, so under a comma-decimal culture "0,5" would be split as
+            // uses the invariant culture, so the decimal separator is a dot and "0,5" would be split as
             // two values.
             var values = point.Split(',');
-            var x = double.Parse(values[0]);
-            var y = double.Parse(values[1]);
+            var x = double.Parse(values[0], CultureInfo.InvariantCulture);
+            var y = double.Parse(values[1], CultureInfo.InvariantCulture);
             return new Tuple<double, double>(x, y);
         }
     }
