@@ -4,6 +4,7 @@ using Melmedex.Toolkit.Common.Extensions.VectorGraphics.Xaml;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -35,7 +36,7 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             // a geometry element is also present.
             if (!string.IsNullOrEmpty(self.Geometry) || self.GeometryDrawingGeometry?.Item is XamlPathGeometry)
             {
-                pathData = self.Geometry ?? (self.GeometryDrawingGeometry?.Item as XamlPathGeometry)?.Convert();
+                pathData = !string.IsNullOrEmpty(self.Geometry) ? self.Geometry : (self.GeometryDrawingGeometry?.Item as XamlPathGeometry)?.Convert();
                 // Only this branch assigns pathData. The circular-gradient clip path below always
                 // receives it, so for an ellipse, line or combined shape the clip path is built
                 // with null data.
@@ -223,11 +224,10 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
                     if (!string.IsNullOrEmpty(dashes))
                     {
                         var dashWidth = pen.ThicknessSpecified ? pen.Thickness : 1.0;
-                        var strokeDashArray = dashes.Split(new char[] { ',', ' ' }).Select(t => System.Convert.ToDouble(t) * dashWidth);
-                        // The "N" format follows the current culture and inserts group separators,
-                        // e.g. 1234.5 becomes "1,234.50" under en-US. The result therefore depends
-                        // on the thread culture.
-                        var strokeDashArrayString = string.Join(",", strokeDashArray.Select(v => $"{v:N}"));
+                        var strokeDashArray = dashes.Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(t => System.Convert.ToDouble(t, CultureInfo.InvariantCulture) * dashWidth);
+                        // Values are written with the invariant culture and without group
+                        // separators, so the result does not depend on the thread culture.
+                        var strokeDashArrayString = string.Join(",", strokeDashArray.Select(v => v.ToString(CultureInfo.InvariantCulture)));
                         item.strokedasharray = strokeDashArrayString;
                     }
                     if (pen.MiterLimitSpecified)
