@@ -1,5 +1,6 @@
 namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
 {
+    using System.Globalization;
     using Melmedex.Toolkit.Common.Extensions.Parsers;
     using Melmedex.Toolkit.Common.Extensions.VectorGraphics.Svg;
     using Melmedex.Toolkit.Common.Extensions.VectorGraphics.Xaml;
@@ -21,11 +22,10 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
         /// <returns>SvgGradientStop.</returns>
         public static SvgGradientStop Convert(this XamlGradientStop self)
         {
-            // The offset is written with the current culture's percent format, so 0.5 becomes "50
-            // %" or "50%", depending on the culture.
+            // The offset is written as an invariant-culture number, so 0.5 becomes "0.5".
             var stop = new SvgGradientStop
             {
-                offset = string.Format(GradientStopPercentFormat, self.Offset),
+                offset = self.Offset.ToString(CultureInfo.InvariantCulture),
             };
 
             /* Evaluate Color Opacity */
@@ -58,9 +58,9 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             // The angle runs the opposite way to the offset. Offset 0 maps to 360deg and offset
             // 0.25 maps to 270deg.
             var totalDegrees = (1 - self.Offset) * 360;
-            // N2 formatting follows the current culture, so the decimal and group separators can
-            // differ from the "." that CSS expects.
-            var angle = string.Format("{0:N2}deg", totalDegrees);
+            // N2 formatting uses the invariant culture, so the decimal separator is the "." that
+            // CSS expects.
+            var angle = string.Format(CultureInfo.InvariantCulture, "{0:N2}deg", totalDegrees);
             return $"{color} {angle}";
         }
     }
