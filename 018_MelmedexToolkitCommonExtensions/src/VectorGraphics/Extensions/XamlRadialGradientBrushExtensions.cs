@@ -55,8 +55,8 @@ namespace Melmedex.Toolkit.Common.Extensions.VectorGraphics.Extensions
             // give r = 0.5. A missing radius converts as 0, so RadiusX 0.4 alone gives 0.2.
             if (!string.IsNullOrEmpty(self.RadiusX) || !string.IsNullOrEmpty(self.RadiusY))
             {
-                var rx = System.Convert.ToDouble(self.RadiusX);
-                var ry = System.Convert.ToDouble(self.RadiusY);
+                var rx = System.Convert.ToDouble(self.RadiusX, System.Globalization.CultureInfo.InvariantCulture);
+                var ry = System.Convert.ToDouble(self.RadiusY, System.Globalization.CultureInfo.InvariantCulture);
                 gradient.r = (rx + ry) / 2;
                 gradient.rSpecified = true;
             }
