@@ -17,8 +17,11 @@ namespace Melmedex.Toolkit.Common.Extensions
                 Serialize<T>(item, encoding, memoryStream);
                 memoryStream.Position = 0;
                 byte[] bytes = memoryStream.ToArray();
+                byte[] preamble = encoding.GetPreamble();
+                int offset = preamble.Length > 0 && bytes.Length >= preamble.Length
+                    && bytes.Take(preamble.Length).SequenceEqual(preamble) ? preamble.Length : 0;
 
-                return encoding.GetString(bytes);
+                return encoding.GetString(bytes, offset, bytes.Length - offset);
             }
         }
 
