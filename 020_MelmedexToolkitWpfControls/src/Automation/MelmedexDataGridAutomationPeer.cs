@@ -89,7 +89,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
                         isNotWorking = itemsHost
                             .Children
                             .Cast<object>()
-                            .Any(i => i as DependencyObject != null && _owner.ItemContainerGenerator.ItemFromContainer(i as DependencyObject) == null);
+                            .Any(i => i as DependencyObject != null && _owner.ItemContainerGenerator.ItemFromContainer(i as DependencyObject) == DependencyProperty.UnsetValue);
                     else
                         isNotWorking = true;
 
