@@ -357,9 +357,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// </returns>
         protected override bool IsControlElementCore()
         {
-            // This returns the content-element flag from the stock row peer, so control view and
-            // content view always agree for the row.
-            return _internal.IsContentElement();
+            // This returns the control-element flag from the stock row peer.
+            return _internal.IsControlElement();
         }
 
         /// <summary>
@@ -438,8 +437,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// </summary>
         public override bool Equals(object obj)
         {
-            // Equality is decided by the stock row peer, not by this wrapper's identity.
-            return _internal.Equals(obj);
+            // A peer equals itself; otherwise equality is decided by the stock row peer.
+            return ReferenceEquals(this, obj) || _internal.Equals(obj);
         }
 
         /// <summary>
