@@ -11,7 +11,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         #region Fields (1)
 
         /// <summary>
-        /// Kept to reach the container generator when item peers are created.
+        /// The gallery navigator that owns this peer.
         /// </summary>
         private MelmedexGalleryNavigator _item;
 
@@ -39,9 +39,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// <param name="item">The data item that corresponds to the container for which the peer is being created.</param>
         protected override ItemAutomationPeer CreateItemAutomationPeer(object item)
         {
-            // The peer wraps the realised container, which is null when the item has no container
-            // yet, such as before generation.
-            return new MelmedexGalleryNavigatorItemAutomationPeer(_item.ItemContainerGenerator.ContainerFromItem(item) as MelmedexGalleryNavigatorItem, this);
+            // The peer wraps the data item; the container is resolved by the item peer when it is realised.
+            return new MelmedexGalleryNavigatorItemAutomationPeer(item, this);
         }
         #endregion
 

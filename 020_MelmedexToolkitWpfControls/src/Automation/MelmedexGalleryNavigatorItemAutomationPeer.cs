@@ -14,7 +14,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// <summary>
         /// Initializes a new instance of the <see cref="MelmedexGalleryNavigatorItemAutomationPeer" /> class.
         /// </summary>
-        public MelmedexGalleryNavigatorItemAutomationPeer(MelmedexGalleryNavigatorItem item, TabControlAutomationPeer tabControlAutomationPeer) : base(item, tabControlAutomationPeer)
+        public MelmedexGalleryNavigatorItemAutomationPeer(object item, TabControlAutomationPeer tabControlAutomationPeer) : base(item, tabControlAutomationPeer)
         {
         }
         #endregion Constructors
