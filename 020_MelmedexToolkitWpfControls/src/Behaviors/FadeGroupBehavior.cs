@@ -588,11 +588,12 @@ namespace Melmedex.Toolkit.Wpf.Controls.Behaviors
             #region Methods
 
             /// <summary>
-            /// Clears the bindings and the static subscription. The storyboards themselves are left
-            /// as they are.
+            /// Clears the bindings and the static subscription, and stops the fade-out storyboard
+            /// so the element does not keep its faded value.
             /// </summary>
             public void Dispose()
             {
+                StopFadeOut();
                 BindingOperations.ClearAllBindings(this);
                 Changed -= OnChanged;
                 _fadeIn.Completed -= OnFadeInCompleted;
@@ -693,9 +694,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Behaviors
                 else
                 {
                     StopFadeIn();
-                    // The fade-out branch tests the fade-in duration here, so a zero
-                    // FadeOutDuration alone still animates.
-                    if (GetFadeInDuration(element).TimeSpan == TimeSpan.Zero)
+                    // A zero fade-out duration skips animation and sets the value directly.
+                    if (GetFadeOutDuration(element).TimeSpan == TimeSpan.Zero)
                     {
                         element?.SetValue(opacityDependencyProperty, GetFadedOpacity(element));
                     }
