@@ -189,6 +189,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.ColorPicker
         {
             // Handlers are attached per instance. MouseOver changes bubble up from the swatch
             // items.
+            SetCurrentValue(PaletteProperty, new System.Collections.ObjectModel.ObservableCollection<Color>(DefaultPalette));
             AddHandler(LoadedEvent, new RoutedEventHandler(OnLoaded));
             AddHandler(UnloadedEvent, new RoutedEventHandler(OnUnloaded));
             AddHandler(
@@ -406,8 +407,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.ColorPicker
         /// </summary>
         private static object PaletteCoerceValue(DependencyObject d, object value)
         {
-            // Unlike the metadata default, which is a single collection shared by every palette
-            // that keeps the default, this creates a separate collection.
+            // As in the constructor, this creates a separate collection rather than the metadata
+            // default, which is a single collection shared by every palette.
             return value ?? new System.Collections.ObjectModel.ObservableCollection<Color>(DefaultPalette);
         }
 
@@ -436,6 +437,10 @@ namespace Melmedex.Toolkit.Wpf.Controls.ColorPicker
         {
             if (basevalue is Duration v && v == Duration.Forever)
                 return new Duration(TimeSpan.FromDays(1));
+
+            // Duration.Automatic has no TimeSpan either; it falls back to the metadata default.
+            if (basevalue is Duration a && a == Duration.Automatic)
+                return PreviewDelayProperty.DefaultMetadata.DefaultValue;
 
             return basevalue;
         }
@@ -506,7 +511,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.ColorPicker
         {
             Dispatcher.Invoke(new Action(() =>
             {
-                StartPreviewing();
+                if (_preliminaryPreviewPaletteItem != null)
+                    StartPreviewing();
                 _timer.Stop();
             }));
         }
