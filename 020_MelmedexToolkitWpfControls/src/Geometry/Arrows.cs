@@ -145,7 +145,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Geometry
                 adjustedEndPoint,
                 arcSize,
                 Math.Abs(adjustedSweep),
-                isLargeArc: adjustedSweep.IsGreaterThan(180),
+                isLargeArc: Math.Abs(adjustedSweep).IsGreaterThan(180),
                 isNegativeSweep ? SweepDirection.Counterclockwise : SweepDirection.Clockwise,
                 isStroked: true);
 
