@@ -140,13 +140,16 @@ namespace Melmedex.Toolkit.Wpf.Controls.HexMenu
         }
 
         /// <summary>
-        /// Any change, even turning off, clears IsSelected, keeping the two states exclusive.
+        /// Turning on clears IsSelected, keeping the two states exclusive.
         /// </summary>
         private static void IsDetailSelectedPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var item = (MelmedexHexagonClusterMenuFlyoutAndDetailItem)d;
 
-            item.SetValue(IsSelectedProperty, false);
+            if ((bool)e.NewValue)
+            {
+                item.SetValue(IsSelectedProperty, false);
+            }
             if (!item._isUpdatingDetailState)
             {
                 item.RaiseEvent(new RoutedEventArgs(IsDetailSelectedChangedEvent));
