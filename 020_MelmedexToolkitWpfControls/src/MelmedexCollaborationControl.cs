@@ -396,11 +396,17 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     ShowPopup = false;
                     foreach (MelmedexReviewerFlyout flyout in CollaboratorFlyouts)
                     {
-                        flyout.BlockFlyoutOpening = false;
+                        if (flyout != null)
+                        {
+                            flyout.BlockFlyoutOpening = false;
+                        }
                     }
                     foreach (MelmedexReviewerFlyout flyout in CollaboratorFlyouts)
                     {
-                        flyout.SynchBlockFlyoutOpening = true;
+                        if (flyout != null)
+                        {
+                            flyout.SynchBlockFlyoutOpening = true;
+                        }
                     }
                 }
             });
@@ -414,7 +420,10 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     ShowPopup = true;
                     foreach (MelmedexReviewerFlyout flyout in CollaboratorFlyouts)
                     {
-                        flyout.SynchBlockFlyoutOpening = false;
+                        if (flyout != null)
+                        {
+                            flyout.SynchBlockFlyoutOpening = false;
+                        }
                     }
                 }
                 else
@@ -422,11 +431,17 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     ShowPopup = false;
                     foreach (MelmedexReviewerFlyout flyout in CollaboratorFlyouts)
                     {
-                        flyout.BlockFlyoutOpening = false;
+                        if (flyout != null)
+                        {
+                            flyout.BlockFlyoutOpening = false;
+                        }
                     }
                     foreach (MelmedexReviewerFlyout flyout in CollaboratorFlyouts)
                     {
-                        flyout.SynchBlockFlyoutOpening = true;
+                        if (flyout != null)
+                        {
+                            flyout.SynchBlockFlyoutOpening = true;
+                        }
                     }
                 }
             });
@@ -520,15 +535,15 @@ namespace Melmedex.Toolkit.Wpf.Controls
         private static void NumFlyoutInitialsBackgroundPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // These changes apply only when the list overflows and the flyout list is full. In
-            // that state the last entry of CollaboratorFlyouts is taken as the "+N" slot, and only
-            // its brush is replaced.
+            // that state the last entry of CollaboratorFlyouts, or the first when
+            // ReverseCollaborators is set, is taken as the "+N" slot, and only its brush is replaced.
             if (d is MelmedexCollaborationControl control &&
                 control.Collaborators != null &&
                 control.Collaborators.Count > control.MaxNumberFlyoutCollaborators &&
                 control.CollaboratorFlyouts != null &&
                 control.CollaboratorFlyouts.Count == control.MaxNumberFlyoutCollaborators)
             {
-                MelmedexReviewerFlyout flyout = control.CollaboratorFlyouts[control.CollaboratorFlyouts.Count - 1];
+                MelmedexReviewerFlyout flyout = control.CollaboratorFlyouts[control.ReverseCollaborators ? 0 : control.CollaboratorFlyouts.Count - 1];
                 if (flyout?.Reviewer != null)
                 {
                     flyout.Reviewer.InitialsBackground = control.NumFlyoutInitialsBackground;
@@ -551,7 +566,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 control.CollaboratorFlyouts != null &&
                 control.CollaboratorFlyouts.Count == control.MaxNumberFlyoutCollaborators)
             {
-                MelmedexReviewerFlyout flyout = control.CollaboratorFlyouts[control.CollaboratorFlyouts.Count - 1];
+                MelmedexReviewerFlyout flyout = control.CollaboratorFlyouts[control.ReverseCollaborators ? 0 : control.CollaboratorFlyouts.Count - 1];
                 if (flyout?.Reviewer != null)
                 {
                     flyout.Reviewer.InitialsForeground = control.NumFlyoutInitialsForeground;
@@ -1002,6 +1017,11 @@ namespace Melmedex.Toolkit.Wpf.Controls
         private void ReviewingModeChangedEventHandler(object sender, MelmedexReviewer.ReviewingModeChangedEventArgs e)
         {
             MelmedexReviewer reviewer = e.Reviewer;
+            if (reviewer != null && (Collaborators == null || !Collaborators.Contains(reviewer)))
+            {
+                reviewer.ReviewingModeChangedEvent -= ReviewingModeChangedEventHandler;
+                return;
+            }
 
             // Each list is copied and then assigned back, not edited in place. The reference
             // therefore changes, the read-only property raises its change, and the bound section
