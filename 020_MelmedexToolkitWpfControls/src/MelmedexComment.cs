@@ -951,6 +951,10 @@ namespace Melmedex.Toolkit.Wpf.Controls
             {
                 // Restores the box the same way cancel does; Document keeps its last sent value.
                 PartRichTextBox.Document = Copy(PreEditFlowDocument);
+                if (IsFirstComment && ParentThread != null)
+                {
+                    ParentThread.IsEditingFirstComment = false;
+                }
                 // Also ends editing and clears IsChanged and the cancel-or-send prompt.
                 StopMouseCapture();
                 // Handled stops the Escape from tunnelling on to the box and from raising the
