@@ -509,9 +509,10 @@ namespace Melmedex.Toolkit.Wpf.Controls
         private void ThumbGotMouseCapture(object sender, MouseEventArgs e)
         {
             Sliding = true;
-            // Re-baseline at drag start, so the drag's offset is added to the value reached so
-            // far.
-            _lastValue = Value;
+            // Re-baseline at drag start only while the slider offset is zero, so an earlier
+            // offset is never counted twice.
+            if (_slider.Value.IsEqualTo(0.0))
+                _lastValue = Value;
         }
 
         private void ThumbLostMouseCapture(object sender, MouseEventArgs e)
