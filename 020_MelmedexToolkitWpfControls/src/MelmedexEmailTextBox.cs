@@ -21,6 +21,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             Parser = new EmailTextBoxParser(this);
             FirstSelectedContactIndex = -1;
             LastSelectedContactIndex = -1;
+            SetCurrentValue(ContactsProperty, new ObservableCollection<object>());
         }
 
         /// <inheritdoc/>
@@ -273,6 +274,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 // The window is shifted by one because a caret just after the contact's end is
                 // also treated as inside it when moving left.
                 if (e.Key == Key.Left
+                    && Parser.ContactStartIndex != NoIndex
                     && CaretIndex >= Parser.ContactStartIndex + 1
                     && CaretIndex <= Parser.ContactEndIndex + 1)
                 {
@@ -312,7 +314,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 else
                 {
                     // Shift+leftArrow does not trigger the delete process causing the contact to not be deleted.
-                    if (e.Key == Key.Back && CaretIndex == Parser.ContactEndIndex + 1)
+                    if (e.Key == Key.Back && Parser.ContactEndIndex != NoIndex && CaretIndex == Parser.ContactEndIndex + 1)
                     {
                         DeleteContact(Parser.TokenIndex);
                         e.Handled = true;
