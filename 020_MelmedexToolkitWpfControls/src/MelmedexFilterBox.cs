@@ -183,7 +183,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // case-insensitive prefix of the value under the current culture. "new y" matches
             // "New-York" because "newy" is at index 0 of "NewYork". Criteria made only of non-word
             // characters becomes empty and matches every value.
-            string val = Regex.Replace(value, @"\W", string.Empty);
+            string val = Regex.Replace(value ?? string.Empty, @"\W", string.Empty);
             string val2 = Regex.Replace(searchCriteria, @"\W", string.Empty);
             return CultureInfo.CurrentCulture.CompareInfo.IndexOf(val, val2, CompareOptions.IgnoreCase) == 0;
         }
@@ -505,7 +505,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 string value = GetString(item);
 
                 // Value can't contain invalid characters for comparison
-                value = ScrubbString(value);
+                value = ScrubbString(value ?? string.Empty);
 
                 // Re-checked with DefaultFilter against the scrubbed value, so a custom Filter
                 // that matches mid-string still lists the item but never autocompletes it.
