@@ -448,6 +448,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 				e.Property == CornerRadiusProperty ||
 				e.Property == LayoutCutoutProperty ||
 				e.Property == FlyoutShapeProperty ||
+				e.Property == FlyoutLayoutTreatmentProperty ||
 				e.Property == TriangleWidthFactorProperty)
 			{
 				CoerceValue(GeometryProperty);
