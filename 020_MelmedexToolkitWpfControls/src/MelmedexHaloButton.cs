@@ -498,6 +498,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
+            OnUnloaded(sender, e);
             BuildDownloadWindow();
         }
 
