@@ -227,7 +227,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 			}
 			// Focus moving into the halo's own button is ignored, so using its actions does not
 			// close it.
-			if (_button.IsKeyboardFocusWithin)
+			if (_button != null && _button.IsKeyboardFocusWithin)
 			{
 				return;
 			}
