@@ -60,7 +60,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         /// <summary>
         /// When set, acts as an affordance on the bottom edge of the Bracket.
         /// </summary>
-        public static readonly DependencyProperty BottomContentProperty = DependencyProperty.Register(nameof(BottomContent), typeof(FrameworkElement), typeof(MelmedexHudLocator), new PropertyMetadata(null));
+        public static readonly DependencyProperty BottomContentProperty = DependencyProperty.Register(nameof(BottomContent), typeof(FrameworkElement), typeof(MelmedexHudLocator), new PropertyMetadata(null, ContentSitePropertyChanged));
 
         /// <summary>
         /// This content will be sized to the dimensions of the Bracket, up to MaximumBracketSize.
@@ -694,6 +694,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             {
                 if (d is Obstruction obs)
                 {
+                    (e.OldValue as ObstructionScope)?.Obstructions.Remove(obs);
                     obs.Update();
                 }
             }
@@ -702,7 +703,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
             private void ElementSizeChanged(object sender, SizeChangedEventArgs e)
             {
-                // A size change of any obstruction makes the first locator found under the scope
+                // A size change of any obstruction makes every locator under the scope
                 // recompute its bracket.
                 Scope?.Invalidate();
             }
@@ -710,14 +711,15 @@ namespace Melmedex.Toolkit.Wpf.Controls
             /// <inheritdoc />
             public void Dispose()
             {
+                Scope?.Obstructions.Remove(this);
                 BindingOperations.ClearAllBindings(this);
                 Element.RemoveHandler(SizeChangedEvent, new SizeChangedEventHandler(ElementSizeChanged));
             }
 
             private void Update()
             {
-                // The Contains check stops duplicates when the scope value changes again. Nothing
-                // here ever removes an entry from the collection.
+                // The Contains check stops duplicates when the scope value changes again. Entries
+                // are removed when the scope changes and in Dispose.
                 if (Scope != null && !Scope.Obstructions.Contains(this))
                 {
                     Scope.Obstructions.Add(this);
@@ -748,14 +750,17 @@ namespace Melmedex.Toolkit.Wpf.Controls
             }
 
             /// <summary>
-            /// Only the locator that FindChild returns is refreshed. When no locator is found, the
-            /// call does nothing.
+            /// Every locator in the visual tree below the scope is refreshed. When no locator is
+            /// found, the call does nothing.
             /// </summary>
             public void Invalidate()
             {
-                Element
-                    .FindChild<MelmedexHudLocator>()
-                    ?.CoerceValue(BracketProperty);
+                // The predicate never matches, so FindChild visits every locator below the scope.
+                Element.FindChild<MelmedexHudLocator>(locator =>
+                {
+                    locator.CoerceValue(BracketProperty);
+                    return false;
+                });
             }
         }
 
