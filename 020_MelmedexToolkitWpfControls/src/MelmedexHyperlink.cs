@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Documents;
@@ -72,15 +73,22 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
         /// <summary>
         /// IsMouseOver has no overridable change hook on Hyperlink, so a descriptor callback copies
-        /// it into Previewing. The callback is attached to this instance and lives as long as the
-        /// descriptor holds it.
+        /// it into Previewing. The callback is attached to this instance, detached when it is
+        /// unloaded and attached again when it is loaded.
         /// </summary>
         private void AddIsMouseOverPropertyChangedCallback()
         {
             DependencyPropertyDescriptor isMouseOverDescriptor = DependencyPropertyDescriptor.FromProperty(IsMouseOverProperty, typeof(MelmedexHyperlink));
             if (isMouseOverDescriptor != null)
             {
-                isMouseOverDescriptor.AddValueChanged(this, (s, e) => { Previewing = IsMouseOver; });
+                EventHandler isMouseOverChanged = (s, e) => { Previewing = IsMouseOver; };
+                isMouseOverDescriptor.AddValueChanged(this, isMouseOverChanged);
+                Loaded += (s, e) =>
+                {
+                    isMouseOverDescriptor.RemoveValueChanged(this, isMouseOverChanged);
+                    isMouseOverDescriptor.AddValueChanged(this, isMouseOverChanged);
+                };
+                Unloaded += (s, e) => isMouseOverDescriptor.RemoveValueChanged(this, isMouseOverChanged);
             }
         }
     }
