@@ -286,7 +286,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
             // Source wins over ResourceKey. A collection Source must hold only ImageSource items,
             // since Cast throws on anything else.
-            if (Source is IEnumerable enumerable)
+            if (Source is IEnumerable enumerable && !(Source is string))
             {
                 images.AddRange(enumerable.Cast<ImageSource>().Select(s => GetImageFromSource(s)));
             }
