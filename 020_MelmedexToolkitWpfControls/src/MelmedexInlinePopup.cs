@@ -58,6 +58,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
         private MelmedexDropdownButton _openChild;
 
+        private UIElement _subscribedTarget;
+
         #endregion Fields
 
         static MelmedexInlinePopup()
@@ -284,6 +286,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // With no HitTestTarget, the popup itself is the visual that outside clicks and
             // deactivation are measured against.
             var target = HitTestTarget ?? this;
+            _subscribedTarget = target;
             var events = ToolkitContainer.Instance.Resolve<IContainerEvents>();
             events.AddClickOutsideOfVisualEventHandler(target, OnCloseControl);
             events.AddWindowDeactivatedEventHandler(target, OnWindowLeave);
@@ -296,8 +299,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
         private void UnsubscribeFromClickOutsideOfVisual()
         {
             // This must resolve to the same target the subscribe call used. Removal uses the
-            // HitTestTarget current at this moment, not the one current when the popup opened.
-            var target = HitTestTarget ?? this;
+            // target recorded at subscription, falling back to the current HitTestTarget.
+            var target = _subscribedTarget ?? HitTestTarget ?? this;
+            _subscribedTarget = null;
             var events = ToolkitContainer.Instance.Resolve<IContainerEvents>();
             events.RemoveClickOutsideOfVisualEventHandler(target, OnCloseControl);
             events.RemoveWindowDeactivatedEventHandler(target, OnWindowLeave);
