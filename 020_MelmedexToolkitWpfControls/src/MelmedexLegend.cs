@@ -654,7 +654,7 @@ namespace Melmedex.Toolkit.Wpf.Controls {
         /// <summary>
         /// Background is always derived from Stops over Minimum..Maximum. Any value set on the
         /// legend is replaced, and the result is null when Stops is null. OnPropertyChanged
-        /// re-coerces it when Stops or Orientation changes.
+        /// re-coerces it when Stops, Orientation, Minimum or Maximum changes.
         /// </summary>
         private static object BackgroundPropertyCoerceValue(DependencyObject d, object value)
         {
@@ -785,7 +785,7 @@ namespace Melmedex.Toolkit.Wpf.Controls {
         /// </summary>
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
-            if (e.Property == StopsProperty || e.Property == OrientationProperty)
+            if (e.Property == StopsProperty || e.Property == OrientationProperty || e.Property == MinimumProperty || e.Property == MaximumProperty)
             {
                 CoerceValue(BackgroundProperty);
             }
