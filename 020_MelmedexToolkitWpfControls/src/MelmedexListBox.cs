@@ -270,10 +270,10 @@ namespace Melmedex.Toolkit.Wpf.Controls
         public override void OnApplyTemplate()
         {
             _track = Template.FindName("PART_Track", this) as Canvas;
-            _track.AddHandler(SizeChangedEvent, new SizeChangedEventHandler(TemplatePartSizeChanged));
+            _track?.AddHandler(SizeChangedEvent, new SizeChangedEventHandler(TemplatePartSizeChanged));
 
             _indicator = Template.FindName("PART_Indicator", this) as FrameworkElement;
-            _indicator.AddHandler(SizeChangedEvent, new SizeChangedEventHandler(TemplatePartSizeChanged));
+            _indicator?.AddHandler(SizeChangedEvent, new SizeChangedEventHandler(TemplatePartSizeChanged));
 
             base.OnApplyTemplate();
         }
@@ -360,7 +360,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     // placed on that Canvas with Canvas.Top and Canvas.Left.
                     var relativePosition = container.GetBoundsAsGeometry(_track).Bounds;
                     var relativePositionClipped = container.GetBoundsAsGeometry(_track).Bounds;
-                    relativePositionClipped.Intersect(relativePosition);
+                    // Clipped to the track along the list only; across it the track may sit beside the items.
+                    relativePositionClipped.Intersect(Orientation == Orientation.Vertical
+                        ? new Rect(relativePosition.X, 0, relativePosition.Width, _track.ActualHeight)
+                        : new Rect(0, relativePosition.Y, _track.ActualWidth, relativePosition.Height));
+                    if (relativePositionClipped.IsEmpty)
+                        relativePositionClipped = new Rect();
 
                     double indicatorWidth, indicatorHeight, indicatorTop, indicatorLeft;
 
