@@ -140,10 +140,11 @@ public class MelmedexListBoxItem : ListBoxItem
     {
         // Releasing capture sets IsPressed to false via OnLostMouseCapture before the click is
         // handled.
+        bool wasCaptured = IsMouseCaptured;
         ReleaseMouseCapture();
 
         // A release outside the item cancels the click, like a button.
-        if (IsMouseOver)
+        if (wasCaptured && IsMouseOver)
         {
             // Selecting always sets it true; when it is already selected it only becomes false if
             // the owning list allows deselection.
