@@ -496,11 +496,11 @@ namespace Melmedex.Toolkit.Wpf.Controls {
         private void ExecutedSkipForwardSmallCommand(object sender, ExecutedRoutedEventArgs e) {
             if (_mediaElement != null) {
                 // The new position is not checked for an open media first, and
-                // NaturalDuration.TimeSpan is read straight after the move.
+                // NaturalDuration.TimeSpan is read after the move only when the duration is known.
                 _mediaElement.Position += TimeSpan.FromSeconds(SmallSkipTime);
 
                 // This is a kludge to keep the media player from entering an infinte loop
-                if (_mediaElement.Position >= _mediaElement.NaturalDuration.TimeSpan) {
+                if (_mediaElement.NaturalDuration.HasTimeSpan && _mediaElement.Position >= _mediaElement.NaturalDuration.TimeSpan) {
                     _mediaElement.Position -= TimeSpan.FromMilliseconds(100);
                 }
             }
@@ -517,7 +517,7 @@ namespace Melmedex.Toolkit.Wpf.Controls {
                 _mediaElement.Position += TimeSpan.FromSeconds(LargeSkipTime);
 
                 // This is a kludge to keep the media player from entering an infinte loop
-                if (_mediaElement.Position >= _mediaElement.NaturalDuration.TimeSpan) {
+                if (_mediaElement.NaturalDuration.HasTimeSpan && _mediaElement.Position >= _mediaElement.NaturalDuration.TimeSpan) {
                     _mediaElement.Position -= TimeSpan.FromMilliseconds(100);
                 }
             }
