@@ -529,8 +529,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
         private void UpdateValueBinding()
         {
-            // A null Converter falls back to DisplayUnitConverter.Instance. Note that the
-            // validation rule reads Converter directly and skips conversion when it is null.
+            // A null Converter falls back to DisplayUnitConverter.Instance. The validation rule
+            // uses the same fallback when it is null.
             var interceptor = new InterceptValueConverter { Converter = Converter ?? DisplayUnitConverter.Instance };
             if (IsWatermarkVisible)
             {
@@ -649,8 +649,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
         }
 
         /// <summary>
-        /// Validate throws instead of returning an invalid result. Non-string input raises
-        /// FormatException, and an out-of-range value raises DataException carrying the message.
+        /// Non-string input raises FormatException, and an out-of-range value returns an invalid
+        /// result carrying the message.
         /// </summary>
         private class MinimumMaximumValidationRule : ValidationRule
         {
@@ -672,9 +672,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 {
                     // The text is converted back with the same converter and Format the binding
                     // uses, so the range check sees the number that would be stored. With no
-                    // converter, the string is parsed with the binding culture.
+                    // converter, the same fallback converter as the binding is used.
                     double doubleValue = Convert.ToDouble(
-                        TextBox.Converter == null ? value : TextBox.Converter.ConvertBack(
+                        (TextBox.Converter ?? DisplayUnitConverter.Instance).ConvertBack(
                             value,
                             typeof(double),
                             TextBox.Format,
@@ -705,7 +705,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                             maximumMessage = $"> {text}";
                         }
 
-                        throw new DataException(maximumMessage);
+                        return new ValidationResult(false, maximumMessage);
                     }
 
                     // Maximum is checked first. RangeBase coerces Maximum to be at least Minimum,
@@ -730,7 +730,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                             minimumMessage = $"< {text}";
                         }
 
-                        throw new DataException(minimumMessage);
+                        return new ValidationResult(false, minimumMessage);
                     }
 
                     return ValidationResult.ValidResult;
