@@ -185,16 +185,6 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 StatePropertyChanged));
 
         /// <summary>
-        /// Maps each overrides collection to the control that owns it, because the static
-        /// CollectionChanged handler only receives the collection as sender. A collection can be
-        /// registered to one control only; adding the same instance again throws in Dictionary.Add,
-        /// which includes the shared default collection from the metadata, since the default value
-        /// is not passed through the changed callback.
-        /// </summary>
-        private static readonly IDictionary<ObservableCollection<MelmedexProgressBorderState>, MelmedexProgressBorder> CollectionToProgressBorderMap =
-            new Dictionary<ObservableCollection<MelmedexProgressBorderState>, MelmedexProgressBorder>();
-
-        /// <summary>
         /// Points the default style lookup at this type so the theme's template replaces the
         /// ProgressBar one.
         /// </summary>
@@ -203,6 +193,14 @@ namespace Melmedex.Toolkit.Wpf.Controls
             DefaultStyleKeyProperty.OverrideMetadata(
                 typeof(MelmedexProgressBorder),
                 new FrameworkPropertyMetadata(typeof(MelmedexProgressBorder)));
+        }
+
+        /// <summary>
+        /// Gives each instance its own overrides collection instead of the shared default.
+        /// </summary>
+        public MelmedexProgressBorder()
+        {
+            SetCurrentValue(BorderTransparencyOverridesProperty, new ObservableCollection<MelmedexProgressBorderState>());
         }
 
         /// <summary>
@@ -334,9 +332,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
         }
 
         /// <summary>
-        /// Moves the CollectionChanged subscription and the map entry from the old collection to
-        /// the new one, so edits to the collection, not just replacing it, keep the override in
-        /// step.
+        /// Moves the weak CollectionChanged subscription from the old collection to the new one,
+        /// so edits to the collection, not just replacing it, keep the override in step.
         /// </summary>
         private static void BorderTransparencyOverridesPropertyChanged(
             DependencyObject d,
@@ -345,16 +342,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
             MelmedexProgressBorder control = (MelmedexProgressBorder)d;
             if (e.OldValue is ObservableCollection<MelmedexProgressBorderState> oldCollection)
             {
-                oldCollection.CollectionChanged -= BorderTransparencyOverridesCollectionChanged;
-                // Drops the map entry before the new collection is added; otherwise reassigning
-                // the same instance would hit a duplicate key.
-                CollectionToProgressBorderMap.Remove(oldCollection);
+                CollectionChangedEventManager.RemoveHandler(oldCollection, control.OnBorderTransparencyOverridesCollectionChanged);
             }
 
             if (e.NewValue is ObservableCollection<MelmedexProgressBorderState> newCollection)
             {
-                CollectionToProgressBorderMap.Add(newCollection, control);
-                newCollection.CollectionChanged += BorderTransparencyOverridesCollectionChanged;
+                CollectionChangedEventManager.AddHandler(newCollection, control.OnBorderTransparencyOverridesCollectionChanged);
             }
 
             // Recomputes immediately, since the new collection may already contain the current
@@ -363,16 +356,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
         }
 
         /// <summary>
-        /// Runs for every change to any registered collection. The owning control is found through
-        /// the map, and it is assumed to be there.
+        /// Runs for every change to this control's overrides collection.
         /// </summary>
-        private static void BorderTransparencyOverridesCollectionChanged(
+        private void OnBorderTransparencyOverridesCollectionChanged(
             object? sender,
-            NotifyCollectionChangedEventArgs e)
-        {
-            var collection = sender as ObservableCollection<MelmedexProgressBorderState>;
-            CollectionToProgressBorderMap[collection!].UpdateOverrideShowTransparentBorder();
-        }
+            NotifyCollectionChangedEventArgs e) =>
+            UpdateOverrideShowTransparentBorder();
 
         /// <summary>
         /// A change of State alone can change whether the overrides apply.
@@ -407,11 +396,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // properties change.
             if (e.Property == ProgressGradientStopsProperty ||
                 e.Property == SweepProperty ||
-                e.Property == ValueProperty)
+                e.Property == ValueProperty ||
+                e.Property == MinimumProperty ||
+                e.Property == MaximumProperty)
             {
                 // ScaledGradientStops has no inputs of its own, so recoercing here is the only way
-                // it follows Value, Sweep and the source stops. Changes to Minimum and Maximum do
-                // not trigger it.
+                // it follows Value, Minimum, Maximum, Sweep and the source stops.
                 CoerceValue(ScaledGradientStopsProperty);
             }
 
