@@ -590,7 +590,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 _track1.Thumb.TranslatePoint(new Point(0, _track1.Thumb.ActualHeight), _repeatCanvas).Y;
 
             var track2ThumbBottom =
-                _track2.Thumb.TranslatePoint(new Point(0, _track1.Thumb.ActualHeight), _repeatCanvas).Y;
+                _track2.Thumb.TranslatePoint(new Point(0, _track2.Thumb.ActualHeight), _repeatCanvas).Y;
 
             // Floor and Ceiling widen the button out to whole pixels, so no gap is left between
             // the button and the thumbs.
@@ -751,7 +751,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 _track1.Thumb.AddHandler(PreviewMouseLeftButtonDownEvent,
                     new MouseButtonEventHandler(
                         (s, e) => { _track1.CaptureMouse(); }));
-                _track1.Thumb.AddHandler(PreviewMouseLeftButtonDownEvent,
+                _track1.Thumb.AddHandler(PreviewMouseLeftButtonUpEvent,
                     new MouseButtonEventHandler(
                         (s, e) => { _track1.ReleaseMouseCapture(); }));
 
@@ -806,7 +806,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 _track2 = track2;
                 _track2.Thumb.AddHandler(PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(
                     (s, e) => { _track2.CaptureMouse(); }));
-                _track2.Thumb.AddHandler(PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(
+                _track2.Thumb.AddHandler(PreviewMouseLeftButtonUpEvent, new MouseButtonEventHandler(
                     (s, e) => { _track2.ReleaseMouseCapture(); }));
 
                 _track2.Thumb.AddHandler(GotMouseCaptureEvent, new MouseEventHandler((s, e) => { DraggingValue2 = true; }));
