@@ -193,6 +193,17 @@ namespace Melmedex.Toolkit.Wpf.Controls
             FrameworkElement.DefaultStyleKeyProperty.OverrideMetadata(typeof(MelmedexRevelationButton), new FrameworkPropertyMetadata(typeof(MelmedexRevelationButton)));
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="MelmedexRevelationButton"/> class.
+        /// </summary>
+        public MelmedexRevelationButton()
+        {
+            // Change callbacks do not fire for default values, so the shapes are computed here once.
+            UpdateConcealedShape(this, default);
+            UpdateRevealedShape(this, default);
+            UpdateRevealRegionShape(this, default);
+        }
+
         /// <inheritdoc/>
         public event EventHandler ControlGuideGeometryChanged;
 
@@ -372,9 +383,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
         }
 
         /// <summary>
-        /// Runs only when ConcealedDynamicShape, ConcealedWidth or ConcealedHeight changes. Change
-        /// callbacks do not fire for default values, so ConcealedShape stays null until one of the
-        /// three is set.
+        /// Runs when ConcealedDynamicShape, ConcealedWidth or ConcealedHeight changes, and once
+        /// from the constructor because change callbacks do not fire for default values.
         /// </summary>
         private static void UpdateConcealedShape(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -388,8 +398,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
         }
 
         /// <summary>
-        /// Runs only when RevealedDynamicShape, RevealedWidth or RevealedHeight changes, so
-        /// RevealedShape stays null until one of them is set.
+        /// Runs when RevealedDynamicShape, RevealedWidth or RevealedHeight changes, and once
+        /// from the constructor.
         /// </summary>
         private static void UpdateRevealedShape(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -402,8 +412,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
         }
 
         /// <summary>
-        /// Runs only on changes to the region shape function, width or height; neither
-        /// UpdatePartButton nor GetControlGuideGeometry reads the result.
+        /// Runs on changes to the region shape function, width or height, and once from the
+        /// constructor; neither UpdatePartButton nor GetControlGuideGeometry reads the result.
         /// </summary>
         private static void UpdateRevealRegionShape(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
@@ -489,7 +499,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 else
                 {
                     // Concealed, the part falls back to the concealed size and shape;
-                    // ConcealedShape may still be null if no concealed property was ever set.
+                    // ConcealedShape is first computed in the constructor.
                     this.PartButton.Width = this.ConcealedWidth;
                     this.PartButton.Height = this.ConcealedHeight;
                     this.PartButton.Shape = this.ConcealedShape;
