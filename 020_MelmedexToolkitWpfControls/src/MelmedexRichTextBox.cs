@@ -792,10 +792,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 // Edits change the FlowDocument in place, which no property change reports, so the
                 // binding source is pushed explicitly.
                 GetBindingExpression(DocumentProperty)?.UpdateSource();
+                // IsChanged is cleared only once the edits have been written back.
+                IsChanged = false;
             }
-            // IsChanged is cleared on every focus loss, including one where write-back was skipped
-            // because the popup was open.
-            IsChanged = false;
         } 
         /// <summary>
         /// Pasting at a mention's edges mirrors the typing rules in OnPreviewTextInput. The text is
@@ -845,6 +844,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                         else if (melmedexMentionRun.NextInline is MelmedexRun melmedexRunSecond)
                         {
                             melmedexRunSecond.Text = text + melmedexRunSecond.Text;
+                            e.CancelCommand();
                             CaretPosition = melmedexRunSecond.ContentStart.GetPositionAtOffset(text.Length);
                         }
                     }
@@ -890,8 +890,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     if (melmedexMentionRun.PreviousInline == null && paragraph != null)
                     {
                         paragraph.Inlines.InsertBefore(melmedexMentionRun, melmedexRunBefore);
-                        CaretPosition = melmedexRunBefore.ContentStart;
-                        return false;
+                        CaretPosition = melmedexRunBefore.ContentStart.GetPositionAtOffset(text.Length);
+                        return true;
                     }
                     else if (melmedexMentionRun.PreviousInline is MelmedexRun melmedexRunFirst)
                     {
@@ -907,7 +907,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                         MelmedexRun melmedexRunAfter = new MelmedexRun() { Text = text, RunTreatment = MelmedexRunTreatment.RichText };
                         paragraph.Inlines.InsertAfter(melmedexMentionRun, melmedexRunAfter);
                         CaretPosition = melmedexRunAfter.ContentEnd;
-                        return false;
+                        return true;
                     }
                     else if (melmedexMentionRun.NextInline is MelmedexRun melmedexRunSecond)
                     {
@@ -1136,6 +1136,11 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // redoes the trim.
             if (e.NewSize.Height.IsEqualTo(e.PreviousSize.Height)
                 && e.NewSize.Width.IsEqualTo(e.PreviousSize.Width))
+            {
+                return;
+            }
+            // Without a Document, rebuilding would replace the edited text with an empty document.
+            if (Document == null && IsChanged)
             {
                 return;
             }
