@@ -478,10 +478,10 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // WORKAROUND: force update in X
             Popup.HorizontalOffset = horzDiff + 1;
             Popup.HorizontalOffset = horzDiff;
-            // The selection frame's horizontal offset takes the vertical difference, while the
-            // popup's takes the horizontal one.
-            SelectionFrame.HorizontalOffset = vertDiff + 1;
-            SelectionFrame.HorizontalOffset = vertDiff;
+            // The selection frame's horizontal offset takes the horizontal difference, as the
+            // popup's does.
+            SelectionFrame.HorizontalOffset = horzDiff + 1;
+            SelectionFrame.HorizontalOffset = horzDiff;
 
             // record position
             DragControlReferenceLocation = new Point(DragControlReferenceLocation.X + horzDiff, DragControlReferenceLocation.Y + vertDiff);
@@ -680,12 +680,17 @@ namespace Melmedex.Toolkit.Wpf.Controls
             {
                 var bindingDelaySettings = new Binding
                 {
-                    Source = bindingExpression.ResolvedSource,
                     Path = bindingExpression.ParentBinding.Path,
                     Mode = bindingExpression.ParentBinding.Mode,
                     UpdateSourceTrigger = bindingExpression.ParentBinding.UpdateSourceTrigger,
                     Delay = SelectedBindingDelay
                 };
+                if (bindingExpression.ParentBinding.Source != null)
+                    bindingDelaySettings.Source = bindingExpression.ParentBinding.Source;
+                else if (bindingExpression.ParentBinding.RelativeSource != null)
+                    bindingDelaySettings.RelativeSource = bindingExpression.ParentBinding.RelativeSource;
+                else if (bindingExpression.ParentBinding.ElementName != null)
+                    bindingDelaySettings.ElementName = bindingExpression.ParentBinding.ElementName;
                 BindingOperations.SetBinding(this, dependencyProperty, bindingDelaySettings);
             }
         }
@@ -915,12 +920,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 return;
 
             var sb = BuildSmoothScrollStoryboard();
-            // Frame selection is switched off before the null check, and it is switched back on
-            // only by the storyboard's Completed handler.
-            IsFrameSelectionEnabled = false;
+            // Frame selection is switched off only when a storyboard is started, and it is
+            // switched back on by the storyboard's Completed handler.
             if (sb == null)
                 return;
 
+            IsFrameSelectionEnabled = false;
             sb.Begin();
         }
 
@@ -972,6 +977,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
                 sb.Completed += (s, e) =>
                 {
                     KeepPopupOpen = false;
+                    PopupPanelPosition = popupPanelEnd;
                     IsFrameSelectionEnabled = true;
                 };
             }
