@@ -343,6 +343,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
         {
             // Choosing an item closes the dropdown. The shapes are recomputed because the selected
             // item changes which container gets the first-item shape.
+            base.OnSelectionChanged(e);
             IsDropDownOpen = false;
             UpdateItemContainerShapes();
         }
@@ -432,8 +433,8 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     item.Width = ItemWidth;
                     item.Height = ItemHeight;
                     item.Shape = expectIsFirst && !item.IsSelected ? 
-                        FirstItemGeometryCallback(new Size(ItemWidth, ItemHeight)) :
-                        IntermediateItemGeometryCallback(new Size(ItemWidth, ItemHeight));
+                        FirstItemGeometryCallback?.Invoke(new Size(ItemWidth, ItemHeight)) :
+                        IntermediateItemGeometryCallback?.Invoke(new Size(ItemWidth, ItemHeight));
                     item.Clip = item.Shape;
 
                     //Expect the next item to be intermediate unless the selected item is the first item
