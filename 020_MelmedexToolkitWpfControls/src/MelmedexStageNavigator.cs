@@ -909,8 +909,11 @@ namespace Melmedex.Toolkit.Wpf.Controls
             // The filter is rebuilt and reapplied each time the list opens, so the stage that is
             // selected at that moment is hidden from the list; a selection made while the list is
             // closed only takes effect on the next expansion.
-            FilteredStages.Filter = new Predicate<object>(StageFilter);
-            FilteredStages.Refresh();
+            if (FilteredStages != null)
+            {
+                FilteredStages.Filter = new Predicate<object>(StageFilter);
+                FilteredStages.Refresh();
+            }
 
             // Capturing the mouse for the whole subtree lets clicks on the list items still reach
             // them, while any click outside the control raises
