@@ -1227,7 +1227,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             }
             else
             {
-                NumberOfRepliesSingularText = Items.Count.ToString();
+                NumberOfRepliesText = Items.Count.ToString();
             }
         }
 
@@ -1331,12 +1331,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
         /// <summary>
         /// A text change starts the draft, but only one that reports at least one content change. A
-        /// TextChanged with an empty change list leaves the state as it is. Each qualifying change
-        /// runs StartMouseCapture again.
+        /// TextChanged with an empty change list leaves the state as it is. A qualifying change
+        /// runs StartMouseCapture only when no draft is already in progress.
         /// </summary>
         private void OnDraftReplyTextBoxChanged(object sender, TextChangedEventArgs e)
         {
-            if (e.Changes.Count > 0)
+            if (e.Changes.Count > 0 && !IsDraftReplyInProgress)
             {
                 StartMouseCapture();
             }
