@@ -520,7 +520,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
             {
                 // MarkerHeight affects measure, so this value is recomputed from the final size on
                 // the next arrange.
-                avps.TrapezoidSize = new WSize(avps.Width, avps.Height - avps.MarkerHeight);
+                avps.TrapezoidSize = new WSize(avps.Width, Math.Max(0, avps.Height - avps.MarkerHeight));
             }
         }
 
@@ -607,7 +607,7 @@ namespace Melmedex.Toolkit.Wpf.Controls
 
             if (this.MarkerPlacement == PlacementMode.Bottom)
             {
-                Canvas.SetLeft(this.MarkerContainer, startTicks.X - (this.MarkerHeight / 2));
+                Canvas.SetLeft(this.MarkerContainer, Math.Min(startTicks.X, endTicks.X) - (this.MarkerHeight / 2));
             }
 
             return finalSize;
@@ -1111,6 +1111,12 @@ namespace Melmedex.Toolkit.Wpf.Controls
         {
             // Reverts the rejected text. ClearInvalid then removes the error state so the box does
             // not stay flagged after editing ends.
+            if (e is ValidationErrorEventArgs validationArgs
+                && validationArgs.Action != ValidationErrorEventAction.Added)
+            {
+                return;
+            }
+
             this.EditBox.TextBox.Undo();
 
             // Clear the error state
