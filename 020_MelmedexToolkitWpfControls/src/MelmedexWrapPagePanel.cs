@@ -239,11 +239,9 @@ namespace Melmedex.Toolkit.Wpf.Controls
             foreach (UIElement child in InternalChildren)
             {
                 lineWidth += child.DesiredSize.Width;
-                lineHeight = System.Math.Max(lineHeight, child.DesiredSize.Height);
 
-                // When the row is full, the child that overflowed starts the next row. Note that
-                // lineHeight is not reset here, so the new row still carries the old height into
-                // the page check.
+                // When the row is full, the child that overflowed starts the next row. The closed
+                // row's height excludes the overflowing child, and the new row starts from it.
                 if (lineWidth.IsGreaterThan(size.Width))
                 {
                     // If the very first child is already wider than size.Width, an empty row is
@@ -252,22 +250,23 @@ namespace Melmedex.Toolkit.Wpf.Controls
                     line = new List<UIElement>();
                     pageHeight += lineHeight;
                     lineWidth = child.DesiredSize.Width;
+                    lineHeight = 0.0;
                 }
+
+                lineHeight = System.Math.Max(lineHeight, child.DesiredSize.Height);
 
                 // The page check adds the height of the row in progress to the height of the rows
                 // already closed. For example, with closed rows 40 + 30 = 70, a current row of 40,
                 // and a height limit of 100, 110 > 100 starts a new page.
-                if ((pageHeight + lineHeight).IsGreaterThan(size.Height))
+                if ((pageHeight + lineHeight).IsGreaterThan(size.Height) && lines.Any())
                 {
                     // The row in progress moves with the overflowing child to the new page, so
                     // only the closed rows stay on the page being finished.
                     pages.Add(lines);
                     lines = new List<List<UIElement>>();
-                    lineHeight = 0.0;
                     pageHeight = 0.0;
-                    // After a page break, lineHeight is reset to 0 even though the current child
-                    // has its own height. The next child's Max call sets it again.
-                    lineWidth = child.DesiredSize.Width;
+                    // After a page break, lineHeight and lineWidth keep the values of the row in
+                    // progress, since that row moves to the new page.
                 }
 
                 line.Add(child);
