@@ -26,7 +26,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
             DependencyProperty.RegisterAttached("SelectedItemsBindable", typeof(ObservableCollection<object>), typeof(MelmedexMultiSelectListBox),
                 new FrameworkPropertyMetadata(
                     null,
-                    FrameworkPropertyMetadataOptions.Inherits | FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+                    FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                     SelectionPropertyChanged)
                 );
 
@@ -238,6 +238,13 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
         {
             if (_isUpdatingSelectionFromSelectedItems)
             {
+                return;
+            }
+
+            // A Reset carries no old or new items, so the selection is rebuilt from the collection.
+            if (e.Action == NotifyCollectionChangedAction.Reset)
+            {
+                UpdateSelectedItemsFromSelection();
                 return;
             }
 
