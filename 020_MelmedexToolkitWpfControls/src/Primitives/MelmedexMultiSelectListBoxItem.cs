@@ -20,6 +20,13 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
             // Listens for the expander's routed toggle event as it bubbles up through the item's
             // content.
             this.AddHandler(MelmedexExpander.IsExpandedToggledEvent, new RoutedEventHandler(ExpandedExpandedToggled));
+            // Clears the saved args once the click completes, even when a child handled it.
+            this.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(ItemMouseLeftButtonUp), true);
+        }
+
+        private void ItemMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            _lastMouseDown = null;
         }
 
         private void ExpandedExpandedToggled(object sender, RoutedEventArgs e)
