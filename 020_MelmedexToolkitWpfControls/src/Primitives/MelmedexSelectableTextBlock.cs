@@ -187,19 +187,19 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
             if (isMouseCaptured)
             {
                 var isMouseOverWhenCaptured = false;
-                // The filter stops at the first element it visits and only counts it when it is
+                // The result callback stops at the first visual hit and only counts it when it is
                 // this control, so a hit on a child element does not count as over.
                 VisualTreeHelper.HitTest(this,
-                                         d =>
+                                         d => HitTestFilterBehavior.Continue,
+                                         ht =>
                                          {
-                                             if (d == this)
+                                             if (ht.VisualHit == this)
                                              {
                                                  isMouseOverWhenCaptured = true;
                                              }
 
-                                             return HitTestFilterBehavior.Stop;
+                                             return HitTestResultBehavior.Stop;
                                          },
-                                         ht => HitTestResultBehavior.Stop,
                                          new PointHitTestParameters(mouseMovePoint));
 
                 IsMouseOverWhenCaptured = isMouseOverWhenCaptured;
@@ -313,7 +313,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
 
                 // Set only when the drag ran from the very first position to the very last, so a
                 // later double-click or Ctrl+A does not repeat the selection.
-                _selectedAllText = _startSelectPosition.Equals(this.ContentStart) && _endSelectPosition.Equals(this.ContentEnd);
+                _selectedAllText = _startSelectPosition.CompareTo(this.ContentStart) == 0 && _endSelectPosition.CompareTo(this.ContentEnd) == 0;
 
                 // if text selected, capture mouse and attach event handlers to detect when selecting text again or clicking away so we can disable copy command
                 if (!String.IsNullOrEmpty(_selectedText))
