@@ -47,6 +47,10 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
             // Searches up from the clicked visual to the enclosing item container; the generator
             // maps that container back to its data item.
             var dependencyObject = source.FindParent<MelmedexSelectorItem>();
+            if (dependencyObject == null)
+            {
+                return;
+            }
             var item = ItemContainerGenerator.ItemFromContainer(dependencyObject);
             SelectedItem = item;
         }
