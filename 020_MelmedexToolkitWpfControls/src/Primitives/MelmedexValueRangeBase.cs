@@ -49,7 +49,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
                 nameof(OriginalMaximum),
                 typeof(double),
                 typeof(MelmedexValueRangeBase),
-                new FrameworkPropertyMetadata());
+                new FrameworkPropertyMetadata(100.0));
 
         public static readonly DependencyProperty OriginalMaximumProperty = OriginalMaximumPropertyKey.DependencyProperty;
 
