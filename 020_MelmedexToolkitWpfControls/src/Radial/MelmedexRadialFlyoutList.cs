@@ -299,7 +299,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Radial
                 {
                     // Scrolling moves the containers, so the translated selected-wedge geometry
                     // has to be refreshed. A coercion is used to do this.
-                    CoerceValue(SelectedItemGeometryProperty);
+                    CoerceValue(SelectedItemActualGeometryProperty);
                 });
         }
 
@@ -1166,6 +1166,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Radial
                     OpacityMask = radialGradient
                 }
             };
+
+            UpdateUnderlayMouseOverBrushStops(_angle);
         }
 
         /// <summary>
