@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Automation.Peers;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 using Melmedex.Toolkit.Wpf.Controls.Automation;
 using Melmedex.Toolkit.Wpf.Extensions;
@@ -576,7 +577,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Table
                 // Not a single item is selected.
                 AllRowsSelected = false;
             }
-            else if (SelectedItems.Count == Items.Count)
+            else if (SelectedItems.Count == Items.Count - (Items.Contains(CollectionView.NewItemPlaceholder) ? 1 : 0))
             {
                 // All items are selected.
                 AllRowsSelected = true;
