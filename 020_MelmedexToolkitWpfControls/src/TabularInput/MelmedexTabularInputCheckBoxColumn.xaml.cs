@@ -57,8 +57,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
         /// <inheritdoc />
         protected override void UpdateCell(DataGridCell cell, object dataItem)
         {
-            // Runs for each cell update, but the style is added only once per cell; later updates
-            // keep the first binding, so a changed data item or property name does not rebuild it.
+            // Runs for each cell update; the style is replaced each time so the binding follows
+            // the current data item and property name.
+            cell.Resources.Remove(typeof(MelmedexCheckBox));
             if (!cell.Resources.Contains(typeof(MelmedexCheckBox)))
             {
                 // An implicit style keyed by the control type applies to every MelmedexCheckBox
