@@ -120,12 +120,14 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
                 result = SortDirection == ListSortDirection.Ascending ? -1 : 1;
             else if (OldItems == null)
             {
-                // The sort property's type must implement IComparable, or this cast throws. If
-                // either value is null, the pair compares equal.
+                // The sort property's type must implement IComparable, or this cast throws. A null
+                // value sorts before any non-null value, and two nulls compare equal.
                 var xValue = (IComparable)SortProperty.GetValue(x, null);
                 var yValue = (IComparable)SortProperty.GetValue(y, null);
                 if (xValue != null && yValue != null)
                     result = xValue.CompareTo(yValue);
+                else if (xValue != null || yValue != null)
+                    result = xValue == null ? -1 : 1;
             }
             else
             {
