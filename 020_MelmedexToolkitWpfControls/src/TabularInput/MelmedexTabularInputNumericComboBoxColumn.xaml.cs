@@ -184,6 +184,10 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
             {
                 Converter = ConverterSelector(SelectedSuffixIndex);
             }
+            else if (ConverterSelector is null)
+            {
+                ClearValue(ConverterPropertyKey);
+            }
             else
             {
                 Converter = null;
