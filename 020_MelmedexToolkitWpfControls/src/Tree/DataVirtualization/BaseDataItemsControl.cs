@@ -92,11 +92,11 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization
             {
                 if (parameter is int index)
                 {
-                    // First throws when no item has the index, so the null check below never
-                    // catches a missing match.
+                    // FirstOrDefault gives null when no item has the index, which the null check
+                    // below handles.
                     var item = _items.ItemsSource
                         .Cast<IMelmedexVirtualizedDataItem>()
-                        .First(i => _items.GetIndex(i) == index);
+                        .FirstOrDefault(i => _items.GetIndex(i) == index);
 
                     item?.Detach();
                 }
@@ -126,7 +126,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization
                 {
                     var target = _items.ItemsSource
                         .Cast<IMelmedexVirtualizedDataItem>()
-                        .First(i => _items.GetIndex(i) == param.Item2);
+                        .FirstOrDefault(i => _items.GetIndex(i) == param.Item2);
 
                     if (target != null && param.Item1 is IMelmedexVirtualizedDataItem item)
                     {
@@ -155,7 +155,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization
                 {
                     var target = _items.ItemsSource
                         .Cast<IMelmedexVirtualizedDataItem>()
-                        .First(i => _items.GetIndex(i) == param.Item2);
+                        .FirstOrDefault(i => _items.GetIndex(i) == param.Item2);
 
                     if (target != null && param.Item1 is IMelmedexVirtualizedDataItem item)
                     {
