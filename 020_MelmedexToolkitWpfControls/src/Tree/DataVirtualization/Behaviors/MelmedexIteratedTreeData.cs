@@ -180,7 +180,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
         /// </summary>
         public static readonly DependencyProperty LineOffsetsProperty =
             DependencyProperty.RegisterAttached(
-                    "LeaderLines",
+                    "LineOffsets",
                                 typeof(IteratedDataLeaderCollectionBase),
                                 typeof(MelmedexIteratedTreeData),
                                 new FrameworkPropertyMetadata(default(IteratedDataLeaderCollectionBase), FrameworkPropertyMetadataOptions.Inherits));
@@ -445,10 +445,11 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
             /// </summary>
             private void ClearBindings()
             {
-                // Count and LineOffsets bindings are not among those cleared here and stay on the
-                // tree after teardown.
+                // All bindings set in InitBindings are cleared here.
                 BindingOperations.ClearBinding(_tree, ItemsControl.ItemsSourceProperty);
                 BindingOperations.ClearBinding(_tree, MaxOffsetProperty);
+                BindingOperations.ClearBinding(_tree, CountProperty);
+                BindingOperations.ClearBinding(_tree, LineOffsetsProperty);
                 BindingOperations.ClearBinding(_iterator, IteratedDataBase.RangeProperty);
                 BindingOperations.ClearBinding(_iterator, IteratedDataBase.OffsetProperty);
                 BindingOperations.ClearBinding(_iterator, IteratedDataBase.HasRemainderProperty);
@@ -477,9 +478,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
             /// </summary>
             public bool OnPreviewMouseWheel(int delta)
             {
-                // Paging by wheel needs a MaxOffset above 1; otherwise the event is left unhandled
+                // Paging by wheel needs a MaxOffset above 0; otherwise the event is left unhandled
                 // so normal scrolling applies.
-                if (GetMaxOffset(_tree) > 1)
+                if (GetMaxOffset(_tree) > 0)
                 {
                     // A negative delta means the wheel turned toward the user, which steps the
                     // page down.
@@ -490,13 +491,15 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
                     if (scrollDown)
                     {
                         // Each wheel notch moves by one item regardless of the delta's magnitude;
-                        // no clamping to 0 or MaxOffset is done here.
+                        // the result is clamped to 0 and MaxOffset below.
                         v++;
                     }
                     else
                     {
                         v--;
                     }
+
+                    v = Math.Max(0, Math.Min(v, GetMaxOffset(_tree)));
 
                     // Writing Offset updates the iterator through the binding and clears focus in
                     // the tree via OffsetPropertyChanged.
