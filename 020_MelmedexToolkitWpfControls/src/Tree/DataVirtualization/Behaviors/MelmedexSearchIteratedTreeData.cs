@@ -339,12 +339,13 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
             }
 
             /// <summary>
-            /// The Count binding is not cleared here, so it stays on the tree after teardown.
+            /// The Count binding is cleared here too, so it does not stay on the tree after teardown.
             /// </summary>
             private void ClearBindings()
             {
                 BindingOperations.ClearBinding(_tree, ItemsControl.ItemsSourceProperty);
                 BindingOperations.ClearBinding(_tree, MaxOffsetProperty);
+                BindingOperations.ClearBinding(_tree, CountProperty);
                 BindingOperations.ClearBinding(_iterator, IteratedDataBase.RangeProperty);
                 BindingOperations.ClearBinding(_iterator, IteratedDataBase.OffsetProperty);
                 BindingOperations.ClearBinding(_iterator, SearchDataBase.SearchCriteriaProperty);
