@@ -9,7 +9,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
     public class TreeDataBehavior<T> : TreeDataBehaviorBase where T : IDataBehavior, new()
     {
         /// <summary>
-        /// Keyed by strong reference: a tree stays in the map until its Source is set back to null.
+        /// Keyed by strong reference: a tree stays in the map until its Source is set back to null
+        /// or the tree is unloaded; it is added again when the tree is loaded with a Source set.
         /// </summary>
         private static readonly Dictionary<ItemsControl, T> _behavior = new Dictionary<ItemsControl, T>();
 
@@ -45,6 +46,10 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
                     {
                         _behavior.Add(tree, Activator.CreateInstance<T>());
                     }
+                    tree.Unloaded -= TreeUnloaded;
+                    tree.Unloaded += TreeUnloaded;
+                    tree.Loaded -= TreeLoaded;
+                    tree.Loaded += TreeLoaded;
                     T behavior = _behavior[tree];
                     behavior.Initialize(tree, source);
                 }
@@ -56,6 +61,35 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
                         _behavior.Remove(tree);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Releases the behavior of a tree that leaves the visual tree.
+        /// </summary>
+        private static void TreeUnloaded(object sender, RoutedEventArgs e)
+        {
+            ItemsControl tree = (ItemsControl)sender;
+            T behavior;
+            if (_behavior.TryGetValue(tree, out behavior))
+            {
+                behavior.Dispose();
+                _behavior.Remove(tree);
+            }
+        }
+
+        /// <summary>
+        /// Recreates the behavior of a tree that returns to the visual tree with a Source set.
+        /// </summary>
+        private static void TreeLoaded(object sender, RoutedEventArgs e)
+        {
+            ItemsControl tree = (ItemsControl)sender;
+            object source = GetSource(tree);
+            if (source != null && !_behavior.ContainsKey(tree))
+            {
+                T behavior = Activator.CreateInstance<T>();
+                _behavior.Add(tree, behavior);
+                behavior.Initialize(tree, source);
             }
         }
 
