@@ -58,7 +58,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization
         /// </summary>
         private void Scroll(T item)
         {
-            if (_offsets.ContainsKey(item))
+            if (_offsets != null && _offsets.ContainsKey(item))
             {
                 var offset = _offsets[item];
                 ScrollIntoView(offset);
