@@ -54,7 +54,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree
                 {
                     node = _source.GetNode(root);
 
-                    if (node.Equals(upTo))
+                    if (node != null && node.Equals(upTo))
                     {
                         topDomainMember = new List<int>(root);
                         // True when upTo is met before the anchor, so the second pass starts from
