@@ -597,7 +597,18 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
         /// <param name="v2">The second <see cref="Vector3D"/> from arc ball.</param>
         public void RotateAnimated(Vector3D v1, Vector3D v2)
         {
-            RotateAnimationAxis = Vector3D.CrossProduct(v1, v2);
+            var axis = Vector3D.CrossProduct(v1, v2);
+            // Opposite vectors give no cross product, so any axis perpendicular to v1 is used.
+            if (axis.Length.IsEqualTo(0.0))
+            {
+                axis = Vector3D.CrossProduct(v1, new Vector3D(1, 0, 0));
+                if (axis.Length.IsEqualTo(0.0))
+                {
+                    axis = Vector3D.CrossProduct(v1, new Vector3D(0, 1, 0));
+                }
+            }
+
+            RotateAnimationAxis = axis;
             RotateAnimationAngle = Vector3D.AngleBetween(v1, v2);
             // The starting matrix is captured so that each animation step is computed from it
             // rather than adding up step by step.
