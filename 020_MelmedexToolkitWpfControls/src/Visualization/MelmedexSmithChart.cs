@@ -315,7 +315,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
                 }
 
                 // Zero has no finite reactance circle because the centre would be 1/0, so the
-                // labels skip it. DrawGrid has no such check.
+                // labels skip it. DrawGrid skips it too.
                 if (r.IsEqualTo(0))
                 {
                     continue;
@@ -458,8 +458,13 @@ namespace Melmedex.Toolkit.Wpf.Controls.Visualization
             {
                 List<Point> p1 = new List<Point>();
                 List<Point> p2 = new List<Point>();
-                // If the value is 0, this gives an infinite centre and radius, so the arc's points
-                // are not finite.
+                // If the value is 0, this would give an infinite centre and radius, so the value
+                // is skipped.
+                if (r.IsEqualTo(0))
+                {
+                    continue;
+                }
+
                 img.Y = 1 / r;
 
                 img_value = 1.0 / r;
