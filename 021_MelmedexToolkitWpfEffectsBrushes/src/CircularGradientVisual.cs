@@ -59,7 +59,7 @@ namespace Melmedex.Toolkit.Wpf.Effects.Brushes
         public static readonly MatrixTransform3D TransformPositiveY = new MatrixTransform3D(
             MatrixExtensions.CalculateNonAffineTransform(
                 new Point3D(0.4999, 0.5001, 0),
-                new Point3D(1, 0, 0),
+                new Point3D(0, 1, 0),
                 new Point3D(0.5001, 0.5001, 0),
                 new Point3D(1, 1, 0)));
 
