@@ -89,19 +89,18 @@ namespace Melmedex.Common.Interop.AAPWBAddin {
         public virtual extern void SetCrossSectionAlignByEdgeRefId([In()] int refId, [In()] double[] pOrig, [In()] double[] pOrientDir, [In()] double[] pBeamDir);
         
         /// <summary>
-        /// The arrays are marked In even though this is a getter. Reading results back depends on
-        /// the marshaler pinning blittable double arrays rather than copying them, so pass arrays
-        /// that are already allocated.
+        /// The arrays are marked In and Out, so the values the native side writes into them are
+        /// copied back; pass arrays that are already allocated.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetCrossSectionAlignByEdgeRefId(int refId, [In()] double[] pOrig, [In()] double[] pOrientDir, [In()] double[] pBeamDir);
+        public virtual extern void GetCrossSectionAlignByEdgeRefId(int refId, [In()] [Out()] double[] pOrig, [In()] [Out()] double[] pOrientDir, [In()] [Out()] double[] pBeamDir);
         
         /// <summary>
-        /// Same in-only array marshaling as the alignment getter. The offset array must be
+        /// Same In and Out array marshaling as the alignment getter. The offset array must be
         /// allocated by the caller before the call.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void GetCrossSectionOffsetByBodyRefId(int refId, [In()] double[] offset);
+        public virtual extern void GetCrossSectionOffsetByBodyRefId(int refId, [In()] [Out()] double[] offset);
         
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetCrossSectionOffsetByBodyRefId(int refId, [In()] double[] offset);
