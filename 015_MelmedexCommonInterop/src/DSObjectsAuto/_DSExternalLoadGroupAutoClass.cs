@@ -142,7 +142,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         [DispId(64)]
         public virtual extern bool TransferLoadsDuringSolve { [MethodImpl(MethodImplOptions.InternalCall), DispId(64)] get; [MethodImpl(MethodImplOptions.InternalCall), DispId(64)][param: In] set; }
         [DispId(66)]
-        public virtual extern IntPtr VariationsRpm { [MethodImpl(MethodImplOptions.InternalCall), DispId(66)][return: MarshalAs(UnmanagedType.Interface)] get; }
+        public virtual extern IntPtr VariationsRpm { [MethodImpl(MethodImplOptions.InternalCall), DispId(66)] get; }
         /// <summary>
         /// Each "ForAllRPMs" call takes the same selection manager as AddExternalLoad and returns
         /// nothing, so any loads it creates are found through Children afterwards.
