@@ -771,7 +771,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [global::System.Runtime.InteropServices.DispIdAttribute(56)]
-            [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
+            [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.SysInt)]
             get;
         }
         /// <summary>
@@ -809,7 +809,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         {
             [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             [global::System.Runtime.InteropServices.DispIdAttribute(62)]
-            [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)]
+            [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.SysInt)]
             get;
         }
         /// <summary>
