@@ -158,7 +158,7 @@ namespace Melmedex.Common.Interop.DSObjectsAuto
         /// no runtime callable wrapper, and the caller handles the pointer itself.
         /// </summary>
         [DispId(214)]
-        IntPtr HarmonicUserForcingFrequencySteps { [return: MarshalAs(UnmanagedType.Interface)][MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(214)]get; }
+        IntPtr HarmonicUserForcingFrequencySteps { [return: MarshalAs(UnmanagedType.SysInt)][MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)][DispId(214)]get; }
 
         /// <summary>
         /// A bool in a COM interface member marshals by default as a 2-byte VARIANT_BOOL. This
