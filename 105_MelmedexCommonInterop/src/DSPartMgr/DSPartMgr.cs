@@ -238,7 +238,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		{
 			[DispId(1)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[param: MarshalAs(UnmanagedType.Interface)]
+			[param: In]
 			set;
 		}
 
@@ -247,7 +247,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		{
 			[DispId(2)]
 			[MethodImpl(MethodImplOptions.InternalCall)]
-			[param: MarshalAs(UnmanagedType.IDispatch)]
+			[param: In]
 			set;
 		}
 
