@@ -35,7 +35,7 @@ namespace Melmedex.Common.Interop.AnsSkinDetectionToolObjects
         [MethodImpl(MethodImplOptions.InternalCall)]
         public extern virtual void SetParams(
             [In] int iNumAngles,
-            [In] double[] pAngles);
+            [In] [MarshalAs(UnmanagedType.LPArray)] double[] pAngles);
     }
 
 
