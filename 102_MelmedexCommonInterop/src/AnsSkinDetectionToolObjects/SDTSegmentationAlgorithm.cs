@@ -37,6 +37,6 @@ namespace Melmedex.Common.Interop.AnsSkinDetectionToolObjects
         /// <summary>
         /// The count is passed separately from the array and should equal pAngles.Length.
         /// </summary>
-        void SetParams([In] int iNumAngles, [In] double[] pAngles);
+        void SetParams([In] int iNumAngles, [In, MarshalAs(UnmanagedType.LPArray)] double[] pAngles);
     }
 }
