@@ -324,7 +324,11 @@ namespace OblaLio
             int id = int.Parse(e.Parameters[0]);
             bool on = bool.Parse(e.Parameters[1]);
             
-            (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as RalvoLio.ViewModels.Script.IFeatureTrackManager).GetFromIndex(id).ParameterOpen = on;
+            var block = (Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager as RalvoLio.ViewModels.Script.IFeatureTrackManager).GetFromIndex(id);
+            if (block != null)
+            {
+                block.ParameterOpen = on;
+            }
         }
     }
     
