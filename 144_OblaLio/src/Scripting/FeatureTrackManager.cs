@@ -345,7 +345,7 @@ namespace OblaLio.Scripting
 
         public int SmartVariableVersion => ScriptEnvironment.SmartVariableVersion;
 
-        public bool IsRunning => _runManager.IsRunning;
+        public bool IsRunning => _runManager?.IsRunning ?? false;
 
         public bool IsSketching => License.Instance.IsSuperSketcherEnabled && (InteractionWindow.ActiveWindow?.ShowSection ?? false);
 
