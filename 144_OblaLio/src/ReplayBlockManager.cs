@@ -133,10 +133,14 @@ namespace OblaLio
         public bool Rename(IReplayBlockBase_Legacy block, string name)
         {
 
-            // The old name is removed from both the map and the interpreter scope before the new
-            // name is bound, so the block is never reachable under both names.
-            _blockNameMap.Remove(block.BlockName);
-            Interpreter.Scope.RemoveVariable(block.BlockName);
+            // The old name is removed from both the map and the interpreter scope, when it still
+            // refers to this block, before the new name is bound, so the block is never reachable
+            // under both names.
+            if (_blockNameMap.TryGetValue(block.BlockName, out var current) && ReferenceEquals(current, block))
+            {
+                _blockNameMap.Remove(block.BlockName);
+                Interpreter.Scope.RemoveVariable(block.BlockName);
+            }
             // SetVariable overwrites any existing variable with the new name. The method never
             // checks whether the name is taken, and always returns true.
             Interpreter.Scope.SetVariable(name, block);
