@@ -61,7 +61,7 @@ namespace OblaLio.Scripting.Replay.Commands
             var idx = 0;
             foreach (var block in blocks)
             {
-                // idx is not reset between blocks, so each match must come at or after the
+                // idx is not reset between blocks, so each match must come after the
                 // previous one.
                 for (; idx < test.Length; idx++)
                 {
@@ -75,6 +75,7 @@ namespace OblaLio.Scripting.Replay.Commands
                 {
                     return false;
                 }
+                idx++;
             }
 
             return true;
