@@ -36,7 +36,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
         public static readonly DependencyProperty OffsetProperty = DependencyProperty.RegisterAttached("Offset", typeof(int), typeof(MelmedexSearchIteratedTreeData), new FrameworkPropertyMetadata(0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault, OffsetPropertyChanged));
         /// <summary>
         /// Fed from the data root by binding; the wheel handler pages only while this is greater
-        /// than 1.
+        /// than 0.
         /// </summary>
         public static readonly DependencyProperty MaxOffsetProperty = DependencyProperty.RegisterAttached("MaxOffset", typeof(int), typeof(MelmedexSearchIteratedTreeData), new PropertyMetadata(0));
         public static readonly DependencyProperty CountProperty = DependencyProperty.RegisterAttached("Count", typeof(int), typeof(MelmedexSearchIteratedTreeData), new PropertyMetadata(0, CountPropertyChanged));
@@ -366,11 +366,11 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
             /// <summary>
             /// Moves one row per wheel notch whatever the size of delta, down for negative delta
             /// and up for positive. Returns true to mark the event handled, which stops the tree's
-            /// own scrolling. The offset is not clamped here.
+            /// own scrolling. The offset is clamped to 0 and MaxOffset.
             /// </summary>
             public bool OnPreviewMouseWheel(int delta)
             {
-                if (GetMaxOffset(_tree) > 1)
+                if (GetMaxOffset(_tree) > 0)
                 {
                     bool wheelDown = delta < 0;
                     int newOffset = GetOffset(_tree);
@@ -383,6 +383,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization.Behaviors
                         newOffset--;
                     }
 
+                    newOffset = Math.Max(0, Math.Min(newOffset, GetMaxOffset(_tree)));
                     SetOffset(_tree, newOffset);
                     return true;
                 }
