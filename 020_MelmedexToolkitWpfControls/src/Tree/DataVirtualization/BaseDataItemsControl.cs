@@ -138,7 +138,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization
                 {
                     var target = _items.ItemsSource
                         .Cast<IMelmedexVirtualizedDataItem>()
-                        .First(i => _items.GetIndex(i) == param2.Item2);
+                        .FirstOrDefault(i => _items.GetIndex(i) == param2.Item2);
 
                     if (target != null && param2.Item1 is IMelmedexVirtualizedDataItem item)
                     {
@@ -167,7 +167,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.Tree.DataVirtualization
                 {
                     var target = _items.ItemsSource
                         .Cast<IMelmedexVirtualizedDataItem>()
-                        .First(i => _items.GetIndex(i) == param2.Item2);
+                        .FirstOrDefault(i => _items.GetIndex(i) == param2.Item2);
 
                     if (target != null && param2.Item1 is IMelmedexVirtualizedDataItem item)
                     {
