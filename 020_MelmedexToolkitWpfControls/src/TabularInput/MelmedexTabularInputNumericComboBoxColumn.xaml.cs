@@ -158,8 +158,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
             // Implicit styles keyed by type in the cell resources apply to whichever numeric
             // editor the cell template contains. Both editors bind two-way to the same property.
             numericTextBoxStyle.Setters.Add(new Setter(MelmedexNumericTextBox.ValueProperty, BuildBinding(PropertyName, dataItem, BindingMode.TwoWay)));
-            // An existing entry is kept, so the first call for a cell fixes the binding. Later
-            // calls build a style but do not replace it.
+            // An existing entry is replaced, so the binding follows the current data item and
+            // property name.
+            cell.Resources.Remove(typeof(MelmedexNumericTextBox));
             if (!cell.Resources.Contains(typeof(MelmedexNumericTextBox)))
             {
                 cell.Resources.Add(typeof(MelmedexNumericTextBox), numericTextBoxStyle);
@@ -167,6 +168,7 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
 
             Style numericComboBoxStyle = new Style(typeof(MelmedexNumericComboBox));
             numericComboBoxStyle.Setters.Add(new Setter(MelmedexNumericComboBox.ValueProperty, BuildBinding(PropertyName, dataItem, BindingMode.TwoWay)));
+            cell.Resources.Remove(typeof(MelmedexNumericComboBox));
             if (!cell.Resources.Contains(typeof(MelmedexNumericComboBox)))
             {
                 cell.Resources.Add(typeof(MelmedexNumericComboBox), numericComboBoxStyle);
