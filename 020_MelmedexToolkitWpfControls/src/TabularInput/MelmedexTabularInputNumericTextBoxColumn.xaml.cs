@@ -79,8 +79,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
             // Registered as an implicit style for MelmedexNumericTextBox in the cell resources, so
             // the editor in the cell template binds two-way to PropertyName.
             style.Setters.Add(new Setter(MelmedexNumericTextBox.ValueProperty, BuildBinding(PropertyName, dataItem, BindingMode.TwoWay)));
-            // Only the first call for a cell adds the style. Later calls leave the existing
-            // binding in place.
+            // Each call replaces the style, so the binding follows the current data item and
+            // property name.
+            cell.Resources.Remove(typeof(MelmedexNumericTextBox));
             if (!cell.Resources.Contains(typeof(MelmedexNumericTextBox)))
             {
                 cell.Resources.Add(typeof(MelmedexNumericTextBox), style);
