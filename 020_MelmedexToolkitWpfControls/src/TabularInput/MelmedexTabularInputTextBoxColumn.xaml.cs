@@ -78,7 +78,9 @@ namespace Melmedex.Toolkit.Wpf.Controls.TabularInput
             // The implicit style binds the text box Text two-way to PropertyName on the given data
             // item.
             style.Setters.Add(new Setter(TextBox.TextProperty, BuildBinding(PropertyName, dataItem, BindingMode.TwoWay)));
-            // The first style added for a cell stays, and later calls do not rebind it.
+            // Each call replaces the style, so the binding follows the current data item and
+            // property name.
+            cell.Resources.Remove(typeof(MelmedexTextBox));
             if (!cell.Resources.Contains(typeof(MelmedexTextBox)))
             {
                 cell.Resources.Add(typeof(MelmedexTextBox), style);
