@@ -434,7 +434,7 @@ namespace Melmedex.Common.Interop.DSPartMgr
 
     [DispId(230)]
     [MethodImpl(MethodImplOptions.InternalCall)]
-    void DeleteBodies([In] uint numBodies, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] uint[] bodyRefIds);
+    void DeleteBodies([In] uint numBodies, [In, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] uint[] bodyRefIds);
 
     /// <summary>
     /// entityArray is passed by reference, which sends the address of that one uint. To pass a
