@@ -40,13 +40,8 @@ public class _WeldPartRefreshClass : IPmWeldPartRefresh
     public virtual extern uint AddTopologicalEntity([In] [MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiKeySize, [In] [MarshalAs(UnmanagedType.LPArray)] byte[] pKey);
 
 
-    /// <summary>
-    /// SizeParamIndex=1 tells the marshaller to take the array length from parameter 1, which is
-    /// uiTopoId and not uiKeySize, so the number of key bytes passed across follows the topology
-    /// id.
-    /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-    public virtual extern void AddToCadMap([In] [MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiKeySize, [In] [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=1)] byte[] pKey);
+    public virtual extern void AddToCadMap([In] [MarshalAs(UnmanagedType.Interface)] IPmPart piPart, [In] uint uiTopoId, [In] uint uiKeySize, [In] [MarshalAs(UnmanagedType.LPArray, SizeParamIndex=2)] byte[] pKey);
 
 
     /// <summary>
