@@ -115,13 +115,11 @@ public interface IEDMaterialHelper
     void ConvertTotalStraintoPlasticStrain([In][MarshalAs(UnmanagedType.IDispatch)] object pIDispatch, [In] int eMatlPropType);
 
     /// <summary>
-    /// Declared as IntPtr yet marshalled as IDispatch on set; callers must pass a value the
-    /// marshaller accepts for that pairing.
+    /// Declared as IntPtr and passed as a raw IDispatch pointer on set.
     /// </summary>
     IntPtr Library
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
-        [param: MarshalAs(UnmanagedType.IDispatch)]
         set;
     }
 
