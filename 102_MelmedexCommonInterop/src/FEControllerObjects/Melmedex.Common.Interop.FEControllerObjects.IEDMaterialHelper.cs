@@ -189,13 +189,12 @@ namespace Melmedex.Common.Interop.FEControllerObjects {
         void ConvertTotalStraintoPlasticStrain([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)] object pIDispatch, [System.Runtime.InteropServices.In] int eMatlPropType);
 
         /// <summary>
-        /// Typed as nint yet marshalled as IDispatch, so the value is handed to the helper as an
-        /// interface pointer; write-only.
+        /// Typed as nint, so the value is handed to the helper as a raw IDispatch pointer;
+        /// write-only.
         /// </summary>
         [System.Runtime.InteropServices.DispId(20)]
         nint Library { [System.Runtime.InteropServices.DispId(20)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         set; }
 
         /// <summary>
