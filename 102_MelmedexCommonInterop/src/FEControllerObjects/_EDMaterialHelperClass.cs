@@ -169,7 +169,6 @@ namespace Melmedex.Common.Interop.FEControllerObjects {
         [System.Runtime.InteropServices.DispIdAttribute(20)]
         public virtual extern System.IntPtr Library { [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(20)]
-        [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.IDispatch)]
         set; }
 
         /// <summary>
