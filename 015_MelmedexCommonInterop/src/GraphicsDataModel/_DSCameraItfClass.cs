@@ -151,21 +151,14 @@ namespace Melmedex.Common.Interop.GraphicsDataModel
         public virtual extern void getRotationalCenter(out int npts, out double xyzPts);
         [DispId(0x31), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
-        /// <summary>
-        /// Marked Out although it is a setter, so the interop layer is not told to copy the
-        /// caller's values in; the array must still have three elements.
-        /// </summary>
         [DispId(50), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SetLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
+        public virtual extern void SetLocation([In, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
         [DispId(0x33), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void GetTrueLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x35)]
         public virtual extern void GetTarget([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
-        /// <summary>
-        /// Same Out marking as SetLocation, despite setting the target.
-        /// </summary>
         [DispId(0x36), MethodImpl(MethodImplOptions.InternalCall)]
-        public virtual extern void SetTarget([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
+        public virtual extern void SetTarget([In, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x37)]
         public virtual extern void GetTrueTarget([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
         [DispId(0x38), MethodImpl(MethodImplOptions.InternalCall)]
