@@ -153,21 +153,14 @@ namespace Melmedex.Common.Interop.DSGStream
         /// </summary>
         [DispId(0x31), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void GetLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
-        /// <summary>
-        /// Marked Out even though it is a setter, so the data is not marshalled in; the array is
-        /// only copied back after the call.
-        /// </summary>
         [DispId(50), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
-        void SetLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
+        void SetLocation([In, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x33)]
         void GetTrueLocation([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
         [DispId(0x35), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void GetTarget([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
-        /// <summary>
-        /// Marked Out like SetLocation, so the values may not reach the native side.
-        /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x36)]
-        void SetTarget([MarshalAs(UnmanagedType.LPArray, SizeConst=3), Out] double[] xyz);
+        void SetTarget([MarshalAs(UnmanagedType.LPArray, SizeConst=3), In] double[] xyz);
         [DispId(0x37), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void GetTrueTarget([Out, MarshalAs(UnmanagedType.LPArray, SizeConst=3)] double[] xyz);
     }
