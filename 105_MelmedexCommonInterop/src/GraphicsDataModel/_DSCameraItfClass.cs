@@ -410,14 +410,9 @@ namespace Melmedex.Common.Interop.GraphicsDataModel
          [System.Runtime.InteropServices.DispId(49)]
          public virtual extern void GetLocation([System.Runtime.InteropServices.Out] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, SizeConst = 3)] double[] xyz);
 
-         /// <summary>
-         /// The argument is marked Out although this sets a value. With [Out] on a blittable array,
-         /// the contents still reach native code through pinning, but the marshalling direction is
-         /// declared as outbound.
-         /// </summary>
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
          [System.Runtime.InteropServices.DispId(50)]
-         public virtual extern void SetLocation([System.Runtime.InteropServices.Out] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, SizeConst = 3)] double[] xyz);
+         public virtual extern void SetLocation([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, SizeConst = 3)] double[] xyz);
 
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
          [System.Runtime.InteropServices.DispId(51)]
@@ -429,7 +424,7 @@ namespace Melmedex.Common.Interop.GraphicsDataModel
 
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
          [System.Runtime.InteropServices.DispId(54)]
-         public virtual extern void SetTarget([System.Runtime.InteropServices.Out] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, SizeConst = 3)] double[] xyz);
+         public virtual extern void SetTarget([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray, SizeConst = 3)] double[] xyz);
 
          [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
          [System.Runtime.InteropServices.DispId(55)]
