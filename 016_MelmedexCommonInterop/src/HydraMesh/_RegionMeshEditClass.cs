@@ -60,12 +60,11 @@ namespace Melmedex.Common.Interop.HydraMesh
 
     /// <summary>
     /// The result comes back through a ref parameter rather than a return value, so the caller's
-    /// variable is what receives it; the In attribute may stop that value from being marshalled
-    /// back, so read the result with care.
+    /// variable is what receives it.
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(9)]
-    public virtual extern void IsRegionMeshPersistent([In] ref bool isMeshPersistent);
+    public virtual extern void IsRegionMeshPersistent([In, Out] ref bool isMeshPersistent);
 
     /// <summary>
     /// Both arguments are 64-bit unsigned, so ids above the signed range are accepted; callers
