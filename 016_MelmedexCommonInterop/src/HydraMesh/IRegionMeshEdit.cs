@@ -54,7 +54,7 @@ namespace Melmedex.Common.Interop.HydraMesh
 
         [DispId(9)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void IsRegionMeshPersistent([In] ref bool isMeshPersistent);
+        void IsRegionMeshPersistent([In, Out] ref bool isMeshPersistent);
 
         /// <summary>
         /// Node ids are 64-bit unsigned. Values above long.MaxValue cross the boundary unchanged
