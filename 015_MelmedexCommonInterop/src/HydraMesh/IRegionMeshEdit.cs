@@ -65,7 +65,7 @@ namespace Melmedex.Common.Interop.HydraMesh
         /// </summary>
         [DispId(9)]
         [MethodImpl(MethodImplOptions.InternalCall)]
-        void IsRegionMeshPersistent([In] ref bool isMeshPersistent);
+        void IsRegionMeshPersistent([In, Out] ref bool isMeshPersistent);
 
         #endregion
         #region Methods
