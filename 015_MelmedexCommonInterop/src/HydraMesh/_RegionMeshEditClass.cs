@@ -80,7 +80,7 @@ namespace Melmedex.Common.Interop.HydraMesh {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(9)]
-        public virtual extern void IsRegionMeshPersistent([System.Runtime.InteropServices.In] ref bool isMeshPersistent);
+        public virtual extern void IsRegionMeshPersistent([System.Runtime.InteropServices.In, System.Runtime.InteropServices.Out] ref bool isMeshPersistent);
 
         /// <summary>
         /// Node count and starting id are both 64-bit unsigned, so ids run over ulong values. As an
