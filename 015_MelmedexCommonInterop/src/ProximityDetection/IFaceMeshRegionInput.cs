@@ -101,10 +101,10 @@ namespace Melmedex.Common.Interop.ProximityDetection
 
         /// <summary>
         /// Unlike the other getters this returns a new array instead of filling one the caller
-        /// passes, and its marshalled length is four.
+        /// passes, and its marshalled length is eight.
         /// </summary>
         [DispId(21), MethodImpl(MethodImplOptions.InternalCall)]
-        [return: MarshalAs(UnmanagedType.LPArray, SizeConst = 4)]
+        [return: MarshalAs(UnmanagedType.LPArray, SizeConst = 8)]
         uint[] GetQuad8Element([In] uint iElemIndex);
     }
 }
