@@ -119,10 +119,10 @@ namespace Melmedex.Common.Interop.ProximityDetection
 		
 		/// <summary>
 		/// Unlike the other getters, this one returns a new array instead of filling one from the
-		/// caller, and it also holds four indices.
+		/// caller, and it holds eight indices.
 		/// </summary>
 		[DispId(21)]
-		[return: MarshalAs(UnmanagedType.LPArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+		[return: MarshalAs(UnmanagedType.LPArray, SizeConst = 8, ArraySubType = UnmanagedType.U4)]
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		public virtual extern uint[] GetQuad8Element([In][MarshalAs(UnmanagedType.U4)] uint iElemIndex);
 		
