@@ -30,6 +30,6 @@ namespace Melmedex.Common.Interop.DSPartMgr
 		/// Passed by ref, so the native side may replace the caller's container reference.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		void Update([In] [MarshalAs(UnmanagedType.Interface)] ref IPmPlaneContainer incoming);
+		void Update([In] [Out] [MarshalAs(UnmanagedType.Interface)] ref IPmPlaneContainer incoming);
 	}
 }
