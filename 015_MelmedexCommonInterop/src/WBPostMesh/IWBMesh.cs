@@ -1102,7 +1102,7 @@ namespace Melmedex.Common.Interop.WBPostMesh
 		//     system.
 		[DispId(73)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		void getExpansion(out int pNRepeat, [Out]Melmedex.Common.Interop.DSObjectTypes.DSSymmetryExpansionType[] functionDataPerComp, out int pMethod, out double pDelX, out double pDelY, out double pDelZ, [Out]System.IntPtr ppCoordSystem);
+		void getExpansion(out int pNRepeat, [Out][MarshalAs(UnmanagedType.LPArray, SizeConst = 1)]Melmedex.Common.Interop.DSObjectTypes.DSSymmetryExpansionType[] functionDataPerComp, out int pMethod, out double pDelX, out double pDelY, out double pDelZ, [Out]System.IntPtr ppCoordSystem);
 
 		// Summary:
 		//     Wrapped interface method IWBMesh.setCyclicExpansion
