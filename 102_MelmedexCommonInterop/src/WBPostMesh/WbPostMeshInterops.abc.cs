@@ -131,9 +131,9 @@ namespace Melmedex.Common.Interop.WBPostMesh {
         System.IntPtr Expression {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispId(3)]
-            [return: MarshalAs(UnmanagedType.BStr)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
-            [param: MarshalAs(UnmanagedType.BStr)]
+            [param: MarshalAs(UnmanagedType.SysInt)]
             [param: In()]
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispId(3)]
@@ -144,9 +144,9 @@ namespace Melmedex.Common.Interop.WBPostMesh {
         System.IntPtr Name {
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispId(4)]
-            [return: MarshalAs(UnmanagedType.BStr)]
+            [return: MarshalAs(UnmanagedType.SysInt)]
             get;
-            [param: MarshalAs(UnmanagedType.BStr)]
+            [param: MarshalAs(UnmanagedType.SysInt)]
             [param: In()]
             [MethodImplAttribute(MethodImplOptions.InternalCall)]
             [DispId(4)]
