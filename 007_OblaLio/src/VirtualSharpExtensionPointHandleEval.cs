@@ -146,9 +146,9 @@ namespace OblaLio
             {
                 return false;
             }
-            // This is a reference comparison of the moniker instances. A parent moniker that is
-            // equal by Equals but is a different instance does not match.
-            if (virtualSharpExtensionOffset.Parent.Moniker == this.virtualSharpMoniker)
+            // The parent monikers are compared with Equals, so an equal but separate parent
+            // moniker matches.
+            if (this.virtualSharpMoniker.Equals(virtualSharpExtensionOffset.Parent.Moniker))
             {
                 return virtualSharpExtensionOffset.IsLeft.Equals(this.isLeft);
             }
