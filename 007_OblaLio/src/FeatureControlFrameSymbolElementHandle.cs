@@ -280,9 +280,9 @@ namespace OblaLio
             }
         }
         /// <summary>
-        /// Returns false only when the parent is deleted. Otherwise returns this handle if it is
-        /// still current, or the presentation's current handle, which may not be of type T and then
-        /// yields null with true.
+        /// Returns false when the parent is deleted. Otherwise returns this handle if it is still
+        /// current, or the presentation's current handle; when that is null or not of type T, the
+        /// result is false.
         /// </summary>
         public override bool TryFindValidFeatureControlFrameSymbolElementHandle<T>(out T validFeatureControlFrameSymbolElementHandle)
         {
@@ -295,7 +295,7 @@ namespace OblaLio
                 return true;
             }
             validFeatureControlFrameSymbolElementHandle = Parent.Presentation.GeometricCharacteristicSymbolHandle as T;
-            return true;
+            return validFeatureControlFrameSymbolElementHandle != null;
         }
 
         public override bool Equals(object obj)
