@@ -210,9 +210,9 @@ namespace OblaLio
                 return true;
             }
             // A stale handle is replaced by the text handle currently on the parent presentation.
-            // It still reports true, and the cast can yield null if T does not match.
+            // It reports false when that is null or T does not match.
             validFeatureControlFrameSymbolElementHandle = Parent.Presentation.Text as T;
-            return true;
+            return validFeatureControlFrameSymbolElementHandle != null;
         }
 
         public override string Tooltip
