@@ -312,7 +312,7 @@ namespace OblaLio
 					return false;
 				foreach (var handle in Parent.WeldingSymbolPresentation.WeldHandles)
 				{
-					if (handle == this)
+					if (Equals(handle))
 						return true;
 				}
 				return false;
