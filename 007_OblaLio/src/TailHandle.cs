@@ -240,7 +240,7 @@ namespace OblaLio
             {
                 if (Parent.IsDeleted) return false;
                 foreach (var tailHandle in Parent.WeldingSymbolPresentation.TailHandles)
-                    if (tailHandle == this)
+                    if (Equals(tailHandle))
                         return true;
                 return false;
             }
