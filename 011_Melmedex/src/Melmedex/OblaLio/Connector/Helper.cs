@@ -2598,7 +2598,7 @@ namespace Melmedex.OblaLio.Connector
                         meter = 1 / 0.025400;
                         break;
                     case ImperialLengthUnit.Microinch:
-                        meter = 1 / ((0.025400) / 1000);
+                        meter = 1 / ((0.025400) / 1000000);
                         break;
                     default:
                         //imperial length unit couldn't be converted 
