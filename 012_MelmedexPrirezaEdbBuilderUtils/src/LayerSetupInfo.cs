@@ -148,10 +148,9 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             string units = reader["LengthUnit"] == null ? "" : reader["LengthUnit"];
 
             XmlReader parseReader = reader.ReadSubtree();
-            parseReader.ReadToFollowing( "Layer" );
+            if (!parseReader.ReadToFollowing( "Layer" ))
+                return layers;
 
-            // The first pass runs even if no Layer was found, which can add one layer with every
-            // field empty.
             do
             {
                 try
