@@ -127,8 +127,8 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "UseDefeatureAbsLength", Convert.ToString(hfssSetup.DefeatureSettings.UseDefeatureAbsLength));
             SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "RemoveFloatingGeometry", Convert.ToString(hfssSetup.DefeatureSettings.RemoveFloatingGeometry));
             SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "DefeatureAbsLength", hfssSetup.DefeatureSettings.DefeatureAbsLength);
-            SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "DefeatureRatio", Convert.ToString(hfssSetup.DefeatureSettings.DefeatureRatio));
-            SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "SmallVoidArea", Convert.ToString(hfssSetup.DefeatureSettings.SmallVoidArea));
+            SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "DefeatureRatio", Convert.ToString(hfssSetup.DefeatureSettings.DefeatureRatio, System.Globalization.CultureInfo.InvariantCulture));
+            SetupInfo.AppendChildElementWithInnerText(doc, deSettingElem, "SmallVoidArea", Convert.ToString(hfssSetup.DefeatureSettings.SmallVoidArea, System.Globalization.CultureInfo.InvariantCulture));
             simElem.AppendChild(deSettingElem);
             // Via settings
             XmlElement viaSettingElem = doc.CreateElement("ViaSettings");
@@ -136,7 +136,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
             // the meaning of files already saved.
             SetupInfo.AppendChildElementWithInnerText(doc, viaSettingElem, "ViaStyle", Convert.ToString((int)hfssSetup.ViaSettings.ViaStyle));
             SetupInfo.AppendChildElementWithInnerText(doc, viaSettingElem, "ViaNumSides", Convert.ToString(hfssSetup.ViaSettings.ViaNumSides));
-            SetupInfo.AppendChildElementWithInnerText(doc, viaSettingElem, "ViaDensity", Convert.ToString(hfssSetup.ViaSettings.ViaDensity));
+            SetupInfo.AppendChildElementWithInnerText(doc, viaSettingElem, "ViaDensity", Convert.ToString(hfssSetup.ViaSettings.ViaDensity, System.Globalization.CultureInfo.InvariantCulture));
             SetupInfo.AppendChildElementWithInnerText(doc, viaSettingElem, "ViaMaterial", hfssSetup.ViaSettings.ViaMaterial);
             simElem.AppendChild(viaSettingElem);
             // Curve approximation settings
@@ -286,10 +286,10 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                                             info.DefeatureSettings.DefeatureAbsLength = SetupInfo.ReadInnerXmlNoAdvance(deSettingsSubReader);
                                             break;
                                         case "DefeatureRatio":
-                                            info.DefeatureSettings.DefeatureRatio = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(deSettingsSubReader));
+                                            info.DefeatureSettings.DefeatureRatio = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(deSettingsSubReader), System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                         case "SmallVoidArea":
-                                            info.DefeatureSettings.SmallVoidArea = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(deSettingsSubReader));
+                                            info.DefeatureSettings.SmallVoidArea = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(deSettingsSubReader), System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                     }
                                 }
@@ -313,7 +313,7 @@ namespace Melmedex.Prireza.EdbBuilderUtils
                                             info.ViaSettings.ViaNumSides = Convert.ToInt32(SetupInfo.ReadInnerXmlNoAdvance(viaSettingsSubReader));
                                             break;
                                         case "ViaDensity":
-                                            info.ViaSettings.ViaDensity = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(viaSettingsSubReader));
+                                            info.ViaSettings.ViaDensity = Convert.ToDouble(SetupInfo.ReadInnerXmlNoAdvance(viaSettingsSubReader), System.Globalization.CultureInfo.InvariantCulture);
                                             break;
                                         case "ViaMaterial":
                                             info.ViaSettings.ViaMaterial = SetupInfo.ReadInnerXmlNoAdvance(viaSettingsSubReader);
