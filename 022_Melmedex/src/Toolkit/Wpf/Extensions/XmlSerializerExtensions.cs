@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
@@ -26,11 +27,13 @@ namespace Melmedex.Toolkit.Wpf.Extensions
                     ser.Serialize(writer, item);
 
                     // Read while the writer is still open; the bytes written so far are decoded
-                    // with the same encoding, so a preamble written to the stream also ends up in
-                    // the string.
+                    // with the same encoding, after any preamble written to the stream.
                     byte[] bufferOut = msIn.ToArray();
+                    byte[] preamble = encoding.GetPreamble();
+                    int offset = preamble.Length > 0 && bufferOut.Length >= preamble.Length
+                        && bufferOut.Take(preamble.Length).SequenceEqual(preamble) ? preamble.Length : 0;
 
-                    return encoding.GetString(bufferOut);
+                    return encoding.GetString(bufferOut, offset, bufferOut.Length - offset);
                 }
             }
         }
