@@ -79,14 +79,17 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// <param name="value">The value to set.</param>
         public virtual void SetValue(string value)
         {
+            if (IsReadOnly)
+                throw new ElementNotEnabledException();
+
             // Text is written first, so the dirty check below sees the change.
             _textBox.TextBox.Text = value;
-            // Throws when Text has no binding, because GetBindingExpression then returns null.
+            // GetBindingExpression returns null when Text has no binding.
             var expression = BindingOperations.GetBindingExpression(_textBox.TextBox, TextBox.TextProperty);
 
             // The source is pushed at once, so the bound value changes without waiting for focus
             // to leave the control.
-            if (expression.IsDirty)
+            if (expression != null && expression.IsDirty)
                 expression.UpdateSource();
         }
 
