@@ -41,15 +41,17 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// <param name="value">The value to set.</param>
         public override void SetValue(string value)
         {
+            if (IsReadOnly)
+                throw new ElementNotEnabledException();
+
             // Text is written to the inner text box first, then the binding is pushed.
             _textBox.TextBox.Text = value;
             // The combo's inner text box binds ValueTextProperty rather than Text, so that binding
             // is the one flushed here.
             var expression = BindingOperations.GetBindingExpression(_textBox.TextBox, MelmedexNumericComboTextBox.ValueTextProperty);
 
-            // Throws when that property has no binding, because GetBindingExpression then returns
-            // null.
-            if (expression.IsDirty)
+            // GetBindingExpression returns null when that property has no binding.
+            if (expression != null && expression.IsDirty)
                 expression.UpdateSource();
         }
         #endregion
