@@ -389,9 +389,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// </returns>
         protected override bool IsControlElementCore()
         {
-            // This returns the content-element flag from the stock peer, so control view and
-            // content view always agree for this grid.
-            return _internal.IsContentElement();
+            // This returns the control-element flag from the stock peer.
+            return _internal.IsControlElement();
         }
 
         /// <summary>
@@ -470,8 +469,8 @@ namespace Melmedex.Toolkit.Wpf.Controls.Automation
         /// </summary>
         public override bool Equals(object obj)
         {
-            // Equality is decided by the stock peer, not by this wrapper's identity.
-            return _internal.Equals(obj);
+            // A peer equals itself; otherwise equality is decided by the stock peer.
+            return ReferenceEquals(this, obj) || _internal.Equals(obj);
         }
 
         /// <summary>
