@@ -233,9 +233,8 @@ namespace Melmedex.Toolkit.Common.Extensions.Parsers
             if (A != 255)
             {
                 // A translucent colour becomes CSS rgba, and alpha uses G2, so A = 128 gives 0.5.
-                // N0 and G2 follow the current culture, which can put a "," decimal into the
-                // output.
-                return string.Format(_rgbaHtmlColorFormat, R, G, B, (double)A / 255);
+                // N0 and G2 use the invariant culture, so the decimal is the "." CSS expects.
+                return string.Format(CultureInfo.InvariantCulture, _rgbaHtmlColorFormat, R, G, B, (double)A / 255);
             }
             else
             {
