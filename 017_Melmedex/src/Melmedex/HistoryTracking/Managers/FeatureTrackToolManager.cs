@@ -105,8 +105,11 @@ namespace Melmedex.HistoryTracking.Managers
             var temps = new List<IFeatureTrackBlockViewModel>();
             foreach (var file in Directory.GetFiles(CustomScriptDir))
             {
-                // Each file in the folder becomes one method block, whatever its extension.
-                Context.BlockFactory.TryCreateToolMethodBlock(file, out IFeatureTrackBlockViewBase tempMethod);
+                // Each file that the factory accepts becomes one method block, whatever its extension.
+                if (!Context.BlockFactory.TryCreateToolMethodBlock(file, out IFeatureTrackBlockViewBase tempMethod))
+                {
+                    continue;
+                }
                 temps.Add(tempMethod as IFeatureTrackBlockViewModel);
             }
 
@@ -1033,6 +1036,10 @@ namespace Melmedex.HistoryTracking.Managers
                 }
                 vm.ImageKey = "FileOpenIcon";
                 vm.NextBlock = _startTool.NextBlock;
+                if (vm.NextBlock != null)
+                {
+                    vm.NextBlock.PreviousBlock = vm;
+                }
                 _startTool.NextBlock = vm;
                 vm.PreviousBlock = _startTool;
                 _customGroup = vm;
