@@ -279,7 +279,7 @@ namespace Melmedex.HistoryTracking.Managers
             // object.
             if (string.IsNullOrEmpty(name)) return name;
             string baseName = GetBaseName(name);
-            int increment = GetScriptObjectIndex(name);
+            int increment = GetScriptObjectIndex(baseName);
             // Tries baseName plus increment, then increment + 1 and so on, until the name is free
             // in both places.
             while (_scriptObjects.ContainsKey(name) || !Session.Current.ScriptingContext.ActiveEnvironment.Document.IsNameFree(name))
@@ -554,10 +554,10 @@ namespace Melmedex.HistoryTracking.Managers
                 MasterFactory.Wrap(obj, searchLevel) as IMasterSmartVariable;
             var feature = DoGetFeatureSmartVariable(obj, 1);
             if (feature != null)
-                result.LinkToFeatureVariable(feature);
+                result?.LinkToFeatureVariable(feature);
             var commandInfo = DoGetCommandInfo(obj);
             if (commandInfo != null)
-                result.LinkToCommandInfo(commandInfo.Value);
+                result?.LinkToCommandInfo(commandInfo.Value);
             if (result != null)
                 AddSmartVariable(result);
             return result;
@@ -597,6 +597,8 @@ namespace Melmedex.HistoryTracking.Managers
         /// </summary>
         private IScriptSmartVariable DoGetCreateScriptSmartVariable(IOccurrenceSmartVariable occ)
         {
+            if (occ == null)
+                return null;
             if (_idScriptSmartVariableMap.TryGetValue(occ.Id, out var scriptSmartVariable))
                 return scriptSmartVariable;
             var result = ScriptFactory.Wrap(occ);
@@ -997,9 +999,9 @@ namespace Melmedex.HistoryTracking.Managers
                 return DoCreateMasterSmartVariable(OccurrenceHelper.GetMasterSelectionPoint(selectionPoint),
                     searchLevel) as IMasterSmartVariable;
 
-            // The cache is looked up with the original target, while a new variable is created
+            // The cache is looked up with the converted target, and a new variable is created
             // from the beam-converted selection point.
-            return (DoGetMasterSmartVariable(Occurrence.GetMaster(eval), searchLevel)
+            return (DoGetMasterSmartVariable(Occurrence.GetMaster(selectionPoint.Target), searchLevel)
                     ?? DoCreateMasterSmartVariable(OccurrenceHelper.GetMasterSelectionPoint(selectionPoint),
                         searchLevel)) as IMasterSmartVariable;
         }
@@ -1189,9 +1191,9 @@ namespace Melmedex.HistoryTracking.Managers
                     selectionPoint = new SelectionPoint(beam, selectionPoint.SelectionInfo);
             }
 
-            // The cache is looked up with the original target, while a new variable is wrapped
+            // The cache is looked up with the converted target, and a new variable is wrapped
             // from the converted selection point.
-            return (DoGetOccurrenceSmartVariable(eval, level) ??
+            return (DoGetOccurrenceSmartVariable(selectionPoint.Target, level) ??
                     DoCreateOccurrenceSmartVariable(selectionPoint, level)) as IOccurrenceSmartVariable;
         }
 
