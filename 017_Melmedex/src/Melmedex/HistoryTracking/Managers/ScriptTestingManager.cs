@@ -169,7 +169,7 @@ namespace Melmedex.HistoryTracking.Managers
 
 		public void WriteToCustomDir(String dir)
 		{
-			string filename = Path.Combine(dir, _fileName);
+			string filename = Path.Combine(dir, _fileName.TrimStart('\\'));
 			// A scenario still open is ended before TESTCASE, so the file is whole XML.
 			if (_state == ValidationState.Scenario)
 				TextWriter.WriteEndElement();
