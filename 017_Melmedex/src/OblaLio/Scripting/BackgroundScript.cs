@@ -325,6 +325,7 @@ namespace OblaLio.Scripting
         private IScriptResult DebugOblaLioHandledScript()
         {
             //Register the interpreter for the ScriptCompleteEvent
+            _debugWait?.Dispose();
             _debugWait = new ManualResetEvent(false);
             //Get interpreter from ScriptEditorViewModel instead of DocumentEditor because this debugging window
             //is going to be using not to use StdOut streams affecting the ScrpitEditorViewModels interpreter's
