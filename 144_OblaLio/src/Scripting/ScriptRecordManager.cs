@@ -57,10 +57,9 @@ namespace OblaLio.Scripting
                 if (scripterStart != null)
                     GeneratePreScript(scripterStart);
 
-                var scripterEnd = command.GetExecutableCommand() as IScripter;
+                // A command whose executable is not an IScripter has nothing to record.
+                if (!(command.GetExecutableCommand() is IScripter scripterEnd)) return;
 
-                // scripterEnd is not checked for null, so a command whose executable is not an
-                // IScripter throws here and ends up in the catch below.
                 GenerateScript(scripterEnd);
 
                 if (!string.IsNullOrEmpty(scripterEnd.Script))
@@ -72,9 +71,8 @@ namespace OblaLio.Scripting
             }
             catch (Exception ex)
             {
-                // The message text goes in as a literal, so "{0}" stays in the output; each line
-                // break in the error becomes a tabbed comment line.
-                Add("\n# System failure: cannot generate record script selection\n#Error = {0}"
+                // Each line break in the error becomes a tabbed comment line.
+                Add("\n# System failure: cannot generate record script selection\n#Error = "
                     + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
 
                 Trace.WriteLine(ex.Message);
@@ -235,7 +233,7 @@ namespace OblaLio.Scripting
             catch (Exception ex)
             {
                 // The buffers are cleared so a failed record does not spill into the next command.
-                Add("\n# System failure: cannot generate record script selection\n#Error = {0}"
+                Add("\n# System failure: cannot generate record script selection\n#Error = "
                     + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
                 Buffer = null;
                 BufferScripter = null;
@@ -366,7 +364,7 @@ namespace OblaLio.Scripting
             }
             catch (Exception ex)
             {
-                Add("\n# System failure: cannot generate record script selection\n#Error = {0}"
+                Add("\n# System failure: cannot generate record script selection\n#Error = "
                     + Regex.Replace(ex.Message, @"(\r\n|\r|\n)", "\n\t#"));
 
                 Trace.WriteLine(ex.Message);
