@@ -14,9 +14,9 @@ namespace OblaLio.Scripting
     {
         static ScriptGeneratorManager _instance;
         /// <summary>
-        /// Lazily created on first access, without locking.
+        /// Lazily created on first access; concurrent first calls all get the same instance.
         /// </summary>
-        public static ScriptGeneratorManager Instance => _instance ?? (_instance = new ScriptGeneratorManager());
+        public static ScriptGeneratorManager Instance => _instance ?? System.Threading.Interlocked.CompareExchange(ref _instance, new ScriptGeneratorManager(), null) ?? _instance;
 
         readonly ConcurrentDictionary<int, IBlockResultFactory> _blockResultGeneratorMap = new ConcurrentDictionary<int, IBlockResultFactory>();
         readonly ConcurrentDictionary<int, ISketchScriptGeneratorBase> _sketchGeneratorMap = new ConcurrentDictionary<int, ISketchScriptGeneratorBase>();
