@@ -489,7 +489,7 @@ namespace OblaLio.ViewModels.Script
         {
             ICollection<IScriptObject> scriptObjects = Document?.Manager?.GetAllScriptObjects();
             var dict = new Dictionary<string, object>();
-            if (scriptObjects != null)
+            if (scriptObjects != null && Document?.Scope != null)
             {
                 foreach (IScriptObject obj in scriptObjects)
                 {
