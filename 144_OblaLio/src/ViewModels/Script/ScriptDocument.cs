@@ -353,10 +353,11 @@ namespace OblaLio.ViewModels.Script
         }
 
         /// <summary>
-        /// Assumes the legacy manager already exists; the legacy loaders above do not create it.
+        /// Creates the legacy manager first if it does not exist yet.
         /// </summary>
         private void LoadScriptObjects_Legacy(ref string script, ICollection<IScriptObject_Legacy> objs)
         {
+            CreateLegacyScriptObjectManager();
             Manager_Legacy.LoadObjectsWithRename(objs, ref script);
         }
     }
