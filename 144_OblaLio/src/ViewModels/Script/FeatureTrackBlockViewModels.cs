@@ -121,7 +121,7 @@ namespace OblaLio.ViewModels.Script
                 // nothing while not previewing.
                 if (!value)
                 {
-                    descriptionResolver.Resolve(null);
+                    descriptionResolver?.Resolve(null);
                     return;
                 }
                 // A block name the interpreter has no variable for leaves an empty hint instead of
@@ -358,7 +358,7 @@ namespace OblaLio.ViewModels.Script
                     .ServiceProvider.RequestService<ScriptFoundation.Services.IDescriptionResolver>();
                 if (!value)
                 {
-                    descriptionResolver.Resolve(null);
+                    descriptionResolver?.Resolve(null);
                     return;
                 }
                 if (!Session.Current.ScriptingContext.FeatureTrackEnvironment.Interpreter.TryGetVariable(Block.Name,
