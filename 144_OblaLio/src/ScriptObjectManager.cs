@@ -627,9 +627,9 @@ namespace OblaLio
 
         /// <summary>
         /// Keeps the desired name when it is unused both here and in the document. Otherwise it
-        /// tries baseName+index upward. The index is looked up under the full desired name, not the
-        /// base name, and is consumed even when the name is kept. An empty name is returned as is,
-        /// and the object is then not registered.
+        /// tries baseName+index upward. The index is looked up under the base name and is consumed
+        /// even when the name is kept. An empty name is returned as is, and the object is then not
+        /// registered.
         /// </summary>
         private string SetName(IScriptObject scriptObject)
         {
@@ -639,7 +639,7 @@ namespace OblaLio
                 return desiredName;
 
             string baseName = GetBaseName(desiredName);
-            int index = GetScriptObjectIndex(desiredName);
+            int index = GetScriptObjectIndex(baseName);
 
             while (_scriptObjects.ContainsKey(desiredName)
                    || Session.Current.ScriptingContext.ActiveEnvironment.Document.IsNameFree(desiredName) == false)
@@ -939,6 +939,8 @@ namespace OblaLio
 
         private IScriptSmartVariable DoGetCreateScriptSmartVariable(IOccurrenceSmartVariable occ)
         {
+            if (occ is null)
+                return null;
             if (_idScriptSmartVariableMap.TryGetValue(occ.Id, out var result))
                 return result;
             result = SmartVariableFactories.ScriptFactory.Wrap(occ);
@@ -981,8 +983,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// The lookup uses the original target's master, but creation uses the selection point,
-        /// which may have been swapped to the beam.
+        /// Lookup and creation both use the selection point, which may have been swapped to the
+        /// beam.
         /// </summary>
         public IMasterSmartVariable GetCreateMasterSmartVariable(ISelectionPoint selectionPoint, ushort? searchLevel = null)
         {
@@ -1000,7 +1002,7 @@ namespace OblaLio
                 return DoCreateMasterSmartVariable(OccurrenceHelper.GetMasterSelectionPoint(selectionPoint),
                     searchLevel) as IMasterSmartVariable;
             return
-                (DoGetMasterSmartVariable(eval.GetMaster<IEvaluation>(), searchLevel)
+                (DoGetMasterSmartVariable(selectionPoint.Target.GetMaster<IEvaluation>(), searchLevel)
                 ?? DoCreateMasterSmartVariable(OccurrenceHelper.GetMasterSelectionPoint(selectionPoint), searchLevel))
                 as IMasterSmartVariable;
         }
@@ -1155,8 +1157,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// As with masters, lookup is by the original target, while creation uses the possibly
-        /// beam-swapped selection point.
+        /// As with masters, lookup and creation both use the possibly beam-swapped selection
+        /// point.
         /// </summary>
         public IOccurrenceSmartVariable GetCreateOccurrenceSmartVariable(ISelectionPoint selectionPoint, ushort? level = null)
         {
@@ -1169,7 +1171,7 @@ namespace OblaLio
                     selectionPoint = new SelectionPoint(beam, selectionPoint.SelectionInfo);
                 }
             }
-            return (DoGetOccurrenceSmartVariable(eval, level)
+            return (DoGetOccurrenceSmartVariable(selectionPoint.Target, level)
                     ?? DoCreateOccurrenceSmartVariable(selectionPoint, level))
                     as IOccurrenceSmartVariable;
         }
