@@ -246,7 +246,7 @@ namespace OblaLio.Scripting
 		//  client)
 		public void WriteToCustomDir(string dir)
 		{
-			string filename = System.IO.Path.Combine(dir, _fileName);
+			string filename = System.IO.Path.Combine(dir, _fileName.TrimStart('\\'));
 			// Closes an open SCENARIO and then TESTCASE, without writing ELAPSED or RESULT, unlike
 			// WriteToFile.
 			if (_state == ValidationState.Scenario)
