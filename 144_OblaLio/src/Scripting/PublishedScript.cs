@@ -105,6 +105,7 @@ namespace OblaLio.Scripting
                 var fact = new TaskFactory();
                 return fact.StartNew(() =>
                                      {
+                                         _debugWait?.Dispose();
                                          _debugWait = new ManualResetEvent(false);
                                          // The handler is subscribed before the debug command
                                          // starts so that a quick finish still sets the event.
