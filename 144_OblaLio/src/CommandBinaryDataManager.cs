@@ -61,7 +61,7 @@ namespace OblaLio
                 {
                     continue;
                 }
-                IDocument doc = eval.Definition.Document;
+                IDocument doc = eval.Definition.Document ?? InteractionWindow.ActiveWindow.Document;
                 DocumentBinaryDataMap dataMap;
                 if (!_documentDataMap.TryGetValue(doc.Id, out dataMap))
                     _documentDataMap[doc.Id] = dataMap = new DocumentBinaryDataMap();
