@@ -7,6 +7,7 @@ using System.Reflection;
 namespace EnvDTE
 {
     [Guid("338FB9A0-BAE5-11d2-8AD1-00C04F79E479")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeIdentifier()]
     [ComImport]
     public interface Debugger
@@ -18,6 +19,7 @@ namespace EnvDTE
     [TypeIdentifier()]
     [ComImport]
     [Guid("5C5A0070-F396-4E37-A82A-1B767E272DF9")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [DefaultMember("Name")]
     public interface Process
     {
