@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using System.Windows.Markup;
 
 namespace Melmedex.Toolkit.Wpf.Extensions
 {
@@ -29,10 +28,8 @@ namespace Melmedex.Toolkit.Wpf.Extensions
             // copy shares no blocks or inlines with the original.
             var original = new TextRange(flowDocument.ContentStart, flowDocument.ContentEnd);
             var stream = new MemoryStream();
-            // The XamlWriter output and the XamlPackage data both go into the same stream, one
-            // after the other.
-            XamlWriter.Save(original, stream);
             original.Save(stream, DataFormats.XamlPackage);
+            stream.Position = 0;
 
             // The target range of an empty new document spans its whole content, so Load replaces
             // all of it.
