@@ -179,13 +179,11 @@ namespace Melmedex.Toolkit.Wpf.Extensions
             var encoder = new PngBitmapEncoder();
             encoder.Frames.Add(bitmapFrame);
             // Round-trips through PNG to move the WPF bitmap into a System.Drawing image.
-            using (var stream = new MemoryStream())
-            {
-                encoder.Save(stream);
-                // GDI+ keeps reading from the stream it was created from, yet this stream is
-                // disposed when the method returns.
-                return System.Drawing.Image.FromStream(stream);
-            }
+            // GDI+ keeps reading from the stream it was created from, so the stream stays open
+            // for the image's lifetime; the image keeps its PNG raw format, which IconFile needs.
+            var stream = new MemoryStream();
+            encoder.Save(stream);
+            return System.Drawing.Image.FromStream(stream);
         }
         #endregion // ToBitmap
 
@@ -400,11 +398,12 @@ namespace Melmedex.Toolkit.Wpf.Extensions
             }
 
             var bitmap = new Bitmap(width, height);
-            var graphics = System.Drawing.Graphics.FromImage(bitmap);
-
-            // Copies whatever is on screen at those pixels, including any windows lying over the
-            // element.
-            graphics.CopyFromScreen(left, top, 0, 0, new System.Drawing.Size(width, height), CopyPixelOperation.SourceCopy);
+            using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+            {
+                // Copies whatever is on screen at those pixels, including any windows lying over the
+                // element.
+                graphics.CopyFromScreen(left, top, 0, 0, new System.Drawing.Size(width, height), CopyPixelOperation.SourceCopy);
+            }
 
             return bitmap;
         }
