@@ -235,6 +235,11 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Gif
                 // Controls given the same Uri share one cached IGifFile.
                 gifImage.Decoder = GifFileCache.Decode(gifImage.GifSource);
                 gifImage.SetupAnimationClock();
+
+                if (gifImage.IsLoaded && gifImage.IsVisible)
+                {
+                    gifImage.BeginAnimation();
+                }
             }
         }
 
@@ -285,6 +290,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Gif
             // clock only.
             AnimationClock = Decoder.Animation.CreateClock();
             IsAnimationAtBeginning = true;
+            AnimationIteration = 1;
 
             AnimationClock.CurrentTimeInvalidated += (sender, args) =>
             {
