@@ -180,10 +180,16 @@ namespace Melmedex.Toolkit.Wpf.Extensions
                 leftStop = stop;
             }
 
-            // Will not happen as we checked if offset is before first stop and after last stop
+            // Offset lies after the last stop
             if (rightStop == null)
             {
-                throw new System.InvalidOperationException();
+                return stops[stops.Length - 1].Color;
+            }
+
+            // Offset lies at or before the first stop
+            if (rightStop == leftStop)
+            {
+                return leftStop.Color;
             }
 
             // Calculates the weight of the left and right stop from offset (left defines start = 0, right defines end = 1)
