@@ -30,7 +30,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Images
             BitsHandle = GCHandle.Alloc(Bits, GCHandleType.Pinned);
             // A stride of width * 4 bytes means rows have no padding, which matches the int array.
             // The bitmap shares this memory, so writes to Bits appear in Bitmap without a copy.
-            Bitmap = new Bitmap(width, height, width * 4, PixelFormat.Format32bppPArgb, BitsHandle.AddrOfPinnedObject());
+            Bitmap = new Bitmap(width, height, width * 4, PixelFormat.Format32bppArgb, BitsHandle.AddrOfPinnedObject());
         }
 
         /// <summary>
