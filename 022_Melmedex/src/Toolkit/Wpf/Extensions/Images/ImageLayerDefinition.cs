@@ -115,13 +115,13 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Images
                 return false;
             }
 
-            // ImageKey is compared with ==, which means reference identity on object, so keys must
-            // be the same instance. Clip is compared by its method only: delegates to the same
+            // ImageKey is compared with object.Equals, so equal boxed values or equal strings match.
+            // Clip is compared by its method only: delegates to the same
             // method on different targets count as equal, and two null clips are equal.
             // ClipLocations is not compared.
             return Location.X.IsEqualTo(other.Location.X)
                 && Location.Y.IsEqualTo(other.Location.Y)
-                && ImageKey == other.ImageKey
+                && object.Equals(ImageKey, other.ImageKey)
                 && Size.Width.IsEqualTo(other.Size.Width)
                 && Size.Height.IsEqualTo(other.Size.Height)
                 && Clip?.Method == other.Clip?.Method;
@@ -141,7 +141,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions.Images
                 // A null key hashes to 0 through the default comparer.
                 hash = (hash * -1521134295) + EqualityComparer<object>.Default.GetHashCode(ImageKey);
                 // A null Clip hashes to 0.
-                hash = (hash * -1521134295) + EqualityComparer<Func<Size, Geometry>>.Default.GetHashCode(Clip);
+                hash = (hash * -1521134295) + (Clip?.Method?.GetHashCode() ?? 0);
                 return hash;
             }
         }
