@@ -126,6 +126,21 @@ namespace Melmedex.Toolkit.Wpf.Extensions
                 }
             }
 
+            if ((modifiers & Keys.Shift) == Keys.Shift)
+            {
+                keyState[(int)Keys.ShiftKey] = HighBit;
+            }
+
+            if ((modifiers & Keys.Control) == Keys.Control)
+            {
+                keyState[(int)Keys.ControlKey] = HighBit;
+            }
+
+            if ((modifiers & Keys.Alt) == Keys.Alt)
+            {
+                keyState[(int)Keys.Menu] = HighBit;
+            }
+
             return keyState;
         }
         #endregion
