@@ -21,7 +21,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions
             var intPtr = Marshal.AllocHGlobal(size);
             var data = new byte[size];
 
-            Marshal.StructureToPtr(instance, intPtr, true);
+            Marshal.StructureToPtr(instance, intPtr, false);
             Marshal.Copy(intPtr, data, 0, size);
             Marshal.FreeHGlobal(intPtr);
             return data;
@@ -40,11 +40,16 @@ namespace Melmedex.Toolkit.Wpf.Extensions
 
             // data must hold at least Marshal.SizeOf(T) bytes or Marshal.Copy throws; any bytes
             // past that size are ignored.
-            Marshal.Copy(data, 0, intPtr, size);
-            var result = (T)Marshal.PtrToStructure(intPtr, typeof(T));
-            Marshal.FreeHGlobal(intPtr);
-
-            return result;
+            try
+            {
+                Marshal.Copy(data, 0, intPtr, size);
+                var result = (T)Marshal.PtrToStructure(intPtr, typeof(T));
+                return result;
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(intPtr);
+            }
         }
 
         /// <summary>
