@@ -287,6 +287,9 @@ namespace Melmedex.Toolkit.Wpf.Extensions
             if (rect.IsEmpty || rect.Width.IsEqualTo(0.0) || rect.Height.IsEqualTo(0.0))
                 return Array.Empty<Rect>();
 
+            if (!obstructions.Any())
+                return new[] { rect };
+
             var list = new List<Rect>();
             var others = new List<Rect>();
             // Each obstruction is excluded from the whole rect on its own. A strip that is free of
