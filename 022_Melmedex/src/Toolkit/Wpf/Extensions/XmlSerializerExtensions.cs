@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -8,6 +10,13 @@ namespace Melmedex.Toolkit.Wpf.Extensions
 {
     public static class XmlSerializerExtensions
     {
+        private static readonly ConcurrentDictionary<Type, XmlSerializer> Serializers = new ConcurrentDictionary<Type, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer<T>()
+        {
+            return Serializers.GetOrAdd(typeof(T), t => new XmlSerializer(t, t.GetNestedTypes()));
+        }
+
         /// <summary>
         /// Serialize an item of type T
         /// </summary>
@@ -19,7 +28,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions
         {
             // Nested types are passed as extra known types so derived types declared inside T can
             // be serialized.
-            var ser = new XmlSerializer(typeof(T), typeof(T).GetNestedTypes());
+            var ser = GetSerializer<T>();
             using (MemoryStream msIn = new MemoryStream())
             {
                 using (XmlTextWriter writer = new XmlTextWriter(msIn, encoding))
@@ -49,7 +58,7 @@ namespace Melmedex.Toolkit.Wpf.Extensions
             // Deserialize must receive the encoding used by Serialize, or the re-encoded bytes
             // will not match the XML declaration.
             byte[] bufferIn = encoding.GetBytes(item);
-            var ser = new XmlSerializer(typeof(T), typeof(T).GetNestedTypes());
+            var ser = GetSerializer<T>();
             using (MemoryStream msIn = new MemoryStream(bufferIn))
             {
                 return (T)ser.Deserialize(msIn);
