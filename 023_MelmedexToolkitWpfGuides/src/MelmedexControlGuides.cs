@@ -756,9 +756,9 @@ namespace Melmedex.Toolkit.Wpf.Guides
 
         private static void NavigatorSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // Only acts when the sender is a navigator, and then forces a full re-render of its
+            // Only acts when the sender has a navigator, and then forces a full re-render of its
             // presenter.
-            if (sender is MelmedexControlGuideNavigator navigator)
+            if (sender is FrameworkElement element && GetNavigator(element) is MelmedexControlGuideNavigator navigator)
             {
                 RefreshGuides(navigator.Presenter, true, true);
             }
@@ -786,13 +786,15 @@ namespace Melmedex.Toolkit.Wpf.Guides
             // A null or empty path leaves the current topics unchanged.
             if (e.NewValue is string filePath && !string.IsNullOrEmpty(filePath))
             {
-                var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                var serializer = new XmlGuideSerializer();
-                var topics = serializer.Deserialize(stream);
+                using (var stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                {
+                    var serializer = new XmlGuideSerializer();
+                    var topics = serializer.Deserialize(stream);
 
-                // Topic ids must be unique; a duplicate makes ToDictionary throw
-                // ArgumentException. The topics replace any set earlier on this element.
-                SetTopics(d, topics.ToDictionary(t => t.Id, t => t));
+                    // Topic ids must be unique; a duplicate makes ToDictionary throw
+                    // ArgumentException. The topics replace any set earlier on this element.
+                    SetTopics(d, topics.ToDictionary(t => t.Id, t => t));
+                }
             }
         }
 
@@ -800,13 +802,15 @@ namespace Melmedex.Toolkit.Wpf.Guides
         {
             if (e.NewValue is Uri uri)
             {
-                var stream = Application.GetResourceStream(uri).Stream;
-                var serializer = new XmlGuideSerializer();
-                var topics = serializer.Deserialize(stream);
+                using (var stream = Application.GetResourceStream(uri).Stream)
+                {
+                    var serializer = new XmlGuideSerializer();
+                    var topics = serializer.Deserialize(stream);
 
-                // As with TopicsFile, duplicate ids throw, and a null Uri leaves the topics as
-                // they are.
-                SetTopics(d, topics.ToDictionary(t => t.Id, t => t));
+                    // As with TopicsFile, duplicate ids throw, and a null Uri leaves the topics as
+                    // they are.
+                    SetTopics(d, topics.ToDictionary(t => t.Id, t => t));
+                }
             }
         }
 
