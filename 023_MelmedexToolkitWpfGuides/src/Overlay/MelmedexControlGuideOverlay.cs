@@ -88,8 +88,11 @@ namespace Melmedex.Toolkit.Wpf.Guides.Overlay
         {
             var resources = MelmedexControlGuides.GetResources(adornedElement);
             var properties = MelmedexControlGuides.GetTopicProperties(adornedElement);
-            // _adornedElement and its refresh handler stay those given to the constructor; only
-            // the items receive the new element.
+            // _adornedElement and its refresh handler move to the new element, and the items
+            // receive it as well.
+            _adornedElement.RemoveHandler(MelmedexControlGuides.RefreshGuidesEvent, new RoutedEventHandler(OnRefresh));
+            _adornedElement = adornedElement;
+            _adornedElement.AddHandler(MelmedexControlGuides.RefreshGuidesEvent, new RoutedEventHandler(OnRefresh));
             _items.Update(adornedElement, resources, properties, items, captions, navigator);
             _mask.Update();
         }
