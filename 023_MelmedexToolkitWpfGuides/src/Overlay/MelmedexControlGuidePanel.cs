@@ -393,7 +393,10 @@ namespace Melmedex.Toolkit.Wpf.Guides.Overlay
                                             ControlGeometry relatedControlGeo = new ControlGeometry(Presenter, related);
                                             Geometry relatedGeo = relatedControlGeo.GetGeometry();
 
-                                            boldOutlines.Children.Add(relatedGeo);
+                                            if (relatedGeo != null)
+                                            {
+                                                boldOutlines.Children.Add(relatedGeo);
+                                            }
                                         }
                                     }
                                 }
