@@ -201,13 +201,13 @@ namespace Melmedex.Toolkit.Wpf.Guides.Overlay
 
             // Always removing first keeps HandleMove from being registered twice when this runs
             // again.
-            container.RemoveMouseMoveWithinWindowEventHandler(_element, HandleMove);
+            container.RemoveMouseMoveWithinWindowEventHandler(_rootElement, HandleMove);
 
             // A disabled element gets no mouse input of its own. While guides are showing,
             // window-level moves keep hints working over disabled controls.
-            if (!_element.IsEnabled && MelmedexControlGuides.GetIsShowingGuides(_element))
+            if (!_rootElement.IsEnabled && MelmedexControlGuides.GetIsShowingGuides(_rootElement))
             {
-                container.AddMouseMoveWithinWindowEventHandler(_element, HandleMove);
+                container.AddMouseMoveWithinWindowEventHandler(_rootElement, HandleMove);
             }
         }
 
@@ -276,6 +276,11 @@ namespace Melmedex.Toolkit.Wpf.Guides.Overlay
                         WeakEventManager<FrameworkElement, RoutedEventArgs>.RemoveHandler(_element, nameof(_element.Loaded), ElementLoaded);
                         _element.IsEnabledChanged -= new DependencyPropertyChangedEventHandler(ElementIsEnabledChanged);
                         _element.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(ElementIsVisibleChanged);
+
+                        if (_element is IMelmedexControlGuideGeometryChanged geometry)
+                        {
+                            geometry.ControlGuideGeometryChanged -= ChangeableControlGuideGeometryChanged;
+                        }
 
                         if (_presenter != null)
                         {
