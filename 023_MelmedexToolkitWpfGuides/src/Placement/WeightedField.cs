@@ -147,7 +147,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Placement
             var maxValue = weights[max.Y, max.X];
             var minValue = weights[min.Y, min.X];
 
-            // When every weight is equal the span is 0 and the division produces NaN sizes.
+            // When every weight is equal the span is 0, so every ellipse gets size 0.
             var valueSpan = maxValue - minValue;
 
             var result = new GeometryGroup();
@@ -155,7 +155,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Placement
             {
                 for (int j = 0; j < points.GetLength(1); j++)
                 {
-                    var value = (weights[i, j] - minValue) / valueSpan;
+                    var value = valueSpan.IsEqualTo(0) ? 0 : (weights[i, j] - minValue) / valueSpan;
                     var size = maxSize * value;
 
                     var ellipse = new EllipseGeometry(points[i, j].CreateCentered(new Size(size, size)));
