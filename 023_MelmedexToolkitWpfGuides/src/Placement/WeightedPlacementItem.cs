@@ -51,7 +51,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Placement
             // Region is the set of allowed centre points, inset by half the placement size on each
             // side, so a centred callout stays inside the available size. For example, a 100x40
             // callout in an 800x600 area gives centres from (50,20) to (750,580).
-            Region = new Rect(placementSize.Width / 2, placementSize.Height / 2, availableSize.Width - placementSize.Width, availableSize.Height - placementSize.Height);
+            Region = new Rect(placementSize.Width / 2, placementSize.Height / 2, Math.Max(0, availableSize.Width - placementSize.Width), Math.Max(0, availableSize.Height - placementSize.Height));
             // The field is set up for target proximity first. Later changes to obstructions or
             // preferred angle only update their own part of the calculation.
             Field.InitCalculation(Region, Spacing, WeightedFieldCalculationTypes.TargetProximity);
@@ -73,7 +73,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Placement
 
             Spacing = spacing;
             // This uses the same centre-region inset as the point constructor.
-            Region = new Rect(placementSize.Width / 2, placementSize.Height / 2, availableSize.Width - placementSize.Width, availableSize.Height - placementSize.Height);
+            Region = new Rect(placementSize.Width / 2, placementSize.Height / 2, Math.Max(0, availableSize.Width - placementSize.Width), Math.Max(0, availableSize.Height - placementSize.Height));
             Field.InitCalculation(Region, Spacing, WeightedFieldCalculationTypes.TargetProximity);
         }
 
@@ -195,12 +195,14 @@ namespace Melmedex.Toolkit.Wpf.Guides.Placement
 
         Tuple<double, Point> SampleIdealPoint(Tuple<double, Point> placement)
         {
-            // The target point itself is scored even if it lies outside Region.
-            var value = Field.CalculateWeightedValue(Field.TargetPoint);
+            // The target point is scored at the nearest centre inside Region, so a callout centred
+            // there stays inside the available area.
+            var target = new Point(Math.Min(Math.Max(Field.TargetPoint.X, Region.Left), Region.Right), Math.Min(Math.Max(Field.TargetPoint.Y, Region.Top), Region.Bottom));
+            var value = Field.CalculateWeightedValue(target);
             
             if (value.IsGreaterThan(placement.Item1))
             {
-                return new Tuple<double, Point>(value, Field.TargetPoint);
+                return new Tuple<double, Point>(value, target);
             }
 
             return placement;
