@@ -163,7 +163,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Shapes
                 TargetPoint = originBottom;
                 TargetVector = pathDirectionUp;
             }
-            else if (left)
+            else
             {
                 OriginPoint = targetRight;
                 OriginVector = pathDirectionRight;
