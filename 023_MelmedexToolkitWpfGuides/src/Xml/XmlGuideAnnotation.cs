@@ -24,7 +24,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
         /// Gets a collection of hints.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
-        public override IEnumerable<IMelmedexControlGuideAnnotationHint> Hints => Items.Where(i => i is IMelmedexControlGuideAnnotationHint).Cast<IMelmedexControlGuideAnnotationHint>();
+        public override IEnumerable<IMelmedexControlGuideAnnotationHint> Hints => Items?.Where(i => i is IMelmedexControlGuideAnnotationHint).Cast<IMelmedexControlGuideAnnotationHint>() ?? new IMelmedexControlGuideAnnotationHint[0];
 
         /// <summary>
         /// Gets a collection of conditions.
