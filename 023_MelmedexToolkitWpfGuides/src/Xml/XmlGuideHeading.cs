@@ -136,7 +136,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
                 return new();
             }
 
-            string raw = string.IsNullOrEmpty(Resource) ? string.Join(string.Empty, Text) : resources?.GetString(Resource) ?? string.Empty;
+            string raw = string.IsNullOrEmpty(Resource) ? string.Join(string.Empty, Text ?? new string[0]) : resources?.GetString(Resource) ?? string.Empty;
             string content = raw.NormalizeWhitespace();
 
             return new ObservableCollection<Documents.Inline>()
