@@ -66,12 +66,12 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
         /// Gets a collection of hints.
         /// </summary>
         [System.Xml.Serialization.XmlIgnore]
-        public override IEnumerable<IMelmedexControlGuideAnnotationHint> Hints => Items.Where(i => i is IMelmedexControlGuideAnnotationHint).Cast<IMelmedexControlGuideAnnotationHint>();
+        public override IEnumerable<IMelmedexControlGuideAnnotationHint> Hints => Items?.Where(i => i is IMelmedexControlGuideAnnotationHint).Cast<IMelmedexControlGuideAnnotationHint>() ?? new IMelmedexControlGuideAnnotationHint[0];
 
         /// <summary>
         /// Gets the related control keys.
         /// </summary>
-        public IEnumerable<string> RelatedControls => Items.Where(i => i is XmlGuideRelation).Cast<XmlGuideRelation>().Select(i => i.ControlKey);
+        public IEnumerable<string> RelatedControls => Items?.Where(i => i is XmlGuideRelation).Cast<XmlGuideRelation>().Select(i => i.ControlKey) ?? new string[0];
 
         /// <summary>
         /// Gets the collection of inlines representing the this element's formatted text.
