@@ -41,7 +41,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
         {
             var index = 0;
 
-            var parameter = string.IsNullOrEmpty(this.Resource) ? string.Join(string.Empty, this.Text) : resources?.GetString(this.Resource) ?? string.Empty;
+            var parameter = string.IsNullOrEmpty(this.Resource) ? string.Join(string.Empty, this.Text ?? new string[0]) : resources?.GetString(this.Resource) ?? string.Empty;
 
             var value = parameter;
 
