@@ -10,6 +10,11 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
     /// </summary>
     public class XmlGuideSerializer
     {
+        // Registers the nested types of XmlGuideTopics as extra known types, so elements typed
+        // by them can be read without their own XmlInclude. Built once and shared, since each
+        // construction with extra types generates a dynamic assembly.
+        private static readonly XmlSerializer CachedSerializer = new XmlSerializer(typeof(XmlGuideTopics), typeof(XmlGuideTopics).GetNestedTypes());
+
         /// <summary>
         /// Deserializes the topics from the specified XML stream.
         /// </summary>
@@ -17,9 +22,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
         /// <returns>An enumeration of topics.</returns>
         public IEnumerable<IMelmedexControlGuideTopic> Deserialize(Stream stream)
         {
-            // Registers the nested types of XmlGuideTopics as extra known types, so elements typed
-            // by them can be read without their own XmlInclude.
-            XmlSerializer serializer = new XmlSerializer(typeof(XmlGuideTopics), typeof(XmlGuideTopics).GetNestedTypes());
+            XmlSerializer serializer = CachedSerializer;
 
             // DTDs are prohibited and no resolver is set, so entity expansion and external fetches
             // never run while reading.
