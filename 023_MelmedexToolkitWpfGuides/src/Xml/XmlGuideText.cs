@@ -52,7 +52,7 @@ namespace Melmedex.Toolkit.Wpf.Guides.Xml
                 return new ObservableCollection<Inline>();
             }
 
-            var parameter = string.IsNullOrEmpty(this.Resource) ? string.Join(string.Empty, this.Text) : resources?.GetString(this.Resource) ?? string.Empty;
+            var parameter = string.IsNullOrEmpty(this.Resource) ? string.Join(string.Empty, this.Text ?? new string[0]) : resources?.GetString(this.Resource) ?? string.Empty;
 
             string text = parameter.NormalizeWhitespace();
 
