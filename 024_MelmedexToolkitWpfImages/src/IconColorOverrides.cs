@@ -123,6 +123,7 @@ namespace Melmedex.Toolkit.Wpf.Images
             private readonly WeakReference<ResourceDictionary> _providedResources;
             private readonly WeakReference<ResourceDictionary> _resources;
             private readonly WeakReference<FrameworkElement> _element;
+            private readonly WeakReference<ResourceDictionary> _suppliedResources;
 
             /// <summary>
             /// Initializes a new instance of the <see cref="Behavior"/> class.
@@ -156,6 +157,7 @@ namespace Melmedex.Toolkit.Wpf.Images
                     if (suppliedResources != null)
                     {
                         providedResources.MergedDictionaries.Add(suppliedResources);
+                        _suppliedResources = new WeakReference<ResourceDictionary>(suppliedResources);
                     }
                     providedResources.MergedDictionaries.Add(resources);
                 }
@@ -253,6 +255,11 @@ namespace Melmedex.Toolkit.Wpf.Images
                     // added it to only one of them.
                     element?.Resources.MergedDictionaries.Remove(resources);
                     providedResources?.MergedDictionaries.Remove(resources);
+                }
+
+                if (_suppliedResources != null && _suppliedResources.TryGetTarget(out var suppliedResources))
+                {
+                    providedResources?.MergedDictionaries.Remove(suppliedResources);
                 }
             }
         }
