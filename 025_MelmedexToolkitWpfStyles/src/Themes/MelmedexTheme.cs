@@ -266,9 +266,10 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes
                 foreach (var theme in _serializer.Collect(folder, XmlThemeFileFilter))
                 {
                     // The indexer replaces an existing theme with the same key instead of
-                    // throwing, so a file can override an embedded theme of the same id. Only
-                    // _xmlThemes is written here; _themes is not.
+                    // throwing, so a file can override an embedded theme of the same id. Both
+                    // _xmlThemes and _themes are written here.
                     _xmlThemes[GetThemeKey(theme)] = theme;
+                    AddTheme(theme, _themes);
                 }
             }
         }
@@ -285,8 +286,13 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes
         private static void XmlThemeKeyPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             // Matches on ResourceId against the string value; the first match in dictionary order
-            // wins. Setting the property back to null also reaches the throw, since no string id
-            // equals null.
+            // wins. Setting the property back to null clears the element's theme key.
+            if (e.NewValue == null)
+            {
+                SetThemeKey(d, null);
+                return;
+            }
+
             var theme = _xmlThemes.Values.FirstOrDefault(t => GetThemeKey(t).ResourceId.Equals(e.NewValue));
 
             if (theme == default)
@@ -323,6 +329,9 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes
                     // TryFindResource walks up from the source through its ancestors and
                     // application resources, so a source that itself took its theme from above
                     // still yields a dictionary.
+                    RemoveOldTheme(element.Resources, merged, ThemeResourceKeyIdentifier);
+                    RemoveOldTheme(element.Resources, merged, ImageResourceKeyIdentifier);
+
                     if (source.TryFindResource(ImageResourceKeyIdentifier) is ResourceDictionary image)
                     {
                         element.Resources[ImageResourceKeyIdentifier] = image;
