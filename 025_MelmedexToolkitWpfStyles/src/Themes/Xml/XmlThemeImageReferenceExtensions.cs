@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using Melmedex.Toolkit.Common.Themes.Xml;
@@ -31,9 +32,8 @@ namespace Melmedex.Toolkit.Wpf.Styles.Themes.Xml
 
         public static void SetViewport(this XmlThemeImageReference self, Rect value)
         {
-            // Rect.ToString uses the current culture, so on a locale with a comma decimal
-            // separator the separator changes and the text may not parse back.
-            self.viewport = value.ToString();
+            // The invariant culture keeps the text readable by Rect.Parse on any locale.
+            self.viewport = value.ToString(CultureInfo.InvariantCulture);
         }
 
         public static BrushMappingMode GetViewportUnits(this XmlThemeImageReference self)
