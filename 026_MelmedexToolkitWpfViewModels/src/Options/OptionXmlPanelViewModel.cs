@@ -112,10 +112,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
                 BuildContentLookup(schema);
 
                 // Picks the view model of the schema's first content entry, provided some
-                // navigator link refers to it; otherwise Content becomes null.
+                // navigator link refers to it; otherwise the placeholder stays.
                 Content = _contentLookup.Values.FirstOrDefault(x =>
+                    x.ContentSource != null &&
                     x.ContentSource == schema.Contents.FirstOrDefault() &&
-                    _contentLookup.ContainsKey(x.ContentSource.Id));
+                    _contentLookup.ContainsKey(x.ContentSource.Id)) ?? EmptyContent;
 
                 var dataSource = new TreeNavigatorDataSource(schema.TreeNavigator, Resources);
                 // Selection changes on the data source drive which topic's content is shown.
@@ -127,8 +128,11 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Options
                 };
 
                 // Opens the tree at the topic now shown; this reads Content.ContentSource, so it
-                // depends on the match above succeeding.
-                dataSource.SelectAndExpand(dataSource.FindNode(Content.ContentSource.Id));
+                // runs only when the match above succeeded.
+                if (Content != EmptyContent)
+                {
+                    dataSource.SelectAndExpand(dataSource.FindNode(Content.ContentSource.Id));
+                }
             }
         }
 
