@@ -108,7 +108,7 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Xml.Schema {
             }
 
             Contracts.Xml.Schema.IXmlPanelInline last = null;
-            for (var i = 0; i < Items.Length; ++i) 
+            for (var i = 0; i < (Items?.Length ?? 0); ++i) 
             {
                 if (Items[i] is Contracts.Xml.Schema.IXmlPanelInline inlineOptions) 
                 {
@@ -483,7 +483,7 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Xml.Schema {
         }
 
         public void UpdateTitle(Contracts.Xml.IXmlPanelResources resources) {
-            Title = resources.GetString(Resource);
+            Title = Resource == null ? Text?.First() : resources.GetString(Resource);
         }
 
         [System.Xml.Serialization.XmlElementAttribute("Link")]
