@@ -710,11 +710,11 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
             new OptionImageConverter();
 
         /// <summary>
-        /// The map is static, so every instance of this converter shares it. A source list
-        /// converted through one instance is tracked for all of them. Entries are only added or
+        /// The map belongs to this instance, so each converter instance tracks its own source
+        /// lists and updates only its own targets. Entries are only added or
         /// replaced here and are never removed, so each converted source list, and its target list,
         /// stays referenced by this map.
         /// </summary>
-        private static Dictionary<ObservableCollection<IOptionReviewerViewModel>, ObservableCollection<MelmedexReviewer>> _sourceToTargetDict = new Dictionary<ObservableCollection<IOptionReviewerViewModel>, ObservableCollection<MelmedexReviewer>>();
+        private Dictionary<ObservableCollection<IOptionReviewerViewModel>, ObservableCollection<MelmedexReviewer>> _sourceToTargetDict = new Dictionary<ObservableCollection<IOptionReviewerViewModel>, ObservableCollection<MelmedexReviewer>>();
     }
 }
