@@ -8,6 +8,7 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -19,6 +20,8 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
     /// </summary>
     public class OptionTabularInputColumnsConverter : IValueConverter
     {
+        private static readonly ConditionalWeakTable<ObservableCollection<DataGridColumn>, EventHandler<NotifyCollectionChangedEventArgs>> ColumnHandlers =
+            new ConditionalWeakTable<ObservableCollection<DataGridColumn>, EventHandler<NotifyCollectionChangedEventArgs>>();
         /// <summary>
         /// Helper method to build a <see cref="Binding"/> for setting an instance of <see cref="Controls.MelmedexTextBoxExtended"/>.
         /// </summary>
@@ -65,9 +68,11 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
                 }
 
                 // The lambda captures this column collection, so later changes to the view model
-                // list are mirrored into it. The handler is never detached, so the source keeps
-                // the columns alive as long as the source itself lives.
-                tabularInputViewModels.CollectionChanged += (sender, args) => OnOptionColumnViewModelsCollectionChanged(tabularInputColumns, args);
+                // list are mirrored into it. The source holds the handler only weakly and the
+                // column collection keeps it alive, so unused column lists can be collected.
+                EventHandler<NotifyCollectionChangedEventArgs> handler = (sender, args) => OnOptionColumnViewModelsCollectionChanged(tabularInputColumns, args);
+                ColumnHandlers.Add(tabularInputColumns, handler);
+                CollectionChangedEventManager.AddHandler(tabularInputViewModels, handler);
 
                 return tabularInputColumns;
             }
