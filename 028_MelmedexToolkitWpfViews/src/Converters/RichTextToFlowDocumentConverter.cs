@@ -13,7 +13,8 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
 {
     /// <summary>
     /// Converts between the rich-text view-model document and a WPF FlowDocument; only paragraph
-    /// blocks are mapped, and any other block kind becomes a null entry.
+    /// blocks are mapped, and any other block kind is skipped in the FlowDocument or becomes a
+    /// null entry in the view model.
     /// </summary>
     public class RichTextToFlowDocumentConverter : IValueConverter
     {
@@ -33,7 +34,11 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
 
                 foreach (var block in richTextDocumentViewModel.Blocks)
                 {
-                    flowDocument.Blocks.Add(BuildFlowDocumentBlock(block));
+                    var flowDocumentBlock = BuildFlowDocumentBlock(block);
+                    if (flowDocumentBlock != null)
+                    {
+                        flowDocument.Blocks.Add(flowDocumentBlock);
+                    }
                 }
 
                 return flowDocument;
