@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Data;
 using Melmedex.Toolkit.Wpf.Controls.Tree;
@@ -19,6 +20,7 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
     /// </summary>
     public class TreeSourceConverter : IValueConverter
     {
+        private static readonly ConditionalWeakTable<object, object> Wrappers = new ConditionalWeakTable<object, object>();
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null)
@@ -34,9 +36,10 @@ namespace Melmedex.Toolkit.Wpf.Views.Converters
             }
 
             // Example: a source implementing ITreeDataSource<Foo> gives the arguments [Foo], so a
-            // DataSource<Foo> is created with the value as its constructor argument.
+            // DataSource<Foo> is created with the value as its constructor argument, and reused for
+            // later conversions of the same source.
             var genericArguments = value.GetType().GetTypeDefinitionForRawGeneric(typeof(ITreeDataSource<>)).GetGenericArguments();
-            return Activator.CreateInstance(typeof(DataSource<>).MakeGenericType(genericArguments), value);
+            return Wrappers.GetValue(value, v => Activator.CreateInstance(typeof(DataSource<>).MakeGenericType(genericArguments), v));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
