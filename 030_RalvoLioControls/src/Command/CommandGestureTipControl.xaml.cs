@@ -193,7 +193,7 @@ namespace RalvoLio.Controls.Command
                 // text it had before.
                 default:
                     mouse.Visibility = Visibility.Hidden;
-                    multiplier.Visibility = Visibility.Visible;
+                    multiplier.Visibility = Visibility.Hidden;
                     break;
             }
         }
