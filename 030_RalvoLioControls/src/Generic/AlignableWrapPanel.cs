@@ -98,7 +98,7 @@ namespace RalvoLio.Controls.Generic
         private List<List<UIElement>> layout;
         public static readonly DependencyProperty HorizontalLayoutAlignmentProperty =
             DependencyProperty.Register("HorizontalLayoutAlignment",
-                typeof(HorizontalAlignment), typeof(AlignableWrapPanel), new PropertyMetadata(HorizontalAlignment.Center));
+                typeof(HorizontalAlignment), typeof(AlignableWrapPanel), new FrameworkPropertyMetadata(HorizontalAlignment.Center, FrameworkPropertyMetadataOptions.AffectsArrange));
 
         public HorizontalAlignment HorizontalLayoutAlignment { get => (HorizontalAlignment)GetValue(HorizontalLayoutAlignmentProperty); set => SetValue(HorizontalLayoutAlignmentProperty, value); }
     }
