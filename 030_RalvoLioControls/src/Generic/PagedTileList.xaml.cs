@@ -131,11 +131,15 @@ namespace RalvoLio.Controls.Generic
             p.UpdatePageButtonsEnabled();
         }
         /// <summary>
-        /// PageCommands is null until Pages first changes; this method relies on
-        /// PagesPropertyChanged having run first and throws otherwise.
+        /// PageCommands is null until Pages first changes; until then there are no page buttons
+        /// to update.
         /// </summary>
         private void UpdateSelectedNavButton()
         {
+            if (PageCommands == null)
+            {
+                return;
+            }
             for (int i = 0; i < PageCommands.Count; i++)
             {
                 ((CommandProxy)PageCommands[i]).Checked = (i == Page);
