@@ -72,6 +72,7 @@ namespace RalvoLio.Controls.Generic
 
             SizeChanged += (sender, args) => { CacheSize(); UpdateWindowSize(); };
             Loaded += ThreadedPanel_Loaded;
+            Unloaded += ThreadedPanel_Unloaded;
         }
 
         private void AttachNotifierEvents()
@@ -92,6 +93,8 @@ namespace RalvoLio.Controls.Generic
 
         protected override void OnVisualParentChanged(DependencyObject oldParent)
         {
+            base.OnVisualParentChanged(oldParent);
+
             // Any layout pass in the parent can move this panel without a SizeChanged, so position
             // is recomputed on each parent LayoutUpdated.
             if (oldParent is UIElement ui1) { ui1.LayoutUpdated -= parent_LayoutUpdated; }
@@ -196,7 +199,16 @@ namespace RalvoLio.Controls.Generic
             CacheEnabled();
             CacheVisible();
 
+            if (OverlayWindow == null) { CreateOverlayWindow(); }
+
             UpdateAll();
+        }
+
+        private void ThreadedPanel_Unloaded(object sender, RoutedEventArgs e)
+        {
+            DestroyOverlayWindow();
+
+            Handle = IntPtr.Zero;
         }
         #endregion
 
@@ -615,6 +627,7 @@ namespace RalvoLio.Controls.Generic
             (d as ThreadedPanel)._ContentType = e.NewValue as Type;
 
             (d as ThreadedPanel).UpdateWindowContent();
+            (d as ThreadedPanel).UpdateWindowVisibility();
         }
 
         #endregion
