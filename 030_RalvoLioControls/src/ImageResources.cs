@@ -51,6 +51,7 @@ namespace RalvoLio.Controls
 
         public static IEnumerable<string> GetImageResourceKeys()
         {
+            if (Resources == null) return null;
             // Sorted with the default, culture-sensitive string comparer.
             return GetImageResourceKeys(Resources).OrderBy(s => s);
         }
