@@ -86,7 +86,7 @@ namespace RalvoLio.Controls.Launcher
                     // The restored window is centred horizontally on the cursor. For example, a
                     // cursor at x=900 with a 600-wide restore size gives Left=600.
                     Left = point.X - (RestoreBounds.Width / 2);
-                    Top = point.Y + titleBar.Height / 2;
+                    Top = point.Y - titleBar.Height / 2;
                     WindowState = System.Windows.WindowState.Normal;
                     // The state changes to Normal after Left and Top are set, and then the drag
                     // restarts from the new position.
