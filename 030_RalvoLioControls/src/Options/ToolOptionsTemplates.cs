@@ -557,11 +557,12 @@ namespace RalvoLio.Controls.Options
       // The sender must be a CommandProxy; any other ICommandViewModel makes this cast throw.
       var cmd = (CommandProxy)sender;
       PreviewTimer.Stop();
-      // A click during a hover preview only ends the preview and leaves Checked unchanged. A click
-      // with no preview showing toggles Checked.
+      // A click during a hover preview ends the preview and sets Checked, so the container stays
+      // open. A click with no preview showing toggles Checked.
       if (Previewing)
       {
         Previewing = false;
+        cmd.Checked = true;
         return;
       }
 
