@@ -21,6 +21,8 @@ namespace RalvoLio.Controls.Overlays
             // object with an Enabled property drives BracketEnabled.
             var binding = new Binding(nameof(ICockpitViewModel.Enabled));
             SetBinding(BracketEnabledProperty, binding);
+
+            CoerceValue(BracketStandoffProperty);
         }
 
         public bool BracketEnabled
