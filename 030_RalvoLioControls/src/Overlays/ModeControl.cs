@@ -191,6 +191,10 @@ namespace RalvoLio.Controls.Overlays
             header.AppendChild(body);
 
             var content = new FrameworkElementFactory(typeof(ContentPresenter));
+            content.SetBinding(ContentPresenter.ContentTemplateProperty, new Binding("BodyTemplate")
+            {
+                RelativeSource = RelativeSource.TemplatedParent,
+            });
 
             // The control's Padding is applied as the content's margin, inside the border.
             content.SetBinding(MarginProperty, new Binding("Padding")
@@ -212,7 +216,33 @@ namespace RalvoLio.Controls.Overlays
             // This is a local value, so it outranks a Template setter in any style applied to this
             // control.
             Template = CreateTemplate();
+            Loaded += ModeControl_Loaded;
+            Unloaded += ModeControl_Unloaded;
+        }
 
+        private void ModeControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (ItemsSource != null)
+            {
+                ItemsSource.CollectionChanged -= ItemsSource_CollectionChanged;
+                ItemsSource.CollectionChanged += ItemsSource_CollectionChanged;
+            }
+            UpdateItems();
+        }
+
+        private void ModeControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (ItemsSource != null)
+            {
+                ItemsSource.CollectionChanged -= ItemsSource_CollectionChanged;
+            }
+            if (Modes is not null)
+            {
+                foreach (var mode in Modes)
+                {
+                    mode.PropertyChanged -= Mode_PropertyChanged;
+                }
+            }
         }
         /// <summary>
         /// A new view instance is set on every rebuild, and it is null while ItemsSource is null.
