@@ -156,7 +156,11 @@ namespace RalvoLio.Controls.Overlays
             // Resizing re-evaluates the legend position, since the absolute value depends on the
             // current size.
             if (e.Property == System.Windows.FrameworkElement.ActualHeightProperty || e.Property == System.Windows.FrameworkElement.ActualWidthProperty)
-                CoerceValue(LegendAbsLocationProperty);
+            {
+                var absoluteExpression = GetBindingExpression(LegendAbsLocationProperty);
+                if (absoluteExpression != null)
+                    absoluteExpression.UpdateTarget();
+            }
 
             if (e.Property == LegendAbsLocationProperty)
             {
