@@ -332,15 +332,14 @@ namespace RalvoLio
                 var first = values.First();
 
                 // Two enumerables are compared item by item unless both are empty; otherwise,
-                // including two empty collections, the comparison falls back to reference
-                // equality.
+                // including two empty collections, the comparison falls back to object.Equals.
                 value = values.Skip(1)
                     .All(v =>
                         v is System.Collections.IEnumerable && first is System.Collections.IEnumerable &&
                         ((v as System.Collections.IEnumerable).Cast<object>().Any() ||
                          (first as System.Collections.IEnumerable).Cast<object>().Any()) ?
                              (v as System.Collections.IEnumerable).Cast<object>().SequenceEqual((first as System.Collections.IEnumerable).Cast<object>()) :
-                             v == values.First()
+                             object.Equals(v, values.First())
                     );
             }
             else
