@@ -54,7 +54,10 @@ namespace RalvoLio.Controls.Script
             var parent = new Grid();
             // EditorContent must be a Control, and it can have only one visual parent. That is why
             // OnClosed empties this Grid before the popup is dropped.
-            parent.Children.Add(EditorContent as Control);
+            if (EditorContent is Control editor)
+            {
+                parent.Children.Add(editor);
+            }
             _scriptPopup.Child = parent;
             _scriptPopup.PlacementTarget = _button;
             _scriptPopup.IsOpen = _button.IsOpen;
