@@ -410,7 +410,7 @@ namespace RalvoLio.Controls.Script
                         ClickedElement = null;
                         if (System.Windows.Input.Keyboard.IsKeyDown(Key.LeftCtrl) || System.Windows.Input.Keyboard.IsKeyDown(Key.RightCtrl))
                         {
-                            DragDrop.DoDragDrop(container, data, DragDropEffects.Copy | DragDropEffects.Move);
+                            DragDrop.DoDragDrop(container, data, DragDropEffects.Copy);
                         }
                         else
                         {
