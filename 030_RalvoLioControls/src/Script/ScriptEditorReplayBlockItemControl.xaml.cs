@@ -44,9 +44,6 @@ namespace RalvoLio.Controls.Script
             {
                 WeakEventManager<IFeatureTrackBlockViewModel, EventArgs>.AddHandler(newValue, nameof(IFeatureTrackBlockViewModel.FocusEvent), OnFocusEvent);
             }
-            // Any rebinding also scrolls the item into view, including when the new context is
-            // null or not a block.
-            BringIntoView();
         }
 
         private void OnFocusEvent(object sender, EventArgs eventArgs)
