@@ -113,6 +113,8 @@ public partial class ScriptEditorReplayBlockControl : ReplayBlockControlBase
     protected void ParameterButton_OnOpened(object sender, RoutedEventArgs e)
     {
         _parameterButton = sender as MelmedexDropdownButton;
+        if (ParameterContent is not Control)
+            return;
         _scriptPopup = new Popup();
         var grid = new Grid();
         grid.Children.Add(ParameterContent as Control);
