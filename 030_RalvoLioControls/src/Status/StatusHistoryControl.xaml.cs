@@ -8,14 +8,11 @@ namespace RalvoLio.Controls.Status
     public class StatusHistoryDataGrid : DataGrid
     {
         /// <summary>
-        /// This hides DataGrid.RowStyle; values set through this type go to this separate property,
-        /// not DataGrid.RowStyleProperty.
+        /// This hides DataGrid.RowStyle; values set through this type go to
+        /// DataGrid.RowStyleProperty.
         /// </summary>
         public static readonly DependencyProperty RowStyleProperty =
-            DependencyProperty.Register("RowStyle",
-                typeof(Style),
-                typeof(StatusHistoryDataGrid),
-                new PropertyMetadata());
+            DataGrid.RowStyleProperty;
 
         public Style RowStyle
         {
