@@ -761,11 +761,10 @@ namespace OblaLio.CyroTra.BRep
                     INominalFace nominalFace = hostEvaluation as INominalFace;
                     if (nominalFace != null)
                     {
-                        // A hosted point that coincides with a real modeler vertex returns from
-                        // the whole method. Nothing is then applied or published, including points
-                        // already collected.
+                        // A hosted point that coincides with a real modeler vertex is skipped. The
+                        // other points are still processed, applied and published.
                         if (TryGetVertex(((INominalFace)nominalFace.GetMaster()).ModelerFace, hostedPoint.Point, out IVertex vertex))
-                            return;
+                            continue;
                         deleteInfo.DeletedReferences.Add(vertexReference);
                         ConnectivityManager.TopologyReferenceDictionary.RemoveByTopologyReference(vertexReference);
                         // The host and all its edges are marked modified because removing the
@@ -784,7 +783,7 @@ namespace OblaLio.CyroTra.BRep
                     if (nominalEdge != null)
                     {
                         if (TryGetVertex(((INominalEdge)nominalEdge.GetMaster()).ModelerEdge, hostedPoint.Point, out IVertex vertex))
-                            return;
+                            continue;
                         deleteInfo.DeletedReferences.Add(vertexReference);//adding deleted vertexReference
                         ConnectivityManager.TopologyReferenceDictionary.RemoveByTopologyReference(vertexReference);
                         deleteInfo.ModifiedReferences.AddUnique(hostReference); //adding host edge to changed entities
@@ -871,7 +870,7 @@ namespace OblaLio.CyroTra.BRep
                                     ConnectivityManager.TopologyReferenceDictionary.RemoveByTopologyReference(deleteOldReference);
 
                                 // Create Imprinted vertexReference
-                                CreateImprintedVertex(partReference, hostEvaluation, hostedPoint.Point, vertexNewLabel, Matrix.Identity);
+                                CreateImprintedVertex(partReference, hostEvaluationOfMoniker, hostedPoint.Point, vertexNewLabel, Matrix.Identity);
                             }
                         }
                     }
