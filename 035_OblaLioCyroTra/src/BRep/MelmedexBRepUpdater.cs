@@ -454,9 +454,9 @@ namespace OblaLio.CyroTra.BRep
                 IEdge bodyEdge = body.Edges.First();
 
                 IMelmedexBRepEvaluator facet;
-                // With no parent part the curve is left in the frame given by the part
-                // transformation itself.
-                Matrix transform = _partTransformation;
+                // With no parent part the curve is taken relative to this part through the
+                // inverse part transformation alone.
+                Matrix transform = _partTransformation.Inverse;
                 if (parentPart != null)
                 {
                     transform = StaticUtilities.GetComponentTransform(
@@ -635,9 +635,11 @@ namespace OblaLio.CyroTra.BRep
                     IList<Pair<double, Direction>> volumeAndDirections;
                     Point3D position;
                     double error;
-                    // The TryGet result is not checked, so a failed volume computation leaves
-                    // whatever value the call wrote into massProperty.
-                    body.TryGetMassProperties(out massProperty, out position, false, out volumeAndDirections, out error);
+                    // A failed volume computation sets massProperty back to -1.
+                    if (!body.TryGetMassProperties(out massProperty, out position, false, out volumeAndDirections, out error))
+                    {
+                        massProperty = -1;
+                    }
                 }
                 else
                 {
