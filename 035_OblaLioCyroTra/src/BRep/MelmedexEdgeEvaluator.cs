@@ -87,14 +87,14 @@ namespace OblaLio.CyroTra.BRep
 
         void IABrEvaluator.Range(double[] dBoxMin, double[] dBoxMax)
         {
-            // The box is built in local space and only its two corners are transformed, so under
-            // rotation it need not bound the world-space edge.
-            Box box = _edge.GetBoundingBox(Matrix.Identity);
-            var v = _toWorldFromLocal * box.Minimum;
+            // The box is built directly in world space from the edge under the local-to-world
+            // matrix.
+            Box box = _edge.GetBoundingBox(_toWorldFromLocal);
+            var v = box.Minimum;
             dBoxMin[0] = v.X;
             dBoxMin[1] = v.Y;
             dBoxMin[2] = v.Z;
-            Point3D p = _toWorldFromLocal * box.Maximum;
+            var p = box.Maximum;
             dBoxMax[0] = p.X;
             dBoxMax[1] = p.Y;
             dBoxMax[2] = p.Z;
