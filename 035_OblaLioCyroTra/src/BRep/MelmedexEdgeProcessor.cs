@@ -327,7 +327,7 @@ namespace OblaLio.CyroTra.BRep
 
             ints = new[]
             {
-                edge.IsReversed || isReversedOverride ? 0 : 1 //Sense
+                edge.IsReversed != isReversedOverride ? 0 : 1 //Sense
             };
 
             doubles = new[]
