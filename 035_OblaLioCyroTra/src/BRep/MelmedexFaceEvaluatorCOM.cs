@@ -80,14 +80,13 @@ namespace OblaLio.CyroTra.BRep
 
         void Melmedex.Common.Interop.MelmedexBRep.IABrEvaluator.Range(double[] dBoxMin, double[] dBoxMax)
         {
-            // The box is taken in local space and only its two corners are mapped. Under a
-            // rotation the mapped corners need not bound the face in world space.
-            OblaLio.Geometry.Box box = this._face.GetBoundingBox(Matrix.Identity);
-            Point3D min = this._toWorldFromLocal * box.Min;
+            // The box is taken directly in world space, so it bounds the face under any transform.
+            OblaLio.Geometry.Box box = this._face.GetBoundingBox(this._toWorldFromLocal);
+            Point3D min = box.Min;
             dBoxMin[0] = min.X;
             dBoxMin[1] = min.Y;
             dBoxMin[2] = min.Z;
-            Point3D max = this._toWorldFromLocal * box.Max;
+            Point3D max = box.Max;
             dBoxMax[0] = max.X;
             dBoxMax[1] = max.Y;
             dBoxMax[2] = max.Z;
