@@ -41,7 +41,7 @@ namespace OblaLio.CyroTra.BRep
             // A mesh face has no surface sense, so it is given a fixed sense of 1 and a unit UV
             // box.
             int[] faceIndicator = new int[] { 1 };
-            double[] faceLimits = new double[] { 0, 1, 0, 1 }; //face limits irrelevant here as it is MeshFace
+            double[] faceLimits = new double[] { 0, 0, 1, 1 }; //face limits irrelevant here as it is MeshFace
 
             return modelManagerEngine.CreateTopoCell(parentPartReference, entityLabel,
                                                     Melmedex.Common.Interop.MelmedexBRepTypes.eABrTopoType.kABrFacetedSurface,
