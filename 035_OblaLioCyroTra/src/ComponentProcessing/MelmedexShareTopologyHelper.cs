@@ -144,6 +144,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
                             if (targetPartReference == null)
                             {
                                 targetPartReference = bodyPartReference;
+                                sharedTopoInfo.PartReference = targetPartReference;
                             }
                         }
                         // All bodies of each owner's part are collected, including bodies that
@@ -839,6 +840,7 @@ namespace OblaLio.CyroTra.ComponentProcessing
                                     IMelmedexTopologyReference topoRef = null;
                                     foreach (IMelmedexTopologyLabel vertexLabel in vertexLabels)
                                     {
+                                        topoRef = null;
                                         if (vertexLabel is MelmedexVertexConnectionSetLabel)
                                         {
                                             foreach (MelmedexVertexConnection vertexConnection in (vertexLabel as MelmedexVertexConnectionSetLabel).VertexConnections)
@@ -852,9 +854,8 @@ namespace OblaLio.CyroTra.ComponentProcessing
                                             }
                                         }
 
-                                        // topoRef is not reset between labels, so a label that is
-                                        // not a vertex connection is attached to the body found
-                                        // for an earlier label in this loop.
+                                        // topoRef is reset for each label, so a label that is not
+                                        // a vertex connection is not attached to any body here.
                                         if (topoRef != null && !collectionToBeShared.Contains(topoRef))
                                         {
                                             HashSet<IMelmedexTopologyLabel> entityLabels;
