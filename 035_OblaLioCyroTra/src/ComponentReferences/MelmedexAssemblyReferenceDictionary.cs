@@ -186,6 +186,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         {
             // An existing key is left as it is on each side, so adding a pair whose moniker or
             // reference is already mapped only fills in the side that is missing.
+            bool insertedBoth = !_dictMonikerToAssemblyRef.ContainsKey(entityMoniker) && !_dictAssemblyRefToMonikers.ContainsKey(assemblyReferenceImp);
             if (!_dictMonikerToAssemblyRef.ContainsKey(entityMoniker))
             {
                 _dictMonikerToAssemblyRef.Add(entityMoniker, assemblyReferenceImp);
@@ -198,7 +199,7 @@ namespace OblaLio.CyroTra.ComponentReferences
 
             // Changes replayed from a recorded delta pass false here, so applying an undo or redo
             // never records new entries.
-            if (createDelta)
+            if (createDelta && insertedBoth)
                 _assmRefDictDeltas.AssmeblyReferenceDictDeltas.Add(new AssmeblyReferenceDictDelta()
                 {
                     Moniker = entityMoniker,
