@@ -68,9 +68,9 @@ namespace OblaLio.CyroTra.ComponentReferences
             if (referenceImp == null)
                 throw new Exception("Not a valid Part Reference");
 
-            // If the part is not mapped, key stays the default id. The remove below then skips the
-            // forward map, and a removal is still recorded.
-            _dictPartRefToBodyDefId.TryGetValue(referenceImp, out SCObjectId key);
+            // If the part is not mapped, there is nothing to remove and no removal is recorded.
+            if (!_dictPartRefToBodyDefId.TryGetValue(referenceImp, out SCObjectId key))
+                return;
 
             RemoveByObjectIdAndPartReference(key, referenceImp, true);  
         }
@@ -175,7 +175,9 @@ namespace OblaLio.CyroTra.ComponentReferences
         private void Add(SCObjectId entityId, MelmedexPartReference partReferenceImp, bool createDelta)
         {
             // Setting by indexer lets a part point to a new id. If the part was already under
-            // another id, it stays in that id's list as well.
+            // an id, that pair is removed first.
+            if (_dictPartRefToBodyDefId.TryGetValue(partReferenceImp, out SCObjectId oldId))
+                RemoveByObjectIdAndPartReference(oldId, partReferenceImp, createDelta);
             _dictPartRefToBodyDefId[partReferenceImp] = entityId;
 
             if (!_dictBodyDefIdToPartRef.TryGetValue(entityId, out List<MelmedexPartReference> partRefList))
@@ -183,8 +185,7 @@ namespace OblaLio.CyroTra.ComponentReferences
                 partRefList = new List<MelmedexPartReference>();
                 _dictBodyDefIdToPartRef.Add(entityId, partRefList);
             }
-            // The list does not check for duplicates, so adding the same pair twice leaves the
-            // part in the list twice.
+            // The list does not check for duplicates; a part already mapped was removed above.
             partRefList.Add(partReferenceImp);
 
             if (createDelta)
