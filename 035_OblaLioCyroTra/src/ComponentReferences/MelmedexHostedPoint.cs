@@ -57,7 +57,7 @@ namespace OblaLio.CyroTra.ComponentReferences
         {
             // VertexReference is left out of the hash, so points equal under both Equals overloads
             // still hash alike.
-            return OriginatingObjectMoniker.GetHashCode() ^ HostMoniker.GetHashCode() ^ Point.GetHashCode();
+            return OriginatingObjectMoniker.ToString().GetHashCode() ^ HostMoniker.ToString().GetHashCode() ^ Point.GetHashCode();
         }
 
         /// <seealso cref="object.Equals(object obj)"/>
