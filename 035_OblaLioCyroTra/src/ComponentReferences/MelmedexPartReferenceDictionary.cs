@@ -394,8 +394,8 @@ namespace OblaLio.CyroTra.ComponentReferences
 
         /// <summary>
         /// If the moniker is already mapped, the forward map keeps its old part reference, but the
-        /// moniker is still appended to the new reference's list. Adding the same pair twice puts
-        /// the moniker into the list twice.
+        /// moniker is still appended to the new reference's list. Adding the same pair twice keeps
+        /// a single copy of the moniker in the list.
         /// </summary>
         private void Add(IMoniker entityMoniker, MelmedexPartReference partReferenceImp, bool createDelta)
         {
@@ -410,7 +410,10 @@ namespace OblaLio.CyroTra.ComponentReferences
                 ents = new List<IMoniker>();
                 _dictPartRefToMonikers.Add(partReferenceImp, ents);
             }
-            ents.Add(entityMoniker);
+            if (!ents.Contains(entityMoniker))
+            {
+                ents.Add(entityMoniker);
+            }
 
             // Update the dictionary delta
             if (createDelta)
