@@ -224,7 +224,7 @@ namespace OblaLio.CyroTra.ComponentReferences
                 throw new Exception("Not a valid Entity Label");
             }
             // Goes through the private overload with delta recording on; if the group already
-            // exists the stored pairs are kept but a PairAdded delta is still recorded.
+            // exists the stored pairs are kept and no delta is recorded.
             Add(group, pairing, true);
             
         }
@@ -506,18 +506,19 @@ namespace OblaLio.CyroTra.ComponentReferences
         /// <param name="createDelta">to create a delta or not</param>
         void Add(MelmedexTopologyLabel sharedGroupLabel, IDictionary<MelmedexTopologyLabel, MelmedexTopologyLabel> bodyToSharedEntityLabels, bool createDelta)
         {
+            bool groupAdded = false;
             // if the shared group is not bind to the entities
             if (!_dictSharedGroupToBodyToSharedEntities.ContainsKey(sharedGroupLabel))
             {
                 // add the shared group to dictionary
                 _dictSharedGroupToBodyToSharedEntities.Add(sharedGroupLabel, bodyToSharedEntityLabels);
+                groupAdded = true;
             }
             
             // if we need to create a delta
-            if (createDelta)
+            if (createDelta && groupAdded)
             {
-                // The delta is recorded even when the group already existed and nothing was
-                // stored.
+                // The delta is recorded only when the group was actually stored.
                 _sharedGroupDelta.SharedGroupDelta.Add(new SharedTopologyGroupDelta()
                     {
                         ShareTopologyGroup = sharedGroupLabel,
