@@ -83,8 +83,8 @@ namespace OblaLio.CyroTra.ComponentReferences
         {
             if (ReferenceEquals(other, null))
                 return false;
-            // EdgeMoniker has an interface type, so == compares references, not moniker contents.
-            return EdgeMoniker == other.EdgeMoniker && EdgeSense == other.EdgeSense;
+            // EdgeMoniker has an interface type, so == would compare references; Equals compares moniker contents.
+            return object.Equals(EdgeMoniker, other.EdgeMoniker) && EdgeSense == other.EdgeSense;
         }
 
         #endregion
