@@ -34,9 +34,9 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         {
             IDocument doc = modelManager.Document;
             var beamSegmentPoint = MonikerUtilities.MonikerResolve(GetMoniker(modelManager), doc) as ICurvePoint;
-            // If the moniker no longer resolves, beamSegmentPoint is null and this call throws
-            // before the null check below.
-            ICurvePoint masterCurvePoint = beamSegmentPoint.GetMaster();
+            // If the moniker no longer resolves, beamSegmentPoint is null and null is returned
+            // through the null check below.
+            ICurvePoint masterCurvePoint = beamSegmentPoint != null ? beamSegmentPoint.GetMaster() : null;
                 
             if (masterCurvePoint != null)
             {
