@@ -67,8 +67,9 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         {
             IDocument doc = modelManager.Document;
             INominalEdge ellipseEdge = MonikerUtilities.MonikerResolve(GetMoniker(modelManager), doc) as INominalEdge;
-            // If the moniker no longer resolves, ellipseEdge is null and this line throws. Null is
-            // returned only when the curve is not an ellipse.
+            // Null is returned when the moniker no longer resolves or the curve is not an ellipse.
+            if (ellipseEdge == null)
+                return null;
             IEdge modelerEdge = ellipseEdge.GetMaster().ModelerEdge;
             if (modelerEdge.Curve is IEllipse)
             {
