@@ -14,7 +14,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         /// Because equality goes by reference string, labels whose reference strings match must
         /// return the same hash code.
         /// </summary>
-        public abstract int GetHashCode();
+        public abstract override int GetHashCode();
         public abstract bool IsEntityDeleted(ICyroTra modelManager);
         public abstract IMoniker GetMoniker(ICyroTra modelManager);
         public abstract void Save(BinaryWriter writer);
