@@ -23,10 +23,11 @@ namespace CyroTra.Plugin
             }
             catch (Exception ex)
             {
-                // Failures are only traced, leaving _plugInServer null, so a later RegisterPlugin
-                // call will throw.
+                // Failures are traced and kept, leaving _plugInServer null, so a later RegisterPlugin
+                // call reports the original exception.
                 System.Diagnostics.Trace.WriteLine(ex.Message);
                 System.Diagnostics.Trace.WriteLine(ex.StackTrace);
+                _initException = ex;
             }
         }
 
@@ -38,6 +39,10 @@ namespace CyroTra.Plugin
         {
             // The plug-in is started under the name "OblaLioModeling", and the wrapper gets the
             // server so it can reach it later.
+            if (_plugInServer == null)
+            {
+                throw new InvalidOperationException("The plug-in server could not be created.", _initException);
+            }
             _plugInServer.StartDirectPlugIn(new OblaLioDirectPlugin(_plugInServer, plugin), "OblaLioModeling");
         }
         #endregion
@@ -47,6 +52,11 @@ namespace CyroTra.Plugin
         /// Plugin server
         /// </summary>
         private IActiveDirectPlugInServer _plugInServer;
+
+        /// <summary>
+        /// Exception raised while creating the plugin server, if any
+        /// </summary>
+        private Exception _initException;
         #endregion
     }
 
