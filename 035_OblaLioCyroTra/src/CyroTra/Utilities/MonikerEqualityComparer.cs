@@ -29,9 +29,9 @@ namespace CyroTra.Utilities
         /// <returns>A hash code for the specified object.</returns>
         public override int GetHashCode(IMoniker obj)
         {
-            // This hash comes from the object, not from the string used by Equals, so equal
-            // monikers can hash differently and a hashed collection may hold both.
-            return obj.GetHashCode();
+            // This hash comes from the same string used by Equals, so equal
+            // monikers hash alike in a hashed collection.
+            return obj.ToString().GetHashCode();
         }
     }
 }
