@@ -160,8 +160,9 @@ namespace OblaLio.CyroTra
         public void Save(string directoryPath)
         {
 
-            // OpenOrCreate leaves any existing bytes past the end of what is written here.
-            FileStream fileStream = File.Open(Path.Combine(directoryPath, "ConnectivityData.bin"), FileMode.OpenOrCreate);
+            // Create truncates any existing file before anything is written here.
+            using (FileStream fileStream = File.Open(Path.Combine(directoryPath, "ConnectivityData.bin"), FileMode.Create))
+            {
             BinaryWriter writer = new BinaryWriter(fileStream);
             // Written as a 32-bit int, which Load reads first with ReadInt32.
             writer.Write(CURRENTVERSION);
@@ -182,6 +183,7 @@ namespace OblaLio.CyroTra
             // writer holds that has not reached the stream depends on what the writer does with
             // it.
             fileStream.Close();
+            }
         }
 
         /// <summary>
