@@ -22,7 +22,7 @@ namespace OblaLio.CyroTra
         {
             Trace.WriteLine($"Intializing the Melmedex Environment (Assembly Resolver)...");
             // Cache loaded assemblies so each one is loaded only once
-            var nameToAssembly = new System.Collections.Generic.Dictionary<string, Assembly>();
+            var nameToAssembly = new System.Collections.Concurrent.ConcurrentDictionary<string, Assembly>();
 
             // The handler stays attached for the life of the AppDomain and is called only for
             // assemblies the normal probing failed to find; returning null lets the failure go on
@@ -54,8 +54,11 @@ namespace OblaLio.CyroTra
 
                     string assemblyPath = Path.Combine(AisolFolder, name + ".dll");
                     Trace.WriteLine($"... Loading (AMM1): {assemblyPath}");
-                    // LoadFile throws if the file is absent; unlike the framework branch there is
-                    // no existence check here.
+                    // As in the framework branch, a missing file returns null instead of throwing.
+                    if (!File.Exists(assemblyPath))
+                    {
+                        return null;
+                    }
                     assembly = Assembly.LoadFile(assemblyPath);
                     nameToAssembly[fullName] = assembly;
                     return assembly;
@@ -68,7 +71,7 @@ namespace OblaLio.CyroTra
                     // match the suite this build targets; a request for another release is left
                     // unresolved.
                     Version version = requestingAssemblyName.Version;
-                    if (version.Major != BuildVersion.Instance.MelmedexMajor || version.Minor != BuildVersion.Instance.MelmedexMajorRevision)
+                    if (version == null || version.Major != BuildVersion.Instance.MelmedexMajor || version.Minor != BuildVersion.Instance.MelmedexMajorRevision)
                         return null;
 
                     Trace.WriteLine($"AssemblyResolve (Melmedex {BuildVersion.Instance.MelmedexShortVersionString}): {fullName}");
