@@ -23,6 +23,8 @@ namespace OblaLio.CyroTra
             ValidateDirectoryAndFileName(ref directoryPath, ref fileName, false);
             // Create new temporary directory under users Temporary Directory like C:\Users\%USERNAME%\AppData\Local\Temp       
             string tempDirectoryPath = CreateTemporaryFolder();
+            try
+            {
 
             // Write MMDB file to temporary folder
             string fileNameWithoutExtension = Guid.NewGuid().ToString();
@@ -55,8 +57,12 @@ namespace OblaLio.CyroTra
             Trace.WriteLine("Archiving: " + finalFileName);
             ZipUtilities.CreateFromDirectory(tempDirectoryPath, finalFileName, OverwriteOptions.IfNewer);
 
-            // Clean the temporary directory
-            DeleteDirectory(new DirectoryInfo(tempDirectoryPath));
+            }
+            finally
+            {
+                // Clean the temporary directory
+                DeleteDirectory(new DirectoryInfo(tempDirectoryPath));
+            }
         }
 
         /// <summary>
@@ -69,6 +75,8 @@ namespace OblaLio.CyroTra
 
             // Create new temporary directory under users Temporary Directory like C:\Users\%USERNAME%\AppData\Local\Temp       
             string tempDirectoryPath = CreateTemporaryFolder();
+            try
+            {
 
             // Read the contents of MMDOC archive file and unarchive it to the newly created temporary directory
             string archivefileName = Path.Combine(directoryPath, fileName);
@@ -94,10 +102,13 @@ namespace OblaLio.CyroTra
             Trace.WriteLine("Loading Configuration from " + actualFileName);
             WelsaFen.Adapter.Configuration.COM.IAnsConfigurationCOM configuration = rawModelManager.LoadConfigurationFromFile(actualFileName);
 
-            //Clean the temporary directory
-            DeleteDirectory(new DirectoryInfo(tempDirectoryPath));
-
             return configuration;
+            }
+            finally
+            {
+                //Clean the temporary directory
+                DeleteDirectory(new DirectoryInfo(tempDirectoryPath));
+            }
         }
 
         /// <summary>
