@@ -100,10 +100,11 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
         public void CreateCrossSectionDefinitionAttribute(IMelmedexAssemblyReference rootAssemblyReference, string sectionName, string sectionXMLDefinition)
         {
             // a new cross section definition type attribute is created if does not already exits.
-            ICollection<IMelmedexAttributeReference> crossSectionDefinitionAttributes = _modelManager.ConnectivityManager.AssemblyAttributeReferencesDictionary.GetAllAttributeReferencesByType(sectionName);
+            ICollection<IMelmedexAttributeReference> crossSectionDefinitionAttributes = _modelManager.ConnectivityManager.AssemblyAttributeReferencesDictionary.GetAllAttributeReferencesByType(sectionName)
+                .Where(a => a.Name.Equals(sectionName)).ToList();
 
-            // The lookup is by type prefix using the full section name. Only the first match is
-            // examined.
+            // The lookup is by type prefix using the full section name, keeping only exact name
+            // matches. Only the first match is examined.
             if (crossSectionDefinitionAttributes.Count != 0)
             {
                 // pull the current definition
