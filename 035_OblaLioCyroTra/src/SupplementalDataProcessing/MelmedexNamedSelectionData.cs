@@ -220,9 +220,12 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                         namedSelectionRef.MeshBodyMonikers.Add(mesh.Parent.Moniker);
                     }
 
-                    // Null or zero-id references are not filtered out here; they go to the
-                    // dictionary as part of the updated set.
-                    updatedTopologyReferences.AddUnique(toputil);
+                    // Null or zero-id references are treated as unresolved and left out of the
+                    // updated set.
+                    if (toputil != null && toputil.ReferenceId != 0)
+                    {
+                        updatedTopologyReferences.AddUnique(toputil);
+                    }
 
                 }
             }
