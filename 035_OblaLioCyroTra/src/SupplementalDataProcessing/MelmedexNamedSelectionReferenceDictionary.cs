@@ -215,9 +215,9 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             }
             else
             {
-                // Redo also walks the list in reverse, and every step passes createDelta false so
+                // Redo walks the list in recorded order, and every step passes createDelta false so
                 // replay records nothing new.
-                foreach (var partAttrDelta in Walk.InReverse(namedSelDelta.NamedSelectionReferenceDictDeltas))
+                foreach (var partAttrDelta in namedSelDelta.NamedSelectionReferenceDictDeltas)
                 {
                     if (partAttrDelta.Type == DeltaType.PairRemoved)
                     {
@@ -290,10 +290,16 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             }
             else
             {
+                if (reference.Name != name)
+                {
+                    // Throws ArgumentException if another moniker already uses this name.
+                    _namedSelNameToMoniker.Add(name, moniker);
+                    _namedSelNameToMoniker.Remove(reference.Name);
+                }
                 reference.TopologyReferences.Add(topologyReference);
             }
-            // This overwrites the stored name even for an existing moniker, but the name index is
-            // left unchanged, so the two can drift apart.
+            // This overwrites the stored name even for an existing moniker, and the name index is
+            // moved to the new name with it.
             reference.Name = name;
 
             if (createDelta)
@@ -320,11 +326,17 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                 return;
             }
 
-            // The selection stays in both dictionaries even when its last topology reference is
+            // The selection is dropped from both dictionaries when its last topology reference is
             // removed.
             if (!(reference.TopologyReferences.Remove(topologyReference)))
             {
                 return;
+            }
+
+            if (reference.TopologyReferences.Count == 0)
+            {
+                _partReferenceAttributes.Remove(moniker);
+                _namedSelNameToMoniker.Remove(reference.Name);
             }
 
             if (createDelta)
@@ -353,6 +365,13 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             }
 
             var oldName = reference.Name;
+            // The index is updated first. Add throws if newName is already used by another
+            // selection, and then nothing has been changed.
+            if (oldName != newName)
+            {
+                _namedSelNameToMoniker.Add(newName, moniker);
+                _namedSelNameToMoniker.Remove(oldName);
+            }
             reference.Name = newName;
             if (createDelta)
             {
@@ -369,11 +388,6 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                     Type = DeltaType.NameChanged
                 });
             }
-
-            // The index is updated after the delta is recorded. Add throws if newName is already
-            // used by another selection, and by then the reference has already been renamed.
-            _namedSelNameToMoniker.Remove(oldName);
-            _namedSelNameToMoniker.Add(newName, moniker);
 
             return oldName;
         }
