@@ -68,13 +68,13 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 				return;
 			}
 			string planeName = StaticUtilities.GetEvaluationName(plane);
-			// The unique name is reserved before the suppression check, so a suppressed plane
-			// still takes a name from the generator.
-			planeName = _modelManager.UniqueNameGenerator.GetUniqueName(planeName);
+			// The unique name is reserved after the suppression check, so a suppressed plane
+			// takes no name from the generator.
 			if (SuppressAttributeHelper.IsSuppressed(plane))
 			{
 				return;
 			}
+			planeName = _modelManager.UniqueNameGenerator.GetUniqueName(planeName);
 			// The moniker string is passed to the engine and the moniker object is also set on the
 			// reference, because lookups later compare monikers.
 			IMelmedexPlaneReference newPlaneReference = _modelManager.ModelManagerEngine.CreatePlane(rootAssemblyReference, planeName, GetPlaneOriginVector(plane.Plane.Frame.Origin), GetPlaneNormalVector(plane.Plane.Frame.DirZ), plane.Moniker.ToString());
@@ -91,7 +91,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 			IMelmedexPlaneReference planeReferenceToDelete = GetExistingPlaneReference(planeToDelete);
 			if (planeReferenceToDelete != null)
 			{
-				string oldName = StaticUtilities.GetEvaluationName(planeToDelete);
+				string oldName = planeReferenceToDelete.Name;
 				_modelManager.UniqueNameGenerator.DeleteNameIfUnique(oldName);
 				_modelManager.ModelManagerEngine.DeletePlane(rootAssemblyReference, planeReferenceToDelete);
 				_modelManager.ConnectivityManager.AssemblyPlaneReferencesDictionary.Remove(rootAssemblyReference, planeReferenceToDelete);
@@ -105,9 +105,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 				return;
 			}
 			string planeName = StaticUtilities.GetEvaluationName(plane);
-			// A fresh unique name is drawn on every rename, even when a suppressed plane then
-			// returns early.
-			planeName = _modelManager.UniqueNameGenerator.GetUniqueName(planeName);
+			// A fresh unique name is drawn only when an unsuppressed plane has a reference to
+			// rename.
 			if (SuppressAttributeHelper.IsSuppressed(plane))
 			{
 				return;
@@ -115,6 +114,7 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 			IMelmedexPlaneReference planeReferenceToUpdateName = GetExistingPlaneReference(plane);
 			if (planeReferenceToUpdateName != null)
 			{
+				planeName = _modelManager.UniqueNameGenerator.GetUniqueName(planeName);
 				_modelManager.ModelManagerEngine.UpdatePlaneName(planeReferenceToUpdateName, planeName);
 				planeReferenceToUpdateName.Name = planeName;
 			}
