@@ -297,8 +297,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                 {
                     foreach (MelmedexWeldPointEvaluation pointEvaluation in pointLocation.Evaluations)
                     {
-                        // Unlike the method above, this assumes every evaluation has a face.
-                        if (nominalBody == pointEvaluation.NominalFace.Parent)
+                        // As in the method above, evaluations with no face are skipped.
+                        if (pointEvaluation.NominalFace != null && nominalBody == pointEvaluation.NominalFace.Parent)
                         {
                             spotWelds.AddUnique(spotWeld);
                         }
