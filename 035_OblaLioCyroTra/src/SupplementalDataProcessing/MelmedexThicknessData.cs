@@ -157,9 +157,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             {
                 try
                 {
-                    // The stored offset value is read at index 1, while the value written here
-                    // holds the offset type as its only element, so the stored and written shapes
-                    // differ in length.
+                    // The collection is indexed from 1, so index 1 is the offset type, the only
+                    // element of the value written here.
                     if ((int)((IAnsDoubleColl)_modelManager.ModelManagerQuery.AttributeQuery.GetAttributeValue(existingThicknessOffsetAttribute))[1] != (int)bodyOffsetType)
                     {
                         IAnsDoubleColl thicknessOffsetData = GetDoubleCollWrapper(new double[] { (double)bodyOffsetType });
@@ -216,12 +215,10 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
                             double foundAttributeThickness = Convert.ToDouble(_modelManager.ModelManagerQuery.AttributeQuery.GetAttributeValue(foundAttribute));
 
                             // An attribute is kept (and removed from the cleanup list) only when
-                            // neither the stored value nor the new face value equals the body
-                            // thickness. If either matches the body, the attribute stays in the
-                            // list and is deleted below, because the body thickness already covers
-                            // that face.
-                            if (!(Math.Abs(foundAttributeThickness - bodyThickness) < doubleCompare) &&
-                                !(Math.Abs(bodyThickness - nominalFaceThickness) < doubleCompare))
+                            // the new face value does not equal the body thickness. If it matches
+                            // the body, the attribute stays in the list and is deleted below,
+                            // because the body thickness already covers that face.
+                            if (!(Math.Abs(bodyThickness - nominalFaceThickness) < doubleCompare))
                             {
                                 if (Math.Abs(foundAttributeThickness - nominalFaceThickness) > doubleCompare)
                                 {
