@@ -124,9 +124,9 @@ namespace OblaLio.CyroTra.Utilities
         /// </param>
         public static string GetBeamSectionName(IBeam beamBody)
         {
-            // The name is taken from the master beam, so every occurrence reports its master's
-            // name.
-            return CaptionHelper.GetName(Occurrence.GetMaster<IBeam>(beamBody), true);
+            // The name is taken from the master beam's section source, so every occurrence reports
+            // its master's section name.
+            return CaptionHelper.GetName(Occurrence.GetMaster<IBeam>(beamBody).SectionSource, true);
         }
 
         /// <summary>
