@@ -41,7 +41,14 @@ namespace OblaLio.CyroTra.Utilities
             Marshal.ThrowExceptionForHR((int)AnsCoCreateInstance(typeof(TClass).GUID, null, (uint)context, typeof(TInterface).GUID, out intPtr));
             // The class and interface GUIDs come from the type arguments, so both must carry COM
             // GUIDs matching the registered component.
-            return (TInterface)Marshal.GetObjectForIUnknown(intPtr);
+            try
+            {
+                return (TInterface)Marshal.GetObjectForIUnknown(intPtr);
+            }
+            finally
+            {
+                Marshal.Release(intPtr);
+            }
         }
     }
 }
