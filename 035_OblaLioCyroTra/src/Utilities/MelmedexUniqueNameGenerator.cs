@@ -18,11 +18,16 @@ namespace OblaLio.CyroTra.Utilities
       int count;
       if ( _nameCounts.TryGetValue( name, out count ) )
       {
-        ++count;
+        string candidate;
+        do
+        {
+          ++count;
+          candidate = name + count;
+        } while ( _nameCounts.ContainsKey( candidate ) );
         _nameCounts[ name ] = count;
-        // A generated name is not recorded itself. If "Body1" is also passed in directly, it can
-        // match a suffixed "Body" result.
-        name = name + count;
+        // A generated name is recorded itself, so a later direct request for it is suffixed too.
+        name = candidate;
+        _nameCounts[ name ] = 0;
       }
       else
       {
