@@ -441,10 +441,10 @@ namespace OblaLio.CyroTra.Utilities
                 if (sourcePartOcc != null)
                 {
                     // Beam profile parts are skipped together with their subtrees when filtering.
-                    // Recursive calls use the default filter, not the caller's flag.
+                    // Recursive calls pass on the caller's flag.
                     if (!filterBeamProfiles || sourcePartOcc.Type != PartType.BeamProfile)
                     {
-                        partsList.AddRange(GetChildPartsFromPart(sourcePartOcc));
+                        partsList.AddRange(GetChildPartsFromPart(sourcePartOcc, filterBeamProfiles));
                     }
                 }
             }
