@@ -112,6 +112,10 @@ namespace OblaLio.CyroTra.Utilities
             {
                 Directory.CreateDirectory(directory);
             }
+            if (string.IsNullOrEmpty(file.Name))
+            {
+                return;
+            }
             switch (overwritePolicy)
             {
                 case OverwriteOptions.Always:
