@@ -302,7 +302,7 @@ namespace WelsaZa
                     // The file alternates a name line and a value line. A value that fails
                     // invariant-culture parsing drops its pair, and a repeated name keeps the last
                     // value.
-                    for (int i = 0; i < parameters.Length; i += 2)
+                    for (int i = 0; i + 1 < parameters.Length; i += 2)
                     {
                         string keyStr = parameters[i].Trim();
                         if (double.TryParse(parameters[i + 1], NumberStyles.Any, CultureInfo.InvariantCulture, out double value))
@@ -552,6 +552,7 @@ namespace WelsaZa
             catch (Exception e)
             {
                 Trace.WriteLine("ERROR: Export Exception: \n" + e.ToString());
+                _exportErrorMessages.Add("Export failed: " + e.Message);
             }
             finally
             {
@@ -822,7 +823,7 @@ namespace WelsaZa
                 return;
             }
 
-            StreamReader pref = new(preferenceFile);
+            using StreamReader pref = new(preferenceFile);
             string line = null;
 
             preferenceObject.TargetApp = eTargetApp.eTargetGenericMelmedex;
@@ -832,6 +833,10 @@ namespace WelsaZa
                 // Each line is "key=value". Boolean preferences count as on only for the exact
                 // text "True"; enum values must match an enum member name or Enum.Parse throws.
                 string[] tokens = line.Split('=');
+                if (tokens.Length < 2)
+                {
+                    continue;
+                }
 
                 string key = tokens[0];
                 string value = tokens[1];
