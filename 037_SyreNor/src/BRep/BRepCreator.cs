@@ -1118,12 +1118,12 @@ namespace SyreNor.BRep
         {
             switch (shell.Type)
             {
-                // Outer shells map to the inner-loop frame class and inner shells to open; this
+                // Outer shells map to the open frame class and inner shells to inner-loop; this
                 // mapping is what the COM layer receives.
                 case ShellType.Outer:
-                    return eABrFrameClass.kABrFrameClassInnerLoop;
-                case ShellType.Inner:
                     return eABrFrameClass.kABrFrameClassOpen;
+                case ShellType.Inner:
+                    return eABrFrameClass.kABrFrameClassInnerLoop;
                 default:
                     return eABrFrameClass.kABrFrameClassOuterLoop;
             }
@@ -1688,7 +1688,7 @@ namespace SyreNor.BRep
 
             nurbsCrvData.Degree = (byte)degree;
             nurbsCrvData.KnotTolerance = Accuracy.LinearResolution;
-            nurbsCrvData.Period = periodic ? (isTrimmed ? range.Span : edgeTrimInterval.Span) : 0.0;
+            nurbsCrvData.Period = periodic ? range.Span : 0.0;
             
             var nurbCreateData = new int[8];
             nurbCreateData[0] = isReversed ? 0b0001 : 0b0000;
@@ -1714,13 +1714,13 @@ namespace SyreNor.BRep
 
             var bounds = edge.Bounds;
             // A curve that was already trimmed is bounded by its own knot range; otherwise the
-            // edge trim bounds are used. The same choice feeds Period and the third double, so the
-            // three values stay consistent.
+            // edge trim bounds are used. Period and the third double both use the curve's domain
+            // span.
             var start = isTrimmed ? range.Start : bounds.Start;
             var end = isTrimmed ? range.End : bounds.End;
             doubles[index++] = start;
             doubles[index++] = end;
-            doubles[index++] = periodic ? (isTrimmed ? range.Span : bounds.Span) : 0;
+            doubles[index++] = periodic ? range.Span : 0;
             doubles[index++] = Accuracy.LinearResolution;
 
             foreach (ControlPoint controlPoint in nurbsCurve.ControlPoints)
@@ -2066,8 +2066,8 @@ namespace SyreNor.BRep
 
         private TopologyLabel CreateDegenerateVertexLabel(Face face, int index)
         {
-            // The indexer throws when the face has no label mapped.
-            if (_topologyToLabel[face] is SimpleLabel simpleFaceLabel)
+            // A face with no label mapped falls back to a label built from the face.
+            if (_topologyToLabel.TryGetValue(face, out var faceLabel) && faceLabel is SimpleLabel simpleFaceLabel)
             {
                 return new SimpleLabel(simpleFaceLabel, "DV", index);
             }
@@ -2674,8 +2674,9 @@ namespace SyreNor.BRep
             bool hasValues = false;
             List<Facet> allFacets = new List<Facet>();
             List<PositionNormalTextured> allVertices = new List<PositionNormalTextured>();
-            // Facet indices are copied unchanged after vertex lists from several faces are
-            // concatenated.
+            List<int> facetOffsets = new List<int>();
+            // Facet indices are offset by the number of vertices already collected when vertex
+            // lists from several faces are concatenated.
             foreach (var item in usedFaces)
             {
                 if (!hasValues)
@@ -2685,6 +2686,7 @@ namespace SyreNor.BRep
 
                 FaceTessellation tessellation = item.Value;
                 allFacets.AddRange(tessellation.Facets);
+                facetOffsets.AddRange(Enumerable.Repeat(allVertices.Count, tessellation.Facets.Count));
                 allVertices.AddRange(tessellation.Vertices);
             }
 
@@ -2693,9 +2695,10 @@ namespace SyreNor.BRep
             int index = 0;
             foreach (Facet tessFacet in allFacets)
             {
-                indicies[index].index0 = (uint) tessFacet.Vertex0;
-                indicies[index].index1 = (uint) tessFacet.Vertex1;
-                indicies[index++].index2 = (uint) tessFacet.Vertex2;
+                var offset = (uint) facetOffsets[index];
+                indicies[index].index0 = offset + (uint) tessFacet.Vertex0;
+                indicies[index].index1 = offset + (uint) tessFacet.Vertex1;
+                indicies[index++].index2 = offset + (uint) tessFacet.Vertex2;
             }
 
             var vertexCount = (uint) allVertices.Count;
