@@ -121,19 +121,21 @@ namespace SyreNor.BRep
             piIndexArray = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(int)) * piIndexArraySize);
             int[] indices = new int[piIndexArraySize];
             int index = 0;
+            int vertexOffset = 0;
 
             foreach (KeyValuePair<Face, FaceTessellation> keyValue in _usedFaces)
             {
-                // Facet vertex indices are copied as they are, so each face's indices stay local
-                // to that face's own vertices. After the first face they do not point into the
-                // combined point array.
+                // Facet vertex indices are offset by the vertex counts of the preceding faces, so
+                // they point into the combined point array.
                 foreach (Facet facet in keyValue.Value.Facets)
                 {
                     indices[index++] = 3;
-                    indices[index++] = facet.Vertex0;
-                    indices[index++] = facet.Vertex1;
-                    indices[index++] = facet.Vertex2;
+                    indices[index++] = vertexOffset + facet.Vertex0;
+                    indices[index++] = vertexOffset + facet.Vertex1;
+                    indices[index++] = vertexOffset + facet.Vertex2;
                 }
+
+                vertexOffset = vertexOffset + keyValue.Value.Vertices.Count;
             }
 
             Marshal.Copy(indices, 0, piIndexArray, indices.Length);
