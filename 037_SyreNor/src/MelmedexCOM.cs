@@ -28,6 +28,7 @@ namespace SyreNor
             Marshal.ThrowExceptionForHR((int)MiniCom.AnsCoCreateInstance(clsid, null, dwClsContext, IID_IUnknown, out outIntPtr));
 
             outObject = Marshal.GetObjectForIUnknown(outIntPtr);
+            Marshal.Release(outIntPtr);
             return (TInterface)outObject;
         }
     }
