@@ -76,7 +76,8 @@ namespace SyreNor
                 return false;
 
             // Returning false from Connect for either reason leaves _plugInServer and _pmPlugin
-            // unset. The PMDB export later calls _pmPlugin without a null check.
+            // unset. The host then sets up none of the add-in's commands, so the PMDB export never
+            // runs without them.
             try
             {
                 // check if this is a multiInstance, and there is already a non-responsive OblaLio with the plugin already connected. If so, no need to try again
@@ -403,8 +404,8 @@ namespace SyreNor
             {
                 return;
             }
-            // The extension check is case-sensitive, so a name ending in .PMDB is rejected.
-            if (string.IsNullOrEmpty(fileName) || !Path.GetExtension(fileName).Equals(".pmdb"))
+            // The extension check ignores case, so a name ending in .PMDB is accepted.
+            if (string.IsNullOrEmpty(fileName) || !Path.GetExtension(fileName).Equals(".pmdb", StringComparison.OrdinalIgnoreCase))
             {
                 Application.ReportStatus(SyreNor.Properties.Resources.ExportPMDBFilePathWarning);
                 return;
@@ -418,28 +419,35 @@ namespace SyreNor
             }
 
             SyreNor.Utilities.SetCursor savedCursor = new Utilities.SetCursor(System.Windows.Forms.Cursors.WaitCursor);
-            // save the document if needed
-            activeDocument.Save();
-
-            // When recording is on, the export is written as a script call. Backslashes and quotes
-            // are escaped so the path stays a single valid Python string literal.
-            if (OblaLio.Api.V23.Unsupported.ScriptEnvironment.ActiveEnvironment != null && OblaLio.Api.V23.Unsupported.ScriptEnvironment.ActiveEnvironment.RecordEnabled)
+            try
             {
-                string scriptFileName = fileName.Replace("\\", "\\\\").Replace("\"", "\\\"");
-                OblaLio.Api.V23.Unsupported.ScriptEnvironment.ActiveEnvironment.SetRecordBuffer("Workbench.Fluent.ExportPMDB(\"" + scriptFileName + "\")");
-            }
+                // save the document if needed
+                activeDocument.Save();
 
-            // write .pmdb
-            _pmPlugin.SaveAssembly(activeDocument.Path, fileName);
-            // Success is judged only by the file existing afterwards. A file already present at
-            // that path from an earlier export would pass this check.
-            if (!File.Exists(fileName))
-            {
-                Application.ReportStatus(SyreNor.Properties.Resources.TransferFluentNotValidError);
+                // When recording is on, the export is written as a script call. Backslashes and quotes
+                // are escaped so the path stays a single valid Python string literal.
+                if (OblaLio.Api.V23.Unsupported.ScriptEnvironment.ActiveEnvironment != null && OblaLio.Api.V23.Unsupported.ScriptEnvironment.ActiveEnvironment.RecordEnabled)
+                {
+                    string scriptFileName = fileName.Replace("\\", "\\\\").Replace("\"", "\\\"");
+                    OblaLio.Api.V23.Unsupported.ScriptEnvironment.ActiveEnvironment.SetRecordBuffer("Workbench.Fluent.ExportPMDB(\"" + scriptFileName + "\")");
+                }
+
+                DateTime previousWriteTime = File.Exists(fileName) ? File.GetLastWriteTimeUtc(fileName) : DateTime.MinValue;
+                // write .pmdb
+                _pmPlugin.SaveAssembly(activeDocument.Path, fileName);
+                // Success is judged by the file existing afterwards with a write time different
+                // from any file already present at that path from an earlier export.
+                if (!File.Exists(fileName) || File.GetLastWriteTimeUtc(fileName) == previousWriteTime)
+                {
+                    Application.ReportStatus(SyreNor.Properties.Resources.TransferFluentNotValidError);
+                }
             }
-            // The wait cursor is restored only on the normal path; an exception from Save or
-            // SaveAssembly skips this call.
-            savedCursor.Dispose();
+            finally
+            {
+                // The wait cursor is restored on every path, including an exception from Save or
+                // SaveAssembly.
+                savedCursor.Dispose();
+            }
         }
         /// <summary>
         /// Performs the call to export the PMDB when recording python journal
@@ -710,7 +718,7 @@ namespace SyreNor
                 }
 
                 // Configure the workflow with the currently open document
-                journal.WriteLine("(%py-exec \"workflow.TaskObject['Import Geometry'].Arguments.setState({{r'FileName': r'{0}', r'LengthUnit': r'{1}',}})\")", documentPath, lengthUnit);
+                journal.WriteLine("(%py-exec \"workflow.TaskObject['Import Geometry'].Arguments.setState({{r'FileName': r'{0}', r'LengthUnit': r'{1}',}})\")", EscapeForRawPythonLiteral(documentPath), lengthUnit);
 
                 // Execute
                 journal.WriteLine("(%py-exec \"workflow.TaskObject['Import Geometry'].Execute()\")");
@@ -721,6 +729,17 @@ namespace SyreNor
             journal.Close();
 
             return journalPath;
+        }
+
+        private static string EscapeForRawPythonLiteral(string path)
+        {
+            string[] parts = path.Split('\'');
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                if (parts[i].EndsWith("\\"))
+                    parts[i] = parts[i].Substring(0, parts[i].Length - 1) + "'+chr(92)+r'";
+            }
+            return string.Join("'+chr(39)+r'", parts);
         }
 
         /// <summary>
