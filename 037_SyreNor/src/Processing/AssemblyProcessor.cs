@@ -212,7 +212,7 @@ namespace SyreNor.Processing
                 // wrapping its pieces.
                 if (childPart.Components.Count == 0)
                 {
-                    preProcessTask.StartPart(part);
+                    preProcessTask.StartPart(childPart);
                     var operation = Processing.Operations.ProcessingOperationFactory.Create(this, childPart);
                     var childTransferPartComponents = operation.Execute(childPart, occurrence);
                     if (operation is Operations.ExplodeComponentProcessingOperation)
