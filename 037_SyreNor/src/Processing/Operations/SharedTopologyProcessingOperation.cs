@@ -409,10 +409,13 @@ namespace SyreNor.Processing.Operations
                 if (parentPart != null && parentPart.Type != PartType.Sheet && !IsPartSuppressed(parentPart))
                 {
                     GatherBodies(parentPart, bodies, meshes, wires, processingPreferences, suppStates);
-                    _collapsedParts.Add(parentPart);
                     if (parentPart.Components.Count > 0)
                     {
                         GatherChildPartBodies(parentPart, bodies, meshes, wires, processingPreferences, suppStates);
+                    }
+                    else
+                    {
+                        _collapsedParts.Add(parentPart);
                     }
                 }
             }
