@@ -56,10 +56,10 @@ namespace SyreNor.Processing.Operations
                     childTpc.AddChild(bodyCas);
                     childTpc.IsDisjointPart = true;
 
-                    // Throws on an empty face set because First is used; SetScopedFaces is only
+                    // An empty face set leaves PartOccId unset; SetScopedFaces is only
                     // called for exploded bodies, so a body that was not split may reach here only
                     // through the sticky flag.
-                    if (bodyCas.ScopedFaces.First() is IDocObject doc)
+                    if (bodyCas.ScopedFaces.FirstOrDefault() is IDocObject doc)
                         childTpc.PartOccId = doc.Moniker;
 
                     result.Add(childTpc);
