@@ -71,8 +71,7 @@ namespace SyreNor.Processing
                 _body = null;
                 // The first beam with length becomes the base body and every later one is fused
                 // into it, which is why the capacity is count - 1. If every beam has zero length,
-                // _body stays null and the Fuse call below throws a NullReferenceException outside
-                // the try.
+                // _body stays null and the constructor returns before fusing.
                 var bodyToAdd = new List<Body>(count - 1);
                 var singleEdgeToOcc = new Dictionary<Edge, IBeam>();
                 var oldEdgeToNewEdgeList = new Dictionary<Edge, Edge>();
@@ -108,6 +107,9 @@ namespace SyreNor.Processing
                         bodyToAdd.Add(beamBody);
                     }
                 }
+
+                if (_body == null)
+                    return;
 
                 var fuseTracker = Tracker.Create();
                 try
