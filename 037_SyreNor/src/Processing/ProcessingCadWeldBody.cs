@@ -135,6 +135,11 @@ namespace SyreNor.Processing
                     }
                 }
 
+                // Every curve had zero length, so there is no body to fuse; Body stays null as in
+                // the single-curve case.
+                if (_body == null)
+                    return;
+
                 // The tracker records which original edges each fused edge came from, so that
                 // edges can be mapped back to their curves.
                 Tracker tracker = Tracker.Create();
@@ -184,7 +189,7 @@ namespace SyreNor.Processing
                         continue;
                     }
                     // When one edge came from several original edges, the mapping is stored
-                    // against each contributor's copied edge instead of against the fused edge.
+                    // against each contributor's copied edge, so every curve keeps its entry.
                     if (contributors.Count > 1)
                     {
                         foreach (var contributor in
