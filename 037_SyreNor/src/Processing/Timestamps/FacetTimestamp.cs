@@ -77,17 +77,16 @@ namespace SyreNor.Processing.Timestamps
         {
             if (a.IsCustom != b.IsCustom) return 1;
 
-            // Two presets with different levels fall through and return 0, so a preset level
-            // change is not detected here.
-            if (!a.IsCustom&& a.Quality == b.Quality) { return 0; }
+            // Two presets compare by level only.
+            if (!a.IsCustom) { return a.Quality.CompareTo(b.Quality); }
 
             // Compare custom facet settings
             if (a.IsCustom)
             {
                 int result = 0;
 
-                // A tolerance set on only one side is skipped, so adding or clearing a custom
-                // value compares as equal.
+                // A tolerance set on only one side counts as a difference.
+                if (a.CustomSurfaceTolerance.HasValue != b.CustomSurfaceTolerance.HasValue) return a.CustomSurfaceTolerance.HasValue ? 1 : -1;
                 if (a.CustomSurfaceTolerance.HasValue)
                 {
                     if (b.CustomSurfaceTolerance.HasValue)
@@ -97,6 +96,7 @@ namespace SyreNor.Processing.Timestamps
                     }
                 }
 
+                if (a.CustomNormalTolerance.HasValue != b.CustomNormalTolerance.HasValue) return a.CustomNormalTolerance.HasValue ? 1 : -1;
                 if (a.CustomNormalTolerance.HasValue)
                 {
                     if (b.CustomNormalTolerance.HasValue)
@@ -106,6 +106,7 @@ namespace SyreNor.Processing.Timestamps
                     }
                 }
 
+                if (a.CustomMaxEdgeLength.HasValue != b.CustomMaxEdgeLength.HasValue) return a.CustomMaxEdgeLength.HasValue ? 1 : -1;
                 if (a.CustomMaxEdgeLength.HasValue)
                 {
                     if (b.CustomMaxEdgeLength.HasValue)
