@@ -28,8 +28,8 @@ namespace SyreNor.Processing.Timestamps
         {
             updateState = weld.Master.UpdateState;
             // Only the first curve of the first geometry group is stamped; changes elsewhere in
-            // the weld are not seen. Throws on an empty outer collection.
-            var shape = weld.Geometry.First()?.First();
+            // the weld are not seen. An empty collection or group takes the shapeless branch.
+            var shape = weld.Geometry.FirstOrDefault()?.FirstOrDefault();
             if (shape != null)
             {
                 // Evaluates at the start parameter so the stamp holds the curve's start point and
