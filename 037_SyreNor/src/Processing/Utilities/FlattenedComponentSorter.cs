@@ -144,16 +144,23 @@ namespace SyreNor.Processing.Utilities
                         // is currently sorted in breadth-first order. This means that any nodes of depthIndexPair.key,
                         // or any nodes of lesser depth, would be located in the list physically before this component.
                         // Since we are iterating in-order of indices, we can safely update the index accordingly.
-                        if (flattenedComponent.Depth < depthIndexPair.Key && newIndex < depthIndexPair.Value)
+                        if (flattenedComponent.Depth < depthIndexPair.Key && newIndex <= depthIndexPair.Value)
                         {
                             newIndex = depthIndexPair.Value + 1;
                         }
                     }
                 }
 
-                // Insert shifts later items one step right. Indices stored for other depths are
-                // not adjusted, so they may point one slot early after an insertion before them.
+                // Insert shifts later items one step right. Indices stored for other depths at or
+                // after the insertion point are moved along with them.
                 sortedComponents.Insert(newIndex, flattenedComponent);
+                foreach (uint depth in new List<uint>(depthToNewestIndex.Keys))
+                {
+                    if (depthToNewestIndex[depth] >= newIndex)
+                    {
+                        depthToNewestIndex[depth]++;
+                    }
+                }
 
                 // Update deepest depth index mapping.
                 if (!depthToNewestIndex.ContainsKey(flattenedComponent.Depth))
