@@ -123,12 +123,16 @@ namespace SyreNor.Processing.Utilities
                 bool mirrorDegenerateMatches = comparison.WasMirroredPart == false;
                 bool suppressionMatches = true;
 
-                // If either list is empty, suppression is treated as matching. The loop indexes
-                // comparison by the first list's length, so a shorter comparison list would throw
-                // ArgumentOutOfRangeException.
+                // If either list is empty, suppression is treated as matching. Non-empty lists of
+                // different lengths are treated as not matching.
                 if (first.SuppressionStates.Count != 0 && comparison.SuppressionStates.Count != 0)
                 {
-                    for (int i = 0; i < first.SuppressionStates.Count; i++)
+                    if (first.SuppressionStates.Count != comparison.SuppressionStates.Count)
+                    {
+                        suppressionMatches = false;
+                    }
+
+                    for (int i = 0; suppressionMatches && i < first.SuppressionStates.Count; i++)
                     {
                         if (first.SuppressionStates[i] != comparison.SuppressionStates[i])
                         {
