@@ -328,9 +328,9 @@ namespace RenbeNo
             {
                 for (int i = 0; i < entryList.Count; i++)
                 {
-                    // Holds for part, joint and section bases, so any existing entry's ID is
-                    // returned, including one left by an assembly lookup.
-                    if (idBase < assemblyIdBase)
+                    // Only an entry below the assembly base is returned, so an ID left by an
+                    // assembly lookup is not taken as the part ID.
+                    if (entryList[i].Id < assemblyIdBase)
                     {
                         return entryList[i].Id;
                     }
@@ -361,7 +361,11 @@ namespace RenbeNo
                     {
                         // match the ID either way 
                         List<Entry> eList = new List<Entry> { new Entry(partMoniker, entryList[i].Id, null, false) };
-                        newTable.Add(partMoniker, eList);
+                        if (!newTable.ContainsKey(partMoniker))
+                        {
+                            newTable.Add(partMoniker, new List<Entry>());
+                        }
+                        newTable[partMoniker].AddRange(eList);
 
                         return entryList[i].Id;
                     }
@@ -382,9 +386,13 @@ namespace RenbeNo
 
             // if we couldn't find an exact match
             List<Entry> myEntryList = new List<Entry> { new Entry(partMoniker, resultId, null, false) };
-            // Dictionary.Add throws if this moniker is already a key, for example when a key left
-            // only by an assembly lookup skipped the early return above.
-            newTable.Add(partMoniker, myEntryList);
+            // If this moniker is already a key, for example when a key left only by an assembly
+            // lookup skipped the early return above, the entry joins that bucket.
+            if (!newTable.ContainsKey(partMoniker))
+            {
+                newTable.Add(partMoniker, new List<Entry>());
+            }
+            newTable[partMoniker].AddRange(myEntryList);
             newTableIds.Add(resultId);
 
             return resultId;
@@ -424,7 +432,8 @@ namespace RenbeNo
             else
             {
                 // With several old IDs at or above the base, the last one wins. If none qualify,
-                // resultId stays at idBase without a uniqueness check.
+                // a fresh unused ID is taken.
+                resultId = GetNewId(idBase);
                 foreach (Entry entry in oldEntryList)
                 {
                     if (entry.Id >= idBase)
