@@ -251,9 +251,15 @@ namespace SyreNor.Transfer
                 brepCreator.ClearReverseEdges();
             }
 
+            // Part-level attributes belong to this part only, so they are taken back out of the
+            // list shared by the master once the part has been created.
+            int partLevelStart = createdAttributes.Count;
+
             SetSharedTopologyAttribute(partComponent, createdAttributes);
 
             CreatePmPart(parentAssembly, partComponent, brepCreator, createdAttributes);
+
+            createdAttributes.RemoveRange(partLevelStart, createdAttributes.Count - partLevelStart);
 
             // The flag is sticky. Once any smart-update part is left unchanged, the warning is
             // posted once at the end of Transfer.
@@ -1581,9 +1587,9 @@ namespace SyreNor.Transfer
             {
                 if (!processedMasterParent.Contains(instancePart.PartMaster))
                 {
-                    processedMasterParent.Add(instancePart.PartMaster);
                     if (instancePart.IsValidInstance)
                     {
+                        processedMasterParent.Add(instancePart.PartMaster);
                         var anyMasterChanged = instancePart.Instances.Any(instance => instance.IsValidInstance && instance.IsChanged);
                         if (anyMasterChanged)
                         {
