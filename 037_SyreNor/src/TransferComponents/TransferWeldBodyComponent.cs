@@ -130,11 +130,11 @@ namespace SyreNor.TransferComponents
 				if(!TopologyToLabel.ContainsKey(oblaLioEdge))
 				{
 					// A weld is in WeldBodies only after its first edge has been seen. That first
-					// edge takes index 0; later edges read the per-weld counter and then increment
+					// edge takes index 0; later edges increment the per-weld counter and then read
 					// it.
 					if(WeldBodies.Contains(oblaLioWeld))
 					{
-						TopologyToLabel.Add(oblaLioEdge, new SimpleLabel(oblaLioWeld, "BE", weldCrossSectionCount[oblaLioWeld]++));
+						TopologyToLabel.Add(oblaLioEdge, new SimpleLabel(oblaLioWeld, "BE", ++weldCrossSectionCount[oblaLioWeld]));
 					}
 					else
 					{
