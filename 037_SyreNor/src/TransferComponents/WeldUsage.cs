@@ -15,7 +15,7 @@ namespace SyreNor.TransferComponents
 		public WeldUsage(IWeld weld, bool isEdgeReversed)
 		{
 			Weld = weld;
-			IsEdgeReversed = false;
+			IsEdgeReversed = isEdgeReversed;
 			IsPathReversed = false;
 		}
 	}
