@@ -235,7 +235,7 @@ namespace SyreNor.Utilities
             }
 
             // forget about processing parameters if no refresh data is available or no parameters are present
-            if (_transferManager.AssyRefreshData.Parameters == null || _transferManager.AssyRefreshData.PartToRefreshData.Count == 0)
+            if (_transferManager.AssyRefreshData == null || _transferManager.AssyRefreshData.Parameters == null || _transferManager.AssyRefreshData.PartToRefreshData.Count == 0)
             {
                 return;
             }
@@ -359,9 +359,9 @@ namespace SyreNor.Utilities
                             // Sanity-check -> volumeExtraction.SourceBodies is not null in this case, so this has no impact
                             if (volumeExtraction.SourceBodies == null || volumeExtraction.SourceBodies.Count == 0)
                             {
-                                // Returning here stops processing of all remaining extraction
-                                // bodies, not only this one.
-                                return;
+                                // Only this extraction body is skipped; the remaining ones are
+                                // still processed.
+                                continue;
                             }
                             // parameters can only affect the specific volume extraction, if one of the source bodies or components have changed
                             foreach (OblaLio.Api.V23.IDesignBody sourceBody in volumeExtraction.SourceBodies)
@@ -457,8 +457,8 @@ namespace SyreNor.Utilities
                             // Sanity-check -> enclosure.SourceBodies is not null in this case, so this has no impact
                             if (enclosure.SourceBodies == null || enclosure.SourceBodies.Count == 0)
                             {
-                                // Returning here skips all remaining enclosure bodies as well.
-                                return;
+                                // Only this enclosure body is skipped; the remaining ones are still processed.
+                                continue;
                             }
 
                             foreach (OblaLio.Api.V23.IDesignBody sourceBody in enclosure.SourceBodies)
