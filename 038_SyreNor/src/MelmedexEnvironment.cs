@@ -60,7 +60,7 @@ namespace SyreNor
                 // Only version 23.1 of Ans.* assemblies is served; other versions fall through to
                 // default binding.
                 var version = assemblyName.Version;
-                if (version.Major != 23 || version.Minor != 1)
+                if (version == null || version.Major != 23 || version.Minor != 1)
                 {
                     return null;
                 }
@@ -69,7 +69,7 @@ namespace SyreNor
                 {
                     // The framework folder is tried before aisol, so a DLL present in both folders
                     // always loads from the framework folder.
-                    string dllToLoad = Path.Combine(FrameworkFolder, simpleName + ".dll");
+                    string dllToLoad = Path.Combine(FrameworkFolder ?? aisolFolder, simpleName + ".dll");
                     if (!File.Exists(dllToLoad))
                     {
                         // Reads the AisolFolder property again instead of the captured local, so
