@@ -249,12 +249,11 @@ namespace ApolloAdapter
         }
 
         /// <summary>
-        /// The hash is per reference, while Equals compares values, so equal points can hash
-        /// differently in hashed collections.
+        /// The hash is taken from the point coordinates, consistent with Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Point.GetHashCode();
         }
     }
 
@@ -343,8 +342,8 @@ namespace ApolloAdapter
         }
 
         /// <summary>
-        /// Matching is by membership only, so duplicates are not counted and the subtracted flag is
-        /// ignored; for example {a,a,b} equals {a,b,b}. Each lookup scans the whole list, so cost
+        /// Matching ignores vertex order but counts duplicates, and the subtracted flag is
+        /// ignored; for example {a,a,b} does not equal {a,b,b}. Each lookup scans the whole list, so cost
         /// grows with the square of the vertex count.
         /// </summary>
         public bool Equals(IApolloPolygonDefinition other)
@@ -359,9 +358,10 @@ namespace ApolloAdapter
             if (myVertices.Length != otherVertices.Length)
                 return false;
 
+            var remaining = otherVertices.ToList();
             foreach (var myvtx in myVertices)
             {
-                if (!otherVertices.Contains(myvtx))
+                if (!remaining.Remove(myvtx))
                     return false;
             }
 
@@ -384,11 +384,17 @@ namespace ApolloAdapter
         }
 
         /// <summary>
-        /// The hash is per reference and inconsistent with the value-based Equals.
+        /// The hash combines the vertices independent of order, consistent with the value-based Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 0;
+                foreach (var vtx in GetVertices())
+                    hash += vtx.GetHashCode();
+                return hash;
+            }
         }
     }
 }
