@@ -76,8 +76,8 @@ namespace ApolloAdapter
 
         /// <summary>
         /// Order-insensitive match: every local polygon must equal some polygon of the other with
-        /// equal counts. Duplicates are not counted, so [A, A] equals [A, B] when B equals A is
-        /// false but [A, B] versus [A, A] fails only on B. Origin and axes are not compared.
+        /// equal counts. Duplicates are counted: each polygon of the other matches at most one
+        /// local polygon. Origin and axes are not compared.
         /// </summary>
         public bool Equals(IApolloPolygonGroupDomain other)
         {
@@ -94,13 +94,15 @@ namespace ApolloAdapter
                 return false;
             }
 
+            bool[] matched = new bool[otherPolygons.Length];
             foreach( IApolloPolygonDefinition polygon in polygons)
             {
                 bool foundEqual = false;
-                foreach( IApolloPolygonDefinition otherPolygon in otherPolygons)
+                for (int i = 0; i < otherPolygons.Length; i++)
                 {
-                    if (otherPolygon.Equals(polygon))
+                    if (!matched[i] && otherPolygons[i].Equals(polygon))
                     {
+                        matched[i] = true;
                         foundEqual = true;
                         break;
                     }
