@@ -78,11 +78,12 @@ namespace ApolloAdapter
                     "SessionChanging", SessionChanging);
             WeakEventManager<DocumentWrapper, EventArgs>.RemoveHandler(document,
                     "SessionChanged", SessionChanged);
+            RemoveSessionSolveEventHandlers(document.ActiveSession);
         }
 
         /// <summary>
-        /// Only session change events are hooked here; the new document's current session gets
-        /// solve handlers when its SessionChanged fires.
+        /// Session change events are hooked here, and the new document's current session gets
+        /// solve handlers; later sessions get them when SessionChanged fires.
         /// </summary>
         private void DocumentChanged(object sender, DocumentChangeEventArgs e)
         {
@@ -94,6 +95,7 @@ namespace ApolloAdapter
 
             WeakEventManager<DocumentWrapper, EventArgs>.AddHandler(document, "SessionChanging", SessionChanging);
             WeakEventManager<DocumentWrapper, EventArgs>.AddHandler(document, "SessionChanged", SessionChanged);
+            AddSessionSolveEventHandlers(document.ActiveSession);
         }
 
         private void SessionChanging(object sender, EventArgs e)
@@ -156,8 +158,8 @@ namespace ApolloAdapter
             {
                 WeakEventManager<OptimizationSessionWrapper, EventArgs>.RemoveHandler(optStudySession,
                     "OptimizationFinished", OnSolveComplete);
-                // Must be the same solver hooked in AddSessionSolveEventHandlers; if the solver
-                // was swapped without the handlers moving, the new one is unhooked instead.
+                // Must be the same solver hooked in AddSessionSolveEventHandlers; a solver swap
+                // moves the handlers in TopoSolverChanging and TopoSolverChanged.
                 SolverWrapperAbstract topoSolver = optStudySession.CurrentSolver;
                 SetSolverEventHandlers(topoSolver, false);
                 WeakEventManager<OptimizationSessionWrapper, EventArgs>.RemoveHandler(optStudySession,
@@ -196,12 +198,14 @@ namespace ApolloAdapter
         {
             // Passes on the original sender, unlike the solve events, which are re-raised with
             // this instance as sender.
+            SetSolverEventHandlers((sender as OptimizationSessionWrapper)?.CurrentSolver, false);
             TopoOptSolverChanging?.Invoke(sender, args);
         }
 
         public event EventHandler TopoOptSolverChanged;
         private void TopoSolverChanged(object sender, EventArgs args)
         {
+            SetSolverEventHandlers((sender as OptimizationSessionWrapper)?.CurrentSolver, true);
             TopoOptSolverChanged?.Invoke(sender, args);
         }
 
