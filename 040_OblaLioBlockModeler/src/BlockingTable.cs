@@ -47,9 +47,8 @@ namespace OblaLio.BlockModeler
         {
             IHexaBlocking hexaBlk_tmp = null;
             GetHexaBlocking(scmBlkId, out hexaBlk_tmp);
-            // An id stored with a null value is not removed here, so the following Add throws for
-            // it.
-            if (hexaBlk_tmp != null)
+            // Any existing entry for the id, even one with a null value, is removed before the Add.
+            if (hexaBlk_tmp != null || scmBlkToHexaBlk.ContainsKey(scmBlkId))
             {
                 scmBlkToHexaBlk.Remove(scmBlkId);
             }
