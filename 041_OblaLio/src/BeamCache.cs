@@ -41,6 +41,30 @@ namespace OblaLio
         /// in this class.
         /// </summary>
         private int nmultiples = 0;
+
+        /// <summary>
+        /// Takes one key out of a beam's reverse string, dropping the reverse entry when no key
+        /// is left.
+        /// </summary>
+        private void DetachMoniker(IBeam source, string id)
+        {
+            string moniker;
+            if (!_beamToMoniker.TryGetValue(source, out moniker))
+            {
+                return;
+            }
+            var keys = new List<string>(moniker.Split(new string[] { "_+_" }, StringSplitOptions.None));
+            keys.Remove(id);
+            if (keys.Count == 0)
+            {
+                _beamToMoniker.Remove(source);
+            }
+            else
+            {
+                _beamToMoniker[source] = String.Join("_+_", keys.ToArray());
+                this.nmultiples = this.nmultiples - 1;
+            }
+        }
         /// <summary>
         /// Adds a beam and id to the cache.
         /// </summary>
@@ -76,25 +100,17 @@ namespace OblaLio
             IBeam oldSource = null;
             string oldMoniker = null;
 
-            // Re-adding an existing key first drops the old beam's reverse entry completely, even
-            // if that beam had other keys joined to it.
+            // Re-adding an existing key first takes that key out of the old beam's reverse entry,
+            // keeping any other keys joined to it.
             if (_monikerToBeam.TryGetValue(id, out oldSource))
             {
                 _monikerToBeam.Remove(id);
 
                 if (_beamToMoniker.TryGetValue(oldSource, out oldMoniker))
                 {
-                    _beamToMoniker.Remove(oldSource);
+                    DetachMoniker(oldSource, id);
 
-                    // Split on these characters also produces empty pieces between separators, so
-                    // the amount taken away is larger than the number of joined keys.
-                    if (oldMoniker.Contains("_+_"))
-                    {
-                        // We need to track these, so we know how many the total number of
-                        // moniker == beam mapped elements are.
-                        var toks = oldMoniker.Split(new char[] { '_', '+', '_' });
-                        this.nmultiples = this.nmultiples - (toks.Length);
-                    }
+                    // The joined-key count is kept in step by DetachMoniker.
                 }
             }
 
@@ -143,16 +159,8 @@ namespace OblaLio
                 string moniker;
                 if (_beamToMoniker.TryGetValue(source, out moniker))
                 {
-                    // Dropping the reverse entry also removes every other key joined to this beam
-                    // from that side, while their forward entries remain.
-                    _beamToMoniker.Remove(source);
-                    if (moniker.Contains("_+_"))
-                    {
-                        // We need to track these, so we know how many the total number of
-                        // moniker == beam mapped elements are.
-                        var toks = moniker.Split(new char[] { '_', '+', '_' });
-                        this.nmultiples = this.nmultiples - (toks.Length);
-                    }
+                    // Only this key leaves the reverse entry; other keys joined to the beam stay.
+                    DetachMoniker(source, id);
 
 
                 }
@@ -189,9 +197,12 @@ namespace OblaLio
             string moniker;
             if (_beamToMoniker.TryGetValue(beam_face, out moniker))
             {
-                // For a beam with joined keys, the removal uses the whole joined string, which is
-                // not itself a forward key, so the separate forward entries stay.
-                _monikerToBeam.Remove(moniker);
+                // For a beam with joined keys, each key in the joined string is removed from the
+                // forward map.
+                foreach (var key in moniker.Split(new string[] { "_+_" }, StringSplitOptions.None))
+                {
+                    _monikerToBeam.Remove(key);
+                }
                 _beamToMoniker.Remove(beam_face);
                 if (moniker.Contains("_+_"))
                 {
