@@ -53,11 +53,11 @@ namespace OblaLio
       }
       set
       {
-        // The setter can write both Master and Parent. The Parent write happens even when Master
-        // exists.
+        // The setter writes Master when it exists; Parent is written only when there is no
+        // Master.
         if (this.Master != null)
           ((IHasName) this.Master).Name = value;
-        if (!(this.Parent is IHasName))
+        if (this.Master != null || !(this.Parent is IHasName))
           return;
         (this.Parent as IHasName).Name = value;
       }
