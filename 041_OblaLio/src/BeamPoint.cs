@@ -248,7 +248,7 @@ namespace OblaLio
 
         public Box GetBoundingBox(Geometry.Matrix trans)
         {
-            return new Box(Point);
+            return new Box(trans * Point);
         }
 
         #endregion
