@@ -85,8 +85,8 @@ namespace OblaLio
                 return false;
             }
 
-            // The beam moniker is compared with ==, unlike Equals, which uses value equality.
-            return beamPoint.Parent.Moniker == this.beamMoniker &&
+            // The beam moniker is compared by value, as in Equals.
+            return object.Equals(beamPoint.Parent.Moniker, this.beamMoniker) &&
                    beamPoint.Evaluation.GetEvaluationData().Equals(this.evalData);
         }
 
