@@ -325,8 +325,8 @@ namespace OblaLio
 
 		public Box GetBoundingBox(Matrix trans)
 		{
-			// The trans argument is not used. The box holds only this copy's transformed point.
-			return new Box(this.Point);
+			// The box holds only this copy's point, mapped by trans.
+			return new Box(trans * this.Point);
 		}
 
 		IBoundedGeometric IBoundedGeometricOcc.Original
