@@ -104,7 +104,10 @@ namespace OblaLio
         public static void UpdateSourcePart(IEnumerable<IBolt> bolts, IPart newBoltSource, string name)
         {
             foreach (var bolt in bolts)
+            {
                 bolt.BoltSource = newBoltSource;
+                bolt.Name = name;
+            }
         }
 
         internal Bolt(IEvalContext context, IDefinition def)
