@@ -168,6 +168,7 @@ namespace OblaLio {
 			this.headEdgeLoop = other.headEdgeLoop;
 			this.tailEdgeLoop = other.tailEdgeLoop;
 			this.isBlind = other.isBlind;
+			this.color = other.color;
 		}
 
 		#region Protected and Internal
@@ -217,15 +218,15 @@ namespace OblaLio {
 				}
 				// Only the first edge of the loop that resolves to a nominal edge is used, and the
 				// face adjacent to it that belongs to this bolt's hole gives the point.
-				var headEdge = this.HeadEdgeLoop.Select(m => m.Resolve(evalContext)).OfType<INominalEdge>().FirstOrDefault();
-				var headFace = headEdge.Faces.FirstOrDefault(f => faces.Contains(f));
+				var headEdge = this.HeadEdgeLoop?.Select(m => m.Resolve(evalContext)).OfType<INominalEdge>().FirstOrDefault();
+				var headFace = headEdge?.Faces.FirstOrDefault(f => faces.Contains(f));
 				
-				var Head = BoltHelper.GetBoltPointFromEdge(headEdge, headFace);
+				var Head = headEdge == null ? null : BoltHelper.GetBoltPointFromEdge(headEdge, headFace);
 
-				var tailEdge = this.TailEdgeLoop.Select(m => m.Resolve(evalContext)).OfType<INominalEdge>().FirstOrDefault();
-				var tailFace = tailEdge.Faces.FirstOrDefault(f => faces.Contains(f));
+				var tailEdge = this.TailEdgeLoop?.Select(m => m.Resolve(evalContext)).OfType<INominalEdge>().FirstOrDefault();
+				var tailFace = tailEdge?.Faces.FirstOrDefault(f => faces.Contains(f));
 
-				var Tail = BoltHelper.GetBoltPointFromEdge(tailEdge, tailFace);
+				var Tail = tailEdge == null ? null : BoltHelper.GetBoltPointFromEdge(tailEdge, tailFace);
 
 				// A null result from GetBoltPointFromEdge is stored as Point3D.UnDefined, so Head
 				// and Tail never hold null.
@@ -235,7 +236,7 @@ namespace OblaLio {
 			}
 			// The locations are rewritten from the resolved faces, so monikers that no longer
 			// resolve to a nominal face are dropped.
-			Locations = faces.Select(f => f.Moniker.ConvertToTypedMoniker<IEvaluation>());
+			Locations = faces.Select(f => f.Moniker.ConvertToTypedMoniker<IEvaluation>()).ToList();
 			var holeInfo = BoltHelper.GetHoleInfo(faces.ToArray());
 			if (holeInfo == null) {
 				// When no hole information can be found, only the points are cleared; IsBlind and
