@@ -48,6 +48,12 @@ namespace OblaLio
         protected BoltPropertiesDef(BoltPropertiesDef other)
             : base((Definition)other)
         {
+            this.headShape = other.headShape;
+            this.diameter = other.diameter;
+            this.headDiameter = other.headDiameter;
+            this.headHeight = other.headHeight;
+            this.grade = other.grade;
+            this.size = other.size;
         }
 
         /// <summary>
