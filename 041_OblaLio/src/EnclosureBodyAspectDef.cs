@@ -83,11 +83,9 @@ namespace OblaLio
       this.cushion = cushion;
       this.contributingMeshes = CollectionHelper.ToArray<IMoniker<IMesh>>(contributingMeshMonikers);
       this.customShape = customShape;
-      // Here the face and edge maps start null, so GetMappedEnclosureFaces,
-      // SetFaceEdgeAssociations and the face and edge lookups dereference null on an object built
-      // this way.
-      this.faceMap = (Association<IMoniker<INominalFace>, IMoniker<INominalFace>>) null;
-      this.edgeMap = (Association<IMoniker<INominalEdge>, IMoniker<INominalEdge>>) null;
+      // Here the face and edge maps start empty, as in the other constructors.
+      this.faceMap = new Association<IMoniker<INominalFace>, IMoniker<INominalFace>>();
+      this.edgeMap = new Association<IMoniker<INominalEdge>, IMoniker<INominalEdge>>();
       this.interiorTreatment = (ExtensibleEnum<EnclosureInteriorTreatment>) interiorTreatment;
     }
 
