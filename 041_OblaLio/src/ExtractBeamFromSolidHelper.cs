@@ -35,7 +35,7 @@ namespace OblaLio
         faceCount += nomBody.Faces.Count;
       }
       //
-      double step = faceCount / nTasks;
+      double step = (double)faceCount / nTasks;
       double nextStep = step;
       int count = 0;
       using (var tracker = new ProgressTrackerTask(Resources.ExtractingBeams, nTasks, true))
@@ -93,7 +93,11 @@ namespace OblaLio
             }
 
             count++;
-            var nomFace = copiedForm2NominalMap.GetValue(face);
+            copiedForm2NominalMap.TryGetValue(face, out var nomFace);
+            if (nomFace == null)
+            {
+              continue;
+            }
 
             switch (face.SurfaceType)
             {
