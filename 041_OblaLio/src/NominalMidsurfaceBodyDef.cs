@@ -150,14 +150,17 @@ namespace OblaLio
 					}
 				}
 				// The backup is taken only when something changed, so an Update with no effect
-				// does not record an undo state. bodyThickness is reset to zero whenever the map
-				// is replaced, including for open bodies.
+				// does not record an undo state. bodyThickness is reset to zero when the map
+				// is replaced, but only for closed bodies.
 				bool needsBackup = changed;
 				if (needsBackup)
 				{
 					base.Backup();
 					this.faceThicknessMap = remappedThicknessMap;
-					this.bodyThickness = 0.0;
+					if (isClosedBody)
+					{
+						this.bodyThickness = 0.0;
+					}
 				}
 				result = true;
 			}
@@ -476,9 +479,11 @@ namespace OblaLio
 		public void SwapFaceLabels(IDictionary<INominalFace, INominalFace> faceMap)
 		{
 			// Overrides and source pairs move from each old moniker to the new one before the face
-			// labels swap. Add throws if the new moniker already has an entry, for example when
-			// two faces exchange labels within one map.
+			// labels swap. Moved entries are written after the loop, so two faces may exchange
+			// labels within one map.
 			base.Backup();
+			Dictionary<IMoniker<INominalFace>, double> movedThickness = new Dictionary<IMoniker<INominalFace>, double>();
+			Dictionary<IMoniker<INominalFace>, Quadruple<IMoniker<INominalFace>, ObjectId, IMoniker<INominalFace>, ObjectId>> movedSourceFaces = new Dictionary<IMoniker<INominalFace>, Quadruple<IMoniker<INominalFace>, ObjectId, IMoniker<INominalFace>, ObjectId>>();
 			foreach (KeyValuePair<INominalFace, INominalFace> keyValuePair in faceMap)
 			{
 				IMoniker<INominalFace> oldMoniker = keyValuePair.Key.Moniker;
@@ -488,16 +493,24 @@ namespace OblaLio
 				if (hasThickness)
 				{
 					this.faceThicknessMap.Remove(oldMoniker);
-					this.faceThicknessMap.Add(newMoniker, thickness);
+					movedThickness[newMoniker] = thickness;
 				}
 				Quadruple<IMoniker<INominalFace>, ObjectId, IMoniker<INominalFace>, ObjectId> sourceFaces;
 				bool hasSourceFaces = this.sourceFacePairs.TryGetValue(oldMoniker, out sourceFaces);
 				if (hasSourceFaces)
 				{
 					this.sourceFacePairs.Remove(oldMoniker);
-					this.sourceFacePairs.Add(newMoniker, sourceFaces);
+					movedSourceFaces[newMoniker] = sourceFaces;
 				}
 				NominalFaceHelper.SwapFaceLabels(keyValuePair.Key, keyValuePair.Value);
+			}
+			foreach (KeyValuePair<IMoniker<INominalFace>, double> moved in movedThickness)
+			{
+				this.faceThicknessMap[moved.Key] = moved.Value;
+			}
+			foreach (KeyValuePair<IMoniker<INominalFace>, Quadruple<IMoniker<INominalFace>, ObjectId, IMoniker<INominalFace>, ObjectId>> moved in movedSourceFaces)
+			{
+				this.sourceFacePairs[moved.Key] = moved.Value;
 			}
 		}
 
