@@ -313,8 +313,7 @@ namespace OblaLio
             // state being replaced.
             base.Backup();
 
-            // Only these fields are taken from the source. Merge, imprintEdges and
-            // createShareTopology keep their current values, and the arrays and maps are shared
+            // Only these fields are taken from the source, and the arrays and maps are shared
             // with the source rather than copied.
             if (sourceDef is NominalVolumeBodyDef srcblendDef)
             {
@@ -324,6 +323,9 @@ namespace OblaLio
                 this.contributingBodies = srcblendDef.contributingBodies;
                 this.seedFace = srcblendDef.seedFace;
                 this.seedPoint = srcblendDef.seedPoint;
+                this.merge = srcblendDef.merge;
+                this.imprintEdges = srcblendDef.imprintEdges;
+                this.createShareTopology = srcblendDef.createShareTopology;
                 this.originalBodyToVolumeBodyFaceMap = srcblendDef.originalBodyToVolumeBodyFaceMap;
                 this.originalBodyToVolumeBodyEdgeMap = srcblendDef.originalBodyToVolumeBodyEdgeMap;
             }
