@@ -185,12 +185,12 @@ namespace OblaLio
 		public ICollection<IEvaluation> GetVolumeEvalsForOriginalEval(IEvaluation originalEval)
 		{
 			// The master's results are mapped to occurrences under this instance.
-			return this.GetOccurrences<IEvaluation>(((INominalVolumeBodyInfo)base.Master).GetVolumeEvalsForOriginalEval(originalEval));
+			return this.GetOccurrences<IEvaluation>(((INominalVolumeBodyInfo)base.Master).GetVolumeEvalsForOriginalEval(Occurrence.GetMaster<IEvaluation>(originalEval)));
 		}
 
 		public bool IsSourceBody(INominalBody nomBody)
 		{
-			return ((INominalVolumeBody)base.Master).AllSourceBodies.Contains(nomBody);
+			return ((INominalVolumeBody)base.Master).AllSourceBodies.Contains(Occurrence.GetMaster<INominalBody>(nomBody));
 		}
 
 		#endregion
