@@ -283,7 +283,7 @@ namespace OblaLio
                 var count = this.Definition.Edges.Count;
                 for (int i = 0; i < count; i++)
                 {
-                    var edge = CollectionHelper.GetMemberByIndex(this.Definition.Edges, i).Resolve(this.Context);
+                    var edge = CollectionHelper.GetMemberByIndex(this.Definition.Edges, i).Resolve(this.Original.Context);
                     if (edge != null)
                         edges.Add(new Pair<INominalEdge, bool>(this.GetOccurrence(edge), CollectionHelper.GetMemberByIndex(this.Definition.EdgeImprintedFlags, i)));
                 }
