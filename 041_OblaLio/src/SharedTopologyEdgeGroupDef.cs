@@ -22,8 +22,8 @@ namespace OblaLio
         private List<IMoniker<INominalEdge>> edges = new List<IMoniker<INominalEdge>>();
 
         /// <summary>
-        /// One flag per edge, parallel to edges by index. RemoveEdges does not trim it, so the two
-        /// lists can differ in length.
+        /// One flag per edge, parallel to edges by index. Loaded data may carry a different count,
+        /// so the two lists can differ in length.
         /// </summary>
         private List<bool> imprintedEdgeInfo = new List<bool>();
 
@@ -162,7 +162,7 @@ namespace OblaLio
             var areModelerEdgesCoincident = new Func<ITrimmedCurve, ITrimmedCurve, double, bool>(delegate(ITrimmedCurve curEdge, ITrimmedCurve nextEdge, double curTolerance)
             {
                 if (Math.Abs(curEdge.Length - nextEdge.Length) >= this.tolerance)
-                    return false;
+                    return true;
                 var isCoincident = DefaultModeler.Modeler.IsEdgeCoincident(nextEdge, curEdge, this.tolerance);
                 return !isCoincident;
             });
@@ -435,7 +435,12 @@ namespace OblaLio
             Backup();
             foreach (var edge in nomEdges)
             {
-                edges.Remove(edge);
+                int index = edges.IndexOf(edge);
+                if (index < 0)
+                    continue;
+                edges.RemoveAt(index);
+                if (index < imprintedEdgeInfo.Count)
+                    imprintedEdgeInfo.RemoveAt(index);
             }
         }
         
