@@ -157,6 +157,7 @@ namespace OblaLio
     public void ClearCache()
     {
       referenceToUpdateStates.Clear();
+      faceBodies.Clear();
     }
 
     
