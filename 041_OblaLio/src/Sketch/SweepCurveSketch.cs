@@ -219,7 +219,7 @@ namespace OblaLio.Sketch
         sketch = new SweepCurveSketch(master);
         sketchCache[master] = sketch;
       }
-      return Occurrence.GetEquivalentOccurrence<SweepCurveSketch>(parent, sketch);
+      return Occurrence.GetEquivalentOccurrence<ISweepCurveSketch>(parent, sketch);
     }
 
     public IUpdateState UpdateState
