@@ -343,7 +343,7 @@ namespace OblaLio
 				// 断面の結合処理を行うために必要な情報を得る
 				List<INominalFace> faces = null;
 				CurveChain joinedProfile = Join(info.Profile[0], new CurveChain(profile, Accuracy.LengthAccuracy),
-					Accuracy.LengthAccuracy, info.TargetFaces, CollectionHelper.Create(sweep.Face), out faces);
+					Accuracy.LengthAccuracy + Accuracy.DoubleAccuracy, info.TargetFaces, CollectionHelper.Create(sweep.Face), out faces);
 
 				if (joinedProfile == null)
 					return null;
@@ -527,8 +527,8 @@ namespace OblaLio
 					Matrix transform = Matrix.CreateTransformFromPlaneToPlane(otherSweep.Plane, sweep.Plane, normal);
 					foreach (CurveChain chain in otherSweep.Profile)
 					{
-						ITrimmedCurve translate = chain.CreateTransformedCopy(transform).Segments[0];
-						profile.Add(new CurveChain(translate, epslion));
+						CurveChain translate = chain.CreateTransformedCopy(transform);
+						profile.AddRange(CurveChain.Create(translate.Segments, epslion));
 					}
 				}
 				else
@@ -932,7 +932,7 @@ namespace OblaLio
 			Matrix matrix = Matrix.Identity;
 			for (int index = Math.Min(dstCurveIndex, srcCurveIndex); index < Math.Max(dstCurveIndex, srcCurveIndex); index++)
 			{
-				ICurveEvaluation eval = Trajectory.Segments[index].EvalProportion(1);
+				ICurveEvaluation eval = Trajectory.Segments[index].EvalProportion(Trajectory.IsReversed[index] ? 0 : 1);
 				// A reversed segment is walked backwards in the chain, so its tangent is negated
 				// to keep the plane normal pointing along the chain.
 				IPlane second = new Plane(eval.Point, Trajectory.IsReversed[index] ? -eval.Tangent : eval.Tangent);
