@@ -72,7 +72,7 @@ namespace OblaLio
         protected internal WorkpieceBodyAspectDef(IDeserializationProxy proxy)
             : base(proxy) { }
         /// <summary>
-        /// contributingFaces is not written here, while SetObjectData does read it from the
+        /// contributingFaces is written here, and SetObjectData reads it back from the
         /// versioned data type.
         /// </summary>
         public new void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -82,6 +82,7 @@ namespace OblaLio
             info.AddValue("frame", frame);
             info.AddValue("cushion", cushion);
             info.AddValue("contributingBodies", contributingBodies);
+            info.AddValue("contributingFaces", contributingFaces);
             DeserializationProxy.SetType(info, typeof(WorkpieceBodyAspectDef_v1));
         }
         internal void SetObjectData(WorkpieceBodyAspectDef_v1 data)
