@@ -69,7 +69,15 @@ namespace OblaLio
             _proximityDetection.ProximityGroupingType =
                     _eProximityGrouping.eProximityGroupIndividual;
 
-            _proximityDetection.ExecuteProximityDetection(proximityDetectionInput);
+            try
+            {
+                _proximityDetection.ExecuteProximityDetection(proximityDetectionInput);
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(proximityDetectionInput._DistanceMax);
+                Marshal.FreeCoTaskMem(proximityDetectionInput._DistanceMin);
+            }
 
             contactInfos = new List<ContactsInfo>();
             var numConnection = _proximityDetection.GetNumberOfConnectionPairs();
