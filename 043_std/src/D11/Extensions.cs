@@ -133,7 +133,7 @@ private unsafe void DisposeFinalize() {
         // it is still live.
         var isDisposed = (*(long*)ptNative == 0L);
         if (isDisposed)
-          DeleteNative();
+          DisposeFinalize();
         return isDisposed;
       }
     }
