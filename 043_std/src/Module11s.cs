@@ -368,6 +368,11 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
 
+    [DllImport("KERNEL32.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int CloseHandle(void* p0);
+
     [DllImport("ucrtbase.dll", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
@@ -1453,6 +1458,9 @@ internal unsafe partial class Module1
         // CHandle ever holds it and it is closed only once.
         void* handle = *(void**)source;
         *(long*)source = 0L;
+        void* previous = *(void**)target;
+        if (previous != null && previous != handle)
+            CloseHandle(previous);
         *(void**)target = handle;
         return target;
     }
@@ -1562,9 +1570,17 @@ internal unsafe partial class Module1
         try
         {
             byte[] data = new byte[length];
-            // A single Read call may return fewer bytes than asked for. Any tail that is not read
-            // stays zero in the buffer.
-            stream.Read(data, 0, length);
+            // Reading starts at the beginning and repeats until the buffer is full or the stream
+            // ends. Any tail that is not read stays zero in the buffer.
+            stream.Position = 0L;
+            int offset = 0;
+            while (offset < length)
+            {
+                int read = stream.Read(data, offset, length - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
             texture = CreateTextureFromBytes(data, ptDev, width, height, mipmap);
         }
         catch (Exception ex)
