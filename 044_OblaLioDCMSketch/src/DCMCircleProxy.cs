@@ -100,7 +100,7 @@ namespace OblaLio.DCMSketch
             }
 
             this.geometryType = DCMGeometryType.dcmGeomCircle;
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -296,9 +296,10 @@ namespace OblaLio.DCMSketch
 
             if (newDegenerate)
             {
-                // When start and end coincide, both parameters are set to 0, so the interval is
-                // built from one value rather than from two separate projections.
-                circleParamBegin = circleParamEnd = 0.0;
+                // When start and end coincide, the interval spans the whole circle from 0, so it
+                // is not built from two separate projections.
+                circleParamBegin = 0.0;
+                circleParamEnd = 2 * Math.PI;
             }
 
             var result = TrimmedCurve.Create(newCurve, new Interval(circleParamBegin, circleParamEnd));
