@@ -11,6 +11,7 @@ namespace OblaLio.DCMSketch
   public abstract class DCMConstraint : IDCMConstraint, IHasGenericDCMProxy
   {
     protected System.Collections.Generic.IList<IDCMGeometry> _constraintGeoms;
+    private System.Collections.Generic.List<OblaLio.Geometry.Point3D?> _helpPoints;
 
     #region Virtual methods
     public abstract DCMConstraintType Identify();
@@ -27,8 +28,8 @@ namespace OblaLio.DCMSketch
       DCMConstraintCreationType constraintCreationType)
     {
       this._constraintGeoms = (System.Collections.Generic.IList<IDCMGeometry>) ((System.Collections.Generic.IEnumerable<IDCMGeometry>) geoms).ToList<IDCMGeometry>();
-      // With no owner, HelpPoint always returns false and SetHelpPoint, GetStatus would
-      // dereference null.
+      this._helpPoints = helpPoints?.ToList<OblaLio.Geometry.Point3D?>();
+      // With no owner, help points are kept locally; GetStatus would dereference null.
       this.Owner = (IDCMConstraintProxy) null;
       this.ConstraintCreationType = constraintCreationType;
     }
@@ -53,7 +54,12 @@ namespace OblaLio.DCMSketch
       hpt = (double[]) new vec_2d(0.0, 0.0);
       // Help points are only read when there is one per selected geometry; otherwise index lookups
       // could misalign.
-      if (this.Owner == null || this.Owner.HelpPoints.Count != this.Owner.DCMGeomSelections.Count)
+      if (this.Owner == null)
+      {
+        if (this._helpPoints == null || this._helpPoints.Count != this._constraintGeoms.Count)
+          return false;
+      }
+      else if (this.Owner.HelpPoints.Count != this.Owner.DCMGeomSelections.Count)
         return false;
       for (int index = 0; index < this._constraintGeoms.Count; ++index)
       {
@@ -61,6 +67,17 @@ namespace OblaLio.DCMSketch
         // same point.
         if (this._constraintGeoms[index].Equals((object)dcmGeom))
         {
+          if (this.Owner == null)
+          {
+            if (!this._helpPoints[index].HasValue)
+              return false;
+            hpt = new double[2]
+            {
+              this._helpPoints[index].Value.X,
+              this._helpPoints[index].Value.Y
+            };
+            return true;
+          }
           hpt = new double[2]
           {
             this.Owner.HelpPoints[index].Value.X,
@@ -75,7 +92,20 @@ namespace OblaLio.DCMSketch
     /// <summary>
     /// The z coordinate is dropped on read and set to zero here, so only planar points round-trip.
     /// </summary>
-    public virtual void SetHelpPoint(double[] hpt, IDCMGeometry dcmGeom) => this.Owner.SetHelpPoint(new OblaLio.Geometry.Point3D(hpt[0], hpt[1], 0.0), dcmGeom.Owner.GetISketchCurve);
+    public virtual void SetHelpPoint(double[] hpt, IDCMGeometry dcmGeom)
+    {
+      if (this.Owner != null)
+      {
+        this.Owner.SetHelpPoint(new OblaLio.Geometry.Point3D(hpt[0], hpt[1], 0.0), dcmGeom.Owner.GetISketchCurve);
+        return;
+      }
+      int index = this._constraintGeoms.IndexOf(dcmGeom);
+      if (index < 0)
+        return;
+      if (this._helpPoints == null || this._helpPoints.Count != this._constraintGeoms.Count)
+        this._helpPoints = Enumerable.Repeat<OblaLio.Geometry.Point3D?>(null, this._constraintGeoms.Count).ToList<OblaLio.Geometry.Point3D?>();
+      this._helpPoints[index] = new OblaLio.Geometry.Point3D(hpt[0], hpt[1], 0.0);
+    }
 
     public virtual double GetHelpParameter(IDCMGeometry g)
     {
