@@ -376,7 +376,7 @@ namespace OblaLio.DCMSketch
 						if(allFree)
 						{
 							var center = circPattern.Center;
-							dragData.AddNewEntry(center, DCMDragTransform.dcmDragTransformTranslation, DCMSketchHelper.SC2DCMMatrix(Matrix.Identity), 0);
+							dragData.AddNewEntry(center, DCMDragTransform.dcmDragTransformTranslation, DCMSketchHelper.SC2DCMMatrix(this.transform), 0);
 						}
 					}
 				}
