@@ -10,7 +10,7 @@ namespace OblaLio.DCMSketch
     /// A class with static methods used to help handle migration from the legacy DCM instances
     /// to the OblaLio design. 
     /// </summary>
-    public class DCMSketchHelper
+    public static partial class DCMSketchHelper
     {
         /// <summary>
         /// Iterate through a provider and delete or remove all user-defined constraints and dimensions.
