@@ -626,7 +626,7 @@ namespace OblaLio.DCMSketch
                             var intersection = intersectionEvaluations[j];
                             // This is an exact coordinate equality. Only fit points lying exactly
                             // on a found intersection get their parameter replaced.
-                            if (intersection.Point == dcmCoords)
+                            if (intersection.Point == fitPoint)
                             {
                                 splineDef.fp_parameters[fitIndex] = intersection.Param;
                                 i_intersect = j + 1;
@@ -1100,6 +1100,10 @@ namespace OblaLio.DCMSketch
             DCMSplineDefinition splineDef = new DCMSplineDefinition();
             if (GetSplineDefinition(ref splineDef))
             {
+                UnpublishFitPoints();
+                splineDef.cp_g_nodes = controlPointProxies.Cast<IDCMGeometry>().ToArray();
+                PublishFitPoints(ref splineDef);
+                dcmProvider.ReplaceSplineGeometry(curveProxy, splineDef);
                 dcmResult = dcmProvider.Evaluate();
             }
             return dcmResult;
