@@ -240,7 +240,8 @@ namespace DraveVia
             var acPtr = Translator.PointerOf(ac);
             // An object not yet registered is added here so the native link can refer to it; a
             // null ac is passed as a zero pointer.
-            if (ac != null && acPtr == IntPtr.Zero)
+            var acAdded = ac != null && acPtr == IntPtr.Zero;
+            if (acAdded)
                 acPtr = Translator.AddObject(ac);
             var enPtr = Translator.PointerOf(en);
             var vnPtr = Translator.PointerOf(vn);
@@ -248,7 +249,8 @@ namespace DraveVia
             {
                 // Undoes the registration above when the link fails, so a failed call leaves no
                 // mapping behind.
-                Translator.Remove(acPtr);
+                if (acAdded)
+                    Translator.Remove(acPtr);
                 Logger.FunctionLeave(this, AddVToEMethod, false, ac, en, vn);
                 return false;
             }
@@ -293,7 +295,8 @@ namespace DraveVia
         {
             Logger.FunctionEnter(this, AddPToEMethod, ac, en, pn);
             var acPtr = Translator.PointerOf(ac);
-            if (ac != null && acPtr == IntPtr.Zero)
+            var acAdded = ac != null && acPtr == IntPtr.Zero;
+            if (acAdded)
                 acPtr = Translator.AddObject(ac);
             var enPtr = Translator.PointerOf(en);
             var pnPtr = Translator.PointerOf(pn);
@@ -301,7 +304,8 @@ namespace DraveVia
             {
                 // Undoes the registration above when the link fails, so a failed call leaves no
                 // mapping behind.
-                Translator.Remove(acPtr);
+                if (acAdded)
+                    Translator.Remove(acPtr);
                 Logger.FunctionLeave(this, AddPToEMethod, false, ac, en, pn);
                 return false;
             }
