@@ -30,10 +30,12 @@ namespace DraveVia
                 // flags["..."] lookup below throws KeyNotFoundException if no field has that exact
                 // name. Renaming a field means renaming its lookup as well.
                 Dictionary<string, bool> flags = new Dictionary<string, bool>();
+                object boxed = this;
                 foreach (var info in typeof(FrustumDelegates).GetFields()) {
                     flags.Add(info.Name, false);
-                    info.SetValue(this, null);
+                    info.SetValue(boxed, null);
                 }
+                this = (FrustumDelegates)boxed;
 
                 // Every node before the container's end tag must be a simple <Name>bool</Name>
                 // element. Comments, or whitespace the reader does not skip, hit the Element check
@@ -851,9 +853,9 @@ namespace DraveVia
                     VStatus = delegate (Object x, out Object y)
                     {
                         var args = new object[] { x, null };
-                        reader.ReadFrustum(args);
+                        var ret = reader.ReadFrustum(args);
                         y = (Object)args[1];
-                        return VariableStatus.UnderIndependent;
+                        return (VariableStatus)ret;
                     };
                 }
                 if (flags["EStatus"])
@@ -861,10 +863,10 @@ namespace DraveVia
                     EStatus = delegate (Object x, out Object y, out double z)
                     {
                         var args = new Object[] { x, null, 0 };
-                        reader.ReadFrustum(args);
+                        var ret = reader.ReadFrustum(args);
                         y = (Object)args[1];
                         z = Convert.ToDouble(args[2]);
-                        return EStatusType.Underdefined;
+                        return (EStatusType)ret;
                     };
                 }
                 if (flags["AutodimWeight"])
@@ -931,7 +933,7 @@ namespace DraveVia
                         var args = new object[] { x, y , null};
                         var ret = reader.ReadFrustum(args);
                         z = (AConstraint)args[2];
-                        return 0.5;
+                        return Convert.ToDouble(ret);
                     };
                 }
                 if (flags["AutomaticConstraint"])
@@ -941,7 +943,7 @@ namespace DraveVia
                         var args = new object[] { x, y, null };
                         var ret = reader.ReadFrustum(args);
                         z = (AConstraint)args[2];
-                        return 0.5d;
+                        return Convert.ToDouble(ret);
                     };
                 }
                 if (flags["AutomaticConstraint3"])
