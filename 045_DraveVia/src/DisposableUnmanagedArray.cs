@@ -119,7 +119,7 @@ namespace DraveVia
 
 		/// <summary>
 		/// Checks run in order and the first match wins, so an int-based enum never reaches the
-		/// size checks. Reference types other than object throw NotSupportedException.
+		/// later type checks. Reference types other than object throw NotSupportedException.
 		/// </summary>
 		private ITypeSpecificOperations CreateTypeSpecificOperations(ITranslator translator)
 		{
@@ -134,12 +134,12 @@ namespace DraveVia
 				return new IntTypeOperations();
 			}
 
-			if (typeof(T).IsValueType && (Marshal.SizeOf(typeof(T)) == Marshal.SizeOf(typeof(double))))
+			if (typeof(T) == typeof(double))
 			{
 				return new DoubleTypeOperations();
 			}
 
-			if (typeof(T).IsValueType && (Marshal.SizeOf(typeof(T)) == Marshal.SizeOf(typeof(int))))
+			if (typeof(T) == typeof(int))
 			{
 				return new IntTypeOperations();
 			}
@@ -202,7 +202,7 @@ namespace DraveVia
 		}
 
 		/// <summary>
-		/// Bulk copy for 8-byte value types, with each element boxed through object to or from
+		/// Bulk copy for double, with each element boxed through object to or from
 		/// double.
 		/// </summary>
 		private class DoubleTypeOperations : ITypeSpecificOperations
@@ -239,7 +239,7 @@ namespace DraveVia
 		}
 
 		/// <summary>
-		/// Bulk copy for 4-byte value types and int-based enums, with each element boxed through
+		/// Bulk copy for int and int-based enums, with each element boxed through
 		/// object to or from int.
 		/// </summary>
 		private class IntTypeOperations : ITypeSpecificOperations
