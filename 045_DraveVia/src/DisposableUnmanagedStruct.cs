@@ -57,6 +57,11 @@ namespace DraveVia
 
 			// Runs from the finalizer as well. The IntPtr.Zero left by the default constructor is
 			// accepted by FreeHGlobal and ignored.
+			if (this.UnmanagedStructPointer != IntPtr.Zero)
+			{
+				Marshal.DestroyStructure(this.UnmanagedStructPointer, typeof(T));
+			}
+
 			Marshal.FreeHGlobal(this.UnmanagedStructPointer);
 			this.disposed = true;
 		}
