@@ -985,6 +985,7 @@ namespace DraveVia
             // An object seen before reuses its uid, and a new one is registered under a new
             // JournalObject. The lock covers the lookup and the insert together.
             lock (UIDHashLock)
+            lock (UIDHash)
             {
                 if (UIDHash.ContainsKey(original))
                 {
@@ -1010,26 +1011,28 @@ namespace DraveVia
             header += NEWLINE_TAB + ".NET Version        : " + Environment.Version;
             header += NEWLINE_TAB + "Operating System    : " + Environment.OSVersion;
             header += NEWLINE_TAB + "No. of Logical CPUs : " + Environment.ProcessorCount;
-            ManagementObjectSearcher searcher1 =
-                new ManagementObjectSearcher("select * from Win32_Processor");
-
-            foreach (ManagementObject share in searcher1.Get())
+            using (ManagementObjectSearcher searcher1 =
+                new ManagementObjectSearcher("select * from Win32_Processor"))
+            using (ManagementObjectCollection results1 = searcher1.Get())
+            foreach (ManagementObject share in results1)
             {
                 header += NEWLINE_TAB + "CPU Name            : " + share["Name"];
             }
 
-            ManagementObjectSearcher searcher2 =
-                new ManagementObjectSearcher("select * from Win32_OperatingSystem");
-
             double totalMemoryInKBytes = 0;
             double availableMemoryInKBytes = 0;
 
+            using (ManagementObjectSearcher searcher2 =
+                new ManagementObjectSearcher("select * from Win32_OperatingSystem"))
+            using (ManagementObjectCollection results2 = searcher2.Get())
+            {
             // If WMI returns several rows, only the last one is kept.
-            foreach (ManagementObject queryObj in searcher2.Get())
+            foreach (ManagementObject queryObj in results2)
             {
                 // addressing memory in KB since OperatingSystem supplies memory in KB
                 totalMemoryInKBytes = Convert.ToUInt64(queryObj["TotalVisibleMemorySize"]);
                 availableMemoryInKBytes = Convert.ToUInt64(queryObj["FreePhysicalMemory"]);
+            }
             }
 
             // converting to GB
@@ -1245,20 +1248,23 @@ namespace DraveVia
                     writer.WriteEndElement();
                     continue;
                 }
-                if (journaler.UIDHash.ContainsKey(o))
+                lock (journaler.UIDHash)
                 {
-                    writer.WriteValue(journaler.GetJournalObjectFromHash(o, writer).ToString());
+                    if (journaler.UIDHash.ContainsKey(o))
+                    {
+                        writer.WriteValue(journaler.GetJournalObjectFromHash(o, writer).ToString());
+                        writer.WriteEndElement();
+                        continue;
+                    }
+                    if (elementType.IsArray)
+                    {
+                        ((IJournible)new JournalArrayObject((Array)o)).WriteXml(writer, journaler);
+                        writer.WriteEndElement();
+                        continue;
+                    }
+                    writer.WriteValue(new JournalObject(journaler, writer, o).ToString());
                     writer.WriteEndElement();
-                    continue;
                 }
-                if (elementType.IsArray)
-                {
-                    ((IJournible)new JournalArrayObject((Array)o)).WriteXml(writer, journaler);
-                    writer.WriteEndElement();
-                    continue;
-                }
-                writer.WriteValue(new JournalObject(journaler, writer, o).ToString());
-                writer.WriteEndElement();
             }
         }
 
