@@ -1248,7 +1248,7 @@ namespace OblaLio.UserInterface
         // both boxes.
         if (coordSys != null && !(coordSys is ICoordinateSystemAxis) && !coordSys.IsDefault)
         {
-          Point3D point = coordSys.Origin;
+          Point3D point = totalTrans * coordSys.Origin;
           entireBox = entireBox + point;
           visibleBox = visibleBox + point;
         }
