@@ -92,9 +92,8 @@ namespace OblaLio
             {
                 return false;
             }
-            // The parent monikers are compared by reference, not with Equals, so an equal but
-            // separately built line moniker does not count as a match here.
-            return datumTargetLinePoint.Parent.Moniker == this.beamMoniker && datumTargetLinePoint.Evaluation.GetEvaluationData().Equals(this.evalData);
+            // The line moniker is compared by value, as in Equals.
+            return object.Equals(datumTargetLinePoint.Parent.Moniker, this.beamMoniker) && datumTargetLinePoint.Evaluation.GetEvaluationData().Equals(this.evalData);
         }
 
         public override ICollection<IEvaluation> ResolveSurvivors(IEvalContext context)
