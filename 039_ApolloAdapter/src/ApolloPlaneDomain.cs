@@ -74,11 +74,11 @@ namespace ApolloAdapter
         }
 
         /// <summary>
-        /// Reference-based hash, inconsistent with value Equals for separate instances.
+        /// The hash is taken from the point and normal, consistent with Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Point.GetHashCode() ^ Normal.GetHashCode();
         }
     }
 }
