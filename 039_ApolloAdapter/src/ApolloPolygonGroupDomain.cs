@@ -131,12 +131,17 @@ namespace ApolloAdapter
         }
 
         /// <summary>
-        /// Hash stays reference based, so equal domains may hash differently; do not rely on them
-        /// as dictionary keys by value.
+        /// The hash combines the polygons independent of order, consistent with Equals.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 0;
+                foreach (IApolloPolygonDefinition polygon in GetPolygons())
+                    hash += polygon.GetHashCode();
+                return hash;
+            }
         }
     }
 }
