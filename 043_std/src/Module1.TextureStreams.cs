@@ -17,7 +17,17 @@ internal unsafe partial class Module1
         try
         {
             byte[] data = new byte[length];
-            stream.Read(data, 0, length);
+            // Reading starts at the beginning and repeats until the buffer is full or the stream
+            // ends.
+            stream.Position = 0L;
+            int offset = 0;
+            while (offset < length)
+            {
+                int read = stream.Read(data, offset, length - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
             // Failure only reports false after tracing. Nothing is thrown to the caller.
             flag = CanCreateTexture(data);
         }
@@ -40,7 +50,17 @@ internal unsafe partial class Module1
         try
         {
             byte[] data = new byte[length];
-            stream.Read(data, 0, length);
+            // Reading starts at the beginning and repeats until the buffer is full or the stream
+            // ends.
+            stream.Position = 0L;
+            int offset = 0;
+            while (offset < length)
+            {
+                int read = stream.Read(data, offset, length - offset);
+                if (read <= 0)
+                    break;
+                offset += read;
+            }
             cubeTexture = CreateCubeTextureFromBytes(ptDev, data, width, height, mipmap);
         }
         catch (Exception ex)
