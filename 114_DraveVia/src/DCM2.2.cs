@@ -244,7 +244,8 @@ namespace DraveVia
             IntPtr p1 = Translator.PointerOf(ac);
             // ac is registered only when it has no handle yet. A null ac is passed through as it
             // is.
-            if (ac != null && p1 == IntPtr.Zero)
+            bool added = ac != null && p1 == IntPtr.Zero;
+            if (added)
                 p1 = Translator.AddObject(ac);
             IntPtr p2 = Translator.PointerOf(en);
             IntPtr p3 = Translator.PointerOf(vn);
@@ -252,9 +253,10 @@ namespace DraveVia
             bool flag = cast(DCM_add_v_to_e(this.ds, p1, p2, p3));
             if (!flag)
             {
-                // On native failure the handle p1 is removed from the translator, whether it was
-                // added here or looked up.
-                Translator.Remove(p1);
+                // On native failure the handle p1 is removed from the translator only when it was
+                // added here.
+                if (added)
+                    Translator.Remove(p1);
                 Logger.FunctionLeave(this, AddVToEMethod, false, new object[] { ac, en, vn });
                 return false;
             }
@@ -312,7 +314,8 @@ namespace DraveVia
             IntPtr p1 = Translator.PointerOf(ac);
             // ac is registered only when it has no handle yet. A null ac is passed through as it
             // is.
-            if (ac != null && p1 == IntPtr.Zero)
+            bool added = ac != null && p1 == IntPtr.Zero;
+            if (added)
                 p1 = Translator.AddObject(ac);
             IntPtr p2 = Translator.PointerOf(en);
             IntPtr p3 = Translator.PointerOf(pn);
@@ -320,9 +323,10 @@ namespace DraveVia
             bool flag = cast(DCM_add_p_to_e(this.ds, p1, p2, p3));
             if (!flag)
             {
-                // On native failure the handle p1 is removed from the translator, whether it was
-                // added here or looked up.
-                Translator.Remove(p1);
+                // On native failure the handle p1 is removed from the translator only when it was
+                // added here.
+                if (added)
+                    Translator.Remove(p1);
                 Logger.FunctionLeave(this, AddPToEMethod, false, new object[] { ac, en, pn });
                 return false;
             }
