@@ -82,16 +82,14 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 
             // Prepend the prefix 
             string coordinateSystemName = "CoordinateSystem:" + StaticUtilities.GetEvaluationName(coordinateSystem);
-            // Check for unique names so that coordinate systems with conflicting names are named uniquely.
-            coordinateSystemName = _modelManager.UniqueNameGenerator.GetUniqueName(coordinateSystemName);
 
             // Coordinate systems within an assembly may be suppressed. Do not create them.
             if (coordinateSystem.IsSuppressed())
             {
-                // The unique name has already been reserved before this check, so a suppressed
-                // coordinate system still uses up a name in the generator.
                 return;
             }
+            // Check for unique names so that coordinate systems with conflicting names are named uniquely.
+            coordinateSystemName = _modelManager.UniqueNameGenerator.GetUniqueName(coordinateSystemName);
 
             // Create a new supplemental data type attribute and associate it to the assembly with the unique name given.
             // the Value of this coordinate system will be its vector representation. (Origin, XDir and ZDir)
@@ -118,11 +116,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             // If this coordinateSystem previously existed, we remove it.
             if (existingAttributeReference != null)
             {
-                // Prepend prefix to name to get 'actual name' of the attribute
-                string coordinateSystemName = "CoordinateSystem:" + StaticUtilities.GetEvaluationName(coordinateSystemToDelete);
-                // Rebuilds the un-suffixed name to release it. If the attribute had been given a
-                // suffixed unique name, that suffixed name is not the one passed here.
-                _modelManager.UniqueNameGenerator.DeleteNameIfUnique(coordinateSystemName);
+                // The attribute's own name is released, suffixed or not.
+                _modelManager.UniqueNameGenerator.DeleteNameIfUnique(existingAttributeReference.Name);
 
                 // Delete it from the model
                 _modelManager.ModelManagerEngine.DeleteAttribute(rootAssemblyReference, existingAttributeReference);
@@ -148,13 +143,10 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
 
             // Prepend the prefix 
             string coordinateSystemName = "CoordinateSystem:" + StaticUtilities.GetEvaluationName(coordinateSystem);
-            // Check for unique names so that coordinate systems with conflicting names are named uniquely.
-            coordinateSystemName = _modelManager.UniqueNameGenerator.GetUniqueName(coordinateSystemName);
 
             // Coordinate systems within an assembly may be suppressed. Do not update them.
             if (coordinateSystem.IsSuppressed())
             {
-                // As in creation, the name is reserved before the suppression check.
                 return;
             }
 
@@ -162,6 +154,8 @@ namespace OblaLio.CyroTra.SupplementalDataProcessing
             IMelmedexAttributeReference existingAttributeReference = GetExistingAttributeByCoordinateSystem(coordinateSystem);
             if (existingAttributeReference != null)
             {
+                // Check for unique names so that coordinate systems with conflicting names are named uniquely.
+                coordinateSystemName = _modelManager.UniqueNameGenerator.GetUniqueName(coordinateSystemName);
                 // Both the model-side name and the cached reference name are set, so the
                 // dictionary and the engine stay in agreement.
                 _modelManager.ModelManagerEngine.SetAttributeName(existingAttributeReference, coordinateSystemName);
