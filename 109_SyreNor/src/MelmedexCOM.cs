@@ -52,7 +52,14 @@ namespace SyreNor
 
             // The returned IUnknown pointer becomes a runtime callable wrapper, which the cast
             // then queries for TInterface.
-            return (TInterface)(Marshal.GetObjectForIUnknown(pObj));
+            try
+            {
+                return (TInterface)(Marshal.GetObjectForIUnknown(pObj));
+            }
+            finally
+            {
+                Marshal.Release(pObj);
+            }
         }
     }
 }
