@@ -788,7 +788,14 @@ namespace SyreNor
                 (uint)context,
                 typeof(TInterface).GUID,
                 out ptr));
-            return (TInterface)Marshal.GetObjectForIUnknown(ptr);
+            try
+            {
+                return (TInterface)Marshal.GetObjectForIUnknown(ptr);
+            }
+            finally
+            {
+                Marshal.Release(ptr);
+            }
         }
     }
 
