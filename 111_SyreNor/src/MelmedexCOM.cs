@@ -16,7 +16,14 @@ namespace SyreNor
             IntPtr pObj = IntPtr.Zero;
             // A failing HRESULT throws before the pointer is used, so callers see a COMException.
             Marshal.ThrowExceptionForHR((int)MiniCom.AnsCoCreateInstance(typeof(TClass).GUID, null, (uint)context, typeof(TInterface).GUID, out pObj));
-            return (TInterface)Marshal.GetObjectForIUnknown(pObj);
+            try
+            {
+                return (TInterface)Marshal.GetObjectForIUnknown(pObj);
+            }
+            finally
+            {
+                Marshal.Release(pObj);
+            }
         }
     }
 }
