@@ -663,7 +663,7 @@ namespace OblaLio.Commands
 
             // Cache keyed by full assembly name, shared by every call of this handler, so each
             // assembly is loaded only once.
-            var nameToAssembly = new Dictionary<string, Assembly>();
+            var nameToAssembly = new System.Collections.Concurrent.ConcurrentDictionary<string, Assembly>();
             AppDomain.CurrentDomain.AssemblyResolve += (sender, eventArgs) =>
             {
                 string sName = eventArgs.Name;
@@ -683,6 +683,10 @@ namespace OblaLio.Commands
                             return null;
                         }
                         var path = Path.Combine(AisolFolder, shortName + @".dll");
+                        if (!File.Exists(path))
+                        {
+                            return null;
+                        }
                         result = Assembly.LoadFile(path);
 
                         nameToAssembly[sName] = result;
@@ -696,7 +700,7 @@ namespace OblaLio.Commands
                     var version = name.Version;
                     // Only answers for the same major and minor version as this build, so
                     // assemblies from another install are never loaded.
-                    if (version.Major != BuildVersion.Instance.MelmedexMajor ||
+                    if (version == null || version.Major != BuildVersion.Instance.MelmedexMajor ||
                         version.Minor != BuildVersion.Instance.MelmedexMajorRevision)
                         return null;
 
@@ -712,6 +716,10 @@ namespace OblaLio.Commands
                             return null;
                         }
                         var path = Path.Combine(FrameworkFolder, shortName + @".dll");
+                        if (!File.Exists(path))
+                        {
+                            return null;
+                        }
                         result = Assembly.LoadFile(path);
                         nameToAssembly[sName] = result;
                     }
