@@ -739,7 +739,14 @@ namespace WelsaZa
             {
                 IntPtr pUnknown;
                 Marshal.ThrowExceptionForHR((int)AnsCoCreateInstance(typeof(TClass).GUID, null, (uint)context, typeof(TInterface).GUID, out pUnknown));
-                return (TInterface)Marshal.GetObjectForIUnknown(pUnknown);
+                try
+                {
+                    return (TInterface)Marshal.GetObjectForIUnknown(pUnknown);
+                }
+                finally
+                {
+                    Marshal.Release(pUnknown);
+                }
             }
 
             [DllImport("ComponentSystem.231.dll", EntryPoint = "AnsCoInitialize")]
