@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Text;
 using System.Xml;
@@ -8,6 +10,13 @@ namespace Melmedex.Toolkit.Common.Extensions
 {
     public static class XmlSerializerExtensions
     {
+        private static readonly ConcurrentDictionary<Type, XmlSerializer> Serializers = new ConcurrentDictionary<Type, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer<T>()
+        {
+            return Serializers.GetOrAdd(typeof(T), t => new XmlSerializer(t, t.GetNestedTypes()));
+        }
+
         public static string Serialize<T>(T item, Encoding encoding)
         {
             using (MemoryStream memoryStream = new MemoryStream())
@@ -29,7 +38,7 @@ namespace Melmedex.Toolkit.Common.Extensions
         {
             // Nested types of T are registered as extra types so instances of them can be written
             // where a base type is declared.
-            XmlSerializer serializer = new XmlSerializer(typeof(T), typeof(T).GetNestedTypes());
+            XmlSerializer serializer = GetSerializer<T>();
             XmlTextWriter xmlWriter = new XmlTextWriter(memoryStream, encoding)
             {
                 Formatting = Formatting.Indented,
@@ -90,7 +99,7 @@ namespace Melmedex.Toolkit.Common.Extensions
         /// <param name="ignoreNamespace">ignore namespace of the xml file to be deserialized</param>
         public static T Deserialize<T>(Stream stream, bool ignoreNamespace)
         {
-            XmlSerializer deserializer = new XmlSerializer(typeof(T), typeof(T).GetNestedTypes());
+            XmlSerializer deserializer = GetSerializer<T>();
             if (ignoreNamespace)
             {
                 NamespaceIgnorantXmlTextReader reader = new NamespaceIgnorantXmlTextReader(stream);
