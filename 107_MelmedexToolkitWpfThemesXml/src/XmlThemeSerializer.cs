@@ -12,6 +12,8 @@ namespace Melmedex.Toolkit.Wpf.Themes.Xml
     /// </summary>
     public class XmlThemeSerializer
     {
+        private static readonly XmlSerializer ThemeSerializer = new XmlSerializer(typeof(XmlTheme), typeof(XmlTheme).GetNestedTypes());
+
         /// <summary>
         /// Collect the Xml theme files in the given directory matching the given filter (using wildcards) and collect the data into data entries.
         /// </summary>
@@ -53,7 +55,7 @@ namespace Melmedex.Toolkit.Wpf.Themes.Xml
             XmlTheme theme = default;
             // Nested types are passed as extra types so the serializer knows the entry classes
             // declared inside XmlTheme.
-            XmlSerializer serializer = new XmlSerializer(typeof(XmlTheme), typeof(XmlTheme).GetNestedTypes());
+            XmlSerializer serializer = ThemeSerializer;
             using (XmlTextReader reader = new XmlTextReader(new StringReader(xml)))
             {
                 // DTDs and external resolution are turned off, so a theme file cannot pull in
@@ -75,7 +77,7 @@ namespace Melmedex.Toolkit.Wpf.Themes.Xml
         public string Serialize(XmlTheme theme)
         {
             StringBuilder builder = new StringBuilder();
-            XmlSerializer serializer = new XmlSerializer(typeof(XmlTheme), typeof(XmlTheme).GetNestedTypes());
+            XmlSerializer serializer = ThemeSerializer;
             // StringWriter reports UTF-16, so the XML declaration says utf-16 even when the text
             // is later saved in another encoding.
             using (StringWriter writer = new StringWriter(builder))
