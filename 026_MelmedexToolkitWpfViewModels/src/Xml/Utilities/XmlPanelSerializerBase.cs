@@ -12,6 +12,8 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Xml.Utilities
     /// </summary>
     public abstract class XmlPanelSerializerBase : IXmlPanelSerializer
     {
+        private static readonly System.Xml.Serialization.XmlSerializer CachedSerializer = new System.Xml.Serialization.XmlSerializer(typeof(XmlPanelSchema), typeof(XmlPanelSchema).GetNestedTypes());
+
         /// <inheritdoc/>
         public IXmlPanelSchema Deserialize(Uri resourceFile)
         {
@@ -31,7 +33,7 @@ namespace Melmedex.Toolkit.Wpf.ViewModels.Xml.Utilities
         /// </summary>
         private IXmlPanelSchema Deserialize(Stream stream)
         {
-            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(XmlPanelSchema), typeof(XmlPanelSchema).GetNestedTypes());
+            var serializer = CachedSerializer;
             // DTDs are prohibited and no resolver is set, so external entities or documents are
             // never fetched while reading the resource.
             using (var reader = new XmlTextReader(new StreamReader(stream)) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null })
