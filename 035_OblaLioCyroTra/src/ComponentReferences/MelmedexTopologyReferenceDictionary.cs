@@ -295,7 +295,8 @@ namespace OblaLio.CyroTra.ComponentReferences
       MelmedexTopologyReference topologyReference,
       bool createDelta)
     {
-      if (!this._dictEntityLabelsToTopoRef.ContainsKey(entityLabel))
+      bool labelAdded = !this._dictEntityLabelsToTopoRef.ContainsKey(entityLabel);
+      if (labelAdded)
         this._dictEntityLabelsToTopoRef.Add(entityLabel, topologyReference);
       KeyValuePair<MelmedexTopologyLabel, HashSet<MelmedexTopologyLabel>> keyValuePair;
       if (this._dictTopoRefToEntityLabels.TryGetValue(topologyReference, out keyValuePair))
@@ -308,7 +309,7 @@ namespace OblaLio.CyroTra.ComponentReferences
       else
         this._dictTopoRefToEntityLabels.Add(topologyReference, new KeyValuePair<MelmedexTopologyLabel, HashSet<MelmedexTopologyLabel>>(entityLabel, new HashSet<MelmedexTopologyLabel>()));
       this.AddToOccDictionary(entityLabel);
-      if (!createDelta)
+      if (!createDelta || !labelAdded)
         return;
       MelmedexTopologyReferenceDictionary.TopoRefDictDelta topoRefDictDelta = new MelmedexTopologyReferenceDictionary.TopoRefDictDelta();
       topoRefDictDelta.TopoLabel = entityLabel;
