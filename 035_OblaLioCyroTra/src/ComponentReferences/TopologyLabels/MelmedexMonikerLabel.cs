@@ -32,7 +32,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
         public MelmedexMonikerLabel(IMoniker moniker)
         {
             _moniker = moniker;
-            _cachedHashCode = _moniker.GetHashCode();
+            _cachedHashCode = _moniker.ToString().GetHashCode();
             _cachedRefString = _moniker.ToString();
         }
         #endregion Constructor
@@ -89,7 +89,7 @@ namespace OblaLio.CyroTra.ComponentReferences.TopologyLabels
 
             // The caches are rebuilt after loading, or hashes and reference strings would stay at
             // their defaults.
-            _cachedHashCode = _moniker.GetHashCode();
+            _cachedHashCode = _moniker.ToString().GetHashCode();
             _cachedRefString = _moniker.ToString();
         }
          #endregion IMelmedexTopologyLabel Implementation
