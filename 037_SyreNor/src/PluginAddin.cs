@@ -458,7 +458,7 @@ namespace SyreNor
             // Get active document
             Document activeDocument = Window.ActiveWindow.Document;
             //export to PMDB path specified in journal
-            if (string.IsNullOrEmpty(filePath) || !Path.GetExtension(filePath).Equals(".pmdb"))
+            if (string.IsNullOrEmpty(filePath) || !Path.GetExtension(filePath).Equals(".pmdb", StringComparison.OrdinalIgnoreCase))
             {
                 Application.ReportStatus(SyreNor.Properties.Resources.ExportPMDBFilePathWarning);
                 return;
@@ -472,18 +472,24 @@ namespace SyreNor
             }
 
             SyreNor.Utilities.SetCursor savedCursor = new Utilities.SetCursor(System.Windows.Forms.Cursors.WaitCursor);
-            // save the document if needed
-            activeDocument.Save();
-
-            // write .pmdb
-            _pmPlugin.SaveAssembly(activeDocument.Path, filePath);
-            if (!File.Exists(filePath))
+            try
             {
-                Application.ReportStatus(SyreNor.Properties.Resources.TransferFluentNotValidError);
-            }
-            // The wait cursor is restored only on the normal path, as in the button handler.
-            savedCursor.Dispose();
+                // save the document if needed
+                activeDocument.Save();
 
+                DateTime previousWriteTime = File.Exists(filePath) ? File.GetLastWriteTimeUtc(filePath) : DateTime.MinValue;
+                // write .pmdb
+                _pmPlugin.SaveAssembly(activeDocument.Path, filePath);
+                if (!File.Exists(filePath) || File.GetLastWriteTimeUtc(filePath) == previousWriteTime)
+                {
+                    Application.ReportStatus(SyreNor.Properties.Resources.TransferFluentNotValidError);
+                }
+            }
+            finally
+            {
+                // The wait cursor is restored on every path, as in the button handler.
+                savedCursor.Dispose();
+            }
         }
 
         /// <summary>
