@@ -59,7 +59,7 @@ namespace SyreNor
                         // Ans.* assemblies are served only for version 22.2. A request for any
                         // other version returns null so that a mismatched runtime is never bound.
                         Version version = parsedAssemblyName.Version;
-                        if (version.Major != 22 || version.Minor != 2)
+                        if (version == null || version.Major != 22 || version.Minor != 2)
                         {
                             return null;
                         }
@@ -69,7 +69,7 @@ namespace SyreNor
                         {
                             // The framework folder is tried first and the aisol folder second. If
                             // the file is in neither, the resolver returns null.
-                            string fileName = Path.Combine(FrameworkFolder, $"{shortName}.dll");
+                            string fileName = Path.Combine(FrameworkFolder ?? aisolFolder, $"{shortName}.dll");
                             if (!File.Exists(fileName))
                             {
                                 fileName = Path.Combine(AisolFolder, $"{shortName}.dll");
