@@ -56,14 +56,14 @@ namespace SyreNor
           Version version = assemblyName.Version;
           // Only 19.3 builds of "Ans." assemblies are served here. Returning null for other
           // versions lets the runtime keep looking, or fail.
-          if (version.Major != 19 || version.Minor != 3)
+          if (version == null || version.Major != 19 || version.Minor != 3)
             return null;
 
           Assembly assembly;
           if (!nameToAssembly.TryGetValue(fullAssemblyName, out assembly))
           {
             // Some components live in framework, others live in aisol
-            string pathName = Path.Combine(FrameworkFolder, simpleAssemblyName + ".dll");
+            string pathName = Path.Combine(FrameworkFolder ?? aisolDirectory, simpleAssemblyName + ".dll");
             // The framework bin folder is probed first and wins when both folders hold the file.
             if (!File.Exists(pathName))
               pathName = Path.Combine(AisolFolder, simpleAssemblyName + ".dll");
