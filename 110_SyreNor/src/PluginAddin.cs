@@ -348,15 +348,26 @@ namespace SyreNor
             }
 
             // The doubled braces are literal braces for string.Format. The document path is placed
-            // in a raw Python string, so backslashes are kept. A path containing a single quote
-            // would end that string early.
-            journalWriter.WriteLine(@"(%py-exec ""workflow___Root.TaskObject['TaskObject1'].Arguments.setState({{ r'AppendMesh': False,r'Directory': None,r'FileName': r'{0}',r'ImportCadPreferences': {{ r'CISeparation': r'region',r'CISeparationAngle': 40,r'CITolerence': 0.1,r'MaxFacetLength': 0,r'ShowImportCadPreferences': False,}},r'ImportType': r'Single File',r'LengthUnit': r'mm',r'Pattern': None,}})"")", documentPath);
+            // in a raw Python string, so backslashes are kept; its single quotes are joined in as
+            // chr(39).
+            journalWriter.WriteLine(@"(%py-exec ""workflow___Root.TaskObject['TaskObject1'].Arguments.setState({{ r'AppendMesh': False,r'Directory': None,r'FileName': r'{0}',r'ImportCadPreferences': {{ r'CISeparation': r'region',r'CISeparationAngle': 40,r'CITolerence': 0.1,r'MaxFacetLength': 0,r'ShowImportCadPreferences': False,}},r'ImportType': r'Single File',r'LengthUnit': r'mm',r'Pattern': None,}})"")", EscapeForRawPythonLiteral(documentPath));
             journalWriter.WriteLine(@"(%py-exec ""workflow___Root.TaskObject['TaskObject1'].Execute()"")");
 
             // If you close the stream right after you create a StreamWriter but before you actually write anything to the file, then the file will be empty.
             journalWriter.Close();
 
             return journal;
+        }
+
+        private static string EscapeForRawPythonLiteral(string path)
+        {
+            string[] parts = path.Split('\'');
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                if (parts[i].EndsWith("\\"))
+                    parts[i] = parts[i].Substring(0, parts[i].Length - 1) + "'+chr(92)+r'";
+            }
+            return string.Join("'+chr(39)+r'", parts);
         }
 
         #endregion
@@ -850,7 +861,7 @@ namespace SyreNor
                     Version version = assemblyName.Version;
                     // Only version 19.4 is served, which matches ProductVersion. Requests for
                     // other versions return null so they are left to other resolvers.
-                    if (version.Major != 19 || version.Minor != 4)
+                    if (version == null || version.Major != 19 || version.Minor != 4)
                         return null;
 
                     Assembly assembly;
@@ -859,7 +870,7 @@ namespace SyreNor
                         // The framework folder is tried first and the aisol folder second. If the
                         // file is in neither, null is returned and nothing is cached, so a later
                         // request looks again.
-                        string path = Path.Combine(FrameworkFolder, assemblySimpleName + ".dll");
+                        string path = Path.Combine(FrameworkFolder ?? aisolFolder, assemblySimpleName + ".dll");
                         if(!File.Exists(path))
                         {
                             path = Path.Combine(AisolFolder, assemblySimpleName + ".dll");
