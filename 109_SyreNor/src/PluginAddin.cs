@@ -380,18 +380,29 @@ namespace SyreNor
 
             }
             // Doubled braces are literal braces for string.Format; only {0} is replaced. The path
-            // goes into a Python raw string r'...', so backslashes pass through but a quote in the
-            // path would break it. TaskObject1 refers to the first task created by either
+            // goes into a Python raw string r'...', so backslashes pass through and its quotes are
+            // joined in as chr(39). TaskObject1 refers to the first task created by either
             // workflow.
             jouFileWriter.WriteLine(
                 "(%py-exec \"workflow___Root.TaskObject['TaskObject1'].Arguments.setState({{ r'AppendMesh': False,r'Directory': None,r'FileName': r'{0}',r'ImportCadPreferences': {{ r'CISeparation': r'region',r'CISeparationAngle': 40,r'CITolerence': 0.1,r'MaxFacetLength': 0,r'ShowImportCadPreferences': False,}},r'ImportType': r'Single File',r'LengthUnit': r'mm',r'Pattern': None,}})\")",
-                documentPath);
+                EscapeForRawPythonLiteral(documentPath));
             jouFileWriter.WriteLine("(%py-exec \"workflow___Root.TaskObject['TaskObject1'].Execute()\")");
 
             // Closing flushes the file, which must finish before Fluent reads it.
             jouFileWriter.Close();
 
             return filePath;
+        }
+
+        private static string EscapeForRawPythonLiteral(string path)
+        {
+            string[] parts = path.Split('\'');
+            for (int i = 0; i < parts.Length - 1; i++)
+            {
+                if (parts[i].EndsWith("\\"))
+                    parts[i] = parts[i].Substring(0, parts[i].Length - 1) + "'+chr(92)+r'";
+            }
+            return string.Join("'+chr(39)+r'", parts);
         }
         #endregion
 
