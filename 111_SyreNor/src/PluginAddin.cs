@@ -261,18 +261,26 @@ namespace SyreNor
 				return;
 			}
 
-			// The wait cursor is disposed only at the end; an exception from Save or SaveAssembly
-			// would leave it unrestored.
+			// The wait cursor is restored on every path, including an exception from Save or
+			// SaveAssembly.
 			SetCursor sc = new SetCursor(Cursors.WaitCursor);
-			doc.Save();
-			m_PmPlugin.SaveAssembly(doc.Path, pmDatabaseFilename);
-
-			// A missing output file after SaveAssembly is the only failure signal checked here.
-			if (!File.Exists(pmDatabaseFilename))
+			try
 			{
-				OblaLio.Api.V19.Application.ReportStatus(Resources.TransferFluentNotValidError, StatusMessageType.Error, null);
+				doc.Save();
+				DateTime previousWriteTime = File.Exists(pmDatabaseFilename) ? File.GetLastWriteTimeUtc(pmDatabaseFilename) : DateTime.MinValue;
+				m_PmPlugin.SaveAssembly(doc.Path, pmDatabaseFilename);
+
+				// The output file must exist afterwards with a write time other than that of a file
+				// left there by an earlier export.
+				if (!File.Exists(pmDatabaseFilename) || File.GetLastWriteTimeUtc(pmDatabaseFilename) == previousWriteTime)
+				{
+					OblaLio.Api.V19.Application.ReportStatus(Resources.TransferFluentNotValidError, StatusMessageType.Error, null);
+				}
 			}
-			sc.Dispose();
+			finally
+			{
+				sc.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -422,7 +430,7 @@ namespace SyreNor
 				}
 				// Doubled braces are escaped for the format string and produce literal braces in
 				// the Python dict.
-				sw.WriteLine("(%py-exec \"workflow.TaskObject['Import Geometry'].Arguments.setState({{r'FileName': r'{0}',}})\")", documentPath);
+				sw.WriteLine("(%py-exec \"workflow.TaskObject['Import Geometry'].Arguments.setState({{r'FileName': r'{0}',}})\")", EscapeForRawPythonLiteral(documentPath));
 				sw.WriteLine("(%py-exec \"workflow.TaskObject['Import Geometry'].Execute()\")");
 			}
 
@@ -431,6 +439,17 @@ namespace SyreNor
 			sw.Close();
 
 			return fullPath;
+		}
+
+		private static string EscapeForRawPythonLiteral(string path)
+		{
+			string[] parts = path.Split('\'');
+			for (int i = 0; i < parts.Length - 1; i++)
+			{
+				if (parts[i].EndsWith("\\"))
+					parts[i] = parts[i].Substring(0, parts[i].Length - 1) + "'+chr(92)+r'";
+			}
+			return string.Join("'+chr(39)+r'", parts);
 		}
 		#endregion
 
