@@ -1705,10 +1705,9 @@ namespace SyreNor.BRep
             splineData.set_Knots(nKnots, knots);
             splineData.Degree = (byte)degree;
             splineData.KnotTolerance = Accuracy.LinearResolution;
-            // The period is one knot span of a single period when the curve arrived already
-            // trimmed, and the edge's own parameter span otherwise. It is zero for non-periodic
-            // curves, including clamped periodic ones reset above.
-            splineData.Period = isPeriodic ? isTrimmed ? range.Span : bounds.Span : 0;
+            // The period is the curve's knot domain span. It is zero for non-periodic curves,
+            // including clamped periodic ones reset above.
+            splineData.Period = isPeriodic ? range.Span : 0;
 
             // set up the NURBS evaluator
             int[] senseInt = { isSameSense ? 1 : 0, nurbsCurve.IsRational ? 1 : 0, curveData.IsClosed ? 1 : 0,
@@ -1724,11 +1723,11 @@ namespace SyreNor.BRep
             }
             double[] doubles = new double[nDoubles];
             int index = 0;
-            // These first four entries must follow the same trimmed-or-bounds choice as the period
-            // above, or the evaluator and the spline data disagree on the parameter range.
+            // Start and end follow the trimmed-or-bounds choice; the period matches the spline
+            // data above.
             doubles[index++] = isTrimmed ? range.Start : bounds.Start;
             doubles[index++] = isTrimmed ? range.End : bounds.End;
-            doubles[index++] = isPeriodic ? isTrimmed ? range.Span : bounds.Span : 0;
+            doubles[index++] = isPeriodic ? range.Span : 0;
             doubles[index++] = Accuracy.LinearResolution;
             foreach (ControlPoint cp in nurbsCurve.ControlPoints)
             {
@@ -2113,12 +2112,13 @@ namespace SyreNor.BRep
         }
 
         /// <summary>
-        /// Degenerate vertex labels derive from the face label with a "DV" tag and an index. The
-        /// face must already be in _topologyToLabel, or the indexer throws.
+        /// Degenerate vertex labels derive from the face label with a "DV" tag and an index. A
+        /// face with no label mapped falls back to a label built from the face.
         /// </summary>
         private TopologyLabel CreateDegenerateVertexLabel(Face face, int index)
         {
-            var simpleLabel = _topologyToLabel[face] as SimpleLabel;
+            _topologyToLabel.TryGetValue(face, out var faceLabel);
+            var simpleLabel = faceLabel as SimpleLabel;
             if(simpleLabel != null)
             {
                 return new SimpleLabel(simpleLabel, "DV", index);
@@ -2794,6 +2794,7 @@ namespace SyreNor.BRep
             bool foundFace = false;
             List<Facet> facets = new List<Facet>(10);
             List<PositionNormalTextured> positionNormalTextures = new List<PositionNormalTextured>(10);
+            List<int> facetOffsets = new List<int>(10);
 
             // Create the array of vertex indices
             foreach (KeyValuePair<Face, FaceTessellation> kvp in usedFaces)
@@ -2804,9 +2805,10 @@ namespace SyreNor.BRep
                     foundFace = true;
                 }
                 FaceTessellation tessellation = kvp.Value;
-                // The facets of all faces are concatenated but their vertex indices are not
-                // offset. The indices still refer to positions within each face's own vertex list.
+                // The facets of all faces are concatenated; each facet's vertex indices are offset
+                // by the number of vertices collected before its face.
                 facets.AddRange(tessellation.Facets);
+                facetOffsets.AddRange(Enumerable.Repeat(positionNormalTextures.Count, tessellation.Facets.Count));
                 positionNormalTextures.AddRange(tessellation.Vertices);
             }
 
@@ -2815,9 +2817,10 @@ namespace SyreNor.BRep
             int index = 0;
             foreach (Facet facet in facets)
             {
-                faceIndices[index].index0 = (uint) facet.Vertex0;
-                faceIndices[index].index1 = (uint) facet.Vertex1;
-                faceIndices[index++].index2 = (uint) facet.Vertex2;
+                var offset = (uint) facetOffsets[index];
+                faceIndices[index].index0 = offset + (uint) facet.Vertex0;
+                faceIndices[index].index1 = offset + (uint) facet.Vertex1;
+                faceIndices[index++].index2 = offset + (uint) facet.Vertex2;
             }
             uint nVertices = (uint)positionNormalTextures.Count;
             idlDSGePoint3d[] points = new idlDSGePoint3d[nVertices];
