@@ -136,6 +136,7 @@ namespace SyreNor.BRep
             piIndexArray = Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(int)) * piIndexArraySize);
             int[] indexArray = new int[piIndexArraySize];
             int j = 0;
+            int vertexOffset = 0;
 
             foreach (KeyValuePair<Face, FaceTessellation> keyValuePair in _usedFaces)
             {
@@ -143,13 +144,13 @@ namespace SyreNor.BRep
                 foreach (Facet facet in tessellation.Facets)
                 {
                     indexArray[j++] = 3;
-                    // Facet indices are copied unchanged and are not offset by the vertices of
-                    // earlier faces, so a later face's facets index from the start of the combined
-                    // point array.
-                    indexArray[j++] = facet.Vertex0;
-                    indexArray[j++] = facet.Vertex1;
-                    indexArray[j++] = facet.Vertex2;
+                    // Facet indices are offset by the vertices of earlier faces, so they point
+                    // into the combined point array.
+                    indexArray[j++] = vertexOffset + facet.Vertex0;
+                    indexArray[j++] = vertexOffset + facet.Vertex1;
+                    indexArray[j++] = vertexOffset + facet.Vertex2;
                 }
+                vertexOffset += tessellation.Vertices.Count;
             }
             Marshal.Copy(indexArray, 0, piIndexArray, indexArray.Length);
 
