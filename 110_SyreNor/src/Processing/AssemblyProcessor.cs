@@ -171,9 +171,7 @@ namespace SyreNor.Processing
                     // already wrapped in their own assembly component.
                     if(subPart.Components.Count == 0)
                     {
-                        // Progress is started with the parent part, not the sub-part being
-                        // executed.
-                        progress.StartPart(part);
+                        progress.StartPart(subPart);
                         IProcessingOperation operation = ProcessingOperationFactory.Create(this, subPart);
                         var transferSubPartComponents = operation.Execute(subPart, childComponent);
                         if(operation is ExplodeComponentProcessingOperation)
