@@ -296,10 +296,14 @@ namespace SyreNor.Processing.Operations
                 if (childPart != null && childPart.Type != PartType.Reference && !IsPartSuppressed(childPart))
                 {
                     GatherBodies(childPart, bodies, meshes, wires, processingPreferences);
-                    _collapsedParts.Add(childPart);
+                    // A child with components is recorded by its own recursive call.
                     if (childPart.Components.Count != 0)
                     {
                         this.GatherChildPartBodies(childPart, bodies, meshes, wires, processingPreferences);
+                    }
+                    else
+                    {
+                        _collapsedParts.Add(childPart);
                     }
                 }
             }
