@@ -218,7 +218,7 @@ namespace SyreNor.Processing.Operations
                     tjb.IsDisjointPart = true;
                     // The moniker of the first scoped face identifies the exploded part
                     // occurrence. It is taken only when that face is a document object.
-                    if (jb.ScopedFaces.First() is IDocObject tDO)
+                    if (jb.ScopedFaces.FirstOrDefault() is IDocObject tDO)
                         tjb.PartOccId = tDO.Moniker;
                     components.Add(tjb);
                     isDisjointComponents = true;
