@@ -97,7 +97,7 @@ namespace SyreNor.Processing.Utilities
           {
             // Only depths deeper than the current component can push its insertion point forward.
             if (component.Depth < pair.Key &&
-                bestIndex < pair.Value)
+                bestIndex <= pair.Value)
             {
               bestIndex = pair.Value + 1;
             }
@@ -107,9 +107,15 @@ namespace SyreNor.Processing.Utilities
         // Insert the component at the smallest index found - always greater than previous depth, or never
         // greater than the same depth
         sortedList.Insert(bestIndex, component);
+        // The insert shifts later items one step right, so indices recorded at or after it move
+        // along with them.
+        foreach (uint depth in new System.Collections.Generic.List<uint>(highestIndexPerDepthDictionary.Keys))
+        {
+          if (highestIndexPerDepthDictionary[depth] >= bestIndex)
+            highestIndexPerDepthDictionary[depth]++;
+        }
 
-        // Only ever raise the recorded index for a depth. The entries for other depths are not
-        // shifted after an insert.
+        // Only ever raise the recorded index for a depth.
         if (!highestIndexPerDepthDictionary.ContainsKey(component.Depth))
         {
           highestIndexPerDepthDictionary.Add(component.Depth, bestIndex);
