@@ -300,25 +300,31 @@ namespace SyreNor.Processing.Timestamps
       // Returns 1 whenever the custom flags differ, whichever argument is custom.
       if (a.IsCustom != b.IsCustom)
         return 1;
-      if (!a.IsCustom && a.Quality == b.Quality)
-        return 0;
+      // Two presets compare by level only.
+      if (!a.IsCustom)
+        return a.Quality.CompareTo(b.Quality);
       if (a.IsCustom)
       {
         var value = 0;
-        // A custom tolerance is compared only when both sides set it, so a value that is set on
-        // one side and unset on the other does not count as a difference.
+        // A custom tolerance set on only one side counts as a difference.
+        if (a.CustomSurfaceTolerance.HasValue != b.CustomSurfaceTolerance.HasValue)
+          return a.CustomSurfaceTolerance.HasValue ? 1 : -1;
         if (a.CustomSurfaceTolerance.HasValue && b.CustomSurfaceTolerance.HasValue)
         {
           value = DoubleHelper.Compare(a.CustomSurfaceTolerance.Value, b.CustomSurfaceTolerance.Value);
           if (value != 0)
             return value;
         }
+        if (a.CustomNormalTolerance.HasValue != b.CustomNormalTolerance.HasValue)
+          return a.CustomNormalTolerance.HasValue ? 1 : -1;
         if (a.CustomNormalTolerance.HasValue && b.CustomNormalTolerance.HasValue)
         {
           value = DoubleHelper.Compare(a.CustomNormalTolerance.Value, b.CustomNormalTolerance.Value);
           if (value != 0)
             return value;
         }
+        if (a.CustomMaxEdgeLength.HasValue != b.CustomMaxEdgeLength.HasValue)
+          return a.CustomMaxEdgeLength.HasValue ? 1 : -1;
         if (a.CustomMaxEdgeLength.HasValue && b.CustomMaxEdgeLength.HasValue)
         {
           value = DoubleHelper.Compare(a.CustomMaxEdgeLength.Value, b.CustomMaxEdgeLength.Value);
