@@ -228,11 +228,17 @@ namespace SyreNor.Transfer
                 bRepCreator.ClearReverseEdges();
             }
 
+            // Part-level attributes belong to this part only, so they are taken back out of the
+            // list shared by the master once the part has been created.
+            int partLevelStart = createdAttributes.Count;
+
             // This attribute has to be added to all bodies at once
             SetSharedTopologyAttribute(partComponent, createdAttributes);
 
             // create the part here
             CreatePmPart(parentAssembly, partComponent, bRepCreator, createdAttributes);
+
+            createdAttributes.RemoveRange(partLevelStart, createdAttributes.Count - partLevelStart);
 
             // The warning flag is sticky: once any smart-update part is found unchanged, it stays
             // true for the rest of the transfer.
