@@ -244,7 +244,8 @@ namespace SyreNor.Utilities
                 return;
             }
 
-            if (_transferManager.AssyRefreshData.Parameters == null &&
+            if (_transferManager.AssyRefreshData == null ||
+                _transferManager.AssyRefreshData.Parameters == null &&
                 _transferManager.AssyRefreshData.PartToRefreshData.Count == 0)
             {
                 return;
@@ -418,9 +419,9 @@ namespace SyreNor.Utilities
                 //Volume extractions might be empty
                 if (extractionAspect.SourceBodies == null || extractionAspect.SourceBodies.Count == 0)
                 {
-                    // This leaves the whole method, so extraction bodies later in the list are not
+                    // Only this extraction body is skipped; the remaining ones are still
                     // processed.
-                    return;
+                    continue;
                 }
 
                 //Check to see if any of the source bodies are parametric bodies.
@@ -521,9 +522,8 @@ namespace SyreNor.Utilities
                 //Enclosures might be empty
                 if (enclosureAspect.SourceBodies == null || enclosureAspect.SourceBodies.Count == 0)
                 {
-                    // This leaves the whole method, so enclosure bodies later in the list are not
-                    // processed.
-                    return;
+                    // Only this enclosure body is skipped; the remaining ones are still processed.
+                    continue;
                 }
 
                 //Check to see if any of the source bodies are parametric bodies.
