@@ -342,6 +342,8 @@ namespace RenbeNo
             // this is for speed and also to ensure the ID's stay with the same bodies after updates
             if (oldTable.TryGetValue(partMoniker, out entryList))
             {
+                // Without an old part-range ID to reuse, a fresh unused ID is taken.
+                resultId = GetNewId(idBase);
                 for (int i = 0; i < entryList.Count; i++)
                 {
                     // Old IDs below the assembly base are reserved in the new ID set before
