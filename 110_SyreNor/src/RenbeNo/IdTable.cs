@@ -239,12 +239,15 @@ namespace RenbeNo
             uint result = idBase;
             List<Entry> entries;
 
-            // The newTable shortcut is limited to part-range bases, so an assembly entry under the
+            // Only a part-range entry is returned from newTable, so an assembly entry under the
             // same moniker is not returned as a part ID.
             if (newTable.TryGetValue(monikor, out entries) && idBase < assemblyIdBase)
             {
-                var entry = entries[0];
-                return entry.Id;
+                foreach (Entry entry in entries)
+                {
+                    if (entry.Id < assemblyIdBase)
+                        return entry.Id;
+                }
             }
 
             if (!oldTable.TryGetValue(monikor, out entries))
@@ -269,14 +272,20 @@ namespace RenbeNo
                 else
                 {
                     // The old entry list itself is moved into newTable, so old entries become the
-                    // current ones.
-                    newTable.Add(monikor, entries);
+                    // current ones; a bucket left by an assembly lookup takes them in.
+                    if (newTable.ContainsKey(monikor))
+                        newTable[monikor].AddRange(entries);
+                    else
+                        newTable.Add(monikor, entries);
                     Entry entry = entries[0];
                     return entry.Id;
                 }
             }
             List<Entry> currentEntry = new List<Entry>() { new Entry(monikor, result, null, false) };
-            newTable.Add(monikor, currentEntry);
+            if (newTable.ContainsKey(monikor))
+                newTable[monikor].AddRange(currentEntry);
+            else
+                newTable.Add(monikor, currentEntry);
             newTableIds.Add(result);
 
             return result;
@@ -307,6 +316,8 @@ namespace RenbeNo
             }
             else
             {
+                // Without an old ID at or above the base, a fresh unused ID is taken.
+                result = GetNewId(idBase);
                 foreach (Entry entry1 in entries)
                 {
                     if (entry1.Id >= idBase)
