@@ -9,6 +9,23 @@ using System.Runtime.InteropServices;
 /// </summary>
 internal unsafe partial class Module1
 {
+    /// <summary>
+    /// Reads the stream from its start until data is full or the stream ends; a single Read may return fewer
+    /// bytes than asked for. Any tail that is not read stays zero.
+    /// </summary>
+    private static void ReadWhole(Stream stream, byte[] data)
+    {
+        stream.Position = 0L;
+        int offset = 0;
+        while (offset < data.Length)
+        {
+            int read = stream.Read(data, offset, data.Length - offset);
+            if (read <= 0)
+                break;
+            offset += read;
+        }
+    }
+
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool CanCreateTexture(Stream stream)
     {
@@ -17,17 +34,7 @@ internal unsafe partial class Module1
         try
         {
             byte[] data = new byte[length];
-            // Reading starts at the beginning and repeats until the buffer is full or the stream
-            // ends.
-            stream.Position = 0L;
-            int offset = 0;
-            while (offset < length)
-            {
-                int read = stream.Read(data, offset, length - offset);
-                if (read <= 0)
-                    break;
-                offset += read;
-            }
+            ReadWhole(stream, data);
             // Failure only reports false after tracing. Nothing is thrown to the caller.
             flag = CanCreateTexture(data);
         }
@@ -50,17 +57,7 @@ internal unsafe partial class Module1
         try
         {
             byte[] data = new byte[length];
-            // Reading starts at the beginning and repeats until the buffer is full or the stream
-            // ends.
-            stream.Position = 0L;
-            int offset = 0;
-            while (offset < length)
-            {
-                int read = stream.Read(data, offset, length - offset);
-                if (read <= 0)
-                    break;
-                offset += read;
-            }
+            ReadWhole(stream, data);
             cubeTexture = CreateCubeTextureFromBytes(ptDev, data, width, height, mipmap);
         }
         catch (Exception ex)

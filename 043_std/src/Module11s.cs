@@ -1570,17 +1570,7 @@ internal unsafe partial class Module1
         try
         {
             byte[] data = new byte[length];
-            // Reading starts at the beginning and repeats until the buffer is full or the stream
-            // ends. Any tail that is not read stays zero in the buffer.
-            stream.Position = 0L;
-            int offset = 0;
-            while (offset < length)
-            {
-                int read = stream.Read(data, offset, length - offset);
-                if (read <= 0)
-                    break;
-                offset += read;
-            }
+            ReadWhole(stream, data);
             texture = CreateTextureFromBytes(data, ptDev, width, height, mipmap);
         }
         catch (Exception ex)
