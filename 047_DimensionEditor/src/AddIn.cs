@@ -413,6 +413,8 @@ namespace DimensionEditor
 			Excel.App.Visible = true;
 
 			ExcelPerDocInfo docInfo = Excel.GetDocInfo(Window.ActiveWindow);
+			if (docInfo == null)
+				return;
 			try
 			{
 				docInfo.Workbook = Excel.App.Workbooks.Open(fileName, Missing.Value, Missing.Value,
