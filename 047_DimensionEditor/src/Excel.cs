@@ -401,7 +401,7 @@ namespace DimensionEditor
                 equal = Accuracy.EqualAreas(currentValue, targetValue);
                 break;
               case DimensionType.Volume:
-                equal = Accuracy.EqualAreas(currentValue, targetValue);
+                equal = Accuracy.EqualVolumes(currentValue, targetValue);
                 break;
               case DimensionType.Count:
                 // Count values are compared after truncation to int, so 3.7 and 3 count as equal.
@@ -447,8 +447,9 @@ namespace DimensionEditor
             }
           }
         }
-        catch (Exception)
+        catch (Exception e)
         {
+          Application.ReportStatus(e.Message, StatusMessageType.Error);
         }
       }
     }
@@ -594,10 +595,20 @@ namespace DimensionEditor
     {
       IntPtr ptr = System.Runtime.InteropServices.Marshal.GetIUnknownForObject(worksheet);
 
-      foreach (var kvp in perDocInfo)
+      try
       {
-        if (ptr == System.Runtime.InteropServices.Marshal.GetIUnknownForObject(kvp.Value.Worksheet))
-          return perDocInfo[kvp.Key];
+        foreach (var kvp in perDocInfo)
+        {
+          IntPtr other = System.Runtime.InteropServices.Marshal.GetIUnknownForObject(kvp.Value.Worksheet);
+          bool same = ptr == other;
+          System.Runtime.InteropServices.Marshal.Release(other);
+          if (same)
+            return perDocInfo[kvp.Key];
+        }
+      }
+      finally
+      {
+        System.Runtime.InteropServices.Marshal.Release(ptr);
       }
       return null;
     }
@@ -676,9 +687,10 @@ namespace DimensionEditor
 
       // Every column except Target is created locked, so only Target stays editable on a protected
       // sheet.
-      CreateNamedCell(cellName, null, row, column, columnType != ColumnType.Target);
+      docInfo.Workbook.Names.Add(cellName, docInfo.Worksheet.Cells[row, column]);
 
       range = docInfo.Worksheet.Range[cellName] as ExcelInterop.Range;
+      range.Locked = columnType != ColumnType.Target;
       return true;
     }
 
