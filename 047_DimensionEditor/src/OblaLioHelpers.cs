@@ -64,17 +64,16 @@ namespace DimensionEditor {
             DimensionType dimensionType,
             out string unitSymbol) {
             // Speed, Time, Length and any other type not listed fall through to the default case
-            // and use Length units. The conversion reads Window.ActiveWindow, not the window
-            // parameter, so the active window's units apply even when another window is passed.
+            // and use Length units. The conversion reads the units of the window parameter.
             switch (dimensionType) {
                 case DimensionType.Angle: {
-                    var convertedValue              = value * Window.ActiveWindow.Units.Angle.ConversionFactor;
-                    unitSymbol                      = Window.ActiveWindow.Units.Angle.Symbol;
+                    var convertedValue              = value * window.Units.Angle.ConversionFactor;
+                    unitSymbol                      = window.Units.Angle.Symbol;
                     return convertedValue;
                 }
                 case DimensionType.Area: {
-                    var convertedValue              = value * Window.ActiveWindow.Units.Area.ConversionFactor;
-                    unitSymbol                      = Window.ActiveWindow.Units.Area.Symbol;
+                    var convertedValue              = value * window.Units.Area.ConversionFactor;
+                    unitSymbol                      = window.Units.Area.Symbol;
                     return convertedValue;
                 }
                 case DimensionType.Dimensionless: {
@@ -84,18 +83,18 @@ namespace DimensionEditor {
                     return convertedValue;
                 }
                 case DimensionType.Mass: {
-                    var convertedValue              = value * Window.ActiveWindow.Units.Mass.ConversionFactor;
-                    unitSymbol                      = Window.ActiveWindow.Units.Mass.Symbol;
+                    var convertedValue              = value * window.Units.Mass.ConversionFactor;
+                    unitSymbol                      = window.Units.Mass.Symbol;
                     return convertedValue;
                 }
                 case DimensionType.Volume: {
-                    var convertedValue              = value * Window.ActiveWindow.Units.Volume.ConversionFactor;
-                    unitSymbol                      = Window.ActiveWindow.Units.Volume.Symbol;
+                    var convertedValue              = value * window.Units.Volume.ConversionFactor;
+                    unitSymbol                      = window.Units.Volume.Symbol;
                     return convertedValue;
                 }
                 default: {
-                    var convertedValue              = value * Window.ActiveWindow.Units.Length.ConversionFactor;
-                    unitSymbol                      = Window.ActiveWindow.Units.Length.Symbol;
+                    var convertedValue              = value * window.Units.Length.ConversionFactor;
+                    unitSymbol                      = window.Units.Length.Symbol;
                     return convertedValue;
                 }
             }
@@ -150,6 +149,7 @@ namespace DimensionEditor {
 
             // The thread culture is set to en-US while values move between the design and the
             // sheet. This keeps the number format fixed no matter what the user's culture is.
+            try {
             using (new SetCulture(Thread.CurrentThread.CurrentCulture, "en-US", true)) {
                 UpdateExcelCurrent(docInfo, docWindow); // updates Excel 'current' with OblaLio
                 WriteBlock.ExecuteTask(Properties.Resources.TaskUpdateFromExcel,
@@ -160,9 +160,11 @@ namespace DimensionEditor {
                     }));
             }
 
+            } finally {
             // turn Excel event handlers back on
             Excel.HandleSheetCalculate();
             Excel.HandleSheetChange((Microsoft.Office.Interop.Excel.Workbook)docInfo.Workbook);
+            }
         }
 
 
