@@ -40,9 +40,9 @@ namespace OblaLio.Annotations
 
         protected DrawingViewProjectedNameContainerTextReference(DrawingViewProjectedNameContainerTextReference other, IReferenceTextRun parent) : base(other, parent)
         {
-            this.firstSectionNameSymbol = other.firstSectionNameSymbol;
-            this.secondSectionNameSymbol = other.secondSectionNameSymbol;
-            // The copy shares the two name reference objects with the source. Because the style is
+            this.firstSectionNameSymbol = other.firstSectionNameSymbol == null ? null : other.firstSectionNameSymbol.CreateCopy(parent);
+            this.secondSectionNameSymbol = other.secondSectionNameSymbol == null ? null : other.secondSectionNameSymbol.CreateCopy(parent);
+            // The copy holds its own copies of the two name reference objects. Because the style is
             // also copied, the copy does not rebuild until the arrow style changes.
             this.lastArrowStyle = other.lastArrowStyle;
         }
