@@ -133,9 +133,11 @@ namespace OblaLio.Annotations
           point = Parent.LeftArrow[0];
           // The left label is shifted back along DirX by its full scaled width so that its end
           // touches the left arrow tip. For example, a width of 20 at scale 0.02 moves it 0.4
-          // model units. The right label starts at its arrow tip. NoteText is read without a null
-          // check.
-          point -= plane.DirX * NoteText.Width * Parent.TransformToModelScale;
+          // model units. The right label starts at its arrow tip. A missing NoteText leaves the
+          // left label at its arrow tip.
+          var noteText = this.NoteText;
+          if (noteText != null)
+            point -= plane.DirX * noteText.Width * Parent.TransformToModelScale;
         }
         else
         {
