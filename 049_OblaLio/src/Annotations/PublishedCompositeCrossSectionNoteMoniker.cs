@@ -79,9 +79,9 @@ namespace OblaLio.Annotations
       var annotation = eval as IPublishedCompositeCrossSectionNote;
       if (annotation == null)
         return false;
-      // This is a reference comparison, not Equals: the note must belong to the parent whose
-      // moniker is this exact instance, so an equal but separate moniker does not match.
-      return (((object)annotation.Parent.Moniker == (object)this.publishedCompositeCrossSectionMoniker) && (annotation.ImplicitEvalIndex == this.index));
+      // This compares with Equals: the note must belong to a parent whose moniker equals this
+      // one, so an equal but separate moniker instance also matches.
+      return (this.publishedCompositeCrossSectionMoniker.Equals(annotation.Parent.Moniker) && (annotation.ImplicitEvalIndex == this.index));
     }
 
     public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
