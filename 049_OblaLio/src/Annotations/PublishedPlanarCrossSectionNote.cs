@@ -128,8 +128,10 @@ namespace OblaLio.Annotations
         {
           point = Parent.LeftArrow[0];
           // The left label is moved back along DirX by its scaled width so that its right edge
-          // sits at the left arrow tip. NoteText is read without a null check.
-          point -= parentFrame.DirX * NoteText.Width * Parent.TransformToModelScale;
+          // sits at the left arrow tip. Without NoteText the point stays at the tip.
+          var noteText = this.NoteText;
+          if (noteText != null)
+            point -= parentFrame.DirX * noteText.Width * Parent.TransformToModelScale;
         }
         else
         {
