@@ -27,6 +27,9 @@ namespace OblaLio {
                                         // Without a hint, the face's own normal line is used with
                                         // its direction reversed.
                                         var line = FaceGeometry.NormalLine(face.ModelerFace);
+                                        if (line == null) {
+                                                return null;
+                                        }
                                         return new Frame(line.Origin, -line.Direction);
 				}
 			}
