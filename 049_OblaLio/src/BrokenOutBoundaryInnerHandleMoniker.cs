@@ -98,13 +98,13 @@ namespace OblaLio
         /// <returns>Whether this Moniker resolves to eval</returns>
         public override bool ResolvesTo(IEvaluation eval)
         {
-            if (!(eval is IDetailViewGraphicsHandle otherHandle))
+            if (!(eval is IBrokenOutBoundaryInnerHandle otherHandle))
             {
                 return false;
             }
-            // This compares the parent moniker by reference and ignores the index, so any graphics
-            // handle under the same parent matches.
-            return otherHandle.Parent.Moniker == parentMoniker;
+            // The parent moniker decides whether the parent is the one it names, and the index is
+            // compared the same way Equals does.
+            return parentMoniker.ResolvesTo(otherHandle.Parent) && index.CompareTo(otherHandle.Index) == 0;
         }
         /// <summary>
         /// Determines whether the Moniker can be resolved for a given IDocument. This method returns true only when
