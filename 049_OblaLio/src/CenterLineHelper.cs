@@ -138,7 +138,7 @@ namespace OblaLio
                 if (bbDir.IsZero)
                     return InvalidCenterLineData.Instance;
 
-                var northSouthLine = new Line(result.Origin, -bbDir);
+                var northSouthLine = new Line(center, -bbDir);
                 centerLineData.NorthSouthLine = northSouthLine;
                 if (box.Intersect(northSouthLine, out south, out north))
                 {
