@@ -237,6 +237,7 @@ namespace OblaLio
             draggingLineChains = null;
             attachmentPoint = null;
             translationPoint = null;
+            trimCurves = null;
             extensionHandleCache.Invalidate();
         }
 
@@ -865,7 +866,7 @@ namespace OblaLio
 
                 var partialBoundary = IsPartialBoundary;
                 var polyline = SplinePolyline;
-                if (isLineWeightEnabled & forward && !partialBoundary)
+                if (isLineWeightEnabled & forward)
                 {
                     SelectionHit hit = null;
 
