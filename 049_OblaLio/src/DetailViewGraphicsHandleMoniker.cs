@@ -155,9 +155,9 @@ namespace OblaLio
 			IDetailViewGraphicsHandle handle = eval as IDetailViewGraphicsHandle;
 			if (handle == null)
 				return false;
-			// The casts to object force a reference comparison, so only the same moniker instance
-			// matches.
-			return (object)((IHasMoniker<IEvaluation>)handle.Parent).Moniker == (object)detailViewPresentationMoniker;
+			// The parent moniker decides whether the parent is the one it names, and the index is
+			// compared with CompareTo, as in Equals above.
+			return detailViewPresentationMoniker.ResolvesTo(handle.Parent) && index.CompareTo(handle.Index) == 0;
 		}
 
 		public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
