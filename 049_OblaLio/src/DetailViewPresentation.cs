@@ -193,9 +193,9 @@ namespace OblaLio
 
 				if (overallBoundary != null)
 				{
-					// The boundary box always uses the identity matrix and ignores transf and
-					// extension. Only the child annotations use them.
-					result = overallBoundary.GetBoundingBox(Matrix.Identity);
+					// The boundary box uses transf but ignores extension. Only the child
+					// annotations use extension.
+					result = overallBoundary.GetBoundingBox(transf);
 				}
 
 				foreach (IAnnotationBase childAnnotBase in GetChildren<IAnnotationBase>())
