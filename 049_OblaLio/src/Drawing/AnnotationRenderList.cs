@@ -59,9 +59,9 @@ namespace OblaLio.Drawing
       var newSessionState = Session.Current.CurrentSessionUpdateState;
       ObjectId newDocState = sheet.Context.Document.UpdateState;
       bool isComplete = sheet.Context.Document.IsComplete;
-      // A rebuild needs a change in completeness, or a change in both the session state and the
-      // document state. A change in only one of the two is treated as up to date.
-      if (isComplete == wasComplete && (newSessionState == sessionState || newDocState == docState))
+      // A rebuild needs a change in completeness, or a change in either the session state or the
+      // document state.
+      if (isComplete == wasComplete && (newSessionState == sessionState && newDocState == docState))
         return false;
       // States are recorded only after a successful rebuild, so a deleted sheet is retried on
       // every call.
