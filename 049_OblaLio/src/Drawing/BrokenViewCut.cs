@@ -40,7 +40,7 @@ namespace OblaLio.Drawing {
 			// Attachment points match when they are the same reference or Equivalent, not only
 			// when they are identical objects.
 			if (this.attachmentPoint != other.attachmentPoint
-					&& !this.attachmentPoint.Equivalent(other.attachmentPoint))
+					&& (this.attachmentPoint == null || !this.attachmentPoint.Equivalent(other.attachmentPoint)))
 				return false;
 			if (this.flipped != other.flipped)
 				return false;
@@ -94,12 +94,12 @@ namespace OblaLio.Drawing {
 			// hash only when the base hash also agrees.
 			int hash = base.GetHashCode();
 			hash = hash ^ style.GetHashCode();
-			// The spline is the only field checked for null here, so a null moniker or attachment
-			// point throws.
+			// The spline and attachment point are checked for null here, so a null moniker throws.
 			if (freeHandSpline != null)
 				hash = hash ^ freeHandSpline.GetHashCode();
 			hash = hash ^ orientationMoniker.GetHashCode();
-			hash = hash ^ attachmentPoint.GetHashCode();
+			if (attachmentPoint != null)
+				hash = hash ^ attachmentPoint.GetHashCode();
 			hash = hash ^ flipped.GetHashCode();
 			hash = hash ^ angle.GetHashCode();
 
