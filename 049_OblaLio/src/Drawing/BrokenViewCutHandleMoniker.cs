@@ -78,8 +78,8 @@ namespace OblaLio.Drawing
                 return false;
             }
 
-            // This compares monikers by reference with ==, unlike the Equals override used above.
-            return handle.Parent.Moniker == viewRegionMoniker && ((IHasImplicitEvalIndex<int>) handle).ImplicitEvalIndex == index;
+            // This compares monikers by value, like the Equals override used above.
+            return object.Equals( handle.Parent.Moniker, viewRegionMoniker ) && ((IHasImplicitEvalIndex<int>) handle).ImplicitEvalIndex == index;
         }
 
         public override bool IsDirectlyResolvable( IDocument doc, IDefinition def )
