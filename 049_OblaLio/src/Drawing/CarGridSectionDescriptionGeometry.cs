@@ -191,26 +191,27 @@ namespace OblaLio.Drawing
         /// <returns></returns>
         public bool Equals(ICarGridSectionDescriptionGeometry other)
         {
-            // Equality here compares only validity, never field values. Any instance equals the
-            // invalid singleton, and equals any other description that reports itself invalid.
-            if (other is InvalidCarGridSectionDescriptionGeometry)
+            // Equality compares the field values of this and the other description.
+            if (ReferenceEquals(this, other))
             {
                 return true;
             }
 
-            if (other == null)
+            CarGridSectionDescriptionGeometry o = other as CarGridSectionDescriptionGeometry;
+            if (o == null)
             {
                 return false;
             }
 
-            // A valid other description is never equal, even when every field matches this one.
-            if (other.IsValid)
-            {
-                return false;
-            }
-
-            // When other is invalid it compares equal, whether or not this instance is valid.
-            return true;
+            return string.Equals(this.intervalAmount, o.intervalAmount)
+                && string.Equals(this.axisName, o.axisName)
+                && string.Equals(this.remainderAmount, o.remainderAmount)
+                && this.totalDistance == o.totalDistance
+                && this.intervals == o.intervals
+                && this.remainder == o.remainder
+                && this.carGridInterval == o.carGridInterval
+                && object.Equals(this.units, o.units)
+                && object.Equals(this.axis, o.axis);
         }
     }
 }
