@@ -1310,7 +1310,7 @@ namespace OblaLio.Drawing
             }
 
             CompositeSegment[] segments = compositeCrossSection.GetCompositeSegments(box, modelCutPlane);
-            if (segments == null) {
+            if (segments == null || segments.Length == 0) {
                 return false;
             }
             // Initial composite offsets come only from the first and last segments.
@@ -2576,7 +2576,7 @@ namespace OblaLio.Drawing
                 // again.
                 if (!this.getCrossSectionViewInProgress) {
                     this.getCrossSectionViewInProgress = true;
-                    if (evaluation.Source != null) {
+                    if (evaluation != null && evaluation.Source != null) {
                         evaluation.Source.ConfigurableRoot = evaluation;
                     }
                     this.getCrossSectionViewInProgress = false;
