@@ -572,7 +572,7 @@ namespace OblaLio.Drawing
           Point3D bottomNeighborPoint;
 
           // The first segment owns the left arrow and the last owns the right. A single-segment
-          // cut takes only the first branch, so the right arrow points stay at the origin.
+          // cut takes only the first branch, which then sets both arrows.
           if (i == 0)
           {
             topNeighborPoint = newLeftUpperEnd;
@@ -586,6 +586,15 @@ namespace OblaLio.Drawing
             leftUpperEnd = topLeftPoint + leftArrowLength * arrowShaftDir;
             leftLowerEnd = topLeftPoint;
             databaseLeftUpperPoint = topLeftPoint;
+            if (segmentCount == 1)
+            {
+              bottomNeighborPoint = newRightUpperEnd;
+              bottomLeftPoint = localPlane2.Origin + localPlane2.DirX * rightOffsetR4.Value.X + localPlane2.DirY * rightOffsetR4.Value.Y;
+              bottomLeftPoint = minFrame.ProjectPoint(bottomLeftPoint).Point;
+              rightUpperEnd = bottomLeftPoint + rightArrowLength * arrowShaftDir;
+              rightLowerEnd = bottomLeftPoint;
+              databaseRightUpperPoint = bottomLeftPoint;
+            }
           }
           else if (i == segmentCount - 1)
           {
@@ -646,7 +655,7 @@ namespace OblaLio.Drawing
               topLeftPoint -= detailSettings.CrossSectionArrowOutwardDistance * oldArrowUnitVector;
               databaseLeftUpperPoint = topLeftPoint;
             }
-            else if (i == segmentCount - 1)
+            if (i == segmentCount - 1)
             {
               bottomLeftPoint += detailSettings.CrossSectionArrowOutwardDistance * oldArrowUnitVector;
               databaseRightUpperPoint = bottomLeftPoint;
