@@ -55,6 +55,7 @@ namespace OblaLio.Drawing {
                 : this(parent, subject) {
             if (other != null) {
                 this.sideFlip = other.SideFlip;
+                this.defaultHatchAlgorithmVersion = other.DefaultHatchAlgorithmVersion;
                 // Copies the other definition's rules into the raw dictionary directly, so the
                 // copy raises no change events and creates no undo records.
                 CopyHatchCosmetics(other.VersionedHatchCosmeticsTable);
@@ -69,6 +70,7 @@ namespace OblaLio.Drawing {
                 : base(other)  {
             subject = other.subject;
             sideFlip = other.sideFlip;
+            defaultHatchAlgorithmVersion = other.defaultHatchAlgorithmVersion;
             renderingUpdateState = other.renderingUpdateState;
             CopyHatchCosmetics(other.hatchCosmeticsDictionary);
         }
