@@ -197,7 +197,7 @@ namespace OblaLio.Drawing
             if (DetailSettingsHelper.GetSettings(owner).DetailViewNotePlacementOnBoundary == DetailViewNoteBoundaryPlacement.Inside)
             {
                 double prp = trimmedCurve.Interval.GetProportion(trimmedCurve.ProjectPointToCurve(selectedPosition).Param);
-                return new DetailViewBoundaryFrame(TrimProportion(prp), tmmedCurveIndx, this.distanceFromBoundaryCurve, outsideParameterAlongTangent);
+                return new DetailViewBoundaryFrame(TrimProportion(prp), tmmedCurveIndx, this.distanceFromBoundaryCurve, outsideParameterAlongTangent, customFrame);
             }
             var projection = trimmedCurve.ProjectPointToCurve(selectedPosition);
             double parameter = projection.Param;
@@ -220,7 +220,7 @@ namespace OblaLio.Drawing
             }
             // The proportion is clamped, so a note beyond an end evaluates at 0 or 1 on the curve
             // and the overshoot is carried only by outsideParam.
-            return new DetailViewBoundaryFrame(TrimProportion(prp2), tmmedCurveIndx, dist, outsideParam);
+            return new DetailViewBoundaryFrame(TrimProportion(prp2), tmmedCurveIndx, dist, outsideParam, customFrame);
         }
 
         /// <summary>
