@@ -117,7 +117,7 @@ namespace OblaLio.Drawing {
 		
 		public bool IsDependentOn(IEvaluation eval) {
 			IOrientationElement orientationElement = eval as IOrientationElement;
-			if (orientationElement != null && eval == orientationElement)
+			if (orientationElement != null && this.orientationMoniker.ResolvesTo(orientationElement))
 			{
 				return true;
 			}
@@ -259,9 +259,9 @@ namespace OblaLio.Drawing {
 			{
 				return false;
 			}
-			// The parent moniker is compared by reference here, while Equals compares monikers by
-			// value, so an equal but distinct moniker does not resolve.
-			return crossSectionArrowSegmentHandle.Parent.Moniker == this.crossSectionArrowMoniker && crossSectionArrowSegmentHandle.Index == this.index;
+			// The parent moniker is compared by value here, as in Equals, so an equal but distinct
+			// moniker also resolves.
+			return this.crossSectionArrowMoniker.Equals(crossSectionArrowSegmentHandle.Parent.Moniker) && crossSectionArrowSegmentHandle.Index == this.index;
 		}
 		
 		public override bool IsDirectlyResolvable(IDocument doc, IDefinition def) {
@@ -519,6 +519,10 @@ namespace OblaLio.Drawing {
 				{
 					return Point3D.Origin;
 				}
+				if (this.topSegment == null || this.topSegment.Length < 2)
+				{
+					return Point3D.Origin;
+				}
 				return this.topSegment[0];
 			} 
 		}
@@ -536,6 +540,10 @@ namespace OblaLio.Drawing {
 		public Point3D EndLocation {
 			get {
 				if (this.TryGetData(out this.perfectPivotIndex, out this.count, out this.assoc, out this.i, out this.plane, out this.boxUV, out this.topSegment, out this.contour, out this.type, out this.profilePlane, out this.curve, out this.segmentPoints) == false)
+				{
+					return Point3D.Origin;
+				}
+				if (this.topSegment == null || this.topSegment.Length < 2)
 				{
 					return Point3D.Origin;
 				}
