@@ -502,6 +502,7 @@ namespace OblaLio.Drawing
 						// buildHiddenLine stays true. The next Update therefore tries again, and
 						// recording the update state keeps ViewSpecificGeometryNeedsUpdate from
 						// reporting this view as changed meanwhile.
+						isValid = false;
 						formerRenderingUpdateState = CurrentRenderingUpdateState;
 						return;
 					}
@@ -818,7 +819,7 @@ namespace OblaLio.Drawing
 					int oldBlend = DxWrapper.Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
 
 					//real trimmed curve drawing
-					if (scene.PrinterGraphics != null && this.detailViewClippedEdgesLineStyle == SystemLineStyleId.SystemSolidId
+					if (drawingPaperSpace && scene.PrinterGraphics != null && this.detailViewClippedEdgesLineStyle == SystemLineStyleId.SystemSolidId
 						&& this.printingDetailViewClippingCurves != null)
 					{
 						scene.PrintCurve(lineWeightInfo, DetailSettings.BrokenViewClippedEdgesColor, partialClippingLineWeightUsed,
