@@ -1111,7 +1111,7 @@ namespace OblaLio.Drawing
                     DrawFilledArrow(selectedColor, location + offset, ((IHasFrame)plane).DirZ, normal, emphasisSize, useLineWeight, emphasisWeight, Direction.DirZ);
                     DrawAnnotationLines(linestyleId, tmpArrowChainsArray, false, useLineWeight, lineWeight, secondaryLineWeight, Color.Black, selectionStyle);
                 }
-                DrawFilledArrow(lineColor, location, ((IHasFrame)plane).DirZ, normal, arrowSize, useLineWeight, lineWeight, Direction.DirZ);
+                DrawFilledArrow(lineColor, location, ((IHasFrame)plane).DirZ, normal, arrowSize, useLineWeight, lineWeight * 1.4, Direction.DirZ);
             }
             finally
             {
