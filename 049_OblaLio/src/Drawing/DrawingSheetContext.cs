@@ -83,10 +83,10 @@ namespace OblaLio.Drawing
             }
             using (new SetFlag(this.inUpdate, true, true))
             {
-                this.AddRemoveDesignContexts();
-                // The pending flag is cleared only after the sync has finished, so a pre-update
-                // notification that arrives during the sync is not lost before the work is done.
+                // The pending flag is cleared before the sync starts, so a pre-update
+                // notification that arrives during the sync is not lost once the work is done.
                 this.updatePending = false;
+                this.AddRemoveDesignContexts();
             }
         }
         /// <summary>
@@ -261,6 +261,12 @@ namespace OblaLio.Drawing
                     // The sheet-only context is owned here and is created lazily, so it may never
                     // have existed and can be null at this point.
                     this.designContexts.Values.DisposeIfPossible();
+                    IDisposable watcher = (object)this.watchCurrentPart as IDisposable;
+                    if (watcher != null)
+                    {
+                        watcher.Dispose();
+                    }
+                    this.watchCurrentPart = null;
                     if (this.sheetOnlyContext != null)
                     {
                         this.sheetOnlyContext.Dispose();
