@@ -21,7 +21,7 @@ namespace OblaLio.Drawing
         [Conditional("DEBUG")]
         internal static void AssertSelectableInSheet(IDrawingSheet sheet, IEvaluation obj)
         {
-            SelectableInSheet(sheet, obj);
+            Debug.Assert(SelectableInSheet(sheet, obj));
         }
 
         internal static bool SelectableInSheet(IDrawingSheet sheet, IEvaluation obj)
