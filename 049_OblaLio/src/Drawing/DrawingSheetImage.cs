@@ -152,8 +152,9 @@ namespace OblaLio.Drawing
 				if (value != null && value.Length != 0)
 				{
 					using (MemoryStream stream = new MemoryStream(value))
+					using (Image loaded = Image.FromStream(stream))
 					{
-						image = Image.FromStream(stream);
+						image = new Bitmap(loaded);
 					}
 				}
 			}
