@@ -675,10 +675,10 @@ namespace OblaLio.Drawing
 				// pieces that survive are mapped back to sheet space below.
 				var modelTrimCurves = TrimmedCurve.Create( trimCurves[ i ], TransformToModel );
 				var curve = modelTrimCurves.GetCurve<IPointCurve>();
-				// Point curves are passed through unclipped, as a single model-space curve, and
-				// are not mapped back to sheet space like the clipped pieces.
+				// Point curves are passed through unclipped, as the single original sheet-space
+				// curve.
 				if( curve != null )
-					clippedCurves[ i ] = new[] { modelTrimCurves };
+					clippedCurves[ i ] = new[] { trimCurves[ i ] };
 				else
 				{
 					// here for other curve types: do actual clipping
