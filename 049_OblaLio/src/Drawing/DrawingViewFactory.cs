@@ -877,8 +877,19 @@ namespace OblaLio.Drawing
                 (parent, principalGeometry, orientationMoniker, segments, null);
             xsecView.SetOuterRegionCrossSection(crossSection);
 
+            bool? flipSide = null;
+            if (makeTotalXsec)
+            {
+                IPlane cuttingPlane = ((ICompositeCrossSection)crossSection).SectionPlane;
+                Direction iso = xsecView.Parent.Plane.DirZ;
+                if (Vector.Dot(xsecView.TransformToSheet * cuttingPlane.DirZ, iso) < -Accuracy.AngleAccuracy)
+                    flipSide = true;
+                else
+                    flipSide = false;
+            }
+
             ICrossSectionInfo info = (ICrossSectionInfo)xsecView.CrossSectionInfoTable[crossSection];
-            info.SideFlip = false;
+            info.SideFlip = flipSide;
         }
 
         public static void SetupCompositeCrossSectionView(IDrawingView xsecView, ICrossSection xsec, bool makeTotalXsec)
