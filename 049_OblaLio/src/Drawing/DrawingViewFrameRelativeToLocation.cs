@@ -244,7 +244,11 @@ namespace OblaLio.Drawing
 			{
 				return false;
 			}
-			// Assumes a moniker is set; a frame built with the parameterless constructor has none.
+			// A frame built with the parameterless constructor has no moniker and depends on no view.
+			if (drawingViewMoniker == null)
+			{
+				return false;
+			}
 			return drawingViewMoniker.ResolvesTo(view);
 		}
 		
@@ -414,7 +418,12 @@ namespace OblaLio.Drawing
 		
 		public override bool Equals(IEvaluatedAnnotationFrame other)
 		{
-			return base.Equals(other);
+			if (!base.Equals(other))
+			{
+				return false;
+			}
+			DrawingViewFrameRelativeToLocation otherLocationFrame = other as DrawingViewFrameRelativeToLocation;
+			return otherLocationFrame != null && FrameBase.CompareFrames(customFrame, otherLocationFrame.customFrame) == GeometryComparison.Equal;
 		}
 		
 		IEvaluatedAnnotationFrame ICloneable<IEvaluatedAnnotationFrame>.Clone()
