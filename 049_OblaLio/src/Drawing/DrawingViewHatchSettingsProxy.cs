@@ -166,17 +166,17 @@ namespace OblaLio.Drawing
                     {
                         if (!ReferenceEquals(loopView, this.view))     // Search all views excluding this
                         {
-                            foreach (IViewCrossSectionInfo loopViewCrossSectionInfo in loopView.CrossSectionInfoTable.Values)
+                            foreach (ICrossSectionInfo loopViewCrossSectionInfo in loopView.CrossSectionInfoTable.Values)
                             {
                                 if (!ReferenceEquals(loopViewCrossSectionInfo, this)) // Exclude this cross section info since it has no hatch information
                                 {
-                                    if (this.xsecInfo.UnversionedHatchCosmeticsTable.TryGetValue(curModelBody, out newCosmeticsSettings))
+                                    if (loopViewCrossSectionInfo.UnversionedHatchCosmeticsTable.TryGetValue(curModelBody, out newCosmeticsSettings))
                                     {
                                         IPlane loopOuterSectionPlane = null;
-                                        // The result of TryGetOuterSectionPlane is not checked.
-                                        // loopOuterSectionPlane is dereferenced on the next line.
-                                        loopView.TryGetOuterSectionPlane(out loopOuterSectionPlane);
-                                        if (crossSec.DirZ.IsParallelTo(loopOuterSectionPlane.DirZ) &&
+                                        // The result of TryGetOuterSectionPlane is checked before
+                                        // loopOuterSectionPlane is dereferenced.
+                                        if (loopView.TryGetOuterSectionPlane(out loopOuterSectionPlane) && loopOuterSectionPlane != null &&
+                                            crossSec.DirZ.IsParallelTo(loopOuterSectionPlane.DirZ) &&
                                             DrawingViewHelper.TransformHatchCosmetics(sheetPlane, combinedHatchToModel, newCosmeticsSettings, crossSec.DirZ, crossSec, out exclude, out ignoreHatchLines, out angle, out spacing, out phase))
                                         {
                                             // Reused cosmetics keep their geometry, but the fill
