@@ -414,7 +414,7 @@ namespace OblaLio.Drawing
             }
             else
             {
-                arrow.TrySetSideOffsets(oldRight, oldLeft);
+                arrow.TrySetSideOffsets(a2, b1);
             }
 
             return true;
