@@ -453,6 +453,11 @@ namespace OblaLio.Drawing
             foreach (MasterNominalBodyWithTransformation bodyAndTrans in sceneHLR)
             {
                 INominalBody bodyOcc = bodyAndTrans.Path.GetEquivalentOccurrence(bodyAndTrans.MasterNominalBody);
+                if (bodyOcc == null)
+                {
+                    cutResult.Add(bodyAndTrans);
+                    continue;
+                }
 
                 // Frequently, hte transforms involving the master nominal body are identity. Since it's expensive to find
                 // sheet body intersections with composite bodies, cheaply check if the clip body even affects the topology first.
@@ -548,6 +553,11 @@ namespace OblaLio.Drawing
 
                         if(status == GraphicalBooleanStatus.Success)
                         {
+                            if (partialBody != null && partialBody != currResult && partialBody != compResult.CompositeBody &&
+                                partialBody != ((IBodyForm)compResult.BodyAndTrans.MasterNominalBody.Form).Body)
+                            {
+                                itemsToDispose.Add(partialBody);
+                            }
                             currResult = partialBody;
                         }
 
