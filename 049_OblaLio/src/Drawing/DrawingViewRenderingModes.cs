@@ -199,7 +199,7 @@ namespace OblaLio.Drawing
 			{
 			    if (value is null)
 			    {
-				    return false;
+				    return base.ConvertTo(context, culture, value, destinationType);
 			    }
 			    
                 // Unwraps the struct so the enum converter writes the member name, matching
