@@ -78,7 +78,7 @@ namespace OblaLio.Drawing
             this.initialRotation = null;
 
             DrawingViewHelper.ChangeDrawingViewPropertySafely(spinView,
-                new SetPropertyDelegate<IDrawingView>((view) => { ((ITransformInstance)spinView).Transform = projection; }),
+                new SetPropertyDelegate<IDrawingView>((view) => { ((ITransformInstance)spinView.Orientation).Transform = projection; }),
                 true, true, null);
         }
 
