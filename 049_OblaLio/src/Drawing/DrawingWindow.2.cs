@@ -47,8 +47,8 @@ namespace OblaLio.Drawing {
 
 		protected override bool TryGetObjectInRootPartMasterSpace<TEvaluation>(TEvaluation obj, out TEvaluation objInRootPartSpace, out IList<IInstance> path) {
   objInRootPartSpace = DrawingViewHelper.ConvertToModelSpace(obj, out path);
-  // This tests the input, not the converted result.
-  return obj is not null;
+  // This tests the converted result.
+  return objInRootPartSpace is not null;
 		}
 
 		[System.Diagnostics.Conditional("DEBUG")]
