@@ -75,11 +75,16 @@ namespace OblaLio.Drawing
 			BooleanOperation operation = BooleanOperation.Intersect;
 			var options = PlanarSection.GetSectionBooleanOptions(inner, true, BooleanOperation.Intersect);
 			options.AllowDisjoint = NominalBody.GetAllowDisjoint(operation);
-			// If the intersection fails, the result is null; this method does not dispose either
-			// body.
+			// If the intersection fails, the result is null; the copies made here are disposed,
+			// and the caller's body is not.
 			if (!inner.Boolean(result, operation, options, null, null))
+			{
+				result.Dispose();
+				if (nondestructive)
+					inner.Dispose();
 				return null;
-			return result;
+			}
+			return inner;
 		}
 
 		public ISolidBody CreateClipBody(Box box, ISolidBody inner, bool nondestructive)
