@@ -49,7 +49,7 @@ namespace OblaLio.Drawing
                 return null;
 
             if (view.CrossSectionInfoTable.ContainsKey(section))
-                return report;
+                return view.CrossSectionInfoTable[section] as IEvaluation;
 
             return null;
         }
