@@ -168,7 +168,7 @@ namespace OblaLio.Drawing
         /// is considered equal to an instance of another <see cref="ICarGridSectionDescriptionGeometry"/>.
         /// </summary>
         /// <param name="other"></param>
-        /// <returns>false if <paramref name="other"/> is null; otherwise true.</returns>
+        /// <returns>false if <paramref name="other"/> is null or valid; otherwise true.</returns>
         public bool Equals(ICarGridSectionDescriptionGeometry other)
         {
             // Another instance of this type compares equal right away, without reading any of its
@@ -183,11 +183,9 @@ namespace OblaLio.Drawing
                 return false;
             }
 
-            // The validity result is discarded, so any non-null description compares equal to this
-            // one, valid or not. Equality is therefore not symmetric with the valid class's
-            // Equals, which returns false for a valid other.
-            _ = other.IsValid;
-            return true;
+            // Only a description that is also invalid compares equal to this one; a valid
+            // description does not.
+            return !other.IsValid;
         }
     }
 }
