@@ -88,10 +88,10 @@ namespace OblaLio.Drawing {
     /// Checks to see if the orientation is valid based on relationships.
     /// </summary>
     public bool WindUp() {
-      // Ending with zero pending pairs counts as bad here, so only a half-collected group leaves a
-      // good result.
+      // Ending with a pending pair counts as bad here, so only complete groups leave a good
+      // result.
       if (!badFound) {
-        badFound = pairCount == 0;
+        badFound = pairCount != 0;
       }
       return badFound;
     }
