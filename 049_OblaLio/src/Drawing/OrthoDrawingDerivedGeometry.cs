@@ -179,9 +179,8 @@ namespace OblaLio.Drawing
 		public bool IsDependentOn(IEvaluation eval)
 		{
 			IOrientationElement orientationElement = eval as IOrientationElement;
-			// The check eval == orientationElement is always true after a successful cast, so any
-			// orientation element counts as a determinant here.
-			if (orientationElement != null && eval == orientationElement)
+			// Only the orientation element this geometry refers to counts as a determinant here.
+			if (orientationElement != null && this.arrowViewMoniker.ResolvesTo(orientationElement))
 			{
 				return true;
 			}
