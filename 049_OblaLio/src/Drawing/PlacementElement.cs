@@ -184,11 +184,11 @@ namespace OblaLio.Drawing
             {
                 // The projected position is captured before the relationships change and stored as
                 // the new user position, so the view keeps its place on the sheet instead of
-                // moving back to its old user position. On a locked view that assignment is
-                // ignored, so the view can move.
+                // moving back to its old user position. The value is written to the definition
+                // directly, so this also applies to a locked view.
                 Point3D userPositionSave = Position;
                 Relationships = newRelationships;
-                UserPosition = userPositionSave;
+                Definition.UserPosition = userPositionSave;
                 Update();
             }
         }
