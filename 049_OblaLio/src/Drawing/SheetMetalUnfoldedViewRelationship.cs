@@ -31,10 +31,10 @@ namespace OblaLio.Drawing
 
 		public bool DeterminedBy<TEvaluation>(TEvaluation reference) where TEvaluation : class, IEvaluation
 		{
-			// Only part references can determine this relationship.
-			if (reference == null || !(reference is IPart))
+			// Only sheet-metal unfold info references can determine this relationship.
+			if (reference == null || !(reference is SMU::ISheetMetalUnfoldInfo))
 				return false;
-			return determinantUnfoldInfoMoniker.ResolvesTo(reference as IPart);
+			return determinantUnfoldInfoMoniker.ResolvesTo(reference as SMU::ISheetMetalUnfoldInfo);
 		}
 
 		public IEnumerable<TEvaluation> Determinants<TEvaluation>(IEvaluation parent) where TEvaluation : class, IEvaluation
