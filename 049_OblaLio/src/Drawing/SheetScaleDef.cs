@@ -96,7 +96,7 @@ namespace OblaLio.Drawing
                 }
                 if (!ScaleHelper.IsValidScale(value))
                 {
-                    throw CommandException.Create(ScaleHelper.GetInvalidScaleFormatErrorMessage(scale));
+                    throw CommandException.Create(ScaleHelper.GetInvalidScaleFormatErrorMessage(value));
                 }
                 Backup();
                 // The outgoing scale and format, not the new value, go into the recent list, and
