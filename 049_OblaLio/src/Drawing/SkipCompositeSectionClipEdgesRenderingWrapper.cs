@@ -93,7 +93,15 @@ namespace OblaLio.Drawing
         {
             get
             {
-                return this.WireRenderingCount;
+                int count = 0;
+                using (var e = this.GetEnumerator())
+                {
+                    while (e.MoveNext())
+                    {
+                        count++;
+                    }
+                }
+                return count;
             }
         }
 
