@@ -275,9 +275,8 @@ namespace OblaLio.Drawing
         public bool IsDependentOn(IEvaluation eval)
         {
             var orientation = eval as IOrientationElement;
-            // eval == orientation only repeats the cast, so any orientation element matches here,
-            // not just the one this plane references.
-            if (orientation != null && eval == orientation)
+            // Only the orientation element this plane references counts as a dependency.
+            if (orientation != null && arrowViewOrientationMoniker.ResolvesTo(orientation))
             {
                 return true;
             }
