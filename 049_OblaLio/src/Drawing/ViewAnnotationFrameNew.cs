@@ -187,7 +187,7 @@ namespace OblaLio.Drawing
         /// Indicates whether this instance increments the usage count of its source
         /// </summary>
         public override bool IncrementsSourceUsageCount
-            => OrientationElement.IncrementsSourceUsageCount;
+            => OrientationElement?.IncrementsSourceUsageCount ?? false;
 
         /// <summary>
         /// Gets the collection of determinating evaluations.
