@@ -181,9 +181,9 @@ namespace OblaLio.Drawing
         public bool IsDependentOn(IEvaluation eval)
         {
             IOrientationElement orientationElement = eval as IOrientationElement;
-            // The second test always holds once the cast succeeds, so any orientation element
-            // counts as a dependency.
-            if (orientationElement != null && eval == orientationElement)
+            // An orientation element counts as a dependency only when the stored moniker
+            // resolves to it.
+            if (orientationElement != null && orientationMoniker.ResolvesTo(orientationElement))
                 return true;
             IDrawingView view = eval as IDrawingView;
             // A view counts as a dependency when the stored moniker resolves to that view's
