@@ -467,10 +467,17 @@ namespace OblaLio.Drawing
         throw Error.UnexpectedCaseException("cannot get parent drawing view");
       
       IViewCrossSectionInfo info;
-      // A cross section that already has an info in the view's table is not added again. Note that
-      // this also leaves it off this region's list.
+      // A cross section that already has an info in the view's table is not created again; the
+      // explicit info behind it is added to this region's list instead.
       if (myView.CrossSectionInfoTable.TryGetValue(xsec, out info))
+      {
+        ICrossSectionInfo source = info;
+        while (source is ImplicitCrossSectionInfo)
+          source = ((ImplicitCrossSectionInfo)source).Source;
+        if (source != null && !source.IsImplicit && source.Moniker != null)
+          Definition.AddBrokenOutSection(source.Moniker);
         return;
+      }
 
       // The new info is created on the view's grandparent, registered with the view, and then only
       // its moniker is stored on the definition.
@@ -740,8 +747,8 @@ namespace OblaLio.Drawing
       if (xsec == null)
         return false;
 
-      // Unlike the other accessors this one does not call CheckUpdate. It relies on
-      // ClearDetailAndBrokenClippingSheetData nulling the dictionary when the state changes.
+      // CheckUpdate can clear the cache, so it must run before the null test.
+      CheckUpdate();
       if (regionToRelativeSizeExtrudedDisc == null)
         ComputeRelativeSizeDiscs();
 
@@ -1400,7 +1407,7 @@ namespace OblaLio.Drawing
       }
 
       // The returned volume stays owned by this cache. Callers must not dispose it; it is released
-      // on Update or when the trajectory changes.
+      // on Update, when the clipping data is cleared, or when the trajectory changes.
       cachedClippingVolume = BodySection.CreateClippingVolume(sheetBody, trajectory, sheetBodyPlane, Matrix.Identity);
       trajectoryUsedForCachedClippingVolume = trajectory;
       clipVolume = cachedClippingVolume;
@@ -1849,6 +1856,12 @@ namespace OblaLio.Drawing
         normalView.DisposeOverallClippingBody();
       }
       cachedClippingData = null; // for big stuff
+      if (cachedClippingVolume != null)
+      {
+        cachedClippingVolume.Dispose();
+        cachedClippingVolume = null;
+      }
+      trajectoryUsedForCachedClippingVolume = null;
       if (cachedBrokenOutSectionClippingData != null)
       {
         foreach (KeyValuePair<ICrossSection, CachedClippingData> cachedClipData in cachedBrokenOutSectionClippingData)
@@ -2247,7 +2260,10 @@ namespace OblaLio.Drawing
         }
         // ...If we do have a curve to the paper, then cache the attaching point...
         if (curveToPaper3DTransform != null)
-          Definition.LastEvaluatedPoint = attachingPoint;
+        {
+          if (attachingPoint.HasValue)
+            Definition.LastEvaluatedPoint = attachingPoint;
+        }
         
         // ...otherwise use the cached attaching point to build the curve to paper transform
         else if (Definition.LastEvaluatedPoint.HasValue)
