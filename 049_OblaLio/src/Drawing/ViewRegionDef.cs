@@ -295,7 +295,7 @@ namespace OblaLio.Drawing
                     newRegionCrossSectionInfos.Add(new Pair<IViewRegionDef, BasicMoniker<ICrossSection>>(regionDef, cxMon));
                     continue;
                 }
-                else if (cxMon.Id == doc.GetPersistentId(cxInfoDef.Id))
+                else if (cxInfoDef.Subject != null && Definition.TryGetDefinition(doc, cxInfoDef.Subject, out ICrossSectionDef cxSubjectDef) && cxMon.Id == doc.GetPersistentId(cxSubjectDef.Id))
                 {
                     continue;
                 }
