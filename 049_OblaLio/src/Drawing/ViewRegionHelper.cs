@@ -1376,15 +1376,15 @@ namespace OblaLio.Drawing
             }
             else
             {
-                // An edge tracker without a face tracker is not passed to the modeler, so in that
-                // case no edge descendants are recorded.
+                // Without a clip face tracker, the master face tracker and the edge tracker are
+                // combined in the same way.
                 if (masterBodyTracker != null)
                 {
-                    tracker = masterBodyTracker;
+                    tracker = createEdgesTracker != null ? new CompoundTracker(masterBodyTracker, createEdgesTracker) : (ITracker)masterBodyTracker;
                 }
                 else
                 {
-                    tracker = null;
+                    tracker = createEdgesTracker;
                 }
             }
             
