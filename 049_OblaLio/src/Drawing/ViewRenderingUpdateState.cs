@@ -43,7 +43,8 @@ namespace OblaLio.Drawing
 
         public override int GetHashCode()
         {
-            return this.sectionUpdateState.GetHashCode() ^ this.RegionUpdateStates.GetHashCode();
+            // The region states are left out of the hash; Equals compares them element by element.
+            return this.sectionUpdateState.GetHashCode();
         }
 
         public static bool operator ==(RenderingUpdateState first, RenderingUpdateState second)
