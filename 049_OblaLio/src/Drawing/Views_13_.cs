@@ -281,8 +281,8 @@ namespace OblaLio.Drawing
             }
 
             var instance = reference as IInstance;
-            // InstanceMoniker is not null-checked here, unlike in Determinants.
-            if ( instance != null && InstanceMoniker.ResolvesTo( instance ) )
+            // InstanceMoniker is null-checked here, as in Determinants.
+            if ( instance != null && InstanceMoniker != null && InstanceMoniker.ResolvesTo( instance ) )
             {
                 return true;
             }
