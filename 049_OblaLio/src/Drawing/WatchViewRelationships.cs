@@ -186,6 +186,8 @@ namespace OblaLio.Drawing
         /// </summary>
         protected override void Execute()
         {
+            if (sheet == null)
+                return;
             // Paranoid update suppression
             if (initialUpdateState != Session.Current.CurrentSessionUpdateState)
                 sheet.Context.Update(false);
