@@ -549,7 +549,7 @@ namespace OblaLio.Drawing
             }
             else
             {
-                formatSheet = sheet.Parent.Sheets[sheet.Index];
+                formatSheet = sheet.Parent.Sheets[sheet.Index - 1];
             }
 
             OverrideDetailSettings.Create(sheet, formatSheet);
@@ -1006,9 +1006,8 @@ namespace OblaLio.Drawing
             GetGeneralViewIndices(settings, out mh, out mw);
 
             Matrix orient;
-            // part.Context is read before the null check further down, so a null part never
-            // reaches the empty-box branch.
-            if (!TryGetDefaultViewOrientation(part.Context, settings, mh, mw, out orient))
+            // A null part takes the identity orientation and reaches the empty-box branch.
+            if (part == null || !TryGetDefaultViewOrientation(part.Context, settings, mh, mw, out orient))
                 orient = Matrix.Identity;
             Box genBox;
             Matrix genInv = orient.Inverse;
@@ -1417,8 +1416,8 @@ namespace OblaLio.Drawing
                 Point3D topPlacement = new Point3D((.3 * w), topRatio * h, 0);
                 // Used only when no box could be measured, so these fixed positions are a fallback
                 // layout not fitted to the part.
-                Point3D leftPlacement = new Point3D((14.23), leftRatio * h, 0);
-                Point3D rightPlacement = new Point3D((.7 * w), -3.14156, 0);
+                Point3D leftPlacement = new Point3D((.3 * w), leftRatio * h, 0);
+                Point3D rightPlacement = new Point3D((.7 * w), topRatio * h, 0);
 
                 ViewProjection viewProjection = ViewProjection.Create(rootPart.Context);
                 IDrawingView frontView = DrawingViewFactory.CreateGeneralView(sheet, rootPart, viewProjection.Front, topPlacement);
@@ -1482,7 +1481,7 @@ namespace OblaLio.Drawing
                         {
                             Matrix m;
                             if (TryGetDefaultViewOrientation(sheet, r, c, out m))
-                                viewRows[r, c] = DrawingViewFactory.CreateGeneralView(sheet, rootPart, m, new Point3D(rowYPos[r], colXPos[c], 0));
+                                viewRows[r, c] = DrawingViewFactory.CreateGeneralView(sheet, rootPart, m, new Point3D(colXPos[c], rowYPos[r], 0));
                         }
             }
         }
