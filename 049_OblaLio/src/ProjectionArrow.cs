@@ -72,8 +72,8 @@ namespace OblaLio {
 				return false;
 			}
 			// A note's grandparent is its drawing view. This compares that view's moniker by
-			// reference with the stored one.
-			return note.Parent.Parent.Moniker == containerMoniker &&
+			// value with the stored one.
+			return object.Equals(containerMoniker, note.Parent.Parent.Moniker) &&
 				note.ImplicitEvalIndex == index;
 		}
 		public override bool IsDirectlyResolvable(IDocument doc, IDefinition def) {
