@@ -35,6 +35,8 @@ namespace OblaLio
             }
         }
         Box? cachedBox;
+        Matrix cachedBoxTransf;
+        double cachedBoxExtension;
         public override Box GetBoundingBox(Matrix transf)
         {
             return GetBoundingBox(transf, 0.0);
@@ -43,11 +45,12 @@ namespace OblaLio
         {
             CheckUpdate();
             CheckSessionUpdateState();
-            // The box is cached without regard to the matrix or extension passed in, so a later
-            // call with a different transform gets the first result until an update clears the
-            // cache.
-            if (!cachedBox.HasValue)
+            // The box is cached together with the matrix and extension it was computed for, and
+            // is recomputed when either differs or an update clears the cache.
+            if (!cachedBox.HasValue || !object.Equals(cachedBoxTransf, transf) || cachedBoxExtension != extension)
             {
+                cachedBoxTransf = transf;
+                cachedBoxExtension = extension;
                 Box box = Box.Empty;
                 foreach (INominalBody body in ((IPart)Parent).WalkAllBodies)
                     box += body.GetBoundingBox(transf);
