@@ -224,6 +224,7 @@ namespace OblaLio
                 foreach (IText text in SectionTexts)
                     UpdateText(text, this);
             }
+            OnLayoutUpdated(EventArgs.Empty);
         }
 
         internal static void UpdateText(IText text, IPublishedCompositeCrossSectionDef def)
