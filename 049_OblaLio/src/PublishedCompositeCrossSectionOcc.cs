@@ -389,7 +389,7 @@ public class PublishedCompositeCrossSectionOcc : CompositeCrossSectionOcc, IPubl
     /// <summary>
     ///     The scale of the transformation from model space to local annotation space.
     /// </summary>
-    public double TransformFromModelScale => 1.0 / RootInstance.Transform.Scale;
+    public double TransformFromModelScale => ((Annotations.IAnnotation)Original).TransformFromModelScale / RootInstance.Transform.Scale;
 
     /// <summary>
     ///     The scale of the transformation from local annotation space to model space.
