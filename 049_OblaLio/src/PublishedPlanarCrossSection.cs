@@ -32,19 +32,21 @@ namespace OblaLio
         public Box GetBoundingBox(Matrix transf, double extension)
         {
             base.CheckUpdate();
-            // The box is computed once and reused until Update or a session update state change
-            // clears cachedBox.
-            if (!cachedBox.HasValue)
+            // The box for the identity transform with no extension is computed once and reused
+            // until Update or a session update state change clears cachedBox.
+            bool useCache = extension == 0 && Matrix.Identity.Equals(transf);
+            if (!useCache || !cachedBox.HasValue)
             {
                 Box box = Box.Empty;
                 foreach (INominalBody body in ((IPart)this.Parent).WalkAllBodies)
                     box += body.GetBoundingBox(transf);
-                // An empty box is cached as it is, without inflating it, so an empty part keeps
+                // An empty box is kept as it is, without inflating it, so an empty part keeps
                 // reporting IsEmpty.
-                if (box.IsEmpty)
-                    cachedBox = box;
-                else
-                    cachedBox = box.Inflate(extension);
+                if (!box.IsEmpty)
+                    box = box.Inflate(extension);
+                if (!useCache)
+                    return box;
+                cachedBox = box;
             }
             return cachedBox.Value;
         }
@@ -308,6 +310,12 @@ namespace OblaLio
                 if (note != null && !note.IsDeleted)
                 {
                     note.NoteText.SetFontProperties(workaround);
+                    if (fontSize != null)
+                    {
+                        FontProperties sizeOnly = new FontProperties();
+                        sizeOnly.FontSize = fontSize;
+                        note.NoteText.SetFontProperties(sizeOnly);
+                    }
                 }
             }
         }
@@ -339,7 +347,10 @@ namespace OblaLio
         /// </summary>
         public void SetParagraphProperties(IParagraphProperties paragraphProperties)
         {
-            // The value is passed to each live note as given, including null.
+            if (paragraphProperties == null)
+                return;
+
+            // The value is passed to each live note as given.
             foreach (int field in NoteFields)
             {
                 INote note = this.GetNote(field);
@@ -977,6 +988,8 @@ namespace OblaLio
             this.cachedBox = null;
             this.cachedPlaneBox = null;
             this.boundaryPolyline = null;
+            this.leftArrow = null;
+            this.rightArrow = null;
             this.noteCache.Invalidate();
         }
 
