@@ -221,6 +221,8 @@ namespace OblaLio
                 // table was copied from.
                 BasicMoniker<ITable> sMoniker = new BasicMoniker<ITable>(persistentId);
                 IEvaluation parent = GetParent(InteractionWindow.ActiveWindow);
+                if (parent == null)
+                    return null;
                 return sMoniker.Resolve(parent.Context);
             }
         }
