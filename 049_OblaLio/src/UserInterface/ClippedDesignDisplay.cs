@@ -622,6 +622,11 @@ namespace OblaLio.UserInterface
                         lastClipStatus = null;
                         lastUpdateState = null;
                         wireReady = false;
+                        if (clippedBodyDisplay != null)
+                        {
+                            clippedBodyDisplay.Dispose();
+                            clippedBodyDisplay = null;
+                        }
 
                         //
                         // Get view.
