@@ -1069,9 +1069,8 @@ namespace OblaLio.UserInterface
                      // them.
                      foreach (ISolidBody brokenOutClipVolume in brokenOutClipVolumes)
                      {
-                         // trimmedCurves is not reset before the highlight pass. curvesHighlight
-                         // therefore also receives the curves clipped in the first pass for this
-                         // body.
+                         // trimmedCurves is reset before the highlight pass, so curvesHighlight
+                         // receives only its own clipped curves for this body.
                          List<KeyValuePair<ITrimmedCurve, ObjectId<INominalFaceDef>>> trimmedCurves = new List<KeyValuePair<ITrimmedCurve, ObjectId<INominalFaceDef>>>();
                          foreach (KeyValuePair<ITrimmedCurve, ObjectId<INominalFaceDef>> pair in curves)
                          {
@@ -1087,6 +1086,7 @@ namespace OblaLio.UserInterface
                              }
                          }
                          curves = new List<KeyValuePair<ITrimmedCurve, ObjectId<INominalFaceDef>>>(trimmedCurves);
+                         trimmedCurves = new List<KeyValuePair<ITrimmedCurve, ObjectId<INominalFaceDef>>>();
 
                          foreach (KeyValuePair<ITrimmedCurve, ObjectId<INominalFaceDef>> pair in curvesHighlight)
                          {
@@ -1899,7 +1899,10 @@ namespace OblaLio.UserInterface
                         }
 
                         if (inwardClipVolume.IsDeleted || inwardClipVolume.IsEmpty)
+                        {
+                            inwardClipVolume.Dispose();
                             return false;
+                        }
 
                         brokenOutClipVolumes = new List<ISolidBody>(new ISolidBody[] { inwardClipVolume });
                         return true;
