@@ -180,6 +180,10 @@ namespace OblaLio.UserInterface
 		public override IEnumerator<ExtendedWireRendering> GetEnumerator()
 		{
 			this.CheckUpdate();
+			if (this.baseRendering == null)
+			{
+				yield break;
+			}
 			int i = 0;
 			foreach (ExtendedWireRendering source in this.baseRendering.ExtendedWireRenderings)
 			{
