@@ -131,6 +131,7 @@ namespace OblaLio.DSMAddin
                         
                         // Show the UpdateForm modally.
                         upd.ShowDialog();
+                        upd.Dispose();
                     }
                     else
                     {
@@ -248,6 +249,8 @@ namespace OblaLio.DSMAddin
         public void Close()
         {
             windowTab.Close();
+            Api.KeepAlive(windowTab, false);
+            Api.KeepAlive(tabHandler, false);
             windowTab = null;
             tabHandler = null;
         }
