@@ -127,6 +127,7 @@ namespace OblaLio.DSMAddin
             // Disconnect removes only a value this add-in created and leaves one set by another
             // program or by the user.
             createdEmulationSetting = emulationKey == null || emulationKey.GetValue(OblaLioValueString) == null;
+            emulationKey?.Close();
 
             try
             {
@@ -178,6 +179,10 @@ namespace OblaLio.DSMAddin
             catch (Exception ex)
             {
                 Trace.WriteLine("Unable to delete value " + OblaLioValueString + " from registry.\n" + ex.Message);
+            }
+            finally
+            {
+                key.Close();
             }
         }
 
@@ -246,7 +251,7 @@ namespace OblaLio.DSMAddin
             if (commandName == "OblaLio.DSMAddin.StartPage")
             {
                 if (useTestUrls)
-                    return string.Format(@"http://preview.catalog-host.example/startpage.aspx?langCode={0}&amp;userID={1}", locale, RSUserID);
+                    return string.Format(@"http://preview.catalog-host.example/startpage.aspx?langCode={0}&userID={1}", locale, RSUserID);
                 // Checks run in this order and match on the language prefix only, so "en-tw" and
                 // "en-hk" get the English page. Any locale not listed gets the unlocalized page
                 // below.
@@ -594,7 +599,9 @@ namespace OblaLio.DSMAddin
                 var request = WebRequest.Create(url);
                 // A null proxy sends the request directly and bypasses the system proxy settings.
                 request.Proxy = null;
-                var response = request.GetResponse();
+                using (var response = request.GetResponse())
+                {
+                }
             }
             catch
             {
