@@ -241,10 +241,12 @@ namespace ElectronicsDatabaseAddIn.Forms
 
       if (importOpenFileDialog.ShowDialog() != DialogResult.OK)
       {
+        importOpenFileDialog.Dispose();
         return;
       }
 
       var fileName = importOpenFileDialog.FileName;
+      importOpenFileDialog.Dispose();
       var ext = Path.GetExtension(fileName);
 
       var layerInfo = new List<LayerInfo>();
