@@ -287,6 +287,7 @@ namespace ElectronicsDatabaseAddIn.Forms
                             break;
                         case "Layers":
                             string units = (reader["LengthUnit"] == null) ? "" : reader["LengthUnit"];
+                            int first = layers.Count;
                             ReadLayers(reader.ReadSubtree(), units, ref layers);
 
                             double elev = 0;
@@ -294,10 +295,10 @@ namespace ElectronicsDatabaseAddIn.Forms
                             // is one unit in base units, so with "um" and thicknesses 2um, 3um
                             // read in file order, the last layer gets 0um and the first gets 3um.
                             double u = new Value("1" + units).ToDouble();
-                            // Walks from the last layer to the first, so the last layer in the
+                            // Walks from the last layer to the first of this block, so the last layer in the
                             // list sits at elevation zero and each earlier layer sits on top of
                             // the ones after it.
-                            for (int i = layers.Count - 1; i >= 0; --i)
+                            for (int i = layers.Count - 1; i >= first; --i)
                             {
                                 // Divides by u so the stored text stays in the block's own unit
                                 // before the unit suffix is added back.
@@ -357,8 +358,9 @@ namespace ElectronicsDatabaseAddIn.Forms
                     layers.Add(new LayerInfo(target, stream, true,
                         new Value(elevation + units), new Value(thickness + units), c));
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Logger.Error(e);
                 }
             } while (reader.ReadToFollowing("Layer"));
         }
