@@ -78,7 +78,7 @@ namespace ElectronicsDatabaseAddIn
                 if (InputFileType == FileType.GDSII && !ConfigureGDSLayersAndOptions())
                 {
                     // Cancelling the GDS options ends the import; the EDB is still closed below,
-                    // because the return is inside the try block.
+                    // because the clean-up is in the finally block.
                     return;
                 }
 
@@ -102,14 +102,16 @@ namespace ElectronicsDatabaseAddIn
                 // runs.
                 Message(e.Message);
             }
-
-            //close EDB
-            ActiveEdb.CloseEDB();
-
-            //if extracted, delete extracted folder
-            if (isExtracted)
+            finally
             {
-                Directory.Delete(fileName, true);
+                //close EDB
+                ActiveEdb.CloseEDB();
+
+                //if extracted, delete extracted folder
+                if (isExtracted)
+                {
+                    Directory.Delete(fileName, true);
+                }
             }
         }
 
@@ -386,14 +388,18 @@ namespace ElectronicsDatabaseAddIn
                 //generate body
                 var body = CreatePolygonBody(poly, toeBot - ht, ht);
 
+                //top body keeps solder properties before the variable is reused
+                if (sball != null)
+                    AssignBodyProperties(sball, new Tuple<uint, uint, uint>(192, 192, 192), "SOLDER");
+
                 //create design body
                 sball = DesignBody.Create(parent, cp + "_SBALL", body);
             }
             if (sball == null)
                 return sball;
 
-            // Only the last created body gets the solder colour and material; a top body created
-            // alongside a bottom one keeps default properties.
+            // The last created body gets the solder colour and material here; a top body created
+            // alongside a bottom one was assigned them above.
             AssignBodyProperties(sball, new Tuple<uint, uint, uint>(192, 192, 192), "SOLDER");
 
             return sball;
@@ -516,7 +522,7 @@ namespace ElectronicsDatabaseAddIn
                         dBody.Name = so.GetName();
                         // The ball geometry is centred on z = 0, so adding ht/2 sets its lower
                         // face on the top signal layer's upper elevation.
-                        var de = Matrix.CreateTranslation(Vector.Create(pos.X, pos.Y, toeTop + ht/2));
+                        var de = Matrix.CreateTranslation(Vector.Create(Len(pos.X), Len(pos.Y), Len(toeTop + ht/2)));
                         dBody.Transform(de);
                     }
                     
@@ -528,7 +534,7 @@ namespace ElectronicsDatabaseAddIn
                         dBody.Name = so.GetName();
                         // Subtracting ht/2 hangs the ball below the bottom signal layer, its upper
                         // face touching the layer's lower elevation.
-                        var de = Matrix.CreateTranslation(Vector.Create(pos.X, pos.Y, toeBot - ht/2));
+                        var de = Matrix.CreateTranslation(Vector.Create(Len(pos.X), Len(pos.Y), Len(toeBot - ht/2)));
                         dBody.Transform(de);
                     }
                 }
