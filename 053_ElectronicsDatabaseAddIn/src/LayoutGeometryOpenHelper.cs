@@ -69,18 +69,20 @@ namespace ElectronicsDatabaseAddIn
                 // Allow designating a cell to import when there is more than one
                 if (ActiveEdb.dB.TopCircuitCells.Count() > 1)
                 {
-                    SelectCellForm frm = new SelectCellForm(ActiveEdb.dB.TopCircuitCells.Select(c => c.GetName()).ToList(), 0);
-                    frm.ShowDialog();
-
-                    if (frm.DialogResult != System.Windows.Forms.DialogResult.OK)
+                    using (SelectCellForm frm = new SelectCellForm(ActiveEdb.dB.TopCircuitCells.Select(c => c.GetName()).ToList(), 0))
                     {
-                        Logger.Info("Select cell cancelled at import", "");
-                        return;
-                    }
+                        frm.ShowDialog();
 
-                    string selected = frm.SelectedCell;
-                    ActiveEdb.cell = Melmedex.Prireza.Edb.Cell.Cell.FindByName(ActiveEdb.dB, CellType.CircuitCell, selected);
-                    ActiveEdb.layout = ActiveEdb.cell.GetLayout();
+                        if (frm.DialogResult != System.Windows.Forms.DialogResult.OK)
+                        {
+                            Logger.Info("Select cell cancelled at import", "");
+                            return;
+                        }
+
+                        string selected = frm.SelectedCell;
+                        ActiveEdb.cell = Melmedex.Prireza.Edb.Cell.Cell.FindByName(ActiveEdb.dB, CellType.CircuitCell, selected);
+                        ActiveEdb.layout = ActiveEdb.cell.GetLayout();
+                    }
                 }
 
                 // Configure GDS layers and other options if needed
@@ -109,15 +111,17 @@ namespace ElectronicsDatabaseAddIn
                 Message(e.Message);
                 Logger.Error(e.Message + e.StackTrace, "");
             }
+            finally
+            {
+                // The database is closed even after a caught failure or an early return inside
+                // the try.
+                ActiveEdb.CloseEDB(false);
 
-            // The database is closed even after a caught failure. An early return inside the try
-            // skips this close and the temporary delete.
-            ActiveEdb.CloseEDB(false);
-
-            if (edbTemporary) {
-                // Deletes the whole temporary EDB directory recursively. The import has finished
-                // reading it by this point.
-                Directory.Delete(edbPath, true);
+                if (edbTemporary) {
+                    // Deletes the whole temporary EDB directory recursively. The import has finished
+                    // reading it by this point.
+                    Directory.Delete(edbPath, true);
+                }
             }
         }
 
