@@ -94,7 +94,12 @@ namespace OblaLio
             // Only write access is redirected to a random file in the same folder; reads open the
             // real path directly.
             if (IsWriteAccess(access))
+            {
                 path = GetSaveTempFileName(originalPath);
+                // An existing package is edited through a copy, so the temporary file starts with its content.
+                if ((mode == FileMode.Open || mode == FileMode.OpenOrCreate) && File.Exists(originalPath))
+                    File.Copy(originalPath, path);
+            }
             // originalPath is kept so that the commit and any error message refer to the user's
             // file, not the temporary one.
             return OpenPackage(path, originalPath, mode, access);
@@ -257,24 +262,30 @@ namespace OblaLio
                 // reused to parse the matching created entry.
                 var indexOfVersion = Path.GetFileNameWithoutExtension(file).LastIndexOf('.');
 
-                foreach (var createdVersion in createdVersions)
+                bool collided;
+                do
                 {
-                    // Entries are compared with the bare file name just built, not a full path, so
-                    // entries stored as full paths never match.
-                    if (createdVersion != file)
-                        continue;
+                    collided = false;
+                    foreach (var createdVersion in createdVersions)
+                    {
+                        // Entries are compared by their file name only, so both bare names and
+                        // full paths match the name just built.
+                        if (Path.GetFileName(createdVersion) != file)
+                            continue;
 
-                    var version = GetVersion(Path.GetFileNameWithoutExtension(createdVersion).Substring(indexOfVersion + 1));
-                    // Only an exact match with the candidate name can raise maxVersion, and then
-                    // by parsing that same name, so the name is moved to the next number.
-                    if (version <= maxVersion)
+                        var version = GetVersion(Path.GetFileNameWithoutExtension(createdVersion).Substring(indexOfVersion + 1));
+                        // Only an exact match with the candidate name can raise maxVersion, and then
+                        // by parsing that same name, so the name is moved to the next number.
+                        if (version <= maxVersion)
+                            break;
+
+                        maxVersion = version;
+                        collided = true;
                         break;
+                    }
 
-                    maxVersion = version;
-                    break;
-                }
-
-                file = String.Format("{0}.{1}{2}", baseName, maxVersion + 1, extension);
+                    file = String.Format("{0}.{1}{2}", baseName, maxVersion + 1, extension);
+                } while (collided);
             }
 
             return Path.Combine(directory, file);
