@@ -37,7 +37,15 @@ namespace OblaLio
             if (IsDecoded)
                 return;
 
-            DecodeTargetUri(rel.TargetUri, out targetAbsolutePath, out docId, out docVersion, out pathStepsUp, out pathStepsDown);
+            string path;
+            Guid id, version;
+            int stepsUp, stepsDown;
+            DecodeTargetUri(rel.TargetUri, out path, out id, out version, out stepsUp, out stepsDown);
+            docId = id;
+            docVersion = version;
+            pathStepsUp = stepsUp;
+            pathStepsDown = stepsDown;
+            targetAbsolutePath = path;
         }
 
         [SuppressMessage("Microsoft.Globalization", "CA1303:Do not pass literals as localized parameters", MessageId = "System.Uri.#ctor(System.String,System.UriKind)"),
