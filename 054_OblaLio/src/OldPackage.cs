@@ -221,8 +221,8 @@ namespace OblaLio
 
                     var extTableField = ihtype.GetField("_extensionDictionary", FieldBindingFlags);
                     var extensionDictionary = extTableField.GetValue(ignoredItemhelper);
-                    ihtype.GetField("_ignoredItemDictionary", FieldBindingFlags);
-                    var extensionDictionary2 = extTableField.GetValue(ignoredItemhelper);
+                    var ignoredItemField = ihtype.GetField("_ignoredItemDictionary", FieldBindingFlags);
+                    var extensionDictionary2 = ignoredItemField.GetValue(ignoredItemhelper);
 
                     ((System.Collections.IDictionary)extensionDictionary).Clear();
                     ((System.Collections.IDictionary)extensionDictionary2).Clear();
