@@ -49,7 +49,7 @@ namespace OblaLio.Updater
 			// Checking if command line arguments passed
 			foreach (string arg in Environment.GetCommandLineArgs())
 			{
-				string[] splittedArgs = arg.Split('=');
+				string[] splittedArgs = arg.Split(new[] { '=' }, 2);
 				if (splittedArgs.Length >= 2)
 				{
 					switch (splittedArgs[0])
