@@ -419,16 +419,17 @@ namespace OblaLio.Updater
 
 		public bool WaitForProcessTreeExit(Process process, int Timeout)
 		{
+			IntPtr pJob = IntPtr.Zero;
 			try
 			{
 				DateTime startWait = DateTime.Now;
 				IntPtr hProcess = process.Handle;
-				IntPtr pJob = UnsafeNativeMethods.CreateJobObject(IntPtr.Zero, IntPtr.Zero);
+				pJob = UnsafeNativeMethods.CreateJobObject(IntPtr.Zero, IntPtr.Zero);
 				int LastError = UnsafeNativeMethods.GetLastError();
 				Log("hJob is " + ((int)pJob).ToString() +", LastError is " + LastError.ToString() + ", hProcess is " +((int)hProcess).ToString());
 				uint r = UnsafeNativeMethods.AssignProcessToJobObject(pJob, hProcess);
 				Log("r is " + r.ToString() +", LastError is " + LastError.ToString());
-				if ((r == 0) || (LastError != 0))
+				if ((r == 0) || (pJob == IntPtr.Zero))
 				{
 					return false;
 				}
@@ -458,11 +459,18 @@ namespace OblaLio.Updater
 					}
 				}
 				Log("Process tree complete");
-				UnsafeNativeMethods.CloseHandle(pJob);
 			}
 			catch (Exception e)
 			{
 				Trace.WriteLine(e);
+				return false;
+			}
+			finally
+			{
+				if (pJob != IntPtr.Zero)
+				{
+					UnsafeNativeMethods.CloseHandle(pJob);
+				}
 			}
 			return true;
 		}
