@@ -170,6 +170,7 @@ namespace OblaLio.Updater
 		protected override void OnClosed(EventArgs e)
 		{
 			savedSize = this.Size;
+			this.CancelDownload();
 			base.OnClosed(e);
 		}
 
@@ -737,7 +738,7 @@ namespace OblaLio.Updater
 			{
 				string updDescr = update.Description ?? string.Empty;
 
-				if (updDescr.StartsWith("OblaLio") && updDescr.Contains("20"))
+				if (updDescr.StartsWith("OblaLio") && updDescr.Contains("20") && updDescr.Contains("SP"))
 				{
 					ReleaseNotesURL = BaseURL;
 
@@ -774,6 +775,7 @@ namespace OblaLio.Updater
 			{
 			this.listViewEx1.MouseDoubleClick -= new System.Windows.Forms.MouseEventHandler(this.listViewEx1_MouseDoubleClick);
 			this.listViewEx1.KeyDown -= new System.Windows.Forms.KeyEventHandler(this.listViewEx1_KeyDown);
+			Application.Idle -= new EventHandler(Application_Idle);
 			if (components != null)
 				{
 					components.Dispose();
