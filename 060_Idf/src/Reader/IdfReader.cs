@@ -351,7 +351,7 @@ namespace Idf.Reader
                     }
                     else //v4.0 - start in the library file
                     {
-                        string libfile = GetLibraryFileName(m_inputFileName);
+                        string libfile = m_type == FileType.LIBRARY ? m_inputFileName : GetLibraryFileName(m_inputFileName);
                         if (!string.IsNullOrEmpty(libfile))
                         {
                             if (File.Exists(libfile))
@@ -647,8 +647,8 @@ namespace Idf.Reader
             {
                 flipZ = Matrix.CreateRotationAboutAxis(xAxis, Math.PI);
                 // On the bottom side the offset is measured downward from the bottom surface, so
-                // BottomHeight is subtracted, giving a more negative Z as the offset grows.
-                offset = offset - extrusion.BottomHeight * scale;
+                // the offset is subtracted from BottomHeight, giving a more negative Z as the offset grows.
+                offset = extrusion.BottomHeight * scale - offset;
             }
             else
             {
@@ -1349,17 +1349,17 @@ namespace Idf.Reader
 
                     double heightToPlace = keepout.Height == 0 ? 0 : keepout.Height;
 
-                    // The bottom pass negates the height after adding the scaled bottom height, so
+                    // The bottom pass negates the height after adding the bottom height, so
                     // the keepout starts below the board and its extrusion runs downward.
                     if (doSideLoop == 1 || keepout.Side == BoardSide.BOTTOM)
                     {
-                        heightToPlace += (GetBoard(0).Shape.Extrusion.BottomHeight) * Header.Scale;
+                        heightToPlace += (GetBoard(0).Shape.Extrusion.BottomHeight);
                         heightToPlace = -heightToPlace;
                         directionDown = true;
                     }
                     else if (doSideLoop == 0 || keepout.Side == BoardSide.TOP)
                     {
-                        heightToPlace += (GetBoard(0).Shape.Extrusion.TopHeight) * Header.Scale;
+                        heightToPlace += (GetBoard(0).Shape.Extrusion.TopHeight);
                     }
 
                     Extrusion extrusion = new Extrusion();
@@ -1787,10 +1787,13 @@ namespace Idf.Reader
             foreach (Trace thisTrace in traceList)
             {
                 int layerNum = GetLayerNum(thisTrace.Layer);
+                if (layerNum == -1)
+                {
+                    continue;
+                }
                 double height = 0;
                 bool directionDown = false;
-                // GetLayerNum returns -1 for an unknown layer name. Index -2 then throws, so every
-                // trace layer must be a physical layer of board 0.
+                // GetLayerNum returns -1 for an unknown layer name, and such traces are skipped.
                 PhysicalLayer physicalLayer = GetBoard(0).PhysicalLayerList[layerNum - 1];
                 // A trace on the last layer is extruded downward from the bottom. Other traces are
                 // extruded upward. If a layer has no positions, the board's top or bottom height
@@ -1811,7 +1814,7 @@ namespace Idf.Reader
                 {
                     if (physicalLayer.Top != 0d || physicalLayer.Bottom != 0d)
                     {
-                        height = physicalLayer.Top;
+                        height = physicalLayer.Bottom;
                     }
                     else
                     {
@@ -1844,9 +1847,9 @@ namespace Idf.Reader
                 IList<ICollection<ISketchCurve>> curveCollection0 = new List<ICollection<ISketchCurve>>();
                 PointStruct.AddEntitiesToSketch(traceSketch, layer, thisTrace.Curve.LoopEntityList, curveCollection0);
 
-                IList<ITrimmedCurve> curves = new List<ITrimmedCurve>();
                 foreach (ICollection<ISketchCurve> sketchCurves in curveCollection0)
                 {
+                    IList<ITrimmedCurve> curves = new List<ITrimmedCurve>();
                     foreach (ISketchCurve sketchCurve in sketchCurves)
                     {
                         curves.Add(sketchCurve.TrimmedCurve);
@@ -1928,13 +1931,13 @@ namespace Idf.Reader
 
                 datum.Delete();
             }
-            // These checks handle the last iteration's sketch and datum only. If the trace list is
-            // empty the method has already returned, so these are never null here.
-            if (traceSketch.IsDeleted == false)
+            // These checks handle the last iteration's sketch and datum only. They are null when
+            // every trace was skipped.
+            if (traceSketch != null && traceSketch.IsDeleted == false)
             {
                 traceSketch.Delete();
             }
-            if (datum.IsDeleted == false)
+            if (datum != null && datum.IsDeleted == false)
             {
                 datum.Delete();
             }
@@ -2074,10 +2077,10 @@ namespace Idf.Reader
                                     else
                                     {
                                         extrusion.TopHeight = topHeight;
-                                        // The step down is twice the thickness, so a layer given
-                                        // only a thickness lowers the running top height by double
+                                        // The step down is the thickness, so a layer given
+                                        // only a thickness lowers the running top height by
                                         // that value for the layers after it.
-                                        topHeight = topHeight - (2 * per.Thickness);
+                                        topHeight = topHeight - per.Thickness;
                                         extrusion.BottomHeight = topHeight;
                                     }
                                     ISolidBody body = PointStruct.CreateExtrudedBody(Matrix.CreateTranslation(new Vector(0, 0, extrusion.BottomHeight * scale)),
@@ -2099,7 +2102,7 @@ namespace Idf.Reader
                     DocManager.Instance.SetDocumentName(document, importedPartName);
 
                     //holes (both layers)
-                    if (GetBoard(0).Features != null)
+                    if (GetBoard(0).Features != null && GetBoard(0).Features.HoleList != null)
                     {
                         // Holes are cut before traces and pads, so they go only through layer
                         // bodies. Pads and traces are built afterward and are not cut by them.
