@@ -183,10 +183,10 @@ namespace Idf.Reader
                 return null;
 
             Point3D bottomEnd = new Point3D(0, 0, extrusion.BottomHeight * scale);
-            // Equal top and bottom heights would give a zero-length extrusion path, so a height of
-            // 0.0001 is used instead. Unlike the bottom height, that value is not multiplied by
-            // scale.
-            double top_height = extrusion.TopHeight - extrusion.BottomHeight == 0 ? 0.0001 : extrusion.TopHeight * scale;
+            // Equal top and bottom heights would give a zero-length extrusion path, so the top is
+            // placed 0.0001 above the bottom instead. Unlike the bottom height, that offset is not
+            // multiplied by scale.
+            double top_height = extrusion.TopHeight - extrusion.BottomHeight == 0 ? extrusion.BottomHeight * scale + 0.0001 : extrusion.TopHeight * scale;
             Point3D topEnd = new Point3D(0, 0, top_height);
             IPlane localPlane = new Plane(bottomEnd, plane.DirX, plane.DirY);
             IList<ICollection<ITrimmedCurve>> trimmedCurveLoops = MakeTrimmedCurvesFromLoops(trans, loopList);
