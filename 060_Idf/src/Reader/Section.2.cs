@@ -539,6 +539,10 @@ namespace Idf.Reader
     void RemoveTabs()
     {
       // Tabs become single spaces so that only spaces need to be handled as separators.
+      if (String.IsNullOrEmpty(this.Line))
+      {
+        return;
+      }
       this.Line = Line.Replace('\t'.ToString(), " ");
     }
 
@@ -1138,13 +1142,16 @@ namespace Idf.Reader
             Line = Line.Substring(1, Line.Length - 1);
           }
           int temp = Line.IndexOf(')');
-          // Math.Min picks -1 whenever there is no comma, so in that case the remaining text is
-          // not split off.
-          temp = Math.Min(Line.IndexOf(','), temp);
+          // The value ends at the nearer of the next comma and the closing parenthesis.
+          int comma = Line.IndexOf(',');
+          if (comma != -1 && (temp == -1 || comma < temp))
+          {
+            temp = comma;
+          }
           if (temp != -1)
           {
             theString = Line.Substring(0, temp);
-            Line = Line.Substring(temp, Line.Length - temp - 1);
+            Line = Line.Substring(temp);
           }
         }
 
