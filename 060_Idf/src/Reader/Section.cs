@@ -490,9 +490,7 @@ namespace Idf.Reader
                 mechanicalPartInstance.Rotation = GetDoubleValueEnd(IdfV40_KeyWords.Rotation);
                 break;
               case IdfV40_KeyWords.Footprint:
-                // The footprint value is stored into RefDes here, so it overwrites any reference
-                // designator read earlier in the same block.
-                mechanicalPartInstance.RefDes = GetKeywordValueEnd(IdfV40_KeyWords.Footprint, true);
+                mechanicalPartInstance.Footprint = GetKeywordValueEnd(IdfV40_KeyWords.Footprint, true);
                 break;
               case IdfV40_KeyWords.In_BOM:
                 // Only the exact string "True" counts as true. "TRUE" or "true" give false.
@@ -2312,9 +2310,12 @@ namespace Idf.Reader
             switch (keyWord)
             {
               case IdfV40_KeyWords.Polygon:
-                // The polygon is added even when it failed to parse, so the list can contain null
-                // entries.
+                // A polygon that fails to parse fails the whole voids block.
                 Polygon polygon = GetPolygon();
+                if (polygon == null)
+                {
+                  return null;
+                }
                 if (voids.Polygons == null)
                 {
                   voids.Polygons = new List<Polygon>();
@@ -2322,9 +2323,12 @@ namespace Idf.Reader
                 voids.Polygons.Add(polygon);
                 break;
               case IdfV40_KeyWords.Circle:
-                // Circles are added the same way, so a failed circle leaves a null entry in the
-                // list.
+                // Circles are handled the same way, so a failed circle fails the voids block.
                 Idf_Circle circle = GetCircle();
+                if (circle == null)
+                {
+                  return null;
+                }
                 if (voids.Circles == null)
                 {
                   voids.Circles = new List<Idf_Circle>();
@@ -2628,14 +2632,14 @@ namespace Idf.Reader
     } // Defines
 
     /// <summary>
-    /// Unlike the other list readers, this one returns null when the block holds no footprint. The
-    /// caller treats that null as a failure.
+    /// Returns an empty list when the block holds no footprint. Null means a parse failure, and
+    /// the caller treats that null as a failure.
     /// </summary>
     IList<Footprint> GetFootprints()
     {
       int level = this.StartEntity(IdfV40_KeyWords.Footprints);
       
-      IList<Footprint> footprintList = null;
+      IList<Footprint> footprintList = new List<Footprint>();
 
       if (this.GetOpen() == false)
       {
