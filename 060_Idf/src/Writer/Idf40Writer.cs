@@ -2,6 +2,7 @@ using Idf.Reader;
 using OblaLio;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -43,8 +44,8 @@ namespace Idf.Writer
 
         /// <summary>
         /// Writes the four sections in fixed order: header, assemblies, parts, referenced entities.
-        /// Any exception is only traced, not rethrown, so the caller cannot tell a partial file
-        /// from a complete one. The stream is closed only by Dispose.
+        /// Any exception is traced and then rethrown to the caller. The stream is closed only by
+        /// Dispose.
         /// </summary>
         public void Write(IdfReader idfReader)
         {
@@ -72,9 +73,10 @@ namespace Idf.Writer
             }
             catch (Exception ex)
             {
-                // Only the message is traced. Output written before the failure stays in the file
-                // once the writer is disposed.
+                // The message is traced and the exception rethrown. Output written before the
+                // failure stays in the file once the writer is disposed.
                 System.Diagnostics.Trace.WriteLine(ex.Message);
+                throw;
             }
         }
 
@@ -1257,19 +1259,18 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("(");
             // Every point except the last is followed by a comma. "F" formats to two decimals in
-            // the current culture, so a culture that uses a comma as the decimal separator would
-            // produce ambiguous output.
+            // the invariant culture, so the decimal separator is always a point.
             for (int i = 0; i < pointStructList.Count; i++)
             {
                 if (i == pointStructList.Count - 1)
                 {
                     WriteTabs(Level);
-                    writer.WriteLine("{0:F}, {1:F}", pointStructList[i].X, pointStructList[i].Y);
+                    writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0:F}, {1:F}", pointStructList[i].X, pointStructList[i].Y));
                 }
                 else
                 {
                     WriteTabs(Level);
-                    writer.WriteLine("{0:F}, {1:F},", pointStructList[i].X, pointStructList[i].Y);
+                    writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0:F}, {1:F},", pointStructList[i].X, pointStructList[i].Y));
                 }
             }
             WriteTabs(Level);
