@@ -263,7 +263,7 @@ namespace OblaLio.ParasolidFoundation
           extendedTrimCurve = TrimmedCurve.Create(extendedTrimCurve, relocateShape);
 
           // move the bounding box along with the curve
-          boundingBox = relocateShape * boundingBox;
+          boundingBox = extendedTrimCurve.GetBoundingBox(transformIntoPlaneLocalCoordinates);
         }
 
         // for modeler, we need enough distance to expand along, so that the intersection
