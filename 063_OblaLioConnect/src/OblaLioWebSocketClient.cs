@@ -194,10 +194,15 @@ namespace OblaLio.Connect
 
             System.Drawing.Image snapshot = null;
             using (var ms = new MemoryStream(data))
+            using (var decoded = System.Drawing.Image.FromStream(ms))
             {
-                snapshot = System.Drawing.Image.FromStream(ms); 
+                snapshot = new System.Drawing.Bitmap(decoded);
             }
             snapshotImages[index] = snapshot;
+            if (index == snapshotImages.Length - 1)
+            {
+                downloadingSnapshots = false;
+            }
 
             // Once the last slot is filled and a file name was given by SaveImages, all images are
             // written and a DisconnectEvent is raised.
@@ -473,8 +478,12 @@ namespace OblaLio.Connect
                     OblaLioWebSocketClientData ev = new OblaLioWebSocketClientData(this, "", OblaLioWebSocketClientData.EventType.DisconnectEvent);
                     ConnectEventChanged(ev);
                 }
-                // Resets the pong count so a later session starts its progress from zero.
+                // Resets the upload state so a later session starts its progress from zero.
                 confirmedSockets = 0;
+                currentTotal = 0;
+                currentProgressBarTotal = 0;
+                currentlyUploading = false;
+                backLog = null;
             }
         }
 
@@ -694,8 +703,9 @@ namespace OblaLio.Connect
             cmd.command = "SnapShot";
             cmd.code = "GetImages";
             Send(cmd);
-            // While this flag is set, every binary message is treated as a snapshot image. It is
-            // never cleared here.
+            // While this flag is set, every binary message is treated as a snapshot image. AddImage
+            // clears it when the last image arrives.
+            snapshotImages = null;
             downloadingSnapshots = true;
         }
 
