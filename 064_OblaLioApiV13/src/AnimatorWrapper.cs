@@ -26,7 +26,14 @@ namespace OblaLio.Api.V13
         {
             // The internal result is converted with AnimationResultHelper before it reaches the
             // add-in's OnCompleted.
-            animator.OnCompleted(new AnimationCompletedEventArgs(AnimationResultHelper.ToExternal(result)));
+            try
+            {
+                animator.OnCompleted(new AnimationCompletedEventArgs(AnimationResultHelper.ToExternal(result)));
+            }
+            finally
+            {
+                Api.KeepAlive(animator, false);
+            }
         }
     }
 }
