@@ -41,7 +41,9 @@ namespace OblaLio.Api.V13.Unsupported
                             // not from the part itself.
                             OblaLio.IPart rootPart = Design.GetDesign(DocManager.Instance.GetContext(doc)).RootPart;
                             //we need to interact with the graphics window so cast as design window to get its things
-                            DesignWindow window = Window.Unwrap(nameof(window), Window.ActiveWindow)  as DesignWindow;
+                            DesignWindow window = Window.ActiveWindow == null ? null : Window.Unwrap(nameof(window), Window.ActiveWindow)  as DesignWindow;
+                            if (window == null)
+                                return result;
 
                             // No component path and an identity matrix, so the render list starts
                             // at the root.
