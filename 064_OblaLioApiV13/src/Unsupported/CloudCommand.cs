@@ -61,7 +61,7 @@ namespace OblaLio.Api.V13.Unsupported
             //we need to get the id of the master
             //we need to get the id of the part or subelement
             IEvaluation sketch = null;
-            // Format is "occ;...;masterParent;eval". Each occurrence field holds pairs of
+            // Format is "occ;...;masterParent;master;eval". Each occurrence field holds pairs of
             // "version:value", and the last field is the item itself.
             string[] attributes = selectionString.Split(';');
 
@@ -78,9 +78,9 @@ namespace OblaLio.Api.V13.Unsupported
 
                 OblaLio.IComponent[] occurences = null;
                 List<ObjectId> occurenceIds = new List<ObjectId>();
-                // Every field except the last two is read as an occurrence path. The master parent
-                // field is skipped.
-                for (int i = 0; i < attributes.Length - 2; i++)
+                // Every field except the last three is read as an occurrence path. The master parent
+                // and master fields are skipped.
+                for (int i = 0; i < attributes.Length - 3; i++)
                 {
                     if (!string.IsNullOrEmpty(attributes[i]))
                     {
@@ -256,8 +256,8 @@ namespace OblaLio.Api.V13.Unsupported
             }
 
             // Only the first decoded item acts as the clicked item. A selection string that
-            // decodes to nothing leaves an empty list here, and indexing it throws.
-            window.RootContext.Preselection = selection == null ? null : selection[0];
+            // decodes to nothing clears the preselection.
+            window.RootContext.Preselection = selection == null || selection.Count == 0 ? null : selection[0];
 
             window.HandleSelection(window.RootContext, bControl, bShift);
             string primarySelectionString = CreateSelectionString(window.RootContext.Selection);
@@ -294,7 +294,7 @@ namespace OblaLio.Api.V13.Unsupported
                 graphWindow.ResetPreselectionPoint();
             }
 
-            window.RootContext.Preselection = selection == null ? null : selection[0];
+            window.RootContext.Preselection = selection == null || selection.Count == 0 ? null : selection[0];
 
             window.HandleDoubleClickSelection(window.RootContext, bControl, bShift);
             string primarySelectionString = CreateSelectionString(window.RootContext.Selection);
@@ -336,7 +336,7 @@ namespace OblaLio.Api.V13.Unsupported
                 }
                 selString = selString + ";";
                 IEvaluation master = Occurrence.GetMaster(parent);
-                IEvaluation masterParent = master.Parent;
+                IEvaluation masterParent = master == null ? null : master.Parent;
 
                 // Items whose parent or master parent is null are dropped from the output.
                 if (parent != null && masterParent != null)
