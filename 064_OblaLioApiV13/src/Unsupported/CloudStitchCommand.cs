@@ -70,13 +70,15 @@ namespace OblaLio.Api.V13.Unsupported
                         firstModBody.Sew(modBodiesToSew, stitchTolerance, false, tracker, null);
 
                         //we need to interact with the graphics window so cast as design window
-                        DesignWindow window = Window.Unwrap(nameof(window), Window.ActiveWindow) as DesignWindow;
+                        DesignWindow window = Window.ActiveWindow == null ? null : Window.Unwrap(nameof(window), Window.ActiveWindow) as DesignWindow;
 
                         //returns an instance of the window to update 
                         GraphicsWindow graphicwindow = window as GraphicsWindow;
                         //clears that window
-                        graphicwindow.ClearRenderList();
-                        // Returns true once the sew has been called and the render list cleared;
+                        if (graphicwindow != null)
+                            graphicwindow.ClearRenderList();
+                        // Returns true once the sew has been called; the render list is cleared
+                        // only when a design window is active;
                         // the result of Sew itself is not checked.
                         return true;
                     }
