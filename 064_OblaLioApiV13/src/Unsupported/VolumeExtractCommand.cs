@@ -39,9 +39,13 @@ namespace OblaLio.Api.V13.Unsupported
                     if (!string.IsNullOrEmpty(commandString))
                     {
                         // Expected format is "source ids-target ids", with the ids inside each
-                        // part joined by '+'. A string without '-' makes the next index out of
-                        // range.
+                        // part joined by '+'. A string without '-' returns false without running
+                        // anything.
                         string[] commandStringPieces = commandString.Split('-'); //seperate the command string into assignments
+                        if (commandStringPieces.Length < 2)
+                        {
+                            return commandExecuted;
+                        }
                         string[] sourceEval = commandStringPieces[0].Split('+'); //get source faces
                         string[] targetEval = commandStringPieces[1].Split('+'); //get target faces
                         ICollection<INominalFace> sourceFaces = new List<INominalFace>(sourceEval.Length);
