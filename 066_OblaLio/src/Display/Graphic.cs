@@ -94,6 +94,7 @@ namespace OblaLio.Display
         pixelSize = mapping.Inverse * pixelSize;
       }
 
+      Matrix childTrans = trans;
       if (drawPrimitives)
       {
         // The previous depth state is returned here so that the finally block can restore it even
@@ -136,7 +137,7 @@ namespace OblaLio.Display
       {
         foreach (Graphic graphic in this.graphics)
         {
-          graphic.RenderV1(render, pixelSize, selectionType, state, overlay, trans, pixelSpace, flatOn, pass);
+          graphic.RenderV1(render, pixelSize, selectionType, state, overlay, childTrans, pixelSpace, flatOn, pass);
         }
       }
     }
@@ -677,16 +678,18 @@ namespace OblaLio.Display
       if (!selectPrimitives && !selectGraphics)
         return null;
 
+      if (this.transform != null)
+        overallTransform *= this.transform;
+
       pos = 0;
       Matrix mapping = this.GetMapping(pickBoxEngine.Graphics, pixelSize, ref pos, overallTransform);
 
       if (mapping != null)
         overallTransform *= mapping;
 
-      // In full mode the node transform is applied ahead of the overall transform, so children see
-      // their own placement inside the parent's. Mapping is folded into the overall transform
-      // first; when the node has no transform, identity is used so the product is always defined.
-      return this.TryPickBoxSelectChildren(pixelSize, selectPrimitives, selectGraphics, selectable, pickBoxEngine, (this.transform ?? Matrix.Identity) * overallTransform);
+      // The node transform is composed onto the overall transform before the mapping, as in
+      // rendering, so children see their own placement inside the parent's.
+      return this.TryPickBoxSelectChildren(pixelSize, selectPrimitives, selectGraphics, selectable, pickBoxEngine, overallTransform);
     }
 
     /// <summary>
@@ -739,7 +742,7 @@ namespace OblaLio.Display
           });
         }
 
-        bool result = false;
+        bool? result = null;
 
         foreach (Graphic graphic in this.graphics)
         {
