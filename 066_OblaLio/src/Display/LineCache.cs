@@ -168,7 +168,7 @@ namespace OblaLio.Display
                         // / 2). Its count is then reduced by the segments skipped.
                         int num6 = run.buffr * SceneGraphCache.lineVertexArray.Length / num1 + run.start;
                         run.start = num5;
-                        run.count -= num5 - num6;
+                        run.count -= num4 * SceneGraphCache.lineVertexArray.Length / num1 + num5 - num6;
                         run.buffr = num4;
                         int num7 = 0;
                         while (true)
