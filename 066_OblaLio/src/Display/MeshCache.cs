@@ -293,12 +293,11 @@ namespace OblaLio.Display
 
                     if (index < this.runs.Length)
                     {
-                        // The run's absolute triangle start is built from bufferSize, a vertex
-                        // count, plus a triangle offset. This matches the other arithmetic only
-                        // when the units agree.
-                        int num3 = run.input * this.bufferSize + run.start;
+                        // The run's absolute start is built in vertex units from bufferSize plus
+                        // the triangle offset converted to vertices, matching the requested start.
+                        int num3 = run.input * this.bufferSize + run.start * 3;
                         run.start = start1;
-                        run.count -= start1 - num3;
+                        run.count -= (num2 - num3) / 3;
                         run.input = buffr;
                         int num4 = 0;
                         while (true)
