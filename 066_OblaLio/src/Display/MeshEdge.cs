@@ -18,11 +18,13 @@ namespace OblaLio.Display
         {
             if (other.StartPosition == other.EndPosition) // don't match degenerates
                 return false;
-            // Same start means same direction; otherwise the edge is taken as reversed, so the
-            // normals are swapped.
-            if (other.StartPosition == StartPosition)
+            // Same ends in order means same direction; the same ends swapped mean the edge is
+            // reversed, so the normals are swapped.
+            if (other.StartPosition == StartPosition && other.EndPosition == EndPosition)
                 return (other.StartNormal == StartNormal && other.EndNormal == EndNormal);
-            return (other.StartNormal == EndNormal && other.EndNormal == StartNormal);
+            if (other.StartPosition == EndPosition && other.EndPosition == StartPosition)
+                return (other.StartNormal == EndNormal && other.EndNormal == StartNormal);
+            return false;
         }
     }
 }
