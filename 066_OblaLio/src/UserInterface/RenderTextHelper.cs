@@ -459,7 +459,7 @@ namespace OblaLio.UserInterface
                     Pair<Point3D[], Color> colorPair = new
                     (
                         rectangleVertices,
-                        fallbackColor
+                        opaqueColor
                     );
                     borders.Add(colorPair);
                 }
@@ -701,7 +701,7 @@ namespace OblaLio.UserInterface
                                         origin.Y = paragraphOrigin.Y + regularTextRun.Origin.Y - regularTextRun.LineGap;
                                         origin.Z = paragraphOrigin.Z + regularTextRun.Origin.Z;
 
-                                        if (rtr.TextReference.Broken && transformForSelectedRefRuns != null)
+                                        if (graphicsDevice != null && rtr.TextReference.Broken && transformForSelectedRefRuns != null)
                                         {
                                             Point3D brokenOrigin = origin;
                                             brokenOrigin.Y -= regularTextRun.LineGap;
@@ -709,7 +709,7 @@ namespace OblaLio.UserInterface
                                                 regularTextRun.Width, regularTextRun.Height + 2.0 * regularTextRun.LineGap, transformForSelectedRefRuns);
                                         }
 
-                                        if (transformForSelectedRefRuns != null && firstSel == 1 && lastSel == 2)
+                                        if (graphicsDevice != null && transformForSelectedRefRuns != null && firstSel == 1 && lastSel == 2)
                                         {
                                             Point3D selectedOrigin = origin;
                                             selectedOrigin.Y -= regularTextRun.LineGap;
