@@ -353,7 +353,25 @@ namespace OblaLio.UserInterface
                         WrapTextData textData;
                         if (helper.WrapText(part, smText, false, out textData))
                         {
-                            retVal = textData.FoldedGlyphs;
+                            // The outline curves are copies, so the freshly wrapped bodies are
+                            // disposed once the outline is built.
+                            List<ITrimmedCurve> freshOutline = new List<ITrimmedCurve>();
+                            foreach (IList<ISolidBody> solidBodies in textData.FoldedGlyphs.Values)
+                            {
+                                freshOutline.AddRange(GetSolidBodyOutlines(solidBodies, trans));
+                                DisposeGlyphs(solidBodies);
+                            }
+                            if (textData.FlatGlyphs != null)
+                            {
+                                foreach (IDictionary<IFace, IList<ISolidBody>> faceGlyphs in textData.FlatGlyphs.Values)
+                                {
+                                    foreach (IList<ISolidBody> glyphs in faceGlyphs.Values)
+                                    {
+                                        DisposeGlyphs(glyphs);
+                                    }
+                                }
+                            }
+                            return freshOutline;
                         }
                     }
 
@@ -378,6 +396,17 @@ namespace OblaLio.UserInterface
             }
 
             return EmptyCollection<ITrimmedCurve>.Default;
+        }
+
+        private static void DisposeGlyphs(IList<ISolidBody> glyphs)
+        {
+            foreach (ISolidBody glyph in glyphs)
+            {
+                if (!glyph.IsDeleted)
+                {
+                    glyph.Dispose();
+                }
+            }
         }
 
         #endregion
@@ -1170,9 +1199,8 @@ namespace OblaLio.UserInterface
                 sortedLoops.Add(loopList);
             }
 
-            // An empty glyph such as a space gives no loops and reports failure, which makes the
-            // caller drop every character body.
-            return sortedLoops.Count > 0;
+            // An empty glyph such as a space gives no loops and succeeds with nothing to add.
+            return true;
         }
 
         public class WrapTextData
