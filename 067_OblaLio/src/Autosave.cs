@@ -209,6 +209,10 @@ namespace OblaLio
         {
             while (true)
             {
+                if (string.IsNullOrEmpty(UserSettings.Default.AutosaveLocation) ||
+                    !Directory.Exists(UserSettings.Default.AutosaveLocation))
+                    return;
+
                 var info = new DirectoryInfo(UserSettings.Default.AutosaveLocation);
                 var metaDataFiles = info.GetFiles("*autosave*.xml");
                 if (metaDataFiles.GetLength(0) == 0)
@@ -448,6 +452,7 @@ namespace OblaLio
                 catch (Exception e)
                 {
                     Trace.WriteLine("Error writing autosave XML: " + e.Message);
+                    return false;
                 }
 
                 return true;
