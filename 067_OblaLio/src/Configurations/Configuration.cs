@@ -244,9 +244,8 @@ namespace OblaLio.Configurations
         /// <returns>The moniker.</returns>
         public IMoniker<IConfiguration> GetTargetMoniker(IEvalContext context)
         {
-            // The moniker is always taken in this configuration's own context; the context
-            // parameter is not used.
-            return this.GetMoniker<IConfiguration>(this.Context);
+            // The moniker is taken in the requested context.
+            return this.GetMoniker<IConfiguration>(context);
         }
 
         /// <summary>
