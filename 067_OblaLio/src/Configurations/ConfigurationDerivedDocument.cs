@@ -73,7 +73,7 @@ namespace OblaLio.Configurations
             {
                 unchecked
                 {
-                    return ((configuration != null ? configuration.GetHashCode() : 0) * 397) ^ ((overrideParameters != null ? overrideParameters.GetHashCode() : 0));
+                    return ((configuration != null && configuration.Moniker != null ? configuration.Moniker.GetHashCode() : 0) * 397) ^ ((overrideParameters != null ? overrideParameters.GetHashCode() : 0));
                 }
             }
         }
