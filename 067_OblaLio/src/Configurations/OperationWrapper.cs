@@ -65,12 +65,12 @@ namespace OblaLio.Configurations
             {
                 // Targets are resolved in the derived document's context; monikers that no longer
                 // resolve are dropped, so the result can be shorter than the stored list.
-                return this.Definition.Targets.Select<IMoniker<IEvaluation>, IEvaluation>((Func<IMoniker<IEvaluation>, IEvaluation>)(t =>
+                return (this.Definition.Targets ?? Enumerable.Empty<IMoniker<IEvaluation>>()).Select<IMoniker<IEvaluation>, IEvaluation>((Func<IMoniker<IEvaluation>, IEvaluation>)(t =>
                     t.Resolve(this.Parent.DerivedDocument.Context))).Where<IEvaluation>((Func<IEvaluation, bool>)(t => t != null)).ToList<IEvaluation>();
             }
             set
             {
-                this.Definition.Targets = (ICollection<IMoniker<IEvaluation>>)value.Select<IEvaluation, IMoniker<IEvaluation>>((Func<IEvaluation, IMoniker<IEvaluation>>)(t => t.Moniker)).ToList<IMoniker<IEvaluation>>();
+                this.Definition.Targets = value == null ? null : (ICollection<IMoniker<IEvaluation>>)value.Select<IEvaluation, IMoniker<IEvaluation>>((Func<IEvaluation, IMoniker<IEvaluation>>)(t => t.Moniker)).ToList<IMoniker<IEvaluation>>();
             }
         }
 
@@ -114,7 +114,7 @@ namespace OblaLio.Configurations
         {
             get
             {
-                return this.Definition.UserInterfaceHelper.Resolve(this.Context);
+                return this.Definition.UserInterfaceHelper == null ? null : this.Definition.UserInterfaceHelper.Resolve(this.Context);
             }
             set
             {
