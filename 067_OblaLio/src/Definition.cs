@@ -686,6 +686,7 @@ namespace OblaLio
         deleteCompletedHandlers.Add(action);
     }
 
+    [ThreadStatic]
     private static LazyList<Action> deleteCompletedHandlers;
 
     /// <summary>
@@ -2306,7 +2307,7 @@ namespace OblaLio
         public override void Apply()
         {
           base.Apply();
-          getListFromDefinition(Definition).Remove(item.First);
+          getListFromDefinition(Definition).RemoveAt(item.Second);
         }
       }
     }
