@@ -136,9 +136,9 @@ namespace OblaLio
                         Set<Pair<RuntimeDocumentKey, ObjectId>> set = null;
                         if (docTable.TryGetValue(id, out existing))
                         {
-                            // We just need to know if one of these things is there so we don't allocate the set
-                            // unless we need to
-                            set = existing;
+                            // Copy the stored set so the table entry is neither changed nor handed out
+                            set = new Set<Pair<RuntimeDocumentKey, ObjectId>>(existing.Count);
+                            set.AddRange(existing);
                             existing = null;
                         }
                         ICollection<ObjectId> explicitOriginalNames = doc.GetExplicitOriginalsOnly(id);
@@ -152,7 +152,7 @@ namespace OblaLio
                                 if (this.TrackedReferenceSurvivorRule == TrackedReferenceSurvivorRule.TrackPrimarySurvivor)
                                 {
                                     if (Moniker.GetPrimarySurvivor(doc.GetExplicitSurvivorsOnly(originalName)) != id)
-                                        break;
+                                        continue;
                                 }
                                 if (docTable.TryGetValue(originalName, out existing))
                                 {
