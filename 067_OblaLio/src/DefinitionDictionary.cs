@@ -68,9 +68,9 @@ namespace OblaLio
 			{
 				while (true)
 				{
-					// Assigning a value that compares equal (Comparer<TValue>.Default) records no
-					// backup. If TValue is not comparable, the default comparer throws.
-					if (dict.ContainsKey(key) && System.Collections.Generic.Comparer<TValue>.Default.Compare(dict[key], value) == 0)
+					// Assigning a value that compares equal (EqualityComparer<TValue>.Default) records no
+					// backup. Any TValue works, as the default equality comparer needs no ordering.
+					if (dict.ContainsKey(key) && System.Collections.Generic.EqualityComparer<TValue>.Default.Equals(dict[key], value))
 						return;
 
 					def.Backup();
