@@ -48,9 +48,9 @@ namespace OblaLio
             {
                 while (true)
                 {
-                    // Equal values skip the backup. The default comparer throws for types that are
-                    // not comparable, and an out-of-range index throws before any backup.
-                    if (System.Collections.Generic.Comparer<T>.Default.Compare(list[index], value) == 0)
+                    // Equal values skip the backup. An out-of-range index throws before any
+                    // backup.
+                    if (System.Collections.Generic.EqualityComparer<T>.Default.Equals(list[index], value))
                         return;
 
                     this.Definition.Backup();
