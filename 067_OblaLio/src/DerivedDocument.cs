@@ -107,12 +107,14 @@ namespace OblaLio
 
                     foreach (var t in newState.Added)
                     {
-                        t.Value.IsCurrent = false;
+                        if (t.Value != null)
+                            t.Value.IsCurrent = false;
                         doc.defToDef.Remove(t.Key);
                     }
                     foreach (var t in oldState.Added)
                     {
-                        t.Value.IsCurrent = true;
+                        if (t.Value != null)
+                            t.Value.IsCurrent = true;
                         // Add throws on a duplicate key, so newState.Added must have removed every
                         // key that oldState re-adds.
                         doc.defToDef.Add(t.Key, t.Value);
@@ -304,8 +306,11 @@ namespace OblaLio
 
 									foreach (var t in defToDef)
 									{
-										t.Value.IsCurrent = false;
-										t.Value.DeleteUnmanagedData();
+										if (t.Value != null)
+										{
+											t.Value.IsCurrent = false;
+											t.Value.DeleteUnmanagedData();
+										}
 										cancelled.Add(t.Key, t.Value);
 									}
 									defToDef.Clear();
@@ -342,7 +347,7 @@ namespace OblaLio
 								Added = new List<KeyValuePair<ObjectId, Definition>>(added),
 								DerivationUpdateState = derivationUpdateState,
 								IdIncrement = nextId,
-								IsComplete = isComplete,
+								IsComplete = wasComplete,
 								SourceUpdateState = sourceUpdateState
 							};
 
