@@ -697,11 +697,12 @@ namespace OblaLio
                 }
 
                 HashSet<int> removedDocs = new HashSet<int>( docKeys );
-                removedDocs.ExceptWith( docKeys );
+                removedDocs.ExceptWith( newDocs );
                 foreach( int removed in removedDocs )
                 {
                     docKeys.Remove( removed );
-                    docKeyToHolders.Remove( removed );
+                    if( docKeyToHolders.TryGetValue( removed, out HashSet<IDocHolder> docHolders ) )
+                        docHolders.Remove( holder );
                 }
 
                 break;
