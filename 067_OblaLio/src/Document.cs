@@ -172,7 +172,7 @@ namespace OblaLio
             do
             {
                 replacements = new Dictionary<IDefinition, IDefinition>();
-                ObjectId newLastId = ObjectId.Empty;
+                ObjectId newLastId = lastReplacementId;
                 using (new SetFlag(Definition.SaveChildrenHierarchically, false, true))
                 {
                     foreach (IDefinition def in Definitions)
@@ -180,7 +180,7 @@ namespace OblaLio
                         if (def.Id <= lastReplacementId && !idsWithMonikers.Contains(def.Id))
                             continue;
 
-                        if (def.Id > lastReplacementId)
+                        if (def.Id > newLastId)
                             newLastId = def.Id;
 
                         if (definitionFilter != null && definitionFilter(def))
@@ -289,7 +289,7 @@ namespace OblaLio
                 }
 
                 List<Tuple<int, Guid>> matches = new List<Tuple<int, Guid>>();
-                for (int index = 0; index < text.Length - 36; index++)
+                for (int index = 0; index <= text.Length - 36; index++)
                 {
                     string str = text.Substring(index, 36);
                     foreach (Guid oldGuid in hashCodeBucket.GetValues(str.GetHashCode()))
@@ -331,6 +331,7 @@ namespace OblaLio
                 foreach (Guid version in versions)
                     oldToNewGuid[version] = Guid.NewGuid();
                 GuidConverter converter = new GuidConverter(oldToNewGuid);
+                IDocPackage oldPackage = DocPackage.CurrentDocPackage;
                 try
                 {
                     DocPackage.CurrentDocPackage = new FakeDocPackage(this);
@@ -377,7 +378,7 @@ namespace OblaLio
                 }
                 finally
                 {
-                    DocPackage.CurrentDocPackage = null;
+                    DocPackage.CurrentDocPackage = oldPackage;
                 }
             }
             while (false);
@@ -2129,6 +2130,7 @@ namespace OblaLio
                             do
                             {
                                 pendingPostUpdate = false;
+                                populating = !looping;
                                 foreach (Pair<DefinitionUpdateWorker, LinkedListHeader<IDefinitionWithUpdate>> entry in definitionsWithUpdate)
                                 {
                                     DefinitionUpdateWorker worker = entry.First;
@@ -2145,7 +2147,7 @@ namespace OblaLio
                                             }
                                             break;
                                         case DefinitionUpdateWorkerStatus.DeferUpdateForOnePass:
-                                            populating = true;
+                                            looping = true;
                                             break;
                                         case DefinitionUpdateWorkerStatus.DeferUpdateForFirstPass:
                                             if (!foundReadyToUpdate)
@@ -2390,7 +2392,7 @@ namespace OblaLio
 
         private Guid GetVersion(int versionIndex)
         {
-            return versionIndex < versions.Count ? versions[versionIndex] : Guid.Empty;
+            return versionIndex >= 0 && versionIndex < versions.Count ? versions[versionIndex] : Guid.Empty;
         }
 
         private ObjectId CreateDefinitionObjectId()
@@ -3703,7 +3705,7 @@ namespace OblaLio
             else
             {
                 if (section.Key >= sectionToRootId.Count)
-                    ListHelper.InsertMultiple(sectionToRootId, ObjectId.Empty, sectionToRootId.Count, sectionToRootId.Count - section.Key + 3);
+                    ListHelper.InsertMultiple(sectionToRootId, ObjectId.Empty, sectionToRootId.Count, section.Key - sectionToRootId.Count + 3);
                 sectionToRootId[section.Key] = rootId;
             }
         }
