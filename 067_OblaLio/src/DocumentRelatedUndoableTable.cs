@@ -40,17 +40,23 @@ namespace OblaLio
 
 		public void RemoveTarget(int key)
 		{
-			targetMap.Remove(key);
+			lock (padlock)
+			{
+				targetMap.Remove(key);
+			}
 		}
 
 		public static bool TargetCheck()
 		{
 			// Any actions still parked in zeroMark are discarded, and the false result reports
 			// that they were.
-			if (UndoManagerBase.Instance.DocumentLevelUndoRedo && !zeroMark.IsEmpty)
+			lock (padlock)
 			{
-				zeroMark.Clear();
-				return false;
+				if (UndoManagerBase.Instance.DocumentLevelUndoRedo && !zeroMark.IsEmpty)
+				{
+					zeroMark.Clear();
+					return false;
+				}
 			}
 			return true;
 		}
@@ -173,7 +179,7 @@ namespace OblaLio
 
 		public override void OnCurrentMarkSet()
 		{
-			currentMarkSetCounter++;
+			System.Threading.Interlocked.Increment(ref currentMarkSetCounter);
 			base.OnCurrentMarkSet();
 			if (currentMarkSet != null)
 				currentMarkSet(this, EventArgs.Empty);
