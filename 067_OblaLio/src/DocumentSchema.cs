@@ -282,7 +282,7 @@ namespace OblaLio
             XmlSchema.TargetNamespace = knownTargetNamespaces[namespaceId];
             if (flag)
             {
-                CreateCompatibilityElement();
+                CreateCompatibilityElement(schema);
             }
         }
 
