@@ -142,8 +142,8 @@ namespace OblaLio
 
 		public override int GetHashCode()
 		{
-			// Throws if targetDoc is null.
-			return targetDoc.GetHashCode() ^ base.GetHashCode();
+			// A missing targetDoc contributes zero.
+			return (targetDoc == null ? 0 : targetDoc.GetHashCode()) ^ base.GetHashCode();
 		}
 
 
