@@ -79,9 +79,9 @@ namespace OblaLio
         public static DateTime GetTimestamp( string path )
         {
             PathArgument.IsValid( "path", path );
-            // The local last write time is converted to UTC, so values compare consistently across
+            // The last write time is read directly in UTC, so values compare consistently across
             // time zones and daylight saving changes.
-            return File.GetLastWriteTime( path ).ToUniversalTime();
+            return File.GetLastWriteTimeUtc( path );
         }
     }
 }
