@@ -133,6 +133,9 @@ namespace OblaLio
                         bool changed;
                         using (IDocPackage targetPackage = LocateTargetPackage(packagePath, rel, out changed))
                         {
+                            if (changed)
+                                targetsChanged = true;
+
                             if (targetPackage == null)
                                 continue;
 
@@ -735,6 +738,8 @@ namespace OblaLio
                             package.Dispose();
                             package = null;
                         }
+                        else
+                            break;
                     }
                     else
                     {
