@@ -53,7 +53,7 @@ namespace OblaLio
          // version 0, two non-empty object ids would always compare equal if they needed to be mapped but the map
          // didn't exist.  Instead, we will assume that versions that aren't in the map are contemporary.  This will
          // not support serializing currently unserializable data, which could be a problem.
-         if (oldVersionToNewVersion.TryGetValue(versionIndex, out var mappedVersion))
+         if (oldVersionToNewVersion != null && oldVersionToNewVersion.TryGetValue(versionIndex, out var mappedVersion))
             return new ObjectId(mappedVersion, id);
 
          // A version that is not in the map is treated as already current and returned unchanged.
