@@ -879,8 +879,8 @@ public abstract class Occurrence : Base, IOccurrence<IEvaluation>, IOccurrence, 
 		}
 		if (child is IOccurrence { RootInstance: var rootInstance } occurrence && rootInstance == instance)
 		{
-			// The child itself, not its original, is passed to the original's check.
-			return original.IsImmediateParentOf(child);
+			// The child's original is passed to the original's check.
+			return original.IsImmediateParentOf(occurrence.Original);
 		}
 		return false;
 	}
