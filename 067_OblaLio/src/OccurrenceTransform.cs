@@ -251,6 +251,7 @@ namespace OblaLio
 
         // Wrapping from the innermost entry outward leaves newPath[0] as the outermost
         // OccurrenceMoniker around the master moniker.
+        moniker = master;
         foreach (var currMoniker in Walk.InReverse<IMoniker<IInstance>>(newPath))
           moniker = new OccurrenceMoniker<TEvaluation>(currMoniker, moniker);
         return moniker;
