@@ -514,7 +514,8 @@ namespace OblaLio
                         })))
                         {
                             // False is returned if the thread could not start. In that case the
-                            // task never runs, so packageUsage is never disposed.
+                            // task never runs, so packageUsage is disposed here.
+                            packageUsage.Dispose();
                             return false;
                         }
                     }
