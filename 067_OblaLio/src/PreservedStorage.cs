@@ -30,11 +30,12 @@ namespace OblaLio
                 return null;
             }
 
+            string newPath = null;
             try
             {
                 // GetTempFileName creates an empty file, which is why the copy opens it with
                 // FileMode.Open instead of creating it.
-                string newPath = Path.GetTempFileName();
+                newPath = Path.GetTempFileName();
                 using (Stream input = storage.Open(FileMode.Open, FileAccess.Read))
                 {
                     using (Stream output = new FileStream(newPath, FileMode.Open, FileAccess.Write))
@@ -49,6 +50,10 @@ namespace OblaLio
             }
             catch (Exception)
             {
+                if (newPath != null)
+                {
+                    try { File.Delete(newPath); } catch { }
+                }
                 return null;
             }
         }
@@ -58,8 +63,8 @@ namespace OblaLio
         /// </summary>
         public void Replicate(IDocPackagePart part)
         {
-            // A failed copy is swallowed, so the target part may be left empty or partly written
-            // with no error reported.
+            // A failed copy is passed on to the caller, since the target part may be left empty
+            // or partly written.
             try
             {
                 using (Stream input = new FileStream(path, FileMode.Open, FileAccess.Read))
@@ -74,6 +79,7 @@ namespace OblaLio
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
