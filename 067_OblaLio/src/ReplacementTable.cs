@@ -73,8 +73,8 @@ namespace OblaLio
                     ArrayHelper.Copy(originalMonikerAndReplacementMoniker.Value);
             }
 
-            // The reverse cache is merged only when both sides have it built. Otherwise it is left
-            // to be rebuilt on demand.
+            // The reverse cache is merged only when both sides have it built. Otherwise it is
+            // dropped to be rebuilt on demand.
             if (replacementToOriginals != null && other.replacementToOriginals != null)
             {
                 foreach (var replacementMonikerAndOriginalMoniker in other.replacementToOriginals)
@@ -82,6 +82,10 @@ namespace OblaLio
                     replacementToOriginals[replacementMonikerAndOriginalMoniker.Key] =
                         replacementMonikerAndOriginalMoniker.Value;
                 }
+            }
+            else
+            {
+                replacementToOriginals = null;
             }
 
             updateState++;
@@ -384,7 +388,8 @@ namespace OblaLio
             var result = new LazyList<ObjectId>();
             // Follows single-parent links back toward the root. Each step must resolve to a live
             // id, or the walk stops.
-            while (replacementToOriginals.TryGetValue(IdToBasicMoniker(id), out var originalId))
+            while (IdToBasicMoniker(id) is IMoniker idMoniker &&
+                   replacementToOriginals.TryGetValue(idMoniker, out var originalId))
             {
                 var originalOrCurrentId = MonikerToId(originalId);
                 if (originalOrCurrentId.IsEmpty)
