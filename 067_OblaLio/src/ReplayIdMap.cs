@@ -127,12 +127,14 @@ namespace OblaLio
     /// </summary>
     public void DocumentClosed ( )
     {
-      _tables.Clear ( );
+      lock ( _classLock )
+        _tables.Clear ( );
     }
 
     public void RegisterTable ( IReplayWrapperBackRefTable table )
     {
-      _tables.Add ( table );
+      lock ( _classLock )
+        _tables.Add ( table );
     }
 
     private partial class AddToMapUndoAction : IUndoAction
