@@ -17,6 +17,8 @@ namespace OblaLio
 
     private readonly List < SaveData > saveDataList = new List < SaveData > ( );
 
+    private readonly HashSet < IDocument > gatheredDocuments = new HashSet < IDocument > ( );
+
     /// <summary>
     /// Static and cleared on each Save, so version names created for components are shared across
     /// one save only.
@@ -99,6 +101,8 @@ namespace OblaLio
         this.options = null;
 
         saveDataList.Clear ( );
+
+        gatheredDocuments.Clear ( );
       }
 
       // Uses the argument rather than the field, which is already null here.
@@ -228,6 +232,9 @@ namespace OblaLio
     /// </summary>
     private bool GatherSaveData ( IDocument doc, IDocument rootDocument, SaveOptions options )
     {
+      if ( !gatheredDocuments.Add ( doc ) )
+        return true;
+
       if ( doc.IsModified && Autosave.Instance.Autosaving )
         Autosave.Instance.AddAutosaveInfo ( doc );
 
@@ -248,8 +255,8 @@ namespace OblaLio
       var packagePath = DocManager.Instance.GetDocumentPath ( doc );
 
       // Stubs and documents without an existing native file must be written out in full.
-      var deeplySaveStub = !( FileName.IsNativeFile ( packagePath ) && System.IO.File.Exists ( packagePath )
-        || doc is StubDocument );
+      var deeplySaveStub = !( FileName.IsNativeFile ( packagePath ) && System.IO.File.Exists ( packagePath ) )
+        || doc is StubDocument;
 
       if ( !doc.IsComplete && !deeplySaveStub )
         return true;
