@@ -68,6 +68,7 @@ namespace OblaLio.Serialization
 				{
 					sb.AppendLine();
 					XmlSerializationDebugHelper.AppendSerializationInfoDump(sb, info, "   ", "Dump of serialization info: ");
+					Debug.WriteLine(sb.ToString());
 				}
 			}
 			catch (Exception)
