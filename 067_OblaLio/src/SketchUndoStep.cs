@@ -102,7 +102,7 @@ namespace OblaLio
         {
             var asMe = other as FeatureTrackUndoStep;
             if (asMe == null)
-                return other is OblaLio.EmptyFeatureTrackUndoStep || other == null ? new FeatureTrackUndoStep(Step) : (OblaLio.Scripting.IFeatureTrackUndoStep)this;
+                return other is OblaLio.EmptyFeatureTrackUndoStep || other == null ? new SketchUndoStep(Step) { Scripter = Scripter, Datum = Datum } : (OblaLio.Scripting.IFeatureTrackUndoStep)this;
             // Mergeability is read before merging, because the merge can change it and the result
             // must keep this step's setting.
             bool wasMergeable = Mergeable;
