@@ -1,9 +1,10 @@
 using System;
+using System.Collections.Generic;
 
 namespace OblaLio
 {
   /// <summary>
-  /// Pairs a document with an ID; equality and hashing need both fields set.
+  /// Pairs a document with an ID; equality and hashing accept unset fields.
   /// </summary>
   public struct TargetId < T > : IEquatable < TargetId < T > >
   {
@@ -21,8 +22,8 @@ namespace OblaLio
 
     bool IEquatable < TargetId < T > >.Equals ( TargetId < T > other )
     {
-      // Throws on the Empty value because Document is null.
-      return Document.Equals ( other.Document ) && Id.Equals ( other.Id );
+      // Handles the Empty value, where Document is null.
+      return object.Equals ( Document, other.Document ) && EqualityComparer < T >.Default.Equals ( Id, other.Id );
     }
 
     public override bool Equals ( object obj )
@@ -32,7 +33,7 @@ namespace OblaLio
 
     public override int GetHashCode ( )
     {
-      return Document.GetHashCode ( ) ^ Id.GetHashCode ( );
+      return ( Document?.GetHashCode ( ) ?? 0 ) ^ EqualityComparer < T >.Default.GetHashCode ( Id );
     }
 
     public override string ToString ( )
