@@ -48,9 +48,9 @@ namespace OblaLio
             get => undoStack is UndoStackDocumentLevel;
             set
             {
-                // The kind of stack is chosen only while no stack exists. Once one is set, later
-                // assignments are ignored.
-                if (undoStack == null)
+                // The kind of stack is chosen only while no stack exists or the existing one is
+                // not yet initialized. Once one is initialized, later assignments are ignored.
+                if (undoStack == null || !undoStack.IsInitialized)
                 {
                     if (value)
                         undoStack = new UndoStackDocumentLevel(access);
