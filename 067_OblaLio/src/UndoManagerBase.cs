@@ -808,7 +808,7 @@ namespace OblaLio
                                                 HashSet<DocumentRelationship> allRelationships )
         {
             // return no results if we've been here
-            if( processedDocs.Contains( doc ) )
+            if( !processedDocs.Add( doc ) )
                 return;
 
 
@@ -833,8 +833,8 @@ namespace OblaLio
                     GetRelationshipsRecursive( processedDocs, target, allRelationships );
             }
 
-            // A document is marked processed only after its targets have been walked, and a
-            // document with no relationships is still marked.
+            // A document is marked processed before its targets are walked, and a document
+            // with no relationships is still marked.
             processedDocs.Add( doc );
         }
 
