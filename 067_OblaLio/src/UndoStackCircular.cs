@@ -73,13 +73,13 @@ namespace OblaLio
           UndoStep result;
           lock (access)
           {
-            if (IncubatorOptions.ValdanoProjectionUndoFix && CurrentStepIndex >= undoSteps.Count)
+            if (IncubatorOptions.ValdanoProjectionUndoFix && CurrentStepIndex >= undoSteps.Start + undoSteps.Count)
             {
               Trace.WriteLine("ERROR: UndoStackCircular.CurrentStep: CurrentStepIndex=" + CurrentStepIndex + " undoSteps.Count=" + undoSteps.Count);
               result = null;
             }
             else
-            result = CurrentStepIndex > 0 ? undoSteps[CurrentStepIndex] : null;
+            result = CurrentStepIndex >= undoSteps.Start ? undoSteps[CurrentStepIndex] : null;
           }
           return result;
         }
@@ -107,7 +107,7 @@ namespace OblaLio
       {
         if (undoSteps != null)
         {
-          for (var i = undoSteps.Start; i < undoSteps.Count; i++)
+          for (var i = undoSteps.Start; i < undoSteps.Start + undoSteps.Count; i++)
           {
             undoSteps[i].Delete();
           }
@@ -123,7 +123,7 @@ namespace OblaLio
       {
         while (true)
         {
-          for (var i = Math.Min(CurrentStepIndex + 1, undoSteps.Count - 1); i >= StartStep; i--)
+          for (var i = Math.Min(CurrentStepIndex + 1, undoSteps.Start + undoSteps.Count - 1); i >= StartStep; i--)
           {
             if (undoSteps[i].IsRolling)
               return undoSteps[i];
@@ -176,7 +176,7 @@ namespace OblaLio
           if (startIndex < undoSteps.Start)
             break;
           startIndex--;
-          if (IsMergeable(startIndex))
+          if (startIndex >= undoSteps.Start && IsMergeable(startIndex))
             startIndex--;
         }
         var removeIndex = startIndex + 1 - undoSteps.Start;
@@ -402,7 +402,8 @@ namespace OblaLio
               lastIndex = i;
           }
         }
-        undoSteps.RemoveRange(startIndex, lastIndex - startIndex + 1);
+        if (startIndex != -1)
+          undoSteps.RemoveRange(startIndex, lastIndex - startIndex + 1);
         _sketchBlocks = null;
         return;
       }
@@ -454,9 +455,9 @@ namespace OblaLio
           _sketchBlocks.RemoveAll(b => !b.Undoable);
           var featurePreStep2 = new SketchUndoStep(preStep);
           var featureTempStep3 = new SketchUndoStep(temp);
-          if (addToLastCommand)
+          if (addToLastCommand && _sketchBlocks.Count > 0)
           {
-            var step1 = _sketchBlocks[_sketchBlocks.Count - 2];
+            var step1 = _sketchBlocks.Count > 1 ? _sketchBlocks[_sketchBlocks.Count - 2] : null;
             var step2 = _sketchBlocks[_sketchBlocks.Count - 1];
             step2.Add(new SketchUndoStep(preStep));
             step2.Add(featureTempStep3);
@@ -492,7 +493,7 @@ namespace OblaLio
               {
                 lastReplayBlock = replayBlockAction;
                 lastBlock = new UndoStep(replayBlockAction.BlockTitle, temp.Tag, temp.AutoComplete) { Id = UndoManagerBase.StepCounter++ };
-                lastBlock.AddUndoAction(act, step.Type, step.Document, step.Index);
+                lastBlock.AddUndoAction(act, step.Type, step.Document, step.Target);
                 continue;
               }
               ProcessBlockStep(pre, lastBlock, addToLastCommand);
@@ -774,6 +775,8 @@ namespace OblaLio
 
         for (var i = 0; i < nSteps; i += 2)
         {
+          if (i >= stepsToRedo.Count)
+            break;
           var pair = stepsToRedo.ElementAt(i);
           var prepair = stepsToRedo.ElementAt(i + 1);
           var step = pair.Key;
