@@ -383,9 +383,9 @@ namespace OblaLio
         public void RemoveRedoMarks()
         {
             var stacks = GetRelatedActiveStacks().OfType<IReplayUndoStack>();
-            if (!stacks.Any(s => ((IUndoStack)s).HasUndoSteps))
+            if (!stacks.Any(s => ((IUndoStack)s).RedoStepCount > 0))
                 return;
-            stacks.First(s => ((IUndoStack)s).HasUndoSteps).RemoveRedoMarks();
+            stacks.First(s => ((IUndoStack)s).RedoStepCount > 0).RemoveRedoMarks();
         }
 
         /// <summary>
