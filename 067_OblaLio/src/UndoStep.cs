@@ -275,10 +275,10 @@ namespace OblaLio
                     // each slot's index so the index order stays ascending.
                     for (var iAction = undoActions.Count - 1; iAction > lastContiguousUndoActionIndex.Value + 1; --iAction)
                     {
-                        // The shifted entries take the new call's document, target and type rather
-                        // than those of the action being moved.
-                        undoActions[iAction] = new IndexedUndoAction(undoActions[iAction - 1].Action, undoActions[iAction].Index, document,
-                            target, actionType);
+                        // The shifted entries keep the document, target and type of the action
+                        // being moved.
+                        undoActions[iAction] = new IndexedUndoAction(undoActions[iAction - 1].Action, undoActions[iAction].Index, undoActions[iAction - 1].Document,
+                            undoActions[iAction - 1].Target, undoActions[iAction - 1].Type);
                     }
 
                     {
@@ -341,7 +341,7 @@ namespace OblaLio
 
         internal IEnumerable<Tuple<IDocument, IndexedUndoAction>> WalkUndoActionsWithDoc => undoActions.Select(undoAction => new Tuple<IDocument, IndexedUndoAction>(undoAction.Document, undoAction));
 
-        public void ClearUndoActions() { undoActions.Clear(); }
+        public void ClearUndoActions() { undoActions.Clear(); lastContiguousUndoActionIndex = -1; }
 
         public IList<string> UndoActions
         {
