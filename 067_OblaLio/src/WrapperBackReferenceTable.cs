@@ -146,6 +146,8 @@ namespace OblaLio
             // otherwise nothing here refers to them.
             if (!System.Linq.Enumerable.Any(oldToNewMap.Keys, k => wrapperIdTable.ContainsKey(k)))
                 return;
+            if (parent == null)
+                return;
             if (replayParent != null)
                 replayParent.AdjustIds(oldToNewMap);
             {
@@ -261,8 +263,8 @@ namespace OblaLio
                 IDefinition subject = def.Subject;
                 if (def != null && subject != null)
                 {
-                    // Add throws on a duplicate subject, so two children wrapping the same subject
-                    // would fail here.
+                    // Add replaces the entry of a subject already in the table, so the last child
+                    // wrapping a subject is kept.
                     wrapperIdTable.Add(subject.Id, new ObjectId<TWrapperDef>(def));
                 }
             }
