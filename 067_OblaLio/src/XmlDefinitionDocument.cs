@@ -61,8 +61,7 @@ namespace OblaLio
 		/// </summary>
 		protected override void OnSave()
 		{
-			if (referencesEnabled)
-				map = new ReferenceMap();
+			map = referencesEnabled ? new ReferenceMap() : null;
 			base.OnSave();
 		}
 
@@ -134,6 +133,7 @@ namespace OblaLio
 			var loadingSource = GetLoadingSource();
 			var xmlElement = loadingSource == null ? null : loadingSource.DocumentElement;
 			var node = xmlElement?[XmlSerializerElement.GetLocalName(typeof(ReferenceMap))];
+			map = null;
 			if (node != null)
 			{
 				var documentReferenceList = XmlFieldSerializer.CreateObject<List<DocumentReference>>(node);
@@ -233,7 +233,7 @@ namespace OblaLio
 		/// </summary>
 		public new DocumentReference this[int key] => key >= 0 && key < Count ? base[key] : null;
 
-		public void AddReference(IDocument doc, ObjectId id) => GetOrCreateReference(doc).RegisterId(doc, id);
+		public void AddReference(IDocument doc, ObjectId id) => GetOrCreateReference(doc)?.RegisterId(doc, id);
 
 		/// <summary>
 		/// Used on load, where the IDocument is not known, so only the id set is updated and no
