@@ -47,7 +47,7 @@ namespace Interpreter
         {
             // Strips the arity suffix; for example, "List`1" gives "List". A name without a
             // backtick makes Substring throw.
-            int endName = genericName.LastIndexOf('`');
+            int endName = genericName.IndexOf('`');
             return genericName.Substring(0, endName);
         }
 
@@ -141,10 +141,38 @@ namespace Interpreter
             string str = value as string;
             if (str != null)
             {
-                // Quotes only; characters inside the string are not escaped.
-                return str.Quote();
+                // Escapes special characters inside the string, then quotes it.
+                return Escape(str).Quote();
             }
             return value.ToString();
+        }
+
+        private static string Escape(string str)
+        {
+            var sb = new System.Text.StringBuilder(str.Length);
+            foreach (char c in str)
+            {
+                switch (c)
+                {
+                    case '\\': sb.Append(@"\\"); break;
+                    case '"': sb.Append("\\\""); break;
+                    case '\n': sb.Append(@"\n"); break;
+                    case '\r': sb.Append(@"\r"); break;
+                    case '\t': sb.Append(@"\t"); break;
+                    case '\0': sb.Append(@"\0"); break;
+                    default:
+                        if (char.IsControl(c) || c == '\u2028' || c == '\u2029')
+                        {
+                            sb.AppendFormat("\\u{0:x4}", (int)c);
+                        }
+                        else
+                        {
+                            sb.Append(c);
+                        }
+                        break;
+                }
+            }
+            return sb.ToString();
         }
 
         #endregion
