@@ -8,15 +8,26 @@ namespace Base {
     public static class Async {
         public static IEnumerable<KeyValuePair<TSource, TResult>> Convert<TSource, TResult>(IEnumerable<TSource> source, Func<TSource,TResult> convert) {
             BlockingCollection<KeyValuePair<TSource, TResult>> done = new BlockingCollection<KeyValuePair<TSource, TResult>>();
-            Task.Factory.StartNew(() => {
+            Task task = Task.Factory.StartNew(() => {
                 // Pairs are added as each conversion finishes, so their order can differ from the
                 // source order.
-                Parallel.ForEach(source, item => done.Add(new KeyValuePair<TSource, TResult>(item, convert(item))));
-                // Marks the end, letting the consuming loop finish after the last pair.
-                done.CompleteAdding();
+                try {
+                    Parallel.ForEach(source, item => done.Add(new KeyValuePair<TSource, TResult>(item, convert(item))));
+                } finally {
+                    // Marks the end, letting the consuming loop finish after the last pair.
+                    done.CompleteAdding();
+                }
             });
             // Enumeration blocks until the next pair is ready.
-            return done.GetConsumingEnumerable();
+            return Consume(done, task);
+        }
+
+        // A conversion that threw makes the enumeration throw (wrapped in an AggregateException)
+        // once the pairs added before it have been read.
+        static IEnumerable<KeyValuePair<TSource, TResult>> Consume<TSource, TResult>(BlockingCollection<KeyValuePair<TSource, TResult>> done, Task task) {
+            foreach (var pair in done.GetConsumingEnumerable())
+                yield return pair;
+            task.Wait();
         }
     }
 
