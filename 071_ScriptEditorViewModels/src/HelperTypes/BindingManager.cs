@@ -416,8 +416,8 @@ namespace ScriptEditorViewModels.HelperTypes
                 "  </CommandBinding>" +
                 "  <CommandBinding>" +
                 "    <CommandName>RequestIntelliPromptInsertSnippetSession</CommandName>" +
-                "    <Key>Insert</Key>" +
-                "    <ModifierKeys>Control</ModifierKeys>" +
+                "    <Key>None</Key>" +
+                "    <ModifierKeys>None</ModifierKeys>" +
                 "  </CommandBinding>" +
                 "  <CommandBinding>" +
                 "    <CommandName>RequestIntelliPromptParameterInfoSession</CommandName>" +
