@@ -96,7 +96,7 @@ namespace ScriptEditorViewModels.HelperTypes
             // the shift. Source found at line 5 of a root that starts at line 1 gives a shift of
             // 4.
             int nLines = text.Take(index).Count(c => c == '\n') + 1 - prev.SourceSpan.Start.Line;
-            return node.Parent == null ? ((IScope)doc.GetScope())?.GetExpression(new SourceLocation(nLines, 1)) : wrapped.CreateOffset(nLines);
+            return node.Parent == null ? ((IScope)doc.GetScope())?.GetExpression(new SourceLocation(nLines + prev.SourceSpan.Start.Line, 1)) : wrapped.CreateOffset(nLines);
         }
 
         public INode GetNext()
