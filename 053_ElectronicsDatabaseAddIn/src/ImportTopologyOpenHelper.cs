@@ -59,15 +59,18 @@ namespace ElectronicsDatabaseAddIn
                 if (ActiveEdb.dB.TopCircuitCells.Count() > 1)
                 {
                     //create cell selection form
-                    var selection = new SelectCellForm(ActiveEdb.dB.TopCircuitCells.Select(c => c.GetName()).ToList());
-                    if (selection.ShowDialog() != DialogResult.OK)
+                    string selCellNm;
+                    using (var selection = new SelectCellForm(ActiveEdb.dB.TopCircuitCells.Select(c => c.GetName()).ToList()))
                     {
-                        Logger.Info("Select cell cancelled at import", "");
-                        return;
-                    }
+                        if (selection.ShowDialog() != DialogResult.OK)
+                        {
+                            Logger.Info("Select cell cancelled at import", "");
+                            return;
+                        }
 
-                    //re-set cell selection
-                    var selCellNm = selection.SelectedCell;
+                        //re-set cell selection
+                        selCellNm = selection.SelectedCell;
+                    }
                     // The selected cell replaces the default cell and layout so that the rest of
                     // the import uses the user's choice.
                     ActiveEdb.cell = Melmedex.Prireza.Edb.Cell.Cell.FindByName(ActiveEdb.dB, CellType.CircuitCell, selCellNm);
