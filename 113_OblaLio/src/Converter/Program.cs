@@ -52,9 +52,8 @@ namespace Converter
       string[] commandLineArgs = Environment.GetCommandLineArgs();
       for (int i = 0; i < commandLineArgs.Length; i++)
       {
-        // Splits on every '=', so only the first two pieces are used and any text after a second
-        // '=' in a value is dropped.
-        string[] strArray = commandLineArgs[i].Split('=');
+        // Splits at the first '=' only, so a value keeps any further '=' it holds.
+        string[] strArray = commandLineArgs[i].Split(new[] { '=' }, 2);
         // Arguments without '=' are skipped entirely, including the executable path at index zero.
         if (strArray.Length >= 2)
         {
