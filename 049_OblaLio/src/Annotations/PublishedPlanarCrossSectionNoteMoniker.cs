@@ -78,9 +78,9 @@ namespace OblaLio.Annotations
       var annotation = eval as IPublishedPlanarCrossSectionNote;
       if (annotation == null)
         return false;
-      // This uses reference identity of the parent moniker, not Equals; an equal but distinct
-      // moniker instance does not match.
-      return (((object)annotation.Parent.Moniker == (object)this.publishedPlanarCrossSectionMoniker) && (annotation.ImplicitEvalIndex == this.index));
+      // This compares the parent moniker with Equals, so an equal but distinct moniker instance
+      // also matches.
+      return (this.publishedPlanarCrossSectionMoniker.Equals(annotation.Parent.Moniker) && (annotation.ImplicitEvalIndex == this.index));
     }
 
     public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
