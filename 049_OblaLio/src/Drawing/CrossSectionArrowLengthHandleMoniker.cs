@@ -68,9 +68,8 @@ namespace OblaLio.Drawing
         {
             ICrossSectionArrowLengthHandle dim = eval as ICrossSectionArrowLengthHandle;
             if (dim == null) return false;
-            // Uses == on monikers, which is reference equality unless the moniker type overloads
-            // it; Equals above uses Equals instead.
-            return dim.Parent.Moniker == crossSectionArrowMoniker && dim.IsLeft == isLeft;
+            // Compares the arrow monikers by value, as Equals above does.
+            return crossSectionArrowMoniker.Equals(dim.Parent.Moniker) && dim.IsLeft == isLeft;
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
