@@ -76,9 +76,8 @@ namespace OblaLio.Drawing
       if (arrowEvaluation == null)
         return false;
 
-      // Uses == and not Equals, so the parent's moniker must be the same instance as the stored
-      // one for this to be true.
-      return arrowEvaluation.Parent.Moniker == crossSectionArrowMoniker;
+      // Compares the arrow monikers by value, so an equal but separate instance also matches.
+      return crossSectionArrowMoniker.Equals(arrowEvaluation.Parent.Moniker);
     }
 
     /// <inheritdoc/>
