@@ -67,9 +67,9 @@ namespace OblaLio
 			ICenterLineExtensionHandle handle = eval as ICenterLineExtensionHandle;
 			if (handle == null)
 				return false;
-			// This compares monikers by reference, so an equal but separate moniker instance does
-			// not match.
-			return handle.Parent.Moniker == centerLineMoniker;
+			// This compares monikers by value, so an equal but separate moniker instance also
+			// matches, and the offset type as Equals does.
+			return centerLineMoniker.Equals(handle.Parent.Moniker) && handle.OffsetType == offsetType;
 		}
 
 		public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
