@@ -64,8 +64,8 @@ namespace OblaLio.Drawing {
 			ICrossSectionArrowAlignedSectionEndHandle targetEval = eval as ICrossSectionArrowAlignedSectionEndHandle;
 			if (targetEval == null)
 				return false;
-			// Segment monikers are compared by reference here, while Equals uses value equality.
-			return (targetEval.Parent.Moniker == this.crossSectionArrowMoniker) && (targetEval.Index == this.index);
+			// The segment moniker decides whether the parent segment is the one it names.
+			return this.crossSectionArrowMoniker.ResolvesTo(targetEval.Parent) && (targetEval.Index == this.index);
 		}
 		///<inheritdoc/>
 		public override bool IsDirectlyResolvable(IDocument doc, IDefinition def) {
