@@ -107,7 +107,12 @@ namespace OblaLio.Drawing
 		
 		public override bool Equals(IEvaluatedAnnotationFrame other)
 		{
-			return base.Equals(other);
+			if (!base.Equals(other))
+			{
+				return false;
+			}
+			DrawingViewScaleFrame otherScaleFrame = other as DrawingViewScaleFrame;
+			return otherScaleFrame != null && FrameBase.CompareFrames(customFrame, otherScaleFrame.customFrame) == GeometryComparison.Equal;
 		}
 		
 		IEvaluatedAnnotationFrame ICloneable<IEvaluatedAnnotationFrame>.Clone()
