@@ -58,8 +58,8 @@ namespace OblaLio.Drawing
 
         private void ForceUpdate()
         {
-            HandleDeletedCurrentPart();
             this.updatePending = false;
+            HandleDeletedCurrentPart();
         }
 
         private void CheckInitializeCurrentPartContext()
