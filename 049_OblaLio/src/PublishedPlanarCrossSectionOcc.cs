@@ -196,9 +196,9 @@ namespace OblaLio
 
 		public double TransformFromModelScale
 		{
-			// This is the reciprocal of the placement scale, so a placement scale of 2 gives 0.5
-			// here. A zero scale would make this infinite.
-			get { return 1/RootInstance.Transform.Scale; }
+			// This is the original's scale divided by the placement scale, so with an original
+			// scale of 1 a placement scale of 2 gives 0.5 here. A zero scale would make this infinite.
+			get { return Original.TransformFromModelScale/RootInstance.Transform.Scale; }
 		}
 
 		public double TransformToModelScale
