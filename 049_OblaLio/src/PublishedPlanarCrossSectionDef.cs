@@ -96,6 +96,7 @@ namespace OblaLio {
                     PublishedPlanarCrossSectionDef.UpdateText(text, this);
                 }
             }
+            OnLayoutUpdated(System.EventArgs.Empty);
         }
 
         internal static void UpdateText(IText text, IPublishedPlanarCrossSectionDef def) {
