@@ -278,10 +278,11 @@ namespace OblaLio
             if (fontProperties == null)
                 return;
 
-            // Font size is cleared on a copy, so setting fonts here never changes the text size of
-            // the notes.
+            // Font size is cleared on a copy and applied to each note on its own, after the other
+            // properties.
             var normalizedFontProperties = new FontProperties();
             normalizedFontProperties.SetFontProperties(fontProperties);
+            double? fontSize = normalizedFontProperties.FontSize;
             if (normalizedFontProperties.FontSize != null)
                 normalizedFontProperties.FontSize = null;
             foreach (int fieldIndex in PublishedCompositeCrossSection.NoteFields)
@@ -290,6 +291,8 @@ namespace OblaLio
                 if (note != null && !note.IsDeleted)
                 {
                     note.NoteText.SetFontProperties(normalizedFontProperties);
+                    if (fontSize != null)
+                        note.NoteText.SetFontProperties(new FontProperties { FontSize = fontSize });
                 }
             }
         }
@@ -318,6 +321,9 @@ namespace OblaLio
         }
         public void SetParagraphProperties(IParagraphProperties paragraphProperties)
         {
+            if (paragraphProperties == null)
+                return;
+
             foreach (int fieldIndex in PublishedCompositeCrossSection.NoteFields)
             {
                 OblaLio.Annotations.INote note = GetNote(fieldIndex);
