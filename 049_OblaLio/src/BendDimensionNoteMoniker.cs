@@ -95,9 +95,8 @@ namespace OblaLio
 		public override bool ResolvesTo(IEvaluation eval)
 		{
 			IBendDimensionNote bendDimensionNote = eval as IBendDimensionNote;
-			// Uses reference equality (==) on the monikers rather than Equals, so an equal but
-			// distinct moniker instance does not match.
-			return bendDimensionNote != null && bendDimensionNote.Parent.Moniker == this.drawingViewMoniker && bendDimensionNote.ImplicitEvalIndex == this.originalNoteMoniker;
+			// Compares the monikers by value, so an equal but distinct moniker instance matches.
+			return bendDimensionNote != null && object.Equals(this.drawingViewMoniker, bendDimensionNote.Parent.Moniker) && object.Equals(this.originalNoteMoniker, bendDimensionNote.ImplicitEvalIndex);
 		}
 
 		/// <summary>
