@@ -34,7 +34,7 @@ namespace OblaLio.Configurations
             : base(other)
         {
             this.operation = other.operation;
-            this.targets = (IMoniker<IEvaluation>[])other.targets.Clone();
+            this.targets = other.targets == null ? null : (IMoniker<IEvaluation>[])other.targets.Clone();
             this.parameterValues = (object[])other.parameterValues.Clone();
             this.userInterfaceHelper = other.userInterfaceHelper;
         }
@@ -94,7 +94,7 @@ namespace OblaLio.Configurations
             {
                 // Callers get a read-only view; replacing targets must go through the setter so a
                 // backup is taken.
-                return (ICollection<IMoniker<IEvaluation>>)ListHelper.AsReadOnly<IMoniker<IEvaluation>>((IList<IMoniker<IEvaluation>>)this.targets);
+                return this.targets == null ? null : (ICollection<IMoniker<IEvaluation>>)ListHelper.AsReadOnly<IMoniker<IEvaluation>>((IList<IMoniker<IEvaluation>>)this.targets);
             }
             set
             {
