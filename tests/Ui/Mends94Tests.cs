@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// Mends of group g7 that a run can show: a GUID at the very end of a text is replaced
+    /// (Document), an external moniker with no target document can be hashed (ExternalMoniker),
+    /// definition-backed lists and dictionaries take values that have no ordering
+    /// (DefinitionList, DefinitionDictionary), and purging autosave indexes of a missing folder
+    /// does nothing (Autosave).
+    /// </summary>
+    public class Mends94Tests
+    {
+        [Fact]
+        public void AGuidThatIsTheWholeTextIsReplaced()
+        {
+            var oldGuid = Guid.NewGuid();
+            var newGuid = Guid.NewGuid();
+            var map = new Dictionary<Guid, Guid> { { oldGuid, newGuid } };
+
+            string text = global::OblaLio.Document.MultipleGuidSearchAndReplace(oldGuid.ToString(), map, out HashSet<Guid> unused);
+
+            Assert.Equal(newGuid.ToString(), text);
+            Assert.Empty(unused);
+        }
+
+        [Fact]
+        public void AnExternalMonikerWithNoTargetGoesIntoAHashSet()
+        {
+            var moniker = new ExternalMoniker<IEvaluation>(null, new PersistentId(Guid.NewGuid(), 7));
+
+            var set = new HashSet<object> { moniker };
+
+            Assert.Contains(moniker, set);
+        }
+
+        [Fact]
+        public void DefinitionListsAndDictionariesTakeValuesWithNoOrdering()
+        {
+            // A definition in no document: its backups are skipped.
+            var def = (Definition)FormatterServices.GetUninitializedObject(typeof(LooseDefinition));
+            object first = new object();
+            object second = new object();
+
+            IList<object> list = new DefinitionList<object>(def, new List<object> { first });
+            list[0] = second;
+            Assert.Same(second, list[0]);
+
+            var dictionary = new DefinitionDictionary<string, object>(def, new Dictionary<string, object> { { "a", first } });
+            dictionary["a"] = second;
+            Assert.Same(second, dictionary["a"]);
+        }
+
+        [Fact]
+        public void PurgingAutosaveIndexesOfAMissingFolderDoesNothing()
+        {
+            string old = UserSettings.Default.AutosaveLocation;
+            UserSettings.Default.AutosaveLocation = Path.Combine(Path.GetTempPath(), "no-such-autosave-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                new Autosave().PurgeAutosaveXML();
+            }
+            finally
+            {
+                UserSettings.Default.AutosaveLocation = old;
+            }
+        }
+
+        sealed class LooseDefinition : Definition
+        {
+            LooseDefinition() : base((OblaLio.Serialization.IDeserializationProxy)null) { }
+
+            public override IDefinition Clone()
+            {
+                return this;
+            }
+
+            public override IEvaluation CreateEvaluation(IEvalContext context)
+            {
+                return null;
+            }
+        }
+    }
+}
