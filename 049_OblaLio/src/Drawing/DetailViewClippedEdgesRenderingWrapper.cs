@@ -91,7 +91,7 @@ namespace OblaLio.Drawing
             {
                 // The count comes from the base rendering even when clipped hidden edges are
                 // skipped during enumeration, so the number of enumerated items can be smaller
-                // than Count.
+                // than this count.
                 if (this.baseRendering != null)
                 {
                     return this.baseRendering.WireRenderingCount;
@@ -104,7 +104,7 @@ namespace OblaLio.Drawing
         {
             get
             {
-                return this.WireRenderingCount;
+                return base.Count;
             }
         }
 
