@@ -135,7 +135,7 @@ namespace Idf.Reader
             {
                 string partName = importData.ComponentName + "_" + Resources.Board;
                 Extrusion extrusion = GetBoard(0).Shape.Extrusion;
-                double boardHeight = (extrusion.TopHeight - extrusion.BottomHeight) == 0 ? 0.0001 : extrusion.TopHeight * Header.Scale;
+                double boardHeight = (extrusion.TopHeight - extrusion.BottomHeight) == 0 ? extrusion.BottomHeight * Header.Scale + 0.0001 : extrusion.TopHeight * Header.Scale;
                 string val;
                 //iterate through all bodies on the part until it mateches the name and the lower
                 //face falls within the heigh of the part
@@ -982,7 +982,7 @@ namespace Idf.Reader
 
                     Point3D extPos = new Point3D(0, 0, extrusion.BottomHeight * Header.Scale);
                     Direction extDir = new Direction(0, 0, 1);
-                    double heightOfBoard = (extrusion.TopHeight - extrusion.BottomHeight) == 0 ? 0.0001 : extrusion.TopHeight * Header.Scale;
+                    double heightOfBoard = (extrusion.TopHeight - extrusion.BottomHeight) == 0 ? extrusion.BottomHeight * Header.Scale + 0.0001 : extrusion.TopHeight * Header.Scale;
                     Point3D origin = new Point3D(0, 0, heightOfBoard);
                     IPlane extrudedPlane = new Plane(extPos, m_plane.DirX, m_plane.DirY);
                     IList<ICollection<ITrimmedCurve>> curves = PointStruct.MakeTrimmedCurvesFromLoops(Matrix.CreateTranslation(new Vector(0.0, 0.0, extrusion.BottomHeight * Header.Scale)), curveCollection);
@@ -1237,7 +1237,7 @@ namespace Idf.Reader
                 Direction direction = new Direction(0, 0, 1);
                 // With a zero-thickness board, a tool height of 0.0001 is used so the subtraction
                 // still has a solid to cut with.
-                double heightOfBoard = (extrusion.TopHeight - extrusion.BottomHeight) == 0 ? 0.0001 : extrusion.TopHeight * Header.Scale;
+                double heightOfBoard = (extrusion.TopHeight - extrusion.BottomHeight) == 0 ? extrusion.BottomHeight * Header.Scale + 0.0001 : extrusion.TopHeight * Header.Scale;
                 Point3D point = new Point3D(0, 0, heightOfBoard);
                 IPlane plane = new Plane(position1, m_plane.DirX, m_plane.DirY);
                 IList<ICollection<ITrimmedCurve>> curves = PointStruct.MakeTrimmedCurvesFromLoops(Matrix.Identity, curveCollection);
