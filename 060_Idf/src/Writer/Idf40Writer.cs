@@ -200,7 +200,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             // The XY_Loc line ends without a trailing comma because it is the last field in the
             // pin block.
-            writer.WriteLine("{0} ({1}, {2})", IdfV40_KeyWords.XY_Loc, pin.XYLoc[0], pin.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2})", IdfV40_KeyWords.XY_Loc, pin.XYLoc[0], pin.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("),");
             Level--;
@@ -423,7 +423,7 @@ namespace Idf.Writer
                 writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Lock, footprint.Lock);
             }
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, footprint.XYLoc[0], footprint.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, footprint.XYLoc[0], footprint.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Side, footprint.Side == BoardSide.TOP ? "Top".Quote() : "Bottom".Quote());
             WriteTabs(Level);
@@ -708,7 +708,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Color, ConvertColor(text.Color));
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, text.XYLoc[0], text.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, text.XYLoc[0], text.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Text_String, text.TextString.Quote());
             WriteTabs(Level);
@@ -754,7 +754,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Units, figure.Units.Quote());
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, figure.XYLoc[0], figure.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, figure.XYLoc[0], figure.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Side, figure.BoardSide == BoardSide.TOP ? "Top".Quote() : "Bottom".Quote());
             WriteTabs(Level);
@@ -987,7 +987,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Testpoint, pad.Testpoint ? "True".Quote() : "False".Quote());
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, pad.XYLoc[0], pad.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, pad.XYLoc[0], pad.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Rotation, pad.Rotation);
             if (pad.Layers != null)
@@ -1032,7 +1032,7 @@ namespace Idf.Writer
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Shape_Type, hole.ShapeType.Quote());
             WriteOutline(hole.Outline);
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, hole.XYLoc[0], hole.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, hole.XYLoc[0], hole.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Rotation, hole.Rotation);
             if (hole.Span != null)
@@ -1195,7 +1195,7 @@ namespace Idf.Writer
             writer.WriteLine("(");
             WriteGeometryEntityBase(circle);
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, circle.XYLoc[0], circle.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, circle.XYLoc[0], circle.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1})", IdfV40_KeyWords.Radius, circle.Radius);
             WriteTabs(Level);
@@ -1337,7 +1337,7 @@ namespace Idf.Writer
             if (property.XYLoc != null)
             {
                 WriteTabs(Level);
-                writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, property.XYLoc[0], property.XYLoc[1]);
+                writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, property.XYLoc[0], property.XYLoc[1]));
             }
             // A value of zero is treated as absent, so a real zero height or value can never be
             // written.
@@ -1546,7 +1546,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Refdes, part.RefDes.Quote());
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, part.XYLoc[0], part.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, part.XYLoc[0], part.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Side, part.BoardSide == BoardSide.TOP ? "Top".Quote() : "Bottom".Quote());
             WriteTabs(Level);
@@ -1587,7 +1587,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Refdes, part.RefDes.Quote());
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, part.XYLoc[0], part.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, part.XYLoc[0], part.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Side, part.BoardSide == BoardSide.TOP ? "Top".Quote() : "Bottom".Quote());
             WriteTabs(Level);
@@ -1695,7 +1695,7 @@ namespace Idf.Writer
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Refdes, boardPartInstance.RefDes.Quote());
             WriteTabs(Level);
-            writer.WriteLine("{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, boardPartInstance.XYLoc[0], boardPartInstance.XYLoc[1]);
+            writer.WriteLine(String.Format(CultureInfo.InvariantCulture, "{0} ({1}, {2}),", IdfV40_KeyWords.XY_Loc, boardPartInstance.XYLoc[0], boardPartInstance.XYLoc[1]));
             WriteTabs(Level);
             writer.WriteLine("{0} ({1}),", IdfV40_KeyWords.Rotation, boardPartInstance.Rotation);
             WriteTabs(Level);
