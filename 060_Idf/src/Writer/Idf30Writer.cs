@@ -66,6 +66,7 @@ namespace Idf.Writer
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.WriteLine(ex.Message);
+                throw;
             }
         }
 
