@@ -26,7 +26,14 @@ namespace OblaLio.Api.V19
     public void Complete(UserInterface.AnimationResult result)
     {
       // Converts the internal result so that Completed handlers only ever see the public enum.
-      animator.OnCompleted(new AnimationCompletedEventArgs(result.ToExternal()));
+      try
+      {
+        animator.OnCompleted(new AnimationCompletedEventArgs(result.ToExternal()));
+      }
+      finally
+      {
+        Api.KeepAlive(animator, false);
+      }
     }
   }
 }
