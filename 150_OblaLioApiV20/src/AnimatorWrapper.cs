@@ -25,7 +25,14 @@ namespace OblaLio.Api.V20
     public void Complete(UserInterface.AnimationResult result)
     {
       // Converts the internal result so that Completed handlers only ever see the public enum.
-      animator.OnCompleted(new AnimationCompletedEventArgs(result.ToExternal()));
+      try
+      {
+        animator.OnCompleted(new AnimationCompletedEventArgs(result.ToExternal()));
+      }
+      finally
+      {
+        Api.KeepAlive(animator, false);
+      }
     }
   }
 }
