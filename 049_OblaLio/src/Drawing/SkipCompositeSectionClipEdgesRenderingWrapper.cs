@@ -93,15 +93,7 @@ namespace OblaLio.Drawing
         {
             get
             {
-                int count = 0;
-                using (var e = this.GetEnumerator())
-                {
-                    while (e.MoveNext())
-                    {
-                        count++;
-                    }
-                }
-                return count;
+                return base.Count;
             }
         }
 
