@@ -25,7 +25,6 @@ namespace RemoteTask
 
         protected object returnValue;
         protected bool success;
-        protected Exception lastError;
 
         public RemoteTaskStateEnum RemoteTaskState
         {
@@ -70,15 +69,14 @@ namespace RemoteTask
                 // take a single object[] parameter; passing parameters directly would spread it
                 // into four arguments.
                 returnValue = method.Invoke(s, new object[] { parameters });
-                lastError = null;
                 success = true;
             }
             catch (Exception ex)
             {
                 // Any failure in loading, lookup, construction or the call lands here; the
-                // exception is kept in lastError, the result is cleared and the Error state is reported.
+                // exception is traced, the result is cleared and the Error state is reported.
+                System.Diagnostics.Trace.WriteLine(ex);
                 returnValue = null;
-                lastError = ex;
                 RemoteTaskState = RemoteTaskStateEnum.Error;
                 success = false;
             }
