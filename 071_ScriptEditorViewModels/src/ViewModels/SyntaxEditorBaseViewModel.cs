@@ -387,23 +387,24 @@ namespace ScriptEditorViewModels.ViewModels
 
             public IDocumentScope Result(int? wait)
             {
-                if (CurrentTask == null)
+                var task = CurrentTask;
+                if (task == null)
                     return null;
 
                 //If no timeout, wait for the document to compile
                 if (wait == null)
                 {
                     //Wait for intellisense to come in.
-                    while (!CurrentTask.Wait(10))
+                    while (!task.Wait(10))
                         System.Windows.Forms.Application.DoEvents();
-                    return CurrentTask.Result;
+                    return task.Result;
                 }
                 //Otherwise wait the specified time and if the
                 //document hasn't compiled, continue
-                if (!CurrentTask.Wait(wait.Value))
+                if (!task.Wait(wait.Value))
                     return null;
 
-                return CurrentTask?.Result;
+                return task.Result;
             }
 
             public void StartNew(IDocument document, IDictionary<ITypeCastKey, ITypeCast> typeCasts)
