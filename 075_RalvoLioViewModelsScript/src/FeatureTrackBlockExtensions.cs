@@ -27,9 +27,9 @@ namespace RalvoLio.ViewModels.Script
         {
             if (block == null) return null;
             var previous = block.PreviousBlock;
-            // A parent is returned even when suppressed, because the suppressed check below only
-            // runs on the sibling path.
-            if (previous == null) return block.Parent;
+            // A suppressed parent is skipped by recursing from it, in the same way as a suppressed
+            // sibling below.
+            if (previous == null) return ignoreSuppressed && block.Parent?.State == UndoState.Suppressed ? block.Parent.GetPreviousBlockFlattened(true, onlyVisible) : block.Parent;
             var next = previous.GetLastChild(ignoreSuppressed, onlyVisible);
             while (next != null)
             {
