@@ -18,10 +18,17 @@ namespace Melmedex.Subscription.Wpf.Module.ViewModel
         private readonly string _productId;
         private readonly MainViewModel.ChangeCallback _callback;
 
-        public UserViewModel User { get; set; }
+        private UserViewModel _user;
+
+        public UserViewModel User
+        {
+            get => _user;
+            set => SetProperty(ref _user, value);
+        }
 
         private Uri _subscriptionPortal;
         private bool _isActiveMode;
+        private bool _isDeactivatedMode = true;
         private string _licenseType;
         private string _subscriptionRenewalPeriod;
         private TimeSpan _subscriptionExpiry;
@@ -79,10 +86,18 @@ namespace Melmedex.Subscription.Wpf.Module.ViewModel
         public bool IsActivatedMode
         {
             get => _isActiveMode;
-            set => SetProperty(ref _isActiveMode, value);
+            set
+            {
+                SetProperty(ref _isActiveMode, value);
+                IsDeactivatedMode = !value;
+            }
         }
        
-        public bool IsDeactivatedMode => !_isActiveMode;
+        public bool IsDeactivatedMode
+        {
+            get => _isDeactivatedMode;
+            private set => SetProperty(ref _isDeactivatedMode, value);
+        }
 
         public string LicenseType {
             get => _licenseType;
