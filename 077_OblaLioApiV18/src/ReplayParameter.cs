@@ -86,6 +86,8 @@ namespace OblaLio.Api.V18
       get
       {
         // Non-numeric values report Unitless, as do values with no value type.
+        if (item == null)
+          return DimensionType.Unitless;
         INumericalExpressionValue prim = item.__Parameter.Parameter.Value
           as INumericalExpressionValue;
         if (prim == null)
@@ -108,6 +110,8 @@ namespace OblaLio.Api.V18
       get
       {
         // Doesn't work for non-doubles
+        if (item == null)
+          return 0;
         INumericalExpressionValue num = item.__Parameter.Parameter.Value
           as INumericalExpressionValue;
 
@@ -143,6 +147,8 @@ namespace OblaLio.Api.V18
       set
       {
         // A null script parameter makes the set do nothing, without an error.
+        if (item == null)
+          return;
         IScriptParameter scriptParameter = item.__Parameter.Parameter;
         if (scriptParameter == null)
           return;
