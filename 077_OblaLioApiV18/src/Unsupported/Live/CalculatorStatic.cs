@@ -87,9 +87,14 @@ namespace OblaLio.Api.V18.Unsupported.Live
         ScResultType internalResultType = resultType.ToInternal();
         ScIntegrantType internalIntegrantType = integrantType.ToInternal();
         ScComponentType internalComponentType = componentType.ToInternal();
-        // Direction types become unit axes; Arbitrary also becomes the X axis, and an unknown
-        // value becomes the zero vector.
+        // Direction types become unit axes; Arbitrary uses the supplied direction (the X axis when
+        // none is given), and an unknown value becomes the zero vector.
         Vector3 internalDirectionType = CalculationDirectionTypeHelper.ToInternal(directionType);
+        if (directionType == DirectionType.Arbitrary && direction != null)
+        {
+          Direction dir = (Direction)direction;
+          internalDirectionType = new Vector3((float)dir.X, (float)dir.Y, (float)dir.Z);
+        }
         ScDiscreteOperatorType internalDiscreteType = discreteType.ToInternal();
         ScStatisticalOperatorType internalStatisticalType = statisticalType.ToInternal();
         global::ApolloAdapter.CalculatorDisplayType internalDisplayType = displayType.ToInternal();
