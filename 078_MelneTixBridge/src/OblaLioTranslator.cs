@@ -321,6 +321,8 @@ namespace MelneTixBridge
             var docName = !string.IsNullOrEmpty(activeDocument.Path) ? Path.GetFileName(activeDocument.Path) : activePart.Name;
 
             var saveDialog = new SaveFileDialog();
+            try
+            {
             #region savelocation
 
             // A saved folder that no longer exists is ignored, and the dialog uses its own
@@ -416,6 +418,11 @@ namespace MelneTixBridge
                 // Save the file path
                 Properties.Settings.Default.Save();
                 saveFileName = filename;
+            }
+            }
+            finally
+            {
+                saveDialog.Dispose();
             }
 
             return true;
