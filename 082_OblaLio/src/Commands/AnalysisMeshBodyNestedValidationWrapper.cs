@@ -205,9 +205,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             AnalysisMeshBodyNestedValidationWrapper otherMeshWrapper = otherWrapper as AnalysisMeshBodyNestedValidationWrapper;
-            // The null check is on the argument, not the cast result. A wrapper of another type is
-            // not caught here and fails at the first field access instead.
-            if (otherWrapper == null)
+            // The null check is on the cast result, not the argument. A wrapper of another type is
+            // caught here as well.
+            if (otherMeshWrapper == null)
             {
                 throw new NotPossibleException();
             }
