@@ -94,9 +94,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             AnalysisMeshEdgeNestedValidationWrapper otherMeshWrapper = otherWrapper as AnalysisMeshEdgeNestedValidationWrapper;
-            // Checks the argument, not the cast result, so a wrapper of another type fails on
+            // Checks the cast result, so a wrapper of another type is rejected before
             // field access.
-            if (otherWrapper == null)
+            if (otherMeshWrapper == null)
             {
                 throw new NotPossibleException();
             }
