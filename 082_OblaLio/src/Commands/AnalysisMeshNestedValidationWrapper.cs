@@ -21,9 +21,9 @@ namespace OblaLio.Commands
         {
             // The allowed gap is a fraction of the baseline, truncated to int. With a baseline of
             // 1000 and accuracy 0.05, up to 50 is accepted; with a baseline of 10 and accuracy
-            // 0.05, the gap becomes 0, so an exact match is required. With a negative baseline the
-            // gap is negative, so even equal values fail.
-            int allowedDifference = (int)(baseValue * UserSettings.Default.JournalSettings.MeshStatisticsAccuracy);
+            // 0.05, the gap becomes 0, so an exact match is required. A negative baseline uses
+            // the size of the baseline.
+            int allowedDifference = (int)(Math.Abs(baseValue) * UserSettings.Default.JournalSettings.MeshStatisticsAccuracy);
             return (Math.Abs(baseValue - compareValue) <= allowedDifference);
         }
 
@@ -36,8 +36,8 @@ namespace OblaLio.Commands
         protected bool CompareWithTolerance(double baseValue, double compareValue)
         {
             // Same relative rule without truncation. A baseline of 0 needs an exact match, and a
-            // negative baseline (for example a negative metric) makes every comparison fail.
-            double allowedDifference = baseValue * UserSettings.Default.JournalSettings.MeshStatisticsAccuracy;
+            // negative baseline (for example a negative metric) uses the size of the baseline.
+            double allowedDifference = Math.Abs(baseValue) * UserSettings.Default.JournalSettings.MeshStatisticsAccuracy;
             return (Math.Abs(baseValue - compareValue) <= allowedDifference);
         }
     }
