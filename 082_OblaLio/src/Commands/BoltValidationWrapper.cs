@@ -262,6 +262,11 @@ namespace OblaLio.Commands
                 result.AddDifference(nameof(IsBlind), PropertyDifference.Type.Primary);
             }
 
+            if (sourcePartName != other.sourcePartName)
+            {
+                result.AddDifference(nameof(SourcePartName), PropertyDifference.Type.Primary);
+            }
+
             // EqualLengths receives nullable values, so a missing measure on one side is passed to
             // it as null.
             if (!EqualLengths(diameter, other.diameter))
