@@ -1132,7 +1132,7 @@ namespace OblaLio.Commands
 
                     //for dimensional constraints, it is a must that any subset of the selection list continue to satisfy the target constraints
                     //applying coincidence/tangent on end points will match corresponding ends
-                    if (constraintType != ConstraintType.Concentric || constraintType != ConstraintType.Tangent) 
+                    if (constraintType != ConstraintType.Concentric && constraintType != ConstraintType.Tangent) 
                     {
                         if (targetSelection.CurveEval is ISketchCurve oldCurve)
                         {
@@ -1165,7 +1165,7 @@ namespace OblaLio.Commands
 
                 //for dimensional constraints, it is a must that any subset of the selection list continue to satisfy the target constraints
                 //applying coincidence/tangent on end points will match corresponding ends
-                if (constraintType != ConstraintType.Concentric || constraintType != ConstraintType.Tangent) 
+                if (constraintType != ConstraintType.Concentric && constraintType != ConstraintType.Tangent) 
                 {
                     if (toolSelection.CurveEval is ISketchCurve oldCurve)
                     {
@@ -1211,9 +1211,9 @@ namespace OblaLio.Commands
                 DeleteConstraintsOnEndsToPrune(curveTable);
             }
 
-            // All() stops at the first false, but CollectCurveConstraints returns false only for
-            // curves already excluded above.
-            return allCurves.All(candidateCurve => CollectCurveConstraints(candidateCurve, true));
+            // Every curve is collected, even after a false result such as for a generated curve.
+            var collectedResults = allCurves.Select(candidateCurve => CollectCurveConstraints(candidateCurve, true)).ToList();
+            return collectedResults.All(result => result);
         }
 
         private void DeleteConstraintsOnEndsToPrune(ModifiedCurveTable curveTable)
