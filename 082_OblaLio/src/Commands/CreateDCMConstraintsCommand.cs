@@ -151,9 +151,9 @@ namespace OblaLio.Commands
                 return;
             }
 
-            // Only the last proxy is passed to the solver, and conflicting constraints are deleted
+            // All created proxies are passed to the solver, and conflicting constraints are deleted
             // rather than failing the solve.
-            dcmProviderProxy.EvaluateSoftDCM(new List<ISCSketchConstraintProxy>{ (ISCSketchConstraintProxy)CreatedConstraintProxies.Last() }, DCMSolveMode.DeleteOnConflict);
+            dcmProviderProxy.EvaluateSoftDCM(CreatedConstraintProxies.Cast<ISCSketchConstraintProxy>().ToList(), DCMSolveMode.DeleteOnConflict);
 
             var tableDictionary = DCMSketchCurveProxyHelper.GetModifiedCurveTable(dcmProviderProxy);
 
