@@ -16,14 +16,19 @@ namespace OblaLio.Commands
     {
         public static CustomObjectField Create(string name, object value)
         {
+            if (value == null)
+            {
+                return null;
+            }
+
             Type t = value.GetType();
             if (t.IsArray)
             {
-                object[] arrayValues = value as object[];
+                Array arrayValues = (Array) value;
                 CustomObjectField[] array = new CustomObjectField[arrayValues.Length];
                 for (int i = 0; i < arrayValues.Length; i++)
                 {
-                    CustomObjectField itemField = Create(name + "[" + i + "]", arrayValues[i]);
+                    CustomObjectField itemField = Create(name + "[" + i + "]", arrayValues.GetValue(i));
                     if (itemField != null)
                     {
                         array[i] = itemField;
@@ -182,7 +187,7 @@ namespace OblaLio.Commands
             object[] otherValue = new object[length];
             for (int i = 0; i < length; i++)
             {
-                otherValue[i] = otherArrayField.Value[i].Value;
+                otherValue[i] = otherArrayField.Value[i] == null ? null : otherArrayField.Value[i].Value;
             }
 
             return customObject.Validate(otherArrayField.Name, otherValue);
