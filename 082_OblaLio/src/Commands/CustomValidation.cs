@@ -86,7 +86,7 @@ namespace OblaLio.Commands {
                 foreach( ValidationMatch match in this.matches ) {
                     if( match.DifferentPropertyList.Count == 1 && match.DifferentPropertyList.FirstOrDefault() == "DocumentName" ) {
                         //ignore document name differences
-                        return false;
+                        continue;
                     }
                     if( match.MatchType != MatchType.Exact )
                         return true;
@@ -177,6 +177,8 @@ namespace OblaLio.Commands {
             writer.WriteEndElement();
 
             foreach( ValidationMatch match in this.Matches ) {
+                if( match.Actual == null || match.Expected == null )
+                    continue;
                 // Property names come from the actual wrapper, so properties that only the
                 // expected wrapper declares are not written.
                 foreach( string prop in match.Actual.PropertyNames ) {
@@ -217,6 +219,8 @@ namespace OblaLio.Commands {
             sb.AppendLine( string.Format( "\tObject Count: Expected {0},\tActual {1},\t{2}", this.ExpectedCount, this.ActualCount, this.ExpectedCount == this.ActualCount ? "SUCCESS" : "FAILURE" ) );
             sb.AppendLine( string.Format( "\tObject Order: Expected {0},\tActual {1},\t{2}", StringHelper.CreateList( this.ExpectedStringList ), StringHelper.CreateList( this.ActualStringList ), !AnyMismatches ? "SUCCESS" : "FAILURE" ) );
             foreach( ValidationMatch match in this.Matches ) {
+                if( match.Actual == null || match.Expected == null )
+                    continue;
                 sb.AppendLine( string.Format( "\tMatch {0}", match.Actual.Subject ) );
                 foreach( string prop in match.Actual.PropertyNames ) {
                     if( !TryGetPropertyValueWithHierarchy( match.Actual, prop, out object actualValue ) )
@@ -876,10 +880,10 @@ namespace OblaLio.Commands {
             if( this.FontName != otherBarcodeWrapper.FontName )
                 matchResult.AddDifference( "FontName", PropertyDifference.Type.Secondary );
 
-            // Reported under the name "Text", not "Data". Report lookups by that name do not find
-            // the Data property.
+            // Reported under the name "Data", so report lookups by that name find the Data
+            // property.
             if( this.Data != otherBarcodeWrapper.Data )
-                matchResult.AddDifference( "Text", PropertyDifference.Type.Primary );
+                matchResult.AddDifference( "Data", PropertyDifference.Type.Primary );
 
             if( this.Type != otherBarcodeWrapper.Type )
                 matchResult.AddDifference( "Type", PropertyDifference.Type.Primary );
