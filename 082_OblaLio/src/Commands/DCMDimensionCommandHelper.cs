@@ -167,16 +167,21 @@ namespace OblaLio.Commands
                             OblaLio.Sketch.DCMSketchCurveProxyHelper.InitializeDCMReferenceGeometry(parentDatum, evaluation);
                         }
                     }
-                    // A point item is sent as the curve point at the item's origin. The cast has
-                    // no null check, so a determinant that is not an ISegment throws here.
+                    // A point item is sent as the curve point at the item's origin, or as the
+                    // vertex itself when the determinant is a point, not a segment.
                     if (pointGeom != null)
                     {
                         var segmentPoint = (evaluation as ISegment)
-                            .GetCurvePoint(pointGeom.Origin);
+                            ?.GetCurvePoint(pointGeom.Origin);
                         if (segmentPoint != null)
                         {
                             sketchReferences.Add(
                                 SketchSelection.Create(parentDatum, segmentPoint));
+                        }
+                        else if (evaluation is IDatumPoint vertexPoint)
+                        {
+                            sketchReferences.Add(
+                                SketchSelection.Create(parentDatum, vertexPoint));
                         }
                     }
                     else if (evalProxy != null)
