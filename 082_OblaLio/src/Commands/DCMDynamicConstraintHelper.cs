@@ -97,9 +97,8 @@ namespace OblaLio.Commands
 			}
 
 			// The axis-aligned path runs only if both lists hold two lines. When just one list
-			// does, e.g. two lines along X and two at 45°, this test is false and the code goes on
-			// to index yLines[1], which throws.
-			if (xLines.Count !=2 && yLines.Count != 2)
+			// does, e.g. two lines along X and two at 45°, the non-axis-aligned path is used.
+			if (xLines.Count !=2 || yLines.Count != 2)
 			{
 				return CreateNonAxisAlignedSquareConstraints(sketchCurves, rootContext, currentContext);
 			}
@@ -217,14 +216,14 @@ namespace OblaLio.Commands
 				return false;
 			}
 
-			// Returns false when the lines form a rectangle (0∥2, 1∥3, 0⊥1), so only four lines
-			// that are not in that pattern can reach the equal-length test below.
-			if (axesList[0].Direction.IsParallelTo(axesList[2].Direction))
-				if (axesList[1].Direction.IsParallelTo(axesList[3].Direction))
-					if (axesList[0].Direction.IsPerpendicularTo(axesList[1].Direction))
-					{
-						return false;
-					}
+			// Returns false unless the lines form a rectangle (0∥2, 1∥3, 0⊥1), so only four lines
+			// in that pattern can reach the equal-length test below.
+			if (!axesList[0].Direction.IsParallelTo(axesList[2].Direction)
+				|| !axesList[1].Direction.IsParallelTo(axesList[3].Direction)
+				|| !axesList[0].Direction.IsPerpendicularTo(axesList[1].Direction))
+			{
+				return false;
+			}
 
 			var length = sketchCurves.GetFirstMember().TrimmedCurve.Length;
 
