@@ -529,9 +529,8 @@ namespace OblaLio.Commands
             // The reflection of the first point must land on exactly the point chosen second.
             if (curvePoint == null || !dimensionSelections[1].Evaluation.Equals(curvePoint))
                 return false;
-            // True only when the first point is also unchanged by the reflection, that is, it lies
-            // on the mirror line.
-            return point.Equals(mirrorPoint);
+            // The first point's reflection matches the second point, so the pair is symmetric.
+            return true;
         }
     }
 }
