@@ -44,11 +44,11 @@ namespace OblaLio.Commands
 
         /// <summary>
         /// Filters out null and deleted curves, since the modification may remove curves it
-        /// created. This dereferences curveModificationCommand without a null check.
+        /// created. Without a wrapped command, the collection is empty.
         /// </summary>
         public System.Collections.Generic.ICollection<ISketchCurve> CreatedOrModifiedCurves
         {
-            get { return curveModificationCommand.CreatedOrModifiedCurves.Where(createdOrModifiedCurve => createdOrModifiedCurve != null && !createdOrModifiedCurve.IsDeleted).ToList(); }
+            get { if (curveModificationCommand == null) return new List<ISketchCurve>(); return curveModificationCommand.CreatedOrModifiedCurves.Where(createdOrModifiedCurve => createdOrModifiedCurve != null && !createdOrModifiedCurve.IsDeleted).ToList(); }
         }
 
         public string Name
