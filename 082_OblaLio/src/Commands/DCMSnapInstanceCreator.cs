@@ -80,9 +80,9 @@ namespace OblaLio.Commands
 					return;
 				} //check sketchCurve not null
 
-				// Only one side has to be a circle. A line snapped to a circle, or a circle drawn
-				// against a line, still records EqualRadiusCurves.
-				if(sketchCurve.ProxyTrimmedCurve.Curve.IsGeometry<OblaLio.Geometry.ICircle>() || trimmedCurve.Curve.IsGeometry<OblaLio.Geometry.ICircle>()) {
+				// Both sides have to be circles. A line snapped to a circle, or a circle drawn
+				// against a line, records nothing.
+				if(sketchCurve.ProxyTrimmedCurve.Curve.IsGeometry<OblaLio.Geometry.ICircle>() && trimmedCurve.Curve.IsGeometry<OblaLio.Geometry.ICircle>()) {
 					OblaLio.Sketch.DCMSnapInstanceType snapType = OblaLio.Sketch.DCMSnapInstanceType.EqualRadiusCurves;
 					OblaLio.Sketch.DCMSnapInstanceOnCurveCreation dcmSnap = new OblaLio.Sketch.DCMSnapInstanceOnCurveCreation(sketchCurve, null, trimmedCurve, snapType);
 					this.snapManager.AddDCMSnap(dcmSnap);
