@@ -287,9 +287,9 @@ namespace OblaLio.Commands
                 if (deducedConstraintOfList != constraintToEvaluate && deducedConstraintOfList.Type == DCMConstraintType.POINT_TO_POINT)
                 {
                     IList<IDCMGeometry> listToCheck = deducedConstraintOfList.GetDeducedConstraintGeometries();
-                    if (listToCheck[0].Identify() == DCMGeometryType.POINT || listToCheck[1].Identify() == DCMGeometryType.POINT)
+                    if (listToCheck[0].Identify() == DCMGeometryType.POINT && listToCheck[1].Identify() == DCMGeometryType.POINT)
                     {
-                        // Superseded when another point-to-point constraint involving a point
+                        // Superseded when another point-to-point constraint between two points
                         // shares either geometry; the first match found wins.
                         if (listToCheck.Contains(constraintTypeGeometryList[0]) || listToCheck.Contains(constraintTypeGeometryList[1]))
                         {
