@@ -362,7 +362,7 @@ namespace OblaLio.Commands
                         ICollection<IFace> protrusionCaps = FindProtrusionCapFaces(body, faces);
                         // A body that is not closed has no cap faces, so the plain copy is
                         // returned without patching.
-                        if (protrusionCaps.Count == 0)
+                        if (copy == null || protrusionCaps.Count == 0)
                             return copy;
 
                         // The buffered block and transaction together let each failure below
@@ -458,9 +458,9 @@ namespace OblaLio.Commands
                         INominalBody newNomBody = NominalBody.Create(nomBody.GetParent<IPart>(), result);
                         bodyAppearanceHelper.Apply(newNomBody);
                     }
-                    // The copied body only served as a source for the separated results and is
-                    // released once they have been wrapped.
-                    copiedBody.Dispose();
+                    // The part left in the copied body is wrapped as a new nominal body as well.
+                    INominalBody remainingNomBody = NominalBody.Create(nomBody.GetParent<IPart>(), copiedBody);
+                    bodyAppearanceHelper.Apply(remainingNomBody);
                     nomBody.Delete();
                     transaction.Commit();
                 }
