@@ -113,6 +113,7 @@ namespace OblaLio.Commands
                             adjustedCps = new Set<Pair<int, int>>();
                             foreach (var controlPoint in controlPoints)
                                 adjustedCps.Add(controlPoint.AbsoluteIndex);
+                            map[faceGroup.Key] = adjustedCps;
                         }
                         NominalFaceGeometry faceGeom = new NominalFaceGeometry(master, nurbsSurface, master.IsReversed, (Func<ParamUV, ParamUV>)(p => p));
                         // When copying, a separate body is built from the new geometry and its
