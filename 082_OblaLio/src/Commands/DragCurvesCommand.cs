@@ -899,9 +899,11 @@ namespace OblaLio.Commands
                         copyAndPasteCurvesMap.TryGetValue(selectedPoint.Parent, out copiedCurve);
                         if (copiedCurve == null)
                             continue;
-                        // The point key may be null if the copied curve has no point at the
+                        // The point is skipped if the copied curve has no point at the
                         // transformed location.
-                        dimensionSelections[copiedCurve.GetCurvePoint(dragTransform * selectedPoint.Point)] = null;
+                        ICurvePoint copiedPoint = copiedCurve.GetCurvePoint(dragTransform * selectedPoint.Point);
+                        if (copiedPoint != null)
+                            dimensionSelections[copiedPoint] = null;
                     }
 
                     IDatumLine datumLine = selection.Evaluation as IDatumLine;
@@ -1279,10 +1281,13 @@ namespace OblaLio.Commands
 
                             // These extreme points perpendicular to the ray are candidate tangent
                             // contacts for the dragged line.
-                            snapCurve.TryGetExtremePoint(direction, rayLine.Direction, guidePlane.DirZ, out var startCurvePoint);
-                            snapCurve.TryGetExtremePoint(-direction, rayLine.Direction, guidePlane.DirZ, out var endCurvePoint);
+                            var extremePoints = new List<Point3D>();
+                            if (snapCurve.TryGetExtremePoint(direction, rayLine.Direction, guidePlane.DirZ, out var startCurvePoint))
+                                extremePoints.Add(startCurvePoint);
+                            if (snapCurve.TryGetExtremePoint(-direction, rayLine.Direction, guidePlane.DirZ, out var endCurvePoint))
+                                extremePoints.Add(endCurvePoint);
 
-                            foreach (Point3D p in Walk.Over(startCurvePoint, endCurvePoint))
+                            foreach (Point3D p in extremePoints)
                             {
                                 var onTrimCurve = snapCurve.ProjectPoint(p);
                                 var onMovingCurve = rayLine.ProjectPoint(p);
@@ -1681,6 +1686,8 @@ namespace OblaLio.Commands
             }
             else
             {
+                if (startRay != null)
+                    guidePlane.TryGetPointInPlane(startRay, out startPoint);
                 for (var i = 0; i < snapPoints.Count; i++)
                 {
                     var testValue = GetSnapForSnapPoint(newTranslation, baseResult, snapPoints[i]);
