@@ -71,9 +71,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             EdgeNestedValidationWrapper otherEdgeWrapper = otherWrapper as EdgeNestedValidationWrapper;
-            // Checks the argument, not the cast result, so an edge wrapper of another type fails
-            // on field access.
-            if (otherWrapper == null)
+            // Checks the cast result, so a wrapper of another type is rejected
+            // before field access.
+            if (otherEdgeWrapper == null)
             {
                 throw new NotPossibleException();
             }
