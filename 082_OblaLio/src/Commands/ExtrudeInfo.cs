@@ -231,7 +231,7 @@ namespace OblaLio.Commands
                     // throws here rather than being skipped.
                     SourceModelerFace = ((IDesignFace)value).ModelerFace;
                     foreach (INominalEdge edge in value.Edges)
-                        SourceModelerEdges[edge] = ((IDesignEdge)edge).ModelerEdge;
+                        SourceModelerEdges[(IDesignEdge)edge] = ((IDesignEdge)edge).ModelerEdge;
                 }
             }
         }
