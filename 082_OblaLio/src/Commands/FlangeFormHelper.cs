@@ -25,6 +25,7 @@ namespace OblaLio.Commands
             IVertex p3 = null;
             IVertex p4 = null;
             List<INominalEdge> edges = new List<INominalEdge>(nomEdges);
+            var groupEnds = new Dictionary<IList<INominalEdge>, IVertex[]>();
             // Each pass first grows every existing group as far as it will go, then seeds a new
             // group from the first remaining edge; dead edges are dropped without seeding. An
             // empty input returns false with no groups.
@@ -32,6 +33,11 @@ namespace OblaLio.Commands
             {
                 foreach (var group in sortedGroups)
                 {
+                    IVertex[] ends = groupEnds[group];
+                    p1 = ends[0];
+                    p2 = ends[1];
+                    p3 = ends[2];
+                    p4 = ends[3];
                     // Bounded by the edge count at the start of the sweep, since each successful
                     // sweep removes at least one edge; a sweep that joins nothing ends the loop
                     // early.
@@ -105,6 +111,7 @@ namespace OblaLio.Commands
                             break;
                         }
                     }
+                    groupEnds[group] = new[] { p1, p2, p3, p4 };
                 }
 
 
@@ -127,6 +134,7 @@ namespace OblaLio.Commands
                         group.Add(edges[0]);
                         edges.Remove(edges[0]);
                         sortedGroups.Add(group);
+                        groupEnds[group] = new[] { p1, p2, p3, p4 };
                     }
                     else
                     {
