@@ -82,9 +82,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             FrameNestedValidationWrapper otherFrameWrapper = otherWrapper as FrameNestedValidationWrapper;
-            // Checks the argument, not the cast result, so a frame wrapper of another type fails
-            // on field access.
-            if (otherWrapper == null)
+            // Checks the cast result, so a wrapper of another type is rejected before field
+            // access.
+            if (otherFrameWrapper == null)
             {
                 throw new NotPossibleException();
             }
