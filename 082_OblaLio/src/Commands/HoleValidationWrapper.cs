@@ -207,7 +207,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			HoleValidationWrapper otherHoleWrapper = otherWrapper as HoleValidationWrapper;
-			if (otherWrapper == null)
+			if (otherHoleWrapper == null)
 			{
 				throw new NotPossibleException();
 			}
