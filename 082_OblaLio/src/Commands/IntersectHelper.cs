@@ -273,6 +273,7 @@ namespace OblaLio.Commands
                 bool failed = false;
 
                 CopyBodyTracer tracer = new CopyBodyTracer();
+                List<INominalBody> resultNomBodies = new List<INominalBody>();
                 foreach (INominalBody originTargetNomBody in targetNomBodies)
                 {
                     task.Step(Properties.Resources.ProgressIntersectingBodies);
@@ -309,10 +310,10 @@ namespace OblaLio.Commands
                         failed = true;
                     }
 
-                    targetNomBodies = currentResults.NominalBodies;
+                    resultNomBodies.AddRange(currentResults.NominalBodies);
                 }
 
-                results.AddBodies(targetNomBodies);
+                results.AddBodies(resultNomBodies);
                 if (options.KeepToolBodies)
                 {
                     results.AddBodies(toolNomBodies);
