@@ -488,7 +488,7 @@ namespace OblaLio.Commands
 
             //Select second point to create proper direction
             //Distance between face normal line and point shouldn't be too little
-            for (int i = 0; i < this.PointsCount; i++)
+            for (int i = 0; i < this.points.Count; i++)
             {
                 // A point too close to the normal line origin would give a near-zero X axis, so
                 // the first point beyond 8 times LengthAccuracy is used.
@@ -824,9 +824,8 @@ namespace OblaLio.Commands
         private IList<BlendPoint> GetPointsOnSectionCurve(ITrimmedCurve secTc, Matrix faceTransfInv)
         {
             IList<BlendPoint> pointsOnEdge = new List<BlendPoint>();
-            // Iterates up to PointsCount, which indexes Points directly. Callers rely on
-            // PointsCount matching Points.Count.
-            for (int i = 0; i < this.PointsCount; i++)
+            // Iterates over every entry of Points.
+            for (int i = 0; i < this.Points.Count; i++)
             {
                 BlendPoint bp = this.Points[i];
                 //Points could have discrepancy between self and surface/test curve
