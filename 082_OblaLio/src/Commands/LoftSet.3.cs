@@ -349,7 +349,7 @@ namespace OblaLio.Commands
             if (!double.IsNaN(nextSection.Point.X) && !double.IsNaN(nextSection.Point.Y) &&
                 !double.IsNaN(nextSection.Point.Z))
             {
-                startPoint = edge.ProjectPoint(nextSection.Point).Point;
+                startPoint = transform * edge.ProjectPoint(transform.Inverse * nextSection.Point).Point;
 
                 Direction baseBaseDir = Direction.Zero;
                 ICollection<ISurfaceCurveIntPoint> intPoints = EmptyCollection<ISurfaceCurveIntPoint>.Default;
@@ -529,7 +529,7 @@ namespace OblaLio.Commands
                     var newPointLoc = transform * edge.EvalProportion(newPointPar).Point;
 
                     var blendPoint = new BlendPoint(newPointLoc, BlendPointType.Soft);
-                    blendPoint.Param = edge.ProjectPointToCurve(newPointLoc).Param;
+                    blendPoint.Param = edge.ProjectPointToCurve(transform.Inverse * newPointLoc).Param;
 
                     section.Points.Add(blendPoint);
 
@@ -592,15 +592,15 @@ namespace OblaLio.Commands
 
                 // The offsets alternate between forward and backward, and both directions wrap
                 // modulo SectionsCount.
-                if (i % 2 == 0 || i < 0)
+                if (i <= 0)
                 {
                     i = Math.Abs(i) + 1;
-                    nextSecNum = secNum + i < SectionsCount ? secNum + i : secNum + i - SectionsCount;
+                    nextSecNum = (secNum + i) % SectionsCount;
                 }
                 else
                 {
                     i = -Math.Abs(i);
-                    var tmp = secNum + i;
+                    var tmp = (secNum + i) % SectionsCount;
                     if (tmp >= 0)
                     {
                         nextSecNum = tmp;
@@ -660,6 +660,7 @@ namespace OblaLio.Commands
                 foreach (var curEdge in face.Edges)
                 {
                     var curMid = curEdge.MidPoint;
+                    nextMid = nextEdge.MidPoint;
                     var curStart = curEdge.StartPoint;
                     var curEnd = curEdge.EndPoint;
 
@@ -787,7 +788,7 @@ namespace OblaLio.Commands
                         var newPointLoc = transform * mappedEdge.EvalProportion(newPointPar).Point;
 
                         var blendPoint = new BlendPoint(newPointLoc, BlendPointType.Soft);
-                        blendPoint.Param = mappedEdge.ProjectPointToCurve(newPointLoc).Param;
+                        blendPoint.Param = mappedEdge.ProjectPointToCurve(transform.Inverse * newPointLoc).Param;
 
                         currentSection.Points.Add(blendPoint);
 
