@@ -137,6 +137,14 @@ namespace OblaLio.Commands
                     else
                     {
                         points[0] = lSec.VergesStandaloneCurvesInner.First;
+                        if (!starEqualsEndStandalone)
+                        {
+                            points[ptc - 1] = lSec.VergesStandaloneCurvesInner.Second;
+                        }
+                        else if (ptc > 1)
+                        {
+                            points[ptc - 1] = sCurves[ptc - 1].First.StartPoint;
+                        }
                     }
                 }
                 else
@@ -159,7 +167,7 @@ namespace OblaLio.Commands
                             {
                                 points[0] = lSec.VergesStandaloneCurves.First;
                             }
-                            else if (!TrimmedCurve.IsClosed(fThinStandaloneCurve))
+                            else if (!TrimmedCurve.IsClosed(fThinStandaloneCurve) || (cc == null && loftSections[secNum - 1].CenterOfMass.Equals(lSec.CenterOfMass)))
                             {
                                 points[0] = lSec.VergesStandaloneCurves.First;
                             }
@@ -619,11 +627,11 @@ namespace OblaLio.Commands
                     nfc = refersec.StandaloneCurves;
                     pfc = previouscs.StandaloneCurves;
                 }
-                if (refersec.Points.Count != previouscs.Points.Count)
+                if ((isForInner ? refersec.PointsInner.Count : refersec.Points.Count) != (isForInner ? previouscs.PointsInner.Count : previouscs.Points.Count))
                 {
                     // Only a deficit is filled; when the section already has more points than its
                     // neighbour, diffPointCount is not positive and the loop below adds nothing.
-                    int diffPointCount = previouscs.Points.Count - refersec.Points.Count;
+                    int diffPointCount = (isForInner ? previouscs.PointsInner.Count : previouscs.Points.Count) - (isForInner ? refersec.PointsInner.Count : refersec.Points.Count);
                     List<ITrimmedCurve> sortedcurves = new List<ITrimmedCurve>();
 
                     // Distinct curves are kept in ascending length order by insertion, so the last
