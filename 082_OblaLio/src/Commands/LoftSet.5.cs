@@ -719,9 +719,8 @@ namespace OblaLio.Commands
                         }
                         else if (!GeometryComparisonHelper.CoincidentForms(intersection, commonAxis))
                         {
-                            // This returns true with the first axis still set, even though the
-                            // planes do not share one line.
-                            return true;
+                            // The planes do not share one line, so no common axis exists.
+                            return false;
                         }
 
                         break;
@@ -775,15 +774,20 @@ namespace OblaLio.Commands
                 if (this.Sections.Count >= 3)
                 {
                     Point3D[] section3DPoints = new Point3D[this.Sections.Count];
+                    bool isColumnComplete = true;
                     for (int i = 0; i < this.Sections.Count; i++)
                     {
-                        // This indexes Points[j] with no length check, so every section must hold
-                        // at least PointsCount points.
+                        // A section with fewer than j+1 points leaves this column unfitted.
+                        if (j >= this.Sections[i].Points.Count)
+                        {
+                            isColumnComplete = false;
+                            break;
+                        }
                         Point3D point3DPoint = this.Sections[i].Points[j].Point;
                         section3DPoints[i] = point3DPoint;
                     }
 
-                    if (CurveSimplifyHelper.ArePointsMakeArcOrCircle(section3DPoints, false, out Arc outArc, out ICircle outCircle))
+                    if (isColumnComplete && CurveSimplifyHelper.ArePointsMakeArcOrCircle(section3DPoints, false, out Arc outArc, out ICircle outCircle))
                     {
                         axis = outArc.Axis;
                         if (baseAxis != null)
