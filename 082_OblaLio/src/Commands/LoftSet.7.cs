@@ -337,6 +337,7 @@ namespace OblaLio.Commands
                                     ht.Add("guideNum", j);
                                     ht.Add("point", p);
                                     ht.Add("curve", sectCurve);
+                                    ht.Add("blendPoint", Sections[i].Points[pi]);
 
                                     pointsConnToGuides.Add(ht);
 
@@ -417,7 +418,8 @@ namespace OblaLio.Commands
                     // The soft point is removed from its old index and re-inserted at the index of
                     // the nearest point in the all-hard section, so the point count stays the same
                     // and soft points follow the hard section's order along the guides.
-                    Sections[i].Points.RemoveAt(pointNum);
+                    if (!Sections[i].Points.Remove((BlendPoint)pointsConnToGuides[j]["blendPoint"]))
+                        continue;
                     BlendPoint sp = new BlendPoint((Point3D)pointsConnToGuides[j]["point"], BlendPointType.Soft);
 
                     Sections[i].Points.Insert(min, sp);
@@ -477,6 +479,7 @@ namespace OblaLio.Commands
                 return false;
 
             bool Ok = true;
+            int totalShiftValue = 0;
             for (int i = 1; i < SectionsCount; i++)
             {
                 int firstShiftValue = 0, currentShiftValue;
@@ -494,13 +497,14 @@ namespace OblaLio.Commands
                         currentShiftValue = gn[i] - gn[i - 1];
 
                     // Every guide must agree with the first guide's shift. For the last section
-                    // the shift may wrap by SectionsCount, for example a first shift of -1 with 4
-                    // sections expects 3.
+                    // the shift may also wrap by PointsCount, for example a first shift of -1 with 4
+                    // points accepts 3.
                     if (j == 0)
                         firstShiftValue = currentShiftValue;
                     else if (i < SectionsCount - 1 && currentShiftValue != firstShiftValue ||
-                        i == SectionsCount - 1 && (firstShiftValue < 0 && currentShiftValue != firstShiftValue + SectionsCount ||
-                        firstShiftValue >= 0 && currentShiftValue != firstShiftValue - SectionsCount))
+                        i == SectionsCount - 1 && currentShiftValue != firstShiftValue &&
+                        (firstShiftValue < 0 && currentShiftValue != firstShiftValue + PointsCount ||
+                        firstShiftValue >= 0 && currentShiftValue != firstShiftValue - PointsCount))
                     {
                         checkWithOtherGuides = false;
                         break;
@@ -511,9 +515,10 @@ namespace OblaLio.Commands
                     Ok = false;
                     break;
                 }
-                // Only the size of the shift is passed, so a shift of -2 and a shift of 2 move the
-                // points the same way.
-                Ok &= ShiftPoints(Sections[i], Math.Abs(firstShiftValue));
+                // The shifts add up, since the previous section has already been shifted. A negative
+                // total is passed as the equivalent non-negative cyclic shift, so its direction is kept.
+                totalShiftValue += firstShiftValue;
+                Ok &= ShiftPoints(Sections[i], ((totalShiftValue % PointsCount) + PointsCount) % PointsCount);
             }
             return Ok;
         }
