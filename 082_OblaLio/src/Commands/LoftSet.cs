@@ -412,7 +412,7 @@ namespace OblaLio.Commands
         {
             // Inner curves must be exactly one chain per section. A mismatch, or an earlier
             // failure, returns with success false.
-            if (innerTrimmedCurves == null || Sections == null || SectionsCount != innerTrimmedCurves.Count)
+            if (innerTrimmedCurves == null || Sections == null)
                 success = false;
             if (!success)
                 return;
@@ -420,6 +420,11 @@ namespace OblaLio.Commands
             IList<IList<ITrimmedCurve>> allchains;
             IList<Pair<Point3D, Point3D>> vergees;
             EdgeHelper.TryAssortByChains(innerTrimmedCurves, out allchains, out vergees);
+            if (allchains == null || vergees == null || allchains.Count != SectionsCount || vergees.Count != SectionsCount)
+            {
+                success = false;
+                return;
+            }
 
             IEnumerator<IList<ITrimmedCurve>> chainsIter = allchains.GetEnumerator();
             chainsIter.Reset();
@@ -796,7 +801,12 @@ namespace OblaLio.Commands
 
             // A single verge means no split point was found, so false is returned.
             if (chainsVerges.Count == 1)
+            {
+                for (int i = 0; i < connectedChains[1].Count; i++)
+                    connectedChains[0].Add(connectedChains[1][i]);
+                connectedChains.RemoveAt(1);
                 return false;
+            }
 
             return true;
         }
