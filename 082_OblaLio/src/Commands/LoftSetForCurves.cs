@@ -560,13 +560,12 @@ namespace OblaLio.Commands
                 Sections[neighborSecIndex].SelectedPhysicalPoint.HasValue ?
                     Sections[neighborSecIndex].SelectedPhysicalPoint.Value.Second :
                     Sections[neighborSecIndex].StandaloneCurves[0].First.StartPoint;
-            // Each candidate is compared with Points[0] rather than with the best found so far.
-            // The loop therefore keeps the last point that beats Points[0], which is not always
-            // the closest one.
+            // Each candidate is compared with the best point found so far, so the loop keeps the
+            // closest one.
             for (int i = 1; i < Sections[neighborSecIndex].Points.Count; i++)
             {
                 if ((keyTcurveVerge - Sections[neighborSecIndex].Points[i].Point).MagnitudeSquared <
-                    (keyTcurveVerge - Sections[neighborSecIndex].Points[0].Point).MagnitudeSquared)
+                    (keyTcurveVerge - neighborSecClosestP).MagnitudeSquared)
                 {
                     neighborSecClosestP = Sections[neighborSecIndex].Points[i].Point;
                 }
@@ -602,6 +601,7 @@ namespace OblaLio.Commands
             //  If it is not reflected, add it, and interpret through continuity of aplication,
             //  conserving the magnitudes over a new direction when, this takeOff is more "meanigful".
             bool TakeOffsAreFixed = true;
+            bool anyTakeOffFixed = false;
             IEdge isEdge = null;
             // Looks for a selected curve whose end touches a take-off curve at the same location.
             // Where one is found, that curve's outgoing tangent replaces the direction and the
@@ -622,9 +622,8 @@ namespace OblaLio.Commands
 
                 foreach (ITrimmedCurve key in takeOffsD.Keys)
                 {
-                    // Reset for every key, so the final value only reflects the last curve
-                    // examined: false when its inner loop finished without a match, true when it
-                    // broke on one.
+                    // Reset for every key: false when this curve's inner loop finished without a
+                    // match, true when it broke on one. anyTakeOffFixed keeps whether any curve did.
                     TakeOffsAreFixed = true;
                     if ((isEdge = key as IEdge) != null)
                     {
@@ -668,8 +667,9 @@ namespace OblaLio.Commands
                     }
                     TakeOffsAreFixed = false;
                 }
+                anyTakeOffFixed |= TakeOffsAreFixed;
             }
-            if (!TakeOffsAreFixed)
+            if (!TakeOffsAreFixed && !anyTakeOffFixed)
             {
                 return false;
             }
@@ -977,6 +977,10 @@ namespace OblaLio.Commands
 
                     // Clears all existing take-offs for this end while keeping the magnitude read
                     // above; only the matched curve is added back below.
+                    takeOffsD.Clear();
+                }
+                else if (takeOffsD != null)
+                {
                     takeOffsD.Clear();
                 }
 
