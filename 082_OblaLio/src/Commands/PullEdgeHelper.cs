@@ -124,7 +124,7 @@ namespace OblaLio.Commands
                                                 // Only smooth or seam input edges are removed; a
                                                 // sharp edge still marks a real crease after the
                                                 // merge.
-                                                if (modelerEdge.IsSmooth || modelerEdge.IsSeam)
+                                                if (modelerEdge != null && (modelerEdge.IsSmooth || modelerEdge.IsSeam))
                                                 {
                                                     facesEdgesToDelete.Add(masterEdge);
                                                     INominalForm form = masterEdge.Parent.Form;
