@@ -405,7 +405,7 @@ namespace OblaLio.Commands
                         {
                             // A tool edge matches when it is convex and passes through the source
                             // edge's midpoint.
-                            if (edge2.Type != EdgeType.Convex || edge.IsSmooth || !((ISpatial)((ISpatial)edge2)).ContainsPoint(midPoint))
+                            if (edge2.Type != EdgeType.Convex || edge2.IsSmooth || !((ISpatial)((ISpatial)edge2)).ContainsPoint(midPoint))
                             {
                                 continue;
                             }
