@@ -636,6 +636,7 @@ namespace OblaLio.Commands
                     return true;
                 }
             }
+            tracker.IgnoreToolFaceColor = ignoreToolFaceColor;
             if (additionalNomBodies != null)
             {
                 // A tool body that was not used is handed back to the caller through
