@@ -239,7 +239,7 @@ namespace OblaLio.Commands
                 }
             }
             // The preview copy is dropped whenever other bodies were cut or the merge succeeded.
-            if ((cutOtherBodies || fusion) && copyBody != null)
+            if ((cutOtherBody || fusion) && copyBody != null)
             {
                 copyBody.Delete();
                 copyBody = null;
@@ -585,9 +585,8 @@ namespace OblaLio.Commands
         }
 
         /// <summary>
-        /// Returns the part of the first live face or edge. As soon as a second live item is seen
-        /// it returns that first part without comparing, so the result does not prove all items
-        /// share it. It returns null when nothing is alive.
+        /// Returns the part shared by all live faces and edges. It returns null when a live item
+        /// lies in a different part. It returns null when nothing is alive.
         /// </summary>
         public static IPart TryGetCommonPart(ICollection<INominalFace> nomFaces, ICollection<INominalEdge> nomEdges)
         {
@@ -602,10 +601,10 @@ namespace OblaLio.Commands
                     {
                         commonPart = part;
                     }
-                    else
+                    else if (part != commonPart)
                     {
                         // Found at least 2 different parts.
-                        return commonPart;
+                        return null;
                     }
                 }
             }
@@ -618,10 +617,10 @@ namespace OblaLio.Commands
                     {
                         commonPart = part;
                     }
-                    else
+                    else if (part != commonPart)
                     {
                         // Found at least 2 different parts.
-                        return commonPart;
+                        return null;
                     }
                 }
             }
@@ -647,10 +646,10 @@ namespace OblaLio.Commands
                         {
                             commonPart = part;
                         }
-                        else
+                        else if (part != commonPart)
                         {
                             // Found at least 2 different parts.
-                            return commonPart;
+                            return null;
                         }
                     }
                 }
@@ -667,10 +666,10 @@ namespace OblaLio.Commands
                         {
                             commonPart = part;
                         }
-                        else
+                        else if (part != commonPart)
                         {
                             // Found at least 2 different parts.
-                            return commonPart;
+                            return null;
                         }
                     }
                 }
