@@ -97,7 +97,7 @@ namespace OblaLio.Commands
                 {
                     // Only curves that still have an original trimmed curve lying on the plane are
                     // rebuilt; others stay untouched.
-                    if (curve.OriginalTrimmedCurve != null && plane.ContainsCurve(curve.OriginalTrimmedCurve))
+                    if (curve.OriginalTrimmedCurve != null && masterPlane.ContainsCurve(curve.OriginalTrimmedCurve))
                     {
                         bool intersects = false;
 
