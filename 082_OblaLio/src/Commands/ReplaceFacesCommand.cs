@@ -55,6 +55,7 @@ namespace OblaLio.Commands
 		public void Apply()
 		{
 			Set<INominalFace> failedReplacedFaces = new Set<INominalFace>();
+			int targetFaceCount = this.targetNomFaces.Count;
 			bool isAllFaceReplaceSuccessful = ReplaceFacesCommand.HandleMultipleTargetFaces(this.targetNomFaces, this.replacementSurfaceEvals, failedReplacedFaces);
 			if (isAllFaceReplaceSuccessful)
 			{
@@ -65,7 +66,7 @@ namespace OblaLio.Commands
 				int failedReplacedFaceCount;
 				// When every face fails, the command throws and lists both the targets and the
 				// replacements. Partial failure only produces a status message.
-				if (failedReplacedFaces.Count == this.targetNomFaces.Count)
+				if (failedReplacedFaces.Count == targetFaceCount)
 				{
 					ICollection<IEvaluation> joinedEvals = CompoundCollection<IEvaluation>.Create(new CollectionConverter<INominalFace, IEvaluation>(this.targetNomFaces), this.replacementSurfaceEvals);
 					throw CommandException.Create<IEvaluation>(global::OblaLio.Properties.Resources.FailedToReplaceFaceGeometryException, joinedEvals);
@@ -166,8 +167,9 @@ namespace OblaLio.Commands
 						// and d2 from that projection back onto the source plane. With parallel
 						// planes d1 and d2 have equal length, so the result is just the gap; e.g.
 						// planes 4 apart give 16 / 4 = 4. If the hole point already lies on the
-						// replacement plane, d2 has zero length and this divides by zero.
-						double offRefDist = (projPt1 - nomHole.Point).MagnitudeSquared / (projPt2 - projPt1).Magnitude;
+						// replacement plane, d2 has zero length and no move is made.
+						double d2Length = (projPt2 - projPt1).Magnitude;
+						double offRefDist = (d2Length > 0.0) ? ((projPt1 - nomHole.Point).MagnitudeSquared / d2Length) : 0.0;
 						// The sign follows which side of the hole point the replacement plane lies
 						// on, measured along the source normal, so the hole moves toward the new
 						// plane and never away from it.
@@ -396,7 +398,7 @@ namespace OblaLio.Commands
 			// target replaced on its own.
 			if (ReplaceFacesCommand.DoReplaceFacesWithSheet(targetNomFaces, replacementNomFaces) || ReplaceFacesCommand.DoReplaceFacesIndividually(targetNomFaces, replacementSurfaceEvals, failedReplacedFaces))
 			{
-				return true;
+				return isAllFaceReplaced;
 			}
 			// With a single replacement surface, faces that failed get one more try each, because
 			// earlier replacements may have changed their neighbours.
