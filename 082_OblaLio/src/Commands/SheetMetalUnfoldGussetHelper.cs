@@ -20,7 +20,10 @@ public class SheetMetalUnfoldGussetHelper
             return false;
         }
 
-        INominalFace face = CollectionHelper.GetFirstMember(CollectionHelper.GetFirstMember(gussetOutLines.Values).Keys);
+        if (!CollectionHelper.TryGetFirstMember(CollectionHelper.GetFirstMember(gussetOutLines.Values).Keys, out INominalFace face))
+        {
+            return false;
+        }
         IPart nominalPart = face.GetParent<IPart>();
         return true;
     }
