@@ -334,7 +334,7 @@ namespace OblaLio.Commands
                         OblaLio.Modeler.BooleanOptions options = (OblaLio.Modeler.BooleanOptions)new OblaLio.Modeler.SheetMetalBooleanOptions(operation);
                         // A cut that splits a target into separate bodies counts as failure, so
                         // the hole never cuts a piece off.
-                        if (((OblaLio.IBodyForm)nominalBody.Form).Body.Boolean(solidBody2, operation, options, (OblaLio.Modeler.ITracker)tracker, (OblaLio.Modeler.IModelerStatus)null) && tracker.SeparateBodies().Count > 0)
+                        if (!((OblaLio.IBodyForm)nominalBody.Form).Body.Boolean(solidBody2, operation, options, (OblaLio.Modeler.ITracker)tracker, (OblaLio.Modeler.IModelerStatus)null) || tracker.SeparateBodies().Count > 0)
                             return false;
                         // The temporary tool body is removed after each cut unless the Boolean has
                         // already consumed it.
