@@ -89,6 +89,7 @@ namespace OblaLio.Commands
             // are cleared first.
             this.changedOrCreatedCurves.Clear();
             this.curveCopyResults.Clear();
+            this._createdOrModifiedCurves.Clear();
             BodyChanges bodyChanges = new BodyChanges(SketchingContext.ModificationOptions);
             this.PreprocessGeometryChanges();
             foreach (KeyValuePair<ISketchCurve, ICollection<ITrimmedCurve>> keyValuePair in (IEnumerable<KeyValuePair<ISketchCurve, ICollection<ITrimmedCurve>>>)CurveTable)
