@@ -31,9 +31,8 @@ namespace OblaLio.Commands
 		/// </summary>
 		public override ICommand GetCommand()
 		{
-			// The options given to the constructor are not handed on here; the command receives
-			// null.
-			this.command = new SketchCurveModificationCommand(base.Context, base.Name, this.Type, this.Copy, this.CurveTable, null);
+			// The options given to the constructor are handed on to the command.
+			this.command = new SketchCurveModificationCommand(base.Context, base.Name, this.Type, this.Copy, this.CurveTable, this.Options);
 			return this.command;
 		}
 		/// <summary>
