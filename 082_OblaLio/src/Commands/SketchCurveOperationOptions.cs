@@ -31,8 +31,8 @@ namespace OblaLio.Commands
             OffsetBothWays = offsetBothWays;
             OffsetGapMode = offsetGapMode;
             Curves = curves;            
-            // The cursor point is stored in Point; CursorPoint is never set here and keeps its
-            // default.
+            // The cursor point is stored in both CursorPoint and Point.
+            CursorPoint = cursorPoint;
             Point = cursorPoint;
             SectionPlane = sectionPlane;
         }
