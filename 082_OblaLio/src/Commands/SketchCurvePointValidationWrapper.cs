@@ -173,7 +173,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			SketchCurvePointValidationWrapper wrapper = otherWrapper as SketchCurvePointValidationWrapper;
-			if (otherWrapper == null)
+			if (wrapper == null)
 			{
 				throw new NotPossibleException();
 			}
