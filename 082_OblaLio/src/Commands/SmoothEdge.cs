@@ -235,7 +235,7 @@ namespace OblaLio.Commands
                 var fins = adjacentEdges.GetValues(adjacentEdge);
                 foreach (var reversed in fins)
                 {
-                    var point = reversed ? adjacentEdge.StartPoint : adjacentEdge.EndPoint;
+                    var point = reversed ? adjacentEdge.EndPoint : adjacentEdge.StartPoint;
                     var projParam = curve.ProjectPoint(point).Param;
 
                     var delta = System.Math.Abs(projParam - param);
