@@ -219,8 +219,8 @@ namespace OblaLio.Commands
             if (mergedEdgeGroups.Count > 1)
             {
                 // Transitive closure over the merge groups: when two groups share an edge, the
-                // later group is folded into the earlier one and removed, and j is stepped back so
-                // the group that slid into slot j is still checked. Group i only grows, so it
+                // later group is folded into the earlier one and removed, and the scan of later
+                // groups restarts so none skipped earlier is missed. Group i only grows, so it
                 // keeps being compared with every later group. Example: {a,b}, {c,d}, {b,c} ends
                 // as the single group {a,b,c,d}.
                 for (int i = 0; i < mergedEdgeGroups.Count; i++)
@@ -233,7 +233,7 @@ namespace OblaLio.Commands
                         {
                             group1.AddRange(group2);
                             mergedEdgeGroups.RemoveAt(j);
-                            j--;
+                            j = i;
                         }
                     }
                 }
