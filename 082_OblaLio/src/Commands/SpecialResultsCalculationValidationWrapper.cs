@@ -185,7 +185,12 @@ namespace OblaLio.Commands
 
             // make sure the other wrapper is the same as "this" has since it will contain up to date solve info
             if (otherCalc.calc != null)
+            {
                 otherCalc.calc.ForceRefreshMonitor();
+                otherCalc.location = otherCalc.calc.Location;
+                otherCalc.calcValue = otherCalc.calc.Value;
+                otherCalc.evalCount = otherCalc.calc.Evals.Count;
+            }
 
             if (name != otherCalc.name)
                 result.AddDifference("Name", PropertyDifference.Type.Primary);
