@@ -637,7 +637,7 @@ namespace OblaLio.Commands
                                 wrapper = partContainer;
                             else
                                 wrapper = ((OblaLio.IOccurrence)occ).GetEquivalentOccurrence<OblaLio.Sketch.IPartSketchCurveContainer>(partContainer);
-                            dictionary.Add((OblaLio.Sketch.ISketchCurveContainer)wrapper, (ICollection<OblaLio.Sketch.ISketchCurve>)((OblaLio.Sketch.ISketchCurveContainer)wrapper).SketchCurves);
+                            dictionary[(OblaLio.Sketch.ISketchCurveContainer)wrapper] = (ICollection<OblaLio.Sketch.ISketchCurve>)((OblaLio.Sketch.ISketchCurveContainer)wrapper).SketchCurves;
                         }
                         // Containers left without curves are deleted. Any that still hold curves
                         // block deletion of the datum.
