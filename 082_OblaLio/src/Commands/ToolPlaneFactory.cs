@@ -209,9 +209,8 @@ namespace OblaLio.Commands
           Point3D? point3D = selectionPoint.ApproximatePoint;
           if (point3D.HasValue)
           {
-            // Adding a face a second time would throw, since Dictionary.Add rejects duplicate
-            // keys.
-            dictionary.Add(iDesignFace, point3D.Value);
+            // A face picked a second time keeps only its latest pick point.
+            dictionary[iDesignFace] = point3D.Value;
           }
         }
       }
