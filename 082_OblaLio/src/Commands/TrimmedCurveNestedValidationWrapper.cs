@@ -63,7 +63,7 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             TrimmedCurveNestedValidationWrapper other = otherWrapper as TrimmedCurveNestedValidationWrapper;
-            if (otherWrapper == null)
+            if (other == null)
                 throw new NotPossibleException();
             if (!EqualPoints(startPoint, other.startPoint))
                 matchResult.AddDifference(BuildFullPropertyName(classPropertyName, "Start"), PropertyDifference.Type.Secondary);
