@@ -295,7 +295,7 @@ namespace OblaLio.Commands
                 }
                 if (!JournalHelper.IsJournalRunningRegressionTests)
                 {
-                    UITaskDialog.MessageBox(null, Assembly.GetEntryAssembly().GetName().Name, caption, message, TaskDialogButtons.YesNo, TaskDialogIcon.Information);
+                    UITaskDialog.MessageBox(null, Assembly.GetEntryAssembly().GetName().Name, caption, message, TaskDialogButtons.OK, TaskDialogIcon.Error);
                 }
                 else
                 {
