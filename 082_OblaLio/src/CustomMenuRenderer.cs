@@ -67,11 +67,11 @@ namespace OblaLio
         {
             if (!e.Item.Enabled)
             {
-                // Disabled text is drawn directly in the disabled colour. The y value is the
-                // vertical middle of the text rectangle, so the call relies on e.TextFormat for
+                // Disabled text is drawn directly in the disabled colour. The whole text
+                // rectangle is passed, so the call relies on e.TextFormat for
                 // vertical placement.
                 TextRenderer.DrawText(e.Graphics, e.Item.Text, e.TextFont,
-                    new Point(e.TextRectangle.Left, (e.TextRectangle.Top + e.TextRectangle.Bottom) / 2), disabledTextColor, e.TextFormat);
+                    e.TextRectangle, disabledTextColor, e.TextFormat);
             }
             else
             {
