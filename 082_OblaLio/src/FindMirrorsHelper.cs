@@ -83,13 +83,13 @@ namespace OblaLio
                                     break;
                                 }
                             }
-                            // This loop sets the first-side flag, not the second, so a section
-                            // curve alone adds only the second face.
+                            // This loop sets the second-side flag, so a section curve alone adds
+                            // both faces.
                             foreach (OblaLio.Sketch.ISectionCurve curve in masterSelections.Filter<OblaLio.Sketch.ISectionCurve>())
                             {
                                 if (curve != null)
                                 {
-                                    firstFaceSelected = true;
+                                    secondFaceSelected = true;
                                     break;
                                 }
                             }
