@@ -150,6 +150,10 @@ namespace OblaLio
             {
                 GetCurvesFromSceneGraphRecurse(graphic, allTrimmedCurves);
             }
+
+            // Transform curves such that they are in same place as in document
+            if (!sceneGraph.Root.Transform.IsIdentity)
+                allTrimmedCurves = allTrimmedCurves.Select(curve => TrimmedCurve.Create(curve, sceneGraph.Root.Transform)).ToList();
             return allTrimmedCurves;
         }
 
