@@ -135,7 +135,11 @@ namespace OblaLio
                 return true;
             }
             else
+            {
+                targetForm.Body.Transform(targetBodyMatrix.Inverse);
+                toolForm.Body.Transform(toolBodyMatrix.Inverse);
                 return false;
+            }
         }
     }
 }
