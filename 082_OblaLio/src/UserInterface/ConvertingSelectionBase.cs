@@ -71,10 +71,9 @@ namespace OblaLio.UserInterface
             // SelectionHit is allocated.
             if (convEval == hit.Target) return hit;
 
-            // The new hit is built from hit.Target, not from convEval, so its target is the
-            // unconverted one.
+            // The new hit is built from convEval, so its target is the converted one.
             return new SelectionHit(
-                    hit.Target,
+                    convEval,
                     hit.ApproximatePoint,
                     hit.DistanceAlong,
                     hit.DistanceAway
@@ -106,10 +105,9 @@ namespace OblaLio.UserInterface
             if (convEval == null) return SelectionHit.Empty;
             if (convEval == hit.Target) return hit;
 
-            // As in the other direction, the new hit is built from hit.Target rather than the
-            // converted evaluation.
+            // As in the other direction, the new hit is built from the converted evaluation.
             return new SelectionHit(
-                    hit.Target,
+                    convEval,
                     hit.ApproximatePoint,
                     hit.DistanceAlong,
                     hit.DistanceAway
@@ -750,9 +748,8 @@ namespace OblaLio.UserInterface
         ///</summary>
         public void Deselect(IEvaluation obj)
         {
-            // The object is passed to the source without conversion, so it must already be valid
-            // in the source context.
-            SourceSelection.Deselect(obj);
+            // The object is converted to the source context before it is passed to the source.
+            SourceSelection.Deselect(ConvertToSource(obj, false));
         }
 
         ///<summary>
