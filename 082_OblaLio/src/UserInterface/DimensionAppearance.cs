@@ -116,8 +116,7 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Copies every field except singleEndedDimensionLinePixelLength, which stays 0 in the copy
-        /// until it is set. The other argument must not be null.
+        /// Copies every field. The other argument must not be null.
         /// </summary>
         public DimensionAppearance(DimensionAppearance other)
         {
@@ -127,6 +126,7 @@ namespace OblaLio.UserInterface
             this.arrowPixelWidth = other.arrowPixelWidth;
             this.arrowPixelLength = other.arrowPixelLength;
             this.textPixelOffset = other.textPixelOffset;
+            this.singleEndedDimensionLinePixelLength = other.singleEndedDimensionLinePixelLength;
             // The end shapes are never assigned in the presets, so they hold the default
             // DimensionEndShape value.
             this.startPointShape = other.startPointShape;
