@@ -315,7 +315,7 @@ namespace OblaLio.UserInterface
 
             double scale = graphicsView.GetPixelSize(center);
             double transform = appear.ExtensionPixelOffset * scale;
-            double lineDistance = appear.ExtensionPixelLineOffset * scale;
+            double lineDistance = appear.ExtensionPixelLength * scale;
             double lineOffset = appear.ExtensionPixelLineOffset * scale;
 
             var n1 = new ExtensionLine(p1, startDir, lineDistance, transform, lineOffset);
