@@ -396,8 +396,10 @@ namespace OblaLio.UserInterface
 					originalEval, out eval);
 
 				List<Pair<IEvaluation, IEvaluation>> evalPairs;
-				// An evaluation with no native context yields a null key, which Dictionary does
-				// not accept as a key.
+				// An evaluation with no native context would yield a null key, which Dictionary
+				// does not accept as a key, so it is left out of the groups.
+				if (nativeContext == null)
+					continue;
 				if (!dictionary.TryGetValue(nativeContext, out evalPairs))
 				{
 					evalPairs = new List<Pair<IEvaluation, IEvaluation>>();
