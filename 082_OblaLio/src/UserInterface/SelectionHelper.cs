@@ -471,13 +471,13 @@ namespace OblaLio.UserInterface
 				if (evaluation == null || evaluation.IsDeleted)
 					continue;
 
-				// This adds the target, not the point, so the result holds fresh points that lack
-				// the original selection info.
-				result.Add(evaluation);
+				// This adds the point itself, so the result keeps the original selection info.
+				result.Add(point);
 			}
 
+			// The kept points hold their own saved points, so the decrement is removed by target.
 			foreach (SelectionPoint point in decrement)
-				result.Remove(point);
+				result.Remove(point.Target);
 
 			return result;
 		}
@@ -1347,6 +1347,8 @@ namespace OblaLio.UserInterface
 		private static IBlockFace GetPreferredBlockFace(IBlockEdge blockEdge, IEnumerable<SelectionPoint> selection)
 		{
 			IBlockVolume blockVol = blockEdge.BlockVolumes.FirstOrDefault();
+			if (blockVol == null)
+				return null;
 			IBlockFace preferredFace = null;
 			int count = 0;
 
