@@ -36,6 +36,8 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override int GetHashCode()
         {
+            // By identity: SelectionHitList.PreSort retires one of two equal duplicate hits
+            // through a set, and a hash by target would make PostSort remove both.
             return base.GetHashCode();
         }
 
@@ -3085,6 +3087,7 @@ namespace OblaLio.UserInterface
         public void UpdateTarget(IEvaluation evaluation)
         {
             target = evaluation;
+            typePriority = null;
         }
 
         /// <summary>
