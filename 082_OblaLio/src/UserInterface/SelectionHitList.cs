@@ -552,6 +552,7 @@ namespace OblaLio.UserInterface
               {
                 Swap(existingKvp.Key, loopIndex);
                 lastIndexByTarget[targetValue] = new KeyValuePair<int, SelectionHit>(existingKvp.Key, hit);
+                hit = existingKvp.Value;
               }
             }
 
@@ -608,7 +609,7 @@ namespace OblaLio.UserInterface
         {
           // Records the packed index, which is where the hit will sit once the trailing entries
           // are removed.
-          if (targetValue != null)
+          if (targetValue != null && !dup)
             lastIndexByTarget[targetValue] = new KeyValuePair<int, SelectionHit>(fillIndex, hit);
           if (loopIndex != fillIndex)
           {
