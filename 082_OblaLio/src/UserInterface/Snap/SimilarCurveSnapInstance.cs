@@ -196,9 +196,8 @@ namespace OblaLio.UserInterface.Snap
         /// <returns>The clone, since we need this for intersections.</returns>
         public override SnapInstance Clone()
         {
-            // Uses the seven-argument constructor, so the clone keeps the default Unsupported
-            // constraint and has no circle to render.
-            return new SimilarCurveSnapInstance(SnapPoint, ourCurve, color, similarCurves, checkDistance, name, Category);
+            // Copies every field, so the clone keeps the DCM constraint, snap object and circle to render.
+            return (SnapInstance)this.MemberwiseClone();
         }
 
         /// <summary>
