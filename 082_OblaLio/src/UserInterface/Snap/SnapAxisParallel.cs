@@ -70,7 +70,7 @@ namespace OblaLio.UserInterface.Snap
             ILine referenceAxis = new Line(referencePlane.Origin, referencePlane.DirZ);
             Point3D project2 = referenceAxis.ProjectPoint(project1).Point;
 
-            if ((project2 - referenceAxis.Origin).Magnitude < snapInfo.HitDistance)
+            if ((project1 - project2).Magnitude < snapInfo.HitDistance)
             {
                 // The axis segment is bounded by projecting the corners of the face's box onto the
                 // axis.
