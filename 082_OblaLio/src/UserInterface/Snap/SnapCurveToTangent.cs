@@ -1,6 +1,7 @@
 using OblaLio.Geometry;
 using OblaLio.Properties;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace OblaLio.UserInterface.Snap
 {
@@ -31,6 +32,8 @@ namespace OblaLio.UserInterface.Snap
 			if ( SnapHelper.TryGetPointOnCurve( snapInfo.TrimmedCurve, cursorPoint, snapInfo.HitDistance, out newPoint ) )
 			{
 				Point3D origin = snapInfo.SketchAnchorPoint.Value;
+				if ( !TangencyHelper.GetCircleTangentPoints( circle, origin ).Any() )
+					yield break;
 				Point3D tangentEndpoint = GetClosestTangentPoint( circle, origin, newPoint );
 				yield return new SnapCurveToTangentInstance( tangentEndpoint, snapInfo.TrimmedCurve.ProjectPoint( tangentEndpoint ).Tangent, Category );
 			}
