@@ -107,9 +107,9 @@ namespace OblaLio.UserInterface.Snap
         /// <returns>The hash code.</returns>
         public override int GetHashCode()
         {
-            // The hash follows the held curve, so coincident curves that are separate objects may
-            // hash differently.
-            return this.trimCurve?.GetHashCode() ?? 0;
+            // Equality is geometric coincidence within tolerance, so no curve property gives a
+            // consistent hash; all candidates share one hash and Equals decides.
+            return 0;
         }
     }
 }
