@@ -165,9 +165,9 @@ namespace OblaLio.UserInterface.Snap
         /// <returns>Hash code of this face snap candidate.</returns>
         public override int GetHashCode()
         {
-            // The hash is by reference while Equals compares values, so two equal candidates can
-            // hash differently in hashed collections.
-            return base.GetHashCode();
+            // Equals compares the box, midpoint and normal within tolerance (a Direction has no
+            // hash at all), so only the reversed flag gives a consistent hash; Equals decides.
+            return this.reversed.GetHashCode();
         }
     }
 }
