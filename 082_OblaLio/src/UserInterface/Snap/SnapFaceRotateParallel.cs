@@ -30,8 +30,7 @@ namespace OblaLio.UserInterface.Snap
       // the ReferenceFace in this case is the face where we are drawing 
       // on a face or copying a body off another body
       SnapFaceCandidate snappedFace = snapInfo.Candidate.Bounded as SnapFaceCandidate;
-      // ReferenceFace is read before the null check on snappedFace, so a null ReferenceFace with
-      // no ReferencePlane would fail when the fallback plane is built below.
+      // ReferenceFace may be null; the fallback plane below is only built when it is present.
       SnapFaceCandidate referenceFace = snapInfo.ReferenceFace;
 
       // A face never snaps to itself; this also exits when both the candidate and the reference
@@ -40,7 +39,7 @@ namespace OblaLio.UserInterface.Snap
         yield break;
 
       IPlane referencePlane = snapInfo.ReferencePlane;
-      if (referencePlane == null)
+      if (referencePlane == null && referenceFace != null)
       {
         // With no plane from the drag, the reference face's midpoint and normal stand in for one.
         referencePlane = new Plane(referenceFace.MidPoint, referenceFace.Normal);
@@ -149,6 +148,7 @@ namespace OblaLio.UserInterface.Snap
       this.extentFace = other.extentFace;
       this.extentReference = other.extentReference;
       this.SnapObject = other.SnapObject;
+      this.Candidate = other.Candidate;
       this.SnapValue = other.SnapValue;
     }
 
@@ -165,6 +165,7 @@ namespace OblaLio.UserInterface.Snap
       this.referenceFacePlane = other.referenceFacePlane.CreateTransformedCopy(matrix);
       SnapFaceCandidate candidate = other.SnapObject;
       SnapObject = candidate.CreateTransformedCopy(matrix);
+      this.Candidate = toWindow ? other.Candidate?.ConvertToWindow(context) : other.Candidate?.ConvertToContext(context);
       GetFaceExtent();
       this.extentReference = other.extentReference;
       this.SnapValue = other.SnapValue;
