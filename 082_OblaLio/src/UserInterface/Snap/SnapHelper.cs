@@ -666,7 +666,7 @@ namespace OblaLio.UserInterface.Snap
             if (// get the parameter along the curve for the ray
                 TrimHelper.TryGetParamOnTrack(curve, cursorRay, out param, out range, true)
                 // check the ray distance
-                && !Accuracy.LengthIsNegative(range - hitDistance)
+                && !Accuracy.LengthIsNegative(hitDistance - range)
                 // the point is within the curve's interval (within the endpoints)
                 && curve.Interval.Contains(curve.Parameterization.ClampMin(param, curve.Interval.Start)))
             {
