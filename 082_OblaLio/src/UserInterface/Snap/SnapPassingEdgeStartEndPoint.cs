@@ -59,13 +59,18 @@ namespace OblaLio.UserInterface.Snap
       Vector endToPlaneVec = plane.ProjectPoint(endPoint).Point - endPoint;
       // This tolerance is far looser than the length accuracy, so endpoints only close to the
       // plane still count. Both ends can snap in the same call.
+      bool startSnapped = false;
       if (startToPlaneVec.Magnitude < Accuracy.LengthAccuracy * 100000)
       {
+        startSnapped = true;
         yield return Instance(snapInfo, startPoint, edge);
       }
       if (endToPlaneVec.Magnitude < Accuracy.LengthAccuracy * 100000)
       {
-        yield return Instance(snapInfo, endPoint, edge);
+        if (startSnapped)
+          yield return new SnapPassingEdgeStartEndPointInstance(snapInfo, endPoint, edge, Category);
+        else
+          yield return Instance(snapInfo, endPoint, edge);
       }
     }
 
