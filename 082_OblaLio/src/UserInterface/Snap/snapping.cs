@@ -608,11 +608,11 @@ namespace OblaLio.UserInterface.Snap
             SnapInstance instance;
             if (instances.TryGetValue(edge, out instance))
             {
-                // A reused instance takes the current point, Bounded object and candidate, so it
+                // A reused instance takes the current point, resolved edge and candidate, so it
                 // follows the edge as it is trimmed.
                 instance.TrySetSnapPoint(snapPoint);
                 // Give the snap the current trimmed curve
-                instance.SnapObject = snapInfo.Candidate.Bounded;
+                instance.SnapObject = edge;
                 instance.Candidate = snapInfo.Candidate;
                 return instance;
             }
