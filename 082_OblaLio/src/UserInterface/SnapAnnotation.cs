@@ -64,7 +64,7 @@ namespace OblaLio.UserInterface
         public static void RenderSpriteInScreenSpace(IGraphics render, string imageResource, Point3D screenPt, Color tint)
         {
             // Any failure is traced and swallowed so a sprite problem never interrupts drawing. If
-            // it throws after the state changes, the depth and blend state are not restored.
+            // it throws after the state changes, the depth and blend state are still restored.
             try
             {
                 // preserve existing device state
@@ -72,21 +72,26 @@ namespace OblaLio.UserInterface
                 // Each setter returns the previous state, which is put back after drawing.
                 int blendState = Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
 
-                var img = GetSnapImage(imageResource);
+                try
+                {
+                    var img = GetSnapImage(imageResource);
 
-                // Begin and End bracket the draws, and the sprite is sized by the view's DPI
-                // scale.
-                img.Begin(render.DpiScale);
+                    // Begin and End bracket the draws, and the sprite is sized by the view's DPI
+                    // scale.
+                    img.Begin(render.DpiScale);
 
-                // render the sprite
-                img.Draw(screenPt, tint);
+                    // render the sprite
+                    img.Draw(screenPt, tint);
 
-                img.End();
-
-                // restore device state
-                Gx.Device.SetBlendState(blendState);
-                // Restored in the reverse order of setting.
-                Gx.Device.SetDepthState(depthState);
+                    img.End();
+                }
+                finally
+                {
+                    // restore device state
+                    Gx.Device.SetBlendState(blendState);
+                    // Restored in the reverse order of setting.
+                    Gx.Device.SetDepthState(depthState);
+                }
             }
             catch (Exception exc)
             {
@@ -110,26 +115,36 @@ namespace OblaLio.UserInterface
                 int depthState = Gx.Device.SetDepthState(DxWrapper.Device.DepthState0);
                 int blendState = Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
 
-                var img = GetSnapImage(imageResource);
-
-                img.Begin(render.DpiScale);
-
-                // render the sprites
-                foreach (Point3D p_model in modelPoints)
+                try
                 {
-                    Point3D p = p_model;
-                    // Each point is projected on its own, so points that fail to project are
-                    // dropped while the rest still draw. The offset is applied in screen units
-                    // after projection.
-                    if (render.TryGetScreenPoint(ref p))
-                        img.Draw(p + screenOffset, tint);
+                    var img = GetSnapImage(imageResource);
+
+                    img.Begin(render.DpiScale);
+
+                    try
+                    {
+                        // render the sprites
+                        foreach (Point3D p_model in modelPoints)
+                        {
+                            Point3D p = p_model;
+                            // Each point is projected on its own, so points that fail to project are
+                            // dropped while the rest still draw. The offset is applied in screen units
+                            // after projection.
+                            if (render.TryGetScreenPoint(ref p))
+                                img.Draw(p + screenOffset, tint);
+                        }
+                    }
+                    finally
+                    {
+                        img.End();
+                    }
                 }
-
-                img.End();
-
-                // restore device state
-                Gx.Device.SetBlendState(blendState);
-                Gx.Device.SetDepthState(depthState);
+                finally
+                {
+                    // restore device state
+                    Gx.Device.SetBlendState(blendState);
+                    Gx.Device.SetDepthState(depthState);
+                }
             }
             catch (Exception exc)
             {
