@@ -404,8 +404,8 @@ namespace OblaLio.UserInterface
             faceColor = FadeColor(faceColor);
             if (usingAlternatePath)
                 enableAlpha = true;
-            // The window transform is passed as the box matrix.
-            scene.DrawBox(transformToWindow, center, width, height, depth, faceColor, edgeColor, useDepthBuffer, enableZBuffer, enableZBufferWrite, enableAlpha);
+            // The box matrix is composed with the window transform.
+            scene.DrawBox(transformToWindow * trans, center, width, height, depth, faceColor, edgeColor, useDepthBuffer, enableZBuffer, enableZBufferWrite, enableAlpha);
         }
 
         public bool GetBoxIntersection(Point3D center, double width, double height, double depth, ILine ray, out double distance)
@@ -469,8 +469,8 @@ namespace OblaLio.UserInterface
             color = FadeColor(color);
             if (usingAlternatePath)
                 enableAlpha = true;
-            // The helix height is passed through without being scaled, unlike the radii.
-            scene.DrawHelix(transformToWindow * center, transformToWindow * dirX, transformToWindow * dirZ, transformToWindow * bigRadius, transformToWindow * smallRadius, startAngle, spanAngle, height, rightHanded, color, useDepthBuffer, enableZBuffer, enableZBufferWrite, enableAlpha);
+            // The helix height is scaled like the radii.
+            scene.DrawHelix(transformToWindow * center, transformToWindow * dirX, transformToWindow * dirZ, transformToWindow * bigRadius, transformToWindow * smallRadius, startAngle, spanAngle, transformToWindow * height, rightHanded, color, useDepthBuffer, enableZBuffer, enableZBufferWrite, enableAlpha);
         }
 
         public void DrawRectangle(IPlane plane, BoxUV rect, Color color)
@@ -694,9 +694,8 @@ namespace OblaLio.UserInterface
 
         public Box GetComponentBoundBox(IComponent component, SelectionStyle selectionStyle)
         {
-            // Transform combines this wrapper's matrix with the scene's matrix. Its inverse brings
-            // the window-space box back.
-            return Transform.Inverse * scene.GetComponentBoundBox(ConvertToWindow(component), selectionStyle);
+            // The window-space box is brought back into context space.
+            return transformToContext * scene.GetComponentBoundBox(ConvertToWindow(component), selectionStyle);
         }
 
         public void DrawComponentBoundBox(IComponent component, SelectionStyle selectionStyle)
