@@ -389,6 +389,7 @@ namespace OblaLio
                 return EmptyCollection<INominalFace>.Default;
             }
             Set<INominalFace> set = new Set<INominalFace>();
+            set.AddRange(nomFaces);
             foreach (INominalFace nomFace in nomFaces)
             {
                 set.AddRange(nomFace.AdjacentFaces);
