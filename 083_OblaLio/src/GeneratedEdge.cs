@@ -374,7 +374,8 @@ namespace OblaLio
         /// </summary>
         public bool TryGetGeometry(out IGeometry geometry)
         {
-            geometry = ModelerEdge.Curve;
+            IEdge modelerEdge = ModelerEdge;
+            geometry = modelerEdge != null ? modelerEdge.Curve : null;
             return geometry != null;
         }
 
