@@ -66,7 +66,7 @@ namespace OblaLio.Fonts
                 {
                     return;
                 }
-                double num = (minIncX - inc_x) * 0.5d;
+                double num = (minIncX - original_inc_x) * 0.5d;
                 inc_x = minIncX;
                 glyphVertices = new double[original_glyphVertices.Length];
                 int num2 = 0;
