@@ -580,7 +580,7 @@ namespace OblaLio.Fonts
 				for (int ch1 = fonFile.fntHeader.dfFirstChar; ch1 <= fonFile.fntHeader.dfLastChar; ch1++)
 				{
 					IGlyph glyph = new Glyph(normScale, fonFile.chars[ch1 - fonFile.fntHeader.dfFirstChar],
-						dy, fonFile.charWidth[ch1 - fonFile.fntHeader.dfFirstChar] * fonFile.horizontalScale,
+						dy, (fonFile.charWidth != null ? fonFile.charWidth[ch1 - fonFile.fntHeader.dfFirstChar] : fonFile.fntHeader.dfPixWidth) * fonFile.horizontalScale,
 						(fontStyle & FontStyle.Italic) != 0);
 
 					// Codes in the frequent range go to the array, and all others go to the
@@ -829,7 +829,7 @@ namespace OblaLio.Fonts
 							dfColorPointer = br.ReadUInt32();
 						}
 
-						if (dfVersion == 0x200 || dfVersion == 0x300)
+						if (dfVersion == 0x300)
 						{
 							byte[] dfReserved1 = new byte[16];
 							if (br.Read(dfReserved1, 0, dfReserved1.Length) != dfReserved1.Length)
@@ -959,7 +959,8 @@ namespace OblaLio.Fonts
 									}
 									else
 									{
-										deltax = br.ReadInt16();
+										short signedDeltax = br.ReadInt16();
+										deltax = signedDeltax == short.MinValue ? int.MinValue : signedDeltax;
 									}
 									n += bytesPerEntry;
 									if (deltax == int.MinValue)
