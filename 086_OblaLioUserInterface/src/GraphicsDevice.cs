@@ -430,7 +430,7 @@ namespace OblaLio.UserInterface
 			// Only the listed renderers pick a file; for any other renderer nothing is reloaded.
 			if(zipFile != null && System.IO.File.Exists(zipFile))
       {
-        var stream = new System.IO.FileStream(zipFile, System.IO.FileMode.Open);
+        using (var stream = new System.IO.FileStream(zipFile, System.IO.FileMode.Open))
         if (stream != null)
         {
           DxWrapper.Gx.Device.LoadShaders(stream);
