@@ -140,6 +140,7 @@ namespace OblaLio.UserInterface
         // Re-encoding through BMP gives a Bitmap whatever the stored image format was, so GetPixel
         // can be used uniformly below.
         i.Save(stream, ImageFormat.Bmp);
+        stream.Position = 0;
         using (Bitmap bm = new Bitmap(stream))
         {
           width = bm.Width;
