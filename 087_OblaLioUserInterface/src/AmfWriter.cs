@@ -100,6 +100,7 @@ namespace OblaLio.UserInterface
         /// <returns>true if there were visible bodies or meshes</returns>
         public bool Save(Matrix projection, bool compress = false)
         {
+            string tempFileName = null;
             try
             {
                 // Returns false only when the render list has no visible bodies or meshes. If
@@ -147,6 +148,7 @@ namespace OblaLio.UserInterface
                     IDictionary<IPart, IList<IFacetsAmfWriter>> facetSets = new Dictionary<IPart, IList<IFacetsAmfWriter>>();
                     IList<IMaterial> materials = new List<IMaterial>();
                     IDictionary<IRefImage, Quadruple<int, int, int, int>> refImages = new Dictionary<IRefImage, Quadruple<int, int, int, int>>();
+                    ISet<IPart> seenParts = new HashSet<IPart>();
 
                     // Each master part is taken only once, even if it appears as several
                     // occurrences. Its images, bodies and meshes are gathered from the first
@@ -156,7 +158,7 @@ namespace OblaLio.UserInterface
                         IPart part = Occurrence.GetMaster(partItem.Part);
                         if (part != null)
                         {
-                            if (!facetSets.ContainsKey(part))
+                            if (seenParts.Add(part))
                             {
                                 if (partItem.refImages != null)
                                 {
@@ -229,7 +231,7 @@ namespace OblaLio.UserInterface
 
                     if (facetSets.Count > 0)
                     {
-                        string tempFileName = null;
+                        tempFileName = null;
                         if (compress)
                         {
                             // With compression, the XML goes to a temporary file first. The target
@@ -348,8 +350,16 @@ namespace OblaLio.UserInterface
             catch
             {
                 // On any failure the statistics are zeroed before the exception is rethrown, so
-                // the counts never describe a partial export. The writer is not closed on this
-                // path.
+                // the counts never describe a partial export. The writer is closed and any
+                // temporary file is removed on this path.
+                if (writer != null)
+                {
+                    writer.Close();
+                }
+                if (tempFileName != null && File.Exists(tempFileName))
+                {
+                    File.Delete(tempFileName);
+                }
                 facetCount = 0;
                 bodyCount = 0;
                 fileCount = 0;
