@@ -1140,10 +1140,10 @@ namespace OblaLio.UserInterface
                         clearanceDist = clearanceData[0];
                         Point wcsLocSource = new Point(clearanceData[1], clearanceData[2], clearanceData[3]);
                         Point wcsLocTarget = new Point(clearanceData[4], clearanceData[5], clearanceData[6]);
-                        // ClearanceLoc1 takes the target-side slots 4-6, and ClearanceLoc2 takes
-                        // the source-side slots 1-3.
-                        clearanceLoc1 = wcsLocTarget;
-                        clearanceLoc2 = wcsLocSource;
+                        // ClearanceLoc1 takes the source-side slots 1-3, and ClearanceLoc2 takes
+                        // the target-side slots 4-6.
+                        clearanceLoc1 = wcsLocSource;
+                        clearanceLoc2 = wcsLocTarget;
                     }
 
                     // convert the distances into texture coordinate for color mapping
