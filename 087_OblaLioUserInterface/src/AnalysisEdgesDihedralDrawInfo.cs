@@ -36,7 +36,7 @@ namespace OblaLio.UserInterface
 
         public bool IsEmpty
         {
-            get { return this.edges.Count > 0; }
+            get { return this.edges.Count == 0; }
         }
 
         public void Invalidate()
@@ -54,7 +54,7 @@ namespace OblaLio.UserInterface
             min = minDihedral;
             max = maxDihedral;
 
-            return max < double.MaxValue;
+            return min <= max;
         }
 
         // For cache purposes
