@@ -211,6 +211,10 @@ namespace OblaLio.UserInterface
 			}
 			((FaceInfoInternal)faceInfo).SetMeshBox(ref box);
 			ObjectId objectId = new ObjectId(0, 1);
+			if (this.deviationDisplay != null)
+			{
+				this.deviationDisplay.Dispose();
+			}
 			this.deviationDisplay = new BodyDisplay(new Dictionary<ObjectId, IFaceInfo>
 			{
 				{
