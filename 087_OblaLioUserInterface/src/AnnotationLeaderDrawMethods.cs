@@ -207,8 +207,9 @@ namespace OblaLio.UserInterface
 					}
 					// Copies the points up to the cut segment and replaces its far end with the
 					// hit point, so the line stops at the arrow outline and does not show through
-					// a closed arrow. Points after the cut segment stay at their default value in
-					// the new array.
+					// a closed arrow. The new array holds only those points, so nothing follows
+					// the cut segment.
+					varnewPolyline = new OblaLio.Geometry.Point3D[varpointCount + 2];
 					System.Array.Copy(varpolyline, 0, varnewPolyline, 0, varpointCount + 2);
 					varnewPolyline[varpointCount + 1] = varsmallerArrowPoint;
 					break;
