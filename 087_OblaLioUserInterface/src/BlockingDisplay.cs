@@ -466,9 +466,12 @@ namespace OblaLio.UserInterface
                     mbData.io2 = mbData.ic;
                 }
 
-                // Unlike the face pass, Add throws if two materials share a HexaId.
-                this.materialEdgeRendering.Add(bm.HexaId, mbData.edgesDxRenderingList.ToArray());
-                runList.AddRange(mbData.edgesDxRenderingList);
+                // As in the face pass, only the first material with a given HexaId is recorded.
+                if (!this.materialEdgeRendering.ContainsKey(bm.HexaId))
+                {
+                    this.materialEdgeRendering.Add(bm.HexaId, mbData.edgesDxRenderingList.ToArray());
+                    runList.AddRange(mbData.edgesDxRenderingList);
+                }
                 // Cleared so each material gets only its own runs.
                 mbData.edgesDxRenderingList.Clear();
             }
