@@ -243,7 +243,7 @@ namespace OblaLio.UserInterface
 						FacetsVertices faceVertices = faceInfo.GetFacetsVertices();
 						int faceVerticesCount = 0;
 
-						for (int j = 0; j < facets.Length; j += 3)
+						for (int j = 0; j + 2 < facets.Length; j += 3)
 						{
 							// Each index is scaled by 3 to reach its x in the flat array; index 4
 							// reads elements 12, 13 and 14.
@@ -334,7 +334,7 @@ namespace OblaLio.UserInterface
 						FacetsVertices faceVertices = faceInfo.GetFacetsVertices();
 						int faceVerticesCount = 0;
 
-						for (int j = 0; j < facets.Length; j += 3)
+						for (int j = 0; j + 2 < facets.Length; j += 3)
 						{
 							int startIndex = facets[j] * 3;
 							Point3D P0 = new Point3D( vertices[startIndex++], vertices[startIndex++], vertices[startIndex] );
