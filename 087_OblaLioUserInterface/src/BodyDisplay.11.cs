@@ -912,6 +912,10 @@ namespace OblaLio.UserInterface
 							}
 							edgesIndices[index] = edgeIndex;
 						}
+						if (count % 2 != 0)
+						{
+							reader.ReadUInt16();
+						}
 					}
 					else
 					{
