@@ -69,10 +69,13 @@ namespace OblaLio.UserInterface
                         copy.meshFacetCount = this.meshFacetCount;
                         copy.meshBox = this.meshBox;
 
-                        // The incomplete maps are shared by reference, not cloned, so this display
-                        // and the copy refer to the same face info objects.
+                        // The edge map is shared by reference; face info is cloned, so the copy
+                        // owns face info that its own Dispose frees.
                         copy.perEdgeInfoIncomplete = this.perEdgeInfoIncomplete;
-                        copy.perFaceInfoIncomplete = this.perFaceInfoIncomplete;
+                        Dictionary<ObjectId, IFaceInfo> copiedFaceInfo = new Dictionary<ObjectId, IFaceInfo>(perFaceInfoIncomplete.Count);
+                        foreach (KeyValuePair<ObjectId, IFaceInfo> pair in perFaceInfoIncomplete)
+                            copiedFaceInfo[pair.Key] = (IFaceInfo)((FaceInfo)pair.Value).Clone();
+                        copy.perFaceInfoIncomplete = copiedFaceInfo;
                     }
 
                     return true;
@@ -110,15 +113,15 @@ namespace OblaLio.UserInterface
                     }
                     else if (lattice != null)
                     {
-                        // The lattice is shared by reference, so disposing either display disposes
-                        // the lattice both hold.
-                        meshDisplay.lattice = lattice;
+                        // The lattice is copied, as the connected mesh is, so either display's
+                        // Dispose frees only its own lattice.
+                        meshDisplay.lattice = lattice.Clone(true);
                     }
                     else
                     {
                         // for MeshBody graphics display
                         Dictionary<ObjectId, IFaceInfo> faceInfo = new Dictionary<ObjectId, IFaceInfo>(perFaceInfoIncomplete.Count);
-                        // Face info is cloned here, unlike the design body path, so the mesh copy
+                        // Face info is cloned here, as in the design body path, so the mesh copy
                         // owns face info that its own Dispose frees.
                         foreach (KeyValuePair<ObjectId, IFaceInfo> pair in perFaceInfoIncomplete)
                             faceInfo[pair.Key] = (IFaceInfo)((FaceInfo)pair.Value).Clone();
