@@ -485,6 +485,7 @@ namespace OblaLio.UserInterface
 			edgeAndFaceCenters = null;
 			updateState = ObjectId.Empty;
 			changeState = null;
+			bool wasTransformPending = isTransformPending;
 			pendingTransform = Matrix.Identity;
 			isTransformPending = false;
 
@@ -499,7 +500,7 @@ namespace OblaLio.UserInterface
 						melmedexMesh.pending = true;
 						GraphicsSceneContext.bodyDisplayWithPendingMelmedexMesh[this] = true;
 						if (Session.Current.CurrentCommand is OblaLio.Commands.ITransformCommand)
-							melmedexMesh.pendingTransform = isTransformPending;
+							melmedexMesh.pendingTransform = wasTransformPending;
 					}
 				}
 				else //the body display has been updated
