@@ -42,6 +42,17 @@ namespace OblaLio.UserInterface
                     {
                         WireRenderingSet set = this.renderingSet[i];
                         int entryCount = 0; //this is mostly for counting draw calls
+                        if (set.vertexCount > 0 && ((vertexN + 2 > vertexBufferSize) || (indexN + 2 > indexSize)))
+                        {
+                            VertexBuffer vb = Gx.Device.CreateVertexBuffer(vertexN * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
+                            vb.Lock(vertexN * CustomVertex.PositionOnly.StrideSize, LockFlags.None).Write(D3DHelper.GraphicsBuffer, vertexN * CustomVertex.PositionOnly.StrideSize);
+                            vb.Unlock();
+
+                            listVertexBuffer.Add(vb);
+
+                            vertexN = 0;
+                            indexN = 0;
+                        }
                         // The run records the buffer number and position where this set begins,
                         // taken before any of its data is written.
                         RenderingRun wr = new RenderingRun(listVertexBuffer.Count, indexN, 0);
@@ -50,8 +61,8 @@ namespace OblaLio.UserInterface
                             int indexPointTo = set.indexStart;
                             int indexStop = set.indexStart + set.indexCount;
                             Point3D point3D;
-                            // The first segment of a set is written before the loop, without a
-                            // capacity test.
+                            // The first segment of a set is written before the loop; room for it
+                            // was ensured before the run was created.
                             int tempVertIndex = tempVertexIndex[indexPointTo++];
                             point3D = tempVertex[tempVertIndex];
                             D3DHelper.GraphicsBuffer.SetData(vertexN++, new DxWrapper.CustomVertex.PositionOnly(point3D.X, point3D.Y, point3D.Z));
@@ -131,6 +142,23 @@ namespace OblaLio.UserInterface
                     {
                         WireRenderingSet set = this.renderingSet[i];
                         int entryCount = 0; //this is mostly for counting draw calls
+                        if (set.vertexCount > 0 && ((vertexN + 2 > vertexBufferSize) || (indexN + 2 > indexSize)))
+                        {
+                            VertexBuffer vb = Gx.Device.CreateVertexBuffer(vertexN * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
+                            vb.Lock(vertexN * CustomVertex.PositionOnly.StrideSize, LockFlags.None).Write(D3DHelper.GraphicsBuffer, vertexN * CustomVertex.PositionOnly.StrideSize);
+                            vb.Unlock();
+
+                            listVertexBuffer.Add(vb);
+
+                            IndexBuffer ib = Gx.Device.CreateIndexBuffer(indexN * sizeof(ushort), Usage.WriteOnly);
+                            ib.Lock<ushort>(indexN, LockFlags.None).Write(D3DHelper.IndexBuffer, indexN);
+                            ib.Unlock();
+
+                            listIndexBuffer.Add(ib);
+
+                            vertexN = 0;
+                            indexN = 0;
+                        }
                         // Same as above: the starting buffer and index position are captured
                         // before the set adds anything.
                         RenderingRun wr = new RenderingRun(listVertexBuffer.Count, indexN, 0);
@@ -237,6 +265,11 @@ namespace OblaLio.UserInterface
                 catch (Exception e)
                 {
                     DebugOrTrace.WriteLine(OblaLio.Debug.FormatExceptionDebugOutput(e));
+                    if (rendering.dxVertexIndex == null || rendering.dxVertexIndex.Length != listIndexBuffer.Count)
+                    {
+                        foreach (VertexBuffer vb in listVertexBuffer) vb.Dispose();
+                        foreach (IndexBuffer ib in listIndexBuffer) ib.Dispose();
+                    }
                 }
             }
         }
@@ -619,9 +652,8 @@ namespace OblaLio.UserInterface
                     Gx.Device.DrawLines(ref melmedexMesh.edgeSet, melmedexMesh.faceSpec.bodyBadEdgeRendering, CustomVertex.PositionOnly.StrideSize);
                 }
 
-                // Unlike the body branch, face-specific outdated edges also require the mesh to be
-                // pending.
-                if (GraphicsSceneContext.AmiShowDirty && melmedexMesh.pending == true && melmedexMesh.faceSpec.meshOldEdgeRendering != null)
+                // As in the body branch, outdated edges are drawn in the current line colour.
+                if (GraphicsSceneContext.AmiShowDirty && melmedexMesh.faceSpec.meshOldEdgeRendering != null)
                 {
                     foreach (MeshRenderingRun run in melmedexMesh.faceSpec.meshOldEdgeRendering)
                     {
