@@ -741,7 +741,7 @@ namespace OblaLio.UserInterface
             {
                 // Two slots are reserved per edge. Closed edges, whose first and last points
                 // coincide, are skipped, so fewer slots may be filled.
-                num = perEdgeInfo.Count * 2;
+                num = (perEdgeInfo == null) ? 0 : perEdgeInfo.Count * 2;
                 if (num > 0)
                 {
                     vertexBuffer = Gx.Device.CreateVertexBuffer(num * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
