@@ -304,7 +304,7 @@ namespace OblaLio.UserInterface
                             }
                             // Flat glyphs are grouped by body, and only the glyphs for the body
                             // shown here are added.
-                            if (smText.FlatGlyphs.TryGetValue(solidBody, out glyphs))
+                            if (smText.FlatGlyphs != null && smText.FlatGlyphs.TryGetValue(solidBody, out glyphs))
                             {
                                 if (metalTextDisplay == null)
                                     metalTextDisplay = new SheetMetalTextDisplay();
@@ -519,6 +519,13 @@ namespace OblaLio.UserInterface
             }
             else
             {
+                if (punchWallDisplay != null)
+                    punchWallDisplay.Dispose();
+                if (punchCapDisplays != null)
+                {
+                    foreach (KeyValuePair<IFace, PunchCapDisplay> keyValuePair in this.punchCapDisplays)
+                        keyValuePair.Value.Dispose();
+                }
                 punchWallDisplay = null;
                 punchCapDisplays = null;
             }
@@ -541,9 +548,9 @@ namespace OblaLio.UserInterface
                     if (body != null && !body.IsDeleted)
                     {
                         Box bodyBox = body.GetBoundingBox(Matrix.Identity);
-                        // The result of Contains is thrown away, so this check never reports
-                        // anything.
-                        bodyBox.Inflate(Options.Default.CheckMeshBoxTolerance).Contains(meshBox);
+                        // A mesh box outside the inflated body box is reported to the trace.
+                        if (!bodyBox.Inflate(Options.Default.CheckMeshBoxTolerance).Contains(meshBox))
+                            Trace.WriteLine("gx: AssertMeshBoxValid: mesh box lies outside the body box");
                     }
                 }
             }
