@@ -82,9 +82,20 @@ namespace OblaLio.UserInterface
                                 }
                             }
                         }
+                        else
+                        {
+                            buildData.bodyDxRenderingList.Clear();
+                            buildData.bpc = (int)buildData.ibPagesList.Count;
+                            buildData.bvo = buildData.vc;
+                            buildData.bio = buildData.ic;
+                        }
                     }
                     else
                     {
+                        buildData.bodyDxRenderingList.Clear();
+                        buildData.bpc = (int)buildData.ibPagesList.Count;
+                        buildData.bvo = buildData.vc;
+                        buildData.bio = buildData.ic;
                         buildInfo.BuildMesh(display.ConnectedMesh, ref buildData);
                     }
                     // Index counts grow by three per triangle, so the run length below is (ic -
@@ -164,6 +175,10 @@ namespace OblaLio.UserInterface
                                         visble = display.ConnectedMesh.GetMarkedEdges();
                                     buildData.tmpIndexBufferSize = D3DHelper.IndexBuffer.Length - 2;
                                     buildData.tmpPositionBufferSize = ((int)D3DHelper.GraphicsBuffer.Size / buildData.strideSize) - 2;
+                                    buildData.pc2 = (int)buildData.ibPagesList.Count;
+                                    buildData.vo2 = buildData.vc;
+                                    buildData.io2 = buildData.ic;
+                                    buildData.edgesDxRenderingList.Clear();
                                     if (visble != null)
                                         D3DHelper.BuildMeshCustomEdgeRendering(display.ConnectedMesh, visble, ref buildData);
                                     else
