@@ -477,11 +477,13 @@ namespace OblaLio.UserInterface
             // The temporary sheet is created in the working partition.
             using (new SetPartition(Partition.WorkingPartition))
             {
-                ISolidBody sheet = ClippingHelper.CreateTrimmedSheet(plane, trimLoop);
-                if (sheet != null)
+                using (ISolidBody sheet = ClippingHelper.CreateTrimmedSheet(plane, trimLoop))
                 {
-                    ISolidBody clippingBody = CreateClippingVolume(sheet, line4, plane, Matrix.Identity);
-                    return clippingBody;
+                    if (sheet != null)
+                    {
+                        ISolidBody clippingBody = CreateClippingVolume(sheet, line4, plane, Matrix.Identity);
+                        return clippingBody;
+                    }
                 }
             }
 
@@ -576,6 +578,7 @@ namespace OblaLio.UserInterface
                                                   faceToOriginalEdge, tracker, sheetBody, trajectory, capFaces, extrusionPlane);
                         if (tempBody != null)
                             partialSubBodies.Add(tempBody);
+                        subSolidBody.Dispose();
                     }
 
                     if (partialSubBodies.Count < 1)
@@ -1446,7 +1449,7 @@ namespace OblaLio.UserInterface
                     // Only edges the modeler reports as smooth give section points, and only their
                     // point cuts count. The result is kept in occurrence space and cached for the
                     // section's lifetime.
-                    if (hatchSettings.ShowEdgeIntersections)
+                    if (hatchSettings != null && hatchSettings.ShowEdgeIntersections)
                     {
                         LazyList<Point3D> points = new LazyList<Point3D>();
                         INominalBodyDef nomBodyDefinition = Occurrence.GetMaster(nomBody).Definition;
