@@ -44,7 +44,8 @@ namespace OblaLio.UserInterface
 
 		public override int GetHashCode()
 		{
-			return this.Width.GetHashCode() ^ this.Height.GetHashCode() ^ this.Depth.GetHashCode();
+			// Keys match within a tolerance, so every key shares one hash code to stay consistent with Equals.
+			return 0;
 		}
 	}
 }

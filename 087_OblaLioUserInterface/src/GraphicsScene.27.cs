@@ -327,7 +327,7 @@ namespace OblaLio.UserInterface
             Mesh mesh;
             BoxKey key = new BoxKey(w, h, d);
             // Meshes are created on first use, or again when a cached mesh has been disposed. A
-            // key is reused only when the float ratios match.
+            // key is reused when the float ratios match within the geometry tolerance.
             if (!GraphicsSceneContext.Boxes.TryGetValue(key, out mesh) || mesh.IsDisposed)
             {
                 mesh = Gx.Device.CreateBox(w, h, d);
