@@ -52,8 +52,8 @@ namespace OblaLio.UserInterface
                             bodyItem = new SelectedFaceBodyItem();
 
                             BodyDisplay display;
-                            // A body with no display is not put in the dictionary, so its later
-                            // faces create a new item each time and add it to the part again.
+                            // A body with no display is not put in the dictionary, and its faces
+                            // are skipped.
                             if (GraphicsSceneContext.TryGetActualBodyDisplay(nomBody, out display))
                             {
                                 display.EnsureGraphics();
@@ -61,6 +61,8 @@ namespace OblaLio.UserInterface
                                 bodyItem.facets = new List<DxWrapper.MeshRenderingRun>();
                                 bodies.Add(nomBody, bodyItem);
                             }
+                            else
+                                continue;
 
                             IPart nomPart = nomBody.Parent;
                             SelectedFacePartItem partItem;
