@@ -50,7 +50,7 @@ namespace OblaLio.UserInterface
 
 		public override int GetHashCode()
 		{
-			return this.StartRadius.GetHashCode() ^ this.EndRadius.GetHashCode() ^ this.Slices.GetHashCode() ^ this.Stacks.GetHashCode();
+			return this.Slices.GetHashCode() ^ (this.Stacks.GetHashCode() << 16);
 		}
 	}
 }
