@@ -177,6 +177,7 @@ namespace OblaLio.UserInterface
         /// </summary>
         public void UpdatePoiBalloon(GraphicsScene scene)
         {
+            Dispose();
             Point3D ptAuthored = Point;
             System.Drawing.Point offsets = Offset;
 
