@@ -52,9 +52,9 @@ namespace OblaLio.UserInterface
 				List<ConnectedMesh> buffer = new List<ConnectedMesh>();
 				foreach (var kvp in offsetToFaces)
 				{
-					// The groups are meshed with the identity matrix, so the occurrence transform
-					// used in the common-thickness branch is not applied here.
-					var connMesh = ConvertSolidBody(kvp.Value, Matrix.Identity, false, null).Thicken(kvp.Key, true, flipInward);
+					// The groups are meshed with the occurrence transform, as in the
+					// common-thickness branch.
+					var connMesh = ConvertSolidBody(kvp.Value, transform, false, null).Thicken(kvp.Key, true, flipInward);
 					buffer.Add(connMesh);
 				}
 				if (buffer.Count > 0)
@@ -132,9 +132,9 @@ namespace OblaLio.UserInterface
 					int ctrVert = 0;
 					int ctrFace = 0;
 					int faceIdx = 0;
-					// Sized for every face of the body, while only the selected ones are filled;
+					// Sized for the selected faces only;
 					// entry i is the index of the first triangle of the i-th selected face.
-					var faceIdRanges = new int[actualBodyDisplay.PerFaceInfo.Values.Count];
+					var faceIdRanges = new int[actualBodyDisplay.PerFaceInfo.Count(p => modelerFaces.Contains(p.Key))];
 					foreach (var kvp in actualBodyDisplay.PerFaceInfo)
 					{
 						if (modelerFaces.Contains(kvp.Key))
@@ -309,9 +309,9 @@ namespace OblaLio.UserInterface
 			tessellationInfo.NeedDegenerateTriangles = false;
 			tessellationInfo.NoPolesOnSphere = true;
 
-			// When the global mesh succeeds it is returned as is, without the transform and
-			// without face ranges.
-			if(IncubatorOptions.MeshConvertACISGlobal)
+			// The global mesh carries no transform and no face ranges, so it is used only
+			// when neither is needed.
+			if(IncubatorOptions.MeshConvertACISGlobal && trans.IsIdentity && nominalFaceToFaceRange == null)
 			{
 				connectedMesh = ConnectedMesh.Create();
 				if (solidBody.GetGlobalMesh(connectedMesh, tessellationInfo))
