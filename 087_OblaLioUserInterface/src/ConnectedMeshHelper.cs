@@ -37,7 +37,7 @@ namespace OblaLio.UserInterface
             {
                 // A single common thickness lets the whole body be converted and thickened in one
                 // pass.
-                connectedMesh = ConnectedMeshHelper.ConvertSolidBody((INominalBody)master, transform, false, null).Thicken(commonThickness * multiplier, true, isProfileBody);
+                connectedMesh = ConnectedMeshHelper.ConvertSolidBody((INominalBody)master, transform, false, null)?.Thicken(commonThickness * multiplier, true, isProfileBody);
             }
             else
             {
@@ -55,11 +55,12 @@ namespace OblaLio.UserInterface
                 {
                     var midSurfaceForThicknessFaces = keyValuePair.Value;
                     var key = keyValuePair.Key;
-                    // Each group of faces is converted with an identity input matrix. The
-                    // occurrence transform from the first face's parent is still applied inside
-                    // ConvertSolidBody.
-                    var mesh = ConnectedMeshHelper.ConvertSolidBody(midSurfaceForThicknessFaces, Matrix.Identity, false, null).Thicken(key, true, isProfileBody);
-                    meshGroups.Add(mesh);
+                    // Each group of faces is converted with the occurrence transform as input
+                    // matrix, because the faces come from the master and their parent carries no
+                    // occurrence transform.
+                    var mesh = ConnectedMeshHelper.ConvertSolidBody(midSurfaceForThicknessFaces, transform, false, null)?.Thicken(key, true, isProfileBody);
+                    if (mesh != null)
+                        meshGroups.Add(mesh);
                 }
                 
                 // The first group becomes the base and the others are stitched onto it; removing
@@ -172,6 +173,8 @@ namespace OblaLio.UserInterface
                         j++;
                     }
                 }
+
+                Array.Resize(ref array, faceIndex);
 
                 // When no selected face has cached facets, nothing is created and null is
                 // returned.
@@ -347,6 +350,7 @@ namespace OblaLio.UserInterface
                 {
                     return connectedMesh;
                 }
+                connectedMesh = null;
             }
             var bodyRendering = solidBody.GetFacetRendering(null, tessellationInfo);
             if (bodyRendering == null)
