@@ -119,15 +119,15 @@ namespace OblaLio.UserInterface
 			}
 			double pixelSizeAdjust = GetPixelSizeAdjust(scene, coordinateSystem.IsDefault);
 			double pixelSize;
-			// Without selection highlighting the pixel size is measured at the placed origin; with
-			// it, at the frame origin alone, ignoring the occurrence transform.
+			// The pixel size is measured at the placed origin, with or without selection
+			// highlighting.
 			if (selectionStyle == SelectionStyle.None)
 			{
 				pixelSize = pixelSizeAdjust * scene.GetPixelSize(transformation * Point3D.Origin);
 			}
 			else
 			{
-				Matrix m = frameTransform;
+				Matrix m = transformation;
 				pixelSize = pixelSizeAdjust * scene.GetPixelSize(m * Point3D.Origin);
 			}
 			return new CoordinateSystemDrawMethodsParams
