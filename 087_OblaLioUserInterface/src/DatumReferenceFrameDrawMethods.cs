@@ -300,7 +300,7 @@ namespace OblaLio.UserInterface
 
 				window = null;
 				drf = null;
-				dirX = dirX = dirX = Direction.Zero;
+				dirX = dirY = dirZ = Direction.Zero;
 				X = Y = Z = null;
 				angle = 0;
 				xSign = ySign = zSign = 1.0;
