@@ -378,7 +378,7 @@ namespace OblaLio.UserInterface
         private void DestroyBodySections(out ICollection<IBodySection> deadSections)
         {
             if (bodyToSection != null)
-                deadSections = bodyToSection.Values;
+                deadSections = new List<IBodySection>(bodyToSection.Values);
             else
                 deadSections = Collections.EmptyList<IBodySection>.Default;
             DestroyBodySections();
