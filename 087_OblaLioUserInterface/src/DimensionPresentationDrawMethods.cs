@@ -304,6 +304,7 @@ namespace OblaLio.UserInterface
       switch (arrow.Shape)
       {
         case LeaderTerminatorShape.Arrow:
+        case LeaderTerminatorShape.Tick:
           scene.DrawArrow(color, arrow.Position + expansionOffset, arrow.Direction,
             Vector.Cross(arrow.Direction, plane.DirZ).Direction, arrowLength * k, arrowWidth * k, arrow.FillStyle, useLineWeight, lineWeightExpand, plane.DirZ);
           break;
