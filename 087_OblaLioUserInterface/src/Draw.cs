@@ -570,11 +570,6 @@ namespace OblaLio.UserInterface
             // but are missed, the loop below walks those line points as individual point targets.
             if (!extentsHandle.TryGetText(carGridPresentationPlane, out tries))
             {
-                foreach (var tri in tries)
-                {
-                    scene.DrawRegularTextRun(tri.First, Point3D.Origin, tri.Second, true, null);
-                }
-
                 if (!extentsHandle.TryGetPoints(carGridPresentationPlane, out points))
                 {
                     if (!extentsHandle.TryGetLines(carGridPresentationPlane, out points))
@@ -595,6 +590,8 @@ namespace OblaLio.UserInterface
                         return new SelectionHit(extentsHandle, p, t);
                     }
                 }
+
+                return null;
             }
 
             // Text is tested only when the ray meets the display plane of the grid geometry.
