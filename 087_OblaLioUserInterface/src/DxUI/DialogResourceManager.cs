@@ -212,6 +212,7 @@ namespace OblaLio.UserInterface.DxUI
                 }
                 catch (Exception ex)
                 {
+                    rect = Rectangle.Empty;
                     Trace.WriteLine(ex.Message);
                     Trace.WriteLine(ex.StackTrace);
                 }
