@@ -123,11 +123,14 @@ namespace OblaLio.UserInterface
                     {
                         regularCount++;
                     }
-                    // edgesSorted starts as the identity order; nothing in Create sorts it, so
-                    // vertices keep the mesh edge order.
+                    // edgesSorted starts as the identity order and is sorted by angle below, so
+                    // vertices are grouped by angle.
                     edgesSorted[i] = i;
                 }
-                // Two vertices per edge: edge i occupies slots 2i and 2i+1.
+                EdgeAngleSorter sorter = new EdgeAngleSorter(angles);
+                sorter.Sort(edgesSorted);
+                sorter.Sort(angles);
+                // Two vertices per edge: the i-th sorted edge occupies slots 2i and 2i+1.
                 Vector3[] meshEdgeVertices = new Vector3[meshEdges.Count * 2];
                 Int32 j = 0;
                 for (i = 0; i < edgesSorted.Length; i++)
