@@ -88,9 +88,9 @@ namespace OblaLio.UserInterface
             List<OblaLio.Geometry.IPlane> datumPlanes;
             if (featureControlFrame.TryGetDatumReferenceFrame(out datumPlanes))
             {
-                // Occurrence frames report master-space planes, so each one is moved into
-                // occurrence space here.
-                if (featureControlFrame is OblaLio.IFeatureControlFrameOcc)
+                // Occurrence frames report master-space planes; in occurrence mode, when
+                // data.Occurrence carries no transform, each one is moved into occurrence space here.
+                if (featureControlFrame is OblaLio.IFeatureControlFrameOcc && !expectsMasters && !(data.Occurrence is OblaLio.ITransformOcc))
                 {
                     for (int i = 0; i < datumPlanes.Count; i++)
                     {
