@@ -48,7 +48,7 @@ namespace OblaLio.UserInterface
             farPlane = scene.farPlane;
             ignoreNearPlaneNumericUpDown = true;
             ignoreFarPlaneNumericUpDown = true;
-            nearPlaneNumericUpDown.DecimalPlaces = 4;
+            nearPlaneNumericUpDown.DecimalPlaces = 6;
             farPlaneNumericUpDown.DecimalPlaces = 4;
             nearPlaneNumericUpDown.Increment = 0.00001m;
             farPlaneNumericUpDown.Increment = 1m;
@@ -150,6 +150,7 @@ namespace OblaLio.UserInterface
                 int iID = String.IsNullOrEmpty(sceneID)?-1:Int32.Parse(sceneID);
                 GraphicsScene camScene = (iID < 0) ? null : GraphicsSceneContext.TryGetScene((uint)iID);
                 scene.cameraScene = camScene;
+                cameraSceneIndex = cameraSceneComboBox.SelectedIndex;
                 bChanged = true;
             }
             if (bChanged)
