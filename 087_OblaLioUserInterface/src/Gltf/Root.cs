@@ -290,9 +290,10 @@ foreach (var bufferView in BufferViews)
 			{
 				if (image.MimeType == Image.Mime.unsupported)
 				{
-					// Only the file name is kept, so the PNG goes to the current working
-					// directory.
-					var newFilePath = System.IO.Path.GetFileName(image.FilePath) + ".png";
+					// The PNG goes to the folder of the output file; the URI keeps only its name,
+					// relative to the output file.
+					var pngName = System.IO.Path.GetFileName(image.FilePath) + ".png";
+					var newFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(FileName)) ?? string.Empty, pngName);
 					if (System.IO.File.Exists(newFilePath))
 					{
 						var confirmMessage = string.Format(OblaLio.Properties.Resources.ConfirmSaveAs, newFilePath);
@@ -305,7 +306,7 @@ foreach (var bufferView in BufferViews)
 						image.SaveCopyAsPng(newFilePath);
 
 					// Update image's file path, URI, and mime type
-					image.FilePath = newFilePath;
+					image.FilePath = pngName;
 					image.UpdateUri();
 					image.MimeType = Image.Mime.png;
 				}
