@@ -546,7 +546,9 @@ namespace OblaLio.UserInterface
                                     doubleSided = true;
 
                                 int numFacesWithOverride = NumbFacesWithOverride(item);
-                                if (numFacesWithOverride > 0)
+                                // Incomplete faceting has no per-face infos to colour, so it is
+                                // written whole by the last branch.
+                                if (numFacesWithOverride > 0 && item.BodyDisplay.PerFaceInfoIncomplete == null)
                                 {
                                     foreach (var colorFaces in CreateColorTextureToFaceListTable(item))
                                     {
@@ -555,8 +557,6 @@ namespace OblaLio.UserInterface
 
                                         // Compares the filtered count with the input count to
                                         // decide whether the edges need their own vertex data.
-                                        // When the faceting is incomplete, CollectNonHiddenFaces
-                                        // returns null and this Count throws.
                                         bool someFacesHidden = visibleFaces.Count() != colorFaces.Value.Count;
 
                                         OblaLio.Geometry.Box writeBoundingBox = ComputeBoundingBox(faceInfos);
@@ -652,7 +652,7 @@ namespace OblaLio.UserInterface
 
                                                 if (someFacesHidden)
                                                 {
-                                                    writeBoundingBox = ComputeBoundingBox(faceInfos);
+                                                    writeBoundingBox = ComputeBoundingBox(edgeFaceInfos);
                                                     vertexIndexBuffer = VertexData.FromFacesForEdges(root, item.BodyDisplay, edgeFaceInfos, writeBoundingBox);
                                                 }
 
@@ -762,8 +762,11 @@ namespace OblaLio.UserInterface
                             MeshDisplay meshDisplay = (MeshDisplay)item.bodyDisplay;
                             if (meshCollection.ContainsKey(meshDisplay))
                             {
+                                Matrix instanceXform = item.Item.Transform;
+                                if (item.transform != null)
+                                    instanceXform = instanceXform * item.transform;
                                 foreach (BufferData bd in meshCollection[meshDisplay])
-                                    AddGltfRenderBodyNode(root, bd, item.Item.Transform);
+                                    AddGltfRenderBodyNode(root, bd, instanceXform);
                             }
                             else
                             {
@@ -829,7 +832,7 @@ namespace OblaLio.UserInterface
                                             {
                                                 Gltf.Material material = AddMaterialOrGetExisting(root, item.edgeColor, OblaLio.FinishStyle.Matte, false);
 
-                                                BufferData edgeBuffer = BufferData.FromMesh(root, vertexIndexBuffer, meshDisplay, meshDisplay.ConnectedMesh, keyValue.Value.ToArray(), material);
+                                                BufferData edgeBuffer = BufferData.FromMeshForEdges(root, vertexIndexBuffer, meshDisplay, meshDisplay.ConnectedMesh, keyValue.Value.ToArray(), material);
                                                 bufferDataList.Add(edgeBuffer);
                                             }
                                         }
@@ -865,9 +868,9 @@ namespace OblaLio.UserInterface
                                         }
                                     }
 
-                                    // The transform is built after caching and applies only to
-                                    // this first instance. Later instances use only the item
-                                    // transform and skip item.transform.
+                                    // The transform is built after caching for this first
+                                    // instance. Later instances build the same product in the
+                                    // cached branch above.
                                     meshCollection.Add(meshDisplay, bufferDataList.ToArray());
                                     Matrix xform = item.Item.Transform;
 
@@ -1077,6 +1080,8 @@ namespace OblaLio.UserInterface
 
                 VertexData vertexData = new VertexData();
                 vertexData.Root = root;
+
+                vertexData.PositionBuffer = vertexData.Root.CreatePositionBuffer(bodyDisplay, faceInfos);
 
                 if (boundingBox.IsEmpty)
                     boundingBox = ComputeBoundingBox(faceInfos);
