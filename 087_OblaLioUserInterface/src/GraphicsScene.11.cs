@@ -203,7 +203,7 @@ namespace OblaLio.UserInterface
                 // example 10 mm gives about 37.8 pixels. The result is then turned into world
                 // units and rescaled by the ratio of the markup's recorded pixel size to this
                 // scene's pixel size.
-                double textSize = GraphicsSceneContext.MarkupFontSize / 25.4 * 96 * pixelSize * markup.PixelSize / this.pixelSize;
+                double textSize = GraphicsSceneContext.MarkupFontSize / 25.4 * 96 * pixelSize * (markup != null ? markup.PixelSize : this.pixelSize) / this.pixelSize;
 
                 var text = HostWindow.ConnectText;
                 Text t = OblaLio.Annotations.Text.MakeText();
