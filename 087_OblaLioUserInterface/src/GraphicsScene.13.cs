@@ -84,14 +84,13 @@ namespace OblaLio.UserInterface
                                         }
                                     }
 
-                                    // This check sits inside the body-change block, so only the
-                                    // first edge of each new body can switch to mesh graphics;
-                                    // later edges of the same body keep bodyGraphics.
-                                    if (isMeshVisible && ctrlDisplay.meshGraphics != null && GraphicsSceneContext.IsBodyMeshVisible(bodyOfInterest, meshingViewControls))
-                                    {
-                                        poly = ctrlDisplay.meshGraphics;
-                                    }
+                                }
 
+                                // This check runs for every edge, so each edge of a body can
+                                // switch to mesh graphics.
+                                if (isMeshVisible && ctrlDisplay.meshGraphics != null && GraphicsSceneContext.IsBodyMeshVisible(bodyOfInterest, meshingViewControls))
+                                {
+                                    poly = ctrlDisplay.meshGraphics;
                                 }
 
                                 item.graphics[count++] =
@@ -316,8 +315,7 @@ namespace OblaLio.UserInterface
                         {
                             edgeRenderData = GetBlockEdgeRendering(blockEdge, poly.ToArray());
                         }
-                        // When no render data comes back, newShape stays empty and the Graphics
-                        // gets an empty poly array.
+                        // When no render data comes back, the plain edge polyline is used.
                         if (edgeRenderData != null && edgeRenderData.Count > 0)
                         {
                             newShape.Add(edgeRenderData[0].ToArray<Vector3>());
@@ -325,6 +323,10 @@ namespace OblaLio.UserInterface
                             {
                                 newShape.Add(edgeRenderData[i].ToArray<Vector3>());
                             }
+                        }
+                        else
+                        {
+                            newShape.Add(poly.ToArray());
                         }
                         
                         // then render (need to add bodydisplay)
@@ -536,9 +538,9 @@ namespace OblaLio.UserInterface
                                 if (actBodyDisplay != null && !bPreviewNewSize)
                                 {
                                     edgeRenderData = (List<Vector3[]>)actBodyDisplay.EdgeSizeControlRenderData(edge, poly);
-                                    // A non-null but empty list would throw at edgeRenderData[0];
-                                    // the Count check below only covers the fallback.
-                                    if (edgeRenderData != null)
+                                    // An empty list is treated like no data and takes the
+                                    // fallback below.
+                                    if (edgeRenderData != null && edgeRenderData.Count > 0)
                                     {
                                         
                                         // poly is replaced by the stored base polyline, so the
@@ -580,16 +582,16 @@ namespace OblaLio.UserInterface
                             {
                                 newShape.Clear();
                                 // A block edge linked to a bunching source shows its existing
-                                // size, not the new one; this clears the parameter for every later
-                                // block edge in the same call as well.
+                                // size, not the new one.
+                                bool previewNewSize = bPreviewNewSize;
                                 if (edge.GetLinkedBunchingSourceEdge() != null)
                                 {
-                                    bPreviewNewSize = false;
+                                    previewNewSize = false;
                                 }
 
                                 List<Vector3[]> edgeRenderData = null;
                                 
-                                if (!bPreviewNewSize) 
+                                if (!previewNewSize) 
                                 {
                                     if (actBodyDisplay != null)
                                     {
