@@ -488,6 +488,7 @@ namespace OblaLio.UserInterface
 				if (lowFaces.Count > 0)
 				{
 					DrawMatchControlLowFaces(lowFaces, Color.Yellow);
+					lowFaces.Clear();
 					ctrlColor = ColorValue.FromColor(80, Color.Yellow);
 					device.SetLineColor(ctrlColor);
 				}
@@ -556,6 +557,7 @@ namespace OblaLio.UserInterface
             EffectHandle lastShader = device.SetProgram(Device.ShaderFaceSizeControl);
 
             ColorValue ctrlColor = ColorValue.FromColor(60, Color.DarkBlue);
+            device.SetLineColor(ctrlColor);
 
             device.BeginProgram();
             bool currHasTransform = false;
