@@ -46,7 +46,6 @@ namespace OblaLio.UserInterface
 					space_ratio = -1 / space_ratio;
 					break;
 				case AnalysisMeshControlBiasType.START_SPACING_LARGER:
-					space_ratio = 1;
 					break;
 				case AnalysisMeshControlBiasType.SPACE_RATIO:
 					break;
