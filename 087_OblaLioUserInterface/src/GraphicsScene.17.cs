@@ -44,13 +44,13 @@ namespace OblaLio.UserInterface
                 if(this.meshPaintSelectFacetCount > 0) {
                     if(BeginScene(false)) {
                         drawOffScreen = true;
-                        // initPaintSelectData is set only in the same call that just built the
-                        // table, so facetCount here holds the facet total.
+                        // initPaintSelectData stays set until a scene has begun after the table
+                        // was built, so the stored facet total is used here.
                         if(initPaintSelectData) {
                             // Finds the smallest power-of-two square with at least one texel per
                             // facet. For 1000 facets, sqrt is 31.6, log2 is 4.98, the ceiling is
                             // 5, so pow2 is 32 and the square holds 1024 texels.
-                            int pow2 = 1 << (int)(Math.Ceiling(Math.Log(Math.Sqrt(facetCount), 2)));
+                            int pow2 = 1 << (int)(Math.Ceiling(Math.Log(Math.Sqrt(this.meshPaintSelectFacetCount), 2)));
                             // The texture is only ever replaced by a larger one. A smaller
                             // selection reuses the bigger texture, and the real texture width is
                             // then read back as size.
@@ -403,7 +403,7 @@ namespace OblaLio.UserInterface
                             if(initPaintSelectData) {
                                 // Same texture sizing as in the box case: one texel per facet,
                                 // rounded up to a power-of-two square.
-                                int pow2 = 1 << (int)(Math.Ceiling(Math.Log(Math.Sqrt(facetCount), 2)));
+                                int pow2 = 1 << (int)(Math.Ceiling(Math.Log(Math.Sqrt(this.meshPaintSelectFacetCount), 2)));
                                 if(paintSelectData.Texture == null || paintSelectData.Texture.IsDisposed || paintSelectData.Texture.Width < pow2) {
                                     paintSelectData.Delete();
                                     paintSelectData.Texture = Gx.Device.CreateTexture(pow2, pow2, 1, Usage.TEXTUREUSAGE_RENDERTARGET, Format.FMT_R16F);
