@@ -600,9 +600,9 @@ namespace OblaLio.UserInterface
 					if (files.All(e => valid.Contains(e)))
 					{
 						var pos = dragEvent.GetPosition(relativeTo);
-						// The WPF position is already relative to relativeTo, yet it still passes
-						// through PointToClient here.
-						Point pt = PointToClient(new Point((int)pos.X, (int)pos.Y));
+						// The WPF position is already relative to relativeTo, so it is used
+						// directly.
+						Point pt = new Point((int)pos.X, (int)pos.Y);
 						SavedCursorRay = GetCursorRay(pt.X, pt.Y);
 						var hit = HostWindow.GetPreselectionHit(this, this.CursorRay);
 						HostWindow.SetPreselection(hit);
