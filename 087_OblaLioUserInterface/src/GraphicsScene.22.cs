@@ -250,10 +250,10 @@ namespace OblaLio.UserInterface
                 }
 
                 // The last, partly filled buffer gets its run here; it is uploaded below only if
-                // it holds any indices. If the loop flushed exactly at the end, this run has zero
-                // primitives and points past the last buffer.
+                // it holds any indices. If the loop flushed exactly at the end, no run is added.
                 MeshRenderingRun mr = new MeshRenderingRun(initialIndex, initialStartIndex, (currentIndex - initialStartIndex) / 3);
-                runs.Add(mr);
+                if (currentIndex > 0)
+                    runs.Add(mr);
 
                 di.faceRendering = new MeshRenderingRun[runs.Count];
                 runs.CopyTo(di.faceRendering);
@@ -637,16 +637,19 @@ namespace OblaLio.UserInterface
         /// <summary>
         /// Draws the interference polylines over everything, then redraws the source bodies on a
         /// cleared depth buffer so they do not hide the lines. Any exception is swallowed, so a
-        /// failure leaves the overlay incomplete and the device states may not be restored.
+        /// failure leaves the overlay incomplete; the device states are still restored.
         /// </summary>
         public void DrawAnalysisQuickInterference(ICollection<INominalBody> nomBodies, List<IList<Point3D[]>> polylines)
         {
             IHasVisualOverride vo = this.HostWindow.VisualOverrides;
+            int prevBlendState = 0, prevDepthState = 0;
+            bool depthModeSet = false, statesSet = false;
             try
             {
                 if (polylines.Count > 0)
                 {
                     SetDepthBuffer(DepthBuffer.NoOccludeDepth);
+                    depthModeSet = true;
 
                     ColorHls hl = (ColorHls)this.HostWindow.RootContext.CurrentLayer.Color;
                     // The line colour comes from the current layer, adjusted the same way as the
@@ -660,8 +663,9 @@ namespace OblaLio.UserInterface
 
                     if (!this.isSceneDimmed)
                         DimScene(200);
-                    int prevBlendState = Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
-                    int prevDepthState = Gx.Device.SetDepthState(DxWrapper.Device.DepthState3);
+                    prevBlendState = Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
+                    prevDepthState = Gx.Device.SetDepthState(DxWrapper.Device.DepthState3);
+                    statesSet = true;
 
                     foreach (var e in polylines)
                         foreach (var f in e)
@@ -674,7 +678,17 @@ namespace OblaLio.UserInterface
                     SetDepthBuffer(DepthBuffer.Normal);
                 }
             }
-            catch (Exception e) { }
+            catch (Exception e)
+            {
+                System.Diagnostics.Debug.WriteLine(e);
+                if (statesSet)
+                {
+                    Gx.Device.SetBlendState(prevBlendState);
+                    Gx.Device.SetDepthState(prevDepthState);
+                }
+                if (depthModeSet)
+                    SetDepthBuffer(DepthBuffer.Normal);
+            }
         }
 
         #endregion
