@@ -474,7 +474,7 @@ namespace OblaLio.UserInterface {
 				// of 2. An estimate of zero makes this division yield infinity or NaN rather than
 				// throw.
 				float deviationScale = options.UseEstimatedDeviation ? 1f : ((float)(options.Deviation / options.EstimatedDeviation));
-				Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+				int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
 				int depthState = Gx.Device.SetDepthState(Device.DepthState3);
 				int renderState = Gx.Device.RenderState;
 				EffectHandle program = Gx.Device.SetProgram(Device.ShaderFaceDeviation);
@@ -523,6 +523,7 @@ namespace OblaLio.UserInterface {
 				Gx.Device.SetProgram(program);
 				Gx.Device.SetRenderState(renderState);
 				Gx.Device.SetDepthState(depthState);
+				Gx.Device.SetBlendState(blendState);
 			}
 		}
 		private Matrix GetViewSpecificTransform(IEvaluation eval, IAbstractView view) {
