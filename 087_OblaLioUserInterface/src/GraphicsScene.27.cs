@@ -802,6 +802,8 @@ namespace OblaLio.UserInterface
                     GraphicsSceneContext.Cylinders[key] = mesh;
                 }
                 
+                Transform4 xFormFwd = xForm;
+
                 // The transform is inverted in place because it is only needed to map the ray into
                 // mesh space. Unlike the sphere and box tests, the direction is transformed too,
                 // because this scale is not uniform.
@@ -817,9 +819,13 @@ namespace OblaLio.UserInterface
                 IntersectInformation ii = mesh.GetClosestIntersection(center3, dir3);
                 if (ii.FaceIndex >= 0)
                 {
-                    // Only radius is used to turn the distance back into world units. The extra
-                    // length / radius scale along Z is not part of this conversion.
-                    distance = radius * ii.Distance;
+                    // The mesh-space hit point is mapped back through the forward transform, and
+                    // the world distance is measured from the ray origin.
+                    Point3D meshHit = new Point3D(rayCenter.X + ii.Distance * transRayDir.X,
+                                                  rayCenter.Y + ii.Distance * transRayDir.Y,
+                                                  rayCenter.Z + ii.Distance * transRayDir.Z);
+                    Point3D worldHit = xFormFwd * meshHit;
+                    distance = (worldHit - ray.Origin).Magnitude;
                     return true;
                 }
             }
