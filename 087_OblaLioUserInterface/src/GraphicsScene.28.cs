@@ -228,10 +228,11 @@ namespace OblaLio.UserInterface
                 // A negative face index means the ray missed every face of the mesh.
                 if (info.FaceIndex >= 0)
                 {
-                    // The hit distance is found in unit space and scaled back by size. This treats
-                    // the transform as a uniform scale by size, but the extra Z stretch by
-                    // height/size is not taken into account here.
-                    distance = size * info.Distance;
+                    // The hit point is found in unit space and mapped back by the forward
+                    // transform, so the distance includes both the scale and the Z stretch.
+                    xform.Invert();
+                    Point hitPoint = xform * (transformedOrigin + info.Distance * transformedDirection);
+                    distance = (hitPoint - ray.Origin).Magnitude;
                     return true;
                 }
             }
