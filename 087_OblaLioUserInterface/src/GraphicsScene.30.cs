@@ -302,7 +302,7 @@ namespace OblaLio.UserInterface
 				{
 					Box box2 = refImage.Box;
 					Point3D point3D2 = flag3 ? refImage.Anchor : box2.Max;
-					Direction direction2 = new Vector(new Point3D(box2.Min.X, box2.Min.Y, 0.0), new Point3D(point3D2.X, point3D2.Y, 0.0)).Direction;
+					Direction direction2 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box2.Min.X, box2.Min.Y, 0.0)).Direction;
 					this.DrawPullDirection(point3D, a * direction2, scale, flags);
 				}
 				else
