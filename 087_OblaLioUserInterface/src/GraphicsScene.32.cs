@@ -267,14 +267,14 @@ namespace OblaLio.UserInterface
             int height = GraphicsSceneContext.EditGeometryButtonImage.Height;
 
             // This button is drawn against the right edge of the scene. The hit test below
-            // measures from x 0, so both must change together if the layout moves.
+            // uses the same origin, so both must change together if the layout moves.
             float originX = Width - width;
             float originY = 0;
 
             // The check icon and full white are shown while the pointer is over the button or its
-            // icon, and the button is slightly dimmed otherwise. Inside is also the reset value
-            // the hit test sets when the pointer is outside.
-            bool painted = editGeometryButtonDialogHitTest == EditGeometryButtonDialogHitTest.Inside ||
+            // icon, and the button is slightly dimmed otherwise. Inside is the reset value the
+            // hit test sets when the pointer is outside.
+            bool painted = editGeometryButtonDialogHitTest == EditGeometryButtonDialogHitTest.Border ||
                            editGeometryButtonDialogHitTest == EditGeometryButtonDialogHitTest.Close;
 
             var notPaintedColor = Color.FromArgb(255, 242, 242, 242);
@@ -339,7 +339,7 @@ namespace OblaLio.UserInterface
             int width = GraphicsSceneContext.EditGeometryButtonImage.Width;
             int height = GraphicsSceneContext.EditGeometryButtonImage.Height;
 
-            var originX = 0f;
+            float originX = Width - width;
             var originY = 0f;
 
             if (pt.X < originX || pt.X > originX + width || pt.Y < originY || pt.Y > originY + height)
