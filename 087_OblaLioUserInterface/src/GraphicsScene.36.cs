@@ -462,15 +462,16 @@ namespace OblaLio.UserInterface
                             info.BuildMesh(visFacet.connectedMesh, ref data);
                         }
 
-                        // Adds the last partial page. The run then covers the indices added after
-                        // bio, and dividing by 3 turns the index count into a triangle count.
+                        // Records the run of the last partial page, then adds the page (which resets
+                        // ic and bio). The run covers the indices added after bio, and dividing by 3
+                        // turns the index count into a triangle count.
                         if (data.ic > 0)
                         {// build buffer
-                            OblaLio.D3DHelper.AddPage(ref data);
                             if (data.ic - data.bio > 0)
                             {
                                 data.bodyDxRenderingList.Add(new MeshRenderingRun(data.bpc, data.bio, (data.ic - data.bio) / 3));
                             }
+                            OblaLio.D3DHelper.AddPage(ref data);
                         }
 
                         if (data.vbPagesList.Count > 0)
@@ -480,7 +481,7 @@ namespace OblaLio.UserInterface
                         }
                         if (data.bodyDxRenderingList.Count > 0)
                         {
-                            visFacet.faceRuns = data.faceDxRenderingList.ToArray();
+                            visFacet.faceRuns = data.bodyDxRenderingList.ToArray();
                         }
                         // The rebuilt item is written back so the new buffers stay in the list for
                         // later frames.
@@ -561,7 +562,7 @@ namespace OblaLio.UserInterface
             int textPosY = (int)(10);
             strDim = new Rectangle(textPosX, textPosY, strDim.Width, strDim.Height);
             DxWrapper.Gx.Device.DrawString(debugFont, debugstr, strDim, DrawStringFormat.NoClip, Color.Red);
-            if (GraphicsSceneContext.debugPolyList.Count + GraphicsSceneContext.debugPointsList.Count > 0)
+            if (GraphicsSceneContext.debugPolyList.Count + GraphicsSceneContext.debugPointList.Count > 0)
             {
                 DxWrapper.Gx.Device.BeginThickLine();
                 foreach (Triple<System.Collections.Generic.IList<Point3D>, Color, float> poly in GraphicsSceneContext.debugPolyList)
