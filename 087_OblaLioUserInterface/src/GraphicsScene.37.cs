@@ -405,6 +405,7 @@ namespace OblaLio.UserInterface
             if (useHardwareHiddenLine)
                 return;
 
+            int oldBodyAlpha = bodyAlpha;
             // A full body shown together with a cross section is drawn translucent. It is more
             // opaque when the section is deferred. The alpha is restored at the end of this
             // method.
@@ -421,7 +422,6 @@ namespace OblaLio.UserInterface
             }
 
             int i2;
-            int oldBodyAlpha = bodyAlpha;
             EffectHandle program;
             if (Device.TechniqueInternal == Technique.Points)
             {
@@ -892,6 +892,7 @@ namespace OblaLio.UserInterface
                         if (prevClip)
                         {
                             prevClip = false;
+                            Gx.Device.SkipPlaneClip(1f);
                         }
                     }
                     else
@@ -899,6 +900,7 @@ namespace OblaLio.UserInterface
                         if (!prevClip)
                         {
                             prevClip = true;
+                            Gx.Device.SkipPlaneClip(0f);
                         }
                     }
                 }
@@ -931,6 +933,8 @@ namespace OblaLio.UserInterface
                 DrawMeshEdges(subItem, ref edgeDisplayOptions);
             }
             Gx.Device.EndDrawPrimitives();
+            if (isClipping && !prevClip)
+                Gx.Device.SkipPlaneClip(0f);
             PopTransform(transformIsSet);
         }
 
