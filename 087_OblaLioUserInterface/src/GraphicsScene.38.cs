@@ -250,9 +250,9 @@ namespace OblaLio.UserInterface
                     }
                     else
                     {
-                        // Here overlay may be null, since overlay is tested for null only in the
-                        // fillStyle expression above.
-                        color = overlay.ResolveColor(color);
+                        // Here overlay may be null, in which case the mesh colour is kept as it
+                        // is.
+                        color = overlay != null ? overlay.ResolveColor(color) : color;
                         ColorHls hls = (ColorHls)color;
                         // A grey colour has no usable hue, so a fixed hue of 120 is given to it.
                         // For any other colour the saturation is pushed to full instead.
