@@ -46,7 +46,7 @@ namespace OblaLio.UserInterface
                 {
                     v = new PositionOnly(points[i]);
                     vs[k++] = v;
-                    vs[k++] = v;
+                    if (k < vCnt) vs[k++] = v;
                 }
                 Gx.Device.DynamicSmall.Unlock();
                 Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, PositionOnly.StrideSize);
