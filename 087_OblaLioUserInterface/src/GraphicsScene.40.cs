@@ -234,7 +234,7 @@ namespace OblaLio.UserInterface
             // Each pass draws one segment along a row (index r*rows+c to the next c) and one along
             // a column (index r+c*rows to the next c), so both directions of the grid share the
             // same loop.
-            for (int r = 0; r < rows - 1; r++)
+            for (int r = 0; r < rows; r++)
             {
                 for (int c = 0; c < rows - 1; c++)
                 {
