@@ -311,6 +311,7 @@ namespace OblaLio.UserInterface
 							p = this.PointToClient(this.touchesDown[index].ScreenMovePoint);
 						}
 						this.MtMouseDown(new TouchEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
+						this.MtMouseUp(new TouchEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
 						OnMouseDoubleClick(new TouchEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0));
 						oldTouchState = newTouchState;
 					}
