@@ -107,8 +107,6 @@ namespace OblaLio.UserInterface
             DeleteGxResources();
             drawOffScreen = true;
             UpdateGxResources(viewRect);
-            if (graphicsDevice.IsDeviceLost)
-                return result;
 
             int savedBlendState = DxWrapper.Gx.Device.SetBlendState(DxWrapper.Device.BlendStateNoBlendDoWrite);
             int savedDepthState = DxWrapper.Gx.Device.SetDepthState(DxWrapper.Device.DepthState7);
@@ -116,12 +114,15 @@ namespace OblaLio.UserInterface
             DxWrapper.Gx.Device.SetMaterial(material);
             try
             {
+                if (graphicsDevice.IsDeviceLost)
+                    return result;
                 int imageWidth = (int)Math.Round(sceneWidth * imageScale + 0.5);
                 int imageHeight = (int)Math.Round(sceneHeight * imageScale + 0.5);
                 var image = new System.Drawing.Bitmap(imageWidth, imageHeight, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                 int tileCount = 1;
                 int offsetX = 0;
                 int offsetY = 0;
+                using (image)
                 using (System.Drawing.Graphics imageGraphics = System.Drawing.Graphics.FromImage(image))
                 using (DxWrapper.Surface readbackSurface = DxWrapper.Gx.Device.CreateOffscreenPlainSurface(sceneWidth, sceneHeight, colorFormat))
                 using (DxWrapper.Texture renderTexture = DxWrapper.Gx.Device.CreateTexture(sceneWidth, sceneHeight, 1, DxWrapper.Usage.RenderTarget, colorFormat))
@@ -301,8 +302,6 @@ namespace OblaLio.UserInterface
             DeleteGxResources();
             drawOffScreen = true;
             UpdateGxResources(viewRect);
-            if (graphicsDevice.IsDeviceLost)
-                return TryGetPixelCountErrorCode.DeviceIsLost;
 
             TryGetPixelCountErrorCode result = TryGetPixelCountErrorCode.Ok;
             int savedBlendState = DxWrapper.Gx.Device.BlendState;
@@ -313,6 +312,8 @@ namespace OblaLio.UserInterface
             DxWrapper.Surface depthBuffer = DxWrapper.Gx.Device.Quality > 0 ? hitTestZBuffer : tempDepthBuffer;
             try
             {
+                if (graphicsDevice.IsDeviceLost)
+                    return TryGetPixelCountErrorCode.DeviceIsLost;
                 using (DxWrapper.OcclusionQuery query = DxWrapper.Gx.Device.CreateOcclusionQuery())
                 {
                     // Each pass renders every tile and sums the pixel counts. The callback then
