@@ -280,6 +280,7 @@ namespace OblaLio.UserInterface
 								}
 								printGraphics.SetClip(clip);
 								PrintShadedImage(image, 0, 0, imageSize.Width, imageSize.Height);
+								image.Dispose();
 							}
 							else // Vector drawing.
 							{
