@@ -81,7 +81,7 @@ namespace OblaLio.UserInterface
                                 // above the square root of the facet count, so side * side covers
                                 // every facet. For example, 1000 facets gives sqrt of about 31.6,
                                 // which rounds up to 32 texels a side (1024 texels).
-                                int textWidth = 1 << ((int)Math.Ceiling(Math.Log(Math.Sqrt(count), 2)));
+                                int textWidth = 1 << ((int)Math.Ceiling(Math.Log(Math.Sqrt(this.meshPaintSelectFacetCount), 2)));
 
                                 // The texture is recreated only when it is missing, disposed or
                                 // too small. A larger existing texture is kept, so its width can
