@@ -257,12 +257,13 @@ namespace OblaLio
             get { throw new Exception("The method or operation is not implemented."); }
         }
         /// <summary>
-        /// Surface of the modeler face; false when it has none. Unlike TryGetBoundedGeometry, a
-        /// missing modeler face is not checked for here.
+        /// Surface of the modeler face; false when it has none or there is no modeler face, as in
+        /// TryGetBoundedGeometry.
         /// </summary>
         public bool TryGetGeometry(out IGeometry geometry)
         {
-            geometry = ModelerFace.Surface;
+            IFace modelerFace = ModelerFace;
+            geometry = modelerFace != null ? modelerFace.Surface : null;
             return geometry != null;
         }
 
