@@ -98,7 +98,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, ValidationWrapper.CompareTolerance tolerance)
 		{
 			ImageValidationWrapper other = otherWrapper as ImageValidationWrapper;
-			if (otherWrapper == null) throw new NotPossibleException();
+			if (other == null) throw new NotPossibleException();
 
 			MatchResult result = new MatchResult();
 
