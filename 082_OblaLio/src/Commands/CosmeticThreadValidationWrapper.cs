@@ -253,7 +253,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			CosmeticThreadValidationWrapper otherCosmeticThreadWrapper = otherWrapper as CosmeticThreadValidationWrapper;
-			if (otherWrapper == null)
+			if (otherCosmeticThreadWrapper == null)
 			{
 				throw new NotPossibleException();
 			}
