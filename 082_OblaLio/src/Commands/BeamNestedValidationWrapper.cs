@@ -176,9 +176,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             BeamNestedValidationWrapper otherBeamWrapper = otherWrapper as BeamNestedValidationWrapper;
-            // Checks the argument, not the cast result, so a beam wrapper of another type fails on
+            // Checks the cast result, so a wrapper of another type is rejected before
             // field access.
-            if (otherWrapper == null)
+            if (otherBeamWrapper == null)
             {
                 throw new NotPossibleException();
             }
