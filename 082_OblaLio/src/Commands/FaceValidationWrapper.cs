@@ -172,7 +172,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			FaceValidationWrapper wrapper = otherWrapper as FaceValidationWrapper;
-			if (otherWrapper == null)
+			if (wrapper == null)
 			{
 				throw new NotPossibleException();
 			}
