@@ -75,7 +75,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			SectionValidationWrapper otherSectionWrapper = otherWrapper as SectionValidationWrapper;
-			if (otherWrapper == null)
+			if (otherSectionWrapper == null)
 			{
 				throw new NotPossibleException();
 			}
