@@ -66,7 +66,7 @@ namespace OblaLio.Commands
         public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             CoordinateSystemValidationWrapper other = otherWrapper as CoordinateSystemValidationWrapper;
-            if (otherWrapper == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
+            if (other == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
                 throw new NotPossibleException();
             MatchResult result = new MatchResult();
             if (!EqualPoints(origin, other.origin))
