@@ -56,7 +56,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			MeshPointValidationWrapper otherMeshPointWrapper = otherWrapper as MeshPointValidationWrapper;
-			if (otherWrapper == null)
+			if (otherMeshPointWrapper == null)
 			{
 				throw new NotPossibleException();
 			}
