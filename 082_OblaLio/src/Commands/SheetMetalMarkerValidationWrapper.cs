@@ -87,7 +87,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, ValidationWrapper.CompareTolerance tolerance)
 		{
 			SheetMetalMarkerValidationWrapper other = otherWrapper as SheetMetalMarkerValidationWrapper;
-			if (otherWrapper == null) throw new NotPossibleException();
+			if (other == null) throw new NotPossibleException();
 
 			// If only one side has a face, the result gets a single Primary "Face" difference and
 			// no nested comparison is made.
