@@ -44,7 +44,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, ValidationWrapper.CompareTolerance tolerance)
 		{
 			SheetMetalCornerReliefValidationWrapper other = otherWrapper as SheetMetalCornerReliefValidationWrapper;
-			if (otherWrapper == null) throw new NotPossibleException();
+			if (other == null) throw new NotPossibleException();
 
 			MatchResult result = new MatchResult();
 
