@@ -53,7 +53,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			MidsurfaceFaceValidationWrapper otherMidsurfaceFaceWrapper = otherWrapper as MidsurfaceFaceValidationWrapper;
-			if (otherWrapper == null)
+			if (otherMidsurfaceFaceWrapper == null)
 			{
 				throw new NotPossibleException();
 			}
