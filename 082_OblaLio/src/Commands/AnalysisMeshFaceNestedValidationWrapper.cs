@@ -97,9 +97,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             AnalysisMeshFaceNestedValidationWrapper otherMeshWrapper = otherWrapper as AnalysisMeshFaceNestedValidationWrapper;
-            // Checks the argument, not the cast result, so a wrapper of another type fails later
-            // on field access.
-            if (otherWrapper == null)
+            // Checks the cast result, so a wrapper of another type is rejected before
+            // field access.
+            if (otherMeshWrapper == null)
             {
                 throw new NotPossibleException();
             }
