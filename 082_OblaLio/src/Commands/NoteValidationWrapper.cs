@@ -123,7 +123,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			NoteValidationWrapper wrapper = otherWrapper as NoteValidationWrapper;
-			if (otherWrapper == null)
+			if (wrapper == null)
 			{
 				throw new NotPossibleException();
 			}
