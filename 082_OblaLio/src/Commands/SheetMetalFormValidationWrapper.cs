@@ -83,7 +83,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, ValidationWrapper.CompareTolerance tolerance)
 		{
 			SheetMetalFormValidationWrapper other = otherWrapper as SheetMetalFormValidationWrapper;
-			if (otherWrapper == null) throw new NotPossibleException();
+			if (other == null) throw new NotPossibleException();
 
 			// If only one side has a frame, the result gets a single Primary "Frame" difference
 			// and no nested comparison is made.
