@@ -69,9 +69,9 @@ namespace OblaLio.Commands
         public override void CompareNested(MatchResult matchResult, string classPropertyName, ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             FaceNestedValidationWrapper otherFaceWrapper = otherWrapper as FaceNestedValidationWrapper;
-            // Checks the argument, not the cast result, so a face wrapper of another type fails on
+            // Checks the cast result, so a wrapper of another type is rejected before
             // field access.
-            if (otherWrapper == null)
+            if (otherFaceWrapper == null)
             {
                 throw new NotPossibleException();
             }
