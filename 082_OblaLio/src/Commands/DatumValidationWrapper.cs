@@ -108,7 +108,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			DatumValidationWrapper wrapper = otherWrapper as DatumValidationWrapper;
-			if (otherWrapper == null)
+			if (wrapper == null)
 			{
 				throw new NotPossibleException();
 			}
