@@ -114,7 +114,7 @@ namespace OblaLio.Commands
         {
 
             BodyValidationWrapper other = otherWrapper as BodyValidationWrapper;
-            if (otherWrapper == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
+            if (other == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
                 throw new NotPossibleException();
             MatchResult result = new MatchResult();
 
