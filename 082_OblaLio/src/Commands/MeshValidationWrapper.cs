@@ -62,7 +62,7 @@ namespace OblaLio.Commands
         public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             MeshValidationWrapper other = otherWrapper as MeshValidationWrapper;
-            if (otherWrapper == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
+            if (other == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
                 throw new NotPossibleException();
             MatchResult result = new MatchResult();
 
