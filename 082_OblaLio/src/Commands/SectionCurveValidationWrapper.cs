@@ -75,7 +75,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, ValidationWrapper.CompareTolerance tolerance)
 		{
 			SectionCurveValidationWrapper other = otherWrapper as SectionCurveValidationWrapper;
-			if (otherWrapper == null) throw new NotPossibleException();
+			if (other == null) throw new NotPossibleException();
 
 			MatchResult result = new MatchResult();
 
