@@ -48,7 +48,7 @@ namespace OblaLio.Commands
         public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             CoordinateSystemAxisValidationWrapper other = otherWrapper as CoordinateSystemAxisValidationWrapper;
-            if (otherWrapper == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
+            if (other == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
                 throw new NotPossibleException();
             MatchResult result = new MatchResult();
             if (!EqualPoints(origin, other.origin))
