@@ -101,7 +101,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
 		{
 			LeaderValidationWrapper wrapper = otherWrapper as LeaderValidationWrapper;
-			if (otherWrapper == null)
+			if (wrapper == null)
 			{
 				throw new NotPossibleException();
 			}
