@@ -49,7 +49,7 @@ namespace OblaLio.Commands
         public override MatchResult Compare(ValidationWrapper otherWrapper, CompareTolerance tolerance)
         {
             DatumPointValidationWrapper other = otherWrapper as DatumPointValidationWrapper;
-            if (otherWrapper == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
+            if (other == null)//Preconditions are identical in this method, so no need to check for a null other wrapper.
                 throw new NotPossibleException();
             MatchResult result = new MatchResult();
             if (!EqualPoints(point, other.point))
