@@ -44,7 +44,7 @@ namespace OblaLio.Commands
 		public override MatchResult Compare(ValidationWrapper otherWrapper, ValidationWrapper.CompareTolerance tolerance)
 		{
 			SheetMetalJunctionValidationWrapper other = otherWrapper as SheetMetalJunctionValidationWrapper;
-			if (otherWrapper == null) throw new NotPossibleException();
+			if (other == null) throw new NotPossibleException();
 
 			MatchResult result = new MatchResult();
 
