@@ -341,9 +341,9 @@ namespace OblaLio.UserInterface
             tessellationInfo.NeedDegenerateTriangles = false;
             tessellationInfo.NoPolesOnSphere = true;
             tessellationInfo.MinimumEdgeLength = Accuracy.LengthAccuracy;
-            // When the global mesh path is turned on and succeeds, it returns at once without face
-            // offsets. On failure the method falls back to per-face faceting.
-            if (IncubatorOptions.MeshConvertACISGlobal)
+            // The global mesh carries no transform and no face offsets, so it is used only when
+            // neither is needed. On failure the method falls back to per-face faceting.
+            if (IncubatorOptions.MeshConvertACISGlobal && trans.IsIdentity && nominalFaceToFaceRange == null)
             {
                 connectedMesh = ConnectedMesh.Create();
                 if (solidBody.GetGlobalMesh(connectedMesh, tessellationInfo))
