@@ -37,7 +37,7 @@ namespace OblaLio.UserInterface
 			// stitched onto the first.
 			if (midSurfaceNominalBody.TryGetCommonThickness(out commonThickness))
 			{
-				result = ConvertSolidBody((INominalBody)midSurfaceNominalBody, transform, false, null).Thicken(commonThickness * direction, true, flipInward);
+				result = ConvertSolidBody((INominalBody)midSurfaceNominalBody, transform, false, null)?.Thicken(commonThickness * direction, true, flipInward);
 			}
 			else
 			{
@@ -54,8 +54,9 @@ namespace OblaLio.UserInterface
 				{
 					// The groups are meshed with the occurrence transform, as in the
 					// common-thickness branch.
-					var connMesh = ConvertSolidBody(kvp.Value, transform, false, null).Thicken(kvp.Key, true, flipInward);
-					buffer.Add(connMesh);
+					var connMesh = ConvertSolidBody(kvp.Value, transform, false, null)?.Thicken(kvp.Key, true, flipInward);
+					if (connMesh != null)
+						buffer.Add(connMesh);
 				}
 				if (buffer.Count > 0)
 				{
@@ -319,6 +320,7 @@ namespace OblaLio.UserInterface
 					return connectedMesh;
 				}
 				// just in case that for some reason global mesh does not work
+				connectedMesh = null;
 			}
 			
 			IBodyRendering bodyRendering = solidBody.GetFacetRendering(null, tessellationInfo);
