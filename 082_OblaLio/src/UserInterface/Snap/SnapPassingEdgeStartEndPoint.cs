@@ -82,9 +82,8 @@ namespace OblaLio.UserInterface.Snap
       if (instances.TryGetValue(edge, out instance))
       {
         instance.TrySetSnapPoint(snapPoint);
-        // The refreshed SnapObject is the raw bounded object, which may be a modeller edge and not
-        // the wrapped candidate.
-        instance.SnapObject = snapInfo.Candidate.Bounded;
+        // The refreshed SnapObject is the resolved edge, as the instance's type expects.
+        instance.SnapObject = edge;
         instance.Candidate = snapInfo.Candidate;
         return instance;
       }
