@@ -80,10 +80,15 @@ namespace OblaLio.UserInterface
                     // scale.
                     img.Begin(render.DpiScale);
 
-                    // render the sprite
-                    img.Draw(screenPt, tint);
-
-                    img.End();
+                    try
+                    {
+                        // render the sprite
+                        img.Draw(screenPt, tint);
+                    }
+                    finally
+                    {
+                        img.End();
+                    }
                 }
                 finally
                 {
