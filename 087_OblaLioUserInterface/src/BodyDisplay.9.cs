@@ -226,6 +226,10 @@ namespace OblaLio.UserInterface
                                 {
                                     buildData.tmpIndexBufferSize = D3DHelper.IndexBuffer.Length - 6;
                                     buildData.tmpPositionBufferSize = ((int)D3DHelper.GraphicsBuffer.Size / buildData.strideSize) - 6;
+                                    buildData.pc2 = (int)buildData.ibPagesList.Count;
+                                    buildData.vo2 = buildData.vc;
+                                    buildData.io2 = buildData.ic;
+                                    buildData.edgesDxRenderingList.Clear();
                                     foreach (IFaceInfo iface in display.perFaceInfoIncomplete.Values)
                                         D3DHelper.BuildMeshEdgeRendering((FaceInfoInternal)(FaceInfo)iface, ref buildData);
                                     if (buildData.ic > buildData.io2)
