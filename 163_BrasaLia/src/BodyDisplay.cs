@@ -774,6 +774,8 @@ namespace BrasaLia {
                 if (vn < 65536) {
                     for (i = 0; i < ecn; i++)
                         edges[i] = reader.ReadUInt16();
+                    if (i % 2 != 0)
+                        reader.ReadUInt16();
                 } else {
                     for (i = 0; i < ecn; i++)
                         edges[i] = reader.ReadInt32();
