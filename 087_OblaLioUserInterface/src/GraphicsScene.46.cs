@@ -159,17 +159,18 @@ namespace OblaLio.UserInterface
                             list.Add(new PointF((float)endpt3.X, (float)endpt3.Y));
                         }
                     }
-                    if (num > 0 && num % 4 == 0)
+                    num += 4;
+                }
+                if (num > 0 && num % 4 == 0)
+                {
+                    int num4 = 0;
+                    while (num4 < num)
                     {
-                        int num4 = 0;
-                        while (num4 < num)
-                        {
-                            // Each call uses four consecutive list entries. The post-increments
-                            // run left to right, so the list must hold complete groups of four.
-                            this.PrinterGraphics.DrawBezier(pen, list[num4++], list[num4++], list[num4++], list[num4++]);
-                        }
-                        return true;
+                        // Each call uses four consecutive list entries. The post-increments
+                        // run left to right, so the list must hold complete groups of four.
+                        this.PrinterGraphics.DrawBezier(pen, list[num4++], list[num4++], list[num4++], list[num4++]);
                     }
+                    return true;
                 }
             }
             return false;
