@@ -77,7 +77,7 @@ namespace OblaLio.UserInterface
          {
             // On a wrapped image the handle points are evaluated on the face, so the ray stays in
             // the space the cursor gave.
-            ray = (CursorRay)cursorRay;
+            ray = new CursorRay(cursorRay as CursorRay, cursorRay.HitRadius * 4);
 
             RefImageWrapData wrap = refImage.WrapData;
             var face = ((IDesignFace)wrap.Face).ModelerFace;
