@@ -244,6 +244,7 @@ namespace OblaLio.UserInterface {
             Gx.Device.BeginProgram();
             Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.TransformedTextured.StrideSize);
             Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
+            Gx.Device.EndProgram();
 
             if (debugBlur) {
                 int width = mtexture.Width;
@@ -308,6 +309,7 @@ namespace OblaLio.UserInterface {
             Gx.Device.BeginProgram();
             Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.TransformedTextured.StrideSize);
             Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
+            Gx.Device.EndProgram();
 
             if (debugBlur) {
                 int width = mtexture.Width;
