@@ -497,10 +497,10 @@ namespace OblaLio.UserInterface
                                     }
                                 }
 
-                                // The vertex check uses the rendering mode saved on entry, because
-                                // HostWindow's mode may already have been changed by the call
-                                // above.
-                                if (drawBodyVertices && (renderList.opaqueBodyCount + renderList.transparentBodyCount) > 0 && Device.TechniqueInternal == Technique.Standard && (int)orgRenderingMode < (int)RenderingMode.Blank)
+                                // The vertex check uses the requested rendering mode, the same
+                                // one the software path uses, since HostWindow's mode was set to
+                                // it above.
+                                if (drawBodyVertices && (renderList.opaqueBodyCount + renderList.transparentBodyCount) > 0 && Device.TechniqueInternal == Technique.Standard && (int)renderingMode < (int)RenderingMode.Blank)
                                 {
                                     DrawBodyVertices(renderList, renderList.opaqueBodyCount,
                                                      renderList.transparentBodyCount);
