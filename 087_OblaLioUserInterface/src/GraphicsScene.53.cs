@@ -39,8 +39,7 @@ namespace OblaLio.UserInterface
             IConfigurable original = null;
             if (part != null)
             {
-                // The saved root is only restored when it is non-null, so a part whose root was
-                // null keeps itself as root after the frame.
+                // The saved root is restored at the end of the frame, even when it was null.
                 original = part.ConfigurableRoot;
                 part.ConfigurableRoot = part;
             }
@@ -455,7 +454,7 @@ namespace OblaLio.UserInterface
                 IdentifyViewPort();
             }
             // Restores the root that was replaced at the start of this method.
-            if (original != null)
+            if (part != null)
             {
                 part.ConfigurableRoot = original;
             }
