@@ -268,7 +268,7 @@ namespace OblaLio.UserInterface
 					b[18] = new CustomVertex.PositionNormal(pB, d);
 					b[19] = new CustomVertex.PositionNormal(pBn, d);
 					b[20] = new CustomVertex.PositionNormal(pCn, d);
-					b[blurCnt] = new CustomVertex.PositionNormal(pCn, d);
+					b[21] = new CustomVertex.PositionNormal(pCn, d);
 					b[22] = new CustomVertex.PositionNormal(pC, d);
 					b[23] = new CustomVertex.PositionNormal(pB, d);
         
