@@ -52,7 +52,7 @@ namespace OblaLio.UserInterface
                 // divisor is computed from base10 so the text stays numeric.
                 if (scale > 14)
                 {
-                    div = Math.Pow(10, base10 - 3);
+                    div = Math.Pow(10, base10 + scaleCnt - 12);
                     suffix = zoomLegendFormatMetric[14].suffix;
                 }
                 else if (scale < 0)
@@ -102,7 +102,7 @@ namespace OblaLio.UserInterface
                 // Indexes outside 0..15 fall back to the end entries of the imperial table.
                 if (scale2 > 15)
                 {
-                    div = Math.Pow(10, base10);
+                    div = zoomLegendFormatImperial[15].div;
                     suffix = zoomLegendFormatImperial[15].suffix;
                 }
                 else if (scale2 < 0)
