@@ -432,7 +432,7 @@ namespace OblaLio.UserInterface
             // Divide the sampling radius by the size of the viewport. This will normalize the sampling radius.
             // Multiply the sampling radius by zoom. This allows the deltaX to grow as we zoom out and shrink as we zoom in.
             // Multiply the sampling radius by the model size. This will grow the sampling distance for large models, and shrink the sampling distance for small models.
-            double minDimension = viewRect.Width > viewRect.Height ? viewRect.Width : viewRect.Height;
+            double minDimension = viewRect.Width < viewRect.Height ? viewRect.Width : viewRect.Height;
             double zoomPower = absoluteZoom;
             // Zoom values below 1 are softened by a square root, so zooming in shrinks the radius
             // more slowly. For example, 0.25 becomes 0.5, while zoom values of 1 and above stay
