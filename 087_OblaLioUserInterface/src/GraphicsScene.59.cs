@@ -61,7 +61,7 @@ namespace OblaLio.UserInterface
             // In the shadow map pass the current program is kept, and ResetShader is skipped to
             // match.
             if (Device.TechniqueInternal != Technique.ShadowMap)
-                SetShader(tech, isClipping);
+                eh = SetShader(tech, isClipping);
 
             Gx.Device.BeginProgram();
 
