@@ -245,7 +245,7 @@ namespace OblaLio.UserInterface
                                             INominalBodyOcc hiddenFormOccurrence = null;
                                             HashSet<INominalFace> stopsFaces = null;
 
-                                            if (bodyDisplay.melmedexMesh.partialFaceRendering != null)
+                                            if (bodyDisplay.melmedexMesh != null && bodyDisplay.melmedexMesh.partialFaceRendering != null)
                                             {
                                                 //Using the same color as Mesh region
                                                 Color color;
