@@ -485,7 +485,7 @@ namespace OblaLio.UserInterface
                 drawHardwareHiddenLine = true;
                 DrawBodyItemEdgesInternal(renderList.visibleBodyItemsSorted, start, count);
                 drawHardwareHiddenLine = false;
-                Gx.Device.SetDepthState(oldDepthState);
+                Gx.Device.SetDepthState(Device.DepthState3);
             }
             if (count > 0) DrawBodyItemEdgesInternal(renderList.visibleBodyItemsSorted, start, count);
             if (count2 > 0)
@@ -589,6 +589,7 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
+            if (isSkipCutted) Gx.Device.SkipPlaneClip(0.0f);
             PopTransform(isTransformed);
             Gx.Device.EndProgram();
             Gx.Device.SetProgram(sh);
