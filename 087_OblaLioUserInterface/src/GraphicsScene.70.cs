@@ -304,7 +304,9 @@ namespace OblaLio.UserInterface
                                                             {                                                                
                                                                 result.Save(stream, ImageFormat.Png);
                                                                 result.Dispose();
-                                                                result = new System.Drawing.Bitmap(stream);
+                                                                using (var decoded = new System.Drawing.Bitmap(stream))
+                                                                    result = new System.Drawing.Bitmap(decoded);
+                                                                result.SetResolution(96f, 96f);
                                                             }
 
                                                             // Snapshot overlays?
