@@ -345,7 +345,7 @@ namespace OblaLio.UserInterface
                             {
                                 if (area.Pitch != 0)
                                 {
-                                    float[] array = new float[num * num2];
+                                    float[] array = new float[num * num2 * 4];
                                     area.Read(array, num * num2 * 4 * 4);
                                     for (int m = 0; m < num * num2; m++)
                                     {
@@ -480,7 +480,7 @@ namespace OblaLio.UserInterface
                                 {
                                     if (area.Pitch != 0)
                                     {
-                                        var array = new float[width * height];
+                                        var array = new float[width * height * 4];
                                         area.Read(array, width * height * 4 * 4);
                                         for (int l = 0; l < width * height * 4; l++)
                                         {
@@ -604,9 +604,9 @@ namespace OblaLio.UserInterface
                     Point3D ur = p.Evaluate(box.GetCorner(LocationUV.UpperRight)).Point;
                     Point3D ll = p.Evaluate(box.GetCorner(LocationUV.LowerLeft)).Point;
                     Gx.Device.BeginThickLine(false);
-                    Gx.Device.DrawThickLine(ul, lr, Color.Red);
-                    Gx.Device.DrawThickLine(lr, ur, Color.Red);
-                    Gx.Device.DrawThickLine(ur, ll, Color.Red);
+                    Gx.Device.DrawThickLine(ul, ur, Color.Red);
+                    Gx.Device.DrawThickLine(ur, lr, Color.Red);
+                    Gx.Device.DrawThickLine(lr, ll, Color.Red);
                     Gx.Device.DrawThickLine(ll, ul, Color.Red);
                     Gx.Device.EndThickLine();
                 }
