@@ -52,8 +52,8 @@ namespace OblaLio.UserInterface
                         {
                             // Each polyline of m points gives m - 1 segments, and each segment
                             // takes 2 entries.
-                            cylinders = new Vector4[2 * nitem];
-                            int k = 0;
+                            int k = cylinders?.Length ?? 0;
+                            Array.Resize(ref cylinders, k + 2 * nitem);
                             foreach (RenderSketchItem sketch in item.sketches)
                             {
                                 if (sketch.ProcessArguments(false, false, ref clipping))
@@ -63,13 +63,12 @@ namespace OblaLio.UserInterface
                                         Point3D[] pts = kvp.Value.Polyline;
                                         if (pts != null)
                                         {
-                                            // The index moves by two, so the points are paired
-                                            // 0-1, 2-3 and so on, rather than every neighbouring
-                                            // pair being joined.
+                                            // The index moves by one, so every neighbouring pair
+                                            // of points is joined: 0-1, 1-2 and so on.
                                             int i = 0; while (i < pts.Length - 1)
                                             {
-                                                ref Point3D p1 = ref pts[i++];
-                                                ref Point3D p2 = ref pts[i++];
+                                                ref Point3D p1 = ref pts[i];
+                                                ref Point3D p2 = ref pts[++i];
 
                                                 cylinders[k++] = new Vector4(p1.X, p1.Y, p1.Z, CylindersRadius1);
                                                 cylinders[k++] = new Vector4(p2.X, p2.Y, p2.Z, CylindersRadius2);
