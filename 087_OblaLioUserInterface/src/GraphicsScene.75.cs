@@ -709,6 +709,7 @@ namespace OblaLio.UserInterface {
                         continue;
                     }
                     listToFilter.AddRange(kvp.Key.Select(cursorRay, true, true, this, plane, false, GetCrossSize()));
+                    break;
                 }
             }
             if (evaluations.Count > 0) {
