@@ -161,9 +161,9 @@ namespace OblaLio.UserInterface
 				// screenToWorld and masterTransform swap places.
 				CursorRay cursorRay3=part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref screenToWorld, ref viewMasterOcc, ref masterTransform);
 				IPart part2=part.part;
-				// The last path entry is left out of the walk. For a path of length 1, num is -1
-				// and the master body is checked for visibility as it is.
-				int num=part.path.Length - 2;
+				// Every path entry is walked. For an empty path, num is -1 and the master body is
+				// checked for visibility as it is.
+				int num=part.path.Length - 1;
 				foreach (ISheetMetalText child in part2.GetChildren<ISheetMetalText>())
 				{
 					INominalBody foldedMasterBody=child.GetFoldedMasterBody();
@@ -210,10 +210,9 @@ namespace OblaLio.UserInterface
 						{
 							if (item2 != null)
 							{
-								// The parameter is projected onto the world ray cursorRay.Ray,
-								// while the hit test above used the master-space ray
-								// cursorRay3.Ray.
-								double param=((IHasCurve)cursorRay.Ray).ProjectPoint(item2.Point).Param;
+								// The parameter is projected onto the master-space ray
+								// cursorRay3.Ray, the same ray the hit test above used.
+								double param=((IHasCurve)cursorRay3.Ray).ProjectPoint(item2.Point).Param;
 								// A candidate replaces the current best only when it is closer by
 								// more than the length tolerance. Near-ties keep the first
 								// candidate found.
