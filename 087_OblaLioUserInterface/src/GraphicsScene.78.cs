@@ -481,6 +481,7 @@ namespace OblaLio.UserInterface
                         {
                             if (hit.TargetEvaluation is ISketchCurve nextCurve)
                             {
+                                isFirstHit = false;
                                 // The range starts from the curve stored in the loop selection
                                 // state. It is used only when that curve is present, still exists
                                 // and is a sketch curve.
