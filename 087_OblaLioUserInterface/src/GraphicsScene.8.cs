@@ -734,9 +734,9 @@ namespace OblaLio.UserInterface
             {
                 sizeLegendY = SizeLegendTop;
             }
-            // This is not an else-if, so a Top snap also falls through to the stored-fraction
-            // branch. The Y clamp below keeps the result inside the margins.
-            if (snapVert == SnapZoomLegend.Bottom)
+            // A Top snap skips the stored-fraction branch. The Y clamp below keeps the result
+            // inside the margins.
+            else if (snapVert == SnapZoomLegend.Bottom)
             {
                 sizeLegendY = Height - SizeLegendBottom;
             }
