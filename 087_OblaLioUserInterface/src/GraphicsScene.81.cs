@@ -274,7 +274,7 @@ namespace OblaLio.UserInterface
 			// A click counts as a triple click only while the flag set by a double click is live
 			// and the click lands within the system double-click rectangle of that double click.
 			Size size = SystemInformation.DoubleClickSize;
-			if ((tripleClick)&&(System.Math.Abs(e.X - tripleClickLocation.X) <= size.Width) && (System.Math.Abs(e.Y - tripleClickLocation.Y) < size.Height))
+			if ((tripleClick)&&(System.Math.Abs(e.X - tripleClickLocation.X) <= size.Width) && (System.Math.Abs(e.Y - tripleClickLocation.Y) <= size.Height))
 			{
 				OnMouseTripleClick(e);
 			}
