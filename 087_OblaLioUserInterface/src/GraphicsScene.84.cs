@@ -790,9 +790,9 @@ namespace OblaLio.UserInterface
 								heightLog = height;
 								nearTestTexture[0] = Gx.Device.CreateTexture(widthLog, heightLog, 1, DxWrapper.Usage.RenderTarget, hitTestFormat);
 								nearTestSurface[0] = nearTestTexture[0].GetSurfaceLevel(0);
-								// A do-while always builds level 1, so a 1 by 1 target, which has
-								// one level, would write past the end of the array.
-								do
+								// The loop builds each remaining level, so a 1 by 1 target, which
+								// has one level, builds none here.
+								while (i < levels)
 								{
 									// Adding one before halving rounds the size up, so an odd side
 									// never loses its last texel. For example, 1000 becomes 500,
@@ -801,7 +801,8 @@ namespace OblaLio.UserInterface
 									heightLog = (heightLog + 1) / 2;
 									nearTestTexture[i] = Gx.Device.CreateTexture(widthLog, heightLog, 1, DxWrapper.Usage.RenderTarget, hitTestFormat);
 									nearTestSurface[i] = nearTestTexture[i].GetSurfaceLevel(0);
-								} while (++i < levels);
+									i++;
+								}
 							}
 
 							if (randomTexture == null)
