@@ -141,9 +141,9 @@ namespace OblaLio.UserInterface
 									// A part is measured from its render-list entry and the
 									// entries stored before it at the same level, walking back by
 									// index until the same-level count is used up.
-									renderList.partToItem.TryGetValue(part, out var part2);
+									bool found = renderList.partToItem.TryGetValue(part, out var part2);
 
-									if (eval != null)
+									if (found && eval != null)
 									{
 										int itemIndex = part2.itemIndex;
 										int sameLevelItemsCount = part2.sameLevelItemsCount;
