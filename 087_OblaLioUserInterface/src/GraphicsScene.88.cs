@@ -510,9 +510,13 @@ namespace OblaLio.UserInterface
             bolt = bolt.GetMaster<IBolt>();
             var polyMesh = CreateBoltPolyLines(bolt, bolt.GetProperties(), BoltGraphics.MinorLines, false);
 			chainList.Add(new IList<Point3D[]>[] { polyMesh });
-			// Adds only two vertices whatever the bolt outline holds, unlike the per-segment count
-			// used for sketch curves.
-			state.lineCnt += 2;
+			// Counts two vertices per segment, and two for a single point, the same per-segment
+			// count used for sketch curves.
+			foreach (Point3D[] current in polyMesh)
+			{
+				int num = current.Length - 1;
+				state.lineCnt += num == 0 ? 2 : num * 2;
+			}
 		}
 
 		internal struct AnchorLocation
