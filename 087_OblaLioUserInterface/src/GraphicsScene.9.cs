@@ -471,9 +471,6 @@ public abstract partial class GraphicsScene : ISpinnable, OblaLio.IHasVisualOver
     private void DrawThickShellFaces(RenderThickShellItem item, bool clearZ)
     {
         if (item.display.isTransformPending)
-            return;
-
-        if (item.display.isTransformPending)
         {
             PushTransform();
             AddTransform(item.display.pendingTransform);
