@@ -84,8 +84,11 @@ namespace OblaLio.UserInterface
                 bodyItems[i] = renderBodyItem;
                 // The box is taken from the body display after the part transform is applied, so
                 // the scene bounds grow in assembly space rather than in the body's own space.
-                Box box = transform * bodyDisplay.BoundingBox;
-                BoundingBox += box;
+                if (bodyDisplay != null)
+                {
+                    Box box = transform * bodyDisplay.BoundingBox;
+                    BoundingBox += box;
+                }
                 RenderList.lwBodyCount++;
                 RenderList.plasticL.Count++;
             }
@@ -395,6 +398,8 @@ namespace OblaLio.UserInterface
             if (GraphicsSceneContext.AmiShowConnectivityFaces && blockFace.IsShared)
             {
                 colorValue = ColorValue.FromColor(90, UserSettings.Default.SharedFaceColor);
+                material.Diffuse = colorValue;
+                material.Ambient = colorValue;
                 material.Specular = new ColorValue(15, 51, 51, 51);
             }
 
