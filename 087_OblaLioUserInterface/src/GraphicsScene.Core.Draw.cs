@@ -147,6 +147,7 @@ namespace OblaLio.UserInterface {
 						if (!item.Item.transformIsIdentity) {
 							if (transform != item.Item.Transform) {
 								transform = item.Item.Transform;
+								SetTransform(mirrorTransform);
 								AddTransform(transform);
 							}
 						} else if (transform != item.Item.Transform) {
@@ -199,6 +200,7 @@ namespace OblaLio.UserInterface {
 						if (!item.Item.transformIsIdentity) {
 							if (transform != item.Item.Transform) {
 								transform = item.Item.Transform;
+								SetTransform(mirrorTransform);
 								AddTransform(transform);
 							}
 						} else if (transform != item.Item.Transform) {
@@ -643,9 +645,9 @@ namespace OblaLio.UserInterface {
 
 
 			if (outline) {
-				// The outline joins consecutive corners only and never closes the last corner back
-				// to the first. That gives (n - 1) segments of two vertices each.
-				itemsRemaining = (corners.Length - 1) * 2;
+				// The outline joins consecutive corners and closes the last corner back
+				// to the first. That gives n segments of two vertices each.
+				itemsRemaining = corners.Length * 2;
 				batchSize = itemsRemaining;
 				if (batchSize > maxBatchSize) {
 					batchSize = maxBatchSize;
@@ -653,7 +655,7 @@ namespace OblaLio.UserInterface {
 				Gx.Device.Dynamic.Lock(batchSize, buf);
 				indexInBatch = 0;
 
-				for (int i = 0; i < corners.Length - 1; i++) {
+				for (int i = 0; i < corners.Length; i++) {
 					if (indexInBatch >= batchSize) {
 						Gx.Device.Dynamic.Unlock();
 						Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.TransformedColored.StrideSize);
@@ -669,7 +671,7 @@ namespace OblaLio.UserInterface {
 						indexInBatch = 0;
 					}
 					var a = corners[i];
-					var b = corners[i + 1];
+					var b = corners[(i + 1) % corners.Length];
 					buf[indexInBatch++] = new CustomVertex.TransformedColored((float)a.X, (float)a.Y, 0, 1, argb);
 					buf[indexInBatch++] = new CustomVertex.TransformedColored((float)b.X, (float)b.Y, 0, 1, argb);
 				}
