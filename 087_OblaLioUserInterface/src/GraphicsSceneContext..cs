@@ -501,9 +501,9 @@ namespace OblaLio.UserInterface
 						binaryStreamWriter.Write(GraphicsSceneContext.FacetsBinStreamId.First);
 						binaryStreamWriter.Write(GraphicsSceneContext.FacetsBinStreamId.Second);
 						binaryStreamWriter.Write((type == GraphicsSceneContext.FacetsWriterType.PartFacets) ? GraphicsSceneContext.FacetsBinStreamVersion4 : GraphicsSceneContext.FacetsBinStreamVersion3);
-						// The count written here includes null displays, which are skipped below,
-						// so a reader may find fewer records than the header states.
-						binaryStreamWriter.Write(this.count);
+						// The count written here covers only non-null displays, matching the
+						// records written below.
+						binaryStreamWriter.Write(GraphicsSceneContext.FacetsWriter.CountNonNullDisplays(this.bodyDisplays));
 						int num = 0;
 						// Shared across all bodies written to this stream and filled by
 						// WriteBodyInfo.
@@ -527,6 +527,19 @@ namespace OblaLio.UserInterface
 					StreamHelper.Abort(stream);
 					throw ex;
 				}
+			}
+
+			private static int CountNonNullDisplays(IEnumerable<KeyValuePair<TargetId<ObjectId>, IBodyDisplay>> bodyDisplays)
+			{
+				int result = 0;
+				foreach (KeyValuePair<TargetId<ObjectId>, IBodyDisplay> keyValuePair in bodyDisplays)
+				{
+					if (keyValuePair.Value != null)
+					{
+						result++;
+					}
+				}
+				return result;
 			}
 
 			/// <summary>
@@ -651,23 +664,24 @@ namespace OblaLio.UserInterface
 					{
 						KeyValuePair<TargetId<ObjectId>, IBodyDisplay> keyValuePair2 = enumerator.Current;
 						ObjectId id = keyValuePair2.Key.Id;
-						// Unlike the first loop this one does not skip null displays.
+						// Unlike the first loop this one does not skip null displays; they get
+						// the default fill.
 						BodyDisplay bodyDisplay2 = (BodyDisplay)keyValuePair2.Value;
 						Color? color = null;
 						// A connected mesh takes its colour from the mesh evaluation in its
 						// document, otherwise from the body as a mesh or as a body. With none of
 						// these the fixed default fill is used.
-						if (bodyDisplay2.ConnectedMesh != null)
+						if (bodyDisplay2 != null && bodyDisplay2.ConnectedMesh != null)
 						{
 							IMesh mesh = (IMesh)DocManager.Instance.GetContext(keyValuePair2.Key.Document).GetEvaluation(id);
 							color = new Color?(AppearanceHelper.GetColor(mesh));
 						}
-						else if (bodyDisplay2.body != null && bodyDisplay2.body is IMesh)
+						else if (bodyDisplay2 != null && bodyDisplay2.body != null && bodyDisplay2.body is IMesh)
 						{
 							IMesh hasColor = bodyDisplay2.body as IMesh;
 							color = new Color?(AppearanceHelper.GetColor(hasColor));
 						}
-						else if (bodyDisplay2.Body != null)
+						else if (bodyDisplay2 != null && bodyDisplay2.Body != null)
 						{
 							color = new Color?(AppearanceHelper.GetColor(bodyDisplay2.Body));
 						}
