@@ -322,7 +322,7 @@ namespace OblaLio.UserInterface
                             }
 
                             int extraFaces = 0;
-                            List<Modeler.IFace> uniqueFaces = new List<Modeler.IFace>();
+                            HashSet<Modeler.IFace> uniqueFaces = new HashSet<Modeler.IFace>();
 
                             foreach (INominalEdge edge in edges)
                             {
@@ -338,7 +338,8 @@ namespace OblaLio.UserInterface
                                     {
                                         foreach (Modeler.IFin fin in modelerEdge.Fins)
                                         {
-                                            uniqueFaces.Add(fin.Face);
+                                            if (!uniqueFaces.Add(fin.Face))
+                                                continue;
                                             ICollection<Modeler.IFace> replacements = null;
 
                                             modelerFaceToReplacingFaces.TryGetValue(fin.Face, out replacements);
