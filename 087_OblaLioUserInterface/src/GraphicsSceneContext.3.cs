@@ -1065,6 +1065,8 @@ namespace OblaLio.UserInterface
                         builder.Append(indent);
                         builder.Append(indented);
                     }
+
+                    Debug.WriteLine(builder.ToString());
                 }
             }
             catch (Exception)
