@@ -302,7 +302,7 @@ namespace OblaLio.UserInterface
             {
                 int index = body.Key;
                 Matrix transform = Matrix.Identity;
-                Color color = Color.Empty;
+                Color color = defaultBodyColor;
                 if (matrixs != null && matrixs.ContainsKey(index)) transform = matrixs[index];
                 if (colors != null && colors.ContainsKey(index)) color = colors[index];
                 if (option == LoadXamlOption.Lightweight)
@@ -429,7 +429,11 @@ namespace OblaLio.UserInterface
                                         string positions = reader[1];
                                         string facets = reader[2];
                                         string indices = reader[3];
-                                        if (!display.ReadFacets(facetsString, positions, facets, indices)) continue;
+                                        if (!display.ReadFacets(facetsString, positions, facets, indices))
+                                        {
+                                            display.Dispose();
+                                            continue;
+                                        }
 
                                         dictionaryBodies.Add(index, new Pair<TargetId<ObjectId>, BodyDisplay>(bodyTargetId, display));
                                     }
