@@ -37,8 +37,9 @@ namespace OblaLio.UserInterface
             {
                 try
                 {
-                    var sysObjSearch = new ManagementObjectSearcher(new SelectQuery("Win32_OperatingSystem"));
-                    foreach (var item in sysObjSearch.Get())
+                    using (var sysObjSearch = new ManagementObjectSearcher(new SelectQuery("Win32_OperatingSystem")))
+                    using (var sysObjs = sysObjSearch.Get())
+                    foreach (var item in sysObjs)
                     {
                         osVersionDetails = (item.Properties["Version"].Value) as string;
                         if (osVersionDetails != null)
@@ -47,8 +48,8 @@ namespace OblaLio.UserInterface
                             var objSpk2 = item.Properties["ServicePackMinorVersion"].Value;
                             // A null property counts as 0. A non-null value must box a ushort or
                             // the cast throws, which falls into the catch.
-                            var SpkM = (ushort)(objSpk == null ? 0 : objSpk);
-                            var SpkN = (ushort)(objSpk2 == null ? 0 : objSpk2);
+                            var SpkM = objSpk == null ? (ushort)0 : (ushort)objSpk;
+                            var SpkN = objSpk2 == null ? (ushort)0 : (ushort)objSpk2;
                             // Only the first operating system entry is used. A zero service-pack
                             // part is left out, so 0.0 adds nothing, 2.0 adds "SP: 2", and 2.1
                             // adds "SP: 2.1".
