@@ -138,11 +138,14 @@ namespace OblaLio.UserInterface
 							int windowEnd = i + pair.Second;
 							IHostWindow hostWindow = GraphicsSceneContext.GetHostWindowFromId(pair.First);
 							// A window that no longer exists, or that has no hidden-face map, has
-							// its body run skipped by jumping i to windowEnd. faceIndex is not
+							// its body run skipped by moving i to windowEnd. faceIndex is
 							// advanced past that window's faces in this branch.
 							if (hostWindow == null || !GraphicsSceneContext.HiddenFacesInternal.TryGetValue(hostWindow, out dictionary))
 							{
-								i = windowEnd;
+								for (; i < windowEnd; i++)
+								{
+									faceIndex += undoBodyList[i].Second;
+								}
 								continue;
 							}
 							System.Collections.Generic.HashSet<INominalFace> hashSet;
@@ -188,7 +191,7 @@ namespace OblaLio.UserInterface
 						int windowEnd = k + pair.Second;
 						IHostWindow hostWindow = GraphicsSceneContext.GetHostWindowFromId(pair.First);
 						// A missing window is skipped, but k still moves to windowEnd. nextFace is
-						// not advanced for the skipped window.
+						// advanced past the skipped window's faces.
 						if (hostWindow != null)
 						{
 							// Maps and sets are created on demand. HashSet.Add ignores faces that
@@ -215,6 +218,13 @@ namespace OblaLio.UserInterface
 									hashSet.Add(face);
 								}
 								nextFace = faceEnd;
+							}
+						}
+						else
+						{
+							for (int l = k; l < windowEnd; l++)
+							{
+								nextFace += undoBodyList[l].Second;
 							}
 						}
 						k = windowEnd;
