@@ -212,8 +212,8 @@ namespace OblaLio.UserInterface
                         // At an even position the next entry must equal this one. At an odd
                         // position it must differ, so an edge used three or more times is also
                         // caught. For example, sorted edges e,e,f,f pass, while e,e,e,f fail at
-                        // the second step. A single unmatched last entry is not reached, because
-                        // the loop stops one entry early.
+                        // the second step. A single unmatched last entry is caught after the
+                        // loop, which stops one entry early.
                         for (int i = 0; i < edgeLoops.Length - 1; i++)
                         {
                             // Both ends of the edge fall within LengthAccuracy of each other. A
@@ -264,6 +264,14 @@ namespace OblaLio.UserInterface
                                 isClosed = false;
                                 break;
                             }
+                        }
+                        if (isClosed && edgeLoops.Length % 2 != 0)
+                        {
+                            using (VisualBreakpoint visualEvent = new VisualBreakpoint(VisualBreakpoint.STLCheckOnExport))
+                            {
+                                visualEvent.Add(edgeLoops[edgeLoops.Length - 1].First, edgeLoops[edgeLoops.Length - 1].Second, Color.Red);
+                            }
+                            isClosed = false;
                         }
                     }
                 }
