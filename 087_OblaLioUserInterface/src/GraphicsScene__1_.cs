@@ -716,8 +716,6 @@ namespace OblaLio.UserInterface
       int divisor = cx / GraphicsSceneContext.TestPerformanceMoveCnt;
 
       point1.X = cx;
-
-      point1.X = divisor;
       point1.Y = this.viewRect.Height / 2;
 
       // The point is moved by MoveCnt screen pixels and unprojected at the same depth. This turns
@@ -1041,6 +1039,9 @@ namespace OblaLio.UserInterface
           // Passing proj as both matrices sets the final view with no animated transition.
           this.HostWindow.SetMatrices(proj, proj, false); // don't rotate, just move back with change matrices
 
+          this.TestingPerformance = false;
+          PerformanceReport.Busy = false;
+
           if (showReport && !Session.Current.IsJournalRunning)
             PerformanceReport.ShowReport(this, fps);
           else if (!PerformanceReport.IsOpen)
@@ -1053,6 +1054,9 @@ namespace OblaLio.UserInterface
         this.Host.BeginInvoke(() =>
         {
           this.HostWindow.SetMatrices(proj, proj, false); // don't rotate, just move back with change matrices
+
+          this.TestingPerformance = false;
+          PerformanceReport.Busy = false;
 
           if (showReport && !Session.Current.IsJournalRunning)
             PerformanceReport.ShowReport(this, fps);
