@@ -826,7 +826,7 @@ namespace OblaLio.UserInterface
 
             ISketchCurve c1 = selections[0].CurveEval as ISketchCurve;
             ISketchCurve c2 = selections[1].CurveEval as ISketchCurve;
-            ISketchCurve c3 = selections[0].CurveEval as ISketchCurve;
+            ISketchCurve c3 = selections[2].CurveEval as ISketchCurve;
 
             Visible1 = AppearanceHelper.IsVisible(c1, overrides);
             // A curve that repeats an earlier selection keeps the visibility already computed for
@@ -893,8 +893,8 @@ namespace OblaLio.UserInterface
 
             ISketchCurve c1 = selections[0].CurveEval as ISketchCurve;
             ISketchCurve c2 = selections[1].CurveEval as ISketchCurve;
-            ISketchCurve c3 = selections[0].CurveEval as ISketchCurve;
-            ISketchCurve c4 = selections[1].CurveEval as ISketchCurve;
+            ISketchCurve c3 = selections[2].CurveEval as ISketchCurve;
+            ISketchCurve c4 = selections[3].CurveEval as ISketchCurve;
 
             Visible1 = AppearanceHelper.IsVisible(c1, overrides);
             if ((object)c2 != (object)c1)
