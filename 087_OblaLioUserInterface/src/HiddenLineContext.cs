@@ -141,7 +141,7 @@ namespace OblaLio.UserInterface
             {
                 RenderingRun run = this.dxRange[start];
                 int remaining = run.entryCount;
-                if (remaining <= 0)
+                if (remaining <= 0 || this.dxVertex == null)
                 {
                     return;
                 }
@@ -1580,6 +1580,11 @@ namespace OblaLio.UserInterface
                 catch(Exception ex)
                 {
                     Trace.WriteLine(ex.Message);
+                    foreach (VertexBuffer buffer in dxVertex)
+                    {
+                        buffer.Dispose();
+                    }
+                    item.dxVertex = null;
                 }
             }
             else
@@ -1720,6 +1725,16 @@ namespace OblaLio.UserInterface
                 catch(Exception ex)
                 {
                     Trace.WriteLine(ex.Message);
+                    foreach (VertexBuffer buffer in dxVertex)
+                    {
+                        buffer.Dispose();
+                    }
+                    foreach (IndexBuffer buffer in dxIndex)
+                    {
+                        buffer.Dispose();
+                    }
+                    item.dxVertex = null;
+                    item.dxVertexIndex = null;
                 }
             }
         }
