@@ -367,13 +367,15 @@ namespace OblaLio.UserInterface
         private static void WriteCurves(XmlWriter writer, XmlFieldSerializer xfs,
             IList<IRenderingCurve> curve, int start, int count)
         {
+            // Valid curves are counted first so that Items equals the number of Item children
+            // actually written. The reader relies on that count and does not accept zero, so the
+            // element is left out when no curve is valid.
+            int n = 0;
+            for (int i = start; i < start + count; i++)
+                if (IsValidCurve(curve[i].Curve)) n++;
+            if (n == 0) return;
             using (new StartElement(writer, "Curves"))
             {
-                // Valid curves are counted first so that Items equals the number of Item children
-                // actually written. The reader relies on that count.
-                int n = 0;
-                for (int i = start; i < start + count; i++)
-                    if (IsValidCurve(curve[i].Curve)) n++;
                 writer.WriteAttributeString("Items", String.Format(CultureInfo.InvariantCulture, "{0}", n));
                 for (int i = start; i < start + count; i++)
                 {
