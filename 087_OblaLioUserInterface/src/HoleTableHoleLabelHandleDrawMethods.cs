@@ -55,8 +55,8 @@ namespace OblaLio.UserInterface
                 return null;
 
             IHoleTable holeTable = holeTableHoleLabelHandle.Parent;
-            // Parent is read here without a null check, unlike in Draw.
-            if (holeTable.IsDegenerate && holeTable.HasOrigin)
+            // A missing parent is skipped here, as in Draw.
+            if (holeTable is null || holeTable.IsDegenerate && holeTable.HasOrigin)
                 return null;
 
             IFrame frame = holeTable.Frame;
