@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
 
             IHoleTable holeTable = holeTableOriginHandle.Parent;
             // A degenerate table has no marker to pick, matching the check in Draw.
-            if (holeTable.IsDegenerate)
+            if (holeTable is null || holeTable.IsDegenerate)
                 return null;
 
             IFrame frame = holeTable.Frame;
