@@ -445,6 +445,7 @@ namespace OblaLio.UserInterface
                     do
                     {
                         var tmpPath = Path.GetTempFileName();
+                        File.Delete(tmpPath);
                         var directory = Path.GetDirectoryName(tmpPath);
                         var fileName = Path.GetFileNameWithoutExtension(tmpPath) + "OblaLioKeyShotImport";
                         scriptFile = Path.ChangeExtension(Path.Combine(directory, fileName), "py");
@@ -475,7 +476,7 @@ namespace OblaLio.UserInterface
             {
                 try
                 {
-                    var process = Process.Start(startInfo);
+                    using var process = Process.Start(startInfo);
                     if (process == null)
                     {
                         return ksNoKeyShotVersion;
@@ -515,7 +516,19 @@ namespace OblaLio.UserInterface
                     return liveLinkPort;
                 }
             }
-            NukeScriptFile(scriptFile);
+            if (!string.IsNullOrEmpty(scriptFile))
+            {
+                try
+                {
+                    var launched = Process.GetProcessById(keyShotProcess);
+                    launched.EnableRaisingEvents = true;
+                    launched.Exited += (s, e) => { NukeScriptFile(scriptFile); launched.Dispose(); };
+                }
+                catch (Exception)
+                {
+                    NukeScriptFile(scriptFile);
+                }
+            }
             return 0;
         }
 
