@@ -63,12 +63,12 @@ namespace OblaLio.UserInterface
         {
             get
             {
-                // Returns NaN for any other type. float.Parse uses the current culture and throws
+                // Returns NaN for any other type. float.Parse uses the invariant culture and throws
                 // if the value is missing or malformed.
                 if (Type != "luxFLOAT")
                     return float.NaN;
 
-                return float.Parse(ValueString);
+                return float.Parse(ValueString, System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
