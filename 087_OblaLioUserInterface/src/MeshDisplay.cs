@@ -219,6 +219,11 @@ namespace OblaLio.UserInterface
 				facetColorTexture.Dispose();
 				facetColorTexture = null;
 			}
+			if (meshTexture != null)
+			{
+				meshTexture.Dispose();
+				meshTexture = null;
+			}
 			facetColor = null;
 			base.Dispose(disposing);
 		}
