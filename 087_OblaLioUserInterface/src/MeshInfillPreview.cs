@@ -77,7 +77,7 @@ namespace OblaLio.UserInterface
 						Gx.Device.SetVertexBuffer(1, Gx.Device.Dynamic, 0, CustomVertex.PositionNormalTextured.StrideSize);
 						Gx.Device.DrawIndexedTriangleListInstanced(OblaLio.UserInterface.GraphicsSceneContext.cylinder.VertexCount, 0, OblaLio.UserInterface.GraphicsSceneContext.cylinder.FaceCount, num2);
 						num2 = 0;
-						num = (this.segments.Length - num3) / 2;
+						num = (this.segments.Length - num3) / 2 + 1;
 						if (num == 0)
 						{
 							break;
