@@ -174,7 +174,7 @@ namespace OblaLio.UserInterface
 
         /// <summary>
         /// Refits from the fitters kept on each display instead of re-cutting the mesh. Displays
-        /// built without curve fitting have no fitters and end up with empty curve and poly lists.
+        /// built without curve fitting have no fitters and keep their raw outlines.
         /// </summary>
         public void UpdateFitTolerance(int fitTolerance, bool fitAutoMerge)
         {
@@ -184,7 +184,8 @@ namespace OblaLio.UserInterface
             {
                 foreach (MeshSectionDisplay display in meshSections.Values)
                 {
-                    display.UpdateFitCurves(fitTolerance, fitAutoMerge);
+                    if (display.FitCurves != null)
+                        display.UpdateFitCurves(fitTolerance, fitAutoMerge);
                 }
             }
         }
