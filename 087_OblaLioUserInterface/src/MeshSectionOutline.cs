@@ -288,7 +288,7 @@ namespace OblaLio.UserInterface
                     Compute(bodyDisplay, sectionPlane, o, xdir, transform, false, out segmentCount, out planeSize);
 
                     // Adjust tol, if necessary.
-                    if (planeSize < 0.0001)
+                    if (planeSize < 0.0001 && planeSize / 2.0f < tol)
                     {
                         tol = planeSize / 2.0f;
                         tolSquared = tol * tol;
@@ -504,6 +504,8 @@ namespace OblaLio.UserInterface
                     // segments whose two ends both lie within tol of another segment's ends as
                     // State 2, so the outline walk skips them.
                     scanCount = 0;
+                    for (Int32 s = 0; s < segmentCount; s++)
+                        segments[s].VisitCount = (Int16)(segments[s].Horizontal == 1 ? -1 : 0);
                     for (Int32 i = 0; i < segmentPointCount; )
                     {
                         csp = segmentPoints[i];
@@ -539,10 +541,10 @@ namespace OblaLio.UserInterface
                             // Compare all segments covered by the current source segment and 
                             // detect overlaps.
 
-                            ParamUV p00 = points[lsp.PointIndex];
-                            ParamUV p01 = points[lsp.OtherPointIndex];
                             while (segments[lsp.SegmentIndex].VisitCount != 2)
                             {
+                                ParamUV p00 = points[lsp.PointIndex];
+                                ParamUV p01 = points[lsp.OtherPointIndex];
                                 if (segments[lsp.SegmentIndex].VisitCount != 3)
                                 {
                                     Double pred = points[lsp.PointIndex].U + tol;
@@ -759,6 +761,8 @@ namespace OblaLio.UserInterface
                                     }
                                     index0 = i + 1;
                                     curr = segmentPoints[index0];
+                                    pt = points[curr.PointIndex];
+                                    pt3d = plane.Evaluate(pt).Point;
                                 }
                                 else // Continue loop on 'point join' segment points.
                                 {
