@@ -435,9 +435,11 @@ namespace OblaLio.UserInterface
                     Gx.Device.Dynamic.Unlock();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.PointList, 0, count);
-                    // The size of the next batch is the total segment count minus the first batch
-                    // size.
-                    n = (segPoints.Length - 1) - n;
+                    // The size of the next batch is the remaining point count, capped at the
+                    // buffer size.
+                    n = (segPoints.Length - 1) - ix;
+                    if (n > 500)
+                        n = 500;
                     Gx.Device.Dynamic.Lock(n, dynamicVB);
                     count = 0;
                 }
