@@ -94,13 +94,23 @@ namespace OblaLio.UserInterface
                   redoFaceting = true;
                 }
               }
-              WriteFacetsObj(bodyDisplay, subItem, transform);
-              if (masterBody != null)
+              bool written = false;
+              try
               {
-                // Restores the master body by applying the inverse placement. This must run after
-                // WriteFacetsObj and before the next item, which may share the same body.
-                masterBody.Transform(subItem.item.transform.Inverse);
-                bodyDisplay.Validate();
+                WriteFacetsObj(bodyDisplay, subItem, transform);
+                written = true;
+              }
+              finally
+              {
+                if (masterBody != null)
+                {
+                  // Restores the master body by applying the inverse placement. This must run after
+                  // WriteFacetsObj and before the next item, which may share the same body.
+                  masterBody.Transform(subItem.item.transform.Inverse);
+                  bodyDisplay.Validate();
+                }
+                if (!written && redoFaceting)
+                  GraphicsSceneContext.PurgeBodyDisplays();
               }
             }
           }
@@ -503,6 +513,15 @@ namespace OblaLio.UserInterface
                   "vt {0} {1}", pt.X, pt.Y));
               }
             }
+          }
+        }
+        else
+        {
+          foreach (IFaceInfo info in faceInfo)
+          {
+            FacetsVertices facetsVertices = ((FaceInfoInternal)info).GetFacetsVertices();
+            for (int i = 0; i < facetsVertices.Count; i++)
+              writer.WriteLine("vt 0 0");
           }
         }
 
