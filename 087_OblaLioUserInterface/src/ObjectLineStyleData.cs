@@ -177,10 +177,10 @@ namespace OblaLio.UserInterface
             }
             else
             {
-              // On this unclipped fast path the polyline is passed with closed set to false, while
-              // the unclipped full path further down passes true.
+              // On this unclipped fast path the polyline is passed with closed set to true, as on
+              // the unclipped full path further down.
               noLineWeightRendering = lineStyle.GetLineChains(
-                Direction.DirZ, this.objectPolylineData.Polyline, closed: false, lineWeight: nonNullableLineWeight,
+                Direction.DirZ, this.objectPolylineData.Polyline, closed: true, lineWeight: nonNullableLineWeight,
                 this.trimBack, this.secondaryLineWeight);
             }
           }
