@@ -343,6 +343,7 @@ namespace OblaLio.UserInterface
 						// A run is stored only when the body changes and the run holds faces. The
 						// last run is added after the loop.
 						if (facerun.count > 0) faceinfo.Add(facerun);
+						facerun.count = 0;
 
 						prevBody = body;
 
