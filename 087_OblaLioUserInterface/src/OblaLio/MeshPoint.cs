@@ -101,14 +101,15 @@ namespace OblaLio
 				// All three normals get the face normal, and the distance is zero.
 				info = new MeshHitInfoInternal(hitPoint, facetIndex,
 					p0, p1, p2, face.Normal, face.Normal, face.Normal, code, 0.0, null, null);
+				point = hitPoint;
 			}
 			else
 			{
 				info = MeshHitInfoInternal.CreateEdgeHitInfo(facetIndex, facetEdgeIndex);
 			}
 
-			// The curve is always built at the origin, even when the full branch computed an edge
-			// midpoint.
+			// The curve is built at the edge midpoint in the full branch, otherwise at the
+			// origin.
 			ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(new PointGeometryCurve(point));
 
 			MeshPoint instance = Create(parent.GetMaster(), info, trimmedCurve);
@@ -136,7 +137,8 @@ namespace OblaLio
 
 			// The hit info is cloned so facet edits on the copy do not reach the original; the
 			// curve object itself is shared.
-			IMeshPoint newMeshPoint = new MeshPoint(meshPointMaster.Parent, meshPointMaster.MeshHitInfoInternal.Clone(), meshPointMaster.HitPointCurve);
+			ITrimmedCurve masterCurve = meshPointMaster is MeshPoint masterPoint ? masterPoint.hitPointCurve : meshPointMaster.HitPointCurve;
+			IMeshPoint newMeshPoint = new MeshPoint(meshPointMaster.Parent, meshPointMaster.MeshHitInfoInternal.Clone(), masterCurve);
 			if (meshPointOcc != null)
 			{
 				newMeshPoint = meshPoint.GetEquivalentOccurrence(newMeshPoint);
