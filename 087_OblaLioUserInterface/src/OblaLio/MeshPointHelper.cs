@@ -299,6 +299,7 @@ namespace OblaLio
       if (updateState != mesh.Definition.UpdateState)
       {
         colorOverride = null;
+        hasColorOverride = false;
         updateState = mesh.Definition.UpdateState;
         // A mesh with no facet colours has no override at all.
         if (mesh.FacetColor == null)
