@@ -208,9 +208,9 @@ namespace OblaLio {
 		}
 		
 		public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf) {
-			// The caller's matrix is applied in master space first, and the resulting box is then
-			// mapped into this occurrence's coordinates.
-			return (this.TransformFromMaster * ((OblaLio.Geometry.IBounded) this.Master).GetBoundingBox(transf));
+			// The occurrence transform is applied first, and the caller's matrix is then applied
+			// on top of it.
+			return ((OblaLio.Geometry.IBounded) this.Master).GetBoundingBox(transf * this.TransformFromMaster);
 		}
 		
 		public void Delete() {
