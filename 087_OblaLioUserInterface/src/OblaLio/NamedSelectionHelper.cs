@@ -169,7 +169,7 @@ namespace OblaLio
                                     {
                                         // No support for face ranges and probably not necessary either because it is likely this is only called right after initial connect, however the user may have changed a mesh body's definition to be the same as a master body's definition
                                         // Warning: This code that finds spatially could replace faces that are not exactly in the same plane since they may be small compared to the body extents
-                                        if (CollectionHelper.TryGetFirstMember(MeshSelectBySourceGeometry(new HashSet<IMesh>() { replacementMesh }, new HashSet<IEvaluation>() { face }, false), out IMeshPoint meshPoint))
+                                        if (CollectionHelper.TryGetFirstMember(MeshSelectBySourceGeometry(new HashSet<IMesh>() { replacementMesh }, new HashSet<IEvaluation>() { face }, true), out IMeshPoint meshPoint))
                                         {
                                             IPersistentMeshPoint persMeshPoint = PersistentMeshPoint.Create(meshPoint);
                                             doc.AddReplacement(face.Moniker, persMeshPoint.Moniker);
