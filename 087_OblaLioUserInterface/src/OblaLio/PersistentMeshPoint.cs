@@ -105,7 +105,7 @@ namespace OblaLio
         if (transform.IsIdentity)
           result = new Plane(HitPointCurve.StartPoint, MeshHitInfoInternal.N0);
         else
-          result = new Plane(transform * HitPointCurve.StartPoint, transform * MeshHitInfoInternal.N0);
+          result = new Plane(HitPointCurve.StartPoint, transform * MeshHitInfoInternal.N0);
         return result;
       }
     }
@@ -279,8 +279,8 @@ namespace OblaLio
       var meshhitInfo = MeshHitInfoInternal;
       int parentFacetCount = GetParentFacetCount();
       // For a non-Area point, the incoming facets are copied into a set with duplicates dropped,
-      // and a new Area hit info is built from that set. The new info goes only into the local
-      // variable and is not stored in the definition. The range check runs only on the Area path.
+      // and a new Area hit info is built from that set and stored in the definition. The range
+      // check runs only on the Area path.
       if (meshhitInfo.Code != MeshPointCode.Area)
       {
         var collection = new HashSet<int>(facets);
@@ -292,6 +292,7 @@ namespace OblaLio
           meshhitInfo.Distance,
           meshhitInfo.Poly,
           collection);
+        ((PersistentMeshPointDef)Definition).SetHitInfo(meshhitInfo);
       }
       else
       {
