@@ -133,11 +133,11 @@ namespace OblaLio
             ((IMeshPoint) this.Master).GetAllFacets();
 
         /// <summary>
-        /// The caller's matrix goes to the master unchanged. The box it returns is then mapped by
-        /// this copy's placement, so transf applies before the placement.
+        /// The caller's matrix is combined with this copy's placement and passed to the master,
+        /// so the placement applies before transf.
         /// </summary>
         public OblaLio.Geometry.Box GetBoundingBox(Matrix transf) => 
-            this.TransformFromMaster * ((OblaLio.Geometry.IBounded) this.Master).GetBoundingBox(transf);
+            ((OblaLio.Geometry.IBounded) this.Master).GetBoundingBox(transf * this.TransformFromMaster);
 
         public IEnumerable<Quadruple<Point3D, Point3D, Point3D, Direction>> WalkFacets(bool transformFromMaster)
         {
