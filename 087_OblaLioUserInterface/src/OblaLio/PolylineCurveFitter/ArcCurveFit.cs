@@ -193,7 +193,7 @@ namespace OblaLio.PolylineCurveFitter
                     data.curveLength = 2 * Math.PI * data.circle.Radius;
                     return;
                 }
-                iLast = (int)((data.iEnd - data.iStart) * 2.0 / 3.0);
+                iLast = data.iStart + (int)((data.iEnd - data.iStart) * 2.0 / 3.0);
                 if (data.iEnd - 1 == data.iStart || iLast == data.iStart || iLast == data.iEnd)
                 {
                     data.circle = null;
@@ -244,13 +244,15 @@ namespace OblaLio.PolylineCurveFitter
                 double startParam = data.circle.ProjectPoint(pnts[data.iStart]).Param;
                 double endParam = data.circle.ProjectPoint(pnts[data.iEnd]).Param;
                 ITrimmedCurve arc = new TrimmedCurve((ICurve)data.circle, new Interval(startParam, endParam));
+                ITrimmedCurve otherArc = new TrimmedCurve((ICurve)data.circle, new Interval(endParam, startParam + 2 * Math.PI));
                 Point3D midPnt = pnts[(data.iStart + data.iEnd) / 2];
-                // Picks the direction of travel by checking that the middle input point lies near
-                // the trimmed arc.
-                if (Point3D.GetDistanceOfTwoPoints(arc.ProjectPoint(midPnt).Point, midPnt) < data.circle.Radius)
+                // Picks the direction of travel by checking which trimmed arc lies nearer the
+                // middle input point.
+                if (Point3D.GetDistanceOfTwoPoints(arc.ProjectPoint(midPnt).Point, midPnt)
+                    <= Point3D.GetDistanceOfTwoPoints(otherArc.ProjectPoint(midPnt).Point, midPnt))
                     return arc;
                 // the arc runs the other way around the circle
-                return new TrimmedCurve((ICurve)data.circle, new Interval(endParam, startParam));
+                return otherArc;
             }
             // closed curve - full circle
             return new TrimmedCurve((ICurve)data.circle, new Interval(0, 2 * Math.PI));
