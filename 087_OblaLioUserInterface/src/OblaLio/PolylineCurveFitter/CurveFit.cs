@@ -108,9 +108,10 @@ namespace OblaLio.PolylineCurveFitter
                 // point was already counted.
                 data.totalFitError += addFitErrors(data.iEnd, iNewEnd+1, pnts);
 
+                // Adds every segment from the old end up to iNewEnd.
+                for (int i = data.iEnd; i < iNewEnd; i++)
+                    data.curveLength += polyLengths[i];
                 data.iEnd = iNewEnd;
-                // After iEnd moves, polyLengths[iEnd-1] is the segment just added.
-                data.curveLength += polyLengths[data.iEnd-1];
                 if (this is LineCurveFit && !((LineCurveFit)this).buildLineVectors(pnts))
                     return false;
             }
