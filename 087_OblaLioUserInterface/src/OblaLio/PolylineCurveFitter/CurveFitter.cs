@@ -569,6 +569,7 @@ namespace OblaLio.PolylineCurveFitter
                 // Because the old first and last points coincided on the closed loop, the point at
                 // the old iShift becomes both the new first and the new last point.
                 polyPnts[polyPnts.Count - 1] = tmpPnts[iShift - 1];
+                polyLengths[polyPnts.Count - 2] = tmpLengths[iShift - 1];
             }
 
             /// <summary>
