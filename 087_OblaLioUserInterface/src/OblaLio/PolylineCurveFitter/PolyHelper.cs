@@ -151,8 +151,9 @@ namespace OblaLio.PolylineCurveFitter
 						{
 							if (list.Count < 3 && point == list[0])
 							{
+								this.segmentPoints[p].offset = -this.segmentPoints[p].Offset;
 								p = q;
-								this.segmentPoints[p].offset = -this.segmentPoints[p].offset;
+								this.segmentPoints[p].offset = -this.segmentPoints[p].Offset;
 								break;
 							}
 
