@@ -141,6 +141,10 @@ namespace OblaLio {
         return;
       }
 
+      if (Session.Current.IsJournalRunning && Session.AVINameSpecified) {
+        this.currentMatrix = this.endMatrix; // endMatrix may have been autoscaled by Initialize()
+      }
+
       // animation step duration
       int deltaMSec = Animator<int>.TickInterval * 4;
 
