@@ -37,6 +37,7 @@ namespace OblaLio.UserInterface
         public bool Save(string filePath) {
             try {
                 sb = new StringBuilder();
+                bodyCount = 0;
                 names = new Dictionary<string, int>();
                 using (new SetWaitCursor(true)) {
                     // Text is built in sb and flushed to this writer whenever it passes 16000
@@ -90,8 +91,8 @@ namespace OblaLio.UserInterface
                     names.Clear();
                 }
             } catch {
-                // bodyCount is reset because the exception leaves the file incomplete; it is not
-                // reset on the success path, so it keeps adding across repeated saves.
+                // bodyCount is reset because the exception leaves the file incomplete; it is also
+                // reset at the start of each save, so it never adds across repeated saves.
                 bodyCount = 0;// don't return partial save text if there's an exception
                 throw;
             }
