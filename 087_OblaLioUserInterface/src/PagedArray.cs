@@ -104,14 +104,13 @@ namespace OblaLio.UserInterface
         }
 
         /// <summary>
-        /// Walks every slot of every page, so the sequence can run past Length up to the full page
-        /// capacity.
+        /// Walks the slots of every page in order, stopping at Length.
         /// </summary>
         public IEnumerator<T> GetEnumerator()
         {
             for (var i = 0; i < array.Length; i++)
             {
-                for (var j = 0; j < array[i].Length; j++)
+                for (var j = 0; j < array[i].Length && (i << pageBase) + j < length; j++)
                     yield return array[i][j];
             }
         }
