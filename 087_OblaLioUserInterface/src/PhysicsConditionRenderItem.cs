@@ -398,8 +398,8 @@ namespace OblaLio.UserInterface
                         {
                             bodyItem = new SelectedFaceBodyItem();
                             BodyDisplay displayBody;
-                            // A body enters the body table only when it has a display. The part
-                            // table and the part's body list are updated in either case.
+                            // A body enters the body table only when it has a display; a body
+                            // without one is skipped with its faces.
                             if (GraphicsSceneContext.TryGetActualBodyDisplay(body, out displayBody))
                             {
                                 displayBody.EnsureGraphics();
@@ -408,6 +408,8 @@ namespace OblaLio.UserInterface
                                 bodyItem.edges = new List<RenderingRun>();
                                 bodyTable.Add(body, bodyItem);
                             }
+                            else
+                                continue;
                             IPart part = body.Parent;
                             SelectedFacePartItem partItem;
                             if (partTable.TryGetValue(part, out partItem) == false)
@@ -525,6 +527,7 @@ namespace OblaLio.UserInterface
                         Matrix.CreateRotation(arrow.DirX, arrow.DirY) * Matrix.CreateScale(size)).Inverse;
                     CursorRay localRay = matWorldToLocal * pickRay;
                     Mesh shape = GraphicsSceneContext.GetBcShape(arrow.ShapeId, false);
+                    if (shape == null) continue;
                     Vector3 origin = new Vector3(localRay.Ray.Origin);
                     Vector3 direction = new Vector3(localRay.Ray.Direction);
                     var intersectInformation = shape.GetClosestIntersection(origin, direction);
