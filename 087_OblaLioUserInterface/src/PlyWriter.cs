@@ -51,6 +51,8 @@ namespace OblaLio.UserInterface
 			RenderListBuildData renderListBuildData = new RenderListBuildData(this.abstractView, this.rootPart, Array.Empty<IComponent>(), Matrix.Identity, this.scene.HostWindow);
 			RenderList renderList = this.abstractView.GetRenderList(renderListBuildData);
 
+			try
+			{
 			if (renderList != null)
 			{
 				IList<IList<Point3D>> allVertices = new List<IList<Point3D>>();
@@ -311,8 +313,15 @@ namespace OblaLio.UserInterface
 				writer = null;
 			}
 
-			// The render list is released even when nothing was written.
-			this.abstractView.ClearRenderList();
+			}
+			finally
+			{
+				// The render list is released even when nothing was written.
+				this.abstractView.ClearRenderList();
+				// Closes the file when writing stopped early.
+				writer?.Dispose();
+				writer = null;
+			}
 		}
 
 		#region Collect
