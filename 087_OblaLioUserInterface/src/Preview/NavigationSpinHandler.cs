@@ -38,7 +38,7 @@ namespace Preview
                 // Rotations are applied to this projection as it was at mouse-down, not added up
                 // move after move, so drift does not build up.
                 this.oldProjection = scene.Projection;
-                scene.Unproject(ref point);
+                scene.Project(ref point);
                 this.downScreenPoint = new Point((int) point.X, (int) point.Y);
                 this.arcBall.OnBegin(scene.Width, scene.Height, cursorRay.CursorPoint.X, cursorRay.CursorPoint.Y);
             }
