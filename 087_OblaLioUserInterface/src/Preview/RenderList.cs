@@ -58,9 +58,9 @@ namespace Preview
                     RenderPartItem partItem = new RenderPartItem(null, null, null, null);
                     partItem.transform = transform * item.transform;
                     partItem.isTransformed = !partItem.transform.IsIdentity;
-                    // Remembers the body count before this item, so we can tell afterwards whether
-                    // it added anything.
-                    int index = this.bodies.Count + this.transparentBodies.Count;
+                    // Remembers the opaque body count before this item, so we can tell afterwards
+                    // whether it added any.
+                    int index = this.bodies.Count;
                     for (int i = 0; i < item.subItems.Length; i++)
                     {
                         RenderSubItemIncomplete subItem = item.subItems[i];
