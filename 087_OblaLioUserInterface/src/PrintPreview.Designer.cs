@@ -685,7 +685,7 @@ namespace OblaLio.UserInterface
             // itemContainer9
             // 
             this.itemContainer9.Name = "itemContainer9";
-            this.itemContainer8.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
+            this.itemContainer9.VerticalItemAlignment = DevComponents.DotNetBar.eVerticalItemsAlignment.Middle;
             // 
             // buttonItemNavigate
             // 
