@@ -87,7 +87,6 @@ namespace OblaLio.UserInterface
                     office2007StartButton2.HoverImage = Image.FromFile(OEMConfig.Instance.OEMButtonHoverImage);
                 if (System.IO.File.Exists(OEMConfig.Instance.OEMButtonPressedImage))
                     office2007StartButton2.PressedImage = Image.FromFile(OEMConfig.Instance.OEMButtonPressedImage);
-                return;
             }
             this.Icon = OEMConfig.Instance.AdjustOEMApplicationIcon(this.Icon);
 
@@ -377,8 +376,10 @@ namespace OblaLio.UserInterface
             // Opens the print dialog in print mode. The paper size and print settings buttons open
             // the same dialog with isPrint false.
             const bool isPrint = true; 
-            PrintControl printControl = new PrintControl(null, this, isPrint);
-            printControl.ShowDialog(this);
+            using (PrintControl printControl = new PrintControl(null, this, isPrint))
+            {
+                printControl.ShowDialog(this);
+            }
         }
 
         private void buttonItemMorePaperSizes_Click(object sender, EventArgs e)
@@ -638,29 +639,29 @@ namespace OblaLio.UserInterface
                 double topMargin = margins.Top;
                 double rightMargin = margins.Right;
                 PrintMargins currentDefaultMargins = GraphicsSceneContext.CurrentDefaultMargins;
-                if (bottomMargin < currentDefaultMargins.Left)
+                if (bottomMargin < currentDefaultMargins.Bottom)
                 {
-                    bottomMargin = currentDefaultMargins.Left;
+                    bottomMargin = currentDefaultMargins.Bottom;
                     found = true;
                 }
-                if (leftMargin < currentDefaultMargins.Top)
+                if (leftMargin < currentDefaultMargins.Left)
                 {
-                    leftMargin = currentDefaultMargins.Top;
+                    leftMargin = currentDefaultMargins.Left;
                     found = true;
                 }
-                if (topMargin < currentDefaultMargins.Right)
+                if (topMargin < currentDefaultMargins.Top)
                 {
-                    topMargin = currentDefaultMargins.Right;
+                    topMargin = currentDefaultMargins.Top;
                     found = true;
                 }
-                if (rightMargin < currentDefaultMargins.Bottom)
+                if (rightMargin < currentDefaultMargins.Right)
                 {
-                    rightMargin = currentDefaultMargins.Bottom;
+                    rightMargin = currentDefaultMargins.Right;
                     found = true;
                 }
                 if (found)
                 {
-                    margins = new PrintMargins(bottomMargin, leftMargin, topMargin, rightMargin);
+                    margins = new PrintMargins(leftMargin, topMargin, rightMargin, bottomMargin);
                     GraphicsSceneContext.PrintMargins = margins;
                     GraphicsSceneContext.PageSettings.Margins = margins.ToPageMargins();
                     UpdateMarginControls();
