@@ -83,9 +83,9 @@ namespace OblaLio.UserInterface
                 yield break;
             }
 
-            // An empty but non-null hit is still returned, so the resize handles are tested only
-            // when every test gave null.
-            if (hit != null)
+            // Only a non-empty hit is returned here, so the resize handles are tested whenever
+            // no test gave a real hit.
+            if (hit != null && !hit.IsEmpty)
             {
                 yield return hit;
                 yield break;
