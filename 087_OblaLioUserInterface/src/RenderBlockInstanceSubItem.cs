@@ -25,7 +25,7 @@ namespace OblaLio.UserInterface {
 				true, true, oldSketchItems, window);
 		}
 		/// <summary>
-		/// Throws when nothing is being edited, since the occurrence helper then returns null.
+		/// Returns null when nothing is being edited, since the occurrence helper then returns null.
 		/// </summary>
 		public static IBlockInstance GetEditedBlockInstance(IInteractionContext context) {
 			return GetEditedBlockInstanceOccurrence(context).GetMaster();
