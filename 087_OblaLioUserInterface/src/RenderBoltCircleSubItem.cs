@@ -58,6 +58,7 @@ namespace OblaLio.UserInterface
             if (selectionHit != null && !selectionHit.IsEmpty)
             {
                 yield return selectionHit;
+                selectionHit = null;
             }
             foreach (IEvaluation item in Item.GetChildren<IEvaluation>())
             {
@@ -75,10 +76,11 @@ namespace OblaLio.UserInterface
                     if (selectionHit != null && !selectionHit.IsEmpty)
                     {
                         yield return selectionHit;
+                        selectionHit = null;
                     }
                 }
             }
-            if (selectionHit != null)
+            if (selectionHit != null && !selectionHit.IsEmpty)
             {
                 yield return selectionHit;
             }
