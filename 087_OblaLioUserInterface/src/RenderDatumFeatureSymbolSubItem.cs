@@ -93,9 +93,6 @@ namespace OblaLio.UserInterface
 
                 yield return hit;
             }
-
-            if (hit != null)
-                yield return hit;
             
         }
 
