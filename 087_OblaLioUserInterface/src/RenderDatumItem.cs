@@ -69,9 +69,9 @@ namespace OblaLio.UserInterface
             this.masterSpaceSectionalViewPlane = masterSpaceSectionalViewPlane;
 
             IDatumBase datumBase = path.GetEquivalentOccurrence(datumMaster);
-            // A datum is never treated as visible while a section view plane is set, whatever its
-            // own visibility says.
-            this.visible = masterSpaceSectionalViewPlane == null && DatumHelper.IsVisible(datumBase, lineStyleRenderingKey.VisualOverride);
+            // Visibility follows the datum's own settings. Section view limits are applied when
+            // drawing.
+            this.visible = DatumHelper.IsVisible(datumBase, lineStyleRenderingKey.VisualOverride);
 
             if (datumBase is IHasVisibility)
             {
