@@ -80,8 +80,6 @@ namespace OblaLio.UserInterface
                 yield return selectionHit;
             }
 
-            if (hit != null)
-                yield return hit;
         }
 
         /// <summary>
