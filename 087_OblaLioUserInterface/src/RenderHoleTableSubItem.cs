@@ -78,10 +78,6 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
-            if (selectionHit != null)
-            {
-                yield return selectionHit;
-            }
         }
 
         /// <summary>
