@@ -191,7 +191,8 @@ namespace OblaLio.UserInterface
                 BodyDisplayUpdateState maximumDisplayUpdateState = BodyDisplayUpdateState.Empty;
                 foreach (RenderBodyItem i in item.bodies)
                 {
-                    maximumDisplayUpdateState = BodyDisplayUpdateState.Max(i.bodyDisplay.RuntimeUpdateState, maximumDisplayUpdateState);
+                    if (i.bodyDisplay is not null)
+                        maximumDisplayUpdateState = BodyDisplayUpdateState.Max(i.bodyDisplay.RuntimeUpdateState, maximumDisplayUpdateState);
 
                     // Only bodies without an evaluation and with a display grow the scene box.
                     // Their box is local to the part, so it is moved into master space first.
