@@ -437,7 +437,7 @@ namespace OblaLio.UserInterface
 
                 opaqueMeshCount = plasticMesh.Count + coloredMesh.Count + texturedMesh.Count;
                 transpMeshCount = transparentMesh.Count + coloredTransparentMesh.Count + texturedTransparentMesh.Count;
-                int visibleMeshCount = opaqueMeshCount + transpMeshCount;
+                int visibleMeshCount = opaqueMeshCount + transpMeshCount + ghostMesh.Count + ghostTranspMesh.Count;
                 visibleMeshItems = CreateArray<RenderBodyItem>(visibleMeshCount);
 
                 datumItems = CreateArray<RenderPartItem>(datumCnt);
@@ -521,14 +521,16 @@ namespace OblaLio.UserInterface
                 hatchTL.Start = lenOldc1;
 
                 // Mesh runs go plastic, colored, textured, then transparent, colored transparent,
-                // textured transparent. These must match the order of the counts added in
-                // GetMeshItems.
+                // textured transparent, then ghost and ghost transparent. These must match the
+                // order of the counts added in GetMeshItems.
                 int len6 = 0;
                 int len6a = plasticMesh.Count;
                 int len6b = len6a + coloredMesh.Count;
                 int len6c = len6b + texturedMesh.Count;
                 int len6d = len6c + transparentMesh.Count;
                 int len6e = len6d + coloredTransparentMesh.Count;
+                int len6f = len6e + texturedTransparentMesh.Count;
+                int len6g = len6f + ghostMesh.Count;
 
                 plasticMesh.Start = len6;
                 coloredMesh.Start = len6a;
@@ -536,6 +538,8 @@ namespace OblaLio.UserInterface
                 transparentMesh.Start = len6c;
                 coloredTransparentMesh.Start = len6d;
                 texturedTransparentMesh.Start = len6e;
+                ghostMesh.Start = len6f;
+                ghostTranspMesh.Start = len6g;
 
                 int lenNew = 0;
 
@@ -685,7 +689,14 @@ namespace OblaLio.UserInterface
 
                             // This uses the same tests as the counting in GetMeshItems, so each
                             // cursor stays inside its run.
-                            if (meshItem.bodyColor.A < 255)
+                            if (meshItem.ghost)
+                            {
+                                if (meshItem.bodyColor.A < 255)
+                                    visibleMeshItems[len6g++] = meshItem;
+                                else
+                                    visibleMeshItems[len6f++] = meshItem;
+                            }
+                            else if (meshItem.bodyColor.A < 255)
                             {
                                 if (meshItem.texture != null)
                                 {
