@@ -195,9 +195,9 @@ namespace OblaLio.UserInterface
                                     bw.Write(code);
                                     var stroke = (ConnectMarkUpPenStroke)markUp;
                                     // Alpha goes out as a 0 to 1 fraction, e.g. 128 gives about
-                                    // 0.502; the number uses the current culture, so a comma
-                                    // separator can appear in it.
-                                    string color = string.Format("rgba({0},{1},{2},{3})", stroke.Color.R, stroke.Color.G, stroke.Color.B, stroke.Color.A / 255f);
+                                    // 0.502; the number uses the invariant culture, so its
+                                    // separator is always a period.
+                                    string color = string.Format(System.Globalization.CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3})", stroke.Color.R, stroke.Color.G, stroke.Color.B, stroke.Color.A / 255f);
                                     bw.Write(color.Length);
                                     foreach (char c in color)
                                         bw.Write(c);
