@@ -44,7 +44,7 @@ namespace OblaLio.UserInterface
 
         public void Cache(RenderList renderList, Geometry.Matrix trans, Geometry.Box visibleBox, Geometry.Box entireBox)
         {
-            this.overallBodyDisplayAndOrientationUpdateState = renderList.OverallBodyDisplayAndTransformUpdateState;
+            this.overallBodyDisplayAndOrientationUpdateState = renderList.OverallBodyDisplayAndOrientationUpdateState;
             // A null transform is stored as identity.
             this.trans = trans ?? Geometry.Matrix.Identity;
             this.visibleBox = visibleBox;
