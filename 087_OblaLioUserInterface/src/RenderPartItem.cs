@@ -173,10 +173,9 @@ namespace OblaLio.UserInterface
 					value = Matrix.Identity;
 				transform = value;
 				transformIsIdentity = ReferenceEquals( transform, Matrix.Identity );
-				// isMirrored is only recomputed for non-identity transforms; switching back to
-				// identity leaves the previous value in place.
-				if ( !transformIsIdentity )
-					isMirrored = transform.Determinant < 0;
+				// isMirrored is computed from the determinant for non-identity transforms; an
+				// identity transform is never mirrored.
+				isMirrored = !transformIsIdentity && transform.Determinant < 0;
 			}
 		}
 
