@@ -59,10 +59,6 @@ namespace OblaLio.UserInterface {
 					yield return hit;
 			}
 
-			// Yields the last hit even when it is empty, unlike the checks above; with no usable
-			// child it repeats the polyline's own hit.
-			if (hit != null)
-				yield return hit;
 		}
 
 		protected override IEnumerable<SelectionHit> SelectPostRootPartCheck(bool debugModelSpaceNotesIn3D, bool selectAnnotations,
