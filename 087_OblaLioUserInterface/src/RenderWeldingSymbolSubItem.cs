@@ -80,10 +80,6 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
-            if (selectionHit != null)
-            {
-                yield return selectionHit;
-            }
         }
 
         /// <summary>
