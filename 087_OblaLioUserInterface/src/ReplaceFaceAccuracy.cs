@@ -114,9 +114,9 @@ namespace OblaLio.UserInterface
                         double amount = 0;
                         // Ray along the vertex normal; if it misses, the opposite direction is
                         // tried, so deviation on either side is found.
-                        Line line = new Line(v.Position, v.Normal);
                         foreach (ISolidBody oldBody in oldBodies)
                         {
+                            Line line = new Line(v.Position, v.Normal);
                             IList<ISelectedGeometry> intersections =
                                 ((IBodyWithFacesInternal)oldBody).SelectGeometry(line, null, Accuracy.LengthAccuracy, false);
                             if (intersections.Count == 0)
@@ -170,6 +170,9 @@ namespace OblaLio.UserInterface
             // With no measurable face, no buffers are made and actualDeviation stays -1.
             if (facesInfo.Count > 0)
             {
+                // Every measured vertex lay within length accuracy of the old bodies.
+                if (max < min)
+                    min = max = 0;
                 actualDeviation = max;
                 double interval = max - min;
                 // A zero spread would divide by zero; 1.0 maps every vertex to the same colour.
@@ -244,7 +247,7 @@ namespace OblaLio.UserInterface
                                 // flush vertices buffer
 
                                 VertexBuffer vb = Gx.Device.CreateVertexBuffer(gfxBufferIndex * sizeOfVertex, Usage.WriteOnly);
-                                vb.Lock<CustomVertex.PositionNormal>(gfxBufferIndex, LockFlags.None).Write(
+                                vb.Lock<CustomVertex.PositionNormalIndexed>(gfxBufferIndex, LockFlags.None).Write(
                                     D3DHelper.GraphicsBuffer,
                                     gfxBufferIndex * sizeOfVertex);
                                 vb.Unlock();
