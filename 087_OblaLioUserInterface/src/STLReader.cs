@@ -252,9 +252,9 @@ namespace OblaLio.UserInterface
                 var unitsDetectedIndex = name.IndexOf("<stl unit=", StringComparison.InvariantCultureIgnoreCase);
                 if (unitsDetectedIndex >= 0)
                 {
-                    // Searches for '>' from the start of the name, not from the tag, so the first
-                    // '>' anywhere in the name is used.
-                    var closingTagIndex = name.IndexOf(">", StringComparison.InvariantCultureIgnoreCase);
+                    // Searches for '>' from the start of the tag, so the first '>' after the tag
+                    // is used.
+                    var closingTagIndex = name.IndexOf(">", unitsDetectedIndex, StringComparison.InvariantCultureIgnoreCase);
                     // With "<stl unit=MM>", the token is "<stl unit=MM", '=' sits at index 9, and
                     // the value after it is "MM".
                     if (closingTagIndex > 0)
@@ -514,7 +514,7 @@ namespace OblaLio.UserInterface
                                 }
                             }
                         }
-                        if (!isInvalid)
+                        if (!isInvalid && !done)
                         {
                             triangle[facetCount++] = new Point3D(pntVals[0], pntVals[1], pntVals[2]);
                             if (facetCount == 3)
@@ -1096,7 +1096,7 @@ namespace OblaLio.UserInterface
                                             double magnitude = vec.Magnitude;
                                             if (magnitude > 0) { normal = new Direction(vec.X / magnitude, vec.Y / magnitude, vec.Z / magnitude); }
                                         }
-                                        normals[(i) / 3] = normal;
+                                        normals[vertexCount / 3] = normal;
                                     }
                                     positions[vertexCount++] = pos1;
                                     positions[vertexCount++] = pos2;
