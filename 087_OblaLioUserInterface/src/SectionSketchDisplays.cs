@@ -60,6 +60,9 @@ namespace OblaLio.UserInterface
       base.Dispose(disposing);
       if (disposing)
       {
+        foreach (var renderSketchItem in renderSketchItems.Values)
+          Disposable.DisposeIfPossible(renderSketchItem);
+        renderSketchItems.Clear();
         window = null;
       }
     }
