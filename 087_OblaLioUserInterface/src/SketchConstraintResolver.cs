@@ -155,7 +155,7 @@ namespace OblaLio.UserInterface
                     if (curvePoint != null)
                     {
                         result.Anchor1 = curvePoint.Point;
-                        result.Dir1 = GetCurveDirection(result.Anchor1, result.Anchor1, dirZ, result.Plane);
+                        result.Dir1 = GetCurveDirection(result.Anchor1, curveProxy.EvalProportion(0.5).Point, dirZ, result.Plane);
                     }
                     else
                     {
