@@ -346,10 +346,8 @@ namespace OblaLio.UserInterface
         /// <returns>true if the geometry could be retrieved.</returns>
         public bool TryGetGeometry(out IGeometry geometry)
         {
-            // Assumes the trimmed curve also implements IHasCurve; a curve that does not fails the
-            // cast with an InvalidCastException, and a null curve gives a NullReferenceException
-            // rather than false.
-            geometry = ((IHasCurve)curve).Curve;
+            // A null curve, or one that does not implement IHasCurve, yields null and false.
+            geometry = (curve as IHasCurve)?.Curve;
             return geometry != null;
         }
 
