@@ -967,7 +967,7 @@ namespace OblaLio.UserInterface
 
             // From here on the code uses item's container. Its parent's master is used as the
             // datum for constraint colors.
-            IDatum datum = ((IEvaluation)item.SketchCurveContainer).Parent.GetMaster() as IDatum;
+            IDatum datum = item == null ? null : ((IEvaluation)item.SketchCurveContainer).Parent.GetMaster() as IDatum;
             // Constraint-color rendering needs a datum. Without one nothing is drawn.
             if (isSketchConstraintRendering && datum == null)
                 return;
