@@ -141,6 +141,7 @@ namespace OblaLio.UserInterface
       // Icon width plus padding is reserved to the right of the box whenever the client size is
       // recomputed.
       this.errorIconWidth = this.errorProvider1.Icon.Width + this.p;
+      this.ClientSize = new Size(this.textBoxSize.Width + this.errorIconWidth, this.textBoxSize.Height);
       this.errorProvider1.SetIconPadding((Control) this.snapTextBox, this.p);
       this.snapTextBox.KeyPress += new KeyPressEventHandler(this.TextBox_KeyPressed);
       this.snapTextBox.Validating += new CancelEventHandler(this.SnapTextBox_Validating);
@@ -275,8 +276,8 @@ namespace OblaLio.UserInterface
     private void TextBox_KeyPressed(object sender, KeyPressEventArgs e)
     {
       char keyChar = e.KeyChar;
-      // Characters 8, 37, 39 and 46 skip every check below and only clear the error.
-      if ((int) keyChar != 8 && (int) keyChar != 37 && (int) keyChar != 39 && (int) keyChar != 46)
+      // Characters 8 and 46 skip every check below and only clear the error.
+      if ((int) keyChar != 8 && (int) keyChar != 46)
       {
         if ((int) keyChar == 13)
         {
@@ -346,7 +347,9 @@ namespace OblaLio.UserInterface
     {
       if (disposing && this.components != null)
         this.components.Dispose();
+      System.Drawing.Font font = disposing ? this.snapTextBox?.Font : null;
       base.Dispose(disposing);
+      font?.Dispose();
     }
 
     private void InitializeComponent()
