@@ -29,7 +29,7 @@ namespace OblaLio.UserInterface
                 SnapEditForm form = ParentForm;
                 // The click point is saved in screen coordinates so it can be used after the
                 // editor closes.
-                SnapEditForm.MouseDownPoint = form.PointToScreen(e.Location);
+                SnapEditForm.MouseDownPoint = PointToScreen(e.Location);
                 form.Close(SnapEditFormResult.Click);
             }
         }
