@@ -35,7 +35,7 @@ namespace OblaLio.UserInterface
             if (other == null)
             {
                 // Ensure the relative display is created
-                this.otherDisplay = new SubDivBodyDisplay(desBody, style, false, null, this);
+                this.otherDisplay = new SubDivBodyDisplay(desBody, style, !surface, null, this);
             }
             else
             {
@@ -80,9 +80,9 @@ namespace OblaLio.UserInterface
             }
             if (other == null)
             {
-                // The partner is always built with surface = false. Passing this as "other" stops
+                // The partner is always built with the opposite surface value. Passing this as "other" stops
                 // the recursion after one level, so the pair holds exactly two displays.
-                this.otherDisplay = new SubDivBodyDisplay(desBody, false, style, incomplete, this);
+                this.otherDisplay = new SubDivBodyDisplay(desBody, !surface, style, incomplete, this);
             }
             else
             {
@@ -422,10 +422,10 @@ namespace OblaLio.UserInterface
                     this.perEdgeInfo = dictionary;
                 this.isFacetingReady = true;
                 this.isUVReady = true;
-                // The transform state is reset on both displays, because the faceting that was
+                // The transform state is reset on this display, because the faceting that was
                 // just built already reflects the current placement.
-                this.otherDisplay.pendingTransform = this.pendingTransform = Matrix.Identity;
-                this.otherDisplay.isTransformPending = this.isTransformPending = false;
+                this.pendingTransform = Matrix.Identity;
+                this.isTransformPending = false;
                 if (body != null)
                 {
                     IDefinition definition = body.Definition;
