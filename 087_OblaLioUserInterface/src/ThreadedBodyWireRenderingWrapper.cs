@@ -21,12 +21,12 @@ namespace OblaLio.UserInterface
 
 		/// <summary>
 		/// Copies the counts and start offsets of a set into this run. vertexStart takes the set's
-		/// vertexCount, not a start field, so it begins after the set's vertices.
+		/// vertexStart, like the other start fields.
 		/// </summary>
 		internal void SetData(WireRenderingSet set)
 		{
 			this.set = set;
-			this.vertexStart = set.vertexCount;
+			this.vertexStart = set.vertexStart;
 			this.vertexCount = set.vertexCount;
 			this.indexStart = set.indexStart;
 			this.indexCount = set.indexCount;
