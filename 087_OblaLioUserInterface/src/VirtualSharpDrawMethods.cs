@@ -162,8 +162,8 @@ namespace OblaLio.UserInterface
             LineStyleId lineStyleId;
             LineStyleHelper.TryGetLineStyleFromObjectType(settings, UserDetailSettings.AnnotationType, out lineStyleId);
 
-            // Black is passed here instead of the color parameter.
-            scene.DrawAnnotationLines(lineStyleId, chain, false, useLineWeight, overrideLineWeight, null, Color.Black, selectionStyle);
+            // The color parameter is passed here.
+            scene.DrawAnnotationLines(lineStyleId, chain, false, useLineWeight, overrideLineWeight, screenLineWeight, color, selectionStyle);
         }
 
         public SelectionHit GetSelectionHit(IEvaluation subject, ICursorRay cursorRay)
