@@ -14,14 +14,14 @@ namespace OblaLio.UserInterface
   {
     internal VertexBuffer[] graphics;
     /// <summary>
-    /// This count is static, so it belongs to every instance. Each call to Create overwrites it.
+    /// This count belongs to this instance and is set once by Create.
     /// </summary>
-    private static int facetCnt;
+    private int facetCnt;
     public int Count
     {
       get
       {
-        return VolumeExtractMeshGraphics.facetCnt;
+        return this.facetCnt;
       }
     }
     private VolumeExtractMeshGraphics() {}
@@ -31,7 +31,7 @@ namespace OblaLio.UserInterface
     /// </summary>
     public static VolumeExtractMeshGraphics Create(float[] vertices)
     {
-      VolumeExtractMeshGraphics.facetCnt = vertices.Length / 9;
+      int facetCnt = vertices.Length / 9;
       List<VertexBuffer> list = new List<VertexBuffer>();
       int num1 = OblaLio.D3DHelper.GraphicsBuffer.Size / PositionNormalColored.StrideSize;
       // This rounds the capacity down to whole triangles so a facet is never split across buffers.
@@ -43,7 +43,7 @@ namespace OblaLio.UserInterface
       Point3D point3 = Point3D.Origin;
       int index1 = 0;
       int index2 = 0;
-      for (; index1 < VolumeExtractMeshGraphics.facetCnt; ++index1)
+      for (; index1 < facetCnt; ++index1)
       {
         // The scratch buffer is flushed to a new GPU buffer before a facet would overflow it, and
         // then writing starts again at slot zero.
@@ -83,7 +83,7 @@ namespace OblaLio.UserInterface
       }
       VertexBuffer[] array = new VertexBuffer[list.Count];
       list.CopyTo(array);
-      return new VolumeExtractMeshGraphics() { graphics = array };
+      return new VolumeExtractMeshGraphics() { graphics = array, facetCnt = facetCnt };
     }
     protected override void Dispose(bool disposing)
     {
