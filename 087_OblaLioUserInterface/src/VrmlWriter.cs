@@ -341,14 +341,14 @@ namespace OblaLio.UserInterface
                                     var vertices = mesh.GetVerticesPositions();
                                     var face = meshFaces[idx];
 
-                                    // Mesh points get the item transform but, unlike face points,
-                                    // are not multiplied by scaleFactor.
+                                    // Mesh points get the item transform and, like face points,
+                                    // are multiplied by scaleFactor.
                                     var v = transform * vertices[face.V0];
-                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, coordFormat, v.X, v.Y, v.Z));
+                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, coordFormat, v.X * scaleFactor, v.Y * scaleFactor, v.Z * scaleFactor));
                                     v = transform * vertices[face.V1];
-                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, coordFormat, v.X, v.Y, v.Z));
+                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, coordFormat, v.X * scaleFactor, v.Y * scaleFactor, v.Z * scaleFactor));
                                     v = transform * vertices[face.V2];
-                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, coordFormat, v.X, v.Y, v.Z));
+                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, coordFormat, v.X * scaleFactor, v.Y * scaleFactor, v.Z * scaleFactor));
                                 }
                                 writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "\t\t\t\t\t]", new object[0]));
                                 writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "\t\t\t\t}}", new object[0]));
@@ -372,10 +372,11 @@ namespace OblaLio.UserInterface
                                 writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "\t\t\t\t]", new object[0]));
 
                                 // colorIndex is written only when a colour table exists, and has
-                                // one entry per face, so with the default colorPerVertex it is
-                                // read per face as written here.
+                                // one entry per face, so colorPerVertex is set to FALSE for it to
+                                // be read per face as written here.
                                 if (colors.Count > 0)
                                 {
+                                    writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "\t\t\t\tcolorPerVertex FALSE", new object[0]));
                                     writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "\t\t\t\tcolorIndex [", new object[0]));
                                     for (int idx = 0; idx < meshFaces.Count; ++idx)
                                     {
@@ -440,6 +441,7 @@ namespace OblaLio.UserInterface
                 {
                     writer.Flush();
                     writer.Close();
+                    writer = null;
                 }
                 // The render list built for this export is always released, including on error and
                 // when no list was returned.
