@@ -203,6 +203,8 @@ namespace OblaLio {
             using (Pen pen = new Pen(Color.Black)) {
                 graphics.DrawPath(pen, profileLoopsPath);
             }
+            profileLoopsPath.Dispose();
+            graphics.Dispose();
             // Bitmap Y grows downward, so the image is flipped vertically to put model +Y at the
             // top.
             bitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
@@ -217,6 +219,7 @@ namespace OblaLio {
             if (whiteBackground) {
                 graphics.Clear(Color.White);
             }
+            graphics.Dispose();
             return bitmap;
         }
     }
