@@ -137,9 +137,8 @@ namespace OblaLio.Commands
                 TryApplyUnits(windowObject);
 
                 // Grid spacing is taken from the primary units only when the legacy behaviour
-                // level is 1.186. This reads Units without a null check, so it relies on primary
-                // units being present.
-                if (LegacyBehavior.IsCurrent(1.186))
+                // level is 1.186 and primary units are present.
+                if (LegacyBehavior.IsCurrent(1.186) && Units != null)
                 {
                     IDocument document = AffectedDocument;
                     if (document != null)
@@ -151,7 +150,7 @@ namespace OblaLio.Commands
                     }
                 }
 
-                if (IncubatorOptions.SmallUnitsModeling && Units.IsLengthScaleSmall)
+                if (IncubatorOptions.SmallUnitsModeling && Units != null && Units.IsLengthScaleSmall)
                     UIAccuracy.Tolerance = UITolerance.SmallUnit;
             }
 
