@@ -404,7 +404,7 @@ namespace OblaLio.Commands
             if (selection != null)
             {
                 List<SelectionPoint> source = (from p in selection
-                    where p.Target != null
+                    where p != null && p.Target != null
                     select p).ToList();
 
                 // Points without a target cannot define a plane. If none remain, Selection stays
