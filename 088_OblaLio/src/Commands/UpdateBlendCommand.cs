@@ -215,8 +215,8 @@ namespace OblaLio.Commands
                     }
                     if (useOldPoint)
                         points.Add(oldPointInCurves);
-                    Point3D point = newCurves[i].Evaluate(eval.Param).Point;
-                    points.Add(point);
+                    else
+                        points.Add(newCurves[i].Evaluate(eval.Param).Point);
                 }
                 var result = SplineCurve.InterpolateCubic(points, null, null, false);
                 // If the spline cannot be built, the point is left unchanged.
