@@ -12,7 +12,7 @@ namespace OblaLio {
     public class EditBlend {
         /// <summary>
         /// Snapshots clone each set so later edits do not alter stored undo states; restore puts
-        /// the stored sets back without cloning.
+        /// clones of the stored sets back.
         /// </summary>
         private class UndoEditBlend : IUndoableState<EditBlendState> {
             private readonly EditBlend editBlend;
@@ -31,7 +31,7 @@ namespace OblaLio {
             public void RestoreState(EditBlendState state) {
                 editBlend.sets.Clear();
                 foreach (EditBlendSet set in state.sets) {
-                    editBlend.sets.Add(set);
+                    editBlend.sets.Add(set.Clone());
                 }
                 editBlend.EditBlendToolObj = state.editBlendToolObj;
             }
@@ -194,10 +194,10 @@ namespace OblaLio {
         public bool GetNewBlendLayoutPlaneAndCurves(INominalFace face, double par, out IList<ISketchCurve> newSketchCurves, out IDictionary<INominalFace, int> updatedIndices) {
             foreach (EditBlendSet set in sets) {
                 IList<Pair<double, ITrimmedCurve>> section = GetSection(set, face, par);
-                // The first set that does not yield a section ends the search, even if a later set
-                // holds the face.
+                // A set that does not yield a section is skipped, so a later set holding the face
+                // can still be used.
                 if (section.Count == 0) {
-                    return TryGetHelper.FailedList(out newSketchCurves) | TryGetHelper.FailedDict(out updatedIndices);
+                    continue;
                 }
                 List<ITrimmedCurve> newCurves = new List<ITrimmedCurve>();
                 updatedIndices = new Dictionary<INominalFace, int>();
