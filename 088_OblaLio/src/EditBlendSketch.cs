@@ -216,8 +216,9 @@ namespace OblaLio
                     }
                 }
 
-                // Undo lowers the counter that RecordUndoAction raised.
-                this.sketch.updateState--;
+                // Undo and redo both raise the counter, so every restore reports a change.
+                this.sketch.InvalidateSketchCurves();
+                this.sketch.updateState++;
             }
         }
         private delegate void Action();
@@ -334,8 +335,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Builds a chain with one extra state for each edit still in effect, so its depth changes
-        /// whenever an edit is made or undone.
+        /// Builds a chain with one extra state for each edit, undo or redo, so its depth changes
+        /// whenever an edit is made, undone or redone.
         /// </summary>
         public IUpdateState UpdateState
         {
