@@ -37,15 +37,21 @@ namespace OblaLio
 			if (otherMoniker == null)
 				return false;
 			else
-				return otherMoniker.bodyMoniker == bodyMoniker &&
+				return object.Equals(otherMoniker.bodyMoniker, bodyMoniker) &&
 					ArrayHelper.Equals<IMoniker<INominalFace>>(this.faceMonikers, otherMoniker.faceMonikers);
 		}
 
 		public override int GetHashCode()
 		{
-			// Equal monikers may still hash differently here, which matters wherever they serve as
-			// dictionary keys.
-			return base.GetHashCode();
+			// Equal monikers hash alike, so they can serve as dictionary keys.
+			unchecked
+			{
+				int hash = bodyMoniker == null ? 0 : bodyMoniker.GetHashCode();
+				if (faceMonikers != null)
+					foreach (IMoniker<INominalFace> face in faceMonikers)
+						hash = hash * 31 + (face == null ? 0 : face.GetHashCode());
+				return hash;
+			}
 		}
 
 		/// <summary>
