@@ -188,7 +188,7 @@ namespace OblaLio
                 var view = InteractionWindow.ActiveWindow.ActiveView;
                 isTouchActive = GraphicsSceneContext.IsMultiTouchAlternative && (view.IsTouchActive || view.IsPenActive);
 
-                // The first page is shown: an inserted page if a handler added one, otherwise
+                // The first page is shown: an inserted page if a handler added one at index 0, otherwise
                 // preselection, context, then tool pages in that order.
                 pages[0].ShowAnimated(ApplicationHelper.Instance.MainForm, menuLocation, true);
                 window.ActiveView.Capture = false;
@@ -198,9 +198,9 @@ namespace OblaLio
         public void InsertPage(int index, IList<UICommand> commands)
         {
             var page = new SimpleRadialMenuPage(commands, false);
-            // Front insertion makes this page the first one shown when called from
+            // Insertion at index 0 makes this page the first one shown when called from
             // RadialMenuOpening.
-            pages.Insert(0, page);
+            pages.Insert(index, page);
             apiAddedPages.Add(page);
         }
 
