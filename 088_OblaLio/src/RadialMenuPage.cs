@@ -92,9 +92,9 @@ namespace OblaLio
             if (count == 0)
                 return 0;
 
-            // Turns the ring so that sector 0 is centred at the top. For 4 commands: -(90° - 45°)
-            // = -45°, so sector 0 spans -45°..45° measured from -90°, which is straight up in
-            // screen coordinates, where y grows downward.
+            // Turns the ring so that the last sector is centred at the top. For 4 commands:
+            // -(90° - 45°) = -45°, so sector 0 spans -45°..45°, centred on the right, and the
+            // pick box's Full and Partial sectors lie right and left, as their drag directions.
             return -((Math.PI/2) - Math.PI*(1.0/count));
         }
 
@@ -104,6 +104,8 @@ namespace OblaLio
 
         private void InitializeGraphics()
         {
+            if (font != null)
+                font.Dispose();
             font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Regular);
 
             UpdateColors();
@@ -298,10 +300,13 @@ namespace OblaLio
 
             // The bitmap has to be 32bpp premultiplied ARGB, because UpdateLayeredWindow with
             // AC_SRC_ALPHA expects premultiplied pixels.
-            Bitmap bitmap = new Bitmap(Width, Height, PixelFormat.Format32bppPArgb);
-            Graphics g = Graphics.FromImage(bitmap);
-            DrawButtons(g);
-            IntPtr hBitmap = bitmap.GetHbitmap(Color.Black);
+            IntPtr hBitmap;
+            using (Bitmap bitmap = new Bitmap(Width, Height, PixelFormat.Format32bppPArgb))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                DrawButtons(g);
+                hBitmap = bitmap.GetHbitmap(Color.FromArgb(0));
+            }
             IntPtr hOldBitmap = UnsafeNativeMethods.SelectObject(memDc, hBitmap);
 
             UnsafeNativeMethods.BLENDFUNCTION blend = new UnsafeNativeMethods.BLENDFUNCTION();
@@ -382,6 +387,7 @@ namespace OblaLio
                     using (Pen pen = new Pen(edgeGradient))
                         graphics.DrawPath(pen, graphicsPath);
                 }
+                outerPath.Dispose();
 
                 SizeF textSize = graphics.MeasureString(GetText(commands[i]), font);
 
@@ -409,6 +415,7 @@ namespace OblaLio
 
                         Rectangle destinationRect = new Rectangle(imageOrigin, commandImage.Size);
                         graphics.DrawImage(commandImage, destinationRect, 0, 0, commandImage.Width, commandImage.Height, GraphicsUnit.Pixel, attributes);
+                        attributes.Dispose();
                     }
                     else
                         graphics.DrawImage(commandImage, imageOrigin);
@@ -792,7 +799,7 @@ namespace OblaLio
         {
 
             int index = 0;
-            // The array order sets the sector order: index 0 is centred at the top and later ones
+            // The array order sets the sector order: index 0 is centred on the right and later ones
             // follow clockwise.
             UICommand[] commands = new UICommand[4];
 
