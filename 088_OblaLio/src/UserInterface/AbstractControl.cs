@@ -21,8 +21,8 @@ namespace OblaLio.UserInterface
 		public AbstractControl()
 		{
 			// In standalone mode no host control is created. Members that dereference
-			// windowsUserControl without "?." would then throw; only IsDisposed, Invalidate() and
-			// the Text getter allow for a missing host.
+			// windowsUserControl without "?." would then throw; only IsDisposed, Dispose(), Invalidate()
+			// and the Text getter allow for a missing host.
 			if (OblaLio.RuntimeHelper.WindowsSystem == WindowsSystem.Standalone)
 				return;
 			windowsUserControl = new WindowsUserControl(this);
@@ -40,7 +40,7 @@ namespace OblaLio.UserInterface
     /// </summary>
     protected virtual void Dispose(bool disposing)
     {
-      this.WindowsUserControl.Dispose();
+      this.WindowsUserControl?.Dispose();
       if (this.Disposed == null)
         return;
       this.Disposed(this, EventArgs.Empty);
