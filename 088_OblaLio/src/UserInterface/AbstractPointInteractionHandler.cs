@@ -52,7 +52,8 @@ namespace OblaLio.UserInterface
 		{
 			get
 			{
-				return InteractionWindow.ActiveWindow == Window;
+				IInteractionWindow window = Window;
+				return window != null && InteractionWindow.ActiveWindow == window;
 			}
 		}
 
