@@ -493,7 +493,7 @@ namespace OblaLio.UserInterface
             // The circle lies in the world XY plane, with its x-axis scaled by the radius.
             Vector xAxis = new Vector(radius, 0, 0);
             Direction normal = new Direction(0, 0, 1);
-            ArcFactory.CreateCircle(center, xAxis, normal);
+            AddCurve(color, ArcFactory.CreateCircle(center, xAxis, normal));
         }
 
         [Conditional("DEBUG")]
@@ -512,7 +512,7 @@ namespace OblaLio.UserInterface
             Direction normal = new Direction(M[0, 2],
                                       M[1, 2],
                                       M[2, 2]);
-            ArcFactory.CreateCircle(center, xAxis, normal);
+            AddCurve(color, ArcFactory.CreateCircle(center, xAxis, normal));
         }
 
         [Conditional("DEBUG")]
