@@ -209,6 +209,7 @@ namespace OblaLio.UserInterface.DxUI
                     if (dialog.sceneBox.IsEmpty)
                         dialog.sceneBox = new Box(Point3D.Origin);
 
+                    dialog.spinP0 = pt;
                     dialog.buttonDown = this;
 
                     return base.OnLeftButtonDown(pt);
@@ -295,10 +296,14 @@ namespace OblaLio.UserInterface.DxUI
                 bool ret = base.OnLeftButtonUp(pt);
                 GraphicsScene scene = Scene;
                 IInteractionWindow win = scene.HostWindow as IInteractionWindow;
-                if (win.IsViewProjectionLocked)
-                    return base.OnLeftButtonUp(pt);
-
                 var dialog = Dialog;
+                if (win.IsViewProjectionLocked)
+                {
+                    dialog.buttonDown = null;
+                    dialog.spinDrag = false;
+                    return ret;
+                }
+
                 dialog.buttonDown = null;
                 if (dialog.spinDrag)
                 {
