@@ -96,10 +96,10 @@ namespace OblaLio.UserInterface.DxUI
 
             // Handlers come off the old view before being added to the new one, so a view that is
             // reactivated does not get a second copy.
-            if (e.OldValue != null)
+            if (view != null)
             {
-                e.OldValue.ProjectionChanged -= view_ProjectionChanged;
-                ((IHasSectionSiteReadOnly)e.OldValue.HostWindow).ShowSectionChanged -= view_ShowSectionChanged;
+                view.ProjectionChanged -= view_ProjectionChanged;
+                ((IHasSectionSiteReadOnly)view.HostWindow).ShowSectionChanged -= view_ShowSectionChanged;
             }
 
             view = e.NewValue;
@@ -174,12 +174,12 @@ namespace OblaLio.UserInterface.DxUI
             Point3D gridP4 = plane.Origin + gridMaxX * dirX + gridMinY * dirY;
             Box gridBox = new Box(new[] { gridP1, gridP2, gridP3, gridP4 });
 
-            // View corners, mixing Location for the near edges with Width/Height for the far ones.
+            // View corners in the view's own coordinates.
             System.Drawing.Point[] screenPoints = new System.Drawing.Point[]
             {
-                new System.Drawing.Point((int)View.Location.X, (int)View.Location.Y),
-                new System.Drawing.Point((int)View.Location.X, (int)View.Height),
-                new System.Drawing.Point((int)View.Width, (int)View.Location.Y),
+                new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(0, (int)View.Height),
+                new System.Drawing.Point((int)View.Width, 0),
                 new System.Drawing.Point((int)View.Width, (int)View.Height)
             };
 
@@ -230,15 +230,14 @@ namespace OblaLio.UserInterface.DxUI
                         new LineSegment(gridP4, gridP1)
                     };
 
-                    // Zero is the "nothing chosen yet" marker; a later edge at zero distance still
-                    // overrides the first one.
-                    double distance = 0.0;
+                    // MaxValue is the "nothing chosen yet" marker.
+                    double distance = double.MaxValue;
                     foreach (LineSegment line in lines)
                     {
                         // Picks the grid edge point nearest the far corner's plane hit, so the
                         // toolbar sits on the grid edge closest to the bottom-right.
                         Point3D p = line.ProjectPoint(modelPoint2).Point;
-                        if (distance == 0.0 || (modelPoint2 - p).MagnitudeSquared < distance)
+                        if ((modelPoint2 - p).MagnitudeSquared < distance)
                         {
                             screenPoint1 = View.GetScreenPoint(p);
                             distance = (modelPoint2 - p).MagnitudeSquared;
@@ -248,10 +247,10 @@ namespace OblaLio.UserInterface.DxUI
 
                 // Clamps the result so the whole toolbar stays inside the view, which keeps it
                 // from being pushed off-screen and lost.
-                screenPoint1 = AdjustPoint(screenPoint1);
-                Location = new System.Drawing.Point((int)screenPoint1.X, (int)screenPoint1.Y);
                 int buttonCount = buttons.Count;
                 Size = new Size(buttonSize.Width * buttonCount + buttonSpacing * (buttonCount - 1) + 2, buttonSize.Height + 2);
+                screenPoint1 = AdjustPoint(screenPoint1);
+                Location = new System.Drawing.Point((int)screenPoint1.X, (int)screenPoint1.Y);
             }
         }
 
