@@ -71,6 +71,8 @@ namespace OblaLio.UserInterface.DxUI
       this.anchorButton.Click += this.anchorButton_Click;
       this.collapseButton.Click += this.collapseButton_Click;
       this.removeButton.Click += this.removeButton_Click;
+
+      this.CalcPositions();
     }
 
     private void CalcPositions()
