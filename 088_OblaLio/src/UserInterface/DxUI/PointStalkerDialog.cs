@@ -37,8 +37,6 @@ namespace OblaLio.UserInterface.DxUI
 
     protected override void ActiveViewChanged(object sender, ValueChangedEventArgs<GraphicsScene> e)
     {
-      base.ActiveViewChanged(sender, e);
-
       if (e.NewValue != null)
       {
         var window = e.NewValue.HostWindow as IInteractionWindow;
