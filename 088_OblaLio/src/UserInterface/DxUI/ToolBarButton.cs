@@ -45,8 +45,8 @@ namespace OblaLio.UserInterface.DxUI {
                 this[3]=element.Clone();
         }
         /// <summary>
-        /// Disposes the four face bitmaps that this class owns. The base call is left to remove the
-        /// normal-state texture.
+        /// Disposes the four face bitmaps that this class owns and removes the three other state
+        /// textures. The base call is left to remove the normal-state texture.
         /// </summary>
         protected override void Dispose(bool disposing) {
             if(disposing) {
@@ -54,6 +54,18 @@ namespace OblaLio.UserInterface.DxUI {
                     if(img!=null) {
                         img.Dispose();
                     }
+                }
+                if (mouseOverTextureId != 0) {
+                    DialogResourceManager.Instance.RemoveTexture((int)mouseOverTextureId);
+                    mouseOverTextureId = 0;
+                }
+                if (selectedTextureId != 0) {
+                    DialogResourceManager.Instance.RemoveTexture((int)selectedTextureId);
+                    selectedTextureId = 0;
+                }
+                if (mouseOverSelectedTextureId != 0) {
+                    DialogResourceManager.Instance.RemoveTexture((int)mouseOverSelectedTextureId);
+                    mouseOverSelectedTextureId = 0;
                 }
             }
             base.Dispose(disposing);
@@ -156,7 +168,8 @@ namespace OblaLio.UserInterface.DxUI {
                 return buttonSize;
             }
             // Setting the same size does nothing. Changing the size resizes the control and
-            // rebinds the textures, but the faces and btnImgSize are not redrawn.
+            // rebinds the textures; once an image was set, the faces and btnImgSize are redone
+            // from the command icon.
             set {
                 if (value == buttonSize) {
                     return;
@@ -164,6 +177,10 @@ namespace OblaLio.UserInterface.DxUI {
                 buttonSize = value;
                 Size = GetSize(buttonSize);
                 UpdateImage();
+                if (mouseOverSelectedTextureId != 0) {
+                    SetBtnImageSize(Command.Image.Size);
+                    Image = Command.Image;
+                }
             }
         }
         /// <summary>
@@ -295,13 +312,13 @@ namespace OblaLio.UserInterface.DxUI {
                 int widthLessThanHalf = widthDif / 2 - offset;
                 int heightLessThanHalf = heightDif / 2 - offset;
 
-                int widthGreaterThanHalf = widthDif / 2 + 2 * offset;
-                int heightGreaterThanHalf = heightDif / 2 + 2 * offset;
+                int widthGreaterThanHalf = widthDif - widthDif / 2 + 2 * offset;
+                int heightGreaterThanHalf = heightDif - heightDif / 2 + 2 * offset;
                 return new Rectangle(
                     buttonRect.X + offset + widthLessThanHalf,
                     buttonRect.Y + offset + heightLessThanHalf,
-                    buttonRect.Width - offset * 2 - widthGreaterThanHalf,
-                    buttonRect.Height - offset * 2 - heightGreaterThanHalf);
+                    buttonRect.Width - offset * 2 - widthLessThanHalf - widthGreaterThanHalf,
+                    buttonRect.Height - offset * 2 - heightLessThanHalf - heightGreaterThanHalf);
             }
             switch (buttonSize) {
                 case ToolBarButtonSize.Large:
@@ -350,11 +367,12 @@ namespace OblaLio.UserInterface.DxUI {
                     SizeF stringSpace = g.MeasureString(text, font);
 
                     cachedTrimmedText = text;
+                    isTextTrimmed = false;
                     while (stringSpace.Width > buttonRect.Width - 6) {
                         cachedTrimmedText = cachedTrimmedText.Substring(0, cachedTrimmedText.Length - 1);
                         stringSpace = g.MeasureString(cachedTrimmedText + "...", font);
-                        // isTextTrimmed is never reset, so once a label has been trimmed, every
-                        // later label from this button also gets an ellipsis added.
+                        // isTextTrimmed is reset for each label, so only a label that was
+                        // trimmed gets an ellipsis added.
                         if (!isTextTrimmed) {
                             isTextTrimmed = true;
                         }
