@@ -557,7 +557,7 @@ namespace OblaLio.UserInterface.DxUI
 					base.Location = new Point(71, num5 + 148);
 					break;
 				case ToolBarDialogConfig.Learn:
-					base.Location = new Point(79, num5 + 148);
+					base.Location = new Point(79, num5 + 185);
 					break;
 				case ToolBarDialogConfig.LearnLastUsed:
 					base.Location = new Point(71, num5 + 222);
