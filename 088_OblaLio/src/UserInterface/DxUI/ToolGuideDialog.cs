@@ -212,7 +212,11 @@ namespace OblaLio.UserInterface.DxUI
             // The new guide is remembered even when the view is hidden; parent_VisibleChanged
             // builds it later.
             if (InteractionWindow.ActiveWindow == null || !Parent.Visible)
+            {
+                if (toolGuide != null)
+                    toolGuide.Reset += toolGuide_Reset;
                 return;
+            }
 
             RemoveAllControls();
             if (toolGuide == null)
