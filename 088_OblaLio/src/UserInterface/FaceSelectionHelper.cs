@@ -77,7 +77,7 @@ namespace OblaLio.UserInterface
             // Without the tangent-area option, any fillet chain is kept even when it is empty.
             // With the option, a chain of only one face falls back to the general tangent chain.
             if (!IncubatorOptions.SelectTangentArea)
-              flag = true;
+              flag = collection != null;
             else if (collection != null && collection.Count > 1)
               flag = true;
           }
