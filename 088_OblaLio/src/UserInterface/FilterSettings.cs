@@ -555,7 +555,7 @@ namespace OblaLio.UserInterface
       if ((filter & PickBoxFilter.Mesh) > 0)
         result = result || filterSettings.Mesh;
       if ((filter & PickBoxFilter.BlockVertex) > 0)
-        result = result || filterSettings.blockVertex;
+        result = result || filterSettings.BlockVertex;
       if ((filter & PickBoxFilter.BlockEdge) > 0)
         result = result || filterSettings.BlockEdge;
       if ((filter & PickBoxFilter.BlockVolume) > 0)
