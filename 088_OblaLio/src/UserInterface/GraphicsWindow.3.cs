@@ -747,7 +747,7 @@ namespace OblaLio.UserInterface
 						case 0: ResetScrollBar( this.vScrollBarBottom ); break;
 						case 1:
 							ResetScrollBar( this.vScrollBarBottom );
-							ResetScrollBar( this.hScrollBarRight );
+							ResetScrollBar( this.hScrollBarLeft );
 							break;
 						case 2: ResetScrollBar( this.hScrollBarLeft ); break;
 					}
