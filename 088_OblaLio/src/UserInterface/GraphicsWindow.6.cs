@@ -335,7 +335,7 @@ namespace OblaLio.UserInterface
                     }
                 }
                 else if ((ZoomStyle == NavigationStyle.ControlAndLeft &&
-                          downMouseButton == MouseButtons.Middle)
+                          downMouseButton == MouseButtons.Left)
                          || (ZoomStyle == NavigationStyle.ControlAndRight && downMouseButton == MouseButtons.Right))
                 {
                     if (this.ViewManipulation != ViewManipulation.Zoom)
@@ -383,6 +383,7 @@ namespace OblaLio.UserInterface
                         // The popped mode may be None, which leaves viewHandler null. This
                         // MouseDown then throws.
                         viewHandler.MouseDown(ActiveView.CursorRay, EventArgs.Empty);
+                        return;
                     }
                 }
                 else
@@ -427,8 +428,7 @@ namespace OblaLio.UserInterface
                         this.ViewManipulation = shiftmanip;
                     }
                 }
-                // Presses the handler of the restored mode, so a pop followed by this call presses
-                // it twice.
+                // Presses the handler of the restored mode when no popped mode was pressed above.
                 if (viewHandler != null)
                 {
                     viewHandler.MouseDown(ActiveView.CursorRay, EventArgs.Empty);
@@ -450,6 +450,7 @@ namespace OblaLio.UserInterface
                     {
                         this.ViewManipulation = toPop;
                         viewHandler.MouseDown(ActiveView.CursorRay, EventArgs.Empty);
+                        return;
                     }
                 }
                 else
