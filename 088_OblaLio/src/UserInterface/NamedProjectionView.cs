@@ -349,8 +349,9 @@ namespace OblaLio.UserInterface
                     else
                     {
                         //It is a default view
-                        var dflt = GetAllInitialProjectionViewsByJournalledName()[
-                                                    sepView.InvariantName];
+                        NamedProjectionView dflt;
+                        GetAllInitialProjectionViewsByJournalledName().TryGetValue(
+                                                    sepView.InvariantName, out dflt);
                         if (dflt == null)
                         {
                             continue;
