@@ -120,7 +120,7 @@ namespace OblaLio.UserInterface
                 AddWatch("HighlightHinges");
                 AddWatch("HighlightMiters");
                 AddWatch("HighlightPanelBends");
-                AddWatch("BodyColor");
+                AddWatch("BaseColor");
                 AddWatch("JunctionColor");
                 AddWatch("EdgeReliefColor");
                 AddWatch("CornerReliefColor");
@@ -608,7 +608,7 @@ namespace OblaLio.UserInterface
                             landOnBodyInfo.HybridSubDFaces.Add(face);
                         }
 
-                        if (hybridFace.GeomFace.Key.Modeler != ModelerImplementation.FacetModeler)
+                        if (hybridFace.GeomFace != null && hybridFace.GeomFace.Key.Modeler != ModelerImplementation.FacetModeler)
                         {
                             if (landOnBodyInfo == null)
                             {
