@@ -105,6 +105,9 @@ namespace OblaLio.UserInterface
                 return;
             GraphicsScene scene = window.ActiveView;
             oldRotation = Matrix.Identity;
+            useArcBallAxis = true;
+            trackCircle = null;
+            setSecondTrackPoint = true;
             useJournal=false;
 			if (scene.IsSpinCenterSet)
 			{
@@ -283,6 +286,7 @@ namespace OblaLio.UserInterface
                                     if (alongDirection == null)
                                     {
                                         double param = curve.TrimmedCurve.ProjectPoint(rotationCenter).Param;
+                                        param -= curve.TrimmedCurve.Interval.Start;
                                         double span = curve.TrimmedCurve.Interval.Span;
                                         //Interval.Span - avoid zero divide error
                                         if (!Geometry.Accuracy.LengthIsZero(span))
@@ -639,6 +643,7 @@ namespace OblaLio.UserInterface
             if (mouseMoved)
             {
                 scene.HardwareHiddenLine = false;
+                mouseMoved = false;
             }
             mouseDown = false;
         }
@@ -655,6 +660,7 @@ namespace OblaLio.UserInterface
             if (mouseMoved)
             {
                 scene.HardwareHiddenLine = false;
+                mouseMoved = false;
             }
             mouseDown = false;
         }
@@ -776,7 +782,7 @@ namespace OblaLio.UserInterface
         {
             get { return spinSpeed;} set
             {
-                if (spinSpeed != value)
+                if (spinSpeed != value || spinSpeed <= 0)
                 {
                     spinSpeed = value;
                     if (spinSpeed <= 0)
