@@ -149,7 +149,7 @@ namespace OblaLio.UserInterface
                 if (Vector.Dot(arbitrarilyOrientedAxis.Direction, normal) < Accuracy.DoubleAccuracy)
                     arbitrarilyOrientedAxis = new Line(arbitrarilyOrientedAxis.Origin, -arbitrarilyOrientedAxis.Direction);
 
-                return SnapDirection(arbitrarilyOrientedAxis.Direction, center, 0);
+                return SnapDirection(arbitrarilyOrientedAxis.Direction, center, 2);
             }
 
             // A face whose normal already lies along the target axis gives Identity here. It is
