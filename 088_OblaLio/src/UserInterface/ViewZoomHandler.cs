@@ -241,7 +241,7 @@ namespace OblaLio.UserInterface
             {
                 // On release the drag is rebased and drag reset to 0, so the next move starts from
                 // zero.
-                if ((e.KeyCode & (Keys.RButton | Keys.ShiftKey | Keys.Alt)) != 0 && alt)
+                if (e.KeyCode == Keys.Menu && alt)
                 {
                     alt = false;
                     downScreenPoint = GraphicsScene.ScreenPlanePoint(view.CursorRay.CursorPoint);
