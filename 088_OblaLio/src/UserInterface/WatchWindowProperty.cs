@@ -189,6 +189,7 @@ namespace OblaLio.UserInterface
             // The changing event delivers ToolChangedEventArgs, so the cast succeeds here; the
             // handler receives fresh args with the watcher as sender.
             var toolArgs = e as ToolChangedEventArgs;
+            activeTool = toolArgs.NewValue;
             handler(this, new ToolChangedEventArgs(toolArgs.OldValue, toolArgs.NewValue, SetToolOperation.SetByApi));
         }
 
