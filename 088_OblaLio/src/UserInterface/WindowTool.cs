@@ -43,9 +43,10 @@ namespace OblaLio.UserInterface
             bool result = base.AddHandle(handle);
             // The window's scenes are redrawn only when a handle was actually added, so its
             // display shows it.
-            if (result)
+            IHostWindow window = (IHostWindow)this.Window;
+            if (result && window != null)
             {
-                ((IHostWindow)this.Window).UpdateScenes();
+                window.UpdateScenes();
             }
             return result;
         }
@@ -53,9 +54,10 @@ namespace OblaLio.UserInterface
         public override bool RemoveHandle(IInteractionHandler handle)
         {
             bool result = base.RemoveHandle(handle);
-            if (result)
+            IHostWindow window = (IHostWindow)this.Window;
+            if (result && window != null)
             {
-                ((IHostWindow)this.Window).UpdateScenes();
+                window.UpdateScenes();
             }
 
             return result;
@@ -80,7 +82,11 @@ namespace OblaLio.UserInterface
         protected override void ClearHandles()
         {
             base.ClearHandles();
-            ((IHostWindow)this.Window).UpdateScenes();
+            IHostWindow window = (IHostWindow)this.Window;
+            if (window != null)
+            {
+                window.UpdateScenes();
+            }
         }
 
         protected DynamicGridSketchToolPlugin DynamicPlanePlugin
