@@ -472,7 +472,9 @@ namespace OblaLio
                 if (currCommand != null)
                 {
                     UICommandManager.Instance.RemoveUICommand(currCommand);
-                    externalSymbolLibrariesRemoveCommands.Remove(docPath);
+                    string oldPath = currCommand.Tag as string;
+                    if (oldPath != null)
+                        externalSymbolLibrariesRemoveCommands.Remove(oldPath);
                 }
                 ucCommand = new UICommand { CommandName = commandName, Text = docPath, Hint = docPath, Tag = docPath };
                 ucCommand.Execute += executeHandler;
@@ -514,7 +516,11 @@ namespace OblaLio
                     if (isLocalBlock)
                         UICommandManager.Instance.RemoveUICommand(currCommand);
                     else
+                    {
+                        smallImage.Dispose();
+                        largeImage.Dispose();
                         return TryGetHelper.Failed(out command);
+                    }
                 }
                 currCommand = new UICommand { CommandName = commandName, Text = CaptionHelper.GetName(blk, true), Hint = CaptionHelper.GetName(blk, true), Image = smallImage, LargeImage = largeImage, Tag = block };
                 currCommand.Execute += executeHandler;
@@ -651,9 +657,11 @@ namespace OblaLio
                 {
                     gdiGraphics.DrawPath(pen, path);
                 }
+                path.Dispose();
             }
             // GDI+ Y runs downward, so flipping corrects the model's upward Y. Rotating 180
             // degrees with an X flip is a vertical flip.
+            gdiGraphics.Dispose();
             image.RotateFlip(RotateFlipType.Rotate180FlipX);
             return image;
         }
