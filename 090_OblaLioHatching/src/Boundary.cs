@@ -86,7 +86,7 @@ namespace OblaLio.Hatching
 				if (rootLoops.Count == 0)
 				{
 					// 如果有相互重合的线
-					throw new ArgumentException("Unable to classify loops. Profile may contain coincident curves.");
+					return TryGetHelper.Failed(out outerLoops, out innerLoops);
 				}
 				if (bClassifyOuterLoop)
 					outers_list.AddRange(rootLoops);
@@ -281,8 +281,8 @@ namespace OblaLio.Hatching
 				return false;
 
 			// 确定存在一个合理的循环(Turning == 0 || IsOuter)
-			bool valid = loops.Any(loop => loop.IsOuter);
-			if (!valid && !loops.All(loop => loop.Turning == 0))
+			bool valid = inLoops.Any(loop => loop.IsOuter);
+			if (!valid && !inLoops.All(loop => loop.Turning == 0))
 				return false;
 
 			return true;
@@ -940,15 +940,15 @@ namespace OblaLio.Hatching
 			List<LoopWithId> firstLoopList;
 			// Repeats until every outer and inner loop in every layer has been marked. Each round
 			// starts one spiral per loop found that is not nested in another, and these spirals
-			// run in parallel.
+			// run one after another.
 			while ((firstLoopList = FindFirstUninterruptedLoops(layerList)) != null)
 			{
 				LoopWithId[] firstLoopArr = firstLoopList.ToArray();
 				int firstLoopCount = firstLoopArr.Length;
 				List<Polyline>[] spiralListArr = new List<Polyline>[firstLoopCount];
-				// Every task writes only its own result slot. However, the tasks share the
+				// The spirals are built in order, because they share the
 				// IsLoopInterrupted flags of the boundaries in layerArray.
-				Parallel.For(0, firstLoopCount, delegate (int i) { spiralListArr[i] = HatchSpiral(layerArray, firstLoopArr[i], Math.Abs(spacing)); });
+				for (int i = 0; i < firstLoopCount; i++) { spiralListArr[i] = HatchSpiral(layerArray, firstLoopArr[i], Math.Abs(spacing)); }
 				foreach (List<Polyline> spirals in spiralListArr)
 				{
 					spiralList.AddRange(spirals);
@@ -1516,10 +1516,9 @@ namespace OblaLio.Hatching
 			}
 			List<IList<Point>> localHatchTriangleList = FindIntersections(horizontalLineListList1, verticalLineListList1);
 			List<IList<Point>> localHatchTriangleList2 = FindIntersections(horizontalLineListList2, verticalLineListList2);
-			// The merged array is sized to the sum of both row counts. Alternating slots fill it
-			// fully only when the two counts are equal or differ by one in favour of the grid that
-			// starts first.
-			IList<Point>[] resultTriangleArr = new IList<Point>[localHatchTriangleList.Count + localHatchTriangleList2.Count];
+			// The merged array is sized to twice the larger row count, so alternating slots always
+			// fit. Slots left empty when the counts differ are dropped from the result.
+			IList<Point>[] resultTriangleArr = new IList<Point>[2 * Math.Max(localHatchTriangleList.Count, localHatchTriangleList2.Count)];
 			int index1 = bVertLinesInList1First ? 0 : 1;			// 交替合并数组算法
 			foreach (IList<Point> pointList in localHatchTriangleList)
 			{
@@ -1532,7 +1531,7 @@ namespace OblaLio.Hatching
 				resultTriangleArr[index2] = pointList;
 				index2 += 2;
 			}
-			hatchTrianglarList = resultTriangleArr.ToList();
+			hatchTrianglarList = resultTriangleArr.Where(pointList => pointList != null).ToList();
 			return hatchTrianglarList;
 		}
 
