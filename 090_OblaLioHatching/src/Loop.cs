@@ -104,6 +104,8 @@ namespace OblaLio.Hatching
 
             this.parentLoop = parentLoop;
 
+            intersections = new List<IntersectionPoint>();
+
             // A null turning leaves the value unknown, the same as an empty Lazy. This constructor
             // does not check for null or an open polyline.
             this.turning = new Lazy<int?>(() => turning);
@@ -361,13 +363,13 @@ namespace OblaLio.Hatching
 
                     Loop loop = new Loop(new Polyline(points));
 
-                    if (!innerHatch && (loop.Turning != 0 && ParentLoop != null && ParentLoop.GetTurningDir() != loop.GetTurningDir()
+                    if (!innerHatch && ParentLoop != null && (loop.Turning != 0 && ParentLoop.GetTurningDir() != loop.GetTurningDir()
                         || ParentLoop.IsOuter && !loop.ContainsLoop(ParentLoop) || ParentLoop.IsInner && !ParentLoop.ContainsLoop(loop)))
                     {
                         continue;
                     }
 
-                    if(innerHatch && (loop.Turning != 0 && ParentLoop != null && ParentLoop.GetTurningDir() != loop.GetTurningDir()
+                    if(innerHatch && ParentLoop != null && (loop.Turning != 0 && ParentLoop.GetTurningDir() != loop.GetTurningDir()
                         || ParentLoop.IsOuter && !ParentLoop.ContainsLoop(loop) || ParentLoop.IsInner && !loop.ContainsLoop(ParentLoop)))
                     {
                         continue;
@@ -1311,7 +1313,7 @@ namespace OblaLio.Hatching
                 return Containment.Error;
             }
 
-            if (!this.Box.Contains(box))
+            if (!this.Box.Intersects(box))
             {
                 return Containment.Outside;
             }
@@ -1333,9 +1335,8 @@ namespace OblaLio.Hatching
                 if (c == Containment.Outside)
                 {
                     bAllBoundary = false;
+                    bAllInsideOrBoundary = false;
                 }
-
-                bAllInsideOrBoundary = false;
             }
 
             List<IntersectionPoint> ipList = new List<IntersectionPoint>();
