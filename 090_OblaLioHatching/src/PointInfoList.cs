@@ -368,6 +368,8 @@ namespace OblaLio.Hatching
                                 break;
                             }
                         }
+                        if (vpn != null)
+                            break;
                     }
                     // If every partner is used, a partner with fewer than two links is chosen, and
                     // failing that the first partner.
@@ -419,6 +421,8 @@ namespace OblaLio.Hatching
                         break;
                     }
                 }
+                if (vpnNext != null)
+                    break;
             }
             if (vpnNext == null)
             {
@@ -526,6 +530,11 @@ namespace OblaLio.Hatching
             //Insert 
             int i = 0;
             while ( Length.Compare( rate, pnListArr[ edgeId ][ ++i ].rate ) == 1 ) ;
+            if (Length.Equals(rate, pnListArr[edgeId][i].rate))
+            {
+                pnListArr[edgeId][i].bInsideInnerLoop = bInsideInnerLoop;
+                return pnListArr[edgeId][i];
+            }
             // The scan stops at the first node whose rate is not clearly smaller, so i-1 is the
             // last smaller one. It matches only within tolerance, and at i = 1 it is the vertex at
             // rate 0.
