@@ -30,8 +30,8 @@ namespace OblaLio.BlockModeler
     }
 
     /// <summary>
-    /// The smaller number comes first, then the digits are joined with no separator. For example,
-    /// (7,3) gives "37". Pairs such as (1,23) and (12,3) both give "123".
+    /// The smaller number comes first, then the digits are joined with an underscore. For example,
+    /// (7,3) gives "3_7". Pairs such as (1,23) and (12,3) give "1_23" and "3_12".
     /// </summary>
     public string GetEdgeKey(int startVertNum, int endVertNum)
     {
@@ -43,7 +43,7 @@ namespace OblaLio.BlockModeler
         endVertNum = temp;
       }
 
-      key += startVertNum.ToString() + endVertNum;
+      key += startVertNum.ToString() + "_" + endVertNum;
       return key;
     }
 
