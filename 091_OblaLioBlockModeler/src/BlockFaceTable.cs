@@ -50,8 +50,8 @@ namespace OblaLio.BlockModeler
 
     /// <summary>
     /// Sorts the first four corners so that any order of the same corners gives one key, then
-    /// appends superb and a "-top" suffix when top is above zero. For example, corners {9,2,5,4}
-    /// give "2459-1". For superb=3 and top=1 the key is "3-1". The ublock parameter never reaches
+    /// appends superb and a "-top" suffix when top is above zero. Each corner is followed by a comma.
+    /// For example, corners {9,2,5,4} give "2,4,5,9,-1". For superb=3 and top=1 the key is "3-1". The ublock parameter never reaches
     /// the key, so faces that differ only by ublock get the same key.
     /// </summary>
     public static string GetFaceKey(int[] cornerNums, int superb = -1, int ublock = -1, int top = 0)
@@ -78,7 +78,7 @@ namespace OblaLio.BlockModeler
 
         for (int i = 0; i < 4; i++)
         {
-          key += incs[i];
+          key += incs[i] + ",";
         }
       }
       key += superb;
