@@ -320,6 +320,7 @@ namespace OblaLio.UserInterface
                     Gx.Device.BeginProgram();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, TransformedTextured.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
+                    Gx.Device.EndProgram();
                     if (debugBlur)
                     {
                         int tw2 = oldTarget.Width; int th2 = oldTarget.Height;
@@ -379,6 +380,7 @@ namespace OblaLio.UserInterface
                     Gx.Device.BeginProgram();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, TransformedTextured.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
+                    Gx.Device.EndProgram();
                     if (debugBlur)
                     {
                         int tw2 = oldTarget.Width; int th2 = oldTarget.Height;
