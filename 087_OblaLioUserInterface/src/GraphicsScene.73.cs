@@ -400,9 +400,9 @@ namespace OblaLio.UserInterface
                                 float minDistance = float.MaxValue;
                                 if (area.Pitch != 0)
                                 {
-                                    var array = new float[width * height];
+                                    var array = new float[width * height * 4];
                                     area.Read(array, width * height * 4 * 4);
-                                    for (int l = 0; l < width * height; l += 4)
+                                    for (int l = 0; l < width * height * 4; l += 4)
                                     {
                                         if (minDistance > array[l])
                                         {
