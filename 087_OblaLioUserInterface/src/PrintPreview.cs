@@ -385,8 +385,10 @@ namespace OblaLio.UserInterface
         private void buttonItemMorePaperSizes_Click(object sender, EventArgs e)
         {
             const bool isPrint = false;
-            PrintControl printControl = new PrintControl(null, this, isPrint);
-            printControl.ShowDialog(this);
+            using (PrintControl printControl = new PrintControl(null, this, isPrint))
+            {
+                printControl.ShowDialog(this);
+            }
         }
 
         private void buttonItemPaperOrientation_PopupShowing(object sender, EventArgs e)
@@ -913,8 +915,10 @@ namespace OblaLio.UserInterface
         private void buttonItemPrintSettings_Click(object sender, EventArgs e)
         {
             const bool isPrint = false;
-            PrintControl printControl = new PrintControl(null, this, isPrint);
-            printControl.ShowDialog(this);
+            using (PrintControl printControl = new PrintControl(null, this, isPrint))
+            {
+                printControl.ShowDialog(this);
+            }
         }
     }
 }
