@@ -215,7 +215,7 @@ namespace OblaLio.UserInterface
                                     code = 2;
                                     bw.Write(code);
                                     var line = (ConnectMarkupLine)markUp;
-                                    string color = string.Format("rgba({0},{1},{2},{3})", line.Color.R, line.Color.G, line.Color.B, line.Color.A / 255f);
+                                    string color = string.Format(System.Globalization.CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3})", line.Color.R, line.Color.G, line.Color.B, line.Color.A / 255f);
                                     bw.Write(color.Length);
                                     foreach (char c in color)
                                         bw.Write(c);
@@ -237,7 +237,7 @@ namespace OblaLio.UserInterface
                                     bw.Write(text.Font.Length);
                                     foreach (char c in text.Font)
                                         bw.Write(c);
-                                    string color = string.Format("rgba({0},{1},{2},{3})", text.Color.R, text.Color.G, text.Color.B, text.Color.A / 255f);
+                                    string color = string.Format(System.Globalization.CultureInfo.InvariantCulture, "rgba({0},{1},{2},{3})", text.Color.R, text.Color.G, text.Color.B, text.Color.A / 255f);
                                     bw.Write(color.Length);
                                     foreach (char c in color)
                                         bw.Write(c);
