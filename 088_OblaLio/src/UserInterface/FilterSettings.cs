@@ -549,7 +549,7 @@ namespace OblaLio.UserInterface
       if ((filter & PickBoxFilter.Image) > 0)
         result = result || filterSettings.Image;
       if ((filter & PickBoxFilter.SketchCurve) > 0)
-        result = result || filterSettings.sketchCurve;
+        result = result || filterSettings.SketchCurve;
       if ((filter & PickBoxFilter.CustomObject) > 0)
         result = result || filterSettings.CustomObject;
       if ((filter & PickBoxFilter.Mesh) > 0)
