@@ -411,6 +411,7 @@ namespace OblaLio.UserInterface
 						// can be intersected directly. The distance is scaled back by size.
 						CursorRay cr2 = mat.Inverse * ray;
 						Mesh m = GraphicsSceneContext.GetBcShape(gx.ShapeId, false);
+						if (m == null) continue;
 						
 						Vector3 orig = new Vector3(cr2.Ray.Origin);
 						Vector3 dir = new Vector3(cr2.Ray.Direction);
