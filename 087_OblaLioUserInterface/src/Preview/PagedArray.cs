@@ -127,14 +127,13 @@ namespace Preview
 		}
 
 		/// <summary>
-		/// Walks every slot of every page, including slots beyond length in the last page and in
-		/// pages kept from a larger earlier size.
+		/// Walks the slots of every page in order, stopping at length.
 		/// </summary>
 		public IEnumerator<T> GetEnumerator()
 		{
 			for ( int i=0; i<array.Length; i++ )
 			{
-				for ( int j=0; j<array[i].Length; j++ )
+				for ( int j=0; j<array[i].Length && (i<<pageBase)+j<length; j++ )
 				{
 					yield return array[i][j];
 				}
