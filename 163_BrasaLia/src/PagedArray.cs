@@ -135,10 +135,10 @@ namespace BrasaLia
         /// </summary>
         public IEnumerator<T> GetEnumerator()
         {
-            // Yields every slot of every allocated page, so slots beyond Length are included.
-            foreach (var a in array)
-                foreach (var i in a)
-                    yield return i;
+            // Yields the slots of every allocated page in order, stopping at Length.
+            for (var p = 0; p < array.Length; p++)
+                for (var j = 0; j < array[p].Length && (p << pageBase) + j < length; j++)
+                    yield return array[p][j];
         }
 
         /// <summary>
