@@ -240,7 +240,7 @@ if (s != HasSolid)
 return false;
 }
 s = 0;
-// A solid whose facets were all skipped gets no entry.
+// A solid whose facets were all skipped gets an empty entry.
 if (vertexCount > 0)
 {
 if(vertexCount % 3 == 0)
@@ -254,6 +254,14 @@ Point3D[] v1 = new Point3D[vertexCount];
 Direction[] d3 = new Direction[vertexCount/3];
 allVertices.Add(new Pair<Point3D[], Direction[]>(v1,d3));
 }
+}
+else
+{
+if (allVertices == null)
+{
+allVertices = new List<Pair<Point3D[], Direction[]>>();
+}
+allVertices.Add(new Pair<Point3D[], Direction[]>(new Point3D[0], new Direction[0]));
 }
 vertexCount = 0;
 solidCount++;
