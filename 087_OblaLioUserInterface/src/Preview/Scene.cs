@@ -2685,6 +2685,11 @@ if (this.mainDepthBuffer != null)
 this.mainDepthBuffer.Dispose();
 this.mainDepthBuffer = null;
 }
+if (this.tempDepthBuffer != null)
+{
+this.tempDepthBuffer.Dispose();
+this.tempDepthBuffer = null;
+}
 if (this.offscreenSurface != null)
 {
 this.offscreenSurface.Dispose();
