@@ -2968,7 +2968,7 @@ int originalRenderState = 0;
 if (this.techniqueInternal != Technique.Phong)
 {
 programHandle = DxWrapper.Device.ShaderSetPoint;
-Gx.Device.SetRenderState(DxWrapper.Device.RenderStateBias32Slope5Cullnone);
+originalRenderState = Gx.Device.SetRenderState(DxWrapper.Device.RenderStateBias32Slope5Cullnone);
 }
 else
 {
