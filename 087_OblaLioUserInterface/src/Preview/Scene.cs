@@ -3547,7 +3547,7 @@ Direction viewDir = m * Direction.DirZ;
 eyePos = new DxWrapper.Vector3((float)viewDir.X, (float)viewDir.Y, (float)viewDir.Z);
 Gx.Device.SetEnvScale(detailScale);
 Gx.Device.SetWorldTransform(platformMatrix, platformMatrixInverse);
-Gx.Device.SetViewProjTransform(transViewProj.Matrix4(), transViewProjInv.Matrix4());
+Gx.Device.SetViewProjTransform(transViewProj.Matrix4(), transformViewProjInverse.Matrix4());
 Gx.Device.SetPixelSize((float)pixelSize);
 }
 #endregion
