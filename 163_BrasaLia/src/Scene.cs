@@ -1274,7 +1274,7 @@ namespace BrasaLia
 								if (pass != 1)
 									return false;
 								pass = 0;
-								if ((vertexCount > 0) && ((vertexCount % 3) == 0))
+								if ((vertexCount % 3) == 0)
 								{
 									if (allVertices == null)
 										allVertices = new List<Pair<Point3D[], Direction[]>>();
