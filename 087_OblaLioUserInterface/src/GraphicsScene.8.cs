@@ -641,7 +641,7 @@ namespace OblaLio.UserInterface
                 // instead.
                 if (index > 14)
                 {
-                    r = Math.Pow(10, exp - 3);
+                    r = Math.Pow(10, exp + offset - 12);
                     u = sizeLegendFormatMetric[14].suffix;
                 }
                 else if (index < 0)
@@ -694,7 +694,7 @@ namespace OblaLio.UserInterface
                 string u;
                 if (index > 15)
                 {
-                    r = Math.Pow(10, exp);
+                    r = sizeLegendFormatImperial[15].div;
                     u = sizeLegendFormatImperial[15].suffix;
                 }
                 else if (index < 0)
