@@ -36,7 +36,7 @@ namespace OblaLio.UserInterface
       if (axisArrowHandle == null)
         return null;
       IHoleTable holeTable = axisArrowHandle.Parent;
-      if (holeTable.IsDegenerate)
+      if (holeTable == null || holeTable.IsDegenerate)
         return null;
       // This cast assumes the ray is a CursorRay.
       GraphicsScene view = ((CursorRay) cursorRay).View;
