@@ -41,7 +41,7 @@ namespace OblaLio.UserInterface
       if (axisLabelHandle == null)
         return null;
       IHoleTable holeTable = axisLabelHandle.Parent;
-      if (holeTable.IsDegenerate)
+      if (holeTable == null || holeTable.IsDegenerate)
         return null;
       if (axisLabelHandle.IsX)
       {
