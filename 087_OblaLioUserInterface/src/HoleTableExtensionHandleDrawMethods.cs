@@ -31,7 +31,7 @@ namespace OblaLio.UserInterface
       if (holeTableExtensionHandle == null)
         return null;
       IHoleTable holeTable = holeTableExtensionHandle.Parent;
-      if (holeTable.IsDegenerate)
+      if (holeTable == null || holeTable.IsDegenerate)
         return null;
       Matrix transformToModel = holeTable.TransformToModel;
       Point3D[] innerLinePoints;
