@@ -31,7 +31,7 @@ namespace OblaLio.UserInterface
       if (holeTableAxisHandle == null)
         return null;
       IHoleTable holeTable = holeTableAxisHandle.Parent;
-      if (holeTable.IsDegenerate)
+      if (holeTable == null || holeTable.IsDegenerate)
         return null;
       Matrix transformToModel = holeTable.TransformToModel;
       Point3D[] innerLinePoints;
