@@ -98,7 +98,7 @@ namespace OblaLio
                 return;
 
             if (window.NextSelectionAlt)
-                window.RootContext.SecondarySelectionPoints = MergeSelection( window.RootContext.SelectionPoints, new CollectionConverter<INominalEdge, IEvaluation>(selection), window.ControlSelection, window.ShiftSelection);
+                window.RootContext.SecondarySelectionPoints = MergeSelection( window.RootContext.SecondarySelectionPoints, new CollectionConverter<INominalEdge, IEvaluation>(selection), window.ControlSelection, window.ShiftSelection);
             else
                 window.RootContext.SelectionPoints = MergeSelection( window.RootContext.SelectionPoints, new CollectionConverter<INominalEdge, IEvaluation>(selection), window.ControlSelection, window.ShiftSelection);
         }
