@@ -47,9 +47,9 @@ namespace OblaLio.UserInterface.DxUI
       }
 
       base.ActiveViewChanged(sender, e);
-      if (e.OldValue != null)
+      if (this.view != null)
       {
-        e.OldValue.ProjectionChanged -= this.view_ProjectionChanged;
+        this.view.ProjectionChanged -= this.view_ProjectionChanged;
       }
 
       this.view = e.NewValue;
