@@ -559,6 +559,10 @@ namespace OblaLio.UserInterface
                     dictionaryBodies.Add(i, new Pair<TargetId<ObjectId>, BodyDisplay>(bodyTargetId, display));
                     dictionaryColors.Add(i, Color.FromArgb(color));
                 }
+                else
+                {
+                    display.Dispose();
+                }
             }
             CreateOblaLioObjects(document, bodyDisplayList, defaultBodyColor, designContext, masterPart, option, mergeFaces, dictionaryBodies, dictionaryColors, null);
         }
