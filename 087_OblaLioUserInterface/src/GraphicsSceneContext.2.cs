@@ -79,7 +79,11 @@ namespace OblaLio.UserInterface
                     // other two branches pass lengthFactor to the builder instead. For example,
                     // with a factor of 0.001, a position of (1000, 0, 0) becomes (1, 0, 0).
                     var data2 = data.ConvertAll(vt => new FaceVertex(vt.Position * lengthFactor, vt.Normal));
-                    if (!display.ReadFacets(data2)) break;
+                    if (!display.ReadFacets(data2))
+                    {
+                        display.Dispose();
+                        break;
+                    }
                     IncompleteBodyDisplays[targetId] = display;
                     lwbList.Add(new LightWeightBodyInfo(display, bodyId, DesignBodyType.Facet, c, FillStyle.FilledUnconditional));
                     count++;
