@@ -561,7 +561,10 @@ namespace OblaLio.UserInterface
                     var id = ((IEvaluation)mesh).Id;
                     var display = BodyDisplay.CreateBodyDisplay(false);
                     if (!display.ReadFacets(positions, normals, lengthFactor))
+                    {
+                        display.Dispose();
                         return false;
+                    }
                     IncompleteBodyDisplays[new TargetId<ObjectId>(document, id)] = display;
                     var newBodyInfo = new List<LightWeightBodyInfo> { new LightWeightBodyInfo(display, id, DesignBodyType.Solid, facetColor, FillStyle.Solid) };
                     LoadBodyDisplayList(document, part, visibility, newBodyInfo);
