@@ -31,10 +31,10 @@ namespace OblaLio.BlockModeler
 
     public bool TryGetStatistics(IMelmedexTopologyReference refId, out int numElements, out int numNodes)
     {
-      // Both counts are filled in, but the method always returns false.
+      // Both counts are filled in, and the method returns true.
       numElements = this._hexaBlocking.GetNumElements();
       numNodes = this._hexaBlocking.GetNumMeshNodes();
-      return false;
+      return true;
     }
 
     public bool IsEmpty => this.updateState == 0;
