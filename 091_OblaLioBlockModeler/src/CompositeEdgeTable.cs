@@ -173,7 +173,7 @@ namespace OblaLio.BlockModeler {
                         return false;
                     }
                 }
-                return false;
+                return compEdge != null;
             }
             catch (ArgumentException)
             {
@@ -370,6 +370,7 @@ namespace OblaLio.BlockModeler {
                             }
                         }
 
+                        isEvalSaveable = proceedToSave;
                         // When the existing composite now spans more edges than the group, its
                         // edges outside the scope are also collected. Their entries are later
                         // repointed to the shared map.
