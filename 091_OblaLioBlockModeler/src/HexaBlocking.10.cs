@@ -911,10 +911,7 @@ namespace OblaLio.BlockModeler
             }
             int nSubEdges = shape.numSubEdges;
             // release
-            if (this.BlockingServerType == BlockingServerType.Lite)
-            {
-                icemHexaBlocking.ResetEdgeShape(shape);
-            }
+            icemHexaBlocking.ResetEdgeShape(shape);
             // transform to master is a list of flat matrices
             if (transformToMaster != Matrix.Identity)
             {
