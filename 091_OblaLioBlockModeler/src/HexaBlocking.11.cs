@@ -494,9 +494,9 @@ namespace OblaLio.BlockModeler
          }
 
          // Specify direction for moveto project
-         if (specifiedDir != null)
+         if (specifiedDir != null && specifiedDir != Direction.Zero)
          {
-            // Unlike SplitUnstructBlockImprintLoop, Direction.Zero is not excluded here.
+            // As in SplitUnstructBlockImprintLoop, Direction.Zero is treated the same as no direction.
             var pt1 = blkEdges.First().StartVertex.Position;
             var pt2 = pt1 + specifiedDir.Value.UnitVector;
             cmd += " -vector { " + pt1.X.ToString(CultureInfo.InvariantCulture) + " " + pt1.Y.ToString(CultureInfo.InvariantCulture) + " " + pt1.Z.ToString(CultureInfo.InvariantCulture) + " } { "
@@ -1086,9 +1086,8 @@ namespace OblaLio.BlockModeler
                   // Point3D.Origin is passed as the location.
                   var newComRelationship = CompositeEdgeRelationship.Create(edges.FirstOrDefault().Parent.Parent, edges, Point3D.Origin);
 
-                  // Every edge in the list, not only this body's edges, is mapped to each new
-                  // relationship.
-                  foreach (var edge in nomEdgeList)
+                  // Only this body's edges are mapped to its new relationship.
+                  foreach (var edge in edges)
                   {
                      compEdgeTable.AddCompositeEdge(edge, newComRelationship);
                   }
