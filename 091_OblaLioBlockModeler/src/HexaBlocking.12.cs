@@ -588,7 +588,7 @@ namespace OblaLio.BlockModeler
 
 			int cur_num = 0;
 			int cur_fam_num = 0;
-			for (int i = 1; i < num_families; i++)
+			for (int i = 1; i <= num_families; i++)
 			{
 				_sIcemEntityName name = new _sIcemEntityName();
 				icemHexaBlocking.GetProjName(-1, i, ref name, ref cur_fam_num);
