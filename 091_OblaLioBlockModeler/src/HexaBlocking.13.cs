@@ -254,10 +254,10 @@ namespace OblaLio.BlockModeler
 						Point3D pt = line.Origin;
 						Vector norm = line.Direction.UnitVector;
 
-						// These coordinates are formatted with the current culture, unlike
-						// place_node and merge_vertices, which use invariant culture.
-						string command = "align_vertices3 " + pt.X + " " + pt.Y + " " + pt.Z;
-						command += " " + norm.X + " " + norm.Y + " " + norm.Z;
+						// These coordinates are formatted with invariant culture, like
+						// place_node and merge_vertices.
+						string command = "align_vertices3 " + pt.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + pt.Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + pt.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
+						command += " " + norm.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + norm.Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + norm.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
 						command += " -nodes";
 						foreach (IBlockVertex bv in blockVertices)
 						{
@@ -298,8 +298,8 @@ namespace OblaLio.BlockModeler
 							Point3D pt = pt1.Value;
 							Direction norm = new Direction(new Vector(pt1.Value, pt2.Value));
 
-							string command = "align_vertices3 " + pt.X + " " + pt.Y + " " + pt.Z;
-							command += " " + norm.X + " " + norm.Y + " " + norm.Z;
+							string command = "align_vertices3 " + pt.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + pt.Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + pt.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
+							command += " " + norm.X.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + norm.Y.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + norm.Z.ToString(System.Globalization.CultureInfo.InvariantCulture);
 							command += " -nodes";
 							foreach (IBlockVertex bv in blockVertices)
 							{
@@ -827,7 +827,11 @@ namespace OblaLio.BlockModeler
 					return false;
 				}
 				// If the geometry file was not produced, nothing else is written and the method
-				// still returns true.
+				// returns false.
+				if (!File.Exists(tetinFile))
+				{
+					return false;
+				}
 				if (File.Exists(tetinFile))
 				{
 					string blockingFile = fileName + ".blk";
@@ -961,10 +965,11 @@ namespace OblaLio.BlockModeler
 			PrintToLog("\"" + exe + "\" " + arg);
 			p.Start();
 
-			// stdout is read fully before stderr. A child that fills the stderr pipe while stdout
-			// is still open could block both processes.
+			// stderr is read in the background while stdout is read, so neither pipe can fill
+			// and block the child.
+			var stdErrTask = p.StandardError.ReadToEndAsync();
 			string stdOut = p.StandardOutput.ReadToEnd();
-			string stdErr = p.StandardError.ReadToEnd();
+			string stdErr = stdErrTask.Result;
 			p.WaitForExit();
 
 			if (!string.IsNullOrEmpty(stdOut))
