@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using OblaLio.Modeler;
 using OblaLio.Collections;
@@ -359,6 +360,7 @@ namespace OblaLio.BlockModeler
         /// </summary>
         bool command(string msh, string uns, string type, int is2D, double scale, ref string ext, ref string exe, ref string arg)
         {
+            string scaleStr = scale.ToString(CultureInfo.InvariantCulture);
             bool isForIGA = false;
             if (OblaLio.IncubatorOptions.BlockingForIGA)
             {
@@ -393,7 +395,7 @@ namespace OblaLio.BlockModeler
 
                 // The same factor is applied on all three axes, e.g. a scale of 0.001 gives
                 // "-scale 0.001,0.001,0.001".
-                arg += " -scale " + scale + "," + scale + "," + scale;
+                arg += " -scale " + scaleStr + "," + scaleStr + "," + scaleStr;
                 double[] basePoint = new double[3];
                 double[] axis = { 0, 0, 1 };
                 double angle = 0;
@@ -429,7 +431,7 @@ namespace OblaLio.BlockModeler
                         arg += " -sc -use_blocks -make_comp -no_bar -thickness 0" + (is2D != 0 ? "" : " -no_shell");
                         // A scale of 0 or 1 adds no scale option.
                         if (scale != 0 && scale != 1)
-                            arg += " -scale " + scale + "," + scale + "," + scale;
+                            arg += " -scale " + scaleStr + "," + scaleStr + "," + scaleStr;
                     }
                     else
                         if (type == "LS-DYNA")
@@ -442,7 +444,7 @@ namespace OblaLio.BlockModeler
                             // thickness exists; otherwise "-thickness 0".
                             arg += " -sc -thickness " + (thick > 0 ? "1 -thickness_value " + thick : "0");
                             if (scale != 0 && scale != 1)
-                                arg += " -scale " + scale + "," + scale + "," + scale;
+                                arg += " -scale " + scaleStr + "," + scaleStr + "," + scaleStr;
                         }
                         else
                             if (type == "Abaqus")
@@ -478,6 +480,7 @@ namespace OblaLio.BlockModeler
         {
             // For UNS the output is written directly, so it is never deleted as a temporary file.
             string tempUns = (type == "UNS") ? outputFile : Path.GetTempFileName();
+            if (type != "UNS") File.Delete(tempUns);
             string ext = "", exe = "", arg = "";
             if (!command(outputFile, tempUns, type, is2D, scale, ref ext, ref exe, ref arg))
                 return false;
