@@ -62,14 +62,16 @@ namespace OblaLio.BlockModeler
                 {
                     if (partMaster == part.GetMaster())
                     {
-                        // The inner loop does not stop at the first match. If several bodies share
-                        // the master, the reference of the last match wins, and it may be null
-                        // even after an earlier match gave one.
+                        // The inner loop stops at the first matching body that gives a reference.
                         foreach (INominalBody pbody in part.WalkAllBodies.ToList())
                         {
                             if (nbTemp.GetMaster().Equals(pbody.GetMaster()))
                             {
                                 nbref = modelManager.QueryHelper.GetTopologyReferenceFromEvaluation(pbody);
+                                if (nbref != null)
+                                {
+                                    break;
+                                }
                             }
                         }
                         // The outer walk stops at the first qualifying part that produced a
@@ -220,11 +222,11 @@ namespace OblaLio.BlockModeler
                 if (bodyRef != null)
                 {
                     nomPartRef = modelManager.QueryHelper.GetParentPartReference(bodyRef);
-                    if (nomPartRef != null)
+                    if (nomPartRef != null && !bodyPartRefDict.ContainsKey(nomBodyTemp))
                     {
                         validNB.Add(nomBodyTemp);
-                        // Dictionary.Add throws if two input bodies resolve to the same body, for
-                        // example an occurrence and its master.
+                        // Input bodies that resolve to the same body, for example an occurrence
+                        // and its master, are kept once.
                         bodyPartRefDict.Add(nomBodyTemp, new Pair<IMelmedexTopologyReference, IMelmedexPartReference>(bodyRef, nomPartRef));
                     }
                 }
@@ -640,7 +642,7 @@ namespace OblaLio.BlockModeler
             // Set up flag based on return
             hasPartManagerInfo = retTemp ? 1 : 0;
 
-            return true;
+            return retTemp;
         }
 
         /// <summary>
