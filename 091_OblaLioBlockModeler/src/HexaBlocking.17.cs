@@ -104,6 +104,8 @@ namespace OblaLio.BlockModeler
                                 foreach (IMoniker moniker in monikers)
                                 {
                                     topoRef = modelManager.QueryHelper.GetTopologyReferenceFromMoniker(moniker);
+                                    if (topoRef == null)
+                                        continue;
                                     IEvaluation body = modelManager.QueryHelper.GetEvaluationFromReferenceId(topoRef.ReferenceId);
                                     // Only the monikers whose evaluation has the same master as
                                     // this body are taken; one match per body is enough, so both
@@ -177,6 +179,9 @@ namespace OblaLio.BlockModeler
                     // the same order; the freshly collected ids are dropped.
                     pRefIds = activePartRefIds;
                     count = activePartRefIds.Length;
+                    partOrder = new int[count];
+                    for (int i = 0; i < count; i++)
+                        partOrder[i] = i;
                 }
                 bool isBlkServerActivePart = true;
                 IPmPartMgr blkServerPartMgr = modelManager.PartManager;
@@ -309,7 +314,7 @@ namespace OblaLio.BlockModeler
             // The map is reset again on every path, so CreateDocProjMap always starts from an
             // empty map.
             docProjTopoMap.Reset(); //this resets the map. Occs/ProjectModel Documents may have changed.
-            CreateDocProjMap(update);
+            CreateDocProjMap(update, incremental);
 
             if (update && !incremental)
             {
@@ -456,13 +461,12 @@ namespace OblaLio.BlockModeler
             {
                 foreach(INominalBody body in ScmBlocking.Bodies)
                 {
-                    uniqueBodies.AddUnique(body);
+                    uniqueBodies.AddUnique(Occurrence.GetMaster<INominalBody>(body));
                     //identify nominalbody in data model
                     INominalBody masterBody = Occurrence.GetMaster<INominalBody>(body);
                     INominalBodyOcc occ = body as INominalBodyOcc;
-                    // Dictionary.Add throws if two occurrences share one master, so each master
-                    // may appear only once among these bodies.
-                    if (occ != null) relatedMasters.Add(masterBody, occ); 
+                    // If two occurrences share one master, the last one seen is kept.
+                    if (occ != null) relatedMasters[masterBody] = occ; 
                 }
             } else
             {
@@ -471,7 +475,7 @@ namespace OblaLio.BlockModeler
                     INominalBody master = Occurrence.GetMaster<INominalBody>(body);
                     uniqueBodies.AddUnique(master);
                     INominalBodyOcc occ = body as INominalBodyOcc;
-                    if (occ != null) relatedMasters.Add(master, occ);
+                    if (occ != null) relatedMasters[master] = occ;
                 }
             }
 
