@@ -273,11 +273,14 @@ namespace OblaLio.BlockModeler
                         // Need to check which curve it belongs to
                         IcemHexaVertex arrPt = new IcemHexaVertex();
                         IcemEntityName name = new IcemEntityName();
-                        // Unlike the first pass, this position is not run through
+                        // As in the first pass, this position is run through
                         // MelmedexPartTransform before the lookup.
-                        arrPt.x = ep.Point.X;
-                        arrPt.y = ep.Point.Y;
-                        arrPt.z = ep.Point.Z;
+                        Point3D epPt = ep.Point;
+                        if (ScmBlocking.MelmedexPartTransform != null)
+                            epPt = ScmBlocking.MelmedexPartTransform * epPt;
+                        arrPt.x = epPt.X;
+                        arrPt.y = epPt.Y;
+                        arrPt.z = epPt.Z;
                         icemHexaBlocking.GetProjCurveEndAt(projNames[0], ref arrPt, ref name, ref workStatus);
                         if (workStatus != (int)eIcemStatusWorkFlag.ICEM_STATUS_WORKFLAG_OK)
                             continue;
@@ -409,6 +412,8 @@ namespace OblaLio.BlockModeler
                 IGeometry edgeCrv = ((IDesignEdge)nomEdge).ModelerEdge.Curve;
                 if (edgeCrv == null)
                     return null;
+                if (bodiesToBlock == null)
+                    return null;
                 INominalEdge nomParent = null;
                 INominalBody nomBody1 = Occurrence.GetMaster<INominalBody>(nomEdge.Parent);
                 foreach (INominalBody body2Occu in bodiesToBlock)
@@ -482,8 +487,8 @@ namespace OblaLio.BlockModeler
                 IEdgePoint epParent;
 
                 epParent = Occurrence.GetMaster<IEdgePoint>(edgePoint);
-                // This checks the occurrence passed in, not its master, yet returns the master.
-                if (docProjTopoMap.GetProjForDoc(edgePoint, out projName))
+                // This checks the master, which is the key the map uses, and returns it.
+                if (docProjTopoMap.GetProjForDoc(epParent, out projName))
                     return epParent;
 
                 // The shared entities will have the same master object, so just look through
