@@ -68,7 +68,12 @@ namespace OblaLio.BlockModeler
             // Bodies are compared by their master, so an occurrence of a failed body also counts
             // as failed.
             INominalBody bodyLook = Occurrence.GetMaster<INominalBody>(nomBody);
-            return bodiesWithFailedMesh.Contains(bodyLook);
+            foreach (INominalBody failedBody in bodiesWithFailedMesh)
+            {
+                if (Occurrence.GetMaster<INominalBody>(failedBody) == bodyLook)
+                    return true;
+            }
+            return false;
         }
         public void AddBodyWithFailedMesh(INominalBody bodyWithFailedMesh)
         {
