@@ -828,17 +828,17 @@ namespace OblaLio.BlockModeler
       // If block is defaulting to preference, check if any of its projected bodies are quadratic
       foreach (INominalBody body in block.BlockMaterial.Bodies)
       {
-        // Classified bodies are looked up by master. Solid and sheet bodies are checked against
+        // Classified bodies are looked up as projected. Solid and sheet bodies are checked against
         // their own quadratic lists.
         INominalBody master = Occurrence.GetMaster<INominalBody>(body);
         if (((IBodyWithFacesInternal)master.Definition.RawFormTemplate.Body).IsClosedBody)
         {
-          if (bodiesWithQuadraticElements.Contains(master))
+          if (bodiesWithQuadraticElements.Contains(body))
             return true;
         }
         else
         {
-          if (sheetBodiesWithQuadraticElements.Contains(master))
+          if (sheetBodiesWithQuadraticElements.Contains(body))
             return true;
         }
       }
