@@ -481,7 +481,7 @@ namespace OblaLio.BlockModeler
             if (doSet && !string.IsNullOrEmpty(inASFMeshFile) && File.Exists(inASFMeshFile))
             {
                 // A different file already in use is deleted, and the new input is copied over its
-                // path. The branch below then repoints asfMeshFile straight at the input path.
+                // path. asfMeshFile then keeps pointing at that copy.
                 if (!string.IsNullOrEmpty(asfMeshFile) && asfMeshFile != inASFMeshFile)
                 {
                     RemoveASFMeshFile();
@@ -496,7 +496,7 @@ namespace OblaLio.BlockModeler
                     asfMeshFile = IcemPartFileName(false) + "_currasfmesh.uns";
                     File.Copy(inASFMeshFile, asfMeshFile);
                 }
-                else
+                else if (asfMeshFile == null)
                 {
                     asfMeshFile = inASFMeshFile;
                 }
