@@ -269,7 +269,7 @@ namespace OblaLio.BlockModeler
                         this.icemHexaBlocking.GetIcemErrorWarning(n, ref msg);
                         // IndexOf returns -1 for a type not in hexaErrTypes. The edge branch below
                         // would then index errTopoList with -1 and throw. The other branch checks
-                        // for greater than 0, so index 0 is also skipped there.
+                        // for greater than 0, so index 0 (kErrorNoError) is also skipped there.
                         int errTopoIdx = Array.IndexOf(hexaErrTypes, msg.msg);
                         if ((msg.msg == eIcemHexaErrWarnMessageType.eIHexaMismatchingGeomIds) ||
                             (msg.msg == eIcemHexaErrWarnMessageType.eIHexaCrvIdxMismatch))
@@ -642,9 +642,9 @@ namespace OblaLio.BlockModeler
                 {
                     bool doesMatch = false;
                     // An edge point that was replaced still matches if it touches every adjacent
-                    // edge of the old point. The old value must also be an IEdgePoint, or the loop
-                    // dereferences null.
-                    if (docEntityMatch != null && docEntityMatch is IEdgePoint)
+                    // edge of the old point. The check applies only when the old value is also an
+                    // IEdgePoint.
+                    if (docEntityMatch != null && docEntityMatch is IEdgePoint && docEntity is IEdgePoint)
                     {
                         doesMatch = true;
                         var oldEdgePoint = docEntity as IEdgePoint;
