@@ -496,8 +496,8 @@ namespace OblaLio.BlockModeler
             {
                 if (meshSettings.UseFixedSizeFunctionForSheets.HasValue)
                 {
-                    if (!meshSettings.UseFixedSizeFunctionForSheets.Value)
-                        useSizeFunctionsForSheets = true;
+                    if (meshSettings.UseFixedSizeFunctionForSheets.Value)
+                        useSizeFunctionsForSheets = false;
                 }
 
                 if (meshSettings.SizeFunction.HasValue)
