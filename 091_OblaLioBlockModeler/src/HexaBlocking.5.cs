@@ -349,10 +349,9 @@ namespace OblaLio.BlockModeler
                     smallestMinSize = edgeMaxSize;
                 }
             }
-            // Clear only when scopedTopology is still the method's own list. If it aliases the
-            // sheet input collections assigned above, this empties the caller's collection, so
-            // reassignment below depends on that.
-            scopedTopology.Clear();
+            // Start from a fresh list so the sheet input collections assigned above are left
+            // untouched for the caller.
+            scopedTopology = new List<IEvaluation>();
             //get additional evals for entities with insufficient data (missing quantities), to apply global control quantities
             if (!checkOnlyForEvalsWithUpdates)
                 scopedTopology = scopedSolidTopology;
@@ -509,7 +508,7 @@ namespace OblaLio.BlockModeler
                     if (valuesFound)
                     {
                         // Non-solid scope takes its sizes from the size-function fields. Min size
-                        // is taken from sizeFunctionGrowthRate, not from a size.
+                        // comes from sizeFunctionGrowthRate, which receives the sheet minimum size.
                         maxSize = (isSolid ? maxSize2 : sizeFunctionMaxSize);
                         minSize = (isSolid ? minSize2 : sizeFunctionGrowthRate);
                         growthRate = growthRate2;
@@ -854,7 +853,7 @@ namespace OblaLio.BlockModeler
                 // When the bias points into the end, the last interval is the largest. For an odd
                 // dual count, the middle interval is one more step of r beyond it.
                 if (biasIntoEnd)
-                    lmax = f1 * r3 * Math.Pow(r, evenOddCorrection);
+                    lmax = f1 * Math.Pow(r, actualNumDivisions - 1 + evenOddCorrection);
                 else
                     lmax = f1;
             }
