@@ -651,10 +651,10 @@ namespace OblaLio.BlockModeler
 			this.UndoGroupBegin();
 			string commandString = "mark_blocks unmark";
 			icemHexaBlocking.ProcessHexaCommand(commandString, ref blocksCount);
-			// If the unmark fails, the method returns after UndoGroupBegin without a matching
-			// UndoGroupEnd.
+			// If the unmark fails, the undo group is closed and the method returns.
 			if (blocksCount != 0)
 			{
+				this.UndoGroupEnd();
 				return;
 			}
 			StringBuilder sb = new StringBuilder("mark_blocks superblocks");
@@ -1043,8 +1043,8 @@ namespace OblaLio.BlockModeler
 					vertexArray, true, true, true, 0, hexBlock.ublock_num, -1, -1, false);
 			blockFaceTable.SetSUBlockFace(hexBlock.superb, hexBlock.ublock_num, 0, blockFace);
 
-			// The face is registered in the table, but the method always returns null.
-			return null;
+			// The face is registered in the table and returned.
+			return blockFace;
 		}
 	}
 }
