@@ -440,6 +440,13 @@ namespace OblaLio.BlockModeler
             if (smallFaceCornerNos != null)
                cFace.small_face = smallFaceCornerNos;
          }
+         else if (blkFace.HexaBlockType != HexaBlockType.Swept)
+         {
+            cFace.sides[0] = blkFace.SuperBlock;
+            cFace.sides[1] = blkFace.NeighborSuperBlock;
+            cFace.sides[2] = blkFace.UBlockNumber;
+            cFace.sides[3] = blkFace.TopFace ? -2 : -1;
+         }
 
          AnsUINTColl projIdColl = new AnsUINTColl();
          int ierr = 0;
@@ -564,7 +571,7 @@ namespace OblaLio.BlockModeler
             }
             cmd += "}";
          }
-         else if (sideVertices.Count > 0)
+         else if ((sideVertices != null) && (sideVertices.Count > 0))
          {
             if (blkFace.NeighborSuperBlock >= 0)
             {
@@ -615,7 +622,7 @@ namespace OblaLio.BlockModeler
             {
                splitAngle = UserSettings.Default.BlockingSettings.SplitAngle;
             }
-            cmd += " -split_angle " + splitAngle;
+            cmd += " -split_angle " + splitAngle.ToString(CultureInfo.InvariantCulture);
          }
 
          icemHexaBlocking.ProcessHexaCommand(cmd, ref ierr);
@@ -842,6 +849,8 @@ namespace OblaLio.BlockModeler
             // The invariant culture keeps a '.' decimal separator in the engine command.
             cmd += " -tol_merge " + mergeTolerance.ToString(CultureInfo.InvariantCulture);
          }
+         else
+            return 1;
          icemHexaBlocking.ProcessHexaCommand(cmd, ref ierr);
 
          return ierr;
