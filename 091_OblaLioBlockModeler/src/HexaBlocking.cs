@@ -10,6 +10,7 @@ using Melmedex.Common.Interop.IcemGateway;
 using Melmedex.Common.Interop.HydraMesh;
 using Melmedex.Common.Interop.DSPartMgr;
 using OblaLio.Collections;
+using System.Globalization;
 
 
 namespace OblaLio.BlockModeler
@@ -147,15 +148,15 @@ namespace OblaLio.BlockModeler
 
       public int SetPeriodicData(Point3D center, Vector axis, double angle, Vector offset)
       {
-         // Numbers are joined with the current culture's formatting, so the decimal separator
-         // follows the thread culture.
+         // Numbers are formatted with the invariant culture, so the decimal separator
+         // does not depend on the thread culture.
          string periodicDataCommand =
-          "set_periodicity " + center[0] + " " + center[1] + " " + center[2];
-         periodicDataCommand += " " + axis[0] + " " + axis[1] + " " + axis[2] + " " + angle;
+          "set_periodicity " + center[0].ToString(CultureInfo.InvariantCulture) + " " + center[1].ToString(CultureInfo.InvariantCulture) + " " + center[2].ToString(CultureInfo.InvariantCulture);
+         periodicDataCommand += " " + axis[0].ToString(CultureInfo.InvariantCulture) + " " + axis[1].ToString(CultureInfo.InvariantCulture) + " " + axis[2].ToString(CultureInfo.InvariantCulture) + " " + angle.ToString(CultureInfo.InvariantCulture);
          // The offset triple is appended only when it is nonzero. Hexa then receives either 7 or
          // 10 numbers after the keyword.
          if (offset != Vector.Zero)
-            periodicDataCommand += " " + offset[0] + " " + offset[1] + " " + offset[2];
+            periodicDataCommand += " " + offset[0].ToString(CultureInfo.InvariantCulture) + " " + offset[1].ToString(CultureInfo.InvariantCulture) + " " + offset[2].ToString(CultureInfo.InvariantCulture);
 
          int status = 0;
          icemHexaBlocking.ProcessHexaCommand(periodicDataCommand, ref status);
@@ -511,9 +512,8 @@ namespace OblaLio.BlockModeler
          {
             foreach (IBlockVertex vertex in blockVertices)
             {
-               // HexaNumber is concatenated directly with "0 - 1", so vertex 12 is sent as
-               // "...vertex 1 120 - 1".
-               String icmCommand = "subset_add_items " + name + " vertex 1 " + vertex.HexaNumber + "0 - 1";
+               // The vertex is given by its HexaNumber, followed by -1.
+               String icmCommand = "subset_add_items " + name + " vertex 1 " + vertex.HexaNumber + " -1";
                icemHexaBlocking.ProcessHexaCommand(icmCommand, ref status);
                if (status != 0)
                   return status;
@@ -569,8 +569,15 @@ namespace OblaLio.BlockModeler
             }
          }
 
-         // Unlike the name-based overload, collected volumes are never sent here. In 3D they are
-         // gathered and then dropped, and only faces, edges and vertices reach the subset.
+         // As in the name-based overload, volumes are identified to Hexa by their SuperBlock number.
+         foreach (IBlockVolume volume in blockVolumes)
+         {
+            String icmCommand = "subset_add_items number " + subsetNumber + " block 1 " + volume.SuperBlock;
+            icemHexaBlocking.ProcessHexaCommand(icmCommand, ref status);
+
+            if (status != 0)
+               return status;
+         }
          foreach (IBlockFace face in blockFaces)
          {
             string icmCommand = "subset_add_items number " + subsetNumber + " face 1";
@@ -617,7 +624,7 @@ namespace OblaLio.BlockModeler
          {
             foreach (IBlockVertex vertex in blockVertices)
             {
-               String icmCommand = "subset_add_items number " + subsetNumber + " vertex 1 " + vertex.HexaNumber + "0 - 1";
+               String icmCommand = "subset_add_items number " + subsetNumber + " vertex 1 " + vertex.HexaNumber + " -1";
                icemHexaBlocking.ProcessHexaCommand(icmCommand, ref status);
                if (status != 0)
                   return status;
