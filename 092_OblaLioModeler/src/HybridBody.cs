@@ -81,11 +81,14 @@ namespace OblaLio.Modeler
         {
             HybridBody resolvedBody;
 
-            // The read runs without the lock the constructor takes on innerKeyDictionary, so a
-            // lookup made during another thread's construction can miss the new body.
-            if (hybridKeyDictionary.TryGetValue(key, out resolvedBody))
+            // The read takes the same lock the constructor takes on innerKeyDictionary, so it
+            // never sees the dictionary part way through a write.
+            lock (innerKeyDictionary)
             {
-                return resolvedBody;
+                if (hybridKeyDictionary.TryGetValue(key, out resolvedBody))
+                {
+                    return resolvedBody;
+                }
             }
 
             // An unknown key gives null rather than throwing, so callers must check the result.
@@ -725,9 +728,9 @@ namespace OblaLio.Modeler
                                                 IChangeFaceTracker changeTracker = tracker as IChangeFaceTracker;
                                                 if (changeTracker != null)
                                                 {
-                                                    // The face is resolved against the tool body here,
-                                                    // not against this body.
-                                                    changeTracker.OnChangeFace(HybridFace.Resolve(toolBody, oldFace));
+                                                    // The sub-d face belongs to this body, so it is
+                                                    // resolved against this body.
+                                                    changeTracker.OnChangeFace(HybridFace.Resolve(this, oldFace));
                                                 }
                                             }
                                         }
@@ -1559,8 +1562,27 @@ namespace OblaLio.Modeler
 
             foreach (ISolidBody innerBody in modelerBodies)
             {
-                // The faces are passed through unchanged, so the inner body receives hybrid faces.
-                IList<ISelectedGeometry> selected = innerBody.SelectGeometry(ray, faces, maxDist, needUV);
+                // Each inner body receives only its own inner faces; a null list is passed as is.
+                List<IFace> innerFaces = null;
+                if (faces != null)
+                {
+                    innerFaces = new List<IFace>();
+                    foreach (var face in faces)
+                    {
+                        IFace innerFace = ((HybridFace)face).geomFace;
+                        if (innerFace.Body == innerBody)
+                        {
+                            innerFaces.Add(innerFace);
+                        }
+                    }
+
+                    if (!innerFaces.Any())
+                    {
+                        continue;
+                    }
+                }
+
+                IList<ISelectedGeometry> selected = innerBody.SelectGeometry(ray, innerFaces, maxDist, needUV);
                 geometryFound.AddRange(selected);
             }
 
@@ -3367,15 +3389,15 @@ namespace OblaLio.Modeler
             // The face to be changed
             public IFace Face
             {
-                // Wraps the hybrid geometry so the inner modeler receives the inner face and its
-                // surface.
+                // Wraps the hybrid geometry so the inner modeler receives the inner face and the
+                // new surface.
                 get { return ((HybridFace)this.hybridGeometry.Face).geomFace; }
             }
 
-            // The surface of the inner face
+            // The new surface for the face
             public ISurface Surface
             {
-                get { return ((HybridFace)this.hybridGeometry.Face).geomFace.Surface; }
+                get { return this.hybridGeometry.Surface; }
             }
 
             // Whether or not the surface is reversed with regards to the edges
@@ -3440,12 +3462,12 @@ namespace OblaLio.Modeler
             // The edge to be changed
             public IEdge Edge
             {
-                // Gives the inner edge and curve in place of the hybrid edge.
+                // Gives the inner edge in place of the hybrid edge, with the new curve.
                 get { return ((HybridEdge)this.hybridGeometry.Edge).geomEdge; }
             }
             public ICurve Curve
             {
-                get { return ((HybridEdge)this.hybridGeometry.Edge).geomEdge.Curve; }
+                get { return this.hybridGeometry.Curve; }
             }
 
             // Whether or not the curve is reversed with regards to the original edge
@@ -3492,14 +3514,14 @@ namespace OblaLio.Modeler
             // The vertex to be changed
             public IVertex Vertex
             {
-                // Gives the inner vertex and its position in place of the hybrid vertex.
+                // Gives the inner vertex in place of the hybrid vertex, with the new position.
                 get { return ((HybridVertex)this.hybridGeometry.Vertex).geomVertex; }
             }
 
-            // The position of the inner vertex
+            // The new position for the vertex
             public Point3D Point
             {
-                get { return ((HybridVertex)this.hybridGeometry.Vertex).geomVertex.Position; }
+                get { return this.hybridGeometry.Point; }
             }
 
             // Whether the vertex is fixed during repair or not
