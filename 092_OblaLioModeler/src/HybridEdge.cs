@@ -24,13 +24,21 @@ namespace OblaLio.Modeler
       // This is a two-step lookup: the source key gives the hybrid key, and the hybrid key gives
       // the wrapper. Returning the registered instance keeps one wrapper per source edge, so
       // reference comparisons such as the Contains checks in Faces, Loops and Fins match.
-      if (HybridEdge.geomKeyDictionary.TryGetValue(key, out index) && HybridEdge.hybridKeyDictionary.TryGetValue(index, out edge))
-        return edge;
-      // Subdivision edges get the HybridSubDEdge subclass. The constructor registers the new
-      // instance, so the next Resolve with the same key finds it.
-      if (geomEdge is ISubDivEdge subDivEdge)
-        return (HybridEdge) new HybridSubDEdge(parent, subDivEdge);
-      return new HybridEdge(parent, geomEdge);
+      ThreadHelper.Monitor.Enter((object) HybridEdge.geomKeyDictionary);
+      try
+      {
+        if (HybridEdge.geomKeyDictionary.TryGetValue(key, out index) && HybridEdge.hybridKeyDictionary.TryGetValue(index, out edge))
+          return edge;
+        // Subdivision edges get the HybridSubDEdge subclass. The constructor registers the new
+        // instance, so the next Resolve with the same key finds it.
+        if (geomEdge is ISubDivEdge subDivEdge)
+          return (HybridEdge) new HybridSubDEdge(parent, subDivEdge);
+        return new HybridEdge(parent, geomEdge);
+      }
+      finally
+      {
+        ThreadHelper.Monitor.Exit((object) HybridEdge.geomKeyDictionary);
+      }
     }
 
     /// <summary>
@@ -638,7 +646,7 @@ namespace OblaLio.Modeler
       int num = this.geomEdge.NonmanifoldSplit(tracker, out merge_edge1) ? 1 : 0;
       // The edge produced by the split is wrapped, or found in the registry, so callers get a
       // hybrid edge.
-      merge_edge = HybridEdge.Resolve(this.parent, merge_edge1);
+      merge_edge = merge_edge1 == null ? (IEdge) null : (IEdge) HybridEdge.Resolve(this.parent, merge_edge1);
       return num != 0;
     }
 
@@ -651,7 +659,7 @@ namespace OblaLio.Modeler
         IEdge offsetEdge1;
         int num = this.geomEdge.OffsetFaceEdge(tracker, (IFace) offsetFace1.geomFace, distance, out offsetEdge1) ? 1 : 0;
         // The resulting offset edge is wrapped, or looked up, in the same body as this edge.
-        offsetEdge = HybridEdge.Resolve(this.parent, offsetEdge1);
+        offsetEdge = offsetEdge1 == null ? (IEdge) null : (IEdge) HybridEdge.Resolve(this.parent, offsetEdge1);
         return num != 0;
       }
       offsetEdge = (IEdge) null;
