@@ -54,20 +54,23 @@ namespace OblaLio.Modeler
         /// <summary>
         /// Returns the existing wrapper for an underlying face, or creates one. Creating a wrapper
         /// registers it through the constructor, so repeated calls for the same face return the
-        /// same instance. These reads take no lock, unlike the writes. Subdivision faces get the
-        /// HybridSubDFace subtype.
+        /// same instance. The lookup and creation run under the same lock as the writes.
+        /// Subdivision faces get the HybridSubDFace subtype.
         /// </summary>
         public static HybridFace Resolve(HybridBody parent, IFace geomFace)
         {
             long index = ((long)geomFace.Key.Modeler << 32 | geomFace.Key.Value);
-            if (geomKeyDictionary.TryGetValue(index, out int key))
+            lock (geomKeyDictionary)
             {
-                if (hybridKeyDictionary.TryGetValue(key, out HybridFace hybrid))
-                    return hybrid;
+                if (geomKeyDictionary.TryGetValue(index, out int key))
+                {
+                    if (hybridKeyDictionary.TryGetValue(key, out HybridFace hybrid))
+                        return hybrid;
+                }
+                if (geomFace is ISubDivFace g)
+                    return new HybridSubDFace(parent, g);
+                return new HybridFace(parent, geomFace);
             }
-            if (geomFace is ISubDivFace g)
-                return new HybridSubDFace(parent, g);
-            return new HybridFace(parent, geomFace);
         }
 
         /// <summary>
@@ -75,8 +78,11 @@ namespace OblaLio.Modeler
         /// </summary>
         public static HybridFace Resolve(int key)
         {
-            if (hybridKeyDictionary.TryGetValue(key, out HybridFace hybrid))
-                return hybrid;
+            lock (geomKeyDictionary)
+            {
+                if (hybridKeyDictionary.TryGetValue(key, out HybridFace hybrid))
+                    return hybrid;
+            }
             return null;
         }
 
