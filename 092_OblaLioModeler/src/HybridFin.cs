@@ -46,22 +46,30 @@ namespace OblaLio.Modeler
 
         /// <summary>
         /// Returns the cached wrapper for this kernel fin, or creates and registers a new one. The
-        /// lookup itself takes no lock. The parent is used only when a new wrapper is created; a
+        /// lookup and creation run under the lock on innerKeyDictionary. The parent is used only when a new wrapper is created; a
         /// cached wrapper keeps its original parent.
         /// </summary>
         public static HybridFin Resolve(HybridBody parent, IFin innerFin)
         {
             long innerKey = ((long)innerFin.Key.Modeler) << 32 | innerFin.Key.Value;
 
-            if (innerKeyDictionary.TryGetValue(innerKey, out int hybridKey))
+            ThreadHelper.Monitor.Enter(innerKeyDictionary);
+            try
             {
-                if (hybridKeyDictionary.TryGetValue(hybridKey, out HybridFin result))
+                if (innerKeyDictionary.TryGetValue(innerKey, out int hybridKey))
                 {
-                    return result;
+                    if (hybridKeyDictionary.TryGetValue(hybridKey, out HybridFin result))
+                    {
+                        return result;
+                    }
                 }
-            }
 
-            return new HybridFin(parent, innerFin);
+                return new HybridFin(parent, innerFin);
+            }
+            finally
+            {
+                ThreadHelper.Monitor.Exit(innerKeyDictionary);
+            }
         }
 
         /// <summary>
