@@ -49,15 +49,23 @@ namespace OblaLio.Modeler
         {
             long innerKey = ((long)innerLoop.Key.Modeler) << 32 | innerLoop.Key.Value;
 
-            if (innerKeyDictionary.TryGetValue(innerKey, out int hybridKey))
+            ThreadHelper.Monitor.Enter(innerKeyDictionary);
+            try
             {
-                if (hybridKeyDictionary.TryGetValue(hybridKey, out HybridLoop result))
+                if (innerKeyDictionary.TryGetValue(innerKey, out int hybridKey))
                 {
-                    return result;
+                    if (hybridKeyDictionary.TryGetValue(hybridKey, out HybridLoop result))
+                    {
+                        return result;
+                    }
                 }
-            }
 
-            return new HybridLoop(parent, innerLoop);
+                return new HybridLoop(parent, innerLoop);
+            }
+            finally
+            {
+                ThreadHelper.Monitor.Exit(innerKeyDictionary);
+            }
         }
 
         public static HybridLoop Resolve(int key)
