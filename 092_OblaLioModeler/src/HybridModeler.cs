@@ -16,7 +16,7 @@ namespace OblaLio.Modeler
             {
                 if (_instance == null)
                 {
-                    _instance = new HybridModeler();
+                    Interlocked.CompareExchange(ref _instance, new HybridModeler(), null);
                 }
                 return _instance;
             }
