@@ -27,10 +27,11 @@ namespace OblaLio.Modeler
         public bool WantRawEvents => innerTracker.WantRawEvents;
 
         /// <summary>
-        /// Each Track flag is false unless the inner tracker implements the matching interface, so
-        /// a tracker that only handles some events never asks for the others.
+        /// Each Track flag except TrackChangeFace is false unless the inner tracker implements the
+        /// matching interface, so a tracker that only handles some events never asks for the others.
+        /// TrackChangeFace is always true so that changed faces are recorded.
         /// </summary>
-        public bool TrackChangeFace => innerTracker is IChangeFaceTracker faceTracker ? faceTracker.TrackChangeFace : false;
+        public bool TrackChangeFace => true;
 
         public bool TrackCreateFace => innerTracker is ICreateFaceTracker faceTracker ? faceTracker.TrackCreateFace : false;
 
@@ -85,7 +86,7 @@ namespace OblaLio.Modeler
 
             // The same wrapper that was recorded is handed on, so the tracker and the list refer
             // to one instance.
-            if (this.innerTracker is IChangeFaceTracker faceTracker)
+            if (this.innerTracker is IChangeFaceTracker faceTracker && faceTracker.TrackChangeFace)
             {
                 faceTracker.OnChangeFace(changedFace);
             }
