@@ -17,16 +17,22 @@ namespace OblaLio.Modeler
       HybridVertex hybridVertex;
       // Both lookups must succeed; a geometry key whose hybrid key has no entry falls through and
       // creates and registers a new wrapper.
-      if (geomKeyDictionary.TryGetValue(geomKey, out key) &&
-        hybridKeyDictionary.TryGetValue(key, out hybridVertex))
-        return hybridVertex;
-      return new HybridVertex(parent, geomVertex);
+      lock (geomKeyDictionary)
+      {
+        if (geomKeyDictionary.TryGetValue(geomKey, out key) &&
+          hybridKeyDictionary.TryGetValue(key, out hybridVertex))
+          return hybridVertex;
+        return new HybridVertex(parent, geomVertex);
+      }
     }
     public static HybridVertex Resolve(int key)
     {
       HybridVertex value;
-      if (hybridKeyDictionary.TryGetValue(key, out value))
-        return value;
+      lock (geomKeyDictionary)
+      {
+        if (hybridKeyDictionary.TryGetValue(key, out value))
+          return value;
+      }
       return null;
     }
 
@@ -44,7 +50,7 @@ namespace OblaLio.Modeler
       key = HybridModeler.Instance.AddTopology(this);
 
       long geomKey = ((long)geomVertex.Key.Modeler << 32) | geomVertex.Key.Value;
-      // Only writes take this lock; the lookups in Resolve read without it.
+      // Writes and the lookups in Resolve all take this lock.
       lock (geomKeyDictionary)
       {
         // A later vertex with the same geometry key overwrites this entry, but the entry keyed by
