@@ -41,14 +41,15 @@ namespace OblaLio.Inference
         {
             get
             {
-                // SameLength has no case here and so gets an empty name, although it still has an
-                // image and single-item expansion.
+                // Every bolt relation type has a name, an image and single-item expansion.
                 switch (relationType)
                 {
                     case RelationType.SameBolt:
                         return Properties.Resources.SameBolt;
                     case RelationType.SameDiameter:
                         return Properties.Resources.SameBoltDiameter;
+                    case RelationType.SameLength:
+                        return "Bolts with the Same Length";
                     case RelationType.SameColor:
                         return Properties.Resources.SameColorBolts;
                 }
