@@ -235,6 +235,7 @@ namespace OblaLio.Inference
             case RelationType.AllSurfaceBodies:
             case RelationType.SameColor:
             case RelationType.BodiesWithNoMidSurfaceThickness:
+            case RelationType.BeamLength:
                 return RelationCategory.Bodies;
             case RelationType.MeshBodyElementSize:
             case RelationType.BodiesWithMeshControl:
