@@ -155,11 +155,18 @@ namespace OblaLio.Inference
                         }
                         else
                         {
-                            // With unequal radii, coaxiality is tested without transFromOther, so
-                            // the untransformed frames are compared even across bodies.
+                            // With unequal radii, coaxiality is tested in face1's space, so
+                            // the other frame is transformed across bodies.
+                            Direction axis_ = otherCyl.DirZ;
+                            IFrame axisPosition_ = otherCyl.Frame;
+                            if (!inSameBody && !transFromOther.IsIdentity)
+                            {
+                                axis_ = transFromOther * axis_;
+                                axisPosition_ = axisPosition_.CreateTransformedCopy(transFromOther);
+                            }
                             if (relationCategory.Applies(RelationCategory.CoaxialFaces, LegacyRelationCategory.CoaxialCylinder))
                             {
-                                if (FaceMath.CompareDirections(thisCyl.DirZ, otherCyl.DirZ) == 0 && FaceMath.CompareAxisPositions(thisCyl.Frame, otherCyl.Frame) == 0)
+                                if (FaceMath.CompareDirections(thisCyl.DirZ, axis_) == 0 && FaceMath.CompareAxisPositions(thisCyl.Frame, axisPosition_) == 0)
                                 {
                                     FaceInferredRelation relation = FaceInferredRelation.CreateRelation(nomBody1, FaceInferredRelation.RelationType.CoaxialCylinder, face1, nomBody2, face2, 2);
                                     relations.Add(relation);
