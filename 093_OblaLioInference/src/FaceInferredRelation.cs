@@ -483,6 +483,7 @@ namespace OblaLio.Inference
                     case RelationType.MeshFaceOptionsElementSize:
                     case RelationType.MeshFaceMeshState:
                     case RelationType.FacesWithMatchControl:
+                    case RelationType.FacesWithMeshOptions:
                         return ImageType.PowerSelectionSameParent;
                     case RelationType.SamePlane:
                         return ImageType.PowerSelectionParallel;
