@@ -114,12 +114,17 @@ namespace OblaLio.Inference
         }
 
         /// <summary>
-        /// Gives +1 when the component sum is positive and -1 otherwise, including a zero sum. For
-        /// example, (1,-1,0) gets -1, as does (-1,1,0).
+        /// Gives +1 when the component sum is positive and -1 when it is negative; a zero sum uses
+        /// the sign of X, then of Y. For example, (1,-1,0) gets +1 and (-1,1,0) gets -1.
         /// </summary>
         public static double GetDirectionSense(Direction dir)
         {
-            return (dir.X + dir.Y + dir.Z) > 0.0 ? 1.0 : -1.0;
+            double sum = dir.X + dir.Y + dir.Z;
+            if (sum != 0.0)
+                return sum > 0.0 ? 1.0 : -1.0;
+            if (dir.X != 0.0)
+                return dir.X > 0.0 ? 1.0 : -1.0;
+            return dir.Y > 0.0 ? 1.0 : -1.0;
         }
         #endregion
     }
