@@ -68,11 +68,13 @@ namespace OblaLio.Inference
 		public ICollection<IInferredRelation> ExecuteFindGroup(IRelationSyncEvents relationSyncEvents = null)
 		{
 			ICollection<IInferredRelation> key = new List<IInferredRelation>();
+			// Walking the loops reads the search bodies, which sets up the seed loop.
+			var otherLoops = WalkAllOtherHoleLoops().ToList();
 			// A single-edge seed loop is not grouped as a seed relation.
 			if (loopSearchInfo.SeedLoop != null && loopSearchInfo.SeedLoop.Count > 1) {
 				key.Add(new SurfaceHoleEdgeRelation(loopSearchInfo.SeedNominalEdge, loopSearchInfo.SeedNominalBody.GetNominalEdges(loopSearchInfo.SeedLoop), SearchInfo, 99, loopSearchInfo.Radius));
 			}
-			foreach (var chainPair in WalkAllOtherHoleLoops())
+			foreach (var chainPair in otherLoops)
 			{
 				var edgeChain = chainPair.First;
 				var nomBody = chainPair.Second;
