@@ -771,11 +771,11 @@ namespace OblaLio.Inference
 				case MidsurfaceFaceThicknessRelation.ThicknessComparison.SmallerOrEqual:
 					// Values within tolerance count as equal, so a thickness that differs from the
 					// reference only by rounding is still accepted.
-					return ((thickness < referenceThickness) || Accuracy.EqualVolumes(thickness, referenceThickness));
+					return ((thickness < referenceThickness) || Accuracy.EqualLengths(thickness, referenceThickness));
 				case MidsurfaceFaceThicknessRelation.ThicknessComparison.Equal:
 					return Accuracy.EqualLengths(thickness, referenceThickness);
 				case MidsurfaceFaceThicknessRelation.ThicknessComparison.LargerOrEqual:
-					return ((thickness > referenceThickness) || Accuracy.EqualVolumes(thickness, referenceThickness));
+					return ((thickness > referenceThickness) || Accuracy.EqualLengths(thickness, referenceThickness));
 			}
 			// Any comparison value not listed above never matches.
 			return false;
