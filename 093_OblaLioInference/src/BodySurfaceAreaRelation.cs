@@ -52,6 +52,13 @@ namespace OblaLio.Inference
             this.surfaceArea = surfaceArea;
             this.searchInfo = searchInfo;
         }
+
+        public BodySurfaceAreaRelation(INominalBody seedNomBody, ICollection<INominalBody> nomBodies, double surfaceArea, SearchInfo searchInfo, ISearchCriteria<INominalBody> searchCriteria)
+            : base(RelationType.BodyVolume, seedNomBody, nomBodies, searchCriteria, searchInfo, 100)
+        {
+            this.surfaceArea = surfaceArea;
+            this.searchInfo = searchInfo;
+        }
         public override IPowerSelectionScripter Scripter
         {
             get

@@ -96,7 +96,7 @@ namespace OblaLio.Inference
             {
                 // The reference value comes from a fresh update. It is the seed's current area, or
                 // the given area when there is no seed.
-                return new BodyVolumeRelation(seed, params0, subsubInfo.Update().Item2, subsubInfo, sc);
+                return new BodySurfaceAreaRelation(seed, params0, subsubInfo.Update().Item2, subsubInfo, sc);
             }
 
             return null;
