@@ -380,7 +380,9 @@ namespace OblaLio.Inference
                     {
                         // Laminar loops from other bodies are yielded without the outer-boundary
                         // filter used for the seed.
-                        foreach (var loop in nomBody.Form.Body.GetLaminarEdgeChains())
+                        var laminarChains = nomBody.Form.Body.GetLaminarEdgeChains();
+                        if (laminarChains != null)
+                        foreach (var loop in laminarChains)
                         {
                             yield return new Pair<IList<IEdge>, INominalBody>(loop, nomBody);
                         }
