@@ -328,8 +328,8 @@ namespace OblaLio.Inference
             }
 
             IList<INominalFace> relationFaces = new List<INominalFace>();
-            // Search world faces are walked after the HashSet, so a face in both sources can be
-            // added to relationFaces twice.
+            // Search world faces are walked after the HashSet; a face in both sources is added to
+            // relationFaces only once.
             foreach (INominalFace testFace in Walk.Over(faces, searchInfo.OtherFaces))
             {
                 // On abort the loop stops, but any faces already collected still form a relation.
@@ -339,7 +339,7 @@ namespace OblaLio.Inference
                 if (FilletFace.GetFilletFace(Occurrence.GetMaster(testFace).ModelerFace, out FilletFace testFF))
                 {
 
-                    if (IsRadiusInRange(testFF.Radius, minRadius, maxRadius))
+                    if (IsRadiusInRange(testFF.Radius, minRadius, maxRadius) && !relationFaces.Contains(testFace))
                     {
                         relationFaces.Add(testFace);
                     }
