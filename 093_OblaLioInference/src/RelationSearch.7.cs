@@ -320,7 +320,9 @@ namespace OblaLio.Inference
 				return null;
 			}
 			IList<INominalFace> targetFaces = new List<INominalFace>();
-			foreach (var otherFace in seed.Parent.Faces.Over(searchCriteria.OtherFaces))
+			foreach (var otherFace in seed != null
+				? (IEnumerable<INominalFace>)seed.Parent.Faces.Over(searchCriteria.OtherFaces)
+				: (IEnumerable<INominalFace>)searchCriteria.OtherFaces)
 			{
 				if (AnalysisMeshFaceControl.GetControl(otherFace) != null)
 				{
@@ -601,7 +603,9 @@ ICollection<IInferredRelation> relations)
 				return null;
 			}
 			IList<INominalFace> targetFaces = new List<INominalFace>();
-			foreach (var otherFace in seed.Parent.Faces.Over(searchCriteria.OtherFaces))
+			foreach (var otherFace in seed != null
+				? (IEnumerable<INominalFace>)seed.Parent.Faces.Over(searchCriteria.OtherFaces)
+				: (IEnumerable<INominalFace>)searchCriteria.OtherFaces)
 			{
 				if (AnalysisMeshBoundaryLayersControl.GetControl(otherFace) != null)
 				{
