@@ -538,7 +538,7 @@ namespace OblaLio.Inference
         public static IInferredRelation CreateMeshSameColorRelation(IMesh seed, IPart activePart, IHasVisualOverride windowVisualOverrides)
         {
            var allMeshes = activePart.WalkChildren<IMesh>();
-            // The HashSet keeps each mesh once. The seed is matched like any other mesh.
+            // The HashSet keeps each mesh once. The seed itself is left out.
             ICollection<IMesh> meshesWithSameColor = new HashSet<IMesh>();
             var seedColor = AppearanceHelper.GetColor(seed, windowVisualOverrides);
             // An empty colour, as for a transparent seed, gives no relation.
@@ -549,7 +549,7 @@ namespace OblaLio.Inference
 
             foreach (var mesh in allMeshes)
             {
-                if (seedColor.Equals(AppearanceHelper.GetColor(mesh, windowVisualOverrides)))
+                if (mesh != seed && seedColor.Equals(AppearanceHelper.GetColor(mesh, windowVisualOverrides)))
                 {
                     meshesWithSameColor.Add(mesh);
                 }
