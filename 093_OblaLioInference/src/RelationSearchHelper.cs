@@ -56,10 +56,9 @@ namespace OblaLio.Inference
 
                         // Body seeds, or a search across all bodies, use every other body except
                         // the seed's own body. Otherwise the caller's otherNomBodies list is used.
-                        // The ?? fallback never applies, because ToList never returns null. A null
-                        // otherNomBodies throws and empties the result through the general catch.
+                        // A null otherNomBodies falls back to an empty collection.
                         SearchInfo searchInfo = new SearchInfo(Traversal.Instances,
-                            seedItem is INominalBody || searchAllBodies ? allOtherNomBodies.Where(nomBody => !ReferenceEquals(nomBody, (INominalBody)seedItem.GetParentOrSelf<INominalBody>())).ToList() : otherNomBodies.ToList() ?? EmptyCollection<INominalBody>.Default, getAllBodies, searchAllBodies);
+                            seedItem is INominalBody || searchAllBodies ? allOtherNomBodies.Where(nomBody => !ReferenceEquals(nomBody, (INominalBody)seedItem.GetParentOrSelf<INominalBody>())).ToList() : otherNomBodies?.ToList() ?? EmptyCollection<INominalBody>.Default, getAllBodies, searchAllBodies);
 
                         var relations = FindRelations(seedItem,
                             searchInfo, relationCategory, cache, doneBodies, isFirst, relationalSyncEvents, currentPart, visualOverride);
