@@ -89,7 +89,7 @@ namespace OblaLio.Inference
 			}
 			// A separate scripting body set exists only when the getter did not fall back to
 			// OtherBodies; only then is a private copy made.
-			if (!ReferenceEquals(other.OtherBodies, other.OtherBodiesScripting))
+			if (other._otherBodiesScripting != null)
 			{
 				_otherBodiesScripting = new HashSet<INominalBody>(other.OtherBodiesScripting);
 			}
