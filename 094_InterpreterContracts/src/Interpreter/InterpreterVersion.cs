@@ -33,7 +33,7 @@ namespace InterpreterContracts.Interpreter
 
         public static bool operator ==(InterpreterVersion left, InterpreterVersion right)
         {
-            return left?.Equals(right) == true;
+            return left is null ? right is null : left.Equals(right);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace InterpreterContracts.Interpreter
 
         public static bool operator !=(InterpreterVersion left, InterpreterVersion right)
         {
-            return left?.Equals(right) != true;
+            return left is null ? !(right is null) : !left.Equals(right);
         }
 
         public static bool operator <(InterpreterVersion left, InterpreterVersion right)
@@ -117,7 +117,7 @@ namespace InterpreterContracts.Interpreter
                 return 1;
             }
 
-            return other.CompareTo(this);
+            return -Math.Sign(other.CompareTo(this));
         }
 
         public bool Equals(InterpreterVersion other)
