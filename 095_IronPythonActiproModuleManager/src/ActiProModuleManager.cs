@@ -66,11 +66,11 @@ namespace IronPythonActiproModuleManager
         }
 
         /// <summary>
-        /// Does not wait for initialization, so a call made before the background task finishes may
-        /// return null or an empty dictionary.
+        /// Waits for initialization, so the returned table is the one built by the background task.
         /// </summary>
         public IDictionary<string, IParsedType> GetAllBuiltIns()
         {
+            WaitForInitialization();
             return _builtIns;
         }
 
