@@ -80,9 +80,10 @@ namespace IronPythonActiproModuleManager
 
         public void Import(string name)
         {
-            // The import set is shared by all contexts, so a name imported in one context is not
-            // appended to the documents of other contexts.
-            if (!_importSet.Add(name)) return;
+            // The import set is shared by all contexts, so for a name already in it the active
+            // document's text is checked for the import statement.
+            if (!_importSet.Add(name) &&
+                Document?.CurrentSnapshot?.Text?.Contains($"\nimport {name}\n") == true) return;
             Document?.AppendText(TextChangeTypes.AutoComplete, $"\nimport {name}\n");
         }
 
@@ -116,19 +117,19 @@ namespace IronPythonActiproModuleManager
 
             var namePath = name;
             var lastIndex = name.LastIndexOf('.');
-            // Substring keeps the dot, so "a.b" gives ".b" as the short name and the cache key.
-            if (lastIndex > 0) name = name.Substring(lastIndex);
+            // Substring skips the dot, so "a.b" gives "b" as the short name; the cache key is the full name.
+            if (lastIndex > 0) name = name.Substring(lastIndex + 1);
             var reference = new ActiproModuleReference(name, null, new ImportResolver(_currentKey, this), namePath,
                 true);
             try
             {
                 // The same constructor runs again after a NullReferenceException; a second
                 // exception is not caught.
-                return referenceMap[name] = new ActiproImportProxy(name, namePath, reference);
+                return referenceMap[namePath] = new ActiproImportProxy(name, namePath, reference);
             }
             catch (System.NullReferenceException)
             {
-                return referenceMap[name] = new ActiproImportProxy(name, namePath, reference);
+                return referenceMap[namePath] = new ActiproImportProxy(name, namePath, reference);
             }
         }
 
@@ -151,16 +152,28 @@ namespace IronPythonActiproModuleManager
             // The text is added as a typing change so the Undo below removes it and the document
             // stays the same between calls.
             Document?.AppendText(TextChangeTypes.Typing, $"\n{name}{(member ? "." : string.Empty)}");
-            // The early returns below happen before Undo, so on these paths the typed text stays
-            // in the document.
-            if (Document?.CurrentSnapshot == null) return result;
+            // The early returns below undo the typed text first, so the document stays the same
+            // on these paths too.
+            if (Document?.CurrentSnapshot == null)
+            {
+                Document?.UndoHistory?.Undo();
+                return result;
+            }
 
             var offset = new TextSnapshotOffset(Document.CurrentSnapshot, Document.CurrentSnapshot.SnapshotRange.EndOffset);
             var context = _contextFactory.CreateContext(offset, PythonContextKind.AutoCompletion);
-            if (context == null) return result;
+            if (context == null)
+            {
+                Document.UndoHistory?.Undo();
+                return result;
+            }
 
             var resolveContext = context.Resolve();
-            if (resolveContext?.Results == null) return result;
+            if (resolveContext?.Results == null)
+            {
+                Document.UndoHistory?.Undo();
+                return result;
+            }
 
             foreach (var resolverResult in resolveContext.Results)
             {
