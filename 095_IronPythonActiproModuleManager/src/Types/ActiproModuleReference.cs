@@ -31,6 +31,7 @@ namespace IronPythonActiproModuleManager.Types {
         private Dictionary<string, TypeDerivationContracts.Types.IParsedType> _otherMembers;
         private bool _isComplete;
         private IDictionary<string, TypeDerivationContracts.Types.IParsedType> _members;
+        private readonly object _sync = new object();
 
         /// <summary>
         /// When doImport is false no runtime import starts here; DoImport can still be called
@@ -97,8 +98,11 @@ namespace IronPythonActiproModuleManager.Types {
                 }
                 // If the import fails (null object) the fields stay unchanged and the module keeps
                 // only what the resolver returns.
-                _otherMembers = ModuleManager.Instance.GetMembers(obj);
-                _isComplete = false;
+                var members = ModuleManager.Instance.GetMembers(obj);
+                lock (_sync) {
+                    _otherMembers = members;
+                    _isComplete = false;
+                }
             });
         }
 
@@ -168,25 +172,27 @@ namespace IronPythonActiproModuleManager.Types {
         }
 
         private void Complete() {
-            if (_isComplete) {
-                return;
-            }
+            lock (_sync) {
+                if (_isComplete) {
+                    return;
+                }
 
-            // Members found by the resolver always win: runtime-import members are only added
-            // under names the resolver did not return, and entries with a null key are dropped
-            // because a dictionary cannot hold them.
-            _members = _importResolver.Resolve(this);
-            if (_otherMembers != null) {
-                foreach (var member in _otherMembers) {
-                    if (member.Key == null) {
-                        continue;
-                    }
-                    if (!_members.ContainsKey(member.Key)) {
-                        _members[member.Key] = member.Value;
+                // Members found by the resolver always win: runtime-import members are only added
+                // under names the resolver did not return, and entries with a null key are dropped
+                // because a dictionary cannot hold them.
+                _members = _importResolver.Resolve(this);
+                if (_otherMembers != null) {
+                    foreach (var member in _otherMembers) {
+                        if (member.Key == null) {
+                            continue;
+                        }
+                        if (!_members.ContainsKey(member.Key)) {
+                            _members[member.Key] = member.Value;
+                        }
                     }
                 }
+                _isComplete = true;
             }
-            _isComplete = true;
         }
     }
 
@@ -276,14 +282,15 @@ namespace IronPythonActiproModuleManager.Types {
         }
 
         /// <summary>
-        /// These read _members without calling Complete, so they see an empty table until Members
-        /// has been read once.
+        /// These call Complete before reading _members, so the table is built on first use.
         /// </summary>
         public override IList<INamedTypeProxy> GetMembers(IDocumentNamespace ns) {
+            Complete();
             return _members.Values.Where(v => v != null).Select(v => new TypeProxy(v) as INamedTypeProxy).ToList();
         }
 
         public override TypeDerivationContracts.Types.IParsedType ResolveName(IDocumentNamespace ns, string name) {
+            Complete();
             TypeDerivationContracts.Types.IParsedType member;
             _members.TryGetValue(name, out member);
             return member;
