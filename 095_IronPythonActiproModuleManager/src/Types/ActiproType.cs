@@ -361,13 +361,13 @@ namespace IronPythonActiproModuleManager.Types
                         else if (pythonMethod != null)
                         {
                             var previousPythonMethod = pythonMethod;
-                            // The new method goes first and the earlier one second in the new
+                            // The earlier method goes first and the new one second in the new
                             // group.
                             methods[method.Name] = new PythonFunctionGroup(method.Name,
                                                                            new List<IPythonFunctionBase>
                                                                            {
-                                                                               typedMethod,
-                                                                               previousPythonMethod
+                                                                               previousPythonMethod,
+                                                                               typedMethod
                                                                            });
                         }
                     }
