@@ -378,11 +378,13 @@ namespace IronPythonInterpreter.Interpreter
 			{
 				return TryRunWithLock(this._engineLock, () =>
 				{
+					IScriptRunContext outerContext = null;
 					// If the context lock is not available, there is an error in the code!
 					TryRunWithLock(this._contextLock, () =>
 					{
 						// The new context is installed before tracing is attached, so trace
 						// callbacks always see the context for this run.
+						outerContext = this._runContext;
 						this._runContext = new ScriptRunContext(scope, this);
 						_engine.SetTrace(this._runContext.OnTraceBackReceived);
 					}, 10);
@@ -391,7 +393,17 @@ namespace IronPythonInterpreter.Interpreter
 					// instead of clearing it.
 					bool oldIsScriptRunning = this._isScriptRunning; // In case it was true, and now we are running as part of a debug decision 
 					this._isScriptRunning = true;
-					return RunScript(scope, this._interpreter.Namespace, oldIsScriptRunning);
+					IScriptResult result = RunScript(scope, this._interpreter.Namespace, oldIsScriptRunning);
+					if (outerContext != null)
+					{
+						TryRunWithLock(this._contextLock, () =>
+						{
+							this._runContext = outerContext;
+							_engine.SetTrace(outerContext.OnTraceBackReceived);
+						}, null);
+					}
+
+					return result;
 				}, 10);
 			}
 			catch (LockFailedException)
@@ -419,29 +431,44 @@ namespace IronPythonInterpreter.Interpreter
 					this._debugLock = new object();
 					return this._debugFactory.StartNew(() =>
 					{
-						Thread.CurrentThread.Name = "Script Debug Thread";
-
-						// Get the debug lock to block any changes to the run state.
-						if (this._debugLock != null)
+						if (Thread.CurrentThread.Name == null)
 						{
-							// The result of TryEnter is ignored. If the lock is not acquired,
-							// OnDebugThread returns false on this thread.
-							Monitor.TryEnter(this._debugLock);
+							Thread.CurrentThread.Name = "Script Debug Thread";
 						}
 
-						// The worker waits for the engine lock with no timeout. It can start only
-						// after the outer call has released the engine lock on return.
-						return TryRunWithLock(this._engineLock, () =>
+						// Get the debug lock to block any changes to the run state.
+						object debugLock = this._debugLock;
+						bool debugLockTaken = false;
+						if (debugLock != null)
 						{
-							TryRunWithLock(this._contextLock, () =>
+							// If the lock is not acquired, OnDebugThread returns false on this
+							// thread.
+							Monitor.TryEnter(debugLock, ref debugLockTaken);
+						}
+
+						try
+						{
+							// The worker waits for the engine lock with no timeout. It can start only
+							// after the outer call has released the engine lock on return.
+							return TryRunWithLock(this._engineLock, () =>
 							{
-								// The debug context gets the engine lock, which lets it manage
-								// that lock while the script is paused.
-								this._runContext = new ScriptDebugContext(scope, this, this._engineLock);
-								_engine.SetTrace(this._runContext.OnTraceBackReceived);
+								TryRunWithLock(this._contextLock, () =>
+								{
+									// The debug context gets the engine lock, which lets it manage
+									// that lock while the script is paused.
+									this._runContext = new ScriptDebugContext(scope, this, this._engineLock);
+									_engine.SetTrace(this._runContext.OnTraceBackReceived);
+								}, null);
+								return RunScript(scope, this._interpreter.Namespace, oldRunning);
 							}, null);
-							return RunScript(scope, this._interpreter.Namespace, oldRunning);
-						}, null);
+						}
+						finally
+						{
+							if (debugLockTaken)
+							{
+								Monitor.Exit(debugLock);
+							}
+						}
 					});
 				}, 10), 10);
 			}
@@ -737,9 +764,13 @@ namespace IronPythonInterpreter.Interpreter
 			}
 			catch (ScriptAbortedException)
 			{
-				// On abort, the context is cleared without taking the context lock, and any result
+				// On abort, the context is cleared under the context lock, and any result
 				// the context collected is dropped.
-				this._runContext = null;
+				lock (this._contextLock)
+				{
+					this._runContext = null;
+				}
+
 				return new ScriptResult(scope, new ScriptError(null, "Script Aborted"), value);
 			}
 			catch (Exception ex)
