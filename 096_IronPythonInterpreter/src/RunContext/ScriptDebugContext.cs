@@ -98,6 +98,8 @@ namespace IronPythonInterpreter.RunContext
          if (args == null)
             return OnTraceBackReceived;
 
+         _pause = false;
+
          //
          // Notify UI
          //
@@ -401,7 +403,7 @@ namespace IronPythonInterpreter.RunContext
 
       /// <summary>
       /// Releases the engine lock while paused so other callers can query state, and takes it back
-      /// before returning. If the lock is not already held and cannot be taken within 100 ms, the
+      /// before returning if it was held on entry. If the lock is not already held and cannot be taken within 100 ms, the
       /// pause is skipped.
       /// </summary>
       private void Wait(ScriptDebugEventArgs args)
@@ -409,7 +411,9 @@ namespace IronPythonInterpreter.RunContext
          //
          // Allow caller to query UI-Status.
          //
-         if (!Monitor.IsEntered(_engineLock))
+         var wasEntered = Monitor.IsEntered(_engineLock);
+
+         if (!wasEntered)
          {
             if (!Monitor.TryEnter(_engineLock, 100))
             {
@@ -436,7 +440,8 @@ namespace IronPythonInterpreter.RunContext
          //
          _continueDebugging.WaitOne();
 
-         Monitor.Enter(_engineLock);
+         if (wasEntered)
+            Monitor.Enter(_engineLock);
       }
    }
 }
