@@ -129,7 +129,7 @@ namespace IronPythonInterpreter.RunContext
             return null;
 
          return new ScriptStackTrace(GetFrame(frame),
-            GetTrace(frame.f_back), null);
+            GetTrace(frame.f_back), frame.f_locals, null);
       }
 
       protected DebugType ProcessTraceback(TraceBackFrame frame, string result, object payload)
