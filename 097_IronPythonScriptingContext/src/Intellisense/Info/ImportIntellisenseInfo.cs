@@ -83,7 +83,7 @@ namespace IronPythonScriptingContext.Intellisense.Info
                 return;
             }
 
-            var names = typeName.Split('.');
+            var names = typeName.TrimEnd('.').Split('.');
 
             if (names.Length == 0)
                 return;
