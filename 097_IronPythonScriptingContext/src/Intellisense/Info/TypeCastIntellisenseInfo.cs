@@ -87,7 +87,7 @@ namespace IronPythonScriptingContext.Intellisense.Info
             }
 
             // Returning here leaves Filters null and adds no snippets.
-            if (referencedTypes == null)
+            if (!includeNonLoadedTypes || referencedTypes == null)
                 return;
 
             foreach (var type in referencedTypes)
