@@ -43,7 +43,7 @@ namespace IronPythonScriptingContext.Intellisense.Info
                     loadedTypes = dictionary;
             }
 
-            if (context.PropertyCache.TryGetValue("ReferencedTypes", out var outReferencedTypes))
+            if (includeNonLoadedTypes && context.PropertyCache.TryGetValue("ReferencedTypes", out var outReferencedTypes))
             {
                 if (outReferencedTypes is ICollection<IParsedType> collection)
                     referencedTypes = collection;
