@@ -44,7 +44,7 @@ namespace IronPythonScriptingContext.Intellisense
 		/// <summary>
 		/// Gets the plain text.
 		/// </summary>
-		public string PlainText => this._type?.Name;
+		public string PlainText => this.Type?.Name;
 
 		/// <summary>
 		/// The proxy is resolved lazily and the result cached. A null result is not cached, so it
