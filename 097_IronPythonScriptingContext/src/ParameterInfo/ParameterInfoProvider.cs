@@ -60,7 +60,7 @@ namespace IronPythonScriptingContext.ParameterInfo
 			// Calling a class runs its constructor. A Python constructor is bound to a new
 			// instance so its first argument is filled and hint indexes line up with the visible
 			// arguments.
-			if (type is IPythonType pythonType)
+			if (hasParametersExpression is ICallExpression && type is IPythonType pythonType)
 			{
 				type = pythonType.Constructor;
 				if (type is IPythonFunction pythonFunction)
