@@ -108,7 +108,7 @@ namespace IronPythonScriptingContext.QuickInfo
             }
             else if (_node is BinaryExpression || _node is UnaryExpression)
             {
-                sb.AppendLine($"(expression) <span style={primaryForeColor}>{htmlEscape(Type?.GetDocumentation().Name ?? "unknown")}</span> ({_node.Text})");
+                sb.AppendLine($"(expression) <span style={primaryForeColor}>{htmlEscape(Type?.GetDocumentation().Name ?? "unknown")}</span> ({htmlEscape(_node.Text)})");
             }
             else
             {
