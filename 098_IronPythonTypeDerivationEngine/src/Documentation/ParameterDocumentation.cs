@@ -100,9 +100,8 @@ namespace IronPythonTypeDerivationEngine.Documentation
 
             if (!string.IsNullOrEmpty(DefaultValue))
             {
-                // DefaultValue is escaped twice, so "<" shows as the literal text "&lt;" once it
-                // is rendered.
-                buffer.Append(htmlEscape(" = " + htmlEscape(DefaultValue)));
+                // DefaultValue is escaped once, so "<" shows as "<" once it is rendered.
+                buffer.Append(htmlEscape(" = " + DefaultValue));
             }
 
             // Line breaks of any style become <br/>; trimming first stops a leading or trailing
@@ -142,7 +141,7 @@ namespace IronPythonTypeDerivationEngine.Documentation
 
             if (!string.IsNullOrEmpty(DefaultValue))
             {
-                buffer.Append(htmlEscape(" = " + htmlEscape(DefaultValue)));
+                buffer.Append(htmlEscape(" = " + DefaultValue));
             }
 
             if (IsOptional)
