@@ -106,7 +106,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
 			TypeHelper.IronPythonOperator.Subtract => "__sub__",
 			TypeHelper.IronPythonOperator.Multiply => "__mul__",
 			TypeHelper.IronPythonOperator.Divide => "__div__",
-			TypeHelper.IronPythonOperator.TrueDivide => "__floordiv__",
+			TypeHelper.IronPythonOperator.TrueDivide => "__truediv__",
 			TypeHelper.IronPythonOperator.Mod => "__mod__",
 			TypeHelper.IronPythonOperator.BitwiseAnd => "__and__",
 			TypeHelper.IronPythonOperator.BitwiseOr => "__or__",
