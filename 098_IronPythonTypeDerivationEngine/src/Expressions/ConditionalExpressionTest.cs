@@ -43,8 +43,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
 
         protected override void DoProcessChild(INode child)
         {
-            // Once the test is taken, a later child becomes the value but also falls through and
-            // replaces the test and reruns the checks.
+            // Once the test is taken, a later child becomes the value.
             if (!_hasTest||_test!=null)
             {
                 if (!(child is IExpression expression))
@@ -52,6 +51,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
                     return;
                 }
                 _expression = expression;
+                return;
             }
             if (!(child is IExpression test))
             {
