@@ -219,8 +219,8 @@ namespace IronPythonTypeDerivationEngine.Expressions
                     return child.GetInnerChild(line);
                 }
 
-                if (child.SourceSpan.End.Line > line ||
-                    child.SourceSpan.End.Line == line && (child.Next == null || child.Next.SourceSpan.Start.Line > line)
+                if (child.SourceSpan.Start.Line <= line && (child.SourceSpan.End.Line > line ||
+                    child.SourceSpan.End.Line == line && (child.Next == null || child.Next.SourceSpan.Start.Line > line))
                 )
                 {
                     // Preference goes to the previous child when it still spans the line, so a
@@ -233,7 +233,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
 
                 if (child.SourceSpan.Start.Line > line)
                 {
-                    return lastChild?.GetInnerChild(line);
+                    return lastChild == null ? this : lastChild.GetInnerChild(line);
                 }
 
                 lastChild = child;
@@ -276,9 +276,8 @@ namespace IronPythonTypeDerivationEngine.Expressions
                 {
                     UpdateSpan(span);
                     ClearTextCache();
+                    SourceSpan = span;
                 }
-
-                SourceSpan = span;
             }
 
             DoProcessChild(child);
@@ -356,7 +355,18 @@ namespace IronPythonTypeDerivationEngine.Expressions
         {
             // The child is removed and re-added so that the table key follows the new span. This
             // returns false if the child was absent or now overlaps.
-            return Children.TryRemove(child) && Children.TryAdd(span, child);
+            if (!Children.TryRemove(child))
+            {
+                return false;
+            }
+
+            if (Children.TryAdd(span, child))
+            {
+                return true;
+            }
+
+            Children.TryAdd(child.SourceSpan, child);
+            return false;
         }
 
         /// <inheritdoc />
