@@ -120,7 +120,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
         {
             // Incoming positions are moved into the wrapped node's coordinates before the lookup,
             // and the result is wrapped back.
-            var pos = position.Offset(StartLine);
+            var pos = position.Offset(-StartLine);
             var child = WrappedNode.GetChild(pos);
             if (child == null)
                 return null;
@@ -129,14 +129,14 @@ namespace IronPythonTypeDerivationEngine.Expressions
 
         public IContext GetContext(ISourceLocation location, IScope scope, IDocumentNamespace ns, IServiceProvider provider, bool isMember)
         {
-            var loc = location.Offset(StartLine);
+            var loc = location.Offset(-StartLine);
             return WrappedNode.GetContext(loc, scope, ns, provider, isMember);
         }
 
         public INode GetInnerChild(int line)
         {
-            // The line is shifted by adding StartLine, matching position.Offset for locations.
-            int intLine = line + StartLine;
+            // The line is moved into the wrapped node's coordinates by removing StartLine.
+            int intLine = line - StartLine;
             var child = WrappedNode.GetInnerChild(intLine);
             if (child == null)
                 return null;
@@ -145,7 +145,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
 
         public INode GetInnerChild(ISourceLocation position)
         {
-            var pos = position.Offset(StartLine);
+            var pos = position.Offset(-StartLine);
             var child = WrappedNode.GetInnerChild(pos);
             if (child == null)
                 return null;
@@ -164,14 +164,14 @@ namespace IronPythonTypeDerivationEngine.Expressions
 
         public string TextUpTo(ISourceLocation location)
         {
-            var pos = location.Offset(StartLine);
+            var pos = location.Offset(-StartLine);
             string text = WrappedNode.TextUpTo(pos);
             return text;
         }
 
         public bool TryGetPreviousChild(ISourceLocation location, out INode child)
         {
-            var pos = location.Offset(StartLine);
+            var pos = location.Offset(-StartLine);
             bool gotIt = WrappedNode.TryGetPreviousChild(pos, out child);
             // The child is wrapped whenever it is not null, even if the call returned false.
             if (child != null)
