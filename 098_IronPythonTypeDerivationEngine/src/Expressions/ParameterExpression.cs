@@ -52,7 +52,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
 
         public IParsedType GetType(IDocumentNamespace documentNamespace)
         {
-            return DefaultExpression?.GetType(documentNamespace);
+            return _instanceType ?? DefaultExpression?.GetType(documentNamespace);
         }
 
         /// <summary>
