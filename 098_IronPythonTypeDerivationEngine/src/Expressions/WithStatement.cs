@@ -5,7 +5,7 @@ using TypeDerivationContracts.Namespace;
 namespace IronPythonTypeDerivationEngine.Expressions
 {
     /// <summary>
-    /// When a context manager is declared, the first expression fills both it and the variable.
+    /// When a context manager is declared, the first expression fills it and the next fills the variable.
     /// </summary>
     public class WithStatement : StatementListWrapper
     {
@@ -26,6 +26,7 @@ namespace IronPythonTypeDerivationEngine.Expressions
                 if (_hasContextManager && _contextManager == null)
                 {
                     _contextManager = expression;
+                    return;
                 }
 
                 if (_variable == null)
@@ -34,8 +35,8 @@ namespace IronPythonTypeDerivationEngine.Expressions
                 }
             }
 
-            // Expression children also reach the body through this call, including those just
-            // stored as the manager or variable.
+            // Expression children also reach the body through this call, including one just
+            // stored as the variable.
             base.DoProcessChild(child);
         }
     }
