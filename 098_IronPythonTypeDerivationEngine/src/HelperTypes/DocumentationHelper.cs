@@ -196,8 +196,8 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                     names.Add(nameWithDot);
 
                     // Each <...> or [...] group becomes ``1, and then runs of ``1 are meant to
-                    // collapse to ``n (length/3). The second pass matches against the original
-                    // name, not the rewritten one.
+                    // collapse to ``n (length/3). The second pass matches against the rewritten
+                    // name.
                     Match match = Regex.Match(nameWithDot, @"(\<.*?\>|\[.*?\])");
                     while (!string.IsNullOrEmpty(match.Value))
                     {
@@ -205,7 +205,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                         match = match.NextMatch();
                     }
 
-                    match = Regex.Match(name, "(``1)+");
+                    match = Regex.Match(nameWithDot, "(``1)+");
                     while (!string.IsNullOrEmpty(match.Value))
                     {
                         nameWithDot = nameWithDot.Replace(match.Value, "``" + match.Value.Length / 3);
