@@ -29,7 +29,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
         #region Public Static Properties and Fields
 
         /// <summary>
-        /// The order of this array matters: GetCommonBaseType treats the earlier of two entries as
+        /// The order of this array matters: GetCommonBaseType treats the later of two entries as
         /// their common type, and IsNumericType relies on membership only.
         /// </summary>
         public static Type[] NumericTypes { get; } =
@@ -91,7 +91,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
 
             if ( Equals( bType, ModuleManager.Instance.GetPythonStringType() ) )
             {
-                ModuleManager.Instance.GetPythonStringType();
+                return ModuleManager.Instance.GetPythonStringType();
             }
 
             return null;
@@ -146,9 +146,9 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
             if ( indexT1 >= 0 && indexT2 >= 0 )
             {
                 // NumericTypes is ordered from byte up to decimal, so this returns whichever of
-                // the two is listed earlier. For example, int (index 4) and double (index 9) give
-                // int, and byte and long give byte.
-                return indexT1 >= indexT2 ? t2 : t1;
+                // the two is listed later. For example, int (index 4) and double (index 9) give
+                // double, and byte and long give long.
+                return indexT1 >= indexT2 ? t1 : t2;
             }
 
             if ( t1.IsAssignableFrom( t2 ) )
@@ -331,7 +331,8 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                 case IPythonInstance instance when t2 is IPythonInstance instance2:
                     var set = new HashSet<IPythonType>();
                     CollectBaseClasses( instance2.PythonClass, set );
-                    // The set holds only the ancestors of the second class, not the class itself.
+                    set.Add( instance2.PythonClass );
+                    // The set holds the second class and its ancestors.
                     // Equal classes are already caught by the Equals check above.
                     var baseType = GetCommonBaseClass( instance.PythonClass, set, new HashSet<IPythonType>() );
                     return baseType == null ? null : new PythonInstanceType( baseType );
@@ -412,7 +413,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
                             case "int":
                                 return typeof ( int );
                             case "float":
-                                return typeof ( float );
+                                return typeof ( double );
                             case "long":
                                 return typeof ( long );
                         }
