@@ -36,7 +36,7 @@ namespace IronPythonTypeDerivationEngine.HelperTypes
         /// </summary>
         public IEnumerable<TypeTree> GetTypedChildren()
         {
-            return Children.Values.Cast<TypeTree>().Where(c => c != null);
+            return Children.Values.Select(c => c as TypeTree).Where(c => c != null);
         }
 
         protected override bool DoAddValue(IParsedType value, string[] names, int index)
