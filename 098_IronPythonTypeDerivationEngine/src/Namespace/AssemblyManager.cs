@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Xml.Serialization;
 using ScriptFoundation.Services;
 using IronPythonTypeDerivationEngine.Documentation;
@@ -37,7 +38,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 
 		private AssemblyManager() { }
 
-		public static AssemblyManager Instance => _instance ??= new AssemblyManager();
+		public static AssemblyManager Instance => LazyInitializer.EnsureInitialized(ref _instance, () => new AssemblyManager());
 
 		public Assembly? AddAssembly(string name)
 		{
@@ -433,7 +434,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 					
 					if (fileInfo != null)
 					{
-						doc = GetDocumentation(fileInfo);
+						doc = GetDocumentation(fileInfo) ?? doc;
 					}
 				}
 			}
