@@ -150,14 +150,13 @@ namespace IronPythonTypeDerivationEngine.Namespace
                     else
                     {
                         // When loading by the given path fails, the search path is checked for a
-                        // file of that name. The retry passes the reference itself again, not the
-                        // combined path.
+                        // file of that name. The retry loads the file by its combined path.
                         bool found = false;
                         foreach(string path in this.GetSearchPath())
                         {
                             if (path != null && File.Exists(Path.Combine(path, reference)))
                             {
-                                asm = AssemblyManager.Instance.AddAssemblyFromFile(reference);
+                                asm = AssemblyManager.Instance.AddAssemblyFromFile(Path.Combine(path, reference));
                                 if (asm != null)
                                 {
                                     _assemblies.Add(asm);
@@ -831,7 +830,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
         }
 
         /// <summary>
-        /// A plain assignment stops after the first name whose table accepts the span. Only if none
+        /// A plain assignment declares every name whose table accepts the span. Only if none
         /// does are the tuple targets recorded, each with its position, so it can take its own
         /// element type.
         /// </summary>
@@ -839,6 +838,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
             PythonDerivationContracts.Expressions.IAssignmentStatement assignment, 
             Dictionary<string, INonOverlappingSpanTable<ITypeProxy>> variables, IDocumentNamespace ns)
         {
+            bool added = false;
             foreach (string name in assignment.Names)
             {
                 if (name == null)
@@ -852,8 +852,13 @@ namespace IronPythonTypeDerivationEngine.Namespace
 
                 if (table.TryAdd(assignment.SourceSpan, new DocumentNamespace.Declaration(Declaration.DeclarationType.Assign, assignment, ns)))
                 {
-                    return;
+                    added = true;
                 }
+            }
+
+            if (added)
+            {
+                return;
             }
 
             for(int i = 0; i < assignment.TupleNames.Count; i++)
