@@ -132,7 +132,13 @@ namespace IronPythonTypeDerivationEngine.Namespace {
       if (name == null || type == null) {
         return;
       }
-      _hardCasts[name] = new ReflectedInstanceType(type);
+      try {
+        _readerWriterLock.AcquireWriterLock(5000);
+        _hardCasts[name] = new ReflectedInstanceType(type);
+      } catch (ApplicationException) {
+      } finally {
+        _readerWriterLock.ReleaseLock();
+      }
     }
 
 
@@ -255,13 +261,20 @@ namespace IronPythonTypeDerivationEngine.Namespace {
       if (obj == null) {
         return false;
       }
-      // This read of _loadedTypes takes no lock.
-      _loadedTypes.TryGetValue(obj, out var strings);
-      if (strings == null) {
+      // This read of _loadedTypes takes the reader lock.
+      try {
+        _readerWriterLock.AcquireReaderLock(10);
+        _loadedTypes.TryGetValue(obj, out var strings);
+        if (strings == null) {
+          return false;
+        }
+        name = strings.FirstOrDefault();
+        return true;
+      } catch (ApplicationException) {
         return false;
+      } finally {
+        _readerWriterLock.ReleaseLock();
       }
-      name = strings.FirstOrDefault();
-      return true;
     }
 
     public IParsedType ResolveType(string name) {
@@ -336,15 +349,15 @@ namespace IronPythonTypeDerivationEngine.Namespace {
         if (typeInfos == null) {
           return;
         }
-        foreach (var typeInfo in typeInfos) {
+        foreach (var typeInfo in typeInfos.Reverse()) {
           if (typeInfo?.Key == null || !_extensionMethods.TryGetValue(typeInfo.Key, out var infos)) {
             continue;
           }
           foreach (var methodInfo in infos) {
             if (methodInfo != null && methods != null) {
-              // Later entries overwrite earlier ones by method name. With the list from
-              // GetExtensionMethods, a base type or interface method replaces a same-named method
-              // found on a more derived type.
+              // Later entries overwrite earlier ones by method name. The list is walked from its
+              // end, so with the list from GetExtensionMethods a method found on a more derived
+              // type replaces a same-named base type or interface method.
               methods[methodInfo.Name] = new ExtensionMethodPair(typeInfo.Value, methodInfo);
             }
           }
@@ -358,9 +371,9 @@ namespace IronPythonTypeDerivationEngine.Namespace {
     IDictionary<TypeNamespaceKey, HashSet<MethodInfo>> ICollectorNamespace.GetExtensionMethods() {
       try {
         _readerWriterLock.AcquireReaderLock(10);
-        // The live dictionary is returned. Callers that read it after the lock is released see
-        // concurrent updates, and the HashSet values are not thread-safe.
-        return _extensionMethods;
+        // A copy is returned, so callers that read it after the lock is released do not see
+        // concurrent updates.
+        return _extensionMethods.ToDictionary(p => p.Key, p => new HashSet<MethodInfo>(p.Value));
       } catch (ApplicationException) {
         return new Dictionary<TypeNamespaceKey, HashSet<MethodInfo>>();
       } finally {
