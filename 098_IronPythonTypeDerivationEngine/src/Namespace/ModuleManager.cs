@@ -30,7 +30,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
         private static IModuleManager _instance;
 
         private readonly object _classLock = new object();
-        private static Thread _backgroundLoad;
+        private Thread _backgroundLoad;
         private readonly ConcurrentDictionary<string, IParsedType> _builtInTypes;
         private readonly List<INamedTypeProxy> _staticFunctionMembers;
         private ScriptEngine _engine;
@@ -54,8 +54,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                 directory = new DirectoryInfo(path);
             }
 
-            // The thread is static and shared, so constructing another manager, including an inner
-            // one, replaces the thread that Instance and TryGetInstance wait on.
+            // Each manager, including an inner one, owns its background load thread.
             _backgroundLoad = new Thread(() => {
                 DoInitialize(directory);
             });
@@ -73,8 +72,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
                         return new EmptyModuleManager();
                     }
 
-                    // FinishLoad joins the shared static _backgroundLoad thread, so this call
-                    // waits on the most recently constructed manager's load.
+                    // FinishLoad joins this manager's own _backgroundLoad thread.
                     _instance?.FinishLoad();
 
                     return _instance;
@@ -87,7 +85,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
         /// behaves like Instance.
         /// </summary>
         public static IModuleManager TryGetInstance() {
-            if (_backgroundLoad?.IsAlive ?? false) {
+            if ((_instance as ModuleManager)?._backgroundLoad?.IsAlive ?? false) {
                 return null;
             }
 
@@ -173,8 +171,8 @@ namespace IronPythonTypeDerivationEngine.Namespace {
             var defaults = new List<object>();
             if (result.args != null) {
                 foreach (var arg in result.args) {
-                    // Empty or null argument names are dropped before pairing, and null defaults
-                    // are also dropped, which shifts the pairing.
+                    // Empty or null argument names are dropped before pairing; None defaults are
+                    // kept so the pairing stays aligned.
                     if (!string.IsNullOrEmpty(arg)) {
                         args.Add(arg);
                     }
@@ -183,9 +181,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
 
             if (result.defaults != null) {
                 foreach (var def in result.defaults) {
-                    if (def != null) {
-                        defaults.Add(def);
-                    }
+                    defaults.Add(def);
                 }
             }
 
