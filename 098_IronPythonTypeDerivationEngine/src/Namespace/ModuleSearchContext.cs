@@ -24,6 +24,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 		private readonly TaskFactory _importFactory;
 		private readonly object _importLock;
 		private readonly ConcurrentBag<string> _paths;
+		private readonly string[] _orderedPaths;
 		private readonly Dictionary<string, INamedTypeProxy> _proxies;
 		private readonly ScriptEngine _proxyEngine;
 		private readonly object _proxyLock;
@@ -41,6 +42,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 				paths.Add(path);
 			_proxyEngine.SetSearchPaths(paths);
 			_paths = new ConcurrentBag<string>(paths);
+			_orderedPaths = paths.ToArray();
 			_proxyLock = new object();
 			_proxies = new Dictionary<string, INamedTypeProxy>();
 			_importedTypeMap = new Dictionary<Guid, Task<IParsedType>>();
@@ -123,7 +125,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
                         var engine = IronPython.Hosting.Python.CreateEngine() ??
                                      throw new InvalidOperationException();
 
-                        engine.SetSearchPaths(new List<string>(_paths));
+                        engine.SetSearchPaths(new List<string>(_orderedPaths));
 
                         var scope = IronPython.Hosting.Python.ImportModule(engine, fullName);
 
@@ -168,7 +170,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 						var engine = IronPython.Hosting.Python.CreateEngine() ??
 									 throw new InvalidOperationException();
 
-						engine.SetSearchPaths(new List<string>(_paths));
+						engine.SetSearchPaths(new List<string>(_orderedPaths));
 
 						var scope = IronPython.Hosting.Python.ImportModule(engine, fullName);
 
@@ -225,12 +227,19 @@ namespace IronPythonTypeDerivationEngine.Namespace
 
 				// A wait that times out still returns true with a null type, so callers cannot
 				// tell a pending import from a finished one by the return value alone.
-				if (waitTime != null && !t.Wait(waitTime.Value))
-					return true;
+				try
+				{
+					if (waitTime != null && !t.Wait(waitTime.Value))
+						return true;
 
-				// With no wait time given, reading Result blocks until the task completes, while
-				// the import lock is still held.
-				moduleType = t?.Result;
+					// With no wait time given, reading Result blocks until the task completes, while
+					// the import lock is still held.
+					moduleType = t?.Result;
+				}
+				catch (AggregateException)
+				{
+					moduleType = null;
+				}
 				return true;
 			}
 		}
