@@ -223,7 +223,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
 
             // Last resort: a deeper indentation within one line after the previous scope's end is
             // taken as continuing that scope.
-            if (previousScope != null && scopeOffset?.Length > previousScope.Offset?.Length && previousScope.SourceSpan.End.Line - location.Line < 2) {
+            if (previousScope != null && scopeOffset?.Length > previousScope.Offset?.Length && location.Line - previousScope.SourceSpan.End.Line < 2) {
                 return previousScope.GetInnerScope(location, scopeOffset);
             }
 
@@ -280,7 +280,7 @@ namespace IronPythonTypeDerivationEngine.Namespace {
 
             // The range is widened by one neighbour on each side, so the entries bordering the
             // edit are removed as well and can be parsed again.
-            var firstNode = node?.Previous;
+            var firstNode = node?.Previous ?? node;
             var lastNode = nextNode?.Next;
             var firstStatement = statement?.Previous;
             var lastStatement = nextStatement?.Next;
