@@ -94,7 +94,7 @@ namespace IronPythonTypeDerivationEngine.Types
 
                     var parameterType = new ReflectedInstanceType(parameter.ParameterType);
                     _parameters.Add(new PythonParameter(parameter.Name ?? string.Empty,
-                                                        parameter.DefaultValue?.ToString(), parameterType, false, false, false));
+                                                        parameter.DefaultValue is DBNull ? null : parameter.DefaultValue?.ToString(), parameterType, false, false, false));
                 }
 
                 return _parameters;
