@@ -108,9 +108,9 @@ namespace IronPythonTypeDerivationEngine.Types
             {
                 return;
             }
-            // Keeps the last character matched by preSearch, so the return text starts one
-            // character before the return word and is passed to the type lookup in that form.
-            string returnStr = m3.Value.Substring(Regex.Match(doc, preSearch).Value.Length-1);
+            // Skips everything matched by preSearch, so the return text starts at the return
+            // word and is passed to the type lookup in that form.
+            string returnStr = m3.Value.Substring(Regex.Match(doc, preSearch).Value.Length);
             // Searches the whole line, so the name is the first identifier followed by "("
             // anywhere on it. That may not be the function the pattern matched.
             name = Regex.Match(doc, namePattern).Value.Replace("(", string.Empty);
