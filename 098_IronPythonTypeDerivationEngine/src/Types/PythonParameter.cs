@@ -68,7 +68,7 @@ namespace IronPythonTypeDerivationEngine.Types
         /// <summary>
         /// Gets the parameters type as an instance.
         /// </summary>
-        public IParsedType InstanceType => InnerType;
+        public IParsedType InstanceType => InnerType?.ToInstance();
 
         /// <summary>
         /// Gets a value that indicates whether or not this is an optional parameter.
