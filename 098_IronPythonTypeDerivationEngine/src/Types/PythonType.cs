@@ -130,8 +130,8 @@ namespace IronPythonTypeDerivationEngine.Types
 
         /// <summary>
         /// Lookup order is nested classes, then static fields, then instance fields, then
-        /// non-function members of base classes, then functions. The first non-function hit wins,
-        /// and all matching functions are merged.
+        /// non-function members of base classes, then functions. The first non-function hit wins
+        /// unless this class defines a method of that name, and all matching functions are merged.
         /// </summary>
         public IParsedType GetMember(string name, bool isStatic)
         {
@@ -150,10 +150,10 @@ namespace IronPythonTypeDerivationEngine.Types
             // The query is lazy, so base lookups run again for FirstOrDefault and again for
             // OfType.
             IEnumerable<IParsedType> members = BaseClasses.Select(b => b.GetMember(name, isStatic)).Where(m => m != null);
-            // A non-function from any base hides every function of that name, including this
-            // class's own methods.
+            // A non-function from any base hides every base function of that name, unless this
+            // class defines its own method of that name.
             IParsedType intermediate = members.FirstOrDefault(m => !(m is IPythonFunctionBase));
-            if (intermediate != null)
+            if (intermediate != null && !_staticMethods.ContainsKey(name) && (isStatic || !_methods.ContainsKey(name)))
             {
                 return intermediate;
             }
@@ -283,9 +283,8 @@ namespace IronPythonTypeDerivationEngine.Types
             }
             else
             {
-                // Only a PythonInstanceType result survives the cast. Any other common base
-                // becomes a null inner type.
-                fields[name] = new PythonMemberType(name, TypeHelper.GetCommonBaseParsedType(type, member.InnerType) as PythonInstanceType, null, isStatic);
+                // The common base is stored whatever its kind.
+                fields[name] = new PythonMemberType(name, TypeHelper.GetCommonBaseParsedType(type, member.InnerType), null, isStatic);
             }
         }
 
