@@ -23,8 +23,8 @@ namespace IronPythonTypeDerivationEngine.Types
         /// <param name="genericTypeMap">The type map of generic type parameters to their implementation.</param>
         public ReflectedGenericInstanceType(Type type, IDictionary<Type, IParsedType> genericTypeMap) : base(type.GetNonGenericName())
         {
-            // The map is held as given, and Equals compares it entry by entry in enumeration
-            // order.
+            // The map is held as given, and Equals compares it entry by entry by key,
+            // regardless of enumeration order.
             GenericTypeMap = genericTypeMap;
             Type = type;
         }
@@ -77,7 +77,7 @@ namespace IronPythonTypeDerivationEngine.Types
         public override IParsedType Call() => null;
 
         /// <inheritdoc />
-        public bool Equals(ReflectedGenericInstanceType other) => !(other is null) && (ReferenceEquals(this, other) || (base.Equals(other) && GenericTypeMap.SequenceEqual(other.GenericTypeMap) && Type.Equals(other.Type)));
+        public bool Equals(ReflectedGenericInstanceType other) => !(other is null) && (ReferenceEquals(this, other) || (base.Equals(other) && GenericTypeMap.Count == other.GenericTypeMap.Count && GenericTypeMap.All(kv => other.GenericTypeMap.TryGetValue(kv.Key, out IParsedType v) && Equals(kv.Value, v)) && Type.Equals(other.Type)));
 
         /// <inheritdoc />
         public override bool Equals(IParsedType other) => base.Equals(other) && Equals((ReflectedGenericInstanceType)other);
