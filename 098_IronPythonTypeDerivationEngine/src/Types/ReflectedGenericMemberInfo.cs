@@ -303,7 +303,7 @@ namespace IronPythonTypeDerivationEngine.Types
                        TypeHelper.GetScriptName(e.EventHandlerType, GenericTypes),  commentInfo.Remarks);
 
                 case FieldInfo f:
-                    return new FieldDocumentation(name, null,
+                    return new FieldDocumentation(name, commentInfo.Summary,
                         TypeHelper.GetScriptName(f, GenericTypes), commentInfo.Remarks, false, false);
 
                 case MethodBase m:
