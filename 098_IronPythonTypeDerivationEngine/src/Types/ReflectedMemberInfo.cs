@@ -253,7 +253,7 @@ namespace IronPythonTypeDerivationEngine.Types
 					// actual arguments are not known here.
 					if (method.ReturnType.ContainsGenericParameters)
 					{
-						return new ReflectedGenericInstanceType(method.ReturnType, method.ReturnType.GetGenericArguments().ToDictionary<Type, Type, IParsedType>(argType => argType, argType => new ReflectedMemberInfo(typeof(object))));
+						return new ReflectedGenericInstanceType(method.ReturnType, method.ReturnType.GetGenericArguments().ToDictionary<Type, Type, IParsedType>(argType => argType, argType => new ReflectedInstanceType(typeof(object))));
 					}
 					return new ReflectedInstanceType(method.ReturnType);
 				case ConstructorInfo func:
@@ -404,6 +404,9 @@ namespace IronPythonTypeDerivationEngine.Types
 			} else if (MemberInfo is PropertyInfo property)
 			{
 				result = new ReflectedInstanceType(property.PropertyType);
+			} else if (MemberInfo is FieldInfo field)
+			{
+				result = new ReflectedInstanceType(field.FieldType);
 			} else if (MemberInfo.DeclaringType?.IsEnum == true)
 			{
 				result = new ReflectedInstanceType(MemberInfo.DeclaringType);
