@@ -130,12 +130,18 @@ namespace IronPythonTypeDerivationEngine.Types
 
 
         /// <summary>
-        /// Returns only a node's Value, so a name that is just a sub-namespace resolves to null
-        /// even though GetMembers lists it.
+        /// Returns a node's Value, or a nested namespace when the name is just a sub-namespace,
+        /// matching what GetMembers lists.
         /// </summary>
         public override IParsedType ResolveName(IDocumentNamespace ns, string name)
         {
-            return _root.GetChild(name)?.Value;
+            var child = _root.GetChild(name);
+            if (child == null)
+            {
+                return null;
+            }
+
+            return child.Value ?? (child is TypeTree tree ? new ReflectedNamespace(tree) : null);
         }
 
 
