@@ -1298,12 +1298,11 @@ namespace IronPythonTypeDerivationEngine.Walkers
 					}
 				}
 
-				// If AddExpression throws and the error is fixed rather than rethrown, CurrentNode
-				// is not restored by this block. The walker then keeps pointing at the inner node.
+				// CurrentNode is restored in the finally, whether AddExpression succeeds, its error
+				// is fixed, or the error is rethrown.
 				try
 				{
 					if (_oldNode == null || _oldNode is IScopedStatement) _walker.CurrentScope.AddExpression(_newNode);
-					_walker.CurrentNode = _oldNode;
 				}
 				catch (SpanOverlapWrapperException spanEx)
 				{
@@ -1315,6 +1314,10 @@ namespace IronPythonTypeDerivationEngine.Walkers
 					{
 						throw;
 					}
+				}
+				finally
+				{
+					_walker.CurrentNode = _oldNode;
 				}
 			}
 		}
