@@ -608,13 +608,13 @@ internal partial class PmiDimensionHelper
                     Point3D currentPoint = transform * originPoint;
                     ILine axis = cylinder.Axis;
                     Point3D projPoint = axis.ProjectPoint(currentPoint).Point;
-                    // The direction runs from the origin toward the axis. Start is foot + r·dir,
-                    // on the far side of the cylinder. End is foot − r·dir, on the side facing the
-                    // origin. For r = 5 the two points are 10 apart, through the axis.
+                    // The direction runs from the origin toward the axis. Start is the foot on
+                    // the axis. End is foot − r·dir, on the side facing the
+                    // origin. For r = 5 the two points are 5 apart.
                     Direction dir = new Direction(currentPoint, projPoint);
                     Direction radiusDir = dir;
                     Vector vector = cylinder.Radius * radiusDir;
-                    Point3D leaderPoint = projPoint + vector;
+                    Point3D leaderPoint = projPoint;
                     Vector vector2 = cylinder.Radius * radiusDir;
                     Point3D leadePoint = projPoint - vector2;
                     Point3D changedPoint = transform.Inverse * leaderPoint;
