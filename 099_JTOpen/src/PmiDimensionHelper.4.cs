@@ -271,7 +271,7 @@ internal partial class PmiDimensionHelper
 
         annotationPlaneTransform = Matrix.CreateTransformToFrame(annotationPlane.Frame);
         Direction annotationPlaneAxis = annotationPlane.DirZ;
-        // With RemoveText set, a single cone face marks the dimension invalid. Two parallel planar
+        // With RemoveText set, a single cone face marks the dimension invalid. Two non-parallel planar
         // faces turn it into an angular dimension and end the method, so no diameter adjustment
         // follows.
         if (dimension.RemoveText)
@@ -303,7 +303,7 @@ internal partial class PmiDimensionHelper
                     {
                         Direction secondPlaneZ = secondPlane.DirZ;
                         Direction firstPlaneZ = firstPlane.DirZ;
-                        if (firstPlaneZ.IsParallelTo(secondPlaneZ))
+                        if (!firstPlaneZ.IsParallelTo(secondPlaneZ))
                         {
                             dimension.DimensionType = DimensionType.AngularMinor;
                             return;
