@@ -221,7 +221,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool DebugAssert([MarshalAs(UnmanagedType.U1)] bool val)
     {
-        OblaLio.Debug.Assert(false);
+        OblaLio.Debug.Assert(val);
         return val;
     }
     [return: MarshalAs(UnmanagedType.U1)]
