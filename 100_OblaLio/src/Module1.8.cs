@@ -578,10 +578,15 @@ internal partial class Module1
     internal static unsafe NativeLayouts.TriangleNodeRef* MoveAssignTriangleOwner(NativeLayouts.TriangleNodeRef* _Left, NativeLayouts.TriangleNodeRef* _Right)
     {
         // The triangle pointer moves from _Right to _Left and _Right is nulled. Whatever _Left
-        // held before is overwritten without being freed.
+        // held before is deleted after the new pointer is stored.
         an.__l2.Triangle* ptr = *(an.__l2.Triangle**)_Right;
         *(an.__l2.Triangle**)_Right = null;
+        an.__l2.Triangle* old = *(an.__l2.Triangle**)_Left;
         *(an.__l2.Triangle**)_Left = ptr;
+        if (old != null)
+        {
+            delete(old, 40uL);
+        }
         return _Left;
     }
 
