@@ -350,6 +350,7 @@ namespace OblaLio
       ConnectedMesh connectedMesh = (ConnectedMesh) null;
       IntPtr hglobalAnsi = Marshal.StringToHGlobalAnsi(filename);
       ConnectedMeshInternal* connectedMeshInternal = Module1.LoadOpenVDBInternal((sbyte*) ((void*) hglobalAnsi), progressTracker);
+      Marshal.FreeHGlobal(hglobalAnsi);
       if (connectedMeshInternal != null)
         connectedMesh = new ConnectedMesh(connectedMeshInternal);
       return connectedMesh;
@@ -363,7 +364,9 @@ namespace OblaLio
       // The voxel side is the bounding-box diameter divided into 160 steps; for example, a
       // diameter of 320 gives voxels of side 2.
       float voxelSide = (float) boundingBox.Diameter / 160f;
-      return Module1.SaveOpenVDBInternal((sbyte*) voidPointer, this.m_ptMesh, voxelSide);
+      bool saved = Module1.SaveOpenVDBInternal((sbyte*) voidPointer, this.m_ptMesh, voxelSide);
+      Marshal.FreeHGlobal(hglobalAnsi);
+      return saved;
     }
 
     public unsafe ConnectedMesh CollapseShortEdges(double edgeLength)
