@@ -97,11 +97,17 @@ namespace OblaLio
         /// <inheritdoc />
         public bool Equals(CheckMessage other)
         {
+            if (ReferenceEquals(null, other)) return false;
             // Only the ID, topology level, type and entity keys decide equality; the message
             // texts, error position and modeler object are ignored.
             if (this.MessageID != other.MessageID || this.MessageTopoLevel != other.MessageTopoLevel || this.MessageType != other.MessageType)
             {
                 return false;
+            }
+
+            if (this.modelerEntities == null || other.modelerEntities == null)
+            {
+                return this.modelerEntities == null && other.modelerEntities == null;
             }
 
             if (this.ModelerEntities.Count != other.ModelerEntities.Count)
@@ -144,7 +150,16 @@ namespace OblaLio
             // ^ 3 = 158400.
             unchecked
             {
-                return (((((this.modelerEntities != null ? this.modelerEntities.GetHashCode() : 0) * 397) ^ (int)this.type) * 397) ^ (int)this.messageID) * 397 ^ (int)this.topoLevel;
+                int entitiesHash = 0;
+                if (this.modelerEntities != null)
+                {
+                    foreach (ITopology entity in this.modelerEntities)
+                    {
+                        entitiesHash = (entitiesHash * 397) ^ entity.Key.GetHashCode();
+                    }
+                }
+
+                return ((((entitiesHash * 397) ^ (int)this.type) * 397) ^ (int)this.messageID) * 397 ^ (int)this.topoLevel;
             }
         }
 
