@@ -173,7 +173,7 @@ namespace OblaLio.Geometry
                 {
                     array2 = new double[]
 					{
-						AngleHelper.ClampMin(Math.Atan2(num2, num), 0.0)
+						AngleHelper.ClampMin(Math.Atan2(-num2 * num3, -num * num3), 0.0)
 					};
                 }
                 else
