@@ -749,9 +749,9 @@ namespace OblaLio.Geometry
             public Vector Derivative => !isReversed ? singleEvaluation.Derivative : -singleEvaluation.Derivative;
 
             /// <summary>
-            /// The second derivative is negated here together with the first.
+            /// The second derivative keeps its sign, because reversing the parameter does not change it.
             /// </summary>
-            public Vector Derivative2 => !isReversed ? singleEvaluation.Derivative2 : -singleEvaluation.Derivative2;
+            public Vector Derivative2 => singleEvaluation.Derivative2;
 
             public double Curvature => singleEvaluation.Curvature;
         }
