@@ -334,9 +334,11 @@ namespace OblaLio.Geometry
                     double altstart = flippedCircleFillet.ProjectPoint(start.Point).Param;
                     double altend = flippedCircleFillet.ProjectPoint(end.Point).Param;
 
-                    // ClampMin keeps the interval from being reversed when the projected end
-                    // parameter comes out below the start.
-                    fillet = new TrimmedCurve(flippedCircleFillet, new Interval(altstart, altend.ClampMin(altstart)));
+                    // A full turn is added when the projected end parameter comes out below the
+                    // start, so the interval is not reversed.
+                    if (altend < altstart)
+                        altend += 2 * Math.PI;
+                    fillet = new TrimmedCurve(flippedCircleFillet, new Interval(altstart, altend));
 
                     // The flipped circle reverses the tangent direction at both ends, so both dot
                     // products change sign to match.
