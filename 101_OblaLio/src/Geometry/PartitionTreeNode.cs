@@ -377,7 +377,7 @@ namespace OblaLio.Geometry {
 
                                 // test is not null-checked here. This point is only reached when
                                 // the first pass queued items, which requires a non-null test.
-                                if(!checkedList.Contains(index) && !uncheckedList.Contains(index) && test(new Pair<int, int>(i, index))) {
+                                if(!checkedList.Contains(index) && !uncheckedList.Contains(index) && ordered.BinarySearch(index) < 0 && test(new Pair<int, int>(i, index))) {
                                     uncheckedList.Add(index);
                                 }
                             }
