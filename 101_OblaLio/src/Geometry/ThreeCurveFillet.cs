@@ -148,8 +148,8 @@ namespace OblaLio.Geometry
         }
         else
         {
-          endCurvePoint = curve1point.Curve.ProjectPoint(start);
-          startCurvePoint = curve2point.Curve.ProjectPoint(end);
+          startCurvePoint = curve1point.Curve.ProjectPoint(end);
+          endCurvePoint = curve2point.Curve.ProjectPoint(start);
         }
         
         // FilletHelper.Fillet is assumed to return a circular arc. The cast throws if it does not.
@@ -166,10 +166,10 @@ namespace OblaLio.Geometry
 
         int sign1 = Vector.Dot(
           Vector.Cross(plane.DirZ, startCurvePoint.Tangent),
-          end - start) > 0 ? 1 : -1;
+          endCurvePoint.Point - startCurvePoint.Point) > 0 ? 1 : -1;
         int sign2 = Vector.Dot(
           Vector.Cross(plane.DirZ, endCurvePoint.Tangent),
-          start - end) > 0 ? 1 : -1;
+          startCurvePoint.Point - endCurvePoint.Point) > 0 ? 1 : -1;
 
         NewtonResult result = Newton.Solve(new Fillet2DMoveHelper(
           curve1point.Curve, sign1,
