@@ -27,11 +27,11 @@ namespace OblaLio.Geometry
                 if (target is IHasSurface)
                 {
                     ICollection<ISurfaceCurveIntPoint> intersections = null;
+                    var surfaceTransform = Matrix.Identity;
                     if (target is ITrimmedSurface trimmedSurface1)
                     {
                         var s = trimmedSurface1;
                         var curve = trimmedCurve;
-                        var surfaceTransform = Matrix.Identity;
                         if (s is TransformedFace transfromedFace)
                         {
                             surfaceTransform = transfromedFace.Transform;
@@ -114,15 +114,16 @@ namespace OblaLio.Geometry
                     double closestDistance = 0;
                     foreach (var intersection in intersections)
                     {
-                        // This is a signed parameter difference, not an absolute one, so the hit
-                        // with the lowest parameter relative to the end wins. For example, with
-                        // the end at param 2 and hits at 1 and 5, the distances are -1 and 3 and
-                        // the hit at 1 is kept.
-                        var distance = intersection.Second.Param - paramPoint.Param;
+                        // This is an absolute parameter difference, so the hit nearest the end in
+                        // parameter wins. For example, with the end at param 2 and hits at 1 and
+                        // 5, the distances are 1 and 3 and the hit at 1 is kept.
+                        var distance = Math.Abs(intersection.Second.Param - paramPoint.Param);
 
                         if (closestPoint == null || Accuracy.CompareDoubles(distance, closestDistance) == -1)
                         {
-                            closestPoint = intersection.Point;
+                            closestPoint = surfaceTransform.IsIdentity
+                                ? intersection.Point
+                                : new ParamPoint(trimmedCurve, intersection.Second.Param).Point;
                             closestDistance = distance;
                         }
                     }
