@@ -88,7 +88,7 @@ namespace OblaLio.Geometry
 
 			public CurveParameters<TLabel> Clone()
 			{
-				return new CurveParameters<TLabel>(startParameters, endParameters);
+				return new CurveParameters<TLabel>(startParameters.Clone(), endParameters.Clone());
 			}
 		}
 
@@ -1221,6 +1221,10 @@ namespace OblaLio.Geometry
 					ICurve curve = trimmedCurve1.Curve;
 					double from = curve.ProjectPoint(trimmedCurve2.StartPoint).Param;
 					double to = curve.ProjectPoint(trimmedCurve2.EndPoint).Param;
+					if (comparison == GeometryComparison.OppositeSense)
+					{
+						Variables.Swap(ref from, ref to);
+					}
 					intervalStart = parameterization.CreateInterval(from, to);
 					intervalEnd = Interval.Empty;
 				}
@@ -1284,6 +1288,7 @@ namespace OblaLio.Geometry
 					else if (Vector.Dot(projectedStart.Tangent, secondStart.Tangent) < 0.0)
 					{
 						Variables.Swap(ref startParam, ref endParam);
+						Variables.Swap(ref startOnCurve, ref endOnCurve);
 					}
 				}
 				else if (endOnCurve)
@@ -1295,6 +1300,7 @@ namespace OblaLio.Geometry
 					else if (Vector.Dot(projectedEnd.Tangent, secondEnd.Tangent) < 0.0)
 					{
 						Variables.Swap(ref startParam, ref endParam);
+						Variables.Swap(ref startOnCurve, ref endOnCurve);
 					}
 				}
 				intervalEnd = Interval.Empty;
@@ -1448,7 +1454,7 @@ namespace OblaLio.Geometry
 			if (track is OblaLio.TransformedEdge masterEdge)
 			{
 				ray = ray.CreateTransformedCopy(masterEdge.Transform.Inverse);
-				return TryGetParamOnTrack(masterEdge.Master, ray, out param, out distance, getAll: false);
+				return TryGetParamOnTrack(masterEdge.Master, ray, out param, out distance, getAll: getAll);
 			}
 			if (!OblaLio.Modeler.DefaultModeler.IsAcis)
 			{
