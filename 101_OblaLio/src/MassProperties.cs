@@ -702,7 +702,7 @@ namespace OblaLio
         {
             // Moments are not requested here, so this mass has an amount and a centre but no axes
             // or moments.
-            this.massProperties = density * volumeOrAreaProperties;
+            this.massProperties = volumeOrAreaProperties == null ? null : density * volumeOrAreaProperties;
         }
 
         /// <summary>
@@ -713,7 +713,7 @@ namespace OblaLio
         /// <param name="density">the density of the body to create</param>
         public MassProperties(IBody body, bool calculateMoments, double density) : this(body, calculateMoments)
         {
-            this.massProperties = density * volumeOrAreaProperties;
+            this.massProperties = volumeOrAreaProperties == null ? null : density * volumeOrAreaProperties;
         }
 
         /// <summary>
