@@ -131,7 +131,7 @@ namespace OblaLio.Modeler
 
 		/// <summary>
 		/// Turning intermittent off resets the settings to -1/false; turning it on only flips
-		/// nothing here, so callers must set the flag themselves.
+		/// the flag.
 		/// </summary>
 		public void SetIsIntermittent(bool b)
 		{
@@ -147,6 +147,7 @@ namespace OblaLio.Modeler
 				IsIntermittent = false;
 				return;
 			}
+			IsIntermittent = true;
 		}
 
 		private sealed class AWeldDataEqualityComparer : IEqualityComparer<AWeldData>
