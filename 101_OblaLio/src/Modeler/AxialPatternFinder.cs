@@ -100,12 +100,12 @@ namespace OblaLio.Modeler
         }
 
         /// <summary>
-        /// Accepts only transforms that keep the axis direction and keep the axis origin on the
-        /// axis.
+        /// Accepts only transforms that keep the axis direction and keep the axis origin fixed,
+        /// so there is no shift along the axis.
         /// </summary>
         internal override bool TransformIsSuitable(Matrix trans)
         {
-            return trans * axis.Direction == axis.Direction && axis.ContainsPoint(trans * axis.Origin);
+            return trans * axis.Direction == axis.Direction && trans * axis.Origin == axis.Origin;
         }
 
         protected override double GetTransformScore(Matrix trans)
