@@ -177,8 +177,8 @@ namespace OblaLio.Modeler {
 					bool? isFirstReversed;
 					curve.Add(members[0], out isFirstReversed);
 					// A first piece that reports any direction marks the result as not reversed,
-					// unless a later attach sets it to true.
-					if (isFirstReversed.HasValue) {
+					// unless an attach has set or later sets it to true.
+					if (isFirstReversed.HasValue && isReversed != true) {
 						isReversed = false;
 					}
 					curves.Add(curve);
