@@ -593,10 +593,9 @@ namespace OblaLio.Modeler {
           if( fillets.Contains( faceWantToAdd ) )
             continue;
 
-          // This is an exact runtime type compare against an interface type. A concrete surface
-          // object never has an interface as its exact type, so this check skips the neighbour
-          // unless that equality holds.
-          if( !faceWantToAdd.Surface.GetType().Equals( typeof( IModelerSurface ) ) )
+          // This checks whether the neighbour's surface implements IModelerSurface, and skips the
+          // neighbour when it does not.
+          if( !( faceWantToAdd.Surface is IModelerSurface ) )
             continue;
 
           bool isBorderFaceSmooth = true;
@@ -604,9 +603,9 @@ namespace OblaLio.Modeler {
             // A cylinder fillet's straight common edges and a torus fillet's circular ones are
             // skipped. Any other common edge marks the border as not smooth. A neighbour with no
             // common edges counts as smooth.
-            if( fillet.Surface.GetType().Equals( typeof( ICylinder ) ) && item.IsGeometry<ILine>() )
+            if( fillet.Surface is ICylinder && item.IsGeometry<ILine>() )
               continue;
-            if( fillet.Surface.GetType().Equals( typeof( ITorus ) ) && item.IsGeometry<ICircle>() )
+            if( fillet.Surface is ITorus && item.IsGeometry<ICircle>() )
               continue;
 
             isBorderFaceSmooth = false;
