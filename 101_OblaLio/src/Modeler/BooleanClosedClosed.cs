@@ -264,10 +264,10 @@ namespace OblaLio.Modeler
 
             //faces from doubleside body that are inside the tool and either outside the target
             //or inside the target
-            List<IFace> facesInsideToolButOutsideTarget = new List<IFace>(singleSidedBothOutsideTarget.Count);
-            // This second pass reads the same singly-sided, both-outside set as the first pass,
-            // but keeps the faces classified as outside.
-            foreach (IFace face in singleSidedBothOutsideTarget)
+            List<IFace> facesInsideToolButOutsideTarget = new List<IFace>(doubleSidedBothInsideTarget.Count);
+            // This second pass reads the doubly-sided, both-inside set and keeps the faces
+            // classified as outside.
+            foreach (IFace face in doubleSidedBothInsideTarget)
             {
                 if (newOutside.Contains(face))
                 {
