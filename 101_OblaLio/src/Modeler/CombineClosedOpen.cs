@@ -152,6 +152,7 @@ namespace OblaLio.Modeler
                     // below does not see them.
                     resultFaces.RemoveRange(group.GroupFaces);
                     insideFaces.RemoveRange(group.GroupFaces);
+                    outsideFaces.RemoveRange(group.GroupFaces);
                 }
                 if (!CombineHelper.DeleteBodyGroups(targetBody, laminarGroups, tracker))
                     return false;
