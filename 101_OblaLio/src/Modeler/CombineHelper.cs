@@ -1558,6 +1558,9 @@ namespace OblaLio.Modeler
                     return false;
                 }
 
+                faces = new List<IFace>(targetBody.Faces.Count);
+                faces.AddRange(targetBody.Faces);
+                groupList = ListManifoldConnectedGroups(faces);
                 IList<BodyVolume> volumeList;
                 var result = FindBodyVolumes(targetBody, groupList, out volumeList);
                 foreach (var volume in volumeList)
@@ -2252,8 +2255,9 @@ namespace OblaLio.Modeler
 
         /// <summary>
         /// True when the transform keeps a plane or cylinder on itself. For a plane, a rotation
-        /// must be about its normal and a translation must lie within it. For a cylinder, only a
-        /// zero or axial translation passes. Other surface types give false.
+        /// must be about its normal and a translation must lie within it. For a cylinder, a
+        /// rotation must be about its axis, and otherwise only a zero or axial translation passes.
+        /// Other surface types give false.
         /// </summary>
         public static bool IsTransformationAlongSurface(Matrix matrix, ISurface surface)
         {
@@ -2278,9 +2282,9 @@ namespace OblaLio.Modeler
             {
                 return false;
             }
-            if (isRotation && GeometryComparisonHelper.CoincidentForms(line, shaftSurface.Axis))
+            if (isRotation)
             {
-                return false;
+                return GeometryComparisonHelper.CoincidentForms(line, shaftSurface.Axis);
             }
 
             if (matrix.Translation.Direction.IsZero ||
