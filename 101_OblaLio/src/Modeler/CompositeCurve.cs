@@ -1134,7 +1134,7 @@ namespace OblaLio.Modeler
         startParam = maxParam;
         if (length > maxParam - Accuracy.DoubleAccuracy)
         {
-          endParam = length - startParam;
+          endParam = startParam + length;
           return true;
         }
       }
@@ -1466,6 +1466,8 @@ namespace OblaLio.Modeler
             newToolCurves.Add(TrimmedCurve.ReverseTrimmedCurve(tc));
           }
           toolCurves = newToolCurves;
+          toolCurve = new CompositeCurve(toolCurve.vertexTol);
+          toolCurve.trimmedCurves = newToolCurves;
         }
         bool success = false;
         if (isClosed)
