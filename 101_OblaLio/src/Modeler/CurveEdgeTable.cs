@@ -687,6 +687,11 @@ namespace OblaLio.Modeler
                     // which TryCreate would reject.
                     if (k == j && param.IsPeriodic)
                         v2 = v1 + param.Range.Span;
+                    else if (k == j && (param.ClampedEqualParameters(v1, interval.Start) || param.ClampedEqualParameters(v1, interval.End)))
+                    {
+                        v1 = interval.Start;
+                        v2 = interval.End;
+                    }
                     if (ProtoEdge.TryCreate(trimmedCurve, i, v1, v2, false, out var protoEdge))
                     {
                         ITrimmedCurve trimEdgeCurve = protoEdge.EdgeTrimmedCurve;
