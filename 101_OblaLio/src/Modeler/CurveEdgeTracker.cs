@@ -37,10 +37,11 @@ namespace OblaLio.Modeler
 
 		private void Initialize()
 		{
-			// deletedEdges and copyEdges are not cleared here, so entries carry over into the next
-			// run.
+			// All pending events are cleared here, so no entries carry over into the next run.
 			canceled = false;
 			createdEdges.Clear();
+			deletedEdges.Clear();
+			copyEdges.Clear();
 			splitEdges.Clear();
 			mergedEdges.Clear();
 		}
@@ -168,13 +169,13 @@ namespace OblaLio.Modeler
 		{
 			while (true)
 			{
-				foreach (IEdge newEdge in copyEdges.Values)
+				foreach (KeyValuePair<IEdge, ICollection<IEdge>> pair in copyEdges)
 				{
-					// Looks up curves for the new edge, not the old one, so a copy is picked up
-					// only if that new edge is already mapped.
-					foreach (ITrimmedCurve trimmedCurve in FindAllCurvesForEdge(newEdge))
+					// Looks up curves for the old edge, so each copy is mapped to the original's
+					// curves.
+					foreach (ITrimmedCurve trimmedCurve in FindAllCurvesForEdge(pair.Key))
 					{
-						curvesToEdges.Add(trimmedCurve, newEdge);
+						curvesToEdges.AddRange(trimmedCurve, pair.Value);
 					}
 				}
 				return;
@@ -227,8 +228,7 @@ namespace OblaLio.Modeler
 				ProcessSplitEdges();
 				ProcessMergedEdges();
 
-				// count lets the scan stop early once every deleted edge has been removed from
-				// some curve.
+				// count lets the scan be skipped when no edge was deleted.
 				int count = deletedEdges.Count;
 				if (count > 0)
 				{
@@ -243,13 +243,7 @@ namespace OblaLio.Modeler
 								if (deletedEdges.Contains(edge))
 								{
 									copyEdges.Remove(edge);
-									// Each deleted edge is removed from the first curve that holds
-									// it only; other curves mapping the same edge keep it.
-									deletedEdges.Remove(edge);
-									if (--count < 1)
-									{
-										break;
-									}
+									// Each deleted edge is removed from every curve that holds it.
 								}
 							}
 						}
