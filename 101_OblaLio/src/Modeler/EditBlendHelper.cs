@@ -28,7 +28,8 @@ namespace OblaLio.Modeler
             {
                 IParameterization parOrtho = (uOrV == UorV.V) ? face.ParameterizationV : face.ParameterizationU;
                 var uvBox = face.BoxUV;
-                IsValidParameter(parOrtho, parOrtho.Range, ref param);
+                if (!IsValidParameter(parOrtho, parOrtho.Range, ref param))
+                    return null;
                 ITrimmedCurve curve = GetCurve(face, uvBox, uOrV, param);
                 if (!CheckValidCurve(face, curve))
                     return null;
