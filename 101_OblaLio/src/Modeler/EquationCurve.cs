@@ -38,9 +38,9 @@ namespace OblaLio.Modeler
             info.AddValue("parameters", this.parameters);
             info.AddValue("transform", this.transform);
 
-            // The spline approximation must already exist here, since it is dereferenced without a
-            // check; the saved stream holds its B-spline data, not the equation's evaluators.
-            BSplineData splineAppDef = this._splineApproxCurve.GetBSplineData();
+            // The saved stream holds the spline approximation's B-spline data, not the equation's
+            // evaluators.
+            BSplineData splineAppDef = this._splineApproxCurve != null ? this._splineApproxCurve.GetBSplineData() : null;
             // A curve with no spline data still writes every spline key, so the reader always
             // finds them present.
             if (splineAppDef == null)
@@ -118,9 +118,12 @@ namespace OblaLio.Modeler
         public EquationCurve(IEquationCurve other, bool? reversed = null)
         {
             this.equationCache = other.GetEquationCache();
-            // The new interval is the negated, swapped range of the source; for a source range of
-            // [0, 2] it becomes [-2, 0].
-            this.interval = new Interval((other as IHasCurve).Parameterization.Range.End * -1, (other as IHasCurve).Parameterization.Range.Start * -1);
+            // When reversing, the new interval is the negated, swapped range of the source; for a
+            // source range of [0, 2] it becomes [-2, 0]. Otherwise the source range is kept.
+            if (reversed == true)
+                this.interval = new Interval((other as IHasCurve).Parameterization.Range.End * -1, (other as IHasCurve).Parameterization.Range.Start * -1);
+            else
+                this.interval = (other as IHasCurve).Parameterization.Range;
 
             this.transform = other.GetTransform();
             // A null reversed keeps the source direction, true flips it, and false keeps it as
