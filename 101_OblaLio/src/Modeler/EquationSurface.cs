@@ -223,8 +223,10 @@ namespace OblaLio.Modeler
 			if (other == null)
 				return GeometryComparison.Different;
 
-			// Equality is judged by the approximations, so two surfaces that both lack one throw
-			// NullReferenceException here.
+			// Equality is judged by the approximations; a surface lacking one is judged different.
+			if (this.SplineApproxSurface == null || other.SplineApproxSurface == null)
+				return GeometryComparison.Different;
+
 			return this.SplineApproxSurface.Surface.CompareTo(other.SplineApproxSurface.Surface);
 		}
 
@@ -276,13 +278,14 @@ namespace OblaLio.Modeler
 
 		public bool ContainsPoint(Point3D point)
 		{
-			// Delegates to the approximation, which must exist.
-			return SplineApproxSurface.ContainsPoint(point);
+			// Delegates to the approximation; without one no point is contained.
+			return SplineApproxSurface != null && SplineApproxSurface.ContainsPoint(point);
 		}
 
 		Point3D ISpatial.ProjectPoint(Point3D point)
 		{
-			return ((IHasSurface)SplineApproxSurface).ProjectPoint(point).Point;
+			ISurfaceEvaluation eval = ProjectPoint(point);
+			return eval != null ? eval.Point : point;
 		}
 
 		#endregion
@@ -378,8 +381,7 @@ namespace OblaLio.Modeler
 
 		public SurfaceType SurfaceType
 		{
-			// This getter reads itself, so any access recurses until the stack overflows.
-			get { return this.SurfaceType; }
+			get { return SurfaceType.Modeler; }
 		}
 
 		public bool IsAnalytic
