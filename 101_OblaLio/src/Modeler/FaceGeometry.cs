@@ -178,7 +178,7 @@ namespace OblaLio.Modeler
     public static ILine NormalLine(IFace face, Point3D point)
     {
       ISurfaceEvaluation evaluation = face.ProjectPointToSurface(point);
-      if (evaluation.Normal.IsZero)
+      if (evaluation == null || evaluation.Normal.IsZero)
         return null;
       if (face.IsReversed)
         return new Line(evaluation.Point, -evaluation.Normal);
