@@ -170,10 +170,11 @@ namespace OblaLio.Modeler
       else if (sharedNeighbors.Count > 1)
       {
         // With several shared neighbours, the answer is kept only when exactly one candidate
-        // passes; once isCommon turns false it stays false for every later candidate.
+        // passes; each candidate is tested on its own.
         List<IFace> candidates = new List<IFace>();
         foreach (IFace sharedNeighbor in sharedNeighbors)
         {
+          isCommon = true;
           foreach (IFace face in faces)
           {
             if (face == sharedNeighbor)
@@ -729,18 +730,18 @@ namespace OblaLio.Modeler
       double minAbsCur = double.PositiveInfinity, maxAbsCur = double.NegativeInfinity;
       int absMinCvaurIndex = -1, absMaxCvaurIndex = -1;
 
-      // The smallest minimum curvature and the largest maximum curvature are searched
-      // independently, so the two indices may point to different points.
+      // The smallest absolute minimum curvature and the largest absolute maximum curvature are
+      // searched independently, so the two indices may point to different points.
       for (int i = 0; i < minCurvatures.Count; i++)
       {
-        double curAbs = minCurvatures[i].First;
+        double curAbs = Math.Abs(minCurvatures[i].First);
         if (curAbs < minAbsCur)
         {
           minAbsCur = curAbs;
           absMinCvaurIndex = i;
         }
 
-        double curAb = maxCurvatures[i].First;
+        double curAb = Math.Abs(maxCurvatures[i].First);
         if (curAb > maxAbsCur)
         {
           maxAbsCur = curAb;
@@ -815,7 +816,7 @@ namespace OblaLio.Modeler
       for (int i = 0; i < minCurvatures.Count; i++)
       {
         //  check min curvature
-        if (double.IsInfinity(minCurvatures[i].First))
+        if (minModulusCurvatureIndex >= 0 && double.IsInfinity(minCurvatures[i].First))
         {
           Pair<double, Direction> tempVal = minCurvatures[i];
           tempVal.First = Math.Sign(minCurvatures[i].First)
@@ -823,7 +824,7 @@ namespace OblaLio.Modeler
           minCurvatures[i] = tempVal;
         }
         //  check max curvature
-        if (double.IsInfinity(maxCurvatures[i].First) || maxCurvatures[i].First.Equals(double.MaxValue))
+        if (maxModulusCurvatureIndex >= 0 && (double.IsInfinity(maxCurvatures[i].First) || maxCurvatures[i].First.Equals(double.MaxValue)))
         {
           Pair<double, Direction> tempVal = maxCurvatures[i];
           tempVal.First = Math.Sign(maxCurvatures[i].First)
