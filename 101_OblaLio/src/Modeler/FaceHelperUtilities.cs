@@ -309,11 +309,11 @@ namespace OblaLio.Modeler
                 // directions for comparing the grid orientation with the face normal.
                 for (var i = 0; !isNonZeroByU && i < pointsAll.Count - 1; i++)
                 {
-                    for (var j = 0; !isNonZeroByU && j < pointsAll[i].Count; j++)
+                    for (var j = 0; !isNonZeroByU && j < pointsAll[i].Count && j < pointsAll[i + 1].Count; j++)
                     {
                         start = pointsAll[i][j].First;
-                        // This indexes row i+1 at the same j and assumes the adjacent rows are at
-                        // least that long. The skip filter above can make them shorter.
+                        // This indexes row i+1 at the same j, so j stays within both rows because
+                        // the skip filter above can make them shorter.
                         directionU = new Vector(start, pointsAll[i + 1][j].First);
                         if (directionU.MagnitudeSquared > Accuracy.LengthAccuracySquared)
                         {
@@ -393,10 +393,10 @@ namespace OblaLio.Modeler
 
                 for (var u = 0; !isNonZeroByU && u < uQuantWithStart - 1; u++)
                 {
-                    for (var v = 0; !isNonZeroByU && v < vQuantWithStart; v++)
+                    for (var v = 0; !isNonZeroByU && v < pointsInside[u].Count && v < pointsInside[u + 1].Count; v++)
                     {
-                        // Indexing by the full grid size assumes every row kept all of its points,
-                        // meaning that every sample lay inside the face.
+                        // Indexing stays within both rows, since a row keeps only the samples that
+                        // lay inside the face.
                         start = pointsInside[u][v];
                         directionU = new Vector(start, pointsInside[u + 1][v]);
                         if (directionU.MagnitudeSquared > Accuracy.LengthAccuracySquared)
@@ -411,7 +411,7 @@ namespace OblaLio.Modeler
                     isNonZeroByU = false;
                     for (var u = 0; !isNonZeroByU && u < uQuantWithStart; u++)
                     {
-                        for (var v = 0; !isNonZeroByU && v < vQuantWithStart - 1; v++)
+                        for (var v = 0; !isNonZeroByU && v < pointsInside[u].Count - 1; v++)
                         {
                             end = pointsInside[u][v];
                             directionV = new Vector(end, pointsInside[u][v + 1]);
@@ -424,9 +424,8 @@ namespace OblaLio.Modeler
                     if (isNonZeroByU)
                     {
                         faceNormal = FaceGeometry.Normal(face, new Point3D(0.5 * (start.X + end.X), 0.5 * (start.Y + end.Y), 0.5 * (start.Z + end.Z)));
-                        // Unlike the outside-points branch, this branch checks only the case where
-                        // the face is not reversed.
-                        if (Vector.Dot(Vector.Cross(directionU, directionV), faceNormal) < 0 && !face.IsReversed)
+                        // As in the outside-points branch, IsReversed is taken into account.
+                        if ((Vector.Dot(Vector.Cross(directionU, directionV), faceNormal) < 0 && !face.IsReversed) || (Vector.Dot(Vector.Cross(directionU, directionV), faceNormal) > 0 && face.IsReversed))
                         {
                             isReversedPointsOrder = true;
                         }
@@ -522,12 +521,16 @@ namespace OblaLio.Modeler
                 minCurvature = new Pair<double, Direction>(mathEvaluation.MinimumCurvature, mathEvaluation.MinimumCurvatureDirection);
                 maxCurvature = new Pair<double, Direction>(mathEvaluation.MaximumCurvature, mathEvaluation.MaximumCurvatureDirection);
 
-                var isEvaluationFail = Vector.IsNaN(deriv1) || Vector.IsNaN(deriv2) || double.IsNaN(minCurvature.First) || double.IsNaN(maxCurvature.First);
+                var isEvaluationFail = (isWithDerivs && (Vector.IsNaN(deriv1) || Vector.IsNaN(deriv2))) || (isWithCurvatures && (double.IsNaN(minCurvature.First) || double.IsNaN(maxCurvature.First)));
+                if (isEvaluationFail)
+                {
+                    return false;
+                }
 
                 // Rescales by the ratio of the parameter ranges. A first derivative scales by the
                 // factor and a curvature by its square. For example, a range of 2 over a span of 1
                 // doubles the derivatives and quadruples the curvature.
-                if (!isSurfaceNormal && isEvaluationFail)
+                if (!isSurfaceNormal)
                 {
                     var factorU = modelerSurface.ParameterizationU.Range.Span / uvBox.IntervalU.Span;
                     var factorV = modelerSurface.ParameterizationV.Range.Span / uvBox.IntervalV.Span;
