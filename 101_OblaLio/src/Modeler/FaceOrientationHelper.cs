@@ -56,7 +56,7 @@ namespace OblaLio.Modeler
                 // Settles every face whose candidates are already unambiguous, then removes it
                 // from unvisited.
                 if (!GetEasyOrientations(faces, nextOrientations, previousOrientations, orientations, unvisited))
-                    return false;
+                    return TryGetHelper.FailedList(out orientations);
 
                 if (unvisited.Count == 0)
                     return true;
@@ -99,7 +99,7 @@ namespace OblaLio.Modeler
             int nextFaceOfDupIndex = unvisited == previousOrientations.Length - 1 ? 0 : unvisited + 1;
             int previousFaceOfDupIndex = unvisited == 0 ? previousOrientations.Length - 1 : unvisited - 1;
             var changed = false;
-            for (int index = 0; index < previousOrientations[unvisited].Count && previousOrientations[unvisited].Count > 0; index++)
+            for (int index = previousOrientations[unvisited].Count - 1; index >= 0; index--)
             {
                 if (previousOrientations[unvisited][index] != uOrV)
                 {
@@ -109,7 +109,7 @@ namespace OblaLio.Modeler
                 }
             }
 
-            for (int index = 0; index < nextOrientations[unvisited].Count && nextOrientations[unvisited].Count > 0; index++)
+            for (int index = nextOrientations[unvisited].Count - 1; index >= 0; index--)
             {
                 if (nextOrientations[unvisited][index] != uOrV)
                 {
@@ -375,8 +375,8 @@ namespace OblaLio.Modeler
                 }
 
                 // sum is the number of +1 signs minus the number of -1 signs. For a closed chain
-                // it must have the same parity as the face count.
-                if (faces.IsClosed && sum % 2 != faces.Count % 2)
+                // the number of -1 signs, half of the count minus sum, must be even.
+                if (faces.IsClosed && (reversals.Count - sum) % 4 != 0)
                 {
                     return reversedFaces;
                 }
