@@ -29,12 +29,12 @@ namespace OblaLio.Modeler
         public IEdge Edge { get { return edge; } } public IList<PointSignature> Points { get { return points; } }
 
         /// <summary>
-        /// An attachment on this side matches any other signature; otherwise point counts must
+        /// An attachment on either side matches the other signature; otherwise point counts must
         /// agree and points are compared pairwise in order.
         /// </summary>
         public bool Matches(EdgeSignature other, Matrix transToOther)
         {
-            if (this.IsAttachment)
+            if (this.IsAttachment || other.IsAttachment)
                 return true;
             if (points.Count != other.points.Count)
                 return false;
