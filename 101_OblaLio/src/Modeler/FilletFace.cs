@@ -821,8 +821,8 @@ namespace OblaLio.Modeler
                     List<double> samples = new List<double>();
                     foreach (double param in Walk.Over(0.0, 0.25, 0.5, 0.75, 1.0))
                     {
-                        double paramUorV = (alongU) ? bb.IntervalU[param] : bb.IntervalV[0.5];
-                        double paramVorU = (alongU) ? bb.IntervalU[0.5] : bb.IntervalV[param];
+                        double paramUorV = (alongU) ? bb.IntervalU[param] : bb.IntervalU[0.5];
+                        double paramVorU = (alongU) ? bb.IntervalV[0.5] : bb.IntervalV[param];
                         guidePlane = new Plane(face.Evaluate(new ParamUV(paramUorV, paramVorU)).Point, normDir);
 
                         // Check Only one linear curve.
@@ -854,7 +854,7 @@ namespace OblaLio.Modeler
 
                         if ((maxR - minR) <= minR / 10)
                         {
-                            filletInfo = new FilletInfo(bb, averageRadii, (alongU) ? FilletType.AlongV : FilletType.AlongU);
+                            filletInfo = new FilletInfo(bb, averageRadii * sign, (alongU) ? FilletType.AlongV : FilletType.AlongU);
                             break;
                         }
                     }
@@ -1511,9 +1511,10 @@ namespace OblaLio.Modeler
                     {
                         double par = ((double)f);
                         // The radius is read from the first critical curve only. A refitted arc
-                        // has replaced it in the list, so this curve is expected to be a circle by
-                        // now.
-                        double radius = criticalCurves[0].Second.GetCurve<ICircle>().Radius;
+                        // has replaced it in the list when one was found; otherwise the radius is
+                        // sampled from the curve.
+                        double radius;
+                        MeasureCurveRadius(criticalCurves[0].Second, out radius);
                         IFilletPoint pnt = new FilletPoint(face, ft == FilletType.AlongU, par, radius);
                         pnts.Add(pnt);
                     }
@@ -3013,11 +3014,11 @@ namespace OblaLio.Modeler
 
                 Point3D secondPntInNormalDirection = normalLine.Origin + signedRadius * normalLine.Direction;
                 Point3D thirdPntProj = supportEdge.ProjectPointToCurve(secondPntInNormalDirection).Point;
-                double dist = Point3D.GetDistanceOfTwoPoints(testPoint, secondPntInNormalDirection);
+                double dist = Point3D.GetDistanceOfTwoPoints(thirdPntProj, secondPntInNormalDirection);
 
                 double ratio = 0.02;
-                // At seven points along the spring, the step of one radius along the normal must
-                // measure the radius within 2%.
+                // At seven points along the spring, the point one radius along the normal must
+                // lie one radius from the support edge within 2%.
                 if (!Accuracy.WithinTolerance(Math.Abs(signedRadius), dist, ratio))
                 {
                     return false;
