@@ -258,7 +258,7 @@ namespace OblaLio.Modeler
 					return result;
 				}
 				IFilletInfo info = FilletFace.GetFilletInfo(filletFace);
-				if(!info.IsFullRound)
+				if(null == info || !info.IsFullRound)
 				{
 					return result;
 				}
@@ -560,7 +560,7 @@ namespace OblaLio.Modeler
 						IPlane v1 = vert1.GetGeometry<IPlane>();
 						foreach(IFin f in finToVerticalGhost.Keys)
 						{
-							ISurface vert2 = CollectionHelper.GetFirstMember(finToVerticalGhost.Values);
+							ISurface vert2 = finToVerticalGhost[f];
 							IPlane v2 = vert2.GetGeometry<IPlane>();
 							double angle = 0;
 							if(null != v1 && null != v2)
