@@ -558,10 +558,10 @@ namespace OblaLio.Modeler
                             foreach (double pt in ptList)
                             {
                                 Point3D p = edge.EvalProportion(pt).Point;
-                                // A sample counts when the normal of the edge's first face is not
-                                // aligned with the projection direction. At least 2 of the 4
+                                // A sample counts when the normal of the edge's first face points
+                                // against the projection direction, not edge-on. At least 2 of the 4
                                 // samples must count for the edge to be kept.
-                                if (Vector.Dot(FaceGeometry.Normal(face, p), projDir) < 1 - Accuracy.AngularPerpendicularityThresholdCos)
+                                if (Vector.Dot(FaceGeometry.Normal(face, p), projDir) < -(1 - Accuracy.AngularPerpendicularityThresholdCos))
                                 {
                                     count++;
                                 }
@@ -1057,20 +1057,18 @@ namespace OblaLio.Modeler
                                     for (int j = 0; j < svals; j++)
                                     {
                                         double pci = trimmedCurve.Interval.Start + j * trimmedCurve.Interval.Span / svals; // uniformly distributed sampling
-                                        // Dividing by the span turns the parameter into a
-                                        // proportion. It matches a uniform proportion j/6 only
-                                        // when the interval starts at 0.
-                                        pci /= trimmedCurve.Interval.Span; // scaled for proportion evaluation
+                                        // Subtracting the start and dividing by the span turns
+                                        // the parameter into the uniform proportion j/6.
+                                        pci = (pci - trimmedCurve.Interval.Start) / trimmedCurve.Interval.Span; // scaled for proportion evaluation
                                         Point3D p = trimmedCurve.EvalProportion(pci).Point;
                                         Point3D fp = bodyFace.ProjectPoint(p).Point;
                                         Vector sp = new Vector(centroid, fp); // sample point relative to the centroid
 
                                         Direction normal = FaceGeometry.Normal(bodyFace, fp);
-                                        localFill += Vector.Dot(sp, normal);
-                                        // The running sum itself is scaled by the distance at each
-                                        // step, so earlier samples are multiplied again by every
-                                        // later sample's distance.
-                                        localFill *= sp.Magnitude;
+                                        double sample = Vector.Dot(sp, normal);
+                                        // Each sample is weighted by its own distance from the
+                                        // centroid before it is added to the sum.
+                                        localFill += sample * sp.Magnitude;
                                     }
                                 }
                             }
