@@ -46,9 +46,13 @@ namespace OblaLio.Modeler
                 var tracker = CompoundTracker.Create(callerTracker, changed);
 
                 // apply the tasks
-                if (!task(copy, tracker))
+                bool ok;
+                try { ok = task(copy, tracker); }
+                catch (Exception) { copy.Dispose(); throw; }
+                if (!ok)
                 {
                   // i.e. some error during task => it was trying to clip the blank
+                  copy.Dispose();
                   cutBody = null;
                   return GraphicalBooleanStatus.ErrorEncountered; // caller should delete the target solid body
                 }
