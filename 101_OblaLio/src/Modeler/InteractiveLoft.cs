@@ -935,8 +935,7 @@ namespace OblaLio.Modeler
         {
             // Order matters. Periodic starts and guide-driven orientation are fixed before the
             // break-up, and sorting reads the break-up outcome through NativeBreakUpFailed.
-            // Exceptions from BreakUpSections are swallowed, which leaves the previous flag state
-            // in place.
+            // An exception from BreakUpSections counts as a failed break-up.
             TryResetStartsIfAllPeriodic();
 
             TrySortProfilesWithGuides();
@@ -945,7 +944,10 @@ namespace OblaLio.Modeler
             {
                 NativeBreakUpFailed = !BreakUpSections();
             }
-            catch { }
+            catch
+            {
+                NativeBreakUpFailed = true;
+            }
 
             NativeAlignmentFailed = !SortProfilesInSection();
 
