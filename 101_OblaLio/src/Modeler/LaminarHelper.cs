@@ -67,9 +67,10 @@ namespace OblaLio.Modeler
 
               if (fromTail.EndVertex() == toHead.StartVertex())
               {
+                var insertAt = 0;
                 foreach (var fin in fromList)
                 {
-                  toList.Insert(0, fin);
+                  toList.Insert(insertAt++, fin);
                 }
                 didAdd = true;
                 break;
