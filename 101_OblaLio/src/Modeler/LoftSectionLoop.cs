@@ -483,8 +483,12 @@ namespace OblaLio.Modeler
             {
                 List<Pair<IEdge, IFace>> pairs = new List<Pair<IEdge, IFace>>();
                 ICollection<IFace> nonTanFaces = NonTangentFaces;
+                Set<IEdge> visitedEdges = new Set<IEdge>();
                 foreach (IEdge edge in this.TangentEdges)
                 {
+                    if (visitedEdges.Contains(edge))
+                        continue;
+                    visitedEdges.Add(edge);
                     foreach (IFace face in edge.Faces)
                     {
                         if (!nonTanFaces.Contains(face))
