@@ -436,7 +436,7 @@ namespace OblaLio.Modeler
                 }
                 else
                 {
-                    solidBody = InteractiveLoft.DoCenterLineLoft(loftPipe, this.centerLine, ops, startTracker, endTracker, out message);
+                    solidBody = InteractiveLoft.DoCenterLineLoft(loftPipe, this.centerLine, ops, endTracker, startTracker, out message);
                 }
             }
             return solidBody;
