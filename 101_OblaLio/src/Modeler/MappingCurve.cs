@@ -191,9 +191,9 @@ namespace OblaLio.Modeler
             {
                 clone.mappingPoints.Add(point.Clone());
             }
-            // This throws if IntersectionPointsWithProfiles is null, since the list constructor
+            // A null IntersectionPointsWithProfiles stays null, since the list constructor
             // needs a collection.
-            clone.IntersectionPointsWithProfiles = new List<Point3D>(this.IntersectionPointsWithProfiles);
+            clone.IntersectionPointsWithProfiles = this.IntersectionPointsWithProfiles == null ? null : new List<Point3D>(this.IntersectionPointsWithProfiles);
             if (this.reversed.HasValue)
                 clone.reversed = this.reversed;
             else
