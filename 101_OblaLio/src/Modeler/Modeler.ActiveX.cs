@@ -171,7 +171,7 @@ namespace OblaLio.Modeler
       {
         Interval[] newIntervals = ArrayHelper.Copy<Interval>(this.intervals);
         bool[] newReversed = ArrayHelper.Copy<bool>(this.reversed);
-        return new OverlappingCompositeCurve(TrimmedCurve.Create(commonCurve.Curve.Mirror(plane)), newIntervals, newReversed);
+        return new OverlappingCompositeCurve(TrimmedCurve.Create(commonCurve.Curve.Mirror(plane), commonCurve.Interval), newIntervals, newReversed);
       }
     }
 
@@ -367,7 +367,7 @@ namespace OblaLio.Modeler
         if (commonCurve.Parameterization.Type != this.commonCurve.Parameterization.Type)
           return EmptyCollection<ITrimmedCurve>.Default;
 
-        double start = intervalSet.OverallInterval.Start - this.commonCurve.Interval.Start;
+        double start = intervalSet.OverallInterval.Start;
         // Linear map from the old overall range to the new one. For example, an old range of 0..10
         // and a new range of 5..25 give factor 2 and start 5, and 2..4 maps to 9..13.
         double factor = intervalSet.OverallInterval.Span / this.commonCurve.Interval.Span;
@@ -375,7 +375,7 @@ namespace OblaLio.Modeler
         for (int i = 0; i < this.intervals.Length; i++)
         {
           Interval interval = this.intervals[i];
-          Interval scaleInterval = new Interval(interval.Start * factor + start, interval.End * factor + start);
+          Interval scaleInterval = new Interval((interval.Start - this.commonCurve.Interval.Start) * factor + start, (interval.End - this.commonCurve.Interval.Start) * factor + start);
           // Clips the scaled piece to the parts actually covered by the new segments, so one piece
           // can produce several curves or none.
           IntervalSet packed = (intervalSet & new IntervalSet(commonCurve.Parameterization, scaleInterval)).RemoveOverlaps();
