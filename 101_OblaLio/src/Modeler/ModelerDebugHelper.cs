@@ -317,7 +317,7 @@ namespace OblaLio.Modeler
 					{
 						string delimiter = Environment.NewLine + "    ";
 						msg.Append(delimiter);
-						msg.AppendFormat(StringHelper.CreateList(warnings, delimiter));
+						msg.Append(StringHelper.CreateList(warnings, delimiter));
 					}
 				}
 				catch (Exception)
