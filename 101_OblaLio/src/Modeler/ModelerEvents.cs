@@ -28,8 +28,9 @@ namespace OblaLio.Modeler
         {
             // Both checks are needed: a null event means no subscribers, and the flag is set while
             // a temporary body is being disposed.
-            if (!suppressDeleteEvent && ModelerBodyDeleted != null)
-                ModelerBodyDeleted(DefaultModeler.Modeler, new SubjectEventArgs<Key<ISolidBody>>(key));
+            var handler = ModelerBodyDeleted;
+            if (!suppressDeleteEvent && handler != null)
+                handler(DefaultModeler.Modeler, new SubjectEventArgs<Key<ISolidBody>>(key));
         }
 
         /// <summary>
