@@ -258,6 +258,7 @@ namespace OblaLio.Modeler
                     cylinderBody.Dispose();
                     return retBody;
                 }
+                retBody.Dispose();
             }
             cylinderBody.Dispose();
             return null;
