@@ -244,10 +244,10 @@ namespace OblaLio.Modeler
                                 for (int i = 1; i < cc.TrimmedCurves.Count; i++)
                                 {
                                     var pt = cc.TrimmedCurves[i].StartPoint;
-                                    // The first break point always opens a new group; later points
-                                    // are only appended to a group whose location is within length
-                                    // accuracy, so points at a new location are not grouped.
-                                    if (otherEndParams.Count < 1)
+                                    // A break point at a new location opens a new group; later points
+                                    // are appended to the group whose location is within length
+                                    // accuracy.
+                                    if (!otherEndParams.Any(p => pt.IsInVicinity(p.First, Accuracy.LengthAccuracy)))
                                     {
                                         // Each group pairs a break location with every curve
                                         // parameter found there, because a self-overlapping curve
@@ -371,6 +371,7 @@ namespace OblaLio.Modeler
                                             end = endCandidate;
                                             if (end < start)
                                                 Variables.Swap(ref start, ref end);
+                                            found = true;
                                             break;
                                         }
                                     }
@@ -681,6 +682,8 @@ namespace OblaLio.Modeler
                     catch (ModelerException ex)
                     {
                         Trace.WriteLine(ex.Message);
+                        if (!faceClone.IsDeleted)
+                            faceClone.Dispose();
                     }
                 }
             }
@@ -845,7 +848,8 @@ namespace OblaLio.Modeler
                 newBox += curve.GetBoundingBox(Matrix.Identity);
 
             ISolidBody sectionBody = DefaultModeler.Modeler.CreateModel().CreateSheet(sectionPlane, newBox);
-            outsideEdgePerimeter.Add(CollectionHelper.GetFirstMember(sectionBody.Edges));
+            foreach (IEdge edge in sectionBody.Edges)
+                outsideEdgePerimeter.Add(edge);
             SplitSheetWithCurves(sectionBody, null, outsideEdgePerimeter, trimmedCurves, null, true, true, out var _);
             return sectionBody;
         }
