@@ -112,11 +112,13 @@ namespace OblaLio.Modeler
         IPolygon polygon = trimmedCurve.GetGeometry<IPolygon>();
         if( polygon != null )
         {
-          // The same orientation rule as for circles. The new radius is not checked for being
-          // positive here.
+          // The same orientation rule as for circles. A radius at or below zero gives an empty
+          // result here too.
           if( Vector.Dot( polygon.DirZ, section.DirZ ) < 0 )
             distance = -distance;
           double num = polygon.Radius + distance;
+          if( !Accuracy.LengthIsPositive( num ) )
+            return EmptyList<ITrimmedCurve>.Default;
           IPolygon newPolygon = new Polygon( polygon.Origin, polygon.DirX, polygon.DirY, num, polygon.NumSides );
           return ListHelper.Create<ITrimmedCurve>( new TrimmedCurve( newPolygon, trimmedCurve.Interval ) );
         }
