@@ -174,6 +174,12 @@ namespace OblaLio.Modeler
 							Point3D lastConnect;
 							if (CurvesConnect(lastNode.Curve, head.Curve, out lastConnect))
 							{
+								for (var node = chain; node != null; node = node.Previous)
+								{
+									var nextNode = node.Next;
+									node.Next = node.Previous;
+									node.Previous = nextNode;
+								}
 								head = head.AttachToStart(lastNode);
 								continue;
 							}
@@ -304,8 +310,8 @@ namespace OblaLio.Modeler
 
 		private static void Reconnect(IPlane section, ChainLinkedList item1, ChainLinkedList item2, bool doFillet)
 		{
-			var idx1 = item1.IsReversed ? (item1.OffsetCurves.Count - 1) : 0;
-			var idx2 = item2.IsReversed ? 0 : (item2.OffsetCurves.Count - 1);
+			var idx1 = item1.IsReversed ? 0 : (item1.OffsetCurves.Count - 1);
+			var idx2 = item2.IsReversed ? (item2.OffsetCurves.Count - 1) : 0;
 			var curve1 = item1.OffsetCurves[idx1];
 			var curve2 = item2.OffsetCurves[idx2];
 
@@ -773,7 +779,7 @@ namespace OblaLio.Modeler
 				// removed.
 				if (current.Curve == null)
 				{
-					for (var count = 1; count < current.OffsetCurves.Count; count += 2)
+					for (var count = 1; count < current.OffsetCurves.Count; count++)
 					{
 						current.OffsetCurves.RemoveAt(count);
 					}
