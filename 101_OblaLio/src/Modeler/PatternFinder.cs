@@ -94,8 +94,9 @@ namespace OblaLio.Modeler
                         IList<IFace> match = FindMatchingFaces(faces, seedMatch);
                         if (match != null)
                         {
-                            features.Add(GetMatchingFeature(faces, seedSignature, seedMatch, match));
-                            usedFaces.AddRange(match);
+                            MatchingFeature feature = GetMatchingFeature(faces, seedSignature, seedMatch, match);
+                            features.Add(feature);
+                            usedFaces.AddRange(feature.Faces);
                             // Only the first seed match that grows into a whole copy is kept for
                             // each face.
                             break;
