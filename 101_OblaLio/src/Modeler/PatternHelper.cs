@@ -54,7 +54,7 @@ namespace OblaLio.Modeler
                         int iFace = 0;
                         // Each group's results map back to the caller's order through IndexOf; in
                         // unconnected mode any extra faces past the caller's count are appended.
-                        int end = Math.Min(thisForest[iTransform].Count, results[iTransform].Count);
+                        int end = Math.Min(Math.Min(thisForest[iTransform].Count, results[iTransform].Count), nonDeletedTagetFacesInConnectedGroup.Count);
                         for (; iFace < end; iFace++)
                             results[iTransform][faces.IndexOf(nonDeletedTagetFacesInConnectedGroup[iFace])] = thisForest[iTransform][iFace];
                         if (!bPatternFacesConnected)
