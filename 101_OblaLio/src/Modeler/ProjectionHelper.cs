@@ -736,7 +736,7 @@ namespace OblaLio.Modeler
 				var cylArc = new Circle(plane.ProjectPoint(cyl.Origin).Point, cyl.DirX, cyl.DirY, cyl.Radius);
 				GetPolylineForLeastSquares(edge, false, ref fitPoints, true, ref rangePoints);
 
-				if (Circle.FindIntervalOfPolyline(cylArc, rangePoints, out var interval, out var reversed))
+				if (Circle.FindIntervalOfPolyline(cylArc, WalkProjectedPoints(plane, rangePoints), out var interval, out var reversed))
 				{
 					arc = TrimmedCurve.Create(cylArc, interval);
 					if (reversed.HasValue && reversed.Value)
