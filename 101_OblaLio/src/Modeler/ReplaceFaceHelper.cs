@@ -415,7 +415,7 @@ namespace OblaLio.Modeler
             ISurface surface = geometry.Surface;
 
             // Find a surface that maps the existing UV space to the new surface
-            if (geometry.Face.Surface is IPlane && geometry.Surface is Plane)
+            if (geometry.Face.Surface is IPlane && geometry.Surface is IPlane)
             {
                 IPlane old = geometry.Face.Surface as IPlane;
                 IPlane @new = geometry.Surface as IPlane;
