@@ -213,6 +213,8 @@ namespace OblaLio.Modeler
                 if (extraGroups.Count != targetGroups.Count - 1)
                     return false;
                 isSuccess = CombineHelper.DeleteBodyGroups(targetBody, extraGroups, tracker);
+                if (!isSuccess)
+                    return false;
             }
 
             // The result must be a closed, manifold, valid solid before normals are fixed.
@@ -397,8 +399,16 @@ namespace OblaLio.Modeler
             // The cap copy is enlarged by the tool's size so it can cut through the tool when
             // merged.
             isSuccess = ((IBodyWithFacesInternal)capToolBody).Extend(((IBodyWithEdgesInternal)capToolBody).Edges, toolBody.GetBoundingBox(Matrix.Identity).Diameter, null  /*newEdges*/, null /*tracker*/);
-            if (!((IBodyWithFacesInternal)targetBody).DeleteFaces(depressionFaces, tracker))
+            if (!isSuccess)
+            {
+                capToolBody.Dispose();
                 return false;
+            }
+            if (!((IBodyWithFacesInternal)targetBody).DeleteFaces(depressionFaces, tracker))
+            {
+                capToolBody.Dispose();
+                return false;
+            }
 
             // Cap opening
             ILoop containingLoop = ((IBodyWithFacesInternal)targetBody).EdgeListIsInnerLoop(laminarLoop1);
@@ -406,13 +416,19 @@ namespace OblaLio.Modeler
             {
                 isSuccess = containingLoop.Edges.GetFirstMember().Faces.GetFirstMember().RemoveInternalLoop(containingLoop, tracker);
                 if (!isSuccess)
+                {
+                    capToolBody.Dispose();
                     return false;
+                }
             }
             else
             {
                 isSuccess = ((IBodyWithFacesInternal)targetBody).CapOpening(laminarLoop1, tracker, Box.Empty);
                 if (!isSuccess)
+                {
+                    capToolBody.Dispose();
                     return false;
+                }
             }
 
             // Merge with cap body
