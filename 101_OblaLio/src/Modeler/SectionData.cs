@@ -382,6 +382,8 @@ namespace OblaLio.Modeler
                     }
                     else
                     {
+                        if (sectionBody != null)
+                            sectionBody.Dispose();
                         return null;
                     }
                 }
@@ -401,7 +403,7 @@ namespace OblaLio.Modeler
             sect.UISection = loftSection;
             // The body is moved into the section's placement only after it has been built from the
             // untransformed curves.
-            if (loftSection.Matrix != Matrix.Identity)
+            if (loftSection.Matrix != Matrix.Identity && sectionBody != null)
                 sectionBody.Transform(loftSection.Matrix);
             sect.SectionBody = sectionBody;
             sect.ProfileLoop = sortedFins;
@@ -1025,7 +1027,7 @@ namespace OblaLio.Modeler
             double closest = double.MaxValue;
             foreach (SectionData neighbor in Walk.Over(Previous, Next))
             {
-                if (neighbor == null)
+                if (neighbor == null || neighbor.Plane == null)
                     continue;
                 Box neighborbox = neighbor.SectionBody.GetBoundingBox(Matrix.Identity);
                 Point3D neighborboxCenter = neighbor.Plane.ProjectPoint(neighborbox.Center).Point;
@@ -1090,7 +1092,11 @@ namespace OblaLio.Modeler
                 else
                 {
                     if ((prev == null) || (prev == this))
+                    {
+                        if ((next != null) && (next != this))
+                            continue;
                         break;
+                    }
 
                     if (prev.Vertices.Count >= nMax)
                     {
@@ -1597,7 +1603,7 @@ namespace OblaLio.Modeler
                     if (!TryGetFrameBetween(prim, nextFin, nextFin.Start.Position, normal, out frame3))
                         return EmptyList<Point3D>.Default;
 
-                    Dictionary<double, int> angles = new Dictionary<double, int>();
+                    SortedDictionary<double, int> angles = new SortedDictionary<double, int>();
                     double angle1 = 0;
                     double angle2 = 0;
                     Vector.TryGetAngleBetween(frame1.DirX, frame2.DirX, out angle1);
@@ -2432,13 +2438,14 @@ namespace OblaLio.Modeler
                 int resamplings = orientLoop.Fins.Count < 3 ? 3 : 1;     // for example: half elliptical shape is hard to guess.
                 foreach (IFin fin in orientLoop.Fins)
                 {
-                    double step = 1.0 / (resamplings + 1);
+                    double baseStep = 1.0 / (resamplings + 1);
+                    double step = baseStep;
                     for (int j = 0; j < resamplings; ++j)
                     {
                         double param = fin.IsReversed ? 1 - step : step;
                         Point3D point = fin.Edge.EvalProportion(param).Point;
                         points.Add(point);
-                        step += step;
+                        step += baseStep;
                     }
                 }
                 bool reversed = false;
@@ -2504,14 +2511,18 @@ namespace OblaLio.Modeler
                 return true;
 
             int index = -1;
+            bool found = false;
             foreach (IVertex v in Vertices)
             {
                 ++index;
                 if (v == start)
+                {
+                    found = true;
                     break;
+                }
             }
 
-            if (index < 0 || index >= ProfileLoop.Count)
+            if (!found || index < 0 || index >= ProfileLoop.Count)
                 return false;
 
             ShiftProfiles(index);
