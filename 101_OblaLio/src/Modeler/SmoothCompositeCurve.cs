@@ -85,9 +85,12 @@ namespace OblaLio.Modeler
 
 			if (IsSmooth(curve, thisEnd, curveOrEdgeStart))
 				return true;
-			// Retries with the opposite end through the fixed-end overload; curveOrEdgeStart
-			// itself is not updated, so it still reports the end the base chose.
-			return Addable(curve, thisEnd, !curveOrEdgeStart);
+			// Retries with the opposite end through the fixed-end overload; on success
+			// curveOrEdgeStart is updated to report that end.
+			if (!Addable(curve, thisEnd, !curveOrEdgeStart))
+				return false;
+			curveOrEdgeStart = !curveOrEdgeStart;
+			return true;
 		}
 
 		private bool IsSmooth(ITrimmedCurve curve, bool thisEnd, bool curveOrEdgeStart)
