@@ -84,7 +84,7 @@ namespace OblaLio.Modeler
                 {
                     // The range is derived from the width and the index. Non-periodic curves are
                     // clamped to the valid index range, while periodic ones are not clamped here.
-                    dragFrom = profileWidth - pointIndex;
+                    dragFrom = pointIndex - profileWidth;
                     if (!periodic && dragFrom < 0)
                         dragFrom = 0;
                     dragTo = profileWidth + pointIndex;
@@ -642,7 +642,7 @@ namespace OblaLio.Modeler
                 bspData.VertexDimension = data.vertexDimension;
                 bspData.VertexArray = data.vertexArray;
                 // An empty weights array is left unset, which makes the curve non-rational.
-                if (data.weightsArray.Length != 0)
+                if (data.weightsArray != null && data.weightsArray.Length != 0)
                     bspData.WeightsArray = data.weightsArray;
                 bspData.SetClosed();
                 // In standalone runs the method returns here, so no modeler curve is created and
@@ -1698,7 +1698,7 @@ namespace OblaLio.Modeler
                     points.Add(points[0]);
                 var options = new SplineOptions();
                 options.Periodic = periodic;
-                return GetModifiedSpline(this, points, options).GetGeometry<ISpline>();
+                return GetModifiedSpline(this, points, options)?.GetGeometry<ISpline>();
             }
         }
 
