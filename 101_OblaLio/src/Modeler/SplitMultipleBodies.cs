@@ -297,7 +297,7 @@ namespace OblaLio.Modeler
 
 				foreach (ISolidBody separatedBody in targetOpenBodies)
 				{
-					// The ^ operator combines the body's edges with the split edges; the result is
+					// The ^ operator keeps the body's edges that are also split edges; the result is
 					// what DeleteMergeableEdges may remove.
 					ICollection<IEdge> intersectionEdgesOnTargetBody = new Set<IEdge>(separatedBody.Edges) ^ originalSplitEdges;
 					((IBodyWithFacesInternal)separatedBody).DeleteMergeableEdges(intersectionEdgesOnTargetBody, tracker);
@@ -310,7 +310,7 @@ namespace OblaLio.Modeler
 
 				//13. Combining disjoint results into one
 				bDone = CombineHelper.CombineDisjoint(targetBody, toolSideBodies);
-				bDone = CombineHelper.CombineDisjoint(targetBody, targetOpenBodies);
+				bDone &= CombineHelper.CombineDisjoint(targetBody, targetOpenBodies);
 
 
 				// remove invisible faces, done!
