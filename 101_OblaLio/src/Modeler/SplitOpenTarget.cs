@@ -329,12 +329,15 @@ namespace OblaLio.Modeler
       internalTracker.Flush();
       CombineHelper.RemoveDeletedTopology<IEdge>(eventualLeftoverEdges);
 
-      // The result of CombineDisjoint is returned even though the original back faces are still
+      // The result of CombineDisjoint is returned only when the original back faces are also
       // deleted afterwards.
       bool success = targetBody.CombineDisjoint(resultBodies, false, null);
 
       // Delete original back faces from targetBody.
-      CombineHelper.DeleteBodyFaces(targetBody, originalBackFaces, tracker);
+      if (!CombineHelper.DeleteBodyFaces(targetBody, originalBackFaces, tracker))
+      {
+        return false;
+      }
 
       return success;
     }
