@@ -48,7 +48,7 @@ namespace OblaLio.Modeler
             sectionPlanes.Clear();
             grazingCurve1 = grazingCurve2 = null;
 
-            InitializeSections(false);
+            InitializeSections(preview);
             int valid = InitializeRibs();
             int total = sectionPlanes.Count;
             // A preview only needs two usable ribs. A full build needs at least half the planes to
@@ -114,12 +114,6 @@ namespace OblaLio.Modeler
                 BridgeRib rib = BridgeRib.Create(section, first, second, guessPoint1, guessPoint2);
                 if (rib != null)
                 {
-                    // The first two ribs found going forward are remembered so the backward pass
-                    // can continue the same trend from the middle.
-                    if (firstRib == null)
-                        firstRib = rib;
-                    else if (secondRib == null)
-                        secondRib = rib;
                     if (prevRib != null && !CheckAdjacentRibs(prevRib2, prevRib, rib))
                     {
                         // A rejected rib leaves a null slot, which keeps ribs index-aligned with
@@ -128,6 +122,12 @@ namespace OblaLio.Modeler
                         ribs.Add(null);
                         continue;
                     }
+                    // The first two ribs accepted going forward are remembered so the backward pass
+                    // can continue the same trend from the middle.
+                    if (firstRib == null)
+                        firstRib = rib;
+                    else if (secondRib == null)
+                        secondRib = rib;
                     ++valid;
                     guessPoint1 = rib.FirstPoint;
                     guessPoint2 = rib.SecondPoint;
@@ -439,14 +439,14 @@ namespace OblaLio.Modeler
             }
 
             param.Sort();
-            double interval = param[param.Count - 1] - param[0];
+            double interval = param.Count > 0 ? param[param.Count - 1] - param[0] : 0;
 
             // In case of no normal curve found in the first face(eg. an acute kishape geometry is created )
             if (param.Count < 2 || interval < 0.0001)
             {
                 AddSectionsFormBoundingBox(geom as IFace, param);
                 param.Sort();
-                interval = param[param.Count - 1] - param[0];
+                interval = param.Count > 0 ? param[param.Count - 1] - param[0] : 0;
             }
             // The caller needs at least two parameters to define a span.
             return param.Count > 1;
