@@ -51,8 +51,8 @@ namespace OblaLio.Modeler
 
 
 		/// <summary>
-		/// Everything runs inside one transaction; it is committed only when no exception is
-		/// thrown, and any exception leaves the result at its defaults.
+		/// Everything runs inside one transaction; it is committed only when the loft produces
+		/// bodies and no exception is thrown, and any exception leaves the result at its defaults.
 		/// </summary>
 		public Result Execute()
 		{
@@ -81,8 +81,12 @@ namespace OblaLio.Modeler
 						result.Bodies = isBody;
 						result.Message = errorMessage;
 						result.Outcome = OutcomeType.Success;
+						transaction.Commit();
 					}
-					transaction.Commit();
+					else
+					{
+						result.Message = errorMessage;
+					}
 				}
 				catch
 				{
