@@ -228,8 +228,8 @@ namespace OblaLio.Modeler
     }
 
     /// <summary>
-    /// The type-specific update runs only when the intermittent data differ, so it is compared
-    /// after IsIntermittent has been copied.
+    /// The fillet-specific update always runs; for the other kinds the type-specific update runs
+    /// only when the intermittent data differ, so it is compared after IsIntermittent has been copied.
     /// </summary>
     static int updateAWelds(AWeldData currentData, AWeldData newData)
     {
@@ -239,7 +239,9 @@ namespace OblaLio.Modeler
         currentData.IsIntermittent = newData.IsIntermittent;
         result++;
       }
-      if (!currentData.InterData.Equals(newData.InterData))
+      if (currentData is FilletWeldData && newData is FilletWeldData)
+        result += updateFilletWelds(currentData as FilletWeldData, newData as FilletWeldData);
+      else if (!currentData.InterData.Equals(newData.InterData))
       {
         if (currentData is FilletWeldData && newData is FilletWeldData)
           result += updateFilletWelds(currentData as FilletWeldData, newData as FilletWeldData);
