@@ -133,13 +133,16 @@ namespace OblaLio {
         }
 
         /// <summary>
-        /// A fragment equal to the original maps to itself; the lookup loop would then never end
+        /// A fragment equal to the original is not linked to itself, so the lookup loop ends
         /// for that item.
         /// </summary>
         protected void OnSplitItem( TTopology original, ICollection<TTopology> fragments ) {
             if( this.TrackThisItem( original ) ) {
                 // We need to track original item, so track its fragments.
                 foreach( TTopology fragment in fragments ) {
+                    if( object.Equals( fragment, original ) ) {
+                        continue;
+                    }
                     this.fragmentToOriginal[ fragment ] = original;
                 }
             }
