@@ -54,9 +54,8 @@ namespace OblaLio
         /// </summary>
         public IVertex Split(Point3D pnt, ITracker tracker)
         {
-            // The point goes to the master untransformed, so it is read in the master's
-            // coordinates, not this edge's.
-            IVertex newTopo = Master.Split(pnt, tracker);
+            // The point is moved into the master's space before the master is split.
+            IVertex newTopo = Master.Split(Transform.Inverse * pnt, tracker);
             // A null result from the master stays null instead of being wrapped.
             return ReferenceEquals(newTopo, null) ? null : new TransformedVertex(newTopo, Transform);
         }
