@@ -2465,14 +2465,18 @@ namespace OblaLio.Modeler
             return AnyInner(innerBody => innerBody.ProjectCurve(curve, accuracy, hybridTracker));
         }
 
-        // As the single-ray SelectGeometry: each ray's selections of every inner body, faces passed unchanged.
+        // As the single-ray SelectGeometry: each ray's selections of every inner body, each inner body given only its own faces.
         public IList<IList<ISelectedGeometry>> SelectGeometry(Direction rayDirection, double rayRadius, ICollection<Point3D> rayOrigins, ICollection<IFace> faces = null, bool tightTolerance = false, double maxDist = -1.0, bool needUV = false)
         {
             List<IList<ISelectedGeometry>> geometryFound = rayOrigins.Select(origin => (IList<ISelectedGeometry>)new List<ISelectedGeometry>()).ToList();
 
             foreach (ISolidBody innerBody in modelerBodies)
             {
-                IList<IList<ISelectedGeometry>> selected = innerBody.SelectGeometry(rayDirection, rayRadius, rayOrigins, faces, tightTolerance, maxDist, needUV);
+                List<IFace> innerFaces = InnerFaces(faces, innerBody);
+                if (innerFaces != null && !innerFaces.Any())
+                    continue;
+
+                IList<IList<ISelectedGeometry>> selected = innerBody.SelectGeometry(rayDirection, rayRadius, rayOrigins, innerFaces, tightTolerance, maxDist, needUV);
                 for (int i = 0; i < selected.Count && i < geometryFound.Count; i++)
                 {
                     ((List<ISelectedGeometry>)geometryFound[i]).AddRange(selected[i]);
@@ -2484,7 +2488,7 @@ namespace OblaLio.Modeler
 
         public bool IsGeometrySelected(ILine ray, ICollection<IFace> faces, double maxDist)
         {
-            return AnyInner(innerBody => innerBody.IsGeometrySelected(ray, faces, maxDist));
+            return AnyInner(innerBody => { List<IFace> innerFaces = InnerFaces(faces, innerBody); return (innerFaces == null || innerFaces.Any()) && innerBody.IsGeometrySelected(ray, innerFaces, maxDist); });
         }
 
         public bool SewEdges(ICollection<IEdge> edges, double tol, ITracker tracker, bool combineFirst, bool runMultiThreaded = false, bool removeSplitVertices = false)
