@@ -48,8 +48,16 @@ namespace OblaLio.Modeler
     public static HybridEdge Resolve(int key)
     {
       HybridEdge hybridEdge;
-      if (HybridEdge.hybridKeyDictionary.TryGetValue(key, out hybridEdge))
-        return hybridEdge;
+      ThreadHelper.Monitor.Enter((object) HybridEdge.geomKeyDictionary);
+      try
+      {
+        if (HybridEdge.hybridKeyDictionary.TryGetValue(key, out hybridEdge))
+          return hybridEdge;
+      }
+      finally
+      {
+        ThreadHelper.Monitor.Exit((object) HybridEdge.geomKeyDictionary);
+      }
       return (HybridEdge) null;
     }
 
