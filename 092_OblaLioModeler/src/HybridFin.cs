@@ -77,9 +77,17 @@ namespace OblaLio.Modeler
         /// </summary>
         public static HybridFin Resolve(int key)
         {
-            if (hybridKeyDictionary.TryGetValue(key, out HybridFin innerFin))
+            ThreadHelper.Monitor.Enter(innerKeyDictionary);
+            try
             {
-                return innerFin;
+                if (hybridKeyDictionary.TryGetValue(key, out HybridFin innerFin))
+                {
+                    return innerFin;
+                }
+            }
+            finally
+            {
+                ThreadHelper.Monitor.Exit(innerKeyDictionary);
             }
             return null;
         }
