@@ -70,9 +70,17 @@ namespace OblaLio.Modeler
 
         public static HybridLoop Resolve(int key)
         {
-            if (hybridKeyDictionary.TryGetValue(key, out HybridLoop innerLoop))
+            ThreadHelper.Monitor.Enter(innerKeyDictionary);
+            try
             {
-                return innerLoop;
+                if (hybridKeyDictionary.TryGetValue(key, out HybridLoop innerLoop))
+                {
+                    return innerLoop;
+                }
+            }
+            finally
+            {
+                ThreadHelper.Monitor.Exit(innerKeyDictionary);
             }
             return null;
         }
