@@ -46,9 +46,17 @@ namespace OblaLio.Modeler
 
         public static HybridShell Resolve(int key)
         {
-            if (hybridKeyDictionary.TryGetValue(key, out HybridShell innerShell))
+            ThreadHelper.Monitor.Enter(hybridKeyDictionary);
+            try
             {
-                return innerShell;
+                if (hybridKeyDictionary.TryGetValue(key, out HybridShell innerShell))
+                {
+                    return innerShell;
+                }
+            }
+            finally
+            {
+                ThreadHelper.Monitor.Exit(hybridKeyDictionary);
             }
             return null;
         }
