@@ -47,14 +47,14 @@ namespace OblaLio.Inference
         bool _fromSeed = true;
 
         public BodySurfaceAreaRelation(INominalBody seedNomBody, ICollection<INominalBody> nomBodies, double surfaceArea, SearchInfo searchInfo)
-            : base(RelationType.BodyVolume, seedNomBody, nomBodies, searchInfo, 100)
+            : base(RelationType.BodySurfaceArea, seedNomBody, nomBodies, searchInfo, 100)
         {
             this.surfaceArea = surfaceArea;
             this.searchInfo = searchInfo;
         }
 
         public BodySurfaceAreaRelation(INominalBody seedNomBody, ICollection<INominalBody> nomBodies, double surfaceArea, SearchInfo searchInfo, ISearchCriteria<INominalBody> searchCriteria)
-            : base(RelationType.BodyVolume, seedNomBody, nomBodies, searchCriteria, searchInfo, 100)
+            : base(RelationType.BodySurfaceArea, seedNomBody, nomBodies, searchCriteria, searchInfo, 100)
         {
             this.surfaceArea = surfaceArea;
             this.searchInfo = searchInfo;
