@@ -624,7 +624,7 @@ namespace OblaLio.Inference
         {
             ICollection<IEvaluation> setFriends = new List<IEvaluation>();
             // This needs a non-null seed face. The seed body's faces and the search world are
-            // walked together without removing duplicates, so a face in both can be added twice.
+            // walked together; a face in both is added only once.
             foreach (INominalFace friendFace in Walk.Over(faceRelation.SeedFace.Parent.Faces, faceRelation.SearchInfo.OtherFaces))
             {
                 IFace face = friendFace.ModelerFace;
@@ -644,12 +644,12 @@ namespace OblaLio.Inference
                 {
                     case HoleFaceRelation.HoleComparison.Equal:
                         if (eqRadius)
-                            setFriends.Add(friendFace);
+                            setFriends.AddUnique(friendFace);
                         break;
 
                     case HoleFaceRelation.HoleComparison.EqualOrSmaller:
                         if (eqRadius || smRadius)
-                            setFriends.Add(friendFace);
+                            setFriends.AddUnique(friendFace);
                         break;
 
                     default:
