@@ -781,7 +781,7 @@ namespace OblaLio.Inference
 
                 if (IsAreaInRange(otherArea, minArea, maxArea))
                 {
-                    founds.Add(otherFace);
+                    founds.AddUnique(otherFace);
                 }
             }
 
