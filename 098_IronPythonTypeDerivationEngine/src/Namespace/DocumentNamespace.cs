@@ -800,7 +800,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
             // A null methods map makes every method be skipped, but the parent is still visited.
             if(typeInfos != null)
             {
-                foreach(var pair in typeInfos)
+                foreach(var pair in typeInfos.Reverse())
                 {
                     if (pair?.Key == null || !this._extensionMethods.TryGetValue(pair.Key, out HashSet<MethodInfo> set))
                     {
