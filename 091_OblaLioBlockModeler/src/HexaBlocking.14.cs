@@ -404,8 +404,8 @@ namespace OblaLio.BlockModeler
                     // An angle of 0 is treated as translational periodicity, and any other angle
                     // as rotational about the given axis.
                     string str = (angle == 0) ? "trans" : "rot";
-                    arg += " -per \"type " + str + " base {" + basePoint[0] + " " + basePoint[1] + " " + basePoint[2] + "}";
-                    arg += " axis {" + axis[0] + " " + axis[1] + " " + axis[2] + "} angle " + angle + "\"";
+                    arg += " -per \"type " + str + " base {" + basePoint[0].ToString(CultureInfo.InvariantCulture) + " " + basePoint[1].ToString(CultureInfo.InvariantCulture) + " " + basePoint[2].ToString(CultureInfo.InvariantCulture) + "}";
+                    arg += " axis {" + axis[0].ToString(CultureInfo.InvariantCulture) + " " + axis[1].ToString(CultureInfo.InvariantCulture) + " " + axis[2].ToString(CultureInfo.InvariantCulture) + "} angle " + angle.ToString(CultureInfo.InvariantCulture) + "\"";
                 }
             }
             else
@@ -442,7 +442,7 @@ namespace OblaLio.BlockModeler
                             arg = "-dom \"" + uns + "\" \"" + msh + "\"" + (is2D != 0 ? "" : " -ignore_shell");
                             // -thickness 1 with a value is used only when a positive midsurface
                             // thickness exists; otherwise "-thickness 0".
-                            arg += " -sc -thickness " + (thick > 0 ? "1 -thickness_value " + thick : "0");
+                            arg += " -sc -thickness " + (thick > 0 ? "1 -thickness_value " + thick.ToString(CultureInfo.InvariantCulture) : "0");
                             if (scale != 0 && scale != 1)
                                 arg += " -scale " + scaleStr + "," + scaleStr + "," + scaleStr;
                         }
@@ -455,7 +455,7 @@ namespace OblaLio.BlockModeler
                                 arg = "-dom \"" + uns + "\" \"" + msh + "\" -mesh_dump";  // mesh_dump is to write output of BC data to be read by PELRAVEX Add-in. PELRAVEX-3548
                                 if (thick > 0)
                                 {
-                                    arg += " -thickness " + thick;
+                                    arg += " -thickness " + thick.ToString(CultureInfo.InvariantCulture);
                                 }
                             }
                             else
