@@ -6,6 +6,7 @@ namespace OblaLio.BlockModeler
     using OblaLio.Geometry;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Runtime.InteropServices;
     
@@ -429,10 +430,10 @@ namespace OblaLio.BlockModeler
             }
             string cmd = "project_extruded_faces -to_surface ";
             cmd += projTopoType;
-            cmd = cmd + " -pull_direction { " + direction.X + " " + direction.Y + " " + direction.Z + " }";
+            cmd = cmd + " -pull_direction { " + direction.X.ToString(CultureInfo.InvariantCulture) + " " + direction.Y.ToString(CultureInfo.InvariantCulture) + " " + direction.Z.ToString(CultureInfo.InvariantCulture) + " }";
             foreach (Point3D loc in origLocs)
             {
-                cmd = cmd + " { " + loc.X + " " + loc.Y + " " + loc.Z + " }";
+                cmd = cmd + " { " + loc.X.ToString(CultureInfo.InvariantCulture) + " " + loc.Y.ToString(CultureInfo.InvariantCulture) + " " + loc.Z.ToString(CultureInfo.InvariantCulture) + " }";
             }
             this.icemHexaBlocking.ProcessHexaCommand(cmd, ref status);
             return status;
@@ -503,7 +504,7 @@ namespace OblaLio.BlockModeler
                 {
                     cmd += " -inherit";
                 }
-                cmd = cmd + " -face_center " + center.X + " " + center.Y + " " + center.Z;
+                cmd = cmd + " -face_center " + center.X.ToString(CultureInfo.InvariantCulture) + " " + center.Y.ToString(CultureInfo.InvariantCulture) + " " + center.Z.ToString(CultureInfo.InvariantCulture);
                 // nSplits splits make nSplits + 1 sub-divisions, so 2 splits send -nsub 3; zero or
                 // negative sends 0.
                 if (nSplits > 0)
@@ -531,8 +532,8 @@ namespace OblaLio.BlockModeler
                     // A plane direction overrides projection, so -project is not sent when
                     // extruding toward a plane.
                     do_projection = false;
-                    cmd = cmd + " -dir_plane " + dirPl.X + " " + dirPl.Y + " " + dirPl.Z;
-                    cmd = cmd + " -origin_plane " + OriginPl.X + " " + OriginPl.Y + " " + OriginPl.Z;
+                    cmd = cmd + " -dir_plane " + dirPl.X.ToString(CultureInfo.InvariantCulture) + " " + dirPl.Y.ToString(CultureInfo.InvariantCulture) + " " + dirPl.Z.ToString(CultureInfo.InvariantCulture);
+                    cmd = cmd + " -origin_plane " + OriginPl.X.ToString(CultureInfo.InvariantCulture) + " " + OriginPl.Y.ToString(CultureInfo.InvariantCulture) + " " + OriginPl.Z.ToString(CultureInfo.InvariantCulture);
                 }
                 if (do_projection)
                 {
@@ -554,7 +555,7 @@ namespace OblaLio.BlockModeler
                         return 1;
                     }
                     eCurve = CNameToString(_sIcemEntityName.val);
-                    cmd = cmd + " -end " + endPoint.X + " " + endPoint.Y + " " + endPoint.Z;
+                    cmd = cmd + " -end " + endPoint.X.ToString(CultureInfo.InvariantCulture) + " " + endPoint.Y.ToString(CultureInfo.InvariantCulture) + " " + endPoint.Z.ToString(CultureInfo.InvariantCulture);
                     cmd = cmd + " -curve { " + eCurve + " } -twist 0 -nsub " + nsub + " -type normal";
                 }
                 else
@@ -651,7 +652,7 @@ namespace OblaLio.BlockModeler
             {
                 cmd = cmd + " " + newSuperBlkMat;
             }
-            cmd = cmd + " " + distance;
+            cmd = cmd + " " + distance.ToString(CultureInfo.InvariantCulture);
             if (nSplits > 0)
             {
                 nsub = nSplits + 1;
@@ -677,7 +678,7 @@ namespace OblaLio.BlockModeler
                     return 1;
                 }
                 eCurve = CNameToString(_sIcemEntityName2.val);
-                cmd = cmd + " -end " + endPoint.X + " " + endPoint.Y + " " + endPoint.Z;
+                cmd = cmd + " -end " + endPoint.X.ToString(CultureInfo.InvariantCulture) + " " + endPoint.Y.ToString(CultureInfo.InvariantCulture) + " " + endPoint.Z.ToString(CultureInfo.InvariantCulture);
                 cmd = cmd + " -curve " + eCurve + " -twist 0 -type normal";
             }
             else
@@ -699,8 +700,8 @@ namespace OblaLio.BlockModeler
             else if (!dirPl.IsZero)
             {
                 do_projection = false;
-                cmd = cmd + " -dir_plane " + dirPl.X + " " + dirPl.Y + " " + dirPl.Z;
-                cmd = cmd + " -origin_plane " + OriginPl.X + " " + OriginPl.Y + " " + OriginPl.Z;
+                cmd = cmd + " -dir_plane " + dirPl.X.ToString(CultureInfo.InvariantCulture) + " " + dirPl.Y.ToString(CultureInfo.InvariantCulture) + " " + dirPl.Z.ToString(CultureInfo.InvariantCulture);
+                cmd = cmd + " -origin_plane " + OriginPl.X.ToString(CultureInfo.InvariantCulture) + " " + OriginPl.Y.ToString(CultureInfo.InvariantCulture) + " " + OriginPl.Z.ToString(CultureInfo.InvariantCulture);
             }
             if (!do_projection)
             {
@@ -889,9 +890,9 @@ namespace OblaLio.BlockModeler
                 }
                 cmd = cmd + " -nsub " + nsub;
                 cmd += " -type rotate";
-                cmd = cmd + " -rot_angle " + spinAngleInDeg;
-                cmd = cmd + " -rot_base " + revolveAxisLine.Origin.X + " " + revolveAxisLine.Origin.Y + " " + revolveAxisLine.Origin.Z;
-                cmd = cmd + " -rot_vector " + revolveAxisLine.Direction.X + " " + revolveAxisLine.Direction.Y + " " + revolveAxisLine.Direction.Z;
+                cmd = cmd + " -rot_angle " + spinAngleInDeg.ToString(CultureInfo.InvariantCulture);
+                cmd = cmd + " -rot_base " + revolveAxisLine.Origin.X.ToString(CultureInfo.InvariantCulture) + " " + revolveAxisLine.Origin.Y.ToString(CultureInfo.InvariantCulture) + " " + revolveAxisLine.Origin.Z.ToString(CultureInfo.InvariantCulture);
+                cmd = cmd + " -rot_vector " + revolveAxisLine.Direction.X.ToString(CultureInfo.InvariantCulture) + " " + revolveAxisLine.Direction.Y.ToString(CultureInfo.InvariantCulture) + " " + revolveAxisLine.Direction.Z.ToString(CultureInfo.InvariantCulture);
                 if (!doProjection)
                 {
                     cmd += " -no_project";
