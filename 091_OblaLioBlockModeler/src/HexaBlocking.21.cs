@@ -288,7 +288,7 @@ namespace OblaLio.BlockModeler
             int ierr = 0;
             string cmd;
 
-            cmd = "composite_curve tangential_curves" + " angle " + angle;
+            cmd = "composite_curve tangential_curves" + " angle " + angle.ToString(System.Globalization.CultureInfo.InvariantCulture);
             icemHexaBlocking.ProcessHexaCommand(cmd, ref ierr);
 
             if (ierr != 0)
