@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Serialization;
+using Melmedex.Common.Interop.IcemGateway;
+using OblaLio.BlockModeler;
+using Xunit;
+
+namespace OblaLio.Tests.Ui
+{
+    /// <summary>
+    /// Mends of issue 104 (g1): subset commands name a vertex by its own number and send the volumes
+    /// of the number overload (HexaBlocking); an occurrence recorded as failed is found again
+    /// (HexaBlocking.19); a mapped face without small-face corners is refused, not sent as a null
+    /// command (HexaBlocking.8).
+    /// </summary>
+    public class Mends111Tests
+    {
+        static HexaBlocking Blocking(List<string> commands)
+        {
+            // The engine is a stand-in that records each Hexa command it is sent.
+            var blocking = (HexaBlocking)FormatterServices.GetUninitializedObject(typeof(HexaBlocking));
+            GC.SuppressFinalize(blocking);
+            var engine = Fake.Of<IIcemHexaBlocking>((m, a) =>
+            {
+                if (m.Name == "ProcessHexaCommand")
+                    commands.Add((string)a[0]);
+                return null;
+            });
+            typeof(HexaBlocking).GetField("icemHexaBlocking", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(blocking, engine);
+            return blocking;
+        }
+
+        [Fact]
+        public void SubsetCommandsNameTheVertexAndTheVolume()
+        {
+            var commands = new List<string>();
+            var blocking = Blocking(commands);
+            var vertex = Fake.Of<IBlockVertex>((m, a) => m.Name == "get_HexaNumber" ? (object)12 : null);
+            var volume = Fake.Of<IBlockVolume>((m, a) => m.Name == "get_SuperBlock" ? (object)5 : null);
+
+            blocking.SubsetAddEntities("NS", new List<IEvaluation> { vertex });
+            blocking.SubsetAddEntities(3, new List<IEvaluation> { volume });
+
+            Assert.Equal(new[] { "subset_add_items NS vertex 1 12 -1", "subset_add_items number 3 block 1 5" }, commands);
+        }
+
+        [Fact]
+        public void AnOccurrenceRecordedAsFailedIsFound()
+        {
+            var blocking = Blocking(new List<string>());
+            typeof(HexaBlocking).GetField("bodiesWithFailedMesh", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(blocking, new List<INominalBody>());
+            var master = Fake.Of<INominalBody>((m, a) => null);
+            var occurrence = Fake.Of<INominalBodyOcc>((m, a) => m.Name == "get_Master" ? master : null);
+
+            blocking.AddBodyWithFailedMesh(occurrence);
+
+            Assert.True(blocking.IsBodyWithFailedMesh(occurrence));
+        }
+
+        [Fact]
+        public void AMappedFaceWithoutSmallFaceCornersIsNotSplit()
+        {
+            var commands = new List<string>();
+            var face = Fake.Of<IBlockFace>((m, a) => m.Name == "get_Structured" ? (object)true : null);
+
+            Assert.Equal(1, Blocking(commands).SplitMappedFaceAuto(face, 0.001));
+            Assert.Empty(commands);
+        }
+    }
+}
