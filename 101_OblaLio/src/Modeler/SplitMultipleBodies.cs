@@ -118,9 +118,9 @@ namespace OblaLio.Modeler
 				//
 				if (newPlaneBodyCount > 0)
 				{
-					// This result is overwritten straight away; only the delete result below
-					// decides failure.
 					bDone = CombineHelper.FindInfinitePlaneFaces(targetBody, newExtraEdges, out queryleftFaces);
+					if (!bDone)
+						return false;
 					
 					// we don't want trim edge because make low quality face and might break the tangent face chain
 					bDone = CombineHelper.DeleteBodyFaces(targetBody, queryleftFaces, tracker);
