@@ -665,12 +665,12 @@ namespace OblaLio
 
         public bool Split(Point3D point, bool u_dir, ITracker tracker)
         {
-            return Master.Split(point, u_dir, tracker);
+            return Master.Split(Transform.Inverse * point, u_dir, tracker);
         }
 
         public bool Split(Point3D point, bool u_dir, ITracker tracker, bool ignoreSlivers)
         {
-            return Master.Split(point, u_dir, tracker, ignoreSlivers);
+            return Master.Split(Transform.Inverse * point, u_dir, tracker, ignoreSlivers);
         }
 
         // IHasGeometry
