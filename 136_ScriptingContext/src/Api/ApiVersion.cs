@@ -100,7 +100,7 @@ namespace ScriptingContext.Api
                     return 1;
                 }
 
-                return other.CompareTo(this);
+                return -Math.Sign(other.CompareTo(this));
             }
 
             return Id.CompareTo(otherVersion.Id);
