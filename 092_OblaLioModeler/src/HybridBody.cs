@@ -1563,24 +1563,9 @@ namespace OblaLio.Modeler
             foreach (ISolidBody innerBody in modelerBodies)
             {
                 // Each inner body receives only its own inner faces; a null list is passed as is.
-                List<IFace> innerFaces = null;
-                if (faces != null)
-                {
-                    innerFaces = new List<IFace>();
-                    foreach (var face in faces)
-                    {
-                        IFace innerFace = ((HybridFace)face).geomFace;
-                        if (innerFace.Body == innerBody)
-                        {
-                            innerFaces.Add(innerFace);
-                        }
-                    }
-
-                    if (!innerFaces.Any())
-                    {
-                        continue;
-                    }
-                }
+                List<IFace> innerFaces = InnerFaces(faces, innerBody);
+                if (innerFaces != null && !innerFaces.Any())
+                    continue;
 
                 IList<ISelectedGeometry> selected = innerBody.SelectGeometry(ray, innerFaces, maxDist, needUV);
                 geometryFound.AddRange(selected);
