@@ -23,8 +23,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 		private readonly Dictionary<Guid, Task<IParsedType>> _importedTypeMap;
 		private readonly TaskFactory _importFactory;
 		private readonly object _importLock;
-		private readonly ConcurrentBag<string> _paths;
-		private readonly string[] _orderedPaths;
+		private readonly string[] _paths;
 		private readonly Dictionary<string, INamedTypeProxy> _proxies;
 		private readonly ScriptEngine _proxyEngine;
 		private readonly object _proxyLock;
@@ -41,8 +40,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 			foreach (var path in searchPaths)
 				paths.Add(path);
 			_proxyEngine.SetSearchPaths(paths);
-			_paths = new ConcurrentBag<string>(paths);
-			_orderedPaths = paths.ToArray();
+			_paths = paths.ToArray();
 			_proxyLock = new object();
 			_proxies = new Dictionary<string, INamedTypeProxy>();
 			_importedTypeMap = new Dictionary<Guid, Task<IParsedType>>();
@@ -125,7 +123,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
                         var engine = IronPython.Hosting.Python.CreateEngine() ??
                                      throw new InvalidOperationException();
 
-                        engine.SetSearchPaths(new List<string>(_orderedPaths));
+                        engine.SetSearchPaths(new List<string>(_paths));
 
                         var scope = IronPython.Hosting.Python.ImportModule(engine, fullName);
 
@@ -170,7 +168,7 @@ namespace IronPythonTypeDerivationEngine.Namespace
 						var engine = IronPython.Hosting.Python.CreateEngine() ??
 									 throw new InvalidOperationException();
 
-						engine.SetSearchPaths(new List<string>(_orderedPaths));
+						engine.SetSearchPaths(new List<string>(_paths));
 
 						var scope = IronPython.Hosting.Python.ImportModule(engine, fullName);
 
