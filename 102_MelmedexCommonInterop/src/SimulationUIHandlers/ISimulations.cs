@@ -315,7 +315,7 @@ namespace Melmedex.Common.Interop.SimulationUIHandlers
         /// </summary>
         System.IntPtr WBTabWindow
         {
-            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+            [param: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.SysInt)]
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
             set;
         }
