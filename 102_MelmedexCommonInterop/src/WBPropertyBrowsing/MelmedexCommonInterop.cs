@@ -177,7 +177,7 @@ namespace Melmedex.Common.Interop.WBResultReaderPlugIn
     /// </summary>
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(13)]
-    void getElementByID([In] int elemID, out int pEtypeNum, out int pRtypeNum, out int pMtypeNum, out int pNumNodes, [Out] int[] pNodes);
+    void getElementByID([In] int elemID, out int pEtypeNum, out int pRtypeNum, out int pMtypeNum, out int pNumNodes, [MarshalAs(UnmanagedType.LPArray), Out] int[] pNodes);
     [MethodImpl(MethodImplOptions.InternalCall)]
     [DispId(14)]
     int get_resultSetInfo([In] WBResultSetInfoType type);
