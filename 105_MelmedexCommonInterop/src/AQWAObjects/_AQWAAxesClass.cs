@@ -348,13 +348,12 @@ namespace Melmedex.Common.Interop.AQWAObjects
             [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
             get;
-            // The setter's parameter is declared with UnmanagedType.IDispatch, while the getter
-            // returns a BSTR. The value therefore crosses COM with a different marshalling on the
-            // way in than on the way out.
+            // The setter's parameter is marshalled in only, as a BSTR, the same type the getter
+            // returns.
             [global::System.Runtime.InteropServices.DispId(101)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
             [param: global::System.Runtime.InteropServices.InAttribute()]
-            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
             set;
         }
 
@@ -370,11 +369,11 @@ namespace Melmedex.Common.Interop.AQWAObjects
             [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
             get;
-            // The parameter is declared with IDispatch marshalling, as in the DirectionO setter.
+            // The parameter is marshalled in only, as a BSTR, as in the DirectionO setter.
             [global::System.Runtime.InteropServices.DispId(102)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
             [param: global::System.Runtime.InteropServices.InAttribute()]
-            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
             set;
         }
 
@@ -390,11 +389,11 @@ namespace Melmedex.Common.Interop.AQWAObjects
             [return: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
             get;
-            // The parameter is declared with IDispatch marshalling, as in the DirectionX setter.
+            // The parameter is marshalled in only, as a BSTR, as in the DirectionX setter.
             [global::System.Runtime.InteropServices.DispId(103)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
             [param: global::System.Runtime.InteropServices.InAttribute()]
-            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
+            [param: global::System.Runtime.InteropServices.MarshalAsAttribute(global::System.Runtime.InteropServices.UnmanagedType.BStr)]
             set;
         }
 
