@@ -75,6 +75,8 @@ namespace EllaFen
         // Startup Api if not already Started.
         private void Startup(bool show, string additionalArguments = "")
         {
+            if (session is not null)
+                return;
             string cadPath = GetOblaLioLocation();
 
             // In case the program is invoked externally, attempt to load a compatible version
@@ -86,8 +88,7 @@ namespace EllaFen
                 ExecutableFolder = cadPath,
                 AdditionalArguments = additionalArguments,
             };
-            // Each call starts a new session and replaces the stored one; a previous session is
-            // not stopped here.
+            // A new session is started only when none is stored; Quit stops and clears it.
             session = Session.Start(options);
             // Attaches only when the API has no session yet, so a later start leaves the first
             // attached session in place.
