@@ -320,8 +320,8 @@ namespace SyreNor
             string jouFilePath = WriteJournalFile(mode, fullPath);
             try
             {
-                // The journal path goes in without quotes, so it must not contain spaces for -i to
-                // receive it as a single argument.
+                // The journal path goes in quoted, so -i receives it as a single argument even
+                // when it contains spaces.
                 Process.Start(new ProcessStartInfo(FluentPath,
                     GetFluentLaunchArguments(jouFilePath)));
             }
@@ -335,7 +335,7 @@ namespace SyreNor
         {
             return "3ddp" +
                 " -meshing" +
-                " -i " + journalPath;
+                " -i \"" + journalPath + "\"";
         }
 
         /// <summary>
@@ -649,8 +649,8 @@ namespace SyreNor
             if (isEnabled)
                 return true;
 
-            // Throws NullReferenceException when no "Ami.Connect" command is registered.
-            if (Command.GetCommand("Ami.Connect").IsChecked)
+            // When no "Ami.Connect" command is registered, it counts as not checked.
+            if (Command.GetCommand("Ami.Connect")?.IsChecked == true)
                 return true;
 
             return false;
