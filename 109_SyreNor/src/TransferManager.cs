@@ -197,7 +197,7 @@ namespace SyreNor
         // Refresh data is cleared too, so no state carries over into the next transfer.
         partManager.Initialize();
         partManager = null;
-        assyRefreshData = null;
+        assyRefreshData = new AssemblyRefreshData();
         pmPlugIn.SetProgress(100, 100, Properties.Resources.GeometryTranslationCompleteText);
         this.PlugIn.PlugInServer.RemoveActiveDocAttribute((uint)pmPlugIn.ProcessId);
       }
