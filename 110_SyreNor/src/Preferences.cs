@@ -22,6 +22,7 @@ namespace SyreNor
             ParameterPrefixes = new string[0];
             CadAttributePrefixes = new string[0];
             NamedSelectionPrefixes = new string[0];
+            CoordinateSystemPrefixes = new string[0];
             AnalysisType = eAnalysisType.eAnalysisNone;
             MixedDimensionResolution = eMixedPartImportType.eMixed_All;
             AttachFlattenedAssembly = true;
