@@ -272,10 +272,10 @@ namespace SyreNor.Processing.Operations
                             test1 = largerBody.Body.Copy();
                             testFuse = ok2.Copy();
                             test1.Fuse(new List<Modeler.Body> { testFuse }, true, Tracker.Create());
-                            // The value assigned here decides the outcome. The surface becomes a
-                            // baffle only when fusing it with the solid yields exactly one
-                            // connected piece.
-                            isBaffle = test1.SeparatePieces().Count == 1;
+                            // The value assigned here decides the outcome. The surface stays a
+                            // baffle only when it passed an earlier test and fusing it with the
+                            // solid yields exactly one connected piece.
+                            isBaffle = isBaffle && test1.SeparatePieces().Count == 1;
                             if (isBaffle)
                             {
                                 largerBody.AddBaffle(smallerBody);
@@ -338,8 +338,8 @@ namespace SyreNor.Processing.Operations
                         _oldEdgeToNewEdge[edgeMapping.Key] = edgeMapping.Value;
                     }
                 }
-                // Baffle mappings are merged here only for subtracted solids. Baffle systems that
-                // are not subtracted contribute just their own mappings.
+                // FaceMappings and EdgeMappings above already hold the body's baffle mappings;
+                // for subtracted solids they are merged here once more.
                 if (processingBody.IsSubtractedSolid)
                 {
                     foreach (var bafflingBody in processingBody.Baffles)
