@@ -645,9 +645,8 @@ namespace SyreNor.Processing.Operations
             bool segmentDisjointY = ((box1.MinCorner.Y > (box2.MaxCorner.Y + tol))) || ((box1.MaxCorner.Y < (box2.MinCorner.Y - tol)));
             bool segmentDisjointZ = ((box1.MinCorner.Z > (box2.MaxCorner.Z + tol))) || ((box1.MaxCorner.Z < (box2.MinCorner.Z - tol)));
 
-            // Boxes count as disjoint only when they are separated on at least two of the three
-            // axes. Separation on a single axis still returns true.
-            bool segmentDisjoint = (segmentDisjointX && segmentDisjointY) || (segmentDisjointZ && segmentDisjointY) || (segmentDisjointX && segmentDisjointZ);
+            // Boxes count as disjoint when they are separated on at least one of the three axes.
+            bool segmentDisjoint = segmentDisjointX || segmentDisjointY || segmentDisjointZ;
 
             if (segmentDisjoint)
                 return false;
