@@ -248,6 +248,14 @@ namespace SyreNor.Processing.Operations
             foreach (var bc in GetTransferBeamComponents())
             {
                 tpc.AddChild(bc); // we want to keep these in the component regardless so they aren't duplicated
+                if (isDisjointComponents)
+                {
+                    // The default part component is not returned here, so each beam goes in its
+                    // own exploded component, as ExplodeComponentProcessingOperation puts it.
+                    var tbb = new TransferExplodeComponent(null, parentPart, parentComponent);
+                    tbb.AddChild(bc);
+                    components.Add(tbb);
+                }
             }
 
             // Any exploded component stops the default part component from being returned,
