@@ -396,9 +396,19 @@ internal class ProcessingBeamBody
 
         public int CompareTo(BeamEnd other)
         {
-            // Ends whose masters have equal UpdateState compare as equal, so Array.Sort may leave
-            // them in any order.
-            return Beam.Master.UpdateState == other.Beam.Master.UpdateState ? 0 : Beam.Master.UpdateState.ToString()!.CompareTo(other.Beam.Master.UpdateState.ToString());
+            // Ends whose masters have equal UpdateState are ordered by beam moniker, then end, then
+            // body index, so Array.Sort gives the same order whatever order they were found in.
+            if (Beam.Master.UpdateState != other.Beam.Master.UpdateState)
+            {
+                return Beam.Master.UpdateState.ToString()!.CompareTo(other.Beam.Master.UpdateState.ToString());
+            }
+            var byMoniker = ReferenceEquals(Beam, other.Beam) ? 0 : Beam.Moniker.ToString()!.CompareTo(other.Beam.Moniker.ToString());
+            if (byMoniker != 0)
+            {
+                return byMoniker;
+            }
+            var byEnd = End.CompareTo(other.End);
+            return byEnd != 0 ? byEnd : BodyIndex.CompareTo(other.BodyIndex);
         }
     }
 }
