@@ -634,25 +634,25 @@ namespace SyreNor.Processing.Timestamps
             // From here on a mismatch is tolerated when this side holds 0. A snapshot stored
             // without the field then matches. Example: a stored PartID of 0 against a current
             // PartID of 5 counts as equal.
-            if (!Equals(this._partID, other._partID))
+            if (!Equals(this._partID, other._partID) && this._partID != 0)
             {
-                return this._partID == 0;
+                return false;
             }
 
-            if (!Equals(this._beamBodyComponentCount, other._beamBodyComponentCount))
+            if (!Equals(this._beamBodyComponentCount, other._beamBodyComponentCount) && this._beamBodyComponentCount != 0)
             {
-                return this._beamBodyComponentCount == 0;
+                return false;
             }
 
-            if (!Equals(this._weldBodyComponentCount, other._weldBodyComponentCount))
+            if (!Equals(this._weldBodyComponentCount, other._weldBodyComponentCount) && this._weldBodyComponentCount != 0)
             {
-                return this._weldBodyComponentCount == 0;
+                return false;
             }
 
             // A stored quality of 0 accepts any current rendering quality.
-            if (!RenderingQuality.Equals(other.RenderingQuality))
+            if (!RenderingQuality.Equals(other.RenderingQuality) && this._renderingQuality.Quality != 0)
             {
-                return this._renderingQuality.Quality == 0;
+                return false;
             }
 
             // An empty stored array of body qualities accepts any current array. A null array here
