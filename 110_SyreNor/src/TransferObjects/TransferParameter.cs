@@ -9,7 +9,7 @@ namespace SyreNor.TransferObjects
     {
         /// <summary>
         /// Values arrive in model units: the user value is scaled up by the active window's unit
-        /// factor, and the model value is divided down by it.
+        /// factor, and the model value is kept as given.
         /// </summary>
         protected TransferParameter(ReplayParameter parameter, DimensionType dimType, double dimValue)
         {
@@ -17,7 +17,7 @@ namespace SyreNor.TransferObjects
             DimType = dimType;
             ParamType = GetParameterType(DimType);
             DimUserValue = GetUserUnitValue(ParamType, dimValue);
-            DimModelValue = GetModelUnitValue(ParamType, dimValue);
+            DimModelValue = dimValue;
             IsPartSpecificParameter = false;
         }
 
@@ -28,7 +28,7 @@ namespace SyreNor.TransferObjects
             DimType = dimType;
             ParamType = GetParameterType(DimType);
             DimUserValue = GetUserUnitValue(ParamType, dimValue);
-            DimModelValue = GetModelUnitValue(ParamType, dimValue);
+            DimModelValue = dimValue;
             IsPartSpecificParameter = false;
         }
 
