@@ -1,3 +1,4 @@
+using System.Globalization;
 using SyreNor.TransferObjects;
 using OblaLio.Api.V23;
 using OblaLio.Api.V23.Geometry;
@@ -44,11 +45,11 @@ namespace SyreNor.Utilities
 
         private string GetFormattedPointString()
         {
-            // Six decimals, for example 1.5 is written as 1.500000; the format follows the current
+            // Six decimals, for example 1.5 is written as 1.500000; the format uses the invariant
             // culture.
-            string x = string.Format("{0:0.000000}", MasterPoint.X);
-            string y = string.Format("{0:0.000000}", MasterPoint.Y);
-            string z = string.Format("{0:0.000000}", MasterPoint.Z);
+            string x = string.Format(CultureInfo.InvariantCulture, "{0:0.000000}", MasterPoint.X);
+            string y = string.Format(CultureInfo.InvariantCulture, "{0:0.000000}", MasterPoint.Y);
+            string z = string.Format(CultureInfo.InvariantCulture, "{0:0.000000}", MasterPoint.Z);
             return x + "," + y + "," + z;
         }
     }
