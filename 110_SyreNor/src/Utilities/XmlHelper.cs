@@ -103,7 +103,7 @@ namespace SyreNor.Utilities
             var origin = sectionFrame.Origin;
             var yDir = sectionFrame.DirY;
             var zDir = sectionFrame.DirZ;
-            return FormatXml("<AGP_WIRE_ATTR>" + sectionXml + offsetXml + sectionDef +
+            return "<AGP_WIRE_ATTR>" + sectionXml + offsetXml + sectionDef + FormatXml(
                              "<ORIGIN Ox={0} Oy={1} Oz={2}/>" +
                              "<ZDIR Zx={3} Zy={4} Zz={5}/>" +
                              "<YDIR Yx={6} Yy={7} Yz={8}/>" +
