@@ -79,9 +79,11 @@ namespace OblaLio
 		{
 			XmlSerializer myXMLSerializer = new XmlSerializer(typeof(ConversionProperties));
 
-			var myReader = File.OpenText(file);
-			var properties = (ConversionProperties)myXMLSerializer.Deserialize(myReader);
-			myReader.Close();
+			ConversionProperties properties;
+			using (var myReader = File.OpenText(file))
+			{
+				properties = (ConversionProperties)myXMLSerializer.Deserialize(myReader);
+			}
 
 			return properties;
 		}
