@@ -8,8 +8,7 @@ internal class LightingSchemeObj : DictionaryObj
 
     public override void Write()
     {
-        // The trailing '>' is written inside the dictionary body together with the headlamp
-        // subtype.
-        m_writer.WriteLineSub("/Type /3DLightingScheme /Subtype /Headlamp>");
+        // The headlamp subtype is written inside the dictionary body.
+        m_writer.WriteLineSub("/Type /3DLightingScheme /Subtype /Headlamp");
     }
 }
