@@ -970,11 +970,12 @@ class PdfPMIHelper
                 }
             }
             fsValueLength = newFsIndex - fsIndex - flagString.Length;
-            // A \fs with no digits after it ends the scan, so any later \fs tags in the string are
-            // left unscaled.
+            // A \fs with no digits after it is skipped, and the scan goes on to any later \fs
+            // tags in the string.
             if (fsValueLength <= 0)
             {
-                break;
+                index = newFsIndex;
+                continue;
             }
             // Converts each \fs value to a new size. The /1000 uses integer division before the
             // conversion, so any value below 1000 becomes 0 before ConvertMillimetersToIntPoints
