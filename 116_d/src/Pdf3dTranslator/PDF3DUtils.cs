@@ -52,6 +52,12 @@ partial class Programs
         // The +1 skips the separator after "/Length".
         string s1 = header.Substring(index + streamLength.Length + 1, header.Length - index - streamLength.Length - 1);
         int index2 = s1.IndexOf('/');
+        if (index2 < 0)
+        {
+            index2 = 0;
+            while (index2 < s1.Length && (char.IsDigit(s1[index2]) || (index2 == 0 && s1[index2] == '-')))
+                index2++;
+        }
 
         int length = Convert.ToInt32(s1.Substring(0, index2), System.Globalization.CultureInfo.InvariantCulture);
         return length < 0 ? 0 : length;
@@ -75,7 +81,7 @@ partial class Programs
         System.IO.FileStream outputStream;
 
         inputStream.Read(buffer, 0, length);
-        outputStream = System.IO.File.OpenWrite(intermediateFile);
+        outputStream = System.IO.File.Create(intermediateFile);
 
         if (compressed)
         {
