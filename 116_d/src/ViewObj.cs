@@ -7,6 +7,18 @@ internal class ViewObj : DictionaryObj
 {
     private int m_viewIndex;
 
+    private static byte[] EscapeLiteral(byte[] bytes)
+    {
+        var result = new System.Collections.Generic.List<byte>(bytes.Length);
+        foreach (byte b in bytes)
+        {
+            if (b == (byte)'(' || b == (byte)')' || b == (byte)'\\')
+                result.Add((byte)'\\');
+            result.Add(b);
+        }
+        return result.ToArray();
+    }
+
     public ViewObj(Writer writer, string name, int viewIndex) : base(writer, name)
     {
         m_viewIndex = viewIndex;
@@ -27,7 +39,7 @@ internal class ViewObj : DictionaryObj
 
             string name = views[m_viewIndex].Name;
 
-            // The view name goes out as raw bytes between this opening parenthesis and the ") /LS"
+            // The view name goes out as escaped bytes between this opening parenthesis and the ") /LS"
             // written further down.
             string line = "/Type /3DView /XN(";
 
@@ -44,6 +56,7 @@ internal class ViewObj : DictionaryObj
                 name = "\uFEFF" + name;  //big endian
                 bytes = m_writer.m_BigEndianEncoding.GetBytes(name);
             }
+            bytes = EscapeLiteral(bytes);
             m_writer.WriteBytes(bytes, 0, bytes.Length);
 
             string bg = "BackGround";
