@@ -313,9 +313,9 @@ partial class Writer : IDisposable
         System.DateTime utcTime = System.DateTime.UtcNow;
         System.DateTime localTime = System.DateTime.Now;
         // The UTC and local times are read separately, so the difference can be off by a few
-        // ticks. Truncating to whole minutes absorbs that.
+        // ticks. Rounding to whole minutes absorbs that.
         System.TimeSpan importantTime = localTime.Subtract(utcTime);
-        num = (int)importantTime.TotalMinutes;
+        num = (int)Math.Round(importantTime.TotalMinutes);
 
         local_1 = false;
         num2 = Math.Abs(num) / 60;
