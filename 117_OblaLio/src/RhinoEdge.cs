@@ -138,7 +138,7 @@ internal partial class RhinoEdge : RhinoTopology, IForeignEdge
    }
 
    /// <summary>
-   /// Returns the interior knots where the left and right tangents meet with |cos| below cos(85°),
+   /// Returns the interior knots where the left and right tangents meet with cos below cos(85°),
    /// so bends sharper than about 85° from straight are reported. Non-spline curves give null.
    /// </summary>
    public static ICollection<double> CheckCurveSharp(ITrimmedCurve trimmedCurve)
@@ -178,10 +178,10 @@ internal partial class RhinoEdge : RhinoTopology, IForeignEdge
             var nxtInd = i + 1;
             var tanDir1 = spl.EvaluateDerivative(pt, 1, SplineTangencySide.Left);
             var tanDir2 = spl.EvaluateDerivative(pt, 1, SplineTangencySide.Right);
-            // Using the absolute dot means a full reversal (cusp) is not reported, only
-            // near-perpendicular turns.
+            // Using the signed dot means turns beyond about 85°, up to a full reversal (cusp),
+            // are reported.
             var dotDir = tanDir2.Direction;
-            if (Math.Abs(Vector.Dot(tanDir1.Direction, dotDir)) < cosAngTol)
+            if (Vector.Dot(tanDir1.Direction, dotDir) < cosAngTol)
             {
                knotsCol.Add(pt);
             }
