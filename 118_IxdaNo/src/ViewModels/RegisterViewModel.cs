@@ -253,7 +253,7 @@ namespace IxdaNo.ViewModels
         public KeyValuePair<string, string>? Country
         {
             get { return country; }
-            set { if (!ReferenceEquals(country, value)) { country = value; CountryError = null; NotifyPropertyChanged(); EnableRegister(); } }
+            set { if (!Nullable.Equals(country, value)) { country = value; CountryError = null; NotifyPropertyChanged(); EnableRegister(); } }
         }
 
         public string CountryError
@@ -265,7 +265,7 @@ namespace IxdaNo.ViewModels
         public KeyValuePair<string, string>? Title
         {
             get { return title; }
-            set { if (!ReferenceEquals(title, value)) { title = value; TitleError = null; NotifyPropertyChanged(); EnableRegister(); } }
+            set { if (!Nullable.Equals(title, value)) { title = value; TitleError = null; NotifyPropertyChanged(); EnableRegister(); } }
         }
 
         public string TitleError
@@ -283,7 +283,7 @@ namespace IxdaNo.ViewModels
         public KeyValuePair<string, string>? JobRole
         {
             get { return jobRole; }
-            set { if (!ReferenceEquals(jobRole, value)) { jobRole = value; JobRoleError = null; NotifyPropertyChanged(); EnableRegister(); } }
+            set { if (!Nullable.Equals(jobRole, value)) { jobRole = value; JobRoleError = null; NotifyPropertyChanged(); EnableRegister(); } }
         }
 
         public string JobRoleError
