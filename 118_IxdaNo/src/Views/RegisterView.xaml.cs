@@ -113,9 +113,9 @@ namespace IxdaNo.Views {
                     var errorResponse = response.Item2;
                     if(errorResponse?.Message != null && errorResponse.Message.Length > 0) {
                          // The server message is turned into a resource key, and the localized
-                         // text is shown instead of the raw message.
+                         // text is shown instead of the raw message when one exists.
                          var key = ResourceKeyGenerator.MakeKey(errorResponse.Message, "Error");
-                        MessageBox.Show((string)FindResource(key), App.ApplicationName);
+                        MessageBox.Show(TryFindResource(key) as string ?? errorResponse.Message, App.ApplicationName);
                     } else if (errorResponse?.Errors != null && errorResponse.Errors.Any()) {
                         var sb = new StringBuilder();
                         foreach (var fieldError in errorResponse.Errors) {
@@ -153,6 +153,7 @@ namespace IxdaNo.Views {
             // Drops password references and turns validation off once the window is gone.
             ViewModel.Password1 = ViewModel.Password2 = null;
             ViewModel.Validate = false;
+            base.OnClosed(e);
         }
 
         private void CancelCanExecute(object sender, CanExecuteRoutedEventArgs e) {
