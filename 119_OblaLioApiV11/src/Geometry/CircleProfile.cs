@@ -117,8 +117,8 @@ namespace OblaLio.Api.V11.Geometry
                 throw new NotImplementedException();
 
             // A cube inflated by the radius around the center. It contains the circle in any
-            // orientation and ignores trans.
-            return Box.Create(Plane.Frame.Origin).Inflate(Radius);
+            // orientation about the transformed center.
+            return Box.Create(trans * Plane.Frame.Origin).Inflate(Radius);
         }
     }
 }
