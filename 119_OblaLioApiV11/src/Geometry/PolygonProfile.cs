@@ -74,7 +74,7 @@ namespace OblaLio.Api.V11.Geometry
             // must be mapped by trans themselves.
             if (cache.PointsUV == null)
             {
-                Point[] points = cache.Points.Select(point => trans * point).ToArray();
+                Point[] points = Points.Select(point => trans * point).ToArray();
                 return new PolygonProfile(transPlane, points);
             }
 
@@ -242,8 +242,8 @@ namespace OblaLio.Api.V11.Geometry
         /// <returns>The bounding box.</returns>
         public override Box GetBoundingBox(Matrix trans, bool tight)
         {
-            // Built from the vertices only; trans and tight are not used here.
-            return Box.Create(Points);
+            // Built from the transformed vertices only; tight is not used here.
+            return Box.Create(Points.Select(point => trans * point).ToArray());
         }
 
         /// <summary>
