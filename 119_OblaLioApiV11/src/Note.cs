@@ -480,7 +480,7 @@ public class Note : DocObject, INote
           var subject = this.Subject;
           var noteText = subject.NoteText;
           ClampTextRange(noteText, ref index, ref length);
-          if (length == 0)
+          if (length == 0 && string.IsNullOrEmpty(text))
             return;
           using (new EditNoteText(subject))
           {
@@ -491,9 +491,12 @@ public class Note : DocObject, INote
             noteText.InsertText(index, text);
             int start = index + text.Length;
             int end = index + length + text.Length;
-            noteText.SetSelection(start, end);
-            noteText.DeleteSelected();
-            noteText.ClearSelection();
+            if (length > 0)
+            {
+              noteText.SetSelection(start, end);
+              noteText.DeleteSelected();
+              noteText.ClearSelection();
+            }
           }
         }));
     }
@@ -666,7 +669,7 @@ public class Note : DocObject, INote
     /// </summary>
     private static void ClampTextRange(OblaLio.Annotations.IText noteText, ref int index, ref int length)
     {
-        int start = Math.Max(index, 0);
+        int start = Math.Min(Math.Max(index, 0), noteText.TextLength);
         int end = Math.Min(index + length, noteText.TextLength);
         if (end < start)
             Variables.Swap<int>(ref start, ref end);
