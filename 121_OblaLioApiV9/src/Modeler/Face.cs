@@ -200,9 +200,10 @@ namespace OblaLio.Api.V9.Modeler
 		/// <returns>Surface parametrization</returns>
 		public SurfaceEvaluation ProjectPoint(Point point)
 		{
-			// Unlike most members this call is not wrapped in RemoteObject.Result; the evaluation
+			// Like other members this call is wrapped in RemoteObject.Result; the evaluation
 			// is tied to this face's Geometry surface.
-			return new SurfaceEvaluation(Geometry, Subject.ProjectPoint(OblaLio.Api.V9.Geometry.Point.Unwrap("point", point)));
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+				delegate { return new SurfaceEvaluation(Geometry, Subject.ProjectPoint(OblaLio.Api.V9.Geometry.Point.Unwrap("point", point))); });
 		}
 
 		/// <summary>
@@ -220,7 +221,8 @@ namespace OblaLio.Api.V9.Modeler
 		{
 			// The parameter is tested in the surface's UV space, so it must come from this face's
 			// surface parametrization.
-			return Subject.ContainsParam(OblaLio.Api.V9.Geometry.PointUV.Unwrap("param", param));
+			return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any,
+				delegate { return Subject.ContainsParam(OblaLio.Api.V9.Geometry.PointUV.Unwrap("param", param)); });
 		}
 
 		/// <summary>
