@@ -81,6 +81,7 @@ namespace OblaLio.Api.V9
         { 
             get
             { 
+                return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => {
                 var result = new List<TextRun>();
                 bool isStartOfParagraph = true;
                 // A permanent line break starts a new paragraph. A soft break only wraps the line,
@@ -115,6 +116,7 @@ namespace OblaLio.Api.V9
                 // Non-regular, non-break runs are skipped entirely. An empty note yields an empty
                 // array.
                 return result.ToArray();
+                });
             } 
         }
 
@@ -490,7 +492,7 @@ namespace OblaLio.Api.V9
             int start = Math.Max(index, 0);
             int end = Math.Min(index + length, noteText.GetString().Length);
             if (end < start)
-                Variables.Swap(ref start, ref end);
+                end = start = Math.Min(start, noteText.GetString().Length);
             index = start;
             length = end - start;
         }
