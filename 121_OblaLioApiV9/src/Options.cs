@@ -172,8 +172,9 @@ namespace OblaLio.Api.V9
 
     public ApplyOptions(IOptions options)
     {
-      // With null options nothing is captured or suppressed. wasSuppressed stays false, so Dispose
-      // sets IsSuppressed to false.
+      // With null options nothing is captured or suppressed. wasSuppressed keeps the current state,
+      // so Dispose leaves IsSuppressed as it was.
+      this.wasSuppressed = WatchSettingsProperty.IsSuppressed;
       if (options == null)
       {
         this.oldOptions = null;
@@ -181,7 +182,6 @@ namespace OblaLio.Api.V9
       }
       // Change notifications are suppressed while the temporary options are applied, so watchers
       // are not triggered by the swap.
-      this.wasSuppressed = WatchSettingsProperty.IsSuppressed;
       WatchSettingsProperty.IsSuppressed = true;
 
       // The current state must be captured before Apply overwrites it, so that Dispose can restore
