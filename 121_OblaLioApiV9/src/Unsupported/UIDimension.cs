@@ -373,10 +373,10 @@ namespace OblaLio.Api.V9.Unsupported
     {
       Argument.ObjectIsNotNull("window", window);
       Argument.ObjectIsNotNull("geometry", geometry);
-      // Any thread is allowed here, unlike the instance members, which always move to the main
+      // Like the instance members, this always moves to the main
       // thread.
       return RemoteObject.Result(RemoteObject.Access.PermittedWrite,
-                                 RemoteObject.UseThread.Any,
+                                 RemoteObject.UseThread.Main,
                                  () =>
                                  {
                                    var window_ = Window.Unwrap("window", window);
@@ -402,7 +402,7 @@ namespace OblaLio.Api.V9.Unsupported
       Argument.ObjectIsNotNull("window", window);
       Argument.ObjectIsNotNull("geometry", geometry);
       return RemoteObject.Result(RemoteObject.Access.PermittedWrite,
-                                 RemoteObject.UseThread.Any,
+                                 RemoteObject.UseThread.Main,
                                  () =>
                                  {
                                    var window_ = Window.Unwrap("window", window);
