@@ -33,11 +33,11 @@ namespace OblaLio.Api.V9
 			Geometry.Direction.Create(1/2.0 * root3, -1/4.0, 1/4.0 * root3),
 			Geometry.Direction.Create(1/2.0, 1/4.0 * root3, -3/4.0));
 		/// <summary>
-		/// Both directions have equal weight on all three axes in magnitude, so each axis is
-		/// foreshortened equally; each vector has length 1/2 + 1/6 + 1/3 = 1.
+		/// Both directions are perpendicular to the (1,-1,1) diagonal, so each axis is
+		/// foreshortened equally; the vectors have length 1/2 + 1/2 = 1 and 1/6 + 1/6 + 4/6 = 1.
 		/// </summary>
 		public static readonly Geometry.Matrix Isometric = CreateProjection(
-			Geometry.Direction.Create(1/root2, -1/root6, 1/root3),
-			Geometry.Direction.Create(1/root2, 1/root6, -1/root3));
+			Geometry.Direction.Create(1/root2, 1/root2, 0),
+			Geometry.Direction.Create(-1/root6, 1/root6, 2/root6));
 	}
 }
