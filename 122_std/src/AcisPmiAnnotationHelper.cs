@@ -63,7 +63,7 @@ internal partial class AcisPmiAnnotationHelper
     switch (dimMainType)
     {
       case DimensionMainType.Undefined:
-        return (dimension_type) 3;
+        return (dimension_type) 0;
       case DimensionMainType.Size:
         return (dimension_type) 1;
       case DimensionMainType.Location:
