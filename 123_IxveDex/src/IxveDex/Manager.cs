@@ -35,6 +35,7 @@ namespace DxWrapper
             if (A_0)
             {
                 DisposeManaged();
+                DisposeUnmanaged();
                 return;
             }
             DisposeUnmanaged();
