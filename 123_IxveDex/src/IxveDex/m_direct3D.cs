@@ -814,8 +814,8 @@ namespace DxWrapper.Direct3D
 
 		public PresentParameters Copy()
         {
-            new PresentParameters();
-			return this;
+            PresentParameters copy = (PresentParameters)this.MemberwiseClone();
+			return copy;
 		}
 
         public void Clear()
