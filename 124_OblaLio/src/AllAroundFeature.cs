@@ -330,6 +330,8 @@ namespace OblaLio
             // number of allowed edges
             int size     = allowedEdges.Count;
             int startIdx = allowedEdges.IndexOf(edgeIn);
+            if (startIdx < 0)
+                return;
 
             var result = new bool[size];
 
