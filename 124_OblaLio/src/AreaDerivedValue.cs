@@ -71,10 +71,11 @@ namespace OblaLio
 			var that = other as AreaDerivedValue;
 			if (that == null)
 				return false;
-			return boundedSpatial.Equivalent(that.boundedSpatial);
+			return boundedSpatial != null ? boundedSpatial.Equivalent(that.boundedSpatial)
+				: that.boundedSpatial == null && Equals(mesh, that.mesh) && Equals(meshPoint, that.meshPoint);
 		}
 
-		public override bool IsValid(IDocument doc) => boundedSpatial.IsValid(doc);
+		public override bool IsValid(IDocument doc) => boundedSpatial == null || boundedSpatial.IsValid(doc);
 
 		public override ICollection<IEvaluation> Determinants(IEvalContext context)
 		{
@@ -88,7 +89,7 @@ namespace OblaLio
 			return result;
 		}
 
-		public override bool IsDependentOn(IEvaluation eval) => boundedSpatial.IsDependentOn(eval);
+		public override bool IsDependentOn(IEvaluation eval) => boundedSpatial != null ? boundedSpatial.IsDependentOn(eval) : ReferenceEquals(eval, mesh);
 
 		/// <summary>
 		/// Caches on the update state: the last value is reused only while the source reports the
@@ -168,7 +169,7 @@ namespace OblaLio
 			out IDerivedValue<double> copy)
 		{
 			IDerivedObject result;
-			if (!boundedSpatial.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out result))
+			if (boundedSpatial == null || !boundedSpatial.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out result))
 				return TryGetHelper.Failed(out copy);
 			copy = new AreaDerivedValue(this, (IDerivedBoundedSpatial)result);
 			return true;
@@ -177,7 +178,7 @@ namespace OblaLio
 		public override bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedValue<double> copy)
 		{
 			IDerivedObject result;
-			if (!boundedSpatial.TryCreateRemappedCopy(remapDelegate, out result))
+			if (boundedSpatial == null || !boundedSpatial.TryCreateRemappedCopy(remapDelegate, out result))
 				return TryGetHelper.Failed(out copy);
             copy = new AreaDerivedValue(this, (IDerivedBoundedSpatial)result);
 			return true;
