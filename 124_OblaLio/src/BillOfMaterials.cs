@@ -1595,17 +1595,19 @@ namespace OblaLio
               // children are not counted again.
               return;
             }
-            // A second instance of the same assembly only raises the assembly row's quantity. Its
-            // children are counted once, per single assembly.
-            foreach (ulong childRowId in subTable.Rows) {
-              BomRow childRow;
-              def.TryGetBomRow(childRowId, out childRow);
-              if (childRow.PersistentId != PersistentId.Empty && childRow.Qty > 0) {
-                return;
+            else {
+              // A second instance of the same assembly only raises the assembly row's quantity. Its
+              // children are counted once, per single assembly.
+              foreach (ulong childRowId in subTable.Rows) {
+                BomRow childRow;
+                def.TryGetBomRow(childRowId, out childRow);
+                if (childRow.PersistentId != PersistentId.Empty && childRow.Qty > 0) {
+                  return;
+                }
               }
+              // Children of this assembly go into its sub table instead of the caller's table.
+              tableId = parentRow.SubTableId;
             }
-            // Children of this assembly go into its sub table instead of the caller's table.
-            tableId = parentRow.SubTableId;
           }
         }
       }
