@@ -76,6 +76,7 @@ namespace OblaLio
       segmentPoints = segPoints;
       segmentDims = segDims;
       segmentDesigns = segDesigns;
+      edgeSplitPoints = null;
 
       // Interior segment points become split points; a two-point edge has none. Point i+1 takes
       // dimension i+1, e.g. 4 points give split points for indices 1 and 2.
@@ -235,8 +236,8 @@ namespace OblaLio
       {
         // Composite edges are projected onto each sub-edge and the nearest result kept; if no
         // sub-edge is a nominal edge the origin is returned.
-        var subEdges = hexaBlocking.GetCompositeSubEvals(designEdge);
-        if (subEdges.Count > 0)
+        var subEdges = hexaBlocking != null ? hexaBlocking.GetCompositeSubEvals(designEdge) : null;
+        if (subEdges != null && subEdges.Count > 0)
         {
           double minDistance = double.MaxValue;
           Point3D minDistancePt = Point3D.Origin;
