@@ -393,7 +393,7 @@ namespace OblaLio
         {
             set
             {
-                TreeName = value;
+                Name = value;
             }
 
             get
