@@ -254,8 +254,8 @@ namespace OblaLio
             }
             // do a fast version of project ...
             IHexaBlocking hexaBlocking = Parent.GetHexaBlocking();
-            // If hexaBlocking is null here and the association is an edge, the later call on
-            // hexaBlocking throws.
+            // If hexaBlocking is null here and the association is an edge, the edge is projected
+            // directly without composite sub-edges.
             if (hexaBlocking != null && hexaBlocking.MixedTransform)
             {
                 Point3D projPt = Parent.ProjectToVertexAssoc(this, this.Position);
@@ -268,7 +268,7 @@ namespace OblaLio
             {
                 // A composite edge is projected onto each sub-edge and the closest result is kept,
                 // by squared distance to avoid square roots.
-                ICollection<IEvaluation> evals = hexaBlocking.GetCompositeSubEvals(blockEdge);
+                ICollection<IEvaluation> evals = hexaBlocking != null ? hexaBlocking.GetCompositeSubEvals(blockEdge) : new List<IEvaluation>();
                 if (evals.Count > 0)
                 {
                     // If no sub-evaluation is an edge, projPt stays at the origin and the vertex
@@ -359,7 +359,7 @@ namespace OblaLio
             INominalEdge blockEdge = assocDesign as INominalEdge;
             if (blockEdge != null)
             {
-                ICollection<IEvaluation> evals = hexaBlocking.GetCompositeSubEvals(blockEdge);
+                ICollection<IEvaluation> evals = hexaBlocking != null ? hexaBlocking.GetCompositeSubEvals(blockEdge) : new List<IEvaluation>();
                 if (evals.Count > 0)
                 {
                     double closestProj = double.MaxValue;
