@@ -141,7 +141,7 @@ namespace OblaLio
 		public IMoniker<TOtherEvaluation> ConvertToTypedMoniker<TOtherEvaluation>()
 			where TOtherEvaluation : class, IEvaluation
 		{
-			return new BlockVolumeMoniker<TOtherEvaluation>();
+			return new BlockVolumeMoniker<TOtherEvaluation>(this.blockingMoniker, this.superBlock);
 		}
 
 		public bool IsCanonical
