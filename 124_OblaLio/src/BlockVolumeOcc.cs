@@ -101,7 +101,7 @@ namespace OblaLio
 
 		public Box GetBoundingBox(Matrix trans)
 		{
-			return ((IBounded)Master).GetBoundingBox(TransformFromMaster);
+			return ((IBounded)Master).GetBoundingBox(trans * TransformFromMaster);
 		}
 
 		public new IBlockVolume Original
