@@ -203,7 +203,7 @@ namespace OblaLio
 
                     // In quality mode each volume box is first clipped to the settings box, and
                     // then the result is multiplied by trans.
-                    box = Box.Unite(box, trans * Box.Intersect(BlockingMeshSettings.GetBoundingBox, blkVolume.GetBoundingBox(trans)));
+                    box = Box.Unite(box, trans * Box.Intersect(BlockingMeshSettings.GetBoundingBox, blkVolume.GetBoundingBox(Matrix.Identity)));
                 }
             }
 
@@ -433,6 +433,7 @@ namespace OblaLio
                 transformFor = null;
             }
 
+            var callerParent = parent;
             var occPart = parent as IPartOcc;
             if (occPart != null)
             {
@@ -447,7 +448,7 @@ namespace OblaLio
             IBlocking blocking = blockingDef.GetEvaluation(dPart.Context);
             CaptionHelper.SetName(blocking, "Blocking");
 
-            IBlocking blkocc = Occurrence.GetEquivalentOccurrence(parent, blocking);
+            IBlocking blkocc = Occurrence.GetEquivalentOccurrence(callerParent, blocking);
 
             return blkocc;
         }
