@@ -70,8 +70,9 @@ namespace OblaLio
             }
             set
             {
-                // Unlike the transform setter, this does not call Backup, so replacing the
-                // dictionary is not recorded for undo.
+                // As in the transform setter, Backup runs before the field changes so that undo
+                // can restore the previous dictionary.
+                this.Backup();
                 dictBlockingEdgeSizeMode = value;
             }
         }
@@ -203,8 +204,8 @@ namespace OblaLio
 
         /// <summary>
         /// Copy constructor used by Clone: the body and mesh lists are new lists, so adding or
-        /// removing geometry on the clone leaves the original untouched, but the transform and the
-        /// edge size-mode dictionary are shared by reference with the original.
+        /// removing geometry on the clone leaves the original untouched; the edge size-mode
+        /// dictionary is copied too, while the transform is shared by reference with the original.
         /// </summary>
         protected BlockingDef(BlockingDef other)
             : base(other)
@@ -212,7 +213,9 @@ namespace OblaLio
             this.bodies = new List<IMoniker<INominalBody>>(other.bodies);
             this.meshes = new List<IMoniker<IMesh>>(other.meshes);
             this.melmedexPartTransform = other.melmedexPartTransform;
-            this.dictBlockingEdgeSizeMode = other.dictBlockingEdgeSizeMode;
+            this.dictBlockingEdgeSizeMode = other.dictBlockingEdgeSizeMode == null
+                ? null
+                : new Dictionary<Pair<int, int>, ExtensibleEnum<BriveVik.MeshModeler.AnalysisEdgeControlSizeMode>>(other.dictBlockingEdgeSizeMode);
         }
         #endregion
 
