@@ -416,9 +416,8 @@ namespace OblaLio
         /// <seealso cref="IBlockVertex">IBlockVertex</seealso>
         public IBlockEdge GetBlockEdge(IBlockVertex blkVertex1, IBlockVertex blkVertex2)
         {
-            // Unlike the collection getters, the edge from the original is returned as-is, without
-            // GetOccurrence wrapping.
-            return Original.GetBlockEdge(blkVertex1, blkVertex2);
+            // Like the collection getters, the edge from the original is wrapped as an occurrence.
+            return GetOccurrence<IBlockEdge>(Original.GetBlockEdge(blkVertex1, blkVertex2));
         }
 
         /// <summary>
