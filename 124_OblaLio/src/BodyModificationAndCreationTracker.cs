@@ -76,7 +76,7 @@ namespace OblaLio
 				List<INominalBody> list = new List<INominalBody>();
 				foreach( ISolidBody current in this.createdBodies )
 				{
-					if( current != null && !current.IsDeleted )
+					if( current != null && !current.IsDeleted && !this.modelerBodyToNominalBody.ContainsKey( current ) )
 					{
 						INominalBodyDef existingNominalBodyDefFromModelerBody = NominalBodyToBodyCrossReferenceTable.Instance.GetExistingNominalBodyDefFromModelerBody( current );
 						INominalBody nominalBody;
@@ -93,8 +93,6 @@ namespace OblaLio
 							this.appear.Apply( nominalBody );
 						}
 						list.Add( nominalBody );
-						// Add throws if the body is already a key, for example when the same body
-						// was reported twice.
 						this.modelerBodyToNominalBody.Add( current, nominalBody );
 					}
 				}
