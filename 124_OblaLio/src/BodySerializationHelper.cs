@@ -198,6 +198,7 @@ namespace OblaLio
                     builder.Append(ThreadHelper.DebugThreadString());
                     builder.AppendLine();
                     builder.Append(Debug.FormatExceptionDebugOutput(ex, "Exception: "));
+                    System.Diagnostics.Trace.WriteLine(builder.ToString());
                 }
                 catch (Exception) { }
                 // Failures while formatting the diagnostic text are swallowed, so the original
