@@ -1001,6 +1001,7 @@ namespace OblaLio
             }
 
             Initialize();
+            CollectUserDefinedNoneFilletFaces();
             canceled = false;
         }
 
