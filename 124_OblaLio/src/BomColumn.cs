@@ -260,12 +260,12 @@ namespace OblaLio {
         rowData = new BomCellValue();
       }
       // When the text is the same, a string that is already there is left as it is. Otherwise the
-      // cell is replaced, and any custom user value in it is lost.
+      // cell is replaced, and any custom user value in it is kept.
       if ((rowData.Intrinsic as BomStringValue) is BomStringValue sv && sv.GetValue(Units.Default, createdInVersion) == value) {
         // identical value
         return;
       }
-      values[row.Id] = new BomCellValue(new BomStringValue(value));
+      values[row.Id] = new BomCellValue(new BomStringValue(value), rowData.Custom);
     }
 
     /// <summary>
