@@ -114,11 +114,11 @@ namespace OblaLio
                 return -1;
             }
 
-            // Two proxies whose names both resolve to no category give null here and so compare as
-            // 0, even when their names differ.
+            // Two proxies whose names both resolve to no category give null here and are then
+            // ordered by name.
             if (ReferenceEquals(Category, other.Category))
             {
-                return 0;
+                return Category is null ? string.CompareOrdinal(name, other.name) : 0;
             }
 
             // Proxies with no registered category sort after those that have one.
