@@ -166,11 +166,13 @@ namespace OblaLio
             if (NominalBody.TryGetNewFaces(originalBody, copyBody, copyTracker, OblaLio.Collections.Walk.Over<INominalFace>(nominalFace), out collection))
             {
                 INominalFace face = collection.Single<INominalFace>();
-                // Effective values are used so a symmetric chamfer writes the left distance to
-                // both sides of the new face.
+                // Effective values are written to the new face, and a symmetric chamfer keeps its
+                // symmetric right setback so it follows later changes to left.
                 Chamfer3DHelper.SetLeftSetback(face, this.EffectiveLeftSetback);
                 Chamfer3DHelper.SetRightSetback(face, this.EffectiveRightSetback);
-                return Chamfer3DHelper.GetChamferInfo(face);
+                IChamferInfo copied = Chamfer3DHelper.GetChamferInfo(face);
+                copied.RightSetback = this.RightSetback;
+                return copied;
             }
             return null;
         }
