@@ -390,16 +390,17 @@ namespace OblaLio
             memberOrigins.Add(plane.ProjectPoint(point).Point);
             List<int> list = new List<int>();
             list.Add(circularIndex);
-            // The loop starts after the origin's index, so members before it are never listed.
-            // Index i in indexes always pairs with memberOrigins at position i - circularIndex.
-            for (int i = circularIndex + 1; i < generator.CircularCount; i++)
+            // The loop starts after the origin's index and wraps around, so every member is listed once.
+            // Each entry in indexes pairs with memberOrigins at the same position.
+            for (int i = circularIndex + 1; i < circularIndex + generator.CircularCount; i++)
             {
-                // Each later member is the first projected origin rotated by (i - circularIndex)
+                int index = i % generator.CircularCount;
+                // Each other member is the first projected origin rotated by (index - circularIndex)
                 // steps about the circle axis. With a step angle of π/3, index 2 with origin index
                 // 0 is turned by 2π/3.
-                Matrix matrix = Matrix.CreateRotationAboutAxis(patternCircle.Axis, ((double)(i - circularIndex)) * generator.StepAngle);
+                Matrix matrix = Matrix.CreateRotationAboutAxis(patternCircle.Axis, ((double)(index - circularIndex)) * generator.StepAngle);
                 memberOrigins.Add(matrix * memberOrigins[0]);
-                list.Add(i);
+                list.Add(index);
             }
             indexes = list.ToArray();
             return true;
