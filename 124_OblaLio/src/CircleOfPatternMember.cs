@@ -373,12 +373,22 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// Moniker remapping always succeeds with an unchanged copy; the delegate is not applied.
+		/// Moniker remapping applies the delegate to the pattern moniker; index and instruction are kept.
 		/// </summary>
 		public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedGeometry copy)
 		{
 			copy = null;
-			copy = new CircleOfPatternMember(this);
+			if ((object)patternMoniker == null)
+			{
+				copy = new CircleOfPatternMember(this);
+				return true;
+			}
+			IMoniker remapped = remapDelegate((IMoniker)patternMoniker);
+			if (remapped == null)
+			{
+				return false;
+			}
+			copy = new CircleOfPatternMember(remapped.ConvertToTypedMoniker<IPattern>(), memberIndex, ResolutionInstruction);
 			return true;
 		}
 	}
