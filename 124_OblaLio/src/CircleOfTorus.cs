@@ -194,9 +194,9 @@ namespace OblaLio
             if (!(other is CircleOfTorus otherCircle)) {
                 return false;
             }
-            // Only the moniker is compared, so instances that differ only in side or resolution
-            // instruction count as equal.
-            return Equals(torusMoniker, otherCircle.torusMoniker);
+            // Moniker, side and resolution instruction must all match.
+            return Equals(torusMoniker, otherCircle.torusMoniker) && Equals(side, otherCircle.side)
+                && Equals(resolutionInstruction, otherCircle.resolutionInstruction);
         }
 
         public ICircle GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
@@ -220,7 +220,7 @@ namespace OblaLio
             // This is a check for old docs which may have been created with the incorrect projection between Circle of Torus entities and kidney regions; fixed in 80.0
             // kept here for legacy reason
             if ((int)CreatedInVersion < 80) {
-                GetDerivedGeometry(context, false);
+                return GetDerivedGeometry(context, false);
             }
 
             if (!TryGetProjectedGeometry(context, plane, true, out var retval, out _)) {
