@@ -18,6 +18,8 @@ namespace OblaLio
             // attempt with the curves passed as a list.
             if (result == null || result.IsDeleted || result.IsEmpty)
             {
+                if (result != null && !result.IsDeleted)
+                    result.Dispose();
                 result = model.CreateTrimmedSheet(surface, Accuracy.LengthAccuracy, ListHelper.Create(trimCurves), true);
             }
             return result;
