@@ -289,7 +289,7 @@ namespace OblaLio
             {
                 // Reading NominalFaces here triggers resolution, which normally fills
                 // cachedCylinder as a side effect.
-                this.cachedCylinder = this.NominalFaces.First().GetGeometry<ICylinder>();
+                this.cachedCylinder = this.NominalFaces.Select(f => f.GetGeometry<ICylinder>()).FirstOrDefault();
             }
 
             cylinder = (ICylinder)this.cachedCylinder;
