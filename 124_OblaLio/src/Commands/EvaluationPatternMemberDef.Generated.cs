@@ -111,8 +111,9 @@ namespace OblaLio.Commands
             {
                 INominalEdgeDef nominalEdgeDef;
                 // A link is kept only if it resolves directly from this definition and does not
-                // name a nominal edge definition; all other links are dropped.
-                if (moniker.IsDirectlyResolvable(Document, this) && !Definition.TryGetDefinition<INominalEdgeDef>(Document, moniker, out nominalEdgeDef))
+                // name a nominal edge definition; all other links are dropped. A null link (an
+                // item Create had no evaluation for) is kept, so every slot keeps its position.
+                if (moniker == null || (moniker.IsDirectlyResolvable(Document, this) && !Definition.TryGetDefinition<INominalEdgeDef>(Document, moniker, out nominalEdgeDef)))
                 {
                     validMonikers.Add(moniker);
                 }
