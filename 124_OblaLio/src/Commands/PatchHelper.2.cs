@@ -426,6 +426,7 @@ namespace OblaLio.Commands
                 // repeat the same work, so the loop ends.
                 if (i > 0 && splittedBoundaries.Count == prevSplitCount) // Failed to separate the boundary.
                     i = looptryCount;   // No use of furthur looping.
+                prevSplitCount = splittedBoundaries.Count;
             }   // end of for(looptryIndex)
 
             return boundaryLines.Count == 0;
