@@ -119,10 +119,11 @@ namespace OblaLio.Commands {
                                             // are skipped.
                                             if (nomEdge is null) break;
 
-                                            // Linear edges on the old boundary are collected for
-                                            // deletion, and any other edge type found there is
-                                            // reported as a new open (laminar) edge.
-                                            if (changedEdge.Type == EdgeType.Linear) {
+                                            // Edges on the old boundary still open (laminar) after
+                                            // sewing are collected for deletion, and any other edge
+                                            // found there is reported back, as the planar PatchBody
+                                            // does.
+                                            if (changedEdge.Type == EdgeType.Laminar) {
                                                 edgesToDelete.Add(nomEdge);
                                             }
                                             else {
