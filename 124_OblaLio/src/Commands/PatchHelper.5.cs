@@ -100,6 +100,7 @@ namespace OblaLio.Commands
                 edgesToReplace.Add(edgeGeom.Edge, trimmedCurve);
             }
             var oldCount = body.Faces.Count;
+            var geometrySuccess = success;
             var replaceSuccess = false;
             using (var transaction = new Transaction())
             {
@@ -130,11 +131,13 @@ namespace OblaLio.Commands
                                 verticesToDelete.Add(v);
                             }
                         }
-                        var deleteTracker = new BodyTracker(nomBody);
-                        // Deleting the vertices freed by simplification runs inside the same
-                        // transaction, so it is rolled back along with the replacement when that
-                        // is not committed.
-                        body.DeleteMergeableVertices(verticesToDelete, deleteTracker);
+                        using (var deleteTracker = new BodyTracker(nomBody))
+                        {
+                            // Deleting the vertices freed by simplification runs inside the same
+                            // transaction, so it is rolled back along with the replacement when that
+                            // is not committed.
+                            body.DeleteMergeableVertices(verticesToDelete, deleteTracker);
+                        }
                     }
                     if (success)
                     {
@@ -164,6 +167,7 @@ namespace OblaLio.Commands
             {
                 if (body.Faces.Count == oldCount)
                 {
+                    success = geometrySuccess;
                     if (!CheckIfBodyReplacementIsSuccess(edgesToReplace, eGeoms))
                     {
                         success = false;
@@ -178,8 +182,10 @@ namespace OblaLio.Commands
                                 verticesToDelete.Add(v);
                             }
                         }
-                        var deleteTracker = new BodyTracker(nomBody);
-                        body.DeleteMergeableVertices(verticesToDelete, deleteTracker);
+                        using (var deleteTracker = new BodyTracker(nomBody))
+                        {
+                            body.DeleteMergeableVertices(verticesToDelete, deleteTracker);
+                        }
                     }
                     // Once the retry has replaced the geometry with the face count unchanged, its
                     // result is returned directly and the copy path is not tried.
@@ -240,12 +246,14 @@ namespace OblaLio.Commands
                                 updateNomBody = false;//if reverse fuse failed, do not save transaction.
                             }
                         }
+                        fuseTracker.Dispose();
                         if (updateNomBody)//commit only when succeed
                         {
                             transaction.Commit();
                         }
                     }
                 }
+                newBodyTracker.Dispose();
                 EvaluationHelper.DeleteEvaluation(nomTempHost);
                 // Even after a committed fuse, true is returned only when the body ends up with
                 // the same number of faces as before.
@@ -372,9 +380,9 @@ namespace OblaLio.Commands
                             // so these fins go in front of the other chain.
                             if (tail.EndVertex() == chainHead.StartVertex())
                             {
-                                foreach (var fin in closedLoop)
+                                for (int k = 0; k < closedLoop.Count; k++)
                                 {
-                                    chain.Insert(0, fin);
+                                    chain.Insert(k, closedLoop[k]);
                                 }
                                 found = true;
                                 break;
@@ -565,9 +573,9 @@ namespace OblaLio.Commands
 
                             if (tail.EndVertex() == chainHead.StartVertex())
                             {
-                                foreach (var fin in closedLoop)
+                                for (int k = 0; k < closedLoop.Count; k++)
                                 {
-                                    chain.Insert(0, fin);
+                                    chain.Insert(k, closedLoop[k]);
                                 }
                                 found = true;
                                 break;
