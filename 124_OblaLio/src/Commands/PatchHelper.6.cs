@@ -81,7 +81,7 @@ namespace OblaLio.Commands
                 }
             }
 
-            if (CollectionHelper.IsEmpty(edgeGeomList))
+            if (!CollectionHelper.IsEmpty(edgeGeomList))
             {
                 using (ReusableLabelTracker tracker = new ReusableLabelTracker(nominalBody))
                 {
@@ -97,7 +97,7 @@ namespace OblaLio.Commands
                 }
             }
 
-            else if (DefaultModeler.IsParasolid)
+            if (DefaultModeler.IsParasolid)
             {
                 // Parasolid path: faces are replaced in the original body, with every non-merged
                 // edge of the adjacent faces keeping its present curve.
