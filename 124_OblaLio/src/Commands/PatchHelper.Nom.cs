@@ -483,7 +483,7 @@ namespace OblaLio.Commands
                             {
                                 valid = true;
                                 Point3D intPt = curve.Evaluate(intersections[0].First.Param).Point;
-                                if ((closingCurve.StartPoint == intPt || closingCurve.EndPoint == intPt) && intersections.Length == 4)
+                                if ((closingCurve.StartPoint == intPt || closingCurve.EndPoint == intPt) && intersections.Length == 2)
                                 {
                                     Point3D intPt2 = curve.Evaluate(intersections[1].First.Param).Point;
                                     if (closingCurve.StartPoint == intPt2 || closingCurve.EndPoint == intPt2)
