@@ -565,6 +565,7 @@ namespace OblaLio.Commands
             IFace modelerFace = nomFace.ModelerFace;
             if (modelerFace == null || modelerFace.IsDeleted)
             {
+                DisposeBodies(copiedAdjacentFaces);
                 return false;
             }
 
@@ -579,6 +580,7 @@ namespace OblaLio.Commands
 
             if (boxUV.IsEmpty)
             {
+                DisposeBodies(copiedAdjacentFaces);
                 return false;
             }
 
@@ -588,6 +590,7 @@ namespace OblaLio.Commands
             ISolidBody sheet = DefaultModeler.Modeler.CreateModel().CreateSheet(surface, boxUV);
             if (sheet == null)
             {
+                DisposeBodies(copiedAdjacentFaces);
                 return false;
             }
 
@@ -639,17 +642,30 @@ namespace OblaLio.Commands
 
             INominalBody sourceNomBody = NominalBody.Create(nomBody.Parent, sheet);
             NominalBody.InheritPresentation(nomBody, sourceNomBody);
-            // The whole body is deleted only when it had one face and adjacent faces were sewn on;
-            // otherwise only the healed face is removed.
-            if (nomBody.Faces.Count == 1 && copiedAdjacentFaces.Count > 0)
+            // The healed face is removed, together with the adjacent faces when their copies were
+            // sewn on; the whole body is deleted when that covers all of its faces.
+            var facesToDelete = new List<INominalFace> { nomFace };
+            if (copiedAdjacentFaces.Count > 0)
+            {
+                facesToDelete.AddRange(nomFace.AdjacentFaces);
+            }
+            if (nomBody.Faces.Count == facesToDelete.Count)
             {
                 nomBody.Delete();
             }
             else
             {
-                nomBody.DeleteFaces(CollectionHelper.Create(nomFace));
+                nomBody.DeleteFaces(facesToDelete);
             }
             return true;
+        }
+
+        private static void DisposeBodies(IEnumerable<ISolidBody> bodies)
+        {
+            foreach (ISolidBody body in bodies)
+            {
+                body.Dispose();
+            }
         }
 
     }
