@@ -279,9 +279,11 @@ namespace OblaLio.Commands
                 {
                     double distSqr = (intPt.Point - point).MagnitudeSquared;
                     // Keeps the hit nearest to the point; faces with an equally near hit are also
-                    // collected. Faces from earlier, farther hits remain in the set.
+                    // collected. Faces from earlier, farther hits are dropped from the set.
                     if (!minDistanceSquare.HasValue || distSqr < minDistanceSquare.Value)
                     {
+                        if (!minDistanceSquare.HasValue || !Accuracy.LengthSquaredIsZero(distSqr - minDistanceSquare.Value))
+                            facesContainsProjection.Clear();
                         projectedPoint = intPt.Point;
                         minDistanceSquare = distSqr;
 
@@ -661,7 +663,7 @@ namespace OblaLio.Commands
             if (direction.IsZero)
             {
                 // try to find from intersected faces
-                Direction tangent = masterCurve.ProjectPointToCurve(pt2).Tangent;
+                Direction tangent = transFromMaster * masterCurve.ProjectPointToCurve(pt2).Tangent;
                 double tangency = 0.0;
                 foreach (IFace face in nomBodyMasterSolidBody.Faces)
                 {
