@@ -561,17 +561,13 @@ namespace OblaLio.ComponentConstraintSolver
                     {
                         // Each cone is mirrored about its apex so that its axis points away from
                         // the face's bounding box centre. This keeps the two gear cones facing a
-                        // consistent way. The subtraction uses b1 and nf2 before their null
-                        // checks, so a non-face cone would fail there.
+                        // consistent way. The subtraction is made only after the null checks,
+                        // so a non-face cone is left as it is.
                         var b1 = geom1 as INominalFace;
                         var nf2 = geom2 as INominalFace;
-                        var d1 = b1.GetBoundingBox(Matrix.Identity).Center - cone1.Apex;
-                        var d2 = nf2.GetBoundingBox(Matrix.Identity).Center - cone2.Apex;
-                        var dot1 = Vector.Dot(d1, cone1.Direction);
-                        var dot2 = Vector.Dot(d2, cone2.Direction);
-                        if (b1 != null && dot1 > -Accuracy.DoubleAccuracy)
+                        if (b1 != null && Vector.Dot(b1.GetBoundingBox(Matrix.Identity).Center - cone1.Apex, cone1.Direction) > -Accuracy.DoubleAccuracy)
                             cone1 = cone1.Mirror(new Plane(cone1.Apex, cone1.Direction));
-                        if (nf2 != null && dot2 > -Accuracy.DoubleAccuracy)
+                        if (nf2 != null && Vector.Dot(nf2.GetBoundingBox(Matrix.Identity).Center - cone2.Apex, cone2.Direction) > -Accuracy.DoubleAccuracy)
                             cone2 = cone2.Mirror(new Plane(cone2.Apex, cone2.Direction));
                         CreateGearedConesConstraints(constraints, transform1, cone1, transform2, cone2, mateIsReversed, mateIsRotationDirectionReversed);
                         return true;
