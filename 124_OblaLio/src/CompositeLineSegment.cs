@@ -19,11 +19,14 @@ namespace OblaLio
 		private IDerivedPointGeometry pointB;
 
 		/// <summary>
-		/// Reversal returns an unchanged shallow copy; the start and end points are not swapped.
+		/// Reversal returns a shallow copy with the start and end points swapped.
 		/// </summary>
 		public IDerivedGeometry GetReversedCopy()
 		{
-			return (IDerivedGeometry)MemberwiseClone();
+			CompositeLineSegment copy = (CompositeLineSegment)MemberwiseClone();
+			copy.pointA = pointB;
+			copy.pointB = pointA;
+			return copy;
 		}
 
 		IDerivedObject ICopyReversible<IDerivedObject>.GetReversedCopy()
@@ -33,7 +36,16 @@ namespace OblaLio
 
 		public IDerivedGeometry GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
 		{
-			return (IDerivedGeometry)MemberwiseClone();
+			CompositeLineSegment copy = (CompositeLineSegment)MemberwiseClone();
+			if (pointA != null && ((ICopyFreezeable<IDerivedGeometry>)pointA).GetFrozenCopy(context, freezePredicate) is IDerivedPointGeometry frozenA)
+			{
+				copy.pointA = frozenA;
+			}
+			if (pointB != null && ((ICopyFreezeable<IDerivedGeometry>)pointB).GetFrozenCopy(context, freezePredicate) is IDerivedPointGeometry frozenB)
+			{
+				copy.pointB = frozenB;
+			}
+			return copy;
 		}
 
 		IDerivedObject ICopyFreezeable<IDerivedObject>.GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
