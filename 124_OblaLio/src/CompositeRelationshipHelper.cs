@@ -1073,7 +1073,7 @@ namespace OblaLio
 						// If the first lookup fails, originalNewModelerFace stays null and the
 						// face is skipped.
 						for (bool workingBackwards = tracker.TryGetNewFace(originalModelerFace, out originalNewModelerFace);
-							workingBackwards && !originalNewModelerFace.IsDeleted;
+							workingBackwards && originalNewModelerFace.IsDeleted;
 							workingBackwards = tracker.TryGetNewFace(originalNewModelerFace, out originalNewModelerFace)) ;
 
 						if (originalNewModelerFace != null)
@@ -1184,7 +1184,7 @@ namespace OblaLio
 
 										// Edges that already belong to a relationship are skipped,
 										// so no edge joins two relationships.
-										if (FindEdgeRelationship(newNomEdge) == null)
+										if (newNomEdge != null && FindEdgeRelationship(newNomEdge) == null)
 										{
 											edgeRelToEdges.Add(edgeRelationship, newNomEdge);
 										}
