@@ -972,7 +972,11 @@ namespace OblaLio
                     if (nextStart.IsOppositeTo(nextInDir, angularThreshold))
                     {
                         if (next != null)
+                        {
+                            next = null;
+                            nextVertex = EdgeVertex.Start;
                             return false;
+                        }
 
                         next = edge1;
                         nextVertex = EdgeVertex.End;
@@ -984,7 +988,11 @@ namespace OblaLio
                     if (nextEnd.IsOppositeTo(nextInDir, angularThreshold))
                     {
                         if (next != null)
+                        {
+                            next = null;
+                            nextVertex = EdgeVertex.Start;
                             return false;
+                        }
 
                         next = edge1;
                         nextVertex = EdgeVertex.Start;
