@@ -416,6 +416,8 @@ namespace OblaLio.ConstraintSolver
             {
                 x[j] = 2.0 * (random.NextDouble() - 0.5);
             }
+            double[] originalValues = GetParameterValues();
+            SetParameterValues(x);
             f = new double[nConstraints];
             epsilon = new double[nConstraints];
             int jHandle = this.columnIndices.Length;
@@ -427,6 +429,7 @@ namespace OblaLio.ConstraintSolver
                 constraints[i].Get(out fi, c, df, out ei);
                 c += parameterIndexArray[i].Length;
             }
+            SetParameterValues(originalValues);
             fjac = new double[nConstraints, nParameters];
             c = 0;
             for (int i = 0; i < nConstraints; i++)
