@@ -64,7 +64,10 @@ namespace OblaLio
 
             // EMPTY is a valid value and has no survivors that matter
             if (originalFromId.IsEmpty)
-                return false;
+            {
+                id = originalFromId;
+                return true;
+            }
 
             // Survivor lookup needs a persistent id; objects that never got one cannot have
             // survivors and fall through to failure.
