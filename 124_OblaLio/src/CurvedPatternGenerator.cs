@@ -92,7 +92,7 @@ namespace OblaLio
             {
                 return null;
             }
-            return TryCreate(context, transformsAlongCurve, Matrix.Identity, 2);
+            return TryCreate(context, transformsAlongCurve, Matrix.Identity, count);
         }
         /// <summary>
         /// Returns null if the context or curve is missing, the segments or faces cannot be
@@ -253,9 +253,9 @@ namespace OblaLio
                     double pos;
                     // Arc-length steps keep the spacing even on curves whose parameter speed
                     // varies.
-                    path.Curve.TryGetLengthParam(path.Interval.Start, (double)i * path.Length / (double)(count- 1), out pos);
+                    path.Curve.TryGetLengthParam(path.Interval.Start, (double)i * path.Length / (double)Math.Max(count - 1, 1), out pos);
                     ICurveEvaluation curveEvaluation = (path as IHasCurve).Evaluate(pos);
-                    path.EvalProportion((double)i / (double)(count- 1));
+                    path.EvalProportion((double)i / (double)Math.Max(count - 1, 1));
                     bool found = false;
                     // The first guide edge that contains the point and gives a non-degenerate
                     // frame is used. Later edges are not tried.
