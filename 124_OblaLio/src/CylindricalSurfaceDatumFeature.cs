@@ -226,7 +226,7 @@ namespace OblaLio
         /// <summary>
         /// Returns an empty collection for a deleted datum. Otherwise it keeps stored faces that
         /// are not deleted and are cylinders. With two or more, it narrows them to faces coaxial
-        /// with the first stored determinant and of equal radius.
+        /// with the first of those faces and of equal radius.
         /// </summary>
         public override ICollection<INominalFace> Determinants
         {
@@ -251,10 +251,11 @@ namespace OblaLio
                     // A single surviving face is returned as is, without the coaxial test.
                     if (determinants.Count > 1)
                     {
+                        List<INominalFace> candidates = new List<INominalFace>(determinants);
                         determinants.Clear();
                         OblaLio.Geometry.ICylinder firstCyl = 
-                            base.Determinants.First().GetGeometry<OblaLio.Geometry.ICylinder>();
-                        foreach (INominalFace face in base.Determinants)
+                            candidates.First().GetGeometry<OblaLio.Geometry.ICylinder>();
+                        foreach (INominalFace face in candidates)
                         {
                             OblaLio.Geometry.ICylinder cyl = face.GetGeometry<OblaLio.Geometry.ICylinder>();
                             if (cyl != null)
