@@ -312,7 +312,8 @@ namespace OblaLio
             // as a side effect.
             if (this.cachedCylinder == null)
             {
-                this.cachedCylinder = this.NominalFaces.First().GetGeometry<ICylinder>();
+                INominalFace firstFace = this.NominalFaces.FirstOrDefault();
+                this.cachedCylinder = firstFace != null ? firstFace.GetGeometry<ICylinder>() : null;
             }
 
             cylinder = (ICylinder)this.cachedCylinder;
