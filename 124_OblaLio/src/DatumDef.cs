@@ -244,7 +244,7 @@ namespace OblaLio
                             }
                             finally
                             {
-                                if (datum == null)
+                                if (datum == null || !NominalHelper.IsAlive(datum))
                                 {
                                     Backup();
                                     this.surface = newPlane;
