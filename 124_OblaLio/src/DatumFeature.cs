@@ -87,9 +87,10 @@ namespace OblaLio
                 base.RecordUpdateState(state);
                 // A dead feature contributes no update state. The caches are reset instead of
                 // recording the feature's state.
-                if (NominalHelper.IsAlive(this.feature))
+                IFeature currentFeature = this.Feature;
+                if (NominalHelper.IsAlive(currentFeature))
                 {
-                    state.AddState(((IEvaluation)this.feature).UpdateState);
+                    state.AddState(((IEvaluation)currentFeature).UpdateState);
                 }
                 else
                 {
