@@ -127,7 +127,10 @@ namespace OblaLio
             set
             {
                 if (featureControlFrame != value)
+                {
                     featureControlFrame = value;
+                    datumFeature = null;
+                }
             }
         }
 
