@@ -231,9 +231,9 @@ namespace OblaLio
         public Box GetBoundingBox(Matrix matrix)
         {
             IBounded occ = Master;
-            // The master's bounds are taken through TransformFromMaster, so the box is in this
-            // occurrence's placement.
-            return occ.GetBoundingBox(TransformFromMaster);
+            // The master's bounds are taken through TransformFromMaster followed by matrix, so the
+            // box is in the requested coordinates of this occurrence's placement.
+            return occ.GetBoundingBox(matrix * TransformFromMaster);
         }
 
         #region IDatumLine Members
