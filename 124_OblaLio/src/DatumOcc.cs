@@ -83,7 +83,7 @@ namespace OblaLio
         {
             OblaLio.Geometry.Matrix inverse = this.TransformFromMaster.Inverse;
             IPlane datum = this.Master.Plane;
-            datum.CreateTransformedCopy(inverse);
+            datum = datum.CreateTransformedCopy(this.TransformFromMaster);
             OblaLio.Geometry.Point3D origin = datum.Origin;
             // The box comes from two opposite corners at origin ∓(DirX + DirY + 0.1·DirZ), so it
             // spans 2 by 2 along the plane's axes and 0.2 across it.
