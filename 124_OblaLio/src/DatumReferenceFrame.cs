@@ -1398,7 +1398,7 @@ namespace OblaLio
                 dirX = info.dirX;
                 dirY = info.dirY;
                 dirZ = info.dirZ;
-                fullyContrainedTranslation = info.IsFullyConstrained;
+                fullyContrainedTranslation = info.IsOriginFullyConstrained;
                 originX = info.originX;
                 originY = info.originY;
                 originZ = info.originZ;
