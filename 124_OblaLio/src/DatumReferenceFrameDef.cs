@@ -119,7 +119,7 @@ namespace OblaLio
       this.secondaryDatumFeaturesMonikers = new List<IMoniker<IDatumFeature>>(secondaryDatumFeaturesMonikers);
       this.tertiaryDatumFeaturesMonikers = new List<IMoniker<IDatumFeature>>(tertiaryDatumFeaturesMonikers);
       fontName = DatumReferenceFrame.GetDefaultFontName();
-      DefinitionLogger<FeatureDef>.OnDefinitionEncountered();
+      DefinitionLogger<DatumReferenceFrameDef>.OnDefinitionEncountered();
     }
 
     protected DatumReferenceFrameDef(DatumReferenceFrameDef other)
