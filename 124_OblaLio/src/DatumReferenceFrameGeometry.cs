@@ -92,7 +92,7 @@ public class DatumReferenceFrameGeometry : DerivedGeometryBase, IDerivedProjecte
         if( o == null )
             return false;
         else
-            return this.pointA.Equals( o.pointA ) && this.axis == o.axis;
+            return this.pointA.Equals( o.pointA ) && this.axis == o.axis && this.distanceToAxis == o.distanceToAxis;
     }
 
     public IGeometry GetDerivedGeometry(IEvalContext context, bool forcePaperSpace) {
