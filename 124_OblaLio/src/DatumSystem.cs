@@ -23,6 +23,7 @@ namespace OblaLio
         /// </summary>
         public DatumSystem()
         {
+            datumReferences = new IDatumReference[0];
         }
 
         /// <summary>
