@@ -701,8 +701,8 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Caches the face point at ParamUV. This method returns false even when the point is
-        /// found; origin is filled in all the same.
+        /// Caches the face point at ParamUV. This method returns true when the point is found and
+        /// fills in origin.
         /// </summary>
         public override bool TryGetAttachmentPoint(out OblaLio.Geometry.Point3D origin)
         {
@@ -722,7 +722,7 @@ namespace OblaLio
                 }
             }
             origin = cachedOrigin.Value;
-            return false;
+            return true;
         }
 
         /// <summary>
@@ -905,9 +905,8 @@ namespace OblaLio
                 {
                     return false;
                 }
-                // The circle normal is the axis crossed with the radial direction. It is
-                // perpendicular to the axis, so the circle stands in a plane containing the axis
-                // rather than lying around it.
+                // The circle's second direction (its Y, not its normal) is the axis crossed with the
+                // radial one, so the circle lies around the axis in a plane perpendicular to it.
                 Direction dirZ = Direction.Cross(axis.Direction, dirX);
                 if (dirZ.IsZero)
                 {
