@@ -74,10 +74,10 @@ namespace OblaLio
             DatumTargetCirclePoint beamPt = eval as DatumTargetCirclePoint;
             if (beamPt == null)
                 return false;
-            // Compares the parent moniker by reference, not with Equals, while Equals on this type
-            // compares by value. Reading Evaluation here may re-bind the point's evaluation to the
+            // Compares the parent moniker by value with Equals, as Equals on this type does.
+            // Reading Evaluation here may re-bind the point's evaluation to the
             // circle's current curve first.
-            return (beamPt.Parent.Moniker == this.beamMoniker && beamPt.Evaluation.GetEvaluationData().Equals(this.evalData));
+            return (this.beamMoniker.Equals(beamPt.Parent.Moniker) && beamPt.Evaluation.GetEvaluationData().Equals(this.evalData));
         }
 
         public override ICollection<IEvaluation> ResolveSurvivors(IEvalContext context)
