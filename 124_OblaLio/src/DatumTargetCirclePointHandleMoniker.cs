@@ -65,10 +65,10 @@ namespace OblaLio
       IDatumTargetCirclePointHandle targetCirclePointHandle = eval as IDatumTargetCirclePointHandle;
       if (targetCirclePointHandle == null)
         return false;
-      // This checks reference identity against the stored moniker object, not Equals, so an equal
-      // but separate moniker instance does not match.
+      // This compares against the stored moniker object by Equals, so an equal
+      // but separate moniker instance also matches.
       IMoniker moniker = (IMoniker) targetCirclePointHandle.Parent.Moniker;
-      if ((object) moniker != this.datumTargetPresentation)
+      if (!object.Equals((object) this.datumTargetPresentation, (object) moniker))
         return false;
       return ((IHasImplicitEvalIndex<int>) targetCirclePointHandle).ImplicitEvalIndex.Equals(this.index);
     }
