@@ -420,7 +420,7 @@ namespace OblaLio
         /// </returns>
         public Box GetBoundingBox(Matrix trans)
         {
-            return new Box(Point);
+            return new Box(trans * Point);
         }
 
         /// <summary>
