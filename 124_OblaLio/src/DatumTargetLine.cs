@@ -650,9 +650,9 @@ namespace OblaLio
                 return false;
             point = masterToGlobal * math.Point;
             dirX = masterToGlobal * math.UDerivative.Direction;
-            var normal = math.Normal;
+            var normal = masterToGlobal * math.Normal;
             // dirY is the normal crossed with the U direction, which makes (dirX, dirY, normal)
-            // right-handed. The normal is taken from the master surface and is not transformed.
+            // right-handed. The normal is taken from the master surface and mapped to global space.
             dirY = Direction.Cross(normal, dirX);
             return true;
         }
