@@ -36,7 +36,7 @@ namespace OblaLio
         public void TransformEndPoint(IDatumTargetLinePointHandle handle, OblaLio.Geometry.Matrix trans)
         {
             // Edits the shared master, so the moved end point shows in every copy.
-            Master.TransformEndPoint(handle, trans);
+            Master.TransformEndPoint(handle, TransformToMaster * trans * TransformFromMaster);
         }
 
         public bool TryGetLineSegment(out LineSegment segment)
