@@ -262,11 +262,11 @@ namespace OblaLio
         #region IBoundedGeometric Implementation
 
         /// <summary>
-        /// The transform is not applied; the box is the single untransformed point.
+        /// The box is the single point with the transform applied.
         /// </summary>
         public Box GetBoundingBox(Matrix trans)
         {
-            return new Box(Point);
+            return new Box(trans * Point);
         }
 
         IMoniker<ISegmentPoint> IHasMoniker<ISegmentPoint>.Moniker
