@@ -298,7 +298,7 @@ namespace OblaLio
 
         public Box GetBoundingBox(Matrix trans)
         {
-            return new Box(Point);
+            return new Box(trans * Point);
         }
         #endregion
 
