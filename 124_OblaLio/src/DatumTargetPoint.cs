@@ -1020,6 +1020,31 @@ namespace OblaLio
         {
             // CheckUpdate can clear the cache before it is read.
             CheckUpdate();
+            if (transf != null && !transf.IsIdentity)
+            {
+                // The cache holds the untransformed box, so a transformed box is built directly.
+                Box transfBox = Box.Empty;
+                if (DatumTargetPointType == DatumTargetPointType.Point)
+                {
+                    if (TryGetAttachmentPoint(out Point3D tp))
+                    {
+                        transfBox = new Box(transf * tp).Inflate(0.0001);
+                    }
+                }
+                else if (DatumTargetPointType == DatumTargetPointType.Circular && TryGetPointCircle(out ICircle tCircle))
+                {
+                    transfBox = tCircle.CreateTransformedCopy(transf).GetBoundingBox(Circle.CircleParameterization.Range);
+                }
+                else if (DatumTargetPointType == DatumTargetPointType.Rectangular && TryGetRectangle(out Point3D tUpLeft, out Point3D tUpRight, out Point3D tBottomLeft, out Point3D tBottomRight))
+                {
+                    transfBox = transfBox.Include(transf * tUpLeft);
+                    transfBox = transfBox.Include(transf * tUpRight);
+                    transfBox = transfBox.Include(transf * tBottomLeft);
+                    transfBox = transfBox.Include(transf * tBottomRight);
+                }
+                return transfBox;
+            }
+
             if (cachedBox == null)
             {
                 // Box.Empty is kept when no geometry can be built, so the failure is cached too.
