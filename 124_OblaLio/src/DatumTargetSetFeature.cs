@@ -629,7 +629,7 @@ namespace OblaLio
                 // Datum feature simulator: Drt0 & Drt1 Bestfit (Mid-Plane) // case 1: point + arc
                 // Datum feature simulator: Drt0 & Drt1 Bestfit (Mid-Plane) // case 2: arc + arc
                 // Datum feature simulator: Drt0 & Drt1 Bestfit (Mid-Plane) // case 4: arc + spherical arc
-                if (drtLine1minus0 == null && drtLine1 == null && drtArc0 == null && drtArc1 == null && datumTargets[0].TryGetAttachmentPoint(out point0) && datumTargets[1].TryGetAttachmentPoint(out point1))
+                if (drtLine1minus0 == null && drtLine1 == null && datumTargets[0].TryGetAttachmentPoint(out point0) && datumTargets[1].TryGetAttachmentPoint(out point1))
                 {
                   if (datumTargets.Count == 2)
                   {
