@@ -42,10 +42,10 @@ namespace OblaLio
         public MaterialFromXML GetMaterialFromXML()
         {
             // Every proxy property is converted, and any that GetProperty rejects is dropped, so
-            // the result can hold fewer properties than the XML. This loop has no null check on
-            // the properties array, unlike the gauge tables below.
+            // the result can hold fewer properties than the XML. A missing properties array is
+            // treated as empty, as the gauge tables below tolerate a missing array.
             List<MaterialProperty> propertyList = new List<MaterialProperty>();
-            foreach (MaterialPropertyFromXMLProxy materialPropertyFromXML in this.properties)
+            foreach (MaterialPropertyFromXMLProxy materialPropertyFromXML in this.properties ?? new MaterialPropertyFromXMLProxy[0])
             {
                 MaterialProperty property = materialPropertyFromXML.GetProperty();
                 if (property != null)
@@ -199,7 +199,7 @@ namespace OblaLio
             {
                 // Entries whose value fails to parse come back as null from GetEntry and are
                 // passed through into the table unchanged.
-                return new MaterialGaugeTable(((IEnumerable<MaterialGaugeFromXMLProxy>)this.gauges).Select<MaterialGaugeFromXMLProxy, MaterialGaugeTableEntry>((Func<MaterialGaugeFromXMLProxy, MaterialGaugeTableEntry>)(g => g.GetEntry())).ToArray<MaterialGaugeTableEntry>());
+                return new MaterialGaugeTable(((IEnumerable<MaterialGaugeFromXMLProxy>)(this.gauges ?? new MaterialGaugeFromXMLProxy[0])).Select<MaterialGaugeFromXMLProxy, MaterialGaugeTableEntry>((Func<MaterialGaugeFromXMLProxy, MaterialGaugeTableEntry>)(g => g.GetEntry())).ToArray<MaterialGaugeTableEntry>());
             }
         }
 
