@@ -399,10 +399,9 @@ namespace OblaLio {
 
             if (start != null) {
                 Point3D startPoint = start.Value;
-                // This chained assignment sets defaultHeight unconditionally, so the default
-                // always ends up as the last height given, the end point when both are present.
-                // The IsEmpty branch below does not change that.
-                double startHeight = defaultHeight = Vector.Dot(dirZ, startPoint - planeOrigin);
+                // The first height given seeds the default, the start point when both are
+                // present. Later heights only widen the range.
+                double startHeight = Vector.Dot(dirZ, startPoint - planeOrigin);
                 if (heightRange.IsEmpty) {
                     defaultHeight = startHeight;
                 }
@@ -411,7 +410,7 @@ namespace OblaLio {
 
             if (end != null) {
                 Point3D endPoint = end.Value;
-                double endHeight = defaultHeight = Vector.Dot(dirZ, endPoint - planeOrigin);
+                double endHeight = Vector.Dot(dirZ, endPoint - planeOrigin);
                 if (heightRange.IsEmpty) {
                     defaultHeight = endHeight;
                 }
@@ -434,7 +433,7 @@ namespace OblaLio {
 
             dir3 = plane.DirZ;
             dir1 = Direction.Cross(dir3, axisDir);
-            dir2 = Direction.Cross(dir1, dir3);
+            dir2 = Direction.Cross(dir3, dir1);
             return !dir1.IsZero && !dir2.IsZero;
         }
 
