@@ -19,9 +19,9 @@ namespace OblaLio
     {
         public IDerivedGeometry GetReversedCopy()
         {
-            // The clone shares the two endpoint references with this instance; both fields are
-            // readonly.
-            return (IDerivedGeometry)base.MemberwiseClone();
+            // The copy shares the two endpoint references with this instance, in swapped order;
+            // both fields are readonly.
+            return new DerivedLineSegment(this.pointB, this.pointA);
         }
 
         IDerivedObject ICopyReversible<IDerivedObject>.GetReversedCopy()
