@@ -138,9 +138,9 @@ namespace OblaLio
 			if (o == null)
 				return false;
 
-			// The relation bit is not compared, so two instances on the same lines count as equal
-			// whatever bit they hold.
-			return refA.Equals(o.refA) && refB.Equals(o.refB);
+			// The relation bit is compared too, since it chooses the bisector when the projected
+			// lines cross.
+			return refA.Equals(o.refA) && refB.Equals(o.refB) && relationBit == o.relationBit;
         }
 		public OblaLio.Geometry.IGeometry GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
 		{
