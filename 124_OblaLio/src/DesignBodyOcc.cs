@@ -150,12 +150,12 @@ namespace OblaLio
 
 		#region IDesignBody Members
 		/// <summary>
-		/// The master box is taken in its own frame. TransformFromMaster is applied first and trans
+		/// The master box is taken in the composed frame. TransformFromMaster is applied first and trans
 		/// last.
 		/// </summary>
 		public Box GetBoundingBox(Matrix trans)
 		{
-			return trans * TransformFromMaster * Master.GetBoundingBox(Matrix.Identity);
+			return Master.GetBoundingBox(trans * TransformFromMaster);
 		}
 		#endregion
 	}
