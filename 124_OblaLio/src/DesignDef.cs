@@ -149,9 +149,9 @@ namespace OblaLio
                     oldOrderParts.Add(part);
             }
 
-            // This indexes [0] of both lists, so it assumes at least one part child both before
-            // and after the reorder.
-            if (oldOrderParts[0] != children[0])
+            // This indexes [0] of both lists, so it only runs when there is at least one part
+            // child both before and after the reorder.
+            if (children.Any() && oldOrderParts.Count > 0 && oldOrderParts[0] != children[0])
             {
                 ((PartDef)oldOrderParts[0]).OnCeasingToBeRootPart();
                 ((PartDef)children[0]).OnBecomingRootPart();
