@@ -181,11 +181,13 @@ namespace OblaLio
             }
             set
             {
-                // Changing the parent does not clear the cached face or edge, so they keep their
-                // earlier resolution.
+                // Changing the parent clears the cached face and edge, so they are resolved again
+                // against the new parent.
                 if (featureControlFrame != value)
                 {
                     featureControlFrame = value;
+                    nominalFace = null;
+                    directionEdge = null;
                 }
             }
         }
