@@ -84,7 +84,7 @@ namespace OblaLio
 			new CaptionDef(Presentation.GetPresentationDef(parent.Parent.Document), this, " ");
 		}
 		/// <summary>
-		/// Copies every field except the layer id, which the base copy is expected to carry;
+		/// Copies every field, including the layer id;
 		/// monikers are shared by reference, not duplicated.
 		/// </summary>
 		protected DimensionRepresentationDef(DimensionRepresentationDef other)
@@ -107,6 +107,7 @@ namespace OblaLio
 			this.datumAxisTargetsSetsStepAngle = other.datumAxisTargetsSetsStepAngle;
 			// The locked value is copied as well, so a clone keeps any value that was pinned.
 			this.lockedValue = other.lockedValue;
+			this.layerId = other.layerId;
 		}
 		public new IDimensionRepresentation GetEvaluation(IEvalContext context)
 		{
