@@ -47,9 +47,10 @@ namespace OblaLio
             this.type = type ?? other.type;
             this.plus = plus ?? other.plus;
             this.minus = minus ?? other.minus;
-            // The check uses the type argument. When it is null, none of the comparisons match, so
-            // the flag is kept as given or copied from other, whatever other's type is.
-            this.specialEnvelopeRequirement = (!(type == DimensionToleranceType.None || type == DimensionToleranceType.Min || type == DimensionToleranceType.Max || type == DimensionToleranceType.Basic) && (specialEnvelopeRequirement ?? other.specialEnvelopeRequirement));
+            // The check uses the resulting type, so the flag is forced off for None, Min, Max and
+            // Basic whether the type is given or copied from other.
+            DimensionToleranceType resultType = type ?? other.Type;
+            this.specialEnvelopeRequirement = (!(resultType == DimensionToleranceType.None || resultType == DimensionToleranceType.Min || resultType == DimensionToleranceType.Max || resultType == DimensionToleranceType.Basic) && (specialEnvelopeRequirement ?? other.specialEnvelopeRequirement));
             this.fit = fit ?? other.fit;
         }
 
