@@ -82,7 +82,13 @@ namespace OblaLio
         }
 
         public bool ExtractIsoParamCurve(UorV dir, double param, out IList<ITrimmedCurve> isoCurves)
-            => Master.ExtractIsoParamCurve(dir, param, out isoCurves);
+        {
+            bool ret = Master.ExtractIsoParamCurve(dir, param, out isoCurves);
+            if (isoCurves != null)
+                for (int i = 0; i < isoCurves.Count; i++)
+                    isoCurves[i] = TrimmedCurve.Create(isoCurves[i], Transform);
+            return ret;
+        }
 
         public IFaceGeometry Geometry
         {
@@ -302,7 +308,7 @@ namespace OblaLio
 
         public bool GetSingularVertexFilletSupports(Point3D midPoint, out IFace left, out IFace right)
         {
-            return Master.GetSingularVertexFilletSupports(midPoint, out left, out right);
+            return Master.GetSingularVertexFilletSupports(Transform.Inverse * midPoint, out left, out right);
         }
 
         public IFace GetSupportFaceForTransition(ICollection<IFace> filletNeighbors)
@@ -312,7 +318,7 @@ namespace OblaLio
 
         public Containment GetContainment(Point3D pt)
         {
-            return Master.GetContainment(pt);
+            return Master.GetContainment(Transform.Inverse * pt);
         }
 
         /// <summary>
@@ -376,7 +382,7 @@ namespace OblaLio
                 // stays the receiver of CompareGeometry.
                 if (((IHasSurface)Master).Priority < ((IHasSurface)other.Master).Priority)
                 {
-                    ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(Transform * other.Transform.Inverse);
+                    ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(other.Transform.Inverse * Transform);
                     return ((IHasGeometry)surf).CompareGeometry((IHasGeometry)other.Master);
                 }
                 else
@@ -399,7 +405,7 @@ namespace OblaLio
                     return ((IHasGeometry)Master).CompareGeometry((IHasGeometry)other.Master);
                 if (((IHasSurface)Master).Priority < ((IHasSurface)other.Master).Priority)
                 {
-                    ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(Transform * other.Transform.Inverse);
+                    ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(other.Transform.Inverse * Transform);
                     return ((IHasGeometry)surf).CompareGeometry((IHasGeometry)other.Master);
                 }
                 else
@@ -433,7 +439,7 @@ namespace OblaLio
                     return GeometryComparison.Different;
 
                 // Whichever side has the higher Priority receives the call, and the master is
-                // copied with this placement or its inverse to match.
+                // copied with this placement to match.
                 if (((IHasSurface)Master).Priority < otherGeom.Priority)
                 {
                     ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(Transform);
@@ -441,7 +447,7 @@ namespace OblaLio
                 }
                 else
                 {
-                    ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(Transform.Inverse);
+                    ISurface surf = ((IHasSurface)Master).SurfaceCreateTransformedCopy(Transform);
                     return ((IHasGeometry)otherGeom).CompareGeometry((IHasGeometry)surf);
                 }
             }
@@ -620,8 +626,9 @@ namespace OblaLio
                 ISurfaceSurfaceIntersection intersection = new SurfaceSurfaceIntersection(Surface, surface);
                 foreach (ISurfaceSurfaceIntPoint pt in masterIntersection.IntersectionPoints)
                 {
-                    ISurfaceSurfaceIntPoint newPt = new SurfaceSurfaceIntPoint(new TransformedSurfaceEvaluation(ProjectPointToSurface(pt.Point), Transform),
-                            new TransformedSurfaceEvaluation(surface.ProjectPoint(pt.Point), Transform));
+                    Point3D worldPt = Transform * pt.Point;
+                    ISurfaceSurfaceIntPoint newPt = new SurfaceSurfaceIntPoint(ProjectPointToSurface(worldPt),
+                            surface.ProjectPoint(worldPt));
 
                     ((SurfaceSurfaceIntersection)intersection).AddPoint(newPt.Point);
                 }
