@@ -131,6 +131,9 @@ namespace EllaFen
 
         private void Startup(bool show, string additionalArguments = "")
         {
+            // A running session is kept; Quit stops and clears it.
+            if (session != null)
+                return;
             System.Diagnostics.Trace.WriteLine("CAD Controller startup.");
             string oblaLioLocation = GetOblaLioLocation();
             // If the application does not start within 120000 ms (two minutes), the start times
