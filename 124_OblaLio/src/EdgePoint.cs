@@ -529,11 +529,11 @@ namespace OblaLio
 
         #region IBoundedGeometric Members
         /// <summary>
-        /// The transform is not applied; the box is the untransformed point.
+        /// The box is the single point with the transform applied.
         /// </summary>
         public Box GetBoundingBox(Matrix trans)
         {
-            return new Box(this.Point);
+            return new Box(trans * this.Point);
         }
 
         IMoniker<ISegmentPoint> IHasMoniker<ISegmentPoint>.Moniker
