@@ -218,7 +218,7 @@ namespace OblaLio
         }
         public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix trans)
         {
-            return new OblaLio.Geometry.Box(Point);
+            return new OblaLio.Geometry.Box(trans * Point);
         }
         /// <summary>
         /// These explicit members return the same Original and Master objects, typed for each
