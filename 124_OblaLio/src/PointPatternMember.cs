@@ -73,7 +73,7 @@ namespace OblaLio
 
         Box IBounded.GetBoundingBox(Matrix transform)
         {
-            return new Box(Position);
+            return new Box(transform * Position);
         }
 
         public IPatternBase Pattern
