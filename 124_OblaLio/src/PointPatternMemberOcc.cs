@@ -134,7 +134,7 @@ namespace OblaLio
 
         Box IBounded.GetBoundingBox(Matrix transform)
         {
-            return new Box(Position);
+            return new Box(transform * Position);
         }
         public sealed override IOccurrence CreateOccurrence(IInstance instance)
         {
