@@ -399,9 +399,8 @@ namespace OblaLio
 
         Box IBounded.GetBoundingBox(Matrix transf)
         {
-            // A zero-size box at the origin; the transform argument is ignored, so the box does
-            // not follow it.
-            return new Box(this.Frame.Origin);
+            // A zero-size box at the transformed origin, as CoordinateSystem's.
+            return new Box(transf * this.Frame.Origin);
         }
 
         #endregion
