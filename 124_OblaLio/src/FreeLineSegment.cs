@@ -17,12 +17,11 @@ namespace OblaLio
 		private LineSegment lineSegment;
 
 		/// <summary>
-		/// The shallow clone does not swap the end points, so the reversed copy keeps the original
-		/// direction.
+		/// The copy is rebuilt from the two end points in swapped order, so it runs the other way.
 		/// </summary>
 		public IDerivedGeometry GetReversedCopy()
 		{
-			return (IDerivedGeometry)MemberwiseClone();
+			return new FreeLineSegment(lineSegment.EndPoint, lineSegment.StartPoint);
 		}
 
 		IDerivedObject ICopyReversible<IDerivedObject>.GetReversedCopy()
