@@ -272,13 +272,18 @@ namespace RenbeNo
                 else
                 {
                     // The old entry list itself is moved into newTable, so old entries become the
-                    // current ones; a bucket left by an assembly lookup takes them in.
+                    // current ones; a bucket left by an assembly lookup takes in those it does not
+                    // hold yet. The part keeps its part-range ID, not an assembly ID of the moniker.
                     if (newTable.ContainsKey(monikor))
-                        newTable[monikor].AddRange(entries);
+                        newTable[monikor].AddRange(entries.Where(e => newTable[monikor].All(n => n.Id != e.Id)));
                     else
                         newTable.Add(monikor, entries);
-                    Entry entry = entries[0];
-                    return entry.Id;
+                    foreach (Entry entry in entries)
+                    {
+                        if (entry.Id < assemblyIdBase)
+                            return entry.Id;
+                    }
+                    return entries[0].Id;
                 }
             }
             List<Entry> currentEntry = new List<Entry>() { new Entry(monikor, result, null, false) };
@@ -316,13 +321,15 @@ namespace RenbeNo
             }
             else
             {
-                // Without an old ID at or above the base, a fresh unused ID is taken.
+                // Without an old ID at or above the base, a fresh unused ID is taken; an old one is
+                // carried into newTable below, so it is saved again.
                 result = GetNewId(idBase);
                 foreach (Entry entry1 in entries)
                 {
                     if (entry1.Id >= idBase)
                     {
-                        return entry1.Id;
+                        result = entry1.Id;
+                        break;
                     }
                 }
             }
