@@ -259,7 +259,8 @@ namespace SyreNor.Utilities
                 ApplyParametersToPart(partRefreshData.Key.Master, partRefreshData.Value[0].Parameters);
             }
             
-            if (_transferManager.AssyRefreshData != null)
+            // Refresh data with part entries but no parameter table has no dimensions to drive.
+            if (_transferManager.AssyRefreshData.Parameters != null)
             {
                 Window w = Window.ActiveWindow;
                 var overConstrainedParameterNames = new List<Pair<Group, double>>();
