@@ -379,14 +379,14 @@ namespace SyreNor
 
 		private string GetFluentLaunchArguments(string journalPath, FluentWorkflowMode mode, int dimension)
 		{
-			// With dimension 3 and mesh mode the result is "--albion --dim_3d 1 --mesher_mode 0
-			// --enable_pre_post --fluent_options -i <journal>"; the other workflows use mesher
-			// mode 1.
+			// With dimension 3 and mesh mode the result is --albion --dim_3d 1 --mesher_mode 0
+			// --enable_pre_post --fluent_options -i "<journal>", the journal path quoted as the temp
+			// folder may hold a space; the other workflows use mesher mode 1.
 			return "--albion" +
 				   $" --dim_{dimension}d 1" +
 				   $" --mesher_mode {(mode == FluentWorkflowMode.Mesh ? "0" : "1")}" +
 				   " --enable_pre_post" +
-				   " --fluent_options -i " + journalPath;
+				   " --fluent_options -i \"" + journalPath + "\"";
 		}
 
 		private string WriteJournalFile(FluentWorkflowMode mode, string documentPath)
