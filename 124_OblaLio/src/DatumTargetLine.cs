@@ -507,10 +507,13 @@ namespace OblaLio
         public override Box GetBoundingBox(Matrix transf)
         {
             CheckUpdate();
+            // The cache holds the untransformed box, so a transformed box is built directly.
+            if (transf != null && !transf.IsIdentity)
+                return TryGetLineSegment(out var tSegment) ? Box.Empty.Include(transf * tSegment.StartPoint).Include(transf * tSegment.EndPoint) : Box.Empty;
             if (cachedBox == null)
             {
                 // An empty box is cached when there is no segment, so the failure is not retried
-                // until the next update. The transf argument is not applied to the cached box.
+                // until the next update.
                 cachedBox = Box.Empty;
                 if (TryGetLineSegment(out var segment))
                 {
