@@ -644,12 +644,15 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// Caches the box of the whole circle over its full parameter range. The transf argument is
-        /// not used. With no circle, Box.Empty is cached and kept until the next Update.
+        /// Caches the box of the whole circle over its full parameter range; under a transform the
+        /// box of the transformed circle is built directly. With no circle, Box.Empty is cached and
+        /// kept until the next Update.
         /// </summary>
         public override OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf)
         {
             CheckUpdate();
+            if (transf != null && !transf.IsIdentity)
+                return TryGetCircle(out OblaLio.Geometry.ICircle tCircle) ? tCircle.CreateTransformedCopy(transf).GetBoundingBox(OblaLio.Geometry.Circle.CircleParameterization.Range) : OblaLio.Geometry.Box.Empty;
             if (!cachedBox.HasValue)
             {
                 cachedBox = OblaLio.Geometry.Box.Empty;
