@@ -66,9 +66,9 @@ namespace OblaLio
 		{
 			IDatumTargetLinePointHandle target = eval as IDatumTargetLinePointHandle;
 			if (target == null) return false;
-			// Reference comparison, so a handle whose parent was reached through an equal but
-			// distinct moniker does not match.
-			if ((object)target.Parent.Moniker == (object)datumTargetPresentation)
+			// Compared by Equals, so a handle whose parent was reached through an equal but
+			// distinct moniker also matches.
+			if (object.Equals(datumTargetPresentation, target.Parent.Moniker))
 				return ((IHasImplicitEvalIndex<int>)target).ImplicitEvalIndex.Equals(index);
 			return false;
 		}
