@@ -105,7 +105,7 @@ namespace OblaLio
 
         public Box GetBoundingBox(Matrix trans)
         {
-            return ((IBounded)this.Master).GetBoundingBox(this.TransformFromMaster);
+            return ((IBounded)this.Master).GetBoundingBox(trans * this.TransformFromMaster);
         }
 
         public IBlockFace Original
