@@ -1909,9 +1909,9 @@ namespace OblaLio
                             else if (FinHelper.EndVertex(chainTail) == FinHelper.StartVertex(curHead))
                             {
                                 // curHead-->curTail,  chainHead-->chainTail
-                                foreach (IFin curFin in chainToRemove)
+                                for (int k = 0; k < chainToRemove.Count; k++)
                                 {
-                                    curChain.Insert(0, curFin);
+                                    curChain.Insert(k, chainToRemove[k]);
                                 }
                                 remove = true;
                                 break;
