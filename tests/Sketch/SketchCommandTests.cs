@@ -254,7 +254,7 @@ namespace OblaLio.Tests.Sketch
         /// (TemporaryDocumentHolder; a document no holder keeps is removed when a command ends), after what the program's
         /// start does before a window opens (the modeler, ModelerStarter.StartModeler with Acis, and undo).
         /// </summary>
-        static IDesign NewDesign(string name, out TemporaryDocumentHolder holder)
+        internal static IDesign NewDesign(string name, out TemporaryDocumentHolder holder)
         {
             var session = Session.Current;
             if (DefaultModeler.Modeler == null)
