@@ -597,6 +597,7 @@ namespace OblaLio.Api.V9
                             if (ctor == null)
                                 return;
                             collection = ctor.Invoke(EmptyArray<object>.Default);
+                            info.SetValue(this, collection);
                         }
                         else
                         {
