@@ -834,6 +834,11 @@ namespace OblaLio.Api.V9.Internal
 	/// </summary>
 	internal static class LeaseStatistics
 	{
+		static LeaseStatistics()
+		{
+			Initialize();
+		}
+		
 		[Conditional("DEBUG")]
 		private static void Initialize()
 		{
@@ -938,7 +943,9 @@ namespace OblaLio.Api.V9.Internal
 			};
 			try
 			{
-				Process.Start(info);
+				using (Process.Start(info))
+				{
+				}
 			} catch (System.ComponentModel.Win32Exception ex)
 			{
 				Trace.WriteLine(ex.Message);
