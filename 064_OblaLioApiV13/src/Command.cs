@@ -377,7 +377,7 @@ namespace OblaLio.Api.V13
         string helpId = value;
         if (!string.IsNullOrEmpty(helpId))
         {
-          if (TryParseMergeHelp(helpId))
+          if (TryParseMergeHelp(helpId, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetCallingAssembly().Location)))
             return;
           string[] parts = value.Split(new[] { "::" }, 2, StringSplitOptions.None);
           // GetCallingAssembly is read inside this setter, so it gives the assembly that called
@@ -395,7 +395,7 @@ namespace OblaLio.Api.V13
     /// Handles only three-part ids. The id is stored with a "path|" prefix when the file exists,
     /// and unchanged otherwise.
     /// </summary>
-    bool TryParseMergeHelp(string helpId)
+    bool TryParseMergeHelp(string helpId, string directory)
     {
       if (string.IsNullOrEmpty(helpId))
         return false;
@@ -403,19 +403,17 @@ namespace OblaLio.Api.V13
       if (parts.Length != 3)
         return false;
       string path;
-      if (TryGetChmFilePath(parts[0], out path))
+      if (TryGetChmFilePath(directory, parts[0], out path))
         helpId = string.Format("{0}|{1}", path, helpId);
       InnerWrapper.HelpId = helpId;
       return true;
     }
 
-    static bool TryGetChmFilePath(string filename, out string path)
+    static bool TryGetChmFilePath(string directory, string filename, out string path)
     {
       if (string.IsNullOrEmpty(filename))
         return TryGetHelper.Failed<string>(out path);
-      // Called from TryParseMergeHelp inside this assembly, so GetCallingAssembly here may resolve
-      // to this assembly, not the add-in's.
-      string directory = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetCallingAssembly().Location);
+      // The directory is taken from the assembly that called the HelpId setter.
       path = System.IO.Path.Combine(directory, filename);
       // If the file is missing, path is reset through Failed, so the caller sees both false and
       // the failed value.
