@@ -92,7 +92,7 @@ namespace OblaLio.Api.V13
 
   public void Remove_Closed(EventHandlerShim<EventArgs> handler)
   {
-   ClosedTable.RemoveShim(Subject, handler);
+   ClosedTable.RemoveShim(RawSubject, handler);
   }
 
   private static EventForwarderTable<IDocument, EventArgs, ClosedForwarder> ClosedTable
