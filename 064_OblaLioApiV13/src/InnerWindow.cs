@@ -263,9 +263,8 @@ namespace OblaLio.Api.V13
 
 		public override int GetHashCode()
 		{
-			// Goes through Subject, so hashing a wrapper for a deleted window throws even though
-			// Equals does not. Keep this in mind before using wrappers as dictionary keys.
-			return Subject.GetHashCode();
+			// Uses only the id, like Equals, so hashing works even after the window is deleted.
+			return subjectId.GetHashCode();
 		}
 
 		public bool IsVisible
@@ -443,7 +442,8 @@ namespace OblaLio.Api.V13
 					var view = win.ActiveView;
 					// Image formats are saved as a snapshot of the active view at its current
 					// pixel size. Every other format goes through document export.
-					view.CreateSnapshot(false, false, true, true, view.Size, null, -1, true, true).Save(path, imageFormat);
+					using (var snapshot = view.CreateSnapshot(false, false, true, true, view.Size, null, -1, true, true))
+						snapshot.Save(path, imageFormat);
 				}
 				else
 				{
