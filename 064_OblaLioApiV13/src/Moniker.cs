@@ -117,9 +117,9 @@ namespace OblaLio.Api.V13
                 return false;
             }
 
-            // A Null moniker is never Equal, even to Null itself; only == on the same reference
-            // makes Null match Null.
-            return this.subject != null && this.subject.Equals(other.subject);
+            // A Null moniker is Equal only to the same reference, so Null matches Null
+            // (also as a dictionary or hash set key).
+            return object.ReferenceEquals(this, other) || (this.subject != null && this.subject.Equals(other.subject));
         }
 
         /// <summary>
