@@ -120,7 +120,7 @@ namespace OblaLio.Api.V23
         /// </summary>
         private void ClampTextRange(ref int index, ref int length)
         {
-            int val1 = Math.Max(index, 0);
+            int val1 = Math.Min(Math.Max(index, 0), this.subject.TextLength);
             int num = Math.Min(index + length, this.subject.TextLength);
             if (num < val1)
                 Variables.Swap<int>(ref val1, ref num);
