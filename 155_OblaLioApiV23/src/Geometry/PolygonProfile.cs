@@ -202,12 +202,11 @@ namespace OblaLio.Api.V23.Geometry
         }
 
         /// <summary>
-        /// The transform and tight flag are not applied; the box always covers the untransformed
-        /// points.
+        /// The tight flag is not applied; the box covers the points mapped by the transform.
         /// </summary>
         public override Box GetBoundingBox(Matrix trans, bool tight)
         {
-            return Box.Create(this.Points);
+            return Box.Create(this.Points.Select(point => trans * point).ToArray());
         }
 
         /// <summary>
