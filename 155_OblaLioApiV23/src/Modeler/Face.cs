@@ -85,22 +85,24 @@ namespace OblaLio.Api.V23.Modeler
         // IHasSurface:
         public SurfaceEvaluation ProjectPoint(Point point)
         {
-            // Unlike most members, this runs directly on the calling thread rather than through
-            // RemoteObject.Result, and it does no null check on the point before unwrapping it.
-            OblaLio.Geometry.ISurfaceEvaluation subject = ((OblaLio.Geometry.IHasSurface)Subject).ProjectPoint(Point.Unwrap("point", point));
-            // No projection gives null rather than an evaluation.
-            if (subject is null) return null;
-            // The evaluation is paired with the Geometry property, which is itself a separate
-            // read.
-            return new SurfaceEvaluation(Geometry, subject);
+            // Like most members, this runs through RemoteObject.Result; it does no null check on
+            // the point before unwrapping it.
+            return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () =>
+            {
+                OblaLio.Geometry.ISurfaceEvaluation subject = ((OblaLio.Geometry.IHasSurface)Subject).ProjectPoint(Point.Unwrap("point", point));
+                // No projection gives null rather than an evaluation.
+                if (subject is null) return null;
+                // The evaluation is paired with the Geometry property, which is itself a separate
+                // read.
+                return new SurfaceEvaluation(Geometry, subject);
+            });
         }
         public BoxUV BoxUV { get { return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => BoxUV.Wrap(((OblaLio.Geometry.ITrimmedSurface)Subject).BoxUV)); } }
 
         // ITrimmedSurface:
         public bool ContainsParam(PointUV param)
         {
-            // Also runs directly on the calling thread, without RemoteObject.Result.
-            return ((OblaLio.Geometry.ITrimmedSurface)Subject).ContainsParam(PointUV.Unwrap("param", param));
+            return RemoteObject.Result(RemoteObject.Access.Read, RemoteObject.UseThread.Any, () => ((OblaLio.Geometry.ITrimmedSurface)Subject).ContainsParam(PointUV.Unwrap("param", param)));
         }
         public ICollection<IntPoint<SurfaceEvaluation, CurveEvaluation>> IntersectCurve(ITrimmedCurve segment)
         {
