@@ -322,7 +322,7 @@ namespace OblaLio.Api.V19.Unsupported
             Argument.ObjectIsNotNull("geometry", geometry);
             return RemoteObject.Result(
                 RemoteObject.Access.PermittedWrite,
-                RemoteObject.UseThread.Any,
+                RemoteObject.UseThread.Main,
                 delegate
                 {
                     IInteractionWindow win = Window.Unwrap("window", window);
@@ -348,7 +348,7 @@ namespace OblaLio.Api.V19.Unsupported
             Argument.ObjectIsNotNull("geometry", geometry);
             return RemoteObject.Result(
                 RemoteObject.Access.PermittedWrite,
-                RemoteObject.UseThread.Any,
+                RemoteObject.UseThread.Main,
                 delegate
                 {
                     IInteractionWindow win = Window.Unwrap("window", window);
