@@ -65,7 +65,9 @@ namespace OblaLio.Api.V13.Internal
 			};
 			try
 			{
-				Process.Start(info);
+				using (Process.Start(info))
+				{
+				}
 			} catch (System.ComponentModel.Win32Exception ex)
 			{
 				Trace.WriteLine(ex.Message);
