@@ -27,12 +27,14 @@ namespace OblaLio.Api.V19.Internal
 		{
 			try
 			{
-				Process.Start(new ProcessStartInfo
+				using (Process.Start(new ProcessStartInfo
 				{
 					FileName = "OblaLioSessionManager.exe",
 					UseShellExecute = false,
 					CreateNoWindow = true
-				});
+				}))
+				{
+				}
 			}
 			catch (Win32Exception e) // ignore issues starting the process, caller should fail on connect
 			{
