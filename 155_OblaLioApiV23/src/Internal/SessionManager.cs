@@ -26,12 +26,14 @@ namespace OblaLio.Api.V23.Internal
 		{
 			try
 			{
-				Process.Start(new ProcessStartInfo
+				using (Process.Start(new ProcessStartInfo
 				{
 					FileName = "OblaLioSessionManager.exe",
 					UseShellExecute = false,
 					CreateNoWindow = true
-				});
+				}))
+				{
+				}
 			}
 			catch (System.ComponentModel.Win32Exception e) // ignore issues starting the process, caller should fail on connect
 			{
