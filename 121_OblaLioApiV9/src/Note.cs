@@ -326,7 +326,7 @@ namespace OblaLio.Api.V9
                 var note = Subject;
                 var noteText = note.NoteText;
                 ClampTextRange(noteText, ref index, ref length);
-                if (length == 0)
+                if (length == 0 && string.IsNullOrEmpty(text))
                     return;
                 using (new EditNoteText(note))
                 {
@@ -334,9 +334,12 @@ namespace OblaLio.Api.V9
                     // right by text.Length and is deleted from there. For example, index 2, length
                     // 3 and "ab" insert at 3 and delete 5 to 8.
                     noteText.InsertText(++index, text);
-                    noteText.SetSelection(index + text.Length, index + length + text.Length);
-                    noteText.DeleteSelected();
-                    noteText.ClearSelection();
+                    if (length > 0)
+                    {
+                        noteText.SetSelection(index + text.Length, index + length + text.Length);
+                        noteText.DeleteSelected();
+                        noteText.ClearSelection();
+                    }
                 }
             });
         }
