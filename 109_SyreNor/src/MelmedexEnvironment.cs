@@ -42,6 +42,7 @@ namespace SyreNor
          Assembly assembly;
           // Only Interop names that contain "193" are loaded from aisol. For any other version the
           // lookup fails, assembly stays null and the resolver returns null.
+          lock (nameToAssembly)
           if (!nameToAssembly.TryGetValue(fullAssemblyName, out assembly) && simpleAssemblyName.Contains(VERSION_NUMBER))
           {
             // The file name is built from the simple name, so an Interop assembly must sit in
@@ -60,6 +61,7 @@ namespace SyreNor
             return null;
 
           Assembly assembly;
+          lock (nameToAssembly)
           if (!nameToAssembly.TryGetValue(fullAssemblyName, out assembly))
           {
             // Some components live in framework, others live in aisol
