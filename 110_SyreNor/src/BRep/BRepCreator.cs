@@ -323,16 +323,15 @@ namespace SyreNor.BRep
                     return true;
                 }
             }
-            // A vertex with tolerance matches when the point lies at the tolerance distance from
-            // its position, within linear resolution. The check compares against the tolerance
-            // radius, not against zero distance. For example, a precision of 0.01 matches a point
-            // about 0.01 away.
-            if (Math.Abs((edge.StartVertex.Position - point).Magnitude - edge.StartVertex.Precision) < Accuracy.LinearResolution)
+            // A vertex with tolerance matches when the point lies within the tolerance distance of
+            // its position, plus linear resolution. The check compares against the tolerance
+            // radius. For example, a precision of 0.01 matches a point up to about 0.01 away.
+            if ((edge.StartVertex.Position - point).Magnitude <= edge.StartVertex.Precision + Accuracy.LinearResolution)
             {
                 vertex = edge.StartVertex;
                 return true;
             }
-            if (Math.Abs((edge.EndVertex.Position - point).Magnitude - edge.EndVertex.Precision) < Accuracy.LinearResolution)
+            if ((edge.EndVertex.Position - point).Magnitude <= edge.EndVertex.Precision + Accuracy.LinearResolution)
             {
                 vertex = edge.EndVertex;
                 return true;
@@ -656,7 +655,7 @@ namespace SyreNor.BRep
                             return true;
                         }
                     }
-                    else if (Math.Abs((candidate.Position - point).Magnitude - candidate.Precision) < Accuracy.LinearResolution)
+                    else if ((candidate.Position - point).Magnitude <= candidate.Precision + Accuracy.LinearResolution)
                     {
                         vertex = candidate;
                         return true;
@@ -889,8 +888,8 @@ namespace SyreNor.BRep
                     if (faceUsage.TryGetValue(face, out faceInfo))
                     {
                         // The shell frame is created lazily. Shells with no used faces add no
-                        // empty frame. The baffle and external-sheet uses below rely on a frame
-                        // having been created by a used face.
+                        // empty frame. The baffle and external-sheet uses below create it when
+                        // no used face has.
                         if (shellFrame == null)
                         {
                             uint shellFrameTopoId = _newBrepCreator.CreateTopoFrame(bodyTopoCell.Id, GetShellFrameClass(shell));
@@ -936,7 +935,7 @@ namespace SyreNor.BRep
                             if(faceInfo.IsBaffle)
                             {
                                 _newBrepCreator.CreateTopoUse(bodyTopoCell.Id, faceCell.Id, shellFrame.Id,
-                                    1, eABrUseClass.eABrUseClassSurfaceDefinition);
+                                    1 - sense, eABrUseClass.eABrUseClassSurfaceDefinition);
                             }
                             ProgressTaskHelper.GetComponentTransferProgressTask(_progressMonitor).UpdatePhase();
                         }
@@ -959,6 +958,11 @@ namespace SyreNor.BRep
                                 IABrTopoCell faceCell = CreateFaceCell(face, tessellation, shareTopologyGroupsInfo);
                                 if (faceCell != null)
                                 {
+                                    if (shellFrame == null)
+                                    {
+                                        uint shellFrameTopoId = _newBrepCreator.CreateTopoFrame(bodyTopoCell.Id, GetShellFrameClass(shell));
+                                        shellFrame = ((MelmedexBRep)_brepCreator).get_TopoFrame(shellFrameTopoId);
+                                    }
                                     const int sense = 0;
                                     _newBrepCreator.CreateTopoUse(bodyTopoCell.Id, faceCell.Id, shellFrame.Id,
                                         sense, eABrUseClass.eABrUseClassSurfaceDefinition);
@@ -1023,6 +1027,11 @@ namespace SyreNor.BRep
                                             IABrTopoCell faceCell = CreateFaceCell(face, tessellation, shareTopologyGroupsInfo);
                                             if (faceCell != null)
                                             {
+                                                if (shellFrame == null)
+                                                {
+                                                    uint shellFrameTopoId = _newBrepCreator.CreateTopoFrame(bodyTopoCell.Id, GetShellFrameClass(shell));
+                                                    shellFrame = ((MelmedexBRep)_brepCreator).get_TopoFrame(shellFrameTopoId);
+                                                }
                                                 const int sense = 0;
                                                 _newBrepCreator.CreateTopoUse(bodyTopoCell.Id, faceCell.Id, shellFrame.Id,
                                                     sense, eABrUseClass.eABrUseClassSurfaceDefinition);
