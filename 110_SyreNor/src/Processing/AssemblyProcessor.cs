@@ -117,8 +117,8 @@ namespace SyreNor.Processing
             }
 
             // Both processing paths return at most one assembly component. If the root yields no
-            // children, First() throws, and an empty list is never handled here.
-            TransferAssemblyComponent rootAssemblyComponent = transferRootComponents.First() as TransferAssemblyComponent;
+            // children, an empty root assembly component is used instead.
+            TransferAssemblyComponent rootAssemblyComponent = transferRootComponents.FirstOrDefault() as TransferAssemblyComponent ?? new TransferAssemblyComponent(null, rootPart);
             string path = PartUtilities.GetDocumentPath(rootPart);
             if(!string.IsNullOrEmpty(path))
             {
@@ -371,17 +371,17 @@ namespace SyreNor.Processing
             {
                 List<ITransferComponent> partComponents = TransferAssemblyComponent.GetAllPartComponents(rootAssemblyComponent);
                 // Intermediate assemblies are discarded, so their work points are copied into the
-                // collection below; otherwise they would be lost with them.
+                // collection first; otherwise they would be lost with them.
+                foreach(TransferAssemblyComponent assemblyComponent in TransferAssemblyComponent.GetAllAssemblyComponents(rootAssemblyComponent))
+                {
+                    _transferComponentCollection.TransferWorkPoints.AddRange(assemblyComponent.WorkPoints);
+                }
+
                 rootAssemblyComponent.ChildComponents.Clear();
                 rootAssemblyComponent.ChildComponents.AddRange(partComponents);
                 foreach(ITransferComponent childComponent in partComponents)
                 {
                     childComponent.ParentComponent = rootAssemblyComponent;
-                }
-
-                foreach(TransferAssemblyComponent assemblyComponent in TransferAssemblyComponent.GetAllAssemblyComponents(rootAssemblyComponent))
-                {
-                    _transferComponentCollection.TransferWorkPoints.AddRange(assemblyComponent.WorkPoints);
                 }
             }
 
@@ -452,7 +452,7 @@ namespace SyreNor.Processing
                             _transferComponentCollection.TransferParameters.Add(new TransferParameter(group, dimType, value));
                         }
                     } 
-                    else
+                    else if(Preferences.NamedSelection)
                     {
                         id++;
                         _idTable[group.Name] = id;
@@ -989,7 +989,7 @@ namespace SyreNor.Processing
                 TransferComponent transferComponent2 = transferChildComponent as TransferComponent;
 
                 // Invalid materials are only collected here and reported once at the end. A name
-                // may appear several times.
+                // is kept only once.
                 if(transferComponent2?.TransferMaterial != null)
                 {
                     if(transferComponent2.TransferMaterial.IsValid)
@@ -998,7 +998,7 @@ namespace SyreNor.Processing
                     }
                     else
                     {
-                        _invalidTransferMaterials.Add(transferComponent2.TransferMaterial.DocumentMaterialName);
+                        _invalidTransferMaterials.AddUnique(transferComponent2.TransferMaterial.DocumentMaterialName);
                     }
                 }
             }
