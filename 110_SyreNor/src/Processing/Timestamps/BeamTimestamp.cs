@@ -297,9 +297,9 @@ namespace SyreNor.Processing.Timestamps
   {
     public static int Compare(RenderQuality a, RenderQuality b)
     {
-      // Returns 1 whenever the custom flags differ, whichever argument is custom.
+      // When the custom flags differ, the custom setting orders after the non-custom one.
       if (a.IsCustom != b.IsCustom)
-        return 1;
+        return a.IsCustom ? 1 : -1;
       // Two presets compare by level only.
       if (!a.IsCustom)
         return a.Quality.CompareTo(b.Quality);
