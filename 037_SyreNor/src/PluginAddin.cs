@@ -997,8 +997,8 @@ namespace SyreNor
             }
 
             // When the document has no entry, the current checked state of the Ami.Connect command
-            // decides. This assumes that command exists.
-            return Command.GetCommand("Ami.Connect").IsChecked;
+            // decides; when no such command is registered, it counts as not checked.
+            return Command.GetCommand("Ami.Connect")?.IsChecked == true;
         }
 
         /// <summary>
