@@ -222,7 +222,7 @@ namespace SyreNor
                     _partManager.Initialize();
                     _partManager = null;
 
-                    _assyRefreshData = null;
+                    _assyRefreshData = new AssemblyRefreshData();
                     _pmPlugIn.SetProgress(100, 100, Properties.Resources.GeometryTranslationCompleteText);
                     _pmPlugIn.PlugInServer.RemoveActiveDocAttribute((uint)this._pmPlugIn.ProcessId);
                 }
