@@ -93,11 +93,18 @@ namespace SyreNor.Processing.Operations
 
             //Retrieve beam components
             var transferBeamComponents = GetTransferBeamComponents();
-            // Beams and welds are never split off; they only reach the result through the master,
-            // so they are dropped whenever a split occurred.
+            // Once a split occurred the master is not returned, so each beam then goes in its own
+            // exploded component, as ExplodeComponentProcessingOperation puts it. Welds are never
+            // split off; they only reach the result through the master.
             foreach (var beamCas in transferBeamComponents)
             {
                 masterCas.AddChild(beamCas);
+                if (explodedPartExists)
+                {
+                    var childTpc = new TransferExplodeComponent(null, parentPart, parentComponent);
+                    childTpc.AddChild(beamCas);
+                    result.Add(childTpc);
+                }
             }
 
             //Retrieve weld components
