@@ -280,8 +280,8 @@ namespace SyreNor.Processing
                 }
 
                 var beamEndsArray = beamEnds.ToArray();
-                // BeamEnd ordering compares only the master's UpdateState, so when several ends
-                // share a vertex the one chosen is not tied to a particular beam.
+                // BeamEnd ordering is fixed, so when several ends share a vertex the one chosen
+                // does not depend on the order they were found in.
                 Array.Sort(beamEndsArray);
                 vertToLabelForBody.Add(vert,
                     new KeyValuePair<TopologyLabel, HashSet<ProcessingBeamBody>>(
@@ -409,12 +409,18 @@ namespace SyreNor.Processing
 
             public int CompareTo(BeamEnd other)
             {
-                // Equal UpdateState counts as equal, otherwise the state names are compared as
-                // text; Beam, End and BodyIndex play no part in the order.
-                if (Beam.Master.UpdateState == other.Beam.Master.UpdateState)
-                    return 0;
+                // The state names are compared as text; ends whose masters have equal UpdateState
+                // are ordered by beam moniker, then end, then body index, so Array.Sort gives the
+                // same order whatever order they were found in.
+                if (Beam.Master.UpdateState != other.Beam.Master.UpdateState)
+                    return Beam.Master.UpdateState.ToString().CompareTo(other.Beam.Master.UpdateState.ToString());
 
-                return Beam.Master.UpdateState.ToString().CompareTo(other.Beam.Master.UpdateState.ToString());
+                int byMoniker = ReferenceEquals(Beam, other.Beam) ? 0 : Beam.Moniker.ToString().CompareTo(other.Beam.Moniker.ToString());
+                if (byMoniker != 0)
+                    return byMoniker;
+
+                int byEnd = End.CompareTo(other.End);
+                return byEnd != 0 ? byEnd : BodyIndex.CompareTo(other.BodyIndex);
             }
         }
     }
