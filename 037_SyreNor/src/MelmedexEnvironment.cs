@@ -46,6 +46,7 @@ namespace SyreNor
                         // Only names containing 222 are loaded from disk. Other
                         // Melmedex.Common.Interop requests that are not already cached return null,
                         // which leaves normal failure behaviour in place.
+                        lock (nameToAssembly)
                         if (!nameToAssembly.TryGetValue(assemblyName, out assembly) && shortName.Contains("222"))
                         {
                             string fileName = Path.Combine(aisolFolder, $"{shortName}.dll");
@@ -65,6 +66,7 @@ namespace SyreNor
                         }
 
                         Assembly assembly;
+                        lock (nameToAssembly)
                         if (!nameToAssembly.TryGetValue(assemblyName, out assembly))
                         {
                             // The framework folder is tried first and the aisol folder second. If
