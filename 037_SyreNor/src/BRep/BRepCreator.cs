@@ -334,16 +334,15 @@ namespace SyreNor.BRep
                 }
             }
 
-            // This tests whether the distance from the vertex equals its precision within
-            // LinearResolution, which is not a within-precision test. It runs even after an
-            // exact-match branch has failed.
-            if (Math.Abs((edge.StartVertex.Position - point).Magnitude - edge.StartVertex.Precision) < Accuracy.LinearResolution)
+            // A vertex with tolerance matches a point within its precision, plus LinearResolution.
+            // It runs even after an exact-match branch has failed.
+            if ((edge.StartVertex.Position - point).Magnitude <= edge.StartVertex.Precision + Accuracy.LinearResolution)
             {
                 vertex = edge.StartVertex;
                 return true;
             }
 
-            if (Math.Abs((edge.EndVertex.Position - point).Magnitude - edge.EndVertex.Precision) < Accuracy.LinearResolution)
+            if ((edge.EndVertex.Position - point).Magnitude <= edge.EndVertex.Precision + Accuracy.LinearResolution)
             {
                 vertex = edge.EndVertex;
                 return true;
@@ -906,8 +905,8 @@ namespace SyreNor.BRep
                             if (tempFaceUsage.IsBaffle)
                             {
                                 // A baffle needs both sides inside the body, so a second use with
-                                // orientation 1 is added.
-                                _newBrepCreator.CreateTopoUse(bodyTopoCell.Id, faceCell.Id, frame.Id, 1,
+                                // the opposite orientation is added.
+                                _newBrepCreator.CreateTopoUse(bodyTopoCell.Id, faceCell.Id, frame.Id, 1 - faceOrientation,
                                     eABrUseClass.kABrUseClassReal);
                             }
 
@@ -1042,7 +1041,7 @@ namespace SyreNor.BRep
                         if (tempFaceUsage.IsBaffle)
                         {
                             _newBrepCreator.CreateTopoUse(bodyTopoCell.Id, faceCell.Id, topoFrame.Id,
-                                1,
+                                1 - faceOrientation,
                                 eABrUseClass.kABrUseClassReal);
                         }
 
@@ -1148,7 +1147,7 @@ namespace SyreNor.BRep
                             return true;
                         }
                     }
-                    else if (Math.Abs((testVertex.Position - point).Magnitude - testVertex.Precision) <Accuracy.LinearResolution)
+                    else if ((testVertex.Position - point).Magnitude <= testVertex.Precision + Accuracy.LinearResolution)
                     {
                         vertex = testVertex;
                         return true;
