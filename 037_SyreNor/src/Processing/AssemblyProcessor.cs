@@ -152,8 +152,8 @@ namespace SyreNor.Processing
                 transferComponents = ProcessComponent(rootPart);
             }
             // Both processing paths return a single assembly component for the root. An empty root
-            // yields an empty list, and First would then throw.
-            TransferComponents.TransferAssemblyComponent rootAssemblyComponent = transferComponents.First() as TransferComponents.TransferAssemblyComponent;
+            // yields an empty list, and an empty root assembly component is used instead.
+            TransferComponents.TransferAssemblyComponent rootAssemblyComponent = transferComponents.FirstOrDefault() as TransferComponents.TransferAssemblyComponent ?? new TransferComponents.TransferAssemblyComponent(null, rootPart);
             string path = SyreNor.Utilities.PartUtilities.GetDocumentPath(rootPart);
             if (!string.IsNullOrEmpty(path))
             {
@@ -430,14 +430,15 @@ namespace SyreNor.Processing
             {
                 List<TransferComponents.ITransferComponent> partComponents = TransferComponents.TransferAssemblyComponent.GetAllPartComponents(rootAssemblyComponent);
                 // The tree is replaced by its part components, each reparented to the root.
-                // Assembly work points are moved to the collection so they survive flattening.
+                // Assembly components are gathered before the tree is cleared, so their work points
+                // still reach the collection.
+                List<TransferComponents.TransferAssemblyComponent> assemblyComponents = TransferComponents.TransferAssemblyComponent.GetAllAssemblyComponents(rootAssemblyComponent);
                 rootAssemblyComponent.ChildComponents.Clear();
                 rootAssemblyComponent.ChildComponents.AddRange(partComponents);
                 foreach (TransferComponents.ITransferComponent partComponent in partComponents)
                 {
                     partComponent.ParentComponent = rootAssemblyComponent;
                 }
-                List<TransferComponents.TransferAssemblyComponent> assemblyComponents = TransferComponents.TransferAssemblyComponent.GetAllAssemblyComponents(rootAssemblyComponent);
                 foreach (TransferComponents.TransferAssemblyComponent assemblyComponent in assemblyComponents)
                 {
                     _transferComponentCollection.TransferWorkPoints.AddRange(assemblyComponent.WorkPoints);
@@ -482,7 +483,8 @@ namespace SyreNor.Processing
                 {
                     // A group that has a dimension value is a parameter. It becomes a transfer
                     // parameter only when it matches a parameter prefix and the processing type is
-                    // not name-only. Groups without a dimension are treated as named selections.
+                    // not name-only. Groups without a dimension are treated as named selections when
+                    // named selections are on.
                     if (group.TryGetDimensionValue(out var dimensionValue, out var dimensionType))
                     {
                         if (Preferences.ParameterProcessingType != eImportParameterType.ipName && isParameterPrefixMatch)
@@ -490,7 +492,7 @@ namespace SyreNor.Processing
                             _transferComponentCollection.TransferParameters.Add(new TransferObjects.TransferParameter(group, dimensionType, dimensionValue));
                         }
                     }
-                    else
+                    else if (Preferences.NamedSelection)
                     {
                         // Named-selection ids are numbered from 1 in group order. A group that
                         // turns out to hold only parts or components still uses up an id.
