@@ -70,12 +70,11 @@ namespace SyreNor.Processing.Timestamps
     internal static class FacetQualityHelper
     {
         /// <summary>
-        /// Returns 1 for any preset/custom mismatch regardless of order, so it is not a true
-        /// ordering.
+        /// When one quality is custom and the other a preset, the custom one orders after the preset.
         /// </summary>
         public static int Compare(RenderQuality a, RenderQuality b)
         {
-            if (a.IsCustom != b.IsCustom) return 1;
+            if (a.IsCustom != b.IsCustom) return a.IsCustom ? 1 : -1;
 
             // Two presets compare by level only.
             if (!a.IsCustom) { return a.Quality.CompareTo(b.Quality); }
