@@ -565,7 +565,7 @@ namespace OblaLio.Commands
             IFace modelerFace = nomFace.ModelerFace;
             if (modelerFace == null || modelerFace.IsDeleted)
             {
-                DisposeBodies(copiedAdjacentFaces);
+                NominalBody.DisposeUnusedModelerBodies(copiedAdjacentFaces);
                 return false;
             }
 
@@ -580,7 +580,7 @@ namespace OblaLio.Commands
 
             if (boxUV.IsEmpty)
             {
-                DisposeBodies(copiedAdjacentFaces);
+                NominalBody.DisposeUnusedModelerBodies(copiedAdjacentFaces);
                 return false;
             }
 
@@ -590,7 +590,7 @@ namespace OblaLio.Commands
             ISolidBody sheet = DefaultModeler.Modeler.CreateModel().CreateSheet(surface, boxUV);
             if (sheet == null)
             {
-                DisposeBodies(copiedAdjacentFaces);
+                NominalBody.DisposeUnusedModelerBodies(copiedAdjacentFaces);
                 return false;
             }
 
@@ -658,14 +658,6 @@ namespace OblaLio.Commands
                 nomBody.DeleteFaces(facesToDelete);
             }
             return true;
-        }
-
-        private static void DisposeBodies(IEnumerable<ISolidBody> bodies)
-        {
-            foreach (ISolidBody body in bodies)
-            {
-                body.Dispose();
-            }
         }
 
     }
