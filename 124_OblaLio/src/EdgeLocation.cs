@@ -203,9 +203,8 @@ namespace OblaLio
                 else
                     location = new EdgeLocation(nomLeft, nomLeftNext, nomLeftPrev, nomRight, nomRightNext, nomRightPrev,
                                                                                       nomLeft == null || nomRight == null ? EdgeConvexity.Any : edge.Convexity);
-                // Every location not marked closed keeps the open-edge default of 2.
-                if (isClosedEdge)
-                    location.matchThreshold = DefaultThresholdForClosedEdge;
+                // Every location not marked closed gets the open-edge default of 2.
+                location.matchThreshold = isClosedEdge ? DefaultThresholdForClosedEdge : DefaultThresholdForOpenEdge;
             }
 
             return location;
