@@ -106,7 +106,7 @@ namespace OblaLio
 
         /// <inheritdoc/>
         public override bool ResolvesTo(IEvaluation eval) => eval is EdgePoint point &&
-                                                             point.Parent.Moniker == edgeMoniker &&
+                                                             object.Equals(point.Parent.Moniker, edgeMoniker) &&
                                                              point.Evaluation.GetEvaluationData().Equals(evalData);
 
         /// <inheritdoc/>
