@@ -91,12 +91,13 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// Only the bundle is carried over, so a clone has null parameters until they are set.
+		/// The bundle is carried over and the parameters are copied into a new list.
 		/// </summary>
 		protected EquationSurfaceInfoDef(EquationSurfaceInfoDef other)
 			: base(other)
 		{
 			Bundle = other.Bundle;
+			parameters = other.parameters == null ? null : ListHelper.Copy<Tuple<string, double>>(other.parameters);
 		}
 
 		public IEquationSurfaceInfo GetEvaluation(IEvalContext context)
