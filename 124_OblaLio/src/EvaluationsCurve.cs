@@ -44,10 +44,10 @@ namespace OblaLio
 		{
 			this.fullCurve = fullCurve;
 			this.definingEvaluations = null;
-			// With start 1 and end 0 the fractions are reversed, so TrimmedCurve gives the full
-			// curve run backwards.
-			this.start = 1.0;
-			this.end = 0.0;
+			// With start 0 and end 1 the fractions cover the whole interval, so TrimmedCurve gives
+			// the full curve in its own direction.
+			this.start = 0.0;
+			this.end = 1.0;
 		}
 		private EvaluationsCurve(ITrimmedCurve fullCurve, IList<IEvaluation> definingEvaluations, double start, double end)
 		{
