@@ -103,12 +103,12 @@ namespace OblaLio
                 // last uK rows; otherwise the visible points no longer wrap.
                 if (data.uClosed)
                 {
-                    if (uSpan.First >= data.uK || uSpan.Second <= data.uN - data.uK)
+                    if (uSpan.First >= data.uK || uSpan.Second < data.uN - data.uK)
                         periodicU = SplinePeriodicity.NotPeriodic;
                 }
                 if (data.vClosed)
                 {
-                    if (vSpan.First >= data.vK || vSpan.Second <= data.vN - data.vK)
+                    if (vSpan.First >= data.vK || vSpan.Second < data.vN - data.vK)
                         periodicV = SplinePeriodicity.NotPeriodic;
                 }
 
@@ -165,6 +165,8 @@ namespace OblaLio
             public IFaceControlPoint GetPoint(Pair<int, int> relativeIndex)
             {
                 IFaceControlPoint[] points = this.Children;
+                if (points.Length < 1 || this.controlPoints == null)
+                    return null;
                 // Row-major flat index, e.g. relative (2, 3) in a grid with 5 v-columns gives 13.
                 int index = relativeIndex.First * this.controlPoints.GetLength(1) + relativeIndex.Second;
                 // Out-of-range indices give null rather than an exception.
