@@ -90,7 +90,7 @@ namespace OblaLio
                 return pairs;
 
             List<IFace> faceList = new List<IFace>();
-            for (int i = 0; i < nbFaces - 1; i++)
+            for (int i = 0; i < nbFaces; i++)
             {
                 IFace item1 = itemsArray[i].First;
                 faceList.Add(item1);
@@ -156,9 +156,10 @@ namespace OblaLio
                 }
             }
 
-            // The smallest face never runs as item1, so its unpaired status is decided only by
-            // whether some earlier face paired with it.
-            if (!pairedFaces.Contains(itemsArray[nbFaces - 1].First))
+            // The smallest face never runs as item1, so it is reported as unpaired only when no
+            // earlier face paired with it and it was not marked as a hole.
+            if (!pairedFaces.Contains(itemsArray[nbFaces - 1].First)
+                && !faceIndexesToBeMarkedAsHoles.Contains(nbFaces - 1))
                 unPairedFaces.Add(itemsArray[nbFaces - 1].First);
 
             holeFaces = new List<IFace>(faceIndexesToBeMarkedAsHoles.Count);
