@@ -276,7 +276,7 @@ namespace OblaLio
 
 					if (facesOffset)
 					{
-						facesMerged = CollectionHelper.ContainsAny<IFace>(tracker.MergedFaces.Values, modelerFaceOffsets.Keys);
+						facesMerged |= CollectionHelper.ContainsAny<IFace>(tracker.MergedFaces.Values, modelerFaceOffsets.Keys);
 
 						// Check merge edges
 						bool ensureMergable = !DefaultModeler.IsAcis;
