@@ -449,8 +449,8 @@ namespace OblaLio
                 nomFaceGeometries = SortOutBorderFillets(nomFaceGeometries, true);
             }
 
-            // User has turned on MaintainOffsetRelationships
-            if (options.MaintainOffsetRelationships)
+            // User has turned on MaintainOffsetRelationships or MaintainMirrorRelationships
+            if (options.MaintainOffsetRelationships || options.MaintainMirrorRelationships)
             {
                 // Gets the entire list of updated geometries, including any switches, mirrors, or offsets involving the given nomFace.
                 nomFaceGeometries = GetTotalFaceGeometries(nomBody, nomFaceGeometries, options);
@@ -815,9 +815,9 @@ namespace OblaLio
                                 if (options.MaintainOffsetRelationships || baseline == OffsetRelationshipBaseline.Center)
                                 {
                                     // The center adjustment only runs when
-                                    // MaintainOffsetRelationships is off. The only caller shown
-                                    // here calls this method only when that option is on, so from
-                                    // there this branch does not run.
+                                    // MaintainOffsetRelationships is off, which happens when the
+                                    // caller gathers geometry because only mirror relationships
+                                    // are maintained.
                                     if (!options.MaintainOffsetRelationships && baseline == OffsetRelationshipBaseline.Center)
                                     {
                                         double val;
