@@ -798,7 +798,7 @@ namespace OblaLio
                                 // ShowDraggedFillets is set; otherwise additionalBodies keeps its
                                 // value.
                                 tracker.Complete();
-                                additionalBodies = tracker.SeparateBodies(true);
+                                additionalBodies = additionalBodies.Concat(tracker.SeparateBodies(true)).ToList();
                             }
                         }
                         // Chamfer info is refreshed for every selected face whenever the move
