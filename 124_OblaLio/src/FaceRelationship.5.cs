@@ -358,8 +358,7 @@ namespace OblaLio
 
 		/// <summary>
 		/// Pairs each face with another face in the list whose surface matches the opposite side of
-		/// a mirror relationship. The return value reflects only the last relationship tested, not
-		/// whether any pair was found.
+		/// a mirror relationship. Returns true when any pair was found.
 		/// </summary>
 		static bool CheckMirroring(INominalBody nomBody, IList<IFaceGeometry> faceGeomList, out IDictionary<IFaceGeometry, Pair<IFaceGeometry, IFaceRelationship>> mirroredFaces)
 		{
@@ -417,7 +416,7 @@ namespace OblaLio
 					}
 				}
 			}
-			return matchedPlane | matchedMirror;
+			return mirroredFaces.Count > 0;
 		}
 
 		/// <summary>
