@@ -84,10 +84,10 @@ namespace OblaLio {
 							continue;
 						ICurve curve2 = edge2.Curve;
 						ILine line2 = curve2 as ILine;
-						if (line2 == null && edge.GetCurveType() == CurveType.B_spline)
+						if (line2 == null && edge2.GetCurveType() == CurveType.B_spline)
 							line2 = edge2.SimplifyCurveToLine();
 						ICircle circle2 = curve2 as ICircle;
-						if (line2 == null && circle2 == null && edge.GetCurveType() == CurveType.B_spline) {
+						if (line2 == null && circle2 == null && edge2.GetCurveType() == CurveType.B_spline) {
 							ITrimmedCurve simpleCurve = edge2.SimplifyCurve();
 							if (simpleCurve != null) {
 								circle2 = simpleCurve.GetGeometry<ICircle>();
