@@ -164,9 +164,15 @@ namespace OblaLio
 				}
 			}
 
-			// Only the minor (tube) radius follows the gap; the major radius is kept. Unlike the
-			// cylinder case, a non-positive result is not checked here.
-			ISurface surface2 = new Torus(point, torus.DirZ, torus.MajorRadius, torus.MinorRadius + 0.5 * torusSpaceDistance);
+			// Only the minor (tube) radius follows the gap; the major radius is kept. As in the
+			// cylinder case, a non-positive result is rejected.
+			double newMinorRadius = torus.MinorRadius + 0.5 * torusSpaceDistance;
+			if (!Accuracy.LengthIsPositive(newMinorRadius))
+			{
+				return null;
+			}
+
+			ISurface surface2 = new Torus(point, torus.DirZ, torus.MajorRadius, newMinorRadius);
 			return new FaceGeometry(adjFace, surface2, adjFace.IsReversed);
 		}
 		#endregion
