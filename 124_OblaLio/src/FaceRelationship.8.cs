@@ -218,7 +218,7 @@ namespace OblaLio
 							MirrorRelationship.CheckDependentMirrorUpdates(remaining, secondFace, secondFaceGeometry, keepMirror, isOffset, changedFaceGeometries, bodyFaceGeometries);
 					}
 				}
-				else if (keepMirror && mirror != null && firstFace.ModelerFace.SurfaceType != SurfaceType.Nurbs)
+				else if (keepMirror && mirror != null && firstFace.ModelerFace != null && firstFace.ModelerFace.SurfaceType != SurfaceType.Nurbs)
 				{
 					bool firstChanged = changedFaceGeometries.ContainsKey(firstFace);
 					bool secondChanged = changedFaceGeometries.ContainsKey(secondFace);
