@@ -2,6 +2,7 @@ namespace OblaLio
 {
     using Collections;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Diagnostics.CodeAnalysis;
 
     /// <summary>
@@ -95,7 +96,7 @@ namespace OblaLio
             List<IFaceRelationship> relationships = new List<IFaceRelationship>();
             GetRelationships(part, relationships);
 
-            return relationships;
+            return relationships.Distinct().ToList();
         }
 
         /// <summary>
