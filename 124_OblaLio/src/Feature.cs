@@ -754,9 +754,7 @@ namespace OblaLio
                     }
                 }
 
-                // The map is keyed by the source feature.
-                // CopyNominalBodyBasicDimensionsRepresentations looks entries up by the master of
-                // each feature.
+                // The map is keyed by the source feature, as its users look entries up.
                 featuresMap[feature] = copyFeature;
                 IFeature copyOccFeature = copyFeature;
                 IFeatureOcc copyFeatureOcc = copyFeature as IFeatureOcc;
@@ -792,9 +790,9 @@ namespace OblaLio
                 foreach (IFeature feature in nomBody.Parent.GetChildren<IFeature>())
                 {
                     IFeature copyFeature = null;
-                    // The lookup uses the feature's master, so featuresMap keys must be master
-                    // features.
-                    if (featuresMap.TryGetValue(Occurrence.GetMaster(feature), out copyFeature))
+                    // The lookup uses the feature itself, as CopyNominalBodyFeatures keys the
+                    // map by the same children of the part.
+                    if (featuresMap.TryGetValue(feature, out copyFeature))
                     {
                         foreach (IDimensionRepresentation dimensionRepresentation in feature.DimensionRepresentations)
                         {
@@ -2047,13 +2045,13 @@ namespace OblaLio
             // reported on secondAxis.
             if (!firstDir.IsZero && !direction.IsParallelTo(firstDir))
             {
-                // Math.Acos returns 0 to π, and this loop subtracts π/2 while the angle is above
-                // π/2, so the result lies in 0 to π/2. Example: a dot product of -0.5 gives 2.094
-                // rad (120°), which becomes 0.524 rad (30°).
+                // Math.Acos returns 0 to π, and an angle above π/2 is replaced by π minus it, so
+                // the result lies in 0 to π/2. Example: a dot product of -0.5 gives 2.094
+                // rad (120°), which becomes 1.047 rad (60°).
                 firstAngle = Math.Acos(Vector.Dot(firstDir, direction));
                 while (firstAngle.Value > Math.PI / 2)
                 {
-                    firstAngle -= Math.PI / 2;
+                    firstAngle = Math.PI - firstAngle.Value;
                 }
             }
 
@@ -2063,7 +2061,7 @@ namespace OblaLio
                 secondAngle = Math.Acos(Vector.Dot(secondDir, direction));
                 while (secondAngle.Value > Math.PI / 2)
                 {
-                    secondAngle -= Math.PI / 2;
+                    secondAngle = Math.PI - secondAngle.Value;
                 }
             }
 
@@ -2494,6 +2492,7 @@ namespace OblaLio
 
             List<IDatumFeature> datumFeatures = null;
             List<IFeatureControlFrame> featureControlFrames = null;
+            IPart listsPart = null;
             string format;
             foreach (IFeature feature in lockedFeatures)
             {
@@ -2541,9 +2540,9 @@ namespace OblaLio
                 }
 
                 IPart part = feature.Parent;
-                // The lists are built once, from the part of the first feature that gets this far,
-                // and reused for every later feature.
-                if (datumFeatures == null)
+                // The lists are built from the feature's part, and rebuilt whenever a later
+                // feature belongs to a different part.
+                if (datumFeatures == null || listsPart != part)
                 {
                     datumFeatures = new List<IDatumFeature>(part.GetChildren<IDatumFeature>().Where(df => NominalHelper.IsAlive(df)));
                 }
@@ -2558,9 +2557,10 @@ namespace OblaLio
                     }
                 }
 
-                if (featureControlFrames == null)
+                if (featureControlFrames == null || listsPart != part)
                 {
                     featureControlFrames = new List<IFeatureControlFrame>(part.GetChildren<IFeatureControlFrame>().Where(fcf => NominalHelper.IsAlive(fcf)));
+                    listsPart = part;
                 }
 
                 foreach (IFeatureControlFrame featureControlFrame in featureControlFrames)
