@@ -110,9 +110,9 @@ namespace OblaLio
         {
             this.featureMoniker = other.featureMoniker;
             // Building a Stack from another Stack enumerates it from top to bottom and pushes in
-            // that order. The copy therefore holds the source's entries in reverse order. For
-            // example, source top A over B gives copy top B over A.
-            this.altFeatureMonikers = other.altFeatureMonikers == null ? null : new Stack<IMoniker<IFeature>>(other.altFeatureMonikers);
+            // that order, so the entries are reversed first. The copy therefore holds the source's
+            // entries in the same order.
+            this.altFeatureMonikers = other.altFeatureMonikers == null ? null : new Stack<IMoniker<IFeature>>(other.altFeatureMonikers.Reverse());
             this.geometricCharacteristicSymbol = other.geometricCharacteristicSymbol;
             // The tolerance value is rebuilt from the source's standard and value rather than
             // shared. The NaN and null arguments are passed as NaN and null.
@@ -293,7 +293,7 @@ namespace OblaLio
             // An empty saved array leaves the stack null, which keeps the rule that the stack is
             // null whenever it has no entries.
             if (data.altFeatureMonikers_Values.Length != 0)
-                altFeatureMonikers = new Stack<IMoniker<IFeature>>(data.altFeatureMonikers_Values);
+                altFeatureMonikers = new Stack<IMoniker<IFeature>>(Enumerable.Reverse(data.altFeatureMonikers_Values));
             geometricCharacteristicSymbol = data.geometricCharacteristicSymbol;
             toleranceValue = data.toleranceValue;
             datumSystem = data.datumSystem;
@@ -447,10 +447,10 @@ namespace OblaLio
             {
                 if (!geometricCharacteristicSymbol.Value.IsProfile())
                     return;
-                if (!allAround)
+                if (allAround == value)
                     return;
                 Backup();
-                allAround = false;
+                allAround = value;
                 from = null;
                 to = null;
             }
@@ -463,10 +463,10 @@ namespace OblaLio
             {
                 if (!geometricCharacteristicSymbol.Value.IsProfile())
                     return;
-                if (!allOver)
+                if (allOver == value)
                     return;
                 Backup();
-                allOver = false;
+                allOver = value;
                 from = null;
                 to = null;
             }
@@ -486,8 +486,6 @@ namespace OblaLio
 
         public void SetDesignatedExtremities(IDesignatedExtremity from, IDesignatedExtremity to)
         {
-            from = null;
-            to = null;
             Argument.IsTrue("from & to", from == null && to == null || from != null && to != null);
 
             if (!geometricCharacteristicSymbol.Value.IsProfile())
