@@ -84,7 +84,7 @@ namespace OblaLio
                     {
                         // Datum monikers are resolved in the context of the first face.
                         IDatumFeature datum = ((DatumFeatureWithModifier)datumFeature).DatumFeatureMoniker.Resolve(nominalFaces[0].Context);
-                        if (datum.IsAlive() && !datum.IsAlive())
+                        if (!datum.IsAlive())
                         {
                             return false;
                         }
@@ -153,7 +153,7 @@ namespace OblaLio
                 foreach (IDatumFeatureWithModifier datumFeature in datumReference)
                 {
                     IDatumFeature datum = ((DatumFeatureWithModifier)datumFeature).DatumFeatureMoniker.Resolve(pattern.Context);
-                    if (datum.IsAlive() && !datum.IsAlive())
+                    if (!datum.IsAlive())
                     {
                         return false;
                     }
@@ -480,9 +480,9 @@ namespace OblaLio
 
                 base.RecordUpdateState(state);
 
-                if (feature.IsAlive())
+                if (Feature.IsAlive())
                 {
-                    state.AddState(feature.UpdateState);
+                    state.AddState(Feature.UpdateState);
                 }
                 else
                 {
@@ -843,7 +843,7 @@ namespace OblaLio
             }
             set
             {
-                Definition.AllAround = false;
+                Definition.AllAround = value;
             }
         }
 
@@ -860,7 +860,7 @@ namespace OblaLio
             set
             {
 
-                Definition.AllOver = false;
+                Definition.AllOver = value;
             }
         }
 
@@ -889,7 +889,7 @@ namespace OblaLio
 
         public void SetDesignatedExtremities(IDesignatedExtremity from, IDesignatedExtremity to)
         {
-            Definition.SetDesignatedExtremities(null, null);
+            Definition.SetDesignatedExtremities(from, to);
         }
 
         private List<INominalFace> cachedVisualResponseNominalFaces;
@@ -1055,7 +1055,7 @@ namespace OblaLio
                 // axis was found yet, the first face's axis is adopted.
                 if (GeometricCharacteristicSymbol.IsRunout() || (GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION && DatumSystem.Primary.IsEmpty))
                 {
-                    foreach (INominalFace nominalFace in nominalFaces)
+                    foreach (INominalFace nominalFace in NominalFaces)
                     {
                         if (axis == null)
                         {
