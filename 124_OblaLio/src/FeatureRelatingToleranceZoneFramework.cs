@@ -47,12 +47,10 @@ namespace OblaLio
             Argument.IsTrue("!repeatedDatumReferences.HasValue || 0 <= repeatedDatumReferences.Value  <= 3",
                 !repeatedDatumReferences.HasValue || repeatedDatumReferences.Value == 0 || repeatedDatumReferences.Value == 1
                 || repeatedDatumReferences.Value == 2 || repeatedDatumReferences.Value == 3);
-            // The cast assumes other is this concrete type. A null argument or a null count copies
-            // the source's value.
-            FeatureRelatingToleranceZoneFramework zoneFramework = other as FeatureRelatingToleranceZoneFramework;
-
-            this.toleranceValue = toleranceValue ?? zoneFramework.toleranceValue;
-            this.repeatedDatumReferences = repeatedDatumReferences.HasValue ? repeatedDatumReferences.Value : zoneFramework.repeatedDatumReferences;
+            // The values are read through the interface of other. A null argument or a null count
+            // copies the source's value.
+            this.toleranceValue = toleranceValue ?? other.ToleranceValue;
+            this.repeatedDatumReferences = repeatedDatumReferences.HasValue ? repeatedDatumReferences.Value : other.RepeatedDatumReferences;
         }
 
         /// <summary>
