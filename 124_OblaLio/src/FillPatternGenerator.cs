@@ -414,7 +414,7 @@ namespace OblaLio
         public override int GetHashCode()
         {
             return
-                seedTrimmedCurves.GetHashCode()
+                fillType.GetHashCode()
                 ^ dir.GetHashCode();
         }
 
