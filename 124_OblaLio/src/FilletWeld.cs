@@ -79,7 +79,7 @@ namespace OblaLio
                 IWeldPoint wp = fpd.Point;
                 var w = fpd.Container.Wires.GetMemberByIndex(fpd.WireNumber);
                 Point3D wwp = fpd.IsStart ? w.StartPoint : w.EndPoint;
-                if ((Point3D.GetDistanceSquaredOfTwoPoints(wp.Position, wwp) > Accuracy.LengthAccuracy))
+                if ((Point3D.GetDistanceSquaredOfTwoPoints(wp.Position, wwp) > Accuracy.LengthAccuracySquared))
                 {
                     stateChanged = fpd;
                     newPosition = wwp;
@@ -253,12 +253,14 @@ namespace OblaLio
 
         public static bool operator ==(WeldWire a, WeldWire b)
         {
+            if (ReferenceEquals(a, null))
+                return ReferenceEquals(b, null);
             return a.Equals(b);
         }
 
         public static bool operator !=(WeldWire a, WeldWire b)
         {
-            return !a.Equals(b);
+            return !(a == b);
         }
         public override bool Equals(object obj)
         {
