@@ -212,7 +212,7 @@ namespace OblaLio
     {
        
 
-        private readonly List<WeldWire> _wires;
+        private readonly List<WeldWire> _wires = new List<WeldWire>();
 
         bool IWeldGeometry.IsValid
         {
