@@ -46,13 +46,13 @@ namespace OblaLio
         {
             // If we could cast the new data passed to us and the new weldData is not the same as our weldData then
             // setParamsAndRecomputeDefinition.
-            if ((newData is FilletWeldData) && !(data.Equals(weld)))
+            if ((newData is FilletWeldData) && !(data.Equals(newData)))
             {
                 // Backup runs before any state changes.
                 base.Backup();
                 this.SetParamsAndRecomputeDefinition(weld, (newData as FilletWeldData));
             }
-            else
+            else if (!(newData is FilletWeldData))
             {
                 // Any newData that is not FilletWeldData ends here.
                 throw new Exception("Not right parameters");
@@ -117,9 +117,9 @@ namespace OblaLio
             {
                 // The cast truncates, and the old total span is spread over the new count.
                 // Example: pitch 50 with 4 welds gives a span of 200, and a new length of 60 gives
-                // 3 welds at pitch 66.67. A length above the span gives 0 welds, so no curves are
-                // built.
-                newNumberOfElements = (int)(allPitch / (newLength));
+                // 3 welds at pitch 66.67. A length above the span still gives 1 weld, at a pitch
+                // equal to the span.
+                newNumberOfElements = Math.Max(1, (int)(allPitch / (newLength)));
                 newPitch = allPitch / newNumberOfElements;
             }
             else
@@ -143,8 +143,8 @@ namespace OblaLio
                 // along it.
                 double startParam = (k * startPitch);
                 double endParam = startParam + startWeldLength;
-                start = baseCurve.Evaluate(startParam).Point;
-                end = baseCurve.Evaluate(endParam).Point;
+                start = EvaluateAlong(baseCurve, weldWire, startParam);
+                end = EvaluateAlong(baseCurve, weldWire, endParam);
 
                 Vector derivative = new Vector(end.X - start.X, end.Y - start.Y, end.Z - start.Z);
                 // A segment whose chord is within LengthAccuracy is dropped, so fewer curves than
@@ -189,8 +189,8 @@ namespace OblaLio
                 Point3D start, end;
                 double startParam = (k * startPitch);
                 double endParam = startParam + startWeldLength;
-                start = baseCurve.Evaluate(startParam).Point;
-                end = baseCurve.Evaluate(endParam).Point;
+                start = EvaluateAlong(baseCurve, weldWire, startParam);
+                end = EvaluateAlong(baseCurve, weldWire, endParam);
 
                 Vector derivative = new Vector(end.X - start.X, end.Y - start.Y, end.Z - start.Z);
                 if (derivative.Magnitude > Accuracy.LengthAccuracy)
@@ -241,6 +241,8 @@ namespace OblaLio
                 // Every segment's end points are projected onto the first segment's line and keyed
                 // by parameter, so points that coincide collapse to one entry.
                 ILine curve = weldWire.GetCurve(0).Curve as ILine;
+                if (curve == null)
+                    return weldWire.GetCurve(0).Curve;
                 SortedDictionary<double, ICurveEvaluation> paramValues = new SortedDictionary<double, ICurveEvaluation>();
                 for (int i1 = 0; i1 < weldWire.NPolylines; i1++)
                 {
@@ -268,6 +270,19 @@ namespace OblaLio
                 }
                 return null;
             }
+        }
+
+        /// <summary>
+        /// The base line is evaluated by length from its origin; an arc, which GetBaseCurve returns
+        /// as it is, is walked by length from the start of the wire's first segment.
+        /// </summary>
+        private static Point3D EvaluateAlong(ICurve baseCurve, WeldWire weldWire, double length)
+        {
+            if (baseCurve is ILine)
+                return baseCurve.Evaluate(length).Point;
+            double param;
+            baseCurve.TryGetLengthParam(weldWire.GetCurve(0).Interval.Start, length, out param);
+            return baseCurve.Evaluate(param).Point;
         }
 
         #region AWeldObjectDef Stuff
