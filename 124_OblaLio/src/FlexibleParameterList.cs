@@ -17,7 +17,7 @@ namespace OblaLio
         /// <summary>
         /// An (empty) dictionary of mesh control parameters
         /// </summary>
-        public static FlexibleParameterList<TEnum> Empty = new FlexibleParameterList<TEnum>();
+        public static readonly FlexibleParameterList<TEnum> Empty = new FlexibleParameterList<TEnum> { readOnly = true };
 
         /// <summary>
         /// Creates a new flexible parameter list
