@@ -40,7 +40,7 @@ namespace OblaLio
 
 		public override int GetHashCode()
 		{
-			return value.GetHashCode();
+			return value != null ? value.GetHashCode() : 0;
 		}
 
 		public IFlexibleParameterValue Clone()
