@@ -124,8 +124,8 @@ namespace OblaLio
                 foreach (T blends in removeOrder)
                 {
                     // Starts from all of the chain's faces. Live and null faces are taken out, and
-                    // so is any face not in the protected set. Since the protected set holds only
-                    // live faces, the faces left over would need to be both deleted and protected.
+                    // so is any face in the protected set, so only deleted, unprotected faces are
+                    // left to be removed from the chain.
                     NominalBlends blendsBase = blends as NominalBlends;
                     if (blendsBase != null)
                     {
@@ -136,7 +136,7 @@ namespace OblaLio
                             {
                                 nomFaces.Remove(nomFace);
                             }
-                            if (!nomFacesToProtect.Contains(nomFace))
+                            if (nomFacesToProtect.Contains(nomFace))
                             {
                                 nomFaces.Remove(nomFace);
                             }
