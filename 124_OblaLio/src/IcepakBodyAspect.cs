@@ -59,7 +59,7 @@ namespace OblaLio
 		/// </summary>
 		public void Copy(INominalBody newParent, bool sameName = false, ICopyMappingTable mapTable = null)
 		{
-			IIcepakBodyAspect port = Create(newParent, ObjectType, GeometryType);
+			IIcepakBodyAspect port = Create(newParent, ObjectType, GeometryType, FreeAreaRatio);
 			if (port == null)
 				return;
 			if (mapTable != null)
