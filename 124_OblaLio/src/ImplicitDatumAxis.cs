@@ -419,7 +419,7 @@ namespace OblaLio
                 if (hasAxis == null)
                 {
                     ICompositeFaceRelationship relation = CompositeRelationshipHelper.FindFaceRelationship(face);
-                    axis = relation.Axis;
+                    axis = relation != null ? relation.Axis : null;
                 }
                 else
                 {
