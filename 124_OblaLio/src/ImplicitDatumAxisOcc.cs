@@ -382,9 +382,9 @@ namespace OblaLio {
         /// </summary>
         /// <param name="trans">The <see cref="OblaLio.Geometry.Matrix"/> to apply to this datum.</param>
         public void Transform(OblaLio.Geometry.Matrix trans) {
-            // The matrix is passed to Original as given, with no conversion between the occurrence
-            // and master frames.
-            this.Original.Transform(trans);
+            // The matrix is given in the occurrence frame, so it is carried into the master frame
+            // before it is applied to Master.
+            this.Master.Transform(((this.TransformToMaster * trans) * this.TransformFromMaster));
         }
         
         /// <summary>
