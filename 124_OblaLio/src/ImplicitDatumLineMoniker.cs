@@ -102,9 +102,8 @@ namespace OblaLio
 
         public override IMoniker<TOtherEvaluation> ConvertToTypedMoniker<TOtherEvaluation>()
         {
-            // The converted moniker receives only the part moniker; the line and axis type are not
-            // passed along.
-            return new ImplicitDatumAxisMoniker<TOtherEvaluation>(this.partMoniker);
+            // The converted moniker receives the part moniker together with the line and axis type.
+            return new ImplicitDatumLineMoniker<TOtherEvaluation>(this.partMoniker, this.Line, this.AxisType);
         }
 
         public sealed override bool IsCanonical
