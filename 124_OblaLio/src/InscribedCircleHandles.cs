@@ -326,10 +326,10 @@ namespace OblaLio
 
         public override bool ResolvesTo(IEvaluation eval)
         {
-            // The parent moniker is compared by reference, not Equals, so an equal but separate
-            // moniker instance does not match.
+            // The parent moniker is compared with Equals, so an equal but separate moniker
+            // instance also matches.
             if (eval is IDatumTargetRectangleSideHandle handle)
-                return ReferenceEquals(handle.Parent.Moniker, this.datumTargetPresentation) && ((IHasImplicitEvalIndex<RectangleSide>)handle).ImplicitEvalIndex.Equals((RectangleSide)this.side);
+                return object.Equals(handle.Parent.Moniker, this.datumTargetPresentation) && ((IHasImplicitEvalIndex<RectangleSide>)handle).ImplicitEvalIndex.Equals((RectangleSide)this.side);
             return false;
         }
 
@@ -597,9 +597,9 @@ namespace OblaLio
 
         protected override bool EqualData(IDerivedGeometry other)
         {
-            // Equality compares only the datum target moniker, not the side, so segments on
-            // different sides of the same target count as equal data.
-            return other is LineSegmentOfDatumTargetRectangleSide targetRectangleSide && object.Equals((object)this.datumTargetMoniker, (object)targetRectangleSide.datumTargetMoniker);
+            // Equality compares both the datum target moniker and the side, so segments on
+            // different sides of the same target are distinct data.
+            return other is LineSegmentOfDatumTargetRectangleSide targetRectangleSide && object.Equals((object)this.datumTargetMoniker, (object)targetRectangleSide.datumTargetMoniker) && this.side == targetRectangleSide.side;
         }
 
         private bool TryGetSideCurve(
