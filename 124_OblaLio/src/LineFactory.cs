@@ -85,7 +85,8 @@ namespace OblaLio
                         // we want to calculate the mesh point's position!
                         IEnumerable<Quadruple<Point3D, Point3D, Point3D, Direction>> facets = meshPoint.GetMaster<IMeshPoint>().WalkFacets(true);
                         double unusedRadius;
-                        return GetAxisFromMeshPoints(null, facets, true, out unusedRadius);
+                        ILine meshAxis = GetAxisFromMeshPoints(null, facets, true, out unusedRadius);
+                        return meshAxis?.CreateTransformedCopy(TransformOcc.GetTransformFromMaster(meshPoint));
                     }
                     else
                     {
@@ -157,7 +158,8 @@ namespace OblaLio
                     if (ax1.Direction.IsParallelTo(ax2.Direction) && ax1.Direction.IsParallelTo(ax3.Direction))
                     {
                         ICircle circle = CircleFactory.CreateCircle(ax1.Origin, ax2.Origin, ax3.Origin);
-                        return new Line(circle.Origin, ax1.Direction);
+                        if (circle != null)
+                            return new Line(circle.Origin, ax1.Direction);
                     }
                 }
                 else
