@@ -114,9 +114,9 @@ namespace OblaLio
 					return false;
 			}
 
-			// Operand order is ignored, so A-to-B equals B-to-A.
+			// Without a frame operand order is ignored, so A-to-B equals B-to-A.
 			return derivedGeometry1.Equivalent(that.derivedGeometry1) && derivedGeometry2.Equivalent(that.derivedGeometry2)
-					|| (derivedGeometry2.Equivalent(that.derivedGeometry1) && derivedGeometry1.Equivalent(that.derivedGeometry2));
+					|| (frameGeometry == null && derivedGeometry2.Equivalent(that.derivedGeometry1) && derivedGeometry1.Equivalent(that.derivedGeometry2));
 		}
 
 		public override bool IsValid(IDocument doc) =>
@@ -282,7 +282,7 @@ namespace OblaLio
 					// example, a line along the normal gives 0 + PI/2, which folds to PI/2.
 					var angle = AngleHelper.Acos(Vector.Dot(refDir1, refDir2)) + Math.PI / 2.0;
 					if (angle > Math.PI / 2.0)
-						angle = Math.PI - angle;
+						angle = Math.Abs(Math.PI - angle);
 					return angle;
 				}
 			}
