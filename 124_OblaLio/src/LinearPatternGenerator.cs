@@ -51,6 +51,14 @@ namespace OblaLio
             return -1;
         }
 
+        private Matrix GetTransformInGenerator(int indexInGenerator)
+        {
+            int indexX;
+            int indexY;
+            this.GetIndices(indexInGenerator, out indexX, out indexY);
+            return Matrix.CreateTranslation((double)indexX * this.stepX + (double)indexY * this.stepY);
+        }
+
         /// <summary>
         /// Works out new steps so that the dragged copy lands at its moved position while the
         /// anchors stay put. Returns null for non-translations, more than two anchors, or a layout
@@ -87,7 +95,7 @@ namespace OblaLio
             this.GetIndices(movingIndexInGenerator, out index1, out index2);
             // The dragged copy's new absolute transform: its current placement followed by the
             // drag.
-            Matrix transforms = this.Transforms[movingIndexInGenerator] * transform;
+            Matrix transforms = this.Transforms[movingIndexInPattern] * transform;
             if (!transform.IsIdentity)
             {
                 if (anchor2 != -1 || anchor1 != -1)
@@ -100,7 +108,7 @@ namespace OblaLio
                         // The offset from the anchor to the dragged copy is split over the grid
                         // index difference to give the new steps. A zero index difference would
                         // mean the copy anchors on itself.
-                        Vector translation = (transforms * this.Transforms[anchor1].Inverse).Translation;
+                        Vector translation = (transforms * this.GetTransformInGenerator(anchor1).Inverse).Translation;
                         int rowDelta = index1 - anchor1_index1;
                         int columnDelta = index2 - anchor1_index2;
                         if (rowDelta == 0 && columnDelta == 0)
@@ -123,8 +131,8 @@ namespace OblaLio
                         // or an anchor and the moving copy sharing a row or column with anchor1.
                         if (anchor2RelativeToAnchor1_index1 == 0 && anchor2RelativeToAnchor1_index2 == 0 || movingRelativeToAnchor1_index1 == 0 && movingRelativeToAnchor1_index2 == 0 || index1 - anchor2_index1 == 0 && index2 - anchor2_index2 == 0 || anchor2RelativeToAnchor1_index2 == 0 && movingRelativeToAnchor1_index2 == 0 || anchor2RelativeToAnchor1_index1 == 0 && movingRelativeToAnchor1_index1 == 0)
                             return (PatternGenerator2D)null;
-                        Vector translation1 = (this.Transforms[anchor2] * this.Transforms[anchor1].Inverse).Translation;
-                        Vector translation2 = (transforms * this.Transforms[anchor1].Inverse).Translation;
+                        Vector translation1 = (this.GetTransformInGenerator(anchor2) * this.GetTransformInGenerator(anchor1).Inverse).Translation;
+                        Vector translation2 = (transforms * this.GetTransformInGenerator(anchor1).Inverse).Translation;
                         if (!LinearAlgebra2D.Solve(translation1, translation2, anchor2RelativeToAnchor1_index1, anchor2RelativeToAnchor1_index2, movingRelativeToAnchor1_index1, movingRelativeToAnchor1_index2, out stepX, out stepY))
                             return (PatternGenerator2D)null;
                     }
