@@ -80,6 +80,12 @@ namespace OblaLio
             this.frameGeometry = frameGeometry;
         }
 
+        private MassPropertiesDerivedValue(MassPropertiesDerivedValue other, IMoniker<IMesh> meshMoniker, IDerivedGeometry<IFrame> frameGeometry) : base(other)
+        {
+            this.meshMoniker = meshMoniker;
+            this.frameGeometry = frameGeometry;
+        }
+
         protected override bool EqualData(IDerivedValue<MassProperties> other)
         {
             var o = other as MassPropertiesDerivedValue;
@@ -90,11 +96,11 @@ namespace OblaLio
             if (!Equals(nominalBodyMoniker, o.nominalBodyMoniker) || !Equals(meshMoniker, o.meshMoniker))
                 return false;
 
-            // A frame is checked only when this value has one, so a frameless value matches a
+            // A frame on either side must match the other, so a frameless value never matches a
             // framed value on the same body.
-            if (frameGeometry != null)
+            if (frameGeometry != null || o.frameGeometry != null)
             {
-                if (!frameGeometry.Equivalent(o.frameGeometry))
+                if (frameGeometry == null || !frameGeometry.Equivalent(o.frameGeometry))
                     return false;
             }
 
@@ -303,6 +309,12 @@ namespace OblaLio
             if (frameGeometry != null && !frameGeometry.TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out newFrameGeometry))
                 return TryGetHelper.Failed(out copy);
 
+            if (nominalBodyMoniker == null && meshMoniker != null)
+            {
+                var newMeshMoniker = remapDelegate(meshMoniker.Resolve(myOldContext)).Moniker.ConvertToTypedMoniker<IMesh>();
+                copy = new MassPropertiesDerivedValue(this, newMeshMoniker, (IDerivedGeometry<IFrame>)newFrameGeometry);
+                return true;
+            }
             var newMoniker = remapDelegate(nominalBodyMoniker.Resolve(myOldContext)).Moniker.ConvertToTypedMoniker<INominalBody>();
             copy = new MassPropertiesDerivedValue(this, newMoniker, (IDerivedGeometry<IFrame>)newFrameGeometry);
             return true;
@@ -313,6 +325,12 @@ namespace OblaLio
             IDerivedGeometry newFrameGeometry = null;
             if (frameGeometry != null && !frameGeometry.TryCreateRemappedCopy(remapDelegate, out newFrameGeometry))
                 return TryGetHelper.Failed(out copy);
+            if (nominalBodyMoniker == null && meshMoniker != null)
+            {
+                copy = new MassPropertiesDerivedValue(this,
+                        remapDelegate(meshMoniker).ConvertToTypedMoniker<IMesh>(), (IDerivedGeometry<IFrame>)newFrameGeometry);
+                return true;
+            }
             copy = new MassPropertiesDerivedValue(this,
                     remapDelegate(nominalBodyMoniker).ConvertToTypedMoniker<INominalBody>(), (IDerivedGeometry<IFrame>)newFrameGeometry);
             return true;
@@ -321,17 +339,19 @@ namespace OblaLio
         public override IDerivedValue<MassProperties> GetFrozenCopy(IEvalContext context, Predicate<IEvaluation> freezePredicate)
         {
             var newFrameGeometry = frameGeometry == null ? null : frameGeometry.GetFrozenCopy(context, freezePredicate);
-            var nominalBody = nominalBodyMoniker.Resolve(context);
+            IEvaluation source = nominalBodyMoniker != null ? (IEvaluation)nominalBodyMoniker.Resolve(context) : meshMoniker?.Resolve(context);
             // When the body is frozen, the current value is captured as a fixed value, and null if
             // it cannot be computed now.
-            if (freezePredicate(nominalBody))
+            if (freezePredicate(source))
             {
                 MassProperties? mass = GetValue(context);
                 if (mass == null)
                     return null;
                 return new FreeMassPropertiesDerivedValue(mass.Value);
             }
-            return new MassPropertiesDerivedValue(nominalBody, (IDerivedGeometry<IFrame>)newFrameGeometry);
+            if (nominalBodyMoniker == null && meshMoniker != null)
+                return new MassPropertiesDerivedValue(this, meshMoniker, (IDerivedGeometry<IFrame>)newFrameGeometry);
+            return new MassPropertiesDerivedValue(this, nominalBodyMoniker, (IDerivedGeometry<IFrame>)newFrameGeometry);
         }
     }
 }
