@@ -64,6 +64,8 @@ namespace OblaLio {
 
 				foreach (MaterialFromXMLProxy standardMaterial in proxy.materials) {
 					MaterialFromXML xmlMaterial = standardMaterial.GetMaterialFromXML();
+					if (xmlMaterial.Name == null)
+						continue;
 					// Assigning by indexer means a material the comparer treats as equal to an
 					// existing one overwrites that entry instead of throwing.
 					string materialKey = xmlMaterial.Name.ToLower();
