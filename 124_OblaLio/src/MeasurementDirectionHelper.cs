@@ -144,7 +144,7 @@ namespace OblaLio
                 case MeasurementDirection.NegativeY:
                     dirX = -plane.DirY;
                     dirY = plane.DirX;
-                    dirZ = -plane.DirZ;
+                    dirZ = plane.DirZ;
                     break;
                 case MeasurementDirection.PositiveY:
                     dirX = plane.DirY;
