@@ -141,9 +141,10 @@ namespace OblaLio
         protected override void DocumentChanged(IDocument oldDoc, IDocument newDoc)
         {
             base.DocumentChanged(oldDoc, newDoc);
-            // Raises the static event with no null check, so at least one handler must be
-            // subscribed before any mesh changes document.
-            OnDocumentChanged(this, new OnDocumentChangedEventArgs(oldDoc, newDoc));
+            // Raises the static event only when at least one handler is subscribed.
+            var handler = OnDocumentChanged;
+            if (handler != null)
+                handler(this, new OnDocumentChangedEventArgs(oldDoc, newDoc));
         }
 
         protected internal override void WalkObjectIds(Action<ObjectId> action)
@@ -170,11 +171,12 @@ namespace OblaLio
             {
                 return materialId;
             }
-            // Unlike the appearance setters, this assignment does not call Backup.
+            // Like the appearance setters, this assignment calls Backup before changing state.
             set
             {
                 if (value == materialId)
                     return;
+                Backup();
                 materialId = value;
             }
         }
@@ -311,10 +313,10 @@ namespace OblaLio
                 if (caption.Subject == meshDef)
                 {
                     caption.Name = name;
-                    var def = new CaptionDef(presDef, meshDef, name);
                     return;
                 }
             }
+            var def = new CaptionDef(presDef, meshDef, name);
         }
 
 
