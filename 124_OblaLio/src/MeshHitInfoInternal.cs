@@ -213,9 +213,9 @@ namespace OblaLio
             // advanced past them so the next hit can continue reading.
             if ((int)this.Code < (int)MeshPointCode.Section)
                 this.facetIndex = indexMap[indices[offset++]];
-            else
+            else if (this.Facets != null)
             {
-                // Count is taken before Clear; Facets must be non-null here, and indexMap values
+                // Count is taken before Clear; hits without Facets consume no indices, and indexMap values
                 // that coincide shrink the set.
                 int count = this.Facets.Count;
                 this.Facets.Clear();
