@@ -239,7 +239,7 @@ namespace OblaLio
 
                         // A null new surface takes this branch: the other face only keeps its own
                         // reversal flag and gets no surface. This branch does not set updated.
-                        if (newMirrorSurface == null && nomOtherFace.ModelerFace.Surface != null)
+                        if (newMirrorSurface == null)
                         {
                             // A mirrored sphere, so just need reverse face and do not need adjust with surface coordinates.
                             nomGeomByMirror = new NominalFaceGeometry(nomOtherFace, null, nomOtherFace.IsReversed);
