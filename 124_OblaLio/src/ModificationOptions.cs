@@ -26,9 +26,9 @@ namespace OblaLio
         public SplineProfileOptions SplineProfileOptions;
         public bool Modify3D;
 
-        public ModificationOptions GetToggledMirror() => new ModificationOptions(!MaintainMirrorRelationships, MaintainConnectivity, MaintainOffsetRelationships, Modify3D);
-        public ModificationOptions GetToggledOffset() => new ModificationOptions(MaintainMirrorRelationships, MaintainConnectivity, !MaintainOffsetRelationships, Modify3D);
-        public ModificationOptions GetToggledConnectivity() => new ModificationOptions(MaintainMirrorRelationships, !MaintainConnectivity, MaintainOffsetRelationships, Modify3D);
+        public ModificationOptions GetToggledMirror() => new ModificationOptions(!MaintainMirrorRelationships, MaintainConnectivity, MaintainOffsetRelationships, Modify3D) { SplineProfileOptions = SplineProfileOptions };
+        public ModificationOptions GetToggledOffset() => new ModificationOptions(MaintainMirrorRelationships, MaintainConnectivity, !MaintainOffsetRelationships, Modify3D) { SplineProfileOptions = SplineProfileOptions };
+        public ModificationOptions GetToggledConnectivity() => new ModificationOptions(MaintainMirrorRelationships, !MaintainConnectivity, MaintainOffsetRelationships, Modify3D) { SplineProfileOptions = SplineProfileOptions };
         /// <summary>
         /// The four flags are kept and only the spline options are replaced, through the object
         /// initializer after construction.
