@@ -663,7 +663,7 @@ namespace OblaLio
 			}
 			// Matches any handle whose parent frame has this moniker; the handle kind is not
 			// checked here.
-			return datumReferenceFrameHandle.Parent.Moniker == datumReferenceFrameMoniker;
+			return object.Equals(datumReferenceFrameHandle.Parent.Moniker, datumReferenceFrameMoniker);
 		}
 
 		public sealed override bool IsDirectlyResolvable(IDocument? doc, IDefinition? def)
