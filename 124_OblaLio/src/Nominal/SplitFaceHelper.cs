@@ -87,10 +87,11 @@ namespace OblaLio.Nominal
 				{
 					// Each split face is mapped to its folded source so the pieces made by the
 					// split can inherit the same unfold mapping afterwards; a face with more than
-					// one folded source makes Add throw on the duplicate key.
+					// one folded source keeps the first one.
 					foreach (var source in unfold.GetFoldedNominalFaces(face))
 					{
-						map.Add(face, source);
+						if (!map.ContainsKey(face))
+							map.Add(face, source);
 					}
 				}
 			}
@@ -364,10 +365,10 @@ namespace OblaLio.Nominal
 					var faceBox = Box.Intersect(surface.GetBoundingBox(Matrix.Identity), curveBox);
 					if (faceBox.IsEmpty) continue;
 					// A curve with sub-curves is imprinted piece by piece, recursing on the
-					// original face rather than on the face being enumerated.
+					// face being enumerated.
 					if (trimmedCurve.SubCurves.Count > 0)
 					{
-						SplitFaceWithCurves(face, trimmedCurve.SubCurves, nomBodyTracker);
+						SplitFaceWithCurves(surface, trimmedCurve.SubCurves, nomBodyTracker);
 					}
 					else
 					{
