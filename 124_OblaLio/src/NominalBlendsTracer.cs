@@ -239,6 +239,11 @@ namespace OblaLio
             }
          }
 
+         if (firstFaces.Count == 0)
+         {
+            return result;
+         }
+
          ConsolidateFilletChains(result, firstFaces[0], filter);
 
          return result;
@@ -1094,7 +1099,7 @@ namespace OblaLio
       {
          if (!filter.MaintainThickness)
          {
-            return CollectRounds(null, nomFace, roundsToBeChanged, ignoreChildren, null);
+            return CollectRounds(null, nomFace, roundsToBeChanged, ignoreChildren, filter);
          }
 
          INominalFace offsetedFace = null;
@@ -1450,7 +1455,7 @@ namespace OblaLio
                            if (mainBone)
                            {
                               Boolean found = false;
-                              foreach (KeyValuePair<INominalFace, BlendType> pair in roundsToBeChanged)
+                              foreach (KeyValuePair<INominalFace, BlendType> pair in roundsToBeChanged ?? new Dictionary<INominalFace, BlendType>())
                               {
                                  if (ReferenceEquals(pair.Key, neighbor))
                                  {
@@ -2208,8 +2213,8 @@ namespace OblaLio
             else
             {
                FilletFace modelerFilletFace = eachFace == tangentFaces[0] ? modelerFilletFace01 : modelerFilletFace02;
-               if (FilletFace.GetFilletFace(eachFace.ModelerFace, out modelerFilletFace02) &&
-                  modelerFilletFace02 != null && !brachFaceToPoints.ContainsKey(eachFace))
+               if (FilletFace.GetFilletFace(eachFace.ModelerFace, out modelerFilletFace) &&
+                  modelerFilletFace != null && !brachFaceToPoints.ContainsKey(eachFace))
                {
                   brachFaceToPoints.Add(eachFace, new FilletPoint(eachFace.ModelerFace, modelerFilletFace.IsAlongU, 0, modelerFilletFace.SignedRadius));
                   brachFaceToPoints.Add(eachFace, new FilletPoint(eachFace.ModelerFace, modelerFilletFace.IsAlongU, 1, modelerFilletFace.SignedRadius));
@@ -2424,7 +2429,7 @@ namespace OblaLio
                         if (!Chamfer3DHelper.IsConnector(neighbor, out neighborEdges, out currentEdges)
                            || !neighborEdges.Contains(edge))
                         {
-                           if (!Chamfer3DHelper.IsConnector(nomFace, out neighborEdges, out currentEdges)
+                           if (!Chamfer3DHelper.IsConnector(currentFace, out neighborEdges, out currentEdges)
                               || !neighborEdges.Contains(edge))
                            {
                               continue;
