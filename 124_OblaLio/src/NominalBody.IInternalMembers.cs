@@ -48,7 +48,7 @@ namespace OblaLio
                 {
                     // Drops entries for deleted faces and entries whose cached null no longer
                     // matches what HasFacePoint reports. They are rebuilt on the next demand.
-                    if (pair.Key.IsDeleted || FacePoint.HasFacePoint(pair.Key) != (pair.Value == null))
+                    if (pair.Key.IsDeleted || FacePoint.HasFacePoint(pair.Key) == (pair.Value == null))
                     {
                         modifier.Remove(pair.Key);
                     }
