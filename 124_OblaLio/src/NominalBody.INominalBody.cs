@@ -122,6 +122,7 @@ namespace OblaLio
                         {
                             datumPoint.Transform(trans);
                             changed = true;
+                            break;
                         }
                     }
                 }
