@@ -752,11 +752,12 @@ namespace OblaLio
             {
                 foreach (INominalFace copyFace in copyBody.Faces)
                 {
-                    // mapTable is indexed with originalFace without checking it for null, unlike
-                    // the edge loop below.
+                    // mapTable is indexed with originalFace only when it is not null, like the
+                    // edge loop below.
                     OblaLio.Modeler.IFace modelerFace = copyTracker.GetOldFace(copyFace.ModelerFace);
                     INominalFace originalFace = nomBody.Form.GetDesignFace(modelerFace);
-                    mapTable[originalFace] = copyFace;
+                    if (originalFace != null)
+                        mapTable[originalFace] = copyFace;
 
                     IFilletInfo modelerFilletInfo = modelerFace.FilletInfo;
                     // The user's explicit "no fillet" mark lives on the modeler face, so it is
