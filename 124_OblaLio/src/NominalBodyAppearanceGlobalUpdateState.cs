@@ -22,7 +22,7 @@ public struct NominalBodyAppearanceGlobalUpdateState
         {
             if (appearanceGlobalUpdateState.IsEmpty)
             {
-                return layerMembershipGlobalUpdateState.IsEmpty;
+                return layerMembershipGlobalUpdateState.IsEmpty && surfaceColorGlobalUpdateState.IsEmpty;
             }
             return false;
         }
