@@ -789,6 +789,10 @@ namespace OblaLio
 
         protected override void RecordChange(ChangeState change)
         {
+            if (DisableChangeStateRecording)
+            {
+                return;
+            }
             ChangeState oldState = changeHistory.CurrentState;
             changeHistory.RecordChange(change);
             OnChangeStateChanged(oldState, change);
