@@ -65,15 +65,18 @@ public sealed partial class NominalBodyToBodyCrossReferenceTable : DocumentRelat
         /// <returns></returns>
         public static string DumpInstance()
         {
-            // This reads targetMap without padlock. Each table dumps the same shared association,
+            // This reads targetMap under padlock. Each table dumps the same shared association,
             // so entries repeat once per target.
-            string ret = string.Format("{0} Tables:\n", targetMap.Count);
-            foreach (var item in targetMap)
+            lock (padlock)
             {
-                ret += string.Format("Target {0} {1} Table {2} :\n", item.Key, item.Key == ActiveTarget ? "(Active)" : "", item.Value);
-                ret += item.Value.Dump();
+                string ret = string.Format("{0} Tables:\n", targetMap.Count);
+                foreach (var item in targetMap)
+                {
+                    ret += string.Format("Target {0} {1} Table {2} :\n", item.Key, item.Key == ActiveTarget ? "(Active)" : "", item.Value);
+                    ret += item.Value.Dump();
+                }
+                return ret;
             }
-            return ret;
         }
 
         /// <summary>
