@@ -322,9 +322,9 @@ namespace OblaLio
             }
 
             Dictionary<INominalFace, INominalEdge> faceToEdge;
-            // The parent passed in is taken from the first member of fillets, even when that
-            // member is null or deleted. Only the chamfer variable skips such faces.
-            if (Chamfer3DHelper.DeleteFaces(fillets.GetFirstMember().Parent, tracker, fillets, out faceToEdge, status))
+            // The parent passed in is taken from the first face of fillets that is neither null
+            // nor deleted.
+            if (Chamfer3DHelper.DeleteFaces(chamfer.Parent, tracker, fillets, out faceToEdge, status))
             {
                 foreach (KeyValuePair<INominalFace, INominalEdge> kvp in faceToEdge)
                 {
@@ -374,10 +374,9 @@ namespace OblaLio
                 new Set<INominalFace>(selectedChamfers);
 
             Set<INominalFace> facesSet = new Set<INominalFace>(NominalFaces);
-            // This is a symmetric difference, so it is non-empty whenever the two face sets differ
-            // in any way. Identical sets give an isolated chamfer clone, and any difference gives
-            // a fillet conversion.
-            bool hasSameFace = (sseltectedFacesSet ^ facesSet).Count > 0;
+            // True when any face of this chain is among the selected chamfers. No shared face
+            // gives an isolated chamfer clone, and a shared face gives a fillet conversion.
+            bool hasSameFace = facesSet.Any(f => sseltectedFacesSet.Contains(f));
             INominalBlends clone = null;
             // clone self
             if (!hasSameFace)
@@ -393,18 +392,20 @@ namespace OblaLio
                 // every face has constant radius
                 Dictionary<INominalFace, IBlendRadius> faceToRadius =
                     new Dictionary<INominalFace, IBlendRadius>();
-                // Example: left 2.0 and right 3.0 give radius 2.0. This value is shared by every
-                // face, so once a concave face negates it, later faces keep the negative sign too.
-                double distance = Math.Abs(Math.Min(LeftDistance, RightDistance));
+                // Example: left 2.0 and right 3.0 give radius 2.0. A single-distance chamfer uses
+                // its non-zero distance. Each face takes this magnitude with its own sign.
+                double distance = IsD1xD2
+                    ? Math.Abs(Math.Min(LeftDistance, RightDistance))
+                    : Math.Abs(LeftDistance + RightDistance);
                 foreach (INominalFace face in NominalFaces)
                 {
                     INominalEdge edge = null;
                     TryGetEdge(face, out edge);
-                    // A concave modeler edge gets a negative radius. Once negated, distance stays
-                    // negative for the rest of the loop.
+                    // A concave modeler edge gets a negative radius for that face only.
+                    double faceDistance = distance;
                     if (edge != null && !edge.IsDeleted && edge.ModelerEdge.IsConcave)
-                        distance = -Math.Abs(distance);
-                    faceToRadius[face] = new BlendRadius(distance);
+                        faceDistance = -Math.Abs(distance);
+                    faceToRadius[face] = new BlendRadius(faceDistance);
                 }
                 filletChain.ResetFaceRadius(faceToRadius);
                 if (givenParent != null)
