@@ -315,9 +315,10 @@ namespace OblaLio
 				edgesToFaces.Add(nomEdge, nomFace);
 			}
 
-			// The location is cleared to null, so FindEdge and FindSurvivors skip the location
-			// lookup for this edge until it is rebuilt.
-			edgesToLocation[nomEdge] = null;
+			// An edge without a location gets a null entry, so FindEdge and FindSurvivors skip the
+			// location lookup for it; an existing location is kept.
+			if (!edgesToLocation.ContainsKey(nomEdge))
+				edgesToLocation[nomEdge] = null;
 		}
 
 		/// <inheritdoc />
@@ -646,7 +647,7 @@ namespace OblaLio
 			INominalEdge nomEdge = form.GetDesignEdge(edge);
 			// Once locations are recorded, an edge without one is left alone; with no locations at
 			// all, the design edge's own first and last faces are used instead.
-			if (edgesToLocation != null && !edgesToLocation.ContainsKey(nomEdge))
+			if (edgesToLocation != null && (!edgesToLocation.ContainsKey(nomEdge) || edgesToLocation[nomEdge] == null))
 			{
 				return false;
 			}
@@ -759,12 +760,11 @@ namespace OblaLio
 							{
 								foreach (IEdge edge in blendDetail.Edges)
 								{
-									// A spline edge passes its whole detail through, and the same
-									// detail is added again for each further spline edge in the
-									// group.
+									// A spline edge gets its own detail with the original
+									// distances, unconverted.
 									if (edge.Curve.IsGeometry<ISpline>())
 									{
-										tmpBlendDetails.Add(tmpDetl);
+										tmpBlendDetails.Add(new BlendDetails(CollectionHelper.Create(edge), blendDetail.LeftDistance, blendDetail.RightDistance, blendDetail.EdgeToChamferStops));
 										continue;
 									}
 									double leftDis = blendDetail.LeftDistance;
