@@ -47,8 +47,8 @@ namespace OblaLio
 
 		/// <summary>
 		/// Returns the geometric position of the start point of the chain. 
-		/// If the start vertex is missing or deleted, the start point of the first
-		/// NominalEdge's modeler edge is returned; if that edge is missing or deleted too,
+		/// If the start vertex is missing or deleted, the point of the first NominalEdge's
+		/// modeler edge at the chain's start is returned; if that edge is missing or deleted too,
 		/// <see cref="Point3D.Origin"/> is returned.
 		/// </summary>
 		public Point3D StartPosition
@@ -61,7 +61,9 @@ namespace OblaLio
 				}
 				if (this.FirstNominalEdge != null && !this.FirstNominalEdge.IsDeleted)
 				{
-					return this.FirstNominalEdge.ModelerEdge.StartPoint;
+					return this.EdgeReversed(this.FirstNominalEdge)
+						? EdgeHelper.End(this.FirstNominalEdge.ModelerEdge)
+						: EdgeHelper.Start(this.FirstNominalEdge.ModelerEdge);
 				}
 				return Point3D.Origin;
 			}
@@ -69,8 +71,8 @@ namespace OblaLio
 
 		/// <summary>
 		/// Returns the geometric position of the end point of the chain.
-		/// If the end vertex is missing or deleted, the end point of the last
-		/// NominalEdge's modeler edge is returned; if that edge is missing or deleted too,
+		/// If the end vertex is missing or deleted, the point of the last NominalEdge's
+		/// modeler edge at the chain's end is returned; if that edge is missing or deleted too,
 		/// <see cref="Point3D.Origin"/> is returned.
 		/// </summary>
 		public Point3D EndPosition
@@ -83,7 +85,9 @@ namespace OblaLio
 				}
 				if (this.LastNominalEdge != null && !this.LastNominalEdge.IsDeleted)
 				{
-					return this.LastNominalEdge.ModelerEdge.EndPoint;
+					return this.EdgeReversed(this.LastNominalEdge)
+						? EdgeHelper.Start(this.LastNominalEdge.ModelerEdge)
+						: EdgeHelper.End(this.LastNominalEdge.ModelerEdge);
 				}
 				return Point3D.Origin;
 			}
