@@ -283,9 +283,9 @@ namespace OblaLio
             // recomputed by the modeler.
             if (info != null && info.IsUserDefinedNone)
             {
-                // The remove record's Apply also recomputes fillet info, so undoing this step ends
-                // with recomputed info rather than the marker.
-                BackupIncremental<Definition>(() => { return new BackupRemoveFilletInfo(this.Document, this, ((IEvaluation)facet).Context); });
+                // The add record restores the definition without recomputing fillet info, so
+                // undoing this step brings back the marker.
+                BackupIncremental<Definition>(() => { return new BackupAddFilletInfo(this.Document, this, ((IEvaluation)facet).Context); });
                 face.FilletInfo = null;
                 Modeler.FilletFace.GetFilletInfo(face);
 
