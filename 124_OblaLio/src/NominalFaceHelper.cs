@@ -245,15 +245,15 @@ namespace OblaLio
 
             foreach (IEdge edge in edges)
             {
-                // A single sharp common edge makes the pair count as not smooth, even if other
-                // shared edges are smooth.
-                if (!edge.IsSmooth)
+                // A single smooth common edge makes the pair count as smooth, even if other
+                // shared edges are sharp.
+                if (edge.IsSmooth)
                 {
-                    return false;
+                    return true;
                 }
             }
 
-            return true;
+            return false;
         }
 
         /// <summary>
