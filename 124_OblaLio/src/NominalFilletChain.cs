@@ -1079,6 +1079,7 @@ namespace OblaLio
                         if (((IBodyWithFacesInternal)body).IsClosedBody != isClosedBeforeRemove)
                         {
                             // The closed state of the body changed; try the next option.
+                            edgesToFaces = null;
                             continue;
                         }
 
