@@ -68,8 +68,14 @@ namespace OblaLio {
 		/// Returns true if any blend in this chain or its children succeeded.
 		/// </summary>
 		public override bool Apply(INominalForm form, IReusableLabelTracker reusableLabelTracker) {
-			if(!removed)
-				return false;
+			if(!removed) {
+				bool childResult = false;
+				foreach(INominalBlends child in Walk.InReverse(children)) {
+					if(child.Apply(form, reusableLabelTracker))
+						childResult = true;
+				}
+				return childResult;
+			}
 			bool result = false;
 			ICollection<IBlend3Faces> details = GetDetails(reusableLabelTracker);
 			// Midpoints are recorded before any blending, because a face replaced by BlendFull can
