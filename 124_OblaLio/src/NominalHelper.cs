@@ -461,9 +461,10 @@ namespace OblaLio
                     if (designEdge == nomEdge)
                     {
                         // The selected point can lie off the edge, up to hitRadius away, so it is
-                        // projected onto the edge curve. Unlike the face case, this point is not
-                        // mapped back by transToMaster.
-                        hit = edge.ProjectPoint(selectedGeometry.Point).Point;
+                        // projected onto the edge curve. As in the face case, this point is then
+                        // mapped back by the inverse of transToMaster.
+                        Point3D projected = edge.ProjectPoint(selectedGeometry.Point).Point;
+                        hit = ((transToMaster == Matrix.Identity) ? projected : (transToMaster.Inverse * projected));
                         return true;
                     }
                 }
@@ -563,12 +564,13 @@ namespace OblaLio
         /// </summary>
         public static ICollection<TEvaluation> GetSurvivors<TEvaluation>(ICollection<TEvaluation> evals) where TEvaluation : class, IEvaluation
         {
-            // AreAlive is false if any item is null, but the loop below reads IsDeleted on each
-            // item, so a null entry reaching the loop would throw.
+            // AreAlive is false if any item is null, so the loop below skips null entries before
+            // reading IsDeleted on each item.
             if (AreAlive(evals)) return evals;
             LazyList<TEvaluation> survivors = new LazyList<TEvaluation>();
             foreach (TEvaluation eval2 in evals)
             {
+                if (eval2 == null) continue;
                 if (!eval2.IsDeleted) { survivors.Add(eval2); continue; }
                 TEvaluation master = Occurrence.GetMaster(eval2);
                 foreach (IMoniker moniker in master.Context.Document.GetSurvivors(master.Moniker))
