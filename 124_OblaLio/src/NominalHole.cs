@@ -39,7 +39,11 @@ namespace OblaLio
             base.RecordUpdateState(state);
             // The reference face and every member face add their state, so a change to any of them
             // is recorded against this hole.
-            state.AddState(ReferenceFace.UpdateState);
+            INominalFace referenceFace = ReferenceFace;
+            if (referenceFace != null)
+            {
+                state.AddState(referenceFace.UpdateState);
+            }
             foreach (INominalFace nomFace in Faces)
             {
                 state.AddState(nomFace.UpdateState);
