@@ -549,6 +549,8 @@ namespace OblaLio
 								return true;
 							}
 						}
+						if (planarFaces.Count != 0)
+							return false;
 					}
 					// A drill-point bottom leaves no role for a plane, so any plane rejects the
 					// set.
