@@ -42,6 +42,7 @@ namespace OblaLio
             IVertex vtx1 = edge.Start;
             IVertex vtx2 = edge.End;
             IPlane testPlane;
+            IPlane newPlane = plane;
             // The result is ignored; testPlane being null is what marks a line or other curve with
             // no plane of its own.
             TrimmedCurve.IsPlanarTrimmedCurve(edge, out testPlane);
@@ -76,6 +77,7 @@ namespace OblaLio
                     // first one against the new plane is the check used.
                     if (!testPlane.ContainsCurve(((IDesignEdge)edgeList[0]).ModelerEdge)) // everything else is line, see if it lies on the planar line
                         return false;
+                    newPlane = testPlane;
                 }
             } // if testPlane != null
             else
@@ -93,10 +95,10 @@ namespace OblaLio
                     foreach (INominalEdge oldEdge in edgeList)
                         testCurves.Add(((IDesignEdge)oldEdge).ModelerEdge);
                     testCurves.Add(edge);
-                    // This assigns the chain plane as a side effect; if the set is not coplanar it
+                    // This finds the candidate chain plane; if the set is not coplanar it
                     // stays null and the edge is rejected.
-                    TrimmedCurve.IsPlanarSet(testCurves, out plane);
-                    if (plane == null)
+                    TrimmedCurve.IsPlanarSet(testCurves, out newPlane);
+                    if (newPlane == null)
                         return false;
                 }
             } // else testPlane == null
@@ -132,6 +134,7 @@ namespace OblaLio
 
             // Reaching here means the edge passed the plane test and shares a free end vertex with
             // the chain.
+            plane = newPlane;
             return true;
         }
 
