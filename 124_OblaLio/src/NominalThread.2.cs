@@ -390,7 +390,7 @@ namespace OblaLio
             }
 
             // Make sure to record these, even if we weren't successful.
-            NominalThreadDef.RecordUpdateResults(isSatisfied, newThreadedBodyUpdateState, newThreadedBodyChangeState, NominalThreadType.Custom,
+            NominalThreadDef.RecordUpdateResults(isSatisfied, newThreadedBodyUpdateState, newThreadedBodyChangeState, EffectiveThreadType,
                                   offset, newStartPointForDepth, updatedFallbackData,
                                   lastSeedEdgeMoniker, lastSeedFaceMoniker);
         }
