@@ -123,7 +123,7 @@ namespace OblaLio
                 {
                   if (fromFaceParamU.IsFullPeriod(Interval.CreatePositive(fromFacePoint, lastTestPoint.Value[iDir])))
                   {
-                    testMappedPoint = SetParam(testMappedPoint, iDir, toFacePoint + toFaceParameterizationU.Range.Span);
+                    testMappedPoint = SetParam(testMappedPoint, iDir, toFaceParameterizationU.Range.Span);
                   }
                 }
               }
