@@ -106,8 +106,8 @@ namespace OblaLio
             var portions = Mod.DefaultModeler.Modeler.Intersect(threadSurface, lineTrimmedToBox);
             var thrdPortions = Mod.DefaultModeler.Modeler.Intersect(threadedSurface, lineTrimmedToBox);
 
-            // thrdPortions is checked only for Count, not for null, unlike portions.
-            if ((portions == null) || (portions.Count < 1) || (thrdPortions.Count < 1))
+            // Both hit lists are checked for null and for Count.
+            if ((portions == null) || (portions.Count < 1) || (thrdPortions == null) || (thrdPortions.Count < 1))
             {
                 return true;
             }
