@@ -233,7 +233,7 @@ namespace OblaLio
                 {
                     return true;
                 }
-                if (lastNomFace != null && isEnd.HasValue && !NominalThreadGeometryHelper.CanThreadFace(lastNomFace, isEnd.Value, out lastNomEdge))
+                if (lastNomFace != null && isEnd.HasValue && NominalThreadGeometryHelper.CanThreadFace(lastNomFace, isEnd.Value, out lastNomEdge))
                 {
                     return true;
                 }
@@ -741,7 +741,7 @@ namespace OblaLio
                         IDesignEdge matchDesEdge;
                         IEdge matchEdge;
                         NominalThreadEdgeType edgeType;
-                        if (this.FindMatchingThreadEdge(edge, thisDesFace => originals.Contains(thisDesFace.ModelerFace), null, out matchDesFace, out matchFace, out matchDesEdge, out matchEdge) && this.TryGetEdgeType(matchDesEdge, out edgeType))
+                        if (this.FindMatchingThreadEdge(edge, thisDesFace => originals != null && originals.Contains(thisDesFace.ModelerFace), null, out matchDesFace, out matchFace, out matchDesEdge, out matchEdge) && this.TryGetEdgeType(matchDesEdge, out edgeType))
                         {
                             edgeTypeDict[edge] = edgeType;
                         }
