@@ -109,7 +109,8 @@ namespace OblaLio
 					}
 				}
 				if (newTrimCurve is null &&
-					trimCurve != null)
+					trimCurve != null &&
+					polyline != null && polyline.Length > 1)
 				{
 					// Otherwise only the span between the first two polyline points, projected
 					// onto the curve, is kept.
