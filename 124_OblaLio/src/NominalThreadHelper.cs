@@ -579,9 +579,9 @@ namespace OblaLio
         // We have to ignore the thread direction in the analysis for cone faces since
         // the plane of intersection with the cone face does not matter for the threads to overlap.
         ICone coneWithThreadDir = thread1.LastSeedThreadedFace.ModelerFace.GetGeometry<ICone>();
-        // Both cones are read from the same face, so this half-angle difference is always zero and
-        // the test below never rejects.
-        ICone coneBackwards = thread1.LastSeedThreadedFace.ModelerFace.GetGeometry<ICone>();
+        // The second cone is read from thread2's face, so cones with different half-angles are
+        // rejected by the test below.
+        ICone coneBackwards = thread2.LastSeedThreadedFace.ModelerFace.GetGeometry<ICone>();
         if (!Accuracy.AngleIsZero(coneWithThreadDir.HalfAngle - coneBackwards.HalfAngle))
         {
           return false;
