@@ -171,7 +171,7 @@ namespace OblaLio
         {
             // Leaves out minorDiameter. This still agrees with Equals, since equal sizes share
             // name and size.
-            return name.GetHashCode() ^ size.GetHashCode();
+            return (name != null ? name.GetHashCode() : 0) ^ size.GetHashCode();
         }
 
         public override string ToString()
