@@ -67,9 +67,9 @@ namespace OblaLio
 				table = null;
 				index = -1;
 
-				// The collection itself is locked; the catalogue's loader locks its own map, not
-				// this value collection.
-				lock (tables)
+				// The catalogue's map is locked, the same object its loader locks, so no table is
+				// added while the search runs.
+				lock (NominalThreadSizeTableDB.Instance.ThreadTables)
 				{
 					foreach (NominalThreadSizeTable nextTable in tables)
 					{
@@ -150,7 +150,9 @@ namespace OblaLio
 				table = null;
 				index = -1;
 
-				lock (tables)
+				// The catalogue's map is locked, the same object its loader locks, so no table is
+				// added while the search runs.
+				lock (NominalThreadSizeTableDB.Instance.ThreadTables)
 				{
 					foreach (NominalThreadSizeTable nextTable in tables)
 					{
