@@ -121,10 +121,9 @@ namespace OblaLio
                 return;
 
             Backup();
-            // This assigns the other definition's dictionary by reference, unlike the copy
-            // constructor, which copies onto a map of its own. Both definitions then see the same
-            // map.
-            objectParameterMap = otherControl.objectParameterMap;
+            // Like the copy constructor, this copies onto a map of its own, so the two definitions
+            // never share a map.
+            DictionaryHelper.CopyDictionaryOnto(otherControl.objectParameterMap, ref objectParameterMap);
         }
         #endregion
 
