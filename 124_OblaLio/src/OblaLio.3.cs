@@ -106,7 +106,7 @@ namespace OblaLio
                             {
                                 ICurveEvaluation startEv = lastCurve.ProjectPoint(line.Origin);
                                 if (Point3D.GetDistanceOfTwoPoints(startEv.Point, line.Origin) < Accuracy.LengthAccuracy &&
-                                    startEv.Tangent.IsParallelTo((lastCurve as ILine).Direction))
+                                    line.Direction.IsParallelTo((lastCurve as ILine).Direction))
                                 {
                                     double startParam = lastCurve.ProjectPoint(curve.StartPoint).Param;
                                     double endParam = lastCurve.ProjectPoint(curve.EndPoint).Param;
@@ -165,10 +165,10 @@ namespace OblaLio
                     }
                     else
                     {
-                        // The keys are parameters on the group's base curve, so iterating gives
-                        // the endpoints in order along that curve. An endpoint that projects to an
-                        // existing parameter overwrites it.
-                        SortedDictionary<double, Point3D> dicOrdered = new SortedDictionary<double, Point3D>();
+                        // The entries are parameters on the group's base curve; once sorted they
+                        // give the endpoints in order along that curve. Coinciding parameters are
+                        // all kept.
+                        List<double> dicOrdered = new List<double>();
                         lastCurve = null;
                         foreach (ITrimmedCurve curve in cGroup)
                         {
@@ -178,18 +178,18 @@ namespace OblaLio
                                 lastCurve = curve.Curve;
                             var startEva = lastCurve.ProjectPoint(curve.StartPoint);
                             var endEva = lastCurve.ProjectPoint(curve.EndPoint);
-                            dicOrdered[startEva.Param] = curve.StartPoint;
-                            dicOrdered[endEva.Param] = curve.EndPoint;
+                            dicOrdered.Add(startEva.Param);
+                            dicOrdered.Add(endEva.Param);
                         }
+                        dicOrdered.Sort();
                         List<ITrimmedCurve> trimmedCurves = new List<ITrimmedCurve>();
                         // Sorted endpoints are paired as (start, end) intervals: with params
-                        // 0,2,2,5 the pairs are [0,2] and [2,5]. If endpoints coincide, the keys
-                        // collapse and the pairing shifts; an odd count makes index i+1 go out of
-                        // range.
+                        // 0,2,2,5 the pairs are [0,2] and [2,5]. Every curve adds two entries,
+                        // so the count is always even.
                         for (int i = 0; i < dicOrdered.Count; i += 2)
                         {
-                            double startP = dicOrdered.GetMemberByIndex(i).Key;
-                            double endP = dicOrdered.GetMemberByIndex(i + 1).Key;
+                            double startP = dicOrdered[i];
+                            double endP = dicOrdered[i + 1];
                             // Every interval is trimmed from the same base curve, so each wire
                             // holds pieces of one line or one circle.
                             var trimmedCurve = TrimmedCurve.Create(lastCurve, new Interval(startP, endP));
