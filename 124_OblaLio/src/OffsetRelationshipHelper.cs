@@ -918,6 +918,8 @@ namespace OblaLio
                     foreach (var vertex in loop.Vertices)
                     {
                         var normalLine = FaceGeometry.NormalLine(seedFace, vertex.Position);
+                        if (normalLine == null)
+                            continue;
                         double d;
                         if (FaceOffsets.ComputeThicknessForDraftFaces(new Line(normalLine.Origin, -normalLine.Direction), otherFace, surfaceType, maxOffset, out d))
                         {
