@@ -2292,7 +2292,7 @@ namespace OblaLio {
 			get {
 				CheckUpdate();
 				if( hasConfigurations == null )
-					hasConfigurations = this.IsAlive() && Definition.HasConfigurations;
+					hasConfigurations = this.IsAlive() && ( configurableRoot != this ? ConfigurableRoot.HasConfigurations : Definition.HasConfigurations );
 				return hasConfigurations.Value;
 			}
 		}
@@ -2556,6 +2556,7 @@ namespace OblaLio {
 					if( value == null || newPart.IsDeleted ) {
 						configurableRoot = this;
 						value = this;
+						newPart = this;
 					} else if( configurableRoot == null || thisPart.IsDeleted ) {
 						configurableRoot = null;
 						partsToSet = null;
