@@ -336,7 +336,7 @@ namespace OblaLio
         public IEnumerable<TChild> WalkChildren<TChild>(IPart rootPart = null) where TChild : class, IEvaluation
         {
             // Children of Original are wrapped one at a time as the sequence is enumerated.
-            return Original.WalkChildren<TChild>().Select<TChild, TChild>(GetOccurrence<TChild>);
+            return Original.WalkChildren<TChild>(rootPart).Select<TChild, TChild>(GetOccurrence<TChild>);
         }
 
         public IList<IDatum> Datums
