@@ -163,9 +163,10 @@ namespace OblaLio
         public IEvaluation GetOriginal(IEvaluation master)
         {
             IList<IInstance> path;
-            // The lookup uses the master's parent part, so only masters under a part recorded by
-            // StorePath can be mapped back; others give null.
-            if (pathDictionary.TryGetValue(master.GetParent<IPart>(), out path))
+            // The lookup uses the master itself if it is a part, else its parent part, so only masters
+            // under a part recorded by StorePath can be mapped back; others give null.
+            IPart part = master.GetParentOrSelf<IPart>();
+            if (part != null && pathDictionary.TryGetValue(part, out path))
                 return Occurrence.GetEquivalentOccurrence(path, master);
             return null;
         }
@@ -173,7 +174,8 @@ namespace OblaLio
         public TEvaluation GetOriginal<TEvaluation>(TEvaluation master) where TEvaluation : class, IEvaluation
         {
             IList<IInstance> path;
-            if (pathDictionary.TryGetValue(master.GetParent<IPart>(), out path))
+            IPart part = master.GetParentOrSelf<IPart>();
+            if (part != null && pathDictionary.TryGetValue(part, out path))
                 return Occurrence.GetEquivalentOccurrence(path, master);
             return null;
         }
