@@ -130,6 +130,9 @@ namespace OblaLio
 
                     foreach (IPatternMember member in pattern.Members)
                     {
+                        if (member == null)
+                            continue;
+
                         foreach (INominalFace face in member.Faces.GetAliveNomFaces())
                             state.AddState(face.UpdateState);
                     }
