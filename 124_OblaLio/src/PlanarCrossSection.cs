@@ -159,7 +159,7 @@ namespace OblaLio
 
         // Order matters: the cached plane is saved to previousPlane before it is cleared. The null
         // check stops a second Update with no read in between from wiping previousPlane.
-        public new void Update()
+        public override void Update()
         {
             if (plane != null)
                 previousPlane = plane;
