@@ -143,7 +143,7 @@ namespace OblaLio {
   
     /// <summary>
     /// Only faces that are not deleted and are planar count. If more than one qualifies, the list
-    /// is rebuilt to hold only faces with the same normal as the first base determinant and lying
+    /// is rebuilt to hold only faces with the same normal as the first qualifying face and lying
     /// on its plane. A deleted datum yields an empty list.
     /// </summary>
     public override ICollection<INominalFace> Determinants {
@@ -158,10 +158,11 @@ namespace OblaLio {
             }
           }
           if (determinants.Count > 1) {
+            var qualifying = new List<INominalFace>(determinants);
             determinants.Clear();
-            var face = base.Determinants.First();
+            var face = qualifying.First();
             var planeFace = face.GetGeometry<IPlane>();
-            foreach (INominalFace nf in base.Determinants) {
+            foreach (INominalFace nf in qualifying) {
               var faceplane = nf.GetGeometry<IPlane>();
               if (faceplane != default(IPlane)) {
                 if (FaceGeometry.Normal(nf.ModelerFace) == FaceGeometry.Normal(face.ModelerFace)) {
