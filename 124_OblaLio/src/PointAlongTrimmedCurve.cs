@@ -158,7 +158,13 @@ namespace OblaLio
 
         public IDerivedPointGeometry CopyAndSetForm(IEvalContext context, Point3D newPoint)
         {
-            return new PointAlongTrimmedCurve(trimmedGeometry, proportion);
+            double newProportion = proportion;
+            ITrimmedCurve trimCurve = trimmedGeometry.GetDerivedGeometry(context, true);
+            if (trimCurve == null || !PointOnSegment.TryGetProportion(trimCurve, newPoint, out newProportion))
+            {
+                newProportion = proportion;
+            }
+            return new PointAlongTrimmedCurve(trimmedGeometry, newProportion);
         }
 
         private Point3D? GetPoint(IEvalContext context, bool forcePaperSpace)
@@ -171,7 +177,12 @@ namespace OblaLio
 
             // A curve that cannot be derived in this context yields no point. Callers then report
             // failure instead of using a default point.
-            return trim.EvalProportion(proportion).Point;
+            var curveEval = trim.EvalProportion(proportion);
+            if (curveEval is null)
+            {
+                return null;
+            }
+            return curveEval.Point;
         }
 
         public bool TryGetExtremePoint(IEvalContext context, bool forcePaperSpace, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
