@@ -191,7 +191,7 @@ namespace OblaLio
     /// the contributed geometry otherwise.
     /// </returns>
     public IPointCurve GetDerivedGeometry(IEvalContext context, bool forcePaperSpace) =>
-      (IPointCurve) new PointGeometryCurve(this.point.Resolve(context).Point);
+      this.point.Resolve(context) is IDatumPoint datumPoint ? (IPointCurve) new PointGeometryCurve(datumPoint.Point) : (IPointCurve) null;
 
     /// <summary>
     /// Creates a new <see cref="IDerivedPointGeometry" /> contributing
@@ -218,7 +218,7 @@ namespace OblaLio
     /// null if the geometry could not be evaluated,
     /// the contributed geometry otherwise
     /// </returns>
-    ITrimmedCurve IDerivedTrimmedCurveGeometry.GetDerivedGeometry(IEvalContext context, bool forcePaperSpace) => TrimmedCurve.Create((ICurve) new PointGeometryCurve(this.point.Resolve(context).Point));
+    ITrimmedCurve IDerivedTrimmedCurveGeometry.GetDerivedGeometry(IEvalContext context, bool forcePaperSpace) => this.point.Resolve(context) is IDatumPoint datumPoint ? TrimmedCurve.Create((ICurve) new PointGeometryCurve(datumPoint.Point)) : (ITrimmedCurve) null;
 
     /// <summary>
     /// Get the default reference height for retreiving projected geometry with a no center of Gravity override.
@@ -293,10 +293,11 @@ namespace OblaLio
       Direction dir3,
       out Point3D extremePoint)
     {
-      // A single point is its own extreme in every direction, so the directions are ignored; this
-      // assumes the moniker resolves.
-      extremePoint = this.point.Resolve(context).Point;
-      return true;
+      // A single point is its own extreme in every direction, so the directions are ignored; an
+      // unresolved moniker yields false.
+      IDatumPoint datumPoint = this.point.Resolve(context);
+      extremePoint = datumPoint == null ? default(Point3D) : datumPoint.Point;
+      return datumPoint != null;
     }
 
     /// <summary>
