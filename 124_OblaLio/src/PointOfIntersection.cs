@@ -745,7 +745,7 @@ namespace OblaLio
                 // Each surviving pattern gives one candidate, built with the moniker-only
                 // constructor.
                 survivors = doc.GetSurvivors(this.patternMoniker)
-                    .Select(survivor => new PointOfPatternPoint(survivor.ConvertToTypedMoniker<IPointPattern>()))
+                    .Select(survivor => new PointOfPatternPoint(survivor.ConvertToTypedMoniker<IPointPattern>()) { index = this.index })
                     .Cast<T>().ToArray();
                 return false;
             }
@@ -821,7 +821,8 @@ namespace OblaLio
             PointOfPatternPoint pppOther = other as PointOfPatternPoint;
 
             return pppOther != null
-                && object.Equals(patternMoniker, pppOther.patternMoniker);
+                && object.Equals(patternMoniker, pppOther.patternMoniker)
+                && index == pppOther.index;
         }
         private Point3D? GetPoint(IEvalContext context)
         {
@@ -878,8 +879,8 @@ namespace OblaLio
         }
         public IDerivedPointGeometry CopyAndSetForm(IEvalContext context, Point3D newPoint)
         {
-            // The new position is not used; the copy is built from the pattern moniker alone.
-            return new PointOfPatternPoint(this.patternMoniker);
+            // The new position is not used; the copy keeps the pattern moniker and the index.
+            return new PointOfPatternPoint(this.patternMoniker) { index = this.index };
         }
         #endregion
 
@@ -1031,9 +1032,8 @@ namespace OblaLio
                 return false;
             }
 
-            // The moniker-only constructor is used here, so the copy takes that constructor's
-            // index.
-            copy = new PointOfPatternPoint(newParentMoniker);
+            // The moniker-only constructor is used here, and the index is carried over.
+            copy = new PointOfPatternPoint(newParentMoniker) { index = this.index };
             return true;
 
         }
