@@ -52,12 +52,13 @@ namespace OblaLio
                 ITrimmedCurve curve = FullCurve;
                 if (curve == null)
                     return false;
-                if (curve.StartPoint == Position || curve.EndPoint == Position)
+                Point3D point = curve.EvalProportion(Percent).Point;
+                if (curve.StartPoint == point || curve.EndPoint == point)
                     return true;
                 CompositeCurve comp = curve.Curve as CompositeCurve;
                 if (comp != null)
                     foreach (ITrimmedCurve part in comp.TrimmedCurves)
-                        if (part.StartPoint == Position || part.EndPoint == Position)
+                        if (part.StartPoint == point || part.EndPoint == point)
                             return true;
                 return false;
             }
