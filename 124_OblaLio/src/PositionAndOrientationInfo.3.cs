@@ -456,8 +456,8 @@ namespace OblaLio
                         // Both degrees are recorded here even when the intersection above returned
                         // null and no position was set.
                         ConstrainedByTertiary(DegreeOfFreedom.W, DegreeOfFreedom.Z);
-                        // This branch always flags over-constrained, whichever of its paths ran.
-                        overConstrained = true;
+                        // Only the tertiary datum locks W and Z here, so no datum is redundant.
+                        overConstrained = false;
                     }
                     else
                     {
@@ -517,10 +517,10 @@ namespace OblaLio
                         {
                             SetPosition(p.Point, true, true, true);
                             ConstrainedBySecondary(DegreeOfFreedom.Z);
-                            // The plane fixed Z, and some datum also fixed W. In that case the
+                            // The plane fixed Z, and the plane also fixed W. In that case the
                             // tertiary point adds to an already-set position and the part is
                             // flagged as over-constrained.
-                            if (!dirX.Value.IsZero)
+                            if (!simulatedAxes[0].Direction.IsParallelTo(simulatedPlanes[1].Direction))
                                 overConstrained = true;
                         }
                     }
