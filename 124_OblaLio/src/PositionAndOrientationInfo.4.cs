@@ -280,7 +280,7 @@ namespace OblaLio
                         {
                             if (!simulatedPlanes[0].Direction.IsPerpendicularTo(simulatedAxes[2].Direction))
                             {
-                                position = new Point3D(Plane.IntersectPlaneAndLine(simulatedPlanes[0], simulatedAxes[2]).Point.X, position.Value.Y, position.Value.Z);
+                                position = new Line(position.Value, simulatedAxes[1].Direction).ProjectPoint(Plane.IntersectPlaneAndLine(simulatedPlanes[0], simulatedAxes[2]).Point).Point;
                                 SetPosition(position.Value, true, true, true);
                                 ConstrainedByTertiary(DegreeOfFreedom.X);
                             }
@@ -296,7 +296,7 @@ namespace OblaLio
                                 // above ensures.
                                 var plane1 = new Plane(line_Axis1_ProjectedToPlane1.Origin, Vector.Cross(dirZ.Value, line_Axis1_ProjectedToPlane1.Direction).Direction);
 
-                                position = new Point3D(Plane.IntersectPlaneAndLine(plane1, line_Axis2_ProjectedToPlane1).Point.X, position.Value.Y, position.Value.Z);
+                                position = new Line(position.Value, simulatedAxes[1].Direction).ProjectPoint(Plane.IntersectPlaneAndLine(plane1, line_Axis2_ProjectedToPlane1).Point).Point;
                                 SetPosition(position.Value, true, true, true);
                                 ConstrainedByTertiary(DegreeOfFreedom.X);
                             }                           
@@ -391,6 +391,7 @@ namespace OblaLio
                             // can still slide along it and the X flag stays false.
                             SetPosition(simulatedPlanes[0].ProjectPoint(simulatedAxes[1].Origin).Point, false, true, true);
                             dirX = simulatedAxes[1].Direction;
+                            ConstrainedBySecondary(DegreeOfFreedom.W);
                         }
                         if (IsOriginFullyConstrained)
                         {
@@ -652,7 +653,10 @@ namespace OblaLio
                                 // origin to the tertiary axis foot.
                                 var crv = simulatedPlanes[0].ProjectPoint(simulatedAxes[2].Origin).Point;
                                 dirX = (crv - position.Value).Direction;
-                                ConstrainedByTertiary(DegreeOfFreedom.W);
+                                if (!dirX.Value.IsZero)
+                                {
+                                    ConstrainedByTertiary(DegreeOfFreedom.W);
+                                }
                             }
                         }
                         else if (simulatedPlanes[0].Direction.IsPerpendicularTo(simulatedAxes[1].Direction))
