@@ -138,11 +138,13 @@ namespace OblaLio {
                     // A secondary axis or cone fixes W only when it meets the primary axis;
                     // otherwise the frame keeps only the cone's constraints.
                     if (Line.CompareLines(simulatedAxes[(int)Datum.Zero], simulatedAxes[(int)Datum.One]) == GeometryComparison.Overlap) {
-                        ConstrainedBySecondary(DegreeOfFreedom.W);
                         if (!simulatedAxes[(int)Datum.Zero].Direction.IsParallelTo(simulatedAxes[(int)Datum.One].Direction)) {
                             dirX = Vector.Cross(dirZ.Value, simulatedAxes[(int)Datum.One].Direction).Direction;
                         } else {
                             dirX = Vector.Cross(dirZ.Value, (simulatedAxes[(int)Datum.Zero].Origin - simulatedAxes[(int)Datum.One].Origin).Direction).Direction;
+                        }
+                        if (!dirX.Value.IsZero) {
+                            ConstrainedBySecondary(DegreeOfFreedom.W);
                         }
                     }
                     break;
