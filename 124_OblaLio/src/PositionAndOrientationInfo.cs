@@ -213,6 +213,10 @@ namespace OblaLio
       foreach (IEnumerable<IDatumFeature> datum in new IEnumerable<IDatumFeature>[] { drf.Primary, drf.Secondary, drf.Tertiary })
       {
         c++;
+        if (c >= planes.Length)
+        {
+          break;
+        }
         // An empty datum, or one whose first feature is no longer alive, leaves the slot null;
         // later alive features of that datum are not used for geometry.
         if (datum.Count() == 0)
