@@ -92,7 +92,7 @@ namespace OblaLio
         }
 
         /// <summary>
-        /// The trimCurve output is always left null here. Callers that read it get null.
+        /// The trimCurve output is the first evaluated segment, or null when evaluation fails.
         /// </summary>
         private bool TryGetTangent(IEvalContext context, IPlane plane, out Direction tangent, out ITrimmedCurve trimCurve)
         {
@@ -101,7 +101,9 @@ namespace OblaLio
             ITrimmedCurve curveA;
             ITrimmedCurve curveB;
             Point3D intersection;
-            return this.GetIntersection(context, plane, out curveA, out curveB, out intersection, out tangent);
+            bool found = this.GetIntersection(context, plane, out curveA, out curveB, out intersection, out tangent);
+            trimCurve = curveA;
+            return found;
         }
 
         /// <summary>
