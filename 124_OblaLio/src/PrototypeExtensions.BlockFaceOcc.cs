@@ -222,10 +222,11 @@ namespace OblaLio
                 if (this.TransformFromMaster == Matrix.Identity)
                     return this.Original.SplitPreviewPolyLine;
 
-                var arrayLine = this.Original.SplitPreviewPolyLine;
+                var arrayLine = this.Master.SplitPreviewPolyLine;
 
                 if (arrayLine != null)
                 {
+                    arrayLine = (Point3D[])arrayLine.Clone();
                     int num = arrayLine.Length;
                     // Each point is moved into the copy's position. A null line from the original
                     // stays null.
