@@ -530,8 +530,10 @@ namespace OblaLio
                 foreach (var subDivBody in subDivBodies)
                 {
                     // GetTempFileName creates a zero-byte file; ChangeExtension only renames the
-                    // path string, so that ".tmp" file stays behind on disk.
-                    var tempPath = Path.ChangeExtension(Path.GetTempFileName(), "subD");
+                    // path string, so that ".tmp" file is deleted once the path is taken.
+                    var tempFileName = Path.GetTempFileName();
+                    var tempPath = Path.ChangeExtension(tempFileName, "subD");
+                    File.Delete(tempFileName);
 
                     // Set temporary NameAttribute to identify the body uniquely in the subDivModeler so we can find it upon load
                     subDivBody.SetAttribute(AttributeType.Name, string.Format("{0}:{1}", def.Id.VersionIndex, def.Id.Value));
@@ -540,8 +542,8 @@ namespace OblaLio
                     foreach (INominalFaceDef faceDef in def.GetChildren<INominalFaceDef>())
                     {
                         // GetModelerFace returns null for a face def that has no modeler face, and
-                        // this line does not check for that.
-                        def.RawFormTemplate.GetModelerFace(faceDef.Id).SetAttribute(AttributeType.Name, string.Format("{0}:{1}", faceDef.Id.VersionIndex, faceDef.Id.Value));
+                        // such a face def is skipped.
+                        def.RawFormTemplate.GetModelerFace(faceDef.Id)?.SetAttribute(AttributeType.Name, string.Format("{0}:{1}", faceDef.Id.VersionIndex, faceDef.Id.Value));
                     }
                     foreach (INominalEdgeDef edgeDef in def.GetChildren<INominalEdgeDef>())
                     {
@@ -1050,8 +1052,8 @@ namespace OblaLio
 
             var bodyDict = BodySerializationHelper.BuildIdDictionary(allBodies);
 
-            // orphanBodyList is filled but never returned, so bodies that match no def stay loaded
-            // and are not disposed.
+            // orphanBodyList is filled but never returned, so bodies that match no def are
+            // disposed once loading ends.
             LazyList<ISolidBody> orphanBodyList = new LazyList<ISolidBody>();
 
             bool smallUnitsFlag = IsDocumentLengthScaleSmall(allBodies);
@@ -1079,7 +1081,9 @@ namespace OblaLio
 
                         string bodyId = bodyStorage.RelationshipTypeFragment;
 
-                        string tempPath = Path.ChangeExtension(Path.GetTempFileName(), "subD");
+                        string tempFileName = Path.GetTempFileName();
+                        string tempPath = Path.ChangeExtension(tempFileName, "subD");
+                        File.Delete(tempFileName);
 
                         using (Stream tempStream = new FileStream(tempPath, FileMode.CreateNew))
                         {
@@ -1181,6 +1185,11 @@ namespace OblaLio
                 }
             }
 
+            foreach (ISolidBody orphan in orphanBodyList)
+            {
+                orphan.Dispose();
+            }
+
             double saveEnd = SwissClock.SecondsTick;
             Trace.WriteLine(string.Format("Parsed and reconnected {0}", saveEnd - saveInBodiesStart));
         }
@@ -1249,6 +1258,7 @@ namespace OblaLio
             int count = paths.Count;
             // Each stored partition is loaded and matched on its own thread. Work that touches the
             // document is serialized by the lock on doc further down.
+            Exception threadError = null;
             var threads = new Thread[count];
             for (int partition = 0; partition < count; partition++)
             {
@@ -1354,13 +1364,15 @@ namespace OblaLio
                             }
 
                             // A failure disposes every body in this partition, including ones
-                            // already handed to defs, and then rethrows on this worker thread.
+                            // already handed to defs. The first error is rethrown on the calling
+                            // thread once every worker has joined.
                             foreach (ISolidBody loadedBody in loadedBodies)
                             {
                                 loadedBody.Dispose();
                             }
 
-                            throw error;
+                            Interlocked.CompareExchange(ref threadError, error, null);
+                            return;
                         }
                     }
                 });
@@ -1374,6 +1386,11 @@ namespace OblaLio
             for (int partition = 0; partition < count; partition++)
             {
                 threads[partition].Join();
+            }
+
+            if (threadError != null)
+            {
+                throw threadError;
             }
 
             double saveEnd = SwissClock.SecondsTick;
@@ -1509,12 +1526,12 @@ namespace OblaLio
                                                 execName);
 
                                 // bodyDict is never null at this point. The loop disposes the body
-                                // of every def, so a def without a template would make it throw.
+                                // of every def that already has a template.
                                 if (bodyDict != null)
                                 {
                                     foreach (INominalBodyDef def in bodyDict.Values)
                                     {
-                                        def.RawFormTemplate.Body.Dispose();
+                                        def.RawFormTemplate?.Body?.Dispose();
                                     }
                                 }
                                 throw error;
@@ -1962,7 +1979,7 @@ namespace OblaLio
                         if (!BodySerializationHelper.AllowTopologyMismatch)
                         {
                             // make sure we're not missing faces before complaining about missing edges
-                            if ((numFaces + numEdges) == (hangingFaces.Count + hangingFaces.Count))
+                            if ((numFaces + numEdges) == (hangingFaces.Count + hangingEdges.Count))
                             {
                                 throw new BodySerializationException(BodySerialization.ReadFailure);
                             }
