@@ -428,10 +428,10 @@ namespace OblaLio
                         {
                             bool aMoved = false;
                             bool bMoved = false;
-                            // The && short-circuit leaves bMoved false when a runs out first, and
-                            // the checks after the loop depend on that. Pairs from different
-                            // documents are skipped without being compared.
-                            while ((aMoved = aEvals.MoveNext()) && (bMoved = bEvals.MoveNext()))
+                            // Both enumerators advance on every test, so the flags show which path
+                            // runs out first, and the checks after the loop depend on that. Pairs
+                            // from different documents are skipped without being compared.
+                            while ((aMoved = aEvals.MoveNext()) & (bMoved = bEvals.MoveNext()))
                             {
                                 IEvaluation aEval = aEvals.Current;
                                 IEvaluation bEval = bEvals.Current;
@@ -540,7 +540,7 @@ namespace OblaLio
         /// <returns></returns>        
         public static bool IsChildOfBasePart(IRedlinePart rootPart, IPart part)
         {
-            // Compares references only, so a base part is never treated as a child of itself.
+            // Compares references only, so the redline part itself is never treated as a child.
             if (ReferenceEquals(part, rootPart))
             {
                 return false;
