@@ -53,7 +53,7 @@ namespace OblaLio
 
             RefImageDef def = new RefImageDef(parent.Definition, wrapData, layerId, frame, image, source, transparency, anchor, points, colorKeys, width, height);
             IRefImage img = def.GetEvaluation(parent.Context);
-            ICaption caption = CaptionHelper.GetCaption(img);
+            ICaption caption = CaptionHelper.GetCaption(other);
             if (caption != null)
                 CaptionHelper.SetName(img, caption.Name, false, true);
             return img;
@@ -86,7 +86,7 @@ namespace OblaLio
 
             RefImageDef def = new RefImageDef(parent.Definition, wrapData, layerId, frame, image, source, transparency, anchor, points, colorKeys, width, height);
             IRefImage img = def.GetEvaluation(parent.Context);
-            ICaption caption = CaptionHelper.GetCaption(img);
+            ICaption caption = CaptionHelper.GetCaption(other);
             if (caption != null)
                 CaptionHelper.SetName(img, caption.Name, false, true);
             return img;
