@@ -100,6 +100,8 @@ namespace OblaLio
             initialHeight = other.initialHeight;
             isVideo = other.isVideo;
             mediaSource = other.mediaSource;
+            visible = other.visible;
+            color = other.color;
             if (other.wrapData != null)
             {
                 wrapData = other.wrapData.Clone();
