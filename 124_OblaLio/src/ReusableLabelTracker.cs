@@ -693,8 +693,9 @@ namespace OblaLio
                 // Parent keys may be stored negated through the negtive flags of SetRelation, so
                 // the sign is dropped before the key is resolved.
                 childKey = new Key<ITopology>(Math.Abs(childKey.Value), childKey.Modeler);
-                // The key is always resolved as an IFace. For an edge, the caller's "as IEdge"
-                // depends on what Resolve returns for that key.
+                // The key is resolved as the same kind of topology as the child.
+                if (child is IEdge)
+                    return new Key<IEdge>(childKey.Value, childKey.Modeler).Resolve(DefaultModeler.Modeler);
                 return new Key<IFace>(childKey.Value, childKey.Modeler).Resolve(DefaultModeler.Modeler);
             }
             return null;
@@ -943,6 +944,7 @@ namespace OblaLio
             cloned.deletedFaces.AddRange(this.deletedFaces);
             cloned.modelerBodyToNominalBody = new Dictionary<IBody, INominalBody>(this.modelerBodyToNominalBody);
             cloned.faceFragmentToOriginal = new Dictionary<INominalFace, INominalFace>(this.faceFragmentToOriginal);
+            cloned.edgeFragmentToOriginal = new Dictionary<INominalEdge, INominalEdge>(this.edgeFragmentToOriginal);
             cloned.faceToOriginalBody = new Dictionary<INominalFace, INominalBody>(this.faceToOriginalBody);
             cloned.faceToFragments = new MultiValueDictionary<IFace, IFace>(this.faceToFragments);
             cloned.edgeToFragments = new MultiValueDictionary<IEdge, IEdge>(this.edgeToFragments);
