@@ -256,7 +256,7 @@ namespace OblaLio
             }
             IDerivedGeometry pivotPtCopy = null;
             if (!geometry.TryCreateRemappedCopy(
-                rootPartMasterContext, rootPartMasterContext,
+                targetSectionContext, rootPartMasterContext,
                 delegate(IEvaluation eval)
                 {
                     IEvaluation rootEval;
@@ -424,9 +424,9 @@ namespace OblaLio
 
         public override ISectionSegment GetReversedCopy()
         {
-            // Returns the same two points with no flip. Direction is decided at evaluation time
-            // from point order, see GetCurrentFlip.
-            return new AlignedSegment(this.StepType, this.BreakLocation, this.pivotPt, this.anglePt, this.ArcRadius);
+            // Returns the two points swapped. Direction is decided at evaluation time
+            // from point order, so this reverses the line.
+            return new AlignedSegment(this.StepType, this.BreakLocation, this.anglePt, this.pivotPt, this.ArcRadius);
         }
 
         public override ISectionSegment GetPublishedCopy(IEvalContext targetSectionContext, IEvalContext rootPartMasterContext)
