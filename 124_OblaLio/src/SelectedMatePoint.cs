@@ -149,8 +149,8 @@ namespace OblaLio
 			unchecked
 			{
 				// A null reference adds nothing to the hash, so an empty point hashes from
-				// paramAlong and isEdge alone.
-				int hash = this.paramAlong.GetHashCode();
+				// isEdge alone. The doubles are compared with a tolerance, so they are not hashed.
+				int hash = 0;
 				hash ^= this.isEdge.GetHashCode();
 				if (this.mateFace != null)
 					hash ^= this.mateFace.GetHashCode();
@@ -219,14 +219,15 @@ namespace OblaLio
             if (obj is SelectedMatePoint)
             {
                 SelectedMatePoint other = (SelectedMatePoint)obj;
-                // Points that are equal within tolerance compare as 0. Otherwise the result is 1
-                // when this point has a larger ParamAlong, a smaller face angle deviation or a
-                // larger edge angle deviation, tested in that order, and -1 in every other case.
+                // Points that are equal within tolerance compare as 0. Otherwise the first of
+                // ParamAlong, face angle deviation and edge angle deviation that differs decides:
+                // 1 when this point has the larger ParamAlong, the smaller face angle deviation or
+                // the larger edge angle deviation, else -1. If all three are the same, 0.
                 if (this.Equals(other)) return 0;
-                else if (this.paramAlong > other.paramAlong) return 1;
-                else if (this.faceAngleDeviation < other.faceAngleDeviation) return 1;
-                else if (this.edgeAngleDeviation > other.edgeAngleDeviation) return 1;
-                else return -1;
+                else if (this.paramAlong != other.paramAlong) return this.paramAlong > other.paramAlong ? 1 : -1;
+                else if (this.faceAngleDeviation != other.faceAngleDeviation) return this.faceAngleDeviation < other.faceAngleDeviation ? 1 : -1;
+                else if (this.edgeAngleDeviation != other.edgeAngleDeviation) return this.edgeAngleDeviation > other.edgeAngleDeviation ? 1 : -1;
+                else return 0;
             }
             return 0;
         }
