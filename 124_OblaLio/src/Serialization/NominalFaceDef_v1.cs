@@ -15,16 +15,16 @@ namespace OblaLio.Serialization
         NominalFaceDef def;
 
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
-        public void Deserialize(SerializationInfo info, StreamingContext context)
+        public override void Deserialize(SerializationInfo info, StreamingContext context)
         {
         }
 
-        public void SetObjectData(object obj)
+        public override void SetObjectData(object obj)
         {
             ((NominalFaceDef)obj).SetObjectData(this);
         }
 
-        public object GetRealObject()
+        public override object GetRealObject()
         {
             // Cached so every reference to this face proxy yields one NominalFaceDef.
             if (def == null)
