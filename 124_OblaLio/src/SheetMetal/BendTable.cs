@@ -123,7 +123,7 @@ namespace OblaLio.SheetMetal
         if (veeDieWidth != null)
         {
           var exnoRadiusAndAngle = string.Format(Resources.BendTableErrorNoThicknessAndVeeDieWidth,
-            Length.Format(thickness, units), veeDieWidth);
+            Length.Format(thickness, units), Length.Format(veeDieWidth.Value, units));
           throw new BendTableLoadException(exnoRadiusAndAngle, Name);
         }
         else
