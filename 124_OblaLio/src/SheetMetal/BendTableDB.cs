@@ -129,6 +129,7 @@ namespace OblaLio.SheetMetal
                     if (!table.Load(name, fileName))
                     {
                         Trace.WriteLine("   Failed to load bend table " + fileName);
+                        table = null;
                         return false;
                     }
                     else
@@ -155,28 +156,31 @@ namespace OblaLio.SheetMetal
             }
 
             BendTable table = null;
-            if (Instance.bendTables.TryGetValue(name, out table))
+            lock (Instance.bendTables)
             {
-                // we've already loaded this bend table
-                return table;
-            }
-
-            // lazy-load the bend table
-
-            foreach (var searchDir in LoadDocumentWorker.BendTableSearchPath)
-            {
-                if (string.IsNullOrEmpty(searchDir))
+                if (Instance.bendTables.TryGetValue(name, out table))
                 {
-                    // don't consider empty strings
-                    continue;
+                    // we've already loaded this bend table
+                    return table;
                 }
 
-                // For example, folder "Tables" and name "abc" give "Tables\abc.csv".
-                var fileName = Path.Combine(searchDir, name) + ".csv";
-                if (Instance.TryLoad(name, fileName, out table))
+                // lazy-load the bend table
+
+                foreach (var searchDir in LoadDocumentWorker.BendTableSearchPath)
                 {
-                    // all done
-                    break;
+                    if (string.IsNullOrEmpty(searchDir))
+                    {
+                        // don't consider empty strings
+                        continue;
+                    }
+
+                    // For example, folder "Tables" and name "abc" give "Tables\abc.csv".
+                    var fileName = Path.Combine(searchDir, name) + ".csv";
+                    if (Instance.TryLoad(name, fileName, out table))
+                    {
+                        // all done
+                        break;
+                    }
                 }
             }
 
