@@ -169,7 +169,7 @@ namespace OblaLio.SheetMetal
 		public ICollection<INominalFace> GetSupportFaces(IJunctionEdge junctionEdge)
 		{
 			var supportFaces = new OblaLio.Collections.Set<INominalFace>();
-			if (junctionEdge != supportEdge1 && junctionEdge != supportEdge2)
+			if (junctionEdge == null || (junctionEdge != supportEdge1 && junctionEdge != supportEdge2))
 				return supportFaces;
 			if (!junctionEdge.IsSmooth())
 				return supportFaces;
@@ -1604,7 +1604,7 @@ namespace OblaLio.SheetMetal
 
 			var axisGeom = bendFace.ModelerFace.GetGeometry<IHasAxisGeometry>();
 			if (axisGeom == null)
-				return true;
+				return false;
 			var mp = anchorNomEdge.ModelerEdge.MidPoint;
 			var cp = bendFace.ModelerFace.EvalProportion(0.5, 0.5).Point;
 			var axis = new Line(axisGeom.Origin, axisGeom.Direction);
