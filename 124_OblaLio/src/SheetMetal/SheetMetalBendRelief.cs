@@ -415,9 +415,9 @@ namespace OblaLio.SheetMetal
             if (otherDef == null) return;
             Backup();
             this.type = otherDef.type;
-            // The faces dictionary is shared with the other definition, not copied, so later edits
-            // on either one affect both.
-            this.faces = otherDef.faces;
+            // The faces dictionary is copied from the other definition, so later edits on either
+            // one do not affect the other.
+            this.faces = new Dictionary<IMoniker<INominalFace>, ExtensibleEnum<SheetMetalBendReliefFaceType>>(otherDef.faces);
             base.CopyContents(other);
         }
 
