@@ -195,7 +195,7 @@ namespace OblaLio.SheetMetal
             {
                 // The face must also share an edge shape with the width segment of the profile, so
                 // other faces that happen to have the same orientation are skipped.
-                if (GeometryComparisonHelper.CoincidentForms(e, this.profile[1].Curve))
+                if (GeometryComparisonHelper.CoincidentForms(e, this.profile[this.profile.Count > 2 ? 1 : 0].Curve))
                     return true;
             }
 
@@ -218,7 +218,8 @@ namespace OblaLio.SheetMetal
             if (!plane.DirZ.IsParallelTo(this.Frame.DirX))
                 return false;
 
-            if (this.profile.Count == 0)
+            // Without slot segments in the profile there is no slot side to match against.
+            if (this.profile.Count < 4)
                 return false;
 
             foreach (var e in face.Edges)
@@ -239,6 +240,7 @@ namespace OblaLio.SheetMetal
         /// </summary>
         public virtual bool CreatePunchProfile(SheetMetalBendReliefType reliefType)
         {
+            this.profile.Clear();
             var origin = this.Frame.Origin;
             var dirWidth = this.Frame.DirX;
             var dirDepth = this.Frame.DirY;
