@@ -55,10 +55,9 @@ namespace OblaLio.SheetMetal
                         }
                         parameters.Add(SheetMetalCornerReliefParameterType.Offset, new SheetMetalObjectLengthParameterValue(creationInfo.Offset.Value));
                         parameters.Add(SheetMetalCornerReliefParameterType.L1, new SheetMetalObjectLengthParameterValue(creationInfo.L1.Value));
-                        // ReferenceType.Value is read here before the HasValue check further down,
-                        // so a Diagonal relief with no reference type throws instead of returning
-                        // null.
-                        if (creationInfo.ReferenceType.Value == SheetMetalReliefReferenceType.Middle)
+                        // ReferenceType is compared as a nullable here; a Diagonal relief with no
+                        // reference type returns null at the HasValue check further down.
+                        if (creationInfo.ReferenceType == SheetMetalReliefReferenceType.Middle)
                         {
                             // Middle reference is the only case where a Diagonal relief needs L2;
                             // with other references L2 is ignored even when given.
