@@ -137,8 +137,7 @@ using System.Linq;
                 {
                     partialMonikersFound = true;
                     // One gone face may split into several survivors, so the list can grow; a face
-                    // with no survivors is dropped, which can leave the list empty while still
-                    // returning true.
+                    // with no survivors is dropped, and if no face is left the relief cannot survive.
                     foreach (ObjectId newId in document.GetExplicitSurvivorsOnly(id))
                     {
                         IDefinition newDef = document.GetDefinition(newId);
@@ -150,6 +149,10 @@ using System.Linq;
             // Overwrite reference with new (filtered) references
             if (partialMonikersFound)
             {
+                if (filteredReferences.Count == 0)
+                {
+                    return false;
+                }
                 this.Backup();
                 this.faces = filteredReferences;
             }
