@@ -283,7 +283,7 @@ namespace OblaLio.SheetMetal
                 IOffsetRelationship relationship = OffsetRelationshipHelper.FindNearestThicknessRelationship(nomFace, behavior.Thickness, position);
                 if (relationship == null)
                 {
-                    return creases;
+                    continue;
                 }
 
                 IFace otherFace = ((relationship.FirstFace == nomFace) ? relationship.SecondFace : relationship.FirstFace).ModelerFace;
