@@ -454,7 +454,7 @@ public static class SheetMetalFormHelper
 	{
 		GetFaceLoops(nomFace, out var _, out var outerLoops);
 		List<ITrimmedCurve> list = new List<ITrimmedCurve>();
-		foreach (INominalEdge item in outerLoops.GetFirstMember())
+		foreach (INominalEdge item in outerLoops.TryGetFirstMember(out var outerLoop) ? outerLoop : EmptyArray<INominalEdge>.Default)
 		{
 			list.Add(TrimmedCurve.Create(item.ModelerEdge));
 		}
