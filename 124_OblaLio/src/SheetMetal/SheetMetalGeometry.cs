@@ -753,9 +753,13 @@ namespace OblaLio.SheetMetal
 
             Set<INominalFace> faces1 = new Set<INominalFace>(sheetFace.AdjacentFaces);
             Set<INominalFace> faces2 = new Set<INominalFace>(offsetFace.AdjacentFaces);
-            // The symmetric difference is faces adjacent to only one of the two sheet faces, not
-            // the faces shared between them.
-            Set<INominalFace> facesCross = faces1 ^ faces2;
+            // The shared faces are those adjacent to both sheet faces.
+            Set<INominalFace> facesCross = new Set<INominalFace>();
+            foreach (INominalFace faceT in faces1)
+            {
+                if (faces2.Contains(faceT))
+                    facesCross.Add(faceT);
+            }
 
             if (!facesCross.IsEmpty())
                 result.AddRange(facesCross);
@@ -1004,10 +1008,14 @@ namespace OblaLio.SheetMetal
                     resultData.VNurbsData = surfData.UNurbsData;
                     resultData.uN = surfData.vN;
                     resultData.vN = surfData.uN;
-                    // A square net reuses ctrlPts without transposing it. The reverse loop below
-                    // writes into that same array, so it reads entries it may already have
-                    // overwritten.
-                    resultData.ControlPoints = (surfData.uN == surfData.vN) ? ctrlPts : new ControlPoint[resultData.uN, resultData.vN];
+                    // The control net is transposed into a new array. The reverse loop below
+                    // reads from ctrlPts and writes only into that new array.
+                    resultData.ControlPoints = new ControlPoint[resultData.uN, resultData.vN];
+                    for (i = 0; i < surfData.vN; ++i)
+                    {
+                        for (j = 0; j < surfData.uN; ++j)
+                            resultData.ControlPoints[i, j] = ctrlPts[j, i];
+                    }
 
                     //Make the parameter range of v is valid
                     double parmU = firstLine.ProjectPoint(apex).Param;
@@ -1665,7 +1673,7 @@ namespace OblaLio.SheetMetal
             {
                 return LineIntersection.Parallel;
             }
-            if (Accuracy.CompareWithTolerance(Math.Abs(Vector.Dot((transTangentLine1).Origin - (transTangentLine2).Origin, vector)), accuracy, accuracy, accuracy) == 1)
+            if (Accuracy.CompareWithTolerance(Math.Abs(Vector.Dot((transTangentLine1).Origin - (transTangentLine2).Origin, vector)) / vector.Magnitude, accuracy, accuracy, accuracy) == 1)
             {
                 return LineIntersection.NonCoplanar;
             }
