@@ -441,11 +441,19 @@ namespace OblaLio.SheetMetal
             if (geoms.Length != 2)
                 return TryGetHelper.Failed(out axisA, out angleA, out axisB, out angleB);
 
-            axisA = geoms[0].GetAxis().Axis;
+            var bendAxisA = geoms[0].GetAxis();
+            if (bendAxisA == null)
+                return TryGetHelper.Failed(out axisA, out angleA, out axisB, out angleB);
+
+            axisA = bendAxisA.Axis;
             if (!geoms[0].ComputeBendArcAngle(out angleA))
                 return TryGetHelper.Failed(out axisA, out angleA, out axisB, out angleB);
 
-            axisB = geoms[1].GetAxis().Axis;
+            var bendAxisB = geoms[1].GetAxis();
+            if (bendAxisB == null)
+                return TryGetHelper.Failed(out axisA, out angleA, out axisB, out angleB);
+
+            axisB = bendAxisB.Axis;
             if (!geoms[1].ComputeBendArcAngle(out angleB))
                 return TryGetHelper.Failed(out axisA, out angleA, out axisB, out angleB);
 
