@@ -463,6 +463,10 @@ namespace OblaLio.SheetMetal
 			{
 				return false;
 			}
+			if (!ComparisonHelper.EqualNullableLengths(junctionA.JunctionGap, junctionB.JunctionGap))
+			{
+				return false;
+			}
 			// OverlapProportion is read through the property, so a PartialOverlap with no stored
 			// value compares as 0.5.
 			if (!ComparisonHelper.EqualNullableLengths(junctionA.OverlapProportion, junctionB.OverlapProportion))
