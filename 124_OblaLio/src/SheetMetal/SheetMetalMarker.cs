@@ -85,8 +85,8 @@ namespace OblaLio.SheetMetal
             if (pointDef == null)
                 return null;
 
-            var uCurve = nomFace.ModelerFace.GetUParamCurve(pointDef.Param.U);
-            var vCurve = nomFace.ModelerFace.GetVParamCurve(pointDef.Param.V);
+            var uCurve = nomFace.ModelerFace.GetUParamCurve(pointDef.Param.V);
+            var vCurve = nomFace.ModelerFace.GetVParamCurve(pointDef.Param.U);
 
             // GetCurve<ILine> yields null when an iso-curve is not straight; such a direction is
             // stored as Direction.Zero.
