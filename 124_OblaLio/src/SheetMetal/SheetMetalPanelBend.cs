@@ -525,10 +525,9 @@ namespace OblaLio.SheetMetal
     {
 
         /// <summary>
-        /// One shared instance for each TEnum. It is a mutable, writable list, so SetValue on Empty
-        /// changes it for every user.
+        /// One shared instance for each TEnum. It is read-only, so SetValue on Empty throws.
         /// </summary>
-        public static SheetMetalObjectParameterList<TEnum> Empty = new SheetMetalObjectParameterList<TEnum>();
+        public static SheetMetalObjectParameterList<TEnum> Empty = new SheetMetalObjectParameterList<TEnum>(new Dictionary<TEnum, ISheetMetalObjectParameterValue>(), true);
 
         Dictionary<TEnum, ISheetMetalObjectParameterValue> map;
         private bool readOnly;
@@ -600,8 +599,8 @@ namespace OblaLio.SheetMetal
     {
         public ISheetMetalObjectParameterValue Clone()
         {
-            // Carries no data over. The clone is always a fresh empty instance.
-            return new UnknownSheetMetalObjectParameterValue();
+            // Carries the preserved data over to the clone.
+            return (ISheetMetalObjectParameterValue)MemberwiseClone();
         }
         object System.ICloneable.Clone()
         {
