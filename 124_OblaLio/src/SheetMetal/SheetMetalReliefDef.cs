@@ -63,9 +63,8 @@ namespace OblaLio.SheetMetal
                 return;
             Backup();
             scaling = otherRelief.scaling;
-            // Unlike the copy ctor, this shares the other definition's bend list, so a later
-            // change to one shows in both.
-            bends = otherRelief.bends;
+            // Like the copy ctor, the bend list is copied so that the two definitions do not share it.
+            bends = new List<IMoniker<ISheetMetalBend>>(otherRelief.bends);
             base.CopyContents(other);
         }
         
