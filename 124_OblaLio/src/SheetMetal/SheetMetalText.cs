@@ -34,15 +34,17 @@ namespace OblaLio.SheetMetal
         /// <returns>True if there were SheetMetalText in the document that could not be resolved</returns>
         public static bool TryGetOldFormatTypes(out List<Pair<ISheetMetalTextDef, Dictionary<ObjectId, SheetMetalTextType>>> types)
         {
-            types = oldFormat;
-            oldFormat = null;
-            return types != null;
+            lock (oldFormatLock)
+            {
+                types = oldFormat;
+                oldFormat = null;
+                return types != null;
+            }
         }
 
         internal static void AddTypes(ISheetMetalTextDef def, Dictionary<ObjectId, SheetMetalTextType> types)
         {
-            // AddTypes takes the lock, but TryGetOldFormatTypes reads and clears the field without
-            // it.
+            // AddTypes and TryGetOldFormatTypes both take the lock when using the field.
             lock (oldFormatLock)
             {
                 if (oldFormat == null)
