@@ -309,7 +309,7 @@ namespace OblaLio.SheetMetal
 
 		public OblaLio.Geometry.Box GetBoundingBox(OblaLio.Geometry.Matrix transf)
 		{
-			return ((OblaLio.Geometry.IBounded)Master).GetBoundingBox(transf);
+			return ((OblaLio.Geometry.IBounded)Master).GetBoundingBox(transf * TransformFromMaster);
 		}
 
 		/// <summary>
