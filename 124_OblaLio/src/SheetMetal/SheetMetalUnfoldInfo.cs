@@ -1427,11 +1427,9 @@ namespace OblaLio.SheetMetal
             foreach (INominalBody body in Parent.Bodies)
             {
                 Matrix chainTransform = Matrix.Identity;
-                // This skip runs before anything is added, so bodies that hold a recomputed bend
-                // get no entry in the result at all. Only the other bodies receive a chained
-                // placement.
-                if (bendTransforms.ContainsKey(body))
-                    continue;
+                // A body that holds a recomputed bend gets a chained placement too. As in
+                // GetTransform, a bend body's own bend moves only the bodies after it, so its
+                // chain starts at its previous bend like any other body's.
 
                 // The loop follows the unfold path from body to previous bend until it reaches a
                 // body with no dependency. If the path has a cycle, this loop never ends.
@@ -1452,10 +1450,9 @@ namespace OblaLio.SheetMetal
                     chainTransform = previousTransform * chainTransform;
                 }
 
-                // GetTransform may return null for a body with no stored transform. Calling
-                // Inverse on it then throws, unlike the null-coalescing fallback used for bend
-                // bodies above.
-                Matrix unfoldedTransform = GetTransform(body);
+                // GetTransform may return null for a body with no stored transform. Such a body
+                // is treated as already being in place, as for bend bodies above.
+                Matrix unfoldedTransform = GetTransform(body) ?? Matrix.Identity;
                 // The stored unfolded placement is undone first, and then the chain is applied.
                 // This gives the move from the current flat position to the partially bent one.
                 nomBodyToTransfom.Add(body, chainTransform * unfoldedTransform.Inverse);
