@@ -843,6 +843,8 @@ namespace OblaLio.SheetMetal
                     if (!unfoldDependency.TryGetValue(child, out parent))
                         break;
 
+                    set.Add(child);
+
                     if (set.Contains(parent))
                         return null;
 
