@@ -435,8 +435,8 @@ namespace OblaLio.SheetMetal
             // scale for U
             for (var i = 0; i < uvCurve.VertexArray.Length / 2; i++)
             {
-                uvVertexArray[i] = scale * (uvCurve.VertexArray[i] - originUv.U);
-                uvVertexArray[i + 1] = uvCurve.VertexArray[i + 1] - originUv.V;
+                uvVertexArray[2 * i] = scale * (uvCurve.VertexArray[2 * i] - originUv.U);
+                uvVertexArray[2 * i + 1] = uvCurve.VertexArray[2 * i + 1] - originUv.V;
             }
             uvCurve.VertexArray = uvVertexArray; // modify scaled curve
 
@@ -1604,7 +1604,7 @@ namespace OblaLio.SheetMetal
                     sheet.Dispose();
                 }
 
-                // On failure, both output maps are emptied and their bodies disposed, so the
+                // On failure, all output maps are emptied and their bodies disposed, so the
                 // caller gets nothing partial.
                 if (!succeeded)
                 {
@@ -1616,6 +1616,15 @@ namespace OblaLio.SheetMetal
                         }
                     }
                     foldedSheets.Clear();
+
+                    foreach (var sheets in noteBoxesInFolded.Values)
+                    {
+                        foreach (var sheet in sheets)
+                        {
+                            sheet.Dispose();
+                        }
+                    }
+                    noteBoxesInFolded.Clear();
 
                     foreach (var faceSheets in flatSheets.Values)
                     {
@@ -2396,6 +2405,10 @@ namespace OblaLio.SheetMetal
             uvPoints.Add(new Point3D(extendedEndParam.U, extendedEndParam.V, 0));
 
             var extendedCurve = CreateUvCurve(uvPoints, false, uScale, cyl);
+            if (extendedCurve == null)
+            {
+                return null;
+            }
             var startT = extendedCurve.ProjectPoint(startPoint).Param;
             var endT = extendedCurve.ProjectPoint(endPoint).Param;
             // If the projections come back out of order, the extension is dropped and the plain
