@@ -176,6 +176,10 @@ namespace OblaLio.SheetMetal
                     {
                         // A failed copy leaves this state with no entry at all rather than a
                         // partial list, so lookups for it miss.
+                        foreach (UnfoldedBendStepBody body in refBodies)
+                        {
+                            body.DeleteUnmanagedData(unfoldInfo);
+                        }
                         return;
                     }
                     refBodies.Add(cachedFoldedBend);
@@ -222,6 +226,10 @@ namespace OblaLio.SheetMetal
                         flatRefEdge);
                     if (cachedFoldedBend == null)
                     {
+                        foreach (UnfoldedBendStepBody body in refBodies)
+                        {
+                            body.DeleteUnmanagedData(unfoldInfo);
+                        }
                         return;
                     }
                     refBodies.Add(cachedFoldedBend);
@@ -237,9 +245,9 @@ namespace OblaLio.SheetMetal
 
         public void Clear(ISheetMetalUnfoldInfo unfoldInfo)
         {
-            // Throws if CutBendBody is already null, so Clear must not run twice on the same body
-            // without an update in between.
-            CutBendBody.DeleteUnmanagedData(unfoldInfo);
+            // A null CutBendBody is skipped, so Clear may run twice on the same body without an
+            // update in between.
+            CutBendBody?.DeleteUnmanagedData(unfoldInfo);
             CutBendBody = null;
             foreach (var item in stateBodies.Values)
             {
