@@ -47,7 +47,7 @@ namespace OblaLio
 				// Loading goes through the versioned proxy type, so a change to the saved layout
 				// needs a new proxy type rather than an edit to this one.
 				DeserializationProxy.SetType(
-					info, typeof(SheetMetalObjectWithParametersDef_v1<ExtensibleEnum<TEnum>>));
+					info, typeof(SheetMetalObjectWithParametersDef_v1<TEnum>));
 			}
 
 			internal void SetObjectData(SheetMetalObjectWithParametersDef_v1<TEnum> data)
@@ -96,9 +96,9 @@ namespace OblaLio
 				// Backup runs before the map is swapped so undo can restore the earlier
 				// parameters.
 				this.Backup();
-				// This shares the other definition's dictionary rather than copying it, so later
-				// edits through either definition are seen by both.
-				objectParameterMap = otherObject.objectParameterMap;
+				// This copies the other definition's dictionary rather than sharing it, so later
+				// edits through either definition stay separate.
+				DictionaryHelper.CopyDictionaryOnto(otherObject.objectParameterMap, ref this.objectParameterMap);
 			}
 
 			/// <summary>
