@@ -68,8 +68,16 @@ public class SlotRelationship : CompositeFaceRelationship, ISlotRelationship
     {
         if (NominalBody.TryGetNewFaces(originalBody, copyBody, copyTracker, Faces, out ICollection<INominalFace> newFaces))
         {
-            // The copy takes this relationship's current Origin and Direction. Null is returned
-            // when the faces cannot be mapped onto the copied body.
+            // When both end faces map onto the copied body, the copy is a slot relationship that
+            // keeps the sweep data. Otherwise it takes this relationship's current Origin and
+            // Direction. Null is returned when the faces cannot be mapped onto the copied body.
+            if (GetEndFaces(out INominalFace end1, out INominalFace end2) &&
+                NominalBody.TryGetNewFaces(originalBody, copyBody, copyTracker, new INominalFace[] { end1, end2 }, out ICollection<INominalFace> newEnds) &&
+                newEnds.Count == 2)
+            {
+                return SlotRelationship.Create(toPart, OblaLio.Collections.CollectionHelper.GetFirstMember<INominalFace>(newEnds),
+                    OblaLio.Collections.CollectionHelper.GetLastMember<INominalFace>(newEnds), newFaces, SweepTrajectory, SweepDistance);
+            }
             return CompositeFaceRelationship.Create(copyBody.Parent, newFaces, Origin, Direction);
         }
         return null;
