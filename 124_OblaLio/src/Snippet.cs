@@ -72,7 +72,7 @@ namespace OblaLio
             Point3D pt = point;
             if (parentOcc != null)
             {
-                parent = parentOcc.Master;
+                defParent = parentOcc.Master;
                 pt = parentOcc.TransformFromMaster.Inverse * point;
             }
             ISnippet sn = new SnippetDef(defParent.Definition, defRefNomFace.Moniker, pt).GetEvaluation(defParent.Context);
