@@ -145,6 +145,7 @@ namespace OblaLio
 			// The key is stored before the lookup, so a failed lookup leaves it set to this
 			// document.
 			cachedTableDocumentRuntimeKey = document.RuntimeKey;
+			cachedBodyTable = null;
 			IEvalContext context = DocManager.Instance.GetContext(document);
 			if (context == null)
 			{
