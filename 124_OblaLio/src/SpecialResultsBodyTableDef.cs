@@ -37,6 +37,7 @@ namespace OblaLio
 
             lastId = other.lastId;
             DictionaryHelper.CopyDictionaryOnto<IEvaluation, uint>(other.runTimeBodyTable, ref runTimeBodyTable);
+            runtimeTableInitialized = other.runtimeTableInitialized;
             foreach (var b in other.bodyTable)
             {
                 bodyTable.Add(b.Key, b.Value);
