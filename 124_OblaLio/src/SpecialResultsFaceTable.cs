@@ -120,7 +120,7 @@ namespace OblaLio
 		{
 			eval = null;
 			ISpecialResultsFaceTable table = GetTable(((IDefinition)partDef).Document);
-			if (table == null)
+			if (table == null || ((IDeleteStateProvider)table).IsDeleted)
 			{
 				return false;
 			}
