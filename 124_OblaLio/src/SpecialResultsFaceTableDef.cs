@@ -201,7 +201,7 @@ namespace OblaLio
             base.GetObjectData(info, context);
             Dictionary<IMoniker<IEvaluation>, uint> serializableFaceTable = new Dictionary<IMoniker<IEvaluation>, uint>();
 
-            foreach (var bodyFacePair in this.FaceTable)
+            foreach (var bodyFacePair in this.FaceTable ?? Enumerable.Empty<KeyValuePair<IEvaluation, IDictionary<IEvaluation, uint>>>())
             {
                 foreach (var facePair in bodyFacePair.Value)
                 {
@@ -216,7 +216,8 @@ namespace OblaLio
 
             // Serializing overwrites the stored faceTable field as a side effect. The runtime
             // table is left as it is.
-            this.faceTable = serializableFaceTable;
+            if (this.runTimeFaceTable != null)
+                this.faceTable = serializableFaceTable;
             info.AddValue("faceTable", this.faceTable.ToArray<KeyValuePair<IMoniker<IEvaluation>, uint>>());
             // The type is set to the v1 proxy, which means deserialization goes through
             // SetObjectData with this same array of moniker and id pairs.
@@ -430,15 +431,15 @@ namespace OblaLio
                             }
                         }
                     }
-
-                    // back up the current state of the table before we update it
-                    if (backup)
-                        this.Backup();
-                    // update the table
-                    runTimeFaceTable.Clear();
-                    foreach (var entry in tempTable)
-                        this.runTimeFaceTable.Add(entry.Key, entry.Value);
                 }
+
+                // back up the current state of the table before we update it
+                if (backup)
+                    this.Backup();
+                // update the table
+                runTimeFaceTable.Clear();
+                foreach (var entry in tempTable)
+                    this.runTimeFaceTable.Add(entry.Key, entry.Value);
             }
             return true;
         }
