@@ -69,14 +69,14 @@ namespace OblaLio
 
 
 		/// <summary>
-		/// The master's box is computed with transf in master space first, and only then moved by
-		/// TransformFromMaster.
+		/// The master's box is computed with TransformFromMaster applied first, and transf applied
+		/// after it.
 		/// </summary>
 		public Box GetBoundingBox(Matrix transf)
 		{
-			Matrix totalTransf = TransformFromMaster;
-			Box box = Master.GetBoundingBox(transf);
-			return totalTransf * box;
+			Matrix totalTransf = transf * TransformFromMaster;
+			Box box = Master.GetBoundingBox(totalTransf);
+			return box;
 		}
 
 		public void TryResetCaches()
