@@ -37,7 +37,7 @@ namespace OblaLio
             {
                 // Side effect of a read: a lookup on a two-faced edge removes its record, so even
                 // GetChamferInfo can change the part.
-                RemoveChamferInfo(nomEdge.Parent.Parent, nomEdge);
+                RemoveChamferInfo(Occurrence.GetMaster<IPart>(nomBody.Parent), Occurrence.GetMaster<INominalEdge>(nomEdge));
                 return null;
             }
 
@@ -52,11 +52,10 @@ namespace OblaLio
 
             if (create)
             {
-                // The new record is stored under the edge as passed, while lookups use its master,
-                // so the stored key and the looked-up key match only when the edge is its own
-                // master.
-                ISurfaceChamferInfo info = SurfaceChamferInfo.Create(part, nomEdge);
-                part.EdgeAttributes.Add(nomEdge, info);
+                // The new record is stored under the master edge, the same key that lookups use.
+                INominalEdge masterEdge = Occurrence.GetMaster<INominalEdge>(nomEdge);
+                ISurfaceChamferInfo info = SurfaceChamferInfo.Create(part, masterEdge);
+                part.EdgeAttributes.Add(masterEdge, info);
                 return info;
             }
             return null;
