@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using OblaLio.Serialization;
 
 namespace OblaLio
@@ -10,7 +11,8 @@ namespace OblaLio
     public class ToleranceValue : IToleranceValue
     {
         /// <summary>
-        /// Every field is readonly, so instances are immutable. The clone constructor is the way to
+        /// Every field except valid is readonly, and valid is set only on construction or
+        /// deserialization, so instances are immutable. The clone constructor is the way to
         /// derive a changed copy.
         /// </summary>
         private readonly double value;
@@ -28,11 +30,17 @@ namespace OblaLio
         private readonly double? unitValue;
         private readonly bool circularUnitArea;
         /// <summary>
-        /// valid is not serialized, so on deserialization it falls back to the type default of
-        /// false rather than the initializer's true.
+        /// valid is not serialized, so on deserialization it is set to true before the
+        /// serialized fields are restored.
         /// </summary>
         [NonSerialized]
-        private readonly bool valid = true;
+        private bool valid = true;
+
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            valid = true;
+        }
 
         /// <summary>
         /// Initializes a new Tolerance value instance.
