@@ -165,6 +165,7 @@ namespace OblaLio {
             secondReferenceMoniker = data.secondReferenceMoniker;
             firstSegmentLength = data.firstSegmentLength;
             secondSegmentLength = data.secondSegmentLength;
+            secondToLastSegmentLength = data.secondToLastSegmentLength;
             lastSegmentLength = data.lastSegmentLength;
             firstSegmentExtremePoint = data.firstSegmentExtremePoint;
             lastSegmentExtremePoint = data.lastSegmentExtremePoint;
@@ -408,9 +409,9 @@ namespace OblaLio {
             var obj = eval as ITracelineHandle;
             if (obj is null)
                 return false;
-            // Matches any handle whose parent traceline has this moniker, whatever its handle
-            // type.
-            return obj.Parent.Moniker == tracelineMoniker;
+            // Matches a handle whose parent traceline has this moniker and whose handle type
+            // is the same.
+            return obj.Parent.Moniker == tracelineMoniker && obj.Type == type;
         }
 
         public sealed override bool IsDirectlyResolvable(IDocument doc, IDefinition def) {
