@@ -793,6 +793,10 @@ namespace OblaLio
 
             var extremePoints = new List<Point3D>(firstPoints);
             extremePoints.AddRange(secondPoints);
+            if (firstPoints.Count < 2 || secondPoints.Count < 2)
+            {
+                return segments;
+            }
 
             Point3D firstPoint, secondPoint;
             List<Point3D> firstSegment, secondSegment;
