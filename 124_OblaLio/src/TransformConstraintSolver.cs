@@ -95,9 +95,9 @@ namespace OblaLio
             {
                 double perpendicularDot = Vector.Dot(first.Perpendicular.F, second.Perpendicular.F);
                 double parallelDot = Vector.Dot(first.Parallel.F, second.Parallel.F);
-                // Both dot products are summed, so the choice depends on the moments as well as
-                // the directions.
-                double sign = perpendicularDot + parallelDot < Accuracy.DoubleAccuracy ? 1 : -1;
+                // The choice depends on the directions only. The moments follow the direction's
+                // sign, so they are matched with the same sign.
+                double sign = parallelDot < Accuracy.DoubleAccuracy ? 1 : -1;
                 CreateEqualFVectorConstraints(constraints, first.Perpendicular, second.Perpendicular, sign);
                 CreateEqualFVectorConstraints(constraints, first.Parallel, second.Parallel, sign);
                 return;
