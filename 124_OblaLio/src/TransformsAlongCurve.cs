@@ -159,8 +159,12 @@ namespace OblaLio
 
         public void RecordUpdateState(IEvalContext context, IUpdateState state)
         {
-            // Each face moniker is resolved here without a null check, unlike in GetFaces.
-            foreach (IMoniker<INominalFace> moniker in FaceMonikers) state.AddState(moniker.Resolve(context).UpdateState);
+            // Face monikers that no longer resolve are skipped, as in GetFaces.
+            foreach (IMoniker<INominalFace> moniker in FaceMonikers)
+            {
+                INominalFace face = moniker.Resolve(context);
+                if (face != null) state.AddState(face.UpdateState);
+            }
             DerivedCompositeCurve.RecordUpdateState(context, state);
         }
     }
@@ -245,7 +249,11 @@ namespace OblaLio
 
         public void RecordUpdateState(IEvalContext context, IUpdateState state)
         {
-            foreach (IMoniker<ISegment> moniker in segmentMonikers) state.AddState(moniker.Resolve(context).UpdateState);
+            foreach (IMoniker<ISegment> moniker in segmentMonikers)
+            {
+                ISegment segment = moniker.Resolve(context);
+                if (segment != null) state.AddState(segment.UpdateState);
+            }
         }
     }
 
