@@ -385,15 +385,14 @@ namespace OblaLio
                 //get the other face at the conjunction point connected with trailing face                        
                 Modeler.IFin partner = cond1.Next;
                 Modeler.IFace neightbor = null;
-                // The loop runs at most once: it either moves past the trailing face or stops at
-                // the first other face found.
+                // The loop moves past the trailing face and stops at the first other face found.
                 while (partner != cond1)
                 {
                     neightbor = FinHelper.GetPartner(partner).Face;
                     if (neightbor == cond2.Face)
                     {
                         partner = partner.Next;
-                        break;
+                        continue;
                     }
                     else
                     {
@@ -1152,6 +1151,7 @@ namespace OblaLio
             
             double firstRadius = foundFaces[roundFaces[0]];
             double secondRadius = foundFaces[roundFaces[1]];
+            radius = firstRadius;
             // Two radii within 0.05 are merged, preferring a constant fillet's radius; otherwise
             // the first face's radius stays.
             if (Geometry.Accuracy.WithinTolerance(firstRadius, secondRadius, 5.0E-02))
@@ -1323,8 +1323,9 @@ namespace OblaLio
             }
             if (create)
             {
-                IVariableFilletInfo varInfo = VariableFilletInfo.Create(part, nomFace);
-                part.FaceAttributes.Add(Occurrence.GetMaster<INominalFace>(nomFace), varInfo);
+                INominalFace masterFace = Occurrence.GetMaster<INominalFace>(nomFace);
+                IVariableFilletInfo varInfo = VariableFilletInfo.Create(part, masterFace);
+                part.FaceAttributes.Add(masterFace, varInfo);
                 return varInfo;
             }
             return null;
