@@ -80,14 +80,14 @@ namespace OblaLio
 		}
 
 		/// <summary>
-		/// This compares references, not coordinates. Two segments built separately from the same
-		/// points compare unequal. Shallow clones share the field and so compare equal.
+		/// This compares end points, not references. Two segments built separately from the same
+		/// points compare equal. Shallow clones share the field and so compare equal.
 		/// </summary>
 		protected override bool EqualData(IDerivedGeometry other)
 		{
 			if (other is FreeLineSegment freeLineSegment)
 			{
-				return (object)lineSegment == (object)freeLineSegment.lineSegment;
+				return lineSegment.StartPoint.Equals(freeLineSegment.lineSegment.StartPoint) && lineSegment.EndPoint.Equals(freeLineSegment.lineSegment.EndPoint);
 			}
 			return false;
 		}
@@ -103,7 +103,7 @@ namespace OblaLio
 
 		ITrimmedCurve IDerivedTrimmedCurveGeometry.GetDerivedGeometry(IEvalContext context, bool forcePaperSpace)
 		{
-			return TrimmedCurve.Create(lineSegment.Curve);
+			return (ITrimmedCurve)lineSegment;
 		}
 
 		public bool TryGetExtremePoint(IEvalContext context, bool forcePaperSpace, Direction dir1, Direction dir2, Direction dir3, out Point3D extremePoint)
@@ -143,7 +143,7 @@ namespace OblaLio
 
 		/// <summary>
 		/// The copy is rebuilt from the end points, so it is a new segment object. Because
-		/// EqualData compares references, the copy compares unequal to the source.
+		/// EqualData compares end points, the copy compares equal to the source.
 		/// </summary>
 		public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedGeometry copy)
 		{
