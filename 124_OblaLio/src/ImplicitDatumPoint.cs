@@ -395,9 +395,8 @@ namespace OblaLio
 
         bool IGeometric.IsGeometry<TGeometry>()
         {
-            // Only an exact type match counts; a base type or interface of PointGeometryCurve
-            // gives false, unlike the cast in GetGeometry.
-            return typeof(TGeometry) == typeof(PointGeometryCurve);
+            // Any type that can hold a PointGeometryCurve counts, like the cast in GetGeometry.
+            return typeof(TGeometry).IsAssignableFrom(typeof(PointGeometryCurve));
         }
     }
 }
