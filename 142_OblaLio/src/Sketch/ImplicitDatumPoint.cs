@@ -255,11 +255,11 @@ namespace OblaLio.Sketch
 		}
 
 		/// <summary>
-		/// Only the exact type PointGeometryCurve matches; base types and interfaces return false.
+		/// Any type that can hold a PointGeometryCurve matches, like the cast in GetGeometry.
 		/// </summary>
 		bool IGeometric.IsGeometry<TGeometry>()
 		{
-			return typeof(TGeometry) == typeof(PointGeometryCurve);
+			return typeof(TGeometry).IsAssignableFrom(typeof(PointGeometryCurve));
 		}
 	}
 }
