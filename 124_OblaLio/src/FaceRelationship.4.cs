@@ -99,10 +99,10 @@ namespace OblaLio
                 // evaluations, not as an exception.
                 return new ModificationResult(false,Properties.Resources.UserTermination,EmptyCollection<IEvaluation>.Default);
             }
-            if (options.MaintainOffsetRelationships)
+            if (options.MaintainOffsetRelationships || options.MaintainMirrorRelationships)
             {
-                // The offset expansion can add faces, so the moving set built next has to come
-                // from the expanded collection.
+                // The offset or mirror expansion can add faces, so the moving set built next has to
+                // come from the expanded collection.
                 nomFaceGeometries = FaceRelationship.GetTotalFaceGeometries(nomBody,nomFaceGeometries,options);
             }
             // Faces that move are excluded from the fillet scan below; a fillet that moves itself
