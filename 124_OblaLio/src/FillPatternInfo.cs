@@ -123,11 +123,13 @@ namespace OblaLio
 
         /// <summary>
         /// Registers the direction object's update state so the pattern is re-evaluated when that
-        /// object changes; the moniker must resolve in the context.
+        /// object changes; a direction object that no longer resolves is skipped, as in
+        /// FillPatternGenerator.TryGetImprintAndBoundaryEdges.
         /// </summary>
         public void RecordUpdateState(IEvalContext context, IUpdateState state)
         {
-            state.AddState(dirMoniker.Resolve(context).UpdateState);
+            IEvaluation dirEval = dirMoniker.Resolve(context);
+            if (dirEval != null) state.AddState(dirEval.UpdateState);
         }
 
         /// <summary>
