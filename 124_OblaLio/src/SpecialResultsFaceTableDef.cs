@@ -80,6 +80,7 @@ namespace OblaLio
                 foreach(KeyValuePair<IEvaluation, IDictionary<IEvaluation, uint>> kvp in other.runTimeFaceTable)
                     runTimeFaceTable.Add(kvp.Key, kvp.Value);
             }
+            runtimeTableInitialized = other.runtimeTableInitialized;
 
             foreach(KeyValuePair<IMoniker<IEvaluation>, uint> kvp in other.faceTable)
                 this.faceTable.Add(kvp.Key, kvp.Value);
