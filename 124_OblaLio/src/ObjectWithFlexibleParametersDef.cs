@@ -154,7 +154,7 @@ namespace OblaLio
 
             info.AddValue("objectParameterMap", objectParameterMap.ToArray<KeyValuePair<ExtensibleEnum<TEnum>, IFlexibleParameterValue>>());
             // The stored type is the v1 data class, which SetObjectData reads back.
-            DeserializationProxy.SetType(info, typeof(ObjectWithFlexibleParametersDef_v1<ExtensibleEnum<TEnum>>));
+            DeserializationProxy.SetType(info, typeof(ObjectWithFlexibleParametersDef_v1<TEnum>));
         }
 
         internal void SetObjectData(ObjectWithFlexibleParametersDef_v1<TEnum> data)
