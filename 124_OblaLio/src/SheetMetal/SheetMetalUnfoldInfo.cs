@@ -1432,9 +1432,15 @@ namespace OblaLio.SheetMetal
                 // chain starts at its previous bend like any other body's.
 
                 // The loop follows the unfold path from body to previous bend until it reaches a
-                // body with no dependency. If the path has a cycle, this loop never ends.
+                // body with no dependency. A path with a cycle fails the whole computation.
+                Set<INominalBody> visited = new Set<INominalBody>() { body };
                 for (INominalBody previousBend = GetUnfoldPath(body).PreviousBend; previousBend != null; previousBend = GetUnfoldPath(previousBend).PreviousBend)
                 {
+                    if (!visited.Add(previousBend))
+                    {
+                        nomBodyToTransfom.Clear();
+                        return false;
+                    }
                     Matrix previousTransform;
                     // A transform computed in this call takes priority over the stored one, so the
                     // chain reflects the new partial amounts. A link that has neither fails the
