@@ -70,7 +70,7 @@ namespace OblaLio.SheetMetal
         #endregion
 
         #region Serialization
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("type", type);
