@@ -464,7 +464,7 @@ namespace OblaLio.SheetMetal {
 		protected internal SheetMetalTabDef(IDeserializationProxy proxy) : base(proxy) {
 		}
 
-		public void GetObjectData(SerializationInfo info, StreamingContext context) {
+		public override void GetObjectData(SerializationInfo info, StreamingContext context) {
 			base.GetObjectData(info, context);
 			info.AddValue("type", type);
 			info.AddValue("overlap", overlap);
