@@ -307,7 +307,7 @@ namespace OblaLio.SheetMetal
 		/// Writes the fields under the names read back by SheetMetalMiterDef_v1. Changing a key or
 		/// the proxy type breaks loading of saved documents.
 		/// </summary>
-		public new void GetObjectData(SerializationInfo info, StreamingContext context)
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 
