@@ -397,7 +397,7 @@ namespace OblaLio.SheetMetal
         /// <summary>
         /// Not intended to be used directly from your code.
         /// </summary>
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("type", this.type);
