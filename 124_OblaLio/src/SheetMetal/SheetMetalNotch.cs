@@ -311,7 +311,7 @@ namespace OblaLio.SheetMetal
 		/// The key names and the SheetMetalNotchDef_v1 proxy type must match what SetObjectData
 		/// reads back.
 		/// </summary>
-		public new void GetObjectData(SerializationInfo info, StreamingContext context)
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
 			base.GetObjectData(info, context);
 
