@@ -114,7 +114,7 @@ namespace OblaLio.SheetMetal
 
         }
 
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("scaling", scaling);
