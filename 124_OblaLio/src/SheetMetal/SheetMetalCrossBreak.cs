@@ -34,8 +34,8 @@ namespace OblaLio.SheetMetal
                 // The U and V iso-curves through the evaluated point give the two in-face
                 // directions stored in the definition, so the face must be straight in both
                 // directions there.
-                var utr = ((IHasSurface)face).GetUParamCurve(fval.Param.U);
-                var vtr = ((IHasSurface)face).GetVParamCurve(fval.Param.V);
+                var utr = ((IHasSurface)face).GetUParamCurve(fval.Param.V);
+                var vtr = ((IHasSurface)face).GetVParamCurve(fval.Param.U);
                 var uline = utr.GetCurve<ILine>();
                 var vline = vtr.GetCurve<ILine>();
 
@@ -196,8 +196,8 @@ namespace OblaLio.SheetMetal
 
                     // As in Create, both iso-curves through the projected point must be lines, or
                     // no copy is made.
-                    var utr = modelerFace.GetUParamCurve(sfRessult.Param.U);
-                    var vtr = modelerFace.GetVParamCurve(sfRessult.Param.V);
+                    var utr = modelerFace.GetUParamCurve(sfRessult.Param.V);
+                    var vtr = modelerFace.GetVParamCurve(sfRessult.Param.U);
                     var uline = utr.GetCurve<ILine>();
                     var vline = vtr.GetCurve<ILine>();
 
