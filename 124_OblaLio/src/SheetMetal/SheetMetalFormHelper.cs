@@ -943,8 +943,8 @@ public static class SheetMetalFormHelper
 		}
 		Point3D center = empty.Center;
 		ISurfaceEvaluation surfaceEvaluation = surface.ProjectPoint(center);
-		ITrimmedCurve uParamCurve = surface.GetUParamCurve(surfaceEvaluation.Param.U);
-		ITrimmedCurve vParamCurve = surface.GetVParamCurve(surfaceEvaluation.Param.V);
+		ITrimmedCurve uParamCurve = surface.GetUParamCurve(surfaceEvaluation.Param.V);
+		ITrimmedCurve vParamCurve = surface.GetVParamCurve(surfaceEvaluation.Param.U);
 		Direction tangent = uParamCurve.ProjectPoint(surfaceEvaluation.Point).Tangent;
 		Direction vTangent = vParamCurve.ProjectPoint(surfaceEvaluation.Point).Tangent;
 		// On curved faces the frame follows the surface's u and v directions at the point nearest
