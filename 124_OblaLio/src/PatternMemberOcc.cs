@@ -118,9 +118,9 @@ namespace OblaLio
 
         Box IBounded.GetBoundingBox(Matrix transform)
         {
-            // The master's box is computed with the given transform as passed. This occurrence's
-            // instance adds nothing to it here.
-            return ((IBounded) this.Master).GetBoundingBox(transform);
+            // The master's box is computed through this occurrence's transform from the master,
+            // then the given transform.
+            return ((IBounded) this.Master).GetBoundingBox(transform * this.TransformFromMaster);
         }
 
         public Matrix Transform
