@@ -67,11 +67,11 @@ namespace OblaLio.Commands {
             return new EvaluationPatternMemberOcc((ITransformInstance)instance, this);
         }
         /// <summary>
-        /// Delegates to Master using only the caller's transform; this occurrence's instance
-        /// transform is not added here.
+        /// Delegates to Master through this occurrence's transform from the master, then the
+        /// caller's transform.
         /// </summary>
         Box IBounded.GetBoundingBox(Matrix transform) {
-            return ((IBounded)Master).GetBoundingBox(transform);
+            return ((IBounded)Master).GetBoundingBox(transform * TransformFromMaster);
         }
     }
 }
