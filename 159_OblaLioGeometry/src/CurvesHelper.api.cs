@@ -55,7 +55,7 @@ namespace OblaLio.Geometry
         Vector offset = line2.Origin - line1.Origin;
         // A nonzero offset along the shared normal means the lines are skew. In that case both
         // parameters describe the closest point on line1.
-        if (!Accuracy.LengthIsZero(Vector.Dot(offset, normal)))
+        if (!Accuracy.LengthIsZero(Vector.Dot(offset, normal.Direction)))
         {
           Point3D pointOnTrack = CurvesHelper.GetPointOnTrack(line1, line2);
           par1 = line1.ProjectPoint(pointOnTrack).Param;
