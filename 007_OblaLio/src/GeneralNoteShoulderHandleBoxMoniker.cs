@@ -69,8 +69,9 @@ namespace OblaLio
             IGeneralNoteShoulderHandleBox box = eval as IGeneralNoteShoulderHandleBox;
             if (box is null)
                 return false;
-            // Compares the note moniker by reference, as NoteHandleBoxMoniker does.
-            return box.PositionSide == this.side && box.Parent.Moniker == this.annotationMoniker;
+            // Compares the note moniker by value, as NoteHandleBoxMoniker does, so an equal but
+            // separate note moniker matches.
+            return box.PositionSide == this.side && object.Equals(box.Parent.Moniker, this.annotationMoniker);
         }
 
         public override bool IsDirectlyResolvable(IDocument doc, IDefinition def)
