@@ -167,7 +167,7 @@ using System.Linq;
         /// Written data is read back through SheetMetalCornerReliefDef_v1, so a new field needs
         /// matching changes there and in SetObjectData.
         /// </summary>
-        public void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue(nameof(this.type), this.type);
