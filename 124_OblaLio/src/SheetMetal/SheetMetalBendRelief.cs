@@ -494,7 +494,7 @@ namespace OblaLio.SheetMetal
         }
 
 
-        public new void GetObjectData(SerializationInfo info, StreamingContext context)
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
             info.AddValue("type", type);
