@@ -142,7 +142,7 @@ namespace OblaLio.Tests.Document
         /// What the program's start does before a window opens (ModelerStarter.StartModeler with Acis, then
         /// UndoRedoCommandsHelper.InitializeUndo), once in the test process; the modeler is looked for in the program's folder.
         /// </summary>
-        private static void StartModelerAndUndo()
+        internal static void StartModelerAndUndo()
         {
             if (DefaultModeler.Modeler != null)
             {

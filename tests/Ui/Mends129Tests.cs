@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using OblaLio.Geometry;
 using OblaLio.Modeler;
 using OblaLio.UserInterface;
@@ -68,7 +67,7 @@ namespace OblaLio.Tests.Ui
         public void UndoOfAMeshsNewMaterialBringsBackTheOldOne()
         {
             var session = Session.Current;
-            StartModelerAndUndo();
+            OblaLio.Tests.Document.SessionUndoTests.StartModelerAndUndo();
             IDesign design = null;
             TemporaryDocumentHolder holder = null;
             Assert.True(session.ExecuteCommand("New Design", delegate
@@ -126,22 +125,6 @@ namespace OblaLio.Tests.Ui
             mesh = Fake.Of<IMesh>((m, args) => m.Name == "get_Moniker" ? self : null);
             moniker = self;
             return mesh;
-        }
-
-        /// <summary>
-        /// What the program's start does before a window opens (ModelerStarter.StartModeler with Acis, then
-        /// UndoRedoCommandsHelper.InitializeUndo), once in the test process, as SessionUndoTests does.
-        /// </summary>
-        private static void StartModelerAndUndo()
-        {
-            if (DefaultModeler.Modeler != null)
-            {
-                return;
-            }
-            Assert.True(Session.Current.StartAcis(Path.GetDirectoryName(typeof(Session).Assembly.Location)));
-            (DefaultModeler.Modeler as MixedModeler)?.InitializeUndo();
-            UndoManagerBase.Instance.DocumentLevelUndoRedo = true;
-            UndoManagerBase.Instance.Initialize(UserSettings.Default.MaxUndoSteps);
         }
     }
 }
