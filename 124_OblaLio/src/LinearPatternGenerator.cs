@@ -56,6 +56,7 @@ namespace OblaLio
             int indexX;
             int indexY;
             this.GetIndices(indexInGenerator, out indexX, out indexY);
+            // Translation only: a copy's offset is its grid position times the steps.
             return Matrix.CreateTranslation((double)indexX * this.stepX + (double)indexY * this.stepY);
         }
 
@@ -352,11 +353,7 @@ namespace OblaLio
                     int memberIndexInGenerator;
                     if (!this.generator.TryGetIndexFromMemberIndexInPattern(memberIndexInPattern, out memberIndexInGenerator))
                         throw new ArgumentOutOfRangeException();
-                    int indexX;
-                    int indexY;
-                    this.generator.GetIndices(memberIndexInGenerator, out indexX, out indexY);
-                    // Translation only: a copy's offset is its grid position times the steps.
-                    return Matrix.CreateTranslation((double)indexX * this.generator.StepX + (double)indexY * this.generator.StepY);
+                    return this.generator.GetTransformInGenerator(memberIndexInGenerator);
                 }
                 set
                 {
