@@ -754,12 +754,7 @@ namespace OblaLio.SheetMetal
             Set<INominalFace> faces1 = new Set<INominalFace>(sheetFace.AdjacentFaces);
             Set<INominalFace> faces2 = new Set<INominalFace>(offsetFace.AdjacentFaces);
             // The shared faces are those adjacent to both sheet faces.
-            Set<INominalFace> facesCross = new Set<INominalFace>();
-            foreach (INominalFace faceT in faces1)
-            {
-                if (faces2.Contains(faceT))
-                    facesCross.Add(faceT);
-            }
+            Set<INominalFace> facesCross = faces1 ^ faces2;
 
             if (!facesCross.IsEmpty())
                 result.AddRange(facesCross);
