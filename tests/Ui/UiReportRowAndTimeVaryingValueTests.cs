@@ -15,13 +15,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 18 that a run can show: the row the UI report writes for a ribbon group
+    /// The row the UI report writes for a ribbon group
     /// (UIReportHelper.WriteUICommandTableRow) and the value a time-varying condition's file import
     /// reads from a cell (TimeVaryingBcDataHelper.IsValidValue). Both classes are internal, so they
     /// are reached by name.
     /// </summary>
     [Collection("Session")]
-    public class Mends18Tests
+    public class UiReportRowAndTimeVaryingValueTests
     {
         [Fact]
         public void AGroupNameWithABraceIsWrittenIntoTheReport()

@@ -7,7 +7,7 @@ namespace OblaLio.Tests.Ui
     /// <summary>
     /// Re-import ids stored the way ImportFilePersistenceData.SaveToStream lays them out, read back by LoadFromStream.
     /// </summary>
-    public class Mends2Tests
+    public class ImportFilePersistenceTests
     {
         [Fact]
         public void StoredIdsLoadWhenTheComponentMapIsEmpty()

@@ -6,10 +6,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 7 checked through the program's own code. The formula editor's model (144 FormulaWrapper) is
+    /// Text typed into the formula editor, checked through the program's own code. The formula editor's model (144 FormulaWrapper) is
     /// internal to the main assembly, so it is reached by name.
     /// </summary>
-    public class Mends7Tests
+    public class FormulaEditorTextTests
     {
         [Fact]
         public void TextTypedInsideAFieldsRenderedValueLandsRightAfterTheField()

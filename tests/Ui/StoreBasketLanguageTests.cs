@@ -7,10 +7,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 10 that a run can show. The store basket lookup (144 MainForm.GetBOMUrl) and the language the
+    /// The store basket a user is sent to and its language. The store basket lookup (144 MainForm.GetBOMUrl) and the language the
     /// main window keeps from the store locale are private to the main window, so they are reached by name.
     /// </summary>
-    public class Mends10Tests
+    public class StoreBasketLanguageTests
     {
         [Fact]
         public void ABelgianUserGetsTheBasketOfTheStoreInTheirLanguage()

@@ -6,10 +6,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 8 that a run can show: a journal line's trailing comment is stripped by
+    /// A journal line's trailing comment is stripped by
     /// JournalRunner.StripCommentIfNotInQuotes (internal to the main assembly, so it is reached by name).
     /// </summary>
-    public class Mends8Tests
+    public class JournalCommentStripTests
     {
         static string StripComment(string line)
         {

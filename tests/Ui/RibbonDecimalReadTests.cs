@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 14 that a run can show. The ribbon reader the program uses (OblaLio.Ribbon.V23) reads a spin
+    /// Ribbon decimals read under a comma-decimal culture. The ribbon reader the program uses (OblaLio.Ribbon.V23) reads a spin
     /// box's minimumValue, maximumValue and increment through ItemXml.ReadDoubleAttribute, a protected helper reached
     /// by name.
     /// </summary>
-    public class Mends14Tests
+    public class RibbonDecimalReadTests
     {
         [Fact]
         public void ARibbonDecimalIsReadWithADotUnderACommaDecimalCulture()

@@ -10,10 +10,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 13 that a run can show. The ribbon manager (144 Ribbon/RibbonManager) is internal to the main
+    /// A saved ribbon read back by the ribbon manager. The ribbon manager (144 Ribbon/RibbonManager) is internal to the main
     /// assembly, so it is reached by name and given the ribbon control that the main window would give it.
     /// </summary>
-    public class Mends13Tests
+    public class RibbonManagerReadTests
     {
         [Fact]
         public void ARibbonThatStartsFromScratchReadsItsTabsBack()

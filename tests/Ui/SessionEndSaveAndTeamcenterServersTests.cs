@@ -10,12 +10,12 @@ using TcServer = MELMEDEX.CAD.Teamcenter.Configuration.Server;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 9 that a run can show: the path the main window saves each modified document under when the
+    /// The path the main window saves each modified document under when the
     /// user's session ends (MainForm.GetSaveFileName, private, reached by name), and the server list the Teamcenter
     /// login is given when a configuration has no servers.
     /// </summary>
     [Collection("Session")]
-    public class Mends9Tests
+    public class SessionEndSaveAndTeamcenterServersTests
     {
         [Fact]
         public void TwoDocumentsSavedAsTheSessionEndsGetTwoPaths()

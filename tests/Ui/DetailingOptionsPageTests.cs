@@ -6,10 +6,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 5 of issue 76: the detailing options page's length setter (DetailingOptionsControl, internal to
+    /// The detailing options page's length setter (DetailingOptionsControl, internal to
     /// the main assembly, reached by name).
     /// </summary>
-    public class Mends5Tests
+    public class DetailingOptionsPageTests
     {
         [Fact]
         public void ANegativeDimensionTextOffsetIsWrittenToTheDetailSettings()

@@ -8,11 +8,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 17 that a run can show. The STL and TGF options pages (144 StlFileOptionsControl,
+    /// What the STL and TGF options pages save, and a solver-state change in the parameter sweep manager. The STL and TGF options pages (144 StlFileOptionsControl,
     /// TGFFileOptionsControl) are internal to the main assembly, so they and their text boxes are reached by name, as
     /// is the solver-state handler of the parameter sweep manager (144 SrParameterSweepManager).
     /// </summary>
-    public class Mends17Tests
+    public class StlTgfPagesAndSweepManagerTests
     {
         [Fact]
         public void AnAngleTypedOnTheStlPageIsSavedInDegrees()

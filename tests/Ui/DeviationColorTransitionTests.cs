@@ -8,13 +8,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 20 that a run can show: the deviation colour transition that a replay or an undo sets on the
+    /// The deviation colour transition that a replay or an undo sets on the
     /// shared analysis options panel (AnalysisToolsOptionsPanel.OnDeviationColorTransitionChanged, as
-    /// DeviationColorTransitionCommand.Apply calls it). The other mends of the group need a graphics window, a tool
-    /// in it or modeler faces, which a run here does not have.
+    /// DeviationColorTransitionCommand.Apply calls it).
     /// </summary>
     [Collection("Session")]
-    public class Mends20Tests
+    public class DeviationColorTransitionTests
     {
         [Fact]
         public void ATransitionSetFromOutsideTheSliderRunsNoSecondTransitionCommand()

@@ -8,10 +8,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 1 that a run can show. The AMF options page (144 AmfFileOptionsControl) is internal to the
+    /// The import choice the AMF options page saves. The AMF options page (144 AmfFileOptionsControl) is internal to the
     /// main assembly, so it is reached by name.
     /// </summary>
-    public class Mends1Tests
+    public class AmfOptionsPageTests
     {
         [Fact]
         public void TheAmfPageSavesTheConnectedImportChoiceAsAConnectedMesh()
