@@ -8,10 +8,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 25 that a run can show: what the fill tool's options panel (144 FillToolOptionsPanel, internal
+    /// What the fill tool's options panel (144 FillToolOptionsPanel, internal
     /// to the main assembly, reached by name) tells its deviation listeners when a manual deviation is typed.
     /// </summary>
-    public class Mends25Tests
+    public class FillToolDeviationTests
     {
         [Fact]
         public void AListenerToATypedDeviationSeesTheManualMode()

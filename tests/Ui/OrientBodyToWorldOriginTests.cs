@@ -8,11 +8,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 28 that a run can show: the world origin plane that a face or edge click of the orient body
+    /// The world origin plane that a face or edge click of the orient body
     /// tool snaps the body to (144 OrientBodyToWorldOriginToolHandler, internal, reached by name), which must be the
     /// plane the preview shows.
     /// </summary>
-    public class Mends28Tests
+    public class OrientBodyToWorldOriginTests
     {
         [Fact]
         public void TheFirstClickSnapsToThePlaneThePreviewShows()

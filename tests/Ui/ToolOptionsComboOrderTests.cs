@@ -10,10 +10,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 34 that a run can show: the display strings a tool options combo is given
+    /// The display strings a tool options combo is given
     /// (ToolOptionsComboBoxViewModel). The class is internal, so it is reached by name.
     /// </summary>
-    public class Mends34Tests
+    public class ToolOptionsComboOrderTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -4,10 +4,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 32 that a run can show: the value info behind the special-results callouts
+    /// The value info behind the special-results callouts
     /// (SpecialResultsValueInfoBase), which accepts finite numbers and orders values as numbers.
     /// </summary>
-    public class Mends32Tests
+    public class SpecialResultsValueInfoTests
     {
         [Fact]
         public void ASpecialResultsValueIsValidWhenItIsANumberAndComparesByOrder()

@@ -8,12 +8,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 31 that a run can show: the skin surface tool's empty state, which the tool
+    /// The skin surface tool's empty state, which the tool
     /// restores when it is turned on (SkinSurfaceHandlerState), and the sizes a round form of the
     /// create-form tool offers (SmtFormShapeCircle). The classes are internal, so they are reached
     /// by name.
     /// </summary>
-    public class Mends31Tests
+    public class SkinSurfaceStateAndRoundFormTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -8,11 +8,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 23 that a run can show: the create-form tool's cross checks between two sizes of a form
+    /// The create-form tool's cross checks between two sizes of a form
     /// (144 SmtCountersinkFormGroup and SmtCenterBossFormGroup, internal, reached by name), where the second size
     /// must be strictly larger than the first.
     /// </summary>
-    public class Mends23Tests
+    public class FormSizeCrossCheckTests
     {
         [Theory]
         [InlineData("OblaLio.UserInterface.SmtCountersinkFormGroup", SheetMetalFormParameterType.HoleDiameter, SheetMetalFormParameterType.BottomDiameter)]

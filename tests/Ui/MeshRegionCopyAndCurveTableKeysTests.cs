@@ -11,11 +11,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 27 that a run can show: the copy the fix-holes tool keeps of a flagged mesh region for undo
+    /// The copy the fix-holes tool keeps of a flagged mesh region for undo
     /// (144 MeshRegionProblemArea.Clone), and the keys the curve table tool's handler (144 MfgCurveTableHandler)
     /// reports as handled. Both classes are internal to the main assembly and reached by name.
     /// </summary>
-    public class Mends27Tests
+    public class MeshRegionCopyAndCurveTableKeysTests
     {
         [Fact]
         public void ACopyOfAFlaggedMeshRegionIsARegionWithTheSameIndex()

@@ -8,10 +8,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 30 that a run can show. The pull tool's selection cache (144 PullSelectionCache, on
+    /// The unfold state the pull tool's selection cache keeps when the selection empties. The cache (144 PullSelectionCache, on
     /// SelectionCache) is internal to the main assembly, so it and its cached unfold info are reached by name.
     /// </summary>
-    public class Mends30Tests
+    public class PullSelectionCacheTests
     {
         [Fact]
         public void AfterAnUnfoldedPartTheEmptySelectionNeitherIsUnfoldedNorForcesSheetMetalOn()

@@ -7,12 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 29 that a run can show: the projected-area journal value (144
+    /// The projected-area journal value (144
     /// ProjectedAreaValidationValue, internal, reached by name) read back through its type converter, which writes
-    /// the text invariant. The other mends of the group need a graphics window, a tool in it or modeler faces,
-    /// which a run here does not have.
+    /// the text invariant.
     /// </summary>
-    public class Mends29Tests
+    public class ProjectedAreaValueConverterTests
     {
         [Fact]
         public void AProjectedAreaWrittenByItsConverterIsReadBackUnderACommaCulture()

@@ -6,10 +6,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 33 that a run can show: the tool context that hands every window its tool
+    /// The tool context that hands every window its tool
     /// options (ToolContext), once a facade context has come and gone, and when a window closes.
     /// </summary>
-    public class Mends33Tests
+    public class ToolContextOptionsTests
     {
         static readonly FieldInfo DefaultInstance = typeof(ToolContext).GetField("instance", BindingFlags.Static | BindingFlags.NonPublic);
 

@@ -9,11 +9,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 26 that a run can show: hiding a whole-number input of a tool options panel
+    /// Hiding a whole-number input of a tool options panel
     /// (144 IntegerSpinInput, made by DynamicToolOptionsPanelGroupForm.CreateIntegerSpinInput). Both
     /// classes are internal, so they are reached by name.
     /// </summary>
-    public class Mends26Tests
+    public class IntegerSpinInputTests
     {
         [Fact]
         public void AHiddenWholeNumberInputHidesItsWholeRow()

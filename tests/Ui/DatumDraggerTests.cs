@@ -9,11 +9,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 24 that a run can show: the 2D draggers of 144 (DatumDragger and
+    /// The 2D draggers of 144 (DatumDragger and
     /// DatumReferenceFrameAxisArrowDragger), driven with stand-ins for the window, its contexts and the dragged
     /// objects, as DragHost2D drives them: every drag step starts from the ray the drag began with.
     /// </summary>
-    public class Mends24Tests
+    public class DatumDraggerTests
     {
         [Fact]
         public void ADatumInAMovedContextDoesNotJumpWhenTheCursorHasNotMoved()
