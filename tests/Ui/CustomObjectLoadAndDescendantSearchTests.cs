@@ -8,12 +8,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 45 that a run can show: loading stored values into a custom object's
+    /// Loading stored values into a custom object's
     /// collection field that is still null (CustomObjectHelper, API 13, 19 and 23), and the parent
     /// kinds a descendant search walks for surface finishes and curve groups (DocObjectHelper, API
     /// 19 and 23). The internal helpers are reached by name.
     /// </summary>
-    public class Mends45Tests
+    public class CustomObjectLoadAndDescendantSearchTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

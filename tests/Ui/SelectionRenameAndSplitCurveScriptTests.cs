@@ -13,11 +13,11 @@ using V16Geometry = OblaLio.Api.V16.Geometry;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 0 that a run can show: the rename of a variable in a recorded selection
+    /// The rename of a variable in a recorded selection
     /// (ScriptSelectionObject, API 16, 17 and 23) and the recorded script of a sketch curve split
     /// under a comma-decimal culture (SplitSketchCurve, API 16). The types are reached by name.
     /// </summary>
-    public class Mends40Tests
+    public class SelectionRenameAndSplitCurveScriptTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 44 that a run can show: the recorded script of a sketch constraint that has
+    /// The recorded script of a sketch constraint that has
     /// no script form (GenerateDelayedScript, API 18 and 23), the text of a fixed combo box with
     /// no selection (ComboBoxState, API 19 and 23), and the settings-watch suppression around an
     /// API call made without options (ApplyOptions). Internal types are reached by name.
     /// </summary>
-    public class Mends44Tests
+    public class DelayedScriptComboTextAndApplyOptionsTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

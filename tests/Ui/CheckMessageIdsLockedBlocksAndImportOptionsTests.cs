@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 49 that a run can show: check message IDs after ErrorFaceDisplay (API 20
+    /// Check message IDs after ErrorFaceDisplay (API 20
     /// scripting CheckMessageTypeHelper), nested locked-document blocks (API 23), and workbench
     /// import options read from user settings (API 19).
     /// </summary>
-    public class Mends49Tests
+    public class CheckMessageIdsLockedBlocksAndImportOptionsTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -11,11 +11,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 39 that a run can show: the split points the V16 script API finds among edges
+    /// The split points the V16 script API finds among edges
     /// (146 SplitEdgeProblemArea), for an edge given through its V16 wrapper (073 DesignEdgeGeneral,
     /// internal, so it is reached by name) with a stand-in for the design edge and its modeler edge.
     /// </summary>
-    public class Mends39Tests
+    public class SplitEdgePointsTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 48 that a run can show: ruled cutting in API 19, where the ordering engine
+    /// Ruled cutting in API 19, where the ordering engine
     /// evaluates a trimmed line and tests a point contour against a move (OrderingEngine), and a
     /// planar angular cutter measures a point's proportion along its top track
     /// (PlanarAngularCutter). The internal types are reached by name.
     /// </summary>
-    public class Mends48Tests
+    public class RuledCuttingTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
         static readonly Type Engine = Program.GetType("OblaLio.Api.V19.Unsupported.RuledCutting.OrderingEngine", true);

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 36 that a run can show: the journal lines a range slider writes for a drag of
+    /// The journal lines a range slider writes for a drag of
     /// its low end (MelmedexOptionRangeSliderViewModel), and a numeric drop-down replaying a value it
     /// does not offer (MelmedexOptionNumericComboBoxViewModel). The classes are internal, so they are
     /// reached by name; their journal actions are run as replay runs them.
     /// </summary>
-    public class Mends36Tests
+    public class RangeSliderAndNumericComboReplayTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;

@@ -11,10 +11,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 42 that a run can show: the recorded script of a directional scale
+    /// The recorded script of a directional scale
     /// (ScaleScriptGenerator, API 17), reached by name.
     /// </summary>
-    public class Mends42Tests
+    public class DirectionalScaleScriptTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

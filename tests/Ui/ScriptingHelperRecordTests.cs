@@ -9,11 +9,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 43 that a run can show: the recorded selection of grouped picks and the
+    /// The recorded selection of grouped picks and the
     /// recorded text of a string parameter (ScriptingHelper, API 17 and 23). The helpers are
     /// reached by name.
     /// </summary>
-    public class Mends43Tests
+    public class ScriptingHelperRecordTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

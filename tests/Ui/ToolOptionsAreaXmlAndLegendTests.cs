@@ -12,12 +12,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 35 that a run can show: an area typed in the tool options (ToolOptionsHelper),
+    /// An area typed in the tool options (ToolOptionsHelper),
     /// the tool options built from ribbon XML (ToolOptionsXmlHelper) and the legend settings of a
     /// result type that has none stored yet (LegendSettings). The XML helper and the legend settings
     /// are internal, so they are reached by name.
     /// </summary>
-    public class Mends35Tests
+    public class ToolOptionsAreaXmlAndLegendTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

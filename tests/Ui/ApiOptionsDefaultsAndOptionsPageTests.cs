@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 47 that a run can show: options with default values (API 19 Options and
+    /// Options with default values (API 19 Options and
     /// SheetMetalOptions, as Options.Create makes them) and an add-in's options page whose control
     /// does not take a transparent back color (API 19 OptionsPage).
     /// </summary>
-    public class Mends47Tests
+    public class ApiOptionsDefaultsAndOptionsPageTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -9,11 +9,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 38 that a run can show: the recorded script of a power selection by surface
+    /// The recorded script of a power selection by surface
     /// area (PowerSelectionSurfaceAreaRelationScriptGenerator, API 16 and 23) and of a rename of a
     /// named selection (RenameNamedSelectionCommandGenerator). The generators are reached by name.
     /// </summary>
-    public class Mends38Tests
+    public class SurfaceAreaSearchAndRenameScriptTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 
