@@ -7,10 +7,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 55 that a run can show: the script flyout's highlights for a plain string
+    /// The script flyout's highlights for a plain string
     /// (FlyoutData, API 16 and 23). The internal types are reached by name.
     /// </summary>
-    public class Mends55Tests
+    public class FlyoutHighlightsTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

@@ -7,12 +7,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 50 that a run can show: the angle between a direction and itself or its
+    /// The angle between a direction and itself or its
     /// opposite, where rounding puts the dot product of the unit vectors just past one (API 23
     /// DirectionMethods, which the selection filters use to match directions). The internal helper
     /// is reached by name.
     /// </summary>
-    public class Mends50Tests
+    public class DirectionAngleTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

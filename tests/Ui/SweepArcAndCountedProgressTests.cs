@@ -4,11 +4,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 60 that a run can show: a sweep arc whose second point lies the first one's
+    /// A sweep arc whose second point lies the first one's
     /// way is a full circle about the sketch normal (ArcFactory), and counted progress over more
     /// items than steps never steps past the steps it started with (TaskTrackerHelper).
     /// </summary>
-    public class Mends60Tests
+    public class SweepArcAndCountedProgressTests
     {
         [Fact]
         public void AFullSweepCircleRunsAboutTheNormal()

@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 52 that a run can show: midsurface face pairs that are equal hash alike (API
+    /// Midsurface face pairs that are equal hash alike (API
     /// 23 MidsurfaceOffsetFaces), and the helix taper angle written as an angle in a generated
     /// feature-track block (API 23 RevolveEdges and RevolveFaces ByHelix).
     /// </summary>
-    public class Mends52Tests
+    public class MidsurfacePairsAndHelixTaperTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

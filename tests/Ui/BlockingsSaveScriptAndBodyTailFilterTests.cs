@@ -8,10 +8,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 58 that a run can show: the recorded script of saving blockings with no file
+    /// The recorded script of saving blockings with no file
     /// format (API 23), and filters on the Tail of a body selection.
     /// </summary>
-    public class Mends58Tests
+    public class BlockingsSaveScriptAndBodyTailFilterTests
     {
         [Fact]
         public void SavingBlockingsWithNoFileFormatIsRecordedWithFileFormatNone()

@@ -5,10 +5,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 54 that a run can show: the required flag a script gives a selection input
+    /// The required flag a script gives a selection input
     /// (API 23 InputHelper).
     /// </summary>
-    public class Mends54Tests
+    public class SelectionInputRequiredTests
     {
         static bool IsSelectionRequired(object selection)
         {

@@ -5,10 +5,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 53 that a run can show: an offset curve asked for with no selection gets the
+    /// An offset curve asked for with no selection gets the
     /// command's own message, not a null-argument error from inside (API 23 SketchOffsetCurve).
     /// </summary>
-    public class Mends53Tests
+    public class SketchOffsetCurveTests
     {
         [Fact]
         public void AnOffsetCurveWithNoSelectionAsksForACurve()

@@ -13,11 +13,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 51 that a run can show: the sketches a repair command (API 23 FixCommand)
+    /// The sketches a repair command (API 23 FixCommand)
     /// gathers from a selection that holds a sketch together with one of its curves, with
     /// stand-ins for the selection, its wrappers and the sketch objects.
     /// </summary>
-    public class Mends51Tests
+    public class FixCommandSketchGatheringTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

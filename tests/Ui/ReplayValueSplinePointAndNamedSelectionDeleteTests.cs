@@ -11,12 +11,12 @@ using V23 = OblaLio.Api.V23.Scripting.Internal.ScriptGeneration;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 56 that a run can show, all in API 23: each block parameter in a replay value
+    /// All in API 23: each block parameter in a replay value
     /// is prefixed (ReplayVariableValue), a spline point added with no spline records nothing
     /// (DCMReplaceSplineScriptGenerator), and a deleted named selection keeps its quotes
     /// (DeleteNamedSelectionCommandGenerator).
     /// </summary>
-    public class Mends56Tests
+    public class ReplayValueSplinePointAndNamedSelectionDeleteTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

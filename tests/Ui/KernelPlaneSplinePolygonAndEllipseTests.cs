@@ -5,11 +5,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 61 that a run can show, in the geometry kernel: a circle whose plane crosses
+    /// In the geometry kernel: a circle whose plane crosses
     /// a plane but which misses it (Plane), spline data projected onto a plane (BSplineData), a
     /// reversed polygon (Polygon) and the curvature of an ellipse (EllipseEvaluation).
     /// </summary>
-    public class Mends61Tests
+    public class KernelPlaneSplinePolygonAndEllipseTests
     {
         [Fact]
         public void ACircleThatMissesAPlaneMeetsItNowhere()

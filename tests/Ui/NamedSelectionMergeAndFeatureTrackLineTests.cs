@@ -6,11 +6,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 57 that a run can show (API 23 script generation): merged named selections
+    /// API 23 script generation: merged named selections
     /// keep quotes in their names, and a feature-track block gives a line parameter a line that
     /// builds.
     /// </summary>
-    public class Mends57Tests
+    public class NamedSelectionMergeAndFeatureTrackLineTests
     {
         [Fact]
         public void MergedNamedSelectionsWithQuotesInTheirNamesAreRecordedAsThoseNames()

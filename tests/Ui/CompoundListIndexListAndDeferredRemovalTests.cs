@@ -5,10 +5,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 59 that a run can show: a compound list built with a null list among others,
+    /// A compound list built with a null list among others,
     /// a fast index list holding null, and deferred dictionary removals whose net count is zero.
     /// </summary>
-    public class Mends59Tests
+    public class CompoundListIndexListAndDeferredRemovalTests
     {
         [Fact]
         public void ACompoundListSkipsANullListAmongOthers()
