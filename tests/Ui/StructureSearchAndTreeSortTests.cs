@@ -8,12 +8,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 68 that a run can show: Find Next searching up reaches the children of a
+    /// Find Next searching up reaches the children of a
     /// matching previous sibling before the sibling (SearchStructureForm.FindNext), and the tree
     /// sort compares a part occurrence with a part of equal rank in solve order (TagComparer). Both
     /// are private or internal, so they are reached by name.
     /// </summary>
-    public class Mends68Tests
+    public class StructureSearchAndTreeSortTests
     {
         static readonly Assembly Program = typeof(StructureViewPanel).Assembly;
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;

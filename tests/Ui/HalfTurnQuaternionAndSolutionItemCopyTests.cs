@@ -6,12 +6,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 64 that a run can show: a half turn given as an exact matrix keeps its axis
+    /// A half turn given as an exact matrix keeps its axis
     /// (NominalBoundaryCondition.MatrixToQuat, own path), and a copied solution item keeps its
     /// values (the CopySolutionItem of the full convection, remote force, rotating wall,
     /// rotational velocity, mass and swirl inlet items).
     /// </summary>
-    public class Mends64Tests
+    public class HalfTurnQuaternionAndSolutionItemCopyTests
     {
         [Theory]
         [InlineData(1, -1, 0)]

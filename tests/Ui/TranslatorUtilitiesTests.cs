@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 69 that a run can show, in the translator utilities (172): facet bodies
+    /// In the translator utilities (172): facet bodies
     /// save and scale as strips, Rhino materials come back without layers, and a model view whose
     /// name holds '=' survives the options file.
     /// </summary>
-    public class Mends69Tests
+    public class TranslatorUtilitiesTests
     {
         [Fact]
         public void AStripBodyScalesAsAStripAndSavesAndLoadsBack()

@@ -10,12 +10,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 65 that a run can show: topology settings saved without constraints load
+    /// Topology settings saved without constraints load
     /// again (TopoOptSolutionSettingsData), the LIC scale covers only the model box
     /// (SrLICToolHelper), and excluded bodies do not follow the caller's collection
     /// (TopologyOptimizationDataDef).
     /// </summary>
-    public class Mends65Tests
+    public class TopologyOptimizationAndLicScaleTests
     {
         [Fact]
         public void TopologySettingsSavedWithoutConstraintsLoadAgain()

@@ -7,12 +7,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 70 that a run can show: texture settings journalled under a ',' culture read
+    /// Texture settings journalled under a ',' culture read
     /// back under another (ColorTexturedInfo.FromParameters), a filter with an odd part count
     /// (FileDialogHelper.ParseFilter), list padding added once (FormHelper.CalculateControlWidthFromText)
     /// and a single control spaced without dividing by zero (FormHelper.SetEqualVerticalLocationIncrements).
     /// </summary>
-    public class Mends70Tests
+    public class TextureFilterAndFormLayoutTests
     {
         [Fact]
         public void TextureValuesWrittenWithACommaReadBackUnderAnotherCulture()

@@ -5,10 +5,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 63 that a run can show: a picked mesh point that already carries the
+    /// A picked mesh point that already carries the
     /// condition gets no second one (SpecialResultsBCCommandHelper.ProcessSelections).
     /// </summary>
-    public class Mends63Tests
+    public class SpecialResultsConditionPickTests
     {
         [Fact]
         public void AMeshPointThatAlreadyHasTheConditionGetsNoSecondOne()

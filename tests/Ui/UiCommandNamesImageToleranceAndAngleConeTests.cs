@@ -10,12 +10,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 71 that a run can show: the name index of the UI commands when two commands
+    /// The name index of the UI commands when two commands
     /// share a name (UICommandCollection.Remove, UICommand.CommandName), the journal's image
     /// tolerance under a comma culture (JournalAnalysisImageInfo) and the cone of a doubled angle
     /// dimension (AngleUIDimensionGeometry.GetSolutionSet).
     /// </summary>
-    public class Mends71Tests
+    public class UiCommandNamesImageToleranceAndAngleConeTests
     {
         [Theory]
         [InlineData(true)]

@@ -9,7 +9,7 @@ namespace OblaLio.Tests.Ui
     /// A results calculator placed on mesh points or on a whole mesh gets them (164
     /// CreateCalculatorCommandHelper.GetCommandEvals, as the edit-location tool calls it).
     /// </summary>
-    public class Mends62Tests
+    public class CalculatorOnMeshTests
     {
         [Theory]
         [InlineData(CalculationDomainType.Surface, typeof(IPersistentMeshPoint))]

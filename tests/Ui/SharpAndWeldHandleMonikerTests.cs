@@ -5,11 +5,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 94 that a run can show: handle monikers find the handle they name when the
+    /// Handle monikers find the handle they name when the
     /// parent's moniker is a new but equal instance (VirtualSharpExtensionHandleMoniker,
     /// VirtualSharpExtensionPointHandleMoniker, WeldingSymbolElementHandleMoniker).
     /// </summary>
-    public class Mends72Tests
+    public class SharpAndWeldHandleMonikerTests
     {
         static readonly Guid Version = new Guid("6a0c6f37-3d55-4f0e-9a55-0f1b1c2d3e4f");
 

@@ -10,13 +10,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 66 that a run can show: a report written to a full disk gives false
+    /// A report written to a full disk gives false
     /// (MeshReport); a tool proxy definition saved through ISerializable
     /// writes its own fields (ToolProxyDef, PullToolProxyDef); the cache guard restores the earlier
     /// state and a disabled cache resolves in the asked context (StoredSelectionDef); deleting the
     /// undone-to state keeps the undo stream usable (StrideUndoStream).
     /// </summary>
-    public class Mends66Tests
+    public class MeshReportProxyDefsStoredSelectionAndUndoStreamTests
     {
         [Fact]
         public void AReportWrittenToAFullDiskGivesFalse()

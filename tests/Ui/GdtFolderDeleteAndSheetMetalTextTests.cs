@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group 67 that a run can show: deleting a GDT folder deletes its datum reference
+    /// Deleting a GDT folder deletes its datum reference
     /// frames too (GDTFolder.Delete), and the sheet-metal text expansion node reads its page under
     /// the key the pages use (SheetMetalTextChildList.GetExpansionNode).
     /// </summary>
-    public class Mends67Tests
+    public class GdtFolderDeleteAndSheetMetalTextTests
     {
         [Fact]
         public void DeletingAGdtFolderDeletesItsDatumReferenceFramesToo()

@@ -8,13 +8,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 94 that a run can show: an object the native side hands back through a by-ref
+    /// An object the native side hands back through a by-ref
     /// argument reaches the caller (IUnstructuredMesh.GetUnderlyingMesh,
     /// IUnstructuredAttribute.GetUnderlyingAttribute, ISliceToolItf.GetPostPreferences and
     /// IPmPlaneContainerIUO.Update). The native side is a plain COM object made here whose methods
     /// each write a new object into their first argument.
     /// </summary>
-    public class Mends74Tests
+    public class NativeByRefResultTests
     {
         [Fact]
         public void GetUnderlyingMeshHandsBackTheMesh()
