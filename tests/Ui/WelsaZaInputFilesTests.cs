@@ -6,11 +6,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 in WelsaZa (Program.cs) that a run can show: a preference file with a blank line no
+    /// WelsaZa (Program.cs): a preference file with a blank line no
     /// longer aborts the run before import, and a refresh whose parameters file ends in an empty line (an odd
     /// number of lines) no longer fails.
     /// </summary>
-    public class Mends82Tests
+    public class WelsaZaInputFilesTests
     {
         /// <summary>Runs WelsaZa.exe on a new folder's pump.stl, as WelsaZaTests does, with these files written
         /// there first and these extra arguments (a file's name in them stands for its path); returns the result

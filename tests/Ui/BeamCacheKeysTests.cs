@@ -3,11 +3,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 that a run can show: a beam cached under several keys keeps the two maps of
+    /// A beam cached under several keys keeps the two maps of
     /// BeamCache in step when it is removed by reference, when one of its keys is removed, and when one of
     /// its keys is added again for another beam.
     /// </summary>
-    public class Mends86Tests
+    public class BeamCacheKeysTests
     {
         static BeamCache NewCache()
         {

@@ -14,13 +14,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 that a run can show without WPF's presentation assemblies (not under Mono): an XML
+    /// Without WPF's presentation assemblies (not under Mono): an XML
     /// options panel loads when its first content is not linked from the navigator (OptionXmlPanelViewModel)
     /// and when a linked content holds an empty paragraph (XmlPanel.xsd.cs); a rectangle with no obstructions
     /// stays whole (RectExtensions.Exclude); a theme image viewport saved on a comma-decimal locale reads back
     /// (XmlThemeImageReferenceExtensions).
     /// </summary>
-    public class Mends80Tests
+    public class XmlPanelRectExcludeAndThemeViewportTests
     {
         const string Namespace = "Melmedex.Toolkit.Wpf.ViewModels.Xml.Schema";
 

@@ -10,10 +10,10 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 98 that a run can show: a document package opened again for editing, new version names
+    /// A document package opened again for editing, new version names
     /// during one save, a reference whose target cannot be decoded, and the updater's wait for an installer.
     /// </summary>
-    public class Mends88Tests
+    public class PackageVersionsReferencesAndInstallerWaitTests
     {
         static void WriteDocument(IDocPackage package, string text)
         {

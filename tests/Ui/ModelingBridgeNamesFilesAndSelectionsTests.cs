@@ -12,14 +12,14 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 (035 CyroTra, second half) that a run can show without the native model manager: the
+    /// The modeling bridge (035 CyroTra) without the native model manager: the
     /// unique name generator never hands out a name twice (MelmedexUniqueNameGenerator), an archive holding an
     /// empty folder extracts (ZipUtilities), saving connectivity data over a longer file leaves no stale bytes
     /// (MelmedexConnectivityManager), equal monikers hash alike (MonikerEqualityComparer), and the named selection
     /// dictionary frees the name of an emptied selection and redoes its steps in recorded order
     /// (MelmedexNamedSelectionReferenceDictionary).
     /// </summary>
-    public class Mends84Tests
+    public class ModelingBridgeNamesFilesAndSelectionsTests
     {
         [Fact]
         public void ANameHandedOutWithASuffixIsNotHandedOutAgain()

@@ -5,11 +5,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 94 that a run can show without WPF's presentation assemblies (not under Mono): a
+    /// Without WPF's presentation assemblies (not under Mono): a
     /// Shift-click range in a tree whose source has not loaded a child yet (gives null for its path) still
     /// selects the range (MelmedexTreeNodeSelection.SelectUptoBehavior).
     /// </summary>
-    public class Mends79Tests
+    public class TreeRangeSelectionTests
     {
         [Fact]
         public void ARangeSelectionWalksPastANodeTheSourceHasNotLoaded()

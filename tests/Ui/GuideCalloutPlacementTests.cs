@@ -5,12 +5,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 that a run can show without WPF's presentation assemblies (not under Mono): a guide
+    /// Without WPF's presentation assemblies (not under Mono): a guide
     /// callout larger than its area can still be placed, and one anchored near the area's edge is centred
     /// where it stays inside the area, while the navigator's top-right anchor is kept
     /// (WeightedPlacementItem).
     /// </summary>
-    public class Mends81Tests
+    public class GuideCalloutPlacementTests
     {
         [Fact]
         public void ACalloutLargerThanItsAreaIsStillPlaced()

@@ -11,13 +11,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 (g8): calculation domains that are equal by value hash alike and polygons or
+    /// Calculation domains that are equal by value hash alike and polygons or
     /// polygon groups that differ only in how often an item repeats are not equal (ApolloCalculatorDomain,
     /// ApolloPolygonGroupDomain, ApolloPlaneDomain); setting an id again after it was stored with no
     /// blocking replaces it (BlockingTable); a solver constraint made from geometry keeps its help points
     /// (DCMConstraint).
     /// </summary>
-    public class Mends87Tests
+    public class CalculatorDomainsBlockingTableAndConstraintTests
     {
         static IApolloPolygonDefinition Polygon(params float[] xs) =>
             ApolloPolygonDefinition.Create(xs.Select(x => new Vector2(x, 0)));

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 94 that a run can show: a recorded UI command whose name comes back later in
+    /// A recorded UI command whose name comes back later in
     /// its script keeps that later text (ScriptRecordManager.GetScritper), a stored step whose
     /// script looks maps up with no argument still loads (ReplayBaseData.OnDeserialized), and the
     /// script-object-only environment answers a script with no result instead of throwing.
     /// </summary>
-    public class Mends76Tests
+    public class ScriptRecordReplayDataAndEnvironmentTests
     {
         [Fact]
         public void ANamedRecordKeepsALaterLineThatRepeatsItsName()

@@ -11,12 +11,12 @@ using DocMoniker = OblaLio.Api.V23.Moniker<OblaLio.Api.V23.IDocObject>;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 (group 6) to the SyreNor add-in (037) that a run can show: IdTable hands out no ID twice
+    /// The SyreNor add-in (037): IdTable hands out no ID twice
     /// and gives no assembly ID as a part ID, FlattenedComponentSorter keeps the reverse-depth order, and the Fluent
     /// journal of PluginAddin keeps a document path with an apostrophe one Python string. The tests do not reference
     /// the add-in, so it is loaded from its build output beside theirs.
     /// </summary>
-    public class Mends85Tests
+    public class SyreNorIdsSortAndJournalTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
@@ -25,7 +25,7 @@ namespace OblaLio.Tests.Ui
         static Assembly LoadSyreNor()
         {
             // <repository>/tests/bin/<configuration>/<framework>/ -> <repository>/037_SyreNor/bin/<configuration>/<framework>/
-            var framework = new DirectoryInfo(Path.GetDirectoryName(typeof(Mends85Tests).Assembly.Location));
+            var framework = new DirectoryInfo(Path.GetDirectoryName(typeof(SyreNorIdsSortAndJournalTests).Assembly.Location));
             var configuration = framework.Parent;
             var repository = configuration.Parent.Parent.Parent;
             return Assembly.LoadFrom(Path.Combine(repository.FullName, "037_SyreNor", "bin", configuration.Name, framework.Name, "SyreNor.dll"));

@@ -10,13 +10,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 96 in the modeling bridge's reference maps (035 CyroTra): topology labels and vertex
+    /// The modeling bridge's reference maps (035 CyroTra): topology labels and vertex
     /// connections that are equal by content match in hashed sets (MelmedexTopologyLabel, MelmedexVertexConnection);
     /// re-adding a stored shared group is not undone as an add (MelmedexSharedTopologyGroupDictionary); a part
     /// moved to another body id leaves the old id, and removing an unmapped part records nothing
     /// (MelmedexBodyInstanceDictionary).
     /// </summary>
-    public class Mends83Tests
+    public class ModelingBridgeReferenceMapsTests
     {
         static readonly Guid Version = Guid.NewGuid();
 

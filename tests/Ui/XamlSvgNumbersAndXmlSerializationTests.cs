@@ -12,13 +12,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 94 that a run can show: XAML numbers are read and SVG numbers written the same
+    /// XAML numbers are read and SVG numbers written the same
     /// under a comma-decimal culture (ParseFunctions, the radial brush, gradient stop and geometry
     /// drawing conversions, SimpleColor's rgba), an empty Geometry text gives way to the geometry
     /// element, and a string serialized with a preamble encoding has no stray U+FEFF (both
     /// XmlSerializerExtensions).
     /// </summary>
-    public class Mends77Tests
+    public class XamlSvgNumbersAndXmlSerializationTests
     {
         static void UnderGerman(Action action)
         {
