@@ -7,13 +7,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 98 (drawing views) that a run can show: a front-view plane depends only on
+    /// Drawing views: a front-view plane depends only on
     /// its own view's orientation; cross-section arrow handle monikers find their handle when the
     /// arrow's moniker is a new but equal instance; offset frames on one view compare their custom
     /// frames, and one without a view depends on no view; the rendering-mode converter writes null
     /// as text.
     /// </summary>
-    public class Mends90Tests
+    public class DrawingViewPlanesArrowsAndFramesTests
     {
         static readonly Guid Version = new Guid("0b5e8f9a-4c1d-4a7e-9f3b-2d6c8e1a5b90");
 

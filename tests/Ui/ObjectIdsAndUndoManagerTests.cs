@@ -6,12 +6,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 98 (g8): an id adjusted with no version map stays as it is (ObjectId), the empty
+    /// An id adjusted with no version map stays as it is (ObjectId), the empty
     /// target id compares and hashes (TargetId), the originals of the empty id are none (ReplacementTable);
     /// document level undo chosen before the manager is initialized is taken (UndoManager); a wrapped undo
     /// list whose steps were all undone has no current step (UndoStackCircular).
     /// </summary>
-    public class Mends95Tests
+    public class ObjectIdsAndUndoManagerTests
     {
         static readonly Assembly Program = typeof(UndoManager).Assembly;
 

@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group g4 that a run can show: the derived drawing geometries depend only on the orientation
+    /// The derived drawing geometries depend only on the orientation
     /// element their moniker refers to, the invalid car grid description does not equal a valid one, and the
     /// section clip-edge rendering wrappers (049, internal, reached by name) count only the wires they list.
     /// </summary>
-    public class Mends91Tests
+    public class DerivedDrawingGeometryAndClipEdgeTests
     {
         [Fact]
         public void ADerivedViewGeometryDoesNotDependOnAnUnrelatedOrientation()

@@ -9,14 +9,14 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g5) that a run can show: a face hit met twice keeps its better copy once
+    /// A face hit met twice keeps its better copy once
     /// (SelectionHitList, SelectionHit); shrinking a selection keeps the picked points of what stays
     /// and drops what is named whatever its picked point (SelectionHelper); an evaluation that lies
     /// in no native context does not stop the grouping for a drag (NativeContextHelper); two face
     /// candidates of one face find each other in a snap cache (SnapFaceCandidate); a tangent snap
     /// from inside a circle offers nothing (SnapCurveToTangent).
     /// </summary>
-    public class Mends100Tests
+    public class FaceHitSelectionAndSnapTests
     {
         static readonly Assembly Program = typeof(SnapProvider).Assembly;
 

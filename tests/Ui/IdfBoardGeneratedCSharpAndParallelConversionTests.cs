@@ -11,13 +11,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 98 (group 6) that a run can show: the IDF reader reading a board file with a comment over two
+    /// The IDF reader reading a board file with a comment over two
     /// lines and placing a part on the bottom of a board whose bottom is not at zero (SetPlacement is private to the
     /// reader, so it is reached by name), the C# text the interpreter generates for a nested generic type and a
     /// string, and the parallel conversion of Base when a conversion throws.
     /// </summary>
     [Collection("Session")]
-    public class Mends93Tests
+    public class IdfBoardGeneratedCSharpAndParallelConversionTests
     {
         const string Board =
             ".HEADER\n" +

@@ -11,11 +11,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g1): the curves of a custom object's rendering are placed by its root
+    /// The curves of a custom object's rendering are placed by its root
     /// transform, as its solid is (MeasureCustomObjectHelper); a version 2 vector font with word
     /// coordinates is read (FontCache).
     /// </summary>
-    public class Mends96Tests
+    public class CustomObjectCurvesAndVectorFontTests
     {
         [Fact]
         public void TheCurvesOfACustomObjectAreMovedByItsRootTransform()

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 98 that a run can show: drawing monikers find the note or handle they name when
+    /// Drawing monikers find the note or handle they name when
     /// the parent's moniker is a new but equal instance, and only the one with their index; a broken
     /// view cut without an attachment point compares and hashes; a car grid description equals itself
     /// and not the invalid placeholder.
     /// </summary>
-    public class Mends89Tests
+    public class DrawingMonikersAndCarGridTests
     {
         static readonly Guid Version = new Guid("3b7e2f41-8c1d-4a6e-b0f2-5d9c7a1e4b28");
 

@@ -11,12 +11,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g3): a symmetric constraint between two points that mirror each other
+    /// A symmetric constraint between two points that mirror each other
     /// across the line validates (DCMMirror); a point deduced coincident with two curves keeps both
     /// point-on-curve constraints (DeducedConstraintManager); a rectangle with equal sides is a
     /// square (DCMDynamicConstraintHelper).
     /// </summary>
-    public class Mends98Tests
+    public class MirrorDeducedAndSquareConstraintTests
     {
         static ISketchCurve Curve(Func<MethodInfo, object[], object> answer)
         {

@@ -6,13 +6,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g2): a match that differs only in its document name no longer hides later
+    /// A match that differs only in its document name no longer hides later
     /// failing matches from script replay, and the script reports skip missing objects and name a barcode
     /// data difference "Data" (CustomValidation); an array of values is wrapped item by item
     /// (CustomObjectValidationWrapper); bolts from different source parts differ (BoltValidationWrapper);
     /// equal negative mesh metrics match (AnalysisMeshNestedValidationWrapper).
     /// </summary>
-    public class Mends97Tests
+    public class CustomValidationTests
     {
         static ValidationResults ScriptResults()
         {

@@ -12,14 +12,14 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g4): faces and edges of two parts have no common part (PullHelper); a first
+    /// Faces and edges of two parts have no common part (PullHelper); a first
     /// gusset with no outline face is refused (SheetMetalUnfoldGussetHelper); a section with fewer points
     /// than the loft's count leaves its point column out of the common axis search (LoftSet.5); sections
     /// are turned so that a guide meets the same point of each, whichever way it steps (LoftSet.7). The
     /// loft set has no constructor without modeler faces and the axis search is private, so both are
     /// reached by reflection.
     /// </summary>
-    public class Mends99Tests
+    public class PullGussetAndLoftSectionTests
     {
         static INominalFace FaceIn(IPart part)
         {

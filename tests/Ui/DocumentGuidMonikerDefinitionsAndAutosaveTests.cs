@@ -7,13 +7,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of group g7 that a run can show: a GUID at the very end of a text is replaced
+    /// A GUID at the very end of a text is replaced
     /// (Document), an external moniker with no target document can be hashed (ExternalMoniker),
     /// definition-backed lists and dictionaries take values that have no ordering
     /// (DefinitionList, DefinitionDictionary), and purging autosave indexes of a missing folder
     /// does nothing (Autosave).
     /// </summary>
-    public class Mends94Tests
+    public class DocumentGuidMonikerDefinitionsAndAutosaveTests
     {
         [Fact]
         public void AGuidThatIsTheWholeTextIsReplaced()

@@ -6,12 +6,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 98 in the drawing part (049) that a run can show: a note moniker resolves to its
+    /// The drawing part (049): a note moniker resolves to its
     /// note when the view's moniker is an equal but separate instance (ProjectionArrowNoteMoniker,
     /// BendDimensionNoteMoniker); an aligned section relationship whose view moniker has no instance form
     /// is not determined by an instance; a placement watcher made for no sheet does nothing when committed.
     /// </summary>
-    public class Mends92Tests
+    public class DrawingNoteMonikersAndWatcherTests
     {
         static readonly Guid Version = Guid.NewGuid();
 
