@@ -10,12 +10,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g7): cached box and cone meshes are found again for keys equal within the
+    /// Cached box and cone meshes are found again for keys equal within the
     /// tolerance (BoxKey, ConeKey); the sections a design section destroys are handed back, not a
     /// cleared view (DesignSection); a texture converted to PNG for a glTF export lies next to the
     /// written file, which names it by a relative URI (Gltf.Root).
     /// </summary>
-    public class Mends102Tests
+    public class MeshCacheSectionsAndGltfTextureTests
     {
         static readonly Assembly Program = typeof(BoxKey).Assembly;
 

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g1): subset commands name a vertex by its own number and send the volumes
+    /// Subset commands name a vertex by its own number and send the volumes
     /// of the number overload (HexaBlocking); an occurrence recorded as failed is found again
     /// (HexaBlocking.19); a mapped face without small-face corners is refused, not sent as a null
     /// command (HexaBlocking.8).
     /// </summary>
-    public class Mends111Tests
+    public class HexaBlockingCommandsTests
     {
         static HexaBlocking Blocking(List<string> commands)
         {

@@ -9,12 +9,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g3): a hole-table origin or label handle whose table is missing is
+    /// A hole-table origin or label handle whose table is missing is
     /// picked as no hit (HoleTable*HandleDrawMethods); KeyShot material decimals are read with a
     /// dot whatever the locale (KeyShotMaterialParameter); a change of the fit settings keeps the
     /// outlines of sections built without curve fitting (MeshSectionManager).
     /// </summary>
-    public class Mends105Tests
+    public class HoleTableKeyShotAndMeshSectionTests
     {
         [Fact]
         public void PickingAHandleOfAMissingHoleTableGivesNoHit()

@@ -10,13 +10,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g6): an ASCII STL file cut off inside a vertex keeps no made-up triangle,
+    /// An ASCII STL file cut off inside a vertex keeps no made-up triangle,
     /// a binary one loads with a '>' in its header before the unit tag, and one with a rejected
     /// facet keeps each later triangle's normal with its triangle (StlReader); the units command
     /// that carries only alternate units runs with small-units modeling on (AbstractSetUnitsCommand).
     /// </summary>
     [Collection("Session")]
-    public class Mends108Tests
+    public class StlReaderAndUnitsCommandTests
     {
         static StlReader Read(byte[] data)
         {

@@ -11,12 +11,12 @@ using PythonInterpreter = IronPythonInterpreter.Interpreter.Interpreter;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g3): two null interpreter versions are equal; a version compared with
+    /// Two null interpreter versions are equal; a version compared with
     /// another implementation of its interface keeps the right sign (InterpreterVersion, ApiVersion);
     /// overloads of a class's method keep their definition order (ActiproType); the stack trace of a
     /// script's exception holds each frame's locals (ScriptRunContext).
     /// </summary>
-    public class Mends113Tests
+    public class InterpreterVersionsAndScriptStackTests
     {
         [Fact]
         public void TwoNullInterpreterVersionsAreEqual()

@@ -8,12 +8,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g4): an ASCII STL whose first solid has no facets still shows its later solids in the
+    /// An ASCII STL whose first solid has no facets still shows its later solids in the
     /// preview scene (163 Scene.StlReader); a segment given twice is chained into one polyline (PolyHelper); a copy of
     /// a pick on a moved mesh stays where the pick is (MeshPoint.CreateCopy).
     /// </summary>
     [Collection("Session")]
-    public class Mends106Tests
+    public class PreviewStlPolylineAndMeshPointTests
     {
         [Fact]
         public void AnStlWhoseFirstSolidIsEmptyShowsItsLaterSolidInThePreview()

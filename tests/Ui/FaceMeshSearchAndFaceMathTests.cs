@@ -7,12 +7,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g2): the face mesh control search runs without a seed (RelationSearch);
+    /// The face mesh control search runs without a seed (RelationSearch);
     /// opposite directions whose components sum to zero compare equal (FaceMath, internal to the main
     /// assembly, so reached by name); a copied search info follows the bodies added to it later
     /// (SearchInfo).
     /// </summary>
-    public class Mends112Tests
+    public class FaceMeshSearchAndFaceMathTests
     {
         static SearchInfo NoBodies()
         {

@@ -7,11 +7,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g5): a render list's cached boxes stay valid for the same list
+    /// A render list's cached boxes stay valid for the same list
     /// (RenderListBoundingBoxCache); a part placed back at identity after a mirrored transform is
     /// no longer drawn mirrored (RenderPartItem.Transform).
     /// </summary>
-    public class Mends107Tests
+    public class RenderListBoxesAndPartMirrorTests
     {
         const BindingFlags Inner = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 

@@ -7,13 +7,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g8): coincident loops are refused by TryClassifyLoops with false, not an
+    /// Coincident loops are refused by TryClassifyLoops with false, not an
     /// exception (Boundary); triangular points fill strips where the later grid has more rows; a
     /// loop finds a box inside it and clips a polyline that crosses it; loops without a parent or
     /// with a given turning split without throwing (Loop); block edge and face keys of distinct
     /// vertex sets differ (BlockEdgeTable, BlockFaceTable).
     /// </summary>
-    public class Mends110Tests
+    public class BoundaryLoopsAndBlockKeysTests
     {
         static Loop Rect(double x0, double y0, double x1, double y1)
         {

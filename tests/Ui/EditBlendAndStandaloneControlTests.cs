@@ -10,11 +10,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g7): a restored edit-blend state is not changed by later edits
+    /// A restored edit-blend state is not changed by later edits
     /// (EditBlend); sketch monikers of equal bodies find the same entry (EditBlendSketchMoniker);
     /// a control made in standalone mode disposes and tells so (AbstractControl).
     /// </summary>
-    public class Mends109Tests
+    public class EditBlendAndStandaloneControlTests
     {
         static readonly Assembly Program = typeof(EditBlend).Assembly;
 

@@ -9,13 +9,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 102 (g2): a facets export with a null display states in its header the records it
+    /// A facets export with a null display states in its header the records it
     /// writes, and its page export is written (GraphicsSceneContext FacetsWriter); undo and redo of deleted
     /// hidden faces hide and show each later window's own faces when an earlier window is gone
     /// (UndoDeletedHiddenFaces).
     /// </summary>
     [Collection("Session")]
-    public class Mends104Tests
+    public class FacetsExportAndHiddenFacesUndoTests
     {
         [Fact]
         public void AFacetsExportWithANullDisplayCountsOnlyTheRecordsItWritesAndWritesItsPage()
