@@ -9,13 +9,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g6): a weld can be made intermittent (AWeldData); a chain's length
+    /// A weld can be made intermittent (AWeldData); a chain's length
     /// parameter past its end runs on (CompositeCurve); a rotation about a cylinder's axis keeps it
     /// (CombineHelper); copies and deletions reach every curve of an edge (CurveEdgeTracker); a
     /// point with no projection gives no normal line (FaceGeometry); a later shared neighbour can
     /// be the common face (FaceHelper).
     /// </summary>
-    public class Mends116Tests
+    public class WeldCurveAndFaceHelpersTests
     {
         static IFace Face(Dictionary<IFace, IFace[]> adjacent)
         {

@@ -12,13 +12,13 @@ namespace OblaLio.Tests.Ui
     using SectionProperties = OblaLio.Api.V23.SectionProperties;
 
     /// <summary>
-    /// Mends of issue 106 (g3) that a run can show: the SyreNor add-in (037, with 110's XmlHelper) writes the
+    /// The SyreNor add-in (037, with 110's XmlHelper) writes the
     /// beam XML of a section whose name holds a brace; the registration window (IxdaNo, 118) keeps the server's
     /// error on the country when the same country is set again; the Converter (113) can save its settings over a
     /// settings file it could not read. The tests reference neither the add-in nor IxdaNo, so both are loaded
     /// from their build output beside theirs.
     /// </summary>
-    public class Mends121Tests
+    public class BeamXmlRegistrationAndConverterSettingsTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
@@ -27,7 +27,7 @@ namespace OblaLio.Tests.Ui
         /// <summary>A file of a project's build output: &lt;repository&gt;/&lt;project&gt;/bin/&lt;configuration&gt;/&lt;framework&gt;/, as the tests' own.</summary>
         static string BuildOutput(string project, string file)
         {
-            var framework = new DirectoryInfo(Path.GetDirectoryName(typeof(Mends121Tests).Assembly.Location));
+            var framework = new DirectoryInfo(Path.GetDirectoryName(typeof(BeamXmlRegistrationAndConverterSettingsTests).Assembly.Location));
             var configuration = framework.Parent;
             var repository = configuration.Parent.Parent.Parent;
             return Path.Combine(repository.FullName, project, "bin", configuration.Name, framework.Name, file);

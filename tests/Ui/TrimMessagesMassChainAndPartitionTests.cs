@@ -8,13 +8,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g5): a coincident line of opposite sense with one end on the first
+    /// A coincident line of opposite sense with one end on the first
     /// overlaps it only where it lies (TrimHelper); messages without entities compare, and equal
     /// messages hash alike (CheckMessage); a density on a body whose mass query fails gives no mass
     /// (MassProperties); a reversed chain piece keeps its second derivative (CurveChain); a chain of
     /// queued overlaps reports each pair once (PartitionTreeNode).
     /// </summary>
-    public class Mends115Tests
+    public class TrimMessagesMassChainAndPartitionTests
     {
         [Fact]
         public void AnOppositeLineWithOneEndOnTheFirstOverlapsOnlyWhereItLies()

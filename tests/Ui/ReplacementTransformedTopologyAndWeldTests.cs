@@ -7,13 +7,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g8): a split that keeps the original as a fragment still traces back
+    /// A split that keeps the original as a fragment still traces back
     /// (ReplacementTrackerBase); a transformed edge or face is split at the point in its master's
     /// space (TransformedEdge, TransformedFace); a closed piece that is smooth only on its other
     /// end is appended the right way round (SmoothCompositeCurve); a fillet weld takes a new side
     /// count (WeldDataFactory).
     /// </summary>
-    public class Mends118Tests
+    public class ReplacementTransformedTopologyAndWeldTests
     {
         [Fact]
         public void ASplitThatKeepsTheOriginalStillTracesBack()

@@ -7,14 +7,14 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g7): a range picked along a tangent chain whose far end forks takes the
+    /// A range picked along a tangent chain whose far end forks takes the
     /// edges between its ends, not a wrap past the open end (ConnectivityHelper); the moniker of a
     /// circular datum target's point handle resolves to that handle (DatumTargetCirclePointHandleMoniker);
     /// a placed datum plane's box lies at its placement (DatumOcc); the axis line of a datum
     /// reference frame and its distance-to-axis variant are different geometry
     /// (DatumReferenceFrameGeometry).
     /// </summary>
-    public class Mends125Tests
+    public class TangentChainDatumTargetAndFrameTests
     {
         static readonly Guid Version = new Guid("5d0c3a7e-81b4-4f62-9a1e-c7b2e4d6f083");
 

@@ -7,13 +7,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g7): an edge signature matches an attachment signature given to it
+    /// An edge signature matches an attachment signature given to it
     /// (EdgeSignature); a guide whose profile hits were never set clones (MappingCurve);
     /// pieces of an overlapping composite on a circle keep their place when mirrored or rebuilt
     /// from new segments (OverlappingCompositeCurve); a polygon offset inward past its radius
     /// gives no curve (OffsetHelper).
     /// </summary>
-    public class Mends117Tests
+    public class EdgeSignatureMappingOverlapAndOffsetTests
     {
         [Fact]
         public void AnEdgeSignatureMatchesAnAttachmentGivenToIt()

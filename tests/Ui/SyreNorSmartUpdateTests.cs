@@ -7,20 +7,20 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g2) to the SyreNor add-in (037) that a run can show: smart update compares the part
+    /// The SyreNor add-in (037): smart update compares the part
     /// timestamp stored with the last transfer (PartTimestamp.Deserialize) with the one made now, and a stored
     /// snapshot that lacks a part ID, a beam or weld body count or a rendering quality still sees a change of its
     /// bodies' facet quality, instead of counting as unchanged at the first such field. The tests do not reference
-    /// the add-in, so it is loaded from its build output beside theirs, as Mends85Tests does.
+    /// the add-in, so it is loaded from its build output beside theirs, as SyreNorIdsSortAndJournalTests does.
     /// </summary>
-    public class Mends120Tests
+    public class SyreNorSmartUpdateTests
     {
         static readonly Assembly SyreNor = LoadSyreNor();
 
         static Assembly LoadSyreNor()
         {
             // <repository>/tests/bin/<configuration>/<framework>/ -> <repository>/037_SyreNor/bin/<configuration>/<framework>/
-            var framework = new DirectoryInfo(Path.GetDirectoryName(typeof(Mends120Tests).Assembly.Location));
+            var framework = new DirectoryInfo(Path.GetDirectoryName(typeof(SyreNorSmartUpdateTests).Assembly.Location));
             var configuration = framework.Parent;
             var repository = configuration.Parent.Parent.Parent;
             return Assembly.LoadFrom(Path.Combine(repository.FullName, "037_SyreNor", "bin", configuration.Name, framework.Name, "SyreNor.dll"));

@@ -9,13 +9,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g4): the API's isometric projection is the program's isometric view
+    /// The API's isometric projection is the program's isometric view
     /// (ViewProjection, API 9); the Null moniker is found again as a key (Moniker, API 9 and 13);
     /// stored values load into a custom wrapper's collection field that is still null
     /// (CustomObject, API 9); opening without options inside an options scope keeps change
     /// notifications suppressed (ApplyOptions, API 9). The internal types are reached by name.
     /// </summary>
-    public class Mends122Tests
+    public class ApiV9ProjectionMonikerAndOptionsTests
     {
         static readonly Assembly Program = typeof(Bootstrapper).Assembly;
 

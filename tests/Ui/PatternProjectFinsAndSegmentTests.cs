@@ -12,7 +12,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g6): a pattern member with an empty slot keeps it through the update
+    /// A pattern member with an empty slot keeps it through the update
     /// (EvaluationPatternMemberDef); a point projected onto a body is given only the face of its
     /// nearest hit (ProjectToSolidHelper, as the wrap command takes it); a circular pattern whose
     /// origin member is not the first gives every member's origin (CircularPatternHelper, as the
@@ -21,7 +21,7 @@ namespace OblaLio.Tests.Ui
     /// from its end to its start (CompositeLineSegment).
     /// </summary>
     [Collection("Session")]
-    public class Mends124Tests
+    public class PatternProjectFinsAndSegmentTests
     {
         [Fact]
         public void APatternMemberWithAnEmptySlotKeepsItThroughTheUpdate()

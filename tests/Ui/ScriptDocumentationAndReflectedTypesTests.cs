@@ -13,13 +13,13 @@ using PythonInterpreter = IronPythonInterpreter.Interpreter.Interpreter;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 104 (g4): a parameter default is escaped once (ParameterDocumentation); a
+    /// A parameter default is escaped once (ParameterDocumentation); a
     /// set instance type wins over the default (ParameterExpression); int and double share double
     /// (TypeHelper); equal generic maps in another order are equal (ReflectedGenericInstanceType);
     /// a field's instance is of the field's type (ReflectedMemberInfo); every name of a chained
     /// assignment is declared (DocumentNamespace).
     /// </summary>
-    public class Mends114Tests
+    public class ScriptDocumentationAndReflectedTypesTests
     {
         [Fact]
         public void AParameterDefaultIsEscapedOnce()

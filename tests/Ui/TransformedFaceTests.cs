@@ -7,12 +7,12 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g1): a face placed away from its master (TransformedFace) answers
+    /// A face placed away from its master (TransformedFace) answers
     /// containment for the point in its master's space, compares with a plain surface and with
     /// another placed face in the right frame, and gives the points where it meets a surface once
     /// placed.
     /// </summary>
-    public class Mends119Tests
+    public class TransformedFaceTests
     {
         /// <summary>A master face over the plane <paramref name="plane"/>, with the given priority.</summary>
         static IFace FaceOn(Plane plane, int priority, Func<MethodInfo, object[], object> more = null)

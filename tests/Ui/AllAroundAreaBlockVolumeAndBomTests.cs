@@ -6,13 +6,13 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g5): an all around feature asked for from an edge with one face is
+    /// An all around feature asked for from an edge with one face is
     /// refused, not a crash (AllAroundFeature); a mesh's area value compares and reports its
     /// mesh (AreaDerivedValue); a block volume's moniker converted to another type still resolves
     /// (BlockVolumeMoniker); a user's value in a bill of materials cell outlives a new computed
     /// value (BomColumn).
     /// </summary>
-    public class Mends123Tests
+    public class AllAroundAreaBlockVolumeAndBomTests
     {
         [Fact]
         public void AnAllAroundFeatureFromASheetsFreeEdgeIsRefused()
