@@ -8,7 +8,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g4): a chain whose first edge joined reversed and whose start vertex is
+    /// A chain whose first edge joined reversed and whose start vertex is
     /// gone still starts at its far end, not at the inner joint (NominalEdgeChain); two faces with
     /// one smooth and one sharp common edge are smoothly connected (NominalFaceHelper); a null
     /// entry among the items asked for survivors is skipped, not dereferenced (NominalHelper); a
@@ -16,7 +16,7 @@ namespace OblaLio.Tests.Ui
     /// segments keep both pieces instead of throwing (FilletWeldHelper, OblaLio.3). The internal
     /// weld data constructor is reached by name.
     /// </summary>
-    public class Mends130Tests
+    public class NominalChainFacesThreadsAndWeldTests
     {
         static IVertex Vertex(Point3D position, bool deleted = false)
         {

@@ -5,7 +5,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g2): a null weld wire equals null instead of throwing (FilletWeld); a
+    /// A null weld wire equals null instead of throwing (FilletWeld); a
     /// string parameter with no text can be hashed (FlexibleStringParameterValue); a free line
     /// segment's trimmed curve keeps its ends, and a segment equals its remapped copy
     /// (FreeLineSegment); a datum point is a point curve when asked by its interface
@@ -13,7 +13,7 @@ namespace OblaLio.Tests.Ui
     /// (InscribedCircleHandles); three parallel circles in a row give no line instead of throwing
     /// (LineFactory).
     /// </summary>
-    public class Mends128Tests
+    public class WeldParameterSegmentDatumAndLineTests
     {
         [Fact]
         public void ANullWeldWireEqualsNull()

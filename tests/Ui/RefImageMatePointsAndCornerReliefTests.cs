@@ -7,7 +7,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g6): a copy of a named reference image takes the source's name
+    /// A copy of a named reference image takes the source's name
     /// (RefImage); the reversed copy of an aligned section segment runs from its angle point to its
     /// pivot (AlignedSegment); of two mate points the one nearer along the ray sorts first both
     /// ways round, and points equal within tolerance hash alike (SelectedMatePoint, as the spot
@@ -15,7 +15,7 @@ namespace OblaLio.Tests.Ui
     /// instead of throwing (SheetMetalCornerRelief.Create).
     /// </summary>
     [Collection("Session")]
-    public class Mends132Tests
+    public class RefImageMatePointsAndCornerReliefTests
     {
         [Fact]
         public void ACopyOfANamedReferenceImageTakesTheSourcesName()

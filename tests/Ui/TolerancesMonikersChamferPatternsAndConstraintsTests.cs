@@ -9,7 +9,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g8): a valid tolerance value read back is still valid (ToleranceValue); a
+    /// A valid tolerance value read back is still valid (ToleranceValue); a
     /// traceline handle moniker resolves only to a handle of its own type (TracelineHandleMoniker);
     /// reading chamfer info of a two-faced occurrence edge removes the stale record from the master
     /// part (SurfaceChamferHelper); a curved or fill pattern whose curve segment, face or direction
@@ -17,7 +17,7 @@ namespace OblaLio.Tests.Ui
     /// same fault in FillPatternInfo); two equally directed lines on opposite sides of the origin
     /// are matched in the same sense, not flipped (TransformConstraintSolver).
     /// </summary>
-    public class Mends134Tests
+    public class TolerancesMonikersChamferPatternsAndConstraintsTests
     {
         [Fact]
         public void AValidToleranceValueIsStillValidWhenReadBack()

@@ -5,7 +5,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g5): a point along a segment, set to a new place, moves there
+    /// A point along a segment, set to a new place, moves there
     /// (PointAlongTrimmedCurve); a point that follows the second member of a point pattern still
     /// follows it once set to a new form, and is not equal to a point on the first member
     /// (PointOfPatternPoint); a point of a datum point that no longer resolves gives no geometry
@@ -13,7 +13,7 @@ namespace OblaLio.Tests.Ui
     /// (PartPathHelper).
     /// </summary>
     [Collection("Session")]
-    public class Mends131Tests
+    public class PatternPointsAndPartPathTests
     {
         [Fact]
         public void APointAlongASegmentSetToANewPlaceMovesThere()

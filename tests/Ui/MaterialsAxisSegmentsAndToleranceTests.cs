@@ -5,14 +5,14 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 106 (g8): a library material with no Properties element still loads
+    /// A library material with no Properties element still loads
     /// (DefaultMaterials); an axis with both ends takes its default height from the start, as the
     /// points overload does (DerivedGeometryHelper); a reversed line segment runs the other way
     /// (DerivedLineSegment); mid-plane segments on opposite relation bits are not equal
     /// (DerivedMidPlaneSegment); a copied Basic tolerance never carries the envelope flag
     /// (DimensionTolerance).
     /// </summary>
-    public class Mends126Tests
+    public class MaterialsAxisSegmentsAndToleranceTests
     {
         [Fact]
         public void ALibraryMaterialWithNoPropertiesStillLoads()

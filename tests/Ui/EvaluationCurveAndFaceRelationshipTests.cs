@@ -4,11 +4,11 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g1): a curve made from just a full curve runs in that curve's own
+    /// A curve made from just a full curve runs in that curve's own
     /// direction (EvaluationsCurve); the relationships of a part that two components use are
     /// listed once (FaceRelationshipHelper).
     /// </summary>
-    public class Mends127Tests
+    public class EvaluationCurveAndFaceRelationshipTests
     {
         [Fact]
         public void ACurveMadeFromAFullCurveRunsInItsOwnDirection()

@@ -7,14 +7,14 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g3): dragging the last or the first copy of a straight pattern with a removed copy
+    /// Dragging the last or the first copy of a straight pattern with a removed copy
     /// finds the steps that put it where it was dragged (LinearPatternGenerator); mass properties of a mesh can be
     /// remapped and frozen (MassPropertiesDerivedValue); the frame of a measurement in the negative Y direction is
     /// right-handed (MeasurementDirectionHelper); undo of a mesh's new material brings back the old one (MeshDef);
     /// toggling a modification option keeps the spline profile options (ModificationOptions).
     /// </summary>
     [Collection("Session")]
-    public class Mends129Tests
+    public class PatternDragMassPropertiesAndMeshUndoTests
     {
         [Fact]
         public void DraggingACopyOfAPatternWithARemovedCopyFindsTheSteps()

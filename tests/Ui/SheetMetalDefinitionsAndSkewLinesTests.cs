@@ -10,7 +10,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 108 (g7): a hem definition saved through ISerializable writes its own fields
+    /// A hem definition saved through ISerializable writes its own fields
     /// (SheetMetalHem); junctions that differ only in their gap are not equal (SheetMetalJunction);
     /// a face with no outer loop gives an empty outer curve loop (SheetMetalFormHelper); a cycle in
     /// the unfold dependencies gives no transform instead of a walk that never ends
@@ -19,7 +19,7 @@ namespace OblaLio.Tests.Ui
     /// has it). Definitions are made as loading makes them, without a document, and given the
     /// tables their constructor would by reflection.
     /// </summary>
-    public class Mends133Tests
+    public class SheetMetalDefinitionsAndSkewLinesTests
     {
         static void SetField(object target, string name, object value)
         {
