@@ -51,12 +51,12 @@ namespace OblaLio.Tests.Ui
         public void WorkbenchImportOptionsTakeTheUserSettingsValues()
         {
             var settings = new UserSettings();
-            settings.FileSettings.WorkbenchSettings.AttributeKey = "Mends49";
+            settings.FileSettings.WorkbenchSettings.AttributeKey = "ImportKey";
             Type type = Program.GetType("OblaLio.Api.V19.WorkbenchImportOptions", true);
 
             object options = Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { settings }, null);
 
-            Assert.Equal("Mends49", type.GetProperty("ImportAttributeKey").GetValue(options));
+            Assert.Equal("ImportKey", type.GetProperty("ImportAttributeKey").GetValue(options));
         }
     }
 }

@@ -22,7 +22,7 @@ namespace OblaLio.Tests.Ui
             Assembly program = typeof(Bootstrapper).Assembly;
             Type groupType = program.GetType("OblaLio.UserInterface.DynamicToolOptionsPanelGroupForm", true);
             using (var image = new Bitmap(16, 16))
-            using (var group = (IDisposable)Activator.CreateInstance(groupType, "Mends26", image))
+            using (var group = (IDisposable)Activator.CreateInstance(groupType, "SpinGroup", image))
             {
                 object subItems = Property(group, "SubItems");
                 OptionTextDelegate label = () => "Count";

@@ -53,7 +53,7 @@ namespace OblaLio.Tests.Ui
         [Fact]
         public void ATextureConvertedForGltfLiesNextToTheFileAndIsNamedRelatively()
         {
-            var dir = Path.Combine(Path.GetTempPath(), "Mends102_" + Guid.NewGuid().ToString("N"));
+            var dir = Path.Combine(Path.GetTempPath(), "MeshCache_" + Guid.NewGuid().ToString("N"));
             var outDir = Path.Combine(dir, "out");
             var workDir = Path.Combine(dir, "work");
             Directory.CreateDirectory(outDir);

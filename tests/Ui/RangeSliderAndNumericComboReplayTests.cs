@@ -33,7 +33,7 @@ namespace OblaLio.Tests.Ui
         public void ReplayingARecordedDragOfTheLowEndRestoresTheLowValue()
         {
             Type sliderType = Program.GetType("OblaLio.ViewModels.Toolkit.Options.MelmedexOptionRangeSliderViewModel", true);
-            Func<object> make = () => Activator.CreateInstance(sliderType, Any, null, new object[] { "Mends36Tests.RangeSlider", new Active() }, null);
+            Func<object> make = () => Activator.CreateInstance(sliderType, Any, null, new object[] { "ReplayTests.RangeSlider", new Active() }, null);
 
             object recording = make();
             var lines = new List<string>();
@@ -56,7 +56,7 @@ namespace OblaLio.Tests.Ui
         {
             Type comboType = Program.GetType("OblaLio.ViewModels.Toolkit.Options.MelmedexOptionNumericComboBoxViewModel", true);
             object combo = Activator.CreateInstance(comboType, Any, null,
-                new object[] { "Mends36Tests.NumericComboBox", new Active(), "Size", new double?[] { 1.0, 2.0 }, 0 }, null);
+                new object[] { "ReplayTests.NumericComboBox", new Active(), "Size", new double?[] { 1.0, 2.0 }, 0 }, null);
 
             JournalActionOf(combo).OnExecute("3");
 

@@ -22,7 +22,7 @@ namespace OblaLio.Tests.Ui
         {
             Type comboType = Program.GetType("OblaLio.ViewModels.Options.ToolOptionsTextComboBoxViewModel", true);
             object combo = Activator.CreateInstance(comboType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, new object[] { new List<string> { "Left", "Right" }, "Side", "Mends34Side", null }, null);
+                null, new object[] { new List<string> { "Left", "Right" }, "Side", "SideOption", null }, null);
 
             comboType.GetProperty("InternalValues").SetValue(combo, new ObservableCollection<string> { "Right", "Left" });
 

@@ -23,18 +23,18 @@ namespace OblaLio.Tests.Ui
         public void ACommandKeepsItsNameEntryWhenAnotherOfThatNameIsRenamedOrRemoved(bool rename)
         {
             UICommandCollection commands = UICommandManager.Instance.UICommands;
-            var first = new UICommand { CommandName = "Mends71Command" };
-            var second = new UICommand { CommandName = "Mends71Command" };
+            var first = new UICommand { CommandName = "DuplicateNameCommand" };
+            var second = new UICommand { CommandName = "DuplicateNameCommand" };
             commands.Add(first);
             commands.Add(second);
             try
             {
                 if (rename)
-                    first.CommandName = "Mends71Renamed";
+                    first.CommandName = "RenamedCommand";
                 else
-                    commands.Remove(new UICommand { CommandName = "Mends71Command" });
+                    commands.Remove(new UICommand { CommandName = "DuplicateNameCommand" });
 
-                Assert.Same(second, UICommandManager.Instance.GetUICommand("Mends71Command"));
+                Assert.Same(second, UICommandManager.Instance.GetUICommand("DuplicateNameCommand"));
             }
             finally
             {

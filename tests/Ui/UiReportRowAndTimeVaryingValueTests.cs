@@ -29,7 +29,7 @@ namespace OblaLio.Tests.Ui
             AddInLoaderTests.StartAsTheProgramDoes();
             MethodInfo writeRow = typeof(Bootstrapper).Assembly.GetType("OblaLio.UIReportHelper", true)
                 .GetMethod("WriteUICommandTableRow", BindingFlags.Static | BindingFlags.Public);
-            var command = new UICommand { CommandName = "Mends18Command", Text = "Pull" };
+            var command = new UICommand { CommandName = "PullCommand", Text = "Pull" };
             var writer = new StringWriter();
 
             writeRow.Invoke(null, new object[] { writer, Path.GetTempPath(), command, new List<string>(), "Edit {Sketch}", 1 });
