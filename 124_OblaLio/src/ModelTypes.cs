@@ -108,7 +108,7 @@ namespace OblaLio
         Indented,
         /// <summary>A template that sets no type (007 BOMTableTemplate's default).</summary>
         None,
-        /// <summary>The parts-only command's spelling (144 CoreCommandContainer.12).</summary>
+        /// <summary>The parts-only command's spelling (144 CoreCommandContainer.TableAndBomCommands).</summary>
         Complete = PartsOnly,
         /// <summary>A flat list: components with children are not listed (144 BalloonTool).</summary>
         Flat = PartsOnly,
