@@ -466,7 +466,7 @@ namespace OblaLio
         OpenSurface = Surface,
         /// <summary>A closed body (144 UpdateInfo counts these as closed bodies).</summary>
         Auto = Solid,
-        /// <summary>A body made from a solid (144 CoreCommandContainer.20 polyhedra).</summary>
+        /// <summary>A body made from a solid (144 CoreCommandContainer.LatticingPrototypes polyhedra).</summary>
         Rigid = Solid,
         /// <summary>The body that a cross section cuts (087 GraphicsScene.59).</summary>
         Body = Solid,
