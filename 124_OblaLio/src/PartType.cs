@@ -252,7 +252,7 @@ namespace OblaLio
         // sharp junctions.
         Hole = 0x29,
         Web = 0x2A,
-        // A part whose bodies the contact search leaves out (CoreCommandContainer.22), a kind of its own.
+        // A part whose bodies the contact search leaves out (CoreCommandContainer.DeveloperTestTools), a kind of its own.
         Expansion = 0x2B
     }
 }
