@@ -34,8 +34,7 @@ namespace OblaLio
 			if (flag)
 			{
 				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
-				bool flag2 = activeWindow != null && !activeWindow.IsDisposed;
-				if (flag2)
+				if (activeWindow != null && !activeWindow.IsDisposed)
 				{
 					result = new global::System.Drawing.Point?(activeWindow.ActiveView.PointToScreen(new global::System.Drawing.Point(x, y)));
 				}
@@ -53,8 +52,7 @@ namespace OblaLio
 				{
 					showCursorAtXYForm.ShowDialog(ApplicationHelper.Instance.TopWindow);
 					// The cursor is shown only when the dialog was not cancelled.
-					bool flag2 = showCursorAtXYForm.DialogResult == DialogResult.Cancel;
-					if (!flag2)
+					if (showCursorAtXYForm.DialogResult != DialogResult.Cancel)
 					{
 						showCursorAtXYForm.ShowCursor();
 					}
@@ -84,8 +82,7 @@ namespace OblaLio
 			{
 				// Replay resumes only when recorded window-size items exist; otherwise nothing
 				// happens and no message is shown.
-				bool flag2 = JournalRunner.Instance.HasOriginalWindowSizeItems && Session.JournalReader != null;
-				if (flag2)
+				if (JournalRunner.Instance.HasOriginalWindowSizeItems && Session.JournalReader != null)
 				{
 					// The interrupt flag is cleared, and the journal's recorded legacy version is
 					// made active and written, before the window size is restored and replay
@@ -100,8 +97,7 @@ namespace OblaLio
 			else
 			{
 				string text = string.Format(OblaLio.Properties.Resources.JournalAlreadyCompleted, Path.GetFileNameWithoutExtension(JournalManager.Instance.CurrentRunningJournalFile));
-				bool flag3 = MainForm.Instance != null;
-				if (flag3)
+				if (MainForm.Instance != null)
 				{
 					MainForm.Instance.SetStatusText(text, true);
 					UIMessageBox.Show(MainForm.Instance, text);
@@ -131,14 +127,12 @@ namespace OblaLio
 					dialog.AddUserPanel(saveJournalOptionsControl);
 				}
 			});
-			bool flag2 = !string.IsNullOrEmpty(text);
-			if (flag2)
+			if (!string.IsNullOrEmpty(text))
 			{
 				// The suffix is the first dash-separated group of the image GUID. For example,
 				// "1b4e28ba-2fa1-11d2-883f-0016d3cca427" gives "1b4e28ba", so "Test.scjournal" is
 				// saved as "Test_1b4e28ba.scjournal".
-				bool flag3 = anyImagesToSave && Options.Default.AddImageIdSuffixToJournalFilenames;
-				if (flag3)
+				if (anyImagesToSave && Options.Default.AddImageIdSuffixToJournalFilenames)
 				{
 					string text2 = AbstractValidateImageCommand.ImageGuid.Split(new char[]
 					{
@@ -286,8 +280,7 @@ namespace OblaLio
 				string[] array = FileHelper.ShowOpenFileDialog(out fileOpenHandlers, out fileOptions);
 				// Only a single selected file is handled; selecting no files or several files does
 				// nothing.
-				bool flag2 = array.Length == 1;
-				if (flag2)
+				if (array.Length == 1)
 				{
 					string text = array[0];
 					string directoryName = Path.GetDirectoryName(array[0]);
@@ -295,8 +288,7 @@ namespace OblaLio
 					string exportedFile = "";
 					// Only native OblaLio files are opened and exported first. Other files go
 					// straight to the import step below with text as selected.
-					bool flag3 = !string.IsNullOrEmpty(extension) && string.Compare(extension, FileName.OblaLioFileExtension, true) == 0;
-					if (flag3)
+					if (!string.IsNullOrEmpty(extension) && string.Compare(extension, FileName.OblaLioFileExtension, true) == 0)
 					{
 						string text2 = array.First<string>();
 						Session.Current.ExecuteCommand(new OpenDocumentCommand(array, ImportFilePersistenceData.CreatePersistenceData(array.FirstOrDefault<string>()), null));
@@ -323,16 +315,14 @@ namespace OblaLio
 						int num = UITaskDialog.ShowRadioBox(null, string.Empty, "Please select export format:", list);
 						// An index outside the list, such as a cancelled dialog, skips the export,
 						// so the native file itself is imported below.
-						bool flag4 = num >= 0 && num < list2.Count;
-						if (flag4)
+						if (num >= 0 && num < list2.Count)
 						{
 							// GetTempPath ends with a directory separator, so plain concatenation
 							// gives a valid path, for example "<temp>\Model.stp".
 							exportedFile = Path.GetTempPath() + Path.GetFileNameWithoutExtension(text2) + list2[num];
 							// For .tgf the expectation file is generated during the export itself,
 							// and the import below is skipped.
-							bool flag5 = string.Compare(list2[num], ".tgf", true) == 0;
-							if (flag5)
+							if (string.Compare(list2[num], ".tgf", true) == 0)
 							{
 								JournalManager.Instance.JournalValidateOp = "Generate";
 								string text3 = directoryName + "\\" + Path.GetFileNameWithoutExtension(text) + "_Expect.xml";
@@ -350,8 +340,7 @@ namespace OblaLio
 							text = exportedFile;
 						}
 					}
-					bool flag6 = !string.IsNullOrEmpty(text);
-					if (flag6)
+					if (!string.IsNullOrEmpty(text))
 					{
 						JournalManager.Instance.JournalValidateOp = "Generate";
 						string text4 = directoryName + "\\" + Path.GetFileNameWithoutExtension(text);
@@ -359,8 +348,7 @@ namespace OblaLio
 						JournalManager.Instance.JournalActualValidationName = text5;
 						// When nothing was exported, exportedFile is empty, its extension is empty
 						// and does not match ".tgf", so the selected file is imported.
-						bool flag7 = string.Compare(Path.GetExtension(exportedFile), ".tgf", true) != 0;
-						if (flag7)
+						if (string.Compare(Path.GetExtension(exportedFile), ".tgf", true) != 0)
 						{
 							ImportFilePersistenceData persistenceData = null;
 							if (Session.Current.ScriptingContext.ScriptRecordManager.IsRecordEnabled)
@@ -382,14 +370,12 @@ namespace OblaLio
 						if (flag8)
 						{
 							flag8 = true;
-							bool flag9 = !string.IsNullOrEmpty(exportedFile);
-							if (flag9)
+							if (!string.IsNullOrEmpty(exportedFile))
 							{
 								flag8 = MainForm.ReplaceFilePathWithTempDir(text6, exportedFile);
 							}
 						}
-						bool flag10 = flag8;
-						if (flag10)
+						if (flag8)
 						{
 							UIMessageBox.Show("Created validation files: \n1." + text5 + "\n2." + text6);
 						}
@@ -489,14 +475,12 @@ namespace OblaLio
 			else
 			{
 				ToolStripMenuItem toolStripMenuItem = UICommandHelper.GetSingleComponent("SelectSubmenu") as ToolStripMenuItem;
-				bool flag2 = toolStripMenuItem == null;
-				if (!flag2)
+				if (toolStripMenuItem != null)
 				{
 					// IndexOf returns -1 when the submenu is not in this menu, which makes num 0,
 					// so items are inserted at the top.
 					int num = contextMenu.Items.IndexOf(toolStripMenuItem) + 1;
-					bool flag3 = evaluation == null;
-					if (flag3)
+					if (evaluation == null)
 					{
 						MainForm.AddShowHideAllSuppressedItems(e, ref num);
 						e.InsertMenuItem(num++, "InvertVisibility");
@@ -512,15 +496,13 @@ namespace OblaLio
 						MainForm.AddSuppressContextMenuItems(e, ref num);
 						MainForm.AddShowHideAllSuppressedItems(e, ref num);
 						e.InsertMenuItem(num++, "Hide");
-						bool flag4 = InteractionWindow.ActiveWindow is IDrawingWindow;
-						if (flag4)
+						if (InteractionWindow.ActiveWindow is IDrawingWindow)
 						{
 							e.InsertMenuItem(num++, "HideInSelectedView");
 						}
 						// For an occurrence in a drawing view, IsolateInView replaces both Isolate
 						// and InvertVisibility.
-						bool flag5 = DrawingSheetHelper.TryGetViewOfOccurrence(evaluation, false) != null;
-						if (flag5)
+						if (DrawingSheetHelper.TryGetViewOfOccurrence(evaluation, false) != null)
 						{
 							e.InsertMenuItem(num++, "IsolateInView");
 						}
@@ -536,13 +518,11 @@ namespace OblaLio
 							bool flag7 = true;
 							IDrawingView view = DrawingViewHelper.TryGetView(highlightObject);
 							// Composite aligned cross-section views never get LocateInTree.
-							bool flag8 = view != null && view.IsCompositeAlignedCrossSectionView;
-							if (flag8)
+							if (view != null && view.IsCompositeAlignedCrossSectionView)
 							{
 								flag7 = false;
 							}
-							bool flag9 = flag7;
-							if (flag9)
+							if (flag7)
 							{
 								e.InsertMenuItem(num, "LocateInTree");
 							}
@@ -565,8 +545,7 @@ namespace OblaLio
 				{
 					menuEventArgs.InsertMenuItem(index++, "HideAllSuppressed");
 				}
-				bool flag2 = enumerable.Any(delegate(IEvaluation s) { return !AppearanceHelper.IsVisible(s as IHasVisibility, InteractionWindow.ActiveWindow.VisualOverrides); });
-				if (flag2)
+				if (enumerable.Any(delegate(IEvaluation s) { return !AppearanceHelper.IsVisible(s as IHasVisibility, InteractionWindow.ActiveWindow.VisualOverrides); }))
 				{
 					menuEventArgs.InsertMenuItem(index++, "ShowAllSuppressed");
 				}
@@ -590,15 +569,13 @@ namespace OblaLio
 				else
 				{
 					IInteractionWindow activeWindow = OblaLio.UserInterface.InteractionWindow.ActiveWindow;
-					bool flag2 = activeWindow is IDrawingWindow;
-					if (flag2)
+					if (activeWindow is IDrawingWindow)
 					{
 						result = false;
 					}
 					else
 					{
-						bool flag3 = Design.GetDesign(DocManager.Instance.GetContext(activeWindow.Document)) is IRedlineDesign;
-						result = !flag3;
+						result = !(Design.GetDesign(DocManager.Instance.GetContext(activeWindow.Document)) is IRedlineDesign);
 					}
 				}
 				return result;
@@ -621,33 +598,27 @@ namespace OblaLio
 			else
 			{
 				IEvaluation evaluation = obj.GetParentOrSelf<INominalBody>();
-				bool flag2 = evaluation == null;
-				if (flag2)
+				if (evaluation == null)
 				{
 					evaluation = obj.GetParentOrSelf<ICoordinateSystem>();
 				}
-				bool flag3 = evaluation == null;
-				if (flag3)
+				if (evaluation == null)
 				{
 					IMeshPoint meshPoint = obj as IMeshPoint;
-					bool flag4 = meshPoint != null;
-					if (flag4)
+					if (meshPoint != null)
 					{
 						evaluation = meshPoint.Parent;
 					}
 				}
-				bool flag5 = evaluation == null;
-				if (flag5)
+				if (evaluation == null)
 				{
 					IHasIndirectParentBody hasIndirectParentBody = obj as IHasIndirectParentBody;
-					bool flag6 = hasIndirectParentBody != null;
-					if (flag6)
+					if (hasIndirectParentBody != null)
 					{
 						evaluation = hasIndirectParentBody.ParentBody;
 					}
 				}
-				bool flag7 = evaluation == null;
-				if (flag7)
+				if (evaluation == null)
 				{
 					evaluation = obj;
 				}
@@ -670,12 +641,10 @@ namespace OblaLio
 					// A component is resolved through its source occurrence. Solid parts, and
 					// parts without an attribute table, get neither item.
 					IPart part = target as IPart ?? (target as IComponent).SourceOccurrence;
-					bool flag4 = part != null && part.Type != PartType.Solid;
-					if (flag4)
+					if (part != null && part.Type != PartType.Solid)
 					{
 						IAttributeTable attributeTable = SuppressAttributeHelper.GetAttributeTable(part);
-						bool flag5 = attributeTable != null;
-						if (flag5)
+						if (attributeTable != null)
 						{
 							// The loop stops as soon as both a suppressed and an active child have
 							// been seen. With no children, neither item is added.
@@ -683,8 +652,7 @@ namespace OblaLio
 							{
 								SuppressedAttribute attribute = attributeTable.GetAttribute<SuppressedAttribute>(target2);
 								// A missing attribute or a null IsSuppressed counts as active.
-								bool flag6 = attribute != null && attribute.IsSuppressed != null && attribute.IsSuppressed.Value;
-								if (flag6)
+								if (attribute != null && attribute.IsSuppressed != null && attribute.IsSuppressed.Value)
 								{
 									flag2 = true;
 								}
@@ -692,21 +660,18 @@ namespace OblaLio
 								{
 									flag3 = true;
 								}
-								bool flag7 = flag2 && flag3;
-								if (flag7)
+								if (flag2 && flag3)
 								{
 									break;
 								}
 							}
 						}
 					}
-					bool flag8 = flag2;
-					if (flag8)
+					if (flag2)
 					{
 						menuEventArgs.InsertMenuItem(index++, "ActivateForAnalysis");
 					}
-					bool flag9 = flag3;
-					if (flag9)
+					if (flag3)
 					{
 						menuEventArgs.InsertMenuItem(index++, "SuppressForAnalysis");
 					}
@@ -714,8 +679,7 @@ namespace OblaLio
 				else
 				{
 					IEvaluation evaluation = SuppressCommandHelper.ProcessSelectedEvalForSuppress(target);
-					bool flag10 = SuppressAttributeHelper.CanSuppress(evaluation) && !SuppressCommandHelper.IsEvalInBeamProfile(evaluation);
-					if (flag10)
+					if (SuppressAttributeHelper.CanSuppress(evaluation) && !SuppressCommandHelper.IsEvalInBeamProfile(evaluation))
 					{
 						// Single objects get exactly one item, chosen by their current state.
 						// Objects inside a beam profile get none.
