@@ -100,15 +100,13 @@ namespace OblaLio
             {
                 num = -num;
             }
-            bool flag2 = (decimal)num < aspectRatioNumericUpDown.Minimum;
-            if (flag2)
+            if ((decimal)num < aspectRatioNumericUpDown.Minimum)
             {
                 num = (int)aspectRatioNumericUpDown.Minimum;
             }
             else
             {
-                bool flag3 = (decimal)num > aspectRatioNumericUpDown.Maximum;
-                if (flag3)
+                if ((decimal)num > aspectRatioNumericUpDown.Maximum)
                 {
                     num = (int)aspectRatioNumericUpDown.Maximum;
                 }
@@ -269,18 +267,15 @@ namespace OblaLio
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Coarse;
             }
-            bool flag2 = mediumRadioButton.Checked;
-            if (flag2)
+            if (mediumRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Medium;
             }
-            bool flag3 = fineRadioButton.Checked;
-            if (flag3)
+            if (fineRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Fine;
             }
-            bool flag4 = customRadioButton.Checked;
-            if (flag4)
+            if (customRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Custom;
             }
@@ -353,8 +348,7 @@ namespace OblaLio
                 double num;
                 if (text.Length > 0 && Length.Parse(text, Units.Default, out num))
                 {
-                    bool flag2 = deviation != num;
-                    if (flag2)
+                    if (deviation != num)
                     {
                         customRadioButton.Checked = true;
                         SetDeviation(num, true);
