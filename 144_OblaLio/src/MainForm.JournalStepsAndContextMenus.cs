@@ -30,8 +30,7 @@ namespace OblaLio
 		public static global::System.Drawing.Point? ActiveViewPointToScreen(int x, int y)
 		{
 			global::System.Drawing.Point? result = null;
-			bool flag = ApplicationHelper.Instance.IsDisco;
-			if (flag)
+			if (ApplicationHelper.Instance.IsDisco)
 			{
 				IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 				if (activeWindow != null && !activeWindow.IsDisposed)
@@ -66,8 +65,7 @@ namespace OblaLio
 		internal static void JournalAutoUpdateValidationsCommand_Execute(object sender, UICommandEventArgs e)
 		{
 			AmendValidationBetweenModelersForm amendValidationBetweenModelersForm = AmendValidationBetweenModelersForm.Create();
-			bool flag = amendValidationBetweenModelersForm != null;
-			if (flag)
+			if (amendValidationBetweenModelersForm != null)
 			{
 				amendValidationBetweenModelersForm.Show(ApplicationHelper.Instance.TopWindow);
 			}
@@ -119,8 +117,7 @@ namespace OblaLio
 				dialog.Filter = MainForm.JournalFileDialogFilter;
 				dialog.DefaultExt = "scjournal";
 				dialog.Title = OblaLio.Properties.Resources.SaveJournalFileDialogTitle;
-				bool flag = anyImagesToSave;
-				if (flag)
+				if (anyImagesToSave)
 				{
 					SaveJournalOptionsControl saveJournalOptionsControl = new SaveJournalOptionsControl(dialog);
 					dialog.AddPanel(saveJournalOptionsControl);
@@ -161,8 +158,7 @@ namespace OblaLio
 				// journal rather than the current one.
 				dialog.Title = "Saving " + UserSettings.Default.PreviousJournalLocation + " To";
 			});
-			bool flag = !string.IsNullOrEmpty(text);
-			if (flag)
+			if (!string.IsNullOrEmpty(text))
 			{
 				SaveJournalCommand.Execute(UserSettings.Default.PreviousJournalLocation, text);
 			}
@@ -205,8 +201,7 @@ namespace OblaLio
 					chapteringForm.StartChapterNumber = "0";
 					chapteringForm.EndChapterNumber = "0";
 					chapteringForm.ShowDialog(ApplicationHelper.Instance.TopWindow);
-					bool flag = chapteringForm.DialogResult != DialogResult.OK;
-					if (!flag)
+					if (chapteringForm.DialogResult == DialogResult.OK)
 					{
 						try
 						{
@@ -268,8 +263,7 @@ namespace OblaLio
 
 		internal static void debugCreateImportGroupTestCommand_Execute(object sender, UICommandEventArgs e)
 		{
-			bool flag = MainForm.runningJournalProblematic();
-			if (flag)
+			if (MainForm.runningJournalProblematic())
 			{
 				UIMessageBox.Show("Please restart OblaLio before creating Import Group Test");
 			}
@@ -455,8 +449,7 @@ namespace OblaLio
 
 		private static void MenuManager_ContextMenuInitialized(object sender, MenuEventArgs e)
 		{
-			bool flag = e.MenuInfo.Id == MenuId.GraphicsScene;
-			if (flag)
+			if (e.MenuInfo.Id == MenuId.GraphicsScene)
 			{
 				MainForm.GraphicsSceneMenuStripOpening(e);
 			}
@@ -466,8 +459,7 @@ namespace OblaLio
 		{
 			ContextMenuStrip contextMenu = e.MenuInfo.ContextMenu;
 			IEvaluation evaluation = e.Target as IEvaluation;
-			bool flag = ApplicationHelper.Instance.SpecialResultsActive && evaluation == null;
-			if (flag)
+			if (ApplicationHelper.Instance.SpecialResultsActive && evaluation == null)
 			{
 				e.AppendMenuSeparator();
 				e.AppendMenuItem("ShowAll");
@@ -540,8 +532,7 @@ namespace OblaLio
 				// Both checks enumerate the suppressed children separately, so when some are
 				// visible and some are hidden, both items appear.
 				IEnumerable<IEvaluation> enumerable = SuppressCommandHelper.WalkAllSuppressedChildrenInPart(CurrentPartHelper.GetRootPart(InteractionWindow.ActiveWindow));
-				bool flag = enumerable.Any(delegate(IEvaluation s) { return AppearanceHelper.IsVisible(s as IHasVisibility, InteractionWindow.ActiveWindow.VisualOverrides); });
-				if (flag)
+				if (enumerable.Any(delegate(IEvaluation s) { return AppearanceHelper.IsVisible(s as IHasVisibility, InteractionWindow.ActiveWindow.VisualOverrides); }))
 				{
 					menuEventArgs.InsertMenuItem(index++, "HideAllSuppressed");
 				}
@@ -633,8 +624,7 @@ namespace OblaLio
 			if (showSuppressMensuItems)
 			{
 				IEvaluation target = menuEventArgs.Target as IEvaluation;
-				bool flag = target is IPart || target is IComponent;
-				if (flag)
+				if (target is IPart || target is IComponent)
 				{
 					bool flag2 = false;
 					bool flag3 = false;

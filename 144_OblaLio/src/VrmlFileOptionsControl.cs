@@ -95,8 +95,7 @@ namespace OblaLio
         private void SetAspectRatioText()
         {
             int num = aspectRatio;
-            bool flag = num < 0;
-            if (flag)
+            if (num < 0)
             {
                 num = -num;
             }
@@ -219,8 +218,7 @@ namespace OblaLio
         {
             deviation = value;
             deviationTextBox.Text = Length.Format(value, Units.Default, false);
-            bool flag = setSlider;
-            if (flag)
+            if (setSlider)
             {
                 SetDeviationSlider(value);
             }
@@ -232,8 +230,7 @@ namespace OblaLio
         /// </summary>
         private void angleSlider_ValueChanged(object sender, EventArgs e)
         {
-            bool flag = (bool)ignoreAngleSlider;
-            if (flag)
+            if ((bool)ignoreAngleSlider)
             {
                 return;
             }
@@ -244,8 +241,7 @@ namespace OblaLio
 
         private void deviationSlider_ValueChanged(object sender, EventArgs e)
         {
-            bool flag = (bool)ignoreDeviationSlider;
-            if (flag)
+            if ((bool)ignoreDeviationSlider)
             {
                 return;
             }
@@ -262,8 +258,7 @@ namespace OblaLio
         public override bool SaveChanges()
         {
             UserSettings.Default.FileSettings.Vrml.OverrideQuality = !exportCurrentGraphicsCheckbox.Checked;
-            bool flag = coarseRadioButton.Checked;
-            if (flag)
+            if (coarseRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Coarse;
             }
@@ -295,8 +290,7 @@ namespace OblaLio
         {
             EnableAngleDeviationControls(true);
             Angle = VrmlFileSettings.Coarse.Angle;
-            bool flag = coarseRadioButton.Checked;
-            if (flag)
+            if (coarseRadioButton.Checked)
             {
                 SetDeviation(VrmlFileSettings.Coarse.Deviation, true);
             }
@@ -306,8 +300,7 @@ namespace OblaLio
         {
             EnableAngleDeviationControls(true);
             Angle = VrmlFileSettings.Medium.Angle;
-            bool flag = mediumRadioButton.Checked;
-            if (flag)
+            if (mediumRadioButton.Checked)
             {
                 SetDeviation(VrmlFileSettings.Medium.Deviation, true);
             }
@@ -317,8 +310,7 @@ namespace OblaLio
         {
             EnableAngleDeviationControls(true);
             Angle = VrmlFileSettings.Fine.Angle;
-            bool flag = fineRadioButton.Checked;
-            if (flag)
+            if (fineRadioButton.Checked)
             {
                 SetDeviation(VrmlFileSettings.Fine.Deviation, true);
             }
@@ -371,8 +363,7 @@ namespace OblaLio
             double num;
             if (text.Length > 0 && Length.Parse(text, Units.Default, out num))
             {
-                bool flag = deviation != num;
-                if (flag)
+                if (deviation != num)
                 {
                     customRadioButton.Checked = true;
                     SetDeviation(num, true);
@@ -386,8 +377,7 @@ namespace OblaLio
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && components != null;
-            if (flag)
+            if (disposing && components != null)
             {
                 components.Dispose();
             }
