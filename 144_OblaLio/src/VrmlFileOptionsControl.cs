@@ -94,23 +94,23 @@ namespace OblaLio
         /// </summary>
         private void SetAspectRatioText()
         {
-            int num = aspectRatio;
-            if (num < 0)
+            int magnitude = aspectRatio;
+            if (magnitude < 0)
             {
-                num = -num;
+                magnitude = -magnitude;
             }
-            if ((decimal)num < aspectRatioNumericUpDown.Minimum)
+            if ((decimal)magnitude < aspectRatioNumericUpDown.Minimum)
             {
-                num = (int)aspectRatioNumericUpDown.Minimum;
+                magnitude = (int)aspectRatioNumericUpDown.Minimum;
             }
             else
             {
-                if ((decimal)num > aspectRatioNumericUpDown.Maximum)
+                if ((decimal)magnitude > aspectRatioNumericUpDown.Maximum)
                 {
-                    num = (int)aspectRatioNumericUpDown.Maximum;
+                    magnitude = (int)aspectRatioNumericUpDown.Maximum;
                 }
             }
-            aspectRatioNumericUpDown.Value = num;
+            aspectRatioNumericUpDown.Value = magnitude;
         }
 
         /// <summary>
@@ -119,15 +119,15 @@ namespace OblaLio
         /// </summary>
         private void UpdateAspectRatio()
         {
-            int num = (int)aspectRatioNumericUpDown.Value;
+            int ratio = (int)aspectRatioNumericUpDown.Value;
             bool isChecked = aspectRatioCheckBox.Checked;
             if (isChecked)
             {
-                aspectRatio = num;
+                aspectRatio = ratio;
             }
             else
             {
-                aspectRatio = -num;
+                aspectRatio = -ratio;
             }
         }
 
@@ -188,11 +188,11 @@ namespace OblaLio
             {
                 try
                 {
-                    string text = angleTextBox.Text;
-                    double num;
-                    if (text.Length > 0 && Numeric.Angle.Parse(text, out num, false))
+                    string angleText = angleTextBox.Text;
+                    double angle;
+                    if (angleText.Length > 0 && Numeric.Angle.Parse(angleText, out angle, false))
                     {
-                        return num;
+                        return angle;
                     }
                     return 0.0;
                 }
@@ -336,14 +336,14 @@ namespace OblaLio
             if (keyChar == '\r')
             {
                 TextBox textBox = sender as TextBox;
-                string text = textBox.Text;
-                double num;
-                if (text.Length > 0 && Length.Parse(text, Units.Default, out num))
+                string deviationText = textBox.Text;
+                double newDeviation;
+                if (deviationText.Length > 0 && Length.Parse(deviationText, Units.Default, out newDeviation))
                 {
-                    if (deviation != num)
+                    if (deviation != newDeviation)
                     {
                         customRadioButton.Checked = true;
-                        SetDeviation(num, true);
+                        SetDeviation(newDeviation, true);
                     }
                 }
                 else
@@ -359,14 +359,14 @@ namespace OblaLio
         private void deviationTextBox_LostFocus(object sender, EventArgs e)
         {
             TextBox textBox = sender as TextBox;
-            string text = textBox.Text;
-            double num;
-            if (text.Length > 0 && Length.Parse(text, Units.Default, out num))
+            string deviationText = textBox.Text;
+            double newDeviation;
+            if (deviationText.Length > 0 && Length.Parse(deviationText, Units.Default, out newDeviation))
             {
-                if (deviation != num)
+                if (deviation != newDeviation)
                 {
                     customRadioButton.Checked = true;
-                    SetDeviation(num, true);
+                    SetDeviation(newDeviation, true);
                 }
             }
             else
