@@ -99,13 +99,13 @@ namespace OblaLio
             {
                 magnitude = -magnitude;
             }
-            if ((decimal)magnitude < aspectRatioNumericUpDown.Minimum)
+            if (magnitude < aspectRatioNumericUpDown.Minimum)
             {
                 magnitude = (int)aspectRatioNumericUpDown.Minimum;
             }
             else
             {
-                if ((decimal)magnitude > aspectRatioNumericUpDown.Maximum)
+                if (magnitude > aspectRatioNumericUpDown.Maximum)
                 {
                     magnitude = (int)aspectRatioNumericUpDown.Maximum;
                 }
