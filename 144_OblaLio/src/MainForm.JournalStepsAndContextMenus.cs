@@ -75,8 +75,7 @@ namespace OblaLio
 		{
 			// A null reader or a null current line means the journal has nothing left to replay,
 			// so the else branch reports it as already completed.
-			bool flag = Session.JournalReader != null && Session.JournalReader.CurrentLine != null;
-			if (flag)
+			if (Session.JournalReader != null && Session.JournalReader.CurrentLine != null)
 			{
 				// Replay resumes only when recorded window-size items exist; otherwise nothing
 				// happens and no message is shown.
