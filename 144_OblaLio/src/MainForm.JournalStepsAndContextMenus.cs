@@ -93,15 +93,15 @@ namespace OblaLio
 			}
 			else
 			{
-				string text = string.Format(OblaLio.Properties.Resources.JournalAlreadyCompleted, Path.GetFileNameWithoutExtension(JournalManager.Instance.CurrentRunningJournalFile));
+				string message = string.Format(OblaLio.Properties.Resources.JournalAlreadyCompleted, Path.GetFileNameWithoutExtension(JournalManager.Instance.CurrentRunningJournalFile));
 				if (MainForm.Instance != null)
 				{
-					MainForm.Instance.SetStatusText(text, true);
-					UIMessageBox.Show(MainForm.Instance, text);
+					MainForm.Instance.SetStatusText(message, true);
+					UIMessageBox.Show(MainForm.Instance, message);
 				}
 				else
 				{
-					UIMessageBox.Show(ApplicationHelper.Instance.TopWindow, text);
+					UIMessageBox.Show(ApplicationHelper.Instance.TopWindow, message);
 				}
 			}
 		}
@@ -110,7 +110,7 @@ namespace OblaLio
 		{
 			DirectoryInfo directoryInfo = new DirectoryInfo(Path.GetDirectoryName(UserSettings.Default.CurrentJournalLocation));
 			bool anyImagesToSave = directoryInfo.Exists && directoryInfo.GetFiles(AbstractValidateImageCommand.ImageGuid + "*" + AbstractValidateImageCommand.ImageExtension).Length > 0;
-			string text = FileHelper.GetSaveFileNameFromUserEx(string.Empty, delegate(SaveFileDialogEx dialog)
+			string journalFile = FileHelper.GetSaveFileNameFromUserEx(string.Empty, delegate(SaveFileDialogEx dialog)
 			{
 				FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.JournalFileDialogInitialDirectory);
 				dialog.Filter = MainForm.JournalFileDialogFilter;
@@ -123,32 +123,32 @@ namespace OblaLio
 					dialog.AddUserPanel(saveJournalOptionsControl);
 				}
 			});
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(journalFile))
 			{
 				// The suffix is the first dash-separated group of the image GUID. For example,
 				// "1b4e28ba-2fa1-11d2-883f-0016d3cca427" gives "1b4e28ba", so "Test.scjournal" is
 				// saved as "Test_1b4e28ba.scjournal".
 				if (anyImagesToSave && Options.Default.AddImageIdSuffixToJournalFilenames)
 				{
-					string text2 = AbstractValidateImageCommand.ImageGuid.Split(new char[]
+					string imageId = AbstractValidateImageCommand.ImageGuid.Split(new char[]
 					{
 						'-'
 					})[0];
-					string directoryName = Path.GetDirectoryName(text);
-					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(text);
-					string extension = Path.GetExtension(text);
-					text = Path.Combine(directoryName, string.Format("{0}_{1}{2}", fileNameWithoutExtension, text2, extension));
+					string directoryName = Path.GetDirectoryName(journalFile);
+					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(journalFile);
+					string extension = Path.GetExtension(journalFile);
+					journalFile = Path.Combine(directoryName, string.Format("{0}_{1}{2}", fileNameWithoutExtension, imageId, extension));
 				}
-				SaveJournalCommand.Execute(UserSettings.Default.CurrentJournalLocation, text);
+				SaveJournalCommand.Execute(UserSettings.Default.CurrentJournalLocation, journalFile);
 				// Baseline images are copied from the folder of the current journal to the folder
 				// of the saved journal.
-				SaveBaselineImageCommand.Execute(Path.GetDirectoryName(UserSettings.Default.CurrentJournalLocation), Path.GetDirectoryName(text));
+				SaveBaselineImageCommand.Execute(Path.GetDirectoryName(UserSettings.Default.CurrentJournalLocation), Path.GetDirectoryName(journalFile));
 			}
 		}
 
 		internal static void ExecuteJournalSavePrevious(object sender, UICommandEventArgs e)
 		{
-			string text = FileHelper.GetSaveFileNameFromUser(string.Empty, delegate(SaveFileDialog dialog)
+			string journalFile = FileHelper.GetSaveFileNameFromUser(string.Empty, delegate(SaveFileDialog dialog)
 			{
 				FileDialogHelper.SetInitialDirectory(dialog, UserSettings.Default.JournalFileDialogInitialDirectory);
 				dialog.Filter = MainForm.JournalFileDialogFilter;
@@ -157,9 +157,9 @@ namespace OblaLio
 				// journal rather than the current one.
 				dialog.Title = "Saving " + UserSettings.Default.PreviousJournalLocation + " To";
 			});
-			if (!string.IsNullOrEmpty(text))
+			if (!string.IsNullOrEmpty(journalFile))
 			{
-				SaveJournalCommand.Execute(UserSettings.Default.PreviousJournalLocation, text);
+				SaveJournalCommand.Execute(UserSettings.Default.PreviousJournalLocation, journalFile);
 			}
 		}
 
@@ -186,9 +186,9 @@ namespace OblaLio
 
 		internal static void runChapterCommand_Execute(object sender, UICommandEventArgs e)
 		{
-			int num = 0;
-			int num2 = 0;
-			string text = string.Empty;
+			int startChapter = 0;
+			int endChapter = 0;
+			string bookName = string.Empty;
 			try
 			{
 				// IsRunningChapter stays true while chapters are queued and is reset on both the
@@ -204,12 +204,12 @@ namespace OblaLio
 					{
 						try
 						{
-							text = chapteringForm.BookName;
+							bookName = chapteringForm.BookName;
 							// If parsing fails, the chapter numbers keep whatever was parsed
 							// before the failure, and missing values stay 0. So a bad end number
 							// with start 0 still queues chapter 0.
-							num = Convert.ToInt32(chapteringForm.StartChapterNumber);
-							num2 = Convert.ToInt32(chapteringForm.EndChapterNumber);
+							startChapter = Convert.ToInt32(chapteringForm.StartChapterNumber);
+							endChapter = Convert.ToInt32(chapteringForm.EndChapterNumber);
 						}
 						catch (Exception ex)
 						{
@@ -218,9 +218,9 @@ namespace OblaLio
 						// The range is inclusive. Book "Book" with chapters 1 to 3 queues Book_1,
 						// Book_2 and Book_3 .scjournal, with a new document opened after each one.
 						// If start is greater than end, nothing is queued.
-						for (int i = num; i <= num2; i++)
+						for (int i = startChapter; i <= endChapter; i++)
 						{
-							string filePath = text + "_" + Convert.ToString(i) + ".scjournal";
+							string filePath = bookName + "_" + Convert.ToString(i) + ".scjournal";
 							JournalRunner.Instance.ReplayJournalFileLater(filePath, Session.BreakVal, false, 0, 0);
 							MainForm.commandContainer.OnNew(sender, e);
 						}
@@ -240,15 +240,15 @@ namespace OblaLio
 			{
 				// The literal "%TEMP%" token is written into the journal, not an expanded path, so
 				// the stored path does not depend on this machine's temp folder.
-				string text = Path.Combine("%TEMP%", Path.GetFileName(exportImportFileName));
+				string tempPath = Path.Combine("%TEMP%", Path.GetFileName(exportImportFileName));
 				StreamReader streamReader = new StreamReader(journalFileName);
-				string text2 = streamReader.ReadToEnd();
+				string journalText = streamReader.ReadToEnd();
 				streamReader.Close();
 				// Replace changes every exact, case-sensitive occurrence of the export path in the
 				// journal text.
-				text2 = text2.Replace(exportImportFileName, text);
+				journalText = journalText.Replace(exportImportFileName, tempPath);
 				StreamWriter streamWriter = new StreamWriter(journalFileName);
-				streamWriter.Write(text2);
+				streamWriter.Write(journalText);
 				streamWriter.Close();
 				return true;
 			}
@@ -270,58 +270,58 @@ namespace OblaLio
 			{
 				IDictionary<string, ICustomFileOpenHandler> fileOpenHandlers;
 				IDictionary<string, string> fileOptions;
-				string[] array = FileHelper.ShowOpenFileDialog(out fileOpenHandlers, out fileOptions);
+				string[] selectedFiles = FileHelper.ShowOpenFileDialog(out fileOpenHandlers, out fileOptions);
 				// Only a single selected file is handled; selecting no files or several files does
 				// nothing.
-				if (array.Length == 1)
+				if (selectedFiles.Length == 1)
 				{
-					string text = array[0];
-					string directoryName = Path.GetDirectoryName(array[0]);
-					string extension = Path.GetExtension(array[0]);
+					string fileToImport = selectedFiles[0];
+					string directoryName = Path.GetDirectoryName(selectedFiles[0]);
+					string extension = Path.GetExtension(selectedFiles[0]);
 					string exportedFile = "";
 					// Only native OblaLio files are opened and exported first. Other files go
-					// straight to the import step below with text as selected.
+					// straight to the import step below with fileToImport as selected.
 					if (!string.IsNullOrEmpty(extension) && string.Compare(extension, FileName.OblaLioFileExtension, true) == 0)
 					{
-						string text2 = array.First<string>();
-						Session.Current.ExecuteCommand(new OpenDocumentCommand(array, ImportFilePersistenceData.CreatePersistenceData(array.FirstOrDefault<string>()), null));
+						string nativeFile = selectedFiles.First<string>();
+						Session.Current.ExecuteCommand(new OpenDocumentCommand(selectedFiles, ImportFilePersistenceData.CreatePersistenceData(selectedFiles.FirstOrDefault<string>()), null));
 						BackgroundLoading.WaitForCompleted();
-						List<TaskDialogButton> list = new List<TaskDialogButton>();
-						List<string> list2 = new List<string>();
-						list2.Add(".3dm");
-						list2.Add(".dwg");
-						list2.Add(".dxf");
-						list2.Add(".CATProduct");
-						list2.Add(".CATPart");
-						list2.Add(".igs");
-						list2.Add(".jt");
-						list2.Add(".pdf");
-						list2.Add(".skp");
-						list2.Add(".stp");
-						list2.Add(".vda");
-						list2.Add(".x_t");
-						list2.Add(".tgf");
-						for (int i = 0; i < list2.Count; i++)
+						List<TaskDialogButton> buttons = new List<TaskDialogButton>();
+						List<string> exportExtensions = new List<string>();
+						exportExtensions.Add(".3dm");
+						exportExtensions.Add(".dwg");
+						exportExtensions.Add(".dxf");
+						exportExtensions.Add(".CATProduct");
+						exportExtensions.Add(".CATPart");
+						exportExtensions.Add(".igs");
+						exportExtensions.Add(".jt");
+						exportExtensions.Add(".pdf");
+						exportExtensions.Add(".skp");
+						exportExtensions.Add(".stp");
+						exportExtensions.Add(".vda");
+						exportExtensions.Add(".x_t");
+						exportExtensions.Add(".tgf");
+						for (int i = 0; i < exportExtensions.Count; i++)
 						{
-							list.Add(new TaskDialogButton(i, list2[i]));
+							buttons.Add(new TaskDialogButton(i, exportExtensions[i]));
 						}
-						int num = UITaskDialog.ShowRadioBox(null, string.Empty, "Please select export format:", list);
+						int choice = UITaskDialog.ShowRadioBox(null, string.Empty, "Please select export format:", buttons);
 						// An index outside the list, such as a cancelled dialog, skips the export,
 						// so the native file itself is imported below.
-						if (num >= 0 && num < list2.Count)
+						if (choice >= 0 && choice < exportExtensions.Count)
 						{
 							// GetTempPath ends with a directory separator, so plain concatenation
 							// gives a valid path, for example "<temp>\Model.stp".
-							exportedFile = Path.GetTempPath() + Path.GetFileNameWithoutExtension(text2) + list2[num];
+							exportedFile = Path.GetTempPath() + Path.GetFileNameWithoutExtension(nativeFile) + exportExtensions[choice];
 							// For .tgf the expectation file is generated during the export itself,
 							// and the import below is skipped.
-							if (string.Compare(list2[num], ".tgf", true) == 0)
+							if (string.Compare(exportExtensions[choice], ".tgf", true) == 0)
 							{
 								JournalManager.Instance.JournalValidateOp = "Generate";
-								string text3 = directoryName + "\\" + Path.GetFileNameWithoutExtension(text) + "_Expect.xml";
-								JournalManager.Instance.JournalActualValidationName = text3;
+								string exportExpectFile = directoryName + "\\" + Path.GetFileNameWithoutExtension(fileToImport) + "_Expect.xml";
+								JournalManager.Instance.JournalActualValidationName = exportExpectFile;
 								SaveDesignCommand.Execute(InteractionWindow.ActiveWindow, exportedFile);
-								JournalManager.Instance.WriteJournalCommentLine("Export validation properties file created: " + text3);
+								JournalManager.Instance.WriteJournalCommentLine("Export validation properties file created: " + exportExpectFile);
 							}
 							else
 							{
@@ -330,15 +330,15 @@ namespace OblaLio
 							// From here the exported file becomes the file to import, but
 							// expectation and journal names still use the folder of the originally
 							// selected file.
-							text = exportedFile;
+							fileToImport = exportedFile;
 						}
 					}
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(fileToImport))
 					{
 						JournalManager.Instance.JournalValidateOp = "Generate";
-						string text4 = directoryName + "\\" + Path.GetFileNameWithoutExtension(text);
-						string text5 = text4 + "_Expect.xml";
-						JournalManager.Instance.JournalActualValidationName = text5;
+						string basePath = directoryName + "\\" + Path.GetFileNameWithoutExtension(fileToImport);
+						string expectFile = basePath + "_Expect.xml";
+						JournalManager.Instance.JournalActualValidationName = expectFile;
 						// When nothing was exported, exportedFile is empty, its extension is empty
 						// and does not match ".tgf", so the selected file is imported.
 						if (string.Compare(Path.GetExtension(exportedFile), ".tgf", true) != 0)
@@ -346,31 +346,31 @@ namespace OblaLio
 							ImportFilePersistenceData persistenceData = null;
 							if (Session.Current.ScriptingContext.ScriptRecordManager.IsRecordEnabled)
 							{
-								persistenceData = new ImportFilePersistenceData(text);
+								persistenceData = new ImportFilePersistenceData(fileToImport);
 							}
-							Session.Current.ExecuteCommand(new OpenDocumentCommand(CollectionHelper.Create<string>(text), persistenceData, null));
+							Session.Current.ExecuteCommand(new OpenDocumentCommand(CollectionHelper.Create<string>(fileToImport), persistenceData, null));
 							BackgroundLoading.WaitForCompleted();
-							JournalManager.Instance.WriteJournalCommentLine("Import validation properties file created: " + text5);
+							JournalManager.Instance.WriteJournalCommentLine("Import validation properties file created: " + expectFile);
 						}
 						// The journal stream is flushed so that the saved copy contains the lines
 						// just recorded.
 						JournalManager.Instance.JournalStream.Flush();
-						string text6 = text4 + ".scjournal";
-						SaveJournalCommand.Execute(UserSettings.Default.CurrentJournalLocation, text6);
+						string journalFile = basePath + ".scjournal";
+						SaveJournalCommand.Execute(UserSettings.Default.CurrentJournalLocation, journalFile);
 						// Success requires both files to exist on disk and, when an export
 						// happened, the temp-path rewrite to succeed.
-						bool flag8 = File.Exists(text5) && File.Exists(text6);
-						if (flag8)
+						bool created = File.Exists(expectFile) && File.Exists(journalFile);
+						if (created)
 						{
-							flag8 = true;
+							created = true;
 							if (!string.IsNullOrEmpty(exportedFile))
 							{
-								flag8 = MainForm.ReplaceFilePathWithTempDir(text6, exportedFile);
+								created = MainForm.ReplaceFilePathWithTempDir(journalFile, exportedFile);
 							}
 						}
-						if (flag8)
+						if (created)
 						{
-							UIMessageBox.Show("Created validation files: \n1." + text5 + "\n2." + text6);
+							UIMessageBox.Show("Created validation files: \n1." + expectFile + "\n2." + journalFile);
 						}
 						else
 						{
@@ -468,54 +468,54 @@ namespace OblaLio
 				ToolStripMenuItem toolStripMenuItem = UICommandHelper.GetSingleComponent("SelectSubmenu") as ToolStripMenuItem;
 				if (toolStripMenuItem != null)
 				{
-					// IndexOf returns -1 when the submenu is not in this menu, which makes num 0,
+					// IndexOf returns -1 when the submenu is not in this menu, which makes index 0,
 					// so items are inserted at the top.
-					int num = contextMenu.Items.IndexOf(toolStripMenuItem) + 1;
+					int index = contextMenu.Items.IndexOf(toolStripMenuItem) + 1;
 					if (evaluation == null)
 					{
-						MainForm.AddShowHideAllSuppressedItems(e, ref num);
-						e.InsertMenuItem(num++, "InvertVisibility");
-						// The last insert does not advance num, because nothing is inserted after
+						MainForm.AddShowHideAllSuppressedItems(e, ref index);
+						e.InsertMenuItem(index++, "InvertVisibility");
+						// The last insert does not advance index, because nothing is inserted after
 						// it in this branch.
-						e.InsertMenuItem(num, "ShowAll");
+						e.InsertMenuItem(index, "ShowAll");
 					}
 					else
 					{
 						// The highlight object is used only to find the drawing view that decides
 						// whether LocateInTree is offered.
 						IEvaluation highlightObject = MainForm.GetHighlightObject(evaluation);
-						MainForm.AddSuppressContextMenuItems(e, ref num);
-						MainForm.AddShowHideAllSuppressedItems(e, ref num);
-						e.InsertMenuItem(num++, "Hide");
+						MainForm.AddSuppressContextMenuItems(e, ref index);
+						MainForm.AddShowHideAllSuppressedItems(e, ref index);
+						e.InsertMenuItem(index++, "Hide");
 						if (InteractionWindow.ActiveWindow is IDrawingWindow)
 						{
-							e.InsertMenuItem(num++, "HideInSelectedView");
+							e.InsertMenuItem(index++, "HideInSelectedView");
 						}
 						// For an occurrence in a drawing view, IsolateInView replaces both Isolate
 						// and InvertVisibility.
 						if (DrawingSheetHelper.TryGetViewOfOccurrence(evaluation, false) != null)
 						{
-							e.InsertMenuItem(num++, "IsolateInView");
+							e.InsertMenuItem(index++, "IsolateInView");
 						}
 						else
 						{
-							e.InsertMenuItem(num++, "Isolate");
-							e.InsertMenuItem(num++, "InvertVisibility");
+							e.InsertMenuItem(index++, "Isolate");
+							e.InsertMenuItem(index++, "InvertVisibility");
 						}
-						e.InsertMenuItem(num++, "ShowAll");
+						e.InsertMenuItem(index++, "ShowAll");
 						bool flag6 = !License.Instance.IsViewer;
 						if (flag6)
 						{
-							bool flag7 = true;
+							bool offerLocateInTree = true;
 							IDrawingView view = DrawingViewHelper.TryGetView(highlightObject);
 							// Composite aligned cross-section views never get LocateInTree.
 							if (view != null && view.IsCompositeAlignedCrossSectionView)
 							{
-								flag7 = false;
+								offerLocateInTree = false;
 							}
-							if (flag7)
+							if (offerLocateInTree)
 							{
-								e.InsertMenuItem(num, "LocateInTree");
+								e.InsertMenuItem(index, "LocateInTree");
 							}
 						}
 					}
@@ -550,9 +550,9 @@ namespace OblaLio
 		{
 			get
 			{
-				bool flag = !ApplicationHelper.Instance.EnableSuppress;
+				bool suppressDisabled = !ApplicationHelper.Instance.EnableSuppress;
 				bool result;
-				if (flag)
+				if (suppressDisabled)
 				{
 					result = false;
 				}
@@ -577,24 +577,24 @@ namespace OblaLio
 		/// of a mesh point, then the indirect parent body, and finally the object itself. The
 		/// result is null only for null input.
 		/// </summary>
-		private static IEvaluation GetHighlightObject(IEvaluation obj)
+		private static IEvaluation GetHighlightObject(IEvaluation target)
 		{
-			bool flag = obj == null;
+			bool isNull = target == null;
 			IEvaluation result;
-			if (flag)
+			if (isNull)
 			{
 				result = null;
 			}
 			else
 			{
-				IEvaluation evaluation = obj.GetParentOrSelf<INominalBody>();
+				IEvaluation evaluation = target.GetParentOrSelf<INominalBody>();
 				if (evaluation == null)
 				{
-					evaluation = obj.GetParentOrSelf<ICoordinateSystem>();
+					evaluation = target.GetParentOrSelf<ICoordinateSystem>();
 				}
 				if (evaluation == null)
 				{
-					IMeshPoint meshPoint = obj as IMeshPoint;
+					IMeshPoint meshPoint = target as IMeshPoint;
 					if (meshPoint != null)
 					{
 						evaluation = meshPoint.Parent;
@@ -602,7 +602,7 @@ namespace OblaLio
 				}
 				if (evaluation == null)
 				{
-					IHasIndirectParentBody hasIndirectParentBody = obj as IHasIndirectParentBody;
+					IHasIndirectParentBody hasIndirectParentBody = target as IHasIndirectParentBody;
 					if (hasIndirectParentBody != null)
 					{
 						evaluation = hasIndirectParentBody.ParentBody;
@@ -610,7 +610,7 @@ namespace OblaLio
 				}
 				if (evaluation == null)
 				{
-					evaluation = obj;
+					evaluation = target;
 				}
 				result = evaluation;
 			}
@@ -625,8 +625,8 @@ namespace OblaLio
 				IEvaluation target = menuEventArgs.Target as IEvaluation;
 				if (target is IPart || target is IComponent)
 				{
-					bool flag2 = false;
-					bool flag3 = false;
+					bool anySuppressed = false;
+					bool anyActive = false;
 					// A component is resolved through its source occurrence. Solid parts, and
 					// parts without an attribute table, get neither item.
 					IPart part = target as IPart ?? (target as IComponent).SourceOccurrence;
@@ -637,30 +637,30 @@ namespace OblaLio
 						{
 							// The loop stops as soon as both a suppressed and an active child have
 							// been seen. With no children, neither item is added.
-							foreach (IEvaluation target2 in SuppressCommandHelper.WalkAllSuppressableChildrenInPart(part))
+							foreach (IEvaluation child in SuppressCommandHelper.WalkAllSuppressableChildrenInPart(part))
 							{
-								SuppressedAttribute attribute = attributeTable.GetAttribute<SuppressedAttribute>(target2);
+								SuppressedAttribute attribute = attributeTable.GetAttribute<SuppressedAttribute>(child);
 								// A missing attribute or a null IsSuppressed counts as active.
 								if (attribute != null && attribute.IsSuppressed != null && attribute.IsSuppressed.Value)
 								{
-									flag2 = true;
+									anySuppressed = true;
 								}
 								else
 								{
-									flag3 = true;
+									anyActive = true;
 								}
-								if (flag2 && flag3)
+								if (anySuppressed && anyActive)
 								{
 									break;
 								}
 							}
 						}
 					}
-					if (flag2)
+					if (anySuppressed)
 					{
 						menuEventArgs.InsertMenuItem(index++, "ActivateForAnalysis");
 					}
-					if (flag3)
+					if (anyActive)
 					{
 						menuEventArgs.InsertMenuItem(index++, "SuppressForAnalysis");
 					}
