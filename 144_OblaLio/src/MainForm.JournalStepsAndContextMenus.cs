@@ -550,9 +550,8 @@ namespace OblaLio
 		{
 			get
 			{
-				bool suppressDisabled = !ApplicationHelper.Instance.EnableSuppress;
 				bool result;
-				if (suppressDisabled)
+				if (!ApplicationHelper.Instance.EnableSuppress)
 				{
 					result = false;
 				}
@@ -579,9 +578,8 @@ namespace OblaLio
 		/// </summary>
 		private static IEvaluation GetHighlightObject(IEvaluation target)
 		{
-			bool isNull = target == null;
 			IEvaluation result;
-			if (isNull)
+			if (target == null)
 			{
 				result = null;
 			}
