@@ -37,8 +37,8 @@ namespace OblaLio
 			{
 				return;
 			}
-			List<INominalFace> list = new List<INominalFace>(activeContext.FilterSelection<INominalFace>());
-			if (list.Count == 0)
+			List<INominalFace> selectedFaces = new List<INominalFace>(activeContext.FilterSelection<INominalFace>());
+			if (selectedFaces.Count == 0)
 			{
 				return;
 			}
@@ -59,46 +59,46 @@ namespace OblaLio
 			}
 			// The body of the first selected face stands for the whole selection; faces from other
 			// bodies are still mapped through this body's occurrence.
-			INominalBody nomBody = CollectionHelper.GetFirstMember(list).Parent;
+			INominalBody nomBody = CollectionHelper.GetFirstMember(selectedFaces).Parent;
 			INominalBody master = Occurrence.GetMaster(nomBody);
 			// The finder works on the master body, so the plane picked in occurrence space is
 			// moved back by the inverse of the occurrence transform before the search.
 			plane = plane.CreateTransformedCopy(TransformOcc.GetTransformFromMaster(nomBody).Inverse);
-			IList<IFace> faces = ListHelper.ConvertAll(list, (INominalFace nomFace) => Occurrence.GetMaster(nomFace).ModelerFace);
+			IList<IFace> faces = ListHelper.ConvertAll(selectedFaces, (INominalFace nomFace) => Occurrence.GetMaster(nomFace).ModelerFace);
 			INominalForm form = master.Form;
 			// A match count of zero means no repetition was found, and no pattern is created.
-			IList<MatchingFeature> list2 = new PlanarPatternFinder(form.Body, plane).FindPattern(faces);
-			if (list2.Count == 0)
+			IList<MatchingFeature> matches = new PlanarPatternFinder(form.Body, plane).FindPattern(faces);
+			if (matches.Count == 0)
 			{
 				return;
 			}
 			// This list holds one transform per match plus the identity for the original faces, so
 			// its length is the match count plus one; for 3 matches it holds 4 matrices. Nothing
 			// below reads it.
-			List<Matrix> list3 = new List<Matrix>(list2.Count + 1);
-			foreach (MatchingFeature item in list2)
+			List<Matrix> transforms = new List<Matrix>(matches.Count + 1);
+			foreach (MatchingFeature match in matches)
 			{
-				list3.Add(item.Transform);
+				transforms.Add(match.Transform);
 			}
-			list3.Add(Matrix.Identity);
+			transforms.Add(Matrix.Identity);
 			IPattern pattern = Pattern.Create(master.Parent, null);
-			foreach (MatchingFeature item2 in list2)
+			foreach (MatchingFeature match in matches)
 			{
 				// Each match becomes a member carrying its own transform relative to the original
 				// faces.
-				PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, item2.Faces)).Transform = item2.Transform;
+				PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, match.Faces)).Transform = match.Transform;
 			}
 			// The original faces join as a member with no transform set, matching the identity
 			// entry added above.
 			PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, faces));
-			List<IEvaluation> list4 = new List<IEvaluation>(activeContext.Selection);
-			foreach (MatchingFeature item3 in list2)
+			List<IEvaluation> newSelection = new List<IEvaluation>(activeContext.Selection);
+			foreach (MatchingFeature match in matches)
 			{
 				// Matched faces are master faces; each is turned back into the occurrence of the
 				// selected body so the added selection lies in the same space as the existing one.
-				list4.AddRange(ListHelper.ConvertAll(item3.Faces, (IFace face) => Occurrence.GetEquivalentOccurrence(nomBody, form.GetDesignFace(face))));
+				newSelection.AddRange(ListHelper.ConvertAll(match.Faces, (IFace face) => Occurrence.GetEquivalentOccurrence(nomBody, form.GetDesignFace(face))));
 			}
-			activeContext.Selection = list4;
+			activeContext.Selection = newSelection;
 		}
 
 		private void debugLinearPatternCommand_Update(object sender, EventArgs e)
@@ -117,8 +117,8 @@ namespace OblaLio
 			{
 				return;
 			}
-			List<INominalFace> list = new List<INominalFace>(activeContext.FilterSelection<INominalFace>());
-			if (list.Count == 0)
+			List<INominalFace> selectedFaces = new List<INominalFace>(activeContext.FilterSelection<INominalFace>());
+			if (selectedFaces.Count == 0)
 			{
 				return;
 			}
@@ -137,36 +137,36 @@ namespace OblaLio
 			{
 				return;
 			}
-			INominalBody nomBody = CollectionHelper.GetFirstMember(list).Parent;
+			INominalBody nomBody = CollectionHelper.GetFirstMember(selectedFaces).Parent;
 			INominalBody master = Occurrence.GetMaster(nomBody);
 			// The axis is moved from occurrence space into master space, as with the plane in the
 			// linear search.
 			line = line.CreateTransformedCopy(TransformOcc.GetTransformFromMaster(nomBody).Inverse);
-			IList<IFace> faces = ListHelper.ConvertAll(list, (INominalFace nomFace) => Occurrence.GetMaster(nomFace).ModelerFace);
+			IList<IFace> faces = ListHelper.ConvertAll(selectedFaces, (INominalFace nomFace) => Occurrence.GetMaster(nomFace).ModelerFace);
 			INominalForm form = master.Form;
-			IList<MatchingFeature> list2 = new AxialPatternFinder(form.Body, line).FindPattern(faces);
-			if (list2.Count == 0)
+			IList<MatchingFeature> matches = new AxialPatternFinder(form.Body, line).FindPattern(faces);
+			if (matches.Count == 0)
 			{
 				return;
 			}
-			List<Matrix> list3 = new List<Matrix>(list2.Count + 1);
-			foreach (MatchingFeature item in list2)
+			List<Matrix> transforms = new List<Matrix>(matches.Count + 1);
+			foreach (MatchingFeature match in matches)
 			{
-				list3.Add(item.Transform);
+				transforms.Add(match.Transform);
 			}
-			list3.Add(Matrix.Identity);
+			transforms.Add(Matrix.Identity);
 			IPattern pattern = Pattern.Create(master.Parent, null);
-			foreach (MatchingFeature item2 in list2)
+			foreach (MatchingFeature match in matches)
 			{
-				PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, item2.Faces)).Transform = item2.Transform;
+				PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, match.Faces)).Transform = match.Transform;
 			}
 			PatternMember.Create(pattern, NominalHelper.GetNominalFaces(nomBody, faces));
-			List<IEvaluation> list4 = new List<IEvaluation>(activeContext.Selection);
-			foreach (MatchingFeature item3 in list2)
+			List<IEvaluation> newSelection = new List<IEvaluation>(activeContext.Selection);
+			foreach (MatchingFeature match in matches)
 			{
-				list4.AddRange(ListHelper.ConvertAll(item3.Faces, (IFace face) => Occurrence.GetEquivalentOccurrence(nomBody, form.GetDesignFace(face))));
+				newSelection.AddRange(ListHelper.ConvertAll(match.Faces, (IFace face) => Occurrence.GetEquivalentOccurrence(nomBody, form.GetDesignFace(face))));
 			}
-			activeContext.Selection = list4;
+			activeContext.Selection = newSelection;
 		}
 
 		private void debugCircularPatternCommand_Update(object sender, EventArgs e)
@@ -371,63 +371,63 @@ namespace OblaLio
 			{
 				return;
 			}
-			IEvaluation @object = activeWindow.Object;
+			IEvaluation windowObject = activeWindow.Object;
 			// A drawing sheet that is not a part asks for the root view to be included among the
 			// applicable views.
-			if (!(@object is IPart) && activeWindow.Object is DrawingSheet)
+			if (!(windowObject is IPart) && activeWindow.Object is DrawingSheet)
 			{
 				showRoot = true;
 			}
-			if (@object == null)
+			if (windowObject == null)
 			{
 				return;
 			}
-			List<ButtonItem> list = new List<ButtonItem>(GetViewButtonItems());
-			foreach (ButtonItem item in list)
+			List<ButtonItem> viewButtons = new List<ButtonItem>(GetViewButtonItems());
+			foreach (ButtonItem viewButton in viewButtons)
 			{
 				// Layout stays suspended while items are cleared and added, and is resumed for all
 				// buttons at the end.
-				item.SuspendLayout = true;
-				ClearViewsDropdown(item);
+				viewButton.SuspendLayout = true;
+				ClearViewsDropdown(viewButton);
 			}
-			IList<NamedProjectionView> orCreateApplicableViews = NamedProjectionView.GetOrCreateApplicableViews(@object, showRoot);
-			int num = 0;
-			foreach (ButtonItem item2 in list)
+			IList<NamedProjectionView> applicableViews = NamedProjectionView.GetOrCreateApplicableViews(windowObject, showRoot);
+			int buttonIndex = 0;
+			foreach (ButtonItem viewButton in viewButtons)
 			{
-				List<BaseItem> list2 = new List<BaseItem>();
-				foreach (NamedProjectionView item3 in orCreateApplicableViews)
+				List<BaseItem> items = new List<BaseItem>();
+				foreach (NamedProjectionView view in applicableViews)
 				{
 					// Views with no projection in this window get no item.
-					if (!(item3.GetProjection(activeWindow) == null))
+					if (!(view.GetProjection(activeWindow) == null))
 					{
 						ButtonItem buttonItem = new ButtonItem();
 						// The button index is added to the name so each drop-down's items stay
 						// unique across buttons that share the same view commands.
-						buttonItem.Name = item3.Command.CommandName.ToLower() + num + "ButtonItem";
-						list2.Add(buttonItem);
-						UICommandManager.Instance.SetUICommand(buttonItem, item3.Command);
+						buttonItem.Name = view.Command.CommandName.ToLower() + buttonIndex + "ButtonItem";
+						items.Add(buttonItem);
+						UICommandManager.Instance.SetUICommand(buttonItem, view.Command);
 					}
 				}
-				item2.SubItems.AddRange(ArrayHelper.Create<BaseItem>(list2));
-				num++;
+				viewButton.SubItems.AddRange(ArrayHelper.Create<BaseItem>(items));
+				buttonIndex++;
 			}
-			foreach (ButtonItem item4 in list)
+			foreach (ButtonItem viewButton in viewButtons)
 			{
-				item4.SuspendLayout = false;
+				viewButton.SuspendLayout = false;
 			}
 		}
 
 		private void ClearViewsDropdown(ButtonItem buttonItem)
 		{
-			IList<BaseItem> list = new List<BaseItem>();
+			IList<BaseItem> removedItems = new List<BaseItem>();
 			// Items are first copied to a list and their commands unset, then removed together, so
 			// the collection is not changed while it is walked.
 			foreach (BaseItem subItem in buttonItem.SubItems)
 			{
-				list.Add(subItem);
+				removedItems.Add(subItem);
 				uiCommandManager1.UnsetUICommand(subItem);
 			}
-			buttonItem.SubItems.RemoveRange(ArrayHelper.Create<BaseItem>(list));
+			buttonItem.SubItems.RemoveRange(ArrayHelper.Create<BaseItem>(removedItems));
 		}
 
 		/// <summary>
@@ -458,47 +458,47 @@ namespace OblaLio
 			UICommandHelper.ClearItems(buttonItem.SubItems);
 			IInteractionWindow activeWindow = ActiveWindow;
 			// -1 stands for no active window, so no entry is checked then.
-			int num = (activeWindow == null) ? (-1) : activeWindow.Id;
-			int num2 = 1;
-			foreach (GraphicsWindow item in InteractionWindows)
+			int activeId = (activeWindow == null) ? (-1) : activeWindow.Id;
+			int number = 1;
+			foreach (GraphicsWindow window in InteractionWindows)
 			{
-				DockContainerItem dockContainerItem = MainForm.MainFormManager.DockingManager.GetDockContainerItem(item);
+				DockContainerItem dockContainerItem = MainForm.MainFormManager.DockingManager.GetDockContainerItem(window);
 				// The docked tab text is preferred; the display name is used otherwise, with
 				// ampersands escaped so they are not read as access keys.
-				string text = (dockContainerItem != null) ? dockContainerItem.Text : StringHelper.EscapeAmpersands(item.DisplayName);
-				if (!item.Visible)
+				string caption = (dockContainerItem != null) ? dockContainerItem.Text : StringHelper.EscapeAmpersands(window.DisplayName);
+				if (!window.Visible)
 				{
 					continue;
 				}
-				int num3 = item.Id;
+				int windowId = window.Id;
 				// The command name is built from the window id, so it is stable for one window.
 				// Any older command with that name is removed before the new one is registered.
-				string text2 = "ActivateWindow_" + num3;
-				ButtonItem buttonItem2 = new ButtonItem(text2 + "_ButtonItem");
-				buttonItem2.CanCustomize = false;
-				ButtonItem buttonItem3 = buttonItem2;
-				UICommandManager.Instance.RemoveUICommand(text2);
+				string commandName = "ActivateWindow_" + windowId;
+				ButtonItem menuItem = new ButtonItem(commandName + "_ButtonItem");
+				menuItem.CanCustomize = false;
+				ButtonItem windowItem = menuItem;
+				UICommandManager.Instance.RemoveUICommand(commandName);
 				UICommand uICommand = new UICommand
 				{
-					CommandName = text2,
-					Text = string.Format("&{0} {1}", num2++, text),
+					CommandName = commandName,
+					Text = string.Format("&{0} {1}", number++, caption),
 					Journal = false,
-					Tag = num3,
-					Checked = (num3 == num),
-					Image = item.Image
+					Tag = windowId,
+					Checked = (windowId == activeId),
+					Image = window.Image
 				};
 				// When the name is newly added to the view-only updater, it is removed again once
 				// the command is disposed.
-				if (ViewOnlyCommandUpdater.Instance.AddCommand(text2))
+				if (ViewOnlyCommandUpdater.Instance.AddCommand(commandName))
 				{
 					uICommand.Disposed += delegate
 					{
-						ViewOnlyCommandUpdater.Instance.RemoveCommand(text2);
+						ViewOnlyCommandUpdater.Instance.RemoveCommand(commandName);
 					};
 				}
 				uICommand.Execute += switchWindowCommand_Execute;
-				UICommandManager.Instance.SetUICommand(buttonItem3, uICommand);
-				buttonItem.SubItems.Add(buttonItem3);
+				UICommandManager.Instance.SetUICommand(windowItem, uICommand);
+				buttonItem.SubItems.Add(windowItem);
 			}
 		}
 
@@ -516,13 +516,13 @@ namespace OblaLio
 		{
 			UICommand uICommand = sender as UICommand;
 			IInteractionWindow activeWindow = ActiveWindow;
-			int num = (activeWindow == null) ? (-1) : activeWindow.Id;
+			int activeId = (activeWindow == null) ? (-1) : activeWindow.Id;
 			// The tag holds the window id set when the menu was built; selecting the window that
 			// is already active does nothing.
-			int num2 = (int)uICommand.Tag;
-			if (num2 != num)
+			int windowId = (int)uICommand.Tag;
+			if (windowId != activeId)
 			{
-				InteractionWindow.ActiveWindow = InteractionWindow.FindWindow(num2);
+				InteractionWindow.ActiveWindow = InteractionWindow.FindWindow(windowId);
 			}
 		}
 
