@@ -476,7 +476,6 @@ namespace OblaLio
 				string commandName = "ActivateWindow_" + windowId;
 				ButtonItem menuItem = new ButtonItem(commandName + "_ButtonItem");
 				menuItem.CanCustomize = false;
-				ButtonItem windowItem = menuItem;
 				UICommandManager.Instance.RemoveUICommand(commandName);
 				UICommand uICommand = new UICommand
 				{
@@ -497,8 +496,8 @@ namespace OblaLio
 					};
 				}
 				uICommand.Execute += switchWindowCommand_Execute;
-				UICommandManager.Instance.SetUICommand(windowItem, uICommand);
-				buttonItem.SubItems.Add(windowItem);
+				UICommandManager.Instance.SetUICommand(menuItem, uICommand);
+				buttonItem.SubItems.Add(menuItem);
 			}
 		}
 
