@@ -580,10 +580,10 @@ namespace OblaLio
 		{
 			// The new value is stored and then passed to every window, so all windows share one
 			// state.
-			bool flag = UserSettings.Default.ShowFaceSpotlight = !UserSettings.Default.ShowFaceSpotlight;
+			bool showSpotlight = UserSettings.Default.ShowFaceSpotlight = !UserSettings.Default.ShowFaceSpotlight;
 			foreach (IInteractionWindow interactionWindow in InteractionWindows)
 			{
-				interactionWindow.EnableShowFaceSpotlight(flag, false);
+				interactionWindow.EnableShowFaceSpotlight(showSpotlight, false);
 			}
 		}
 
@@ -603,10 +603,10 @@ namespace OblaLio
 
 		private void showBodyGlowCommand_Execute(object sender, UICommandEventArgs e)
 		{
-			bool flag = Session.Current.GlowBody = !Session.Current.GlowBody;
+			bool glow = Session.Current.GlowBody = !Session.Current.GlowBody;
 			foreach (IInteractionWindow interactionWindow in InteractionWindows)
 			{
-				interactionWindow.EnableGlowBody(flag, true);
+				interactionWindow.EnableGlowBody(glow, true);
 			}
 		}
 
@@ -672,10 +672,10 @@ namespace OblaLio
 
 		private void showFaceHighlightCommand_Execute(object sender, UICommandEventArgs e)
 		{
-			bool flag = UserSettings.Default.ShowFaceHighlight = !UserSettings.Default.ShowFaceHighlight;
+			bool showHighlight = UserSettings.Default.ShowFaceHighlight = !UserSettings.Default.ShowFaceHighlight;
 			foreach (IInteractionWindow interactionWindow in InteractionWindows)
 			{
-				interactionWindow.EnableShowFaceHighlight(flag, true);
+				interactionWindow.EnableShowFaceHighlight(showHighlight, true);
 			}
 		}
 
