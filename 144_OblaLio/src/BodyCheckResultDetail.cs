@@ -247,16 +247,13 @@ namespace OblaLio
 						{
 							ITopology current = enumerator.Current;
 							ISolidBody solidBody = current as ISolidBody;
-							var flag2 = solidBody == null;
-							if (flag2)
+							if (solidBody == null)
 							{
 								IFace face = current as IFace;
-								var flag3 = face == null;
-								if (!flag3)
+								if (face != null)
 								{
 									INominalFace designFace = nomBody.Form.GetDesignFace(face);
-									var flag4 = designFace == null || designFace.IsDeleted;
-									if (flag4)
+									if (designFace == null || designFace.IsDeleted)
 									{
 
 										result = set;
@@ -267,39 +264,32 @@ namespace OblaLio
 								else
 								{
 									IEdge edge = current as IEdge;
-									var flag5 = edge != null;
-									if (!flag5)
+									if (edge == null)
 									{
 										IVertex vertex = current as IVertex;
-										var flag6 = vertex != null;
-										if (!flag6)
+										if (vertex == null)
 										{
 											// A fin adds both its face and its edge.
 											IFin fin = current as IFin;
-											var flag7 = fin != null;
-											if (flag7)
+											if (fin != null)
 											{
 												IFace face2 = fin.Face;
-												var flag8 = face2 != null;
-												if (flag8)
+												if (face2 != null)
 												{
 													var designFace = nomBody.Form.GetDesignFace(face2);
-													var flag9 = designFace == null || designFace.IsDeleted;
-													if (flag9)
+													if (designFace == null || designFace.IsDeleted)
 													{
 														result = set;
                                                         return result;
                                                     }
-													var flag10 = !set.Contains(designFace);
-													if (flag10)
+													if (!set.Contains(designFace))
 													{
 														set.Add(designFace);
 													}
 												}
 												IEdge edge2 = fin.Edge;
 												INominalEdge designEdge = nomBody.Form.GetDesignEdge(edge2);
-												var flag11 = designEdge == null || designEdge.IsDeleted;
-												if (flag11)
+												if (designEdge == null || designEdge.IsDeleted)
 												{
 													result = set;
                                                     return result;
@@ -314,14 +304,12 @@ namespace OblaLio
 											foreach (IEdge current2 in vertex.Edges)
 											{
 												INominalEdge designEdge2 = nomBody.Form.GetDesignEdge(current2);
-												var flag12 = designEdge2 == null || designEdge2.IsDeleted;
-												if (!flag12)
+												if (!(designEdge2 == null || designEdge2.IsDeleted))
 												{
 													set.Add(designEdge2);
 													foreach (IEdgePoint current3 in designEdge2.GetChildren<IEdgePoint>())
 													{
-														var flag13 = current3 != null && vertex.ContainsPoint(current3.Point);
-														if (flag13)
+														if (current3 != null && vertex.ContainsPoint(current3.Point))
 														{
 															set.Add(current3);
 														}
@@ -333,8 +321,7 @@ namespace OblaLio
 									else
 									{
 										INominalEdge designEdge3 = nomBody.Form.GetDesignEdge(edge);
-										var flag14 = designEdge3 == null || designEdge3.IsDeleted;
-										if (flag14)
+										if (designEdge3 == null || designEdge3.IsDeleted)
 										{
 											result = set;
 											return result;
@@ -345,8 +332,7 @@ namespace OblaLio
 							}
 							else
 							{
-								var flag15 = nomBody.Form.Body != solidBody;
-								if (flag15)
+								if (nomBody.Form.Body != solidBody)
 								{
 									result = set;
 									return result;
@@ -354,15 +340,13 @@ namespace OblaLio
 								set.Add(nomBody);
 								// Edge points of the whole body are added only when the body has
 								// fewer than 10 edges, to keep the highlight small.
-								var flag16 = solidBody.Edges.Count < 10;
-								if (flag16)
+								if (solidBody.Edges.Count < 10)
 								{
 									foreach (INominalEdge current4 in nomBody.Edges)
 									{
 										foreach (IEdgePoint current5 in current4.GetChildren<IEdgePoint>())
 										{
-											var flag17 = current5 != null;
-											if (flag17)
+											if (current5 != null)
 											{
 												set.Add(current5);
 											}

@@ -37,8 +37,7 @@ namespace OblaLio
 					return result;
 				}
 				var count = results.Count;
-				var flag2 = count > 0;
-				if (flag2)
+				if (count > 0)
 				{
 					CheckMeshForm.Show(results, showWarnings);
 				}
@@ -52,8 +51,7 @@ namespace OblaLio
 			{
 				List<MeshCheckResult> list = new List<MeshCheckResult>();
 				IDictionary<IMesh, IList<CheckMessage>> messages = new Dictionary<IMesh, IList<CheckMessage>>();
-				var flag = !OblaLio.Commands.MeshCheckCommand.Execute(meshes, checkLevel, showWarnings, messages);
-				if (flag)
+				if (!OblaLio.Commands.MeshCheckCommand.Execute(meshes, checkLevel, showWarnings, messages))
 				{
 					// When the command fails, an empty result list is returned rather than null so
 					// callers can still read Count.
@@ -69,8 +67,7 @@ namespace OblaLio
 						KeyValuePair<IMesh, IList<CheckMessage>> current = enumerator.Current;
 						MeshCheckResult meshCheckResult = new MeshCheckResult(current.Key, current.Value);
 						var count = meshCheckResult.Details.Count;
-						var flag3 = count > 0;
-						if (flag3)
+						if (count > 0)
 						{
 							flag2 = false;
 						}
