@@ -26,12 +26,12 @@ namespace OblaLio
 		/// </summary>
 		public static BodyCheckResultDetail Create(BodyCheckResultBase parentResult, CheckMessage checkMessage)
 		{
-			string text;
-			bool flag = BodyCheckResultDetail.TryGetDisplayText(checkMessage, out text);
+			string messageText;
+			bool hasText = BodyCheckResultDetail.TryGetDisplayText(checkMessage, out messageText);
 			BodyCheckResultDetail result;
-			if (flag)
+			if (hasText)
 			{
-				result = new BodyCheckResultDetail(parentResult, checkMessage, text);
+				result = new BodyCheckResultDetail(parentResult, checkMessage, messageText);
 			}
 			else
 			{
@@ -80,9 +80,9 @@ namespace OblaLio
 				displayText = string.Empty;
 			// Messages whose text starts with "psb." (in any case) are shown verbatim instead of
 			// being mapped by ID.
-			var flag = message.ModelerMessage.ToLower().StartsWith("psb.");
+			var showVerbatim = message.ModelerMessage.ToLower().StartsWith("psb.");
 				bool result;
-				if (flag)
+				if (showVerbatim)
 				{
 					displayText = message.ModelerMessage;
 					result = true;
@@ -214,12 +214,12 @@ namespace OblaLio
 		public virtual ICollection<IEvaluation> GetReferencedObjects()
 		{
 			INominalBody nominalBody = this.parentResult.Body;
-			List<IEvaluation> list = new List<IEvaluation>();
-			foreach (IEvaluation current in this.FindObjects(nominalBody, this.checkMessage))
+			List<IEvaluation> occurrences = new List<IEvaluation>();
+			foreach (IEvaluation evaluation in this.FindObjects(nominalBody, this.checkMessage))
 			{
-				list.Add(Occurrence.GetEquivalentOccurrence<IEvaluation>(nominalBody, current));
+				occurrences.Add(Occurrence.GetEquivalentOccurrence<IEvaluation>(nominalBody, evaluation));
 			}
-			return list;
+			return occurrences;
 		}
 
 		/// <summary>
@@ -232,9 +232,9 @@ namespace OblaLio
 			while (true)
 			{
 				Set<IEvaluation> set = new Set<IEvaluation>();
-				var flag = message.ModelerEntities == null;
+				var noEntities = message.ModelerEntities == null;
 				ICollection<IEvaluation> result;
-				if (flag)
+				if (noEntities)
 				{
 
 					result = set;
@@ -245,11 +245,11 @@ namespace OblaLio
 					{
 						while (enumerator.MoveNext())
 						{
-							ITopology current = enumerator.Current;
-							ISolidBody solidBody = current as ISolidBody;
+							ITopology entity = enumerator.Current;
+							ISolidBody solidBody = entity as ISolidBody;
 							if (solidBody == null)
 							{
-								IFace face = current as IFace;
+								IFace face = entity as IFace;
 								if (face != null)
 								{
 									INominalFace designFace = nomBody.Form.GetDesignFace(face);
@@ -263,20 +263,20 @@ namespace OblaLio
 								}
 								else
 								{
-									IEdge edge = current as IEdge;
+									IEdge edge = entity as IEdge;
 									if (edge == null)
 									{
-										IVertex vertex = current as IVertex;
+										IVertex vertex = entity as IVertex;
 										if (vertex == null)
 										{
 											// A fin adds both its face and its edge.
-											IFin fin = current as IFin;
+											IFin fin = entity as IFin;
 											if (fin != null)
 											{
-												IFace face2 = fin.Face;
-												if (face2 != null)
+												IFace finFace = fin.Face;
+												if (finFace != null)
 												{
-													var designFace = nomBody.Form.GetDesignFace(face2);
+													var designFace = nomBody.Form.GetDesignFace(finFace);
 													if (designFace == null || designFace.IsDeleted)
 													{
 														result = set;
@@ -287,8 +287,8 @@ namespace OblaLio
 														set.Add(designFace);
 													}
 												}
-												IEdge edge2 = fin.Edge;
-												INominalEdge designEdge = nomBody.Form.GetDesignEdge(edge2);
+												IEdge finEdge = fin.Edge;
+												INominalEdge designEdge = nomBody.Form.GetDesignEdge(finEdge);
 												if (designEdge == null || designEdge.IsDeleted)
 												{
 													result = set;
@@ -301,17 +301,17 @@ namespace OblaLio
 										{
 											// A vertex is shown through its edges and any edge
 											// points located at the vertex.
-											foreach (IEdge current2 in vertex.Edges)
+											foreach (IEdge vertexEdge in vertex.Edges)
 											{
-												INominalEdge designEdge2 = nomBody.Form.GetDesignEdge(current2);
-												if (!(designEdge2 == null || designEdge2.IsDeleted))
+												INominalEdge vertexDesignEdge = nomBody.Form.GetDesignEdge(vertexEdge);
+												if (!(vertexDesignEdge == null || vertexDesignEdge.IsDeleted))
 												{
-													set.Add(designEdge2);
-													foreach (IEdgePoint current3 in designEdge2.GetChildren<IEdgePoint>())
+													set.Add(vertexDesignEdge);
+													foreach (IEdgePoint edgePoint in vertexDesignEdge.GetChildren<IEdgePoint>())
 													{
-														if (current3 != null && vertex.ContainsPoint(current3.Point))
+														if (edgePoint != null && vertex.ContainsPoint(edgePoint.Point))
 														{
-															set.Add(current3);
+															set.Add(edgePoint);
 														}
 													}
 												}
@@ -320,13 +320,13 @@ namespace OblaLio
 									}
 									else
 									{
-										INominalEdge designEdge3 = nomBody.Form.GetDesignEdge(edge);
-										if (designEdge3 == null || designEdge3.IsDeleted)
+										INominalEdge nominalEdge = nomBody.Form.GetDesignEdge(edge);
+										if (nominalEdge == null || nominalEdge.IsDeleted)
 										{
 											result = set;
 											return result;
 										}
-										set.Add(designEdge3);
+										set.Add(nominalEdge);
 									}
 								}
 							}
@@ -342,13 +342,13 @@ namespace OblaLio
 								// fewer than 10 edges, to keep the highlight small.
 								if (solidBody.Edges.Count < 10)
 								{
-									foreach (INominalEdge current4 in nomBody.Edges)
+									foreach (INominalEdge bodyEdge in nomBody.Edges)
 									{
-										foreach (IEdgePoint current5 in current4.GetChildren<IEdgePoint>())
+										foreach (IEdgePoint bodyEdgePoint in bodyEdge.GetChildren<IEdgePoint>())
 										{
-											if (current5 != null)
+											if (bodyEdgePoint != null)
 											{
-												set.Add(current5);
+												set.Add(bodyEdgePoint);
 											}
 										}
 									}
