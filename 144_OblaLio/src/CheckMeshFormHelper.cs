@@ -33,11 +33,9 @@ namespace OblaLio
 				if (flag)
 				{
 					Session.Current.StatusQueue.ReportStatus(Resources.CheckMeshNoErrorsMessage, StatusMessageType.Information);
-					var result = flag;
-					return result;
+					return flag;
 				}
-				var count = results.Count;
-				if (count > 0)
+				if (results.Count > 0)
 				{
 					CheckMeshForm.Show(results, showWarnings);
 				}
@@ -56,8 +54,7 @@ namespace OblaLio
 					// When the command fails, an empty result list is returned rather than null so
 					// callers can still read Count.
 					results = EmptyList<MeshCheckResult>.Default;
-					var result = false;
-					return result;
+					return false;
 				}
 				var flag2 = true;
 				using (IEnumerator<KeyValuePair<IMesh, IList<CheckMessage>>> enumerator = messages.GetEnumerator())
@@ -66,8 +63,7 @@ namespace OblaLio
 					{
 						KeyValuePair<IMesh, IList<CheckMessage>> current = enumerator.Current;
 						MeshCheckResult meshCheckResult = new MeshCheckResult(current.Key, current.Value);
-						var count = meshCheckResult.Details.Count;
-						if (count > 0)
+						if (meshCheckResult.Details.Count > 0)
 						{
 							flag2 = false;
 						}
@@ -77,8 +73,7 @@ namespace OblaLio
 				// Sorting relies on the comparison defined by MeshCheckResult.
 				list.Sort();
 				results = list;
-				var result2 = flag2;
-				return result2;
+				return flag2;
 			}
 		}
 	}
