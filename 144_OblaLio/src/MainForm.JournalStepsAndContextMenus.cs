@@ -525,8 +525,7 @@ namespace OblaLio
 
 		private static void AddShowHideAllSuppressedItems(MenuEventArgs menuEventArgs, ref int index)
 		{
-			bool showSuppressMensuItems = MainForm.ShowSuppressMensuItems;
-			if (showSuppressMensuItems)
+			if (MainForm.ShowSuppressMensuItems)
 			{
 				// Both checks enumerate the suppressed children separately, so when some are
 				// visible and some are hidden, both items appear.
@@ -617,8 +616,7 @@ namespace OblaLio
 
 		public static void AddSuppressContextMenuItems(MenuEventArgs menuEventArgs, ref int index)
 		{
-			bool showSuppressMensuItems = MainForm.ShowSuppressMensuItems;
-			if (showSuppressMensuItems)
+			if (MainForm.ShowSuppressMensuItems)
 			{
 				IEvaluation target = menuEventArgs.Target as IEvaluation;
 				if (target is IPart || target is IComponent)
