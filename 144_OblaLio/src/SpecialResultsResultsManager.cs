@@ -254,8 +254,7 @@ namespace OblaLio
 
                 // This reads the module passed to Initialize, whereas the guard above reads
                 // MainForm.Instance.SpecialResults.
-                var specialResultsIsProgrammaticChange = specialResults.isProgrammaticChange;
-                if (!specialResultsIsProgrammaticChange)
+                if (!specialResults.isProgrammaticChange)
                 {
                     if (!specialResults.ResultDisp.AnyDisplayOn)
                     {
