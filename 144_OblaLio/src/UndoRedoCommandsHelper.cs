@@ -61,8 +61,7 @@ namespace OblaLio
         /// </summary>
         private static void Session_Rolling(object sender, SessionRollEventArgs e)
         {
-            var isAnimating = Animation.IsAnimating;
-            if (isAnimating)
+            if (Animation.IsAnimating)
             {
                 return;
             }
@@ -81,8 +80,7 @@ namespace OblaLio
         {
             CreateUndoRedoCommands(UndoManagerBase.Instance.UndoStepCount, undoStepCommands, "UndoStep", ExecuteUndoStep);
             CreateUndoRedoCommands(UndoManagerBase.Instance.RedoStepCount, redoStepCommands, "RedoStep", ExecuteRedoStep);
-            var isAnimating = Animation.IsAnimating;
-            if (isAnimating)
+            if (Animation.IsAnimating)
             {
                 return;
             }
