@@ -17,8 +17,8 @@ namespace OblaLio
 	{
 		public static bool CheckMeshes(IEnumerable<IMesh> meshes, ModelerCheckLevel checkLevel, bool showWarnings)
 		{
-			IList<MeshCheckResult> list;
-			return CheckMeshFormHelper.CheckMeshes(meshes, checkLevel, showWarnings, out list);
+			IList<MeshCheckResult> results;
+			return CheckMeshFormHelper.CheckMeshes(meshes, checkLevel, showWarnings, out results);
 		}
 
 		/// <summary>
@@ -29,17 +29,17 @@ namespace OblaLio
 		{
 			while (true)
 			{
-				var flag = CheckMeshFormHelper.CheckMesh(meshes, checkLevel, showWarnings, out results);
-				if (flag)
+				var noErrors = CheckMeshFormHelper.CheckMesh(meshes, checkLevel, showWarnings, out results);
+				if (noErrors)
 				{
 					Session.Current.StatusQueue.ReportStatus(Resources.CheckMeshNoErrorsMessage, StatusMessageType.Information);
-					return flag;
+					return noErrors;
 				}
 				if (results.Count > 0)
 				{
 					CheckMeshForm.Show(results, showWarnings);
 				}
-				return flag;
+				return noErrors;
 			}
 		}
 
@@ -47,7 +47,7 @@ namespace OblaLio
 		{
 			while (true)
 			{
-				List<MeshCheckResult> list = new List<MeshCheckResult>();
+				List<MeshCheckResult> checkResults = new List<MeshCheckResult>();
 				IDictionary<IMesh, IList<CheckMessage>> messages = new Dictionary<IMesh, IList<CheckMessage>>();
 				if (!OblaLio.Commands.MeshCheckCommand.Execute(meshes, checkLevel, showWarnings, messages))
 				{
@@ -56,24 +56,24 @@ namespace OblaLio
 					results = EmptyList<MeshCheckResult>.Default;
 					return false;
 				}
-				var flag2 = true;
+				var noErrors = true;
 				using (IEnumerator<KeyValuePair<IMesh, IList<CheckMessage>>> enumerator = messages.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						KeyValuePair<IMesh, IList<CheckMessage>> current = enumerator.Current;
-						MeshCheckResult meshCheckResult = new MeshCheckResult(current.Key, current.Value);
+						KeyValuePair<IMesh, IList<CheckMessage>> entry = enumerator.Current;
+						MeshCheckResult meshCheckResult = new MeshCheckResult(entry.Key, entry.Value);
 						if (meshCheckResult.Details.Count > 0)
 						{
-							flag2 = false;
+							noErrors = false;
 						}
-						list.Add(meshCheckResult);
+						checkResults.Add(meshCheckResult);
 					}
 				}
 				// Sorting relies on the comparison defined by MeshCheckResult.
-				list.Sort();
-				results = list;
-				return flag2;
+				checkResults.Sort();
+				results = checkResults;
+				return noErrors;
 			}
 		}
 	}
