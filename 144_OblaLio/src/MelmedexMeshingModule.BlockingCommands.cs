@@ -31,19 +31,19 @@ namespace OblaLio
                 uicommand.Enabled = (uicommand.Visible = false);
                 return;
             }
-            bool flag = false;
+            bool anyExportsTopology = false;
             foreach (IBlocking blocking in collection)
             {
                 if (blocking.ExportAsEngineeringTopology)
                 {
-                    flag = true;
+                    anyExportsTopology = true;
                     break;
                 }
             }
             // The command is shown only if at least one selected blocking already exports as
             // engineering topology, since it switches the selected blockings back to body-mesh
             // export.
-            uicommand.Visible = (collection.Count > 0 && flag && !ApplicationHelper.Instance.IsEmbedded);
+            uicommand.Visible = (collection.Count > 0 && anyExportsTopology && !ApplicationHelper.Instance.IsEmbedded);
             uicommand.Enabled = uicommand.Visible;
         }
 
@@ -62,12 +62,12 @@ namespace OblaLio
         private void ComputeBlockingMesh_Update(object sender, EventArgs e)
         {
             UICommand uicommand = (UICommand)sender;
-            ICollection<IEvaluation> collection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
-            ICollection<IBlocking> collection2 = (collection != null) ? collection.OfType<IBlocking>().ToList<IBlocking>() : null;
+            ICollection<IEvaluation> selection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
+            ICollection<IBlocking> blockings = (selection != null) ? selection.OfType<IBlocking>().ToList<IBlocking>() : null;
             // The command stays enabled without a selection while the document's blocking mesh is
             // out of date, so the mesh can be recomputed without selecting anything.
-            bool flag = ActiveWindow != null && !BlockingHelper.BlockingMeshUpToDate(ActiveWindow.Document as Document);
-            uicommand.Enabled = ((collection2 != null && collection2.Count > 0) || flag);
+            bool meshOutOfDate = ActiveWindow != null && !BlockingHelper.BlockingMeshUpToDate(ActiveWindow.Document as Document);
+            uicommand.Enabled = ((blockings != null && blockings.Count > 0) || meshOutOfDate);
         }
 
         private void MergeBlockings_Execute(object sender, UICommandEventArgs e)
@@ -79,12 +79,12 @@ namespace OblaLio
         private void MergeBlockings_Update(object sender, EventArgs e)
         {
             UICommand uicommand = (UICommand)sender;
-            ICollection<IEvaluation> collection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
-            ICollection<IBlocking> collection2 = (collection != null) ? collection.OfType<IBlocking>().ToList<IBlocking>() : null;
+            ICollection<IEvaluation> selection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
+            ICollection<IBlocking> blockings = (selection != null) ? selection.OfType<IBlocking>().ToList<IBlocking>() : null;
             // This uses the same enabling rule as computing the mesh, either a selected blocking
             // or an out-of-date blocking mesh.
-            bool flag = ActiveWindow != null && !BlockingHelper.BlockingMeshUpToDate(ActiveWindow.Document as Document);
-            uicommand.Enabled = ((collection2 != null && collection2.Count > 0) || flag);
+            bool meshOutOfDate = ActiveWindow != null && !BlockingHelper.BlockingMeshUpToDate(ActiveWindow.Document as Document);
+            uicommand.Enabled = ((blockings != null && blockings.Count > 0) || meshOutOfDate);
         }
 
         private void CreateBlockMaterial_Execute(object sender, UICommandEventArgs e)
@@ -98,9 +98,9 @@ namespace OblaLio
         private void CreateBlockMaterial_Update(object sender, EventArgs e)
         {
             UICommand uicommand = (UICommand)sender;
-            ICollection<IEvaluation> collection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
-            ICollection<IBlockVolume> collection2 = (collection != null) ? collection.OfType<IBlockVolume>().ToList<IBlockVolume>() : null;
-            uicommand.Enabled = (collection2 != null);
+            ICollection<IEvaluation> selection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
+            ICollection<IBlockVolume> blockVolumes = (selection != null) ? selection.OfType<IBlockVolume>().ToList<IBlockVolume>() : null;
+            uicommand.Enabled = (blockVolumes != null);
         }
 
         private void SelectBlockVolumeBody_Execute(object sender, UICommandEventArgs e)
@@ -119,22 +119,22 @@ namespace OblaLio
 
         private void Convert3DTo2D_Execute(object sender, UICommandEventArgs e)
         {
-            List<IBlocking> list = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
-            List<ICommand> list2 = new List<ICommand>();
-            using (List<IBlocking>.Enumerator enumerator = list.GetEnumerator())
+            List<IBlocking> blockings = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
+            List<ICommand> commands = new List<ICommand>();
+            using (List<IBlocking>.Enumerator enumerator = blockings.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     IBlocking blocking = enumerator.Current;
-                    Convert3DTo2DCommand item = new Convert3DTo2DCommand(ActiveWindow, blocking);
-                    list2.Add(item);
+                    Convert3DTo2DCommand command = new Convert3DTo2DCommand(ActiveWindow, blocking);
+                    commands.Add(command);
                 }
             }
-            if (list2.Any<ICommand>())
+            if (commands.Any<ICommand>())
             {
                 // The per-blocking conversions are wrapped into a single command named after the
                 // first one, so the whole batch runs as one step.
-                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(list2, list2.First<ICommand>().Name));
+                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(commands, commands.First<ICommand>().Name));
             }
         }
 
@@ -147,38 +147,38 @@ namespace OblaLio
                 uicommand.Enabled = (uicommand.Visible = false);
                 return;
             }
-            bool flag = false;
+            bool any3D = false;
             foreach (IBlocking blocking in collection)
             {
                 // A dimension of 3 marks a 3D blocking. One 3D blocking in the selection is enough
                 // to offer this conversion.
                 if (blocking.BlockingDimension == 3)
                 {
-                    flag = true;
+                    any3D = true;
                     break;
                 }
             }
             // The command is hidden as well as disabled while the application runs embedded.
-            uicommand.Visible = (flag && !ApplicationHelper.Instance.IsEmbedded);
+            uicommand.Visible = (any3D && !ApplicationHelper.Instance.IsEmbedded);
             uicommand.Enabled = uicommand.Visible;
         }
 
         private void Convert2DTo3D_Execute(object sender, UICommandEventArgs e)
         {
-            List<IBlocking> list = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
-            List<ICommand> list2 = new List<ICommand>();
-            using (List<IBlocking>.Enumerator enumerator = list.GetEnumerator())
+            List<IBlocking> blockings = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
+            List<ICommand> commands = new List<ICommand>();
+            using (List<IBlocking>.Enumerator enumerator = blockings.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     IBlocking blocking = enumerator.Current;
-                    Convert2DTo3DCommand item = new Convert2DTo3DCommand(ActiveWindow, blocking);
-                    list2.Add(item);
+                    Convert2DTo3DCommand command = new Convert2DTo3DCommand(ActiveWindow, blocking);
+                    commands.Add(command);
                 }
             }
-            if (list2.Any<ICommand>())
+            if (commands.Any<ICommand>())
             {
-                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(list2, list2.First<ICommand>().Name));
+                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(commands, commands.First<ICommand>().Name));
             }
         }
 
@@ -191,39 +191,39 @@ namespace OblaLio
                 uicommand.Enabled = (uicommand.Visible = false);
                 return;
             }
-            bool flag = false;
+            bool any3D = false;
             foreach (IBlocking blocking in collection)
             {
                 // The 2D to 3D command is offered only when no selected blocking is 3D, which is
                 // the exact opposite of the 3D to 2D test.
                 if (blocking.BlockingDimension == 3)
                 {
-                    flag = true;
+                    any3D = true;
                     break;
                 }
             }
-            uicommand.Visible = (!flag && !ApplicationHelper.Instance.IsEmbedded);
+            uicommand.Visible = (!any3D && !ApplicationHelper.Instance.IsEmbedded);
             uicommand.Enabled = uicommand.Visible;
         }
 
         private void CheckFixSubMenu_Execute(object sender, UICommandEventArgs e)
         {
-            List<IBlocking> list = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
-            List<ICommand> list2 = new List<ICommand>();
-            using (List<IBlocking>.Enumerator enumerator = list.GetEnumerator())
+            List<IBlocking> blockings = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
+            List<ICommand> commands = new List<ICommand>();
+            using (List<IBlocking>.Enumerator enumerator = blockings.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     IBlocking blocking = enumerator.Current;
-                    CheckFixBlocksCommand item = new CheckFixBlocksCommand(ActiveWindow, blocking);
-                    list2.Add(item);
+                    CheckFixBlocksCommand command = new CheckFixBlocksCommand(ActiveWindow, blocking);
+                    commands.Add(command);
                 }
             }
-            if (list2.Any<ICommand>())
+            if (commands.Any<ICommand>())
             {
                 // Each selected blocking gets its own check-and-fix command, and all of them run
                 // together under the first command's name.
-                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(list2, list2.First<ICommand>().Name));
+                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(commands, commands.First<ICommand>().Name));
             }
         }
 
@@ -236,22 +236,22 @@ namespace OblaLio
 
         private void FixInvertedSubMenu_Execute(object sender, UICommandEventArgs e)
         {
-            List<IBlocking> list = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
-            List<ICommand> list2 = new List<ICommand>();
-            using (List<IBlocking>.Enumerator enumerator = list.GetEnumerator())
+            List<IBlocking> blockings = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
+            List<ICommand> commands = new List<ICommand>();
+            using (List<IBlocking>.Enumerator enumerator = blockings.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     IBlocking blocking = enumerator.Current;
-                    FixInvertedBlocksCommand item = new FixInvertedBlocksCommand(ActiveWindow, blocking);
-                    list2.Add(item);
+                    FixInvertedBlocksCommand command = new FixInvertedBlocksCommand(ActiveWindow, blocking);
+                    commands.Add(command);
                 }
             }
-            if (list2.Any<ICommand>())
+            if (commands.Any<ICommand>())
             {
                 // This follows the same batching as check and fix: one inverted-block fix per
                 // selected blocking, run as a single combined command.
-                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(list2, list2.First<ICommand>().Name));
+                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(commands, commands.First<ICommand>().Name));
             }
         }
 
@@ -310,51 +310,51 @@ namespace OblaLio
 
         private void BlockingValidate_Execute(object sender, UICommandEventArgs e)
         {
-            List<IBlocking> list = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
-            ICollection<IAnalysisMeshAspect> collection = ActiveWindow.RootContext.Selection.OfType<IAnalysisMeshAspect>().ToList<IAnalysisMeshAspect>();
-            List<ICommand> list2 = new List<ICommand>();
-            using (List<IBlocking>.Enumerator enumerator = list.GetEnumerator())
+            List<IBlocking> blockings = ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>();
+            ICollection<IAnalysisMeshAspect> meshAspects = ActiveWindow.RootContext.Selection.OfType<IAnalysisMeshAspect>().ToList<IAnalysisMeshAspect>();
+            List<ICommand> commands = new List<ICommand>();
+            using (List<IBlocking>.Enumerator enumerator = blockings.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     IBlocking blocking = enumerator.Current;
                     // Each selected blocking is validated with the same fixed settings. The
                     // trailing 0.0 and 0.05 match the values passed to ValidateMeshCommand below.
-                    ValidateBlockingCommand item = new ValidateBlockingCommand(ActiveWindow, blocking, 0, 0, 0, -1, -1, -1, -1, -1, -1, 0, 0, 0.0, 0.05);
-                    list2.Add(item);
+                    ValidateBlockingCommand command = new ValidateBlockingCommand(ActiveWindow, blocking, 0, 0, 0, -1, -1, -1, -1, -1, -1, 0, 0, 0.0, 0.05);
+                    commands.Add(command);
                 }
             }
             // Mesh aspects in the same selection are validated alongside the blockings. Their
             // commands follow the blocking commands in one combined command.
-            foreach (IAnalysisMeshAspect evaluation in collection)
+            foreach (IAnalysisMeshAspect meshAspect in meshAspects)
             {
-                ValidateMeshCommand item2 = new ValidateMeshCommand(ActiveWindow, evaluation, 0, 0, 0.0, 0.05);
-                list2.Add(item2);
+                ValidateMeshCommand meshCommand = new ValidateMeshCommand(ActiveWindow, meshAspect, 0, 0, 0.0, 0.05);
+                commands.Add(meshCommand);
             }
             // All validations run as one command, named after the first one in the list, so an
             // empty selection runs nothing.
-            if (list2.Any<ICommand>())
+            if (commands.Any<ICommand>())
             {
-                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(list2, list2.First<ICommand>().Name));
+                Session.Current.ExecuteCommand(CommandArrayCommand.MakeCommandFromCommands(commands, commands.First<ICommand>().Name));
             }
         }
 
         private void BlockingValidate_Update(object sender, EventArgs e)
         {
             UICommand uicommand = (UICommand)sender;
-            ICollection<IBlocking> collection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>() : null;
+            ICollection<IBlocking> blockings = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection.OfType<IBlocking>().ToList<IBlocking>() : null;
             IInteractionWindow activeWindow = ActiveWindow;
-            List<IAnalysisMeshAspect> list;
+            List<IAnalysisMeshAspect> meshAspects;
             if (activeWindow == null)
             {
-                list = null;
+                meshAspects = null;
             }
             else
             {
-                list = activeWindow.RootContext.Selection.OfType<IAnalysisMeshAspect>().ToList<IAnalysisMeshAspect>();
+                meshAspects = activeWindow.RootContext.Selection.OfType<IAnalysisMeshAspect>().ToList<IAnalysisMeshAspect>();
             }
-            ICollection<IAnalysisMeshAspect> collection2 = list;
-            uicommand.Enabled = (uicommand.Visible = (collection != null || collection2 != null));
+            ICollection<IAnalysisMeshAspect> selectedMeshAspects = meshAspects;
+            uicommand.Enabled = (uicommand.Visible = (blockings != null || selectedMeshAspects != null));
         }
 
         private void LockBlockVolumes_Execute(object sender, UICommandEventArgs e)
@@ -414,7 +414,7 @@ namespace OblaLio
         private void MergeBlockMaterials_Execute(object sender, UICommandEventArgs e)
         {
             ICollection<IBlockMaterial> collection = ActiveWindow.RootContext.Selection.OfType<IBlockMaterial>().ToList<IBlockMaterial>();
-            List<IBlockVolume> list = new List<IBlockVolume>();
+            List<IBlockVolume> blockVolumes = new List<IBlockVolume>();
             // The first selected material is the merge target, so the order of the selection
             // decides which material survives.
             IBlockMaterial blockMaterial = collection.FirstOrDefault<IBlockMaterial>();
@@ -422,31 +422,31 @@ namespace OblaLio
             {
                 return;
             }
-            foreach (IBlockMaterial blockMaterial2 in collection)
+            foreach (IBlockMaterial material in collection)
             {
-                foreach (IBlockVolume item in blockMaterial2.BlockVolumes)
+                foreach (IBlockVolume blockVolume in material.BlockVolumes)
                 {
-                    list.Add(item);
+                    blockVolumes.Add(blockVolume);
                 }
             }
             // The volumes already in the target material are passed as well, so the command
             // receives every volume of the merged set.
-            Session.Current.ExecuteCommand(new AddToBlockMaterialCommand(ActiveWindow, list, blockMaterial));
+            Session.Current.ExecuteCommand(new AddToBlockMaterialCommand(ActiveWindow, blockVolumes, blockMaterial));
         }
 
         private void MergeBlockMaterials_Update(object sender, EventArgs e)
         {
             UICommand uicommand = (UICommand)sender;
-            ICollection<IEvaluation> collection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
-            ICollection<IBlockMaterial> collection2 = (collection != null) ? collection.OfType<IBlockMaterial>().ToList<IBlockMaterial>() : null;
+            ICollection<IEvaluation> selection = (ActiveWindow != null) ? ActiveWindow.RootContext.Selection : null;
+            ICollection<IBlockMaterial> materials = (selection != null) ? selection.OfType<IBlockMaterial>().ToList<IBlockMaterial>() : null;
             // Merging needs at least two materials. A single material or an empty selection hides
             // the command.
-            if (collection2 != null && collection2.Count > 1)
+            if (materials != null && materials.Count > 1)
             {
                 // The materials may merge only when they all share the parent blocking of the
                 // first one. One material from another blocking disables the whole command.
-                IBlocking blocking = collection2.First<IBlockMaterial>().Parent;
-                uicommand.Visible = (uicommand.Enabled = !(from mat in collection2
+                IBlocking blocking = materials.First<IBlockMaterial>().Parent;
+                uicommand.Visible = (uicommand.Enabled = !(from mat in materials
                 where mat.Parent != blocking
                 select mat).Any<IBlockMaterial>());
                 return;
