@@ -94,11 +94,11 @@ namespace OblaLio
 				this.DeleteOrFill(true);
 				return;
 			}
-			bool flag2 = window.RootContext.Selection.OfType<INominalFace>().Any<INominalFace>();
-			bool flag3 = window.RootContext.Selection.OfType<INominalBody>().Any<INominalBody>();
-			bool flag4 = window.RootContext.Selection.OfType<INominalEdge>().Any<INominalEdge>();
+			bool anyFaces = window.RootContext.Selection.OfType<INominalFace>().Any<INominalFace>();
+			bool anyBodies = window.RootContext.Selection.OfType<INominalBody>().Any<INominalBody>();
+			bool anyEdges = window.RootContext.Selection.OfType<INominalEdge>().Any<INominalEdge>();
 			// With neither controls nor faces, bodies or edges selected, nothing happens.
-			if (flag2 || flag3 || flag4)
+			if (anyFaces || anyBodies || anyEdges)
 			{
 				AmiRemoveFaceFromMeshControlCommand command = new AmiRemoveFaceFromMeshControlCommand(window, window.RootContext.Selection);
 				Session.Current.ExecuteCommand(command);
@@ -120,15 +120,15 @@ namespace OblaLio
 			{
 				return;
 			}
-			List<IEvaluation> list = new List<IEvaluation>();
+			List<IEvaluation> physicsObjects = new List<IEvaluation>();
 			foreach (IEvaluation evaluation in window.RootContext.Selection)
 			{
 				if (TypeHelper.IsType<IPhysicsConditionDisplay>(evaluation))
 				{
-					list.Add(evaluation);
+					physicsObjects.Add(evaluation);
 				}
 			}
-			CoreCommandContainer.DeleteObjects(window, list);
+			CoreCommandContainer.DeleteObjects(window, physicsObjects);
 		}
 
 		/// <summary>
@@ -163,8 +163,8 @@ namespace OblaLio
 			}
 			if (fillFaces)
 			{
-				List<INominalFace> list = new List<INominalFace>();
-				List<IEvaluation> list2 = new List<IEvaluation>();
+				List<INominalFace> facesToFill = new List<INominalFace>();
+				List<IEvaluation> objectsToDelete = new List<IEvaluation>();
 				foreach (IEvaluation evaluation in window.RootContext.Selection)
 				{
 					INominalFace nominalFace = evaluation as INominalFace;
@@ -172,31 +172,31 @@ namespace OblaLio
 					// including faces of open bodies, goes to the delete list.
 					if (nominalFace != null && nominalFace.Parent.Form.Body.IsClosedBody)
 					{
-						list.Add(nominalFace);
+						facesToFill.Add(nominalFace);
 					}
 					else
 					{
-						list2.Add(evaluation);
+						objectsToDelete.Add(evaluation);
 					}
 				}
-				if (list.Count > 0)
+				if (facesToFill.Count > 0)
 				{
 					// If the selection covers every face of a body, compressing yields the whole
 					// body; those faces leave the fill list and the body is deleted instead,
 					// because filling every face of a body has nothing to heal against.
-					foreach (INominalBody nominalBody in SelectionHelper.CompressSelection(list.ToList<IEvaluation>()).Filter<INominalBody>())
+					foreach (INominalBody nominalBody in SelectionHelper.CompressSelection(facesToFill.ToList<IEvaluation>()).Filter<INominalBody>())
 					{
-						list.RemoveRange(nominalBody.Faces);
-						list2.Add(nominalBody);
+						facesToFill.RemoveRange(nominalBody.Faces);
+						objectsToDelete.Add(nominalBody);
 					}
 					// Fill runs before the deletion, and only when faces remain after bodies were
 					// pulled out.
-					if (list.Count > 0)
+					if (facesToFill.Count > 0)
 					{
-						Session.Current.ExecuteCommand(new FillCommand(window, list.Cast<IEvaluation>().ToArray<IEvaluation>(), EmptyCollection<IEvaluation>.Default, FillOptions.Default));
+						Session.Current.ExecuteCommand(new FillCommand(window, facesToFill.Cast<IEvaluation>().ToArray<IEvaluation>(), EmptyCollection<IEvaluation>.Default, FillOptions.Default));
 					}
 				}
-				CoreCommandContainer.DeleteObjects(window, list2);
+				CoreCommandContainer.DeleteObjects(window, objectsToDelete);
 				return;
 			}
 			CoreCommandContainer.DeleteObjects(window, window.RootContext.Selection);
@@ -292,7 +292,7 @@ namespace OblaLio
 				uicommand.Enabled = false;
 				return;
 			}
-			bool flag = false;
+			bool canFill = false;
 			// In legacy mode the command stays enabled whenever geometry exists, because it can
 			// fall back to activating the Fill tool, and it shows as checked while that tool is
 			// active.
@@ -311,14 +311,14 @@ namespace OblaLio
 					// With the newer section modes, fill works in section view and also enables
 					// for a valid replace selection. Otherwise a shown section disables it
 					// entirely.
-					flag = (FillCommand.ValidateArguments(activeWindow, activeContext) || ReplaceFacesCommand.ValidateArguments(activeContext));
+					canFill = (FillCommand.ValidateArguments(activeWindow, activeContext) || ReplaceFacesCommand.ValidateArguments(activeContext));
 				}
 				else
 				{
-					flag = (!((IHasSectionSite)this.ActiveWindow).ShowSection && FillCommand.ValidateArguments(activeWindow, activeContext));
+					canFill = (!((IHasSectionSite)this.ActiveWindow).ShowSection && FillCommand.ValidateArguments(activeWindow, activeContext));
 				}
 			}
-			uicommand.Enabled = (flag && this.UpdateInfo.IsCommandEnabledForActivePart(UpdatePartType.SheetMetalFolded | UpdatePartType.SheetMetalUnfolded | UpdatePartType.Normal));
+			uicommand.Enabled = (canFill && this.UpdateInfo.IsCommandEnabledForActivePart(UpdatePartType.SheetMetalFolded | UpdatePartType.SheetMetalUnfolded | UpdatePartType.Normal));
 			// Empty geometry always overrides the result above.
 			if (this.UpdateInfo.IsGeometryEmpty)
 			{
@@ -401,21 +401,21 @@ namespace OblaLio
 			// The same flag variable is reused for each kind; each command gets the inverse of its
 			// own flag, so pinned items become unpinned and unpinned ones pinned. Planes, lines
 			// and points are handled independently, so a mixed selection toggles all three.
-			ICollection<IDatum> collection;
-			bool flag2;
-			if (PinDatumPlanesCommand.TryGetArguments(activeRootContext.Selection, out collection, out flag2))
+			ICollection<IDatum> planes;
+			bool pinned;
+			if (PinDatumPlanesCommand.TryGetArguments(activeRootContext.Selection, out planes, out pinned))
 			{
-				Session.Current.ExecuteCommand(new PinDatumPlanesCommand(this.ActiveWindow, collection, !flag2));
+				Session.Current.ExecuteCommand(new PinDatumPlanesCommand(this.ActiveWindow, planes, !pinned));
 			}
-			ICollection<IDatumLine> collection2;
-			if (PinDatumLinesCommand.TryGetArguments(activeRootContext.Selection, out collection2, out flag2))
+			ICollection<IDatumLine> lines;
+			if (PinDatumLinesCommand.TryGetArguments(activeRootContext.Selection, out lines, out pinned))
 			{
-				Session.Current.ExecuteCommand(new PinDatumLinesCommand(this.ActiveWindow, collection2, !flag2));
+				Session.Current.ExecuteCommand(new PinDatumLinesCommand(this.ActiveWindow, lines, !pinned));
 			}
-			ICollection<IDatumPoint> collection3;
-			if (PinDatumPointsCommand.TryGetArguments(activeRootContext.Selection, out collection3, out flag2))
+			ICollection<IDatumPoint> points;
+			if (PinDatumPointsCommand.TryGetArguments(activeRootContext.Selection, out points, out pinned))
 			{
-				Session.Current.ExecuteCommand(new PinDatumPointsCommand(this.ActiveWindow, collection3, !flag2));
+				Session.Current.ExecuteCommand(new PinDatumPointsCommand(this.ActiveWindow, points, !pinned));
 			}
 		}
 
@@ -423,24 +423,24 @@ namespace OblaLio
 		{
 			UICommand uicommand = (UICommand)sender;
 			bool enabled = false;
-			bool checked2 = false;
+			bool isChecked = false;
 			IInteractionContext activeRootContext = this.ActiveRootContext;
 			if (activeRootContext != null)
 			{
-				ICollection<IDatum> collection;
-				ICollection<IDatumLine> collection2;
-				ICollection<IDatumPoint> collection3;
-				bool flag;
-				bool flag2 = false;
-				bool flag3 = false;
+				ICollection<IDatum> planes;
+				ICollection<IDatumLine> lines;
+				ICollection<IDatumPoint> points;
+				bool planesPinned;
+				bool linesPinned = false;
+				bool pointsPinned = false;
 				// The || short-circuits, so once planes give arguments, the line and point checks
-				// are skipped and flag2 and flag3 stay false. Checked then reflects only the kinds
+				// are skipped and linesPinned and pointsPinned stay false. Checked then reflects only the kinds
 				// that were evaluated.
-				enabled = (PinDatumPlanesCommand.TryGetArguments(activeRootContext.Selection, out collection, out flag) || PinDatumLinesCommand.TryGetArguments(activeRootContext.Selection, out collection2, out flag2) || PinDatumPointsCommand.TryGetArguments(activeRootContext.Selection, out collection3, out flag3));
-				checked2 = (flag | flag2 | flag3);
+				enabled = (PinDatumPlanesCommand.TryGetArguments(activeRootContext.Selection, out planes, out planesPinned) || PinDatumLinesCommand.TryGetArguments(activeRootContext.Selection, out lines, out linesPinned) || PinDatumPointsCommand.TryGetArguments(activeRootContext.Selection, out points, out pointsPinned));
+				isChecked = (planesPinned | linesPinned | pointsPinned);
 			}
 			uicommand.Enabled = enabled;
-			uicommand.Checked = checked2;
+			uicommand.Checked = isChecked;
 		}
 
 		private void ExecuteCreateSketchRefDatumCommand(object sender, EventArgs e)
