@@ -88,8 +88,7 @@ namespace OblaLio
 			// while selected faces, bodies or edges are only removed from their mesh control.
 			// Controls take priority, so a mixed selection never reaches the remove-face branch.
 			IInteractionWindow window = this.ActiveWindow;
-			bool flag = window.RootContext.Selection.OfType<IAnalysisMeshFaceStyleControl>().Any<IAnalysisMeshFaceStyleControl>();
-			if (flag || window.RootContext.Selection.OfType<IAnalysisMeshFaceControl>().Any<IAnalysisMeshFaceControl>() || window.RootContext.Selection.OfType<IAnalysisMeshBoundaryLayersControl>().Any<IAnalysisMeshBoundaryLayersControl>() || window.RootContext.Selection.OfType<IAnalysisMeshEdgeControl>().Any<IAnalysisMeshEdgeControl>() || window.RootContext.Selection.OfType<IAnalysisMeshMatchControl>().Any<IAnalysisMeshMatchControl>())
+			if (window.RootContext.Selection.OfType<IAnalysisMeshFaceStyleControl>().Any<IAnalysisMeshFaceStyleControl>() || window.RootContext.Selection.OfType<IAnalysisMeshFaceControl>().Any<IAnalysisMeshFaceControl>() || window.RootContext.Selection.OfType<IAnalysisMeshBoundaryLayersControl>().Any<IAnalysisMeshBoundaryLayersControl>() || window.RootContext.Selection.OfType<IAnalysisMeshEdgeControl>().Any<IAnalysisMeshEdgeControl>() || window.RootContext.Selection.OfType<IAnalysisMeshMatchControl>().Any<IAnalysisMeshMatchControl>())
 			{
 				this.DeleteOrFill(true);
 				return;
