@@ -150,49 +150,49 @@ namespace OblaLio
         {
             string localizedCommandName = Resources.SrBcEditLocationCommandName;
             ICollection<IEvaluation> refs = null;
-            List<IStoredSelection> list = CurrentContext.Selection.OfType<IStoredSelection>().ToList();
-            if (list.Any())
+            List<IStoredSelection> storedSelections = CurrentContext.Selection.OfType<IStoredSelection>().ToList();
+            if (storedSelections.Any())
             {
-                refs = CollectionHelper.Create(list.Cast<IEvaluation>());
+                refs = CollectionHelper.Create(storedSelections.Cast<IEvaluation>());
             }
             if (refs == null)
             {
-                List<IComponent> list2 = CurrentContext.Selection.OfType<IComponent>().ToList();
-                if (list2.Any())
+                List<IComponent> components = CurrentContext.Selection.OfType<IComponent>().ToList();
+                if (components.Any())
                 {
-                    refs = CollectionHelper.Create(list2.Cast<IEvaluation>());
+                    refs = CollectionHelper.Create(components.Cast<IEvaluation>());
                 }
             }
             if (refs == null)
             {
-                List<INominalBody> list3 = CurrentContext.Selection.OfType<INominalBody>().ToList();
-                if (list3.Any())
+                List<INominalBody> bodies = CurrentContext.Selection.OfType<INominalBody>().ToList();
+                if (bodies.Any())
                 {
-                    refs = CollectionHelper.Create(list3.Cast<IEvaluation>());
+                    refs = CollectionHelper.Create(bodies.Cast<IEvaluation>());
                 }
             }
             if (refs == null)
             {
-                List<IMesh> list4 = CurrentContext.Selection.OfType<IMesh>().ToList();
-                if (list4.Any())
+                List<IMesh> meshes = CurrentContext.Selection.OfType<IMesh>().ToList();
+                if (meshes.Any())
                 {
-                    refs = CollectionHelper.Create(list4.Cast<IEvaluation>());
+                    refs = CollectionHelper.Create(meshes.Cast<IEvaluation>());
                 }
             }
             if (refs == null)
             {
-                List<INominalFace> list5 = CurrentContext.Selection.OfType<INominalFace>().ToList();
-                if (list5.Count > 0)
+                List<INominalFace> faces = CurrentContext.Selection.OfType<INominalFace>().ToList();
+                if (faces.Count > 0)
                 {
-                    refs = CollectionHelper.Create(list5.Cast<IEvaluation>());
+                    refs = CollectionHelper.Create(faces.Cast<IEvaluation>());
                 }
             }
             if (refs == null)
             {
-                List<IMeshPoint> list6 = CurrentContext.Selection.OfType<IMeshPoint>().ToList();
-                if (list6.Count > 0)
+                List<IMeshPoint> meshPoints = CurrentContext.Selection.OfType<IMeshPoint>().ToList();
+                if (meshPoints.Count > 0)
                 {
-                    refs = CollectionHelper.Create(list6.Cast<IEvaluation>());
+                    refs = CollectionHelper.Create(meshPoints.Cast<IEvaluation>());
                 }
             }
             // The tool closes only after the modify command succeeds; on failure it stays open.
