@@ -42,8 +42,8 @@ namespace OblaLio
             // uses XmlConvert so it matches the invariant-formatted items.
             if (GraphicsSceneContext.MarkupFontSize != size)
             {
-                string text = XmlConvert.ToString(size);
-                this.markupFontSizeComboBox.SelectedItem = text;
+                string sizeText = XmlConvert.ToString(size);
+                this.markupFontSizeComboBox.SelectedItem = sizeText;
             }
         }
 
@@ -211,9 +211,9 @@ namespace OblaLio
                             ConnectInfoPanel.Instance.SetParticipantPenState(data.id, true);
                             return;
                         }
-                        bool flag = InteractionWindow.ActiveWindow != null;
-                        string text = data.Command.code;
-                        if (flag && (text == "pen" || text == "line" || text == "text"))
+                        bool hasActiveWindow = InteractionWindow.ActiveWindow != null;
+                        string code = data.Command.code;
+                        if (hasActiveWindow && (code == "pen" || code == "line" || code == "text"))
                         {
                             ConnectInfoPanel.Instance.SetParticipantPenState(data.Command.senderId, true);
                             return;
@@ -227,14 +227,14 @@ namespace OblaLio
                     {
                         ConnectInfoPanel instance = ConnectInfoPanel.Instance;
                         string senderId = data.Command.senderId;
-                        bool flag = false;
+                        bool paused = false;
                         // The pause flag arrives as text. Only the exact string "true" pauses the
                         // participant; any other value, including "True", resumes.
                         if ((string)data.Command.arg1 == "true")
                         {
-                            flag = true;
+                            paused = true;
                         }
-                        instance.SetParticipantPauseState(senderId, flag);
+                        instance.SetParticipantPauseState(senderId, paused);
                         return;
                     }
                 case OblaLioWebSocketClientData.EventType.JoinSessionWithValidModel:
@@ -327,23 +327,23 @@ namespace OblaLio
                         if (command.code == "box")
                         {
                             string boxArgs = command.arg1 as string;
-                            string[] array = boxArgs?.Split(',');
+                            string[] fields = boxArgs?.Split(',');
                             // Needs at least 8 comma-separated fields: two corners of three
                             // coordinates each, then two flags. A shorter or malformed payload is
                             // dropped without selecting anything.
-                            if (array == null || array.Length < 8 || !TryParseBoxCorner(array, 0, out Point3D p) || !TryParseBoxCorner(array, 3, out Point3D p2))
+                            if (fields == null || fields.Length < 8 || !TryParseBoxCorner(fields, 0, out Point3D corner0) || !TryParseBoxCorner(fields, 3, out Point3D corner1))
                             {
                                 break;
                             }
                             // If a flag does not parse, TryParse leaves it false, so a bad flag
                             // only turns off that modifier. It does not reject the box.
-                            bool.TryParse(array[6], out bool result);
-                            bool.TryParse(array[7], out bool result2);
+                            bool.TryParse(fields[6], out bool controlSelection);
+                            bool.TryParse(fields[7], out bool shiftSelection);
                             // The corners and flags are captured now, and the selection itself
                             // runs later through BeginInvoke. This handler does not wait for it.
                             InvokeHelper.BeginInvoke(new MethodInvoker(delegate
                             {
-                                this.BoxSelect(p, p2, result, result2);
+                                this.BoxSelect(corner0, corner1, controlSelection, shiftSelection);
                             }));
                         }
                         break;
@@ -442,15 +442,15 @@ namespace OblaLio
                 case OblaLioWebSocketClientData.EventType.LoadModelRequested:
                     InvokeHelper.ExecuteOnMainThread(delegate
                     {
-                        string text = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+                        string documentsFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                         // Only the file name of the requested path is kept, and it is joined to
                         // the user's Documents folder. Any folder part sent by a participant is
                         // discarded.
-                        string text2 = text + Path.DirectorySeparatorChar + Path.GetFileName(Convert.ToString(data.Command.arg1));
-                        ImportFilePersistenceData persistenceData = ImportFilePersistenceData.CreatePersistenceData(text2);
+                        string filePath = documentsFolder + Path.DirectorySeparatorChar + Path.GetFileName(Convert.ToString(data.Command.arg1));
+                        ImportFilePersistenceData persistenceData = ImportFilePersistenceData.CreatePersistenceData(filePath);
                         OpenDocumentCommand command = new OpenDocumentCommand(new string[1]
                         {
-                            text2
+                            filePath
                         }, persistenceData);
                         Session.Current.ExecuteCommand(command);
                     });
@@ -600,27 +600,27 @@ namespace OblaLio
                         }
                     }
                     galleryContainer.IncrementalSizing = false;
-                    int num = 100;
-                    int num2 = 100;
-                    int num3 = 50;
-                    int num4 = 24;
+                    int thumbnailWidth = 100;
+                    int thumbnailHeight = 100;
+                    int widthPadding = 50;
+                    int heightPadding = 24;
                     galleryContainer.StretchGallery = true;
-                    int num5;
-                    int num6;
+                    int width;
+                    int height;
                     // Up to three snapshots fit in one row, for example 2 snapshots give 100*2+50
                     // = 250 by 124. Above three, the size is capped at 350 by 324, a 3x3 grid.
                     int count = instance != null ? instance.SnapShotThumbnails.Count : 0;
                     if (count <= 3)
                     {
-                        num5 = num * count + num3;
-                        num6 = num2 + num4;
+                        width = thumbnailWidth * count + widthPadding;
+                        height = thumbnailHeight + heightPadding;
                     }
                     else
                     {
-                        num5 = num * 3 + num3;
-                        num6 = num2 * 3 + num4;
+                        width = thumbnailWidth * 3 + widthPadding;
+                        height = thumbnailHeight * 3 + heightPadding;
                     }
-                    galleryContainer.MinimumSize = new System.Drawing.Size(num5, num6);
+                    galleryContainer.MinimumSize = new System.Drawing.Size(width, height);
                     galleryContainer.DefaultSize = galleryContainer.MinimumSize;
                     galleryContainer.RecalcSize();
                 }
