@@ -149,47 +149,47 @@ namespace OblaLio
 		{
 			public float DistanceField(float x, float y, float z)
 			{
-				float num = (float)this.distance;
-				Point3D point3D = new Point3D((double)x, (double)y, (double)z);
-				if (this.bb.Contains(point3D))
+				float value = (float)this.distance;
+				Point3D samplePoint = new Point3D((double)x, (double)y, (double)z);
+				if (this.bb.Contains(samplePoint))
 				{
-					Point3D point3D2 = Point3D.Origin;
+					Point3D closestPoint = Point3D.Origin;
 					Vector zero = Vector.Zero;
-					this.cm1.ComputeClosestPoint(point3D, ref point3D2, ref zero);
+					this.cm1.ComputeClosestPoint(samplePoint, ref closestPoint, ref zero);
 					// Nothing is computed when the point lies outside bb, so the field there is
 					// distance * scale.
-					Vector vector = point3D - point3D2;
-					double num2 = vector.Magnitude;
+					Vector vector = samplePoint - closestPoint;
+					double meshDistance = vector.Magnitude;
 					// A non-positive dot product with the returned vector counts as the inside
 					// side of cm1; that case switches to the distance from cm2.
 					if (!(Vector.Dot(vector, zero) > 0.0))
 					{
-						this.cm2.ComputeClosestPoint(point3D, ref point3D2, ref zero);
-						num2 = (point3D - point3D2).Magnitude;
-						// Beyond distance from cm2 the field grows as num2 - distance, so with
-						// distance 2, num2 3 gives 1.
-						if (num2 > this.distance)
+						this.cm2.ComputeClosestPoint(samplePoint, ref closestPoint, ref zero);
+						meshDistance = (samplePoint - closestPoint).Magnitude;
+						// Beyond distance from cm2 the field grows as meshDistance - distance, so with
+						// distance 2, meshDistance 3 gives 1.
+						if (meshDistance > this.distance)
 						{
-							num = (float)(num2 - this.distance);
+							value = (float)(meshDistance - this.distance);
 						}
-						else if (num2 < this.distance / 2.0)
+						else if (meshDistance < this.distance / 2.0)
 						{
-							num = (float)(-(float)num2);
+							value = (float)(-(float)meshDistance);
 						}
 						else
 						{
-							num = (float)(this.distance - num2);
+							value = (float)(this.distance - meshDistance);
 						}
 					}
 					else
 					{
 						// On the outside side of cm1 the plain distance to cm1 is the value.
-						num = (float)num2;
+						value = (float)meshDistance;
 					}
 				}
 				// Scaling is applied on every path, including points outside bb.
-				num = (float)((double)num * this.scale);
-				return num;
+				value = (float)((double)value * this.scale);
+				return value;
 			}
 
 			private ConnectedMesh cm1;
