@@ -421,29 +421,29 @@ namespace OblaLio
         if (!(UserSettings.Default.OptionsFormLocation.HasValue & ApplicationOptionsForm.mainFormOldLocation.HasValue))
           return;
         Point location = UserSettings.Default.OptionsFormLocation.Value;
-        int num1 = -1;
-        int num2 = -1;
-        int num3 = -1;
+        int oldMainScreen = -1;
+        int mainScreen = -1;
+        int optionsScreen = -1;
         // In Disco mode the main window position counts as Point.Empty, so both the screen test
         // here and the save in OnFormClosing leave it out.
-        Point point = ApplicationHelper.Instance.IsDisco ? Point.Empty : ((Form) Application.Instance.ApplicationForm).Location;
+        Point mainLocation = ApplicationHelper.Instance.IsDisco ? Point.Empty : ((Form) Application.Instance.ApplicationForm).Location;
         // Finds the screen index of the remembered main-window location, the current main-window
         // location and the saved options location. An index stays -1 when no screen contains that
         // point.
         for (int index = 0; index < Screen.AllScreens.Length; ++index)
         {
-          Screen allScreen = Screen.AllScreens[index];
-          if (allScreen.Bounds.Contains(ApplicationOptionsForm.mainFormOldLocation.Value))
-            num1 = index;
-          if (allScreen.Bounds.Contains(point))
-            num2 = index;
-          if (allScreen.Bounds.Contains(location))
-            num3 = index;
+          Screen screen = Screen.AllScreens[index];
+          if (screen.Bounds.Contains(ApplicationOptionsForm.mainFormOldLocation.Value))
+            oldMainScreen = index;
+          if (screen.Bounds.Contains(mainLocation))
+            mainScreen = index;
+          if (screen.Bounds.Contains(location))
+            optionsScreen = index;
         }
         // Because && binds tighter than ||, the saved location is kept only when it lies on some
         // screen and either the main window is still on the screen it was on at the last close, or
         // the options form was saved on the screen the main window is on now.
-        if (num1 != num2 && num2 != num3 || num3 < 0)
+        if (oldMainScreen != mainScreen && mainScreen != optionsScreen || optionsScreen < 0)
           return;
         this.Location = location;
       }
