@@ -182,15 +182,15 @@ namespace OblaLio
                 }
             }
 
-            var obj1 = _dataGenerator.GetObjectHighlights(item);
-            if (obj1 == null)
+            var highlights = _dataGenerator.GetObjectHighlights(item);
+            if (highlights == null)
             {
                 return;
             }
 
             // Each highlight is tried on its own so one failing object does not stop the rest;
             // deleted evaluations are skipped.
-            foreach (var obj in obj1)
+            foreach (var obj in highlights)
             {
                 try
                 {
@@ -349,9 +349,9 @@ namespace OblaLio
             try
             {
                 var tmp = blockObject.__CreatedComponentsInternal__;
-                var list1 = tmp as IList;
+                var list = tmp as IList;
                 var arr = tmp as Array;
-                if ((list1 != null && list1.Count > 0) || (arr != null && arr.Length > 0))
+                if ((list != null && list.Count > 0) || (arr != null && arr.Length > 0))
                 {
                     AddUI(tmp);
                     return;
