@@ -174,7 +174,7 @@ namespace OblaLio
 						}
 						else if (meshDistance < this.distance / 2.0)
 						{
-							value = (float)(-(float)meshDistance);
+							value = -(float)meshDistance;
 						}
 						else
 						{
@@ -188,7 +188,7 @@ namespace OblaLio
 					}
 				}
 				// Scaling is applied on every path, including points outside bb.
-				value = (float)((double)value * this.scale);
+				value = (float)(value * this.scale);
 				return value;
 			}
 
