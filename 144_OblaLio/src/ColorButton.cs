@@ -2122,9 +2122,9 @@ namespace OblaLio
           if (overlay)
           {
             Image overlayImage = this.OverlayImage;
-            int num = base.Image.Width - overlayImage.Width;
-            int num2 = base.Image.Height - overlayImage.Height;
-            g.DrawImage(overlayImage, num, num2);
+            int x = base.Image.Width - overlayImage.Width;
+            int y = base.Image.Height - overlayImage.Height;
+            g.DrawImage(overlayImage, x, y);
           }
         }
         colorMaterial = null;
