@@ -347,9 +347,9 @@ namespace OblaLio
 		{
 			UICommand uICommand = (UICommand)sender;
 			IBlockInstance blockInstance;
-			bool flag2 = BlockUIHelper.IsEditSelectedBlockCommandEnabled(out blockInstance);
+			bool enabled = BlockUIHelper.IsEditSelectedBlockCommandEnabled(out blockInstance);
 			// The command is shown only when it is enabled and hidden otherwise.
-			uICommand.Visible = (uICommand.Enabled = flag2);
+			uICommand.Visible = (uICommand.Enabled = enabled);
 		}
 
 		private void editSelectedBlockCommand_Execute(object sender, UICommandEventArgs e)
