@@ -188,16 +188,16 @@ namespace OblaLio
         /// </summary>
         private void dimSceneCommand_Update(object sender, EventArgs e)
         {
-            UICommand obj = (UICommand)sender;
-            bool flag = false;
-            bool flag2 = false;
+            UICommand uiCommand = (UICommand)sender;
+            bool hasWindow = false;
+            bool dimmed = false;
             if (ActiveWindow != null)
             {
-                flag = true;
-                flag2 = ((IHostWindow)ActiveWindow).SelectedView.DimView;
+                hasWindow = true;
+                dimmed = ((IHostWindow)ActiveWindow).SelectedView.DimView;
             }
-            obj.Enabled = flag;
-            obj.Checked = flag2;
+            uiCommand.Enabled = hasWindow;
+            uiCommand.Checked = dimmed;
         }
 
         public void ExecuteShowAll(object sender, UICommandEventArgs e)
