@@ -1504,15 +1504,15 @@ namespace OblaLio
             bool primary = !featureControlFrame.DatumSystem.Primary.IsEmpty;
             bool isProfileOfASurface = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
             bool isPosition = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.POSITION;
-            // flag1 is false only for an ASME frame with a primary datum that is either profile of
+            // notAsmeProfileCase is false only for an ASME frame with a primary datum that is either profile of
             // a surface or position on such a feature.
-            bool flag1 = !(featureControlFrame.Standard == GDTStandard.ASME && primary && (isProfileOfASurface || someFeature && isPosition));
-            bool flag2 = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.STRAIGHTNESS || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_LINE || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
+            bool notAsmeProfileCase = !(featureControlFrame.Standard == GDTStandard.ASME && primary && (isProfileOfASurface || someFeature && isPosition));
+            bool isFormOrProfile = featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.STRAIGHTNESS || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.FLATNESS || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_LINE || featureControlFrame.GeometricCharacteristicSymbol == GeometricCharacteristicSymbol.PROFILE_OF_A_SURFACE;
             // Adding is always allowed while no framework exists. After that, it is blocked for
             // straightness, flatness and the two profiles, except in the ASME case above. For
             // example, a flatness frame with one framework cannot get a second one, while an ASME
             // profile of a surface with a primary datum can.
-            uiCommand.Enabled = !(flag1 && flag2) || featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount == 0;
+            uiCommand.Enabled = !(notAsmeProfileCase && isFormOrProfile) || featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount == 0;
         }
 
         private static void RemoveFeatureRelatingToleranceZoneFramework_Execute(
