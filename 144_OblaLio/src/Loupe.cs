@@ -100,11 +100,11 @@ namespace OblaLio
 					{
 						// Deltas are divided by 1000 in total and subtracted from the host cursor.
 						// A moveDx of 500 moves the host cursor X by -0.5.
-						double num = (double)touchInput.moveDx / 100.0;
-						double num2 = (double)touchInput.moveDy / 100.0;
-						double num3 = this.parent.hostScene.CursorRay.X - num / 10.0;
-						double num4 = this.parent.hostScene.CursorRay.Y - num2 / 10.0;
-						e = new TouchEventArgs(e.Button, e.Clicks, num3, num4, e.Delta);
+						double moveX = (double)touchInput.moveDx / 100.0;
+						double moveY = (double)touchInput.moveDy / 100.0;
+						double cursorX = this.parent.hostScene.CursorRay.X - moveX / 10.0;
+						double cursorY = this.parent.hostScene.CursorRay.Y - moveY / 10.0;
+						e = new TouchEventArgs(e.Button, e.Clicks, cursorX, cursorY, e.Delta);
 						this.parent.hostScene.OnMouseMoveImpl(e);
 					}
 				}
