@@ -477,7 +477,7 @@ namespace OblaLio
 		/// </summary>
 		private void ShowAllRibbonTabs(bool show)
 		{
-			string[] array = new string[]
+			string[] commandNames = new string[]
 			{
 				"ApplicationMenu",
 				"ShowDebugMenu",
@@ -485,10 +485,10 @@ namespace OblaLio
 				"RibbonMinimizeExpand"
 			};
 			this.fileButtonItem.Visible = show;
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			string[] names = commandNames;
+			for (int i = 0; i < names.Length; i++)
 			{
-				string commandName = array2[i];
+				string commandName = names[i];
 				UICommand uICommand = UICommandManager.Instance.GetUICommand(commandName);
 				if (uICommand != UICommandCollection.EmptyCommand)
 				{
