@@ -48,9 +48,9 @@ namespace OblaLio
             // happens.
             if (e.Parameters.Length != 3)
                 throw new ArgumentException("Expecting 3 arguments.");
-            int num1 = int.Parse(e.Parameters[0]);
-            int num2 = int.Parse(e.Parameters[1]);
-            int num3 = int.Parse(e.Parameters[2]);
+            int id = int.Parse(e.Parameters[0]);
+            int from = int.Parse(e.Parameters[1]);
+            int to = int.Parse(e.Parameters[2]);
         }
     }
 }
