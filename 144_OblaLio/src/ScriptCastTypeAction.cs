@@ -45,11 +45,11 @@ namespace OblaLio
             // values must parse.
             if (e.Parameters.Length != 5)
                 throw new ArgumentException("Expecting 5 arguments.");
-            int num1 = int.Parse(e.Parameters[0]);
-            int num2 = int.Parse(e.Parameters[1]);
-            string parameter1 = e.Parameters[2];
-            int num3 = int.Parse(e.Parameters[3]);
-            string parameter2 = e.Parameters[4];
+            int id = int.Parse(e.Parameters[0]);
+            int lineNumber = int.Parse(e.Parameters[1]);
+            string lineText = e.Parameters[2];
+            int offset = int.Parse(e.Parameters[3]);
+            string castName = e.Parameters[4];
         }
     }
 }
