@@ -739,20 +739,20 @@ namespace OblaLio
             {
                 return null;
             }
-            ITrimmedCurve[] array = null;
+            ITrimmedCurve[] sideCurves = null;
             if (GetCylinder(context) != null)
             {
-                array = GetRealCylinderProjectedSideCurves(context, plane, doProject: true);
+                sideCurves = GetRealCylinderProjectedSideCurves(context, plane, doProject: true);
             }
             if (GetCone(context) != null)
             {
-                array = GetRealConeProjectedSideCurves(context, plane, doProject: true);
+                sideCurves = GetRealConeProjectedSideCurves(context, plane, doProject: true);
             }
             if (GetTorus(context) != null)
             {
-                array = GetRealTorusProjectedSideCurves(context, plane, doProject: true);
+                sideCurves = GetRealTorusProjectedSideCurves(context, plane, doProject: true);
             }
-            if (array == null || array.Length < 2)
+            if (sideCurves == null || sideCurves.Length < 2)
             {
                 return null;
             }
@@ -760,14 +760,14 @@ namespace OblaLio
             {
                 return null;
             }
-            return (resolutionDirection == (ExtensibleEnum<ResolutionDirection>)ResolutionDirection.Normal) ? array[0] : ((resolutionDirection == (ExtensibleEnum<ResolutionDirection>)ResolutionDirection.Opposite) ? array[1] : null);
+            return (resolutionDirection == (ExtensibleEnum<ResolutionDirection>)ResolutionDirection.Normal) ? sideCurves[0] : ((resolutionDirection == (ExtensibleEnum<ResolutionDirection>)ResolutionDirection.Opposite) ? sideCurves[1] : null);
         }));
 
         public bool TryGetProjectionReferenceHeight(IEvalContext? context, IPlane? plane, bool forcePaperSpace, out Interval heightRange, out double defaultHeight)
         {
             heightRange = Interval.Empty;
             defaultHeight = 0.0;
-            ITrimmedCurve[] array = null;
+            ITrimmedCurve[] sideCurves = null;
             ICylinder cylinder = GetCylinder(context);
             // Outlines are left unprojected here so their height above the plane can be measured.
             // Returns a union of both outlines' ranges, with the default height taken from the
@@ -775,32 +775,32 @@ namespace OblaLio
             // extremes.
             if (cylinder != null && ((IHasDirection)((IHasAxis)cylinder).Axis).Direction.IsPerpendicularTo(((IHasFrame)plane).DirZ))
             {
-                array = GetRealCylinderProjectedSideCurves(context, plane, doProject: false);
+                sideCurves = GetRealCylinderProjectedSideCurves(context, plane, doProject: false);
             }
             ICone cone = GetCone(context);
             if (cone != null && ((IHasDirection)((IHasAxis)cone).Axis).Direction.IsPerpendicularTo(((IHasFrame)plane).DirZ))
             {
-                array = GetRealConeProjectedSideCurves(context, plane, doProject: false);
+                sideCurves = GetRealConeProjectedSideCurves(context, plane, doProject: false);
             }
             ITorus torus = GetTorus(context);
             if (torus != null && ((IHasDirection)((IHasAxis)torus).Axis).Direction.IsPerpendicularTo(((IHasFrame)plane).DirZ))
             {
-                array = GetRealTorusProjectedSideCurves(context, plane, doProject: false);
+                sideCurves = GetRealTorusProjectedSideCurves(context, plane, doProject: false);
             }
-            if (array != null)
+            if (sideCurves != null)
             {
-                ITrimmedCurve[] array2 = array;
-                foreach (ITrimmedCurve sideCurve in array2)
+                ITrimmedCurve[] curves = sideCurves;
+                foreach (ITrimmedCurve sideCurve in curves)
                 {
-                    Interval heightRange2;
-                    double defaultHeight2;
-                    if (sideCurve != null && DerivedGeometryHelper.TryGetDefaultProjectedReferenceHeight(sideCurve, plane, out heightRange2, out defaultHeight2))
+                    Interval curveHeightRange;
+                    double curveDefaultHeight;
+                    if (sideCurve != null && DerivedGeometryHelper.TryGetDefaultProjectedReferenceHeight(sideCurve, plane, out curveHeightRange, out curveDefaultHeight))
                     {
                         if (heightRange.IsEmpty)
                         {
-                            defaultHeight = defaultHeight2;
+                            defaultHeight = curveDefaultHeight;
                         }
-                        heightRange = Interval.Unite(heightRange, heightRange2);
+                        heightRange = Interval.Unite(heightRange, curveHeightRange);
                     }
                 }
                 if (!heightRange.IsEmpty)
@@ -815,7 +815,7 @@ namespace OblaLio
 
         public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedObject? copy)
         {
-            IDerivedGeometry copy2;
+            IDerivedGeometry geometryCopy;
             bool result = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out copy2);
             copy = copy2;
             return result;
