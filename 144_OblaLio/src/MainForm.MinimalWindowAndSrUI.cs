@@ -485,10 +485,9 @@ namespace OblaLio
 				"RibbonMinimizeExpand"
 			};
 			this.fileButtonItem.Visible = show;
-			string[] names = commandNames;
-			for (int i = 0; i < names.Length; i++)
+			for (int i = 0; i < commandNames.Length; i++)
 			{
-				string commandName = names[i];
+				string commandName = commandNames[i];
 				UICommand uICommand = UICommandManager.Instance.GetUICommand(commandName);
 				if (uICommand != UICommandCollection.EmptyCommand)
 				{
