@@ -789,8 +789,7 @@ namespace OblaLio
             }
             if (sideCurves != null)
             {
-                ITrimmedCurve[] curves = sideCurves;
-                foreach (ITrimmedCurve sideCurve in curves)
+                foreach (ITrimmedCurve sideCurve in sideCurves)
                 {
                     Interval curveHeightRange;
                     double curveDefaultHeight;
