@@ -238,12 +238,12 @@ namespace OblaLio
                 if (text.Contains("xyz"))
                 {
                     int index1 = text.IndexOf("xyz");
-                    string text2 = text.Substring(index1);
-                    int index2 = text2.IndexOf("(");
-                    int index3 = text2.IndexOf(")");
+                    string pointText = text.Substring(index1);
+                    int index2 = pointText.IndexOf("(");
+                    int index3 = pointText.IndexOf(")");
                     // For "xyz(1.5,2,3)" this yields "1.5", "2" and "3". Double.Parse uses the
                     // invariant culture.
-                    string[] parse = text2.Substring(index2 + 1, (index3 - index2 - 1)).Split(',');
+                    string[] parse = pointText.Substring(index2 + 1, (index3 - index2 - 1)).Split(',');
                     Point3D position = new Point3D(Double.Parse(parse[0], CultureInfo.InvariantCulture), Double.Parse(parse[1], CultureInfo.InvariantCulture), Double.Parse(parse[2], CultureInfo.InvariantCulture));
                 }
             }
