@@ -815,8 +815,8 @@ namespace OblaLio
         public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedObject? copy)
         {
             IDerivedGeometry geometryCopy;
-            bool result = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out copy2);
-            copy = copy2;
+            bool result = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out geometryCopy);
+            copy = geometryCopy;
             return result;
         }
 
