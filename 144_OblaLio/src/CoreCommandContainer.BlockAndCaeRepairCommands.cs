@@ -247,20 +247,20 @@ namespace OblaLio
 			{
 				return;
 			}
-			bool flag = this.ActiveTool is CreateBlockTool;
+			bool creatingBlock = this.ActiveTool is CreateBlockTool;
 			// Nothing is done while the tab state already matches the tool state, so the ribbon is
 			// only changed when the create-block tool starts or stops.
-			if (flag == this.blockEditRibbonTabCommand.Checked)
+			if (creatingBlock == this.blockEditRibbonTabCommand.Checked)
 			{
 				return;
 			}
 			// When the block-edit tab is being hidden while it is the active tab, the previous tab
 			// is activated first so the ribbon is not left on a tab that is going away.
-			if (!flag && RibbonManager.Instance.GetActiveRibbonTab() == this.blockEditRibbonTabCommand)
+			if (!creatingBlock && RibbonManager.Instance.GetActiveRibbonTab() == this.blockEditRibbonTabCommand)
 			{
 				RibbonManager.Instance.ActivateRibbonTab(RibbonManager.Instance.PreviousRibbonTabCommand, true, false, false);
 			}
-			RibbonManager.Instance.ActivateRibbonTab(this.blockEditRibbonTabCommand, flag, true, false);
+			RibbonManager.Instance.ActivateRibbonTab(this.blockEditRibbonTabCommand, creatingBlock, true, false);
 		}
 
 		private void blockEditToolCloseCommand_Update(object sender, EventArgs e)
@@ -294,13 +294,13 @@ namespace OblaLio
 				return;
 			}
 			// Removal is enabled only while at least one external symbol library is loaded.
-			bool flag = BlockManager.ExternalSymbolFiles.Count < 1;
-			if (flag && enabled)
+			bool noLibraries = BlockManager.ExternalSymbolFiles.Count < 1;
+			if (noLibraries && enabled)
 			{
 				uICommand.Enabled = false;
 				return;
 			}
-			if (!flag && !enabled)
+			if (!noLibraries && !enabled)
 			{
 				uICommand.Enabled = true;
 			}
@@ -326,16 +326,16 @@ namespace OblaLio
 			}
 			// The command Tag carries the library path to remove; an empty or missing path does
 			// nothing.
-			string text = (string)uICommand.Tag;
-			if (string.IsNullOrEmpty(text))
+			string libraryPath = (string)uICommand.Tag;
+			if (string.IsNullOrEmpty(libraryPath))
 			{
 				return;
 			}
 			// Only paths currently listed as external symbol files are removed, so a stale path is
 			// ignored.
-			if (BlockManager.ExternalSymbolFiles.Contains(text))
+			if (BlockManager.ExternalSymbolFiles.Contains(libraryPath))
 			{
-				BlockManager.RemoveDocPath(text);
+				BlockManager.RemoveDocPath(libraryPath);
 			}
 		}
 
@@ -377,9 +377,9 @@ namespace OblaLio
 		{
 			// The hole tools are disabled when the document has no length scale
 			// (LengthScale.None), and also when there is no geometry.
-			bool flag = this.ActiveDocument != null && DocumentUnitHelper.GetDocumentLengthScale(DocManager.Instance.GetContext(this.ActiveDocument)) == LengthScale.None;
+			bool noLengthScale = this.ActiveDocument != null && DocumentUnitHelper.GetDocumentLengthScale(DocManager.Instance.GetContext(this.ActiveDocument)) == LengthScale.None;
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = (!this.UpdateInfo.IsGeometryEmpty && !flag);
+			uICommand.Enabled = (!this.UpdateInfo.IsGeometryEmpty && !noLengthScale);
 			uICommand.Checked = (this.ActiveTool is StandardHoleTool);
 		}
 
@@ -391,9 +391,9 @@ namespace OblaLio
 
 		private void standardHoleIdentifyToolCommand_Update(object sender, EventArgs e)
 		{
-			bool flag = this.ActiveDocument != null && DocumentUnitHelper.GetDocumentLengthScale(DocManager.Instance.GetContext(this.ActiveDocument)) == LengthScale.None;
+			bool noLengthScale = this.ActiveDocument != null && DocumentUnitHelper.GetDocumentLengthScale(DocManager.Instance.GetContext(this.ActiveDocument)) == LengthScale.None;
 			UICommand uICommand = (UICommand)sender;
-			uICommand.Enabled = (!this.UpdateInfo.IsGeometryEmpty && !flag);
+			uICommand.Enabled = (!this.UpdateInfo.IsGeometryEmpty && !noLengthScale);
 			uICommand.Checked = (this.ActiveTool is StandardHoleIdentifyTool);
 		}
 
@@ -421,14 +421,14 @@ namespace OblaLio
 		private void reverseStandardHoleCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			bool flag = false;
+			bool canReverse = false;
 			IInteractionContext activeRootContext = this.ActiveRootContext;
 			if (activeRootContext != null)
 			{
 				ICollection<INominalHole> nominalHoles;
-				flag = ReverseStandardHoleCommand.TryGetArguments(activeRootContext.Selection, out nominalHoles);
+				canReverse = ReverseStandardHoleCommand.TryGetArguments(activeRootContext.Selection, out nominalHoles);
 			}
-			uICommand.Enabled = flag;
+			uICommand.Enabled = canReverse;
 		}
 
 		private void removeStandardHoleAssociationCommand_Execute(object sender, EventArgs e)
@@ -456,14 +456,14 @@ namespace OblaLio
 		private void removeStandardHoleAssociationCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = (UICommand)sender;
-			bool flag = false;
+			bool canRemove = false;
 			IInteractionContext activeRootContext = this.ActiveRootContext;
 			if (activeRootContext != null)
 			{
 				ICollection<INominalHole> nominalHoles;
-				flag = RemoveStandardHoleAssociationsCommand.TryGetArguments(activeRootContext.Selection, out nominalHoles);
+				canRemove = RemoveStandardHoleAssociationsCommand.TryGetArguments(activeRootContext.Selection, out nominalHoles);
 			}
-			uICommand.Enabled = flag;
+			uICommand.Enabled = canRemove;
 		}
 
 		internal void caeBeamsRibbonGroupCommand_Update(object sender, EventArgs e)
