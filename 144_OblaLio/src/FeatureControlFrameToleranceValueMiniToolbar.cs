@@ -621,9 +621,9 @@ namespace OblaLio
             IFeatureControlFrameSymbol parent = toleranceValueHandle.Parent;
             IFeatureControlFrame featureControlFrame = parent.FeatureControlFrame;
             DimensionTextHelper.GetDimensionDisplayUnits((IDimension)null, (IEvaluation)parent, out IUnits displayUnits, out IUnits _);
-            string text = this.minimumProjectedToleranceZoneHeightTextBoxItem.Text;
+            string heightText = this.minimumProjectedToleranceZoneHeightTextBoxItem.Text;
             double result;
-            if (string.IsNullOrWhiteSpace(text) || !OblaLio.Numeric.Length.Parse(text, displayUnits, out result) || Accuracy.CompareDoubles(result, 0.0) < 0)
+            if (string.IsNullOrWhiteSpace(heightText) || !OblaLio.Numeric.Length.Parse(heightText, displayUnits, out result) || Accuracy.CompareDoubles(result, 0.0) < 0)
                 return false;
             value = result;
             return true;
@@ -785,7 +785,7 @@ namespace OblaLio
           bool visible)
         {
             // Every created command gets the boxed integer 0 as its Tag.
-            object obj = (object)0;
+            object tag = (object)0;
             if (!UICommandManager.Instance.UICommands.UICommandNameToCommands.TryGetValue(commandName, out UICommand command))
             {
                 command = new UICommand()
@@ -794,7 +794,7 @@ namespace OblaLio
                     Image = image,
                     Text = text,
                     Hint = hint,
-                    Tag = obj
+                    Tag = tag
                 };
                 command.Execute += execute;
                 command.Update += update;
@@ -1167,10 +1167,10 @@ namespace OblaLio
                 if (FeatureControlFrameToleranceValueMiniToolbar.unequallyDisposedProfileValueCommand.Enabled)
                     return;
                 DimensionTextHelper.GetDimensionDisplayUnits((IDimension)null, (IEvaluation)parent, out IUnits displayUnits, out IUnits _);
-                string text = string.Empty;
+                string valueText = string.Empty;
                 if (featureControlFrame.Standard == GDTStandard.ASME)
                 {
-                    text = OblaLio.Numeric.Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, displayUnits, true);
+                    valueText = OblaLio.Numeric.Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, displayUnits, true);
                 }
                 else
                 {
@@ -1178,8 +1178,8 @@ namespace OblaLio
                     // explicit "+", and negatives keep the "-" from the formatting options, so 0.2
                     // shows as "+0.2" and -0.1 as "-0.1".
                     if (toleranceValue.UnequallyDisposedProfileValue.Value >= 0.0)
-                        text += "+";
-                    text += OblaLio.Numeric.Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, displayUnits, OblaLio.Numeric.Length.FormatOptions.DefaultAllowNegative, true, true, new double?(), true, true, false);
+                        valueText += "+";
+                    valueText += OblaLio.Numeric.Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, displayUnits, OblaLio.Numeric.Length.FormatOptions.DefaultAllowNegative, true, true, new double?(), true, true, false);
                 }
                 FeatureControlFrameToleranceValueMiniToolbar.unequallyDisposedProfileValueCommand.Text = text;
                 FeatureControlFrameToleranceValueMiniToolbar.unequallyDisposedProfileValueCommand.Enabled = true;
@@ -1548,13 +1548,13 @@ namespace OblaLio
             // never rise from one framework to the next. For example, counts [3, 2, 2] with "1"
             // picked on the first become [1, 1, 1], and picking "2" again on the second of [3, 2,
             // 2] gives [3, 0, 0].
-            int num = toleranceZoneFramework.RepeatedDatumReferences == 1 ? 0 : 1;
+            int repeatedCount = toleranceZoneFramework.RepeatedDatumReferences == 1 ? 0 : 1;
             OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() => {
                 for (int index1 = index; index1 < featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount; ++index1)
                 {
-                    if (index1 == index || num < featureControlFrame[index1].RepeatedDatumReferences)
+                    if (index1 == index || repeatedCount < featureControlFrame[index1].RepeatedDatumReferences)
                     {
-                        FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework(featureControlFrame[index1], (IToleranceValue)null, new int?(num));
+                        FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework(featureControlFrame[index1], (IToleranceValue)null, new int?(repeatedCount));
                         featureControlFrame[index1] = (IFeatureRelatingToleranceZoneFramework)newValue;
                     }
                 }
@@ -1578,14 +1578,14 @@ namespace OblaLio
             IFeatureControlFrame featureControlFrame = toleranceValueHandle.Parent.FeatureControlFrame;
             IFeatureRelatingToleranceZoneFramework toleranceZoneFramework = relatingToleranceZoneFrameworkHandle.FeatureRelatingToleranceZoneFramework;
             int index = featureControlFrame[toleranceZoneFramework];
-            int num = toleranceZoneFramework.RepeatedDatumReferences == 2 ? 0 : 2;
+            int repeatedCount = toleranceZoneFramework.RepeatedDatumReferences == 2 ? 0 : 2;
             OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 for (int index1 = index; index1 < featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount; ++index1)
                 {
-                    if (index1 == index || num < featureControlFrame[index1].RepeatedDatumReferences)
+                    if (index1 == index || repeatedCount < featureControlFrame[index1].RepeatedDatumReferences)
                     {
-                        FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework(featureControlFrame[index1], (IToleranceValue)null, new int?(num));
+                        FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework(featureControlFrame[index1], (IToleranceValue)null, new int?(repeatedCount));
                         featureControlFrame[index1] = (IFeatureRelatingToleranceZoneFramework)newValue;
                     }
                 }
@@ -1607,14 +1607,14 @@ namespace OblaLio
             IFeatureControlFrame featureControlFrame = toleranceValueHandle.Parent.FeatureControlFrame;
             IFeatureRelatingToleranceZoneFramework toleranceZoneFramework = relatingToleranceZoneFrameworkHandle.FeatureRelatingToleranceZoneFramework;
             int index = featureControlFrame[toleranceZoneFramework];
-            int num = toleranceZoneFramework.RepeatedDatumReferences == 3 ? 0 : 3;
+            int repeatedCount = toleranceZoneFramework.RepeatedDatumReferences == 3 ? 0 : 3;
             OblaLio.Commands.ModifyCommand.Execute((IModifyCommandTask)new ModifyCommandTask((Action)(() =>
             {
                 for (int index1 = index; index1 < featureControlFrame.FeatureRelatingToleranceZoneFrameworksCount; ++index1)
                 {
-                    if (index1 == index || num < featureControlFrame[index1].RepeatedDatumReferences)
+                    if (index1 == index || repeatedCount < featureControlFrame[index1].RepeatedDatumReferences)
                     {
-                        FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework(featureControlFrame[index1], (IToleranceValue)null, new int?(num));
+                        FeatureRelatingToleranceZoneFramework newValue = new FeatureRelatingToleranceZoneFramework(featureControlFrame[index1], (IToleranceValue)null, new int?(repeatedCount));
                         featureControlFrame[index1] = (IFeatureRelatingToleranceZoneFramework)newValue;
                     }
                 }
