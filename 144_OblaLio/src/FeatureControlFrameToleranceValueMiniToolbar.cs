@@ -785,7 +785,7 @@ namespace OblaLio
           bool visible)
         {
             // Every created command gets the boxed integer 0 as its Tag.
-            object tag = (object)0;
+            object tag = 0;
             if (!UICommandManager.Instance.UICommands.UICommandNameToCommands.TryGetValue(commandName, out UICommand command))
             {
                 command = new UICommand()
