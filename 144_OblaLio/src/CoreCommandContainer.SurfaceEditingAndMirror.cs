@@ -57,12 +57,12 @@ namespace OblaLio
 				return;
 			}
 			UICommand uICommand = sender as UICommand;
-			bool flag = !uICommand.Visible;
-			if (flag)
+			bool show = !uICommand.Visible;
+			if (show)
 			{
 				MainForm.UpdateShowRendererMenuCommand(uICommand);
 			}
-			uICommand.Visible = flag;
+			uICommand.Visible = show;
 			MainForm instance = MainForm.Instance;
 			if (instance != null)
 			{
@@ -322,29 +322,29 @@ namespace OblaLio
 			// exists.
 			if (uICommand.Enabled && activeWindow != null)
 			{
-				bool flag = false;
+				bool editBlocked = false;
 				foreach (IFaceEditMode editMode in PickFacesToEditTool.EditModes)
 				{
-					foreach (INominalFace item in editMode.SubjectFaces(activeWindow))
+					foreach (INominalFace face in editMode.SubjectFaces(activeWindow))
 					{
-						if (item.IsDeleted)
+						if (face.IsDeleted)
 						{
 							continue;
 						}
 					}
-					if (flag)
+					if (editBlocked)
 					{
 						break;
 					}
 				}
-				foreach (INominalFace item2 in activeWindow.RootContext.Selection.Filter<INominalFace>())
+				foreach (INominalFace selectedFace in activeWindow.RootContext.Selection.Filter<INominalFace>())
 				{
-					if (item2.IsDeleted)
+					if (selectedFace.IsDeleted)
 					{
 						continue;
 					}
 				}
-				if (flag)
+				if (editBlocked)
 				{
 					uICommand.Enabled = false;
 				}
@@ -528,13 +528,13 @@ namespace OblaLio
 		private void maintainMirrorCommand_Update(object sender, EventArgs e)
 		{
 			UICommand uICommand = sender as UICommand;
-			bool flag = false;
+			bool maintainMirror = false;
 			IInteractionWindow activeWindow = ActiveWindow;
 			if (activeWindow != null)
 			{
-				flag = activeWindow.RootContext.ModificationOptions.MaintainMirrorRelationships;
+				maintainMirror = activeWindow.RootContext.ModificationOptions.MaintainMirrorRelationships;
 			}
-			uICommand.Checked = ((activeWindow != null) ? flag : false);
+			uICommand.Checked = ((activeWindow != null) ? maintainMirror : false);
 			if (ActiveTool is MirrorTool)
 			{
 				// Hidden while a mirror tool is active.
@@ -556,7 +556,7 @@ namespace OblaLio
 				{
 					// The image depends on the mirror flag; with no window it falls back to the
 					// same image used when the flag is on.
-					uICommand.Image = ((activeWindow == null) ? ImageResources.DisableMirror2 : (flag ? ImageResources.DisableMirror2 : ImageResources.DisableMirror));
+					uICommand.Image = ((activeWindow == null) ? ImageResources.DisableMirror2 : (maintainMirror ? ImageResources.DisableMirror2 : ImageResources.DisableMirror));
 					uICommand.Tag = uICommand.Checked;
 				}
 			}
@@ -571,16 +571,16 @@ namespace OblaLio
 		private void UpdateMaintainThin(object sender, EventArgs e)
 		{
 			UICommand uICommand = sender as UICommand;
-			bool flag = false;
+			bool maintainOffset = false;
 			IInteractionWindow activeWindow = ActiveWindow;
 			if (activeWindow != null)
 			{
-				flag = activeWindow.RootContext.ModificationOptions.MaintainOffsetRelationships;
+				maintainOffset = activeWindow.RootContext.ModificationOptions.MaintainOffsetRelationships;
 			}
 			// Disabled with no window, unlike the mirror toggle, which stays enabled as long as
 			// geometry exists.
 			uICommand.Enabled = (activeWindow != null && !UpdateInfo.IsGeometryEmpty);
-			uICommand.Checked = ((activeWindow != null) ? flag : false);
+			uICommand.Checked = ((activeWindow != null) ? maintainOffset : false);
 		}
 
 		private void linearPatternToolCommand_Execute(object sender, OblaLio.UICommands.UICommandEventArgs e)
