@@ -308,12 +308,12 @@ namespace OblaLio
         {
             bool result = false;
             value = this.angle;
-            double value2;
+            double parsedAngle;
             // Empty, unparsable or unchanged text returns false and leaves value at the current
             // angle. Only a real edit replaces it and switches to Custom.
-            if (text.Length > 0 && Numeric.Angle.Parse(text, out value2, false) && this.screenAngle != value2)
+            if (text.Length > 0 && Numeric.Angle.Parse(text, out parsedAngle, false) && this.screenAngle != parsedAngle)
             {
-                value = value2;
+                value = parsedAngle;
                 this.customRadioButton.Checked = true;
                 result = true;
             }
@@ -324,12 +324,12 @@ namespace OblaLio
         {
             bool result = false;
             value = this.deviation;
-            double value2;
+            double parsedDeviation;
             // Same rule as ReadAngleText: only text differing from the displayed deviation counts
             // as an edit.
-            if (text.Length > 0 && Numeric.Length.Parse(text, Numeric.Units.Default, out value2) && this.screenDeviation != value2)
+            if (text.Length > 0 && Numeric.Length.Parse(text, Numeric.Units.Default, out parsedDeviation) && this.screenDeviation != parsedDeviation)
             {
-                value = value2;
+                value = parsedDeviation;
                 this.customRadioButton.Checked = true;
                 result = true;
             }
