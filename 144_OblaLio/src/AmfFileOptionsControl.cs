@@ -326,30 +326,30 @@ namespace OblaLio
         /// </summary>
         private bool ReadAngleText(string text, out double value)
         {
-            bool flag = false;
+            bool changed = false;
             value = this.angle;
-            double value2;
-            if (text.Length > 0 && Angle.Parse(text, out value2, false) && this.screenAngle != value2)
+            double parsedAngle;
+            if (text.Length > 0 && Angle.Parse(text, out parsedAngle, false) && this.screenAngle != parsedAngle)
             {
-                value = value2;
+                value = parsedAngle;
                 this.customRadioButton.Checked = true;
-                flag = true;
+                changed = true;
             }
-            return flag;
+            return changed;
         }
 
         private bool ReadDeviationText(string text, out double value)
         {
-            bool flag = false;
+            bool changed = false;
             value = this.deviation;
-            double value2;
-            if (text.Length > 0 && Length.Parse(text, Units.Default, out value2) && this.screenDeviation != value2)
+            double parsedDeviation;
+            if (text.Length > 0 && Length.Parse(text, Units.Default, out parsedDeviation) && this.screenDeviation != parsedDeviation)
             {
-                value = value2;
+                value = parsedDeviation;
                 this.customRadioButton.Checked = true;
-                flag = true;
+                changed = true;
             }
-            return flag;
+            return changed;
         }
 
         private void importAsConnectedRadioButton_CheckedChanged(object sender, EventArgs e)
