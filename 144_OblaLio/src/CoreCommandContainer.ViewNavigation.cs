@@ -64,15 +64,15 @@ namespace OblaLio
         {
             // The new value is computed once and used both for the stored setting and for each
             // window, so they cannot disagree.
-            bool flag = !UserSettings.Default.ShowDesignEnvironment;
-            UserSettings.Default.ShowDesignEnvironment = flag;
+            bool show = !UserSettings.Default.ShowDesignEnvironment;
+            UserSettings.Default.ShowDesignEnvironment = show;
             // Only design windows are updated. Other interaction windows are skipped and simply
             // read the setting whenever they next use it.
             foreach (IInteractionWindow w in this.InteractionWindows)
             {
                 if (w is DesignWindow)
                 {
-                    ((IHostWindow)w).ShowEnvironment(flag, true);
+                    ((IHostWindow)w).ShowEnvironment(show, true);
                 }
             }
         }
@@ -177,8 +177,8 @@ namespace OblaLio
         /// </summary>
         private void dimSceneCommand_Execute(object sender, UICommandEventArgs e)
         {
-            bool flag = ((IHostWindow)ActiveWindow).SelectedView.DimView;
-            ((IHostWindow)ActiveWindow).SelectedView.DimView = !flag;
+            bool dimmed = ((IHostWindow)ActiveWindow).SelectedView.DimView;
+            ((IHostWindow)ActiveWindow).SelectedView.DimView = !dimmed;
             ((IHostWindow)ActiveWindow).SelectedView.UpdateScene(UpdateSceneType.Refresh, false, false);
         }
 
@@ -289,14 +289,14 @@ namespace OblaLio
 
         private void UpdateSnapView(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             // Snap view is offered only while sketching on a plane.
-            bool flag = ActiveWindow != null && ((IHostWindow)ActiveWindow).SectionMode == SectionMode.SketchOnPlane;
-            // When the window is null, flag is false and the && short-circuits before the lock
-            // check casts ActiveWindow. If geometry is empty, flag is still evaluated and the lock
+            bool sketchingOnPlane = ActiveWindow != null && ((IHostWindow)ActiveWindow).SectionMode == SectionMode.SketchOnPlane;
+            // When the window is null, sketchingOnPlane is false and the && short-circuits before the lock
+            // check casts ActiveWindow. If geometry is empty, sketchingOnPlane is still evaluated and the lock
             // check is skipped.
-            obj.Enabled = (!UpdateInfo.IsGeometryEmpty && flag) && !((IHostWindow)ActiveWindow).IsViewProjectionLocked;
-            obj.Checked = ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.SnapView;
+            uiCommand.Enabled = (!UpdateInfo.IsGeometryEmpty && sketchingOnPlane) && !((IHostWindow)ActiveWindow).IsViewProjectionLocked;
+            uiCommand.Checked = ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.SnapView;
         }
 
         /// <summary>
