@@ -491,15 +491,15 @@ namespace OblaLio
 
         internal void InitializeKeyShot(bool tryShow)
         {
-            int num = CommandLine.Instance.KeyShotVersion;
+            int keyShotVersion = CommandLine.Instance.KeyShotVersion;
 
             // A command-line KeyShot version of 0 or 1 is kept as given. Any other value falls
             // back to the installed major version when tryShow is set, or -1 when KeyShot is not
             // installed. With tryShow false, the command-line value is used even when it is out of
             // range.
-            if (tryShow && (num < 0 || num > 1))
+            if (tryShow && (keyShotVersion < 0 || keyShotVersion > 1))
             {
-                num = (KeyShot.KeyShotInstalled ? KeyShot.MajorVersion : -1);
+                keyShotVersion = (KeyShot.KeyShotInstalled ? KeyShot.MajorVersion : -1);
             }
 
             // When the install state differs from the one stored last time, the tab preferences
