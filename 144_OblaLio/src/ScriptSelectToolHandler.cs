@@ -522,14 +522,14 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                     dynamic name = ((dynamic)parameter.Value).__name__;
                     // Interruptible-operation begin and end are raised only when no command is
                     // already running, so nested calls do not raise them a second time.
-                    var flag = Session.Current.NestingLevel == 0;
+                    var outermost = Session.Current.NestingLevel == 0;
                     try
                     {
                         // StartCommand is queued on the main thread before the script runs, and
                         // the matching EndCommand in finally is queued even when the script
                         // throws.
                         ScriptHelper.ExecuteScriptOnMainThread(new Task(() => { Session.Current.StartCommand(name, true); }));
-                        if (flag)
+                        if (outermost)
                         {
                             ScriptHelper.ExecuteScriptOnMainThread(new Task(() =>
                             {
@@ -546,7 +546,7 @@ internal partial class ScriptSelectToolHandler : BaseToolHandler
                     }
                     finally
                     {
-                        if (flag)
+                        if (outermost)
                         {
                             ScriptHelper.ExecuteScriptOnMainThread(new Task(() =>
                             {
