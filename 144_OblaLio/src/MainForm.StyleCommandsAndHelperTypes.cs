@@ -113,12 +113,12 @@ namespace OblaLio
 		/// </summary>
 		private static string RandomizeColorsSeed()
 		{
-			int num = (int)(SwissClock.SecondsTick * 100.0);
-			if (num < 0)
+			int seed = (int)(SwissClock.SecondsTick * 100.0);
+			if (seed < 0)
 			{
-				num = -num;
+				seed = -seed;
 			}
-			return num.ToString();
+			return seed.ToString();
 		}
 
 		public static void randomizeColorsCommand_Execute(object sender, EventArgs e)
@@ -884,10 +884,10 @@ namespace OblaLio
 				{
 					return 0;
 				}
-				int num = originalActivationOrder - other.originalActivationOrder;
-				if (num != 0)
+				int order = originalActivationOrder - other.originalActivationOrder;
+				if (order != 0)
 				{
-					return num;
+					return order;
 				}
 				return creationOrder - other.creationOrder;
 			}
