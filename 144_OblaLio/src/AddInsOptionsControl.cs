@@ -159,10 +159,10 @@ namespace OblaLio
 
 		private void SetAddInDescription(AddIn addIn)
 		{
-			bool flag = !string.IsNullOrEmpty(addIn.LastError);
-			addInDescriptionLabel.ForeColor = (flag ? Color.Red : this.descriptionLabel.ForeColor);
-			addInDescriptionLabel.Text = (flag ? Properties.Resources.Error : addInDescriptionLabelText);
-			descriptionLabel.Text = (flag ? addIn.LastError : addIn.Description);
+			bool hasError = !string.IsNullOrEmpty(addIn.LastError);
+			addInDescriptionLabel.ForeColor = (hasError ? Color.Red : this.descriptionLabel.ForeColor);
+			addInDescriptionLabel.Text = (hasError ? Properties.Resources.Error : addInDescriptionLabelText);
+			descriptionLabel.Text = (hasError ? addIn.LastError : addIn.Description);
 		}
 
 		public override bool SaveChanges()
