@@ -377,10 +377,10 @@ namespace OblaLio
       /// </summary>
       private int FindInsertionPosition(UICommand command, IList<ApplicationOptionsForm.TempItem> tempItems)
       {
-        int num = 1;
-        for (int index = num; index < tempItems.Count - 1; ++index)
+        int firstIndex = 1;
+        for (int index = firstIndex; index < tempItems.Count - 1; ++index)
         {
-          if (index == num)
+          if (index == firstIndex)
           {
             if (string.Compare(command.Text, tempItems[index].Command.Text) <= 0)
               return index;
