@@ -250,17 +250,17 @@ namespace OblaLio
 			{
 				ValueInfo valueInfoForBCType = SpecialResultsModule.GetValueInfoForBCType(nomBc.Type);
 				IUnits units = Units;
-				object obj;
-				double? value2 = null;
+				object parsed;
+				double? newValue = null;
 				if (nomBc.Type == BoundaryConditionType.RotationalVelocity && value.Equals("Automatic"))
 				{
-					value2 = RotationalVelocityCondition.RotationalVelocityAutomatic;
+					newValue = RotationalVelocityCondition.RotationalVelocityAutomatic;
 				}
-				else if (valueInfoForBCType.TryParse(value, units, out obj))
+				else if (valueInfoForBCType.TryParse(value, units, out parsed))
 				{
-					value2 = (double)obj;
+					newValue = (double)parsed;
 				}
-				if (value2.HasValue)
+				if (newValue.HasValue)
 				{
 					// Applies to every selected condition of the same type. The edited condition
 					// is added even when it is not selected.
@@ -271,11 +271,11 @@ namespace OblaLio
 					}
 					if (NominalBoundaryCondition.IsVectorBCType(nomBc.Type) || nomBc.Type == BoundaryConditionType.RotationalVelocity)
 					{
-						ModifyBoundaryConditionVectorValueCommand.Execute(selectedBCs, value2.Value, true);
+						ModifyBoundaryConditionVectorValueCommand.Execute(selectedBCs, newValue.Value, true);
 					}
 					else
 					{
-						ModifyBoundaryConditionValueCommand.Execute(selectedBCs, value2.Value, BcProperty.Value, true);
+						ModifyBoundaryConditionValueCommand.Execute(selectedBCs, newValue.Value, BcProperty.Value, true);
 					}
 					if (!mruBcValueValues.ContainsKey(windowId))
 					{
