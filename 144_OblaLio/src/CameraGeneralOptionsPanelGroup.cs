@@ -110,7 +110,7 @@ namespace OblaLio
             GraphicsScene selectedScene = this.dockItem.SelectedScene;
             if (selectedScene.IsPerspectiveView)
             {
-                bool flag = false;
+                bool clamped = false;
                 double horizontalFov;
                 if (!global::OblaLio.Numeric.Angle.Parse(this.widthTextInput.String, out horizontalFov))
                 {
@@ -127,14 +127,14 @@ namespace OblaLio
                     if (horizontalFov < Accuracy.AngleAccuracy)
                     {
                         horizontalFov = Accuracy.AngleAccuracy;
-                        flag = true;
+                        clamped = true;
                     }
                     else if (horizontalFov > (3.1415926535897931 - Accuracy.AngleAccuracy))
                     {
                         horizontalFov = 3.1415926535897931 - Accuracy.AngleAccuracy;
-                        flag = true;
+                        clamped = true;
                     }
-                    if (flag)
+                    if (clamped)
                     {
                         this.SetTextInputValue(this.widthTextInput, horizontalFov);
                     }
@@ -261,7 +261,7 @@ namespace OblaLio
             GraphicsScene selectedScene = this.dockItem.SelectedScene;
             if (selectedScene.IsPerspectiveView)
             {
-                bool flag = false;
+                bool clamped = false;
                 double verticalFov;
                 if (!global::OblaLio.Numeric.Angle.Parse(this.heightTextInput.String, out verticalFov))
                 {
@@ -272,14 +272,14 @@ namespace OblaLio
                     if (verticalFov < Accuracy.AngleAccuracy)
                     {
                         verticalFov = Accuracy.AngleAccuracy;
-                        flag = true;
+                        clamped = true;
                     }
                     else if (verticalFov > (3.1415926535897931 - Accuracy.AngleAccuracy))
                     {
                         verticalFov = 3.1415926535897931 - Accuracy.AngleAccuracy;
-                        flag = true;
+                        clamped = true;
                     }
-                    if (flag)
+                    if (clamped)
                     {
                         this.SetTextInputValue(this.heightTextInput, verticalFov);
                     }
