@@ -58,8 +58,8 @@ namespace OblaLio
             }
             // The flag only passes on whether the drawing import option is set to Ask. The insert
             // command decides what to do with it.
-            bool flag = DrawingImportHelper.DrawingImportOption == AutocadDrawingImportOptions.Ask;
-            Session.Current.ExecuteCommand(new InsertManyFilesWrapperCommand(files, flag, null, false));
+            bool askForOptions = DrawingImportHelper.DrawingImportOption == AutocadDrawingImportOptions.Ask;
+            Session.Current.ExecuteCommand(new InsertManyFilesWrapperCommand(files, askForOptions, null, false));
 
             // Only the PCB import under the TorbeFen license zooms to extents after inserting.
             // Every other insert leaves the view where it was.
