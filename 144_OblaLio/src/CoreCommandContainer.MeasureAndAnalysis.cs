@@ -231,7 +231,7 @@ namespace OblaLio
 										
 					// Otherwise counts selected non-temporary clip datums, stopping at the second
 					// because two are enough to enable uniting.
-					int num = 0;
+					int count = 0;
 					foreach (IEvaluation eval in context.Selection)
 					{
 						datum = eval as IDatumPlanarBase;
@@ -239,7 +239,7 @@ namespace OblaLio
 						{
 							if (window.ClipDatums.ContainsKey(datum))
 							{
-								if (++num > 1)
+								if (++count > 1)
 								{
 									break;
 								}
@@ -247,7 +247,7 @@ namespace OblaLio
 						}
 					}
 					command.Checked = false;
-					command.Enabled = (num > 1);
+					command.Enabled = (count > 1);
 				}
 				else if (context.Selection.Count > 0)
 				{
