@@ -28,34 +28,34 @@ namespace OblaLio
 			{
 				Point3D point3D = (Point3D)x;
 				Point3D point3D2 = (Point3D)y;
-				int num = 0;
+				int result = 0;
 				// Orders points by X, then Y, then Z, with exact comparisons. Equal points return
 				// 0.
 				if (point3D.@X < point3D2.@X)
 				{
-					num = -1;
+					result = -1;
 				}
 				else if (point3D.@X > point3D2.@X)
 				{
-					num = 1;
+					result = 1;
 				}
 				else if (point3D.@Y < point3D2.@Y)
 				{
-					num = -1;
+					result = -1;
 				}
 				else if (point3D.@Y > point3D2.@Y)
 				{
-					num = 1;
+					result = 1;
 				}
 				else if (point3D.@Z < point3D2.@Z)
 				{
-					num = -1;
+					result = -1;
 				}
 				else if (point3D.@Z > point3D2.@Z)
 				{
-					num = 1;
+					result = 1;
 				}
-				return num;
+				return result;
 			}
 		}
 
@@ -210,16 +210,16 @@ namespace OblaLio
 				// X values within Accuracy.FitTolerance count as equal, and only then is Y
 				// compared. Z is never compared. Because tolerance grouping is not transitive,
 				// sort results can depend on input order.
-				int num = (Math.Abs(p.@X - q.@X) < Accuracy.FitTolerance) ? 0 : -1;
-				if (num == 0)
+				int result = (Math.Abs(p.@X - q.@X) < Accuracy.FitTolerance) ? 0 : -1;
+				if (result == 0)
 				{
-					num = p.@Y.CompareTo(q.@Y);
+					result = p.@Y.CompareTo(q.@Y);
 				}
 				else
 				{
-					num = p.@X.CompareTo(q.@X);
+					result = p.@X.CompareTo(q.@X);
 				}
-				return num;
+				return result;
 			}
 		}
 
