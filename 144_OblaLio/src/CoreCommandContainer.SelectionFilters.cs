@@ -616,10 +616,10 @@ namespace OblaLio
                 // Checked, Enabled and Visible all hinge on this one flag, so with advanced tools
                 // off or no blocking the item is hidden and never shown as checked, whatever value
                 // FilterSettings still holds.
-                bool flag = UserSettings.Default.BlockingSettings.EnableAdvancedTools && this.UpdateInfo.HasBlocking;
-                command.Checked = ActiveWindow.FilterSettings.Blocks && flag;
-                command.Enabled = this.IsFilterEnabled && flag;
-                command.Visible = flag;
+                bool blockingToolsAvailable = UserSettings.Default.BlockingSettings.EnableAdvancedTools && this.UpdateInfo.HasBlocking;
+                command.Checked = ActiveWindow.FilterSettings.Blocks && blockingToolsAvailable;
+                command.Enabled = this.IsFilterEnabled && blockingToolsAvailable;
+                command.Visible = blockingToolsAvailable;
             }
         }
 
