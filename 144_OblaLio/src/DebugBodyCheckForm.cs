@@ -210,9 +210,9 @@ namespace OblaLio
                     // 12, then 40. Each opening '#' needs a closing one, and the text between them
                     // must parse as an int.
                     text = text.Substring(text.IndexOf("#") + 1);
-                    int num = text.IndexOf("#");
+                    int hashIndex = text.IndexOf("#");
 
-                    int id = int.Parse(text.Substring(0, num));
+                    int id = int.Parse(text.Substring(0, hashIndex));
 
                     ModelerImplementation modeler = Occurrence.GetMaster(body).Definition.RawFormTemplate.Body.Key.Modeler;
                     ICollection<IEvaluation> objs = FindObject(body, id, modeler);
@@ -230,7 +230,7 @@ namespace OblaLio
                         }
                     }
 
-                    text = text.Substring(num + 1);
+                    text = text.Substring(hashIndex + 1);
                 }
 
                 // Then look for the "xyz", which denotes a point
