@@ -691,8 +691,8 @@ namespace OblaLio
 		            break;
 	            if (e.Value != null && e.Value is double)
 	            {
-		            double num = (double)e.Value;
-		            e.Value = SpecialResultsModule.FormatValue(num, false);
+		            double numericValue = (double)e.Value;
+		            e.Value = SpecialResultsModule.FormatValue(numericValue, false);
 		            e.FormattingApplied = true;
 	            }
 
@@ -1032,8 +1032,8 @@ namespace OblaLio
 		            break;
 	            if (e.Value != null && e.Value is double)
 	            {
-		            double num = (double)e.Value;
-		            e.Value = SpecialResultsModule.FormatValue(num, false);
+		            double numericValue = (double)e.Value;
+		            e.Value = SpecialResultsModule.FormatValue(numericValue, false);
 		            e.FormattingApplied = true;
 	            }
 
