@@ -76,7 +76,7 @@ namespace OblaLio
         /// </summary>
         private UICommand SetUICommand(string commandName, Image image, string text, UICommandEventHandler execute, EventHandler update, BaseItem item, bool visible)
         {
-            object obj = 0;
+            object tag = 0;
             UICommand uICommand;
             if (!UICommandManager.Instance.UICommands.UICommandNameToCommands.TryGetValue(commandName, out uICommand))
             {
@@ -86,7 +86,7 @@ namespace OblaLio
                     Image = image,
                     Text = text,
                     Hint = text,
-                    Tag = obj
+                    Tag = tag
                 };
                 uICommand.Execute += execute;
                 uICommand.Update += update;
