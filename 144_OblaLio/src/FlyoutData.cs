@@ -437,13 +437,13 @@ namespace OblaLio
         void AddUI(dynamic ob)
         {
 
-            var obj = _dataGenerator?.GetObjectHighlights(ob);
-            if (obj == null)
+            var highlights = _dataGenerator?.GetObjectHighlights(ob);
+            if (highlights == null)
             {
                 return;
             }
 
-            foreach (var item in obj)
+            foreach (var item in highlights)
                 HighLightObjects.Add(item);
         }
 
