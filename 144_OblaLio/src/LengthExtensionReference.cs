@@ -119,7 +119,7 @@ namespace OblaLio
 			{
 				// The gap setting divided by 10, so a gap of 15 gives 1.5. It is used only on the
 				// older path, when the reference interval is zero.
-				double num = ((IUserDetailSettings)(object)DetailSettingsHelper.GetSettings(context)).ExtensionLineGap / 10.0;
+				double gap = ((IUserDetailSettings)(object)DetailSettingsHelper.GetSettings(context)).ExtensionLineGap / 10.0;
 				if (!(item is IDerivedProjectedTrimmedCurve derivedProjectedTrimmedCurve))
 				{
 					return null;
@@ -153,7 +153,7 @@ namespace OblaLio
 					return null;
 				}
 				// A zero reference interval falls back to a segment from 0 to the scaled gap.
-				return extensionReferenceInterval.IsZero ? new TrimmedCurve(extensionLine, new Interval(0.0, num)) : new TrimmedCurve(extensionLine, extensionReferenceInterval);
+				return extensionReferenceInterval.IsZero ? new TrimmedCurve(extensionLine, new Interval(0.0, gap)) : new TrimmedCurve(extensionLine, extensionReferenceInterval);
 			});
 		}
 
