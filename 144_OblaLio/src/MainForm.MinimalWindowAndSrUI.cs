@@ -33,9 +33,9 @@ namespace OblaLio
 		{
 			// The flag is always true, so the Metro branches run and the Office2007 branches and
 			// the ribbon bar background argument are never used.
-			bool flag = true;
-			SetRibbonStyleAndColorScheme((flag ? new RibbonStyle?(RibbonStyle.Metro) : new RibbonStyle?(RibbonStyle.Office2007)), RibbonColorScheme.Black, (!flag ? new System.Drawing.Color?(MinimalColors.RibbonBarBackground) : null), null, false);
-			if (flag)
+			bool useMetro = true;
+			SetRibbonStyleAndColorScheme((useMetro ? new RibbonStyle?(RibbonStyle.Metro) : new RibbonStyle?(RibbonStyle.Office2007)), RibbonColorScheme.Black, (!useMetro ? new System.Drawing.Color?(MinimalColors.RibbonBarBackground) : null), null, false);
+			if (useMetro)
 			{
 				System.Drawing.Color metroCanvas = MinimalColors.MetroCanvas;
 				System.Drawing.Color metroBase = MinimalColors.MetroBase;
@@ -51,7 +51,7 @@ namespace OblaLio
 			}
 			System.Drawing.Color panelTop = MinimalColors.PanelTop;
 			System.Drawing.Color panelBottom = MinimalColors.PanelBottom;
-			if (flag)
+			if (useMetro)
 			{
 				// The tab table is looked up by the enum member's name, so the dictionary key is
 				// the text form of eRibbonTabColor.Default.
