@@ -158,7 +158,7 @@ namespace OblaLio
                 differentiateNames = false;
             }
 
-            int num = 1;
+            int windowNumber = 1;
             foreach (var window in windows)
             {
                 // Ampersands are escaped so the tab text shows them literally instead of as
@@ -167,7 +167,7 @@ namespace OblaLio
 
                 if (differentiateNames)
                 {
-                    windowName = string.Format("{0}:{1}", windowName, num++);
+                    windowName = string.Format("{0}:{1}", windowName, windowNumber++);
                 }
                 var dockingManager = MainFormManager.DockingManager;
                 var container = dockingManager.GetDockContainerItem(window);
