@@ -194,7 +194,7 @@ namespace OblaLio
         /// </summary>
         internal bool Reset()
         {
-            bool flag = false;
+            bool changed = false;
             var melmedexMeshColors = this.parent.melmedexMeshColorSettings;
             var defaults = UserSettings.Default;
             // Each setting is reset before it is read, so the comparison uses the stored default
@@ -203,37 +203,37 @@ namespace OblaLio
             if (melmedexMeshColors.amiColors.goodMeshFaceColor != defaults.AnalysisGoodMeshFaceColor)
             {
                 melmedexMeshColors.amiColors.goodMeshFaceColor = defaults.AnalysisGoodMeshFaceColor;
-                flag = true;
+                changed = true;
             }
             defaults.Reset("AnalysisModifiedMeshFaceColor");
             if (melmedexMeshColors.amiColors.modifiedMeshFaceColor != defaults.AnalysisModifiedMeshFaceColor)
             {
                 melmedexMeshColors.amiColors.modifiedMeshFaceColor = defaults.AnalysisModifiedMeshFaceColor;
-                flag = true;
+                changed = true;
             }
             defaults.Reset("AnalysisFailedMeshFaceColor");
             if (melmedexMeshColors.amiColors.failedMeshFaceColor != defaults.AnalysisFailedMeshFaceColor)
             {
                 melmedexMeshColors.amiColors.failedMeshFaceColor = defaults.AnalysisFailedMeshFaceColor;
-                flag = true;
+                changed = true;
             }
             defaults.Reset("AnalysisDefeaturedMeshFaceColor");
             if (melmedexMeshColors.amiColors.defeaturedMeshFaceColor != defaults.AnalysisDefeaturedMeshFaceColor)
             {
                 melmedexMeshColors.amiColors.defeaturedMeshFaceColor = defaults.AnalysisDefeaturedMeshFaceColor;
-                flag = true;
+                changed = true;
             }
             defaults.Reset("AnalysisSectionedMeshFaceColor");
             if (melmedexMeshColors.amiColors.sectionedMeshFaceColor != defaults.AnalysisSectionedMeshFaceColor)
             {
                 melmedexMeshColors.amiColors.sectionedMeshFaceColor = defaults.AnalysisSectionedMeshFaceColor;
-                flag = true;
+                changed = true;
             }
             // Makes the reset values the new baseline, so no property shows as changed afterwards.
             melmedexMeshColors.initialAmiColors = melmedexMeshColors.amiColors;
             melmedexMeshColors.proxy = this.parent.melmedexMeshColorSchemes[MelmedexMeshColorScheme.Part];
             this.parent.melmedexMeshColorSchemeTable.Remove(ColorsSettings.GetMelmedexMeshColorSchemeName(MelmedexMeshColorScheme.Custom));
-            return flag;
+            return changed;
         }
     }
 }
