@@ -27,23 +27,23 @@ namespace OblaLio
 		{
 			// Counts how many of the three block display parts are on; the count decides the
 			// toggle direction.
-			int num = 0;
+			int shownCount = 0;
 			if (BlockingVisibility.ShowVertices)
 			{
-				num++;
+				shownCount++;
 			}
 			if (BlockingVisibility.ShowWire)
 			{
-				num++;
+				shownCount++;
 			}
 			if (BlockingVisibility.ShowShaded)
 			{
-				num++;
+				shownCount++;
 			}
 			bool useProjectedShape = BlockingVisibility.UseProjectedShape;
 			bool showWire;
 			bool showShaded;
-			if (num == 0)
+			if (shownCount == 0)
 			{
 				// Chained assignment sets vertices and edges together and keeps the local edge
 				// flag in step for the command below.
@@ -67,22 +67,22 @@ namespace OblaLio
 		{
 			UICommand uICommand = (UICommand)sender;
 			uICommand.Enabled = true;
-			int num = 0;
+			int shownCount = 0;
 			if (BlockingVisibility.ShowVertices)
 			{
-				num++;
+				shownCount++;
 			}
 			if (BlockingVisibility.ShowWire)
 			{
-				num++;
+				shownCount++;
 			}
 			if (BlockingVisibility.ShowShaded)
 			{
-				num++;
+				shownCount++;
 			}
 			// Checked only when all three parts are on, unchecked when none are, indeterminate for
 			// one or two.
-			switch (num)
+			switch (shownCount)
 			{
 			case 3:
 				uICommand.CheckState = CheckState.Checked;
