@@ -120,8 +120,8 @@ namespace OblaLio
                     ValueInfo valueInfo = derivedValue.GetValueInfo(namedSelection.Context);
                     // This is the inverse of the doubling in TryGetNamedSelectionValue. A
                     // requested 10.0 on a diameter is stored as 5.0 before the tool sets it.
-                    double num = valueInfo is DiameterValueInfo ? 0.5 : 1.0;
-                    value *= num;
+                    double factor = valueInfo is DiameterValueInfo ? 0.5 : 1.0;
+                    value *= factor;
                 }
                 SelectStoredEntities(window, context, namedSelection, false);
                 if (!(window.ActiveTool is IHasToolProxy activeTool))
