@@ -54,7 +54,7 @@ namespace OblaLio
             // Record writes only two values; both forms are accepted.
             if (e.Parameters.Length == 3)
             {
-                int num = int.Parse(e.Parameters[0]);
+                int ignored = int.Parse(e.Parameters[0]);
                 index = int.Parse(e.Parameters[1]);
                 selected = bool.Parse(e.Parameters[2]);
             }
