@@ -301,15 +301,15 @@ namespace OblaLio
                 return;
             }
 
-            object obj;
+            object result;
             // The stored value is run in the block context; if it fails or does not yield a
             // selection, nothing is preselected.
-            if (!(value.TryRun(_context, out obj)))
+            if (!(value.TryRun(_context, out result)))
             {
                 return;
             }
 
-            var selection = obj as OblaLio.Commands.Scripting.IScriptEvaluationSelection;
+            var selection = result as OblaLio.Commands.Scripting.IScriptEvaluationSelection;
             if (selection == null)
             {
                 return;
