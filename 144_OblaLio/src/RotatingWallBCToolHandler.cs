@@ -57,14 +57,14 @@ namespace OblaLio
 
         protected override void StartClickOrigin()
         {
-            var obj = CurrentContext.Preselection;
+            var preselection = CurrentContext.Preselection;
 
-            if(obj!=null)
+            if(preselection!=null)
             {
-                selectedOriginReference = obj;
-                selectedOrigin = OblaLio.NominalBoundaryCondition.GetPointFromEval(obj);
+                selectedOriginReference = preselection;
+                selectedOrigin = OblaLio.NominalBoundaryCondition.GetPointFromEval(preselection);
 
-                SetEditBc(obj);
+                SetEditBc(preselection);
 
                 // Get anchor pt for moving dimension later
                 var context = Window.RootContext;
@@ -72,7 +72,7 @@ namespace OblaLio
 
                 if (!CurrentVectorValue.HasValue)
                 {
-                    Direction? dir = TransformHelper.GetDirectionFromObject(obj, out selectedDirOrigin);
+                    Direction? dir = TransformHelper.GetDirectionFromObject(preselection, out selectedDirOrigin);
                     // The current vector is taken from the clicked object only when none exists,
                     // so a vector the user entered is never replaced.
                     UpdateCurrentVectorValue(dir); // Only updates if dir has a value
@@ -84,7 +84,7 @@ namespace OblaLio
             }
             else
             {
-                SetEditBc(obj);
+                SetEditBc(preselection);
                 selectedOriginReference = null;
                 selectedOrigin = null;
             }
