@@ -162,7 +162,7 @@ namespace OblaLio
 		public void BuildConstraintButtons(List<IDCMConstraintProxy> constraints, DynamicItemContainer constraintContainer, bool ignoreMidpoints = false)
 		{
 			constraintContainer.MultiLine = true;
-			int num = 0;
+			int index = 0;
 			DynamicItemContainer dynamicItemContainer = null;
 			foreach (IDCMConstraintProxy constraint in constraints)
 			{
@@ -174,7 +174,7 @@ namespace OblaLio
 				}
 				// A new row container starts every numPerRow buttons: with 4 per row, buttons 0-3
 				// go in the first row and button 4 opens the second.
-				if (num % numPerRow == 0)
+				if (index % numPerRow == 0)
 				{
 					dynamicItemContainer = new DynamicItemContainer();
 					constraintContainer.SubItems.Add(dynamicItemContainer);
@@ -182,7 +182,7 @@ namespace OblaLio
 				// Ids count only buttons actually added, so skipped nulls and midpoints leave no
 				// gaps; the same ids recur on every build, and OverWrite then replaces the earlier
 				// clone.
-				UICommand instancedCommand = GetInstancedCommand("AdvSkDeleteSingleConstraint", num++);
+				UICommand instancedCommand = GetInstancedCommand("AdvSkDeleteSingleConstraint", index++);
 				instancedCommand.Execute += advSkDeleteSingleConstraintCommand_Execute;
 				ButtonItem buttonItem = dynamicItemContainer.AddButton(instancedCommand.CommandName);
 				buttonItem.MouseEnter += advSkDeleteSingleConstraintButton_MouseEnter;
