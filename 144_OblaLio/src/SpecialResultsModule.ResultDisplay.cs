@@ -355,7 +355,7 @@ namespace OblaLio
             {
                 using (new SetFlag(this.IsRestoringVisibility, true, true))
                 {
-                    bool flag = false;
+                    bool anyVisible = false;
                     foreach (System.Collections.Generic.KeyValuePair<VisualizationToolType, System.Collections.Generic.ICollection<VisualizationTool.IVisualizationToolProxy>> allToolProxy in this.SpecialResults.allToolProxies)
                     {
                         foreach (VisualizationTool.IVisualizationToolProxy proxy in allToolProxy.Value)
@@ -363,14 +363,14 @@ namespace OblaLio
                             VisualizationTool.IHasVisToolData hasVisToolData = proxy as VisualizationTool.IHasVisToolData;
                             if (hasVisToolData != null && hasVisToolData.ToolData.Visible)
                             {
-                                flag = true;
+                                anyVisible = true;
                                 SetResultDispByType(allToolProxy.Key, true);
                                 // One visible proxy is enough to switch its whole type on.
                                 break;
                             }
                         }
                     }
-                    if (!flag)
+                    if (!anyVisible)
                         this.ResultShown = true;
                 }
             }
