@@ -259,32 +259,32 @@ namespace OblaLio
           IInteractionContext context)
         {
             // step must index into the edited parameter's Values.
-            double num = this.SrDesignParameterToEdit.Values[step];
+            double value = this.SrDesignParameterToEdit.Values[step];
             _ = MainForm.Instance.SpecialResults;
             switch (this.ValueId)
             {
                 case SrDesignParameterValueId.TopoOptTargetVolumeValue:
-                    TopologyOptimizationSessionManager.Instance.SetTargetVolume(this.TopoOptSettings, num);
+                    TopologyOptimizationSessionManager.Instance.SetTargetVolume(this.TopoOptSettings, value);
                     break;
                 case SrDesignParameterValueId.TopoOptVolumeReductionValue:
-                    TopologyOptimizationSessionManager.Instance.SetVolumeReduction(this.TopoOptSettings, num);
+                    TopologyOptimizationSessionManager.Instance.SetVolumeReduction(this.TopoOptSettings, value);
                     break;
                 case SrDesignParameterValueId.TopoOptMaximumThicknessValue:
-                    TopologyOptimizationSessionManager.Instance.SetMaximumThickness(this.TopoOptSettings, num);
+                    TopologyOptimizationSessionManager.Instance.SetMaximumThickness(this.TopoOptSettings, value);
                     break;
                 case SrDesignParameterValueId.TopoOptBcInflationSizeValue:
-                    TopologyOptimizationSessionManager.Instance.SetInflationSize(this.TopoOptSettings, num);
+                    TopologyOptimizationSessionManager.Instance.SetInflationSize(this.TopoOptSettings, value);
                     break;
                 case SrDesignParameterValueId.TopoOptMaxIterationValue:
                     // The cast drops the fraction, so 37.9 becomes 37 iterations. This writes a
                     // global setting rather than a field of TopoOptSettings.
-                    ApolloTopologyOptimizationInstance.MaxNumberOfIterations = (uint)num;
+                    ApolloTopologyOptimizationInstance.MaxNumberOfIterations = (uint)value;
                     break;
                 case SrDesignParameterValueId.TopoOptComplianceIncreaseValue:
-                    TopologyOptimizationSessionManager.Instance.SetComplianceIncrease(this.TopoOptSettings, num);
+                    TopologyOptimizationSessionManager.Instance.SetComplianceIncrease(this.TopoOptSettings, value);
                     break;
                 case SrDesignParameterValueId.TopoOptTargetFrequencyValue:
-                    TopologyOptimizationSessionManager.Instance.SetTargetFrequency(this.TopoOptSettings, num);
+                    TopologyOptimizationSessionManager.Instance.SetTargetFrequency(this.TopoOptSettings, value);
                     break;
                 default:
                     // An unknown id writes nothing and reports failure.
