@@ -249,13 +249,13 @@ namespace OblaLio
         /// </summary>
         private void UpdateSetHome(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             bool enabled = false;
             if (ActiveWindow != null)
             {
                 enabled = !ActiveWindow.IsHomeProjection(HomeViewType.HomeView);
             }
-            obj.Enabled = enabled;
+            uiCommand.Enabled = enabled;
         }
 
         /// <summary>
@@ -269,13 +269,13 @@ namespace OblaLio
 
         private void UpdateResetHome(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             bool enabled = false;
             if (ActiveWindow != null)
             {
                 enabled = !ActiveWindow.IsHomeProjection(HomeViewType.DefaultView);
             }
-            obj.Enabled = enabled;
+            uiCommand.Enabled = enabled;
         }
 
         /// <summary>
@@ -321,9 +321,9 @@ namespace OblaLio
         /// </summary>
         private void UpdateRotate(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
-            obj.Enabled = (ActiveWindow != null && !((IHostWindow)ActiveWindow).IsViewProjectionLocked);
-            obj.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Rotate);
+            UICommand uiCommand = ((UICommand)sender);
+            uiCommand.Enabled = (ActiveWindow != null && !((IHostWindow)ActiveWindow).IsViewProjectionLocked);
+            uiCommand.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Rotate);
         }
 
         /// <summary>
@@ -347,9 +347,9 @@ namespace OblaLio
         /// </summary>
         private void UpdatePan(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
-            obj.Enabled = (ActiveWindow != null);
-            obj.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Pan);
+            UICommand uiCommand = ((UICommand)sender);
+            uiCommand.Enabled = (ActiveWindow != null);
+            uiCommand.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Pan);
         }
 
         /// <summary>
@@ -369,9 +369,9 @@ namespace OblaLio
 
         private void UpdateZoom(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
-            obj.Enabled = (ActiveWindow != null);
-            obj.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Zoom);
+            UICommand uiCommand = ((UICommand)sender);
+            uiCommand.Enabled = (ActiveWindow != null);
+            uiCommand.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Zoom);
         }
 
         /// <summary>
@@ -518,37 +518,37 @@ namespace OblaLio
 
         private void UpdateViewTop(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             IInteractionWindow w = ActiveWindow;
 
             if (w == null || ((IHostWindow)w).IsViewProjectionLocked)
             {
-                obj.Enabled = false;
-                obj.Checked = false;
+                uiCommand.Enabled = false;
+                uiCommand.Checked = false;
             }
             else
             {
-                obj.Enabled = true;
-                obj.Checked = IsSameProjection(((IHostWindow)w).SelectedView.Projection, NamedProjectionView.TopProjectionView.GetProjection(w));
+                uiCommand.Enabled = true;
+                uiCommand.Checked = IsSameProjection(((IHostWindow)w).SelectedView.Projection, NamedProjectionView.TopProjectionView.GetProjection(w));
 
                 switch (DocumentSettings.GetDocumentSettings(((IHostWindow)w).EvalContext).TopViewDirection)
                 {
                     case TopViewDirection.Z:
-                        if (obj.LargeImage != CachedImageViewTop48)
+                        if (uiCommand.LargeImage != CachedImageViewTop48)
                         {
-                            obj.LargeImage = CachedImageViewTop48;
+                            uiCommand.LargeImage = CachedImageViewTop48;
                         }
                         break;
                     case TopViewDirection.Y:
-                        if (obj.LargeImage != CachedImageViewTopY48)
+                        if (uiCommand.LargeImage != CachedImageViewTopY48)
                         {
-                            obj.LargeImage = CachedImageViewTopY48;
+                            uiCommand.LargeImage = CachedImageViewTopY48;
                         }
                         break;
                     case TopViewDirection.X:
-                        if (obj.LargeImage != CachedImageViewTopX48)
+                        if (uiCommand.LargeImage != CachedImageViewTopX48)
                         {
-                            obj.LargeImage = CachedImageViewTopX48;
+                            uiCommand.LargeImage = CachedImageViewTopX48;
                         }
                         break;
                 }
