@@ -129,9 +129,9 @@ namespace OblaLio
                         horizontalFov = Accuracy.AngleAccuracy;
                         clamped = true;
                     }
-                    else if (horizontalFov > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                    else if (horizontalFov > (Math.PI - Accuracy.AngleAccuracy))
                     {
-                        horizontalFov = 3.1415926535897931 - Accuracy.AngleAccuracy;
+                        horizontalFov = Math.PI - Accuracy.AngleAccuracy;
                         clamped = true;
                     }
                     if (clamped)
@@ -223,9 +223,9 @@ namespace OblaLio
                 {
                     projectionScale = Accuracy.AngleAccuracy;
                 }
-                else if (projectionScale > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                else if (projectionScale > (Math.PI - Accuracy.AngleAccuracy))
                 {
-                    projectionScale = 3.1415926535897931 - Accuracy.AngleAccuracy;
+                    projectionScale = Math.PI - Accuracy.AngleAccuracy;
                 }
                 projectionScale = selectedScene.GetScaleFromHorizontalFieldOfView(projectionScale) / selectedScene.Projection.Scale;
             }
@@ -274,9 +274,9 @@ namespace OblaLio
                         verticalFov = Accuracy.AngleAccuracy;
                         clamped = true;
                     }
-                    else if (verticalFov > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                    else if (verticalFov > (Math.PI - Accuracy.AngleAccuracy))
                     {
-                        verticalFov = 3.1415926535897931 - Accuracy.AngleAccuracy;
+                        verticalFov = Math.PI - Accuracy.AngleAccuracy;
                         clamped = true;
                     }
                     if (clamped)
@@ -335,9 +335,9 @@ namespace OblaLio
                 {
                     projectionScale = Accuracy.AngleAccuracy;
                 }
-                else if (projectionScale > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                else if (projectionScale > (Math.PI - Accuracy.AngleAccuracy))
                 {
-                    projectionScale = 3.1415926535897931 - Accuracy.AngleAccuracy;
+                    projectionScale = Math.PI - Accuracy.AngleAccuracy;
                 }
                 projectionScale = selectedScene.GetScaleFromVerticalFieldOfView(projectionScale) / selectedScene.Projection.Scale;
             }
