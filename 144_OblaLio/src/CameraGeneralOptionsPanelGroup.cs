@@ -238,7 +238,7 @@ namespace OblaLio
                 // exp(-position/200) from the start of the drag.
                 projectionScale = this.widthDropDownStart - ((double)this.widthDropDown.Value);
                 this.widthDropDownStart = (double)this.widthDropDown.Value;
-                projectionScale = Math.Exp((double)(projectionScale / 200.0));
+                projectionScale = Math.Exp(projectionScale / 200.0);
             }
             Matrix projection = Matrix.CreateScale(projectionScale);
             // While dragging, the projection is assigned directly and no command runs. The command
@@ -345,7 +345,7 @@ namespace OblaLio
             {
                 projectionScale = this.heightDropDownStart - ((double)this.heightDropDown.Value);
                 this.heightDropDownStart = (double)this.heightDropDown.Value;
-                projectionScale = Math.Exp((double)(projectionScale / 200.0));
+                projectionScale = Math.Exp(projectionScale / 200.0);
             }
             Matrix projection = Matrix.CreateScale(projectionScale);
             selectedScene.Projection = (Matrix)(projection * selectedScene.Projection);
