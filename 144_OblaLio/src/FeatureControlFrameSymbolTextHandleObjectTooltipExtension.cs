@@ -13,16 +13,16 @@ namespace OblaLio
         {
             if (!(eval is IFeatureControlFrameSymbolTextHandle))
                 return null;
-            var text = (IFeatureControlFrameSymbolTextHandle)eval;
-            return documentationProvider == null ? text.Tooltip : documentationProvider.GetDocumentation(text);
+            var textHandle = (IFeatureControlFrameSymbolTextHandle)eval;
+            return documentationProvider == null ? textHandle.Tooltip : documentationProvider.GetDocumentation(textHandle);
         }
 
         string IObjectTooltipExtension.GetTooltipTitle(IEvaluation eval, IDocumentationProvider documentationProvider)
         {
             if (!(eval is IFeatureControlFrameSymbolTextHandle))
                 return null;
-            var text = (IFeatureControlFrameSymbolTextHandle)eval;
-            return documentationProvider == null ? text.TooltipTitle : documentationProvider.GetDocumentationTitle(text);
+            var textHandle = (IFeatureControlFrameSymbolTextHandle)eval;
+            return documentationProvider == null ? textHandle.TooltipTitle : documentationProvider.GetDocumentationTitle(textHandle);
         }
 
         #endregion
