@@ -823,7 +823,7 @@ namespace OblaLio
                     }
                 }
 
-                var imageSize = new Size((int)(48), (int)(16));
+                var imageSize = new Size(48, 16);
                 var image = new Bitmap(imageSize.Width, imageSize.Height);
 
                 using (var g = System.Drawing.Graphics.FromImage(image))
