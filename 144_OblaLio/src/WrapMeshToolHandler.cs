@@ -271,7 +271,7 @@ namespace OblaLio
                         bounds[3 * i + 2] = vertices[faces[i].V2].Position;
                         norms[i] = faces[i].Normal;
                     }
-                    BodyDisplay display = BodyDisplay.CreateBodyDisplay((bool)false);
+                    BodyDisplay display = BodyDisplay.CreateBodyDisplay(false);
                     display.ReadFacets(bounds, norms, 1.0d);
                     Pair<BodyDisplay, System.Drawing.Color> newPair = new Pair<BodyDisplay, System.Drawing.Color>(display, System.Drawing.Color.Plum);
                     this.previewMesh.Add(newPair);
