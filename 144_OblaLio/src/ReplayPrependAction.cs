@@ -39,7 +39,7 @@ namespace OblaLio
             // Replay would otherwise write the same action into the journal again.
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)id, (object)from, (object)to));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(id, from, to));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
