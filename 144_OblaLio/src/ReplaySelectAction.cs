@@ -43,7 +43,7 @@ namespace OblaLio
             // Replay would otherwise write the same action into the journal again.
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)from, (object)value));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(from, value));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
