@@ -40,7 +40,7 @@ namespace OblaLio
             // Replay would otherwise write the same action into the journal again.
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)id, (object)name, (object)replace));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(id, name, replace));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
