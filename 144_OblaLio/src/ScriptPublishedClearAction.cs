@@ -40,7 +40,7 @@ namespace OblaLio
             // Replay would otherwise write the same action into the journal again.
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)id));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(id));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
