@@ -42,7 +42,7 @@ namespace OblaLio
         {
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)name));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(name));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
