@@ -42,7 +42,7 @@ namespace OblaLio
                 return;
             // Only id, name and replace are journaled, and the description and icon path are
             // dropped, so replay uses empty strings for both.
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)id, (object)name, (object)replace));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(id, name, replace));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
