@@ -1181,7 +1181,7 @@ namespace OblaLio
                         valueText += "+";
                     valueText += OblaLio.Numeric.Length.Format(toleranceValue.UnequallyDisposedProfileValue.Value, displayUnits, OblaLio.Numeric.Length.FormatOptions.DefaultAllowNegative, true, true, new double?(), true, true, false);
                 }
-                FeatureControlFrameToleranceValueMiniToolbar.unequallyDisposedProfileValueCommand.Text = text;
+                FeatureControlFrameToleranceValueMiniToolbar.unequallyDisposedProfileValueCommand.Text = valueText;
                 FeatureControlFrameToleranceValueMiniToolbar.unequallyDisposedProfileValueCommand.Enabled = true;
             }
             else
