@@ -108,7 +108,7 @@ namespace OblaLio
         Indented,
         /// <summary>A template that sets no type (007 BOMTableTemplate's default).</summary>
         None,
-        /// <summary>The parts-only command's spelling (144 CoreCommandContainer.12).</summary>
+        /// <summary>The parts-only command's spelling (144 CoreCommandContainer.TableAndBomCommands).</summary>
         Complete = PartsOnly,
         /// <summary>A flat list: components with children are not listed (144 BalloonTool).</summary>
         Flat = PartsOnly,
@@ -466,7 +466,7 @@ namespace OblaLio
         OpenSurface = Surface,
         /// <summary>A closed body (144 UpdateInfo counts these as closed bodies).</summary>
         Auto = Solid,
-        /// <summary>A body made from a solid (144 CoreCommandContainer.20 polyhedra).</summary>
+        /// <summary>A body made from a solid (144 CoreCommandContainer.LatticingPrototypes polyhedra).</summary>
         Rigid = Solid,
         /// <summary>The body that a cross section cuts (087 GraphicsScene.59).</summary>
         Body = Solid,

@@ -26,12 +26,12 @@ namespace OblaLio
 		/// </summary>
 		public static BodyCheckResultDetail Create(BodyCheckResultBase parentResult, CheckMessage checkMessage)
 		{
-			string text;
-			bool flag = BodyCheckResultDetail.TryGetDisplayText(checkMessage, out text);
+			string messageText;
+			bool hasText = BodyCheckResultDetail.TryGetDisplayText(checkMessage, out messageText);
 			BodyCheckResultDetail result;
-			if (flag)
+			if (hasText)
 			{
-				result = new BodyCheckResultDetail(parentResult, checkMessage, text);
+				result = new BodyCheckResultDetail(parentResult, checkMessage, messageText);
 			}
 			else
 			{
@@ -80,9 +80,9 @@ namespace OblaLio
 				displayText = string.Empty;
 			// Messages whose text starts with "psb." (in any case) are shown verbatim instead of
 			// being mapped by ID.
-			var flag = message.ModelerMessage.ToLower().StartsWith("psb.");
+			var showVerbatim = message.ModelerMessage.ToLower().StartsWith("psb.");
 				bool result;
-				if (flag)
+				if (showVerbatim)
 				{
 					displayText = message.ModelerMessage;
 					result = true;
@@ -214,12 +214,12 @@ namespace OblaLio
 		public virtual ICollection<IEvaluation> GetReferencedObjects()
 		{
 			INominalBody nominalBody = this.parentResult.Body;
-			List<IEvaluation> list = new List<IEvaluation>();
-			foreach (IEvaluation current in this.FindObjects(nominalBody, this.checkMessage))
+			List<IEvaluation> occurrences = new List<IEvaluation>();
+			foreach (IEvaluation evaluation in this.FindObjects(nominalBody, this.checkMessage))
 			{
-				list.Add(Occurrence.GetEquivalentOccurrence<IEvaluation>(nominalBody, current));
+				occurrences.Add(Occurrence.GetEquivalentOccurrence<IEvaluation>(nominalBody, evaluation));
 			}
-			return list;
+			return occurrences;
 		}
 
 		/// <summary>
@@ -232,9 +232,9 @@ namespace OblaLio
 			while (true)
 			{
 				Set<IEvaluation> set = new Set<IEvaluation>();
-				var flag = message.ModelerEntities == null;
+				var noEntities = message.ModelerEntities == null;
 				ICollection<IEvaluation> result;
-				if (flag)
+				if (noEntities)
 				{
 
 					result = set;
@@ -245,18 +245,15 @@ namespace OblaLio
 					{
 						while (enumerator.MoveNext())
 						{
-							ITopology current = enumerator.Current;
-							ISolidBody solidBody = current as ISolidBody;
-							var flag2 = solidBody == null;
-							if (flag2)
+							ITopology entity = enumerator.Current;
+							ISolidBody solidBody = entity as ISolidBody;
+							if (solidBody == null)
 							{
-								IFace face = current as IFace;
-								var flag3 = face == null;
-								if (!flag3)
+								IFace face = entity as IFace;
+								if (face != null)
 								{
 									INominalFace designFace = nomBody.Form.GetDesignFace(face);
-									var flag4 = designFace == null || designFace.IsDeleted;
-									if (flag4)
+									if (designFace == null || designFace.IsDeleted)
 									{
 
 										result = set;
@@ -266,40 +263,33 @@ namespace OblaLio
 								}
 								else
 								{
-									IEdge edge = current as IEdge;
-									var flag5 = edge != null;
-									if (!flag5)
+									IEdge edge = entity as IEdge;
+									if (edge == null)
 									{
-										IVertex vertex = current as IVertex;
-										var flag6 = vertex != null;
-										if (!flag6)
+										IVertex vertex = entity as IVertex;
+										if (vertex == null)
 										{
 											// A fin adds both its face and its edge.
-											IFin fin = current as IFin;
-											var flag7 = fin != null;
-											if (flag7)
+											IFin fin = entity as IFin;
+											if (fin != null)
 											{
-												IFace face2 = fin.Face;
-												var flag8 = face2 != null;
-												if (flag8)
+												IFace finFace = fin.Face;
+												if (finFace != null)
 												{
-													var designFace = nomBody.Form.GetDesignFace(face2);
-													var flag9 = designFace == null || designFace.IsDeleted;
-													if (flag9)
+													var designFace = nomBody.Form.GetDesignFace(finFace);
+													if (designFace == null || designFace.IsDeleted)
 													{
 														result = set;
                                                         return result;
                                                     }
-													var flag10 = !set.Contains(designFace);
-													if (flag10)
+													if (!set.Contains(designFace))
 													{
 														set.Add(designFace);
 													}
 												}
-												IEdge edge2 = fin.Edge;
-												INominalEdge designEdge = nomBody.Form.GetDesignEdge(edge2);
-												var flag11 = designEdge == null || designEdge.IsDeleted;
-												if (flag11)
+												IEdge finEdge = fin.Edge;
+												INominalEdge designEdge = nomBody.Form.GetDesignEdge(finEdge);
+												if (designEdge == null || designEdge.IsDeleted)
 												{
 													result = set;
                                                     return result;
@@ -311,19 +301,17 @@ namespace OblaLio
 										{
 											// A vertex is shown through its edges and any edge
 											// points located at the vertex.
-											foreach (IEdge current2 in vertex.Edges)
+											foreach (IEdge vertexEdge in vertex.Edges)
 											{
-												INominalEdge designEdge2 = nomBody.Form.GetDesignEdge(current2);
-												var flag12 = designEdge2 == null || designEdge2.IsDeleted;
-												if (!flag12)
+												INominalEdge vertexDesignEdge = nomBody.Form.GetDesignEdge(vertexEdge);
+												if (!(vertexDesignEdge == null || vertexDesignEdge.IsDeleted))
 												{
-													set.Add(designEdge2);
-													foreach (IEdgePoint current3 in designEdge2.GetChildren<IEdgePoint>())
+													set.Add(vertexDesignEdge);
+													foreach (IEdgePoint edgePoint in vertexDesignEdge.GetChildren<IEdgePoint>())
 													{
-														var flag13 = current3 != null && vertex.ContainsPoint(current3.Point);
-														if (flag13)
+														if (edgePoint != null && vertex.ContainsPoint(edgePoint.Point))
 														{
-															set.Add(current3);
+															set.Add(edgePoint);
 														}
 													}
 												}
@@ -332,21 +320,19 @@ namespace OblaLio
 									}
 									else
 									{
-										INominalEdge designEdge3 = nomBody.Form.GetDesignEdge(edge);
-										var flag14 = designEdge3 == null || designEdge3.IsDeleted;
-										if (flag14)
+										INominalEdge nominalEdge = nomBody.Form.GetDesignEdge(edge);
+										if (nominalEdge == null || nominalEdge.IsDeleted)
 										{
 											result = set;
 											return result;
 										}
-										set.Add(designEdge3);
+										set.Add(nominalEdge);
 									}
 								}
 							}
 							else
 							{
-								var flag15 = nomBody.Form.Body != solidBody;
-								if (flag15)
+								if (nomBody.Form.Body != solidBody)
 								{
 									result = set;
 									return result;
@@ -354,17 +340,15 @@ namespace OblaLio
 								set.Add(nomBody);
 								// Edge points of the whole body are added only when the body has
 								// fewer than 10 edges, to keep the highlight small.
-								var flag16 = solidBody.Edges.Count < 10;
-								if (flag16)
+								if (solidBody.Edges.Count < 10)
 								{
-									foreach (INominalEdge current4 in nomBody.Edges)
+									foreach (INominalEdge bodyEdge in nomBody.Edges)
 									{
-										foreach (IEdgePoint current5 in current4.GetChildren<IEdgePoint>())
+										foreach (IEdgePoint bodyEdgePoint in bodyEdge.GetChildren<IEdgePoint>())
 										{
-											var flag17 = current5 != null;
-											if (flag17)
+											if (bodyEdgePoint != null)
 											{
-												set.Add(current5);
+												set.Add(bodyEdgePoint);
 											}
 										}
 									}

@@ -110,7 +110,7 @@ namespace OblaLio
             GraphicsScene selectedScene = this.dockItem.SelectedScene;
             if (selectedScene.IsPerspectiveView)
             {
-                bool flag = false;
+                bool clamped = false;
                 double horizontalFov;
                 if (!global::OblaLio.Numeric.Angle.Parse(this.widthTextInput.String, out horizontalFov))
                 {
@@ -127,14 +127,14 @@ namespace OblaLio
                     if (horizontalFov < Accuracy.AngleAccuracy)
                     {
                         horizontalFov = Accuracy.AngleAccuracy;
-                        flag = true;
+                        clamped = true;
                     }
-                    else if (horizontalFov > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                    else if (horizontalFov > (Math.PI - Accuracy.AngleAccuracy))
                     {
-                        horizontalFov = 3.1415926535897931 - Accuracy.AngleAccuracy;
-                        flag = true;
+                        horizontalFov = Math.PI - Accuracy.AngleAccuracy;
+                        clamped = true;
                     }
-                    if (flag)
+                    if (clamped)
                     {
                         this.SetTextInputValue(this.widthTextInput, horizontalFov);
                     }
@@ -223,9 +223,9 @@ namespace OblaLio
                 {
                     projectionScale = Accuracy.AngleAccuracy;
                 }
-                else if (projectionScale > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                else if (projectionScale > (Math.PI - Accuracy.AngleAccuracy))
                 {
-                    projectionScale = 3.1415926535897931 - Accuracy.AngleAccuracy;
+                    projectionScale = Math.PI - Accuracy.AngleAccuracy;
                 }
                 projectionScale = selectedScene.GetScaleFromHorizontalFieldOfView(projectionScale) / selectedScene.Projection.Scale;
             }
@@ -238,7 +238,7 @@ namespace OblaLio
                 // exp(-position/200) from the start of the drag.
                 projectionScale = this.widthDropDownStart - ((double)this.widthDropDown.Value);
                 this.widthDropDownStart = (double)this.widthDropDown.Value;
-                projectionScale = Math.Exp((double)(projectionScale / 200.0));
+                projectionScale = Math.Exp(projectionScale / 200.0);
             }
             Matrix projection = Matrix.CreateScale(projectionScale);
             // While dragging, the projection is assigned directly and no command runs. The command
@@ -261,7 +261,7 @@ namespace OblaLio
             GraphicsScene selectedScene = this.dockItem.SelectedScene;
             if (selectedScene.IsPerspectiveView)
             {
-                bool flag = false;
+                bool clamped = false;
                 double verticalFov;
                 if (!global::OblaLio.Numeric.Angle.Parse(this.heightTextInput.String, out verticalFov))
                 {
@@ -272,14 +272,14 @@ namespace OblaLio
                     if (verticalFov < Accuracy.AngleAccuracy)
                     {
                         verticalFov = Accuracy.AngleAccuracy;
-                        flag = true;
+                        clamped = true;
                     }
-                    else if (verticalFov > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                    else if (verticalFov > (Math.PI - Accuracy.AngleAccuracy))
                     {
-                        verticalFov = 3.1415926535897931 - Accuracy.AngleAccuracy;
-                        flag = true;
+                        verticalFov = Math.PI - Accuracy.AngleAccuracy;
+                        clamped = true;
                     }
-                    if (flag)
+                    if (clamped)
                     {
                         this.SetTextInputValue(this.heightTextInput, verticalFov);
                     }
@@ -335,9 +335,9 @@ namespace OblaLio
                 {
                     projectionScale = Accuracy.AngleAccuracy;
                 }
-                else if (projectionScale > (3.1415926535897931 - Accuracy.AngleAccuracy))
+                else if (projectionScale > (Math.PI - Accuracy.AngleAccuracy))
                 {
-                    projectionScale = 3.1415926535897931 - Accuracy.AngleAccuracy;
+                    projectionScale = Math.PI - Accuracy.AngleAccuracy;
                 }
                 projectionScale = selectedScene.GetScaleFromVerticalFieldOfView(projectionScale) / selectedScene.Projection.Scale;
             }
@@ -345,7 +345,7 @@ namespace OblaLio
             {
                 projectionScale = this.heightDropDownStart - ((double)this.heightDropDown.Value);
                 this.heightDropDownStart = (double)this.heightDropDown.Value;
-                projectionScale = Math.Exp((double)(projectionScale / 200.0));
+                projectionScale = Math.Exp(projectionScale / 200.0);
             }
             Matrix projection = Matrix.CreateScale(projectionScale);
             selectedScene.Projection = (Matrix)(projection * selectedScene.Projection);

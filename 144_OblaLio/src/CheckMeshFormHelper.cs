@@ -17,8 +17,8 @@ namespace OblaLio
 	{
 		public static bool CheckMeshes(IEnumerable<IMesh> meshes, ModelerCheckLevel checkLevel, bool showWarnings)
 		{
-			IList<MeshCheckResult> list;
-			return CheckMeshFormHelper.CheckMeshes(meshes, checkLevel, showWarnings, out list);
+			IList<MeshCheckResult> results;
+			return CheckMeshFormHelper.CheckMeshes(meshes, checkLevel, showWarnings, out results);
 		}
 
 		/// <summary>
@@ -29,20 +29,17 @@ namespace OblaLio
 		{
 			while (true)
 			{
-				var flag = CheckMeshFormHelper.CheckMesh(meshes, checkLevel, showWarnings, out results);
-				if (flag)
+				var noErrors = CheckMeshFormHelper.CheckMesh(meshes, checkLevel, showWarnings, out results);
+				if (noErrors)
 				{
 					Session.Current.StatusQueue.ReportStatus(Resources.CheckMeshNoErrorsMessage, StatusMessageType.Information);
-					var result = flag;
-					return result;
+					return noErrors;
 				}
-				var count = results.Count;
-				var flag2 = count > 0;
-				if (flag2)
+				if (results.Count > 0)
 				{
 					CheckMeshForm.Show(results, showWarnings);
 				}
-				return flag;
+				return noErrors;
 			}
 		}
 
@@ -50,38 +47,33 @@ namespace OblaLio
 		{
 			while (true)
 			{
-				List<MeshCheckResult> list = new List<MeshCheckResult>();
+				List<MeshCheckResult> checkResults = new List<MeshCheckResult>();
 				IDictionary<IMesh, IList<CheckMessage>> messages = new Dictionary<IMesh, IList<CheckMessage>>();
-				var flag = !OblaLio.Commands.MeshCheckCommand.Execute(meshes, checkLevel, showWarnings, messages);
-				if (flag)
+				if (!OblaLio.Commands.MeshCheckCommand.Execute(meshes, checkLevel, showWarnings, messages))
 				{
 					// When the command fails, an empty result list is returned rather than null so
 					// callers can still read Count.
 					results = EmptyList<MeshCheckResult>.Default;
-					var result = false;
-					return result;
+					return false;
 				}
-				var flag2 = true;
+				var noErrors = true;
 				using (IEnumerator<KeyValuePair<IMesh, IList<CheckMessage>>> enumerator = messages.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						KeyValuePair<IMesh, IList<CheckMessage>> current = enumerator.Current;
-						MeshCheckResult meshCheckResult = new MeshCheckResult(current.Key, current.Value);
-						var count = meshCheckResult.Details.Count;
-						var flag3 = count > 0;
-						if (flag3)
+						KeyValuePair<IMesh, IList<CheckMessage>> entry = enumerator.Current;
+						MeshCheckResult meshCheckResult = new MeshCheckResult(entry.Key, entry.Value);
+						if (meshCheckResult.Details.Count > 0)
 						{
-							flag2 = false;
+							noErrors = false;
 						}
-						list.Add(meshCheckResult);
+						checkResults.Add(meshCheckResult);
 					}
 				}
 				// Sorting relies on the comparison defined by MeshCheckResult.
-				list.Sort();
-				results = list;
-				var result2 = flag2;
-				return result2;
+				checkResults.Sort();
+				results = checkResults;
+				return noErrors;
 			}
 		}
 	}

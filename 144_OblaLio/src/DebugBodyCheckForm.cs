@@ -210,9 +210,9 @@ namespace OblaLio
                     // 12, then 40. Each opening '#' needs a closing one, and the text between them
                     // must parse as an int.
                     text = text.Substring(text.IndexOf("#") + 1);
-                    int num = text.IndexOf("#");
+                    int hashIndex = text.IndexOf("#");
 
-                    int id = int.Parse(text.Substring(0, num));
+                    int id = int.Parse(text.Substring(0, hashIndex));
 
                     ModelerImplementation modeler = Occurrence.GetMaster(body).Definition.RawFormTemplate.Body.Key.Modeler;
                     ICollection<IEvaluation> objs = FindObject(body, id, modeler);
@@ -230,7 +230,7 @@ namespace OblaLio
                         }
                     }
 
-                    text = text.Substring(num + 1);
+                    text = text.Substring(hashIndex + 1);
                 }
 
                 // Then look for the "xyz", which denotes a point
@@ -238,12 +238,12 @@ namespace OblaLio
                 if (text.Contains("xyz"))
                 {
                     int index1 = text.IndexOf("xyz");
-                    string text2 = text.Substring(index1);
-                    int index2 = text2.IndexOf("(");
-                    int index3 = text2.IndexOf(")");
+                    string pointText = text.Substring(index1);
+                    int index2 = pointText.IndexOf("(");
+                    int index3 = pointText.IndexOf(")");
                     // For "xyz(1.5,2,3)" this yields "1.5", "2" and "3". Double.Parse uses the
                     // invariant culture.
-                    string[] parse = text2.Substring(index2 + 1, (index3 - index2 - 1)).Split(',');
+                    string[] parse = pointText.Substring(index2 + 1, (index3 - index2 - 1)).Split(',');
                     Point3D position = new Point3D(Double.Parse(parse[0], CultureInfo.InvariantCulture), Double.Parse(parse[1], CultureInfo.InvariantCulture), Double.Parse(parse[2], CultureInfo.InvariantCulture));
                 }
             }

@@ -39,7 +39,7 @@ namespace OblaLio
             // Replay would otherwise write the same action into the journal again.
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)id, (object)from, (object)to));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(id, from, to));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
@@ -48,9 +48,9 @@ namespace OblaLio
             // happens.
             if (e.Parameters.Length != 3)
                 throw new ArgumentException("Expecting 3 arguments.");
-            int num1 = int.Parse(e.Parameters[0]);
-            int num2 = int.Parse(e.Parameters[1]);
-            int num3 = int.Parse(e.Parameters[2]);
+            int id = int.Parse(e.Parameters[0]);
+            int from = int.Parse(e.Parameters[1]);
+            int to = int.Parse(e.Parameters[2]);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace OblaLio
             // Replay would otherwise write the same action into the journal again.
             if (JournalManager.Instance.IsJournalRunning)
                 return;
-            DoJournalOut(JournalName, string.Empty, this.CreateParameterList((object)from, (object)value));
+            DoJournalOut(JournalName, string.Empty, this.CreateParameterList(from, value));
         }
 
         private void DoExecute(object sender, JournalActionEventArgs e)
@@ -54,7 +54,7 @@ namespace OblaLio
             // Record writes only two values; both forms are accepted.
             if (e.Parameters.Length == 3)
             {
-                int num = int.Parse(e.Parameters[0]);
+                int ignored = int.Parse(e.Parameters[0]);
                 index = int.Parse(e.Parameters[1]);
                 selected = bool.Parse(e.Parameters[2]);
             }

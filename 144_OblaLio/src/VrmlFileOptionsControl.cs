@@ -94,26 +94,23 @@ namespace OblaLio
         /// </summary>
         private void SetAspectRatioText()
         {
-            int num = aspectRatio;
-            bool flag = num < 0;
-            if (flag)
+            int magnitude = aspectRatio;
+            if (magnitude < 0)
             {
-                num = -num;
+                magnitude = -magnitude;
             }
-            bool flag2 = (decimal)num < aspectRatioNumericUpDown.Minimum;
-            if (flag2)
+            if (magnitude < aspectRatioNumericUpDown.Minimum)
             {
-                num = (int)aspectRatioNumericUpDown.Minimum;
+                magnitude = (int)aspectRatioNumericUpDown.Minimum;
             }
             else
             {
-                bool flag3 = (decimal)num > aspectRatioNumericUpDown.Maximum;
-                if (flag3)
+                if (magnitude > aspectRatioNumericUpDown.Maximum)
                 {
-                    num = (int)aspectRatioNumericUpDown.Maximum;
+                    magnitude = (int)aspectRatioNumericUpDown.Maximum;
                 }
             }
-            aspectRatioNumericUpDown.Value = num;
+            aspectRatioNumericUpDown.Value = magnitude;
         }
 
         /// <summary>
@@ -122,15 +119,15 @@ namespace OblaLio
         /// </summary>
         private void UpdateAspectRatio()
         {
-            int num = (int)aspectRatioNumericUpDown.Value;
+            int ratio = (int)aspectRatioNumericUpDown.Value;
             bool isChecked = aspectRatioCheckBox.Checked;
             if (isChecked)
             {
-                aspectRatio = num;
+                aspectRatio = ratio;
             }
             else
             {
-                aspectRatio = -num;
+                aspectRatio = -ratio;
             }
         }
 
@@ -191,11 +188,11 @@ namespace OblaLio
             {
                 try
                 {
-                    string text = angleTextBox.Text;
-                    double num;
-                    if (text.Length > 0 && Numeric.Angle.Parse(text, out num, false))
+                    string angleText = angleTextBox.Text;
+                    double angle;
+                    if (angleText.Length > 0 && Numeric.Angle.Parse(angleText, out angle, false))
                     {
-                        return num;
+                        return angle;
                     }
                     return 0.0;
                 }
@@ -221,8 +218,7 @@ namespace OblaLio
         {
             deviation = value;
             deviationTextBox.Text = Length.Format(value, Units.Default, false);
-            bool flag = setSlider;
-            if (flag)
+            if (setSlider)
             {
                 SetDeviationSlider(value);
             }
@@ -234,8 +230,7 @@ namespace OblaLio
         /// </summary>
         private void angleSlider_ValueChanged(object sender, EventArgs e)
         {
-            bool flag = (bool)ignoreAngleSlider;
-            if (flag)
+            if ((bool)ignoreAngleSlider)
             {
                 return;
             }
@@ -246,8 +241,7 @@ namespace OblaLio
 
         private void deviationSlider_ValueChanged(object sender, EventArgs e)
         {
-            bool flag = (bool)ignoreDeviationSlider;
-            if (flag)
+            if ((bool)ignoreDeviationSlider)
             {
                 return;
             }
@@ -264,23 +258,19 @@ namespace OblaLio
         public override bool SaveChanges()
         {
             UserSettings.Default.FileSettings.Vrml.OverrideQuality = !exportCurrentGraphicsCheckbox.Checked;
-            bool flag = coarseRadioButton.Checked;
-            if (flag)
+            if (coarseRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Coarse;
             }
-            bool flag2 = mediumRadioButton.Checked;
-            if (flag2)
+            if (mediumRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Medium;
             }
-            bool flag3 = fineRadioButton.Checked;
-            if (flag3)
+            if (fineRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Fine;
             }
-            bool flag4 = customRadioButton.Checked;
-            if (flag4)
+            if (customRadioButton.Checked)
             {
                 UserSettings.Default.FileSettings.Vrml.ResolutionType = VrmlResolutionType.Custom;
             }
@@ -300,8 +290,7 @@ namespace OblaLio
         {
             EnableAngleDeviationControls(true);
             Angle = VrmlFileSettings.Coarse.Angle;
-            bool flag = coarseRadioButton.Checked;
-            if (flag)
+            if (coarseRadioButton.Checked)
             {
                 SetDeviation(VrmlFileSettings.Coarse.Deviation, true);
             }
@@ -311,8 +300,7 @@ namespace OblaLio
         {
             EnableAngleDeviationControls(true);
             Angle = VrmlFileSettings.Medium.Angle;
-            bool flag = mediumRadioButton.Checked;
-            if (flag)
+            if (mediumRadioButton.Checked)
             {
                 SetDeviation(VrmlFileSettings.Medium.Deviation, true);
             }
@@ -322,8 +310,7 @@ namespace OblaLio
         {
             EnableAngleDeviationControls(true);
             Angle = VrmlFileSettings.Fine.Angle;
-            bool flag = fineRadioButton.Checked;
-            if (flag)
+            if (fineRadioButton.Checked)
             {
                 SetDeviation(VrmlFileSettings.Fine.Deviation, true);
             }
@@ -349,15 +336,14 @@ namespace OblaLio
             if (keyChar == '\r')
             {
                 TextBox textBox = sender as TextBox;
-                string text = textBox.Text;
-                double num;
-                if (text.Length > 0 && Length.Parse(text, Units.Default, out num))
+                string deviationText = textBox.Text;
+                double newDeviation;
+                if (deviationText.Length > 0 && Length.Parse(deviationText, Units.Default, out newDeviation))
                 {
-                    bool flag2 = deviation != num;
-                    if (flag2)
+                    if (deviation != newDeviation)
                     {
                         customRadioButton.Checked = true;
-                        SetDeviation(num, true);
+                        SetDeviation(newDeviation, true);
                     }
                 }
                 else
@@ -373,15 +359,14 @@ namespace OblaLio
         private void deviationTextBox_LostFocus(object sender, EventArgs e)
         {
             TextBox textBox = sender as TextBox;
-            string text = textBox.Text;
-            double num;
-            if (text.Length > 0 && Length.Parse(text, Units.Default, out num))
+            string deviationText = textBox.Text;
+            double newDeviation;
+            if (deviationText.Length > 0 && Length.Parse(deviationText, Units.Default, out newDeviation))
             {
-                bool flag = deviation != num;
-                if (flag)
+                if (deviation != newDeviation)
                 {
                     customRadioButton.Checked = true;
-                    SetDeviation(num, true);
+                    SetDeviation(newDeviation, true);
                 }
             }
             else
@@ -392,8 +377,7 @@ namespace OblaLio
 
         protected override void Dispose(bool disposing)
         {
-            bool flag = disposing && components != null;
-            if (flag)
+            if (disposing && components != null)
             {
                 components.Dispose();
             }

@@ -33,9 +33,9 @@ namespace OblaLio
 		{
 			// The flag is always true, so the Metro branches run and the Office2007 branches and
 			// the ribbon bar background argument are never used.
-			bool flag = true;
-			SetRibbonStyleAndColorScheme((flag ? new RibbonStyle?(RibbonStyle.Metro) : new RibbonStyle?(RibbonStyle.Office2007)), RibbonColorScheme.Black, (!flag ? new System.Drawing.Color?(MinimalColors.RibbonBarBackground) : null), null, false);
-			if (flag)
+			bool useMetro = true;
+			SetRibbonStyleAndColorScheme((useMetro ? new RibbonStyle?(RibbonStyle.Metro) : new RibbonStyle?(RibbonStyle.Office2007)), RibbonColorScheme.Black, (!useMetro ? new System.Drawing.Color?(MinimalColors.RibbonBarBackground) : null), null, false);
+			if (useMetro)
 			{
 				System.Drawing.Color metroCanvas = MinimalColors.MetroCanvas;
 				System.Drawing.Color metroBase = MinimalColors.MetroBase;
@@ -51,7 +51,7 @@ namespace OblaLio
 			}
 			System.Drawing.Color panelTop = MinimalColors.PanelTop;
 			System.Drawing.Color panelBottom = MinimalColors.PanelBottom;
-			if (flag)
+			if (useMetro)
 			{
 				// The tab table is looked up by the enum member's name, so the dictionary key is
 				// the text form of eRibbonTabColor.Default.
@@ -477,7 +477,7 @@ namespace OblaLio
 		/// </summary>
 		private void ShowAllRibbonTabs(bool show)
 		{
-			string[] array = new string[]
+			string[] commandNames = new string[]
 			{
 				"ApplicationMenu",
 				"ShowDebugMenu",
@@ -485,10 +485,9 @@ namespace OblaLio
 				"RibbonMinimizeExpand"
 			};
 			this.fileButtonItem.Visible = show;
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < commandNames.Length; i++)
 			{
-				string commandName = array2[i];
+				string commandName = commandNames[i];
 				UICommand uICommand = UICommandManager.Instance.GetUICommand(commandName);
 				if (uICommand != UICommandCollection.EmptyCommand)
 				{

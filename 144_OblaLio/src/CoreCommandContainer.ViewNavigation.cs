@@ -64,15 +64,15 @@ namespace OblaLio
         {
             // The new value is computed once and used both for the stored setting and for each
             // window, so they cannot disagree.
-            bool flag = !UserSettings.Default.ShowDesignEnvironment;
-            UserSettings.Default.ShowDesignEnvironment = flag;
+            bool show = !UserSettings.Default.ShowDesignEnvironment;
+            UserSettings.Default.ShowDesignEnvironment = show;
             // Only design windows are updated. Other interaction windows are skipped and simply
             // read the setting whenever they next use it.
             foreach (IInteractionWindow w in this.InteractionWindows)
             {
                 if (w is DesignWindow)
                 {
-                    ((IHostWindow)w).ShowEnvironment(flag, true);
+                    ((IHostWindow)w).ShowEnvironment(show, true);
                 }
             }
         }
@@ -177,8 +177,8 @@ namespace OblaLio
         /// </summary>
         private void dimSceneCommand_Execute(object sender, UICommandEventArgs e)
         {
-            bool flag = ((IHostWindow)ActiveWindow).SelectedView.DimView;
-            ((IHostWindow)ActiveWindow).SelectedView.DimView = !flag;
+            bool dimmed = ((IHostWindow)ActiveWindow).SelectedView.DimView;
+            ((IHostWindow)ActiveWindow).SelectedView.DimView = !dimmed;
             ((IHostWindow)ActiveWindow).SelectedView.UpdateScene(UpdateSceneType.Refresh, false, false);
         }
 
@@ -188,16 +188,16 @@ namespace OblaLio
         /// </summary>
         private void dimSceneCommand_Update(object sender, EventArgs e)
         {
-            UICommand obj = (UICommand)sender;
-            bool flag = false;
-            bool flag2 = false;
+            UICommand uiCommand = (UICommand)sender;
+            bool hasWindow = false;
+            bool dimmed = false;
             if (ActiveWindow != null)
             {
-                flag = true;
-                flag2 = ((IHostWindow)ActiveWindow).SelectedView.DimView;
+                hasWindow = true;
+                dimmed = ((IHostWindow)ActiveWindow).SelectedView.DimView;
             }
-            obj.Enabled = flag;
-            obj.Checked = flag2;
+            uiCommand.Enabled = hasWindow;
+            uiCommand.Checked = dimmed;
         }
 
         public void ExecuteShowAll(object sender, UICommandEventArgs e)
@@ -249,13 +249,13 @@ namespace OblaLio
         /// </summary>
         private void UpdateSetHome(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             bool enabled = false;
             if (ActiveWindow != null)
             {
                 enabled = !ActiveWindow.IsHomeProjection(HomeViewType.HomeView);
             }
-            obj.Enabled = enabled;
+            uiCommand.Enabled = enabled;
         }
 
         /// <summary>
@@ -269,13 +269,13 @@ namespace OblaLio
 
         private void UpdateResetHome(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             bool enabled = false;
             if (ActiveWindow != null)
             {
                 enabled = !ActiveWindow.IsHomeProjection(HomeViewType.DefaultView);
             }
-            obj.Enabled = enabled;
+            uiCommand.Enabled = enabled;
         }
 
         /// <summary>
@@ -289,14 +289,14 @@ namespace OblaLio
 
         private void UpdateSnapView(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             // Snap view is offered only while sketching on a plane.
-            bool flag = ActiveWindow != null && ((IHostWindow)ActiveWindow).SectionMode == SectionMode.SketchOnPlane;
-            // When the window is null, flag is false and the && short-circuits before the lock
-            // check casts ActiveWindow. If geometry is empty, flag is still evaluated and the lock
+            bool sketchingOnPlane = ActiveWindow != null && ((IHostWindow)ActiveWindow).SectionMode == SectionMode.SketchOnPlane;
+            // When the window is null, sketchingOnPlane is false and the && short-circuits before the lock
+            // check casts ActiveWindow. If geometry is empty, sketchingOnPlane is still evaluated and the lock
             // check is skipped.
-            obj.Enabled = (!UpdateInfo.IsGeometryEmpty && flag) && !((IHostWindow)ActiveWindow).IsViewProjectionLocked;
-            obj.Checked = ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.SnapView;
+            uiCommand.Enabled = (!UpdateInfo.IsGeometryEmpty && sketchingOnPlane) && !((IHostWindow)ActiveWindow).IsViewProjectionLocked;
+            uiCommand.Checked = ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.SnapView;
         }
 
         /// <summary>
@@ -321,9 +321,9 @@ namespace OblaLio
         /// </summary>
         private void UpdateRotate(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
-            obj.Enabled = (ActiveWindow != null && !((IHostWindow)ActiveWindow).IsViewProjectionLocked);
-            obj.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Rotate);
+            UICommand uiCommand = ((UICommand)sender);
+            uiCommand.Enabled = (ActiveWindow != null && !((IHostWindow)ActiveWindow).IsViewProjectionLocked);
+            uiCommand.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Rotate);
         }
 
         /// <summary>
@@ -347,9 +347,9 @@ namespace OblaLio
         /// </summary>
         private void UpdatePan(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
-            obj.Enabled = (ActiveWindow != null);
-            obj.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Pan);
+            UICommand uiCommand = ((UICommand)sender);
+            uiCommand.Enabled = (ActiveWindow != null);
+            uiCommand.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Pan);
         }
 
         /// <summary>
@@ -369,9 +369,9 @@ namespace OblaLio
 
         private void UpdateZoom(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
-            obj.Enabled = (ActiveWindow != null);
-            obj.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Zoom);
+            UICommand uiCommand = ((UICommand)sender);
+            uiCommand.Enabled = (ActiveWindow != null);
+            uiCommand.Checked = (ActiveWindow != null && ((IHostWindow)ActiveWindow).ViewManipulation == ViewManipulation.Zoom);
         }
 
         /// <summary>
@@ -518,37 +518,37 @@ namespace OblaLio
 
         private void UpdateViewTop(object sender, EventArgs e)
         {
-            UICommand obj = ((UICommand)sender);
+            UICommand uiCommand = ((UICommand)sender);
             IInteractionWindow w = ActiveWindow;
 
             if (w == null || ((IHostWindow)w).IsViewProjectionLocked)
             {
-                obj.Enabled = false;
-                obj.Checked = false;
+                uiCommand.Enabled = false;
+                uiCommand.Checked = false;
             }
             else
             {
-                obj.Enabled = true;
-                obj.Checked = IsSameProjection(((IHostWindow)w).SelectedView.Projection, NamedProjectionView.TopProjectionView.GetProjection(w));
+                uiCommand.Enabled = true;
+                uiCommand.Checked = IsSameProjection(((IHostWindow)w).SelectedView.Projection, NamedProjectionView.TopProjectionView.GetProjection(w));
 
                 switch (DocumentSettings.GetDocumentSettings(((IHostWindow)w).EvalContext).TopViewDirection)
                 {
                     case TopViewDirection.Z:
-                        if (obj.LargeImage != CachedImageViewTop48)
+                        if (uiCommand.LargeImage != CachedImageViewTop48)
                         {
-                            obj.LargeImage = CachedImageViewTop48;
+                            uiCommand.LargeImage = CachedImageViewTop48;
                         }
                         break;
                     case TopViewDirection.Y:
-                        if (obj.LargeImage != CachedImageViewTopY48)
+                        if (uiCommand.LargeImage != CachedImageViewTopY48)
                         {
-                            obj.LargeImage = CachedImageViewTopY48;
+                            uiCommand.LargeImage = CachedImageViewTopY48;
                         }
                         break;
                     case TopViewDirection.X:
-                        if (obj.LargeImage != CachedImageViewTopX48)
+                        if (uiCommand.LargeImage != CachedImageViewTopX48)
                         {
-                            obj.LargeImage = CachedImageViewTopX48;
+                            uiCommand.LargeImage = CachedImageViewTopX48;
                         }
                         break;
                 }
