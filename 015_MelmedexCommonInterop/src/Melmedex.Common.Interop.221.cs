@@ -1,3 +1,0 @@
-using System.Reflection;
-
-[assembly: AssemblyVersion("0.0.0.0")]
