@@ -468,7 +468,7 @@ namespace OblaLio
         Auto = Solid,
         /// <summary>A body made from a solid (144 CoreCommandContainer.20 polyhedra).</summary>
         Rigid = Solid,
-        /// <summary>The body that a cross section cuts (087 GraphicsScene.59).</summary>
+        /// <summary>The body that a cross section cuts (087 GraphicsScene.BodyShaders).</summary>
         Body = Solid,
         /// <summary>A body with nothing in it (082 ReconstituteSketchCommand, PullEdgeHelper).</summary>
         Empty = 4,
