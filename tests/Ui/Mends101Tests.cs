@@ -8,7 +8,7 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Mends of issue 100 (g6): loose facets with a trailing index are read (BodyDisplay.10); a face's odd
+    /// Mends of issue 100 (g6): loose facets with a trailing index are read (BodyDisplay.ReadFacets); a face's odd
     /// count of short edge indices reads back with the data after it in place (BodyDisplay.11).
     /// </summary>
     public class Mends101Tests
