@@ -9,7 +9,7 @@ namespace OblaLio.Tests.Ui
 {
     /// <summary>
     /// Mends of issue 100 (g6): loose facets with a trailing index are read (BodyDisplay.ReadFacets); a face's odd
-    /// count of short edge indices reads back with the data after it in place (BodyDisplay.11).
+    /// count of short edge indices reads back with the data after it in place (BodyDisplay.FacetsArchive).
     /// </summary>
     public class Mends101Tests
     {
