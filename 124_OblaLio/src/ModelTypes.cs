@@ -474,7 +474,7 @@ namespace OblaLio
         Empty = 4,
         /// <summary>A mesh body (082 PullHelper.3, 144 RevolvePuller).</summary>
         Mesh = 5,
-        /// <summary>A lightweight faceted body (087 GraphicsSceneContext.2).</summary>
+        /// <summary>A lightweight faceted body (087 GraphicsSceneContext.AmfAndSharedTopology).</summary>
         Facet = 6,
         Lightweight = Facet,
         /// <summary>A planar body (144 MassPropertiesTool).</summary>
