@@ -24,12 +24,12 @@ namespace OblaLio.UserInterface
 			{
 				// The anchor is moved along dir by param.ps before it is snapped to a cell.
 				Point3D point3D = anchor + dir * param.ps;
-				ParamUV param2 = item.Plane.ProjectPoint(point3D).Param;
-				int num = (int)Math.Floor(param2.U / param.r);
-				int num2 = (int)Math.Floor(param2.V / param.r);
+				ParamUV projected = item.Plane.ProjectPoint(point3D).Param;
+				int cellU = (int)Math.Floor(projected.U / param.r);
+				int cellV = (int)Math.Floor(projected.V / param.r);
 				SketchConstraintItemRef sketchConstraintItemRef;
 				SketchConstraintItemRef sketchConstraintItemRef3;
-				SketchConstraintItemKey key = new SketchConstraintItemKey(item.Plane, num, num2);
+				SketchConstraintItemKey key = new SketchConstraintItemKey(item.Plane, cellU, cellV);
 				SketchConstraintItemRef sketchConstraintItemRef2;
 				if (!TryGetMate(ref param, key, point3D, out sketchConstraintItemRef2))
 				{
@@ -95,7 +95,7 @@ namespace OblaLio.UserInterface
 					UpdateFitZoom();
 					updateFitZoom = false;
 				}
-				CheckUpdateVisibleSketchConstraints(renderList, out double num);
+				CheckUpdateVisibleSketchConstraints(renderList, out double iconScale);
 				if (visibleSketchConstraints != null)
 				{
 					ILine ray = cursorRay.Ray;
@@ -103,7 +103,7 @@ namespace OblaLio.UserInterface
 					// This is the half-size of the quad in world units. The 16 here is slightly
 					// less than the 18 used to draw, so the pick area is a little smaller than the
 					// drawn icon.
-					double num2 = pixelSize * num * 16.0 * (double)DpiScale;
+					double halfSize = pixelSize * iconScale * 16.0 * (double)DpiScale;
 					IPlane sectionPlane = ((IHasSectionSiteReadOnly)hostWindow).SectionPlane;
 					Direction dirX = sectionPlane.DirX;
 					Direction dirY = sectionPlane.DirY;
@@ -113,12 +113,12 @@ namespace OblaLio.UserInterface
 						do
 						{
 							Point3D anchor = sketchConstraintItemRef.Anchor;
-							Point3D point = anchor - dirX * num2;
-							Point3D p = point + dirY * num2;
-							Point3D p2 = point - dirY * num2;
-							Point3D point2 = anchor + dirX * num2;
-							Point3D p3 = point2 - dirY * num2;
-							Point3D p4 = point2 + dirY * num2;
+							Point3D point = anchor - dirX * halfSize;
+							Point3D p = point + dirY * halfSize;
+							Point3D p2 = point - dirY * halfSize;
+							Point3D point2 = anchor + dirX * halfSize;
+							Point3D p3 = point2 - dirY * halfSize;
+							Point3D p4 = point2 + dirY * halfSize;
 							// The quad is split into two triangles, p,p2,p3 and p3,p4,p. The
 							// second is only tried when the first misses, so each ref adds at most
 							// one hit.
@@ -159,12 +159,12 @@ namespace OblaLio.UserInterface
 						foreach (SketchConstraintItemRef sketchConstraintItemRef2 in array)
 						{
 							Point3D anchor2 = sketchConstraintItemRef2.Anchor;
-							Point3D point3 = anchor2 - dirX * num2;
-							Point3D p5 = point3 + dirY * num2;
-							Point3D p6 = point3 - dirY * num2;
-							Point3D point4 = anchor2 + dirX * num2;
-							Point3D p7 = point4 - dirY * num2;
-							Point3D p8 = point4 + dirY * num2;
+							Point3D point3 = anchor2 - dirX * halfSize;
+							Point3D p5 = point3 + dirY * halfSize;
+							Point3D p6 = point3 - dirY * halfSize;
+							Point3D point4 = anchor2 + dirX * halfSize;
+							Point3D p7 = point4 - dirY * halfSize;
+							Point3D p8 = point4 + dirY * halfSize;
 							Triangle3D triangle3D = new Triangle3D(p5, p6, p7);
 							if (triangle3D.Intersect2(ray, ref zero))
 							{
@@ -200,14 +200,14 @@ namespace OblaLio.UserInterface
 		internal void DrawSketchConstraintTip(ISketchConstraintTip sketchConstraintTip, SelectionStyle selectionStyle)
 		{
 			// Tips can arrive as occurrences, so the master is used to reach Item and RefId.
-			SketchConstraintTip sketchConstraintTip2 = (SketchConstraintTip)Occurrence.GetMaster(sketchConstraintTip);
+			SketchConstraintTip masterTip = (SketchConstraintTip)Occurrence.GetMaster(sketchConstraintTip);
 			// A positive RefId is a single icon, so the curves of its dimension selections are
 			// highlighted too. A grouped icon draws only the icon.
-			if (sketchConstraintTip2.RefId > 0)
+			if (masterTip.RefId > 0)
 			{
-				for (int i = 0; i < sketchConstraintTip2.Item.Constraint.DimensionSelections.Count; i++)
+				for (int i = 0; i < masterTip.Item.Constraint.DimensionSelections.Count; i++)
 				{
-					SketchSelection sketchSelection = sketchConstraintTip2.Item.Constraint.DimensionSelections[i];
+					SketchSelection sketchSelection = masterTip.Item.Constraint.DimensionSelections[i];
 					IEvaluation curveEval = sketchSelection.CurveEval;
 					if (curveEval != null)
 					{
@@ -215,14 +215,14 @@ namespace OblaLio.UserInterface
 					}
 				}
 			}
-			if (sketchConstraints != null && sketchConstraints.TryGetValue(sketchConstraintTip2.Item, out SketchConstraintItemRef value))
+			if (sketchConstraints != null && sketchConstraints.TryGetValue(masterTip.Item, out SketchConstraintItemRef value))
 			{
 				SketchConstraintItemRef sketchConstraintItemRef = value;
 				// Finds the ref in the item's Other ring whose Id matches the tip. If none
 				// matches, the walk ends back on the ring start.
 				do
 				{
-					if (sketchConstraintItemRef.Id == sketchConstraintTip2.RefId)
+					if (sketchConstraintItemRef.Id == masterTip.RefId)
 					{
 						break;
 					}
@@ -232,19 +232,19 @@ namespace OblaLio.UserInterface
 				value = sketchConstraintItemRef;
 				// Icons shrink with the square root of zoomFit/zoom once zoomed out, and never
 				// grow past full size. For example, a ratio of 0.25 gives a factor of 0.5.
-				double num = zoomFit / zoom;
-				if (num >= 1.0)
+				double iconScale = zoomFit / zoom;
+				if (iconScale >= 1.0)
 				{
-					num = 1.0;
+					iconScale = 1.0;
 				}
 				else
 				{
-					num = Math.Sqrt(num);
+					iconScale = Math.Sqrt(iconScale);
 				}
-				double num2 = pixelSize * num * 18.0 * (double)DpiScale;
+				double halfSize = pixelSize * iconScale * 18.0 * (double)DpiScale;
 				// On bright backgrounds the atlas cell index is moved by 40 to use the icon
 				// variants meant for light backgrounds.
-				int num3 = ((!(backgroundFillColorBrightness >= 0.45f)) ? ((int)0) : ((int)40));
+				int atlasOffset = ((!(backgroundFillColorBrightness >= 0.45f)) ? ((int)0) : ((int)40));
 				IPlane screenPlane = ScreenPlane;
 				Direction dirX = screenPlane.DirX;
 				Direction dirY = screenPlane.DirY;
@@ -261,43 +261,43 @@ namespace OblaLio.UserInterface
 				// 480 vertices is 80 icons of 6 vertices each. The loop flushes and re-locks when
 				// the buffer is full.
 				DxWrapper.Gx.Device.Dynamic.Lock(480, graphicsBufferPositionTextured);
-				int num4 = 0;
-				double num5;
-				double num6;
+				int vertexCount = 0;
+				double texV1;
+				double texV2;
 				double u;
 				double v;
-				if (sketchConstraintTip2.RefId < 0)
+				if (masterTip.RefId < 0)
 				{
-					int num8 = num3;
+					int atlasIndex = atlasOffset;
 					Point3D anchor = value.Anchor;
-					Point3D point = anchor - dirX * num2;
-					Point3D point2 = point + dirY * num2;
-					Point3D point3 = point - dirY * num2;
-					Point3D point4 = anchor + dirX * num2;
-					Point3D point5 = point4 - dirY * num2;
-					Point3D point6 = point4 + dirY * num2;
+					Point3D point = anchor - dirX * halfSize;
+					Point3D point2 = point + dirY * halfSize;
+					Point3D point3 = point - dirY * halfSize;
+					Point3D point4 = anchor + dirX * halfSize;
+					Point3D point5 = point4 - dirY * halfSize;
+					Point3D point6 = point4 + dirY * halfSize;
 					// The atlas is read as 8 columns, with each cell 92/736 = 0.125 wide and
 					// 92/920 = 0.1 tall. For example, index 10 maps to u 0.25 and v 0.1.
-					v = num8 % 8 * 92 / 736f;
+					v = atlasIndex % 8 * 92 / 736f;
 					u = v + 0.125;
 					// An open group swaps the V range, which draws the icon flipped vertically as
 					// its open state.
 					if (value.Open)
 					{
-						num6 = num8 / 8 * 92 / 920f;
-						num5 = num6 + 0.1f;
+						texV2 = atlasIndex / 8 * 92 / 920f;
+						texV1 = texV2 + 0.1f;
 					}
 					else
 					{
-						num5 = num8 / 8 * 92 / 920f;
-						num6 = num5 + 0.1f;
+						texV1 = atlasIndex / 8 * 92 / 920f;
+						texV2 = texV1 + 0.1f;
 					}
-					graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point2, v, num5);
-					graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point3, v, num6);
-					graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point5, u, num6);
-					graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point5, u, num6);
-					graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point6, u, num5);
-					graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point2, v, num5);
+					graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point2, v, texV1);
+					graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point3, v, texV2);
+					graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point5, u, texV2);
+					graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point5, u, texV2);
+					graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point6, u, texV1);
+					graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point2, v, texV1);
 				}
 				else
 				{
@@ -309,29 +309,29 @@ namespace OblaLio.UserInterface
 						if (!sketchConstraintItemRef.Hide)
 						{
 							Point3D anchor2 = sketchConstraintItemRef.Anchor;
-							Point3D point7 = anchor2 - dirX * num2;
-							Point3D point8 = point7 + dirY * num2;
-							Point3D point9 = point7 - dirY * num2;
-							Point3D point10 = anchor2 + dirX * num2;
-							Point3D point11 = point10 - dirY * num2;
-							Point3D point12 = point10 + dirY * num2;
-							int num9 = sketchConstraintItemRef.Item.Id + num3;
-							v = num9 % 8 * 92 / 736f;
-							num5 = num9 / 8 * 92 / 920f;
+							Point3D point7 = anchor2 - dirX * halfSize;
+							Point3D point8 = point7 + dirY * halfSize;
+							Point3D point9 = point7 - dirY * halfSize;
+							Point3D point10 = anchor2 + dirX * halfSize;
+							Point3D point11 = point10 - dirY * halfSize;
+							Point3D point12 = point10 + dirY * halfSize;
+							int atlasIndex = sketchConstraintItemRef.Item.Id + atlasOffset;
+							v = atlasIndex % 8 * 92 / 736f;
+							texV1 = atlasIndex / 8 * 92 / 920f;
 							u = v + 0.125;
-							num6 = num5 + 0.1f;
-							graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point8, v, num5);
-							graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point9, v, num6);
-							graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point11, u, num6);
-							graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point11, u, num6);
-							graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point12, u, num5);
-							graphicsBufferPositionTextured[num4++] = new DxWrapper.CustomVertex.PositionTextured(point8, v, num5);
-							if (num4 >= 480)
+							texV2 = texV1 + 0.1f;
+							graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point8, v, texV1);
+							graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point9, v, texV2);
+							graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point11, u, texV2);
+							graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point11, u, texV2);
+							graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point12, u, texV1);
+							graphicsBufferPositionTextured[vertexCount++] = new DxWrapper.CustomVertex.PositionTextured(point8, v, texV1);
+							if (vertexCount >= 480)
 							{
 								DxWrapper.Gx.Device.Dynamic.Unlock();
 								DxWrapper.Gx.Device.SetVertexBuffer(0, DxWrapper.Gx.Device.Dynamic, 0, DxWrapper.CustomVertex.PositionTextured.StrideSize);
-								DxWrapper.Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, num4);
-								num4 = 0;
+								DxWrapper.Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, vertexCount);
+								vertexCount = 0;
 								DxWrapper.Gx.Device.Dynamic.Lock(480, graphicsBufferPositionTextured);
 							}
 						}
@@ -341,10 +341,10 @@ namespace OblaLio.UserInterface
 					while (sketchConstraintItemRef2 != value);
 				}
 				DxWrapper.Gx.Device.Dynamic.Unlock();
-				if (num4 > 0)
+				if (vertexCount > 0)
 				{
 					DxWrapper.Gx.Device.SetVertexBuffer(0, DxWrapper.Gx.Device.Dynamic, 0, DxWrapper.CustomVertex.PositionTextured.StrideSize);
-					DxWrapper.Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, num4);
+					DxWrapper.Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, vertexCount);
 				}
 				DxWrapper.Gx.Device.EndProgram();
 				DxWrapper.Gx.Device.SetAlphaScale(alphaScale);
@@ -439,28 +439,28 @@ namespace OblaLio.UserInterface
 								UpdateFitZoom();
 								updateFitZoom = false;
 							}
-							double num = zoomFit / zoom;
-							if (num >= 1.0)
+							double iconScale = zoomFit / zoom;
+							if (iconScale >= 1.0)
 							{
-								num = 1.0;
+								iconScale = 1.0;
 							}
 							else
 							{
-								num = Math.Sqrt(num);
+								iconScale = Math.Sqrt(iconScale);
 							}
 							IPlane screenPlane = ScreenPlane;
 							Direction dirX = screenPlane.DirX;
 							Direction dirY = screenPlane.DirY;
-							double num2 = pixelSize * num * (double)DpiScale;
-							double num3 = num2 * 30.0;
+							double pixel = pixelSize * iconScale * (double)DpiScale;
+							double spacing = pixel * 30.0;
 							// Members are laid out in a grid of 4 per row. Each cell is 30 px
 							// wide, and the grid starts one cell right of and below the head.
-							Vector vector = dirX * num3 - dirY * num3;
-							int num4 = 0;
-							double num5 = num3;
-							int num6 = 0;
-							int num7 = 1;
-							int num8 = 1;
+							Vector vector = dirX * spacing - dirY * spacing;
+							int boxMinU = 0;
+							double boxMinV = spacing;
+							int column = 0;
+							int rows = 1;
+							int maxColumns = 1;
 							HashSet<SketchConstraintItem> hashSet = new HashSet<SketchConstraintItem>();
 							value = sketchConstraintItemOpen.Next;
 							SketchConstraintItemRef next;
@@ -472,21 +472,21 @@ namespace OblaLio.UserInterface
 								{
 									value.Hide = false;
 									value.Anchor = sketchConstraintItemOpen.Anchor + vector;
-									// num8 records the widest row seen so far, which is used as
+									// maxColumns records the widest row seen so far, which is used as
 									// the box width.
-									if (num8 < (num6 = num6 + 1))
+									if (maxColumns < (column = column + 1))
 									{
-										num8 = num6;
+										maxColumns = column;
 									}
-									if (num6 > 3)
+									if (column > 3)
 									{
-										num6 = 0;
-										num7++;
-										vector = dirX * num3 - dirY * num3 * (double)num7;
+										column = 0;
+										rows++;
+										vector = dirX * spacing - dirY * spacing * (double)rows;
 									}
 									else
 									{
-										vector += dirX * num3;
+										vector += dirX * spacing;
 									}
 									hashSet.Add(value.Item);
 								}
@@ -496,19 +496,19 @@ namespace OblaLio.UserInterface
 							while (next != null);
 							// A row wrap that happens right after the last member leaves an empty
 							// row, so the count is brought back by one.
-							if (num6 == 0)
+							if (column == 0)
 							{
-								num7--;
+								rows--;
 							}
-							double num9 = num3 * (double)num8;
-							double num10 = num3 * (double)num7;
+							double boxMaxU = spacing * (double)maxColumns;
+							double boxMaxV = spacing * (double)rows;
 							// The box is padded by the 18 px icon half-size so it fully encloses
 							// the member icons.
-							num3 = num2 * 18.0;
-							num9 += num3;
-							num5 -= num3;
-							num10 += num3;
-							sketchConstraintBox = new BoxUV(new Interval(num4, num9), new Interval(num5, num10));
+							spacing = pixel * 18.0;
+							boxMaxU += spacing;
+							boxMinV -= spacing;
+							boxMaxV += spacing;
+							sketchConstraintBox = new BoxUV(new Interval(boxMinU, boxMaxU), new Interval(boxMinV, boxMaxV));
 						}
 					}
 					UpdateScene(UpdateSceneType.RedrawEtc, false, false);
@@ -640,20 +640,20 @@ namespace OblaLio.UserInterface
 				// by the markup pixel size relative to the scene's pixel size.
 				fontSize = fontSize / 25.4 * 96.0 * pixelSize * markUp.PixelSize / this.pixelSize;
 				string connectText = HostWindow.ConnectText;
-				OblaLio.Annotations.Text text2 = OblaLio.Annotations.Text.MakeText();
+				OblaLio.Annotations.Text measuredText = OblaLio.Annotations.Text.MakeText();
 				// Text positions here are 1-based. RenderConnectPOIs uses selection start + 1 for
 				// the same reason.
-				text2.InsertText(1, connectText);
+				measuredText.InsertText(1, connectText);
 				FontProperties fontProperties = new FontProperties();
 				fontProperties.FontName = GraphicsSceneContext.MarkupFont;
 				fontProperties.FontSize = fontSize / (double)factor;
 				fontProperties.Color = GraphicsSceneContext.MarkupFontColor;
-				text2.SetFontProperties(fontProperties);
-				double height = text2.Paragraphs[0].Lines[0].Height;
+				measuredText.SetFontProperties(fontProperties);
+				double height = measuredText.Paragraphs[0].Lines[0].Height;
 				// The frame is padded by 2 pixels on each side.
-				double num = this.pixelSize * 2.0;
-				Point3D p = matrix * new Point3D(0.0 - num, height + num, 0.0);
-				Point3D p2 = matrix * new Point3D(0.0 + text2.Width + num, height - text2.Height - num, 0.0);
+				double margin = this.pixelSize * 2.0;
+				Point3D p = matrix * new Point3D(0.0 - margin, height + margin, 0.0);
+				Point3D p2 = matrix * new Point3D(0.0 + measuredText.Width + margin, height - measuredText.Height - margin, 0.0);
 				Project(ref p);
 				Project(ref p2);
 				double y2 = p2.Y;
@@ -681,14 +681,14 @@ namespace OblaLio.UserInterface
 				Project(ref p);
 				// Maps the screen point linearly into text-local coordinates. The Y axis is
 				// flipped because screen Y points down.
-				double x4 = (x - x2) / (x3 - x2) * text2.Width;
-				double y4 = (0.0 - (y - y2)) / (y2 - y3) * text2.Height;
-				ITextPosition position2 = text2.GetPosition(new Point3D(x4, y4, 0.0));
-				if (!position2.IsValid)
+				double x4 = (x - x2) / (x3 - x2) * measuredText.Width;
+				double y4 = (0.0 - (y - y2)) / (y2 - y3) * measuredText.Height;
+				ITextPosition textPosition = measuredText.GetPosition(new Point3D(x4, y4, 0.0));
+				if (!textPosition.IsValid)
 				{
 					return HitTestConnectTextCode.Undefined;
 				}
-				position = position2.Position;
+				position = textPosition.Position;
 				return HitTestConnectTextCode.Position;
 			}
 			return HitTestConnectTextCode.Frame;
@@ -708,11 +708,11 @@ namespace OblaLio.UserInterface
 			IText poiText = hostWindow.ConnectEditingPoi.PoiText;
 			ITextPosition position = poiText.GetPosition(connectTextSelectionStart + 1);
 			// The caret height is the first line's height plus 2 pixels of padding.
-			double num = poiText.Paragraphs[0].Lines[0].Height + PixelSize * 2.0;
+			double caretHeight = poiText.Paragraphs[0].Lines[0].Height + PixelSize * 2.0;
 			poiText.SetFontProperties(hostWindow.ConnectEditingPoi.FontProps);
-			double num2 = hostWindow.ConnectEditingPoi.TextLocation.Y + position.Coord.Y;
-			Point3D p = new Point3D(hostWindow.ConnectEditingPoi.TextLocation.X + position.Coord.X, num2, 0.0);
-			Point3D p2 = new Point3D(p.X, num2 + num, 0.0);
+			double caretY = hostWindow.ConnectEditingPoi.TextLocation.Y + position.Coord.Y;
+			Point3D p = new Point3D(hostWindow.ConnectEditingPoi.TextLocation.X + position.Coord.X, caretY, 0.0);
+			Point3D p2 = new Point3D(p.X, caretY + caretHeight, 0.0);
 			p = hostWindow.ConnectEditingPoi.TextTransform * p;
 			p2 = hostWindow.ConnectEditingPoi.TextTransform * p2;
 			Project(ref p);
