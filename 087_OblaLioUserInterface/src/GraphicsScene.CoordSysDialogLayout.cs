@@ -26,18 +26,18 @@ namespace OblaLio.UserInterface
 			// Skip when the cursor sits exactly on the projected location (no screen direction to
 			// orient along) or when the rotation axis is parallel to the camera's screen X
 			// direction, where the arc would be seen edge-on.
-			bool flag = direction.IsZero || Accuracy.LengthIsZero(Math.Abs(Vector.Dot(this.Projection.Inverse.DirX, dir)) - 1.0);
-			if (!flag)
+			bool skip = direction.IsZero || Accuracy.LengthIsZero(Math.Abs(Vector.Dot(this.Projection.Inverse.DirX, dir)) - 1.0);
+			if (!skip)
 			{
 				// CursorHintsTransparency is treated as a percentage mapped to an alpha of 0..255,
 				// e.g. 40 gives 40*255/100 = 102; the shadow alpha is a sixth of that, 17.
-				int num = UserSettings.Default.CursorHintsTransparency * 255 / 100;
-				int color2 = num / 6;
+				int arrowAlpha = UserSettings.Default.CursorHintsTransparency * 255 / 100;
+				int shadowAlpha = arrowAlpha / 6;
 				// Each arrow mesh has 27 indices, i.e. 9 triangles, so every draw call below uses
 				// 9 primitives.
-				int num2 = 9;
-				int num3;
-				int num4;
+				int primitiveCount = 9;
+				int firstStartIndex;
+				int secondStartIndex;
 				// The start indices pick one of three meshes packed into the shared index buffer:
 				// 0 selects the first written (larger) arrow, 27 the second (smaller), 54 the
 				// third (medium). With a preferred reverse direction, the side facing the screen
@@ -47,64 +47,64 @@ namespace OblaLio.UserInterface
 				{
 					if (Vector.Dot(this.ScreenDirZ, dir) < 0.0)
 					{
-						num3 = 27;
-						num4 = 0;
+						firstStartIndex = 27;
+						secondStartIndex = 0;
 					}
 					else
 					{
-						num3 = 0;
-						num4 = 27;
+						firstStartIndex = 0;
+						secondStartIndex = 27;
 					}
 				}
 				else
 				{
-					num3 = 54;
-					num4 = 54;
+					firstStartIndex = 54;
+					secondStartIndex = 54;
 				}
 				// The arrow geometry is built once and shared by all scenes through static
 				// buffers; it is rebuilt only when missing or after the device has disposed it.
-				bool flag2 = GraphicsScene.arcArrowVb == null || GraphicsScene.arcArrowVb.IsDisposed;
-				if (flag2)
+				bool buildArrows = GraphicsScene.arcArrowVb == null || GraphicsScene.arcArrowVb.IsDisposed;
+				if (buildArrows)
 				{
-					CustomVertex.PositionOnly[] array = new CustomVertex.PositionOnly[11];
-					array[0] = new CustomVertex.PositionOnly(-5.48, 6.16, 0.0);
-					array[1] = new CustomVertex.PositionOnly(4.4, 7.7, 0.0);
-					array[2] = new CustomVertex.PositionOnly(3.4, 12.54, 0.0);
-					array[3] = new CustomVertex.PositionOnly(1.93, 17.25, 0.0);
-					array[4] = new CustomVertex.PositionOnly(0.0, 21.8, 0.0);
-					array[5] = new CustomVertex.PositionOnly(4.5, 23.97, 0.0);
-					array[6] = new CustomVertex.PositionOnly(-8.08, 27.0, 0.0);
-					array[7] = new CustomVertex.PositionOnly(-13.5, 15.26, 0.0);
-					array[8] = new CustomVertex.PositionOnly(-9.0, 17.44, 0.0);
-					array[9] = new CustomVertex.PositionOnly(-7.46, 13.8, 0.0);
-					array[10] = new CustomVertex.PositionOnly(-6.28, 10.03, 0.0);
-					CustomVertex.PositionOnly[] array2 = new CustomVertex.PositionOnly[11];
-					array2[0] = new CustomVertex.PositionOnly(-5.48, 6.16, 0.0);
-					array2[1] = new CustomVertex.PositionOnly(4.4, 7.7, 0.0);
-					array2[2] = new CustomVertex.PositionOnly(3.88, 12.71, 0.0);
-					array2[3] = new CustomVertex.PositionOnly(2.79, 17.62, 0.0);
-					array2[4] = new CustomVertex.PositionOnly(1.14, 22.34, 0.0);
-					array2[5] = new CustomVertex.PositionOnly(6.68, 25.01, 0.0);
-					array2[6] = new CustomVertex.PositionOnly(-9.38, 29.08, 0.0);
-					array2[7] = new CustomVertex.PositionOnly(-15.9, 14.09, 0.0);
-					array2[8] = new CustomVertex.PositionOnly(-10.23, 16.84, 0.0);
-					array2[9] = new CustomVertex.PositionOnly(-8.17, 13.5, 0.0);
-					array2[10] = new CustomVertex.PositionOnly(-6.71, 6.92, 0.0);
-					CustomVertex.PositionOnly[] array3 = new CustomVertex.PositionOnly[11];
-					array3[0] = new CustomVertex.PositionOnly(-5.48, 6.16, 0.0);
-					array3[1] = new CustomVertex.PositionOnly(4.4, 7.7, 0.0);
-					array3[2] = new CustomVertex.PositionOnly(2.25, 13.53, 0.0);
-					array3[3] = new CustomVertex.PositionOnly(0.44, 17.38, 0.0);
-					array3[4] = new CustomVertex.PositionOnly(-1.81, 20.88, 0.0);
-					array3[5] = new CustomVertex.PositionOnly(2.27, 22.89, 0.0);
-					array3[6] = new CustomVertex.PositionOnly(-7.0, 24.58, 0.0);
-					array3[7] = new CustomVertex.PositionOnly(-11.73, 16.11, 0.0);
-					array3[8] = new CustomVertex.PositionOnly(-7.55, 18.13, 0.0);
-					array3[9] = new CustomVertex.PositionOnly(-6.31, 14.41, 0.0);
-					array3[10] = new CustomVertex.PositionOnly(-5.66, 10.56, 0.0);
+					CustomVertex.PositionOnly[] mediumArrow = new CustomVertex.PositionOnly[11];
+					mediumArrow[0] = new CustomVertex.PositionOnly(-5.48, 6.16, 0.0);
+					mediumArrow[1] = new CustomVertex.PositionOnly(4.4, 7.7, 0.0);
+					mediumArrow[2] = new CustomVertex.PositionOnly(3.4, 12.54, 0.0);
+					mediumArrow[3] = new CustomVertex.PositionOnly(1.93, 17.25, 0.0);
+					mediumArrow[4] = new CustomVertex.PositionOnly(0.0, 21.8, 0.0);
+					mediumArrow[5] = new CustomVertex.PositionOnly(4.5, 23.97, 0.0);
+					mediumArrow[6] = new CustomVertex.PositionOnly(-8.08, 27.0, 0.0);
+					mediumArrow[7] = new CustomVertex.PositionOnly(-13.5, 15.26, 0.0);
+					mediumArrow[8] = new CustomVertex.PositionOnly(-9.0, 17.44, 0.0);
+					mediumArrow[9] = new CustomVertex.PositionOnly(-7.46, 13.8, 0.0);
+					mediumArrow[10] = new CustomVertex.PositionOnly(-6.28, 10.03, 0.0);
+					CustomVertex.PositionOnly[] largeArrow = new CustomVertex.PositionOnly[11];
+					largeArrow[0] = new CustomVertex.PositionOnly(-5.48, 6.16, 0.0);
+					largeArrow[1] = new CustomVertex.PositionOnly(4.4, 7.7, 0.0);
+					largeArrow[2] = new CustomVertex.PositionOnly(3.88, 12.71, 0.0);
+					largeArrow[3] = new CustomVertex.PositionOnly(2.79, 17.62, 0.0);
+					largeArrow[4] = new CustomVertex.PositionOnly(1.14, 22.34, 0.0);
+					largeArrow[5] = new CustomVertex.PositionOnly(6.68, 25.01, 0.0);
+					largeArrow[6] = new CustomVertex.PositionOnly(-9.38, 29.08, 0.0);
+					largeArrow[7] = new CustomVertex.PositionOnly(-15.9, 14.09, 0.0);
+					largeArrow[8] = new CustomVertex.PositionOnly(-10.23, 16.84, 0.0);
+					largeArrow[9] = new CustomVertex.PositionOnly(-8.17, 13.5, 0.0);
+					largeArrow[10] = new CustomVertex.PositionOnly(-6.71, 6.92, 0.0);
+					CustomVertex.PositionOnly[] smallArrow = new CustomVertex.PositionOnly[11];
+					smallArrow[0] = new CustomVertex.PositionOnly(-5.48, 6.16, 0.0);
+					smallArrow[1] = new CustomVertex.PositionOnly(4.4, 7.7, 0.0);
+					smallArrow[2] = new CustomVertex.PositionOnly(2.25, 13.53, 0.0);
+					smallArrow[3] = new CustomVertex.PositionOnly(0.44, 17.38, 0.0);
+					smallArrow[4] = new CustomVertex.PositionOnly(-1.81, 20.88, 0.0);
+					smallArrow[5] = new CustomVertex.PositionOnly(2.27, 22.89, 0.0);
+					smallArrow[6] = new CustomVertex.PositionOnly(-7.0, 24.58, 0.0);
+					smallArrow[7] = new CustomVertex.PositionOnly(-11.73, 16.11, 0.0);
+					smallArrow[8] = new CustomVertex.PositionOnly(-7.55, 18.13, 0.0);
+					smallArrow[9] = new CustomVertex.PositionOnly(-6.31, 14.41, 0.0);
+					smallArrow[10] = new CustomVertex.PositionOnly(-5.66, 10.56, 0.0);
 					// Triangle list over the 11 outline points of one arrow; it is reused for all
 					// three meshes by offsetting every index by the vertex count.
-					short[] array4 = new short[]
+					short[] arrowIndices = new short[]
 					{
 						0,
 						1,
@@ -134,32 +134,32 @@ namespace OblaLio.UserInterface
 						5,
 						6
 					};
-					// The buffer holds three 11-vertex meshes back to back, in the order array2,
-					// array3, array; this order fixes which start index (0, 27, 54) selects which
+					// The buffer holds three 11-vertex meshes back to back, in the order largeArrow,
+					// smallArrow, mediumArrow; this order fixes which start index (0, 27, 54) selects which
 					// shape.
-					GraphicsScene.arcArrowVb = Gx.Device.CreateVertexBuffer(array.Length * CustomVertex.PositionOnly.StrideSize * 3, Usage.WriteOnly);
-					GraphicsBuffer<CustomVertex.PositionOnly> graphicsBuffer = GraphicsScene.arcArrowVb.Lock<CustomVertex.PositionOnly>(array.Length * 3, LockFlags.None);
-					graphicsBuffer.Write(array2);
-					graphicsBuffer.Write(array3);
-					graphicsBuffer.Write(array);
+					GraphicsScene.arcArrowVb = Gx.Device.CreateVertexBuffer(mediumArrow.Length * CustomVertex.PositionOnly.StrideSize * 3, Usage.WriteOnly);
+					GraphicsBuffer<CustomVertex.PositionOnly> graphicsBuffer = GraphicsScene.arcArrowVb.Lock<CustomVertex.PositionOnly>(mediumArrow.Length * 3, LockFlags.None);
+					graphicsBuffer.Write(largeArrow);
+					graphicsBuffer.Write(smallArrow);
+					graphicsBuffer.Write(mediumArrow);
 					GraphicsScene.arcArrowVb.Unlock();
-					short num5 = (short)array.Length;
-					GraphicsScene.arcArrowIb = Gx.Device.CreateIndexBuffer(array4.Length * 2 * 3, Usage.WriteOnly);
-					GraphicsBuffer<short> graphicsBuffer2 = GraphicsScene.arcArrowIb.Lock<short>(array4.Length * 3, LockFlags.None);
-					graphicsBuffer2.Write(array4);
+					short arrowVertexCount = (short)mediumArrow.Length;
+					GraphicsScene.arcArrowIb = Gx.Device.CreateIndexBuffer(arrowIndices.Length * 2 * 3, Usage.WriteOnly);
+					GraphicsBuffer<short> indexData = GraphicsScene.arcArrowIb.Lock<short>(arrowIndices.Length * 3, LockFlags.None);
+					indexData.Write(arrowIndices);
 					// Shift indices by 11 so the second copy addresses the second mesh's vertices;
 					// the second loop shifts by another 11 for the third mesh, giving offsets 0,
 					// 11 and 22.
-					for (int i = 0; i < array4.Length; i++)
+					for (int i = 0; i < arrowIndices.Length; i++)
 					{
-						array4[i] += num5;
+						arrowIndices[i] += arrowVertexCount;
 					}
-					graphicsBuffer2.Write(array4);
-					for (int i = 0; i < array4.Length; i++)
+					indexData.Write(arrowIndices);
+					for (int i = 0; i < arrowIndices.Length; i++)
 					{
-						array4[i] += num5;
+						arrowIndices[i] += arrowVertexCount;
 					}
-					graphicsBuffer2.Write(array4);
+					indexData.Write(arrowIndices);
 					GraphicsScene.arcArrowIb.Unlock();
 				}
 				Direction arbitraryPerpendicular = direction.ArbitraryPerpendicular;
@@ -168,20 +168,20 @@ namespace OblaLio.UserInterface
 				Transform4 transform = Transform4.OrthoRH((double)this.Width, (double)(-(double)this.Height), -10.0, 100.0);
 				// The mesh is drawn at twice the requested scale.
 				scale *= 2.0;
-				double num6 = 0.0;
+				double offsetAlong = 0.0;
 				// The cursor offset from the control centre, divided by the scale so the arrow
 				// lands under the cursor once the world matrix scales it back up.
 				point3D = new Point3D(((double)(Width / 2) - (double)point.X) / scale, ((double)(Height / 2) - (double)point.Y) / scale, 0.0);
 				// The current world and view-projection matrices are saved here and restored at
 				// the end so that later scene drawing is not affected by this overlay.
-				Matrix4 matrix = this.transWorld.Matrix4();
-				Matrix4 matrix2 = this.transViewProj.Matrix4();
+				Matrix4 savedWorld = this.transWorld.Matrix4();
+				Matrix4 savedViewProj = this.transViewProj.Matrix4();
 				transform = (Transform4.LookAtRH(this.cameraPosition, Point3D.Origin, this.cameraUp) * transform);
 				Gx.Device.SetViewProjTransform(transform.Matrix4());
 				this.SetDepthBuffer(DepthBuffer.LineEditCursorHints);
 				int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
 				int depthState = Gx.Device.SetDepthState(Device.DepthState3);
-				ColorValue diffuse = ColorValue.FromColor(num, color);
+				ColorValue diffuse = ColorValue.FromColor(arrowAlpha, color);
 				Material material = new Material
 				{
 					Diffuse = diffuse,
@@ -190,44 +190,44 @@ namespace OblaLio.UserInterface
 				Gx.Device.SetMaterial(material);
 				// The first pair draws the two arrows mirrored about the cursor direction: the
 				// same translation and scale, with the perpendicular negated for the second one.
-				Matrix matrix3 = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X, point3D.Y, 50.0) + direction * num6);
-				matrix3 = (matrix3 * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, arbitraryPerpendicular));
-				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(matrix3));
+				Matrix arrowWorld = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X, point3D.Y, 50.0) + direction * offsetAlong);
+				arrowWorld = (arrowWorld * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, arbitraryPerpendicular));
+				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(arrowWorld));
 				EffectHandle program = Gx.Device.SetProgram(Device.ShaderBodyFlat);
 				Gx.Device.BeginProgram();
-				int num7 = GraphicsScene.arcArrowVb.Size / CustomVertex.PositionOnly.StrideSize;
+				int vertexCount = GraphicsScene.arcArrowVb.Size / CustomVertex.PositionOnly.StrideSize;
 				Gx.Device.SetVertexBuffer(0, GraphicsScene.arcArrowVb, 0, CustomVertex.PositionOnly.StrideSize);
 				Gx.Device.SetIndexBuffer(GraphicsScene.arcArrowIb);
-				Gx.Device.DrawIndexedTriangleList(num7, num3, num2);
-				matrix3 = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X, point3D.Y, 50.0) - direction * num6);
-				matrix3 = (matrix3 * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, -arbitraryPerpendicular));
-				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(matrix3));
-				Gx.Device.DrawIndexedTriangleList(num7, num4, num2);
+				Gx.Device.DrawIndexedTriangleList(vertexCount, firstStartIndex, primitiveCount);
+				arrowWorld = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X, point3D.Y, 50.0) - direction * offsetAlong);
+				arrowWorld = (arrowWorld * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, -arbitraryPerpendicular));
+				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(arrowWorld));
+				Gx.Device.DrawIndexedTriangleList(vertexCount, secondStartIndex, primitiveCount);
 				// The second pair is a faint black shadow offset by 4 units in X and Y, placed one
 				// unit further back in Z (51 against 50).
-				diffuse = ColorValue.FromColor(color2, Color.Black);
+				diffuse = ColorValue.FromColor(shadowAlpha, Color.Black);
 				material = new Material
 				{
 					Diffuse = diffuse,
 					Ambient = diffuse
 				};
 				Gx.Device.SetMaterial(material);
-				matrix3 = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X - 4.0, point3D.Y - 4.0, 51.0) + direction * num6);
-				matrix3 = (matrix3 * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, arbitraryPerpendicular));
-				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(matrix3));
-				Gx.Device.DrawIndexedTriangleList(num7, num3, num2);
-				matrix3 = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X - 4.0, point3D.Y - 4.0, 51.0) - direction * num6);
-				matrix3 = (matrix3 * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, -arbitraryPerpendicular));
-				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(matrix3));
-				Gx.Device.DrawIndexedTriangleList(num7, num4, num2);
+				arrowWorld = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X - 4.0, point3D.Y - 4.0, 51.0) + direction * offsetAlong);
+				arrowWorld = (arrowWorld * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, arbitraryPerpendicular));
+				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(arrowWorld));
+				Gx.Device.DrawIndexedTriangleList(vertexCount, firstStartIndex, primitiveCount);
+				arrowWorld = Matrix.CreateTranslation(Point3D.Origin - new Point3D(point3D.X - 4.0, point3D.Y - 4.0, 51.0) - direction * offsetAlong);
+				arrowWorld = (arrowWorld * Matrix.CreateScaleAboutPoint(scale, point3D) * Matrix.CreateRotation(direction, -arbitraryPerpendicular));
+				Gx.Device.SetWorldTransform(ConvertMatrix.ToDirectX(arrowWorld));
+				Gx.Device.DrawIndexedTriangleList(vertexCount, secondStartIndex, primitiveCount);
 				// Device state is restored in the reverse of the order it was changed, ending with
 				// the normal depth buffer.
 				Gx.Device.EndProgram();
 				Gx.Device.SetBlendState(blendState);
 				Gx.Device.SetDepthState(depthState);
 				Gx.Device.SetProgram(program);
-				Gx.Device.SetWorldTransform(matrix);
-				Gx.Device.SetViewProjTransform(matrix2);
+				Gx.Device.SetWorldTransform(savedWorld);
+				Gx.Device.SetViewProjTransform(savedViewProj);
 				this.SetDepthBuffer(DepthBuffer.Normal);
 			}
 		}
@@ -247,8 +247,8 @@ namespace OblaLio.UserInterface
 			double scale = 0.6;
 			CursorHintFlags flags = CursorHintFlags.CameraRelativePreferred;
 			Point3D point3D = a * refImage.Anchor;
-			bool flag2 = ModifierKeyHelper.IsPressed(Keys.Shift);
-			bool flag3 = ModifierKeyHelper.IsPressed(Keys.Alt);
+			bool shiftPressed = ModifierKeyHelper.IsPressed(Keys.Shift);
+			bool altPressed = ModifierKeyHelper.IsPressed(Keys.Alt);
 			switch (type)
 			{
 			case RefImage2DTransformType.Anchor:
@@ -282,11 +282,11 @@ namespace OblaLio.UserInterface
 			// opposite corner, or from the anchor when Alt is also held, to the dragged corner,
 			// with Z dropped so the direction stays in the image plane.
 			case RefImage2DTransformType.ResizeBottomLeft:
-				bool flag4 = flag2;
+				bool flag4 = shiftPressed;
 				if (flag4)
 				{
 					Box box = refImage.Box;
-					Point3D point3D2 = flag3 ? refImage.Anchor : box.Min;
+					Point3D point3D2 = altPressed ? refImage.Anchor : box.Min;
 					Direction direction = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box.Max.X, box.Max.Y, 0.0)).Direction;
 					this.DrawPullDirection(point3D, a * direction, scale, flags);
 				}
@@ -297,11 +297,11 @@ namespace OblaLio.UserInterface
 				}
 				break;
 			case RefImage2DTransformType.ResizeBottomRight:
-				bool flag5 = flag2;
+				bool flag5 = shiftPressed;
 				if (flag5)
 				{
 					Box box2 = refImage.Box;
-					Point3D point3D2 = flag3 ? refImage.Anchor : box2.Max;
+					Point3D point3D2 = altPressed ? refImage.Anchor : box2.Max;
 					Direction direction2 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box2.Min.X, box2.Min.Y, 0.0)).Direction;
 					this.DrawPullDirection(point3D, a * direction2, scale, flags);
 				}
@@ -312,11 +312,11 @@ namespace OblaLio.UserInterface
 				}
 				break;
 			case RefImage2DTransformType.ResizeTopLeft:
-				bool flag6 = flag2;
+				bool flag6 = shiftPressed;
 				if (flag6)
 				{
 					Box box3 = refImage.Box;
-					Point3D point3D2 = flag3 ? refImage.Anchor : new Point3D(box3.Max.X, box3.Min.Y, 0.0);
+					Point3D point3D2 = altPressed ? refImage.Anchor : new Point3D(box3.Max.X, box3.Min.Y, 0.0);
 					Direction direction3 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box3.Min.X, box3.Max.Y, 0.0)).Direction;
 					this.DrawPullDirection(point3D, a * direction3, scale, flags);
 				}
@@ -327,11 +327,11 @@ namespace OblaLio.UserInterface
 				}
 				break;
 			case RefImage2DTransformType.ResizeTopRight:
-				bool flag7 = flag2;
+				bool flag7 = shiftPressed;
 				if (flag7)
 				{
 					Box box4 = refImage.Box;
-					Point3D point3D2 = flag3 ? refImage.Anchor : new Point3D(box4.Min.X, box4.Max.Y, 0.0);
+					Point3D point3D2 = altPressed ? refImage.Anchor : new Point3D(box4.Min.X, box4.Max.Y, 0.0);
 					Direction direction4 = new Vector(new Point3D(point3D2.X, point3D2.Y, 0.0), new Point3D(box4.Max.X, box4.Min.Y, 0.0)).Direction;
 					this.DrawPullDirection(point3D, a * direction4, scale, flags);
 				}
@@ -424,19 +424,19 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private Vector2[] GetCoordSysDlgRimPoly(float cx, int cy, double r, int s)
 		{
-			Vector2[] array = new Vector2[s + 1];
-			int num = 0;
-			double num2 = 0.0;
-			double num3 = 6.283185307179586 / (double)s;
-			while (num < s)
+			Vector2[] points = new Vector2[s + 1];
+			int index = 0;
+			double angle = 0.0;
+			double step = 6.283185307179586 / (double)s;
+			while (index < s)
 			{
-				float x = (float)(r * Math.Cos(num2));
-				float y = (float)(r * Math.Sin(num2));
-				array[num++] = new Vector2(cx + x, (float)cy + y);
-				num2 += num3;
+				float x = (float)(r * Math.Cos(angle));
+				float y = (float)(r * Math.Sin(angle));
+				points[index++] = new Vector2(cx + x, (float)cy + y);
+				angle += step;
 			}
-			array[num] = array[0];
-			return array;
+			points[index] = points[0];
+			return points;
 		}
 	}
 }
