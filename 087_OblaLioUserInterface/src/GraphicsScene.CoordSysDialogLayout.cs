@@ -239,8 +239,7 @@ namespace OblaLio.UserInterface
 			// where the image appears.
 			Matrix a = Matrix.CreateTransformToFrame(refImage.Frame);
 			ITransformOcc transformOcc = refImage as ITransformOcc;
-			bool flag = transformOcc != null;
-			if (flag)
+			if (transformOcc != null)
 			{
 				a = transformOcc.TransformFromMaster * a;
 			}
@@ -282,8 +281,7 @@ namespace OblaLio.UserInterface
 			// opposite corner, or from the anchor when Alt is also held, to the dragged corner,
 			// with Z dropped so the direction stays in the image plane.
 			case RefImage2DTransformType.ResizeBottomLeft:
-				bool flag4 = shiftPressed;
-				if (flag4)
+				if (shiftPressed)
 				{
 					Box box = refImage.Box;
 					Point3D point3D2 = altPressed ? refImage.Anchor : box.Min;
@@ -297,8 +295,7 @@ namespace OblaLio.UserInterface
 				}
 				break;
 			case RefImage2DTransformType.ResizeBottomRight:
-				bool flag5 = shiftPressed;
-				if (flag5)
+				if (shiftPressed)
 				{
 					Box box2 = refImage.Box;
 					Point3D point3D2 = altPressed ? refImage.Anchor : box2.Max;
@@ -312,8 +309,7 @@ namespace OblaLio.UserInterface
 				}
 				break;
 			case RefImage2DTransformType.ResizeTopLeft:
-				bool flag6 = shiftPressed;
-				if (flag6)
+				if (shiftPressed)
 				{
 					Box box3 = refImage.Box;
 					Point3D point3D2 = altPressed ? refImage.Anchor : new Point3D(box3.Max.X, box3.Min.Y, 0.0);
@@ -327,8 +323,7 @@ namespace OblaLio.UserInterface
 				}
 				break;
 			case RefImage2DTransformType.ResizeTopRight:
-				bool flag7 = shiftPressed;
-				if (flag7)
+				if (shiftPressed)
 				{
 					Box box4 = refImage.Box;
 					Point3D point3D2 = altPressed ? refImage.Anchor : new Point3D(box4.Min.X, box4.Max.Y, 0.0);
@@ -410,8 +405,7 @@ namespace OblaLio.UserInterface
 			this.coordSysDlgCylHotDiam = Round(2f * scale);
 			this.coordSysDlgLabelSize = Round(6f * scale);
 			this.coordSysDlgLabelHotSize = Round(8f * scale);
-			bool flag = update;
-			if (flag)
+			if (update)
 			{
 				this.UpdateScene(UpdateSceneType.RedrawEtc, false, false);
 			}
