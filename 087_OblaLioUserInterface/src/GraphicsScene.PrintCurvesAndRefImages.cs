@@ -36,17 +36,17 @@ namespace OblaLio.UserInterface
             Direction direction2 = (new Point3D(endPt2.X, endPt2.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
             if (!direction.IsZero && !direction2.IsZero)
             {
-                double num = Vector.Dot(direction, Direction.DirX);
-                double num2 = Vector.Dot(direction, Direction.DirY);
+                double x = Vector.Dot(direction, Direction.DirX);
+                double y = Vector.Dot(direction, Direction.DirY);
                 // This is the screen rotation of the ellipse's first axis, in degrees, which
                 // DrawArc takes as its rotation argument.
-                double num3 = Math.Atan2(num2, num) * 180.0 / Math.PI;
+                double rotation = Math.Atan2(y, x) * 180.0 / Math.PI;
                 // DrawArc expects the top-left corner of the bounding box, so the projected centre
                 // is offset by the projected radii.
-                num = point3D.X - r1;
-                num2 = point3D.Y - r2;
-                double num4;
-                double num6;
+                x = point3D.X - r1;
+                y = point3D.Y - r2;
+                double startAngle;
+                double endAngle;
                 // When the frame normal points against the plane normal, the arc runs the other
                 // way on screen. In that case the start and end points are measured without
                 // negating and their roles as start and sweep end are swapped, so the arc still
@@ -58,11 +58,11 @@ namespace OblaLio.UserInterface
                     this.Project(ref endPt3);
                     this.Project(ref point3D2);
                     Direction direction2_ = (new Point3D(endPt3.X, endPt3.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    double num5 = Vector.Dot(direction2_, direction);
-                    num6 = Math.Atan2(Vector.Dot(direction2_, direction2), num5) * 180.0 / Math.PI;
+                    double cosine = Vector.Dot(direction2_, direction);
+                    endAngle = Math.Atan2(Vector.Dot(direction2_, direction2), cosine) * 180.0 / Math.PI;
                     Direction direction3 = (new Point3D(point3D2.X, point3D2.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    num5 = Vector.Dot(direction3, direction);
-                    num4 = Math.Atan2(Vector.Dot(direction3, direction2), num5) * 180.0 / Math.PI;
+                    cosine = Vector.Dot(direction3, direction);
+                    startAngle = Math.Atan2(Vector.Dot(direction3, direction2), cosine) * 180.0 / Math.PI;
                 }
                 else
                 {
@@ -71,36 +71,36 @@ namespace OblaLio.UserInterface
                     this.Project(ref endPt3);
                     this.Project(ref point3D2);
                     Direction direction2_ = (new Point3D(endPt3.X, endPt3.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    double num5 = Vector.Dot(direction2_, direction);
-                    num4 = -Math.Atan2(Vector.Dot(direction2_, direction2), num5) * 180.0 / Math.PI;
+                    double cosine = Vector.Dot(direction2_, direction);
+                    startAngle = -Math.Atan2(Vector.Dot(direction2_, direction2), cosine) * 180.0 / Math.PI;
                     Direction direction3 = (new Point3D(point3D2.X, point3D2.Y, 0.0) - new Point3D(point3D.X, point3D.Y, 0.0)).Direction;
-                    num5 = Vector.Dot(direction3, direction);
-                    num6 = -Math.Atan2(Vector.Dot(direction3, direction2), num5) * 180.0 / Math.PI;
+                    cosine = Vector.Dot(direction3, direction);
+                    endAngle = -Math.Atan2(Vector.Dot(direction3, direction2), cosine) * 180.0 / Math.PI;
                 }
                 // Atan2 returns values in (-180, 180]. Both angles are moved into [0, 360) so the
                 // sweep below stays non-negative.
-                if (num4 < 0.0)
+                if (startAngle < 0.0)
                 {
-                    num4 += 360.0;
+                    startAngle += 360.0;
                 }
-                if (num6 < 0.0)
+                if (endAngle < 0.0)
                 {
-                    num6 += 360.0;
+                    endAngle += 360.0;
                 }
                 // Sweep example: a start of 350 and an end of 10 give -340, and adding 360 gives
                 // 20 degrees.
-                double num7 = num6 - num4;
-                if (num7 < 0.0)
+                double sweep = endAngle - startAngle;
+                if (sweep < 0.0)
                 {
-                    num7 += 360.0;
+                    sweep += 360.0;
                 }
                 // A near-zero sweep means the start and end coincide, so the whole ellipse is
                 // drawn instead of nothing.
-                if (num7 < 1E-08)
+                if (sweep < 1E-08)
                 {
-                    num7 = 360.0;
+                    sweep = 360.0;
                 }
-                this.PrinterGraphics.DrawArc(pen, num, num2, r1 * 2.0, r2 * 2.0, num4, num7, num3);
+                this.PrinterGraphics.DrawArc(pen, x, y, r1 * 2.0, r2 * 2.0, startAngle, sweep, rotation);
                 return true;
             }
             return false;
@@ -117,7 +117,7 @@ namespace OblaLio.UserInterface
             {
                 // The capacity allows four screen points per Bezier segment.
                 List<PointF> list = new List<PointF>(collection.Count * 4);
-                int num = 0;
+                int pointCount = 0;
                 foreach (ISpline item in collection)
                 {
                     item.GetNurbsData(out var _, out var points);
@@ -134,21 +134,21 @@ namespace OblaLio.UserInterface
                         // For example, P0 = (0,0), P1 = (3,3) and P2 = (6,0) give inner points
                         // (2,2) and (4,2).
                         double x = 2.0 * point3D.X;
-                        double num2 = 2.0 * point3D.Y;
+                        double y = 2.0 * point3D.Y;
                         double x2 = (x + endpt.X) / 3.0;
-                        double num3 = (num2 + endpt.Y) / 3.0;
+                        double y2 = (y + endpt.Y) / 3.0;
                         x = (x + endpt2.X) / 3.0;
-                        num2 = (num2 + endpt2.Y) / 3.0;
+                        y = (y + endpt2.Y) / 3.0;
                         list.Add(new PointF((float)endpt.X, (float)endpt.Y));
-                        list.Add(new PointF((float)x2, (float)num3));
-                        list.Add(new PointF((float)x, (float)num2));
+                        list.Add(new PointF((float)x2, (float)y2));
+                        list.Add(new PointF((float)x, (float)y));
                         list.Add(new PointF((float)endpt2.X, (float)endpt2.Y));
                     }
                     else
                     {
                         if (points.Count != 4)
                         {
-                            num = -1;
+                            pointCount = -1;
                             break;
                         }
                         _ = new PointF[points.Count];
@@ -159,16 +159,16 @@ namespace OblaLio.UserInterface
                             list.Add(new PointF((float)endpt3.X, (float)endpt3.Y));
                         }
                     }
-                    num += 4;
+                    pointCount += 4;
                 }
-                if (num > 0 && num % 4 == 0)
+                if (pointCount > 0 && pointCount % 4 == 0)
                 {
-                    int num4 = 0;
-                    while (num4 < num)
+                    int index = 0;
+                    while (index < pointCount)
                     {
                         // Each call uses four consecutive list entries. The post-increments
                         // run left to right, so the list must hold complete groups of four.
-                        this.PrinterGraphics.DrawBezier(pen, list[num4++], list[num4++], list[num4++], list[num4++]);
+                        this.PrinterGraphics.DrawBezier(pen, list[index++], list[index++], list[index++], list[index++]);
                     }
                     return true;
                 }
@@ -468,17 +468,17 @@ namespace OblaLio.UserInterface
                 Point3D point3 = new Point3D(0.0, (data.FaceBoxUV.IntervalV.High - data.FaceBoxUV.IntervalV.Low) / 2.0 * vToArcLength, 0.0);
                 // These signs decide which side of the image origin counts as the minimum in each
                 // parameter direction.
-                double num = ((Vector.Dot(Direction.DirX, new Vector(point2.X, point2.Y, point2.Z)) <= 0.0) ? 1 : (-1));
-                double num2 = ((Vector.Dot(Direction.DirY, new Vector(point3.X, point3.Y, point3.Z)) <= 0.0) ? (-1) : 1);
+                double signU = ((Vector.Dot(Direction.DirX, new Vector(point2.X, point2.Y, point2.Z)) <= 0.0) ? 1 : (-1));
+                double signV = ((Vector.Dot(Direction.DirY, new Vector(point3.X, point3.Y, point3.Z)) <= 0.0) ? (-1) : 1);
                 // The half size of the image in parameter units is the face's UV span divided by
                 // the image scale, then halved. For example, a span of 2 and a scale of 0.5 give a
                 // half size of 2.
-                double num3 = data.FaceBoxUV.IntervalU.Span / data.ImageScale.U / 2.0 * num;
-                double num4 = data.FaceBoxUV.IntervalV.Span / data.ImageScale.V / 2.0 * num2;
-                double uMin = data.ImageOrigin.U - num3;
-                double uMax = data.ImageOrigin.U + num3;
-                double vmin = data.ImageOrigin.V - num4;
-                double vmax = data.ImageOrigin.V + num4;
+                double halfU = data.FaceBoxUV.IntervalU.Span / data.ImageScale.U / 2.0 * signU;
+                double halfV = data.FaceBoxUV.IntervalV.Span / data.ImageScale.V / 2.0 * signV;
+                double uMin = data.ImageOrigin.U - halfU;
+                double uMax = data.ImageOrigin.U + halfU;
+                double vmin = data.ImageOrigin.V - halfV;
+                double vmax = data.ImageOrigin.V + halfV;
                 //Surface UVs for the corners of the imported image mapped onto the surface
                 ParamUV modelParamUV;
                 switch (refImage2DTransformHelper.Type)
@@ -526,14 +526,14 @@ namespace OblaLio.UserInterface
                 {
                     // The corner is rotated about the image origin by ImageAngle in radians, using
                     // the standard 2D rotation: (cos·dx - sin·dy, sin·dx + cos·dy).
-                    double num9 = Math.Cos(data.ImageAngle);
-                    double num10 = Math.Sin(data.ImageAngle);
-                    double num11 = u - data.ImageOrigin.U;
-                    double num12 = v - data.ImageOrigin.V;
-                    double num13 = num9 * num11 - num10 * num12;
-                    double num14 = num10 * num11 + num9 * num12;
-                    u = num13 + data.ImageOrigin.U;
-                    v = num14 + data.ImageOrigin.V;
+                    double cos = Math.Cos(data.ImageAngle);
+                    double sin = Math.Sin(data.ImageAngle);
+                    double du = u - data.ImageOrigin.U;
+                    double dv = v - data.ImageOrigin.V;
+                    double rotatedU = cos * du - sin * dv;
+                    double rotatedV = sin * du + cos * dv;
+                    u = rotatedU + data.ImageOrigin.U;
+                    v = rotatedV + data.ImageOrigin.V;
                 }
                 //math surface space to object space
                 u /= uToArcLength;
@@ -548,7 +548,7 @@ namespace OblaLio.UserInterface
             // Six vertices share one position, and their indices 0-1-2 and 2-3-0 describe two
             // triangles. The quad shader appears to use these indices to spread the vertices into
             // a square of the set quad size, textured with the circle.
-            PositionColoredIndexed[] array = new PositionColoredIndexed[6]
+            PositionColoredIndexed[] vertices = new PositionColoredIndexed[6]
             {
                 new PositionColoredIndexed(point.X, point.Y, point.Z, color, 0f),
                 new PositionColoredIndexed(point.X, point.Y, point.Z, color, 1f),
@@ -563,12 +563,12 @@ namespace OblaLio.UserInterface
             Texture oldTexture = Gx.Device.SetTexture(0, GraphicsSceneContext.Circle32);
             GraphicsBufferPositionColoredIndexed vb = Gx.Device.DynamicPositionColoredIndexed;
             // The dynamic buffer is locked for exactly the vertex count drawn below.
-            Gx.Device.Dynamic.Lock(array.Length, vb);
-            vb.Write(array);
+            Gx.Device.Dynamic.Lock(vertices.Length, vb);
+            vb.Write(vertices);
             Gx.Device.Dynamic.Unlock();
             Gx.Device.BeginProgram();
             Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, PositionColoredIndexed.StrideSize);
-            Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, array.Length);
+            Gx.Device.DrawPrimitives(DxWrapper.PrimitiveType.TriangleList, 0, vertices.Length);
             Gx.Device.EndProgram();
             Gx.Device.SetTexture(0, oldTexture);
             Gx.Device.SetProgram(oldDeviceProgram);
@@ -615,14 +615,14 @@ namespace OblaLio.UserInterface
             // The clipping shader variant is used whenever the scene clips, so images are cut the
             // same way as the model.
             EffectHandle oldDeviceProgram = Gx.Device.SetProgram(isClipping ? Device.ShaderRefImageClip : Device.ShaderRefImage);
-            PositionTextured[] array = new PositionTextured[points.Length];
+            PositionTextured[] vertices = new PositionTextured[points.Length];
             Texture oldTexture;
             int oldSamplerState;
             if (!texture.IsEmpty)
             {
                 for (int k = 0; k < points.Length; k++)
                 {
-                    array[k] = new PositionTextured((float)points[k].X, (float)points[k].Y, (float)points[k].Z, (float)points[k].U, (float)points[k].V);
+                    vertices[k] = new PositionTextured((float)points[k].X, (float)points[k].Y, (float)points[k].Z, (float)points[k].U, (float)points[k].V);
                 }
                 // At this point oldTexture holds the texture to install. The SetTexture call below
                 // swaps it for the previous device texture, which is restored afterwards.
@@ -638,7 +638,7 @@ namespace OblaLio.UserInterface
                 float scaleV = (float)(height / 0.003);
                 for (int j = 0; j < points.Length; j++)
                 {
-                    array[j] = new PositionTextured((float)points[j].X, (float)points[j].Y, (float)points[j].Z, (float)points[j].U * scaleU, (float)points[j].V * scaleV);
+                    vertices[j] = new PositionTextured((float)points[j].X, (float)points[j].Y, (float)points[j].Z, (float)points[j].U * scaleU, (float)points[j].V * scaleV);
                 }
                 oldTexture = GraphicsDevice.checkerBoardTexture;
                 oldSamplerState = Device.SamplerStateUwVwFlA1;
@@ -649,7 +649,7 @@ namespace OblaLio.UserInterface
             float oldAlphaScale = Gx.Device.SetAlphaScale(transparency);
             GraphicsBufferPositionTextured vb = Gx.Device.DynamicPositionTextured;
             Gx.Device.Dynamic.Lock(points.Length, vb);
-            vb.Write(array);
+            vb.Write(vertices);
             Gx.Device.Dynamic.Unlock();
             Gx.Device.BeginProgram();
             Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, PositionTextured.StrideSize);
