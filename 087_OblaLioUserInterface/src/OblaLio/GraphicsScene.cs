@@ -23,24 +23,24 @@ namespace OblaLio
 				LineAppearance appear
 			) {
 				while ( true ) {
-					bool flag = appear.DisplayStyle == OblaLio.DisplayStyle.Hidden;
-					int num = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
-					int num2 = Gx.Device.SetDepthState(Gx.DepthState(flag, false));
+					bool hidden = appear.DisplayStyle == OblaLio.DisplayStyle.Hidden;
+					int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+					int depthState = Gx.Device.SetDepthState(Gx.DepthState(hidden, false));
 					ICustomLine customLine = CustomLine;
 					using ( new CustomLine.Pen(customLine, appear.Width, appear.Pattern, appear.PatternScale, false) ) {
 						// An empty color falls back to the sketch rubber-band color.
 						Color color = (appear.Color.IsEmpty ? GetSketchDarkColor(RubberBandColor, AdjustSketchColor) : appear.Color);
-						foreach ( Point3D[] array in lineChains ) {
+						foreach ( Point3D[] chain in lineChains ) {
 							// Empty chains are skipped.
-							if ( array.Length != 0 ) {
-								customLine.Draw(ConvertPosition.ArrayToDirectX(array), color);
+							if ( chain.Length != 0 ) {
+								customLine.Draw(ConvertPosition.ArrayToDirectX(chain), color);
 							}
 						}
 					}
 					// Depth and blend states are restored from the values returned when they were
 					// set, so the caller's state survives.
-					Gx.Device.SetDepthState(num2);
-					Gx.Device.SetBlendState(num);
+					Gx.Device.SetDepthState(depthState);
+					Gx.Device.SetBlendState(blendState);
 					return;
 				}
 
@@ -55,7 +55,7 @@ namespace OblaLio
 					if (!ShowOffGridSnapCursor && !IsPointOnVisibleGrid(point)) {
 						return;
 					}
-					int num = Gx.Device.SetDepthState(Device.DepthState0);
+					int depthState = Gx.Device.SetDepthState(Device.DepthState0);
 					Gx.Device.BeginThickLine(false, false, false);
 					Point3D     point2  = point - endpoint*plane.DirX;
 					Point3D     point3  = point + endpoint*plane.DirX;
@@ -69,7 +69,7 @@ namespace OblaLio
 					Gx.Device.DrawThickLine( point2, point3, -2.0, Color.FromArgb(180, Color.Black ) );
 					Gx.Device.DrawThickLine( point4, point5, -2.0, Color.FromArgb(180, Color.Black ) );
 					Gx.Device.EndThickLine();
-					Gx.Device.SetDepthState(num);
+					Gx.Device.SetDepthState(depthState);
 					return;
 				}
 
@@ -79,11 +79,11 @@ namespace OblaLio
 				while (true) {
 					Direction dirX = plane.DirX;
 					Direction dirY = plane.DirY;
-					int num        = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
-					int num2       = Gx.Device.SetDepthState( Device.DepthState0 );
+					int blendState        = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState       = Gx.Device.SetDepthState( Device.DepthState0 );
 					// The window diagonal in pixels. Projected axes that extend this far from the
 					// point reach past every edge of the view.
-					double num3    = Math.Sqrt( (double)(Width*Width + Height*Height) );
+					double diagonal    = Math.Sqrt( (double)(Width*Width + Height*Height) );
 					Point3D point2 = point;
 					// Offsets of ten pixel sizes along each plane axis are projected, so the axis
 					// directions are measured in screen space.
@@ -94,10 +94,10 @@ namespace OblaLio
 					Project(ref point4);
 					dirX = (point3 - point2).Direction;
 					dirY = (point4 - point2).Direction;
-					point3              = point2 + num3*dirX;
-					Point3D point5 = point2 - num3*dirX;
-					Point3D point6 = point2 + num3*dirY;
-					Point3D point7 = point2 - num3*dirY;
+					point3              = point2 + diagonal*dirX;
+					Point3D point5 = point2 - diagonal*dirX;
+					Point3D point6 = point2 + diagonal*dirY;
+					Point3D point7 = point2 - diagonal*dirY;
 					// Alpha 30 of 255 keeps the axes faint against the grid.
 					int argb = Color.FromArgb(30, this.GridLineColor).ToArgb();
 					GraphicsBufferTransformedColored dynamicTransformedColored = Gx.Device.DynamicTransformedColored;
@@ -115,8 +115,8 @@ namespace OblaLio
 					Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, 4 );
 					Gx.Device.EndProgram();
 					Gx.Device.SetProgram( effectHandle );
-					Gx.Device.SetDepthState(num2);
-					Gx.Device.SetBlendState(num);
+					Gx.Device.SetDepthState(depthState);
+					Gx.Device.SetBlendState(blendState);
 					return;
 				}
 
@@ -135,16 +135,16 @@ namespace OblaLio
 						return;
 					}
 
-					int num = Gx.Device.SetDepthState( Device.DepthState0 );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Device.DepthState0 );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					ICustomLine customLine = CustomLine;
 					using ( new CustomLine.Pen( customLine, width, pattern, patternScale, false ) ) {
 						color = ( color.IsEmpty ? GetSketchDarkColor( RubberBandColor, AdjustSketchColor ) : color );
 						customLine.Draw( ConvertPosition.ArrayToDirectX( points ), color );
 					}
 
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 
@@ -157,16 +157,16 @@ namespace OblaLio
 				bool useZBuffer = false
 			) {
 				while ( true ) {
-					int num = Gx.Device.SetDepthState( Gx.DepthState( useZBuffer, false ) );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Gx.DepthState( useZBuffer, false ) );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					ICustomLine customLine = CustomLine;
 					using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) ) {
 						color = ( color.IsEmpty ? GetSketchDarkColor( RubberBandColor, AdjustSketchColor ) : color );
 						customLine.Draw( ConvertPosition.ArrayToDirectX( points ), color );
 					}
 
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 
@@ -180,8 +180,8 @@ namespace OblaLio
 			{
 				while ( true )
 				{
-					int num = Gx.Device.SetDepthState( Gx.DepthState( useZBuffer, false ) );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Gx.DepthState( useZBuffer, false ) );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					ICustomLine customLine = CustomLine;
 					using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) )
 					{
@@ -194,8 +194,8 @@ namespace OblaLio
 							customLine.Draw( xyz, i, 2, color );
 					}
 
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 			}
@@ -215,15 +215,15 @@ namespace OblaLio
 						ICustomLine customLine = CustomLine;
 						using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) )
 						{
-							foreach ( Point3D[] array in lineChains )
+							foreach ( Point3D[] chain in lineChains )
 							{
-								customLine.Draw( ConvertPosition.ArrayToDirectX( array ), color );
+								customLine.Draw( ConvertPosition.ArrayToDirectX( chain ), color );
 							}
 						}
 					}
 					else
 					{
-						int num = 0;
+						int vertexCount = 0;
 						GraphicsBufferPositionColored dynamicPositionColored = Gx.Device.DynamicPositionColored;
 						EffectHandle effectHandle = Gx.Device.SetProgram( Device.ShaderPositionColored );
 						Gx.Device.SetAlphaScale( 1f );
@@ -232,22 +232,22 @@ namespace OblaLio
 						// while i < Length - 1.
 						Gx.Device.Dynamic.Lock( Gx.Device.DynamicSize, dynamicPositionColored );
 						Gx.Device.BeginProgram();
-						foreach ( Point3D[] array in lineChains )
+						foreach ( Point3D[] chain in lineChains )
 						{
-							for ( int i = 0; i < array.Length - 1; )
+							for ( int i = 0; i < chain.Length - 1; )
 							{
-								dynamicPositionColored[num++] = new CustomVertex.PositionColored( array[i].X, array[i].Y, array[i].Z, color );
+								dynamicPositionColored[vertexCount++] = new CustomVertex.PositionColored( chain[i].X, chain[i].Y, chain[i].Z, color );
 								i++;
-								dynamicPositionColored[num++] = new CustomVertex.PositionColored( array[i].X, array[i].Y, array[i].Z, color );
+								dynamicPositionColored[vertexCount++] = new CustomVertex.PositionColored( chain[i].X, chain[i].Y, chain[i].Z, color );
 								// Both vertices of a segment are written before this check, so a
 								// segment never straddles a flush. Once the buffer fills, it is
 								// drawn and locked again, and the count restarts at zero.
-								if ( num >= Gx.Device.DynamicSize )
+								if ( vertexCount >= Gx.Device.DynamicSize )
 								{
 									Gx.Device.Dynamic.Unlock();
 									Gx.Device.SetVertexBuffer( 0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize );
-									Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, num );
-									num = 0;
+									Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, vertexCount );
+									vertexCount = 0;
 									Gx.Device.Dynamic.Lock( Gx.Device.DynamicSize, dynamicPositionColored );
 								}
 							}
@@ -255,10 +255,10 @@ namespace OblaLio
 						// The buffer is always unlocked after the loop. It is only drawn when
 						// vertices remain, so empty input issues no draw call.
 						Gx.Device.Dynamic.Unlock();
-						if ( num > 0 )
+						if ( vertexCount > 0 )
 						{
 							Gx.Device.SetVertexBuffer( 0, Gx.Device.Dynamic, 0, CustomVertex.PositionColored.StrideSize );
-							Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, num );
+							Gx.Device.DrawPrimitives( PrimitiveType.LineList, 0, vertexCount );
 						}
 						Gx.Device.EndProgram();
 						Gx.Device.SetProgram( effectHandle );
@@ -279,25 +279,25 @@ namespace OblaLio
 				Color color
 			) {
 				while ( true ) {
-					int num = Gx.Device.SetDepthState( Device.DepthState0 );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Device.DepthState0 );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					ICustomLine customLine = CustomLine;
 					// While a thick-line batch is already open and the line is solid (-1), chains
 					// join that batch instead of going through the custom line pen.
 					if ( Gx.Device.IsThickLinePending && pattern == -1 ) {
-						foreach ( Point3D[] array in lineChains ) {
-							Gx.Device.DrawThickPolyLine( ConvertPosition.ArrayToDirectX( array ), color );
+						foreach ( Point3D[] chain in lineChains ) {
+							Gx.Device.DrawThickPolyLine( ConvertPosition.ArrayToDirectX( chain ), color );
 						}
 					} else {
 						using ( new CustomLine.Pen(customLine, width, pattern, patternScale, false) ) {
-							foreach ( Point3D[] array in lineChains ) {
-								customLine.Draw( ConvertPosition.ArrayToDirectX( array ), color );
+							foreach ( Point3D[] chain in lineChains ) {
+								customLine.Draw( ConvertPosition.ArrayToDirectX( chain ), color );
 							}
 						}
 					}
 
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 
@@ -309,16 +309,16 @@ namespace OblaLio
 				Color color
 			) {
 				while ( true ) {
-					int num = Gx.Device.SetDepthState( Device.DepthState0 );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Device.DepthState0 );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					Gx.Device.BeginThickLine( true, false, false );
 					foreach ( Point3D point in points ) {
 						Gx.Device.DrawThickPoint( point, diameter, color );
 					}
 
 					Gx.Device.EndThickLine();
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 
@@ -333,13 +333,13 @@ namespace OblaLio
 						return;
 					}
 
-					bool flag = appear.DisplayStyle == OblaLio.DisplayStyle.Hidden;
+					bool hidden = appear.DisplayStyle == OblaLio.DisplayStyle.Hidden;
 					// Hidden display style turns on depth testing.
-					int num = Gx.Device.SetDepthState( Gx.DepthState( flag, false ) );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Gx.DepthState( hidden, false ) );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					DrawScreenLine( points, appear.Width, appear.Pattern, appear.PatternScale, appear.Color );
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 
@@ -357,15 +357,15 @@ namespace OblaLio
 						return;
 					}
 
-					Vector2[] array = new Vector2[points.Length];
-					for ( int i = 0; i < array.Length; i++ ) {
-						array[i] = new Vector2( points[i].X, points[i].Y );
+					Vector2[] screenPoints = new Vector2[points.Length];
+					for ( int i = 0; i < screenPoints.Length; i++ ) {
+						screenPoints[i] = new Vector2( points[i].X, points[i].Y );
 					}
 
 					ICustomLine customLine = CustomLine;
 					// The final true marks the points as screen coordinates; Z is dropped.
 					using ( new CustomLine.Pen( customLine, width, pattern, patternScale, true ) ) {
-						customLine.Draw( array, color );
+						customLine.Draw( screenPoints, color );
 					}
 
 					return;
@@ -385,18 +385,18 @@ namespace OblaLio
 				bool roundCap
 			) where TPoint3DArrayCollection : ICollection<Point3D[]> {
 				while ( true ) {
-					float num = ( secondaryWidth != null ? secondaryWidth.Value : width );
-					bool flag = true;
+					float secondWidth = ( secondaryWidth != null ? secondaryWidth.Value : width );
+					bool usePrimaryWidth = true;
 					if ( printGraphics == null ) {
 						// A thick-line batch is only begun and ended here if none is pending.
 						// Otherwise the caller's batch is reused and its round-cap setting is
 						// restored afterwards.
-						bool flag2 = !Gx.Device.IsThickLinePending;
-						bool flag3 = false;
-						if ( flag2 ) {
+						bool ownsBatch = !Gx.Device.IsThickLinePending;
+						bool oldRoundCap = false;
+						if ( ownsBatch ) {
 							Gx.Device.BeginThickLine( roundCap, false, false );
 						} else {
-							flag3 = Gx.Device.SetThickLineRoundCap( roundCap );
+							oldRoundCap = Gx.Device.SetThickLineRoundCap( roundCap );
 						}
 
 						// Each outer collection toggles between the primary and secondary width.
@@ -404,21 +404,21 @@ namespace OblaLio
 						// secondaryWidth, or width when no secondary is given.
 						foreach ( TPoint3DArrayCollection tpoint3DArrayCollection in lineChains ) {
 							foreach ( Point3D[] points in tpoint3DArrayCollection ) {
-								Gx.Device.DrawThickPolyLine( points, flag ? ((double)width) : ((double)num), color );
+								Gx.Device.DrawThickPolyLine( points, usePrimaryWidth ? ((double)width) : ((double)secondWidth), color );
 							}
-							flag = !flag;
+							usePrimaryWidth = !usePrimaryWidth;
 						}
 
-						if ( flag2 ) {
+						if ( ownsBatch ) {
 							Gx.Device.EndThickLine();
 						} else {
-							Gx.Device.SetThickLineRoundCap( flag3 );
+							Gx.Device.SetThickLineRoundCap( oldRoundCap );
 						}
 					} else {
 						// On a print surface, widths are scaled by widthScale before GetPenWidth
 						// converts them. Both pens use round caps.
 						float penWidth = GetPenWidth( width*widthScale );
-						float penWidth2 = GetPenWidth( num*widthScale );
+						float penWidth2 = GetPenWidth( secondWidth*widthScale );
 						using ( Pen pen = new Pen(color, penWidth) )
 						{
 							pen.EndCap = pen.StartCap = LineCap.Round;
@@ -427,29 +427,29 @@ namespace OblaLio
 								pen2.EndCap = pen2.StartCap = LineCap.Round;
 							
 								foreach ( TPoint3DArrayCollection tpoint3DArrayCollection2 in lineChains ) {
-									foreach ( Point3D[] array in tpoint3DArrayCollection2 ) {
-										if ( array.Length != 0 ) {
+									foreach ( Point3D[] chain in tpoint3DArrayCollection2 ) {
+										if ( chain.Length != 0 ) {
 											// When the curve path succeeds it has already drawn
 											// the chain, so the projected polyline is skipped.
 											// Only chains of more than two points are tried as
 											// curves.
-											if ( IncubatorOptions.PrintCurves && isCurve && array.Length > 2 && this.PrintPolyAsCurve( array, isPeriodic, flag ? pen : pen2 ) ) {
+											if ( IncubatorOptions.PrintCurves && isCurve && chain.Length > 2 && this.PrintPolyAsCurve( chain, isPeriodic, usePrimaryWidth ? pen : pen2 ) ) {
 												continue;
 											}
 
-											PointF[] array2 = new PointF[array.Length];
-											for ( int j = 0; j < array.Length; j++ ) {
-												Point3D point = array[j];
+											PointF[] surfacePoints = new PointF[chain.Length];
+											for ( int j = 0; j < chain.Length; j++ ) {
+												Point3D point = chain[j];
 												// Points are projected to surface coordinates before
 												// being handed to System.Drawing.
 												Project( ref point );
-												array2[j] = new PointF( (float)point.X, (float)point.Y );
+												surfacePoints[j] = new PointF( (float)point.X, (float)point.Y );
 											}
 
-											printGraphics.DrawLines( flag ? pen : pen2, array2 );
+											printGraphics.DrawLines( usePrimaryWidth ? pen : pen2, surfacePoints );
 										}
 									}
-									flag = !flag;
+									usePrimaryWidth = !usePrimaryWidth;
 								}
 							}
 						}
@@ -484,7 +484,7 @@ namespace OblaLio
 				// saturation 0.75, then a thin line in a darker shade of the same hue.
 				colorHls.Light = 0.6f;
 				colorHls.Saturation = 0.75f;
-				int num = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+				int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
 				if (renderingType == RenderingType.Wireframe) {
 					Color color = Color.FromArgb(120, (Color) colorHls);
 					DrawLine(points, 8.0f, color, false);
@@ -511,7 +511,7 @@ namespace OblaLio
 					DrawLine(points, 1.0f, (Color) colorHls, false);
 				}
 
-				Gx.Device.SetBlendState(num);
+				Gx.Device.SetBlendState(blendState);
 				return;
 			}
 
@@ -529,8 +529,8 @@ namespace OblaLio
 					}
 
 					int argb = color.ToArgb();
-					int num = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
-					int num2 = Gx.Device.SetDepthState( Gx.DepthState( zBufferEnable, false ) );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Gx.DepthState( zBufferEnable, false ) );
 					GraphicsBufferPositionColored dynamicPositionColored = Gx.Device.DynamicPositionColored;
 					Gx.Device.DynamicSmall.Lock( 4, dynamicPositionColored );
 					// A triangle strip takes corners in the order (0,0), (0,1), (1,0), (1,1).
@@ -547,8 +547,8 @@ namespace OblaLio
 					Gx.Device.DrawPrimitives( PrimitiveType.TriangleStrip, 0, 4 );
 					Gx.Device.EndProgram();
 					Gx.Device.SetProgram( effectHandle );
-					Gx.Device.SetBlendState(num);
-					Gx.Device.SetDepthState(num2);
+					Gx.Device.SetBlendState(blendState);
+					Gx.Device.SetDepthState(depthState);
 					return;
 				}
 
@@ -561,8 +561,8 @@ namespace OblaLio
 						// The first corner is reused as the fifth vertex so that the line strip
 						// closes the outline.
 						CustomVertex.PositionColored positionColored = ConvertPosition.ToPositionColored( plane.Evaluate( rect[0.0, 0.0] ).Point, argb );
-						int num = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
-						int num2 = Gx.Device.SetDepthState( Device.DepthState0 );
+						int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+						int depthState = Gx.Device.SetDepthState( Device.DepthState0 );
 						GraphicsBufferPositionColored dynamicPositionColored = Gx.Device.DynamicPositionColored;
 						Gx.Device.DynamicSmall.Lock( 5, dynamicPositionColored );
 						dynamicPositionColored[0] = positionColored;
@@ -578,8 +578,8 @@ namespace OblaLio
 						Gx.Device.DrawPrimitives( PrimitiveType.LineStrip, 0, 5 );
 						Gx.Device.EndProgram();
 						Gx.Device.SetProgram( effectHandle );
-						Gx.Device.SetBlendState(num);
-						Gx.Device.SetDepthState(num2);
+						Gx.Device.SetBlendState(blendState);
+						Gx.Device.SetDepthState(depthState);
 					}
 
 					return;
@@ -594,27 +594,27 @@ namespace OblaLio
 					}
 
 					ICustomLine customLine = CustomLine;
-					int num = Gx.Device.SetDepthState( Device.DepthState0 );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
-					Vector3[] array = new Vector3[points.Length];
+					int depthState = Gx.Device.SetDepthState( Device.DepthState0 );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					Vector3[] dxPoints = new Vector3[points.Length];
 					for ( int i = 0; i < points.Length; i++ ) {
-						array[i] = ConvertPosition.ToDirectX( points[i] );
+						dxPoints[i] = ConvertPosition.ToDirectX( points[i] );
 					}
 
 					if ( isConstruction ) {
 						// Construction lines use a fixed dash pattern at scale 3; other lines are
 						// solid (-1).
 						using ( new CustomLine.Pen( customLine, width, 1600085855, 3f, false ) ) {
-							customLine.Draw( array, color );
+							customLine.Draw( dxPoints, color );
 						}
 					} else {
 						using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) ) {
-							customLine.Draw( array, color );
+							customLine.Draw( dxPoints, color );
 						}
 					}
 
-					Gx.Device.SetDepthState( num );
-					Gx.Device.SetBlendState( num2 );
+					Gx.Device.SetDepthState( depthState );
+					Gx.Device.SetBlendState( blendState );
 					return;
 				}
 
@@ -626,29 +626,29 @@ namespace OblaLio
 					}
 
 					ICustomLine customLine = CustomLine;
-					int num = Gx.Device.SetDepthState( Gx.DepthState( zBufferEnable, false ) );
-					int num2 = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
+					int depthState = Gx.Device.SetDepthState( Gx.DepthState( zBufferEnable, false ) );
+					int blendState = Gx.Device.SetBlendState( Device.BlendStateDoBlendDoWrite );
 					// The depth comparison is forced to Always, so the line draws over geometry
 					// whatever zBufferEnable says. The previous setting is restored at the end.
 					DepthBuffer depthBuffer = SetDepthBuffer( DepthBuffer.Always );
-					Vector3[] array = new Vector3[points.Length];
+					Vector3[] dxPoints = new Vector3[points.Length];
 					for ( int i = 0; i < points.Length; i++ ) {
-						array[i] = ConvertPosition.ToDirectX( points[i] );
+						dxPoints[i] = ConvertPosition.ToDirectX( points[i] );
 					}
 
 					if ( isConstruction ) {
 						using ( new CustomLine.Pen( customLine, width, 1600085855, 3f, false ) ) {
-							customLine.Draw( array, color );
+							customLine.Draw( dxPoints, color );
 						}
 					} else {
 						using ( new CustomLine.Pen( customLine, width, -1, 1f, false ) ) {
-							customLine.Draw( array, color );
+							customLine.Draw( dxPoints, color );
 						}
 					}
 
 					SetDepthBuffer( depthBuffer );
-					Gx.Device.SetBlendState( num2 );
-					Gx.Device.SetDepthState( num );
+					Gx.Device.SetBlendState( blendState );
+					Gx.Device.SetDepthState( depthState );
 					return;
 				}
 
