@@ -702,14 +702,14 @@ namespace OblaLio.UserInterface
                         {
                             // A strong negative depth bias keeps the final edges in front of the
                             // face; the previous render state is restored after them.
-                            int num = DxWrapper.Gx.Device.SetRenderState (DxWrapper.Device.RenderStateBiasN4096Slope0Cullnone);
+                            int renderState = DxWrapper.Gx.Device.SetRenderState (DxWrapper.Device.RenderStateBiasN4096Slope0Cullnone);
 
                             DxWrapper.Gx.Device.BeginThickLine(false, false, false);
                             DrawFaceEdges(edgesRange, facetVertices, edgesIndices, -4, Color.FromArgb(100, colorOut));
                             DrawFaceEdges(edgesRange, facetVertices, edgesIndices, -2, isSecondaryFace ? Color.FromArgb(255, 0, 148, 255) : Color.FromArgb(255, colorBack));
 
                             DxWrapper.Gx.Device.EndThickLine();
-                            DxWrapper.Gx.Device.SetRenderState(num);
+                            DxWrapper.Gx.Device.SetRenderState(renderState);
                         }
 
                         if (isFaceBeingTweaked)

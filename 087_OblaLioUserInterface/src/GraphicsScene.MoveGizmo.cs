@@ -566,7 +566,7 @@ namespace OblaLio.UserInterface
                 Color baloonColor = Color.FromArgb(60, Color.Blue);
                 Vector3[] directX = ConvertPosition.ArrayToDirectX(boundingBox.EdgePolyline);
                 int depthStencil = Gx.Device.SetDepthState(Device.DepthState0);
-                int num = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
+                int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
                 using (CustomLine.Pen pen = new CustomLine.Pen(customLine, 1f, -1, 1f, false))
                     customLine.Draw(directX, baloonColor);
                 if (midPoints.Count > 0)
@@ -623,7 +623,7 @@ namespace OblaLio.UserInterface
                 using (CustomLine.Pen pen = new CustomLine.Pen(customLine, 1f, -1, 1f, false))
                     customLine.Draw(directX, macroColor);
                 Gx.Device.SetDepthState(depthStencil);
-                Gx.Device.SetBlendState(num);
+                Gx.Device.SetBlendState(blendState);
             }
         }
 
