@@ -335,8 +335,8 @@ namespace OblaLio.UserInterface
 
                     if (debugClosestPoint)
                     {
-                        int num = nearTestTexture[0].Width, num2 = nearTestTexture[0].Height;
-                        var surface = Gx.Device.CreateOffscreenPlainSurface(num, num2, GraphicsScene.hitTestFormat);
+                        int debugWidth = nearTestTexture[0].Width, debugHeight = nearTestTexture[0].Height;
+                        var surface = Gx.Device.CreateOffscreenPlainSurface(debugWidth, debugHeight, GraphicsScene.hitTestFormat);
                         if (surface != null)
                         {
                             Gx.Device.GetRenderTargetData(nearTestSurface[0], surface);
@@ -345,11 +345,11 @@ namespace OblaLio.UserInterface
                             {
                                 if (area.Pitch != 0)
                                 {
-                                    float[] array = new float[num * num2 * 4];
-                                    area.Read(array, num * num2 * 4 * 4);
-                                    for (int m = 0; m < num * num2; m++)
+                                    float[] texels = new float[debugWidth * debugHeight * 4];
+                                    area.Read(texels, debugWidth * debugHeight * 4 * 4);
+                                    for (int m = 0; m < debugWidth * debugHeight; m++)
                                     {
-                                        if (array[m] != 16777216f)
+                                        if (texels[m] != 16777216f)
                                         {
                                             break;
                                         }
@@ -400,13 +400,13 @@ namespace OblaLio.UserInterface
                                 float minDistance = float.MaxValue;
                                 if (area.Pitch != 0)
                                 {
-                                    var array = new float[width * height * 4];
-                                    area.Read(array, width * height * 4 * 4);
+                                    var texels = new float[width * height * 4];
+                                    area.Read(texels, width * height * 4 * 4);
                                     for (int l = 0; l < width * height * 4; l += 4)
                                     {
-                                        if (minDistance > array[l])
+                                        if (minDistance > texels[l])
                                         {
-                                            minDistance = array[l];
+                                            minDistance = texels[l];
                                         }
                                     }
                                 }
@@ -416,38 +416,38 @@ namespace OblaLio.UserInterface
                         }
                     }
                     // Use surface[N] and texture[N - 1] to find the min of the close point, where N = nearTestSurface.Length - 1
-                    int num3 = nearTestSurface.Length - 1;
+                    int passCount = nearTestSurface.Length - 1;
                     var vertices = Gx.Device.DynamicPositionTextured4;
-                    Gx.Device.Dynamic.Lock(num3 * 4, vertices);
-                    for (int i = 0, j = 0; i < num3; i++)
+                    Gx.Device.Dynamic.Lock(passCount * 4, vertices);
+                    for (int i = 0, j = 0; i < passCount; i++)
                     {
                         // A half-texel offset in UV: on a 64-pixel-wide surface it is 0.5 / 64 =
                         // 0.0078125. The four UV pairs per vertex straddle the texel centre so the
                         // shader can take the minimum of a 2x2 block.
-                        float num4 = 0.5f / (float)nearTestSurface[i].Width;
-                        float num5 = 0.5f / (float)nearTestSurface[i].Height;
-                        Vector2 uv = new Vector2(-num4, -num5);
-                        Vector2 vector = new Vector2(num4, -num5);
-                        Vector2 uv2 = new Vector2(-num4, num5);
-                        Vector2 vector2 = new Vector2(num4, num5);
+                        float halfTexelU = 0.5f / (float)nearTestSurface[i].Width;
+                        float halfTexelV = 0.5f / (float)nearTestSurface[i].Height;
+                        Vector2 uv = new Vector2(-halfTexelU, -halfTexelV);
+                        Vector2 vector = new Vector2(halfTexelU, -halfTexelV);
+                        Vector2 uv2 = new Vector2(-halfTexelU, halfTexelV);
+                        Vector2 vector2 = new Vector2(halfTexelU, halfTexelV);
                         // Each pass gets its own four full-screen quad vertices (clip space
                         // -1..1), stored at offset k * 4, which is the start vertex the draw loop
                         // passes for pass k.
                         vertices[j++] = new CustomVertex.PositionTextured4(-1f, -1f, 0f, uv.X, uv.Y, vector.X, vector.Y, uv2.X, uv2.Y, vector2.X, vector2.Y);
-                        uv = new Vector2(1f - num4, -num5);
-                        vector = new Vector2(1f + num4, -num5);
-                        uv2 = new Vector2(1f - num4, num5);
-                        vector2 = new Vector2(1f + num4, num5);
+                        uv = new Vector2(1f - halfTexelU, -halfTexelV);
+                        vector = new Vector2(1f + halfTexelU, -halfTexelV);
+                        uv2 = new Vector2(1f - halfTexelU, halfTexelV);
+                        vector2 = new Vector2(1f + halfTexelU, halfTexelV);
                         vertices[j++] = new CustomVertex.PositionTextured4(1f, -1f, 0f, uv.X, uv.Y, vector.X, vector.Y, uv2.X, uv2.Y, vector2.X, vector2.Y);
-                        uv = new Vector2(-num4, 1f - num5);
-                        vector = new Vector2(num4, 1f - num5);
-                        uv2 = new Vector2(-num4, 1f + num5);
-                        vector2 = new Vector2(num4, 1f + num5);
+                        uv = new Vector2(-halfTexelU, 1f - halfTexelV);
+                        vector = new Vector2(halfTexelU, 1f - halfTexelV);
+                        uv2 = new Vector2(-halfTexelU, 1f + halfTexelV);
+                        vector2 = new Vector2(halfTexelU, 1f + halfTexelV);
                         vertices[j++] = new CustomVertex.PositionTextured4(-1f, 1f, 0f, uv.X, uv.Y, vector.X, vector.Y, uv2.X, uv2.Y, vector2.X, vector2.Y);
-                        uv = new Vector2(1f - num4, 1f - num5);
-                        vector = new Vector2(1f + num4, 1f - num5);
-                        uv2 = new Vector2(1f - num4, 1f + num5);
-                        vector2 = new Vector2(1f + num4, 1f + num5);
+                        uv = new Vector2(1f - halfTexelU, 1f - halfTexelV);
+                        vector = new Vector2(1f + halfTexelU, 1f - halfTexelV);
+                        uv2 = new Vector2(1f - halfTexelU, 1f + halfTexelV);
+                        vector2 = new Vector2(1f + halfTexelU, 1f + halfTexelV);
                         vertices[j++] = new CustomVertex.PositionTextured4(1f, 1f, 0f, uv.X, uv.Y, vector.X, vector.Y, uv2.X, uv2.Y, vector2.X, vector2.Y);
                     }
                     Gx.Device.Dynamic.Unlock();
@@ -456,10 +456,10 @@ namespace OblaLio.UserInterface
                     Gx.Device.BeginProgram();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionTextured4.StrideSize);
                     int k;
-                    for (k = 0; k < num3; k++)
+                    for (k = 0; k < passCount; k++)
                     {
                         // When any level's surface or texture is disposed the loop stops early; k
-                        // then stays below num3 and the readback is skipped, so no hit is reported
+                        // then stays below passCount and the readback is skipped, so no hit is reported
                         // from the GPU.
                         if (nearTestSurface[k + 1].IsDisposed || nearTestTexture[k].IsDisposed)
                         {
@@ -480,11 +480,11 @@ namespace OblaLio.UserInterface
                                 {
                                     if (area.Pitch != 0)
                                     {
-                                        var array = new float[width * height * 4];
-                                        area.Read(array, width * height * 4 * 4);
+                                        var texels = new float[width * height * 4];
+                                        area.Read(texels, width * height * 4 * 4);
                                         for (int l = 0; l < width * height * 4; l++)
                                         {
-                                            if (array[l] < 1f)
+                                            if (texels[l] < 1f)
                                             {
                                                 break;
                                             }
@@ -505,7 +505,7 @@ namespace OblaLio.UserInterface
                     Gx.Device.SetRenderTarget(0, this.deviceSurface);
                     Gx.Device.Viewport = this.viewPort;
                     // The read is made only when every reduction pass ran.
-                    if (k == num3)
+                    if (k == passCount)
                     {
                         using (Surface surface3 = Gx.Device.CreateOffscreenPlainSurface(1, 1, GraphicsScene.hitTestFormat))
                         {
@@ -514,17 +514,17 @@ namespace OblaLio.UserInterface
                             {
                                 if (vertexBuffer.Pitch != 0)
                                 {
-                                    var array2 = new float[4];
-                                    vertexBuffer.Read(array2, 16);
+                                    var readback = new float[4];
+                                    vertexBuffer.Read(readback, 16);
                                     // Only a first channel in [0, 16777216) counts as a hit; the
                                     // clear value 16777216 or a negative value leaves point as set
                                     // and the method falls back to the scene or grid centre.
-                                    if (array2[0] < 16777216f && array2[0] >= 0f)
+                                    if (readback[0] < 16777216f && readback[0] >= 0f)
                                     {
                                         // The 1x1 result holds a distance in the first channel and
                                         // the point's X, Y, Z in the next three; 16 bytes are read
                                         // as four 32-bit floats.
-                                        point = new Point3D(array2[1], array2[2], array2[3]);
+                                        point = new Point3D(readback[1], readback[2], readback[3]);
                                         if (point.IsValid)
                                         {
                                             if (adjust)
@@ -539,13 +539,13 @@ namespace OblaLio.UserInterface
                                                         {
                                                             Point3D screenPoint2 = point;
                                                             this.Project(ref screenPoint2);
-                                                            double num6 = screenPoint2.X - cursorRay.CursorPoint.X;
-                                                            double num7 = screenPoint2.Y - cursorRay.CursorPoint.Y;
+                                                            double dx = screenPoint2.X - cursorRay.CursorPoint.X;
+                                                            double dy = screenPoint2.Y - cursorRay.CursorPoint.Y;
                                                             // When the hit projects more than 80 pixels from the
                                                             // cursor (squared distance over 6400), the scene or
                                                             // grid centre is used instead, but only if that
                                                             // centre lies inside the view and the clip view.
-                                                            if (num6 * num6 + num7 * num7 > 80.0 * 80.0)
+                                                            if (dx * dx + dy * dy > 80.0 * 80.0)
                                                                 point = p;
                                                         }
                                                     }
