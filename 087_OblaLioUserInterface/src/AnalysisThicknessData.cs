@@ -76,8 +76,8 @@ namespace OblaLio.UserInterface
 						if (connectedMesh != null)
 						{
 							int count = connectedMesh.GetVerticesPositions().Count;
-							double[] array = new double[count];
-							Point3D[] array2 = new Point3D[connectedMesh.GetVerticesPositions().Count];
+							double[] thicknesses = new double[count];
+							Point3D[] positions = new Point3D[connectedMesh.GetVerticesPositions().Count];
 							Direction printDir = printDirection ?? Direction.Zero;
 							// Thickness is computed in the mesh's own space, so the print
 							// direction is mapped back through the inverse transform; a missing
@@ -87,7 +87,7 @@ namespace OblaLio.UserInterface
 								printDir = matrix.Inverse * printDir;
 							}
 							connectedMesh.SetThicknessClass();
-							connectedMesh.CalculateThickness(-1.0, ref array, printDir, progressTrackerTask);
+							connectedMesh.CalculateThickness(-1.0, ref thicknesses, printDir, progressTrackerTask);
 							flag = true;
 							// An interrupted calculation leaves the previous display untouched
 							// rather than showing partial thickness.
@@ -97,7 +97,7 @@ namespace OblaLio.UserInterface
 							}
 							if (flag)
 							{
-								this.Update(source, connectedMesh, array);
+								this.Update(source, connectedMesh, thicknesses);
 							}
 						}
 					}
@@ -135,27 +135,27 @@ namespace OblaLio.UserInterface
 				}
 			}
 			this.delta = this.maxThickness - this.minThickness;
-			double num = 0.0;
+			double scale = 0.0;
 			// When all thicknesses are within length accuracy of each other, the scale stays zero
 			// and every vertex maps to U = 0 instead of dividing by a near-zero range.
 			if (this.delta > Accuracy.LengthAccuracy)
 			{
 				// Example: min 1.0, max 3.0 gives scale 0.5, so a vertex of thickness 2.0 gets U =
 				// 0.5.
-				num = 1.0 / this.delta;
+				scale = 1.0 / this.delta;
 			}
 			FaceInfo faceInfo = new FaceInfo();
 			faceInfo.updateState = ObjectId.Empty;
-			int num2 = 3 * cm.Faces.Count;
-			int num3 = num2;
-			((FaceInfoInternal)faceInfo).CreateFacetsIndices(num3, num3);
+			int vertexCount = 3 * cm.Faces.Count;
+			int indexCount = vertexCount;
+			((FaceInfoInternal)faceInfo).CreateFacetsIndices(indexCount, indexCount);
 			FacetsIndices facetsIndices = ((FaceInfoInternal)faceInfo).GetFacetsIndices();
-			for (int j = 0; j < num3; j++)
+			for (int j = 0; j < indexCount; j++)
 			{
 				// Indices are the identity, since every face already has its own three vertices.
 				facetsIndices[j] = j;
 			}
-			((FaceInfoInternal)faceInfo).CreateFacetsVertices(num2);
+			((FaceInfoInternal)faceInfo).CreateFacetsVertices(vertexCount);
 			Box box = Box.Empty;
 			FacetsVertices facetsVertices = ((FaceInfoInternal)faceInfo).GetFacetsVertices();
 			ConnectedMesh.FaceList faces = cm.Faces;
@@ -165,48 +165,48 @@ namespace OblaLio.UserInterface
 			// least three per face.
 			if (thickness.Length == faces.Count)
 			{
-				int num4 = 0;
-				int num5 = 0;
-				while (num4 < faces.Count)
+				int faceIndex = 0;
+				int vertexIndex = 0;
+				while (faceIndex < faces.Count)
 				{
-					ConnectedMeshFace connectedMeshFace = faces[num4];
+					ConnectedMeshFace connectedMeshFace = faces[faceIndex];
 					Direction normal = connectedMeshFace.Normal;
 					Point3D point3D = verticesPositions[connectedMeshFace.V0];
-					double textureX = (thickness[connectedMeshFace.V0] - this.minThickness) * num;
-					facetsVertices[num5++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
+					double textureX = (thickness[connectedMeshFace.V0] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
 					box += point3D;
 					point3D = verticesPositions[connectedMeshFace.V1];
-					textureX = (thickness[connectedMeshFace.V1] - this.minThickness) * num;
-					facetsVertices[num5++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
+					textureX = (thickness[connectedMeshFace.V1] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
 					box += point3D;
 					point3D = verticesPositions[connectedMeshFace.V2];
-					textureX = (thickness[connectedMeshFace.V2] - this.minThickness) * num;
-					facetsVertices[num5++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
+					textureX = (thickness[connectedMeshFace.V2] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(point3D, normal, new ParamUV(textureX, 0.0));
 					box += point3D;
-					num4++;
+					faceIndex++;
 				}
 			}
 			else
 			{
-				int num6 = 0;
-				int num7 = 0;
-				while (num6 < faces.Count)
+				int faceIndex = 0;
+				int vertexIndex = 0;
+				while (faceIndex < faces.Count)
 				{
-					ConnectedMeshFace connectedMeshFace2 = faces[num6];
+					ConnectedMeshFace connectedMeshFace2 = faces[faceIndex];
 					Direction normal2 = connectedMeshFace2.Normal;
 					Point3D point3D2 = verticesPositions[connectedMeshFace2.V0];
-					double texture_X = (thickness[num7] - this.minThickness) * num;
-					facetsVertices[num7++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
+					double texture_X = (thickness[vertexIndex] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
 					box += point3D2;
 					point3D2 = verticesPositions[connectedMeshFace2.V1];
-					texture_X = (thickness[num7] - this.minThickness) * num;
-					facetsVertices[num7++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
+					texture_X = (thickness[vertexIndex] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
 					box += point3D2;
 					point3D2 = verticesPositions[connectedMeshFace2.V2];
-					texture_X = (thickness[num7] - this.minThickness) * num;
-					facetsVertices[num7++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
+					texture_X = (thickness[vertexIndex] - this.minThickness) * scale;
+					facetsVertices[vertexIndex++] = new FaceVertex(point3D2, normal2, new ParamUV(texture_X, 0.0));
 					box += point3D2;
-					num6++;
+					faceIndex++;
 				}
 			}
 			((FaceInfoInternal)faceInfo).SetMeshBox(ref box);
