@@ -63,59 +63,59 @@ namespace OblaLio.UserInterface
       base.OnLoad(e);
       int top = 1;
       int left = 3;
-      int num1 = 25;
-      float num2 = 10f;
+      int minWidth = 25;
+      float baseFontSize = 10f;
       this.pw = 1;
       this.p = 5;
       this.m = left * 2;
-      float num3;
+      float dpiScale;
       if (this.useDpiCtx)
       {
-        num3 = SnapEditForm.GetDpiScale(this.scene.Host.Handle);
+        dpiScale = SnapEditForm.GetDpiScale(this.scene.Host.Handle);
         // Relative to the scale the scene already applies. Example: monitor at 1.5 and scene at
         // 1.0 give 1.5, so left 3 becomes (int)(4.5 + 0.5) = 5.
-        num3 /= this.scene.DpiScale;
-        if ((double) num3 != 1.0)
+        dpiScale /= this.scene.DpiScale;
+        if ((double) dpiScale != 1.0)
         {
-          left = (int) ((double) left * (double) num3 + 0.5);
-          num1 = (int) ((double) num1 * (double) num3 + 0.5);
-          this.m = (int) ((double) this.m * (double) num3 + 0.5);
-          this.p = (int) ((double) this.p * (double) num3 + 0.5);
-          top = (int) ((double) top * (double) num3 + 0.5);
-          this.pw = (int) ((double) this.pw * (double) num3 + 0.5);
-          this.size = new Size((int) ((double) this.size.Width * (double) num3 + 0.5), (int) ((double) this.size.Height * (double) num3 + 0.5));
+          left = (int) ((double) left * (double) dpiScale + 0.5);
+          minWidth = (int) ((double) minWidth * (double) dpiScale + 0.5);
+          this.m = (int) ((double) this.m * (double) dpiScale + 0.5);
+          this.p = (int) ((double) this.p * (double) dpiScale + 0.5);
+          top = (int) ((double) top * (double) dpiScale + 0.5);
+          this.pw = (int) ((double) this.pw * (double) dpiScale + 0.5);
+          this.size = new Size((int) ((double) this.size.Width * (double) dpiScale + 0.5), (int) ((double) this.size.Height * (double) dpiScale + 0.5));
         }
       }
       else
       {
         using (System.Drawing.Graphics graphics = this.CreateGraphics())
-          num3 = this.scene.DpiScale * 96f / graphics.DpiX;
+          dpiScale = this.scene.DpiScale * 96f / graphics.DpiX;
       }
-      float num5 = num2 * num3;
-      System.Drawing.Font font = new System.Drawing.Font("Arial", num5);
+      float fontSize = baseFontSize * dpiScale;
+      System.Drawing.Font font = new System.Drawing.Font("Arial", fontSize);
       // Measuring with a dot appended and then removing the dot's width keeps a line height even
       // for empty text, since an empty string measures as zero.
-      Size size1 = TextRenderer.MeasureText(this.text + ".", font);
-      size1.Width -= TextRenderer.MeasureText(".", font).Width;
-      if (size1.Width + this.m > this.size.Width)
+      Size textSize = TextRenderer.MeasureText(this.text + ".", font);
+      textSize.Width -= TextRenderer.MeasureText(".", font).Width;
+      if (textSize.Width + this.m > this.size.Width)
       {
         // Grows by half the overshoot, rounded. Example: text 60 + margin 6 against width 50
         // overshoots by 16, so width becomes 58.
-        int num4 = (int) (((double) (size1.Width + this.m - this.size.Width) * 0.5) + 0.5);
-        this.size.Width += num4;
+        int growth = (int) (((double) (textSize.Width + this.m - this.size.Width) * 0.5) + 0.5);
+        this.size.Width += growth;
       }
-      if (size1.Height + this.m > this.size.Height)
+      if (textSize.Height + this.m > this.size.Height)
       {
-        int num4 = (int) (((double) (size1.Height + this.m - this.size.Height) * 0.5) + 0.5);
-        this.size.Height += num4;
+        int growth = (int) (((double) (textSize.Height + this.m - this.size.Height) * 0.5) + 0.5);
+        this.size.Height += growth;
       }
       this.size.Height += top;
       this.initialWidth = this.size.Width;
       // Below the minimum, the width is raised to it and growth is capped at 150; otherwise typing
       // may grow the box to twice its starting width.
-      if (this.initialWidth < num1)
+      if (this.initialWidth < minWidth)
       {
-        this.initialWidth = num1;
+        this.initialWidth = minWidth;
         this.maxWidth = 150;
       }
       else
@@ -339,8 +339,8 @@ namespace OblaLio.UserInterface
 
     private static float GetDpiScale(IntPtr handle)
     {
-      UnsafeNativeMethods.GetDpiForMonitor(UnsafeNativeMethods.MonitorFromWindow(handle, 2U), 0, out uint num1, out uint _);
-      return (float) num1 / 96f;
+      UnsafeNativeMethods.GetDpiForMonitor(UnsafeNativeMethods.MonitorFromWindow(handle, 2U), 0, out uint dpi, out uint _);
+      return (float) dpi / 96f;
     }
 
     protected override void Dispose(bool disposing)
