@@ -22,8 +22,8 @@ namespace OblaLio.UserInterface
 			// When set, loops are added next to every edge hit, but subdivision bodies are skipped
 			// further down. The setting applies always; the multi-touch setting applies only while
 			// touch is active.
-			bool flag=UserSettings.Default.QuerySelectLoopEdges || (GraphicsSceneContext.IsMultiTouchEnabled && UserSettings.Default.SelectEdgeLoopsMultiTouch && IsTouchActive);
-			bool flag2=(IsSelectionAllowed(CustomSelectionType.SelectFaceEdgePoints)).GetValueOrDefault() == true;
+			bool selectLoops=UserSettings.Default.QuerySelectLoopEdges || (GraphicsSceneContext.IsMultiTouchEnabled && UserSettings.Default.SelectEdgeLoopsMultiTouch && IsTouchActive);
+			bool selectFaceEdgePoints=(IsSelectionAllowed(CustomSelectionType.SelectFaceEdgePoints)).GetValueOrDefault() == true;
 			SelectionHitList selectionHitList=new SelectionHitList();
 			Matrix matrix=Matrix.Identity;
 			Matrix masterTransform=Matrix.Identity;
@@ -36,7 +36,7 @@ namespace OblaLio.UserInterface
 			bool addBodyToHitList=HostWindow.ActiveTool.AddBodyToHitList;
 			// In legacy mode a face or edge hit turns on the extra body hit for this body and for
 			// every body after it, because the local keeps its value across loop iterations.
-			bool flag3=LegacyBehavior.IsCurrent(1.331);
+			bool convertHits=LegacyBehavior.IsCurrent(1.331);
 			foreach (RenderPartItem part in renderList.parts)
 			{
 				// The master-space ray is computed once per part, and only when the part has a
@@ -64,11 +64,11 @@ namespace OblaLio.UserInterface
 					// GetHitListOrNull can return null, so emptiness is checked with
 					// SelectionHitList.IsEmptyList rather than Count.
 					SelectionHitList selectionHitList2 = ((ISelectable)bodyDisplay).GetHitListOrNull(this, cursorRay3);
-					if (flag2)
+					if (selectFaceEdgePoints)
 					{
 						bodyDisplay.SelectFaceEdgePoints(cursorRay3, ref selectionHitList2);
 					}
-					if (flag3 && !SelectionHitList.IsEmptyList(selectionHitList2))
+					if (convertHits && !SelectionHitList.IsEmptyList(selectionHitList2))
 					{
 						foreach (SelectionHit item3 in (List<SelectionHit>)selectionHitList2)
 						{
@@ -84,17 +84,17 @@ namespace OblaLio.UserInterface
 					{
 						continue;
 					}
-					// num2 tracks the index of the nearest hit and num3 its distance along the
+					// nearestIndex tracks the index of the nearest hit and nearestDistance its distance along the
 					// ray. The comparison uses the unconverted item4, so the distance is measured
-					// in the master ray's frame. For example, hits at 5.0, 2.5 and 3.0 give num2 =
-					// 1 and num3 = 2.5.
-					int num=0;
-					int num2=0;
-					double num3=double.MaxValue;
+					// in the master ray's frame. For example, hits at 5.0, 2.5 and 3.0 give nearestIndex =
+					// 1 and nearestDistance = 2.5.
+					int hitIndex=0;
+					int nearestIndex=0;
+					double nearestDistance=double.MaxValue;
 					foreach (SelectionHit item4 in (List<SelectionHit>)selectionHitList2)
 					{
 						SelectionHit selectionHit2=item4.ConvertToOccurrenceHit(part.path, part.Transform);
-						if (flag && !(bodyDisplay is SubDivBodyDisplay))
+						if (selectLoops && !(bodyDisplay is SubDivBodyDisplay))
 						{
 							if (selectionHit2.TargetEvaluation is INominalEdge nominalEdge)
 							{
@@ -104,18 +104,18 @@ namespace OblaLio.UserInterface
 							}
 						}
 						selectionHitList.Add(selectionHit2);
-						if (item4.DistanceAlong < num3)
+						if (item4.DistanceAlong < nearestDistance)
 						{
-							num2 = num;
-							num3 = item4.DistanceAlong;
+							nearestIndex = hitIndex;
+							nearestDistance = item4.DistanceAlong;
 						}
-						num++;
+						hitIndex++;
 					}
 					if (addBodyToHitList)
 					{
 						// The body hit reuses the nearest hit's approximate point and its
 						// distance, so in distance order it sorts together with that hit.
-						SelectionHit item = new SelectionHit(renderBodyItem.master.eval, ((List<SelectionHit>)selectionHitList2)[num2].ApproximatePoint, num3);
+						SelectionHit item = new SelectionHit(renderBodyItem.master.eval, ((List<SelectionHit>)selectionHitList2)[nearestIndex].ApproximatePoint, nearestDistance);
 						selectionHitList.Add(item.ConvertToOccurrenceHit(part.path, part.Transform));
 					}
 				}
@@ -130,9 +130,9 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private static TEvaluation GetEquivalentOccurrence<TEvaluation>(IComponent[] path, int start, TEvaluation obj) where TEvaluation : class, IEvaluation
 		{
-			for (int num=start; num >= 0; num--)
+			for (int index=start; index >= 0; index--)
 			{
-				obj = path[num].GetOccurrence(obj);
+				obj = path[index].GetOccurrence(obj);
 			}
 			return obj;
 		}
@@ -161,9 +161,9 @@ namespace OblaLio.UserInterface
 				// screenToWorld and masterTransform swap places.
 				CursorRay cursorRay3=part.ComputeMasterRay(cursorRay2, ref matrix, ref viewTransform, ref screenToWorld, ref viewMasterOcc, ref masterTransform);
 				IPart part2=part.part;
-				// Every path entry is walked. For an empty path, num is -1 and the master body is
+				// Every path entry is walked. For an empty path, lastIndex is -1 and the master body is
 				// checked for visibility as it is.
-				int num=part.path.Length - 1;
+				int lastIndex=part.path.Length - 1;
 				foreach (ISheetMetalText child in part2.GetChildren<ISheetMetalText>())
 				{
 					INominalBody foldedMasterBody=child.GetFoldedMasterBody();
@@ -171,7 +171,7 @@ namespace OblaLio.UserInterface
 					{
 						continue;
 					}
-					INominalBody equivalentOccurrence=((num >= 0) ? GetEquivalentOccurrence(part.path, num, foldedMasterBody) : foldedMasterBody);
+					INominalBody equivalentOccurrence=((lastIndex >= 0) ? GetEquivalentOccurrence(part.path, lastIndex, foldedMasterBody) : foldedMasterBody);
 					if (!equivalentOccurrence.IsVisible(HostWindow.VisualOverrides))
 					{
 						continue;
@@ -205,7 +205,7 @@ namespace OblaLio.UserInterface
 							continue;
 						}
 						ISelectedGeometry selectedGeometry=null;
-						double num2=double.MaxValue;
+						double nearestParam=double.MaxValue;
 						foreach (ISelectedGeometry item2 in list)
 						{
 							if (item2 != null)
@@ -216,16 +216,16 @@ namespace OblaLio.UserInterface
 								// A candidate replaces the current best only when it is closer by
 								// more than the length tolerance. Near-ties keep the first
 								// candidate found.
-								if (selectedGeometry == null || Accuracy.LengthIsNegative(param - num2))
+								if (selectedGeometry == null || Accuracy.LengthIsNegative(param - nearestParam))
 								{
 									selectedGeometry = item2;
-									num2 = param;
+									nearestParam = param;
 								}
 							}
 						}
 						if (selectedGeometry != null)
 						{
-							SelectionHit item3 = new SelectionHit(item.Key, selectedGeometry.Point, num2, num2);
+							SelectionHit item3 = new SelectionHit(item.Key, selectedGeometry.Point, nearestParam, nearestParam);
 							selectionHitList.Add(item3.ConvertToOccurrenceHit(part.path, part.Transform));
 						}
 					}
@@ -253,8 +253,8 @@ namespace OblaLio.UserInterface
 			if (hostWindow.GetCutPlanes(addSectionPlane, out IList<ClipDatumPlane> cutPlanes))
 			{
 				hitTestClipInfo=new HitTestClipInfo();
-				HitTestClipInfo.ClipPlane[] array=new HitTestClipInfo.ClipPlane[cutPlanes.Count];
-				for (int i=0; i < array.Length; i++)
+				HitTestClipInfo.ClipPlane[] clipPlanes=new HitTestClipInfo.ClipPlane[cutPlanes.Count];
+				for (int i=0; i < clipPlanes.Length; i++)
 				{
 					ClipDatumPlane clipDatumPlane=cutPlanes[i];
 					IPlane plane=clipDatumPlane.Plane;
@@ -273,14 +273,14 @@ namespace OblaLio.UserInterface
 					{
 						direction = -direction;
 					}
-					array[i]=new HitTestClipInfo.ClipPlane
+					clipPlanes[i]=new HitTestClipInfo.ClipPlane
 					{
 						Origin=plane.Origin,
 						Direction=direction,
 						Union=clipDatumPlane.Union
 					};
 				}
-				hitTestClipInfo.ClipPlanes=array;
+				hitTestClipInfo.ClipPlanes=clipPlanes;
 			}
 			if (hostWindow.IsClipViewSet)
 			{
@@ -370,7 +370,7 @@ namespace OblaLio.UserInterface
 			HitTestClipInfo hitTestClipInfo=GetHitTestClipInfo(hostWindow, hostWindow.ShowSection && !ShowFullBody, cursorRay2.Ray);
 			// Persistent and selected mesh points are matched only when no sketch-curve tool is
 			// active.
-			bool flag=!(hostWindow.ActiveTool is ISketchCurveTool);
+			bool matchMeshPoints=!(hostWindow.ActiveTool is ISketchCurveTool);
 			IAbstractView viewMasterOcc=null;
 			Matrix matrix=Matrix.Identity;
 			Matrix matrix2=Matrix.Identity;
@@ -413,14 +413,14 @@ namespace OblaLio.UserInterface
 						continue;
 					}
 					ITrimmedCurve trimmedCurve=TrimmedCurve.Create(new PointGeometryCurve(hitInfo.HitPoint));
-					// flag2 becomes false when an already selected point matches the hit. That
+					// needsUpdate becomes false when an already selected point matches the hit. That
 					// point is then reused without Update, which keeps the selected object as it
 					// is.
-					bool flag2=true;
+					bool needsUpdate=true;
 					IMeshPoint meshPoint=null;
 					IMeshPoint meshPoint2=null;
 					bool tryGetOccurrence=part.path.Length != 0;
-					if (flag)
+					if (matchMeshPoints)
 					{
 						if (selectedmeshPoints != null)
 						{
@@ -442,7 +442,7 @@ namespace OblaLio.UserInterface
 										continue;
 									}
 									meshPoint2 = key is IMeshPointOcc meshPointOcc ? meshPointOcc.Master : key;
-									flag2 = false;
+									needsUpdate = false;
 									break;
 								}
 								if (key.Code == MeshPointCode.Facet)
@@ -474,7 +474,7 @@ namespace OblaLio.UserInterface
 								if (key.FacetIndex == hitInfo.FacetIndex)
 								{
 									meshPoint2 = key is IMeshPointOcc meshPointOcc2 ? meshPointOcc2.Master : key;
-									flag2 = false;
+									needsUpdate = false;
 									break;
 								}
 							}
@@ -533,7 +533,7 @@ namespace OblaLio.UserInterface
 					{
 						meshPoint2 = MeshPoint.Create(renderBodyItem.master.eval, hitInfo, trimmedCurve);
 					}
-					else if (flag2)
+					else if (needsUpdate)
 					{
 						meshPoint2.Update(renderBodyItem.master.eval, hitInfo, trimmedCurve);
 					}
@@ -776,12 +776,12 @@ namespace OblaLio.UserInterface
 					{
 						// The occurrence is built by wrapping the last path entry with each
 						// earlier component in turn, ending at index 0.
-						int num=part.path.Length - 1;
-						target=part.path[num];
-						num--;
-						for (; num >= 0; num--)
+						int index=part.path.Length - 1;
+						target=part.path[index];
+						index--;
+						for (; index >= 0; index--)
 						{
-							target=part.path[num].GetOccurrence(target);
+							target=part.path[index].GetOccurrence(target);
 						}
 					}
 					// The hit point is mapped by viewTransform, which ComputeMasterRay has filled
