@@ -27,14 +27,14 @@ namespace OblaLio.UserInterface
 				XmlTextWriter writer = this.amfWriter.Writer;
 				if (this.bodyRendering != null)
 				{
-					IList<FacetVertex> list = new List<FacetVertex>();
-					IList<GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo> list2 = new List<GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo>();
+					IList<FacetVertex> allVertices = new List<FacetVertex>();
+					IList<GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo> faceInfos = new List<GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo>();
 					foreach (KeyValuePair<IFace, IFaceRendering> keyValuePair in this.bodyRendering.FaceRendering)
 					{
 						IFace key = keyValuePair.Key;
-						IList<IFaceRendering> list3 = new List<IFaceRendering>();
-						list3.Add(keyValuePair.Value);
-						IList<IRefImage> list4 = new List<IRefImage>();
+						IList<IFaceRendering> renderings = new List<IFaceRendering>();
+						renderings.Add(keyValuePair.Value);
+						IList<IRefImage> faceImages = new List<IRefImage>();
 						// Images are matched to a face by the modeler face in their wrap data; an
 						// image without wrap data belongs to no face.
 						if (this.refImages != null && this.refImages.Count > 0)
@@ -44,16 +44,16 @@ namespace OblaLio.UserInterface
 								RefImageWrapData wrapData = refImage.WrapData;
 								if (wrapData != null && wrapData.ModelerFace == key)
 								{
-									list4.Add(refImage);
+									faceImages.Add(refImage);
 								}
 							}
 						}
-						bool flag = false;
-						foreach (IRefImage ir in list4)
+						bool imprint = false;
+						foreach (IRefImage ir in faceImages)
 						{
 							if (AmfHelper.NeedImprintImageOutline(ir))
 							{
-								flag = true;
+								imprint = true;
 								break;
 							}
 						}
@@ -61,29 +61,29 @@ namespace OblaLio.UserInterface
 						// rendering is dropped and the face is re-faceted from a one-face copy
 						// whose edges follow the image outlines, so triangles do not straddle an
 						// image border.
-						if (flag)
+						if (imprint)
 						{
-							list3.Clear();
+							renderings.Clear();
 							// The copy is disposed after its renderings are read; only the
-							// rendering objects are kept in list3.
+							// rendering objects are kept in renderings.
 							using (ISolidBody solidBody = ((ISolidBodyInternal)this.bodyDisplay.SolidBody).CopyFacesIntoNewBody(CollectionHelper.Create<IFace>(new IFace[]
 							{
 								key
 							})))
 							{
-								IList<ITrimmedCurve> list5 = new List<ITrimmedCurve>();
-								foreach (IRefImage ir2 in list4)
+								IList<ITrimmedCurve> outlines = new List<ITrimmedCurve>();
+								foreach (IRefImage ir2 in faceImages)
 								{
 									if (AmfHelper.NeedImprintImageOutline(ir2))
 									{
 										IList<ITrimmedCurve> imageOutline = AmfHelper.GetImageOutline(ir2);
-										CollectionHelper.AddRange<ITrimmedCurve>(list5, imageOutline);
+										CollectionHelper.AddRange<ITrimmedCurve>(outlines, imageOutline);
 									}
 								}
-								((IBodyWithFacesInternal)solidBody).ImprintCurves(list5);
+								((IBodyWithFacesInternal)solidBody).ImprintCurves(outlines);
 								foreach (IFaceRendering item in ((IBodyWithFacesInternal)solidBody).GetFacetRendering(null, this.amfWriter.TessellationInfo).FaceRendering.Values)
 								{
-									list3.Add(item);
+									renderings.Add(item);
 								}
 							}
 						}
@@ -91,18 +91,18 @@ namespace OblaLio.UserInterface
 						// facet indices are local to their rendering and are shifted by the start
 						// value when triangles are written.
 						Dictionary<IFaceRendering, Pair<int, int>> dictionary = new Dictionary<IFaceRendering, Pair<int, int>>();
-						foreach (IFaceRendering key2 in list3)
+						foreach (IFaceRendering key2 in renderings)
 						{
-							int count = list.Count;
+							int start = allVertices.Count;
 							foreach (FacetVertex item2 in key2.Vertices)
 							{
-								list.Add(item2);
+								allVertices.Add(item2);
 							}
-							int count2 = list.Count;
-							Pair<int, int> value = new Pair<int, int>(count, count2);
+							int end = allVertices.Count;
+							Pair<int, int> value = new Pair<int, int>(start, end);
 							dictionary.Add(key2, value);
 						}
-						list2.Add(new GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo(key, dictionary, list4));
+						faceInfos.Add(new GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo(key, dictionary, faceImages));
 					}
 					using (new StartElement(writer, "object"))
 					{
@@ -117,7 +117,7 @@ namespace OblaLio.UserInterface
 						{
 							using (new StartElement(writer, "vertices"))
 							{
-								foreach (FacetVertex facetVertex in list)
+								foreach (FacetVertex facetVertex in allVertices)
 								{
 									// Positions and normals are transformed before scaling, and
 									// only positions are scaled, since normals are directions. For
@@ -137,7 +137,7 @@ namespace OblaLio.UserInterface
 								{
 									writer.WriteAttributeString("materialid", ((IEvaluation)this.material).Id.Value.ToString(CultureInfo.InvariantCulture));
 								}
-								foreach (GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo faceFacetInfo in list2)
+								foreach (GraphicsSceneContext.BodyAmfWriter.FaceFacetInfo faceFacetInfo in faceInfos)
 								{
 									IFace hasColor = faceFacetInfo.Face;
 									IColor color2 = null;
@@ -162,7 +162,7 @@ namespace OblaLio.UserInterface
 												int fromReferenced = first + facet.Vertex0;
 												int fromReferenced2 = first + facet.Vertex1;
 												int fromReferenced3 = first + facet.Vertex2;
-												IList<TextureMap> list6 = new List<TextureMap>();
+												IList<TextureMap> textureMaps = new List<TextureMap>();
 												foreach (IRefImage key5 in faceFacetInfo.RefImages)
 												{
 													// An image missing from refImages keeps the default
@@ -174,9 +174,9 @@ namespace OblaLio.UserInterface
 													}
 													if (key5 != null)
 													{
-														FacetVertex facetVertex2 = list[fromReferenced];
-														FacetVertex facetVertex3 = list[fromReferenced2];
-														FacetVertex facetVertex4 = list[fromReferenced3];
+														FacetVertex facetVertex2 = allVertices[fromReferenced];
+														FacetVertex facetVertex3 = allVertices[fromReferenced2];
+														FacetVertex facetVertex4 = allVertices[fromReferenced3];
 														ParamUV? imageUvFromSurfaceUv = AmfHelper.GetImageUvFromSurfaceUv(key5, facetVertex2.UV);
 														ParamUV? imageUvFromSurfaceUv2 = AmfHelper.GetImageUvFromSurfaceUv(key5, facetVertex3.UV);
 														ParamUV? imageUvFromSurfaceUv3 = AmfHelper.GetImageUvFromSurfaceUv(key5, facetVertex4.UV);
@@ -186,11 +186,11 @@ namespace OblaLio.UserInterface
 														if (imageUvFromSurfaceUv != null && imageUvFromSurfaceUv2 != null && imageUvFromSurfaceUv3 != null)
 														{
 															TextureMap item3 = new TextureMap(value5.First, value5.Second, value5.Third, new int?(value5.Fourth), imageUvFromSurfaceUv.Value.U, imageUvFromSurfaceUv.Value.V, null, imageUvFromSurfaceUv2.Value.U, imageUvFromSurfaceUv2.Value.V, null, imageUvFromSurfaceUv3.Value.U, imageUvFromSurfaceUv3.Value.V, null);
-															list6.Add(item3);
+															textureMaps.Add(item3);
 														}
 													}
 												}
-												AmfHelper.WriteTriangle(writer, fromReferenced, fromReferenced2, fromReferenced3, value2, list6);
+												AmfHelper.WriteTriangle(writer, fromReferenced, fromReferenced2, fromReferenced3, value2, textureMaps);
 											}
 										}
 									}
@@ -584,8 +584,8 @@ namespace OblaLio.UserInterface
 								// width and height becomes 0.99. For example, a projected size of
 								// 4 by 2 gives a scale of 0.99 / 4, about 0.2475.
 								Box box2 = matrix * box;
-								double num2 = System.Math.Max(box2.Size.X, box2.Size.Y);
-								matrix = Matrix.CreateScale(0.99 / num2) * matrix;
+								double viewSize = System.Math.Max(box2.Size.X, box2.Size.Y);
+								matrix = Matrix.CreateScale(0.99 / viewSize) * matrix;
 							}
 							box = matrix * box;
 							// Camera position and directions are given in view space and mapped
