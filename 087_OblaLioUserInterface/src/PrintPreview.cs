@@ -428,29 +428,29 @@ namespace OblaLio.UserInterface
                     // For example, a bottom margin of 5 against a default left of 6.35 becomes
                     // 6.35.
                     bool marginChanged = false;
-                    double num = margins.Bottom;
-                    double num2 = margins.Left;
-                    double num3 = margins.Top;
-                    double num4 = margins.Right;
+                    double left = margins.Bottom;
+                    double top = margins.Left;
+                    double right = margins.Top;
+                    double bottom = margins.Right;
                     PrintMargins currentDefaultMargins = GraphicsSceneContext.CurrentDefaultMargins;
-                    if (num < currentDefaultMargins.Left)
+                    if (left < currentDefaultMargins.Left)
                     {
-                        num = currentDefaultMargins.Left;
+                        left = currentDefaultMargins.Left;
                         marginChanged = true;
                     }
-                    if (num2 < currentDefaultMargins.Top)
+                    if (top < currentDefaultMargins.Top)
                     {
-                        num2 = currentDefaultMargins.Top;
+                        top = currentDefaultMargins.Top;
                         marginChanged = true;
                     }
-                    if (num3 < currentDefaultMargins.Right)
+                    if (right < currentDefaultMargins.Right)
                     {
-                        num3 = currentDefaultMargins.Right;
+                        right = currentDefaultMargins.Right;
                         marginChanged = true;
                     }
-                    if (num4 < currentDefaultMargins.Bottom)
+                    if (bottom < currentDefaultMargins.Bottom)
                     {
-                        num4 = currentDefaultMargins.Bottom;
+                        bottom = currentDefaultMargins.Bottom;
                         marginChanged = true;
                     }
                     // Margins are rebuilt, stored in the context and page settings, and shown
@@ -458,7 +458,7 @@ namespace OblaLio.UserInterface
                     // they are. The preview is redrawn either way because the orientation changed.
                     if (marginChanged)
                     {
-                        margins = new PrintMargins(num, num2, num3, num4);
+                        margins = new PrintMargins(left, top, right, bottom);
                         GraphicsSceneContext.PrintMargins = margins;
                         GraphicsSceneContext.PageSettings.Margins = margins.ToPageMargins();
                         UpdateMarginControls();
@@ -483,34 +483,34 @@ namespace OblaLio.UserInterface
                     // opposite turn to the portrait handler, with the same checks against the
                     // defaults.
                     bool marginChanged = false;
-                    double num = margins.Top;
-                    double num2 = margins.Right;
-                    double num3 = margins.Bottom;
-                    double num4 = margins.Left;
+                    double left = margins.Top;
+                    double top = margins.Right;
+                    double right = margins.Bottom;
+                    double bottom = margins.Left;
                     PrintMargins currentDefaultMargins = GraphicsSceneContext.CurrentDefaultMargins;
-                    if (num < currentDefaultMargins.Left)
+                    if (left < currentDefaultMargins.Left)
                     {
-                        num = currentDefaultMargins.Left;
+                        left = currentDefaultMargins.Left;
                         marginChanged = true;
                     }
-                    if (num2 < currentDefaultMargins.Top)
+                    if (top < currentDefaultMargins.Top)
                     {
-                        num2 = currentDefaultMargins.Top;
+                        top = currentDefaultMargins.Top;
                         marginChanged = true;
                     }
-                    if (num3 < currentDefaultMargins.Right)
+                    if (right < currentDefaultMargins.Right)
                     {
-                        num3 = currentDefaultMargins.Right;
+                        right = currentDefaultMargins.Right;
                         marginChanged = true;
                     }
-                    if (num4 < currentDefaultMargins.Bottom)
+                    if (bottom < currentDefaultMargins.Bottom)
                     {
-                        num4 = currentDefaultMargins.Bottom;
+                        bottom = currentDefaultMargins.Bottom;
                         marginChanged = true;
                     }
                     if (marginChanged)
                     {
-                        margins = new PrintMargins(num, num2, num3, num4);
+                        margins = new PrintMargins(left, top, right, bottom);
                         GraphicsSceneContext.PrintMargins = margins;
                         GraphicsSceneContext.PageSettings.Margins = margins.ToPageMargins();
                         UpdateMarginControls();
