@@ -57,46 +57,46 @@ namespace OblaLio.UserInterface
 				GraphicsBufferPositionNormalTextured dynamicPositionNormalTextured = Gx.Device.DynamicPositionNormalTextured;
 				// Segments are stored as pairs of Vector4, one instance per pair; instances are
 				// drawn in batches of at most 1000 to fit the dynamic buffer.
-				int num = this.segments.Length / 2;
-				if (num > 1000)
+				int batchSize = this.segments.Length / 2;
+				if (batchSize > 1000)
 				{
-					num = 1000;
+					batchSize = 1000;
 				}
-				Gx.Device.Dynamic.Lock(num, dynamicPositionNormalTextured);
-				int num2 = 0;
-				int num3 = 0;
-				while (num3 < this.segments.Length)
+				Gx.Device.Dynamic.Lock(batchSize, dynamicPositionNormalTextured);
+				int instanceCount = 0;
+				int segmentIndex = 0;
+				while (segmentIndex < this.segments.Length)
 				{
-					Vector4 vector = this.segments[num3++];
-					Vector4 start = this.segments[num3++];
+					Vector4 vector = this.segments[segmentIndex++];
+					Vector4 start = this.segments[segmentIndex++];
 					// A full batch is flushed before writing the next instance, and the next batch
 					// is sized from the pairs still left.
-					if (num2 == num)
+					if (instanceCount == batchSize)
 					{
 						Gx.Device.Dynamic.Unlock();
 						Gx.Device.SetVertexBuffer(1, Gx.Device.Dynamic, 0, CustomVertex.PositionNormalTextured.StrideSize);
-						Gx.Device.DrawIndexedTriangleListInstanced(OblaLio.UserInterface.GraphicsSceneContext.cylinder.VertexCount, 0, OblaLio.UserInterface.GraphicsSceneContext.cylinder.FaceCount, num2);
-						num2 = 0;
-						num = (this.segments.Length - num3) / 2 + 1;
-						if (num == 0)
+						Gx.Device.DrawIndexedTriangleListInstanced(OblaLio.UserInterface.GraphicsSceneContext.cylinder.VertexCount, 0, OblaLio.UserInterface.GraphicsSceneContext.cylinder.FaceCount, instanceCount);
+						instanceCount = 0;
+						batchSize = (this.segments.Length - segmentIndex) / 2 + 1;
+						if (batchSize == 0)
 						{
 							break;
 						}
-						if (num > 1000)
+						if (batchSize > 1000)
 						{
-							num = 1000;
+							batchSize = 1000;
 						}
-						Gx.Device.Dynamic.Lock(num, dynamicPositionNormalTextured);
+						Gx.Device.Dynamic.Lock(batchSize, dynamicPositionNormalTextured);
 					}
-					dynamicPositionNormalTextured[num2++] = new CustomVertex.PositionNormalTextured(vector.X, vector.Y, vector.Z, vector.W, start.X, start.Y, start.Z, start.W);
+					dynamicPositionNormalTextured[instanceCount++] = new CustomVertex.PositionNormalTextured(vector.X, vector.Y, vector.Z, vector.W, start.X, start.Y, start.Z, start.W);
 				}
 				// Draws the final partial batch; when the flush above consumed everything, nothing
 				// remains here.
-				if (num2 > 0)
+				if (instanceCount > 0)
 				{
 					Gx.Device.Dynamic.Unlock();
 					Gx.Device.SetVertexBuffer(1, Gx.Device.Dynamic, 0, CustomVertex.PositionNormalTextured.StrideSize);
-					Gx.Device.DrawIndexedTriangleListInstanced(OblaLio.UserInterface.GraphicsSceneContext.cylinder.VertexCount, 0, OblaLio.UserInterface.GraphicsSceneContext.cylinder.FaceCount, num2);
+					Gx.Device.DrawIndexedTriangleListInstanced(OblaLio.UserInterface.GraphicsSceneContext.cylinder.VertexCount, 0, OblaLio.UserInterface.GraphicsSceneContext.cylinder.FaceCount, instanceCount);
 					return;
 				}
 			}
@@ -108,15 +108,15 @@ namespace OblaLio.UserInterface
 				if (this.type == MeshInfillType.Walls || this.type == MeshInfillType.XWalls || this.type == MeshInfillType.YWalls || this.type == MeshInfillType.ZWalls || this.type == MeshInfillType.XYZWalls)
 				{
 					GraphicsBufferPositionNormal dynamicPositionNormal = Gx.Device.DynamicPositionNormal;
-					int num4 = 0;
-					int num5 = (scene.clipPlaneCount - 1) * 6;
+					int vertexIndex = 0;
+					int sourceIndex = (scene.clipPlaneCount - 1) * 6;
 					Gx.Device.DynamicSmall.Lock(6, dynamicPositionNormal);
-					dynamicPositionNormal[num4++] = scene.clipPlaneRendering[num5++];
-					dynamicPositionNormal[num4++] = scene.clipPlaneRendering[num5++];
-					dynamicPositionNormal[num4++] = scene.clipPlaneRendering[num5++];
-					dynamicPositionNormal[num4++] = scene.clipPlaneRendering[num5++];
-					dynamicPositionNormal[num4++] = scene.clipPlaneRendering[num5++];
-					dynamicPositionNormal[num4++] = scene.clipPlaneRendering[num5++];
+					dynamicPositionNormal[vertexIndex++] = scene.clipPlaneRendering[sourceIndex++];
+					dynamicPositionNormal[vertexIndex++] = scene.clipPlaneRendering[sourceIndex++];
+					dynamicPositionNormal[vertexIndex++] = scene.clipPlaneRendering[sourceIndex++];
+					dynamicPositionNormal[vertexIndex++] = scene.clipPlaneRendering[sourceIndex++];
+					dynamicPositionNormal[vertexIndex++] = scene.clipPlaneRendering[sourceIndex++];
+					dynamicPositionNormal[vertexIndex++] = scene.clipPlaneRendering[sourceIndex++];
 					Gx.Device.DynamicSmall.Unlock();
 					Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.PositionNormal.StrideSize);
 					Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, 6);
