@@ -217,8 +217,8 @@ namespace OblaLio.UserInterface
 			checked
 			{
 				Box transientGeometryBoundingBox = GetBoundingBox(sceneBox);
-				List<Point3D> list = new List<Point3D>();
-				List<ILine> list2 = new List<ILine>();
+				List<Point3D> points = new List<Point3D>();
+				List<ILine> lines = new List<ILine>();
 				foreach (object obj in geometries)
 				{
 					TransientGeometryBase transientGeometryObject = obj as TransientGeometryBase;
@@ -228,7 +228,7 @@ namespace OblaLio.UserInterface
 						// Exact comparison suppresses only identical points; points differing by
 						// rounding are both kept.
 						bool pointExists = false;
-						foreach (Point3D current in list)
+						foreach (Point3D current in points)
 						{
 							if (current == point.Value)
 							{
@@ -237,7 +237,7 @@ namespace OblaLio.UserInterface
 						}
 						if (!pointExists)
 						{
-							list.Add(point.Value);
+							points.Add(point.Value);
 							transientGeometryObject = new TransientPoint(parent, point.Value,
 																		 this, _touchedObjects);
 						}
@@ -246,7 +246,7 @@ namespace OblaLio.UserInterface
 					if (line != null)
 					{
 						bool lineExists = false;
-						foreach (ILine current2 in list2)
+						foreach (ILine current2 in lines)
 						{
 							// Lines that coincide within geometric tolerance are offered once.
 							if (GeometryComparisonHelper.CoincidentForms(current2, line))
@@ -256,7 +256,7 @@ namespace OblaLio.UserInterface
 						}
 						if (!lineExists)
 						{
-							list2.Add(line);
+							lines.Add(line);
 							transientGeometryObject = TransientLine.CreateTransientLine(parent, line,
 																						transientGeometryBoundingBox,
 																						this, _touchedObjects);
@@ -377,24 +377,24 @@ namespace OblaLio.UserInterface
 				ISegment segment;
 				IPlane plane;
 				INominalFace nominalFace;
-				ICurvePoint obj;
-				CastSelection(enumerator.Current, out point, out line, out segment, out plane, out nominalFace, out obj);
+				ICurvePoint curvePoint;
+				CastSelection(enumerator.Current, out point, out line, out segment, out plane, out nominalFace, out curvePoint);
 				enumerator.MoveNext();
 				Point3D? point2;
 				ILine line2;
 				ISegment segment2;
 				IPlane plane2;
 				INominalFace nominalFace2;
-				ICurvePoint obj2;
-				CastSelection(enumerator.Current, out point2, out line2, out segment2, out plane2, out nominalFace2, out obj2);
+				ICurvePoint curvePoint2;
+				CastSelection(enumerator.Current, out point2, out line2, out segment2, out plane2, out nominalFace2, out curvePoint2);
 				enumerator.MoveNext();
 				Point3D? point3;
 				ILine line3;
 				ISegment segment3;
 				IPlane plane3;
 				INominalFace nominalFace3;
-				ICurvePoint obj3;
-				CastSelection(enumerator.Current, out point3, out line3, out segment3, out plane3, out nominalFace3, out obj3);
+				ICurvePoint curvePoint3;
+				CastSelection(enumerator.Current, out point3, out line3, out segment3, out plane3, out nominalFace3, out curvePoint3);
 				ICollection<object> collection = new List<object>();
 				if (plane != null && plane2 != null && plane3 != null)
 				{
@@ -433,15 +433,15 @@ namespace OblaLio.UserInterface
 			ISegment segment;
 			IPlane plane;
 			INominalFace nominalFace;
-			ICurvePoint obj;
-			CastSelection(firstMember, out point, out line, out segment, out plane, out nominalFace, out obj);
+			ICurvePoint curvePoint;
+			CastSelection(firstMember, out point, out line, out segment, out plane, out nominalFace, out curvePoint);
 			Point3D? point2;
 			ILine line2;
 			ISegment segment2;
 			IPlane plane2;
 			INominalFace nominalFace2;
-			ICurvePoint obj2;
-			CastSelection(lastMember, out point2, out line2, out segment2, out plane2, out nominalFace2, out obj2);
+			ICurvePoint curvePoint2;
+			CastSelection(lastMember, out point2, out line2, out segment2, out plane2, out nominalFace2, out curvePoint2);
 			if (plane != null && plane2 != null)
 			{
 				Direction direction = plane.DirZ;
@@ -560,16 +560,16 @@ namespace OblaLio.UserInterface
 					Vector vector2 = line2.Origin - line.Origin;
 					Direction direction2 = line.Direction;
 					Direction direction3 = line2.Direction;
-					double num = Vector.Dot(direction2, direction3);
+					double cosine = Vector.Dot(direction2, direction3);
 					// Closest points between skew lines: with d = dot of the two unit directions,
-					// num3 and num2 are the parameters along the first and second line; 1 - d*d is
+					// t1 and t2 are the parameters along the first and second line; 1 - d*d is
 					// nonzero here because parallel lines are handled above.
-					double num2 = (Vector.Dot(vector2, direction2) * num - Vector.Dot(vector2, direction3)) / (1.0 - num * num);
-					double num3 = -(Vector.Dot(vector2, direction3) * num - Vector.Dot(vector2, direction2)) / (1.0 - num * num);
+					double t2 = (Vector.Dot(vector2, direction2) * cosine - Vector.Dot(vector2, direction3)) / (1.0 - cosine * cosine);
+					double t1 = -(Vector.Dot(vector2, direction3) * cosine - Vector.Dot(vector2, direction2)) / (1.0 - cosine * cosine);
 					// The touched point values are replaced by the closest points so the midpoint
 					// and segment code below builds the common perpendicular of the skew lines.
-					point = line.Origin + num3 * line.Direction;
-					point2 = line2.Origin + num2 * line2.Direction;
+					point = line.Origin + t1 * line.Direction;
+					point2 = line2.Origin + t2 * line2.Direction;
 				}
 			}
 			if (point.HasValue && point2.HasValue && point.Value != point2.Value)
@@ -704,9 +704,9 @@ namespace OblaLio.UserInterface
 			{
 				// The segments are intersected as whole curves, so intersections beyond their ends
 				// are also offered.
-				ICollection<ICurveCurveIntPoint> array2 = TrimHelper.IntersectCurves(TrimmedCurve.Create(curve3.Curve),
+				ICollection<ICurveCurveIntPoint> intersections = TrimHelper.IntersectCurves(TrimmedCurve.Create(curve3.Curve),
 																			TrimmedCurve.Create(curve4.Curve));
-				foreach (ICurveCurveIntPoint curveCurveIntPoint in array2)
+				foreach (ICurveCurveIntPoint curveCurveIntPoint in intersections)
 				{
 					collection.Add(curveCurveIntPoint.Point);
 				}
