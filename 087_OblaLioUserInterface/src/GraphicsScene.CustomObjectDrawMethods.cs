@@ -422,9 +422,9 @@ namespace OblaLio.UserInterface
             GraphicsBufferPosition dynamicPosition = Gx.Device.DynamicPosition;
             // There are 600 vertices per batch, which is 200 whole triangles, so a flush never
             // splits a triangle across two draws. Keep this value a multiple of 3.
-            int array12 = 600;
-            Gx.Device.Dynamic.Lock(array12, dynamicPosition);
-            int num;
+            int batchSize = 600;
+            Gx.Device.Dynamic.Lock(batchSize, dynamicPosition);
+            int stride;
             EffectHandle effectHandle;
             // Structured faces use the block-face shader with a two-colour highlight. Other faces
             // use the flat body shader with the material, so colorValue2 only matters for
@@ -435,38 +435,38 @@ namespace OblaLio.UserInterface
                 Vector4 colorV = Vector4.FromColor(colorValue);
                 Vector4 colorV2 = Vector4.FromColor(colorValue2);
                 Gx.Device.SetHighlightParams(colorV, colorV2);
-                num = CustomVertex.PositionOnly.StrideSize;
+                stride = CustomVertex.PositionOnly.StrideSize;
             }
             else
             {
                 effectHandle = Gx.Device.SetProgram(Device.ShaderBodyFlat);
                 Gx.Device.SetMaterial(material);
-                num = CustomVertex.PositionOnly.StrideSize;
+                stride = CustomVertex.PositionOnly.StrideSize;
             }
             Gx.Device.BeginProgram();
-            int num2 = 0;
+            int vertexCount = 0;
             for (int i = 0; i < facets.Length; i++)
             {
-                dynamicPosition[num2] = new CustomVertex.PositionOnly(facets[i]);
-                num2++;
+                dynamicPosition[vertexCount] = new CustomVertex.PositionOnly(facets[i]);
+                vertexCount++;
                 // When the locked buffer is full it is drawn and locked again. For example, 1500
                 // vertices give draws of 600, 600 and then 300.
-                if (num2 >= array12)
+                if (vertexCount >= batchSize)
                 {
                     Gx.Device.Dynamic.Unlock();
-                    Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, num);
-                    Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, num2);
-                    Gx.Device.Dynamic.Lock(array12, dynamicPosition);
-                    num2 = 0;
+                    Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, stride);
+                    Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
+                    Gx.Device.Dynamic.Lock(batchSize, dynamicPosition);
+                    vertexCount = 0;
                 }
             }
             // The buffer is always unlocked, even when it holds no vertices, so the lock taken
             // above is released on every path.
             Gx.Device.Dynamic.Unlock();
-            if (num2 > 0)
+            if (vertexCount > 0)
             {
-                Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, num);
-                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, num2);
+                Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, stride);
+                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
             }
             Gx.Device.EndProgram();
             // The shader, blend state and depth state that were active before drawing are
@@ -612,10 +612,10 @@ namespace OblaLio.UserInterface
             int blendState = Gx.Device.SetBlendState(Device.BlendStateDoBlendDoWrite);
             int depthState = Gx.Device.SetDepthState(Device.DepthState0);
 
-            int num = 600;
+            int batchSize = 600;
             GraphicsBufferPosition dynamicPosition = Gx.Device.DynamicPosition;
-            Gx.Device.Dynamic.Lock(num, dynamicPosition);
-            int num2 = CustomVertex.PositionOnly.StrideSize;
+            Gx.Device.Dynamic.Lock(batchSize, dynamicPosition);
+            int stride = CustomVertex.PositionOnly.StrideSize;
             EffectHandle shaderHandle = Device.ShaderBlockFace;
             EffectHandle shaderHandle2 = Gx.Device.SetProgram(shaderHandle);
 
@@ -641,9 +641,9 @@ namespace OblaLio.UserInterface
                     if (vertexCount > 0)
                     {
                         Gx.Device.Dynamic.Unlock();
-                        Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, num2);
+                        Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, stride);
                         Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
-                        Gx.Device.Dynamic.Lock(num, dynamicPosition);
+                        Gx.Device.Dynamic.Lock(batchSize, dynamicPosition);
                         vertexCount = 0;
                     }
                     Gx.Device.EndProgram();
@@ -658,12 +658,12 @@ namespace OblaLio.UserInterface
                     vertexCount++;
                     // As with faces, batches of 600 vertices keep whole triangles, and a batch can
                     // span faces that share a shader.
-                    if (vertexCount >= num)
+                    if (vertexCount >= batchSize)
                     {
                         Gx.Device.Dynamic.Unlock();
-                        Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, num2);
+                        Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, stride);
                         Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
-                        Gx.Device.Dynamic.Lock(num, dynamicPosition);
+                        Gx.Device.Dynamic.Lock(batchSize, dynamicPosition);
                         vertexCount = 0;
                     }
                 }
@@ -671,7 +671,7 @@ namespace OblaLio.UserInterface
             Gx.Device.Dynamic.Unlock();
             if (vertexCount > 0)
             {
-                Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, num2);
+                Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, stride);
                 Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
             }
             Gx.Device.EndProgram();
