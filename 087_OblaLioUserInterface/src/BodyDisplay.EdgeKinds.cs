@@ -178,34 +178,34 @@ namespace OblaLio.UserInterface
                 {
                     if (this.perEdgeInfo.TryGetValue(edgesRanges[i].Key, out var value2))
                     {
-                        int num = value2.renderingRun.entryCount;
-                        int num2 = value2.renderingRun.blockIndex;
-                        int num3 = value2.renderingRun.startIndex;
+                        int linesLeft = value2.renderingRun.entryCount;
+                        int blockIndex = value2.renderingRun.blockIndex;
+                        int startIndex = value2.renderingRun.startIndex;
                         // An edge's run of lines can start partway into one index block and carry
                         // on into the next ones. Block sizes are in bytes of 16-bit indices, so
                         // Size / 2 is the index count, and halving what is left after startIndex
                         // gives the lines left in the block. For example, a 4000-byte block holds
                         // 2000 indices, and a run starting at index 1000 has 500 lines left in it.
-                        int num4 = (dxEdges.Indices[num2].Size / 2 - num3) / 2;
+                        int linesInBlock = (dxEdges.Indices[blockIndex].Size / 2 - startIndex) / 2;
                         while (true)
                         {
-                            Gx.Device.SetVertexBuffer(0, dxEdges.Vertices[num2], 0, CustomVertex.PositionOnly.StrideSize);
-                            Gx.Device.SetIndexBuffer(dxEdges.Indices[num2]);
+                            Gx.Device.SetVertexBuffer(0, dxEdges.Vertices[blockIndex], 0, CustomVertex.PositionOnly.StrideSize);
+                            Gx.Device.SetIndexBuffer(dxEdges.Indices[blockIndex]);
                             // If the whole remaining run fits in the current block, it is drawn in
                             // one call and the loop ends.
-                            if (num <= num4)
+                            if (linesLeft <= linesInBlock)
                             {
-                                Gx.Device.DrawIndexedLineList(dxEdges.Vertices[num2].Size / CustomVertex.PositionOnly.StrideSize, num3, num);
+                                Gx.Device.DrawIndexedLineList(dxEdges.Vertices[blockIndex].Size / CustomVertex.PositionOnly.StrideSize, startIndex, linesLeft);
                                 break;
                             }
                             // Otherwise draw what fits here, then go on from index 0 of the next
                             // block. Size / 4 is the line count of a whole block: 2 bytes per
                             // index and 2 indices per line. The loop takes it that the run's later
                             // blocks exist in dxEdges.
-                            Gx.Device.DrawIndexedLineList(dxEdges.Vertices[num2].Size / CustomVertex.PositionOnly.StrideSize, num3, num4);
-                            num -= num4;
-                            num4 = dxEdges.Indices[++num2].Size / 4;
-                            num3 = 0;
+                            Gx.Device.DrawIndexedLineList(dxEdges.Vertices[blockIndex].Size / CustomVertex.PositionOnly.StrideSize, startIndex, linesInBlock);
+                            linesLeft -= linesInBlock;
+                            linesInBlock = dxEdges.Indices[++blockIndex].Size / 4;
+                            startIndex = 0;
                         }
                     }
                 }
@@ -509,15 +509,15 @@ namespace OblaLio.UserInterface
                     Box boundingBox = ((IBounded)solidBody).GetBoundingBox(Matrix.Identity);
                     if (!boundingBox.IsEmpty)
                     {
-                        double num = boundingBox.Diameter;
+                        double newDiameter = boundingBox.Diameter;
                         // With special results active, a body diameter that shrinks below half or
                         // grows past twice the stored one forces a full rebuild and a new stored
                         // diameter. A full rebuild is also forced when every face changed anyway.
-                        double num2 = diameter / num;
-                        if (newFaces == null || newFaces.Count == ((IBodyWithFacesInternal)solidBody).Faces.Count || num2 < 0.5 || num2 > 2.0)
+                        double ratio = diameter / newDiameter;
+                        if (newFaces == null || newFaces.Count == ((IBodyWithFacesInternal)solidBody).Faces.Count || ratio < 0.5 || ratio > 2.0)
                         {
                             newFaces = null;
-                            diameter = num;
+                            diameter = newDiameter;
                         }
                     }
                 }
@@ -640,13 +640,13 @@ namespace OblaLio.UserInterface
                             if (progressProxy != null)
                             {
                                 ProgressTrackerTaskProxy progressTrackerTaskProxy = progressProxy;
-                                int num3 = ++progressTrackerTaskProxy.Count;
+                                int faceNumber = ++progressTrackerTaskProxy.Count;
                                 // Progress is reported as a whole percent and only sent when it
                                 // changes. For example, face 7 of 20 gives step 35.
-                                int num = (num3 * 100) / progressProxy.Total;
-                                if (progressProxy.Step != num)
+                                int percent = (faceNumber * 100) / progressProxy.Total;
+                                if (progressProxy.Step != percent)
                                 {
-                                    progressProxy.Step = num;
+                                    progressProxy.Step = percent;
                                     progressProxy.ProgressTracker.Step(progressProxy.Step);
                                 }
                             }
