@@ -29,7 +29,7 @@ namespace OblaLio.UserInterface
             string labelY = CoordinateSystemDrawMethods.GetAxisLabel(subject, AxisId.Y);
             string labelZ = CoordinateSystemDrawMethods.GetAxisLabel(subject, AxisId.Z);
 
-            double num;
+            double pixelSize;
             OblaLio.Geometry.Point3D dirX = Origin;
             GraphicsScene.RenderMatrices renderMatrices = null;
             GraphicsScene scene = parameters.scene;
@@ -49,13 +49,13 @@ namespace OblaLio.UserInterface
                 scene.Unproject(ref dirX);
                 // In the fixed case the size comes from the pixel size at the origin, so the
                 // marker keeps a constant screen size.
-                num = scene.GetPixelSizeAtOrigin() * parameters.pixelSizeDiv;
+                pixelSize = scene.GetPixelSizeAtOrigin() * parameters.pixelSizeDiv;
             }
             else
             {
-                num = parameters.pixelSize;
+                pixelSize = parameters.pixelSize;
             }
-            DrawRoot(dirX, parameters.transformation, scene, parameters.selectionStyle, alt, num, parameters.pixelSizeDiv, false, isDefault, isLeftHanded, labelX, labelY, labelZ);
+            DrawRoot(dirX, parameters.transformation, scene, parameters.selectionStyle, alt, pixelSize, parameters.pixelSizeDiv, false, isDefault, isLeftHanded, labelX, labelY, labelZ);
             if (renderMatrices != null)
             {
                 scene.RestoreRenderMatrices(renderMatrices);
@@ -352,14 +352,14 @@ namespace OblaLio.UserInterface
                     // value, the corner index 0, 1, 3, 2. The quad shader uses that index to
                     // expand a screen-facing square of quadSize, and this order makes the four
                     // corners a valid triangle strip.
-                    int num = 0;
+                    int xVertex = 0;
                     // Exactly four vertices are locked, written and unlocked before the buffer is
                     // bound. DrawPrimitives must read the same count.
                     Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                    dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 0f);
-                    dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 1f);
-                    dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 3f);
-                    dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 2f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 0f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 1f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 3f);
+                    dynamicPositionColoredIndexed[xVertex++] = new CustomVertex.PositionColoredIndexed(origin2.X, origin2.Y, origin2.Z, argb, 2f);
                     Gx.Device.DynamicSmall.Unlock();
                     // The previous program and texture are captured here and put back after the
                     // draw. Other draw methods depend on the device state they set earlier.
@@ -403,12 +403,12 @@ namespace OblaLio.UserInterface
                 }
                 else if (quadWidth > 1f)
                 {
-                    int num2 = 0;
+                    int yVertex = 0;
                     Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                    dynamicPositionColoredIndexed[num2++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 0f);
-                    dynamicPositionColoredIndexed[num2++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 1f);
-                    dynamicPositionColoredIndexed[num2++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 3f);
-                    dynamicPositionColoredIndexed[num2++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 2f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 0f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 1f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 3f);
+                    dynamicPositionColoredIndexed[yVertex++] = new CustomVertex.PositionColoredIndexed(origin3.X, origin3.Y, origin3.Z, argb2, 2f);
                     Gx.Device.DynamicSmall.Unlock();
                     EffectHandle effectHandle2 = Gx.Device.SetProgram(Device.ShaderQuadColored);
                     Gx.Device.SetQuadSize(quadSize);
@@ -450,12 +450,12 @@ namespace OblaLio.UserInterface
                 }
                 else if (quadWidth > 1f)
                 {
-                    int num3 = 0;
+                    int zVertex = 0;
                     Gx.Device.DynamicSmall.Lock(4, dynamicPositionColoredIndexed);
-                    dynamicPositionColoredIndexed[num3++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 0f);
-                    dynamicPositionColoredIndexed[num3++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 1f);
-                    dynamicPositionColoredIndexed[num3++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 3f);
-                    dynamicPositionColoredIndexed[num3++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 2f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 0f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 1f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 3f);
+                    dynamicPositionColoredIndexed[zVertex++] = new CustomVertex.PositionColoredIndexed(origin4.X, origin4.Y, origin4.Z, argb3, 2f);
                     Gx.Device.DynamicSmall.Unlock();
                     EffectHandle effectHandle3 = Gx.Device.SetProgram(Device.ShaderQuadColored);
                     Gx.Device.SetQuadSize(quadSize);
@@ -582,7 +582,7 @@ namespace OblaLio.UserInterface
             }
             IFrame frame = ((IFramedEvaluation)csys).Frame;
             double pixelSizeAdjust = CoordinateSystemAndAxisDrawMethods.GetPixelSizeAdjust(view, csys.IsDefault);
-            double num = view.GetPixelSize(frame.Origin) * pixelSizeAdjust;
+            double pixelSize = view.GetPixelSize(frame.Origin) * pixelSizeAdjust;
             object masterOcc = csys as ITransformOcc;
             OblaLio.Geometry.Matrix toWorld = OblaLio.Geometry.Matrix.Identity;
             if (masterOcc != null)
@@ -607,13 +607,13 @@ namespace OblaLio.UserInterface
             }
             // The DPI scale is applied after the origin test, so the axis segments match the drawn
             // lengths scaled in DrawRoot.
-            num *= view.DpiScale;
+            pixelSize *= view.DpiScale;
             int axisLength = OblaLio.ApplicationSettings.Default.CoordSysAxisLength;
             int coneAxisLength = 20;
             if (CursorRay.IsSelectPolyline(cursorRay2, new Point3D[2]
             {
             Origin,
-            GetAxisEndPoint(num, axisLength, coneAxisLength, Origin, Direction.DirX)
+            GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, Origin, Direction.DirX)
             }, out intPoint))
             {
                 double param2 = cursorRay2.Ray.ProjectPoint(intPoint).Param;
@@ -622,7 +622,7 @@ namespace OblaLio.UserInterface
             if (CursorRay.IsSelectPolyline(cursorRay2, new Point3D[2]
             {
             Origin,
-            GetAxisEndPoint(num, axisLength, coneAxisLength, Origin, Direction.DirY)
+            GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, Origin, Direction.DirY)
             }, out intPoint))
             {
                 double param = cursorRay2.Ray.ProjectPoint(intPoint).Param;
@@ -633,7 +633,7 @@ namespace OblaLio.UserInterface
             if (CursorRay.IsSelectPolyline(cursorRay2, new Point3D[2]
             {
             Origin,
-            GetAxisEndPoint(num, axisLength, coneAxisLength, Origin, direction)
+            GetAxisEndPoint(pixelSize, axisLength, coneAxisLength, Origin, direction)
             }, out intPoint))
             {
                 double param4 = cursorRay2.Ray.ProjectPoint(intPoint).Param;
