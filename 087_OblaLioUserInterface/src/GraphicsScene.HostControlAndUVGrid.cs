@@ -113,7 +113,7 @@ namespace OblaLio.UserInterface
 					// 12 vertices are two quads (min and max), each made of two triangles with 6
 					// vertices.
 					Gx.Device.DynamicSmall.Lock(12, dynamicPositionTextured);
-					double num = physicsMinMaxMarkers.Height / 2;
+					double markerHalfHeight = physicsMinMaxMarkers.Height / 2;
 					OblaLio.Geometry.Matrix projectionInverse = ProjectionInverse;
 					// The screen axes taken from the inverse projection make the marker quads face
 					// the viewer at any view angle.
@@ -122,13 +122,13 @@ namespace OblaLio.UserInterface
 					// Half the marker's side in world units. It is the pixel size at the point
 					// times a quarter of the texture height, scaled by DPI. With a texture height
 					// of 32 and DpiScale 1, the marker spans 16 pixels.
-					double num2 = GetPixelSize(physicsMinMaxInternal.Min) * num / 2.0 * (double)DpiScale;
-					Point3D pt = physicsMinMaxInternal.Min - dirX * num2;
-					Point3D pt2 = pt + dirY * num2;
-					Point3D pt3 = pt - dirY * num2;
-					Point3D pt4 = physicsMinMaxInternal.Min + dirX * num2;
-					Point3D pt5 = pt4 - dirY * num2;
-					Point3D pt6 = pt4 + dirY * num2;
+					double halfSide = GetPixelSize(physicsMinMaxInternal.Min) * markerHalfHeight / 2.0 * (double)DpiScale;
+					Point3D pt = physicsMinMaxInternal.Min - dirX * halfSide;
+					Point3D pt2 = pt + dirY * halfSide;
+					Point3D pt3 = pt - dirY * halfSide;
+					Point3D pt4 = physicsMinMaxInternal.Min + dirX * halfSide;
+					Point3D pt5 = pt4 - dirY * halfSide;
+					Point3D pt6 = pt4 + dirY * halfSide;
 					// The texture holds both markers side by side: u 0 to 0.5 is the minimum
 					// marker and u 0.5 to 1 is the maximum marker.
 					double x = 0.0;
@@ -141,13 +141,13 @@ namespace OblaLio.UserInterface
 					dynamicPositionTextured[3] = new CustomVertex.PositionTextured(pt5, x2, y2);
 					dynamicPositionTextured[4] = new CustomVertex.PositionTextured(pt6, x2, y);
 					dynamicPositionTextured[5] = new CustomVertex.PositionTextured(pt2, x, y);
-					num2 = GetPixelSize(physicsMinMaxInternal.Max) * num / 2.0 * (double)DpiScale;
-					Point3D pt7 = physicsMinMaxInternal.Max - dirX * num2;
-					pt2 = pt7 + dirY * num2;
-					pt3 = pt7 - dirY * num2;
-					Point3D pt8 = physicsMinMaxInternal.Max + dirX * num2;
-					pt5 = pt8 - dirY * num2;
-					pt6 = pt8 + dirY * num2;
+					halfSide = GetPixelSize(physicsMinMaxInternal.Max) * markerHalfHeight / 2.0 * (double)DpiScale;
+					Point3D pt7 = physicsMinMaxInternal.Max - dirX * halfSide;
+					pt2 = pt7 + dirY * halfSide;
+					pt3 = pt7 - dirY * halfSide;
+					Point3D pt8 = physicsMinMaxInternal.Max + dirX * halfSide;
+					pt5 = pt8 - dirY * halfSide;
+					pt6 = pt8 + dirY * halfSide;
 					x = 0.5;
 					x2 = 1.0;
 					dynamicPositionTextured[6] = new CustomVertex.PositionTextured(pt2, x, y);
