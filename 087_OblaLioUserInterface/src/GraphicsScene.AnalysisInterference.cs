@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface {
 			Gx.Device.BeginProgram();
 			foreach (INominalBody item in nomBodies) {
 				if (!((IDeleteStateProvider)item).IsDeleted) {
-					bool flag = true;
+					bool useBody = true;
 					Matrix matrix = null;
 					INominalBody master = item;
 					ITransformOcc transformOcc = item as ITransformOcc;
@@ -167,7 +167,7 @@ namespace OblaLio.UserInterface {
 						// for this body, the flag is cleared so the mesh and edges are drawn in
 						// their other mode.
 						if (GraphicsSceneContext.AmiIntegration && actualBodyDisplay.melmedexBodyMesh != null && actualBodyDisplay.melmedexMesh != null && !actualBodyDisplay.melmedexMesh.pending && GraphicsSceneContext.IsBodyMeshVisible(item, vo)) {
-							flag = false;
+							useBody = false;
 						}
 						actualBodyDisplay.EnsureGraphics();
 						if (actualBodyDisplay.IsTransformPending) {
@@ -179,7 +179,7 @@ namespace OblaLio.UserInterface {
 							this.PushTransform();
 							this.AddTransform(matrix);
 						}
-						actualBodyDisplay.DrawMesh(flag);
+						actualBodyDisplay.DrawMesh(useBody);
 						if (matrix != null) {
 							this.PopTransform();
 						}
@@ -194,7 +194,7 @@ namespace OblaLio.UserInterface {
 			Gx.Device.SetSpotSize(0f);
 			foreach (INominalBody item2 in nomBodies) {
 				if (!((IDeleteStateProvider)item2).IsDeleted) {
-					bool flag2 = true;
+					bool useBody = true;
 					Matrix matrix2 = null;
 					INominalBody master2 = item2;
 					ITransformOcc transformOcc2 = item2 as ITransformOcc;
@@ -205,7 +205,7 @@ namespace OblaLio.UserInterface {
 					BodyDisplay actualBodyDisplay2;
 					if (GraphicsSceneContext.TryGetActualBodyDisplay(master2, out actualBodyDisplay2)) {
 						if (GraphicsSceneContext.AmiIntegration && actualBodyDisplay2.melmedexBodyMesh != null && actualBodyDisplay2.melmedexMesh != null && !actualBodyDisplay2.melmedexMesh.pending && GraphicsSceneContext.IsBodyMeshVisible(item2, vo)) {
-							flag2 = false;
+							useBody = false;
 						}
 						if (actualBodyDisplay2.IsTransformPending) {
 							matrix2 = ((matrix2 == null) ? actualBodyDisplay2.PendingTransform : (matrix2 * actualBodyDisplay2.PendingTransform));
@@ -241,7 +241,7 @@ namespace OblaLio.UserInterface {
 						this.backColor.W = 0.5f;
 						Gx.Device.SetHighlightParams(this.frontColor, this.backColor);
 						Gx.Device.BeginProgram();
-						actualBodyDisplay2.DrawMesh(flag2);
+						actualBodyDisplay2.DrawMesh(useBody);
 						Gx.Device.EndProgram();
 						Gx.Device.SetRenderState(Device.RenderStateBias0Slope0Cullnone);
 						Gx.Device.SetProgram(Device.ShaderEdge);
@@ -250,17 +250,17 @@ namespace OblaLio.UserInterface {
 						Gx.Device.SetLineColor(ColorValue.FromColor(40, backColor));
 						Gx.Device.BeginProgram();
 						if (this.HostWindow.EdgeDisplayOptions.ShowRegularEdges) {
-							actualBodyDisplay2.DrawRegularEdges(flag2);
+							actualBodyDisplay2.DrawRegularEdges(useBody);
 						}
 						if (actualBodyDisplay2.unfolded) {
 							if (GraphicsSceneContext.ShowFlatTangentEdges) {
-								actualBodyDisplay2.DrawTangentEdges(flag2);
+								actualBodyDisplay2.DrawTangentEdges(useBody);
 							}
 						} else if (this.HostWindow.EdgeDisplayOptions.ShowTangentEdges) {
-							actualBodyDisplay2.DrawTangentEdges(flag2);
+							actualBodyDisplay2.DrawTangentEdges(useBody);
 						}
 						if (this.HostWindow.EdgeDisplayOptions.ShowSoftEdges) {
-							actualBodyDisplay2.DrawSoftEdges(flag2);
+							actualBodyDisplay2.DrawSoftEdges(useBody);
 						}
 						Gx.Device.EndProgram();
 						Gx.Device.SetTexture(0, texture);
@@ -486,11 +486,11 @@ namespace OblaLio.UserInterface {
 				Material material1 = this.material;
 				this.SetBodyMaterial(options.DeviationColor, FinishStyle.Lighten, 255);
 				Gx.Device.SetMaterial(material1, this.material);
-				bool flag = false;
+				bool pushed = false;
 				// The transform stack is pushed only for a non-identity transform, and the flag
 				// makes sure exactly that push is popped afterwards.
 				if (!info.transformFromMaster.IsIdentity) {
-					flag = true;
+					pushed = true;
 					this.PushTransform();
 					this.AddTransform(info.transformFromMaster);
 				}
@@ -517,7 +517,7 @@ namespace OblaLio.UserInterface {
 					}
 					Gx.Device.EndProgram();
 				}
-				if (flag) {
+				if (pushed) {
 					this.PopTransform();
 				}
 				Gx.Device.SetProgram(program);
