@@ -722,31 +722,31 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public static void ZoomView(double scale, GraphicsScene scene, Point3D downScreenPoint, Point3D downModelPoint, Matrix proj)
 		{
-			bool flag = false;
-			double num = proj.A33 / scale;
-			double num2;
-			double num3 = 100000.0;
+			bool clamped = false;
+			double zoom = proj.A33 / scale;
+			double minZoom;
+			double maxZoom = 100000.0;
 			if (debugZoom || scene.hostWindow.RootContext.Units.IsLengthScaleSmall)
 			{
-				num2 = 1E-08;
+				minZoom = 1E-08;
 			}
 			else
 			{
-				num2 = 1E-05;
+				minZoom = 1E-05;
 			}
-			if (num <= num2)
+			if (zoom <= minZoom)
 			{
-				num = num2;
-				flag = true;
+				zoom = minZoom;
+				clamped = true;
 			}
-			if (num >= num3)
+			if (zoom >= maxZoom)
 			{
-				num = num3;
-				flag = true;
+				zoom = maxZoom;
+				clamped = true;
 			}
-			if (flag)
+			if (clamped)
 			{
-				scale = proj.A33 / num;
+				scale = proj.A33 / zoom;
 			}
 			// The scale has to be applied before the model point is read again, because the
 			// correction translation is measured in the scaled view.
