@@ -180,11 +180,11 @@ namespace OblaLio.PolylineCurveFitter
 						}
 
 						// Scan ahead for a potential double back where two similarly sloped segments only differ by distance.
-						int num2 = p;
+						int ahead = p;
 						int count3 = 0;
-						while (count3 < 2 && num2 < count - 1 && !this.segmentPoints[num2 + 1].IsVisited && this.points[this.segmentPoints[num2 + 1].Offset] == pnt)
+						while (count3 < 2 && ahead < count - 1 && !this.segmentPoints[ahead + 1].IsVisited && this.points[this.segmentPoints[ahead + 1].Offset] == pnt)
 						{
-							num2++;
+							ahead++;
 							count3++;
 						}
 
@@ -198,7 +198,7 @@ namespace OblaLio.PolylineCurveFitter
 						// If we didn't find it before, mark the the new id found forward to be found.
 						if (count2 == 0)
 						{
-							q = num2;
+							q = ahead;
 						}
 						this.segmentPoints[p].offset = -this.segmentPoints[p].offset;
 						p = q;
@@ -226,20 +226,20 @@ namespace OblaLio.PolylineCurveFitter
 				if (polyA[0] == polyB[0] && 
                     (polyC == null || polyA[0] != polyC[0]))
 				{
-					Point3D[] array2 = new Point3D[polyA.Length + polyB.Length - 1];
-					int num = 0;
+					Point3D[] joined = new Point3D[polyA.Length + polyB.Length - 1];
+					int index = 0;
                     int j;
 
                     for (j = polyB.Length - 1; j > 0; j--)
                     {
-                        array2[num++] = polyB[j];
+                        joined[index++] = polyB[j];
                     }
                     while (j < polyA.Length)
                     {
-                        array2[num++] = polyA[j++];
+                        joined[index++] = polyA[j++];
                     }
 
-                    PolyList[i] = array2;
+                    PolyList[i] = joined;
 					PolyList.RemoveAt(i + 1);
 				}
 			}
