@@ -90,7 +90,7 @@ namespace OblaLio.UserInterface
 						point3.X += 32;
 						point3.Y += 32;
 						OblaLio.Geometry.ParamUV param3 = surfaceEvaluation.Param;
-						string text;
+						string faceLabel;
 						IAnalysisDraftTool analysisDraftTool = hostWindow.ActiveTool as IAnalysisDraftTool;
 						if (analysisDraftTool != null)
 						{
@@ -135,7 +135,7 @@ namespace OblaLio.UserInterface
 							// angle.
 							draftCosine -= angleSine;
 							draftCosineSingle -= angleSineSingle;
-							text = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nu: {3:F6}\nv: {4:F6}\ndraft: {5} ({6}f)", new object[]
+							faceLabel = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nu: {3:F6}\nv: {4:F6}\ndraft: {5} ({6}f)", new object[]
 							{
 								point.X,
 								point.Y,
@@ -148,7 +148,7 @@ namespace OblaLio.UserInterface
 						}
 						else
 						{
-							text = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nu: {3:F6}\nv: {4:F6}", new object[]
+							faceLabel = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nu: {3:F6}\nv: {4:F6}", new object[]
 							{
 								point.X,
 								point.Y,
@@ -164,7 +164,7 @@ namespace OblaLio.UserInterface
 							{
 								// The text is measured first so the background quad can be sized
 								// to it, with 2 pixels of padding on each side.
-								Rectangle rect = Gx.Device.MeasureString(font2, text, DxWrapper.DrawStringFormat.Default);
+								Rectangle rect = Gx.Device.MeasureString(font2, faceLabel, DxWrapper.DrawStringFormat.Default);
 								rect.Location = point3;
 								int argb = Color.FromArgb(180, Color.White).ToArgb();
 								float rhw = 0f;
@@ -194,7 +194,7 @@ namespace OblaLio.UserInterface
 								Gx.Device.EndProgram();
 								Gx.Device.SetProgram(programHandle);
 								// The text is drawn last so it lands over the background quad.
-								Gx.Device.DrawString(font2, text, rect, DxWrapper.DrawStringFormat.Default, Color.FromArgb(180, Color.Black));
+								Gx.Device.DrawString(font2, faceLabel, rect, DxWrapper.DrawStringFormat.Default, Color.FromArgb(180, Color.Black));
 							}
 						}
 						// The face path returns here on success, or in the catch on any exception.
@@ -261,7 +261,7 @@ namespace OblaLio.UserInterface
 					point6.Y += 32;
 					// Both reversal flags are shown because the nominal edge and the modeler edge
 					// each carry their own.
-					string text3 = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nt: {3:F6}\nIsReversed: \n\tNomEdge: {4}\n\tModEdge: {5}", new object[]
+					string edgeLabel = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nt: {3:F6}\nIsReversed: \n\tNomEdge: {4}\n\tModEdge: {5}", new object[]
 					{
 						point4.X,
 						point4.Y,
@@ -274,7 +274,7 @@ namespace OblaLio.UserInterface
 					{
 						using (DxWrapper.Font font6 = Gx.Device.CreateFont(font5))
 						{
-							Rectangle rect3 = Gx.Device.MeasureString(font6, text3, DxWrapper.DrawStringFormat.Default);
+							Rectangle rect3 = Gx.Device.MeasureString(font6, edgeLabel, DxWrapper.DrawStringFormat.Default);
 							rect3.Location = point6;
 							int argb3 = Color.FromArgb(180, Color.White).ToArgb();
 							float rhw5 = 0f;
@@ -296,7 +296,7 @@ namespace OblaLio.UserInterface
 							Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
 							Gx.Device.EndProgram();
 							Gx.Device.SetProgram(programHandle3);
-							Gx.Device.DrawString(font6, text3, rect3, DxWrapper.DrawStringFormat.Default, Color.FromArgb(180, Color.Black));
+							Gx.Device.DrawString(font6, edgeLabel, rect3, DxWrapper.DrawStringFormat.Default, Color.FromArgb(180, Color.Black));
 						}
 					}
 					// Device states are restored in the same order as in the face path.
@@ -346,7 +346,7 @@ namespace OblaLio.UserInterface
 					global::System.Drawing.Point point9 = PointToClient(global::System.Windows.Forms.Cursor.Position);
 					point9.X += 32;
 					point9.Y += 32;
-					string text4 = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nt: {3:F6}", new object[]
+					string curveLabel = string.Format("x: {0:F6}\ny: {1:F6}\nz: {2:F6}\nt: {3:F6}", new object[]
 					{
 						point7.X,
 						point7.Y,
@@ -357,7 +357,7 @@ namespace OblaLio.UserInterface
 					{
 						using (DxWrapper.Font font8 = Gx.Device.CreateFont(font7))
 						{
-							Rectangle rect4 = Gx.Device.MeasureString(font8, text4, DxWrapper.DrawStringFormat.Default);
+							Rectangle rect4 = Gx.Device.MeasureString(font8, curveLabel, DxWrapper.DrawStringFormat.Default);
 							rect4.Location = point9;
 							int argb4 = Color.FromArgb(180, Color.White).ToArgb();
 							float rhw7 = 0f;
@@ -379,7 +379,7 @@ namespace OblaLio.UserInterface
 							Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
 							Gx.Device.EndProgram();
 							Gx.Device.SetProgram(programHandle4);
-							Gx.Device.DrawString(font8, text4, rect4, DxWrapper.DrawStringFormat.Default, Color.FromArgb(180, Color.Black));
+							Gx.Device.DrawString(font8, curveLabel, rect4, DxWrapper.DrawStringFormat.Default, Color.FromArgb(180, Color.Black));
 						}
 					}
 					Gx.Device.SetFillMode(fillMode3);
