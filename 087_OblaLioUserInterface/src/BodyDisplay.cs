@@ -323,7 +323,7 @@ namespace OblaLio.UserInterface
 		{
 			// With an analysis mesh shown and no periscope view, hits on faces hidden by that mesh
 			// are dropped, and an edge counts only if at least one of its faces is visible.
-			bool flag = this.melmedexMesh != null && !renderer.ShowPeriscope;
+			bool checkMeshVisibility = this.melmedexMesh != null && !renderer.ShowPeriscope;
 			SelectionHitList selectionHitList = null;
 			if (cursorRay.QuickReject(this.BoundingBox))
 			{
@@ -345,18 +345,18 @@ namespace OblaLio.UserInterface
 						if (evaluation != null)
 						{
 							IDesignEdge designEdge = evaluation as IDesignEdge;
-							if (flag)
+							if (checkMeshVisibility)
 							{
-								bool flag2 = false;
+								bool anyFaceVisible = false;
 								foreach (IDesignFace face in designEdge.Faces)
 								{
 									if (this.melmedexMesh.IsFaceVisible(face.ModelerFace))
 									{
-										flag2 = true;
+										anyFaceVisible = true;
 										break;
 									}
 								}
-								if (!flag2)
+								if (!anyFaceVisible)
 								{
 									continue;
 								}
@@ -407,7 +407,7 @@ namespace OblaLio.UserInterface
 								if (!LegacyBehavior.IsLegacy(1.175))
 								{
 									ISurfaceEvaluation surfaceEvaluation = ((IHasSurface)designFace.ModelerFace).ProjectPointToSurface(selectedGeometry.Point);
-									if (surfaceEvaluation != null && surfaceEvaluation.Normal.IsPerpendicularTo(((IHasDirection)cursorRay.Ray).Direction) && (!flag || this.melmedexMesh.IsFaceVisible(designFace.ModelerFace)))
+									if (surfaceEvaluation != null && surfaceEvaluation.Normal.IsPerpendicularTo(((IHasDirection)cursorRay.Ray).Direction) && (!checkMeshVisibility || this.melmedexMesh.IsFaceVisible(designFace.ModelerFace)))
 									{
 										SelectionHit selectionHit3;
 										if (!dictionary2.TryGetValue(designFace, out selectionHit3) || (!selectionHit3.IsEmpty && Geometry.Accuracy.LengthIsPositive(selectionHit3.DistanceAlong - curveEvaluation.Param)))
@@ -423,7 +423,7 @@ namespace OblaLio.UserInterface
 					// edge-on candidate.
 					if (selectedGeometry.Target is IFace face2)
 					{
-						if (flag && !this.melmedexMesh.IsFaceVisible(face2))
+						if (checkMeshVisibility && !this.melmedexMesh.IsFaceVisible(face2))
 						{
 							continue;
 						}
