@@ -52,7 +52,7 @@ namespace OblaLio.UserInterface
 				scene.DrawDesignEdge(edge, new SelectionStyle(SelectionType.NeighboringEdge));
 			}
 			var curveEvaluation = (ICurveEvaluation)pt;
-			bool flag2 = false;
+			bool parentPreselected = false;
 			// When the point's parent curve is itself preselected, the extra curve and spline
 			// highlights below are skipped so the parent is not drawn twice.
 			var preselection = ((IHasSelection)((IHasRootContext)scene.HostWindow).RootContext).Preselection;
@@ -63,17 +63,17 @@ namespace OblaLio.UserInterface
 				{
 					if (occurrencePreselection.Master == pt.Parent)
 					{
-						flag2 = true;
+						parentPreselected = true;
 					}
 				}
 				else if (preselection == pt.Parent)
 				{
-					flag2 = true;
+					parentPreselected = true;
 				}
 			}
 			// Edge points already got their edge drawn as a neighbour above, so only non-edge
 			// parents get the curve and spline vertex highlight.
-			if (selectionStyle.IsHighlight && !flag2 && edge == null)
+			if (selectionStyle.IsHighlight && !parentPreselected && edge == null)
 			{
 				OblaLio.Sketch.ISketchCurve sketchCurve = pt.Parent as OblaLio.Sketch.ISketchCurve;
 				if (sketchCurve != null)
