@@ -571,11 +571,11 @@ namespace OblaLio.UserInterface
                     customLine.Draw(directX, baloonColor);
                 if (midPoints.Count > 0)
                 {
-                    int num1 = midPoints.Count * 6;
+                    int remaining = midPoints.Count * 6;
                     // Rounded down to a multiple of six so a batch never splits one point's two
                     // triangles.
                     int size = Gx.Device.DynamicSize / 6 * 6;
-                    int length = num1;
+                    int length = remaining;
                     if (length > size)
                         length = size;
                     var program = Gx.Device.SetProgram(Device.ShaderQuadColored);
@@ -602,10 +602,10 @@ namespace OblaLio.UserInterface
                             Gx.Device.Dynamic.Unlock();
                             Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionColoredIndexed.StrideSize);
                             Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, index);
-                            num1 -= index;
-                            if (num1 > 0)
+                            remaining -= index;
+                            if (remaining > 0)
                             {
-                                length = num1;
+                                length = remaining;
                                 if (length > size)
                                     length = size;
                                 Gx.Device.Dynamic.Lock(length, ptr);
