@@ -959,9 +959,9 @@ namespace OblaLio.UserInterface
             if (angle != 0.0)
             {
                 angle = -angle / 180.0 * 3.141592653589793;
-                float num = (float)Math.Cos(angle);
-                float num2 = (float)Math.Sin(angle);
-                return new Vector4(num, num2, -num2, num);
+                float cos = (float)Math.Cos(angle);
+                float sin = (float)Math.Sin(angle);
+                return new Vector4(cos, sin, -sin, cos);
             }
             return new Vector4(1f, 0f, 0f, 1f);
         }
