@@ -467,7 +467,7 @@ namespace OblaLio.UserInterface
             // Closed icons are drawn fainter when a group is open, so the open group drawn later
             // stands out.
             float alphaScale = this.sketchConstraintItemOpen == null ? 0.70f : 0.35f;
-            float num1 = Gx.Device.SetAlphaScale(alphaScale);
+            float oldAlphaScale = Gx.Device.SetAlphaScale(alphaScale);
             // Vertices go in batches of 480, a multiple of six, so one icon's two triangles are
             // never split between draws.
             Gx.Device.Dynamic.Lock(480, vb);
@@ -570,7 +570,7 @@ namespace OblaLio.UserInterface
                 // Clip region
                 {
                     var program2 = Gx.Device.SetProgram(Device.ShaderPositionColored);
-                    var num3 = Gx.Device.SetAlphaScale(1.0f);
+                    var previousAlphaScale = Gx.Device.SetAlphaScale(1.0f);
                     Gx.Device.BeginProgram();
 
                     int colorValue;
@@ -684,7 +684,7 @@ namespace OblaLio.UserInterface
             Gx.Device.EndProgram();
             // States are restored in reverse order of setting; there is no try/finally here, so a
             // throw leaves them changed.
-            Gx.Device.SetAlphaScale(num1);
+            Gx.Device.SetAlphaScale(oldAlphaScale);
             Gx.Device.SetTexture(0, texture);
             Gx.Device.SetSamplerState(0, samplerState);
             Gx.Device.SetProgram(program1);
