@@ -103,14 +103,14 @@ if (sketchCurve != null && OblaLio.NominalHelper.IsAlive((OblaLio.IEvaluation)sk
 OblaLio.IPart rootPart = OblaLio.CurrentPartHelper.GetRootPart(hostWindow);
 if (rootPart != null)
 {
-System.Collections.Generic.ICollection<OblaLio.IDatum> list2 = new System.Collections.Generic.List<OblaLio.IDatum>();
+System.Collections.Generic.ICollection<OblaLio.IDatum> datums = new System.Collections.Generic.List<OblaLio.IDatum>();
 foreach (OblaLio.IPart part in rootPart.WalkPartMasters)
 {
 // Datums are gathered uniquely across all part masters so a table shared by several parts is
 // handled once.
-OblaLio.Collections.CollectionHelper.AddUnique<OblaLio.IDatum>(list2, part.WalkDatums);
+OblaLio.Collections.CollectionHelper.AddUnique<OblaLio.IDatum>(datums, part.WalkDatums);
 }
-using (System.Collections.Generic.IEnumerator<OblaLio.IDatum> enumerator = list2.GetEnumerator())
+using (System.Collections.Generic.IEnumerator<OblaLio.IDatum> enumerator = datums.GetEnumerator())
 {
 while (enumerator.MoveNext())
 {
