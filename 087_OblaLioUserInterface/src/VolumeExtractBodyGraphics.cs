@@ -68,10 +68,10 @@ namespace OblaLio.UserInterface {
 
             // Indices written after the last body run still need a run of their own. Dividing by
             // three turns the index count into triangles.
-            int num1 = d3DMeshBuildData.ic - d3DMeshBuildData.bio;
-            if (num1 > 0) {
+            int indexCount = d3DMeshBuildData.ic - d3DMeshBuildData.bio;
+            if (indexCount > 0) {
                 MeshRenderingRun meshRenderingRun =
-                    new MeshRenderingRun(d3DMeshBuildData.bpc, d3DMeshBuildData.bio, num1 / 3);
+                    new MeshRenderingRun(d3DMeshBuildData.bpc, d3DMeshBuildData.bio, indexCount / 3);
                 d3DMeshBuildData.bodyDxRenderingList.Add(meshRenderingRun);
             }
 
