@@ -33,10 +33,10 @@ namespace OblaLio.UserInterface
     {
       int facetCnt = vertices.Length / 9;
       List<VertexBuffer> list = new List<VertexBuffer>();
-      int num1 = OblaLio.D3DHelper.GraphicsBuffer.Size / PositionNormalColored.StrideSize;
+      int bufferCapacity = OblaLio.D3DHelper.GraphicsBuffer.Size / PositionNormalColored.StrideSize;
       // This rounds the capacity down to whole triangles so a facet is never split across buffers.
       // For example, 1000 vertices become 999.
-      int num2 = num1 / 3 * 3;
+      int triangleCapacity = bufferCapacity / 3 * 3;
       int dataIndex = 0;
       Point3D point1 = Point3D.Origin;
       Point3D point2 = Point3D.Origin;
@@ -47,7 +47,7 @@ namespace OblaLio.UserInterface
       {
         // The scratch buffer is flushed to a new GPU buffer before a facet would overflow it, and
         // then writing starts again at slot zero.
-        if (dataIndex >= num2)
+        if (dataIndex >= triangleCapacity)
         {
           VertexBuffer vertexBuffer = Gx.Device.CreateVertexBuffer(dataIndex * PositionNormalColored.StrideSize, Usage.WriteOnly);
           vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(OblaLio.D3DHelper.GraphicsBuffer, vertexBuffer.Size);
