@@ -92,11 +92,9 @@ namespace OblaLio.UserInterface
                     }
                     try
                     {
-                        Point3D[][][] array = anArrayPolyline;
-                        foreach (Point3D[][] aPoint3DArrayArray in array)
+                        foreach (Point3D[][] aPoint3DArrayArray in anArrayPolyline)
                         {
-                            Point3D[][] array2 = aPoint3DArrayArray;
-                            foreach (Point3D[] aPoint3DArray2 in array2)
+                            foreach (Point3D[] aPoint3DArray2 in aPoint3DArrayArray)
                             {
                                 DxWrapper.Gx.Device.DrawThickPolyLine(aPoint3DArray2, lineWeight2, color);
                             }
