@@ -234,37 +234,37 @@ namespace OblaLio.UserInterface
             // The buffer is locked even for an empty set, so it must be unlocked on every path
             // below.
             Gx.Device.Dynamic.Lock(600, dynamicPositionIndexed);
-            int num = 0;
+            int vertexCount = 0;
             foreach (VertexKey vertex in vertices)
             {
                 float x = (float)vertex.X;
                 float y = (float)vertex.Y;
                 float z = (float)vertex.Z;
-                dynamicPositionIndexed[num++] = new CustomVertex.PositionIndexed(x, y, z, 0f);
-                dynamicPositionIndexed[num++] = new CustomVertex.PositionIndexed(x, y, z, 1f);
-                dynamicPositionIndexed[num++] = new CustomVertex.PositionIndexed(x, y, z, 2f);
-                dynamicPositionIndexed[num++] = new CustomVertex.PositionIndexed(x, y, z, 2f);
-                dynamicPositionIndexed[num++] = new CustomVertex.PositionIndexed(x, y, z, 3f);
-                dynamicPositionIndexed[num++] = new CustomVertex.PositionIndexed(x, y, z, 0f);
+                dynamicPositionIndexed[vertexCount++] = new CustomVertex.PositionIndexed(x, y, z, 0f);
+                dynamicPositionIndexed[vertexCount++] = new CustomVertex.PositionIndexed(x, y, z, 1f);
+                dynamicPositionIndexed[vertexCount++] = new CustomVertex.PositionIndexed(x, y, z, 2f);
+                dynamicPositionIndexed[vertexCount++] = new CustomVertex.PositionIndexed(x, y, z, 2f);
+                dynamicPositionIndexed[vertexCount++] = new CustomVertex.PositionIndexed(x, y, z, 3f);
+                dynamicPositionIndexed[vertexCount++] = new CustomVertex.PositionIndexed(x, y, z, 0f);
                 // When a batch is full it is drawn and the buffer is locked again before the next
                 // marker. For example, 250 vertices make 1500 entries: batches are flushed at 600
                 // and 1200, and the remaining 300 are drawn after the loop.
-                if (num >= 600)
+                if (vertexCount >= 600)
                 {
                     Gx.Device.Dynamic.Unlock();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionIndexed.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, 600);
                     Gx.Device.Dynamic.Lock(600, dynamicPositionIndexed);
-                    num = 0;
+                    vertexCount = 0;
                 }
             }
             // The unlock runs whether or not the buffer holds anything left over. The draw only
             // runs when it does.
             Gx.Device.Dynamic.Unlock();
-            if (num > 0)
+            if (vertexCount > 0)
             {
                 Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionIndexed.StrideSize);
-                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, num);
+                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
             }
             Gx.Device.EndProgram();
             Gx.Device.SetTexture(0, old);
@@ -328,7 +328,7 @@ namespace OblaLio.UserInterface
 
             GraphicsBufferPositionColoredIndexed dynamicPositionColoredIndexed = Gx.Device.DynamicPositionColoredIndexed;
             Gx.Device.Dynamic.Lock(600, dynamicPositionColoredIndexed);
-            int num = 0;
+            int vertexCount = 0;
 
             foreach (VertexKey vertex in vertices)
             {
@@ -336,26 +336,26 @@ namespace OblaLio.UserInterface
                 float x = (float)point3D.X;
                 float y = (float)point3D.Y;
                 float z = (float)point3D.Z;
-                dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 0f);
-                dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 1f);
-                dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 2f);
-                dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 2f);
-                dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 3f);
-                dynamicPositionColoredIndexed[num++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 0f);
-                if (num >= 600)
+                dynamicPositionColoredIndexed[vertexCount++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 0f);
+                dynamicPositionColoredIndexed[vertexCount++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 1f);
+                dynamicPositionColoredIndexed[vertexCount++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 2f);
+                dynamicPositionColoredIndexed[vertexCount++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 2f);
+                dynamicPositionColoredIndexed[vertexCount++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 3f);
+                dynamicPositionColoredIndexed[vertexCount++] = new CustomVertex.PositionColoredIndexed(x, y, z, rgba, 0f);
+                if (vertexCount >= 600)
                 {
                     Gx.Device.Dynamic.Unlock();
                     Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionColoredIndexed.StrideSize);
                     Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, 600);
                     Gx.Device.Dynamic.Lock(600, dynamicPositionColoredIndexed);
-                    num = 0;
+                    vertexCount = 0;
                 }
             }
             Gx.Device.Dynamic.Unlock();
-            if (num > 0)
+            if (vertexCount > 0)
             {
                 Gx.Device.SetVertexBuffer(0, Gx.Device.Dynamic, 0, CustomVertex.PositionColoredIndexed.StrideSize);
-                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, num);
+                Gx.Device.DrawPrimitives(PrimitiveType.TriangleList, 0, vertexCount);
             }
             Gx.Device.EndProgram();
             Gx.Device.SetTexture(0, old);
