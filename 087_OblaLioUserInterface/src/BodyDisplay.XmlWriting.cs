@@ -611,43 +611,43 @@ namespace OblaLio.UserInterface
             {
                 if (this.ConnectedMesh != null)
                 {
-                    bool flag = false;
+                    bool selectPolygon = false;
                     if (info.Code == MeshPointCode.CenterPoint)
                     {
-                        flag = true;
+                        selectPolygon = true;
                     }
                     else if (info.Code >= MeshPointCode.CenterPoint1 && info.Code <= MeshPointCode.CenterPoint3)
                     {
                         // The value is 0 to 2 for CenterPoint1 to CenterPoint3, and it relies on
                         // those enum values being consecutive.
                         int index = info.Code - MeshPointCode.CenterPoint1;
-                        flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, index);
+                        selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, index);
                     }
                     else if (info.Code == MeshPointCode.EdgePoint12)
                     {
-                        flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 0);
-                        if (flag)
+                        selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 0);
+                        if (selectPolygon)
                         {
-                            flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 2);
+                            selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 2);
                         }
                     }
                     else if (info.Code == MeshPointCode.EdgePoint23)
                     {
-                        flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 0);
-                        if (flag)
+                        selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 0);
+                        if (selectPolygon)
                         {
-                            flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 1);
+                            selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 1);
                         }
                     }
                     else if (info.Code == MeshPointCode.EdgePoint31)
                     {
-                        flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 1);
-                        if (flag)
+                        selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 1);
+                        if (selectPolygon)
                         {
-                            flag = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 2);
+                            selectPolygon = !this.ConnectedMesh.IsMarkedEdge(info.FacetIndex, 2);
                         }
                     }
-                    if (flag)
+                    if (selectPolygon)
                     {
                         // A polygon is looked up only when the mesh has marked edges. Otherwise
                         // the hit stays a single-facet hit.
