@@ -71,14 +71,14 @@ namespace OblaLio.UserInterface
       IPlane plane = new OblaLio.Geometry.Plane(frame.Origin, frame.DirX, frame.DirY);
       System.Drawing.Color color = AppearanceHelper.GetColor(holeTable, scene.VisualOverrides);
       bool lineWeight = scene.IsLineWeightEnabled;
-      double num;
+      double effectiveWeight;
       double? nullable;
       double nominalWidth;
-      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, holeTable, scene.VisualOverrides, new double?(), false, out num, out nullable, out nominalWidth);
+      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, holeTable, scene.VisualOverrides, new double?(), false, out effectiveWeight, out nullable, out nominalWidth);
       // The line weight read above is always overwritten, so the leader is drawn with zero weight,
       // and only the flag from the scene is passed on.
-      num = 0.0;
-      scene.DrawDimensionLeader(plane, holeTableAxisArrowHandle.ArrowHead, holeTableAxisArrowHandle.ArrowHead.Length, selectionStyle, color, lineWeight, num);
+      effectiveWeight = 0.0;
+      scene.DrawDimensionLeader(plane, holeTableAxisArrowHandle.ArrowHead, holeTableAxisArrowHandle.ArrowHead.Length, selectionStyle, color, lineWeight, effectiveWeight);
     }
   }
 }
