@@ -42,23 +42,23 @@ namespace OblaLio.UserInterface
       // This cast assumes the ray is a CursorRay, since the scene is needed for its overrides and
       // line weight setting.
       GraphicsScene view = ((CursorRay) cursorRay).View;
-      double num;
+      double effectiveWeight;
       double? nullable1;
       double nominalWidth;
-      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, holeTable, view.VisualOverrides, new double?(), false, out num, out nullable1, out nominalWidth);
-      bool flag = view.IsLineWeightEnabled;
+      LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, holeTable, view.VisualOverrides, new double?(), false, out effectiveWeight, out nullable1, out nominalWidth);
+      bool useLineWeight = view.IsLineWeightEnabled;
       // A zero effective weight falls back to thin-line picking, as if line weight were off.
-      if (Accuracy.LengthIsZero(num))
-        flag = false;
+      if (Accuracy.LengthIsZero(effectiveWeight))
+        useLineWeight = false;
       // With line weight on, the pick tests a band as wide as the line in the table plane.
-      if (flag)
+      if (useLineWeight)
       {
         var frame = holeTable.Frame;
         IPlane plane = new OblaLio.Geometry.Plane(frame.Origin, frame.DirX, frame.DirY);
         return DimensionCurveDrawMethods.GetSelectionHitOnPolylineWithLineweight(subject, new Point3D[1][]
         {
           innerLinePoints
-        }, cursorRay, plane, num);
+        }, cursorRay, plane, effectiveWeight);
       }
       Point3D point3D;
       if (!CursorRay.IsSelectPolyline(cursorRay, (IList<Point3D>) innerLinePoints, out point3D))
@@ -113,18 +113,18 @@ namespace OblaLio.UserInterface
           startPoint = HoleTableExtensionHandleDrawMethods.ExtensionYLineInModelSpace(holeTable);
         IDetailSettings settings = DetailSettingsHelper.GetSettings((IEvaluation) holeTable);
         Color color = AppearanceHelper.GetColor(holeTable, scene.VisualOverrides);
-        double num;
+        double effectiveWeight;
         double? nullable;
         double nominalWidth;
-        LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, holeTable, scene.VisualOverrides, new double?(), false, out num, out nullable, out nominalWidth);
+        LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, holeTable, scene.VisualOverrides, new double?(), false, out effectiveWeight, out nullable, out nominalWidth);
         LineStyleId lineStyleId;
         LineStyleHelper.TryGetLineStyleFromObjectType(settings, UserDetailSettings.AnnotationType, out lineStyleId);
         bool lineWeight = scene.IsLineWeightEnabled;
         // Lines are drawn without weight when the scene has line weight off or the weight is zero,
         // and the weight is reset to zero to match.
-        if (!lineWeight || Accuracy.LengthIsZero(num))
+        if (!lineWeight || Accuracy.LengthIsZero(effectiveWeight))
         {
-          num = 0.0;
+          effectiveWeight = 0.0;
           lineWeight = false;
         }
         Point3D[][][] lines;
@@ -148,7 +148,7 @@ namespace OblaLio.UserInterface
               new Point3D[] [] { startPoint}
           };
         }
-        scene.DrawAnnotationLines<Point3D[][]>(lineStyleId, lines, false, lineWeight, num, new double?(), color, selectionStyle);
+        scene.DrawAnnotationLines<Point3D[][]>(lineStyleId, lines, false, lineWeight, effectiveWeight, new double?(), color, selectionStyle);
       }
       finally
       {
