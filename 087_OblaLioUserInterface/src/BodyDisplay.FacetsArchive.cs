@@ -235,25 +235,25 @@ namespace OblaLio.UserInterface
 			EnsureBodyFaceting();
 			bool edgeWrite = true;
 			ObjectId masterConnectedMesh = ObjectId.Empty;
-			int flag = 0;
+			int contentFlags = 0;
 
 			if (isUVReady)
 			{
-				flag = 1;
+				contentFlags = 1;
 			}
 			if (isMesh)
 			{
-				flag |= 2;
+				contentFlags |= 2;
 				if (ConnectedMesh != null)
 				{
-					flag |= 4;
+					contentFlags |= 4;
 				}
 			}
             if (ConnectedMesh != null)
 			{
 				if (masters.TryGetValue(ConnectedMesh.MeshInternal, out masterConnectedMesh))
 				{
-					flag |= 8;
+					contentFlags |= 8;
 				}
 				else
 				{
@@ -262,22 +262,22 @@ namespace OblaLio.UserInterface
 			}
 			if (incremental)
 			{
-				flag |= 16;
+				contentFlags |= 16;
                 if (this.isTransformPending)
                 {
-					flag |= 32;
+					contentFlags |= 32;
 				}
 			}
 
 			if (this is SubDivBodyDisplay)
-				flag |= 64;
+				contentFlags |= 64;
 
-			binWriter.Write(flag);
+			binWriter.Write(contentFlags);
 
 			binWriter.Write(id.VersionIndex);
 			binWriter.Write(id.Value);
 
-			if ((flag & 8) != 0)
+			if ((contentFlags & 8) != 0)
 			{
 				binWriter.Write(masterConnectedMesh.VersionIndex);
 				binWriter.Write(masterConnectedMesh.Value);
@@ -289,7 +289,7 @@ namespace OblaLio.UserInterface
 
 			binWriter.Write(tessellationQuality);
 
-			if ((flag & 32) == 32)
+			if ((contentFlags & 32) == 32)
             {
 				var trans = pendingTransform.ToDouble();
 				foreach (var d in trans)
