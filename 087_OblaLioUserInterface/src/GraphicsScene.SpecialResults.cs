@@ -87,16 +87,16 @@ namespace OblaLio.UserInterface
             float textureWidth = width;
             float textureHeight = height;
 
-            int num = anchorColor.ToArgb();
+            int argb = anchorColor.ToArgb();
 
             GraphicsBufferTransformedColoredTextured dynamicTransformedColoredTextured = Gx.Device.DynamicTransformedColoredTextured;
             Gx.Device.DynamicSmall.Lock(4, dynamicTransformedColoredTextured);
             // width and height act as half-extents here, so the defaults of 8 give a 16 by 16
             // pixel quad. The hit test below uses the full texture size instead.
-            dynamicTransformedColoredTextured[0] = new CustomVertex.TransformedColoredTextured(centerX - textureWidth, centerY - textureHeight, 0.0f, 1f, num, textureLeft, textureTop);
-            dynamicTransformedColoredTextured[1] = new CustomVertex.TransformedColoredTextured(centerX + textureWidth, centerY - textureHeight, 0.0f, 1f, num, textureRight, textureTop);
-            dynamicTransformedColoredTextured[2] = new CustomVertex.TransformedColoredTextured(centerX - textureWidth, centerY + textureHeight, 0.0f, 1f, num, textureLeft, textureBottom);
-            dynamicTransformedColoredTextured[3] = new CustomVertex.TransformedColoredTextured(centerX + textureWidth, centerY + textureHeight, 0.0f, 1f, num, textureRight, textureBottom);
+            dynamicTransformedColoredTextured[0] = new CustomVertex.TransformedColoredTextured(centerX - textureWidth, centerY - textureHeight, 0.0f, 1f, argb, textureLeft, textureTop);
+            dynamicTransformedColoredTextured[1] = new CustomVertex.TransformedColoredTextured(centerX + textureWidth, centerY - textureHeight, 0.0f, 1f, argb, textureRight, textureTop);
+            dynamicTransformedColoredTextured[2] = new CustomVertex.TransformedColoredTextured(centerX - textureWidth, centerY + textureHeight, 0.0f, 1f, argb, textureLeft, textureBottom);
+            dynamicTransformedColoredTextured[3] = new CustomVertex.TransformedColoredTextured(centerX + textureWidth, centerY + textureHeight, 0.0f, 1f, argb, textureRight, textureBottom);
             Gx.Device.DynamicSmall.Unlock();
 
             EffectHandle program = Gx.Device.SetProgram(Device.ShaderSprite);
@@ -286,14 +286,14 @@ namespace OblaLio.UserInterface
             Gx.Device.DynamicSmall.Unlock();
             Gx.Device.SetProgram(Device.ShaderInterference4);
             // Draws the overlay at 40% alpha and restores the previous scale afterwards.
-            float num = Gx.Device.SetAlphaScale(0.4f);
+            float oldAlphaScale = Gx.Device.SetAlphaScale(0.4f);
             Gx.Device.SetTexture(0, etcTexture);
 
             Gx.Device.BeginProgram();
             Gx.Device.SetVertexBuffer(0, Gx.Device.DynamicSmall, 0, CustomVertex.TransformedTextured.StrideSize);
             Gx.Device.DrawPrimitives(PrimitiveType.TriangleStrip, 0, 4);
             Gx.Device.EndProgram();
-            Gx.Device.SetAlphaScale(num);
+            Gx.Device.SetAlphaScale(oldAlphaScale);
 
             Gx.Device.SetDepthState(depthState);
             Gx.Device.SetProgram(programBeforeTopOptPreview);
@@ -339,7 +339,7 @@ namespace OblaLio.UserInterface
             };
 
             int index1 = 0;
-            int num = 0;
+            int passCount = 0;
             Vector2 sectionSize = new Vector2(etcTexture.Width, etcTexture.Height);
 
             using (OcclusionQuery occQuery = Gx.Device.CreateOcclusionQuery())
@@ -380,7 +380,7 @@ namespace OblaLio.UserInterface
                     // Caps the loop at about a hundred passes per item, so geometry that keeps
                     // producing samples cannot hang the frame. This exit returns straight away and
                     // skips the final clear of the accumulation target.
-                    if (num > 100)
+                    if (passCount > 100)
                         return;
 
                     if (debugSectionSurface)
@@ -460,7 +460,7 @@ namespace OblaLio.UserInterface
                     // Resets to DepthState0 so the next iteration's peel and accumulate passes run
                     // under the same depth state the loop began with.
                     Gx.Device.SetDepthState(Device.DepthState0);
-                    ++num;
+                    ++passCount;
                 }
             }
         }
