@@ -528,13 +528,13 @@ namespace OblaLio.UserInterface
                             double resultParam = double.MaxValue;
                             IEdge edge2 = null;
                             int i = 0;
-                            int num = edgeRange.Start;
+                            int index = edgeRange.Start;
                             // Each edge segment uses two consecutive entries in the edge index
                             // table, so the read position advances by two for each segment.
                             while (i < edgeRange.Count)
                             {
-                                FaceVertex faceVertex = facetsVertices[edgesIndices[num++]];
-                                FaceVertex faceVertex2 = facetsVertices[edgesIndices[num++]];
+                                FaceVertex faceVertex = facetsVertices[edgesIndices[index++]];
+                                FaceVertex faceVertex2 = facetsVertices[edgesIndices[index++]];
                                 Point3D a;
                                 if (CurveHelper.SelectSegment(origin, direction, hitRadius, faceVertex.Position, faceVertex2.Position, out a))
                                 {
@@ -615,7 +615,7 @@ namespace OblaLio.UserInterface
                 if (hit.TargetEvaluation is IDesignBody)
                 {
                     MeshHitInfoInternal MeshHitInfo = null;
-                    double num = double.MaxValue;
+                    double nearestParam = double.MaxValue;
                     RayInfo rayInfo = new RayInfo(cursorRay.Ray, cursorRay.HitRadius
                         , false, false);
                     // A hit on the whole body is refreshed to the nearest face-mesh hit along the
@@ -628,16 +628,16 @@ namespace OblaLio.UserInterface
                             if (D3DHelper.HitTestFaceMesh(ref rayInfo, (FaceInfoInternal)(keyValuePair.Value as FaceInfo), out mesh))
                             {
                                 double param = cursorRay.Ray.ProjectPoint(mesh.HitPoint).Param;
-                                if (num > param)
+                                if (nearestParam > param)
                                 {
                                     MeshHitInfo = mesh;
-                                    num = param;
+                                    nearestParam = param;
                                 }
                             }
                         }
                     }
                     if (MeshHitInfo != null)
-                        return new SelectionHit(hit, MeshHitInfo.HitPoint, num);
+                        return new SelectionHit(hit, MeshHitInfo.HitPoint, nearestParam);
                 }
                 else
                 {
@@ -678,11 +678,11 @@ namespace OblaLio.UserInterface
                                 FacetsVertices facetsVertices = faceInfo.GetFacetsVertices();
                                 EdgesIndices edgesIndices = faceInfo.GetEdgesIndices();
                                 int i = 0;
-                                int num = edgeRange.Start;
+                                int index = edgeRange.Start;
                                 while (i < edgeRange.Count)
                                 {
-                                    FaceVertex faceVertex = facetsVertices[edgesIndices[num++]];
-                                    FaceVertex faceVertex2 = facetsVertices[edgesIndices[num++]];
+                                    FaceVertex faceVertex = facetsVertices[edgesIndices[index++]];
+                                    FaceVertex faceVertex2 = facetsVertices[edgesIndices[index++]];
                                     Point3D p;
                                     if (CurveHelper.SelectSegment(origin, direction, hitRadius, faceVertex.Position, faceVertex2.Position, out p))
                                     {
