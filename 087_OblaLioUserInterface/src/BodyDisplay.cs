@@ -759,14 +759,12 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public IEnumerable<IRenderingPoly> WalkPoly(Visibility filter)
 		{
-			int num;
-			for (int i = 0; i < this.poly.Length; i = num + 1)
+			for (int i = 0; i < this.poly.Length; i++)
 			{
 				if (this.poly[i].IsVisible(filter))
 				{
 					yield return this.poly[i];
 				}
-				num = i;
 			}
 			yield break;
 		}
@@ -781,14 +779,12 @@ namespace OblaLio.UserInterface
 
 		public IEnumerable<IRenderingCurve> WalkCurve(Visibility filter)
 		{
-			int num;
-			for (int i = 0; i < this.curve.Length; i = num + 1)
+			for (int i = 0; i < this.curve.Length; i++)
 			{
 				if (this.curve[i].IsVisible(filter))
 				{
 					yield return this.curve[i];
 				}
-				num = i;
 			}
 			yield break;
 		}
