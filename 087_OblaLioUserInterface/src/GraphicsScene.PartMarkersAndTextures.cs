@@ -352,24 +352,24 @@ namespace OblaLio.UserInterface
                             this.SetTransform(1);
                         }
                     }
-                    bool flag = true;
-                    int @int = -1;
+                    bool setColor = true;
+                    int blendState = -1;
                     // First cross-section pass: with the no-blend, no-write state the body lays
                     // down depth without visible colour. The previous blend state is kept so it
                     // can be restored for the second pass.
                     if (drawCrossSection)
                     {
-                        @int = Gx.Device.SetBlendState(Device.BlendStateNoBlendNoWrite);
-                        flag = false;
+                        blendState = Gx.Device.SetBlendState(Device.BlendStateNoBlendNoWrite);
+                        setColor = false;
                     }
-                    this.DrawBodyItemInternal(RenderBodyItem, false, false, technique, this.drawCrossSection, false, flag);
+                    this.DrawBodyItemInternal(RenderBodyItem, false, false, technique, this.drawCrossSection, false, setColor);
                     if (this.drawCrossSection)
                     {
                         // Second pass draws the cut face. Culling is adjusted for mirrored parts,
                         // then depth state, blend state and render state are all restored.
                         int renderState = Gx.Device.SetRenderState(GetRenderState(Gx.Device.RenderState, renderPartItem.isMirrored));
                         Gx.Device.SetDepthState(Device.DepthState2);
-                        Gx.Device.SetBlendState(@int);
+                        Gx.Device.SetBlendState(blendState);
                         this.DrawBodyItemInternal(RenderBodyItem, false, false, technique, false, false, this.useClipFaceColor);
                         Gx.Device.SetDepthState(depth);
                         Gx.Device.SetRenderState(renderState);
@@ -890,20 +890,20 @@ namespace OblaLio.UserInterface
                     effectHandle = Device.ShaderBodyFlatInstanced;
                 }
                 effectHandle = Gx.Device.SetProgram(effectHandle);
-                bool flag = false;
+                bool pushed = false;
                 // Caps use the punch wall transform, pushed only when it is not identity and
                 // popped before the colour pass.
                 if (!bodyDisplay.punchWallDisplay.transform.IsIdentity)
                 {
                     PushTransform();
                     AddTransform(bodyDisplay.punchWallDisplay.transform);
-                    flag = true;
+                    pushed = true;
                 }
                 PunchWallDisplay punchWallDisplay = bodyDisplay.punchWallDisplay;
                 Gx.Device.BeginProgram();
                 coloring[i].pd.DrawPunchesCaps(punchWallDisplay.instanceVB);
                 Gx.Device.EndProgram();
-                if (flag)
+                if (pushed)
                 {
                     PopTransform();
                 }
@@ -927,12 +927,12 @@ namespace OblaLio.UserInterface
         {
             // finishStyleData is indexed by the enum value and supplies the grey level for the
             // specular colour.
-            int num = finishStyleData[(int)finishStyle];
+            int specular = finishStyleData[(int)finishStyle];
             if (lightingScheme == LightingScheme.SolidWorksTriad)
             {
                 this.material.Diffuse = ColorValue.FromColor(alpha, color);
                 this.material.Ambient = ColorValue.FromColor(alpha, color);
-                this.material.Specular = new ColorValue(15, num, num, num);
+                this.material.Specular = new ColorValue(15, specular, specular, specular);
                 return;
             }
             ColorHsv colorHsv = (ColorHsv)color;
@@ -947,7 +947,7 @@ namespace OblaLio.UserInterface
             color = (Color)colorHsv;
             this.material.Diffuse = ColorValue.FromColor(alpha, color);
             this.material.Ambient = ColorValue.FromColor(alpha, color);
-            this.material.Specular = ColorValue.FromColor(15, Color.FromArgb(num, num, num));
+            this.material.Specular = ColorValue.FromColor(15, Color.FromArgb(specular, specular, specular));
         }
 
         /// <summary>
