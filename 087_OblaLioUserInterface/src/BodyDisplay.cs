@@ -146,7 +146,7 @@ namespace OblaLio.UserInterface
 				if (list.Count > 0)
 				{
 					ISelectedGeometry selectedGeometry = (ISelectedGeometry)null;
-					double num = double.MaxValue;
+					double nearestParam = double.MaxValue;
 					foreach (ISelectedGeometry selectedGeometry2 in list)
 					{
 						if (selectedGeometry2 != null)
@@ -154,10 +154,10 @@ namespace OblaLio.UserInterface
 							double param = ((IHasCurve)cursorRay.Ray).ProjectPoint(selectedGeometry2.Point).Param;
 							// The strict negative test keeps the earlier entry when two hits are
 							// at the same distance within accuracy.
-							if (selectedGeometry == null || Geometry.Accuracy.LengthIsNegative(param - num))
+							if (selectedGeometry == null || Geometry.Accuracy.LengthIsNegative(param - nearestParam))
 							{
 								selectedGeometry = selectedGeometry2;
-								num = param;
+								nearestParam = param;
 							}
 						}
 					}
