@@ -28,7 +28,7 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public bool Create(IEvaluation source, Direction? printDirection, ConnectedMesh inCm = null)
 		{
-			bool flag = false;
+			bool created = false;
 			IMesh mesh = source as IMesh;
 			INominalBody body = source as INominalBody;
 			Matrix matrix = Matrix.Identity;
@@ -71,7 +71,7 @@ namespace OblaLio.UserInterface
 						else
 						{
 							connectedMesh = null;
-							flag = false;
+							created = false;
 						}
 						if (connectedMesh != null)
 						{
@@ -88,26 +88,26 @@ namespace OblaLio.UserInterface
 							}
 							connectedMesh.SetThicknessClass();
 							connectedMesh.CalculateThickness(-1.0, ref thicknesses, printDir, progressTrackerTask);
-							flag = true;
+							created = true;
 							// An interrupted calculation leaves the previous display untouched
 							// rather than showing partial thickness.
 							if (Session.Current.Interrupted)
 							{
-								flag = false;
+								created = false;
 							}
-							if (flag)
+							if (created)
 							{
 								this.Update(source, connectedMesh, thicknesses);
 							}
 						}
 					}
 				}
-				uint num = (uint)(GraphicsScene.Stopwatch.ElapsedMilliseconds - elapsedMilliseconds);
-				result = flag;
+				uint elapsed = (uint)(GraphicsScene.Stopwatch.ElapsedMilliseconds - elapsedMilliseconds);
+				result = created;
 			}
 			else
 			{
-				result = flag;
+				result = created;
 			}
 			return result;
 		}
