@@ -490,14 +490,14 @@ namespace OblaLio.UserInterface
 						{
 							// Counts two vertices per segment, and two for a single point,
 							// matching what PolyLinesToLines writes for the same data.
-							int num = current2.Length - 1;
-							if (num == 0)
+							int segmentCount = current2.Length - 1;
+							if (segmentCount == 0)
 							{
 								state.lineCnt += 2;
 							}
 							else
 							{
-								state.lineCnt += num * 2;
+								state.lineCnt += segmentCount * 2;
 							}
 						}
 					}
@@ -514,8 +514,8 @@ namespace OblaLio.UserInterface
 			// count used for sketch curves.
 			foreach (Point3D[] current in polyMesh)
 			{
-				int num = current.Length - 1;
-				state.lineCnt += num == 0 ? 2 : num * 2;
+				int segmentCount = current.Length - 1;
+				state.lineCnt += segmentCount == 0 ? 2 : segmentCount * 2;
 			}
 		}
 
@@ -559,12 +559,12 @@ namespace OblaLio.UserInterface
 				this.renderState = Gx.Device.SetRenderState(Device.RenderStateBias0Slope0Cullcw);
 				this.blendState = Gx.Device.SetBlendState(Gx.BlendState(enableAlpha, true));
 				this.depthState = Gx.Device.SetDepthState(Gx.DepthState(enablezbuffer, enablezbufferwrite));
-				int num = 40;
+				int specular = 40;
 				Material material = new Material
 				{
 					Diffuse = OblaLio.ColorValue.FromColor(color), 
 					Ambient = OblaLio.ColorValue.FromColor(color), 
-					Specular = new OblaLio.ColorValue((int)color.A, num, num, num)
+					Specular = new OblaLio.ColorValue((int)color.A, specular, specular, specular)
 				};
 				// Specular grey is fixed at 40 per channel and takes the colour's alpha.
 				Gx.Device.SetMaterial(material);
