@@ -98,12 +98,12 @@ namespace OblaLio.UserInterface
             // length comes from lwBodyCount. That count has gone up once per body across all
             // calls, so it always matches the number of body items in RenderList.parts.
             RenderList.visibleBodyItems = new RenderBodyItem[this.RenderList.lwBodyCount];
-            int num = 0;
+            int index = 0;
             foreach (RenderPartItem partItem in RenderList.parts)
             {
                 foreach (RenderBodyItem bodyItem in partItem.bodies)
                 {
-                    this.RenderList.visibleBodyItems[num++] = bodyItem;
+                    this.RenderList.visibleBodyItems[index++] = bodyItem;
                 }
             }
             // The sorted list and the unsorted list are the same array, so no depth ordering is
@@ -763,9 +763,9 @@ namespace OblaLio.UserInterface
         {
             // Each arm runs from center − size·dir to center + size·dir, so a full stroke is twice
             // crossSize·scale long. For example, crossSize 4 at scale 1 gives a stroke 8 long.
-            double num = crossSize * scale;
-            Vector vector = num * dirX;
-            Vector vector2 = num * dirY;
+            double crossLength = crossSize * scale;
+            Vector vector = crossLength * dirX;
+            Vector vector2 = crossLength * dirY;
             return new Point3D[][]
             {
                 new Point3D[]
