@@ -110,8 +110,8 @@ namespace OblaLio.UserInterface
             Gx.Device.SetFillColor(fillColor);
             // The plane extent is inflated by an amount worked out from the pixel size, so the
             // mask stays a bit larger than the plane on screen at any zoom.
-            double num = this.CalculateDatumInflation(this.PixelSize);
-            BoxUV boxUv = extent.Inflate(num);
+            double inflation = this.CalculateDatumInflation(this.PixelSize);
+            BoxUV boxUv = extent.Inflate(inflation);
             Point3D point3D1 = ((IHasSurface)plane).Evaluate(boxUv[0, 0]).Point;
             // Five points close the loop for the outline; the first point is repeated at the end.
             Point3D[] points = new Point3D[5]
@@ -660,19 +660,19 @@ namespace OblaLio.UserInterface
                 foreach (IHostWindow hostWindow in GraphicsSceneContext.HostWindows)
                 {
                     SelectedByEvalType selectedByEvalType;
-                    bool flag = false;
+                    bool needsUpdate = false;
                     SelectionByType selected = hostWindow.Selected;
                     if (selected.TryGetValue(typeof(NominalFace), out selectedByEvalType) && selectedByEvalType.graphics != null)
                     {
-                        flag = true;
+                        needsUpdate = true;
                         selectedByEvalType.graphics.NeedUpdate = true;
                     }
                     if (selected.TryGetValue(typeof(NominalBody), out selectedByEvalType) && selectedByEvalType.graphics != null)
                     {
-                        flag = true;
+                        needsUpdate = true;
                         selectedByEvalType.graphics.NeedUpdate = true;
                     }
-                    if (flag)
+                    if (needsUpdate)
                     {
                         hostWindow.UpdateScenes(UpdateSceneType.RedrawEtc, false, false);
                     }
