@@ -227,9 +227,9 @@ namespace OblaLio.UserInterface
 
         private void UpdateScale(ComboBoxEx control)
         {
-            double num;
+            double scale;
             string text = control.Text;
-            if (ScaleHelper.TryParse(text, out num))
+            if (ScaleHelper.TryParse(text, out scale))
             {
                 // The previous scale text is kept in the list as history when it is not empty and
                 // not already there, before it is replaced.
@@ -238,7 +238,7 @@ namespace OblaLio.UserInterface
                     control.Items.Add(GraphicsSceneContext.PrintScale.ScaleText);
                 }
                 GraphicsSceneContext.PrintScale.ScaleText = text;
-                GraphicsSceneContext.PrintScale.Scale = num;
+                GraphicsSceneContext.PrintScale.Scale = scale;
                 if (!control.Items.Contains(GraphicsSceneContext.PrintScale.ScaleText))
                 {
                     control.Items.Add(GraphicsSceneContext.PrintScale.ScaleText);
