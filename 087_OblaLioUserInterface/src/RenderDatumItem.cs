@@ -424,13 +424,13 @@ namespace OblaLio.UserInterface
                     bool showAllAnnotations = scene.HostWindow.ShowAllAnnotations;
 
                     // With ShowAllAnnotations on, every annotation of a non-root part is dimmed.
-                    bool flag = showAllAnnotations && renderPartItem.part != renderPartItem.rootPart;
+                    bool dimAll = showAllAnnotations && renderPartItem.part != renderPartItem.rootPart;
 
                     foreach (RenderAnnotationItem subItem in subItems)
                     {
                         bool shouldDimAnnotation = scene.ApplyCommandHighlightList.Contains(subItem.Item);
 
-                        if (flag || (dimEncodedSymbols && subItem.IsEncoded))
+                        if (dimAll || (dimEncodedSymbols && subItem.IsEncoded))
                             shouldDimAnnotation = true;
 
                         Color? noteColor = null;
@@ -507,7 +507,7 @@ namespace OblaLio.UserInterface
             if (this.ShouldHideSSDatumItem(this.datumMaster, scene))
                 yield break;
 
-            bool flag = false;
+            bool skipBody = false;
 
             // A hidden, unmirrored datum still yields sketch and annotation hits if it is a datum
             // or sheet metal text without a false override. Its own body is skipped unless its
@@ -520,10 +520,10 @@ namespace OblaLio.UserInterface
                 IDatumBase equivalentOccurrence = item.Path.GetEquivalentOccurrence(datumMaster);
                 if (selectedDatums == null || !selectedDatums.ContainsKey(equivalentOccurrence))
                 {
-                    flag = true;
+                    skipBody = true;
                 }
             }
-            if (!flag)
+            if (!skipBody)
             {
                 // A cross section with a custom draw method answers with that method's hit alone.
                 // Sketch and annotation hits are not searched.
