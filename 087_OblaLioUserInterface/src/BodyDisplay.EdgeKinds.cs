@@ -227,10 +227,10 @@ namespace OblaLio.UserInterface
                 EdgesIndices edgesIndices = ((FaceInfoInternal)faceInfo).GetEdgesIndices();
                 rendering = new Point3D[edgeRange.Count * 2];
                 int i = 0;
-                int num = edgeRange.Start;
+                int index = edgeRange.Start;
                 for (; i < edgeRange.Count * 2; i++)
                 {
-                    rendering[i] = facetsVertices[edgesIndices[num++]].Position;
+                    rendering[i] = facetsVertices[edgesIndices[index++]].Position;
                 }
             }
             return rendering != null;
@@ -251,10 +251,10 @@ namespace OblaLio.UserInterface
                 EdgesIndices edgesIndices = ((FaceInfoInternal)faceInfo).GetEdgesIndices();
                 rendering = new Vector3[edgeRange.Count * 2];
                 int i = 0;
-                int num = edgeRange.Start;
+                int index = edgeRange.Start;
                 for (; i < edgeRange.Count * 2; i++)
                 {
-                    rendering[i] = new Vector3(facetsVertices[edgesIndices[num++]]);
+                    rendering[i] = new Vector3(facetsVertices[edgesIndices[index++]]);
                 }
             }
             return rendering != null;
@@ -364,9 +364,9 @@ namespace OblaLio.UserInterface
                 FacetsVertices facetsVertices = ((FaceInfoInternal)(FaceInfo)value).GetFacetsVertices();
                 for (int i = 0; i < facetsVertices.Count; i++)
                 {
-                    int num = i / 3;
+                    int facetIndex = i / 3;
                     FaceVertex faceVertex = facetsVertices[i];
-                    facetsVertices[i] = new FaceVertex(faceVertex.P.X, faceVertex.P.Y, faceVertex.P.Z, faceVertex.N.X, faceVertex.N.Y, faceVertex.N.Z, num, 0f);
+                    facetsVertices[i] = new FaceVertex(faceVertex.P.X, faceVertex.P.Y, faceVertex.P.Z, faceVertex.N.X, faceVertex.N.Y, faceVertex.N.Z, facetIndex, 0f);
                 }
             }
         }
@@ -720,20 +720,20 @@ namespace OblaLio.UserInterface
         /// </summary>
         internal void BuildBodyVertexGraphics()
         {
-            int num;
+            int vertexCount;
             VertexBuffer vertexBuffer = null;
             if (GraphicsSceneContext.ShowAllBodyVertices || DefaultModeler.IsParasolid)
             {
                 ICollection<IVertex> vertices = ((IBodyWithVerticesInternal)(SolidBody)).Vertices;
-                num = vertices.Count;
-                if (num > 0)
+                vertexCount = vertices.Count;
+                if (vertexCount > 0)
                 {
-                    vertexBuffer = Gx.Device.CreateVertexBuffer(num * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
-                    GraphicsBuffer graphicsBuffer = vertexBuffer.Lock(num * CustomVertex.PositionOnly.StrideSize);
-                    num = 0;
+                    vertexBuffer = Gx.Device.CreateVertexBuffer(vertexCount * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
+                    GraphicsBuffer graphicsBuffer = vertexBuffer.Lock(vertexCount * CustomVertex.PositionOnly.StrideSize);
+                    vertexCount = 0;
                     foreach (IVertex item in vertices)
                     {
-                        graphicsBuffer.SetData(num++, new CustomVertex.PositionOnly(item.Position));
+                        graphicsBuffer.SetData(vertexCount++, new CustomVertex.PositionOnly(item.Position));
                     }
                 }
             }
@@ -741,12 +741,12 @@ namespace OblaLio.UserInterface
             {
                 // Two slots are reserved per edge. Closed edges, whose first and last points
                 // coincide, are skipped, so fewer slots may be filled.
-                num = (perEdgeInfo == null) ? 0 : perEdgeInfo.Count * 2;
-                if (num > 0)
+                vertexCount = (perEdgeInfo == null) ? 0 : perEdgeInfo.Count * 2;
+                if (vertexCount > 0)
                 {
-                    vertexBuffer = Gx.Device.CreateVertexBuffer(num * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
-                    GraphicsBuffer graphicsBuffer2 = vertexBuffer.Lock(num * CustomVertex.PositionOnly.StrideSize);
-                    num = 0;
+                    vertexBuffer = Gx.Device.CreateVertexBuffer(vertexCount * CustomVertex.PositionOnly.StrideSize, Usage.WriteOnly);
+                    GraphicsBuffer graphicsBuffer2 = vertexBuffer.Lock(vertexCount * CustomVertex.PositionOnly.StrideSize);
+                    vertexCount = 0;
                     foreach (EdgeInfo value in perEdgeInfo.Values)
                     {
                         FaceInfo faceInfo = value.faceInfo;
@@ -757,18 +757,18 @@ namespace OblaLio.UserInterface
                         FaceVertex faceVertex2 = facetsVertices[edgesIndices[edgeRange.Start + edgeRange.Count * 2 - 1]];
                         if (faceVertex.Position != faceVertex2.Position)
                         {
-                            graphicsBuffer2.SetData(num++, new CustomVertex.PositionOnly(faceVertex.P.X, faceVertex.P.Y, faceVertex.P.Z));
-                            graphicsBuffer2.SetData(num++, new CustomVertex.PositionOnly(faceVertex2.P.X, faceVertex2.P.Y, faceVertex2.P.Z));
+                            graphicsBuffer2.SetData(vertexCount++, new CustomVertex.PositionOnly(faceVertex.P.X, faceVertex.P.Y, faceVertex.P.Z));
+                            graphicsBuffer2.SetData(vertexCount++, new CustomVertex.PositionOnly(faceVertex2.P.X, faceVertex2.P.Y, faceVertex2.P.Z));
                         }
                     }
                 }
             }
             // The stored count is the number actually written, not the number allocated.
-            if (num > 0)
+            if (vertexCount > 0)
             {
                 vertexBuffer.Unlock();
                 bodyVertexGraphics = vertexBuffer;
-                bodyVertexGraphicsCnt = num;
+                bodyVertexGraphicsCnt = vertexCount;
             }
             else
             {
