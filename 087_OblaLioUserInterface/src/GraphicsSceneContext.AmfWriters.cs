@@ -383,14 +383,14 @@ namespace OblaLio.UserInterface
 								dictionary.TryGetValue((FaceInfo)key, out pair2);
 								int first = pair2.First;
 								FacetsIndices facetsIndices = key.GetFacetsIndices();
-								int num = 0;
+								int index = 0;
 								// Indices are read three at a time; a count that is not a multiple
 								// of three would read past the end.
-								while (num < facetsIndices.Count)
+								while (index < facetsIndices.Count)
 								{
-									int fromReferenced = first + facetsIndices[num++];
-									int fromReferenced2 = first + facetsIndices[num++];
-									int fromReferenced3 = first + facetsIndices[num++];
+									int fromReferenced = first + facetsIndices[index++];
+									int fromReferenced2 = first + facetsIndices[index++];
+									int fromReferenced3 = first + facetsIndices[index++];
 									AmfHelper.WriteTriangle(writer, fromReferenced, fromReferenced2, fromReferenced3, null, null);
 								}
 							}
@@ -504,7 +504,7 @@ namespace OblaLio.UserInterface
 						// The count written here covers only non-null displays, matching the
 						// records written below.
 						binaryStreamWriter.Write(GraphicsSceneContext.FacetsWriter.CountNonNullDisplays(this.bodyDisplays));
-						int num = 0;
+						int written = 0;
 						// Shared across all bodies written to this stream and filled by
 						// WriteBodyInfo.
 						Dictionary<IntPtr, ObjectId> dictionary = new Dictionary<IntPtr, ObjectId>();
@@ -514,7 +514,7 @@ namespace OblaLio.UserInterface
 							if (bodyDisplay != null)
 							{
 								bodyDisplay.WriteBodyInfo(type, keyValuePair.Key.Id, binaryStreamWriter, dictionary, this.incremental);
-								num++;
+								written++;
 							}
 						}
 						binaryStreamWriter.Flush();
@@ -558,7 +558,7 @@ namespace OblaLio.UserInterface
 						{
 							xmlWriter.WriteAttributeString("xmlns", "x", null, "http://schemas.microsoft.com/winfx/2006/xaml");
 							xmlWriter.WriteAttributeString("xmlns", "s", null, "clr-namespace:System;assembly=mscorlib");
-							int num;
+							int bodyCount;
 							Box box;
 							using (new StartElement(xmlWriter, "Page.Resources"))
 							{
@@ -567,7 +567,7 @@ namespace OblaLio.UserInterface
 									xmlWriter.WriteAttributeString("x", "Key", null, string.Format(CultureInfo.InvariantCulture, "Version:{0}", GraphicsSceneContext.xamlStreamVersion));
 									xmlWriter.WriteString(string.Format(CultureInfo.InvariantCulture, "Bodies:{0}", this.count));
 								}
-								box = GraphicsSceneContext.FacetsWriter.WriteResources(this.bodyDisplays, xmlWriter, out num);
+								box = GraphicsSceneContext.FacetsWriter.WriteResources(this.bodyDisplays, xmlWriter, out bodyCount);
 							}
 							Point3D point;
 							Direction direction;
@@ -657,7 +657,7 @@ namespace OblaLio.UserInterface
 					}
 					bodyCnt++;
 				}
-				int num = 0;
+				int fillIndex = 0;
 				using (IEnumerator<KeyValuePair<TargetId<ObjectId>, IBodyDisplay>> enumerator = bodyDisplays.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -689,7 +689,7 @@ namespace OblaLio.UserInterface
 						{
 							// Fill keys are numbered in collection order, matching the numbering
 							// used for the bodies.
-							writer.WriteAttributeString("x", "Key", null, string.Format(CultureInfo.InvariantCulture, string.Format("Fill:{0}", num)));
+							writer.WriteAttributeString("x", "Key", null, string.Format(CultureInfo.InvariantCulture, string.Format("Fill:{0}", fillIndex)));
 							if (color != null)
 							{
 								// Written as eight hex digits of ARGB, so an alpha below 0x10
@@ -701,7 +701,7 @@ namespace OblaLio.UserInterface
 								writer.WriteAttributeString("Brush", "#FFDFFFDF");
 							}
 						}
-						num++;
+						fillIndex++;
 					}
 				}
 				return box;
