@@ -81,13 +81,13 @@ namespace OblaLio.UserInterface
                 // tested, so all of them are taken to be disposed together.
                 if (this.partDisplay.dxFaces.Vertices != null)
                 {
-                    bool flag = false;
+                    bool disposed = false;
                     DxWrapper.VertexBuffer[] vertices = this.partDisplay.dxFaces.Vertices;
                     if (vertices.Length > 0 && vertices[0].IsDisposed)
                     {
-                        flag = true;
+                        disposed = true;
                     }
-                    if (flag)
+                    if (disposed)
                     {
                         // Dropping the graphics first lets the base call rebuild the buffers
                         // instead of keeping the dead ones.
