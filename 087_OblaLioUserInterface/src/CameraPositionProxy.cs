@@ -94,10 +94,10 @@ namespace OblaLio.UserInterface
                 IInteractionTool tool = this.Scene.HostWindow.ActiveTool;
                 // A rotate handle passes false to TransformCameraPosition; every other handle
                 // passes true.
-                bool flag = !(((IHandleSite)tool).SelectedHandle is IRotateHandle);
+                bool pinCamTarget = !(((IHandleSite)tool).SelectedHandle is IRotateHandle);
                 // Camera change events raised during the move are ignored through this flag.
                 this.IgnoreProjectionChanged = true;
-                this.Scene.HostWindow.TransformCameraPosition(this.Scene.CameraScene, trans, flag);
+                this.Scene.HostWindow.TransformCameraPosition(this.Scene.CameraScene, trans, pinCamTarget);
                 this.IgnoreProjectionChanged = false;
             }
         }
