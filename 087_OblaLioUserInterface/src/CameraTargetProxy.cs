@@ -94,10 +94,10 @@ namespace OblaLio.UserInterface
             {
                 IInteractionTool tool = this.Scene.HostWindow.ActiveTool;
                 // A rotate handle passes false here; every other handle passes true.
-                bool flag = !(((IHandleSite)tool).SelectedHandle is IRotateHandle);
+                bool pinCamPosition = !(((IHandleSite)tool).SelectedHandle is IRotateHandle);
                 // OnViewProjectionChanged returns early while this flag is set.
                 this.IgnoreProjectionChanged = true;
-                this.Scene.HostWindow.TransformCameraTarget(this.Scene.CameraScene, trans, flag);
+                this.Scene.HostWindow.TransformCameraTarget(this.Scene.CameraScene, trans, pinCamPosition);
                 this.IgnoreProjectionChanged = false;
             }
         }
