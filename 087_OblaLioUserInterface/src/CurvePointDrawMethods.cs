@@ -31,8 +31,8 @@ namespace OblaLio.UserInterface
 			{
 				// A null flag means the active tool does not implement IShouldRenderMidpoints;
 				// midpoints are then drawn, and are only hidden when the tool returns false.
-				bool? flag = (scene.HostWindow.ActiveTool as IShouldRenderMidpoints)?.ShouldRenderMidPoints;
-				if (!(flag == null || flag.GetValueOrDefault()))
+				bool? renderMidPoints = (scene.HostWindow.ActiveTool as IShouldRenderMidpoints)?.ShouldRenderMidPoints;
+				if (!(renderMidPoints == null || renderMidPoints.GetValueOrDefault()))
 				{
 					return;
 				}
