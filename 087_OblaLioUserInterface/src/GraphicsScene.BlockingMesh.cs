@@ -360,9 +360,9 @@ namespace OblaLio.UserInterface
 				}
 
 				AnalysisMesh melmedexMesh = display.melmedexMesh;
-				int num = item.opaqueMatCnt + item.transpMatCnt;
+				int matEnd = item.opaqueMatCnt + item.transpMatCnt;
 				// Transparent materials are stored after the opaque ones in materialGraphics.
-				for (int matLoop = item.opaqueMatCnt; matLoop < num; matLoop++)
+				for (int matLoop = item.opaqueMatCnt; matLoop < matEnd; matLoop++)
 				{
 					RenderBlockingItem.PerBodyMaterialGraphics mgp = item.materialGraphics[matLoop];
 					if (mgp.faceRuns == null)
