@@ -670,9 +670,9 @@ namespace OblaLio.UserInterface {
             ICollection<ICollection<ISketchCurve>> result = SketchConnectivityHelper.GetAllRoutes(seedSketchCurve, refSketchCurve, HostWindow.RootContext.CurvesInActiveSketches);
             if (!result.Any())
                 return;
-            int num = 0;
+            int routeIndex = 0;
             foreach (ICollection<ISketchCurve> segments in result) {
-                SelectionHit selectionHit = new SelectionHit(SketchCurveGroupProxy.Create((ISegment)refSketchCurve, segments.Cast<ISegment>().ToList(), num++), point, distanceAlong);
+                SelectionHit selectionHit = new SelectionHit(SketchCurveGroupProxy.Create((ISegment)refSketchCurve, segments.Cast<ISegment>().ToList(), routeIndex++), point, distanceAlong);
                 hits.Add(selectionHit);
             }
         }
