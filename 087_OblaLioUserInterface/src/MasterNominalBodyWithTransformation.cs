@@ -101,7 +101,7 @@ namespace OblaLio.UserInterface
 						// either.
 						return null;
 					}
-					int num = renderingWrappers.Count;
+					int count = renderingWrappers.Count;
 					if (wrappersInvalid)
 					{
 						IWireRendering wireRendering2 = wireRendering;
@@ -112,9 +112,9 @@ namespace OblaLio.UserInterface
 						}
 					}
 					// With no wrappers the body's own lines are returned unchanged.
-					if (num >= 1)
+					if (count >= 1)
 					{
-						return renderingWrappers[num - 1];
+						return renderingWrappers[count - 1];
 					}
 					return wireRendering;
 				}
