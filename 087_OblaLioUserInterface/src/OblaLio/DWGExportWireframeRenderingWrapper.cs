@@ -49,16 +49,16 @@ namespace OblaLio
 		{
 			get
 			{
-				int num = 0;
+				int count = 0;
 				if (baseRendering != null)
 				{
-					num += baseRendering.WireRenderingCount;
+					count += baseRendering.WireRenderingCount;
 				}
 				if (overrideRendering != null)
 				{
-					num += overrideRendering.WireRenderingCount;
+					count += overrideRendering.WireRenderingCount;
 				}
-				return num;
+				return count;
 			}
 		}
 
