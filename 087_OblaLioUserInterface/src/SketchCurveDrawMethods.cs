@@ -121,7 +121,7 @@ OblaLio.Annotations.IMfgCurveTable mfgCurveTable = current.DataSource as OblaLio
 if (mfgCurveTable != null)
 {
 System.Collections.Generic.List<OblaLio.Annotations.TableRow> rows = current.Grid.Rows;
-int num = 0;
+int rowIndex = 0;
 foreach (OblaLio.Annotations.TableRow current2 in rows)
 {
 if (current2.DataSource != null)
@@ -132,8 +132,8 @@ if (moniker != null)
 OblaLio.Sketch.ISketchCurve sketchCurve2 = moniker.Resolve(((OblaLio.IEvaluation)sketchCurve).Context);
 if (sketchCurve2 != null && sketchCurve2.Equals(sketchCurve))
 {
-num = rows.IndexOf(current2);
-current.AddHighlightedRect(0, num, current.Grid.Columns.Count - 1, num);
+rowIndex = rows.IndexOf(current2);
+current.AddHighlightedRect(0, rowIndex, current.Grid.Columns.Count - 1, rowIndex);
 if (list == null)
 {
 list = new System.Collections.Generic.List<OblaLio.Annotations.ITable>();
