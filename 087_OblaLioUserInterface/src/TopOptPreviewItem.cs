@@ -25,9 +25,9 @@ namespace OblaLio.UserInterface
                 if (this.SubItems != null)
                 {
                     TopoOptPreviewSubItem[] subItemArray1 = this.SubItems;
-                    for (int num = 0; num < subItemArray1.Length; num++)
+                    for (int i = 0; i < subItemArray1.Length; i++)
                     {
-                        subItemArray1[num].Clear();
+                        subItemArray1[i].Clear();
                     }
                     this.SubItems = null;
                 }
