@@ -121,8 +121,8 @@ namespace OblaLio.UserInterface
 			bool result = true;
 			// Start from the extreme doubles so the first value always replaces both bounds; an
 			// empty array leaves them inverted.
-			this.minThickness = 1.7976931348623157E+308;
-			this.maxThickness = -1.7976931348623157E+308;
+			this.minThickness = double.MaxValue;
+			this.maxThickness = double.MinValue;
 			for (int i = 0; i < thickness.Length; i++)
 			{
 				if (this.minThickness > thickness[i])

@@ -555,7 +555,7 @@ namespace OblaLio.UserInterface
         {
             info = MeshHitInfoInternal.Empty;
             // This is double.MaxValue, used as a "no hit yet" sentinel that is tested again below.
-            double nearestDistance = 1.7976931348623157E+308;
+            double nearestDistance = double.MaxValue;
 
             if (this.isTransformPending)
             {
@@ -607,7 +607,7 @@ namespace OblaLio.UserInterface
                     }
                 }
             }
-            if (nearestDistance < 1.7976931348623157E+308)
+            if (nearestDistance < double.MaxValue)
             {
                 if (this.ConnectedMesh != null)
                 {

@@ -44,11 +44,11 @@ namespace OblaLio.UserInterface
 			// Marker radii are 3 pixel sizes, so the markers keep a constant screen size whatever
 			// the zoom.
 			Circle throughPointCircle = new Circle(display.DrawThroughPoint, plane.DirZ, this.PixelSize * 3.0);
-			Point3D[] throughPointMarker = throughPointCircle.GetPolyline(new Interval(0.0, 6.283185307179586), PolylineAccuracy.Low);
+			Point3D[] throughPointMarker = throughPointCircle.GetPolyline(new Interval(0.0, AngleHelper.TwoPi), PolylineAccuracy.Low);
 			Circle startOriginCircle = new Circle(display.Geometry.GetExtensionLine(0).Origin, plane.DirZ, this.PixelSize * 3.0);
-			Point3D[] startOriginMarker = startOriginCircle.GetPolyline(new Interval(0.0, 6.283185307179586), PolylineAccuracy.Low);
+			Point3D[] startOriginMarker = startOriginCircle.GetPolyline(new Interval(0.0, AngleHelper.TwoPi), PolylineAccuracy.Low);
 			Circle endOriginCircle = new Circle(display.Geometry.GetExtensionLine(1).Origin, plane.DirZ, this.PixelSize * 3.0);
-			Point3D[] endOriginMarker = endOriginCircle.GetPolyline(new Interval(0.0, 6.283185307179586), PolylineAccuracy.Low);
+			Point3D[] endOriginMarker = endOriginCircle.GetPolyline(new Interval(0.0, AngleHelper.TwoPi), PolylineAccuracy.Low);
 			ILine startExtensionLine = display.Geometry.GetExtensionLine(0);
 			ILine endExtensionLine = display.Geometry.GetExtensionLine(1);
 			Interval startReferenceInterval = display.Geometry.GetExtensionReferenceInterval(0);
@@ -463,10 +463,10 @@ namespace OblaLio.UserInterface
 			if (this.printGraphics == null)
 			{
 				// The device path draws the full 0 to 2π roundel instead of tessellating it here.
-				this.DrawRoundelPart(circle, 0.0, 6.283185307179586, color);
+				this.DrawRoundelPart(circle, 0.0, AngleHelper.TwoPi, color);
 				return;
 			}
-			Point3D[] polyline = circle.GetPolyline(new Interval(0.0, 6.283185307179586), GraphicsSceneContext.TessellationQuality);
+			Point3D[] polyline = circle.GetPolyline(new Interval(0.0, AngleHelper.TwoPi), GraphicsSceneContext.TessellationQuality);
 			// An empty tessellation is skipped, so no degenerate polygon reaches FillPolygon.
 			if (polyline == null || polyline.Length == 0)
 			{
@@ -494,7 +494,7 @@ namespace OblaLio.UserInterface
 			{
 				return;
 			}
-			Point3D[] points = new Circle(location, dirZ, radius).GetPolyline(new Interval(0.0, 6.283185307179586), GraphicsSceneContext.TessellationQuality);
+			Point3D[] points = new Circle(location, dirZ, radius).GetPolyline(new Interval(0.0, AngleHelper.TwoPi), GraphicsSceneContext.TessellationQuality);
 			if (useLineWeight)
 			{
 				this.DrawLinesWithWeight<Point3D[][]>(new Point3D[][][]

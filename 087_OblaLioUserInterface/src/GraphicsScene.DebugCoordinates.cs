@@ -240,9 +240,9 @@ namespace OblaLio.UserInterface
 					}
 					OblaLio.Geometry.Circle circle = new OblaLio.Geometry.Circle(modelerEdge.StartPoint, direction2, direction3, startRadius);
 					// The circle is sampled over one full turn, from 0 to 2π.
-					OblaLio.Geometry.Point3D[] polyline3 = ((OblaLio.Geometry.ICurve)circle).GetPolyline(new OblaLio.Geometry.Interval(0.0, 6.283185307179586), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
+					OblaLio.Geometry.Point3D[] polyline3 = ((OblaLio.Geometry.ICurve)circle).GetPolyline(new OblaLio.Geometry.Interval(0.0, OblaLio.Geometry.AngleHelper.TwoPi), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
 					OblaLio.Geometry.Circle circle2 = new OblaLio.Geometry.Circle(modelerEdge.EndPoint, direction2, direction3, radius);
-					OblaLio.Geometry.Point3D[] polyline4 = ((OblaLio.Geometry.ICurve)circle2).GetPolyline(new OblaLio.Geometry.Interval(0.0, 6.283185307179586), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
+					OblaLio.Geometry.Point3D[] polyline4 = ((OblaLio.Geometry.ICurve)circle2).GetPolyline(new OblaLio.Geometry.Interval(0.0, OblaLio.Geometry.AngleHelper.TwoPi), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
 					Gx.Device.BeginThickLine(false, false, false);
 					// The start circle is red and the end circle is blue, each over a white
 					// underlay.
@@ -328,9 +328,9 @@ namespace OblaLio.UserInterface
 						radius2 = pixelSize * 5.0;
 					}
 					OblaLio.Geometry.Circle circle3 = new OblaLio.Geometry.Circle(sketchCurve.TrimmedCurve.StartPoint, direction4, direction5, startRadius2);
-					OblaLio.Geometry.Point3D[] polyline5 = ((OblaLio.Geometry.ICurve)circle3).GetPolyline(new OblaLio.Geometry.Interval(0.0, 6.283185307179586), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
+					OblaLio.Geometry.Point3D[] polyline5 = ((OblaLio.Geometry.ICurve)circle3).GetPolyline(new OblaLio.Geometry.Interval(0.0, OblaLio.Geometry.AngleHelper.TwoPi), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
 					OblaLio.Geometry.Circle circle4 = new OblaLio.Geometry.Circle(sketchCurve.TrimmedCurve.EndPoint, direction4, direction5, radius2);
-					OblaLio.Geometry.Point3D[] polyline6 = ((OblaLio.Geometry.ICurve)circle4).GetPolyline(new OblaLio.Geometry.Interval(0.0, 6.283185307179586), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
+					OblaLio.Geometry.Point3D[] polyline6 = ((OblaLio.Geometry.ICurve)circle4).GetPolyline(new OblaLio.Geometry.Interval(0.0, OblaLio.Geometry.AngleHelper.TwoPi), new OblaLio.Geometry.PolylineAccuracy(0.05235987755982988, 10.0, 10.0));
 					Gx.Device.BeginThickLine(false, false, false);
 					Gx.Device.DrawThickPolyLine(polyline5, -4.0, Color.FromArgb(240, Color.White));
 					Gx.Device.DrawThickPolyLine(polyline5, -3.0, Color.FromArgb(160, Color.Red));

@@ -958,7 +958,7 @@ namespace OblaLio.UserInterface
         {
             if (angle != 0.0)
             {
-                angle = -angle / 180.0 * 3.141592653589793;
+                angle = -angle / 180.0 * Math.PI;
                 float cos = (float)Math.Cos(angle);
                 float sin = (float)Math.Sin(angle);
                 return new Vector4(cos, sin, -sin, cos);

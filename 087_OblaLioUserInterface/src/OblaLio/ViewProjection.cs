@@ -161,10 +161,10 @@ namespace OblaLio {
       ViewProjection.trimetric = Matrix.CreateRotation(new Direction(0.86602540378443871, -0.25, 0.43301270189221935), new Direction(0.5, 0.43301270189221935, -0.75));
       // Both vectors are unit length, and their dot product is 0.5 - 0.1667 - 0.3333 = 0.
       ViewProjection.isometric = Matrix.CreateRotation(new Direction(0.70710678118654746, -0.40824829046386302, 0.57735026918962573), new Direction(0.70710678118654746, 0.40824829046386302, -0.57735026918962573));
-      // Quarter turns, 1.5707963267948966 = pi/2, about X and about Y. They map the Y-up and X-up
+      // Quarter turns, HalfPi = pi/2, about X and about Y. They map the Y-up and X-up
       // layouts onto the Z-up base views.
-      ViewProjection.yTopViewMatrix = Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirX), 1.5707963267948966);
-      ViewProjection.xTopViewMatrix = Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirY), -1.5707963267948966);
+      ViewProjection.yTopViewMatrix = Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirX), AngleHelper.HalfPi);
+      ViewProjection.xTopViewMatrix = Matrix.CreateRotationAboutAxis(new Line(Point3D.Origin, Direction.DirY), -AngleHelper.HalfPi);
       ViewProjection.zTopViewMatrix = Matrix.Identity;
       // Created last, so that every static matrix it depends on already exists.
       ViewProjection.FixedInstance = new ViewProjection(TopViewDirection.Z);
