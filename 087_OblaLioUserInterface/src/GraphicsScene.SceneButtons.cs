@@ -34,7 +34,7 @@ namespace OblaLio.UserInterface
 
             // Eight vertices are locked every time: four for the button and four for the icon. The
             // last four are only written, and only drawn, in the Close state.
-            Gx.Device.DynamicSmall.Lock((int)8, gb);
+            Gx.Device.DynamicSmall.Lock(8, gb);
             // The -0.5 offsets line texels up with pixel centres for pre-transformed vertices, so
             // the sprite draws without blurring.
             gb[0] = new CustomVertex.TransformedColoredTextured(originX - 0.5f, originY - 0.5f, 0.0f, 1.0f, color, 0, 0);
@@ -163,7 +163,7 @@ namespace OblaLio.UserInterface
 
             GraphicsBufferTransformedColoredTextured gb = Gx.Device.DynamicTransformedColoredTextured;
 
-            Gx.Device.DynamicSmall.Lock((int)8, gb);
+            Gx.Device.DynamicSmall.Lock(8, gb);
             gb[0] = new CustomVertex.TransformedColoredTextured(originX - 0.5f, originY - 0.5f, 0.0f, 1.0f, color, 0, 0);
             gb[1] = new CustomVertex.TransformedColoredTextured(originX + width - 0.5f, originY - 0.5f, 0.0f, 1.0f, color, 1, 0);
             gb[2] = new CustomVertex.TransformedColoredTextured(originX - 0.5f, originY + height - 0.5f, 0.0f, 1.0f, color, 0, 1);
@@ -284,7 +284,7 @@ namespace OblaLio.UserInterface
 
             GraphicsBufferTransformedColoredTextured gb = Gx.Device.DynamicTransformedColoredTextured;
 
-            Gx.Device.DynamicSmall.Lock((int)8, gb);
+            Gx.Device.DynamicSmall.Lock(8, gb);
             gb[0] = new CustomVertex.TransformedColoredTextured(originX - 0.5f, originY - 0.5f, 0.0f, 1.0f, color, 0, 0);
             gb[1] = new CustomVertex.TransformedColoredTextured(originX + width - 0.5f, originY - 0.5f, 0.0f, 1.0f, color, 1, 0);
             gb[2] = new CustomVertex.TransformedColoredTextured(originX - 0.5f, originY + height - 0.5f, 0.0f, 1.0f, color, 0, 1);
