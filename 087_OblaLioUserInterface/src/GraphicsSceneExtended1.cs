@@ -244,7 +244,7 @@ namespace OblaLio.UserInterface
 				double halfSize = pixelSize * iconScale * 18.0 * (double)DpiScale;
 				// On bright backgrounds the atlas cell index is moved by 40 to use the icon
 				// variants meant for light backgrounds.
-				int atlasOffset = ((!(backgroundFillColorBrightness >= 0.45f)) ? ((int)0) : ((int)40));
+				int atlasOffset = ((!(backgroundFillColorBrightness >= 0.45f)) ? 0 : 40);
 				IPlane screenPlane = ScreenPlane;
 				Direction dirX = screenPlane.DirX;
 				Direction dirY = screenPlane.DirY;
