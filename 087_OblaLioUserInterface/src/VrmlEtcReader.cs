@@ -455,7 +455,7 @@ namespace OblaLio.UserInterface
 					while (j < np)
 					{
 						k = polygons[j].Count;
-						if (k < (int)3)
+						if (k < 3)
 						{
 							j++;
 							continue;
@@ -497,7 +497,7 @@ namespace OblaLio.UserInterface
 								// [i, j2) and the wrapped part [j2, i+k) become new polygons at
 								// the end of the list, each kept only if it has at least 3
 								// vertices. For k=6, i=1, j2=4 the parts are 1,2,3 and 4,5,0.
-								if ((j2 - i) >= (int)3)
+								if ((j2 - i) >= 3)
 								{
 									IList<int> iList2 = new List<int>();
 									for (m = i; m < j2; m++)
@@ -513,7 +513,7 @@ namespace OblaLio.UserInterface
 									np++;
 								}
 								ni = i + k;
-								if ((ni - j2) >= (int)3)
+								if ((ni - j2) >= 3)
 								{
 									IList<int> iList3 = new List<int>();
 									for (m = j2; m < ni; m++)
