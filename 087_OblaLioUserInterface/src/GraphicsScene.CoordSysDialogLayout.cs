@@ -421,7 +421,7 @@ namespace OblaLio.UserInterface
 			Vector2[] points = new Vector2[s + 1];
 			int index = 0;
 			double angle = 0.0;
-			double step = AngleHelper.TwoPi / (double)s;
+			double step = AngleHelper.TwoPi / s;
 			while (index < s)
 			{
 				float x = (float)(r * Math.Cos(angle));
