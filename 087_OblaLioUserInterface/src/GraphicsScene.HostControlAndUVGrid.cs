@@ -122,7 +122,7 @@ namespace OblaLio.UserInterface
 					// Half the marker's side in world units. It is the pixel size at the point
 					// times a quarter of the texture height, scaled by DPI. With a texture height
 					// of 32 and DpiScale 1, the marker spans 16 pixels.
-					double halfSide = GetPixelSize(physicsMinMaxInternal.Min) * markerHalfHeight / 2.0 * (double)DpiScale;
+					double halfSide = GetPixelSize(physicsMinMaxInternal.Min) * markerHalfHeight / 2.0 * DpiScale;
 					Point3D pt = physicsMinMaxInternal.Min - dirX * halfSide;
 					Point3D pt2 = pt + dirY * halfSide;
 					Point3D pt3 = pt - dirY * halfSide;
@@ -141,7 +141,7 @@ namespace OblaLio.UserInterface
 					dynamicPositionTextured[3] = new CustomVertex.PositionTextured(pt5, x2, y2);
 					dynamicPositionTextured[4] = new CustomVertex.PositionTextured(pt6, x2, y);
 					dynamicPositionTextured[5] = new CustomVertex.PositionTextured(pt2, x, y);
-					halfSide = GetPixelSize(physicsMinMaxInternal.Max) * markerHalfHeight / 2.0 * (double)DpiScale;
+					halfSide = GetPixelSize(physicsMinMaxInternal.Max) * markerHalfHeight / 2.0 * DpiScale;
 					Point3D pt7 = physicsMinMaxInternal.Max - dirX * halfSide;
 					pt2 = pt7 + dirY * halfSide;
 					pt3 = pt7 - dirY * halfSide;
