@@ -103,7 +103,7 @@ namespace OblaLio.UserInterface
 					// This is the half-size of the quad in world units. The 16 here is slightly
 					// less than the 18 used to draw, so the pick area is a little smaller than the
 					// drawn icon.
-					double halfSize = pixelSize * iconScale * 16.0 * (double)DpiScale;
+					double halfSize = pixelSize * iconScale * 16.0 * DpiScale;
 					IPlane sectionPlane = ((IHasSectionSiteReadOnly)hostWindow).SectionPlane;
 					Direction dirX = sectionPlane.DirX;
 					Direction dirY = sectionPlane.DirY;
@@ -241,7 +241,7 @@ namespace OblaLio.UserInterface
 				{
 					iconScale = Math.Sqrt(iconScale);
 				}
-				double halfSize = pixelSize * iconScale * 18.0 * (double)DpiScale;
+				double halfSize = pixelSize * iconScale * 18.0 * DpiScale;
 				// On bright backgrounds the atlas cell index is moved by 40 to use the icon
 				// variants meant for light backgrounds.
 				int atlasOffset = ((!(backgroundFillColorBrightness >= 0.45f)) ? 0 : 40);
@@ -451,7 +451,7 @@ namespace OblaLio.UserInterface
 							IPlane screenPlane = ScreenPlane;
 							Direction dirX = screenPlane.DirX;
 							Direction dirY = screenPlane.DirY;
-							double pixel = pixelSize * iconScale * (double)DpiScale;
+							double pixel = pixelSize * iconScale * DpiScale;
 							double spacing = pixel * 30.0;
 							// Members are laid out in a grid of 4 per row. Each cell is 30 px
 							// wide, and the grid starts one cell right of and below the head.
