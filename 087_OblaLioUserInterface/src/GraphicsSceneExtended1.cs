@@ -155,8 +155,7 @@ namespace OblaLio.UserInterface
 					}
 					else
 					{
-						SketchConstraintItemRef[] array = visibleSketchConstraints;
-						foreach (SketchConstraintItemRef sketchConstraintItemRef2 in array)
+						foreach (SketchConstraintItemRef sketchConstraintItemRef2 in visibleSketchConstraints)
 						{
 							Point3D anchor2 = sketchConstraintItemRef2.Anchor;
 							Point3D point3 = anchor2 - dirX * halfSize;
