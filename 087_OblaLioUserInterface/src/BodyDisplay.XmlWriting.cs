@@ -931,8 +931,7 @@ namespace OblaLio.UserInterface
                 Point3D position = facetVertex.Position;
                 Point3D position2 = facetsVertices[index++].Position;
                 Point3D position3 = facetsVertices[index].Position;
-                Point3D result = new Point3D((position.X + position2.X + position3.X) / 3.0, (position.Y + position2.Y + position3.Y) / 3.0, (position.Z + position2.Z + position3.Z) / 3.0);
-                return result;
+                return new Point3D((position.X + position2.X + position3.X) / 3.0, (position.Y + position2.Y + position3.Y) / 3.0, (position.Z + position2.Z + position3.Z) / 3.0);
             }
             return Geometry.Point3D.Origin;
         }
