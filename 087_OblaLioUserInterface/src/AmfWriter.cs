@@ -107,8 +107,8 @@ namespace OblaLio.UserInterface
                 // every part yields no writer, no file is written, yet the method still returns
                 // true.
                 RenderListBuildData buildData = new RenderListBuildData(abstractView, scene.HostWindow);
-                RenderList list = abstractView.GetRenderList(buildData);
-                int visibleParts = list.visibleBodyItems.Length + list.visibleMeshItems.Length;
+                RenderList renderList = abstractView.GetRenderList(buildData);
+                int visibleParts = renderList.visibleBodyItems.Length + renderList.visibleMeshItems.Length;
                 if (visibleParts > 0)
                 {
                     AmfFileSettings foo = UserSettings.Default.FileSettings.Amf;
@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface
                     // Each master part is taken only once, even if it appears as several
                     // occurrences. Its images, bodies and meshes are gathered from the first
                     // occurrence only.
-                    foreach (RenderPartItem partItem in list.parts)
+                    foreach (RenderPartItem partItem in renderList.parts)
                     {
                         IPart part = Occurrence.GetMaster(partItem.Part);
                         if (part != null)
