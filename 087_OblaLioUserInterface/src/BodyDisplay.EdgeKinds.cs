@@ -659,7 +659,7 @@ namespace OblaLio.UserInterface
                 }
                 // Counts edges by EdgeByType value, which is used as the array index. Only slots 0
                 // to 4 and 15 go into the totals.
-                int[] array = new int[16];
+                int[] edgeCounts = new int[16];
                 foreach (KeyValuePair<IFace, IFaceInfo> item2 in perFaceInfo)
                 {
                     FaceInfo value5 = (FaceInfo)item2.Value;
@@ -680,18 +680,18 @@ namespace OblaLio.UserInterface
                                 EdgeByType type = edgeRange.Type;
                                 EdgeInfo value6 = new EdgeInfo(value5, type, i);
                                 dictionary3.Add(edgeRange.Key, value6);
-                                array[(int)type]++;
+                                edgeCounts[(int)type]++;
                             }
                         }
                     }
                 }
                 // The counts were zeroed at the start, so adding here sets them.
-                regularEdgesCount += array[0];
-                laminarEdgesCount += array[1];
-                tangentEdgesCount += array[2];
-                softEdgesCount += array[3];
-                flatBendEdgesCount += array[4];
-                otherEdgesCount += array[15];
+                regularEdgesCount += edgeCounts[0];
+                laminarEdgesCount += edgeCounts[1];
+                tangentEdgesCount += edgeCounts[2];
+                softEdgesCount += edgeCounts[3];
+                flatBendEdgesCount += edgeCounts[4];
+                otherEdgesCount += edgeCounts[15];
                 // With no edges, perEdgeInfo stays null, and the edge lookups above return false.
                 if (dictionary3.Count > 0)
                 {
