@@ -61,7 +61,7 @@ namespace OblaLio.UserInterface
 				var document = context.Document;
 				var template = ((INominalBody)body).Definition.RawFormTemplate;
 				var dictionary = new Dictionary<int, EdgeInfo>();
-				var array = new int[16];
+				var edgeCounts = new int[16];
 				var counter = 0;
 				if (perEdgeInfoIncomplete == null)
 				{
@@ -99,7 +99,7 @@ namespace OblaLio.UserInterface
 									{
 										var edgeInfo = new EdgeInfo(fi, type, edgeCount);
 										dictionary.Add(key, edgeInfo);
-										array[(int)type]++;
+										edgeCounts[(int)type]++;
 									}
 									++edgeCount;
 								}
@@ -150,7 +150,7 @@ namespace OblaLio.UserInterface
 											{
                                                 var edgeInfo = new EdgeInfo(fi, er.Type, index);
 												dictionary.Add(key, edgeInfo);
-												array[(int)er.Type]++;
+												edgeCounts[(int)er.Type]++;
 											}
 										}
 										else
@@ -189,12 +189,12 @@ namespace OblaLio.UserInterface
 					perEdgeInfo = dictionary;
 				}
 
-				regularEdgesCount = array[0];
-				laminarEdgesCount = array[1];
-				tangentEdgesCount = array[2];
-				softEdgesCount = array[3];
-				flatBendEdgesCount = array[4];
-				otherEdgesCount = array[15];
+				regularEdgesCount = edgeCounts[0];
+				laminarEdgesCount = edgeCounts[1];
+				tangentEdgesCount = edgeCounts[2];
+				softEdgesCount = edgeCounts[3];
+				flatBendEdgesCount = edgeCounts[4];
+				otherEdgesCount = edgeCounts[15];
 
 				if (part != null)
 				{
