@@ -24,11 +24,11 @@ namespace OblaLio.UserInterface
         // Code usefull for debugging
         // Hit on a facet will display its coordinates on screen
         private void ShowDebugFacetsCoordinates(){
-            RenderList list = GetRenderList();
+            RenderList renderList = GetRenderList();
             // Probes from the mouse-down position while one is held, so the readout stays on the
             // pressed point; otherwise it follows the live cursor ray.
             ICursorRay ray = this.DownPoint == null ? this.CursorRay : GetCursorRay(this.DownPoint.Value.X, this.DownPoint.Value.Y);
-            SelectionHitList hits = DebugSelectFacets(list, ray, null);
+            SelectionHitList hits = DebugSelectFacets(renderList, ray, null);
             SelectionHit closestHit = null;
             double minDist = double.MaxValue;
             // Keeps the nearest hit along the ray over the debug facet hits and then the mesh
@@ -41,7 +41,7 @@ namespace OblaLio.UserInterface
                     closestHit = hit;
                 }
             }
-            foreach (SelectionHit hit in SelectMeshes(list, ray, null))
+            foreach (SelectionHit hit in SelectMeshes(renderList, ray, null))
             {
                 if (hit.DistanceAlong < minDist)
                 {
