@@ -682,9 +682,9 @@ public abstract partial class GraphicsScene : ISpinnable, IHasVisualOverrideProv
       // and disposed after its curves are taken. Otherwise the manager's cached display is used.
       if (!manager.IsSet || plane.CompareTo(manager.SectionPlane.Plane) != GeometryComparison.Same)
       {
-        RenderList list = this.GetRenderList();
+        RenderList renderList = this.GetRenderList();
         MeshSectionDisplay meshSectionDisplay;
-        if (manager.TryBuildMeshSectionDisplay(mesh, plane.Plane, list, out meshSectionDisplay))
+        if (manager.TryBuildMeshSectionDisplay(mesh, plane.Plane, renderList, out meshSectionDisplay))
         {
           curves = meshSectionDisplay.FitCurves;
           meshSectionDisplay.Dispose();
