@@ -482,7 +482,7 @@ namespace OblaLio.UserInterface
             var rect = Gx.Device.MeasureString(font, probe.Text, DrawStringFormat.NoClip);
             rect.Location = drawPoint;
             var background = (hot) ? Color.FromArgb(122, 193, 255) : Color.FromArgb(254, 252, 200);
-            var text = Color.Black;
+            var textColor = Color.Black;
 
             // Create vertices for the rect for highlight
             int color = background.ToArgb();
@@ -514,7 +514,7 @@ namespace OblaLio.UserInterface
             Gx.Device.SetProgram(prev);
 
             // Now draw the text on solid background
-            Gx.Device.DrawString(font, probe.Text, rect, DrawStringFormat.NoClip, text);
+            Gx.Device.DrawString(font, probe.Text, rect, DrawStringFormat.NoClip, textColor);
         }
 
         public void DrawMeshBodiesMinDistance(AnalysisDeviationData data, IAbstractView view, Numeric.IUnits units)
