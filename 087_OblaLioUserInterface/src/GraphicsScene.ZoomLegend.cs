@@ -129,7 +129,7 @@ namespace OblaLio.UserInterface
                         div = 0.001;
                     }
                 }
-                double text = size * div;
+                double scaledSize = size * div;
                 string ft = "G";
                 // Below one unit, the format asks for enough decimals to show the leading digit
                 // after scaling by div. For example, base10 = -2 and div = 1 gives "F2".
@@ -137,7 +137,7 @@ namespace OblaLio.UserInterface
                 {
                     ft = $"F{-base10 - Math.Log10(div)}";
                 }
-                zoomLegendText = $"{text.ToString(ft)}{suffix}";
+                zoomLegendText = $"{scaledSize.ToString(ft)}{suffix}";
                 // Dividing by scale returns from the display unit to model units before converting
                 // to pixels. The +0.5 rounds the half-width.
                 zoomLegendWidth = (float)(size / pixelSize / scale / 2 + 0.5);
