@@ -623,9 +623,9 @@ namespace OblaLio.UserInterface
 		{
 			if (HostWindow.DrawBoundaryConditions)
 			{
-				var list = iView.GetRenderList(new RenderListBuildData(iView, rootPart, basePath, trans,HostWindow));
+				var renderList = iView.GetRenderList(new RenderListBuildData(iView, rootPart, basePath, trans,HostWindow));
 
-				if (list.boundaryConditionCnt == 0) return;
+				if (renderList.boundaryConditionCnt == 0) return;
 
 				DepthBuffer db = SetDepthBuffer(DepthBuffer.Model);
 
@@ -636,7 +636,7 @@ namespace OblaLio.UserInterface
 				int depthState = Gx.Device.SetDepthState(DxWrapper.Device.DepthState0);
 				int blendState = Gx.Device.SetBlendState(DxWrapper.Device.BlendStateDoBlendDoWrite);
 
-				foreach (var iten in list.boundaryConditionItems)
+				foreach (var iten in renderList.boundaryConditionItems)
 				{
 					// Each item sets its own transform, and returning to identity resets to device
 					// coordinates. pushed records whether a non-identity transform is current.
