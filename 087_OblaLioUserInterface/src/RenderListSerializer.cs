@@ -90,13 +90,13 @@ namespace OblaLio.UserInterface
 							int itemCount = XmlConvert.ToInt32(reader[1]);
 							if (itemCount > 0)
 							{
-								RenderListIncomplete list = RenderListIncomplete.CreateForRetrieval(document);
+								RenderListIncomplete renderList = RenderListIncomplete.CreateForRetrieval(document);
 								// Only lists that load successfully are registered under this
 								// document and view id.
-								if (list.FromStream(reader, itemCount))
+								if (renderList.FromStream(reader, itemCount))
 								{
 									TargetId<PersistentId> displayId = new TargetId<PersistentId>(document, id);
-									GraphicsSceneContext.RenderListsIncomplete[displayId] = list;
+									GraphicsSceneContext.RenderListsIncomplete[displayId] = renderList;
 								}
 							}
 						}
