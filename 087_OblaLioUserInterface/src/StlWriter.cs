@@ -188,9 +188,9 @@ namespace OblaLio.UserInterface
       try
       {
         RenderListBuildData buildData = new RenderListBuildData(abstractView, scene.HostWindow);
-        RenderList list = abstractView.GetRenderList(buildData);
+        RenderList renderList = abstractView.GetRenderList(buildData);
 
-        if (list.visibleBodyItems.Length + list.visibleMeshItems.Length > 0)
+        if (renderList.visibleBodyItems.Length + renderList.visibleMeshItems.Length > 0)
         {
           var stlSettings = UserSettings.Default.FileSettings.Stl;
           if (stlSettings.UseSystemGraphics)
@@ -236,7 +236,7 @@ namespace OblaLio.UserInterface
           bool isBinary = stlSettings.IsBinary;
           bool unitsChanged = false;
 
-          foreach (RenderPartItem partItem in list.parts)
+          foreach (RenderPartItem partItem in renderList.parts)
           {
             foreach (RenderBodyItem subItem in partItem.bodies)
             {
@@ -466,9 +466,9 @@ namespace OblaLio.UserInterface
       try
       {
         RenderListBuildData buildData = new RenderListBuildData(abstractView, scene.HostWindow);
-        RenderList list = abstractView.GetRenderList(buildData);
+        RenderList renderList = abstractView.GetRenderList(buildData);
 
-        if (list.visibleMeshItems.Length > 0)
+        if (renderList.visibleMeshItems.Length > 0)
         {
           facetCount = 0;
           bodyCount = 0;
@@ -486,7 +486,7 @@ namespace OblaLio.UserInterface
           // WriteMesh looks them up by moniker id.
           CollectMeshNamedSelectionGroups(partToExport, ref mshExportInfoCollection);
 
-          foreach (RenderPartItem partItem in list.parts)
+          foreach (RenderPartItem partItem in renderList.parts)
           {
             if (partItem.meshes != null)
             {
