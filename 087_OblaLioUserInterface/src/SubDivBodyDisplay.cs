@@ -387,7 +387,7 @@ namespace OblaLio.UserInterface
 
                 // This tallies distinct edges by type index. Index 15 is read as the "other"
                 // bucket.
-                int[] array = new int[16];
+                int[] edgeCounts = new int[16];
                 foreach (KeyValuePair<IFace, IFaceInfo> item3 in this.perFaceInfo)
                 {
                     FaceInfo value2 = (FaceInfo)item3.Value;
@@ -406,16 +406,16 @@ namespace OblaLio.UserInterface
                             EdgeByType type = edgeRange.Type;
                             EdgeInfo wedge = new EdgeInfo(value2, type, i); // creates without initialization
                             dictionary.Add(edgeRange.Key, wedge);
-                            array[(int)type]++;
+                            edgeCounts[(int)type]++;
                         }
                     }
                 }
-                this.regularEdgesCount += array[(int)EdgeByType.Regular];
-                this.laminarEdgesCount += array[(int)EdgeByType.Laminar];
-                this.tangentEdgesCount += array[(int)EdgeByType.Tangent];
-                this.softEdgesCount += array[(int)EdgeByType.SoftMillable];
-                this.flatBendEdgesCount += array[(int)EdgeByType.FlatBend];
-                this.otherEdgesCount += array[15];
+                this.regularEdgesCount += edgeCounts[(int)EdgeByType.Regular];
+                this.laminarEdgesCount += edgeCounts[(int)EdgeByType.Laminar];
+                this.tangentEdgesCount += edgeCounts[(int)EdgeByType.Tangent];
+                this.softEdgesCount += edgeCounts[(int)EdgeByType.SoftMillable];
+                this.flatBendEdgesCount += edgeCounts[(int)EdgeByType.FlatBend];
+                this.otherEdgesCount += edgeCounts[15];
                 // perEdgeInfo stays null when the body has no edge ranges, and hit testing then
                 // skips the edge pass.
                 if (dictionary.Count > 0)
