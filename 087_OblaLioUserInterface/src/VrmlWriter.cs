@@ -119,9 +119,9 @@ namespace OblaLio.UserInterface
             try
             {
                 var data = new RenderListBuildData(abstractView, rootPart, EmptyArray<IComponent>.Default, Matrix.Identity, scene.HostWindow);
-                var list = abstractView.GetRenderList(data);
+                var renderList = abstractView.GetRenderList(data);
 
-                if (list != null)
+                if (renderList != null)
                 {
                     // The file is created only when a render list exists; with no list nothing is
                     // written and no file is made.
@@ -148,9 +148,9 @@ namespace OblaLio.UserInterface
 
                     // Visible items
                     int cnt = 0;
-                    for (int fIndex = 0; fIndex < list.visibleBodyItemsSorted.Length; ++fIndex)
+                    for (int fIndex = 0; fIndex < renderList.visibleBodyItemsSorted.Length; ++fIndex)
                     {
-                        RenderBodyItem bodyItem = list.visibleBodyItemsSorted[fIndex];
+                        RenderBodyItem bodyItem = renderList.visibleBodyItemsSorted[fIndex];
                         if (bodyItem.actualBodyDisplay != null)
                         {
                             float transparency, r, g, b;
@@ -240,7 +240,7 @@ namespace OblaLio.UserInterface
                     string idxFormat = "\t\t\t\t\t{0}, {1}, {2}, {3},";
 
                     int bl = 0;
-                    foreach (var part in list.parts)
+                    foreach (var part in renderList.parts)
                     {
                         if (part.meshes != null)
                         {
