@@ -42,7 +42,7 @@ namespace OblaLio.UserInterface
                                 // Each path point is moved to the fixed depth 0.5 at the same
                                 // screen position. The stroke therefore keeps its on-screen shape
                                 // whatever depth it was captured at.
-                                var array = new DxWrapper.Vector3[markupPen.Path.Count];
+                                var vertices = new DxWrapper.Vector3[markupPen.Path.Count];
                                 for (int i = 0; i < markupPen.Path.Count; ++i)
                                 {
                                     Point3D pos3D = markupPen.Path[i];
@@ -51,12 +51,12 @@ namespace OblaLio.UserInterface
                                     Unproject(ref pos3D);
                                     if (i == 0)
                                         width = GetPixelSize(pos3D);
-                                    array[i] = new DxWrapper.Vector3(pos3D.X, pos3D.Y, pos3D.Z);
+                                    vertices[i] = new DxWrapper.Vector3(pos3D.X, pos3D.Y, pos3D.Z);
                                 }
 
                                 // Stroke width is stored in pixels, so it is scaled by the world
                                 // size of one pixel.
-                                DxWrapper.Gx.Device.DrawThickPolyLine(array, markupPen.Width * width, markupPen.Color);
+                                DxWrapper.Gx.Device.DrawThickPolyLine(vertices, markupPen.Width * width, markupPen.Color);
                             }
                             else
                             {
@@ -313,8 +313,8 @@ namespace OblaLio.UserInterface
                 {
                     dynamicSize = allocationSize;
                 }
-                var array = DxWrapper.Gx.Device.DynamicTransformedColoredTextured;
-                DxWrapper.Gx.Device.Dynamic.Lock(dynamicSize, array);
+                var vertices = DxWrapper.Gx.Device.DynamicTransformedColoredTextured;
+                DxWrapper.Gx.Device.Dynamic.Lock(dynamicSize, vertices);
                 int color = Color.White.ToArgb();
                 int index = 0;
                 foreach (ConnectCursor cursor in cursors.Values)
@@ -331,13 +331,13 @@ namespace OblaLio.UserInterface
                     DxWrapper.CustomVertex.TransformedColoredTextured topLeft = new DxWrapper.CustomVertex.TransformedColoredTextured(x - 0.5f, y - 0.5f, 0, 1f, color, 0.0f, 0.0f);
                     // Each cursor is a 32 by 32 quad made of two triangles, which needs six
                     // vertices. The top-left and bottom-right corners are repeated.
-                    array[index++] = topLeft;
-                    array[index++] = new DxWrapper.CustomVertex.TransformedColoredTextured(x + 32f - 0.5f, y - 0.5f, 0, 1f, color, 1.0f, 0.0f);
+                    vertices[index++] = topLeft;
+                    vertices[index++] = new DxWrapper.CustomVertex.TransformedColoredTextured(x + 32f - 0.5f, y - 0.5f, 0, 1f, color, 1.0f, 0.0f);
                     DxWrapper.CustomVertex.TransformedColoredTextured transformedColoredTextured = new DxWrapper.CustomVertex.TransformedColoredTextured(x + 32f - 0.5f, y + 32f - 0.5f, 0, 1f, color, 1.0f, 1.0f);
-                    array[index++] = transformedColoredTextured;
-                    array[index++] = transformedColoredTextured;
-                    array[index++] = new DxWrapper.CustomVertex.TransformedColoredTextured(x - 0.5f, y + 32f - 0.5f, 0, 1f, color, 0.0f, 1.0f);
-                    array[index++] = topLeft;
+                    vertices[index++] = transformedColoredTextured;
+                    vertices[index++] = transformedColoredTextured;
+                    vertices[index++] = new DxWrapper.CustomVertex.TransformedColoredTextured(x - 0.5f, y + 32f - 0.5f, 0, 1f, color, 0.0f, 1.0f);
+                    vertices[index++] = topLeft;
                     if (index >= dynamicSize)
                     {
                         DxWrapper.Gx.Device.Dynamic.Unlock();
@@ -459,14 +459,14 @@ namespace OblaLio.UserInterface
                 float u2 = 0.5f;
                 Color dbUcColor = (poi.CursorOverDeleteBtn) ? highlightColor : normalColor;
                 var deleteButtonColor = dbUcColor.ToArgb();
-                var array = DxWrapper.Gx.Device.DynamicTransformedColoredTextured;
+                var vertices = DxWrapper.Gx.Device.DynamicTransformedColoredTextured;
                 // Eight vertices form two separate 4-vertex strips, one per button, drawn from
                 // offsets 0 and 4.
-                DxWrapper.Gx.Device.Dynamic.Lock(8, array);
-                array[0] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1, yValue1, 0f, 1f, deleteButtonColor, u1, 0f);
-                array[1] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1 + width, yValue1, 0f, 1f, deleteButtonColor, u2, 0f);
-                array[2] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1, yValue1 + height, 0f, 1f, deleteButtonColor, u1, 1f);
-                array[3] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1 + width, yValue1 + height, 0f, 1f, deleteButtonColor, u2, 1f);
+                DxWrapper.Gx.Device.Dynamic.Lock(8, vertices);
+                vertices[0] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1, yValue1, 0f, 1f, deleteButtonColor, u1, 0f);
+                vertices[1] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1 + width, yValue1, 0f, 1f, deleteButtonColor, u2, 0f);
+                vertices[2] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1, yValue1 + height, 0f, 1f, deleteButtonColor, u1, 1f);
+                vertices[3] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue1 + width, yValue1 + height, 0f, 1f, deleteButtonColor, u2, 1f);
 
 #pragma warning disable 0618
                 float xValue2 = (float)poi.collapseButtonOrigin.X;
@@ -477,10 +477,10 @@ namespace OblaLio.UserInterface
                 u2 = 1.0f;
                 Color bcColor = (poi.CursorOverCollapseBtn) ? highlightColor : normalColor;
                 var collapseButtonColor = bcColor.ToArgb();
-                array[4] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2, yValue2, 0, 1f, collapseButtonColor, u1, 0f);
-                array[5] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2 + width, yValue2, 0, 1f, collapseButtonColor, u2, 0f);
-                array[6] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2, yValue2 + height, 0, 1f, collapseButtonColor, u1, 1f);
-                array[7] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2 + width, yValue2 + height, 0, 1f, collapseButtonColor, u2, 1f);
+                vertices[4] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2, yValue2, 0, 1f, collapseButtonColor, u1, 0f);
+                vertices[5] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2 + width, yValue2, 0, 1f, collapseButtonColor, u2, 0f);
+                vertices[6] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2, yValue2 + height, 0, 1f, collapseButtonColor, u1, 1f);
+                vertices[7] = new DxWrapper.CustomVertex.TransformedColoredTextured(xValue2 + width, yValue2 + height, 0, 1f, collapseButtonColor, u2, 1f);
 
                 DxWrapper.Gx.Device.Dynamic.Unlock();
                 DxWrapper.EffectHandle effectPrevious = DxWrapper.Gx.Device.SetProgram(DxWrapper.Device.ShaderSprite);
@@ -512,15 +512,15 @@ namespace OblaLio.UserInterface
 
             //draw balloon fill
             int color = fillColor.ToArgb();
-            var array = DxWrapper.Gx.Device.DynamicTransformedColored;
-            DxWrapper.Gx.Device.Dynamic.Lock(f.Length, array);
+            var vertices = DxWrapper.Gx.Device.DynamicTransformedColored;
+            DxWrapper.Gx.Device.Dynamic.Lock(f.Length, vertices);
             for (int i = 0; i < f.Length; i++)
             {
 #pragma warning disable 0618
                 float x = (float)f[i].X;
                 float y = (float)f[i].Y;
 #pragma warning restore 0618
-                array[i] = new DxWrapper.CustomVertex.TransformedColored(x, y, 0, 1f, color);
+                vertices[i] = new DxWrapper.CustomVertex.TransformedColored(x, y, 0, 1f, color);
             }
             DxWrapper.Gx.Device.Dynamic.Unlock();
 
@@ -556,12 +556,12 @@ namespace OblaLio.UserInterface
             float width = 6f;
             float height = 6f;
             var color = anchorColor.ToArgb();
-            var array = DxWrapper.Gx.Device.DynamicTransformedColoredTextured;
-            DxWrapper.Gx.Device.DynamicSmall.Lock(4, array);
-            array[0] = new DxWrapper.CustomVertex.TransformedColoredTextured(x - width, y - height, 0f, 1f, color, u1, 0f);
-            array[1] = new DxWrapper.CustomVertex.TransformedColoredTextured(x + width, y - height, 0f, 1f, color, u2, 0f);
-            array[2] = new DxWrapper.CustomVertex.TransformedColoredTextured(x - width, y + height, 0f, 1f, color, u1, 1f);
-            array[3] = new DxWrapper.CustomVertex.TransformedColoredTextured(x + width, y + height, 0f, 1f, color, u2, 1f);
+            var vertices = DxWrapper.Gx.Device.DynamicTransformedColoredTextured;
+            DxWrapper.Gx.Device.DynamicSmall.Lock(4, vertices);
+            vertices[0] = new DxWrapper.CustomVertex.TransformedColoredTextured(x - width, y - height, 0f, 1f, color, u1, 0f);
+            vertices[1] = new DxWrapper.CustomVertex.TransformedColoredTextured(x + width, y - height, 0f, 1f, color, u2, 0f);
+            vertices[2] = new DxWrapper.CustomVertex.TransformedColoredTextured(x - width, y + height, 0f, 1f, color, u1, 1f);
+            vertices[3] = new DxWrapper.CustomVertex.TransformedColoredTextured(x + width, y + height, 0f, 1f, color, u2, 1f);
 
             DxWrapper.Gx.Device.DynamicSmall.Unlock();
             DxWrapper.EffectHandle effectPrevious = DxWrapper.Gx.Device.SetProgram(DxWrapper.Device.ShaderSprite);
