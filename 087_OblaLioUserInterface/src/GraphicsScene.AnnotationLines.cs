@@ -18,7 +18,7 @@ namespace OblaLio.UserInterface
 			// HideAnnotationsBehindModel.
 			using (GraphicsScene.TextDrawingSetup.TextDrawingSettings textDrawingSettings = GraphicsScene.TextDrawingSetup.TextDrawingSettings.Create(enableZBuffer ?? this.HideAnnotationsBehindModel))
 			{
-				RenderInfo renderInfo = new RenderInfo(Gx.Device, this.printGraphics, Color.FromArgb(projectionSavedStackSize, Color.Blue));
+				RenderInfo renderInfo = new RenderInfo(Gx.Device, this.printGraphics, Color.FromArgb(64, Color.Blue));
 				// BeginText and EndText must bracket all glyph and text rendering for this
 				// transform.
 				ScanLine.BeginText(this.TransformInfo(transform), renderInfo);

@@ -372,7 +372,7 @@ namespace OblaLio.UserInterface
             // In the case where there is no outer bound, the Left or Right boundary
             // will specify that the boundary display should stop in that direction.
 
-            System.Drawing.Color color = System.Drawing.Color.FromArgb(projectionSavedStackSize, GridLineColor);
+            System.Drawing.Color color = System.Drawing.Color.FromArgb(64, GridLineColor);
             foreach (Point3D[] polyline in polylines)
             {
                 if ((polyline != null) && (polyline.Length >= 2))

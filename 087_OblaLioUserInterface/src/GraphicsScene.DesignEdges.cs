@@ -427,8 +427,8 @@ namespace OblaLio.UserInterface
                             Gx.Device.SetDepthState(Device.DepthState0);
                             Gx.Device.SetRenderState(curOldRenderState);
 
-                            DrawEdgeInternal(renderingPoints, -3.0f, Color.FromArgb(projectionSavedStackSize, 255, 255, 255));
-                            DrawEdgeInternal(renderingPoints, -1.0f, Color.FromArgb(projectionSavedStackSize, curColor));
+                            DrawEdgeInternal(renderingPoints, -3.0f, Color.FromArgb(64, 255, 255, 255));
+                            DrawEdgeInternal(renderingPoints, -1.0f, Color.FromArgb(64, curColor));
                             Gx.Device.EndThickLine();
                         }
                         else

@@ -357,12 +357,12 @@ namespace OblaLio.UserInterface
 
                         using (var pen = new CustomLine.Pen(customLine, -3, -1, 1))
                         {
-                            DrawEdgeInternal(customLine, vectors, Color.FromArgb(projectionSavedStackSize, 255, 255, 255));
+                            DrawEdgeInternal(customLine, vectors, Color.FromArgb(64, 255, 255, 255));
                         }
 
                         using (var pen = new CustomLine.Pen(customLine, -1, -1, 1))
                         {
-                            DrawEdgeInternal(customLine, vectors, Color.FromArgb(projectionSavedStackSize, color));
+                            DrawEdgeInternal(customLine, vectors, Color.FromArgb(64, color));
                         }
                     }
                     else

@@ -750,7 +750,7 @@ namespace OblaLio.UserInterface
                             && !HostWindow.ShowZoomLegend
                             && !zoomLegendShowCircle)
 						{
-							UnsafeNativeMethods.MOUSEMOVEPOINT[] cursorPathPoints = new UnsafeNativeMethods.MOUSEMOVEPOINT[projectionSavedStackSize];
+							UnsafeNativeMethods.MOUSEMOVEPOINT[] cursorPathPoints = new UnsafeNativeMethods.MOUSEMOVEPOINT[64];
 							Point clientCoordinatesPoint = PointToScreen(e.Location);
 							// GetMouseMovePointsEx expects each coordinate in the low 16 bits. For
 							// example, a screen x of -5 masks to 65531.

@@ -185,7 +185,7 @@ namespace OblaLio.UserInterface
                 // One transform is shared by the origin labels and every row label, so all of them
                 // are placed in the hole table's model frame.
                 Matrix toScene = holeTable.TransformToModel;
-                RenderInfo renderInfo = new RenderInfo(Gx.Device, scene.PrinterGraphics, Color.FromArgb(projectionSavedStackSize, Color.Blue));
+                RenderInfo renderInfo = new RenderInfo(Gx.Device, scene.PrinterGraphics, Color.FromArgb(64, Color.Blue));
                 // Every RenderText call below must fall between this BeginText and the EndText at
                 // the end of the method.
                 ScanLine.BeginText(scene.TransformInfo(toScene), renderInfo);
