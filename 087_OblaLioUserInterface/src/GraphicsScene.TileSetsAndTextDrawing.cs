@@ -636,7 +636,7 @@ namespace OblaLio.UserInterface
                 }
                 OblaLio.Rasterizer.RenderInfo info = new OblaLio.Rasterizer.RenderInfo(Gx.Device,
                     scene.PrinterGraphics,
-                    Color.FromArgb(projectionSavedStackSize, Color.Blue));
+                    Color.FromArgb(64, Color.Blue));
                 OblaLio.Rasterizer.ScanLine.BeginText(scene.TransformInfo(localToMaster), info);
 
 
@@ -773,7 +773,7 @@ namespace OblaLio.UserInterface
                     List<Pair<Point3D[], Color>> lines = new List<Pair<Point3D[], Color>>();
                     OblaLio.Rasterizer.RenderInfo info = new OblaLio.Rasterizer.RenderInfo(Gx.Device,
                         scene.PrinterGraphics,
-                        Color.FromArgb(projectionSavedStackSize, Color.Blue));
+                        Color.FromArgb(64, Color.Blue));
                     OblaLio.Rasterizer.ScanLine.BeginText(scene.TransformInfo(localToMaster), info);
 
                     OblaLio.Rasterizer.GlyphInfo glyph = new OblaLio.Rasterizer.GlyphInfo();
