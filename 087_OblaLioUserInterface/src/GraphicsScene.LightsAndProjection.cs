@@ -983,8 +983,8 @@ namespace OblaLio.UserInterface
             ZoomToFitModelPoint(modelPoint);
             Point3D screenPoint = GetScreenPoint(modelPoint);
             // The cursor is kept at least 5 pixels inside each edge of the view.
-            int anchorX = System.Math.Max(5, System.Math.Min(Width - 5 - debugBorderWidth, (int)screenPoint.X));
-            int anchorY = System.Math.Max(5, System.Math.Min(Height - 5 - debugBorderHeight, (int)screenPoint.Y));
+            int anchorX = System.Math.Max(cursorWarpProximity, System.Math.Min(Width - cursorWarpProximity - debugBorderWidth, (int)screenPoint.X));
+            int anchorY = System.Math.Max(cursorWarpProximity, System.Math.Min(Height - cursorWarpProximity - debugBorderHeight, (int)screenPoint.Y));
             Point viewPoint = new Point(anchorX, anchorY);
 
             // Don't warp if Journal is running. Otherwise it messes mouse input in the viewport.
