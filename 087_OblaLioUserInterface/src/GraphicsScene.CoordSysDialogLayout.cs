@@ -165,7 +165,7 @@ namespace OblaLio.UserInterface
 				Direction arbitraryPerpendicular = direction.ArbitraryPerpendicular;
 				// Screen-space orthographic projection sized to the control in pixels; the
 				// negative height flips Y so that values grow downward like window coordinates.
-				Transform4 transform = Transform4.OrthoRH((double)this.Width, (double)(-(double)this.Height), -10.0, 100.0);
+				Transform4 transform = Transform4.OrthoRH((double)this.Width, -(double)this.Height, -10.0, 100.0);
 				// The mesh is drawn at twice the requested scale.
 				scale *= 2.0;
 				double offsetAlong = 0.0;
