@@ -32,12 +32,12 @@ namespace OblaLio.UserInterface
         public static DxWrapper.Vector3[] ArrayToDirectX(IList<SC.Geometry.Point3D> vecList)
         {
             // The output keeps the input's order and count. An empty list gives an empty array.
-            DxWrapper.Vector3[] array = new DxWrapper.Vector3[vecList.Count];
-            for (int i = 0; i < array.Length; i++)
+            DxWrapper.Vector3[] vectors = new DxWrapper.Vector3[vecList.Count];
+            for (int i = 0; i < vectors.Length; i++)
             {
-                array[i] = ToDirectX(vecList[i]);
+                vectors[i] = ToDirectX(vecList[i]);
             }
-            return array;
+            return vectors;
         }
 
         /// <summary>
@@ -46,12 +46,12 @@ namespace OblaLio.UserInterface
         /// </summary>
         public static IList<SC.Geometry.Point3D> ArrayFromDirectX(DxWrapper.Vector3[] vecList)
         {
-            SC.Geometry.Point3D[] array = new SC.Geometry.Point3D[vecList.Length];
-            for (int i = 0; i < array.Length; i++)
+            SC.Geometry.Point3D[] points = new SC.Geometry.Point3D[vecList.Length];
+            for (int i = 0; i < points.Length; i++)
             {
-                array[i] = FromDirectX(vecList[i]);
+                points[i] = FromDirectX(vecList[i]);
             }
-            return array;
+            return points;
         }
 
     }
