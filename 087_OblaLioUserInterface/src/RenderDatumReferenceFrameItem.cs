@@ -32,16 +32,16 @@ namespace OblaLio.UserInterface
 			else
 			{
 				int index = 0;
-				RenderDatumReferenceFrameItem[] array = new RenderDatumReferenceFrameItem[children.Count];
+				RenderDatumReferenceFrameItem[] items = new RenderDatumReferenceFrameItem[children.Count];
 				foreach (IDatumReferenceFrameEval current in children)
 				{
 					RenderDatumReferenceFrameItem renderDatumReferenceFrameItem = new RenderDatumReferenceFrameItem();
 					renderDatumReferenceFrameItem.DatumReferenceFrame = current;
 					// Only fully constrained frames are marked visible.
 					renderDatumReferenceFrameItem.IsVisible = current.IsFullyConstrained;
-					array[index++] = renderDatumReferenceFrameItem;
+					items[index++] = renderDatumReferenceFrameItem;
 				}
-				result = array;
+				result = items;
 			}
 			return result;
 		}
