@@ -32,15 +32,15 @@ namespace OblaLio.UserInterface
 			else
 			{
 				int index = 0;
-				RenderFeatureItem[] array = new RenderFeatureItem[children.Count];
+				RenderFeatureItem[] items = new RenderFeatureItem[children.Count];
 				foreach (IFeature current in children)
 				{
 					RenderFeatureItem renderFeatureItem = new RenderFeatureItem();
 					renderFeatureItem.Feature = current;
 					renderFeatureItem.IsVisible = true;
-					array[index++] = renderFeatureItem;
+					items[index++] = renderFeatureItem;
 				}
-				result = array;
+				result = items;
 			}
 			return result;
 		}
