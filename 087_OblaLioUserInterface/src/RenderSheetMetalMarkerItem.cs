@@ -92,7 +92,7 @@ namespace OblaLio.UserInterface
 			else
 			{
 				int index = 0;
-				RenderSheetMetalMarkerItem[] array = new RenderSheetMetalMarkerItem[children.Count];
+				RenderSheetMetalMarkerItem[] items = new RenderSheetMetalMarkerItem[children.Count];
 				foreach (ISheetMetalMarker current in children)
 				{
 					RenderSheetMetalMarkerItem renderSheetMetalMarkerItem = new RenderSheetMetalMarkerItem();
@@ -110,9 +110,9 @@ namespace OblaLio.UserInterface
 					{
 						renderSheetMetalMarkerItem.visible = AppearanceHelper.IsVisible(current, overrides);
 					}
-					array[index++] = renderSheetMetalMarkerItem;
+					items[index++] = renderSheetMetalMarkerItem;
 				}
-				result = array;
+				result = items;
 			}
 			return result;
 		}
