@@ -61,15 +61,15 @@ namespace OblaLio.UserInterface
 				var evaluation = target as TransientGeometryBase;
 				if (evaluation != null)
 				{
-					List<IEvaluation> list = new List<IEvaluation>();
+					List<IEvaluation> transientObjects = new List<IEvaluation>();
 					foreach (IEvaluation obj in _touchedObjects)
 					{
 						if (obj is TransientGeometryBase)
 						{
-							list.Add(obj);
+							transientObjects.Add(obj);
 						}
 					}
-					_touchedObjects = list;
+					_touchedObjects = transientObjects;
 					// A transient object drops every non-transient touched object, so transient
 					// geometry combines only with other transient geometry; it is then placed
 					// first as the newest.
@@ -313,17 +313,17 @@ namespace OblaLio.UserInterface
 				{
 					return;
 				}
-				List<IEvaluation> list = new List<IEvaluation>(_touchedObjects.Count);
+				List<IEvaluation> liveObjects = new List<IEvaluation>(_touchedObjects.Count);
 				foreach (IEvaluation current in _touchedObjects)
 				{
 					// Each touched object must implement IDeleteStateProvider, otherwise this cast
 					// yields null and throws.
 					if (!(current as IDeleteStateProvider).IsDeleted)
 					{
-						list.Add(current);
+						liveObjects.Add(current);
 					}
 				}
-				_touchedObjects = list;
+				_touchedObjects = liveObjects;
 				// Objects are dropped from the back until some geometry results or only one
 				// remains; a single object is always handed to AddTransientGeometries.
 				while (_touchedObjects.Count > 0)
