@@ -142,12 +142,12 @@ namespace OblaLio.UserInterface
 				{
 					return SelectionHit.Empty;
 				}
-				IList<ISelectedGeometry> list = ((IBodyWithFacesInternal)this.Form.Body).SelectGeometry(cursorRay.Ray, (ICollection<IFace>)null, cursorRay.HitRadius, false);
-				if (list.Count > 0)
+				IList<ISelectedGeometry> selectedGeometries = ((IBodyWithFacesInternal)this.Form.Body).SelectGeometry(cursorRay.Ray, (ICollection<IFace>)null, cursorRay.HitRadius, false);
+				if (selectedGeometries.Count > 0)
 				{
 					ISelectedGeometry selectedGeometry = (ISelectedGeometry)null;
 					double nearestParam = double.MaxValue;
-					foreach (ISelectedGeometry selectedGeometry2 in list)
+					foreach (ISelectedGeometry selectedGeometry2 in selectedGeometries)
 					{
 						if (selectedGeometry2 != null)
 						{
