@@ -21,7 +21,7 @@ namespace OblaLio.UserInterface
             // Transient geometry is scanned twice. The first pass picks datum axes through their
             // datum display, and the second picks TransientGeometryBase items through their own
             // draw methods.
-            var list = new SelectionHitList();
+            var hits = new SelectionHitList();
 
             foreach (var transientGeometry in HostWindow.TransientGeometryManager.TransientGeometry)
             {
@@ -40,7 +40,7 @@ namespace OblaLio.UserInterface
                         if (!hitList.IsEmpty)
                         {
                             foreach (var selectionHit in hitList)
-                                list.Add(new SelectionHit(selectionHit, trans, datum));
+                                hits.Add(new SelectionHit(selectionHit, trans, datum));
                         }
                     }
                 }
@@ -57,11 +57,11 @@ namespace OblaLio.UserInterface
                         // Otherwise null is passed, so a hidden section does not clip picking.
                         var selectionHit = drawMethod.GetSelectionHit(geom, cursorRay, HostWindow.ShowSection ? HostWindow.SectionPlane : null, GetCrossSize());
                         if (selectionHit != null)
-                            list.Add(selectionHit);
+                            hits.Add(selectionHit);
                     }
                 }
             }
-            return list;
+            return hits;
         }
 
         /// <summary>
@@ -82,10 +82,10 @@ namespace OblaLio.UserInterface
         /// </summary>
         SelectionHitList SelectDatumAxes(Matrix transRootPartToWindow, ICursorRay iRootPartCursorRay)
         {
-            var list = new SelectionHitList();
+            var hits = new SelectionHitList();
             // No axis hits are returned while super sketching is active.
             if (Session.ApplicationContext.SuperSketchContext.IsSuperSketching(null))
-                return list;
+                return hits;
             Matrix invTransRootPartToWindow = null;
             foreach (var occ in WalkSelectableAxisOccs())
             {
@@ -112,10 +112,10 @@ namespace OblaLio.UserInterface
                 if (!hitList.IsEmpty)
                 {
                     foreach (var selectionHit in hitList)
-                        list.Add(new SelectionHit(selectionHit, transPartToRootPart, occ));
+                        hits.Add(new SelectionHit(selectionHit, transPartToRootPart, occ));
                 }
             }
-            return list;
+            return hits;
         }
 
         /// <summary>
