@@ -153,7 +153,7 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		internal static RenderDatumTargetItem[] GetDatumTargetItems(IEvaluation settingsEval, IPart part, IComponent[] path, IHasVisualOverride overrides, LineStyleRenderingKey lineStyleRenderingKey)
 		{
-			List<IDatumTarget> list = new List<IDatumTarget>(part.GetChildren<IDatumTarget>());
+			List<IDatumTarget> targets = new List<IDatumTarget>(part.GetChildren<IDatumTarget>());
 			IList<IDatumTargetSetFeature> datumTargetSets = part.GetChildren<IDatumTargetSetFeature>();
 			for (int i = 0; i < datumTargetSets.Count; i++)
 			{
@@ -162,12 +162,12 @@ namespace OblaLio.UserInterface
 				for (int j = 0; j < setTargets.Count; j++)
 				{
 					IDatumTarget item = setTargets[j];
-					list.Add(item);
+					targets.Add(item);
 				}
 			}
 			RenderDatumTargetItem[] result;
 			// The list is never null here, so this branch only covers the empty case.
-			if (list == null || list.Count <= 0)
+			if (targets == null || targets.Count <= 0)
 			{
 				result = null;
 			}
@@ -176,8 +176,8 @@ namespace OblaLio.UserInterface
 				IDetailSettings detailSettings = null;
 				double lineStyleTransformFromModelScale = LineStyleHelper.GetLineStyleTransformFromModelScale(part);
 				int index = 0;
-				RenderDatumTargetItem[] array = new RenderDatumTargetItem[list.Count];
-				foreach (IDatumTarget current in list)
+				RenderDatumTargetItem[] items = new RenderDatumTargetItem[targets.Count];
+				foreach (IDatumTarget current in targets)
 				{
 					RenderDatumTargetItem renderDatumTargetItem = new RenderDatumTargetItem();
 					renderDatumTargetItem.datumTarget = current;
@@ -258,9 +258,9 @@ namespace OblaLio.UserInterface
 					// Visibility is taken from the occurrence in this path, so per-occurrence
 					// overrides apply.
 					renderDatumTargetItem.visible = AppearanceHelper.IsVisible(equivalentOccurrence, overrides);
-					array[index++] = renderDatumTargetItem;
+					items[index++] = renderDatumTargetItem;
 				}
-				result = array;
+				result = items;
 			}
 			return result;
 		}
