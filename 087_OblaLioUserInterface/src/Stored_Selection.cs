@@ -222,14 +222,14 @@ namespace OblaLio.UserInterface
             if (cursorRay.QuickReject(BoundingBox))
                 return hitList;
 
-            IList<ISelectedGeometry> list = ((IBodyWithFacesInternal)Form.Body).SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false);
+            IList<ISelectedGeometry> selectedGeometries = ((IBodyWithFacesInternal)Form.Body).SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false);
 
             // Only one body hit is added per call: the first edge or face that belongs to this
             // solid body adds it. Every edge or face with a design counterpart still adds its own
             // hit.
             bool first = true;
 
-            foreach (ISelectedGeometry sel in list)
+            foreach (ISelectedGeometry sel in selectedGeometries)
             {
                 // The hit parameter is the position of the picked point projected onto the ray, so
                 // hits can be ordered by depth.
@@ -286,16 +286,16 @@ namespace OblaLio.UserInterface
              if (!(hit.TargetEvaluation is IDesignBody) || ((IDesignBody)hit.TargetEvaluation).IsDeleted)
                 return SelectionHit.Empty;
 
-            IList<ISelectedGeometry> list = ((IBodyWithFacesInternal)Form.Body).SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false);
+            IList<ISelectedGeometry> selectedGeometries = ((IBodyWithFacesInternal)Form.Body).SelectGeometry(cursorRay.Ray, null, cursorRay.HitRadius, false);
 
-            if (list.Count > 0)
+            if (selectedGeometries.Count > 0)
             {
                 ISelectedGeometry topHit = null;
                 double topHitT = double.MaxValue;
 
 
                 //Go through, find the one that's closest along the ray
-                foreach (ISelectedGeometry select in list)
+                foreach (ISelectedGeometry select in selectedGeometries)
                 {
                     if (select != null)
                     {
