@@ -177,7 +177,7 @@ namespace OblaLio.UserInterface
                 }
             }
 
-            List<ExtendedWireRendering> list = new List<ExtendedWireRendering>();
+            List<ExtendedWireRendering> result = new List<ExtendedWireRendering>();
             foreach (ExtendedWireRendering obj in renderings)
             {
                 ITopology topology = obj.Topology;
@@ -191,7 +191,7 @@ namespace OblaLio.UserInterface
                 {
                     ExtendedWireRendering newObj = obj;
                     newObj.Visibility = visibility;
-                    list.Add(newObj);
+                    result.Add(newObj);
                 }
                 else
                 {
@@ -213,7 +213,7 @@ namespace OblaLio.UserInterface
                                     //The edge is cut in a new way, set it's default visibility.
                                     segVisibility = segVisibility | Visibility.RuntimeMask;
 
-                                list.Add(new ExtendedWireRendering()
+                                result.Add(new ExtendedWireRendering()
                                 {
                                     Topology = topology,
                                     Polyline = segNPoly.Key,
@@ -229,11 +229,11 @@ namespace OblaLio.UserInterface
                     {
                         ExtendedWireRendering newObj = obj;
                         newObj.Visibility = visibility;
-                        list.Add(newObj);
+                        result.Add(newObj);
                     }
                 }
             }
-            return list;
+            return result;
         }
 
         public ICollection<ExtendedWireRendering> ExtendedWireRenderings
