@@ -2921,12 +2921,12 @@ namespace OblaLio.UserInterface
             ICollection<Point3D[]> polyArrays = OblaLio.Geometry.Plane.IntersectPolyWithPlane(-clipPlane.DirZ, clipPlane.Origin, points, false);
             foreach (Point3D[] arrayPoint3D in polyArrays)
             {
-                Point3D[] array = arrayPoint3D;
+                Point3D[] polyline = arrayPoint3D;
                 if (!identityTrans)
                 {
-                    array = CollectionHelper.ToArray<Point3D, Point3D>(arrayPoint3D, input => transInverse * input);
+                    polyline = CollectionHelper.ToArray<Point3D, Point3D>(arrayPoint3D, input => transInverse * input);
                 }
-                PrintPolyLine(view, projectOnPlane, plane, array, false, false, linestyleId,
+                PrintPolyLine(view, projectOnPlane, plane, polyline, false, false, linestyleId,
                     currentLineWeight, lineWeightInfo ,pen);
             }
         }
