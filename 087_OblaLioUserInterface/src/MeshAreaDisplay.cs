@@ -34,18 +34,18 @@ namespace OblaLio.UserInterface
 
             ConnectedMesh.FaceList faces = connectedMesh.Faces;
             ConnectedMesh.VerticesPositions positions = connectedMesh.GetVerticesPositions();
-            var list = new List<CustomVertex.PositionNormal>(facets.Count * 3);
+            var facetVertices = new List<CustomVertex.PositionNormal>(facets.Count * 3);
             foreach (int index in facets)
             {
                 if (index < 0 || index >= faces.Count)
                     continue;
                 ConnectedMeshFace face = faces[index];
                 Direction normal = face.Normal;
-                list.Add(new CustomVertex.PositionNormal(positions[face.V0], normal));
-                list.Add(new CustomVertex.PositionNormal(positions[face.V1], normal));
-                list.Add(new CustomVertex.PositionNormal(positions[face.V2], normal));
+                facetVertices.Add(new CustomVertex.PositionNormal(positions[face.V0], normal));
+                facetVertices.Add(new CustomVertex.PositionNormal(positions[face.V1], normal));
+                facetVertices.Add(new CustomVertex.PositionNormal(positions[face.V2], normal));
             }
-            vertices = list.ToArray();
+            vertices = facetVertices.ToArray();
         }
 
         /// <summary>
