@@ -158,10 +158,10 @@ namespace OblaLio.UserInterface
 		{
 			if (this.graphics != null)
 			{
-				VertexBuffer[] array = this.graphics;
-				for (int i = 0; i < array.Length; i++)
+				VertexBuffer[] buffers = this.graphics;
+				for (int i = 0; i < buffers.Length; i++)
 				{
-					array[i].Dispose();
+					buffers[i].Dispose();
 				}
 				this.graphics = null;
 			}
