@@ -19,21 +19,21 @@ namespace OblaLio.UserInterface
         private static IEnumerable<ITrimmedCurve> GetOutline(IEvaluation subject)
         {
             TransientNominalFace transientNominalFace = (TransientNominalFace)subject;
-            List<ITrimmedCurve> list = new List<ITrimmedCurve>();
+            List<ITrimmedCurve> curves = new List<ITrimmedCurve>();
             // An occurrence stores edges on its master. Each master edge is mapped back to its
             // equivalent in this occurrence so that the curves are in the occurrence's position.
             IOccurrence<INominalFace> occurrence = transientNominalFace.NominalFace as IOccurrence<INominalFace>;
             if (occurrence != null)
             {
-                list.AddRange(occurrence.Master.Edges.Select((INominalEdge edge) => ((IDesignEdge)occurrence.GetEquivalentOccurrence(edge)).TrimmedCurve));
+                curves.AddRange(occurrence.Master.Edges.Select((INominalEdge edge) => ((IDesignEdge)occurrence.GetEquivalentOccurrence(edge)).TrimmedCurve));
             }
             else
             {
                 // A face that is not an occurrence is cast directly to IDesignFace. Any other face
                 // type throws an InvalidCastException here.
-                list.AddRange(((IDesignFace)transientNominalFace.NominalFace).ModelerFace.Edges);
+                curves.AddRange(((IDesignFace)transientNominalFace.NominalFace).ModelerFace.Edges);
             }
-            return list;
+            return curves;
         }
 
         /// <summary>
