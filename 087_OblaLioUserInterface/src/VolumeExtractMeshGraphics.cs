@@ -32,7 +32,7 @@ namespace OblaLio.UserInterface
     public static VolumeExtractMeshGraphics Create(float[] vertices)
     {
       int facetCnt = vertices.Length / 9;
-      List<VertexBuffer> list = new List<VertexBuffer>();
+      List<VertexBuffer> vertexBuffers = new List<VertexBuffer>();
       int bufferCapacity = OblaLio.D3DHelper.GraphicsBuffer.Size / PositionNormalColored.StrideSize;
       // This rounds the capacity down to whole triangles so a facet is never split across buffers.
       // For example, 1000 vertices become 999.
@@ -52,7 +52,7 @@ namespace OblaLio.UserInterface
           VertexBuffer vertexBuffer = Gx.Device.CreateVertexBuffer(dataIndex * PositionNormalColored.StrideSize, Usage.WriteOnly);
           vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(OblaLio.D3DHelper.GraphicsBuffer, vertexBuffer.Size);
           vertexBuffer.Unlock();
-          list.Add(vertexBuffer);
+          vertexBuffers.Add(vertexBuffer);
           dataIndex = 0;
         }
         point1.X = (double) vertices[index2++];
@@ -79,11 +79,11 @@ namespace OblaLio.UserInterface
         VertexBuffer vertexBuffer = Gx.Device.CreateVertexBuffer(dataIndex * PositionNormalColored.StrideSize, Usage.WriteOnly);
         vertexBuffer.Lock(vertexBuffer.Size, LockFlags.None).Write(OblaLio.D3DHelper.GraphicsBuffer, vertexBuffer.Size);
         vertexBuffer.Unlock();
-        list.Add(vertexBuffer);
+        vertexBuffers.Add(vertexBuffer);
       }
-      VertexBuffer[] array = new VertexBuffer[list.Count];
-      list.CopyTo(array);
-      return new VolumeExtractMeshGraphics() { graphics = array, facetCnt = facetCnt };
+      VertexBuffer[] buffers = new VertexBuffer[vertexBuffers.Count];
+      vertexBuffers.CopyTo(buffers);
+      return new VolumeExtractMeshGraphics() { graphics = buffers, facetCnt = facetCnt };
     }
     protected override void Dispose(bool disposing)
     {
