@@ -103,14 +103,14 @@ if (sketchCurve != null && OblaLio.NominalHelper.IsAlive((OblaLio.IEvaluation)sk
 OblaLio.IPart rootPart = OblaLio.CurrentPartHelper.GetRootPart(hostWindow);
 if (rootPart != null)
 {
-System.Collections.Generic.ICollection<OblaLio.IDatum> list2 = new System.Collections.Generic.List<OblaLio.IDatum>();
+System.Collections.Generic.ICollection<OblaLio.IDatum> datums = new System.Collections.Generic.List<OblaLio.IDatum>();
 foreach (OblaLio.IPart part in rootPart.WalkPartMasters)
 {
 // Datums are gathered uniquely across all part masters so a table shared by several parts is
 // handled once.
-OblaLio.Collections.CollectionHelper.AddUnique<OblaLio.IDatum>(list2, part.WalkDatums);
+OblaLio.Collections.CollectionHelper.AddUnique<OblaLio.IDatum>(datums, part.WalkDatums);
 }
-using (System.Collections.Generic.IEnumerator<OblaLio.IDatum> enumerator = list2.GetEnumerator())
+using (System.Collections.Generic.IEnumerator<OblaLio.IDatum> enumerator = datums.GetEnumerator())
 {
 while (enumerator.MoveNext())
 {
@@ -121,7 +121,7 @@ OblaLio.Annotations.IMfgCurveTable mfgCurveTable = current.DataSource as OblaLio
 if (mfgCurveTable != null)
 {
 System.Collections.Generic.List<OblaLio.Annotations.TableRow> rows = current.Grid.Rows;
-int num = 0;
+int rowIndex = 0;
 foreach (OblaLio.Annotations.TableRow current2 in rows)
 {
 if (current2.DataSource != null)
@@ -132,8 +132,8 @@ if (moniker != null)
 OblaLio.Sketch.ISketchCurve sketchCurve2 = moniker.Resolve(((OblaLio.IEvaluation)sketchCurve).Context);
 if (sketchCurve2 != null && sketchCurve2.Equals(sketchCurve))
 {
-num = rows.IndexOf(current2);
-current.AddHighlightedRect(0, num, current.Grid.Columns.Count - 1, num);
+rowIndex = rows.IndexOf(current2);
+current.AddHighlightedRect(0, rowIndex, current.Grid.Columns.Count - 1, rowIndex);
 if (list == null)
 {
 list = new System.Collections.Generic.List<OblaLio.Annotations.ITable>();

@@ -468,13 +468,13 @@ namespace OblaLio
         Auto = Solid,
         /// <summary>A body made from a solid (144 CoreCommandContainer.LatticingPrototypes polyhedra).</summary>
         Rigid = Solid,
-        /// <summary>The body that a cross section cuts (087 GraphicsScene.59).</summary>
+        /// <summary>The body that a cross section cuts (087 GraphicsScene.BodyShaders).</summary>
         Body = Solid,
         /// <summary>A body with nothing in it (082 ReconstituteSketchCommand, PullEdgeHelper).</summary>
         Empty = 4,
         /// <summary>A mesh body (082 PullHelper.3, 144 RevolvePuller).</summary>
         Mesh = 5,
-        /// <summary>A lightweight faceted body (087 GraphicsSceneContext.2).</summary>
+        /// <summary>A lightweight faceted body (087 GraphicsSceneContext.AmfAndSharedTopology).</summary>
         Facet = 6,
         Lightweight = Facet,
         /// <summary>A planar body (144 MassPropertiesTool).</summary>

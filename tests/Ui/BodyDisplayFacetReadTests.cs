@@ -8,8 +8,8 @@ using Xunit;
 namespace OblaLio.Tests.Ui
 {
     /// <summary>
-    /// Loose facets with a trailing index are read (BodyDisplay.10); a face's odd
-    /// count of short edge indices reads back with the data after it in place (BodyDisplay.11).
+    /// Loose facets with a trailing index are read (BodyDisplay.ReadFacets); a face's odd
+    /// count of short edge indices reads back with the data after it in place (BodyDisplay.FacetsArchive).
     /// </summary>
     public class BodyDisplayFacetReadTests
     {
