@@ -1,3 +1,0 @@
-namespace OblaLio.Api.V16.Scripting.Commands
-{
-}
