@@ -1,2 +1,0 @@
-namespace OblaLio.Api.V19 {
-}
