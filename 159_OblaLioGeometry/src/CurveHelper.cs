@@ -29,8 +29,8 @@ namespace OblaLio.Geometry
 				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);
 				// The sign makes parameters below startParam give negative lengths, so a negative
 				// length searches backwards.
-				double num = Math.Abs(curve.GetLength(new Interval(startParam, x[0]))) * (double)Math.Sign(x[0] - startParam);
-				fvec[0] = length - num;
+				double signedLength = Math.Abs(curve.GetLength(new Interval(startParam, x[0]))) * (double)Math.Sign(x[0] - startParam);
+				fvec[0] = length - signedLength;
 				fjac[0, 0] = -curveEvaluation.Derivative.Magnitude;
 			}
 		}
@@ -41,15 +41,15 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static bool TryGetLengthParam(ICurve curve, double startParam, double length, out double lengthParam)
 		{
-			double[] array = new double[]
+			double[] solution = new double[]
 			{
 				startParam
 			};
-			if (Newton.Solve(new ParamHelper(curve, startParam, length), array) != NewtonResult.NewtonConverged)
+			if (Newton.Solve(new ParamHelper(curve, startParam, length), solution) != NewtonResult.NewtonConverged)
 			{
 				return TryGetHelper.Failed<double>(out lengthParam);
 			}
-			lengthParam = array[0];
+			lengthParam = solution[0];
 			return true;
 		}
 
@@ -86,39 +86,39 @@ namespace OblaLio.Geometry
 		{
 			Direction direction = line.Direction;
 			Point3D origin = line.Origin;
-			Point3D origin2 = Point3D.Origin;
-			bool flag = true;
-			List<double> list = new List<double>();
-			List<Point3D> list2 = new List<Point3D>();
+			Point3D previous = Point3D.Origin;
+			bool isFirst = true;
+			List<double> distances = new List<double>();
+			List<Point3D> closestPoints = new List<Point3D>();
 			foreach (Point3D current in polyline)
 			{
-				if (!flag)
+				if (!isFirst)
 				{
-					Point3D point;
-					double item;
-					CurveHelper.LineToLineSegmentDistance(origin, direction, origin2, current, out point, out item);
-					list.Add(item);
-					list2.Add(point);
+					Point3D closestPoint;
+					double distance;
+					CurveHelper.LineToLineSegmentDistance(origin, direction, previous, current, out closestPoint, out distance);
+					distances.Add(distance);
+					closestPoints.Add(closestPoint);
 				}
 				else
 				{
-					flag = false;
+					isFirst = false;
 				}
-				origin2 = current;
+				previous = current;
 			}
-			double num = double.MaxValue;
-			int num2 = -1;
-			for (int i = 0; i < list.Count; i++)
+			double minDistance = double.MaxValue;
+			int closestIndex = -1;
+			for (int i = 0; i < distances.Count; i++)
 			{
-				if (list[i] < num)
+				if (distances[i] < minDistance)
 				{
-					num = list[i];
-					num2 = i;
+					minDistance = distances[i];
+					closestIndex = i;
 				}
 			}
-			if (num2 > -1)
+			if (closestIndex > -1)
 			{
-				hitPoint = list2[num2];
+				hitPoint = closestPoints[closestIndex];
 				return true;
 			}
 			hitPoint = Point3D.Origin;
@@ -126,8 +126,8 @@ namespace OblaLio.Geometry
 		}
 
 		/// <summary>
-		/// num..num3 form dir × the common perpendicular: the normal of the plane through the line
-		/// that contains the common perpendicular. num4 and num5 are the endpoints' signed offsets
+		/// normalX..normalZ form dir × the common perpendicular: the normal of the plane through the line
+		/// that contains the common perpendicular. startOffset and endOffset are the endpoints' signed offsets
 		/// from that plane.
 		/// </summary>
 		public static void LineToLineSegmentDistance(Point3D origin, Direction dir, Point3D segStart, Point3D segEnd, out Point3D pt, out double dist)
@@ -138,18 +138,18 @@ namespace OblaLio.Geometry
 			{
 				direction = dir.ArbitraryPerpendicular;
 			}
-			double num = dir.Y * direction.Z - dir.Z * direction.Y;
-			double num2 = dir.Z * direction.X - dir.X * direction.Z;
-			double num3 = dir.X * direction.Y - dir.Y * direction.X;
-			double num4 = (segStart.X - origin.X) * num + (segStart.Y - origin.Y) * num2 + (segStart.Z - origin.Z) * num3;
-			double num5 = (segEnd.X - origin.X) * num + (segEnd.Y - origin.Y) * num2 + (segEnd.Z - origin.Z) * num3;
+			double normalX = dir.Y * direction.Z - dir.Z * direction.Y;
+			double normalY = dir.Z * direction.X - dir.X * direction.Z;
+			double normalZ = dir.X * direction.Y - dir.Y * direction.X;
+			double startOffset = (segStart.X - origin.X) * normalX + (segStart.Y - origin.Y) * normalY + (segStart.Z - origin.Z) * normalZ;
+			double endOffset = (segEnd.X - origin.X) * normalX + (segEnd.Y - origin.Y) * normalY + (segEnd.Z - origin.Z) * normalZ;
 			// Opposite signs mean the segment crosses that plane. The crossing point is then the
 			// segment's closest point to the line.
-			if (num4 * num5 < 0.0)
+			if (startOffset * endOffset < 0.0)
 			{
 				// Linear interpolation from segEnd. With offsets 2 and −1, the step is −1/3 of v,
 				// landing a third of the way back from segEnd.
-				pt = segEnd + num5 / (num4 - num5) * v;
+				pt = segEnd + endOffset / (startOffset - endOffset) * v;
 				v = Line.ProjectPoint(origin, dir, pt) - pt;
 				dist = v.Magnitude;
 				return;
@@ -179,8 +179,8 @@ namespace OblaLio.Geometry
 			{
 				return false;
 			}
-			double num = radius + hitDistance;
-			return (hitPoint - center).Magnitude < num;
+			double hitRadius = radius + hitDistance;
+			return (hitPoint - center).Magnitude < hitRadius;
 		}
 
         public static bool SelectTriangleInclusive(Point3D[] triangle, ILine line, double hitDistance, out Point3D hitPoint)
@@ -233,29 +233,29 @@ namespace OblaLio.Geometry
 		{
 			Direction direction = line.Direction;
 			Point3D origin = line.Origin;
-			Point3D origin2 = Point3D.Origin;
-			bool flag = true;
+			Point3D previous = Point3D.Origin;
+			bool isFirst = true;
 			foreach (Point3D current in polyline)
 			{
-				if (flag)
+				if (isFirst)
 				{
-					flag = false;
+					isFirst = false;
 				}
 				else
 				{
-					if (CurveHelper.SelectSegment(origin, direction, hitDistance, origin2, current, out hitPoint))
+					if (CurveHelper.SelectSegment(origin, direction, hitDistance, previous, current, out hitPoint))
 					{
 						return true;
 					}
 				}
-				origin2 = current;
+				previous = current;
 			}
 			hitPoint = Point3D.Origin;
 			return false;
 		}
 
 		/// <summary>
-		/// direction is the common perpendicular of the segment's line and the ray. num is the gap
+		/// direction is the common perpendicular of the segment's line and the ray. lineGap is the gap
 		/// between those two lines.
 		/// </summary>
 		public static bool SelectSegment(Point3D origin, Direction dir, double hitDistance, Point3D segStart, Point3D segEnd, out Point3D hitPoint)
@@ -273,8 +273,8 @@ namespace OblaLio.Geometry
 				}
 				direction = dir.ArbitraryPerpendicular;
 			}
-			double num = (segStart.X - origin.X) * direction.X + (segStart.Y - origin.Y) * direction.Y + (segStart.Z - origin.Z) * direction.Z;
-			if (Math.Abs(num) < hitDistance)
+			double lineGap = (segStart.X - origin.X) * direction.X + (segStart.Y - origin.Y) * direction.Y + (segStart.Z - origin.Z) * direction.Z;
+			if (Math.Abs(lineGap) < hitDistance)
 			{
 				double x = dir.X;
 				double y = dir.Y;
@@ -282,27 +282,27 @@ namespace OblaLio.Geometry
 				double x2 = direction.X;
 				double y2 = direction.Y;
 				double z2 = direction.Z;
-				// num5 and num6 are the endpoints' signed offsets from the plane holding dir and
+				// startOffset and endOffset are the endpoints' signed offsets from the plane holding dir and
 				// the common perpendicular. An endpoint within hitDistance of it counts as a hit
 				// on that endpoint.
-				double num2 = y * z2 - z * y2;
-				double num3 = z * x2 - x * z2;
-				double num4 = x * y2 - y * x2;
-				double num5 = (segStart.X - origin.X) * num2 + (segStart.Y - origin.Y) * num3 + (segStart.Z - origin.Z) * num4;
-				double num6 = (segEnd.X - origin.X) * num2 + (segEnd.Y - origin.Y) * num3 + (segEnd.Z - origin.Z) * num4;
-				if (Math.Abs(num5) < hitDistance)
+				double normalX = y * z2 - z * y2;
+				double normalY = z * x2 - x * z2;
+				double normalZ = x * y2 - y * x2;
+				double startOffset = (segStart.X - origin.X) * normalX + (segStart.Y - origin.Y) * normalY + (segStart.Z - origin.Z) * normalZ;
+				double endOffset = (segEnd.X - origin.X) * normalX + (segEnd.Y - origin.Y) * normalY + (segEnd.Z - origin.Z) * normalZ;
+				if (Math.Abs(startOffset) < hitDistance)
 				{
 					hitPoint = segStart;
 					return true;
 				}
-				if (Math.Abs(num6) < hitDistance)
+				if (Math.Abs(endOffset) < hitDistance)
 				{
 					hitPoint = segEnd;
 					return true;
 				}
-				if (num5 * num6 < 0.0)
+				if (startOffset * endOffset < 0.0)
 				{
-					hitPoint = segEnd + num6 / (num5 - num6) * v;
+					hitPoint = segEnd + endOffset / (startOffset - endOffset) * v;
 					return true;
 				}
 			}
