@@ -1229,10 +1229,10 @@ namespace OblaLio.Api.V23.Modeler
 						DesignBody.Create(Window.ActiveWindow.ActiveContext.ActivePart.Master, "Test", Body.Wrap(wrapBody));
 					if (IncubatorOptions.ValdanoDebug)
 						Trace.WriteLine("WrapPlanarCurves 4");
-					IList<ITrimmedCurve> list1 = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
+					IList<ITrimmedCurve> wrappedCurves = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
 					if (!debugSurface)
 						((IDisposable)wrapBody).Dispose();
-					return list1;
+					return wrappedCurves;
 				}));
 		}
 
@@ -1281,10 +1281,10 @@ namespace OblaLio.Api.V23.Modeler
 						Trace.WriteLine("WrapPlanarCurves 4");
 					if (debugSurface)
 						DesignBody.Create(Window.ActiveWindow.ActiveContext.ActivePart.Master, "Test", Body.Wrap(wrapBody));
-					IList<ITrimmedCurve> list1 = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
+					IList<ITrimmedCurve> wrappedCurves = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
 					if (!debugSurface)
 						((IDisposable)wrapBody).Dispose();
-					return list1;
+					return wrappedCurves;
 				}));
 		}
 
@@ -1339,10 +1339,10 @@ namespace OblaLio.Api.V23.Modeler
 						Trace.WriteLine("WrapPlanarCurves 4");
 					if (debugSurface)
 						DesignBody.Create(Window.ActiveWindow.ActiveContext.ActivePart.Master, "Test", Body.Wrap(wrapBody));
-					IList<ITrimmedCurve> list1 = this.DoWrap(numThreads, connected, wrapBody, wrapTargetFace, refTargetPoint, dirZ, dir, plane, list, point);
+					IList<ITrimmedCurve> wrappedCurves = this.DoWrap(numThreads, connected, wrapBody, wrapTargetFace, refTargetPoint, dirZ, dir, plane, list, point);
 					if (!debugSurface)
 						((IDisposable)wrapBody).Dispose();
-					return list1;
+					return wrappedCurves;
 				}));
 		}
 
@@ -1412,18 +1412,18 @@ namespace OblaLio.Api.V23.Modeler
 
 		IList<ITrimmedCurve> DoWrap(int numThreads, bool connected, OblaLio.Modeler.ISolidBody copiedBody, OblaLio.Modeler.IFace targetFace, OblaLio.Geometry.Point3D hitPoint, OblaLio.Geometry.Direction sourceNormal, OblaLio.Geometry.Direction targetNormal, OblaLio.Geometry.IPlane plane, IList<OblaLio.Geometry.ITrimmedCurve> trimmedCurves, OblaLio.Geometry.Point3D sourcePoint)
 		{
-			bool flag1 = IncubatorOptions.GetOption(IncubatorOptions.UseDirectWrapMappingText).Checked;
+			bool savedDirectMapping = IncubatorOptions.GetOption(IncubatorOptions.UseDirectWrapMappingText).Checked;
 			// Direct mapping is attempted only when the option is on and this body has exactly one
 			// face. That face, as copied, must be a cylinder, and every curve must be a line. Null
 			// curves fail the test, so one null entry turns direct mapping off for the whole call.
-			bool flag2 = flag1 && this.Faces.Count == 1 && ((OblaLio.Geometry.IHasGeometry)((IBodyWithFacesInternal)copiedBody).Faces.First<OblaLio.Modeler.IFace>()).IsGeometry<OblaLio.Geometry.ICylinder>() && trimmedCurves.All<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => c != null && ((OblaLio.Geometry.IHasGeometry)c).IsGeometry<OblaLio.Geometry.ILine>()));
+			bool useDirectMapping = savedDirectMapping && this.Faces.Count == 1 && ((OblaLio.Geometry.IHasGeometry)((IBodyWithFacesInternal)copiedBody).Faces.First<OblaLio.Modeler.IFace>()).IsGeometry<OblaLio.Geometry.ICylinder>() && trimmedCurves.All<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => c != null && ((OblaLio.Geometry.IHasGeometry)c).IsGeometry<OblaLio.Geometry.ILine>()));
 			// The global option is overwritten for the duration of the wrap so that code reading
-			// it sees the narrowed decision. The original value saved in flag1 is put back in the
+			// it sees the narrowed decision. The original value saved in savedDirectMapping is put back in the
 			// finally block, even when the wrap throws.
-			IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, flag2);
+			IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, useDirectMapping);
 			// The direct cylinder mapping is computed on one thread only, so any requested thread
 			// count is discarded here.
-			if (flag2)
+			if (useDirectMapping)
 				numThreads = 1;
 			else if (IncubatorOptions.WrapPlanarCurvesOrdering && !IncubatorOptions.ValdanoWrapThreadOverride)
 				numThreads = trimmedCurves.Count / 1200 + 1;
@@ -1438,7 +1438,7 @@ namespace OblaLio.Api.V23.Modeler
 			{
 				// Restoring the saved option must stay in the finally block. Otherwise a failed
 				// wrap would leave the narrowed value set for later calls.
-				IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, flag1);
+				IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, savedDirectMapping);
 			}
 			return result;
 		}
@@ -1469,7 +1469,7 @@ namespace OblaLio.Api.V23.Modeler
 			// direction for use as the target-side reference direction.
 			OblaLio.Geometry.Direction dirX = ((OblaLio.Geometry.IHasFrame)plane).DirX;
 			OblaLio.Geometry.Direction x = ((OblaLio.Geometry.IHasFrame)plane).DirX;
-			List<OblaLio.Geometry.ITrimmedCurve> list1 = new List<OblaLio.Geometry.ITrimmedCurve>();
+			List<OblaLio.Geometry.ITrimmedCurve> pointCurves = new List<OblaLio.Geometry.ITrimmedCurve>();
 			List<OblaLio.Geometry.ITrimmedCurve> source = new List<OblaLio.Geometry.ITrimmedCurve>();
 			// Point curves and real curves take different wrap paths. Point curves are wrapped as
 			// points and rebuilt as point geometry; everything else goes through the curve
@@ -1477,24 +1477,24 @@ namespace OblaLio.Api.V23.Modeler
 			foreach (OblaLio.Geometry.ITrimmedCurve trimmedCurve in (IEnumerable<OblaLio.Geometry.ITrimmedCurve>)trimmedCurves)
 			{
 				if (((OblaLio.Geometry.IHasCurve)trimmedCurve).Curve is OblaLio.Geometry.IPointCurve)
-					list1.Add(trimmedCurve);
+					pointCurves.Add(trimmedCurve);
 				else
 					source.Add(trimmedCurve);
 			}
 			if (IncubatorOptions.ValdanoDebug)
 				Trace.WriteLine("WrapPlanarCurves 6");
 			List<OblaLio.Geometry.ITrimmedCurve> items = new List<OblaLio.Geometry.ITrimmedCurve>();
-			if (((IEnumerable<OblaLio.Geometry.ITrimmedCurve>)list1).Any<OblaLio.Geometry.ITrimmedCurve>())
+			if (((IEnumerable<OblaLio.Geometry.ITrimmedCurve>)pointCurves).Any<OblaLio.Geometry.ITrimmedCurve>())
 			{
 				// Only the origins of the point curves are passed to the modeler; the
 				// trimmed-curve wrappers are rebuilt from the returned points afterwards.
-				List<OblaLio.Geometry.Point3D> list2 = list1.Select<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>((Func<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>)(pointCurve => ((OblaLio.Geometry.IHasOrigin)((OblaLio.Geometry.IHasGeometry)pointCurve).GetGeometry<OblaLio.Geometry.IPointCurve>()).Origin)).ToList<OblaLio.Geometry.Point3D>();
+				List<OblaLio.Geometry.Point3D> pointOrigins = pointCurves.Select<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>((Func<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>)(pointCurve => ((OblaLio.Geometry.IHasOrigin)((OblaLio.Geometry.IHasGeometry)pointCurve).GetGeometry<OblaLio.Geometry.IPointCurve>()).Origin)).ToList<OblaLio.Geometry.Point3D>();
 				if (IncubatorOptions.ValdanoDebug)
 					Trace.WriteLine("WrapPlanarCurves 7a");
 				BodyTracker bodyTracker = Body.GetBodyTracker(this.Subject);
 				OblaLio.Modeler.IModelerStatus status = (OblaLio.Modeler.IModelerStatus)new ModelerStatus(false);
 				IList<OblaLio.Geometry.Point3D> points;
-				DefaultModeler.Modeler.WrapPoints((IList<OblaLio.Geometry.Point3D>)list2, sourcePoint, dirX, sourceNormal, CollectionHelper.ToList<OblaLio.Modeler.IFace>(((IBodyWithFacesInternal)copiedBody).Faces), hitPoint, x, targetNormal, out points, (OblaLio.Modeler.ITracker)bodyTracker, (ProgressTrackerTask)null, status);
+				DefaultModeler.Modeler.WrapPoints((IList<OblaLio.Geometry.Point3D>)pointOrigins, sourcePoint, dirX, sourceNormal, CollectionHelper.ToList<OblaLio.Modeler.IFace>(((IBodyWithFacesInternal)copiedBody).Faces), hitPoint, x, targetNormal, out points, (OblaLio.Modeler.ITracker)bodyTracker, (ProgressTrackerTask)null, status);
 				if (IncubatorOptions.ValdanoDebug)
 					Trace.WriteLine("WrapPlanarCurves 7b");
 				// Each wrapped point becomes a zero-length trimmed curve on point geometry. These
@@ -1514,7 +1514,7 @@ namespace OblaLio.Api.V23.Modeler
 				{
 					if (IncubatorOptions.ValdanoDebug)
 						Trace.WriteLine("WrapPlanarCurves 8c");
-					bool flag = false;
+					bool mappedDirectly = false;
 					// The analytic shortcut applies only to a cylinder or cone target face on the
 					// single-thread path. It maps the plane's 2D coordinates straight into the
 					// face's UV space instead of calling the modeler's wrap.
@@ -1535,15 +1535,15 @@ namespace OblaLio.Api.V23.Modeler
 							OblaLio.Geometry.ISurfaceMathEvaluation surfaceMathEvaluation = ((OblaLio.Geometry.IHasSurface)targetFace).EvaluateMath(param);
 							OblaLio.Geometry.Vector uderiv = surfaceMathEvaluation.UDerivative;
 							OblaLio.Geometry.Vector vderiv = surfaceMathEvaluation.VDerivative;
-							// num1 and num2 measure how closely the source normal lines up with
+							// normalAlignment and vAlignment measure how closely the source normal lines up with
 							// the surface normal and with the V direction. Above 0.999 in
 							// magnitude they are treated as parallel, and the cross products below
 							// would be unreliable.
-							double num1 = OblaLio.Geometry.Vector.Dot(((OblaLio.Geometry.ISurfaceEvaluation)surfaceMathEvaluation).Normal, sourceNormal);
-							double num2 = OblaLio.Geometry.Vector.Dot(vderiv.Direction, sourceNormal);
+							double normalAlignment = OblaLio.Geometry.Vector.Dot(((OblaLio.Geometry.ISurfaceEvaluation)surfaceMathEvaluation).Normal, sourceNormal);
+							double vAlignment = OblaLio.Geometry.Vector.Dot(vderiv.Direction, sourceNormal);
 							OblaLio.Geometry.Direction direction1;
 							OblaLio.Geometry.Vector vector3D;
-							if (Math.Abs(num1) > 0.999 || Math.Abs(num2) > 0.999)
+							if (Math.Abs(normalAlignment) > 0.999 || Math.Abs(vAlignment) > 0.999)
 								direction1 = uderiv.Direction;
 							else
 							{
@@ -1587,12 +1587,12 @@ namespace OblaLio.Api.V23.Modeler
 								OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = DefaultModeler.Modeler.CreateSplineUV(u, v, ((OblaLio.Geometry.IHasSurface)targetFace).Surface);
 								trimmedCurveList.Add(trimmedCurve1);
 							}
-							// flag records that the analytic mapping produced the result, so the
+							// mappedDirectly records that the analytic mapping produced the result, so the
 							// modeler wrap below is skipped.
-							flag = true;
+							mappedDirectly = true;
 						}
 					}
-					if (!flag)
+					if (!mappedDirectly)
 					{
 						// The ordering option chooses between the two modeler wrap entry points.
 						// Both receive the same inputs and differ only in the call made.
@@ -1884,7 +1884,7 @@ namespace OblaLio.Api.V23.Modeler
 			// This picks along the infinite line through sourcePoint with a tolerance of 1.5
 			// length accuracy. Hits behind the source point are also candidates.
 			IList<OblaLio.Modeler.ISelectedGeometry> list = ((IBodyWithFacesInternal)b.Subject).SelectGeometry((OblaLio.Geometry.ILine)OblaLio.Geometry.Line.Create(sourcePoint, sourceToTargetDir), (ICollection<OblaLio.Modeler.IFace>)null, 1.5 * OblaLio.Geometry.Accuracy.LengthAccuracy, false);
-			double num = double.MaxValue;
+			double closestDistanceSquared = double.MaxValue;
 			OblaLio.Modeler.IFace iface = (OblaLio.Modeler.IFace)null;
 			hitPoint = OblaLio.Geometry.Point3D.Origin;
 			foreach (OblaLio.Modeler.ISelectedGeometry selectedGeometry in (IEnumerable<OblaLio.Modeler.ISelectedGeometry>)list)
@@ -1896,19 +1896,19 @@ namespace OblaLio.Api.V23.Modeler
 				{
 					// The closest hit by squared distance wins. Face hits and edge hits compete on
 					// the same distance.
-					if ((point3D - sourcePoint).MagnitudeSquared < num)
+					if ((point3D - sourcePoint).MagnitudeSquared < closestDistanceSquared)
 					{
 						iface = target1;
-						num = (point3D - sourcePoint).MagnitudeSquared;
+						closestDistanceSquared = (point3D - sourcePoint).MagnitudeSquared;
 						hitPoint = point3D;
 					}
 				}
-				else if (selectedGeometry != null && selectedGeometry.Target is OblaLio.Modeler.IEdge target2 && (point3D - sourcePoint).MagnitudeSquared < num)
+				else if (selectedGeometry != null && selectedGeometry.Target is OblaLio.Modeler.IEdge target2 && (point3D - sourcePoint).MagnitudeSquared < closestDistanceSquared)
 				{
 					// An edge hit resolves to the first face of that edge. This can be null, and
 					// the hit point is still recorded.
 					iface = (OblaLio.Modeler.IFace)target2.Faces.FirstOrDefault<OblaLio.Modeler.IFace>();
-					num = (point3D - sourcePoint).MagnitudeSquared;
+					closestDistanceSquared = (point3D - sourcePoint).MagnitudeSquared;
 					hitPoint = point3D;
 				}
 			}
