@@ -82,8 +82,8 @@ namespace OblaLio.UserInterface
 			PixelData* ptr = (PixelData*)bitmapData.Scan0.ToPointer();
 			// Walks Width*Height pixels as one run, which relies on the locked 32bpp rows having
 			// no padding past Width*4 bytes.
-			int num = bitmap.Width * bitmap.Height;
-			for (int i = 0; i < num; i++)
+			int pixelCount = bitmap.Width * bitmap.Height;
+			for (int i = 0; i < pixelCount; i++)
 			{
 				Color color = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
 				ColorHls colorHls = color;
@@ -99,11 +99,11 @@ namespace OblaLio.UserInterface
 					colorHls.Hue += hueDelta;
 				}
 				// Keeps the source alpha so transparency is left unchanged by the hue change.
-				Color color2 = Color.FromArgb(color.A, colorHls);
-				ptr->A = color2.A;
-				ptr->R = color2.R;
-				ptr->G = color2.G;
-				ptr->B = color2.B;
+				Color shifted = Color.FromArgb(color.A, colorHls);
+				ptr->A = shifted.A;
+				ptr->R = shifted.R;
+				ptr->G = shifted.G;
+				ptr->B = shifted.B;
 				ptr++;
 			}
 			bitmap.UnlockBits(bitmapData);
@@ -118,28 +118,28 @@ namespace OblaLio.UserInterface
 		{
 			if (tol < 0)
 			{
-				int num = 0;
+				int nonZeroCount = 0;
 				int height = bitmapData.Height;
 				int width = bitmapData.Width;
 				uint* ptr = (uint*)bitmapData.Scan0.ToPointer();
-				for (int i = 0; i < count && num < 3; i++)
+				for (int i = 0; i < count && nonZeroCount < 3; i++)
 				{
 					// The count restarts for each point, so only clusters around a single point
 					// are counted.
-					num = 0;
+					nonZeroCount = 0;
 					Point point = differentPixels[i];
-					for (int j = -1; j < 2 && num < 3; j++)
+					for (int j = -1; j < 2 && nonZeroCount < 3; j++)
 					{
-						int num2 = point.Y + j;
-						if (num2 < 0 || num2 >= height)
+						int rowOffset = point.Y + j;
+						if (rowOffset < 0 || rowOffset >= height)
 						{
 							continue;
 						}
-						num2 *= width;
+						rowOffset *= width;
 						for (int k = -1; k < 2; k++)
 						{
-							int num3 = point.X + k;
-							if (num3 >= 0 && num3 < width && ptr[num2 + num3] != 0 && ++num > 2)
+							int column = point.X + k;
+							if (column >= 0 && column < width && ptr[rowOffset + column] != 0 && ++nonZeroCount > 2)
 							{
 								return false;
 							}
@@ -157,9 +157,9 @@ namespace OblaLio.UserInterface
 				for (int m = l + 1; m < count; m++)
 				{
 					Point point3 = differentPixels[m];
-					int num4 = point3.X - point2.X;
-					int num5 = point3.Y - point2.Y;
-					if ((double)(num4 * num4 + num5 * num5) < (double)tol)
+					int dx = point3.X - point2.X;
+					int dy = point3.Y - point2.Y;
+					if ((double)(dx * dx + dy * dy) < (double)tol)
 					{
 						return false;
 					}
@@ -175,18 +175,18 @@ namespace OblaLio.UserInterface
 		public unsafe static void ChangeBitmapColor(Bitmap bitmap, Color color)
 		{
 			// The hue is rounded to whole degrees before it is added to each pixel's hue.
-			float num = (int)Math.Round(color.GetHue());
+			float hue = (int)Math.Round(color.GetHue());
 			float saturation = color.GetSaturation();
 			float brightness = color.GetBrightness();
 			PixelFormat format = PixelFormat.Format32bppArgb;
 			Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 			BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, format);
 			PixelData* ptr = (PixelData*)bitmapData.Scan0.ToPointer();
-			int num2 = bitmap.Width * bitmap.Height;
-			for (int i = 0; i < num2; i++)
+			int pixelCount = bitmap.Width * bitmap.Height;
+			for (int i = 0; i < pixelCount; i++)
 			{
-				Color color2 = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
-				ColorHls colorHls = new ColorHls(color2);
+				Color pixel = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
+				ColorHls colorHls = new ColorHls(pixel);
 				if (color.R == color.G && color.R == color.B)
 				{
 					colorHls.Hue = 0f;
@@ -194,16 +194,16 @@ namespace OblaLio.UserInterface
 				}
 				else
 				{
-					colorHls.Hue += num;
+					colorHls.Hue += hue;
 				}
 				// Sets saturation to the target's value outright; written as an increment but it
 				// leaves no part of the old value.
 				colorHls.Saturation += saturation - colorHls.Saturation;
-				Color color3 = Color.FromArgb(color2.A, colorHls);
-				ptr->A = color3.A;
-				ptr->R = color3.R;
-				ptr->G = color3.G;
-				ptr->B = color3.B;
+				Color tinted = Color.FromArgb(pixel.A, colorHls);
+				ptr->A = tinted.A;
+				ptr->R = tinted.R;
+				ptr->G = tinted.G;
+				ptr->B = tinted.B;
 				ptr++;
 			}
 			bitmap.UnlockBits(bitmapData);
@@ -219,8 +219,8 @@ namespace OblaLio.UserInterface
 			Rectangle rect = new Rectangle(0, 0, bitmap.Width, bitmap.Height);
 			BitmapData bitmapData = bitmap.LockBits(rect, ImageLockMode.ReadWrite, format);
 			PixelData* ptr = (PixelData*)bitmapData.Scan0.ToPointer();
-			int num = bitmap.Width * bitmap.Height;
-			for (int i = 0; i < num; i++)
+			int pixelCount = bitmap.Width * bitmap.Height;
+			for (int i = 0; i < pixelCount; i++)
 			{
 				Color color = Color.FromArgb(ptr->A, ptr->R, ptr->G, ptr->B);
 				ColorHls colorHls = new ColorHls(color);
@@ -229,11 +229,11 @@ namespace OblaLio.UserInterface
 				{
 					colorHls.Light *= percentLight;
 				}
-				Color color2 = Color.FromArgb(color.A, colorHls);
-				ptr->A = color2.A;
-				ptr->R = color2.R;
-				ptr->G = color2.G;
-				ptr->B = color2.B;
+				Color adjusted = Color.FromArgb(color.A, colorHls);
+				ptr->A = adjusted.A;
+				ptr->R = adjusted.R;
+				ptr->G = adjusted.G;
+				ptr->B = adjusted.B;
 				ptr++;
 			}
 			bitmap.UnlockBits(bitmapData);
@@ -245,12 +245,12 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public static Image ScaleImage(Image image, double scaleFactor, PixelFormat format = PixelFormat.Format32bppPArgb)
 		{
-			int num = (int)((double)image.Width * scaleFactor);
-			int num2 = (int)((double)image.Height * scaleFactor);
-			Bitmap bitmap = new Bitmap(num, num2, format);
+			int width = (int)((double)image.Width * scaleFactor);
+			int height = (int)((double)image.Height * scaleFactor);
+			Bitmap bitmap = new Bitmap(width, height, format);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
-				Rectangle destRect = new Rectangle(0, 0, num, num2);
+				Rectangle destRect = new Rectangle(0, 0, width, height);
 				graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 				graphics.DrawImage(image, destRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
 			}
@@ -263,13 +263,13 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public static Image PadImage(Image image, double scale)
 		{
-			int num = (int)((double)image.Width * scale);
-			int num2 = (int)((double)image.Height * scale);
-			Bitmap bitmap = new Bitmap(num, num2, PixelFormat.Format32bppPArgb);
+			int width = (int)((double)image.Width * scale);
+			int height = (int)((double)image.Height * scale);
+			Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppPArgb);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
-				int x = (num - image.Width) / 2;
-				int y = (num2 - image.Height) / 2;
+				int x = (width - image.Width) / 2;
+				int y = (height - image.Height) / 2;
 				Rectangle destRect = new Rectangle(x, y, image.Width, image.Height);
 				graphics.DrawImage(image, destRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
 			}
