@@ -97,17 +97,17 @@ namespace OblaLio.Geometry
 				return GeometryComparison.SameForm;
 			}
 			Point3D origin = line.Origin;
-			Point3D origin2 = other.Origin;
-			// With unit directions, num is cos squared minus 1, never zero here since parallel
+			Point3D otherOrigin = other.Origin;
+			// With unit directions, denominator is cos squared minus 1, never zero here since parallel
 			// lines returned earlier.
-			double num = -1.0 + Math.Pow(Vector.Dot(line.Direction, other.Direction), 2.0);
-			double num2 = (0.0 - Vector.Dot(origin2 - origin, line.Direction)) + Vector.Dot(line.Direction, other.Direction) * Vector.Dot(origin2 - origin, other.Direction);
-			double num3 = Vector.Dot(origin2 - origin, other.Direction) - Vector.Dot(line.Direction, other.Direction) * Vector.Dot(origin2 - origin, line.Direction);
-			double num4 = num2 / num;
-			double num5 = num3 / num;
-			// Closest points come from solving the two normal equations in num4 and num5.
-			thisLinePoint = origin + num4 * line.Direction;
-			otherLinePoint = origin2 + num5 * other.Direction;
+			double denominator = -1.0 + Math.Pow(Vector.Dot(line.Direction, other.Direction), 2.0);
+			double thisNumerator = (0.0 - Vector.Dot(otherOrigin - origin, line.Direction)) + Vector.Dot(line.Direction, other.Direction) * Vector.Dot(otherOrigin - origin, other.Direction);
+			double otherNumerator = Vector.Dot(otherOrigin - origin, other.Direction) - Vector.Dot(line.Direction, other.Direction) * Vector.Dot(otherOrigin - origin, line.Direction);
+			double thisParam = thisNumerator / denominator;
+			double otherParam = otherNumerator / denominator;
+			// Closest points come from solving the two normal equations in thisParam and otherParam.
+			thisLinePoint = origin + thisParam * line.Direction;
+			otherLinePoint = otherOrigin + otherParam * other.Direction;
 			distSquared = (otherLinePoint - thisLinePoint).MagnitudeSquared;
 			return GeometryComparison.DifferentForm;
 		}
@@ -358,7 +358,7 @@ namespace OblaLio.Geometry
 			{
 				tol = Accuracy.LengthAccuracy;
 			}
-			double num = tol.Value * tol.Value;
+			double tolSquared = tol.Value * tol.Value;
 			ICurveEvaluation curveEvaluation = lineB.ProjectPoint(lineA.Origin);
 			ICurveEvaluation curveEvaluation2 = lineA.ProjectPoint(lineB.Origin);
 			// Either check passing within the squared tolerance counts as coincident.
@@ -366,7 +366,7 @@ namespace OblaLio.Geometry
 			{
 				double magnitudeSquared = (curveEvaluation.Point - lineA.Origin).MagnitudeSquared;
 				double magnitudeSquared2 = (curveEvaluation2.Point - lineB.Origin).MagnitudeSquared;
-				if (magnitudeSquared <= num && magnitudeSquared2 <= num)
+				if (magnitudeSquared <= tolSquared && magnitudeSquared2 <= tolSquared)
 				{
 					return true;
 				}
@@ -374,9 +374,9 @@ namespace OblaLio.Geometry
 			// Fallback check: the cross product of each direction with the origin offset gives the
 			// offset's squared distance from that direction.
 			Vector vector = lineB.Origin - lineA.Origin;
-			double num2 = Vector.Cross(direction, vector).MagnitudeSquared;
-			double num3 = Vector.Cross(direction2, vector).MagnitudeSquared;
-			if (num2 <= num && num3 <= num)
+			double offsetFromA = Vector.Cross(direction, vector).MagnitudeSquared;
+			double offsetFromB = Vector.Cross(direction2, vector).MagnitudeSquared;
+			if (offsetFromA <= tolSquared && offsetFromB <= tolSquared)
 			{
 				return true;
 			}
@@ -537,37 +537,37 @@ namespace OblaLio.Geometry
 			Vector vector = new Vector(point, point2);
 			// The first direction along which the segment has nonzero extent decides; later
 			// directions are only used to break ties.
-			double num = Vector.Dot(dir1, vector);
-			bool flag = false;
-			if (!Accuracy.EqualDoubles(0.0, num))
+			double extent = Vector.Dot(dir1, vector);
+			bool hasExtent = false;
+			if (!Accuracy.EqualDoubles(0.0, extent))
 			{
-				flag = true;
+				hasExtent = true;
 			}
 			else
 			{
-				num = Vector.Dot(dir2, vector);
-				if (!Accuracy.EqualDoubles(0.0, num))
+				extent = Vector.Dot(dir2, vector);
+				if (!Accuracy.EqualDoubles(0.0, extent))
 				{
-					flag = true;
+					hasExtent = true;
 				}
 				else
 				{
-					num = Vector.Dot(dir3, vector);
-					if (!Accuracy.EqualDoubles(0.0, num))
+					extent = Vector.Dot(dir3, vector);
+					if (!Accuracy.EqualDoubles(0.0, extent))
 					{
-						flag = true;
+						hasExtent = true;
 					}
 				}
 			}
 			// A segment with no extent along any of the three directions gives no extreme point.
-			if (!flag)
+			if (!hasExtent)
 			{
 				extremePoint = Point3D.Origin;
 				return false;
 			}
 			// A positive component means the end point is further along that direction, otherwise
 			// the start point is.
-			if (num > 0.0)
+			if (extent > 0.0)
 			{
 				extremePoint = point2;
 			}
