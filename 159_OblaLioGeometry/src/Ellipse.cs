@@ -116,8 +116,8 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 		// 2 over pi this gives 3 times pi.
 		if (LegacyBehavior.IsLegacy(1.199))
 		{
-			double num = interval.End - interval.Start;
-			return (majorRadius + minorRadius) / 2.0 * num;
+			double span = interval.End - interval.Start;
+			return (majorRadius + minorRadius) / 2.0 * span;
 		}
 		return GeometryServicesBinding.Services.EllipticLength(this, interval.Start, interval.End);
 	}
@@ -155,15 +155,15 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 		double val = AngleHelper.ClampMax(interval.End - interval.Start, Math.PI * 2.0);
 		// One slot more than the step count, because WalkPolyline yields the end point after the
 		// steps.
-		Point3D[] array = new Point3D[GetPolylineSteps(val, quality) + 1];
-		int num = 0;
+		Point3D[] polyline = new Point3D[GetPolylineSteps(val, quality) + 1];
+		int index = 0;
 		// The quality integer is cast back to an accuracy so WalkPolyline's step count matches the
 		// array size computed here.
 		foreach (Point3D item in WalkPolyline(interval, (PolylineAccuracy)quality))
 		{
-			array[num++] = item;
+			polyline[index++] = item;
 		}
-		return array;
+		return polyline;
 	}
 
 	/// <inheritdoc />
@@ -204,8 +204,8 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 			// producing huge step angles.
 			quality = 3;
 		}
-		double num = 2.25 / ((double)quality + 1.0) / ((double)quality + 1.0);
-		return Math.Min(254, Math.Max(4, (int)Math.Abs(range / num)));
+		double stepAngle = 2.25 / ((double)quality + 1.0) / ((double)quality + 1.0);
+		return Math.Min(254, Math.Max(4, (int)Math.Abs(range / stepAngle)));
 	}
 
 	public Point3D EvaluatePoint(double t)
@@ -257,30 +257,30 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 			// Parameter of the ellipse point lying furthest along the in-plane direction that is
 			// kept by the projection; that point and the one at +pi are the extremes of the
 			// projected segment.
-			double num = Math.Atan2(Vector.Dot(direction, DirY) * MinorRadius, Vector.Dot(direction, DirX) * MajorRadius);
+			double extremeParam = Math.Atan2(Vector.Dot(direction, DirY) * MinorRadius, Vector.Dot(direction, DirX) * MajorRadius);
 			// Both extremes are shifted into the interval's range so they can be tested against
 			// it.
-			double num2 = AngleHelper.ClampMin(num, interval.Start);
-			double num3 = AngleHelper.ClampMin(num + Math.PI, interval.Start);
-			bool flag = interval.Contains(num2);
-			bool flag2 = interval.Contains(num3);
-			double num4 = interval.Start;
-			double num5 = interval.End;
+			double firstParam = AngleHelper.ClampMin(extremeParam, interval.Start);
+			double secondParam = AngleHelper.ClampMin(extremeParam + Math.PI, interval.Start);
+			bool firstInside = interval.Contains(firstParam);
+			bool secondInside = interval.Contains(secondParam);
+			double startParam = interval.Start;
+			double endParam = interval.End;
 			// When both extremes fall inside the interval, the projection runs between them.
-			if (flag && flag2)
+			if (firstInside && secondInside)
 			{
-				num4 = num2;
-				num5 = num3;
+				startParam = firstParam;
+				endParam = secondParam;
 			}
-			else if (flag || flag2)
+			else if (firstInside || secondInside)
 			{
-				num4 = (flag ? num2 : num3);
+				startParam = (firstInside ? firstParam : secondParam);
 				// With one extreme inside, the other end is taken the larger distance from that
 				// extreme to either interval end.
-				num5 = num4 + Math.Max(Math.Abs(num4 - interval.Start), Math.Abs(num4 - interval.End));
+				endParam = startParam + Math.Max(Math.Abs(startParam - interval.Start), Math.Abs(startParam - interval.End));
 			}
-			Point3D point = plane.ProjectPoint(Evaluate(num4).Point).Point;
-			Point3D point2 = plane.ProjectPoint(Evaluate(num5).Point).Point;
+			Point3D point = plane.ProjectPoint(Evaluate(startParam).Point).Point;
+			Point3D point2 = plane.ProjectPoint(Evaluate(endParam).Point).Point;
 			// Coincident endpoints give a point curve, since a segment needs two distinct points.
 			if (point != point2)
 			{
@@ -299,15 +299,15 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 	public bool TryFindMaximumCurvature(Interval interval, out double param)
 	{
 		// Maximum curvature lies at parameter 0 or pi projected into the interval; ties go to 0.
-		double num = interval.Project(0.0, Parameterization);
-		double num2 = interval.Project(Math.PI, Parameterization);
-		if (Accuracy.CompareDoubles(Evaluate(num).Curvature, Evaluate(num2).Curvature) != -1)
+		double paramAtZero = interval.Project(0.0, Parameterization);
+		double paramAtPi = interval.Project(Math.PI, Parameterization);
+		if (Accuracy.CompareDoubles(Evaluate(paramAtZero).Curvature, Evaluate(paramAtPi).Curvature) != -1)
 		{
-			param = num;
+			param = paramAtZero;
 		}
 		else
 		{
-			param = num2;
+			param = paramAtPi;
 		}
 		return true;
 	}
