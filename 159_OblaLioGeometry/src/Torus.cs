@@ -46,12 +46,12 @@ namespace OblaLio.Geometry
         /// </summary>
         public ITorus CreateOffsetSurface(double offset)
         {
-            double num = this.MinorRadius + offset;
-            if (!Accuracy.LengthIsPositive(num))
+            double newMinorRadius = this.MinorRadius + offset;
+            if (!Accuracy.LengthIsPositive(newMinorRadius))
             {
                 return null;
             }
-            return new Torus(this.Origin, this.DirX, this.DirY, this.MajorRadius, num);
+            return new Torus(this.Origin, this.DirX, this.DirY, this.MajorRadius, newMinorRadius);
         }
 
         public ITorus CreateTransformedCopy(Matrix trans)
@@ -103,24 +103,24 @@ namespace OblaLio.Geometry
         /// </summary>
         public TorusType GetTorusType(out double maxV)
         {
-            int num = Accuracy.CompareLength(this.majorRadius, this.minorRadius);
-            if (num > 0)
+            int comparison = Accuracy.CompareLength(this.majorRadius, this.minorRadius);
+            if (comparison > 0)
             {
                 maxV = Math.PI;
                 return TorusType.Donut;
             }
-            if (num == 0)
+            if (comparison == 0)
             {
                 maxV = Math.PI;
                 return TorusType.OsculatingApple;
             }
-            num = Accuracy.CompareLength(this.majorRadius, 0.0);
-            if (num > 0)
+            comparison = Accuracy.CompareLength(this.majorRadius, 0.0);
+            if (comparison > 0)
             {
                 maxV = Math.PI - Math.Acos(this.majorRadius / this.minorRadius);
                 return TorusType.Apple;
             }
-            if (num < 0)
+            if (comparison < 0)
             {
                 maxV = Math.Acos(Math.Abs(this.majorRadius) / this.minorRadius);
                 return TorusType.Lemon;
@@ -136,9 +136,9 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
-                this.GetTorusType(out num);
-                return num;
+                double maxV;
+                this.GetTorusType(out maxV);
+                return maxV;
             }
         }
 
@@ -245,20 +245,20 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
-                switch (this.GetTorusType(out num))
+                double maxV;
+                switch (this.GetTorusType(out maxV))
                 {
                     // Donut and OsculatingApple wrap periodically over ±π. Apple and Lemon stop at
                     // ±maxV, where the surface reaches the axis.
                     case TorusType.Donut:
                     case TorusType.OsculatingApple:
-                        return new Parameterization(ParamForm.Periodic, ParamType.Circular, new Bounds<double?>(-num, num));
+                        return new Parameterization(ParamForm.Periodic, ParamType.Circular, new Bounds<double?>(-maxV, maxV));
 
                     case TorusType.Apple:
                     case TorusType.Lemon:
-                        return new Parameterization(ParamForm.Open, ParamType.Circular, new Bounds<double?>(-num, num));
+                        return new Parameterization(ParamForm.Open, ParamType.Circular, new Bounds<double?>(-maxV, maxV));
                 }
-                return new Parameterization(ParamForm.Periodic, ParamType.Circular, new Bounds<double?>(-num, num));
+                return new Parameterization(ParamForm.Periodic, ParamType.Circular, new Bounds<double?>(-maxV, maxV));
             }
         }
 
@@ -274,11 +274,11 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
+                double maxV;
                 // Relies on the TorusType order: every type after Donut has both V ends singular.
                 // Reordering the enum changes this result.
-                bool flag = this.GetTorusType(out num) > TorusType.Donut;
-                return new UV<Bounds<bool>>(new Bounds<bool>(false, false), new Bounds<bool>(flag, flag));
+                bool vEndsSingular = this.GetTorusType(out maxV) > TorusType.Donut;
+                return new UV<Bounds<bool>>(new Bounds<bool>(false, false), new Bounds<bool>(vEndsSingular, vEndsSingular));
             }
         }
 
@@ -333,13 +333,13 @@ namespace OblaLio.Geometry
             // When R < r, the tube centre on the opposite side (u + π) can be nearer. Both
             // candidates are evaluated and the closer surface point wins.
             Vector vector4 = vector + vector2;
-            double num3 = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -3.141592653589793);
-            double num4 = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector4), Vector.Dot(-direction, vector4)), -3.141592653589793);
-            if ((this.Evaluate(new ParamUV(u, num3)).Point - point).MagnitudeSquared < (this.Evaluate(new ParamUV(u + 3.1415926535897931, num4)).Point - point).MagnitudeSquared)
+            double nearSideV = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -3.141592653589793);
+            double farSideV = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector4), Vector.Dot(-direction, vector4)), -3.141592653589793);
+            if ((this.Evaluate(new ParamUV(u, nearSideV)).Point - point).MagnitudeSquared < (this.Evaluate(new ParamUV(u + 3.1415926535897931, farSideV)).Point - point).MagnitudeSquared)
             {
-                return this.Evaluate(new ParamUV(u, num3));
+                return this.Evaluate(new ParamUV(u, nearSideV));
             }
-            return this.Evaluate(new ParamUV(AngleHelper.ClampMin(u + 3.1415926535897931, 0.0), num4));
+            return this.Evaluate(new ParamUV(AngleHelper.ClampMin(u + 3.1415926535897931, 0.0), farSideV));
         }
 
         public ISurfaceEvaluation ProjectPointToSurface(Point3D point)
