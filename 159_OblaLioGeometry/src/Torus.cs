@@ -327,19 +327,19 @@ namespace OblaLio.Geometry
             // raw values are compared here, not through Accuracy.
             if (this.MajorRadius >= this.MinorRadius)
             {
-                double v = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -3.141592653589793);
+                double v = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -Math.PI);
                 return this.Evaluate(new ParamUV(u, v));
             }
             // When R < r, the tube centre on the opposite side (u + π) can be nearer. Both
             // candidates are evaluated and the closer surface point wins.
             Vector vector4 = vector + vector2;
-            double nearSideV = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -3.141592653589793);
-            double farSideV = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector4), Vector.Dot(-direction, vector4)), -3.141592653589793);
-            if ((this.Evaluate(new ParamUV(u, nearSideV)).Point - point).MagnitudeSquared < (this.Evaluate(new ParamUV(u + 3.1415926535897931, farSideV)).Point - point).MagnitudeSquared)
+            double nearSideV = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector3), Vector.Dot(direction, vector3)), -Math.PI);
+            double farSideV = AngleHelper.ClampMin(Math.Atan2(Vector.Dot(this.DirZ, vector4), Vector.Dot(-direction, vector4)), -Math.PI);
+            if ((this.Evaluate(new ParamUV(u, nearSideV)).Point - point).MagnitudeSquared < (this.Evaluate(new ParamUV(u + Math.PI, farSideV)).Point - point).MagnitudeSquared)
             {
                 return this.Evaluate(new ParamUV(u, nearSideV));
             }
-            return this.Evaluate(new ParamUV(AngleHelper.ClampMin(u + 3.1415926535897931, 0.0), farSideV));
+            return this.Evaluate(new ParamUV(AngleHelper.ClampMin(u + Math.PI, 0.0), farSideV));
         }
 
         public ISurfaceEvaluation ProjectPointToSurface(Point3D point)
