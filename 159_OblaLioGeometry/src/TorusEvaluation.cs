@@ -130,12 +130,12 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
-                double num2;
-                Direction direction;
-                Direction direction2;
-                this.GetCurvatures(out num, out num2, out direction, out direction2);
-                return num;
+                double minCurvature;
+                double maxCurvature;
+                Direction minDir;
+                Direction maxDir;
+                this.GetCurvatures(out minCurvature, out maxCurvature, out minDir, out maxDir);
+                return minCurvature;
             }
         }
 
@@ -143,12 +143,12 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
-                double num2;
-                Direction direction;
-                Direction direction2;
-                this.GetCurvatures(out num, out num2, out direction, out direction2);
-                return direction;
+                double minCurvature;
+                double maxCurvature;
+                Direction minDir;
+                Direction maxDir;
+                this.GetCurvatures(out minCurvature, out maxCurvature, out minDir, out maxDir);
+                return minDir;
             }
         }
 
@@ -156,12 +156,12 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
-                double num2;
-                Direction direction;
-                Direction direction2;
-                this.GetCurvatures(out num, out num2, out direction, out direction2);
-                return num2;
+                double minCurvature;
+                double maxCurvature;
+                Direction minDir;
+                Direction maxDir;
+                this.GetCurvatures(out minCurvature, out maxCurvature, out minDir, out maxDir);
+                return maxCurvature;
             }
         }
 
@@ -169,12 +169,12 @@ namespace OblaLio.Geometry
         {
             get
             {
-                double num;
-                double num2;
-                Direction direction;
-                Direction direction2;
-                this.GetCurvatures(out num, out num2, out direction, out direction2);
-                return direction2;
+                double minCurvature;
+                double maxCurvature;
+                Direction minDir;
+                Direction maxDir;
+                this.GetCurvatures(out minCurvature, out maxCurvature, out minDir, out maxDir);
+                return maxDir;
             }
         }
     }
