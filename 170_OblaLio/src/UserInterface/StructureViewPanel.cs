@@ -1749,7 +1749,7 @@ namespace OblaLio.UserInterface
 						TreeNode topNode = treeView.TopNode;
 						// Only the visible page of nodes is scanned. When several match, the last
 						// one wins, which is the deepest visible ancestor of the preselection.
-						for(int num1 = 0; topNode != null && num1 < treeView.VisibleCount; num1++)
+						for(int visibleIndex = 0; topNode != null && visibleIndex < treeView.VisibleCount; visibleIndex++)
 						{
 							EvaluationNodeBase evaluationNode = topNode as EvaluationNodeBase;
 							if(evaluationNode != null)
@@ -2521,7 +2521,7 @@ namespace OblaLio.UserInterface
 		public int HighlightObjects(ICollection<IEvaluation> objects)
 		{
 			HandlePendingRebuild();
-			int num = 0;
+			int highlightedCount = 0;
 			foreach (IEvaluation obj in objects)
 			{
 				IEvaluation highlightObject = GetHighlightObject(obj);
@@ -2530,10 +2530,10 @@ namespace OblaLio.UserInterface
 				{
 					treeNode.EnsureVisible();
 					treeView.SelectedNodes.Add(treeNode);
-					++num;
+					++highlightedCount;
 				}
 			}
-			return num;
+			return highlightedCount;
 		}
 
 		private static IEvaluation GetHighlightObject(IEvaluation obj)
@@ -2637,24 +2637,24 @@ namespace OblaLio.UserInterface
 				// When expandLast is false, the last instance on the path is located but not
 				// expanded. Example: with a path of 3, positions 0 and 1 are expanded and the loop
 				// stops once position 2 is found.
-				int num1 = expandLast ? count : count - 1;
-				int num2 = 0;
+				int lastToExpand = expandLast ? count : count - 1;
+				int depth = 0;
 				IInstance[] path = new IInstance[0];
 				while(true)
 				{
-					// path holds the first num2 instances, so each step resolves the next instance
+					// path holds the first depth instances, so each step resolves the next instance
 					// within the occurrence already reached.
-					component = Occurrence.GetEquivalentOccurrence<IInstance, IInstance>(path, pathToMaster[num2]) as IComponent;
+					component = Occurrence.GetEquivalentOccurrence<IInstance, IInstance>(path, pathToMaster[depth]) as IComponent;
 					if(!treeView.TryGetNode(component.SourceOccurrence, out node))
 						break;
-					if(num2++ >= num1)
+					if(depth++ >= lastToExpand)
 						break;
 					if(!node.IsExpanded)
 						node.Expand();
-					if(num2 >= count)
+					if(depth >= count)
 						break;
-					path = new IInstance[num2];
-					for(int index = 0; index < num2; ++index)
+					path = new IInstance[depth];
+					for(int index = 0; index < depth; ++index)
 						path[index] = pathToMaster[index];
 				}
 				// After walking the instance chain the node is reset, so the lookup of eval itself
@@ -2694,18 +2694,18 @@ namespace OblaLio.UserInterface
 								ExpansionNode childNode = obj as ExpansionNode;
 								if(childNode != null)
 								{
-									int num1 = 0;
-									int num2 = parentNode.GetNodeCount(false);
+									int previousCount = 0;
+									int nodeCount = parentNode.GetNodeCount(false);
 									// Each increment of an expansion node reveals more children.
 									// The loop stops once the child count stops growing, which
 									// prevents spinning when the parent has nothing more to show.
-									while(num1 != num2)
+									while(previousCount != nodeCount)
 									{
 										haveExpansions.IncrementExpansionState(childNode.SubjectType);
 										if(treeView.TryGetNode(eval, out node))
 											break;
-										num1 = num2;
-										num2 = parentNode.GetNodeCount(false);
+										previousCount = nodeCount;
+										nodeCount = parentNode.GetNodeCount(false);
 									}
 									if(node != null)
 										break;
@@ -2926,15 +2926,15 @@ namespace OblaLio.UserInterface
 			MenuManager.Instance.HandleContextMenuOpening(this, MenuManager_ContextMenuOpening);
 			InteractionWindow.ActiveWindowChanged += InteractionWindow_ActiveWindowChanged;
 			BackgroundLoading.Completed += BackgroundLoading_Completed;
-			int num = SystemInformation.DoubleClickTime;
+			int doubleClickTime = SystemInformation.DoubleClickTime;
 			// A zero double-click time would give a zero interval, which a Windows Forms timer
 			// does not accept, so 250 ms is used.
-			if (num == 0)
-				num = 250;
+			if (doubleClickTime == 0)
+				doubleClickTime = 250;
 			timerEditNode = new Timer();
 			// The rename delay is 1.5 double-click intervals. Example: the 250 ms fallback gives
 			// 375 ms.
-			timerEditNode.Interval = num * 3 / 2;
+			timerEditNode.Interval = doubleClickTime * 3 / 2;
 			this.timerEditNode.Tick += timerEditNode_Tick;
 			GraphicsSceneContext.OnResumeGraphics += OnResumeGraphics;
 			if (MinimalHelper.Instance.IsMinimalSr)
