@@ -142,9 +142,9 @@ namespace OblaLio.Api.V17.Scripting.Commands
             {
                 if (Mode != OblaLio.ReplaySelectionToolMode.Points)
                 {
-                    bool num = base.PreviewSelectionValid(points, preselectionPoint, out direction, out point);
+                    bool valid = base.PreviewSelectionValid(points, preselectionPoint, out direction, out point);
                     point = StartPoint;
-                    return num;
+                    return valid;
                 }
                 direction = null;
                 point = StartPoint;
@@ -359,20 +359,20 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 return new ImprintEdgesResult(true, null);
             }
             info = info ?? (OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as OblaLio.Commands.Script.ICommandInfo);
-            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>());
-            if (!list.Any())
+            List<OblaLio.INominalEdge> edges = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>());
+            if (!edges.Any())
             {
                 throw new ArgumentException("No edges selected");
             }
-            List<OblaLio.INominalFace> list2 = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
+            List<OblaLio.INominalFace> faces = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
             // Only an empty face list raises this; when several faces are given, the first one is
             // used.
-            if (!list2.Any() || list2.Count != 1)
+            if (!faces.Any() || faces.Count != 1)
             {
                 throw new ArgumentException("Single face not selected");
             }
-            OblaLio.INominalFace nominalFace = list2.FirstOrDefault();
-            OblaLio.INominalEdge nominalEdge = list.FirstOrDefault();
+            OblaLio.INominalFace nominalFace = faces.FirstOrDefault();
+            OblaLio.INominalEdge nominalEdge = edges.FirstOrDefault();
             // When the given face does not border the first edge, each face on the edge is scored
             // by the summed weights of the given face's refine characteristics matched against
             // that face's master, and the highest score wins. If every score is 0, an argument
@@ -382,24 +382,24 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 if (nominalEdge != null && nominalEdge.Faces != null && nominalEdge.Faces.Any() && !nominalEdge.Faces.Contains(nominalFace))
                 {
                     IList<OblaLio.IRefineCharacteristicIntellisense> refineCharacteristics = OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(nominalFace).OccurrenceSmartVariable.Master.RefineCharacteristics;
-                    double num = 0.0;
+                    double bestScore = 0.0;
                     foreach (OblaLio.INominalFace nf in nominalEdge.Faces)
                     {
                         OblaLio.IOccurrence occurrence = nf as OblaLio.IOccurrence;
                         OblaLio.INominalFace master = occurrence == null ? nf : occurrence.Master as OblaLio.INominalFace;
-                        double num2 = 0.0;
+                        double score = 0.0;
                         foreach (OblaLio.IRefineCharacteristicIntellisense item in refineCharacteristics)
                         {
                             if (item is OblaLio.Commands.ScriptObject.IRefineCharacteristic<OblaLio.INominalFace> refineCharacteristic)
                             {
                                 OblaLio.Commands.ScriptObject.ISmartVariableMatch<OblaLio.INominalFace> match = refineCharacteristic.GetMatch(master);
-                                num2 += match.Weight;
+                                score += match.Weight;
                             }
                         }
-                        if (num2 > num)
+                        if (score > bestScore)
                         {
                             nominalFace = nf;
-                            num = num2;
+                            bestScore = score;
                         }
                     }
                     if (nominalFace == null || !nominalEdge.Faces.Contains(nominalFace))
@@ -420,7 +420,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             OblaLio.Commands.MoveImprintEdgesCommand.Mode mode = MoveImprintEdgeModeHelper.GetInternal(options.Mode);
             OblaLio.Commands.ExtrudeType extrudeType = ExtrudeTypeHelper.GetInternal(options.ExtrudeType);
             ModificationOptions options2 = new ModificationOptions(options.MaintainMirrorRelationships, options.MaintainConnectivity, options.MaintainOffsetRelationships, true);
-            return new ImprintEdgesResult(new OblaLio.Commands.MoveImprintEdgesCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.RootContext, list, point, nominalEdge, direction, -distance, mode, new MoveImprintEdgesOptions(new Dictionary<INominalFace, OblaLio.Geometry.Point3D>(), options.SkipMinimumThresholdCheck, options2), options.PullSymmetric, extrudeType, options.Copy, options.RemoveOriginEdges, info).Execute(), info);
+            return new ImprintEdgesResult(new OblaLio.Commands.MoveImprintEdgesCommandInitializer(InteractionWindow.ActiveWindow, InteractionWindow.ActiveWindow.RootContext, edges, point, nominalEdge, direction, -distance, mode, new MoveImprintEdgesOptions(new Dictionary<INominalFace, OblaLio.Geometry.Point3D>(), options.SkipMinimumThresholdCheck, options2), options.PullSymmetric, extrudeType, options.Copy, options.RemoveOriginEdges, info).Execute(), info);
         }
 
         /// <summary>
@@ -430,18 +430,18 @@ namespace OblaLio.Api.V17.Scripting.Commands
         [OblaLio.Commands.ReplayCreateMethodAttribute]
         public static OblaLio.Api.V17.Geometry.Direction GetImprintDirection(OblaLio.Api.V17.Scripting.Selection.ISelection selection, OblaLio.Api.V17.Scripting.Selection.ISelection secondarySelection, bool reversed)
         {
-            List<OblaLio.INominalEdge> list = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>());
-            if (!list.Any())
+            List<OblaLio.INominalEdge> edges = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(selection).Filter<OblaLio.INominalEdge>());
+            if (!edges.Any())
             {
                 throw new ArgumentException("No edges selected");
             }
-            List<OblaLio.INominalFace> list2 = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
-            if (!list2.Any() || list2.Count != 1)
+            List<OblaLio.INominalFace> faces = System.Linq.Enumerable.ToList(OblaLio.Api.V17.Scripting.Selection.SelectionMethods.GetEvaluations(secondarySelection).Filter<OblaLio.INominalFace>());
+            if (!faces.Any() || faces.Count != 1)
             {
                 throw new ArgumentException("Single face not selected");
             }
-            OblaLio.INominalFace nominalFace = list2.FirstOrDefault();
-            OblaLio.INominalEdge nominalEdge = list.FirstOrDefault();
+            OblaLio.INominalFace nominalFace = faces.FirstOrDefault();
+            OblaLio.INominalEdge nominalEdge = edges.FirstOrDefault();
             // Same face resolution as in Execute: a face not bordering the edge is swapped for the
             // neighbouring face whose refine characteristics match best.
             if (nominalEdge == null || nominalEdge.Faces == null || !nominalEdge.Faces.Any() || !nominalEdge.Faces.Contains(nominalFace))
@@ -449,24 +449,24 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 if (nominalEdge != null && nominalEdge.Faces != null && nominalEdge.Faces.Any() && !nominalEdge.Faces.Contains(nominalFace))
                 {
                     IList<OblaLio.IRefineCharacteristicIntellisense> refineCharacteristics = OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(nominalFace).OccurrenceSmartVariable.Master.RefineCharacteristics;
-                    double num = 0.0;
+                    double bestScore = 0.0;
                     foreach (OblaLio.INominalFace nf in nominalEdge.Faces)
                     {
                         OblaLio.IOccurrence occurrence = nf as OblaLio.IOccurrence;
                         OblaLio.INominalFace master = occurrence == null ? nf : occurrence.Master as OblaLio.INominalFace;
-                        double num2 = 0.0;
+                        double score = 0.0;
                         foreach (OblaLio.IRefineCharacteristicIntellisense item in refineCharacteristics)
                         {
                             if (item is OblaLio.Commands.ScriptObject.IRefineCharacteristic<OblaLio.INominalFace> refineCharacteristic)
                             {
                                 OblaLio.Commands.ScriptObject.ISmartVariableMatch<OblaLio.INominalFace> match = refineCharacteristic.GetMatch(master);
-                                num2 += match.Weight;
+                                score += match.Weight;
                             }
                         }
-                        if (num2 > num)
+                        if (score > bestScore)
                         {
                             nominalFace = nf;
-                            num = num2;
+                            bestScore = score;
                         }
                     }
                     if (nominalFace == null || !nominalEdge.Faces.Contains(nominalFace))
