@@ -20,7 +20,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         private IEnumerable<object> AddUI(ExtrudeFacesResult result)
         {
             List<object> list = new List<object>();
-            List<object> list2;
+            List<object> returned;
             if (result.Success)
             {
                 foreach (IDesignBody designBody in result.CreatedBodies)
@@ -29,22 +29,22 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     // so the returned list keeps the creation order.
                     list.AddRange(this.AddUI(RemoveWrapper(designBody) as dynamic));
                 }
-                list2 = list;
+                returned = list;
             }
             else
             {
                 // A failed command yields an empty list, never null, so callers can enumerate the
                 // result without checking.
-                list2 = list;
+                returned = list;
             }
 
-            return list2;
+            return returned;
         }
 
         private IEnumerable<object> AddUI(ConstantRoundResult result)
         {
             List<object> list = new List<object>();
-            List<object> list2;
+            List<object> returned;
             if (result.Success)
             {
                 foreach (IDesignFace designFace in result.CreatedFaces)
@@ -53,34 +53,34 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     // face overload, not the body one.
                     list.AddRange(this.AddUI(RemoveWrapper(designFace) as dynamic));
                 }
-                list2 = list;
+                returned = list;
             }
             else
             {
-                list2 = list;
+                returned = list;
             }
 
-            return list2;
+            return returned;
         }
 
         private IEnumerable<object> AddUI(DetachFacesResult result)
         {
             List<object> list = new List<object>();
-            List<object> list2;
+            List<object> returned;
             if (result.Success)
             {
                 foreach (IDesignBody designBody in result.CreatedBodies)
                 {
                     list.AddRange(this.AddUI(RemoveWrapper(designBody) as dynamic));
                 }
-                list2 = list;
+                returned = list;
             }
             else
             {
-                list2 = list;
+                returned = list;
             }
 
-            return list2;
+            return returned;
         }
 
         private IEnumerable<object> AddUI(SetViewModeCommandResult result)
@@ -175,7 +175,7 @@ namespace OblaLio.Api.V23.Scripting.Internal
         private IEnumerable<object> AddUI(DatumPlaneResult result)
         {
             List<object> list = new List<object>();
-            List<object> list2;
+            List<object> returned;
             if (result.Success)
             {
                 foreach (IDatumPlane datumPlane in result.CreatedPlanes)
@@ -184,14 +184,14 @@ namespace OblaLio.Api.V23.Scripting.Internal
                     // an empty list even on success.
                     list.AddRange(this.AddUI(RemoveWrapper(datumPlane) as dynamic));
                 }
-                list2 = list;
+                returned = list;
             }
             else
             {
-                list2 = list;
+                returned = list;
             }
 
-            return list2;
+            return returned;
         }
     }
 }
