@@ -81,13 +81,13 @@ namespace OblaLio.Api.V18.Scripting.Internal
                 case MeshPointCode.SplitBoundary:
                 case MeshPointCode.KeyPoint:
                     // Simple point codes must match a hit exactly under MeshHelper.IsSame.
-                    int num1 = evals.FindIndex((Predicate<IEvaluation>)(eval =>
+                    int hitIndex = evals.FindIndex((Predicate<IEvaluation>)(eval =>
                     {
                         IMeshPoint meshPoint = eval as IMeshPoint;
                         return meshPoint != null && MeshHelper.IsSame(meshPoint, point);
                     }));
-                    if (num1 >= 0)
-                        return GetRayFireString(info, num1, newLine);
+                    if (hitIndex >= 0)
+                        return GetRayFireString(info, hitIndex, newLine);
                     if (!force)
                         return null;
                     ISelectionInfo meshPointInfo1 = SelectionInfoHelper.TransformOrCreateMeshPointSelectionInfo(triangleIndexMesh, point, forceCenter ? (ISelectionInfo)null : info);
@@ -96,12 +96,12 @@ namespace OblaLio.Api.V18.Scripting.Internal
                     // For a boundary point, any hit on the same mesh lying on one of the point's
                     // facets picks the right RayFire result. The exact point is chosen afterwards
                     // through its connection index.
-                    int num2 = evals.FindIndex((Predicate<IEvaluation>)(eval =>
+                    int boundaryHitIndex = evals.FindIndex((Predicate<IEvaluation>)(eval =>
                     {
                         IMeshPoint meshPoint = eval as IMeshPoint;
                         return meshPoint != null && meshPoint.Parent == point.Parent && ((IEnumerable<int>)point.Facets).Contains<int>(meshPoint.FacetIndex);
                     }));
-                    if (num2 < 0)
+                    if (boundaryHitIndex < 0)
                     {
                         if (!force)
                             return null;
@@ -112,8 +112,8 @@ namespace OblaLio.Api.V18.Scripting.Internal
                     // has exactly the same facet set as the point gives the index used in
                     // GetConnection. The counter also advances for connections that are skipped,
                     // so indices stay aligned with the list.
-                    IList<Set<IEvaluation>> connections1 = ConnectionHelper.GetConnections(evals[num2], -2);
-                    int num3 = 0;
+                    IList<Set<IEvaluation>> connections1 = ConnectionHelper.GetConnections(evals[boundaryHitIndex], -2);
+                    int connectionIndex = 0;
                     foreach (Set<IEvaluation> set in connections1)
                     {
                         IMeshPoint meshPoint = ((IEnumerable<IEvaluation>)set).FirstOrDefault<IEvaluation>() as IMeshPoint;
@@ -124,9 +124,9 @@ namespace OblaLio.Api.V18.Scripting.Internal
                             // Equal counts together with an empty difference mean the two sets are
                             // equal.
                             if (set2.Count == set1.Count && (set2 - set1).Count == 0)
-                                return GetRayFireString(info, num2, newLine) + string.Format(".GetConnection({0})", (object)num3);
+                                return GetRayFireString(info, boundaryHitIndex, newLine) + string.Format(".GetConnection({0})", (object)connectionIndex);
                         }
-                        ++num3;
+                        ++connectionIndex;
                     }
                     // The hit was found but no connection matches, so the point cannot be
                     // replayed.
@@ -140,7 +140,7 @@ namespace OblaLio.Api.V18.Scripting.Internal
                     // among the point's hit edges. Vertex, edge and split hits offer all three
                     // edges of their facet. Boundary-type hits offer only the single edge indexed
                     // by their code.
-                    int num4 = evals.FindIndex((Predicate<IEvaluation>)(eval =>
+                    int splitHitIndex = evals.FindIndex((Predicate<IEvaluation>)(eval =>
                     {
                         IMeshPoint meshPoint = eval as IMeshPoint;
                         if (meshPoint == null || meshPoint.Parent != point.Parent)
@@ -165,15 +165,15 @@ namespace OblaLio.Api.V18.Scripting.Internal
                         }
                         return point.MeshHitInfoInternal.Edges != null && allEdges.Any<int>((Func<int, bool>)(e => ((IEnumerable<int>)point.MeshHitInfoInternal.Edges).Contains<int>(e)));
                     }));
-                    if (num4 < 0)
+                    if (splitHitIndex < 0)
                     {
                         if (!force)
                             return null;
                         ISelectionInfo meshPointInfo3 = SelectionInfoHelper.TransformOrCreateMeshPointSelectionInfo(triangleIndexMesh, point, forceCenter ? (ISelectionInfo)null : info);
                         return GetRayFireForMeshPoint(point, RayFireHelper.RayFire(meshPointInfo3.Ray.Origin, meshPointInfo3.Ray.Direction, meshPointInfo3.PixelSize, meshPointInfo3.HitRadius), meshPointInfo3, false, newLine, !forceCenter);
                     }
-                    IList<Set<IEvaluation>> connections2 = ConnectionHelper.GetConnections(evals[num4], -2);
-                    int num5 = 0;
+                    IList<Set<IEvaluation>> connections2 = ConnectionHelper.GetConnections(evals[splitHitIndex], -2);
+                    int splitConnectionIndex = 0;
                     foreach (Set<IEvaluation> set in connections2)
                     {
                         IMeshPoint meshPoint = ((IEnumerable<IEvaluation>)set).FirstOrDefault<IEvaluation>() as IMeshPoint;
@@ -182,13 +182,13 @@ namespace OblaLio.Api.V18.Scripting.Internal
                             Set<int> set1 = new Set<int>((ICollection<int>)meshPoint.MeshHitInfoInternal.Edges);
                             Set<int> set2 = new Set<int>((ICollection<int>)point.MeshHitInfoInternal.Edges);
                             if (set2.Count == set1.Count && (set2 - set1).Count == 0)
-                                return GetRayFireString(info, num4, newLine) + string.Format(".GetConnection({0})", (object)num5);
+                                return GetRayFireString(info, splitHitIndex, newLine) + string.Format(".GetConnection({0})", (object)splitConnectionIndex);
                         }
-                        ++num5;
+                        ++splitConnectionIndex;
                     }
                     // Unlike the boundary case, having no matching connection here falls back to
                     // the plain hit.
-                    return GetRayFireString(info, num4, newLine);
+                    return GetRayFireString(info, splitHitIndex, newLine);
                 default:
                     return null;
             }
