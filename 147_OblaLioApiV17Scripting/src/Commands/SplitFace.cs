@@ -243,17 +243,17 @@ namespace OblaLio.Api.V17.Scripting.Commands
             // null.
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             var results = new OblaLio.Commands.SplitCommandResults();
-            bool flag = false;
+            bool success = false;
             // The preview curves become the split edges. Shared curves are never made by this
             // overload, whatever the options say.
             var commandInitializer = new SplitFacesByEdgePointsCommandInitializer(InteractionWindow.ActiveWindow, princFaces, ips, false, results, info);
             // An ArgumentException, whether thrown directly or wrapped as the inner exception of
             // another exception, reaches the script caller as an argument error. Any other
-            // exception is absorbed, so flag stays false and the method returns an unsuccessful
+            // exception is absorbed, so success stays false and the method returns an unsuccessful
             // result instead of throwing.
             try
             {
-                flag = commandInitializer.Execute();
+                success = commandInitializer.Execute();
             }
             catch (ArgumentException)
             {
@@ -267,7 +267,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 }
             }
 
-            return new SplitFaceResult(flag, info);
+            return new SplitFaceResult(success, info);
         }
 
         /// <summary>
@@ -329,13 +329,13 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             var results = new OblaLio.Commands.SplitCommandResults();
-            bool flag = false;
+            bool success = false;
             // This is the only single-cutter path that passes opts.MakeCurves through, and opts
             // was defaulted above so it is never null here.
             var commandInitializer = new SplitFacesByEdgePointsCommandInitializer(InteractionWindow.ActiveWindow, faces, ips, opts.MakeCurves, results, info);
             try
             {
-                flag = commandInitializer.Execute();
+                success = commandInitializer.Execute();
             }
             catch (ArgumentException)
             {
@@ -349,7 +349,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 }
             }
 
-            return new SplitFaceResult(flag, info);
+            return new SplitFaceResult(success, info);
         }
 
         /// <summary>
@@ -467,12 +467,12 @@ namespace OblaLio.Api.V17.Scripting.Commands
 
             info = info ?? OblaLio.UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.CreateTempCommandInfo() as ICommandInfo;
             var results = new OblaLio.Commands.SplitCommandResults();
-            bool flag = false;
+            bool success = false;
             var commandInitializer = new SplitFacesByEdgePointsCommandInitializer(InteractionWindow.ActiveWindow,
                 new List<OblaLio.INominalFace>(OblaLio.Collections.Walk.Filter<OblaLio.INominalFace>(SelectionMethods.GetEvaluations(target))), ips, false, results, info);
             try
             {
-                flag = commandInitializer.Execute();
+                success = commandInitializer.Execute();
             }
             catch (ArgumentException)
             {
@@ -486,7 +486,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 }
             }
 
-            return new SplitFaceResult(flag, info);
+            return new SplitFaceResult(success, info);
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         /// </example>
         public static SplitFaceResult Execute(ISelection target, ICollection<CurveSegment> splitCurves, SplitFaceOptions opts = null, ICommandInfo info = null)
         {
-            bool flag = false;
+            bool success = false;
             List<OblaLio.INominalFace> faces = (from eval in SelectionMethods.GetEvaluations(target) where eval as OblaLio.INominalFace != null select eval as OblaLio.INominalFace).ToList();
             // An empty face list throws, unlike the point and cutter overloads, which report an
             // error message and return failure.
@@ -539,7 +539,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             var commandInitializer = new SplitFacesByEdgePointsCommandInitializer(InteractionWindow.ActiveWindow, faces, SplitEdges, makeShareCurves, results, info);
             try
             {
-                flag = commandInitializer.Execute();
+                success = commandInitializer.Execute();
             }
             catch (ArgumentException)
             {
@@ -553,7 +553,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 }
             }
 
-            return new SplitFaceResult(flag, info);
+            return new SplitFaceResult(success, info);
         }
 
         /// <summary>
@@ -567,7 +567,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
         {
             // This overload mirrors the CurveSegment version for API trimmed curves, including the
             // throw on an empty face list and the handling of exceptions.
-            bool flag = false;
+            bool success = false;
             List<OblaLio.INominalFace> faces = (from eval in SelectionMethods.GetEvaluations(target) where eval as OblaLio.INominalFace != null select eval as OblaLio.INominalFace).ToList();
             if (faces.Count == 0)
                 throw new ArgumentException("No face selected to split");
@@ -582,7 +582,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
             var commandInitializer = new SplitFacesByEdgePointsCommandInitializer(InteractionWindow.ActiveWindow, faces, SplitEdges, makeShareCurves, results, info);
             try
             {
-                flag = commandInitializer.Execute();
+                success = commandInitializer.Execute();
             }
             catch (ArgumentException)
             {
@@ -596,7 +596,7 @@ namespace OblaLio.Api.V17.Scripting.Commands
                 }
             }
 
-            return new SplitFaceResult(flag, info);
+            return new SplitFaceResult(success, info);
         }
 
         /// <summary>
