@@ -41,31 +41,31 @@ namespace OblaLio
 				}
 
 				// Note that this will parse things that look like colors, but are not
-				long num;
-				if (long.TryParse(text, out num))
+				long argb;
+				if (long.TryParse(text, out argb))
 				{
-					return new ColorValue((int)num);
+					return new ColorValue((int)argb);
 				}
-				string[] array = text.Split(new char[] { ',' });
-				if (array.Length == 3)
+				string[] parts = text.Split(new char[] { ',' });
+				if (parts.Length == 3)
 				{
-					int num2;
-					int num3;
-					int num4;
-					if (int.TryParse(array[0], out num2) && int.TryParse(array[1], out num3) && int.TryParse(array[2], out num4))
+					int r;
+					int g;
+					int b;
+					if (int.TryParse(parts[0], out r) && int.TryParse(parts[1], out g) && int.TryParse(parts[2], out b))
 					{
-						return new ColorValue(num2, num3, num4);
+						return new ColorValue(r, g, b);
 					}
 				}
 				else
 				{
-					int num5;
-					int num6;
-					int num7;
-					int num8;
-					if (array.Length == 4 && int.TryParse(array[0], out num5) && int.TryParse(array[1], out num6) && int.TryParse(array[2], out num7) && int.TryParse(array[3], out num8))
+					int a;
+					int r;
+					int g;
+					int b;
+					if (parts.Length == 4 && int.TryParse(parts[0], out a) && int.TryParse(parts[1], out r) && int.TryParse(parts[2], out g) && int.TryParse(parts[3], out b))
 					{
-						return new ColorValue(num5, num6, num7, num8);
+						return new ColorValue(a, r, g, b);
 					}
 				}
 				if (string.IsNullOrEmpty(text))
