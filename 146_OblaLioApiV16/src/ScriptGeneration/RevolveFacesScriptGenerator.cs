@@ -39,40 +39,40 @@ namespace OblaLio.Api.V16.ScriptGeneration
             {
                 try
                 {
-                    string str = this.selectionString + string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.revolveLine));
-                    string str2 = null;
+                    string setup = this.selectionString + string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.revolveLine));
+                    string optionLines = null;
                     // An option is written only when it differs from the value these checks treat
                     // as the default, or when verbose recording is on. KeepMirror and
                     // KeepCompositeFaceRelationships are written when false, and the other options
                     // when true.
                     if (!initializer.CommandOptions.KeepMirror || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepMirror));
+                        optionLines = optionLines + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepMirror));
                     }
                     if (initializer.CommandOptions.KeepLayoutSurfaces || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepLayoutSurfaces));
+                        optionLines = optionLines + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepLayoutSurfaces));
                     }
                     if (!initializer.CommandOptions.KeepCompositeFaceRelationships || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepCompositeFaceRelationships));
+                        optionLines = optionLines + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepCompositeFaceRelationships));
                     }
                     if (initializer.revolveSymmetric || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.PullSymmetric = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.revolveSymmetric));
+                        optionLines = optionLines + string.Format("options.PullSymmetric = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.revolveSymmetric));
                     }
                     // The ExtrudeType line is left out when op equals the enum's default value.
                     if ((initializer.op != default(ExtrudeType)) || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.ExtrudeType = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.op));
+                        optionLines = optionLines + string.Format("options.ExtrudeType = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.op));
                     }
                     if (initializer.copyFaces || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.copyFaces));
+                        optionLines = optionLines + string.Format("options.Copy = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.copyFaces));
                     }
-                    // When every option is at its default, str2 stays null and the concatenation
+                    // When every option is at its default, optionLines stays null and the concatenation
                     // treats it as empty. The options object is then created but not changed.
-                    return (str + "options = RevolveFaceOptions()\n" + str2) + string.Format("result = RevolveFaces.Execute(selection, axis, {0}, options)\n", ScriptingHelper.GenerateCodeForAngle(initializer.angle));
+                    return (setup + "options = RevolveFaceOptions()\n" + optionLines) + string.Format("result = RevolveFaces.Execute(selection, axis, {0}, options)\n", ScriptingHelper.GenerateCodeForAngle(initializer.angle));
                 }
                 catch
                 {
@@ -94,23 +94,23 @@ namespace OblaLio.Api.V16.ScriptGeneration
                 {
                     // The axis is recorded as a selection under the name "Axis". The generated
                     // call refers to it by that exact name.
-                    string str = string.Format("selection = {0}\n", ScriptingHelper.GenerateSelection(selection, null)) + string.Format("Axis = {0}\n", ScriptingHelper.GenerateSelection(secondarySelection, null));
-                    string str2 = null;
+                    string setup = string.Format("selection = {0}\n", ScriptingHelper.GenerateSelection(selection, null)) + string.Format("Axis = {0}\n", ScriptingHelper.GenerateSelection(secondarySelection, null));
+                    string optionLines = null;
                     if (!commandOptions.KeepMirror || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(commandOptions.KeepMirror));
+                        optionLines = optionLines + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(commandOptions.KeepMirror));
                     }
                     if (commandOptions.KeepLayoutSurfaces || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(commandOptions.KeepLayoutSurfaces));
+                        optionLines = optionLines + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(commandOptions.KeepLayoutSurfaces));
                     }
                     if (!commandOptions.KeepCompositeFaceRelationships || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(commandOptions.KeepCompositeFaceRelationships));
+                        optionLines = optionLines + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(commandOptions.KeepCompositeFaceRelationships));
                     }
                     // This form passes the direction before the angle, which is an extra argument
                     // compared with the initializer form above.
-                    return (str + "options = RevolveFaceOptions()\n" + str2) + string.Format("result = RevolveFaces.Execute(selection,Axis,{0},{1},options)\n", ScriptingHelper.GenerateCodeForParameter(direction), ScriptingHelper.GenerateCodeForAngle(angle));
+                    return (setup + "options = RevolveFaceOptions()\n" + optionLines) + string.Format("result = RevolveFaces.Execute(selection,Axis,{0},{1},options)\n", ScriptingHelper.GenerateCodeForParameter(direction), ScriptingHelper.GenerateCodeForAngle(angle));
                 }
                 catch
                 {
