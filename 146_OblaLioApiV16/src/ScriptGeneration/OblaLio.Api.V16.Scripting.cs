@@ -150,9 +150,9 @@ namespace OblaLio.Api.V16.ScriptGeneration
             }
             string script = $"selection = {ScriptingHelper.GenerateSelection(selection)}\n";
             script += $"trajectory = {ScriptingHelper.GenerateSelection(secondarySelection)}\n";
-            Frame frame2 = Move.CreateFrame(new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(selection)), new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(secondarySelection)));
-            bool flag = false;
-            IFrame iFrame = Frame.Unwrap("frame", frame2);
+            Frame derivedFrame = Move.CreateFrame(new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(selection)), new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(secondarySelection)));
+            bool useLocalSystem = false;
+            IFrame iFrame = Frame.Unwrap("frame", derivedFrame);
             // The recorded frame is replaced only when the user's frame moved or turned away from
             // the one Move.CreateFrame derives from the same selection and trajectory; a
             // difference in DirX or DirY alone keeps the derived frame, so replay uses the default
@@ -160,7 +160,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             if (((IHasOrigin)iFrame).Origin != ((IHasOrigin)frame).Origin || ((IHasFrame)iFrame).DirZ != ((IHasFrame)frame).DirZ)
             {
                 script += $"localSystem = Frame.Create({ScriptingHelper.GenerateCodeForParameter(((IHasOrigin)frame).Origin)},{ScriptingHelper.GenerateCodeForParameter(((IHasFrame)frame).DirX)},{ScriptingHelper.GenerateCodeForParameter(((IHasFrame)frame).DirY)})\n";
-                flag = true;
+                useLocalSystem = true;
             }
             script += GenerateOptions(transformOptions, maintainOrientation);
             // The pattern generator is rebuilt from the trajectory only to obtain the full curve
@@ -171,7 +171,7 @@ namespace OblaLio.Api.V16.ScriptGeneration
             // The trajectory position is recorded as a fraction of the full curve length rather
             // than as a curve parameter, so the replayed move scales with the trajectory. Example:
             // a projected Param of 25 on a curve of Length 100 is recorded as 0.25.
-            return script + $"result = Move.AlongTrajectory(selection, trajectory, {(curveEvaluation.Param / curvedPatternGenerator.FullCurve.Length).ToString(CultureInfo.InvariantCulture)}, options{(flag ? ", localSystem" : string.Empty)})\n";
+            return script + $"result = Move.AlongTrajectory(selection, trajectory, {(curveEvaluation.Param / curvedPatternGenerator.FullCurve.Length).ToString(CultureInfo.InvariantCulture)}, options{(useLocalSystem ? ", localSystem" : string.Empty)})\n";
         }
 
         public static string GenerateForTransformAlongTrajectory(ICollection<IEvaluation> selection, ICollection<IEvaluation> secondarySelection, IEvaluation upto, IFrame frame, bool maintainOrientation, OblaLio.TransformCommandOptions transformOptions)
@@ -182,22 +182,22 @@ namespace OblaLio.Api.V16.ScriptGeneration
             }
             string script = $"selection = {ScriptingHelper.GenerateSelection(selection)}\n";
             script += $"trajectory = {ScriptingHelper.GenerateSelection(secondarySelection)}\n";
-            List<IEvaluation> selection2 = new List<IEvaluation>
+            List<IEvaluation> upToSelection = new List<IEvaluation>
             {
                 upto
             };
-            script += $"upTo = {ScriptingHelper.GenerateSelection(selection2)}\n";
-            Frame frame2 = Move.CreateFrame(new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(selection)), new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(secondarySelection)));
-            bool flag = false;
+            script += $"upTo = {ScriptingHelper.GenerateSelection(upToSelection)}\n";
+            Frame derivedFrame = Move.CreateFrame(new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(selection)), new OblaLio.Api.V16.Scripting.Selection.Selection(DocObjectGeneral.Wrap(secondarySelection)));
+            bool useLocalSystem = false;
             // This compares frame references, not frame values, so an equal but separate frame
             // still counts as different and causes localSystem to be written and passed.
-            if (Frame.Unwrap("frame", frame2) != frame)
+            if (Frame.Unwrap("frame", derivedFrame) != frame)
             {
                 script += $"localSystem = Frame.Create({ScriptingHelper.GenerateCodeForParameter(((IHasOrigin)frame).Origin)},{ScriptingHelper.GenerateCodeForParameter(((IHasFrame)frame).DirX)},{ScriptingHelper.GenerateCodeForParameter(((IHasFrame)frame).DirY)})\n";
-                flag = true;
+                useLocalSystem = true;
             }
             script += GenerateOptions(transformOptions, maintainOrientation);
-            return script + $"result = Move.AlongTrajectory(selection, trajectory, upTo, options{(flag ? ", localSystem" : string.Empty)})\n";
+            return script + $"result = Move.AlongTrajectory(selection, trajectory, upTo, options{(useLocalSystem ? ", localSystem" : string.Empty)})\n";
         }
 
         public static string GenerateForMoveUpto(ICollection<IEvaluation> selection, IEvaluation secondarySelection, IFrame frame, bool maintainOrientation, OblaLio.TransformCommandOptions transformOptions)
