@@ -43,17 +43,17 @@ namespace OblaLio.Api.V16.ScriptGeneration
             }
             // The resulting order is faces to rotate, then split edges, then passengers.
             this._selectionString = string.Format("selection = {0}\n", ScriptingHelper.GenerateSelection(items, null, false));
-            List<ISelectionPoint> list2 = new List<ISelectionPoint>();
+            List<ISelectionPoint> upToPoints = new List<ISelectionPoint>();
             if (initializer.SecondarySelectedObjects != null)
             {
                 foreach (SelectionPoint point4 in initializer.SecondarySelectedObjects)
                 {
-                    list2.Add(point4);
+                    upToPoints.Add(point4);
                 }
             }
             // The target objects go into "upToSelection", which the UpTo call refers to by that
             // name.
-            this._selectionString += string.Format("upToSelection = {0}\n", ScriptingHelper.GenerateSelection(list2, null, false));
+            this._selectionString += string.Format("upToSelection = {0}\n", ScriptingHelper.GenerateSelection(upToPoints, null, false));
         }
 
         public override string GenerateScript(RotateUpToBodyCommandInitializer initializer)
@@ -62,26 +62,26 @@ namespace OblaLio.Api.V16.ScriptGeneration
             {
                 try
                 {
-                    string str = this._selectionString + string.Format("revolveAxis = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.RevolveAxisLine));
+                    string setup = this._selectionString + string.Format("revolveAxis = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.RevolveAxisLine));
                     // When there is command info, its Name is added as a trailing argument. When
                     // there is none, the call ends after options.
                     IScriptObject commandInfo = initializer.CommandInfo;
-                    string str2 = null;
+                    string optionLines = null;
                     if (!initializer.CommandOptions.KeepMirror || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepMirror));
+                        optionLines = optionLines + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepMirror));
                     }
                     if (initializer.CommandOptions.KeepLayoutSurfaces || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepLayoutSurfaces));
+                        optionLines = optionLines + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepLayoutSurfaces));
                     }
                     if (!initializer.CommandOptions.KeepCompositeFaceRelationships || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepCompositeFaceRelationships));
+                        optionLines = optionLines + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepCompositeFaceRelationships));
                     }
                     // The argument order is: selection, direction, target, axis, operation type,
                     // options, and then the optional command name.
-                    return (str + "options = RevolveFaceOptions()\n" + str2) + string.Format("result = RevolveFaces.UpTo(selection, {0}, upToSelection, revolveAxis, {1}, options{2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.ExtrudeDirection), ScriptingHelper.GenerateCodeForParameter(initializer.ExtrudeOpType), (commandInfo == null) ? string.Empty : string.Format(", {0}", commandInfo.Name));
+                    return (setup + "options = RevolveFaceOptions()\n" + optionLines) + string.Format("result = RevolveFaces.UpTo(selection, {0}, upToSelection, revolveAxis, {1}, options{2})\n", ScriptingHelper.GenerateCodeForParameter(initializer.ExtrudeDirection), ScriptingHelper.GenerateCodeForParameter(initializer.ExtrudeOpType), (commandInfo == null) ? string.Empty : string.Format(", {0}", commandInfo.Name));
                 }
                 catch
                 {
