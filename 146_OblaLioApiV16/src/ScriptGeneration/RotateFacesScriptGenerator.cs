@@ -36,23 +36,23 @@ namespace OblaLio.Api.V16.ScriptGeneration
                 {
                     // Any exception thrown while the text is being built is swallowed and turns
                     // into a null script.
-                    string str = this.selectionString + string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.revolveAxisLine));
-                    string str2 = null;
+                    string setup = this.selectionString + string.Format("axis = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.revolveAxisLine));
+                    string optionLines = null;
                     if (!initializer.CommandOptions.KeepMirror || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepMirror));
+                        optionLines = optionLines + string.Format("options.KeepMirror = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepMirror));
                     }
                     if (initializer.CommandOptions.KeepLayoutSurfaces || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepLayoutSurfaces));
+                        optionLines = optionLines + string.Format("options.KeepLayoutSurfaces = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepLayoutSurfaces));
                     }
                     if (!initializer.CommandOptions.KeepCompositeFaceRelationships || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
                     {
-                        str2 = str2 + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepCompositeFaceRelationships));
+                        optionLines = optionLines + string.Format("options.KeepCompositeFaceRelationships = {0}\n", ScriptingHelper.GenerateCodeForParameter(initializer.CommandOptions.KeepCompositeFaceRelationships));
                     }
                     // The emitted call names RevolveFaces and RevolveFaceOptions, so the replayed
                     // script uses the revolve API for a rotate.
-                    return (str + "options = RevolveFaceOptions()\n" + str2) + string.Format("result = RevolveFaces.Execute(selection, axis, {0}, {1}, options)\n", ScriptingHelper.GenerateCodeForParameter(initializer.direction), ScriptingHelper.GenerateCodeForAngle(initializer.angle));
+                    return (setup + "options = RevolveFaceOptions()\n" + optionLines) + string.Format("result = RevolveFaces.Execute(selection, axis, {0}, {1}, options)\n", ScriptingHelper.GenerateCodeForParameter(initializer.direction), ScriptingHelper.GenerateCodeForAngle(initializer.angle));
                 }
                 catch
                 {
