@@ -17,7 +17,7 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
   {
     public override string GenerateScript(CreateTangentLineCommandInitializer initializer)
     {
-      StringBuilder str = new StringBuilder();
+      StringBuilder script = new StringBuilder();
       // Free ends are written as 2D coordinates in the plane of the active window, so that window
       // must expose a section plane.
       IPlane sectionPlane = ((IHasSectionSiteReadOnly)InteractionWindow.ActiveWindow).SectionPlane;
@@ -28,43 +28,43 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
         // The picked spot is projected onto the untrimmed curve so the selection point carries a
         // curve parameter rather than a 3D position.
         double rParam = startSketchEval.TrimmedCurve.Curve.ProjectPoint(startVertex).Param;
-        str.AppendLine(string.Format("startSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint(startSketchEval, rParam)));
+        script.AppendLine(string.Format("startSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint(startSketchEval, rParam)));
       }
       else if (initializer.StartSketchEval is ICurvePoint startSketchEval1)
-        str.AppendLine(string.Format("startSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint((IEvaluation) startSketchEval1)));
+        script.AppendLine(string.Format("startSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint((IEvaluation) startSketchEval1)));
       ParamUV paramUv1 = sectionPlane.ProjectPoint(startVertex).Param;
-      bool flag1 = false;
+      bool startIsFree = false;
       // Only an end that picked neither a curve nor a point is written as free plane coordinates.
       if (!(initializer.StartSketchEval is ISketchCurve) && !(initializer.StartSketchEval is ICurvePoint))
       {
-        str.AppendLine(string.Format("start = {0}", ScriptingHelper.GenerateCodeForParameter((object) Point2D.Create(paramUv1.U, paramUv1.V))));
-        flag1 = true;
+        script.AppendLine(string.Format("start = {0}", ScriptingHelper.GenerateCodeForParameter((object) Point2D.Create(paramUv1.U, paramUv1.V))));
+        startIsFree = true;
       }
-      bool flag2 = false;
+      bool endIsFree = false;
       if (initializer.EndSketchEval is ISketchCurve endSketchEval)
       {
         double rParam = endSketchEval.TrimmedCurve.Curve.ProjectPoint(endVertex).Param;
-        str.AppendLine(string.Format("endSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint(endSketchEval, rParam)));
+        script.AppendLine(string.Format("endSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint(endSketchEval, rParam)));
       }
       else if (initializer.EndSketchEval is ICurvePoint endSketchEval1)
-        str.AppendLine(string.Format("endSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint((IEvaluation) endSketchEval1)));
+        script.AppendLine(string.Format("endSelPoint = {0}", ScriptingHelper.GenerateSelectionPoint((IEvaluation) endSketchEval1)));
       ParamUV paramUv2 = sectionPlane.ProjectPoint(endVertex).Param;
       if (!(initializer.EndSketchEval is ISketchCurve) && !(initializer.EndSketchEval is ICurvePoint))
       {
-        str.AppendLine(string.Format("end = {0}", ScriptingHelper.GenerateCodeForParameter((object) Point2D.Create(paramUv2.U, paramUv2.V))));
-        flag2 = true;
+        script.AppendLine(string.Format("end = {0}", ScriptingHelper.GenerateCodeForParameter((object) Point2D.Create(paramUv2.U, paramUv2.V))));
+        endIsFree = true;
       }
       // When both ends are free there is nothing to be tangent to, so a plain line is recorded
       // instead.
-      if (!flag1 && !flag2)
-        str.AppendLine("result = SketchLine.CreateTangentLine(startSelPoint, endSelPoint)");
-      else if (flag1 && !flag2)
-        str.AppendLine("result = SketchLine.CreateTangentLine(start, endSelPoint)");
-      else if (!flag1 & flag2)
-        str.AppendLine("result = SketchLine.CreateTangentLine(startSelPoint, end)");
-      else if (flag1 & flag2)
-        str.AppendLine("result = SketchLine.Create(start, end)");
-      return str.ToString();
+      if (!startIsFree && !endIsFree)
+        script.AppendLine("result = SketchLine.CreateTangentLine(startSelPoint, endSelPoint)");
+      else if (startIsFree && !endIsFree)
+        script.AppendLine("result = SketchLine.CreateTangentLine(start, endSelPoint)");
+      else if (!startIsFree & endIsFree)
+        script.AppendLine("result = SketchLine.CreateTangentLine(startSelPoint, end)");
+      else if (startIsFree & endIsFree)
+        script.AppendLine("result = SketchLine.Create(start, end)");
+      return script.ToString();
     }
   }
 }
