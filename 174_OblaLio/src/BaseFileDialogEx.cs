@@ -663,10 +663,10 @@ namespace OblaLio
             // Reads at most 2048 UTF-16 characters, which is 4096 bytes, the whole buffer. The
             // list ends at the first double null.
             string value = Marshal.PtrToStringUni(buffer, 2048);
-            int num = value.IndexOf("\0\0");
-            if (num >= 0)
+            int terminatorIndex = value.IndexOf("\0\0");
+            if (terminatorIndex >= 0)
             {
-                return value.Substring(0, num);
+                return value.Substring(0, terminatorIndex);
             }
             return value;
         }
@@ -761,23 +761,23 @@ namespace OblaLio
                 // Flag 512 selects multi-select parsing. The buffer then holds the directory, then
                 // each name, separated by nulls. A single entry is a full path, and several
                 // entries are combined with the first one as their directory.
-                string[] array = (IsOfnFlagSet(512) ? MultiNullStringFromBuffer(ofn.lpstrFile) : Marshal.PtrToStringUni(ofn.lpstrFile)).Split(new char[1]);
-                int num = array.Length;
-                if (num <= 0)
+                string[] entries = (IsOfnFlagSet(512) ? MultiNullStringFromBuffer(ofn.lpstrFile) : Marshal.PtrToStringUni(ofn.lpstrFile)).Split(new char[1]);
+                int count = entries.Length;
+                if (count <= 0)
                 {
                     return EmptyArray<string>.Default;
                 }
-                if (num == 1)
+                if (count == 1)
                 {
-                    return ArrayHelper.Create(array[0]);
+                    return ArrayHelper.Create(entries[0]);
                 }
-                string path = array[0];
-                string[] array2 = new string[num - 1];
-                for (int i = 1; i < num; i++)
+                string path = entries[0];
+                string[] paths = new string[count - 1];
+                for (int i = 1; i < count; i++)
                 {
-                    array2[i - 1] = Path.Combine(path, array[i]);
+                    paths[i - 1] = Path.Combine(path, entries[i]);
                 }
-                return array2;
+                return paths;
             }
         }
 
