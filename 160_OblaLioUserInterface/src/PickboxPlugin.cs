@@ -596,9 +596,9 @@ namespace OblaLio.UserInterface
 			// and an aborted preview is not recomputed.
 			if (JournalManager.Instance.IsJournalRunning && pickBox != null)
 			{
-				bool num = bool.Parse(e.Parameters[0]);
-				lastPreviewAborted = num;
-				if (!num)
+				bool recordedAborted = bool.Parse(e.Parameters[0]);
+				lastPreviewAborted = recordedAborted;
+				if (!recordedAborted)
 				{
 					lastPreviewSelection = RunPickboxSelection(originalSelection, pickBox, true, out var aborted);
 					Preview(pickBox, originalSelection, lastPreviewSelection);
@@ -807,18 +807,18 @@ namespace OblaLio.UserInterface
 				}
 			}
 			updatedOriginalSelection = new List<SelectionPoint>();
-			foreach (SelectionPoint item2 in originalSelection)
+			foreach (SelectionPoint original in originalSelection)
 			{
 				// Originals that were consumed by a merge are removed; the merged results are
 				// appended after the remaining originals.
-				if (!((IEnumerable<IEvaluation>)set).Contains(item2.Target))
+				if (!((IEnumerable<IEvaluation>)set).Contains(original.Target))
 				{
-					updatedOriginalSelection.Add(item2);
+					updatedOriginalSelection.Add(original);
 				}
 			}
-			foreach (IMeshPoint item3 in set2)
+			foreach (IMeshPoint merged in set2)
 			{
-				updatedOriginalSelection.Add(new SelectionPoint(item3));
+				updatedOriginalSelection.Add(new SelectionPoint(merged));
 			}
 			return true;
 		}
