@@ -88,30 +88,30 @@ namespace OblaLio.Api.V17.Scripting.Selection
       if (parameters.Length >= 1) p1 = parameters[0];
       if (parameters.Length >= 2) p2 = parameters[1];
 
-      var obj2 = obj as IDesignEdge;
-      if (obj2 != null)
+      var edge = obj as IDesignEdge;
+      if (edge != null)
       {
         if (p2 != null) throw new ArgumentException("Expecting single parameter (u) for edge SelectionPoints");
-        return CreateEdge(obj2, p1);
+        return CreateEdge(edge, p1);
       }
-      var obj3 = obj as IWireCurve;
-      if (obj3 != null)
+      var curve = obj as IWireCurve;
+      if (curve != null)
       {
         if (p2 != null) throw new ArgumentException("Expecting single parameter (u) for curve SelectionPoints");
-        return CreateCurve(obj3, p1);
+        return CreateCurve(curve, p1);
       }
-      var obj4 = obj as IDesignFace;
-      if (obj4 != null)
+      var face = obj as IDesignFace;
+      if (face != null)
       {
         // Faces accept zero, one or two parameters. With one, v stays null and Point returns the
         // default point.
         if (parameters.Length > 2) throw new ArgumentException("Expecting exactly two parameters (u,v) for edge SelectionPoints");
-        return CreateFace(obj4, p1, p2);
+        return CreateFace(face, p1, p2);
       }
-      var obj5 = obj as ICurvePoint;
-      if (obj5 != null)
+      var curvePoint = obj as ICurvePoint;
+      if (curvePoint != null)
       {
-        return CreatePoint(obj5);
+        return CreatePoint(curvePoint);
       }
 
       throw new ArgumentException("SelectionPoints can contain only faces, edges or curves.");
