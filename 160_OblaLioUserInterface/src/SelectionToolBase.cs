@@ -347,20 +347,20 @@ namespace OblaLio.UserInterface {
             if (polyList != null) {
                 List<IEvaluation> list = new List<IEvaluation>();
                 foreach (Point3D[] points in polyList) {
-                    // Without partial selection, the flag ends true only if every point is between
+                    // Without partial selection, inside ends true only if every point is between
                     // the planes, and the first point outside stops the scan. With partial
                     // selection, the first inside point sets it and stops the scan. An empty
                     // polyline never sets it.
-                    bool flag = false;
+                    bool inside = false;
                     foreach (Point3D p in points) {
                         if (!PickBoxHelper.PointBetweenPlanes(p, planes)) {
-                            flag = false;
+                            inside = false;
                             if (partialSelect) {
                                 continue;
                             }
                             break;
                         }
-                        flag = true;
+                        inside = true;
                         if (partialSelect) {
                             break;
                         }
@@ -368,19 +368,19 @@ namespace OblaLio.UserInterface {
                     // When no point is inside, a partial pick can still catch a segment that
                     // crosses a bounding plane. The crossing point must lie on the segment and
                     // within all the other planes.
-                    if (!flag && partialSelect) {
+                    if (!inside && partialSelect) {
                         for (int i = 0; i < points.Length - 1; i++) {
                             LineSegment ls = new LineSegment(points[i], points[i + 1]);
                             foreach (Plane plane in planes) {
                                 Point3D p;
                                 if (plane.TryGetPointInPlane(ls.Line, out p) && ls.ContainsPoint(p) && PickBoxHelper.PointBetweenPlanes(p, planes)) {
-                                    flag = true;
+                                    inside = true;
                                     break;
                                 }
                             }
                         }
                     }
-                    if (flag) {
+                    if (inside) {
                         Matrix matrix = Matrix.Identity;
                         IEvaluation refComponent;
                         // For an occurrence, the hit is built on the master mesh and then mapped
@@ -444,21 +444,21 @@ namespace OblaLio.UserInterface {
         /// must be inside. A stroke with no points is never selected.
         /// </summary>
         private static bool SelectStroke(IPenStroke stroke, PickBoxInfo pickBoxInfo) {
-            bool flag = false;
+            bool selected = false;
             foreach (Point3D p in stroke.Points) {
                 if (PickBoxHelper.SelectPoint(pickBoxInfo, p)) {
-                    flag = true;
+                    selected = true;
                     if (!pickBoxInfo.PartialSelect) {
                         continue;
                     }
                     break;
                 }
                 if (!pickBoxInfo.PartialSelect) {
-                    flag = false;
+                    selected = false;
                     break;
                 }
             }
-            return flag;
+            return selected;
         }
 
         /// <summary>
