@@ -15,10 +15,10 @@ namespace OblaLio
 			}
 			// FilterIndex counts from 1, so a match at position 0 sets index 1; an unmatched
 			// filter leaves the index unchanged.
-			int num = Array.FindIndex(ParseFilter(dialog.Filter), (string item) => item == filter);
-			if (num >= 0)
+			int index = Array.FindIndex(ParseFilter(dialog.Filter), (string item) => item == filter);
+			if (index >= 0)
 			{
-				dialog.FilterIndex = num + 1;
+				dialog.FilterIndex = index + 1;
 			}
 		}
 
@@ -39,21 +39,21 @@ namespace OblaLio
 		/// </summary>
 		public static string[] ParseFilter(string filter)
 		{
-			string[] array = filter.Split('|');
-			if (array.Length == 0)
+			string[] parts = filter.Split('|');
+			if (parts.Length == 0)
 			{
 				return new string[0];
 			}
-			string[] array2 = new string[(array.Length + 1) / 2];
-			int num = 0;
-			int num2 = 0;
-			while (num < array.Length)
+			string[] names = new string[(parts.Length + 1) / 2];
+			int partIndex = 0;
+			int nameIndex = 0;
+			while (partIndex < parts.Length)
 			{
-				array2[num2] = array[num];
-				num += 2;
-				num2++;
+				names[nameIndex] = parts[partIndex];
+				partIndex += 2;
+				nameIndex++;
 			}
-			return array2;
+			return names;
 		}
 
 		public static void SetInitialDirectory(IFileDialog dialog, string dir)
