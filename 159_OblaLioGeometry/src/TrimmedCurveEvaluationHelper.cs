@@ -64,29 +64,29 @@ namespace OblaLio.Geometry
 
 		public static int Compare(ITrimmedCurveEvaluation a, ITrimmedCurveEvaluation b)
 		{
-			int num = -1;
-			int num2 = -1;
+			int indexA = -1;
+			int indexB = -1;
 			for (int i = 0; i < TrimmedCurveEvaluationHelper.factories.Length; i++)
 			{
-				if (num == -1 && TrimmedCurveEvaluationHelper.factories[i].CheckType(a))
+				if (indexA == -1 && TrimmedCurveEvaluationHelper.factories[i].CheckType(a))
 				{
-					num = i;
+					indexA = i;
 				}
-				if (num2 == -1 && TrimmedCurveEvaluationHelper.factories[i].CheckType(b))
+				if (indexB == -1 && TrimmedCurveEvaluationHelper.factories[i].CheckType(b))
 				{
-					num2 = i;
+					indexB = i;
 				}
-				if (num != -1 && num2 != -1)
+				if (indexA != -1 && indexB != -1)
 				{
 					break;
 				}
 			}
 			// If neither type is registered both stay -1, and factories[-1] throws.
-			if (num == num2)
+			if (indexA == indexB)
 			{
-				return TrimmedCurveEvaluationHelper.factories[num].Compare(a, b);
+				return TrimmedCurveEvaluationHelper.factories[indexA].Compare(a, b);
 			}
-			return num.CompareTo(num2);
+			return indexA.CompareTo(indexB);
 		}
 
 		public static bool TryGetPointIndex(ITrimmedCurveEvaluation point, out int index)
