@@ -118,7 +118,7 @@ namespace OblaLio.UserInterface
           // With no fixed match method, drag direction decides: dragging toward screen-left
           // selects touched items, dragging toward screen-right selects only enclosed items.
           default:
-            bool flag;
+            bool draggedLeft;
             if (this.Context.SketchingPlane != null)
             {
               // Two rays 100 pixels apart along the screen X axis, cast onto the section plane,
@@ -141,14 +141,14 @@ namespace OblaLio.UserInterface
               if (Vector.Dot(direction2, dir) < 0.0)
                 direction2 = -direction2;
               Direction vector = (this.EndVertex - this.StartVertex).Direction;
-              double num1 = Vector.Dot(vector, direction1);
-              double num2 = Vector.Dot(vector, direction2);
+              double alongX = Vector.Dot(vector, direction1);
+              double alongY = Vector.Dot(vector, direction2);
               // The plane axis closer to screen-right is the one whose sign is tested.
-              flag = Vector.Dot(dir, direction1) >= Vector.Dot(dir, direction2) ? num1 < 0.0 : num2 < 0.0;
+              draggedLeft = Vector.Dot(dir, direction1) >= Vector.Dot(dir, direction2) ? alongX < 0.0 : alongY < 0.0;
             }
             else
-              flag = Vector.Dot(this.View.Projection * (this.EndVertex - this.StartVertex), Direction.DirX) < 0.0;
-            return flag;
+              draggedLeft = Vector.Dot(this.View.Projection * (this.EndVertex - this.StartVertex), Direction.DirX) < 0.0;
+            return draggedLeft;
         }
       }
     }
@@ -220,9 +220,9 @@ namespace OblaLio.UserInterface
       // The box depth grows with the distance to the body and with its size, with at least 1000
       // either side in view Z, so bodies at any depth in front of or behind the rectangle are
       // covered.
-      double num1 = (bodyBoundingBox.Center - this.StartVertex).Magnitude * 2.0;
-      double num2 = Math.Max(1000.0, num1 + bodyBoundingBox.Diameter * 2.0);
-      Vector vector = new Vector(0.0, 0.0, num2);
+      double distance = (bodyBoundingBox.Center - this.StartVertex).Magnitude * 2.0;
+      double depth = Math.Max(1000.0, distance + bodyBoundingBox.Diameter * 2.0);
+      Vector vector = new Vector(0.0, 0.0, depth);
       return new Box(new Point3D[2]
       {
         viewMatrix * this.StartVertex + vector,
