@@ -385,13 +385,13 @@ namespace OblaLio.Api.V9
                 Plane geometry = Geometry;
                 PointUV param = geometry.ProjectPoint(point).Param;
                 BoxUV boundingBox = BoxUV;
-                double num = param.U;
-                num = Math.Max(boundingBox.RangeU.Start, num);
-                num = Math.Min(boundingBox.RangeU.End, num);
-                double num2 = param.V;
-                num2 = Math.Max(boundingBox.RangeV.Start, num2);
-                num2 = Math.Min(boundingBox.RangeV.End, num2);
-                return geometry.Evaluate(PointUV.Create(num, num2)).Point;
+                double u = param.U;
+                u = Math.Max(boundingBox.RangeU.Start, u);
+                u = Math.Min(boundingBox.RangeU.End, u);
+                double v = param.V;
+                v = Math.Max(boundingBox.RangeV.Start, v);
+                v = Math.Min(boundingBox.RangeV.End, v);
+                return geometry.Evaluate(PointUV.Create(u, v)).Point;
             }
             /// <summary>
             /// True only if the point lies on the z = 0 plane and its projection falls within
