@@ -142,12 +142,12 @@ namespace OblaLio
 		protected override int GetOfnFlagsToSet()
 		{
 			// Adds flag 4 to the base flags and also flag 512 when multiselect is on.
-			int num = base.GetOfnFlagsToSet() | 4;
+			int flags = base.GetOfnFlagsToSet() | 4;
 			if (allowMultiselect)
 			{
-				num |= 512;
+				flags |= 512;
 			}
-			return num;
+			return flags;
 		}
 
 		public override bool Show()
@@ -256,14 +256,14 @@ namespace OblaLio
 				if (IncubatorOptions.VistaDialogs && ApplicationHelper.IsVista)
 				{
 					// Copies the modern dialog's names into a fresh array.
-					int num = openDialog.FileNames.Count;
-					int num2 = 0;
-					string[] array = new string[num];
+					int count = openDialog.FileNames.Count;
+					int index = 0;
+					string[] fileNames = new string[count];
 					foreach (string fileName in openDialog.FileNames)
 					{
-						array[num2++] = fileName;
+						fileNames[index++] = fileName;
 					}
-					return array;
+					return fileNames;
 				}
 				return base.FileNames;
 			}
