@@ -64,18 +64,18 @@ namespace OblaLio.Geometry
         public static int GetKnotInsertionIndex(double newKnot, IList<Pair<double, ITrimmedCurve>> knotsAndGrids, double tolerance)
         {
             double first = knotsAndGrids[0].First;
-            double num2 = knotsAndGrids[knotsAndGrids.Count - 1].First;
-            int num3 = Accuracy.CompareWithTolerance(first, num2, tolerance, tolerance);
-            int num4 = 0;
-            while (num4 < knotsAndGrids.Count)
+            double last = knotsAndGrids[knotsAndGrids.Count - 1].First;
+            int firstToLast = Accuracy.CompareWithTolerance(first, last, tolerance, tolerance);
+            int index = 0;
+            while (index < knotsAndGrids.Count)
             {
-                if (Accuracy.CompareWithTolerance(newKnot, knotsAndGrids[num4].First, tolerance, tolerance) == num3)
+                if (Accuracy.CompareWithTolerance(newKnot, knotsAndGrids[index].First, tolerance, tolerance) == firstToLast)
                 {
                     break;
                 }
-                num4++;
+                index++;
             }
-            return num4;
+            return index;
         }
 
         public enum CurveInGridRank
