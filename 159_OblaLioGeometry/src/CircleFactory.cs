@@ -14,13 +14,13 @@ namespace OblaLio.Geometry
 		{
 			Vector v = end - start;
 			Point3D point3D = start + 0.5 * v;
-			double num;
+			double centerOffset;
 			try
 			{
-				num = Math.Sqrt(radius * radius - v.MagnitudeSquared / 4.0);
+				centerOffset = Math.Sqrt(radius * radius - v.MagnitudeSquared / 4.0);
 				// A radius shorter than half the chord gives the square root of a negative number,
 				// which is NaN, so no circle exists.
-				if (double.IsNaN(num))
+				if (double.IsNaN(centerOffset))
 				{
 					return null;
 				}
@@ -30,8 +30,8 @@ namespace OblaLio.Geometry
 				return null;
 			}
 			Direction direction = Vector.Cross(v, dirZ).Direction;
-			ICircle circle = new Circle(point3D + num * direction, dirZ, radius);
-			ICircle circle2 = new Circle(point3D - num * direction, dirZ, radius);
+			ICircle circle = new Circle(point3D + centerOffset * direction, dirZ, radius);
+			ICircle circle2 = new Circle(point3D - centerOffset * direction, dirZ, radius);
 			Point3D point3D2 = circle.ProjectPoint(testPoint).Point;
 			double magnitudeSquared = (point3D2 - testPoint).MagnitudeSquared;
 			Point3D point3D3 = circle2.ProjectPoint(testPoint).Point;
@@ -135,8 +135,8 @@ namespace OblaLio.Geometry
 			}
 			Direction direction6 = Direction.Cross(Direction.Cross(direction4, direction5), direction5);
 			Point3D midPoint = Point3D.GetMidPoint(point1, point2);
-			double num = 0.5 * Vector.Dot(point3 - point1, direction6) / Vector.Dot(direction6, direction4);
-			Point3D point3D = midPoint + num * direction4;
+			double offset = 0.5 * Vector.Dot(point3 - point1, direction6) / Vector.Dot(direction6, direction4);
+			Point3D point3D = midPoint + offset * direction4;
 			double magnitude = (point1 - point3D).Magnitude;
 			Direction direction7 = (point1 - point3D).Direction;
 			Direction direction8 = Direction.Cross(direction3, direction7);
