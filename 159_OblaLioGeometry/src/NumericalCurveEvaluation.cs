@@ -55,12 +55,12 @@ namespace OblaLio.Geometry
 			{
 				if (!this.secondDerivative.HasValue)
 				{
-					double num = 0.0001;
-					ICurveEvaluation curveEvaluation = this.curve.Evaluate(this.t - num);
-					ICurveEvaluation curveEvaluation2 = this.curve.Evaluate(this.t + num);
+					double step = 0.0001;
+					ICurveEvaluation curveEvaluation = this.curve.Evaluate(this.t - step);
+					ICurveEvaluation curveEvaluation2 = this.curve.Evaluate(this.t + step);
 					if (curveEvaluation.Derivative != Vector.Zero && curveEvaluation2.Derivative != Vector.Zero)
 					{
-                        this.secondDerivative = (0.5 / num) * (curveEvaluation2.Derivative - curveEvaluation.Derivative);
+                        this.secondDerivative = (0.5 / step) * (curveEvaluation2.Derivative - curveEvaluation.Derivative);
                     }
 					else if (curveEvaluation.Derivative == Vector.Zero && curveEvaluation2.Derivative == Vector.Zero)
 					{
@@ -68,11 +68,11 @@ namespace OblaLio.Geometry
 					}
 					else if (curveEvaluation2.Derivative == Vector.Zero)
 					{
-                        this.secondDerivative = (1.0 / num) * (Derivative - curveEvaluation.Derivative);
+                        this.secondDerivative = (1.0 / step) * (Derivative - curveEvaluation.Derivative);
                     }
 					else
 					{
-                        this.secondDerivative = (1.0 / num) * (curveEvaluation2.Derivative - Derivative);
+                        this.secondDerivative = (1.0 / step) * (curveEvaluation2.Derivative - Derivative);
                     }
                 }
                 return this.secondDerivative.Value;
