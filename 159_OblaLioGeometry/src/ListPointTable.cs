@@ -74,15 +74,15 @@ namespace OblaLio.Geometry
 		{
 			double distance = ListPointTable<TValue>.GetDistance(point);
 			// Inserting at the binary-search position keeps the list sorted by distance.
-			int num = this.list.BinarySearch(new ListPointTable<TValue>.Data
+			int index = this.list.BinarySearch(new ListPointTable<TValue>.Data
 			{
 				Distance = distance
 			}, ListPointTable<TValue>.SortComparer.Default);
-			if (num < 0)
+			if (index < 0)
 			{
-				num = ~num;
+				index = ~index;
 			}
-			this.list.Insert(num, new ListPointTable<TValue>.Data
+			this.list.Insert(index, new ListPointTable<TValue>.Data
 			{
 				Distance = distance,
 				Point = point,
