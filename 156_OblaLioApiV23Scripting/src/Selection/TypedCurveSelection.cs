@@ -192,21 +192,21 @@ namespace OblaLio.Api.V23.Scripting.Selection
       Dictionary<IHasTrimmedCurve, double> dictionary = new Dictionary<IHasTrimmedCurve, double>();
       // Starting at zero means an empty selection gives an empty result and all-zero lengths still
       // match.
-      double num = 0.0;
+      double maxLength = 0.0;
       foreach (IHasTrimmedCurve curve in this.Curves)
       {
         double length = curve.Shape.Length;
         // Add throws if the same curve appears twice from index on.
         dictionary.Add(curve, length);
-        if (length > num)
-          num = length;
+        if (length > maxLength)
+          maxLength = length;
       }
       List<IHasTrimmedCurve> curves = new List<IHasTrimmedCurve>();
       foreach (KeyValuePair<IHasTrimmedCurve, double> keyValuePair in dictionary)
       {
         // The comparison uses a tolerance, so curves within it of the maximum all count as
         // longest.
-        if (OblaLio.Geometry.Accuracy.EqualAreas(keyValuePair.Value, num))
+        if (OblaLio.Geometry.Accuracy.EqualAreas(keyValuePair.Value, maxLength))
           curves.Add(keyValuePair.Key);
       }
       return new CurveSelection(curves);
@@ -333,8 +333,8 @@ namespace OblaLio.Api.V23.Scripting.Selection
       HashSet<IHasTrimmedCurve> curves = new HashSet<IHasTrimmedCurve>();
       foreach (IHasTrimmedCurve curve in this.Curves)
       {
-        double num1 = (curve.Shape.StartPoint - point).Magnitude;
-        double num2 = (curve.Shape.EndPoint - point).Magnitude;
+        double startDistance = (curve.Shape.StartPoint - point).Magnitude;
+        double endDistance = (curve.Shape.EndPoint - point).Magnitude;
       }
       return new CurveSelection(curves);
     }
