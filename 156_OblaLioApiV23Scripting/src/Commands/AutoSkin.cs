@@ -59,17 +59,17 @@ namespace OblaLio.Api.V23.Scripting.Commands
 					meshes.Add(item.Target as IMesh);
 				}
 			}
-			System.Collections.Generic.List<ISelectionPoint> list2 = extraBodies == null ? null : DesignBodyGeneral.Unwrap("extraBodies", extraBodies).Select(b => (ISelectionPoint)new OblaLio.UserInterface.SelectionPoint(b, null)).ToList();
+			System.Collections.Generic.List<ISelectionPoint> extraPoints = extraBodies == null ? null : DesignBodyGeneral.Unwrap("extraBodies", extraBodies).Select(b => (ISelectionPoint)new OblaLio.UserInterface.SelectionPoint(b, null)).ToList();
 			System.Collections.Generic.ICollection<INominalBody> extraBodiesCol = null;
 			// extraBodiesCol stays null when no extra bodies are given, never an empty list.
-			if (list2 != null && list2.Any())
+			if (extraPoints != null && extraPoints.Any())
 			{
 				extraBodiesCol = new System.Collections.Generic.List<INominalBody>();
-				foreach (ISelectionPoint item2 in list2)
+				foreach (ISelectionPoint extraPoint in extraPoints)
 				{
-					if (item2.Target is INominalBody)
+					if (extraPoint.Target is INominalBody)
 					{
-						extraBodiesCol.Add(item2.Target as INominalBody);
+						extraBodiesCol.Add(extraPoint.Target as INominalBody);
 					}
 				}
 			}
