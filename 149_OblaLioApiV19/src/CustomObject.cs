@@ -176,10 +176,10 @@ namespace OblaLio.Api.V19
                 if (array.Rank != 1)
                     return null;
                 int length = array.Length;
-                object[] array2 = new object[length];
+                object[] wrapped = new object[length];
                 for (int i = 0; i < length; i++)
-                    array2[i] = Wrap(context, array.GetValue(i));
-                return array2;
+                    wrapped[i] = Wrap(context, array.GetValue(i));
+                return wrapped;
             }
             // Only KeyValuePair<object, object> is matched here; pairs with other type arguments
             // fall through and end as null.
@@ -241,10 +241,10 @@ namespace OblaLio.Api.V19
                 if (array.Rank != 1)
                     return null;
                 int length = array.Length;
-                object[] array2 = new object[length];
+                object[] unwrapped = new object[length];
                 for (int i = 0; i < length; i++)
-                    array2[i] = Unwrap(argName, array.GetValue(i));
-                return array2;
+                    unwrapped[i] = Unwrap(argName, array.GetValue(i));
+                return unwrapped;
             }
             // Key and Value are read by reflection because the pair's type arguments are not known
             // at compile time.
