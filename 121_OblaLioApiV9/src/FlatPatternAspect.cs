@@ -265,10 +265,10 @@ namespace OblaLio.Api.V9
                         // whole read instead of being skipped.
                         if (!(unwrapChild is ISheetMetalBase sheetMetalBase))
                             throw new InvalidOperationException("Not a valid sheet metal bend.");
-                        double num;
+                        double amount;
                         // Bends that have no stored amount are left out of the dictionary.
-                        if (this.UnfoldInfo.TryGetPartialBendAmount((IEvaluation) sheetMetalBase, out num))
-                            dictionary.Add(Bend.Wrap(sheetMetalBase), num);
+                        if (this.UnfoldInfo.TryGetPartialBendAmount((IEvaluation) sheetMetalBase, out amount))
+                            dictionary.Add(Bend.Wrap(sheetMetalBase), amount);
                     }
                     return dictionary;
                 }));
@@ -279,10 +279,10 @@ namespace OblaLio.Api.V9
                 // The range is checked before any write, so a bad value leaves the model
                 // untouched. The allowed range is 0 to 1.5 inclusive, so 1.5 passes and 1.6
                 // throws.
-                foreach (var num in (IEnumerable<double>) value.Values)
+                foreach (var amount in (IEnumerable<double>) value.Values)
                 {
-                    if (num < 0.0 || num > 1.5)
-                        throw new ArgumentOutOfRangeException("value", (object) num, "Bend amount is out of range.");
+                    if (amount < 0.0 || amount > 1.5)
+                        throw new ArgumentOutOfRangeException("value", (object) amount, "Bend amount is out of range.");
                 }
                 // Changes to the model run on the main thread with write access.
                 RemoteObject.Execute(RemoteObject.Access.Write, RemoteObject.UseThread.Main, (Task) (() =>
