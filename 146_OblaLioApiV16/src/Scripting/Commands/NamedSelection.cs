@@ -110,19 +110,19 @@ namespace OblaLio.Api.V16.Scripting.Commands
                 return null;
             }
 
-            var list1 = new List<IStoredSelection>();
+            var matches = new List<IStoredSelection>();
 
             if (!isNamedFilletSelection)
             {
-                list1.AddRange(storedSelectionTable.GetChildren<INamedSelection>().Filter(selection => !(selection is INamedFilletSelection) && selection.Name == name));
+                matches.AddRange(storedSelectionTable.GetChildren<INamedSelection>().Filter(selection => !(selection is INamedFilletSelection) && selection.Name == name));
             }
             else
             {
-                list1.AddRange(storedSelectionTable.GetChildren<INamedSelection>().Filter(selection => selection is INamedFilletSelection && selection.Name == name));
+                matches.AddRange(storedSelectionTable.GetChildren<INamedSelection>().Filter(selection => selection is INamedFilletSelection && selection.Name == name));
             }
 
-            list1.AddRange(storedSelectionTable.GetChildren<INamedScriptParameter>().Where(i => i.Name == name));
-            return OblaLio.Api.V16.Group.Wrap(list1.FirstOrDefault());
+            matches.AddRange(storedSelectionTable.GetChildren<INamedScriptParameter>().Where(i => i.Name == name));
+            return OblaLio.Api.V16.Group.Wrap(matches.FirstOrDefault());
 
             }
         }
