@@ -93,20 +93,20 @@ namespace OblaLio
             var currentBasicMark = CurrentUndoMark as BasicUndoMark;
             // Requires CurrentUndoMark to be a BasicUndoMark. Every mark with a higher Order is
             // removed.
-            int str = currentBasicMark.Order;
-            bool flag = false;
+            int currentOrder = currentBasicMark.Order;
+            bool removed = false;
 
             for (int index = this.UndoMarks.Count - 1; index >= 0; --index)
             {
                 var basicMark = this.UndoMarks[index] as BasicUndoMark;
-                if (basicMark.Order > str)
+                if (basicMark.Order > currentOrder)
                 {
                     this.UndoMarks.RemoveAt(index);
-                    flag = true;
+                    removed = true;
                 }
             }
 
-            if (flag)
+            if (removed)
                 this.CurrentUndoMark = currentBasicMark;
         }
 
@@ -220,14 +220,14 @@ namespace OblaLio
                 throw new Exception("current undo mark is null");
             
             // Returns whether anything was undone. The mark stays current but is emptied.
-            bool flag = !basicMark.IsEmpty;
-            if (flag)
+            bool undone = !basicMark.IsEmpty;
+            if (undone)
             {
                 basicMark.Apply(true);
                 basicMark.Clear();
                 this.CurrentUndoMark = basicMark;
             }
-            return flag;
+            return undone;
         }
 
         public void DeleteMarkAndOlder(IUndoMark mark)
@@ -239,8 +239,8 @@ namespace OblaLio
 
             // Removes only marks strictly older than the given one; that mark is kept.
             // CurrentUndoMark is not changed.
-            int num = basicMark.Order;
-            while (this.UndoMarks.Count > 0 && (this.UndoMarks.First() as BasicUndoMark).Order < num)
+            int markOrder = basicMark.Order;
+            while (this.UndoMarks.Count > 0 && (this.UndoMarks.First() as BasicUndoMark).Order < markOrder)
                 this.UndoMarks.RemoveAt(0);
         }
 
