@@ -120,12 +120,12 @@ namespace OblaLio.Api.V23
         /// </summary>
         private void ClampTextRange(ref int index, ref int length)
         {
-            int val1 = Math.Min(Math.Max(index, 0), this.subject.TextLength);
-            int num = Math.Min(index + length, this.subject.TextLength);
-            if (num < val1)
-                Variables.Swap<int>(ref val1, ref num);
-            index = val1;
-            length = num - val1;
+            int start = Math.Min(Math.Max(index, 0), this.subject.TextLength);
+            int end = Math.Min(index + length, this.subject.TextLength);
+            if (end < start)
+                Variables.Swap<int>(ref start, ref end);
+            index = start;
+            length = end - start;
         }
 
         /// <summary>
