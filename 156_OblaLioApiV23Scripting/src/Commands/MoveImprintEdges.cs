@@ -241,26 +241,26 @@ namespace OblaLio.Api.V23.Scripting.Commands
 				if (Edge != null && Edge.Faces != null && Edge.Faces.Any() && !Edge.Faces.Contains(Face))
 				{
 					IList<IRefineCharacteristicIntellisense> refineCharacteristics = UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(Face).OccurrenceSmartVariable.Master.RefineCharacteristics;
-					double val1 = 0.0;
+					double bestScore = 0.0;
 					foreach (OblaLio.INominalFace nf in Edge.Faces)
 					{
 						OblaLio.IOccurrence iOccurrence = nf as OblaLio.IOccurrence;
 						// Occurrence faces are compared through their master, because the
 						// characteristics belong to a master.
 						OblaLio.INominalFace master = iOccurrence == null ? nf : iOccurrence.Master as OblaLio.INominalFace;
-						double num =  0.0;
+						double score =  0.0;
 						foreach (IRefineCharacteristicIntellisense characteristicIntellisense in (IEnumerable<IRefineCharacteristicIntellisense>)refineCharacteristics )
 						{
 							IRefineCharacteristic<OblaLio.INominalFace> refineCharacteristic = characteristicIntellisense as IRefineCharacteristic<OblaLio.INominalFace>;
 							if (refineCharacteristic != null)
-								num += (refineCharacteristic.GetMatch(master).Weight);
+								score += (refineCharacteristic.GetMatch(master).Weight);
 						}
 						// Because the comparison is strict, ties keep the earlier face. If no face
 						// scores above zero, an argument error is raised below.
-						if (num > val1)
+						if (score > bestScore)
 						{
 							Face = nf;
-							val1 = num;
+							bestScore = score;
 						}
 					}
 					if (Face == null || !Edge.Faces.Contains(Face))
@@ -351,22 +351,22 @@ namespace OblaLio.Api.V23.Scripting.Commands
 				if (Edge != null && Edge.Faces != null && Edge.Faces.Any() && !Edge.Faces.Contains(Face))
 				{
 					IList<IRefineCharacteristicIntellisense> RefineCharacteristics = UserInterface.Session.Current.ScriptingContext.ScriptObjectManager.GetCreateScriptSmartVariable(Face).OccurrenceSmartVariable.Master.RefineCharacteristics;
-					double val1 = 0;
+					double bestScore = 0;
 					foreach (OblaLio.INominalFace nf in Edge.Faces)
 					{
 						OblaLio.IOccurrence iOcc = nf as OblaLio.IOccurrence;
 						OblaLio.INominalFace master = iOcc == null ? nf : iOcc.Master as OblaLio.INominalFace;
-						double val2 = 0;
+						double score = 0;
 						foreach (IRefineCharacteristicIntellisense refine in (IEnumerable<IRefineCharacteristicIntellisense>)RefineCharacteristics)
 						{
 							IRefineCharacteristic<OblaLio.INominalFace> refineChar = refine as IRefineCharacteristic<OblaLio.INominalFace>;
 							if (refineChar != null)
-								val2 += (refineChar.GetMatch(master).Weight);
+								score += (refineChar.GetMatch(master).Weight);
 						}
-						if (val2 > val1)
+						if (score > bestScore)
 						{
 							Face = nf;
-							val1 = val2;
+							bestScore = score;
 						}
 					}
 					if (Face == null || !Edge.Faces.Contains(Face))
