@@ -1031,8 +1031,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
             SketchSelection selection1 = new SketchSelection(selDatum, eval1, null);
             SketchSelection selection2 = new SketchSelection(selDatum, eval2, null);
             bool flipDirectionByFirst, flipDirectionBySecond;
-            double num;
-            if (!AngleDimensionCreationData.ComputeDirectionSensesAndAngle(new List<SketchSelection> { selection1, selection2 }, angularDimGeometry.StartDirection, angularDimGeometry.EndDirection, out flipDirectionByFirst, out flipDirectionBySecond, out num)) {
+            double angle;
+            if (!AngleDimensionCreationData.ComputeDirectionSensesAndAngle(new List<SketchSelection> { selection1, selection2 }, angularDimGeometry.StartDirection, angularDimGeometry.EndDirection, out flipDirectionByFirst, out flipDirectionBySecond, out angle)) {
                 return new StringBuilder();
             }
             // The script stores one flag. The creation call needs only to know whether exactly one
@@ -1073,8 +1073,8 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration {
             SketchSelection selection1 = new SketchSelection(selDatum, eval1, null);
             SketchSelection selection2 = new SketchSelection(selDatum, eval2, null);
             bool flipDirectionByFirst, flipDirectionBySecond;
-            double num;
-            if (!AngleDimensionCreationData.ComputeDirectionSensesAndAngle(new List<SketchSelection> { selection1, selection2 }, angularDimGeometry.StartDirection, angularDimGeometry.EndDirection, out flipDirectionByFirst, out flipDirectionBySecond, out num)) {
+            double angle;
+            if (!AngleDimensionCreationData.ComputeDirectionSensesAndAngle(new List<SketchSelection> { selection1, selection2 }, angularDimGeometry.StartDirection, angularDimGeometry.EndDirection, out flipDirectionByFirst, out flipDirectionBySecond, out angle)) {
                 return false;
             }
             if (flipDirectionByFirst ^ flipDirectionBySecond) {
