@@ -13,10 +13,10 @@ namespace OblaLio.Geometry
 			Direction direction = (mid - start).Direction;
 			Direction direction2 = (end - start).Direction;
 			Direction direction3 = Direction.Zero;
-			double num;
+			double angle;
 			// The normal stays zero when the two chords are within twice the angle tolerance of
 			// parallel or anti-parallel. That case is treated as collinear.
-			if (Vector.TryGetAngleBetween(direction, direction2, out num) && Math.Min(Math.Abs(num), Math.PI - Math.Abs(num)) > 2.0 * Accuracy.AngleAccuracy)
+			if (Vector.TryGetAngleBetween(direction, direction2, out angle) && Math.Min(Math.Abs(angle), Math.PI - Math.Abs(angle)) > 2.0 * Accuracy.AngleAccuracy)
 			{
 				direction3 = Direction.Cross(direction, direction2);
 			}
@@ -43,8 +43,8 @@ namespace OblaLio.Geometry
 				Point3D midPoint = Point3D.GetMidPoint(start, end);
 				// Solves for the step along direction4, from the start-end midpoint, that lands on
 				// the mid-end bisector. direction6 runs along mid-end.
-				double num2 = 0.5 * Vector.Dot(mid - start, direction6) / Vector.Dot(direction6, direction4);
-				return new Arc(midPoint + num2 * direction4, start, end, direction3);
+				double offset = 0.5 * Vector.Dot(mid - start, direction6) / Vector.Dot(direction6, direction4);
+				return new Arc(midPoint + offset * direction4, start, end, direction3);
 			}
 		}
 
