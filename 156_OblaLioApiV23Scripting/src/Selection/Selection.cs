@@ -1083,9 +1083,9 @@ namespace OblaLio.Api.V23.Scripting.Selection
 
                     foreach (IComponent comp in components)
                     {
-                        foreach (IDesignBody item1 in comp.GetAllBodies())
+                        foreach (IDesignBody body in comp.GetAllBodies())
                         {
-                            foreach (IDesignFace face in item1.Faces)
+                            foreach (IDesignFace face in body.Faces)
                             {
                                 faces.Add(face);
                             }
@@ -1098,9 +1098,9 @@ namespace OblaLio.Api.V23.Scripting.Selection
                 IComponent component = item as IComponent;
                 if (component != null)
                 {
-                    foreach (IDesignBody item1 in component.GetAllBodies())
+                    foreach (IDesignBody body in component.GetAllBodies())
                     {
-                        foreach (IDesignFace face in item1.Faces)
+                        foreach (IDesignFace face in body.Faces)
                         {
                             faces.Add(face);
                         }
