@@ -112,13 +112,13 @@ namespace OblaLio.Api.V18
         // Doesn't work for non-doubles
         if (item == null)
           return 0;
-        INumericalExpressionValue num = item.__Parameter.Parameter.Value
+        INumericalExpressionValue numericValue = item.__Parameter.Parameter.Value
           as INumericalExpressionValue;
 
-        if (num == null)
+        if (numericValue == null)
           return 0;
 
-        if (num.Type != typeof(double))
+        if (numericValue.Type != typeof(double))
           return 0;
         
         IExpressionBlock block = item;
