@@ -41,7 +41,7 @@ namespace OblaLio.Api.V23
 			List<Callout> list = new List<Callout>();
 			// Starts true so the first callout in the text counts as a line start; it is set back
 			// to true only by a permanent line break and cleared once a callout is added.
-			bool flag = true;
+			bool atLineStart = true;
 			foreach (ITextParagraph textParagraph in editor.Text.Paragraphs)
 			{
 				foreach (ITextRun textRun in textParagraph.Runs)
@@ -53,7 +53,7 @@ namespace OblaLio.Api.V23
 						// them is not treated as starting a line.
 						if (lineBreakTextRun.Permanent)
 						{
-							flag = true;
+							atLineStart = true;
 						}
 					}
 					else
@@ -61,14 +61,14 @@ namespace OblaLio.Api.V23
 						IRegularTextRun regularTextRun = textRun as IRegularTextRun;
 						if (regularTextRun != null)
 						{
-							Callout callout = Callout.Wrap(eval, editor, regularTextRun, flag);
+							Callout callout = Callout.Wrap(eval, editor, regularTextRun, atLineStart);
 							// Reference runs of an unrecognised kind give null and are skipped;
 							// the flag stays as it was, so the next callout can still start the
 							// line.
 							if (callout != null)
 							{
 								list.Add(callout);
-								flag = false;
+								atLineStart = false;
 							}
 						}
 					}
