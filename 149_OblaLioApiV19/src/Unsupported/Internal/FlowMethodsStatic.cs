@@ -348,7 +348,7 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
       OblaLio.Geometry.Direction vector = OblaLio.Geometry.Direction.Cross(toExtreme, tangent);
       // Record which side of toExtreme x tangent the start normal lies on, so that each toExtreme
       // rebuilt inside the loop keeps the same sense as the one the caller gave.
-      bool flag = OblaLio.Geometry.Vector.Dot(currentNormal, vector) < 0.0;
+      bool reversed = OblaLio.Geometry.Vector.Dot(currentNormal, vector) < 0.0;
       ISolidBody modelerBody = face.Body as ISolidBody;
       if (modelerBody == null) return false;
 
@@ -377,10 +377,10 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
           }
           // March at most 10 steps. Each step takes the extreme point of the trimmed copy, then
           // turns toExtreme to follow the face normal found at that point.
-          int num = 0;
+          int step = 0;
           bool converged = false;
           do {
-            ++num;
+            ++step;
             OblaLio.Geometry.Point3D extremePoint1;
             modelerBody1.TryGetExtremePoint(toExtreme, tangent, currentNormal, out extremePoint1);
             OblaLio.Geometry.Direction normal = face.ProjectPointToSurface(extremePoint1).Normal;
@@ -394,12 +394,12 @@ namespace OblaLio.Api.V19.Unsupported.Internal {
             }
             currentNormal = normal;
             // The new marching direction is tangent x normal, which stays perpendicular to the
-            // caller's tangent. Flipping it by flag keeps it pointing the way the original
+            // caller's tangent. Flipping it when reversed keeps it pointing the way the original
             // toExtreme did.
             toExtreme = OblaLio.Geometry.Direction.Cross(tangent, currentNormal);
-            if (flag)
+            if (reversed)
               toExtreme = -toExtreme;
-          } while (num < 10);
+          } while (step < 10);
           if (!converged) return false;
           extremePoint = currentPoint;
           return true;
