@@ -263,10 +263,10 @@ namespace OblaLio.Api.V19
         // before the property is stored. A parse failure throws before anything changes.
         if (property.Id == "General.Density.Mass")
         {
-          double num;
-          if (!TryParseDensity(property.Value.ToString(), property.Units, out num))
+          double density;
+          if (!TryParseDensity(property.Value.ToString(), property.Units, out density))
             throw new ArgumentException("Could not parse density.", "property");
-          Subject.Density = num;
+          Subject.Density = density;
         }
         SetProperty(new global::OblaLio.MaterialProperty(property.Id, property.DisplayName, property.Units, property.Value.ToString(), true));
       });
