@@ -1317,8 +1317,8 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                     }
                     else
                     {
-                        double num = Math.Abs(tan0.X * tan1.Y - tan0.Y * tan1.X);
-                        if (num < 0.001)
+                        double sinTurn = Math.Abs(tan0.X * tan1.Y - tan0.Y * tan1.X);
+                        if (sinTurn < 0.001)
                         {
                             // Near-collinear tangents with a positive dot product would divide by
                             // zero; the result is capped at 1000 instead.
@@ -1327,10 +1327,10 @@ namespace OblaLio.Api.V19.Unsupported.RuledCutting
                         else
                         {
                             // Gives cot(theta) for the turn between the tangents. For example, a
-                            // 120-degree turn gives div = 0.5, num = 0.866, and a result of about
+                            // 120-degree turn gives div = 0.5, sinTurn = 0.866, and a result of about
                             // 0.577. The lead length times this value is how far along the edge a
                             // lead point must sit to clear the neighbouring edge.
-                            coTan[ii][jj] = div / num;
+                            coTan[ii][jj] = div / sinTurn;
                         }
                     }
                     curveLengths[ii][jj] = cons[ii].Outline[jj].Length;
