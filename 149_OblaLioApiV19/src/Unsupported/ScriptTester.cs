@@ -106,12 +106,12 @@ namespace OblaLio.Api.V19.Unsupported
 				{
 					UserInterface.Session.Current.ScriptingContext.ScriptTestingManager.AddScenario("Replay Test");
 				}
-				bool flag = UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager.LoadAndRun(false);
+				bool succeeded = UserInterface.Session.Current.ScriptingContext.FeatureTrackEnvironment.FeatureTrackManager.LoadAndRun(false);
 				if (!string.IsNullOrEmpty(logFile))
 				{
 					// The run's result must be recorded before WriteToFile, or the log would lack
 					// the outcome.
-					UserInterface.Session.Current.ScriptingContext.ScriptTestingManager.SetScriptFinished(flag);
+					UserInterface.Session.Current.ScriptingContext.ScriptTestingManager.SetScriptFinished(succeeded);
 					UserInterface.Session.Current.ScriptingContext.ScriptTestingManager.WriteToFile(logFile);
 				}
 				// This always resets ScriptValidation, whether or not a log was written.
