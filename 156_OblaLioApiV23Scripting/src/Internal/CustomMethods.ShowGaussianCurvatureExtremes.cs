@@ -64,12 +64,12 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                 {
                                     result.AlignProperties.Tolerance = tol;
 
-                                    bool flag = result.WallThickness == OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide;
+                                    bool wallThicknessHidden = result.WallThickness == OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide;
                                     // Setting Auto and then the old value forces the display to
                                     // refresh with the new tolerance while keeping the
                                     // wall-thickness mode the user chose.
                                     result.WallThickness = OblaLio.IMeshAnalysisResultDrawModeWallThickness.Auto;
-                                    result.WallThickness = flag ? OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide : OblaLio.IMeshAnalysisResultDrawModeWallThickness.Auto;
+                                    result.WallThickness = wallThicknessHidden ? OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide : OblaLio.IMeshAnalysisResultDrawModeWallThickness.Auto;
                                 }
                             }
                         }

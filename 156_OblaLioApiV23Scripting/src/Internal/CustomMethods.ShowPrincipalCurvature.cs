@@ -69,11 +69,11 @@ namespace OblaLio.Api.V23.Scripting.Internal
                                     result.AlignProperties.Tolerance = 1 / threshold;
                                     result.TinyCurvatureThreshold = 1 / maxCurvatureRadius;
 
-                                    bool flag = result.WallThickness == OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide;
+                                    bool wallThicknessHidden = result.WallThickness == OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide;
                                     // Setting Auto and then the old value forces a redraw without
                                     // changing the wall-thickness mode.
                                     result.WallThickness = OblaLio.IMeshAnalysisResultDrawModeWallThickness.Auto;
-                                    result.WallThickness = flag ? OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide : OblaLio.IMeshAnalysisResultDrawModeWallThickness.Auto;
+                                    result.WallThickness = wallThicknessHidden ? OblaLio.IMeshAnalysisResultDrawModeWallThickness.Hide : OblaLio.IMeshAnalysisResultDrawModeWallThickness.Auto;
                                 }
                             }
                         }
