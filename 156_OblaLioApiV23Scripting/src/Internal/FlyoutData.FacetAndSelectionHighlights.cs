@@ -117,9 +117,9 @@ namespace OblaLio.Api.V23.Scripting.Internal
             List<object> list = new List<object>();
             // The power selection is read through its script selection items; each unwrapped item
             // is expanded and the results are flattened in order.
-            foreach (IDocObject obj2 in ((IScriptSelection)powerSelection).Items)
+            foreach (IDocObject item in ((IScriptSelection)powerSelection).Items)
             {
-                list.AddRange(AddUI(RemoveWrapper(obj2)));
+                list.AddRange(AddUI(RemoveWrapper(item)));
             }
             return list;
         }
