@@ -21,20 +21,20 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     {
       StringBuilder stringBuilder = new StringBuilder();
       stringBuilder.AppendLine(string.Format("curvesToOffset = {0}", ScriptingHelper.GenerateSelection(initializer.CurvesToOffset)));
-      bool flag = false;
+      bool hasOptions = false;
       // OriginalYoungestParent is treated as the default gap mode, so only other modes force
       // options out.
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || initializer.OffsetBothWays || initializer.OffsetGapMode != global::OblaLio.Modeler.OffsetCurveGapType.OriginalYoungestParent)
       {
         stringBuilder.AppendLine("options = SketchOffsetOptions()");
-        flag = true;
+        hasOptions = true;
       }
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || initializer.OffsetBothWays)
         stringBuilder.AppendLine(string.Format("options.OffsetBothWays = {0}", ScriptingHelper.GenerateCodeForParameter((object) initializer.OffsetBothWays)));
       if (Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord || initializer.OffsetGapMode != global::OblaLio.Modeler.OffsetCurveGapType.OriginalYoungestParent)
         stringBuilder.AppendLine(string.Format("options.OffsetGapMode = {0}", ScriptingHelper.GenerateCodeForParameter((object) initializer.OffsetGapMode)));
       stringBuilder.AppendLine(string.Format("offsetDistance = {0}", ScriptingHelper.GenerateCodeForLength(initializer.Distance)));
-      stringBuilder.AppendLine(string.Format("result = SketchOffsetCurve.Create(curvesToOffset, offsetDistance{0})", flag ? (object) ", options" : (object) string.Empty));
+      stringBuilder.AppendLine(string.Format("result = SketchOffsetCurve.Create(curvesToOffset, offsetDistance{0})", hasOptions ? (object) ", options" : (object) string.Empty));
       return stringBuilder.ToString();
     }
   }
