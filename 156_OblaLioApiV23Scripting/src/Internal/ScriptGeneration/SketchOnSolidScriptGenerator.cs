@@ -39,21 +39,21 @@ namespace OblaLio.Api.V23.Scripting.Internal.ScriptGeneration
     public override string GenerateScript(SketchOnSolidCommandInitializer initializer)
     {
       StringBuilder stringBuilder = new StringBuilder();
-      bool flag = false;
+      bool hasOptions = false;
       if (initializer.IsPeriodic || Session.Current.ScriptingContext.ScriptRecordManager.VerboseRecord)
       {
         stringBuilder.AppendLine("options = SketchOnSolidOptions()");
         // The flag is written with plain string formatting rather than the parameter helper used
         // elsewhere.
         stringBuilder.AppendLine(string.Format("options.IsPeriodic = {0}", (object) initializer.IsPeriodic));
-        flag = true;
+        hasOptions = true;
       }
       // Relies on GeneratePreScript having run first to fill the pairs block.
       stringBuilder.AppendLine(this._selectionString);
       stringBuilder.AppendLine(string.Format("result = SketchOnSolid.Create(pairs, {0}{1})", (object) ScriptingHelper.GenerateSelection((IEnumerable<IEvaluation>) new IEvaluation[1]
       {
         initializer.NomBody
-      }), flag ? (object) ", options" : (object) string.Empty));
+      }), hasOptions ? (object) ", options" : (object) string.Empty));
       return stringBuilder.ToString();
     }
   }
