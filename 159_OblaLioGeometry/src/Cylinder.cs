@@ -228,10 +228,10 @@ namespace OblaLio.Geometry
     {
       // U comes from projecting onto the base circle; the point's height along the axis does not
       // matter for the angle.
-      double num1 = ((IHasCurve)new Circle(this.Origin, this.DirX, this.DirY, this.radius)).ProjectPoint(point).Param;
+      double u = ((IHasCurve)new Circle(this.Origin, this.DirX, this.DirY, this.radius)).ProjectPoint(point).Param;
       // V is the distance of the point along the axis measured from Origin.
-      double num2 = ((IHasCurve)new Line(this.Origin, this.DirZ)).ProjectPoint(point).Param;
-      return this.Evaluate(new ParamUV(num1, num2));
+      double v = ((IHasCurve)new Line(this.Origin, this.DirZ)).ProjectPoint(point).Param;
+      return this.Evaluate(new ParamUV(u, v));
     }
 
     public ISurfaceEvaluation ProjectPointToSurface(Point3D point)

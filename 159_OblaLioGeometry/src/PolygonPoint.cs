@@ -177,7 +177,7 @@ namespace OblaLio.Geometry
 			{
 				return null;
 			}
-			bool flag = TrimmedCurve.IsPeriodic(curve);
+			bool periodic = TrimmedCurve.IsPeriodic(curve);
 			for (int i = 0; i < polygon.NumSides; i++)
 			{
 				double value = 6.2831853071795862 * (double)i / (double)polygon.NumSides;
@@ -186,7 +186,7 @@ namespace OblaLio.Geometry
 				{
 					if (!Accuracy.EqualAngles(value, curve.Interval.End))
 					{
-						if (flag || !Accuracy.EqualAngles(value, curve.Interval.Start))
+						if (periodic || !Accuracy.EqualAngles(value, curve.Interval.Start))
 						{
 							// Evaluates the untrimmed polygon and needs exact point equality.
 							if (polygon.Evaluate(value).Point == point)

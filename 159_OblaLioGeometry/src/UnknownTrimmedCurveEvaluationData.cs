@@ -32,8 +32,8 @@ namespace OblaLio.Geometry
 			{
 				return false;
 			}
-			UnknownTrimmedCurveEvaluationData obj2 = (UnknownTrimmedCurveEvaluationData)obj;
-			return base.SameXmlUnknownData(obj2);
+			UnknownTrimmedCurveEvaluationData other = (UnknownTrimmedCurveEvaluationData)obj;
+			return base.SameXmlUnknownData(other);
 		}
 
 		public override int GetHashCode()
