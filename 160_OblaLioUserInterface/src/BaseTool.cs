@@ -93,10 +93,10 @@ namespace OblaLio.UserInterface
         /// </summary>
         public override bool CancelInteraction()
         {
-            bool flag = base.CancelInteraction();
+            bool cancelled = base.CancelInteraction();
             if (this.handler.ProcessEscape())
-                flag = true;
-            return flag;
+                cancelled = true;
+            return cancelled;
         }
 
         string IHasToolHints.Hint
