@@ -450,7 +450,7 @@ namespace OblaLio.Geometry
 				double angle = Math.Atan2(yValues[k] - y, dx);
 				if (angle < 0.0)
 				{
-					angle += 6.283185307179586;
+					angle += AngleHelper.TwoPi;
 				}
 				list.Add(angle);
 				
@@ -461,7 +461,7 @@ namespace OblaLio.Geometry
 			// Largest gap between consecutive sorted angles, starting with the wrap-around gap.
 			// The arc covered is 2*pi minus that gap. For example, angles 0, pi/2 and pi give gaps
 			// pi/2, pi/2 and pi, so angleSpan = pi.
-			maxGap = 6.283185307179586 - list[list.Count - 1] + list[0];
+			maxGap = AngleHelper.TwoPi - list[list.Count - 1] + list[0];
 			k = 0;
 			while (k < list.Count - 1)
 			{
@@ -470,7 +470,7 @@ namespace OblaLio.Geometry
 				k++;
 			}
 			
-			angleSpan = 6.283185307179586 - maxGap;
+			angleSpan = AngleHelper.TwoPi - maxGap;
 			Point3D center = new Point3D(x/scale + origin.X, y/scale + origin.Y, (ps[0]).Z);
 			// The center is mapped back with the inverse rotation. Deviation is then measured in
 			// original coordinates as the largest |distance - r|.

@@ -56,7 +56,7 @@ namespace OblaLio.Geometry
 				IPolygon polygon = (IPolygon)this.owner.Curve;
 				// Same angle rule as PolygonPointData: 2π·index/NumSides, not clamped to the
 				// interval.
-				return 6.2831853071795862 * (double)this.index / (double)polygon.NumSides;
+				return AngleHelper.TwoPi * (double)this.index / (double)polygon.NumSides;
 			}
 		}
 
@@ -148,7 +148,7 @@ namespace OblaLio.Geometry
 			bool isPeriodic = TrimmedCurve.IsPeriodic(curve);
 			for (int i = 0; i < polygon.NumSides; i++)
 			{
-				double value = 6.2831853071795862 * (double)i / (double)polygon.NumSides;
+				double value = AngleHelper.TwoPi * (double)i / (double)polygon.NumSides;
 				value = AngleHelper.ClampMin(value, curve.Interval.Start);
 				if (curve.Interval.Contains(value))
 				{
@@ -180,7 +180,7 @@ namespace OblaLio.Geometry
 			bool periodic = TrimmedCurve.IsPeriodic(curve);
 			for (int i = 0; i < polygon.NumSides; i++)
 			{
-				double value = 6.2831853071795862 * (double)i / (double)polygon.NumSides;
+				double value = AngleHelper.TwoPi * (double)i / (double)polygon.NumSides;
 				value = AngleHelper.ClampMin(value, curve.Interval.Start);
 				if (curve.Interval.Contains(value))
 				{

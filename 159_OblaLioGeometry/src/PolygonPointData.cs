@@ -29,7 +29,7 @@ namespace OblaLio.Geometry
 				return false;
 			}
 			// Corner i sits at angle 2π·i/NumSides; with 4 sides, index 1 is π/2.
-			double p = 6.2831853071795862 * (double)this.index / (double)geometry.NumSides;
+			double p = AngleHelper.TwoPi * (double)this.index / (double)geometry.NumSides;
 			// Shifts the angle into the period starting at the interval start so Contains can
 			// match it.
 			p = AngleHelper.ClampMin(p, curve.Interval.Start);

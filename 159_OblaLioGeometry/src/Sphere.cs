@@ -15,7 +15,7 @@ namespace OblaLio.Geometry
         /// V is open over ±π/2 (±90°) and does not wrap. Both ends are the poles, which IsSingular
         /// reports.
         /// </summary>
-        private static readonly Parameterization parameterizationV = new Parameterization(ParamForm.Open, ParamType.Circular, new Bounds<double?>(-1.5707963267948966, 1.5707963267948966));
+        private static readonly Parameterization parameterizationV = new Parameterization(ParamForm.Open, ParamType.Circular, new Bounds<double?>(-AngleHelper.HalfPi, AngleHelper.HalfPi));
 
         private Sphere()
         {
@@ -243,7 +243,7 @@ namespace OblaLio.Geometry
             // returned as a fixed choice.
             if (Accuracy.LengthIsZero(((a * a) + (b * b)) + (c * c)))
             {
-                return this.Evaluate(new ParamUV(0.0, 1.5707963267948966));
+                return this.Evaluate(new ParamUV(0.0, AngleHelper.HalfPi));
             }
             // u comes out in (-π, π]. v stays in [-π/2, π/2] because the Sqrt term is never
             // negative. For a = 1, b = 1, c = √2, u = π/4 and v = π/4.
