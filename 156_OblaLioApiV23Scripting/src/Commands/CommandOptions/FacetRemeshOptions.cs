@@ -37,7 +37,7 @@ namespace OblaLio.Api.V23.Scripting.Commands.CommandOptions
 
         // 60 degrees by default
         [ValueParameter("DefaultAngleTolerance", ScriptValueType.Angle, double.MinValue, double.MaxValue, true, "ScriptDefaultAngleTolerance")]
-        public static readonly double DefaultAngleTolerance = 3.1415926535897931 / 3.0;
+        public static readonly double DefaultAngleTolerance = System.Math.PI / 3.0;
 
         /// <summary>
         /// A negative value as the default deviation; scripts may read it through the attribute.
