@@ -545,7 +545,7 @@ namespace OblaLio.Api.V23.Modeler
 			Argument.ObjectIsNotNull("neutralPlane", (object)neutralPlane);
 			// The angle is checked with angular tolerance against ±pi/2, so values just past the
 			// limit are accepted.
-			if (Accuracy.CompareAngles(taperAngle, -1.5707963267948966) < 0 || Accuracy.CompareAngles(taperAngle, 1.5707963267948966) > 0)
+			if (Accuracy.CompareAngles(taperAngle, -OblaLio.Geometry.AngleHelper.HalfPi) < 0 || Accuracy.CompareAngles(taperAngle, OblaLio.Geometry.AngleHelper.HalfPi) > 0)
 				throw new ArgumentException("Taper angle must be in the range [-pi/2, pi/2].", "taperAngle");
 
 			// An empty face set returns early, before the body or faces are unwrapped.
