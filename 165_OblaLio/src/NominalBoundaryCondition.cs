@@ -831,42 +831,42 @@ namespace OblaLio
 			}
 			else if (this.SolutionItem.ItemType == BoundaryConditionType.Moment && this.Evals.Count > 1)
 			{
-				Box empty = Box.Empty;
-				bool flag = false;
+				Box bounds = Box.Empty;
+				bool anyVisible = false;
 				foreach (IEvaluation eval in this.Evals)
 				{
-					if (!flag)
+					if (!anyVisible)
 					{
 						IHasVisibility parentOrSelf = eval.GetParentOrSelf<IHasVisibility>();
 						if (parentOrSelf != null)
 						{
-							flag = parentOrSelf.IsVisible(null);
+							anyVisible = parentOrSelf.IsVisible(null);
 						}
 					}
 					// References that are not bounded fall back to the caller's mesh box function.
 					// Here that function is called without a null check.
 					if (eval is IBounded)
 					{
-						empty += ((IBounded)eval).GetBoundingBox(Matrix.Identity);
+						bounds += ((IBounded)eval).GetBoundingBox(Matrix.Identity);
 					}
 					else
 					{
 						IMesh mesh = eval as IMesh;
 						if (mesh != null)
 						{
-							empty += getMeshBBox(mesh);
+							bounds += getMeshBBox(mesh);
 						}
 					}
 				}
-				if (!flag)
+				if (!anyVisible)
 				{
 					return;
 				}
 				Point3D? arrowStart = null;
 				Direction? direction = null;
-				if (!empty.IsEmpty)
+				if (!bounds.IsEmpty)
 				{
-					arrowStart = new Point3D?(empty.Center);
+					arrowStart = new Point3D?(bounds.Center);
 				}
 				if (this.VectorDirection != null)
 				{
