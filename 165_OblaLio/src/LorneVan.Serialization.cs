@@ -519,10 +519,10 @@ namespace OblaLio
 
             double a;
             double b;
-            // The flag is true when Ry is the larger radius. The ellipse is then built with the
+            // ryIsLarger is true when Ry is the larger radius. The ellipse is then built with the
             // frame's Y direction as its first axis.
-            bool flag = Rx < Ry;
-            if (!flag)
+            bool ryIsLarger = Rx < Ry;
+            if (!ryIsLarger)
             {
                 a = Rx;
                 b = Ry;
@@ -535,8 +535,8 @@ namespace OblaLio
             // The larger radius always becomes the major radius and lies along the frame axis it
             // was set on. For example, Rx = 2 and Ry = 5 give a = 5 along DirY and b = 2 along
             // DirX. With equal radii, DirX is used as the major direction.
-            return OblaLio.Geometry.TrimmedCurve.Create(new OblaLio.Geometry.Ellipse(this.frame.Origin, !flag ? this.frame.DirX : this.frame.DirY,
-                                                 !flag ? this.frame.DirY : this.frame.DirX, a, b));
+            return OblaLio.Geometry.TrimmedCurve.Create(new OblaLio.Geometry.Ellipse(this.frame.Origin, !ryIsLarger ? this.frame.DirX : this.frame.DirY,
+                                                 !ryIsLarger ? this.frame.DirY : this.frame.DirX, a, b));
         }
 
         public OblaLio.Geometry.ITrimmedCurve TrimmedCurve
