@@ -139,11 +139,11 @@ namespace OblaLio
                     }
                 }
             }
-            foreach (List<IStoredSelection> list2 in dictionary.Values)
+            foreach (List<IStoredSelection> selections in dictionary.Values)
             {
                 // Negated comparison sorts by descending Id, for example Ids 3, 7, 5 become 7, 5,
                 // 3.
-                list2.Sort((IStoredSelection x, IStoredSelection y) => -x.Id.CompareTo(y.Id));
+                selections.Sort((IStoredSelection x, IStoredSelection y) => -x.Id.CompareTo(y.Id));
             }
             return dictionary;
         }
