@@ -724,14 +724,14 @@ namespace ModuleLoading
 
         public override string ToString()
         {
-            string text = this.InnerException != null ? this.InnerException.ToString() : string.Empty;
-            string text2 = this.NestedException != null ? this.NestedException.ToString() : string.Empty;
+            string innerText = this.InnerException != null ? this.InnerException.ToString() : string.Empty;
+            string nestedText = this.NestedException != null ? this.NestedException.ToString() : string.Empty;
             return string.Format(ModuleLoadExceptionHandlerException.formatString, new object[]
             {
                 base.GetType(),
                 (this.Message != null) ? this.Message : string.Empty,
-                (text != null) ? text : string.Empty,
-                (text2 != null) ? text2 : string.Empty
+                (innerText != null) ? innerText : string.Empty,
+                (nestedText != null) ? nestedText : string.Empty
             });
         }
 
