@@ -48,8 +48,8 @@ public class StrideBodyWrapper : BodyWrapper, OblaLio.Modeler.IStrideBody, ISeri
 
     public StrideBodyWrapper(uint blobKey)
     {
-        bool flag = false;
-        // If creating or registering the body throws, flag stays false and the finally block
+        bool constructed = false;
+        // If creating or registering the body throws, constructed stays false and the finally block
         // disposes this partly built wrapper before the exception propagates.
         try
         {
@@ -62,11 +62,11 @@ public class StrideBodyWrapper : BodyWrapper, OblaLio.Modeler.IStrideBody, ISeri
             InternalBody internalBody = new InternalBody(blobKey);
             modelerBody = internalBody;
             InternalBody.RegisterWrapper(this, internalBody);
-            flag = true;
+            constructed = true;
         }
         finally
         {
-            if (!flag)
+            if (!constructed)
             {
                 ((IDisposable)this).Dispose();
             }

@@ -35,16 +35,16 @@ namespace StrideWrapper
     {
       // Stays false if an assignment throws, so the finally block releases the base part of a
       // half-built object.
-      bool flag = false;
+      bool constructed = false;
       try
       {
         m_item = item;
         m_trans = trans;
-        flag = true;
+        constructed = true;
       }
       finally
       {
-        if (!flag)
+        if (!constructed)
           base.Dispose(true);
       }
     }
