@@ -124,9 +124,9 @@ namespace OblaLio
                                 // Transforms of every instance on the path to the root are
                                 // multiplied on the left. For a part at T under a subassembly at
                                 // S, the result is S * T, its placement in root space.
-                                foreach (IInstance item2 in ((IOccurrence)occ).PathToRoot)
+                                foreach (IInstance instance in ((IOccurrence)occ).PathToRoot)
                                 {
-                                    if (outConfiguration.TryGetTransform(Occurrence.GetMaster(item2 as IComponent), out var outTransform2))
+                                    if (outConfiguration.TryGetTransform(Occurrence.GetMaster(instance as IComponent), out var outTransform2))
                                     {
                                         outTransform = outTransform2 * outTransform;
                                     }
