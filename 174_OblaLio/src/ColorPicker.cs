@@ -1298,7 +1298,7 @@ namespace OblaLio
             textureFile = initialTextureFile;
             // Stays true while no kept button holds the initial file, and then enables adding it
             // back.
-            bool flag = true;
+            bool initialFileMissing = true;
             foreach (BaseItem item in imagesItemPanel.Items)
             {
                 ImageButtonItem button = item as ImageButtonItem;
@@ -1312,7 +1312,7 @@ namespace OblaLio
                     {
                         button.selected = true;
                         UpdateButtonImage(button);
-                        flag = false;
+                        initialFileMissing = false;
                     }
                 }
             }
@@ -1328,8 +1328,8 @@ namespace OblaLio
             {
                 imagePictureBox.Image = initialTextureImage;
             }
-            addInitialImageButtonX.Enabled = flag && (initialTextureImage != null);
-            removeImageButtonX.Enabled = !flag;
+            addInitialImageButtonX.Enabled = initialFileMissing && (initialTextureImage != null);
+            removeImageButtonX.Enabled = !initialFileMissing;
             initialImageButton.Enabled = false;
             removeAllImagesButtonX.Enabled = (imagesItemPanel.Items.Count > 0);
         }
