@@ -105,7 +105,7 @@ namespace OblaLio
             {
                 return false;
             }
-            bool flag = false;
+            bool changed = false;
             foreach (PropertyDescriptor descriptor in WalkProperties(obj))
             {
                 try
@@ -118,20 +118,20 @@ namespace OblaLio
                         // is now non-null.
                         if ((backupValue != value) && (backupValue != null) && !backupValue.Equals(value))
                         {
-                            flag = true;
+                            changed = true;
                         }
                     }
                     else
                     {
                         // A property missing from the backup counts as changed.
-                        flag = true;
+                        changed = true;
                     }
                 }
                 catch (TargetInvocationException)
                 {
                 }
             }
-            return flag;
+            return changed;
         }
 
         /// <summary>
