@@ -147,12 +147,12 @@ namespace OblaLio.UserInterface
 				bodies = bodyList;
 			}
 
-			var list2 = new List<IHasGeometry>();
+			var faces = new List<IHasGeometry>();
 
 			foreach (var b in bodies)
-				list2.AddRange(b.Faces.Cast<IHasGeometry>());
+				faces.AddRange(b.Faces.Cast<IHasGeometry>());
 			
-			return list2;
+			return faces;
 		}
 
 		public IUIDimensionGeometryEvaluation Evaluate(Point3D targetPoint)

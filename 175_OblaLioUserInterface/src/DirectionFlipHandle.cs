@@ -98,8 +98,8 @@ namespace OblaLio.UserInterface
             var position = this.GetStartPoint(this.location, pixelSize);
             if (!isRotation)
             {
-                double num; 
-                if (renderer.GetArrowIntersection(position, this.GetEndPoint(this.location, pixelSize), arrowRadius, cursorRay.Ray, out num))
+                double distance; 
+                if (renderer.GetArrowIntersection(position, this.GetEndPoint(this.location, pixelSize), arrowRadius, cursorRay.Ray, out distance))
                     return new SelectionHit(this, this.location, cursorRay.Ray);
             }
             else

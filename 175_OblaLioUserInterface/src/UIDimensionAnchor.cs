@@ -76,7 +76,7 @@ namespace OblaLio.UserInterface
             {
                 startAnchorLine1 = this.Parent.Geometry.Evaluate(this.Parent.TargetPoint).GetEndAnchorLine(dimensionPlane.DirZ);
             }
-            bool flag = false;
+            bool pointsToTarget = false;
 
             // For length dimensions with flip handling, a positive dot means the line already
             // points toward the target, so the sign choice below is inverted.
@@ -85,13 +85,13 @@ namespace OblaLio.UserInterface
                 var dot = Vector.Dot(startAnchorLine1.Direction, (Parent.TargetPoint - startAnchorLine1.Origin).Direction);
                 if (Accuracy.LengthIsPositive(dot))
                 {
-                    flag = true;
+                    pointsToTarget = true;
                 }
             }
 
             // XOR: a negative sign and a detected flip cancel out. Angle dimensions always keep
             // the geometry's direction.
-            if (!(this.Parent.ValueInfo is AngleValueInfo) && (this.anchorLineSign < 0 ^ flag))
+            if (!(this.Parent.ValueInfo is AngleValueInfo) && (this.anchorLineSign < 0 ^ pointsToTarget))
                 return (ILine)startAnchorLine1.Reverse;
             return startAnchorLine1;
         }
@@ -117,12 +117,12 @@ namespace OblaLio.UserInterface
             double offset = this.Parent.DimensionLine.GetOffset(render, pixelSize);
             // The sign of the dimension line offset decides which side the extension line grows
             // toward, so the gap and overshoot follow it.
-            int num = Math.Sign(offset);
+            int side = Math.Sign(offset);
             double modelSpaceOffset1 = dimensionAppearance.ExtensionPixelOffset * render.PixelSize;
             // Example: offset 2, length 8, line offset 3 px at pixel size 0.1 gives a gap of 0.2
             // and an end at offset + 0.7.
             double modelSpaceOffset2 = (dimensionAppearance.ExtensionPixelLength + dimensionAppearance.ExtensionPixelOffset - dimensionAppearance.ExtensionPixelLineOffset) * render.PixelSize;
-            render.DrawLine((IList<Point3D>)anchorLine.GetPolyline(new Interval((double)num * modelSpaceOffset1, offset + (double)num * modelSpaceOffset2), PolylineAccuracy.Normal), 0.5f, render.RulerDimensionColor, false);
+            render.DrawLine((IList<Point3D>)anchorLine.GetPolyline(new Interval((double)side * modelSpaceOffset1, offset + (double)side * modelSpaceOffset2), PolylineAccuracy.Normal), 0.5f, render.RulerDimensionColor, false);
             return true;
         }
 

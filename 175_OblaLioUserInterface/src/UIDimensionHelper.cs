@@ -65,9 +65,9 @@ namespace OblaLio.UserInterface
             var param2 = baseCurve.ProjectPointToCurve(endAnchorLine.Origin).Param;
             // Both retrims must cut away the outer pieces whichever anchor projects to the larger
             // parameter, so the sides depend on the order of the two parameters.
-            var flag = Accuracy.CompareDoubles(param1, param2) == 1;
-            baseCurve = TrimmedCurve.Retrim(baseCurve, param1, !flag);
-            baseCurve = TrimmedCurve.Retrim(baseCurve, param2, flag);
+            var firstIsLarger = Accuracy.CompareDoubles(param1, param2) == 1;
+            baseCurve = TrimmedCurve.Retrim(baseCurve, param1, !firstIsLarger);
+            baseCurve = TrimmedCurve.Retrim(baseCurve, param2, firstIsLarger);
             return CurveChain.CreateSingleTrimmedCurve(OffsetHelper.Offset(baseCurve, startPoint, dimensionPlane), false);
         }
 
