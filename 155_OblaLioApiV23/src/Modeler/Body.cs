@@ -1427,7 +1427,7 @@ namespace OblaLio.Api.V23.Modeler
 				numThreads = 1;
 			else if (IncubatorOptions.WrapPlanarCurvesOrdering && !IncubatorOptions.ValdanoWrapThreadOverride)
 				numThreads = trimmedCurves.Count / 1200 + 1;
-			IList<ITrimmedCurve> result = (IList<ITrimmedCurve>)null;
+			IList<ITrimmedCurve> result = null;
 			try
 			{
 				// The result stays null if DoWrapFull throws; the exception propagates after the
@@ -1501,7 +1501,7 @@ namespace OblaLio.Api.V23.Modeler
 				// come first in the result, ahead of the wrapped curves.
 				items = points.Select<OblaLio.Geometry.Point3D, OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.Point3D, OblaLio.Geometry.ITrimmedCurve>)(wrappedPoint => OblaLio.Geometry.TrimmedCurve.Create((OblaLio.Geometry.ICurve)new OblaLio.Geometry.PointGeometryCurve(wrappedPoint)))).ToList<OblaLio.Geometry.ITrimmedCurve>();
 			}
-			IList<OblaLio.Geometry.ITrimmedCurve> trimmedCurveList = (IList<OblaLio.Geometry.ITrimmedCurve>)null;
+			IList<OblaLio.Geometry.ITrimmedCurve> trimmedCurveList = null;
 			if (source.Any<OblaLio.Geometry.ITrimmedCurve>())
 			{
 				if (IncubatorOptions.ValdanoDebug)
@@ -1885,7 +1885,7 @@ namespace OblaLio.Api.V23.Modeler
 			// length accuracy. Hits behind the source point are also candidates.
 			IList<OblaLio.Modeler.ISelectedGeometry> list = ((IBodyWithFacesInternal)b.Subject).SelectGeometry((OblaLio.Geometry.ILine)OblaLio.Geometry.Line.Create(sourcePoint, sourceToTargetDir), (ICollection<OblaLio.Modeler.IFace>)null, 1.5 * OblaLio.Geometry.Accuracy.LengthAccuracy, false);
 			double closestDistanceSquared = double.MaxValue;
-			OblaLio.Modeler.IFace iface = (OblaLio.Modeler.IFace)null;
+			OblaLio.Modeler.IFace iface = null;
 			hitPoint = OblaLio.Geometry.Point3D.Origin;
 			foreach (OblaLio.Modeler.ISelectedGeometry selectedGeometry in (IEnumerable<OblaLio.Modeler.ISelectedGeometry>)list)
 			{
