@@ -138,8 +138,8 @@ namespace OblaLio.UserInterface
                 // Only an axis perpendicular to the measuring axis projects to one point.
                 if (!axisFromObject.Direction.IsPerpendicularTo(axis.Direction))
                     return new Point3D?();
-                ICircle circle = (ICircle)null;
-                IEllipse ellipse = (IEllipse)null;
+                ICircle circle = null;
+                IEllipse ellipse = null;
                 ISegment segment = eval as ISegment;
                 Point3D startPoint1 = axis.ProjectPoint(axisFromObject.Origin).Point;
                 ITrimmedCurve trimmedCurve;

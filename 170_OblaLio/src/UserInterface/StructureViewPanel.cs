@@ -1547,7 +1547,7 @@ namespace OblaLio.UserInterface
 			IRootContext rootContext = RootContext;
 			if (rootContext == null)
 				return;
-			IEvaluation obj = (IEvaluation) null;
+			IEvaluation obj = null;
 
 			var evaluationNodeBase = this.hoverNode as EvaluationNodeBase;
 			// Hovered nodes that are always invisible never preselect.
