@@ -1547,7 +1547,7 @@ namespace OblaLio.UserInterface
 			IRootContext rootContext = RootContext;
 			if (rootContext == null)
 				return;
-			IEvaluation obj = null;
+			IEvaluation preselection = null;
 
 			var evaluationNodeBase = this.hoverNode as EvaluationNodeBase;
 			// Hovered nodes that are always invisible never preselect.
@@ -1562,10 +1562,10 @@ namespace OblaLio.UserInterface
 					// preselected, because the viewport could not show it.
 					if (layer != null && !AppearanceHelper.IsVisible(layer, InteractionWindow.ActiveWindow.VisualOverrides, true))
 					{
-						obj = null;
+						preselection = null;
 					}
 					else if(!eval.IsDeleted && this.typeToPreselect.Contains(eval.GetMaster<IEvaluation>().GetType()))
-						obj = eval;
+						preselection = eval;
 				}
 			}
 
