@@ -29,7 +29,7 @@ namespace OblaLio.Geometry
 				ICurveEvaluation curveEvaluation = curve.Evaluate(x[0]);
 				// The sign makes parameters below startParam give negative lengths, so a negative
 				// length searches backwards.
-				double signedLength = Math.Abs(curve.GetLength(new Interval(startParam, x[0]))) * (double)Math.Sign(x[0] - startParam);
+				double signedLength = Math.Abs(curve.GetLength(new Interval(startParam, x[0]))) * Math.Sign(x[0] - startParam);
 				fvec[0] = length - signedLength;
 				fjac[0, 0] = -curveEvaluation.Derivative.Magnitude;
 			}

@@ -180,11 +180,11 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 		int quality = GetQuality(accuracy);
 		double val = AngleHelper.ClampMax(interval.End - interval.Start, Math.PI * 2.0);
 		int nSteps = GetPolylineSteps(val, quality);
-		double stepSize = val / (double)nSteps;
+		double stepSize = val / nSteps;
 		for (int i = 0; i < nSteps; i++)
 		{
 			// Points are placed at equal parameter steps, not at equal arc length.
-			yield return EvaluatePoint(interval.Start + (double)i * stepSize);
+			yield return EvaluatePoint(interval.Start + i * stepSize);
 		}
 		// The end point is evaluated directly rather than as Start plus steps times size, so
 		// rounding cannot shift the last point.
@@ -204,7 +204,7 @@ public sealed class Ellipse : FrameCurveBase, IEllipse, ICurve, IGeometry, IHasG
 			// producing huge step angles.
 			quality = 3;
 		}
-		double stepAngle = 2.25 / ((double)quality + 1.0) / ((double)quality + 1.0);
+		double stepAngle = 2.25 / (quality + 1.0) / (quality + 1.0);
 		return Math.Min(254, Math.Max(4, (int)Math.Abs(range / stepAngle)));
 	}
 

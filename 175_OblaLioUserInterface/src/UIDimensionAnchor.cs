@@ -122,7 +122,7 @@ namespace OblaLio.UserInterface
             // Example: offset 2, length 8, line offset 3 px at pixel size 0.1 gives a gap of 0.2
             // and an end at offset + 0.7.
             double modelSpaceOffset2 = (dimensionAppearance.ExtensionPixelLength + dimensionAppearance.ExtensionPixelOffset - dimensionAppearance.ExtensionPixelLineOffset) * render.PixelSize;
-            render.DrawLine((IList<Point3D>)anchorLine.GetPolyline(new Interval((double)side * modelSpaceOffset1, offset + (double)side * modelSpaceOffset2), PolylineAccuracy.Normal), 0.5f, render.RulerDimensionColor, false);
+            render.DrawLine((IList<Point3D>)anchorLine.GetPolyline(new Interval(side * modelSpaceOffset1, offset + side * modelSpaceOffset2), PolylineAccuracy.Normal), 0.5f, render.RulerDimensionColor, false);
             return true;
         }
 

@@ -245,8 +245,8 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public static Image ScaleImage(Image image, double scaleFactor, PixelFormat format = PixelFormat.Format32bppPArgb)
 		{
-			int width = (int)((double)image.Width * scaleFactor);
-			int height = (int)((double)image.Height * scaleFactor);
+			int width = (int)(image.Width * scaleFactor);
+			int height = (int)(image.Height * scaleFactor);
 			Bitmap bitmap = new Bitmap(width, height, format);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
@@ -263,8 +263,8 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		public static Image PadImage(Image image, double scale)
 		{
-			int width = (int)((double)image.Width * scale);
-			int height = (int)((double)image.Height * scale);
+			int width = (int)(image.Width * scale);
+			int height = (int)(image.Height * scale);
 			Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppPArgb);
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
@@ -282,7 +282,7 @@ namespace OblaLio.UserInterface
 			// at dpi 96 is scaled by 0.5.
 			if (IncubatorOptions.ScaleImagesUsingDpiInfo && (int)image.HorizontalResolution > (int)dpi)
 			{
-				double scaleFactor = dpi / (double)image.HorizontalResolution;
+				double scaleFactor = dpi / image.HorizontalResolution;
 				return ScaleImage(image, scaleFactor);
 			}
 			if (dpiScale > 1.0)
