@@ -147,8 +147,7 @@ namespace OblaLio.Geometry
 				{
 					yield return data.Value;
 				}
-				int num = pos;
-				pos = num + 1;
+				pos++;
 			}
 			yield break;
 		}
