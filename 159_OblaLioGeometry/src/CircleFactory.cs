@@ -13,7 +13,7 @@ namespace OblaLio.Geometry
 		public static ICircle CreateTwoPointRadiusCircle(Point3D start, Point3D end, double radius, Point3D testPoint, Direction dirZ)
 		{
 			Vector v = end - start;
-			Point3D point3D = start + 0.5 * v;
+			Point3D midPoint = start + 0.5 * v;
 			double centerOffset;
 			try
 			{
@@ -30,14 +30,14 @@ namespace OblaLio.Geometry
 				return null;
 			}
 			Direction direction = Vector.Cross(v, dirZ).Direction;
-			ICircle circle = new Circle(point3D + centerOffset * direction, dirZ, radius);
-			ICircle circle2 = new Circle(point3D - centerOffset * direction, dirZ, radius);
-			Point3D point3D2 = circle.ProjectPoint(testPoint).Point;
-			double magnitudeSquared = (point3D2 - testPoint).MagnitudeSquared;
-			Point3D point3D3 = circle2.ProjectPoint(testPoint).Point;
-			double magnitudeSquared2 = (point3D3 - testPoint).MagnitudeSquared;
+			ICircle circle = new Circle(midPoint + centerOffset * direction, dirZ, radius);
+			ICircle circle2 = new Circle(midPoint - centerOffset * direction, dirZ, radius);
+			Point3D closestOnFirst = circle.ProjectPoint(testPoint).Point;
+			double firstDistanceSquared = (closestOnFirst - testPoint).MagnitudeSquared;
+			Point3D closestOnSecond = circle2.ProjectPoint(testPoint).Point;
+			double secondDistanceSquared = (closestOnSecond - testPoint).MagnitudeSquared;
 			// Ties within the squared length tolerance go to the first circle.
-			if (magnitudeSquared - magnitudeSquared2 < Accuracy.LengthAccuracySquared)
+			if (firstDistanceSquared - secondDistanceSquared < Accuracy.LengthAccuracySquared)
 			{
 				return circle;
 			}
@@ -136,16 +136,16 @@ namespace OblaLio.Geometry
 			Direction direction6 = Direction.Cross(Direction.Cross(direction4, direction5), direction5);
 			Point3D midPoint = Point3D.GetMidPoint(point1, point2);
 			double offset = 0.5 * Vector.Dot(point3 - point1, direction6) / Vector.Dot(direction6, direction4);
-			Point3D point3D = midPoint + offset * direction4;
-			double magnitude = (point1 - point3D).Magnitude;
-			Direction direction7 = (point1 - point3D).Direction;
-			Direction direction8 = Direction.Cross(direction3, direction7);
+			Point3D center = midPoint + offset * direction4;
+			double radius = (point1 - center).Magnitude;
+			Direction dirX = (point1 - center).Direction;
+			Direction dirY = Direction.Cross(direction3, dirX);
 			// Flips dirY so the circle runs from point1 toward point2 as the parameter increases.
-			if (Vector.Dot(point2 - point3D, direction8) < 0.0)
+			if (Vector.Dot(point2 - center, dirY) < 0.0)
 			{
-				direction8 = -direction8;
+				dirY = -dirY;
 			}
-			return new Circle(point3D, direction7, direction8, magnitude);
+			return new Circle(center, dirX, dirY, radius);
 		}
 	}
 }
