@@ -10,17 +10,17 @@ namespace OblaLio.Geometry
 		/// </summary>
 		public static ITrimmedCurve CreateThreePointArc(Point3D start, Point3D end, Point3D mid)
 		{
-			Direction direction = (mid - start).Direction;
-			Direction direction2 = (end - start).Direction;
-			Direction direction3 = Direction.Zero;
+			Direction toMid = (mid - start).Direction;
+			Direction toEnd = (end - start).Direction;
+			Direction normal = Direction.Zero;
 			double angle;
 			// The normal stays zero when the two chords are within twice the angle tolerance of
 			// parallel or anti-parallel. That case is treated as collinear.
-			if (Vector.TryGetAngleBetween(direction, direction2, out angle) && Math.Min(Math.Abs(angle), Math.PI - Math.Abs(angle)) > 2.0 * Accuracy.AngleAccuracy)
+			if (Vector.TryGetAngleBetween(toMid, toEnd, out angle) && Math.Min(Math.Abs(angle), Math.PI - Math.Abs(angle)) > 2.0 * Accuracy.AngleAccuracy)
 			{
-				direction3 = Direction.Cross(direction, direction2);
+				normal = Direction.Cross(toMid, toEnd);
 			}
-			if (direction3.IsZero)
+			if (normal.IsZero)
 			{
 				if (start != end)
 				{
@@ -32,8 +32,8 @@ namespace OblaLio.Geometry
 			{
 				// The centre lies on the in-plane bisector of start-end (direction4), and must
 				// also lie on the bisector of mid-end.
-				Direction direction4 = Direction.Cross(direction3, direction2);
-				Direction direction5 = Direction.Cross(direction3, (mid - end).Direction);
+				Direction direction4 = Direction.Cross(normal, toEnd);
+				Direction direction5 = Direction.Cross(normal, (mid - end).Direction);
 				// Parallel bisectors never meet, so no finite centre exists.
 				if (direction4.IsParallelTo(direction5))
 				{
@@ -44,7 +44,7 @@ namespace OblaLio.Geometry
 				// Solves for the step along direction4, from the start-end midpoint, that lands on
 				// the mid-end bisector. direction6 runs along mid-end.
 				double offset = 0.5 * Vector.Dot(mid - start, direction6) / Vector.Dot(direction6, direction4);
-				return new Arc(midPoint + offset * direction4, start, end, direction3);
+				return new Arc(midPoint + offset * direction4, start, end, normal);
 			}
 		}
 
@@ -59,20 +59,20 @@ namespace OblaLio.Geometry
 			{
 				return null;
 			}
-			Vector vector = endPoint - startPoint;
-			Vector vector2 = vector.RemoveComponent(tangentDir);
-			if (tangentDir.IsParallelTo(vector.Direction) || vector2.Direction.IsZero)
+			Vector chord = endPoint - startPoint;
+			Vector perpendicular = chord.RemoveComponent(tangentDir);
+			if (tangentDir.IsParallelTo(chord.Direction) || perpendicular.Direction.IsZero)
 			{
 				return new LineSegment(startPoint, endPoint);
 			}
 			// The centre lies along the chord's component perpendicular to the tangent, at
 			// distance |chord|²/(2|perp|). Example: start at the origin, tangent X, end (1,1,0):
 			// distance 2/(2·1)=1, so the centre is (0,1,0) with radius 1.
-			Point3D origin = startPoint + vector.MagnitudeSquared / (2.0 * vector2.Magnitude) * vector2.Direction;
+			Point3D center = startPoint + chord.MagnitudeSquared / (2.0 * perpendicular.Magnitude) * perpendicular.Direction;
 			// Taking the normal as tangent × chord sets the arc's sense so it starts along
 			// tangentDir.
-			Vector vector3 = Vector.Cross(tangentDir, vector);
-			return new Arc(origin, startPoint, endPoint, vector3.Direction);
+			Vector normal = Vector.Cross(tangentDir, chord);
+			return new Arc(center, startPoint, endPoint, normal.Direction);
 		}
 
 		/// <summary>
