@@ -213,10 +213,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     }
                     // A null parameter becomes 0 through GetValueOrDefault, so the curve is
                     // evaluated at parameter 0.
-                    ICurveEvaluation curveEvaluation1 = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
-                    if (curveEvaluation1 != null)
+                    ICurveEvaluation curveEvaluation = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
+                    if (curveEvaluation != null)
                     {
-                        startPoint = curveEvaluation1.Point;
+                        startPoint = curveEvaluation.Point;
                     }
                     break;
                 default:
@@ -242,10 +242,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     {
                         throw new ArgumentException("Input parameter is not a valid one");
                     }
-                    ICurveEvaluation curveEvaluation1 = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
-                    if (curveEvaluation1 != null)
+                    ICurveEvaluation curveEvaluation = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
+                    if (curveEvaluation != null)
                     {
-                        endPoint = curveEvaluation1.Point;
+                        endPoint = curveEvaluation.Point;
                     }
                     break;
                 default:
@@ -286,10 +286,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     {
                         throw new ArgumentException("Input parameter is not a valid one");
                     }
-                    ICurveEvaluation curveEvaluation1 = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
-                    if (curveEvaluation1 != null)
+                    ICurveEvaluation curveEvaluation = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
+                    if (curveEvaluation != null)
                     {
-                        startPoint = curveEvaluation1.Point;
+                        startPoint = curveEvaluation.Point;
                     }
                     break;
                 default:
@@ -350,10 +350,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     {
                         throw new ArgumentException("Input parameter is not a valid one");
                     }
-                    ICurveEvaluation curveEvaluation1 = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
-                    if (curveEvaluation1 != null)
+                    ICurveEvaluation curveEvaluation = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
+                    if (curveEvaluation != null)
                     {
-                        endPoint = curveEvaluation1.Point;
+                        endPoint = curveEvaluation.Point;
                     }
                     break;
                 default:
@@ -394,10 +394,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     {
                         throw new ArgumentException("Input parameter is not a valid one");
                     }
-                    ICurveEvaluation curveEvaluation1 = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
-                    if (curveEvaluation1 != null)
+                    ICurveEvaluation curveEvaluation = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
+                    if (curveEvaluation != null)
                     {
-                        startPoint = curveEvaluation1.Point;
+                        startPoint = curveEvaluation.Point;
                     }
                     break;
                 default:
@@ -444,10 +444,10 @@ namespace OblaLio.Api.V23.Scripting.Commands
                     {
                         throw new ArgumentException("Input parameter is not a valid one");
                     }
-                    ICurveEvaluation curveEvaluation1 = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
-                    if (curveEvaluation1 != null)
+                    ICurveEvaluation curveEvaluation = planeSketchCurve.TrimmedCurve.Curve.Evaluate(@params.GetFirstMember().GetValueOrDefault());
+                    if (curveEvaluation != null)
                     {
-                        endPoint = curveEvaluation1.Point;
+                        endPoint = curveEvaluation.Point;
                     }
                     break;
                 default:
