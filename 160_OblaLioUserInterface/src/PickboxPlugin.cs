@@ -782,28 +782,28 @@ namespace OblaLio.UserInterface
 		private static bool MergeMeshPoints(ICollection<SelectionPoint> originalSelection, ICollection<SelectionPoint> newSelection, MeshPoint.MergeType mergeType, out ICollection<SelectionPoint> updatedOriginalSelection)
 		{
 			updatedOriginalSelection = EmptyCollection<SelectionPoint>.Default;
-			IEnumerable<IMeshPoint> enumerable = SelectionPoint.Evaluations(originalSelection).Filter<IMeshPoint>().Filter((IMeshPoint originalMeshPoint) => (originalMeshPoint.Code == MeshPointCode.Face) | (originalMeshPoint.Code == MeshPointCode.MeshVertex));
-			IEnumerable<IMeshPoint> enumerable2 = SelectionPoint.Evaluations(newSelection).Filter<IMeshPoint>().Filter((IMeshPoint newMeshPoint) => (newMeshPoint.Code == MeshPointCode.Face) | (newMeshPoint.Code == MeshPointCode.MeshVertex));
-			if (!enumerable.Any() || !enumerable2.Any())
+			IEnumerable<IMeshPoint> originalMeshPoints = SelectionPoint.Evaluations(originalSelection).Filter<IMeshPoint>().Filter((IMeshPoint originalMeshPoint) => (originalMeshPoint.Code == MeshPointCode.Face) | (originalMeshPoint.Code == MeshPointCode.MeshVertex));
+			IEnumerable<IMeshPoint> newMeshPoints = SelectionPoint.Evaluations(newSelection).Filter<IMeshPoint>().Filter((IMeshPoint newMeshPoint) => (newMeshPoint.Code == MeshPointCode.Face) | (newMeshPoint.Code == MeshPointCode.MeshVertex));
+			if (!originalMeshPoints.Any() || !newMeshPoints.Any())
 			{
 				return false;
 			}
-			Set<IMeshPoint> set = new Set<IMeshPoint>();
-			Set<IMeshPoint> set2 = new Set<IMeshPoint>();
-			foreach (IMeshPoint item in enumerable2)
+			Set<IMeshPoint> consumed = new Set<IMeshPoint>();
+			Set<IMeshPoint> mergedPoints = new Set<IMeshPoint>();
+			foreach (IMeshPoint item in newMeshPoints)
 			{
 				// Each new mesh point merges with existing points on the same parent. A point with
 				// no matching parent is added as it is. If the merge fails, the point is dropped
 				// and the originals stay.
-				IEnumerable<IMeshPoint> enumerable3 = FindMeshPointsWithSameParent(item, enumerable);
-				if (!enumerable3.Any())
+				IEnumerable<IMeshPoint> sameParent = FindMeshPointsWithSameParent(item, originalMeshPoints);
+				if (!sameParent.Any())
 				{
-					set2.Add(item);
+					mergedPoints.Add(item);
 				}
-				else if (MeshPoint.Merge(MeshPoint.Consolidate(enumerable3), item, mergeType, out var result))
+				else if (MeshPoint.Merge(MeshPoint.Consolidate(sameParent), item, mergeType, out var result))
 				{
-					set2.Add(result);
-					set.AddRange(enumerable3);
+					mergedPoints.Add(result);
+					consumed.AddRange(sameParent);
 				}
 			}
 			updatedOriginalSelection = new List<SelectionPoint>();
@@ -811,12 +811,12 @@ namespace OblaLio.UserInterface
 			{
 				// Originals that were consumed by a merge are removed; the merged results are
 				// appended after the remaining originals.
-				if (!((IEnumerable<IEvaluation>)set).Contains(original.Target))
+				if (!((IEnumerable<IEvaluation>)consumed).Contains(original.Target))
 				{
 					updatedOriginalSelection.Add(original);
 				}
 			}
-			foreach (IMeshPoint merged in set2)
+			foreach (IMeshPoint merged in mergedPoints)
 			{
 				updatedOriginalSelection.Add(new SelectionPoint(merged));
 			}
@@ -888,12 +888,12 @@ namespace OblaLio.UserInterface
 		/// </summary>
 		private void UpdatePreviewSelection(ICollection<IEvaluation> originalSelection, ICollection<IEvaluation> mergedSelection)
 		{
-			Set<IEvaluation> set = new Set<IEvaluation>(originalSelection);
-			Set<IEvaluation> set2 = new Set<IEvaluation>(mergedSelection);
-			Set<IEvaluation> evals = set2 - set;
-			Set<IEvaluation> evals2 = set - set2;
-			((IHasSelection)((IHasRootContext)Window).RootContext).Highlight = evals;
-			ReplaceSkippedObjects(evals2);
+			Set<IEvaluation> original = new Set<IEvaluation>(originalSelection);
+			Set<IEvaluation> merged = new Set<IEvaluation>(mergedSelection);
+			Set<IEvaluation> added = merged - original;
+			Set<IEvaluation> dropped = original - merged;
+			((IHasSelection)((IHasRootContext)Window).RootContext).Highlight = added;
+			ReplaceSkippedObjects(dropped);
 		}
 
 		private void ReplaceSkippedObjects(ICollection<IEvaluation> evals)
