@@ -959,13 +959,13 @@ namespace OblaLio.UserInterface
 					list.Add(selectionPoint);
 				}
 			}
-			Set<INominalBody> set2 = new Set<INominalBody>();
+			Set<INominalBody> singleBodies = new Set<INominalBody>();
 			// Each pass removes at least the current body, so the loop ends. Removing all source
 			// bodies keeps a component from being added twice.
 			while (set.Count > 0)
 			{
-				INominalBody nominalBody2 = set.First();
-				if (Occurrence.GetImmediateInstance(nominalBody2) is IComponent component)
+				INominalBody first = set.First();
+				if (Occurrence.GetImmediateInstance(first) is IComponent component)
 				{
 					IPart sourceOccurrence = component.SourceOccurrence;
 					if (partialSelect || CollectionHelper.ContainsAll(set, sourceOccurrence.Bodies))
@@ -976,10 +976,10 @@ namespace OblaLio.UserInterface
 						continue;
 					}
 				}
-				set2.Add(nominalBody2);
-				set.Remove(nominalBody2);
+				singleBodies.Add(first);
+				set.Remove(first);
 			}
-			foreach (INominalBody item in set2)
+			foreach (INominalBody item in singleBodies)
 			{
 				list.Add(new SelectionPoint(item));
 			}
