@@ -1520,18 +1520,18 @@ namespace OblaLio.Api.V23.Modeler
 					// face's UV space instead of calling the modeler's wrap.
 					if (IncubatorOptions.UseDirectWrapMapping && targetFace != null && ((OblaLio.Geometry.IHasSurface)targetFace).IsAnalytic)
 					{
-						OblaLio.Geometry.ICylinder surface1 = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICylinder>();
-						OblaLio.Geometry.ICone surface2 = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICone>();
-						if (surface1 != null || surface2 != null)
+						OblaLio.Geometry.ICylinder cylinder = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICylinder>();
+						OblaLio.Geometry.ICone cone = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICone>();
+						if (cylinder != null || cone != null)
 						{
 							// For a cylinder the radius is constant, so its own radius is used.
 							// For a cone this value is replaced below by the radius at the hit
 							// point's V parameter.
-							double radius = surface1 == null ? ((OblaLio.Geometry.IHasRadius)surface2).Radius : ((OblaLio.Geometry.IHasRadius)surface1).Radius;
-							OblaLio.Geometry.Direction direction = surface1 == null ? ((OblaLio.Geometry.IHasDirection)surface2).Direction : ((OblaLio.Geometry.IHasDirection)surface1).Direction;
+							double radius = cylinder == null ? ((OblaLio.Geometry.IHasRadius)cone).Radius : ((OblaLio.Geometry.IHasRadius)cylinder).Radius;
+							OblaLio.Geometry.Direction axis = cylinder == null ? ((OblaLio.Geometry.IHasDirection)cone).Direction : ((OblaLio.Geometry.IHasDirection)cylinder).Direction;
 							OblaLio.Geometry.ParamUV param = ((OblaLio.Geometry.IHasSurface)targetFace).ProjectPointToSurface(hitPoint).Param;
-							if (surface2 != null)
-								radius = ((OblaLio.Geometry.IHasRadius)(((OblaLio.Geometry.IHasCurve)((OblaLio.Geometry.IHasSurface)surface2).GetUParamCurve(param.V)).Curve as OblaLio.Geometry.ICircle)).Radius;
+							if (cone != null)
+								radius = ((OblaLio.Geometry.IHasRadius)(((OblaLio.Geometry.IHasCurve)((OblaLio.Geometry.IHasSurface)cone).GetUParamCurve(param.V)).Curve as OblaLio.Geometry.ICircle)).Radius;
 							OblaLio.Geometry.ISurfaceMathEvaluation surfaceMathEvaluation = ((OblaLio.Geometry.IHasSurface)targetFace).EvaluateMath(param);
 							OblaLio.Geometry.Vector uderiv = surfaceMathEvaluation.UDerivative;
 							OblaLio.Geometry.Vector vderiv = surfaceMathEvaluation.VDerivative;
@@ -1541,51 +1541,51 @@ namespace OblaLio.Api.V23.Modeler
 							// would be unreliable.
 							double normalAlignment = OblaLio.Geometry.Vector.Dot(((OblaLio.Geometry.ISurfaceEvaluation)surfaceMathEvaluation).Normal, sourceNormal);
 							double vAlignment = OblaLio.Geometry.Vector.Dot(vderiv.Direction, sourceNormal);
-							OblaLio.Geometry.Direction direction1;
-							OblaLio.Geometry.Vector vector3D;
+							OblaLio.Geometry.Direction localDirX;
+							OblaLio.Geometry.Vector cross;
 							if (Math.Abs(normalAlignment) > 0.999 || Math.Abs(vAlignment) > 0.999)
-								direction1 = uderiv.Direction;
+								localDirX = uderiv.Direction;
 							else
 							{
 								// The three cross products project the axis direction into the
 								// plane normal to sourceNormal and turn it by a quarter turn about
 								// sourceNormal. This gives an in-plane X direction perpendicular
 								// to the axis's projection.
-								vector3D = OblaLio.Geometry.Vector.Cross(sourceNormal, direction);
-								vector3D = OblaLio.Geometry.Vector.Cross(vector3D.Direction, sourceNormal);
-								vector3D = OblaLio.Geometry.Vector.Cross(vector3D.Direction, sourceNormal);
-								direction1 = vector3D.Direction;
+								cross = OblaLio.Geometry.Vector.Cross(sourceNormal, axis);
+								cross = OblaLio.Geometry.Vector.Cross(cross.Direction, sourceNormal);
+								cross = OblaLio.Geometry.Vector.Cross(cross.Direction, sourceNormal);
+								localDirX = cross.Direction;
 								// The X axis is flipped to agree with increasing U, so that
 								// positive plane X maps to increasing surface U.
-								if (OblaLio.Geometry.Vector.Dot(direction1, uderiv.Direction) < 0.0)
-									direction1 = -direction1;
+								if (OblaLio.Geometry.Vector.Dot(localDirX, uderiv.Direction) < 0.0)
+									localDirX = -localDirX;
 							}
-							dirX = direction1;
-							vector3D = OblaLio.Geometry.Vector.Cross(sourceNormal, dirX);
-							OblaLio.Geometry.Direction dir1 = vector3D.Direction;
-							// frame1 places the source point at the origin, with the chosen X
+							dirX = localDirX;
+							cross = OblaLio.Geometry.Vector.Cross(sourceNormal, dirX);
+							OblaLio.Geometry.Direction localDirY = cross.Direction;
+							// localFrame places the source point at the origin, with the chosen X
 							// direction and the perpendicular in-plane Y. The matrix maps curve
 							// points into that local 2D frame, with Z along sourceNormal.
-							OblaLio.Geometry.Frame frame1 = new OblaLio.Geometry.Frame(sourcePoint, dirX, dir1);
-							OblaLio.Geometry.Frame frame2 = new OblaLio.Geometry.Frame(OblaLio.Geometry.Point3D.Origin, new OblaLio.Geometry.Direction(0.0, 0.0, 1.0));
-							OblaLio.Geometry.Matrix matrix3D = OblaLio.Geometry.Matrix.CreateTransformFromFrameToFrame((OblaLio.Geometry.IFrame)frame1, (OblaLio.Geometry.IFrame)frame2);
+							OblaLio.Geometry.Frame localFrame = new OblaLio.Geometry.Frame(sourcePoint, dirX, localDirY);
+							OblaLio.Geometry.Frame xyFrame = new OblaLio.Geometry.Frame(OblaLio.Geometry.Point3D.Origin, new OblaLio.Geometry.Direction(0.0, 0.0, 1.0));
+							OblaLio.Geometry.Matrix toLocal = OblaLio.Geometry.Matrix.CreateTransformFromFrameToFrame((OblaLio.Geometry.IFrame)localFrame, (OblaLio.Geometry.IFrame)xyFrame);
 							trimmedCurveList = new List<OblaLio.Geometry.ITrimmedCurve>();
 							foreach (OblaLio.Geometry.ITrimmedCurve trimmedCurve in source)
 							{
 								OblaLio.Geometry.Point3D startPoint = trimmedCurve.StartPoint;
 								OblaLio.Geometry.Point3D endPoint = trimmedCurve.EndPoint;
-								OblaLio.Geometry.Point3D point1 = matrix3D * startPoint;
-								OblaLio.Geometry.Point3D point2 = matrix3D * endPoint;
+								OblaLio.Geometry.Point3D localStart = toLocal * startPoint;
+								OblaLio.Geometry.Point3D localEnd = toLocal * endPoint;
 								// Local X is arc length, so dividing by the radius turns it into
 								// an angle offset in U. Local Y is added to V unscaled. For
 								// example, with radius 10, local X = 5 adds 0.5 to U.
-								OblaLio.Geometry.ParamUV u = new OblaLio.Geometry.ParamUV(param.U + point1.X / radius, param.V + point1.Y);
-								OblaLio.Geometry.ParamUV v = new OblaLio.Geometry.ParamUV(param.U + point2.X / radius, param.V + point2.Y);
+								OblaLio.Geometry.ParamUV startUV = new OblaLio.Geometry.ParamUV(param.U + localStart.X / radius, param.V + localStart.Y);
+								OblaLio.Geometry.ParamUV endUV = new OblaLio.Geometry.ParamUV(param.U + localEnd.X / radius, param.V + localEnd.Y);
 								// Only the start and end points are mapped. Each input curve
 								// becomes a UV spline between those two parameters, so this path
 								// is meant for line inputs.
-								OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = DefaultModeler.Modeler.CreateSplineUV(u, v, ((OblaLio.Geometry.IHasSurface)targetFace).Surface);
-								trimmedCurveList.Add(trimmedCurve1);
+								OblaLio.Geometry.ITrimmedCurve spline = DefaultModeler.Modeler.CreateSplineUV(startUV, endUV, ((OblaLio.Geometry.IHasSurface)targetFace).Surface);
+								trimmedCurveList.Add(spline);
 							}
 							// mappedDirectly records that the analytic mapping produced the result, so the
 							// modeler wrap below is skipped.
