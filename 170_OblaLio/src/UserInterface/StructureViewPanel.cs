@@ -1571,7 +1571,7 @@ namespace OblaLio.UserInterface
 
 			IInteractionWindow activeWindow = InteractionWindow.ActiveWindow;
 			if (activeWindow != null)
-				activeWindow.RootContext.Preselection = obj;
+				activeWindow.RootContext.Preselection = preselection;
 		}
 
 		private void treeView_JournalMouseLeave(object sender, EventArgs e)
