@@ -25,8 +25,8 @@ namespace OblaLio.Api.V19.Geometry
             // from the other curve's point, so the order of the two tickets matters.
             return RemoteObject.Result<Line>(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, (GetValue<Line>) (() =>
             {
-                OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = (OblaLio.Geometry.ITrimmedCurve) OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent1", (Curve) tangent1.Curve));
-                OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = (OblaLio.Geometry.ITrimmedCurve) OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent2", (Curve) tangent2.Curve));
+                OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent1", (Curve) tangent1.Curve));
+                OblaLio.Geometry.ITrimmedCurve trimmedCurve2 = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent2", (Curve) tangent2.Curve));
                 ParamPoint curvePoint1 = new ParamPoint(trimmedCurve1, tangent1.Param);
                 ParamPoint curvePoint2 = new ParamPoint(trimmedCurve2, tangent2.Param);
                 TangencyHelper.TangentTicket tangentTicket1 = new TangencyHelper.TangentTicket((ITrimmedCurveEvaluation) curvePoint1, ((TrimmedCurveEvaluationBase) curvePoint2).Point);
@@ -80,7 +80,7 @@ namespace OblaLio.Api.V19.Geometry
             return RemoteObject.Result<Line>(RemoteObject.Access.ImmutableValue, RemoteObject.UseThread.Any, (GetValue<Line>) (() =>
             {
                 OblaLio.Geometry.Direction dir1 = Direction.Unwrap(nameof (dir), dir);
-                OblaLio.Geometry.ITrimmedCurve trimmedCurve = (OblaLio.Geometry.ITrimmedCurve) OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", (Curve) tangent.Curve));
+                OblaLio.Geometry.ITrimmedCurve trimmedCurve = OblaLio.Geometry.TrimmedCurve.Create(Curve.Unwrap("tangent", (Curve) tangent.Curve));
                 ParamPoint pp = new ParamPoint(trimmedCurve, tangent.Param);
                 double paraPoint;
                 if (!TangencyHelper.GetTangentPosition(dir1, pp, out paraPoint))
