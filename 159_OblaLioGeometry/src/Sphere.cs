@@ -47,12 +47,12 @@ namespace OblaLio.Geometry
         /// </summary>
         public ISphere CreateOffsetSurface(double offset)
         {
-            double num = this.Radius + offset;
-            if (!Accuracy.LengthIsPositive(num))
+            double newRadius = this.Radius + offset;
+            if (!Accuracy.LengthIsPositive(newRadius))
             {
                 return null;
             }
-            return new Sphere(this.Origin, this.DirX, this.DirY, num);
+            return new Sphere(this.Origin, this.DirX, this.DirY, newRadius);
         }
 
         public ISphere CreateTransformedCopy(Matrix trans)
