@@ -545,7 +545,7 @@ namespace OblaLio.Api.V23.Modeler
 			Argument.ObjectIsNotNull("neutralPlane", (object)neutralPlane);
 			// The angle is checked with angular tolerance against ±pi/2, so values just past the
 			// limit are accepted.
-			if (Accuracy.CompareAngles(taperAngle, -1.5707963267948966) < 0 || Accuracy.CompareAngles(taperAngle, 1.5707963267948966) > 0)
+			if (Accuracy.CompareAngles(taperAngle, -OblaLio.Geometry.AngleHelper.HalfPi) < 0 || Accuracy.CompareAngles(taperAngle, OblaLio.Geometry.AngleHelper.HalfPi) > 0)
 				throw new ArgumentException("Taper angle must be in the range [-pi/2, pi/2].", "taperAngle");
 
 			// An empty face set returns early, before the body or faces are unwrapped.
@@ -1229,10 +1229,10 @@ namespace OblaLio.Api.V23.Modeler
 						DesignBody.Create(Window.ActiveWindow.ActiveContext.ActivePart.Master, "Test", Body.Wrap(wrapBody));
 					if (IncubatorOptions.ValdanoDebug)
 						Trace.WriteLine("WrapPlanarCurves 4");
-					IList<ITrimmedCurve> list1 = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
+					IList<ITrimmedCurve> wrappedCurves = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
 					if (!debugSurface)
 						((IDisposable)wrapBody).Dispose();
-					return list1;
+					return wrappedCurves;
 				}));
 		}
 
@@ -1281,10 +1281,10 @@ namespace OblaLio.Api.V23.Modeler
 						Trace.WriteLine("WrapPlanarCurves 4");
 					if (debugSurface)
 						DesignBody.Create(Window.ActiveWindow.ActiveContext.ActivePart.Master, "Test", Body.Wrap(wrapBody));
-					IList<ITrimmedCurve> list1 = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
+					IList<ITrimmedCurve> wrappedCurves = this.DoWrap(numThreads, connected, wrapBody, targetFace, refTargetPoint, dirZ, dir, plane, list, refSourcePoint);
 					if (!debugSurface)
 						((IDisposable)wrapBody).Dispose();
-					return list1;
+					return wrappedCurves;
 				}));
 		}
 
@@ -1339,10 +1339,10 @@ namespace OblaLio.Api.V23.Modeler
 						Trace.WriteLine("WrapPlanarCurves 4");
 					if (debugSurface)
 						DesignBody.Create(Window.ActiveWindow.ActiveContext.ActivePart.Master, "Test", Body.Wrap(wrapBody));
-					IList<ITrimmedCurve> list1 = this.DoWrap(numThreads, connected, wrapBody, wrapTargetFace, refTargetPoint, dirZ, dir, plane, list, point);
+					IList<ITrimmedCurve> wrappedCurves = this.DoWrap(numThreads, connected, wrapBody, wrapTargetFace, refTargetPoint, dirZ, dir, plane, list, point);
 					if (!debugSurface)
 						((IDisposable)wrapBody).Dispose();
-					return list1;
+					return wrappedCurves;
 				}));
 		}
 
@@ -1412,22 +1412,22 @@ namespace OblaLio.Api.V23.Modeler
 
 		IList<ITrimmedCurve> DoWrap(int numThreads, bool connected, OblaLio.Modeler.ISolidBody copiedBody, OblaLio.Modeler.IFace targetFace, OblaLio.Geometry.Point3D hitPoint, OblaLio.Geometry.Direction sourceNormal, OblaLio.Geometry.Direction targetNormal, OblaLio.Geometry.IPlane plane, IList<OblaLio.Geometry.ITrimmedCurve> trimmedCurves, OblaLio.Geometry.Point3D sourcePoint)
 		{
-			bool flag1 = IncubatorOptions.GetOption(IncubatorOptions.UseDirectWrapMappingText).Checked;
+			bool savedDirectMapping = IncubatorOptions.GetOption(IncubatorOptions.UseDirectWrapMappingText).Checked;
 			// Direct mapping is attempted only when the option is on and this body has exactly one
 			// face. That face, as copied, must be a cylinder, and every curve must be a line. Null
 			// curves fail the test, so one null entry turns direct mapping off for the whole call.
-			bool flag2 = flag1 && this.Faces.Count == 1 && ((OblaLio.Geometry.IHasGeometry)((IBodyWithFacesInternal)copiedBody).Faces.First<OblaLio.Modeler.IFace>()).IsGeometry<OblaLio.Geometry.ICylinder>() && trimmedCurves.All<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => c != null && ((OblaLio.Geometry.IHasGeometry)c).IsGeometry<OblaLio.Geometry.ILine>()));
+			bool useDirectMapping = savedDirectMapping && this.Faces.Count == 1 && ((OblaLio.Geometry.IHasGeometry)((IBodyWithFacesInternal)copiedBody).Faces.First<OblaLio.Modeler.IFace>()).IsGeometry<OblaLio.Geometry.ICylinder>() && trimmedCurves.All<OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.ITrimmedCurve, bool>)(c => c != null && ((OblaLio.Geometry.IHasGeometry)c).IsGeometry<OblaLio.Geometry.ILine>()));
 			// The global option is overwritten for the duration of the wrap so that code reading
-			// it sees the narrowed decision. The original value saved in flag1 is put back in the
+			// it sees the narrowed decision. The original value saved in savedDirectMapping is put back in the
 			// finally block, even when the wrap throws.
-			IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, flag2);
+			IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, useDirectMapping);
 			// The direct cylinder mapping is computed on one thread only, so any requested thread
 			// count is discarded here.
-			if (flag2)
+			if (useDirectMapping)
 				numThreads = 1;
 			else if (IncubatorOptions.WrapPlanarCurvesOrdering && !IncubatorOptions.ValdanoWrapThreadOverride)
 				numThreads = trimmedCurves.Count / 1200 + 1;
-			IList<ITrimmedCurve> result = (IList<ITrimmedCurve>)null;
+			IList<ITrimmedCurve> result = null;
 			try
 			{
 				// The result stays null if DoWrapFull throws; the exception propagates after the
@@ -1438,7 +1438,7 @@ namespace OblaLio.Api.V23.Modeler
 			{
 				// Restoring the saved option must stay in the finally block. Otherwise a failed
 				// wrap would leave the narrowed value set for later calls.
-				IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, flag1);
+				IncubatorOptions.Default.SetOption(IncubatorOptions.UseDirectWrapMappingText, savedDirectMapping);
 			}
 			return result;
 		}
@@ -1469,7 +1469,7 @@ namespace OblaLio.Api.V23.Modeler
 			// direction for use as the target-side reference direction.
 			OblaLio.Geometry.Direction dirX = ((OblaLio.Geometry.IHasFrame)plane).DirX;
 			OblaLio.Geometry.Direction x = ((OblaLio.Geometry.IHasFrame)plane).DirX;
-			List<OblaLio.Geometry.ITrimmedCurve> list1 = new List<OblaLio.Geometry.ITrimmedCurve>();
+			List<OblaLio.Geometry.ITrimmedCurve> pointCurves = new List<OblaLio.Geometry.ITrimmedCurve>();
 			List<OblaLio.Geometry.ITrimmedCurve> source = new List<OblaLio.Geometry.ITrimmedCurve>();
 			// Point curves and real curves take different wrap paths. Point curves are wrapped as
 			// points and rebuilt as point geometry; everything else goes through the curve
@@ -1477,31 +1477,31 @@ namespace OblaLio.Api.V23.Modeler
 			foreach (OblaLio.Geometry.ITrimmedCurve trimmedCurve in (IEnumerable<OblaLio.Geometry.ITrimmedCurve>)trimmedCurves)
 			{
 				if (((OblaLio.Geometry.IHasCurve)trimmedCurve).Curve is OblaLio.Geometry.IPointCurve)
-					list1.Add(trimmedCurve);
+					pointCurves.Add(trimmedCurve);
 				else
 					source.Add(trimmedCurve);
 			}
 			if (IncubatorOptions.ValdanoDebug)
 				Trace.WriteLine("WrapPlanarCurves 6");
 			List<OblaLio.Geometry.ITrimmedCurve> items = new List<OblaLio.Geometry.ITrimmedCurve>();
-			if (((IEnumerable<OblaLio.Geometry.ITrimmedCurve>)list1).Any<OblaLio.Geometry.ITrimmedCurve>())
+			if (((IEnumerable<OblaLio.Geometry.ITrimmedCurve>)pointCurves).Any<OblaLio.Geometry.ITrimmedCurve>())
 			{
 				// Only the origins of the point curves are passed to the modeler; the
 				// trimmed-curve wrappers are rebuilt from the returned points afterwards.
-				List<OblaLio.Geometry.Point3D> list2 = list1.Select<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>((Func<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>)(pointCurve => ((OblaLio.Geometry.IHasOrigin)((OblaLio.Geometry.IHasGeometry)pointCurve).GetGeometry<OblaLio.Geometry.IPointCurve>()).Origin)).ToList<OblaLio.Geometry.Point3D>();
+				List<OblaLio.Geometry.Point3D> pointOrigins = pointCurves.Select<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>((Func<OblaLio.Geometry.ITrimmedCurve, OblaLio.Geometry.Point3D>)(pointCurve => ((OblaLio.Geometry.IHasOrigin)((OblaLio.Geometry.IHasGeometry)pointCurve).GetGeometry<OblaLio.Geometry.IPointCurve>()).Origin)).ToList<OblaLio.Geometry.Point3D>();
 				if (IncubatorOptions.ValdanoDebug)
 					Trace.WriteLine("WrapPlanarCurves 7a");
 				BodyTracker bodyTracker = Body.GetBodyTracker(this.Subject);
 				OblaLio.Modeler.IModelerStatus status = (OblaLio.Modeler.IModelerStatus)new ModelerStatus(false);
 				IList<OblaLio.Geometry.Point3D> points;
-				DefaultModeler.Modeler.WrapPoints((IList<OblaLio.Geometry.Point3D>)list2, sourcePoint, dirX, sourceNormal, CollectionHelper.ToList<OblaLio.Modeler.IFace>(((IBodyWithFacesInternal)copiedBody).Faces), hitPoint, x, targetNormal, out points, (OblaLio.Modeler.ITracker)bodyTracker, (ProgressTrackerTask)null, status);
+				DefaultModeler.Modeler.WrapPoints((IList<OblaLio.Geometry.Point3D>)pointOrigins, sourcePoint, dirX, sourceNormal, CollectionHelper.ToList<OblaLio.Modeler.IFace>(((IBodyWithFacesInternal)copiedBody).Faces), hitPoint, x, targetNormal, out points, (OblaLio.Modeler.ITracker)bodyTracker, (ProgressTrackerTask)null, status);
 				if (IncubatorOptions.ValdanoDebug)
 					Trace.WriteLine("WrapPlanarCurves 7b");
 				// Each wrapped point becomes a zero-length trimmed curve on point geometry. These
 				// come first in the result, ahead of the wrapped curves.
 				items = points.Select<OblaLio.Geometry.Point3D, OblaLio.Geometry.ITrimmedCurve>((Func<OblaLio.Geometry.Point3D, OblaLio.Geometry.ITrimmedCurve>)(wrappedPoint => OblaLio.Geometry.TrimmedCurve.Create((OblaLio.Geometry.ICurve)new OblaLio.Geometry.PointGeometryCurve(wrappedPoint)))).ToList<OblaLio.Geometry.ITrimmedCurve>();
 			}
-			IList<OblaLio.Geometry.ITrimmedCurve> trimmedCurveList = (IList<OblaLio.Geometry.ITrimmedCurve>)null;
+			IList<OblaLio.Geometry.ITrimmedCurve> trimmedCurveList = null;
 			if (source.Any<OblaLio.Geometry.ITrimmedCurve>())
 			{
 				if (IncubatorOptions.ValdanoDebug)
@@ -1514,85 +1514,85 @@ namespace OblaLio.Api.V23.Modeler
 				{
 					if (IncubatorOptions.ValdanoDebug)
 						Trace.WriteLine("WrapPlanarCurves 8c");
-					bool flag = false;
+					bool mappedDirectly = false;
 					// The analytic shortcut applies only to a cylinder or cone target face on the
 					// single-thread path. It maps the plane's 2D coordinates straight into the
 					// face's UV space instead of calling the modeler's wrap.
 					if (IncubatorOptions.UseDirectWrapMapping && targetFace != null && ((OblaLio.Geometry.IHasSurface)targetFace).IsAnalytic)
 					{
-						OblaLio.Geometry.ICylinder surface1 = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICylinder>();
-						OblaLio.Geometry.ICone surface2 = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICone>();
-						if (surface1 != null || surface2 != null)
+						OblaLio.Geometry.ICylinder cylinder = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICylinder>();
+						OblaLio.Geometry.ICone cone = ((OblaLio.Geometry.IHasSurface)targetFace).GetSurface<OblaLio.Geometry.ICone>();
+						if (cylinder != null || cone != null)
 						{
 							// For a cylinder the radius is constant, so its own radius is used.
 							// For a cone this value is replaced below by the radius at the hit
 							// point's V parameter.
-							double radius = surface1 == null ? ((OblaLio.Geometry.IHasRadius)surface2).Radius : ((OblaLio.Geometry.IHasRadius)surface1).Radius;
-							OblaLio.Geometry.Direction direction = surface1 == null ? ((OblaLio.Geometry.IHasDirection)surface2).Direction : ((OblaLio.Geometry.IHasDirection)surface1).Direction;
+							double radius = cylinder == null ? ((OblaLio.Geometry.IHasRadius)cone).Radius : ((OblaLio.Geometry.IHasRadius)cylinder).Radius;
+							OblaLio.Geometry.Direction axis = cylinder == null ? ((OblaLio.Geometry.IHasDirection)cone).Direction : ((OblaLio.Geometry.IHasDirection)cylinder).Direction;
 							OblaLio.Geometry.ParamUV param = ((OblaLio.Geometry.IHasSurface)targetFace).ProjectPointToSurface(hitPoint).Param;
-							if (surface2 != null)
-								radius = ((OblaLio.Geometry.IHasRadius)(((OblaLio.Geometry.IHasCurve)((OblaLio.Geometry.IHasSurface)surface2).GetUParamCurve(param.V)).Curve as OblaLio.Geometry.ICircle)).Radius;
+							if (cone != null)
+								radius = ((OblaLio.Geometry.IHasRadius)(((OblaLio.Geometry.IHasCurve)((OblaLio.Geometry.IHasSurface)cone).GetUParamCurve(param.V)).Curve as OblaLio.Geometry.ICircle)).Radius;
 							OblaLio.Geometry.ISurfaceMathEvaluation surfaceMathEvaluation = ((OblaLio.Geometry.IHasSurface)targetFace).EvaluateMath(param);
 							OblaLio.Geometry.Vector uderiv = surfaceMathEvaluation.UDerivative;
 							OblaLio.Geometry.Vector vderiv = surfaceMathEvaluation.VDerivative;
-							// num1 and num2 measure how closely the source normal lines up with
+							// normalAlignment and vAlignment measure how closely the source normal lines up with
 							// the surface normal and with the V direction. Above 0.999 in
 							// magnitude they are treated as parallel, and the cross products below
 							// would be unreliable.
-							double num1 = OblaLio.Geometry.Vector.Dot(((OblaLio.Geometry.ISurfaceEvaluation)surfaceMathEvaluation).Normal, sourceNormal);
-							double num2 = OblaLio.Geometry.Vector.Dot(vderiv.Direction, sourceNormal);
-							OblaLio.Geometry.Direction direction1;
-							OblaLio.Geometry.Vector vector3D;
-							if (Math.Abs(num1) > 0.999 || Math.Abs(num2) > 0.999)
-								direction1 = uderiv.Direction;
+							double normalAlignment = OblaLio.Geometry.Vector.Dot(((OblaLio.Geometry.ISurfaceEvaluation)surfaceMathEvaluation).Normal, sourceNormal);
+							double vAlignment = OblaLio.Geometry.Vector.Dot(vderiv.Direction, sourceNormal);
+							OblaLio.Geometry.Direction localDirX;
+							OblaLio.Geometry.Vector cross;
+							if (Math.Abs(normalAlignment) > 0.999 || Math.Abs(vAlignment) > 0.999)
+								localDirX = uderiv.Direction;
 							else
 							{
 								// The three cross products project the axis direction into the
 								// plane normal to sourceNormal and turn it by a quarter turn about
 								// sourceNormal. This gives an in-plane X direction perpendicular
 								// to the axis's projection.
-								vector3D = OblaLio.Geometry.Vector.Cross(sourceNormal, direction);
-								vector3D = OblaLio.Geometry.Vector.Cross(vector3D.Direction, sourceNormal);
-								vector3D = OblaLio.Geometry.Vector.Cross(vector3D.Direction, sourceNormal);
-								direction1 = vector3D.Direction;
+								cross = OblaLio.Geometry.Vector.Cross(sourceNormal, axis);
+								cross = OblaLio.Geometry.Vector.Cross(cross.Direction, sourceNormal);
+								cross = OblaLio.Geometry.Vector.Cross(cross.Direction, sourceNormal);
+								localDirX = cross.Direction;
 								// The X axis is flipped to agree with increasing U, so that
 								// positive plane X maps to increasing surface U.
-								if (OblaLio.Geometry.Vector.Dot(direction1, uderiv.Direction) < 0.0)
-									direction1 = -direction1;
+								if (OblaLio.Geometry.Vector.Dot(localDirX, uderiv.Direction) < 0.0)
+									localDirX = -localDirX;
 							}
-							dirX = direction1;
-							vector3D = OblaLio.Geometry.Vector.Cross(sourceNormal, dirX);
-							OblaLio.Geometry.Direction dir1 = vector3D.Direction;
-							// frame1 places the source point at the origin, with the chosen X
+							dirX = localDirX;
+							cross = OblaLio.Geometry.Vector.Cross(sourceNormal, dirX);
+							OblaLio.Geometry.Direction localDirY = cross.Direction;
+							// localFrame places the source point at the origin, with the chosen X
 							// direction and the perpendicular in-plane Y. The matrix maps curve
 							// points into that local 2D frame, with Z along sourceNormal.
-							OblaLio.Geometry.Frame frame1 = new OblaLio.Geometry.Frame(sourcePoint, dirX, dir1);
-							OblaLio.Geometry.Frame frame2 = new OblaLio.Geometry.Frame(OblaLio.Geometry.Point3D.Origin, new OblaLio.Geometry.Direction(0.0, 0.0, 1.0));
-							OblaLio.Geometry.Matrix matrix3D = OblaLio.Geometry.Matrix.CreateTransformFromFrameToFrame((OblaLio.Geometry.IFrame)frame1, (OblaLio.Geometry.IFrame)frame2);
+							OblaLio.Geometry.Frame localFrame = new OblaLio.Geometry.Frame(sourcePoint, dirX, localDirY);
+							OblaLio.Geometry.Frame xyFrame = new OblaLio.Geometry.Frame(OblaLio.Geometry.Point3D.Origin, new OblaLio.Geometry.Direction(0.0, 0.0, 1.0));
+							OblaLio.Geometry.Matrix toLocal = OblaLio.Geometry.Matrix.CreateTransformFromFrameToFrame((OblaLio.Geometry.IFrame)localFrame, (OblaLio.Geometry.IFrame)xyFrame);
 							trimmedCurveList = new List<OblaLio.Geometry.ITrimmedCurve>();
 							foreach (OblaLio.Geometry.ITrimmedCurve trimmedCurve in source)
 							{
 								OblaLio.Geometry.Point3D startPoint = trimmedCurve.StartPoint;
 								OblaLio.Geometry.Point3D endPoint = trimmedCurve.EndPoint;
-								OblaLio.Geometry.Point3D point1 = matrix3D * startPoint;
-								OblaLio.Geometry.Point3D point2 = matrix3D * endPoint;
+								OblaLio.Geometry.Point3D localStart = toLocal * startPoint;
+								OblaLio.Geometry.Point3D localEnd = toLocal * endPoint;
 								// Local X is arc length, so dividing by the radius turns it into
 								// an angle offset in U. Local Y is added to V unscaled. For
 								// example, with radius 10, local X = 5 adds 0.5 to U.
-								OblaLio.Geometry.ParamUV u = new OblaLio.Geometry.ParamUV(param.U + point1.X / radius, param.V + point1.Y);
-								OblaLio.Geometry.ParamUV v = new OblaLio.Geometry.ParamUV(param.U + point2.X / radius, param.V + point2.Y);
+								OblaLio.Geometry.ParamUV startUV = new OblaLio.Geometry.ParamUV(param.U + localStart.X / radius, param.V + localStart.Y);
+								OblaLio.Geometry.ParamUV endUV = new OblaLio.Geometry.ParamUV(param.U + localEnd.X / radius, param.V + localEnd.Y);
 								// Only the start and end points are mapped. Each input curve
 								// becomes a UV spline between those two parameters, so this path
 								// is meant for line inputs.
-								OblaLio.Geometry.ITrimmedCurve trimmedCurve1 = DefaultModeler.Modeler.CreateSplineUV(u, v, ((OblaLio.Geometry.IHasSurface)targetFace).Surface);
-								trimmedCurveList.Add(trimmedCurve1);
+								OblaLio.Geometry.ITrimmedCurve spline = DefaultModeler.Modeler.CreateSplineUV(startUV, endUV, ((OblaLio.Geometry.IHasSurface)targetFace).Surface);
+								trimmedCurveList.Add(spline);
 							}
-							// flag records that the analytic mapping produced the result, so the
+							// mappedDirectly records that the analytic mapping produced the result, so the
 							// modeler wrap below is skipped.
-							flag = true;
+							mappedDirectly = true;
 						}
 					}
-					if (!flag)
+					if (!mappedDirectly)
 					{
 						// The ordering option chooses between the two modeler wrap entry points.
 						// Both receive the same inputs and differ only in the call made.
@@ -1884,8 +1884,8 @@ namespace OblaLio.Api.V23.Modeler
 			// This picks along the infinite line through sourcePoint with a tolerance of 1.5
 			// length accuracy. Hits behind the source point are also candidates.
 			IList<OblaLio.Modeler.ISelectedGeometry> list = ((IBodyWithFacesInternal)b.Subject).SelectGeometry((OblaLio.Geometry.ILine)OblaLio.Geometry.Line.Create(sourcePoint, sourceToTargetDir), (ICollection<OblaLio.Modeler.IFace>)null, 1.5 * OblaLio.Geometry.Accuracy.LengthAccuracy, false);
-			double num = double.MaxValue;
-			OblaLio.Modeler.IFace iface = (OblaLio.Modeler.IFace)null;
+			double closestDistanceSquared = double.MaxValue;
+			OblaLio.Modeler.IFace iface = null;
 			hitPoint = OblaLio.Geometry.Point3D.Origin;
 			foreach (OblaLio.Modeler.ISelectedGeometry selectedGeometry in (IEnumerable<OblaLio.Modeler.ISelectedGeometry>)list)
 			{
@@ -1896,19 +1896,19 @@ namespace OblaLio.Api.V23.Modeler
 				{
 					// The closest hit by squared distance wins. Face hits and edge hits compete on
 					// the same distance.
-					if ((point3D - sourcePoint).MagnitudeSquared < num)
+					if ((point3D - sourcePoint).MagnitudeSquared < closestDistanceSquared)
 					{
 						iface = target1;
-						num = (point3D - sourcePoint).MagnitudeSquared;
+						closestDistanceSquared = (point3D - sourcePoint).MagnitudeSquared;
 						hitPoint = point3D;
 					}
 				}
-				else if (selectedGeometry != null && selectedGeometry.Target is OblaLio.Modeler.IEdge target2 && (point3D - sourcePoint).MagnitudeSquared < num)
+				else if (selectedGeometry != null && selectedGeometry.Target is OblaLio.Modeler.IEdge target2 && (point3D - sourcePoint).MagnitudeSquared < closestDistanceSquared)
 				{
 					// An edge hit resolves to the first face of that edge. This can be null, and
 					// the hit point is still recorded.
 					iface = (OblaLio.Modeler.IFace)target2.Faces.FirstOrDefault<OblaLio.Modeler.IFace>();
-					num = (point3D - sourcePoint).MagnitudeSquared;
+					closestDistanceSquared = (point3D - sourcePoint).MagnitudeSquared;
 					hitPoint = point3D;
 				}
 			}
