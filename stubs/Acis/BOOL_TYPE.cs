@@ -3,7 +3,7 @@
 
 internal enum BOOL_TYPE
 {
-    // The boolean operations Module1.2 maps BooleanOperation to, in its order: union, subtraction, intersection.
+    // The boolean operations Module1.Attributes.cs maps BooleanOperation to, in its order: union, subtraction, intersection.
     UNION = 0,
     SUBTRACTION = 1,
     INTERSECTION = 2

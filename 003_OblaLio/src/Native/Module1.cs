@@ -91,7 +91,7 @@ internal unsafe partial class Module1
     internal static bool wvw(int a0, d.rc* a1, double* a2, double* a3, double* a4, double* a5) { return default; }
     internal static void xdj(std.cql* a0, std.cqw* a1, bs3CurveLoopKnotFinder.quadSide* a2) { }
     internal static long xdk(std.cql* a0, bs3CurveLoopKnotFinder.quadSide* a1) { return default; }
-    // 003's own list and tree members that share their short names with 100's natives (Module1.6 calls them).
+    // 003's own list and tree members that share their short names with 100's natives (Module1.RenderingHandles.cs calls them).
     internal static void wev(std.jp* a0, std.jp* a1, std.jp._Copy_tag a2) { }
     internal static void wfh(std.bza* a0, std.bzi* a1, bool a2, void* a3, std._Not_a_node_tag a4) { }
     internal static void wgd(std.bzg* a0) { }
