@@ -1,6 +1,0 @@
-namespace OblaLio
-{
-    using OblaLio.Annotations;
-    using OblaLio.Geometry;
-
-}
