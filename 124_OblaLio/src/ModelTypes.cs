@@ -405,7 +405,7 @@ namespace OblaLio
         Auto = 10,
         /// <summary>An imported PMI annotation view's plane (007 PmiAnnotationsHelper).</summary>
         Other = 11,
-        /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.3).</summary>
+        /// <summary>The plane that holds imported PMI annotations with no view (007 PmiAnnotationsHelper.DatumTargetsAndBlocks.cs).</summary>
         Construction = 12,
         /// <summary>The datum that holds a part's PMI notes, an annotation plane (131 QIF export writes the notes of such datums).</summary>
         DatumFeature = Construction,
