@@ -22,11 +22,11 @@ namespace OblaLio
             ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(trimmedCurve, from);
             IText noteText = note.NoteText;
             Point3D origin = noteText.Origin;
-            List<ICurveEvaluation> list = new List<ICurveEvaluation>();
-            // flag means the curve start lies inside some box and flag2 means the curve end does.
+            List<ICurveEvaluation> hits = new List<ICurveEvaluation>();
+            // startInBox means the curve start lies inside some box and endInBox means the curve end does.
             // Once an end is inside a box, no trim point is reported for that end.
-            bool flag = false;
-            bool flag2 = false;
+            bool startInBox = false;
+            bool endInBox = false;
             // A flag note is trimmed only against its own outline polylines. No inside-box test is
             // made here, so both flags stay false on this path.
             if (note.NoteText.Properties.Flagnote != null)
@@ -34,13 +34,13 @@ namespace OblaLio
                 // The flag note polylines are relative to the text origin, so they are shifted by
                 // it before being intersected.
                 Matrix matrix = Matrix.CreateTranslation(note.NoteText.Origin.X, note.NoteText.Origin.Y, note.NoteText.Origin.Z);
-                foreach (Point3D[] array in note.NoteText.Properties.Flagnote.Polylines)
+                foreach (Point3D[] polyline in note.NoteText.Properties.Flagnote.Polylines)
                 {
                     // Each polyline is treated as a chain of segments. A polyline with fewer than
                     // two points adds nothing.
-                    for (int i = 0; i < array.Length - 1; i++)
+                    for (int i = 0; i < polyline.Length - 1; i++)
                     {
-                        LineSegment lineSegment = new LineSegment(matrix * array[i], matrix * array[i + 1]);
+                        LineSegment lineSegment = new LineSegment(matrix * polyline[i], matrix * polyline[i + 1]);
                         foreach (ICurveCurveIntPoint curveCurveIntPoint in TrimHelper.IntersectCurves(trimmedCurve2, lineSegment))
                         {
                             // The hit must fall within the trimmed interval of the curve and
@@ -50,7 +50,7 @@ namespace OblaLio
                             {
                                 if (lineSegment.Interval.Contains(curveCurveIntPoint.Second.Param))
                                 {
-                                    list.Add(curveCurveIntPoint.First);
+                                    hits.Add(curveCurveIntPoint.First);
                                     // Only the first valid hit per outline segment is kept.
                                     break;
                                 }
@@ -65,7 +65,7 @@ namespace OblaLio
                 {
                     // Once both ends are known to be inside text, further lines cannot change the
                     // result, so the scan stops.
-                    if (flag && flag2)
+                    if (startInBox && endInBox)
                     {
                         break;
                     }
@@ -75,7 +75,7 @@ namespace OblaLio
                     Point3D point3D = new Point3D(origin.X + textParagraph.Origin.X, origin.Y + textParagraph.Origin.Y, origin.Z + textParagraph.Origin.Z);
                     for (int k = 0; k < textParagraph.Lines.Count; k++)
                     {
-                        if (flag && flag2)
+                        if (startInBox && endInBox)
                         {
                             break;
                         }
@@ -88,36 +88,36 @@ namespace OblaLio
                         }
                         // The margin around each line scales with the font ascent. For example,
                         // ascent 2 with gapScale 0.5 gives a margin of 1 on every side.
-                        double num = gapScale * paragraphLine.Ascent;
-                        double num2;
+                        double margin = gapScale * paragraphLine.Ascent;
+                        double lineBoxHeight;
                         Point3D point3D2;
                         // Symmetry tolerance text has its box shifted down by the line gap. The
                         // box height is the same in both branches.
                         if (toleranceType == DimensionToleranceType.Symmetry)
                         {
-                            num2 = paragraphLine.Height + paragraphLine.Gap;
+                            lineBoxHeight = paragraphLine.Height + paragraphLine.Gap;
                             point3D2 = new Point3D(point3D.X + paragraphLine.Origin.X, point3D.Y + (paragraphLine.Origin.Y - paragraphLine.Gap), point3D.Z + paragraphLine.Origin.Z);
                         }
                         else
                         {
-                            num2 = paragraphLine.Height + paragraphLine.Gap;
+                            lineBoxHeight = paragraphLine.Height + paragraphLine.Gap;
                             point3D2 = new Point3D(point3D.X + paragraphLine.Origin.X, point3D.Y + paragraphLine.Origin.Y, point3D.Z + paragraphLine.Origin.Z);
                         }
                         // The box runs from the lower-left corner (point3D3) to the upper-right
                         // corner (point3D6). With width 10, height plus gap 3 and margin 1, the
                         // box is 12 by 5.
-                        Point3D point3D3 = point3D2 - num * Direction.DirX - num * Direction.DirY;
-                        Point3D point3D4 = point3D3 + (2.0 * num + paragraphLine.Width) * Direction.DirX;
-                        Point3D point3D5 = point3D3 + (2.0 * num + num2) * Direction.DirY;
-                        Point3D point3D6 = point3D5 + (2.0 * num + paragraphLine.Width) * Direction.DirX;
-                        LineSegment[] array2 = new LineSegment[4];
-                        array2[0] = new LineSegment(point3D3, point3D4);
-                        array2[1] = new LineSegment(point3D3, point3D5);
-                        array2[2] = new LineSegment(point3D5, point3D6);
-                        array2[3] = new LineSegment(point3D4, point3D6);
+                        Point3D point3D3 = point3D2 - margin * Direction.DirX - margin * Direction.DirY;
+                        Point3D point3D4 = point3D3 + (2.0 * margin + paragraphLine.Width) * Direction.DirX;
+                        Point3D point3D5 = point3D3 + (2.0 * margin + lineBoxHeight) * Direction.DirY;
+                        Point3D point3D6 = point3D5 + (2.0 * margin + paragraphLine.Width) * Direction.DirX;
+                        LineSegment[] lineBoxEdges = new LineSegment[4];
+                        lineBoxEdges[0] = new LineSegment(point3D3, point3D4);
+                        lineBoxEdges[1] = new LineSegment(point3D3, point3D5);
+                        lineBoxEdges[2] = new LineSegment(point3D5, point3D6);
+                        lineBoxEdges[3] = new LineSegment(point3D4, point3D6);
                         // The inside test is inclusive, so an end lying exactly on the box edge
                         // counts as inside.
-                        if (!flag)
+                        if (!startInBox)
                         {
                             Point3D startPoint = trimmedCurve2.StartPoint;
                             if (startPoint.X >= point3D3.X)
@@ -131,13 +131,13 @@ namespace OblaLio
                                         startPoint = trimmedCurve2.StartPoint;
                                         if (startPoint.Y <= point3D6.Y)
                                         {
-                                            flag = true;
+                                            startInBox = true;
                                         }
                                     }
                                 }
                             }
                         }
-                        if (!flag2)
+                        if (!endInBox)
                         {
                             Point3D endPoint = trimmedCurve2.EndPoint;
                             if (endPoint.X >= point3D3.X)
@@ -151,7 +151,7 @@ namespace OblaLio
                                         endPoint = trimmedCurve2.EndPoint;
                                         if (endPoint.Y <= point3D6.Y)
                                         {
-                                            flag2 = true;
+                                            endInBox = true;
                                         }
                                     }
                                 }
@@ -159,28 +159,28 @@ namespace OblaLio
                         }
                         // Edges are only intersected while at least one end is still outside every
                         // box.
-                        if (!flag || !flag2)
+                        if (!startInBox || !endInBox)
                         {
-                            int num3 = 0;
-                            int num4 = 0;
+                            int hitCount = 0;
+                            int edgeIndex = 0;
                             // At most two hits are taken per box, one per edge at most. Edges are
                             // tried in order bottom, left, top, right.
-                            while (num3 < 2 && num4 < 4)
+                            while (hitCount < 2 && edgeIndex < 4)
                             {
-                                ICollection<ICurveCurveIntPoint> collection = TrimHelper.IntersectCurves(trimmedCurve2, array2[num4]);
+                                ICollection<ICurveCurveIntPoint> collection = TrimHelper.IntersectCurves(trimmedCurve2, lineBoxEdges[edgeIndex]);
                                 foreach (ICurveCurveIntPoint curveCurveIntPoint2 in collection)
                                 {
                                     if (trimmedCurve2.Interval.Contains(curveCurveIntPoint2.First.Param))
                                     {
-                                        if (array2[num4].Interval.Contains(curveCurveIntPoint2.Second.Param))
+                                        if (lineBoxEdges[edgeIndex].Interval.Contains(curveCurveIntPoint2.Second.Param))
                                         {
-                                            list.Add(curveCurveIntPoint2.First);
-                                            num3++;
+                                            hits.Add(curveCurveIntPoint2.First);
+                                            hitCount++;
                                             break;
                                         }
                                     }
                                 }
-                                num4++;
+                                edgeIndex++;
                             }
                         }
                     }
@@ -196,30 +196,30 @@ namespace OblaLio
                     // The slave frame is in model space and is brought into the note plane with
                     // the same matrix used for the curve.
                     Point3D origin2 = (from * annotation.Frame.Origin);
-                    double num5 = annotation.Width * note.TransformFromModelScale;
-                    double num6 = annotation.Height * note.TransformFromModelScale;
+                    double slaveWidth = annotation.Width * note.TransformFromModelScale;
+                    double slaveHeight = annotation.Height * note.TransformFromModelScale;
                     IFeatureControlFrameSymbol featureControlFrameSymbol = annotation as IFeatureControlFrameSymbol;
                     // Visible feature control frame text sits below the frame. The box is grown
                     // downward by that text height.
                     if (featureControlFrameSymbol != null && featureControlFrameSymbol.Presentation.Text.IsVisible && featureControlFrameSymbol.Presentation.Text.Text.TextLength > 0)
                     {
                         double height = featureControlFrameSymbol.Presentation.Text.Text.Height;
-                        num6 += height;
+                        slaveHeight += height;
                         origin2.Y -= height;
                     }
                     // Here the margin scales with the full symbol height, not with an ascent. For
                     // example, height 4 with gapScale 0.25 gives a margin of 1.
-                    double num7 = gapScale * num6;
-                    Point3D point3D7 = origin2 - num7 * Direction.DirX - num7 * Direction.DirY;
-                    Point3D point3D8 = point3D7 + (2.0 * num7 + num5) * Direction.DirX;
-                    Point3D point3D9 = point3D7 + (2.0 * num7 + num6) * Direction.DirY;
-                    Point3D point3D10 = point3D9 + (2.0 * num7 + num5) * Direction.DirX;
-                    LineSegment[] array3 = new LineSegment[4];
-                    array3[0] = new LineSegment(point3D7, point3D8);
-                    array3[1] = new LineSegment(point3D7, point3D9);
-                    array3[2] = new LineSegment(point3D9, point3D10);
-                    array3[3] = new LineSegment(point3D8, point3D10);
-                    if (!flag)
+                    double slaveMargin = gapScale * slaveHeight;
+                    Point3D point3D7 = origin2 - slaveMargin * Direction.DirX - slaveMargin * Direction.DirY;
+                    Point3D point3D8 = point3D7 + (2.0 * slaveMargin + slaveWidth) * Direction.DirX;
+                    Point3D point3D9 = point3D7 + (2.0 * slaveMargin + slaveHeight) * Direction.DirY;
+                    Point3D point3D10 = point3D9 + (2.0 * slaveMargin + slaveWidth) * Direction.DirX;
+                    LineSegment[] slaveBoxEdges = new LineSegment[4];
+                    slaveBoxEdges[0] = new LineSegment(point3D7, point3D8);
+                    slaveBoxEdges[1] = new LineSegment(point3D7, point3D9);
+                    slaveBoxEdges[2] = new LineSegment(point3D9, point3D10);
+                    slaveBoxEdges[3] = new LineSegment(point3D8, point3D10);
+                    if (!startInBox)
                     {
                         Point3D startPoint2 = trimmedCurve2.StartPoint;
                         if (startPoint2.X >= point3D7.X)
@@ -233,13 +233,13 @@ namespace OblaLio
                                     startPoint2 = trimmedCurve2.StartPoint;
                                     if (startPoint2.Y <= point3D10.Y)
                                     {
-                                        flag = true;
+                                        startInBox = true;
                                     }
                                 }
                             }
                         }
                     }
-                    if (!flag2)
+                    if (!endInBox)
                     {
                         Point3D endPoint2 = trimmedCurve2.EndPoint;
                         if (endPoint2.X >= point3D7.X)
@@ -253,61 +253,61 @@ namespace OblaLio
                                     endPoint2 = trimmedCurve2.EndPoint;
                                     if (endPoint2.Y <= point3D10.Y)
                                     {
-                                        flag2 = true;
+                                        endInBox = true;
                                     }
                                 }
                             }
                         }
                     }
-                    if (!flag || !flag2)
+                    if (!startInBox || !endInBox)
                     {
-                        int num8 = 0;
-                        int num9 = 0;
-                        while (num8 < 2 && num9 < 4)
+                        int slaveHitCount = 0;
+                        int slaveEdgeIndex = 0;
+                        while (slaveHitCount < 2 && slaveEdgeIndex < 4)
                         {
-                            ICollection<ICurveCurveIntPoint> collection2 = TrimHelper.IntersectCurves(trimmedCurve2, array3[num9]);
+                            ICollection<ICurveCurveIntPoint> collection2 = TrimHelper.IntersectCurves(trimmedCurve2, slaveBoxEdges[slaveEdgeIndex]);
                             foreach (ICurveCurveIntPoint curveCurveIntPoint3 in collection2)
                             {
                                 if (trimmedCurve2.Interval.Contains(curveCurveIntPoint3.First.Param))
                                 {
-                                    if (array3[num9].Interval.Contains(curveCurveIntPoint3.Second.Param))
+                                    if (slaveBoxEdges[slaveEdgeIndex].Interval.Contains(curveCurveIntPoint3.Second.Param))
                                     {
-                                        list.Add(curveCurveIntPoint3.First);
-                                        num8++;
+                                        hits.Add(curveCurveIntPoint3.First);
+                                        slaveHitCount++;
                                         break;
                                     }
                                 }
                             }
-                            num9++;
+                            slaveEdgeIndex++;
                         }
                     }
                 }
             }
             // The list can mix hits from several boxes, and the same point may be counted twice.
-            if (list.Count > 0)
+            if (hits.Count > 0)
             {
-                if (!flag || !flag2)
+                if (!startInBox || !endInBox)
                 {
                     Point3D origin3 = Point3D.Origin;
                     Point3D origin4 = Point3D.Origin;
                     // A single hit serves as both the start point and the end point of the gap.
-                    if (list.Count < 2)
+                    if (hits.Count < 2)
                     {
-                        origin3 = (origin4 = list[0].Point);
+                        origin3 = (origin4 = hits[0].Point);
                     }
-                    else if (list.Count == 2)
+                    else if (hits.Count == 2)
                     {
                         // Two hits are ordered by curve parameter, so the start trim point is
                         // nearer the curve start.
-                        if (list[0].Param - trimmedCurve2.Interval.Start < list[1].Param - trimmedCurve2.Interval.Start)
+                        if (hits[0].Param - trimmedCurve2.Interval.Start < hits[1].Param - trimmedCurve2.Interval.Start)
                         {
-                            origin3 = list[0].Point;
-                            origin4 = list[1].Point;
+                            origin3 = hits[0].Point;
+                            origin4 = hits[1].Point;
                         }
                         else
                         {
-                            origin3 = list[1].Point;
-                            origin4 = list[0].Point;
+                            origin3 = hits[1].Point;
+                            origin4 = hits[0].Point;
                         }
                     }
                     else
@@ -316,31 +316,31 @@ namespace OblaLio
                         // can end up with the same hit.
                         Point3D startPoint3 = trimmedCurve2.StartPoint;
                         Point3D endPoint3 = trimmedCurve2.EndPoint;
-                        double num10 = double.MaxValue;
-                        double num11 = double.MaxValue;
-                        foreach (ICurveEvaluation curveEvaluation in list)
+                        double nearestToStart = double.MaxValue;
+                        double nearestToEnd = double.MaxValue;
+                        foreach (ICurveEvaluation curveEvaluation in hits)
                         {
                             Point3D point3D11 = curveEvaluation.Point;
                             double magnitude = (startPoint3 - point3D11).Magnitude;
-                            if (num10 > magnitude)
+                            if (nearestToStart > magnitude)
                             {
-                                num10 = magnitude;
+                                nearestToStart = magnitude;
                                 origin3 = point3D11;
                             }
                             magnitude = (endPoint3 - point3D11).Magnitude;
-                            if (num11 > magnitude)
+                            if (nearestToEnd > magnitude)
                             {
-                                num11 = magnitude;
+                                nearestToEnd = magnitude;
                                 origin4 = point3D11;
                             }
                         }
                     }
                     // Only an end outside every box gets a trim point.
-                    if (!flag)
+                    if (!startInBox)
                     {
                         startTextPoint = new Point3D?(origin3);
                     }
-                    if (!flag2)
+                    if (!endInBox)
                     {
                         endTextPoint = new Point3D?(origin4);
                     }
@@ -356,7 +356,7 @@ namespace OblaLio
             }
             // Returns true when at least one end of the curve lies outside all boxes. This is also
             // true when no crossing was found.
-            return !flag || !flag2;
+            return !startInBox || !endInBox;
         }
 
         /// <summary>
@@ -598,7 +598,7 @@ namespace OblaLio
         public static double GetTextTopToDimensionLineDistance(bool textAbove, INote textNote, Point3D leftConnectPoint, DimensionTolerance tolerance, bool useGoodTextBox)
         {
             DimensionToleranceType toleranceType = tolerance.Type;
-            double num;
+            double distance;
             IUserDetailSettings settings = DetailSettingsHelper.GetSettings((IEvaluation)textNote);
             IDimensionPresentation presentation = ((IEvaluation)textNote).Parent as IDimensionPresentation;
             // Resizing for super sketch works on a local copy of the settings, so the shared
@@ -614,12 +614,12 @@ namespace OblaLio
             {
                 // Text above the line starts from the full text height in model units. For
                 // example, height 5 at scale 2 gives 10.
-                num = textNote.NoteText.Height * transformToModelScale;
+                distance = textNote.NoteText.Height * transformToModelScale;
                 IList<ITextParagraph> paragraphs = textNote.NoteText.Paragraphs;
                 // The last line of the last paragraph gives the descent. An empty paragraph list
                 // or an empty line list would make this index fail.
                 IList<IParagraphLine> lines = paragraphs[paragraphs.Count - 1].Lines;
-                double num1 = lines[lines.Count - 1].Descent * transformToModelScale;
+                double lastLineDescent = lines[lines.Count - 1].Descent * transformToModelScale;
                 // Tight spacing pulls the text down by 0.8 times the descent. With descent 1 at
                 // scale 2, the distance goes from 10 to 8.4.
                 if (settings.TightDimensionTextDistance)
@@ -628,7 +628,7 @@ namespace OblaLio
                     {
                         // Symmetry adds half the descent in tight mode and the full descent
                         // otherwise.
-                        num += num1 / 2.0;
+                        distance += lastLineDescent / 2.0;
                     }
                     else if (toleranceType == DimensionToleranceType.OneOneLimitsMetric || toleranceType == DimensionToleranceType.TwoOneLimitsMetric)
                     {
@@ -637,7 +637,7 @@ namespace OblaLio
                         IReferenceTextRun textRunByTag = textNote.NoteText.TryGetReferenceTextRunByTag(DimensionTextReferenceBase.MinusTag, true);
                         if (textRunByTag != null)
                         {
-                            num -= 0.8 * textRunByTag.Descent * transformToModelScale;
+                            distance -= 0.8 * textRunByTag.Descent * transformToModelScale;
                         }
                     }
                     else if (toleranceType == DimensionToleranceType.Fit)
@@ -647,21 +647,21 @@ namespace OblaLio
                         // designations. Those fall back to the last line's descent.
                         if (textRunByTag != null && tolerance.Fit.MethodOfDesignating != MethodOfDesignating.BothMethodWithRoundBrackets && tolerance.Fit.MethodOfDesignating != MethodOfDesignating.BothMethodWithoutBrackets)
                         {
-                            num -= 0.8 * textRunByTag.Descent * transformToModelScale;
+                            distance -= 0.8 * textRunByTag.Descent * transformToModelScale;
                         }
                         else
                         {
-                            num -= num1 * 0.8;
+                            distance -= lastLineDescent * 0.8;
                         }
                     }
                     else
                     {
-                        num -= num1 * 0.8;
+                        distance -= lastLineDescent * 0.8;
                     }
                 }
                 else if (toleranceType == DimensionToleranceType.Symmetry)
                 {
-                    num += num1;
+                    distance += lastLineDescent;
                 }
             }
             else
@@ -672,18 +672,18 @@ namespace OblaLio
                 if (useGoodTextBox)
                 {
                     // The distance is half the corner1 to corner3 distance, scaled to model units.
-                    num = (corner1 - corner3).Magnitude / 2.0 * transformToModelScale;
+                    distance = (corner1 - corner3).Magnitude / 2.0 * transformToModelScale;
                 }
                 else
                 {
                     // Otherwise the distance is taken from the left connect point, whose Y is
                     // expected to be at or below the text base.
-                    num = -leftConnectPoint.Y;
+                    distance = -leftConnectPoint.Y;
                 }
             }
             // The text offset setting is always added on top, in model units. For example, offset
             // 0.5 at scale 2 adds 1, so 8.4 becomes 9.4.
-            return num + settings.DimensionTextOffset * transformToModelScale;
+            return distance + settings.DimensionTextOffset * transformToModelScale;
         }
 
     }
