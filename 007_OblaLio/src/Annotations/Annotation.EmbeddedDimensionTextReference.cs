@@ -354,9 +354,9 @@ namespace OblaLio.Annotations {
                     using (TextHelper.DisabledLayoutUpdate(text)) {
                         text.DeleteAll();
                         holeCalloutGroupTextRun = text.InsertReference(-1, new EmbeddedTextReference(HoleCalloutGroupTag));
-                        var text2 = holeCalloutGroupTextRun.LocalText;
+                        var groupText = holeCalloutGroupTextRun.LocalText;
                         var dimHoleValueTextRef = new DimensionHoleCalloutTextReference(Dimension, HoleCalloutValueTag);
-                        text2.InsertReference(-1, dimHoleValueTextRef);
+                        groupText.InsertReference(-1, dimHoleValueTextRef);
                     }
 
                     text.UpdateLayout();
@@ -371,23 +371,23 @@ namespace OblaLio.Annotations {
                         if (simpleGroupTextRun == null) {
                             return;
                         }
-                        var text2 = simpleGroupTextRun.LocalText;
+                        var groupText = simpleGroupTextRun.LocalText;
                         var dimToleranceTextRef = new EmbeddedTextReference(DimensionTextReferenceBase.ToleranceTag);
                         var dimSuffixTextRef = new EmbeddedTextReference(DimensionTextReferenceBase.SuffixTag);
                         var dimPrefixTextRef = new DimensionPrefixTextReference(Dimension, DimensionTextReferenceBase.PrefixTag);
                         var dimValueTextRef = CreateNewDimensionTextReference(false);
-                        using (TextHelper.DisabledLayoutUpdate(text2)) {
-                            var rr = text2.InsertReference(-1, dimToleranceTextRef);
+                        using (TextHelper.DisabledLayoutUpdate(groupText)) {
+                            var rr = groupText.InsertReference(-1, dimToleranceTextRef);
                             if (isArcLength && tolType == DimensionToleranceType.Tolerance) {
                                 AddArcLengthSymbolUnderTolValue(rr);
                             }
 
-                            rr = text2.InsertReference(-1, dimSuffixTextRef);
+                            rr = groupText.InsertReference(-1, dimSuffixTextRef);
                             // These fixed positions are relative to the tolerance and suffix
                             // appended just above. Changing that append order moves where the
                             // prefix and value land.
-                            rr = text2.InsertReference(1, dimPrefixTextRef);
-                            rr = text2.InsertReference(2, dimValueTextRef);
+                            rr = groupText.InsertReference(1, dimPrefixTextRef);
+                            rr = groupText.InsertReference(2, dimValueTextRef);
                             if (isArcLength && tolType != DimensionToleranceType.Tolerance) {
                                 AddArcLengthSymbolUnderDimValue(rr);
                             }
@@ -417,19 +417,19 @@ namespace OblaLio.Annotations {
                         // primary at 359 is built without it.
                         var dimValueTextRef2 = CreateNewDimensionTextReference(true);
 
-                        var text2 = mainGroupTextRun.LocalText;
+                        var groupText = mainGroupTextRun.LocalText;
 
-                        using (TextHelper.DisabledLayoutUpdate(text2)) {
-                            primaryGroupTextRun = text2.InsertReference(-1, new EmbeddedTextReference(PrimaryValueTag));
-                            var text3 = primaryGroupTextRun.LocalText;
-                            using (TextHelper.DisabledLayoutUpdate(text3)) {
-                                var rr = text3.InsertReference(-1, dimToleranceTextRef);
+                        using (TextHelper.DisabledLayoutUpdate(groupText)) {
+                            primaryGroupTextRun = groupText.InsertReference(-1, new EmbeddedTextReference(PrimaryValueTag));
+                            var primaryText = primaryGroupTextRun.LocalText;
+                            using (TextHelper.DisabledLayoutUpdate(primaryText)) {
+                                var rr = primaryText.InsertReference(-1, dimToleranceTextRef);
                                 if (isArcLength && tolType == DimensionToleranceType.Tolerance) {
                                     AddArcLengthSymbolUnderTolValue(rr);
                                 }
 
-                                text3.InsertReference(-1, dimSuffixTextRef);
-                                rr = text3.InsertReference(1, dimValueTextRef);
+                                primaryText.InsertReference(-1, dimSuffixTextRef);
+                                rr = primaryText.InsertReference(1, dimValueTextRef);
                                 if (isArcLength && tolType != DimensionToleranceType.Tolerance) {
                                     AddArcLengthSymbolUnderDimValue(rr);
                                 }
@@ -437,26 +437,26 @@ namespace OblaLio.Annotations {
 
                             // The newline puts the secondary value on its own line below the
                             // primary value.
-                            text2.InsertText(-1, "\n");
+                            groupText.InsertText(-1, "\n");
 
-                            secondaryGroupTextRun = text2.InsertReference(-1, new EmbeddedTextReference(SecondaryValueTag));
-                            var text4 = secondaryGroupTextRun.LocalText;
-                            using (TextHelper.DisabledLayoutUpdate(text4)) {
-                                var rr2 = text4.InsertReference(-1, dimToleranceTextRef2);
+                            secondaryGroupTextRun = groupText.InsertReference(-1, new EmbeddedTextReference(SecondaryValueTag));
+                            var secondaryText = secondaryGroupTextRun.LocalText;
+                            using (TextHelper.DisabledLayoutUpdate(secondaryText)) {
+                                var rr2 = secondaryText.InsertReference(-1, dimToleranceTextRef2);
                                 if (isArcLength && tolType == DimensionToleranceType.Tolerance) {
                                     AddArcLengthSymbolUnderTolValue(rr2);
                                 }
 
-                                text4.InsertReference(-1, dimSuffixTextRef2);
-                                rr2 = text4.InsertReference(1, dimValueTextRef2);
+                                secondaryText.InsertReference(-1, dimSuffixTextRef2);
+                                rr2 = secondaryText.InsertReference(1, dimValueTextRef2);
                                 if (isArcLength && tolType != DimensionToleranceType.Tolerance) {
                                     AddArcLengthSymbolUnderDimValue(rr2);
                                 }
                             }
 
                             // Add brackets around the value.
-                            text2.InsertText(-2, "[");
-                            text2.InsertText(-1, "]");
+                            groupText.InsertText(-2, "[");
+                            groupText.InsertText(-1, "]");
 
                             // The prefix goes into the outer text, beside the dual group rather
                             // than inside it. TryGetDualValueGroup looks for it there.
