@@ -580,20 +580,20 @@ namespace OblaLio.Annotations
 			// height tall, centred on the local origin. The width never drops below the height, so
 			// a short label still gets a square frame. For example, a label 2 wide with a letter
 			// height of 3 gives 5 by 6, which is widened to 6 by 6.
-			double num = this.datumFeatureSymbol.Label.Width;
+			double frameWidth = this.datumFeatureSymbol.Label.Width;
 			// LetterHeight is in model scale; converting it back to local units keeps the frame in
 			// the same space as the label width.
-			double num2 = this.LetterHeight * ((IAnnotation)this.datumFeatureSymbol).TransformFromModelScale;
-            num += num2;
-            num2 *= 2.0;
-			if (num < num2)
+			double frameHeight = this.LetterHeight * ((IAnnotation)this.datumFeatureSymbol).TransformFromModelScale;
+            frameWidth += frameHeight;
+            frameHeight *= 2.0;
+			if (frameWidth < frameHeight)
 			{
-				num = num2;
+				frameWidth = frameHeight;
 			}
-			double num3 = num / 2.0;
-			double num4 = num2 / 2.0;
-			this.leftBottom = Point3D.Origin - num3 * Direction.DirX - num4 * Direction.DirY;
-			this.rightTop = Point3D.Origin + num3 * Direction.DirX + num4 * Direction.DirY;
+			double halfWidth = frameWidth / 2.0;
+			double halfHeight = frameHeight / 2.0;
+			this.leftBottom = Point3D.Origin - halfWidth * Direction.DirX - halfHeight * Direction.DirY;
+			this.rightTop = Point3D.Origin + halfWidth * Direction.DirX + halfHeight * Direction.DirY;
 			this.cornersReady = true;
 		}
 
@@ -700,46 +700,46 @@ namespace OblaLio.Annotations
 				Point3D point3D2 = (circle == null) ? geometry.ProjectPoint(frame.Origin) : circle.ProjectPoint(frame.Origin).Point;
 				Direction direction = (this.RightBottomFrameCorner - this.LeftBottomFrameCorner).Direction;
 				Direction direction2 = (this.LeftTopFrameCorner - this.LeftBottomFrameCorner).Direction;
-				double num = (this.LeftBottomFrameCorner - this.RightBottomFrameCorner).Magnitude;
-				double num2 = (this.LeftBottomFrameCorner - this.LeftTopFrameCorner).Magnitude;
+				double frameWidth = (this.LeftBottomFrameCorner - this.RightBottomFrameCorner).Magnitude;
+				double frameHeight = (this.LeftBottomFrameCorner - this.LeftTopFrameCorner).Magnitude;
 
                 // These are the edge midpoints in the order bottom, left, top, right, and each
-                // array2 entry pushes the matching midpoint outward by the shoulder length.
-                Point3D[] array = new Point3D[]
+                // shoulderPoints entry pushes the matching midpoint outward by the shoulder length.
+                Point3D[] edgeMidpoints = new Point3D[]
 				{
-					this.LeftBottomFrameCorner + num / 2.0 * direction,
-					this.LeftBottomFrameCorner + num2 / 2.0 * direction2,
-					this.LeftTopFrameCorner + num / 2.0 * direction,
-					this.RightBottomFrameCorner + num2 / 2.0 * direction2
+					this.LeftBottomFrameCorner + frameWidth / 2.0 * direction,
+					this.LeftBottomFrameCorner + frameHeight / 2.0 * direction2,
+					this.LeftTopFrameCorner + frameWidth / 2.0 * direction,
+					this.RightBottomFrameCorner + frameHeight / 2.0 * direction2
 				};
-				Point3D[] array2 = new Point3D[]
+				Point3D[] shoulderPoints = new Point3D[]
 				{
-					array[0] - this.LeaderShoulderLength * direction2,
-					array[1] - this.LeaderShoulderLength * direction,
-					array[2] + this.LeaderShoulderLength * direction2,
-					array[3] + this.LeaderShoulderLength * direction
+					edgeMidpoints[0] - this.LeaderShoulderLength * direction2,
+					edgeMidpoints[1] - this.LeaderShoulderLength * direction,
+					edgeMidpoints[2] + this.LeaderShoulderLength * direction2,
+					edgeMidpoints[3] + this.LeaderShoulderLength * direction
 				};
 				// When the symbol is attached to a leader, the connection stays on the bottom edge
 				// midpoint (index 0). Otherwise the edge whose shoulder point lies nearest the
 				// projected datum geometry is chosen.
-				int num3 = 0;
+				int nearestEdge = 0;
 				if (!datumFeatureSymbol.AttachedToLeader)
 				{
-					double num4 = double.MaxValue;
-					for (int i = 0; i < array.Length; i++)
+					double nearestDistance = double.MaxValue;
+					for (int i = 0; i < edgeMidpoints.Length; i++)
 					{
-						double i2 = (array2[i] - point3D2).Magnitude;
+						double distance = (shoulderPoints[i] - point3D2).Magnitude;
 						// A candidate replaces the current best only when it is shorter by more
 						// than the length tolerance, so on a near tie the earlier edge wins.
-						if (Accuracy.LengthIsPositive(num4 - i2))
+						if (Accuracy.LengthIsPositive(nearestDistance - distance))
 						{
-							num4 = i2;
-							num3 = i;
+							nearestDistance = distance;
+							nearestEdge = i;
 						}
 					}
 				}
-				Point3D point3D3 = (circle == null) ? geometry.ProjectPoint(array2[num3]) : circle.ProjectPoint(array2[num3]).Point;
-				result = new DatumFeatureSymbolLeader(datumFeatureSymbol.DatumFeature, frame, array[num3], array2[num3], point3D3, datumFeatureSymbol.FilledTriangle, datumFeatureSymbol.AttachedToLeader);
+				Point3D point3D3 = (circle == null) ? geometry.ProjectPoint(shoulderPoints[nearestEdge]) : circle.ProjectPoint(shoulderPoints[nearestEdge]).Point;
+				result = new DatumFeatureSymbolLeader(datumFeatureSymbol.DatumFeature, frame, edgeMidpoints[nearestEdge], shoulderPoints[nearestEdge], point3D3, datumFeatureSymbol.FilledTriangle, datumFeatureSymbol.AttachedToLeader);
 			}
 			return result;
 		}
