@@ -498,8 +498,8 @@ namespace OblaLio
 				{
 					return this.renderedLineChains;
 				}
-				List<Point3D[]> list = new List<Point3D[]>();
-				List<Point3D[]> list2 = new List<Point3D[]>();
+				List<Point3D[]> lines = new List<Point3D[]>();
+				List<Point3D[]> baseLines = new List<Point3D[]>();
 				for (int index = 0; index < startTopLines.Length; index++)
 				{
 					// The line whose index matches the baseline index for this direction goes into
@@ -507,7 +507,7 @@ namespace OblaLio
 					// matches no line, so every line goes into the regular list.
 					if (index == geometry.BaselineIndexes[0])
 					{
-						list2.Add(new Point3D[]
+						baseLines.Add(new Point3D[]
 						{
 							startTopLines[index],
 							endTopLines[index]
@@ -515,7 +515,7 @@ namespace OblaLio
 					}
 					else
 					{
-						list.Add(new Point3D[]
+						lines.Add(new Point3D[]
 						{
 							startTopLines[index],
 							endTopLines[index]
@@ -526,7 +526,7 @@ namespace OblaLio
 				{
 					if (index == geometry.BaselineIndexes[1])
 					{
-						list2.Add(new Point3D[]
+						baseLines.Add(new Point3D[]
 						{
 							startRightLines[index],
 							endRightLines[index]
@@ -534,7 +534,7 @@ namespace OblaLio
 					}
 					else
 					{
-						list.Add(new Point3D[]
+						lines.Add(new Point3D[]
 						{
 							startRightLines[index],
 							endRightLines[index]
@@ -545,8 +545,8 @@ namespace OblaLio
 				// If no line style resolves, both caches keep the empty item set above.
 				if (effectiveLineStyle != null)
 				{
-					this.renderedBaseLineChains = LineStyleHelper.GetRenderingForLineStyle(presentationPlane.DirZ, effectiveLineStyle.StyleId, lineWidth, patternScale, null, list2, DashedLineEndType.Closed, null);
-					this.renderedLineChains = LineStyleHelper.GetRenderingForLineStyle(presentationPlane.DirZ, effectiveLineStyle.StyleId, lineWidth, patternScale, null, list, DashedLineEndType.Closed, null);
+					this.renderedBaseLineChains = LineStyleHelper.GetRenderingForLineStyle(presentationPlane.DirZ, effectiveLineStyle.StyleId, lineWidth, patternScale, null, baseLines, DashedLineEndType.Closed, null);
+					this.renderedLineChains = LineStyleHelper.GetRenderingForLineStyle(presentationPlane.DirZ, effectiveLineStyle.StyleId, lineWidth, patternScale, null, lines, DashedLineEndType.Closed, null);
 				}
 			}
 			// One cached build serves both callers; the flag only picks which of the two items is
@@ -813,8 +813,8 @@ namespace OblaLio
 			AxisId axisDummy;
 			// One out variable receives the axis for each direction in turn. It is read right
 			// after each lookup, before it is overwritten.
-			bool flag = CarGridGeometryHelper.TryGetCarGridAxisForDirection(allowLinearGrid, presentationFrame, displayPlane, displayPlane.DirX, out axisDummy, out horReverse);
-			if (flag)
+			bool foundHorizontal = CarGridGeometryHelper.TryGetCarGridAxisForDirection(allowLinearGrid, presentationFrame, displayPlane, displayPlane.DirX, out axisDummy, out horReverse);
+			if (foundHorizontal)
 			{
 				horAxisName = this.GetAxisName(axisDummy);
 				((ICarGridFormatSettings)this.Definition).GetAxisSuffix(axisDummy, out horNegativeSuffix, out horZeroSuffix, out horPositiveSuffix);
@@ -834,8 +834,8 @@ namespace OblaLio
 				// false, but the method then returns false anyway.
 				suspendHorizontal = true;
 			}
-			bool flag2 = CarGridGeometryHelper.TryGetCarGridAxisForDirection(allowLinearGrid, presentationFrame, displayPlane, displayPlane.DirY, out axisDummy, out verReverse);
-			if (flag2)
+			bool foundVertical = CarGridGeometryHelper.TryGetCarGridAxisForDirection(allowLinearGrid, presentationFrame, displayPlane, displayPlane.DirY, out axisDummy, out verReverse);
+			if (foundVertical)
 			{
 				verAxisName = this.GetAxisName(axisDummy);
 				((ICarGridFormatSettings)this.Definition).GetAxisSuffix(axisDummy, out verNegativeSuffix, out verZeroSuffix, out verPositiveSuffix);
@@ -853,9 +853,9 @@ namespace OblaLio
 			// A linear grid needs only one mapped direction; a normal grid needs both.
 			if (allowLinearGrid)
 			{
-				return flag || flag2;
+				return foundHorizontal || foundVertical;
 			}
-			return flag && flag2;
+			return foundHorizontal && foundVertical;
 		}
 		/// <summary>
 		/// Returns false and caches nothing when the definition has no text properties, so the
@@ -1086,9 +1086,9 @@ namespace OblaLio
 			if (location == LocationUV.TopMidLine)
 			{
 				double low = isEmpty ? 0.0 : extents.IntervalV.Low;
-				double num = isEmpty ? offset : (extents.IntervalV.High + offset);
-				Interval intervalV = Geometry.Interval.CreatePositive(low, num);
-				if (num < low || intervalV.Span < minimumSize)
+				double topHigh = isEmpty ? offset : (extents.IntervalV.High + offset);
+				Interval intervalV = Geometry.Interval.CreatePositive(low, topHigh);
+				if (topHigh < low || intervalV.Span < minimumSize)
 				{
 					intervalV = Geometry.Interval.CreatePositive(low, low + minimumSize);
 				}
@@ -1096,21 +1096,21 @@ namespace OblaLio
 			}
 			else if (location == LocationUV.BottomMidLine)
 			{
-				double num2 = isEmpty ? offset : (extents.IntervalV.Low + offset);
-				double num3 = isEmpty ? 0.0 : extents.IntervalV.High;
-				Interval intervalV = Geometry.Interval.CreatePositive(num2, num3);
-				if (num2 > num3 || intervalV.Span < minimumSize)
+				double bottomLow = isEmpty ? offset : (extents.IntervalV.Low + offset);
+				double bottomHigh = isEmpty ? 0.0 : extents.IntervalV.High;
+				Interval intervalV = Geometry.Interval.CreatePositive(bottomLow, bottomHigh);
+				if (bottomLow > bottomHigh || intervalV.Span < minimumSize)
 				{
-					intervalV = Geometry.Interval.CreatePositive(num3, num3 - minimumSize);
+					intervalV = Geometry.Interval.CreatePositive(bottomHigh, bottomHigh - minimumSize);
 				}
 				boxUV = new BoxUV(extents.IntervalU, intervalV);
 			}
 			else if (location == LocationUV.RightMidLine)
 			{
 				double low2 = isEmpty ? 0.0 : extents.IntervalU.Low;
-				double num4 = isEmpty ? offset : (extents.IntervalU.High + offset);
-				Interval intervalU = Geometry.Interval.CreatePositive(low2, num4);
-				if (num4 < low2 || intervalU.Span < minimumSize)
+				double rightHigh = isEmpty ? offset : (extents.IntervalU.High + offset);
+				Interval intervalU = Geometry.Interval.CreatePositive(low2, rightHigh);
+				if (rightHigh < low2 || intervalU.Span < minimumSize)
 				{
 					intervalU = Geometry.Interval.CreatePositive(low2, low2 + minimumSize);
 				}
@@ -1118,12 +1118,12 @@ namespace OblaLio
 			}
 			else if (location == LocationUV.LeftMidLine)
 			{
-				double num5 = isEmpty ? offset : (extents.IntervalU.Low + offset);
-				double num6 = isEmpty ? 0.0 : extents.IntervalU.High;
-				Interval intervalU = Geometry.Interval.CreatePositive(num5, num6);
-				if (num6 < num5 || intervalU.Span < minimumSize)
+				double leftLow = isEmpty ? offset : (extents.IntervalU.Low + offset);
+				double leftHigh = isEmpty ? 0.0 : extents.IntervalU.High;
+				Interval intervalU = Geometry.Interval.CreatePositive(leftLow, leftHigh);
+				if (leftHigh < leftLow || intervalU.Span < minimumSize)
 				{
-					intervalU = Geometry.Interval.CreatePositive(num6, num6 - minimumSize);
+					intervalU = Geometry.Interval.CreatePositive(leftHigh, leftHigh - minimumSize);
 				}
 				boxUV = new BoxUV(intervalU, extents.IntervalV);
 			}
