@@ -261,51 +261,51 @@ namespace OblaLio.Annotations
     [CLSCompliant(false)]
     public override Point3D GetAnchorPoint(AnchorPosition anchor)
     {
-      double num1;
-      double num2;
+      double offsetX;
+      double offsetY;
       // Offsets run along the frame's DirX and DirY, in model-scaled width and height. LeftBottom,
       // and any value not listed, maps to the frame origin. For example, Center with width 40 and
       // height 10 gives origin + 20·DirX + 5·DirY.
       switch (anchor)
       {
         case Annotations.AnchorPosition.LeftTop:
-          num1 = 0.0;
-          num2 = this.Height;
+          offsetX = 0.0;
+          offsetY = this.Height;
           break;
         case Annotations.AnchorPosition.RightBottom:
-          num1 = this.Width;
-          num2 = 0.0;
+          offsetX = this.Width;
+          offsetY = 0.0;
           break;
         case Annotations.AnchorPosition.RightTop:
-          num1 = this.Width;
-          num2 = this.Height;
+          offsetX = this.Width;
+          offsetY = this.Height;
           break;
         case Annotations.AnchorPosition.LeftCenter:
-          num1 = 0.0;
-          num2 = this.Height / 2.0;
+          offsetX = 0.0;
+          offsetY = this.Height / 2.0;
           break;
         case Annotations.AnchorPosition.RightCenter:
-          num1 = this.Width;
-          num2 = this.Height / 2.0;
+          offsetX = this.Width;
+          offsetY = this.Height / 2.0;
           break;
         case Annotations.AnchorPosition.TopCenter:
-          num1 = this.Width / 2.0;
-          num2 = this.Height;
+          offsetX = this.Width / 2.0;
+          offsetY = this.Height;
           break;
         case Annotations.AnchorPosition.BottomCenter:
-          num1 = this.Width / 2.0;
-          num2 = 0.0;
+          offsetX = this.Width / 2.0;
+          offsetY = 0.0;
           break;
         case Annotations.AnchorPosition.Center:
-          num1 = this.Width / 2.0;
-          num2 = this.Height / 2.0;
+          offsetX = this.Width / 2.0;
+          offsetY = this.Height / 2.0;
           break;
         default:
-          num1 = 0.0;
-          num2 = 0.0;
+          offsetX = 0.0;
+          offsetY = 0.0;
           break;
       }
-      return this.Frame.Origin + num1 * this.Frame.DirX + num2 * this.Frame.DirY;
+      return this.Frame.Origin + offsetX * this.Frame.DirX + offsetY * this.Frame.DirY;
     }
 
     /// <summary>
