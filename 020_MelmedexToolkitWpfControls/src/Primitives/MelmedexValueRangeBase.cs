@@ -224,12 +224,12 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
                 return v;
             }
 
-            double num1 = Convert.ToDouble(v);
-            double num2 = num1;
+            double value = Convert.ToDouble(v);
+            double requested = value;
 
             // Records the first Maximum before stretching, so repeated stretches keep the original
             // limit in OriginalMaximum.
-            if (num1 > range.Maximum && range.AllowMaximumReset)
+            if (value > range.Maximum && range.AllowMaximumReset)
             {
                 if (range.IsOriginalMaximum)
                 {
@@ -240,24 +240,24 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
                 // The flag stops MaximumPropertyChanged from treating this stretch as a new
                 // original maximum.
                 range.IsCoerceHighValueInProgress = true;
-                range.Maximum = num1;
+                range.Maximum = value;
                 range.IsCoerceHighValueInProgress = false;
             }
 
             // The order decides conflicts: the LowValue bound is applied last, so HighValue never
             // ends below LowValue, even when that exceeds Maximum.
-            num1 = Math.Min(num1, range.Maximum);
-            num1 = Math.Max(num1, range.Minimum);
-            num1 = Math.Max(num1, range.LowValue);
+            value = Math.Min(value, range.Maximum);
+            value = Math.Max(value, range.Minimum);
+            value = Math.Max(value, range.LowValue);
 
             // Writes the clamped value back as the current value so two-way bindings see it,
             // without replacing a local value or binding.
-            if (num1 != num2)
+            if (value != requested)
             {
-                range.SetCurrentValue(HighValueProperty, num1);
+                range.SetCurrentValue(HighValueProperty, value);
             }
 
-            return num1;
+            return value;
         }
 
         /// <summary>
@@ -272,10 +272,10 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
                 return v;
             }
 
-            double num1 = Convert.ToDouble(v);
-            double num2 = num1;
+            double value = Convert.ToDouble(v);
+            double requested = value;
 
-            if (num1 < range.Minimum && range.AllowMinimumReset)
+            if (value < range.Minimum && range.AllowMinimumReset)
             {
                 if (range.IsOriginalMinimum)
                 {
@@ -284,20 +284,20 @@ namespace Melmedex.Toolkit.Wpf.Controls.Primitives
                 }
 
                 range.IsCoerceLowValueInProgress = true;
-                range.Minimum = num1;
+                range.Minimum = value;
                 range.IsCoerceLowValueInProgress = false;
             }
 
-            num1 = Math.Max(num1, range.Minimum);
-            num1 = Math.Min(num1, range.Maximum);
-            num1 = Math.Min(num1, range.HighValue);
+            value = Math.Max(value, range.Minimum);
+            value = Math.Min(value, range.Maximum);
+            value = Math.Min(value, range.HighValue);
 
-            if (num1 != num2)
+            if (value != requested)
             {
-                range.SetCurrentValue(LowValueProperty, num1);
+                range.SetCurrentValue(LowValueProperty, value);
             }
 
-            return num1;
+            return value;
         }
 
         private static void LowValuePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
