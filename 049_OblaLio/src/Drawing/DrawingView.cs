@@ -12,8 +12,8 @@ namespace OblaLio.Drawing
     {
         private bool? cachedCanHaveProjectionArrow;
         private ProjectionViewLabelType? cachedCanHaveProjectionViewLabel;
-        private IText text0;
-        private IText text1;
+        private IText firstArrowText;
+        private IText secondArrowText;
 
         private CachedProjectionArrowData? projectionArrowData;
 
@@ -318,7 +318,7 @@ namespace OblaLio.Drawing
         }
 
         /// <summary>
-        /// Index 0 returns text0. Every other index, not only 1, shares text1. Both texts are
+        /// Index 0 returns firstArrowText. Every other index, not only 1, shares secondArrowText. Both texts are
         /// created once, with the projected-name reference inserted at position 1, and are kept
         /// until RefreshProjectionArrowTexts drops them.
         /// </summary>
@@ -326,23 +326,23 @@ namespace OblaLio.Drawing
         {
             if (index == BendDimensionNotesContainer)
             {
-                if (text0 == null)
+                if (firstArrowText == null)
                 {
-                    text0 = Text.MakeText(EvaluationProviderFactory.CreateProvider<INote>(Definition, GetParentNoteMoniker(index)), true, true);
-                    text0.InsertReference(1,
+                    firstArrowText = Text.MakeText(EvaluationProviderFactory.CreateProvider<INote>(Definition, GetParentNoteMoniker(index)), true, true);
+                    firstArrowText.InsertReference(1,
                         new DrawingViewProjectedNameTextReference(this));
                 }
 
-                return text0;
+                return firstArrowText;
             }
 
-            if (text1 == null)
+            if (secondArrowText == null)
             {
-                text1 = Text.MakeText(EvaluationProviderFactory.CreateProvider<INote>(Definition, GetParentNoteMoniker(index)), true, true);
-                text1.InsertReference(1, new DrawingViewProjectedNameTextReference(this));
+                secondArrowText = Text.MakeText(EvaluationProviderFactory.CreateProvider<INote>(Definition, GetParentNoteMoniker(index)), true, true);
+                secondArrowText.InsertReference(1, new DrawingViewProjectedNameTextReference(this));
             }
 
-            return text1;
+            return secondArrowText;
         }
 
         /// <summary>
@@ -350,8 +350,8 @@ namespace OblaLio.Drawing
         /// </summary>
         private void RefreshProjectionArrowTexts()
         {
-            text0 = null;
-            text1 = null;
+            firstArrowText = null;
+            secondArrowText = null;
         }
 
         private void RefreshProjectionArrowText(IText text)
