@@ -169,7 +169,7 @@ namespace OblaLio.Annotations
             }
             // The nearest curve endpoint wins. Intersection is done in master space: the frame
             // plane is moved by the inverse transform, and the endpoints are mapped back.
-            double num3 = double.MaxValue;
+            double nearestDistance = double.MaxValue;
             if (!(datumFeature is IDatumTargetSetDatumFeature))
             {
                 foreach (INominalFace evalFace in datumFeature.Determinants)
@@ -191,9 +191,9 @@ namespace OblaLio.Annotations
                             foreach (Point3D p in pointArray)
                             {
                                 double d = (p - leaderEndPoint).Magnitude;
-                                if (num3 > d)
+                                if (nearestDistance > d)
                                 {
-                                    num3 = d;
+                                    nearestDistance = d;
                                     extensionLineStartPoint = new Point3D?(p);
                                 }
                             }
@@ -209,8 +209,8 @@ namespace OblaLio.Annotations
                 // points of all faces seen so far.
                 List<Point3D> pgPoints = new List<Point3D>();
                 int index = -1;
-                int num5 = -1;
-                double num6 = double.MinValue;
+                int otherIndex = -1;
+                double span = double.MinValue;
 
                 foreach (INominalFace evalFace in datumFeature.Determinants)
                 {
@@ -226,21 +226,21 @@ namespace OblaLio.Annotations
                         for (int j = i + 1; j < pgPoints.Count; j++)
                         {
                             double d = (pgPoints[i] - pgPoints[j]).Magnitude;
-                            if (num6 < d)
+                            if (span < d)
                             {
-                                num6 = d;
+                                span = d;
                                 index = i;
-                                num5 = j;
+                                otherIndex = j;
                             }
                         }
                     }
                     // Taking the nearer extreme only if either extreme lies farther than the span
                     // from the leader end means the end sits outside the face's extent.
                     double fd = (pgPoints[index] - leaderEndPoint).Magnitude;
-                    double sd = (pgPoints[num5] - leaderEndPoint).Magnitude;
-                    if (fd > num6 || sd > num6)
+                    double sd = (pgPoints[otherIndex] - leaderEndPoint).Magnitude;
+                    if (fd > span || sd > span)
                     {
-                        extensionLineStartPoint = new Point3D?(fd < sd ? pgPoints[index] : pgPoints[num5]);
+                        extensionLineStartPoint = new Point3D?(fd < sd ? pgPoints[index] : pgPoints[otherIndex]);
                     }
                     // For target sets, the first face that yields a point decides.
                     if (datumFeature is IDatumTargetSetDatumFeature && extensionLineStartPoint.HasValue)
