@@ -619,9 +619,9 @@ internal partial class Body : ISolidBody, ISerializable
 	public static ICollection<ICollection<IFace>> GetVertexConnectedFaces(ICollection<IFace> faceCollection)
 	{
 		_ = faceCollection.Count;
-		int num = 0;
-		int num2 = 0;
-		List<ICollection<IFace>> list = new List<ICollection<IFace>>();
+		int faceCount = 0;
+		int groupCount = 0;
+		List<ICollection<IFace>> groups = new List<ICollection<IFace>>();
 		Set<IFace> set = new Set<IFace>(faceCollection.Count);
 		foreach (IFace current in faceCollection)
 		{
@@ -629,13 +629,13 @@ internal partial class Body : ISolidBody, ISerializable
 			{
 				ICollection<IFace> collection = Body.FindVertexConnectdFaces(current);
 				int count = collection.Count;
-				num += count;
-				num2++;
+				faceCount += count;
+				groupCount++;
 				set.AddRange(collection);
-				list.Add(collection);
+				groups.Add(collection);
 			}
 		}
-		return list;
+		return groups;
 	}
 
 	public unsafe static ICollection<ICollection<IFace>> GetVertexConnectedFaces(ENTITY* acisBody)
@@ -649,9 +649,9 @@ internal partial class Body : ISolidBody, ISerializable
 	/// </summary>
 	public unsafe static IList<IEdge> GetLaminarEdgeLoop(EDGE* seedEdge)
 	{
-		bool flag = GetStartVertex(seedEdge) != null && GetEndVertex(seedEdge) != null;
-		bool flag2 = edge_wire_edge(seedEdge) != null;
-		if (flag && !flag2)
+		bool hasBothVertices = GetStartVertex(seedEdge) != null && GetEndVertex(seedEdge) != null;
+		bool isWireEdge = edge_wire_edge(seedEdge) != null;
+		if (hasBothVertices && !isWireEdge)
 		{
 			IList<IEdge> list = new List<IEdge>();
 			EDGE* ptr = seedEdge;
@@ -677,9 +677,9 @@ internal partial class Body : ISolidBody, ISerializable
 
 	public unsafe static int GetLaminarEdgeLoop(EDGE* seedEdge, ENTITY_LIST* edgeList)
 	{
-		bool flag = GetStartVertex(seedEdge) != null && GetEndVertex(seedEdge) != null;
-		bool flag2 = edge_wire_edge(seedEdge) != null;
-		if (flag && !flag2)
+		bool hasBothVertices = GetStartVertex(seedEdge) != null && GetEndVertex(seedEdge) != null;
+		bool isWireEdge = edge_wire_edge(seedEdge) != null;
+		if (hasBothVertices && !isWireEdge)
 		{
 			EDGE* ptr = seedEdge;
 			// If the seed is already in the list nothing is added. The walk also stops at any edge
@@ -740,27 +740,27 @@ internal partial class Body : ISolidBody, ISerializable
 
 	public unsafe static bool BodyCheckManifoldEx(BODY* acisBody, ENTITY_LIST* bodyNonEdgeList, ENTITY_LIST* bodyNonVertexList)
 	{
-		bool flag = true;
-		int num = 0;
+		bool isManifold = true;
+		int failures = 0;
 		bool allowNonManifoldVertex = AcisModeler.GetAllowNonManifoldVertex();
 		bool allowNonManifoldEdge = AcisModeler.GetAllowNonManifoldEdge();
 		Body.BodyCheckManifold(acisBody, bodyNonEdgeList, bodyNonVertexList, null);
 		// Entities whose non-manifold owner is set are taken as allowed and left out of the count.
 		// For example, 5 non-manifold edges of which 2 have an owner leave 3.
-		int num2 = ent_list_length(bodyNonEdgeList) - Body.BodyCountAllowedNonManifold(bodyNonEdgeList);
-		int num3 = ent_list_length(bodyNonVertexList) - Body.BodyCountAllowedNonManifold(bodyNonVertexList);
+		int nonManifoldEdges = ent_list_length(bodyNonEdgeList) - Body.BodyCountAllowedNonManifold(bodyNonEdgeList);
+		int nonManifoldVertices = ent_list_length(bodyNonVertexList) - Body.BodyCountAllowedNonManifold(bodyNonVertexList);
 		// With non-manifold edges allowed, edges never fail the check; otherwise any remaining
 		// edge does. Vertices are checked the same way under their own option.
-		num = (allowNonManifoldEdge ? 0 : num2);
-		if (!allowNonManifoldVertex && num3 > 0)
+		failures = (allowNonManifoldEdge ? 0 : nonManifoldEdges);
+		if (!allowNonManifoldVertex && nonManifoldVertices > 0)
 		{
-			num = 1;
+			failures = 1;
 		}
-		if (num != 0)
+		if (failures != 0)
 		{
-			flag = false;
+			isManifold = false;
 		}
-		return flag;
+		return isManifold;
 	}
 
 	public virtual unsafe void SetAttribute(AttributeType type, string value)
