@@ -159,8 +159,8 @@ namespace OblaLio
             currentLeaderTerminatorPosition = new LeaderTerminatorPosition?(LeaderTerminatorPosition.Inside);
             foreach (INote note in notes)
             {
-                double? num = null;
-                double? num2 = null;
+                double? insideParameter = null;
+                double? outsideParameter = null;
                 Point3D point3D = Point3D.Origin;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
@@ -168,23 +168,23 @@ namespace OblaLio
                 bool useNominalTextBox = true;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out num, out num2);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideParameter, out outsideParameter);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
                 // The inside parameter takes precedence over the outside one. If the frame
                 // supplies neither, the note point stays at Point3D.Origin.
-                if (num != null)
+                if (insideParameter != null)
                 {
-                    point3D = dimCurve.EvalProportion(num.Value).Point;
+                    point3D = dimCurve.EvalProportion(insideParameter.Value).Point;
                 }
-                else if (num2 != null)
+                else if (outsideParameter != null)
                 {
                     // The outside parameter is added to the span of the curve's interval and
                     // passed to Evaluate as a raw parameter, not as a proportion. The result
                     // therefore lies past the span by that amount, unlike the inside branch, which
                     // maps 0..1 onto the curve.
-                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + num2.Value).Point;
+                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
                 }
                 // A note point that equals the center yields no direction for the diameter line,
                 // so that note draws nothing and its frame's DefaultShoulderPosition is left
@@ -213,8 +213,8 @@ namespace OblaLio
             currentLeaderTerminatorPosition = new LeaderTerminatorPosition?(LeaderTerminatorPosition.Inside);
             foreach (INote note in notes)
             {
-                double? num = null;
-                double? num2 = null;
+                double? insideParameter = null;
+                double? outsideParameter = null;
                 Point3D point3D = Point3D.Origin;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
@@ -222,17 +222,17 @@ namespace OblaLio
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out num, out num2);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideParameter, out outsideParameter);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
-                if (num != null)
+                if (insideParameter != null)
                 {
-                    point3D = dimCurve.EvalProportion(num.Value).Point;
+                    point3D = dimCurve.EvalProportion(insideParameter.Value).Point;
                 }
-                else if (num2 != null)
+                else if (outsideParameter != null)
                 {
-                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + num2.Value).Point;
+                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
                 }
                 Point3D? point3D2;
                 Point3D? point3D3;
