@@ -356,38 +356,38 @@ namespace OblaLio
             var origin = plane.Origin;
             var dirX = plane.DirX;
             var dirY = plane.DirY;
-            var num1 = new double?();
+            var height = new double?();
             foreach (var eval in Walk.Filter<IHasProjectedExtremes>(Items))
             {
-                Interval heightRange1;
-                double defaultHeight1;
-                if (eval.TryGetProjectionReferenceHeight(Context, plane, ForcePaperSpace, out heightRange1, out defaultHeight1))
+                Interval itemHeightRange;
+                double itemDefaultHeight;
+                if (eval.TryGetProjectionReferenceHeight(Context, plane, ForcePaperSpace, out itemHeightRange, out itemDefaultHeight))
                 {
                     if (heightRange.IsEmpty)
                     {
-                        heightRange = heightRange1;
-                        num1 = defaultHeight1;
+                        heightRange = itemHeightRange;
+                        height = itemDefaultHeight;
                     }
                     else
                     {
-                        if (num1.HasValue)
+                        if (height.HasValue)
                         {
-                            var interval = Interval.Intersect(heightRange, heightRange1, Accuracy.LengthAccuracy);
+                            var interval = Interval.Intersect(heightRange, itemHeightRange, Accuracy.LengthAccuracy);
                             if (!interval.IsEmpty)
-                                num1 = interval[0.5];
-                            else if (heightRange1.High < heightRange.Low + Accuracy.LengthAccuracy)
-                                num1 = heightRange.Low;
+                                height = interval[0.5];
+                            else if (itemHeightRange.High < heightRange.Low + Accuracy.LengthAccuracy)
+                                height = heightRange.Low;
                             else
-                                num1 = heightRange.High;
+                                height = heightRange.High;
                         }
                         // The joined range grows to cover every item's range, gaps included. For
                         // example, 0 to 2 joined with 5 to 6 gives 0 to 6.
-                        heightRange = Interval.Unite(heightRange, heightRange1);
+                        heightRange = Interval.Unite(heightRange, itemHeightRange);
                     }
                 }
             }
-            if (num1.HasValue)
-                defaultHeight = num1.Value;
+            if (height.HasValue)
+                defaultHeight = height.Value;
             else if (!heightRange.IsEmpty)
                 defaultHeight = heightRange[0.5];
             // A single item's default height wins over the midpoint of the range.
