@@ -62,22 +62,22 @@ namespace OblaLio
                     // once.
                     if (!dictionary.ContainsKey(datumReferenceList[j].Label))
                     {
-                        IList<string> list = ExtactDatumLabels(datumReferenceList[j].Label);
-                        IList<IDatumFeature> list2 = new List<IDatumFeature>();
-                        foreach (string item3 in list)
+                        IList<string> labels = ExtactDatumLabels(datumReferenceList[j].Label);
+                        IList<IDatumFeature> labelFeatures = new List<IDatumFeature>();
+                        foreach (string label in labels)
                         {
-                            IDatumFeature datumFeature = FindDatumFeature(datumFeatures, item3);
+                            IDatumFeature datumFeature = FindDatumFeature(datumFeatures, label);
                             if (datumFeature == null)
                             {
                                 bFindDatumFeatures = false;
                                 return null;
                             }
-                            list2.Add(datumFeature);
+                            labelFeatures.Add(datumFeature);
                         }
                         // A label that yields no datum features is left out of the dictionary.
-                        if (list2.Count > 0)
+                        if (labelFeatures.Count > 0)
                         {
-                            dictionary.Add(datumReferenceList[j].Label, list2);
+                            dictionary.Add(datumReferenceList[j].Label, labelFeatures);
                         }
                     }
                 }
@@ -265,7 +265,7 @@ namespace OblaLio
                     {
                         continue;
                     }
-                    IList<IDatumFeatureWithModifier> list2 = new List<IDatumFeatureWithModifier>();
+                    IList<IDatumFeatureWithModifier> featuresWithModifiers = new List<IDatumFeatureWithModifier>();
                     foreach (IDatumFeature datumFeature3 in datumFeatures2)
                     {
                         MaterialConditionModifier material = MaterialConditionModifier.RegardlessOfFeatureSize;
@@ -290,21 +290,21 @@ namespace OblaLio
                                 isProjectedZoneFor = true;
                             }
                         }
-                        list2.Add(new DatumFeatureWithModifier(datumFeature3, material, isProjectedZoneFor, null));
+                        featuresWithModifiers.Add(new DatumFeatureWithModifier(datumFeature3, material, isProjectedZoneFor, null));
                     }
                     // References are placed by position as primary, secondary and tertiary.
                     // Anything beyond the third is ignored.
                     if (k == 0)
                     {
-                        datumA = new DatumFeatureReference(list2);
+                        datumA = new DatumFeatureReference(featuresWithModifiers);
                     }
                     else if (k == 1)
                     {
-                        datumB = new DatumFeatureReference(list2);
+                        datumB = new DatumFeatureReference(featuresWithModifiers);
                     }
                     else if (k == 2)
                     {
-                        datumC = new DatumFeatureReference(list2);
+                        datumC = new DatumFeatureReference(featuresWithModifiers);
                     }
                 }
                 IDatumSystem datumSystem = new DatumSystem(datumA, datumB, datumC);
