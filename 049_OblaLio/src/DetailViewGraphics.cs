@@ -389,23 +389,23 @@ namespace OblaLio
 
                 var points = curve.GetPolyline(PolylineAccuracy.Default);
                 var box = new Box(points);
-                var num2 = 0d;
+                var radius = 0d;
                 var pointCurve = plane.ProjectPoint(box.Center).Point;
                 foreach (var position in points)
                 {
-                    var num3 = (pointCurve - plane.ProjectPoint(position).Point).Magnitude;
-                    if ((num3 > num2))
+                    var distance = (pointCurve - plane.ProjectPoint(position).Point).Magnitude;
+                    if ((distance > radius))
                     {
-                        num2 = num3;
+                        radius = distance;
                     }
                 }
 
-                if ((!Accuracy.LengthIsPositive(num2)))
+                if ((!Accuracy.LengthIsPositive(radius)))
                 {
                     return null;
                 }
 
-                var circle = new Circle(box.Center, plane.DirZ, num2);
+                var circle = new Circle(box.Center, plane.DirZ, radius);
                 iCircle = circle;
                 return iCircle;
             }
