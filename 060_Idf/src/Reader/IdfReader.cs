@@ -1729,7 +1729,7 @@ namespace Idf.Reader
                 
                 
                 textNote.NoteText.Height = text.Height * Header.Scale;
-                var text1 = textNote.NoteText;
+                var noteText = textNote.NoteText;
                 // An empty font name falls back to the default GD&T font, with "Century Gothic" as
                 // the preferred choice.
                 if (text.Font == string.Empty)
@@ -1740,13 +1740,13 @@ namespace Idf.Reader
                 fontProperties.FontName = text.Font;
                 fontProperties.FontSize = text.Height * Header.Scale;
                 fontProperties.Color = text.Color;
-                text1.SetFontProperties(fontProperties);
+                noteText.SetFontProperties(fontProperties);
 
 
-                text1.ClearSelection();
-                int insertPosition = text1.TextLength + 1;
+                noteText.ClearSelection();
+                int insertPosition = noteText.TextLength + 1;
 
-                text1.InsertDText(insertPosition, text.TextString);
+                noteText.InsertDText(insertPosition, text.TextString);
                 AppearanceHelper.SetColor(textNote, text.Color, null);
                 textNote.Layer = layer;
 
