@@ -107,16 +107,16 @@ internal class DatumCalloutNote : ImplicitChildNote<IDatumCalloutNote, IDatumCal
                 // is available and from the parent's text height otherwise.
                 if (noteText != null && (noteText.TextLength == 0 || noteText.String is "[{[]}]" or "[]"))
                 {
-                    double num = TransformToModelScale;
-                    double num2 = num * Parent.TextHeight;
+                    double scale = TransformToModelScale;
+                    double side = scale * Parent.TextHeight;
                     if (TryGetData(out var _, out var _, out var nominalTextHeight, out var _))
                     {
-                        num2 = num * nominalTextHeight;
+                        side = scale * nominalTextHeight;
                     }
 
-                    double num3 = num * noteText.Origin.X;
-                    double num4 = num * noteText.Origin.Y;
-                    cachedPlaneBox = new BoxUV(new Interval(num3, num3 + num2), new Interval(num4, num4 + num2));
+                    double left = scale * noteText.Origin.X;
+                    double bottom = scale * noteText.Origin.Y;
+                    cachedPlaneBox = new BoxUV(new Interval(left, left + side), new Interval(bottom, bottom + side));
                 }
                 else if (noteText == null)
                 {
