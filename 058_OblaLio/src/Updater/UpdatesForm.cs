@@ -667,10 +667,10 @@ namespace OblaLio.Updater
 					HttpWebRequest req = (HttpWebRequest)WebRequest.Create(downloadUrl);
 					req.Timeout = 10000;
 					req.Credentials = CredentialCache.DefaultCredentials;
-					long num1;
+					long totalBytes;
 					using (HttpWebResponse response = (HttpWebResponse)req.GetResponse())
 					{
-						num1 = response.ContentLength;
+						totalBytes = response.ContentLength;
 					}
 
 					responseStream = MyWebClient.OpenRead(downloadUrl);
@@ -685,8 +685,8 @@ namespace OblaLio.Updater
 							break;
 
 						destinationStream.Write(buffer, 0, size);
-						long num2 = destinationStream.Length;
-						MainThreadUpdateDownloadStatus(num2, num1);
+						long downloadedBytes = destinationStream.Length;
+						MainThreadUpdateDownloadStatus(downloadedBytes, totalBytes);
 					};
 					if (update.State != PackageUpdateState.Error)
 						update.State = PackageUpdateState.DownloadCompleted;
