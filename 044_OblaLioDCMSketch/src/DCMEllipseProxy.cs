@@ -458,13 +458,13 @@ namespace OblaLio.DCMSketch
             ISCSketchCurveProxy getISketchCurve = this.GetISketchCurve;
             Point3D startPoint = getISketchCurve.StartPoint;
             Point3D endPoint = getISketchCurve.EndPoint;
-            bool flag = startPoint.Equals(endPoint);
-            bool flag2 = false;
+            bool isClosed = startPoint.Equals(endPoint);
+            bool changed = false;
             bool? result;
             // Points are added when createGeometry is false, or when an open curve has neither
             // point. Re-added points are always tied to the curve with coincident constraints,
             // even for a reference curve.
-            if (createGeometry == false || (!flag && this.startProxy == null && this.endProxy == null))
+            if (createGeometry == false || (!isClosed && this.startProxy == null && this.endProxy == null))
             {
                 this.startProxy = new DCMPoint(this, DCMPointType.dcmPointEllipseStart, -1);
                 this.endProxy = new DCMPoint(this, DCMPointType.dcmPointEllipseEnd, -1);
@@ -477,14 +477,14 @@ namespace OblaLio.DCMSketch
                 this.endConstraintProxy =
                     this.dcmProvider.CreateConstraint(new List<IDCMGeometry> { this.curveProxy, this.endProxy },
                         DCMConstraintType.dcmConstraintCoincident, helpPoint, DCMConstraintCreationType.dcmInternal);
-                flag2 = true;
+                changed = true;
                 result = true;
             }
             else
             {
                 // Removal happens when createGeometry is true, or when a closed curve still holds
                 // both points.
-                if (!(createGeometry == true) && (!flag || this.startProxy == null || this.endProxy == null))
+                if (!(createGeometry == true) && (!isClosed || this.startProxy == null || this.endProxy == null))
                 {
                     return null;
                 }
@@ -497,10 +497,10 @@ namespace OblaLio.DCMSketch
                 this.endConstraintProxy = null;
                 this.startProxy = null;
                 this.endProxy = null;
-                flag2 = true;
+                changed = true;
                 result = false;
             }
-            if (flag2)
+            if (changed)
             {
                 ((IGenericSCProxy)this.GetISketchCurve).Definition.FlagForResolve();
                 this.dcmProvider.Evaluate();
