@@ -564,11 +564,11 @@ namespace OblaLio
 		}
 		set
 		{
-			double? num = minimumNumberOfIntervals;
-			double? num2 = value;
+			double? current = minimumNumberOfIntervals;
+			double? requested = value;
 			// Two nullable values are equal only when both are null, or both hold the same value.
 			// Null compared with 0 counts as a change.
-			if ((num.GetValueOrDefault() != num2.GetValueOrDefault()) || (num.HasValue != num2.HasValue))
+			if ((current.GetValueOrDefault() != requested.GetValueOrDefault()) || (current.HasValue != requested.HasValue))
 			{
 				Backup();
 				minimumNumberOfIntervals = value;
@@ -600,9 +600,9 @@ namespace OblaLio
 		}
 		set
 		{
-			bool? flag = value;
-			bool? flag2 = showOrigin;
-			if ((flag.GetValueOrDefault() != flag2.GetValueOrDefault()) || (flag.HasValue != flag2.HasValue))
+			bool? requested = value;
+			bool? current = showOrigin;
+			if ((requested.GetValueOrDefault() != current.GetValueOrDefault()) || (requested.HasValue != current.HasValue))
 			{
 				Backup();
 				showOrigin = value;
