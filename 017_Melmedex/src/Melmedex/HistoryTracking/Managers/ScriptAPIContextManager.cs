@@ -1241,29 +1241,29 @@ namespace Melmedex.HistoryTracking.Managers
 
         private ScriptAPIContextManager()
         {
-            string text = ScriptLocationHelper.GetLibraryPath()?.FullName;
-            var list = new List<string>();
-            if (!string.IsNullOrEmpty(text))
+            string libraryPath = ScriptLocationHelper.GetLibraryPath()?.FullName;
+            var libraryPaths = new List<string>();
+            if (!string.IsNullOrEmpty(libraryPath))
             {
-                list.Add(text);
+                libraryPaths.Add(libraryPath);
             }
 
             FileInfo fileInfo = ScriptLocationHelper.GetBindingsFile();
-            var flag = false;
+            var usesTempBindings = false;
             // The user's bindings file wins. Otherwise the built-in KeyBindings XML is written to
             // a temp file only so the context constructor can read it by path.
             if (!fileInfo.Exists)
             {
-                flag = true;
+                usesTempBindings = true;
                 fileInfo = new FileInfo(Path.GetTempFileName());
                 File.WriteAllText(fileInfo.FullName, KeyBindings);
             }
 
             var oblaLioScriptingContext = new OblaLioScriptingContext(fileInfo?.FullName,
-                ApplicationHelper.Instance.MainForm, text);
+                ApplicationHelper.Instance.MainForm, libraryPath);
             // The temp bindings file is deleted right after OblaLioScriptingContext is built.
             // Anything that needs that path must read it inside the constructor.
-            if (flag)
+            if (usesTempBindings)
             {
                 fileInfo.Delete();
             }
@@ -1272,19 +1272,19 @@ namespace Melmedex.HistoryTracking.Managers
             // Both bounds are inclusive. A version with no init script is skipped, so the set of
             // contexts can have gaps. Only the highest version gets true as the second
             // AddApiContext argument.
-            for (var num = ScriptHelper.MinApiVersion; num <= maxApiVersion; num++)
+            for (var apiVersion = ScriptHelper.MinApiVersion; apiVersion <= maxApiVersion; apiVersion++)
             {
-                IApiContext apiContext = CreateApiContext(num, list);
+                IApiContext apiContext = CreateApiContext(apiVersion, libraryPaths);
                 if (apiContext != null)
                 {
-                    oblaLioScriptingContext.AddApiContext(apiContext, num == maxApiVersion);
+                    oblaLioScriptingContext.AddApiContext(apiContext, apiVersion == maxApiVersion);
                 }
             }
 
-            string text2 = ScriptLocationHelper.GetCommentsPath()?.FullName;
-            if (!string.IsNullOrEmpty(text2))
+            string commentsPath = ScriptLocationHelper.GetCommentsPath()?.FullName;
+            if (!string.IsNullOrEmpty(commentsPath))
             {
-                oblaLioScriptingContext.AddCommentPath(text2);
+                oblaLioScriptingContext.AddCommentPath(commentsPath);
             }
 
             Context = oblaLioScriptingContext;
