@@ -361,16 +361,16 @@ namespace OblaLio
             get
             {
                 Point3D result;
-                double num = this.Geometry.Arc.Circle.ProjectPoint(this.drawThroughPoint).Param;
+                double param = this.Geometry.Arc.Circle.ProjectPoint(this.drawThroughPoint).Param;
                 // Adds half a turn to reach the opposite side. For example, a projection at 0.5
                 // rad gives about 3.64 rad.
-                double num2 = AngleHelper.ClampMin(num + 3.141592653589793, 0.0);
-                Point3D point = this.Geometry.Arc.Evaluate(num).Point;
-                if (!this.Geometry.Arc.Interval.Contains(num))
+                double oppositeParam = AngleHelper.ClampMin(param + 3.141592653589793, 0.0);
+                Point3D point = this.Geometry.Arc.Evaluate(param).Point;
+                if (!this.Geometry.Arc.Interval.Contains(param))
                 {
-                    if (this.Geometry.Arc.Interval.Contains(num2))
+                    if (this.Geometry.Arc.Interval.Contains(oppositeParam))
                     {
-                        result = this.Geometry.Arc.Evaluate(num2).Point;
+                        result = this.Geometry.Arc.Evaluate(oppositeParam).Point;
                         return result;
                     }
                 }
