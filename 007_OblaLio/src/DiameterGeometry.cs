@@ -364,7 +364,7 @@ namespace OblaLio
                 double param = this.Geometry.Arc.Circle.ProjectPoint(this.drawThroughPoint).Param;
                 // Adds half a turn to reach the opposite side. For example, a projection at 0.5
                 // rad gives about 3.64 rad.
-                double oppositeParam = AngleHelper.ClampMin(param + 3.141592653589793, 0.0);
+                double oppositeParam = AngleHelper.ClampMin(param + Math.PI, 0.0);
                 Point3D point = this.Geometry.Arc.Evaluate(param).Point;
                 if (!this.Geometry.Arc.Interval.Contains(param))
                 {
