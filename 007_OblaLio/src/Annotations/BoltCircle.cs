@@ -505,18 +505,18 @@ namespace OblaLio.Annotations
             // this is the angular gap kept clear at each hole. For example, MemberRadius 5 on a
             // circle of radius 50 gives 2·asin(0.05), about 0.1 rad. If MemberRadius is more than
             // twice the circle radius, Asin returns NaN.
-            double num = 2.0 * Math.Asin(this.MemberRadius / 2.0 / circle.Radius);
-            Matrix rotationAboutAxis1 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), num);
+            double gapAngle = 2.0 * Math.Asin(this.MemberRadius / 2.0 / circle.Radius);
+            Matrix rotationAboutAxis1 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), gapAngle);
             // Rotating by 2π minus the gap equals rotating back by the gap, so each arc ends just
             // short of the next hole, the same gap that the start leaves after its own hole.
-            Matrix rotationAboutAxis2 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), 6.283185307179586 - num);
+            Matrix rotationAboutAxis2 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), 6.283185307179586 - gapAngle);
             for (int index = 0; index < membersOrigins.Count; ++index)
             {
-                int num1 = index;
+                int startIndex = index;
                 // The last member wraps to the first, so n members give n arcs that close the
                 // circle.
-                int num2 = index == membersOrigins.Count - 1 ? 0 : index + 1;
-                Arc arc = new Arc(circle.Origin, rotationAboutAxis1 * membersOrigins[num1], rotationAboutAxis2 * membersOrigins[num2], direction3);
+                int endIndex = index == membersOrigins.Count - 1 ? 0 : index + 1;
+                Arc arc = new Arc(circle.Origin, rotationAboutAxis1 * membersOrigins[startIndex], rotationAboutAxis2 * membersOrigins[endIndex], direction3);
                 this.trimmedCurves.Add(arc);
                 boltCirclePolylines.Add(new List<Point3D[]>()
       {
