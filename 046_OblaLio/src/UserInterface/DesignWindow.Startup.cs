@@ -178,23 +178,23 @@ namespace OblaLio.UserInterface
       // The base initialisation runs between building the matrices and building the Projection
       // copies below.
       base.Initialize(incGraphics, showHatching, showSection);
-      int num = 0;
+      int viewIndex = 0;
       firstAngleViews = new Projection[firstAngleProjection.Length];
       Matrix[] array = firstAngleProjection;
       // The Projection copies are the editable home views; the matrix arrays stay as the reset
       // defaults used by ResetHomeProjection.
       foreach (Matrix start in array)
       {
-        firstAngleViews[num] = new Projection(start, autoScale: true);
-        num++;
+        firstAngleViews[viewIndex] = new Projection(start, autoScale: true);
+        viewIndex++;
       }
-      num = 0;
+      viewIndex = 0;
       thirdAngleViews = new Projection[thirdAngleProjection.Length];
       Matrix[] array2 = thirdAngleProjection;
-      foreach (Matrix start2 in array2)
+      foreach (Matrix thirdAngleStart in array2)
       {
-        thirdAngleViews[num] = new Projection(start2, autoScale: true);
-        num++;
+        thirdAngleViews[viewIndex] = new Projection(thirdAngleStart, autoScale: true);
+        viewIndex++;
       }
       // If Complete already ran before initialisation, scene completion was skipped there and is
       // done here instead.
