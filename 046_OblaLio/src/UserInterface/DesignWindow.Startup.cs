@@ -180,18 +180,16 @@ namespace OblaLio.UserInterface
       base.Initialize(incGraphics, showHatching, showSection);
       int viewIndex = 0;
       firstAngleViews = new Projection[firstAngleProjection.Length];
-      Matrix[] array = firstAngleProjection;
       // The Projection copies are the editable home views; the matrix arrays stay as the reset
       // defaults used by ResetHomeProjection.
-      foreach (Matrix start in array)
+      foreach (Matrix start in firstAngleProjection)
       {
         firstAngleViews[viewIndex] = new Projection(start, autoScale: true);
         viewIndex++;
       }
       viewIndex = 0;
       thirdAngleViews = new Projection[thirdAngleProjection.Length];
-      Matrix[] array2 = thirdAngleProjection;
-      foreach (Matrix thirdAngleStart in array2)
+      foreach (Matrix thirdAngleStart in thirdAngleProjection)
       {
         thirdAngleViews[viewIndex] = new Projection(thirdAngleStart, autoScale: true);
         viewIndex++;
