@@ -58,13 +58,13 @@ public class Device : DxWrapper.Device
 
 	/// <summary>
 	/// The constructor sets up resource tracking and allocates three dynamic vertex buffers. If any
-	/// allocation throws, flag stays false and the finally block disposes the base so native state
+	/// allocation throws, constructed stays false and the finally block disposes the base so native state
 	/// from the base constructor is not leaked.
 	/// </summary>
 	private unsafe Device(OblaLio.Renderer type, DxWrapper.Vendor vendor, void* ptNative)
 		: base(type, vendor, ptNative)
 	{
-		bool flag = false;
+		bool constructed = false;
 		try
 		{
 			// Starting values for the debug fields are 200.0 and 10.0.
@@ -88,11 +88,11 @@ public class Device : DxWrapper.Device
 			m_dynamicSmallBuffer = CreateVertexBuffer(DynamicSmallSize * CustomVertex.TransformedColoredTextured.StrideSize, Usage.Dynamic);
 			// Holds 66 PositionNormal vertices.
 			m_clipPlaneBuffer = CreateVertexBuffer(CustomVertex.PositionNormal.StrideSize * 66, Usage.Dynamic);
-			flag = true;
+			constructed = true;
 		}
 		finally
 		{
-			if (!flag)
+			if (!constructed)
 			{
 				base.Dispose(true);
 			}
@@ -381,19 +381,19 @@ public class Device : DxWrapper.Device
 	public unsafe override bool SetThickLineRoundCap([MarshalAs(UnmanagedType.U1)] bool roundCap)
 	{
 		// Any non-zero m_thickLineCap counts as a round cap.
-		int num = ((m_thickLineCap != 0) ? 1 : 0);
-		bool flag = num != 0;
-		if (flag != roundCap)
+		int currentCap = ((m_thickLineCap != 0) ? 1 : 0);
+		bool wasRoundCap = currentCap != 0;
+		if (wasRoundCap != roundCap)
 		{
 			void* ptNative = m_ptNative;
 			if (m_thickLineVertexCount > 0)
 			{
 				FlushThickLineInternal();
 			}
-			int num2 = (m_thickLineCap = (roundCap ? 1 : 0));
-			CNativeDevice.SetThickLineRoundCap((CNativeDevice*)ptNative, num2);
+			int newCap = (m_thickLineCap = (roundCap ? 1 : 0));
+			CNativeDevice.SetThickLineRoundCap((CNativeDevice*)ptNative, newCap);
 		}
-		return flag;
+		return wasRoundCap;
 	}
 
 	/// <summary>
@@ -424,13 +424,13 @@ public class Device : DxWrapper.Device
 			m_thickLineWidth = weight;
 			CNativeDevice.SetLineWidth((CNativeDevice*)ptNative, (float)weight);
 		}
-		int num = color.ToArgb();
-		int num2 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num2 + 1;
-		DynamicPositionColored[num2] = new CustomVertex.PositionColored(v0.P.X, v0.P.Y, v0.P.Z, num);
-		int num3 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num3 + 1;
-		DynamicPositionColored[num3] = new CustomVertex.PositionColored(v1.P.X, v1.P.Y, v1.P.Z, num);
+		int argb = color.ToArgb();
+		int firstIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = firstIndex + 1;
+		DynamicPositionColored[firstIndex] = new CustomVertex.PositionColored(v0.P.X, v0.P.Y, v0.P.Z, argb);
+		int secondIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = secondIndex + 1;
+		DynamicPositionColored[secondIndex] = new CustomVertex.PositionColored(v1.P.X, v1.P.Y, v1.P.Z, argb);
 		if (m_thickLineVertexCount >= m_vertexMax)
 		{
 			FlushThickLineInternal();
@@ -452,13 +452,13 @@ public class Device : DxWrapper.Device
 			m_thickLineWidth = weight;
 			CNativeDevice.SetLineWidth((CNativeDevice*)ptNative, (float)weight);
 		}
-		int num = color.ToArgb();
-		int num2 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num2 + 1;
-		DynamicPositionColored[num2] = new CustomVertex.PositionColored(p0.X, p0.Y, p0.Z, num);
-		int num3 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num3 + 1;
-		DynamicPositionColored[num3] = new CustomVertex.PositionColored(p1.X, p1.Y, p1.Z, num);
+		int argb = color.ToArgb();
+		int firstIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = firstIndex + 1;
+		DynamicPositionColored[firstIndex] = new CustomVertex.PositionColored(p0.X, p0.Y, p0.Z, argb);
+		int secondIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = secondIndex + 1;
+		DynamicPositionColored[secondIndex] = new CustomVertex.PositionColored(p1.X, p1.Y, p1.Z, argb);
 		if (m_thickLineVertexCount >= m_vertexMax)
 		{
 			FlushThickLineInternal();
@@ -480,13 +480,13 @@ public class Device : DxWrapper.Device
 			m_thickLineWidth = weight;
 			CNativeDevice.SetLineWidth((CNativeDevice*)ptNative, (float)weight);
 		}
-		int num = color.ToArgb();
-		int num2 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num2 + 1;
-		DynamicPositionColored[num2] = new CustomVertex.PositionColored(p0.X, p0.Y, p0.Z, num);
-		int num3 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num3 + 1;
-		DynamicPositionColored[num3] = new CustomVertex.PositionColored(p1.X, p1.Y, p1.Z, num);
+		int argb = color.ToArgb();
+		int firstIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = firstIndex + 1;
+		DynamicPositionColored[firstIndex] = new CustomVertex.PositionColored(p0.X, p0.Y, p0.Z, argb);
+		int secondIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = secondIndex + 1;
+		DynamicPositionColored[secondIndex] = new CustomVertex.PositionColored(p1.X, p1.Y, p1.Z, argb);
 		if (m_thickLineVertexCount >= m_vertexMax)
 		{
 			FlushThickLineInternal();
@@ -499,12 +499,12 @@ public class Device : DxWrapper.Device
 	/// </summary>
 	public override void DrawThickLine(Point3D p0, Point3D p1, Color color)
 	{
-		int num = m_thickLineVertexCount;
-		m_thickLineVertexCount = num + 1;
-		DynamicPositionColored[num] = new CustomVertex.PositionColored(p0.X, p0.Y, p0.Z, color);
-		int num2 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num2 + 1;
-		DynamicPositionColored[num2] = new CustomVertex.PositionColored(p1.X, p1.Y, p1.Z, color);
+		int firstIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = firstIndex + 1;
+		DynamicPositionColored[firstIndex] = new CustomVertex.PositionColored(p0.X, p0.Y, p0.Z, color);
+		int secondIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = secondIndex + 1;
+		DynamicPositionColored[secondIndex] = new CustomVertex.PositionColored(p1.X, p1.Y, p1.Z, color);
 		if (m_thickLineVertexCount >= m_vertexMax)
 		{
 			FlushThickLineInternal();
@@ -536,19 +536,19 @@ public class Device : DxWrapper.Device
 		{
 			return;
 		}
-		int num = color.ToArgb();
+		int argb = color.ToArgb();
 		for (int i = 0; i < points.Count - 1; i++)
 		{
 			Point3D val = points[i];
 			Point3D val2 = points[i + 1];
-			CustomVertex.PositionColored positionColored = new CustomVertex.PositionColored(val.X, val.Y, val.Z, num);
-			int num2 = m_thickLineVertexCount;
-			m_thickLineVertexCount = num2 + 1;
-			DynamicPositionColored[num2] = positionColored;
-			CustomVertex.PositionColored positionColored2 = new CustomVertex.PositionColored(val2.X, val2.Y, val2.Z, num);
-			int num3 = m_thickLineVertexCount;
-			m_thickLineVertexCount = num3 + 1;
-			DynamicPositionColored[num3] = positionColored2;
+			CustomVertex.PositionColored positionColored = new CustomVertex.PositionColored(val.X, val.Y, val.Z, argb);
+			int firstIndex = m_thickLineVertexCount;
+			m_thickLineVertexCount = firstIndex + 1;
+			DynamicPositionColored[firstIndex] = positionColored;
+			CustomVertex.PositionColored positionColored2 = new CustomVertex.PositionColored(val2.X, val2.Y, val2.Z, argb);
+			int secondIndex = m_thickLineVertexCount;
+			m_thickLineVertexCount = secondIndex + 1;
+			DynamicPositionColored[secondIndex] = positionColored2;
 			// The check runs after each segment, so the batch can flush partway through the
 			// polyline and the rest goes into the next batch.
 			if (m_thickLineVertexCount >= m_vertexMax)
@@ -572,17 +572,17 @@ public class Device : DxWrapper.Device
 			}
 			// The weight is stored after rounding to float, which differs from the other overloads
 			// that store the full double value.
-			float num = (float)weight;
-			m_thickLineWidth = num;
-			CNativeDevice.SetLineWidth(ptNative, num);
+			float width = (float)weight;
+			m_thickLineWidth = width;
+			CNativeDevice.SetLineWidth(ptNative, width);
 		}
-		int num2 = color.ToArgb();
-		int num3 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num3 + 1;
-		DynamicPositionColored[num3] = new CustomVertex.PositionColored(point.X, point.Y, point.Z, num2);
-		int num4 = m_thickLineVertexCount;
-		m_thickLineVertexCount = num4 + 1;
-		DynamicPositionColored[num4] = new CustomVertex.PositionColored(point.X, point.Y, point.Z, num2);
+		int argb = color.ToArgb();
+		int firstIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = firstIndex + 1;
+		DynamicPositionColored[firstIndex] = new CustomVertex.PositionColored(point.X, point.Y, point.Z, argb);
+		int secondIndex = m_thickLineVertexCount;
+		m_thickLineVertexCount = secondIndex + 1;
+		DynamicPositionColored[secondIndex] = new CustomVertex.PositionColored(point.X, point.Y, point.Z, argb);
 		if (m_thickLineVertexCount >= m_vertexMax)
 		{
 			FlushThickLineInternal();
