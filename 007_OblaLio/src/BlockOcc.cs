@@ -152,14 +152,13 @@ namespace OblaLio
             {
                 // This is resolved against this occurrence's own Context, while GetTargetMoniker
                 // resolves against the caller's context.
-                return (IMoniker<IBlock>)GetMoniker<IBlock>(base.Context);
+                return GetMoniker<IBlock>(base.Context);
             }
         }
 
         public new IMoniker<IBlock> GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IBlock> moniker = (IMoniker<IBlock>)GetMoniker<IBlock>(sourceContext);
-            return moniker;
+            return GetMoniker<IBlock>(sourceContext);
         }
 
         public new IBlockDef Definition
@@ -249,25 +248,23 @@ namespace OblaLio
         {
             get
             {
-                return (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(base.Context);
+                return GetMoniker<IFramedEvaluation>(base.Context);
             }
         }
         IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IFramedEvaluation> moniker = (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(sourceContext);
-            return moniker;
+            return GetMoniker<IFramedEvaluation>(sourceContext);
         }
         IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
         {
             get
             {
-                return (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(base.Context);
+                return GetMoniker<IFramedEvaluation>(base.Context);
             }
         }
         IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IFramedEvaluation> moniker = (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(sourceContext);
-            return moniker;
+            return GetMoniker<IFramedEvaluation>(sourceContext);
         }
 
         public IFrame Frame
@@ -284,25 +281,23 @@ namespace OblaLio
         {
             get
             {
-                return (IMoniker<IPlanarEvaluation>)GetMoniker<IPlanarEvaluation>(base.Context);
+                return GetMoniker<IPlanarEvaluation>(base.Context);
             }
         }
         IMoniker<IPlanarEvaluation> IPlanarEvaluation.GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IPlanarEvaluation> moniker = (IMoniker<IPlanarEvaluation>)GetMoniker<IPlanarEvaluation>(sourceContext);
-            return moniker;
+            return GetMoniker<IPlanarEvaluation>(sourceContext);
         }
         IMoniker<IPlanarEvaluation> IHasMoniker<IPlanarEvaluation>.Moniker
         {
             get
             {
-                return (IMoniker<IPlanarEvaluation>)GetMoniker<IPlanarEvaluation>(base.Context);
+                return GetMoniker<IPlanarEvaluation>(base.Context);
             }
         }
         IMoniker<IPlanarEvaluation> IHasMoniker<IPlanarEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IPlanarEvaluation> moniker = (IMoniker<IPlanarEvaluation>)GetMoniker<IPlanarEvaluation>(sourceContext);
-            return moniker;
+            return GetMoniker<IPlanarEvaluation>(sourceContext);
         }
 
         public IPlane Plane
@@ -327,25 +322,23 @@ namespace OblaLio
         {
             get
             {
-                return (IMoniker<IEvalSpace>)GetMoniker<IEvalSpace>(base.Context);
+                return GetMoniker<IEvalSpace>(base.Context);
             }
         }
         IMoniker<IEvalSpace> IHasMoniker<IEvalSpace>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IEvalSpace> moniker = (IMoniker<IEvalSpace>)GetMoniker<IEvalSpace>(sourceContext);
-            return moniker;
+            return GetMoniker<IEvalSpace>(sourceContext);
         }
         IMoniker<IEvalSpace> IEvalSpace.Moniker
         {
             get
             {
-                return (IMoniker<IEvalSpace>)GetMoniker<IEvalSpace>(base.Context);
+                return GetMoniker<IEvalSpace>(base.Context);
             }
         }
         IMoniker<IEvalSpace> IEvalSpace.GetTargetMoniker(IEvalContext sourceContext)
         {
-            IMoniker<IEvalSpace> moniker = (IMoniker<IEvalSpace>)GetMoniker<IEvalSpace>(sourceContext);
-            return moniker;
+            return GetMoniker<IEvalSpace>(sourceContext);
         }
     }
 }
