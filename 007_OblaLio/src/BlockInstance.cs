@@ -222,7 +222,7 @@ namespace OblaLio
         /// <value>The moniker for this instance.</value>
         public IMoniker<IBlockInstance> Moniker
         {
-            get { return (IMoniker<IBlockInstance>)GetMoniker<IBlockInstance>(Context); }
+            get { return GetMoniker<IBlockInstance>(Context); }
         }
 
         /// <summary>
@@ -232,7 +232,7 @@ namespace OblaLio
         /// <returns>The moniker of the instance as it would appear in the given eval context.</returns>
         public IMoniker<IBlockInstance> GetTargetMoniker(IEvalContext sourceContext)
         {
-            return (IMoniker<IBlockInstance>)GetMoniker<IBlockInstance>(sourceContext);
+            return GetMoniker<IBlockInstance>(sourceContext);
         }
         #endregion
 
@@ -1243,22 +1243,22 @@ namespace OblaLio
         //declared explicitly because the public 'Moniker' member is typed for IBlockInstance.
         IMoniker<IFramedEvaluation> IFramedEvaluation.Moniker
         {
-            get { return (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(Context); }
+            get { return GetMoniker<IFramedEvaluation>(Context); }
         }
 
         IMoniker<IFramedEvaluation> IFramedEvaluation.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(sourceContext);
+            return GetMoniker<IFramedEvaluation>(sourceContext);
         }
 
         IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.Moniker
         {
-            get { return (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(Context); }
+            get { return GetMoniker<IFramedEvaluation>(Context); }
         }
 
         IMoniker<IFramedEvaluation> IHasMoniker<IFramedEvaluation>.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return (IMoniker<IFramedEvaluation>)GetMoniker<IFramedEvaluation>(sourceContext);
+            return GetMoniker<IFramedEvaluation>(sourceContext);
         }
         #endregion
 
