@@ -336,7 +336,7 @@ namespace OblaLio
 
         IMoniker<IBrokenOutBoundaryHandle> IBrokenOutBoundaryHandle.GetTargetMoniker(IEvalContext sourceContext)
         {
-            return (IMoniker<IBrokenOutBoundaryHandle>)GetMoniker<IBrokenOutBoundaryHandle>(sourceContext);
+            return GetMoniker<IBrokenOutBoundaryHandle>(sourceContext);
         }
 
         #endregion ILabel implementation
