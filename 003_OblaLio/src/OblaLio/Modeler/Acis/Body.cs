@@ -45,7 +45,7 @@ internal partial class Body : ISolidBody, ISerializable
 	/// </summary>
 	private void OnDispose()
 	{
-		bool flag = Body.inDispose;
+		bool wasInDispose = Body.inDispose;
 		try
 		{
 			Body.inDispose = true;
@@ -53,7 +53,7 @@ internal partial class Body : ISolidBody, ISerializable
 		}
 		finally
 		{
-			Body.inDispose = flag;
+			Body.inDispose = wasInDispose;
 		}
 	}
 
@@ -286,14 +286,14 @@ internal partial class Body : ISolidBody, ISerializable
 	public virtual unsafe IAssociation<IFace, int> CreateFaceIdentifiers()
 	{
 		Association<IFace, int> association = new Association<IFace, int>();
-		int num = 0;
+		int nextId = 0;
 		for (LUMP* ptr = body_parts(GetAcisBody()); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 		{
 			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 			{
 				for (FACE* ptr3 = shell_faces(ptr2); ptr3 != null; ptr3 = face_parts(ptr3, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 				{
-					association.Add(global::Face.GetFace(ptr3), num++);
+					association.Add(global::Face.GetFace(ptr3), nextId++);
 				}
 			}
 		}
@@ -323,7 +323,7 @@ internal partial class Body : ISolidBody, ISerializable
 	public virtual unsafe IAssociation<IEdge, int> CreateEdgeIdentifiers()
 	{
 		Association<IEdge, int> association = new Association<IEdge, int>();
-		int num = 0;
+		int nextId = 0;
 		for (LUMP* ptr = body_parts(GetAcisBody()); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 		{
 			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
@@ -339,7 +339,7 @@ internal partial class Body : ISolidBody, ISerializable
 							IEdge edge = global::Edge.GetEdge(coedge_edge(ptr5));
 							if (!association.ContainsKey(edge))
 							{
-								association.Add(edge, num++);
+								association.Add(edge, nextId++);
 							}
 							ptr5 = coedge_next_of_loop(ptr5);
 						}
@@ -378,7 +378,7 @@ internal partial class Body : ISolidBody, ISerializable
 		if (!trans.IsTranslation(true) && !trans.IsRightAngledRotation)
 		{
 			Box box = default(Box);
-			int num = 0;
+			int failures = 0;
 			Point3D extremePoint = default(Point3D);
 			// The transform's inverse axes are the world directions that map onto the output X, Y
 			// and Z. Each query below asks for the extreme point along a primary direction, with
@@ -395,7 +395,7 @@ internal partial class Body : ISolidBody, ISerializable
 			}
 			else
 			{
-				num++;
+				failures++;
 			}
 			// The negated triples give the minimum side. The tie-break axes are permuted along
 			// with the primary one so that each call has a distinct, fully ordered set of
@@ -410,7 +410,7 @@ internal partial class Body : ISolidBody, ISerializable
 			}
 			else
 			{
-				num++;
+				failures++;
 			}
 			if (TryGetExtremePoint(dirY, dirZ, dirX, out extremePoint))
 			{
@@ -419,7 +419,7 @@ internal partial class Body : ISolidBody, ISerializable
 			}
 			else
 			{
-				num++;
+				failures++;
 			}
 			Direction dir4 = -matrix.DirX;
 			Direction dir5 = -matrix.DirZ;
@@ -431,7 +431,7 @@ internal partial class Body : ISolidBody, ISerializable
 			}
 			else
 			{
-				num++;
+				failures++;
 			}
 			if (TryGetExtremePoint(dirZ, dirX, dirY, out extremePoint))
 			{
@@ -440,7 +440,7 @@ internal partial class Body : ISolidBody, ISerializable
 			}
 			else
 			{
-				num++;
+				failures++;
 			}
 			Direction dir7 = -matrix.DirY;
 			Direction dir8 = -matrix.DirX;
@@ -452,12 +452,12 @@ internal partial class Body : ISolidBody, ISerializable
 			}
 			else
 			{
-				num++;
+				failures++;
 			}
 			// A failed query only skips that point, so the box can come out smaller than the body.
 			// The count of failures is written to the debug output only and is not returned.
-			bool flag = 0 < num;
-			System.Diagnostics.Debug.WriteLineIf(flag, "faultsQuant=" + num + " Transformed Box=" + box + Environment.NewLine + "trans=" + trans + Environment.NewLine);
+			bool anyFailed = 0 < failures;
+			System.Diagnostics.Debug.WriteLineIf(anyFailed, "faultsQuant=" + failures + " Transformed Box=" + box + Environment.NewLine + "trans=" + trans + Environment.NewLine);
 			return box;
 		}
 		return GetBoundingBox(trans, within: true);
@@ -535,41 +535,41 @@ internal partial class Body : ISolidBody, ISerializable
 
 	public unsafe static int BodyCountLumps(BODY* targetBody)
 	{
-		int num = 0;
+		int count = 0;
 		for (LUMP* ptr = body_parts(targetBody); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 		{
-			num++;
+			count++;
 		}
-		return num;
+		return count;
 	}
 
 	public unsafe static int BodyCountShells(BODY* targetBody)
 	{
-		int num = 0;
+		int count = 0;
 		for (LUMP* ptr = body_parts(targetBody); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 		{
 			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public unsafe static int BodyCountFaces(BODY* targetBody)
 	{
-		int num = 0;
+		int count = 0;
 		for (LUMP* ptr = body_parts(targetBody); ptr != null; ptr = lump_parts(ptr, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 		{
 			for (SHELL* ptr2 = lump_shells(ptr); ptr2 != null; ptr2 = shell_parts(ptr2, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 			{
 				for (FACE* ptr3 = shell_faces(ptr2); ptr3 != null; ptr3 = face_parts(ptr3, PAT_NEXT_TYPE.PAT_NEXT_ALL))
 				{
-					num++;
+					count++;
 				}
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public unsafe static bool BodyStitchBodies(ENTITY_LIST* inputBodyList, double stitchTolerance, ENTITY_LIST* utputBodyList)
@@ -595,16 +595,16 @@ internal partial class Body : ISolidBody, ISerializable
 
 	public unsafe static int BodyCountAllowedNonManifold(ENTITY_LIST* targetList)
 	{
-		int num = 0;
+		int count = 0;
 		ent_list_iterator(targetList);
 		for (ENTITY* ptr = ent_list_step(targetList); ptr != null; ptr = ent_list_step(targetList))
 		{
 			if (GetNMVOwnerOf(ptr) != null)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public unsafe static bool BodyCheckManifold(BODY* acisBody, ENTITY_LIST* bodyNonEdgeList, ENTITY_LIST* bodyNonVertexList)
@@ -702,9 +702,9 @@ internal partial class Body : ISolidBody, ISerializable
 
 	public static IPlane BodyFindExtendPlane(Direction planeNormal, Box encloseBox)
 	{
-		double num = default(double);
+		double farthestParam = default(double);
 		Line line = new Line(Point3D.Origin, planeNormal);
-		bool flag = false;
+		bool found = false;
 		Point3D point = default(Point3D);
 		Point3D[] corners = encloseBox.Corners;
 		for (int i = 0; i < corners.Length; i++)
@@ -714,14 +714,14 @@ internal partial class Body : ISolidBody, ISerializable
 			// Keeps the box corner with the greatest projection along the normal, so the plane
 			// passes through the farthest corner. It returns null only when the box has no
 			// corners.
-			if (!flag || curveEvaluation.Param > num)
+			if (!found || curveEvaluation.Param > farthestParam)
 			{
-				flag = true;
-				num = curveEvaluation.Param;
+				found = true;
+				farthestParam = curveEvaluation.Param;
 				point = curveEvaluation.Point;
 			}
 		}
-		if (flag)
+		if (found)
 		{
 			return new Plane(point, planeNormal);
 		}
@@ -797,12 +797,12 @@ internal partial class Body : ISolidBody, ISerializable
 	{
 		// The second run only writes debug files and repeats the whole replacement, and it happens
 		// only when the first run failed.
-		bool flag = ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, repOptions, tracker, status, debugOutput: false);
-		if (!flag && IncubatorOptions.GenACISFilesForSimplifyFacesFailure)
+		bool replaced = ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, repOptions, tracker, status, debugOutput: false);
+		if (!replaced && IncubatorOptions.GenACISFilesForSimplifyFacesFailure)
 		{
-			flag = ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, repOptions, tracker, status, debugOutput: true);
+			replaced = ReplaceFaceGeometry(faceGeometries, edgeGeometries, vertexGeometries, repOptions, tracker, status, debugOutput: true);
 		}
-		return flag;
+		return replaced;
 	}
 
 	protected unsafe bool BodyTestBodyIntersect(ISolidBody toolBody, bool tryReverseTool)
