@@ -177,10 +177,10 @@ namespace Melmedex.HistoryTracking.ViewModels
             }
             // A failed final initialization also removes the registration, matching the script
             // failure path.
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 this._manager.Context.BlockTracker.RemoveBlock(viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateSketchBlock(
@@ -207,10 +207,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateToolboxGroupBlock(
@@ -233,13 +233,13 @@ namespace Melmedex.HistoryTracking.ViewModels
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
             // The title is applied after initialization here. Group blocks set it before
             // initialization instead.
             viewModel.Title = description;
-            if (!flag)
+            if (!initialized)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateGroupBlock(
@@ -265,10 +265,10 @@ namespace Melmedex.HistoryTracking.ViewModels
             // The title is set before initialization, so initialization already sees the
             // description.
             viewModel.Title = description;
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 this._manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public void OnOpen()
@@ -323,10 +323,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateToolBlock(
@@ -351,10 +351,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateSimulationBlock(
@@ -390,10 +390,10 @@ namespace Melmedex.HistoryTracking.ViewModels
             }
             viewModel.ImageKey = "PhysicsIcon2";
             viewModel.Title = description;
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateScriptBlock(
@@ -435,10 +435,10 @@ namespace Melmedex.HistoryTracking.ViewModels
             // The temp flag is set after the script succeeds, so it is never applied to an entry
             // that gets removed.
             viewModel.Temp = temp;
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateVariableBlock(
@@ -495,10 +495,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock(viewModel);
-            return flag;
+            return initialized;
         }
 
         /// <summary>
@@ -556,10 +556,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
 
         public bool TryCreateParameterBlock(
@@ -598,10 +598,10 @@ namespace Melmedex.HistoryTracking.ViewModels
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
                 return false;
             }
-            bool flag = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
-            if (!flag)
+            bool initialized = ((IFeatureTrackBlockViewBase)viewModel).CompleteInitialize();
+            if (!initialized)
                 manager.Context.BlockTracker.RemoveBlock((IFeatureTrackBlockViewBase)viewModel);
-            return flag;
+            return initialized;
         }
     }
 }
