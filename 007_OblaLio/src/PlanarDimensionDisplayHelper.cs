@@ -36,7 +36,7 @@ namespace OblaLio
                 // curve frame. The angular, arc-length and radial paths default it to null
                 // instead.
                 double? insideT = new double?(0.5);
-                double? num = null;
+                double? outsideT = null;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
@@ -45,7 +45,7 @@ namespace OblaLio
                     // The result of TryGetInsideAndOutsideParameters is ignored. The inside and
                     // outside values are whatever it writes to the out parameters, and they
                     // replace the 0.5 default even when it fails.
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out num);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                 }
                 Point3D? point3D;
@@ -54,7 +54,7 @@ namespace OblaLio
                 // Only the shoulder position is read back from the inner call. The three trailing
                 // point outputs are discarded, and the updated shoulder data is not written back
                 // to the frame.
-                PlanarDimensionDisplayHelper.MakeBaseLineDimensionDisplay(plane, dimensionData.MeasurementStartPoint, dimensionData.MeasurementEndPoint, dimensionData.GetJogUpdatedStartPoint(startJogData), dimensionData.GetJogUpdatedEndPoint(endJogData), dimensionData.EndExtensionDirection, dimensionData.Geometry.MeasurementDirection, ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(1), dimensionData.StartPointToCurveDistance, leaderTerminatorPosition, enforceDimensionLine, dimensionData.Geometry.ExtensionDirection, note, insideT, num, startJogData, endJogData, endVectorPositions, useCommonDimensionLine, rotateText, ordinateJogPoints, lineChains, dimensionCurveChains, startExtensionLineChain, endExtensionLineChain, arrowHeads, ref dimensionShoulderData, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                PlanarDimensionDisplayHelper.MakeBaseLineDimensionDisplay(plane, dimensionData.MeasurementStartPoint, dimensionData.MeasurementEndPoint, dimensionData.GetJogUpdatedStartPoint(startJogData), dimensionData.GetJogUpdatedEndPoint(endJogData), dimensionData.EndExtensionDirection, dimensionData.Geometry.MeasurementDirection, ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(1), dimensionData.StartPointToCurveDistance, leaderTerminatorPosition, enforceDimensionLine, dimensionData.Geometry.ExtensionDirection, note, insideT, outsideT, startJogData, endJogData, endVectorPositions, useCommonDimensionLine, rotateText, ordinateJogPoints, lineChains, dimensionCurveChains, startExtensionLineChain, endExtensionLineChain, arrowHeads, ref dimensionShoulderData, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
                 // Only notes with a dimension-curve frame record the computed shoulder position.
                 // Notes without one are still drawn, but nothing about their shoulder is kept.
                 if (dimensionCurveNoteFrame != null)
@@ -87,7 +87,7 @@ namespace OblaLio
             foreach (INote note in notes)
             {
                 double? insideT = null;
-                double? num = null;
+                double? outsideT = null;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 // This defaults to the nominal text box unless the note's frame says otherwise.
@@ -95,14 +95,14 @@ namespace OblaLio
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out num);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
                 Point3D? point3D;
                 Point3D? point3D2;
                 Point3D? point3D3;
-                PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, num, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
                 if (dimensionCurveNoteFrame != null)
                 {
                     dimensionCurveNoteFrame.DefaultShoulderPosition = dimensionShoulderPosition;
@@ -121,14 +121,14 @@ namespace OblaLio
             foreach (INote note in notes)
             {
                 double? insideT = null;
-                double? num = null;
+                double? outsideT = null;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 bool useNominalTextBox = true;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
                 if (dimensionCurveNoteFrame != null)
                 {
-                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out num);
+                    dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
@@ -137,11 +137,11 @@ namespace OblaLio
                 Point3D? point3D3;
                 if (angDisplay.Geometry.IsLinear)
                 {
-                    PlanarDimensionDisplayHelper.MakeArcLengthDimensionDisplay(angDisplay.OrthogonalDistance, angDisplay.Geometry.StartRadialExtensionLine, angDisplay.Geometry.EndRadialExtensionLine, plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, num, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                    PlanarDimensionDisplayHelper.MakeArcLengthDimensionDisplay(angDisplay.OrthogonalDistance, angDisplay.Geometry.StartRadialExtensionLine, angDisplay.Geometry.EndRadialExtensionLine, plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
                 }
                 else
                 {
-                    PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, num, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                    PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
                 }
                 if (dimensionCurveNoteFrame != null)
                 {
