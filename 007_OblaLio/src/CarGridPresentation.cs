@@ -398,12 +398,12 @@ namespace OblaLio
 				}
 				IDetailSettings settings = DetailSettingsHelper.GetSettings(this);
 				double lineWidth;
-				double? num;
+				double? secondaryLineWeight;
 				double patternScale;
 				// Arrows and balloons get their weight from the same override lookup as the grid
 				// lines. They are always drawn with the system dash style, not the user's override
 				// style.
-				if (!LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, this, this.Parent as IHasVisualOverride, 0.00035, false, out lineWidth, out num, out patternScale))
+				if (!LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, this, this.Parent as IHasVisualOverride, 0.00035, false, out lineWidth, out secondaryLineWeight, out patternScale))
 				{
 					return this.renderedArrowChains;
 				}
@@ -436,9 +436,9 @@ namespace OblaLio
 				}
 				IDetailSettings settings = DetailSettingsHelper.GetSettings(this);
 				double lineWidth;
-				double? num;
+				double? secondaryLineWeight;
 				double patternScale;
-				if (!LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, this, this.Parent as IHasVisualOverride, 0.00035, false, out lineWidth, out num, out patternScale))
+				if (!LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, this, this.Parent as IHasVisualOverride, 0.00035, false, out lineWidth, out secondaryLineWeight, out patternScale))
 				{
 					return this.renderedBaloonChains;
 				}
@@ -477,9 +477,9 @@ namespace OblaLio
 				}
 				IDetailSettings settings = DetailSettingsHelper.GetSettings(this);
 				double lineWidth;
-				double? num;
+				double? secondaryLineWeight;
 				double patternScale;
-				if (!LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, this, this.Parent as IHasVisualOverride, 0.00035, false, out lineWidth, out num, out patternScale))
+				if (!LineStyleHelper.GetEffectiveOverrideLineWeight(LineWeight.Thin, this, this.Parent as IHasVisualOverride, 0.00035, false, out lineWidth, out secondaryLineWeight, out patternScale))
 				{
 					return this.renderedLineChains;
 				}
@@ -793,8 +793,8 @@ namespace OblaLio
 			{
 				return false;
 			}
-			bool? flag;
-			bool result = this.TryGetSuffixes(this.AllowLinearGrid, presentationFrame, carGridPlane, out horNegativeSuffix, out horPositiveSuffix, out horZeroSuffix, out horNegativeAxisPrefix, out horPositiveAxisPrefix, out verNegativeSuffix, out verPositiveSuffix, out verZeroSuffix, out verNegativeAxisPrefix, out verPositiveAxisPrefix, out horAxisName, out verAxisName, out horReverse, out verReverse, out flag);
+			bool? suspendHorizontal;
+			bool result = this.TryGetSuffixes(this.AllowLinearGrid, presentationFrame, carGridPlane, out horNegativeSuffix, out horPositiveSuffix, out horZeroSuffix, out horNegativeAxisPrefix, out horPositiveAxisPrefix, out verNegativeSuffix, out verPositiveSuffix, out verZeroSuffix, out verNegativeAxisPrefix, out verPositiveAxisPrefix, out horAxisName, out verAxisName, out horReverse, out verReverse, out suspendHorizontal);
 			return result;
 		}
 		/// <summary>
