@@ -79,16 +79,16 @@ namespace D11
         {
             // If registration throws, the base is disposed so a partly built wrapper does not keep
             // the native pointer.
-            bool flag = false;
+            bool registered = false;
             try
             {
                 DxWrapper.Device mDevice = this.m_device;
                 mDevice.Add(mDevice.m_vBuffers, ptNative);
-                flag = true;
+                registered = true;
             }
             finally
             {
-                if (!flag)
+                if (!registered)
                     base.Dispose(true);
             }
         }
@@ -173,17 +173,17 @@ namespace D11
           int size)
           : base(device, ptNative, size)
         {
-            bool flag = false;
+            bool registered = false;
             try
             {
                 DxWrapper.Device mDevice = this.m_device;
                 // Registered in m_iBuffers; DeleteNative removes it from the same list.
                 mDevice.Add(mDevice.m_iBuffers, ptNative);
-                flag = true;
+                registered = true;
             }
             finally
             {
-                if (!flag)
+                if (!registered)
                     base.Dispose(true);
             }
         }
@@ -303,7 +303,7 @@ namespace D11
         internal unsafe Surface(DxWrapper.Device device, int width, int height, void* ptNative)
           : base(device, width, height, ptNative)
         {
-            bool flag = false;
+            bool registered = false;
             try
             {
                 // The fields are assigned again after the base constructor, so registration below
@@ -314,11 +314,11 @@ namespace D11
                 // Surfaces are tracked in m_surfaces; a failed Add disposes the base in the
                 // finally block.
                 mDevice.Add(mDevice.m_surfaces, ptNative);
-                flag = true;
+                registered = true;
             }
             finally
             {
-                if (!flag)
+                if (!registered)
                     base.Dispose(true);
             }
         }
