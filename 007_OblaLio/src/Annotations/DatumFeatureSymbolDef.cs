@@ -282,9 +282,9 @@ namespace OblaLio.Annotations
 			}
 			this.datumFeatureSymbol = datumFeatureSymbol;
 			this.letterHeight = datumFeatureSymbol.Label.Paragraphs[0].Lines[0].Ascent * ((IAnnotation)datumFeatureSymbol).TransformToModelScale;
-			double? num = leaderShoulderLength;
+			double? givenShoulderLength = leaderShoulderLength;
 			// With no shoulder length given, it defaults to one letter height.
-			this.leaderShoulderLength = (num.HasValue ? ((double?)num) : ((double?)this.letterHeight)).GetValueOrDefault();
+			this.leaderShoulderLength = (givenShoulderLength.HasValue ? ((double?)givenShoulderLength) : ((double?)this.letterHeight)).GetValueOrDefault();
 			this.datumFeatureSymbolLeader = datumFeatureSymbolLeader ?? this.MakeDatumFeatureSymbolLeader();
 			this.text = OblaLio.Annotations.Text.MakeText((IEvaluationProvider<IEvaluation>)this, false, true);
 			this.text.SetFontProperties(new FontProperties(new FontProperties(label.WholeTextIParagraphProperties.TextProperties)));
@@ -518,10 +518,10 @@ namespace OblaLio.Annotations
 						// The triangle's half-base is letterHeight / sin(60°) / 2, and its apex
 						// sits letterHeight back along the leader. For example, a letterHeight of
 						// 3 gives a half-base of about 1.732 and a base of about 3.46.
-						double num = this.LetterHeight / Math.Sin(1.0471975511965976) / 2.0;
+						double halfBase = this.LetterHeight / Math.Sin(1.0471975511965976) / 2.0;
 						Point3D vertex = this.Leader.EndPoint - this.LetterHeight * direction;
-						Point3D point3D = this.Leader.EndPoint - num * direction2;
-						Point3D point3D2 = this.Leader.EndPoint + num * direction2;
+						Point3D point3D = this.Leader.EndPoint - halfBase * direction2;
+						Point3D point3D2 = this.Leader.EndPoint + halfBase * direction2;
 						this.triangleFanVertices = new Point3D[]
 						{
 							vertex,
