@@ -241,10 +241,10 @@ namespace OblaLio.Annotations {
         }
       }
       foreach ( var handle in wsp.TailHandles ) {
-        var flag = !String.IsNullOrWhiteSpace( handle.ReferenceLine.Tail.Note );
-        if ( flag || !handle.ReferenceLine.Tail.MayBeOmitted ) {
+        var hasTailNote = !String.IsNullOrWhiteSpace( handle.ReferenceLine.Tail.Note );
+        if ( hasTailNote || !handle.ReferenceLine.Tail.MayBeOmitted ) {
           item += handle.SymbolInModelSpace.BoundingBox;
-          if ( flag ) {
+          if ( hasTailNote ) {
             var text = handle.Text;
             item += TransformToModel * new Box( new Point3D[] { text.Origin,
               text.Origin + text.Width * Direction.DirX.UnitVector + text.Height * Direction.DirY.UnitVector
