@@ -293,15 +293,15 @@ namespace Melmedex.HistoryTracking.Scripting
                 e.Text = processPaste;
                 return;
             }
-            object obj;
-            if (!e.DataStore.TryGetData("Document", out obj))
+            object sourceDocumentIndex;
+            if (!e.DataStore.TryGetData("Document", out sourceDocumentIndex))
             {
                 return;
             }
 
             // The copying document is found by matching its Index as a string against the value
             // stored by the cut or copy handler.
-            var document = DocumentTabs.Select(d => d.DataObject).OfType<IDocumentEditorViewModel>().FirstOrDefault(d => d.Index.ToString() == obj.ToString());
+            var document = DocumentTabs.Select(d => d.DataObject).OfType<IDocumentEditorViewModel>().FirstOrDefault(d => d.Index.ToString() == sourceDocumentIndex.ToString());
             // Pasting back into the source document, or from a document no longer open, keeps the
             // text as already processed.
             if (document == null || document == ActiveDocument)
