@@ -509,7 +509,7 @@ namespace OblaLio.Annotations
             Matrix rotationAboutAxis1 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), gapAngle);
             // Rotating by 2π minus the gap equals rotating back by the gap, so each arc ends just
             // short of the next hole, the same gap that the start leaves after its own hole.
-            Matrix rotationAboutAxis2 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), 6.283185307179586 - gapAngle);
+            Matrix rotationAboutAxis2 = Matrix.CreateRotationAboutAxis(new Line(circle.Origin, direction3), AngleHelper.TwoPi - gapAngle);
             for (int index = 0; index < membersOrigins.Count; ++index)
             {
                 int startIndex = index;
