@@ -507,19 +507,19 @@ namespace OblaLio
                     // Automatic position with horizontal text on a short arc: the arc end is below
                     // π/2 and the length is under three arrow lengths. Arrows go inside the pair
                     // of short extension arcs and the text moves out beside the end.
-                    if (isHorizontal && arc.Interval.End < 1.5707963267948966 && arc.Length < 3.0 * maxArrowLength)
+                    if (isHorizontal && arc.Interval.End < AngleHelper.HalfPi && arc.Length < 3.0 * maxArrowLength)
                     {
                         // Converts the linear dimensionLineExtend into an angle:
                         // 2π·extend/circumference = extend/radius. Guarded so the two extensions
                         // never exceed the full circle. A zero radius makes the circumference 0
                         // and fails the guard.
-                        double circumference = 6.2831853071795862 * radiusToPoint;
+                        double circumference = AngleHelper.TwoPi * radiusToPoint;
                         if (circumference > 2.0 * dimensionLineExtend)
                         {
                             ITrimmedCurve startExtensionArc = Arc.Create(arc,
-                                new Interval(arc.Interval.Start - 6.2831853071795862 * dimensionLineExtend / circumference, arc.Interval.Start));
+                                new Interval(arc.Interval.Start - AngleHelper.TwoPi * dimensionLineExtend / circumference, arc.Interval.Start));
                             ITrimmedCurve endExtensionArc = Arc.Create(arc,
-                                new Interval(arc.Interval.End, arc.Interval.End + 6.2831853071795862 * dimensionLineExtend / circumference));
+                                new Interval(arc.Interval.End, arc.Interval.End + AngleHelper.TwoPi * dimensionLineExtend / circumference));
                             // The text starts one shoulder length plus the connect offset to the
                             // right of the extended end, joined to it by a straight shoulder line.
                             textGapStart = endExtensionArc.EndPoint + (shoulderExtensionLength + leftConnectPoint.X) * plane.DirX;
@@ -545,20 +545,20 @@ namespace OblaLio
                         // π/2, the text gap plus three arrow lengths exceeds the arc length. A
                         // missing gap also counts as not fitting. Stacked text uses the note
                         // length instead of the gap.
-                        bool textDoesNotFit = isHorizontal && arc.Interval.End < 1.5707963267948966 &&
+                        bool textDoesNotFit = isHorizontal && arc.Interval.End < AngleHelper.HalfPi &&
                                       ((!isStacked && (textGapStart == null || textGapEnd == null ||
                                         (textGapEnd.Value - textGapStart.Value).Magnitude + 3.0 * maxArrowLength > arc.Length)) ||
                                        (isStacked && textNoteLength + 3.0 * maxArrowLength > arc.Length));
                         if (textDoesNotFit)
                         {
-                            double circumference = 6.2831853071795862 * radiusToPoint;
+                            double circumference = AngleHelper.TwoPi * radiusToPoint;
                             if (circumference > 2.0 * dimensionLineExtend)
                             {
                                 // Text that does not fit moves out beyond the end. The arrows stay
                                 // outside and the whole arc is kept.
                                 dimensionCurveArcs.Add(arc);
                                 ITrimmedCurve endExtensionArc = Arc.Create(arc,
-                                    new Interval(arc.Interval.End, arc.Interval.End + 6.2831853071795862 * dimensionLineExtend / circumference));
+                                    new Interval(arc.Interval.End, arc.Interval.End + AngleHelper.TwoPi * dimensionLineExtend / circumference));
                                 textGapStart = endExtensionArc.EndPoint + (shoulderExtensionLength + leftConnectPoint.X) * plane.DirX;
                                 lineChains.Add(new Point3D[2]
                                 {
@@ -649,11 +649,11 @@ namespace OblaLio
                     // zero-radius guard different from the Automatic branch.
                     if (leaderTerminatorPosition == LeaderTerminatorPosition.Inside)
                     {
-                        double circumference = 6.2831853071795862 * radiusToPoint;
+                        double circumference = AngleHelper.TwoPi * radiusToPoint;
                         ITrimmedCurve curve = Arc.Create(arc,
-                            new Interval(arc.Interval.Start - 6.2831853071795862 * dimensionLineExtend / circumference, arc.Interval.Start));
+                            new Interval(arc.Interval.Start - AngleHelper.TwoPi * dimensionLineExtend / circumference, arc.Interval.Start));
                         ITrimmedCurve curve2 = Arc.Create(arc,
-                            new Interval(arc.Interval.End, arc.Interval.End + 6.2831853071795862 * dimensionLineExtend / circumference));
+                            new Interval(arc.Interval.End, arc.Interval.End + AngleHelper.TwoPi * dimensionLineExtend / circumference));
                         dimensionCurveArcs.Add(curve);
                         dimensionCurveArcs.Add(curve2);
                     }
@@ -777,7 +777,7 @@ namespace OblaLio
                     }
 
                     // A zero radius divides by zero here. No guard is applied on this path.
-                    double circumference = 6.2831853071795862 * radiusToPoint;
+                    double circumference = AngleHelper.TwoPi * radiusToPoint;
                     if (endLeaderPoint != null)
                     {
                         Arc shoulderArc = new Arc(centerPoint, arcEndPoint, shoulderArcPoint, dimensionPlane.DirZ);
@@ -792,7 +792,7 @@ namespace OblaLio
                         }
 
                         ITrimmedCurve startExtensionArc = Arc.Create(arc,
-                            new Interval(arc.Interval.Start - 6.2831853071795862 * dimensionLineExtend / circumference, arc.Interval.Start));
+                            new Interval(arc.Interval.Start - AngleHelper.TwoPi * dimensionLineExtend / circumference, arc.Interval.Start));
                         dimensionCurveArcs.Add(startExtensionArc);
                     }
 
@@ -810,7 +810,7 @@ namespace OblaLio
                         }
 
                         ITrimmedCurve endExtensionArc = Arc.Create(arc,
-                            new Interval(arc.Interval.End, arc.Interval.End + 6.2831853071795862 * dimensionLineExtend / circumference));
+                            new Interval(arc.Interval.End, arc.Interval.End + AngleHelper.TwoPi * dimensionLineExtend / circumference));
                         dimensionCurveArcs.Add(endExtensionArc);
                     }
                 }
