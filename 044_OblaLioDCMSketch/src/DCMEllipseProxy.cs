@@ -433,7 +433,7 @@ namespace OblaLio.DCMSketch
             if (full)
             {
                 t1 = 0.0;
-                t2 = 6.2831853071795862;
+                t2 = AngleHelper.TwoPi;
             }
             // If the solver has turned a closed ellipse into an open one, or the other way round,
             // the result can't be built. The change records stay in place, because
