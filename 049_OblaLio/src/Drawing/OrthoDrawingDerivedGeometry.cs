@@ -151,7 +151,7 @@ namespace OblaLio.Drawing
 			// The paper XY plane is turned 90 degrees (pi/2 radians) about a line through the
 			// point, along paper X when horizontal and along paper Y otherwise. Its normal then
 			// lies in the sheet, along paper Y or X.
-			Matrix m = Matrix.CreateRotationAboutAxis(new Line(p, this.isHorizontal ? plane.DirX : plane.DirY), 1.5707963267948966);
+			Matrix m = Matrix.CreateRotationAboutAxis(new Line(p, this.isHorizontal ? plane.DirX : plane.DirY), AngleHelper.HalfPi);
 			plane = plane.CreateTransformedCopy(m);
 			// The rotated plane is taken back into component space with the inverse transform.
 			// Only its normal is kept, and the result plane passes through the point in component
