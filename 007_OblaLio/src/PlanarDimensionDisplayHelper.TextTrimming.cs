@@ -19,7 +19,7 @@ namespace OblaLio
             // and Y. The found points are mapped back to model space at the end through the
             // inverse of this matrix.
             Matrix from = note.TransformFromModel;
-            ITrimmedCurve trimmedCurve2 = TrimmedCurve.Create(trimmedCurve, from);
+            ITrimmedCurve planeCurve = TrimmedCurve.Create(trimmedCurve, from);
             IText noteText = note.NoteText;
             Point3D origin = noteText.Origin;
             List<ICurveEvaluation> hits = new List<ICurveEvaluation>();
@@ -41,12 +41,12 @@ namespace OblaLio
                     for (int i = 0; i < polyline.Length - 1; i++)
                     {
                         LineSegment lineSegment = new LineSegment(matrix * polyline[i], matrix * polyline[i + 1]);
-                        foreach (ICurveCurveIntPoint curveCurveIntPoint in TrimHelper.IntersectCurves(trimmedCurve2, lineSegment))
+                        foreach (ICurveCurveIntPoint curveCurveIntPoint in TrimHelper.IntersectCurves(planeCurve, lineSegment))
                         {
                             // The hit must fall within the trimmed interval of the curve and
                             // within the segment. Hits on the unbounded extension of either one
                             // are ignored.
-                            if (trimmedCurve2.Interval.Contains(curveCurveIntPoint.First.Param))
+                            if (planeCurve.Interval.Contains(curveCurveIntPoint.First.Param))
                             {
                                 if (lineSegment.Interval.Contains(curveCurveIntPoint.Second.Param))
                                 {
@@ -72,7 +72,7 @@ namespace OblaLio
                     ITextParagraph textParagraph = noteText.Paragraphs[j];
                     // The paragraph origin is relative to the text origin. Line origins are
                     // relative to this sum.
-                    Point3D point3D = new Point3D(origin.X + textParagraph.Origin.X, origin.Y + textParagraph.Origin.Y, origin.Z + textParagraph.Origin.Z);
+                    Point3D paragraphOrigin = new Point3D(origin.X + textParagraph.Origin.X, origin.Y + textParagraph.Origin.Y, origin.Z + textParagraph.Origin.Z);
                     for (int k = 0; k < textParagraph.Lines.Count; k++)
                     {
                         if (startInBox && endInBox)
@@ -90,46 +90,46 @@ namespace OblaLio
                         // ascent 2 with gapScale 0.5 gives a margin of 1 on every side.
                         double margin = gapScale * paragraphLine.Ascent;
                         double lineBoxHeight;
-                        Point3D point3D2;
+                        Point3D lineOrigin;
                         // Symmetry tolerance text has its box shifted down by the line gap. The
                         // box height is the same in both branches.
                         if (toleranceType == DimensionToleranceType.Symmetry)
                         {
                             lineBoxHeight = paragraphLine.Height + paragraphLine.Gap;
-                            point3D2 = new Point3D(point3D.X + paragraphLine.Origin.X, point3D.Y + (paragraphLine.Origin.Y - paragraphLine.Gap), point3D.Z + paragraphLine.Origin.Z);
+                            lineOrigin = new Point3D(paragraphOrigin.X + paragraphLine.Origin.X, paragraphOrigin.Y + (paragraphLine.Origin.Y - paragraphLine.Gap), paragraphOrigin.Z + paragraphLine.Origin.Z);
                         }
                         else
                         {
                             lineBoxHeight = paragraphLine.Height + paragraphLine.Gap;
-                            point3D2 = new Point3D(point3D.X + paragraphLine.Origin.X, point3D.Y + paragraphLine.Origin.Y, point3D.Z + paragraphLine.Origin.Z);
+                            lineOrigin = new Point3D(paragraphOrigin.X + paragraphLine.Origin.X, paragraphOrigin.Y + paragraphLine.Origin.Y, paragraphOrigin.Z + paragraphLine.Origin.Z);
                         }
-                        // The box runs from the lower-left corner (point3D3) to the upper-right
-                        // corner (point3D6). With width 10, height plus gap 3 and margin 1, the
+                        // The box runs from the lower-left corner (lineBoxLowerLeft) to the upper-right
+                        // corner (lineBoxUpperRight). With width 10, height plus gap 3 and margin 1, the
                         // box is 12 by 5.
-                        Point3D point3D3 = point3D2 - margin * Direction.DirX - margin * Direction.DirY;
-                        Point3D point3D4 = point3D3 + (2.0 * margin + paragraphLine.Width) * Direction.DirX;
-                        Point3D point3D5 = point3D3 + (2.0 * margin + lineBoxHeight) * Direction.DirY;
-                        Point3D point3D6 = point3D5 + (2.0 * margin + paragraphLine.Width) * Direction.DirX;
+                        Point3D lineBoxLowerLeft = lineOrigin - margin * Direction.DirX - margin * Direction.DirY;
+                        Point3D lineBoxLowerRight = lineBoxLowerLeft + (2.0 * margin + paragraphLine.Width) * Direction.DirX;
+                        Point3D lineBoxUpperLeft = lineBoxLowerLeft + (2.0 * margin + lineBoxHeight) * Direction.DirY;
+                        Point3D lineBoxUpperRight = lineBoxUpperLeft + (2.0 * margin + paragraphLine.Width) * Direction.DirX;
                         LineSegment[] lineBoxEdges = new LineSegment[4];
-                        lineBoxEdges[0] = new LineSegment(point3D3, point3D4);
-                        lineBoxEdges[1] = new LineSegment(point3D3, point3D5);
-                        lineBoxEdges[2] = new LineSegment(point3D5, point3D6);
-                        lineBoxEdges[3] = new LineSegment(point3D4, point3D6);
+                        lineBoxEdges[0] = new LineSegment(lineBoxLowerLeft, lineBoxLowerRight);
+                        lineBoxEdges[1] = new LineSegment(lineBoxLowerLeft, lineBoxUpperLeft);
+                        lineBoxEdges[2] = new LineSegment(lineBoxUpperLeft, lineBoxUpperRight);
+                        lineBoxEdges[3] = new LineSegment(lineBoxLowerRight, lineBoxUpperRight);
                         // The inside test is inclusive, so an end lying exactly on the box edge
                         // counts as inside.
                         if (!startInBox)
                         {
-                            Point3D startPoint = trimmedCurve2.StartPoint;
-                            if (startPoint.X >= point3D3.X)
+                            Point3D startPoint = planeCurve.StartPoint;
+                            if (startPoint.X >= lineBoxLowerLeft.X)
                             {
-                                startPoint = trimmedCurve2.StartPoint;
-                                if (startPoint.Y >= point3D3.Y)
+                                startPoint = planeCurve.StartPoint;
+                                if (startPoint.Y >= lineBoxLowerLeft.Y)
                                 {
-                                    startPoint = trimmedCurve2.StartPoint;
-                                    if (startPoint.X <= point3D6.X)
+                                    startPoint = planeCurve.StartPoint;
+                                    if (startPoint.X <= lineBoxUpperRight.X)
                                     {
-                                        startPoint = trimmedCurve2.StartPoint;
-                                        if (startPoint.Y <= point3D6.Y)
+                                        startPoint = planeCurve.StartPoint;
+                                        if (startPoint.Y <= lineBoxUpperRight.Y)
                                         {
                                             startInBox = true;
                                         }
@@ -139,17 +139,17 @@ namespace OblaLio
                         }
                         if (!endInBox)
                         {
-                            Point3D endPoint = trimmedCurve2.EndPoint;
-                            if (endPoint.X >= point3D3.X)
+                            Point3D endPoint = planeCurve.EndPoint;
+                            if (endPoint.X >= lineBoxLowerLeft.X)
                             {
-                                endPoint = trimmedCurve2.EndPoint;
-                                if (endPoint.Y >= point3D3.Y)
+                                endPoint = planeCurve.EndPoint;
+                                if (endPoint.Y >= lineBoxLowerLeft.Y)
                                 {
-                                    endPoint = trimmedCurve2.EndPoint;
-                                    if (endPoint.X <= point3D6.X)
+                                    endPoint = planeCurve.EndPoint;
+                                    if (endPoint.X <= lineBoxUpperRight.X)
                                     {
-                                        endPoint = trimmedCurve2.EndPoint;
-                                        if (endPoint.Y <= point3D6.Y)
+                                        endPoint = planeCurve.EndPoint;
+                                        if (endPoint.Y <= lineBoxUpperRight.Y)
                                         {
                                             endInBox = true;
                                         }
@@ -167,14 +167,14 @@ namespace OblaLio
                             // tried in order bottom, left, top, right.
                             while (hitCount < 2 && edgeIndex < 4)
                             {
-                                ICollection<ICurveCurveIntPoint> collection = TrimHelper.IntersectCurves(trimmedCurve2, lineBoxEdges[edgeIndex]);
-                                foreach (ICurveCurveIntPoint curveCurveIntPoint2 in collection)
+                                ICollection<ICurveCurveIntPoint> collection = TrimHelper.IntersectCurves(planeCurve, lineBoxEdges[edgeIndex]);
+                                foreach (ICurveCurveIntPoint lineBoxHit in collection)
                                 {
-                                    if (trimmedCurve2.Interval.Contains(curveCurveIntPoint2.First.Param))
+                                    if (planeCurve.Interval.Contains(lineBoxHit.First.Param))
                                     {
-                                        if (lineBoxEdges[edgeIndex].Interval.Contains(curveCurveIntPoint2.Second.Param))
+                                        if (lineBoxEdges[edgeIndex].Interval.Contains(lineBoxHit.Second.Param))
                                         {
-                                            hits.Add(curveCurveIntPoint2.First);
+                                            hits.Add(lineBoxHit.First);
                                             hitCount++;
                                             break;
                                         }
@@ -195,7 +195,7 @@ namespace OblaLio
                 {
                     // The slave frame is in model space and is brought into the note plane with
                     // the same matrix used for the curve.
-                    Point3D origin2 = (from * annotation.Frame.Origin);
+                    Point3D slaveOrigin = (from * annotation.Frame.Origin);
                     double slaveWidth = annotation.Width * note.TransformFromModelScale;
                     double slaveHeight = annotation.Height * note.TransformFromModelScale;
                     IFeatureControlFrameSymbol featureControlFrameSymbol = annotation as IFeatureControlFrameSymbol;
@@ -205,33 +205,33 @@ namespace OblaLio
                     {
                         double height = featureControlFrameSymbol.Presentation.Text.Text.Height;
                         slaveHeight += height;
-                        origin2.Y -= height;
+                        slaveOrigin.Y -= height;
                     }
                     // Here the margin scales with the full symbol height, not with an ascent. For
                     // example, height 4 with gapScale 0.25 gives a margin of 1.
                     double slaveMargin = gapScale * slaveHeight;
-                    Point3D point3D7 = origin2 - slaveMargin * Direction.DirX - slaveMargin * Direction.DirY;
-                    Point3D point3D8 = point3D7 + (2.0 * slaveMargin + slaveWidth) * Direction.DirX;
-                    Point3D point3D9 = point3D7 + (2.0 * slaveMargin + slaveHeight) * Direction.DirY;
-                    Point3D point3D10 = point3D9 + (2.0 * slaveMargin + slaveWidth) * Direction.DirX;
+                    Point3D slaveBoxLowerLeft = slaveOrigin - slaveMargin * Direction.DirX - slaveMargin * Direction.DirY;
+                    Point3D slaveBoxLowerRight = slaveBoxLowerLeft + (2.0 * slaveMargin + slaveWidth) * Direction.DirX;
+                    Point3D slaveBoxUpperLeft = slaveBoxLowerLeft + (2.0 * slaveMargin + slaveHeight) * Direction.DirY;
+                    Point3D slaveBoxUpperRight = slaveBoxUpperLeft + (2.0 * slaveMargin + slaveWidth) * Direction.DirX;
                     LineSegment[] slaveBoxEdges = new LineSegment[4];
-                    slaveBoxEdges[0] = new LineSegment(point3D7, point3D8);
-                    slaveBoxEdges[1] = new LineSegment(point3D7, point3D9);
-                    slaveBoxEdges[2] = new LineSegment(point3D9, point3D10);
-                    slaveBoxEdges[3] = new LineSegment(point3D8, point3D10);
+                    slaveBoxEdges[0] = new LineSegment(slaveBoxLowerLeft, slaveBoxLowerRight);
+                    slaveBoxEdges[1] = new LineSegment(slaveBoxLowerLeft, slaveBoxUpperLeft);
+                    slaveBoxEdges[2] = new LineSegment(slaveBoxUpperLeft, slaveBoxUpperRight);
+                    slaveBoxEdges[3] = new LineSegment(slaveBoxLowerRight, slaveBoxUpperRight);
                     if (!startInBox)
                     {
-                        Point3D startPoint2 = trimmedCurve2.StartPoint;
-                        if (startPoint2.X >= point3D7.X)
+                        Point3D startPoint2 = planeCurve.StartPoint;
+                        if (startPoint2.X >= slaveBoxLowerLeft.X)
                         {
-                            startPoint2 = trimmedCurve2.StartPoint;
-                            if (startPoint2.Y >= point3D7.Y)
+                            startPoint2 = planeCurve.StartPoint;
+                            if (startPoint2.Y >= slaveBoxLowerLeft.Y)
                             {
-                                startPoint2 = trimmedCurve2.StartPoint;
-                                if (startPoint2.X <= point3D10.X)
+                                startPoint2 = planeCurve.StartPoint;
+                                if (startPoint2.X <= slaveBoxUpperRight.X)
                                 {
-                                    startPoint2 = trimmedCurve2.StartPoint;
-                                    if (startPoint2.Y <= point3D10.Y)
+                                    startPoint2 = planeCurve.StartPoint;
+                                    if (startPoint2.Y <= slaveBoxUpperRight.Y)
                                     {
                                         startInBox = true;
                                     }
@@ -241,17 +241,17 @@ namespace OblaLio
                     }
                     if (!endInBox)
                     {
-                        Point3D endPoint2 = trimmedCurve2.EndPoint;
-                        if (endPoint2.X >= point3D7.X)
+                        Point3D endPoint2 = planeCurve.EndPoint;
+                        if (endPoint2.X >= slaveBoxLowerLeft.X)
                         {
-                            endPoint2 = trimmedCurve2.EndPoint;
-                            if (endPoint2.Y >= point3D7.Y)
+                            endPoint2 = planeCurve.EndPoint;
+                            if (endPoint2.Y >= slaveBoxLowerLeft.Y)
                             {
-                                endPoint2 = trimmedCurve2.EndPoint;
-                                if (endPoint2.X <= point3D10.X)
+                                endPoint2 = planeCurve.EndPoint;
+                                if (endPoint2.X <= slaveBoxUpperRight.X)
                                 {
-                                    endPoint2 = trimmedCurve2.EndPoint;
-                                    if (endPoint2.Y <= point3D10.Y)
+                                    endPoint2 = planeCurve.EndPoint;
+                                    if (endPoint2.Y <= slaveBoxUpperRight.Y)
                                     {
                                         endInBox = true;
                                     }
@@ -265,14 +265,14 @@ namespace OblaLio
                         int slaveEdgeIndex = 0;
                         while (slaveHitCount < 2 && slaveEdgeIndex < 4)
                         {
-                            ICollection<ICurveCurveIntPoint> collection2 = TrimHelper.IntersectCurves(trimmedCurve2, slaveBoxEdges[slaveEdgeIndex]);
-                            foreach (ICurveCurveIntPoint curveCurveIntPoint3 in collection2)
+                            ICollection<ICurveCurveIntPoint> collection2 = TrimHelper.IntersectCurves(planeCurve, slaveBoxEdges[slaveEdgeIndex]);
+                            foreach (ICurveCurveIntPoint slaveBoxHit in collection2)
                             {
-                                if (trimmedCurve2.Interval.Contains(curveCurveIntPoint3.First.Param))
+                                if (planeCurve.Interval.Contains(slaveBoxHit.First.Param))
                                 {
-                                    if (slaveBoxEdges[slaveEdgeIndex].Interval.Contains(curveCurveIntPoint3.Second.Param))
+                                    if (slaveBoxEdges[slaveEdgeIndex].Interval.Contains(slaveBoxHit.Second.Param))
                                     {
-                                        hits.Add(curveCurveIntPoint3.First);
+                                        hits.Add(slaveBoxHit.First);
                                         slaveHitCount++;
                                         break;
                                     }
@@ -288,61 +288,61 @@ namespace OblaLio
             {
                 if (!startInBox || !endInBox)
                 {
-                    Point3D origin3 = Point3D.Origin;
-                    Point3D origin4 = Point3D.Origin;
+                    Point3D startTrimPoint = Point3D.Origin;
+                    Point3D endTrimPoint = Point3D.Origin;
                     // A single hit serves as both the start point and the end point of the gap.
                     if (hits.Count < 2)
                     {
-                        origin3 = (origin4 = hits[0].Point);
+                        startTrimPoint = (endTrimPoint = hits[0].Point);
                     }
                     else if (hits.Count == 2)
                     {
                         // Two hits are ordered by curve parameter, so the start trim point is
                         // nearer the curve start.
-                        if (hits[0].Param - trimmedCurve2.Interval.Start < hits[1].Param - trimmedCurve2.Interval.Start)
+                        if (hits[0].Param - planeCurve.Interval.Start < hits[1].Param - planeCurve.Interval.Start)
                         {
-                            origin3 = hits[0].Point;
-                            origin4 = hits[1].Point;
+                            startTrimPoint = hits[0].Point;
+                            endTrimPoint = hits[1].Point;
                         }
                         else
                         {
-                            origin3 = hits[1].Point;
-                            origin4 = hits[0].Point;
+                            startTrimPoint = hits[1].Point;
+                            endTrimPoint = hits[0].Point;
                         }
                     }
                     else
                     {
                         // With more than two hits, each end takes the hit nearest to it. Both ends
                         // can end up with the same hit.
-                        Point3D startPoint3 = trimmedCurve2.StartPoint;
-                        Point3D endPoint3 = trimmedCurve2.EndPoint;
+                        Point3D startPoint3 = planeCurve.StartPoint;
+                        Point3D endPoint3 = planeCurve.EndPoint;
                         double nearestToStart = double.MaxValue;
                         double nearestToEnd = double.MaxValue;
                         foreach (ICurveEvaluation curveEvaluation in hits)
                         {
-                            Point3D point3D11 = curveEvaluation.Point;
-                            double magnitude = (startPoint3 - point3D11).Magnitude;
+                            Point3D hitPoint = curveEvaluation.Point;
+                            double magnitude = (startPoint3 - hitPoint).Magnitude;
                             if (nearestToStart > magnitude)
                             {
                                 nearestToStart = magnitude;
-                                origin3 = point3D11;
+                                startTrimPoint = hitPoint;
                             }
-                            magnitude = (endPoint3 - point3D11).Magnitude;
+                            magnitude = (endPoint3 - hitPoint).Magnitude;
                             if (nearestToEnd > magnitude)
                             {
                                 nearestToEnd = magnitude;
-                                origin4 = point3D11;
+                                endTrimPoint = hitPoint;
                             }
                         }
                     }
                     // Only an end outside every box gets a trim point.
                     if (!startInBox)
                     {
-                        startTextPoint = new Point3D?(origin3);
+                        startTextPoint = new Point3D?(startTrimPoint);
                     }
                     if (!endInBox)
                     {
-                        endTextPoint = new Point3D?(origin4);
+                        endTextPoint = new Point3D?(endTrimPoint);
                     }
                 }
             }
