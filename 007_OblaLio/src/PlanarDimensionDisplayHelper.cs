@@ -48,13 +48,13 @@ namespace OblaLio
                     dimensionCurveNoteFrame.TryGetInsideAndOutsideParameters(note, out insideT, out outsideT);
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                 }
-                Point3D? point3D;
-                Point3D? point3D2;
-                Point3D? point3D3;
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
                 // Only the shoulder position is read back from the inner call. The three trailing
                 // point outputs are discarded, and the updated shoulder data is not written back
                 // to the frame.
-                PlanarDimensionDisplayHelper.MakeBaseLineDimensionDisplay(plane, dimensionData.MeasurementStartPoint, dimensionData.MeasurementEndPoint, dimensionData.GetJogUpdatedStartPoint(startJogData), dimensionData.GetJogUpdatedEndPoint(endJogData), dimensionData.EndExtensionDirection, dimensionData.Geometry.MeasurementDirection, ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(1), dimensionData.StartPointToCurveDistance, leaderTerminatorPosition, enforceDimensionLine, dimensionData.Geometry.ExtensionDirection, note, insideT, outsideT, startJogData, endJogData, endVectorPositions, useCommonDimensionLine, rotateText, ordinateJogPoints, lineChains, dimensionCurveChains, startExtensionLineChain, endExtensionLineChain, arrowHeads, ref dimensionShoulderData, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                PlanarDimensionDisplayHelper.MakeBaseLineDimensionDisplay(plane, dimensionData.MeasurementStartPoint, dimensionData.MeasurementEndPoint, dimensionData.GetJogUpdatedStartPoint(startJogData), dimensionData.GetJogUpdatedEndPoint(endJogData), dimensionData.EndExtensionDirection, dimensionData.Geometry.MeasurementDirection, ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)dimensionData.Geometry).GetExtensionLine(1), dimensionData.StartPointToCurveDistance, leaderTerminatorPosition, enforceDimensionLine, dimensionData.Geometry.ExtensionDirection, note, insideT, outsideT, startJogData, endJogData, endVectorPositions, useCommonDimensionLine, rotateText, ordinateJogPoints, lineChains, dimensionCurveChains, startExtensionLineChain, endExtensionLineChain, arrowHeads, ref dimensionShoulderData, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 // Only notes with a dimension-curve frame record the computed shoulder position.
                 // Notes without one are still drawn, but nothing about their shoulder is kept.
                 if (dimensionCurveNoteFrame != null)
@@ -99,10 +99,10 @@ namespace OblaLio
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
-                Point3D? point3D;
-                Point3D? point3D2;
-                Point3D? point3D3;
-                PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
+                PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 if (dimensionCurveNoteFrame != null)
                 {
                     dimensionCurveNoteFrame.DefaultShoulderPosition = dimensionShoulderPosition;
@@ -132,16 +132,16 @@ namespace OblaLio
                     dimensionShoulderData = dimensionCurveNoteFrame.ShoulderData;
                     useNominalTextBox = dimensionCurveNoteFrame.UseNominalTextBox;
                 }
-                Point3D? point3D;
-                Point3D? point3D2;
-                Point3D? point3D3;
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
                 if (angDisplay.Geometry.IsLinear)
                 {
-                    PlanarDimensionDisplayHelper.MakeArcLengthDimensionDisplay(angDisplay.OrthogonalDistance, angDisplay.Geometry.StartRadialExtensionLine, angDisplay.Geometry.EndRadialExtensionLine, plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                    PlanarDimensionDisplayHelper.MakeArcLengthDimensionDisplay(angDisplay.OrthogonalDistance, angDisplay.Geometry.StartRadialExtensionLine, angDisplay.Geometry.EndRadialExtensionLine, plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 else
                 {
-                    PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D, out point3D2, out point3D3);
+                    PlanarDimensionDisplayHelper.MakeAngularDimensionDisplay(plane, angDisplay.MeasurementStartPoint, angDisplay.Geometry.StartDirection, angDisplay.MeasurementEndPoint, angDisplay.Geometry.EndDirection, ((IHasMeasurementCenter)angDisplay.Geometry).CenterPoint, angDisplay.StartPointToCurveDistance, ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionReferenceInterval(1), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(0), ((IHasExtensionGeometry)angDisplay.Geometry).GetExtensionLine(1), leaderTerminatorPosition, enforceDimensionLine, note, insideT, outsideT, lineChains, dimensionCurveChains, dimensionCurveArcs, startExtensionLineChain, endExtensionLineChain, useR1StartOffsetrendering, useR1EndOffsetrendering, startExtensionLineOffset, endExtensionLineOffset, startExtensionLineOffsetR2, endExtensionLineOffsetR2, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 if (dimensionCurveNoteFrame != null)
                 {
@@ -161,7 +161,7 @@ namespace OblaLio
             {
                 double? insideParameter = null;
                 double? outsideParameter = null;
-                Point3D point3D = Point3D.Origin;
+                Point3D notePoint = Point3D.Origin;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 IDimensionCurveNoteFrame dimensionCurveNoteFrame = note.EvaluatedFrame as IDimensionCurveNoteFrame;
@@ -176,7 +176,7 @@ namespace OblaLio
                 // supplies neither, the note point stays at Point3D.Origin.
                 if (insideParameter != null)
                 {
-                    point3D = dimCurve.EvalProportion(insideParameter.Value).Point;
+                    notePoint = dimCurve.EvalProportion(insideParameter.Value).Point;
                 }
                 else if (outsideParameter != null)
                 {
@@ -184,18 +184,18 @@ namespace OblaLio
                     // passed to Evaluate as a raw parameter, not as a proportion. The result
                     // therefore lies past the span by that amount, unlike the inside branch, which
                     // maps 0..1 onto the curve.
-                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
+                    notePoint = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
                 }
                 // A note point that equals the center yields no direction for the diameter line,
                 // so that note draws nothing and its frame's DefaultShoulderPosition is left
                 // untouched. This also covers a note without a frame when the center lies at the
                 // origin.
-                if (point3D != ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint)
+                if (notePoint != ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint)
                 {
-                    Point3D? point3D2;
-                    Point3D? point3D3;
-                    Point3D? point3D4;
-                    PlanarDimensionDisplayHelper.MakeDiameterDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.Geometry.Radius, point3D, leaderTerminatorPosition, enforceDimensionLine, oneLeaderTerminator, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D2, out point3D3, out point3D4);
+                    Point3D? leftShoulderPoint;
+                    Point3D? centerShoulderPoint;
+                    Point3D? rightShoulderPoint;
+                    PlanarDimensionDisplayHelper.MakeDiameterDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.Geometry.Radius, notePoint, leaderTerminatorPosition, enforceDimensionLine, oneLeaderTerminator, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                     if (dimensionCurveNoteFrame != null)
                     {
                         dimensionCurveNoteFrame.DefaultShoulderPosition = dimensionShoulderPosition;
@@ -215,7 +215,7 @@ namespace OblaLio
             {
                 double? insideParameter = null;
                 double? outsideParameter = null;
-                Point3D point3D = Point3D.Origin;
+                Point3D notePoint = Point3D.Origin;
                 DimensionShoulderData? dimensionShoulderData = null;
                 DimensionShoulderPosition? dimensionShoulderPosition = null;
                 bool useNominalTextBox = true;
@@ -228,25 +228,25 @@ namespace OblaLio
                 }
                 if (insideParameter != null)
                 {
-                    point3D = dimCurve.EvalProportion(insideParameter.Value).Point;
+                    notePoint = dimCurve.EvalProportion(insideParameter.Value).Point;
                 }
                 else if (outsideParameter != null)
                 {
-                    point3D = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
+                    notePoint = dimCurve.Evaluate(dimCurve.Interval.Span + outsideParameter.Value).Point;
                 }
-                Point3D? point3D2;
-                Point3D? point3D3;
-                Point3D? point3D4;
+                Point3D? leftShoulderPoint;
+                Point3D? centerShoulderPoint;
+                Point3D? rightShoulderPoint;
                 // The foreshortened form needs exactly two positions. A null array or any other
                 // length falls back to the ordinary radial display without warning, and jogArray
                 // and foreshortenedCenter are then ignored.
                 if (foreshorten && positionArray != null && positionArray.Length == 2)
                 {
-                    PlanarDimensionDisplayHelper.MakeForeshortenedRadiusDimensionDisplay(foreshortenedCenter, positionArray, jogArray, plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, point3D, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D2, out point3D3, out point3D4);
+                    PlanarDimensionDisplayHelper.MakeForeshortenedRadiusDimensionDisplay(foreshortenedCenter, positionArray, jogArray, plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, notePoint, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 else
                 {
-                    PlanarDimensionDisplayHelper.MakeRadialDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, point3D, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out point3D2, out point3D3, out point3D4);
+                    PlanarDimensionDisplayHelper.MakeRadialDimensionDisplay(plane, ((IHasMeasurementCenter)diamDisplay.Geometry).CenterPoint, diamDisplay.DrawThroughPoint, notePoint, false, true, leaderTerminatorPosition, enforceDimensionLine, note, lineChains, dimensionCurveChains, arrowHeads, useNominalTextBox, ref dimensionShoulderData, out dimensionShoulderPosition, out currentLeaderTerminatorPosition, out leftShoulderPoint, out centerShoulderPoint, out rightShoulderPoint);
                 }
                 // This runs once per note against the shared arrowHeads and lineChains. The
                 // arrowheads and lines added by earlier notes are therefore passed through it
