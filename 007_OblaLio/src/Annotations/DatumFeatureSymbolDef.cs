@@ -508,25 +508,25 @@ namespace OblaLio.Annotations
 					}
 					else
 					{
-						Direction direction2 = Vector.Cross(((IAnnotation)this.datumFeatureSymbol).Frame.DirZ, direction).Direction;
+						Direction baseDirection = Vector.Cross(((IAnnotation)this.datumFeatureSymbol).Frame.DirZ, direction).Direction;
 						// When the frame normal is parallel to the leader, the cross product
 						// vanishes, so any perpendicular is used to spread the triangle's base.
-						if (direction2.IsZero)
+						if (baseDirection.IsZero)
 						{
-							direction2 = direction.ArbitraryPerpendicular;
+							baseDirection = direction.ArbitraryPerpendicular;
 						}
 						// The triangle's half-base is letterHeight / sin(60°) / 2, and its apex
 						// sits letterHeight back along the leader. For example, a letterHeight of
 						// 3 gives a half-base of about 1.732 and a base of about 3.46.
 						double halfBase = this.LetterHeight / Math.Sin(1.0471975511965976) / 2.0;
 						Point3D vertex = this.Leader.EndPoint - this.LetterHeight * direction;
-						Point3D point3D = this.Leader.EndPoint - halfBase * direction2;
-						Point3D point3D2 = this.Leader.EndPoint + halfBase * direction2;
+						Point3D baseStart = this.Leader.EndPoint - halfBase * baseDirection;
+						Point3D baseEnd = this.Leader.EndPoint + halfBase * baseDirection;
 						this.triangleFanVertices = new Point3D[]
 						{
 							vertex,
-							point3D,
-							point3D2
+							baseStart,
+							baseEnd
 						};
 					}
 				}
@@ -674,32 +674,32 @@ namespace OblaLio.Annotations
 						// circle's centre, while that circle's centre and axis are kept.
 						if (circle != null && !box.Contains(circle.Origin))
 						{
-							Point3D point3D;
+							Point3D nearerBoxCorner;
 							if ((box.Max - circle.Origin).Magnitude < (box.Min - circle.Origin).Magnitude)
 							{
-								point3D = box.Max;
+								nearerBoxCorner = box.Max;
 							}
 							else
 							{
-								point3D = box.Min;
+								nearerBoxCorner = box.Min;
 							}
-							Plane plane2 = new Plane(point3D, frame.DirX, frame.DirY);
-							ICircle circle2 = cone.Intersect(plane2) as ICircle;
-							if (circle2 != null)
+							Plane cornerPlane = new Plane(nearerBoxCorner, frame.DirX, frame.DirY);
+							ICircle cornerCircle = cone.Intersect(cornerPlane) as ICircle;
+							if (cornerCircle != null)
 							{
-								circle = new Circle(circle.Origin, circle.Direction, circle2.Radius);
+								circle = new Circle(circle.Origin, circle.Direction, cornerCircle.Radius);
 							}
 						}
 					}
 				}
 				else if (datumFeature is IConicalSurfaceDatumFeature)
 				{
-					Plane plane3 = new Plane(frame.Origin, frame.DirX, frame.DirY);
-					circle = ((geometry as ICone).Intersect(plane3) as ICircle);
+					Plane framePlane = new Plane(frame.Origin, frame.DirX, frame.DirY);
+					circle = ((geometry as ICone).Intersect(framePlane) as ICircle);
 				}
-				Point3D point3D2 = (circle == null) ? geometry.ProjectPoint(frame.Origin) : circle.ProjectPoint(frame.Origin).Point;
-				Direction direction = (this.RightBottomFrameCorner - this.LeftBottomFrameCorner).Direction;
-				Direction direction2 = (this.LeftTopFrameCorner - this.LeftBottomFrameCorner).Direction;
+				Point3D projectedOrigin = (circle == null) ? geometry.ProjectPoint(frame.Origin) : circle.ProjectPoint(frame.Origin).Point;
+				Direction bottomEdgeDirection = (this.RightBottomFrameCorner - this.LeftBottomFrameCorner).Direction;
+				Direction leftEdgeDirection = (this.LeftTopFrameCorner - this.LeftBottomFrameCorner).Direction;
 				double frameWidth = (this.LeftBottomFrameCorner - this.RightBottomFrameCorner).Magnitude;
 				double frameHeight = (this.LeftBottomFrameCorner - this.LeftTopFrameCorner).Magnitude;
 
@@ -707,17 +707,17 @@ namespace OblaLio.Annotations
                 // shoulderPoints entry pushes the matching midpoint outward by the shoulder length.
                 Point3D[] edgeMidpoints = new Point3D[]
 				{
-					this.LeftBottomFrameCorner + frameWidth / 2.0 * direction,
-					this.LeftBottomFrameCorner + frameHeight / 2.0 * direction2,
-					this.LeftTopFrameCorner + frameWidth / 2.0 * direction,
-					this.RightBottomFrameCorner + frameHeight / 2.0 * direction2
+					this.LeftBottomFrameCorner + frameWidth / 2.0 * bottomEdgeDirection,
+					this.LeftBottomFrameCorner + frameHeight / 2.0 * leftEdgeDirection,
+					this.LeftTopFrameCorner + frameWidth / 2.0 * bottomEdgeDirection,
+					this.RightBottomFrameCorner + frameHeight / 2.0 * leftEdgeDirection
 				};
 				Point3D[] shoulderPoints = new Point3D[]
 				{
-					edgeMidpoints[0] - this.LeaderShoulderLength * direction2,
-					edgeMidpoints[1] - this.LeaderShoulderLength * direction,
-					edgeMidpoints[2] + this.LeaderShoulderLength * direction2,
-					edgeMidpoints[3] + this.LeaderShoulderLength * direction
+					edgeMidpoints[0] - this.LeaderShoulderLength * leftEdgeDirection,
+					edgeMidpoints[1] - this.LeaderShoulderLength * bottomEdgeDirection,
+					edgeMidpoints[2] + this.LeaderShoulderLength * leftEdgeDirection,
+					edgeMidpoints[3] + this.LeaderShoulderLength * bottomEdgeDirection
 				};
 				// When the symbol is attached to a leader, the connection stays on the bottom edge
 				// midpoint (index 0). Otherwise the edge whose shoulder point lies nearest the
@@ -728,7 +728,7 @@ namespace OblaLio.Annotations
 					double nearestDistance = double.MaxValue;
 					for (int i = 0; i < edgeMidpoints.Length; i++)
 					{
-						double distance = (shoulderPoints[i] - point3D2).Magnitude;
+						double distance = (shoulderPoints[i] - projectedOrigin).Magnitude;
 						// A candidate replaces the current best only when it is shorter by more
 						// than the length tolerance, so on a near tie the earlier edge wins.
 						if (Accuracy.LengthIsPositive(nearestDistance - distance))
@@ -738,8 +738,8 @@ namespace OblaLio.Annotations
 						}
 					}
 				}
-				Point3D point3D3 = (circle == null) ? geometry.ProjectPoint(shoulderPoints[nearestEdge]) : circle.ProjectPoint(shoulderPoints[nearestEdge]).Point;
-				result = new DatumFeatureSymbolLeader(datumFeatureSymbol.DatumFeature, frame, edgeMidpoints[nearestEdge], shoulderPoints[nearestEdge], point3D3, datumFeatureSymbol.FilledTriangle, datumFeatureSymbol.AttachedToLeader);
+				Point3D projectedShoulderPoint = (circle == null) ? geometry.ProjectPoint(shoulderPoints[nearestEdge]) : circle.ProjectPoint(shoulderPoints[nearestEdge]).Point;
+				result = new DatumFeatureSymbolLeader(datumFeatureSymbol.DatumFeature, frame, edgeMidpoints[nearestEdge], shoulderPoints[nearestEdge], projectedShoulderPoint, datumFeatureSymbol.FilledTriangle, datumFeatureSymbol.AttachedToLeader);
 			}
 			return result;
 		}
