@@ -672,9 +672,9 @@ namespace OblaLio.Drawing {
 			// When the profile plane faces the screen and line weights are shown, the hit test
 			// uses the thick top contour with the line weight; in any other case the full contour
 			// and the segment plane are tested instead.
-			bool flag = profilePlane.DirZ.IsParallelTo(view.ScreenDirZ);
+			bool facesScreen = profilePlane.DirZ.IsParallelTo(view.ScreenDirZ);
 			double defaultThickLineWeight = settings.DefaultThickLineWeight;
-			if (view.IsLineWeightEnabled && flag) {
+			if (view.IsLineWeightEnabled && facesScreen) {
 				var contour = this.TopContour;
 				if (contour != null) {
 					var hitList = DimensionCurveDrawMethods.GetSelectionHitOnPolylineWithLineweight(this, new Point3D[][] {
@@ -733,16 +733,16 @@ namespace OblaLio.Drawing {
 			}
 			// Ties are broken by distance along the ray, then segment index, then parent id, which
 			// gives a stable order between equal hits.
-			int num = 0;
-			num = myDistanceAlong.CompareTo(other.DistanceAlong);
-			if (num != 0)
+			int comparison = 0;
+			comparison = myDistanceAlong.CompareTo(other.DistanceAlong);
+			if (comparison != 0)
 			{
-				return num;
+				return comparison;
 			}
-			num = this.Index.CompareTo(crossSectionArrowSegmentHandle.Index);
-			if (num != 0)
+			comparison = this.Index.CompareTo(crossSectionArrowSegmentHandle.Index);
+			if (comparison != 0)
 			{
-				return num;
+				return comparison;
 			}
 			return this.Parent.Id.CompareTo(crossSectionArrowSegmentHandle.Parent.Id);
 		}
