@@ -187,18 +187,18 @@ namespace OblaLio
             // face, which on its own leaves an inconsistent three-face patch.
             foreach (var faceToDelete in newFacesToDelete)
             {
-                var flag = true;
+                var isolated = true;
                 foreach (var adjacentFace in faceToDelete.AdjacentFaces)
                 {
                     if (newFacesToDelete.Contains(adjacentFace))
                     {
-                        flag = false;
+                        isolated = false;
                         break;
                     }
                 }
                 // Fillet faces and faces touching just one neighbour are left out of this
                 // widening.
-                if (flag && faceToDelete.Loops.Count == 2 && faceToDelete.AdjacentFaces.Count != 1 && !FilletFace.IsFilletFace(faceToDelete))
+                if (isolated && faceToDelete.Loops.Count == 2 && faceToDelete.AdjacentFaces.Count != 1 && !FilletFace.IsFilletFace(faceToDelete))
                 {
                     foreach (var loop in faceToDelete.Loops)
                     {
@@ -254,12 +254,12 @@ namespace OblaLio
             {
                 // A split body is healed by extending neighbours; otherwise the faces are removed
                 // plainly and the holes are closed one by one below.
-                var flag = IsDisjointBodiesAfterFacesDeleted(body, collectAdjacentFaces);
+                var splitsBody = IsDisjointBodiesAfterFacesDeleted(body, collectAdjacentFaces);
                 ModelerStatus status = new ModelerStatus(true);
-                var isDeletedSucceeded = flag ? body.DeleteFaces(collectAdjacentFaces, HealAction.Extend, (ITracker)null, status) : body.DeleteFaces(collectAdjacentFaces, (ITracker)null, status);
+                var isDeletedSucceeded = splitsBody ? body.DeleteFaces(collectAdjacentFaces, HealAction.Extend, (ITracker)null, status) : body.DeleteFaces(collectAdjacentFaces, (ITracker)null, status);
                 if (isDeletedSucceeded)
                 {
-                    if (!flag)
+                    if (!splitsBody)
                     {
                         foreach (var chain in collectChains)
                         {
