@@ -225,9 +225,9 @@ namespace OblaLio
 		{
 			// Interface overload for IDerivedObject; forwards to the IDerivedGeometry version and
 			// passes back its result.
-			bool flag = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out IDerivedGeometry copy2);
-			copy = copy2;
-			return flag;
+			bool created = TryCreateRemappedCopy(myOldContext, myNewContext, remapDelegate, out IDerivedGeometry geometryCopy);
+			copy = geometryCopy;
+			return created;
 		}
 
 		public bool TryCreateRemappedCopy(IEvalContext myOldContext, IEvalContext myNewContext, RemapEvaluation remapDelegate, out IDerivedGeometry copy)
@@ -255,9 +255,9 @@ namespace OblaLio
 
 		public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedObject copy)
 		{
-			bool flag = TryCreateRemappedCopy(remapDelegate, out IDerivedGeometry copy2);
-			copy = copy2;
-			return flag;
+			bool created = TryCreateRemappedCopy(remapDelegate, out IDerivedGeometry geometryCopy);
+			copy = geometryCopy;
+			return created;
 		}
 
 		public bool TryCreateRemappedCopy(RemapMoniker remapDelegate, out IDerivedGeometry copy)
