@@ -110,11 +110,11 @@ namespace OblaLio.DCMSketch
     public virtual double GetHelpParameter(IDCMGeometry g)
     {
       // Zero is returned when no help point is available.
-      double num = 0.0;
+      double helpParameter = 0.0;
       double[] hpt;
       if (this.HelpPoint(out hpt, g))
-        num = g.GetParameterFromPoint(hpt);
-      return num;
+        helpParameter = g.GetParameterFromPoint(hpt);
+      return helpParameter;
     }
 
     public virtual void SetHelpParameter(double hpar, IDCMGeometry g)
